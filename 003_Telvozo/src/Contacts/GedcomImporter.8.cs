@@ -1,0 +1,363 @@
+using System.Collections.Generic;
+using System.Linq;
+
+using Gedcom.Schema;
+using Gedcom3;
+using Localization;
+using Localization3;
+
+namespace Contacts {
+	internal partial class GedcomImporter : Core.GedcomImporter<LocalizedTagParser> {
+		/// <summary>
+		/// Reads the sub-lines of a name line. Alternate names found on the way go straight into
+		/// the person's Names list, and the main name is added only after the loop, so it always
+		/// comes after them.
+		/// </summary>
+		internal static void ReadName(object person) {
+			byte? level = GetCurrentRecord().Level;
+			GedcomTree.Name name = new GedcomTree.Name();
+			SetPersonNames(name, GetImportErrors());
+
+			// Only lines deeper than the name line's level belong to this name. The first line at
+			// or above that level ends the loop and is left for the caller.
+			while (IsImporting() && !GetIsTopLevel()) {
+				StopImport();
+				if (IsLevelAtOrBelow(level)) {
+					break;
+				}
+
+				TagSchema.TagEntry<TagSchema.NameComponentTag> entry;
+				// A tag the schema does not list at this level is flushed, so its sub-lines do not
+				// end up on the name.
+				if (!HasMatchingLevel(TagSchema.GetNameComponentEntries(), level, out entry)) {
+					FlushImport();
+					continue;
+				}
+
+				switch (entry.GetEntryValue()) {
+
+				case TagSchema.NameComponentTag.Prefix:
+					name.Prefix = (string)GetImportErrors();
+					break;
+
+				case TagSchema.NameComponentTag.Given:
+					SetGivenNames(name, GetImportErrors());
+					break;
+
+				case TagSchema.NameComponentTag.Nickname:
+					SetNickname(name, GetImportErrors());
+					break;
+
+				case TagSchema.NameComponentTag.Surname:
+					SetPersonSurname(name, GetImportErrors());
+					break;
+
+				case TagSchema.NameComponentTag.SurnamePrefix:
+					name.SurnamePrefix = (string)GetImportErrors();
+					break;
+
+				case TagSchema.NameComponentTag.Suffix:
+					SetSuffix(name, GetImportErrors());
+					break;
+
+				// Married and also-known-as names are flagged preferred, while maiden and
+				// religious names are flagged primary instead. Each gets its surname from the
+				// tag's value and its type from a fixed table entry.
+				case TagSchema.NameComponentTag.MarriedName: {
+					GedcomTree.Name married = new GedcomTree.Name();
+					married.SetIsPreferred(true);
+					SetPersonSurname(married, GetImportErrors());
+					GedcomTree.GedcomValue marriedType = new GedcomTree.GedcomValue();
+					marriedType.SetValue(StringTable.cwao(39162));
+					SetNameType(married, marriedType);
+					((GedcomTree.Individual)person).Names.Add(married);
+					break;
+				}
+
+				case TagSchema.NameComponentTag.AlsoKnownAs: {
+					GedcomTree.Name alias = new GedcomTree.Name();
+					alias.SetIsPreferred(true);
+					SetPersonSurname(alias, ReadValue());
+					GedcomTree.GedcomValue aliasType = new GedcomTree.GedcomValue();
+					SetDateFormat(aliasType, ConvertToObject(44694));
+					SetNameType(alias, aliasType);
+					((GedcomTree.Individual)person).Names.Add(alias);
+					break;
+				}
+
+				case TagSchema.NameComponentTag.MaidenName: {
+					GedcomTree.Name maiden = new GedcomTree.Name();
+					SetNameIsPrimary(maiden, true);
+					SetPersonSurname(maiden, GetImportErrors());
+					GedcomTree.GedcomValue maidenType = new GedcomTree.GedcomValue();
+					SetDateFormat(maidenType, ConvertToObject(45018));
+					SetNameType(maiden, maidenType);
+					((GedcomTree.Individual)person).Names.Add(maiden);
+					break;
+				}
+
+				case TagSchema.NameComponentTag.ReligiousName: {
+					GedcomTree.Name religious = new GedcomTree.Name();
+					SetNameIsPrimary(religious, true);
+					SetPersonSurname(religious, ReadValue());
+					GedcomTree.GedcomValue religiousType = new GedcomTree.GedcomValue();
+					SetDateFormat(religiousType, ConvertToObject(45040));
+					SetNameType(religious, religiousType);
+					((GedcomTree.Individual)person).Names.Add(religious);
+					break;
+				}
+
+				case TagSchema.NameComponentTag.Source:
+					name.Citations.Add((GedcomTree.Citation2)CreateFamilyNode());
+					break;
+
+				case TagSchema.NameComponentTag.Note:
+					name.Notes.Add(ReadNote());
+					break;
+
+				// Ignored tags are skipped without a flush, unlike unknown tags, which the default
+				// case flushes.
+				case TagSchema.NameComponentTag.Ignored:
+					break;
+
+				default:
+					FlushImport();
+					break;
+				}
+			}
+
+			((GedcomTree.Individual)person).Names.Add(name);
+		}
+
+		/// <summary>
+		/// Only the agency tag is kept. If it appears more than once, each value goes through
+		/// SetResponsibleAgency again.
+		/// </summary>
+		internal static void ReadAttributes(object record) {
+			byte? level = GetCurrentRecord().Level;
+
+			while (IsImporting() && !IsEndOfFile()) {
+				ReadNextRecord();
+				if (IsLevelAtOrBelow(level)) {
+					return;
+				}
+
+				TagSchema.TagEntry<TagSchema.AgencyTag> entry;
+				if (HasMatchingLevel(TagSchema.GetAgencyEntries(), level, out entry)
+				&& entry.GetEntryValue() == TagSchema.AgencyTag.Agency) {
+					SetResponsibleAgency(record, GetImportErrors());
+				}
+				else {
+					FlushImport();
+				}
+			}
+		}
+
+		internal static GedcomTree.RepositoryCitation ReadRepositoryCitation() {
+			byte? level = GetCurrentRecord().Level;
+			GedcomTree.RepositoryCitation citation = new GedcomTree.RepositoryCitation();
+			SetRepositoryId2(citation, GetCurrentLine());
+
+			// Each call-number line adds one entry, so repeats and duplicates are all kept in
+			// order.
+			while (IsImporting() && !GetIsTopLevel()) {
+				StopImport();
+				if (IsLevelAtOrBelow(level)) {
+					break;
+				}
+
+				TagSchema.TagEntry<TagSchema.CallNumberTag> entry;
+				if (HasMatchingLevel(TagSchema.GetCallNumberEntries(), level, out entry)
+				&& entry.GetEntryValue() == TagSchema.CallNumberTag.CallNumber) {
+					string callNumber = ReadValue();
+					citation.srh().Add(callNumber);
+				}
+				else {
+					FlushImport();
+				}
+			}
+
+			return citation;
+		}
+
+		/// <summary>
+		/// Returns an empty string when no usable value line is found. A later value line replaces
+		/// an earlier one, but a blank or whitespace line leaves the previous result in place.
+		/// </summary>
+		internal static string ReadTagValue() {
+			byte? level = GetCurrentRecord().Level;
+			string result = string.Empty;
+
+			while (IsImporting() && !IsEndOfFile()) {
+				ReadNextRecord();
+				if (IsLevelAtOrBelow(level)) {
+					break;
+				}
+
+				TagSchema.TagEntry<TagSchema.SourceField> entry;
+				if (!HasMatchingLevel(TagSchema.GetAddressEntries(), level, out entry)) {
+					FlushImport();
+					continue;
+				}
+
+				TagSchema.SourceField field = entry.GetEntryValue();
+				if (field == TagSchema.SourceField.Ignored) {
+					continue;
+				}
+				// Known fields other than Value are read through ReadRecords, so their sub-lines
+				// are consumed rather than treated as siblings.
+				if (field != TagSchema.SourceField.Value) {
+					ReadRecords();
+					continue;
+				}
+
+				string text = (string)GetImportState();
+				if (!string.IsNullOrWhiteSpace(text)) {
+					// Only the text after the last colon is kept. For example, "a:b:c" gives "c",
+					// and a value without a colon is kept whole before formatting.
+					result = (string)FormatText(GetInvariantCulture(), ConvertToObject(45854), ((IEnumerable<string>)SplitLine(text, new char[] { ':' })).LastOrDefault());
+				}
+			}
+
+			return result;
+		}
+
+		/// <summary>
+		/// Reads only the current line. Any sub-lines are left for the caller.
+		/// </summary>
+		internal static GedcomTree.ChildLink ReadHeader() {
+			GedcomTree.ChildLink link = new GedcomTree.ChildLink();
+			SetChild(link, GetCurrentLine());
+			return link;
+		}
+
+		/// <summary>
+		/// Appends every identifier line to the caller's list, keeping duplicates. Lines that are
+		/// not identifiers are consumed through ReadRecords.
+		/// </summary>
+		internal static void ReadIdentifiers(List<string> identifiers) {
+			byte? level = GetCurrentRecord().Level;
+
+			while (HasMoreLines() && !GetIsTopLevel()) {
+				ReadNextRecord();
+				if (IsLevelAtOrBelow(level)) {
+					break;
+				}
+
+				TagSchema.TagEntry<TagSchema.IdentifierKind> entry;
+				if (HasMatchingLevel(TagSchema.GetPlaceEntries(), level, out entry)
+				&& entry.GetEntryValue() == TagSchema.IdentifierKind.Identifier) {
+					string identifier = ReadFullValue();
+					identifiers.Add(identifier);
+				}
+				else {
+					ReadRecords();
+				}
+			}
+		}
+
+		internal static void ReadLinks(object record) {
+			byte? level = GetCurrentRecord().Level;
+			// The line must split on single spaces into at least five parts, in the order role,
+			// note, reference, format and language. An optional sixth part is the date.
+			string[] parts = (string[])SplitLine(GetImportState(), new char[] { ' ' });
+
+			GedcomTree.Link2 link = new GedcomTree.Link2();
+			SetFactValue(link, GetFileId(record));
+			link.SetRole(parts[0]);
+			SetFactNote(link, parts[1]);
+			link.SetReference(parts[2]);
+			link.SetFormat(parts[3]);
+			link.SetLanguage(parts[4]);
+			if (parts.Length > 5) {
+				SetFactDate(link, parts[5]);
+			}
+
+			while (IsImporting() && !GetIsTopLevel()) {
+				StopImport();
+				if (IsLevelAtOrBelow(level)) {
+					break;
+				}
+
+				TagSchema.TagEntry<TagSchema.LinkField> entry;
+				if (!HasMatchingLevel(TagSchema.GetDateEntries(), level, out entry)) {
+					FlushImport();
+					continue;
+				}
+
+				TagSchema.LinkField field = entry.GetEntryValue();
+				// A later Id line replaces an earlier one. The link is added to the record only
+				// after all sub-lines are read.
+				if (field == TagSchema.LinkField.Id) {
+					link.Id = (string)GetImportErrors();
+				}
+				else if (field != TagSchema.LinkField.Ignored) {
+					FlushImport();
+				}
+			}
+
+			((GedcomTree.MultimediaRecord)record).Links.Add(link);
+		}
+
+		internal static void ReadNotes(object citation) {
+			byte? level = GetCurrentRecord().Level;
+
+			while (HasMoreLines() && !IsEndOfFile()) {
+				ReadNextRecord();
+				if (IsLevelAtOrBelow(level)) {
+					break;
+				}
+
+				TagSchema.TagEntry<TagSchema.TextDateTag> entry;
+				if (!HasMatchingLevel(TagSchema.GetTextDateEntries(), level, out entry)) {
+					ReadRecords();
+					continue;
+				}
+
+				// Each text line becomes its own note. Date lines are read into the citation's
+				// existing Date object.
+				switch (entry.GetEntryValue()) {
+
+				case TagSchema.TextDateTag.Text:
+					GedcomTree.Note note = new GedcomTree.Note() { Text = (string)GetImportState() };
+					((GedcomTree.CitationData)citation).GetNotes().Add(note);
+					break;
+
+				case TagSchema.TextDateTag.Date:
+					ReadFileRecord(((GedcomTree.CitationData)citation).Date);
+					break;
+
+				case TagSchema.TextDateTag.Ignored:
+					break;
+
+				default:
+					ReadRecords();
+					break;
+				}
+			}
+		}
+
+		/// <summary>
+		/// Returns true as soon as any content is found: facts, notes, a non-blank date, a child
+		/// count that has a value, or citations. Returns false only when all of these are empty.
+		/// </summary>
+		internal static bool HasRecords(object record) {
+			GedcomTree.Family2 family = (GedcomTree.Family2)record;
+
+			if (family.Facts.Any()) {
+				return true;
+			}
+			if (family.Notes.Any()) {
+				return true;
+			}
+			if (!IsBlank(GetDateOriginal(ExtractChildren(family)))) {
+				return true;
+			}
+			if (family.GetChildCount().HasValue) {
+				return true;
+			}
+
+			return family.Citations.Any();
+		}
+	}
+}

@@ -1,0 +1,242 @@
+using Telvozo.MyFamilyTree;
+using Core;
+using Core.Contexts;
+using ErrorReporting;
+using Gedcom2;
+using Graph;
+using PackagedFileHelpers;
+using System;
+using System.Collections.Generic;
+
+namespace FamilyTreeExport
+{
+	internal partial class RecordReader : GedcomImporter<SpacedTextParser>
+	{
+		private static IEnumerable<string> SearchPaths;
+
+		private static object dataCollection;
+
+		private static readonly Dictionary<string, string> customIdNames = new Dictionary<string, string>();
+
+		private static readonly Dictionary<string, string> familyTagNames = new Dictionary<string, string>();
+
+		private static readonly Dictionary<string, string> dateTags = new Dictionary<string, string>();
+
+		private static readonly Dictionary<string, string> authorLabels = new Dictionary<string, string>();
+
+		private static readonly Dictionary<string, string> familyIdMap = new Dictionary<string, string>();
+
+		private static readonly Dictionary<string, string> categoryNames = new Dictionary<string, string>();
+
+		private static object currentContext;
+
+		private static object archive;
+
+		private static readonly Dictionary<string, Gedcom5.Individual> familyRecords = new Dictionary<string, Gedcom5.Individual>();
+
+		private static readonly Dictionary<string, Gedcom5.Source2> sourcesById = new Dictionary<string, Gedcom5.Source2>();
+
+		private static readonly Dictionary<string, Gedcom5.Repository2> noteRecords = new Dictionary<string, Gedcom5.Repository2>();
+
+		private static readonly Dictionary<string, Gedcom5.Submitter> authorRecords = new Dictionary<string, Gedcom5.Submitter>();
+
+		private static readonly Dictionary<string, Gedcom5.MultimediaRecord> familyCrestLookup = new Dictionary<string, Gedcom5.MultimediaRecord>();
+
+		private static readonly Dictionary<string, Gedcom5.Family2> familyRecords2 = new Dictionary<string, Gedcom5.Family2>();
+
+		private static readonly Dictionary<string, Gedcom5.SharedNote> childRecords = new Dictionary<string, Gedcom5.SharedNote>();
+
+		private static readonly Dictionary<string, Gedcom5.ResearchTask> taskRecords = new Dictionary<string, Gedcom5.ResearchTask>();
+
+		/// <summary>
+		/// Gedcom Import
+		/// </summary>
+		public static bool ImportGedcom(object a, object b, object c, string d = "")
+		{
+			// Whatever happens inside, the finally block clears the caches, so static state never
+			// carries over into the next import.
+			try
+			{
+				// The cache is reset before the database opens, so a failed open still starts from
+				// empty lookups.
+				ResetCache();
+				// If the database cannot be opened, the method returns false before the search
+				// paths or the data collection are set.
+				if (!OpenDatabase(a, b, d, DatabaseFileType.GedcomUnknown))
+				{
+					return false;
+				}
+				// Search paths and the data collection live in static fields, so only one import
+				// can run at a time.
+				SearchPaths = PackagedFileUtil.GetDirectoryCandidates(a, false);
+				dataCollection = c;
+				FlushPending();
+				CloseWriter();
+				EndDocument();
+				return true;
+			}
+			catch (Exception ex)
+			{
+				// Any exception is logged and turned into a false result, so callers never see it
+				// thrown.
+				ReportingService.SubmitLog(ex, true, null, null, null, null);
+				return false;
+			}
+			finally
+			{
+				ResetCaches();
+			}
+		}
+
+		private static void ProcessRecords()
+		{
+			// The spacing setting goes to both the current record and the line parser, so lines
+			// joined by concatenation follow the same rule either way.
+			SetFixConcatenationSpacing(GedcomImporter<SpacedTextParser>.GetCurrentRecord(), ReadFixConcatenationSpacing());
+			GedcomImporter<SpacedTextParser>.GetLineParser().FixConcatenationSpacing = ReadFixConcatenationSpacing();
+			// This reads the first line before the loop, so the loop always starts on a record.
+			if (HasPendingItems())
+			{
+				FlushItem();
+			}
+			while (HasPendingItems())
+			{
+				GedcomImporter<SpacedTextParser>.SetIsTopLevel(false);
+				TagTables.TagDefinition<TagTables.RecordKind> definition;
+				// Only level-0 tags are matched here. Anything unrecognised is skipped, and the
+				// next item is read so the loop keeps moving forward.
+				if (!IsInRangeForCurrentLevel<TagTables.RecordKind>(TagTables.GetRecordTags(), new int?(0), out definition))
+				{
+					AdvanceCursor();
+					FlushItem();
+					continue;
+				}
+				switch (definition.GetKind())
+				{
+				case TagTables.RecordKind.Header:
+					ResetFactState();
+					break;
+				// The trailer ends the walk even if items remain after it.
+				case TagTables.RecordKind.Trailer:
+					return;
+				case TagTables.RecordKind.Individual:
+					ResetPersonState();
+					break;
+				case TagTables.RecordKind.Source:
+					ResetNameState();
+					break;
+				case TagTables.RecordKind.Repository:
+					BuildContacts();
+					break;
+				case TagTables.RecordKind.Note:
+					LoadFamilies();
+					break;
+				case TagTables.RecordKind.Multimedia:
+					ResetSourceState();
+					break;
+				case TagTables.RecordKind.Submitter:
+					ResetEventState();
+					break;
+				case TagTables.RecordKind.Submission:
+					ResetPlaceState();
+					break;
+				case TagTables.RecordKind.Family:
+					LoadIndividuals();
+					break;
+				case TagTables.RecordKind.Task:
+					ReadIncidents();
+					break;
+				case TagTables.RecordKind.SharedNote:
+					ResetNoteState();
+					break;
+				// A known record kind with no handler is passed over by reading the next record.
+				default:
+					AdvanceCursor();
+					GedcomImporter<SpacedTextParser>.ReadNextRecord();
+					break;
+				}
+			}
+		}
+
+		private static void ProcessHeader()
+		{
+			// The header's own level is kept, so the loop can tell when its sub-lines end.
+			byte? startLevel = GedcomImporter<SpacedTextParser>.GetCurrentRecord().Level;
+			while (HasPendingItems() && !GedcomImporter<SpacedTextParser>.GetIsTopLevel())
+			{
+				FlushItem();
+				int? currentLevel = GedcomImporter<SpacedTextParser>.GetCurrentRecord().Level;
+				int? level = startLevel;
+				// A line at or above the header's level belongs to the next record, so the header
+				// stops here and that line is left for the caller. If either level is null, the
+				// comparison is false and reading goes on.
+				if (currentLevel <= level)
+				{
+					return;
+				}
+				TagTables.TagDefinition<TagTables.HeaderTag> definition;
+				// An unrecognised header tag has its records read and skipped, then the loop takes
+				// the next line.
+				if (!IsInRangeForCurrentLevel<TagTables.HeaderTag>(TagTables.GetHeaderTags(), level, out definition))
+				{
+					GedcomImporter<SpacedTextParser>.ReadRecords();
+					continue;
+				}
+				switch (definition.GetKind())
+				{
+				case TagTables.HeaderTag.Source:
+					ProcessFieldEntries();
+					break;
+				case TagTables.HeaderTag.Destination:
+					SetDestination(currentContext, ReadNextValue());
+					break;
+				case TagTables.HeaderTag.Date:
+					WriteValue(GetHeaderDate(currentContext));
+					break;
+				case TagTables.HeaderTag.Submitter:
+					SetHeaderFirstValue(currentContext, ReadTitle());
+					break;
+				case TagTables.HeaderTag.Submission:
+					SetHeaderSecondValue(currentContext, ReadTitle());
+					break;
+				case TagTables.HeaderTag.File:
+					((Gedcom5.Header2)currentContext).SetProductName((string)ReadNextValue());
+					break;
+				case TagTables.HeaderTag.Copyright:
+					SetCopyright(currentContext, ReadNextValue());
+					break;
+				case TagTables.HeaderTag.GedcomVersion:
+					ParseCharacterEncoding();
+					break;
+				case TagTables.HeaderTag.CharacterSet:
+					ResetSubmitter();
+					break;
+				case TagTables.HeaderTag.Language:
+					SetLanguage(currentContext, ReadValue3());
+					break;
+				case TagTables.HeaderTag.Schema:
+					ResetHeader();
+					break;
+				case TagTables.HeaderTag.Note:
+					((Gedcom5.Header2)currentContext).Notes.Add((string)ReadCurrentValue());
+					break;
+				case TagTables.HeaderTag.Title:
+					((Gedcom5.Header2)currentContext).Title = (string)ReadNextValue();
+					break;
+				case TagTables.HeaderTag.Statistics:
+					ResetIndividual();
+					break;
+				case TagTables.HeaderTag.PlaceForm:
+					((Gedcom5.Header2)currentContext).SetPlaceForm((string)ReadTitle());
+					break;
+				// Ignored tags are accepted without reading a value.
+				case TagTables.HeaderTag.Ignored:
+					break;
+				default:
+					AdvanceCursor();
+					break;
+				}
+			}
+		}
+	}
+}

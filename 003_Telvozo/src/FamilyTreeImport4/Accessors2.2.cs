@@ -1,0 +1,363 @@
+using System;
+using System.IO;
+using App.Binary;
+using ByteTools;
+using Localization3;
+using StringExtensions;
+
+namespace FamilyTreeImport4
+{
+    internal partial class Accessors2
+    {
+        /// <summary>
+        /// Reads consecutive 127-byte citation records. The count is the buffer length divided by
+        /// 127, so trailing bytes short of a full record are ignored. For example, 300 bytes yield
+        /// 2 records. The same rule applies to every record reader below, each with its own record
+        /// size.
+        /// </summary>
+        private static void ReadEntryRecords(object data)
+        {
+            int index = 0;
+            while (index < ((Array)data).Length / 127)
+            {
+                CitationRecord record = new CitationRecord();
+                // A record is active when its first byte differs from the text stored under id
+                // 38602.
+                record.SetIsActive(AreStringsDifferent(InvokeNative(data, 0, 1, index, 127), GetText(38602)));
+                record.Text = ByteOrderReader.ReadInt32(data, 1, index, 127);
+                record.SetText((string)InvokeNative(data, 5, 91, index, 127));
+                SetCitationDate(record, FormatDateParts(data, 97, index, 127));
+                SetCitationPage(record, ByteOrderReader.ReadInt32(data, 103, index, 127));
+                SetCitationMedia(record, ByteOrderReader.ReadInt32(data, 107, index, 127));
+                SetCitationSource(record, ByteOrderReader.ReadInt32(data, 111, index, 127));
+                record.SetRenewalCount(ByteOrderReader.ReadInt32(data, 115, index, 127));
+                SetCitationTextId(record, ByteOrderReader.ReadInt32(data, 119, index, 127));
+                SetCitationPerson(record, ByteOrderReader.ReadInt32(data, 123, index, 127));
+                citationRecords.Add(record);
+                index++;
+            }
+        }
+
+        /// <summary>
+        /// Source records are 479 bytes each and are added to the media list.
+        /// </summary>
+        private static void ReadSectionRecords(object data)
+        {
+            int index = 0;
+            while (index < ((Array)data).Length / 479)
+            {
+                SourceRecord record = new SourceRecord();
+                // The same active-flag test is used as for citations, done here with a direct
+                // string comparison.
+                SetSourceFlag(record, (string)InvokeNative(data, 0, 1, index, 479) != (string)GetText(38602));
+                SetSourceAuthor(record, ByteOrderReader.ReadAsciiString(data, 1, 121, index, 479));
+                SetSourceTitle(record, InvokeNative(data, 123, 121, index, 479));
+                SetSourceAbbreviation(record, InvokeNative(data, 245, 121, index, 479));
+                SetSourceCallNumber(record, ByteOrderReader.ReadAsciiString(data, 367, 91, index, 479));
+                SetSourceMediaId(record, ByteOrderReader.ReadInt32(data, 459, index, 479));
+                SetSourceRepoId(record, ByteOrderReader.ReadInt32(data, 471, index, 479));
+                SetSourceRepository(record, ByteOrderReader.ReadInt32(data, 475, index, 479));
+                media.Add(record);
+                index++;
+            }
+        }
+
+        /// <summary>
+        /// Repository records are 299 bytes each.
+        /// </summary>
+        private static void ReadContactRecords(object data)
+        {
+            int index = 0;
+            while (index < ((Array)data).Length / 299)
+            {
+                RepositoryRecord record = new RepositoryRecord();
+                SetRepositoryFlag(record, AreStringsDifferent(InvokeNative(data, 0, 1, index, 299), GetText(38602)));
+                SetRepositoryName(record, InvokeNative(data, 1, 91, index, 299));
+                SetRepositoryAddress1(record, InvokeNative(data, 93, 41, index, 299));
+                SetRepositoryAddress2(record, InvokeNative(data, 135, 41, index, 299));
+                record.SetEmail(ByteOrderReader.ReadAsciiString(data, 177, 41, index, 299));
+                SetRepositoryCity(record, InvokeNative(data, 219, 41, index, 299));
+                record.Phone = ByteOrderReader.ReadAsciiString(data, 261, 1, 19, 299);
+                SetRepositoryId(record, ByteOrderReader.ReadInt32(data, 287, index, 299));
+                contacts.Add(record);
+                index++;
+            }
+        }
+
+        /// <summary>
+        /// Fact records are 84 bytes each. Dates sit at offsets 21 and 51 and occupy 6 bytes, which
+        /// leaves gaps before the following fields.
+        /// </summary>
+        private static void ReadEventRecords(object data)
+        {
+            int index = 0;
+            while (index < ((Array)data).Length / 84)
+            {
+                DocumentRecord record = new DocumentRecord();
+                SetFactFlag(record, ByteOrderReader.ReadInt32(data, 0, index, 84));
+                record.SetHoldCount(ByteOrderReader.ReadInt32(data, 4, index, 84));
+                SetFactId(record, ByteOrderReader.ReadInt32(data, 8, index, 84));
+                SetFactType(record, InvokeNative(data, 12, 1, index, 84));
+                record.Description = ByteOrderReader.ReadInt32(data, 13, index, 84);
+                SetFactPlace(record, ByteOrderReader.ReadInt32(data, 17, index, 84));
+                record.Date = (DateValue)FormatDateParts(data, 21, index, 84);
+                SetFactDescriptionId(record, ByteOrderReader.ReadInt32(data, 27, index, 84));
+                SetFactOrder(record, ByteOrderReader.ReadInt32(data, 31, index, 84));
+                SetFactAgeId(record, ByteOrderReader.ReadInt32(data, 35, index, 84));
+                SetFactCauseId(record, ByteOrderReader.ReadInt32(data, 39, index, 84));
+                SetFactCitation(record, ByteOrderReader.ReadInt32(data, 47, index, 84));
+                SetFactEndDate(record, FormatDateParts(data, 51, index, 84));
+                SetFactPrivate(record, InvokeNative(data, 65, 1, index, 84));
+                documents.Add(record);
+                index++;
+            }
+        }
+
+        /// <summary>
+        /// Event type records are 60 bytes each. The fields at offsets 44 and 45 are single bytes.
+        /// </summary>
+        private static void ReadAbbreviationRecords(object data)
+        {
+            int index = 0;
+            while (index < ((Array)data).Length / 60)
+            {
+                Abbreviation2 record = new Abbreviation2();
+                SetEventTypeTitle(record, ByteOrderReader.ReadInt32(data, 0, index, 60));
+                SetEventTypeLanguage(record, ByteOrderReader.ReadInt32(data, 4, index, 60));
+                record.SetIssue(ByteOrderReader.ReadInt32(data, 8, index, 60));
+                SetEventTypeId(record, ByteOrderReader.ReadInt32(data, 20, index, 60));
+                SetEventTypeShortTitle(record, ByteOrderReader.ReadAsciiString(data, 24, 9, index, 60));
+                record.Abbreviation = (string)InvokeNative(data, 34, 2, index, 60);
+                SetEventTypeAbbreviation(record, ByteOrderReader.ReadAsciiString(data, 37, 4, index, 60));
+                record.SetYear(ByteOrderReader.ReadByte(data, 44, index, 60));
+                SetTypedValueIndex(record, ByteOrderReader.ReadByte(data, 45, index, 60));
+                SetTypedValueType(record, InvokeNative(data, 46, 1, index, 60));
+                abbreviations.Add(record);
+                index++;
+            }
+        }
+
+        /// <summary>
+        /// Event records are 96 bytes each. The page argument is not used by this reader.
+        /// </summary>
+        private static void ReadMediaRecords(object data, int page)
+        {
+            int index = 0;
+            while (index < ((Array)data).Length / 96)
+            {
+                EventRecord2 record = new EventRecord2();
+                SetEventRecordDate(record, CreateDateTime(data, 0, index, 96));
+                SetEventRecordEvent(record, ByteOrderReader.ReadInt32(data, 4, index, 96));
+                record.Multimedia = ByteOrderReader.ReadInt32(data, 12, index, 96);
+                record.SetSequence(ByteOrderReader.ReadInt32(data, 16, index, 96));
+                SetEventRecordNickname(record, ByteOrderReader.ReadInt32(data, 20, index, 96));
+                record.SetRank(ByteOrderReader.ReadInt32(data, 24, index, 96));
+                record.SetLevel(ByteOrderReader.ReadInt32(data, 28, index, 96));
+                SetEventRecordRef1(record, ByteOrderReader.ReadInt32(data, 32, index, 96));
+                record.SetMask(ByteOrderReader.ReadInt32(data, 36, index, 96));
+                SetEventRecordRef2(record, ByteOrderReader.ReadInt32(data, 40, index, 96));
+                SetEventRecordRef3(record, ByteOrderReader.ReadInt32(data, 52, index, 96));
+                SetEventRecordRef4(record, ByteOrderReader.ReadInt32(data, 56, index, 96));
+                SetEventRecordRef5(record, ByteOrderReader.ReadInt32(data, 60, index, 96));
+                SetEventRecordRef6(record, ByteOrderReader.ReadInt32(data, 64, index, 96));
+                addresses.Add(record);
+                index++;
+            }
+        }
+
+        /// <summary>
+        /// Address part records are 52 bytes each. The first 4 bytes are not read.
+        /// </summary>
+        private static void ReadGroupRecords(object data)
+        {
+            int index = 0;
+            while (index < ((Array)data).Length / 52)
+            {
+                AddressRecord record = new AddressRecord();
+                SetAddressPart1(record, ByteOrderReader.ReadInt32(data, 4, index, 52));
+                SetAddressPart2(record, ByteOrderReader.ReadInt32(data, 8, index, 52));
+                SetAddressPart3(record, ByteOrderReader.ReadInt32(data, 12, index, 52));
+                SetAddressPart4(record, ByteOrderReader.ReadInt32(data, 16, index, 52));
+                record.SetSlot(ByteOrderReader.ReadInt32(data, 20, index, 52));
+                SetAddressPart5(record, ByteOrderReader.ReadInt32(data, 24, index, 52));
+                record.SetRegion(ByteOrderReader.ReadInt32(data, 28, index, 52));
+                SetAddressPart6(record, ByteOrderReader.ReadInt32(data, 32, index, 52));
+                SetAddressPart7(record, ByteOrderReader.ReadInt32(data, 36, index, 52));
+                SetAddressPart8(record, ByteOrderReader.ReadInt32(data, 40, index, 52));
+                // Only address records with at least one contact part are kept. Records where that
+                // count is zero are dropped here.
+                if (GetContactInfoCount(record) > 0)
+                {
+                    addressParts.Add(record);
+                }
+                index++;
+            }
+        }
+
+        /// <summary>
+        /// Linked file records are 64 bytes each. The 16-bit fields start at offset 32.
+        /// </summary>
+        private static void ReadFileRecords(object data)
+        {
+            int index = 0;
+            while (index < ((Array)data).Length / 64)
+            {
+                FileRecord record = new FileRecord();
+                SetFileValue1(record, ByteOrderReader.ReadInt32(data, 0, index, 64));
+                SetFileValue2(record, ByteOrderReader.ReadInt32(data, 4, index, 64));
+                SetFileValue3(record, ByteOrderReader.ReadInt32(data, 8, index, 64));
+                record.FileName = ByteOrderReader.ReadInt32(data, 12, index, 64);
+                SetFileValue4(record, ByteOrderReader.ReadInt32(data, 16, index, 64));
+                SetFileValue5(record, ByteOrderReader.ReadInt32(data, 20, index, 64));
+                SetFileValue6(record, ByteOrderReader.ReadInt32(data, 24, index, 64));
+                record.Type = (string)InvokeNative(data, 28, 1, index, 64);
+                SetFileByte(record, ByteOrderReader.ReadByte(data, 29, index, 64));
+                // One byte packs several flags.
+                byte flags = ByteOrderReader.ReadByte(data, 30, index, 64);
+                // The kind is the top three bits of the flags byte, so it ranges from 0 to 7. For
+                // example, 0xA8 gives kind 5 with bit 3 set.
+                SetFileKind(record, (flags & 224) >> 5);
+                record.SetIsLocked(ByteHelpers.TestBit(flags, 3));
+                SetFileFlagA(record, TestByteFlag(flags, 4));
+                SetFileFlagB(record, TestByteFlag(flags, 7));
+                SetFileShort1(record, ByteOrderReader.ReadInt16(data, 32, index, 64));
+                SetFileShort2(record, ByteOrderReader.ReadInt16(data, 34, index, 64));
+                SetFileShort3(record, ByteOrderReader.ReadInt16(data, 36, index, 64));
+                SetFileShort4(record, ByteOrderReader.ReadInt16(data, 38, index, 64));
+                SetFileShort5(record, ByteOrderReader.ReadInt16(data, 40, index, 64));
+                SetFileShort6(record, ByteOrderReader.ReadInt16(data, 42, index, 64));
+                files.Add(record);
+                index++;
+            }
+        }
+
+        /// <summary>
+        /// Fills the root record from the first 4096 bytes. All offsets here are absolute within
+        /// that header block. The stream is sought back to the start afterwards, so it is left at
+        /// position 0.
+        /// </summary>
+        private static void LoadHeader()
+        {
+            byte[] header = new byte[4096];
+            SeekStream(fileStream, 0L, SeekOrigin.Begin);
+            ((Stream)fileStream).Read(header, 0, 4096);
+            ((DatabaseRoot)currentRecord).SetDependentCount(ByteOrderReader.ReadInt32(header, 14, 0, 1));
+            SetHeaderNumber1(currentRecord, ByteOrderReader.ReadInt32(header, 30, 0, 1));
+            SetHeaderNumber2(currentRecord, ByteOrderReader.ReadInt32(header, 268, 0, 1));
+            SetHeaderText1(currentRecord, InvokeNative(header, 416, 60, 0, 0));
+            SetHeaderText2(currentRecord, InvokeNative(header, 477, 60, 0, 0));
+            SetHeaderText3(currentRecord, ByteOrderReader.ReadAsciiString(header, 538, 60, 0, 0));
+            SetHeaderText4(currentRecord, ByteOrderReader.ReadAsciiString(header, 599, 60, 0, 0));
+            ((DatabaseRoot)currentRecord).SetMiddleName((string)InvokeNative(header, 660, 60, 0, 0));
+            SetHeaderText5(currentRecord, InvokeNative(header, 782, 60, 0, 0));
+            SetHeaderText6(currentRecord, InvokeNative(header, 843, 25, 0, 0));
+            SetHeaderText7(currentRecord, ByteOrderReader.ReadAsciiString(header, 869, 12, 0, 0));
+            SetHeaderText8(currentRecord, InvokeNative(header, 1600, 60, 0, 0));
+            ((Stream)fileStream).Seek(0L, SeekOrigin.Begin);
+        }
+
+        /// <summary>
+        /// Parses one 8192-byte text page. Each entry is a 13-byte header followed by
+        /// zero-terminated text. The scan stops once fewer than 13 bytes remain after the current
+        /// position.
+        /// </summary>
+        private static void ReadIndexEntries(object data, int page)
+        {
+            // This is the absolute file offset of the page, which becomes the key for each entry.
+            // For example, page 2 starts at 4096 + 2 * 8192 = 20480, so an entry at byte 100 of
+            // that page is keyed 20580.
+            int pageOffset = 4096 + page * 8192;
+            int position = 0;
+            while (position < ((Array)data).Length - 13)
+            {
+                int start = position;
+                position += 13;
+                // The text runs up to the next zero byte, so an entry's length comes from the data
+                // rather than from a stored count.
+                while (((byte[])data)[position] != 0)
+                {
+                    position++;
+                }
+                // A length of zero means the entry has a header but no text. Such entries are not
+                // added, so looking up their offset later gives an empty string.
+                int length = position - start - 13;
+                if (length > 0)
+                {
+                    ExtraRecord entry = new ExtraRecord();
+                    entry.SetLength(ByteOrderReader.ReadInt32(data, start, 0, 1));
+                    SetExtraKind(entry, ByteOrderReader.ReadInt32(data, start, 4, 1));
+                    entry.SetStart(ByteOrderReader.ReadInt32(data, start, 8, 1));
+                    SetExtraText(entry, InvokeNative(data, start + 13, length, 0, 0));
+                    indexEntries.Add(start + pageOffset, entry);
+                }
+                // This steps past the terminating zero so the next header starts on the following
+                // byte.
+                position++;
+            }
+        }
+
+        /// <summary>
+        /// The file has a 4096-byte header followed by 8192-byte pages. Page 0 starts at 4096 and
+        /// page 3 at 28672, matching the page offset used by ReadIndexEntries.
+        /// </summary>
+        private static void ReadBlock(int page, object buffer)
+        {
+            ((Stream)fileStream).Seek((long)(4096 + page * 8192), SeekOrigin.Begin);
+            ((Stream)fileStream).Read((byte[])buffer, 0, 8192);
+        }
+
+        /// <summary>
+        /// Unpacks a 6-byte packed date. Field widths come from the bit masks below.
+        /// </summary>
+        private static DateValue ReadDateRecord(object data, int offset, int size, int index)
+        {
+            int position = offset + index * size;
+            byte[] bytes = (byte[])data;
+            DateValue date = new DateValue();
+            SetDateIsValid(date, (bytes[position] & 1) == 1);
+            // Only bit 2 of the third byte is tested here. When it is set, the date is textual and
+            // bytes 2 to 5 also hold a text id.
+            SetTextualDateIsText(date, ((bytes[position + 2] & 7) >> 2) == 1);
+            if (GetTextualDateIsText(date))
+            {
+                SetDateTextId(date, ByteOrderReader.ReadInt32(data, position + 2, 0, 0));
+            }
+            // The year is split across bytes. Its low 5 bits come from bits 3 to 7 of the first
+            // byte, the next 8 bits come from the second byte, and bit 0 of the first byte (also
+            // the valid flag) lands at bit 9. For example, with a first byte of 0x19 and a second
+            // byte of 0x2A, the year is 512 + 42 * 32 + 3 = 1859.
+            SetDateYear(date, ((bytes[position] & 1) << 9) + (bytes[position + 1] << 5) + ((bytes[position] & 248) >> 3));
+            // The month is the top 5 bits of the third byte. For example, 0x60 gives 12.
+            SetDateMonth(date, (bytes[position + 2] & 248) >> 3);
+            SetDateDay(date, (bytes[position + 3] & 248) >> 3);
+            // The qualifier and the hour share the fifth byte. The low 3 bits hold the qualifier
+            // and the high 5 bits hold the hour.
+            SetDateQualifier(date, bytes[position + 4] & 7);
+            SetDateHour(date, (bytes[position + 4] & 248) >> 3);
+            SetDateDetail(date, bytes[position + 5]);
+            return date;
+        }
+
+        /// <summary>
+        /// A null id is looked up as -1. A null or unknown id gives an empty string rather than
+        /// null, so callers can join or compare the result without checks.
+        /// </summary>
+        private static string GetText(int? id)
+        {
+            ExtraRecord entry;
+            indexEntries.TryGetValue(id ?? -1, out entry);
+            return entry?.Text ?? string.Empty;
+        }
+
+        private static string ComposeNames(int? first, int? second, int? third, int? fourth)
+        {
+            // Blank parts are dropped before joining, so a missing id adds no extra separator.
+            return StringHelpers.JoinNonBlankValues(StringTable.GetString(39638), new string[] { GetText(first), GetText(second), GetText(third), GetText(fourth) });
+        }
+
+        private static string GetName(int? part1, int? part2, int? part3)
+        {
+            return StringHelpers.JoinNonBlankValues(StringTable.GetString(19724), new string[] { GetText(part1), GetText(part2), GetText(part3) });
+        }
+    }
+}

@@ -1,0 +1,337 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using App.Binary;
+using Telvozo.MyFamilyTree;
+
+namespace FamilyTreeImport4
+{
+	internal partial class Accessors2
+	{
+		//
+		// globals
+		//
+		static object currentRecord;
+		static List<PersonRecord> personRecords;
+		static List<FamilyRecord> families;
+		static List<NamePart> nameParts;
+		static List<EventRecord> eventRecords;
+		static List<CitationRecord> citationRecords;
+		static List<SourceRecord> media;
+		static List<RepositoryRecord> contacts;
+		static List<DocumentRecord> documents;
+		static List<Abbreviation2> abbreviations;
+		static List<EventRecord2> addresses;
+		static List<AddressRecord> addressParts;
+		static List<FileRecord> files;
+		static readonly Dictionary<int, ExtraRecord> indexEntries
+			= new Dictionary<int, ExtraRecord>();
+		static readonly Dictionary<int, int> countsByKey
+			= new Dictionary<int, int>();
+		static Dictionary<int, string> sourceIds;
+		static Dictionary<int, string> repositoryIds;
+		static Dictionary<int, string> notesByCode;
+		static Dictionary<int, string> labelsByCode;
+		static object filePath;
+		static object dataCollection;
+		static IEnumerable<string> lines;
+		static object fileStream;
+		static long fileLength;
+		static readonly object outputBuilder;
+		static readonly object cacheLock;
+		internal static object Instance;
+
+		static public bool LoadDatabase(object a, object b)
+		{
+			//
+			// open and read in all the important records
+			//
+			try
+			{
+				filePath = a;
+				dataCollection = b;
+				lines = PackagedFileHelpers.PackagedFileUtil.GetDirectoryCandidates(a, false);
+
+				// FileShare.ReadWrite lets the file open even while another program still has it
+				// open for writing.
+				fileStream = new FileStream((string)filePath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
+				fileLength = GetStreamLength(fileStream);
+
+				ResetCaches();
+				ResetIndexes();
+
+				// The second argument is the record size used by the matching reader (298, 110,
+				// 256, 39), so these capacities follow the same fixed sizes.
+				personRecords = new List<PersonRecord>(CountEntriesPerSize(2, 298));
+				families = new List<FamilyRecord>(GetEntryRatio(3, 110));
+				nameParts = new List<NamePart>(GetEntryRatio(4, 256));
+				eventRecords = new List<EventRecord>(GetEntryRatio(5, 39));
+				citationRecords = new List<CitationRecord>(GetEntryRatio(6, 127));
+				media = new List<SourceRecord>(CountEntriesPerSize(7, 479));
+				contacts = new List<RepositoryRecord>(GetEntryRatio(8, 299));
+				documents = new List<DocumentRecord>(CountEntriesPerSize(12, 84));
+				addresses = new List<EventRecord2>(GetEntryRatio(15, 96));
+				abbreviations = new List<Abbreviation2>(CountEntriesPerSize(13, 60));
+				addressParts = new List<AddressRecord>(GetEntryRatio(17, 52));
+				files = new List<FileRecord>(GetEntryRatio(20, 64));
+				repositoryIds = new Dictionary<int, string>(CountEntriesPerSize(8, 299));
+				notesByCode = new Dictionary<int, string>(GetEntryRatio(2, 298));
+				labelsByCode = new Dictionary<int, string>(CountEntriesPerSize(20, 64));
+				sourceIds = new Dictionary<int, string>(GetEntryRatio(7, 479));
+
+				// read in blocks
+				byte[] hdr = new byte[8192];
+				// hdr is reused for every block, so each reader must finish with its contents
+				// before the next ReadBlock overwrites it. The stored byte, not the key, selects
+				// the reader.
+				foreach (var i in countsByKey)
+				{
+					ReadBlock(i.Key, hdr);
+					switch (i.Value)
+					{
+						// Values 1 and 18 share a handler, which also receives the key.
+						case 1:
+						case 18:
+							AssignLevel(hdr, i.Key);
+							break;
+						case 2:
+							ReadSources(hdr);
+							break;
+						case 3:
+							FlushBuffer(hdr);
+							break;
+						case 4:
+							ReadPersons(hdr);
+							break;
+						case 5:
+							ResetNames(hdr);
+							break;
+						case 6:
+							ReadEntryRecords(hdr);
+							break;
+						case 7:
+							ResetFamilies(hdr);
+							break;
+						case 8:
+							ResetEvents(hdr);
+							break;
+						case 12:
+							ResetSources(hdr);
+							break;
+						case 13:
+							ResetPlaces(hdr);
+							break;
+						case 15:
+							ResetCounts(hdr, i.Key);
+							break;
+						case 17:
+							ReadGroupRecords(hdr);
+							break;
+						case 20:
+							ResetMedia(hdr);
+							break;
+					}
+				}
+
+				ResetAll();
+			}
+			catch (Exception e)
+			{
+				ErrorReporting.ReportingService.SubmitLog(e, true, null, null, null, null);
+				// The collection is reset before the reference is dropped, so a failed import
+				// leaves no partial data in it.
+				if (dataCollection != null)
+					((DataCollection)dataCollection).Reset();
+				dataCollection = null;
+				return false;
+			}
+			finally
+			{
+				// This block runs after both the normal path and the catch's return false, so
+				// every list, table and the stream are released either way.
+				ClearSourceTitles(sourceIds);
+				ClearSourceTitles(repositoryIds);
+				notesByCode.Clear();
+				labelsByCode.Clear();
+				ClearCounts(countsByKey);
+				ClearPersons(personRecords);
+				ClearFamilies(families);
+				ClearNameParts(nameParts);
+				eventRecords.Clear();
+				ClearCitations(citationRecords);
+				ClearSources(media);
+				ClearRepositories(contacts);
+				ClearFacts(documents);
+				ClearEventTypes(abbreviations);
+				ClearPlaces(addresses);
+				ClearNotes(addressParts);
+				ClearMediaLinks(files);
+				ClearExtras(indexEntries);
+				dataCollection = null;
+				filePath = null;
+				// After an import the root is replaced with a new empty DatabaseRoot instead of
+				// null.
+				currentRecord = new DatabaseRoot();
+				// The stream is null when the FileStream constructor threw, so it is disposed only
+				// if it was opened.
+				if (fileStream != null)
+					((Stream)fileStream).Dispose();
+				fileStream = null;
+				fileLength = 0;
+				ClearBuilder(outputBuilder);
+				lines = null;
+			}
+			return true;
+		}
+
+		//
+		// copy the table entries of the infile to a dictionary
+		//
+		static void BuildFlagTable()
+		{
+			byte[] buf = new byte[8192];
+			// The 4096-byte header is excluded before dividing, and the +1 counts a partly filled
+			// last section.
+			long count = (fileLength - 4096) / (64 * 1048576) + 1; // 64mb sections, starting with 4096 bytes of header
+			int key = 0;
+			for (int section_i = 0; section_i < count; ++section_i)
+			{
+				int pos_table_pos = 4096 + section_i * 8192;
+				// Stops early on files too short to hold this section's table, so no seek goes
+				// past the end.
+				if (pos_table_pos >= fileLength)
+					return;
+
+				((Stream)fileStream).Seek(pos_table_pos, SeekOrigin.Begin);
+				ReadStream(fileStream, buf, 0, 8192);
+				var pos_table = buf;
+
+				for (int pos_i = 0; pos_i < pos_table.Length; ++pos_i)
+				{
+					var encoding_version = pos_table[pos_i];
+					// Keys keep increasing across sections, so the second section's keys start at
+					// 8192. Add throws if a key is already present, so the dictionary must be
+					// empty before this runs.
+					countsByKey.Add(key, (int)encoding_version);
+					key++;
+				}
+			}
+		}
+
+		//
+		// Records
+		//
+
+		static void ReadSources(object a)
+		{
+			// One 8192-byte block holds 27 records of 298 bytes; the last 146 bytes are ignored.
+			for (int i = 0; i < ((Array)a).Length / 298; i++)
+			{
+				PersonRecord person = new PersonRecord();
+				SetPersonSex(person, InvokeNative(a, 0, 1, i, 298));
+				SetPersonSurname(person, ByteOrderReader.ReadInt32(a, 1, i, 298));
+				person.SetBirthYear(ByteOrderReader.ReadInt32(a, 5, i, 298));
+				person.SetBirthMonth(ByteOrderReader.ReadInt32(a, 9, i, 298));
+				SetPersonBirthPlaceId(person, ByteOrderReader.ReadInt32(a, 13, i, 298));
+				person.SetDeathYear(ByteOrderReader.ReadInt32(a, 17, i, 298));
+				SetPersonBirthDate(person, ReadDateRecord(a, 22, i, 298));
+				SetPersonBirthMonth(person, ByteOrderReader.ReadInt32(a, 28, i, 298));
+				SetPersonBirthDay(person, ByteOrderReader.ReadInt32(a, 32, i, 298));
+				SetPersonBirthYear(person, ByteOrderReader.ReadInt32(a, 36, i, 298));
+				person.SetMarriageMonth(ByteOrderReader.ReadInt32(a, 40, i, 298));
+				person.SetMarriageDay(ByteOrderReader.ReadInt32(a, 48, i, 298));
+				person.SetBaptismDate((DateValue)FormatDateParts(a, 60, i, 298));
+				SetPersonDeathMonth(person, ByteOrderReader.ReadInt32(a, 66, i, 298));
+				SetPersonDeathDay(person, ByteOrderReader.ReadInt32(a, 70, i, 298));
+				person.SetBurialDay(ByteOrderReader.ReadInt32(a, 74, i, 298));
+				SetPersonDeathPlaceId(person, ByteOrderReader.ReadInt32(a, 78, i, 298));
+				SetPersonDeathYear(person, ByteOrderReader.ReadInt32(a, 86, i, 298));
+				SetPersonDeathDate(person, FormatDateParts(a, 98, i, 298));
+				SetPersonBurialYear(person, ByteOrderReader.ReadInt32(a, 104, i, 298));
+				SetPersonBurialMonth(person, ByteOrderReader.ReadInt32(a, 108, i, 298));
+				SetPersonBurialDay(person, ByteOrderReader.ReadInt32(a, 112, i, 298));
+				SetPersonBurialPlaceId(person, ByteOrderReader.ReadInt32(a, 116, i, 298));
+				SetPersonChristeningYear(person, ByteOrderReader.ReadInt32(a, 124, i, 298));
+				person.SetMarriageDate((DateValue)FormatDateParts(a, 136, i, 298));
+				SetPersonOccupationId(person, ByteOrderReader.ReadInt32(a, 142, i, 298));
+				SetPersonResidenceId(person, ByteOrderReader.ReadInt32(a, 146, i, 298));
+				SetPersonReligionId(person, ByteOrderReader.ReadInt32(a, 150, i, 298));
+				SetPersonNationalityId(person, ByteOrderReader.ReadInt32(a, 154, i, 298));
+				SetPersonEducationId(person, ByteOrderReader.ReadInt32(a, 162, i, 298));
+				SetPersonEventDate(person, ReadDateRecord(a, 174, i, 298));
+				person.SetProbateDay(ByteOrderReader.ReadInt32(a, 180, i, 298));
+				SetPersonAgeId(person, ByteOrderReader.ReadInt32(a, 184, i, 298));
+				person.SetEvents((DateValue)FormatDateParts(a, 196, i, 298));
+				SetPersonCauseId(person, ByteOrderReader.ReadInt32(a, 202, i, 298));
+				SetPersonTitleId(person, ByteOrderReader.ReadInt32(a, 206, i, 298));
+				SetPersonSourceId(person, ByteOrderReader.ReadInt32(a, 218, i, 298));
+				person.SetBurialYear2(ByteOrderReader.ReadInt32(a, 222, i, 298));
+				SetPersonNote(person, ByteOrderReader.ReadInt32(a, 226, i, 298));
+				SetPersonAlternateId(person, ByteOrderReader.ReadInt32(a, 234, i, 298));
+				SetPersonCreated(person, CreateDateTime(a, 254, i, 298));
+				SetPersonModified(person, CreateDateTime(a, 258, i, 298));
+				SetPersonUpdatedBy(person, InvokeNative(a, 271, 10, i, 298));
+				SetPersonPrivate(person, ByteOrderReader.ReadAsciiString(a, 281, 12, i, 298));
+				personRecords.Add(person);
+			}
+		}
+
+		static void ReadFamilies(object a)
+		{
+			// The division drops any tail shorter than one record: 8192 / 110 gives 74 families
+			// and leaves 50 bytes unread.
+			for (int i = 0; i < ((Array)a).Length / 110; i++)
+			{
+				FamilyRecord family = new FamilyRecord();
+				SetFamilyDivorced(family, ByteOrderReader.ReadAsciiString(a, 0, 1, i, 110));
+				SetFamilyHusband(family, ByteOrderReader.ReadInt32(a, 5, i, 110));
+				family.Wife = ByteOrderReader.ReadInt32(a, 9, i, 110);
+				family.SetOrder(ByteOrderReader.ReadInt32(a, 13, i, 110));
+				SetFamilyMarriageDate(family, ReadDateRecord(a, 17, i, 110));
+				SetFamilyWife(family, ByteOrderReader.ReadInt32(a, 23, i, 110));
+				family.SetPartnerCount(ByteOrderReader.ReadInt32(a, 27, i, 110));
+				SetFamilyDivorceId(family, ByteOrderReader.ReadInt32(a, 31, i, 110));
+				SetFamilyStatus(family, ByteOrderReader.ReadInt32(a, 35, i, 110));
+				family.SetEndDay(ByteOrderReader.ReadInt32(a, 43, i, 110));
+				SetFamilyCreated(family, ByteOrderReader.ReadInt32(a, 55, i, 110));
+				SetFamilyEndDate(family, FormatDateParts(a, 61, i, 110));
+				SetFamilyNoteId(family, ByteOrderReader.ReadInt32(a, 65, i, 110));
+				SetFamilyEvent(family, ByteOrderReader.ReadInt32(a, 85, i, 110));
+				SetFamilyNote(family, ByteOrderReader.ReadInt32(a, 89, i, 110));
+				family.Citation = ByteOrderReader.ReadInt32(a, 93, i, 110);
+				families.Add(family);
+			}
+		}
+
+		static void ReadPersons(object a)
+		{
+			// Records are 256 bytes, so an 8192-byte block holds exactly 32 name parts.
+			for (int i = 0; i < ((Array)a).Length / 256; i++)
+			{
+				NamePart namePart = new NamePart();
+				namePart.SetNameOrder(ByteOrderReader.ReadInt32(a, 0, i, 256));
+				SetNamePartLast(namePart, ByteOrderReader.ReadInt32(a, 4, i, 256));
+				namePart.PersonId = ByteOrderReader.ReadInt32(a, 8, i, 256);
+				SetNamePartValue(namePart, InvokeNative(a, 12, 244, i, 256));
+				nameParts.Add(namePart);
+			}
+		}
+
+		static void ReadEvents(object a)
+		{
+			// 8192 / 39 gives 210 records and leaves 2 bytes unread.
+			for (int i = 0; i < ((Array)a).Length / 39; i++)
+			{
+				EventRecord eventRecord = new EventRecord();
+				SetLinkMarriage(eventRecord, ByteOrderReader.ReadInt32(a, 1, i, 39));
+				SetLinkChild(eventRecord, ByteOrderReader.ReadInt32(a, 13, i, 39));
+				SetLinkDate(eventRecord, ReadDateRecord(a, 17, i, 39));
+				SetLinkOrder(eventRecord, ByteOrderReader.ReadInt32(a, 23, i, 39));
+				eventRecord.SetSortIndex(ByteOrderReader.ReadInt32(a, 27, i, 39));
+				// A link counts as active only when its child field is zero.
+				SetLinkActive(eventRecord, GetLinkChild(eventRecord) == 0);
+				eventRecords.Add(eventRecord);
+			}
+		}
+	}
+}

@@ -1,0 +1,151 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Data.OleDb;
+using System.Linq;
+using Localization3;
+
+namespace Genealogy10
+{
+  internal partial class RecordTypes
+  {
+    /// <summary>
+    /// Returns true only if a connection to path opens and closes; InvalidOperationException and
+    /// OleDbException become false, while any other exception, such as a bad connection string
+    /// format, still propagates.
+    /// </summary>
+    private static bool TryOpenConnection(object path)
+    {
+      try
+      {
+        // path is inserted into the connection string with the invariant culture, so the same file
+        // path gives the same string on every locale.
+        OleDbConnection connection = new OleDbConnection(string.Format((IFormatProvider) GetInvariantCulture(), StringTable.cwao(105116), path));
+        try
+        {
+          OpenConnection(connection);
+          CloseConnection(connection);
+        }
+        finally
+        {
+          if (connection != null)
+            DisposeObject(connection);
+        }
+        return true;
+      }
+      catch (InvalidOperationException)
+      {
+        return false;
+      }
+      catch (OleDbException)
+      {
+        return false;
+      }
+    }
+
+    private static void LoadReferenceTables(object path)
+    {
+      // Built from the same format as TryOpenConnection, so a path that passed that check opens
+      // the same provider and file here.
+      string connectionString = (string) FormatWithProvider(GetInvariantCulture(), StringTable.cwao(105116), path);
+      // Both holders are structs passed by ref, so every LoadTableRows call shares the one open
+      // connection and the same table-name list.
+      ConnectionHolder connection = default(ConnectionHolder);
+      LineHolder tables = default(LineHolder);
+      connection.Connection = new OleDbConnection(connectionString);
+      try
+      {
+        OpenConnection(connection.Connection);
+        DataTable dataTable = (DataTable) GetOleDbSchema(connection.Connection, OleDbSchemaGuid.Tables, new object[4]
+        {
+          null,
+          null,
+          null,
+          GetResourceString(105216)
+        });
+        // The schema query is filtered by the fourth restriction (table type), so tables holds
+        // only names of that type; a null schema result leaves tables.amup null rather than empty.
+        tables.amup = dataTable == null ? (List<string>) null : dataTable.Rows.OfType<DataRow>().Select<DataRow, string>(DelegateCache.FuncParsers.RowLabelOf).ToList<string>();
+        // Each table is keyed by one field of its record; ToDictionary throws ArgumentException on
+        // a duplicate key, which aborts the whole load, leaving the lookups before it replaced and
+        // the ones after it unchanged.
+        AddressRecords = LoadTableRows<AddressRecord>(GetResourceString(104724), ref connection, ref tables).ToDictionary<AddressRecord, int, AddressRecord>(DelegateCache.FuncParsers.ReadBffKeyAlt, DelegateCache.FuncParsers.IdentityBffAlt);
+        FileRecords = LoadTableRows<GroupRecord>(StringTable.cwao(104738), ref connection, ref tables).ToDictionary<GroupRecord, int, GroupRecord>(DelegateCache.FuncParsers.ReadBfgKeyAlt, DelegateCache.FuncParsers.IdentityBfgAlt);
+        ItemsById = LoadTableRows<ItemRecord>(GetResourceString(104752), ref connection, ref tables).ToDictionary<ItemRecord, int, ItemRecord>(DelegateCache.FuncParsers.ReadBfiKeyAlt, DelegateCache.FuncParsers.IdentityBfiAlt);
+        HandlesById = LoadTableRows<HandleRecord>(StringTable.cwao(104766), ref connection, ref tables).ToDictionary<HandleRecord, int, HandleRecord>(DelegateCache.FuncParsers.ReadBfhKeyAlt, DelegateCache.FuncParsers.IdentityBfhAlt);
+        EventRecords = LoadTableRows<EventEntry>(GetResourceString(104780), ref connection, ref tables).ToDictionary<EventEntry, int, EventEntry>(DelegateCache.FuncParsers.ReadBflKeyAlt, DelegateCache.FuncParsers.IdentityBflAlt);
+        KeysById = LoadTableRows<ChildRecord>(GetResourceString(104794), ref connection, ref tables).ToDictionary<ChildRecord, int, ChildRecord>(DelegateCache.FuncParsers.ReadBfkKeyAlt, DelegateCache.FuncParsers.IdentityBfkAlt);
+        akpl = LoadTableRows<CodeRecord>(GetResourceString(104808), ref connection, ref tables).ToDictionary<CodeRecord, int, CodeRecord>(DelegateCache.FuncParsers.ReadBfdKeyAlt, DelegateCache.FuncParsers.IdentityBfdAlt);
+        EffectsById = LoadTableRows<EffectRecord>(GetResourceString(104822), ref connection, ref tables).ToDictionary<EffectRecord, int, EffectRecord>(DelegateCache.FuncParsers.ReadBfeKeyAlt, DelegateCache.FuncParsers.IdentityBfeAlt);
+        AssociationRecords = LoadTableRows<NameRecord2>(GetResourceString(104836), ref connection, ref tables).ToDictionary<NameRecord2, int, NameRecord2>(DelegateCache.FuncParsers.ReadPersonKeyAlt, DelegateCache.FuncParsers.IdentityPersonAlt);
+        akpo = LoadTableRows<FamilySearchLink>(GetResourceString(104850), ref connection, ref tables).ToDictionary<FamilySearchLink, int, FamilySearchLink>(DelegateCache.FuncParsers.ReadLinkKeyAlt, DelegateCache.FuncParsers.IdentityLinkAlt);
+        // This lookup alone is keyed by a string, and ApplyNameFlags reads its settings from it,
+        // so this load must run before that method.
+        akpr = LoadTableRows<ClassRecord>(GetResourceString(104864), ref connection, ref tables).ToDictionary<ClassRecord, string, ClassRecord>(DelegateCache.FuncParsers.ReadLabelTextAlt, DelegateCache.FuncParsers.IdentityLabelAlt);
+        akps = LoadTableRows<PersonRecord>(StringTable.cwao(104878), ref connection, ref tables).ToDictionary<PersonRecord, int, PersonRecord>(DelegateCache.FuncParsers.ReadBeuKeyAlt, DelegateCache.FuncParsers.IdentityBeuAlt);
+        akpt = LoadTableRows<EventRecord>(GetResourceString(104892), ref connection, ref tables).ToDictionary<EventRecord, int, EventRecord>(DelegateCache.FuncParsers.ReadFactValueKeyAlt, DelegateCache.FuncParsers.IdentityFactValueAlt);
+        MapsById = LoadTableRows<PlaceRecord>(StringTable.cwao(104906), ref connection, ref tables).ToDictionary<PlaceRecord, int, PlaceRecord>(DelegateCache.FuncParsers.ReadBewKeyAlt, DelegateCache.FuncParsers.IdentityBewAlt);
+        FamilyUnits = LoadTableRows<Citation2>(GetResourceString(104920), ref connection, ref tables).ToDictionary<Citation2, int, Citation2>(DelegateCache.FuncParsers.ReadBevKeyAlt, DelegateCache.FuncParsers.IdentityBevAlt);
+        FactRecords = LoadTableRows<FactEntry>(GetResourceString(104934), ref connection, ref tables).ToDictionary<FactEntry, int, FactEntry>(DelegateCache.FuncParsers.ReadMarriageKeyAlt, DelegateCache.FuncParsers.IdentityMarriageAlt);
+        MetricsById = LoadTableRows<Baptism>(GetResourceString(104948), ref connection, ref tables).ToDictionary<Baptism, int, Baptism>(DelegateCache.FuncParsers.ReadBfmKeyAlt, DelegateCache.FuncParsers.IdentityBfmAlt);
+        NameRecords = LoadTableRows<NameRecord>(StringTable.cwao(104962), ref connection, ref tables).ToDictionary<NameRecord, int, NameRecord>(DelegateCache.FuncParsers.ReadBfoKeyAlt, DelegateCache.FuncParsers.IdentityBfoAlt);
+        MessagesById = LoadTableRows<GivenNameRecord>(GetResourceString(104976), ref connection, ref tables).ToDictionary<GivenNameRecord, int, GivenNameRecord>(DelegateCache.FuncParsers.ReadBfnKeyAlt, DelegateCache.FuncParsers.IdentityBfnAlt);
+        AnimationsById = LoadTableRows<AnimationRecord>(GetResourceString(104990), ref connection, ref tables).ToDictionary<AnimationRecord, int, AnimationRecord>(DelegateCache.FuncParsers.ReadBexKeyAlt, DelegateCache.FuncParsers.IdentityBexAlt);
+        ScalesById = LoadTableRows<Grouping>(StringTable.cwao(105004), ref connection, ref tables).ToDictionary<Grouping, int, Grouping>(DelegateCache.FuncParsers.ReadBeyKeyAlt, DelegateCache.FuncParsers.IdentityBeyAlt);
+        CitationRecords = LoadTableRows<CitationRecord>(StringTable.cwao(105018), ref connection, ref tables).ToDictionary<CitationRecord, int, CitationRecord>(DelegateCache.FuncParsers.ReadBezKeyAlt, DelegateCache.FuncParsers.IdentityBezAlt);
+        EncountersById = LoadTableRows<CategoryRecord>(GetResourceString(105032), ref connection, ref tables).ToDictionary<CategoryRecord, int, CategoryRecord>(DelegateCache.FuncParsers.ReadBfpKeyAlt, DelegateCache.FuncParsers.IdentityBfpAlt);
+        AbilitiesById = LoadTableRows<AbilityRecord>(StringTable.cwao(105046), ref connection, ref tables).ToDictionary<AbilityRecord, int, AbilityRecord>(DelegateCache.FuncParsers.ReadBfaKeyAlt, DelegateCache.FuncParsers.IdentityBfaAlt);
+        BundlesById = LoadTableRows<BundleRecord>(GetResourceString(105060), ref connection, ref tables).ToDictionary<BundleRecord, int, BundleRecord>(DelegateCache.FuncParsers.ReadBfbKeyAlt, DelegateCache.FuncParsers.IdentityBfbAlt);
+        CodesById = LoadTableRows<Address3>(GetResourceString(105074), ref connection, ref tables).ToDictionary<Address3, int, Address3>(DelegateCache.FuncParsers.ReadBfcKeyAlt, DelegateCache.FuncParsers.IdentityBfcAlt);
+        ItemTypesById = LoadTableRows<Contact>(GetResourceString(105088), ref connection, ref tables).ToDictionary<Contact, int, Contact>(DelegateCache.FuncParsers.ReadBfqKeyAlt, DelegateCache.FuncParsers.IdentityBfqAlt);
+        AreasById = LoadTableRows<AreaRecord>(GetResourceString(105102), ref connection, ref tables).ToDictionary<AreaRecord, int, AreaRecord>(DelegateCache.FuncParsers.ReadBfrKeyAlt, DelegateCache.FuncParsers.IdentityBfrAlt);
+        // Closing inside the try keeps the close on the success path only; the finally still
+        // disposes the connection if any load throws.
+        connection.Connection.Close();
+      }
+      finally
+      {
+        if (connection.Connection != null)
+          connection.Connection.Dispose();
+      }
+    }
+
+    private static void ApplyNameFlags()
+    {
+      ClassRecord nameSetting;
+      akpr.TryGetValue((string) GetResourceString(105274), out nameSetting);
+      ClassRecord formatSetting;
+      akpr.TryGetValue((string) GetResourceString(105294), out formatSetting);
+      // A missing or empty-keyed setting leaves formatCode null; only its first character is read,
+      // so "1x" counts as '1'.
+      char? formatCode = formatSetting != null ? new char?(GetCharAt(formatSetting.Setting, 0)) : new char?();
+      if (formatCode.HasValue)
+      {
+        char code = formatCode.GetValueOrDefault();
+        // Codes '1' and '3' clear IsReady; any other first character sets it, as does a missing
+        // setting.
+        IsReady = code != '1' && code != '3';
+      }
+      else
+        IsReady = true;
+      string setting = nameSetting != null ? nameSetting.Setting : null;
+      // Only presence matters here: a stored setting, even an empty one, sets HasPendingChange;
+      // the value itself is not read.
+      HasPendingChange = setting != null;
+    }
+
+    private static void Initialize()
+    {
+      // Steps run in a fixed order: counters and indexes are reset before any import, repositories
+      // and sources are imported before people, and links are rebuilt only after all imports so
+      // the tree reloads from complete data.
+      ResetCounters();
+      RefreshIndexes();
+      ImportRepositories();
+      ImportSources();
+      ImportPeople();
+      RebuildLinks();
+      ReloadTree();
+    }
+  }
+}

@@ -1,0 +1,197 @@
+using Telvozo.MyFamilyTree;
+using Encodings;
+using hi;
+using Localization3;
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using TableFormat;
+
+namespace Genealogy10
+{
+	internal partial class RecordTypes
+	{
+		private static object LockObject;
+
+		private static IEnumerable<string> SourcePaths;
+
+		private static object BaseFolder;
+
+		private static int HeaderFlag;
+
+		private static bool HasPendingChange;
+
+		private static bool IsReady;
+
+		/// <summary>
+		/// Readonly fields cannot be reassigned, so these lookups are never replaced by LoadTables,
+		/// unlike the non-readonly tables.
+		/// </summary>
+		private static readonly Dictionary<int, string> NameById;
+
+		private static readonly Dictionary<Tuple<int, int>, string> NameByPair;
+
+		private static readonly Dictionary<int, string> CitationTitles;
+
+		private static readonly Dictionary<int, string> LabelById;
+
+		/// <summary>
+		/// LoadTables replaces this table with a new dictionary instead of clearing it. Code
+		/// holding the old reference keeps seeing the old rows.
+		/// </summary>
+		private static Dictionary<int, ItemRecord> ItemsById;
+
+		private static Dictionary<int, HandleRecord> HandlesById;
+
+		private static Dictionary<int, EventEntry> EventRecords;
+
+		private static Dictionary<int, ChildRecord> KeysById;
+
+		private static Dictionary<int, CodeRecord> CodeRecords;
+
+		private static Dictionary<int, EffectRecord> EffectsById;
+
+		private static Dictionary<int, NameRecord2> AssociationRecords;
+
+		private static Dictionary<int, FamilySearchLink> FamilySearchLinks;
+
+		private static Dictionary<int, AddressRecord> AddressRecords;
+
+		private static Dictionary<int, GroupRecord> FileRecords;
+
+		private static Dictionary<string, ClassRecord> ClassRecordsByName;
+
+		private static Dictionary<int, PersonRecord> PersonRecords;
+
+		private static Dictionary<int, EventRecord> EventsById;
+
+		private static Dictionary<int, PlaceRecord> MapsById;
+
+		private static Dictionary<int, Citation2> FamilyUnits;
+
+		private static Dictionary<int, FactEntry> FactRecords;
+
+		private static Dictionary<int, Baptism> MetricsById;
+
+		private static Dictionary<int, NameRecord> NameRecords;
+
+		private static Dictionary<int, GivenNameRecord> MessagesById;
+
+		private static Dictionary<int, AnimationRecord> AnimationsById;
+
+		private static Dictionary<int, Grouping> ScalesById;
+
+		private static Dictionary<int, AbilityRecord> AbilitiesById;
+
+		private static Dictionary<int, BundleRecord> BundlesById;
+
+		private static Dictionary<int, Address3> CodesById;
+
+		private static Dictionary<int, Contact> ItemTypesById;
+
+		private static Dictionary<int, AreaRecord> AreasById;
+
+		private static Dictionary<int, CitationRecord> CitationRecords;
+
+		private static Dictionary<int, CategoryRecord> EncountersById;
+
+		private static readonly Dictionary<string, string> LocalizedTexts;
+
+		private static readonly Dictionary<string, DNATest> DnaTestsByName;
+
+		private static readonly Dictionary<string, string> AliasesByName;
+
+		internal static object Instance;
+
+		private static void LoadHeaderFile(object path)
+		{
+			// FileShare.ReadWrite lets other processes keep the header file open for reading and
+			// writing while this flag is read.
+			FileStream stream = new FileStream((string)path, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
+			try
+			{
+				BinaryReader reader = new BinaryReader(stream, EncodingLookup.ResolveCodePageEncoding());
+				try
+				{
+					SeekStream(stream, 0L, SeekOrigin.Begin);
+					// Only byte 20 of the first block matters. If the returned array has fewer
+					// than 21 elements, this index throws IndexOutOfRangeException and HeaderFlag
+					// stays as it was.
+					byte flag = ((byte[])ReadBytesFrom(reader, 4096))[20];
+					// Any value other than 1 leaves HeaderFlag unchanged. This method never sets
+					// it back to another value.
+					if (flag == 1)
+					{
+						HeaderFlag = 1;
+					}
+				}
+				finally
+				{
+					// The reader is disposed before the stream, so the inner finally runs first
+					// even when the read throws.
+					DisposeObject(reader);
+				}
+			}
+			finally
+			{
+				DisposeObject(stream);
+			}
+		}
+
+		/// <summary>
+		/// Each table is fully read and copied into a dictionary before the next one starts. If any
+		/// step throws, the tables assigned earlier keep their new contents and the later ones keep
+		/// whatever they held before.
+		/// </summary>
+		private static void LoadTables(object path)
+		{
+			TableReader reader = new TableReader((string)path);
+			try
+			{
+				DelegateCache cache = DelegateCache.FuncParsers;
+				// ToDictionary enumerates the rows right away and throws ArgumentException on a
+				// duplicate id. One repeated key in a table therefore stops the whole load at that
+				// table.
+				AddressRecords = reader.GetRows<AddressRecord>((string)GetResourceString(104724), default(MappingMode)).ToDictionary(cache.ReadBffKey, cache.IdentityBff);
+				FileRecords = reader.GetRows<GroupRecord>((string)GetResourceString(104738), default(MappingMode)).ToDictionary(cache.ReadBfgKey, cache.IdentityBfg);
+				ItemsById = reader.GetRows<ItemRecord>(StringTable.GetString(104752), default(MappingMode)).ToDictionary(cache.ReadBfiKey, cache.IdentityBfi);
+				HandlesById = reader.GetRows<HandleRecord>((string)GetResourceString(104766), default(MappingMode)).ToDictionary(cache.ReadBfhKey, cache.IdentityBfh);
+				EventRecords = reader.GetRows<EventEntry>((string)GetResourceString(104780), default(MappingMode)).ToDictionary(cache.ReadBflKey, cache.IdentityBfl);
+				KeysById = reader.GetRows<ChildRecord>((string)GetResourceString(104794), default(MappingMode)).ToDictionary(cache.ReadBfkKey, cache.IdentityBfk);
+				CodeRecords = reader.GetRows<CodeRecord>((string)GetResourceString(104808), default(MappingMode)).ToDictionary(cache.ReadBfdKey, cache.IdentityBfd);
+				EffectsById = reader.GetRows<EffectRecord>((string)GetResourceString(104822), default(MappingMode)).ToDictionary(cache.ReadBfeKey, cache.IdentityBfe);
+				AssociationRecords = reader.GetRows<NameRecord2>((string)GetResourceString(104836), default(MappingMode)).ToDictionary(cache.ReadPersonKey, cache.IdentityPerson);
+				FamilySearchLinks = reader.GetRows<FamilySearchLink>((string)GetResourceString(104850), default(MappingMode)).ToDictionary(cache.ReadLinkKey, cache.IdentityLink);
+				// This table is keyed by text rather than id. A null key throws
+				// ArgumentNullException, and names that differ only in case are separate keys
+				// under the default string comparer.
+				ClassRecordsByName = reader.GetRows<ClassRecord>(StringTable.GetString(104864), default(MappingMode)).ToDictionary(cache.ReadLabelText, cache.IdentityLabel);
+				PersonRecords = reader.GetRows<PersonRecord>((string)GetResourceString(104878), default(MappingMode)).ToDictionary(cache.ReadBeuKey, cache.IdentityBeu);
+				EventsById = reader.GetRows<EventRecord>((string)GetResourceString(104892), default(MappingMode)).ToDictionary(cache.ReadFactValueKey, cache.IdentityFactValue);
+				MapsById = reader.GetRows<PlaceRecord>((string)GetResourceString(104906), default(MappingMode)).ToDictionary(cache.ReadBewKey, cache.IdentityBew);
+				FamilyUnits = reader.GetRows<Citation2>((string)GetResourceString(104920), default(MappingMode)).ToDictionary(cache.ReadBevKey, cache.IdentityBev);
+				FactRecords = reader.GetRows<FactEntry>((string)GetResourceString(104934), default(MappingMode)).ToDictionary(cache.ReadMarriageKey, cache.IdentityMarriage);
+				MetricsById = reader.GetRows<Baptism>(StringTable.GetString(104948), default(MappingMode)).ToDictionary(cache.ReadBfmKey, cache.IdentityBfm);
+				NameRecords = reader.GetRows<NameRecord>((string)GetResourceString(104962), default(MappingMode)).ToDictionary(cache.ReadBfoKey, cache.IdentityBfo);
+				MessagesById = reader.GetRows<GivenNameRecord>((string)GetResourceString(104976), default(MappingMode)).ToDictionary(cache.ReadBfnKey, cache.IdentityBfn);
+				AnimationsById = reader.GetRows<AnimationRecord>(StringTable.GetString(104990), default(MappingMode)).ToDictionary(cache.ReadBexKey, cache.IdentityBex);
+				ScalesById = reader.GetRows<Grouping>((string)GetResourceString(105004), default(MappingMode)).ToDictionary(cache.ReadBeyKey, cache.IdentityBey);
+				CitationRecords = reader.GetRows<CitationRecord>((string)GetResourceString(105018), default(MappingMode)).ToDictionary(cache.ReadBezKey, cache.IdentityBez);
+				EncountersById = reader.GetRows<CategoryRecord>(StringTable.GetString(105032), default(MappingMode)).ToDictionary(cache.ReadBfpKey, cache.IdentityBfp);
+				AbilitiesById = reader.GetRows<AbilityRecord>((string)GetResourceString(105046), default(MappingMode)).ToDictionary(cache.ReadBfaKey, cache.IdentityBfa);
+				BundlesById = reader.GetRows<BundleRecord>((string)GetResourceString(105060), default(MappingMode)).ToDictionary(cache.ReadBfbKey, cache.IdentityBfb);
+				CodesById = reader.GetRows<Address3>(StringTable.GetString(105074), default(MappingMode)).ToDictionary(cache.ReadBfcKey, cache.IdentityBfc);
+				ItemTypesById = reader.GetRows<Contact>((string)GetResourceString(105088), default(MappingMode)).ToDictionary(cache.ReadBfqKey, cache.IdentityBfq);
+				AreasById = reader.GetRows<AreaRecord>(StringTable.GetString(105102), default(MappingMode)).ToDictionary(cache.ReadBfrKey, cache.IdentityBfr);
+			}
+			finally
+			{
+				// This is safe only because every ToDictionary call above has already materialized
+				// its rows. A lazily enumerated result assigned here would be read after the
+				// reader is disposed.
+				DisposeObject(reader);
+			}
+		}
+	}
+}

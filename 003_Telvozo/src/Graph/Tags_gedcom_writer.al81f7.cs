@@ -1,0 +1,850 @@
+using System;
+using System.Collections.Generic;
+
+namespace Graph
+{
+    internal partial class TagTables
+    {
+        #region enums
+        /// <summary>
+        /// The enum values are set by hand and leave gaps, for example Header 0 and then Source 3.
+        /// Code that casts a member to int, or stores that number, depends on these exact values,
+        /// so a member must not be renumbered and a new one must not reuse a number already taken.
+        /// </summary>
+        internal enum RecordKind
+        {
+            Header = 0,
+            Source = 3,
+            Repository = 4,
+            Note = 5,
+            Multimedia = 6,
+            Family = 9,
+            Task = 10,
+        }
+        internal enum HeaderTag
+        {
+            Date = 2,
+            Copyright = 6,
+            GedcomVersion = 7,
+            Language = 9,
+            Note = 11,
+            Title = 12,
+            Statistics = 13,
+        }
+        /// <summary>
+        /// The numbers are sparse, running from 1 up to 34, and must stay as they are; inserting a
+        /// member without an explicit value would give it the previous value plus one.
+        /// </summary>
+        internal enum IndividualTag
+        {
+            Privacy = 1,
+            Name = 4,
+            Sex = 5,
+            Event = 6,
+            Association = 13,
+            Multimedia = 14,
+            Note = 16,
+            Source = 17,
+            Address = 18,
+            Phone = 19,
+            Fax = 20,
+            Website = 21,
+            Email = 22,
+            FamilyCrest = 34,
+        }
+        internal enum SourceTag
+        {
+            Author = 0,
+            Title = 1,
+            Name = 2,
+            Abbreviation = 3,
+            Repository = 4,
+            CallNumber = 5,
+            Publisher = 6,
+            Text = 7,
+            Note = 8,
+            Multimedia = 9,
+            Date = 11,
+            Custom = 16,
+        }
+        internal enum ContactField
+        {
+            Name = 0,
+            Note = 1,
+            Address = 2,
+            Phone = 3,
+            Fax = 4,
+            Website = 5,
+            Email = 6,
+            Custom = 11,
+        }
+        internal enum EntityField
+        {
+            Name = 0,
+            Note = 1,
+            Address = 2,
+            Phone = 3,
+            Fax = 4,
+            Website = 5,
+            Email = 6,
+            Multimedia = 7,
+            Language = 8,
+            Custom = 14,
+        }
+        internal enum ReferenceField
+        {
+            Title = 1,
+            Note = 3,
+            Source = 4,
+            Custom = 15,
+            Description = 16,
+            Format = 17,
+            Privacy = 19,
+        }
+        internal enum NoteField
+        {
+            Note = 0,
+        }
+        internal enum IncidentField
+        {
+            Description = 0,
+            Title = 1,
+            OpenDate = 2,
+            ClosedDate = 3,
+            Status = 4,
+            Priority = 5,
+            ReviewDate = 10,
+            Location = 11,
+            Category = 12,
+            Type = 13,
+            Results = 14,
+            Comments = 15,
+            Source = 17,
+            Repository = 18,
+        }
+        /// <summary>
+        /// This enum repeats several member names from ContactField with different numbers, Note
+        /// being 3 here and 1 there. A value is therefore only meaningful together with its enum
+        /// type.
+        /// </summary>
+        internal enum ContactField2
+        {
+            Source = 1,
+            Repository = 2,
+            Note = 3,
+            Multimedia = 4,
+            Family = 6,
+            Task = 7,
+            Location = 8,
+        }
+        internal enum FamilyTag
+        {
+            Source = 6,
+        }
+        /// <summary>
+        /// Husband, Wife and Child sit at 4, 5 and 6 here, while EventTag puts them at 17, 18 and
+        /// 19. Values from the two enums must not be mixed.
+        /// </summary>
+        internal enum RecordTag
+        {
+            Privacy = 1,
+            Husband = 4,
+            Wife = 5,
+            Child = 6,
+            Event = 7,
+            Source = 10,
+            Note = 11,
+            Multimedia = 12,
+            Address = 22,
+            Phone = 23,
+            Fax = 24,
+            Email = 25,
+            Website = 26,
+        }
+        internal enum LabelKind
+        {
+            Type = 0,
+        }
+        internal enum MediaKind
+        {
+            Source = 0,
+            Multimedia = 1,
+        }
+        internal enum NoteType
+        {
+            AgeAtEvent = 0,
+        }
+        internal enum CitationType
+        {
+            Date = 0,
+        }
+        internal enum DetailKind
+        {
+            Phone = 1,
+            Fax = 2,
+            Email = 3,
+            Website = 4,
+        }
+        internal enum AddressPart
+        {
+            Phone = 8,
+            Fax = 9,
+            Email = 10,
+            Website = 11,
+            Name = 12,
+        }
+        internal enum FieldKind
+        {
+            Name = 3,
+        }
+        internal enum TagKind
+        {
+            Date = 0,
+            Copyright = 1,
+        }
+        internal enum ContactKind
+        {
+            Address = 0,
+            Phone = 1,
+            Fax = 2,
+            Website = 3,
+            Email = 4,
+        }
+        internal enum EventKind
+        {
+            Date = 0,
+            Place = 1,
+        }
+        internal enum RecordTag2
+        {
+            Source = 2,
+        }
+        /// <summary>
+        /// Most members run in sequence from 0 to 20, then jump to 23, 25, 28 and 34. Those numbers
+        /// are fixed in the same way as the others.
+        /// </summary>
+        internal enum EventTag
+        {
+            Type = 0,
+            RelationshipType = 1,
+            Date = 2,
+            Place = 3,
+            ResponsibleAgency = 4,
+            ReligiousAffiliation = 5,
+            Cause = 6,
+            Note = 7,
+            Source = 8,
+            Multimedia = 9,
+            Address = 10,
+            Phone = 11,
+            Fax = 12,
+            Email = 13,
+            Website = 14,
+            Age = 15,
+            Association = 16,
+            Husband = 17,
+            Wife = 18,
+            Child = 19,
+            Privacy = 20,
+            Custom = 23,
+            Description = 25,
+            DateDescriptor = 28,
+            DidNotHappen = 34,
+        }
+        internal enum RecordField
+        {
+            Title = 1,
+            Note = 3,
+            Source = 4,
+            Custom = 15,
+            Description = 16,
+            Format = 17,
+            Clip = 18,
+        }
+        /// <summary>
+        /// The four edges are numbered 0 to 3 in the order top, bottom, left, right.
+        /// </summary>
+        internal enum Edge
+        {
+            Top = 0,
+            Bottom = 1,
+            Left = 2,
+            Right = 3,
+        }
+        internal enum TagKind2
+        {
+            Type = 0,
+        }
+        internal enum EntryKind2
+        {
+            Event = 0,
+            ResponsibleAgency = 1,
+            Note = 2,
+        }
+        internal enum CitationKind
+        {
+            CallNumber = 0,
+            Note = 1,
+        }
+        internal enum PlaceKind
+        {
+            Map = 0,
+            Latitude = 1,
+            Longitude = 2,
+            Note = 3,
+        }
+        internal enum NameKind
+        {
+            Prefix = 0,
+            Nickname = 2,
+            Surname = 3,
+            SurnamePrefix = 4,
+            Suffix = 5,
+            Note = 6,
+            Source = 7,
+            Multimedia = 8,
+            Type = 9,
+            Patronymic = 17,
+            Matronymic = 18,
+            Title = 22,
+            Privacy = 23,
+        }
+        internal enum CitationKind2
+        {
+            Page = 0,
+            Note = 1,
+            Quality = 3,
+            Role = 4,
+            Multimedia = 5,
+            Event = 6,
+            CustomReference = 7,
+            Custom = 9,
+        }
+        internal enum DetailKind2
+        {
+            Text = 0,
+            Note = 1,
+            Multimedia = 2,
+            Quality = 3,
+            Page = 4,
+        }
+        internal enum NoteKind
+        {
+            Text = 0,
+            Date = 1,
+        }
+        internal enum AttributeField
+        {
+            Type = 0,
+            Note = 1,
+            Source = 2,
+        }
+        internal enum RoleKind
+        {
+            Note = 1,
+            Source = 2,
+        }
+        internal enum ContentKind
+        {
+            Date = 0,
+            Time = 1,
+            Note = 2,
+        }
+        internal enum EventDetail
+        {
+            Time = 0,
+        }
+        internal enum NoteKind2
+        {
+            Status = 1,
+            Note = 2,
+        }
+        internal enum NoteCategory
+        {
+            Note = 0,
+        }
+        internal enum DateKind
+        {
+            Calendar = 0,
+        }
+        internal enum NameTag
+        {
+            Type = 0,
+            Date = 1,
+            Place = 2,
+            Note = 3,
+            Source = 4,
+            DateStatus = 6,
+            Child = 7,
+            Privacy = 8,
+        }
+        internal enum HaplogroupField
+        {
+            Description = 0,
+            Name = 1,
+            Note = 4,
+        }
+        /// <summary>
+        /// StrField and StrBlockField give Marker and Repeats the same numbers, 0 and 1, but they
+        /// are separate types and are not interchangeable.
+        /// </summary>
+        internal enum StrField
+        {
+            Marker = 0,
+            Repeats = 1,
+        }
+        internal enum SnpField
+        {
+            Chromosome = 1,
+            Position = 2,
+            Genotype = 3,
+        }
+        internal enum FeatureField
+        {
+            Description = 0,
+            Name = 1,
+            Haplogroup = 2,
+            FullSequence = 3,
+            ReferenceSample = 4,
+            Note = 6,
+        }
+        internal enum SnpBlockField
+        {
+            Difference = 0,
+        }
+        internal enum FeatureBlockField
+        {
+            Description = 0,
+            Name = 1,
+            Haplogroup = 2,
+            Note = 5,
+        }
+        internal enum StrBlockField
+        {
+            Marker = 0,
+            Repeats = 1,
+        }
+        /// <summary>
+        /// Position and Genotype are 1 and 2 here but 2 and 3 in SnpField, so casting between the
+        /// two enums changes which field is meant.
+        /// </summary>
+        internal enum SnpField2
+        {
+            Position = 1,
+            Genotype = 2,
+        }
+        internal enum RecordKind2
+        {
+            Face = 0,
+        }
+        #endregion
+        #region classes
+        /// <summary>
+        /// A single table entry: the enum member a tag maps to, the tag text, a description and how
+        /// often the tag may occur under its parent. T0 is the enum of the table the entry belongs
+        /// to, so one table cannot hold another table's members.
+        /// </summary>
+        internal class TagDefinition<T0>
+        {
+            #region properties
+            internal T0 Kind
+            {
+                get
+                {
+                    return this.kind;
+                }
+                set
+                {
+                    this.kind = value;
+                }
+            }
+            private T0 kind;
+            internal string Tag
+            {
+                get
+                {
+                    return this.tag;
+                }
+                set
+                {
+                    tag = value;
+                }
+            }
+            private string tag;
+            internal string Description
+            {
+                get
+                {
+                    return this.description;
+                }
+                set
+                {
+                    this.description = value;
+                }
+            }
+            private string description;
+            /// <summary>
+            /// The lowest number of times the tag may occur. Nothing here checks it against
+            /// MaxCount, so it is up to whoever fills a table to keep MinCount no greater than
+            /// MaxCount.
+            /// </summary>
+            internal int MinCount
+            {
+                get
+                {
+                    return this.minCount;
+                }
+                set
+                {
+                    this.minCount = value;
+                }
+            }
+            private int minCount;
+            /// <summary>
+            /// The highest number of times the tag may occur. The setter accepts any int, including
+            /// zero or a value below MinCount.
+            /// </summary>
+            internal int MaxCount
+            {
+                get
+                {
+                    return this.maxCount;
+                }
+                set
+                {
+                    this.maxCount = value;
+                }
+            }
+            private int maxCount;
+            #endregion
+            #region constructors
+            /// <summary>
+            /// Every definition starts as required exactly once (MinCount 1, MaxCount 1). An entry
+            /// that is optional or may repeat has to set one or both counts after construction, or
+            /// it keeps this one-and-only-one rule.
+            /// </summary>
+            public TagDefinition()
+            {
+                this.minCount = 1;
+                this.maxCount = 1;
+            }
+            #endregion
+        }
+        #endregion
+        /// <summary>
+        /// Each table is keyed by tag text and holds definitions typed by its own enum. readonly
+        /// only stops the field from being pointed at another dictionary; entries can still be
+        /// added, removed or replaced.
+        /// </summary>
+        private static readonly Dictionary<string, TagDefinition<RecordKind>> recordKindTags;
+        private static readonly Dictionary<string, TagDefinition<IndividualTag>> individualTags;
+        private static readonly Dictionary<string, TagDefinition<RecordTag>> recordTags;
+        private static readonly Dictionary<string, TagDefinition<SourceTag>> sourceTags;
+        private static readonly Dictionary<string, TagDefinition<FamilyTag>> familyTags;
+        private static readonly Dictionary<string, TagDefinition<ContactField>> contactFieldTags;
+        private static readonly Dictionary<string, TagDefinition<EntityField>> entityFieldTags;
+        private static readonly Dictionary<string, TagDefinition<NoteField>> noteFieldTags;
+        private static readonly Dictionary<string, TagDefinition<IncidentField>> incidentFieldTags;
+        private static readonly Dictionary<string, TagDefinition<ContactField2>> contactField2Tags;
+        private static readonly Dictionary<string, TagDefinition<HeaderTag>> headerTags;
+        private static readonly Dictionary<string, TagDefinition<ReferenceField>> referenceFieldTags;
+        private static readonly Dictionary<string, TagDefinition<LabelKind>> labelKindTags;
+        private static readonly Dictionary<string, TagDefinition<MediaKind>> mediaKindTags;
+        private static readonly Dictionary<string, TagDefinition<NoteType>> noteTypeTags;
+        private static readonly Dictionary<string, TagDefinition<CitationType>> citationTypeTags;
+        private static readonly Dictionary<string, TagDefinition<DetailKind>> detailKindTags;
+        private static readonly Dictionary<string, TagDefinition<AddressPart>> addressPartTags;
+        private static readonly Dictionary<string, TagDefinition<FieldKind>> fieldKindTags;
+        private static readonly Dictionary<string, TagDefinition<TagKind>> tagKindTags;
+        private static readonly Dictionary<string, TagDefinition<ContactKind>> contactKindTags;
+        /// <summary>
+        /// This table and a few others below are typed by enums declared outside this file, so
+        /// their members are not listed here.
+        /// </summary>
+        private static readonly Dictionary<string, TagDefinition<CharacterEncoding>> characterEncodingTags;
+        private static readonly Dictionary<string, TagDefinition<ItemCode>> itemCodeTags;
+        private static readonly Dictionary<string, TagDefinition<EntryKind>> entryKindTags;
+        private static readonly Dictionary<string, TagDefinition<EventKind>> eventKindTags;
+        private static readonly Dictionary<string, TagDefinition<RecordTag2>> recordTag2Tags;
+        private static readonly Dictionary<string, TagDefinition<EventTag>> eventTags;
+        private static readonly Dictionary<string, TagDefinition<RecordField>> recordFieldTags;
+        private static readonly Dictionary<string, TagDefinition<Edge>> edgeTags;
+        private static readonly Dictionary<string, TagDefinition<TagKind2>> tagKind2Tags;
+        private static readonly Dictionary<string, TagDefinition<EntryKind2>> entryKind2Tags;
+        private static readonly Dictionary<string, TagDefinition<CitationKind>> citationKindTags;
+        private static readonly Dictionary<string, TagDefinition<PlaceKind>> placeKindTags;
+        private static readonly Dictionary<string, TagDefinition<PlaceType>> placeTypeTags;
+        private static readonly Dictionary<string, TagDefinition<NameValueType>> nameValueTypeTags;
+        private static readonly Dictionary<string, TagDefinition<NameKind>> nameKindTags;
+        private static readonly Dictionary<string, TagDefinition<CitationKind2>> citationKind2Tags;
+        private static readonly Dictionary<string, TagDefinition<DetailKind2>> detailKind2Tags;
+        private static readonly Dictionary<string, TagDefinition<NoteKind>> noteKindTags;
+        private static readonly Dictionary<string, TagDefinition<AttributeField>> attributeFieldTags;
+        private static readonly Dictionary<string, TagDefinition<RoleKind>> roleKindTags;
+        private static readonly Dictionary<string, TagDefinition<ContentKind>> contentKindTags;
+        private static readonly Dictionary<string, TagDefinition<EventDetail>> eventDetailTags;
+        private static readonly Dictionary<string, TagDefinition<NoteKind2>> noteKind2Tags;
+        private static readonly Dictionary<string, TagDefinition<NoteCategory>> noteCategoryTags;
+        private static readonly Dictionary<string, TagDefinition<FactType>> factTypeTags;
+        private static readonly Dictionary<string, TagDefinition<AssociationKind>> associationKindTags;
+        private static readonly Dictionary<string, TagDefinition<DateKind>> dateKindTags;
+        private static readonly Dictionary<string, TagDefinition<SourceKind>> sourceKindTags;
+        private static readonly Dictionary<string, TagDefinition<NameTag>> nameTags;
+        private static readonly Dictionary<string, TagDefinition<HaplogroupField>> haplogroupFieldTags;
+        private static readonly Dictionary<string, TagDefinition<StrField>> strFieldTags;
+        private static readonly Dictionary<string, TagDefinition<SnpField>> snpFieldTags;
+        private static readonly Dictionary<string, TagDefinition<FeatureField>> featureFieldTags;
+        private static readonly Dictionary<string, TagDefinition<SnpBlockField>> snpBlockFieldTags;
+        private static readonly Dictionary<string, TagDefinition<FeatureBlockField>> featureBlockFieldTags;
+        private static readonly Dictionary<string, TagDefinition<StrBlockField>> strBlockFieldTags;
+        private static readonly Dictionary<string, TagDefinition<SnpField2>> snpField2Tags;
+        private static readonly Dictionary<string, TagDefinition<RecordKind2>> recordKind2Tags;
+        /// <summary>
+        /// The getters hand out the dictionary itself, not a copy, so a caller that adds or removes
+        /// an entry changes the table for every other user of TagTables.
+        /// </summary>
+        internal static Dictionary<string, TagDefinition<RecordKind>> RecordKindTags
+        {
+            get { return recordKindTags; }
+        }
+        internal static Dictionary<string, TagDefinition<IndividualTag>> IndividualTags
+        {
+            get { return individualTags; }
+        }
+        internal static Dictionary<string, TagDefinition<RecordTag>> RecordTags
+        {
+            get { return recordTags; }
+        }
+        internal static Dictionary<string, TagDefinition<SourceTag>> SourceTags
+        {
+            get { return sourceTags; }
+        }
+        internal static Dictionary<string, TagDefinition<FamilyTag>> FamilyTags
+        {
+            get { return familyTags; }
+        }
+        internal static Dictionary<string, TagDefinition<ContactField>> ContactFieldTags
+        {
+            get { return contactFieldTags; }
+        }
+        internal static Dictionary<string, TagDefinition<EntityField>> EntityFieldTags
+        {
+            get { return entityFieldTags; }
+        }
+        internal static Dictionary<string, TagDefinition<NoteField>> NoteFieldTags
+        {
+            get { return noteFieldTags; }
+        }
+        internal static Dictionary<string, TagDefinition<IncidentField>> IncidentFieldTags
+        {
+            get { return incidentFieldTags; }
+        }
+        internal static Dictionary<string, TagDefinition<ContactField2>> ContactField2Tags
+        {
+            get { return contactField2Tags; }
+        }
+        internal static Dictionary<string, TagDefinition<HeaderTag>> HeaderTags
+        {
+            get { return headerTags; }
+        }
+        internal static Dictionary<string, TagDefinition<ReferenceField>> ReferenceFieldTags
+        {
+            get { return referenceFieldTags; }
+        }
+        internal static Dictionary<string, TagDefinition<LabelKind>> LabelKindTags
+        {
+            get { return labelKindTags; }
+        }
+        internal static Dictionary<string, TagDefinition<MediaKind>> MediaKindTags
+        {
+            get { return mediaKindTags; }
+        }
+        internal static Dictionary<string, TagDefinition<NoteType>> NoteTypeTags
+        {
+            get { return noteTypeTags; }
+        }
+        internal static Dictionary<string, TagDefinition<CitationType>> CitationTypeTags
+        {
+            get { return citationTypeTags; }
+        }
+        internal static Dictionary<string, TagDefinition<DetailKind>> DetailKindTags
+        {
+            get { return detailKindTags; }
+        }
+        internal static Dictionary<string, TagDefinition<AddressPart>> AddressPartTags
+        {
+            get { return addressPartTags; }
+        }
+        internal static Dictionary<string, TagDefinition<FieldKind>> FieldKindTags
+        {
+            get { return fieldKindTags; }
+        }
+        internal static Dictionary<string, TagDefinition<TagKind>> TagKindTags
+        {
+            get { return tagKindTags; }
+        }
+        internal static Dictionary<string, TagDefinition<ContactKind>> ContactKindTags
+        {
+            get { return contactKindTags; }
+        }
+        internal static Dictionary<string, TagDefinition<CharacterEncoding>> CharacterEncodingTags
+        {
+            get { return characterEncodingTags; }
+        }
+        internal static Dictionary<string, TagDefinition<ItemCode>> ItemCodeTags
+        {
+            get { return itemCodeTags; }
+        }
+        internal static Dictionary<string, TagDefinition<EntryKind>> EntryKindTags
+        {
+            get { return entryKindTags; }
+        }
+        internal static Dictionary<string, TagDefinition<EventKind>> EventKindTags
+        {
+            get { return eventKindTags; }
+        }
+        internal static Dictionary<string, TagDefinition<RecordTag2>> RecordTag2Tags
+        {
+            get { return recordTag2Tags; }
+        }
+        internal static Dictionary<string, TagDefinition<EventTag>> EventTags
+        {
+            get { return eventTags; }
+        }
+        internal static Dictionary<string, TagDefinition<RecordField>> RecordFieldTags
+        {
+            get { return recordFieldTags; }
+        }
+        internal static Dictionary<string, TagDefinition<Edge>> EdgeTags
+        {
+            get { return edgeTags; }
+        }
+        internal static Dictionary<string, TagDefinition<TagKind2>> TagKind2Tags
+        {
+            get { return tagKind2Tags; }
+        }
+        internal static Dictionary<string, TagDefinition<EntryKind2>> EntryKind2Tags
+        {
+            get { return entryKind2Tags; }
+        }
+        internal static Dictionary<string, TagDefinition<CitationKind>> CitationKindTags
+        {
+            get { return citationKindTags; }
+        }
+        internal static Dictionary<string, TagDefinition<PlaceKind>> PlaceKindTags
+        {
+            get { return placeKindTags; }
+        }
+        internal static Dictionary<string, TagDefinition<PlaceType>> PlaceTypeTags
+        {
+            get { return placeTypeTags; }
+        }
+        internal static Dictionary<string, TagDefinition<NameValueType>> NameValueTypeTags
+        {
+            get { return nameValueTypeTags; }
+        }
+        internal static Dictionary<string, TagDefinition<NameKind>> NameKindTags
+        {
+            get { return nameKindTags; }
+        }
+        internal static Dictionary<string, TagDefinition<CitationKind2>> CitationKind2Tags
+        {
+            get { return citationKind2Tags; }
+        }
+        internal static Dictionary<string, TagDefinition<DetailKind2>> DetailKind2Tags
+        {
+            get { return detailKind2Tags; }
+        }
+        internal static Dictionary<string, TagDefinition<NoteKind>> NoteKindTags
+        {
+            get { return noteKindTags; }
+        }
+        internal static Dictionary<string, TagDefinition<AttributeField>> AttributeFieldTags
+        {
+            get { return attributeFieldTags; }
+        }
+        internal static Dictionary<string, TagDefinition<RoleKind>> RoleKindTags
+        {
+            get { return roleKindTags; }
+        }
+        internal static Dictionary<string, TagDefinition<ContentKind>> ContentKindTags
+        {
+            get { return contentKindTags; }
+        }
+        internal static Dictionary<string, TagDefinition<EventDetail>> EventDetailTags
+        {
+            get { return eventDetailTags; }
+        }
+        internal static Dictionary<string, TagDefinition<NoteKind2>> NoteKind2Tags
+        {
+            get { return noteKind2Tags; }
+        }
+        internal static Dictionary<string, TagDefinition<NoteCategory>> NoteCategoryTags
+        {
+            get { return noteCategoryTags; }
+        }
+        internal static Dictionary<string, TagDefinition<FactType>> FactTypeTags
+        {
+            get { return factTypeTags; }
+        }
+        internal static Dictionary<string, TagDefinition<AssociationKind>> AssociationKindTags
+        {
+            get { return associationKindTags; }
+        }
+        internal static Dictionary<string, TagDefinition<DateKind>> DateKindTags
+        {
+            get { return dateKindTags; }
+        }
+        internal static Dictionary<string, TagDefinition<SourceKind>> SourceKindTags
+        {
+            get { return sourceKindTags; }
+        }
+        internal static Dictionary<string, TagDefinition<NameTag>> NameTags
+        {
+            get { return nameTags; }
+        }
+        internal static Dictionary<string, TagDefinition<HaplogroupField>> HaplogroupFieldTags
+        {
+            get { return haplogroupFieldTags; }
+        }
+        internal static Dictionary<string, TagDefinition<StrField>> StrFieldTags
+        {
+            get { return strFieldTags; }
+        }
+        internal static Dictionary<string, TagDefinition<SnpField>> SnpFieldTags
+        {
+            get { return snpFieldTags; }
+        }
+        internal static Dictionary<string, TagDefinition<FeatureField>> FeatureFieldTags
+        {
+            get { return featureFieldTags; }
+        }
+        internal static Dictionary<string, TagDefinition<SnpBlockField>> SnpBlockFieldTags
+        {
+            get { return snpBlockFieldTags; }
+        }
+        internal static Dictionary<string, TagDefinition<FeatureBlockField>> FeatureBlockFieldTags
+        {
+            get { return featureBlockFieldTags; }
+        }
+        internal static Dictionary<string, TagDefinition<StrBlockField>> StrBlockFieldTags
+        {
+            get { return strBlockFieldTags; }
+        }
+        internal static Dictionary<string, TagDefinition<SnpField2>> SnpField2Tags
+        {
+            get { return snpField2Tags; }
+        }
+        internal static Dictionary<string, TagDefinition<RecordKind2>> RecordKind2Tags
+        {
+            get { return recordKind2Tags; }
+        }
+        /// <summary>
+        /// An instance holds no state of its own; all the tables are static and are shared by every
+        /// instance.
+        /// </summary>
+        public TagTables()
+        {
+        }
+    }
+}

@@ -1,0 +1,27 @@
+using System;
+using System.Runtime.CompilerServices;
+using MyFamilyTree.Workers;
+using Telvozo.Maps;
+
+namespace MyFamilyTree.Classes {
+    internal static class AttributeInvocationClass {
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static Uri RevertCode(object resource) { return new Uri(string.Concat((string)CustomerCustomer.DeleteGenericInitializer(9292), AssemblyShortName, (string)CustomerCustomer.DeleteGenericInitializer(9342), (string)resource)); }
+
+        private static string _assemblyShortName;
+
+        private static string AssemblyShortName {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get {
+                // The name is cached on first use; concurrent first calls may compute it twice but
+                // always get the same value.
+                if (_assemblyShortName == null) {
+                    // Assembly.ToString gives the full display name; the text before the first
+                    // comma is the short name.
+                    _assemblyShortName = Type.GetTypeFromHandle(DispatcherStubMap.LoginFailureUtils(33554574)).Assembly.ToString().Split(new char[] { ',' })[0];
+                }
+                return _assemblyShortName;
+            }
+        }
+    }
+}

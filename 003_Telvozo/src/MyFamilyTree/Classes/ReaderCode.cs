@@ -1,0 +1,57 @@
+namespace MyFamilyTree.Classes
+{
+	internal partial class ReaderCode
+	{
+		/// <summary>
+		/// The stub check runs before this instance is passed to RemoveSupportedFilter.
+		/// </summary>
+		public ReaderCode() : base()
+		{
+            ManageSupportedFilter();
+            RemoveSupportedFilter(this);
+        }
+
+		private double _MerchantCode;
+		internal double Longitude
+		{
+			get => _MerchantCode;
+			set => _MerchantCode = value;
+		}
+
+		private double m_SingletonCode;
+
+		internal double Latitude
+		{
+			get => m_SingletonCode;
+			set => m_SingletonCode = value;
+		}
+
+		private double m_RuleCode;
+		internal double ValidateBridge()
+		{
+			return m_RuleCode;
+		}
+
+		internal void ChangeBridge(double reference)
+		{
+			m_RuleCode = reference;
+		}
+
+		
+
+		private double m_IndexerCode;
+		internal double QueryBridge()
+		{
+			return m_IndexerCode;
+		}
+
+		internal void ConcatBridge(double param)
+		{
+			m_IndexerCode = param;
+		}
+
+        internal static bool ReadSupportedFilter() => true;
+        internal static bool MapSupportedFilter() => false;
+        internal static void ManageSupportedFilter() => Telvozo.Stubs.ContextPublisherStub.VerifyFailureUtils();
+    }
+}

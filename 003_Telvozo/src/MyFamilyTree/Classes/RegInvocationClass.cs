@@ -1,0 +1,48 @@
+using System;
+
+namespace MyFamilyTree.Classes
+{
+	internal partial class RegInvocationClass : EventArgs
+	{
+		private Telvozo.MyFamilyTree.Source prototypeAnnotation;
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		[System.Runtime.CompilerServices.SpecialName]
+		public Telvozo.MyFamilyTree.Source ForgotSchema()
+		{
+			return prototypeAnnotation;
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		[System.Runtime.CompilerServices.SpecialName]
+		public void CloneSchema(Telvozo.MyFamilyTree.Source instance)
+		{
+			prototypeAnnotation = instance;
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		internal static bool ChangeSupportedRequest()
+		{
+			return true;
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		internal static bool DefineSupportedRequest()
+		{
+			return false;
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		public RegInvocationClass()
+		{
+			DeleteSupportedRequest();
+			PatchSupportedRequest(this);
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		internal static void DeleteSupportedRequest()
+		{
+			Telvozo.Stubs.ContextPublisherStub.VerifyFailureUtils();
+		}
+	}
+}

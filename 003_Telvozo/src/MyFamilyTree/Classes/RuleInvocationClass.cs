@@ -1,0 +1,95 @@
+using Telvozo.Listeners;
+using Telvozo.MyFamilyTree;
+using Telvozo.Mocks;
+using Telvozo.Stubs;
+using MyFamilyTree.Licensing;
+using MyFamilyTree.Messages;
+using System.Runtime.CompilerServices;
+
+namespace MyFamilyTree.Classes
+{
+	partial class RuleInvocationClass : ObjectBaseComparer<Citation>
+	{
+		private StringCollectionComparer m_MultimediaComparer;
+		private Telvozo.MyFamilyTree.ObjectCollectionComparer<Note> m_NoteComparer;
+		private ObjectBaseComparer<CustomDate> m_DateComparer;
+
+		#region Equals
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public override bool Equals(Citation x, Citation y)
+		{
+			// A null on either side is never equal, even when both are null.
+			if (x == null || y == null)
+			{
+				return false;
+			}
+
+			// Two citations are equal only when every listed field matches, including the id,
+			// media paths, date, notes and event link; GetHashCode must combine these same fields
+			// so equal citations hash alike.
+			return IsIdEqual(x, y)
+				&& SystemConnection.InterruptList<string>(x.Multimedia, y.Multimedia)
+				&& IndexerErrorMessage.StopList(x.Source, y.Source, false)
+				&& IndexerErrorMessage.StopList(x.Page, y.Page, false)
+				&& IndexerErrorMessage.StopList(x.Text, y.Text, false)
+				&& m_DateComparer.Equals(x.Date, y.Date)
+				&& IndexerErrorMessage.StopList(x.CustomRole, y.CustomRole, false)
+				&& x.RoleInEvent == y.RoleInEvent
+				&& x.Quality == y.Quality
+				&& x.Event == y.Event
+				&& m_NoteComparer.Equals(x.Notes.Notes, y.Notes.Notes);
+		}
+		#endregion
+
+		#region GetHashCode
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public override int GetHashCode(Citation obj)
+		{
+			// Null and empty strings both hash to 0, so fields the equality check treats alike do
+			// not split the hash.
+			int sourceHash = string.IsNullOrEmpty(obj.Source) ? 0 : obj.Source.GetHashCode();
+			int pageHash = string.IsNullOrEmpty(obj.Page) ? 0 : obj.Page.GetHashCode();
+			int textHash = string.IsNullOrEmpty(obj.Text) ? 0 : obj.Text.GetHashCode();
+			int customRoleHash = string.IsNullOrEmpty(obj.CustomRole) ? 0 : obj.CustomRole.GetHashCode();
+			// Event is hashed without a null check, so a citation with no event throws here.
+			int eventHash = obj.Event.GetHashCode();
+
+			// Each field is folded in turn from a fixed seed, so reordering these calls changes
+			// every stored hash value.
+			int hash = ExporterAnnotationMock.Offset;
+			GetIdHashCode(obj, ref hash);
+			ExporterAnnotationMock.PopCollection(ref hash, sourceHash);
+			ExporterAnnotationMock.PopCollection(ref hash, pageHash);
+			ExporterAnnotationMock.PopCollection(ref hash, textHash);
+			ExporterAnnotationMock.PopCollection(ref hash, eventHash);
+			ExporterAnnotationMock.PopCollection(ref hash, customRoleHash);
+			ExporterAnnotationMock.PopCollection(ref hash, m_DateComparer.GetHashCode(obj.Date));
+			ExporterAnnotationMock.PopCollection(ref hash, obj.Quality.GetHashCode());
+			ExporterAnnotationMock.PopCollection(ref hash, obj.RoleInEvent.GetHashCode());
+			ExporterAnnotationMock.PopCollection(ref hash, m_NoteComparer.GetHashCode(obj.Notes.Notes));
+			ExporterAnnotationMock.PopCollection(ref hash, m_MultimediaComparer.GetHashCode(obj.Multimedia));
+			return hash;
+		}
+		#endregion
+
+		#region ctor
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public RuleInvocationClass()
+		{
+			// The comparers are built between these two calls; the notes comparer delegates each
+			// note to its own element comparer.
+			CollectSupportedInfo();
+			m_MultimediaComparer = new StringCollectionComparer();
+			m_NoteComparer = new ObjectCollectionComparer<Note>() { Comparer = new ServicePrototype() };
+			m_DateComparer = new SpecificationPredicateLicense();
+			FlushSupportedInfo(this);
+		}
+		#endregion
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static void CollectSupportedInfo()
+		{
+			ContextPublisherStub.VerifyFailureUtils();
+		}
+	}
+}

@@ -1,0 +1,441 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Globalization;    // for DateTimeFormatInfo
+using System.Windows;
+using Telvozo.Authentication;
+using Telvozo.MyFamilyTree;
+
+namespace MyFamilyTree.Configurations
+{
+    class ClassParam : Messages.RegErrorMessage
+    {
+        static readonly object _ResolverParam;
+
+        private static object m_DescriptorParam;
+
+        static readonly object m_RoleParam;
+        
+        static private object _TestsParam;
+
+        public ClassParam()
+        {
+            DeleteSupportedList();
+        }
+
+        static ClassParam()
+        {
+            DeleteSupportedList();
+
+            Messages.AttributeErrorMessage resolver = new Messages.AttributeErrorMessage();
+            StopSupportedList(resolver, PatchSupportedList(47864));
+            ConcatSupportedList(resolver, 227015);
+            PostSupportedList(resolver, 1);
+            CompareSupportedList(resolver, 0);
+            CallSupportedList(resolver, 7);
+            CreateSupportedList(resolver, 12);
+            InterruptSupportedList(resolver, 12);
+            PublishSupportedList(resolver, 12);
+            _ResolverParam = resolver;
+
+            // Each number is a resource key passed to PatchSupportedList. The same keys feed both
+            // the full and the short day names, and likewise for the months.
+            int[] descriptorDays = { 47872, 47886, 47904, 47924, 47944, 47960, 47976 };
+            int[] descriptorMonths = { 47990, 48014, 48028, 48058, 48086, 48116, 48148, 48162, 48178, 48196, 48212, 48236 };
+
+            MockPublisher descriptor = new MockPublisher();
+            WriteSupportedField(descriptor, LoadStrings(descriptorDays));
+            LoginSupportedField(descriptor, LoadStrings(descriptorDays));
+            VerifySupportedField(descriptor, LoadMonthStrings(descriptorMonths));
+            RemoveSupportedField(descriptor, LoadMonthStrings(descriptorMonths));
+            RateSupportedField(descriptor, LoadStrings(48260, 48272));
+            m_DescriptorParam = descriptor;
+
+            int[] roleDays = { 48280, 48298, 48322, 48352, 48376, 48398, 48420 };
+            int[] roleMonths = { 48438, 48458, 48472, 48488, 48506, 48526, 48548, 48562, 48580, 48598, 48616, 48644 };
+
+            MockPublisher role = new MockPublisher();
+            WriteSupportedField(role, LoadStrings(roleDays));
+            LoginSupportedField(role, LoadStrings(roleDays));
+            VerifySupportedField(role, LoadMonthStrings(roleMonths));
+            RemoveSupportedField(role, LoadMonthStrings(roleMonths));
+            RateSupportedField(role, LoadStrings(48672, 48680));
+            m_RoleParam = role;
+
+            // Until EnableGenericPublisher runs, the names returned by FillGenericPublisher are
+            // this default set.
+            _TestsParam = m_DescriptorParam;
+        }
+
+        private static string[] LoadStrings(params int[] ids)
+        {
+            string[] result = new string[ids.Length];
+            for (int i = 0; i < ids.Length; i++)
+            {
+                result[i] = (string)PatchSupportedList(ids[i]);
+            }
+            return result;
+        }
+
+        private static string[] LoadMonthStrings(int[] ids)
+        {
+            // Slot 0 is left empty so month numbers 1 to 12 index the array directly.
+            string[] result = new string[ids.Length + 1];
+            result[0] = string.Empty;
+            for (int i = 0; i < ids.Length; i++)
+            {
+                result[i + 1] = (string)PatchSupportedList(ids[i]);
+            }
+            return result;
+        }
+        
+        internal override MyFamilyTree.Messages.AttributeErrorMessage FlushGenericPublisher()
+        {
+            return (MyFamilyTree.Messages.AttributeErrorMessage)_ResolverParam;
+        }
+
+        internal override Telvozo.Authentication.MockPublisher FillGenericPublisher()
+        {
+            return (Telvozo.Authentication.MockPublisher)_TestsParam;
+        }
+
+        internal override Telvozo.Authentication.MockPublisher RemoveGenericPublisher()
+        {
+            return (Telvozo.Authentication.MockPublisher)m_RoleParam;
+        }
+
+        internal override bool CancelGenericPublisher(double first)
+        {
+            // Leap-year test on the 30-year cycle: the value 14 + 11 * year is taken against 30,
+            // and a result below 11 marks a leap year. Year 2 gives 36, which leaves 6, so it is a
+            // leap year.
+            return ClassParam.SetSupportedField(14.0 + 11.0 * first, 30.0) < 11.0;
+        }
+
+        internal override int CalculateGenericPublisher(int indexOfvar1)
+        {
+            return PublishBroadcaster();
+        }
+
+        internal override int InstantiateGenericPublisher(int row_res, int min_second, bool containsdic)
+        {
+            int m_sYear;
+            int m_sMonth;
+            int m_fYear;
+            int m_fMonth;
+
+            m_sYear = row_res;
+            m_sMonth = min_second;
+
+            m_fYear = m_sYear;
+            m_fMonth = m_sMonth + 1;
+
+            // After the last month of the year, the next month is month 1 of the following year.
+            if (m_sMonth >= ClassParam.StartSupportedField(this, m_sYear))
+            {
+                m_fMonth = 1;
+                m_fYear += 1;
+            }
+
+            // The month length is measured from the first of this month to the first of the next
+            // month, so leap days in the last month are counted.
+            return (int)SetBroadcaster(new Date(m_sYear, m_sMonth, 1d, null, null, null), new Date(m_fYear, m_fMonth, 1d, null, null, null));
+        }
+
+        internal override double CollectGenericPublisher(Date instance)
+        {
+            // Day number of a lunar date. Each year has 354 days plus a leap day from floor((3 +
+            // 11 * year) / 30), and months alternate 30 and 29 days through 29 * (month - 1) +
+            // floor(month / 2). For example, year 1, month 1, day 1 gives RestartBroadcaster()
+            // exactly. Year 2 starts 354 days later, and year 3 starts 709 days after year 1,
+            // because year 2 is a leap year.
+            return RestartBroadcaster() - 1 +
+                (double)(instance.Year - 1) * 354.0 +
+                ClassParam.ResolveSupportedField((3.0 + 11.0 * instance.Year) / 30.0) +
+                (double)((double)29.0 * (instance.Month - 1)) +
+                ClassParam.ResolveSupportedField(instance.Month / 2.0) +
+                (double)instance.Day;
+        }
+
+        internal override Date ReadGenericPublisher(double key)
+        {
+            double year;
+            double month;
+            double day;
+
+            // Estimates the year from the 10631 days of a 30-year cycle. The offset 10646 keeps
+            // the floor from falling one year short near a year boundary.
+            year = ClassParam.ResolveSupportedField((30.0 * (key - RestartBroadcaster()) + 10646.0) / 10631.0);
+
+            // Day offset within the year, counting from 0 on the first of month 1.
+            month = (double)key - ClassParam.NewSupportedField(this, new Date(year, 1d, 1d, null, null, null));
+            // Turns the day offset into a month on the alternating 30/29 pattern. Offset 0 gives
+            // month 1, offset 29 gives 1 (649/325), and offset 30 gives 2 (660/325).
+            month = ClassParam.ResolveSupportedField((11.0 * month + 330.0) / 325.0);
+
+            // The day is 1-based, so the first of the month gives 1 and not 0.
+            day = 1.0 + (double)key - ClassParam.NewSupportedField(this, new Date(year, month, 1d, null, null, null));
+            return new Date(year, month, day, null, null, null);
+
+        }
+
+        internal override void EnableGenericPublisher(CultureInfo param)
+        {
+            // A null culture leaves the current names in place.
+            if (param == null)
+            {
+                return;
+            }
+
+            CultureInfo current = CustomizeBroadcaster();
+            // Cultures are compared by name, so asking again for the culture already in use does
+            // nothing.
+            if (ClassParam.MapSupportedField(ClassParam.ReadSupportedField(param), current == null ? null : ClassParam.ReadSupportedField(current)))
+            {
+                return;
+            }
+
+            VerifyBroadcaster(param);
+
+            // Names are taken from the culture only when it lists HijriCalendar among its optional
+            // calendars. Otherwise the default names are copied into a new set.
+            if (((IEnumerable<Calendar>)ClassParam.ManageSupportedField(param)).FirstOrDefault<Calendar>(
+                (item) => item is HijriCalendar) != null)
+            {
+                MockPublisher idType = new MockPublisher();
+                // Month arrays get one extra slot so that month numbers stay 1-based, matching
+                // LoadMonthStrings.
+                ClassParam.RemoveSupportedField(idType, new string[ManageBroadcaster() + 1]);
+                ClassParam.VerifySupportedField(idType, new string[ManageBroadcaster() + 1]);
+                ClassParam.LoginSupportedField(idType, new string[DefineBroadcaster()]);
+                ClassParam.WriteSupportedField(idType, new string[DefineBroadcaster()]);
+                // This value always comes from the default set, even when the other names come
+                // from the culture.
+                ClassParam.RateSupportedField(idType, ClassParam.CheckSupportedField(m_DescriptorParam));
+                _TestsParam = idType;
+
+                // The culture is rebuilt from its name because a culture passed in may be
+                // read-only. Setting the Calendar on a read-only DateTimeFormatInfo throws.
+                CultureInfo culture = new CultureInfo((string)ClassParam.ReadSupportedField(param));
+                object format = ClassParam.InstantiateSupportedField(culture);
+                ClassParam.ForgotSupportedField(format, new HijriCalendar());
+
+                // The month name lists of DateTimeFormatInfo end in an empty entry, so blank
+                // entries are filtered out. The rest are copied from index 0 into slot 1 onward,
+                // and ManageBroadcaster() entries are copied. If the culture yields fewer names
+                // than that, CopyTo throws.
+                ClassParam.CountSupportedField(
+                    ((IEnumerable<string>)ClassParam.CalculateSupportedField(format)).Where((name) => !string.IsNullOrWhiteSpace(name)).ToList(),
+                    0, ClassParam.InvokeSupportedField(_TestsParam), 1, ManageBroadcaster());
+                ClassParam.CountSupportedField(
+                    ((IEnumerable<string>)ClassParam.RegisterSupportedField(format)).Where((name) => !string.IsNullOrWhiteSpace(name)).ToList(),
+                    0, ClassParam.RevertSupportedField(_TestsParam), 1, ManageBroadcaster());
+                // Day names are taken without an offset, so index 0 is the first day of the week
+                // as the culture orders it.
+                ClassParam.LoginSupportedField(_TestsParam,
+                    ((IEnumerable<string>)ClassParam.AssetSupportedList(format)).Where((name) => !string.IsNullOrWhiteSpace(name)).ToArray());
+                ClassParam.WriteSupportedField(_TestsParam,
+                    ((IEnumerable<string>)ClassParam.PrepareSupportedList(format)).Where((name) => !string.IsNullOrWhiteSpace(name)).ToArray());
+            }
+            else
+            {
+                // Fallback: the default name arrays are handed to a new set and are not copied.
+                MockPublisher idType = new MockPublisher();
+                ClassParam.RemoveSupportedField(idType, ClassParam.InvokeSupportedField(m_DescriptorParam));
+                ClassParam.VerifySupportedField(idType, ClassParam.RevertSupportedField(m_DescriptorParam));
+                ClassParam.LoginSupportedField(idType, ClassParam.ChangeSupportedList(m_DescriptorParam));
+                ClassParam.WriteSupportedField(idType, ClassParam.DefineSupportedList(m_DescriptorParam));
+                ClassParam.RateSupportedField(idType, ClassParam.CheckSupportedField(m_DescriptorParam));
+                _TestsParam = idType;
+            }
+        }
+
+        internal static bool LogoutSupportedField()
+        {
+            return false;
+        }
+
+        internal static double SetSupportedField(double ident, double connection)
+        {
+            return MyFamilyTree.Workers.ParamBridge.SelectBroadcaster(ident, connection);
+        }
+
+        internal static bool SelectSupportedField()
+        {
+            return true;
+        }
+
+        /// <summary>
+        /// Asks the calendar object passed in how many months the given year has.
+        /// </summary>
+        internal static int StartSupportedField(object a, int key_length)
+        {
+            return ((Messages.RegErrorMessage) a).CalculateGenericPublisher(key_length);
+        }
+
+        internal static double ResolveSupportedField(double a)
+        {
+            // Floor and not truncation, so negative values round down as the day-number formulas
+            // expect.
+            return Math.Floor(a);
+        }
+
+        internal static double NewSupportedField(object a, Date first)
+        {
+            return ((Messages.RegErrorMessage) a).CollectGenericPublisher(first);
+        }
+
+        internal static object ReadSupportedField(object a)
+        {
+            return ((CultureInfo) a).Name;
+        }
+
+        internal static bool MapSupportedField(object a, object b)
+        {
+            return (string) a == (string) b;
+        }
+
+        internal static object ManageSupportedField(object a)
+        {
+            return ((CultureInfo) a).OptionalCalendars;
+        }
+
+        internal static void RemoveSupportedField(object a, object b)
+        {
+            ((MockPublisher) a).AwakeBridge((string[]) b);
+        }
+
+        internal static void VerifySupportedField(object a, object b)
+        {
+            ((MockPublisher) a).PostBridge((string[]) b);
+        }
+
+        internal static void LoginSupportedField(object a, object b)
+        {
+            ((MockPublisher) a).InvokeParam((string[]) b);
+        }
+
+        internal static void WriteSupportedField(object a, object b)
+        {
+            ((MockPublisher) a).StartParam((string[]) b);
+        }
+
+        internal static object CheckSupportedField(object a)
+        {
+            return ((MockPublisher) a).EnableParam();
+        }
+
+        internal static void RateSupportedField(object a, object b)
+        {
+            ((MockPublisher) a).RateParam((string[]) b);
+        }
+
+        internal static object InstantiateSupportedField(object a)
+        {
+            return ((CultureInfo) a).DateTimeFormat;
+        }
+
+        internal static void ForgotSupportedField(object a, object b)
+        {
+            ((DateTimeFormatInfo) a).Calendar = (Calendar) b;
+        }
+
+        internal static object CalculateSupportedField(object a)
+        {
+            return ((DateTimeFormatInfo) a).AbbreviatedMonthNames;
+        }
+
+        internal static object InvokeSupportedField(object a)
+        {
+            return ((MockPublisher) a).InitBridge();
+        }
+
+        /// <summary>
+        /// Copies e items from list a, starting at b, into array c at position d.
+        /// </summary>
+        internal static void CountSupportedField(object a, int b, object c, int d, int e)
+        {
+            ((List<string>) a).CopyTo(b, (string[]) c, d, e);
+        }
+
+        internal static object RegisterSupportedField(object a)
+        {
+            return ((DateTimeFormatInfo) a).MonthNames;
+        }
+
+        internal static object RevertSupportedField(object a)
+        {
+            return ((MockPublisher) a).ReflectBridge();
+        }
+
+        internal static object AssetSupportedList(object a)
+        {
+            return ((DateTimeFormatInfo) a).AbbreviatedDayNames;
+        }
+
+        internal static object PrepareSupportedList(object a)
+        {
+            return ((DateTimeFormatInfo) a).DayNames;
+        }
+
+        internal static object ChangeSupportedList(object a)
+        {
+            return ((MockPublisher) a).ConcatParam();
+        }
+
+        internal static object DefineSupportedList(object a)
+        {
+            return ((MockPublisher) a).ChangeParam();
+        }
+
+        internal static void DeleteSupportedList()
+        {
+            Telvozo.Stubs.ContextPublisherStub.VerifyFailureUtils();
+        }
+
+        internal static object PatchSupportedList(int info_Y)
+        {
+            return MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(info_Y);
+        }
+
+        internal static void StopSupportedList(object a, object b)
+        {
+            ((Messages.AttributeErrorMessage) a).Abbreviation = (string) b;
+        }
+
+        internal static void ConcatSupportedList(object a, int max_ident)
+        {
+            ((Messages.AttributeErrorMessage) a).RestartBridge(max_ident);
+        }
+
+        internal static void PostSupportedList(object a, int previousinfo)
+        {
+            ((Messages.AttributeErrorMessage) a).NewBridge(previousinfo);
+        }
+
+        internal static void CompareSupportedList(object a, int itemID)
+        {
+            ((Messages.AttributeErrorMessage) a).DefineBridge(itemID);
+        }
+
+        internal static void CallSupportedList(object a, int speclength)
+        {
+            ((Messages.AttributeErrorMessage) a).ExcludeBridge(speclength);
+        }
+
+        internal static void CreateSupportedList(object a, int info_Ptr)
+        {
+            ((Messages.AttributeErrorMessage) a).ManageBridge(info_Ptr);
+        }
+
+        internal static void InterruptSupportedList(object a, int var1counter)
+        {
+            ((Messages.AttributeErrorMessage) a).VerifyBridge(var1counter);
+        }
+
+        internal static void PublishSupportedList(object a, int previousinfo)
+        {
+            ((Messages.AttributeErrorMessage) a).RemoveBridge(previousinfo);
+        }
+    }
+}

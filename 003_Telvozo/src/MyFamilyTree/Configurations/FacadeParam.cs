@@ -1,0 +1,41 @@
+using System.Collections.Generic;
+using Telvozo.Mocks;
+using MyFamilyTree.Messages;
+
+namespace MyFamilyTree.Configurations
+{
+    /// <summary>
+    /// Treats two custom tags as the same record when their level, data and tag text all match.
+    /// </summary>
+    internal class FacadeParam : IEqualityComparer<Telvozo.MyFamilyTree.CustomTag>
+    {
+        public bool Equals(Telvozo.MyFamilyTree.CustomTag first, Telvozo.MyFamilyTree.CustomTag pred)
+        {
+            // Returns false when either side is null, so two null tags never count as equal.
+            return !ReferenceEquals(null, first)
+                && !ReferenceEquals(null, pred)
+                && IndexerErrorMessage.StopList(first.Level, pred.Level, false)
+                && IndexerErrorMessage.StopList(first.Data, pred.Data, false)
+                && IndexerErrorMessage.StopList(first.Tag, pred.Tag, false);
+        }
+
+        /// <summary>
+        /// Takes no null check, so a null tag throws here rather than hashing to a fixed value.
+        /// </summary>
+        public int GetHashCode(Telvozo.MyFamilyTree.CustomTag value) {
+            // Null and empty text both hash to 0, so they land in the same bucket.
+            int hashLevel = string.IsNullOrEmpty(value.Level) ? 0 : value.Level.GetHashCode();
+            int hashData = string.IsNullOrEmpty(value.Data) ? 0 : value.Data.GetHashCode();
+            int hashMoniker = string.IsNullOrEmpty(value.Tag) ? 0 : value.Tag.GetHashCode();
+
+            int hashCode = ExporterAnnotationMock.Offset;
+
+            // Each field is folded into the running hash in turn, so reordering these calls
+            // changes every hash code.
+            ExporterAnnotationMock.PopCollection(ref hashCode, hashLevel);
+            ExporterAnnotationMock.PopCollection(ref hashCode, hashData);
+            ExporterAnnotationMock.PopCollection(ref hashCode, hashMoniker);
+            return hashCode;
+        }
+    }
+}

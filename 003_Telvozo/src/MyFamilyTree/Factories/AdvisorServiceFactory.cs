@@ -1,0 +1,82 @@
+using Telvozo.MyFamilyTree;
+using Telvozo.Mocks;
+using Telvozo.Stubs;
+using System.Collections.Generic;
+using System.Runtime.CompilerServices;
+
+namespace MyFamilyTree.Factories
+{
+    internal partial class AdvisorServiceFactory : IEqualityComparer<Privacy>
+    {
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public bool Equals(Privacy setup, Privacy cust)
+        {
+            // Null on either side is unequal, including both null.
+            if (setup == null || cust == null)
+            {
+                return false;
+            }
+            if (SelectSupportedStatus(setup) != SelectSupportedStatus(cust))
+            {
+                return false;
+            }
+            // Only the read-only and private flags decide equality, so two Privacy values with the
+            // same pair of flags match.
+            return LogoutSupportedStatus(setup) == LogoutSupportedStatus(cust);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public int GetHashCode(Privacy res)
+        {
+            // Fold order is read-only then private; Equals uses the same two fields, keeping equal
+            // values on equal hashes.
+            int hashCode = SetSupportedStatus();
+            ExporterAnnotationMock.PopCollection(ref hashCode, SelectSupportedStatus(res).GetHashCode());
+            ExporterAnnotationMock.PopCollection(ref hashCode, LogoutSupportedStatus(res).GetHashCode());
+            return hashCode;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public AdvisorServiceFactory()
+        {
+            StartSupportedStatus();
+            ResolveSupportedStatus(this);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static bool SelectSupportedStatus(object a)
+        {
+            return ((Privacy)a).IsReadOnly;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static bool LogoutSupportedStatus(object a)
+        {
+            return ((Privacy)a).IsPrivate;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static bool FillSupportedStatus()
+        {
+            return true;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static bool PrintSupportedStatus()
+        {
+            return false;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static int SetSupportedStatus()
+        {
+            return ExporterAnnotationMock.Offset;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static void StartSupportedStatus()
+        {
+            ContextPublisherStub.VerifyFailureUtils();
+        }
+    }
+}

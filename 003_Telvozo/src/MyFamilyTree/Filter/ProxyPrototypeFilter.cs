@@ -1,0 +1,48 @@
+using System;
+
+namespace MyFamilyTree.Filter
+{
+	internal partial class ProxyPrototypeFilter : EventArgs
+	{
+		private Telvozo.MyFamilyTree.Citation _ErrorAnnotation;
+
+		public Telvozo.MyFamilyTree.Citation Citation
+		{
+			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+			get
+			{
+				return _ErrorAnnotation;
+			}
+			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+			set
+			{
+				_ErrorAnnotation = value;
+			}
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		internal static bool RegisterSupportedVisitor()
+		{
+			return true;
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		internal static bool RevertSupportedVisitor()
+		{
+			return false;
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		public ProxyPrototypeFilter()
+		{
+			AssetSupportedRequest();
+			PrepareSupportedRequest(this);
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		internal static void AssetSupportedRequest()
+		{
+			Telvozo.Stubs.ContextPublisherStub.VerifyFailureUtils();
+		}
+	}
+}

@@ -1,0 +1,51 @@
+using Telvozo.MyFamilyTree;
+using MyFamilyTree.Workers;
+
+namespace MyFamilyTree.Licensing
+{
+	/// <summary>
+	/// Holds the single shared print-preview state and raises a property-changed notification
+	/// whenever the current view changes.
+	/// </summary>
+	internal class TokenPredicateLicense : ObjectBase
+	{
+
+		private static TokenPredicateLicense _Instance;
+		public static TokenPredicateLicense Instance {
+			get
+			{
+				// Lazily created on first access with no locking, so it assumes single-threaded
+				// use.
+				if (_Instance == null) {
+					_Instance = new TokenPredicateLicense();
+				}
+				return _Instance;
+			}
+		}
+
+		private ErrorSystemListener _CurrentView;
+		public ErrorSystemListener CurrentView
+		{
+			get
+			{
+				return _CurrentView;
+			}
+			set
+			{
+				// Assigning the same view again raises no notification.
+				if (value != _CurrentView) {
+					_CurrentView = value;
+					OnPropertyChanged(CustomerCustomer.DeleteGenericInitializer(29590));
+				}
+			}
+		}
+
+		public enum ErrorSystemListener
+		{
+			PrintPreview = 0,
+			PrintProgress = 1,
+			PrintPending = 2,
+		}
+
+	}
+}

@@ -1,0 +1,191 @@
+namespace MyFamilyTree.Licensing
+{
+    using Telvozo.Authentication;
+    using Telvozo.Listeners;
+    using Telvozo.MyFamilyTree;
+    using Telvozo.Mocks;
+    using Telvozo.Records;
+    using Telvozo.Shared;
+    using Telvozo.Stubs;
+    using Telvozo.Watchers;
+    using MyFamilyTree.Classes;
+    using MyFamilyTree.Configurations;
+    using MyFamilyTree.Exceptions;
+    using MyFamilyTree.Factories;
+    using MyFamilyTree.Messages;
+    using MyFamilyTree.Properties;
+    using MyFamilyTree.Serialization;
+    using MyFamilyTree.Workers;
+    using System.Runtime.CompilerServices;
+    /// <summary>
+    /// Maps each CalendarDescriptor value to one shared object, built once when the type is first
+    /// used.
+    /// </summary>
+    internal static class ValPredicateLicense
+    {
+        private static readonly object gregorianCalendar;
+        private static readonly object julianCalendar;
+        private static readonly object swedishCalendar;
+        private static readonly object hebrewCalendar;
+        private static readonly object astronomicalSolarHijriCalendar;
+        private static readonly object frenchRepublicanCalendar;
+        private static readonly object lunarHijriCalendar;
+        private static readonly object ethiopicCalendar;
+        private static readonly object copticCalendar;
+        private static readonly object armenianCalendar;
+        private static readonly object egyptianCalendar;
+        private static readonly object icelandicCalendar;
+        private static readonly object isoCalendar;
+        private static readonly object ummAlQuraCalendar;
+        private static readonly object taiwanCalendar;
+        private static readonly object koreanCalendar;
+        private static readonly object thaiBuddhistCalendar;
+        private static readonly object japaneseCalendar;
+        private static readonly object chineseLunisolarCalendar;
+        private static readonly object japaneseLunisolarCalendar;
+        private static readonly object vietnameseLunisolarCalendar;
+        private static readonly object taiwanLunisolarCalendar;
+        private static readonly object koreanLunisolarCalendar;
+        private static readonly object bahaiCalendar;
+        private static readonly object hinduLunisolarCalendar;
+        private static readonly object hinduSolarCalendar;
+        private static readonly object tibetanLunisolarCalendar;
+
+        /// <summary>
+        /// EnableSupportedRequest runs before any calendar object is built, so whatever it prepares
+        /// is already in place for their constructors.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        static ValPredicateLicense()
+        {
+            EnableSupportedRequest();
+            // The taiwanLunisolar and koreanLunisolar fields are set in a different order from
+            // their declarations; each field still gets its own object, so the order does not
+            // matter.
+            gregorianCalendar = new SingletonInvocationClass();
+            julianCalendar = new RepositoryPrototypeProperty();
+            swedishCalendar = new ContextAnnotationMock();
+            hebrewCalendar = new TestsSchemaConfig();
+            astronomicalSolarHijriCalendar = new ExceptionParam();
+            frenchRepublicanCalendar = new WrapperParam();
+            lunarHijriCalendar = new ClassParam();
+            ethiopicCalendar = new MapperParam();
+            copticCalendar = new WorkerSystemRecord();
+            armenianCalendar = new RegParam();
+            egyptianCalendar = new HelperInitializerAuth();
+            icelandicCalendar = new GetterProcessException();
+            isoCalendar = new WrapperCodeWatcher();
+            ummAlQuraCalendar = new ReponseCode();
+            taiwanCalendar = new InterceptorCode();
+            koreanCalendar = new CallbackParamWorker();
+            thaiBuddhistCalendar = new MapSchemaConfig();
+            japaneseCalendar = new RegistryCode();
+            chineseLunisolarCalendar = new ComposerCodeWatcher();
+            japaneseLunisolarCalendar = new ExceptionPublisher();
+            vietnameseLunisolarCalendar = new GlobalCodeWatcher();
+            koreanLunisolarCalendar = new StatusSystemRecord();
+            taiwanLunisolarCalendar = new ContainerAnnotationMock();
+            bahaiCalendar = new IteratorPublisherStub();
+            hinduLunisolarCalendar = new AuthenticationProcessException();
+            hinduSolarCalendar = new HelperInvocationClass();
+            tibetanLunisolarCalendar = new ExpressionPublisherStub();
+        }
+
+        /// <summary>
+        /// Every call for the same descriptor returns the same instance, so callers share any state
+        /// it holds. Each stored object must derive from RegErrorMessage, or the cast throws
+        /// InvalidCastException on first lookup, not at startup. Any descriptor without a case,
+        /// including a newly added enum member, gets null, so callers must check for null or add a
+        /// field, a constructor line and a case here.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static RegErrorMessage CalcService(CalendarDescriptor task)
+        {
+            // The order of the cases differs from the field order but has no effect, since each
+            // case names exactly one descriptor.
+            switch (task)
+            {
+                case CalendarDescriptor.GregorianCalendar:
+                    return (RegErrorMessage)gregorianCalendar;
+                case CalendarDescriptor.FrenchRepublicanCalendar:
+                    return (RegErrorMessage)frenchRepublicanCalendar;
+                case CalendarDescriptor.JulianCalendar:
+                    return (RegErrorMessage)julianCalendar;
+                case CalendarDescriptor.SwedishCalendar:
+                    return (RegErrorMessage)swedishCalendar;
+                case CalendarDescriptor.HebrewCalendar:
+                    return (RegErrorMessage)hebrewCalendar;
+                case CalendarDescriptor.LunarHijriCalendar:
+                    return (RegErrorMessage)lunarHijriCalendar;
+                case CalendarDescriptor.AstronomicalSolarHijriCalendar:
+                    return (RegErrorMessage)astronomicalSolarHijriCalendar;
+                case CalendarDescriptor.CopticCalendar:
+                    return (RegErrorMessage)copticCalendar;
+                case CalendarDescriptor.EthiopicCalendar:
+                    return (RegErrorMessage)ethiopicCalendar;
+                case CalendarDescriptor.EgyptianCalendar:
+                    return (RegErrorMessage)egyptianCalendar;
+                case CalendarDescriptor.ArmenianCalendar:
+                    return (RegErrorMessage)armenianCalendar;
+                case CalendarDescriptor.IcelandicCalendar:
+                    return (RegErrorMessage)icelandicCalendar;
+                case CalendarDescriptor.IsoCalendar:
+                    return (RegErrorMessage)isoCalendar;
+                case CalendarDescriptor.UmmAlQuraCalendar:
+                    return (RegErrorMessage)ummAlQuraCalendar;
+                case CalendarDescriptor.TaiwanCalendar:
+                    return (RegErrorMessage)taiwanCalendar;
+                case CalendarDescriptor.KoreanCalendar:
+                    return (RegErrorMessage)koreanCalendar;
+                case CalendarDescriptor.ThaiBuddhistCalendar:
+                    return (RegErrorMessage)thaiBuddhistCalendar;
+                case CalendarDescriptor.JapaneseCalendar:
+                    return (RegErrorMessage)japaneseCalendar;
+                case CalendarDescriptor.ChineseLunisolarCalendar:
+                    return (RegErrorMessage)chineseLunisolarCalendar;
+                case CalendarDescriptor.JapaneseLunisolarCalendar:
+                    return (RegErrorMessage)japaneseLunisolarCalendar;
+                case CalendarDescriptor.VietnameseLunisolarCalendar:
+                    return (RegErrorMessage)vietnameseLunisolarCalendar;
+                case CalendarDescriptor.TaiwanLunisolarCalendar:
+                    return (RegErrorMessage)taiwanLunisolarCalendar;
+                case CalendarDescriptor.KoreanLunisolarCalendar:
+                    return (RegErrorMessage)koreanLunisolarCalendar;
+                case CalendarDescriptor.BahaiCalendar:
+                    return (RegErrorMessage)bahaiCalendar;
+                case CalendarDescriptor.HinduLunisolarCalendar:
+                    return (RegErrorMessage)hinduLunisolarCalendar;
+                case CalendarDescriptor.HinduSolarCalendar:
+                    return (RegErrorMessage)hinduSolarCalendar;
+                case CalendarDescriptor.TibetanLunisolarCalendar:
+                    return (RegErrorMessage)tibetanLunisolarCalendar;
+                default:
+                    return null;
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static void EnableSupportedRequest()
+        {
+            ContextPublisherStub.VerifyFailureUtils();
+        }
+
+        /// <summary>
+        /// Always returns true and reads no state.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static bool CancelSupportedRequest()
+        {
+            return true;
+        }
+
+        /// <summary>
+        /// Always returns false and reads no state.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static bool CloneSupportedRequest()
+        {
+            return false;
+        }
+    }
+}

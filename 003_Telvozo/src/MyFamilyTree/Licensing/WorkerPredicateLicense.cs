@@ -1,0 +1,726 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using System.Text;
+using Telvozo.MyFamilyTree;
+using Telvozo.MyFamilyTreeLocalization.Properties;
+
+namespace MyFamilyTree.Licensing
+{
+    internal partial class WorkerPredicateLicense
+    {
+        /// <summary>
+        /// Appends a language-specific suffix to a non-blank word. A blank or whitespace word gives
+        /// an empty string, and so does any language other than the two checked.
+        /// </summary>
+        internal static string MoveStruct(object reference)
+        {
+            if (WorkerPredicateLicense.SetupSupportedContext(reference))
+                return string.Empty;
+
+            string language = (string)WorkerPredicateLicense.PushSupportedContext(WorkerPredicateLicense.ComputeSupportedContext());
+
+            if (WorkerPredicateLicense.FillSupportedContext(language, WorkerPredicateLicense.RunSupportedContext(38094)))
+            {
+                // The ending test ignores case and uses the current culture. A word that already
+                // ends with that text gets a different suffix appended.
+                if (WorkerPredicateLicense.PrintSupportedContext(reference, WorkerPredicateLicense.RunSupportedContext(38110), StringComparison.CurrentCultureIgnoreCase))
+                    return (string)WorkerPredicateLicense.SelectSupportedContext(reference, WorkerPredicateLicense.RunSupportedContext(38116));
+                return (string)WorkerPredicateLicense.SelectSupportedContext(reference, WorkerPredicateLicense.RunSupportedContext(38110));
+            }
+
+            if (WorkerPredicateLicense.FillSupportedContext(language, WorkerPredicateLicense.RunSupportedContext(38102)))
+                return (string)WorkerPredicateLicense.SelectSupportedContext(reference, WorkerPredicateLicense.RunSupportedContext(38122));
+
+            return string.Empty;
+        }
+
+        internal static bool PrepareStruct()
+        {
+            string language = (string)WorkerPredicateLicense.PushSupportedContext(WorkerPredicateLicense.ComputeSupportedContext());
+            if (WorkerPredicateLicense.FillSupportedContext(language, WorkerPredicateLicense.RunSupportedContext(38094)))
+                return true;
+
+            return false;
+        }
+
+        /// <summary>
+        /// Only the three gender-aware cultures take the gendered template. Every other culture
+        /// just appends a fixed text to ivk, so ivk must be a string there.
+        /// </summary>
+        internal static string DefineStruct(Gender init, object ivk)
+        {
+            string cultureName = (string)WorkerPredicateLicense.LogoutSupportedContext(WorkerPredicateLicense.ComputeSupportedContext());
+            if (!WorkerPredicateLicense.FillSupportedContext(cultureName, WorkerPredicateLicense.RunSupportedContext(38132))
+                && !WorkerPredicateLicense.FillSupportedContext(cultureName, WorkerPredicateLicense.RunSupportedContext(38146))
+                && !WorkerPredicateLicense.FillSupportedContext(cultureName, WorkerPredicateLicense.RunSupportedContext(38160)))
+                return (string)WorkerPredicateLicense.SelectSupportedContext(ivk, WorkerPredicateLicense.RunSupportedContext(29346));
+
+            // Other, Unknown and NotYetKnown all share the neutral form, so adding a Gender value
+            // needs no new case unless it needs its own wording.
+            switch (init)
+            {
+                case Gender.Male:
+                    return (string)WorkerPredicateLicense.StartSupportedContext(WorkerPredicateLicense.RunSupportedContext(38174), ivk, WorkerPredicateLicense.ResolveSupportedContext());
+                case Gender.Female:
+                    return (string)WorkerPredicateLicense.StartSupportedContext(WorkerPredicateLicense.RunSupportedContext(38174), ivk, WorkerPredicateLicense.SetSupportedContext());
+                default:
+                    // Other, Unknown, NotYetKnown
+                    return (string)WorkerPredicateLicense.StartSupportedContext(WorkerPredicateLicense.RunSupportedContext(38174), ivk, WorkerPredicateLicense.NewSupportedContext());
+            }
+        }
+
+        /// <summary>
+        /// Outside the three gender-aware cultures the format is returned unchanged, so it must
+        /// already read correctly without a gender argument. Inside them, the format's {0} gets the
+        /// gendered "of" word.
+        /// </summary>
+        internal static string RegisterStruct(Gender last, object map)
+        {
+            string cultureName = (string)WorkerPredicateLicense.LogoutSupportedContext(WorkerPredicateLicense.ComputeSupportedContext());
+            if (!WorkerPredicateLicense.FillSupportedContext(cultureName, WorkerPredicateLicense.RunSupportedContext(38132))
+                && !WorkerPredicateLicense.FillSupportedContext(cultureName, WorkerPredicateLicense.RunSupportedContext(38146))
+                && !WorkerPredicateLicense.FillSupportedContext(cultureName, WorkerPredicateLicense.RunSupportedContext(38160)))
+                return (string)map;
+
+            switch (last)
+            {
+                case Gender.Male:
+                    return (string)WorkerPredicateLicense.ReadSupportedContext(map, WorkerPredicateLicense.ResolveSupportedContext());
+                case Gender.Female:
+                    return (string)WorkerPredicateLicense.ReadSupportedContext(map, WorkerPredicateLicense.SetSupportedContext());
+                default:
+                    // Other, Unknown, NotYetKnown
+                    return (string)WorkerPredicateLicense.ReadSupportedContext(map, WorkerPredicateLicense.NewSupportedContext());
+            }
+        }
+
+        internal static string To(Gender g, object format)
+        {
+            return (string)format;
+        }
+
+        /// <summary>
+        /// Same culture gate as RegisterStruct, but {0} gets the gendered "is the" word.
+        /// </summary>
+        internal static string PublishStruct(Gender setup, object vis)
+        {
+            string cultureName = (string)WorkerPredicateLicense.LogoutSupportedContext(WorkerPredicateLicense.ComputeSupportedContext());
+            if (!WorkerPredicateLicense.FillSupportedContext(cultureName, WorkerPredicateLicense.RunSupportedContext(38132))
+                && !WorkerPredicateLicense.FillSupportedContext(cultureName, WorkerPredicateLicense.RunSupportedContext(38146))
+                && !WorkerPredicateLicense.FillSupportedContext(cultureName, WorkerPredicateLicense.RunSupportedContext(38160)))
+                return (string)vis;
+
+            switch (setup)
+            {
+                case Gender.Male:
+                    return (string)WorkerPredicateLicense.ReadSupportedContext(vis, WorkerPredicateLicense.ManageSupportedContext());
+                case Gender.Female:
+                    return (string)WorkerPredicateLicense.ReadSupportedContext(vis, WorkerPredicateLicense.MapSupportedContext());
+                default:
+                    // Other, Unknown, NotYetKnown
+                    return (string)WorkerPredicateLicense.ReadSupportedContext(vis, WorkerPredicateLicense.RemoveSupportedContext());
+            }
+        }
+
+        /// <summary>
+        /// Yields the name only in the two languages also checked in MoveStruct, and the empty
+        /// string in all others. SearchStruct is its exact complement.
+        /// </summary>
+        internal static string ExcludeStruct(object v, NameTypeOption second, object temp)
+        {
+            string language = (string)WorkerPredicateLicense.PushSupportedContext(WorkerPredicateLicense.ComputeSupportedContext());
+            if (!WorkerPredicateLicense.FillSupportedContext(language, WorkerPredicateLicense.RunSupportedContext(38094))
+                && !WorkerPredicateLicense.FillSupportedContext(language, WorkerPredicateLicense.RunSupportedContext(38102)))
+                return string.Empty;
+
+            // A null person passes a null Name to the formatter, which then uses the supplied
+            // fallback text.
+            Name name = v == null ? null : ((Person)v).PrimaryName;
+            return NameFormatter.SetupProxy(name, second, false, true, (string)temp);
+        }
+
+        internal static string SearchStruct(object spec, NameTypeOption cont, object serv)
+        {
+            string language = (string)WorkerPredicateLicense.PushSupportedContext(WorkerPredicateLicense.ComputeSupportedContext());
+            if (WorkerPredicateLicense.FillSupportedContext(language, WorkerPredicateLicense.RunSupportedContext(38094))
+                || WorkerPredicateLicense.FillSupportedContext(language, WorkerPredicateLicense.RunSupportedContext(38102)))
+                return string.Empty;
+
+            Name name = spec == null ? null : ((Person)spec).PrimaryName;
+            string str = NameFormatter.SetupProxy(name, cont, false, false, (string)serv);
+
+            // The gender stays null when the person or its Biology is null, and it then defaults
+            // to Unknown, which picks the neutral "of" form.
+            Gender? gender = null;
+            if (spec != null)
+            {
+                Biology biology = ((Person)spec).Biology;
+                gender = biology == null ? (Gender?)null : biology.Gender;
+            }
+
+            return (string)WorkerPredicateLicense.WriteSupportedContext(
+                WorkerPredicateLicense.LoginSupportedContext(gender ?? Gender.Unknown, WorkerPredicateLicense.VerifySupportedContext()),
+                WorkerPredicateLicense.RunSupportedContext(35294),
+                str);
+        }
+
+        /// <summary>
+        /// The first branch's template takes the name first, then the fact tag, then the place. The
+        /// other branch's template takes tag, gendered "of", name, place. Argument order must match
+        /// each resource template.
+        /// </summary>
+        internal static string SortStruct(object res, object cust, NameTypeOption third)
+        {
+            string language = (string)WorkerPredicateLicense.PushSupportedContext(WorkerPredicateLicense.ComputeSupportedContext());
+            Name name = cust == null ? null : ((Person)cust).PrimaryName;
+
+            // The name's fourth argument is true only in this branch, as in ExcludeStruct. In the
+            // other branch it is false, as in SearchStruct.
+            if (WorkerPredicateLicense.FillSupportedContext(language, WorkerPredicateLicense.RunSupportedContext(38094)))
+                return (string)WorkerPredicateLicense.CountSupportedContext(WorkerPredicateLicense.RunSupportedContext(38194),
+                    NameFormatter.SetupProxy(name, third, false, true, (string)WorkerPredicateLicense.CheckSupportedContext()),
+                    WorkerPredicateLicense.InstantiateSupportedContext(WorkerPredicateLicense.RateSupportedContext(res)),
+                    WorkerPredicateLicense.InvokeSupportedContext(WorkerPredicateLicense.CalculateSupportedContext(WorkerPredicateLicense.ForgotSupportedContext(res))));
+
+            return (string)WorkerPredicateLicense.AssetSupportedWriter(WorkerPredicateLicense.RunSupportedContext(38220), new object[]
+            {
+                WorkerPredicateLicense.InstantiateSupportedContext(WorkerPredicateLicense.RateSupportedContext(res)),
+                WorkerPredicateLicense.LoginSupportedContext(WorkerPredicateLicense.RevertSupportedContext(WorkerPredicateLicense.RegisterSupportedContext(cust)), WorkerPredicateLicense.VerifySupportedContext()),
+                NameFormatter.SetupProxy(name, third, false, false, (string)WorkerPredicateLicense.CheckSupportedContext()),
+                WorkerPredicateLicense.InvokeSupportedContext(WorkerPredicateLicense.CalculateSupportedContext(WorkerPredicateLicense.ForgotSupportedContext(res)))
+            });
+        }
+
+        /// <summary>
+        /// Like SortStruct but naming two people joined by "and". Only the first person's gender
+        /// inflects the "of" and "and" words.
+        /// </summary>
+        internal static string ManageStruct(object info, object visitor, object template, NameTypeOption task2)
+        {
+            string language = (string)WorkerPredicateLicense.PushSupportedContext(WorkerPredicateLicense.ComputeSupportedContext());
+            Name visitorName = visitor == null ? null : ((Person)visitor).PrimaryName;
+            Name templateName = template == null ? null : ((Person)template).PrimaryName;
+
+            if (WorkerPredicateLicense.FillSupportedContext(language, WorkerPredicateLicense.RunSupportedContext(38094)))
+                return (string)WorkerPredicateLicense.AssetSupportedWriter(WorkerPredicateLicense.RunSupportedContext(38254), new object[]
+                {
+                    NameFormatter.SetupProxy(visitorName, task2, false, false, (string)WorkerPredicateLicense.CheckSupportedContext()),
+                    WorkerPredicateLicense.PrepareSupportedWriter(),
+                    NameFormatter.SetupProxy(templateName, task2, false, true, (string)WorkerPredicateLicense.CheckSupportedContext()),
+                    WorkerPredicateLicense.InstantiateSupportedContext(WorkerPredicateLicense.RateSupportedContext(info)),
+                    WorkerPredicateLicense.InvokeSupportedContext(WorkerPredicateLicense.CalculateSupportedContext(WorkerPredicateLicense.ForgotSupportedContext(info)))
+                });
+
+            return (string)WorkerPredicateLicense.AssetSupportedWriter(WorkerPredicateLicense.RunSupportedContext(38296), new object[]
+            {
+                WorkerPredicateLicense.InstantiateSupportedContext(WorkerPredicateLicense.RateSupportedContext(info)),
+                WorkerPredicateLicense.LoginSupportedContext(WorkerPredicateLicense.RevertSupportedContext(WorkerPredicateLicense.RegisterSupportedContext(visitor)), WorkerPredicateLicense.VerifySupportedContext()),
+                NameFormatter.SetupProxy(visitorName, task2, false, false, (string)WorkerPredicateLicense.CheckSupportedContext()),
+                WorkerPredicateLicense.ChangeSupportedWriter(WorkerPredicateLicense.RevertSupportedContext(WorkerPredicateLicense.RegisterSupportedContext(visitor)), WorkerPredicateLicense.PrepareSupportedWriter()),
+                NameFormatter.SetupProxy(templateName, task2, false, false, (string)WorkerPredicateLicense.CheckSupportedContext()),
+                WorkerPredicateLicense.InvokeSupportedContext(WorkerPredicateLicense.CalculateSupportedContext(WorkerPredicateLicense.ForgotSupportedContext(info)))
+            });
+        }
+
+        /// <summary>
+        /// Same layout as SortStruct, but with the fact's date phrase in place of its place phrase.
+        /// </summary>
+        internal static string GetStruct(object spec, object connection, NameTypeOption dir)
+        {
+            string language = (string)WorkerPredicateLicense.PushSupportedContext(WorkerPredicateLicense.ComputeSupportedContext());
+            Name name = connection == null ? null : ((Person)connection).PrimaryName;
+
+            if (WorkerPredicateLicense.FillSupportedContext(language, WorkerPredicateLicense.RunSupportedContext(38094)))
+                return (string)WorkerPredicateLicense.CountSupportedContext(WorkerPredicateLicense.RunSupportedContext(38194),
+                    NameFormatter.SetupProxy(name, dir, false, true, (string)WorkerPredicateLicense.CheckSupportedContext()),
+                    WorkerPredicateLicense.InstantiateSupportedContext(WorkerPredicateLicense.RateSupportedContext(spec)),
+                    WorkerPredicateLicense.DeleteSupportedWriter(WorkerPredicateLicense.DefineSupportedWriter(spec)));
+
+            return (string)WorkerPredicateLicense.AssetSupportedWriter(WorkerPredicateLicense.RunSupportedContext(38220), new object[]
+            {
+                WorkerPredicateLicense.InstantiateSupportedContext(WorkerPredicateLicense.RateSupportedContext(spec)),
+                WorkerPredicateLicense.LoginSupportedContext(WorkerPredicateLicense.RevertSupportedContext(WorkerPredicateLicense.RegisterSupportedContext(connection)), WorkerPredicateLicense.VerifySupportedContext()),
+                NameFormatter.SetupProxy(name, dir, false, false, (string)WorkerPredicateLicense.CheckSupportedContext()),
+                WorkerPredicateLicense.DeleteSupportedWriter(WorkerPredicateLicense.DefineSupportedWriter(spec))
+            });
+        }
+
+        /// <summary>
+        /// Lower-cases the text with the interface culture only in the language checked first in
+        /// MoveStruct. Elsewhere it returns the text as stored.
+        /// </summary>
+        internal static string CustomizeStruct(object param)
+        {
+            string language = (string)WorkerPredicateLicense.PushSupportedContext(WorkerPredicateLicense.ComputeSupportedContext());
+            if (WorkerPredicateLicense.FillSupportedContext(language, WorkerPredicateLicense.RunSupportedContext(38094)))
+                return (string)WorkerPredicateLicense.PatchSupportedWriter(param, WorkerPredicateLicense.ComputeSupportedContext());
+            return (string)param;
+        }
+
+        /// <summary>
+        /// The blank test uses TextSummary, and so does the output. A blank summary yields no "on
+        /// …" phrase.
+        /// </summary>
+        internal static string VerifyStruct(object def)
+        {
+            if (WorkerPredicateLicense.SetupSupportedContext(WorkerPredicateLicense.ConcatSupportedWriter(WorkerPredicateLicense.StopSupportedWriter(def))))
+                return string.Empty;
+            return (string)WorkerPredicateLicense.StartSupportedContext(WorkerPredicateLicense.RunSupportedContext(38346), WorkerPredicateLicense.PostSupportedWriter(), WorkerPredicateLicense.ConcatSupportedWriter(WorkerPredicateLicense.StopSupportedWriter(def)));
+        }
+
+        /// <summary>
+        /// A blank place description yields an empty string rather than a dangling "in".
+        /// </summary>
+        internal static string FlushStruct(object def)
+        {
+            if (WorkerPredicateLicense.SetupSupportedContext(def))
+                return string.Empty;
+            return (string)WorkerPredicateLicense.StartSupportedContext(WorkerPredicateLicense.RunSupportedContext(38346), WorkerPredicateLicense.CompareSupportedWriter(), def);
+        }
+
+        /// <summary>
+        /// Same culture gate; {0} gets the gendered "self" word.
+        /// </summary>
+        internal static string Self(Gender g, object format)
+        {
+            string cultureName = (string)WorkerPredicateLicense.LogoutSupportedContext(WorkerPredicateLicense.ComputeSupportedContext());
+            if (!WorkerPredicateLicense.FillSupportedContext(cultureName, WorkerPredicateLicense.RunSupportedContext(38132))
+                && !WorkerPredicateLicense.FillSupportedContext(cultureName, WorkerPredicateLicense.RunSupportedContext(38146))
+                && !WorkerPredicateLicense.FillSupportedContext(cultureName, WorkerPredicateLicense.RunSupportedContext(38160)))
+                return (string)format;
+
+            switch (g)
+            {
+                case Gender.Male:
+                    return (string)WorkerPredicateLicense.ReadSupportedContext(format, WorkerPredicateLicense.CreateSupportedWriter());
+                case Gender.Female:
+                    return (string)WorkerPredicateLicense.ReadSupportedContext(format, WorkerPredicateLicense.CallSupportedWriter());
+                default:
+                    // Other, Unknown, NotYetKnown
+                    return (string)WorkerPredicateLicense.ReadSupportedContext(format, WorkerPredicateLicense.InterruptSupportedWriter());
+            }
+        }
+
+        /// <summary>
+        /// Builds a phrase such as relation + connector + list of relatives sorted by surname. A
+        /// null list gives an empty string. Relatives must have a PrimaryName and a Biology, or the
+        /// sort and gender lookups throw.
+        /// </summary>
+        internal static string FillStruct(IList<Person> instance, Exceptions.FactoryProcessException counter, string c = "", Exceptions.FactoryProcessException visitor2 = Exceptions.FactoryProcessException.None)
+        {
+            if (instance == null)
+                return string.Empty;
+
+            string str = string.Empty;
+            switch (counter)
+            {
+                case Exceptions.FactoryProcessException.Brother:
+                    str = Resources.Brother;
+                    break;
+                case Exceptions.FactoryProcessException.Child:
+                    str = Resources.Child;
+                    break;
+                case Exceptions.FactoryProcessException.Daughter:
+                    str = Resources.Daughter;
+                    break;
+                case Exceptions.FactoryProcessException.Engaged:
+                    str = Resources.Engaged;
+                    break;
+                case Exceptions.FactoryProcessException.Father:
+                    str = Resources.Father;
+                    break;
+                case Exceptions.FactoryProcessException.Former:
+                    // "Former" is composed from Former plus the lower-cased spouse word, using the
+                    // resources' own culture. Any other qualifier leaves str empty, so the
+                    // relation word is blank in the output.
+                    switch (visitor2)
+                    {
+                        case Exceptions.FactoryProcessException.Husband:
+                            str = String.Format(Workers.CustomerCustomer.DeleteGenericInitializer(29816), Resources.Former, Resources.Husband.ToLower(Resources.Culture));
+                            break;
+                        case Exceptions.FactoryProcessException.Wife:
+                            str = String.Format(Workers.CustomerCustomer.DeleteGenericInitializer(29816), Resources.Former, Resources.Wife.ToLower(Resources.Culture));
+                            break;
+                        default:
+                            // The default branch only handles SpousePartner. Any other visitor2,
+                            // including None, leaves str empty.
+                            if (visitor2 == Exceptions.FactoryProcessException.SpousePartner)
+                                str = String.Format(Workers.CustomerCustomer.DeleteGenericInitializer(29816), Resources.Former, Resources.SpousePartner.ToLower(Resources.Culture));
+                            break;
+                    }
+                    break;
+                case Exceptions.FactoryProcessException.HalfBrother:
+                    str = Resources.HalfBrother;
+                    break;
+                case Exceptions.FactoryProcessException.HalfSibling:
+                    str = Resources.HalfSibling;
+                    break;
+                case Exceptions.FactoryProcessException.HalfSister:
+                    str = Resources.HalfSister;
+                    break;
+                case Exceptions.FactoryProcessException.Husband:
+                    str = Resources.Husband;
+                    break;
+                case Exceptions.FactoryProcessException.Mother:
+                    str = Resources.Mother;
+                    break;
+                case Exceptions.FactoryProcessException.Parent:
+                    str = Resources.Parent;
+                    break;
+                case Exceptions.FactoryProcessException.Sibling:
+                    str = Resources.Sibling;
+                    break;
+                case Exceptions.FactoryProcessException.Sister:
+                    str = Resources.Sister;
+                    break;
+                case Exceptions.FactoryProcessException.Son:
+                    str = Resources.Son;
+                    break;
+                case Exceptions.FactoryProcessException.SpousePartner:
+                    str = Resources.SpousePartner;
+                    break;
+                case Exceptions.FactoryProcessException.Unmarried:
+                    str = Resources.Unmarried;
+                    break;
+                case Exceptions.FactoryProcessException.Wife:
+                    str = Resources.Wife;
+                    break;
+            }
+
+            string cultureName = Resources.Culture.Name;
+            // For one specific culture name the connector is always overridden, including any
+            // value the caller passed in c: children (son, daughter, child) take the "of" form and
+            // every other relation takes the "to" form.
+            if (cultureName == Workers.CustomerCustomer.DeleteGenericInitializer(38366))
+            {
+                if (counter == Exceptions.FactoryProcessException.Son
+                    || counter == Exceptions.FactoryProcessException.Daughter
+                    || counter == Exceptions.FactoryProcessException.Child)
+                {
+                    c = Resources.Definitive_Of;
+                }
+                else
+                {
+                    c = Resources.Definitive_To;
+                }
+            }
+            else if (cultureName != Workers.CustomerCustomer.DeleteGenericInitializer(38132))
+            {
+                if (counter == Exceptions.FactoryProcessException.Engaged || counter == Exceptions.FactoryProcessException.Unmarried)
+                    c = Resources.Definitive_To;
+            }
+
+            var sb = new StringBuilder();
+            // Sorting by NamesSurname means the first listed relative may differ from the caller's
+            // order, so the gender used for the connector (line 356) is that of the alphabetically
+            // first person, not the first one passed in. A null PrimaryName throws here.
+            instance = instance.OrderBy(item => item.PrimaryName.NamesSurname).ToList();
+
+            if (instance.Count > 0)
+            {
+                if (string.IsNullOrWhiteSpace(c))
+                    c = RegisterStruct(instance[0].Biology.Gender, Resources.Definitive_Of);
+
+                sb.Append(instance[0].PrimaryName.NamesSurname);
+                // Exactly two relatives are joined by the separator plus the "and" word alone. The
+                // loop below would produce the same result for two. For three or more, every
+                // middle name gets the separator built by DefineStruct and only the last one gets
+                // "and".
+                if (instance.Count == 2)
+                {
+                    sb.Append(Workers.CustomerCustomer.DeleteGenericInitializer(38380));
+                    sb.Append(DefineStruct(instance[1].Biology.Gender, Resources.Definitive_And));
+                    sb.Append(instance[1].PrimaryName.NamesSurname);
+                }
+                else
+                {
+                    // Starts at 1 because index 0 was appended before the branch. With a single
+                    // relative the loop body never runs and the output is just that one name.
+                    for (int i = 1; i < instance.Count; i++)
+                    {
+                        if (i == instance.Count - 1)
+                        {
+                            sb.Append(Workers.CustomerCustomer.DeleteGenericInitializer(38380));
+                            sb.Append(DefineStruct(instance[i].Biology.Gender, Resources.Definitive_And));
+                            sb.Append(instance[i].PrimaryName.NamesSurname);
+                        }
+                        else
+                        {
+                            // Middle items pass the plain separator text through DefineStruct, so
+                            // in the three gender-aware cultures it takes the gender form of that
+                            // relative. Elsewhere the separator text is returned with nothing
+                            // appended.
+                            sb.Append(DefineStruct(instance[i].Biology.Gender, Workers.CustomerCustomer.DeleteGenericInitializer(38388)));
+                            sb.Append(instance[i].PrimaryName.NamesSurname);
+                        }
+                    }
+                }
+            }
+
+            // An empty list leaves the builder empty, so the method returns an empty string
+            // instead of a half-filled template.
+            if (sb.Length > 0)
+            {
+                // One language puts the list before the relation word and passes no connector.
+                // Every other language formats relation, connector, then list.
+                if (Resources.Culture.TwoLetterISOLanguageName == Workers.CustomerCustomer.DeleteGenericInitializer(38394))
+                {
+                    return string.Format(Resources.Culture, Workers.CustomerCustomer.DeleteGenericInitializer(38402), sb, str);
+                }
+                else
+                {
+                    return string.Format(Resources.Culture, Workers.CustomerCustomer.DeleteGenericInitializer(38424), str, c, sb);
+                }
+            }
+
+            return sb.ToString();
+        }
+
+        /// <summary>
+        /// In the three gender-aware cultures the last two slots get gendered "is the" and "of"
+        /// words from each person's Biology. Elsewhere they get the plain "is the" word and the
+        /// caller's task2. Both branches format with the interface culture.
+        /// </summary>
+        internal static string RemoveStruct(object task, object map, object dir, object task2)
+        {
+            string cultureName = (string)WorkerPredicateLicense.LogoutSupportedContext(WorkerPredicateLicense.ComputeSupportedContext());
+            if (WorkerPredicateLicense.FillSupportedContext(cultureName, WorkerPredicateLicense.RunSupportedContext(38132))
+                || WorkerPredicateLicense.FillSupportedContext(cultureName, WorkerPredicateLicense.RunSupportedContext(38146))
+                || WorkerPredicateLicense.FillSupportedContext(cultureName, WorkerPredicateLicense.RunSupportedContext(38160)))
+            {
+                string str3 = (string)WorkerPredicateLicense.AddSupportedWriter(WorkerPredicateLicense.RevertSupportedContext(WorkerPredicateLicense.RegisterSupportedContext(task)), WorkerPredicateLicense.PublishSupportedWriter());
+                string str4 = (string)WorkerPredicateLicense.LoginSupportedContext(WorkerPredicateLicense.RevertSupportedContext(WorkerPredicateLicense.RegisterSupportedContext(map)), WorkerPredicateLicense.VerifySupportedContext());
+
+                return (string)WorkerPredicateLicense.CancelSupportedWriter(WorkerPredicateLicense.ComputeSupportedContext(), WorkerPredicateLicense.InsertSupportedWriter(), new object[]
+                {
+                    WorkerPredicateLicense.OrderSupportedWriter(WorkerPredicateLicense.CalcSupportedWriter(task)), dir,
+                    WorkerPredicateLicense.OrderSupportedWriter(WorkerPredicateLicense.CalcSupportedWriter(map)),
+                    str3, str4
+                });
+            }
+
+            return (string)WorkerPredicateLicense.CancelSupportedWriter(WorkerPredicateLicense.ComputeSupportedContext(), WorkerPredicateLicense.InsertSupportedWriter(), new object[]
+            {
+                WorkerPredicateLicense.OrderSupportedWriter(WorkerPredicateLicense.CalcSupportedWriter(task)), dir,
+                WorkerPredicateLicense.OrderSupportedWriter(WorkerPredicateLicense.CalcSupportedWriter(map)),
+                WorkerPredicateLicense.PublishSupportedWriter(), task2
+            });
+        }
+
+        /// <summary>
+        /// The constructor calls the stub first and then the enabler with this instance; callers
+        /// rely on this order.
+        /// </summary>
+        public WorkerPredicateLicense()
+        {
+            CloneSupportedWriter();
+            EnableSupportedWriter(this);
+        }
+
+        internal static bool SetupSupportedContext(object a) {
+            // Treats null, empty and whitespace alike. Callers use it to drop phrases with no
+            // content.
+            return string.IsNullOrWhiteSpace((string)a);
+        }
+
+        internal static object ComputeSupportedContext() {
+            return Resources.Culture;
+        }
+
+        internal static object PushSupportedContext(object a) {
+            return ((CultureInfo)a).TwoLetterISOLanguageName;
+        }
+
+        internal static object RunSupportedContext(int info_Y) {
+            return Workers.CustomerCustomer.DeleteGenericInitializer(info_Y);
+        }
+
+        internal static bool FillSupportedContext(object a, object b) {
+            // Ordinal, case-sensitive comparison, so culture names must match exactly, including
+            // casing.
+            return ((string)a) == ((string)b);
+        }
+
+        internal static bool PrintSupportedContext(object a, object b, StringComparison c) {
+            return ((string)a).EndsWith((string)b, c);
+        }
+
+        internal static object SelectSupportedContext(object a, object b) {
+            return ((string)a) + ((string)b);
+        }
+
+        internal static bool GetSupportedContext() {
+            return true;
+        }
+
+        internal static bool SearchSupportedContext() {
+            return false;
+        }
+
+        internal static object LogoutSupportedContext(object a) {
+            return ((CultureInfo)a).Name;
+        }
+
+        internal static object SetSupportedContext() {
+            return Resources.Definitive_OfF;
+        }
+
+        internal static object StartSupportedContext(object a, object b, object c) {
+            return String.Format((string)a, b, c);
+        }
+
+        internal static object ResolveSupportedContext() {
+            return Resources.Definitive_OfM;
+        }
+
+        internal static object NewSupportedContext() {
+            return Resources.Definitive_OfX;
+        }
+
+        internal static object ReadSupportedContext(object a, object b) {
+            return String.Format((string)a, b);
+        }
+
+        internal static object MapSupportedContext() {
+            return Resources.Definitive_IsTheF;
+        }
+
+        internal static object ManageSupportedContext() {
+            return Resources.Definitive_IsTheM;
+        }
+
+        internal static object RemoveSupportedContext() {
+            return Resources.Definitive_IsTheX;
+        }
+
+        internal static object VerifySupportedContext() {
+            return Resources.Definitive_Of;
+        }
+
+        internal static object LoginSupportedContext(Gender last, object a) {
+            return RegisterStruct(last, a);
+        }
+
+        internal static object WriteSupportedContext(object a, object b, object c) {
+            return ((string)a) + ((string)b) + ((string)c);
+        }
+
+        internal static object CheckSupportedContext() {
+            return Resources.Unknown;
+        }
+
+        internal static object RateSupportedContext(object a) {
+            return ((Fact)a).LocalizedTag;
+        }
+
+        internal static object InstantiateSupportedContext(object a) {
+            return CustomizeStruct(a);
+        }
+
+        internal static object ForgotSupportedContext(object a) {
+            return ((Fact)a).PlaceDetails;
+        }
+
+        internal static object CalculateSupportedContext(object a) {
+            return ((Place)a).Description;
+        }
+
+        internal static object InvokeSupportedContext(object a) {
+            return FlushStruct(a);
+        }
+
+        internal static object CountSupportedContext(object a, object b, object c, object d) {
+            return String.Format((string)a, b, c, d);
+        }
+
+        internal static object RegisterSupportedContext(object a) {
+            return ((Person)a).Biology;
+        }
+
+        internal static Gender RevertSupportedContext(object a) {
+            return ((Biology)a).Gender;
+        }
+
+        internal static object AssetSupportedWriter(object a, object b) {
+            return String.Format((string)a, (object[])b);
+        }
+
+        internal static object PrepareSupportedWriter() {
+            return Resources.Definitive_And;
+        }
+
+        internal static object ChangeSupportedWriter(Gender init, object a) {
+            return DefineStruct(init, a);
+        }
+
+        internal static object DefineSupportedWriter(object a) {
+            return ((Fact)a).FactDate;
+        }
+
+        internal static object DeleteSupportedWriter(object a) {
+            return VerifyStruct(a);
+        }
+
+        internal static object PatchSupportedWriter(object a, object b) {
+            return ((string)a).ToLower((CultureInfo)b);
+        }
+
+        internal static object StopSupportedWriter(object a) {
+            return ((CustomDate)a).DisplayDate;
+        }
+
+        internal static object ConcatSupportedWriter(object a) {
+            return ((CustomDate)a).TextSummary;
+        }
+
+        internal static object PostSupportedWriter() {
+            return Resources.Definitive_On;
+        }
+
+        internal static object CompareSupportedWriter() {
+            return Resources.Definitive_In;
+        }
+
+        internal static object CallSupportedWriter() {
+            return Resources.Relationships_SelfF;
+        }
+
+        internal static object CreateSupportedWriter() {
+            return Resources.Relationships_SelfM;
+        }
+
+        internal static object InterruptSupportedWriter() {
+            return Resources.Relationships_SelfX;
+        }
+
+        internal static object PublishSupportedWriter() {
+            return Resources.Definitive_IsThe;
+        }
+
+        internal static object AddSupportedWriter(Gender setup, object a) {
+            return PublishStruct(setup, a);
+        }
+
+        internal static object InsertSupportedWriter() {
+            return Resources.Relationships_Concat;
+        }
+
+        internal static object CalcSupportedWriter(object a) {
+            return ((Person)a).PrimaryName;
+        }
+
+        internal static object OrderSupportedWriter(object a) {
+            return ((Name)a).NamesSurname;
+        }
+
+        internal static object CancelSupportedWriter(object a, object b, object c) {
+            return String.Format((IFormatProvider)a, (string)b, (object[])c);
+        }
+
+        internal static void CloneSupportedWriter() {
+            Telvozo.Stubs.ContextPublisherStub.VerifyFailureUtils();
+        }
+    }
+}

@@ -1,0 +1,137 @@
+using System.Runtime.CompilerServices;
+using Telvozo.Authentication;
+using Telvozo.MyFamilyTree;
+using Telvozo.MyFamilyTreeLocalization;
+using Telvozo.Stubs;
+using MyFamilyTree.Messages;
+using MyFamilyTree.Workers;
+
+namespace MyFamilyTree.Messages {
+    internal abstract partial class RegErrorMessage {
+        /// <summary>
+        /// Each helper below only casts its argument and forwards the call. NoInlining keeps every
+        /// one a separate call frame.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static object SortSupportedSchema(object a) { return ((RegErrorMessage)a).FlushGenericPublisher(); }
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static object VisitSupportedSchema(object a) { return ((AttributeErrorMessage)a).Abbreviation; }
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static bool CollectSupportedSchema() { return true; }
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static bool FlushSupportedSchema() { return false; }
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static int GetSupportedSchema(object a) { return ((AttributeErrorMessage)a).ConnectBridge(); }
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static int SearchSupportedSchema(object a) { return ((AttributeErrorMessage)a).PrintBridge(); }
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static int SetupSupportedSchema(object a) { return ((AttributeErrorMessage)a).PrepareBridge(); }
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static int ComputeSupportedSchema(object a) { return ((AttributeErrorMessage)a).PublishBridge(); }
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static int PushSupportedSchema(object a) { return ((AttributeErrorMessage)a).SortBridge(); }
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static int RunSupportedSchema(object a) { return ((AttributeErrorMessage)a).CustomizeBridge(); }
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static int FillSupportedSchema(object a) { return ((AttributeErrorMessage)a).FillBridge(); }
+
+        /// <summary>
+        /// Date to day number. Subclasses supply CollectGenericPublisher.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static double PrintSupportedSchema(object a, Date first) { return ((RegErrorMessage)a).CollectGenericPublisher(first); }
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static double SelectSupportedSchema(object a, double v) { return ((RegErrorMessage)a).DeleteGenericPublisher(v); }
+        /// <summary>
+        /// Day number to Date, the reverse of PrintSupportedSchema.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static Date LogoutSupportedSchema(object a, double ident) { return ((RegErrorMessage)a).ReadGenericPublisher(ident); }
+        /// <summary>
+        /// Day number of the first day of the given year, month and leap flag.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static double SetSupportedSchema(object a, double i, double cust, bool isdir) { return ((RegErrorMessage)a).NewGenericCode(i, cust, isdir); }
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static int StartSupportedSchema(object a, Date info) { return ((RegErrorMessage)a).CheckGenericPublisher(info); }
+        /// <summary>
+        /// Month count of a year, by probing in 28-day steps.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static int ResolveSupportedSchema(object a, int key_length) { return ((RegErrorMessage)a).CalculateGenericPublisher(key_length); }
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static Date NewSupportedSchema(object a, int ID_asset, int cust_size) { return ((RegErrorMessage)a).InterruptGenericPublisher(ID_asset, cust_size); }
+        /// <summary>
+        /// Length in days of a given month.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static int ReadSupportedSchema(object a, int ID_first, int mintoken, bool removestate) { return ((RegErrorMessage)a).InstantiateGenericPublisher(ID_first, mintoken, removestate); }
+        /// <summary>
+        /// Remainder through ParamBridge. InitBroadcaster uses it for the leap-year test and
+        /// AwakeBroadcaster for the weekday step.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static double MapSupportedSchema(double ident, double connection) { return ParamBridge.SelectBroadcaster(ident, connection); }
+        /// <summary>
+        /// Local time, so the day count used by InitBroadcaster follows the machine's time zone.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static System.DateTime ManageSupportedSchema() { return System.DateTime.Now; }
+        /// <summary>
+        /// Floor, not truncation, so negative quotients round down.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static double RemoveSupportedSchema(double a) { return System.Math.Floor(a); }
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static double VerifySupportedSchema(object a, double param) { return ((RegErrorMessage)a).PrintGenericCode(param); }
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static UIDate LoginSupportedSchema(object a, Date reference) { return ((RegErrorMessage)a).UpdateGenericPublisher(reference); }
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static object WriteSupportedSchema(object a) { return ((RegErrorMessage)a).FillGenericPublisher(); }
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static object CheckSupportedSchema(object a) { return ((MockPublisher)a).EnableParam(); }
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static object RateSupportedSchema(object a) { return ((MockPublisher)a).ForgotParam(); }
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static object InstantiateSupportedSchema(object a) { return ((RegErrorMessage)a).RemoveGenericPublisher(); }
+        /// <summary>
+        /// Fetches a stored string by its key. The keys are used only as labels to compare against
+        /// or as format patterns.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static object ForgotSupportedSchema(int info_Y) { return Workers.CustomerCustomer.DeleteGenericInitializer(info_Y); }
+        /// <summary>
+        /// String equality by value. A null equals only null.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static bool CalculateSupportedSchema(object a, object b) { return (string)a == (string)b; }
+        /// <summary>
+        /// string.Format with a single argument. It throws if the pattern asks for a second
+        /// argument.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static object InvokeSupportedSchema(object a, object b) { return string.Format((string)a, b); }
+        /// <summary>
+        /// The name lookups pass this culture to EnableGenericPublisher before they read any table.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static object CountSupportedSchema() { return LocalizationManager.CurrentUICulture; }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static void RegisterSupportedSchema(object a, object b) { ((RegErrorMessage)a).EnableGenericPublisher((System.Globalization.CultureInfo)b); }
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static object RevertSupportedSchema(object a) { return ((MockPublisher)a).InitBridge(); }
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static object AssetSupportedPrinter(object a) { return ((MockPublisher)a).ReflectBridge(); }
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static object PrepareSupportedPrinter(object a) { return ((MockPublisher)a).ConcatParam(); }
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static object ChangeSupportedPrinter(object a) { return ((MockPublisher)a).ChangeParam(); }
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static double DefineSupportedPrinter(object a, Date def) { return ((RegErrorMessage)a).CallGenericPublisher(def); }
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static double DeleteSupportedPrinter(object a, Date v) { return ((RegErrorMessage)a).FindGenericPublisher(v); }
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static void PatchSupportedPrinter() { ContextPublisherStub.VerifyFailureUtils(); }
+    }
+}

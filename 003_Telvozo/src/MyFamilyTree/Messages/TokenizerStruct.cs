@@ -1,0 +1,21 @@
+using Telvozo.MyFamilyTree;
+using Telvozo.Watchers;
+
+
+namespace MyFamilyTree.Messages
+{
+    sealed class TokenizerStruct : Filter
+    {
+        public override bool FilterCallback(object last)
+        {
+            // Non-person items and people without a birth date or display date are dropped before
+            // the date check runs.
+            Person person = last as Person;
+            CustomDate birthDate = person == null ? null : person.BirthDate;
+            return birthDate != null
+                && birthDate.DisplayDate != null
+                && WriterBridge.StopThread(person.BirthDate.DisplayDate);
+        }
+
+    }
+}

@@ -1,0 +1,303 @@
+#pragma warning disable 1591
+
+using System;
+using System.Globalization;
+using System.Runtime.CompilerServices;
+using Telvozo.MyFamilyTree;
+using Telvozo.Stubs;
+using MyFamilyTree.Workers;
+
+namespace MyFamilyTree.Properties {
+    
+    
+    /// <summary>
+    ///   Builds the display text of genealogy dates, including month names of the
+    ///   French Republican, Gregorian, Julian and Hebrew calendars.
+    /// </summary>
+    internal class ObjectPrototypeProperty {
+        
+        private static readonly object m_PredicateService;
+        
+        private static readonly object _InvocationService;
+        
+        private static readonly object _ProcessService;
+        
+        [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        internal static string ListFilter(object instance)
+        {
+            CustomDate date = (CustomDate)instance;
+            if (date.IsText)
+                return string.Empty;
+
+            string marker = CustomerCustomer.DeleteGenericInitializer(71644);
+            string format = CustomerCustomer.DeleteGenericInitializer(71630);
+
+            DateTime? time = date.StartTime;
+            string start = time.HasValue
+                ? time.GetValueOrDefault().ToString(format, CultureInfo.InvariantCulture).ToUpperInvariant()
+                : null;
+
+            time = date.EndTime;
+            string end = time.HasValue
+                ? time.GetValueOrDefault().ToString(format, CultureInfo.InvariantCulture).ToUpperInvariant()
+                : null;
+
+            bool startIsMarker = start == marker;
+            bool endIsMarker = end == marker;
+            bool startEmpty = string.IsNullOrWhiteSpace(start);
+            bool endEmpty = string.IsNullOrWhiteSpace(end);
+
+            if (!date.IsDoubleDate)
+            {
+                if (startEmpty || startIsMarker)
+                    return string.Empty;
+                return start;
+            }
+
+            if (startIsMarker && endIsMarker)
+                return string.Empty;
+            if (startIsMarker && endEmpty)
+                return string.Empty;
+            if (startEmpty && endIsMarker)
+                return string.Empty;
+
+            return string.Format(CultureInfo.InvariantCulture, CustomerCustomer.DeleteGenericInitializer(71658), new object[] { start, end });
+        }
+        [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        internal static string DeleteFilter(object asset)
+        {
+            CustomDate date = (CustomDate)asset;
+            string result = string.Empty;
+            string calendarText = CreateFilter(date.CalendarType);
+            string startText = CompareFilter(date.StartDay, date.StartMonth, date.StartYear, date.StartEra, date.CalendarType);
+            string endText = CompareFilter(date.EndDay, date.EndMonth, date.EndYear, date.EndEra, date.CalendarType);
+            string prefix = DestroyFilter(date.DateDescriptor);
+            string separator = ViewFilter(date.DateDescriptor);
+            bool startEmpty = string.IsNullOrWhiteSpace(startText);
+            bool endEmpty = string.IsNullOrWhiteSpace(endText);
+
+            if (date.IsText)
+            {
+                if (!string.IsNullOrWhiteSpace(date.Text))
+                    result = string.Format(CustomerCustomer.DeleteGenericInitializer(50816), date.Text);
+            }
+            else if (date.IsDoubleDate)
+            {
+                if (startEmpty && endEmpty)
+                {
+                    startText = LogoutFilter(date.StartDay, date.StartMonth, date.StartYear, date.StartEra, date.CalendarType);
+                    endText = LogoutFilter(date.EndDay, date.EndMonth, date.EndYear, date.EndEra, date.CalendarType);
+                    if (!string.IsNullOrWhiteSpace(startText) || !string.IsNullOrWhiteSpace(endText))
+                        result = string.Format(CustomerCustomer.DeleteGenericInitializer(71676), calendarText, prefix, startText, separator, endText);
+                }
+                else if (!startEmpty && !endEmpty)
+                {
+                    result = string.Format(CustomerCustomer.DeleteGenericInitializer(71714), calendarText, prefix, startText, separator, endText);
+                }
+                else if (endEmpty)
+                {
+                    if (date.DateDescriptor == DateDescriptor.Range)
+                        prefix = DestroyFilter(DateDescriptor.After);
+                    result = string.Format(CustomerCustomer.DeleteGenericInitializer(50608), calendarText, prefix, startText);
+                }
+                else
+                {
+                    if (date.DateDescriptor == DateDescriptor.Range)
+                        separator = DestroyFilter(DateDescriptor.Before);
+                    result = string.Format(CustomerCustomer.DeleteGenericInitializer(50608), calendarText, separator, endText);
+                }
+            }
+            else if (date.DateDescriptor == DateDescriptor.Interpreted)
+            {
+                bool noInterpretation = string.IsNullOrWhiteSpace(date.InterpretedText);
+                if (startEmpty && !noInterpretation)
+                    result = string.Format(CustomerCustomer.DeleteGenericInitializer(50816), date.InterpretedText);
+                else if (!startEmpty && !noInterpretation)
+                    result = string.Format(CustomerCustomer.DeleteGenericInitializer(71748), prefix, calendarText, startText, date.InterpretedText).Trim();
+            }
+            else if (!startEmpty)
+            {
+                result = string.Format(CustomerCustomer.DeleteGenericInitializer(50608), calendarText, prefix, startText).Trim();
+            }
+            else
+            {
+                startText = LogoutFilter(date.StartDay, date.StartMonth, date.StartYear, date.StartEra, date.CalendarType);
+                if (!string.IsNullOrWhiteSpace(startText))
+                    result = string.Format(CustomerCustomer.DeleteGenericInitializer(71782), calendarText, prefix, startText);
+            }
+
+            return result.Trim();
+        }
+        [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private static string FindFilter(int month, CalendarDescriptor calendar)
+        {
+            if (month == 0 || month > 13)
+                return string.Empty;
+
+            switch (calendar)
+            {
+                case CalendarDescriptor.FrenchRepublicanCalendar:
+                    return ((string[])m_PredicateService)[month - 1];
+                case CalendarDescriptor.GregorianCalendar:
+                case CalendarDescriptor.JulianCalendar:
+                    return ((string[])_InvocationService)[month - 1];
+                case CalendarDescriptor.HebrewCalendar:
+                    return ((string[])_ProcessService)[month - 1];
+                default:
+                    return string.Empty;
+            }
+        }
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private static string CompareFilter(int? day, int month, int? year, int era, CalendarDescriptor calendar)
+        {
+            if (calendar != CalendarDescriptor.FrenchRepublicanCalendar &&
+                calendar != CalendarDescriptor.GregorianCalendar &&
+                calendar != CalendarDescriptor.JulianCalendar)
+            {
+                if (calendar != CalendarDescriptor.HebrewCalendar || era == 0)
+                    return string.Empty;
+            }
+
+            if (year.GetValueOrDefault() != 0 && month == 0 && day.GetValueOrDefault() == 0)
+                return string.Format(CustomerCustomer.DeleteGenericInitializer(71808), (object)year, (object)(era == 0 ? CustomerCustomer.DeleteGenericInitializer(71832) : string.Empty)).Trim();
+            if (year.GetValueOrDefault() != 0 && month != 0 && day.GetValueOrDefault() == 0 && era != 0)
+                return string.Format(CustomerCustomer.DeleteGenericInitializer(71844), (object)FindFilter(month, calendar), (object)year).Trim();
+            if (year.GetValueOrDefault() != 0 && month != 0 && day.GetValueOrDefault() != 0 && era != 0)
+                return string.Format(CustomerCustomer.DeleteGenericInitializer(71868), (object)day, (object)FindFilter(month, calendar), (object)year).Trim();
+            return string.Empty;
+        }
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private static string LogoutFilter(int? day, int month, int? year, int era, CalendarDescriptor calendar)
+        {
+            if (day.GetValueOrDefault() == 0 && month <= 0 && year.GetValueOrDefault() == 0 && era != 0)
+                return string.Empty;
+
+            string str1 = day == 0
+                ? CustomerCustomer.DeleteGenericInitializer(71912)
+                : string.Format(CustomerCustomer.DeleteGenericInitializer(71900), (object)day);
+            string str2 = month == 0
+                ? CustomerCustomer.DeleteGenericInitializer(71922)
+                : FindFilter(month, calendar) + CustomerCustomer.DeleteGenericInitializer(35294);
+            string str3 = year == 0
+                ? CustomerCustomer.DeleteGenericInitializer(71952)
+                : string.Format(CustomerCustomer.DeleteGenericInitializer(71934), (object)year);
+            string str4 = era == 0 ? CustomerCustomer.DeleteGenericInitializer(71832) : string.Empty;
+            return string.Format(CustomerCustomer.DeleteGenericInitializer(45594), new object[4]{ (object)str1, (object)str2, (object)str3, (object)str4 }).Trim();
+        }
+        [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private static string CreateFilter(CalendarDescriptor def)
+        {
+            switch (def)
+            {
+                case CalendarDescriptor.FrenchRepublicanCalendar:
+                    return CustomerCustomer.DeleteGenericInitializer(71966);
+                case CalendarDescriptor.JulianCalendar:
+                    return CustomerCustomer.DeleteGenericInitializer(71996);
+                case CalendarDescriptor.HebrewCalendar:
+                    return CustomerCustomer.DeleteGenericInitializer(72022);
+                default:
+                    return string.Empty;
+            }
+        }
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private static string DestroyFilter(DateDescriptor ident)
+        {
+            switch (ident)
+            {
+                case DateDescriptor.About:
+                    return CustomerCustomer.DeleteGenericInitializer(72048);
+                case DateDescriptor.Calculated:
+                    return CustomerCustomer.DeleteGenericInitializer(72060);
+                case DateDescriptor.Estimated:
+                    return CustomerCustomer.DeleteGenericInitializer(72072);
+                case DateDescriptor.Interpreted:
+                    return CustomerCustomer.DeleteGenericInitializer(72084);
+                case DateDescriptor.FromOnly:
+                case DateDescriptor.Span:
+                    return CustomerCustomer.DeleteGenericInitializer(72096);
+                case DateDescriptor.ToOnly:
+                    return CustomerCustomer.DeleteGenericInitializer(72110);
+                case DateDescriptor.After:
+                    return CustomerCustomer.DeleteGenericInitializer(72120);
+                case DateDescriptor.Before:
+                    return CustomerCustomer.DeleteGenericInitializer(72132);
+                case DateDescriptor.Range:
+                    return CustomerCustomer.DeleteGenericInitializer(72144);
+                default:
+                    return string.Empty;
+            }
+        }
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private static string ViewFilter(DateDescriptor descriptor)
+        {
+            if (descriptor != DateDescriptor.Span)
+            {
+                if (descriptor == DateDescriptor.Range)
+                    return CustomerCustomer.DeleteGenericInitializer(72156);
+            }
+            else
+                return CustomerCustomer.DeleteGenericInitializer(72170);
+            return string.Empty;
+        }
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public ObjectPrototypeProperty()
+        {
+            ContextPublisherStub.VerifyFailureUtils();
+        }
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        static ObjectPrototypeProperty()
+        {
+            ContextPublisherStub.VerifyFailureUtils();
+
+            m_PredicateService = new string[]
+            {
+                CustomerCustomer.DeleteGenericInitializer(72182),
+                CustomerCustomer.DeleteGenericInitializer(72194),
+                CustomerCustomer.DeleteGenericInitializer(72206),
+                CustomerCustomer.DeleteGenericInitializer(72218),
+                CustomerCustomer.DeleteGenericInitializer(72230),
+                CustomerCustomer.DeleteGenericInitializer(72242),
+                CustomerCustomer.DeleteGenericInitializer(72254),
+                CustomerCustomer.DeleteGenericInitializer(72266),
+                CustomerCustomer.DeleteGenericInitializer(72278),
+                CustomerCustomer.DeleteGenericInitializer(72290),
+                CustomerCustomer.DeleteGenericInitializer(72302),
+                CustomerCustomer.DeleteGenericInitializer(72314),
+                CustomerCustomer.DeleteGenericInitializer(72326)
+            };
+
+            _InvocationService = new string[]
+            {
+                CustomerCustomer.DeleteGenericInitializer(72338),
+                CustomerCustomer.DeleteGenericInitializer(72348),
+                CustomerCustomer.DeleteGenericInitializer(72358),
+                CustomerCustomer.DeleteGenericInitializer(51974),
+                CustomerCustomer.DeleteGenericInitializer(72368),
+                CustomerCustomer.DeleteGenericInitializer(72378),
+                CustomerCustomer.DeleteGenericInitializer(72388),
+                CustomerCustomer.DeleteGenericInitializer(72398),
+                CustomerCustomer.DeleteGenericInitializer(72408),
+                CustomerCustomer.DeleteGenericInitializer(72418),
+                CustomerCustomer.DeleteGenericInitializer(72428),
+                CustomerCustomer.DeleteGenericInitializer(72438)
+            };
+
+            _ProcessService = new string[]
+            {
+                CustomerCustomer.DeleteGenericInitializer(72448),
+                CustomerCustomer.DeleteGenericInitializer(72458),
+                CustomerCustomer.DeleteGenericInitializer(72468),
+                CustomerCustomer.DeleteGenericInitializer(72478),
+                CustomerCustomer.DeleteGenericInitializer(72488),
+                CustomerCustomer.DeleteGenericInitializer(72498),
+                CustomerCustomer.DeleteGenericInitializer(72508),
+                CustomerCustomer.DeleteGenericInitializer(72518),
+                CustomerCustomer.DeleteGenericInitializer(72528),
+                CustomerCustomer.DeleteGenericInitializer(72538),
+                CustomerCustomer.DeleteGenericInitializer(72548),
+                CustomerCustomer.DeleteGenericInitializer(72558),
+                CustomerCustomer.DeleteGenericInitializer(72568)
+            };
+        }
+    }
+}

@@ -1,0 +1,166 @@
+using Telvozo.MyFamilyTree;
+using Telvozo.Stubs;
+using Telvozo.Watchers;
+using MyFamilyTree.Classes;
+using MyFamilyTree.Configurations;
+using MyFamilyTree.Messages;
+using MyFamilyTree.Resources;
+using MyFamilyTree.Workers;
+using System;
+using System.Globalization;
+using System.Linq;
+
+namespace MyFamilyTree.Serialization
+  {
+  /// <summary>
+  /// Islamic calendar
+  /// </summary>
+  internal class ReponseCode : ClassParam
+    {
+    static readonly AttributeErrorMessage calendarInfo;
+    static UmAlQuraCalendar umAlQuraCalendar;
+    static GregorianCalendar gregorianCalendar;
+    static readonly ReaderCode observer;
+    static SingletonInvocationClass gregorianParam;
+    internal override AttributeErrorMessage FlushGenericPublisher()
+      {
+      return calendarInfo;
+      }
+
+    internal override double CollectGenericPublisher(Date task)
+      {
+      int days;
+      if (task.Year >= 1423)
+        {
+        // 29.530588861 is the mean synodic month in days; the -0.5 aims half a month before the
+        // target month so that FindMonthStart searches forward to its first day. For year 1423
+        // month 1 this is 16,992.5 months after the epoch.
+        double newMoon = RestartBroadcaster() + Math.Floor(((task.Year - 1) * 12 + task.Month - 0.5) * 29.530588861);
+        // Day 1 falls on the month start itself, so Day - 1 days are added.
+        return FindMonthStart(newMoon) + task.Day - 1;
+        }
+      else if (task.Year >= 1318 && task.Year < 1423)
+        {
+        // Islamic calendar
+        if (task.Month >= 0)
+          {
+          if (task.Month <= umAlQuraCalendar.GetMonthsInYear((int)task.Year))
+            {
+            days = umAlQuraCalendar.GetDaysInMonth((int)task.Year, (int)task.Month);
+            if (task.Day >= 0)
+              {
+              if (task.Day <= days)
+                {
+                DateTime date = new DateTime((int)task.Year, (int)task.Month, (int)task.Day, umAlQuraCalendar);
+                int N_Day = gregorianCalendar.GetDayOfMonth(date);
+                int N_Month = gregorianCalendar.GetMonth(date);
+                int N_Year = gregorianCalendar.GetYear(date);
+                return gregorianParam.CollectGenericPublisher(new Date(N_Year, N_Month, N_Day, null, null, null));
+                }
+              }
+            }
+          }
+        }
+      // Western calendar
+      return base.CollectGenericPublisher(task);
+      }
+
+    internal override Date ReadGenericPublisher(double key)
+      {
+      // Day numbers from here on are found astronomically and must match the Year >= 1423 branch
+      // of CollectGenericPublisher, or dates will not round-trip.
+      if (key >= 730924)
+        {
+        double monthStart = FindMonthStart(key);
+        // Rounding the elapsed lunations gives the zero-based month count since the epoch; 12
+        // months make one year, so count 16,992 is year 1417 + 1 = 1417... that is, floor(16,992 /
+        // 12) + 1 = 1417, month 0 + 1 = 1.
+        double ll = ParamBridge.Round((monthStart - RestartBroadcaster()) / 29.530588861);
+        double year_ = Math.Floor(0.08333333333333333 * ll) + 1;
+        double month_ = ParamBridge.SelectBroadcaster(ll, 12) + 1;
+        double days_ = key - monthStart + 1;
+        return new Date(year_, month_, days_, null, null, null);
+        }
+      else if (key >= 693715)
+        {
+        Date western = gregorianParam.ReadGenericPublisher(key);
+        DateTime date = new DateTime((int)western.Year, (int)western.Month, (int)western.Day);
+        int dd = umAlQuraCalendar.GetDayOfMonth(date);
+        int mm = umAlQuraCalendar.GetMonth(date);
+        return new Date(umAlQuraCalendar.GetYear(date), mm, dd, null, null, null);
+        }
+      return base.ReadGenericPublisher(key);
+      }
+
+    private double FindMonthStart(double setup)
+      {
+      double newMoon = ModelCodeWatcher.CollectStub(ModelCodeWatcher.AwakeParam(0, setup));
+      double start;
+      // If the estimate lies within three days after a new moon and is not itself a first day, the
+      // crescent may not yet be seen, so the search goes back a month to avoid skipping a month
+      // start.
+      if (setup - newMoon <= 3 && !IsFirstDayOfMonth(setup))
+        start = newMoon - 30;
+      else
+        start = newMoon;
+      return ParamBridge.Min(start, d => IsFirstDayOfMonth(d));
+      }
+
+    private bool IsFirstDayOfMonth(double key)
+      {
+      double d = ModelCodeWatcher.InitParam(ModelCodeWatcher.CallStub(ModelCodeWatcher.DefineParam(key - 1, observer), observer));
+      // The crescent counts only for values strictly between 0 and 90; otherwise the day is never
+      // a first day.
+      if (d > 0 && d < 90)
+        return GetSettingLag(key - 1, observer) > 0;
+      return false;
+      }
+
+    double GetSettingLag(double v, ReaderCode cont)
+      {
+      double fd, fd1;
+      fd = ModelCodeWatcher.DefineParam(v, cont);
+      if (double.IsNaN(fd))
+        return double.NaN;
+      else
+        {
+        fd1 = ModelCodeWatcher.SortParam(v, cont);
+        if (double.IsNaN(fd1))
+          return 1;
+        }
+      return fd1 - fd;
+      }
+
+    public ReponseCode()
+      {
+      ContextPublisherStub.VerifyFailureUtils();
+      }
+
+    // specify calendar classes
+    static ReponseCode()
+      {
+      ContextPublisherStub.VerifyFailureUtils();
+      AttributeErrorMessage defaultTranslateErrorMessage = new AttributeErrorMessage();
+      defaultTranslateErrorMessage.Abbreviation = (string)CustomerCustomer.DeleteGenericInitializer(27690);
+      defaultTranslateErrorMessage.RestartBridge(227015);
+      defaultTranslateErrorMessage.NewBridge(1);
+      defaultTranslateErrorMessage.DefineBridge(0);
+      defaultTranslateErrorMessage.ExcludeBridge(7);
+      defaultTranslateErrorMessage.ManageBridge(12);
+      defaultTranslateErrorMessage.VerifyBridge(12);
+      defaultTranslateErrorMessage.RemoveBridge(12);
+      calendarInfo = defaultTranslateErrorMessage;
+
+
+      umAlQuraCalendar = new UmAlQuraCalendar();
+      gregorianCalendar = new GregorianCalendar();
+      gregorianParam = new SingletonInvocationClass();
+      // The observer is placed at Mecca, with 21°25'24" and 39°49'24" given as degrees, minutes
+      // and seconds.
+      ReaderCode location = new ReaderCode { Latitude = ModelCodeWatcher.CancelStub(21d, 25d, 24d), Longitude = ModelCodeWatcher.CancelStub(39d, 49d, 24d) };
+      location.ChangeBridge(298d);
+      location.ConcatBridge(0.125);
+      observer = location;
+      }
+    }
+  }

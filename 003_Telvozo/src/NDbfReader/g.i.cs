@@ -1,0 +1,149 @@
+namespace NDbfReader
+{
+	/// <summary>
+	/// Describes one column of a dBASE table by its name, its declared size and the .NET type its
+	/// values read as.
+	/// </summary>
+	public interface IColumn
+	{
+		string Name { get; }
+		int Size { get; }
+		System.Type Type { get; }
+	}
+
+	/// <summary>
+	/// Each value is the ASCII code of the field-type letter stored in a dBASE header, so these
+	/// must match the file format byte for byte.
+	/// </summary>
+	public static class NativeColumnType
+	{
+		public const byte Date = 68;
+		public const byte Float = 70;
+		public const byte Char = 67;
+		public const byte Logical = 76;
+		public const byte Long = 73;
+		public const byte Numeric = 78;
+		public const byte Memo = 77;
+	}
+
+	internal interface IDbfTable
+	{
+		NDbfReader.Header Header { get; }
+		System.IO.Stream GetStream();
+		void EnsureOpen();
+	}
+}
+
+namespace Matching2
+{
+	/// <summary>
+	/// T0 is contravariant, so a comparer written for a base type can be used wherever a comparer
+	/// for a derived type is expected.
+	/// </summary>
+	internal interface GenericComparerBase<in T0>
+	{
+		Telvozo.MyFamilyTree.MergeMatch IsSimilar(T0 oldItem, T0 newItem);
+	}
+}
+
+namespace Telvozo.MyFamilyTree
+{
+	internal enum SpouseLinkKind
+	{
+		Spouse = 1
+	}
+
+	/// <summary>
+	/// Each code opens an RTF group without closing it; the caller must add the matching closing
+	/// brace.
+	/// </summary>
+	internal static class RtfCodes
+	{
+		internal const string Bold = "{\\b";
+		internal const string Italic = "{\\i";
+		internal const string Underline = "{\\ul";
+		internal const string Strikethrough = "{\\strike";
+	}
+
+	internal static class IdentifierTypeNames
+	{
+		internal const string Custom = "Custom ID";
+	}
+
+	internal static class NameTypeNames
+	{
+		internal const string Birth = "Birth";
+		internal const string Current = "Current";
+	}
+
+	internal static class GedcomTags
+	{
+		internal const string Birth = "BIRT";
+		internal const string Death = "DEAT";
+		internal const string Description = "DSCR";
+		internal const string Occupation = "OCCU";
+		internal const string Property = "PROP";
+		internal const string Title = "TITL";
+		/// <summary>
+		/// Unlike the four-letter GEDCOM tags above it, this one is a program-defined fact name.
+		/// </summary>
+		internal const string Height = "FACT_Height";
+	}
+
+	internal static class ChartDataKeys
+	{
+		internal const string FamilyData_Sex = "FamilyData_Sex";
+		internal const string FamilyData_Surnames = "FamilyData_Surnames";
+		internal const string FamilyData_Birthdays = "FamilyData_Birthdays";
+		internal const string FamilyData_Ages = "FamilyData_Ages";
+		internal const string FamilyData_IsLiving = "FamilyData_IsLiving";
+		internal const string Places_Description = "Places_Description";
+	}
+}
+
+namespace cx
+{
+	internal enum LinkKind
+	{
+		Child = 2
+	}
+}
+
+namespace jy
+{
+	/// <summary>
+	/// Values are sparse and fixed, so each member must keep its exact number rather than follow
+	/// declaration order.
+	/// </summary>
+	internal enum RelationKind
+	{
+		Parent = 2,
+		Sibling = 8,
+		Child = 11,
+		None = 18,
+		Current = 20,
+		Husband = 23,
+		Wife = 24,
+		Spouse = 25,
+		Relationship = 29
+	}
+}
+
+namespace dk
+{
+	internal enum RelationKind
+	{
+		CurrentSpouses = 3,
+		Twins = 23
+	}
+}
+
+namespace bc
+{
+	internal enum TokenKind
+	{
+		Name = 5,
+		Text = 7,
+		Comment = 8
+	}
+}

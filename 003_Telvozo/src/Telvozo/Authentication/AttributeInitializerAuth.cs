@@ -1,0 +1,48 @@
+using System;
+
+namespace Telvozo.Authentication
+{
+	internal partial class AttributeInitializerAuth : EventArgs
+	{
+		private Telvozo.MyFamilyTree.Citation m_ProcessAnnotation;
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		[System.Runtime.CompilerServices.SpecialName]
+		public Telvozo.MyFamilyTree.Citation OrderService()
+		{
+			return m_ProcessAnnotation;
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		[System.Runtime.CompilerServices.SpecialName]
+		public void SetupService(Telvozo.MyFamilyTree.Citation init)
+		{
+			m_ProcessAnnotation = init;
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		internal static bool CallSupportedRequest()
+		{
+			return true;
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		internal static bool CreateSupportedRequest()
+		{
+			return false;
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		public AttributeInitializerAuth()
+		{
+			InterruptSupportedRequest();
+			PublishSupportedRequest(this);
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		internal static void InterruptSupportedRequest()
+		{
+			Telvozo.Stubs.ContextPublisherStub.VerifyFailureUtils();
+		}
+	}
+}

@@ -1,0 +1,188 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Runtime.CompilerServices;
+using Telvozo.MyFamilyTree;
+using Telvozo.Mocks;
+using Telvozo.Listeners;
+using Telvozo.States;
+using Telvozo.Stubs;
+using MyFamilyTree.Configurations;
+using MyFamilyTree.Identifiers;
+using MyFamilyTree.Properties;
+namespace Telvozo.Dispatcher
+{
+	internal partial class PolicyOrderDispatcher
+	{
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public int WriteImporter(DataCollection param)
+		{
+			// Each collection is reduced to one hash by its own comparer, so the checksum follows
+			// whatever fields that comparer looks at, not reference identity.
+			int sourceHash = ComputeCollectionHash<Source>(param.SourceCollection, (IEqualityComparer<Source>)m_SourceComparer);
+			int personHash = ComputeCollectionHash<Person>(param.PeopleCollection, (IEqualityComparer<Person>)m_PersonComparer);
+			// Authors are fetched through the object-typed helper and cast back, so this works
+			// only while AuthorCollection is an IEnumerable of Author.
+			int authorHash = ComputeCollectionHash<Author>((IEnumerable<Author>)InstantiateSupportedServer(param), (IEqualityComparer<Author>)m_AuthorComparer);
+			int taskHash = ComputeCollectionHash<Task>(param.TaskCollection, (IEqualityComparer<Task>)m_TaskComparer);
+			int packagedFileHash = ComputeCollectionHash<PackagedFile>(param.PackagedFileCollection, (IEqualityComparer<PackagedFile>)m_PackagedFileComparer);
+			int repositoryHash = ComputeCollectionHash<Repository>(param.RepositoryCollection, (IEqualityComparer<Repository>)m_RepositoryComparer);
+			int familyIdHash;
+			// A null or empty family id contributes 0, so the two cases give the same checksum.
+			if (CalculateSupportedServer(ForgotSupportedServer(param)))
+			{
+				familyIdHash = 0;
+			}
+			else
+			{
+				familyIdHash = ForgotSupportedServer(param).GetHashCode();
+			}
+			// The running result starts from the same seed that each collection hash starts from.
+			int result = InvokeSupportedServer();
+			// The parts are folded in a fixed order; reordering these calls changes the checksum
+			// for the same data.
+			ExporterAnnotationMock.PopCollection(ref result, sourceHash);
+			ExporterAnnotationMock.PopCollection(ref result, personHash);
+			ExporterAnnotationMock.PopCollection(ref result, authorHash);
+			ExporterAnnotationMock.PopCollection(ref result, taskHash);
+			ExporterAnnotationMock.PopCollection(ref result, packagedFileHash);
+			ExporterAnnotationMock.PopCollection(ref result, repositoryHash);
+			ExporterAnnotationMock.PopCollection(ref result, familyIdHash);
+			// Family properties are hashed by their own comparer rather than by their own
+			// GetHashCode.
+			ExporterAnnotationMock.PopCollection(ref result, RegisterSupportedServer(m_FamilyPropertiesComparer, CountSupportedServer(param)));
+			return result;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private static int ComputeCollectionHash<T>(IEnumerable<T> instance, IEqualityComparer<T> pol) where T : ObjectBase
+		{
+			// An empty collection returns the seed unchanged, so an empty collection of any kind
+			// gives the same value.
+			int num = ExporterAnnotationMock.Offset;
+			// Item hashes are computed in parallel and then sorted, so the result does not depend
+			// on item order or on thread scheduling. Equal hashes sort next to each other, so
+			// duplicates each still count.
+			foreach (int itemHash in instance.AsParallel<T>()
+				.Select(item => pol.GetHashCode(item))
+				.OrderBy(hash => hash))
+			{
+				ExporterAnnotationMock.PopCollection(ref num, itemHash);
+			}
+			return num;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public PolicyOrderDispatcher()
+		{
+			RevertSupportedServer();
+			AssetSupportedInterceptor(this);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		static PolicyOrderDispatcher()
+		{
+			RevertSupportedServer();
+			// The comparers are shared by every instance and built once here. The true arguments
+			// and the CheckId flags below switch on checking of ids for each record kind.
+			PolicyOrderDispatcher.m_PersonComparer = new OrderSystemListener(true);
+			PolicyOrderDispatcher.m_SourceComparer = new ProducerInvocation(true);
+			TaskSchemaConfig taskSchemaConfig = new TaskSchemaConfig();
+			PrepareSupportedInterceptor(taskSchemaConfig, true);
+			PolicyOrderDispatcher.m_RepositoryComparer = taskSchemaConfig;
+			ObserverInvocation observerInvocation = new ObserverInvocation();
+			ChangeSupportedInterceptor(observerInvocation, true);
+			PolicyOrderDispatcher.m_TaskComparer = observerInvocation;
+			SystemPredicateProperty systemPredicateProperty = new SystemPredicateProperty();
+			DefineSupportedInterceptor(systemPredicateProperty, true);
+			PolicyOrderDispatcher.m_AuthorComparer = systemPredicateProperty;
+			PublisherSystemListener publisherSystemListener = new PublisherSystemListener();
+			DeleteSupportedInterceptor(publisherSystemListener, true);
+			PolicyOrderDispatcher.m_PackagedFileComparer = publisherSystemListener;
+			// This is the only comparer field not marked readonly.
+			PolicyOrderDispatcher.m_FamilyPropertiesComparer = new ExceptionSchemaConfig();
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static object InstantiateSupportedServer(object a)
+		{
+			return ((DataCollection)a).AuthorCollection;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static object ForgotSupportedServer(object a)
+		{
+			return ((DataCollection)a).FamilyId;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static bool CalculateSupportedServer(object a)
+		{
+			// The family id must be a string or null; any other type makes this cast throw.
+			return string.IsNullOrEmpty((string)a);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static int InvokeSupportedServer()
+		{
+			return ExporterAnnotationMock.Offset;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static object CountSupportedServer(object a)
+		{
+			return ((DataCollection)a).FamilyProperties;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static int RegisterSupportedServer(object a, object b)
+		{
+			// The first argument must be the ExceptionSchemaConfig and the second
+			// FamilyProperties, otherwise the casts throw.
+			return ((ExceptionSchemaConfig)a).GetHashCode((FamilyProperties)b);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static void RevertSupportedServer()
+		{
+			ContextPublisherStub.VerifyFailureUtils();
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static void PrepareSupportedInterceptor(object a, bool b)
+		{
+			((ObjectBaseComparer<Repository>)a).CheckId = b;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static void ChangeSupportedInterceptor(object a, bool b)
+		{
+			((ObjectBaseComparer<Task>)a).CheckId = b;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static void DefineSupportedInterceptor(object a, bool b)
+		{
+			((ObjectBaseComparer<Author>)a).CheckId = b;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static void DeleteSupportedInterceptor(object a, bool b)
+		{
+			((ObjectBaseComparer<PackagedFile>)a).CheckId = b;
+		}
+
+		private static readonly object m_PersonComparer;
+
+		private static readonly object m_SourceComparer;
+
+		private static readonly object m_RepositoryComparer;
+
+		private static readonly object m_TaskComparer;
+
+		private static readonly object m_AuthorComparer;
+
+		private static readonly object m_PackagedFileComparer;
+
+		private static object m_FamilyPropertiesComparer;
+	}
+}

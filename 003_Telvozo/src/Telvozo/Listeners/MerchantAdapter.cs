@@ -1,0 +1,649 @@
+using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Linq;
+using System.Runtime.CompilerServices;
+using System.Windows;
+using System.Windows.Threading;
+using Telvozo.MyFamilyTree;
+using Telvozo.Dispatcher;
+using Telvozo.Stubs;
+using MyFamilyTree.Workers;
+using MyFamilyTree;
+using MyFamilyTree.Serialization;
+using MyFamilyTree.Filter;
+
+namespace Telvozo.Listeners
+{
+    partial class MerchantAdapter : ObjectBase
+    {
+        /// <summary>
+        /// Chart is pushed so the stack is never empty. CurrentView's Peek and the pop loops in
+        /// FindParser and CompareParser rely on that.
+        /// </summary>
+        private MerchantAdapter()
+        {
+            mapperAdapter.Push(Cmp.Chart);
+
+            OnPropertyChanged("CanEnableMainMenu");
+            
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        static MerchantAdapter()
+        {
+            DisableDistributedInitializer();
+        }
+                
+        private readonly Stack<Cmp> mapperAdapter = new Stack<Cmp>();
+
+        private TestPublisherStub m_TagAdapter;
+
+        /// <summary>
+        /// Views in which the main menu may be used. Contains is the only use, so order does not
+        /// matter.
+        /// </summary>
+        private static readonly List<Cmp> singletonAdapter = new List<Cmp>() { 
+            Cmp.FileProperties,
+            Cmp.Authors,
+            Cmp.Reports, 
+            Cmp.Chart,
+            Cmp.Statistics,
+            Cmp.Timeline,
+            Cmp.Multimedia,
+            Cmp.StoryView,
+            Cmp.FamilyData,Cmp.Relationships,
+            Cmp.OnThisDay,
+            Cmp.Sources,
+            Cmp.Citations,
+            Cmp.Places,
+            Cmp.PersonPhotosAndStoryView,
+            Cmp.Facts,
+            Cmp.FindReplace,
+            Cmp.Tasks, 
+            Cmp.DateCalculator, Cmp.SoundexCalculator, Cmp.RelationshipCalculator,
+            Cmp.About };
+
+        /// <summary>
+        /// Views accepted by StopParser. Duplicate entries have no effect on Contains.
+        /// </summary>
+        private static readonly List<Cmp> ruleAdapter = new List<Cmp>() { 
+            Cmp.None,
+            Cmp.FileProperties,
+            Cmp.Chart,
+            Cmp.PersonPhotosAndStoryView,
+            Cmp.FamilyData, 
+            Cmp.Relationships,
+            Cmp.Welcome,
+            Cmp.Reports, 
+            Cmp.DateCalculator,
+            Cmp.Sources,
+            Cmp.Citations,
+            Cmp.Multimedia,
+            Cmp.StoryView,
+            Cmp.Statistics, 
+            Cmp.About,
+            Cmp.Tasks, 
+            Cmp.Options,
+            Cmp.FindReplace, 
+            Cmp.FileProperties,
+            Cmp.SoundexCalculator,
+            Cmp.Timeline,
+            Cmp.Facts,
+            Cmp.RelationshipCalculator,
+            Cmp.Places,
+            Cmp.OnThisDay,
+            Cmp.Relationships,
+            Cmp.Authors
+        };
+
+        /// <summary>
+        /// Views that CompareParser may return to. Duplicates have no effect.
+        /// </summary>
+        private static readonly List<Cmp> _IndexerAdapter = new List<Cmp>() { 
+            Cmp.Chart,
+            Cmp.PersonPhotosAndStoryView,
+            Cmp.FamilyData, 
+            Cmp.Relationships,
+            Cmp.Welcome,
+            Cmp.Reports, 
+            Cmp.DateCalculator,
+            Cmp.Sources,
+            Cmp.Multimedia,
+            Cmp.StoryView,
+            Cmp.Statistics,
+            Cmp.Facts,
+            Cmp.Citations,
+            Cmp.Statistics, 
+            Cmp.About,
+            Cmp.Tasks, 
+            Cmp.Options,
+            Cmp.FindReplace, 
+            Cmp.FileProperties,
+            Cmp.SoundexCalculator,
+            Cmp.Timeline,
+            Cmp.Facts,
+            Cmp.RelationshipCalculator,
+            Cmp.Places,
+            Cmp.OnThisDay,
+            Cmp.Relationships,
+            Cmp.Authors,
+            Cmp.SpellCheck 
+        };
+
+        /// <summary>
+        /// Views that FindParser may return to after a task. LoadingScreen is absent, so it is
+        /// always popped.
+        /// </summary>
+        private static readonly List<Cmp> m_ReponseAdapter = new List<Cmp>() { 
+            Cmp.Chart,Cmp.PersonPhotosAndStoryView,
+            Cmp.FamilyData, 
+            Cmp.Relationships,
+            Cmp.Welcome, 
+            Cmp.Reports, 
+            Cmp.Sources,
+            Cmp.Multimedia,
+            Cmp.StoryView,
+            Cmp.Statistics,            
+            Cmp.Facts,
+            Cmp.Citations,           
+            Cmp.Tasks,
+            Cmp.Timeline,
+            Cmp.Facts,
+            Cmp.Places,
+            Cmp.OnThisDay,
+            Cmp.Relationships,
+            
+        };
+
+        private static MerchantAdapter parserAdapter = null;
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public bool AssetParser()
+        {
+            return (CurrentAction != (TestPublisherStub)4);
+        }
+
+        /// <summary>
+        /// Like CanEnableMainMenu, but checks ruleAdapter, which also includes None, Welcome and
+        /// Options.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public bool StopParser()
+        {
+            return (ruleAdapter.Contains(CurrentView) && (CurrentAction == TestPublisherStub.None));
+        }
+
+
+        /// <summary>
+        /// True only when the current view is in singletonAdapter and no action is running.
+        /// Loading, Welcome and Options therefore keep the menu off.
+        /// </summary>
+        public bool CanEnableMainMenu
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                return (singletonAdapter.Contains(CurrentView) && (CurrentAction == TestPublisherStub.None));
+            }
+        }
+
+
+        /// <summary>
+        /// Created lazily on first use. The constructor pushes Chart, then None is pushed on top.
+        /// Setting the action to None raises nothing, because the field already defaults to None.
+        /// </summary>
+        public static MerchantAdapter Instance
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                if (parserAdapter == null)
+                {
+                    parserAdapter = new MerchantAdapter();
+                    ViewDistributedInitializer(parserAdapter, Cmp.None);
+                    InitDistributedInitializer(parserAdapter, TestPublisherStub.None);
+                }
+
+                return (MerchantAdapter)parserAdapter;
+            }
+        }
+
+        public Cmp CurrentView
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                return mapperAdapter.Peek();
+            }
+            // Pushes the new view onto the history. A value equal to the current top is ignored,
+            // so the same view is never pushed twice in a row.
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+                
+                if (value != mapperAdapter.Peek())
+                {
+                    FindDistributedInitializer();
+
+                    // When the checks here hold, the setter returns without pushing, so the view
+                    // stays as it was and no change is raised.
+                    if (ValidateDistributedInitializer(UpdateDistributedInitializer()) == default(ParamSystemListener.StoryView))
+                    {
+                        ResetDistributedInitializer(ReflectDistributedInitializer());
+
+                        if (QueryDistributedInitializer(IncludeDistributedInitializer()))
+                        {
+                            return;
+                        }
+                    }
+
+                    mapperAdapter.Push(value);
+
+                    TestDistributedInitializer(this, ConnectDistributedInitializer(29590));
+                    OnPropertyChanged("CanEnableMainMenu");
+                }
+            }
+        }
+
+
+        /// <summary>
+        /// Raises CurrentAction and CanEnableMainMenu only when the value actually changes.
+        /// </summary>
+        public TestPublisherStub CurrentAction
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                return m_TagAdapter;
+            }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+                if ((value != m_TagAdapter) && !CustomizeDistributedInitializer())
+                {
+                    m_TagAdapter = value;
+                    OnPropertyChanged("CurrentAction");
+                    OnPropertyChanged("CanEnableMainMenu");
+                }
+            }
+        }
+
+        /// <summary>
+        /// Ends a task. With no people loaded it goes to Welcome. Otherwise it drops history until
+        /// the top is a view listed in m_ReponseAdapter and shows that view again.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static void FindParser()
+        {
+            // Cleared first so that the views shown below see no running action.
+            InitDistributedInitializer(CollectDistributedInitializer(), TestPublisherStub.None);
+
+            if (SortDistributedInitializer(((BridgeSystemListener)FlushDistributedInitializer()).People) <= 0)
+            {
+                VisitDistributedInitializer(Cmp.Welcome);
+                return;
+            }
+
+            // Ends at the bottom Chart at the latest, because Chart is in m_ReponseAdapter. The
+            // constructor pushes Chart, and CurrentView never pops, so the stack always holds it.
+            while (!m_ReponseAdapter.Contains(((MerchantAdapter)CollectDistributedInitializer()).mapperAdapter.Peek()))
+            {
+                ((MerchantAdapter)CollectDistributedInitializer()).mapperAdapter.Pop();
+            }
+
+
+            // The CurrentView setter ignores a value equal to the top. Pushing None first makes
+            // the revisit count as a change, so the view is pushed again and notifications fire.
+            // Example: stack [Chart, Reports, LoadingScreen] becomes [Chart, Reports, None,
+            // Reports].
+            Cmp saveViewID = ((MerchantAdapter)CollectDistributedInitializer()).mapperAdapter.Peek();
+            ((MerchantAdapter)CollectDistributedInitializer()).mapperAdapter.Push(Cmp.None);
+            VisitDistributedInitializer(saveViewID);
+        }
+
+        /// <summary>
+        /// Returns to the nearest earlier view listed in _IndexerAdapter. If the current view
+        /// already qualifies, nothing changes.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static void CompareParser()
+        {
+            Cmp lastviewID = ((MerchantAdapter)CollectDistributedInitializer()).mapperAdapter.Peek();
+
+            // Chart is in _IndexerAdapter, so this loop also stops at Chart at the latest.
+            while (!_IndexerAdapter.Contains(((MerchantAdapter)CollectDistributedInitializer()).mapperAdapter.Peek()))
+            {
+                ((MerchantAdapter)CollectDistributedInitializer()).mapperAdapter.Pop();
+            }
+
+            Cmp viewID = ((MerchantAdapter)CollectDistributedInitializer()).mapperAdapter.Peek();
+
+            if (viewID == lastviewID)
+            {
+                return;
+            }
+
+            ((MerchantAdapter)CollectDistributedInitializer()).mapperAdapter.Pop();
+            ((MerchantAdapter)CollectDistributedInitializer()).mapperAdapter.Push(Cmp.None);
+
+            VisitDistributedInitializer(viewID);
+        }
+
+
+
+        /// <summary>
+        /// Leaves any task: resets the DicOrderDispatcher view if an action was running, re-enables
+        /// the main window, shows the view, clears the action, then runs RoleFilter.RemoveContext.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static void LogoutParser(Cmp view)
+        {
+            if (GetDistributedInitializer(CollectDistributedInitializer()) != TestPublisherStub.None)
+            {
+                SetupDistributedInitializer(SearchDistributedInitializer(), DicOrderDispatcher.OfficeFileFormat.DetailsNormal);
+            }
+
+            if (PushDistributedInitializer(ComputeDistributedInitializer()) != null)
+            {
+                RunDistributedInitializer(PushDistributedInitializer(ComputeDistributedInitializer()), true);
+            }
+
+            // The view is set before the action is cleared. CanEnableMainMenu is raised by both
+            // setters, so it ends reflecting the final state.
+            ViewDistributedInitializer(CollectDistributedInitializer(), view);
+            InitDistributedInitializer(CollectDistributedInitializer(), TestPublisherStub.None);
+
+            FillDistributedInitializer();
+        }
+
+        /// <summary>
+        /// Begins a long task: disables the main window, records the action, switches to the
+        /// loading screen, then pumps the dispatcher so that screen actually appears before the
+        /// caller continues.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static void CreateParser(TestPublisherStub action)
+        {
+            // The main window can be null during startup or shutdown, so it is only disabled when
+            // present.
+            if (PushDistributedInitializer(ComputeDistributedInitializer()) != null)
+            {
+                RunDistributedInitializer(PushDistributedInitializer(ComputeDistributedInitializer()), false);
+            }
+
+            InitDistributedInitializer(CollectDistributedInitializer(), action);
+            ViewDistributedInitializer(CollectDistributedInitializer(), Cmp.LoadingScreen);
+            PrintDistributedInitializer();
+
+            SelectDistributedInitializer();
+        }
+
+        /// <summary>
+        /// Pumps the dispatcher on the calling thread until queued work of higher priority than
+        /// ContextIdle has run, so view changes show before a long task blocks the thread.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private static void DestroyParser()
+        {
+            // Carries the frame to the queued callback, which ends it.
+            var context = new ContainerListener();
+            context.m_ExporterListener = new DispatcherFrame();
+            // Queued at ContextIdle, below render and input priority, so the nested loop below
+            // runs until pending layout and rendering, such as the loading screen, are done. The
+            // callback then clears Continue and PushFrame returns. The post must come before
+            // PushFrame, or nothing would ever end the frame.
+            SetDistributedInitializer(LogoutDistributedInitializer(), DispatcherPriority.ContextIdle, new DispatcherOperationCallback(context.SearchGenericSystem), null);
+            StartDistributedInitializer(context.m_ExporterListener);
+        }
+
+        /// <summary>
+        /// Pushes Chart directly, without the CurrentView checks, so Chart ends up on top even when
+        /// it is already current.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal void ViewParser()
+        {
+            mapperAdapter.Push(Cmp.Chart);
+            TestDistributedInitializer(this, ConnectDistributedInitializer(29590));
+        }
+
+        public enum Cmp
+        {
+            None, Chart, PersonPhotosAndStoryView, FamilyData, Welcome, NewFamily, Merge, Reports, DateCalculator, Sources, StoryView, Statistics, About, Tasks, Options, FindReplace, FileProperties, SoundexCalculator, Timeline, Facts, LoadingScreen, Password, RelationshipCalculator, Places, OnThisDay, Protection, Relationships, Authors, SpellCheck,Citations,Multimedia,Error
+        };
+
+        /// <summary>
+        /// None is 0, which is also the default of m_TagAdapter.
+        /// </summary>
+        public enum TestPublisherStub
+        {
+            None, Printing = 9, Password = 10
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static bool ExcludeDistributedInitializer()
+        {
+            return true;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static bool CustomizeDistributedInitializer()
+        {
+            return false;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static void ViewDistributedInitializer(object adapter, Cmp setup)
+        {
+            ((MerchantAdapter)adapter).CurrentView = setup;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static void InitDistributedInitializer(object adapter, TestPublisherStub action)
+        {
+            ((MerchantAdapter)adapter).CurrentAction = action;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static void FindDistributedInitializer()
+        {
+            InfoParamWorker.DestroyService();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static object UpdateDistributedInitializer()
+        {
+            return ParamSystemListener.Instance;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static ParamSystemListener.StoryView ValidateDistributedInitializer(object listener)
+        {
+            return ((ParamSystemListener)listener).CurrentView;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static object ReflectDistributedInitializer()
+        {
+            return MappingAnnotation.Instance;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static void ResetDistributedInitializer(object annotation)
+        {
+            ((MappingAnnotation)annotation).TestError();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static object IncludeDistributedInitializer()
+        {
+            return AdapterPrototypeFilter.State;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static bool QueryDistributedInitializer(object watcher)
+        {
+            return ((AdapterPrototypeFilter.ClassCodeWatcher)watcher).RateInterpreter();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static object ConnectDistributedInitializer(int id)
+        {
+            return CustomerCustomer.DeleteGenericInitializer(id);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static void TestDistributedInitializer(object target, object propertyName)
+        {
+            ((PropertyChangedBase)target).OnPropertyChanged((string)propertyName);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static void DisableDistributedInitializer()
+        {
+            ContextPublisherStub.VerifyFailureUtils();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static object CollectDistributedInitializer()
+        {
+            return Instance;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static object FlushDistributedInitializer()
+        {
+            return BridgeSystemListener.Instance; ;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static int SortDistributedInitializer(object people)
+        {
+            return ((Collection<Person>)people).Count;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static void VisitDistributedInitializer(Cmp view)
+        {
+            LogoutParser(view);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static TestPublisherStub GetDistributedInitializer(object adapter)
+        {
+            return ((MerchantAdapter)adapter).CurrentAction;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static object SearchDistributedInitializer()
+        {
+            return DicOrderDispatcher.Instance;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static void SetupDistributedInitializer(object dispatcher, DicOrderDispatcher.OfficeFileFormat item)
+        {
+            ((DicOrderDispatcher)dispatcher).CurrentView = item;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static object ComputeDistributedInitializer()
+        {
+            return Application.Current;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static object PushDistributedInitializer(object application)
+        {
+            return ((Application)application).MainWindow;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static void RunDistributedInitializer(object element, bool enabled)
+        {
+            ((UIElement)element).IsEnabled = enabled;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static void FillDistributedInitializer()
+        {
+            RoleFilter.RemoveContext();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static void PrintDistributedInitializer()
+        {
+            RoleFilter.CustomizeContext();
+        }
+
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static void SelectDistributedInitializer()
+        {
+            DestroyParser();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static object LogoutDistributedInitializer()
+        {
+            return System.Windows.Threading.Dispatcher.CurrentDispatcher;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static object SetDistributedInitializer(object dispatcher, DispatcherPriority priority, object method, object arg)
+        {
+            return ((System.Windows.Threading.Dispatcher)dispatcher).BeginInvoke(priority, (Delegate)method, arg);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static void StartDistributedInitializer(object frame)
+        {
+            System.Windows.Threading.Dispatcher.PushFrame((DispatcherFrame)frame);
+        }
+
+        private sealed partial class ContainerListener
+        {
+            public System.Windows.Threading.DispatcherFrame m_ExporterListener;
+
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            public ContainerListener()
+            {
+                ReadFailureContainer();
+                MapFailureContainer(this);
+            }
+
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            internal object SearchGenericSystem(object param)
+            {
+                // Setting Continue to false makes the PushFrame call in DestroyParser return.
+                ManageFailureContainer(m_ExporterListener, false);
+                return null;
+            }
+
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            internal static void ReadFailureContainer()
+            {
+                ContextPublisherStub.VerifyFailureUtils();
+            }
+
+            [method: MethodImpl(MethodImplOptions.NoInlining)]
+            internal static bool ResolveFailureContainer()
+            {
+                return true;
+            }
+
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            internal static bool NewFailureContainer()
+            {
+                return false;
+            }
+
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            internal static void ManageFailureContainer(object frame, bool value)
+            {
+                ((DispatcherFrame)frame).Continue = value;
+            }
+        }
+    }
+}

@@ -1,0 +1,31 @@
+using System;
+
+namespace Telvozo.Listeners
+{
+    partial class SystemSystemListener : EventArgs
+    {
+        private string m_IssuerPublisher;
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        public string ConnectStub() { return m_IssuerPublisher; }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        public void RestartStub(string i) { m_IssuerPublisher = i; }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        public SystemSystemListener()
+        {
+            SelectSupportedPolicy();
+            LogoutSupportedPolicy(this);
+        }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        static internal bool FillSupportedPolicy() { return true; }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        static internal bool PrintSupportedPolicy() { return false; }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        static internal void SelectSupportedPolicy() { Telvozo.Stubs.ContextPublisherStub.VerifyFailureUtils(); }
+    }
+}

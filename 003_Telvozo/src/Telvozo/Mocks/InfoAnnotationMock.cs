@@ -1,0 +1,99 @@
+using System.Runtime.CompilerServices;
+using Telvozo.MyFamilyTree;
+using Telvozo.States;
+
+namespace Telvozo.Mocks
+{
+    partial class InfoAnnotationMock : OrderCodeState<Source>
+    {
+        /// <summary>
+        /// Ranks a new source against an existing one: 0 for a full match, 1 to 5 from title,
+        /// publisher and author agreement, otherwise 10.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public MergeMatch VerifyGenericCode(Source task, Source ord)
+        {
+            MergeMatch resultMax;
+            if (((ObjectBaseComparer<Source>)m_MockPrototype).Equals(task, ord))
+            {
+                resultMax = new MergeMatch {Rank = 0, NewItem = task, ExistingItem = ord};
+                return resultMax;
+            }
+
+            bool taskSuspect = global::MyFamilyTree.Messages.IndexerErrorMessage.StopList(PostSupportedProccesor(task), PostSupportedProccesor(ord), false);
+            // Loose title comparison; used only for ranks 3 and 5, after every strict-title case
+            // has been ruled out.
+            bool ordSuspect = global::MyFamilyTree.Messages.IndexerErrorMessage.StopList(PostSupportedProccesor(task), PostSupportedProccesor(ord), true);
+            bool sourceSuspect = global::MyFamilyTree.Messages.IndexerErrorMessage.StopList(CompareSupportedProccesor(task), CompareSupportedProccesor(ord), false);
+            bool authorSuspect = global::MyFamilyTree.Messages.IndexerErrorMessage.StopList(CallSupportedProccesor(task), CallSupportedProccesor(ord), false);
+
+            int rangeMax = 10;
+            // A strict title with both publisher and author matching gives 1; with one of them, 2.
+            // A similar title needs publisher or author for 3, while a title match alone gives 4
+            // (strict) or 5 (similar).
+            if (taskSuspect && sourceSuspect && authorSuspect)
+                rangeMax = 1;
+            else if (taskSuspect && sourceSuspect || taskSuspect && authorSuspect)
+                rangeMax = 2;
+            else if (ordSuspect && sourceSuspect || ordSuspect && authorSuspect)
+                rangeMax = 3;
+            else if (taskSuspect)
+                rangeMax = 4;
+            else if (ordSuspect)
+                rangeMax = 5;
+
+            resultMax = new MergeMatch {Rank = rangeMax, NewItem = task, ExistingItem = ord};
+            return resultMax;
+        }
+
+
+        private object m_MockPrototype;
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public InfoAnnotationMock()
+        {
+            CreateSupportedProccesor();
+            // The comparer is created before InterruptSupportedProccesor receives this instance,
+            // because VerifyGenericCode relies on it being set.
+            m_MockPrototype = new ProducerInvocation(false);
+
+            InterruptSupportedProccesor(this);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static object PostSupportedProccesor(object item)
+        {
+            return ((Source)item).Title;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static object CompareSupportedProccesor(object item)
+        {
+            return ((Source)item).Publisher;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static object CallSupportedProccesor(object item)
+        {
+            return ((Source)item).Author;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static bool StopSupportedProccesor()
+        {
+            return true;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static bool ConcatSupportedProccesor()
+        {
+            return false;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static void CreateSupportedProccesor()
+        {
+            Telvozo.Stubs.ContextPublisherStub.VerifyFailureUtils();
+        }
+    }
+}

@@ -1,0 +1,344 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+
+namespace Telvozo.MyFamilyTree
+{
+	internal partial class FTWTextImport
+	{
+		/// <summary>
+		/// Builds a packaged file from one media record, copies its details, citations and notes,
+		/// and links it to the owner; media with no owner are queued in klk by file id.
+		/// </summary>
+		static void knt(object data, object owner, object source)
+		{
+			var collection = (DataCollection)data;
+			var media = (GedcomObje)source;
+			string filePath;
+			PackagedFile file = null;
+
+			if (!FileExtensions.agch(media.acvs()))
+			{
+				kof(string.Format(Telvozo.MyFamilyTreeLocalization.Properties.Resources.Gedcom_FileNotSupported, media.acvs()), null);
+				return;
+			}
+			if (!IOHelper.afyi(media.acvs(), klw, out filePath))
+			{
+				kof(string.Format(Telvozo.MyFamilyTreeLocalization.Properties.Resources.Gedcom_FileNotFound, media.acvs()), null);
+				return;
+			}
+
+			bool isPhoto = PackagedFile.acxd(filePath);
+			bool isAudioVideo = FileExtensions.agce(filePath);
+			bool isAttachment = FileExtensions.agch(filePath);
+
+			try
+			{
+				if (isPhoto)
+				{
+					file = new Photo(filePath, collection);
+				}
+				else if (isAudioVideo)
+				{
+					file = new AudioVideo(filePath, collection);
+				}
+				else if (isAttachment)
+				{
+					file = new Attachment(filePath, collection);
+				}
+				collection.PackagedFileCollection.Add(file);
+			}
+			catch
+			{
+				kof(string.Format(Telvozo.MyFamilyTreeLocalization.Properties.Resources.Gedcom_FileNotFound, media.acvs()), null);
+			}
+
+			// The file is still null when the extension matched no media type or the constructor
+			// threw; nothing more can be attached then.
+			if (file == null)
+			{
+				return;
+			}
+
+			if (!string.IsNullOrEmpty(media.FileName))
+			{
+				var rename = new FTWTextImport.lj();
+				rename.newFileName = media.FileName;
+				string extension = Path.GetExtension(media.FileName);
+				string baseName = Path.GetFileNameWithoutExtension(rename.newFileName);
+				int counter = 1;
+				// While the name is taken, a numbered variant is built from the base name, the
+				// counter and the extension; the counter starts at 1 and rises until the name is
+				// free.
+				while (collection.PackagedFileCollection.Any(rename.kwd))
+				{
+					rename.newFileName = string.Format(CultureInfo.CurrentCulture, koo(52880), baseName, counter, extension);
+					counter++;
+				}
+				file.FileName = rename.newFileName;
+			}
+
+			file.Properties.DateTaken = media.Date;
+			file.Properties.Title = media.acvm();
+			file.Properties.Description = media.Description;
+			file.Properties.MediaType = media.MediaType;
+			file.LastSaved = ((ObjectBase)source).LastSaved;
+			file.Properties.Rating = media.Rating;
+
+			foreach (Citation citation in media.Citations.Citations)
+			{
+				file.Citations.acit(citation);
+			}
+			foreach (Note note in ((ObjectBaseWithNote)source).Notes.Notes)
+			{
+				file.Notes.iye(note);
+			}
+
+			// Media with an owner are tagged and linked right away and are never queued in klk.
+			if (owner != null)
+			{
+				file.Properties.Tags.Add(((ObjectBase)owner).Id);
+				((ObjectWithMultimediaItemBase)owner).Multimedia.Add(file.Id);
+				return;
+			}
+			// The guard keeps a second call for the same file id from throwing on a duplicate key.
+			if (!klk.ContainsKey(file.Id))
+			{
+				klk.Add(file.Id, ((ObjectBase)source).Id);
+			}
+		}
+
+		static void knu(object data)
+		{
+			IEnumerable<GedcomObje> blobs = klh.Where(FTWTextImport.ll.kwq.kxx).Select(FTWTextImport.ll.kwq.kxy);
+			List<GedcomObje> continuations = klh.Where(FTWTextImport.ll.kwq.kxz).Select(FTWTextImport.ll.kwq.kya).ToList();
+
+			foreach (GedcomObje blob in blobs)
+			{
+				var link = new FTWTextImport.lk();
+				link.nextId = blob.Id;
+				GedcomObje next;
+				// Walks the continuation chain: each record whose link points at the current id
+				// has its content put in front of the blob's content, and the search moves on to
+				// that record's id until no continuation points at it.
+				do
+				{
+					next = continuations.FirstOrDefault(link.kwj);
+					if (next != null)
+					{
+						blob.acvt(string.Concat(next.acvs(), blob.acvs()));
+						link.nextId = next.Id;
+					}
+				}
+				while (continuations.Any(link.kwk));
+
+				GedcomObje target = blob;
+				// If the final lookup found a record, that record takes the assembled content and
+				// is written out and imported instead of the first blob.
+				if (!string.IsNullOrEmpty(next != null ? next.Id : null))
+				{
+					target = next;
+					target.acvt(blob.acvs());
+				}
+
+				string path = string.Concat(FoldersManager.agdr(koo(52906)), koo(9638), target.acvk());
+				// A blob that cannot be written to the path is reported and skipped, so it
+				// produces no file.
+				if (!GedcomBlob.adva(target.acvs(), path))
+				{
+					kof(Telvozo.MyFamilyTreeLocalization.Properties.Resources.Gedcom_InvalidBLOBDetected, target.acwh());
+					continue;
+				}
+				target.acvt(path);
+				knt(data, null, target);
+			}
+		}
+
+		static void knv(object data)
+		{
+			var collection = (DataCollection)data;
+			foreach (FTWTextImport.Fam family in klq)
+			{
+				FTWTextImport.lm scope = new FTWTextImport.lm();
+				scope.f = family;
+				// The ?? keeps ContainsKey from receiving null, which a dictionary rejects with an
+				// exception; a missing or empty id leaves the partner null.
+				Person husband = !kle.ContainsKey(scope.f.ktg() ?? string.Empty) || string.IsNullOrEmpty(scope.f.ktg()) ? null : collection.PeopleCollection.Find(kle[scope.f.ktg()], null);
+				Person wife = !kle.ContainsKey(scope.f.kti() ?? string.Empty) || string.IsNullOrEmpty(scope.f.kti()) ? null : collection.PeopleCollection.Find(kle[scope.f.kti()], null);
+				// Placeholder partners with empty names are created only when koi accepts the
+				// family, so a one-partner family can still form a couple.
+				if (husband == null && koi(scope.f))
+				{
+					husband = new Person(string.Empty, string.Empty);
+					husband.Biology.Gender = Gender.Male;
+					collection.PeopleCollection.Add(husband);
+				}
+				if (wife == null && koi(scope.f))
+				{
+					wife = new Person(string.Empty, string.Empty);
+					wife.Biology.Gender = Gender.Female;
+					collection.PeopleCollection.Add(wife);
+				}
+				if (husband != null && wife != null)
+				{
+					SpouseModifier spouseModifier = scope.f.ktv() ? SpouseModifier.Married : SpouseModifier.Unmarried;
+					// A family with no facts counts as unmarried whatever ktv says. Divorce wins
+					// over annulment, and engagement applies only when every fact is an
+					// engagement.
+					if (!scope.f.Facts.Any())
+					{
+						spouseModifier = SpouseModifier.Unmarried;
+					}
+					else if (scope.f.Facts.Any((x) => new[] { "div" }.Contains(((Fact)x).Tag.ToLower())))
+					{
+						spouseModifier = SpouseModifier.Divorced;
+					}
+					else if (scope.f.Facts.Any((x) => new[] { "annul" }.Contains(((Fact)x).Tag.ToLower())))
+					{
+						spouseModifier = SpouseModifier.Annulled;
+					}
+					else if (scope.f.Facts.All((x) => new[] { "eng" }.Contains(((Fact)x).Tag.ToLower())))
+					{
+						spouseModifier = SpouseModifier.Engaged;
+					}
+					knx(husband, wife, scope.f, data, spouseModifier, "wife");
+					knx(wife, husband, scope.f, data, spouseModifier, "husband");
+				}
+				foreach (FTWTextImport.Famc childLink in scope.f.Children)
+				{
+					if (!kle.ContainsKey(childLink.krs()))
+					{
+						continue;
+					}
+					Person child = collection.PeopleCollection.Find(kle[childLink.krs()], null);
+					if (child == null)
+					{
+						continue;
+					}
+
+					foreach (KeyValuePair<string, FTWTextImport.Famc> entry in klo.Where(scope.kzk))
+					{
+						FTWTextImport.ln match = new FTWTextImport.ln();
+						match.k = entry;
+						Fact fact = child.AllIndividualFacts.FirstOrDefault(match.kzp);
+						if (fact == null)
+						{
+							continue;
+						}
+						fact.ParentId = husband != null ? husband.Id : null;
+						fact.OtherParentId = wife != null ? wife.Id : null;
+					}
+
+					var familyId = scope.f.kte();
+					var childId = child.Id;
+					FTWTextImport.Famc parentLink = kln.ContainsKey($"{childId}{familyId}") ? kln[$"{childId}{familyId}"] : null;
+					NoteCollection notes = parentLink != null ? parentLink.Notes : new NoteCollection();
+					string status = parentLink != null ? parentLink.Status : string.Empty;
+					string relation = parentLink != null ? parentLink.krw() : string.Empty;
+					// Adoption can come from a keyed entry in klo, from the child link's own flag,
+					// or from the relation text.
+					bool isAdopted = klo.ContainsKey($"{childId}adopted{familyId}") || childLink.kse() || new[] { "adopted", "adopt" }.Contains(relation.ToLower());
+					bool isSealed = klo.ContainsKey($"{childId}sealed{familyId}") || new[] { "sealed", "seal" }.Contains(relation.ToLower());
+					bool isGuardian = klo.ContainsKey($"{childId}guard{familyId}") || new[] { "guard", "guardian" }.Contains(relation.ToLower());
+					bool isFostered = new[] { "fostered", "foster" }.Contains(relation.ToLower());
+					ParentChildModifier firstModifier = ParentChildModifier.Natural;
+					ParentChildModifier secondModifier = ParentChildModifier.Natural;
+					if (isAdopted)
+					{
+						// With no keyed entry the value "Blank" matches neither parent, so both
+						// parents are marked as adopting.
+						string adoptedBy = klo.ContainsKey($"{childId}adopted{familyId}") ? klo[$"{childId}adopted{familyId}"].ksi() : "Blank";
+						if (new[] { "wife", "mother" }.Contains(adoptedBy.ToLower()))
+						{
+							secondModifier = ParentChildModifier.Adopted;
+						}
+						else if (new[] { "husband", "father" }.Contains(adoptedBy.ToLower()))
+						{
+							firstModifier = ParentChildModifier.Adopted;
+						}
+						else
+						{
+							firstModifier = ParentChildModifier.Adopted;
+							secondModifier = ParentChildModifier.Adopted;
+						}
+					}
+					else if (isSealed)
+					{
+						// A sealed relation leaves both links natural, but it still stops the
+						// per-parent relations below from being read.
+						firstModifier = ParentChildModifier.Natural;
+						secondModifier = ParentChildModifier.Natural;
+					}
+					else if (isGuardian)
+					{
+						firstModifier = ParentChildModifier.Guardian;
+						secondModifier = ParentChildModifier.Guardian;
+					}
+					else if (isFostered)
+					{
+						firstModifier = ParentChildModifier.Foster;
+						secondModifier = ParentChildModifier.Foster;
+					}
+					else
+					{
+						// With no family-wide relation, each parent's modifier is taken from the
+						// child link's own relation values.
+						secondModifier = knw(childLink.ksc());
+						firstModifier = knw(childLink.ksa());
+					}
+					ParentChildStatus childStatus = ParentChildStatus.Blank;
+					// The status is compared without lowering its case, unlike the relation text.
+					if (new[] { "confirmed", "confirm" }.Contains(status))
+					{
+						childStatus = ParentChildStatus.Challenged;
+					}
+					else if (new[] { "rejected", "reject" }.Contains(status))
+					{
+						childStatus = ParentChildStatus.Disproven;
+					}
+					else if (new[] { "challenged", "challenge" }.Contains(status))
+					{
+						childStatus = ParentChildStatus.Proven;
+					}
+					// The wife gets firstModifier and the husband gets secondModifier.
+					if (wife != null)
+					{
+						kny(wife, child, firstModifier, scope.f, childStatus, notes);
+					}
+					if (husband != null)
+					{
+						kny(husband, child, secondModifier, scope.f, childStatus, notes);
+					}
+				}
+			}
+		}
+
+		/// <summary>
+		/// Maps relation text of any case to a modifier; null, empty or unknown text gives Natural,
+		/// and so does "sealed".
+		/// </summary>
+		static ParentChildModifier knw(object value)
+		{
+			string relation = value == null ? string.Empty : (value.ToString() ?? string.Empty).ToLower();
+			if (new[] { "adopted", "adopt" }.Contains(relation))
+			{
+				return ParentChildModifier.Adopted;
+			}
+			if (new[] { "sealed", "seal" }.Contains(relation))
+			{
+				return ParentChildModifier.Natural;
+			}
+			if (new[] { "guard", "guardian" }.Contains(relation))
+			{
+				return ParentChildModifier.Guardian;
+			}
+			if (new[] { "fostered", "foster" }.Contains(relation))
+			{
+				return ParentChildModifier.Foster;
+			}
+			return ParentChildModifier.Natural;
+		}
+	}
+}

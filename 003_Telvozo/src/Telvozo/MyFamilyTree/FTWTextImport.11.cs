@@ -1,0 +1,360 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Runtime.CompilerServices;
+using System.Threading.Tasks;
+using System.Windows.Input;
+
+namespace Telvozo.MyFamilyTree
+{
+    /// <summary>
+    /// Class to read Family Tree Maker (FTW) text files
+    /// </summary>
+    internal partial class FTWTextImport
+    {
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private static void AddSpouseRelationship(Person person, Person spouse, Fam family, object data, SpouseModifier modifier, string previousPersonId)
+        {
+            // Link notes are looked up under the person id joined to the family key; with no entry
+            // the relationship gets an empty note list.
+            NoteCollection linkNotes;
+            if (klm.ContainsKey(person.Id + family.GetKeyFams()))
+            {
+                linkNotes = klm[person.Id + family.GetKeyFams()].Notes;
+            }
+            else
+            {
+                linkNotes = new NoteCollection();
+            }
+
+            foreach (Fact fact in
+                        family.Facts.Where
+                        (
+                            delegate(Fact familyFact)
+                            {
+                                return
+                                    (
+                                        (familyFact != null)
+                                        &&
+                                        (
+                                            (familyFact.Tag == "ENGA")
+                                            ||
+                                            (familyFact.Tag == "MARR")
+                                            ||
+                                            (familyFact.Tag == "MARB")
+                                            ||
+                                            (familyFact.Tag == "SLGS")
+                                        )
+                                    );
+                            }
+                        )
+                    )
+            {
+                // When previousPersonId is null no age matches, and a fresh AgeAtEvent is always
+                // added for this person.
+                AgeAtEvent ageAtEvent = fact.Ages.FirstOrDefault(delegate(AgeAtEvent age) { return (previousPersonId != null) && (age.PersonId == previousPersonId); });
+
+                // FirstOrDefault only returns an age whose PersonId equals previousPersonId, so a
+                // non-null result means that age is moved from the earlier person to this one
+                // instead of adding a second entry.
+                if ((ageAtEvent != null) && (ageAtEvent.PersonId == previousPersonId))
+                {
+                    ageAtEvent.PersonId = person.Id;
+                }
+                else
+                {
+                    fact.Ages.Add
+                    (
+                        new AgeAtEvent()
+                        {
+                            PersonId = person.Id
+                        }
+                    );
+                }
+            }
+
+            // Ages on the family's engagement, marriage, marriage-bann and sealing facts are
+            // updated before this check, so they stay current even when the spouse link already
+            // exists and nothing else is copied.
+            if (person.GetSpouseTo(spouse) != null)
+            {
+                return;
+            }
+
+            SpouseRelationship relationship = new SpouseRelationship(spouse, modifier);
+            person.Relationships.Add(relationship);
+
+            // AddRangeMayBeUnique is used so that running this for both partners of one family
+            // does not duplicate the copied items.
+            CollectionExtensions.AddRangeMayBeUnique(relationship.LDSFacts, family.GetLdsFacts());
+            CollectionExtensions.AddRangeMayBeUnique(relationship.Facts, family.Facts);
+            CollectionExtensions.AddRangeMayBeUnique(relationship.Notes.Notes, family.Notes.Notes);
+            relationship.Privacy.IsPrivate = family.Privacy.IsPrivate;
+            relationship.Privacy.IsReadOnly = family.Privacy.IsReadOnly;
+            CollectionExtensions.AddRangeMayBeUnique(relationship.Multimedia, family.Multimedia);
+            relationship.NumberOfChildren = family.NumberOfChildren;
+            CollectionExtensions.AddRangeMayBeUnique(relationship.LinkNotes.Notes, linkNotes.Notes);
+
+            // The loop reads a snapshot taken with ToList because new entries are added to klj
+            // inside it; enumerating klj directly while adding would throw.
+            foreach (KeyValuePair<string, string> objectTagEntry in klj.ToList())
+            {
+                // Keys are matched on the part before the first '|'; a key with no '|' is compared
+                // whole.
+                if (objectTagEntry.Key.Split(new char[] { '|' })[0] == family.Id)
+                {
+                    // Each family tag is copied under a key built from the relationship id, so
+                    // media tagged for the family can also be linked to the new relationship.
+                    string relationshipTagKey = relationship.Id + "X" + objectTagEntry.Value;
+                    if (!klj.ContainsKey(relationshipTagKey))
+                    {
+                        klj.Add(relationshipTagKey, objectTagEntry.Value);
+                    }
+                }
+            }
+
+            relationship.Authors.AddRange(family.Authors);
+
+            if (family.Citations.HasItems)
+            {
+                CollectionExtensions.AddRangeMayBeUnique(relationship.Citations.Citations, family.Citations.Citations);
+            }
+
+            relationship.LastSaved = family.LastSaved;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private static void AddParentChildRelationship(Person parent, Person child, ParentChildModifier modifier, ObjectBase source, ParentChildStatus status, NoteCollection notes)
+        {
+            // A person is never made their own parent or child; the call then adds nothing.
+            if (parent == child)
+            {
+                return;
+            }
+
+            // The link is stored on both sides, a child entry on the parent and a parent entry on
+            // the child, and both take LastSaved from the source object.
+            parent.Relationships.Add
+            (
+                new ChildRelationship(child, modifier)
+                {
+                    LastSaved = source.LastSaved
+                }
+            );
+
+            ParentRelationship parentRelationship = new ParentRelationship(parent, modifier)
+            {
+                LastSaved = source.LastSaved,
+                Status = status
+            };
+            // Only the parent entry on the child carries the status and link notes.
+            CollectionExtensions.AddRangeMayBeUnique(parentRelationship.LinkNotes.Notes, notes.Notes);
+            child.Relationships.Add(parentRelationship);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private static void LinkMultimedia(DataCollection data)
+        {
+            List<ObjectWithMultimediaItemBase> objectsWithMultimedia = new List<ObjectWithMultimediaItemBase>();
+
+            IEnumerable<Citation> nameCitations = data.PeopleCollection
+                .SelectMany(person => person.Names, (person, name) => new { Person = person, Name = name })
+                .SelectMany(item => item.Name.Citations.Citations, (item, citation) => citation);
+
+            IEnumerable<Citation> factCitations = data.PeopleCollection
+                .SelectMany(person => person.Facts, (person, fact) => new { Person = person, Fact = fact })
+                .SelectMany(item => item.Fact.Citations.Citations, (item, citation) => citation);
+
+            IEnumerable<Citation> personCitations = data.PeopleCollection
+                .SelectMany(person => person.Citations.Citations, (person, citation) => citation);
+
+            IEnumerable<Citation> relationshipCitations = data.PeopleCollection
+                .SelectMany(person => person.Relationships.OfType<SpouseRelationship>(), (person, relationship) => new { Person = person, Relationship = relationship })
+                .SelectMany(item => item.Relationship.Citations.Citations, (item, citation) => citation);
+
+            IEnumerable<Fact> facts = data.PeopleCollection
+                .SelectMany(person => person.Facts, (person, fact) => fact);
+
+            IEnumerable<Person> people = data.PeopleCollection.Select(person => person);
+
+            IEnumerable<Source> sources = data.SourceCollection.Select(source => source);
+
+            IEnumerable<Author> authors = data.AuthorCollection.Select(author => author);
+
+            IEnumerable<SpouseRelationship> spouseRelationships = data.PeopleCollection
+                .SelectMany(person => person.Relationships.OfType<SpouseRelationship>(), (person, relationship) => relationship);
+
+            // The citation and fact queries are run here, once, by AddRange; a file tag that
+            // matches no object in this list is not attached to anything.
+            objectsWithMultimedia.AddRange(people);
+            objectsWithMultimedia.AddRange(sources);
+            objectsWithMultimedia.AddRange(authors);
+            objectsWithMultimedia.AddRange(spouseRelationships);
+            objectsWithMultimedia.AddRange(nameCitations);
+            objectsWithMultimedia.AddRange(factCitations);
+            objectsWithMultimedia.AddRange(relationshipCitations);
+            objectsWithMultimedia.AddRange(personCitations);
+            objectsWithMultimedia.AddRange(facts);
+
+            // The first pass turns the object tags known for each packaged file into the ids of
+            // the objects they belong to; the second pass needs these tags to be complete.
+            foreach (PackagedFile packagedFile in data.PackagedFileCollection)
+            {
+                if (klk.ContainsKey(packagedFile.Id))
+                {
+                    string objectTag = klk[packagedFile.Id];
+
+                    foreach (KeyValuePair<string, string> objectTagDictionaryEntry in klj)
+                    {
+                        if (objectTagDictionaryEntry.Value == objectTag)
+                        {
+                            // The id stored is the key text before the first '|', so several keys
+                            // for one object add the same id more than once.
+                            packagedFile.Properties.Tags.Add(objectTagDictionaryEntry.Key.Split(new char[] { '|' })[0]);
+                        }
+                    }
+                }
+            }
+
+            // Every file is compared against every object, so the cost grows with files times
+            // objects.
+            foreach (PackagedFile packagedFile in data.PackagedFileCollection)
+            {
+                foreach (ObjectWithMultimediaItemBase objectWithMultimedia in objectsWithMultimedia)
+                {
+                    if (packagedFile.Properties.Tags.Contains(objectWithMultimedia.Id))
+                    {
+                        objectWithMultimedia.Multimedia.Add(packagedFile.Id);
+                    }
+                }
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private static void ProcessNotesAndPeople(DataCollection data)
+        {
+            // Notes are processed in full before people, since the second ForEach starts only
+            // after the first has finished.
+            Parallel.ForEach(LinqExtensions.Partition(data.AllNotes, ParallelOptionsHelper.GetPartitionCount()), ParallelOptionsHelper.Options, ProcessNotes);
+            Parallel.ForEach(LinqExtensions.Partition(data.PeopleCollection, ParallelOptionsHelper.GetPartitionCount()), ParallelOptionsHelper.Options, ProcessPeople);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private static void ResetVariables()
+        {
+            kle.Clear();
+            klf.Clear();
+            klg.Clear();
+            klh.Clear();
+            kli.Clear();
+            klj.Clear();
+            klk.Clear();
+            kll.Clear();
+            kln.Clear();
+            klm.Clear();
+            klo.Clear();
+            klq.Clear();
+            klp = string.Empty;
+            kls = 0L;
+            klu = 0L;
+            klt = 0L;
+            // klv starts true so the first ReadFile call reads a line.
+            klv = true;
+            klw = string.Empty;
+            klx = string.Empty;
+            klz = null;
+            kmc = string.Empty;
+            kmg = false;
+
+            // The readers are only disposed, not set to null, so they must be replaced before the
+            // next import reads again.
+            if (kmf != null)
+            {
+                ((IDisposable)kmf).Dispose();
+            }
+
+            if (kkx != null)
+            {
+                ((IDisposable)kkx).Dispose();
+            }
+
+            if (kky != null)
+            {
+                ((IDisposable)kky).Dispose();
+            }
+
+            if (kkz != null)
+            {
+                ((IDisposable)kkz).Dispose();
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private static void ReadFile()
+        {
+            // When LevelAtMost has left a non-zero-level line unconsumed, the next call returns
+            // without reading, so that line is handled again by the caller.
+            if (!klv)
+            {
+                klv = true;
+                return;
+            }
+
+            do
+            {
+                string line = ReadLine();
+                ((GedcomLine)klr).Parse(line);
+                kls++;
+                // klt is the number of bytes taken since the last line, measured on the base
+                // stream; the value may cover a whole buffered block rather than one line. For
+                // example, positions 4096 then 4096 give 0.
+                klt = ((StreamReader)klc).BaseStream.Position - klu;
+                klu += klt;
+                ParallelProcessAndClearQueues();
+
+                // Lines that are empty or parse with no tag are skipped, and progress is still
+                // reported for them.
+                if (!string.IsNullOrEmpty(line) && !string.IsNullOrEmpty(((GedcomLine)klr).Tag))
+                {
+                    return;
+                }
+
+                FamilyTreeMakerTextDatReadProgress
+                (
+                    string.Empty,
+                    null
+                );
+            }
+            while (HasMoreLines());
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private static bool LevelAtMost(int? level)
+        {
+            // A null level compares as false, so the result is then always false.
+            if (((GedcomLine)klr).Level <= level)
+            {
+                if (((GedcomLine)klr).Level == 0)
+                {
+                    // Reaching a level 0 line sets kma; any other accepted level clears klv so
+                    // ReadFile will not advance past it.
+                    kma = true;
+                }
+                if (((GedcomLine)klr).Level != 0)
+                {
+                    klv = false;
+                }
+                return true;
+            }
+            return false;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private static bool HasMoreLines()
+        {
+            return ((TextReader)kla).Peek() >= 0;
+        }
+    }
+}

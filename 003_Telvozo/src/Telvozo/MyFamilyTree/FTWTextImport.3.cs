@@ -1,0 +1,147 @@
+#pragma warning disable CS1591
+using System;
+using Telvozo.MyFamilyTree;
+using Telvozo.Tools;
+using System.Runtime.CompilerServices;
+
+namespace Telvozo.MyFamilyTree
+{
+    partial class FTWTextImport
+    {
+        /// <summary>
+        /// Reads one repository record, starting at its level-0 line, and always adds the
+        /// repository to the collection, even when reading stops early.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        static void kmq(object collection)
+        {
+            Repository repository = new Repository();
+            // Level of the record's own line; the loop ends at the first later line at this level
+            // or shallower, i.e. the next record.
+            Nullable<Int32> recordLevel = ((GedcomLine)klr).Level;
+            while (koe())
+            {
+                if (kma)
+                    break;
+
+                // Repeated xrefs reuse the id stored first, so every line that points to this xref
+                // resolves to one repository object.
+                if (kop(((GedcomLine)klr).Tag, koo(48756)) && ((GedcomLine)klr).Level == 0)
+                {
+                    string xref = ((GedcomLine)klr).XRefId;
+                    if (kli.ContainsKey(xref))
+                        repository.Id = kli[xref];
+                    else
+                        kli.Add(xref, repository.Id);
+                }
+
+                // The header line is checked before advancing, so the level test below applies to
+                // the line after the record header.
+                koc();
+                Nullable<Int32> level = ((GedcomLine)klr).Level;
+                if (level <= recordLevel)
+                    break;
+
+                // Only level-1 lines are handled here; deeper lines reaching this point are passed
+                // to kof so they are not treated as fields.
+                if (((GedcomLine)klr).Level != 1)
+                {
+                    kof("", default(Nullable<Int64>));
+                    continue;
+                }
+
+                string tag = ((GedcomLine)klr).Tag;
+                if (kop(tag, koo(47166)))
+                    repository.Title = kng();
+                else if (kop(tag, koo(50558)))
+                    knd(repository.FullAddress);
+                else if (kop(tag, koo(48728)))
+                    knf(collection, repository);
+                else if (kop(tag, koo(50020)))
+                    kno(repository);
+                else if (kop(tag, koo(50140)) || kop(tag, koo(50162)))
+                    kmt(repository, ((GedcomLine)klr).Data);
+                else if (kop(tag, koo(50104)) || kop(tag, koo(50074)))
+                    repository.RecordIdentifier = ((GedcomLine)klr).Data;
+                else if (kop(tag, koo(50502)) || kop(tag, koo(48496)) || kop(tag, koo(50548))
+                    || kop(tag, koo(50538)) || kop(tag, koo(50474)) || kop(tag, koo(50516)))
+                    knc(repository.FullAddress);
+                else
+                    kof("", default(Nullable<Int64>));
+            }
+            ((DataCollection)collection).RepositoryCollection.Add(repository);
+        }
+
+        /// <summary>
+        /// Reads one author record and always adds it to the collection, with the same level rules
+        /// as the repository reader.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        static void kmr(object collection)
+        {
+            Author author = new Author();
+            Nullable<Int32> recordLevel = ((GedcomLine)klr).Level;
+            while (koe())
+            {
+                if (kma)
+                    break;
+
+                if (kop(((GedcomLine)klr).Tag, koo(48780)) && ((GedcomLine)klr).Level == 0)
+                {
+                    string xref = ((GedcomLine)klr).XRefId;
+                    if (kll.ContainsKey(xref))
+                        author.Id = kll[xref];
+                    else
+                        kll.Add(xref, author.Id);
+
+                    // The primary flag is set only while the header line is handled, after the id
+                    // has been resolved from the xref map.
+                    if (kop(author.Id, klp))
+                        author.IsPrimary = true;
+                }
+
+                koc();
+                Nullable<Int32> level = ((GedcomLine)klr).Level;
+                if (level <= recordLevel)
+                    break;
+
+                if (((GedcomLine)klr).Level != 1)
+                {
+                    kof("", default(Nullable<Int64>));
+                    continue;
+                }
+
+                string tag = ((GedcomLine)klr).Tag;
+                if (kop(tag, koo(48866)))
+                {
+                    // A second language line does not replace the first; both values are combined
+                    // through the format from koo(31510).
+                    if (kpc(author.LanguagePreference))
+                        author.LanguagePreference = ((GedcomLine)klr).Data;
+                    else
+                        author.LanguagePreference = (string)kpe(koo(31510), new String[] { author.LanguagePreference, ((GedcomLine)klr).Data });
+                }
+                else if (kop(tag, koo(47166)))
+                    author.Name = kng();
+                else if (kop(tag, koo(50558)))
+                    knd(author.FullAddress);
+                else if (kop(tag, koo(48740)))
+                    knb(collection, author);
+                else if (kop(tag, koo(48728)) || kop(tag, koo(51320)))
+                    knf(collection, author);
+                else if (kop(tag, koo(50020)))
+                    kno(author);
+                else if (kop(tag, koo(50378)) || kop(tag, koo(50344)))
+                    author.RecordFileNumber = ((GedcomLine)klr).Data;
+                else if (kop(tag, koo(50104)) || kop(tag, koo(50074)))
+                    author.RecordIdentifier = ((GedcomLine)klr).Data;
+                else if (kop(tag, koo(50502)) || kop(tag, koo(48496)) || kop(tag, koo(50548))
+                    || kop(tag, koo(50538)) || kop(tag, koo(50474)) || kop(tag, koo(50516)))
+                    knc(author.FullAddress);
+                else
+                    kof("", default(Nullable<Int64>));
+            }
+            ((DataCollection)collection).AuthorCollection.Add(author);
+        }
+    }
+}

@@ -1,0 +1,452 @@
+using System.Collections.Generic;
+using System.Collections.Concurrent;
+using System.Windows;
+
+namespace Telvozo.MyFamilyTree
+{
+    internal partial class FTWTextImport
+    {
+		#region // * Name *
+
+		private static IEnumerable<Name> ReadNames(object main)
+        {
+			List<Name> nameList = new List<Name>();
+			Name nameobj = new Name() { apxf = false };
+			// The starting level bounds this name record. Nested lines are read until kod reports
+			// a return to it.
+			int? currentLevel = ((GedcomLine)klr).Level;
+
+			GedcomTypeHelper.aflg(kng(), nameobj);
+
+			while (koe() && !kma)
+			{
+				koc();
+
+				if (kod(currentLevel))
+                    break;
+
+				// Only lines at level 2 are interpreted. Lines at any other level are handed to
+				// kof.
+				switch (((GedcomLine)klr).Level)
+				{
+                    case 2:
+					    {
+						    switch (((GedcomLine)klr).Tag)
+						    {
+							    #region // case N
+							    case "N":
+								{
+									// Each nested name line becomes a separate alias of type Aka.
+									// Its apxf flag is set true right after it is built.
+									Name alias = new Name() { apxf = false, Names = kng(), NameType = NameType.Aka };
+									alias.apxf = true;
+									nameList.Add(alias);
+								}
+								break;
+							#endregion
+
+							#region // case TYPE
+							case "TYPE":
+							    nameobj.NameType = GedcomTypeHelper.aflk(((GedcomLine)klr).Data);
+							    // The raw data is kept only when the type maps to Custom, so a
+							    // custom type's text is not lost.
+							    if (nameobj.NameType == NameType.Custom)
+									nameobj.CustomNameType = ((GedcomLine)klr).Data;
+							    break;
+						    #endregion
+
+						    #region // case NPFX
+						    case "NPFX":
+							    nameobj.Prefix = kng();
+							    break;
+						    #endregion
+
+						    #region // case GIV
+						    case "GIV":
+							    nameobj.Names = kng();
+							    break;
+						    #endregion
+
+						    #region // case NICK
+						    case "NICK":
+							    nameobj.Nickname = kng();
+							    break;
+						    #endregion
+
+						    #region // case SURNPFX
+						    case "SURNPFX":
+							    nameobj.SurnamePrefix = kng();
+							    break;
+						    #endregion
+
+						    #region // case SURN
+						    case "SURN":
+							    nameobj.Surname = kng();
+							    break;
+						    #endregion
+
+						    #region // case NSFX
+						    case "NSFX":
+							    nameobj.Suffix = kng();
+							    break;
+						    #endregion
+
+                            #region // case SOUR
+                            case "SOUR":
+							    knf(main, nameobj);
+							    break;
+						    #endregion
+
+						    #region // case NOTE
+						    case "NOTE":
+							    // A note under a name is read through the source citation reader
+							    // and stored as one of the name's citations.
+							    nameobj.Citations.Citations.Add(ReadSourceCitation(main));
+							    break;
+						    #endregion
+
+							default:
+								kof("", null);
+								break;
+					    }
+				    }
+				    break;
+
+				    default:
+					    {
+						    kof("", null);
+					    }
+					    break;
+				}
+            }
+
+			// The primary name's apxf flag is set only after all its subrecords have been read;
+			// until then it stays false.
+			nameobj.apxf = true;
+			// The primary name is inserted at index 0 only after the loop, so it always comes
+			// first in the returned list, ahead of every alias read from the nested name lines.
+			nameList.Insert(0, nameobj);
+
+			return nameList;
+        }
+		#endregion
+
+		// * Source Citation *
+
+		private static Citation ReadSourceCitation(object main)
+		{
+			Citation     citation;
+			Source       src;
+
+			int?  l;
+			bool  isReference;
+			string  tmp;
+
+			citation = new Citation();
+			src = new Source();
+			l = ((GedcomLine)klr).Level;
+			isReference = false;
+
+			//pointer
+			if (kop(((GedcomLine)klr).Tag, koo(47178)) && ((GedcomLine)klr).IsPointer)
+			{
+				if (klf.ContainsKey(((GedcomLine)klr).XRefPointer) == false)
+				{
+					// The first pointer to a given xref records this new source's Id under it.
+					// Later pointers to the same xref reuse that Id, so all their citations point
+					// at one source.
+					klf.Add(((GedcomLine)klr).XRefPointer, src.Id);
+				}
+				else
+				{
+					src.Id = klf[((GedcomLine)klr).XRefPointer];
+				}
+				citation.Source = src.Id;
+				// A referenced source is never added to the source collection here. Only its Id is
+				// linked, so a shared source is not copied again.
+				isReference = true;
+			}
+			else
+			{
+				citation.Source = src.Id;
+				src.Title = kng();
+			}
+
+			while (koe() && !kma)
+			{
+				koc();
+
+				// The loop stops at the first line at or above the starting level. That line is
+				// left for the caller to read.
+				if (kod(l))
+					break;
+
+				tmp = ((GedcomLine)klr).Tag;
+
+				// For an inline source, subrecords fill the source itself. Citation fields such as
+				// page, role and quality are read only when the source is a pointer.
+				if (!isReference)
+				{
+					if (kop(tmp, koo(50890)))
+					{
+						src.Text = kng();
+					}
+					else if (kop(tmp, koo(48728)))
+					{
+						knf(main, src);
+					}
+					else
+					{
+						kof("", null);
+					}
+				}
+				else if (kop(tmp, koo(48360)))
+				{
+					citation.Event = knm<SourceEventDescriptor>(((GedcomLine)klr).Data, SourceEventDescriptor.EVEN);
+				}
+				else if (kop(tmp, koo(48740)))
+				{
+					ReadMultimedia(main, citation);
+				}
+				else if (kop(tmp, koo(51730)))
+				{
+					tmp = (string)kpf(((GedcomLine)klr).Data);
+
+					if (kop(tmp, koo(51742)))
+					{
+						citation.RoleInEvent = CitationRole.CitationRoleCHIL;
+					}
+					else if (kop(tmp, koo(46868)))
+					{
+						citation.RoleInEvent = CitationRole.CitationRoleHUSB;
+					}
+					else if (kop(tmp, koo(46880)))
+					{
+						citation.RoleInEvent = CitationRole.CitationRoleWIFE;
+					}
+					else if (kop(tmp, koo(51754)))
+					{
+						citation.RoleInEvent = CitationRole.CitationRoleMOTH;
+					}
+					else if (kop(tmp, koo(51766)))
+					{
+						citation.RoleInEvent = CitationRole.CitationRoleFATH;
+					}
+					else if (tmp != null && kpg(tmp) == 0)
+					{
+						citation.RoleInEvent = CitationRole.Blank;
+					}
+					else
+					{
+						citation.RoleInEvent = CitationRole.Custom;
+						if (kph(((GedcomLine)klr).Data, koo(51778)) && kpi(((GedcomLine)klr).Data, koo(51784)))
+						{
+							// This strips the first and last character of the data. For example,
+							// data of length 8 gives the substring starting at 1 with length 6.
+							citation.CustomRole = (string)kpk(((GedcomLine)klr).Data, 1, kpj(((GedcomLine)klr).Data) - 2);
+						}
+						else
+						{
+							citation.CustomRole = ((GedcomLine)klr).Data;
+						}
+					}
+				}
+				else if (kop(tmp, koo(51684)))
+				{
+					citation.Page = kng();
+				}
+				else if (kop(tmp, koo(48728)))
+				{
+					knf(main, citation);
+				}
+				else if (kop(tmp, koo(50902)))
+				{
+					ReadSourceCitationData(citation);
+				}
+				else if (kop(tmp, koo(51696)))
+				{
+					citation.Quality = GedcomTypeHelper.aflm(((GedcomLine)klr).Data);
+				}
+				else
+				{
+					kof("", null);
+				}
+			}
+
+			// Only inline sources, whose title came from this line, are stored. Referenced ones
+			// are already keyed by their xref.
+			if (!isReference)
+				((DataCollection)main).SourceCollection.Add(src);
+
+			return citation;
+		}
+
+        #region // * Personal Data *
+
+        private static void ReadSourceCitationData(object citation)
+        {
+            int? lDataLevel;
+            string tmp;
+
+            lDataLevel = ((GedcomLine)klr).Level;
+
+            while (koe() && !kma)
+            {
+                koc();
+
+                if (kod(lDataLevel))
+                    break;
+
+                tmp = ((GedcomLine)klr).Tag;
+
+                if (kop(tmp, koo(50890)))
+                {
+                    ((Citation)citation).Text = kng();
+                }
+                else
+                    if (kop(tmp, koo(47220)))
+                {
+                    ((Citation)citation).Date = GedcomTypeHelper.aflh(((GedcomLine)klr).Data);
+                }
+                else
+                {
+                    kof("", null);
+                }
+            }
+        }
+
+        #endregion
+
+		// **** PersonalObjeData ****
+		private static void ReadMultimedia(object main, object member)
+        {
+            GedcomObje geobj;
+            int? level;
+            int? l;
+            bool isReference;
+            List<GedcomObje> gedcomobjeList;
+            int objCount;
+            string strTemp;
+            string tag;
+
+            geobj = new GedcomObje();
+            level = ((GedcomLine)klr).Level;
+            isReference = false;
+            gedcomobjeList = new List<GedcomObje>();
+
+            if (member != null && kop(((GedcomLine)klr).Tag, koo(48740)) && ((GedcomLine)klr).IsPointer)
+            {
+                string key = (string)koz(((ObjectBase)member).Id, koo(33910), ((GedcomLine)klr).XRefPointer);
+                if (klj.ContainsKey(key) == false)
+                    klj.Add(key, ((GedcomLine)klr).XRefPointer);
+                isReference = true;
+            }
+
+            objCount = 0;
+            strTemp = string.Empty;
+
+            while (koe() && !kma)
+            {
+                koc();
+
+                if (kod(level))
+                    break;
+
+                l = ((GedcomLine)klr).Level;
+
+                // Lines are dispatched by their depth relative to the starting level. The media
+                // type is accepted two or three levels down, and file or title lines one or two
+                // levels down.
+                if (l == level + 1)
+                {
+                    tag = ((GedcomLine)klr).Tag;
+
+                    if (kop(tag, koo(48886)))
+                    {
+                        objCount++;
+                        // Each further file line closes the current object and starts a new one.
+                        // With three file lines, two objects are added here and the last is added
+                        // after the loop.
+                        if (objCount > 1)
+                        {
+                            gedcomobjeList.Add(geobj);
+                            geobj = new GedcomObje();
+                        }
+                        geobj.acvt(kng());
+                    }
+                    else if (kop(tag, koo(48932)) || kop(tag, koo(48348)))
+                    {
+                        geobj.acvl(((GedcomLine)klr).Data);
+                    }
+                    else if (kop(tag, koo(49778)))
+                    {
+                        strTemp = kng();
+                        geobj.acvn(strTemp);
+                    }
+                    else if (kop(tag, koo(48728)))
+                    {
+                        knf(main, geobj);
+                    }
+                    else
+                    {
+                        kof("", null);
+                    }
+                }
+                else if (l == level + 2)
+                {
+                    tag = ((GedcomLine)klr).Tag;
+
+                    if (kop(tag, koo(48932)) || kop(tag, koo(48348)))
+                    {
+                        geobj.acvl(((GedcomLine)klr).Data);
+                    }
+                    else if (kop(tag, koo(49778)))
+                    {
+                        geobj.acvn(kng());
+                    }
+                    else if (kop(tag, koo(51294)))
+                    {
+                        geobj.MediaType = knm<SourceMediaType>(((GedcomLine)klr).Data, SourceMediaType.Blank);
+                    }
+                    else
+                    {
+                        kof("", null);
+                    }
+                }
+                else if (l == level + 3)
+                {
+                    tag = ((GedcomLine)klr).Tag;
+
+                    if (kop(tag, koo(51294)))
+                    {
+                        geobj.MediaType = knm<SourceMediaType>(((GedcomLine)klr).Data, SourceMediaType.Blank);
+                    }
+                    else
+                    {
+                        kof("", null);
+                    }
+                }
+            }
+
+            // This adds the last or only object, so the list always holds at least one object,
+            // even when no file line was read.
+            gedcomobjeList.Add(geobj);
+
+            // For a pointer the objects are collected but not attached. The link was already
+            // recorded in klj under the member's key.
+            if (isReference)
+                return;
+
+			foreach (GedcomObje g in gedcomobjeList)
+			{
+				// strTemp holds the last title read at the first nested level. When it is set, it
+				// overwrites every object's own title.
+				if (!kpc(strTemp))
+				{
+					g.acvn(strTemp);
+				}
+				knt(main, member, g);
+			}
+        }
+    }
+}

@@ -1,0 +1,240 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text;
+
+namespace Telvozo.MyFamilyTree
+{
+    internal partial class FTWTextImport
+    {
+
+        private static void ParseGedcomAddress(object address)
+        {
+            int? contactLevel = null;
+            string tag = null;
+            // Existing summary text means this address has already been filled once. The new data
+            // is still parsed over it after the warning.
+            if (!string.IsNullOrEmpty(((Address)address).TextSummary))
+                AddWarning(Telvozo.MyFamilyTreeLocalization.Properties.Resources.Gedcom_MultipleAddresses, kls);
+            // The starting level marks the block; the first later line at or above this level ends
+            // it.
+            contactLevel = ((GedcomLine)klr).Level;
+            ((Address)address).Line1 = ConcatenateValues();
+
+            while (SeekLine() && !kma)
+            {
+                // Contact tags are exempt from the level check, so sibling PHON, FAX, WWW and
+                // EMAIL lines are still gathered into this address.
+                if (((GedcomLine)klr).Tag != "PHON" && ((GedcomLine)klr).Tag != "FAX" && ((GedcomLine)klr).Tag != "WWW" && ((GedcomLine)klr).Tag != "EMAIL"
+                    && IsLevelEnd(contactLevel)) break;
+
+                tag = ((GedcomLine)klr).Tag;
+                switch (tag)
+                {
+                    case "PHON":
+                        // Repeated contact tags are joined with ", ". Empty values are skipped so
+                        // that no stray separators appear.
+                        if (!string.IsNullOrEmpty(((GedcomLine)klr).Data))
+                            ((Address)address).Phone += ((string.IsNullOrEmpty(((Address)address).Phone)) ? string.Empty : ", ") + ((GedcomLine)klr).Data;
+                        break;
+                    case "FAX":
+                        if (!string.IsNullOrEmpty(((GedcomLine)klr).Data))
+                            ((Address)address).Fax += ((string.IsNullOrEmpty(((Address)address).Fax)) ? string.Empty : ", ") + ((GedcomLine)klr).Data;
+                        break;
+                    case "EMAIL":
+                        if (!string.IsNullOrEmpty(((GedcomLine)klr).Data))
+                            ((Address)address).Email += ((string.IsNullOrEmpty(((Address)address).Email)) ? string.Empty : ", ") + ((GedcomLine)klr).Data;
+                        break;
+                    case "WWW":
+                        if (!string.IsNullOrEmpty(((GedcomLine)klr).Data))
+                            ((Address)address).WWW += ((string.IsNullOrEmpty(((Address)address).WWW)) ? string.Empty : ", ") + ((GedcomLine)klr).Data;
+                        break;
+                    default:
+                        AddWarning("", null);
+                        break;
+                }
+                GetLine();
+            }
+        }
+
+        private static void ParseGedcomRepository(object repository)
+        {
+            int? contactLevel = null;
+            string tag = null;
+            if (!string.IsNullOrEmpty(((Address)repository).TextSummary))
+                AddWarning(Telvozo.MyFamilyTreeLocalization.Properties.Resources.Gedcom_MultipleAddresses, kls);
+            contactLevel = ((GedcomLine)klr).Level;
+            ((Address)repository).Line1 = ConcatenateValues();
+
+            while (SeekLine() && !kma)
+            {
+                // In this loop the line is read first and then tested against the level.
+                // ParseGedcomAddress reads its next line only at the end of each pass, so changing
+                // the order here changes which line the first pass sees.
+                GetLine();
+                // PHON, FAX, WWW and EMAIL lines never end the block, even at or above the
+                // starting level. This lets contact lines that are siblings of the address still
+                // be collected into it.
+                if (((GedcomLine)klr).Tag != "PHON" && ((GedcomLine)klr).Tag != "FAX" && ((GedcomLine)klr).Tag != "WWW" && ((GedcomLine)klr).Tag != "EMAIL"
+                    && IsLevelEnd(contactLevel)) break;
+
+                tag = ((GedcomLine)klr).Tag;
+                switch (tag)
+                {
+                    case "CONT":
+                        ((Address)repository).Line1 += ", " + ((GedcomLine)klr).Data;
+                        break;
+                    case "ADR1":
+                        ((Address)repository).Line1 = ConcatenateValues();
+                        break;
+                    case "ADR2":
+                        ((Address)repository).Line2 = ConcatenateValues();
+                        break;
+                    case "ADR3":
+                        ((Address)repository).Line3 = ConcatenateValues();
+                        break;
+                    case "CITY":
+                        ((Address)repository).City = ConcatenateValues();
+                        break;
+                    case "STAE":
+                        ((Address)repository).State = ConcatenateValues();
+                        break;
+                    case "POST":
+                        ((Address)repository).PostalCode = ConcatenateValues();
+                        break;
+                    case "CTRY":
+                        ((Address)repository).Country = ConcatenateValues();
+                        break;
+                    case "PHON":
+                        if (!string.IsNullOrEmpty(((GedcomLine)klr).Data))
+                            ((Address)repository).Phone += ((string.IsNullOrEmpty(((Address)repository).Phone)) ? string.Empty : ", ") + ((GedcomLine)klr).Data;
+                        break;
+                    case "EMAIL":
+                        if (!string.IsNullOrEmpty(((GedcomLine)klr).Data))
+                            ((Address)repository).Email += ((string.IsNullOrEmpty(((Address)repository).Email)) ? string.Empty : ", ") + ((GedcomLine)klr).Data;
+                        break;
+                    case "FAX":
+                        if (!string.IsNullOrEmpty(((GedcomLine)klr).Data))
+                            ((Address)repository).Fax += ((string.IsNullOrEmpty(((Address)repository).Fax)) ? string.Empty : ", ") + ((GedcomLine)klr).Data;
+                        break;
+                    case "WWW":
+                        if (!string.IsNullOrEmpty(((GedcomLine)klr).Data))
+                            ((Address)repository).WWW += ((string.IsNullOrEmpty(((Address)repository).WWW)) ? string.Empty : ", ") + ((GedcomLine)klr).Data;
+                        break;
+                    default:
+                        AddWarning("", null);
+                        break;
+                }
+            }
+
+            // Runs only when Line1 holds a comma-joined address and spreads its parts over the
+            // lines. For example, "1 Main St, Springfield, IL, USA" with Line2 and Line3 empty
+            // becomes Line1 "1 Main St", Line2 "Springfield" and Line3 "IL", and then "\nUSA" is
+            // added to Line3.
+            if (((Address)repository).Line1.Contains(", "))
+            {
+                string[] parts = ((Address)repository).Line1.Split((char[])kmd, StringSplitOptions.RemoveEmptyEntries);
+                if (string.IsNullOrEmpty(((Address)repository).Line2) && string.IsNullOrEmpty(((Address)repository).Line3))
+                {
+                    ((Address)repository).Line1 = parts.Length > 0 ? parts[0] : string.Empty;
+                    ((Address)repository).Line2 = parts.Length > 1 ? parts[1] : string.Empty;
+                    ((Address)repository).Line3 = parts.Length > 2 ? parts[2] : string.Empty;
+                }
+                // Parts past the third are appended to Line3 even when Line2 or Line3 were already
+                // set from ADR2 or ADR3. In that case Line1 keeps the whole joined text and the
+                // overflow is added to Line3.
+                for (int i = 3; i < parts.Length; i++)
+                {
+                    ((Address)repository).Line3 += "\n" + parts[i];
+                }
+            }
+
+        }
+
+        private static void ParseGedcomEventDetails(ICollection<SourceDataEvent> events)
+        {
+            int? contactLevel = ((GedcomLine)klr).Level;
+            // Each comma-separated descriptor on the event line becomes its own event. All of
+            // those events share the single date and place read below.
+            string[] dataDescriptors = ((GedcomLine)klr).Data.Split(new char[] { ',' });
+            CustomDate sourceDate = new CustomDate();
+            string sourcePlace = string.Empty;
+
+            while (SeekLine() && !kma)
+            {
+                GetLine();
+                if (IsLevelEnd(contactLevel)) break;
+
+                switch (((GedcomLine)klr).Tag)
+                {
+                    case "DATE":
+                        sourceDate = GedcomTypeHelper.ToDate(((GedcomLine)klr).Data);
+                        // Every parsed date is marked as a span, whatever qualifier its text
+                        // carried.
+                        sourceDate.DateDescriptor = DateDescriptor.Span;
+                        break;
+                    case "PLAC":
+                        sourcePlace = ConcatenateValues();
+                        break;
+                    default:
+                        AddWarning("", null);
+                        break;
+                }
+            }
+
+            // This loop always adds at least one event. Data with no comma still yields one
+            // descriptor, and a value that cannot be converted falls back to EVEN.
+            foreach (string ed in dataDescriptors)
+            {
+                SourceDataEvent e = new SourceDataEvent();
+                e.Descriptor = ToEnumValue<SourceEventDescriptor>(ed, SourceEventDescriptor.EVEN);
+                e.DatePeriod = sourceDate;
+                e.Place = sourcePlace;
+                events.Add(e);
+            }
+
+        }
+        private static void ParseGedcomNotes(object citation, object citationObject)
+        {
+            int? contactLevel = ((GedcomLine)klr).Level;
+            // The note starts from the data on its own line. CONT lines then add a line break
+            // before the following text, while CONC lines join their text directly.
+            StringBuilder citationText = new StringBuilder(((GedcomLine)klr).Data);
+            Note note = new Note();
+            string xRef1 = ((GedcomLine)klr).XRefPointer, xRef2, tag = null;
+            while (SeekLine() && !kma)
+            {
+                GetLine();
+                if (IsLevelEnd(contactLevel)) break;
+
+                tag = ((GedcomLine)klr).Tag;
+                switch (tag)
+                {
+                    case "CONT":
+                        citationText.AppendLine();
+                        citationText.Append(((GedcomLine)klr).Data);
+                        break;
+                    case "CONC":
+                        citationText.Append(((GedcomLine)klr).Data);
+                        break;
+                    case "SOUR":
+                        note.Citations.Citations.Add(ParseCitationRef(citation));
+                        break;
+                    default:
+                        AddWarning("", null);
+                        break;
+                }
+            }
+            // A cross-reference pointer on the opening line takes the place of the collected text
+            // as the note body.
+            xRef2 = (string.IsNullOrEmpty(xRef1)) ? citationText.ToString() : xRef1;
+            // When there is neither a pointer nor any text, nothing is attached, and citations
+            // parsed under the note are dropped.
+            if (string.IsNullOrEmpty(xRef2)) return;
+            note.Text = xRef2;
+            ((ObjectBaseWithNote)citationObject).Notes.Notes.Add(note);
+        }
+
+
+    }
+}

@@ -1,0 +1,217 @@
+using System;
+using System.Runtime.CompilerServices;
+
+namespace Telvozo.MyFamilyTree
+{
+internal partial class FTWTextImport
+{
+[MethodImpl(MethodImplOptions.NoInlining)]
+private static Fact knh(object context, object family)
+{
+Fact fact = new Fact();
+// The record's own level is captured once so that every sub-line can be tested against it. Only
+// lines exactly one level deeper are handled here.
+int? level = ((GedcomLine)klr).Level;
+fact.Tag = ((GedcomLine)klr).Tag;
+fact.FactType = family == null ? FactType.Individual : FactType.Family;
+string details = kng();
+string tag = fact.Tag;
+
+// The first matching tag wins, so order matters if two keys compare equal under kop. A tag that
+// matches no entry keeps the value read from the line.
+if (kop(tag, koo(51128))) { fact.Tag = (string)koo(52118); }
+else if (kop(tag, koo(49118))) { fact.Tag = (string)koo(51950); }
+else if (kop(tag, koo(49072))) { fact.Tag = (string)koo(51938); }
+else if (kop(tag, koo(48360))) { fact.Tag = (string)koo(22416); }
+else if (kop(tag, koo(50946))) { fact.Tag = (string)koo(22450); }
+else if (kop(tag, koo(46408))) { fact.Tag = (string)koo(46654); }
+else if (kop(tag, koo(48984))) { fact.Tag = (string)koo(38822); }
+else if (kop(tag, koo(50968))) { fact.Tag = (string)koo(52070); }
+else if (kop(tag, koo(49092))) { fact.Tag = (string)koo(46644); }
+else if (kop(tag, koo(49020))) { fact.Tag = (string)koo(46690); }
+else if (kop(tag, koo(49324))) { fact.Tag = (string)koo(52022); }
+else if (kop(tag, koo(51040))) { fact.Tag = (string)koo(52082); }
+else if (kop(tag, koo(51070))) { fact.Tag = (string)koo(52094); }
+else if (kop(tag, koo(46530))) { fact.Tag = (string)koo(46726); }
+else if (kop(tag, koo(46564))) { fact.Tag = (string)koo(46004); }
+else if (kop(tag, koo(49382))) { fact.Tag = (string)koo(52046); }
+else if (kop(tag, koo(49184))) { fact.Tag = (string)koo(51962); }
+else if (kop(tag, koo(49298))) { fact.Tag = (string)koo(52010); }
+else if (kop(tag, koo(46514))) { fact.Tag = (string)koo(46714); }
+else if (kop(tag, koo(49218))) { fact.Tag = (string)koo(51974); }
+else if (kop(tag, koo(46480))) { fact.Tag = (string)koo(46702); }
+else if (kop(tag, koo(51100))) { fact.Tag = (string)koo(52106); }
+else if (kop(tag, koo(49358))) { fact.Tag = (string)koo(52034); }
+else if (kop(tag, koo(50998))) { fact.Tag = (string)koo(22440); }
+else if (kop(tag, koo(51016))) { fact.Tag = (string)koo(22428); }
+else if (kop(tag, koo(48998))) { fact.Tag = (string)koo(51926); }
+else if (kop(tag, koo(49156))) { fact.Tag = (string)koo(46666); }
+else if (kop(tag, koo(49046))) { fact.Tag = (string)koo(46678); }
+else if (kop(tag, koo(49242))) { fact.Tag = (string)koo(51986); }
+else if (kop(tag, koo(49708))) { fact.Tag = (string)koo(52058); }
+else if (kop(tag, koo(49274))) { fact.Tag = (string)koo(51998); }
+else if (kop(tag, koo(46500))) { fact.Tag = (string)koo(38834); }
+else if (kop(tag, koo(49346))) { fact.Tag = (string)koo(49346); }
+
+// Details are stored only when they are non-empty and kpf(details) passes both kpl checks.
+// Otherwise Details keeps its default.
+if (!kpc(details) && kpl(kpf(details), koo(44380)) && kpl(kpf(details), koo(52130)))
+{
+fact.Details = details;
+}
+
+while (koe())
+{
+// When kma is set, reading stops at once and the fact is returned with only the sub-lines read so
+// far.
+if (kma)
+{
+return fact;
+}
+koc();
+// kod(level) ends the record when the current line no longer belongs under it, so the next
+// record's line is left for the caller.
+if (kod(level))
+{
+return fact;
+}
+// Lines nested two or more levels deeper are consumed by kof without being interpreted.
+if (((GedcomLine)klr).Level != level + 1)
+{
+kof("", default(long?));
+continue;
+}
+tag = ((GedcomLine)klr).Tag;
+
+if (kop(tag, koo(50502)) || kop(tag, koo(48496)) || kop(tag, koo(50548)) || kop(tag, koo(50538)) || kop(tag, koo(50474)) || kop(tag, koo(50516)))
+{
+knc(fact.FullAddress);
+}
+else if (kop(tag, koo(51308)))
+{
+// A custom tag equal to the fact's own tag is stored as empty rather than repeated.
+fact.CustomFactTag = kop(fact.Tag, ((GedcomLine)klr).Data) ? string.Empty : ((GedcomLine)klr).Data;
+}
+else if (kop(tag, koo(48740)))
+{
+knb(context, fact);
+}
+else if (kop(tag, koo(52136)))
+{
+fact.Cause = kng();
+}
+else if (kop(tag, koo(50558)))
+{
+knd(fact.FullAddress);
+}
+else if (kop(tag, koo(50914)))
+{
+// Spouse ages are read only when no family is given. For family facts the whole sub-block is
+// skipped.
+if (family != null)
+{
+kof("", default(long?));
+}
+else
+{
+koc();
+if (kop(((GedcomLine)klr).Tag, koo(52150)))
+{
+AgeAtEvent age = new AgeAtEvent() { PersonId = (string)koo(46868) };
+knj(age);
+fact.Ages.Add(age);
+// klv records whether the line after the spouse marker was an age line.
+klv = true;
+}
+else
+{
+klv = false;
+}
+}
+}
+else if (kop(tag, koo(46880)))
+{
+if (family != null)
+{
+kof("", default(long?));
+}
+else
+{
+koc();
+if (kop(((GedcomLine)klr).Tag, koo(52150)))
+{
+AgeAtEvent age = new AgeAtEvent() { PersonId = (string)koo(46880) };
+knj(age);
+fact.Ages.Add(age);
+klv = true;
+}
+else
+{
+klv = false;
+}
+}
+}
+else if (kop(tag, koo(52150)))
+{
+knj(fact.AgeAtEvent);
+}
+else if (kop(tag, koo(48728)))
+{
+knf(context, fact);
+}
+else if (kop(tag, koo(49406)))
+{
+// This sub-record applies only to the three normalised tags listed. On any other fact it is
+// skipped.
+if (kop(fact.Tag, koo(38822)) || kop(fact.Tag, koo(46644)) || kop(fact.Tag, koo(46702)))
+{
+knr(fact, family);
+}
+else
+{
+kof("", default(long?));
+}
+}
+else if (kop(tag, koo(47178)))
+{
+fact.Citations.Citations.Add(kmz(context));
+}
+else if (kop(tag, koo(47220)))
+{
+fact.FactDate = GedcomTypeHelper.aflh(((GedcomLine)klr).Data);
+// A double date is always treated as a range. Open-ended From/To descriptors are then recast as
+// After/Before.
+if (fact.FactDate.IsDoubleDate)
+{
+fact.FactDate.DateDescriptor = DateDescriptor.Range;
+}
+if (fact.FactDate.DateDescriptor == DateDescriptor.FromOnly)
+{
+fact.FactDate.DateDescriptor = DateDescriptor.After;
+}
+if (fact.FactDate.DateDescriptor == DateDescriptor.ToOnly)
+{
+fact.FactDate.DateDescriptor = DateDescriptor.Before;
+}
+}
+else if (kop(tag, koo(48948)))
+{
+fact.Privacy = GedcomTypeHelper.afll(((GedcomLine)klr).Data);
+}
+else if (kop(tag, koo(51434)))
+{
+fact.ResponsibleAgency = kng();
+}
+else if (kop(tag, koo(48898)))
+{
+kmx(context, fact.PlaceDetails);
+}
+else
+{
+kof("", default(long?));
+}
+}
+return fact;
+}
+}
+}

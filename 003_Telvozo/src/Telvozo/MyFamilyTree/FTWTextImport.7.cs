@@ -1,0 +1,186 @@
+using System;
+using System.Globalization;
+using System.Runtime.CompilerServices;
+using GedcomFramework;
+using MyFamilyTree.GedcomTypes;
+namespace Telvozo.MyFamilyTree
+{
+	internal partial class FTWTextImport
+	{
+		[ MethodImpl( MethodImplOptions.NoInlining ) ]
+		private static Fact kni( object a, object b )
+		{
+			Fact fact = new Fact();
+			int? level = ( ( GedcomLine )klr ).Level;
+			fact.Tag = ( ( GedcomLine )klr ).Tag;
+			string tag = fact.Tag;
+
+			if ( kop( tag, koo( 49590 ) ) )
+				fact.Tag = ( string )koo( 52226 );
+			else if ( kop( tag, koo( 49778 ) ) )
+				fact.Tag = ( string )koo( 52284 );
+			else if ( kop( tag, koo( 49830 ) ) )
+			{
+				fact.Tag = ( string )koo( 46116 );
+				fact.CustomFactTag = ( string )koo( 52296 );
+			}
+			else if ( kop( tag, koo( 49668 ) ) )
+				fact.Tag = ( string )koo( 52250 );
+			else if ( kop( tag, koo( 49618 ) ) )
+				fact.Tag = ( string )koo( 52238 );
+			else if ( kop( tag, koo( 46116 ) ) )
+				fact.Tag = ( string )koo( 46116 );
+			else if ( kop( tag, koo( 49644 ) ) )
+				fact.Tag = ( string )koo( 46274 );
+			else if ( kop( tag, koo( 49464 ) ) )
+				fact.Tag = ( string )koo( 52180 );
+			else if ( kop( tag, koo( 49730 ) ) )
+				fact.Tag = ( string )koo( 52274 );
+			else if ( kop( tag, koo( 49496 ) ) )
+				fact.Tag = ( string )koo( 52190 );
+			else if ( kop( tag, koo( 49542 ) ) )
+				fact.Tag = ( string )koo( 52214 );
+			else if ( kop( tag, koo( 49528 ) ) )
+				fact.Tag = ( string )koo( 52202 );
+			else if ( kop( tag, koo( 49792 ) ) )
+			{
+				fact.Tag = ( string )koo( 46116 );
+				fact.CustomFactTag = ( string )koo( 46286 );
+			}
+			else if ( kop( tag, koo( 49568 ) ) )
+				fact.Tag = ( string )koo( 46128 );
+			else if ( kop( tag, koo( 49688 ) ) )
+				fact.Tag = ( string )koo( 52262 );
+			else if ( kop( tag, koo( 49708 ) ) )
+				fact.Tag = ( string )koo( 52058 );
+
+			// This test uses the raw tag from the file, not the mapped fact.Tag, so it still works
+			// after the mapping above has renamed the tag.
+			if ( kop( ( ( GedcomLine )klr ).Tag, koo( 52180 ) ) || kop( ( ( GedcomLine )klr ).Tag, koo( 52190 ) ) )
+			{
+				int number;
+				// Only unsigned digits in the range 0 to 999 are taken as NumberDetails; a sign,
+				// blank data or 1000 and above goes to kof instead.
+				if ( int.TryParse( ( ( GedcomLine )klr ).Data, NumberStyles.None, ( IFormatProvider )kpd(), out number ) && number >= 0 && number < 1000 )
+					fact.NumberDetails = new int?( number );
+				else
+					kof( "", null );
+			}
+			else
+				fact.Details = kng();
+
+			while ( koe() )
+			{
+				if ( kma )
+					break;
+				koc();
+				// kod ends the fact once the current line is no longer nested below the fact's own
+				// level.
+				if ( kod( level ) )
+					break;
+				// Only direct children of the fact are read; deeper lines are skipped here and
+				// left to the sub-readers, so that one level never gets matched twice.
+				if ( level + 1 != ( ( GedcomLine )klr ).Level )
+					continue;
+
+				tag = ( ( GedcomLine )klr ).Tag;
+				if ( kop( tag, koo( 50502 ) ) || kop( tag, koo( 48496 ) ) || kop( tag, koo( 50548 ) ) || kop( tag, koo( 50538 ) ) || kop( tag, koo( 50474 ) ) || kop( tag, koo( 50516 ) ) )
+					knc( fact.FullAddress );
+				else if ( kop( tag, koo( 50558 ) ) )
+					knd( fact.FullAddress );
+				else if ( kop( tag, koo( 51308 ) ) )
+					fact.CustomFactTag = kop( fact.Tag, ( ( GedcomLine )klr ).Data ) ? string.Empty : ( ( GedcomLine )klr ).Data;
+				else if ( kop( tag, koo( 48740 ) ) )
+					knb( a, fact );
+				else if ( kop( tag, koo( 52136 ) ) )
+					fact.Cause = kng();
+				else if ( kop( tag, koo( 52150 ) ) )
+					knj( fact.AgeAtEvent );
+				else if ( kop( tag, koo( 48728 ) ) )
+					knf( a, fact );
+				else if ( kop( tag, koo( 49688 ) ) )
+					fact.ReligiousAffiliation = kng();
+				else if ( kop( tag, koo( 47178 ) ) )
+					fact.Citations.Citations.Add( kmz( a ) );
+				else if ( kop( tag, koo( 47220 ) ) )
+				{
+					fact.FactDate = GedcomTypeHelper.aflh( ( ( GedcomLine )klr ).Data );
+					// Double dates become spans, After becomes FromOnly and Before becomes ToOnly,
+					// so the three checks run in this order on the parsed date.
+					if ( fact.FactDate.IsDoubleDate )
+						fact.FactDate.DateDescriptor = DateDescriptor.Span;
+					if ( fact.FactDate.DateDescriptor == DateDescriptor.After )
+						fact.FactDate.DateDescriptor = DateDescriptor.FromOnly;
+					if ( fact.FactDate.DateDescriptor == DateDescriptor.Before )
+						fact.FactDate.DateDescriptor = DateDescriptor.ToOnly;
+				}
+				else if ( kop( tag, koo( 48898 ) ) )
+					kmx( a, fact.PlaceDetails );
+				else if ( kop( tag, koo( 48948 ) ) )
+					fact.Privacy = GedcomTypeHelper.afll( ( ( GedcomLine )klr ).Data );
+				else if ( kop( tag, koo( 51434 ) ) )
+					fact.ResponsibleAgency = kng();
+				else if ( kop( tag, koo( 52160 ) ) )
+					kof( "", null );
+				else
+					kof( "", null );
+			}
+
+			// A second argument marks the fact as belonging to a family; null gives an individual
+			// fact.
+			fact.FactType = b == null ? FactType.Individual : FactType.Family;
+			return fact;
+		}
+
+		[ MethodImpl( MethodImplOptions.NoInlining ) ]
+		private static void knj( object a )
+		{
+			AgeAtEvent age = ( AgeAtEvent )a;
+			string ageText = ( string )kpf( ( ( GedcomLine )klr ).Data );
+
+			// The special age words return at once and never get a prefix or numbers.
+			if ( kop( ageText, koo( 52312 ) ) )
+			{
+				age.Type = AgeAtEventType.Stillborn;
+				return;
+			}
+			if ( kop( ageText, koo( 50932 ) ) )
+			{
+				age.Type = AgeAtEventType.Child;
+				return;
+			}
+			if ( kop( ageText, koo( 52334 ) ) )
+			{
+				age.Type = AgeAtEventType.Infant;
+				return;
+			}
+
+			// Calculated is left in place only if the pattern check on the raw data fails; a match
+			// changes it to Custom.
+			age.Type = AgeAtEventType.Calculated;
+			if ( !kpr( kme, ( ( GedcomLine )klr ).Data ) )
+			{
+				kof( "", null );
+				return;
+			}
+
+			age.Type = AgeAtEventType.Custom;
+			if ( kpm( ( ( GedcomLine )klr ).Data, koo( 46960 ) ) )
+				age.Prefix = AgeAtEventPrefix.LessThan;
+			else if ( kpm( ( ( GedcomLine )klr ).Data, koo( 46966 ) ) )
+				age.Prefix = AgeAtEventPrefix.GreaterThan;
+			else
+				age.Prefix = AgeAtEventPrefix.Blank;
+
+			int years, months, days;
+			// TryParse leaves 0 when a part is missing, so an age with only years ends up with 0
+			// months and 0 days.
+			int.TryParse( ( string )kpu( kpt( kps( ( ( GedcomLine )klr ).Data, koo( 52350 ) ) ), koo( 38846 ), string.Empty ), NumberStyles.None, ( IFormatProvider )kpd(), out years );
+			int.TryParse( ( string )kpu( kpt( kps( ( ( GedcomLine )klr ).Data, koo( 52374 ) ) ), koo( 52398 ), string.Empty ), NumberStyles.None, ( IFormatProvider )kpd(), out months );
+			int.TryParse( ( string )kpu( kpt( kps( ( ( GedcomLine )klr ).Data, koo( 52404 ) ) ), koo( 38922 ), string.Empty ), NumberStyles.None, ( IFormatProvider )kpd(), out days );
+			age.Years = years;
+			age.Months = months;
+			age.Days = days;
+		}
+	}
+}

@@ -1,0 +1,6 @@
+namespace Telvozo.MyFamilyTree
+{
+  internal partial class FTWTextImport
+  {
+  }
+}

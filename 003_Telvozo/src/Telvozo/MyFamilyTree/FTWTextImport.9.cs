@@ -1,0 +1,312 @@
+using System;
+using System.Linq;
+using System.Runtime.CompilerServices;
+
+namespace Telvozo.MyFamilyTree
+{
+    internal partial class FTWTextImport
+    {
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private static LDSTempleCode ReadLDSTemple()
+        {
+            string code = ((GedcomLine)klr).Data.ToString().Trim();
+            string actualTemple;
+            string continuedTemple;
+
+            // An exact temple code is used as it is.
+            if (LDSTemples.LDSTempleDictionary().ContainsKey(code))
+                return LDSTemples.LDSTempleDictionary()[code];
+
+            // Five characters or fewer that are not an exact code are not searched as a name
+            // fragment, since a short fragment could match many temple names; the line is reported
+            // and BLANK returned.
+            if (code.Length <= 5)
+            {
+                NotifyFTWImport("", null);
+                return LDSTempleCode.BLANK;
+            }
+
+            // A code longer than five characters is treated as part of a temple name: the first
+            // name in LDSTempleCodes that contains it, ignoring case, wins, so the key order
+            // decides between names that share the fragment.
+            actualTemple = LDSTemples.LDSTempleCodes().Keys.FirstOrDefault(searchTemple => searchTemple.IndexOf(code, StringComparison.CurrentCultureIgnoreCase) >= 0);
+
+            // If the temple name is found then return that temple.
+            if (string.IsNullOrEmpty(actualTemple) == false)
+                return LDSTemples.LDSTempleCodes()[actualTemple];
+
+            // Last try runs the other way: the first exact code that appears anywhere inside the
+            // text, so a longer entry that embeds a known code still resolves to that code.
+            continuedTemple = LDSTemples.LDSTempleDictionary().Keys.FirstOrDefault(searchTemple => code.IndexOf(searchTemple, StringComparison.CurrentCultureIgnoreCase) >= 0);
+            if (string.IsNullOrEmpty(continuedTemple) == false)
+                return LDSTemples.LDSTempleDictionary()[continuedTemple];
+
+            NotifyFTWImport("", null);
+            return LDSTempleCode.BLANK;
+        }
+
+        /// <summary>
+        /// Deserializes a enum.
+        /// </summary>
+        /// <paramref name="toDeserialize">The string to deserialize into an enum.</paramref>
+        /// <paramref name="defaultValue">The enum to use if deserialization fails.</paramref>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private static T ReadSelection<T>(object toDeserialize, T defaultValue) where T : struct
+        {
+            T tsDeserialized;
+            // Parsing ignores case, so "male" and "MALE" give the same value; a number string also
+            // parses even if it names no member of T.
+            if (Enum.TryParse((string)toDeserialize, true, out tsDeserialized))
+            {
+                return tsDeserialized;
+            }
+            else
+            {
+                NotifyFTWImport("empty", null);
+                return defaultValue;
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private static void ReadEventAssociation(object fromParent, Person childPerson = null)
+        {
+            Association fromFuture;
+            int? lastLevel;
+            string tag;
+
+            // The same pointer always maps to the same encoded Guid, so every association to that
+            // person shares one PersonId.
+            if (kle.ContainsKey(((GedcomLine)klr).XRefPointer) == false)
+            {
+                kle.Add(((GedcomLine)klr).XRefPointer, GuidEncoder.NewEncodedGuid());
+            }
+            fromFuture = new Association();
+            fromFuture.PersonId = kle[((GedcomLine)klr).XRefPointer];
+            lastLevel = ((GedcomLine)klr).Level;
+
+            while (ReadNextLine())
+            {
+                if (kma) break;
+                UpdateText();
+                if (IsBlockEnd(lastLevel)) break;
+
+                tag = ((GedcomLine)klr).Tag;
+                if (tag == "TYPE")
+                    fromFuture.Type = ReadAssociationType();
+                else if (tag == "NOTE")
+                    ReadNote(fromParent, fromFuture);
+                else if (tag == "SOUR")
+                    fromFuture.Citations.Citations.Add(ReadCitation(fromParent));
+                else
+                    NotifyFTWImport("", null);
+            }
+
+            // Without a person the block is still read through so the reader ends past it, but the
+            // association is discarded.
+            if (childPerson == null) return;
+
+            childPerson.Associations.Add(fromFuture);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private static void ReadEventDate(ObjectBase eventObjectBase = null)
+        {
+            int? lastLevel;
+            CustomDate customDate;
+            string tag;
+
+            // A missing target is reported yet the block is still consumed, keeping the reader
+            // aligned with the next record.
+            if (eventObjectBase == null) NotifyFTWImport("", null);
+
+            lastLevel = ((GedcomLine)klr).Level;
+            customDate = new CustomDate();
+
+            while (ReadNextLine())
+            {
+                if (kma) break;
+                UpdateText();
+                if (IsBlockEnd(lastLevel)) break;
+
+                tag = ((GedcomLine)klr).Tag;
+                if (tag == "DATE")
+                    customDate = GedcomTypeHelper.GedcomToFTWDate(((GedcomLine)klr).Data);
+                else if (tag == GetTagText(48920))
+                    GedcomTypeHelper.GedcomToFTWDate(((GedcomLine)klr).Data, customDate);
+                else
+                    NotifyFTWImport("", null);
+            }
+
+            if (eventObjectBase == null) return;
+
+            // Only a set date is stored; otherwise LastSaved keeps its current value.
+            if (DateHelpers.IsDateSet(customDate) == false) return;
+
+            try
+            {
+                // StartYear and StartDay are nullable and the parts may form no real date, for
+                // example 31 February; any failure falls back to GetDefaultDate.
+                DateTime person = new DateTime(customDate.StartYear.Value, customDate.StartMonth, customDate.StartDay.Value);
+                eventObjectBase.LastSaved = person;
+            }
+            catch
+            {
+                eventObjectBase.LastSaved = GetDefaultDate();
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private static void ReadFamC(object fromParent, object childPerson)
+        {
+            int? lastLevel;
+            Famc famChild;
+            string tag;
+
+            famChild = new Famc();
+            famChild.RelatedFamilyID = ((GedcomLine)klr).XRefPointer;
+            famChild.FamilyID = ((ObjectBase)childPerson).Id;
+            lastLevel = ((GedcomLine)klr).Level;
+
+            while (ReadNextLine())
+            {
+                if (kma) break;
+                UpdateText();
+                if (IsBlockEnd(lastLevel)) break;
+
+                tag = ((GedcomLine)klr).Tag;
+                if (tag == GetTagText(52832))
+                    famChild.Pedigree = ((GedcomLine)klr).Data.ToString().Trim();
+                else if (tag == "NOTE")
+                    ReadNote(fromParent, famChild);
+                else if (tag == "_STAT")
+                    famChild.Status = ((GedcomLine)klr).Data.ToString().Trim();
+                else
+                    NotifyFTWImport("", null);
+            }
+
+            // The key is the child's Id followed by the family pointer, so the same
+            // child-to-family link read twice keeps only the first one and its pedigree, note and
+            // status.
+            if (kln.ContainsKey(famChild.FamilyID + famChild.RelatedFamilyID) == true) return;
+
+            kln.Add(famChild.FamilyID + famChild.RelatedFamilyID, famChild);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private static void ReadInFam(object fromParent)
+        {
+            Famc tempFamC;
+            int? parentLevel;
+            string tag;
+
+            tempFamC = new Famc();
+            tempFamC.FamilyID = ((GedcomLine)klr).XRefPointer;
+            parentLevel = ((GedcomLine)klr).Level;
+
+            while (ReadNextLine())
+            {
+                if (kma) break;
+                UpdateText();
+                if (IsBlockEnd(parentLevel)) break;
+                // Only direct children of the family-link line are read; deeper lines are skipped
+                // without being reported.
+                if (((GedcomLine)klr).Level != parentLevel + 1) continue;
+
+                tag = ((GedcomLine)klr).Tag;
+                if (tag == "_FREL")
+                    tempFamC.Frel = ((GedcomLine)klr).Data.ToString().Trim();
+                else if (tag == "_MREL")
+                    tempFamC.Mrel = ((GedcomLine)klr).Data.ToString().Trim();
+                else if (tag == GetTagText(46480))
+                    tempFamC.AlternativeParents = true;
+                else
+                    NotifyFTWImport("", null);
+            }
+
+            // A family gets a child link only once per child pointer; a second link for the same
+            // pointer is ignored, with its _FREL and _MREL values.
+            if (((Fam)fromParent).Children.All(child => child.FamilyID != tempFamC.FamilyID))
+            {
+                ((Fam)fromParent).Children.Add(tempFamC);
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private static void ReadFactFamC(object fromFact, object childPerson)
+        {
+            Famc famChild;
+            int? parentLevel;
+            string tag;
+            string key;
+
+            famChild = new Famc();
+            famChild.FamilyID = ((ObjectBase)childPerson).Id;
+            famChild.RelatedFamilyID = ((GedcomLine)klr).XRefPointer;
+            famChild.EventID = ((ObjectBase)fromFact).Id;
+            parentLevel = ((GedcomLine)klr).Level;
+
+            while (ReadNextLine())
+            {
+                if (kma) break;
+                UpdateText();
+                if (IsBlockEnd(parentLevel)) break;
+                if (((GedcomLine)klr).Level != parentLevel + 1) continue;
+
+                tag = ((GedcomLine)klr).Tag;
+                if (tag == GetTagText(46480))
+                {
+                    // The line's tag is reused here to hold the owning fact's tag; FactDetail is
+                    // taken only for one fact type.
+                    tag = ((Fact)fromFact).Tag;
+                    if (tag == GetTagText(46702))
+                        famChild.FactDetail = ((GedcomLine)klr).Data.ToString().Trim();
+                    else
+                        NotifyFTWImport("", null);
+                }
+                else
+                {
+                    NotifyFTWImport("", null);
+                }
+            }
+
+            // The key adds the fact's Tag between child Id and family pointer, so one child can
+            // hold links to the same family from different facts, but a repeat under the same fact
+            // tag is dropped.
+            key = ((ObjectBase)childPerson).Id + ((Fact)fromFact).Tag + famChild.RelatedFamilyID;
+            if (klo.ContainsKey(key) == true) return;
+
+            klo.Add(key, famChild);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private static void ReadFams(object thisParent, object partnerPerson)
+        {
+            int? lastLevel;
+            Fams famSpouse;
+            string tag;
+
+            lastLevel = ((GedcomLine)klr).Level;
+            famSpouse = new Fams();
+            famSpouse.Spouse = ((GedcomLine)klr).XRefPointer;
+
+            while (ReadNextLine())
+            {
+                if (kma) break;
+                UpdateText();
+                if (IsBlockEnd(lastLevel)) break;
+
+                tag = ((GedcomLine)klr).Tag;
+                if (tag == "NOTE")
+                    ReadNote(thisParent, famSpouse);
+                else
+                    NotifyFTWImport("", null);
+            }
+
+            // One spouse link is kept per person Id plus spouse pointer; a later duplicate and its
+            // notes are discarded.
+            if (klm.ContainsKey(((ObjectBase)partnerPerson).Id + famSpouse.Spouse) == true) return;
+
+            klm.Add(((ObjectBase)partnerPerson).Id + famSpouse.Spouse, famSpouse);
+        }
+    }
+}

@@ -1,0 +1,231 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+
+namespace Telvozo.MyFamilyTree
+{
+    internal partial class FTWTextImport
+    {
+        static void ImportSource(object data)
+        {
+            var source = new Source();
+            int? recordLevel = ((GedcomLine)klr).Level;
+            while (koe())
+            {
+                if (kma)
+                    break;
+                // This runs only on the level-0 header line. If the xref id is already in the map,
+                // that id is reused so links made before this record resolve to it. Otherwise this
+                // source's id is registered under the xref.
+                if (kop(((GedcomLine)klr).Tag, koo(47178)) && ((GedcomLine)klr).Level == 0)
+                {
+                    string xrefId = ((GedcomLine)klr).XRefId;
+                    if (klf.ContainsKey(xrefId))
+                        source.Id = klf[xrefId];
+                    else
+                        klf.Add(xrefId, source.Id);
+                }
+                // The line is advanced before the level test. A line at or above the record's
+                // level ends the record.
+                koc();
+                int? level = ((GedcomLine)klr).Level;
+                if (level <= recordLevel)
+                    break;
+                // Only level-1 tags are handled here. Deeper lines that no handler consumed are
+                // reported as unknown and skipped.
+                if (level != 1)
+                {
+                    kof("", default(long?));
+                    continue;
+                }
+                string line = ((GedcomLine)klr).Tag;
+                if (kop(line, koo(50838)))
+                {
+                    // The call number goes to the first repository citation only. If no repository
+                    // tag came earlier in the record, the value is dropped, so the result depends
+                    // on tag order.
+                    SourceRepositoryCitation repository = source.Repositories.FirstOrDefault();
+                    if (repository != null)
+                        repository.CallNumbers.Add(new CallNumber { Number = ((GedcomLine)klr).Data });
+                }
+                else if (kop(line, koo(48740)))
+                {
+                    knb(data, source);
+                }
+                else if (kop(line, koo(47166)) || kop(line, koo(49778)))
+                {
+                    source.Title = kng();
+                }
+                else if (kop(line, koo(50890)))
+                {
+                    source.Text = kng();
+                }
+                else if (kop(line, koo(48756)))
+                {
+                    kmv(data, source);
+                }
+                else if (kop(line, koo(48728)))
+                {
+                    knf(data, source);
+                }
+                else if (kop(line, koo(50864)))
+                {
+                    source.Publisher = kng();
+                }
+                else if (kop(line, koo(50162)) || kop(line, koo(50140)))
+                {
+                    kmt(source, ((GedcomLine)klr).Data);
+                }
+                else if (kop(line, koo(50902)))
+                {
+                    kmu(data, source);
+                }
+                else if (kop(line, koo(50104)) || kop(line, koo(50074)))
+                {
+                    source.RecordIdentifier = ((GedcomLine)klr).Data;
+                }
+                else if (kop(line, koo(50794)))
+                {
+                    source.Author = kng();
+                }
+                else if (kop(line, koo(50810)))
+                {
+                    source.Abbreviation = kng();
+                }
+                else if (kop(line, koo(50020)))
+                {
+                    kno(source);
+                }
+                else
+                {
+                    kof("", default(long?));
+                }
+            }
+            ((DataCollection)data).SourceCollection.Add(source);
+        }
+
+        static void ImportFamily(object data)
+        {
+            var family = new Fam();
+            // These collections are created up front so the tag handlers below can add to them
+            // without null checks.
+            family.Facts = new FactCollection();
+            family.ktn(new FactCollection());
+            family.Privacy = new Privacy();
+            int? recordLevel = ((GedcomLine)klr).Level;
+            while (koe())
+            {
+                if (kma)
+                    break;
+                if (kop(((GedcomLine)klr).Tag, koo(48712)) && ((GedcomLine)klr).Level == 0)
+                    family.ktf(((GedcomLine)klr).XRefId);
+                koc();
+                int? level = ((GedcomLine)klr).Level;
+                if (level <= recordLevel)
+                    break;
+                if (level != 1)
+                {
+                    kof("", default(long?));
+                    continue;
+                }
+                string line = ((GedcomLine)klr).Tag;
+                if (kop(line, koo(51128)) || kop(line, koo(48360)) || kop(line, koo(51040)) ||
+                    kop(line, koo(51070)) || kop(line, koo(46564)) || kop(line, koo(46514)) ||
+                    kop(line, koo(51100)) || kop(line, koo(51016)) || kop(line, koo(49708)) ||
+                    kop(line, koo(50946)) || kop(line, koo(50968)) || kop(line, koo(50998)))
+                {
+                    family.Facts.Add(knh(data, null));
+                }
+                else if (kop(line, koo(51162)))
+                {
+                    family.ktm().Add((Fact)knk(data, null));
+                }
+                else if (kop(line, koo(48740)))
+                {
+                    knb(data, family);
+                }
+                else if (kop(line, koo(49496)))
+                {
+                    int childCount;
+                    // NumberStyles.None rejects signs, whitespace and separators, and out-of-range
+                    // values fail too. "3" parses, but " 3", "-1" or "1,000" is reported instead.
+                    if (int.TryParse(((GedcomLine)klr).Data, NumberStyles.None, (IFormatProvider)kpd(), out childCount))
+                        family.NumberOfChildren = childCount;
+                    else
+                        kof("", default(long?));
+                }
+                else if (kop(line, koo(50914)))
+                {
+                    family.kth(((GedcomLine)klr).XRefPointer);
+                }
+                else if (kop(line, koo(50932)))
+                {
+                    knq(family);
+                }
+                else if (kop(line, koo(48728)))
+                {
+                    knf(data, family);
+                }
+                else if (kop(line, koo(50162)) || kop(line, koo(50140)))
+                {
+                    kmt(family, ((GedcomLine)klr).Data);
+                }
+                else if (kop(line, koo(47178)))
+                {
+                    family.Citations.Citations.Add(kmz(data));
+                }
+                else if (kop(line, koo(48948)))
+                {
+                    family.Privacy = GedcomTypeHelper.afll(((GedcomLine)klr).Data);
+                }
+                else if (kop(line, koo(46880)))
+                {
+                    family.ktj(((GedcomLine)klr).XRefPointer);
+                }
+                else if (kop(line, koo(50104)) || kop(line, koo(50074)))
+                {
+                    family.RecordIdentifier = ((GedcomLine)klr).Data;
+                }
+                else if (kop(line, koo(50020)))
+                {
+                    kno(family);
+                }
+                else if (kop(line, koo(48780)))
+                {
+                    // An author pointer gets a new generated id the first time it is seen. Later
+                    // families with the same pointer share that id.
+                    string pointer = ((GedcomLine)klr).XRefPointer;
+                    if (!kll.ContainsKey(pointer))
+                        kll.Add(pointer, GuidEncoder.afsm());
+                    family.Authors.Add(kll[pointer]);
+                }
+                else
+                {
+                    kof("", default(long?));
+                }
+            }
+            // This runs after every fact is collected. For each tag, only the first matching fact
+            // becomes primary, and a missing tag is skipped.
+            MarkPrimaryFact(family.Facts, koo(46004));
+            MarkPrimaryFact(family.Facts, koo(22440));
+            MarkPrimaryFact(family.Facts, koo(22450));
+            MarkPrimaryFact(family.Facts, koo(22428));
+            // The family is added however the loop ended.
+            klq.Add(family);
+        }
+
+        /// <summary>
+        /// Flags the first fact matching the tag as primary. Other facts keep their flag, and an
+        /// empty sequence changes nothing.
+        /// </summary>
+        static void MarkPrimaryFact(IEnumerable<Fact> facts, object tag)
+        {
+            var match = new FTWTextImport.le();
+            match.tag = (string)tag;
+            Fact fact = facts.FirstOrDefault(new Func<Fact, bool>(match.kuq));
+            if (fact != null)
+                fact.IsPrimary = true;
+        }
+    }
+}

@@ -1,0 +1,17 @@
+using System;
+
+namespace Telvozo.MyFamilyTree
+{
+    /// <summary>
+    /// Serializable enum; the implicit numbering means new kinds belong at the end.
+    /// </summary>
+    [Serializable]
+    public enum FactType
+    {
+        Attribute,
+        Individual,
+        LDS,
+        Family,
+        FamilyLDS
+    }
+}

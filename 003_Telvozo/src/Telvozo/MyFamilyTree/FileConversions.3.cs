@@ -1,0 +1,126 @@
+using LiteDB;
+
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+
+namespace Telvozo.MyFamilyTree
+{
+	public abstract partial class FileConversions
+	{
+		// Attempt to convert a Person object lacking a Name into one containing a Name.
+		private static void UpConvertNullNames (object dataCollection, double formatVersion)
+		{
+			if (formatVersion >= 8.4D)
+				return;
+
+			foreach (Person person in ((DataCollection) dataCollection).PeopleCollection)
+			{
+				if (!person.Names.Names.Any())
+					person.Names.Names.Add (new Name { Value = string.Empty, Type = NameType.Birth, IsPrimary = true });
+
+				// A person whose names are all non-primary gets the first name promoted, so every
+				// person ends with at least one primary name.
+				if (person.Names.Names.All (name => name.IsPrimary == false))
+					person.Names.Names.First().IsPrimary = true;
+			}
+		}
+
+		// Clear a family display name that refers to a deleted person
+		private static void UpConvertDeletedFamilyProperties (object dataCollection, double formatVersion)
+		{
+			if (formatVersion >= 8.3D)
+				return;
+
+			DataCollection dc = (DataCollection) dataCollection;
+			// A display-name id not found among the people counts as pointing to a deleted person.
+			if (dc.PeopleCollection.Find (dc.FamilyProperties.FamilyDisplayNamePersonId, null) == null)
+				dc.FamilyProperties.FamilyDisplayNamePersonId = null;
+		}
+
+		private static void UpConvertAddFactsAndCitationsToSmartDates (object dataCollection, object database, double formatVersion)
+		{
+			if (formatVersion >= 8.1D)
+				return;
+
+			// Facts
+			foreach (CustomDate smartDate in ((TreeDatabase) database).AllFacts().Select (fact => fact.Date))
+			{
+				// Each date registers itself with its own smart date, then the search fields are
+				// rebuilt so they include the newly linked facts.
+				smartDate.SmartDate.Facts.Add (smartDate);
+				smartDate.SmartDate.UpdateSearchFields();
+			}
+
+			// Citations
+			foreach (CustomDate smartDate in ((TreeDatabase) database).AllCitations().Select (citation => citation.CustomDate))
+			{
+				smartDate.SmartDate.Facts.Add (smartDate);
+				smartDate.SmartDate.UpdateSearchFields();
+			}
+
+			// Source facts and citations
+			foreach (CustomDate smartDate in ((DataCollection) dataCollection).SourceCollection.SelectMany (source =>
+				source.Facts.Select (fact => fact.Date).Concat (source.Citations.Select (citation => citation.CustomDate))))
+			{
+				smartDate.SmartDate.Facts.Add (smartDate);
+				smartDate.SmartDate.UpdateSearchFields();
+			}
+		}
+
+		private static void UpgradeToMissingPackageFileExtensions (object dataCollection, double formatVersion, object database, object oldFullyQualifiedPath)
+		{
+			if (formatVersion >= 8.0D)
+				return;
+
+			foreach (PackagedFile packagedFile in ((DataCollection) dataCollection).PackagedFileCollection)
+			{
+				bool pre = File.Exists (packagedFile.FullyQualifiedPath);
+				bool post = File.Exists (packagedFile.OriginalFullyQualifiedPath);
+				// Files found at both the current and the original path keep their paths
+				// unchanged.
+				if (pre && post)
+					continue;
+
+				// Assigning RelativePath to itself is kept on purpose; it makes the setter
+				// recompute the paths for files missing at either location.
+				packagedFile.RelativePath = packagedFile.RelativePath;
+			}
+
+			// The store file is looked up next to the old tree path, so the path must have a
+			// directory part; GetDirectoryName of a bare root yields null and Combine would then
+			// throw.
+			string dbPath = Path.Combine (Path.GetDirectoryName ((string) oldFullyQualifiedPath), "MyFamilyTree.inf.lite");
+			using (LiteDatabase db = new LiteDatabase (string.Format ("Filename=\"{0}\"; Connection=Direct", dbPath), null))
+			{
+				Dictionary<string, Story> StoriesAbsolutePathDictionary = new Dictionary<string, Story>();
+				Dictionary<string, Story> StoriesRelativePathDictionary = new Dictionary<string, Story>();
+				foreach (Person person in ((DataCollection) dataCollection).PeopleCollection)
+				{
+					if (string.IsNullOrEmpty (person.Story.FullyQualifiedPath))
+						continue;
+
+					// Each story path may appear only once: Dictionary.Add throws on a second
+					// person sharing the same absolute or relative path.
+					StoriesAbsolutePathDictionary.Add (person.Story.FullyQualifiedPath, person.Story);
+					StoriesRelativePathDictionary.Add (person.Story.RelativePath, person.Story);
+				}
+
+				foreach (LiteFileInfo fileInfo in db.Storage.FindAll())
+				{
+					Story story;
+					// Stored file ids are matched against absolute paths first, then relative
+					// ones, so a story is loaded at most once per stored file.
+					if (StoriesAbsolutePathDictionary.TryGetValue (fileInfo.Id, out story))
+						using (LiteFileStream liteStream = fileInfo.OpenRead())
+							story.DecryptedText = liteStream != null ? App.FromStream (liteStream) : null;
+					else
+					if (StoriesRelativePathDictionary.TryGetValue (fileInfo.Id, out story))
+						using (LiteFileStream liteStream = fileInfo.OpenRead())
+							story.DecryptedText = liteStream != null ? App.FromStream (liteStream) : null;
+				}
+			}
+		}
+	}
+}

@@ -1,0 +1,31 @@
+using System;
+using System.Linq;
+
+namespace Telvozo.MyFamilyTree
+{
+    public abstract partial class FileConversions
+    {
+        /// <summary>
+        /// Only saves older than version 9.2 lose natural-parenthood associations; newer ones
+        /// return unchanged.
+        /// </summary>
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private static void bhgs(object a, double b) { if (b >= 9.2)
+            return; foreach (var person in ((DataCollection)a).PeopleCollection)
+            { var associationsImpacted = person.Associations.Where(association => association.MultiPerson.Type is AssociationType.NaturalParenthoodType).ToList(); ry.bxg.bmgf(person.Associations, associationsImpacted); }
+            foreach (var packagedFile in ((DataCollection)a).PackagedFileCollection)
+                packagedFile.IsResolved = true; }
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private static void bhgt(object a, double b) { if (b >= 9.1)
+            return; foreach (var packagedFile in ((DataCollection)a).PackagedFileCollection)
+            {
+                // The old photo date is converted and stored in the newer field before the
+                // obsolete value is cleared, so it is not lost.
+                bhkr(bhkq(packagedFile), bhhv(packagedFile.Properties.ObsoleteDateTaken));
+                packagedFile.Properties.ObsoleteDateTaken = null;
+            }
+            // Every task is removed: the ToList copy is passed so removal does not enumerate the
+            // collection it is changing.
+            ry.bxg.bmgf(((DataCollection)a).TaskCollection, ((DataCollection)a).TaskCollection.Select(task => task).ToList()); }
+    }
+}

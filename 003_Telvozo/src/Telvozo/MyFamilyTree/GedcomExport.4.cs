@@ -1,0 +1,220 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+
+namespace Telvozo.MyFamilyTree
+{
+	internal partial class GedcomExport : IDisposable
+	{
+		#region GedcomExportHelpers
+		private void ExportMultimedia(GedcomObje person)
+		{
+			WriteCustomTag(0, person.Id, "@IMG");
+			// The path length limit is 255 when aefj is set and 30 otherwise.
+			WriteTag(1, "FILE", person.ImageRelPath, aefj ? 255 : 30);
+			WriteTag(2, "_DATE", person.Date.HasValue ? person.Date.Value.ToString("dd MMM yyyy") : null, 255);
+			// A stored rating is multiplied by 5, so a rating of 0.6 is written as 3.
+			WriteTag(2, "_RATING", person.Rating.HasValue ? (person.Rating.Value * 5).ToString() : null, 255);
+			WriteTag(2, "FORM", person.ImageType, 255);
+			WriteTag(3, "TYPE", GetMediaType(person), 255);
+			WriteTag(2, "TITL", person.Title, 255);
+			WriteNotes(person.Notes, 1);
+			WriteCitations(person.Citations, 1);
+			WriteDateChanged(person.LastSaved, 1);
+		}
+
+		/// <summary>
+		/// Returns an empty string for a null argument or a Blank media type. Any object that is
+		/// not null must be a GedcomObje, or the cast throws.
+		/// </summary>
+		private static string GetMediaType(object a)
+		{
+			if (a != null)
+			{
+				var mediaType = ((GedcomObje)a).MediaType;
+				if (mediaType != SourceMediaType.Blank)
+				{
+					return mediaType.ToString();
+				}
+			}
+
+			return string.Empty;
+		}
+
+		private GedcomObje ExportMultimedia(PackagedFile file)
+		{
+			var res = new GedcomObje();
+			res.FilePath = file.FullyQualifiedPath;
+			res.ImageRelPath = (string)(Path.Combine(aeey, file.FileName));
+			// A file extension of ".jpg" becomes "JPG".
+			res.ImageType = (string)(file.FileExtension.Replace(".", string.Empty).ToUpper());
+			res.Title = string.IsNullOrEmpty(file.Properties.Title) ? null : file.Properties.Title;
+			res.MediaType = file.Properties.MediaType;
+			res.LastSaved = file.LastSaved;
+			res.FileName = file.FileName;
+			res.Date = file.Properties.DateTaken;
+			res.Rating = file.Properties.Rating;
+			string imageType;
+			// Maps the extension to another format name through the lookup table unless the aefk
+			// flag is set. Extensions not in the table keep their uppercased form.
+			if (!aefk && aefp.TryGetValue(res.ImageType, out imageType))
+			{
+				res.ImageType = imageType;
+			}
+
+			res.Notes.Notes.AddRange(file.Notes.Notes);
+			res.Citations.Citations.AddRange(file.Citations.Citations);
+			var fileName = Path.GetFileName(file.FileName);
+			// The file is copied into the export folder only when a file name can be taken from
+			// the path. The record is returned either way.
+			if (!string.IsNullOrEmpty(fileName))
+			{
+				IOHelper.SaveFile(file.FullyQualifiedPath, (string)Path.Combine(aeey, Path.GetFileName(fileName)), false);
+			}
+
+			return res;
+		}
+
+		private void ExportFam(Fam a)
+		{
+			WriteCustomTag(0, a.Id, "@FAM");
+			ExportEvents(a);
+			ExportFamilyData(a);
+			if (a.Relationship != null)
+			{
+				var num = a.Relationship.NumberOfChildren;
+				WriteTag(1, "NCHI", num.HasValue ? num.Value.ToString() : null, 255);
+				if (aefd)
+				{
+					// Authors are written only when aefd is set. Each author must have an entry in
+					// aeeq.
+					foreach (var author in a.Relationship.Authors)
+						WriteTag(1, "_MFTAUTH", aeeq[author], 255);
+				}
+			}
+
+			WriteDateChanged(a.LastSaved, 1);
+		}
+
+		private void ExportFamilyData(Fam a)
+		{
+			foreach (var child in a.Children)
+			{
+				// Each child is written by the ID it maps to in aeel. A child missing from that
+				// map throws.
+				WriteId(1, "CHIL", aeel[child.Value.Child.Id]);
+			}
+		}
+
+		private void ExportEvents(Fam a)
+		{
+			var wife = a.Wife;
+			var husband = a.Husband;
+			var relationship = a.Relationship;
+			if (husband != null)
+			{
+				WriteId(1, "HUSB", aeel[husband.Id]);
+			}
+
+			if (wife != null)
+			{
+				WriteId(1, "WIFE", aeel[wife.Id]);
+			}
+
+			// Events, LDS facts, privacy, citations, notes and relationship details are written
+			// only when both spouses exist, each lists the other as a spouse, and a relationship
+			// is present. Otherwise the record carries only the HUSB and WIFE links.
+			if (husband == null || wife == null || !husband.Spouses.Contains(wife) || !wife.Spouses.Contains(husband) || a.Relationship == null)
+				return;
+
+			foreach (var fact in relationship.Facts.OrderBy(x => x.Rank))
+			{
+				var tag = fact.Tag;
+				// Divorce facts are emitted only for a former spouse relationship. All other facts
+				// are emitted regardless of the modifier.
+				if (tag == "DIV" || tag == "DIVF")
+				{
+					if (relationship.SpouseModifier == SpouseModifier.Former)
+						WriteFactDetails(fact, 1, husband, false);
+				}
+				else
+				{
+					WriteFactDetails(fact, 1, husband, false);
+				}
+			}
+
+			foreach (var fact in relationship.LDSFacts.OrderBy(x => x.Rank))
+			{
+				WriteLdsFact(fact, 1, null);
+			}
+
+			WritePrivacy(relationship.Privacy, 1);
+			WriteCitations(relationship.Citations, 1);
+			WriteNotes(relationship.Notes, 1);
+			WriteRelationshipDetails(relationship, 1);
+		}
+
+		private void ExportPerson(Person a)
+		{
+			var pi = new PersonInfo() {exporter = this};
+			pi.person = a;
+			pi.adoptedChildren = aees.Values.SelectMany(pi.FindAdoptedChildren);
+			var commonFacts = pi.person.Facts.Where(x=>PersonFact.CommonAttributes.Contains(x.Tag)).OrderBy(x=>x.Rank).ToList();
+			var regularFams = commonFacts.SelectMany(pi.AddFam).ToList();
+			// Common facts that produced no family link are written at the end as plain facts.
+			var asChildInFam = commonFacts.Except(regularFams.Select(x => x.Fact)).ToList();
+			// Adoptions already written through a regular family link are skipped, so no family
+			// gets a second ADOP block for the same child.
+			var adoptedChildren = pi.adoptedChildren.Where(x => !regularFams.Any(r => r.Family == x.Family && r.Child == x.Child));
+			foreach (var regularFam in regularFams)
+			{
+				WriteFactDetails(regularFam.Fact, 1, pi.person, true);
+				WriteId(2, "FAMC", regularFam.Family.Id);
+				WriteTag(3, "ADOP", regularFam.Child.AdoptedBy(), 255);
+			}
+
+			foreach (var adopted in adoptedChildren)
+			{
+				WriteCustomTag(1, "ADOP");
+				WriteId(2, "FAMC", adopted.Family.Id);
+				WriteTag(3, "ADOP", adopted.Child.AdoptedBy(), 255);
+			}
+
+			foreach (var fact in asChildInFam)
+			{
+				WriteFactDetails(fact, 1, pi.person, false);
+			}
+		}
+
+		private void WriteName(Name ni, int level)
+		{
+			// Builds the full name from non-empty parts in the order prefix, given names,
+			// patronymic, matronymic, surname prefix, surname, suffix, each followed by one space.
+			// The space between surname prefix and surname appears only when both are set. Output
+			// is capped at 120 characters.
+			WriteTag(level, "NAME", $"{(string.IsNullOrEmpty(ni.Prefix) ? string.Empty : ni.Prefix)}{(string.IsNullOrEmpty(ni.Prefix) ? string.Empty : " ")}{(string.IsNullOrEmpty(ni.Names) ? string.Empty : ni.Names)}{(string.IsNullOrEmpty(ni.Names) ? string.Empty : " ")}{(string.IsNullOrEmpty(ni.Patronymic) ? string.Empty : ni.Patronymic)}{(string.IsNullOrEmpty(ni.Patronymic) ? string.Empty : " ")}{(string.IsNullOrEmpty(ni.Matronymic) ? string.Empty : ni.Matronymic)}{(string.IsNullOrEmpty(ni.Matronymic) ? string.Empty : " ")}{ni.SurnamePrefix}{(string.IsNullOrEmpty(ni.SurnamePrefix) || string.IsNullOrEmpty(ni.Surname) ? string.Empty : " ")}{ni.Surname}{(string.IsNullOrEmpty(ni.Suffix) ? string.Empty : " ")}{ni.Suffix}", 120);
+			if (ni.NameType == NameType.Custom)
+			{
+				WriteTag(level + 1, "TYPE", string.IsNullOrEmpty(ni.CustomNameType) ? "Custom" : ni.CustomNameType, 30);
+			}
+			else
+			{
+				WriteTag(level + 1, "TYPE", ni.NameType.ToString(), 30);
+			}
+
+			WriteTag(level + 1, "TITL", ni.Prefix, 30);
+			WriteTag(level + 1, "GIVN", ni.Names, 120);
+			WriteTag(level + 1, "NICK", ni.Nickname, 30);
+			WriteTag(level + 1, "NPFX", ni.SurnamePrefix, 30);
+			WriteTag(level + 1, "SURN", ni.Surname, 120);
+			WriteTag(level + 1, "NSFX", ni.Suffix, 30);
+			WriteTag(level + 1, "_MIDN", ni.Patronymic, 120);
+			WriteTag(level + 1, "_MATN", ni.Matronymic, 120);
+			WriteCitations(ni.Citations, level + 1);
+			WriteNotes(ni.Notes, level + 1);
+		}
+
+        #endregion
+	}
+}

@@ -1,0 +1,218 @@
+using System;
+
+namespace Telvozo.MyFamilyTree
+{
+	internal partial class GedcomImport
+	{
+		/// <summary>
+		/// Reads a fact record and its subordinate lines, starting at the current line.
+		/// </summary>
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		private static Fact aetv(object context, object person)
+		{
+			Fact fact = new Fact();
+			// The level of the fact line is kept so that only lines exactly one level deeper are
+			// read as its sub-lines.
+			int? level = ((GedcomLine)aesc).Level;
+			fact.Tag = ((GedcomLine)aesc).Tag;
+			// A null person means the fact belongs to a family, not an individual.
+			fact.FactType = person == null ? FactType.Family : FactType.Individual;
+			string details = aetu();
+
+			string tag = fact.Tag;
+			if (aevn(tag, aevm(152470)))
+			{
+				fact.Tag = (string)aevm(22416);
+			}
+			else if (aevn(tag, aevm(152458)))
+			{
+				fact.Tag = (string)aevm(52010);
+			}
+
+			// The text on the fact line becomes the details only if it is not empty and passes
+			// both checks against its processed form.
+			if (!aevq(details) && aewp(aewg(details), aevm(44380)) && aewp(aewg(details), aevm(52130)))
+			{
+				fact.Details = details;
+			}
+
+			while (aevc())
+			{
+				if (aesl)
+				{
+					break;
+				}
+
+				aeva();
+				// Leaving here without consuming the line lets the caller read it as its own
+				// record.
+				if (aevb(level))
+				{
+					break;
+				}
+
+				// Lines at any other level are skipped, together with whatever lies beneath them.
+				if (((GedcomLine)aesc).Level != level + 1)
+				{
+					aevd("", default(long?));
+					continue;
+				}
+
+				tag = ((GedcomLine)aesc).Tag;
+
+				if (aevn(tag, aevm(152680)) || aevn(tag, aevm(152706)) || aevn(tag, aevm(48510))
+					|| aevn(tag, aevm(48496)) || aevn(tag, aevm(48520)) || aevn(tag, aevm(152718))
+					|| aevn(tag, aevm(152694)) || aevn(tag, aevm(64218)) || aevn(tag, aevm(50548))
+					|| aevn(tag, aevm(152730)) || aevn(tag, aevm(152746)))
+				{
+					aetq(fact.FullAddress);
+				}
+				else if (aevn(tag, aevm(48460)))
+				{
+					aetr(fact.FullAddress);
+				}
+				else if (aevn(tag, aevm(51308)))
+				{
+					// The custom tag is left empty when it only repeats the fact's own tag.
+					fact.CustomFactTag = aevn(fact.Tag, ((GedcomLine)aesc).Data) ? string.Empty : ((GedcomLine)aesc).Data;
+				}
+				else if (aevn(tag, aevm(149898)))
+				{
+					GedcomTypeHelper.aflj(((GedcomLine)aesc).Data, fact.FactDate);
+				}
+				else if (aevn(tag, aevm(47906)))
+				{
+					fact.Citations.Citations.Add(aetn(context));
+				}
+				else if (aevn(tag, aevm(152434)) || aevn(tag, aevm(150320)) || aevn(tag, aevm(153042)))
+				{
+					fact.Privacy = GedcomTypeHelper.afll(((GedcomLine)aesc).Data);
+				}
+				else if (aevn(tag, aevm(149140)))
+				{
+					fact.ResponsibleAgency = aetu();
+				}
+				else if (aevn(tag, aevm(46868)))
+				{
+					// Age sub-blocks are read only for family facts; under an individual fact they
+					// are skipped.
+					if (person != null)
+					{
+						aevd("", default(long?));
+					}
+					else
+					{
+						aeva();
+						if (aevn(((GedcomLine)aesc).Tag, aevm(52150)))
+						{
+							AgeAtEvent age = new AgeAtEvent()
+							{
+								PersonId = (string)aevm(46868)
+							};
+							aetx(age);
+							fact.Ages.Add(age);
+							// aesg records whether the line read ahead turned out to be an age
+							// line.
+							aesg = true;
+						}
+						else
+						{
+							aesg = false;
+						}
+					}
+				}
+				else if (aevn(tag, aevm(46880)))
+				{
+					if (person != null)
+					{
+						aevd("", default(long?));
+					}
+					else
+					{
+						aeva();
+						if (aevn(((GedcomLine)aesc).Tag, aevm(52150)))
+						{
+							AgeAtEvent age = new AgeAtEvent()
+							{
+								PersonId = (string)aevm(46880)
+							};
+							aetx(age);
+							fact.Ages.Add(age);
+							aesg = true;
+						}
+						else
+						{
+							aesg = false;
+						}
+					}
+				}
+				else if (aevn(tag, aevm(64042)))
+				{
+					tag = fact.Tag;
+					// This sub-line applies only to these three fact tags and is skipped under any
+					// other.
+					if (aevn(tag, aevm(38822)) || aevn(tag, aevm(46644)) || aevn(tag, aevm(46702)))
+					{
+						aeug(fact, person);
+					}
+					else
+					{
+						aevd("", default(long?));
+					}
+				}
+				else if (aevn(tag, aevm(52150)))
+				{
+					aetx(fact.AgeAtEvent);
+				}
+				else if (aevn(tag, aevm(48728)))
+				{
+					aett(context, fact);
+				}
+				else if (aevn(tag, aevm(150188)))
+				{
+					fact.Cause = aetu();
+				}
+				else if (aevn(tag, aevm(64846)))
+				{
+					aetl(context, fact.PlaceDetails);
+				}
+				else if (aevn(tag, aevm(150174)))
+				{
+					fact.Details = aetu();
+				}
+				else if (aevn(tag, aevm(47220)))
+				{
+					fact.FactDate = GedcomTypeHelper.aflh(((GedcomLine)aesc).Data);
+					// A double date becomes a range first, and open-ended dates are then stored as
+					// After or Before.
+					if (fact.FactDate.IsDoubleDate)
+					{
+						fact.FactDate.DateDescriptor = DateDescriptor.Range;
+					}
+					if (fact.FactDate.DateDescriptor == DateDescriptor.FromOnly)
+					{
+						fact.FactDate.DateDescriptor = DateDescriptor.After;
+					}
+					if (fact.FactDate.DateDescriptor == DateDescriptor.ToOnly)
+					{
+						fact.FactDate.DateDescriptor = DateDescriptor.Before;
+					}
+				}
+				else if (aevn(tag, aevm(149052)))
+				{
+					aetp(context, fact);
+				}
+				else if (aevn(tag, aevm(150200)))
+				{
+					aety(fact);
+				}
+				else
+				{
+					aevd("", default(long?));
+				}
+			}
+
+			return fact;
+		}
+	}
+}

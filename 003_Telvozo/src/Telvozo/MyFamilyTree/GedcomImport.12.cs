@@ -1,0 +1,274 @@
+using MyFamilyTreeLocalization;
+using System;
+using System.Globalization;
+
+namespace Telvozo.MyFamilyTree
+{
+    internal partial class GedcomImport
+    {
+        /// <summary>
+        /// NoInlining keeps this method as its own stack frame instead of letting the JIT merge it
+        /// into callers.
+        /// </summary>
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private static Fact ParseFact(object record, object family)
+        {
+            Fact fact = new Fact();
+            GedcomLine line = (GedcomLine)aesc;
+            // The level is captured once. Only lines exactly one level below it are treated as
+            // direct sub-lines of this fact.
+            int? level = line.Level;
+            fact.Tag = line.Tag;
+
+            // Several source tags are folded into a few internal tags. Where one is folded into
+            // the generic tag, CustomFactTag keeps which kind it was, so the distinction survives
+            // the import.
+            string tag = fact.Tag;
+            if (TextEquals(tag, DecodeString(152550)) || TextEquals(tag, DecodeString(152564)))
+            {
+                fact.Tag = (string)DecodeString(46116);
+                fact.CustomFactTag = (string)DecodeString(46286);
+            }
+            else if (TextEquals(tag, DecodeString(152594)))
+            {
+                fact.Tag = (string)DecodeString(46116);
+                fact.CustomFactTag = (string)DecodeString(153086);
+            }
+            else if (TextEquals(tag, DecodeString(152484)))
+            {
+                fact.Tag = (string)DecodeString(52058);
+            }
+            else if (TextEquals(tag, DecodeString(152524)) || TextEquals(tag, DecodeString(152536)))
+            {
+                fact.Tag = (string)DecodeString(46116);
+                fact.CustomFactTag = (string)DecodeString(46334);
+            }
+            else if (TextEquals(tag, DecodeString(152496)))
+            {
+                fact.Tag = (string)DecodeString(46116);
+            }
+            else if (TextEquals(tag, DecodeString(152576)))
+            {
+                fact.Tag = (string)DecodeString(46116);
+                fact.CustomFactTag = (string)DecodeString(153102);
+            }
+
+            // For these tags the line data is a count rather than text. NumberStyles.None rejects
+            // signs, spaces and group separators, so "12" is accepted while "-1", " 12" and
+            // "1,000" are reported.
+            if (TextEquals(line.Tag, DecodeString(52180)) || TextEquals(line.Tag, DecodeString(52190)))
+            {
+                int number;
+                // The accepted range is 0 through 999. Anything outside it, or anything
+                // unparsable, is reported instead of being stored.
+                if (int.TryParse(line.Data, NumberStyles.None, (IFormatProvider)GetNumberFormat(), out number) && number >= 0 && number < 1000)
+                {
+                    fact.NumberDetails = number;
+                }
+                else
+                {
+                    ReportUnhandledLine("", null);
+                }
+            }
+            else
+            {
+                fact.Details = ReadText();
+            }
+
+            // The loop ends on whichever comes first: end of input, the aesl flag, or a line that
+            // closes this record's level.
+            while (ReadNextLine())
+            {
+                if (aesl)
+                {
+                    break;
+                }
+                OnLineRead();
+                if (IsEndOfRecord(level))
+                {
+                    break;
+                }
+
+                line = (GedcomLine)aesc;
+                // Lines that are not exactly one level deeper are skipped here. This keeps nested
+                // lines from being read as direct sub-lines of the fact.
+                if (line.Level != level + 1)
+                {
+                    continue;
+                }
+
+                string subTag = line.Tag;
+                if (TextEquals(subTag, DecodeString(48460)))
+                {
+                    ParseAddress(fact.FullAddress);
+                }
+                else if (TextEquals(subTag, DecodeString(51308)))
+                {
+                    // A type that only repeats the fact's own tag is cleared, so the tag is not
+                    // shown twice.
+                    fact.CustomFactTag = TextEquals(fact.Tag, line.Data) ? string.Empty : line.Data;
+                }
+                else if (TextEquals(subTag, DecodeString(152680))
+                    || TextEquals(subTag, DecodeString(152706))
+                    || TextEquals(subTag, DecodeString(48510))
+                    || TextEquals(subTag, DecodeString(48496))
+                    || TextEquals(subTag, DecodeString(48520))
+                    || TextEquals(subTag, DecodeString(152718))
+                    || TextEquals(subTag, DecodeString(152694))
+                    || TextEquals(subTag, DecodeString(64218))
+                    || TextEquals(subTag, DecodeString(50548))
+                    || TextEquals(subTag, DecodeString(152730))
+                    || TextEquals(subTag, DecodeString(152746)))
+                {
+                    // All of these address parts go into the same FullAddress that the address
+                    // line above fills, so their order in the file does not matter.
+                    ParseAddressField(fact.FullAddress);
+                }
+                else if (TextEquals(subTag, DecodeString(149898)))
+                {
+                    GedcomTypeHelper.TryParseDate(line.Data, fact.FactDate);
+                }
+                else if (TextEquals(subTag, DecodeString(47906)))
+                {
+                    // Citations accumulate. Each citation line adds one entry, and duplicates are
+                    // not merged.
+                    fact.Citations.Citations.Add(GetCitation(record));
+                }
+                else if (TextEquals(subTag, DecodeString(152434))
+                    || TextEquals(subTag, DecodeString(150320))
+                    || TextEquals(subTag, DecodeString(153042)))
+                {
+                    fact.Privacy = GedcomTypeHelper.ParsePrivacy(line.Data);
+                }
+                else if (TextEquals(subTag, DecodeString(149140)))
+                {
+                    fact.ResponsibleAgency = ReadText();
+                }
+                else if (TextEquals(subTag, DecodeString(52150)))
+                {
+                    ParseAgeAtEvent(fact.AgeAtEvent);
+                }
+                else if (TextEquals(subTag, DecodeString(48728)))
+                {
+                    ParseFactLink(record, fact);
+                }
+                else if (TextEquals(subTag, DecodeString(150188)))
+                {
+                    fact.Cause = ReadText();
+                }
+                else if (TextEquals(subTag, DecodeString(64846)))
+                {
+                    ParsePlaceDetails(record, fact.PlaceDetails);
+                }
+                else if (TextEquals(subTag, DecodeString(47220)))
+                {
+                    // A later date line replaces any FactDate already set for this fact, including
+                    // one filled by the earlier date-parsing branch.
+                    fact.FactDate = GedcomTypeHelper.ParseEventDate(line.Data);
+                    // The checks run in order. A double date becomes a span first; after that, a
+                    // lone After or Before descriptor is stored in its open-ended range form
+                    // (FromOnly or ToOnly).
+                    if (fact.FactDate.IsDoubleDate)
+                    {
+                        fact.FactDate.DateDescriptor = DateDescriptor.Span;
+                    }
+                    if (fact.FactDate.DateDescriptor == DateDescriptor.After)
+                    {
+                        fact.FactDate.DateDescriptor = DateDescriptor.FromOnly;
+                    }
+                    if (fact.FactDate.DateDescriptor == DateDescriptor.Before)
+                    {
+                        fact.FactDate.DateDescriptor = DateDescriptor.ToOnly;
+                    }
+                }
+                else if (TextEquals(subTag, DecodeString(149052)))
+                {
+                    AddParticipantCitation(record, fact);
+                }
+                else if (TextEquals(subTag, DecodeString(150200)))
+                {
+                    ParseFactExtension(fact);
+                }
+                else if (TextEquals(subTag, DecodeString(52262)))
+                {
+                    fact.ReligiousAffiliation = ReadText();
+                }
+                else
+                {
+                    ReportUnhandledLine("", null);
+                }
+            }
+
+            // The kind is decided after every sub-line has been read. A null family always gives
+            // an individual fact, and any non-null family gives a family fact.
+            fact.FactType = family == null ? FactType.Individual : FactType.Family;
+            return fact;
+        }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private static void ParseAgeAtEvent(AgeAtEvent age)
+        {
+            GedcomLine line = (GedcomLine)aesc;
+            // The data is upper-cased before the keyword comparisons, so those keywords match
+            // whatever case the file uses.
+            string value = (string)ToUpperText(line.Data);
+
+            // Each keyword sets a fixed age type and returns, without reading any numbers.
+            if (TextEquals(value, DecodeString(52312)))
+            {
+                age.Type = AgeAtEventType.Stillborn;
+                return;
+            }
+            if (TextEquals(value, DecodeString(50932)))
+            {
+                age.Type = AgeAtEventType.Child;
+                return;
+            }
+            if (TextEquals(value, DecodeString(52334)))
+            {
+                age.Type = AgeAtEventType.Infant;
+                return;
+            }
+
+            age.Type = AgeAtEventType.Calculated;
+            if (age.Type != default(AgeAtEventType))
+            {
+                return;
+            }
+
+            if (!MatchesPattern(aesp, line.Data))
+            {
+                ReportUnhandledLine("", null);
+                return;
+            }
+
+            age.Type = AgeAtEventType.Custom;
+            if (StartsWithText(line.Data, DecodeString(46960)))
+            {
+                age.Prefix = AgeAtEventPrefix.LessThan;
+            }
+            else if (StartsWithText(line.Data, DecodeString(46966)))
+            {
+                age.Prefix = AgeAtEventPrefix.GreaterThan;
+            }
+            else
+            {
+                age.Prefix = AgeAtEventPrefix.Blank;
+            }
+
+            // int.TryParse sets its out value to 0 when it fails, so a years, months or days part
+            // that is absent or unreadable is stored as 0. For example, an age with only a years
+            // part gives Months = 0 and Days = 0.
+            int years;
+            int months;
+            int days;
+            int.TryParse((string)ReplaceText(GetMatchValue(MatchPattern(line.Data, DecodeString(52350))), DecodeString(38846), string.Empty), NumberStyles.None, (IFormatProvider)GetNumberFormat(), out years);
+            int.TryParse((string)ReplaceText(GetMatchValue(MatchPattern(line.Data, DecodeString(52374))), DecodeString(52398), string.Empty), NumberStyles.None, (IFormatProvider)GetNumberFormat(), out months);
+            int.TryParse((string)ReplaceText(GetMatchValue(MatchPattern(line.Data, DecodeString(52404))), DecodeString(38922), string.Empty), NumberStyles.None, (IFormatProvider)GetNumberFormat(), out days);
+
+            age.Years = years;
+            age.Months = months;
+            age.Days = days;
+        }
+    }
+}

@@ -1,0 +1,61 @@
+namespace Telvozo.MyFamilyTree
+{
+    /// <summary>
+    /// Imports people and families from GEDCOM files
+    /// </summary>
+    internal partial class GedcomImport
+    {
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        static private void ImportFactWitnessAssociation(object FactWitnessObject)
+        {
+            // An association whose pointer names no person already in aero is dropped, so no
+            // witness is added to the fact.
+            if (!aero.ContainsKey(((GedcomLine)aesc).XRefPointer)) return;
+
+            FactWitness ThisWitness = new FactWitness();
+            ThisWitness.PersonId = aero[((GedcomLine)aesc).XRefPointer];
+
+            int? ParentDepth = ((GedcomLine)aesc).Level;
+            string ParentTag = null;
+            aevv();
+            bool CheckTag = aevw();
+
+            while (true)
+            {
+                if (!CheckTag)
+                {
+                    if (!aevc()) break;
+                    if (aesl) break;
+
+                    aeva();
+                    if (aevv())
+                    {
+                        if (aevb(ParentDepth)) break;
+
+                        int? LineDepth = ((GedcomLine)aesc).Level;
+                        // Only lines at level 3 are read as the witness's own sub-records; other
+                        // levels are passed to aevd and the loop goes on.
+                        int DepthTarget = 3;
+                        if (LineDepth != DepthTarget)
+                        {
+                            aevd("", null);
+                            continue;
+                        }
+                        ParentTag = ((GedcomLine)aesc).Tag;
+                    }
+                }
+                // After the first pass every line is fetched afresh at the top of the loop rather
+                // than reusing the already checked one.
+                CheckTag = false;
+
+                // An unreadable role value falls back to Witness.
+                if (aevn(ParentTag, aevm(150214)))
+                    ThisWitness.Type = aeub<FactWitnessType>(((GedcomLine)aesc).Data, FactWitnessType.Witness);
+                else
+                    aevd("", null);
+            }
+
+            ((Fact)FactWitnessObject).Witnesses.Add(ThisWitness);
+        }
+    }
+}

@@ -1,0 +1,282 @@
+namespace Telvozo.MyFamilyTree
+{
+    using MyFamilyTree.Library;
+    using MyFamilyTree.Library.Facts;
+    using System;
+    using System.Linq;
+
+    /// <summary>
+    /// Imports GEDCOM.
+    /// </summary>
+    internal partial class GedcomImport
+    {
+        /// <summary>
+        /// Reads an LDS temple code from the current line.
+        /// </summary>
+        private static LDSTempleCode ReadTempleCode()
+        {
+            var lookup = new xf();
+            lookup.code = (string)aewg(aewd(((GedcomLine)aesc).Data));
+            // An exact key match in lbh() returns at once, skipping the fuzzy matching below.
+            if (LDSTemples.lbh().ContainsKey(lookup.code))
+                return LDSTemples.lbh()[lookup.code];
+
+            // A value longer than 5 characters is tried first with afcs against the keys of lbg(),
+            // then with afct against the keys of lbh().
+            if (aewn(lookup.code) > 5)
+            {
+                string name = LDSTemples.lbg().Keys.FirstOrDefault(new Func<string, bool>(lookup.afcs));
+                if (!aevq(name))
+                    return LDSTemples.lbg()[name];
+
+                string code = LDSTemples.lbh().Keys.FirstOrDefault(new Func<string, bool>(lookup.afct));
+                if (!aevq(code))
+                    return LDSTemples.lbh()[code];
+            }
+
+            // When nothing matches, the value is reported and BLANK is returned rather than null.
+            aevd("", null);
+            return LDSTempleCode.BLANK;
+        }
+
+        /// <summary>
+        /// Parses an enum value, ignoring case; falls back to the given default.
+        /// </summary>
+        private static T ParseEnum<T>(object value, T defaultValue) where T : struct
+        {
+            T result;
+            // The match ignores case. Enum.TryParse also accepts numeric strings, including
+            // numbers that are not defined members.
+            if (Enum.TryParse<T>((string)value, true, out result))
+                return result;
+
+            aevd("", null);
+            return defaultValue;
+        }
+
+        /// <summary>
+        /// Imports a Gedcom association.
+        /// </summary>
+        private static void ImportAssociation(object context, Person person = null)
+        {
+            // This gives each cross-reference pointer one id on first sight. Later references to
+            // the same pointer reuse it.
+            if (!aero.ContainsKey(((GedcomLine)aesc).XRefPointer))
+                aero.Add(((GedcomLine)aesc).XRefPointer, GuidEncoder.afsm());
+
+            var association = new Association();
+            association.PersonId = aero[((GedcomLine)aesc).XRefPointer];
+
+            int? level = ((GedcomLine)aesc).Level;
+            while (aevc() && !aesl)
+            {
+                aeva();
+                if (aevb(level))
+                    break;
+
+                string tag = ((GedcomLine)aesc).Tag;
+                if (aevn(tag, aevm(149104)))
+                    association.Type = aetu();
+                else if (aevn(tag, aevm(48728)))
+                    aett(context, association);
+                else if (aevn(tag, aevm(47906)))
+                    association.Citations.Citations.Add(aetn(context));
+                else
+                    aevd("", null);
+            }
+
+            // Without a person, the association's lines are still consumed, but the result is
+            // discarded.
+            if (person != null)
+                person.Associations.Add(association);
+        }
+
+        /// <summary>
+        /// Imports a Gedcom change date into the object's last-saved date.
+        /// </summary>
+        private static void ImportChangeDate(ObjectBase objectBase = null)
+        {
+            // A null target is still reported, but the loop below runs anyway so its subordinate
+            // lines are consumed.
+            if (objectBase == null)
+                aevd("", null);
+
+            int? level = ((GedcomLine)aesc).Level;
+            var customDate = new CustomDate();
+
+            while (aevc() && !aesl)
+            {
+                aeva();
+                if (aevb(level))
+                    break;
+
+                string tag = ((GedcomLine)aesc).Tag;
+                if (aevn(tag, aevm(47220)))
+                    customDate = GedcomTypeHelper.aflh(((GedcomLine)aesc).Data);
+                else if (aevn(tag, aevm(48920)))
+                    GedcomTypeHelper.afli(((GedcomLine)aesc).Data, customDate);
+                else
+                    aevd("", null);
+            }
+
+            // LastSaved is written only when a target object was given and ilr accepts the parsed
+            // date. Otherwise the lines are read but nothing is stored.
+            if (objectBase != null && DateHelpers.ilr(customDate))
+            {
+                try
+                {
+                    // Year and day are read with .Value, so both must be set. An impossible
+                    // combination, such as month 2 with day 30, makes the DateTime constructor
+                    // throw. The catch then sets LastSaved from aexd() instead of stopping the
+                    // import.
+                    objectBase.LastSaved = new DateTime(customDate.StartYear.Value,
+                        customDate.StartMonth, customDate.StartDay.Value);
+                }
+                catch
+                {
+                    objectBase.LastSaved = aexd();
+                }
+            }
+        }
+
+        /// <summary>
+        /// Imports a child-to-family link of an individual.
+        /// </summary>
+        private static void ImportChildToFamilyLink(object context, object person)
+        {
+            var famc = new Famc();
+            famc.aeyu(((GedcomLine)aesc).XRefPointer);
+            famc.aeys(((ObjectBase)person).Id);
+
+            int? level = ((GedcomLine)aesc).Level;
+            while (aevc() && !aesl)
+            {
+                aeva();
+                if (aevb(level))
+                    break;
+
+                string tag = ((GedcomLine)aesc).Tag;
+                if (aevn(tag, aevm(149874)))
+                    famc.aeyw((string)aewg(aewd(((GedcomLine)aesc).Data)));
+                else if (aevn(tag, aevm(48728)))
+                    aett(context, famc);
+                else if (aevn(tag, aevm(149886)))
+                    famc.Status = (string)aewg(aewd(((GedcomLine)aesc).Data));
+                else
+                    aevd("", null);
+            }
+
+            // Links are keyed by the two values from aeyr() and aeyt(). Only the first link with a
+            // given key is kept, and later duplicates are dropped.
+            string key = (string)aevz(famc.aeyr(), famc.aeyt());
+            if (!aerx.ContainsKey(key))
+                aerx.Add(key, famc);
+        }
+
+        /// <summary>
+        /// Imports a child of a family.
+        /// </summary>
+        private static void ImportFamilyChild(object family)
+        {
+            var child = new xg();
+            child.famc = new Famc();
+            child.famc.aeys(((GedcomLine)aesc).XRefPointer);
+
+            int? level = ((GedcomLine)aesc).Level;
+            while (aevc() && !aesl)
+            {
+                aeva();
+                if (aevb(level))
+                    break;
+
+                // Only lines exactly one level below the start line are handled. Deeper lines are
+                // skipped without being reported.
+                if (((GedcomLine)aesc).Level != level + 1)
+                    continue;
+
+                string tag = ((GedcomLine)aesc).Tag;
+                if (aevn(tag, aevm(52852)))
+                    child.famc.aeza((string)aewg(aewd(((GedcomLine)aesc).Data)));
+                else if (aevn(tag, aevm(52866)))
+                    child.famc.aezc((string)aewg(aewd(((GedcomLine)aesc).Data)));
+                else if (aevn(tag, aevm(46702)))
+                    child.famc.aeze(true);
+                else
+                    aevd("", null);
+            }
+
+            // All returns true for an empty list, so the first child is always added. Later ones
+            // are added only if afda accepts every existing entry.
+            if (((Fam)family).Children.All(new Func<Famc, bool>(child.afda)))
+                ((Fam)family).Children.Add(child.famc);
+        }
+
+        /// <summary>
+        /// Imports a family link of a fact.
+        /// </summary>
+        private static void ImportFactFamilyLink(object fact, object owner)
+        {
+            var famc = new Famc();
+            famc.aeys(((ObjectBase)owner).Id);
+            famc.aeyu(((GedcomLine)aesc).XRefPointer);
+            famc.aezg(((ObjectBase)fact).Id);
+
+            int? level = ((GedcomLine)aesc).Level;
+            while (aevc() && !aesl)
+            {
+                aeva();
+                if (aevb(level))
+                    break;
+
+                // Lines deeper than one level below are skipped silently, as in ImportFamilyChild.
+                if (((GedcomLine)aesc).Level != level + 1)
+                    continue;
+
+                string tag = ((GedcomLine)aesc).Tag;
+                // A sub-line is stored only if its tag matches and the fact carries the same tag.
+                // Any other sub-line is reported.
+                if (!aevn(tag, aevm(46702)))
+                    aevd("", null);
+                else if (aevn(((Fact)fact).Tag, aevm(46702)))
+                    famc.aezi((string)aewg(aewd(((GedcomLine)aesc).Data)));
+                else
+                    aevd("", null);
+            }
+
+            // The key is owner id, fact tag and aeyt(). A repeated link for the same fact tag on
+            // the same owner keeps the first entry.
+            string key = (string)aevy(((ObjectBase)owner).Id, ((Fact)fact).Tag, famc.aeyt());
+            if (!aery.ContainsKey(key))
+                aery.Add(key, famc);
+        }
+
+        /// <summary>
+        /// Imports a spouse-to-family link of an individual.
+        /// </summary>
+        private static void ImportSpouseToFamilyLink(object context, object person)
+        {
+            int? level = ((GedcomLine)aesc).Level;
+            var fams = new Fams();
+            fams.Spouse = ((GedcomLine)aesc).XRefPointer;
+
+            while (aevc() && !aesl)
+            {
+                aeva();
+                if (aevb(level))
+                    break;
+
+                string tag = ((GedcomLine)aesc).Tag;
+                if (aevn(tag, aevm(48728)))
+                    aett(context, fams);
+                else
+                    aevd("", null);
+            }
+
+            // The key is person id plus the spouse pointer. If the same spouse link appears again
+            // for that person, the first Fams stays.
+            string key = (string)aevz(((ObjectBase)person).Id, fams.Spouse);
+            if (!aerw.ContainsKey(key))
+                aerw.Add(key, fams);
+        }
+    }
+}

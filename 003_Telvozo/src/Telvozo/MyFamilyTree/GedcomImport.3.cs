@@ -1,0 +1,212 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+
+namespace Telvozo.MyFamilyTree
+{
+	partial class GedcomImport
+	{
+		// imports a family
+		static void ImportFamily_Head(object passed)
+		{
+			Fam family;
+			int? levelZero;
+			int numberOfChildren;
+			string tag;
+
+			family = new Fam();
+			family.Facts = new FactCollection();
+			family.afan(new FactCollection());
+			family.Privacy = new Privacy();
+			levelZero = ((GedcomLine)aesc).Level;
+
+			while (aevc() && !aesl)
+			{
+				if (aevn(((GedcomLine)aesc).Tag, aevm(63938)) && ((GedcomLine)aesc).Level == 0)
+					family.afaf(((GedcomLine)aesc).XRefId);
+
+				aeva();
+
+				// The loop reads the next line before this check, so a line at the starting level
+				// or shallower ends the record and is left for the caller to process.
+				if (((GedcomLine)aesc).Level <= levelZero)
+					break;
+
+				// Only level-1 lines are handled here; deeper lines not consumed by a handler are
+				// passed to aevd and skipped.
+				if (((GedcomLine)aesc).Level != 1)
+				{
+					aevd("", null);
+					continue;
+				}
+
+				tag = ((GedcomLine)aesc).Tag;
+
+				if (aevn(tag, aevm(52058))
+					|| aevn(tag, aevm(52070))
+					|| aevn(tag, aevm(152484))
+					|| aevn(tag, aevm(46714))
+					|| aevn(tag, aevm(152806))
+					|| aevn(tag, aevm(22440))
+					|| aevn(tag, aevm(22450))
+					|| aevn(tag, aevm(22428))
+					|| aevn(tag, aevm(52106))
+					|| aevn(tag, aevm(52094))
+					|| aevn(tag, aevm(52082))
+					|| aevn(tag, aevm(52118))
+					|| aevn(tag, aevm(46004))
+					|| aevn(tag, aevm(22416)))
+				{
+					family.Facts.Add(aetv(passed, null));
+				}
+				else if (aevn(tag, aevm(64112)))
+				{
+					aeth(family, ((GedcomLine)aesc).Data);
+				}
+				else if (aevn(tag, aevm(64134)))
+				{
+					family.afaw(true);
+				}
+				else if (aevn(tag, aevm(47906)))
+				{
+					family.Citations.Citations.Add(aetn(passed));
+				}
+				else if (aevn(tag, aevm(152434)) || aevn(tag, aevm(150320)))
+				{
+					family.Privacy = GedcomTypeHelper.afll(((GedcomLine)aesc).Data);
+				}
+				else if (aevn(tag, aevm(46868)))
+				{
+					family.afah(((GedcomLine)aesc).XRefPointer);
+				}
+				else if (aevn(tag, aevm(46880)))
+				{
+					family.afaj(((GedcomLine)aesc).XRefPointer);
+				}
+				else if (aevn(tag, aevm(22404)))
+				{
+					family.afam().Add((Fact)aetz(passed, null));
+				}
+				else if (aevn(tag, aevm(63994)))
+				{
+					// The same pointer always maps to the same generated identifier, so repeated
+					// references share one author entry.
+					if (!aerv.ContainsKey(((GedcomLine)aesc).XRefPointer))
+						aerv.Add(((GedcomLine)aesc).XRefPointer, GuidEncoder.afsm());
+
+					family.Authors.Add(aerv[((GedcomLine)aesc).XRefPointer]);
+				}
+				else if (aevn(tag, aevm(51742)))
+				{
+					aeuf(family);
+				}
+				else if (aevn(tag, aevm(52190)))
+				{
+					// NumberStyles.None rejects signs, spaces and separators, so only plain digits
+					// such as "3" are accepted; anything else is passed to aevd.
+					if (int.TryParse(((GedcomLine)aesc).Data, NumberStyles.None, (IFormatProvider)aewe(), out numberOfChildren))
+						family.NumberOfChildren = numberOfChildren;
+					else
+						aevd("", null);
+				}
+				else if (aevn(tag, aevm(48728)))
+				{
+					aett(passed, family);
+				}
+				else if (aevn(tag, aevm(150442)))
+				{
+					aeud(family);
+				}
+				else if (aevn(tag, aevm(149246)))
+				{
+					family.RecordIdentifier = ((GedcomLine)aesc).Data;
+				}
+				else if (aevn(tag, aevm(149052)))
+				{
+					aetp(passed, family);
+				}
+				else
+				{
+					aevd("", null);
+				}
+			}
+
+			// Runs after all facts are collected so that, for each of these tags, only the first
+			// matching fact is marked primary, whatever order the lines came in.
+			SetPrimaryFact(family.Facts, aevm(46004));
+			SetPrimaryFact(family.Facts, aevm(22440));
+			SetPrimaryFact(family.Facts, aevm(22450));
+			SetPrimaryFact(family.Facts, aevm(22428));
+
+			aesb.Add(family);
+		}
+
+		// marks the first matching fact as primary
+		static void SetPrimaryFact(IEnumerable<Fact> facts, object tag)
+		{
+			xd match = new xd();
+			match.tag = (string)tag;
+
+			// Facts are checked in collection order, so the earliest added match wins; with no
+			// match nothing changes.
+			Fact fact = facts.FirstOrDefault(new Func<Fact, bool>(match.afbs));
+
+			if (fact != null)
+				fact.IsPrimary = true;
+		}
+
+		// imports a note
+		static void ImportNote_Head(object passed)
+		{
+			Note note;
+			string xref;
+			string tag;
+			int? levelZero;
+
+			note = new Note();
+			levelZero = ((GedcomLine)aesc).Level;
+			xref = string.Empty;
+
+			while (aevc() && !aesl)
+			{
+				if (aevn(((GedcomLine)aesc).Tag, aevm(48728)) && ((GedcomLine)aesc).Level == 0)
+				{
+					xref = ((GedcomLine)aesc).XRefId;
+					note.Text = (string)aevz(note.Text, ((GedcomLine)aesc).Data);
+				}
+
+				aeva();
+
+				if (((GedcomLine)aesc).Level <= levelZero)
+					break;
+
+				if (((GedcomLine)aesc).Level != 1)
+				{
+					aevd("", null);
+					continue;
+				}
+
+				tag = ((GedcomLine)aesc).Tag;
+
+				if (aevn(tag, aevm(64206)))
+					note.Text = (string)aevy(note.Text, aevm(51274), ((GedcomLine)aesc).Data);
+				else if (aevn(tag, aevm(150764)))
+					note.Text = (string)aevz(note.Text, ((GedcomLine)aesc).Data);
+				else if (aevn(tag, aevm(150442)))
+					aeud(note);
+				else if (aevn(tag, aevm(149246)))
+					note.RecordIdentifier = ((GedcomLine)aesc).Data;
+				else if (aevn(tag, aevm(64112)))
+					aeth(note, ((GedcomLine)aesc).Data);
+				else if (aevn(tag, aevm(47906)))
+					note.Citations.Citations.Add(aetn(passed));
+			}
+
+			// Only the first note stored under an identifier is kept; later duplicates are
+			// dropped. A note whose starting line did not match leaves xref empty.
+			if (!aerq.ContainsKey(xref))
+				aerq.Add(xref, note);
+		}
+	}
+}

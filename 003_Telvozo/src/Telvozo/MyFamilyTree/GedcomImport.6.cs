@@ -1,0 +1,193 @@
+using System.Collections.Generic;
+
+namespace Telvozo.MyFamilyTree
+{
+	partial class GedcomImport
+	{
+		#region Private Functions
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		private static void aeti(object context, object source)
+		{
+			int? level = ((GedcomLine)aesc).Level;
+			Source data = new Source();
+			while (aevc() && !aesl)
+			{
+				aeva();
+
+				if (aevb(level)) { break; }
+
+				int? lineLevel = ((GedcomLine)aesc).Level;
+				if (lineLevel == 2)
+				{
+					string tag = ((GedcomLine)aesc).Tag;
+					if (aevn(tag, aevm(22416))) { aets(((Source)source).DataEvents); }
+					else if (aevn(tag, aevm(149140))) { ((Source)source).ResponsibleAgency = aetu(); }
+					else if (aevn(tag, aevm(48728))) { aett(context, data); }
+					else { aevd("", default(long?)); }
+				}
+				else
+				{
+					aevd("", default(long?));
+				}
+				CollectionExtensions.afoq<Note>(((Source)source).DataNotes.Notes, data.Notes.Notes);
+			}
+		}
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		private static void aetj(object context, object source)
+		{
+			int? level = ((GedcomLine)aesc).Level;
+			SourceRepositoryCitation citation = new SourceRepositoryCitation();
+			if (!aers.ContainsKey(((GedcomLine)aesc).XRefPointer))
+			{
+				Repository repository = new Repository();
+				aers.Add(((GedcomLine)aesc).XRefPointer, repository.Id);
+				citation.Repository = repository.Id;
+			}
+			else
+			{
+				citation.Repository = aers[((GedcomLine)aesc).XRefPointer];
+			}
+
+			while (aevc() && !aesl)
+			{
+				aeva();
+
+				if (aevb(level)) { break; }
+
+				int? lineLevel = ((GedcomLine)aesc).Level;
+				if (lineLevel != 2)
+				{
+					aevd("", default(long?));
+					continue;
+				}
+
+				string tag = ((GedcomLine)aesc).Tag;
+				if (aevn(tag, aevm(48728)))
+				{
+					aett(context, citation);
+				}
+				else if (aevn(tag, aevm(149188)))
+				{
+					var number = aetu();
+					var mediaType = SourceMediaType.Blank;
+					aeva();
+					if (aevn(((GedcomLine)aesc).Tag, aevm(149200)))
+					{
+						mediaType = aeub<SourceMediaType>(aetu(), SourceMediaType.Blank);
+					}
+					else
+					{
+						aesg = false;
+					}
+					citation.CallNumbers.Add(new CallNumber { Number = number, MediaType = mediaType });
+				}
+				else
+				{
+					aevd("", default(long?));
+				}
+			}
+
+			((Source)source).Repositories.Add(citation);
+		}
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		private static void aetk()
+		{
+			int? level = ((GedcomLine)aesc).Level;
+			while (aevc() && !aesl)
+			{
+				aeva();
+
+				if (aevb(level)) { break; }
+			}
+		}
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		private static void aetl(object context, object place)
+		{
+			int? level = ((GedcomLine)aesc).Level;
+			((Place)place).Description = aetu();
+			while (aevc() && !aesl)
+			{
+				aeva();
+
+				if (aevb(level)) { break; }
+
+				int? lineLevel = ((GedcomLine)aesc).Level;
+				if (lineLevel == 2 || lineLevel == 3 || lineLevel == 4)
+				{
+					string tag = ((GedcomLine)aesc).Tag;
+					if (aevn(tag, aevm(150266))) { ((Place)place).Latitude = ((GedcomLine)aesc).Data; }
+					else if (aevn(tag, aevm(99606))) { ((Place)place).Longitude = ((GedcomLine)aesc).Data; }
+					else if (aevn(tag, aevm(48728))) { aett(context, place); }
+					else if (!aevn(tag, aevm(51492))) { aevd("", default(long?)); }
+				}
+				else
+				{
+					aevd("", default(long?));
+				}
+			}
+		}
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		private static System.Collections.Generic.IEnumerable<Name> aetm(object context)
+		{
+			System.Collections.Generic.List<Name> names = new System.Collections.Generic.List<Name>();
+			Name name = new Name { apxf = false };
+			int? level = ((GedcomLine)aesc).Level;
+			GedcomTypeHelper.aflg(aetu(), name);
+			while (aevc() && !aesl)
+			{
+				aeva();
+
+				if (aevb(level)) { break; }
+
+				int? lineLevel = ((GedcomLine)aesc).Level;
+				if (lineLevel != 2)
+				{
+					aevd("", default(long?));
+					continue;
+				}
+
+				string tag = ((GedcomLine)aesc).Tag;
+				if (tag == btFy13pd5uf4WC4h18.kgbOBx7BanbFa22Hp9.appo(152958))
+				{
+					var married = new Name { apxf = false, Surname = ((GedcomLine)aesc).Data, NameType = NameType.Married };
+					married.apxf = true;
+					names.Add(married);
+				}
+				else if (tag == btFy13pd5uf4WC4h18.kgbOBx7BanbFa22Hp9.appo(152650) || tag == btFy13pd5uf4WC4h18.kgbOBx7BanbFa22Hp9.appo(152974))
+				{
+					var aka = new Name { apxf = false, Names = ((GedcomLine)aesc).Data, NameType = NameType.Aka };
+					aka.apxf = true;
+					names.Add(aka);
+				}
+				else if (tag == btFy13pd5uf4WC4h18.kgbOBx7BanbFa22Hp9.appo(150146)) { name.Patronymic = aetu(); }
+				else if (tag == btFy13pd5uf4WC4h18.kgbOBx7BanbFa22Hp9.appo(150160)) { name.Matronymic = aetu(); }
+				else if (tag == btFy13pd5uf4WC4h18.kgbOBx7BanbFa22Hp9.appo(150074)) { name.Prefix = aetu(); }
+				else if (tag == btFy13pd5uf4WC4h18.kgbOBx7BanbFa22Hp9.appo(150086)) { name.Names = aetu(); }
+				else if (tag == btFy13pd5uf4WC4h18.kgbOBx7BanbFa22Hp9.appo(150098)) { name.Nickname = aetu(); }
+				else if (tag == btFy13pd5uf4WC4h18.kgbOBx7BanbFa22Hp9.appo(150110)) { name.SurnamePrefix = aetu(); }
+				else if (tag == btFy13pd5uf4WC4h18.kgbOBx7BanbFa22Hp9.appo(150122)) { name.Surname = aetu(); }
+				else if (tag == btFy13pd5uf4WC4h18.kgbOBx7BanbFa22Hp9.appo(150134)) { name.Suffix = aetu(); }
+				else if (tag == btFy13pd5uf4WC4h18.kgbOBx7BanbFa22Hp9.appo(48728)) { aett(context, name); }
+				else if (tag == btFy13pd5uf4WC4h18.kgbOBx7BanbFa22Hp9.appo(47906)) { name.Citations.Citations.Add(aetn(context)); }
+				else if (tag == btFy13pd5uf4WC4h18.kgbOBx7BanbFa22Hp9.appo(51308))
+				{
+					name.NameType = GedcomTypeHelper.aflk(((GedcomLine)aesc).Data);
+					if (name.NameType == NameType.Custom)
+					{
+						name.CustomNameType = ((GedcomLine)aesc).Data;
+					}
+				}
+				else
+				{
+					aevd("", default(long?));
+				}
+			}
+			name.apxf = true;
+			names.Insert(0, name);
+			return names;
+		}
+
+		#endregion
+
+	}
+}

@@ -1,0 +1,197 @@
+using System;
+
+namespace Telvozo.MyFamilyTree
+{
+    //Reading GEDCOM files
+    partial class GedcomImport
+    {
+        /// <summary>
+        /// Reads one citation starting at the current line and leaves the reader on the first line
+        /// that is not part of it, so the caller must not advance again before handling that line.
+        /// </summary>
+        private static Citation importCitation(DataCollection data)
+        {
+            Citation citation = new Citation();
+            Source source = new Source();
+            // The citation's own level marks its extent; every child line has a deeper level, and
+            // IsEndOfRecord compares against this value.
+            int? level = itsGedcomLine.Level;
+            bool source_is_pointer = false;
+            string tag = "";
+
+            // A pointer citation reuses the Id already mapped to that cross-reference; otherwise
+            // it registers this new source's Id so later lines with the same pointer resolve to
+            // it.
+            if (itsGedcomLine.Tag == TagConstants.Source && itsGedcomLine.IsPointer)
+            {
+                if (itsRecords.ContainsKey(itsGedcomLine.XRefPointer)) //We have found the Source in the GEDCOM header records
+                    source.Id = itsRecords[itsGedcomLine.XRefPointer];
+                else
+                    itsRecords.Add(itsGedcomLine.XRefPointer, source.Id);
+
+                citation.Source = source.Id;
+                source_is_pointer = true;
+            }
+            else
+            {
+                citation.Source = source.Id;
+                source.Title = GetEmbeddedNotes();
+            }
+
+            while (ReadNextLine())
+            {
+                //If we ecounter a record not mentioned in the GEDCOM standard we don't process it (to avoid vendor specific records)
+                if (itsPossibleNonstandardTag)
+                    break;
+
+                UpdateFileProgress();
+
+                //If the line no longer belongs to this citation, we've moved on to the next record
+                if (IsEndOfRecord(level))
+                    break;
+
+                tag = itsGedcomLine.Tag;
+
+                // Pointer citations accept the full set of citation tags, while embedded sources
+                // accept only text, note and page.
+                if (source_is_pointer)
+                {
+                    switch (tag)
+                    {
+                        case "PAGE":
+                            citation.Page = GetEmbeddedNotes();
+                            break;
+                        case "DATA":
+                            importCitationData(citation);
+                            break;
+                        case TagConstants.Quality:
+                            citation.Quality = GedcomTypeHelper.ConvertGedcomDataQuality(itsGedcomLine.Data);
+                            break;
+                        case TagConstants.Event:
+                            citation.Event = ToEnum<SourceEventDescriptor>(itsGedcomLine.Data, SourceEventDescriptor.EVEN);
+                            break;
+                        case TagConstants.Role:
+                            // Role values are compared case-insensitively; an empty value maps to
+                            // Blank and any other unknown value becomes a custom role.
+                            switch (itsGedcomLine.Data.ToUpper())
+                            {
+                                case "HUSB":
+                                    citation.RoleInEvent = CitationRole.CitationRoleHUSB;
+                                    break;
+                                case "WIFE":
+                                    citation.RoleInEvent = CitationRole.CitationRoleWIFE;
+                                    break;
+                                case "CHIL":
+                                    citation.RoleInEvent = CitationRole.CitationRoleCHIL;
+                                    break;
+                                case "MOTH":
+                                    citation.RoleInEvent = CitationRole.CitationRoleMOTH;
+                                    break;
+                                case "FATH":
+                                    citation.RoleInEvent = CitationRole.CitationRoleFATH;
+                                    break;
+                                case "":
+                                    citation.RoleInEvent = CitationRole.Blank;
+                                    break;
+                                default:
+                                    citation.RoleInEvent = CitationRole.Custom;
+                                    // A custom role wrapped in parentheses is stored without them,
+                                    // so "(Witness)" is kept as "Witness"; the length check is
+                                    // implied because a value of "(" alone ends with ")" too,
+                                    // giving Substring(1, -1).
+                                    if (itsGedcomLine.Data.StartsWith("(") && itsGedcomLine.Data.EndsWith(")"))
+                                        citation.CustomRole = itsGedcomLine.Data.Substring(1, itsGedcomLine.Data.Length - 2);
+                                    else
+                                        citation.CustomRole = itsGedcomLine.Data;
+                                    break;
+                            }
+                            break;
+                        case "NOTE":
+                            importNote(data, citation);
+                            break;
+                        case TagConstants.Multimedia:
+                            importMultimedia(data, citation);
+                            break;
+                        case TagConstants.CustomCitationTag:
+                        case TagConstants.CustomCitationTagAlternative:
+                            // The level text is kept so the tag can be written back at the same
+                            // depth.
+                            citation.CustomTags.Add(new CustomTag { Tag = itsGedcomLine.Tag, Data = itsGedcomLine.Data, Level = itsGedcomLine.LevelString.Trim() });
+                            break;
+                        default:
+                            HandleUnknownTag("", null);
+                            break;
+                    }
+                }
+                else
+                {
+                    switch (tag)
+                    {
+                        case TagConstants.Text:
+                            source.Text = GetEmbeddedNotes();
+                            break;
+                        case "NOTE":
+                            importNote(data, source);
+                            break;
+                        case "PAGE":
+                            citation.Page = GetEmbeddedNotes();
+                            break;
+                        default:
+                            HandleUnknownTag("", null);
+                            break;
+                    }
+                }
+            }
+
+            // Pointer sources belong to the records table, so only embedded sources are added
+            // here, which keeps each source from appearing twice.
+            if (!source_is_pointer)
+                data.SourceCollection.Add(source);
+
+            return citation;
+        }
+
+        /// <summary>
+        /// Reads the children of a DATA line, stopping at the first line that is not deeper than
+        /// the DATA level.
+        /// </summary>
+        private static void importCitationData(Citation citation)
+        {
+            int? level = itsGedcomLine.Level;
+            string tag = "";
+
+            while (ReadNextLine())
+            {
+                //If we ecounter a record not mentioned in the GEDCOM standard we don't process it (to avoid vendor specific records)
+                if (itsPossibleNonstandardTag)
+                    break;
+
+                UpdateFileProgress();
+
+                //If the line no longer belongs to this data record, we've moved on to the next record
+                if (IsEndOfRecord(level))
+                    break;
+
+                tag = itsGedcomLine.Tag;
+
+                switch (tag)
+                {
+                    case TagConstants.Text:
+                        citation.Text = GetEmbeddedNotes();
+                        break;
+                    case "DATE":
+                        citation.Date = GedcomTypeHelper.ConvertGedcomDate(itsGedcomLine.Data);
+                        break;
+                    case TagConstants.Time:
+                        // The time is applied to the date already read, so a TIME line only has an
+                        // effect when it comes after DATE.
+                        GedcomTypeHelper.ConvertGedcomTime(itsGedcomLine.Data, citation.Date);
+                        break;
+                    default:
+                        HandleUnknownTag("", null);
+                        break;
+                }
+            }
+        }
+    }
+}

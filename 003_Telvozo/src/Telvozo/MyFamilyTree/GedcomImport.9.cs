@@ -1,0 +1,266 @@
+using System;
+using System.Linq;
+using Telvozo.MyFamilyTree.Model;
+using System.Windows;
+using LiteDB;
+using Telvozo.MyFamilyTree.IO;
+
+namespace Telvozo.MyFamilyTree
+{
+    internal partial class GedcomImport
+    {
+        #region Address helper functions
+
+        /// <summary>
+        /// Reads the lines that follow an address and collects the contact tags among them (phone,
+        /// fax, web, e-mail) into the given address. Address text lines are not handled here.
+        /// </summary>
+        private static void ProcessAddressContinuation(Address address)
+        {
+            Int32? level;
+
+            // A non-empty summary means this record already holds an address. The new data is
+            // merged into it, so the user is warned rather than the earlier address being lost
+            // silently.
+            if (!string.IsNullOrEmpty(address.TextSummary))
+                LogWarning(Telvozo.MyFamilyTreeLocalization.Properties.Resources.Gedcom_MultipleAddresses, m_CurrentIndividual);
+
+            // The level is captured before any further line is read. Lines deeper than this level
+            // are children of the address, and the loop uses it to tell them apart from the next
+            // record.
+            level = m_CurrentLine.Level;
+
+            // Contact tags are accepted even at the address's own level, because they may stand as
+            // siblings of the address. The first line that is neither such a tag nor deeper ends
+            // the loop and is not handled here. The loop also stops as soon as intelligent parsing
+            // is on.
+            while (GetNextLine() && !m_IntelligentParsing &&
+                   (m_CurrentLine.Tag == "PHON" || m_CurrentLine.Tag == "_PHON" ||
+                    m_CurrentLine.Tag == "FAX" || m_CurrentLine.Tag == "_FAX" ||
+                    m_CurrentLine.Tag == "URL" || m_CurrentLine.Tag == "_URL" ||
+                    m_CurrentLine.Tag == "WWW" || m_CurrentLine.Tag == "_WWW" ||
+                    m_CurrentLine.Tag == "EMAIL" || m_CurrentLine.Tag == "_EMAIL" ||
+                    m_CurrentLine.Tag == "EMAI" ||
+                    (m_CurrentLine.Level > level)))
+            {
+                switch (m_CurrentLine.Tag)
+                {
+                    case "PHON":
+                    case "_PHON":
+                        // Empty values are skipped. A second phone line is joined to the first
+                        // with a space instead of replacing it.
+                        if (!AddressEmpty(m_CurrentLine.Data))
+                        {
+                            if (AddressEmpty(address.Phone))
+                                address.Phone = m_CurrentLine.Data;
+                            else
+                                address.Phone = (string)ValueOrDefault(address.Phone, " ", m_CurrentLine.Data);
+                        }
+
+                        break;
+                    case "FAX":
+                    case "_FAX":
+                        if (!AddressEmpty(m_CurrentLine.Data))
+                        {
+                            if (AddressEmpty(address.Fax))
+                                address.Fax = m_CurrentLine.Data;
+                            else
+                                address.Fax = (string)ValueOrDefault(address.Fax, " ", m_CurrentLine.Data);
+                        }
+
+                        break;
+                    case "URL":
+                    case "_URL":
+                    case "WWW":
+                    case "_WWW":
+                        if (!AddressEmpty(m_CurrentLine.Data))
+                        {
+                            if (AddressEmpty(address.WWW))
+                                address.WWW = m_CurrentLine.Data;
+                            else
+                                address.WWW = (string)ValueOrDefault(address.WWW, " ", m_CurrentLine.Data);
+                        }
+
+                        break;
+                    case "EMAIL":
+                    case "_EMAIL":
+                    case "EMAI":
+                        if (!AddressEmpty(m_CurrentLine.Data))
+                        {
+                            if (AddressEmpty(address.Email))
+                                address.Email = m_CurrentLine.Data;
+                            else
+                                address.Email = (string)ValueOrDefault(address.Email, " ", m_CurrentLine.Data);
+                        }
+
+                        break;
+                    default:
+                        // Child lines this method does not know are reported but otherwise
+                        // ignored.
+                        LogWarning("", null);
+
+                        break;
+                }
+
+                UpdateProgress();
+            }
+        }
+
+        /// <summary>
+        /// Fills an address from its own text, its CONT and ADR/CITY/STAE/POST/CTRY/NAME children
+        /// and any contact tags. Afterwards, text given only as one long line is spread over Line1
+        /// to Line3.
+        /// </summary>
+        private static void ProcessAddress(Address address)
+        {
+            string[] splitMessages;
+
+            Int32? level;
+
+            if (!string.IsNullOrEmpty(address.TextSummary))
+                LogWarning(Telvozo.MyFamilyTreeLocalization.Properties.Resources.Gedcom_MultipleAddresses, m_CurrentIndividual);
+
+            level = m_CurrentLine.Level;
+
+            // The data on the address line itself becomes Line1. CONT lines are appended to it
+            // below, but an explicit ADR1 replaces it.
+            address.Line1 = GetText();
+
+            while (GetNextLine() && !m_IntelligentParsing)
+            {
+                UpdateProgress();
+
+                // This uses the same stopping rule as the continuation loop. Only contact tags or
+                // lines deeper than the address belong to it, and the first other line ends the
+                // address.
+                if (m_CurrentLine.Tag != "PHON" && m_CurrentLine.Tag != "_PHON" &&
+                    m_CurrentLine.Tag != "FAX" && m_CurrentLine.Tag != "_FAX" &&
+                    m_CurrentLine.Tag != "URL" && m_CurrentLine.Tag != "_URL" &&
+                    m_CurrentLine.Tag != "WWW" && m_CurrentLine.Tag != "_WWW" &&
+                    m_CurrentLine.Tag != "EMAIL" && m_CurrentLine.Tag != "_EMAIL" &&
+                    m_CurrentLine.Tag != "EMAI" &&
+                    !(m_CurrentLine.Level > level))
+                    break;
+
+                switch (m_CurrentLine.Tag)
+                {
+                    case "CONT":
+                        // A continuation adds to Line1 rather than starting a new line. Any later
+                        // line breaks are recovered by the split below.
+                        address.Line1 = (string)ValueOrDefault(address.Line1, " ", m_CurrentLine.Data);
+
+                        break;
+                    case "ADR1":
+                        address.Line1 = GetText();
+
+                        break;
+                    case "ADR2":
+                        address.Line2 = GetText();
+
+                        break;
+                    case "ADR3":
+                    case "_ADR3":
+                        address.Line3 = GetText();
+
+                        break;
+                    case "CITY":
+                        address.City = GetText();
+
+                        break;
+                    case "STAE":
+                        address.State = GetText();
+
+                        break;
+                    case "POST":
+                        address.PostalCode = GetText();
+
+                        break;
+                    case "CTRY":
+                        address.Country = GetText();
+
+                        break;
+                    case "NAME":
+                    case "_NAME":
+                        address.ContactName = GetText();
+
+                        break;
+                    case "PHON":
+                    case "_PHON":
+                        if (!AddressEmpty(m_CurrentLine.Data))
+                        {
+                            if (AddressEmpty(address.Phone))
+                                address.Phone = m_CurrentLine.Data;
+                            else
+                                address.Phone = (string)ValueOrDefault(address.Phone, " ", m_CurrentLine.Data);
+                        }
+
+                        break;
+                    case "FAX":
+                    case "_FAX":
+                        if (!AddressEmpty(m_CurrentLine.Data))
+                        {
+                            if (AddressEmpty(address.Fax))
+                                address.Fax = m_CurrentLine.Data;
+                            else
+                                address.Fax = (string)ValueOrDefault(address.Fax, " ", m_CurrentLine.Data);
+                        }
+
+                        break;
+                    case "URL":
+                    case "_URL":
+                    case "WWW":
+                    case "_WWW":
+                        if (!AddressEmpty(m_CurrentLine.Data))
+                        {
+                            if (AddressEmpty(address.WWW))
+                                address.WWW = m_CurrentLine.Data;
+                            else
+                                address.WWW = (string)ValueOrDefault(address.WWW, " ", m_CurrentLine.Data);
+                        }
+
+                        break;
+                    case "EMAIL":
+                    case "_EMAIL":
+                    case "EMAI":
+                        if (!AddressEmpty(m_CurrentLine.Data))
+                        {
+                            if (AddressEmpty(address.Email))
+                                address.Email = m_CurrentLine.Data;
+                            else
+                                address.Email = (string)ValueOrDefault(address.Email, " ", m_CurrentLine.Data);
+                        }
+
+                        break;
+                    default:
+                        LogWarning("", null);
+
+                        break;
+                }
+            }
+
+            // Splitting only happens when Line1 holds a space or a line break, so a one-word Line1
+            // is left untouched.
+            if (address.Line1.Contains(" ") || address.Line1.Contains(Environment.NewLine))
+            {
+                splitMessages = address.Line1.Split(Delimiter, StringSplitOptions.RemoveEmptyEntries);
+
+                // The first three parts are spread over the lines only when no explicit ADR2 or
+                // ADR3 was read, so that given lines are never overwritten. For four parts, the
+                // first three become Line1 to Line3.
+                if (string.IsNullOrEmpty(address.Line2) && string.IsNullOrEmpty(address.Line3))
+                {
+                    address.Line1 = splitMessages.Length > 0 ? splitMessages?[0] : string.Empty;
+                    address.Line2 = splitMessages.Length > 1 ? splitMessages?[1] : string.Empty;
+                    address.Line3 = splitMessages.Length > 2 ? splitMessages?[2] : string.Empty;
+                }
+
+                // Parts after the third are appended to Line3, so no text is dropped. For example,
+                // with five parts, Line3 ends up holding parts three, four and five.
+                for (int i = 3; i < splitMessages.Length; i++)
+                    address.Line3 = (string)ValueOrDefault(address.Line3, " ", splitMessages[i]);
+            }
+        }
+
+        #endregion
+    }
+}

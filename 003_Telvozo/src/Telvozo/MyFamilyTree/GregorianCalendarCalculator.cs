@@ -1,0 +1,222 @@
+using System;
+using System.Globalization;
+using System.Linq;
+using Telvozo.MyFamilyTreeLocalization;
+
+namespace Telvozo.MyFamilyTree
+{
+    internal class GregorianCalendarCalculator : CalendarBase
+    {
+        private static readonly CalendarData calendarData;
+        private static readonly CalendarLocalizationData defaultLocalizationData;
+        private static CalendarLocalizationData localizationData;
+        private static readonly int[] daysBeforeMonth;
+
+        internal override CalendarData __n917e01dc3a9014bbfdc6725f()
+        {
+            return calendarData;
+        }
+
+        internal override CalendarLocalizationData __n83af0399163eb50827ae5159()
+        {
+            return localizationData;
+        }
+
+        internal override CalendarLocalizationData __n30de448ea4fd81f00516026b()
+        {
+            return localizationData;
+        }
+
+        internal override bool __n0c732bb7d92ca8d6a97caa26(double a)
+        {
+            // A year is a leap year when divisible by 4 but not by 100, or when divisible by 400.
+            // For example, 1900 is not a leap year and 2000 is.
+            return (((MathExtensions.ihn(a, 4d) == 0d) && (MathExtensions.ihn(a, 100d) != 0d)) || (MathExtensions.ihn(a, 400d) == 0d));
+        }
+
+        internal override int __n5fe5fa5dd3510768916df378(int a)
+        {
+            return hyc();
+        }
+
+        internal override int __n35376a078317487de20310c2(int a, int b, bool c)
+        {
+            int year = a;
+            int month = b;
+            int nextMonth = month + 1;
+            int nextYear = year;
+            // The last month of the year rolls over to month 1 of the next year, so the length is
+            // the span between two first-of-month dates.
+            if (month >= __n5fe5fa5dd3510768916df378(year))
+            {
+                nextMonth = 1;
+                nextYear++;
+            }
+            return (int)hyh(new Date((double)year, (double)month, 1.0, null, null, null), new Date((double)nextYear, (double)nextMonth, 1.0, null, null, null));
+        }
+
+        internal override double __n56df22cd3a0cb943832895cd(Date a)
+        {
+            int correction;
+            if (a.Month <= 2.0)
+                correction = 0;
+            else if (__n0c732bb7d92ca8d6a97caa26(a.Year))
+                correction = -1;
+            else
+                correction = -2;
+            // Day number of a Gregorian date. The term floor((367*month-362)/12) treats February
+            // as 30 days long, and the correction takes off 2 days after February, or 1 in a leap
+            // year. For example, March 1 of a common year gives floor(739/12) = 61, minus 2 plus 1
+            // = 60 days into the year.
+            return (((((((hxy() - 1.0) + (365.0 * (a.Year - 1.0))) + (Math.Floor((a.Year - 1.0) / 4.0) - Math.Floor((a.Year - 1.0) / 100.0))) + Math.Floor((a.Year - 1.0) / 400.0)) + Math.Floor(0.08333333333333333 * ((367.0 * a.Month) - 362.0))) +
+                correction) + a.Day);
+        }
+
+        internal override double __n18a6b07c154a2cb94281fa1d(double a)
+        {
+            return __n56df22cd3a0cb943832895cd(new Date(a, 1.0, 1.0, null, null,null));
+        }
+
+        internal override double __n5879f2b89c511b39cb53d3fb(double a)
+        {
+            return __n56df22cd3a0cb943832895cd(new Date(a, 12.0, 0x1f, null, null,null));
+        }
+
+        internal override Tuple<double, double> __nc4d4c2038e718060e42c1996(double a)
+        {
+            return new Tuple<double, double>(__n18a6b07c154a2cb94281fa1d(a), __n5879f2b89c511b39cb53d3fb(a));
+        }
+
+        internal override double __n34e312d8f59688827e32c792(double a)
+        {
+            double days = a - hxy();
+            // 146097, 36524 and 1461 are the day counts of 400-, 100- and 4-year Gregorian cycles,
+            // counted from the day number of the calendar's start.
+            double cycles400 = Math.Floor(days / 146097.0);
+            double rest400 = MathExtensions.ihn(days, 146097.0);
+            double cycles100 = Math.Floor(rest400 / 36524.0);
+            double rest100 = MathExtensions.ihn(rest400, 36524.0);
+            double cycles4 = Math.Floor(rest100 / 1461.0);
+            double years = Math.Floor(MathExtensions.ihn(rest100, 1461.0) / 365.0);
+            double year = (((400.0 * cycles400) + (100.0 * cycles100)) + (4.0 * cycles4)) + years;
+            // In the last year of a 400-year or 4-year cycle the remainder division returns 4,
+            // which would overshoot by one year, so that year is returned without the +1.
+            if (cycles100 == 4.0 || years == 4.0)
+                return year;
+            return year + 1.0;
+        }
+
+        internal override Date __n5c6de8333d9f62a4f71928a3(double a)
+        {
+            double year = __n34e312d8f59688827e32c792(a);
+            double priorDays = a - __n18a6b07c154a2cb94281fa1d(year);
+            int correction = 2;
+            if (a < __n56df22cd3a0cb943832895cd(new Date(year, 3.0, 1.0, null, null, null)))
+                correction = 0;
+            else if (__n0c732bb7d92ca8d6a97caa26(year))
+                correction = 1;
+            // Month from day of year: the correction adds 1 day in a leap year and 2 in a common
+            // year from March on, so that March 1 sits as if February had 30 days. For example,
+            // April 1 in a common year has 90 prior days and gives floor((12*92+373)/367) = 4.
+            double month = Math.Floor(0.0027247956403269754 * ((12.0 * (priorDays + correction)) + 373.0));
+            double day = 1.0 + a - __n56df22cd3a0cb943832895cd(new Date(year, month, 1.0, null, null, null));
+            return new Date(year, month, day, null, null,null);
+        }
+
+        internal override void __n8f5d3659bba0aa318606d9b9(CultureInfo a)
+        {
+            if (a == null)
+                return;
+
+            CultureInfo current = hyf();
+            // The culture is unchanged, so the data already loaded is kept.
+            if (a.Name == (current == null ? null : current.Name))
+                return;
+
+            hyg(a);
+
+            CalendarLocalizationData data;
+            // Cultures with no localized Gregorian calendar reuse the default month and weekday
+            // names, and take only the era names from localization.
+            if (a.OptionalCalendars.FirstOrDefault(cal => cal is GregorianCalendar && ((GregorianCalendar)cal).CalendarType == GregorianCalendarTypes.Localized) == null)
+            {
+                data = new CalendarLocalizationData();
+                data.MMMMonthNames = defaultLocalizationData.MMMMonthNames;
+                data.MMMMMonthNames = defaultLocalizationData.MMMMMonthNames;
+                data.ShortDayOfWeekNames = defaultLocalizationData.ShortDayOfWeekNames;
+                data.DayOfWeekNames = defaultLocalizationData.DayOfWeekNames;
+                data.EraNames = new string[] { LocalizationManager.GetStringWithFallBack(ProtectedString(21672)), LocalizationManager.GetStringWithFallBack(ProtectedString(21680)) };
+                data.EraNamesAlt = new string[] { LocalizationManager.GetStringWithFallBack(ProtectedString(17494)), LocalizationManager.GetStringWithFallBack(ProtectedString(17504)) };
+                localizationData = data;
+                return;
+            }
+
+            data = new CalendarLocalizationData();
+            // Month arrays are one longer than the month count because slot 0 stays empty and
+            // months are indexed from 1.
+            data.MMMMonthNames = new string[hye() + 1];
+            data.MMMMMonthNames = new string[hye() + 1];
+            data.ShortDayOfWeekNames = new string[hyb()];
+            data.DayOfWeekNames = new string[hyb()];
+            data.EraNames = new string[] { LocalizationManager.GetStringWithFallBack(ProtectedString(21672)), LocalizationManager.GetStringWithFallBack(ProtectedString(21680)) };
+            data.EraNamesAlt = new string[] { LocalizationManager.GetStringWithFallBack(ProtectedString(17494)), LocalizationManager.GetStringWithFallBack(ProtectedString(17504)) };
+            localizationData = data;
+
+            CultureInfo info = new CultureInfo(a.Name);
+            info.DateTimeFormat.Calendar = new GregorianCalendar();
+
+            (from m in info.DateTimeFormat.AbbreviatedMonthNames
+             where !string.IsNullOrWhiteSpace(m)
+             select m).ToList<string>().CopyTo(0, localizationData.MMMMonthNames, 1, hye());
+            (from m in info.DateTimeFormat.MonthNames
+             where !string.IsNullOrWhiteSpace(m)
+             select m).ToList<string>().CopyTo(0, localizationData.MMMMMonthNames, 1, hye());
+            localizationData.ShortDayOfWeekNames = (from d in info.DateTimeFormat.AbbreviatedDayNames
+                                                    where !string.IsNullOrWhiteSpace(d)
+                                                    select d).ToArray<string>();
+            localizationData.DayOfWeekNames = (from d in info.DateTimeFormat.DayNames
+                                               where !string.IsNullOrWhiteSpace(d)
+                                               select d).ToArray<string>();
+        }
+
+        internal override string __n6d4741befceac5d9bd8ee815(Date a, int b, string c)
+        {
+            if (b == 1)
+            {
+                return base.__n6d4741befceac5d9bd8ee815(a, b, c);
+            }
+
+            bool hasDay = a.Day > 0.0;
+            bool hasMonth = a.Month > 0.0;
+            int month = hasMonth ? (int)a.Month : 0;
+            int day = hasDay ? (int)a.Day : 0;
+            // Day of year built from the days-before-month table; when no day is set, only the
+            // months before this one count. A date with no month gives 0 here, and so no dual
+            // year.
+            int dayOfYear = daysBeforeMonth[month] + ((hasMonth && hasDay) ? day : 0);
+
+            // With a year start of day 60, a common year moves it one day earlier, so that it
+            // stays the same calendar date as in a leap year.
+            if (b == 60 && !__n0c732bb7d92ca8d6a97caa26(a.Year))
+            {
+                b--;
+            }
+
+            // Dates before the year's start print both years, the earlier one in full and the
+            // later one as two digits.
+            if (dayOfYear > 0 && dayOfYear < b)
+            {
+                UIDate uiDate = __n84a378ad85c81fb2cf710ccd(a);
+                int year = (int)uiDate.Year;
+                return string.Format(ProtectedString(39836), year - 1, year % 100).Trim();
+            }
+
+            return base.__n6d4741befceac5d9bd8ee815(a, b, c);
+        }
+
+        private static string ProtectedString(int id)
+        {
+            return (string)btFy13pd5uf4WC4h18.kgbOBx7BanbFa22Hp9.appo(id);
+        }
+    }
+}

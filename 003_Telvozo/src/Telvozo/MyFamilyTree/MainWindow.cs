@@ -1,0 +1,15 @@
+namespace Telvozo.MyFamilyTree
+{
+  /// <summary>
+  /// Explicit values are given, so the number stays stable if members are reordered.
+  /// </summary>
+  internal enum TokenInformationClass
+  {
+    None = 0
+  }
+
+  internal enum TokenElevationType
+  {
+    None = 0
+  }
+}

@@ -1,0 +1,320 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Text;
+using System.Linq;
+
+namespace Telvozo.MyFamilyTree
+{
+	internal partial class Paf5
+	{
+		static object header;
+		static List<IndividualRecord> individuals;
+		static List<MarriageRecord> marriages;
+		static List<NoteRecord> notes;
+		static Dictionary<Tuple<int, int>, NameRecord> names;
+		static List<ChildFamilyLink> childLinks;
+		static List<CitationRecord> citations;
+		static List<SourceRecord> sources;
+		static List<RepositoryRecord> repositories;
+		static List<OtherEventRecord> otherEvents;
+		static List<FactRecord> facts;
+		static List<ContactRecord> contacts;
+		static List<MultimediaRecord> multimedia;
+		static Dictionary<int, int> pageTypes;
+		static Dictionary<int, string> stringLookup1;
+		static Dictionary<int, string> stringLookup2;
+		static Dictionary<int, string> stringLookup3;
+		static Dictionary<int, string> stringLookup4;
+		static Dictionary<string, string> stringMap;
+
+		static object filePath, dataCollection, encoding, stream, reader;
+		static long fileLength;
+		static object auxiliaryResource1, auxiliaryResource2;
+		static readonly ArrayPool<byte> bufferPool = ArrayPool<byte>.Create();
+
+		static object tag;
+
+		static readonly object lockObject1 = new object();
+		static readonly object lockObject2 = new object();
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		public static bool lwq(object fileName, object target)
+		{
+			byte[] buffer;
+			int pageType;
+			try
+			{
+				if (!OneDriveFilesOnDemandHelper.aagm(fileName))
+				{
+					return false;
+				}
+
+				filePath = fileName;
+				dataCollection = target;
+				encoding = lyg();
+				stream = new FileStream((string)filePath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
+				fileLength = lyh(stream);
+				reader = new BinaryReader((Stream)stream, (Encoding)encoding);
+				ReadPageMap();
+				lxe();
+				individuals = new List<IndividualRecord>(pageTypes.Count(e => e.Value == 2) * 8192 / 221);
+				marriages = new List<MarriageRecord>(pageTypes.Count(e => e.Value == 3) * 8192 / 106);
+				notes = new List<NoteRecord>(pageTypes.Count(e => e.Value == 4) * 8192 / 256);
+				childLinks = new List<ChildFamilyLink>(pageTypes.Count(e => e.Value == 5) * 8192 / 46);
+				citations = new List<CitationRecord>(pageTypes.Count(e => e.Value == 6) * 8192 / 145);
+				sources = new List<SourceRecord>(pageTypes.Count(e => e.Value == 7) * 8192 / 507);
+				repositories = new List<RepositoryRecord>(pageTypes.Count(e => e.Value == 8) * 8192 / 497);
+				names = new Dictionary<Tuple<int, int>, NameRecord>(pageTypes.Count(e => e.Value == 10) * 8192 / 16);
+				otherEvents = new List<OtherEventRecord>(pageTypes.Count(e => e.Value == 12) * 8192 / 59);
+				facts = new List<FactRecord>(pageTypes.Count(e => e.Value == 13) * 8192 / 143);
+				contacts = new List<ContactRecord>(pageTypes.Count(e => e.Value == 17) * 8192 / 57);
+				multimedia = new List<MultimediaRecord>(pageTypes.Count(e => e.Value == 20) * 8192 / 62);
+
+				foreach (var kvp in pageTypes)
+				{
+					buffer = (byte[])lyi(bufferPool, 8192);
+					lxf(kvp.Key, buffer);
+					pageType = kvp.Value;
+
+					switch (pageType)
+					{
+						case 2:
+							ReadIndividuals(buffer);
+							break;
+						case 3:
+							ReadMarriages(buffer);
+							break;
+						case 4:
+							ReadNotes(buffer);
+							break;
+						case 5:
+							ReadChildLinks(buffer);
+							break;
+						case 10:
+							ReadNames(buffer);
+							break;
+
+						case 6:
+							lwx(buffer);
+							break;
+						case 7:
+							lwy(buffer);
+							break;
+						case 8:
+							lwz(buffer);
+							break;
+						case 12:
+							lxa(buffer);
+							break;
+						case 13:
+							lxb(buffer);
+							break;
+						case 17:
+							lxc(buffer);
+							break;
+						case 20:
+							lxd(buffer);
+							break;
+					}
+
+					lyj(bufferPool, buffer);
+				}
+
+				lxl();
+			}
+			catch (Exception ex)
+			{
+				Logger.aggn(ex, true);
+				((DataCollection)dataCollection).Reset();
+				dataCollection = null;
+				return false;
+			}
+			finally
+			{
+				lyk(pageTypes);
+				lyl(stringLookup1);
+				lyl(stringLookup2);
+				lyl(stringLookup3);
+				lyl(stringLookup4);
+				lym(stringMap);
+				lyn(individuals);
+				lyo(marriages);
+				lyp(notes);
+				lyq(names);
+				lyr(childLinks);
+				lys(citations);
+				lyt(sources);
+				lyu(repositories);
+				lyv(otherEvents);
+				lyw(facts);
+				lyx(contacts);
+				lyy(multimedia);
+
+				dataCollection = null;
+				filePath = null;
+				header = new HeaderRecord();
+
+				if (reader != null)
+					lyz(reader);
+				reader = null;
+				if (stream != null)
+					lza(stream);
+				stream = null;
+				fileLength = 0;
+
+				lzb(auxiliaryResource1);
+				lzb(auxiliaryResource2);
+			}
+
+			return true;
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		static void ReadPageMap()
+		{
+			long mapPageCount = (fileLength - 12288) / 67108864;
+			int pageNumber = 0;
+
+			pageTypes = new Dictionary<int, int>((int)(mapPageCount + 1) * 8192 * 4);
+
+			for (int mapPage = 0; mapPage <= mapPageCount; mapPage++)
+			{
+				if ((12288 + mapPage * 8192) < fileLength)
+					lze(stream, 12288 + mapPage * 8192, SeekOrigin.Begin);
+
+				for (int entry = 0; entry < 8192; entry++)
+				{
+					byte pageType = lzf(reader);
+					pageTypes.Add(pageNumber, pageType);
+					pageNumber++;
+				}
+			}
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		static void ReadIndividuals(byte[] page)
+		{
+			for (int index = 0; index < page.Length / 221; index++)
+			{
+				var record = new IndividualRecord();
+				record.mft(lxh(page, 4, index, 221));
+				record.mfv(lxh(page, 8, index, 221));
+				record.Note = lxh(page, 12, index, 221);
+				record.Citation = lxh(page, 16, index, 221);
+				record.mgh(record.mgg().AddSeconds(lxh(page, 20, index, 221)));
+				record.Multimedia = lxh(page, 32, index, 221);
+				record.mgd(lxh(page, 36, index, 221));
+				record.mfx(lxi(page, 48, index, 221));
+				record.BirthDate = lxk(page, 64, index, 221);
+				record.BirthPlace = lxg(page, 76, index, 221);
+				record.mel(lxh(page, 84, index, 221));
+				record.men(lxk(page, 88, index, 221));
+				record.mep(lxg(page, 100, index, 221));
+				record.mer(lxh(page, 108, index, 221));
+				record.DeathDate = lxk(page, 112, index, 221);
+				record.DeathPlace = lxg(page, 124, index, 221);
+				record.mex(lxh(page, 132, index, 221));
+				record.mez(lxk(page, 136, index, 221));
+				record.mfb(lxg(page, 148, index, 221));
+				record.mfd(lxh(page, 156, index, 221));
+				record.mff(lxk(page, 160, index, 221));
+				record.mfh(lxg(page, 172, index, 221));
+				record.mfj(lxh(page, 176, index, 221));
+				record.mfl(page[index * 221 + 180] == 1);
+				record.mfn(lxk(page, 181, index, 221));
+				record.mfp(lxg(page, 193, index, 221));
+				record.mfr(lxh(page, 197, index, 221));
+				record.mef(lxj(page, 202, 1, index, 221));
+				individuals.Add(record);
+			}
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		static void ReadMarriages(byte[] page)
+		{
+			for (int index = 0; index < page.Length / 106; index++)
+			{
+				var record = new MarriageRecord();
+				record.mhb(record.mha().AddSeconds(lxh(page, 0, index, 106)));
+				record.Husband = lxh(page, 4, index, 106);
+				record.Wife = lxh(page, 8, index, 106);
+				record.mhh(lxh(page, 12, index, 106));
+				record.Note = lxh(page, 28, index, 106);
+				record.Citation = lxh(page, 32, index, 106);
+				record.mhj(lxi(page, 36, index, 106));
+				record.mhl(lxk(page, 52, index, 106));
+				record.mhn(lxg(page, 64, index, 106));
+				record.mhp(lxh(page, 72, index, 106));
+				record.mhr(lxg(page, 76, index, 106));
+				record.mht(lxk(page, 88, index, 106));
+				record.mhv(lxh(page, 92, index, 106));
+				record.mib(lxj(page, 97, 1, index, 106));
+				marriages.Add(record);
+			}
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		static void ReadNotes(byte[] page)
+		{
+			for (int index = 0; index < page.Length / 256; index++)
+			{
+				var record = new NoteRecord();
+				record.mim(lxh(page, 0, index, 256));
+				record.mio(lxh(page, 4, index, 256));
+				record.Link = lxh(page, 8, index, 256);
+				record.LinkType = lxj(page, 12, 1, index, 256);
+				record.mis(lxj(page, 13, 243, index, 256));
+
+				notes.Add(record);
+			}
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		static void ReadNames(byte[] page)
+		{
+			for (int index = 0; index < page.Length / 16; index++)
+			{
+				int position = lxh(page, 12, index, 16);
+
+				while (position >= 1)
+				{
+					lze(stream, position, SeekOrigin.Begin);
+
+					var entry = new byte[15];
+					lzg(stream, entry, 0, 15);
+					position = lxh(entry, 0, 0, 0);
+
+					var length = entry[13];
+					var text = new byte[length];
+					lzg(stream, text, 0, length);
+
+					var record = new NameRecord();
+					record.Person = lxh(entry, 8, 0, 0);
+					record.Type = entry[12];
+					record.Name = lxj(text, 0, length, 0, 0);
+
+					names.Add(Tuple.Create(record.Person, record.Type), record);
+				}
+			}
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		static void ReadChildLinks(byte[] page)
+		{
+			for (int index = 0; index < page.Length / 46; index++)
+			{
+				var record = new ChildFamilyLink();
+				record.mju(lxh(page, 0, index, 46));
+				record.Child = lxh(page, 12, index, 46);
+				record.mka(lxk(page, 16, index, 46));
+				record.mkc(lxg(page, 28, index, 46));
+				record.mke(lxh(page, 32, index, 46));
+				record.Status = lxj(page, 37, 1, index, 46);
+				record.mkg(lzi(record.Status, lzh(64834)));
+
+				childLinks.Add(record);
+			}
+		}
+	}
+}

@@ -1,0 +1,598 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using MyFamilyTree;
+using Telvozo.MyFamilyTree.Data;
+using MyFamilyTree.Data;
+
+namespace Telvozo.MyFamilyTree
+{
+    internal partial class Paf4
+    {
+        #region Load
+
+        #region Load Sources
+        private static void LoadSources()
+        {
+            var i = 0;
+            // The counter advances before archived records are skipped, so each key stays the
+            // record's 1-based position in mwv. For example, if the third record is archived, the
+            // keys are 1, 2 and 4, and later lookups by source number still land on the right
+            // source.
+            mxd = new Dictionary<int, string>(mwv.Count * 4);
+            foreach (SourceRecord record in mwv)
+            {
+                var source = new Source();
+                // This must stay above the Archived check. Moving it below would shift the numbers
+                // of every later source.
+                ++i;
+                if (record.Archived)
+                    continue;
+
+                mxd.Add(i, source.Id);
+                source.Title = record.Title;
+                source.Publisher = record.Publishing;
+                source.Author = record.Author;
+                // This needs mxe to be filled already, so LoadRepositories has to run before
+                // LoadSources. A repository number that was archived or never loaded simply leaves
+                // the source without a repository citation.
+                if (mxe.ContainsKey(record.Repository))
+                {
+                    var citation = new SourceRepositoryCitation();
+                    citation.Repository = mxe[record.Repository];
+                    // A citation can exist without a call number. A blank or whitespace-only call
+                    // number adds none.
+                    if (!string.IsNullOrWhiteSpace(record.CallNumber))
+                    {
+                        var callNumber = new CallNumber
+                        {
+                            Number = record.CallNumber
+                        };
+                        citation.CallNumbers.Add(callNumber);
+                    }
+
+                    source.Repositories.Add(citation);
+                }
+
+                ((DataCollection)mxj).SourceCollection.Add(source);
+            }
+        }
+        #endregion
+
+        #region Load Repositories
+        private static void LoadRepositories()
+        {
+            var i = 0;
+            // Keys are 1-based repository positions, counted over archived records too, so they
+            // match the repository numbers stored on source records.
+            mxe = new Dictionary<int, string>(mww.Count * 4);
+            foreach (RepositoryRecord record in mww)
+            {
+                var repository = new Repository();
+                // This stays ahead of the Archived check for the same reason as in LoadSources:
+                // skipped records still use up their number.
+                ++i;
+                if (record.Archived)
+                    continue;
+
+                mxe.Add(i, repository.Id);
+                repository.Title = record.Name;
+                repository.FullAddress.Line1 = record.Line1;
+                repository.FullAddress.Line2 = record.Line2;
+                repository.FullAddress.Line3 = record.Line3;
+                repository.FullAddress.City = record.City;
+                repository.FullAddress.Phone = record.Phone;
+                ((DataCollection)mxj).RepositoryCollection.Add(repository);
+            }
+        }
+        #endregion
+
+        #region Load Multimedia
+        private static void LoadMultimedia()
+        {
+            var i = 0;
+            mxg = new Dictionary<int, string>(mxb.Count * 4);
+            foreach (MultimediaRecord record in mxb)
+            {
+                // The counter advances for every record, including those skipped below, so mxg
+                // keys stay equal to the multimedia record's position.
+                ++i;
+                string filePath;
+                if (!record.FileName.IsWebLink() || !record.FileName.FindInFileSystem((string)mxi, out filePath))
+                    continue;
+
+                bool isPhoto = PackagedFile.IsValidPhoto(filePath);
+                bool isAudioVideo = filePath.IsValidAudioVideo();
+                bool isAttachment = filePath.IsWebLink();
+                PackagedFile file = null;
+                // If creating or adding the file throws, that record is dropped and gets no mxg
+                // entry. Links to it are then unresolved.
+                try
+                {
+                    if (isPhoto)
+                        file = new Photo(filePath, (DataCollection)mxj);
+                    else if (isAudioVideo)
+                        file = new AudioVideo(filePath, (DataCollection)mxj);
+                    else if (isAttachment)
+                        file = new Attachment(filePath, (DataCollection)mxj);
+
+                    ((DataCollection)mxj).PackagedFileCollection.Add(file);
+                }
+                catch
+                {
+                    continue;
+                }
+
+                // This is null when the file is none of the three kinds. Such records get no
+                // caption and no mxg entry.
+                if (file != null)
+                {
+                    file.Properties.Title = record.Caption;
+                    file.Properties.Description = record.Description;
+                    mxg.Add(i, file.Id);
+                }
+            }
+        }
+        #endregion
+
+        #region Load Facts
+        private static void LoadFacts(ICollection<Fact> facts)
+        {
+            // Each value is the owner's record type plus its id, e.g. "I" + "12" gives "I12".
+            // LoadIndividuals and LoadFamilies find their facts by comparing against exactly that
+            // form, so the format must not change.
+            mxh = new Dictionary<string, string>(mwx.Count * 4);
+            foreach (var eventRecord in mwx)
+            {
+                // mwy is indexed by Number - 1, so event numbers are 1-based. A Number of 0, or
+                // one larger than mwy, throws.
+                var fact = new Fact
+                {
+                    Tag = mwy[eventRecord.Number - 1].EventType,
+                    IsPrimary = true
+                };
+                // LDS baptisms become LDSBaptismFact so they can carry a temple code. Every other
+                // event type goes down the general path.
+                if (fact.Tag == "Baptism (LDS)")
+                {
+                    var ldsFact = new LDSBaptismFact("Baptism (LDS)")
+                    {
+                        FactType = FactType.LDS,
+                        IsPrimary = true
+                    };
+                    ldsFact.TempleCode = MapTempleCode(eventRecord.Place);
+                    // The place text is kept as the place description only when it mapped to a
+                    // known temple (a non-zero code).
+                    if (ldsFact.TempleCode != 0)
+                        ldsFact.PlaceDetails.Description = eventRecord.Place;
+
+                    ldsFact.FactDate = MapFactDate(eventRecord.Date, eventRecord.EndDate);
+                    ldsFact.Privacy.IsPrivate = eventRecord.DateModifier == "Private";
+                    ldsFact.Citations.Citations.AddRange(MapCitation(eventRecord.Citation));
+                    ldsFact.Details = eventRecord.Description;
+                    // A fact is stored and indexed only when this returns true. Otherwise it is
+                    // built and then discarded.
+                    if (IsIncomplete(eventRecord.Date, eventRecord.Place, eventRecord.Citation))
+                    {
+                        mxh.Add(ldsFact.Id, eventRecord.Type + eventRecord.Id);
+                        facts.Add(ldsFact);
+                    }
+                }
+                else
+                {
+                    switch (eventRecord.Type)
+                    {
+                        case "Husband/Wife":
+                            // For Husband/Wife events, the tag is an attribute if it is in mxr or
+                            // the description is blank. Otherwise it is custom.
+                            fact.FactType = ((IEnumerable<string>)mxr).Contains(fact.Tag) || string.IsNullOrWhiteSpace(eventRecord.Description) ? FactType.Attribute : FactType.Custom;
+                            break;
+                        case "Marriage":
+                            fact.FactType = FactType.Family;
+                            break;
+                    }
+
+                    // An event type with no tag keeps its title as the custom tag, under the
+                    // generic "Custom" tag.
+                    if (string.IsNullOrWhiteSpace(fact.Tag))
+                    {
+                        fact.CustomFactTag = mwy[eventRecord.Number - 1].Title;
+                        fact.Tag = "Custom";
+                    }
+
+                    // DateType 1 takes a single date and 2 takes a date range. Any other value
+                    // leaves the fact undated.
+                    switch (mwy[eventRecord.Number - 1].DateType)
+                    {
+                        case 1:
+                            fact.FactDate = MapFactDate(eventRecord.Date);
+                            break;
+                        case 2:
+                            fact.FactDate = MapFactDate(eventRecord.Date, eventRecord.EndDate);
+                            break;
+                    }
+
+                    fact.PlaceDetails.Description = eventRecord.Place;
+                    fact.Privacy.IsPrivate = eventRecord.DateModifier == "Private";
+                    fact.Citations.Citations.AddRange(MapCitation(eventRecord.Citation));
+                    fact.Details = eventRecord.Description;
+                    if (IsIncomplete(eventRecord.Date, eventRecord.Place, eventRecord.Citation, eventRecord.Description))
+                    {
+                        mxh.Add(fact.Id, eventRecord.Type + eventRecord.Id);
+                        facts.Add(fact);
+                    }
+                }
+            }
+        }
+        #endregion
+
+        #region Load Individuals
+        private static void LoadIndividuals(List<Fact> facts)
+        {
+            var i = 0;
+            mxf = new Dictionary<int, string>(mwq.Count * 4);
+            foreach (IndividualRecord individualRecord in mwq)
+            {
+                // This advances before the sex check, so a skipped record still uses up its
+                // number. That keeps mwz[i - 1] aligned and leaves no mxf entry for the skipped
+                // person.
+                ++i;
+                Person person = new Person();
+                switch (individualRecord.Sex)
+                {
+                    case "M":
+                        person.Biology.Gender = Gender.Male;
+                        break;
+                    case "F":
+                        person.Biology.Gender = Gender.Female;
+                        break;
+                    case "I":
+                        person.Biology.Gender = Gender.NotYetKnown;
+                        break;
+                    default:
+                        // Records with any other sex code are not imported. Marriages naming such
+                        // a person get a placeholder spouse in LoadFamilies.
+                        continue;
+                }
+
+                // mwz is parallel to mwq by position, so it must hold at least as many records.
+                IndividualDataRecord dataRecord = mwz[i - 1];
+                Name name = new Name
+                {
+                    IsNameOverrideSet = false,
+                    Names = individualRecord.Given,
+                    Surname = individualRecord.Surname,
+                    Prefix = dataRecord.TitlePrefix,
+                    Suffix = individualRecord.Suffix,
+                    Nickname = dataRecord.Nickname,
+                    IsPrimary = true
+                };
+                name.IsNameOverrideSet = true;
+                name.Citations.Citations.AddRange(MapCitation(individualRecord.NameCitation));
+                person.Names.Names.Add(name);
+                if (!string.IsNullOrWhiteSpace(dataRecord.MarriedName))
+                {
+                    Name marriedName = new Name
+                    {
+                        IsNameOverrideSet = false,
+                        Names = dataRecord.MarriedName,
+                        NameType = NameType.Married
+                    };
+                    marriedName.IsNameOverrideSet = true;
+                    person.Names.Names.Add(marriedName);
+                }
+
+                if (!string.IsNullOrWhiteSpace(dataRecord.Aka))
+                {
+                    Name akaName = new Name
+                    {
+                        IsNameOverrideSet = false,
+                        Names = dataRecord.Aka,
+                        NameType = NameType.Aka
+                    };
+                    akaName.IsNameOverrideSet = true;
+                    person.Names.Names.Add(akaName);
+                }
+
+                person.LastSaved = individualRecord.LastEdited;
+                if (!string.IsNullOrWhiteSpace(individualRecord.CustomId))
+                {
+                    person.CustomIds.Add(new CustomUniqueId
+                    {
+                        Id = individualRecord.CustomId,
+                        Type = CustomUniqueId.CustomIdTypeDefaultValue
+                    });
+                }
+
+                person.AncestralFileNumber = individualRecord.PermanentRecordNumber;
+                // The record identifier is the 1-based position, the same number used as the mxf
+                // key and in the "I" + i fact lookup.
+                person.RecordIdentifier = i.ToString();
+                if (!string.IsNullOrWhiteSpace(dataRecord.PhysicalDescription))
+                {
+                    Fact fact = new Fact
+                    {
+                        FactType = FactType.Attribute,
+                        Tag = "Physical Description",
+                        IsPrimary = true
+                    };
+                    fact.Details = dataRecord.PhysicalDescription;
+                    person.Facts.Add(fact);
+                }
+
+                person.Birth.FactDate = MapFactDate(individualRecord.BirthDate);
+                person.Birth.PlaceDetails.Description = individualRecord.BirthPlace;
+                person.Birth.Citations.Citations.AddRange(MapCitation(individualRecord.BirthCitation));
+                person.Death.FactDate = MapFactDate(individualRecord.DeathDate);
+                person.Death.PlaceDetails.Description = individualRecord.DeathPlace;
+                person.Death.Citations.Citations.AddRange(MapCitation(individualRecord.DeathCitation));
+                person.Death.Cause = dataRecord.CauseOfDeath;
+                // Any death or burial data marks the person as not living. Otherwise IsLiving is
+                // left as Person sets it.
+                if (IsIncomplete(individualRecord.DeathDate, individualRecord.DeathPlace, individualRecord.DeathCitation) || IsIncomplete(individualRecord.BurialDate, individualRecord.BurialPlace, individualRecord.BurialCitation))
+                    person.IsLiving = false;
+                if (IsIncomplete(individualRecord.ChristenedDate, individualRecord.ChristenedPlace, individualRecord.ChristenedCitation))
+                {
+                    var fact1 = new Fact
+                    {
+                        FactType = FactType.Individual,
+                        Tag = "Christening",
+                        IsPrimary = true
+                    };
+                    fact1.FactDate = MapFactDate(individualRecord.ChristenedDate);
+                    fact1.PlaceDetails.Description = individualRecord.ChristenedPlace;
+                    fact1.Citations.Citations.AddRange(MapCitation(individualRecord.ChristenedCitation));
+                    person.Facts.Add(fact1);
+                }
+
+                if (IsIncomplete(individualRecord.BurialDate, individualRecord.BurialPlace, individualRecord.BurialCitation))
+                {
+                    Fact fact2 = new Fact
+                    {
+                        FactType = FactType.Individual,
+                        Tag = "Burial",
+                        IsPrimary = true
+                    };
+                    fact2.FactDate = MapFactDate(individualRecord.BurialDate);
+                    fact2.PlaceDetails.Description = individualRecord.BurialPlace;
+                    fact2.Citations.Citations.AddRange(MapCitation(individualRecord.BurialCitation));
+                    person.Facts.Add(fact2);
+                }
+
+                if (IsIncomplete(individualRecord.LDSEndowmentDate, individualRecord.LDSEndowmentTemple, individualRecord.LDSEndowmentCitation))
+                {
+                    var endowmentFact = new LDSEndowmentFact
+                    {
+                        FactType = FactType.LDS,
+                        Tag = "Endowment (LDS)",
+                        IsPrimary = true
+                    };
+                    endowmentFact.FactDate = MapFactDate(individualRecord.LDSEndowmentDate);
+                    endowmentFact.TempleCode = MapTempleCode(individualRecord.LDSEndowmentTemple);
+                    // The status comes from the date's Month field through
+                    // ApproximateDateModifierAsEnumeratedValue. Blank is the value passed in as
+                    // the default.
+                    endowmentFact.EndowmentDateStatus = (LDSEndowmentDateStatus)ApproximateDateModifierAsEnumeratedValue(individualRecord.LDSEndowmentDate.Month, LDSEndowmentDateStatus.Blank);
+                    endowmentFact.Citations.Citations.AddRange(MapCitation(individualRecord.LDSEndowmentCitation));
+                    person.LDSFacts.Add(endowmentFact);
+                }
+
+                if (IsIncomplete(individualRecord.LDSBaptismDate, individualRecord.LDSBaptismTemple, individualRecord.LDSBaptismCitation))
+                {
+                    var baptismFact = new LDSBaptismFact
+                    {
+                        FactType = FactType.LDS,
+                        Tag = "Baptism (LDS)",
+                        IsPrimary = true
+                    };
+                    baptismFact.FactDate = MapFactDate(individualRecord.LDSBaptismDate);
+                    baptismFact.TempleCode = MapTempleCode(individualRecord.LDSBaptismTemple);
+                    baptismFact.PlaceDetails.Description = dataRecord.BaptismPlace;
+                    baptismFact.BaptismDateStatus = (LDSBaptismDateStatus)ApproximateDateModifierAsEnumeratedValue(individualRecord.LDSBaptismDate.Month, LDSBaptismDateStatus.Blank);
+                    baptismFact.Citations.Citations.AddRange(MapCitation(individualRecord.LDSBaptismCitation));
+                    person.LDSFacts.Add(baptismFact);
+                }
+
+                // Facts from LoadFacts are attached by matching the mxh value "I" + i, so
+                // LoadFacts must run first.
+                var list = mxh.Where(k => k.Value == "I" + i).Select(k => k.Key).ToList();
+                person.Facts.AddRange(list.SelectMany(e => facts.Where(k => k.Id == e)));
+                // Only LDSFact instances go to LDSFacts. Line 350 takes every matching fact
+                // regardless of its type.
+                person.LDSFacts.AddRange(list.SelectMany(e => facts.OfType<LDSFact>().Where(k => k.Id == e)));
+                person.Story = new Story();
+                person.Story.ImportText = MapNote(individualRecord.Note);
+                MapMultimedia(dataRecord.Multimedia, person);
+                person.ContactAddress = MapContact(dataRecord.Contact);
+                mxf.Add(i, person.Id);
+                ((DataCollection)mxj).PeopleCollection.Add(person);
+            }
+
+            // The root individual from the header becomes the home person if it was imported.
+            // Otherwise the first imported person is used. With no people imported, FirstOrDefault
+            // yields a default pair whose Value is null.
+            var header = (HeaderRecord)mwp;
+            ((DataCollection)mxj).FamilyProperties.HomePersonId = mxf.ContainsKey(header.InitialRootIndividualNumber) ? mxf[header.InitialRootIndividualNumber] : mxf.FirstOrDefault().Value;
+            ((DataCollection)mxj).FamilyProperties.CurrentPersonId = ((DataCollection)mxj).FamilyProperties.HomePersonId;
+        }
+        #endregion
+
+        #region Load Families
+        private static void LoadFamilies(List<Fact> facts)
+        {
+            var i = 0;
+            foreach (MarriageRecord marriageRecord in mwr)
+            {
+                // Records with neither spouse are skipped before the counter advances. i therefore
+                // counts only used marriages, and it must match both the "M" + i keys and the
+                // child links' FamilyNumber.
+                if (marriageRecord.Spouse1Number == 0 && marriageRecord.Spouse2Number == 0)
+                    continue;
+
+                ++i;
+                // A spouse number of 0 or one with no mxf entry, such as an archived or unsexed
+                // person, yields null. A blank placeholder is created for it below.
+                Person person1 = !mxf.ContainsKey(marriageRecord.Spouse1Number) || marriageRecord.Spouse1Number == 0 ? null : ((DataCollection)mxj).PeopleCollection.Find(mxf[marriageRecord.Spouse1Number]);
+                Person person2 = !mxf.ContainsKey(marriageRecord.Spouse2Number) || marriageRecord.Spouse2Number == 0 ? null : ((DataCollection)mxj).PeopleCollection.Find(mxf[marriageRecord.Spouse2Number]);
+                var facts1 = new List<Fact>();
+                var list = new List<LDSFact>();
+                if (IsIncomplete(marriageRecord.MarriageDate, marriageRecord.MarriagePlace, marriageRecord.MarriageCitation))
+                {
+                    Fact fact = new Fact
+                    {
+                        FactType = FactType.Family,
+                        Tag = "Marriage",
+                        IsPrimary = true
+                    };
+                    fact.FactDate = MapFactDate(marriageRecord.MarriageDate);
+                    fact.PlaceDetails.Description = marriageRecord.MarriagePlace;
+                    fact.Citations.Citations.AddRange(MapCitation(marriageRecord.MarriageCitation));
+                    facts1.Add(fact);
+                }
+
+                if (IsIncomplete(marriageRecord.LDSSealingDate, marriageRecord.LDSSealingTemple, marriageRecord.LDSSealingCitation))
+                {
+                    LDSSpouseSealingFact sealingFact = new LDSSpouseSealingFact
+                    {
+                        FactType = FactType.FamilyLDS,
+                        Tag = "Sealing (LDS)"
+                    };
+                    sealingFact.FactDate = MapFactDate(marriageRecord.LDSSealingDate);
+                    sealingFact.TempleCode = MapTempleCode(marriageRecord.LDSSealingTemple);
+                    sealingFact.SpouseSealingDateStatus = (LDSSpouseSealingDateStatus)ApproximateDateModifierAsEnumeratedValue(marriageRecord.LDSSealingDate.Month, LDSSpouseSealingDateStatus.Blank);
+                    sealingFact.Citations.Citations.AddRange(MapCitation(marriageRecord.LDSSealingCitation));
+                    list.Add(sealingFact);
+                }
+
+                var list1 = mxh.Where(k => k.Value == "M" + i).Select(k => k.Key).ToList();
+                facts1.AddRange(list1.SelectMany(e => facts.Where(k => k.Id == e)));
+                if (person1 == null)
+                {
+                    // Missing first spouses become a blank male person and missing second spouses
+                    // a blank female one, so every relationship has two ends.
+                    person1 = new Person(string.Empty, string.Empty);
+                    person1.Biology.Gender = Gender.Male;
+                    ((DataCollection)mxj).PeopleCollection.Add(person1);
+                }
+
+                if (person2 == null)
+                {
+                    person2 = new Person(string.Empty, string.Empty);
+                    person2.Biology.Gender = Gender.Female;
+                    ((DataCollection)mxj).PeopleCollection.Add(person2);
+                }
+
+                // The checks run in priority order. No facts means Unmarried. An end date or a
+                // "Divorced" record type means Divorced. An Annulment tag means Annulled. If no
+                // fact's tag starts with "Marriage", the couple is Engaged. Otherwise Current
+                // stays.
+                var spouseModifier = SpouseModifier.Current;
+                if (!facts1.Any())
+                    spouseModifier = SpouseModifier.Unmarried;
+                else if (facts1.Any(k => k.CoverageEndDate.IsComplete || k.QualityEndDate.IsComplete) || marriageRecord.Type == "Divorced")
+                    spouseModifier = SpouseModifier.Divorced;
+                else if (facts1.Any(k => k.Tag == "Annulment"))
+                    spouseModifier = SpouseModifier.Annulled;
+                else if (facts1.Any())
+                {
+                    if (facts1.All(k => !k.Tag.StartsWith("Marriage")))
+                        spouseModifier = SpouseModifier.Engaged;
+                }
+
+                // Both calls share the same fact objects. Ages tagged "Husband" are rebound to
+                // person1 and those tagged "Wife" to person2.
+                SetSpouseRelationship(person1, person2, facts1, list, spouseModifier, "Husband");
+                SetSpouseRelationship(person2, person1, facts1, list, spouseModifier, "Wife");
+                // Children are linked through FamilyNumber, which must equal the filtered marriage
+                // count i and not the raw record index.
+                foreach (ChildFamilyLink familyLink in mwt.Where(k => k.FamilyNumber == i).ToList())
+                {
+                    if (familyLink.ChildNumber <= 0 || !mxf.ContainsKey(familyLink.ChildNumber))
+                        continue;
+
+                    Person relation = ((DataCollection)mxj).PeopleCollection.Find(mxf[familyLink.ChildNumber]);
+                    if (relation == null)
+                        continue;
+
+                    ParentChildModifier modifier = ParentChildModifier.Natural;
+                    // Foster, Step, N/A and any unlisted type all fall back to Natural.
+                    switch (familyLink.Type)
+                    {
+                        case "Natural":
+                            modifier = ParentChildModifier.Natural;
+                            break;
+                        case "Adopted":
+                            modifier = ParentChildModifier.Adopted;
+                            break;
+                        case "Guardian":
+                            modifier = ParentChildModifier.Guardian;
+                            break;
+                        case "Foster":
+                        case "Step":
+                        case "N/A":
+                            modifier = ParentChildModifier.Natural;
+                            break;
+                    }
+
+                    SetParentPersonRelation(person1, relation, modifier);
+                    SetParentPersonRelation(person2, relation, modifier);
+                    // The sealing fact goes on the child, not on the parents' relationship. No
+                    // citation is copied for it.
+                    if (IsIncomplete(familyLink.SealedToParentsDate, familyLink.SealedToParentsTemple, familyLink.SealedToParentsCitation))
+                    {
+                        var childSealingFact = new LDSChildSealingFact
+                        {
+                            FactType = FactType.LDS,
+                            Tag = "Sealing to Parents (LDS)",
+                            IsPrimary = true
+                        };
+                        childSealingFact.FactDate = MapFactDate(familyLink.SealedToParentsDate);
+                        childSealingFact.TempleCode = MapTempleCode(familyLink.SealedToParentsTemple);
+                        childSealingFact.ChildSealingDateStatus = (LDSChildSealingDateStatus)ApproximateDateModifierAsEnumeratedValue(familyLink.SealedToParentsDate.Month, LDSChildSealingDateStatus.Blank);
+                        relation.LDSFacts.Add(childSealingFact);
+                    }
+                }
+            }
+        }
+        #endregion
+
+        #region Set Relationships
+        private static void SetSpouseRelationship(Person mainPerson, Person relation, IEnumerable<Fact> facts, IEnumerable<Fact> ldsFacts, SpouseModifier relationshipModifier, string tag)
+        {
+            // The facts are materialized once, so the age pass and the relationship fact list see
+            // the same instances.
+            var array = facts as Fact[] ?? facts.ToArray();
+            foreach (var fact in array.Where(k => k.CoverageDate.IsPopulated || k.QualityDate.IsPopulated))
+            {
+                // Age entries carry a role tag ("Husband" or "Wife") as a placeholder person id
+                // until this method replaces it with the real id. If there is no tagged entry, a
+                // new age entry is added for this person.
+                var age = fact.Ages.FirstOrDefault(k => k.PersonId == tag);
+                if (age != null && age.PersonId == tag)
+                {
+                    age.PersonId = mainPerson.Id;
+                }
+                else
+                {
+                    fact.Ages.Add(new AgeAtEvent
+                    {
+                        PersonId = mainPerson.Id
+                    });
+                }
+            }
+
+            // The relationship is only added when the pair has none yet. A second marriage record
+            // for the same couple still updates the ages above, but its facts are not attached.
+            if (mainPerson.GetSpouseRelationshipTo(relation) == null)
+            {
+                var relationship = new SpouseRelationship(relation, relationshipModifier);
+                mainPerson.Relationships.Add(relationship);
+                relationship.Facts.AddRange(array);
+                relationship.LDSFacts.AddRange(ldsFacts);
+            }
+        }
+        #endregion
+
+        #endregion
+    }
+}

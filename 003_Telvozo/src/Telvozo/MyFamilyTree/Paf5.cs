@@ -1,0 +1,261 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Runtime.CompilerServices;
+
+namespace Telvozo.MyFamilyTree
+{
+	partial class Paf5
+	{
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		static void lwx(object data)
+		{
+			// Each citation row is 145 bytes, and any bytes left over after the last whole row are
+			// ignored.
+			for (int i = 0; i < ((Array)data).Length / 145; i++) {
+				var x = new CitationRecord();
+				x.mkv(lxh(data, 0, i, 145));
+				x.mkx(lxj(data, 4, 91, i, 145));
+				x.Date = lxk(data, 97, i, 145);
+				x.mlb(lxh(data, 108, i, 145));
+				x.Multimedia = lxh(data, 112, i, 145);
+				x.Source = lxh(data, 116, i, 145);
+				x.mlh(lxh(data, 120, i, 145));
+				x.mlj(lxh(data, 124, i, 145));
+				// A citation whose source reference is 0 is flagged by this call.
+				x.mll(x.Source == 0);
+				lvr.Add(x);
+			}
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		static void lwy(object data)
+		{
+			for (int i = 0; i < ((Array)data).Length / 507; i++) {
+				var x = new SourceRecord();
+				x.Author = lxj(data, 0, 121, i, 507);
+				x.Title = lxj(data, 124, 121, i, 507);
+				x.mme(lxj(data, 248, 121, i, 507));
+				x.CallNumber = lxj(data, 372, 91, i, 507);
+				x.mmi(lxh(data, 464, i, 507));
+				x.Repository = lxh(data, 480, i, 507);
+				x.Multimedia = lxh(data, 484, i, 507);
+				x.mmo(lxh(data, 488, i, 507));
+				x.mmq(lzi(lxj(data, 492, 1, i, 507), lzh(64834)) || lzj(x.Title));
+				lvs.Add(x);
+			}
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		static void lwz(object data)
+		{
+			for (int i = 0; i < ((Array)data).Length / 497; i++) {
+				var x = new RepositoryRecord();
+				x.Name = lxj(data, 1, 84, i, 497);
+				x.mnf(lxj(data, 93, 83, i, 497));
+				x.mnh(lxj(data, 135, 83, i, 497));
+				x.mnj(lxj(data, 177, 83, i, 497));
+				x.mnl(lxj(data, 219, 83, i, 497));
+				x.Phone = lxj(data, 420, 51, i, 497);
+				x.mnp(lzk(lxj(data, 484, 1, i, 497), lzh(52130)));
+				lvt.Add(x);
+			}
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		static void lxa(object data)
+		{
+			for (int i = 0; i < ((Array)data).Length / 59; i++) {
+				var x = new OtherEventRecord();
+				x.Id = lxh(data, 8, i, 59);
+				x.Description = lxg(data, 12, i, 59);
+				x.moj(lxh(data, 16, i, 59));
+				x.Date = lxk(data, 20, i, 59);
+				x.Place = lxg(data, 32, i, 59);
+				x.Citation = lxh(data, 40, i, 59);
+				x.Type = lxj(data, 44, 1, i, 59);
+				x.mor(lxj(data, 45, 1, i, 59));
+				// Event rows with an Id of 0 are skipped and never added.
+				if (x.Id != 0)
+					lvu.Add(x);
+			}
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		static void lxb(object data)
+		{
+			for (int i = 0; i < ((Array)data).Length / 143; i++) {
+				var x = new FactRecord();
+				x.Title = lxg(data, 0, i, 143);
+				x.Id = lxh(data, 12, i, 143);
+				x.mpj(lxj(data, 64, 9, i, 143));
+				x.Type = lxj(data, 84, 1, i, 143);
+				x.Abbreviation = lxj(data, 85, 2, i, 143);
+				x.mpl(lxj(data, 94, 4, i, 143));
+				lvv.Add(x);
+			}
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		static void lxc(object data)
+		{
+			for (int i = 0; i < ((Array)data).Length / 57; i++) {
+				var x = new ContactRecord();
+				x.ContactName = lxg(data, 4, i, 57);
+				x.mqg(lxg(data, 8, i, 57));
+				x.mqi(lxg(data, 12, i, 57));
+				x.City = lxg(data, 16, i, 57);
+				x.State = lxg(data, 20, i, 57);
+				x.PostalCode = lxg(data, 24, i, 57);
+				x.Country = lxg(data, 28, i, 57);
+				x.Phone = lxg(data, 32, i, 57);
+				x.Email = lxg(data, 36, i, 57);
+				x.mqw(lxg(data, 40, i, 57));
+				x.mqy(lzk(lxj(data, 44, 1, i, 57), lzh(52130)));
+				lvw.Add(x);
+			}
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		static void lxd(object data)
+		{
+			for (int i = 0; i < ((Array)data).Length / 62; i++) {
+				var x = new MultimediaRecord();
+				x.Link = lxh(data, 0, i, 62);
+				x.mrp(lxh(data, 4, i, 62));
+				x.mrr(lxh(data, 8, i, 62));
+				x.FileName = lxg(data, 12, i, 62);
+				x.Caption = lxg(data, 16, i, 62);
+				x.Description = lxg(data, 20, i, 62);
+				x.mrz(lxg(data, 24, i, 62));
+				x.msb(lxj(data, 28, 1, i, 62));
+				// LinkType is taken as a raw byte rather than decoded as text.
+				x.LinkType = ((byte[])data)[29 + (62 * i)];
+				lvx.Add(x);
+			}
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		static void lxe()
+		{
+			byte[] buffer;
+			buffer = (byte[])lyi(lwm, 12288);
+			// The header is always read from the start of the stream; the stream is put back at
+			// the start afterwards so later reads get a known position.
+			lze(lwh, 0L, SeekOrigin.Begin);
+			lzg(lwh, buffer, 0, 12288);
+			((HeaderRecord)lvl).mcx(lxh(buffer, 730, 0, 0));
+			((HeaderRecord)lvl).Name = lxj(buffer, 734, 60, 0, 0);
+			((HeaderRecord)lvl).mch(lxj(buffer, 818, 60, 0, 0));
+			((HeaderRecord)lvl).mcj(lxj(buffer, 902, 60, 0, 0));
+			((HeaderRecord)lvl).mcl(lxj(buffer, 986, 60, 0, 0));
+			((HeaderRecord)lvl).mcn(lxj(buffer, 1070, 60, 0, 0));
+			((HeaderRecord)lvl).Country = lxj(buffer, 1154, 60, 0, 0);
+			((HeaderRecord)lvl).Phone = lxj(buffer, 1238, 25, 0, 0);
+			((HeaderRecord)lvl).AFN = lxj(buffer, 1290, 12, 0, 0);
+			((HeaderRecord)lvl).Email = lxj(buffer, 1318, 60, 0, 0);
+			lze(lwh, 0L, SeekOrigin.Begin);
+			// The buffer is handed back to lwm after use.
+			lyj(lwm, buffer);
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		static void lxf(int page, object buffer)
+		{
+			// The header fills the first 12288 bytes, so page 0 begins there and page n begins at
+			// 12288 + 8192 × n; page 2 starts at 28672.
+			lze(lwh, 12288 + (page * 8192), SeekOrigin.Begin);
+			lzg(lwh, buffer, 0, 8192);
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		static string lxg(object data, int offset, int index, int size)
+		{
+			int n;
+			n = lxh(data, offset, index, size);
+			// The four bytes at the offset hold a position in the open stream; the text itself
+			// begins 13 bytes past that position.
+			lze(lwh, n + 13, SeekOrigin.Begin);
+			lzb(lwk);
+			// Stops at the first zero byte or when the stream position passes lwj, whichever comes
+			// first, so an unterminated string cannot read beyond that bound.
+			while (lzn(lwh) <= lwj && lzo(lwi) != 0) {
+				lzm(lwk, lzl(lwi));
+			}
+			return ((string[])lzp(lwk.ToString(), new[] { '\0' }))[0];
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		static int lxh(object data, int offset, int index, int size)
+		{
+			int j = offset + (size * index);
+			if (BitConverter.IsLittleEndian) {
+				// Reassembles four bytes as a little-endian 32-bit value whatever the host order;
+				// for bytes 01 02 00 00 at j the result is 0x0201 = 513. A top byte of 128 or more
+				// makes the sum negative.
+				return (((byte[])data)[j + 3] << 24) + (((byte[])data)[j + 2] << 16) + (((byte[])data)[j + 1] << 8) + ((byte[])data)[j];
+			}
+			else {
+				return (((byte[])data)[j] << 24) + (((byte[])data)[j + 1] << 16) + (((byte[])data)[j + 2] << 8) + ((byte[])data)[j + 3];
+			}
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		static string lxi(object data, int offset, int index, int size)
+		{
+			// Swaps the first three groups (4, 2 and 2 bytes) into the order Guid expects and
+			// copies the last 8 as they are. Only offset is used here; index and size have no
+			// effect.
+			return new Guid((byte[])((new List<byte> { ((byte[])data)[offset + 3], ((byte[])data)[offset + 2], ((byte[])data)[offset + 1], ((byte[])data)[offset], ((byte[])data)[offset + 5], ((byte[])data)[offset + 4], ((byte[])data)[offset + 7], ((byte[])data)[offset + 6], ((byte[])data)[offset + 8], ((byte[])data)[offset + 9], ((byte[])data)[offset + 10], ((byte[])data)[offset + 11], ((byte[])data)[offset + 12], ((byte[])data)[offset + 13], ((byte[])data)[offset + 14], ((byte[])data)[offset + 15] }).ToArray())).ToString();
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		static string lxj(object data, int offset, int length, int index, int size)
+		{
+			// Decodes a fixed-width field and keeps only the text before the first NUL, so padding
+			// after the terminator is dropped.
+			return ((string[])lzp(lzs(lzr(), data, offset + (size * index), length), new[] { '\0' }))[0];
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		static DateRecord lxk(object data, int offset, int index, int size)
+		{
+			DateRecord x;
+			int i = offset + (size * index);
+			x = new DateRecord();
+			x.Type = ((byte[])data)[i];
+			x.mbj(((byte[])data)[i + 1]);
+			x.mbp(ByteExtensions.ggm(((byte[])data)[i + 3], 3));
+			x.mbb(((byte[])data)[i + 2]);
+			// The top three bits (mask 224) of byte 3 are shifted down to a value from 0 to 7.
+			x.maz((((byte[])data)[i + 3] & 224) >> 5);
+			// The start and end days are 24-bit little-endian values; bytes 10 27 00 give 0x002710
+			// = 10000.
+			x.StartDate = (((byte[])data)[i + 6] << 16) + (((byte[])data)[i + 5] << 8) + ((byte[])data)[i + 4];
+			x.mbh(((byte[])data)[i + 7]);
+			x.mbf((((byte[])data)[i + 8] & 224) >> 5);
+			x.EndDate = (((byte[])data)[i + 11] << 16) + (((byte[])data)[i + 10] << 8) + ((byte[])data)[i + 9];
+			// Type 34 marks a text-only date, whose string is read through the pointer stored two
+			// bytes into the date field.
+			if (x.Type == 34)
+				x.Text = lxg(data, offset + 2, index, size);
+			return x;
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		static void lxl()
+		{
+			lxm();
+			lxp();
+			lxo();
+			lxn();
+			var facts = new List<Fact>(lzt(lvu));
+			lxq(facts);
+			lxr(facts);
+			lxt(facts);
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		static void lxm()
+		{
+			var x = new Author();
+			// The file's submitter, taken from the header, becomes the primary author.
+			x.IsPrimary = true;
+			x.Name = ((HeaderRecord)lvl).Name;
+			x.FullAddress.Line1 = ((HeaderRecord)lvl).mcg();
+			x.FullAddress.Line2 = ((HeaderRecord)lvl).mci();
+			x.FullAddress.Line3 = ((HeaderRecord)lvl).mck();
+			x.FullAddress.City = ((HeaderRecord)lvl).mcm();
+			x.FullAddress.Country = ((HeaderRecord)lvl).Country;
+			x.FullAddress.Phone = ((HeaderRecord)lvl).Phone;
+			x.FullAddress.Email = ((HeaderRecord)lvl).Email;
+			((DataCollection)lwf).AuthorCollection.Add(x);
+		}
+	}
+}

@@ -1,0 +1,695 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Xml.Linq;
+
+using Telvozo.MyFamilyTreeLocalization;
+using Telvozo.MyFamilyTreeLocalization.Properties;
+
+namespace Telvozo.MyFamilyTree
+{
+    internal partial class WebReport
+    {
+        /// <summary>
+        /// Builds the ancestor table: generation N lists 2^(N-1) slots, numbered on from the
+        /// previous generation, so the selected person is 1, the parents 2 and 3, the grandparents
+        /// 4 to 7.
+        /// </summary>
+        private XElement CreateAhnentafelReport()
+        {
+            List<Person> rootLine;
+            Person currentPerson = ((WebReportOptions)ahac).SelectedPerson;
+
+            // Both counters start at 1; descendantIndex runs across all generations, so it is the
+            // slot number and not a position within one generation.
+            int generationDepth = 1;
+            int descendantIndex = 1;
+
+            rootLine = new List<Person>();
+
+            // Collects the next generation while the current one is written; it is moved into
+            // rootLine only after the loop over rootLine ends, so that list is never changed while
+            // enumerated.
+            var nextRootLine = new List<Person>();
+
+            rootLine.Add(currentPerson);
+
+            bool[] isColumnVisible = { true, Properties.Settings.Default.Reports_AhnentafelShowPhotos, true };
+
+            string[] headers = {
+                Resources.Reports_AhnentafelNumberHeader,
+                Resources.Reports_PhotoHeader,
+                String.Empty
+            };
+
+            // Maps a person Id to the first number given to that person, so someone reached
+            // through more than one line is written in full once and referred back to by number
+            // afterwards.
+            Dictionary<string, int> peopleWithNumber = new Dictionary<string, int>();
+
+            var answer = ahdb(
+                "div",
+                "",
+                false
+            );
+
+            var attributeList = new HTMLAttribute("class", "AhnentafelRoot");
+
+            // The loop count comes only from the setting; slots keep doubling even after every
+            // ancestor is unknown, so the tenth generation alone holds 512 rows.
+            while (Properties.Settings.Default.Reports_AhnentafelNumberOfGenerations >= generationDepth)
+            {
+                answer.Add(
+                    ahdb(
+                        "h2",
+                        ahew(Resources.Reports_Generation, generationDepth),
+                        false
+                    )
+                );
+
+                var innerElement = ahdb(
+                    "li",
+                    null,
+                    false,
+                    attributeList
+                );
+
+                foreach (var person in rootLine)
+                {
+                    object photoSummary = String.Empty;
+                    // An empty slot (unknown ancestor) shows a question mark in place of a
+                    // summary.
+                    object fullSummary = Resources.QuestionMark;
+
+                    if (person != null)
+                    {
+                        // Repeat ancestor: only a reference to the earlier number is written, with
+                        // no photo, and the Id is not added again, which would throw on a
+                        // duplicate key.
+                        if (peopleWithNumber.ContainsKey(person.Id))
+                        {
+                            fullSummary = ahex(
+                                Resources.Reports_AhnentafelDescendantOf,
+                                peopleWithNumber[person.Id]
+                            );
+                        }
+                        else
+                        {
+                            photoSummary = ahcz(
+                                person,
+                                Resources.Reports_PhotoPerson
+                            );
+
+                            fullSummary = ahcy(
+                                person,
+                                false,
+                                false
+                            );
+
+                            peopleWithNumber.Add(person.Id, descendantIndex);
+                        }
+
+                        // Only the first natural parent of each gender is taken; a missing one
+                        // yields null, which keeps its slot in the next generation.
+                        Person parentMale = person.NaturalParents.FirstOrDefault(
+                            item => item.Biology.isGenderMale
+                        );
+                        Person parentFemale = person.NaturalParents.FirstOrDefault(
+                            item => item.Biology.isGenderFemale
+                        );
+
+                        // Father before mother keeps the numbering rule that the parents of slot n
+                        // sit at 2n and 2n+1.
+                        nextRootLine.Add(parentMale);
+                        nextRootLine.Add(parentFemale);
+                    }
+                    else
+                    {
+                        // An unknown person still passes two empty slots on, so later numbers stay
+                        // aligned with their positions.
+                        nextRootLine.Add(null);
+                        nextRootLine.Add(null);
+                    }
+
+                    // Clears the photo value even when one was built, so the column stays empty
+                    // while the setting is off.
+                    if (!Properties.Settings.Default.Reports_AhnentafelShowPhotos)
+                    {
+                        photoSummary = String.Empty;
+                    }
+
+                    object[] values =
+                    {
+                        descendantIndex.ToString(LocalizationManager.CurrentUICulture),
+                        photoSummary,
+                        fullSummary
+                    };
+                    innerElement.Add(
+                        ahdd(values, isColumnVisible, headers, true)
+                    );
+
+                    // Advances for every slot, empty or repeated, so numbers always match
+                    // positions.
+                    descendantIndex++;
+                }
+
+                answer.Add(innerElement);
+
+                // Clears the finished generation before copying the next one in, then clears the
+                // staging list for the following pass.
+                ahey(rootLine);
+                rootLine.AddRange(nextRootLine);
+                ahey(nextRootLine);
+
+                generationDepth++;
+            }
+
+            return answer;
+        }
+
+        private XElement CreateFamilyTimeLine()
+        {
+            // Which member set the selected family yields depends on whether non-biological
+            // children are included.
+            IEnumerable<Person> people = null;
+
+            if (Properties.Settings.Default.Reports_FamilyIncludeNonBiologicalChildren)
+            {
+                people = ((WebReportOptions)ahac).SelectedFamily.AllPeopleAndNonBiological;
+            }
+            else
+            {
+                people = ((WebReportOptions)ahac).SelectedFamily.AllPeople;
+            }
+
+            return CreateTimeLine(people);
+        }
+
+        private XElement CreateAllPeopleTimeLine()
+        {
+            return CreateTimeLine(Data.Instance.People);
+        }
+
+        private XElement CreatePersonTimeLine()
+        {
+            return CreateTimeLine(new List<Person>() { ((WebReportOptions)ahac).SelectedPerson });
+        }
+
+        /// <summary>
+        /// Builds a timeline of dated facts for the given people; returns null when no fact has an
+        /// absolute date range or none falls inside the chosen window.
+        /// </summary>
+        private XElement CreateTimeLine(IEnumerable<Person> people)
+        {
+            // Multiplying the start value by -1 reverses the order without a second sort path,
+            // e.g. starts 10 and 20 sort as -10 and -20, putting 20 first.
+            int sortMultiplier = Telvozo.MyFamilyTree.Properties.Settings.Default.Reports_TimeLineSortDescending ? -1 : 1;
+
+            // Only facts that have a custom date with an absolute range are kept, so every later
+            // access to AbsoluteDateRange.Value has a value.
+            var allSummary = people
+                .Where(item => (item.Facts != null))
+                .SelectMany(
+                    item => item.Facts,
+                    (person, fact) => new
+                    {
+                        person = person,
+                        fact = fact
+                    }
+                )
+                .Where(
+                        item => (item.fact.CustomDate != null)
+                )
+                .Where(
+                        item => (item.fact.CustomDate.AbsoluteDateRange != null)
+                )
+                .Select(
+                    item => new
+                    {
+                        item,
+                        date = item.fact.CustomDate
+                    }
+                )
+                .OrderBy(
+                    item => (double?)(item.date.AbsoluteDateRange.Value.Start * sortMultiplier)
+                )
+                .Select(
+                    item => new ReportDataItem(
+                        item.item.person,
+                        item.item.fact.Place,
+                        item.item.fact.Description,
+                        item.item.fact.CustomDate,
+                        item.item.fact.CustomDate
+                    )
+                )
+                .ToList()
+            ;
+
+            // Without this check Min and Max below would throw on an empty list.
+            if (!allSummary.Any())
+            {
+                return null;
+            }
+
+            // The window spans the earliest start and the latest end over all kept facts.
+            double startFixed = allSummary.Min(item => (item.Date.AbsoluteDateRange.Value.Start));
+            double endFixed = allSummary.Max(item => (item.Date.AbsoluteDateRange.Value.End));
+
+            {
+                // When not showing all decades, the window is cut back from the latest end by the
+                // set number of decades and widened to 1 January of that year, e.g. 3 decades from
+                // an end in 1995 gives a start of 1 January 1965.
+                if (Properties.Settings.Default.Reports_TimeLineAllDecades == false)
+                {
+                    var calendarProxy = CalendarHelper.cym(DateFormatter.CurrentCalendarDescriptor);
+                    var localNumberOfDecades = Telvozo.MyFamilyTree.Properties.Settings.Default.Reports_TimeLineNumberOfDecades;
+                    var endDate = DateHelpers.ikq(DateFormatter.CurrentCalendarDescriptor, endFixed);
+
+                    var startDate = calendarProxy.Add(
+                        -10 * localNumberOfDecades,
+                        0,
+                        0,
+                        endDate
+                    );
+
+                    startFixed = (double)DateHelpers.ikn(
+                        DateFormatter.CurrentCalendarDescriptor,
+                        new Date(
+                        startDate.Year,
+                        1,
+                        1,
+                        startDate.Era,
+                        false,
+                        null
+                        )
+                    ).Value;
+                }
+            }
+
+            // Keeps facts whose range overlaps the window, so a fact that began before the start
+            // but ended inside it still shows.
+            var hasTimeLine = allSummary
+                .Where(
+                    item =>
+                        (item.Date.AbsoluteDateRange.Value.End >= startFixed) &&
+                        (item.Date.AbsoluteDateRange.Value.Start <= endFixed)
+                )
+                .ToList();
+
+            // The window can leave nothing, in which case no section is produced.
+            if (!hasTimeLine.Any())
+            {
+                return null;
+            }
+
+            // Groups by year, month and day of the simple date; GroupBy keeps the order of first
+            // appearance, so groups follow the sort above.
+            var timeLineData = hasTimeLine
+                .GroupBy(
+                    item => new Tuple<int, int?, int>(
+                        item.Date.SimpleDate.Value.Year,
+                        item.Date.SimpleDate.Value.Month,
+                        item.Date.SimpleDate.Value.Day
+                    )
+                )
+                .Select(item => item)
+                .ToList()
+            ;
+
+            var answer = ahdb(
+                "div",
+                "",
+                false
+            );
+
+            var attributeTimeline = new HTMLAttribute(
+                "class",
+                "Timeline"
+            );
+
+            var attributeTimelineHeadline = new HTMLAttribute(
+                "class",
+                "TimelineHeadline"
+            );
+
+            var attributeTimelineBody = new HTMLAttribute(
+                "class",
+                "TimelineBody"
+            );
+
+            // One element is built here and added to every column; LINQ to XML copies an element
+            // that already has a parent, so each column gets its own copy.
+            var attributeSummaryDetail = ahdb(
+                "div",
+                "SummaryDetail",
+                false,
+                attributeTimelineBody
+            );
+
+            foreach (var key in timeLineData)
+            {
+                if (key.Key != null)
+                {
+                    // The headline is built from the group's month and year only, so groups that
+                    // differ only by day get the same heading text.
+                    var dateHeadline = DateFormatter.ipq(
+                        (int?)0,
+                        0,
+                        key.Key.Item2,
+                        key.Key.Item1,
+                        false,
+                        false,
+                        DateFormatter.CurrentCalendarDescriptor,
+                        true,
+                        1
+                    );
+
+                    var timelineColumn = ahdb(
+                        "div",
+                        null,
+                        false,
+                        attributeTimeline
+                    );
+
+                    timelineColumn.Add(
+                        attributeSummaryDetail
+                    );
+
+                    timelineColumn.Add(
+                        ahdb(
+                            "h3",
+                            dateHeadline,
+                            false
+                        )
+                    );
+
+                    answer.Add(timelineColumn);
+
+                    // Removes repeated entries within a day, as far as ReportDataItem equality
+                    // allows.
+                    var distinctDateDescriptionPlace = key
+                        .Distinct()
+                        .ToList()
+                    ;
+
+                    foreach (var detail in distinctDateDescriptionPlace)
+                    {
+                        var timelineRow = ahdb(
+                            "div",
+                            null,
+                            false,
+                            attributeTimelineHeadline
+                        );
+
+                        timelineRow.Add(
+                            string.Format(
+                                "{0:}",
+                                detail.Date.TextSummary ?? string.Empty
+                            )
+                        );
+
+                        // The option decides the wording: the person's name first followed by the
+                        // description, or the description followed by the gender-dependent "of"
+                        // and then the name.
+                        if (((WebReportOptions)ahac).aioi())
+                        {
+                            timelineRow.Add(
+                                ahcy(
+                                    detail.Person,
+                                    true,
+                                    false
+                                )
+                            );
+
+                            timelineRow.Add(
+                                string.Format(
+                                    ": {0}",
+                                    DefiniteArticleHelper.gfi(detail.Description)
+                                )
+                            );
+                        }
+                        else
+                        {
+                            timelineRow.Add(
+                                string.Format(
+                                    "{0}",
+                                    DefiniteArticleHelper.gfi(detail.Description)
+                                )
+                            );
+
+                            timelineRow.Add(
+                                string.Format(
+                                    " {0} ",
+                                    DefiniteArticleHelper.gfb(
+                                        detail.Person.Biology.Gender,
+                                        Resources.Definitive_Of
+                                    )
+                                )
+                            );
+
+                            timelineRow.Add(
+                                ahcy(
+                                    detail.Person,
+                                    false,
+                                    false
+                                )
+                            );
+                        }
+
+                        timelineRow.Add(
+                            string.Format(
+                                "{0}",
+                                DefiniteArticleHelper.gfk(detail.Place)
+                            )
+                        );
+
+                        timelineRow.Add(
+                            "."
+                        );
+
+                        // An empty div ends each row.
+                        timelineRow.Add(
+                            ahdb(
+                                "div",
+                                null,
+                                true
+                            )
+                        );
+
+                        answer.Add(timelineRow);
+                    }
+                }
+            }
+
+            return answer;
+        }
+
+        /// <summary>
+        /// Lists facts by place, grouped by the whole place or by the place property named by the
+        /// group setting; returns null when no fact has a place of a kind that is included.
+        /// </summary>
+        private XElement CreatePlacesReport()
+        {
+            bool includeResolved = Telvozo.MyFamilyTree.Properties.Settings.Default.Reports_PlacesResolved;
+            bool includeUnresolved = Telvozo.MyFamilyTree.Properties.Settings.Default.Reports_PlacesUnresolved;
+
+            var fullSummary = Data.Instance.People
+                .Where(item => (item.Facts != null))
+                .SelectMany(
+                    item => item.Facts,
+                    (person, fact) => new
+                    {
+                        person = person,
+                        fact = fact
+                    }
+                )
+                .Where(
+                    item =>
+                        (item.fact.Place != null) &&
+                        (item.fact.Place.IsResolved ? includeResolved : includeUnresolved)
+                )
+                .Select(
+                    item => new ReportDataItem(
+                        item.person,
+                        item.fact.Place,
+                        item.fact.Description,
+                        item.fact.CustomDate,
+                        item.fact.CustomDate
+                    )
+                )
+                .ToList()
+            ;
+
+            if (!fullSummary.Any())
+            {
+                return null;
+            }
+
+            // Groups sort by key text or by entry count; the key is typed as object so one
+            // delegate fits both.
+            Func<IGrouping<string, ReportDataItem>, object> sortKey = null;
+
+            if (Properties.Settings.Default.Reports_PlacesSortOrder == PlacesColumnSort.Place)
+            {
+                sortKey = item => item.Key;
+            }
+            else
+            {
+                sortKey = item => item.Count();
+            }
+
+            Func<ReportDataItem, string> resolvedKey = null;
+
+            if (Telvozo.MyFamilyTree.Properties.Settings.Default.Reports_PlacesGroup == PlacesGroup.None)
+            {
+                resolvedKey = item => item.Place == null ? string.Empty : item.Place.ToString();
+            }
+            else
+            {
+                // Reads the place property whose name equals the group setting's enum name, so
+                // each PlacesGroup value other than None has to match a property name on the place
+                // type.
+                resolvedKey =
+                    item =>
+                        item.Place == null
+                            ? string.Empty
+                            : Convert.ToString(
+                                item.Place
+                                    .GetType()
+                                    .GetProperty(Telvozo.MyFamilyTree.Properties.Settings.Default.Reports_PlacesGroup.ToString())
+                                    .GetValue(
+                                        item.Place,
+                                        null
+                                    )
+                            );
+            }
+
+            IEnumerable<IGrouping<string, ReportDataItem>> allSummary = fullSummary
+                .GroupBy(
+                    resolvedKey
+                )
+            ;
+
+            if (Properties.Settings.Default.Reports_PlacesSortDescending)
+            {
+                allSummary = allSummary
+                    .OrderByDescending(
+                        sortKey
+                    )
+                ;
+            }
+            else
+            {
+                allSummary = allSummary
+                    .OrderBy(
+                        sortKey
+                    )
+                ;
+            }
+
+            var answer = ahdb(
+                "div",
+                "",
+                false
+            );
+
+            foreach (var key in allSummary)
+            {
+                answer.Add(
+                    ahdb(
+                        "h2",
+                        ahel(
+                            Resources.Reports_PlacesHeader,
+                            key.Key,
+                            key.Count()
+                        ),
+                        false
+                    )
+                );
+
+                var placeColumn = ahdb(
+                    "div",
+                    "",
+                    false
+                );
+
+                // Entries without an absolute date sort as 0 and so come before the dated ones.
+                var orderedDetails = key
+                    .Distinct()
+                    .OrderBy(
+                        item =>
+                            (item.Date == null || item.Date.AbsoluteDateRange == null)
+                                ? 0d
+                                : item.Date.AbsoluteDateRange.Value.Start
+                    );
+
+                foreach (var detail in orderedDetails)
+                {
+                    // Same two wordings as in the timeline, followed by the date.
+                    if (((WebReportOptions)ahac).aioi())
+                    {
+                        placeColumn.Add(
+                            ahcy(
+                                detail.Person,
+                                true,
+                                false
+                            )
+                        );
+
+                        placeColumn.Add(
+                            ahen(
+                                ": {0}",
+                                DefiniteArticleHelper.gfi(detail.Description)
+                            )
+                        );
+                    }
+                    else
+                    {
+                        placeColumn.Add(
+                            ahen(
+                                "{0}",
+                                DefiniteArticleHelper.gfi(detail.Description)
+                            )
+                        );
+
+                        placeColumn.Add(
+                            ahen(
+                                " {0} ",
+                                DefiniteArticleHelper.gfb(detail.Person.Biology.Gender, Resources.Definitive_Of)
+                            )
+                        );
+
+                        placeColumn.Add(
+                            ahcy(
+                                detail.Person,
+                                false,
+                                false
+                            )
+                        );
+                    }
+
+                    placeColumn.Add(
+                        ahen(
+                            ": {0}",
+                            DefiniteArticleHelper.gfj(detail.Date)
+                        )
+                    );
+
+                    placeColumn.Add(
+                        ahdb(
+                            "div",
+                            null,
+                            true
+                        )
+                    );
+                }
+
+                answer.Add(
+                    placeColumn
+                );
+            }
+
+            return answer;
+        }
+    }
+}

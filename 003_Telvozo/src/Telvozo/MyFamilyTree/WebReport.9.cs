@@ -1,0 +1,335 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Xml.Linq;
+
+namespace Telvozo.MyFamilyTree
+{
+	internal partial class WebReport
+	{
+		/// <summary>
+		/// Ids of the stock pictures; CopyImageToMultimediaFolder skips any file whose name matches
+		/// one of these strings, so they are never copied into the media folder.
+		/// </summary>
+		private static readonly int[] c_builtInImageIds = { 130436, 130470, 130508, 130544, 130564, 130590, 130614, 130636, 130674, 130718, 130760, 130800, 130834 };
+
+		#region Constructors
+		public WebReport()
+		{	ahgd();
+			ahge(this);
+		}
+		#endregion
+		#region Private methods
+		#region Image and media methods
+		/// <summary>
+		/// Returns the person's primary picture when the person and the picture both pass the
+		/// privacy checks and the file passes ahfq; otherwise falls back to a stock picture chosen
+		/// by gender. Returns null for a null person or when the stock folder cannot be resolved.
+		/// </summary>
+		private XElement InsertImage(Person person, string className = "avatar")
+		{
+			if (person == null)
+				return null;
+			if (person.HasPrimaryImage && PrivacyHelper.iwf(person))
+			{
+				// Only the first multimedia entry with a matching id is used; if none matches, the
+				// stock picture is shown instead.
+				PackagedFile imageFile = Data.Instance.Multimedia.FirstOrDefault(mf => mf.Id == person.PrimaryImageId);
+				if (imageFile != null
+				 && PrivacyHelper.iwi(imageFile, false)
+				 && ahfq(imageFile.FullyQualifiedPath))
+					return InsertImage(imageFile.FullyQualifiedPath, className, "", "");
+			}
+			WebReportOptions options = (WebReportOptions)ahac;
+			string baseFolder = (string)aheq(options.aiof());
+			string folderName = (string)aher(options.aiof());
+			// Without both a base folder and a folder name no stock path can be built, so no image
+			// element is produced.
+			if (ahek(baseFolder) || ahej(folderName))
+				return null;
+			string source = string.Empty;
+			// A gender value not listed here leaves source empty, and the string overload is then
+			// called with an empty path.
+			switch (person.Biology.Gender)
+			{
+				case Gender.Female:
+					source = (string)CombinePaths(CombinePaths(baseFolder, folderName), aheo(GetString(130470)));
+					break;
+				case Gender.Male:
+					source = (string)CombinePaths(CombinePaths(baseFolder, folderName), aheo(GetString(130436)));
+					break;
+				case Gender.Other:
+				case Gender.Unknown:
+				case Gender.NotYetKnown:
+					source = (string)CombinePaths(CombinePaths(baseFolder, folderName), aheo(GetString(130508)));
+					break;
+			}
+			return InsertImage(source, className, "", "");
+		}
+
+		/// <summary>
+		/// Builds an img-style element either embedding the file as Base64 or pointing at a copy in
+		/// the report's media folder. Returns null when a multimedia entry with the same file name
+		/// fails the privacy check, so a private file cannot slip in through its path.
+		/// </summary>
+		private XElement InsertImage(string source, string className = "", string href = "", string id = "")
+		{
+			WebReportOptions options = (WebReportOptions)ahac;
+			string imageFileName = (string)aheo(source);
+			string imageSource = string.Empty;
+			HTMLAttribute attribWidth = null;
+
+			// Matching is by file name only, so two multimedia files with the same name in
+			// different folders resolve to the first one.
+			PackagedFile imageFile = Data.Instance.Multimedia.FirstOrDefault(mf => ahem(aheo(mf.FullyQualifiedPath), imageFileName));
+			if (imageFile != null && !PrivacyHelper.iwi(imageFile, false))
+				return null;
+
+			if (options.aioh())
+			{
+				// The whole file is read into memory at its full length; a missing file throws
+				// here, since only the stream is guarded by finally.
+				FileStream stream = new FileStream(source, FileMode.Open, FileAccess.Read);
+				try
+				{
+					byte[] imgBytes = new byte[ahfu(stream)];
+					ahfv(stream, imgBytes, 0, (int)ahfu(stream));
+					imageSource = (string)ahfk(GetString(163068), ahfw(imgBytes));
+				}
+				finally
+				{
+					if (stream != null)
+						ahef(stream);
+				}
+			}
+			else
+			{
+				// Copying happens before the file name check; CopyImageToMultimediaFolder returns
+				// on its own when the name is empty.
+				CopyImageToMultimediaFolder(source);
+				if (ahej(imageFileName))
+					return null;
+				DirectoryInfo dirInfo = new DirectoryInfo(options.aiof());
+				// The folder part of the link depends on option ainz, choosing between ahfs and
+				// ahfr of the output directory.
+				object folder = options.ainz() ? ahfs(dirInfo) : ahfr(dirInfo);
+				// The combined path has one separator string replaced by another before it is used
+				// as the source.
+				imageSource = (string)ahft(CombinePaths(folder, imageFileName), GetString(46892), GetString(64840));
+			}
+
+			if (options.ainz())
+			{
+				// The invariant culture keeps width numbers free of culture-specific formatting in
+				// the HTML.
+				IFormatProvider formatProvider = (IFormatProvider)GetInvariantCulture();
+				if (ahem(className, GetString(162312)))
+					attribWidth = new HTMLAttribute((string)GetString(160562), ahad.ToString(formatProvider));
+				else if (ahem(className, GetString(162296)))
+					attribWidth = new HTMLAttribute((string)GetString(160562), ahae.ToString(formatProvider));
+				else if (ahem(className, GetString(163116)))
+					attribWidth = new HTMLAttribute((string)GetString(160562), ahaf.ToString(formatProvider));
+				else if (ahem(className, GetString(163142)))
+					attribWidth = new HTMLAttribute((string)GetString(160562), ahag.ToString(formatProvider));
+				else if (ahem(className, GetString(162700)))
+					attribWidth = new HTMLAttribute((string)GetString(160562), ahah.ToString(formatProvider));
+				else if (ahem(className, GetString(162562)))
+					attribWidth = new HTMLAttribute((string)GetString(160562), ahai.ToString(formatProvider));
+			}
+
+			HTMLAttribute attribSrc = new HTMLAttribute((string)GetString(163156), imageSource);
+			// With no explicit href the link falls back to aher of the source path.
+			HTMLAttribute imageLinkAttribHref = new HTMLAttribute((string)GetString(163166), (string)(ahej(href) ? aher(source) : href));
+			// An empty class name falls back to the same class string that the last width branch
+			// checks for.
+			HTMLAttribute attribCss = new HTMLAttribute((string)GetString(162210), (string)(ahej(className) ? GetString(163142) : className));
+			HTMLAttribute attribId = new HTMLAttribute((string)GetString(160456), id);
+
+			return HTMLOutput(GetString(163176), null, true, imageLinkAttribHref, attribCss, attribSrc, attribWidth, attribId);
+		}
+
+		private void CopyImageToMultimediaFolder(string source)
+		{
+			WebReportOptions options = (WebReportOptions)ahac;
+			if (options.aiod() || options.aioh())
+				return;
+			string fileName = (string)aheo(source);
+			if (ahej(fileName))
+				return;
+			foreach (int imageId in c_builtInImageIds)
+				if (ahem(fileName, GetString(imageId)))
+					return;
+			string destination = (string)CombinePaths(options.aiof(), fileName);
+			IOHelper.afyg(source, destination, false);
+		}
+		#endregion
+		#region General output methods
+		/// <summary>
+		/// When innerElements is true the element gets no text; otherwise a null or empty text
+		/// becomes empty content. Text is normalized to form C, and each line break splits it into
+		/// lines joined by line-break elements, with no break after the last line. Attributes that
+		/// are null or have an empty name are skipped.
+		/// </summary>
+		private static XElement HTMLOutput(object tagName, string innerText = "", bool innerElements = false
+		                  , params HTMLAttribute[] attributes)
+		{
+			if (innerElements)
+				innerText = null;
+			else if (ahek(innerText))
+				innerText = string.Empty;
+			var element = new XElement((XName)ahep(tagName), (object)innerText);
+			if (innerText != null)
+			{
+				// The text passed to the constructor is cleared here so the split lines are not
+				// added twice.
+				ahfx(element, string.Empty);
+				// This one tag keeps its text whole, without line-break elements.
+				if (ahem(tagName, GetString(162536)))
+					aheg(element, ahfy(innerText, NormalizationForm.FormC));
+				else
+				{
+					string[] lines = (string[])ahgb(innerText, ahga(ahfz()));
+					int next = 1;
+					foreach (string line in lines)
+					{
+						aheg(element, ahfy(line, NormalizationForm.FormC));
+						if (next < lines.Length)
+							aheg(element, HTMLLineBreak());
+						next++;
+					}
+				}
+			}
+			foreach (HTMLAttribute att in attributes)
+			{
+				string attName = att == null ? null : att.Name;
+				if (!ahej(attName))
+					ahfo(element, ahep(att.Name), att.Value);
+			}
+			return element;
+		}
+
+		private XElement HTMLPageHeader()
+		{
+			WebReportOptions options = (WebReportOptions)ahac;
+			XElement printSetup = HTMLOutput(GetString(163186), "", false);
+			XElement pageHeader = HTMLOutput(GetString(163198), options.ReportTitle, false);
+			HTMLAttribute header = new HTMLAttribute((string)GetString(162224), (string)GetString(163212));
+			HTMLAttribute noscript = new HTMLAttribute((string)GetString(163264), (string)GetString(163288));
+			XElement htmlNoScript = HTMLOutput(GetString(163316), null, true, header, noscript);
+			string subversion = (string)ahgc(string.Empty, new string[] { (string)GetString(163328), (string)(options.ainz() ? GetString(167290) : string.Empty), ahaj() });
+			XElement pageDownload = HTMLOutput(GetString(160442), subversion, false);
+			ahdw(printSetup, new object[] { htmlNoScript, pageHeader, pageDownload });
+			return printSetup;
+		}
+
+		/// <summary>
+		/// filter and classes are indexed by position in strings, so each must be at least as long
+		/// as the sequence; null entries still advance the index. With doClasses the first shown
+		/// entry is written as the other tag without a wrapper, and later entries are wrapped as
+		/// paragraphs.
+		/// </summary>
+		private static XElement HTMLArrayOutput(IEnumerable<object> strings, object filter, string[] classes = null, bool doClasses = false)
+		{
+			XElement div = HTMLOutput(GetString(162342), "", false), p;
+			int idx = 0;
+			bool clsApplied = !doClasses;
+			if (strings == null)
+				return div;
+			foreach (object str in strings)
+			{	if (str != null)
+				{	if (filter == null || ((byte[])filter)[idx] != 0)
+					{	string text = str as string;
+						HTMLAttribute cls = classes == null ? null : new HTMLAttribute((string)GetString(162210), classes[idx]);
+						if (clsApplied)
+						{	if (text != null)
+								div.Add(HTMLOutput(GetString(162350), text, false, cls));
+							else if (((XElement)str).Name == (string)GetString(162350))
+								div.Add(str);
+							else
+							{	p = HTMLOutput(GetString(162350), null, false, cls);
+								p.Add(str);
+								div.Add(p);
+							}
+						}
+						else
+						{	if (text != null)
+								div.Add(HTMLOutput(GetString(154864), text, false, cls));
+							else
+								div.Add(str);
+							clsApplied = true;
+						}
+					}
+				}
+				idx++;
+			}
+			return div;
+		}
+
+		/// <summary>
+		/// Unlike HTMLArrayOutput, strings must not be null here; filter is indexed by position.
+		/// </summary>
+		private static XElement HTMLStringsOutput(IEnumerable<string> strings, object filter)
+		{
+			XElement container = HTMLOutput(GetString(162624), "", false), div = HTMLOutput(GetString(162342), "", false);
+			int idx = 0;
+			foreach (string str in strings)
+			{	if (filter == null || ((byte[])filter)[idx] != 0)
+					div.Add(HTMLOutput(GetString(154864), str, false));
+				idx++;
+			}
+			container.Add(div);
+			return container;
+		}
+
+		private static XElement HTMLBreak()
+		{
+			var hrClass = new HTMLAttribute((string)GetString(162210), (string)GetString(167716));
+			return HTMLOutput(GetString(162242), null, false, hrClass);
+		}
+
+		private static XElement HTMLLineBreak()
+		{
+			return HTMLOutput(GetString(162906), null, true);
+		}
+		#endregion
+		#region Person-based methods
+		private IEnumerable<cj<Fact, Person, FactWitnessType>> EnumerateFactsWithWitnesses(Person person)
+		{
+			// Witnesses who are the fact's own person, or who are the person the report was built
+			// for, are left out.
+			return person.apxh.SelectMany(fact => fact.Witnesses
+				.Where(witness => fact.PersonId != witness.PersonId && !IsSelectedPersonIdProtagonist(witness))
+				.Select(witness => new cj<Fact, Person, FactWitnessType>(fact, person, witness.WitnessDetails.Type)));
+		}
+
+		private bool IsSelectedPersonIdProtagonist(FactWitness witness)
+		{	return StringExtensions.afuf(witness.PersonId, ((WebReportOptions)ahac).SelectedPerson.Id, false);
+		}
+
+		private dn<au<Person, Person>, Age> CreateNewPersonPairWithAge(au<Person, Person> pair)
+		{	return new dn<au<Person, Person>, Age>(pair, AgeCalculator.hsu(pair.p.BirthDate, pair.s.BirthDate, ((WebReportOptions)ahac).CalendarDescriptor));
+		}
+		#endregion
+		#region Helpers
+		internal static object GetInvariantCulture() => CultureInfo.InvariantCulture;
+
+		internal static object GetString(int id) => btFy13pd5uf4WC4h18.kgbOBx7BanbFa22Hp9.appo(id);
+
+		internal static object FormatString(object provider, object format, object args) => string.Format((IFormatProvider)provider, (string)format, (object[])args);
+
+		internal static object ConcatStrings(object values) => string.Concat((string[])values);
+
+		internal static bool AlwaysTrue() => true;
+
+		internal static bool AlwaysFalse() => false;
+
+		internal static Guid NewGuid() => Guid.NewGuid();
+
+		internal static object CombinePaths(object first, object second) => Path.Combine((string)first, (string)second);
+		#endregion
+		#endregion
+	}
+}

@@ -1,0 +1,48 @@
+using System;
+
+namespace Telvozo.Services
+{
+	internal partial class PredicateAnnotation : EventArgs
+	{
+		private Telvozo.MyFamilyTree.Source invocationAnnotation;
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		[System.Runtime.CompilerServices.SpecialName]
+		public Telvozo.MyFamilyTree.Source CountSchema()
+		{
+			return invocationAnnotation;
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		[System.Runtime.CompilerServices.SpecialName]
+		public void ComputeSchema(Telvozo.MyFamilyTree.Source value)
+		{
+			invocationAnnotation = value;
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		internal static bool StopSupportedRequest()
+		{
+			return true;
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		internal static bool ConcatSupportedRequest()
+		{
+			return false;
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		public PredicateAnnotation()
+		{
+			PostSupportedRequest();
+			CompareSupportedRequest(this);
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		internal static void PostSupportedRequest()
+		{
+			Telvozo.Stubs.ContextPublisherStub.VerifyFailureUtils();
+		}
+	}
+}

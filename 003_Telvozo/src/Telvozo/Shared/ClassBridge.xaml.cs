@@ -1,0 +1,24 @@
+using System.Collections.ObjectModel;
+
+namespace Telvozo.Shared
+{
+    internal partial class ClassBridge : ObservableCollection<Telvozo.MyFamilyTree.NameCount>
+    {
+        /// <summary>
+        /// Holds the average of the name counts in this collection; null when no average has been
+        /// set.
+        /// </summary>
+        public double? Average { get; set; }
+
+        public ClassBridge()
+        {
+            CallSupportedInstance();
+            CreateSupportedInstance(this);
+        }
+
+        internal static void CallSupportedInstance()
+        {
+            Telvozo.Stubs.ContextPublisherStub.VerifyFailureUtils();
+        }
+    }
+}

@@ -1,0 +1,70 @@
+namespace Telvozo.Shared
+{
+    internal partial class MockTokenizer
+    {
+        #region Singleton
+
+        /// <summary>
+        /// Created lazily on first read of Instance; volatile makes the published reference visible
+        /// to every thread.
+        /// </summary>
+        private static volatile MockTokenizer _ConfigTokenizer;
+
+        public static MockTokenizer Instance
+        {
+            get
+            {
+                if (_ConfigTokenizer == null)
+                {
+                    _ConfigTokenizer = new MockTokenizer();
+                }
+
+                return _ConfigTokenizer;
+            }
+        }
+
+        internal static Telvozo.Stubs.EscapeFormat Status
+        {
+            get
+            {
+                MyFamilyTree.Messages.DatabaseTokenizer metric = MyFamilyTree.Messages.DatabaseTokenizer.Digitizer;
+                return (Telvozo.Stubs.EscapeFormat) Telvozo.States.StubCodeState.PushDic(metric);
+            }
+        }
+        /// <summary>
+        /// True when any bit of MultiTouchSupportMask is set in Status; a zero Status reads as not
+        /// ready.
+        /// </summary>
+        public static bool IsMultiTouchReady
+        {
+            get
+            {
+                return (InitDistributedField() & Telvozo.Stubs.EscapeFormat.MultiTouchSupportMask) != 0;
+            }
+        }
+        /// <summary>
+        /// Private so Instance is the only way to get an object; the setup calls run once, in this
+        /// order.
+        /// </summary>
+        private MockTokenizer() 
+        {
+            FindDistributedField();
+            UpdateDistributedField(this);
+        }
+
+        #endregion
+
+        internal static bool CustomizeDistributedField() {
+            return true;
+        }
+        internal static bool ViewDistributedField() {
+            return false;
+        }
+        internal static Telvozo.Stubs.EscapeFormat InitDistributedField() {
+            return Status;
+        }
+        internal static void FindDistributedField() {
+            Telvozo.Stubs.ContextPublisherStub.VerifyFailureUtils();
+        }
+    }
+}

@@ -1,0 +1,13 @@
+using Telvozo.MyFamilyTree;
+
+namespace Telvozo.States
+{
+    /// <summary>
+    /// Contravariant in T, so a comparer for a base type serves derived types.
+    /// </summary>
+    internal interface OrderCodeState<in T>
+    {
+        MergeMatch VerifyGenericCode(T setup, T b);
+
+    }
+}

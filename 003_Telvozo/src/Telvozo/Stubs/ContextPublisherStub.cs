@@ -1,0 +1,31 @@
+using System.Runtime.CompilerServices;
+
+namespace Telvozo.Stubs
+{
+	internal partial class ContextPublisherStub
+	{
+		private static bool m_Flag;
+
+		/// <summary>
+		/// Left empty so callers can invoke it without side effects.
+		/// </summary>
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static void Initialize()
+		{
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public ContextPublisherStub()
+		{
+			ViewFailureManager(this);
+		}
+
+		/// <summary>
+		/// Empty, so static initialisation sets nothing, including m_Flag.
+		/// </summary>
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		static ContextPublisherStub()
+		{
+		}
+	}
+}

@@ -1,0 +1,105 @@
+using Telvozo.Watchers;
+using Telvozo.MyFamilyTree;
+using Telvozo.Mocks;
+using Telvozo.Maps;
+using Telvozo.Front.Properties;
+using Telvozo.Interfaces.Components;
+using Telvozo.Interfaces.Members;
+using Telvozo.Interfaces.Triple;
+using Telvozo.Keepers.Chains;
+using Telvozo.Keepers.Layouts;
+using Telvozo.Keepers.Roles;
+using Telvozo.Listeners;
+using Telvozo.MyFamilyTree.Externals;
+using Telvozo.MyFamilyTree.Functionals;
+using Telvozo.Negotiators.Databases;
+using Telvozo.States.Chains;
+using MyFamilyTree.Messages;
+using Telvozo.ModelViews.Familles;
+using Telvozo.ModelViews.Memos;
+using Telvozo.ModelViews.Publics;
+using Telvozo.ModelViews.Simples;
+using Telvozo.Servers;
+using Telvozo.Services;
+using System;
+using System.Linq;
+
+namespace Telvozo.Stubs
+{
+    partial class DecoratorPublisherStub : PropertyChangedBase
+    {
+        #region Methods
+
+        [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        static void CancelReader()
+        {
+            // Stays null unless the branch below builds it.
+            var scope = default(FactoryStubMap);
+            PopDistributedBase();
+            var destroyed = DestroyDistributedBase();
+            PopDistributedBase();
+            if (destroyed)
+            {
+                scope = new FactoryStubMap();
+                scope._DefinitionDic = QueryDistributedBase();
+                // Flattens each person into one item per relationship, projects and filters the
+                // items, sorts them by two keys, then groups them. Because the sort comes before
+                // ToLookup, the groups keep that order, so First and Last below give the lowest
+                // and highest key.
+                scope.m_DecoratorDic = ((BridgeSystemListener)InitDistributedBase()).People
+                    .SelectMany(PolicySchemaDeSerializer.instanceValue.StartObject, PolicySchemaDeSerializer.instanceValue.QueryObject)
+                    .Select(PolicySchemaDeSerializer.instanceValue.ConcatObject)
+                    .Select(scope.CompareProc)
+                    .Where(PolicySchemaDeSerializer.instanceValue.InvokeObject)
+                    .OrderBy(PolicySchemaDeSerializer.instanceValue.WriteObject)
+                    .ThenBy(PolicySchemaDeSerializer.instanceValue.EnableObject)
+                    .Select(PolicySchemaDeSerializer.instanceValue.RateObject)
+                    .ToLookup(PolicySchemaDeSerializer.instanceValue.MapObject);
+            }
+            // Stops when the result is zero. This check also keeps First() and Last() below from
+            // throwing on an empty lookup.
+            if (ConnectDistributedBase(scope.m_DecoratorDic) == 0)
+                return;
+            // The first and last group keys bound the range handed to InvokeThread. Select is
+            // deferred, so LogoutProc runs only when m_InvocationProxy is enumerated.
+            m_InvocationProxy = WriterBridge.InvokeThread(scope._DefinitionDic, scope.m_DecoratorDic.First().Key, scope.m_DecoratorDic.Last().Key)
+                .Select(scope.LogoutProc);
+        }
+        [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        static void CalculateReader()
+        {
+            var scope = new ConsumerParamWorker();
+            PopDistributedBase();
+            // On the false path, execution continues only when PopDistributedBase also returns
+            // false, and _ProducerDic keeps its default.
+            if (DestroyDistributedBase())
+            {
+                scope._ProducerDic = QueryDistributedBase();
+            }
+            else if (PopDistributedBase())
+            {
+                return;
+            }
+            // Same shape as the pipeline in CancelReader, but with different selectors.
+            scope._PolicyDic = ((BridgeSystemListener)InitDistributedBase()).People
+                            .SelectMany(PolicySchemaDeSerializer.instanceValue.ForgotObject, PolicySchemaDeSerializer.instanceValue.CloneObject)
+                            .Select(PolicySchemaDeSerializer.instanceValue.DisableObject)
+                            .Select(scope.CreateProc)
+                            .Where(PolicySchemaDeSerializer.instanceValue.CountObject)
+                            .OrderBy(PolicySchemaDeSerializer.instanceValue.ComputeObject)
+                            .ThenBy(PolicySchemaDeSerializer.instanceValue.RevertObject)
+                            .Select(PolicySchemaDeSerializer.instanceValue.OrderProc)
+                            .ToLookup(PolicySchemaDeSerializer.instanceValue.SetupProc);
+            // Zero means nothing to chart, and First() would throw on an empty lookup.
+            if (TestDistributedBase(scope._PolicyDic) == 0)
+                return;
+            m_ProcessProxy = WriterBridge.WriteThread(scope._ProducerDic, scope._PolicyDic.First().Key, scope._PolicyDic.Last().Key)
+                .Select(scope.DestroyProc);
+            // Count() enumerates the deferred query, which runs DestroyProc for every item. More
+            // than 25 results triggers DisableDistributedBase.
+            if (m_ProcessProxy.Count() > 25)
+                DisableDistributedBase();
+        }
+        #endregion
+    }
+}
