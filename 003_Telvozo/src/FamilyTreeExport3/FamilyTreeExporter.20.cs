@@ -631,7 +631,7 @@ namespace FamilyTreeExport3
         }
         internal static void SetRepairMode(object storage, bool value)
         {
-            ((global::LiteDB.LiteStorage)storage).UseRepairMode = value;
+            ((global::LiteDB.ILiteStorage<string>)storage).UseRepairMode = value;
         }
         internal static object GetFileStorage(object database)
         {
@@ -643,19 +643,19 @@ namespace FamilyTreeExport3
         }
         internal static object GetFileId(object fileInfo)
         {
-            return ((global::LiteDB.LiteFileInfo)fileInfo).Id;
+            return ((global::LiteDB.LiteFileInfo<string>)fileInfo).Id;
         }
         internal static object OpenFileForRead(object fileInfo)
         {
-            return ((global::LiteDB.LiteFileInfo)fileInfo).OpenRead();
+            return ((global::LiteDB.LiteFileInfo<string>)fileInfo).OpenRead();
         }
         internal static object UploadFile(object storage, object id, object fileName, object stream)
         {
-            return ((global::LiteDB.LiteStorage)storage).Upload((string)id, (string)fileName, (global::System.IO.Stream)stream);
+            return ((global::LiteDB.ILiteStorage<string>)storage).Upload((string)id, (string)fileName, (global::System.IO.Stream)stream);
         }
         internal static void EndBulkUpload3(object storage)
         {
-            ((global::LiteDB.LiteStorage)storage).EndBulkUpload();
+            ((global::LiteDB.ILiteStorage<string>)storage).EndBulkUpload();
         }
         internal static void ReleaseResource(object path)
         {

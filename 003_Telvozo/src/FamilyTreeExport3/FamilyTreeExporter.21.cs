@@ -632,7 +632,7 @@ namespace FamilyTreeExport3
 
         internal static void BeginStorageBulkUpload(object storage)
         {
-            ((LiteDB.LiteStorage)storage).StartBulkUpload();
+            ((LiteDB.ILiteStorage<string>)storage).StartBulkUpload();
         }
 
         internal static void SetStoryFileId(object story, object fileId)
@@ -667,13 +667,13 @@ namespace FamilyTreeExport3
         internal static object UploadStorageFile(object storage, object id, object fileName)
         {
             // This stores the file at fileName in LiteDB file storage under the given id.
-            return ((LiteDB.LiteStorage)storage).Upload((string)id, (string)fileName);
+            return ((LiteDB.ILiteStorage<string>)storage).Upload((string)id, (string)fileName);
         }
 
         internal static bool DeleteStorageFile(object storage, object id)
         {
             // This returns false when no stored file has that id, rather than throwing.
-            return ((LiteDB.LiteStorage)storage).Delete((string)id);
+            return ((LiteDB.ILiteStorage<string>)storage).Delete((string)id);
         }
 
         /// <summary>

@@ -61,7 +61,7 @@ namespace FamilyTreeExport3
 					annotations.Add((string)GetStoryAnnotationsFileId(GetPersonStory(person)), (Story)GetPersonStory(person));
 				}
 
-				foreach (LiteDB.LiteFileInfo file in database.FileStorage.FindAll())
+				foreach (LiteDB.LiteFileInfo<string> file in database.FileStorage.FindAll())
 				{
 					Story story;
 
@@ -69,7 +69,7 @@ namespace FamilyTreeExport3
 					// gets only the story hash.
 					if (stories.TryGetValue((string)GetFileId(file), out story))
 					{
-						using (LiteDB.LiteFileStream stream = file.OpenRead())
+						using (LiteDB.LiteFileStream<string> stream = file.OpenRead())
 						{
 							// A null stream records a null hash rather than failing.
 							SetStoryHash(story, stream == null ? null : ey.PathResolver.zof(stream));
@@ -77,7 +77,7 @@ namespace FamilyTreeExport3
 					}
 					else if (annotations.TryGetValue((string)GetFileId(file), out story))
 					{
-						using (var stream = (LiteDB.LiteFileStream)OpenFileForRead(file))
+						using (var stream = (LiteDB.LiteFileStream<string>)OpenFileForRead(file))
 						{
 							SetStoryAnnotationsHash(story, stream == null ? null : ComputeStoryHash(stream));
 						}

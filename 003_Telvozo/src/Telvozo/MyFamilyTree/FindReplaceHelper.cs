@@ -373,8 +373,8 @@ namespace Telvozo.MyFamilyTree
 				using (MemoryStream stream = new MemoryStream())
 				{
 					LiteDB.LiteDatabase file = Data.Instance.StoriesDb;
-					LiteDB.LiteStorage storage = file?.FileStorage;
-					LiteDB.LiteFileInfo op = storage?.FindById(story.FileId);
+					LiteDB.ILiteStorage<string> storage = file?.FileStorage;
+					LiteDB.LiteFileInfo<string> op = storage?.FindById(story.FileId);
 					// When the stored file is missing the stream stays empty and LoadFile is given
 					// no data. Any exception from that is caught below.
 					if (op != null) { op.CopyTo(stream); }
@@ -455,8 +455,8 @@ namespace Telvozo.MyFamilyTree
 			using (MemoryStream stream = new MemoryStream())
 			{
 				LiteDB.LiteDatabase file = Data.Instance.StoriesDb;
-				LiteDB.LiteStorage storage = file?.FileStorage;
-				LiteDB.LiteFileInfo op = storage?.FindById(story?.FileId);
+				LiteDB.ILiteStorage<string> storage = file?.FileStorage;
+				LiteDB.LiteFileInfo<string> op = storage?.FindById(story?.FileId);
 				if (op != null) { op.CopyTo(stream); }
 				_storyBox.LoadFile(stream, RichTextBoxStreamType.RichText);
 			}
@@ -467,11 +467,11 @@ namespace Telvozo.MyFamilyTree
 			_storyBox.Select(item.Index, item.Length);
 			_storyBox.SelectedText = _replaceText ?? string.Empty;
 			LiteDB.LiteDatabase dataspace = Data.Instance.StoriesDb;
-			LiteDB.LiteStorage targetStorage = dataspace?.FileStorage;
-			LiteDB.LiteFileInfo lfi = targetStorage?.FindById(story?.FileId);
+			LiteDB.ILiteStorage<string> targetStorage = dataspace?.FileStorage;
+			LiteDB.LiteFileInfo<string> lfi = targetStorage?.FindById(story?.FileId);
 			// Writing happens only when the story file exists in storage. The stream is disposed
 			// in the finally block even if saving throws.
-			LiteDB.LiteFileStream fileStream = lfi?.OpenWrite();
+			LiteDB.LiteFileStream<string> fileStream = lfi?.OpenWrite();
 			try {
 				if (fileStream != null)
 				{

@@ -395,7 +395,7 @@ namespace Telvozo.MyFamilyTree
 					// Either the stories database or its file storage may be null; the
 					// null-conditional chain then yields a null info, the stream stays empty, and
 					// the load below fails into the catch.
-					LiteDB.LiteFileInfo info = Data.Instance.StoriesDb?.FileStorage?.FindById(s.FileId);
+					LiteDB.LiteFileInfo<string> info = Data.Instance.StoriesDb?.FileStorage?.FindById(s.FileId);
 					if (info != null)
 					{
 						info.CopyTo(stream);
@@ -528,7 +528,7 @@ namespace Telvozo.MyFamilyTree
 
 									// If the story file can no longer be found, infoStream is null
 									// and nothing is saved; the box is still cleared afterwards.
-									LiteDB.LiteFileStream infoStream = Data.Instance.StoriesDb?.FileStorage?.FindById(s?.FileId)?.OpenWrite();
+									LiteDB.LiteFileStream<string> infoStream = Data.Instance.StoriesDb?.FileStorage?.FindById(s?.FileId)?.OpenWrite();
 									try
 									{
 										if (infoStream != null)
