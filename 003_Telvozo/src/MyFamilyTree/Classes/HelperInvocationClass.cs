@@ -13,8 +13,6 @@ using System.Printing;
 using System.IO.Packaging;
 using System.Windows.Xps.Packaging;
 using System.Windows.Controls;
-using MapControl;
-using MapControl.Caching;
 
 namespace MyFamilyTree.Classes
 {

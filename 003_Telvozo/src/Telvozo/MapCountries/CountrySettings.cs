@@ -4,7 +4,7 @@ using CollectionUtilities;
 using Core.Linq;
 using FileCaching;
 using Genealogy.Shell;
-using Geocoding;
+using GeocodingCache = Telvozo.MyFamilyTree.SearchResultsCache;
 using Localization3;
 using System;
 using System.Collections.Generic;

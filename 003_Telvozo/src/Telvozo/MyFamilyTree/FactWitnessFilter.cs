@@ -1,5 +1,3 @@
-using Gpsd;
-using Gpsd.Internal;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,0 +1,9 @@
+// Stand-in for WPFMapControl's SearchProvider (a geocoding web service). There is no service
+// here: it only keeps the search settings the program gives it.
+namespace WPFMapControl {
+	public class SearchProvider {
+		public static string SearchKey { get; set; }
+		public static string SearchCountry { get; set; }
+		public static int SearchSize { get; set; }
+	}
+}
