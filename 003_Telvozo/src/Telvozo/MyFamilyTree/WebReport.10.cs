@@ -5,8 +5,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
-using HTMLParser;
-using HTMLParser.Exceptions;
 
 namespace Telvozo.MyFamilyTree
 {
