@@ -1,0 +1,9 @@
+namespace Microsoft.FamilyShowLib;
+
+public enum RelationshipType
+{
+    Child,
+    Parent,
+    Spouse,
+    Sibling
+}

@@ -1,0 +1,9 @@
+namespace Microsoft.FamilyShowLib;
+
+public class SiblingRelationship : Relationship
+{
+    public SiblingRelationship()
+    {
+        RelationshipType = RelationshipType.Sibling;
+    }
+}

@@ -1,0 +1,24 @@
+// Stand-in for FamilyShowLib.Model (Person), the model of the archive files the family-archive import
+// reads; not served here. Plain serializable classes with only the members the import uses.
+using System;
+using System.Collections.ObjectModel;
+
+namespace FamilyShowLib.Model {
+	public class Person {
+		public string Id { get; set; }
+		public string FirstName { get; set; }
+		public string MiddleName { get; set; }
+		public string LastName { get; set; }
+		public string NickName { get; set; }
+		public string Suffix { get; set; }
+		public string Gender { get; set; }
+		public bool IsLiving { get; set; }
+		public DateTime? BirthDate { get; set; }
+		public string BirthPlace { get; set; }
+		public DateTime? DeathDate { get; set; }
+		public string DeathPlace { get; set; }
+		public Story Story { get; set; }
+		public Collection<Photo> Photos { get; set; } = new Collection<Photo>();
+		public Collection<Relationship> Relationships { get; set; } = new Collection<Relationship>();
+	}
+}

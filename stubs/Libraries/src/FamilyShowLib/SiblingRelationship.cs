@@ -1,0 +1,6 @@
+// Stand-in for FamilyShowLib.Model (SiblingRelationship), the model of the archive files the family-archive import
+// reads; not served here. Plain serializable classes with only the members the import uses.
+namespace FamilyShowLib.Model {
+	public class SiblingRelationship : Relationship {
+	}
+}

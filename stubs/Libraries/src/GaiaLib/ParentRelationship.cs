@@ -1,0 +1,7 @@
+// Stand-in for GaiaLib.Model (ParentRelationship), the model of the family-tree project files the import reads; not
+// served here. Plain serializable classes with only the members the import uses.
+namespace GaiaLib.Model {
+	public class ParentRelationship : Relationship {
+		public string ParentChildRelationType { get; set; }
+	}
+}

@@ -1,0 +1,6 @@
+// Stand-in for GaiaLib.Model (SiblingRelationship), the model of the family-tree project files the import reads; not
+// served here. Plain serializable classes with only the members the import uses.
+namespace GaiaLib.Model {
+	public class SiblingRelationship : Relationship {
+	}
+}
