@@ -24,6 +24,14 @@ namespace LiteDB {
 					Marshal.ZeroFreeGlobalAllocUnicode(text);
 				}
 			}
+
+			// Reclaims free space by rebuilding the file, keeping its password (a rebuild without one
+			// would write the file unencrypted).
+			public long Shrink() {
+				var engine = typeof(LiteDatabase).GetField("_engine", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(database);
+				var settings = engine?.GetType().GetField("_settings", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(engine) as LiteDB.Engine.EngineSettings;
+				return database.Rebuild(new LiteDB.Engine.RebuildOptions { Password = settings?.Password });
+			}
 		}
 
 		extension(ILiteStorage<string> storage) {
