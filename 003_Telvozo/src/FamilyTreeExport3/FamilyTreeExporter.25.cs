@@ -85,7 +85,7 @@ namespace FamilyTreeExport3
             }
             internal bool
             HasFileLength
-            (LiteDB.LiteFileInfo
+            (LiteDB.LiteFileInfo<string>
             f
             )
             {
@@ -99,7 +99,7 @@ namespace FamilyTreeExport3
             }
             internal long
             GetFileLength
-            (LiteDB.LiteFileInfo
+            (LiteDB.LiteFileInfo<string>
             f
             )
             {
@@ -111,7 +111,7 @@ namespace FamilyTreeExport3
             }
             internal string
             GetFileId
-            (LiteDB.LiteFileInfo
+            (LiteDB.LiteFileInfo<string>
             f
             )
             {

@@ -10,8 +10,6 @@ using LiteDB;
 using System.IO;
 using System.Security.Cryptography;
 using FileT = System.IO.File;
-using Windows.System;
-using Windows.UI.Core;
 
 using Telvozo.MyFamilyTree;
 

@@ -6,7 +6,6 @@ using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Windows.Threading;
 using Telvozo.MyFamilyTree;
-using Windows.ApplicationModel.DataTransfer;
 using System.Windows.Media.Animation;
 using SourceTitles;
 
