@@ -1,0 +1,10 @@
+namespace Telvozo.MyFamilyTree
+{
+    /// <summary>
+    /// Implemented by records that carry source citations.
+    /// </summary>
+    public interface ICitation
+    {
+        CitationCollection Citations { get; }
+    }
+}
