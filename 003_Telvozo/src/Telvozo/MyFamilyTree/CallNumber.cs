@@ -11,6 +11,6 @@ namespace Telvozo.MyFamilyTree
         public string Number { get; set; }
         public SourceMediaType MediaType { get; set; }
         public string ObsoleteNumber { get; set; }
-        public string ObsoleteMediaType { get; set; }
+        public SourceMediaType ObsoleteMediaType { get; set; }
     }
 }

@@ -35,7 +35,7 @@ namespace Telvozo.MyFamilyTree
         public string ObsoleteRepository { get; set; }
         public string ObsoleteRepositoryNote { get; set; }
         public string ObsoleteCallNumber { get; set; }
-        public string ObsoleteMediaType { get; set; }
+        public SourceMediaType ObsoleteMediaType { get; set; }
         public string ObsoleteDataNote { get; set; }
         public string ObsoleteText { get; set; }
         public string ObsoleteNote { get; set; }
