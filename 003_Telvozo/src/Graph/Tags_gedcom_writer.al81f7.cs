@@ -286,6 +286,12 @@ namespace Graph
             CallNumber = 0,
             Note = 1,
         }
+        internal enum PlaceType
+        {
+        }
+        internal enum SourceKind
+        {
+        }
         internal enum PlaceKind
         {
             Map = 0,

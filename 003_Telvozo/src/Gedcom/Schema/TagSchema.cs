@@ -165,6 +165,12 @@ namespace Gedcom.Schema
             Custom = 13
         }
 
+        internal enum SourceField
+        {
+            Value = 0,
+            Ignored = 1
+        }
+
         internal enum RepositoryTag
         {
             Name = 0,
