@@ -291,6 +291,7 @@ namespace Graph
         }
         internal enum SourceKind
         {
+            Media = 0,
         }
         internal enum PlaceKind
         {

@@ -23,6 +23,7 @@ namespace Telvozo.MyFamilyTree
         public string ObsoleteRecordFileNumber { get; set; }
         public string ObsoleteAncestralFileNumber { get; set; }
         public string ObsoleteAddress { get; set; }
+        public AddressCollection ObsoleteAddresses { get; set; }
         public string ObsoleteNote { get; set; }
         public string ObsoleteLanguagePreference { get; set; }
 
@@ -31,6 +32,7 @@ namespace Telvozo.MyFamilyTree
         {
             Languages = new ObservableCollection<string>();
             FullAddress = new Address();
+            ObsoleteAddresses = new AddressCollection();
             LastSavedNotes = new NoteCollection();
         }
     }

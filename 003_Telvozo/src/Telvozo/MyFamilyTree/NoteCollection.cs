@@ -35,6 +35,7 @@ namespace Telvozo.MyFamilyTree
         /// Selects the added note.
         /// </summary>
         public void Add(Note note) { Notes.Add(note); Index = Notes.IndexOf(note); }
+        public void AddNote(Note note) => Add(note);
         public void AddRange(IEnumerable<Note> notes) { foreach (var note in notes) Notes.Add(note); }
 
 

@@ -16,12 +16,14 @@ namespace Telvozo.MyFamilyTree
         /// <summary>Notes kept with the date of the last save.</summary>
         public NoteCollection LastSavedNotes { get; set; }
         public string ObsoleteAddress { get; set; }
+        public AddressCollection ObsoleteAddresses { get; set; }
         public string ObsoleteNote { get; set; }
 
 
         public Repository()
         {
             FullAddress = new Address();
+            ObsoleteAddresses = new AddressCollection();
             LastSavedNotes = new NoteCollection();
         }
     }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.ObjectModel;
+using System.Xml.Serialization;
 
 namespace Telvozo.MyFamilyTree
 {
@@ -12,6 +13,8 @@ namespace Telvozo.MyFamilyTree
     {
         /// <summary>The id of the repository.</summary>
         public string Repository { get; set; }
+        [XmlIgnore]
+        public string RepositoryId { get => Repository; set => Repository = value; }
         public string CallNumber { get; set; }
         public ObservableCollection<CallNumber> CallNumbers { get; set; }
         public MultimediaType MultimediaType { get; set; }
