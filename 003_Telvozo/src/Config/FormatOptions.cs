@@ -59,7 +59,10 @@ namespace Config
         internal enum BlobDecodeKind
         {
             Original,
-            SimpleFix1
+            SimpleFix1,
+            Default,
+            Padded,
+            Alternate
         }
     }
 }

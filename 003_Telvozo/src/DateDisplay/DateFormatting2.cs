@@ -71,7 +71,9 @@ namespace DateDisplay
             MonthYearMonth = 10,
             DayMonthMonth = 11,
             DayMonthDay = 12,
-            DayMonthMonthName = 13
+            DayMonthMonthName = 13,
+            MonthName = 14,
+            Short = 15
         }
 
         internal enum LeapMode
@@ -79,7 +81,12 @@ namespace DateDisplay
             Romanized = 0,
             Native = 1,
             AlternateRomanized = 2,
-            AlternateNative = 3
+            AlternateNative = 3,
+            Short = 4,
+            Long = 5,
+            Default = 6,
+            DefaultNarrow = 7,
+            AlternateNarrow = 8
         }
 
         private static readonly Dictionary<DateDescriptor, string> longDescriptorTexts = new Dictionary<DateDescriptor, string>();

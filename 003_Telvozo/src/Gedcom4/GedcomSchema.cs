@@ -761,7 +761,8 @@ namespace Gedcom4
             Header = 0,
             Individual = 1,
             Submitter = 2,
-            Family = 3
+            Family = 3,
+            Trailer = 4
         }
 
         /// <summary>
@@ -783,7 +784,13 @@ namespace Gedcom4
             FamilyLink = 11,
             Media = 12,
             Note = 13,
-            Ignored = 14
+            Ignored = 14,
+            FileNumber = 15,
+            BirthTime = 16,
+            DeathTime = 17,
+            Father = 18,
+            Mother = 19,
+            Source = 20
         }
 
         internal enum FamilyTag
@@ -798,7 +805,9 @@ namespace Gedcom4
             DivorcePlace = 7,
             Fact = 8,
             Note = 9,
-            Ignored = 10
+            Ignored = 10,
+            MarriageType = 11,
+            DivorceType = 12
         }
 
         internal enum FamilyLinkTag
@@ -807,7 +816,11 @@ namespace Gedcom4
             Pedigree = 1,
             Status = 2,
             Note = 3,
-            Ignored = 4
+            Ignored = 4,
+            Name = 5,
+            Address = 6,
+            Phone = 7,
+            Version = 8
         }
 
         internal enum ContactTag
@@ -821,7 +834,11 @@ namespace Gedcom4
             Note = 6,
             StartDate = 7,
             EndDate = 8,
-            Ignored = 9
+            Ignored = 9,
+            Street = 10,
+            Region = 11,
+            Date = 12,
+            Source = 13
         }
 
         internal enum EventTag
@@ -833,7 +850,8 @@ namespace Gedcom4
             Note = 4,
             Property = 5,
             DateDescriptor = 6,
-            Ignored = 7
+            Ignored = 7,
+            Source = 8
         }
 
         internal enum PlaceTag
@@ -850,7 +868,11 @@ namespace Gedcom4
             PostalCode = 9,
             Country = 10,
             Phone = 11,
-            Ignored = 12
+            Ignored = 12,
+            Date = 13,
+            Address2 = 14,
+            Region = 15,
+            Source = 16
         }
     }
 }

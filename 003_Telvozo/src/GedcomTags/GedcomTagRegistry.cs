@@ -225,6 +225,10 @@ namespace GedcomTags
           Multimedia = 5,
           Family = 7,
           Task = 9,
+          Trailer = 10,
+          Individual = 11,
+          Submitter = 12,
+          Note = 13
         }
 
         /// <summary>
@@ -240,6 +244,11 @@ namespace GedcomTags
           Place = 9,
           Note = 10, // 0x0000000A
           Title = 12, // 0x0000000C
+          CharacterSet = 13,
+          Destination = 14,
+          Submitter = 15,
+          Submission = 16,
+          Schema = 17
         }
 
         /// <summary>
@@ -257,6 +266,35 @@ namespace GedcomTags
           Note = 12, // 0x0000000C
           Source = 14, // 0x0000000E
           FamilyCrest = 27, // 0x0000001B
+          Death = 28,
+          Attribute = 29,
+          FamilyEvent = 30,
+          Ordinance = 31,
+          ResearchTask = 32,
+          Annotation = 33,
+          Submitter = 34,
+          MediaReference = 35,
+          CitationReference = 36,
+          AncestorInterest = 37,
+          ChildFamily = 38,
+          SpouseFamily = 39,
+          UserReference = 40,
+          UniqueId = 41,
+          ExternalId = 42,
+          Alias = 43,
+          Creation = 44,
+          Change = 45,
+          Custom = 46,
+          EndOfTree = 47,
+          NoDescendants = 48,
+          Verified = 49,
+          HasChildren = 50,
+          Living = 51,
+          Disconnected = 52,
+          HasSpouse = 53,
+          HasParents = 54,
+          Favorite = 55,
+          PrivateFlag = 56
         }
 
         /// <summary>
@@ -274,6 +312,13 @@ namespace GedcomTags
           Text,
           Note,
           Multimedia = 9,
+          Reference = 10,
+          Data = 11,
+          Change = 12,
+          Restriction = 13,
+          Uid = 14,
+          ExternalId = 15,
+          RecordId = 16
         }
 
         /// <summary>
@@ -290,6 +335,12 @@ namespace GedcomTags
           Phone = 5,
           Email = 6,
           Fax = 7,
+          SharedNote = 8,
+          Changed = 9,
+          Created = 10,
+          ReferenceNumber = 11,
+          UniqueId = 12,
+          ExternalId = 13
         }
 
         internal enum SubmitterTag
@@ -303,6 +354,12 @@ namespace GedcomTags
           Fax = 7,
           Multimedia = 8,
           Language = 9,
+          SharedNote = 10,
+          Changed = 11,
+          Created = 12,
+          ReferenceNumber = 13,
+          UniqueId = 14,
+          ExternalId = 15
         }
 
         /// <summary>
@@ -313,6 +370,13 @@ namespace GedcomTags
           Privacy = 1,
           Note = 4,
           Source = 6,
+          Name = 7,
+          Change = 8,
+          Restriction = 9,
+          Reference = 10,
+          Uid = 11,
+          RecordId = 12,
+          ExternalId = 13
         }
 
         /// <summary>
@@ -329,12 +393,30 @@ namespace GedcomTags
           Note = 11, // 0x0000000B
           Multimedia = 13, // 0x0000000D
           Association = 18, // 0x00000012
+          Fact = 19,
+          FamilyEvent = 20,
+          Ordinance = 21,
+          Change = 22,
+          Restriction = 23,
+          Reference = 24,
+          Uid = 25,
+          ExternalId = 26,
+          RecordId = 27,
+          Submitter = 28,
+          Custom = 29
         }
 
         internal enum LanguageTag
         {
           Language = 1,
           Source = 4,
+          MediaType = 5,
+          Changed = 6,
+          Created = 7,
+          Translation = 8,
+          ReferenceNumber = 9,
+          ExternalId = 10,
+          UniqueId = 11
         }
 
         /// <summary>
@@ -357,11 +439,17 @@ namespace GedcomTags
           Priority,
           Source = 18, // 0x00000012
           Repository = 19, // 0x00000013
+          Multimedia = 20,
+          Citation = 21,
+          Reference = 22,
+          Individual = 23,
+          Family = 24
         }
 
         internal enum AgeTag
         {
           AgeAtEvent,
+          Age
         }
 
         internal enum DateTag
@@ -375,6 +463,9 @@ namespace GedcomTags
         internal enum NameTag
         {
           Name = 1,
+          Version = 2,
+          Corporation = 3,
+          Data = 4
         }
 
         internal enum DateCopyrightTag
@@ -395,6 +486,7 @@ namespace GedcomTags
         internal enum TagTag
         {
           Tag,
+          Contributor
         }
 
         internal enum DatePlaceTag
@@ -410,6 +502,10 @@ namespace GedcomTags
         {
           Source = 1,
           Language = 3,
+          Continuation = 4,
+          Link = 5,
+          Text = 6,
+          Reference = 7
         }
 
         /// <summary>
@@ -418,6 +514,8 @@ namespace GedcomTags
         internal enum LanguageOnlyTag
         {
           Language = 2,
+          Continuation = 3,
+          Link = 4
         }
 
         /// <summary>
@@ -446,6 +544,8 @@ namespace GedcomTags
           Child = 19, // 0x00000013
           Privacy = 20, // 0x00000014
           Association = 21, // 0x00000015
+          MediaLink = 22,
+          Description = 23
         }
 
         internal enum DateNoteTag
@@ -453,6 +553,7 @@ namespace GedcomTags
           Date,
           Note = 1,
           Source = 3,
+          MediaLink = 4
         }
 
         internal enum TypeTag
@@ -465,12 +566,14 @@ namespace GedcomTags
           Event,
           ResponsibleAgency = 1,
           Note = 2,
+          Multimedia = 3
         }
 
         internal enum CallNumberTag
         {
           CallNumber,
           Note = 1,
+          Multimedia = 2
         }
 
         /// <summary>
@@ -486,6 +589,10 @@ namespace GedcomTags
           Surname = 9,
           Suffix = 10, // 0x0000000A
           Privacy = 11, // 0x0000000B
+          SharedNote = 12,
+          Translation = 13,
+          Given = 14,
+          Nickname = 15
         }
 
         /// <summary>
@@ -499,6 +606,8 @@ namespace GedcomTags
           Surname = 4,
           Suffix = 5,
           Language = 6,
+          Given = 7,
+          Nickname = 8
         }
 
         internal enum TypeOnlyTag
@@ -514,6 +623,8 @@ namespace GedcomTags
           Multimedia = 5,
           Event = 6,
           Reference = 7,
+          Text = 8,
+          Data = 9
         }
 
         internal enum RoleTag
@@ -532,6 +643,7 @@ namespace GedcomTags
           Role,
           Note = 1,
           Source = 3,
+          NId = 4
         }
 
         internal enum TimeTag
@@ -539,16 +651,19 @@ namespace GedcomTags
           Date,
           Time = 1,
           Note = 2,
+          OffsetToUTC = 3
         }
 
         internal enum TimeOnlyTag
         {
           Time,
+          Date
         }
 
         internal enum DateOnlyTag
         {
           Date,
+          HighDate
         }
 
         /// <summary>
@@ -558,11 +673,14 @@ namespace GedcomTags
         {
           Status = 1,
           Note = 2,
+          Value = 3,
+          Multimedia = 4
         }
 
         internal enum NoteOnlyTag
         {
           Note,
+          Multimedia
         }
 
         /// <summary>
@@ -571,6 +689,8 @@ namespace GedcomTags
         internal enum ClockTag
         {
           Time = 1,
+          Date = 2,
+          Calendar = 3
         }
 
         /// <summary>
@@ -591,6 +711,10 @@ namespace GedcomTags
           Language,
           Map = 4,
           Note = 5,
+          Name = 6,
+          Text = 7,
+          Reference = 8,
+          MediaLink = 9
         }
 
         internal enum TranslationTag
@@ -610,6 +734,8 @@ namespace GedcomTags
           Source = 5,
           Child = 6,
           DateStatus = 8,
+          MediaLink = 9,
+          Temple = 10
         }
 
         /// <summary>
@@ -618,6 +744,8 @@ namespace GedcomTags
         internal enum TitleOnlyTag
         {
           Title = 1,
+          File = 2,
+          Note = 3
         }
 
         /// <summary>
@@ -656,6 +784,7 @@ namespace GedcomTags
           Chromosome = 4,
           Position = 5,
           Genotype = 6,
+          Rsid = 7
         }
 
         /// <summary>
@@ -669,6 +798,8 @@ namespace GedcomTags
           FullSequence = 3,
           ReferenceSample = 4,
           Note = 7,
+          Snps = 8,
+          Strs = 9
         }
     }
 }

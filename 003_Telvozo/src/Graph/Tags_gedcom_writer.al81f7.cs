@@ -20,6 +20,11 @@ namespace Graph
             Multimedia = 6,
             Family = 9,
             Task = 10,
+            Trailer = 11,
+            Individual = 12,
+            Submitter = 13,
+            Submission = 14,
+            SharedNote = 15
         }
         internal enum HeaderTag
         {
@@ -30,6 +35,15 @@ namespace Graph
             Note = 11,
             Title = 12,
             Statistics = 13,
+            Source = 14,
+            Destination = 15,
+            Submitter = 16,
+            Submission = 17,
+            File = 18,
+            CharacterSet = 19,
+            Schema = 20,
+            PlaceForm = 21,
+            Ignored = 22
         }
         /// <summary>
         /// The numbers are sparse, running from 1 up to 34, and must stay as they are; inserting a
@@ -51,6 +65,47 @@ namespace Graph
             Website = 21,
             Email = 22,
             FamilyCrest = 34,
+            Image = 35,
+            Private = 36,
+            ReadOnly = 37,
+            Attribute = 38,
+            Death = 39,
+            Baptism = 40,
+            Endowment = 41,
+            ChildFamily = 42,
+            Alias = 43,
+            Change = 44,
+            Residence = 45,
+            Label = 46,
+            Ignored = 47,
+            Nickname = 48,
+            Media = 49,
+            FamilyName = 50,
+            Document = 51,
+            Reservation = 52,
+            Video = 53,
+            Audio = 54,
+            Title = 55,
+            HairColor = 56,
+            SkinColor = 57,
+            BloodGroup = 58,
+            Detail = 59,
+            RecordState = 60,
+            Validation = 61,
+            Entries = 62,
+            EndOfTree = 63,
+            FlagOne = 64,
+            FlagTwo = 65,
+            FlagThree = 66,
+            FlagFour = 67,
+            FlagFive = 68,
+            FlagSix = 69,
+            FlagSeven = 70,
+            FlagEight = 71,
+            FlagNine = 72,
+            Living = 73,
+            Alive = 74,
+            Deceased = 75
         }
         internal enum SourceTag
         {
@@ -66,6 +121,11 @@ namespace Graph
             Multimedia = 9,
             Date = 11,
             Custom = 16,
+            Data = 17,
+            Summary = 18,
+            Media = 19,
+            Image = 20,
+            Document = 21
         }
         internal enum ContactField
         {
@@ -77,6 +137,10 @@ namespace Graph
             Website = 5,
             Email = 6,
             Custom = 11,
+            Summary = 12,
+            TypedLink = 13,
+            MediaLink = 14,
+            SourceLink = 15
         }
         internal enum EntityField
         {
@@ -90,6 +154,11 @@ namespace Graph
             Multimedia = 7,
             Language = 8,
             Custom = 14,
+            Summary = 15,
+            TypedLink = 16,
+            EventLink = 17,
+            ObjectLink = 18,
+            SourceLink = 19
         }
         internal enum ReferenceField
         {
@@ -100,10 +169,29 @@ namespace Graph
             Description = 16,
             Format = 17,
             Privacy = 19,
+            Type = 20,
+            Text = 21,
+            MediaLink = 22,
+            ObjectLink = 23,
+            Remarks = 24,
+            Abstract = 25,
+            File = 26,
+            SourceLink = 27,
+            Rating = 28,
+            StarRating = 29,
+            Place = 30,
+            Date = 31,
+            Primary = 32,
+            Private = 33,
+            ReadOnly = 34,
+            Ignored = 35
         }
         internal enum NoteField
         {
             Note = 0,
+            Reference = 1,
+            Object = 2,
+            Change = 3
         }
         internal enum IncidentField
         {
@@ -121,6 +209,11 @@ namespace Graph
             Comments = 15,
             Source = 17,
             Repository = 18,
+            Summary = 19,
+            Object = 20,
+            Person = 21,
+            Change = 22,
+            Note = 23
         }
         /// <summary>
         /// This enum repeats several member names from ContactField with different numbers, Note
@@ -136,10 +229,18 @@ namespace Graph
             Family = 6,
             Task = 7,
             Location = 8,
+            Address = 9,
+            Phone = 10
         }
         internal enum FamilyTag
         {
             Source = 6,
+            Continuation = 7,
+            Concatenation = 8,
+            Change = 9,
+            RecordNumber = 10,
+            UniqueId = 11,
+            Reference = 12
         }
         /// <summary>
         /// Husband, Wife and Child sit at 4, 5 and 6 here, while EventTag puts them at 17, 18 and
@@ -160,6 +261,18 @@ namespace Graph
             Fax = 24,
             Email = 25,
             Website = 26,
+            Reference = 27,
+            Restriction = 28,
+            Locked = 29,
+            Ordinance = 30,
+            Submitter = 31,
+            RecordNumber = 32,
+            UniqueId = 33,
+            EventName = 34,
+            ChildCount = 35,
+            NotMarried = 36,
+            Married = 37,
+            Status = 38
         }
         internal enum LabelKind
         {
@@ -184,6 +297,7 @@ namespace Graph
             Fax = 2,
             Email = 3,
             Website = 4,
+            Address = 5
         }
         internal enum AddressPart
         {
@@ -192,10 +306,20 @@ namespace Graph
             Email = 10,
             Website = 11,
             Name = 12,
+            Address1 = 13,
+            Address2 = 14,
+            City = 15,
+            State = 16,
+            PostalCode = 17,
+            Country = 18
         }
         internal enum FieldKind
         {
             Name = 3,
+            Corporation = 4,
+            Data = 5,
+            Version = 6,
+            Other = 7
         }
         internal enum TagKind
         {
@@ -214,10 +338,15 @@ namespace Graph
         {
             Date = 0,
             Place = 1,
+            Age = 2
         }
         internal enum RecordTag2
         {
             Source = 2,
+            Continuation = 3,
+            Concatenation = 4,
+            ChartNote = 5,
+            Restriction = 6
         }
         /// <summary>
         /// Most members run in sequence from 0 to 20, then jump to 23, 25, 28 and 34. Those numbers
@@ -250,6 +379,15 @@ namespace Graph
             Description = 25,
             DateDescriptor = 28,
             DidNotHappen = 34,
+            Private = 35,
+            Locked = 36,
+            Comment = 37,
+            Time = 38,
+            DatePhrase = 39,
+            Memo = 40,
+            Primary = 41,
+            ObjectLink = 42,
+            MediaLink = 43
         }
         internal enum RecordField
         {
@@ -260,6 +398,21 @@ namespace Graph
             Description = 16,
             Format = 17,
             Clip = 18,
+            Type = 19,
+            Link = 20,
+            File = 21,
+            Object = 22,
+            Quality = 23,
+            Rating = 24,
+            Place = 25,
+            Date = 26,
+            Primary = 27,
+            SortOrder = 28,
+            Private = 29,
+            Blob = 30,
+            RecordId = 31,
+            Refn = 32,
+            Change = 33
         }
         /// <summary>
         /// The four edges are numbered 0 to 3 in the order top, bottom, left, right.
@@ -270,6 +423,7 @@ namespace Graph
             Bottom = 1,
             Left = 2,
             Right = 3,
+            Type = 4
         }
         internal enum TagKind2
         {
@@ -299,6 +453,9 @@ namespace Graph
             Latitude = 1,
             Longitude = 2,
             Note = 3,
+            Romanized = 4,
+            Phonetic = 5,
+            Form = 6
         }
         internal enum NameKind
         {
@@ -315,6 +472,19 @@ namespace Graph
             Matronymic = 18,
             Title = 22,
             Privacy = 23,
+            Locale = 24,
+            Value = 25,
+            AlternateValue = 26,
+            Alias = 27,
+            BirthSurname = 28,
+            MarriedSurname = 29,
+            OtherSurname = 30,
+            AlternateNames = 31,
+            CallName = 32,
+            FirstName = 33,
+            TitleValue = 34,
+            Private = 35,
+            ReadOnly = 36
         }
         internal enum CitationKind2
         {
@@ -326,6 +496,8 @@ namespace Graph
             Event = 6,
             CustomReference = 7,
             Custom = 9,
+            Data = 10,
+            ObjectLink = 11
         }
         internal enum DetailKind2
         {
@@ -339,6 +511,8 @@ namespace Graph
         {
             Text = 0,
             Date = 1,
+            Value = 2,
+            Time = 3
         }
         internal enum AttributeField
         {
@@ -350,6 +524,7 @@ namespace Graph
         {
             Note = 1,
             Source = 2,
+            Role = 3
         }
         internal enum ContentKind
         {
@@ -360,11 +535,13 @@ namespace Graph
         internal enum EventDetail
         {
             Time = 0,
+            Text = 1
         }
         internal enum NoteKind2
         {
             Status = 1,
             Note = 2,
+            Relation = 3
         }
         internal enum NoteCategory
         {
@@ -384,12 +561,18 @@ namespace Graph
             DateStatus = 6,
             Child = 7,
             Privacy = 8,
+            Temple = 9,
+            Private = 10,
+            Time = 11,
+            DatePhrase = 12
         }
         internal enum HaplogroupField
         {
             Description = 0,
             Name = 1,
             Note = 4,
+            Header = 5,
+            Strs = 6
         }
         /// <summary>
         /// StrField and StrBlockField give Marker and Repeats the same numbers, 0 and 1, but they
@@ -405,6 +588,7 @@ namespace Graph
             Chromosome = 1,
             Position = 2,
             Genotype = 3,
+            Rsid = 4
         }
         internal enum FeatureField
         {
@@ -414,6 +598,7 @@ namespace Graph
             FullSequence = 3,
             ReferenceSample = 4,
             Note = 6,
+            Snps = 7
         }
         internal enum SnpBlockField
         {
@@ -425,6 +610,8 @@ namespace Graph
             Name = 1,
             Haplogroup = 2,
             Note = 5,
+            Sample = 6,
+            Allele = 7
         }
         internal enum StrBlockField
         {
@@ -439,6 +626,7 @@ namespace Graph
         {
             Position = 1,
             Genotype = 2,
+            Rsid = 3
         }
         internal enum RecordKind2
         {

@@ -58,6 +58,19 @@ namespace Navigation
             None,
             Protection = 4,
             Password = 11,
+            Print = 12,
+            ExportImage = 13,
+            ExportPdf = 14,
+            Csv = 15,
+            Pdf = 16,
+            Reports = 17,
+            Image = 18,
+            Printing = 19,
+            Loading = 20,
+            ExportingGedcom = 21,
+            Saving = 22,
+            ImportFTW = 23,
+            ImportZed = 24
         }
 
         private static readonly List<ViewName> _VIEWS_TO_ENABLE_MAIN_MENU = new List<ViewName>

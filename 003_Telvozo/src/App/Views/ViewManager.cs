@@ -8,6 +8,8 @@ namespace App.Views {
     internal class ViewManager : PropertyChangedBase {
         public enum ViewKind {
             FileDialogShow = 1,
+            DefaultControls = 2,
+            Projects = 3
         }
         private static object instance;
         private ViewKind currentView;

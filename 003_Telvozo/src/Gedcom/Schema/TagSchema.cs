@@ -125,7 +125,11 @@ namespace Gedcom.Schema
             Multimedia = 5,
             Family = 6,
             Note = 7,
-            Task = 9
+            Task = 9,
+            Trailer = 10,
+            Individual = 11,
+            Submitter = 12,
+            Submission = 13
         }
 
         /// <summary>
@@ -139,7 +143,13 @@ namespace Gedcom.Schema
             Copyright = 3,
             GedcomVersion = 4,
             Language = 6,
-            Note = 8
+            Note = 8,
+            Source = 9,
+            Destination = 10,
+            Submitter = 11,
+            CharacterSet = 12,
+            FileName = 13,
+            Submission = 14
         }
 
         internal enum IndividualTag
@@ -148,7 +158,16 @@ namespace Gedcom.Schema
             Sex = 3,
             Event = 4,
             Note = 10,
-            Source = 11
+            Source = 11,
+            FamilyChild = 12,
+            Private = 13,
+            Fact = 14,
+            Death = 15,
+            Attribute = 16,
+            Alias = 17,
+            Restriction = 18,
+            Change = 19,
+            Association = 20
         }
 
         internal enum SourceTag
@@ -162,7 +181,11 @@ namespace Gedcom.Schema
             Text = 6,
             Note = 7,
             Multimedia = 9,
-            Custom = 13
+            Custom = 13,
+            Data = 14,
+            ChangeDate = 15,
+            Reference = 16,
+            Association = 17
         }
 
         internal enum SourceField
@@ -180,13 +203,29 @@ namespace Gedcom.Schema
             Fax = 4,
             Website = 5,
             Email = 6,
-            Custom = 10
+            Custom = 10,
+            Change = 11,
+            Associate = 12,
+            Link = 13
         }
 
         internal enum RepositoryLinkTag
         {
             Link = 11,
-            Note = 13
+            Note = 13,
+            Reference = 14,
+            FileName = 15,
+            Association = 16,
+            Keywords = 17,
+            Text = 18,
+            Description = 19,
+            Crop = 20,
+            Place = 21,
+            Date = 22,
+            Title = 23,
+            ChangeDate = 24,
+            Restriction = 25,
+            Ignored = 26
         }
 
         internal enum FamilyTag
@@ -196,12 +235,24 @@ namespace Gedcom.Schema
             Child = 4,
             Event = 5,
             Source = 7,
-            Note = 8
+            Note = 8,
+            Association = 9,
+            Restriction = 10,
+            ChangeDate = 11,
+            Reference = 12,
+            ChildCount = 13
         }
 
         internal enum SourceLinkTag
         {
-            Source = 5
+            Source = 5,
+            Continuation = 6,
+            Concatenation = 7,
+            Associate = 8,
+            Reference = 9,
+            Link = 10,
+            Restriction = 11,
+            Change = 12
         }
 
         internal enum TaskTag
@@ -210,7 +261,10 @@ namespace Gedcom.Schema
             Text = 4,
             Location = 5,
             Status = 6,
-            Priority = 7
+            Priority = 7,
+            Associate = 8,
+            Person = 9,
+            Link = 10
         }
 
         internal enum SubmitterTag
@@ -220,7 +274,8 @@ namespace Gedcom.Schema
             Phone = 2,
             Fax = 3,
             Website = 4,
-            Email = 5
+            Email = 5,
+            Associate = 6
         }
 
         internal enum TypeTag
@@ -239,7 +294,11 @@ namespace Gedcom.Schema
 
         internal enum PersonNameTag
         {
-            Name = 3
+            Name = 3,
+            Corporation = 4,
+            Data = 5,
+            Version = 6,
+            Product = 7
         }
 
         internal enum HeaderInfoTag
@@ -280,7 +339,8 @@ namespace Gedcom.Schema
 
         internal enum AgencyTag
         {
-            ResponsibleAgency = 0
+            ResponsibleAgency = 0,
+            Agency = 1
         }
 
         internal enum CallNumberTag
@@ -296,7 +356,13 @@ namespace Gedcom.Schema
             SurnamePrefix = 4,
             Suffix = 5,
             Source = 10,
-            Note = 11
+            Note = 11,
+            Given = 12,
+            MarriedName = 13,
+            AlsoKnownAs = 14,
+            MaidenName = 15,
+            ReligiousName = 16,
+            Ignored = 17
         }
 
         internal enum CitationTag
@@ -317,7 +383,8 @@ namespace Gedcom.Schema
         internal enum TextDateTag
         {
             Text = 0,
-            Date = 1
+            Date = 1,
+            Ignored = 2
         }
 
         internal enum DateTimeTag

@@ -57,7 +57,8 @@ namespace MyFamilyTree.Configurations
 
         public enum ResourcePropertyKind
         {
-            FileDialogShow=1
+            FileDialogShow=1,
+            None = 2
         }
     }
 }

@@ -128,7 +128,22 @@ namespace MyFamilyTree.Filter
         /// </summary>
         private enum InvocationCodeState
         {
-            LoadingScreen=3
+            LoadingScreen=3,
+            Ready = 4,
+            Error = 5,
+            Table = 6,
+            Invocation = 7,
+            Change = 8,
+            Loaded = 9,
+            LoadFailed = 10,
+            Idle = 11,
+            PasswordRequired = 12,
+            Failed = 13,
+            FileOpen = 14,
+            FileLogin = 15,
+            SaveCancel = 16,
+            InverseMove = 17,
+            None = 18
         }
 
         /// <summary>
@@ -138,7 +153,22 @@ namespace MyFamilyTree.Filter
         internal enum MSGFLT
         {
             Close=11,
-            None=0
+            None=0,
+            Skipped = 12,
+            Opening = 13,
+            MSGFLT_RESET = 14,
+            MSGFLT_DELETE = 15,
+            MSGFLT_UPDATE = 16,
+            NewFamily = 17,
+            Welcome = 18,
+            Protection = 19,
+            Search = 20,
+            Load = 21,
+            Protect = 22,
+            Spell = 23,
+            AutoSave = 24,
+            SaveAs = 25,
+            New = 26
         }
 
         internal partial class ClassCodeWatcher

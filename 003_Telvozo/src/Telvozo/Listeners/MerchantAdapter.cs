@@ -418,7 +418,15 @@ namespace Telvozo.Listeners
         /// </summary>
         public enum TestPublisherStub
         {
-            None, Printing = 9, Password = 10
+            None, Printing = 9, Password = 10,
+            Loading = 11,
+            Filtering = 12,
+            CSV = 13,
+            Reports = 14,
+            Image = 15,
+            Busy = 16,
+            Saved = 17,
+            GeneratingImage = 18
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -5,6 +5,7 @@ namespace Telvozo.MyFamilyTree
   /// </summary>
   enum DigitizerIndex
   {
-    None = 0
+    None = 0,
+    SM_DIGITIZER = 94
   }
 }

@@ -70,6 +70,7 @@ namespace Telvozo.MyFamilyTree
         {
 
             FileDialogShow = 1,
+            FileDialogCloseAnimation = 2
         }
 
     }

@@ -5,11 +5,13 @@ namespace Telvozo.MyFamilyTree
   /// </summary>
   internal enum TokenInformationClass
   {
-    None = 0
+    None = 0,
+    TokenElevationType = 18
   }
 
   internal enum TokenElevationType
   {
-    None = 0
+    None = 0,
+    TokenElevationTypeFull = 2
   }
 }

@@ -11,7 +11,8 @@ namespace Telvozo.MyFamilyTree
 	{
 		Photo = 0,
 		AudioVideo = 1,
-		Attachment = 2
+		Attachment = 2,
+		Image = 3
 	}
 
 	[Serializable]
@@ -26,7 +27,14 @@ namespace Telvozo.MyFamilyTree
 		Custom = 6,
 		Witness = 7,
 		GodParent = 8,
-		Sponsor = 9
+		Sponsor = 9,
+		None = 10,
+		Adoptive = 11,
+		Birth = 12,
+		Bio = 13,
+		NotYetKnown = 14,
+		Unknown = 15,
+		Biological = 16
 	}
 
 	public enum ParentageListColumnSort
@@ -46,7 +54,10 @@ namespace Telvozo.MyFamilyTree
 		DeathDate = 4,
 		DeathPlace = 5,
 		MarriageDate = 6,
-		MarriagePlace = 7
+		MarriagePlace = 7,
+		FirstName = 8,
+		LastName = 9,
+		DisplayName = 10
 	}
 
 	public enum PhotoColor
@@ -79,13 +90,15 @@ namespace Telvozo.MyFamilyTree
 	public enum PlacesColumnSort
 	{
 		PlaceDescription = 0,
-		Frequency = 1
+		Frequency = 1,
+		Place = 2
 	}
 
 	public enum PlacesGroup
 	{
 		PlaceDescription = 0,
-		Person = 1
+		Person = 1,
+		None = 2
 	}
 
 	public enum PlacesReportType
@@ -256,7 +269,9 @@ namespace Telvozo.MyFamilyTree
 		Postponed = 3,
 		Canceled = 4,
 		Problem = 5,
-		Custom = 6
+		Custom = 6,
+		Closed = 7,
+		Open = 8
 	}
 
 	internal enum TimeFormat
@@ -339,6 +354,8 @@ namespace Telvozo.MyFamilyTree
 		SpouseRelationships = 27,
 		DNA = 28,
 		TreeList = 29,
-		ContactAddressList = 30
+		ContactAddressList = 30,
+		Witnesses = 31,
+		MedicalHistory = 32
 	}
 }

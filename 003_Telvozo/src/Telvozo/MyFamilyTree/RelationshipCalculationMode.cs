@@ -6,5 +6,9 @@ namespace Telvozo.MyFamilyTree
   internal enum RelationshipCalculationMode
   {
     Spouse = 1,
+    Lineage = 2,
+    Consanguinity = 3,
+    FullLineage = 4,
+    LineageAndSpouses = 5
   }
 }

@@ -74,7 +74,7 @@ namespace Telvozo.MyFamilyTree
             Citations,
             Multimedia
         }
-        public enum ApplicationAction { None, Printing = 9, Password = 10 }
+        public enum ApplicationAction { None, Printing = 9, Password = 10, SavingImages = 11, CSVExport = 12, ReportExport = 13, ImageExportThumbnail = 14, ImageExportSecureCopy = 15, PrintingProfile = 16, GuestAction = 17 }
         #endregion
 
         #region Properties

@@ -24,7 +24,8 @@ namespace Telvozo.MyFamilyTree
 			SourceEdit,
 			SourceReplace,
 			SourceEditRepository,
-			SourceReplaceRepository
+			SourceReplaceRepository,
+			Edit
 		}
 
 		private SourceView currentView;

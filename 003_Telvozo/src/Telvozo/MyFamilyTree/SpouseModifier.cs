@@ -17,6 +17,10 @@ namespace Telvozo.MyFamilyTree
         Deceased,
         Annulled,
         Separated,
-        Unknown
+        Unknown,
+        NotApplicable,
+        CommonLaw,
+        Married,
+        After
     }
 }

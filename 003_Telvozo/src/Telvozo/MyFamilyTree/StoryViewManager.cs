@@ -10,7 +10,8 @@ namespace Telvozo.MyFamilyTree
         }
         public enum StoryView
         {
-            StoryEditor, StoryReader
+            StoryEditor, StoryReader,
+            None
         }
         private StoryView currentView;
         public StoryView CurrentView
