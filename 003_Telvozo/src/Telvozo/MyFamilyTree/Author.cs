@@ -8,7 +8,7 @@ namespace Telvozo.MyFamilyTree
     /// The author (submitter) of a tree, with address and languages; one author is the primary.
     /// </summary>
     [Serializable]
-    public class Author : ObjectWithMultimediaItemBase, INote
+    public class Author : ObjectWithMultimediaItemBase, INote, IMultimedia, ILastSaved
     {
         public string Name { get; set; }
         public bool IsPrimary { get; set; }

@@ -9,7 +9,7 @@ namespace Telvozo.MyFamilyTree
     /// texts copied from the source.
     /// </summary>
     [Serializable]
-    public class Citation : ObjectWithMultimediaItemBase, INote
+    public class Citation : ObjectWithMultimediaItemBase, INote, IMultimedia
     {
         /// <summary>The id of the cited source.</summary>
         public string Source { get; set; }

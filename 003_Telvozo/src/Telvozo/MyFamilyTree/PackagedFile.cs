@@ -13,7 +13,7 @@ namespace Telvozo.MyFamilyTree
     /// FileName is the name shown for it, OriginalFileName the path it came from.
     /// </summary>
     [Serializable]
-    public abstract class PackagedFile : ObjectBaseWithNote, INote, ICitation
+    public abstract class PackagedFile : ObjectBaseWithNote, INote, ICitation, ILastSaved
     {
         /// <summary>Image types the photo printing wizard takes.</summary>
         private static readonly string[] PrintingFriendlyExtensions = { ".jpg", ".jpeg", ".bmp", ".png", ".gif", ".tif", ".tiff" };

@@ -7,7 +7,7 @@ namespace Telvozo.MyFamilyTree
     /// A repository (archive, library, person) holding sources, with its address.
     /// </summary>
     [Serializable]
-    public class Repository : ObjectBaseWithNote, INote
+    public class Repository : ObjectBaseWithNote, INote, ILastSaved
     {
         public string Title { get; set; }
         public Address FullAddress { get; set; }

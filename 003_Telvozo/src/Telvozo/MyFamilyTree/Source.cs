@@ -9,7 +9,7 @@ namespace Telvozo.MyFamilyTree
     /// it, the events it records and its text.
     /// </summary>
     [Serializable]
-    public class Source : ObjectWithMultimediaItemBase, INote
+    public class Source : ObjectWithMultimediaItemBase, INote, IMultimedia, ILastSaved
     {
         public string Title { get; set; }
         public string Author { get; set; }
