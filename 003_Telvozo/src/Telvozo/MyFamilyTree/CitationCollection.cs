@@ -42,6 +42,7 @@ namespace Telvozo.MyFamilyTree
         public void Add(Citation citation) { Citations.Add(citation); Index = Citations.IndexOf(citation); }
         public void AddCitation(Citation citation) => Add(citation);
         public void AddRange(IEnumerable<Citation> citations) { foreach (var citation in citations) Citations.Add(citation); }
+        public void AddRange(CitationCollection other) => AddRange(other.Citations);
         public void AddCitations(IEnumerable<Citation> citations) => AddRange(citations);
 
 

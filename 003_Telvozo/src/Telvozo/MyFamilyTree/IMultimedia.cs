@@ -1,5 +1,3 @@
-using System.Collections.ObjectModel;
-
 namespace Telvozo.MyFamilyTree
 {
     /// <summary>
@@ -7,6 +5,6 @@ namespace Telvozo.MyFamilyTree
     /// </summary>
     public interface IMultimedia
     {
-        ObservableCollection<string> Multimedia { get; }
+        ObservableHashSet<string> Multimedia { get; }
     }
 }

@@ -9,7 +9,7 @@ namespace Telvozo.MyFamilyTree
     /// rating and tags.
     /// </summary>
     [Serializable]
-    public class PackagedFileProperties
+    public class PackagedFileProperties : ObjectBase
     {
         public string Title { get; set; }
         public string Description { get; set; }

@@ -18,7 +18,7 @@ namespace Telvozo.MyFamilyTree
         public string Text { get; set; }
         public string ResponsibleAgency { get; set; }
         /// <summary>The text of the source as written in it.</summary>
-        public Note ActualText { get; set; }
+        public FlatNote ActualText { get; set; }
         public ObservableCollection<SourceRepositoryCitation> Repositories { get; set; }
         public ObservableCollection<SourceDataEvent> DataEvents { get; set; }
         /// <summary>Notes on the recorded data.</summary>
@@ -43,7 +43,7 @@ namespace Telvozo.MyFamilyTree
 
         public Source()
         {
-            ActualText = new Note();
+            ActualText = new FlatNote();
             Repositories = new ObservableCollection<SourceRepositoryCitation>();
             DataEvents = new ObservableCollection<SourceDataEvent>();
             DataNotes = new NoteCollection();
