@@ -113,13 +113,13 @@ namespace Telvozo.MyFamilyTree
 			// Each incoming item with no id match is scored against every existing item not
 			// already taken by an exact match. Only results ranked better than None are kept, and
 			// they are grouped per incoming item, so one new record can offer several candidates.
-			List<IGrouping<ObjectBase, MergeMatch>> candidates = exceptById.AsParallel().SelectMany(p => availableForMatching.Select(o => similarity.Match(p, o))
+			List<IGrouping<ObjectBase, MergeMatch>> candidates = exceptById.AsParallel().SelectMany(p => availableForMatching.Select(o => similarity.GetMatchRank(p, o))
 																						.Where(r => r.Rank < MatchConfidence.None))
 										.GroupBy(r => r.NewItem).ToList();
 			// An incoming item counts as unmatched only if every available existing item ranks
 			// None. With an empty current collection, All is true for every item, so all of them
 			// land here.
-			List<T> unmatched = exceptById.AsParallel().Where(p => availableForMatching.All(o => similarity.Match(p, o).Rank == MatchConfidence.None)).ToList();
+			List<T> unmatched = exceptById.AsParallel().Where(p => availableForMatching.All(o => similarity.GetMatchRank(p, o).Rank == MatchConfidence.None)).ToList();
 
 			List<IGrouping<ObjectBase, MergeMatch>> ret = new List<IGrouping<ObjectBase, MergeMatch>>();
 			// Unmatched items get a single group whose ExistingItem is null and whose rank is

@@ -20,7 +20,7 @@ namespace Telvozo.MyFamilyTree
         /// The rules run from best rank to worst and the first one that holds wins, so moving a
         /// block changes which rank a pair gets.
         /// </summary>
-        public MergeMatch __n600181716d627d236e414d91(Person a, Person b)
+        public MergeMatch GetMatchRank(Person a, Person b)
         {
             // Equal records return rank 0 at once, before any relationship lists are built.
             if (personComparer.Equals(a, b))
