@@ -6,7 +6,7 @@ namespace NameSelection
    /// <summary>
    /// Adds no members; all behaviour comes from the generic base over Person.
    /// </summary>
-   internal class PersonNameSelectors : GenericComparerBase<Person>
+   internal class PersonNameSelectors : Matching.PersonMatcher
    {
    }
 }

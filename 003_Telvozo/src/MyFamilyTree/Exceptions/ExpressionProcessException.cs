@@ -4,7 +4,7 @@ using Telvozo.MyFamilyTree;
 
 namespace MyFamilyTree.Exceptions
 {
-    sealed class ExpressionProcessException : Filter
+    sealed class ExpressionProcessException : Telvozo.MyFamilyTree.Filter
     {
         internal bool HideIndividualFacts { get; set; }
 

@@ -4,7 +4,7 @@ using MyFamilyTree.Workers;
 
 namespace MyFamilyTree.Serialization
 {
-    internal sealed class ServiceOrder : Filter
+    internal sealed class ServiceOrder : Telvozo.MyFamilyTree.Filter
     {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public ServiceOrder()
