@@ -80,9 +80,9 @@ namespace Telvozo.Listeners
             ListDistributedProduct(this);
             // The collection is created once; Family and the collection properties always return
             // the same objects.
-            family = new Telvozo.MyFamilyTree.DataCollection();
+            family = global::FamilyTree.Persistence.FamilyTreeContext.Instance.Family;
             // Starts with an empty path; no file is loaded here.
-            fileLoader = new Telvozo.MyFamilyTree.FileLoader("");
+            fileLoader = global::FamilyTree.Persistence.FamilyTreeContext.Instance.FileLoader;
         }
 
         // *************** Methods ***************************************************

@@ -96,9 +96,9 @@ namespace Telvozo.MyFamilyTree {
 		/// Creates a new instance
 		/// </summary>
 		private Data() {
-			_family = new DataCollection();
+			_family = global::FamilyTree.Persistence.FamilyTreeContext.Instance.Family;
 			// The loader starts with an empty path, so no file is bound until one is loaded.
-			_fileLoader = new FileLoader("");
+			_fileLoader = global::FamilyTree.Persistence.FamilyTreeContext.Instance.FileLoader;
 		}
 
 		/// <summary>
