@@ -30,9 +30,9 @@ namespace Telvozo.Tests
 		public void ListsAreEqualWhenTheyHoldTheSameItemsAsOftenInAnyOrder()
 		{
 			var lists = new CollectionComparer<CustomUniqueId> { Comparer = new Comparers.CustomIds.CustomUniqueIdComparer() };
-			CustomUniqueId afn = new CustomUniqueId { Id = "1234-567", Kind = IdKind.AncestralFileNumber };
-			CustomUniqueId uid = new CustomUniqueId { Id = "abc", Kind = IdKind.Uid };
-			CustomUniqueId sameAfn = new CustomUniqueId { Id = "1234-567", Kind = IdKind.AncestralFileNumber };
+			CustomUniqueId afn = new CustomUniqueId { Id = "1234-567", Type = "AFN", Kind = IdKind.AncestralFileNumber };
+			CustomUniqueId uid = new CustomUniqueId { Id = "abc", Type = "UID", Kind = IdKind.Uid };
+			CustomUniqueId sameAfn = new CustomUniqueId { Id = "1234-567", Type = "AFN", Kind = IdKind.AncestralFileNumber };
 
 			Assert.True(lists.Equals(new[] { afn, uid }, new[] { uid, sameAfn }));
 			Assert.Equal(lists.GetHashCode(new[] { afn, uid }), lists.GetHashCode(new[] { uid, sameAfn }));
