@@ -55,8 +55,8 @@ internal abstract class ComparerRegistry
 	private static readonly RepositoryComparer checkedRepositoryComparer = new() { CheckId = true };
 	private static readonly PackagedFileComparer packagedFileComparer = new();
 	private static readonly PackagedFileComparer checkedPackagedFileComparer = new() { CheckId = true };
-	private static readonly TaskComparer taskComparer = new();
-	private static readonly TaskComparer checkedTaskComparer = new() { CheckId = true };
+	private static readonly Telvozo.MyFamilyTree.TaskComparer taskComparer = new();
+	private static readonly Telvozo.MyFamilyTree.TaskComparer checkedTaskComparer = new() { CheckId = true };
 	private static readonly AuthorComparer authorComparer = new();
 	private static readonly AuthorComparer checkedAuthorComparer = new() { CheckId = true };
 	private static readonly AddressComparer addressComparer = new();
@@ -144,12 +144,12 @@ internal abstract class ComparerRegistry
 		return checkedPackagedFileComparer;
 	}
 
-	internal static TaskComparer GetTaskComparer()
+	internal static Telvozo.MyFamilyTree.TaskComparer GetTaskComparer()
 	{
 		return taskComparer;
 	}
 
-	internal static TaskComparer GetTaskComparerChecked()
+	internal static Telvozo.MyFamilyTree.TaskComparer GetTaskComparerChecked()
 	{
 		return checkedTaskComparer;
 	}

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using Comparers.Person;
 
 namespace Telvozo.MyFamilyTree
 {
@@ -22,8 +23,8 @@ namespace Telvozo.MyFamilyTree
         /// </summary>
         static DataCollectionComparer()
         {
-            _personComparer = new PersonComparer(checkInternalIdOnNotesAndFacts: true);
-            _sourceComparer = new SourceComparer(checkInternalIdOnNotesAndFacts: true);
+            _personComparer = new PersonComparer(true);
+            _sourceComparer = new SourceComparer(true);
             _repositoryComparer = new RepositoryComparer { CheckId = true };
             _taskComparer = new TaskComparer { CheckId = true };
             _authorComparer = new AuthorComparer { CheckId = true };
