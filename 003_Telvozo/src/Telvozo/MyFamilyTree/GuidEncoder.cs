@@ -18,6 +18,16 @@ namespace Telvozo.MyFamilyTree
         /// </summary>
         private const int LENGTH_OF_ENCODED_VERSION_4_GUID = 36;
 
+        /// <summary>
+        /// The separator a guid may be typed with; it is dropped before the digits are counted.
+        /// </summary>
+        private const string PARENT_GUID_NORMALIZED_ELEMENT_ID = "-";
+
+        /// <summary>
+        /// The two checksum sums as two hex digits each, giving the four checksum characters.
+        /// </summary>
+        private const string HASH_FORMAT = "{0:X2}{1:X2}";
+
         private static Base64Encoder guidEncoder = new Base64Encoder();
 
         /// <summary>
