@@ -107,7 +107,7 @@ namespace Telvozo.MyFamilyTree
         }
 
         /// <summary>
-        /// A word of the value sounds like the search text: both have the same Metaphone code.
+        /// A word of the value sounds like the search text: both have the same Soundex key.
         /// </summary>
         public bool MatchesPhonetic(string value)
         {
@@ -115,24 +115,13 @@ namespace Telvozo.MyFamilyTree
             {
                 return false;
             }
-            Metaphone3 metaphone = new Metaphone3();
-            metaphone.SetWord(this.FilterText);
-            metaphone.Encode();
-            string searchCode = metaphone.GetMetaphone();
-            if (string.IsNullOrEmpty(searchCode))
+            string searchKey = Soundex.Encode(this.FilterText);
+            if (string.IsNullOrEmpty(searchKey))
             {
                 return false;
             }
-            foreach (string word in value.Split(WordSeparators, StringSplitOptions.RemoveEmptyEntries))
-            {
-                metaphone.SetWord(word);
-                metaphone.Encode();
-                if (string.Equals(metaphone.GetMetaphone(), searchCode, StringComparison.Ordinal))
-                {
-                    return true;
-                }
-            }
-            return false;
+            return value.Split(WordSeparators, StringSplitOptions.RemoveEmptyEntries)
+                .Any(word => string.Equals(Soundex.Encode(word), searchKey, StringComparison.Ordinal));
         }
 
         /// <summary>
