@@ -11,6 +11,8 @@ namespace Reports {
         private readonly T3 m_Value3;
         private readonly T4 m_Value4;
 
+        public T RoleInEvent => m_Value1;
+
         public TT Name => m_Value2;
 
         public T3 Person => m_Value3;

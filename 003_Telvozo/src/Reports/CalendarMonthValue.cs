@@ -9,6 +9,10 @@ namespace Reports {
         private readonly T m_Value1;
         private readonly TT m_Value2;
 
+        public T FirstDayOfMonth => m_Value1;
+
+        public TT Data => m_Value2;
+
         public CalendarMonthValue(T item1, TT item2) {
             m_Value1 = item1;
             m_Value2 = item2;

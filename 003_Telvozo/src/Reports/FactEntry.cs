@@ -15,6 +15,8 @@ namespace Reports {
 
         public TT Person => m_Value2;
 
+        public T4 RoleInEvent => m_Value4;
+
         public FactEntry(T item1, TT item2, T3 item3, T4 item4) {
             m_Value1 = item1;
             m_Value2 = item2;

@@ -14,6 +14,8 @@ namespace Reports {
 
         public T Fact => m_Value1;
 
+        public TT RoleInEvent => m_Value2;
+
         public T3 Name => m_Value3;
 
         public T4 Person => m_Value4;
