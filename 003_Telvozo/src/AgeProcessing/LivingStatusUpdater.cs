@@ -3,6 +3,7 @@
 namespace AgeProcessing
 {
 	using Telvozo.MyFamilyTree;
+	using Properties = Telvozo.MyFamilyTree.Properties;
 	using Core.Linq;
 	using Estimation;
 	using ro;

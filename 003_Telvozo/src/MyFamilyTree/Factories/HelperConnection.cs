@@ -17,6 +17,7 @@ using MyFamilyTree.Licensing;
 using MyFamilyTree.Messages;
 using MyFamilyTree.Workers;
 using Resources = Telvozo.MyFamilyTreeLocalization.Properties.Resources;
+using Settings = Telvozo.MyFamilyTree.Properties.Settings;
 
 namespace MyFamilyTree.Factories
 {

@@ -13,6 +13,7 @@ using Telvozo.MyFamilyTreeLocalization.Properties;
 using GEDCOM;
 using Microsoft.Win32;
 using Resources = Telvozo.MyFamilyTreeLocalization.Properties.Resources;
+using Settings = Telvozo.MyFamilyTree.Properties.Settings;
 
 namespace Telvozo.MyFamilyTree
 {

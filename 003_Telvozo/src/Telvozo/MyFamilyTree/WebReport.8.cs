@@ -4,6 +4,8 @@ using System.Xml.Linq;
 using Telvozo.MyFamilyTreeLocalization.Properties;
 using Telvozo.MyFamilyTree.Properties;
 using System;
+using Resources = Telvozo.MyFamilyTreeLocalization.Properties.Resources;
+using Settings = Telvozo.MyFamilyTree.Properties.Settings;
 
 namespace Telvozo.MyFamilyTree
 {
