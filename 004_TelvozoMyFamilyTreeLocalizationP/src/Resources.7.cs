@@ -1025,5 +1025,108 @@ namespace Telvozo.MyFamilyTreeLocalization.Properties {
                 return GetString("CurrentCulture");
             }
         }
+
+        public static string Reports_Spouse {
+            get {
+                return GetString("Reports_Spouse");
+            }
+        }
+
+        public static string Statistics_DiedOnX {
+            get {
+                return GetString("Statistics_DiedOnX");
+            }
+        }
+
+        public static global::System.Drawing.Bitmap anniversary_icon {
+            get {
+                object obj = ResourceManager.GetObject("anniversary_icon", resourceCulture);
+                return ((global::System.Drawing.Bitmap)(obj));
+            }
+        }
+
+        public static global::System.Drawing.Bitmap female_circle_icon {
+            get {
+                object obj = ResourceManager.GetObject("female_circle_icon", resourceCulture);
+                return ((global::System.Drawing.Bitmap)(obj));
+            }
+        }
+
+        public static global::System.Drawing.Bitmap female_circle_icon_deceased {
+            get {
+                object obj = ResourceManager.GetObject("female_circle_icon_deceased", resourceCulture);
+                return ((global::System.Drawing.Bitmap)(obj));
+            }
+        }
+
+        public static global::System.Drawing.Bitmap female_icon {
+            get {
+                object obj = ResourceManager.GetObject("female_icon", resourceCulture);
+                return ((global::System.Drawing.Bitmap)(obj));
+            }
+        }
+
+        public static global::System.Drawing.Bitmap male_circle_icon {
+            get {
+                object obj = ResourceManager.GetObject("male_circle_icon", resourceCulture);
+                return ((global::System.Drawing.Bitmap)(obj));
+            }
+        }
+
+        public static global::System.Drawing.Bitmap male_circle_icon_deceased {
+            get {
+                object obj = ResourceManager.GetObject("male_circle_icon_deceased", resourceCulture);
+                return ((global::System.Drawing.Bitmap)(obj));
+            }
+        }
+
+        public static global::System.Drawing.Bitmap male_icon {
+            get {
+                object obj = ResourceManager.GetObject("male_icon", resourceCulture);
+                return ((global::System.Drawing.Bitmap)(obj));
+            }
+        }
+
+        public static global::System.Drawing.Bitmap man_icon {
+            get {
+                object obj = ResourceManager.GetObject("man_icon", resourceCulture);
+                return ((global::System.Drawing.Bitmap)(obj));
+            }
+        }
+
+        public static global::System.Drawing.Bitmap other_circle_icon {
+            get {
+                object obj = ResourceManager.GetObject("other_circle_icon", resourceCulture);
+                return ((global::System.Drawing.Bitmap)(obj));
+            }
+        }
+
+        public static global::System.Drawing.Bitmap other_circle_icon_deceased {
+            get {
+                object obj = ResourceManager.GetObject("other_circle_icon_deceased", resourceCulture);
+                return ((global::System.Drawing.Bitmap)(obj));
+            }
+        }
+
+        public static global::System.Drawing.Bitmap other_icon {
+            get {
+                object obj = ResourceManager.GetObject("other_icon", resourceCulture);
+                return ((global::System.Drawing.Bitmap)(obj));
+            }
+        }
+
+        public static global::System.Drawing.Bitmap star_icon {
+            get {
+                object obj = ResourceManager.GetObject("star_icon", resourceCulture);
+                return ((global::System.Drawing.Bitmap)(obj));
+            }
+        }
+
+        public static global::System.Drawing.Bitmap unknown_circle_icon {
+            get {
+                object obj = ResourceManager.GetObject("unknown_circle_icon", resourceCulture);
+                return ((global::System.Drawing.Bitmap)(obj));
+            }
+        }
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Globalization;
+using Telvozo.MyFamilyTreeLocalization.Properties;
 
 
 namespace Telvozo.MyFamilyTree

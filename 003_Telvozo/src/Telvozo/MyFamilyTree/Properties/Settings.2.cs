@@ -1,5 +1,6 @@
 namespace Telvozo.MyFamilyTree.Properties {
-    
+    using App.Theming;
+    using FamilyTree.Charts;
     
     internal sealed partial class Settings {
         
@@ -11,6 +12,61 @@ namespace Telvozo.MyFamilyTree.Properties {
             }
             set {
                 this["AppTheme"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("0")]
+        public ChartColorMode Chart_AncestorsColorMode {
+            get {
+                return ((ChartColorMode)(this["Chart_AncestorsColorMode"]));
+            }
+            set {
+                this["Chart_AncestorsColorMode"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("Abbreviations")]
+        public ChartDateDescriptionMode Chart_DateDescriptionMode {
+            get {
+                return ((ChartDateDescriptionMode)(this["Chart_DateDescriptionMode"]));
+            }
+            set {
+                this["Chart_DateDescriptionMode"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("Full")]
+        public ChartDateDisplayMode Chart_DateDisplayMode {
+            get {
+                return ((ChartDateDisplayMode)(this["Chart_DateDisplayMode"]));
+            }
+            set {
+                this["Chart_DateDisplayMode"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("0")]
+        public ChartColorMode Chart_FanColorMode {
+            get {
+                return ((ChartColorMode)(this["Chart_FanColorMode"]));
+            }
+            set {
+                this["Chart_FanColorMode"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("0")]
+        public FanChartMode Chart_FanMode {
+            get {
+                return ((FanChartMode)(this["Chart_FanMode"]));
+            }
+            set {
+                this["Chart_FanMode"] = value;
             }
         }
         

@@ -104,6 +104,17 @@ namespace Telvozo.MyFamilyTree.Properties {
         }
         
         [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("False")]
+        public bool Chart_AlwaysShowDateDescriptions {
+            get {
+                return ((bool)(this["Chart_AlwaysShowDateDescriptions"]));
+            }
+            set {
+                this["Chart_AlwaysShowDateDescriptions"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
         [global::System.Configuration.DefaultSettingValueAttribute("4")]
         public int Chart_AncestorsGenerations {
             get {
@@ -111,6 +122,39 @@ namespace Telvozo.MyFamilyTree.Properties {
             }
             set {
                 this["Chart_AncestorsGenerations"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("False")]
+        public bool Chart_AncestorsShowChildren {
+            get {
+                return ((bool)(this["Chart_AncestorsShowChildren"]));
+            }
+            set {
+                this["Chart_AncestorsShowChildren"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("False")]
+        public bool Chart_AncestorsShowSpouses {
+            get {
+                return ((bool)(this["Chart_AncestorsShowSpouses"]));
+            }
+            set {
+                this["Chart_AncestorsShowSpouses"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("1")]
+        public double Chart_ConnectorThickness {
+            get {
+                return ((double)(this["Chart_ConnectorThickness"]));
+            }
+            set {
+                this["Chart_ConnectorThickness"] = value;
             }
         }
         
@@ -133,6 +177,17 @@ namespace Telvozo.MyFamilyTree.Properties {
             }
             set {
                 this["Chart_DisplayAuntsUncles"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("True")]
+        public bool Chart_DisplayBirthDeathDates {
+            get {
+                return ((bool)(this["Chart_DisplayBirthDeathDates"]));
+            }
+            set {
+                this["Chart_DisplayBirthDeathDates"] = value;
             }
         }
         
@@ -259,6 +314,17 @@ namespace Telvozo.MyFamilyTree.Properties {
         
         [global::System.Configuration.UserScopedSettingAttribute()]
         [global::System.Configuration.DefaultSettingValueAttribute("True")]
+        public bool Chart_DisplayMultipleBirths {
+            get {
+                return ((bool)(this["Chart_DisplayMultipleBirths"]));
+            }
+            set {
+                this["Chart_DisplayMultipleBirths"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("True")]
         public bool Chart_DisplayNonBiologicals {
             get {
                 return ((bool)(this["Chart_DisplayNonBiologicals"]));
@@ -276,6 +342,17 @@ namespace Telvozo.MyFamilyTree.Properties {
             }
             set {
                 this["Chart_DisplayNote"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("True")]
+        public bool Chart_DisplayOccupations {
+            get {
+                return ((bool)(this["Chart_DisplayOccupations"]));
+            }
+            set {
+                this["Chart_DisplayOccupations"] = value;
             }
         }
         
@@ -303,6 +380,17 @@ namespace Telvozo.MyFamilyTree.Properties {
         
         [global::System.Configuration.UserScopedSettingAttribute()]
         [global::System.Configuration.DefaultSettingValueAttribute("True")]
+        public bool Chart_DisplayPlacesWithDates {
+            get {
+                return ((bool)(this["Chart_DisplayPlacesWithDates"]));
+            }
+            set {
+                this["Chart_DisplayPlacesWithDates"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("True")]
         public bool Chart_DisplayPreviousSpouses {
             get {
                 return ((bool)(this["Chart_DisplayPreviousSpouses"]));
@@ -320,6 +408,28 @@ namespace Telvozo.MyFamilyTree.Properties {
             }
             set {
                 this["Chart_DisplayRelationship"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("True")]
+        public bool Chart_DisplayRelationshipDates {
+            get {
+                return ((bool)(this["Chart_DisplayRelationshipDates"]));
+            }
+            set {
+                this["Chart_DisplayRelationshipDates"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("True")]
+        public bool Chart_DisplaySexes {
+            get {
+                return ((bool)(this["Chart_DisplaySexes"]));
+            }
+            set {
+                this["Chart_DisplaySexes"] = value;
             }
         }
         
@@ -357,6 +467,60 @@ namespace Telvozo.MyFamilyTree.Properties {
         }
         
         [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("6")]
+        public int Chart_FanGenerations {
+            get {
+                return ((int)(this["Chart_FanGenerations"]));
+            }
+            set {
+                this["Chart_FanGenerations"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("False")]
+        public bool Chart_FanShowChildren {
+            get {
+                return ((bool)(this["Chart_FanShowChildren"]));
+            }
+            set {
+                this["Chart_FanShowChildren"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("False")]
+        public bool Chart_FanShowSpouses {
+            get {
+                return ((bool)(this["Chart_FanShowSpouses"]));
+            }
+            set {
+                this["Chart_FanShowSpouses"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        public global::System.Windows.Media.FontFamily Chart_FontFamily {
+            get {
+                return ((global::System.Windows.Media.FontFamily)(this["Chart_FontFamily"]));
+            }
+            set {
+                this["Chart_FontFamily"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("12")]
+        public double Chart_FontSize {
+            get {
+                return ((double)(this["Chart_FontSize"]));
+            }
+            set {
+                this["Chart_FontSize"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
         [global::System.Configuration.DefaultSettingValueAttribute("20")]
         public int Chart_MaxChildren {
             get {
@@ -390,6 +554,17 @@ namespace Telvozo.MyFamilyTree.Properties {
         }
         
         [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("False")]
+        public bool Chart_ReverseSexes {
+            get {
+                return ((bool)(this["Chart_ReverseSexes"]));
+            }
+            set {
+                this["Chart_ReverseSexes"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
         [global::System.Configuration.DefaultSettingValueAttribute("True")]
         public bool Chart_ShowChildren {
             get {
@@ -397,6 +572,17 @@ namespace Telvozo.MyFamilyTree.Properties {
             }
             set {
                 this["Chart_ShowChildren"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("False")]
+        public bool Chart_ShowColorsOnly {
+            get {
+                return ((bool)(this["Chart_ShowColorsOnly"]));
+            }
+            set {
+                this["Chart_ShowColorsOnly"] = value;
             }
         }
         
@@ -419,6 +605,17 @@ namespace Telvozo.MyFamilyTree.Properties {
             }
             set {
                 this["Chart_ShowSpouses"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("True")]
+        public bool Chart_ShowSubTextInDifferentStyle {
+            get {
+                return ((bool)(this["Chart_ShowSubTextInDifferentStyle"]));
+            }
+            set {
+                this["Chart_ShowSubTextInDifferentStyle"] = value;
             }
         }
         
@@ -946,6 +1143,17 @@ namespace Telvozo.MyFamilyTree.Properties {
             }
             set {
                 this["LastCheckedForUpdate"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("False")]
+        public bool Legacy_UseMicrosoftJetOLEDBDriver {
+            get {
+                return ((bool)(this["Legacy_UseMicrosoftJetOLEDBDriver"]));
+            }
+            set {
+                this["Legacy_UseMicrosoftJetOLEDBDriver"] = value;
             }
         }
         
@@ -2941,6 +3149,17 @@ namespace Telvozo.MyFamilyTree.Properties {
         }
         
         [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("1")]
+        public double TextSize {
+            get {
+                return ((double)(this["TextSize"]));
+            }
+            set {
+                this["TextSize"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
         [global::System.Configuration.DefaultSettingValueAttribute("False")]
         public bool Themes_ApplyColorFilter {
             get {
@@ -3007,6 +3226,17 @@ namespace Telvozo.MyFamilyTree.Properties {
         }
         
         [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("1")]
+        public double Themes_TextSize {
+            get {
+                return ((double)(this["Themes_TextSize"]));
+            }
+            set {
+                this["Themes_TextSize"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
         [global::System.Configuration.DefaultSettingValueAttribute("")]
         public string Thumbprint {
             get {
@@ -3058,6 +3288,17 @@ namespace Telvozo.MyFamilyTree.Properties {
             }
             set {
                 this["Updates_LanguagePackUpdateAvailable"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("2000-01-01")]
+        public global::System.DateTime Updates_LastCheckedForUpdate {
+            get {
+                return ((global::System.DateTime)(this["Updates_LastCheckedForUpdate"]));
+            }
+            set {
+                this["Updates_LastCheckedForUpdate"] = value;
             }
         }
         
