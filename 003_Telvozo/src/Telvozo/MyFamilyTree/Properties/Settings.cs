@@ -1884,7 +1884,7 @@ namespace Telvozo.MyFamilyTree.Properties {
         }
         
         [global::System.Configuration.UserScopedSettingAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("images/red-pushpin.png")]
+        [global::System.Configuration.DefaultSettingValueAttribute("images/man.png")]
         public string PlacesReport_PinIconNameMan {
             get {
                 return ((string)(this["PlacesReport_PinIconNameMan"]));
@@ -1895,7 +1895,7 @@ namespace Telvozo.MyFamilyTree.Properties {
         }
         
         [global::System.Configuration.UserScopedSettingAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("http://maps.google.com/mapfiles/kml/pushpin/red-pushpin.png")]
+        [global::System.Configuration.DefaultSettingValueAttribute("http://maps.google.com/mapfiles/kml/pushpin/blue-pushpin.png")]
         public string PlacesReport_PinIconNameManURI {
             get {
                 return ((string)(this["PlacesReport_PinIconNameManURI"]));
@@ -1906,7 +1906,7 @@ namespace Telvozo.MyFamilyTree.Properties {
         }
         
         [global::System.Configuration.UserScopedSettingAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("images/blue-pushpin.png")]
+        [global::System.Configuration.DefaultSettingValueAttribute("images/woman.png")]
         public string PlacesReport_PinIconNameWoman {
             get {
                 return ((string)(this["PlacesReport_PinIconNameWoman"]));
@@ -1917,7 +1917,7 @@ namespace Telvozo.MyFamilyTree.Properties {
         }
         
         [global::System.Configuration.UserScopedSettingAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("http://maps.google.com/mapfiles/kml/pushpin/blue-pushpin.png")]
+        [global::System.Configuration.DefaultSettingValueAttribute("http://maps.google.com/mapfiles/kml/pushpin/red-pushpin.png")]
         public string PlacesReport_PinIconNameWomanURI {
             get {
                 return ((string)(this["PlacesReport_PinIconNameWomanURI"]));
@@ -1983,7 +1983,7 @@ namespace Telvozo.MyFamilyTree.Properties {
         }
         
         [global::System.Configuration.UserScopedSettingAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("#journey")]
+        [global::System.Configuration.DefaultSettingValueAttribute("#mapline")]
         public string PlacesReport_StyleUrlJourney {
             get {
                 return ((string)(this["PlacesReport_StyleUrlJourney"]));
@@ -1994,7 +1994,7 @@ namespace Telvozo.MyFamilyTree.Properties {
         }
         
         [global::System.Configuration.UserScopedSettingAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("#man")]
+        [global::System.Configuration.DefaultSettingValueAttribute("#mapman")]
         public string PlacesReport_StyleUrlMan {
             get {
                 return ((string)(this["PlacesReport_StyleUrlMan"]));
@@ -2005,7 +2005,7 @@ namespace Telvozo.MyFamilyTree.Properties {
         }
         
         [global::System.Configuration.UserScopedSettingAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("#woman")]
+        [global::System.Configuration.DefaultSettingValueAttribute("#mapwoman")]
         public string PlacesReport_StyleUrlWoman {
             get {
                 return ((string)(this["PlacesReport_StyleUrlWoman"]));
