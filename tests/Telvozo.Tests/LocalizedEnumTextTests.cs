@@ -28,5 +28,25 @@ namespace Telvozo.Tests
 				.ToList();
 			Assert.Empty(missing);
 		}
+
+		// The relationship patterns for larger degrees are formatted with one count for an "N"
+		// degree and one for an "N" removal, as RelationshipFormatter passes them.
+		[Fact]
+		public void RelationshipPatternsTakeTheCountsTheFormatterPasses()
+		{
+			foreach (string degree in new[] { "0", "1", "2", "3", "N" })
+				foreach (string removed in new[] { "0", "1", "2", "3", "4", "N" })
+					foreach (string gender in new[] { "F", "M", "X" })
+						foreach (string direction in new[] { "A", "D" })
+						{
+							string text = Resources.ResourceManager.GetString("Relationships_" + degree + removed + gender + direction, Resources.Culture);
+							if (text == null)
+								continue;
+							object[] counts = (degree == "N" ? new object[] { "2nd" } : new object[0]).Concat(removed == "N" ? new object[] { "5" } : new object[0]).ToArray();
+							string formatted = string.Format(text, counts);
+							Assert.All(counts, c => Assert.Contains((string)c, formatted));
+						}
+			Assert.Equal("2nd cousin twice removed", string.Format(Resources.Relationships_NNMA, "2nd", "twice"));
+		}
 	}
 }
