@@ -50,9 +50,9 @@ namespace Telvozo.MyFamilyTree
 			}
 		}
 
-		internal static Properties.Settings CurrentSettings
+		internal static Telvozo.MyFamilyTree.Properties.Settings CurrentSettings
 		{
-			get { return Properties.Settings.Default; }
+			get { return Telvozo.MyFamilyTree.Properties.Settings.Default; }
 		}
 
 		protected override void OnStartup(StartupEventArgs e)
