@@ -2,8 +2,8 @@ using System;
 using System.IO;
 using System.Windows;
 using System.Windows.Threading;
+using Caching2;
 using FileCommands;
-using MyFamilyTree.Properties;
 
 namespace Telvozo.MyFamilyTree
 {
@@ -65,9 +65,10 @@ namespace Telvozo.MyFamilyTree
 			SettingsManager.LoadSettings();
 
 			// A tree that another process holds open is handed to that process, which comes to
-			// the front; this one ends.
+			// the front; this one ends. The file workflow registers an opened tree with the same
+			// guard (FileCache.TryRegister).
 			string fileName = CommandLine.GetFileName(e.Args);
-			if (fileName != null && CodePredicateProperty.CustomizePrinter(fileName))
+			if (fileName != null && FileCache.IsUnregistered(fileName))
 			{
 				Shutdown();
 				return;
@@ -97,8 +98,8 @@ namespace Telvozo.MyFamilyTree
 		protected override void OnExit(ExitEventArgs e)
 		{
 			SettingsManager.SaveSettings();
-			CodePredicateProperty.FillPrinter();
-			CodePredicateProperty.ManagePrinter();
+			FileCache.ReleaseWatcher();
+			FileCache.CloseCachedFile();
 			base.OnExit(e);
 		}
 
