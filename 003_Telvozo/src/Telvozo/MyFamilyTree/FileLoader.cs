@@ -519,6 +519,9 @@ namespace Telvozo.MyFamilyTree
                 case DatabaseFileType.Paf3to4:
                     read = global::FamilyTreeImport4.Accessors2.LoadDatabase(fileName, family);
                     break;
+                case DatabaseFileType.Paf5:
+                    read = Paf5.lwq(fileName, family);
+                    break;
                 case DatabaseFileType.Aq2:
                 case DatabaseFileType.Aq3to11:
                 case DatabaseFileType.Aq12to15:
