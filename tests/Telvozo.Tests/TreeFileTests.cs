@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Threading;
 using Telvozo.MyFamilyTree;
 using Xunit;
 
@@ -22,11 +21,9 @@ namespace Telvozo.Tests
 			family.PeopleCollection.Add(new Person("Anna Maria", "Berg"));
 			family.PeopleCollection.Add(new Person("Karl", "Berg"));
 
+			// A loader other than the open tree's saves at once, as the export does.
 			var loader = new FileLoader(work);
-			var done = new ManualResetEventSlim();
-			loader.SaveCompleted += (sender, e) => done.Set();
 			loader.Save(family, Path.Combine(folder, "tree.familyx"));
-			Assert.True(done.Wait(TimeSpan.FromMinutes(1)));
 			Assert.False(loader.IsSaved());
 
 			DataCollection opened = loader.SortIssuer(work);
@@ -44,11 +41,11 @@ namespace Telvozo.Tests
 			File.WriteAllText(file, "not a family tree");
 
 			var loader = new FileLoader(Path.Combine(folder, "work"));
-			var done = new ManualResetEventSlim();
-			loader.LoadCompleted += (sender, e) => done.Set();
+			bool told = false;
+			loader.LoadCompleted += (sender, e) => told = true;
 			loader.Load(new DataCollection(), file, null);
-			Assert.True(done.Wait(TimeSpan.FromMinutes(1)));
 
+			Assert.True(told);
 			Assert.False(loader.IsLoaded());
 			Assert.True(loader.IsCorrupt());
 			Assert.False(loader.IsWrongPassword());

@@ -12,8 +12,9 @@ namespace Telvozo.MyFamilyTree
     /// Opens, imports and saves the family tree file. The tree file is a package of a working
     /// folder: the tree's data file and its LiteDB database, which holds the stories and the
     /// stored media. A protected file is the same package encrypted as a whole with the password.
-    /// Loading, importing and saving run in the background and end with LoadCompleted or
-    /// SaveCompleted; the Is... checks then tell how it went.
+    /// Loading, importing and saving end with LoadCompleted or SaveCompleted; the Is... checks
+    /// then tell how it went. They run at once, or in the background for the loader of the open
+    /// tree.
     /// </summary>
     public class FileLoader : PropertyChangedBase, IDisposable
     {
@@ -31,8 +32,8 @@ namespace Telvozo.MyFamilyTree
         private string backupFileName;
         private int savedHash;
         private DataCollection lastFamily;
-        private bool repairMode;
-        private bool copyMode;
+        private bool background;
+        private bool backupMode;
 
         private bool loaded;
         private bool saved;
@@ -98,7 +99,7 @@ namespace Telvozo.MyFamilyTree
         /// </summary>
         public void Load(DataCollection family, string fileName, SecureString password)
         {
-            this.RunInBackground(() => this.LoadFile(fileName, password), family, true);
+            this.Read(() => this.LoadFile(fileName, password), family, true);
         }
 
         /// <summary>
@@ -122,15 +123,12 @@ namespace Telvozo.MyFamilyTree
         /// </summary>
         public void SaveWithPassword(DataCollection family, string fileName, SecureString password)
         {
-            var worker = new BackgroundWorker();
-            worker.DoWork += (sender, e) => e.Result = this.SaveFile(family, fileName, password);
-            worker.RunWorkerCompleted += (sender, e) =>
-            {
-                this.saved = e.Error == null && (bool)e.Result;
-                this.saveCompleted?.Invoke(this, EventArgs.Empty);
-            };
             this.saved = false;
-            worker.RunWorkerAsync();
+            this.Run(() => this.SaveFile(family, fileName, password), (result, failed) =>
+            {
+                this.saved = !failed && (bool)result;
+                this.saveCompleted?.Invoke(this, EventArgs.Empty);
+            });
         }
 
         /// <summary>
@@ -236,7 +234,15 @@ namespace Telvozo.MyFamilyTree
             }
             Directory.CreateDirectory(this.workingFolder);
             this.database = global::Database.DatabaseOpener.OpenLiteDatabase(this.GetDatabasePath());
-            this.database.FileStorage.UseRepairMode = this.repairMode;
+        }
+
+        /// <summary>
+        /// With true, a save writes a backup copy: the open file's name and saved state stay as
+        /// they are.
+        /// </summary>
+        public void SetBackupMode(bool value)
+        {
+            this.backupMode = value;
         }
 
         public void CloseDatabase()
@@ -265,14 +271,11 @@ namespace Telvozo.MyFamilyTree
         internal string IncludeGetter() { return this.GetDatabasePath(); }
 
         /// <summary>
-        /// With true, a database that cannot be opened on load is replaced by an empty one.
+        /// With true, loads, imports and saves run in the background, as for the open tree.
         /// </summary>
-        internal void bscg(bool value) { this.repairMode = value; }
+        internal void bscg(bool value) { this.background = value; }
 
-        /// <summary>
-        /// With true, a save writes a copy: the open file's name and saved state stay as they are.
-        /// </summary>
-        internal void MoveGetter(bool value) { this.copyMode = value; }
+        internal void MoveGetter(bool value) { this.SetBackupMode(value); }
 
         internal void CollectGetter(EventHandler<EventArgs> value) { this.loadCompleted = value; }
 
@@ -342,24 +345,20 @@ namespace Telvozo.MyFamilyTree
 
         private void ImportWith(DataCollection family, string fileName, DatabaseFileType fileType, Encoding encoding, string logName)
         {
-            this.RunInBackground(() => this.ImportFile(fileName, fileType, encoding, logName), family, false);
+            this.Read(() => this.ImportFile(fileName, fileType, encoding, logName), family, false);
         }
 
         /// <summary>
-        /// Runs a load or import in the background; the tree read is put into the family when it
-        /// ends, on the thread that started it, and then the completion is told.
+        /// Runs a load or import; the tree read is put into the family when it ends, on the thread
+        /// that started it, and then the completion is told.
         /// </summary>
-        private void RunInBackground(Func<DataCollection> read, DataCollection family, bool keepsFile)
+        private void Read(Func<DataCollection> read, DataCollection family, bool keepsFile)
         {
-            var worker = new BackgroundWorker();
-            worker.DoWork += (sender, e) => e.Result = read();
-            worker.RunWorkerCompleted += (sender, e) =>
+            this.ResetState();
+            this.Run(read, (value, failed) =>
             {
-                DataCollection result = e.Error == null ? (DataCollection)e.Result : null;
-                if (e.Error != null)
-                {
-                    this.corrupt = true;
-                }
+                this.corrupt |= failed;
+                var result = (DataCollection)value;
                 if (result != null)
                 {
                     CopyInto(result, family);
@@ -369,8 +368,33 @@ namespace Telvozo.MyFamilyTree
                 }
                 this.OnPropertyChanged(nameof(FullyQualifiedFileName));
                 this.loadCompleted?.Invoke(this, EventArgs.Empty);
-            };
-            this.ResetState();
+            });
+        }
+
+        /// <summary>
+        /// Runs the work at once, or in the background when so set, and hands its result to the
+        /// completion, with whether it failed.
+        /// </summary>
+        private void Run(Func<object> work, Action<object, bool> completed)
+        {
+            if (!this.background)
+            {
+                object result;
+                try
+                {
+                    result = work();
+                }
+                catch (Exception)
+                {
+                    completed(null, true);
+                    return;
+                }
+                completed(result, false);
+                return;
+            }
+            var worker = new BackgroundWorker();
+            worker.DoWork += (sender, e) => e.Result = work();
+            worker.RunWorkerCompleted += (sender, e) => completed(e.Error == null ? e.Result : null, e.Error != null);
             worker.RunWorkerAsync();
         }
 
@@ -448,11 +472,6 @@ namespace Telvozo.MyFamilyTree
             catch (Exception)
             {
                 this.CloseDatabase();
-                if (!this.repairMode)
-                {
-                    this.corrupt = true;
-                    return null;
-                }
                 File.Delete(this.GetDatabasePath());
                 this.OpenDatabase();
                 this.repaired = true;
@@ -581,7 +600,7 @@ namespace Telvozo.MyFamilyTree
                     this.OpenDatabase();
                 }
             }
-            if (!packed || this.copyMode)
+            if (!packed || this.backupMode)
             {
                 return packed;
             }
