@@ -23,5 +23,7 @@ public enum Gender
     Female,
     Other,
     Unknown,
-    NotYetKnown
+    NotYetKnown,
+    Intersex,
+    Transgender
 }

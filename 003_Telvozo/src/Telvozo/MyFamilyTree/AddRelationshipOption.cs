@@ -1,0 +1,10 @@
+namespace Telvozo.MyFamilyTree
+{
+	/// <summary>
+	/// Which relative the add-relative command creates.
+	/// </summary>
+	public enum AddRelationshipOption
+	{
+		Father
+	}
+}

@@ -1,0 +1,9 @@
+namespace Telvozo.MyFamilyTree
+{
+	public enum AssociationKind
+	{
+		Birth,
+		Father,
+		Mother
+	}
+}

@@ -1,0 +1,7 @@
+namespace Telvozo.MyFamilyTree
+{
+	public class ChildSet
+	{
+		public Person Child { get; set; }
+	}
+}

@@ -1,0 +1,15 @@
+using System;
+
+namespace Telvozo.MyFamilyTree
+{
+	/// <summary>
+	/// Stored by number: new colours belong before Custom.
+	/// </summary>
+	[Serializable]
+	public enum EyeColor
+	{
+		Custom,
+		Unknown,
+		NotYetKnown
+	}
+}

@@ -1,0 +1,29 @@
+using System;
+
+namespace Telvozo.MyFamilyTree
+{
+	/// <summary>
+	/// The LDS sealing of a couple (GEDCOM SLGS).
+	/// </summary>
+	[Serializable]
+	public class LDSSpouseSealingFact : LDSFact
+	{
+		public LDSSpouseSealingDateStatus SpouseSealingDateStatus { get; set; } = LDSSpouseSealingDateStatus.Blank;
+
+		public LDSSpouseSealingDateStatus Status
+		{
+			get => SpouseSealingDateStatus;
+			set => SpouseSealingDateStatus = value;
+		}
+
+		public LDSSpouseSealingFact()
+			: base("SLGS", FactType.FamilyLDS)
+		{
+		}
+
+		public LDSSpouseSealingFact(string tag)
+			: base(tag, FactType.FamilyLDS)
+		{
+		}
+	}
+}

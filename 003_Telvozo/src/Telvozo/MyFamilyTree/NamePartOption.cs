@@ -1,0 +1,9 @@
+using System;
+
+namespace Telvozo.MyFamilyTree
+{
+	[Serializable]
+	public enum NamePartOption
+	{
+	}
+}

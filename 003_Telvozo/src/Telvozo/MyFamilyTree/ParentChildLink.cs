@@ -1,0 +1,40 @@
+using System;
+
+namespace Telvozo.MyFamilyTree
+{
+	/// <summary>
+	/// A parent and a child, kept once: Person1 is the parent and Person2 the child.
+	/// </summary>
+	[Serializable]
+	public class ParentChildLink : RelationshipLink
+	{
+		public ParentChildModifier ParentChildModifier { get; set; }
+		/// <summary>The label of a link whose modifier is Custom.</summary>
+		public string CustomParentChildModifier { get; set; }
+
+		public ParentChildModifier PedigreeType => ParentChildModifier;
+
+		public Person Parent
+		{
+			get => Person1;
+			set => Person1 = value;
+		}
+
+		public Person Child
+		{
+			get => Person2;
+			set => Person2 = value;
+		}
+
+		public ParentChildLink()
+		{
+		}
+
+		public ParentChildLink(Person parent, Person child, ParentChildModifier modifier)
+		{
+			Person1 = parent;
+			Person2 = child;
+			ParentChildModifier = modifier;
+		}
+	}
+}

@@ -1,0 +1,8 @@
+using System.Collections.ObjectModel;
+
+namespace Telvozo.MyFamilyTree
+{
+	public class ParentSetCollection : ObservableCollection<ParentSet>
+	{
+	}
+}

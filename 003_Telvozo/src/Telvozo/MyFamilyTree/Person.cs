@@ -1,0 +1,411 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace Telvozo.MyFamilyTree
+{
+	/// <summary>
+	/// One person of the tree: names, biology, facts, story and the relationships that tie the
+	/// person to parents, children, siblings and spouses. Each relationship is held by both people
+	/// it joins, each side pointing at the other through RelationTo.
+	/// </summary>
+	[Serializable]
+	public class Person : ObjectWithMultimediaItemBase, IPrivacy, IAssociation
+	{
+		internal const string BirthTag = "BIRT";
+		internal const string DeathTag = "DEAT";
+		internal const string OccupationTag = "OCCU";
+
+		private NameCollection names = new NameCollection();
+		private Biology biology = new Biology();
+		private FactCollection facts = new FactCollection();
+		private ObservableCollectionBase<Fact> ldsFacts = new ObservableCollectionBase<Fact>();
+		private ObservableCollectionBase<Relationship> relationships = new ObservableCollectionBase<Relationship>();
+		private ObservableCollectionBase<Association> associations = new ObservableCollectionBase<Association>();
+		private CitationCollection citations = new CitationCollection();
+		private NoteCollection lastSavedNotes = new NoteCollection();
+		private Privacy privacy = new Privacy();
+		private Story story = new Story();
+		private bool isLiving = true;
+
+		public NameCollection Names
+		{
+			get => this.names;
+			set { this.names = value; OnPropertyChanged(nameof(Names)); OnPropertyChanged(nameof(PrimaryName)); }
+		}
+
+		public Biology Biology
+		{
+			get => this.biology;
+			set { this.biology = value; OnPropertyChanged(nameof(Biology)); }
+		}
+
+		public FactCollection Facts
+		{
+			get => this.facts;
+			set { this.facts = value; OnPropertyChanged(nameof(Facts)); }
+		}
+
+		public ObservableCollectionBase<Fact> LDSFacts
+		{
+			get => this.ldsFacts;
+			set { this.ldsFacts = value; OnPropertyChanged(nameof(LDSFacts)); }
+		}
+
+		public ObservableCollectionBase<Relationship> Relationships
+		{
+			get => this.relationships;
+			set { this.relationships = value; OnPropertyChanged(nameof(Relationships)); }
+		}
+
+		public ObservableCollectionBase<Association> Associations
+		{
+			get => this.associations;
+			set { this.associations = value; OnPropertyChanged(nameof(Associations)); }
+		}
+
+		public CitationCollection Citations
+		{
+			get => this.citations;
+			set { this.citations = value; OnPropertyChanged(nameof(Citations)); }
+		}
+
+		public NoteCollection LastSavedNotes
+		{
+			get => this.lastSavedNotes;
+			set { this.lastSavedNotes = value; }
+		}
+
+		public Privacy Privacy
+		{
+			get => this.privacy;
+			set { this.privacy = value; OnPropertyChanged(nameof(Privacy)); OnPropertyChanged(nameof(IsPrivate)); }
+		}
+
+		public Story Story
+		{
+			get => this.story;
+			set { this.story = value; OnPropertyChanged(nameof(Story)); }
+		}
+
+		public ObservableCollectionBase<string> Authors { get; set; } = new ObservableCollectionBase<string>();
+		public ObservableCollectionBase<string> AncestralInterests { get; set; } = new ObservableCollectionBase<string>();
+		public ObservableCollectionBase<string> DescendantInterests { get; set; } = new ObservableCollectionBase<string>();
+		public ObservableCollectionBase<string> Aliases { get; set; } = new ObservableCollectionBase<string>();
+		public ObservableCollectionBase<FamilySpouseLink> FamilySpouseLinks { get; set; } = new ObservableCollectionBase<FamilySpouseLink>();
+		public ObservableCollectionBase<FamilyChildLink> FamilyChildLinks { get; set; } = new ObservableCollectionBase<FamilyChildLink>();
+		public ObservableCollectionBase<ParentChildLink> ParentChildRelationships { get; set; } = new ObservableCollectionBase<ParentChildLink>();
+		/// <summary>People this person is linked to by an association (either side of it).</summary>
+		public ObservableCollectionBase<Person> Associates { get; set; } = new ObservableCollectionBase<Person>();
+
+		public Address ContactAddress { get; set; }
+		public string PrimaryImageId { get; set; }
+		public string FamilyCrestId { get; set; }
+		public bool HasFace { get; set; }
+		public FaceBox Face { get; set; }
+		public bool IsEndOfTree { get; set; }
+		public bool Flag1 { get; set; }
+		public bool Flag2 { get; set; }
+		public bool Flag3 { get; set; }
+		public bool Flag4 { get; set; }
+		public bool Flag5 { get; set; }
+		public bool Flag6 { get; set; }
+		public bool Flag7 { get; set; }
+		public bool Flag8 { get; set; }
+		public bool Flag9 { get; set; }
+		/// <summary>Place among the siblings; -1 when no order is set.</summary>
+		public int BirthOrder { get; set; } = -1;
+		public string AncestralFileNumber { get; set; }
+		public string RecordFileNumber { get; set; }
+		/// <summary>Number of the connected tree the person belongs to.</summary>
+		public int Tree { get; set; }
+
+		// Fields of older file versions, read once and moved into the current fields on load.
+		public Name ObsoleteName { get; set; }
+		public Name ObsoleteAlternativeName { get; set; }
+		public Name ObsoleteFamilyName { get; set; }
+		public Address ObsoleteContactAddress { get; set; }
+		public string ObsoleteAncestralFileNumber { get; set; }
+		public string ObsoleteRecordFileNumber { get; set; }
+		public ObservableCollectionBase<Relationship> ObsoleteRelationships { get; set; } = new ObservableCollectionBase<Relationship>();
+		public ObservableCollectionBase<Fact> ObsoleteLDSFacts { get; set; } = new ObservableCollectionBase<Fact>();
+		public ObservableCollectionBase<Photo> ObsoletePhotos { get; set; } = new ObservableCollectionBase<Photo>();
+		public ObservableCollectionBase<Attachment> ObsoleteAttachments { get; set; } = new ObservableCollectionBase<Attachment>();
+		public ObservableCollectionBase<AudioVideo> ObsoleteAudioVideo { get; set; } = new ObservableCollectionBase<AudioVideo>();
+
+		/// <summary>
+		/// Whether the person is living. A person with a recorded death (a dated or placed death
+		/// fact that did happen) is never living, whatever the flag says.
+		/// </summary>
+		public bool IsLiving
+		{
+			get => this.isLiving && !HasDeathRecord;
+			set { this.isLiving = value; OnPropertyChanged(nameof(IsLiving)); }
+		}
+
+		private bool HasDeathRecord
+		{
+			get
+			{
+				return this.facts != null && this.facts.Any(f => f.Tag == DeathTag && !f.DidNotHappen && f.HasDateOrPlace);
+			}
+		}
+
+		public Name PrimaryName
+		{
+			get
+			{
+				if (this.names == null)
+					return null;
+				return this.names.Names.FirstOrDefault(n => n.IsPrimary) ?? this.names.Names.FirstOrDefault();
+			}
+		}
+
+		public Name Name => PrimaryName;
+		public NameCollection NameCollection => this.names;
+		public string FirstName => PrimaryName?.FirstName ?? string.Empty;
+		public string LastName => PrimaryName?.Surname ?? string.Empty;
+		public string DisplayName => PrimaryName?.FullNamesFullSurname ?? string.Empty;
+		public string SortName => PrimaryName?.SortName ?? string.Empty;
+
+		public Sex Sex => this.biology?.Sex ?? Sex.Unknown;
+		public Gender Gender => this.biology?.Gender ?? Gender.Unknown;
+
+		public bool IsPrivate
+		{
+			get => this.privacy != null && this.privacy.IsPrivate;
+			set { if (this.privacy == null) this.privacy = new Privacy(); this.privacy.IsPrivate = value; OnPropertyChanged(nameof(IsPrivate)); }
+		}
+
+		public bool IsReadOnly => this.privacy != null && this.privacy.IsReadOnly;
+
+		public Address Address => ContactAddress;
+		public bool HasAddress => ContactAddress != null && !ContactAddress.IsEmpty;
+		public bool HasPrimaryImage => !string.IsNullOrEmpty(PrimaryImageId);
+		public bool HasFamilyCrest => !string.IsNullOrEmpty(FamilyCrestId);
+
+		#region Facts
+
+		/// <summary>The person's own facts (not the LDS ones).</summary>
+		public IEnumerable<Fact> AllIndividualFacts => this.facts ?? Enumerable.Empty<Fact>();
+
+		/// <summary>Own facts and LDS facts together.</summary>
+		public IEnumerable<Fact> AllFacts => AllIndividualFacts.Concat(this.ldsFacts ?? Enumerable.Empty<Fact>());
+
+		/// <summary>Own facts that are not private.</summary>
+		public IEnumerable<Fact> AllNonHiddenIndividualFacts => AllIndividualFacts.Where(f => f.Privacy == null || !f.Privacy.IsPrivate);
+
+		public IEnumerable<Fact> FactList => AllIndividualFacts;
+		public IEnumerable<Fact> EventFacts => AllIndividualFacts.Where(f => !f.IsAttribute);
+		public IEnumerable<Fact> EventsFactsList => EventFacts;
+		public IEnumerable<Fact> Events => EventFacts;
+
+		/// <summary>Facts beyond the primary birth and death.</summary>
+		public IEnumerable<Fact> ExtraFacts => AllIndividualFacts.Where(f => f != Birth && f != Death);
+
+		private Fact GetPrimaryFact(string tag)
+		{
+			if (this.facts == null)
+				return null;
+			return this.facts.FirstOrDefault(f => f.Tag == tag && f.IsPrimary) ?? this.facts.FirstOrDefault(f => f.Tag == tag);
+		}
+
+		public Fact Birth => GetPrimaryFact(BirthTag);
+		public Fact Death => GetPrimaryFact(DeathTag);
+		public Fact Occupation => GetPrimaryFact(OccupationTag);
+		public bool HasOccupation => Occupation != null && !string.IsNullOrWhiteSpace(Occupation.Details);
+
+		public CustomDate BirthDate => Birth?.FactDate;
+		public CustomDate DeathDate => Death?.FactDate;
+
+		public string YearOfBirth => BirthDate == null ? string.Empty : DateFormatter.FormatDate(BirthDate, true);
+		public string YearOfDeath => DeathDate == null ? string.Empty : DateFormatter.FormatDate(DeathDate, true);
+		public string BirthDateAndPlace => Birth?.FactDateAndPlace ?? string.Empty;
+		public string DeathDateAndPlace => Death?.FactDateAndPlace ?? string.Empty;
+		public string BirthYearAndPlace => JoinDateAndPlace(YearOfBirth, Birth?.PlaceDetails?.Description);
+		public string DeathYearAndPlace => JoinDateAndPlace(YearOfDeath, Death?.PlaceDetails?.Description);
+
+		internal static string JoinDateAndPlace(string date, string place)
+		{
+			if (string.IsNullOrWhiteSpace(date))
+				return place ?? string.Empty;
+			if (string.IsNullOrWhiteSpace(place))
+				return date;
+			return date + ", " + place;
+		}
+
+		/// <summary>
+		/// Age in whole years today, or at death for the dead; null when the dates do not tell.
+		/// </summary>
+		public int? Age
+		{
+			get
+			{
+				Age age = AgeCalculator.CalculateAge(this, DateHelpers.NowAsDouble());
+				if (age == null || age.Years < 0)
+					return null;
+				return (int)age.Years;
+			}
+		}
+
+		public int? AgeAtFirstMarriage() => AgeCalculator.AgeAtFirstMarriage(this);
+
+		#endregion
+
+		#region Relationships
+
+		public IEnumerable<SpouseRelationship> SpouseRelationships => RelationshipsOf<SpouseRelationship>();
+		public IEnumerable<ParentRelationship> ParentRelationships => RelationshipsOf<ParentRelationship>();
+		public IEnumerable<ChildRelationship> ChildRelationships => RelationshipsOf<ChildRelationship>();
+
+		private IEnumerable<T> RelationshipsOf<T>() where T : Relationship
+		{
+			return this.relationships == null ? Enumerable.Empty<T>() : this.relationships.OfType<T>().Where(r => r.RelationTo != null);
+		}
+
+		/// <summary>All parents, natural or not.</summary>
+		public IEnumerable<Person> Parents => ParentRelationships.Select(r => r.RelationTo).Distinct();
+
+		/// <summary>The parents whose link is natural.</summary>
+		public IEnumerable<Person> NaturalParents => ParentRelationships.Where(r => r.ParentChildModifier == ParentChildModifier.Natural).Select(r => r.RelationTo).Distinct();
+
+		public IEnumerable<Person> GetNaturalParents() => NaturalParents;
+
+		/// <summary>Parents ordered father first, then mother, then the rest.</summary>
+		public IEnumerable<Person> OrderedParents => Parents.OrderBy(p => p.Sex == Sex.Male ? 0 : p.Sex == Sex.Female ? 1 : 2);
+		public IEnumerable<Person> OrderedNaturalParents => NaturalParents.OrderBy(p => p.Sex == Sex.Male ? 0 : p.Sex == Sex.Female ? 1 : 2);
+
+		public Person Father => NaturalParents.FirstOrDefault(p => p.Sex == Sex.Male);
+		public Person Mother => NaturalParents.FirstOrDefault(p => p.Sex == Sex.Female);
+
+		public IEnumerable<Person> Children => ChildRelationships.Select(r => r.RelationTo).Distinct();
+		public IEnumerable<Person> NaturalChildren => ChildRelationships.Where(r => r.ParentChildModifier == ParentChildModifier.Natural).Select(r => r.RelationTo).Distinct();
+
+		public IEnumerable<Person> Spouses => SpouseRelationships.Select(r => r.RelationTo).Distinct();
+		public IEnumerable<Person> NonPrivateSpouses => SpouseRelationships.Where(r => r.Privacy == null || !r.Privacy.IsPrivate).Select(r => r.RelationTo).Where(p => !p.IsPrivate).Distinct();
+
+		/// <summary>Spouses ordered by their spouse order, then by the marriage date.</summary>
+		public List<Person> SpousesSorted => SpouseRelationships.OrderBy(r => r.SpouseOrder < 0 ? int.MaxValue : r.SpouseOrder).ThenBy(r => r.PrimaryMarriage?.FactDate?.DisplayDate?.FirstDate ?? double.MaxValue).Select(r => r.RelationTo).Distinct().ToList();
+
+		public IEnumerable<Person> CurrentSpouses => SpousesWith(SpouseModifier.Current);
+		public IEnumerable<Person> EngagedSpouses => SpousesWith(SpouseModifier.Engaged);
+		public IEnumerable<Person> UnmarriedSpouses => SpousesWith(SpouseModifier.Unmarried, SpouseModifier.NotMarried);
+		public IEnumerable<Person> PreviousSpouses => SpouseRelationships.Where(r => !r.IsCurrent).Select(r => r.RelationTo).Distinct();
+
+		private IEnumerable<Person> SpousesWith(params SpouseModifier[] modifiers)
+		{
+			return SpouseRelationships.Where(r => modifiers.Contains(r.SpouseModifier)).Select(r => r.RelationTo).Distinct();
+		}
+
+		/// <summary>Everyone sharing at least one parent with this person.</summary>
+		public IEnumerable<Person> Siblings => Parents.SelectMany(p => p.Children).Where(c => c != this).Distinct();
+
+		/// <summary>Those sharing every natural parent with this person.</summary>
+		public IEnumerable<Person> NaturalSiblings
+		{
+			get
+			{
+				List<Person> parents = NaturalParents.ToList();
+				if (parents.Count == 0)
+					return Enumerable.Empty<Person>();
+				return parents.SelectMany(p => p.NaturalChildren).Distinct()
+					.Where(c => c != this && parents.All(p => c.NaturalParents.Contains(p)) && c.NaturalParents.Count() == parents.Count);
+			}
+		}
+
+		/// <summary>Those sharing some but not all natural parents with this person.</summary>
+		public IEnumerable<Person> HalfSiblings
+		{
+			get
+			{
+				List<Person> natural = NaturalSiblings.ToList();
+				return NaturalParents.SelectMany(p => p.NaturalChildren).Distinct().Where(c => c != this && !natural.Contains(c));
+			}
+		}
+
+		/// <summary>Siblings born on the same day as this person.</summary>
+		public IEnumerable<Person> Twins
+		{
+			get
+			{
+				double? born = BirthDate?.DisplayDate?.FirstDate;
+				if (born == null || BirthDate.DateDescriptor != DateDescriptor.Exact)
+					return Enumerable.Empty<Person>();
+				return NaturalSiblings.Where(s => s.BirthDate != null && s.BirthDate.DateDescriptor == DateDescriptor.Exact && s.BirthDate.DisplayDate?.FirstDate == born);
+			}
+		}
+
+		public bool IsTwin => Twins.Any();
+
+		public bool HasSpouse => SpouseRelationships.Any();
+		public bool HasChildren => ChildRelationships.Any();
+		public bool HasParents => ParentRelationships.Any();
+		public bool HasSiblings => Siblings.Any();
+
+		public SpouseRelationship GetSpouseRelationship(Person spouse) => SpouseRelationships.FirstOrDefault(r => r.RelationTo == spouse);
+		public SpouseRelationship GetSpouseRelationshipTo(Person spouse) => GetSpouseRelationship(spouse);
+		public SpouseRelationship GetSpousalRelationship(Person spouse) => GetSpouseRelationship(spouse);
+		public Person GetSpouseTo(Person spouse) => GetSpouseRelationship(spouse)?.RelationTo;
+		public ParentRelationship GetParentRelationship(Person parent) => ParentRelationships.FirstOrDefault(r => r.RelationTo == parent);
+		public ChildRelationship GetChildRelationship(Person child) => ChildRelationships.FirstOrDefault(r => r.RelationTo == child);
+
+		public bool IsSameRecordAs(Person other) => other != null && (other == this || (!string.IsNullOrEmpty(Id) && Id == other.Id));
+
+		#endregion
+
+		#region Creation and upkeep
+
+		/// <summary>A new person with one blank primary birth name and the default facts.</summary>
+		public static Person NewPersonWithEmptyName()
+		{
+			Person person = new Person();
+			person.Names.Names.Add(new Name { NameType = NameType.Birth, IsPrimary = true });
+			person.Facts.AddDefaultFacts();
+			return person;
+		}
+
+		/// <summary>A new person with the default facts and no name at all.</summary>
+		public static Person NewPersonWithNoName()
+		{
+			Person person = new Person();
+			person.Facts.AddDefaultFacts();
+			return person;
+		}
+
+		/// <summary>Makes sure exactly one name is primary: the first primary one, else the first.</summary>
+		public void FixPrimaryName()
+		{
+			if (this.names == null || this.names.Names.Count == 0)
+				return;
+			Name primary = this.names.Names.FirstOrDefault(n => n.IsPrimary) ?? this.names.Names[0];
+			foreach (Name name in this.names.Names)
+				name.IsPrimary = name == primary;
+			RefreshNames();
+		}
+
+		public void RefreshNames()
+		{
+			OnPropertyChanged(nameof(Names));
+			OnPropertyChanged(nameof(PrimaryName));
+			OnPropertyChanged(nameof(DisplayName));
+			OnPropertyChanged(nameof(SortName));
+		}
+
+		/// <summary>Tells the views that the computed values may have changed.</summary>
+		public void ResetState()
+		{
+			OnPropertyChanged(nameof(IsLiving));
+			OnPropertyChanged(nameof(Age));
+			OnPropertyChanged(nameof(Birth));
+			OnPropertyChanged(nameof(Death));
+			OnPropertyChanged(nameof(BirthDate));
+			OnPropertyChanged(nameof(DeathDate));
+			RefreshNames();
+		}
+
+		public void ResetPersonData() => ResetState();
+		public void Reinitialize() => ResetState();
+
+		#endregion
+	}
+}

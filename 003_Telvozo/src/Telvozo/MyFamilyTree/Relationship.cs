@@ -1,0 +1,48 @@
+using System;
+
+namespace Telvozo.MyFamilyTree
+{
+	/// <summary>
+	/// One side of a link between two people, held by one of them and pointing at the other
+	/// through RelationTo. Each link is stored twice, once on each person, as a matching pair
+	/// (a child link on the parent and a parent link on the child, a spouse link on both).
+	/// </summary>
+	[Serializable]
+	public abstract class Relationship : ObjectWithMultimediaItemBase
+	{
+		private Person relationTo;
+		private string personId;
+
+		/// <summary>The other person of the link.</summary>
+		public Person RelationTo
+		{
+			get => this.relationTo;
+			set { this.relationTo = value; this.personId = value?.Id; OnPropertyChanged(nameof(RelationTo)); }
+		}
+
+		/// <summary>Id of the other person; kept with RelationTo, and read alone while loading.</summary>
+		public string PersonId
+		{
+			get => this.relationTo?.Id ?? this.personId;
+			set { this.personId = value; }
+		}
+
+		public Person Person => RelationTo;
+
+		public RelationshipType RelationshipType { get; set; }
+		public RelationshipType Type => RelationshipType;
+
+		/// <summary>Notes on the link itself, shared by both sides of the pair.</summary>
+		public NoteCollection LinkNotes { get; set; } = new NoteCollection();
+
+		protected Relationship()
+		{
+		}
+
+		protected Relationship(RelationshipType type, Person relationTo)
+		{
+			RelationshipType = type;
+			RelationTo = relationTo;
+		}
+	}
+}

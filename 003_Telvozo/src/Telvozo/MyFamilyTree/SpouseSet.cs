@@ -1,0 +1,7 @@
+namespace Telvozo.MyFamilyTree
+{
+	public class SpouseSet
+	{
+		public Person Spouse { get; set; }
+	}
+}

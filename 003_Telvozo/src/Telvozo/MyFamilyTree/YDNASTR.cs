@@ -1,0 +1,14 @@
+using System;
+
+namespace Telvozo.MyFamilyTree
+{
+	/// <summary>
+	/// One STR marker of a test and its number of repeats.
+	/// </summary>
+	[Serializable]
+	public class YDNASTR : ObjectBase
+	{
+		public string Marker { get; set; }
+		public string Repeats { get; set; }
+	}
+}
