@@ -130,5 +130,16 @@ namespace Telvozo.MyFamilyTree
 		}
 
 		public override string ToString() => FullNamesFullSurname;
+
+		public Name()
+		{
+		}
+
+		public Name(string names, string surname, bool isPrimary)
+		{
+			this.names = names;
+			this.surname = surname;
+			this.isPrimary = isPrimary;
+		}
 	}
 }

@@ -30,11 +30,12 @@ namespace Telvozo.MyFamilyTree
 		{
 		}
 
-		public ParentChildLink(Person parent, Person child, ParentChildModifier modifier)
+		public ParentChildLink(Person parent, Person child, ParentChildModifier modifier, string customModifier)
 		{
 			Person1 = parent;
 			Person2 = child;
 			ParentChildModifier = modifier;
+			CustomParentChildModifier = customModifier;
 		}
 	}
 }

@@ -95,6 +95,11 @@ namespace Telvozo.MyFamilyTree
 		public ObservableCollectionBase<FamilySpouseLink> FamilySpouseLinks { get; set; } = new ObservableCollectionBase<FamilySpouseLink>();
 		public ObservableCollectionBase<FamilyChildLink> FamilyChildLinks { get; set; } = new ObservableCollectionBase<FamilyChildLink>();
 		public ObservableCollectionBase<ParentChildLink> ParentChildRelationships { get; set; } = new ObservableCollectionBase<ParentChildLink>();
+		/// <summary>The parent-child links where this person is the parent.</summary>
+		public ObservableCollectionBase<ParentChildLink> ChildLinks { get; set; } = new ObservableCollectionBase<ParentChildLink>();
+		/// <summary>The parent-child links where this person is the child.</summary>
+		public ObservableCollectionBase<ParentChildLink> ParentLinks { get; set; } = new ObservableCollectionBase<ParentChildLink>();
+		public ObservableCollectionBase<ParentChildLink> ParentChildLinks => ParentChildRelationships;
 		/// <summary>People this person is linked to by an association (either side of it).</summary>
 		public ObservableCollectionBase<Person> Associates { get; set; } = new ObservableCollectionBase<Person>();
 
@@ -249,6 +254,23 @@ namespace Telvozo.MyFamilyTree
 		}
 
 		public int? AgeAtFirstMarriage() => AgeCalculator.AgeAtFirstMarriage(this);
+		public int? AgeAtLastMarriage => AgeCalculator.AgeAtLastMarriage(this);
+		public int? AgeAtFirstChild => AgeCalculator.AgeAtFirstChild(this);
+
+		/// <summary>Age in whole years at the birth of the last-born dated natural child.</summary>
+		public int? AgeAtLastChild
+		{
+			get
+			{
+				double? lastBirth = NaturalChildren.Select(c => DateHelpers.ToFirstDate(AgeCalculator.GetPersonBirthDate(c)?.DisplayDate)).Where(d => d.HasValue).Max();
+				if (!lastBirth.HasValue)
+					return null;
+				Age age = AgeCalculator.CalculateAge(this, lastBirth.Value);
+				if (age == null || age.Years < 0)
+					return null;
+				return (int)age.Years;
+			}
+		}
 
 		#endregion
 
@@ -336,6 +358,8 @@ namespace Telvozo.MyFamilyTree
 		}
 
 		public bool IsTwin => Twins.Any();
+		public bool HasTwin => IsTwin;
+		public bool HasMoreThanTwoSpouses => Spouses.Count() > 2;
 
 		public bool HasSpouse => SpouseRelationships.Any();
 		public bool HasChildren => ChildRelationships.Any();
@@ -354,6 +378,16 @@ namespace Telvozo.MyFamilyTree
 		#endregion
 
 		#region Creation and upkeep
+
+		public Person()
+		{
+		}
+
+		/// <summary>A person with one primary birth name made of the given names and the surname.</summary>
+		public Person(string names, string surname)
+		{
+			this.names.Add(new Name(names, surname, true) { NameType = NameType.Birth });
+		}
 
 		/// <summary>A new person with one blank primary birth name and the default facts.</summary>
 		public static Person NewPersonWithEmptyName()

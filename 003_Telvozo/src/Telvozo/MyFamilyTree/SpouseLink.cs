@@ -40,10 +40,11 @@ namespace Telvozo.MyFamilyTree
 		{
 		}
 
-		public SpouseLink(Person person1, Person person2)
+		public SpouseLink(Person person1, Person person2, SpouseRelationshipStatus status)
 		{
 			Person1 = person1;
 			Person2 = person2;
+			SpouseRelationshipStatus = status;
 		}
 	}
 }
