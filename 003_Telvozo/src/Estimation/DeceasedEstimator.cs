@@ -82,7 +82,7 @@ namespace Estimation {
         private bool HasOldFact(Person person) {
       // A fact with no date gives a null day, and a comparison with null is false, so undated
       // facts are ignored. The same holds for the relative checks below.
-      return person.cxlc.Select((Func<Fact, DatedFact<Fact, double?>>) (fact => new DatedFact<Fact, double?>(fact, DateHelper.GetSecondFixedDate(fact.FactDate.DisplayDate)))).Where(dated => dated.day < oldestFactDay).Select(dated => dated.fact).Any();
+      return person.AllIndividualFacts.Select((Func<Fact, DatedFact<Fact, double?>>) (fact => new DatedFact<Fact, double?>(fact, DateHelper.GetSecondFixedDate(fact.FactDate.DisplayDate)))).Where(dated => dated.day < oldestFactDay).Select(dated => dated.fact).Any();
         }
         private bool HasOldChildMarriage(Person person) {
       return RelationExtensions.GetPeopleByRelationKind16(person).SelectMany((Func<Person, IEnumerable<SpouseLink>>) (child => child.SpouseRelationships),

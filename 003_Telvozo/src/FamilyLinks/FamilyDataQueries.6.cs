@@ -283,7 +283,7 @@ internal partial class FamilyDataQueries {
     /// GetDivorcesByDate. The link-building code reaches both through these accessors.
     /// </summary>
     internal IEnumerable<Fact> PersonFacts (Person p) {
-      return p.cxle;
+      return p.AllIndividualFacts;
     }
 
     internal PersonFactPair<Person, Fact> PairPersonFact (Person p, Fact f) {
@@ -304,7 +304,7 @@ internal partial class FamilyDataQueries {
     }
 
     internal IEnumerable<Fact> PersonFactList (Person p) {
-      return p.cxle;
+      return p.AllIndividualFacts;
     }
 
     internal PersonFactPair<Person, Fact> PairPersonFactAlt (Person p, Fact f) {
@@ -524,7 +524,7 @@ internal partial class FamilyDataQueries {
     }
 
     internal IEnumerable<Fact> PersonFactsList (Person p) {
-      return p.cxle;
+      return p.AllIndividualFacts;
     }
 
     internal LinkViewModel PersonFactLinkViewModel (Person p, Fact f) {
@@ -536,7 +536,7 @@ internal partial class FamilyDataQueries {
     }
 
     internal IEnumerable<Fact> PersonFactsOnly (Person p) {
-      return p.cxle;
+      return p.AllIndividualFacts;
     }
 
     internal PersonFactPair<Person, Fact> PairPersonFactB (Person p, Fact f) {
@@ -689,7 +689,7 @@ internal partial class FamilyDataQueries {
     }
 
     internal IEnumerable<Fact> PersonFactsC (Person p) {
-      return p.cxle;
+      return p.AllIndividualFacts;
     }
 
     internal PersonFactPair<Person, Fact> PairPersonFactC (Person p, Fact f) {

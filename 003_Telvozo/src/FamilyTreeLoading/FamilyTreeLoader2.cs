@@ -57,12 +57,12 @@ namespace FamilyTreeLoading
 
             CollectionExtensions.ReplaceAll(subject.Relationships, EnumerateRelationships(family, subject));
             CollectionExtensions.ReplaceAll(subject.SpouseRelationships, EnumerateSpouseLinks(subject));
-            CollectionExtensions.ReplaceAll(subject.cxlg, EnumerateChildLinks(subject));
-            CollectionExtensions.ReplaceAll(subject.cxlh, EnumerateParentLinks(subject));
+            CollectionExtensions.ReplaceAll(subject.ChildLinks, EnumerateChildLinks(subject));
+            CollectionExtensions.ReplaceAll(subject.ParentLinks, EnumerateParentLinks(subject));
             // ReplaceAll on the same collection twice means only the parent links from the second
             // call remain, not the union of cxlg and cxlh.
-            CollectionExtensions.ReplaceAll(subject.ParentChildRelationships, subject.cxlg);
-            CollectionExtensions.ReplaceAll(subject.ParentChildRelationships, subject.cxlh);
+            CollectionExtensions.ReplaceAll(subject.ParentChildRelationships, subject.ChildLinks);
+            CollectionExtensions.ReplaceAll(subject.ParentChildRelationships, subject.ParentLinks);
             LinkPersonFamilyLinks(subject);
         }
 
@@ -81,8 +81,8 @@ namespace FamilyTreeLoading
             {
                 subject.Relationships.Clear();
                 subject.SpouseRelationships.Clear();
-                subject.cxlg.Clear();
-                subject.cxlh.Clear();
+                subject.ChildLinks.Clear();
+                subject.ParentLinks.Clear();
                 subject.ParentChildRelationships.Clear();
             }
 
@@ -126,13 +126,13 @@ namespace FamilyTreeLoading
                 // person2's cxlg, otherwise the reverse.
                 if (parentChildLink.apks(person1))
                 {
-                    person1.cxlh.Add(parentChildLink);
-                    person2.cxlg.Add(parentChildLink);
+                    person1.ParentLinks.Add(parentChildLink);
+                    person2.ChildLinks.Add(parentChildLink);
                 }
                 else
                 {
-                    person1.cxlg.Add(parentChildLink);
-                    person2.cxlh.Add(parentChildLink);
+                    person1.ChildLinks.Add(parentChildLink);
+                    person2.ParentLinks.Add(parentChildLink);
                 }
             }
 
@@ -244,7 +244,7 @@ namespace FamilyTreeLoading
             {
                 // Associations are made two-way so the tree walk can reach either side from the
                 // other.
-                foreach (Association association in person.cxlc.SelectMany(fact => fact.Associations))
+                foreach (Association association in person.AllIndividualFacts.SelectMany(fact => fact.Associations))
                 {
                     Person associate = family.PeopleCollection.Find(association.PersonId, null);
                     if (associate != null)

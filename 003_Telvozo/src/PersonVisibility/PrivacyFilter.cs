@@ -69,7 +69,7 @@ reportsHidePrivate = Telvozo.MyFamilyTree.Properties.Settings.Default.Reports_Hi
 /// DateHelper.bhyk or, when includeCustomAge is set, a custom age with prefix 0.
 /// </summary>
 private static IEnumerable<Fact> GetTaggedFacts(Person person, IEnumerable<string> tags, bool includeCustomAge) {
-return person.cxlc.Where(f => tags.Contains(f.Tag) && (DateHelper.bhyk(f.FactDate.DisplayDate) || (includeCustomAge && f.AgeAtEvent.Kind == AgeAtEventKind.Custom && f.AgeAtEvent.Prefix == 0)) && f.IsPrimary);
+return person.AllIndividualFacts.Where(f => tags.Contains(f.Tag) && (DateHelper.bhyk(f.FactDate.DisplayDate) || (includeCustomAge && f.AgeAtEvent.Kind == AgeAtEventKind.Custom && f.AgeAtEvent.Prefix == 0)) && f.IsPrimary);
 }
         internal static bool HasBirthDateText(object a, bool includeText = false) {
             if(!IsPrivatePerson(a)) {

@@ -59,7 +59,7 @@ namespace Reports
             }
             internal IEnumerable<Fact> SelectPersonFacts(Person p)
             {
-                return p.cxld;
+                return p.AllIndividualFacts;
             }
             internal PersonFactPair<Person, Fact> PairPersonWithFact(Person p, Fact f)
             {
@@ -187,7 +187,7 @@ namespace Reports
             }
             internal IEnumerable<Fact> SelectPersonFactsForCitations(Person p)
             {
-                return p.cxld;
+                return p.AllIndividualFacts;
             }
             internal PersonFactPair<Person, Fact> PairPersonWithFactForCitations(Person p, Fact f)
             {
@@ -211,7 +211,7 @@ namespace Reports
             }
             internal IEnumerable<Fact> SelectPersonFactsForRows(Person p)
             {
-                return p.cxld;
+                return p.AllIndividualFacts;
             }
             internal PersonFactPair<Person, Fact> PairPersonWithFactForRows(Person p, Fact f)
             {
@@ -452,7 +452,7 @@ namespace Reports
             }
             internal IEnumerable<Fact> SelectPersonFactsForEvents(Person person)
             {
-                return person.cxld;
+                return person.AllIndividualFacts;
             }
             internal PersonFactPair2<Person, Fact> PairPersonWithFactForEvents(Person person, Fact fact)
             {

@@ -487,7 +487,7 @@ namespace TextExtraction
             // items, so none can be overwritten.
             foreach (var person in FamilyTreeContext.Instance.People.Where(i => !((Privacy)i.Privacy).IsReadOnly))
             {
-                foreach (var fact in person.cxlf)
+                foreach (var fact in person.AllIndividualFacts)
                     Process(fact, ref items);
                 foreach (var association in person.Associations)
                     Process(association, ref items);

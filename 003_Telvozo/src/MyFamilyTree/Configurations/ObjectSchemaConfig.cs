@@ -363,7 +363,7 @@ namespace MyFamilyTree.Configurations
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			internal IEnumerable<Fact> PrepareGenericField(Person init)
 			{
-				return init.AssetInterceptor;
+				return init.AllIndividualFacts;
 			}
 			public static Func<Person, IEnumerable<Fact>> _WorkerDic;
 

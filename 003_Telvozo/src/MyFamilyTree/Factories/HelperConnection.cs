@@ -207,7 +207,7 @@ namespace MyFamilyTree.Factories
                     List<Fact> facts = new List<Fact>();
                     // The date filter matters, because the first date's `Value` is read below
                     // without a further check.
-                    facts.AddRange(person.StopInterceptor.Where(f => (!string.IsNullOrEmpty(f.PlaceDetails.Description)) && (null != f.FactDate.DisplayDate.FirstDate)));
+                    facts.AddRange(person.AllIndividualFacts.Where(f => (!string.IsNullOrEmpty(f.PlaceDetails.Description)) && (null != f.FactDate.DisplayDate.FirstDate)));
 
                     foreach (var fact in facts)
                     {
@@ -233,7 +233,7 @@ namespace MyFamilyTree.Factories
                 if (SerializerPredicateLicense.ValidateConnection(person))
                 {
                     List<Fact> facts = new List<Fact>();
-                    facts.AddRange(person.StopInterceptor.Where(f => !string.IsNullOrEmpty(f.PlaceDetails.Description)));
+                    facts.AddRange(person.AllIndividualFacts.Where(f => !string.IsNullOrEmpty(f.PlaceDetails.Description)));
 
                     foreach (var fact in facts)
                     {
@@ -311,7 +311,7 @@ namespace MyFamilyTree.Factories
             Person person = (Person)def;
 
             List<ReportDataItem> list = new List<ReportDataItem>();
-            list.AddRange(person.StopInterceptor
+            list.AddRange(person.AllIndividualFacts
                 .Where(f => !string.IsNullOrWhiteSpace(f.PlaceDetails.Latitude))
                 .Where(f => !string.IsNullOrWhiteSpace(f.PlaceDetails.Longitude))
                 .Select(f => new ReportDataItem

@@ -15,7 +15,7 @@ namespace MyFamilyTree.Factories
         {
             // Facts are searched first so their results lead the list. The sections after follow
             // the order of the person record, so results appear in that order.
-            foreach (var fact in ((Person)init).LoginInterceptor)
+            foreach (var fact in ((Person)init).AllIndividualFacts)
             {
                 CountMapper(fact, ref attr, init);
             }

@@ -431,13 +431,13 @@ namespace MyFamilyTree.Identifiers
       private ChildRelationship MoveConsumer(KeyValuePair<string, AuthenticationStubMap> def)
       {
         Person husband = Husband;
-        return husband?.VerifyInterceptor(def.Value.Child);
+        return husband?.GetChildRelationship(def.Value.Child);
       }
       [MethodImpl(MethodImplOptions.NoInlining)]
       private ChildRelationship PrepareConsumer(KeyValuePair<string, AuthenticationStubMap> ident)
       {
         Person wife = Wife;
-        return wife?.VerifyInterceptor(ident.Value.Child);
+        return wife?.GetChildRelationship(ident.Value.Child);
       }
       [MethodImpl(MethodImplOptions.NoInlining)]
       internal static bool RateFailureParams()

@@ -63,8 +63,8 @@ namespace MyFamilyTree.Identifiers
                         break;
                 }
 
-                var leftFamilyRel = child.FlushInterceptor(lhs);
-                var rightParRel = child.FlushInterceptor(rhs);
+                var leftFamilyRel = child.GetParentRelationship(lhs);
+                var rightParRel = child.GetParentRelationship(rhs);
 
                 var noteslhs = leftFamilyRel?.LinkNotes;
                 var notesrhs = rightParRel?.LinkNotes;
@@ -154,9 +154,9 @@ namespace MyFamilyTree.Identifiers
                     // Couple notes are copied only when the entry is created, and only for a pair.
                     // Both directions are collected, left-to-right first.
                     if (left != null && right != null) {
-                        par.Relationship = left.GetInterceptor(right);
-                        FieldConnection.FillList(par.GetConsumer().Notes, left.GetInterceptor(right)?.LinkNotes.Notes);
-                        FieldConnection.FillList(par.VerifyConsumer().Notes, right.GetInterceptor(left)?.LinkNotes.Notes);
+                        par.Relationship = left.GetSpouseRelationship(right);
+                        FieldConnection.FillList(par.GetConsumer().Notes, left.GetSpouseRelationship(right)?.LinkNotes.Notes);
+                        FieldConnection.FillList(par.VerifyConsumer().Notes, right.GetSpouseRelationship(left)?.LinkNotes.Notes);
                     }
                     this[key] = par;
                 }

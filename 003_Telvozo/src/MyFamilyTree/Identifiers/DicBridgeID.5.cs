@@ -89,7 +89,7 @@ namespace MyFamilyTree.Identifiers {
             receiver.advisorPolicy = ((Dictionary<string, InterceptorPolicy>)this._PoolThread).Values
                 .SelectMany<InterceptorPolicy, Visitors>(receiver.ResetConsumer);
 
-            List<Telvozo.MyFamilyTree.Fact> diagnosis = receiver.person.VisitInterceptor
+            List<Telvozo.MyFamilyTree.Fact> diagnosis = receiver.person.AllIndividualFacts
                 .Where(CodeParamService._IndexerPolicy.DeleteConsumer)
                 .OrderBy<Telvozo.MyFamilyTree.Fact, double>(CodeParamService._IndexerPolicy.FindConsumer)
                 .ToList();

@@ -382,7 +382,7 @@ namespace MyFamilyTree.Identifiers
 			
 			// A spouse relationship is added only when GetInterceptor finds none. Repeated calls
 			// for the same couple therefore do not duplicate it or its facts.
-			if (((Person) person).GetInterceptor((Person) spouse) == null)
+			if (((Person) person).GetSpouseRelationship((Person) spouse) == null)
 			{
 				SpouseRelationship r = new SpouseRelationship((Person) spouse, modifier);
 				((Person) person).Relationships.Add(r);

@@ -21,7 +21,7 @@ namespace MyFamilyTree.Licensing
             ReponseInitializerAuth a = new ReponseInitializerAuth();
             a.tags = tags;
             a.m_PublisherAuthentication = allowCustomAge;
-            return ((Telvozo.MyFamilyTree.Person)person).AssetInterceptor.Where(a.ReadIdentifier);
+            return ((Telvozo.MyFamilyTree.Person)person).AllIndividualFacts.Where(a.ReadIdentifier);
         }
 
         /// <summary>

@@ -82,7 +82,7 @@ namespace MyFamilyTree.Messages
         /// </summary>
         private bool RemoveAttribute(Person res)
         {
-            return res.AssetInterceptor.Select(ParserErrorMessage.ExpressionEvent._RecordEvent ?? (ParserErrorMessage.ExpressionEvent._RecordEvent = new Func<Fact, ProducerBridgeID<Fact, Nullable<double>>>(ParserErrorMessage.ExpressionEvent.proccesorEvent.RegisterResolver))).Where(IncludeAttribute).Select(ParserErrorMessage.ExpressionEvent.m_TemplateEvent ?? (ParserErrorMessage.ExpressionEvent.m_TemplateEvent = new Func<ProducerBridgeID<Fact, Nullable<double>>, Fact>(ParserErrorMessage.ExpressionEvent.proccesorEvent.PublishResolver))).Any();
+            return res.AllIndividualFacts.Select(ParserErrorMessage.ExpressionEvent._RecordEvent ?? (ParserErrorMessage.ExpressionEvent._RecordEvent = new Func<Fact, ProducerBridgeID<Fact, Nullable<double>>>(ParserErrorMessage.ExpressionEvent.proccesorEvent.RegisterResolver))).Where(IncludeAttribute).Select(ParserErrorMessage.ExpressionEvent.m_TemplateEvent ?? (ParserErrorMessage.ExpressionEvent.m_TemplateEvent = new Func<ProducerBridgeID<Fact, Nullable<double>>, Fact>(ParserErrorMessage.ExpressionEvent.proccesorEvent.PublishResolver))).Any();
         }
         /// <summary>
         /// This is true when any marriage of any natural child is dated before the child-marriage

@@ -448,7 +448,7 @@ namespace MyFamilyTree.Properties
 
             // If the pair is already linked, nothing is added, which keeps a repeated family from
             // duplicating the relationship or its facts.
-            if (((Person)last).GetInterceptor((Person)b) == null)
+            if (((Person)last).GetSpouseRelationship((Person)b) == null)
             {
                 SpouseRelationship husbWife = new SpouseRelationship((Person)b, def5);
                 ((Person)last).Relationships.Add(husbWife);

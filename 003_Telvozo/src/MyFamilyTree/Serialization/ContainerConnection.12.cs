@@ -335,7 +335,7 @@ namespace MyFamilyTree.Serialization
             publisherStub._ProccesorPool = last;
             // Each fact of the person is expanded into zero or more triples by the stub's
             // InterruptTask, flattened into one sequence.
-            return publisherStub._ProccesorPool.StopInterceptor.SelectMany(new Func<Fact, IEnumerable<RequestStubService<Fact, Person, FactWitnessType>>>(publisherStub.InterruptTask));
+            return publisherStub._ProccesorPool.AllIndividualFacts.SelectMany(new Func<Fact, IEnumerable<RequestStubService<Fact, Person, FactWitnessType>>>(publisherStub.InterruptTask));
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private bool CreateHelper(FactWitness res)

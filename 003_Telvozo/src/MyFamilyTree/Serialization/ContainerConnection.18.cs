@@ -285,7 +285,7 @@ namespace MyFamilyTree.Serialization
                 => ConcatFailureField(param);
 
             [MethodImpl(MethodImplOptions.NoInlining)]
-            internal IEnumerable<Fact> OrderRole(Person instance) => instance.StopInterceptor;
+            internal IEnumerable<Fact> OrderRole(Person instance) => instance.AllIndividualFacts;
 
             [MethodImpl(MethodImplOptions.NoInlining)]
             internal BroadcasterPrototypeFilter<Person, Fact> SetupRole(Person asset, Fact attr)
@@ -354,7 +354,7 @@ namespace MyFamilyTree.Serialization
                => ConcatFailureField(first);
 
             [MethodImpl(MethodImplOptions.NoInlining)]
-            internal IEnumerable<Fact> ConnectRole(Person item) => item.StopInterceptor;
+            internal IEnumerable<Fact> ConnectRole(Person item) => item.AllIndividualFacts;
 
             [MethodImpl(MethodImplOptions.NoInlining)]
             internal Mapping<Person, Fact> RestartRole(Person def, Fact col)

@@ -168,7 +168,7 @@ namespace MyFamilyTree.Serialization
             [MethodImpl(MethodImplOptions.NoInlining)]
             internal IEnumerable<Fact> PushRole(Person config)
             {
-                return config.StopInterceptor;
+                return config.AllIndividualFacts;
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
@@ -214,7 +214,7 @@ namespace MyFamilyTree.Serialization
             [MethodImpl(MethodImplOptions.NoInlining)]
             internal IEnumerable<Fact> LogoutRole(Person asset)
             {
-                return asset.StopInterceptor;
+                return asset.AllIndividualFacts;
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]

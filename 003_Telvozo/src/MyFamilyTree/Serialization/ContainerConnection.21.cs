@@ -97,7 +97,7 @@ namespace MyFamilyTree.Serialization
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             internal IEnumerable<Fact> InitException(Person param)
             {
-                return param.StopInterceptor;
+                return param.AllIndividualFacts;
             }
 
             /// <summary>

@@ -432,7 +432,7 @@ namespace Telvozo.Dispatcher
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static object CreateDistributedMapping(object a, object b)
         {
-            return ((Person)a).GetInterceptor((Person)b);
+            return ((Person)a).GetSpouseRelationship((Person)b);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

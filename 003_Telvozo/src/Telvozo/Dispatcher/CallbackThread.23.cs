@@ -240,7 +240,7 @@ namespace Telvozo.Dispatcher
 
             internal IEnumerable<Fact> CloneMap(Person i)
             {
-                return i.VisitInterceptor;
+                return i.AllIndividualFacts;
             }
 
             /// <summary>
@@ -304,7 +304,7 @@ namespace Telvozo.Dispatcher
 
             internal IEnumerable<Fact> RunClass(Person v)
             {
-                return v.VisitInterceptor;
+                return v.AllIndividualFacts;
             }
 
             /// <summary>
@@ -437,7 +437,7 @@ namespace Telvozo.Dispatcher
 
             internal IEnumerable<Fact> SortClass(Person key)
             {
-                return key.VisitInterceptor;
+                return key.AllIndividualFacts;
             }
 
             /// <summary>

@@ -47,10 +47,10 @@ namespace Telvozo.FamilyTreeQueries
 
             if (!orderByDate)
             {
-                return ((Person)item).cxlh;
+                return ((Person)item).ParentLinks;
             }
 
-            return ((Person)item).cxlh.OrderBy(rel => GetFirstOccurrence(rel.Child));
+            return ((Person)item).ParentLinks.OrderBy(rel => GetFirstOccurrence(rel.Child));
         }
 
         /// <summary>
@@ -66,15 +66,15 @@ namespace Telvozo.FamilyTreeQueries
 
             if (!orderByDate)
             {
-                return ((Person)item).cxlg;
+                return ((Person)item).ChildLinks;
             }
 
-            if (((Person)item).cxlg.Any(rel => HasBirthOrder(rel.Child)))
+            if (((Person)item).ChildLinks.Any(rel => HasBirthOrder(rel.Child)))
             {
-                return ((Person)item).cxlg.OrderBy(rel => GetBirthOrder(rel.Child));
+                return ((Person)item).ChildLinks.OrderBy(rel => GetBirthOrder(rel.Child));
             }
 
-            return ((Person)item).cxlg.OrderBy(rel => GetFirstOccurrence(rel.Child));
+            return ((Person)item).ChildLinks.OrderBy(rel => GetFirstOccurrence(rel.Child));
         }
 
         /// <summary>
@@ -203,7 +203,7 @@ namespace Telvozo.FamilyTreeQueries
         {
             Person other = (Person)relative;
             if (person == null || other == null) { return null; }
-            return ((Person)person).cxlg.FirstOrDefault(rel => rel.apks(other));
+            return ((Person)person).ChildLinks.FirstOrDefault(rel => rel.apks(other));
         }
 
         /// <summary>
@@ -242,7 +242,7 @@ namespace Telvozo.FamilyTreeQueries
             if (child == null) { return Enumerable.Empty<SpouseSet>(); }
             // One entry per parent link of the child, plus a trailing empty SpouseSet for the
             // no-spouse choice.
-            List<SpouseSet> sets = ((Person)child).cxlh.Select(rel => new SpouseSet { Spouse = rel.Parent }).ToList();
+            List<SpouseSet> sets = ((Person)child).ParentLinks.Select(rel => new SpouseSet { Spouse = rel.Parent }).ToList();
             sets.Add(new SpouseSet());
             return sets;
         }
@@ -251,7 +251,7 @@ namespace Telvozo.FamilyTreeQueries
             if (child == null || parent == null) { return Enumerable.Empty<SpouseSet>(); }
             // Parents of the child who are spouses of the given parent are removed, and a trailing
             // empty entry is still appended.
-            List<SpouseSet> sets = ((Person)child).cxlh.Select(x => x.Parent).Except(RelationExtensions.GetPeopleByRelationKind1(parent)).Select(pspouse => new SpouseSet { Spouse = pspouse }).ToList();
+            List<SpouseSet> sets = ((Person)child).ParentLinks.Select(x => x.Parent).Except(RelationExtensions.GetPeopleByRelationKind1(parent)).Select(pspouse => new SpouseSet { Spouse = pspouse }).ToList();
             sets.Add(new SpouseSet());
             return sets;
         }
@@ -391,7 +391,7 @@ namespace Telvozo.FamilyTreeQueries
                 return Enumerable.Empty<Person>();
             }
 
-            IEnumerable<Person> parents = predicate == null ? person.cxlh.Select(x => x.Parent) : person.cxlh.Where(rel => predicate(person, rel)).Select(x => x.Parent);
+            IEnumerable<Person> parents = predicate == null ? person.ParentLinks.Select(x => x.Parent) : person.ParentLinks.Where(rel => predicate(person, rel)).Select(x => x.Parent);
 
             if (!orderByBirth)
             {
@@ -411,7 +411,7 @@ namespace Telvozo.FamilyTreeQueries
                 return Enumerable.Empty<Person>();
             }
 
-            List<Person> children = predicate == null ? person.cxlg.Select(x => x.Child).ToList() : person.cxlg.Where(rel => predicate(person, rel)).Select(x => x.Child).ToList();
+            List<Person> children = predicate == null ? person.ChildLinks.Select(x => x.Child).ToList() : person.ChildLinks.Where(rel => predicate(person, rel)).Select(x => x.Child).ToList();
 
             if (!orderByBirth)
             {

@@ -411,7 +411,7 @@ context.valueDispatcher = 0;
 
             // The relationship is only added if none exists with this spouse. A repeated couple
             // keeps the first modifier and facts, and later facts are not merged.
-            if (((Person)person).GetInterceptor((Person)spouse) == null)
+            if (((Person)person).GetSpouseRelationship((Person)spouse) == null)
             {
                 var relationship = new SpouseRelationship((Person)spouse, modifier);
                 ((Person)person).Relationships.Add(relationship);

@@ -294,7 +294,7 @@ namespace Telvozo.Mocks
 		internal static object VisitSupportedParser(object a) => ((AgeAtEvent)a).PersonId;
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static object GetSupportedParser(object a, object b) => ((Person)a).GetInterceptor((Person)b);
+		internal static object GetSupportedParser(object a, object b) => ((Person)a).GetSpouseRelationship((Person)b);
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static object SearchSupportedParser(object a) => ((SpouseRelationship)a).LDSFacts;

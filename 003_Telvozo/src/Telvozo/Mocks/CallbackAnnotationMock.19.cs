@@ -623,7 +623,7 @@ namespace Telvozo.Mocks
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             internal IEnumerable<Fact> StartConfig(Person asset)
             {
-                return asset.VisitInterceptor;
+                return asset.AllIndividualFacts;
             }
 
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

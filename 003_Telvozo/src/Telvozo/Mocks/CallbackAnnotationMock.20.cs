@@ -35,7 +35,7 @@ namespace Telvozo.Mocks
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             internal IEnumerable<Fact> DisableConfig(Person reference)
             {
-                return reference.VisitInterceptor;
+                return reference.AllIndividualFacts;
             }
 
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

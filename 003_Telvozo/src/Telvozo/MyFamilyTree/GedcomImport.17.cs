@@ -33,7 +33,7 @@ namespace Telvozo.MyFamilyTree
             // The ages above are remapped before this check, so a spouse link that already exists
             // still gets its ages moved to person.Id; only the copying of family data below is
             // skipped.
-            SpouseRelationship relationship = person.adbs(spouse);
+            SpouseRelationship relationship = person.GetSpouseRelationship(spouse);
             if (relationship != null)
             {
                 return;

@@ -65,7 +65,7 @@ namespace Telvozo.MyFamilyTree
         bool HasOldFact(Person person)
         {
             // True if any one fact's day is before the cutoff. With no facts, Any returns false.
-            if (person.apxg.Select(fact => new { fact, day = DateHelpers.ilw(fact.FactDate.DisplayDate) }).Where(entry => entry.day < factCutoffDay).Select(entry => entry.fact).Any())
+            if (person.AllIndividualFacts.Select(fact => new { fact, day = DateHelpers.ilw(fact.FactDate.DisplayDate) }).Where(entry => entry.day < factCutoffDay).Select(entry => entry.fact).Any())
             {
                 return true;
             }

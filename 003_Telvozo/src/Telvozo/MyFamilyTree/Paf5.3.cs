@@ -200,7 +200,7 @@ namespace Telvozo.MyFamilyTree
 			// If a spouse relationship already exists, nothing further is added, so a repeated
 			// couple record does not duplicate the relationship. The age loop above has already
 			// run by this point.
-			if (((Person)person1).adbs((Person)person2) != null)
+			if (((Person)person1).GetSpouseRelationship((Person)person2) != null)
 			{
 				return;
 			}

@@ -191,22 +191,22 @@ namespace Telvozo.MyFamilyTree
 
 		#region Facts
 
-		/// <summary>The person's own facts (not the LDS ones).</summary>
-		public IEnumerable<Fact> AllIndividualFacts => this.facts ?? Enumerable.Empty<Fact>();
+		/// <summary>The facts the person holds alone: own facts and LDS facts.</summary>
+		public IEnumerable<Fact> AllIndividualFacts => (this.facts ?? Enumerable.Empty<Fact>()).Concat(this.ldsFacts ?? Enumerable.Empty<Fact>());
 
-		/// <summary>Own facts and LDS facts together.</summary>
-		public IEnumerable<Fact> AllFacts => AllIndividualFacts.Concat(this.ldsFacts ?? Enumerable.Empty<Fact>());
+		/// <summary>The person's own facts and those of each couple the person is part of.</summary>
+		public IEnumerable<Fact> AllFacts => AllIndividualFacts.Concat(SpouseRelationships.SelectMany(r => (r.Facts ?? Enumerable.Empty<Fact>()).Concat(r.LDSFacts ?? Enumerable.Empty<Fact>()))).Distinct();
 
 		/// <summary>Own facts that are not private.</summary>
 		public IEnumerable<Fact> AllNonHiddenIndividualFacts => AllIndividualFacts.Where(f => f.Privacy == null || !f.Privacy.IsPrivate);
 
-		public IEnumerable<Fact> FactList => AllIndividualFacts;
-		public IEnumerable<Fact> EventFacts => AllIndividualFacts.Where(f => !f.IsAttribute);
+		public IEnumerable<Fact> FactList => this.facts ?? Enumerable.Empty<Fact>();
+		public IEnumerable<Fact> EventFacts => FactList.Where(f => !f.IsAttribute);
 		public IEnumerable<Fact> EventsFactsList => EventFacts;
 		public IEnumerable<Fact> Events => EventFacts;
 
 		/// <summary>Facts beyond the primary birth and death.</summary>
-		public IEnumerable<Fact> ExtraFacts => AllIndividualFacts.Where(f => f != Birth && f != Death);
+		public IEnumerable<Fact> ExtraFacts => FactList.Where(f => f != Birth && f != Death);
 
 		private Fact GetPrimaryFact(string tag)
 		{
@@ -286,41 +286,41 @@ namespace Telvozo.MyFamilyTree
 		}
 
 		/// <summary>All parents, natural or not.</summary>
-		public IEnumerable<Person> Parents => ParentRelationships.Select(r => r.RelationTo).Distinct();
+		public List<Person> Parents => ParentRelationships.Select(r => r.RelationTo).Distinct().ToList();
 
 		/// <summary>The parents whose link is natural.</summary>
-		public IEnumerable<Person> NaturalParents => ParentRelationships.Where(r => r.ParentChildModifier == ParentChildModifier.Natural).Select(r => r.RelationTo).Distinct();
+		public List<Person> NaturalParents => ParentRelationships.Where(r => r.ParentChildModifier == ParentChildModifier.Natural).Select(r => r.RelationTo).Distinct().ToList();
 
 		public IEnumerable<Person> GetNaturalParents() => NaturalParents;
 
 		/// <summary>Parents ordered father first, then mother, then the rest.</summary>
-		public IEnumerable<Person> OrderedParents => Parents.OrderBy(p => p.Sex == Sex.Male ? 0 : p.Sex == Sex.Female ? 1 : 2);
-		public IEnumerable<Person> OrderedNaturalParents => NaturalParents.OrderBy(p => p.Sex == Sex.Male ? 0 : p.Sex == Sex.Female ? 1 : 2);
+		public List<Person> OrderedParents => Parents.OrderBy(p => p.Sex == Sex.Male ? 0 : p.Sex == Sex.Female ? 1 : 2).ToList();
+		public List<Person> OrderedNaturalParents => NaturalParents.OrderBy(p => p.Sex == Sex.Male ? 0 : p.Sex == Sex.Female ? 1 : 2).ToList();
 
 		public Person Father => NaturalParents.FirstOrDefault(p => p.Sex == Sex.Male);
 		public Person Mother => NaturalParents.FirstOrDefault(p => p.Sex == Sex.Female);
 
-		public IEnumerable<Person> Children => ChildRelationships.Select(r => r.RelationTo).Distinct();
-		public IEnumerable<Person> NaturalChildren => ChildRelationships.Where(r => r.ParentChildModifier == ParentChildModifier.Natural).Select(r => r.RelationTo).Distinct();
+		public List<Person> Children => ChildRelationships.Select(r => r.RelationTo).Distinct().ToList();
+		public List<Person> NaturalChildren => ChildRelationships.Where(r => r.ParentChildModifier == ParentChildModifier.Natural).Select(r => r.RelationTo).Distinct().ToList();
 
-		public IEnumerable<Person> Spouses => SpouseRelationships.Select(r => r.RelationTo).Distinct();
-		public IEnumerable<Person> NonPrivateSpouses => SpouseRelationships.Where(r => r.Privacy == null || !r.Privacy.IsPrivate).Select(r => r.RelationTo).Where(p => !p.IsPrivate).Distinct();
+		public List<Person> Spouses => SpouseRelationships.Select(r => r.RelationTo).Distinct().ToList();
+		public List<Person> NonPrivateSpouses => SpouseRelationships.Where(r => r.Privacy == null || !r.Privacy.IsPrivate).Select(r => r.RelationTo).Where(p => !p.IsPrivate).Distinct().ToList();
 
 		/// <summary>Spouses ordered by their spouse order, then by the marriage date.</summary>
 		public List<Person> SpousesSorted => SpouseRelationships.OrderBy(r => r.SpouseOrder < 0 ? int.MaxValue : r.SpouseOrder).ThenBy(r => r.PrimaryMarriage?.FactDate?.DisplayDate?.FirstDate ?? double.MaxValue).Select(r => r.RelationTo).Distinct().ToList();
 
-		public IEnumerable<Person> CurrentSpouses => SpousesWith(SpouseModifier.Current);
-		public IEnumerable<Person> EngagedSpouses => SpousesWith(SpouseModifier.Engaged);
-		public IEnumerable<Person> UnmarriedSpouses => SpousesWith(SpouseModifier.Unmarried, SpouseModifier.NotMarried);
-		public IEnumerable<Person> PreviousSpouses => SpouseRelationships.Where(r => !r.IsCurrent).Select(r => r.RelationTo).Distinct();
+		public List<Person> CurrentSpouses => SpousesWith(SpouseModifier.Current);
+		public List<Person> EngagedSpouses => SpousesWith(SpouseModifier.Engaged);
+		public List<Person> UnmarriedSpouses => SpousesWith(SpouseModifier.Unmarried, SpouseModifier.NotMarried);
+		public List<Person> PreviousSpouses => SpouseRelationships.Where(r => !r.IsCurrent).Select(r => r.RelationTo).Distinct().ToList();
 
-		private IEnumerable<Person> SpousesWith(params SpouseModifier[] modifiers)
+		private List<Person> SpousesWith(params SpouseModifier[] modifiers)
 		{
-			return SpouseRelationships.Where(r => modifiers.Contains(r.SpouseModifier)).Select(r => r.RelationTo).Distinct();
+			return SpouseRelationships.Where(r => modifiers.Contains(r.SpouseModifier)).Select(r => r.RelationTo).Distinct().ToList();
 		}
 
 		/// <summary>Everyone sharing at least one parent with this person.</summary>
-		public IEnumerable<Person> Siblings => Parents.SelectMany(p => p.Children).Where(c => c != this).Distinct();
+		public List<Person> Siblings => Parents.SelectMany(p => p.Children).Where(c => c != this).Distinct().ToList();
 
 		/// <summary>Those sharing every natural parent with this person.</summary>
 		public IEnumerable<Person> NaturalSiblings

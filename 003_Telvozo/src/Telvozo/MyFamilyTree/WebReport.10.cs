@@ -21,7 +21,7 @@ namespace Telvozo.MyFamilyTree
 			/// </summary>
 			internal IEnumerable<Fact> PersonFacts(Person person)
 			{
-				return person.apxh;
+				return person.AllIndividualFacts;
 			}
 
 			internal bl<Person, Fact> PairPersonFact(Person person, Fact fact)
@@ -205,7 +205,7 @@ namespace Telvozo.MyFamilyTree
 
 			internal IEnumerable<Fact> FactNotePersonFacts(Person p)
 			{
-				return p.apxh;
+				return p.AllIndividualFacts;
 			}
 
 			internal aj<Person, Fact> PairFactNotePersonFact(Person p, Fact f)
@@ -242,7 +242,7 @@ namespace Telvozo.MyFamilyTree
 
 			internal IEnumerable<Fact> PlaceNotePersonFacts(Person p)
 			{
-				return p.apxh;
+				return p.AllIndividualFacts;
 			}
 
 			internal aj<Person, Fact> PairPlaceNotePersonFact(Person p, Fact f)

@@ -583,7 +583,7 @@ namespace Telvozo.Records
                 // connector. Every later spouse is marked false. The relationship is looked up
                 // from vis's side and is null when vis is null, which makes CalcContainer return
                 // without a connector.
-                this.CalcContainer(pool, map2, vis, current, vis == null ? null : vis.GetInterceptor(current), (num <= 0));
+                this.CalcContainer(pool, map2, vis, current, vis == null ? null : vis.GetSpouseRelationship(current), (num <= 0));
                 num++;
             }
         }
@@ -599,7 +599,7 @@ namespace Telvozo.Records
                 for (int j = cont + 1; j < value.Count; j++)
                 {
                     Person person4 = value[j];
-                    this.CalcContainer(ord, pool, person3, person4, person3.GetInterceptor(person4), true);
+                    this.CalcContainer(ord, pool, person3, person4, person3.GetSpouseRelationship(person4), true);
                 }
             }
         }
@@ -747,7 +747,7 @@ namespace Telvozo.Records
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object InvokeFailureReponse(object a, object b)
         {
-            return ((Person)a).VerifyInterceptor((Person)b);
+            return ((Person)a).GetChildRelationship((Person)b);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -1374,7 +1374,7 @@ namespace Telvozo.Records
             [MethodImpl(MethodImplOptions.NoInlining)]
             internal static object CallFailureProducer(object a, object b)
             {
-                return ((Person)a).GetInterceptor((Person)b);
+                return ((Person)a).GetSpouseRelationship((Person)b);
             }
             #endregion
         }
@@ -1424,7 +1424,7 @@ namespace Telvozo.Records
             [MethodImpl(MethodImplOptions.NoInlining)]
             internal static object InsertFailureProducer(object a, object b)
             {
-                return ((Person)a).GetInterceptor((Person)b);
+                return ((Person)a).GetSpouseRelationship((Person)b);
             }
             #endregion
         }

@@ -894,7 +894,7 @@ namespace Telvozo.Shared
             foreach (Person person in BridgeSystemListener.Instance.People.Where(item => !item.Privacy.IsReadOnly))
             {
                 // Facts.
-                foreach (Fact fact in person.LoginInterceptor)
+                foreach (Fact fact in person.AllIndividualFacts)
                 {
                     CollectFact(fact, ref entries);
                 }

@@ -25,7 +25,7 @@ namespace Telvozo.Shared
                 tags = tags,
                 m_PageImporter = allowCustomAge
             };
-            return ((Person)person).AssetInterceptor.Where(filter.WriteInfo);
+            return ((Person)person).AllIndividualFacts.Where(filter.WriteInfo);
         }
 
         /// <summary>

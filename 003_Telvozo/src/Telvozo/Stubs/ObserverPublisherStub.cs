@@ -629,7 +629,7 @@ namespace Telvozo.Stubs
 
             // Witnesses that still carry an imported person id are pointed at the mapped person
             // already in the tree. Ids without a mapping are left as they are.
-            foreach (FactWitness witness in existing.VisitInterceptor.SelectMany(fact => fact.Witnesses))
+            foreach (FactWitness witness in existing.AllIndividualFacts.SelectMany(fact => fact.Witnesses))
             {
                 if (idMappings.ContainsKey(witness.PersonId))
                 {
@@ -959,8 +959,8 @@ namespace Telvozo.Stubs
                 {
                     // Looks for the reverse link on each side before deciding between merging and
                     // adding. Adding only when both are missing keeps the pairs from doubling.
-                    ParentRelationship relativeLink = (ParentRelationship)relative.FlushInterceptor(person);
-                    ChildRelationship personLink = (ChildRelationship)person.VerifyInterceptor(relative);
+                    ParentRelationship relativeLink = (ParentRelationship)relative.GetParentRelationship(person);
+                    ChildRelationship personLink = (ChildRelationship)person.GetChildRelationship(relative);
 
                     if (relativeLink != null && personLink != null)
                     {
@@ -981,8 +981,8 @@ namespace Telvozo.Stubs
                 ParentRelationship parentRelationship = relationship as ParentRelationship;
                 if (parentRelationship != null)
                 {
-                    ChildRelationship relativeLink = (ChildRelationship)relative.VerifyInterceptor(person);
-                    ParentRelationship personLink = (ParentRelationship)person.FlushInterceptor(relative);
+                    ChildRelationship relativeLink = (ChildRelationship)relative.GetChildRelationship(person);
+                    ParentRelationship personLink = (ParentRelationship)person.GetParentRelationship(relative);
 
                     if (relativeLink != null && personLink != null)
                     {
@@ -1010,8 +1010,8 @@ namespace Telvozo.Stubs
 
                 // Spouse links carry their own facts, citations, notes and media. These are merged
                 // into each side of the pair separately, since each side holds its own copy.
-                SpouseRelationship relativeSpouse = (SpouseRelationship)relative.GetInterceptor(person);
-                SpouseRelationship personSpouse = (SpouseRelationship)person.GetInterceptor(relative);
+                SpouseRelationship relativeSpouse = (SpouseRelationship)relative.GetSpouseRelationship(person);
+                SpouseRelationship personSpouse = (SpouseRelationship)person.GetSpouseRelationship(relative);
 
                 if (relativeSpouse != null && personSpouse != null)
                 {

@@ -142,7 +142,7 @@ namespace Telvozo.Watchers
         /// Disposing ends use of the enumerator or resource; it must come after the last MoveNext.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)] internal static void CustomizeSupportedMessage(object a) { ((System.IDisposable)a).Dispose(); }
-        [MethodImpl(MethodImplOptions.NoInlining)] internal static object ViewSupportedMessage(object a, object b) { return ((MyFamilyTree.Person)a).GetInterceptor((MyFamilyTree.Person)b); }
+        [MethodImpl(MethodImplOptions.NoInlining)] internal static object ViewSupportedMessage(object a, object b) { return ((MyFamilyTree.Person)a).GetSpouseRelationship((MyFamilyTree.Person)b); }
         [MethodImpl(MethodImplOptions.NoInlining)] internal static object InitSupportedMessage(object a) { return ((MyFamilyTree.SpouseRelationship)a).LDSFacts; }
         [MethodImpl(MethodImplOptions.NoInlining)] internal static object FindSupportedMessage(object a) { return ((MyFamilyTree.SpouseRelationship)a).Facts; }
         /// <summary>

@@ -185,7 +185,7 @@ namespace Telvozo.Watchers
 
                 // Skips an existing link to cust so a repeated pair does not add a second spouse
                 // relationship.
-                if (((Person)item).GetInterceptor((Person)cust) == null)
+                if (((Person)item).GetSpouseRelationship((Person)cust) == null)
                 {
                     var stub = new SpouseRelationship((Person)cust, value2);
                     ((Person)item).Relationships.Add(stub);
