@@ -19,7 +19,7 @@ namespace Accessors {
             ((Name)target).Surname = parts[0];
             SetNameNames(target, parts[2]);
             ((Name)target).Suffix = parts[3];
-            ((Name)target).cxlb = true;
+            ((Name)target).IsInitialized = true;
             StorePlace(GetNameNote(source), target);
 
             // The second part becomes a separate fact only from format version 2 on, and only when

@@ -316,7 +316,7 @@ namespace FamilyTreeImport
             FactValidator.aorl(facts, StringTable.cwao(37248), true);
             FactValidator.aorm(facts, StringTable.cwao(13512));
             CollectionUtilities.CollectionExtensions.ReplaceAll<Fact>(person.Facts, facts);
-            person.cjcy();
+            person.ResetState();
 
             person.Story.Import.Text = data.Note;
             person.Story.Import.Format = StringTable.cwao(14472);

@@ -270,7 +270,7 @@ namespace FamilyTreeImport2
 			targetPerson.Names.Add(new Telvozo.MyFamilyTree.Name(firstName, sourcePerson.LastName, true));
 			// Called after the name is added and before PrimaryName is used, since the lines below
 			// write to PrimaryName.
-			targetPerson.cjcz();
+			targetPerson.RefreshNames();
 			targetPerson.PrimaryName.Suffix = sourcePerson.Suffix;
 
 			// The middle name is appended to the given names with a separator; it is not kept as a

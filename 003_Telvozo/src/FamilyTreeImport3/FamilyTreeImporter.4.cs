@@ -197,7 +197,7 @@ namespace FamilyTreeImport3
             targetName.Nickname = (string)GetNickname(record);
             SetPrivacyIsPrivate(GetNamePrivacy(name), IsNamePrivate(record));
             SetNamePrimary(name, IsNamePrimary(record));
-            targetName.cxlb = true;
+            targetName.IsInitialized = true;
             SetLastSaved(name, ToDateTime(sourceName.UtcModDate));
             // The name key is registered with link kind 7, and its citations are attached under
             // role 2.

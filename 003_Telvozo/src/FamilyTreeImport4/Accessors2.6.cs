@@ -468,7 +468,7 @@
             return ((System.Collections.Generic.List<Accessors2.EventRecord2>)(a)).Count;
          }
          
-         internal static void SetNameFlagCxlb(object a, bool value) {       ((Telvozo.MyFamilyTree.Name)(a)).IsFlagged = value;
+         internal static void SetNameFlagCxlb(object a, bool value) {       ((Telvozo.MyFamilyTree.Name)(a)).IsInitialized = value;
                    }
          
          internal static void SetNameIsPrimary(object a, bool value) {       ((Telvozo.MyFamilyTree.Name)(a)).IsPrimary = value;

@@ -23,7 +23,7 @@ namespace FindReplace
             }
 
             // Names
-            foreach (Name name in p.NameCollection.Names.Where(x => !x.Primary).ToList())
+            foreach (Name name in p.NameCollection.Names.Where(x => !x.IsPrimary).ToList())
             {
                 Process(name, ref items);
             }

@@ -1240,7 +1240,7 @@ namespace GedcomImport3
 			Person person = (Person)target;
 			foreach (string value in names)
 			{
-				Name name = new Name { cxlb = false, IsPrimary = true };
+				Name name = new Name { IsInitialized = false, IsPrimary = true };
 				string[] parts = value.Split(new char[] { ',' });
 				switch (parts.Length)
 				{
@@ -1259,7 +1259,7 @@ namespace GedcomImport3
 						name.Surname = parts[0].Trim();
 						break;
 				}
-				name.cxlb = true;
+				name.IsInitialized = true;
 				person.Names.Add(name);
 			}
 			if (!person.Names.Names.Any())
@@ -1269,7 +1269,7 @@ namespace GedcomImport3
 			// Every added name starts with IsPrimary set; this makes sure the first one ends up
 			// primary.
 			person.Names.Names.First().IsPrimary = true;
-			person.cjcz();
+			person.RefreshNames();
 		}
 
 		internal static bool OpenFile(object filePath, object encoding, object fileName, DatabaseFileType fileType)

@@ -218,7 +218,7 @@ namespace Genealogy10 {
 			// Names are added in order of a short key; a record whose name-part value is 0 becomes
 			// primary, so several records can be marked primary.
 			foreach (NameRecord record in records.OrderBy<NameRecord, short>(DelegateCache.FuncParsers.ShortBfoAlt).ToList()) {
-				Telvozo.MyFamilyTree.Name name = new Telvozo.MyFamilyTree.Name() { cxlb = false, IsPrimary = (GetNamePartShort(record) == 0) };
+				Telvozo.MyFamilyTree.Name name = new Telvozo.MyFamilyTree.Name() { IsInitialized = false, IsPrimary = (GetNamePartShort(record) == 0) };
 				App.Values.TextValue text = GetNamePrefixText(record);
 				name.Prefix = ApplyTextReplacements(text.Value);
 				text = record.GivenName;

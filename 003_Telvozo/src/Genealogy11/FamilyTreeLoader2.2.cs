@@ -85,7 +85,7 @@ internal partial class FamilyTreeLoader2
       SetNameGivenNames(name, givenNames);
       SetNameSurname(name, surname);
       SetNameSuffix(name, suffix);
-      name.cxlb = true;
+      name.IsInitialized = true;
       ((NameCollection)GetPersonNames(person)).Add(name);
 
       SetNameOfType(person, GetFormattedItem(index, 5), NameType.Married, null);

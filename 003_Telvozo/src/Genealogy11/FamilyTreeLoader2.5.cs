@@ -1056,7 +1056,7 @@ namespace Genealogy11
 
 		internal static void SetNameFlag(object a, bool value)
 		{
-			((Name)a).cxlb = value;
+			((Name)a).IsInitialized = value;
 		}
 
 		internal static void SetNameIsPrimary(object a, bool value)

@@ -484,7 +484,7 @@ namespace Importer
             FactValidator.aorl(facts, StringTable.cwao(37248), true);
             FactValidator.aorm(facts, StringTable.cwao(13512));
             CollectionUtilities.CollectionExtensions.ReplaceAll<Fact>((ICollection<Fact>)person.Facts, facts);
-            person.cjcy();
+            person.ResetState();
             // Multimedia is looked up by the individual id, while citations and notes are looked
             // up by TokenOnItemId.
             AddMultimedia(individual.Id, person);
@@ -1035,7 +1035,7 @@ namespace Importer
             target.Suffix = row.Suffix;
             target.Prefix = row.Prefix;
             target.Nickname = row.Nickname;
-            target.cxlb = true;
+            target.IsInitialized = true;
             target.NameType = NameType.Birth;
 
             if (!string.IsNullOrWhiteSpace(row.Aka))

@@ -75,7 +75,7 @@ namespace PersonChangeTracking
             string propertyName = e.PropertyName;
             if (propertyName == StringTable.cwao(49390))
             {
-                Person.cjcz();
+                Person.RefreshNames();
                 Person.OnPropertyChanged(StringTable.cwao(49246));
             }
             else if (propertyName == StringTable.cwao(49412))
@@ -101,7 +101,7 @@ namespace PersonChangeTracking
         /// </summary>
         private void RaiseFactDatesChanged()
         {
-            Person.cjcy();
+            Person.ResetState();
             Person.OnPropertyChanged(StringTable.cwao(49120));
             Person.OnPropertyChanged(StringTable.cwao(49142));
             Person.OnPropertyChanged(StringTable.cwao(49168));

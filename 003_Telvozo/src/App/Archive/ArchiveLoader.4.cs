@@ -794,7 +794,7 @@ namespace App.Archive {
         }
         
         internal static void SetNameFlag(object a, bool value) {
-            ((Telvozo.MyFamilyTree.Name)(a)).Flag = value;
+            ((Telvozo.MyFamilyTree.Name)(a)).IsInitialized = value;
         }
         
         /// <summary>

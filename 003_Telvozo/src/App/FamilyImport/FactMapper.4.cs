@@ -333,7 +333,7 @@ namespace App.FamilyImport
         internal static void SetNameSurname(object name, object surname) { ((Telvozo.MyFamilyTree.Name)name).Surname = (string)surname; }
         internal static void SetNameSuffix(object name, object suffix) { ((Telvozo.MyFamilyTree.Name)name).Suffix = (string)suffix; }
         internal static void SetNameNickname(object name, object nickname) { ((Telvozo.MyFamilyTree.Name)name).Nickname = (string)nickname; }
-        internal static void SetNameUnitFlag(object name, bool value) { ((Telvozo.MyFamilyTree.Name)name).UnitFlag = value; }
+        internal static void SetNameUnitFlag(object name, bool value) { ((Telvozo.MyFamilyTree.Name)name).IsInitialized = value; }
         internal static object GetNameNote(object name) { return ((Data2.FamilyTreeRoot.Name)name).Note; }
         internal static void SetFactDetails(object fact, object details) { ((Telvozo.MyFamilyTree.Fact)fact).Details = (string)details; }
         internal static object GetNameDate(object name) { return ((Data2.FamilyTreeRoot.Name)name).Date; }

@@ -972,7 +972,7 @@ namespace FamilyTree.Import
 
         internal static void SetNameFlagValue(object target, bool value)
         {
-            ((Telvozo.MyFamilyTree.Name)target).IsFlagged = value;
+            ((Telvozo.MyFamilyTree.Name)target).IsInitialized = value;
         }
 
         internal static void SetNameIsPrimary(object target, bool value)

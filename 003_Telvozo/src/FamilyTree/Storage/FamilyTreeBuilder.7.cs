@@ -194,7 +194,7 @@ namespace FamilyTree.Storage
         internal static void SetNameFlag(object a, bool value)
         {
             ((Telvozo.MyFamilyTree.Name)
-            a).cxlb = value;
+            a).IsInitialized = value;
         }
         internal static void SetPersonBiology(object a, object b)
         {

@@ -1135,7 +1135,7 @@ namespace Genealogy.Shell
             {
                 foreach (Person person in job)
                 {
-                    person.cjcy();
+                    person.ResetState();
                 }
             });
 

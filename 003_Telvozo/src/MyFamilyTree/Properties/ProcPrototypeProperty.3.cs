@@ -73,24 +73,24 @@ namespace MyFamilyTree.Properties
                 // parts are in place. The later name blocks follow the same order.
                 Name fname = new Name()
                 {
-                    PushCustomer = false,
+                    IsInitialized = false,
                     IsPrimary = true
                 };
                 ConsumerThread.CountSetter(CreateItem(factory.paramsFactory, 1), fname);
                 fname.Prefix = CreateItem(factory.paramsFactory, 4);
                 fname.Nickname = CreateItem(factory.paramsFactory, 7);
-                fname.PushCustomer = true;
+                fname.IsInitialized = true;
                 indiv.Names.Names.Add(fname);
                 string name1 = CreateItem(factory.paramsFactory, 5);
                 if (!string.IsNullOrWhiteSpace(name1))
                 {
                     Name lname = new Name()
                     {
-                        PushCustomer = false,
+                        IsInitialized = false,
                         Names = name1,
                         NameType = NameType.Married
                     };
-                    lname.PushCustomer = true;
+                    lname.IsInitialized = true;
                     indiv.Names.Names.Add(lname);
                 }
                 string name2 = CreateItem(factory.paramsFactory, 6);
@@ -98,11 +98,11 @@ namespace MyFamilyTree.Properties
                 {
                     Name lname = new Name()
                     {
-                        PushCustomer = false,
+                        IsInitialized = false,
                         Names = name2,
                         NameType = NameType.Aka
                     };
-                    lname.PushCustomer = true;
+                    lname.IsInitialized = true;
                     indiv.Names.Names.Add(lname);
                 }
                 // Fields 3 and 2 are both stored as custom names with the same custom type. Each
@@ -112,12 +112,12 @@ namespace MyFamilyTree.Properties
                 {
                     Name lname = new Name()
                     {
-                        PushCustomer = false,
+                        IsInitialized = false,
                         Names = name3,
                         NameType = NameType.Custom,
                         CustomNameType = GlobalRes.CustomerCustomer.SourceRecordIdentifier
                     };
-                    lname.PushCustomer = true;
+                    lname.IsInitialized = true;
                     indiv.Names.Names.Add(lname);
                 }
                 string name4 = CreateItem(factory.paramsFactory, 2);
@@ -125,12 +125,12 @@ namespace MyFamilyTree.Properties
                 {
                     Name lname = new Name()
                     {
-                        PushCustomer = false,
+                        IsInitialized = false,
                         Names = name4,
                         NameType = NameType.Custom,
                         CustomNameType = GlobalRes.CustomerCustomer.SourceRecordIdentifier
                     };
-                    lname.PushCustomer = true;
+                    lname.IsInitialized = true;
                     indiv.Names.Names.Add(lname);
                 }
 

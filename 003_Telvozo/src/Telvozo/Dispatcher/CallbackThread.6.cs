@@ -233,7 +233,7 @@ namespace Telvozo.Dispatcher
 			List<Name> list = new List<Name>();
 			Name customNameRecord = new Name 
 			{
-				PushCustomer = false,
+				IsInitialized = false,
 			};
 			int? main = ((Telvozo.Authentication.GlobalCode)_WorkerThread).Level;
 			ConsumerThread.CountSetter(MoveSetter(), customNameRecord);
@@ -250,7 +250,7 @@ namespace Telvozo.Dispatcher
 					{
 						list.Add(new Name()
 						{
-							PushCustomer = false,
+							IsInitialized = false,
 							Surname = 
 								((Telvozo.Authentication.GlobalCode)_WorkerThread).Data,
 							NameType = NameType.Married,
@@ -258,19 +258,19 @@ namespace Telvozo.Dispatcher
 						// PushCustomer starts false in the initializer and is set true only once
 						// the name is in the list. The main record follows the same rule at the
 						// end.
-						list.Last().PushCustomer = true;
+						list.Last().IsInitialized = true;
 					}
 					else if (changes2 == CustomerCustomer.DeleteGenericInitializer(159690)
 						|| changes2 == CustomerCustomer.DeleteGenericInitializer(160014))
 					{
 						list.Add(new Name()
 						{
-							PushCustomer = false,
+							IsInitialized = false,
 							Names = 
 								((Telvozo.Authentication.GlobalCode)_WorkerThread).Data,
 							NameType = NameType.Aka,
 						});
-						list.Last().PushCustomer = true;
+						list.Last().IsInitialized = true;
 					}
 					else if (changes2 == CustomerCustomer.DeleteGenericInitializer(157166))
 					{
@@ -349,7 +349,7 @@ namespace Telvozo.Dispatcher
 					ViewSetter("", null);
 				}
 			}
-			customNameRecord.PushCustomer = true;
+			customNameRecord.IsInitialized = true;
 			// The main record is inserted at index 0 after the loop, so it always comes first and
 			// is followed by married and alias names in file order. The list is never empty.
 			list.Insert(0, customNameRecord);

@@ -63,7 +63,7 @@ context.policyDispatcher = 0;
                 
                 var name = new Name
                 {
-                    PushCustomer = false,
+                    IsInitialized = false,
                     Names = row.RateVal(),
                     Surname = row.Surname,
                     Prefix = ldsDataRow.ReadMapping(),
@@ -74,7 +74,7 @@ context.policyDispatcher = 0;
 
                 // The flag is kept false while the initializer assigns fields and is switched on
                 // afterwards. Keep that order when adding fields.
-                name.PushCustomer = true;
+                name.IsInitialized = true;
                 Mocks.FieldConnection.FillList(name.Citations.Citations, VerifyParameter(row.LoginToken()));
                 person.Names.Names.Add(name);
 
@@ -82,11 +82,11 @@ context.policyDispatcher = 0;
                 {
                     var marriedName = new Name
                     {
-                        PushCustomer = false,
+                        IsInitialized = false,
                         Names = ldsDataRow.CallMapping(),
                         NameType = NameType.Married,
                     };
-                    marriedName.PushCustomer = true;
+                    marriedName.IsInitialized = true;
                     person.Names.Names.Add(marriedName);
                 }
 
@@ -94,11 +94,11 @@ context.policyDispatcher = 0;
                 {
                     var marriedName = new Name
                     {
-                        PushCustomer = false,
+                        IsInitialized = false,
                         Names = ldsDataRow.CancelMapping(),
                         NameType = NameType.Aka,
                     };
-                    marriedName.PushCustomer = true;
+                    marriedName.IsInitialized = true;
                     person.Names.Names.Add(marriedName);
                 }
 

@@ -59,7 +59,7 @@ namespace Telvozo.Mocks
             List<Name> names = new List<Name>();
             // PushCustomer stays false while fields are being filled in and is switched on only
             // once the name is complete.
-            Name primary = new Name {PushCustomer = false};
+            Name primary = new Name {IsInitialized = false};
             int? level = ((GlobalCode) _WorkerSchema).Level;
             ConsumerThread.CountSetter(InstantiateAdapter(), primary);
             while (ValidateAdapter() && !m_ComposerSchema)
@@ -75,8 +75,8 @@ namespace Telvozo.Mocks
                     {
                         // Each alias is a separate Name built from this one line. It is finished
                         // immediately, unlike the primary, which is completed after the loop.
-                        Name alias = new Name { PushCustomer = false, Names = InstantiateAdapter(), NameType = NameType.Aka };
-                        alias.PushCustomer = true;
+                        Name alias = new Name { IsInitialized = false, Names = InstantiateAdapter(), NameType = NameType.Aka };
+                        alias.IsInitialized = true;
                         names.Add(alias);
                     }
                     else if (tag == CustomerCustomer.DeleteGenericInitializer(58242))
@@ -137,7 +137,7 @@ namespace Telvozo.Mocks
             // The primary name is finalised and inserted at index 0 only after every subrecord has
             // been read. Callers therefore always get it first, followed by aliases in file order,
             // and the list is never empty.
-            primary.PushCustomer = true;
+            primary.IsInitialized = true;
             names.Insert(0, primary);
             return names;
         }

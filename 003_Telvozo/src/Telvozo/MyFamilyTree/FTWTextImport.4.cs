@@ -11,7 +11,7 @@ namespace Telvozo.MyFamilyTree
 		private static IEnumerable<Name> ReadNames(object main)
         {
 			List<Name> nameList = new List<Name>();
-			Name nameobj = new Name() { apxf = false };
+			Name nameobj = new Name() { IsInitialized = false };
 			// The starting level bounds this name record. Nested lines are read until kod reports
 			// a return to it.
 			int? currentLevel = ((GedcomLine)klr).Level;
@@ -38,8 +38,8 @@ namespace Telvozo.MyFamilyTree
 								{
 									// Each nested name line becomes a separate alias of type Aka.
 									// Its apxf flag is set true right after it is built.
-									Name alias = new Name() { apxf = false, Names = kng(), NameType = NameType.Aka };
-									alias.apxf = true;
+									Name alias = new Name() { IsInitialized = false, Names = kng(), NameType = NameType.Aka };
+									alias.IsInitialized = true;
 									nameList.Add(alias);
 								}
 								break;
@@ -122,7 +122,7 @@ namespace Telvozo.MyFamilyTree
 
 			// The primary name's apxf flag is set only after all its subrecords have been read;
 			// until then it stays false.
-			nameobj.apxf = true;
+			nameobj.IsInitialized = true;
 			// The primary name is inserted at index 0 only after the loop, so it always comes
 			// first in the returned list, ahead of every alias read from the nested name lines.
 			nameList.Insert(0, nameobj);

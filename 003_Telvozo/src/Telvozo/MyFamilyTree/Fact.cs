@@ -84,6 +84,9 @@ namespace Telvozo.MyFamilyTree
 		public LDSDateStatus DateStatus { get; set; }
 		public DateTime StatusDate { get; set; }
 
+		/// <summary>Whether the fact is held by both people of a couple.</summary>
+		public bool IsShared { get; set; }
+
 		public bool IsPrimary
 		{
 			get => this.isPrimary;

@@ -130,7 +130,7 @@ namespace Telvozo.MyFamilyTree
 		private static System.Collections.Generic.IEnumerable<Name> aetm(object context)
 		{
 			System.Collections.Generic.List<Name> names = new System.Collections.Generic.List<Name>();
-			Name name = new Name { apxf = false };
+			Name name = new Name { IsInitialized = false };
 			int? level = ((GedcomLine)aesc).Level;
 			GedcomTypeHelper.aflg(aetu(), name);
 			while (aevc() && !aesl)
@@ -149,14 +149,14 @@ namespace Telvozo.MyFamilyTree
 				string tag = ((GedcomLine)aesc).Tag;
 				if (tag == btFy13pd5uf4WC4h18.kgbOBx7BanbFa22Hp9.appo(152958))
 				{
-					var married = new Name { apxf = false, Surname = ((GedcomLine)aesc).Data, NameType = NameType.Married };
-					married.apxf = true;
+					var married = new Name { IsInitialized = false, Surname = ((GedcomLine)aesc).Data, NameType = NameType.Married };
+					married.IsInitialized = true;
 					names.Add(married);
 				}
 				else if (tag == btFy13pd5uf4WC4h18.kgbOBx7BanbFa22Hp9.appo(152650) || tag == btFy13pd5uf4WC4h18.kgbOBx7BanbFa22Hp9.appo(152974))
 				{
-					var aka = new Name { apxf = false, Names = ((GedcomLine)aesc).Data, NameType = NameType.Aka };
-					aka.apxf = true;
+					var aka = new Name { IsInitialized = false, Names = ((GedcomLine)aesc).Data, NameType = NameType.Aka };
+					aka.IsInitialized = true;
 					names.Add(aka);
 				}
 				else if (tag == btFy13pd5uf4WC4h18.kgbOBx7BanbFa22Hp9.appo(150146)) { name.Patronymic = aetu(); }
@@ -182,7 +182,7 @@ namespace Telvozo.MyFamilyTree
 					aevd("", default(long?));
 				}
 			}
-			name.apxf = true;
+			name.IsInitialized = true;
 			names.Insert(0, name);
 			return names;
 		}

@@ -13,6 +13,7 @@ namespace Telvozo.MyFamilyTree
 	{
 		private string names, surname, surnamePrefix, prefix, suffix, nickname;
 		private bool isPrimary;
+		private bool isInitialized = true;
 
 		public string Names
 		{
@@ -75,6 +76,16 @@ namespace Telvozo.MyFamilyTree
 			set { this.isPrimary = value; OnPropertyChanged(nameof(IsPrimary)); }
 		}
 
+		/// <summary>
+		/// False while the name is being filled in part by part; the derived full name is
+		/// announced once it is set back to true.
+		/// </summary>
+		public bool IsInitialized
+		{
+			get => this.isInitialized;
+			set { this.isInitialized = value; if (value) OnPropertyChanged(nameof(FullNamesFullSurname)); }
+		}
+
 		public bool IsPrivate
 		{
 			get => Privacy != null && Privacy.IsPrivate;
@@ -90,6 +101,13 @@ namespace Telvozo.MyFamilyTree
 				return first ?? string.Empty;
 			}
 		}
+
+		public string FirstGivenName => FirstName;
+		public bool HasFirstGivenName => !string.IsNullOrEmpty(FirstName);
+		public string GivenName => this.names?.Trim() ?? string.Empty;
+		public bool HasGivenName => !string.IsNullOrWhiteSpace(this.names);
+		public string LastName => this.surname ?? string.Empty;
+		public string FirstNameSoundexCode => Soundex.Encode(FirstName);
 
 		/// <summary>The surname with its prefix, as "van der Berg".</summary>
 		public string FullSurname => Join(this.surnamePrefix, this.surname);
@@ -126,7 +144,8 @@ namespace Telvozo.MyFamilyTree
 		private void OnNameChanged(string propertyName)
 		{
 			OnPropertyChanged(propertyName);
-			OnPropertyChanged(nameof(FullNamesFullSurname));
+			if (this.isInitialized)
+				OnPropertyChanged(nameof(FullNamesFullSurname));
 		}
 
 		public override string ToString() => FullNamesFullSurname;

@@ -301,42 +301,42 @@ namespace Telvozo.MyFamilyTree
 
                 // IsLoaded stays false while the name fields are filled and is set true once they
                 // are all in place.
-                var primaryName = new Name { IsLoaded = false, IsPrimary = true };
+                var primaryName = new Name { IsInitialized = false, IsPrimary = true };
                 GedcomTypeHelper.ParseGedcomName(getNameRecordKeyValueLine(individualID, 1), primaryName);
                 primaryName.Prefix = getNameRecordKeyValueLine(individualID, 4);
                 primaryName.Nickname = getNameRecordKeyValueLine(individualID, 7);
-                primaryName.IsLoaded = true;
+                primaryName.IsInitialized = true;
                 newPerson.Names.Names.Add(primaryName);
 
                 var marriedName = getNameRecordKeyValueLine(individualID, 5);
                 if (!string.IsNullOrWhiteSpace(marriedName))
                 {
-                    var newName = new Name { IsLoaded = false, Names = marriedName, NameType = NameType.Married };
-                    newName.IsLoaded = true;
+                    var newName = new Name { IsInitialized = false, Names = marriedName, NameType = NameType.Married };
+                    newName.IsInitialized = true;
                     newPerson.Names.Names.Add(newName);
                 }
 
                 var akaName = getNameRecordKeyValueLine(individualID, 6);
                 if (!string.IsNullOrWhiteSpace(akaName))
                 {
-                    var newName = new Name { IsLoaded = false, Names = akaName, NameType = NameType.Aka };
-                    newName.IsLoaded = true;
+                    var newName = new Name { IsInitialized = false, Names = akaName, NameType = NameType.Aka };
+                    newName.IsInitialized = true;
                     newPerson.Names.Names.Add(newName);
                 }
 
                 var customName = getNameRecordKeyValueLine(individualID, 3);
                 if (!string.IsNullOrWhiteSpace(customName))
                 {
-                    var newName = new Name { IsLoaded = false, Names = customName, NameType = NameType.Custom, CustomNameType = "" };
-                    newName.IsLoaded = true;
+                    var newName = new Name { IsInitialized = false, Names = customName, NameType = NameType.Custom, CustomNameType = "" };
+                    newName.IsInitialized = true;
                     newPerson.Names.Names.Add(newName);
                 }
 
                 var secondCustomName = getNameRecordKeyValueLine(individualID, 2);
                 if (!string.IsNullOrWhiteSpace(secondCustomName))
                 {
-                    var newName = new Name { IsLoaded = false, Names = secondCustomName, NameType = NameType.Custom, CustomNameType = "" };
-                    newName.IsLoaded = true;
+                    var newName = new Name { IsInitialized = false, Names = secondCustomName, NameType = NameType.Custom, CustomNameType = "" };
+                    newName.IsInitialized = true;
                     newPerson.Names.Names.Add(newName);
                 }
 

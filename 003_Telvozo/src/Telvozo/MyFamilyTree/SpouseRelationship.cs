@@ -67,6 +67,7 @@ namespace Telvozo.MyFamilyTree
 			return Facts.FirstOrDefault(f => f.Tag == tag && f.IsPrimary) ?? Facts.FirstOrDefault(f => f.Tag == tag);
 		}
 
+		public IEnumerable<Fact> AllFacts => (Facts ?? Enumerable.Empty<Fact>()).Concat(LDSFacts ?? Enumerable.Empty<Fact>());
 		public IEnumerable<Fact> AllNonHiddenFacts => (Facts ?? Enumerable.Empty<Fact>()).Where(f => f.Privacy == null || !f.Privacy.IsPrivate);
 		public IEnumerable<Fact> Events => (Facts ?? Enumerable.Empty<Fact>()).Where(f => !f.IsAttribute);
 

@@ -115,7 +115,7 @@ namespace Telvozo.MyFamilyTree
             {
                 // Determine partner of this person
                 SpouseRelationship spouseRelation = person.SpouseRelationships
-                    .OrderBy(sr => sr.SortOrder)
+                    .OrderBy(sr => sr.SpouseOrder)
                     .FirstOrDefault();
 
                 object[] values = new object[]
