@@ -124,7 +124,7 @@ namespace FamilyTreeLoading
                 person2.ParentChildRelationships.Add(parentChildLink);
                 // apks decides direction: when true, the link goes into person1's cxlh and
                 // person2's cxlg, otherwise the reverse.
-                if (parentChildLink.apks(person1))
+                if (parentChildLink.IsChild(person1))
                 {
                     person1.ParentLinks.Add(parentChildLink);
                     person2.ChildLinks.Add(parentChildLink);
@@ -363,7 +363,7 @@ namespace FamilyTreeLoading
             Person subject = (Person)person;
             foreach (RelationshipLink relationship in source.RelationshipCollection)
             {
-                if (relationship.apmd(subject))
+                if (relationship.InvolvesPerson(subject))
                 {
                     yield return relationship;
                 }
@@ -375,19 +375,19 @@ namespace FamilyTreeLoading
             Person subject = (Person)person;
             // Filters this person's Relationships rather than the whole collection, so it depends
             // on Relationships being filled first.
-            return subject.Relationships.OfType<SpouseLink>().Where(rel => rel.apmd(subject));
+            return subject.Relationships.OfType<SpouseLink>().Where(rel => rel.InvolvesPerson(subject));
         }
 
         internal static IEnumerable<ParentChildLink> EnumerateChildLinks(object person)
         {
             Person subject = (Person)person;
-            return subject.Relationships.OfType<ParentChildLink>().Where(rel => rel.apkr(subject));
+            return subject.Relationships.OfType<ParentChildLink>().Where(rel => rel.IsParent(subject));
         }
 
         internal static IEnumerable<ParentChildLink> EnumerateParentLinks(object person)
         {
             Person subject = (Person)person;
-            return subject.Relationships.OfType<ParentChildLink>().Where(rel => rel.apks(subject));
+            return subject.Relationships.OfType<ParentChildLink>().Where(rel => rel.IsChild(subject));
         }
 
         /// <summary>
@@ -412,7 +412,7 @@ namespace FamilyTreeLoading
                 foreach (RelationshipLink relationship in subject.Relationships)
                 {
                     // apmc may return null; such ends are skipped.
-                    Person related = relationship.apmc(subject);
+                    Person related = relationship.GetOtherPerson(subject);
                     if (related != null && related.Tree == -1)
                         stack.Push(related);
                 }

@@ -203,7 +203,7 @@ namespace Telvozo.FamilyTreeQueries
         {
             Person other = (Person)relative;
             if (person == null || other == null) { return null; }
-            return ((Person)person).ChildLinks.FirstOrDefault(rel => rel.apks(other));
+            return ((Person)person).ChildLinks.FirstOrDefault(rel => rel.IsChild(other));
         }
 
         /// <summary>
@@ -372,15 +372,15 @@ namespace Telvozo.FamilyTreeQueries
             if (!orderByDate)
             {
                 // apmc is called with person on each link to get the other spouse of that link.
-                return links.Select(rel => (Person)rel.apmc(person));
+                return links.Select(rel => (Person)rel.GetOtherPerson(person));
             }
 
             if (links.Any(rel => HasSpouseOrder(rel, person)))
             {
-                return links.OrderBy(rel => GetSpouseOrder(rel, person)).Select(rel => (Person)rel.apmc(person));
+                return links.OrderBy(rel => GetSpouseOrder(rel, person)).Select(rel => (Person)rel.GetOtherPerson(person));
             }
 
-            return links.OrderBy(rel => GetMarriageFirstOccurrence(rel)).Select(rel => (Person)rel.apmc(person));
+            return links.OrderBy(rel => GetMarriageFirstOccurrence(rel)).Select(rel => (Person)rel.GetOtherPerson(person));
         }
 
         private static IEnumerable<Person> GetParents(object item, Func<Person, ParentChildLink, bool> predicate, bool orderByBirth = true)
@@ -750,7 +750,7 @@ namespace Telvozo.FamilyTreeQueries
 
         internal static int ComparePersonOrder(object l, object p)
         {
-            return ((SpouseLink)l).apnh((Person)p);
+            return ((SpouseLink)l).GetOrder((Person)p);
         }
 
         internal static ParentChildModifier GetParentChildModifier(object r)

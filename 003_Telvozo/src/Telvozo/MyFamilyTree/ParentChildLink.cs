@@ -26,6 +26,9 @@ namespace Telvozo.MyFamilyTree
 			set => Person2 = value;
 		}
 
+		public bool IsParent(Person person) => person != null && Person1 == person;
+		public bool IsChild(Person person) => person != null && Person2 == person;
+
 		public ParentChildLink()
 		{
 		}

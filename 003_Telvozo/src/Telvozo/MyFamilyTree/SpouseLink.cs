@@ -23,6 +23,9 @@ namespace Telvozo.MyFamilyTree
 		/// <summary>Place of this couple among Person2's partners; -1 when not set.</summary>
 		public int PersonOrder { get; set; } = -1;
 
+		/// <summary>The place of this couple among the given partner's couples (SpouseOrder for Person1, PersonOrder for Person2).</summary>
+		public int GetOrder(Person person) => person == Person1 ? SpouseOrder : PersonOrder;
+
 		public Person Person => Person1;
 		public Person Spouse => Person2;
 
