@@ -437,6 +437,15 @@ namespace Graph
         {
             Face = 0,
         }
+        internal enum FactType
+        {
+        }
+        internal enum AssociationKind
+        {
+            Birth,
+            Father,
+            Mother,
+        }
         #endregion
         #region classes
         /// <summary>

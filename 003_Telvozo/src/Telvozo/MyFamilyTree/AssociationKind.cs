@@ -1,9 +1,0 @@
-namespace Telvozo.MyFamilyTree
-{
-	public enum AssociationKind
-	{
-		Birth,
-		Father,
-		Mother
-	}
-}
