@@ -110,8 +110,8 @@ namespace Telvozo.MyFamilyTree
 		public bool IsLDS => IsLdsFact;
 
 		/// <summary>
-		/// Whether the fact may stand for a living person: a death or burial ends life, everything
-		/// else may happen while alive.
+		/// Whether the fact may stand for a living person: a death, burial, cremation or probate
+		/// marks the end of life; everything else may happen while alive.
 		/// </summary>
 		public bool IsLivingFact => !IsEndOfLifeTag(Tag);
 
@@ -123,7 +123,6 @@ namespace Telvozo.MyFamilyTree
 				case "BURI":
 				case "CREM":
 				case "PROB":
-				case "WILL":
 					return true;
 				default:
 					return false;
