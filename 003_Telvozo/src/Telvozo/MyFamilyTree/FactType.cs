@@ -12,6 +12,17 @@ namespace Telvozo.MyFamilyTree
         Individual,
         LDS,
         Family,
-        FamilyLDS
+        FamilyLDS,
+        Custom,
+        Event,
+        Birth,
+        Death,
+        Burial,
+        Marriage,
+        GenericAttribute,
+        GenericIndividualAttribute,
+        Member,
+        Romanized,
+        Related
     }
 }
