@@ -46,15 +46,15 @@ namespace Telvozo.MyFamilyTree
 
 		private IEnumerable<Person> Parents => new[] { Husband, Wife }.Where(p => p != null);
 
-		public IEnumerable<Person> NaturalChildren => NaturalChildrenRels.Select(r => r.RelationTo).Distinct();
-		public IEnumerable<Person> NonBiologicalChildren => NonBiologicalChildrenRels.Select(r => r.RelationTo).Distinct();
+		public List<Person> NaturalChildren => NaturalChildrenRels.Select(r => r.RelationTo).Distinct().ToList();
+		public List<Person> NonBiologicalChildren => NonBiologicalChildrenRels.Select(r => r.RelationTo).Distinct().ToList();
 
-		public IEnumerable<Person> GrandChildren => NaturalChildren.SelectMany(c => c.NaturalChildren).Distinct();
-		public IEnumerable<Person> GreatGrandChildren => GrandChildren.SelectMany(c => c.NaturalChildren).Distinct();
+		public List<Person> GrandChildren => NaturalChildren.SelectMany(c => c.NaturalChildren).Distinct().ToList();
+		public List<Person> GreatGrandChildren => GrandChildren.SelectMany(c => c.NaturalChildren).Distinct().ToList();
 
 		/// <summary>The partners and their natural descendants over three generations.</summary>
-		public IEnumerable<Person> AllPeople => Parents.Concat(NaturalChildren).Concat(GrandChildren).Concat(GreatGrandChildren).Distinct();
+		public List<Person> AllPeople => Parents.Concat(NaturalChildren).Concat(GrandChildren).Concat(GreatGrandChildren).Distinct().ToList();
 
-		public IEnumerable<Person> AllPeopleAndNonBiological => AllPeople.Concat(NonBiologicalChildren).Distinct();
+		public List<Person> AllPeopleAndNonBiological => AllPeople.Concat(NonBiologicalChildren).Distinct().ToList();
 	}
 }

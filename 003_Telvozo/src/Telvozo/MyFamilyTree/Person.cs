@@ -173,7 +173,11 @@ namespace Telvozo.MyFamilyTree
 		public string DisplayName => PrimaryName?.FullNamesFullSurname ?? string.Empty;
 		public string SortName => PrimaryName?.SortName ?? string.Empty;
 
-		public Sex Sex => this.biology?.Sex ?? Sex.Unknown;
+		public Sex Sex
+		{
+			get => this.biology?.Sex ?? Sex.Unknown;
+			set { if (this.biology == null) this.biology = new Biology(); this.biology.Sex = value; OnPropertyChanged(nameof(Sex)); }
+		}
 		public Gender Gender => this.biology?.Gender ?? Gender.Unknown;
 
 		public bool IsPrivate
