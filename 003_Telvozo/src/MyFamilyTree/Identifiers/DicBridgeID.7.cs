@@ -130,7 +130,7 @@ namespace MyFamilyTree.Identifiers
             RemoveRules(spec.Date, level + 1, true);
             // Every LDS tag reaches this cast, so the fact must derive from LDSFact even when its
             // tag matched none of the branches above.
-            LDSTempleCode code = ((LDSFact)spec).Temple;
+            LDSTempleCode code = ((LDSFact)spec).TempleCode;
             string text3 = code.ToString();
             if (text3 != Strings.TempleNone)
             {

@@ -1,4 +1,5 @@
 using System;
+using System.Xml.Serialization;
 
 namespace Telvozo.MyFamilyTree
 {
@@ -17,6 +18,7 @@ namespace Telvozo.MyFamilyTree
 		}
 
 		/// <summary>Gender counts its members in the same order as Sex, so one casts to the other.</summary>
+		[XmlIgnore]
 		public Gender Gender
 		{
 			get => (Gender)(int)this.sex;

@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Xml.Serialization;
 
 namespace Telvozo.MyFamilyTree
 {
@@ -8,6 +9,10 @@ namespace Telvozo.MyFamilyTree
 	/// date, place and details, the ages of those present, witnesses and sources.
 	/// </summary>
 	[Serializable]
+	[XmlInclude(typeof(LDSBaptismFact))]
+	[XmlInclude(typeof(LDSEndowmentFact))]
+	[XmlInclude(typeof(LDSChildSealingFact))]
+	[XmlInclude(typeof(LDSSpouseSealingFact))]
 	public class Fact : ObjectWithMultimediaItemBase, IPrivacy, IAssociation
 	{
 		private string tag;
@@ -52,6 +57,7 @@ namespace Telvozo.MyFamilyTree
 			set { this.address = value; OnPropertyChanged(nameof(Address)); }
 		}
 
+		[XmlIgnore]
 		public Address FullAddress
 		{
 			get => this.address;

@@ -1,4 +1,5 @@
 using System;
+using System.Xml.Serialization;
 
 namespace Telvozo.MyFamilyTree
 {
@@ -10,6 +11,7 @@ namespace Telvozo.MyFamilyTree
 	{
 		public LDSBaptismDateStatus BaptismDateStatus { get; set; } = LDSBaptismDateStatus.Blank;
 
+		[XmlIgnore]
 		public LDSBaptismDateStatus Status
 		{
 			get => BaptismDateStatus;

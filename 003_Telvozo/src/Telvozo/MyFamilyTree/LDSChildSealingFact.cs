@@ -1,4 +1,5 @@
 using System;
+using System.Xml.Serialization;
 
 namespace Telvozo.MyFamilyTree
 {
@@ -10,6 +11,7 @@ namespace Telvozo.MyFamilyTree
 	{
 		public LDSChildSealingDateStatus ChildSealingDateStatus { get; set; } = LDSChildSealingDateStatus.Blank;
 
+		[XmlIgnore]
 		public LDSChildSealingDateStatus Status
 		{
 			get => ChildSealingDateStatus;

@@ -1,4 +1,5 @@
 using System;
+using System.Xml.Serialization;
 
 namespace Telvozo.MyFamilyTree
 {
@@ -10,6 +11,7 @@ namespace Telvozo.MyFamilyTree
 	{
 		public LDSEndowmentDateStatus EndowmentDateStatus { get; set; } = LDSEndowmentDateStatus.Blank;
 
+		[XmlIgnore]
 		public LDSEndowmentDateStatus Status
 		{
 			get => EndowmentDateStatus;

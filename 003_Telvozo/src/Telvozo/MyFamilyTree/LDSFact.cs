@@ -11,12 +11,6 @@ namespace Telvozo.MyFamilyTree
 	{
 		public LDSTempleCode TempleCode { get; set; }
 
-		public new LDSTempleCode Temple
-		{
-			get => TempleCode;
-			set => TempleCode = value;
-		}
-
 		public bool IsBaptismFact => this is LDSBaptismFact;
 		public bool IsEndowmentFact => this is LDSEndowmentFact;
 		public bool IsChildSealingFact => this is LDSChildSealingFact;

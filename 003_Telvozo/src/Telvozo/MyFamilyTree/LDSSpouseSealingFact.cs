@@ -1,4 +1,5 @@
 using System;
+using System.Xml.Serialization;
 
 namespace Telvozo.MyFamilyTree
 {
@@ -10,6 +11,7 @@ namespace Telvozo.MyFamilyTree
 	{
 		public LDSSpouseSealingDateStatus SpouseSealingDateStatus { get; set; } = LDSSpouseSealingDateStatus.Blank;
 
+		[XmlIgnore]
 		public LDSSpouseSealingDateStatus Status
 		{
 			get => SpouseSealingDateStatus;

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Xml.Serialization;
 
 namespace Telvozo.MyFamilyTree
 {
@@ -80,12 +81,14 @@ namespace Telvozo.MyFamilyTree
 		/// False while the name is being filled in part by part; the derived full name is
 		/// announced once it is set back to true.
 		/// </summary>
+		[XmlIgnore]
 		public bool IsInitialized
 		{
 			get => this.isInitialized;
 			set { this.isInitialized = value; if (value) OnPropertyChanged(nameof(FullNamesFullSurname)); }
 		}
 
+		[XmlIgnore]
 		public bool IsPrivate
 		{
 			get => Privacy != null && Privacy.IsPrivate;

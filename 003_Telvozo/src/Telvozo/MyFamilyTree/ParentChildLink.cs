@@ -1,4 +1,5 @@
 using System;
+using System.Xml.Serialization;
 
 namespace Telvozo.MyFamilyTree
 {
@@ -14,12 +15,14 @@ namespace Telvozo.MyFamilyTree
 
 		public ParentChildModifier PedigreeType => ParentChildModifier;
 
+		[XmlIgnore]
 		public Person Parent
 		{
 			get => Person1;
 			set => Person1 = value;
 		}
 
+		[XmlIgnore]
 		public Person Child
 		{
 			get => Person2;

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Xml.Serialization;
 
 namespace Telvozo.MyFamilyTree
 {
@@ -92,15 +93,22 @@ namespace Telvozo.MyFamilyTree
 		public ObservableCollectionBase<string> AncestralInterests { get; set; } = new ObservableCollectionBase<string>();
 		public ObservableCollectionBase<string> DescendantInterests { get; set; } = new ObservableCollectionBase<string>();
 		public ObservableCollectionBase<string> Aliases { get; set; } = new ObservableCollectionBase<string>();
+		[XmlIgnore]
 		public ObservableCollectionBase<FamilySpouseLink> FamilySpouseLinks { get; set; } = new ObservableCollectionBase<FamilySpouseLink>();
+		[XmlIgnore]
 		public ObservableCollectionBase<FamilyChildLink> FamilyChildLinks { get; set; } = new ObservableCollectionBase<FamilyChildLink>();
+		[XmlIgnore]
 		public ObservableCollectionBase<ParentChildLink> ParentChildRelationships { get; set; } = new ObservableCollectionBase<ParentChildLink>();
 		/// <summary>The parent-child links where this person is the parent.</summary>
+		[XmlIgnore]
 		public ObservableCollectionBase<ParentChildLink> ChildLinks { get; set; } = new ObservableCollectionBase<ParentChildLink>();
 		/// <summary>The parent-child links where this person is the child.</summary>
+		[XmlIgnore]
 		public ObservableCollectionBase<ParentChildLink> ParentLinks { get; set; } = new ObservableCollectionBase<ParentChildLink>();
+		[XmlIgnore]
 		public ObservableCollectionBase<ParentChildLink> ParentChildLinks => ParentChildRelationships;
 		/// <summary>People this person is linked to by an association (either side of it).</summary>
+		[XmlIgnore]
 		public ObservableCollectionBase<Person> Associates { get; set; } = new ObservableCollectionBase<Person>();
 
 		public Address ContactAddress { get; set; }
@@ -173,13 +181,16 @@ namespace Telvozo.MyFamilyTree
 		public string DisplayName => PrimaryName?.FullNamesFullSurname ?? string.Empty;
 		public string SortName => PrimaryName?.SortName ?? string.Empty;
 
+		[XmlIgnore]
 		public Sex Sex
 		{
 			get => this.biology?.Sex ?? Sex.Unknown;
 			set { if (this.biology == null) this.biology = new Biology(); this.biology.Sex = value; OnPropertyChanged(nameof(Sex)); }
 		}
+		[XmlIgnore]
 		public Gender Gender => this.biology?.Gender ?? Gender.Unknown;
 
+		[XmlIgnore]
 		public bool IsPrivate
 		{
 			get => this.privacy != null && this.privacy.IsPrivate;
@@ -196,20 +207,28 @@ namespace Telvozo.MyFamilyTree
 		#region Facts
 
 		/// <summary>The facts the person holds alone: own facts and LDS facts.</summary>
+		[XmlIgnore]
 		public IEnumerable<Fact> AllIndividualFacts => (this.facts ?? Enumerable.Empty<Fact>()).Concat(this.ldsFacts ?? Enumerable.Empty<Fact>());
 
 		/// <summary>The person's own facts and those of each couple the person is part of.</summary>
+		[XmlIgnore]
 		public IEnumerable<Fact> AllFacts => AllIndividualFacts.Concat(SpouseRelationships.SelectMany(r => (r.Facts ?? Enumerable.Empty<Fact>()).Concat(r.LDSFacts ?? Enumerable.Empty<Fact>()))).Distinct();
 
 		/// <summary>Own facts that are not private.</summary>
+		[XmlIgnore]
 		public IEnumerable<Fact> AllNonHiddenIndividualFacts => AllIndividualFacts.Where(f => f.Privacy == null || !f.Privacy.IsPrivate);
 
+		[XmlIgnore]
 		public IEnumerable<Fact> FactList => this.facts ?? Enumerable.Empty<Fact>();
+		[XmlIgnore]
 		public IEnumerable<Fact> EventFacts => FactList.Where(f => !f.IsAttribute);
+		[XmlIgnore]
 		public IEnumerable<Fact> EventsFactsList => EventFacts;
+		[XmlIgnore]
 		public IEnumerable<Fact> Events => EventFacts;
 
 		/// <summary>Facts beyond the primary birth and death.</summary>
+		[XmlIgnore]
 		public IEnumerable<Fact> ExtraFacts => FactList.Where(f => f != Birth && f != Death);
 
 		private Fact GetPrimaryFact(string tag)
@@ -280,8 +299,11 @@ namespace Telvozo.MyFamilyTree
 
 		#region Relationships
 
+		[XmlIgnore]
 		public IEnumerable<SpouseRelationship> SpouseRelationships => RelationshipsOf<SpouseRelationship>();
+		[XmlIgnore]
 		public IEnumerable<ParentRelationship> ParentRelationships => RelationshipsOf<ParentRelationship>();
+		[XmlIgnore]
 		public IEnumerable<ChildRelationship> ChildRelationships => RelationshipsOf<ChildRelationship>();
 
 		private IEnumerable<T> RelationshipsOf<T>() where T : Relationship
@@ -290,32 +312,45 @@ namespace Telvozo.MyFamilyTree
 		}
 
 		/// <summary>All parents, natural or not.</summary>
+		[XmlIgnore]
 		public List<Person> Parents => ParentRelationships.Select(r => r.RelationTo).Distinct().ToList();
 
 		/// <summary>The parents whose link is natural.</summary>
+		[XmlIgnore]
 		public List<Person> NaturalParents => ParentRelationships.Where(r => r.ParentChildModifier == ParentChildModifier.Natural).Select(r => r.RelationTo).Distinct().ToList();
 
 		public IEnumerable<Person> GetNaturalParents() => NaturalParents;
 
 		/// <summary>Parents ordered father first, then mother, then the rest.</summary>
+		[XmlIgnore]
 		public List<Person> OrderedParents => Parents.OrderBy(p => p.Sex == Sex.Male ? 0 : p.Sex == Sex.Female ? 1 : 2).ToList();
+		[XmlIgnore]
 		public List<Person> OrderedNaturalParents => NaturalParents.OrderBy(p => p.Sex == Sex.Male ? 0 : p.Sex == Sex.Female ? 1 : 2).ToList();
 
 		public Person Father => NaturalParents.FirstOrDefault(p => p.Sex == Sex.Male);
 		public Person Mother => NaturalParents.FirstOrDefault(p => p.Sex == Sex.Female);
 
+		[XmlIgnore]
 		public List<Person> Children => ChildRelationships.Select(r => r.RelationTo).Distinct().ToList();
+		[XmlIgnore]
 		public List<Person> NaturalChildren => ChildRelationships.Where(r => r.ParentChildModifier == ParentChildModifier.Natural).Select(r => r.RelationTo).Distinct().ToList();
 
+		[XmlIgnore]
 		public List<Person> Spouses => SpouseRelationships.Select(r => r.RelationTo).Distinct().ToList();
+		[XmlIgnore]
 		public List<Person> NonPrivateSpouses => SpouseRelationships.Where(r => r.Privacy == null || !r.Privacy.IsPrivate).Select(r => r.RelationTo).Where(p => !p.IsPrivate).Distinct().ToList();
 
 		/// <summary>Spouses ordered by their spouse order, then by the marriage date.</summary>
+		[XmlIgnore]
 		public List<Person> SpousesSorted => SpouseRelationships.OrderBy(r => r.SpouseOrder < 0 ? int.MaxValue : r.SpouseOrder).ThenBy(r => r.PrimaryMarriage?.FactDate?.DisplayDate?.FirstDate ?? double.MaxValue).Select(r => r.RelationTo).Distinct().ToList();
 
+		[XmlIgnore]
 		public List<Person> CurrentSpouses => SpousesWith(SpouseModifier.Current);
+		[XmlIgnore]
 		public List<Person> EngagedSpouses => SpousesWith(SpouseModifier.Engaged);
+		[XmlIgnore]
 		public List<Person> UnmarriedSpouses => SpousesWith(SpouseModifier.Unmarried, SpouseModifier.NotMarried);
+		[XmlIgnore]
 		public List<Person> PreviousSpouses => SpouseRelationships.Where(r => !r.IsCurrent).Select(r => r.RelationTo).Distinct().ToList();
 
 		private List<Person> SpousesWith(params SpouseModifier[] modifiers)
@@ -324,9 +359,11 @@ namespace Telvozo.MyFamilyTree
 		}
 
 		/// <summary>Everyone sharing at least one parent with this person.</summary>
+		[XmlIgnore]
 		public List<Person> Siblings => Parents.SelectMany(p => p.Children).Where(c => c != this).Distinct().ToList();
 
 		/// <summary>Those sharing every natural parent with this person.</summary>
+		[XmlIgnore]
 		public IEnumerable<Person> NaturalSiblings
 		{
 			get
@@ -340,6 +377,7 @@ namespace Telvozo.MyFamilyTree
 		}
 
 		/// <summary>Those sharing some but not all natural parents with this person.</summary>
+		[XmlIgnore]
 		public IEnumerable<Person> HalfSiblings
 		{
 			get
@@ -350,6 +388,7 @@ namespace Telvozo.MyFamilyTree
 		}
 
 		/// <summary>Siblings born on the same day as this person.</summary>
+		[XmlIgnore]
 		public IEnumerable<Person> Twins
 		{
 			get

@@ -1,4 +1,5 @@
 using System;
+using System.Xml.Serialization;
 
 namespace Telvozo.MyFamilyTree
 {
@@ -8,12 +9,17 @@ namespace Telvozo.MyFamilyTree
 	/// (a child link on the parent and a parent link on the child, a spouse link on both).
 	/// </summary>
 	[Serializable]
+	[XmlInclude(typeof(ChildRelationship))]
+	[XmlInclude(typeof(ParentRelationship))]
+	[XmlInclude(typeof(SpouseRelationship))]
+	[XmlInclude(typeof(SiblingRelationship))]
 	public abstract class Relationship : ObjectWithMultimediaItemBase
 	{
 		private Person relationTo;
 		private string personId;
 
 		/// <summary>The other person of the link.</summary>
+		[XmlIgnore]
 		public Person RelationTo
 		{
 			get => this.relationTo;
@@ -21,6 +27,7 @@ namespace Telvozo.MyFamilyTree
 		}
 
 		/// <summary>Id of the other person; kept with RelationTo, and read alone while loading.</summary>
+		[XmlAttribute]
 		public string PersonId
 		{
 			get => this.relationTo?.Id ?? this.personId;

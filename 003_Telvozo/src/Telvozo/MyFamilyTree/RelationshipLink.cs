@@ -1,4 +1,5 @@
 using System;
+using System.Xml.Serialization;
 
 namespace Telvozo.MyFamilyTree
 {
@@ -12,24 +13,28 @@ namespace Telvozo.MyFamilyTree
 		private Person person1, person2;
 		private string person1Id, person2Id;
 
+		[XmlIgnore]
 		public Person Person1
 		{
 			get => this.person1;
 			set { this.person1 = value; this.person1Id = value?.Id ?? this.person1Id; OnPropertyChanged(nameof(Person1)); }
 		}
 
+		[XmlIgnore]
 		public Person Person2
 		{
 			get => this.person2;
 			set { this.person2 = value; this.person2Id = value?.Id ?? this.person2Id; OnPropertyChanged(nameof(Person2)); }
 		}
 
+		[XmlAttribute]
 		public string Person1Id
 		{
 			get => this.person1?.Id ?? this.person1Id;
 			set { this.person1Id = value; }
 		}
 
+		[XmlAttribute]
 		public string Person2Id
 		{
 			get => this.person2?.Id ?? this.person2Id;

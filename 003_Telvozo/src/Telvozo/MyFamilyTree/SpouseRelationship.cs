@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Xml.Serialization;
 
 namespace Telvozo.MyFamilyTree
 {
@@ -67,8 +68,11 @@ namespace Telvozo.MyFamilyTree
 			return Facts.FirstOrDefault(f => f.Tag == tag && f.IsPrimary) ?? Facts.FirstOrDefault(f => f.Tag == tag);
 		}
 
+		[XmlIgnore]
 		public IEnumerable<Fact> AllFacts => (Facts ?? Enumerable.Empty<Fact>()).Concat(LDSFacts ?? Enumerable.Empty<Fact>());
+		[XmlIgnore]
 		public IEnumerable<Fact> AllNonHiddenFacts => (Facts ?? Enumerable.Empty<Fact>()).Where(f => f.Privacy == null || !f.Privacy.IsPrivate);
+		[XmlIgnore]
 		public IEnumerable<Fact> Events => (Facts ?? Enumerable.Empty<Fact>()).Where(f => !f.IsAttribute);
 
 		public SpouseRelationship()

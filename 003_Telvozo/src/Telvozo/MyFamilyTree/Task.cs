@@ -1,4 +1,5 @@
 using System;
+using System.Xml.Serialization;
 
 namespace Telvozo.MyFamilyTree
 {
@@ -34,9 +35,13 @@ namespace Telvozo.MyFamilyTree
 		public NoteCollection LastSavedNotes { get; set; } = new NoteCollection();
 
 		// The names of the same fields in older versions.
+		[XmlIgnore]
 		public string TaskSummary { get => Title; set => Title = value; }
+		[XmlIgnore]
 		public string TaskDescription { get => Description; set => Description = value; }
+		[XmlIgnore]
 		public TaskStatus TaskStatus { get => Status; set => Status = value; }
+		[XmlIgnore]
 		public TaskPriority TaskPriority { get => Priority; set => Priority = value; }
 
 		// Fields of older file versions, moved into the current ones on load.
