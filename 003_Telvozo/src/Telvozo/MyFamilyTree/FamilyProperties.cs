@@ -1,4 +1,5 @@
 using System;
+using System.Xml.Serialization;
 
 namespace Telvozo.MyFamilyTree
 {
@@ -21,6 +22,10 @@ namespace Telvozo.MyFamilyTree
 		public string HomePersonId { get; set; }
 		public string CurrentPersonId { get; set; }
 		public string LastSavedPersonId { get; set; }
+		/// <summary>The person the charts start from.</summary>
+		public string StartPersonId { get; set; }
+		/// <summary>The person whose surname names the family.</summary>
+		public string FamilyDisplayNamePersonId { get; set; }
 		public Photo FamilyCrest { get; set; }
 		public LDSTempleCode TempleCode { get; set; }
 		public bool IsTempleReady { get; set; }
@@ -30,5 +35,15 @@ namespace Telvozo.MyFamilyTree
 		public string ObsoleteFamilyCrest { get; set; }
 
 		public bool HasFamilyCrest => FamilyCrest != null;
+
+		// The family crest under its name in older versions.
+		[XmlIgnore]
+		public Photo Photo
+		{
+			get => FamilyCrest;
+			set => FamilyCrest = value;
+		}
+
+		public bool HasPhoto => HasFamilyCrest;
 	}
 }
