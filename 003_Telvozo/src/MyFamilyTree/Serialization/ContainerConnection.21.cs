@@ -434,7 +434,7 @@ namespace MyFamilyTree.Serialization
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             internal IEnumerable<Fact> SearchException(Telvozo.Mocks.TokenSystem<Person, double?> asset)
             {
-                return asset.p.AssetInterceptor;
+                return asset.p.AllIndividualFacts;
             }
 
             /// <summary>
@@ -630,7 +630,7 @@ namespace MyFamilyTree.Serialization
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             internal IEnumerable<Fact> CalculateException(Telvozo.Mocks.TokenSystem<Person, double?> setup)
             {
-                return setup.p.AssetInterceptor;
+                return setup.p.AllIndividualFacts;
             }
 
             /// <summary>
@@ -807,7 +807,7 @@ namespace MyFamilyTree.Serialization
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             internal IEnumerable<Fact> PushException(Telvozo.Mocks.TokenSystem<Person, double?> info)
             {
-                return info.p.AssetInterceptor;
+                return info.p.AllIndividualFacts;
             }
 
             /// <summary>
