@@ -7,7 +7,7 @@ namespace Telvozo.MyFamilyTree
 	/// The bodily side of a person: sex, colours, blood group and the DNA tests.
 	/// </summary>
 	[Serializable]
-	public class Biology : ObjectBaseWithNote
+	public class Biology : ObjectBaseWithNote, INote
 	{
 		private Sex sex = Sex.NotYetKnown;
 

@@ -6,7 +6,7 @@ namespace Telvozo.MyFamilyTree
 	/// What every DNA test record has: its name, a description and notes.
 	/// </summary>
 	[Serializable]
-	public abstract class DNATest : ObjectBaseWithNote
+	public abstract class DNATest : ObjectBaseWithNote, INote
 	{
 		public string Name { get; set; }
 		public string Description { get; set; }

@@ -13,7 +13,7 @@ namespace Telvozo.MyFamilyTree
 	[XmlInclude(typeof(LDSEndowmentFact))]
 	[XmlInclude(typeof(LDSChildSealingFact))]
 	[XmlInclude(typeof(LDSSpouseSealingFact))]
-	public class Fact : ObjectWithMultimediaItemBase, IPrivacy, IAssociation
+	public class Fact : ObjectWithMultimediaItemBase, IPrivacy, IAssociation, INote
 	{
 		private string tag;
 		private CustomDate factDate = new CustomDate();

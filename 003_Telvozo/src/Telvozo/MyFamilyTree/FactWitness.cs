@@ -6,7 +6,7 @@ namespace Telvozo.MyFamilyTree
 	/// A person who took part in a fact without being its subject, with their role.
 	/// </summary>
 	[Serializable]
-	public class FactWitness : ObjectBaseWithNote
+	public class FactWitness : ObjectBaseWithNote, INote
 	{
 		public string PersonId { get; set; }
 		public string PersonName { get; set; }

@@ -8,7 +8,7 @@ namespace Telvozo.MyFamilyTree
 	/// submitter and LDS settings.
 	/// </summary>
 	[Serializable]
-	public class FamilyProperties : ObjectBaseWithNote
+	public class FamilyProperties : ObjectBaseWithNote, INote
 	{
 		public string Title { get; set; }
 		public string Description { get; set; }

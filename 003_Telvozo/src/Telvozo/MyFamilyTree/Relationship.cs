@@ -13,7 +13,7 @@ namespace Telvozo.MyFamilyTree
 	[XmlInclude(typeof(ParentRelationship))]
 	[XmlInclude(typeof(SpouseRelationship))]
 	[XmlInclude(typeof(SiblingRelationship))]
-	public abstract class Relationship : ObjectWithMultimediaItemBase
+	public abstract class Relationship : ObjectWithMultimediaItemBase, INote
 	{
 		private Person relationTo;
 		private string personId;

@@ -8,7 +8,7 @@ namespace Telvozo.MyFamilyTree
 	/// the Relationships of both. The ids let the people be found again after loading.
 	/// </summary>
 	[Serializable]
-	public abstract class RelationshipLink : ObjectWithMultimediaItemBase
+	public abstract class RelationshipLink : ObjectWithMultimediaItemBase, INote
 	{
 		private Person person1, person2;
 		private string person1Id, person2Id;
