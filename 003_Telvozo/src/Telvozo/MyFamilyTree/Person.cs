@@ -285,7 +285,7 @@ namespace Telvozo.MyFamilyTree
 		{
 			get
 			{
-				double? lastBirth = NaturalChildren.Select(c => DateHelpers.ToFirstDate(AgeCalculator.GetPersonBirthDate(c)?.DisplayDate)).Where(d => d.HasValue).Max();
+				double? lastBirth = NaturalChildren.Select(c => AgeCalculator.GetPersonBirthDate(c)?.DisplayDate?.FirstDate).Where(d => d.HasValue).Max();
 				if (!lastBirth.HasValue)
 					return null;
 				Age age = AgeCalculator.CalculateAge(this, lastBirth.Value);
