@@ -13,7 +13,7 @@ namespace Telvozo.MyFamilyTree
 	[XmlInclude(typeof(LDSEndowmentFact))]
 	[XmlInclude(typeof(LDSChildSealingFact))]
 	[XmlInclude(typeof(LDSSpouseSealingFact))]
-	public class Fact : ObjectWithMultimediaItemBase, IPrivacy, IAssociation, INote
+	public partial class Fact : ObjectWithMultimediaItemBase, IPrivacy, IAssociation, INote
 	{
 		private string tag;
 		private CustomDate factDate = new CustomDate();
@@ -146,9 +146,6 @@ namespace Telvozo.MyFamilyTree
 		public double ChronologicalSortValue => FactDate?.DisplayDate?.FirstDate ?? double.MaxValue;
 
 		public string LocalizedTag => string.IsNullOrEmpty(CustomFactTag) ? Tag : CustomFactTag;
-
-		public string FactDateAndPlace => Person.JoinDateAndPlace(FactDate == null ? null : DateFormatter.FormatDate(FactDate), PlaceDetails?.Description);
-		public string FactTypeDateAndPlace => Person.JoinDateAndPlace(LocalizedTag, FactDateAndPlace);
 
 		public Fact()
 		{

@@ -11,7 +11,7 @@ namespace Telvozo.MyFamilyTree
 	/// it joins, each side pointing at the other through RelationTo.
 	/// </summary>
 	[Serializable]
-	public class Person : ObjectWithMultimediaItemBase, IPrivacy, IAssociation, INote
+	public partial class Person : ObjectWithMultimediaItemBase, IPrivacy, IAssociation, INote
 	{
 		internal const string BirthTag = "BIRT";
 		internal const string DeathTag = "DEAT";
@@ -246,13 +246,6 @@ namespace Telvozo.MyFamilyTree
 		public CustomDate BirthDate => Birth?.FactDate;
 		public CustomDate DeathDate => Death?.FactDate;
 
-		public string YearOfBirth => BirthDate == null ? string.Empty : DateFormatter.FormatDate(BirthDate, true);
-		public string YearOfDeath => DeathDate == null ? string.Empty : DateFormatter.FormatDate(DeathDate, true);
-		public string BirthDateAndPlace => Birth?.FactDateAndPlace ?? string.Empty;
-		public string DeathDateAndPlace => Death?.FactDateAndPlace ?? string.Empty;
-		public string BirthYearAndPlace => JoinDateAndPlace(YearOfBirth, Birth?.PlaceDetails?.Description);
-		public string DeathYearAndPlace => JoinDateAndPlace(YearOfDeath, Death?.PlaceDetails?.Description);
-
 		internal static string JoinDateAndPlace(string date, string place)
 		{
 			if (string.IsNullOrWhiteSpace(date))
@@ -260,39 +253,6 @@ namespace Telvozo.MyFamilyTree
 			if (string.IsNullOrWhiteSpace(place))
 				return date;
 			return date + ", " + place;
-		}
-
-		/// <summary>
-		/// Age in whole years today, or at death for the dead; null when the dates do not tell.
-		/// </summary>
-		public int? Age
-		{
-			get
-			{
-				Age age = AgeCalculator.CalculateAge(this, DateHelpers.NowAsDouble());
-				if (age == null || age.Years < 0)
-					return null;
-				return (int)age.Years;
-			}
-		}
-
-		public int? AgeAtFirstMarriage() => AgeCalculator.AgeAtFirstMarriage(this);
-		public int? AgeAtLastMarriage => AgeCalculator.AgeAtLastMarriage(this);
-		public int? AgeAtFirstChild => AgeCalculator.AgeAtFirstChild(this);
-
-		/// <summary>Age in whole years at the birth of the last-born dated natural child.</summary>
-		public int? AgeAtLastChild
-		{
-			get
-			{
-				double? lastBirth = NaturalChildren.Select(c => AgeCalculator.GetPersonBirthDate(c)?.DisplayDate?.FirstDate).Where(d => d.HasValue).Max();
-				if (!lastBirth.HasValue)
-					return null;
-				Age age = AgeCalculator.CalculateAge(this, lastBirth.Value);
-				if (age == null || age.Years < 0)
-					return null;
-				return (int)age.Years;
-			}
 		}
 
 		#endregion
