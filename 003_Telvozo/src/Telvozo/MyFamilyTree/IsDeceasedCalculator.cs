@@ -22,7 +22,7 @@ namespace Telvozo.MyFamilyTree
         {
             // Every cutoff below is an offset from this single value, in days. Years become days
             // at 365.2425, the mean Gregorian year.
-            double num = DateHelpers.ikl();
+            double num = DateHelpers.NowAsDouble();
 
             double deceasedAgeInYears = 365.2425 * deceasedAge;
 
@@ -65,7 +65,7 @@ namespace Telvozo.MyFamilyTree
         bool HasOldFact(Person person)
         {
             // True if any one fact's day is before the cutoff. With no facts, Any returns false.
-            if (person.AllIndividualFacts.Select(fact => new { fact, day = DateHelpers.ilw(fact.FactDate.DisplayDate) }).Where(entry => entry.day < factCutoffDay).Select(entry => entry.fact).Any())
+            if (person.AllIndividualFacts.Select(fact => new { fact, day = DateHelpers.ToFirstDate(fact.FactDate.DisplayDate) }).Where(entry => entry.day < factCutoffDay).Select(entry => entry.fact).Any())
             {
                 return true;
             }
@@ -78,7 +78,7 @@ namespace Telvozo.MyFamilyTree
         {
             // Each marriage of each natural child is tested against its own day. A child with no
             // spouse relationships adds nothing.
-            if (person.NaturalChildren.SelectMany(child => child.SpouseRelationships, (child, srel) => new { child, srel }).Select(entry => new { entry, day = DateHelpers.ilw(entry.srel.PrimaryMarriage.FactDate.DisplayDate) }).Where(entry => entry.day < childMarriageCutoffDay).Select(entry => entry.entry.srel).Any())
+            if (person.NaturalChildren.SelectMany(child => child.SpouseRelationships, (child, srel) => new { child, srel }).Select(entry => new { entry, day = DateHelpers.ToFirstDate(entry.srel.PrimaryMarriage.FactDate.DisplayDate) }).Where(entry => entry.day < childMarriageCutoffDay).Select(entry => entry.entry.srel).Any())
             {
                 return true;
             }
@@ -89,7 +89,7 @@ namespace Telvozo.MyFamilyTree
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         bool HasOldParentMarriage(Person person)
         {
-            if (person.NaturalParents.SelectMany(parent => parent.SpouseRelationships, (parent, srel) => new { parent, srel }).Select(entry => new { entry, day = DateHelpers.ilw(entry.srel.PrimaryMarriage.FactDate.DisplayDate) }).Where(entry => entry.day < parentMarriageCutoffDay).Select(entry => entry.entry.srel).Any())
+            if (person.NaturalParents.SelectMany(parent => parent.SpouseRelationships, (parent, srel) => new { parent, srel }).Select(entry => new { entry, day = DateHelpers.ToFirstDate(entry.srel.PrimaryMarriage.FactDate.DisplayDate) }).Where(entry => entry.day < parentMarriageCutoffDay).Select(entry => entry.entry.srel).Any())
             {
                 return true;
             }
@@ -101,8 +101,8 @@ namespace Telvozo.MyFamilyTree
         bool HasOldChildBirth(Person person)
         {
             // BirthDate may be null, so its DisplayDate is passed through as null rather than
-            // dereferenced. How that null is handled is up to DateHelpers.ilw.
-            if (person.NaturalChildren.Select(child => new { child, day = DateHelpers.ilw(child.BirthDate?.DisplayDate) }).Where(entry => entry.day < childBirthCutoffDay).Select(entry => entry.child).Any())
+            // dereferenced. How that null is handled is up to DateHelpers.ToFirstDate.
+            if (person.NaturalChildren.Select(child => new { child, day = DateHelpers.ToFirstDate(child.BirthDate?.DisplayDate) }).Where(entry => entry.day < childBirthCutoffDay).Select(entry => entry.child).Any())
             {
                 return true;
             }
@@ -113,7 +113,7 @@ namespace Telvozo.MyFamilyTree
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         bool HasOldParentBirth(Person person)
         {
-            if (person.NaturalParents.Select(parent => new { parent, day = DateHelpers.ilw(parent.BirthDate?.DisplayDate) }).Where(entry => entry.day < parentBirthCutoffDay).Select(entry => entry.parent).Any())
+            if (person.NaturalParents.Select(parent => new { parent, day = DateHelpers.ToFirstDate(parent.BirthDate?.DisplayDate) }).Where(entry => entry.day < parentBirthCutoffDay).Select(entry => entry.parent).Any())
             {
                 return true;
             }
@@ -124,7 +124,7 @@ namespace Telvozo.MyFamilyTree
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         bool HasOldSpouseBirth(Person person)
         {
-            if (person.Spouses.Select(spouse => new { spouse, day = DateHelpers.ilw(spouse.BirthDate?.DisplayDate) }).Where(entry => entry.day < spouseBirthCutoffDay).Select(entry => entry.spouse).Any())
+            if (person.Spouses.Select(spouse => new { spouse, day = DateHelpers.ToFirstDate(spouse.BirthDate?.DisplayDate) }).Where(entry => entry.day < spouseBirthCutoffDay).Select(entry => entry.spouse).Any())
             {
                 return true;
             }
@@ -135,7 +135,7 @@ namespace Telvozo.MyFamilyTree
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         bool HasOldSiblingBirth(Person person)
         {
-            if (person.NaturalSiblings.Select(sibling => new { sibling = sibling, day = DateHelpers.ilw(sibling.BirthDate?.DisplayDate) }).Where(entry => entry.day < siblingBirthCutoffDay).Select(entry => entry.sibling).Any())
+            if (person.NaturalSiblings.Select(sibling => new { sibling = sibling, day = DateHelpers.ToFirstDate(sibling.BirthDate?.DisplayDate) }).Where(entry => entry.day < siblingBirthCutoffDay).Select(entry => entry.sibling).Any())
             {
                 return true;
             }
