@@ -36,13 +36,13 @@ namespace FamilyTreeLoading
 
         internal static void ProcessPeopleInParallel(object family)
         {
-            // People are split into batches and each batch runs on its own worker, so cjcx must
+            // People are split into batches and each batch runs on its own worker, so ResetState must
             // not depend on the order people are processed in.
             Parallel.ForEach(SequenceExtensions.Partition(((DataCollection)family).PeopleCollection, AppOptions.cmub()), AppOptions.Options, (IEnumerable<Person> job) =>
             {
                 foreach (Person subject in job)
                 {
-                    subject.cjcx();
+                    subject.ResetState();
                 }
             });
         }

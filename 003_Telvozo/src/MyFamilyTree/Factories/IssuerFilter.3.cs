@@ -39,9 +39,9 @@ namespace MyFamilyTree.Factories
             _FactoryFilter = state;
             m_DispatcherFilter = options;
             FindDistributedException(results);
-            // Only people for whom CalculateGenericSystem returns true are searched; the others
+            // Only people whose privacy is not read-only are searched; the others
             // never reach the result list.
-            foreach (Person remote in ((BridgeSystemListener)CalculateDistributedStrategy()).People.Where(p => p.CalculateGenericSystem()))
+            foreach (Person remote in ((BridgeSystemListener)CalculateDistributedStrategy()).People.Where(p => !p.IsReadOnly))
             {
                 LoginMapper(remote, ref results);
             }

@@ -304,11 +304,11 @@ namespace Telvozo.MyFamilyTree
                 batch =>
                 {
                     // Each batch runs on one worker, so persons in different batches are handled
-                    // concurrently. person.adbf must not touch shared state without its own
+                    // concurrently. person.RefreshNames must not touch shared state without its own
                     // locking.
                     foreach (Person person in batch)
                     {
-                        person.adbf();
+                        person.RefreshNames();
                     }
                 });
 
