@@ -44,7 +44,7 @@ namespace FamilyTreeExport2 {
 				if (HasValidId(secondaryLink?.Id)) {
 					return;
 				}
-				FamilyChildLink familyChild = relationship?.apng(child);
+				FamilyChildLink familyChild = relationship?.GetFamilyChildLink(child);
 				var notes = familyChild?.Notes.Notes.ToList();
 				var (status, customStatus) = GetFamilyChildLabels(familyChild);
 				var (primaryRole, primaryModifier) = GetParentChildLabels(primaryLink);
@@ -232,7 +232,7 @@ namespace FamilyTreeExport2 {
 			internal static void SetFamilyRelationship(object family, object relationship) => ((FamilyLink)family).Relationship = (SpouseLink)relationship;
 			internal static DateTime GetLastSaved(object item) => ((ObjectBase)item).LastSaved;
 			internal static void SetFamilyId(object record, object id) => ((AttributeRecord)record).Family = (string)id;
-			internal static object ResolveSpouse(object relationship, object person) => ((SpouseLink)relationship).apnf((Person)person);
+			internal static object ResolveSpouse(object relationship, object person) => ((SpouseLink)relationship).GetFamilySpouseLink((Person)person);
 			internal static object GetFamilyId(object family) => ((FamilyLink)family).Id;
 			internal static object ResolveLink(object parent, object child) => RelationshipQueries.FindParentChildLink(parent, child);
 			internal static bool AreStringsEqual(object first, object second) => (string)first == (string)second;

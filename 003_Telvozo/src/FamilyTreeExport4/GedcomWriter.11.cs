@@ -323,7 +323,7 @@ namespace FamilyTreeExport4
 				husbandEntry.Family = (string)GetFamilyId(family);
 				// The null-conditional leaves Notes null when the husband has no spouse-side
 				// entry, instead of throwing.
-				husbandEntry.Notes = _spouseLink.apnf(husband)?.Notes.Notes.ToList();
+				husbandEntry.Notes = _spouseLink.GetFamilySpouseLink(husband)?.Notes.Notes.ToList();
 				// Keyed by person id, so one person married several times gets one entry per
 				// family.
 				AddToMultiMap<EventEntry>(GetObjectId(husband), husbandEntry, GetSpousesByFamily());

@@ -25,7 +25,7 @@ namespace FamilyTreeExport4
                     return;
                 }
 
-                FamilyChildLink familyChildLink = d?.apng(a);
+                FamilyChildLink familyChildLink = d?.GetFamilyChildLink(a);
                 List<Note> storyNotes = familyChildLink?.Notes.Notes.ToList();
                 string pedigreeStatus = DescribeChildStatus(familyChildLink);
                 string person1Modifier = DescribeParentChild(s0_person_parent);

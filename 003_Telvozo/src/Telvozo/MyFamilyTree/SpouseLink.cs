@@ -26,6 +26,12 @@ namespace Telvozo.MyFamilyTree
 		/// <summary>The place of this couple among the given partner's couples (SpouseOrder for Person1, PersonOrder for Person2).</summary>
 		public int GetOrder(Person person) => person == Person1 ? SpouseOrder : PersonOrder;
 
+		/// <summary>The given partner's link to this couple as a family unit.</summary>
+		public FamilySpouseLink GetFamilySpouseLink(Person spouse) => spouse?.FamilySpouseLinks.FirstOrDefault(l => l.Family == this);
+
+		/// <summary>The given child's link to this couple as a family unit.</summary>
+		public FamilyChildLink GetFamilyChildLink(Person child) => child?.FamilyChildLinks.FirstOrDefault(l => l.Family == this);
+
 		public Person Person => Person1;
 		public Person Spouse => Person2;
 
