@@ -112,10 +112,10 @@ namespace Telvozo.MyFamilyTree
                         // Only the first natural parent of each gender is taken; a missing one
                         // yields null, which keeps its slot in the next generation.
                         Person parentMale = person.NaturalParents.FirstOrDefault(
-                            item => item.Biology.isGenderMale
+                            item => item.Biology.Sex == Sex.Male
                         );
                         Person parentFemale = person.NaturalParents.FirstOrDefault(
-                            item => item.Biology.isGenderFemale
+                            item => item.Biology.Sex == Sex.Female
                         );
 
                         // Father before mother keeps the numbering rule that the parents of slot n
