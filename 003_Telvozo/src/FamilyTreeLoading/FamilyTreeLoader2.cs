@@ -36,13 +36,13 @@ namespace FamilyTreeLoading
 
         internal static void ProcessPeopleInParallel(object family)
         {
-            // People are split into batches and each batch runs on its own worker, so cjcx must
+            // People are split into batches and each batch runs on its own worker, so ResetState must
             // not depend on the order people are processed in.
             Parallel.ForEach(SequenceExtensions.Partition(((DataCollection)family).PeopleCollection, AppOptions.cmub()), AppOptions.Options, (IEnumerable<Person> job) =>
             {
                 foreach (Person subject in job)
                 {
-                    subject.cjcx();
+                    subject.ResetState();
                 }
             });
         }
@@ -57,12 +57,12 @@ namespace FamilyTreeLoading
 
             CollectionExtensions.ReplaceAll(subject.Relationships, EnumerateRelationships(family, subject));
             CollectionExtensions.ReplaceAll(subject.SpouseRelationships, EnumerateSpouseLinks(subject));
-            CollectionExtensions.ReplaceAll(subject.cxlg, EnumerateChildLinks(subject));
-            CollectionExtensions.ReplaceAll(subject.cxlh, EnumerateParentLinks(subject));
+            CollectionExtensions.ReplaceAll(subject.ChildLinks, EnumerateChildLinks(subject));
+            CollectionExtensions.ReplaceAll(subject.ParentLinks, EnumerateParentLinks(subject));
             // ReplaceAll on the same collection twice means only the parent links from the second
             // call remain, not the union of cxlg and cxlh.
-            CollectionExtensions.ReplaceAll(subject.ParentChildRelationships, subject.cxlg);
-            CollectionExtensions.ReplaceAll(subject.ParentChildRelationships, subject.cxlh);
+            CollectionExtensions.ReplaceAll(subject.ParentChildRelationships, subject.ChildLinks);
+            CollectionExtensions.ReplaceAll(subject.ParentChildRelationships, subject.ParentLinks);
             LinkPersonFamilyLinks(subject);
         }
 
@@ -81,8 +81,8 @@ namespace FamilyTreeLoading
             {
                 subject.Relationships.Clear();
                 subject.SpouseRelationships.Clear();
-                subject.cxlg.Clear();
-                subject.cxlh.Clear();
+                subject.ChildLinks.Clear();
+                subject.ParentLinks.Clear();
                 subject.ParentChildRelationships.Clear();
             }
 
@@ -124,15 +124,15 @@ namespace FamilyTreeLoading
                 person2.ParentChildRelationships.Add(parentChildLink);
                 // apks decides direction: when true, the link goes into person1's cxlh and
                 // person2's cxlg, otherwise the reverse.
-                if (parentChildLink.apks(person1))
+                if (parentChildLink.IsChild(person1))
                 {
-                    person1.cxlh.Add(parentChildLink);
-                    person2.cxlg.Add(parentChildLink);
+                    person1.ParentLinks.Add(parentChildLink);
+                    person2.ChildLinks.Add(parentChildLink);
                 }
                 else
                 {
-                    person1.cxlg.Add(parentChildLink);
-                    person2.cxlh.Add(parentChildLink);
+                    person1.ChildLinks.Add(parentChildLink);
+                    person2.ParentLinks.Add(parentChildLink);
                 }
             }
 
@@ -244,7 +244,7 @@ namespace FamilyTreeLoading
             {
                 // Associations are made two-way so the tree walk can reach either side from the
                 // other.
-                foreach (Association association in person.cxlc.SelectMany(fact => fact.Associations))
+                foreach (Association association in person.AllIndividualFacts.SelectMany(fact => fact.Associations))
                 {
                     Person associate = family.PeopleCollection.Find(association.PersonId, null);
                     if (associate != null)
@@ -363,7 +363,7 @@ namespace FamilyTreeLoading
             Person subject = (Person)person;
             foreach (RelationshipLink relationship in source.RelationshipCollection)
             {
-                if (relationship.apmd(subject))
+                if (relationship.InvolvesPerson(subject))
                 {
                     yield return relationship;
                 }
@@ -375,19 +375,19 @@ namespace FamilyTreeLoading
             Person subject = (Person)person;
             // Filters this person's Relationships rather than the whole collection, so it depends
             // on Relationships being filled first.
-            return subject.Relationships.OfType<SpouseLink>().Where(rel => rel.apmd(subject));
+            return subject.Relationships.OfType<SpouseLink>().Where(rel => rel.InvolvesPerson(subject));
         }
 
         internal static IEnumerable<ParentChildLink> EnumerateChildLinks(object person)
         {
             Person subject = (Person)person;
-            return subject.Relationships.OfType<ParentChildLink>().Where(rel => rel.apkr(subject));
+            return subject.Relationships.OfType<ParentChildLink>().Where(rel => rel.IsParent(subject));
         }
 
         internal static IEnumerable<ParentChildLink> EnumerateParentLinks(object person)
         {
             Person subject = (Person)person;
-            return subject.Relationships.OfType<ParentChildLink>().Where(rel => rel.apks(subject));
+            return subject.Relationships.OfType<ParentChildLink>().Where(rel => rel.IsChild(subject));
         }
 
         /// <summary>
@@ -412,7 +412,7 @@ namespace FamilyTreeLoading
                 foreach (RelationshipLink relationship in subject.Relationships)
                 {
                     // apmc may return null; such ends are skipped.
-                    Person related = relationship.apmc(subject);
+                    Person related = relationship.GetOtherPerson(subject);
                     if (related != null && related.Tree == -1)
                         stack.Push(related);
                 }

@@ -63,7 +63,7 @@ context.policyDispatcher = 0;
                 
                 var name = new Name
                 {
-                    PushCustomer = false,
+                    IsInitialized = false,
                     Names = row.RateVal(),
                     Surname = row.Surname,
                     Prefix = ldsDataRow.ReadMapping(),
@@ -74,7 +74,7 @@ context.policyDispatcher = 0;
 
                 // The flag is kept false while the initializer assigns fields and is switched on
                 // afterwards. Keep that order when adding fields.
-                name.PushCustomer = true;
+                name.IsInitialized = true;
                 Mocks.FieldConnection.FillList(name.Citations.Citations, VerifyParameter(row.LoginToken()));
                 person.Names.Names.Add(name);
 
@@ -82,11 +82,11 @@ context.policyDispatcher = 0;
                 {
                     var marriedName = new Name
                     {
-                        PushCustomer = false,
+                        IsInitialized = false,
                         Names = ldsDataRow.CallMapping(),
                         NameType = NameType.Married,
                     };
-                    marriedName.PushCustomer = true;
+                    marriedName.IsInitialized = true;
                     person.Names.Names.Add(marriedName);
                 }
 
@@ -94,11 +94,11 @@ context.policyDispatcher = 0;
                 {
                     var marriedName = new Name
                     {
-                        PushCustomer = false,
+                        IsInitialized = false,
                         Names = ldsDataRow.CancelMapping(),
                         NameType = NameType.Aka,
                     };
-                    marriedName.PushCustomer = true;
+                    marriedName.IsInitialized = true;
                     person.Names.Names.Add(marriedName);
                 }
 
@@ -411,7 +411,7 @@ context.valueDispatcher = 0;
 
             // The relationship is only added if none exists with this spouse. A repeated couple
             // keeps the first modifier and facts, and later facts are not merged.
-            if (((Person)person).GetInterceptor((Person)spouse) == null)
+            if (((Person)person).GetSpouseRelationship((Person)spouse) == null)
             {
                 var relationship = new SpouseRelationship((Person)spouse, modifier);
                 ((Person)person).Relationships.Add(relationship);
