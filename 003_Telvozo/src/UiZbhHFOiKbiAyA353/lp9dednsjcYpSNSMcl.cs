@@ -359,7 +359,7 @@ namespace UiZbhHFOiKbiAyA353
       [MethodImpl(MethodImplOptions.NoInlining)]
       internal static object InvokeLoader(object data)
       {
-        Type type = GetTypeFromHandle(ResolveTypeHandle(0x0100006D));
+        Type type = typeof(Assembly);
         object method = GetString(211930);
         Type[] args = new Type[] { GetTypeFromHandle(typeof(byte[]).TypeHandle) };
         MethodInfo mi = type.GetMethod((string)method, args);

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Text;
-using Telvozo.Core;
+using static Telvozo.Core;
 using Telvozo.MyFamilyTree.Data;
 
 namespace Telvozo.MyFamilyTree
