@@ -43,6 +43,10 @@ using Telvozo.Stubs; namespace Telvozo.Records {
 				SetFailureObject();
 				StartFailureObject(this);
 			}
+
+			internal static void StartFailureObject(object instance)
+			{
+			}
 			internal static bool SelectFailureObject() {
 				return true;
 			}			internal static bool LogoutFailureObject() {
@@ -338,6 +342,10 @@ using Telvozo.Stubs; namespace Telvozo.Records {
 		public ModelSystemRecord() {
 			FlushDistributedFacade();
 			SortDistributedFacade(this);
+		}
+
+		internal static void SortDistributedFacade(object instance)
+		{
 		}
 
 		/// <summary>

@@ -400,6 +400,10 @@ namespace UiZbhHFOiKbiAyA353
         apws(this);
       }
 
+      internal static void apws(object instance)
+      {
+      }
+
       [MethodImpl(MethodImplOptions.NoInlining)]
       internal static object GetAsciiEncoding()
       {

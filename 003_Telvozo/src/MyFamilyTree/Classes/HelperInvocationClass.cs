@@ -53,6 +53,10 @@ namespace MyFamilyTree.Classes
                 ChangeFailureConfig();
                 DefineFailureConfig(this);
             }
+
+            internal static void DefineFailureConfig(object instance)
+            {
+            }
             internal bool SetCallback(double asset)
             {
                 // The day is shifted by one before conversion, so the check looks at the month of
@@ -104,6 +108,10 @@ namespace MyFamilyTree.Classes
             {
                 PostFailureConfig();
                 CompareFailureConfig(this);
+            }
+
+            internal static void CompareFailureConfig(object instance)
+            {
             }
             internal bool InitCallback(double def)
             {

@@ -70,6 +70,10 @@ namespace MyFamilyTree.Classes
 			RegisterSupportedRole(this);
 		}
 
+		internal static void RegisterSupportedRole(object instance)
+		{
+		}
+
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static object CheckSupportedRole(object a)
 		{

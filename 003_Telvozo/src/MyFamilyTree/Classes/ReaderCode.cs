@@ -11,6 +11,10 @@ namespace MyFamilyTree.Classes
             RemoveSupportedFilter(this);
         }
 
+        internal static void RemoveSupportedFilter(object instance)
+        {
+        }
+
 		private double _MerchantCode;
 		internal double Longitude
 		{

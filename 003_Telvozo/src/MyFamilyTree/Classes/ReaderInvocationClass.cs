@@ -34,6 +34,10 @@ namespace MyFamilyTree.Classes
             // through to handlers.
             m_SerializerStub = config;
         }
+
+        internal static void ReflectSupportedStub(object instance)
+        {
+        }
         // ReSharper disable once ArrangeModifiersOrder
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void ValidateSupportedStub() => Telvozo.Stubs.ContextPublisherStub.VerifyFailureUtils();

@@ -39,6 +39,10 @@ namespace MyFamilyTree.Classes
 			PatchSupportedRequest(this);
 		}
 
+		internal static void PatchSupportedRequest(object instance)
+		{
+		}
+
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static void DeleteSupportedRequest()
 		{

@@ -17,6 +17,10 @@ namespace MyFamilyTree.Classes
                 PostFailureDic(this);
             }
 
+            internal static void PostFailureDic(object instance)
+            {
+            }
+
             /// <summary>
             /// Returns the birth date if known, else the fallback stored in schemaDefinition.
             /// </summary>
@@ -120,6 +124,10 @@ namespace MyFamilyTree.Classes
             {
                 OrderFailureDic();
                 CancelFailureDic(this);
+            }
+
+            internal static void CancelFailureDic(object instance)
+            {
             }
 
             /// <summary>

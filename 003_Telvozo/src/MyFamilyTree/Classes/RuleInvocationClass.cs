@@ -84,6 +84,10 @@ namespace MyFamilyTree.Classes
 			m_DateComparer = new SpecificationPredicateLicense();
 			FlushSupportedInfo(this);
 		}
+
+		internal static void FlushSupportedInfo(object instance)
+		{
+		}
 		#endregion
 
 		[MethodImpl(MethodImplOptions.NoInlining)]

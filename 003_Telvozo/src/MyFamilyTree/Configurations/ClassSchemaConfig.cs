@@ -58,6 +58,10 @@ namespace MyFamilyTree.Configurations
 			OrderSupportedRequest(this);
 		}
 
+		internal static void OrderSupportedRequest(object instance)
+		{
+		}
+
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static void CalcSupportedRequest()
 		{

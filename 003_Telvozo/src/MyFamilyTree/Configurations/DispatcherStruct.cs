@@ -49,6 +49,10 @@ namespace MyFamilyTree.Configurations
             QueryDistributedMock(this);
         }
 
+        internal static void QueryDistributedMock(object instance)
+        {
+        }
+
         internal static FlowDirection CustomizeDistributedMock()
         {
             return Telvozo.MyFamilyTreeLocalization.LocalizationManager.CurrentUIFlowDirection;

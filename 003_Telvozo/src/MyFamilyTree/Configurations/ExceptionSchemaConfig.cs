@@ -26,6 +26,10 @@ namespace MyFamilyTree.Configurations
             VerifySupportedServer(this);
         }
 
+        internal static void VerifySupportedServer(object instance)
+        {
+        }
+
         /// <summary>
         /// Two property sets match only if every field listed matches; a null on either side gives
         /// false, even when both are null.

@@ -320,6 +320,10 @@ namespace MyFamilyTree.Configurations
 				IncludeFailureListener(this);
 			}
 
+			internal static void IncludeFailureListener(object instance)
+			{
+			}
+
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			internal bool AddGenericField(Person setup)
 			{
@@ -493,6 +497,10 @@ namespace MyFamilyTree.Configurations
 			{
 				ComputeFailureListener();
 				PushFailureListener(this);
+			}
+
+			internal static void PushFailureListener(object instance)
+			{
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]

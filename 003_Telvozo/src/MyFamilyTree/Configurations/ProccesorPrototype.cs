@@ -137,6 +137,10 @@ namespace MyFamilyTree.Configurations
 			ProccesorPrototype.CallSupportedInterceptor(this);
 		}
 
+		internal static void CallSupportedInterceptor(object instance)
+		{
+		}
+
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void CompareSupportedInterceptor()
 		{

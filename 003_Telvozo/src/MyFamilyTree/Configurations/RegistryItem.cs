@@ -80,6 +80,10 @@ namespace MyFamilyTree.Configurations
       this.DeleteExporter();
     }
 
+    internal static void InterruptFailureCode(object instance)
+    {
+    }
+
     /// <summary>
     /// Adds the specified path to recently opened trees.
     /// </summary>

@@ -50,6 +50,10 @@ namespace MyFamilyTree.Configurations
             IncludeDistributedWatcher(this);
         }
 
+        internal static void IncludeDistributedWatcher(object instance)
+        {
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void ResetDistributedWatcher()
         {
@@ -91,6 +95,10 @@ namespace MyFamilyTree.Configurations
             {
                 ResolveFailurePrinter();
                 NewFailurePrinter(this);
+            }
+
+            internal static void NewFailurePrinter(object instance)
+            {
             }
 
             

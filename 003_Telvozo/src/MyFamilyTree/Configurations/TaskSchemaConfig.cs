@@ -75,6 +75,10 @@ namespace MyFamilyTree.Configurations
 			FlushSupportedException(this);
 		}
 
+		internal static void FlushSupportedException(object instance)
+		{
+		}
+
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static object IncludeSupportedException(object a)
 		{

@@ -37,6 +37,10 @@ namespace MyFamilyTree.Configurations
                 ValidateFailureBridge(this);
             }
 
+            internal static void ValidateFailureBridge(object instance)
+            {
+            }
+
             /// <summary>
             /// A day qualifies when the equinox-based solar value for the day after it is at least
             /// 180, so the search below stops at the first such day.

@@ -346,6 +346,10 @@ namespace MyFamilyTree.Exceptions
                 InvokeFailureError(this);
             }
 
+            internal static void InvokeFailureError(object instance)
+            {
+            }
+
             /// <summary>
             /// A candidate matches when its day value equals the wanted day or the one after it,
             /// covering a wanted day that is skipped.

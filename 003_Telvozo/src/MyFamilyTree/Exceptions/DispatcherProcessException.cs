@@ -49,6 +49,10 @@ namespace MyFamilyTree.Exceptions
 			StopSupportedHelper();
 			ConcatSupportedHelper(this);
 		}
+
+		internal static void ConcatSupportedHelper(object instance)
+		{
+		}
 		
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static object PrepareSupportedHelper(object a)

@@ -43,6 +43,10 @@ namespace MyFamilyTree.Factories
             ResolveSupportedStatus(this);
         }
 
+        internal static void ResolveSupportedStatus(object instance)
+        {
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static bool SelectSupportedStatus(object a)
         {

@@ -171,6 +171,10 @@ internal partial class DatabaseServiceFactory
         PrintSupportedParams(this);
     }
 
+    internal static void PrintSupportedParams(object instance)
+    {
+    }
+
     [MethodImpl(MethodImplOptions.NoInlining)]
     internal static bool UpdateSupportedParams(object a)
     {
@@ -321,6 +325,10 @@ internal partial class DatabaseServiceFactory
         {
             SearchFailureIndexer();
             SetupFailureIndexer(this);
+        }
+
+        internal static void SetupFailureIndexer(object instance)
+        {
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -62,6 +62,10 @@ namespace MyFamilyTree.Factories {
             UpdateShaderValue(DeficiencyIndexProperty);
         }
 
+        internal static void CreateSupportedSerializer(object instance)
+        {
+        }
+
         [Browsable(false)]
         public Brush Input {
             [MethodImpl(MethodImplOptions.NoInlining)]

@@ -275,6 +275,10 @@ namespace MyFamilyTree.Factories {
                 // ChangeFailureAdapter.
                 PrepareFailureAdapter(); ChangeFailureAdapter(this);
             }
+
+            internal static void ChangeFailureAdapter(object instance)
+            {
+            }
             
             /// <summary>
             /// Used as a per-match evaluator: InitTag gets the match, the replacement text and the
@@ -325,6 +329,10 @@ namespace MyFamilyTree.Factories {
             [MethodImpl(MethodImplOptions.NoInlining)]
             public ConnectionPredicateProperty() {
                 ConcatFailureAdapter(); PostFailureAdapter(this);
+            }
+
+            internal static void PostFailureAdapter(object instance)
+            {
             }
             
             /// <summary>

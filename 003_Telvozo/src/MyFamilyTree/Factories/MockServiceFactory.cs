@@ -17,6 +17,10 @@ namespace MyFamilyTree.Factories
             ExcludeDistributedRegistry(this);
         }
 
+        internal static void ExcludeDistributedRegistry(object instance)
+        {
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static bool StopDistributedRegistry()
         {

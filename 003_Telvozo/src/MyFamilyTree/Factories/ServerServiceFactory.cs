@@ -38,6 +38,10 @@ namespace MyFamilyTree.Factories
             m_DatabaseStub = init_Low;
         }
 
+        internal static void ReadSupportedDispatcher(object instance)
+        {
+        }
+
         /// <summary>
         ///     Запустить отложенный вызов
         /// </summary>
@@ -107,6 +111,10 @@ namespace MyFamilyTree.Factories
             {
                 AwakeFailureVisitor();
                 MoveFailureVisitor(this);
+            }
+
+            internal static void MoveFailureVisitor(object instance)
+            {
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]

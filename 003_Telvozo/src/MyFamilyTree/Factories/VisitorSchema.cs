@@ -143,5 +143,9 @@ namespace MyFamilyTree.Factories
             ContextPublisherStub.VerifyFailureUtils();
             QuerySupportedExporter(this);
         }
+
+        internal static void QuerySupportedExporter(object instance)
+        {
+        }
     }
 }

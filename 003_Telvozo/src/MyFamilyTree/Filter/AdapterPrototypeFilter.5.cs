@@ -245,6 +245,10 @@ namespace MyFamilyTree.Filter
                 AdapterPrototypeFilter.ClassCodeWatcher.PostFailureRequest(this);
             }
 
+            internal static void PostFailureRequest(object instance)
+            {
+            }
+
             [MethodImpl(MethodImplOptions.NoInlining)]
             internal static bool PatchFailureRequest() {
                 return true;
@@ -272,6 +276,10 @@ namespace MyFamilyTree.Filter
             public ServicePredicateProperty() {
                 AdapterPrototypeFilter.ServicePredicateProperty.CreateFailureRequest();
                 AdapterPrototypeFilter.ServicePredicateProperty.InterruptFailureRequest(this);
+            }
+
+            internal static void InterruptFailureRequest(object instance)
+            {
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
@@ -331,6 +339,10 @@ namespace MyFamilyTree.Filter
             public ProcessCodeState() {
                 AdapterPrototypeFilter.ProcessCodeState.CalcFailureRequest();
                 AdapterPrototypeFilter.ProcessCodeState.OrderFailureRequest(this);
+            }
+
+            internal static void OrderFailureRequest(object instance)
+            {
             }
        
             [MethodImpl(MethodImplOptions.NoInlining)]

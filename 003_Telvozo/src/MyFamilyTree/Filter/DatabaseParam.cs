@@ -131,6 +131,10 @@ namespace MyFamilyTree.Filter
             };
             VerifySupportedRole(this);
         }
+
+        internal static void VerifySupportedRole(object instance)
+        {
+        }
         /// <summary>
         /// Name and Description are read through DNATest, while Haplogroup and ReferenceSample are
         /// read through MtDNA.

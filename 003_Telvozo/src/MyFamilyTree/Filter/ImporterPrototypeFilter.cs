@@ -45,6 +45,10 @@ namespace MyFamilyTree.Filter
             DefineDistributedRegistry(this);
         }
 
+        internal static void DefineDistributedRegistry(object instance)
+        {
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void ChangeDistributedRegistry()
         {

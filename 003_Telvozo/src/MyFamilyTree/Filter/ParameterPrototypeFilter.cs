@@ -52,6 +52,10 @@ namespace MyFamilyTree.Filter
             SortSupportedInterceptor(this);
         }
 
+        internal static void SortSupportedInterceptor(object instance)
+        {
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object TestSupportedInterceptor(object a)
         {

@@ -166,6 +166,10 @@ namespace MyFamilyTree.Filter
                 WriteFailureConfig(this);
             }
 
+            internal static void WriteFailureConfig(object instance)
+            {
+            }
+
             /// <summary>
             /// Matches a relationship that holds this fact in either its Facts or LDSFacts
             /// collection. Both casts assume Collection&lt;Fact&gt;, so other collection types

@@ -39,6 +39,10 @@ namespace MyFamilyTree.Filter
 			PrepareSupportedRequest(this);
 		}
 
+		internal static void PrepareSupportedRequest(object instance)
+		{
+		}
+
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static void AssetSupportedRequest()
 		{

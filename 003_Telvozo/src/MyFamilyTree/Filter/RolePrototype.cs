@@ -43,6 +43,10 @@ namespace MyFamilyTree.Filter
             FindSupportedStatus(this);
         }
 
+        internal static void FindSupportedStatus(object instance)
+        {
+        }
+
         #region Public Methods
 
         /// <summary>

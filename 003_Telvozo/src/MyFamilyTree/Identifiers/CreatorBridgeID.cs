@@ -49,6 +49,10 @@ namespace MyFamilyTree.Identifiers
             ResolveSupportedTask(this);
         }
 
+        internal static void ResolveSupportedTask(object instance)
+        {
+        }
+
         /// <summary>
         /// The helpers below take object and cast, so passing anything other than a Name throws
         /// InvalidCastException.

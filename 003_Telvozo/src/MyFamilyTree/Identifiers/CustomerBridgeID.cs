@@ -551,6 +551,10 @@ namespace MyFamilyTree.Identifiers
                 DefineFailureInstance(this);
             }
 
+            internal static void DefineFailureInstance(object instance)
+            {
+            }
+
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             internal static bool AssetFailureInstance()
             {
@@ -581,6 +585,10 @@ namespace MyFamilyTree.Identifiers
             {
                 StopFailureInstance();
                 ConcatFailureInstance(this);
+            }
+
+            internal static void ConcatFailureInstance(object instance)
+            {
             }
 
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -679,6 +687,10 @@ namespace MyFamilyTree.Identifiers
                 CancelFailureInstance(this);
             }
 
+            internal static void CancelFailureInstance(object instance)
+            {
+            }
+
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             internal bool SelectGenericSystem(string res)
             {
@@ -749,6 +761,10 @@ namespace MyFamilyTree.Identifiers
             {
                 ListFailureInstance();
                 DestroyFailureInstance(this);
+            }
+
+            internal static void DestroyFailureInstance(object instance)
+            {
             }
 
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

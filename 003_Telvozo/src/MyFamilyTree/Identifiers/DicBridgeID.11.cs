@@ -289,6 +289,10 @@ namespace MyFamilyTree.Identifiers
         }
         CheckFailureParams(this);
       }
+
+      internal static void CheckFailureParams(object instance)
+      {
+      }
       [MethodImpl(MethodImplOptions.NoInlining)]
       internal static bool VerifyFailureParams()
       {
@@ -424,6 +428,10 @@ namespace MyFamilyTree.Identifiers
         _SetterPolicy = item;
         _ComparatorPolicy = ord;
       }
+
+      internal static void InvokeFailureParams(object instance)
+      {
+      }
       /// <summary>
       /// Returns null when there is no husband, so a single-parent unit still builds.
       /// </summary>
@@ -534,6 +542,10 @@ namespace MyFamilyTree.Identifiers
           if (dct != null)
             PrepareFailureSystem(dct);
         }
+      }
+
+      internal static void RevertFailureParams(object instance)
+      {
       }
       /// <summary>
       /// Adds one unit for each spouse of the person. A person with no spouses adds nothing.

@@ -275,6 +275,10 @@ namespace MyFamilyTree.Identifiers
                 };
                 InsertFailureSystem(this);
             }
+
+            internal static void InsertFailureSystem(object instance)
+            {
+            }
         }
 
         private sealed class SpecificationServiceFactory
@@ -284,6 +288,10 @@ namespace MyFamilyTree.Identifiers
             public SpecificationServiceFactory() {
                 ContextPublisherStub.VerifyFailureUtils();
                 RestartFailureSystem(this);
+            }
+
+            internal static void RestartFailureSystem(object instance)
+            {
             }
 
             /// <summary>
@@ -332,6 +340,10 @@ namespace MyFamilyTree.Identifiers
             public CodeParamService() {
                 PopFailureSystem();
                 ExcludeFailureSystem(this);
+            }
+
+            internal static void ExcludeFailureSystem(object instance)
+            {
             }
         }
     }

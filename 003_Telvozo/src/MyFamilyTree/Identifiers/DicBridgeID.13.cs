@@ -183,6 +183,10 @@ namespace MyFamilyTree.Identifiers
                 TestFailureSystem(this);
             }
 
+            internal static void TestFailureSystem(object instance)
+            {
+            }
+
             [MethodImpl(MethodImplOptions.NoInlining)]
             internal bool SelectConsumer(KeyValuePair<string, AuthenticationStubMap> item)
             {
@@ -219,6 +223,10 @@ namespace MyFamilyTree.Identifiers
             {
                 FlushFailureSystem();
                 SortFailureSystem(this);
+            }
+
+            internal static void SortFailureSystem(object instance)
+            {
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
@@ -269,6 +277,10 @@ namespace MyFamilyTree.Identifiers
             {
                 SetupFailureSystem();
                 ComputeFailureSystem(this);
+            }
+
+            internal static void ComputeFailureSystem(object instance)
+            {
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
@@ -330,6 +342,10 @@ namespace MyFamilyTree.Identifiers
                 PrintFailureSystem(this);
             }
 
+            internal static void PrintFailureSystem(object instance)
+            {
+            }
+
             [MethodImpl(MethodImplOptions.NoInlining)]
             internal Visitor<InterceptorPolicy, AuthenticationStubMap> VisitConsumer(KeyValuePair<string, AuthenticationStubMap> instance)
             {
@@ -368,6 +384,10 @@ namespace MyFamilyTree.Identifiers
             {
                 SetFailureSystem();
                 StartFailureSystem(this);
+            }
+
+            internal static void StartFailureSystem(object instance)
+            {
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
@@ -435,6 +455,10 @@ namespace MyFamilyTree.Identifiers
             {
                 ReadFailureSystem();
                 MapFailureSystem(this);
+            }
+
+            internal static void MapFailureSystem(object instance)
+            {
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]

@@ -150,6 +150,10 @@ namespace MyFamilyTree.Identifiers {
 				CalcFailureRole(this);
 			}
 
+			internal static void CalcFailureRole(object instance)
+			{
+			}
+
 			/// <summary>
 			/// Matches only entries whose child is this exact person instance (reference
 			/// comparison) and whose status equals the looked-up value.

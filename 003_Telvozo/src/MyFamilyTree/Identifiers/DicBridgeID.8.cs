@@ -290,6 +290,10 @@ namespace MyFamilyTree.Identifiers
             RestartDistributedParser(this);
         }
 
+        internal static void RestartDistributedParser(object instance)
+        {
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         static DicBridgeID()
         {

@@ -908,6 +908,10 @@ namespace MyFamilyTree.Identifiers
 			OrderSupportedReader(this);
 		}
 
+		internal static void OrderSupportedReader(object instance)
+		{
+		}
+
 		/// <summary>
 		/// The static tables start empty, so the finally block in CancelParameter can clear them
 		/// even when reading fails early.
@@ -1858,6 +1862,10 @@ namespace MyFamilyTree.Identifiers
 				CancelFailureObserver();
 				CloneFailureObserver(this);
 			}
+
+			internal static void CloneFailureObserver(object instance)
+			{
+			}
 			
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			internal static bool CalcFailureObserver() {
@@ -1951,6 +1959,10 @@ namespace MyFamilyTree.Identifiers
 			public SingletonDispatcher()	{
 				AwakeFailureObserver();
 				MoveFailureObserver(this);
+			}
+
+			internal static void MoveFailureObserver(object instance)
+			{
 			}
 
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -2171,6 +2183,10 @@ namespace MyFamilyTree.Identifiers
 			public RecordPrototypeFilter() {
 				PopFailureObserver();
 				ExcludeFailureObserver(this);
+			}
+
+			internal static void ExcludeFailureObserver(object instance)
+			{
 			}
 
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -2717,6 +2733,10 @@ namespace MyFamilyTree.Identifiers
 				InitFailureObserver();
 				FindFailureObserver(this);
 			}
+
+			internal static void FindFailureObserver(object instance)
+			{
+			}
 			
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			internal static bool CustomizeFailureObserver() {
@@ -2768,6 +2788,10 @@ namespace MyFamilyTree.Identifiers
 			public TaskDispatcher()	{
 				ReflectFailureObserver();
 				ResetFailureObserver(this);
+			}
+
+			internal static void ResetFailureObserver(object instance)
+			{
 			}
 
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -2893,6 +2917,10 @@ namespace MyFamilyTree.Identifiers
 				TestFailureObserver(this);
 			}
 
+			internal static void TestFailureObserver(object instance)
+			{
+			}
+
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			internal static bool IncludeFailureObserver() {
 				return true;
@@ -2917,6 +2945,10 @@ namespace MyFamilyTree.Identifiers
 			public StubIterator() {
 				FlushFailureObserver();
 				SortFailureObserver(this);
+			}
+
+			internal static void SortFailureObserver(object instance)
+			{
 			}
 			
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -2970,6 +3002,10 @@ namespace MyFamilyTree.Identifiers
 				PushFailureObserver(this);
 			}
 
+			internal static void PushFailureObserver(object instance)
+			{
+			}
+
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			internal bool SearchModel(Fact instance) {
 				return RunFailureObserver(instance) == FactType.Family;
@@ -3005,6 +3041,10 @@ namespace MyFamilyTree.Identifiers
 			public FilterStubMap() {
 				SelectFailureObserver();
 				LogoutFailureObserver(this);
+			}
+
+			internal static void LogoutFailureObserver(object instance)
+			{
 			}
 			
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

@@ -79,6 +79,10 @@ namespace MyFamilyTree.Identifiers
 			ValidateSupportedException(this);
 		}
 
+		internal static void ValidateSupportedException(object instance)
+		{
+		}
+
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static object ListSupportedException(object a)
 		{

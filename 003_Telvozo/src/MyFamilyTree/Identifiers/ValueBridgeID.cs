@@ -119,6 +119,10 @@ namespace MyFamilyTree.Identifiers
             DefineDistributedItem(this);
         }
 
+        internal static void DefineDistributedItem(object instance)
+        {
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         static ValueBridgeID()
         {

@@ -86,6 +86,10 @@ namespace MyFamilyTree.Licensing
             ResolveSupportedInstance(this);
         }
 
+        internal static void ResolveSupportedInstance(object instance)
+        {
+        }
+
         /// <summary>
         /// Every target must derive from PropertyChangedBase, otherwise the cast throws
         /// InvalidCastException.

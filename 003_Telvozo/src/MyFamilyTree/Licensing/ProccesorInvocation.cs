@@ -115,6 +115,10 @@ namespace MyFamilyTree.Licensing
             // never null when reached through it.
             ProccesorInvocation.CloneSupportedException(this);
         }
+
+        internal static void CloneSupportedException(object instance)
+        {
+        }
         #region Methods
         /// <summary>
         /// Every accessor below casts to Name and throws InvalidCastException for any other type.

@@ -539,6 +539,10 @@ namespace MyFamilyTree.Licensing
                 VisitFailureDecorator((object)this);
             }
 
+            internal static void VisitFailureDecorator(object instance)
+            {
+            }
+
             /// <summary>
             /// The fact must carry a listed tag and be primary. Its display date must pass
             /// LoginThread. If it does not, the fact is accepted only when a custom age is allowed,
@@ -661,6 +665,10 @@ namespace MyFamilyTree.Licensing
                 StartFailureDecorator((object)this);
             }
 
+            internal static void StartFailureDecorator(object instance)
+            {
+            }
+
             [MethodImpl(MethodImplOptions.NoInlining)]
             internal bool InstantiateIdentifier(Telvozo.MyFamilyTree.Fact fact)
             {
@@ -763,6 +771,10 @@ namespace MyFamilyTree.Licensing
             {
                 WriteFailureDecorator();
                 CheckFailureDecorator((object)this);
+            }
+
+            internal static void CheckFailureDecorator(object instance)
+            {
             }
 
             /// <summary>

@@ -195,6 +195,10 @@ namespace MyFamilyTree.Licensing
             ConcatSupportedTag(this);
         }
 
+        internal static void ConcatSupportedTag(object instance)
+        {
+        }
+
         #region implementation helpers
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

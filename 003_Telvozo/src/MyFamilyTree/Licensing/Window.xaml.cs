@@ -68,6 +68,10 @@ namespace MyFamilyTree.Licensing
             CloneSupportedProccesor(this);
         }
 
+        internal static void CloneSupportedProccesor(object instance)
+        {
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object InsertSupportedProccesor(object item)
         {

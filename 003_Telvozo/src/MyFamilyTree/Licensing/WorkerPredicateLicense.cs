@@ -519,6 +519,10 @@ namespace MyFamilyTree.Licensing
             EnableSupportedWriter(this);
         }
 
+        internal static void EnableSupportedWriter(object instance)
+        {
+        }
+
         internal static bool SetupSupportedContext(object a) {
             // Treats null, empty and whitespace alike. Callers use it to drop phrases with no
             // content.

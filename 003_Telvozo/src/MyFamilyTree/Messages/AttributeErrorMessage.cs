@@ -73,6 +73,10 @@ namespace MyFamilyTree.Messages
             PatchSupportedImporter(this);
         }
 
+        internal static void PatchSupportedImporter(object instance)
+        {
+        }
+
         /// <summary>
         /// These two always return true and false whatever the object's state.
         /// </summary>

@@ -211,5 +211,9 @@ namespace MyFamilyTree.Messages
         {
             ContextPublisherStub.VerifyFailureUtils(); InitDistributedAccount(this);
         }
+
+        internal static void InitDistributedAccount(object instance)
+        {
+        }
     }
 }

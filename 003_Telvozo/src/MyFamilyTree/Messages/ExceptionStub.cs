@@ -41,6 +41,10 @@ namespace MyFamilyTree.Messages
             ConcatSupportedInterpreter(encoder, true);
             PostSupportedInterpreter(encoder, true);
         }
+
+        internal static void StopSupportedInterpreter(object instance)
+        {
+        }
         #endregion
 
         #region "Public Methods"

@@ -38,6 +38,10 @@ namespace MyFamilyTree.Messages
             configCode = first;
         }
 
+        internal static void QuerySupportedParameter(object instance)
+        {
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override bool Fallback(byte[] v, int previousb)
         {

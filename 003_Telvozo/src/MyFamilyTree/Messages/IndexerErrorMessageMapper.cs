@@ -55,6 +55,10 @@ namespace MyFamilyTree.Messages
                 ConcatFailureSchema(this);
             }
 
+            internal static void ConcatFailureSchema(object instance)
+            {
+            }
+
             /// <summary>
             /// Formats the code of the first character of the match
             /// with a localized format string.
@@ -130,6 +134,10 @@ namespace MyFamilyTree.Messages
                 // The creating thread is stored so that only the same thread may reuse this object
                 // as its own enumerator.
                 initialThreadId = OrderFailureSchema(CalcFailureSchema());
+            }
+
+            internal static void InsertFailureSchema(object instance)
+            {
             }
             
             /// <summary>
@@ -269,6 +277,10 @@ namespace MyFamilyTree.Messages
             public GlobalServiceFactory() {
                 ListFailureSchema();
                 DestroyFailureSchema(this);
+            }
+
+            internal static void DestroyFailureSchema(object instance)
+            {
             }
             [MethodImpl(MethodImplOptions.NoInlining)]
             internal bool ChangeClass(int index) { return PopFailureSchema(_ConsumerRegistry, index) == PopFailureSchema(classRegistry, index); }

@@ -47,6 +47,10 @@ namespace MyFamilyTree.Messages
             RevertSupportedDatabase(this);
         }
 
+        internal static void RevertSupportedDatabase(object instance)
+        {
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object CountSupportedDatabase(object item)
         {

@@ -58,6 +58,10 @@ namespace MyFamilyTree.Messages
             // A sibling's birth must come indexOf_asset5 years before the base point to count.
             m_TagConnection = workParam - insertSize - indexOf_asset5 * 365.2425;
         }
+
+        internal static void CustomizeDistributedWatcher(object instance)
+        {
+        }
         #endregion
         #region private method
         /// <summary>
@@ -321,6 +325,10 @@ namespace MyFamilyTree.Messages
             {
                 ExpressionEvent.FillFailurePrinter();
                 ExpressionEvent.PrintFailurePrinter(this);
+            }
+
+            internal static void PrintFailurePrinter(object instance)
+            {
             }
             internal ProducerBridgeID<Fact, Nullable<double>> RegisterResolver(Fact v)
             {

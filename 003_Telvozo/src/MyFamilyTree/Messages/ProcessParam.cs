@@ -11,6 +11,10 @@ namespace MyFamilyTree.Messages
             ViewSupportedDic(this);
         }
 
+        internal static void ViewSupportedDic(object instance)
+        {
+        }
+
         #region Comparison
 
         //http://msdn.microsoft.com/en-us/library/dd382366.aspx 

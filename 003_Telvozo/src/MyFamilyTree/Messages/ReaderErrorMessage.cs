@@ -78,5 +78,9 @@ namespace MyFamilyTree.Messages
             };
             OrderSupportedTag(this);
         }
+
+        internal static void OrderSupportedTag(object instance)
+        {
+        }
     }
 }

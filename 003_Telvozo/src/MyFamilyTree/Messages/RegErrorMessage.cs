@@ -389,6 +389,10 @@ namespace MyFamilyTree.Messages {
             StopSupportedPrinter(this);
         }
 
+        internal static void StopSupportedPrinter(object instance)
+        {
+        }
+
         private sealed partial class InvocationSystemListener {
             public RegErrorMessage _AttrImporter;
             public int _CallbackImporter;
@@ -396,6 +400,10 @@ namespace MyFamilyTree.Messages {
             public InvocationSystemListener() {
                 ExcludeFailureBridge();
                 CustomizeFailureBridge(this);
+            }
+
+            internal static void CustomizeFailureBridge(object instance)
+            {
             }
             /// <summary>
             /// True when the day number falls in the wanted month with the same leap-month flag.

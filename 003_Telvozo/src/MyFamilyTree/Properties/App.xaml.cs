@@ -80,6 +80,10 @@ namespace MyFamilyTree.Properties
             RegisterSupportedPrototype(this);
         }
 
+        internal static void RegisterSupportedPrototype(object instance)
+        {
+        }
+
         #region Supporting structures
 
         [MethodImpl(MethodImplOptions.NoInlining)]

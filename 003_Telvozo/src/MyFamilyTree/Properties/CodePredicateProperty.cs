@@ -276,6 +276,10 @@ namespace MyFamilyTree.Properties
                 PatchFailurePrinter(this);
             }
 
+            internal static void PatchFailurePrinter(object instance)
+            {
+            }
+
             /// <summary>
             /// Passes the main window of the current application on.
             /// </summary>

@@ -94,6 +94,10 @@ namespace MyFamilyTree.Properties
             ForgotSupportedDatabase(this);
         }
 
+        internal static void ForgotSupportedDatabase(object instance)
+        {
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object WriteSupportedDatabase(object a)
         {

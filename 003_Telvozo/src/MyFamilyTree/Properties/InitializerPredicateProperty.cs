@@ -10,6 +10,10 @@ namespace MyFamilyTree.Properties
             NewDistributedFilter(this);
         }
 
+        internal static void NewDistributedFilter(object instance)
+        {
+        }
+
         internal static bool AlwaysTrue()
         {
             return true;

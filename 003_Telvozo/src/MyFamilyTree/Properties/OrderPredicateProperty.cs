@@ -110,6 +110,10 @@ namespace MyFamilyTree.Properties
             EnableDistributedAdvisor(this);
         }
 
+        internal static void EnableDistributedAdvisor(object instance)
+        {
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         private static ReadOnlyCollection<CultureInfoViewModel> NewTest()
         {
@@ -599,6 +603,10 @@ namespace MyFamilyTree.Properties
                 DisableFailureAdapter(this);
             }
 
+            internal static void DisableFailureAdapter(object instance)
+            {
+            }
+
             
             
             
@@ -650,6 +658,10 @@ namespace MyFamilyTree.Properties
             {
                 GetFailureAdapter();
                 SearchFailureAdapter(this);
+            }
+
+            internal static void SearchFailureAdapter(object instance)
+            {
             }
 
             
@@ -729,6 +741,10 @@ namespace MyFamilyTree.Properties
             {
                 FillFailureAdapter();
                 PrintFailureAdapter(this);
+            }
+
+            internal static void PrintFailureAdapter(object instance)
+            {
             }
 
             

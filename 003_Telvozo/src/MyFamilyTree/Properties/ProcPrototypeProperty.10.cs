@@ -145,6 +145,10 @@ namespace MyFamilyTree.Properties
                 RunFailureToken(this);
             }
 
+            internal static void RunFailureToken(object instance)
+            {
+            }
+
             /// <summary>
             /// This is the same fixed true as the one in the other record types.
             /// </summary>
@@ -270,6 +274,10 @@ namespace MyFamilyTree.Properties
                 LogoutFailureToken(this);
             }
 
+            internal static void LogoutFailureToken(object instance)
+            {
+            }
+
             /// <summary>
             /// This always returns true.
             /// </summary>
@@ -375,6 +383,10 @@ namespace MyFamilyTree.Properties
                 // The instance is passed out before the constructor finishes, with every string
                 // still null and StopManager still false.
                 NewFailureToken(this);
+            }
+
+            internal static void NewFailureToken(object instance)
+            {
             }
 
             /// <summary>
@@ -486,6 +498,10 @@ namespace MyFamilyTree.Properties
                 // The instance leaves the constructor here, while Id and Citation are still 0 and
                 // the string fields are still null.
                 RemoveFailureToken(this);
+            }
+
+            internal static void RemoveFailureToken(object instance)
+            {
             }
 
             /// <summary>

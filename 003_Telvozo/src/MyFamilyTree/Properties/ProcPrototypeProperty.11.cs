@@ -27,6 +27,10 @@ namespace MyFamilyTree.Properties {
                 
                 CheckFailureToken(this);
             }
+
+            internal static void CheckFailureToken(object instance)
+            {
+            }
             
             [MethodImpl(MethodImplOptions.NoInlining)]
             internal static bool VerifyFailureToken() {
@@ -199,6 +203,10 @@ namespace MyFamilyTree.Properties {
                 
                 CalculateFailureToken(this);
             }
+
+            internal static void CalculateFailureToken(object instance)
+            {
+            }
             
             [MethodImpl(MethodImplOptions.NoInlining)]
             internal static bool RateFailureToken() {
@@ -225,6 +233,10 @@ namespace MyFamilyTree.Properties {
                 RegisterFailureToken();
                 
                 RevertFailureToken(this);
+            }
+
+            internal static void RevertFailureToken(object instance)
+            {
             }
             
             private int identifierFactory;
@@ -423,6 +435,10 @@ namespace MyFamilyTree.Properties {
                 
                 DefineFailureIssuer(this);
             }
+
+            internal static void DefineFailureIssuer(object instance)
+            {
+            }
             
             [MethodImpl(MethodImplOptions.NoInlining)]
             internal bool QueryWatcher(KeyValuePair<int, int> spec) {
@@ -611,6 +627,10 @@ namespace MyFamilyTree.Properties {
                 
                 InterruptFailureIssuer(this);
             }
+
+            internal static void InterruptFailureIssuer(object instance)
+            {
+            }
             
             [MethodImpl(MethodImplOptions.NoInlining)]
             internal bool ReflectVal(KeyValuePair<string, string> instance) {
@@ -671,6 +691,10 @@ namespace MyFamilyTree.Properties {
                 
                 CalcFailureIssuer(this);
             }
+
+            internal static void CalcFailureIssuer(object instance)
+            {
+            }
             
             [MethodImpl(MethodImplOptions.NoInlining)]
             internal bool CalcVal(Fact def) {
@@ -726,6 +750,10 @@ namespace MyFamilyTree.Properties {
                 AwakeFailureIssuer();
                 
                 MoveFailureIssuer(this);
+            }
+
+            internal static void MoveFailureIssuer(object instance)
+            {
             }
             
             [MethodImpl(MethodImplOptions.NoInlining)]

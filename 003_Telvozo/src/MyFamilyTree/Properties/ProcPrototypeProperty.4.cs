@@ -390,5 +390,9 @@ namespace MyFamilyTree.Properties
 			CountSupportedTest();
 			RegisterSupportedTest(this);
 		}
+
+		internal static void RegisterSupportedTest(object instance)
+		{
+		}
 	}
 }

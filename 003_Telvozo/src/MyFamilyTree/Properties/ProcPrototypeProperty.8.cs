@@ -182,6 +182,10 @@ namespace MyFamilyTree.Properties
                 AwakeFailureToken(this);
             }
 
+            internal static void AwakeFailureToken(object instance)
+            {
+            }
+
             /// <summary>
             /// Always returns true, with no state read.
             /// </summary>
@@ -352,6 +356,10 @@ namespace MyFamilyTree.Properties
             {
                 DestroyFailureToken();
                 PopFailureToken(this);
+            }
+
+            internal static void PopFailureToken(object instance)
+            {
             }
 
             /// <summary>

@@ -134,6 +134,10 @@ namespace MyFamilyTree.Properties
                 InitFailureToken(this);
             }
 
+            internal static void InitFailureToken(object instance)
+            {
+            }
+
             [MethodImpl(MethodImplOptions.NoInlining)]
             internal static bool ExcludeFailureToken()
             {
@@ -402,6 +406,10 @@ namespace MyFamilyTree.Properties
                 ReflectFailureToken(this);
             }
 
+            internal static void ReflectFailureToken(object instance)
+            {
+            }
+
             [MethodImpl(MethodImplOptions.NoInlining)]
             internal static bool FindFailureToken()
             {
@@ -517,6 +525,10 @@ namespace MyFamilyTree.Properties
                 ConnectFailureToken(this);
             }
 
+            internal static void ConnectFailureToken(object instance)
+            {
+            }
+
             [MethodImpl(MethodImplOptions.NoInlining)]
             internal static bool ResetFailureToken()
             {
@@ -604,6 +616,10 @@ namespace MyFamilyTree.Properties
                 // starts null.
                 CollectFailureToken();
                 FlushFailureToken(this);
+            }
+
+            internal static void FlushFailureToken(object instance)
+            {
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
@@ -758,6 +774,10 @@ namespace MyFamilyTree.Properties
                 }
                 // Runs on every construction path, whether or not the branch above created _entry.
                 SearchFailureToken(this);
+            }
+
+            internal static void SearchFailureToken(object instance)
+            {
             }
         }
     }

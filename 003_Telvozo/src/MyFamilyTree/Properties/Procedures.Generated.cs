@@ -71,6 +71,10 @@ namespace MyFamilyTree.Properties
                 InitFailureIssuer(this);
             }
 
+            internal static void InitFailureIssuer(object instance)
+            {
+            }
+
             [MethodImpl(MethodImplOptions.NoInlining)]
             internal bool ConnectVal(KeyValuePair<string, string> info)
             {
@@ -134,6 +138,10 @@ namespace MyFamilyTree.Properties
                 ResetFailureIssuer(this);
             }
 
+            internal static void ResetFailureIssuer(object instance)
+            {
+            }
+
             [MethodImpl(MethodImplOptions.NoInlining)]
             internal bool PrintVal(Fact item)
             {
@@ -180,6 +188,10 @@ namespace MyFamilyTree.Properties
             {
                 DisableFailureIssuer();
                 CollectFailureIssuer(this);
+            }
+
+            internal static void CollectFailureIssuer(object instance)
+            {
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
@@ -230,6 +242,10 @@ namespace MyFamilyTree.Properties
                 SetupFailureIssuer(this);
             }
 
+            internal static void SetupFailureIssuer(object instance)
+            {
+            }
+
             [MethodImpl(MethodImplOptions.NoInlining)]
             internal bool MoveVal(string res)
             {
@@ -272,6 +288,10 @@ namespace MyFamilyTree.Properties
             {
                 FillFailureIssuer();
                 PrintFailureIssuer(this);
+            }
+
+            internal static void PrintFailureIssuer(object instance)
+            {
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]

@@ -43,6 +43,10 @@ namespace MyFamilyTree.Serialization
 			AddSupportedHelper();
 			InsertSupportedHelper(this);
 		}
+
+		internal static void InsertSupportedHelper(object instance)
+		{
+		}
 		
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static object CallSupportedHelper(object a)

@@ -29,6 +29,10 @@ namespace MyFamilyTree.Serialization
             _enumType = init;
         }
 
+        internal static void CustomizeDistributedTemplate(object instance)
+        {
+        }
+
         /// <summary>
         /// Builds one name/type pair per enum member name, in the order Enum.GetNames returns, and
         /// hands back the same list object on every call.

@@ -327,6 +327,10 @@ namespace MyFamilyTree.Serialization
             ReadDistributedCandidate();
             MapDistributedCandidate(this);
         }
+
+        internal static void MapDistributedCandidate(object instance)
+        {
+        }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private IEnumerable<RequestStubService<Fact, Person, FactWitnessType>> LogoutHelper(Person last)
         {

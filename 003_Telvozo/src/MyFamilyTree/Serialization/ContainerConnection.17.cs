@@ -318,6 +318,10 @@ namespace MyFamilyTree.Serialization
                 InstantiateFailurePrinter(this);
             }
 
+            internal static void InstantiateFailurePrinter(object instance)
+            {
+            }
+
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             internal static bool WriteFailurePrinter() { return true; }
 
@@ -356,6 +360,10 @@ namespace MyFamilyTree.Serialization
                 // while Property and Content are still null.
                 InvokeFailurePrinter();
                 CountFailurePrinter(this);
+            }
+
+            internal static void CountFailurePrinter(object instance)
+            {
             }
 
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

@@ -307,6 +307,10 @@ namespace MyFamilyTree.Serialization
                 RunFailureField(this);
             }
 
+            internal static void RunFailureField(object instance)
+            {
+            }
+
 
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             internal bool CollectTask(Telvozo.MyFamilyTree.OnThisDayEvent dayEvent)
@@ -371,6 +375,10 @@ namespace MyFamilyTree.Serialization
                 SetFailureField(this);
             }
 
+            internal static void SetFailureField(object instance)
+            {
+            }
+
 
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             internal System.Collections.Generic.IEnumerable<Telvozo.MyFamilyTree.Person> ReadTask(Telvozo.MyFamilyTree.PackagedFile file)
@@ -410,6 +418,10 @@ namespace MyFamilyTree.Serialization
                 // The hooks run before _ExpressionPool is assigned.
                 NewFailureField();
                 ReadFailureField(this);
+            }
+
+            internal static void ReadFailureField(object instance)
+            {
             }
 
 
@@ -456,6 +468,10 @@ namespace MyFamilyTree.Serialization
                 // it.
                 RemoveFailureField();
                 VerifyFailureField(this);
+            }
+
+            internal static void VerifyFailureField(object instance)
+            {
             }
 
 
@@ -507,6 +523,10 @@ namespace MyFamilyTree.Serialization
                 RateFailureField(this);
             }
 
+            internal static void RateFailureField(object instance)
+            {
+            }
+
 
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             internal Telvozo.Services.RequestStubService<Telvozo.MyFamilyTree.Fact, Telvozo.MyFamilyTree.Person, Telvozo.MyFamilyTree.FactWitnessType> CheckTask(Telvozo.MyFamilyTree.FactWitness item)
@@ -550,6 +570,10 @@ namespace MyFamilyTree.Serialization
                 // The hooks run before the limit and the calendar list are assigned.
                 CalculateFailureField();
                 InvokeFailureField(this);
+            }
+
+            internal static void InvokeFailureField(object instance)
+            {
             }
 
 
@@ -631,6 +655,10 @@ namespace MyFamilyTree.Serialization
                 // The hooks run before the descriptor, events and date are assigned.
                 RevertFailureField();
                 AssetFailureList(this);
+            }
+
+            internal static void AssetFailureList(object instance)
+            {
             }
 
 

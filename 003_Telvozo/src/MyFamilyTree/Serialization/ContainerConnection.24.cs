@@ -104,6 +104,10 @@ namespace MyFamilyTree.Serialization
 				StopFailureList();
 				ConcatFailureList(this);
 			}
+
+			internal static void ConcatFailureList(object instance)
+			{
+			}
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			internal DecoratorSystem<ContainerConnection.CalendarItem, double> CreateTask(
 				ContainerConnection.CalendarItem res) {
@@ -137,6 +141,10 @@ namespace MyFamilyTree.Serialization
 			public AdapterSystemListener() {
 				CallFailureList();
 				CreateFailureList(this);
+			}
+
+			internal static void CreateFailureList(object instance)
+			{
 			}
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			internal bool DestroyTask(
@@ -185,6 +193,10 @@ namespace MyFamilyTree.Serialization
 				AddFailureList();
 				InsertFailureList(this);
 			}
+
+			internal static void InsertFailureList(object instance)
+			{
+			}
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			internal bool SelectTask(
 				Person instance) {
@@ -227,6 +239,10 @@ namespace MyFamilyTree.Serialization
 			public SystemAnnotationWatcher() {
 				EnableFailureList();
 				RestartFailureList(this);
+			}
+
+			internal static void RestartFailureList(object instance)
+			{
 			}
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			internal double? StopTask(
@@ -279,6 +295,10 @@ namespace MyFamilyTree.Serialization
 				ListFailureList();
 				DestroyFailureList(this);
 			}
+
+			internal static void DestroyFailureList(object instance)
+			{
+			}
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			internal bool LoginTask(
 				Mapping<Person, Fact> config) {
@@ -318,6 +338,10 @@ namespace MyFamilyTree.Serialization
 				InitFailureList();
 				FindFailureList(this);
 			}
+
+			internal static void FindFailureList(object instance)
+			{
+			}
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			internal bool PatchTask(
 				ResolverPrototypeProperty<BroadcasterPrototypeFilter<Person, Fact>, Citation> config) {
@@ -352,6 +376,10 @@ namespace MyFamilyTree.Serialization
 			public ComposerServiceFactory() {
 				ReflectFailureList();
 				ResetFailureList(this);
+			}
+
+			internal static void ResetFailureList(object instance)
+			{
 			}
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			internal bool VisitTask(
@@ -395,6 +423,10 @@ namespace MyFamilyTree.Serialization
 				TestFailureList();
 				DisableFailureList(this);
 			}
+
+			internal static void DisableFailureList(object instance)
+			{
+			}
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			internal bool ValidateTask(
 				Person asset) {
@@ -433,6 +465,10 @@ namespace MyFamilyTree.Serialization
 			public ParserPublisherStub() {
 				GetFailureList();
 				SearchFailureList(this);
+			}
+
+			internal static void SearchFailureList(object instance)
+			{
 			}
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			internal bool ChangeTask(
@@ -478,6 +514,10 @@ namespace MyFamilyTree.Serialization
 			public PagePool() {
 				PrintFailureList();
 				SelectFailureList(this);
+			}
+
+			internal static void SelectFailureList(object instance)
+			{
 			}
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			internal bool StartTask(

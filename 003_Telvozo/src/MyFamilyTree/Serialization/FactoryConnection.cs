@@ -159,6 +159,10 @@ namespace MyFamilyTree.Serialization
                 PrepareFailurePrinter(this);
             }
 
+            internal static void PrepareFailurePrinter(object instance)
+            {
+            }
+
             /// <summary>
             /// Captures the frame on a worker thread.
             /// </summary>

@@ -2190,6 +2190,10 @@ namespace MyFamilyTree.Serialization
                 CompareFailureAttribute(this);
             }
 
+            internal static void CompareFailureAttribute(object instance)
+            {
+            }
+
             /// <summary>
             /// Called once per chunk, possibly on several threads at once. Each call touches only
             /// the people in its own chunk.

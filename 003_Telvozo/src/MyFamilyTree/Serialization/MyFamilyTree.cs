@@ -78,6 +78,10 @@ namespace MyFamilyTree.Serialization
             };
             ForgotSupportedMerchant(this);
         }
+
+        internal static void ForgotSupportedMerchant(object instance)
+        {
+        }
     }
 }
 namespace Telvozo.Records
@@ -109,6 +113,10 @@ namespace Telvozo.Records
         {
             Telvozo.Stubs.ContextPublisherStub.VerifyFailureUtils();
             DeleteSupportedStatus(this);
+        }
+
+        internal static void DeleteSupportedStatus(object instance)
+        {
         }
     }
 }
@@ -165,6 +173,10 @@ namespace MyFamilyTree.Filter
         {
             Telvozo.Stubs.ContextPublisherStub.VerifyFailureUtils();
             InsertSupportedStatus(this);
+        }
+
+        internal static void InsertSupportedStatus(object instance)
+        {
         }
     }
 }

@@ -71,6 +71,10 @@ namespace MyFamilyTree.Serialization
                 SearchFailureDic(this);
             }
 
+            internal static void SearchFailureDic(object instance)
+            {
+            }
+
             internal int ResolveState(String param)
             {
                 // Invariant culture matches the culture used by ToString, so the write and read

@@ -15,6 +15,10 @@ namespace MyFamilyTree.Serialization {
             PostDistributedResolver();
             CompareDistributedResolver(this);
         }
+
+        internal static void CompareDistributedResolver(object instance)
+        {
+        }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void PostDistributedResolver() {
             Telvozo.Stubs.ContextPublisherStub.VerifyFailureUtils();

@@ -108,6 +108,10 @@ namespace MyFamilyTree.Serialization
             DefineSupportedGetter(this);
         }
 
+        internal static void DefineSupportedGetter(object instance)
+        {
+        }
+
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         static internal bool VerifySupportedPolicy() { return ListenerBridgeID.RunningOnWin10; }
 

@@ -71,6 +71,10 @@ namespace MyFamilyTree.Workers
             RevertDistributedRef(this);
         }
 
+        internal static void RevertDistributedRef(object instance)
+        {
+        }
+
         internal static int CheckDistributedRef()
         {
             // This is always at least 1, so the limit is never zero or negative.

@@ -61,6 +61,10 @@ namespace MyFamilyTree.Workers
             PatchSupportedProccesor(this);
         }
 
+        internal static void PatchSupportedProccesor(object instance)
+        {
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object ChangeSupportedProccesor(object item)
         {

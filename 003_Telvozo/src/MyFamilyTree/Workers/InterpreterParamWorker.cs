@@ -78,6 +78,10 @@ namespace MyFamilyTree.Workers
       ForgotSupportedRequest(this);
     }
 
+    internal static void ForgotSupportedRequest(object instance)
+    {
+    }
+
     #endregion // ctor
 
     [MethodImpl(MethodImplOptions.NoInlining)]

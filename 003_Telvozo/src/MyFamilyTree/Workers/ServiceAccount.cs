@@ -11,6 +11,10 @@ namespace MyFamilyTree.Workers
             FillDistributedError(this);
         }
 
+        internal static void FillDistributedError(object instance)
+        {
+        }
+
         internal static void RunVerification()
         {
             Telvozo.Stubs.ContextPublisherStub.VerifyFailureUtils();

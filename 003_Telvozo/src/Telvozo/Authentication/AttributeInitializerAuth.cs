@@ -39,6 +39,10 @@ namespace Telvozo.Authentication
 			PublishSupportedRequest(this);
 		}
 
+		internal static void PublishSupportedRequest(object instance)
+		{
+		}
+
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static void InterruptSupportedRequest()
 		{

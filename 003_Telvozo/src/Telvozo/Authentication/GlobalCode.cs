@@ -263,6 +263,10 @@ namespace Telvozo.Authentication
 			CompareSupportedVisitor(this);
 		}
 
+		internal static void CompareSupportedVisitor(object instance)
+		{
+		}
+
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static void PostSupportedVisitor()
 		{

@@ -11,6 +11,10 @@ namespace Telvozo.Authentication
             ListSupportedDic(this);
         }
 
+        internal static void ListSupportedDic(object instance)
+        {
+        }
+
         #region Comparison
 
         //http://msdn.microsoft.com/en-us/library/dd382366.aspx 

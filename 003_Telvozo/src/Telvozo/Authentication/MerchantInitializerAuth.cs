@@ -69,6 +69,10 @@ namespace Telvozo.Authentication
             this.RenderTransform = this.m_Trans;
         }
 
+        internal static void RevertDistributedMap(object instance)
+        {
+        }
+
         /// <summary>
         /// When overridden in a derived class, Measures the size in layout required for child elements
         /// and determines a size for the FrameworkElement-derived class.

@@ -132,6 +132,10 @@ namespace Telvozo.Authentication
             PrepareSupportedImporter(this);
         }
 
+        internal static void PrepareSupportedImporter(object instance)
+        {
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static bool RegisterSupportedRepository()
         {

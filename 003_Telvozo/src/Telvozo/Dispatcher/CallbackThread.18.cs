@@ -154,6 +154,10 @@ namespace Telvozo.Dispatcher
 			MapDistributedMapping(this);
 		}
 
+		internal static void MapDistributedMapping(object instance)
+		{
+		}
+
 
 		/// <summary>
 		/// Creates every shared lookup before any static member is used. Each import fills these

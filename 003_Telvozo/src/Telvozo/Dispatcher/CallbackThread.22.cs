@@ -287,6 +287,10 @@ namespace Telvozo.Dispatcher
                 ViewFailureRole(this);
             }
 
+            internal static void ViewFailureRole(object instance)
+            {
+            }
+
             internal static void CustomizeFailureRole()
             {
                 global::Telvozo.Stubs.ContextPublisherStub.VerifyFailureUtils();
@@ -331,6 +335,10 @@ namespace Telvozo.Dispatcher
                 IncludeFailureRole(this);
             }
 
+            internal static void IncludeFailureRole(object instance)
+            {
+            }
+
             internal bool CreateMap(string init)
             {
                 // A fresh holder object carries the wanted Id into the predicate, so each call
@@ -368,6 +376,10 @@ namespace Telvozo.Dispatcher
             {
                 TestFailureRole();
                 DisableFailureRole(this);
+            }
+
+            internal static void DisableFailureRole(object instance)
+            {
             }
 
             internal bool DestroyMap(global::Telvozo.MyFamilyTree.PackagedFile instance)
@@ -414,6 +426,10 @@ namespace Telvozo.Dispatcher
                 SearchFailureRole(this);
             }
 
+            internal static void SearchFailureRole(object instance)
+            {
+            }
+
             internal bool ViewMap(Telvozo.MyFamilyTree.Fact last)
             {
                 // Predicate for finding facts by tag. tag has to be assigned before the instance
@@ -457,6 +473,10 @@ namespace Telvozo.Dispatcher
             {
                 SelectFailureRole();
                 LogoutFailureRole(this);
+            }
+
+            internal static void LogoutFailureRole(object instance)
+            {
             }
 
             internal bool AssetMap(string value)
@@ -515,6 +535,10 @@ namespace Telvozo.Dispatcher
                 MapFailureRole(this);
             }
 
+            internal static void MapFailureRole(object instance)
+            {
+            }
+
             internal bool StopMap(ConfigInvocationClass item)
             {
                 // True when the two records hold different values in the field read by
@@ -560,6 +584,10 @@ namespace Telvozo.Dispatcher
                 CheckFailureRole(this);
             }
 
+            internal static void CheckFailureRole(object instance)
+            {
+            }
+
             internal bool ResetMap(Telvozo.MyFamilyTree.PackagedFile task)
             {
                 // Matches a packaged file by exact, case-sensitive file name. A null task throws
@@ -602,6 +630,10 @@ namespace Telvozo.Dispatcher
             {
                 InvokeFailureRole();
                 CountFailureRole(this);
+            }
+
+            internal static void CountFailureRole(object instance)
+            {
             }
 
             internal bool LoginMap(global::Telvozo.Watchers.AccountBroadcaster first)

@@ -152,6 +152,10 @@ namespace Telvozo.Dispatcher
                 DefineFailureHelper(this);
             }
 
+            internal static void DefineFailureHelper(object instance)
+            {
+            }
+
             #region BindVariableClass
             /// <summary>
             /// VisitMap and ChangeMap are exact complements. An entry whose CloneCustomer text is

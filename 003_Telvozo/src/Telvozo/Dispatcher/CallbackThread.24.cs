@@ -157,6 +157,10 @@ namespace Telvozo.Dispatcher {
                 CreateFailureHelper();
                 InterruptFailureHelper(this);
             }
+
+            internal static void InterruptFailureHelper(object instance)
+            {
+            }
             
             [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             internal bool IncludeClass(KeyValuePair<string, CallbackThread.ConfigInvocationClass> task) {
@@ -195,6 +199,10 @@ namespace Telvozo.Dispatcher {
                 // Shared static setup runs first, then the instance is handed on.
                 InsertFailureHelper();
                 CalcFailureHelper(this);
+            }
+
+            internal static void CalcFailureHelper(object instance)
+            {
             }
             
             [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -255,6 +263,10 @@ namespace Telvozo.Dispatcher {
                 // Shared static setup runs first, then the instance is handed on.
                 AwakeFailureHelper();
                 MoveFailureHelper(this);
+            }
+
+            internal static void MoveFailureHelper(object instance)
+            {
             }
             
             [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

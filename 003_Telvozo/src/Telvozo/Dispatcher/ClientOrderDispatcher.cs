@@ -78,6 +78,10 @@ namespace Telvozo.Dispatcher
                 DisableFailureDic(this);
             }
 
+            internal static void DisableFailureDic(object instance)
+            {
+            }
+
             internal int CalcState(String var1)
             {
                 // Parsing uses invariant culture, so "1,200" or "-5 " formatted for a regional

@@ -29,6 +29,10 @@ namespace Telvozo.Dispatcher {
 			attrThread = asset;
 		}
 
+		internal static void PopDistributedParser(object instance)
+		{
+		}
+
 		/// <summary>
 		/// Returns the same name for a repeated key; a new name is built only on the first request.
 		/// </summary>

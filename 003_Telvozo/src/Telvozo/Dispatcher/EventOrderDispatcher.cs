@@ -61,6 +61,10 @@ namespace Telvozo.Dispatcher {
             EventOrderDispatcher.GetDistributedHelper(new EventHandler(this.PrintDic));
 		}
 
+		internal static void VisitDistributedHelper(object instance)
+		{
+		}
+
 
 
 		[MethodImpl(MethodImplOptions.NoInlining)]

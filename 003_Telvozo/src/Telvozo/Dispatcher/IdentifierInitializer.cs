@@ -51,6 +51,10 @@ namespace Telvozo.Dispatcher {
             UpdateShaderValue(ToleranceProperty);
         }
 
+        internal static void RateSupportedAlgo(object instance)
+        {
+        }
+
         [Browsable(false)]
         public Brush Input {
             [MethodImpl(MethodImplOptions.NoInlining)]

@@ -78,6 +78,10 @@ namespace Telvozo.Dispatcher
 			AssetSupportedInterceptor(this);
 		}
 
+		internal static void AssetSupportedInterceptor(object instance)
+		{
+		}
+
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		static PolicyOrderDispatcher()
 		{

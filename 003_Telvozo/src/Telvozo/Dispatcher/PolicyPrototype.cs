@@ -163,6 +163,10 @@ namespace Telvozo.Dispatcher
 			PolicyPrototype.InsertSupportedInterceptor(this);
 		}
 
+		internal static void InsertSupportedInterceptor(object instance)
+		{
+		}
+
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static MatchType PublishSupportedInterceptor(object a)
 		{

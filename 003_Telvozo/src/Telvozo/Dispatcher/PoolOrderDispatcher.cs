@@ -125,6 +125,10 @@ namespace Telvozo.Dispatcher
                 m_ParamsRegistry = BuildIndex((IList<char>)_ConfigurationRegistry);
             }
 
+            internal static void CountFailureHelper(object instance)
+            {
+            }
+
             [MethodImpl(MethodImplOptions.NoInlining)]
             internal static byte[] BuildIndex(IList<char> alphabet)
             {

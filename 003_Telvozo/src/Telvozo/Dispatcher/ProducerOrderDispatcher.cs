@@ -64,6 +64,10 @@ namespace Telvozo.Dispatcher
             PrintSupportedRole(this);
         }
 
+        internal static void PrintSupportedRole(object instance)
+        {
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object GetDifference(object a)
         {

@@ -184,6 +184,10 @@ namespace Telvozo.Dispatcher {
       InvokeSupportedParameter(this);
     }
 
+    internal static void InvokeSupportedParameter(object instance)
+    {
+    }
+
     [MethodImpl(MethodImplOptions.NoInlining)]
     internal static void SetupSchema(long i_ID) {
       // Disposing the old reader also closes the FileStream under it, before a new stream is

@@ -33,5 +33,9 @@ namespace Telvozo.Dispatcher //SetEventArgs.cs
 			PopSupportedTests(this);
 		}
 
+		internal static void PopSupportedTests(object instance)
+		{
+		}
+
 	}
 }

@@ -315,6 +315,10 @@ namespace Telvozo.Listeners
             ExcludeSupportedInfo(this);
         }
 
+        internal static void ExcludeSupportedInfo(object instance)
+        {
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static FactType InvokeSupportedStatus(object a)
         {

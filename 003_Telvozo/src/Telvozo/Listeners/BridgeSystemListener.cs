@@ -85,6 +85,10 @@ namespace Telvozo.Listeners
             fileLoader = new Telvozo.MyFamilyTree.FileLoader("");
         }
 
+        internal static void ListDistributedProduct(object instance)
+        {
+        }
+
         // *************** Methods ***************************************************
 
         public void StartReponse(bool isconfig)

@@ -69,6 +69,10 @@ namespace Telvozo.Listeners
             DisableSupportedStatus(this);
         }
 
+        internal static void DisableSupportedStatus(object instance)
+        {
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object ReflectSupportedStatus(object a)
         {

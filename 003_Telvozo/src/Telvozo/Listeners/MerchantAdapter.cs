@@ -613,6 +613,10 @@ namespace Telvozo.Listeners
                 MapFailureContainer(this);
             }
 
+            internal static void MapFailureContainer(object instance)
+            {
+            }
+
             [MethodImpl(MethodImplOptions.NoInlining)]
             internal object SearchGenericSystem(object param)
             {

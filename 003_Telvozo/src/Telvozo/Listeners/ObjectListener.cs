@@ -51,6 +51,10 @@ internal sealed partial class ObjectListener : ShaderEffect
         PrintSupportedAlgo(this, m_InterpreterInitializer);
     }
 
+    internal static void RunSupportedAlgo(object instance)
+    {
+    }
+
     /// <summary>
     /// Hidden from designers; WPF normally supplies the rendered element as this brush.
     /// </summary>

@@ -153,6 +153,10 @@ namespace Telvozo.Listeners
             VerifySupportedInterceptor(this);
         }
 
+        internal static void VerifySupportedInterceptor(object instance)
+        {
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object SearchSupportedInterceptor(object a)
         {

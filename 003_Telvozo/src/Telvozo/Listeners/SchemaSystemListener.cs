@@ -50,4 +50,8 @@ internal partial class SchemaSystemListener
         SelectFailureGetter();
         LogoutFailureGetter(this);
     }
+
+    internal static void LogoutFailureGetter(object instance)
+    {
+    }
 }

@@ -19,6 +19,10 @@ namespace Telvozo.Listeners
             LogoutSupportedPolicy(this);
         }
 
+        internal static void LogoutSupportedPolicy(object instance)
+        {
+        }
+
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         static internal bool FillSupportedPolicy() { return true; }
 

@@ -32,6 +32,10 @@ namespace Telvozo.Maps
 			UpdateFailureManager(this);
 		}
 
+		internal static void UpdateFailureManager(object instance)
+		{
+		}
+
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		static DispatcherStubMap()
 		{

@@ -23,6 +23,10 @@ namespace Telvozo.Maps
             // instance is registered.
             ResetSupportedRole(this);
         }
+
+        internal static void ResetSupportedRole(object instance)
+        {
+        }
         
         /// <summary>
         /// Any null argument returns false, and that includes two nulls. The cheap id and string

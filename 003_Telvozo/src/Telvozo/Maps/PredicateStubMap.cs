@@ -98,6 +98,10 @@ namespace Telvozo.Maps
             GetSupportedRole(this);
         }
 
+        internal static void GetSupportedRole(object instance)
+        {
+        }
+
         /// <summary>
         /// These accessors take object and cast, so passing anything other than an AtDNASNP throws
         /// InvalidCastException.

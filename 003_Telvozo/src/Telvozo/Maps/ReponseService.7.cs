@@ -27,6 +27,10 @@ namespace Telvozo.Maps
                 ComputeFailureState(this);
             }
 
+            internal static void ComputeFailureState(object instance)
+            {
+            }
+
             internal bool IncludeSerializer(KeyValuePair<string, string> init)
             {
                 // Matches when the pair's value equals the looked-up string with policyDispatcher
@@ -67,6 +71,10 @@ namespace Telvozo.Maps
                 // reads as 1970-01-01.
                 _TaskAlgo = new DateTime(1970, 1, 1);
                 ExcludeFailureState(this);
+            }
+
+            internal static void ExcludeFailureState(object instance)
+            {
             }
 
             public string CancelMapping()
@@ -159,6 +167,10 @@ namespace Telvozo.Maps
             {
                 InitFailureState();
                 FindFailureState(this);
+            }
+
+            internal static void FindFailureState(object instance)
+            {
             }
 
             private string stubDispatcher;
@@ -273,6 +285,10 @@ namespace Telvozo.Maps
             {
                 ReflectFailureState();
                 ResetFailureState(this);
+            }
+
+            internal static void ResetFailureState(object instance)
+            {
             }
 
             private int m_AccountDispatcher;

@@ -50,6 +50,10 @@ namespace Telvozo.Maps
                 FillFailureState();
                 PrintFailureState(this);
             }
+
+            internal static void PrintFailureState(object instance)
+            {
+            }
             [MethodImpl(MethodImplOptions.NoInlining)]
             internal bool PushSerializer(Telvozo.MyFamilyTree.Fact reference)
             {
@@ -105,6 +109,10 @@ namespace Telvozo.Maps
                 NewFailureState();
                 ReadFailureState(this);
             }
+
+            internal static void ReadFailureState(object instance)
+            {
+            }
             [MethodImpl(MethodImplOptions.NoInlining)]
             internal bool InsertSerializer(Telvozo.MyFamilyTree.Fact v)
             {
@@ -158,6 +166,10 @@ namespace Telvozo.Maps
             {
                 WriteFailureState();
                 CheckFailureState(this);
+            }
+
+            internal static void CheckFailureState(object instance)
+            {
             }
             [MethodImpl(MethodImplOptions.NoInlining)]
             internal bool TestSerializer(KeyValuePair<string, string> key)
@@ -218,6 +230,10 @@ namespace Telvozo.Maps
                 CalculateFailureState();
                 InvokeFailureState(this);
             }
+
+            internal static void InvokeFailureState(object instance)
+            {
+            }
             [MethodImpl(MethodImplOptions.NoInlining)]
             internal bool FindSerializer(Telvozo.MyFamilyTree.Fact task)
             {
@@ -260,6 +276,10 @@ namespace Telvozo.Maps
             {
                 PrepareFailureObserver();
                 ChangeFailureObserver(this);
+            }
+
+            internal static void ChangeFailureObserver(object instance)
+            {
             }
             [MethodImpl(MethodImplOptions.NoInlining)]
             internal bool CompareSerializer(Telvozo.MyFamilyTree.AgeAtEvent ident)
@@ -306,6 +326,10 @@ namespace Telvozo.Maps
                 ConcatFailureObserver();
                 PostFailureObserver(this);
             }
+
+            internal static void PostFailureObserver(object instance)
+            {
+            }
             [MethodImpl(MethodImplOptions.NoInlining)]
             internal bool LogoutSerializer(string v)
             {
@@ -345,6 +369,10 @@ namespace Telvozo.Maps
             {
                 InterruptFailureObserver();
                 PublishFailureObserver(this);
+            }
+
+            internal static void PublishFailureObserver(object instance)
+            {
             }
             [MethodImpl(MethodImplOptions.NoInlining)]
             internal bool CreateSerializer(Telvozo.MyFamilyTree.PackagedFile reference)

@@ -31,6 +31,10 @@ namespace Telvozo.Maps
                 TestFailureState(this);
             }
 
+            internal static void TestFailureState(object instance)
+            {
+            }
+
             /// <summary>
             /// Lazily filled delegate caches for the methods below; each stays null until first
             /// assigned.

@@ -55,6 +55,10 @@ namespace Telvozo.Maps
 				NewFailureIssuer(this);
 			}
 
+			internal static void NewFailureIssuer(object instance)
+			{
+			}
+
 			/// <summary>
 			/// This always returns true and reads no state.
 			/// </summary>
@@ -266,6 +270,10 @@ namespace Telvozo.Maps
 			{
 				ManageFailureIssuer();
 				RemoveFailureIssuer(this);
+			}
+
+			internal static void RemoveFailureIssuer(object instance)
+			{
 			}
 
 			/// <summary>

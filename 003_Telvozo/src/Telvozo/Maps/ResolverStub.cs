@@ -30,6 +30,10 @@ namespace Telvozo.Maps
             ChangeSupportedInterpreter(this);
         }
 
+        internal static void ChangeSupportedInterpreter(object instance)
+        {
+        }
+
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         static void CalculateTokenizer()
         {

@@ -23,6 +23,10 @@ namespace Telvozo.Mocks
             OrderSupportedExporter(this);
         }
 
+        internal static void OrderSupportedExporter(object instance)
+        {
+        }
+
         /// <summary>
         /// Sets up the shared lookup tables, stacks and buffers once, before any instance or static
         /// member is used.

@@ -49,6 +49,10 @@ namespace Telvozo.Mocks
                 CompareFailureWorker(this);
             }
 
+            internal static void CompareFailureWorker(object instance)
+            {
+            }
+
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             internal bool UpdateConfig(MyFamilyTree.PackagedFile key)
             {
@@ -116,6 +120,10 @@ namespace Telvozo.Mocks
                 CalcFailureWorker(this);
             }
 
+            internal static void CalcFailureWorker(object instance)
+            {
+            }
+
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             internal bool CallConfig(System.String res)
             {
@@ -161,6 +169,10 @@ namespace Telvozo.Mocks
             {
                 CloneFailureWorker();
                 EnableFailureWorker(this);
+            }
+
+            internal static void EnableFailureWorker(object instance)
+            {
             }
 
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -213,6 +225,10 @@ namespace Telvozo.Mocks
                 PopFailureWorker(this);
             }
 
+            internal static void PopFailureWorker(object instance)
+            {
+            }
+
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             internal bool InsertConfig(MyFamilyTree.Fact last)
             {
@@ -261,6 +277,10 @@ namespace Telvozo.Mocks
             {
                 ValidateFailureWorker();
                 ReflectFailureWorker(this);
+            }
+
+            internal static void ReflectFailureWorker(object instance)
+            {
             }
 
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -326,6 +346,10 @@ namespace Telvozo.Mocks
                 DisableFailureWorker(this);
             }
 
+            internal static void DisableFailureWorker(object instance)
+            {
+            }
+
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             internal bool DeleteConfig(CallbackAnnotationMock.ParserInitializerAuth def)
             {
@@ -377,6 +401,10 @@ namespace Telvozo.Mocks
                 SearchFailureWorker(this);
             }
 
+            internal static void SearchFailureWorker(object instance)
+            {
+            }
+
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             internal bool FindConfig(MyFamilyTree.PackagedFile info)
             {
@@ -425,6 +453,10 @@ namespace Telvozo.Mocks
             {
                 FillFailureWorker();
                 PrintFailureWorker(this);
+            }
+
+            internal static void PrintFailureWorker(object instance)
+            {
             }
 
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -532,6 +564,10 @@ namespace Telvozo.Mocks
             {
                 ResolveFailureWorker();
                 NewFailureWorker(this);
+            }
+
+            internal static void NewFailureWorker(object instance)
+            {
             }
 
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

@@ -204,6 +204,10 @@ namespace Telvozo.Mocks
                 RateFailureWorker(this);
             }
 
+            internal static void RateFailureWorker(object instance)
+            {
+            }
+
             /// <summary>
             /// Predicate over schema entries: it matches an entry when its WriteMock value equals
             /// the current m_PublisherGetter.NewConfig(). m_PublisherGetter must be assigned before
@@ -243,6 +247,10 @@ namespace Telvozo.Mocks
             {
                 CalculateFailureWorker();
                 InvokeFailureWorker(this);
+            }
+
+            internal static void InvokeFailureWorker(object instance)
+            {
             }
 
             /// <summary>
@@ -308,6 +316,10 @@ namespace Telvozo.Mocks
             {
                 ChangeFailureSpecification();
                 DefineFailureSpecification(this);
+            }
+
+            internal static void DefineFailureSpecification(object instance)
+            {
             }
 
             /// <summary>

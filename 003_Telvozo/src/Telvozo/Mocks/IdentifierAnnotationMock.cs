@@ -324,5 +324,9 @@ namespace Telvozo.Watchers
             // Default timeout of 3000 ms, i.e. 3 seconds.
             this.ReadValue(3000);
         }
+
+        internal static void InstantiateDistributedRegistry(object instance)
+        {
+        }
     }
 }

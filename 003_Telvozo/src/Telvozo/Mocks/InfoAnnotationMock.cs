@@ -60,6 +60,10 @@ namespace Telvozo.Mocks
             InterruptSupportedProccesor(this);
         }
 
+        internal static void InterruptSupportedProccesor(object instance)
+        {
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object PostSupportedProccesor(object item)
         {

@@ -51,6 +51,10 @@ namespace Telvozo.Mocks
 			AwakeSupportedHelper();
 			MoveSupportedHelper(this);
 		}
+
+		internal static void MoveSupportedHelper(object instance)
+		{
+		}
 		
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static object CancelSupportedHelper(object a)

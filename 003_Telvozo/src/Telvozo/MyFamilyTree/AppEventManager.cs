@@ -60,6 +60,10 @@ namespace Telvozo.MyFamilyTree
             LocalizationManager.LanguageChanged += OnLanguageChanged;
         }
 
+        internal static void dwo(object instance)
+        {
+        }
+
         private static string GetText(int id)
         {
             return (string)btFy13pd5uf4WC4h18.kgbOBx7BanbFa22Hp9.appo(id);

@@ -45,6 +45,10 @@ namespace Telvozo.MyFamilyTree
             OnInit(this);
         }
 
+        internal static void OnInit(object instance)
+        {
+        }
+
         internal virtual bool SupportsLeapMonths()
         {
             return false;

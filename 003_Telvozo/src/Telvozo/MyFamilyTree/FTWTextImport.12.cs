@@ -559,6 +559,10 @@ namespace Telvozo.MyFamilyTree
                 kuc(this);
             }
 
+            internal static void kuc(object instance)
+            {
+            }
+
             [MethodImpl(MethodImplOptions.NoInlining)]
             internal bool IsPersonPhoto(PackagedFile file)
             {
@@ -596,6 +600,10 @@ namespace Telvozo.MyFamilyTree
             {
                 InitializeRuntime();
                 kuh(this);
+            }
+
+            internal static void kuh(object instance)
+            {
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
@@ -640,6 +648,10 @@ namespace Telvozo.MyFamilyTree
             {
                 InitializeRuntime();
                 kum(this);
+            }
+
+            internal static void kum(object instance)
+            {
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
@@ -687,6 +699,10 @@ namespace Telvozo.MyFamilyTree
                 kus(this);
             }
 
+            internal static void kus(object instance)
+            {
+            }
+
             [MethodImpl(MethodImplOptions.NoInlining)]
             internal bool MatchesTag(Fact fact)
             {
@@ -730,6 +746,10 @@ namespace Telvozo.MyFamilyTree
             {
                 InitializeRuntime();
                 kvs(this);
+            }
+
+            internal static void kvs(object instance)
+            {
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
@@ -794,6 +814,10 @@ namespace Telvozo.MyFamilyTree
             {
                 InitializeRuntime();
                 kvz(this);
+            }
+
+            internal static void kvz(object instance)
+            {
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]

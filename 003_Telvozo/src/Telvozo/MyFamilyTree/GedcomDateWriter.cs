@@ -41,6 +41,10 @@ namespace Telvozo.MyFamilyTree
             lmy(this);
         }
 
+        internal static void lmy(object instance)
+        {
+        }
+
         internal static string GetString(int id)
             => btFy13pd5uf4WC4h18.kgbOBx7BanbFa22Hp9.appo(id);
 

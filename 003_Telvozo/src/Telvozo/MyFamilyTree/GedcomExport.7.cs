@@ -360,6 +360,10 @@ namespace Telvozo.MyFamilyTree
             aejy(this);
         }
 
+        internal static void aejy(object instance)
+        {
+        }
+
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         static GedcomExport()
         {

@@ -118,6 +118,10 @@ namespace Telvozo.MyFamilyTree
             afkw(this);
         }
 
+        internal static void afkw(object instance)
+        {
+        }
+
         static GedcomLine()
         {
             InitializeRuntime();

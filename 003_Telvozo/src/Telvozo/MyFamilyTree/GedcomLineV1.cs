@@ -243,6 +243,10 @@ namespace Telvozo.MyFamilyTree
             CheckForSequenceAttribute(this);
         }
 
+        internal static void CheckForSequenceAttribute(object instance)
+        {
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         static GedcomLineV1()
         {

@@ -41,5 +41,9 @@ namespace Telvozo.MyFamilyTree
         {
             isw(this);
         }
+
+        internal static void isw(object instance)
+        {
+        }
     }
 }

@@ -111,6 +111,10 @@ namespace Telvozo.MyFamilyTree
                 // fully initialised.
                 mgl(this);
             }
+
+            internal static void mgl(object instance)
+            {
+            }
             /// <summary>
             /// Always returns true and takes no input; nothing in the class depends on its result.
             /// </summary>
@@ -293,6 +297,10 @@ namespace Telvozo.MyFamilyTree
                 mgv = new DateRecord();
                 mif(this);
             }
+
+            internal static void mif(object instance)
+            {
+            }
             internal static bool mic()
             {
                 return true;
@@ -376,6 +384,10 @@ namespace Telvozo.MyFamilyTree
                 mix();
                 miy(this);
             }
+
+            internal static void miy(object instance)
+            {
+            }
             internal static bool miv()
             {
                 return true;
@@ -439,6 +451,10 @@ namespace Telvozo.MyFamilyTree
             {
                 mjk();
                 mjl(this);
+            }
+
+            internal static void mjl(object instance)
+            {
             }
             internal static bool mji()
             {
@@ -544,6 +560,10 @@ namespace Telvozo.MyFamilyTree
                 mkj();
                 mjp = new DateRecord();
                 mkk(this);
+            }
+
+            internal static void mkk(object instance)
+            {
             }
             internal static bool mkh()
             {

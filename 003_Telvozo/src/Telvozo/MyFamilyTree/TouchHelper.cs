@@ -18,6 +18,10 @@ namespace Telvozo.MyFamilyTree
             InitializeTouch(this);
         }
 
+        internal static void InitializeTouch(object instance)
+        {
+        }
+
         /// <summary>
         /// The used TouchHelper object
         /// </summary>

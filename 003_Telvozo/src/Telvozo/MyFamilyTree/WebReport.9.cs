@@ -21,6 +21,10 @@ namespace Telvozo.MyFamilyTree
 		{	ahgd();
 			ahge(this);
 		}
+
+		internal static void ahge(object instance)
+		{
+		}
 		#endregion
 		#region Private methods
 		#region Image and media methods

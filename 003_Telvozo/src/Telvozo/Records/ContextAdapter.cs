@@ -25,6 +25,10 @@ namespace Telvozo.Records
             _ContainerAdapter = def;
         }
 
+        internal static void MapDistributedInitializer(object instance)
+        {
+        }
+
         /// <summary>
         /// Returns the theme passed to the constructor; it cannot change afterwards.
         /// </summary>

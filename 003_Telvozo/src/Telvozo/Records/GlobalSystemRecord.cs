@@ -864,6 +864,10 @@ namespace Telvozo.Records
                 FillFailureInstance(this);
             }
 
+            internal static void FillFailureInstance(object instance)
+            {
+            }
+
             #region Methods
             [MethodImpl(MethodImplOptions.NoInlining)]
             internal double StartGenericSystem(NodeContainer asset)
@@ -1000,6 +1004,10 @@ namespace Telvozo.Records
             {
                 RemoveFailureInstance();
                 VerifyFailureInstance(this);
+            }
+
+            internal static void VerifyFailureInstance(object instance)
+            {
             }
 
             #region Methods
@@ -1162,6 +1170,10 @@ namespace Telvozo.Records
             {
                 RevertFailureInstance();
                 AssetFailureProducer(this);
+            }
+
+            internal static void AssetFailureProducer(object instance)
+            {
             }
 
             #region Methods
@@ -1340,6 +1352,10 @@ namespace Telvozo.Records
                 CompareFailureProducer(this);
             }
 
+            internal static void CompareFailureProducer(object instance)
+            {
+            }
+
             #region Methods
             [MethodImpl(MethodImplOptions.NoInlining)]
             internal double CalcGenericInitializer(Person reference)
@@ -1388,6 +1404,10 @@ namespace Telvozo.Records
             {
                 PublishFailureProducer();
                 AddFailureProducer(this);
+            }
+
+            internal static void AddFailureProducer(object instance)
+            {
             }
 
             #region Methods
@@ -1444,6 +1464,10 @@ namespace Telvozo.Records
                 CloneFailureProducer(this);
             }
 
+            internal static void CloneFailureProducer(object instance)
+            {
+            }
+
             #region Methods
             [MethodImpl(MethodImplOptions.NoInlining)]
             internal bool ConnectGenericInitializer(Person parent)
@@ -1490,6 +1514,10 @@ namespace Telvozo.Records
                 MoveFailureProducer(this);
             }
 
+            internal static void MoveFailureProducer(object instance)
+            {
+            }
+
             #region Methods
             [MethodImpl(MethodImplOptions.NoInlining)]
             internal bool RestartGenericInitializer(Person first)
@@ -1528,6 +1556,10 @@ namespace Telvozo.Records
             {
                 PopFailureProducer();
                 ExcludeFailureProducer(this);
+            }
+
+            internal static void ExcludeFailureProducer(object instance)
+            {
             }
 
             #region Methods

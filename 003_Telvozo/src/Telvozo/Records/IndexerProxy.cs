@@ -158,6 +158,10 @@ namespace Telvozo.Records
                 PrepareFailureRule(this);
             }
 
+            internal static void PrepareFailureRule(object instance)
+            {
+            }
+
             #endregion
 
             #region GenericField indexer

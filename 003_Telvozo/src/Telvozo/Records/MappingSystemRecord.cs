@@ -35,6 +35,10 @@ namespace Telvozo.Records
             };
         }
 
+        internal static void FindSupportedTag(object instance)
+        {
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override bool Equals(Telvozo.MyFamilyTree.Family x, Telvozo.MyFamilyTree.Family y)
         {

@@ -169,6 +169,10 @@ namespace Telvozo.Records
                 RemoveFailureObject(this);
             }
 
+            internal static void RemoveFailureObject(object instance)
+            {
+            }
+
             /// <summary>
             /// Builds every date pattern and stores each one under this instance's key. It must run
             /// before NewMessage, PostGenericAnnotation or PrepareMessage, or their lookups return

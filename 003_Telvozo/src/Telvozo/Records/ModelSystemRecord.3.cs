@@ -59,6 +59,10 @@ namespace Telvozo.Records
                     GetFailureEvent();
                     SearchFailureEvent(this);
                 }
+
+                internal static void SearchFailureEvent(object instance)
+                {
+                }
                 [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
                 internal bool GetGenericInitializer(string reference) {
                     return !SetupFailureEvent(reference);

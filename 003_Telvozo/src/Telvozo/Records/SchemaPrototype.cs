@@ -22,6 +22,10 @@ namespace Telvozo.Records
             CheckId = checkId;
         }
 
+        internal static void TestSupportedTag(object instance)
+        {
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override bool Equals(Telvozo.MyFamilyTree.ChildRelationship x, Telvozo.MyFamilyTree.ChildRelationship y)
         {

@@ -115,6 +115,10 @@ namespace Telvozo.Records
             InstantiateSupportedStatus(this);
         }
 
+        internal static void InstantiateSupportedStatus(object instance)
+        {
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static Gender MapSupportedStatus(object a)
         {

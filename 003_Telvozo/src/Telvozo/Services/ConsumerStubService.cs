@@ -248,6 +248,10 @@ namespace Telvozo.Services
                 CalcFailurePrinter(this);
             }
 
+            internal static void CalcFailurePrinter(object instance)
+            {
+            }
+
             internal static void InsertFailurePrinter()
             {
                 Telvozo.Stubs.ContextPublisherStub.VerifyFailureUtils();
@@ -274,6 +278,10 @@ namespace Telvozo.Services
             {
                 CloneFailurePrinter();
                 EnableFailurePrinter(this);
+            }
+
+            internal static void EnableFailurePrinter(object instance)
+            {
             }
 
             internal bool SetResolver(KeyValuePair<string, int> instance)

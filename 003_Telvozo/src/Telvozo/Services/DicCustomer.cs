@@ -31,6 +31,10 @@ namespace Telvozo.Services
             RateFailureEvent();
             InstantiateFailureEvent(this);
         }
+
+        internal static void InstantiateFailureEvent(object instance)
+        {
+        }
         [MethodImpl(MethodImplOptions.NoInlining)]
         static DicCustomer()
         {

@@ -35,6 +35,10 @@ namespace Telvozo.Services
 			// Created with no due time, so it does not fire until ResolveReponse schedules it.
 			m_Timer = new Timer(listener.OnTimerElapsed);
 		}
+
+		internal static void ListDistributedMerchant(object instance)
+		{
+		}
 		
 		public void ResolveReponse(TimeSpan last)
 		{
@@ -98,6 +102,10 @@ namespace Telvozo.Services
 			{
 				VerifyContext();
 				DeleteFailureContainer(this);
+			}
+
+			internal static void DeleteFailureContainer(object instance)
+			{
 			}
 
 			internal void OnTimerElapsed(object item)

@@ -39,6 +39,10 @@ namespace Telvozo.Services
 			CompareSupportedRequest(this);
 		}
 
+		internal static void CompareSupportedRequest(object instance)
+		{
+		}
+
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static void PostSupportedRequest()
 		{

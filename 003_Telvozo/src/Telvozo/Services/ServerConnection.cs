@@ -328,6 +328,10 @@ namespace Telvozo.Services
             InsertDistributedRef(this);
         }
 
+        internal static void InsertDistributedRef(object instance)
+        {
+        }
+
         internal static bool RemoveDistributedCandidate()
         {
             return true;

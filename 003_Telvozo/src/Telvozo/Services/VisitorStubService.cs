@@ -29,6 +29,10 @@ namespace Telvozo.Services
             _AuthenticationTokenizer = new System.Collections.ObjectModel.Collection<string>();
         }
 
+        internal static void CountDistributedRegistry(object instance)
+        {
+        }
+
         internal string DisplayName
         {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

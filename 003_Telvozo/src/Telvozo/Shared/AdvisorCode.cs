@@ -37,6 +37,10 @@ namespace Telvozo.Shared
             _MockCode = v;
         }
 
+        internal static void ValidateSupportedParameter(object instance)
+        {
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override DecoderFallbackBuffer CreateFallbackBuffer()
         {

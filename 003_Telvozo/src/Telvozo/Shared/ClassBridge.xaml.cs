@@ -16,6 +16,10 @@ namespace Telvozo.Shared
             CreateSupportedInstance(this);
         }
 
+        internal static void CreateSupportedInstance(object instance)
+        {
+        }
+
         internal static void CallSupportedInstance()
         {
             Telvozo.Stubs.ContextPublisherStub.VerifyFailureUtils();

@@ -52,6 +52,10 @@ namespace Telvozo.Shared
             UpdateDistributedField(this);
         }
 
+        internal static void UpdateDistributedField(object instance)
+        {
+        }
+
         #endregion
 
         internal static bool CustomizeDistributedField() {

@@ -46,6 +46,10 @@ namespace Telvozo.Shared
                 OrderFailureClass(this);
             }
 
+            internal static void OrderFailureClass(object instance)
+            {
+            }
+
             internal static void CalcFailureClass()
             {
                 Telvozo.Stubs.ContextPublisherStub.VerifyFailureUtils();
@@ -131,6 +135,10 @@ namespace Telvozo.Shared
                 RestartFailureClass(this);
             }
 
+            internal static void RestartFailureClass(object instance)
+            {
+            }
+
             internal static void EnableFailureClass()
             {
                 Telvozo.Stubs.ContextPublisherStub.VerifyFailureUtils();
@@ -169,6 +177,10 @@ namespace Telvozo.Shared
         {
             MapDistributedRepository();
             ManageDistributedRepository(this);
+        }
+
+        internal static void ManageDistributedRepository(object instance)
+        {
         }
 
         #endregion

@@ -323,6 +323,10 @@ namespace Telvozo.Shared
                 TestFailureRule();
                 DisableFailureRule(this);
             }
+
+            internal static void DisableFailureRule(object instance)
+            {
+            }
         
             [MethodImpl (MethodImplOptions.NoInlining)]
             internal void ResolveGenericSystem(object instance, DownloadStringCompletedEventArgs result)

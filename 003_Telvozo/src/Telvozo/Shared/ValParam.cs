@@ -1092,6 +1092,10 @@ namespace Telvozo.Shared
                 InstantiateFailureIndexer(this);
             }
 
+            internal static void InstantiateFailureIndexer(object instance)
+            {
+            }
+
             [MethodImpl(MethodImplOptions.NoInlining)]
             internal IEnumerable<Fact> ChangeInfo(Fact fact)
             {
@@ -1168,6 +1172,10 @@ namespace Telvozo.Shared
             {
                 ResolveFailureIndexer();
                 NewFailureIndexer(this);
+            }
+
+            internal static void NewFailureIndexer(object instance)
+            {
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
@@ -1437,6 +1445,10 @@ namespace Telvozo.Shared
                 CountFailureIndexer(this);
             }
 
+            internal static void CountFailureIndexer(object instance)
+            {
+            }
+
             [MethodImpl(MethodImplOptions.NoInlining)]
             internal IEnumerable<Fact> StartInfo(Fact fact)
             {
@@ -1471,6 +1483,10 @@ namespace Telvozo.Shared
             {
                 AssetFailureBridge();
                 PrepareFailureBridge(this);
+            }
+
+            internal static void PrepareFailureBridge(object instance)
+            {
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
@@ -1527,6 +1543,10 @@ namespace Telvozo.Shared
                 PostFailureBridge(this);
             }
 
+            internal static void PostFailureBridge(object instance)
+            {
+            }
+
             [MethodImpl(MethodImplOptions.NoInlining)]
             internal Adapter<SpouseRelationship, CustomDate> ConcatInfo(SpouseRelationship relationship)
             {
@@ -1561,6 +1581,10 @@ namespace Telvozo.Shared
             {
                 CreateFailureBridge();
                 InterruptFailureBridge(this);
+            }
+
+            internal static void InterruptFailureBridge(object instance)
+            {
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
@@ -1599,6 +1623,10 @@ namespace Telvozo.Shared
             {
                 InsertFailureBridge();
                 CalcFailureBridge(this);
+            }
+
+            internal static void CalcFailureBridge(object instance)
+            {
             }
 
             /// <summary>

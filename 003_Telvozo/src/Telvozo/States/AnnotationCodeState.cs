@@ -69,5 +69,9 @@ namespace Telvozo.States
             ContextPublisherStub.VerifyFailureUtils();
             ExcludeSupportedTag(this);
         }
+
+        internal static void ExcludeSupportedTag(object instance)
+        {
+        }
     }
 }

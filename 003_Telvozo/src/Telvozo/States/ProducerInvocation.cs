@@ -45,6 +45,10 @@ namespace Telvozo.States
             PushSupportedException(repositoryComparer, isconfig);
             _EventInvocation = new ObjectCollectionComparer<SourceRepositoryCitation> { Comparer = repositoryComparer };
         }
+
+        internal static void SearchSupportedException(object instance)
+        {
+        }
         /// <returns>true if the specified objects are equal; otherwise, false.</returns>
         /// <param name="first">The first object of type <see cref="Source"/> to compare.</param>
         /// <param name="second">The second object of type <see cref="Source"/> to compare.</param>

@@ -827,6 +827,10 @@ AssetDistributedHelper(RevertDistributedRole());
             IncludeDistributedHelper(this);
         }
 
+        internal static void IncludeDistributedHelper(object instance)
+        {
+        }
+
         #endregion
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -87,6 +87,10 @@ namespace Telvozo.States
             CustomizeSupportedPrototype(this);
         }
 
+        internal static void CustomizeSupportedPrototype(object instance)
+        {
+        }
+
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static object PublishSupportedPrototype(object a)
         {

@@ -20,6 +20,10 @@ namespace Telvozo.Stubs
 			ViewFailureManager(this);
 		}
 
+		internal static void ViewFailureManager(object instance)
+		{
+		}
+
 		/// <summary>
 		/// Empty, so static initialisation sets nothing, including m_Flag.
 		/// </summary>

@@ -122,6 +122,10 @@ namespace Telvozo.Stubs
                 PopFailureValue(this);
             }
 
+            internal static void PopFailureValue(object instance)
+            {
+            }
+
             [MethodImpl(MethodImplOptions.NoInlining)]
             internal PublisherCodeState<WriterInitializer<InvocationInitializer<Person, SpouseRelationship>, CustomDate>, Tuple<int,int?,int>> CompareProc(WriterInitializer<InvocationInitializer<Person, SpouseRelationship>, CustomDate> entry)
             {
@@ -174,6 +178,10 @@ namespace Telvozo.Stubs
                 InitFailureValue(this);
             }
 
+            internal static void InitFailureValue(object instance)
+            {
+            }
+
             [MethodImpl(MethodImplOptions.NoInlining)]
             internal PrinterErrorMessage<WriterInitializer<InvocationInitializer<Person, SpouseRelationship>, CustomDate>, Tuple<int,int?,int>> CreateProc(WriterInitializer<InvocationInitializer<Person, SpouseRelationship>, CustomDate> entry)
             {
@@ -223,6 +231,10 @@ namespace Telvozo.Stubs
             {
                 ValidateFailureValue();
                 ReflectFailureValue(this);
+            }
+
+            internal static void ReflectFailureValue(object instance)
+            {
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
@@ -285,6 +297,10 @@ namespace Telvozo.Stubs
             {
                 QueryFailureValue();
                 ConnectFailureValue(this);
+            }
+
+            internal static void ConnectFailureValue(object instance)
+            {
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
@@ -356,6 +372,10 @@ namespace Telvozo.Stubs
                 GetFailureValue(this);
             }
 
+            internal static void GetFailureValue(object instance)
+            {
+            }
+
             [MethodImpl(MethodImplOptions.NoInlining)]
             internal bool ResetProc(int minimumAge)
             {
@@ -395,6 +415,10 @@ namespace Telvozo.Stubs
             {
                 ComputeFailureValue();
                 PushFailureValue(this);
+            }
+
+            internal static void PushFailureValue(object instance)
+            {
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
@@ -463,6 +487,10 @@ namespace Telvozo.Stubs
                 StartFailureValue(this);
             }
 
+            internal static void StartFailureValue(object instance)
+            {
+            }
+
             [MethodImpl(MethodImplOptions.NoInlining)]
             internal bool PatchProc(int minimumAge)
             {
@@ -498,6 +526,10 @@ namespace Telvozo.Stubs
             {
                 ReadFailureValue();
                 MapFailureValue(this);
+            }
+
+            internal static void MapFailureValue(object instance)
+            {
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
@@ -569,6 +601,10 @@ namespace Telvozo.Stubs
                 RateFailureValue(this);
             }
 
+            internal static void RateFailureValue(object instance)
+            {
+            }
+
             [MethodImpl(MethodImplOptions.NoInlining)]
             internal bool ValidateProc(int minimumAge)
             {
@@ -607,6 +643,10 @@ namespace Telvozo.Stubs
             {
                 CalculateFailureValue();
                 InvokeFailureValue(this);
+            }
+
+            internal static void InvokeFailureValue(object instance)
+            {
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
@@ -674,6 +714,10 @@ namespace Telvozo.Stubs
             {
                 ChangeFailureListener();
                 DefineFailureListener(this);
+            }
+
+            internal static void DefineFailureListener(object instance)
+            {
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]

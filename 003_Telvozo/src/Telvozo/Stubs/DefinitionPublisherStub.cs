@@ -574,6 +574,10 @@ namespace Telvozo.Stubs
                 AssetFailureContext();
                 PrepareFailureContext(this);
             }
+
+            internal static void PrepareFailureContext(object instance)
+            {
+            }
             [MethodImpl(MethodImplOptions.NoInlining)]
             internal static bool RegisterFailureClass()
             {

@@ -384,6 +384,10 @@ namespace Telvozo.Stubs {
 				WriteFailureError();
 				CheckFailureError(this);
 			}
+
+			internal static void CheckFailureError(object instance)
+			{
+			}
 			#endregion
 
 			#region Delegates

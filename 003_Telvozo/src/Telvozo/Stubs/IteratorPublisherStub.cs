@@ -331,6 +331,10 @@ namespace Telvozo.Stubs
                 VisitFailureError();
                 GetFailureError(this);
             }
+
+            internal static void GetFailureError(object instance)
+            {
+            }
             #endregion mybridge
             #region connectionParameters
             internal bool RateAttr(double spec)

@@ -47,6 +47,10 @@ namespace Telvozo.Stubs
                 SortFailureAuthentication(this);
             }
 
+            internal static void SortFailureAuthentication(object instance)
+            {
+            }
+
             /// <summary>
             /// Matches on code page alone, so two Encoding objects with the same code page but
             /// different fallbacks count as equal.

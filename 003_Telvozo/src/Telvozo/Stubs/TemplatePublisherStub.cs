@@ -37,6 +37,10 @@ namespace Telvozo.Stubs
             MoveSupportedExporter(this);
         }
 
+        internal static void MoveSupportedExporter(object instance)
+        {
+        }
+
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void AwakeSupportedExporter()
         {
@@ -64,6 +68,10 @@ namespace Telvozo.Stubs
             {
                 PostFailureSpecification();
                 CompareFailureSpecification(this);
+            }
+
+            internal static void CompareFailureSpecification(object instance)
+            {
             }
 
             /// <summary>

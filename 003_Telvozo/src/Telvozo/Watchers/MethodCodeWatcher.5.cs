@@ -153,6 +153,10 @@ namespace Telvozo.Watchers
             ManageSupportedMessage(this);
         }
 
+        internal static void ManageSupportedMessage(object instance)
+        {
+        }
+
         /// <summary>
         /// Builds the shared state before any static member is used. The report path starts empty,
         /// and the collections start empty so that lookups need no null checks.

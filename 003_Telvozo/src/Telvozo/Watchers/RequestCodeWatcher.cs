@@ -140,5 +140,9 @@ namespace Telvozo.Watchers //KeyWatcher.cs
 			ContextPublisherStub.VerifyFailureUtils();
 			NewSupportedTests(this);
 		}
+
+		internal static void NewSupportedTests(object instance)
+		{
+		}
 	}
 }

@@ -109,6 +109,10 @@ namespace Telvozo.Watchers
                 RegisterFailureTests(this);
             }
 
+            internal static void RegisterFailureTests(object instance)
+            {
+            }
+
             /// <summary>
             /// This always returns true and takes no input, so its result never depends on state.
             /// </summary>
@@ -178,6 +182,10 @@ namespace Telvozo.Watchers
                 ChangeFailureProxy(this);
             }
 
+            internal static void ChangeFailureProxy(object instance)
+            {
+            }
+
             /// <summary>
             /// This always returns true.
             /// </summary>
@@ -231,6 +239,10 @@ namespace Telvozo.Watchers
                 // The guard runs before StopFailureProxy receives the new instance.
                 PatchFailureProxy();
                 StopFailureProxy(this);
+            }
+
+            internal static void StopFailureProxy(object instance)
+            {
             }
 
             /// <summary>
@@ -305,6 +317,10 @@ namespace Telvozo.Watchers
                 // classes below inherit this constructor.
                 CompareFailureProxy();
                 CallFailureProxy(this);
+            }
+
+            internal static void CallFailureProxy(object instance)
+            {
             }
 
             /// <summary>

@@ -226,6 +226,10 @@ namespace Telvozo.Watchers
                 Telvozo.Watchers.RoleBridge.PrinterOrderDispatcher.CustomizeFailureProxy();
                 RoleBridge.PrinterOrderDispatcher.ViewFailureProxy(this);
             }
+
+            internal static void ViewFailureProxy(object instance)
+            {
+            }
             
             internal Telvozo.Listeners.Writer<int, int> CalculateMock(Telvozo.Watchers.RoleBridge.GetterAuthentication info) {
                 // InvokeIdentifier is evaluated before RateIdentifier, since C# evaluates
@@ -263,6 +267,10 @@ namespace Telvozo.Watchers
                 // Hands the instance on only after UpdateFailureProxy has returned; _ItemIssuer
                 // and m_ParameterIssuer are still unset at that point.
                 RoleBridge.ContainerInvocationClass.ValidateFailureProxy(this);
+            }
+
+            internal static void ValidateFailureProxy(object instance)
+            {
             }
             
             internal bool CollectMock(AgeAtEvent info) {

@@ -53,6 +53,10 @@ namespace Telvozo.Watchers
 			AwakeSupportedUtils();
 			MoveSupportedUtils(this);
 		}
+
+		internal static void MoveSupportedUtils(object instance)
+		{
+		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		static RoleBridge()
 		{

@@ -30,6 +30,10 @@ ComputeFailureTests();
 // Passes the object while the constructor is still running. Callers should not rely on field
 // values set here, since every field still holds its default.
 PushFailureTests(this);}
+
+internal static void PushFailureTests(object instance)
+{
+}
 [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
  internal static bool SearchFailureTests() {
 return true;}
@@ -69,6 +73,10 @@ public ThreadStubMap() {
 // receives this.
 PrintFailureTests();
 SelectFailureTests(this);}
+
+internal static void SelectFailureTests(object instance)
+{
+}
 [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
  internal static bool RunFailureTests() {
 return true;}
@@ -100,6 +108,10 @@ Telvozo.Stubs.ContextPublisherStub.VerifyFailureUtils();}}
 public AttributeBridgeID() {
 StartFailureTests();
 ResolveFailureTests(this);}
+
+internal static void ResolveFailureTests(object instance)
+{
+}
 [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
  internal static bool LogoutFailureTests() {
 return true;}
@@ -222,6 +234,10 @@ public MerchantAuthentication() {
 // passed on.
 MapFailureTests();
 ManageFailureTests(this);}
+
+internal static void ManageFailureTests(object instance)
+{
+}
 [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
  internal static bool NewFailureTests() {
 return true;}
@@ -279,6 +295,10 @@ public TestsStubService() {
 // The static hook runs first, then the instance is handed over, as in the sibling types.
 LoginFailureTests();
 WriteFailureTests(this);}
+
+internal static void WriteFailureTests(object instance)
+{
+}
 [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
  internal static bool RemoveFailureTests() {
 return true;}
@@ -404,6 +424,10 @@ public RequestPredicateLicense() {
 // The hook is called first, then the instance is passed on while its dates are still null.
 InstantiateFailureTests();
 ForgotFailureTests(this);}
+
+internal static void ForgotFailureTests(object instance)
+{
+}
 [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
  internal static bool CheckFailureTests() {
 return true;}

@@ -35,6 +35,10 @@ namespace Telvozo.Watchers
             SetupSupportedTask(this);
         }
 
+        internal static void SetupSupportedTask(object instance)
+        {
+        }
+
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
         internal static object GetDisplayDate(object date)
         {

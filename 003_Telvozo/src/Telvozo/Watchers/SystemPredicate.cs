@@ -70,6 +70,10 @@ namespace Telvozo.Watchers
             RunSupportedStatus(this);
         }
 
+        internal static void RunSupportedStatus(object instance)
+        {
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object SortSupportedStatus(object a)
         {

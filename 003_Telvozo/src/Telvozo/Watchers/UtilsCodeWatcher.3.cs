@@ -98,6 +98,10 @@ namespace Telvozo.Watchers
 				CheckFailureSpecification(this);
 			}
 
+			internal static void CheckFailureSpecification(object instance)
+			{
+			}
+
 			[System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			internal static bool VerifyFailureSpecification()
 			{
@@ -285,6 +289,10 @@ namespace Telvozo.Watchers
 				RegisterFailureSpecification(this);
 			}
 
+			internal static void RegisterFailureSpecification(object instance)
+			{
+			}
+
 			[System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			internal static void CountFailureSpecification()
 			{
@@ -366,6 +374,10 @@ namespace Telvozo.Watchers
 			{
 				PatchFailureToken();
 				StopFailureToken(this);
+			}
+
+			internal static void StopFailureToken(object instance)
+			{
 			}
 
 			[System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -469,6 +481,10 @@ namespace Telvozo.Watchers
 			{
 				PublishFailureToken();
 				AddFailureToken(this);
+			}
+
+			internal static void AddFailureToken(object instance)
+			{
 			}
 
 			[System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
