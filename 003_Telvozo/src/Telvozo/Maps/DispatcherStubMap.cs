@@ -13,7 +13,7 @@ namespace Telvozo.Maps
 		internal static ModuleHandle moduleHandle;
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static RuntimeTypeHandle ResolveTypeHandle(int token)
+		internal static RuntimeTypeHandle LoginFailureUtils(int token)
 		{
 			// The token must be a type token of that module, otherwise the runtime throws.
 			return moduleHandle.GetRuntimeTypeHandleFromMetadataToken(token);

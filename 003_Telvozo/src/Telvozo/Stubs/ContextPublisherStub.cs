@@ -14,6 +14,15 @@ namespace Telvozo.Stubs
 		{
 		}
 
+		/// <summary>
+		/// The obfuscator's check that constructors run first. Its runtime is not part of the tree
+		/// and nothing a caller reads comes from it, so it does nothing.
+		/// </summary>
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static void VerifyFailureUtils()
+		{
+		}
+
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public ContextPublisherStub()
 		{
