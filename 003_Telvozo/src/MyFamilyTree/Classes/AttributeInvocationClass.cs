@@ -18,7 +18,7 @@ namespace MyFamilyTree.Classes {
                 if (_assemblyShortName == null) {
                     // Assembly.ToString gives the full display name; the text before the first
                     // comma is the short name.
-                    _assemblyShortName = Type.GetTypeFromHandle(DispatcherStubMap.LoginFailureUtils(33554574)).Assembly.ToString().Split(new char[] { ',' })[0];
+                    _assemblyShortName = typeof(AttributeInvocationClass).Assembly.ToString().Split(new char[] { ',' })[0];
                 }
                 return _assemblyShortName;
             }

@@ -39,12 +39,12 @@ namespace MyFamilyTree.Factories {
         [MethodImpl(MethodImplOptions.NoInlining)]
         static IdentifierServiceFactory() {
             ContextPublisherStub.VerifyFailureUtils();
-            InputProperty = ShaderEffect.RegisterPixelShaderSamplerProperty((string)CustomerCustomer.DeleteGenericInitializer(8856), ResolveType(33554572), 0);
+            InputProperty = ShaderEffect.RegisterPixelShaderSamplerProperty((string)CustomerCustomer.DeleteGenericInitializer(8856), typeof(IdentifierServiceFactory), 0);
             // Default Normal; changes go through OnColorDeficiencyChanged instead of a shader
             // constant callback.
-            ColorDeficiencyProperty = DependencyProperty.Register((string)CustomerCustomer.DeleteGenericInitializer(9148), ResolveType(33554573), ResolveType(33554572), new UIPropertyMetadata(Telvozo.Effects.ColorDeficiency.Normal, OnColorDeficiencyChanged));
+            ColorDeficiencyProperty = DependencyProperty.Register((string)CustomerCustomer.DeleteGenericInitializer(9148), typeof(Telvozo.Effects.ColorDeficiency), typeof(IdentifierServiceFactory), new UIPropertyMetadata(Telvozo.Effects.ColorDeficiency.Normal, OnColorDeficiencyChanged));
             // Default 0f lines up with the default Normal only if Normal's integer value is 0.
-            DeficiencyIndexProperty = DependencyProperty.Register((string)CustomerCustomer.DeleteGenericInitializer(9182), ResolveType(16777319), ResolveType(33554572), new UIPropertyMetadata(0f, PixelShaderConstantCallback(0)));
+            DeficiencyIndexProperty = DependencyProperty.Register((string)CustomerCustomer.DeleteGenericInitializer(9182), typeof(float), typeof(IdentifierServiceFactory), new UIPropertyMetadata(0f, PixelShaderConstantCallback(0)));
             Shader = new PixelShader();
             Shader.UriSource = AttributeInvocationClass.RevertCode(CustomerCustomer.DeleteGenericInitializer(9216));
         }

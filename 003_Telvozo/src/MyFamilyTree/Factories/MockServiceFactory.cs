@@ -113,8 +113,8 @@ namespace MyFamilyTree.Factories
             // The helper's check and open methods are looked up once and cached here, each taking
             // one parameter of the type resolved from the token. If either lookup finds nothing,
             // the field stays null and the helper is treated as unavailable.
-            m_ParameterTokenizer = t.GetMethod((string)PostDistributedRegistry(146994), new Type[] { InsertDistributedRegistry(AddDistributedRegistry(16777226)) });
-            strategyTokenizer = t.GetMethod((string)PostDistributedRegistry(147028), new Type[] { InsertDistributedRegistry(AddDistributedRegistry(16777226)) });
+            m_ParameterTokenizer = t.GetMethod((string)PostDistributedRegistry(146994), new Type[] { typeof(string) });
+            strategyTokenizer = t.GetMethod((string)PostDistributedRegistry(147028), new Type[] { typeof(string) });
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -307,7 +307,7 @@ namespace MyFamilyTree.Serialization
             internal object ChangeTests(object i)
             {
                 if (TagBridgeID.m_ReaderPool == null)
-                    TagBridgeID.m_ReaderPool = System.Runtime.CompilerServices.CallSite<Func<System.Runtime.CompilerServices.CallSite, object, object>>.Create(Microsoft.CSharp.RuntimeBinder.Binder.GetMember(Microsoft.CSharp.RuntimeBinder.CSharpBinderFlags.None, (string)CreateFailureField(97052), TestFailureField(ConnectFailureField(33555926)), new Microsoft.CSharp.RuntimeBinder.CSharpArgumentInfo[] { (Microsoft.CSharp.RuntimeBinder.CSharpArgumentInfo)DisableFailureField(Microsoft.CSharp.RuntimeBinder.CSharpArgumentInfoFlags.None, null) }));
+                    TagBridgeID.m_ReaderPool = System.Runtime.CompilerServices.CallSite<Func<System.Runtime.CompilerServices.CallSite, object, object>>.Create(Microsoft.CSharp.RuntimeBinder.Binder.GetMember(Microsoft.CSharp.RuntimeBinder.CSharpBinderFlags.None, (string)CreateFailureField(97052), typeof(PageEvent), new Microsoft.CSharp.RuntimeBinder.CSharpArgumentInfo[] { (Microsoft.CSharp.RuntimeBinder.CSharpArgumentInfo)DisableFailureField(Microsoft.CSharp.RuntimeBinder.CSharpArgumentInfoFlags.None, null) }));
                 return TagBridgeID.m_ReaderPool.Target(TagBridgeID.m_ReaderPool, i);
             }
 
@@ -318,7 +318,7 @@ namespace MyFamilyTree.Serialization
             internal object StartTests(object i)
             {
                 if (TagBridgeID.merchantPool == null)
-                    TagBridgeID.merchantPool = System.Runtime.CompilerServices.CallSite<Func<System.Runtime.CompilerServices.CallSite, object, object>>.Create(Microsoft.CSharp.RuntimeBinder.Binder.GetMember(Microsoft.CSharp.RuntimeBinder.CSharpBinderFlags.None, (string)CreateFailureField(95074), TestFailureField(ConnectFailureField(33555926)), new Microsoft.CSharp.RuntimeBinder.CSharpArgumentInfo[] { (Microsoft.CSharp.RuntimeBinder.CSharpArgumentInfo)DisableFailureField(Microsoft.CSharp.RuntimeBinder.CSharpArgumentInfoFlags.None, null) }));
+                    TagBridgeID.merchantPool = System.Runtime.CompilerServices.CallSite<Func<System.Runtime.CompilerServices.CallSite, object, object>>.Create(Microsoft.CSharp.RuntimeBinder.Binder.GetMember(Microsoft.CSharp.RuntimeBinder.CSharpBinderFlags.None, (string)CreateFailureField(95074), typeof(PageEvent), new Microsoft.CSharp.RuntimeBinder.CSharpArgumentInfo[] { (Microsoft.CSharp.RuntimeBinder.CSharpArgumentInfo)DisableFailureField(Microsoft.CSharp.RuntimeBinder.CSharpArgumentInfoFlags.None, null) }));
                 return TagBridgeID.merchantPool.Target(TagBridgeID.merchantPool, i);
             }
 
@@ -328,7 +328,7 @@ namespace MyFamilyTree.Serialization
             internal object QueryTests(object i)
             {
                 if (TagBridgeID._SingletonPool == null)
-                    TagBridgeID._SingletonPool = System.Runtime.CompilerServices.CallSite<Func<System.Runtime.CompilerServices.CallSite, object, object>>.Create(Microsoft.CSharp.RuntimeBinder.Binder.GetMember(Microsoft.CSharp.RuntimeBinder.CSharpBinderFlags.None, (string)CreateFailureField(92294), TestFailureField(ConnectFailureField(33555926)), new Microsoft.CSharp.RuntimeBinder.CSharpArgumentInfo[] { (Microsoft.CSharp.RuntimeBinder.CSharpArgumentInfo)DisableFailureField(Microsoft.CSharp.RuntimeBinder.CSharpArgumentInfoFlags.None, null) }));
+                    TagBridgeID._SingletonPool = System.Runtime.CompilerServices.CallSite<Func<System.Runtime.CompilerServices.CallSite, object, object>>.Create(Microsoft.CSharp.RuntimeBinder.Binder.GetMember(Microsoft.CSharp.RuntimeBinder.CSharpBinderFlags.None, (string)CreateFailureField(92294), typeof(PageEvent), new Microsoft.CSharp.RuntimeBinder.CSharpArgumentInfo[] { (Microsoft.CSharp.RuntimeBinder.CSharpArgumentInfo)DisableFailureField(Microsoft.CSharp.RuntimeBinder.CSharpArgumentInfoFlags.None, null) }));
                 return TagBridgeID._SingletonPool.Target(TagBridgeID._SingletonPool, i);
             }
 
@@ -338,7 +338,7 @@ namespace MyFamilyTree.Serialization
             internal object ConcatTests(object i)
             {
                 if (TagBridgeID.m_RulePool == null)
-                    TagBridgeID.m_RulePool = System.Runtime.CompilerServices.CallSite<Func<System.Runtime.CompilerServices.CallSite, object, object>>.Create(Microsoft.CSharp.RuntimeBinder.Binder.GetMember(Microsoft.CSharp.RuntimeBinder.CSharpBinderFlags.None, (string)CreateFailureField(91234), TestFailureField(ConnectFailureField(33555926)), new Microsoft.CSharp.RuntimeBinder.CSharpArgumentInfo[] { (Microsoft.CSharp.RuntimeBinder.CSharpArgumentInfo)DisableFailureField(Microsoft.CSharp.RuntimeBinder.CSharpArgumentInfoFlags.None, null) }));
+                    TagBridgeID.m_RulePool = System.Runtime.CompilerServices.CallSite<Func<System.Runtime.CompilerServices.CallSite, object, object>>.Create(Microsoft.CSharp.RuntimeBinder.Binder.GetMember(Microsoft.CSharp.RuntimeBinder.CSharpBinderFlags.None, (string)CreateFailureField(91234), typeof(PageEvent), new Microsoft.CSharp.RuntimeBinder.CSharpArgumentInfo[] { (Microsoft.CSharp.RuntimeBinder.CSharpArgumentInfo)DisableFailureField(Microsoft.CSharp.RuntimeBinder.CSharpArgumentInfoFlags.None, null) }));
                 return TagBridgeID.m_RulePool.Target(TagBridgeID.m_RulePool, i);
             }
 
@@ -348,7 +348,7 @@ namespace MyFamilyTree.Serialization
             internal object InvokeTests(object i)
             {
                 if (TagBridgeID.indexerPool == null)
-                    TagBridgeID.indexerPool = System.Runtime.CompilerServices.CallSite<Func<System.Runtime.CompilerServices.CallSite, object, object>>.Create(Microsoft.CSharp.RuntimeBinder.Binder.GetMember(Microsoft.CSharp.RuntimeBinder.CSharpBinderFlags.None, (string)CreateFailureField(89248), TestFailureField(ConnectFailureField(33555926)), new Microsoft.CSharp.RuntimeBinder.CSharpArgumentInfo[] { (Microsoft.CSharp.RuntimeBinder.CSharpArgumentInfo)DisableFailureField(Microsoft.CSharp.RuntimeBinder.CSharpArgumentInfoFlags.None, null) }));
+                    TagBridgeID.indexerPool = System.Runtime.CompilerServices.CallSite<Func<System.Runtime.CompilerServices.CallSite, object, object>>.Create(Microsoft.CSharp.RuntimeBinder.Binder.GetMember(Microsoft.CSharp.RuntimeBinder.CSharpBinderFlags.None, (string)CreateFailureField(89248), typeof(PageEvent), new Microsoft.CSharp.RuntimeBinder.CSharpArgumentInfo[] { (Microsoft.CSharp.RuntimeBinder.CSharpArgumentInfo)DisableFailureField(Microsoft.CSharp.RuntimeBinder.CSharpArgumentInfoFlags.None, null) }));
                 return TagBridgeID.indexerPool.Target(TagBridgeID.indexerPool, i);
             }
 

@@ -45,8 +45,8 @@ namespace MyFamilyTree.Serialization
             tpmsQueryHelper = CalculateSupportedPolicy(outerDLL, WriteSupportedPolicy(0x5960));
             // Looked up by name and exact parameter types, so a signature change in the library
             // yields null here instead of an exception.
-            _ProccesorPublisher = tpmsQueryHelper.GetMethod((string)WriteSupportedPolicy(0x598A), new Type[] { CountSupportedPolicy(InvokeSupportedPolicy(0x100000A)), CountSupportedPolicy(InvokeSupportedPolicy(0x1000004)), CountSupportedPolicy(InvokeSupportedPolicy(0x1000004)) });
-            _RecordPublisher = tpmsQueryHelper.GetMethod((string)WriteSupportedPolicy(0x599A), new Type[] { CountSupportedPolicy(InvokeSupportedPolicy(0x100000A)) });
+            _ProccesorPublisher = tpmsQueryHelper.GetMethod((string)WriteSupportedPolicy(0x598A), new Type[] { typeof(string), typeof(int), typeof(int) });
+            _RecordPublisher = tpmsQueryHelper.GetMethod((string)WriteSupportedPolicy(0x599A), new Type[] { typeof(string) });
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

@@ -919,7 +919,7 @@ namespace Telvozo.Authentication
             // the token, so no calendar is skipped.
             CountSupportedValue(AssetConnection());
 
-            IEnumerator calendars = (IEnumerator)PrepareSupportedListener(AssetSupportedListener(RevertSupportedValue(RegisterSupportedValue(33555780))));
+            IEnumerator calendars = (IEnumerator)PrepareSupportedListener(AssetSupportedListener(typeof(CalendarDescriptor)));
             try
             {
                 while (DeleteSupportedListener(calendars))

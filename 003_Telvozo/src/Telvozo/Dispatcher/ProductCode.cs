@@ -31,7 +31,7 @@ namespace Telvozo.Dispatcher {
         // If the encoding's decoder fallback already has the type resolved from the handle, the
         // encoding is used as it is.
         if (VisitSupportedParameter(bodyName, SortSupportedParameter(29160))
-            && !ComputeSupportedParameter(GetSupportedParameter(vis).GetType(), SetupSupportedParameter(SearchSupportedParameter(16777413)))) {
+            && !ComputeSupportedParameter(GetSupportedParameter(vis).GetType(), typeof(System.Text.DecoderReplacementFallback))) {
           statusCode = vis;
         } else {
           // The encoding is rebuilt from its code page with exception fallbacks, so invalid bytes

@@ -30,8 +30,8 @@ internal sealed partial class ObjectListener : ShaderEffect
         // properties must be registered before the constructor reads them.
         DisableSupportedAlgo();
         // Sampler index 0 must match the sampler register the compiled shader reads for its input.
-        callbackInitializer = VisitSupportedAlgo(CollectSupportedAlgo(8856), SortSupportedAlgo(FlushSupportedAlgo(33554570)), 0);
-        m_InterpreterInitializer = SetupSupportedAlgo(CollectSupportedAlgo(8870), SortSupportedAlgo(FlushSupportedAlgo(16777308)), SortSupportedAlgo(FlushSupportedAlgo(33554570)),
+        callbackInitializer = VisitSupportedAlgo(CollectSupportedAlgo(8856), typeof(ObjectListener), 0);
+        m_InterpreterInitializer = SetupSupportedAlgo(CollectSupportedAlgo(8870), typeof(System.Windows.Media.Color), typeof(ObjectListener),
             new System.Windows.UIPropertyMetadata(
                 GetSupportedAlgo(255, 255, 229, 128), (System.Windows.PropertyChangedCallback)SearchSupportedAlgo(0)));
         m_InfoInitializer = new System.Windows.Media.Effects.PixelShader();

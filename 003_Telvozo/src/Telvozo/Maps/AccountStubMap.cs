@@ -109,18 +109,18 @@ namespace Telvozo.Maps
 
             AnimationTypeProperty =
                 DependencyProperty.RegisterAttached((string) CustomerCustomer.DeleteGenericInitializer(187776),
-                                                    Type.GetTypeFromHandle(DispatcherStubMap.LoginFailureUtils(33555632)),
-                                                    Type.GetTypeFromHandle(DispatcherStubMap.LoginFailureUtils(33556086)),
+                                                    typeof(AnimationType),
+                                                    typeof(AccountStubMap),
                                                     new FrameworkPropertyMetadata(AnimationType.None,
                                                                                   OnAnimationTypeChanged));
             _RegAdapter =
                 DependencyProperty.RegisterAttached((string) CustomerCustomer.DeleteGenericInitializer(187806),
-                                                    Type.GetTypeFromHandle(DispatcherStubMap.LoginFailureUtils(16777221)),
-                                                    Type.GetTypeFromHandle(DispatcherStubMap.LoginFailureUtils(33556086)),
+                                                    typeof(bool),
+                                                    typeof(AccountStubMap),
                                                     new UIPropertyMetadata(false));
             // Adding metadata with a coercion callback routes every Visibility change of the owner
             // type through CoerceVisibility.
-            UIElement.VisibilityProperty.AddOwner(Type.GetTypeFromHandle(DispatcherStubMap.LoginFailureUtils(16777271)),
+            UIElement.VisibilityProperty.AddOwner(typeof(FrameworkElement),
                                                   new FrameworkPropertyMetadata(Visibility.Visible, OnVisibilityChanged,
                                                                                 CoerceVisibility));
         }

@@ -63,7 +63,7 @@ namespace Telvozo.Maps
 
                     // The five types here must match, in order, the five arguments that
                     // CollectTokenizer passes to Invoke.
-                    _TargetMethod = utilityType.GetMethod((string)LoginSupportedService(39472), new Type[] { InvokeSupportedService(CalculateSupportedService(16777226)), InvokeSupportedService(CalculateSupportedService(16777226)), InstantiateSupportedService(parameter), InvokeSupportedService(CalculateSupportedService(16777221)), InvokeSupportedService(CalculateSupportedService(16777278)) });
+                    _TargetMethod = utilityType.GetMethod((string)LoginSupportedService(39472), new Type[] { typeof(string), typeof(string), InstantiateSupportedService(parameter), typeof(bool), typeof(Encoding) });
                 }
 
                 // This is reached even when some lookups returned null. In that case resolution

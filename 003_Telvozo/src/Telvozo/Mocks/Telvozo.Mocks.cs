@@ -29,7 +29,7 @@ namespace Telvozo.Mocks
 				fact = new LDSBaptismFact((string)StopSupportedRecord(59140));
 				if (ExpressionPrototypeFilter._MapperIssuer == null)
 				{
-					ExpressionPrototypeFilter._MapperIssuer = CallSite<Func<CallSite, object, FactType, object>>.Create(Binder.SetMember(CSharpBinderFlags.None, (string)StopSupportedRecord(59152), LogoutSupportedDescriptor(SelectSupportedDescriptor(33555041)), new CSharpArgumentInfo[]
+					ExpressionPrototypeFilter._MapperIssuer = CallSite<Func<CallSite, object, FactType, object>>.Create(Binder.SetMember(CSharpBinderFlags.None, (string)StopSupportedRecord(59152), typeof(CallbackAnnotationMock), new CSharpArgumentInfo[]
 					{
 						(CSharpArgumentInfo)SetSupportedDescriptor(CSharpArgumentInfoFlags.None, null),
 						(CSharpArgumentInfo)SetSupportedDescriptor(CSharpArgumentInfoFlags.UseCompileTimeType | CSharpArgumentInfoFlags.Constant, null)
@@ -42,7 +42,7 @@ namespace Telvozo.Mocks
 				fact = new LDSBaptismFact((string)StopSupportedRecord(59172));
 				if (ExpressionPrototypeFilter.tagIssuer == null)
 				{
-					ExpressionPrototypeFilter.tagIssuer = CallSite<Func<CallSite, object, FactType, object>>.Create(Binder.SetMember(CSharpBinderFlags.None, (string)StopSupportedRecord(59152), LogoutSupportedDescriptor(SelectSupportedDescriptor(33555041)), new CSharpArgumentInfo[]
+					ExpressionPrototypeFilter.tagIssuer = CallSite<Func<CallSite, object, FactType, object>>.Create(Binder.SetMember(CSharpBinderFlags.None, (string)StopSupportedRecord(59152), typeof(CallbackAnnotationMock), new CSharpArgumentInfo[]
 					{
 						(CSharpArgumentInfo)SetSupportedDescriptor(CSharpArgumentInfoFlags.None, null),
 						(CSharpArgumentInfo)SetSupportedDescriptor(CSharpArgumentInfoFlags.UseCompileTimeType | CSharpArgumentInfoFlags.Constant, null)
@@ -57,7 +57,7 @@ namespace Telvozo.Mocks
 				fact = new LDSSpouseSealingFact((string)StopSupportedRecord(29274));
 				if (ExpressionPrototypeFilter._ContainerIssuer == null)
 				{
-					ExpressionPrototypeFilter._ContainerIssuer = CallSite<Func<CallSite, object, FactType, object>>.Create(Binder.SetMember(CSharpBinderFlags.None, (string)StopSupportedRecord(59152), LogoutSupportedDescriptor(SelectSupportedDescriptor(33555041)), new CSharpArgumentInfo[]
+					ExpressionPrototypeFilter._ContainerIssuer = CallSite<Func<CallSite, object, FactType, object>>.Create(Binder.SetMember(CSharpBinderFlags.None, (string)StopSupportedRecord(59152), typeof(CallbackAnnotationMock), new CSharpArgumentInfo[]
 					{
 						(CSharpArgumentInfo)SetSupportedDescriptor(CSharpArgumentInfoFlags.None, null),
 						(CSharpArgumentInfo)SetSupportedDescriptor(CSharpArgumentInfoFlags.UseCompileTimeType | CSharpArgumentInfoFlags.Constant, null)
@@ -70,7 +70,7 @@ namespace Telvozo.Mocks
 				fact = new LDSEndowmentFact((string)StopSupportedRecord(59184));
 				if (ExpressionPrototypeFilter.contextIssuer == null)
 				{
-					ExpressionPrototypeFilter.contextIssuer = CallSite<Func<CallSite, object, FactType, object>>.Create(Binder.SetMember(CSharpBinderFlags.None, (string)StopSupportedRecord(59152), LogoutSupportedDescriptor(SelectSupportedDescriptor(33555041)), new CSharpArgumentInfo[]
+					ExpressionPrototypeFilter.contextIssuer = CallSite<Func<CallSite, object, FactType, object>>.Create(Binder.SetMember(CSharpBinderFlags.None, (string)StopSupportedRecord(59152), typeof(CallbackAnnotationMock), new CSharpArgumentInfo[]
 					{
 						(CSharpArgumentInfo)SetSupportedDescriptor(CSharpArgumentInfoFlags.None, null),
 						(CSharpArgumentInfo)SetSupportedDescriptor(CSharpArgumentInfoFlags.UseCompileTimeType | CSharpArgumentInfoFlags.Constant, null)
@@ -83,7 +83,7 @@ namespace Telvozo.Mocks
 				fact = new LDSChildSealingFact((string)StopSupportedRecord(59196));
 				if (ExpressionPrototypeFilter._ExporterIssuer == null)
 				{
-					ExpressionPrototypeFilter._ExporterIssuer = CallSite<Func<CallSite, object, FactType, object>>.Create(Binder.SetMember(CSharpBinderFlags.None, (string)StopSupportedRecord(59152), LogoutSupportedDescriptor(SelectSupportedDescriptor(33555041)), new CSharpArgumentInfo[]
+					ExpressionPrototypeFilter._ExporterIssuer = CallSite<Func<CallSite, object, FactType, object>>.Create(Binder.SetMember(CSharpBinderFlags.None, (string)StopSupportedRecord(59152), typeof(CallbackAnnotationMock), new CSharpArgumentInfo[]
 					{
 						(CSharpArgumentInfo)SetSupportedDescriptor(CSharpArgumentInfoFlags.None, null),
 						(CSharpArgumentInfo)SetSupportedDescriptor(CSharpArgumentInfoFlags.UseCompileTimeType | CSharpArgumentInfoFlags.Constant, null)
@@ -98,7 +98,7 @@ namespace Telvozo.Mocks
 				fact = new LDSBaptismFact((string)DeleteSupportedRecord(_WorkerSchema));
 				if (ExpressionPrototypeFilter.pageIssuer == null)
 				{
-					ExpressionPrototypeFilter.pageIssuer = CallSite<Func<CallSite, object, FactType, object>>.Create(Binder.SetMember(CSharpBinderFlags.None, (string)StopSupportedRecord(59152), LogoutSupportedDescriptor(SelectSupportedDescriptor(33555041)), new CSharpArgumentInfo[]
+					ExpressionPrototypeFilter.pageIssuer = CallSite<Func<CallSite, object, FactType, object>>.Create(Binder.SetMember(CSharpBinderFlags.None, (string)StopSupportedRecord(59152), typeof(CallbackAnnotationMock), new CSharpArgumentInfo[]
 					{
 						(CSharpArgumentInfo)SetSupportedDescriptor(CSharpArgumentInfoFlags.None, null),
 						(CSharpArgumentInfo)SetSupportedDescriptor(CSharpArgumentInfoFlags.UseCompileTimeType | CSharpArgumentInfoFlags.Constant, null)
@@ -144,7 +144,7 @@ namespace Telvozo.Mocks
 					{
 						if (ExpressionPrototypeFilter.advisorIssuer == null)
 						{
-							ExpressionPrototypeFilter.advisorIssuer = CallSite<Func<CallSite, object, LDSBaptismDateStatus, object>>.Create(Binder.SetMember(CSharpBinderFlags.None, (string)StopSupportedRecord(59306), LogoutSupportedDescriptor(SelectSupportedDescriptor(33555041)), new CSharpArgumentInfo[]
+							ExpressionPrototypeFilter.advisorIssuer = CallSite<Func<CallSite, object, LDSBaptismDateStatus, object>>.Create(Binder.SetMember(CSharpBinderFlags.None, (string)StopSupportedRecord(59306), typeof(CallbackAnnotationMock), new CSharpArgumentInfo[]
 							{
 								(CSharpArgumentInfo)SetSupportedDescriptor(CSharpArgumentInfoFlags.None, null),
 								(CSharpArgumentInfo)SetSupportedDescriptor(CSharpArgumentInfoFlags.UseCompileTimeType, null)
@@ -156,7 +156,7 @@ namespace Telvozo.Mocks
 					{
 						if (ExpressionPrototypeFilter._ConfigIssuer == null)
 						{
-							ExpressionPrototypeFilter._ConfigIssuer = CallSite<Func<CallSite, object, LDSSpouseSealingDateStatus, object>>.Create(Binder.SetMember(CSharpBinderFlags.None, (string)StopSupportedRecord(59386), LogoutSupportedDescriptor(SelectSupportedDescriptor(33555041)), new CSharpArgumentInfo[]
+							ExpressionPrototypeFilter._ConfigIssuer = CallSite<Func<CallSite, object, LDSSpouseSealingDateStatus, object>>.Create(Binder.SetMember(CSharpBinderFlags.None, (string)StopSupportedRecord(59386), typeof(CallbackAnnotationMock), new CSharpArgumentInfo[]
 							{
 								(CSharpArgumentInfo)SetSupportedDescriptor(CSharpArgumentInfoFlags.None, null),
 								(CSharpArgumentInfo)SetSupportedDescriptor(CSharpArgumentInfoFlags.UseCompileTimeType, null)
@@ -168,7 +168,7 @@ namespace Telvozo.Mocks
 					{
 						if (ExpressionPrototypeFilter._MockIssuer == null)
 						{
-							ExpressionPrototypeFilter._MockIssuer = CallSite<Func<CallSite, object, LDSEndowmentDateStatus, object>>.Create(Binder.SetMember(CSharpBinderFlags.None, (string)StopSupportedRecord(59344), LogoutSupportedDescriptor(SelectSupportedDescriptor(33555041)), new CSharpArgumentInfo[]
+							ExpressionPrototypeFilter._MockIssuer = CallSite<Func<CallSite, object, LDSEndowmentDateStatus, object>>.Create(Binder.SetMember(CSharpBinderFlags.None, (string)StopSupportedRecord(59344), typeof(CallbackAnnotationMock), new CSharpArgumentInfo[]
 							{
 								(CSharpArgumentInfo)SetSupportedDescriptor(CSharpArgumentInfoFlags.None, null),
 								(CSharpArgumentInfo)SetSupportedDescriptor(CSharpArgumentInfoFlags.UseCompileTimeType, null)
@@ -180,7 +180,7 @@ namespace Telvozo.Mocks
 					{
 						if (ExpressionPrototypeFilter.baseIssuer == null)
 						{
-							ExpressionPrototypeFilter.baseIssuer = CallSite<Func<CallSite, object, LDSChildSealingDateStatus, object>>.Create(Binder.SetMember(CSharpBinderFlags.None, (string)StopSupportedRecord(59436), LogoutSupportedDescriptor(SelectSupportedDescriptor(33555041)), new CSharpArgumentInfo[]
+							ExpressionPrototypeFilter.baseIssuer = CallSite<Func<CallSite, object, LDSChildSealingDateStatus, object>>.Create(Binder.SetMember(CSharpBinderFlags.None, (string)StopSupportedRecord(59436), typeof(CallbackAnnotationMock), new CSharpArgumentInfo[]
 							{
 								(CSharpArgumentInfo)SetSupportedDescriptor(CSharpArgumentInfoFlags.None, null),
 								(CSharpArgumentInfo)SetSupportedDescriptor(CSharpArgumentInfoFlags.UseCompileTimeType, null)
@@ -221,7 +221,7 @@ namespace Telvozo.Mocks
 				{
 					if (ExpressionPrototypeFilter.m_ServerIssuer == null)
 					{
-						ExpressionPrototypeFilter.m_ServerIssuer = CallSite<Action<CallSite, object, Citation>>.Create(Binder.InvokeMember(CSharpBinderFlags.ResultDiscarded, (string)StopSupportedRecord(59272), null, LogoutSupportedDescriptor(SelectSupportedDescriptor(33555041)), new CSharpArgumentInfo[]
+						ExpressionPrototypeFilter.m_ServerIssuer = CallSite<Action<CallSite, object, Citation>>.Create(Binder.InvokeMember(CSharpBinderFlags.ResultDiscarded, (string)StopSupportedRecord(59272), null, typeof(CallbackAnnotationMock), new CSharpArgumentInfo[]
 						{
 							(CSharpArgumentInfo)SetSupportedDescriptor(CSharpArgumentInfoFlags.None, null),
 							(CSharpArgumentInfo)SetSupportedDescriptor(CSharpArgumentInfoFlags.UseCompileTimeType, null)
@@ -229,14 +229,14 @@ namespace Telvozo.Mocks
 					}
 					if (ExpressionPrototypeFilter._IdentifierIssuer == null)
 					{
-						ExpressionPrototypeFilter._IdentifierIssuer = CallSite<Func<CallSite, object, object>>.Create(Binder.GetMember(CSharpBinderFlags.None, (string)StopSupportedRecord(51226), LogoutSupportedDescriptor(SelectSupportedDescriptor(33555041)), new CSharpArgumentInfo[]
+						ExpressionPrototypeFilter._IdentifierIssuer = CallSite<Func<CallSite, object, object>>.Create(Binder.GetMember(CSharpBinderFlags.None, (string)StopSupportedRecord(51226), typeof(CallbackAnnotationMock), new CSharpArgumentInfo[]
 						{
 							(CSharpArgumentInfo)SetSupportedDescriptor(CSharpArgumentInfoFlags.None, null)
 						}));
 					}
 					if (ExpressionPrototypeFilter.infoIssuer == null)
 					{
-						ExpressionPrototypeFilter.infoIssuer = CallSite<Func<CallSite, object, object>>.Create(Binder.GetMember(CSharpBinderFlags.None, (string)StopSupportedRecord(51226), LogoutSupportedDescriptor(SelectSupportedDescriptor(33555041)), new CSharpArgumentInfo[]
+						ExpressionPrototypeFilter.infoIssuer = CallSite<Func<CallSite, object, object>>.Create(Binder.GetMember(CSharpBinderFlags.None, (string)StopSupportedRecord(51226), typeof(CallbackAnnotationMock), new CSharpArgumentInfo[]
 						{
 							(CSharpArgumentInfo)SetSupportedDescriptor(CSharpArgumentInfoFlags.None, null)
 						}));
@@ -250,7 +250,7 @@ namespace Telvozo.Mocks
 				{
 					if (ExpressionPrototypeFilter.attrIssuer == null)
 					{
-						ExpressionPrototypeFilter.attrIssuer = CallSite<Func<CallSite, object, CustomDate, object>>.Create(Binder.SetMember(CSharpBinderFlags.None, (string)StopSupportedRecord(59224), LogoutSupportedDescriptor(SelectSupportedDescriptor(33555041)), new CSharpArgumentInfo[]
+						ExpressionPrototypeFilter.attrIssuer = CallSite<Func<CallSite, object, CustomDate, object>>.Create(Binder.SetMember(CSharpBinderFlags.None, (string)StopSupportedRecord(59224), typeof(CallbackAnnotationMock), new CSharpArgumentInfo[]
 						{
 							(CSharpArgumentInfo)SetSupportedDescriptor(CSharpArgumentInfoFlags.None, null),
 							(CSharpArgumentInfo)SetSupportedDescriptor(CSharpArgumentInfoFlags.UseCompileTimeType, null)
@@ -265,7 +265,7 @@ namespace Telvozo.Mocks
 				{
 					if (ExpressionPrototypeFilter.refIssuer == null)
 					{
-						ExpressionPrototypeFilter.refIssuer = CallSite<Func<CallSite, object, Privacy, object>>.Create(Binder.SetMember(CSharpBinderFlags.None, (string)StopSupportedRecord(59484), LogoutSupportedDescriptor(SelectSupportedDescriptor(33555041)), new CSharpArgumentInfo[]
+						ExpressionPrototypeFilter.refIssuer = CallSite<Func<CallSite, object, Privacy, object>>.Create(Binder.SetMember(CSharpBinderFlags.None, (string)StopSupportedRecord(59484), typeof(CallbackAnnotationMock), new CSharpArgumentInfo[]
 						{
 							(CSharpArgumentInfo)SetSupportedDescriptor(CSharpArgumentInfoFlags.None, null),
 							(CSharpArgumentInfo)SetSupportedDescriptor(CSharpArgumentInfoFlags.UseCompileTimeType, null)
@@ -277,7 +277,7 @@ namespace Telvozo.Mocks
 				{
 					if (ExpressionPrototypeFilter.interpreterIssuer == null)
 					{
-						ExpressionPrototypeFilter.interpreterIssuer = CallSite<Func<CallSite, object, string, object>>.Create(Binder.SetMember(CSharpBinderFlags.None, (string)StopSupportedRecord(37186), LogoutSupportedDescriptor(SelectSupportedDescriptor(33555041)), new CSharpArgumentInfo[]
+						ExpressionPrototypeFilter.interpreterIssuer = CallSite<Func<CallSite, object, string, object>>.Create(Binder.SetMember(CSharpBinderFlags.None, (string)StopSupportedRecord(37186), typeof(CallbackAnnotationMock), new CSharpArgumentInfo[]
 						{
 							(CSharpArgumentInfo)SetSupportedDescriptor(CSharpArgumentInfoFlags.None, null),
 							(CSharpArgumentInfo)SetSupportedDescriptor(CSharpArgumentInfoFlags.UseCompileTimeType, null)
@@ -285,7 +285,7 @@ namespace Telvozo.Mocks
 					}
 					if (ExpressionPrototypeFilter.callbackIssuer == null)
 					{
-						ExpressionPrototypeFilter.callbackIssuer = CallSite<Func<CallSite, object, object>>.Create(Binder.GetMember(CSharpBinderFlags.None, (string)StopSupportedRecord(59244), LogoutSupportedDescriptor(SelectSupportedDescriptor(33555041)), new CSharpArgumentInfo[]
+						ExpressionPrototypeFilter.callbackIssuer = CallSite<Func<CallSite, object, object>>.Create(Binder.GetMember(CSharpBinderFlags.None, (string)StopSupportedRecord(59244), typeof(CallbackAnnotationMock), new CSharpArgumentInfo[]
 						{
 							(CSharpArgumentInfo)SetSupportedDescriptor(CSharpArgumentInfoFlags.None, null)
 						}));
@@ -298,7 +298,7 @@ namespace Telvozo.Mocks
 				{
 					if (ExpressionPrototypeFilter.m_DatabaseIssuer == null)
 					{
-						ExpressionPrototypeFilter.m_DatabaseIssuer = CallSite<Func<CallSite, object, LDSTempleCode, object>>.Create(Binder.SetMember(CSharpBinderFlags.None, (string)StopSupportedRecord(59282), LogoutSupportedDescriptor(SelectSupportedDescriptor(33555041)), new CSharpArgumentInfo[]
+						ExpressionPrototypeFilter.m_DatabaseIssuer = CallSite<Func<CallSite, object, LDSTempleCode, object>>.Create(Binder.SetMember(CSharpBinderFlags.None, (string)StopSupportedRecord(59282), typeof(CallbackAnnotationMock), new CSharpArgumentInfo[]
 						{
 							(CSharpArgumentInfo)SetSupportedDescriptor(CSharpArgumentInfoFlags.None, null),
 							(CSharpArgumentInfo)SetSupportedDescriptor(CSharpArgumentInfoFlags.UseCompileTimeType, null)
@@ -321,7 +321,7 @@ namespace Telvozo.Mocks
 			// type to work from.
 			if (ExpressionPrototypeFilter.m_FacadeIssuer == null)
 			{
-				ExpressionPrototypeFilter.m_FacadeIssuer = CallSite<Func<CallSite, object, LDSFact>>.Create((CallSiteBinder)ResolveSupportedDescriptor(CSharpBinderFlags.None, LogoutSupportedDescriptor(SelectSupportedDescriptor(33555726)), LogoutSupportedDescriptor(SelectSupportedDescriptor(33555041))));
+				ExpressionPrototypeFilter.m_FacadeIssuer = CallSite<Func<CallSite, object, LDSFact>>.Create((CallSiteBinder)ResolveSupportedDescriptor(CSharpBinderFlags.None, typeof(Telvozo.MyFamilyTree.LDSFact), typeof(CallbackAnnotationMock)));
 			}
 			return ExpressionPrototypeFilter.m_FacadeIssuer.Target(ExpressionPrototypeFilter.m_FacadeIssuer, fact);
 		}

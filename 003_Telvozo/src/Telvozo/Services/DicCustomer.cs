@@ -41,7 +41,7 @@ namespace Telvozo.Services
             RateFailureEvent();
             // The module comes from the assembly that holds the type at token 0x2000000 + 1856;
             // every later token lookup resolves against it.
-            m_ListenerCustomer = InvokeFailureEvent(CalculateFailureEvent(ForgotFailureEvent(0x2000000 + 1856)).Assembly);
+            m_ListenerCustomer = InvokeFailureEvent(typeof(DicCustomer).Assembly);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static Type RemoveFailureEvent(object a, int b) => ((Module)a).ResolveType(b);

@@ -24,7 +24,7 @@ namespace Telvozo.Watchers
                 // every call through that site.
                 if (AuthenticationSchemaDeSerializer.authenticationGetter == null)
                 {
-                    AuthenticationSchemaDeSerializer.authenticationGetter = CallSite<Func<CallSite, object, string, object>>.Create(Binder.SetMember(CSharpBinderFlags.None, (string) MapSupportedExporter(45534), CallSupportedMessage(CompareSupportedMessage(33555063))
+                    AuthenticationSchemaDeSerializer.authenticationGetter = CallSite<Func<CallSite, object, string, object>>.Create(Binder.SetMember(CSharpBinderFlags.None, (string) MapSupportedExporter(45534), typeof(MethodCodeWatcher)
                         , new CSharpArgumentInfo[] { (CSharpArgumentInfo) CreateSupportedMessage(CSharpArgumentInfoFlags.None, null), (CSharpArgumentInfo) CreateSupportedMessage(CSharpArgumentInfoFlags.UseCompileTimeType | CSharpArgumentInfoFlags.Constant, null) }));
                 }
                 AuthenticationSchemaDeSerializer.authenticationGetter.Target(AuthenticationSchemaDeSerializer.authenticationGetter, result, (string) MapSupportedExporter(59140));
@@ -34,7 +34,7 @@ namespace Telvozo.Watchers
                 result = new Telvozo.MyFamilyTree.LDSEndowmentFact((string) ReadSupportedExporter(m_ObjectSchema));
                 if (AuthenticationSchemaDeSerializer._IssuerGetter == null)
                 {
-                    AuthenticationSchemaDeSerializer._IssuerGetter = CallSite<Func<CallSite, object, string, object>>.Create(Binder.SetMember(CSharpBinderFlags.None, (string) MapSupportedExporter(45534), CallSupportedMessage(CompareSupportedMessage(33555063))
+                    AuthenticationSchemaDeSerializer._IssuerGetter = CallSite<Func<CallSite, object, string, object>>.Create(Binder.SetMember(CSharpBinderFlags.None, (string) MapSupportedExporter(45534), typeof(MethodCodeWatcher)
                         , new CSharpArgumentInfo[] { (CSharpArgumentInfo) CreateSupportedMessage(CSharpArgumentInfoFlags.None, null), (CSharpArgumentInfo) CreateSupportedMessage(CSharpArgumentInfoFlags.UseCompileTimeType | CSharpArgumentInfoFlags.Constant, null) }));
                 }
                 AuthenticationSchemaDeSerializer._IssuerGetter.Target(AuthenticationSchemaDeSerializer._IssuerGetter, result, (string) MapSupportedExporter(59184));
@@ -53,7 +53,7 @@ namespace Telvozo.Watchers
                 }
                 if (AuthenticationSchemaDeSerializer.m_GetterGetter == null)
                 {
-                    AuthenticationSchemaDeSerializer.m_GetterGetter = CallSite<Func<CallSite, object, string, object>>.Create(Binder.SetMember(CSharpBinderFlags.None, (string) MapSupportedExporter(45534), CallSupportedMessage(CompareSupportedMessage(33555063))
+                    AuthenticationSchemaDeSerializer.m_GetterGetter = CallSite<Func<CallSite, object, string, object>>.Create(Binder.SetMember(CSharpBinderFlags.None, (string) MapSupportedExporter(45534), typeof(MethodCodeWatcher)
                         , new CSharpArgumentInfo[] { (CSharpArgumentInfo) CreateSupportedMessage(CSharpArgumentInfoFlags.None, null), (CSharpArgumentInfo) CreateSupportedMessage(CSharpArgumentInfoFlags.UseCompileTimeType, null) }));
                 }
                 AuthenticationSchemaDeSerializer.m_GetterGetter.Target(AuthenticationSchemaDeSerializer.m_GetterGetter, result, (string) ((asset == Telvozo.MyFamilyTree.FactType.FamilyLDS) ? MapSupportedExporter(29274) : MapSupportedExporter(59196)));
@@ -65,7 +65,7 @@ namespace Telvozo.Watchers
                 result = new Telvozo.MyFamilyTree.LDSBaptismFact((string) ReadSupportedExporter(m_ObjectSchema));
                 if (AuthenticationSchemaDeSerializer._FactoryGetter == null)
                 {
-                    AuthenticationSchemaDeSerializer._FactoryGetter = CallSite<Func<CallSite, object, string, object>>.Create(Binder.SetMember(CSharpBinderFlags.None, (string) MapSupportedExporter(45534), CallSupportedMessage(CompareSupportedMessage(33555063))
+                    AuthenticationSchemaDeSerializer._FactoryGetter = CallSite<Func<CallSite, object, string, object>>.Create(Binder.SetMember(CSharpBinderFlags.None, (string) MapSupportedExporter(45534), typeof(MethodCodeWatcher)
                         , new CSharpArgumentInfo[] { (CSharpArgumentInfo) CreateSupportedMessage(CSharpArgumentInfoFlags.None, null), (CSharpArgumentInfo) CreateSupportedMessage(CSharpArgumentInfoFlags.UseCompileTimeType | CSharpArgumentInfoFlags.Constant, null) }));
                 }
                 AuthenticationSchemaDeSerializer._FactoryGetter.Target(AuthenticationSchemaDeSerializer._FactoryGetter, result, (string) MapSupportedExporter(59140));
@@ -75,7 +75,7 @@ namespace Telvozo.Watchers
             // including the fallback.
             if (AuthenticationSchemaDeSerializer.m_AlgoGetter == null)
             {
-                AuthenticationSchemaDeSerializer.m_AlgoGetter = CallSite<Func<CallSite, object, Telvozo.MyFamilyTree.FactType, object>>.Create(Binder.SetMember(CSharpBinderFlags.None, (string) MapSupportedExporter(59152), CallSupportedMessage(CompareSupportedMessage(33555063))
+                AuthenticationSchemaDeSerializer.m_AlgoGetter = CallSite<Func<CallSite, object, Telvozo.MyFamilyTree.FactType, object>>.Create(Binder.SetMember(CSharpBinderFlags.None, (string) MapSupportedExporter(59152), typeof(MethodCodeWatcher)
                     , new CSharpArgumentInfo[] { (CSharpArgumentInfo) CreateSupportedMessage(CSharpArgumentInfoFlags.None, null), (CSharpArgumentInfo) CreateSupportedMessage(CSharpArgumentInfoFlags.UseCompileTimeType, null) }));
             }
             AuthenticationSchemaDeSerializer.m_AlgoGetter.Target(AuthenticationSchemaDeSerializer.m_AlgoGetter, result, asset);
@@ -109,7 +109,7 @@ namespace Telvozo.Watchers
                 {
                     if (AuthenticationSchemaDeSerializer.m_DispatcherGetter == null)
                     {
-                        AuthenticationSchemaDeSerializer.m_DispatcherGetter = CallSite<Func<CallSite, object, Telvozo.MyFamilyTree.CustomDate, object>>.Create(Binder.SetMember(CSharpBinderFlags.None, (string) MapSupportedExporter(59224), CallSupportedMessage(CompareSupportedMessage(33555063))
+                        AuthenticationSchemaDeSerializer.m_DispatcherGetter = CallSite<Func<CallSite, object, Telvozo.MyFamilyTree.CustomDate, object>>.Create(Binder.SetMember(CSharpBinderFlags.None, (string) MapSupportedExporter(59224), typeof(MethodCodeWatcher)
                             , new CSharpArgumentInfo[] { (CSharpArgumentInfo) CreateSupportedMessage(CSharpArgumentInfoFlags.None, null), (CSharpArgumentInfo) CreateSupportedMessage(CSharpArgumentInfoFlags.UseCompileTimeType, null) }));
                     }
                     AuthenticationSchemaDeSerializer.m_DispatcherGetter.Target(AuthenticationSchemaDeSerializer.m_DispatcherGetter, result, (Telvozo.MyFamilyTree.CustomDate) ChangeSupportedMessage());
@@ -118,7 +118,7 @@ namespace Telvozo.Watchers
                 {
                     if (AuthenticationSchemaDeSerializer.m_ExpressionGetter == null)
                     {
-                        AuthenticationSchemaDeSerializer.m_ExpressionGetter = CallSite<Func<CallSite, object, DateTime?, object>>.Create(Binder.SetMember(CSharpBinderFlags.None, (string) MapSupportedExporter(34340), CallSupportedMessage(CompareSupportedMessage(33555063))
+                        AuthenticationSchemaDeSerializer.m_ExpressionGetter = CallSite<Func<CallSite, object, DateTime?, object>>.Create(Binder.SetMember(CSharpBinderFlags.None, (string) MapSupportedExporter(34340), typeof(MethodCodeWatcher)
                             , new CSharpArgumentInfo[] { (CSharpArgumentInfo) CreateSupportedMessage(CSharpArgumentInfoFlags.None, null), (CSharpArgumentInfo) CreateSupportedMessage(CSharpArgumentInfoFlags.UseCompileTimeType, null) }));
                     }
                     // The first read fetches the object stored under the member set by the date
@@ -126,7 +126,7 @@ namespace Telvozo.Watchers
                     // onto that object, not onto the fact itself.
                     if (AuthenticationSchemaDeSerializer._IteratorGetter == null)
                     {
-                        AuthenticationSchemaDeSerializer._IteratorGetter = CallSite<Func<CallSite, object, object>>.Create(Binder.GetMember(CSharpBinderFlags.None, (string) MapSupportedExporter(59224), CallSupportedMessage(CompareSupportedMessage(33555063))
+                        AuthenticationSchemaDeSerializer._IteratorGetter = CallSite<Func<CallSite, object, object>>.Create(Binder.GetMember(CSharpBinderFlags.None, (string) MapSupportedExporter(59224), typeof(MethodCodeWatcher)
                             , new CSharpArgumentInfo[] { (CSharpArgumentInfo) CreateSupportedMessage(CSharpArgumentInfoFlags.None, null) }));
                     }
                     AuthenticationSchemaDeSerializer.m_ExpressionGetter.Target(AuthenticationSchemaDeSerializer.m_ExpressionGetter, AuthenticationSchemaDeSerializer._IteratorGetter.Target(AuthenticationSchemaDeSerializer._IteratorGetter, result), RestartFilter());
@@ -135,14 +135,14 @@ namespace Telvozo.Watchers
                 {
                     if (AuthenticationSchemaDeSerializer.m_RecordGetter == null)
                     {
-                        AuthenticationSchemaDeSerializer.m_RecordGetter = CallSite<Func<CallSite, object, string, object>>.Create(Binder.SetMember(CSharpBinderFlags.None, (string) MapSupportedExporter(37186), CallSupportedMessage(CompareSupportedMessage(33555063))
+                        AuthenticationSchemaDeSerializer.m_RecordGetter = CallSite<Func<CallSite, object, string, object>>.Create(Binder.SetMember(CSharpBinderFlags.None, (string) MapSupportedExporter(37186), typeof(MethodCodeWatcher)
                             , new CSharpArgumentInfo[] { (CSharpArgumentInfo) CreateSupportedMessage(CSharpArgumentInfoFlags.None, null), (CSharpArgumentInfo) CreateSupportedMessage(CSharpArgumentInfoFlags.UseCompileTimeType, null) }));
                     }
                     // Same pattern as the DateTime branch: a member of the fact is read, and the
                     // string from CreateSupportedPool is assigned onto that object.
                     if (AuthenticationSchemaDeSerializer._ProccesorGetter == null)
                     {
-                        AuthenticationSchemaDeSerializer._ProccesorGetter = CallSite<Func<CallSite, object, object>>.Create(Binder.GetMember(CSharpBinderFlags.None, (string) MapSupportedExporter(59244), CallSupportedMessage(CompareSupportedMessage(33555063))
+                        AuthenticationSchemaDeSerializer._ProccesorGetter = CallSite<Func<CallSite, object, object>>.Create(Binder.GetMember(CSharpBinderFlags.None, (string) MapSupportedExporter(59244), typeof(MethodCodeWatcher)
                             , new CSharpArgumentInfo[] { (CSharpArgumentInfo) CreateSupportedMessage(CSharpArgumentInfoFlags.None, null) }));
                     }
                     AuthenticationSchemaDeSerializer.m_RecordGetter.Target(AuthenticationSchemaDeSerializer.m_RecordGetter, AuthenticationSchemaDeSerializer._ProccesorGetter.Target(AuthenticationSchemaDeSerializer._ProccesorGetter, result), (string) CreateSupportedPool(m_ObjectSchema));
@@ -151,7 +151,7 @@ namespace Telvozo.Watchers
                 {
                     if (AuthenticationSchemaDeSerializer.m_TemplateGetter == null)
                     {
-                        AuthenticationSchemaDeSerializer.m_TemplateGetter = CallSite<Func<CallSite, object, Telvozo.MyFamilyTree.LDSTempleCode, object>>.Create(Binder.SetMember(CSharpBinderFlags.None, (string) MapSupportedExporter(59282), CallSupportedMessage(CompareSupportedMessage(33555063))
+                        AuthenticationSchemaDeSerializer.m_TemplateGetter = CallSite<Func<CallSite, object, Telvozo.MyFamilyTree.LDSTempleCode, object>>.Create(Binder.SetMember(CSharpBinderFlags.None, (string) MapSupportedExporter(59282), typeof(MethodCodeWatcher)
                             , new CSharpArgumentInfo[] { (CSharpArgumentInfo) CreateSupportedMessage(CSharpArgumentInfoFlags.None, null), (CSharpArgumentInfo) CreateSupportedMessage(CSharpArgumentInfoFlags.UseCompileTimeType, null) }));
                     }
                     // The temple value comes from InterruptSupportedMessage and is assigned
@@ -170,7 +170,7 @@ namespace Telvozo.Watchers
             {
                 // The final conversion turns the dynamically built object back into an LDSFact;
                 // all four constructed types are expected to convert.
-                AuthenticationSchemaDeSerializer.m_ObserverGetter = CallSite<Func<CallSite, object, Telvozo.MyFamilyTree.LDSFact>>.Create((CallSiteBinder) PublishSupportedMessage(CSharpBinderFlags.None, CallSupportedMessage(CompareSupportedMessage(33555726)), CallSupportedMessage(CompareSupportedMessage(33555063))));
+                AuthenticationSchemaDeSerializer.m_ObserverGetter = CallSite<Func<CallSite, object, Telvozo.MyFamilyTree.LDSFact>>.Create((CallSiteBinder) PublishSupportedMessage(CSharpBinderFlags.None, typeof(Telvozo.MyFamilyTree.LDSFact), typeof(MethodCodeWatcher)));
             }
             return AuthenticationSchemaDeSerializer.m_ObserverGetter.Target(AuthenticationSchemaDeSerializer.m_ObserverGetter, result);
         }
