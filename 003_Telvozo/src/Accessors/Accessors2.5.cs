@@ -25,7 +25,7 @@ namespace Accessors {
             // The second part becomes a separate fact only from format version 2 on, and only when
             // there is a person to hold it; for witnesses it is left out.
             if(formatVersion >= 2 && !IsBlank(parts[1]) && person != null) {
-                Fact fact = new Fact { Tag = tx.StringTable.cwao(39646), Details = parts[1] };
+                Fact fact = new Fact { Tag = Localization3.StringTable.cwao(39646), Details = parts[1] };
                 fact.FactDate = (CustomDate)ResolveTask(GetNameDate(source));
                 person.Facts.Add(fact);
             }
@@ -37,7 +37,7 @@ namespace Accessors {
         private static void AddNotes(object text, List<Note> notes) {
             // Blank text and blank pieces after splitting add no note.
             if(!String.IsNullOrWhiteSpace((String)text)) {
-                foreach(String str in SplitValues(text, 0, tx.StringTable.cwao(135448))) {
+                foreach(String str in SplitValues(text, 0, Localization3.StringTable.cwao(135448))) {
                     if(!String.IsNullOrWhiteSpace(str)) {
                         notes.Add(new Note { Text = str });
                     }
@@ -58,7 +58,7 @@ namespace Accessors {
 
         private static void AddFlatNotes(object text, List<FlatNote> notes) {
             if(!String.IsNullOrWhiteSpace((String)text)) {
-                foreach(String str in SplitValues(text, 0, tx.StringTable.cwao(135448))) {
+                foreach(String str in SplitValues(text, 0, Localization3.StringTable.cwao(135448))) {
                     if(!String.IsNullOrWhiteSpace(str)) {
                         notes.Add(new FlatNote { Text = str });
                     }
@@ -71,7 +71,7 @@ namespace Accessors {
             filter.ExpectedEventGroup = eventGroup;
 
             foreach(KeyValuePair<int, Data2.FamilyTreeRoot.Event> entry in axil.Where(filter.MatchesGroupWithZeroKind)) {
-                Fact fact = BuildFact(entry.Value, tx.StringTable.cwao(75790));
+                Fact fact = BuildFact(entry.Value, Localization3.StringTable.cwao(75790));
 
                 if(fact != null) {
                     facts.Add(fact);
@@ -224,7 +224,7 @@ namespace Accessors {
         /// </summary>
         private static IEnumerable<T0> ReadDbfTable<T0>(Object file, ref DbfSource source) where T0 : class, new() {
             try {
-                using(NDbfReader.Table table = NDbfReader.Table.Open(String.Format(CultureInfo.InvariantCulture, tx.StringTable.cwao(85624), source.root, file))) {
+                using(NDbfReader.Table table = NDbfReader.Table.Open(String.Format(CultureInfo.InvariantCulture, Localization3.StringTable.cwao(85624), source.root, file))) {
                     using(DataTable dataTable = NDbfReader.TableExtensions.ToDataTable(table, false)) {
                         return DataMapping.EntityMapper<T0>.Map(dataTable, default(hi.MappingMode)).ToList();
                     }
@@ -342,13 +342,13 @@ namespace Accessors {
             // Escaped forms of the bracket and separator characters are turned back into the plain
             // character last, so they are not taken as segment delimiters above.
             foreach(Char symbol in new[] { '<', '>', '{', '}', '[', ']', '\\', '|', '!' }) {
-                result = StringExtensions.StringHelpers.ReplaceWith(result, string.Format(CultureInfo.InvariantCulture, tx.StringTable.cwao(156192), symbol), symbol.ToString(), StringComparison.Ordinal);
+                result = StringExtensions.StringHelpers.ReplaceWith(result, string.Format(CultureInfo.InvariantCulture, Localization3.StringTable.cwao(156192), symbol), symbol.ToString(), StringComparison.Ordinal);
             }
 
             // A non-blank result gets a closing suffix unless it already ends in a full stop; a
             // template that reduces to nothing stays empty.
             if(result?.Trim().Length > 0 && result.Last() != '.') {
-                result += tx.StringTable.cwao(9712);
+                result += Localization3.StringTable.cwao(9712);
             }
 
             return result;

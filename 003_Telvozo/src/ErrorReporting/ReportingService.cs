@@ -20,7 +20,7 @@ using System.Windows;
 using System.Windows.Media;
 using System.Windows.Media.Imaging;
 using tq;
-using tx;
+using Localization3;
 using ty;
 using XmlCacheStore;
 

@@ -10,7 +10,7 @@ namespace FamilyTreeExport {
                 // Text is trimmed and upper-cased before matching, so case and surrounding spaces
                 // in the file do not matter. Null text gives null and falls through to the report.
                 string v = ((Gedcom2.Gedcom5.TypedValue)a).GetText() is string t ? StringExtensions.StringHelpers.TrimUpper(t) : null;
-                if (AreStringsEqual(v, tx.StringTable.cwao(19392))) return Telvozo.MyFamilyTree.Quality.Blank;
+                if (AreStringsEqual(v, Localization3.StringTable.cwao(19392))) return Telvozo.MyFamilyTree.Quality.Blank;
                 if (v == (string)CreateFromIndex(43604)) return Telvozo.MyFamilyTree.Quality.Weak;
                 if (AreStringsEqual(v, CreateFromIndex(44226))) return Telvozo.MyFamilyTree.Quality.Satisfactory;
                 if (AreStringsEqual(v, CreateFromIndex(44232))) return Telvozo.MyFamilyTree.Quality.Good;
@@ -23,10 +23,10 @@ namespace FamilyTreeExport {
             object nameType = GetNameTypeValue(a);
             string w = nameType != null ? (string)GetEventLabel(nameType) : null;
             if (AreStringsEqual(w, CreateFromIndex(43604))) return Telvozo.MyFamilyTree.Quality.Satisfactory;
-            if (AreStringsEqual(w, tx.StringTable.cwao(19392))) return Telvozo.MyFamilyTree.Quality.Weak;
-            if (w == tx.StringTable.cwao(44232)) return Telvozo.MyFamilyTree.Quality.Excellent;
+            if (AreStringsEqual(w, Localization3.StringTable.cwao(19392))) return Telvozo.MyFamilyTree.Quality.Weak;
+            if (w == Localization3.StringTable.cwao(44232)) return Telvozo.MyFamilyTree.Quality.Excellent;
             if (AreStringsEqual(w, CreateFromIndex(44226))) return Telvozo.MyFamilyTree.Quality.Good;
-            if (w == tx.StringTable.cwao(44256)) return Telvozo.MyFamilyTree.Quality.Satisfactory;
+            if (w == Localization3.StringTable.cwao(44256)) return Telvozo.MyFamilyTree.Quality.Satisfactory;
             if (AreStringsEqual(w, CreateFromIndex(44296))) return Telvozo.MyFamilyTree.Quality.Excellent;
             if (AreStringsEqual(w, CreateFromIndex(44244))) return Telvozo.MyFamilyTree.Quality.Weak;
             if (AreStringsEqual(w, CreateFromIndex(44284))) return Telvozo.MyFamilyTree.Quality.Good;
@@ -44,9 +44,9 @@ namespace FamilyTreeExport {
             if (a == null || string.IsNullOrWhiteSpace(((Gedcom2.Gedcom5.TypedValue)a).GetText()))
                 return (Telvozo.MyFamilyTree.FamilyChildStatus.Blank, null);
             string v = ((Gedcom2.Gedcom5.TypedValue)a).GetText() is string t ? StringExtensions.StringHelpers.TrimUpper(t) : null;
-            if (v == tx.StringTable.cwao(44318)) return (Telvozo.MyFamilyTree.FamilyChildStatus.Proven, null);
-            if (v == tx.StringTable.cwao(44334)) return (Telvozo.MyFamilyTree.FamilyChildStatus.Challenged, null);
-            if (v == tx.StringTable.cwao(44358)) return (Telvozo.MyFamilyTree.FamilyChildStatus.Disproven, null);
+            if (v == Localization3.StringTable.cwao(44318)) return (Telvozo.MyFamilyTree.FamilyChildStatus.Proven, null);
+            if (v == Localization3.StringTable.cwao(44334)) return (Telvozo.MyFamilyTree.FamilyChildStatus.Challenged, null);
+            if (v == Localization3.StringTable.cwao(44358)) return (Telvozo.MyFamilyTree.FamilyChildStatus.Disproven, null);
             // Anything other than the three fixed keys is left to TryParseEnumValue, with Blank
             // and Custom as its fallbacks.
             TryParseEnumValue<Telvozo.MyFamilyTree.FamilyChildStatus>(a, Telvozo.MyFamilyTree.FamilyChildStatus.Blank, Telvozo.MyFamilyTree.FamilyChildStatus.Custom, out var s, out var c);

@@ -17,21 +17,21 @@ namespace FamilyTreeExport
             // would shadow the later one.
             if (AreStringsEqual(label, CreateFromIndex(37236)))
                 return global::Telvozo.MyFamilyTree.EventType.BIRT;
-            if (AreStringsEqual(label, tx.StringTable.cwao(39526)))
+            if (AreStringsEqual(label, Localization3.StringTable.cwao(39526)))
                 return global::Telvozo.MyFamilyTree.EventType.CHR;
             // Some branches use the == operator and others AreStringsEqual; either way, the label
             // must equal the table entry to select this event type.
-            if (label == tx.StringTable.cwao(39536))
+            if (label == Localization3.StringTable.cwao(39536))
                 return global::Telvozo.MyFamilyTree.EventType.BAPM;
             if (label == (string)CreateFromIndex(37248))
                 return global::Telvozo.MyFamilyTree.EventType.DEAT;
             if (AreStringsEqual(label, CreateFromIndex(39608)))
                 return global::Telvozo.MyFamilyTree.EventType.BURI;
-            if (AreStringsEqual(label, tx.StringTable.cwao(43916)))
+            if (AreStringsEqual(label, Localization3.StringTable.cwao(43916)))
                 return global::Telvozo.MyFamilyTree.EventType.CREM;
             if (AreStringsEqual(label, CreateFromIndex(44380)))
                 return global::Telvozo.MyFamilyTree.EventType.PROB;
-            if (AreStringsEqual(label, tx.StringTable.cwao(37314)))
+            if (AreStringsEqual(label, Localization3.StringTable.cwao(37314)))
                 return global::Telvozo.MyFamilyTree.EventType.RESI;
             if (AreStringsEqual(label, CreateFromIndex(39596)))
                 return global::Telvozo.MyFamilyTree.EventType.CENS;
@@ -45,7 +45,7 @@ namespace FamilyTreeExport
                 return global::Telvozo.MyFamilyTree.EventType.EMIG;
             if (label == (string)CreateFromIndex(43558))
                 return global::Telvozo.MyFamilyTree.EventType.IMMI;
-            if (AreStringsEqual(label, tx.StringTable.cwao(44404)))
+            if (AreStringsEqual(label, Localization3.StringTable.cwao(44404)))
                 return global::Telvozo.MyFamilyTree.EventType.GRAD;
             if (AreStringsEqual(label, CreateFromIndex(44416)))
                 return global::Telvozo.MyFamilyTree.EventType.WILL;
@@ -57,7 +57,7 @@ namespace FamilyTreeExport
                 return global::Telvozo.MyFamilyTree.EventType.BASM;
             if (label == (string)CreateFromIndex(44440))
                 return global::Telvozo.MyFamilyTree.EventType.BLES;
-            if (AreStringsEqual(label, tx.StringTable.cwao(44452)))
+            if (AreStringsEqual(label, Localization3.StringTable.cwao(44452)))
                 return global::Telvozo.MyFamilyTree.EventType.CHRA;
             if (AreStringsEqual(label, CreateFromIndex(39548)))
                 return global::Telvozo.MyFamilyTree.EventType.CONF;
@@ -73,17 +73,17 @@ namespace FamilyTreeExport
                 return global::Telvozo.MyFamilyTree.EventType.EDUC;
             if (AreStringsEqual(label, CreateFromIndex(44512)))
                 return global::Telvozo.MyFamilyTree.EventType.SSN;
-            if (label == tx.StringTable.cwao(44522))
+            if (label == Localization3.StringTable.cwao(44522))
                 return global::Telvozo.MyFamilyTree.EventType.IDNO;
             if (AreStringsEqual(label, CreateFromIndex(44534)))
                 return global::Telvozo.MyFamilyTree.EventType.NATI;
             if (label == (string)CreateFromIndex(43462))
                 return global::Telvozo.MyFamilyTree.EventType.NMR;
-            if (AreStringsEqual(label, tx.StringTable.cwao(43472)))
+            if (AreStringsEqual(label, Localization3.StringTable.cwao(43472)))
                 return global::Telvozo.MyFamilyTree.EventType.NCHI;
-            if (AreStringsEqual(label, tx.StringTable.cwao(13512)))
+            if (AreStringsEqual(label, Localization3.StringTable.cwao(13512)))
                 return global::Telvozo.MyFamilyTree.EventType.OCCU;
-            if (AreStringsEqual(label, tx.StringTable.cwao(44546)))
+            if (AreStringsEqual(label, Localization3.StringTable.cwao(44546)))
                 return global::Telvozo.MyFamilyTree.EventType.PROP;
             if (label == (string)CreateFromIndex(44558))
                 return global::Telvozo.MyFamilyTree.EventType.RELI;
@@ -99,11 +99,11 @@ namespace FamilyTreeExport
                 return global::Telvozo.MyFamilyTree.EventType.DIV;
             if (AreStringsEqual(label, CreateFromIndex(44570)))
                 return global::Telvozo.MyFamilyTree.EventType.DIVF;
-            if (AreStringsEqual(label, tx.StringTable.cwao(39290)))
+            if (AreStringsEqual(label, Localization3.StringTable.cwao(39290)))
                 return global::Telvozo.MyFamilyTree.EventType.ANUL;
-            if (AreStringsEqual(label, tx.StringTable.cwao(44582)))
+            if (AreStringsEqual(label, Localization3.StringTable.cwao(44582)))
                 return global::Telvozo.MyFamilyTree.EventType.MARB;
-            if (AreStringsEqual(label, tx.StringTable.cwao(44594)))
+            if (AreStringsEqual(label, Localization3.StringTable.cwao(44594)))
                 return global::Telvozo.MyFamilyTree.EventType.MARC;
             if (label == (string)CreateFromIndex(44606))
                 return global::Telvozo.MyFamilyTree.EventType.MARL;
@@ -132,17 +132,17 @@ namespace FamilyTreeExport
 
             // Each recognised role returns a null custom text; the second element is filled only
             // on the fallback path.
-            if (label == tx.StringTable.cwao(44630))
+            if (label == Localization3.StringTable.cwao(44630))
                 return (global::Telvozo.MyFamilyTree.Role.Child, null);
-            if (label == tx.StringTable.cwao(44642))
+            if (label == Localization3.StringTable.cwao(44642))
                 return (global::Telvozo.MyFamilyTree.Role.Father, null);
-            if (label == tx.StringTable.cwao(43658))
+            if (label == Localization3.StringTable.cwao(43658))
                 return (global::Telvozo.MyFamilyTree.Role.Husband, null);
-            if (label == tx.StringTable.cwao(44654))
+            if (label == Localization3.StringTable.cwao(44654))
                 return (global::Telvozo.MyFamilyTree.Role.Mother, null);
-            if (label == tx.StringTable.cwao(44666))
+            if (label == Localization3.StringTable.cwao(44666))
                 return (global::Telvozo.MyFamilyTree.Role.SpousePartner, null);
-            if (label == tx.StringTable.cwao(43646))
+            if (label == Localization3.StringTable.cwao(43646))
                 return (global::Telvozo.MyFamilyTree.Role.Wife, null);
 
             // Fallback for labels not matched above, including a null label: TryParseEnumValue is
@@ -166,31 +166,31 @@ namespace FamilyTreeExport
 
             // Each known media type returns a null custom text; only the fallback below can return
             // a non-null one.
-            if (label == tx.StringTable.cwao(38678))
+            if (label == Localization3.StringTable.cwao(38678))
                 return (global::Telvozo.MyFamilyTree.MultimediaType.Audio, null);
-            if (label == tx.StringTable.cwao(38692))
+            if (label == Localization3.StringTable.cwao(38692))
                 return (global::Telvozo.MyFamilyTree.MultimediaType.Book, null);
-            if (label == tx.StringTable.cwao(38704))
+            if (label == Localization3.StringTable.cwao(38704))
                 return (global::Telvozo.MyFamilyTree.MultimediaType.Card, null);
-            if (label == tx.StringTable.cwao(38716))
+            if (label == Localization3.StringTable.cwao(38716))
                 return (global::Telvozo.MyFamilyTree.MultimediaType.Electronic, null);
-            if (label == tx.StringTable.cwao(38740))
+            if (label == Localization3.StringTable.cwao(38740))
                 return (global::Telvozo.MyFamilyTree.MultimediaType.Fiche, null);
-            if (label == tx.StringTable.cwao(38754))
+            if (label == Localization3.StringTable.cwao(38754))
                 return (global::Telvozo.MyFamilyTree.MultimediaType.Film, null);
-            if (label == tx.StringTable.cwao(38766))
+            if (label == Localization3.StringTable.cwao(38766))
                 return (global::Telvozo.MyFamilyTree.MultimediaType.Magazine, null);
-            if (label == tx.StringTable.cwao(38786))
+            if (label == Localization3.StringTable.cwao(38786))
                 return (global::Telvozo.MyFamilyTree.MultimediaType.Manuscript, null);
-            if (label == tx.StringTable.cwao(38810))
+            if (label == Localization3.StringTable.cwao(38810))
                 return (global::Telvozo.MyFamilyTree.MultimediaType.Map, null);
-            if (label == tx.StringTable.cwao(38820))
+            if (label == Localization3.StringTable.cwao(38820))
                 return (global::Telvozo.MyFamilyTree.MultimediaType.Newspaper, null);
-            if (label == tx.StringTable.cwao(38842))
+            if (label == Localization3.StringTable.cwao(38842))
                 return (global::Telvozo.MyFamilyTree.MultimediaType.Photo, null);
-            if (label == tx.StringTable.cwao(38856))
+            if (label == Localization3.StringTable.cwao(38856))
                 return (global::Telvozo.MyFamilyTree.MultimediaType.Tombstone, null);
-            if (label == tx.StringTable.cwao(38878))
+            if (label == Localization3.StringTable.cwao(38878))
                 return (global::Telvozo.MyFamilyTree.MultimediaType.Video, null);
 
             // Labels that match none of the known media types, including a null label, are handed

@@ -8,7 +8,7 @@ using System.Linq;
 using System.Reflection;
 using System.Text;
 using System.Threading;
-using tx;
+using Localization3;
 
 namespace FamilyTreeExport4
 {

@@ -31,7 +31,7 @@ namespace FamilyTreeImport2
 				using (TextReader headerReader = new StreamReader((string)path))
 				{
 					headerReader.ReadBlock(header, 0, 64);
-					if (!new string(header).StartsWith(tx.StringTable.cwao(85696), StringComparison.Ordinal))
+					if (!new string(header).StartsWith(Localization3.StringTable.cwao(85696), StringComparison.Ordinal))
 					{
 						return false;
 					}
@@ -128,7 +128,7 @@ namespace FamilyTreeImport2
 				Sibling = people.Find(personIds[p.Id], null),
 				Siblings = ((IEnumerable<GaiaLib.Model.Person>)tree.PeopleCollection)
 					.Where(s => ((System.Collections.IEnumerable)s.Relationships).OfType<GaiaLib.Model.SiblingRelationship>()
-						.Any(rel => rel.PersonId == p.Id && rel.RelationshipType == tx.StringTable.cwao(327500)))
+						.Any(rel => rel.PersonId == p.Id && rel.RelationshipType == Localization3.StringTable.cwao(327500)))
 					.Select(i => people.Find(personIds[i.Id], null))
 			}).ToList();
 
@@ -150,15 +150,15 @@ namespace FamilyTreeImport2
 				Telvozo.MyFamilyTree.SpouseRelationshipStatus status = Telvozo.MyFamilyTree.SpouseRelationshipStatus.Current;
 				Telvozo.MyFamilyTree.SpouseRelationshipType type = Telvozo.MyFamilyTree.SpouseRelationshipType.Marriage;
 				string spouseType = pair.Relationship.SpouseType;
-				if (spouseType == (tx.StringTable.cwao(85820)))
+				if (spouseType == (Localization3.StringTable.cwao(85820)))
 				{
 					status = Telvozo.MyFamilyTree.SpouseRelationshipStatus.Current;
 				}
-				else if (spouseType == (tx.StringTable.cwao(85838)))
+				else if (spouseType == (Localization3.StringTable.cwao(85838)))
 				{
 					status = Telvozo.MyFamilyTree.SpouseRelationshipStatus.Former;
 				}
-				else if (spouseType == (tx.StringTable.cwao(85854)))
+				else if (spouseType == (Localization3.StringTable.cwao(85854)))
 				{
 					type = Telvozo.MyFamilyTree.SpouseRelationshipType.MarriageCivil;
 				}
@@ -184,7 +184,7 @@ namespace FamilyTreeImport2
 					Telvozo.MyFamilyTree.Fact divorce = new Telvozo.MyFamilyTree.Fact
 					{
 						IsFamily = true,
-						Tag = (tx.StringTable.cwao(39130)),
+						Tag = (Localization3.StringTable.cwao(39130)),
 						IsPrimary = true
 					};
 					divorce.FactDate.StartYear = pair.Relationship.DivorceYear;
@@ -220,13 +220,13 @@ namespace FamilyTreeImport2
 
 				// Both unknown and missing relation types are treated as Natural, the same as the
 				// first match.
-				if (relationType == (tx.StringTable.cwao(85868)))
+				if (relationType == (Localization3.StringTable.cwao(85868)))
 				{
 					modifier = Telvozo.MyFamilyTree.ParentChildModifier.Natural;
 				}
 				else
 				{
-					if (relationType == (tx.StringTable.cwao(85892)))
+					if (relationType == (Localization3.StringTable.cwao(85892)))
 					{
 						modifier = Telvozo.MyFamilyTree.ParentChildModifier.Adopted;
 					}
@@ -250,11 +250,11 @@ namespace FamilyTreeImport2
 			string gender = ((GaiaLib.Model.Person)source).Gender;
 
 			// Any other value, including null, leaves the default sex unchanged.
-			if (string.Equals(gender, tx.StringTable.cwao(85910), StringComparison.Ordinal))
+			if (string.Equals(gender, Localization3.StringTable.cwao(85910), StringComparison.Ordinal))
 			{
 				((Telvozo.MyFamilyTree.Person)person).Biology.Sex = Telvozo.MyFamilyTree.Sex.Male;
 			}
-			else if (string.Equals(gender, tx.StringTable.cwao(85922), StringComparison.Ordinal))
+			else if (string.Equals(gender, Localization3.StringTable.cwao(85922), StringComparison.Ordinal))
 			{
 				((Telvozo.MyFamilyTree.Person)person).Biology.Sex = Telvozo.MyFamilyTree.Sex.Female;
 			}
@@ -278,7 +278,7 @@ namespace FamilyTreeImport2
 			if (!string.IsNullOrEmpty(sourcePerson.MiddleName))
 			{
 				Telvozo.MyFamilyTree.Name primaryName = targetPerson.PrimaryName;
-				primaryName.Names = primaryName.Names + tx.StringTable.cwao(19724) + (string)Telvozo.MyFamilyTree.NameFormatter.biyl(sourcePerson.MiddleName);
+				primaryName.Names = primaryName.Names + Localization3.StringTable.cwao(19724) + (string)Telvozo.MyFamilyTree.NameFormatter.biyl(sourcePerson.MiddleName);
 			}
 		}
 

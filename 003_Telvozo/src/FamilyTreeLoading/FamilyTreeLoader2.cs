@@ -9,7 +9,7 @@ using Core.Linq;
 using FamilyTree.Persistence;
 using hz;
 using ro;
-using tx;
+using Localization3;
 
 namespace FamilyTreeLoading
 {

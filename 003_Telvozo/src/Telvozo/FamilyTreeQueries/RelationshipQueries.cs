@@ -735,7 +735,7 @@ namespace Telvozo.FamilyTreeQueries
 
         internal static object GetLocalizedString(int id)
         {
-            return tx.StringTable.cwao(id);
+            return Localization3.StringTable.cwao(id);
         }
 
         internal static void SetObjectId(object person, object value)
