@@ -5,7 +5,7 @@ using CollectionUtilities;
 
 namespace Gedcom.Export
 {
-    internal partial class GedcomImporter : Core.GedcomImporter<ds.ImportContext>
+    internal partial class GedcomImporter : Core.GedcomImporter<global::Core.Contexts.SpacedTextParser>
     {
         /// <summary>
         /// Helper function to add multimedia items and set photo/crest IDs for an individual.

@@ -5,7 +5,7 @@ namespace Gedcom.Export
     using Localization3;
     using StringExtensions;
 
-    internal partial class GedcomImporter : Core.GedcomImporter<ds.ImportContext>
+    internal partial class GedcomImporter : Core.GedcomImporter<global::Core.Contexts.SpacedTextParser>
     {
         /// <summary>
         /// Maps a church ordinance date status value to LDSDateStatus. Each value is tested in turn

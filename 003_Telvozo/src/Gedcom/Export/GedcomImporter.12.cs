@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Telvozo.MyFamilyTree;
 using Core;
-using ds;
 using Enums;
 using FileIo;
 using GedcomTags;
@@ -12,7 +11,7 @@ using StringExtensions;
 
 namespace Gedcom.Export
 {
-    internal partial class GedcomImporter : Core.GedcomImporter<ImportContext>
+    internal partial class GedcomImporter : Core.GedcomImporter<global::Core.Contexts.SpacedTextParser>
     {
         private static readonly (int Key, EventType Type)[] EventTypeKeys =
         {

@@ -1,10 +1,9 @@
-using ds;
 using GedcomTags;
 using Genealogy3;
 
 namespace Gedcom.Export
 {
-	internal partial class GedcomImporter : Core.GedcomImporter<ImportContext>
+	internal partial class GedcomImporter : Core.GedcomImporter<global::Core.Contexts.SpacedTextParser>
 	{
 		/// <summary>
 		/// Reads the child lines under the current header record; only a Contributor tag adds a

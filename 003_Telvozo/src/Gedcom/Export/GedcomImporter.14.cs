@@ -2,13 +2,12 @@ namespace Gedcom.Export
 {
 	using System.Collections.Generic;
 
-	using ds;
 
 	using GedcomTags;
 
 	using Genealogy3;
 
-	internal partial class GedcomImporter : global::Core.GedcomImporter<ImportContext>
+	internal partial class GedcomImporter : global::Core.GedcomImporter<global::Core.Contexts.SpacedTextParser>
 	{
 		#region Methods
 

@@ -10,7 +10,7 @@ using Genealogy3;
 
 namespace Gedcom.Export
 {
-	internal partial class GedcomImporter : Core.GedcomImporter<ds.ImportContext>
+	internal partial class GedcomImporter : Core.GedcomImporter<global::Core.Contexts.SpacedTextParser>
 	{
 		/// <summary>Reads the entries below the current level and writes the age entries.</summary>
 		/// <param name="target">The target record.</param>

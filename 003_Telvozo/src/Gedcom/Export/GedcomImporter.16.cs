@@ -8,7 +8,7 @@ using DateParser = DateParsing.DateParser;
 using Bootstrapper = Startup.Bootstrapper;
 
 namespace Gedcom.Export {
-    internal partial class GedcomImporter : global::Core.GedcomImporter<ds.ImportContext> {
+    internal partial class GedcomImporter : global::Core.GedcomImporter<global::Core.Contexts.SpacedTextParser> {
 
         /// <summary>
         /// Returns the citation's Data member as object. The caller must cast the result back to

@@ -1,11 +1,10 @@
 namespace Gedcom.Export
 {
 	using Core;
-	using ds;
 	using GedcomTags;
 	using Genealogy3;
 
-	internal partial class GedcomImporter : GedcomImporter<ImportContext>
+	internal partial class GedcomImporter : GedcomImporter<global::Core.Contexts.SpacedTextParser>
 	{
 		/// <summary>
 		/// Reads a source record with its sub-tags and stores it by its key.

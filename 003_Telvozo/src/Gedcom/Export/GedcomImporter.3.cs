@@ -4,7 +4,7 @@ using Genealogy3;
 using Localization3;
 
 namespace Gedcom.Export {
-    internal partial class GedcomImporter : Core.GedcomImporter<ds.ImportContext> {
+    internal partial class GedcomImporter : Core.GedcomImporter<global::Core.Contexts.SpacedTextParser> {
         /// <summary>
         /// Reads one top-level record and its nested lines, then stores it by ID. The header line
         /// must be current on entry, because its level bounds the whole record.

@@ -4,7 +4,7 @@ using Genealogy3;
 
 namespace Gedcom.Export
 {
-   internal partial class GedcomImporter : Core.GedcomImporter<ds.ImportContext>
+   internal partial class GedcomImporter : Core.GedcomImporter<global::Core.Contexts.SpacedTextParser>
    {
       private static void LoadRecords()
       {

@@ -8,7 +8,7 @@ namespace Gedcom.Export
     /// <summary>
     /// Reads event, date and place sub-records of an imported GEDCOM file.
     /// </summary>
-    internal partial class GedcomImporter : Core.GedcomImporter<ImportContext>
+    internal partial class GedcomImporter : Core.GedcomImporter<global::Core.Contexts.SpacedTextParser>
     {
         /// <summary>
         /// Reads an event record with its sub-records.

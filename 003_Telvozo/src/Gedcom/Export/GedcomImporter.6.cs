@@ -1,12 +1,11 @@
 using System.Collections.Generic;
-using ds;
 using GedcomTags;
 using Genealogy3;
 using Localization3;
 
 namespace Gedcom.Export
 {
-	internal partial class GedcomImporter : Core.GedcomImporter<ImportContext>
+	internal partial class GedcomImporter : Core.GedcomImporter<global::Core.Contexts.SpacedTextParser>
 	{
 		/// <summary>
 		/// Reads one association record and its child lines; returns once a line at or above the

@@ -7,14 +7,13 @@ using System.Text;
 using Telvozo.MyFamilyTree;
 using Core;
 using DateParsing;
-using ds;
 using GedcomTags;
 using Genealogy3;
 using StringExtensions;
 
 namespace Gedcom.Export
 {
-	internal partial class GedcomImporter : Core.GedcomImporter<ImportContext>
+	internal partial class GedcomImporter : Core.GedcomImporter<global::Core.Contexts.SpacedTextParser>
 	{
 		private static void WriteRecordLine(object note)
 		{

@@ -6,7 +6,7 @@ using Genealogy3;
 
 namespace Gedcom.Export
 {
-	internal partial class GedcomImporter : global::Core.GedcomImporter<global::ds.ImportContext>
+	internal partial class GedcomImporter : global::Core.GedcomImporter<global::Core.Contexts.SpacedTextParser>
 	{
 		/// <summary>
 		/// Couples must be linked before children are attached, so a child can be added to both

@@ -5,14 +5,13 @@ using App.MathUtilities;
 using Telvozo.MyFamilyTree;
 using DateParsing;
 using DistanceCalculators;
-using ds;
 using Genealogy3;
 using Localization3;
 using PackagedFileHelpers;
 
 namespace Gedcom.Export
 {
-    internal partial class GedcomImporter : global::Core.GedcomImporter<ImportContext>
+    internal partial class GedcomImporter : global::Core.GedcomImporter<global::Core.Contexts.SpacedTextParser>
     {
         private static Task ReadTask(object record)
         {

@@ -13,7 +13,7 @@ using RecordKind = GedcomTags.GedcomTagRegistry.RecordKind;
 
 namespace Gedcom.Export
 {
-	internal partial class GedcomImporter : global::Core.GedcomImporter<ds.ImportContext>
+	internal partial class GedcomImporter : global::Core.GedcomImporter<global::Core.Contexts.SpacedTextParser>
 	{
 		private static IEnumerable<string> PendingLines;
 		private static object dataCollection;
