@@ -2,7 +2,7 @@ using Telvozo.MyFamilyTreeLocalization.Properties;
 using Core;
 using Core.Contexts;
 using DistanceCalculators;
-using Gedcom2.Gedcom5;
+using static Gedcom2.Gedcom5;
 using Graph;
 using Localization3;
 using StringExtensions;

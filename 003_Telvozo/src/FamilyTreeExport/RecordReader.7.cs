@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using AgeProcessing;
 using Core;
 using Core.Contexts;
-using Gedcom2.Gedcom5;
+using static Gedcom2.Gedcom5;
 using Graph;
 using Localization3;
 using StringExtensions;

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.Text.RegularExpressions;
-using Data2.FamilyTreeRoot;
+using static Data2.FamilyTreeRoot;
 using Localization3;
 using MFT = Telvozo.MyFamilyTree;
 

@@ -5,7 +5,7 @@ using System.Globalization;
 using System.Linq;
 using System.Text;
 using static Telvozo.Core;
-using Telvozo.MyFamilyTree.Data;
+using static Telvozo.MyFamilyTree.Data;
 
 namespace Telvozo.MyFamilyTree
 {

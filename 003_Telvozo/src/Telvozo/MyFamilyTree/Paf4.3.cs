@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using MyFamilyTree;
-using Telvozo.MyFamilyTree.Data;
+using static Telvozo.MyFamilyTree.Data;
 using MyFamilyTree.Data;
 
 namespace Telvozo.MyFamilyTree

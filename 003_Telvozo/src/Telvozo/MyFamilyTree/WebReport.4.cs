@@ -8,7 +8,7 @@ namespace Telvozo.MyFamilyTree
 
 	using MyFamilyTreeLocalization;
 	using Properties;
-	using Extensions;
+	using static Extensions;
 
 	using Resources = MyFamilyTreeLocalization.Properties.Resources;
 
