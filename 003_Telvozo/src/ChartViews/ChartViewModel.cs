@@ -2,7 +2,6 @@ using System.Windows;
 using Telvozo.MyFamilyTree;
 using Telvozo.MyFamilyTree.Properties;
 using Microsoft.Win32;
-using MyFamilyTreeLocalization;
 
 namespace ChartViews
 {

@@ -7,7 +7,6 @@ using Telvozo.MyFamilyTree;
 using Telvozo.Authentication;
 using MyFamilyTree.Messages;
 using MyFamilyTree.Properties;
-using MyFamilyTreeLocalization;
 using MyFamilyTree.Workers;
 using System.Printing;
 using System.IO.Packaging;

@@ -7,7 +7,6 @@ using System.Windows;
 using Telvozo;
 using Telvozo.Dispatcher;
 using Telvozo.MyFamilyTree;
-using MyFamilyTreeLocalization;
 using MyFamilyTree;
 using System.Management;
 using System.Runtime.CompilerServices;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using MapControl;
-using MyFamilyTreeLocalization;
 using static Telvozo.MyFamilyTree.AstronomicalCalculator;
 using static Telvozo.MyFamilyTree.Global;
 namespace Telvozo.MyFamilyTree

@@ -1,4 +1,3 @@
-using MyFamilyTreeLocalization;
 using System.Collections.Concurrent;
 using System.Windows;
 

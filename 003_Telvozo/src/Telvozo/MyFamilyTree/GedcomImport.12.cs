@@ -1,4 +1,3 @@
-using MyFamilyTreeLocalization;
 using System;
 using System.Globalization;
 

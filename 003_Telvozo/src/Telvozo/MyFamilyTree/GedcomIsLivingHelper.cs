@@ -1,7 +1,6 @@
 using System.Windows;
 
 using System.Windows.Forms;
-using MyFamilyTreeLocalization;
 using System.Threading.Tasks;
 
 namespace Telvozo.MyFamilyTree

@@ -1,6 +1,5 @@
 using System;
 using System.Management;
-using MyFamilyTreeLocalization;
 using System.Security.Cryptography;
 using System.Collections.Concurrent;
 using System.Xml.Xsl;

@@ -1,4 +1,3 @@
-using MyFamilyTreeLocalization;
 
 namespace Telvozo.MyFamilyTree
 {
