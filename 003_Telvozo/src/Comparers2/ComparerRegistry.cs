@@ -24,7 +24,6 @@ using FamilyTreeComparers;
 using FileComparers;
 using NameComparers;
 using ObjectComparers;
-using od;
 using of;
 using PlaceEquality;
 using PrivacyEquality;

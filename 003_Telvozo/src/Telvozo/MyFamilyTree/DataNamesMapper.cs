@@ -1,4 +1,3 @@
-using hn;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;

@@ -1,10 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 
-using cj;
-using sc;
-using ck;
-using ad;
 
 namespace Telvozo.MyFamilyTree
 {
