@@ -9,7 +9,6 @@ using Telvozo.MyFamilyTreeLocalization.Properties;
 using FamilyTree.Persistence;
 using FamilyTree.Relations;
 using Localization3;
-using lt;
 using PersonVisibility;
 using Ranges;
 
@@ -36,12 +35,12 @@ namespace FamilyStatistics
         public PersonCount OldestFemaleParent { get { return oldestFemaleParent; } }
         public PersonCount MotherWithMostChildren { get { return motherMostChildren; } }
         public PersonCount FatherWithMostChildren { get { return fatherMostChildren; } }
-        public AgeAverageStatistics ChildrenPerPersonCount { get { return (AgeAverageStatistics)childrenPerPersonCount; } }
+        public NameCountCollection ChildrenPerPersonCount { get { return (NameCountCollection)childrenPerPersonCount; } }
         /// <summary>
         /// The father series comes first and the mother series second. Bound views that tell the
         /// series apart depend on this order.
         /// </summary>
-        public IEnumerable<IEnumerable<NameCount>> AgeAtFirstChildCount { get { return new List<AgeAverageStatistics>() { (AgeAverageStatistics)ageAtFirstChildCountFather, (AgeAverageStatistics)ageAtFirstChildCountMother }; } }
+        public IEnumerable<IEnumerable<NameCount>> AgeAtFirstChildCount { get { return new List<NameCountCollection>() { (NameCountCollection)ageAtFirstChildCountFather, (NameCountCollection)ageAtFirstChildCountMother }; } }
         /// <summary>
         /// The instance is created on first use. All statistics live in static fields, so every
         /// caller sees the same values.
@@ -213,7 +212,7 @@ namespace FamilyStatistics
                 Count = childrenCountLookup[m].Count()
             });
 
-            childrenPerPersonCount = new AgeAverageStatistics
+            childrenPerPersonCount = new NameCountCollection
             {
                 Average = parentsAndTheirChildrenCount.Any() ? parentsAndTheirChildrenCount.Average() : 0d
             };
@@ -246,7 +245,7 @@ namespace FamilyStatistics
                 Count = fatherAgeLookup[m].Count()
             });
 
-            ageAtFirstChildCountFather = new AgeAverageStatistics
+            ageAtFirstChildCountFather = new NameCountCollection
             {
                 Average = source.Any() ? source.Average() : new double?(0.0)
             };
@@ -273,7 +272,7 @@ namespace FamilyStatistics
                 Count = motherAgeLookup[m].Count()
             });
 
-            ageAtFirstChildCountMother = new AgeAverageStatistics
+            ageAtFirstChildCountMother = new NameCountCollection
             {
                 Average = source.Any() ? source.Average() : new double?(0.0)
             };

@@ -13,7 +13,6 @@ using DateDisplay;
 using FamilyTree.Persistence;
 using FamilyTree.Relations;
 using Localization3;
-using lt;
 using PersonVisibility;
 using Ranges;
 using RelationshipTagging;
@@ -108,8 +107,8 @@ namespace Reports2
       private static IEnumerable<NameCount> MarriagesByDecade_century;
       private static IEnumerable<NameCount> MarriagesByDecade_decade;
       private static IEnumerable<NameCount> MarriagesByMonth_;
-      private static AgeAverageStatistics MarriageCount_Male, MarriageCount_Female;
-      private static AgeAverageStatistics AgeAtFirstMarriageCount_Male, AgeAtFirstMarriageCount_Female;
+      private static NameCountCollection MarriageCount_Male, MarriageCount_Female;
+      private static NameCountCollection AgeAtFirstMarriageCount_Male, AgeAtFirstMarriageCount_Female;
       private static PersonCount YoungestMaleWhenMarried_, YoungestFemaleWhenMarried_, OldestMaleWhenMarried_, OldestFemaleWhenMarried_;
 
 
@@ -162,10 +161,10 @@ namespace Reports2
          MarriagesByDecade_century = new List<NameCount>();
          MarriagesByDecade_decade = new List<NameCount>();
          MarriagesByMonth_ = new List<NameCount>();
-         MarriageCount_Male = new AgeAverageStatistics();
-         MarriageCount_Female = new AgeAverageStatistics();
-         AgeAtFirstMarriageCount_Male = new AgeAverageStatistics();
-         AgeAtFirstMarriageCount_Female = new AgeAverageStatistics();
+         MarriageCount_Male = new NameCountCollection();
+         MarriageCount_Female = new NameCountCollection();
+         AgeAtFirstMarriageCount_Male = new NameCountCollection();
+         AgeAtFirstMarriageCount_Female = new NameCountCollection();
          YoungestMaleWhenMarried_ = default(PersonCount);
          YoungestFemaleWhenMarried_ = default(PersonCount);
          OldestMaleWhenMarried_ = default(PersonCount);
@@ -332,7 +331,7 @@ namespace Reports2
             var l = Enumerable.Range(1, max).Select(n => new NameCount { Name = n.ToString(CultureInfo.CurrentCulture) + (n == max ? StringTable.GetString(42620) : string.Empty), Count = lookup[n].Count() });
             // The average includes people with zero marriages. For example, counts of 0, 1 and 3
             // give an average of 1.33. An empty tree gives 0, not an exception.
-            MarriageCount_Male = new AgeAverageStatistics { Average = list.Any() ? list.Average() : 0d };
+            MarriageCount_Male = new NameCountCollection { Average = list.Any() ? list.Average() : 0d };
             CollectionExtensions.AddRange(MarriageCount_Male, l);
          }
       }
@@ -344,7 +343,7 @@ namespace Reports2
             var lookup = list.ToLookup(nMarriages => MarriageCountCeilings_.Last(ceiling => nMarriages >= ceiling));
             int max = MarriageCountCeilings_.Max();
             var l = Enumerable.Range(1, max).Select(n => new NameCount { Name = n.ToString(CultureInfo.CurrentCulture) + (n == max ? StringTable.GetString(42620) : string.Empty), Count = lookup[n].Count() });
-            MarriageCount_Female = new AgeAverageStatistics { Average = list.Any() ? list.Average() : 0d };
+            MarriageCount_Female = new NameCountCollection { Average = list.Any() ? list.Average() : 0d };
             CollectionExtensions.AddRange(MarriageCount_Female, l);
          }
       }
@@ -363,7 +362,7 @@ namespace Reports2
             var l = SteppedRanges.StepRange(0, max, 10).Select(m => new NameCount { Name = m == max ? String.Format(CultureInfo.CurrentCulture, StringTable.GetString(329032), m) : String.Format(CultureInfo.CurrentCulture, StringTable.GetString(329014), m, m + 9), Count = lookup[m].Count() });
             // Only people whose first-marriage age is known count towards the average. With no
             // such people, the average is 0.
-            AgeAtFirstMarriageCount_Male = new AgeAverageStatistics { Average = list.Any() ? list.Average() : 0d };
+            AgeAtFirstMarriageCount_Male = new NameCountCollection { Average = list.Any() ? list.Average() : 0d };
             CollectionExtensions.AddRange(AgeAtFirstMarriageCount_Male, l);
          }
       }
@@ -375,7 +374,7 @@ namespace Reports2
             var lookup = list.ToLookup(age => AgeCeilings_.Last(ceiling => age >= ceiling));
             int max = AgeCeilings_.Max();
             var l = SteppedRanges.StepRange(0, max, 10).Select(m => new NameCount { Name = m == max ? String.Format(CultureInfo.CurrentCulture, StringTable.GetString(329032), m) : String.Format(CultureInfo.CurrentCulture, StringTable.GetString(329014), m, m + 9), Count = lookup[m].Count() });
-            AgeAtFirstMarriageCount_Female = new AgeAverageStatistics { Average = list.Any() ? list.Average() : 0d };
+            AgeAtFirstMarriageCount_Female = new NameCountCollection { Average = list.Any() ? list.Average() : 0d };
             CollectionExtensions.AddRange(AgeAtFirstMarriageCount_Female, l);
          }
       }

@@ -5,7 +5,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using Telvozo.MyFamilyTree;
 using Telvozo.MyFamilyTreeLocalization.Properties;
-using lt;
 using PersonVisibility;
 using Calculations;
 using CollectionUtilities;
@@ -25,9 +24,9 @@ namespace FamilyTree.Statistics
         private static PersonCount _oldestLivingFemale;
         private static PersonCount _youngestLivingMale;
         private static PersonCount _youngestLivingFemale;
-        private static AgeAverageStatistics _livingAgeCount;
-        private static AgeAverageStatistics _deceasedMaleAgeCount;
-        private static AgeAverageStatistics _deceasedFemaleAgeCount;
+        private static NameCountCollection _livingAgeCount;
+        private static NameCountCollection _deceasedMaleAgeCount;
+        private static NameCountCollection _deceasedFemaleAgeCount;
 
         public PersonCount OldestEverMale => _oldestEverMale;
         public PersonCount OldestEverFemale => _oldestEverFemale;
@@ -35,12 +34,12 @@ namespace FamilyTree.Statistics
         public PersonCount OldestLivingFemale => _oldestLivingFemale;
         public PersonCount YoungestLivingMale => _youngestLivingMale;
         public PersonCount YoungestLivingFemale => _youngestLivingFemale;
-        public AgeAverageStatistics LivingAgeCount => _livingAgeCount;
+        public NameCountCollection LivingAgeCount => _livingAgeCount;
         /// <summary>
         /// A new list is built on each read, always with males first and females second. Bindings
         /// that rely on that order must keep it.
         /// </summary>
-        public IEnumerable<IEnumerable<NameCount>> DeceasedAgeCount => new List<AgeAverageStatistics>{_deceasedMaleAgeCount, _deceasedFemaleAgeCount};
+        public IEnumerable<IEnumerable<NameCount>> DeceasedAgeCount => new List<NameCountCollection>{_deceasedMaleAgeCount, _deceasedFemaleAgeCount};
 
         private static LifeStatistics _instance;
 
@@ -74,9 +73,9 @@ namespace FamilyTree.Statistics
             _oldestLivingFemale = default(PersonCount);
             _youngestLivingMale = default(PersonCount);
             _youngestLivingFemale = default(PersonCount);
-            _livingAgeCount = new AgeAverageStatistics();
-            _deceasedMaleAgeCount = new AgeAverageStatistics();
-            _deceasedFemaleAgeCount = new AgeAverageStatistics();
+            _livingAgeCount = new NameCountCollection();
+            _deceasedMaleAgeCount = new NameCountCollection();
+            _deceasedFemaleAgeCount = new NameCountCollection();
 
             // All nine fields are reset first, so while this runs, readers see defaults and empty
             // collections rather than the previous results. Each task writes only its own field,
@@ -224,7 +223,7 @@ namespace FamilyTree.Statistics
                 Count = livingAgesByBucket[m].Count()
             });
 
-            var livingAverageAge = new AgeAverageStatistics
+            var livingAverageAge = new NameCountCollection
             {
                 Average = (livingAges.Any() ? livingAges.Average() : 0.0)
             };
@@ -254,7 +253,7 @@ namespace FamilyTree.Statistics
                 Count = malesAgesByBucket[m].Count()
             });
 
-            var maleAverageAge = new AgeAverageStatistics
+            var maleAverageAge = new NameCountCollection
             {
                 Average = (malesAges.Any() ? malesAges.Average() : 0.0)
             };
@@ -279,7 +278,7 @@ namespace FamilyTree.Statistics
                 Count = femalesAgesByBucket[m].Count()
             });
 
-            var femaleAverageAge = new AgeAverageStatistics
+            var femaleAverageAge = new NameCountCollection
             {
                 Average = (femalesAges.Any() ? femalesAges.Average() : 0.0)
             };
