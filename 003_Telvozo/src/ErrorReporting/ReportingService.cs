@@ -6,7 +6,6 @@ using FileCaching;
 using FileIo;
 using pb;
 using PhotoEffects;
-using qf;
 using Random;
 using System;
 using System.Collections.Generic;
@@ -276,7 +275,7 @@ namespace ErrorReporting
 		/// </summary>
 		internal static void ProcessPendingSubmissions(object item)
 		{
-			if (FeatureFlags.IsEnabled() && IsProblemReportingEnabled(GetSettings()))
+			if (InternetHelper.IsInternetConnected() && IsProblemReportingEnabled(GetSettings()))
 				PostSubmission(ToSubmission(item));
 			else
 				SyncLogs();
@@ -614,7 +613,7 @@ namespace ErrorReporting
 
 		internal static bool IsFeatureEnabled()
 		{
-			return FeatureFlags.IsEnabled();
+			return InternetHelper.IsInternetConnected();
 		}
 
 		internal static void RunLogSync()

@@ -49,7 +49,7 @@ namespace Help
             if (element == null)
             {
                 // With no element carrying a help string, a fixed help target is opened.
-                qf.FeatureFlags.cfyh(Localization3.StringTable.cwao(156760));
+                Telvozo.MyFamilyTree.InternetHelper.NavigateToWebsite(Localization3.StringTable.cwao(156760));
             }
             else
             {
@@ -72,7 +72,7 @@ namespace Help
                         helpString = string.Concat(helpString, Localization3.StringTable.cwao(156748));
                     }
 
-                    qf.FeatureFlags.cfyh(string.Concat(Localization3.StringTable.cwao(156760), helpString));
+                    Telvozo.MyFamilyTree.InternetHelper.NavigateToWebsite(string.Concat(Localization3.StringTable.cwao(156760), helpString));
                 }
             }
 

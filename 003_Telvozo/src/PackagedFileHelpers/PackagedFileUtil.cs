@@ -298,7 +298,7 @@ namespace PackagedFileHelpers
             }
 
             // Downloads happen only when the feature flag allows them, before the user is asked.
-            if (!qf.FeatureFlags.cfyg())
+            if (!Telvozo.MyFamilyTree.InternetHelper.IsInternetConnected())
             {
                 return false;
             }

@@ -113,7 +113,7 @@ namespace Updates {
 
       // Unlike ProcessBitness, a 32-bit process adds no bitness text here.
       string bitness = Environment.Is64BitProcess ? StringTable.cwao(172834) : string.Empty;
-      qf.FeatureFlags.cfyh(string.Format(CultureInfo.InvariantCulture, StringTable.cwao(297008), bitness, VersionString, LanguagePackIdentifierFirstWord));
+      Telvozo.MyFamilyTree.InternetHelper.NavigateToWebsite(string.Format(CultureInfo.InvariantCulture, StringTable.cwao(297008), bitness, VersionString, LanguagePackIdentifierFirstWord));
     }
 
     #region Update Check Logic
@@ -144,7 +144,7 @@ namespace Updates {
         return;
       }
 
-      if (!qf.FeatureFlags.cfyg()) {
+      if (!Telvozo.MyFamilyTree.InternetHelper.IsInternetConnected()) {
         return;
       }
 

@@ -13,7 +13,6 @@ using Localization3;
 using Markup2;
 using StoryText;
 using Theming2;
-using qf;
 
 namespace Telvozo.MyFamilyTree;
 
@@ -243,7 +242,7 @@ public partial class RichTextEditor : UserControl
 		if (Keyboard.IsKeyDown(Key.LeftCtrl) || Keyboard.IsKeyDown(Key.RightCtrl))
 		{
 			Hyperlink? link = sender as Hyperlink;
-			FeatureFlags.OpenUrl(link?.NavigateUri.OriginalString);	// Open the URL that was in the link's NavigateUri property.
+			InternetHelper.NavigateToWebsite(link?.NavigateUri.OriginalString);	// Open the URL that was in the link's NavigateUri property.
 		}
 	}
 
