@@ -20,7 +20,6 @@ using System.Windows.Media;
 using System.Windows.Media.Imaging;
 using tq;
 using Localization3;
-using ty;
 using XmlCacheStore;
 
 namespace ErrorReporting
