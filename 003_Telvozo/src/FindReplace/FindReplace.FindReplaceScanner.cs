@@ -758,7 +758,7 @@ namespace FindReplace
 
             internal static void EnsureInitialized()
             {
-                ty.Bootstrapper.Initialize();
+                Startup.Bootstrapper.Initialize();
             }
 
             internal static object GetNamePrivacy(object a)
@@ -816,7 +816,7 @@ namespace FindReplace
 
             internal static void InitializeSettings()
             {
-                ty.Bootstrapper.Initialize();
+                Startup.Bootstrapper.Initialize();
             }
 
             internal static bool IsSameValue(object a, object b)
@@ -838,7 +838,7 @@ namespace FindReplace
             /// </summary>
             public ReplaceState()
             {
-                ty.Bootstrapper.Initialize();
+                Startup.Bootstrapper.Initialize();
             }
 
             /// <summary>
