@@ -20,6 +20,7 @@ using System.Windows.Media;
 using System.Windows.Media.Imaging;
 using tq;
 using Localization3;
+using Startup;
 using XmlCacheStore;
 
 namespace ErrorReporting
