@@ -15,12 +15,10 @@ namespace Genealogy.Shell
     using Telvozo.MyFamilyTree;
     using Telvozo.MyFamilyTreeLocalization;
     using Core.Linq;
-    using et;
     using Events;
     using FamilyTree.Persistence;
     using FamilyTreeEvents;
     using FamilyTreeLoading;
-    using jw;
     using Merging;
     using ro;
 
