@@ -7,7 +7,7 @@ using Telvozo.MyFamilyTree;
 using CollectionUtilities;
 using Core.Linq;
 using FamilyTree.Persistence;
-using hz;
+using DistanceCalculators;
 using ro;
 using Localization3;
 

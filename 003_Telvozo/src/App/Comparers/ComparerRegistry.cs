@@ -22,7 +22,6 @@ using Comparers.YStr;
 using EventComparison;
 using FactEquality;
 using FamilyTreeComparers;
-using kx;
 using NameComparers;
 using ObjectComparers;
 using SourceComparers;
@@ -160,7 +159,7 @@ namespace App.Comparers
             mtDnaComparer = new CollectionComparer<MtDNA>() { Comparer = new MtDnaComparer() };
             ydnaStrComparer = new CollectionComparer<YDNASTR>() { Comparer = new YDnaStrComparer() };
             ydnaSnpComparer = new CollectionComparer<YDNASNP>() { Comparer = new YDnaSnpComparer() };
-            atDnaSnpComparer = new CollectionComparer<AtDNASNP>() { Comparer = new AtDnaSnpRecordComparer() };
+            atDnaSnpComparer = new CollectionComparer<AtDNASNP>() { Comparer = new AtDNASNPComparer() };
             atDnaStrComparer = new CollectionComparer<AtDNASTR>() { Comparer = new AtDnaStrComparer() };
             mtDnaSnpComparer = new CollectionComparer<MtDNASNP>() { Comparer = new MtDnaSnpComparer() };
             ageAtEventComparer = new CollectionComparer<AgeAtEvent>() { Comparer = new AgeAtEventComparer() };
