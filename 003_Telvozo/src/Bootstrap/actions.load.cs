@@ -333,6 +333,11 @@ namespace Bootstrap {
                         && (this.bxxb == 10);
         }
 
+        // Hidden-string lookup: gives the placeholder "s" + id (no texts are decoded).
+        internal static string LookupString(int id)
+        {
+            return Localization3.StringTable.GetString(id);
+        }
     }
 
 }

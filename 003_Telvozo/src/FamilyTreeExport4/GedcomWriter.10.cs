@@ -446,5 +446,11 @@ namespace FamilyTreeExport4
         get { return _citations; }
       }
     }
+
+      // Hidden-string lookup: gives the placeholder "s" + id (no texts are decoded).
+      internal static string LookupString(int id)
+      {
+          return Localization3.StringTable.GetString(id);
+      }
   }
 }

@@ -359,5 +359,11 @@ namespace FamilyTreeImport4
         {
             return StringHelpers.JoinNonBlankValues(StringTable.GetString(19724), new string[] { GetText(part1), GetText(part2), GetText(part3) });
         }
+
+        // Hidden-string lookup: gives the placeholder "s" + id (no texts are decoded).
+        internal static string GetText(int id)
+        {
+            return Localization3.StringTable.GetString(id);
+        }
     }
 }

@@ -130,5 +130,11 @@ namespace App.Archive
                 }
             }
         }
+
+        // Hidden-string lookup: gives the placeholder "s" + id (no texts are decoded).
+        internal static string GetResourceString(int id)
+        {
+            return Localization3.StringTable.GetString(id);
+        }
     }
 }

@@ -347,4 +347,10 @@ internal partial class FamilyTreeImporter
             index++;
         }
     }
+
+    // Hidden-string lookup: gives the placeholder "s" + id (no texts are decoded).
+    internal static string GetString(int id)
+    {
+        return Localization3.StringTable.GetString(id);
+    }
 }

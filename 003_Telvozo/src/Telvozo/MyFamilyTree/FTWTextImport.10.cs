@@ -340,5 +340,23 @@ namespace Telvozo.MyFamilyTree
 			}
 			return ParentChildModifier.Natural;
 		}
+
+		// Hidden-string lookup: gives the placeholder "s" + id (no texts are decoded).
+		internal static string koo(int id)
+		{
+			return (string)btFy13pd5uf4WC4h18.kgbOBx7BanbFa22Hp9.appo(id);
+		}
+
+		// Hidden-string lookup: gives the placeholder "s" + id (no texts are decoded).
+		internal static string GetTagText(int id)
+		{
+			return (string)btFy13pd5uf4WC4h18.kgbOBx7BanbFa22Hp9.appo(id);
+		}
+
+		// Hidden-string lookup: gives the placeholder "s" + id (no texts are decoded).
+		internal static string GetText(int id)
+		{
+			return (string)btFy13pd5uf4WC4h18.kgbOBx7BanbFa22Hp9.appo(id);
+		}
 	}
 }

@@ -248,5 +248,17 @@ namespace Telvozo.MyFamilyTree
             if (date.EndMonth != 0 || date.EndDay.HasValue || date.EndYear.HasValue)
                 date.DateDescriptor = DateDescriptor.Span;
         }
+
+        // Hidden-string lookup: gives the placeholder "s" + id (no texts are decoded).
+        internal static string GetResourceString(int id)
+        {
+            return (string)btFy13pd5uf4WC4h18.kgbOBx7BanbFa22Hp9.appo(id);
+        }
+
+        // Hidden-string lookup: gives the placeholder "s" + id (no texts are decoded).
+        internal static string bhjy(int id)
+        {
+            return (string)btFy13pd5uf4WC4h18.kgbOBx7BanbFa22Hp9.appo(id);
+        }
     }
 }

@@ -363,4 +363,10 @@ partial class GedcomExport : IDisposable
 			_WriteString(2, "TYPE", customId.Type, 40);
 		}
 	}
+
+	// Hidden-string lookup: gives the placeholder "s" + id (no texts are decoded).
+	internal static string aeii(int id)
+	{
+		return (string)btFy13pd5uf4WC4h18.kgbOBx7BanbFa22Hp9.appo(id);
+	}
 }

@@ -528,5 +528,17 @@ namespace Telvozo.MyFamilyTree {
       internal static Object GetBytesUnknown(Object p) {
          return ((DecoderFallbackException)p).BytesUnknown;
       }
+
+      // Hidden-string lookup: gives the placeholder "s" + id (no texts are decoded).
+      internal static string aevm(int id)
+      {
+         return (string)btFy13pd5uf4WC4h18.kgbOBx7BanbFa22Hp9.appo(id);
+      }
+
+      // Hidden-string lookup: gives the placeholder "s" + id (no texts are decoded).
+      internal static string DecodeString(int id)
+      {
+         return (string)btFy13pd5uf4WC4h18.kgbOBx7BanbFa22Hp9.appo(id);
+      }
    }
 }

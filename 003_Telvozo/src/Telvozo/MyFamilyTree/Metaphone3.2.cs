@@ -419,5 +419,11 @@ namespace Telvozo.MyFamilyTree
 			}
 			ulo(uue(36010));
 		}
+
+		// Hidden-string lookup: gives the placeholder "s" + id (no texts are decoded).
+		internal static string uue(int id)
+		{
+			return (string)btFy13pd5uf4WC4h18.kgbOBx7BanbFa22Hp9.appo(id);
+		}
 	}
 }

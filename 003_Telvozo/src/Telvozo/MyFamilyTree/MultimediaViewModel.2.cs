@@ -505,5 +505,17 @@ namespace Telvozo.MyFamilyTree
 
 			SaveChanges();
 		}
+
+		// Hidden-string lookup: gives the placeholder "s" + id (no texts are decoded).
+		internal static string DecodeString(int id)
+		{
+			return (string)btFy13pd5uf4WC4h18.kgbOBx7BanbFa22Hp9.appo(id);
+		}
+
+		// Hidden-string lookup: gives the placeholder "s" + id (no texts are decoded).
+		internal static string LookupString(int id)
+		{
+			return (string)btFy13pd5uf4WC4h18.kgbOBx7BanbFa22Hp9.appo(id);
+		}
 	}
 }

@@ -316,5 +316,11 @@ namespace Telvozo.MyFamilyTree
 				childLinks.Add(record);
 			}
 		}
+
+		// Hidden-string lookup: gives the placeholder "s" + id (no texts are decoded).
+		internal static string lzh(int id)
+		{
+			return (string)btFy13pd5uf4WC4h18.kgbOBx7BanbFa22Hp9.appo(id);
+		}
 	}
 }

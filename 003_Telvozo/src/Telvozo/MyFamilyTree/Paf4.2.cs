@@ -308,5 +308,11 @@ namespace Telvozo.MyFamilyTree
             author.FullAddress.Email = header.Email;
             ((DataCollection)mxj).AuthorCollection.Add(author);
         }
+
+        // Hidden-string lookup: gives the placeholder "s" + id (no texts are decoded).
+        internal static string nai(int id)
+        {
+            return (string)btFy13pd5uf4WC4h18.kgbOBx7BanbFa22Hp9.appo(id);
+        }
     }
 }
