@@ -2,9 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
-using Collections3;
 using Localization3;
-using ReportFormatter;
 using CP = Telvozo.MyFamilyTree;
 
 namespace FamilyTreeExport4

@@ -1,7 +1,6 @@
 namespace MyFamilyTree.Configurations
 {
 	using Telvozo.MyFamilyTree;
-	using Telvozo.Properties;
 
 	class ResolverSchemaConfig : ObjectBase
 	{

@@ -5,15 +5,7 @@ using MyFamilyTree.Properties;
 using System.Runtime.CompilerServices;
 using MyFamilyTree.Messages;
 using MyFamilyTree.Classes;
-using Telvozo.Import.Telvozo;
-using Telvozo.MyFamilyTree.Version8;
-using MyFamilyTree.WPF;
 using Telvozo.Stubs;
-using Telvozo.Presentation;
-using Telvozo.Machine;
-using MyFamilyTree.ViewModels;
-using Telvozo.Licensing;
-using Telvozo.Import;
 
 namespace MyFamilyTree.Licensing
 {

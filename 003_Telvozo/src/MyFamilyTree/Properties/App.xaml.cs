@@ -1,6 +1,5 @@
 using Telvozo.MyFamilyTree;
 using Telvozo.Stubs;
-using Telvozo.Presentation;
 using MyFamilyTree.Licensing;
 using MyFamilyTree.Messages;
 using MyFamilyTree.Properties;

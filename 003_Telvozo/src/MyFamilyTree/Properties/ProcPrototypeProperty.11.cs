@@ -3,7 +3,6 @@ namespace MyFamilyTree.Properties {
     using System.Runtime.CompilerServices;
     using System.Collections.Generic;
     using System.Windows.Controls;
-    using MyFamilyTree.ViewModel;
     using System.ComponentModel;
     using System.Windows.Input;
     using System.Windows;

@@ -1,8 +1,6 @@
 using System;
 using System.Windows;
-using MyFamilyTree.Configuration;
 using System.Windows.Controls;
-using MyFamilyTree.Options;
 using System.Threading.Tasks;
 namespace MyFamilyTree.Workers
 {

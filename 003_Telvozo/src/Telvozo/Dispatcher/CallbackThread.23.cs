@@ -4,21 +4,13 @@ using System.Linq;
 using Telvozo.MyFamilyTree;
 using System.Windows;
 using System.Xml.Serialization;
-using Telvozo.CrossTest;
-using MyFamilyTree.Privacy;
 using System.Management;
-using MyFamilyTree.PropertyCompare;
 using Telvozo.Watchers;
-using Telvozo.CompareMyPerson;
 using Telvozo.Maps;
 using MyFamilyTree.Filter;
 using MyFamilyTree.Classes;
 using WPFMessageBox;
-using Telvozo.Assist;
-using MyFamilyTree.Superclass;
-using MyFamilyTree.Exporter;
 using MyFamilyTree.Messages;
-using MyFamilyTree.ToolDialogs;
 using Telvozo.Stubs;
 
 namespace Telvozo.Dispatcher

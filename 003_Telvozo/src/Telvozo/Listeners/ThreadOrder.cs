@@ -1,7 +1,6 @@
 namespace Telvozo.Listeners
 {
 	using Telvozo.MyFamilyTree;
-	using Telvozo.Properties;
 
 	class ThreadOrder : ObjectBase
 	{

@@ -3,7 +3,6 @@ using System.Runtime.CompilerServices;
 using System.Windows;
 using Telvozo.Authentication;
 using Telvozo.MyFamilyTree;
-using Telvozo.MyFamilyTree.Controls;
 using Telvozo.Watchers;
 
 namespace Telvozo.Mocks

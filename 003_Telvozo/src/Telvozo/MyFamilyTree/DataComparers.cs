@@ -1,4 +1,3 @@
-using Telvozo.MyFamilyTree.Localization;
 using System;
 using System.Collections;
 using System.Collections.Generic;

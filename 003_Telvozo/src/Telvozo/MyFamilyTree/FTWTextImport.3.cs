@@ -1,7 +1,6 @@
 #pragma warning disable CS1591
 using System;
 using Telvozo.MyFamilyTree;
-using Telvozo.Tools;
 using System.Runtime.CompilerServices;
 
 namespace Telvozo.MyFamilyTree

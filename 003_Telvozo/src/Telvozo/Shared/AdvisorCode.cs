@@ -2,7 +2,6 @@
 
 namespace Telvozo.Shared
 {
-    using MyFamilyTree.Messages;
     using System.Runtime.CompilerServices;
     using System.Text;
 

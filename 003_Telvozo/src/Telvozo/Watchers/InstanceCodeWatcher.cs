@@ -5,7 +5,6 @@ using System.Xml.Serialization;
 using Telvozo.Dispatcher;
 using Telvozo.Services;
 using Telvozo.Stubs;
-using MyFamilyTree.ViewModel;
 
 namespace Telvozo.Watchers
 {
