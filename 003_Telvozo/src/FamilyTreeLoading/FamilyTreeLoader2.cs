@@ -7,9 +7,9 @@ using Telvozo.MyFamilyTree;
 using CollectionUtilities;
 using Core.Linq;
 using FamilyTree.Persistence;
-using hz;
+using DistanceCalculators;
 using ro;
-using tx;
+using Localization3;
 
 namespace FamilyTreeLoading
 {

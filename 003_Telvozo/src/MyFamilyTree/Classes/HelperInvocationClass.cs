@@ -7,7 +7,6 @@ using Telvozo.MyFamilyTree;
 using Telvozo.Authentication;
 using MyFamilyTree.Messages;
 using MyFamilyTree.Properties;
-using MyFamilyTreeLocalization;
 using MyFamilyTree.Workers;
 using System.Printing;
 using System.IO.Packaging;
@@ -50,6 +49,10 @@ namespace MyFamilyTree.Classes
             {
                 ChangeFailureConfig();
                 DefineFailureConfig(this);
+            }
+
+            internal static void DefineFailureConfig(object instance)
+            {
             }
             internal bool SetCallback(double asset)
             {
@@ -102,6 +105,10 @@ namespace MyFamilyTree.Classes
             {
                 PostFailureConfig();
                 CompareFailureConfig(this);
+            }
+
+            internal static void CompareFailureConfig(object instance)
+            {
             }
             internal bool InitCallback(double def)
             {

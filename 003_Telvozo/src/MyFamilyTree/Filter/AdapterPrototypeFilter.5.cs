@@ -275,6 +275,10 @@ namespace MyFamilyTree.Filter
                 AdapterPrototypeFilter.ClassCodeWatcher.PostFailureRequest(this);
             }
 
+            internal static void PostFailureRequest(object instance)
+            {
+            }
+
             [MethodImpl(MethodImplOptions.NoInlining)]
             internal static bool PatchFailureRequest() {
                 return true;
@@ -302,6 +306,10 @@ namespace MyFamilyTree.Filter
             public ServicePredicateProperty() {
                 AdapterPrototypeFilter.ServicePredicateProperty.CreateFailureRequest();
                 AdapterPrototypeFilter.ServicePredicateProperty.InterruptFailureRequest(this);
+            }
+
+            internal static void InterruptFailureRequest(object instance)
+            {
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
@@ -361,6 +369,10 @@ namespace MyFamilyTree.Filter
             public ProcessCodeState() {
                 AdapterPrototypeFilter.ProcessCodeState.CalcFailureRequest();
                 AdapterPrototypeFilter.ProcessCodeState.OrderFailureRequest(this);
+            }
+
+            internal static void OrderFailureRequest(object instance)
+            {
             }
        
             [MethodImpl(MethodImplOptions.NoInlining)]

@@ -1,6 +1,5 @@
 using Telvozo.MyFamilyTree;
 using Telvozo.Stubs;
-using Telvozo.Presentation;
 using MyFamilyTree.Licensing;
 using MyFamilyTree.Messages;
 using MyFamilyTree.Properties;
@@ -78,6 +77,10 @@ namespace MyFamilyTree.Properties
             _IteratorInvocation = new StringCollectionComparer();
             _ExpressionInvocation = new ObjectCollectionComparer<Note> { Comparer = new Telvozo.Listeners.ServicePrototype() };
             RegisterSupportedPrototype(this);
+        }
+
+        internal static void RegisterSupportedPrototype(object instance)
+        {
         }
 
         #region Supporting structures

@@ -3,7 +3,6 @@ namespace MyFamilyTree.Properties {
     using System.Runtime.CompilerServices;
     using System.Collections.Generic;
     using System.Windows.Controls;
-    using MyFamilyTree.ViewModel;
     using System.ComponentModel;
     using System.Windows.Input;
     using System.Windows;
@@ -26,6 +25,10 @@ namespace MyFamilyTree.Properties {
                 WriteFailureToken();
                 
                 CheckFailureToken(this);
+            }
+
+            internal static void CheckFailureToken(object instance)
+            {
             }
             
             [MethodImpl(MethodImplOptions.NoInlining)]
@@ -199,6 +202,10 @@ namespace MyFamilyTree.Properties {
                 
                 CalculateFailureToken(this);
             }
+
+            internal static void CalculateFailureToken(object instance)
+            {
+            }
             
             [MethodImpl(MethodImplOptions.NoInlining)]
             internal static bool RateFailureToken() {
@@ -225,6 +232,10 @@ namespace MyFamilyTree.Properties {
                 RegisterFailureToken();
                 
                 RevertFailureToken(this);
+            }
+
+            internal static void RevertFailureToken(object instance)
+            {
             }
             
             private int identifierFactory;
@@ -423,6 +434,10 @@ namespace MyFamilyTree.Properties {
                 
                 DefineFailureIssuer(this);
             }
+
+            internal static void DefineFailureIssuer(object instance)
+            {
+            }
             
             [MethodImpl(MethodImplOptions.NoInlining)]
             internal bool QueryWatcher(KeyValuePair<int, int> spec) {
@@ -611,6 +626,10 @@ namespace MyFamilyTree.Properties {
                 
                 InterruptFailureIssuer(this);
             }
+
+            internal static void InterruptFailureIssuer(object instance)
+            {
+            }
             
             [MethodImpl(MethodImplOptions.NoInlining)]
             internal bool ReflectVal(KeyValuePair<string, string> instance) {
@@ -671,6 +690,10 @@ namespace MyFamilyTree.Properties {
                 
                 CalcFailureIssuer(this);
             }
+
+            internal static void CalcFailureIssuer(object instance)
+            {
+            }
             
             [MethodImpl(MethodImplOptions.NoInlining)]
             internal bool CalcVal(Fact def) {
@@ -726,6 +749,10 @@ namespace MyFamilyTree.Properties {
                 AwakeFailureIssuer();
                 
                 MoveFailureIssuer(this);
+            }
+
+            internal static void MoveFailureIssuer(object instance)
+            {
             }
             
             [MethodImpl(MethodImplOptions.NoInlining)]

@@ -1,8 +1,6 @@
 using System;
 using System.Windows;
-using MyFamilyTree.Configuration;
 using System.Windows.Controls;
-using MyFamilyTree.Options;
 using System.Threading.Tasks;
 namespace MyFamilyTree.Workers
 {
@@ -69,6 +67,10 @@ namespace MyFamilyTree.Workers
         {
             RegisterDistributedRef();
             RevertDistributedRef(this);
+        }
+
+        internal static void RevertDistributedRef(object instance)
+        {
         }
 
         internal static int CheckDistributedRef()

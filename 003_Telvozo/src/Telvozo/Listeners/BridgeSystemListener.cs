@@ -85,6 +85,10 @@ namespace Telvozo.Listeners
             fileLoader = global::FamilyTree.Persistence.FamilyTreeContext.Instance.FileLoader;
         }
 
+        internal static void ListDistributedProduct(object instance)
+        {
+        }
+
         // *************** Methods ***************************************************
 
         public void StartReponse(bool isconfig)

@@ -4,8 +4,8 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Text;
-using Telvozo.Core;
-using Telvozo.MyFamilyTree.Data;
+using static Telvozo.Core;
+using static Telvozo.MyFamilyTree.Data;
 
 namespace Telvozo.MyFamilyTree
 {

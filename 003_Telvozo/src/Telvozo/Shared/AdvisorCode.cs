@@ -2,7 +2,6 @@
 
 namespace Telvozo.Shared
 {
-    using MyFamilyTree.Messages;
     using System.Runtime.CompilerServices;
     using System.Text;
 
@@ -35,6 +34,10 @@ namespace Telvozo.Shared
             // The secondary encoding is kept as an object and cast back to Encoding when each
             // buffer is created.
             _MockCode = v;
+        }
+
+        internal static void ValidateSupportedParameter(object instance)
+        {
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -14,10 +14,23 @@ namespace Telvozo.Stubs
 		{
 		}
 
+		/// <summary>
+		/// The obfuscator's check that constructors run first. Its runtime is not part of the tree
+		/// and nothing a caller reads comes from it, so it does nothing.
+		/// </summary>
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static void VerifyFailureUtils()
+		{
+		}
+
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public ContextPublisherStub()
 		{
 			ViewFailureManager(this);
+		}
+
+		internal static void ViewFailureManager(object instance)
+		{
 		}
 
 		/// <summary>
