@@ -1,0 +1,25 @@
+namespace Telvozo.MyFamilyTree
+{
+	/// <summary>
+	/// A date as the user sees it: years before era 1 count backwards from 1, with no year 0.
+	/// </summary>
+	internal class UIDate
+	{
+		internal double Year { get; set; }
+		internal double Month { get; set; }
+		internal double Day { get; set; }
+		internal int Era { get; set; }
+		internal bool IsLeapMonth { get; set; }
+		internal bool IsLeapDay { get; set; }
+
+		internal UIDate(double year, double month, double day, int era, bool isLeapMonth, bool isLeapDay)
+		{
+			Year = year;
+			Month = month;
+			Day = day;
+			Era = era;
+			IsLeapMonth = isLeapMonth;
+			IsLeapDay = isLeapDay;
+		}
+	}
+}
