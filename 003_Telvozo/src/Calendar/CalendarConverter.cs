@@ -17,7 +17,15 @@ namespace Calendar
 
 		internal abstract int GetMinYear();
 
-		internal abstract int GetMaxYear();
+		internal virtual int GetMaxYear()
+		{
+			return __n010abaa052ccf2f8029ab651();
+		}
+
+		internal virtual int __n010abaa052ccf2f8029ab651()
+		{
+			return 0;
+		}
 
 		internal abstract string GetCalendarName();
 
@@ -54,6 +62,16 @@ namespace Calendar
 		}
 
 		internal virtual System.String[] GetLongNames()
+		{
+			return GetSecondaryNames();
+		}
+
+		internal virtual System.String[] GetSecondaryNames()
+		{
+			return __n47ea183a3282dffef35e924d();
+		}
+
+		internal virtual System.String[] __n47ea183a3282dffef35e924d()
 		{
 			return longNames;
 		}

@@ -15,7 +15,42 @@ namespace CalendarConversion2
         private System.Globalization.CultureInfo culture;
         internal virtual fw.CalendarSettings GetSettings()
         {
-            return settings;
+            return GetCalendarSettings();
+        }
+
+        // The converters override the settings, the day-number conversions, the leap-year test,
+        // the month position and the date from UI values under several names; each name below
+        // hands on to the next, so whichever one a converter overrides is the one used.
+        internal virtual fw.CalendarSettings GetCalendarSettings()
+        {
+            return __n1fdec0a3db0b5b441e990566();
+        }
+
+        internal virtual fw.CalendarSettings __n1fdec0a3db0b5b441e990566()
+        {
+            return Settings;
+        }
+
+        internal virtual fw.CalendarSettings Settings
+        {
+            get { return settings; }
+        }
+
+        internal abstract double ToJulianDay(Telvozo.MyFamilyTree.CalendarDate date);
+
+        internal abstract Telvozo.MyFamilyTree.CalendarDate FromJulianDay(double julianDay);
+
+        /// <summary>
+        /// True when the year is a leap year.
+        /// </summary>
+        internal virtual bool GetDaysInYear(int year)
+        {
+            return false;
+        }
+
+        internal virtual int GetYearOfDay(double julianDay)
+        {
+            return FromJulianDay(julianDay).Year;
         }
 
         internal virtual CalendarText.CalendarNames GetMonthNames()
@@ -255,7 +290,37 @@ namespace CalendarConversion2
 
         internal virtual int GetMonth(Telvozo.MyFamilyTree.CalendarDate date)
         {
+            return GetMonthOrdinal(date);
+        }
+
+        internal virtual int GetMonthOrdinal(Telvozo.MyFamilyTree.CalendarDate date)
+        {
+            return __n104fe48ab9c29f409fadabff(date);
+        }
+
+        internal virtual int __n104fe48ab9c29f409fadabff(Telvozo.MyFamilyTree.CalendarDate date)
+        {
             return date.Month;
+        }
+
+        internal virtual int GetUIMonth(Telvozo.MyFamilyTree.CalendarDate date)
+        {
+            return date.Month;
+        }
+
+        internal virtual Telvozo.MyFamilyTree.CalendarDate FromUIDate(int? year, int month, int? day, int era, bool isLeapMonth, bool isLeapDay)
+        {
+            return CreateDate(year, month, day, era, isLeapMonth, isLeapDay);
+        }
+
+        internal virtual Telvozo.MyFamilyTree.CalendarDate CreateDate(int? year, int month, int? day, int era, bool isLeapMonth, bool isLeapDay)
+        {
+            return __n130dec46f4e5b33100952153(year, month, day, era, isLeapMonth, isLeapDay);
+        }
+
+        internal virtual Telvozo.MyFamilyTree.CalendarDate __n130dec46f4e5b33100952153(int? year, int month, int? day, int era, bool isLeapMonth, bool isLeapDay)
+        {
+            return FromUIValues(year, month, day, era, isLeapMonth, isLeapDay);
         }
 
         internal virtual int GetDay(Telvozo.MyFamilyTree.CalendarDate date)
@@ -300,7 +365,7 @@ namespace CalendarConversion2
                 year--;
                 year *= -1;
             }
-            return new Telvozo.MyFamilyTree.UIDate(year, date.Month, date.Day, date.Era, date.IsLeapMonth, date.IsLeapDay);
+            return new Telvozo.MyFamilyTree.UIDate(year, GetUIMonth(date), date.Day, date.Era, date.IsLeapMonth, date.IsLeapDay);
         }
 
         internal double GetDayDifference(Telvozo.MyFamilyTree.CalendarDate from, Telvozo.MyFamilyTree.CalendarDate to)

@@ -79,7 +79,13 @@ namespace DateDisplay
             Romanized = 0,
             Native = 1,
             AlternateRomanized = 2,
-            AlternateNative = 3
+            AlternateNative = 3,
+            // The names the calendar converters use for the same four modes.
+            Default = Romanized,
+            DefaultNarrow = AlternateRomanized,
+            AlternateNarrow = AlternateNative,
+            Short = Native,
+            Long = AlternateNative
         }
 
         private static readonly Dictionary<DateDescriptor, string> longDescriptorTexts = new Dictionary<DateDescriptor, string>();

@@ -4,6 +4,7 @@ using System.Globalization;
 using Telvozo.MyFamilyTree;
 using Calendars.Eras;
 using CalendarText;
+using fw;
 using DateDisplay;
 using Localization3;
 using Startup;
