@@ -298,7 +298,7 @@ namespace CalendarAdapters
 
             SetCulture(culture);
 
-            Calendar localizedGregorian = culture.OptionalCalendars.FirstOrDefault(
+            System.Globalization.Calendar localizedGregorian = culture.OptionalCalendars.FirstOrDefault(
                 c => c is GregorianCalendar gregorian && gregorian.CalendarType == GregorianCalendarTypes.Localized);
 
             var names = new CalendarNames();

@@ -2,7 +2,7 @@ namespace CalendarText
 {
 	/// <summary>
 	/// The name tables of one calendar: weekday names (full and short), month names by month
-	/// number (short and long, index 0 empty) and era names (short and narrow).
+	/// number (short, long, leap and era format, index 0 empty) and era names (short and narrow).
 	/// </summary>
 	internal class CalendarNames
 	{
@@ -12,6 +12,8 @@ namespace CalendarText
 		string[] longMonthNames;
 		string[] dayNamesShort;
 		string[] dayNamesNarrow;
+		string[] leapMonthNames;
+		string[] eraMonthNames;
 
 		internal string[] GetMonthNames() { return monthNames; }
 		internal void SetMonthNames(string[] value) { monthNames = value; }
@@ -31,5 +33,13 @@ namespace CalendarText
 		internal string[] GetDayNamesNarrow() { return dayNamesNarrow; }
 		internal void SetDayNamesNarrow(string[] value) { dayNamesNarrow = value; }
 		internal void SetDayNames(string[] value) { dayNamesNarrow = value; }
+
+		/// <summary>Names of the leap months, by month number.</summary>
+		internal string[] GetLeapMonthNames() { return leapMonthNames; }
+		internal void SetLeapMonthNamesList(string[] value) { leapMonthNames = value; }
+
+		/// <summary>Month names of the era format, by month number.</summary>
+		internal string[] GetEraNames() { return eraMonthNames; }
+		internal void SetEraNamesList(string[] value) { eraMonthNames = value; }
 	}
 }

@@ -33,7 +33,7 @@ namespace HybridCalendar
             }
             if (date.Year >= 1318d)
             {
-                Calendar calendar = (Calendar)lunarCalendar;
+                System.Globalization.Calendar calendar = (System.Globalization.Calendar)lunarCalendar;
                 int monthsInYear = calendar.GetMonthsInYear(date.Year);
                 // Out-of-range month or day skips the table path and falls through to the base
                 // conversion rather than throwing.
@@ -46,7 +46,7 @@ namespace HybridCalendar
                         // through the reference calendar so the reference converter can produce
                         // the day number.
                         DateTime dateTime = new DateTime(date.Year, date.Month, date.Day, calendar);
-                        Calendar reference = (Calendar)referenceCalendar;
+                        System.Globalization.Calendar reference = (System.Globalization.Calendar)referenceCalendar;
                         int day = reference.GetDayOfMonth(dateTime);
                         int month = reference.GetMonth(dateTime);
                         int year = reference.GetYear(dateTime);
@@ -76,7 +76,7 @@ namespace HybridCalendar
             {
                 CalendarDate reference = ((CalendarConverter)referenceConverter).FromJulianDay(julianDay);
                 DateTime dateTime = new DateTime(reference.Year, reference.Month, reference.Day);
-                Calendar calendar = (Calendar)lunarCalendar;
+                System.Globalization.Calendar calendar = (System.Globalization.Calendar)lunarCalendar;
                 int day = calendar.GetDayOfMonth(dateTime);
                 int month = calendar.GetMonth(dateTime);
                 return new CalendarDate(calendar.GetYear(dateTime), month, day, default(int?), default(bool?), default(bool?));

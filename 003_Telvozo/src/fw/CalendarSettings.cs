@@ -3,7 +3,7 @@ namespace fw
 	/// <summary>
 	/// The numbers that set a calendar up, as the converters fill them in: the day number of its
 	/// epoch, the month its year opens with, the first day of the week, the days of a week, the
-	/// months of a common and of a leap year, and the number of named months. The setters come in
+	/// months of a common and of a leap year, the number of named months and the number of eras. The setters come in
 	/// the naming schemes the converters use; each scheme writes the same seven values.
 	/// </summary>
 	internal class CalendarSettings
@@ -15,6 +15,7 @@ namespace fw
 		int monthsInYear;
 		int monthsInLeapYear;
 		int namedMonths;
+		int eraCount = 2;
 
 		internal string Abbreviation { get; set; }
 
@@ -42,6 +43,24 @@ namespace fw
 		internal void SetMinimumEra(int value) { monthsInLeapYear = value; }
 		internal void SetMaximumExtent(int value) { namedMonths = value; }
 
+		internal void SetEraValue1(int value) { firstMonthOfYear = value; }
+		internal void SetEraValue2(int value) { firstDayOfWeek = value; }
+		internal void SetEraValue3(int value) { daysInWeek = value; }
+		internal void SetEraValue4(int value) { monthsInYear = value; }
+		internal void SetEraValue5(int value) { monthsInLeapYear = value; }
+		internal void SetEraValue6(int value) { namedMonths = value; }
+
+		internal void SetYearOffset(int value) { epoch = value; }
+		internal void SetWeekStart(int value) { firstMonthOfYear = value; }
+		internal void SetMaxMonths(int value) { firstDayOfWeek = value; }
+		internal void SetMinDays(int value) { daysInWeek = value; }
+		internal void SetMonthCount(int value) { monthsInYear = value; }
+		internal void SetLeapMonth(int value) { monthsInLeapYear = value; }
+		internal void SetIntercalaryMonth(int value) { namedMonths = value; }
+
+		/// <summary>Number of eras; two (before and after the epoch) unless set.</summary>
+		internal void SetYearsPerEra(int value) { eraCount = value; }
+
 		/// <summary>Day number of the calendar's epoch.</summary>
 		internal int GetMinimumYear() { return epoch; }
 
@@ -63,9 +82,7 @@ namespace fw
 		/// <summary>Highest month number that has a name.</summary>
 		internal int GetLeapMonthIndex() { return namedMonths; }
 
-		/// <summary>
-		/// Eras are indexes into the same name tables as the months, so they share their bound.
-		/// </summary>
-		internal int GetEraLimit() { return namedMonths + 1; }
+		/// <summary>Number of eras; era numbers run from 0 to one below it.</summary>
+		internal int GetEraLimit() { return eraCount; }
 	}
 }

@@ -18,7 +18,7 @@ namespace Telvozo.MyFamilyTree
 		{
 		}
 
-		internal CalendarDate(int year, int month, int day, int? era, bool? isLeapMonth, bool? isLeapDay)
+		internal CalendarDate(int year, int month, int day, int? era, bool? isLeapMonth, bool? isLeapDay = null)
 		{
 			Year = year;
 			Month = month;

@@ -5,14 +5,14 @@ namespace Telvozo.MyFamilyTree
 	/// </summary>
 	internal class UIDate
 	{
-		internal double Year { get; set; }
-		internal double Month { get; set; }
-		internal double Day { get; set; }
+		internal int Year { get; set; }
+		internal int Month { get; set; }
+		internal int Day { get; set; }
 		internal int Era { get; set; }
 		internal bool IsLeapMonth { get; set; }
 		internal bool IsLeapDay { get; set; }
 
-		internal UIDate(double year, double month, double day, int era, bool isLeapMonth, bool isLeapDay)
+		internal UIDate(int year, int month, int day, int era, bool isLeapMonth, bool isLeapDay)
 		{
 			Year = year;
 			Month = month;
@@ -20,6 +20,14 @@ namespace Telvozo.MyFamilyTree
 			Era = era;
 			IsLeapMonth = isLeapMonth;
 			IsLeapDay = isLeapDay;
+		}
+
+		/// <summary>
+		/// From the whole-number parts of a calculator's date.
+		/// </summary>
+		internal UIDate(double year, double month, double day, int era, bool isLeapMonth, bool isLeapDay)
+			: this((int)year, (int)month, (int)day, era, isLeapMonth, isLeapDay)
+		{
 		}
 	}
 }
