@@ -15,17 +15,14 @@ namespace CalendarConversion2
         private System.Globalization.CultureInfo culture;
         internal virtual fw.CalendarSettings GetSettings()
         {
-            return GetCalendarSettings();
+            return __n1fdec0a3db0b5b441e990566();
         }
 
         // The converters override the settings, the day-number conversions, the leap-year test,
         // the month position and the date from UI values under several names; each name below
-        // hands on to the next, so whichever one a converter overrides is the one used.
-        internal virtual fw.CalendarSettings GetCalendarSettings()
-        {
-            return __n1fdec0a3db0b5b441e990566();
-        }
-
+        // hands on to the next, so whichever one a converter overrides is the one used. Where a
+        // converter and its base override different names, the name nearer the start of the
+        // chain is the derived one's.
         internal virtual fw.CalendarSettings __n1fdec0a3db0b5b441e990566()
         {
             return Settings;
@@ -33,7 +30,12 @@ namespace CalendarConversion2
 
         internal virtual fw.CalendarSettings Settings
         {
-            get { return settings; }
+            get { return GetCalendarSettings(); }
+        }
+
+        internal virtual fw.CalendarSettings GetCalendarSettings()
+        {
+            return settings;
         }
 
         internal abstract double ToJulianDay(Telvozo.MyFamilyTree.CalendarDate date);
@@ -310,15 +312,15 @@ namespace CalendarConversion2
 
         internal virtual Telvozo.MyFamilyTree.CalendarDate FromUIDate(int? year, int month, int? day, int era, bool isLeapMonth, bool isLeapDay)
         {
-            return CreateDate(year, month, day, era, isLeapMonth, isLeapDay);
-        }
-
-        internal virtual Telvozo.MyFamilyTree.CalendarDate CreateDate(int? year, int month, int? day, int era, bool isLeapMonth, bool isLeapDay)
-        {
             return __n130dec46f4e5b33100952153(year, month, day, era, isLeapMonth, isLeapDay);
         }
 
         internal virtual Telvozo.MyFamilyTree.CalendarDate __n130dec46f4e5b33100952153(int? year, int month, int? day, int era, bool isLeapMonth, bool isLeapDay)
+        {
+            return CreateDate(year, month, day, era, isLeapMonth, isLeapDay);
+        }
+
+        internal virtual Telvozo.MyFamilyTree.CalendarDate CreateDate(int? year, int month, int? day, int era, bool isLeapMonth, bool isLeapDay)
         {
             return FromUIValues(year, month, day, era, isLeapMonth, isLeapDay);
         }

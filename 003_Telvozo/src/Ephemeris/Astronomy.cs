@@ -44,7 +44,7 @@ namespace Ephemeris
         private static readonly double[] DistanceSolarFactors;
         private static readonly double[] DistanceLunarFactors;
         private static readonly double[] DistanceMoonFactors;
-        private static readonly double[] PolynomialTable;
+        private static readonly int[] PolynomialTable = { 60, 60 };
         private static readonly double ObliquityConstant;
         private static readonly double ObliquityLinear;
         private static readonly double ObliquityQuadratic;

@@ -20,7 +20,7 @@ namespace HybridCalendar
         private static readonly object referenceConverter;
         private static readonly object observerLocation;
 
-        internal override fw.CalendarSettings Settings => (fw.CalendarSettings)settings;
+        internal override fw.CalendarSettings GetSettings() => (fw.CalendarSettings)settings;
 
         internal override double ToJulianDay(CalendarDate date)
         {

@@ -117,7 +117,7 @@ namespace Calendars.Formatting2
 
     internal static UIDate ToUIDate(object a, CalendarDate b) => ((CalendarConverter) a).ToUIDate(b);
 
-    internal static object CallFormat(double a, object b, bool c) => MathHelper.SolveTriangularSystem(a, b, c);
+    internal static object CallFormat(double a, object b, bool c) => MathHelper.SolveTriangularSystem(a, (int[]) b, c);
 
     internal static object LookupString13(int a) => StringTable.cwao(a);
 

@@ -3,23 +3,24 @@ using System;
 namespace Telvozo.MyFamilyTree
 {
 	/// <summary>
-	/// How a date is qualified. The default value is an exact date.
+	/// How a date is qualified, numbered as the date text store writes them. The default value
+	/// is an exact date.
 	/// </summary>
 	[Serializable]
 	public enum DateDescriptor
 	{
-		Exact,
-		About,
-		Before,
-		After,
-		Estimated,
-		Calculated,
-		Span,
-		Range,
-		FromOnly,
-		ToOnly,
-		EitherOr,
-		Interpreted,
-		TextOnly
+		Exact = 0,
+		About = 1,
+		Before = 2,
+		After = 3,
+		Estimated = 4,
+		Calculated = 5,
+		Interpreted = 6,
+		ToOnly = 7,
+		FromOnly = 8,
+		Span = 9,
+		Range = 10,
+		TextOnly = 11,
+		EitherOr = 12
 	}
 }
