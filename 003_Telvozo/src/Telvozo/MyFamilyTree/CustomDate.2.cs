@@ -33,6 +33,71 @@ namespace Telvozo.MyFamilyTree
 		internal string InterpretedText { get; set; }
 
 		/// <summary>
+		/// One calendar serves both parts of a date; these are its names as the start's and the
+		/// end's calendar.
+		/// </summary>
+		internal CalendarDescriptor StartCalendar
+		{
+			get { return CalendarType; }
+			set { CalendarType = value; }
+		}
+
+		internal CalendarDescriptor EndCalendar
+		{
+			get { return CalendarType; }
+			set { CalendarType = value; }
+		}
+
+		/// <summary>
+		/// The date to show and to reckon with.
+		/// </summary>
+		internal CustomDate DisplayDate
+		{
+			get { return this; }
+		}
+
+		/// <summary>
+		/// Fixed day number of the earliest day of the start part, a partial date widened to its
+		/// whole period (see <see cref="DateHelpers.ToCustomDate"/>); null with no start year, for
+		/// a text-only date, or when the calendar has no such day.
+		/// </summary>
+		internal double? FirstDate
+		{
+			get
+			{
+				if (DateDescriptor == DateDescriptor.TextOnly)
+					return null;
+				CustomDate full = DateHelpers.ToCustomDate(this);
+				return DateHelpers.GetFixedDate(full.CalendarType, full.StartYear, full.StartMonth, full.StartDay, full.StartEra, full.IsStartMonthLeap, full.IsStartDayLeap);
+			}
+		}
+
+		/// <summary>
+		/// Fixed day number of the latest day of the date: the end part of a span, a range or a
+		/// widened partial date; for a date open at one end (before, after, from, to), its one
+		/// part.
+		/// </summary>
+		internal double? SecondDate
+		{
+			get
+			{
+				if (DateDescriptor == DateDescriptor.TextOnly)
+					return null;
+				CustomDate full = DateHelpers.ToCustomDate(this);
+				switch (full.DateDescriptor)
+				{
+					case DateDescriptor.Before:
+					case DateDescriptor.After:
+					case DateDescriptor.FromOnly:
+					case DateDescriptor.ToOnly:
+						return DateHelpers.GetFixedDate(full.CalendarType, full.StartYear, full.StartMonth, full.StartDay, full.StartEra, full.IsStartMonthLeap, full.IsStartDayLeap);
+					default:
+						return DateHelpers.GetFixedDate(full.CalendarType, full.EndYear, full.EndMonth, full.EndDay, full.EndEra, full.IsEndMonthLeap, full.IsEndDayLeap);
+				}
+			}
+		}
+
+		/// <summary>
 		/// Spans and ranges carry an end part as well as a start part.
 		/// </summary>
 		internal bool IsDoubleDate
