@@ -98,6 +98,14 @@ namespace Telvozo.MyFamilyTree
 		}
 
 		/// <summary>
+		/// A text-only date: only its text counts.
+		/// </summary>
+		internal bool IsText
+		{
+			get { return DateDescriptor == DateDescriptor.TextOnly; }
+		}
+
+		/// <summary>
 		/// Spans and ranges carry an end part as well as a start part.
 		/// </summary>
 		internal bool IsDoubleDate
