@@ -42,7 +42,7 @@ namespace Telvozo.Tests
 		[Fact]
 		public void JulianKeepsTheCenturyLeapDayThatGregorianDrops()
 		{
-			AssertDate(1900, 3, 14, Convert(CalendarDescriptor.JulianCalendar, new CalendarDate(1900, 2, 29), CalendarDescriptor.GregorianCalendar));
+			AssertDate(1900, 3, 13, Convert(CalendarDescriptor.JulianCalendar, new CalendarDate(1900, 2, 29), CalendarDescriptor.GregorianCalendar));
 			AssertDate(1900, 3, 1, Convert(CalendarDescriptor.GregorianCalendar, new CalendarDate(1900, 3, 14), CalendarDescriptor.JulianCalendar));
 		}
 	}
