@@ -17,10 +17,33 @@ namespace Ephemeris
         /// </summary>
         private const double SecondToDayFraction = 1.1574074074074073E-05;
 
-        private static readonly CalendarConverter GregorianCalendar;
-        private static readonly double[] SolarCoefficients;
-        private static readonly double[] SolarAddends;
-        private static readonly double[] SolarMultipliers;
+        private static readonly CalendarConverter GregorianCalendar = new CalendarAdapters.CalendarConverter();
+        // The 49 periodic terms of the Sun's longitude (Bretagnon and Simon), as coefficient,
+        // addend in degrees and multiplier in degrees per Julian century.
+        private static readonly double[] SolarCoefficients =
+        {
+            403406, 195207, 119433, 112392, 3891, 2819, 1721, 660, 350, 334, 314, 268, 242, 234,
+            158, 132, 129, 114, 99, 93, 86, 78, 72, 68, 64, 46, 38, 37, 32, 29, 28, 27, 27, 25, 24,
+            21, 21, 20, 18, 17, 14, 13, 13, 13, 12, 10, 10, 10, 10
+        };
+        private static readonly double[] SolarAddends =
+        {
+            270.54861, 340.19128, 63.91854, 331.26220, 317.843, 86.631, 240.052, 310.26, 247.23,
+            260.87, 297.82, 343.14, 166.79, 81.53, 3.50, 132.75, 182.95, 162.03, 29.8, 266.4,
+            249.2, 157.6, 257.8, 185.1, 69.9, 8.0, 197.1, 250.4, 65.3, 162.7, 341.5, 291.6, 98.5,
+            146.7, 110.0, 5.2, 342.6, 230.9, 256.1, 45.3, 242.9, 115.2, 151.8, 285.3, 53.3, 126.6,
+            205.7, 85.9, 146.1
+        };
+        private static readonly double[] SolarMultipliers =
+        {
+            0.9287892, 35999.1376958, 35999.4089666, 35998.7287385, 71998.20261, 71998.4403,
+            36000.35726, 71997.4812, 32964.4678, -19.4410, 445267.1117, 45036.8840, 3.1008,
+            22518.4434, -19.9739, 65928.9345, 9038.0293, 3034.7684, 33718.148, 3034.448,
+            -2280.773, 29929.992, 31556.493, 149.588, 9037.750, 107997.405, -4444.176, 151.771,
+            67555.316, 31556.080, -4561.540, 107996.706, 1221.655, 62894.167, 31437.369,
+            14578.298, -31931.757, 34777.243, 1221.999, 62894.511, -4442.039, 107997.909,
+            119.066, 16859.071, -4.578, 26895.292, -39.127, 12297.536, 90073.778
+        };
         private static readonly double[] NewMoonSineCoefficients;
         private static readonly double[] NewMoonEccentricityPowers;
         private static readonly double[] NewMoonSolarFactors;
@@ -45,13 +68,16 @@ namespace Ephemeris
         private static readonly double[] DistanceLunarFactors;
         private static readonly double[] DistanceMoonFactors;
         private static readonly int[] PolynomialTable = { 60, 60 };
-        private static readonly double ObliquityConstant;
-        private static readonly double ObliquityLinear;
-        private static readonly double ObliquityQuadratic;
-        private static readonly double ObliquityCubic;
-        private static readonly double SolarRadius;
-        private static readonly double HorizonRefraction;
-        private static readonly double ElevationDipFactor;
+        // Obliquity of the ecliptic: 23°26'21.448" - 46.8150" c - 0.00059" c² + 0.001813" c³.
+        private static readonly double ObliquityConstant = 23d + 26d / 60d + 21.448 / 3600d;
+        private static readonly double ObliquityLinear = -46.8150 / 3600d;
+        private static readonly double ObliquityQuadratic = -0.00059 / 3600d;
+        private static readonly double ObliquityCubic = 0.001813 / 3600d;
+        // The Sun's apparent radius (16'), the refraction at the horizon (34') and the growth of
+        // the depression with the square root of the height in metres (19").
+        private static readonly double SolarRadius = 16d / 60d;
+        private static readonly double HorizonRefraction = 34d / 60d;
+        private static readonly double ElevationDipFactor = 19d / 3600d;
 
         internal static double EvaluatePolynomial3(double a, double b = 0d, double c = 0d)
         {
