@@ -7,9 +7,10 @@ namespace Calendar
 {
 	internal abstract class CalendarConverter : CalendarConversion2.CalendarConverter
 	{
-		private static readonly object referenceCalendar;
-		private static readonly object cumulativeDaysCommon;
-		private static readonly object cumulativeDaysLeap;
+		private static readonly object referenceCalendar = new CalendarAdapters.CalendarConverter();
+		// Days of the reference (Gregorian) year before the end of each month, index 0 for none.
+		private static readonly object cumulativeDaysCommon = new Int32[] { 0, 31, 59, 90, 120, 151, 181, 212, 243, 273, 304, 334, 365 };
+		private static readonly object cumulativeDaysLeap = new Int32[] { 0, 31, 60, 91, 121, 152, 182, 213, 244, 274, 305, 335, 366 };
 		private System.Collections.Generic.Dictionary<System.Double,System.Int32> startMap;
 		private System.Collections.Generic.Dictionary<System.Double,System.Int32> indexMap;
 		private System.String[] shortNames;

@@ -20,15 +20,31 @@ namespace CalendarConversion
     /// </summary>
     class JulianDayConverter : CalendarConverter
     {
-        static readonly CalendarSettings calendarSettings;
+        static readonly CalendarSettings calendarSettings = NewSettings();
+
+        /// <summary>
+        /// The Icelandic calendar's settings, as its calculator twin holds them: epoch day 109,
+        /// weeks of 7 days from Monday, 13 months and 14 in a year with the leap week.
+        /// </summary>
+        static CalendarSettings NewSettings() {
+            CalendarSettings settings = new CalendarSettings { Abbreviation = "Ice" };
+            settings.aflw(109);
+            settings.afly(1);
+            settings.afma((int)System.DayOfWeek.Monday);
+            settings.afmc(7);
+            settings.afme(13);
+            settings.afmg(14);
+            settings.afmi(14);
+            return settings;
+        }
 
         static readonly CalendarNames baseNames;
 
         static CalendarNames monthNames;
 
-        static readonly CalendarConverter julianCalendar;
+        static readonly CalendarConverter julianCalendar = new Calendars3.JulianCalendar2();
 
-        static readonly CalendarConverter gregorianCalendar;
+        static readonly CalendarConverter gregorianCalendar = new CalendarAdapters.CalendarConverter();
 
         internal override CalendarSettings GetCalendarSettings() {
             return calendarSettings;

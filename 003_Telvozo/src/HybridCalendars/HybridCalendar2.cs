@@ -17,11 +17,13 @@ namespace HybridCalendars
 
 		private static readonly Calendars3.JulianCalendar2 Julian = new Calendars3.JulianCalendar2();
 
+		private static readonly CalendarAdapters.CalendarConverter Gregorian = new CalendarAdapters.CalendarConverter();
+
 		internal override bool GetDaysInYear(int year)
 		{
 			if (year < ChangeYear)
 				return Julian.GetDaysInYear(year);
-			return base.GetDaysInYear(year);
+			return Gregorian.GetDaysInYear(year);
 		}
 
 		/// <summary>
@@ -29,7 +31,7 @@ namespace HybridCalendars
 		/// </summary>
 		internal override double ToJulianDay(CalendarDate date)
 		{
-			double day = base.ToJulianDay(date);
+			double day = Gregorian.ToJulianDay(date);
 			if (day >= GregorianStart)
 				return day;
 			return Julian.ToJulianDay(date);
@@ -38,7 +40,7 @@ namespace HybridCalendars
 		internal override CalendarDate FromJulianDay(double julianDay)
 		{
 			if (julianDay >= GregorianStart)
-				return base.FromJulianDay(julianDay);
+				return Gregorian.FromJulianDay(julianDay);
 			return Julian.FromJulianDay(julianDay);
 		}
 	}

@@ -55,7 +55,7 @@ namespace Calendars.Chinese2
 			offset = year - GetMinYear();
 			if (offset < 0 || offset > __n010abaa052ccf2f8029ab651() - GetMinYear() + 1) { offset = 0; }
 			position = offset * 4;
-			return ((char[])yearData)[position + index];
+			return ((ushort[])yearData)[position + index];
 		}
 		/// <summary>
 		/// dayNames has 31 entries with an empty slot 0, so days 1 to 30 get a label. Day 0 returns

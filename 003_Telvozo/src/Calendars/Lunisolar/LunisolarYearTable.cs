@@ -87,7 +87,7 @@ namespace Calendars.Lunisolar
             // Each year takes four chars in the table; b chooses a field from 0 to 3, and the char
             // is returned as its numeric value.
             int num2 = num * 4;
-            return ((char[])LunisolarYearTable.yearTable)[num2 + b];
+            return ((ushort[])LunisolarYearTable.yearTable)[num2 + b];
         }
 
         public LunisolarYearTable()

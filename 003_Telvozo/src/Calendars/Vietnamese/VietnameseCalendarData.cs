@@ -58,7 +58,7 @@ namespace Calendars.Vietnamese
 			offset = year - GetMinYear();
 			if (offset < 0 || offset > __n010abaa052ccf2f8029ab651() - GetMinYear() + 1) { offset = 0; }
 			position = offset * 4;
-			return ((char[])yearData)[position + index];
+			return ((ushort[])yearData)[position + index];
 		}
 
 		/// <summary>
