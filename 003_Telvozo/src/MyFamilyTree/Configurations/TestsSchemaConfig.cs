@@ -563,7 +563,7 @@ namespace MyFamilyTree.Configurations
 			return (string)first == (string)second;
 		}
 
-		internal static Calendar[] CloneSupportedField(CultureInfo culture)
+		internal static System.Globalization.Calendar[] CloneSupportedField(CultureInfo culture)
 		{
 			return culture.OptionalCalendars;
 		}
@@ -603,7 +603,7 @@ namespace MyFamilyTree.Configurations
 			return culture.DateTimeFormat;
 		}
 
-		internal static void ExcludeSupportedField(DateTimeFormatInfo format, Calendar calendar)
+		internal static void ExcludeSupportedField(DateTimeFormatInfo format, System.Globalization.Calendar calendar)
 		{
 			format.Calendar = calendar;
 		}

@@ -522,6 +522,13 @@ namespace Telvozo.MyFamilyTree
         /// </summary>
         internal enum DateFormat { DMY, YM, MD, Year };
 
+        /// <summary>
+        /// Which names a calendar gives: romanized or native, each plain or alternative (the
+        /// localized names are the romanized ones; short, complete and long are the names the
+        /// era text uses for native, romanized alternative and native alternative).
+        /// </summary>
+        internal enum TextOption { Romanized = 0, Native = 1, RomanizedAlternative = 2, NativeAlternative = 3, Localized = Romanized, Short = Native, Complete = RomanizedAlternative, Long = NativeAlternative };
+
         #endregion
 
         #region Format Dates

@@ -4,8 +4,8 @@ using System.Globalization;
 namespace Telvozo.MyFamilyTree {
 	internal class UmmAlQuraCalendarCalculator : IslamicCalendarCalculator {
         private static readonly CalendarData calendarData;
-        private static Calendar umAlQuraCalendar;
-        private static Calendar gregorianCalendar;
+        private static System.Globalization.Calendar umAlQuraCalendar;
+        private static System.Globalization.Calendar gregorianCalendar;
         private static CalendarBase gregorianCalculator;
         private static readonly Location mecca;
 
@@ -169,23 +169,23 @@ static UmmAlQuraCalendarCalculator() {
             return Math.Floor(value);
         }
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
- internal static int GetMonthsInYear(Calendar calendar, int year) {
+ internal static int GetMonthsInYear(System.Globalization.Calendar calendar, int year) {
             return calendar.GetMonthsInYear(year);
         }
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
- internal static int GetDaysInMonth(Calendar calendar, int year, int month) {
+ internal static int GetDaysInMonth(System.Globalization.Calendar calendar, int year, int month) {
             return calendar.GetDaysInMonth(year, month);
         }
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
- internal static int GetDayOfMonth(Calendar calendar, DateTime time) {
+ internal static int GetDayOfMonth(System.Globalization.Calendar calendar, DateTime time) {
             return calendar.GetDayOfMonth(time);
         }
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
- internal static int GetMonth(Calendar calendar, DateTime time) {
+ internal static int GetMonth(System.Globalization.Calendar calendar, DateTime time) {
             return calendar.GetMonth(time);
         }
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
- internal static int GetYear(Calendar calendar, DateTime time) {
+ internal static int GetYear(System.Globalization.Calendar calendar, DateTime time) {
             return calendar.GetYear(time);
         }
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

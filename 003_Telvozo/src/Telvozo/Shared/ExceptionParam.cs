@@ -481,7 +481,7 @@ namespace Telvozo.Shared
 
         internal static void ResetSupportedList(object format, object calendar)
         {
-            ((DateTimeFormatInfo)format).Calendar = (Calendar)calendar;
+            ((DateTimeFormatInfo)format).Calendar = (System.Globalization.Calendar)calendar;
         }
 
         internal static object IncludeSupportedList(object format)
@@ -623,7 +623,7 @@ namespace Telvozo.Shared
             public static readonly ExceptionParam.TokenParamWorker _MethodImporter;
             public static Func<double, bool> utilsImporter;
 
-            internal bool PrepareIdentifier(Calendar last)
+            internal bool PrepareIdentifier(System.Globalization.Calendar last)
             {
                 return last is PersianCalendar;
             }
@@ -648,7 +648,7 @@ namespace Telvozo.Shared
                 return !TokenParamWorker.InstantiateFailureBridge(task);
             }
 
-            public static Func<Calendar, bool> m_QueueImporter;
+            public static Func<System.Globalization.Calendar, bool> m_QueueImporter;
             public static Func<string, bool> m_StateImporter;
             public static Func<string, bool> _ParamsImporter;
             public static Func<string, bool> m_ConfigurationImporter;
