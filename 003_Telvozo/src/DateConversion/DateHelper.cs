@@ -8,8 +8,7 @@ namespace DateConversion
 	/// <summary>
 	/// Date conversions through the calendar converters the registry hands out: fixed day
 	/// numbers to calendar dates and back, dates entered as the user sees them, and the month and
-	/// day keys the age calculation compares. The fixed dates of a model date come from
-	/// <see cref="DateHelpers"/>, which widens partial dates to whole periods.
+	/// day keys the age calculation compares, and the fixed days a model date spans.
 	/// </summary>
 	internal static class DateHelper
 	{
@@ -160,22 +159,177 @@ namespace DateConversion
 			return converter.ToJulianDayInMonth(fixedDate, converter.FromJulianDay(candidate).Year) == candidate;
 		}
 
+		/// <summary>
+		/// Fixed day of a date entered as the user sees it; null without a year or a day, with no
+		/// month, or when the calendar has no such day.
+		/// </summary>
+		internal static double? ToFixedDate(CalendarDescriptor calendar, int? year, int month, int? day, int era, bool isLeapMonth, bool isLeapDay)
+		{
+			if (!year.HasValue || !day.HasValue || month <= 0)
+				return null;
+			return ToFixedDate(calendar, CreateCalendarDate(calendar, year, month, day, era, isLeapMonth, isLeapDay));
+		}
+
+		/// <summary>
+		/// Fixed day of the earliest day of a model date's start: a partial date is widened to
+		/// its whole period (a missing month to the first month, a missing day to day 1), and a
+		/// date before or up to a partial date to its latest day. Null for a text-only date.
+		/// </summary>
+		internal static double? FirstFixedDate(CustomDate date)
+		{
+			if (date.DateDescriptor == DateDescriptor.TextOnly || !date.StartYear.HasValue)
+				return null;
+			bool toLatest = date.DateDescriptor == DateDescriptor.Before || date.DateDescriptor == DateDescriptor.ToOnly;
+			return WidenedFixedDate(date.CalendarType, date.StartYear.Value, date.StartMonth, date.StartDay, date.StartEra, date.IsStartMonthLeap, date.IsStartDayLeap, toLatest);
+		}
+
+		/// <summary>
+		/// Fixed day of the latest day of a model date: the end of a span or range, or the last
+		/// day of a partial single date's period; for a date open at one end (before, after, from,
+		/// to), the day its one part gives.
+		/// </summary>
+		internal static double? SecondFixedDate(CustomDate date)
+		{
+			switch (date.DateDescriptor)
+			{
+				case DateDescriptor.TextOnly:
+					return null;
+				case DateDescriptor.Before:
+				case DateDescriptor.After:
+				case DateDescriptor.FromOnly:
+				case DateDescriptor.ToOnly:
+					return FirstFixedDate(date);
+				case DateDescriptor.Span:
+				case DateDescriptor.Range:
+					// An end year of 0 is not widened.
+					if (!date.EndYear.HasValue || date.EndYear.Value == 0)
+						return ToFixedDate(date.CalendarType, date.EndYear, date.EndMonth, date.EndDay, date.EndEra, date.IsEndMonthLeap, date.IsEndDayLeap);
+					return WidenedFixedDate(date.CalendarType, date.EndYear.Value, date.EndMonth, date.EndDay, date.EndEra, date.IsEndMonthLeap, date.IsEndDayLeap, true);
+				default:
+					if (!date.StartYear.HasValue)
+						return null;
+					return WidenedFixedDate(date.CalendarType, date.StartYear.Value, date.StartMonth, date.StartDay, date.StartEra, date.IsStartMonthLeap, date.IsStartDayLeap, true);
+			}
+		}
+
+		/// <summary>
+		/// A day given in full is kept; with no month, or no day, it becomes the first day of its
+		/// period, or the last when <paramref name="toLatest"/> (the last month of the year, the
+		/// month's last day).
+		/// </summary>
+		private static double? WidenedFixedDate(CalendarDescriptor calendar, int year, int month, int? day, int era, bool isLeapMonth, bool isLeapDay, bool toLatest)
+		{
+			bool hasDay = day.HasValue && day.Value != 0 && month != 0;
+			if (month <= 0)
+			{
+				if (toLatest)
+				{
+					CalendarConverter converter = Converter(calendar);
+					month = converter.CountMonthsInYear(converter.FromUIDate(year, 1, 1, era, false, false).Year);
+				}
+				else
+				{
+					month = 1;
+				}
+			}
+			if (!hasDay)
+			{
+				if (toLatest)
+				{
+					CalendarConverter converter = Converter(calendar);
+					CalendarDate first = converter.FromUIDate(year, month, 1, era, isLeapMonth, false);
+					day = converter.GetDaysInMonth2(first.Year, first.Month, first.IsLeapMonth);
+				}
+				else
+				{
+					day = 1;
+				}
+			}
+			return ToFixedDate(calendar, year, month, day, era, isLeapMonth, isLeapDay);
+		}
+
+		/// <summary>
+		/// A single day: a point date with a first day, or a span or range whose two ends are the
+		/// same day.
+		/// </summary>
+		private static bool IsSingleDay(CustomDate date)
+		{
+			switch (date.DateDescriptor)
+			{
+				case DateDescriptor.Exact:
+				case DateDescriptor.About:
+				case DateDescriptor.Estimated:
+				case DateDescriptor.Calculated:
+				case DateDescriptor.Interpreted:
+					return date.FirstDate.HasValue;
+				case DateDescriptor.Span:
+				case DateDescriptor.Range:
+					double? first = date.FirstDate;
+					double? second = date.SecondDate;
+					return first.HasValue && second.HasValue && first.Value == second.Value;
+				default:
+					return false;
+			}
+		}
+
+		/// <summary>A span or range whose end is not before its start.</summary>
+		private static bool IsValidRange(CustomDate date)
+		{
+			if (date.DateDescriptor != DateDescriptor.Span && date.DateDescriptor != DateDescriptor.Range)
+				return false;
+			double? first = date.FirstDate;
+			double? second = date.SecondDate;
+			return first.HasValue && second.HasValue && second.Value >= first.Value;
+		}
+
 		/// <summary>Fixed day of a single day or of the start of a valid range.</summary>
 		internal static double? GetFirstFixedDate(CustomDate date)
 		{
-			return DateHelpers.GetFirstFixedDate(date);
+			if (date == null)
+				return null;
+			if (IsSingleDay(date) || IsValidRange(date))
+				return date.FirstDate;
+			return null;
 		}
 
 		/// <summary>Earliest fixed day the date allows; null when it is open at the start.</summary>
 		internal static double? GetPrimaryFixedDate(CustomDate date)
 		{
-			return DateHelpers.GetMinFixedDate(date);
+			if (date == null)
+				return null;
+			switch (date.DateDescriptor)
+			{
+				case DateDescriptor.Before:
+				case DateDescriptor.ToOnly:
+				case DateDescriptor.TextOnly:
+				case DateDescriptor.EitherOr:
+					return null;
+				default:
+					return date.FirstDate;
+			}
 		}
 
 		/// <summary>Latest fixed day the date allows; null when it is open at the end.</summary>
 		internal static double? GetSecondFixedDate(CustomDate date)
 		{
-			return DateHelpers.GetMaxFixedDate(date);
+			if (date == null)
+				return null;
+			switch (date.DateDescriptor)
+			{
+				case DateDescriptor.Exact:
+				case DateDescriptor.About:
+				case DateDescriptor.Estimated:
+				case DateDescriptor.Calculated:
+				case DateDescriptor.Interpreted:
+					return date.FirstDate;
+				case DateDescriptor.Before:
+				case DateDescriptor.ToOnly:
+				case DateDescriptor.Span:
+				case DateDescriptor.Range:
+					return date.SecondDate;
+				default:
+					return null;
+			}
 		}
 
 		internal static bool IsFixedDate(CustomDate date)
@@ -183,10 +337,22 @@ namespace DateConversion
 			return GetFirstFixedDate(date).HasValue;
 		}
 
-		/// <summary>An exact day or a valid range.</summary>
+		/// <summary>A point date with a first day, or a valid range.</summary>
 		internal static bool IsValidDate(CustomDate date)
 		{
-			return date != null && DateHelpers.IsExactOrValidRange(date);
+			if (date == null)
+				return false;
+			switch (date.DateDescriptor)
+			{
+				case DateDescriptor.Exact:
+				case DateDescriptor.About:
+				case DateDescriptor.Estimated:
+				case DateDescriptor.Calculated:
+				case DateDescriptor.Interpreted:
+					return date.FirstDate.HasValue;
+				default:
+					return IsValidRange(date);
+			}
 		}
 	}
 }

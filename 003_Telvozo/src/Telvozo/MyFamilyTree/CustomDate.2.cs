@@ -57,44 +57,23 @@ namespace Telvozo.MyFamilyTree
 		}
 
 		/// <summary>
-		/// Fixed day number of the earliest day of the start part, a partial date widened to its
-		/// whole period (see <see cref="DateHelpers.ToCustomDate"/>); null with no start year, for
-		/// a text-only date, or when the calendar has no such day.
+		/// Fixed day number of the earliest day of the date, a partial date widened to its whole
+		/// period; null with no start year, for a text-only date, or when the calendar has no such
+		/// day.
 		/// </summary>
 		internal double? FirstDate
 		{
-			get
-			{
-				if (DateDescriptor == DateDescriptor.TextOnly)
-					return null;
-				CustomDate full = DateHelpers.ToCustomDate(this);
-				return DateHelpers.GetFixedDate(full.CalendarType, full.StartYear, full.StartMonth, full.StartDay, full.StartEra, full.IsStartMonthLeap, full.IsStartDayLeap);
-			}
+			get { return DateConversion.DateHelper.FirstFixedDate(this); }
 		}
 
 		/// <summary>
-		/// Fixed day number of the latest day of the date: the end part of a span, a range or a
+		/// Fixed day number of the latest day of the date: the end of a span or range or of a
 		/// widened partial date; for a date open at one end (before, after, from, to), its one
 		/// part.
 		/// </summary>
 		internal double? SecondDate
 		{
-			get
-			{
-				if (DateDescriptor == DateDescriptor.TextOnly)
-					return null;
-				CustomDate full = DateHelpers.ToCustomDate(this);
-				switch (full.DateDescriptor)
-				{
-					case DateDescriptor.Before:
-					case DateDescriptor.After:
-					case DateDescriptor.FromOnly:
-					case DateDescriptor.ToOnly:
-						return DateHelpers.GetFixedDate(full.CalendarType, full.StartYear, full.StartMonth, full.StartDay, full.StartEra, full.IsStartMonthLeap, full.IsStartDayLeap);
-					default:
-						return DateHelpers.GetFixedDate(full.CalendarType, full.EndYear, full.EndMonth, full.EndDay, full.EndEra, full.IsEndMonthLeap, full.IsEndDayLeap);
-				}
-			}
+			get { return DateConversion.DateHelper.SecondFixedDate(this); }
 		}
 
 		/// <summary>
