@@ -73,7 +73,7 @@ namespace Telvozo.MyFamilyTree
 			double start = n - EpochOffset();
 			double year = Math.Floor(start / 365d) + 1d;
 			// The factor is 1/30; day 364 of a year gives month 13.
-			double month = Math.Floor(0.03333333333333333 * MathExtensions.Mod(start, 365d)) + 1d;
+			double month = Math.Floor(0.03333333333333333 * MathExtensions.Modulo(start, 365d)) + 1d;
 			double day = start - 365d * (year - 1d) - 30d * (month - 1d) + 1d;
 			return new Date(year, month, day);
 		}
@@ -88,7 +88,7 @@ namespace Telvozo.MyFamilyTree
 
 			// The year is scaled so the decomposition against Powers yields its eight decimal
 			// digits, most significant first.
-			double[] dec = MathExtensions.Decompose(date.Year / 10000000d, Powers, false);
+			double[] dec = MathExtensions.Sqrts(date.Year / 10000000d, Powers, false);
 
 			// The first four digits are looked up as thousands, hundreds, tens and units, and each
 			// is followed by a separator.

@@ -15,7 +15,7 @@ namespace Telvozo.MyFamilyTree
         {
             // Components are combined with the radices in AngleRadices, which the caller's
             // degrees, minutes and seconds must follow.
-            return MathExtensions.hwa(new double[3] { degrees, minutes, seconds }, AngleRadices);
+            return MathExtensions.Equation(new double[3] { degrees, minutes, seconds }, AngleRadices);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static double FixedFromMoment(double moment)
@@ -59,47 +59,47 @@ namespace Telvozo.MyFamilyTree
             if (2006.0 <= year && year <= 2050.0)
             {
                 double yearsSince2000 = year - 2000.0;
-                return 1.1574074074074073E-05 * MathExtensions.hwc(yearsSince2000, 62.92, 0.32217, 0.005589);
+                return 1.1574074074074073E-05 * MathExtensions.Polynomial(yearsSince2000, 62.92, 0.32217, 0.005589);
             }
             if (1987.0 <= year && year <= 2005.0)
             {
                 double yearsSince2000 = year - 2000.0;
-                return 1.1574074074074073E-05 * MathExtensions.hwf(yearsSince2000, 62.92, 0.3345, -0.060374, 0.0017275, 0.000651814, 2.373599E-05);
+                return 1.1574074074074073E-05 * MathExtensions.Polynomial(yearsSince2000, 62.92, 0.3345, -0.060374, 0.0017275, 0.000651814, 2.373599E-05);
             }
             if (1900.0 <= year && year <= 1986.0)
             {
                 // These two ranges take their input as days from 1900-01-01 to July 1 of the year,
                 // scaled by 1/86400, rather than as a year count.
-                return MathExtensions.hwh(1.1574074074074073E-05 * GregorianCalendar.hlm(new Date(1900.0, 1.0, 1.0), new Date(year, 7.0, 1.0)), -2E-05, 0.000297, 0.025184, -0.181133, 0.55304, -0.861938, 0.677066, -0.212591);
+                return MathExtensions.Polynomial(1.1574074074074073E-05 * GregorianCalendar.GetDaysBetween(new Date(1900.0, 1.0, 1.0), new Date(year, 7.0, 1.0)), -2E-05, 0.000297, 0.025184, -0.181133, 0.55304, -0.861938, 0.677066, -0.212591);
             }
             if (1800.0 <= year && year <= 1899.0)
             {
-                return MathExtensions.hwi(1.1574074074074073E-05 * GregorianCalendar.hlm(new Date(1900.0, 1.0, 1.0), new Date(year, 7.0, 1.0)), -9E-06, 0.003844, 0.083563, 0.865736, 4.867575, 15.845535, 31.332267, 38.291999, 28.316289, 11.636204, 2.043794);
+                return MathExtensions.Polynomial(1.1574074074074073E-05 * GregorianCalendar.GetDaysBetween(new Date(1900.0, 1.0, 1.0), new Date(year, 7.0, 1.0)), -9E-06, 0.003844, 0.083563, 0.865736, 4.867575, 15.845535, 31.332267, 38.291999, 28.316289, 11.636204, 2.043794);
             }
             if (1700.0 <= year && year <= 1799.0)
             {
                 double yearsSince1700 = year - 1700.0;
-                return 1.1574074074074073E-05 * MathExtensions.hwd(yearsSince1700, 8.118780842, -0.005092142, 0.003336121, -2.66484E-05);
+                return 1.1574074074074073E-05 * MathExtensions.Polynomial(yearsSince1700, 8.118780842, -0.005092142, 0.003336121, -2.66484E-05);
             }
             if (1600.0 <= year && year <= 1699.0)
             {
                 double yearsSince1700 = year - 1700.0;
-                return 1.1574074074074073E-05 * MathExtensions.hwd(yearsSince1700, 120.0, -0.9808, -0.01532, 0.000140272128);
+                return 1.1574074074074073E-05 * MathExtensions.Polynomial(yearsSince1700, 120.0, -0.9808, -0.01532, 0.000140272128);
             }
             if (500.0 <= year && year <= 1599.0)
             {
                 double centuriesSince1000 = (year - 1000.0) / 100.0;
-                return 1.1574074074074073E-05 * MathExtensions.hwg(centuriesSince1000, 1574.2, -556.01, 71.23472, 0.319781, -0.8503463, -0.005050998, 0.0083572073);
+                return 1.1574074074074073E-05 * MathExtensions.Polynomial(centuriesSince1000, 1574.2, -556.01, 71.23472, 0.319781, -0.8503463, -0.005050998, 0.0083572073);
             }
             // Both bounds are strict here, so years -500 and 500 fall through to the final
             // long-term formula, as do all years outside the ranges above.
             if (-500.0 < year && year < 500.0)
             {
                 double centuries = year / 100.0;
-                return 1.1574074074074073E-05 * MathExtensions.hwg(centuries, 10583.6, -1014.41, 33.78311, -5.952053, -0.1798452, 0.022174192, 0.0090316521);
+                return 1.1574074074074073E-05 * MathExtensions.Polynomial(centuries, 10583.6, -1014.41, 33.78311, -5.952053, -0.1798452, 0.022174192, 0.0090316521);
             }
             double centuriesSince1820 = (year - 1820.0) / 100.0;
-            return 1.1574074074074073E-05 * MathExtensions.hwc(centuriesSince1820, -20.0, 0.0, 32.0);
+            return 1.1574074074074073E-05 * MathExtensions.Polynomial(centuriesSince1820, -20.0, 0.0, 32.0);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         private static double DynamicalFromUniversal(double moment)
@@ -119,9 +119,9 @@ namespace Telvozo.MyFamilyTree
         private static double EquationOfTime(double moment)
         {
             double centuries = JulianCenturies(moment);
-            double longitude = MathExtensions.hwc(centuries, 280.46645, 36000.76983, 0.0003032) * 0.017453292519943295;
-            double anomaly = MathExtensions.hwd(centuries, 357.5291, 35999.0503, -0.0001559, -4.8E-07) * 0.017453292519943295;
-            double eccentricity = MathExtensions.hwc(centuries, 0.016708617, 4.2037E-05, 1.236E-07) * 0.017453292519943295;
+            double longitude = MathExtensions.Polynomial(centuries, 280.46645, 36000.76983, 0.0003032) * 0.017453292519943295;
+            double anomaly = MathExtensions.Polynomial(centuries, 357.5291, 35999.0503, -0.0001559, -4.8E-07) * 0.017453292519943295;
+            double eccentricity = MathExtensions.Polynomial(centuries, 0.016708617, 4.2037E-05, 1.236E-07) * 0.017453292519943295;
             double tanHalfObliquity = Tan(0.5 * Obliquity(centuries) * 0.017453292519943295);
             double y = tanHalfObliquity * tanHalfObliquity;
             double sinAnomaly = Sin(anomaly);
@@ -167,7 +167,7 @@ namespace Telvozo.MyFamilyTree
             double coefficient1 = Angle(0.0, 0.0, -46.815);
             double coefficient2 = Angle(0.0, 0.0, -0.00059);
             double coefficient3 = Angle(0.0, 0.0, 0.001813);
-            return MathExtensions.hwd(centuries, coefficient0, coefficient1, coefficient2, coefficient3);
+            return MathExtensions.Polynomial(centuries, coefficient0, coefficient1, coefficient2, coefficient3);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static double SolarLongitude(double moment)
@@ -183,13 +183,13 @@ namespace Telvozo.MyFamilyTree
             }
             // 5.729577951308232E-06 scales the periodic sum into degrees; aberration and nutation
             // are added before the result is reduced modulo 360.
-            return MathExtensions.hvw(282.7771834 + 36000.76953744 * centuries + 5.729577951308232E-06 * sum + Aberration(centuries) + Nutation(centuries), 360.0);
+            return MathExtensions.Modulo(282.7771834 + 36000.76953744 * centuries + 5.729577951308232E-06 * sum + Aberration(centuries) + Nutation(centuries), 360.0);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         private static double Nutation(double centuries)
         {
-            double num = MathExtensions.hwc(centuries, 124.9, -1934.134, 0.002063) * 0.017453292519943295;
-            double num2 = MathExtensions.hwc(centuries, 201.11, -72001.5377, 0.00057) * 0.017453292519943295;
+            double num = MathExtensions.Polynomial(centuries, 124.9, -1934.134, 0.002063) * 0.017453292519943295;
+            double num2 = MathExtensions.Polynomial(centuries, 201.11, -72001.5377, 0.00057) * 0.017453292519943295;
             return -0.004778 * Sin(num) - 0.0003667 * Sin(num2);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -202,21 +202,21 @@ namespace Telvozo.MyFamilyTree
         {
             // 1.014601 is about 365.2422/360, the mean days per degree of solar motion, so this
             // estimates the target crossing from the remaining angle.
-            double num = moment + 1.0146009999999999 * MathExtensions.hvw(longitude - SolarLongitude(moment), 360.0);
+            double num = moment + 1.0146009999999999 * MathExtensions.Modulo(longitude - SolarLongitude(moment), 360.0);
             Func<double, double> function = SolarLongitude;
             // The search window is five days either side of the estimate, but never earlier than
             // the starting moment.
             double num2 = Max(moment, num - 5.0);
             double num3 = num + 5.0;
-            return MathExtensions.hwk(num2, num3, function, longitude);
+            return MathExtensions.MinimumX_Of(num2, num3, function, longitude);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static double EstimatePriorSolarLongitude(double longitude, double moment)
         {
-            double num = moment - 1.0146009999999999 * MathExtensions.hvw(SolarLongitude(moment) - longitude, 360.0);
+            double num = moment - 1.0146009999999999 * MathExtensions.Modulo(SolarLongitude(moment) - longitude, 360.0);
             // Shifting by 180, reducing, then subtracting 180 gives a signed error in [-180, 180),
             // so the correction can move either way.
-            double num2 = MathExtensions.hvw(SolarLongitude(num) - longitude + 180.0, 360.0) - 180.0;
+            double num2 = MathExtensions.Modulo(SolarLongitude(num) - longitude + 180.0, 360.0) - 180.0;
             // Min keeps the returned estimate no later than the given moment.
             return Min(moment, num - 1.0146009999999999 * num2);
         }

@@ -286,23 +286,23 @@ namespace Telvozo.MyFamilyTree
             return ((short[])iData2)[index2];
         }
         
-        internal override string __n0ea7269158a2b61013ab3f89(Date date, string customFormat)
+        internal override string GetDayOfMonthString(Date date, string customFormat)
         {
             // The day indexes the day-name array directly, so it must be from 1 to 30. Index 0
             // gives the empty entry, and anything above 30 throws.
             return ((string[])iMonthDay)[(int)date.Day];
         }
 
-        internal override string __n6d4741befceac5d9bd8ee815(Date date, int activeYear, string customFormat)
+        internal override string GetYearString(Date date, int activeYear, string customFormat)
         {
             return string.Empty;
         }
         
-        internal override string __nbf819c4c2ba6a183d6e00acf(Date date, string customFormat, DateFormatter.TextOption customFormatTextOption)
+        internal override string GetMonthOfYearString(Date date, string customFormat, DateFormatter.TextOption customFormatTextOption)
         {
             // Month names are taken from the converted date, not from the date passed in, so the
             // names follow that conversion.
-            UIDate monthdate = this.__n84a378ad85c81fb2cf710ccd(date);
+            UIDate monthdate = this.GetUIDateFromDate(date);
             // Each format letter maps to one month-name array: "s" to MMonthNames, "m" to
             // MMMonthNames, "M" to MMMMonthNames and "Z" to MMMMMonthNames. Any other format gives
             // an empty string.

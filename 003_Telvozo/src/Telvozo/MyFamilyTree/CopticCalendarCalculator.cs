@@ -31,26 +31,26 @@ namespace Telvozo.MyFamilyTree
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		internal override bool __n0c732bb7d92ca8d6a97caa26(double year)
+		internal override bool IsLeapYear(double year)
 		{
 			// Leap when year mod 4 is 3, so years 3, 7, 11 and so on have a 366th day as day 6 of
 			// month 13.
-			return MathExtensions.ihn(year, 4d) == 3d;
+			return MathExtensions.Modulo(year, 4d) == 3d;
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		internal override int __n5fe5fa5dd3510768916df378(int year)
+		internal override int GetMonthsInYear(int year)
 		{
-			return hyc();
+			return MonthsInCalendarYear;
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		internal override int __n35376a078317487de20310c2(int year, int month, bool option)
+		internal override int GetDaysInMonth(int year, int month, bool option)
 		{
 			// Month 13 holds 5 days, or 6 in a leap year; all other months have 30.
 			if (month == 13)
 			{
-				if (!__n0c732bb7d92ca8d6a97caa26(year))
+				if (!IsLeapYear(year))
 				{
 					return 5;
 				}
@@ -60,23 +60,23 @@ namespace Telvozo.MyFamilyTree
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		internal override double __n56df22cd3a0cb943832895cd(Date date)
+		internal override double GetJulianDayNumberFrom(Date date)
 		{
 			// Epoch minus one plus whole years, leap days from earlier years, whole 30-day months
 			// and the day. Example: year 1, month 1, day 1 gives the epoch itself.
-			return hxy() - 1 + 365d * (date.Year - 1d) + Floor(date.Year / 4d) + 30d * (date.Month - 1d) + date.Day;
+			return Epoch - 1 + 365d * (date.Year - 1d) + Floor(date.Year / 4d) + 30d * (date.Month - 1d) + date.Day;
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		internal override Date __n5c6de8333d9f62a4f71928a3(double fixedDate)
+		internal override Date GetDateFromJulianDayNumber(double fixedDate)
 		{
 			// The constant is 1/1461, the days in four years; the +1463 offset keeps the last day
 			// of a leap year in that year.
-			double year = Floor(0.0006844626967830253 * (4d * (fixedDate - hxy()) + 1463d));
+			double year = Floor(0.0006844626967830253 * (4d * (fixedDate - Epoch) + 1463d));
 			// Days since the first of the computed year, divided by 30, plus one gives the month.
-			double month = 1d + Floor(0.03333333333333333 * (fixedDate - __n56df22cd3a0cb943832895cd(new Date(year, 1d, 1d, (int?)null, default(bool?), default(bool?)))));
+			double month = 1d + Floor(0.03333333333333333 * (fixedDate - GetJulianDayNumberFrom(new Date(year, 1d, 1d, (int?)null, default(bool?), default(bool?)))));
 			// The 1-based day is the distance from the first of the computed month.
-			double day = fixedDate + 1d - __n56df22cd3a0cb943832895cd(new Date(year, month, 1d, (int?)null, default(bool?), default(bool?)));
+			double day = fixedDate + 1d - GetJulianDayNumberFrom(new Date(year, month, 1d, (int?)null, default(bool?), default(bool?)));
 			return new Date(year, month, day, (int?)null, default(bool?), default(bool?));
 		}
 

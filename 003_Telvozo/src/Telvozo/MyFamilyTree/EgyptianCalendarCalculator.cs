@@ -30,20 +30,20 @@ namespace Telvozo.MyFamilyTree
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		internal override bool __n0c732bb7d92ca8d6a97caa26(double year)
+		internal override bool IsLeapYear(double year)
 		{
 			// Egyptian years are a fixed 365 days, so no year is ever a leap year.
 			return false;
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		internal override int __n5fe5fa5dd3510768916df378(int year)
+		internal override int GetMonthsInYear(int year)
 		{
-			return hyc();
+			return MonthsInCalendarYear;
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		internal override int __n35376a078317487de20310c2(int year, int month, bool option)
+		internal override int GetDaysInMonth(int year, int month, bool option)
 		{
 			// Month 13 holds the 5 extra days; months 1 to 12 all have 30.
 			if (month == 13)
@@ -54,25 +54,25 @@ namespace Telvozo.MyFamilyTree
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		internal override double __n56df22cd3a0cb943832895cd(Date date)
+		internal override double GetJulianDayNumberFrom(Date date)
 		{
 			// Day count is epoch plus whole years, whole months and days before this one. Example:
 			// year 2, month 3, day 4 gives epoch + 365 + 60 + 3 = epoch + 428.
-			return hxy() + 365d * (date.Year - 1d) + 30d * (date.Month - 1d) + date.Day - 1d;
+			return Epoch + 365d * (date.Year - 1d) + 30d * (date.Month - 1d) + date.Day - 1d;
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		internal override Date __n5c6de8333d9f62a4f71928a3(double fixedDate)
+		internal override Date GetDateFromJulianDayNumber(double fixedDate)
 		{
 			// Days elapsed since the epoch; day 0 is year 1, month 1, day 1.
-			double days = fixedDate - hxy();
+			double days = fixedDate - Epoch;
 			// Each year is exactly 365 days, so flooring the quotient gives the completed years.
 			// Example: 428 days gives year 2.
 			double year = Floor(days / 365d) + 1d;
 			// The constant is 1/30: the day within the year is divided into 30-day months.
 			// Example: 428 mod 365 = 63, floor(63/30) + 1 = month 3. Month 13 is reached by days
 			// 360 to 364.
-			double month = Floor(0.03333333333333333 * MathExtensions.ihn(days, 365d)) + 1d;
+			double month = Floor(0.03333333333333333 * MathExtensions.Modulo(days, 365d)) + 1d;
 			// What remains after whole years and months, made 1-based. Example: 428 - 365 - 60 + 1
 			// = day 4.
 			double day = days - 365d * (year - 1d) - 30d * (month - 1d) + 1d;
@@ -80,7 +80,7 @@ namespace Telvozo.MyFamilyTree
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		internal override int __nd946bd497a5d9574533b5f18(double date, int month)
+		internal override int NumberOfDaysOfWeek(double date, int month)
 		{
 			// Months 1 to 12 return 10, month 13 returns 5, matching three 10-day groups per
 			// 30-day month and the 5 extra days.
@@ -92,9 +92,9 @@ namespace Telvozo.MyFamilyTree
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		internal override string __nbf819c4c2ba6a183d6e00acf(Date date, string format, DateFormatter.TextOption option)
+		internal override string GetMonthOfYearString(Date date, string format, DateFormatter.TextOption option)
 		{
-			UIDate uiDate = __n84a378ad85c81fb2cf710ccd(date);
+			UIDate uiDate = GetUIDateFromDate(date);
 			// Each format string picks one name array; an unrecognised format yields an empty
 			// string.
 			if (StringEquals(format, GetString(18682)))
@@ -119,11 +119,11 @@ namespace Telvozo.MyFamilyTree
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		internal override double __n6e5b85252bc2f2e7f8033525(double fixedDate)
+		internal override double ModuloDaysInWeek(double fixedDate)
 		{
 			// Position of the day within a 10-day group, 0 to 9, used as the weekday index;
 			// DayOfWeekNames therefore holds ten names.
-			return MathExtensions.ihn((double)__n5c6de8333d9f62a4f71928a3(fixedDate).Day, 10d);
+			return MathExtensions.Modulo((double)GetDateFromJulianDayNumber(fixedDate).Day, 10d);
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

@@ -30,26 +30,26 @@ namespace Telvozo.MyFamilyTree
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		internal override bool __n0c732bb7d92ca8d6a97caa26(double year)
+		internal override bool IsLeapYear(double year)
 		{
 			// A year is leap when year mod 4 is 3, so the day it adds falls before year 4k begins.
 			// Example: years 3, 7 and 11 are leap.
-			return MathExtensions.ihn(year, 4d) == 3d;
+			return MathExtensions.Modulo(year, 4d) == 3d;
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		internal override int __n5fe5fa5dd3510768916df378(int year)
+		internal override int GetMonthsInYear(int year)
 		{
-			return hyc();
+			return MonthsInCalendarYear;
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		internal override int __n35376a078317487de20310c2(int year, int month, bool option)
+		internal override int GetDaysInMonth(int year, int month, bool option)
 		{
 			if (month == 13)
 			{
 				// Only month 13 varies in length, 6 days in a leap year and 5 otherwise.
-				if (!__n0c732bb7d92ca8d6a97caa26(year))
+				if (!IsLeapYear(year))
 				{
 					return 5;
 				}
@@ -59,23 +59,23 @@ namespace Telvozo.MyFamilyTree
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		internal override double __n56df22cd3a0cb943832895cd(Date date)
+		internal override double GetJulianDayNumberFrom(Date date)
 		{
 			// floor(year/4) counts leap days from earlier years: the extra day of year 3 is first
 			// counted in year 4. Example: year 5 counts floor(5/4) = 1 leap day.
-			return hxy() - 1 + 365d * (date.Year - 1d) + Floor(date.Year / 4d) + 30d * (date.Month - 1d) + date.Day;
+			return Epoch - 1 + 365d * (date.Year - 1d) + Floor(date.Year / 4d) + 30d * (date.Month - 1d) + date.Day;
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		internal override Date __n5c6de8333d9f62a4f71928a3(double fixedDate)
+		internal override Date GetDateFromJulianDayNumber(double fixedDate)
 		{
 			// The constant is 1/1461, the days in four years. The +1463 shifts the count so the
 			// floor lands on the right year, including the sixth day of month 13 in a leap year.
-			double year = Floor(0.0006844626967830253 * (4d * (fixedDate - hxy()) + 1463d));
+			double year = Floor(0.0006844626967830253 * (4d * (fixedDate - Epoch) + 1463d));
 			// Month comes from the days since the first day of the computed year, divided by 30.
-			double month = 1d + Floor(0.03333333333333333 * (fixedDate - __n56df22cd3a0cb943832895cd(new Date(year, 1d, 1d, (int?)null, default(bool?), default(bool?)))));
+			double month = 1d + Floor(0.03333333333333333 * (fixedDate - GetJulianDayNumberFrom(new Date(year, 1d, 1d, (int?)null, default(bool?), default(bool?)))));
 			// Day is the 1-based offset from the first day of the computed month.
-			double day = fixedDate + 1d - __n56df22cd3a0cb943832895cd(new Date(year, month, 1d, (int?)null, default(bool?), default(bool?)));
+			double day = fixedDate + 1d - GetJulianDayNumberFrom(new Date(year, month, 1d, (int?)null, default(bool?), default(bool?)));
 			return new Date(year, month, day, (int?)null, default(bool?), default(bool?));
 		}
 

@@ -48,26 +48,26 @@ namespace Telvozo.MyFamilyTree
 		/// A year has a sixth extra day only when day 6 of month 13 is valid, so validity decides
 		/// the leap year.
 		/// </summary>
-		internal override bool __n0c732bb7d92ca8d6a97caa26(double a)
+		internal override bool IsLeapYear(double a)
 		{
 			Date date = new Date(a, 13, 6);
 
 			return __n2bf1f854987818aea49a2a37(date);
 		}
 
-		internal override int __n5fe5fa5dd3510768916df378(int a)
+		internal override int GetMonthsInYear(int a)
 		{
 			return DefaultResult();
 		}
 
-		internal override double __n56df22cd3a0cb943832895cd(Date a)
+		internal override double GetJulianDayNumberFrom(Date a)
 		{
 			// Starts at Epoch + 180 plus whole mean tropical years so the new-year search lands
 			// inside year a.Year, then adds 30 days for each earlier month and the day number.
 			return NewYearOnOrBefore(Math.Floor(GetEpoch() + 180 + 365.242189 * (a.Year - 1))) - 1 + 30 * (a.Month - 1) + a.Day;
 		}
 
-		internal override Date __n5c6de8333d9f62a4f71928a3(double a)
+		internal override Date GetDateFromJulianDayNumber(double a)
 		{
 			double newYears = NewYearOnOrBefore(a);
 			// Rounds the count of mean tropical years since the epoch, so a new year that drifts a
@@ -75,32 +75,32 @@ namespace Telvozo.MyFamilyTree
 			double year = Math.Floor((newYears - GetEpoch()) / 365.242189 + 0.5) + 1;
 			// Months are 30 days each; days 360 and later give month 13, the extra days.
 			double month = (Math.Floor((a - newYears) / 30) + 1);
-			double day = MathExtensions.Mod(a - newYears, 30) + 1;
+			double day = MathExtensions.Modulo(a - newYears, 30) + 1;
 
 			return new Date(year, month, day);
 		}
 
-		internal override int __nd946bd497a5d9574533b5f18(double a, int b)
+		internal override int NumberOfDaysOfWeek(double a, int b)
 		{
 			// Weeks are ten days in the twelve regular months; month 13 counts its extra days as
 			// one short week of five or six.
 			if (b != 13) return 10;
-			return __n0c732bb7d92ca8d6a97caa26(a) ? 6 : 5;
+			return IsLeapYear(a) ? 6 : 5;
 		}
 
-		internal override int __n35376a078317487de20310c2(int a, int b, bool c)
+		internal override int GetDaysInMonth(int a, int b, bool c)
 		{
-			if (b == 13) return __n0c732bb7d92ca8d6a97caa26(a) ? 6 : 5;
+			if (b == 13) return IsLeapYear(a) ? 6 : 5;
 			return 30;
 		}
 
-		internal override double __n6e5b85252bc2f2e7f8033525(double a)
+		internal override double ModuloDaysInWeek(double a)
 		{
-			Date b = __n5c6de8333d9f62a4f71928a3(a);
-			return b.Month != 13 ? MathExtensions.Mod(b.Day, 10) : MathExtensions.Mod(b.Day, 6);
+			Date b = GetDateFromJulianDayNumber(a);
+			return b.Month != 13 ? MathExtensions.Modulo(b.Day, 10) : MathExtensions.Modulo(b.Day, 6);
 		}
 
-		internal override string __n94f5ac5d662cf740c4d79c3e(Date a, int b, string c, DateFormatter.TextOption d)
+		internal override string GetDayOfWeek(Date a, int b, string c, DateFormatter.TextOption d)
 		{
 			// Month 13 days take their own names rather than weekday names.
 			if (a.Month == 13) return intercalaryDayNames[b];

@@ -27,19 +27,19 @@ namespace Telvozo.MyFamilyTree
             return localizationData;
         }
 
-        internal override bool __n0c732bb7d92ca8d6a97caa26(double a)
+        internal override bool IsLeapYear(double a)
         {
             // A year is a leap year when divisible by 4 but not by 100, or when divisible by 400.
             // For example, 1900 is not a leap year and 2000 is.
-            return (((MathExtensions.ihn(a, 4d) == 0d) && (MathExtensions.ihn(a, 100d) != 0d)) || (MathExtensions.ihn(a, 400d) == 0d));
+            return (((MathExtensions.Modulo(a, 4d) == 0d) && (MathExtensions.Modulo(a, 100d) != 0d)) || (MathExtensions.Modulo(a, 400d) == 0d));
         }
 
-        internal override int __n5fe5fa5dd3510768916df378(int a)
+        internal override int GetMonthsInYear(int a)
         {
-            return hyc();
+            return MonthsInCalendarYear;
         }
 
-        internal override int __n35376a078317487de20310c2(int a, int b, bool c)
+        internal override int GetDaysInMonth(int a, int b, bool c)
         {
             int year = a;
             int month = b;
@@ -47,20 +47,20 @@ namespace Telvozo.MyFamilyTree
             int nextYear = year;
             // The last month of the year rolls over to month 1 of the next year, so the length is
             // the span between two first-of-month dates.
-            if (month >= __n5fe5fa5dd3510768916df378(year))
+            if (month >= GetMonthsInYear(year))
             {
                 nextMonth = 1;
                 nextYear++;
             }
-            return (int)hyh(new Date((double)year, (double)month, 1.0, null, null, null), new Date((double)nextYear, (double)nextMonth, 1.0, null, null, null));
+            return (int)GetDaysBetween(new Date((double)year, (double)month, 1.0, null, null, null), new Date((double)nextYear, (double)nextMonth, 1.0, null, null, null));
         }
 
-        internal override double __n56df22cd3a0cb943832895cd(Date a)
+        internal override double GetJulianDayNumberFrom(Date a)
         {
             int correction;
             if (a.Month <= 2.0)
                 correction = 0;
-            else if (__n0c732bb7d92ca8d6a97caa26(a.Year))
+            else if (IsLeapYear(a.Year))
                 correction = -1;
             else
                 correction = -2;
@@ -68,36 +68,36 @@ namespace Telvozo.MyFamilyTree
             // as 30 days long, and the correction takes off 2 days after February, or 1 in a leap
             // year. For example, March 1 of a common year gives floor(739/12) = 61, minus 2 plus 1
             // = 60 days into the year.
-            return (((((((hxy() - 1.0) + (365.0 * (a.Year - 1.0))) + (Math.Floor((a.Year - 1.0) / 4.0) - Math.Floor((a.Year - 1.0) / 100.0))) + Math.Floor((a.Year - 1.0) / 400.0)) + Math.Floor(0.08333333333333333 * ((367.0 * a.Month) - 362.0))) +
+            return (((((((Epoch - 1.0) + (365.0 * (a.Year - 1.0))) + (Math.Floor((a.Year - 1.0) / 4.0) - Math.Floor((a.Year - 1.0) / 100.0))) + Math.Floor((a.Year - 1.0) / 400.0)) + Math.Floor(0.08333333333333333 * ((367.0 * a.Month) - 362.0))) +
                 correction) + a.Day);
         }
 
-        internal override double __n18a6b07c154a2cb94281fa1d(double a)
+        internal override double GetJulianDayNumberFrom(double a)
         {
-            return __n56df22cd3a0cb943832895cd(new Date(a, 1.0, 1.0, null, null,null));
+            return GetJulianDayNumberFrom(new Date(a, 1.0, 1.0, null, null,null));
         }
 
         internal override double __n5879f2b89c511b39cb53d3fb(double a)
         {
-            return __n56df22cd3a0cb943832895cd(new Date(a, 12.0, 0x1f, null, null,null));
+            return GetJulianDayNumberFrom(new Date(a, 12.0, 0x1f, null, null,null));
         }
 
         internal override Tuple<double, double> __nc4d4c2038e718060e42c1996(double a)
         {
-            return new Tuple<double, double>(__n18a6b07c154a2cb94281fa1d(a), __n5879f2b89c511b39cb53d3fb(a));
+            return new Tuple<double, double>(GetJulianDayNumberFrom(a), __n5879f2b89c511b39cb53d3fb(a));
         }
 
         internal override double __n34e312d8f59688827e32c792(double a)
         {
-            double days = a - hxy();
+            double days = a - Epoch;
             // 146097, 36524 and 1461 are the day counts of 400-, 100- and 4-year Gregorian cycles,
             // counted from the day number of the calendar's start.
             double cycles400 = Math.Floor(days / 146097.0);
-            double rest400 = MathExtensions.ihn(days, 146097.0);
+            double rest400 = MathExtensions.Modulo(days, 146097.0);
             double cycles100 = Math.Floor(rest400 / 36524.0);
-            double rest100 = MathExtensions.ihn(rest400, 36524.0);
+            double rest100 = MathExtensions.Modulo(rest400, 36524.0);
             double cycles4 = Math.Floor(rest100 / 1461.0);
-            double years = Math.Floor(MathExtensions.ihn(rest100, 1461.0) / 365.0);
+            double years = Math.Floor(MathExtensions.Modulo(rest100, 1461.0) / 365.0);
             double year = (((400.0 * cycles400) + (100.0 * cycles100)) + (4.0 * cycles4)) + years;
             // In the last year of a 400-year or 4-year cycle the remainder division returns 4,
             // which would overshoot by one year, so that year is returned without the +1.
@@ -106,34 +106,34 @@ namespace Telvozo.MyFamilyTree
             return year + 1.0;
         }
 
-        internal override Date __n5c6de8333d9f62a4f71928a3(double a)
+        internal override Date GetDateFromJulianDayNumber(double a)
         {
             double year = __n34e312d8f59688827e32c792(a);
-            double priorDays = a - __n18a6b07c154a2cb94281fa1d(year);
+            double priorDays = a - GetJulianDayNumberFrom(year);
             int correction = 2;
-            if (a < __n56df22cd3a0cb943832895cd(new Date(year, 3.0, 1.0, null, null, null)))
+            if (a < GetJulianDayNumberFrom(new Date(year, 3.0, 1.0, null, null, null)))
                 correction = 0;
-            else if (__n0c732bb7d92ca8d6a97caa26(year))
+            else if (IsLeapYear(year))
                 correction = 1;
             // Month from day of year: the correction adds 1 day in a leap year and 2 in a common
             // year from March on, so that March 1 sits as if February had 30 days. For example,
             // April 1 in a common year has 90 prior days and gives floor((12*92+373)/367) = 4.
             double month = Math.Floor(0.0027247956403269754 * ((12.0 * (priorDays + correction)) + 373.0));
-            double day = 1.0 + a - __n56df22cd3a0cb943832895cd(new Date(year, month, 1.0, null, null, null));
+            double day = 1.0 + a - GetJulianDayNumberFrom(new Date(year, month, 1.0, null, null, null));
             return new Date(year, month, day, null, null,null);
         }
 
-        internal override void __n8f5d3659bba0aa318606d9b9(CultureInfo a)
+        internal override void LoadLocalization(CultureInfo a)
         {
             if (a == null)
                 return;
 
-            CultureInfo current = hyf();
+            CultureInfo current = CurrentCulture;
             // The culture is unchanged, so the data already loaded is kept.
             if (a.Name == (current == null ? null : current.Name))
                 return;
 
-            hyg(a);
+            CurrentCulture = a;
 
             CalendarLocalizationData data;
             // Cultures with no localized Gregorian calendar reuse the default month and weekday
@@ -154,10 +154,10 @@ namespace Telvozo.MyFamilyTree
             data = new CalendarLocalizationData();
             // Month arrays are one longer than the month count because slot 0 stays empty and
             // months are indexed from 1.
-            data.MMMMonthNames = new string[hye() + 1];
-            data.MMMMMonthNames = new string[hye() + 1];
-            data.ShortDayOfWeekNames = new string[hyb()];
-            data.DayOfWeekNames = new string[hyb()];
+            data.MMMMonthNames = new string[NamedMonthsInYear + 1];
+            data.MMMMMonthNames = new string[NamedMonthsInYear + 1];
+            data.ShortDayOfWeekNames = new string[DaysInCalendarWeek];
+            data.DayOfWeekNames = new string[DaysInCalendarWeek];
             data.EraNames = new string[] { LocalizationManager.GetStringWithFallBack(ProtectedString(21672)), LocalizationManager.GetStringWithFallBack(ProtectedString(21680)) };
             data.EraNamesAlt = new string[] { LocalizationManager.GetStringWithFallBack(ProtectedString(17494)), LocalizationManager.GetStringWithFallBack(ProtectedString(17504)) };
             localizationData = data;
@@ -167,10 +167,10 @@ namespace Telvozo.MyFamilyTree
 
             (from m in info.DateTimeFormat.AbbreviatedMonthNames
              where !string.IsNullOrWhiteSpace(m)
-             select m).ToList<string>().CopyTo(0, localizationData.MMMMonthNames, 1, hye());
+             select m).ToList<string>().CopyTo(0, localizationData.MMMMonthNames, 1, NamedMonthsInYear);
             (from m in info.DateTimeFormat.MonthNames
              where !string.IsNullOrWhiteSpace(m)
-             select m).ToList<string>().CopyTo(0, localizationData.MMMMMonthNames, 1, hye());
+             select m).ToList<string>().CopyTo(0, localizationData.MMMMMonthNames, 1, NamedMonthsInYear);
             localizationData.ShortDayOfWeekNames = (from d in info.DateTimeFormat.AbbreviatedDayNames
                                                     where !string.IsNullOrWhiteSpace(d)
                                                     select d).ToArray<string>();
@@ -179,11 +179,11 @@ namespace Telvozo.MyFamilyTree
                                                select d).ToArray<string>();
         }
 
-        internal override string __n6d4741befceac5d9bd8ee815(Date a, int b, string c)
+        internal override string GetYearString(Date a, int b, string c)
         {
             if (b == 1)
             {
-                return base.__n6d4741befceac5d9bd8ee815(a, b, c);
+                return base.GetYearString(a, b, c);
             }
 
             bool hasDay = a.Day > 0.0;
@@ -197,7 +197,7 @@ namespace Telvozo.MyFamilyTree
 
             // With a year start of day 60, a common year moves it one day earlier, so that it
             // stays the same calendar date as in a leap year.
-            if (b == 60 && !__n0c732bb7d92ca8d6a97caa26(a.Year))
+            if (b == 60 && !IsLeapYear(a.Year))
             {
                 b--;
             }
@@ -206,12 +206,12 @@ namespace Telvozo.MyFamilyTree
             // later one as two digits.
             if (dayOfYear > 0 && dayOfYear < b)
             {
-                UIDate uiDate = __n84a378ad85c81fb2cf710ccd(a);
+                UIDate uiDate = GetUIDateFromDate(a);
                 int year = (int)uiDate.Year;
                 return string.Format(ProtectedString(39836), year - 1, year % 100).Trim();
             }
 
-            return base.__n6d4741befceac5d9bd8ee815(a, b, c);
+            return base.GetYearString(a, b, c);
         }
 
         private static string ProtectedString(int id)

@@ -170,7 +170,7 @@ namespace Telvozo.MyFamilyTree
 
         internal double GetMonthsInYear(double year)
         {
-            return __n0c732bb7d92ca8d6a97caa26(year) ? 13.0d : 12.0d;
+            return IsLeapYear(year) ? 13.0d : 12.0d;
         }
 
         private double GetMolad(double month, double year)
@@ -183,17 +183,17 @@ namespace Telvozo.MyFamilyTree
             var factor = 1.0d / 19.0d;
             var scaled = factor * monthsBase;
             var monthsElapsed = month - 7.0d + Math.Floor(scaled);
-            return hxy() - 0.033796296296296297d + (monthsElapsed * 29.53059413580247d);
+            return Epoch - 0.033796296296296297d + (monthsElapsed * 29.53059413580247d);
         }
 
         private double GetElapsedDays(double year)
         {
             // Rounds the molad offset to whole days; the weekday test below can push the start one
             // day later.
-            double days = Math.Floor(GetMolad(7.0d, year) - hxy() + 0.5d);
+            double days = Math.Floor(GetMolad(7.0d, year) - Epoch + 0.5d);
             // When 3 * (days + 1) leaves a remainder below 3 modulo 7, the new year moves to the
             // following day.
-            if (MathExtensions.ihn(3.0d * (days + 1.0d), 7.0d) < 3.0d)
+            if (MathExtensions.Modulo(3.0d * (days + 1.0d), 7.0d) < 3.0d)
             {
                 days += 1.0d;
             }
@@ -231,7 +231,7 @@ namespace Telvozo.MyFamilyTree
             {
                 return 29.0d;
             }
-            if (month == 12.0d && !__n0c732bb7d92ca8d6a97caa26(year))
+            if (month == 12.0d && !IsLeapYear(year))
             {
                 return 29.0d;
             }
@@ -251,24 +251,24 @@ namespace Telvozo.MyFamilyTree
         /// </summary>
         private double GetDaysInYear(double year)
         {
-            return __n18a6b07c154a2cb94281fa1d(year + 1.0d) - __n18a6b07c154a2cb94281fa1d(year);
+            return GetJulianDayNumberFrom(year + 1.0d) - GetJulianDayNumberFrom(year);
         }
 
         /// <summary>
         /// Leap years are those where (7 * year + 1) mod 19 is below 7, which gives 7 of every 19
         /// years. For example, year 1 gives 8 mod 19, which is not below 7, so year 1 is not leap.
         /// </summary>
-        internal override bool __n0c732bb7d92ca8d6a97caa26(double year)
+        internal override bool IsLeapYear(double year)
         {
-            return MathExtensions.ihn(7.0d * year + 1.0d, 19.0d) < 7.0d;
+            return MathExtensions.Modulo(7.0d * year + 1.0d, 19.0d) < 7.0d;
         }
 
-        internal override int __n5fe5fa5dd3510768916df378(int year)
+        internal override int GetMonthsInYear(int year)
         {
-            return __n0c732bb7d92ca8d6a97caa26(year) ? hyd() : hyc();
+            return IsLeapYear(year) ? MonthsInCalendarLeapYear : MonthsInCalendarYear;
         }
 
-        internal override int __n35376a078317487de20310c2(int year, int month, bool flag)
+        internal override int GetDaysInMonth(int year, int month, bool flag)
         {
             int nextMonth = month + 1;
             int nextYear = year;
@@ -277,16 +277,16 @@ namespace Telvozo.MyFamilyTree
             {
                 nextYear++;
             }
-            if (nextMonth > __n5fe5fa5dd3510768916df378(year))
+            if (nextMonth > GetMonthsInYear(year))
             {
                 nextMonth = 1;
             }
-            return (int)hyh(new Date(year, month, 1.0d), new Date(nextYear, nextMonth, 1.0d));
+            return (int)GetDaysBetween(new Date(year, month, 1.0d), new Date(nextYear, nextMonth, 1.0d));
         }
 
-        internal override double __n18a6b07c154a2cb94281fa1d(double year)
+        internal override double GetJulianDayNumberFrom(double year)
         {
-            return hxy() + GetElapsedDays(year) + GetYearLengthCorrection(year);
+            return Epoch + GetElapsedDays(year) + GetYearLengthCorrection(year);
         }
 
         /// <summary>
@@ -294,51 +294,51 @@ namespace Telvozo.MyFamilyTree
         /// month (12 or 13), then months 1 up to the given one. For month 2, that is months 7..last
         /// plus month 1.
         /// </summary>
-        internal override double __n56df22cd3a0cb943832895cd(Date date)
+        internal override double GetJulianDayNumberFrom(Date date)
         {
             double year = date.Year;
             double month = date.Month;
             double days = 0.0d;
             if (month < 7.0d)
             {
-                days += MathExtensions.iih(7.0d, m => m <= GetMonthsInYear(year), m => GetDaysInMonth(year, m));
-                days += MathExtensions.iih(1.0d, m => m < month, m => GetDaysInMonth(year, m));
+                days += MathExtensions.Summation(7.0d, m => m <= GetMonthsInYear(year), m => GetDaysInMonth(year, m));
+                days += MathExtensions.Summation(1.0d, m => m < month, m => GetDaysInMonth(year, m));
             }
             else
             {
-                days += MathExtensions.iih(7.0d, m => m < month, m => GetDaysInMonth(year, m));
+                days += MathExtensions.Summation(7.0d, m => m < month, m => GetDaysInMonth(year, m));
             }
-            return __n18a6b07c154a2cb94281fa1d(date.Year) + date.Day - 1.0d + days;
+            return GetJulianDayNumberFrom(date.Year) + date.Day - 1.0d + days;
         }
 
-        internal override Date __n5c6de8333d9f62a4f71928a3(double fixedDate)
+        internal override Date GetDateFromJulianDayNumber(double fixedDate)
         {
             // The scaled day count only estimates the year. The search below starts one year lower
             // and takes the largest year whose new-year day is not after fixedDate.
-            double approximateYear = Math.Floor(0.0027378746075333634d * (fixedDate - hxy())) + 1.0d;
-            double year = MathExtensions.Max(approximateYear - 1.0d, y => __n18a6b07c154a2cb94281fa1d(y) <= fixedDate);
+            double approximateYear = Math.Floor(0.0027378746075333634d * (fixedDate - Epoch)) + 1.0d;
+            double year = MathExtensions.Max(approximateYear - 1.0d, y => GetJulianDayNumberFrom(y) <= fixedDate);
             // A date before month 1 of that year lies in months 7..last, so the month search
             // starts at 7; otherwise it starts at 1.
-            double firstMonth = fixedDate < __n56df22cd3a0cb943832895cd(new Date(year, 1.0d, 1.0d)) ? 7.0d : 1.0d;
+            double firstMonth = fixedDate < GetJulianDayNumberFrom(new Date(year, 1.0d, 1.0d)) ? 7.0d : 1.0d;
             // Takes the first month, counting up from firstMonth, whose last day is on or after
             // fixedDate.
-            double month = MathExtensions.Min(firstMonth, m => fixedDate <= __n56df22cd3a0cb943832895cd(new Date(year, m, GetDaysInMonth(year, m))));
-            double day = fixedDate - __n56df22cd3a0cb943832895cd(new Date(year, month, 1.0d)) + 1.0d;
+            double month = MathExtensions.Min(firstMonth, m => fixedDate <= GetJulianDayNumberFrom(new Date(year, m, GetDaysInMonth(year, m))));
+            double day = fixedDate - GetJulianDayNumberFrom(new Date(year, month, 1.0d)) + 1.0d;
             return new Date(year, month, day);
         }
 
-        internal override Date __n8f2ee2eb519e41e4c2535aa1(int year, int month)
+        internal override Date NewDate(int year, int month)
         {
-            return new Date(year, MathExtensions.iho(month + hxz() - 1, __n0c732bb7d92ca8d6a97caa26(year) ? hyd() : hyc()), 1.0d);
+            return new Date(year, MathExtensions.Modulo_Ruby(month + FirstMonthOfYear - 1, IsLeapYear(year) ? MonthsInCalendarLeapYear : MonthsInCalendarYear), 1.0d);
         }
 
-        internal override int __nb692d266e6e39d074ed10bfe(Date date)
+        internal override int GetMonthFromDate(Date date)
         {
-            var month = MathExtensions.iho(date.Month + hxz() - 1.0d, date.Month < hxz() && __n0c732bb7d92ca8d6a97caa26(date.Year) ? hyd() : hyc());
+            var month = MathExtensions.Modulo_Ruby(date.Month + FirstMonthOfYear - 1.0d, date.Month < FirstMonthOfYear && IsLeapYear(date.Year) ? MonthsInCalendarLeapYear : MonthsInCalendarYear);
             return (int)(month);
         }
 
-        internal override Date __nb2b8bb47b7f582cb6e345956(double? year, double month, double? day, int era, bool isLeapMonth, bool isLeapDay)
+        internal override Date GetDateFromDateTimeParams(double? year, double month, double? day, int era, bool isLeapMonth, bool isLeapDay)
         {
             if (year == null || day == null || month <= 0.0d)
             {
@@ -352,11 +352,11 @@ namespace Telvozo.MyFamilyTree
                 date.Year *= -1.0d;
                 date.Year++;
             }
-            date.Month = MathExtensions.iho(date.Month + hxz() - 1.0d, hyd());
+            date.Month = MathExtensions.Modulo_Ruby(date.Month + FirstMonthOfYear - 1.0d, MonthsInCalendarLeapYear);
             return date;
         }
 
-        internal override UIDate __n84a378ad85c81fb2cf710ccd(Date date)
+        internal override UIDate GetUIDateFromDate(Date date)
         {
             double year = date.Year;
             // Undoes the era mapping: 0 becomes 1, and -4 becomes 5.
@@ -365,17 +365,17 @@ namespace Telvozo.MyFamilyTree
                 year--;
                 year *= -1.0d;
             }
-            date.Month = MathExtensions.iho(date.Month + hxz(), hyd());
+            date.Month = MathExtensions.Modulo_Ruby(date.Month + FirstMonthOfYear, MonthsInCalendarLeapYear);
             return new UIDate(year, date.Month, date.Day, date.Era, date.IsLeapMonth, date.IsLeapDay);
         }
 
-        internal override void __n8f5d3659bba0aa318606d9b9(CultureInfo culture)
+        internal override void LoadLocalization(CultureInfo culture)
         {
             if (culture == null)
             {
                 return;
             }
-            CultureInfo currentCulture = hyf();
+            CultureInfo currentCulture = CurrentCulture;
             // Returns early when the culture name is unchanged, so the shared names are not
             // rebuilt on every call.
             if (culture.Name == (currentCulture == null ? null : currentCulture.Name))
@@ -384,7 +384,7 @@ namespace Telvozo.MyFamilyTree
             }
             // The culture is recorded before the names are rebuilt, so a later call with the same
             // name returns early.
-            hyg(culture);
+            CurrentCulture = culture;
             // Cultures that do not offer the Hebrew calendar get copies of the built-in default
             // names.
             if (culture.OptionalCalendars.FirstOrDefault(calendar => calendar is HebrewCalendar) == null)
@@ -401,10 +401,10 @@ namespace Telvozo.MyFamilyTree
             }
             currentLocalization = new CalendarLocalizationData
             {
-                MMMMonthNames = new string[hye() + 1],
-                MMMMMonthNames = new string[hye() + 1],
-                ShortDayOfWeekNames = new string[hyb()],
-                DayOfWeekNames = new string[hyb()],
+                MMMMonthNames = new string[NamedMonthsInYear + 1],
+                MMMMMonthNames = new string[NamedMonthsInYear + 1],
+                ShortDayOfWeekNames = new string[DaysInCalendarWeek],
+                DayOfWeekNames = new string[DaysInCalendarWeek],
                 EraNames = defaultLocalization.EraNames
             };
             // The names are read from a fresh culture set to HebrewCalendar, because the month
@@ -413,57 +413,57 @@ namespace Telvozo.MyFamilyTree
             hebrewCulture.DateTimeFormat.Calendar = new HebrewCalendar();
             // Blank entries are dropped. The copy starts at index 1, so index 0 stays empty and
             // month numbers index the array directly.
-            hebrewCulture.DateTimeFormat.AbbreviatedMonthNames.Where(name => !string.IsNullOrWhiteSpace(name)).ToList().CopyTo(0, currentLocalization.MMMMonthNames, 1, hye());
-            hebrewCulture.DateTimeFormat.MonthNames.Where(name => !string.IsNullOrWhiteSpace(name)).ToList().CopyTo(0, currentLocalization.MMMMMonthNames, 1, hye());
+            hebrewCulture.DateTimeFormat.AbbreviatedMonthNames.Where(name => !string.IsNullOrWhiteSpace(name)).ToList().CopyTo(0, currentLocalization.MMMMonthNames, 1, NamedMonthsInYear);
+            hebrewCulture.DateTimeFormat.MonthNames.Where(name => !string.IsNullOrWhiteSpace(name)).ToList().CopyTo(0, currentLocalization.MMMMMonthNames, 1, NamedMonthsInYear);
             currentLocalization.ShortDayOfWeekNames = hebrewCulture.DateTimeFormat.AbbreviatedDayNames.Where(name => !string.IsNullOrWhiteSpace(name)).ToArray();
             currentLocalization.DayOfWeekNames = hebrewCulture.DateTimeFormat.DayNames.Where(name => !string.IsNullOrWhiteSpace(name)).ToArray();
         }
 
-        internal override string __n829f9fd1194289d5de6a3579(Date date, DateFormatter.TextOption option)
+        internal override string GetEraNameFromDate(Date date, DateFormatter.TextOption option)
         {
-            UIDate uIDate = __n84a378ad85c81fb2cf710ccd(date);
+            UIDate uIDate = GetUIDateFromDate(date);
             var key = uIDate.Era;
             return __n83af0399163eb50827ae5159().EraNames[key];
         }
 
-        internal override string __nbf819c4c2ba6a183d6e00acf(Date date, string format, DateFormatter.TextOption option)
+        internal override string GetMonthOfYearString(Date date, string format, DateFormatter.TextOption option)
         {
-            UIDate uIDate = __n84a378ad85c81fb2cf710ccd(date);
+            UIDate uIDate = GetUIDateFromDate(date);
             // In leap years month 6 gets fixed text, without looking up a name table.
-            if (uIDate.Month == 6.0d && __n0c732bb7d92ca8d6a97caa26(date.Year))
+            if (uIDate.Month == 6.0d && IsLeapYear(date.Year))
             {
                 return option == DateFormatter.TextOption.Localized ? GetText(40180) : GetText(40196);
             }
             // Brings the shared names in line with the UI culture before they are read.
-            __n8f5d3659bba0aa318606d9b9(LocalizationManager.CurrentUICulture);
+            LoadLocalization(LocalizationManager.CurrentUICulture);
             // These three formats select the abbreviated month names.
             bool abbreviated = format == GetText(18682) || format == GetText(18688) || format == GetText(18696);
             CalendarLocalizationData names = option == DateFormatter.TextOption.Localized ? __n83af0399163eb50827ae5159() : __n30de448ea4fd81f00516026b();
             return abbreviated ? names.MMMMonthNames[(int)uIDate.Month] : names.MMMMMonthNames[(int)uIDate.Month];
         }
 
-        internal override double __n105f5cd012c7faa28ffcd207(Date date)
+        internal override double MonthToDouble(Date date)
         {
             // Month 13 returns 6.5 so that it sorts between positions 6 and 7. Every other month
-            // is shifted by hxz() and wrapped at 12.
+            // is shifted by FirstMonthOfYear and wrapped at 12.
             if (date.Month != 13.0d)
             {
-                return MathExtensions.iho(date.Month + hxz() - 1.0d, 12.0d);
+                return MathExtensions.Modulo_Ruby(date.Month + FirstMonthOfYear - 1.0d, 12.0d);
             }
             return 6.5d;
         }
 
-        internal override double __n651624c821d79165f3692e13(double fixedDate, double year)
+        internal override double GetJulianDayNumberInYear(double fixedDate, double year)
         {
-            Date date = __n5c6de8333d9f62a4f71928a3(fixedDate);
+            Date date = GetDateFromJulianDayNumber(fixedDate);
             double lastMonth = GetMonthsInYear(year);
             // Only a date in the last month of the year is placed into the given year with the
             // same day; other dates go to the base handling.
             if (date.Month != lastMonth)
             {
-                return base.__n651624c821d79165f3692e13(fixedDate, year);
+                return base.GetJulianDayNumberInYear(fixedDate, year);
             }
-            return __n56df22cd3a0cb943832895cd(new Date(year, lastMonth, date.Day));
+            return GetJulianDayNumberFrom(new Date(year, lastMonth, date.Day));
         }
     }
 }

@@ -17,7 +17,7 @@ namespace Telvozo.MyFamilyTree {
 		{
 			// The table radius is 3438 arc minutes; the correction nudges entries by 0.215 away
 			// from zero on the side of 1716, before rounding to whole minutes.
-			var arcMinutes = 3438 * MathExtensions.iia(index * AstronomicalCalculator.buf(0, 255, 0));
+			var arcMinutes = 3438 * MathExtensions.Sin(index * AstronomicalCalculator.buf(0, 255, 0));
 			var correction = 0.215 * Math.Sign(arcMinutes) * Math.Sign(Math.Abs(arcMinutes) - 1716);
 			// Converts whole arc minutes back into a unit sine by dividing by the radius of 3438.
 			return 0.00029086678301337986 * MathExtensions.Round(arcMinutes + correction);
@@ -29,7 +29,7 @@ namespace Telvozo.MyFamilyTree {
 			var index = angle / AstronomicalCalculator.buf(0, 255, 0);
 			// The fractional part of the index weights the two neighbouring table entries; an
 			// integral index uses the floor entry alone.
-			var alpha = MathExtensions.ihn(index, 1);
+			var alpha = MathExtensions.Modulo(index, 1);
 			return (alpha * TabularSine(Math.Ceiling(index)) + (1 - alpha) * TabularSine(Math.Floor(index)));
 		}
 
@@ -50,7 +50,7 @@ namespace Telvozo.MyFamilyTree {
 		{
 			// Fraction of the period elapsed since the fixed epoch, scaled to degrees; the modulus
 			// keeps it in [0, 360).
-			return 360 * MathExtensions.ihn((date - -7.14403429586E+11) / period, 1);
+			return 360 * MathExtensions.Modulo((date - -7.14403429586E+11) / period, 1);
 		}
 
 		private static double TruePosition(double date, double period, double size, double anomalistic, double change)
@@ -62,7 +62,7 @@ namespace Telvozo.MyFamilyTree {
 			var equation = ArcSine(offset * (size - contraction));
 			// The equation of centre is subtracted from the mean longitude, then wrapped back into
 			// [0, 360).
-			return MathExtensions.ihn(lambda - equation, 360);
+			return MathExtensions.Modulo(lambda - equation, 360);
 		}
 
 		/// <summary> Sidereal longitude of the sun </summary>
@@ -87,7 +87,7 @@ namespace Telvozo.MyFamilyTree {
 		/// <summary> Angle of the moon from the sun in degrees </summary>
 		private static double GetLunarPhase(double date)
 		{
-			return MathExtensions.ihn(GetLunarLongitude(date) - GetSolarLongitude(date), 360);
+			return MathExtensions.Modulo(GetLunarLongitude(date) - GetSolarLongitude(date), 360);
 		}
 
 		/// <summary> Lunar day - Tithi </summary>
@@ -135,8 +135,8 @@ namespace Telvozo.MyFamilyTree {
 			var days = date - -1132959;
 			// Precession swings between -27 and +27 degrees along a triangle wave built from the
 			// clamped elapsed time.
-			var precession = 27 - Math.Abs(108 * MathExtensions.ihp(3.80247937727211E-07 * days - 0.25, -0.5, 0.5));
-			return MathExtensions.ihn(GetSolarLongitude(date) - precession, 360);
+			var precession = 27 - Math.Abs(108 * MathExtensions.ExtraModulo(3.80247937727211E-07 * days - 0.25, -0.5, 0.5));
+			return MathExtensions.Modulo(GetSolarLongitude(date) - precession, 360);
 		}
 
 		private static double GetSolarSiderealDifference(double date)
@@ -161,7 +161,7 @@ namespace Telvozo.MyFamilyTree {
 			var sign = Math.Floor(GetTropicalLongitude(date) / 30);
 			// The table holds six entries and the signs repeat mirrored, so the sign index is
 			// wrapped modulo 6.
-			return _rising_signs[(int)MathExtensions.ihn(sign, 6)];
+			return _rising_signs[(int)MathExtensions.Modulo(sign, 6)];
 		}
 
 		/// <summary> Equation of time </summary>

@@ -58,26 +58,26 @@ namespace Telvozo.MyFamilyTree
 		{
 		}
 
-		internal override bool __n0c732bb7d92ca8d6a97caa26(double a)
+		internal override bool IsLeapYear(double a)
 		{
 			// A year is leap when the next year starts 366 days after this one; the start of year
 			// comes from the inherited conversion of a year number.
-			return __n18a6b07c154a2cb94281fa1d(a + 1.0) - __n18a6b07c154a2cb94281fa1d(a) == 366.0;
+			return GetJulianDayNumberFrom(a + 1.0) - GetJulianDayNumberFrom(a) == 366.0;
 		}
 
-		internal override double __n56df22cd3a0cb943832895cd(Date a)
+		internal override double GetJulianDayNumberFrom(Date a)
 		{
 			// Estimate of the month's start: elapsed mean solar years since year -3179 times
 			// 365.2587564814815 days, plus the year fraction for the month. Example: year 0, month
 			// 1 gives floor(3179 * 365.2587564814815) before the offset from hxy.
-			double critical = Math.Floor((a.Year + 3179.0 + (a.Month - 1.0) / 12.0) * 365.2587564814815) + hxy();
+			double critical = Math.Floor((a.Year + 3179.0 + (a.Month - 1.0) / 12.0) * 365.2587564814815) + Epoch;
 			// Search forward from three days before the estimate for the first day whose next day
 			// falls in the requested month; the day of month is added to that start.
 			return a.Day - 1.0 + MathExtensions.Min(critical - 3.0, new Func<double, bool>(d =>
 				HinduAstronomicalCalculator.cbv(HinduAstronomicalCalculator.cch(d + 1.0)) == a.Month));
 		}
 
-		internal override Date __n5c6de8333d9f62a4f71928a3(double a)
+		internal override Date GetDateFromJulianDayNumber(double a)
 		{
 			// The month and year are read from the day after the given day, matching the rule used
 			// when converting to a day number.
@@ -87,7 +87,7 @@ namespace Telvozo.MyFamilyTree
 			// Start searching a little before the probable month start, stepping back by the day
 			// within the zodiac sign modulo 30, so the first matching day is the month's first
 			// day.
-			double begin = MathExtensions.Min(a - 3.0 - MathExtensions.ihn(Math.Floor(HinduAstronomicalCalculator.cbu(critical)), 30.0),
+			double begin = MathExtensions.Min(a - 3.0 - MathExtensions.Modulo(Math.Floor(HinduAstronomicalCalculator.cbu(critical)), 30.0),
 				new Func<double, bool>(i => HinduAstronomicalCalculator.cbv(HinduAstronomicalCalculator.cch(i + 1.0)) == month));
 			double day = a - begin + 1.0;
 			return new Date(year, month, day, (int?)null, (bool?)null, (bool?)null);

@@ -47,30 +47,30 @@ namespace Telvozo.MyFamilyTree
         #endregion Calendar Data
 
         #region Core Calculations
-        internal override bool __n0c732bb7d92ca8d6a97caa26(double a) // IsLeapYear
+        internal override bool IsLeapYear(double a) // IsLeapYear
         {
             // A year is a leap year when its first day of summer and the next one are not 364 days
             // (52 weeks) apart; that extra week is the leap week held in month 5.
             return FirstDayOfSummer(a + 1) - FirstDayOfSummer(a) != 364; // Number of Days in Icelandic Calendar's year
         }
 
-        internal override int __n5fe5fa5dd3510768916df378(int a)
+        internal override int GetMonthsInYear(int a)
         {
-            if (__n0c732bb7d92ca8d6a97caa26(a)) return hyd();
-            else return hyc();
+            if (IsLeapYear(a)) return MonthsInCalendarLeapYear;
+            else return MonthsInCalendarYear;
         }
 
         /// <summary>
         /// Month 4 is always the four extra nights and month 5 the leap week, 7 days in a leap year
         /// and 0 otherwise; every other month has 30 days.
         /// </summary>
-        internal override int __n35376a078317487de20310c2(int a, int b, bool leap) // GetNumberOfDays
+        internal override int GetDaysInMonth(int a, int b, bool leap) // GetNumberOfDays
         {
             if (b == 4)
                 return 4;
             if (b == 5)
             {
-                if (__n0c732bb7d92ca8d6a97caa26(a)) return 7;
+                if (IsLeapYear(a)) return 7;
                 return 0;
             }
             return 30;
@@ -81,7 +81,7 @@ namespace Telvozo.MyFamilyTree
         /// summer, months 6 to 14 count forward from 90 days before the first day of winter, so the
         /// last three winter months always end just before that day.
         /// </summary>
-        internal override double __n56df22cd3a0cb943832895cd(Date a)
+        internal override double GetJulianDayNumberFrom(Date a)
         {
             double daysToNewMonth, daysInNewYear, daysToWinter;
 
@@ -109,7 +109,7 @@ namespace Telvozo.MyFamilyTree
         /// Converts a day number back to a date, using the Julian year before day 620548 and the
         /// Gregorian year from then on.
         /// </summary>
-        internal override Date __n5c6de8333d9f62a4f71928a3(double a)
+        internal override Date GetDateFromJulianDayNumber(double a)
         {
             double gregorianYear, epochYear, jdnNewYear, jdnWinterMonths, jdnExtraNights;
             double calendarMonth = 0, calendarDay = 0;
@@ -138,12 +138,12 @@ namespace Telvozo.MyFamilyTree
                 // The "+ 5" moves the winter count past months 1 to 5, so the first 30 winter days
                 // become month 6.
                 calendarMonth = Math.Floor((a - jdnWinterMonths) / 30) + 1 + 5;
-                calendarDay = MathExtensions.ihn(a - jdnWinterMonths, 30) + 1;
+                calendarDay = MathExtensions.Modulo(a - jdnWinterMonths, 30) + 1;
             }
             else if (a < jdnExtraNights)
             {
                 calendarMonth = Math.Floor((a - jdnNewYear) / 30) + 1;
-                calendarDay = MathExtensions.ihn(a - jdnNewYear, 30) + 1;
+                calendarDay = MathExtensions.Modulo(a - jdnNewYear, 30) + 1;
             }
             else if (a < jdnExtraNights + 4)
             {
@@ -167,15 +167,15 @@ namespace Telvozo.MyFamilyTree
         /// A leap week date moved into a year without one becomes month 6 day 1 there; all other
         /// dates use the base calculation.
         /// </summary>
-        internal override double __n651624c821d79165f3692e13(double a, double b)
+        internal override double GetJulianDayNumberInYear(double a, double b)
         {
-            Date date = __n5c6de8333d9f62a4f71928a3(a);
+            Date date = GetDateFromJulianDayNumber(a);
 
             // The leap week does not exist in a common year
-            if (date.Month == 5 && !__n0c732bb7d92ca8d6a97caa26(b))
-                return __n56df22cd3a0cb943832895cd(new Date(b, 6, 1));
+            if (date.Month == 5 && !IsLeapYear(b))
+                return GetJulianDayNumberFrom(new Date(b, 6, 1));
 
-            return base.__n651624c821d79165f3692e13(a, b);
+            return base.GetJulianDayNumberInYear(a, b);
         }
         #endregion Core Calculations
 
@@ -190,11 +190,11 @@ namespace Telvozo.MyFamilyTree
             double iControlThreshhold;
 
             if (a < 1700)
-                iControlThreshhold = _JulianCalendar.__n56df22cd3a0cb943832895cd(new Date(a, 4, 9));
+                iControlThreshhold = _JulianCalendar.GetJulianDayNumberFrom(new Date(a, 4, 9));
             else
-                iControlThreshhold = _GregorianCalendar.__n56df22cd3a0cb943832895cd(new Date(a, 4, 19));
+                iControlThreshhold = _GregorianCalendar.GetJulianDayNumberFrom(new Date(a, 4, 19));
 
-            return hyk(4, iControlThreshhold);
+            return DayOfWeekOnOrAfter(4, iControlThreshhold);
         } // Icelandic Year
 
         /// <summary>
@@ -208,9 +208,9 @@ namespace Telvozo.MyFamilyTree
         /// Returns the month name from the current localization for the given format code, or an
         /// empty string for any other code.
         /// </summary>
-        internal override string __nbf819c4c2ba6a183d6e00acf(Date a, string b, DateFormatter.TextOption c) // Month Name Shortcuts
+        internal override string GetMonthOfYearString(Date a, string b, DateFormatter.TextOption c) // Month Name Shortcuts
         {
-            UIDate a1 = __n84a378ad85c81fb2cf710ccd(a);
+            UIDate a1 = GetUIDateFromDate(a);
 
             // This text is compared as a format code and selects the MMonthNames table.
             if (b == "Expand the Month-Names on All Dates to 3 characters")
@@ -234,7 +234,7 @@ namespace Telvozo.MyFamilyTree
         /// Localizes the era names; the other names are taken from the default localization data.
         /// </summary>
         /// <param name="culture"></param>
-        internal override void __n8f5d3659bba0aa318606d9b9(CultureInfo culture)
+        internal override void LoadLocalization(CultureInfo culture)
         {
             // Builds a fresh object and swaps it in at the end, so the current data is only
             // replaced once it is fully set up.

@@ -39,7 +39,7 @@ namespace Telvozo.MyFamilyTree
 		{
             // Gives 11 leap years in each 30-year cycle. For example, year 2 gives 36 mod 30 = 6,
             // so it is leap; year 1 gives 25, so it is not.
-            return MathExtensions.Mod(14 + 11 * year, 30) < 11;
+            return MathExtensions.Modulo(14 + 11 * year, 30) < 11;
 		}
 
 		internal override int MonthsInYear(int year)

@@ -31,14 +31,14 @@ namespace Telvozo.MyFamilyTree
 				// Positive a counts weeks forward from the weekday-b reference returned by hym.
 				// Negative a counts back from the reference returned by hyl. Zero gives NaN, so
 				// callers must not pass 0.
-				result = 7.0 * a + this.hym(b, IsoCalendarCalculator.gregorian.__n56df22cd3a0cb943832895cd(c));
+				result = 7.0 * a + this.DayOfWeekBefore(b, IsoCalendarCalculator.gregorian.GetJulianDayNumberFrom(c));
 			}
 			else
 			{
 				bool flag2 = a < 0.0;
 				if (flag2)
 				{
-					result = 7.0 * a + this.hyl(b, IsoCalendarCalculator.gregorian.__n56df22cd3a0cb943832895cd(c));
+					result = 7.0 * a + this.DayOfWeekAfter(b, IsoCalendarCalculator.gregorian.GetJulianDayNumberFrom(c));
 				}
 				else
 				{
@@ -48,16 +48,16 @@ namespace Telvozo.MyFamilyTree
 			return result;
 		}
 
-		internal override bool __n0c732bb7d92ca8d6a97caa26(double a)
+		internal override bool IsLeapYear(double a)
 		{
 			// A year has 53 ISO weeks exactly when 1 January or 31 December of it falls on weekday
 			// 4. Both ends are tested because a leap year can meet the rule with either one.
-			double b = this.__n6e5b85252bc2f2e7f8033525(IsoCalendarCalculator.gregorian.__n18a6b07c154a2cb94281fa1d(a));
-			double num = this.__n6e5b85252bc2f2e7f8033525(IsoCalendarCalculator.gregorian.__n5879f2b89c511b39cb53d3fb(a));
+			double b = this.ModuloDaysInWeek(IsoCalendarCalculator.gregorian.GetJulianDayNumberFrom(a));
+			double num = this.ModuloDaysInWeek(IsoCalendarCalculator.gregorian.__n5879f2b89c511b39cb53d3fb(a));
 			return b == 4.0 || num == 4.0;
 		}
 
-		internal override double __n56df22cd3a0cb943832895cd(Date a)
+		internal override double GetJulianDayNumberFrom(Date a)
 		{
 			// Week 1 of an ISO year is the week that contains 28 December of the previous year's
 			// successor rule, so counting Month weeks from the reference weekday before 28
@@ -65,7 +65,7 @@ namespace Telvozo.MyFamilyTree
 			return this.NthWeekday((double)a.Month, 0, new Date((double)a.Year - 1.0, 12.0, 28.0, null, null, null)) + (double)a.Day;
 		}
 
-		internal override Date __n5c6de8333d9f62a4f71928a3(double a)
+		internal override Date GetDateFromJulianDayNumber(double a)
 		{
 			// Estimates the ISO year from the day number, using 365.2425 as the mean Gregorian
 			// year length; the estimate can be one year low, and the check below corrects that.
@@ -74,51 +74,51 @@ namespace Telvozo.MyFamilyTree
 			// If the day falls on or after week 1, day 1 of the next ISO year, the day belongs to
 			// that year. This handles late-December days that fall in week 1 of the following
 			// year.
-			if (a >= this.__n56df22cd3a0cb943832895cd(new Date(num + 1.0, 1.0, 1.0, null, null, null)))
+			if (a >= this.GetJulianDayNumberFrom(new Date(num + 1.0, 1.0, 1.0, null, null, null)))
 			{
 				num4 = num + 1.0;
 			}
 			// The week number is the count of whole 7-day spans since week 1, day 1 of the ISO
 			// year, plus one, so it runs from 1 to 52 or 53.
-			double num5 = Math.Floor(0.14285714285714285 * (a - this.__n56df22cd3a0cb943832895cd(new Date(num4, 1.0, 1.0, null, null, null)))) + 1.0;
-			double day = MathExtensions.iho(a, 7.0);
+			double num5 = Math.Floor(0.14285714285714285 * (a - this.GetJulianDayNumberFrom(new Date(num4, 1.0, 1.0, null, null, null)))) + 1.0;
+			double day = MathExtensions.Modulo_Ruby(a, 7.0);
 			return new Date(num4, num5, day, null, null, null);
 		}
 
-		internal override int __n5fe5fa5dd3510768916df378(int a)
+		internal override int GetMonthsInYear(int a)
 		{
-			return (this.__n0c732bb7d92ca8d6a97caa26((double)a) ? this.hyd() : this.hyc());
+			return (this.IsLeapYear((double)a) ? this.MonthsInCalendarLeapYear : this.MonthsInCalendarYear);
 		}
 
-		internal override int __n35376a078317487de20310c2(int a, int b, bool c)
+		internal override int GetDaysInMonth(int a, int b, bool c)
 		{
 			return this.__n917e01dc3a9014bbfdc6725f().DaysInCalendarWeek;
 		}
 
 		internal override Date Add(int years, int months, int days, Date date)
 		{
-			// Months are ISO weeks here, so they are turned into days at hyb() days each. Years
+			// Months are ISO weeks here, so they are turned into days at DaysInCalendarWeek days each. Years
 			// are applied to the year field first; the result is then renormalised through the day
 			// number, so a week 53 in a 52-week target year carries into the next year.
-			int value = months * this.hyb() + days;
-			double a = this.__n56df22cd3a0cb943832895cd(new Date((double)(date.Year + years), (double)date.Month, (double)date.Day, null, null, null)) + (double)value;
-			return this.__n5c6de8333d9f62a4f71928a3(a);
+			int value = months * this.DaysInCalendarWeek + days;
+			double a = this.GetJulianDayNumberFrom(new Date((double)(date.Year + years), (double)date.Month, (double)date.Day, null, null, null)) + (double)value;
+			return this.GetDateFromJulianDayNumber(a);
 		}
 
-		internal override void __n8f5d3659bba0aa318606d9b9(CultureInfo ci)
+		internal override void LoadLocalization(CultureInfo ci)
 		{
 			if (ci == null)
 			{
 				return;
 			}
-			CultureInfo lastCulture = this.hyf();
+			CultureInfo lastCulture = this.CurrentCulture;
 			// Cultures are compared by name, so asking again for the same culture is a no-op and
 			// the cached names are kept.
 			if (ci.Name == (lastCulture == null ? null : lastCulture.Name))
 			{
 				return;
 			}
-			this.hyg(ci);
+			this.CurrentCulture = ci;
 			// Without a localized Gregorian calendar the culture's day names are not used, and the
 			// built-in defaults stay in place.
 			if (ci.OptionalCalendars.FirstOrDefault((Calendar c) => c is GregorianCalendar && ((GregorianCalendar)c).CalendarType == GregorianCalendarTypes.Localized) == null)
@@ -137,22 +137,22 @@ namespace Telvozo.MyFamilyTree
 			{
 				MMMMonthNames = IsoCalendarCalculator.defaultLocalization.MMMMonthNames,
 				MMMMMonthNames = IsoCalendarCalculator.defaultLocalization.MMMMMonthNames,
-				ShortDayOfWeekNames = new string[this.hyb()],
-				DayOfWeekNames = new string[this.hyb()],
+				ShortDayOfWeekNames = new string[this.DaysInCalendarWeek],
+				DayOfWeekNames = new string[this.DaysInCalendarWeek],
 				EraNames = IsoCalendarCalculator.defaultLocalization.EraNames
 			};
 			CultureInfo cultureInfo = new CultureInfo(ci.Name);
 			cultureInfo.DateTimeFormat.Calendar = new GregorianCalendar();
 			// Blank entries are dropped from the culture's day-name arrays. The result can
-			// therefore be shorter than hyb() for cultures with empty slots.
+			// therefore be shorter than DaysInCalendarWeek for cultures with empty slots.
 			IsoCalendarCalculator.localization.ShortDayOfWeekNames = cultureInfo.DateTimeFormat.AbbreviatedDayNames.Where((string d) => !string.IsNullOrWhiteSpace(d)).ToArray<string>();
 			IsoCalendarCalculator.localization.DayOfWeekNames = cultureInfo.DateTimeFormat.DayNames.Where((string d) => !string.IsNullOrWhiteSpace(d)).ToArray<string>();
 		}
 
-		internal override string __nbf819c4c2ba6a183d6e00acf(Date d, string format, DateFormatter.TextOption todo)
+		internal override string GetMonthOfYearString(Date d, string format, DateFormatter.TextOption todo)
 		{
-			this.__n8f5d3659bba0aa318606d9b9(LocalizationManager.CurrentUICulture);
-			UIDate uidate = this.__n84a378ad85c81fb2cf710ccd(d);
+			this.LoadLocalization(LocalizationManager.CurrentUICulture);
+			UIDate uidate = this.GetUIDateFromDate(d);
 			// Only the four week-name formats are handled here; any other format gives an empty
 			// string.
 			if (format == IsoCalendarCalculator.GetString(18682))
@@ -174,17 +174,17 @@ namespace Telvozo.MyFamilyTree
 			return string.Empty;
 		}
 
-		internal override double __n651624c821d79165f3692e13(double a, double b)
+		internal override double GetJulianDayNumberInYear(double a, double b)
 		{
-			Date date = this.__n5c6de8333d9f62a4f71928a3(a);
-			int day = this.__n5fe5fa5dd3510768916df378((int)b);
+			Date date = this.GetDateFromJulianDayNumber(a);
+			int day = this.GetMonthsInYear((int)b);
 			// The ISO date keeps its week only when the target year has the same week count.
 			// Otherwise the decision is handed to the base class.
 			if (date.Month != day)
 			{
-				return base.__n651624c821d79165f3692e13(a, b);
+				return base.GetJulianDayNumberInYear(a, b);
 			}
-			return this.__n56df22cd3a0cb943832895cd(new Date(b, (double)day, (double)date.Day, null, null, null));
+			return this.GetJulianDayNumberFrom(new Date(b, (double)day, (double)date.Day, null, null, null));
 		}
 
 		public IsoCalendarCalculator()

@@ -78,19 +78,19 @@ namespace Telvozo.MyFamilyTree {
         /// Year 1 of any era, index 1 and above, is written with a fixed text instead of the normal
         /// formatting; days before the first era keep the base behaviour.
         /// </summary>
-        internal override string __n6d4741befceac5d9bd8ee815(Date date, int monthIndex, string DDDD) {
-            var uiDate = __n84a378ad85c81fb2cf710ccd(date);
+        internal override string GetYearString(Date date, int monthIndex, string DDDD) {
+            var uiDate = GetUIDateFromDate(date);
             if (uiDate.Year == 1 && 0 < uiDate.Era)
                 return string.Format("{0} (xx)", "1");
-            else return base.__n6d4741befceac5d9bd8ee815(date, monthIndex, DDDD);
+            else return base.GetYearString(date, monthIndex, DDDD);
         }
 
         /// <summary>
         /// The era index is used directly as an index into EraNames, so every index in EraIndices
         /// needs a matching name.
         /// </summary>
-        internal override string __n829f9fd1194289d5de6a3579(Date date, DateFormatter.TextOption b) {
-            var uiDate = __n84a378ad85c81fb2cf710ccd(date);
+        internal override string GetEraNameFromDate(Date date, DateFormatter.TextOption b) {
+            var uiDate = GetUIDateFromDate(date);
             return __n83af0399163eb50827ae5159().EraNames[uiDate.Era];
         }
         #endregion

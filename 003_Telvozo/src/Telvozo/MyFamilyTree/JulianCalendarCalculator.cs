@@ -15,13 +15,13 @@ namespace Telvozo.MyFamilyTree
             return calendarData;
         }
 
-        internal override bool __n0c732bb7d92ca8d6a97caa26(double year)
+        internal override bool IsLeapYear(double year)
         {
             // Every year divisible by four is a leap year, with no century exception.
-            return MathExtensions.ihn(year, 4.0) == 0.0;
+            return MathExtensions.Modulo(year, 4.0) == 0.0;
         }
 
-        internal override double __n56df22cd3a0cb943832895cd(Date date)
+        internal override double GetJulianDayNumberFrom(Date date)
         {
             int     correction = -2;
             double  year = date.Year;
@@ -31,7 +31,7 @@ namespace Telvozo.MyFamilyTree
             {
                 correction = 0;
             }
-            else if (__n0c732bb7d92ca8d6a97caa26(date.Year))
+            else if (IsLeapYear(date.Year))
             {
                 correction = -1;
             }
@@ -39,16 +39,16 @@ namespace Telvozo.MyFamilyTree
             // The month term assumes 30.5-day months from the start of the year, so from March on
             // it is two days too many, or one in a leap year. Example: March 1 gives
             // floor((1101-362)/12) = 61, and the correction brings that to 59 or 60.
-            return hxy() - 1 + 365.0 * (year - 1.0) + Math.Floor((year - 1.0) / 4.0) + Math.Floor(0.083333333333333329 * (367.0 * date.Month - 362.0)) + correction + date.Day;
+            return Epoch - 1 + 365.0 * (year - 1.0) + Math.Floor((year - 1.0) / 4.0) + Math.Floor(0.083333333333333329 * (367.0 * date.Month - 362.0)) + correction + date.Day;
         }
 
         internal override double __n34e312d8f59688827e32c792(double julianDay)
         {
             // The factor is 1/1461, the days in four Julian years.
-            return Math.Floor(0.00068446269678302532 * (4.0 * (julianDay - hxy()) + 1464.0));
+            return Math.Floor(0.00068446269678302532 * (4.0 * (julianDay - Epoch) + 1464.0));
         }
 
-        internal override Date __n5c6de8333d9f62a4f71928a3(double julianDay)
+        internal override Date GetDateFromJulianDayNumber(double julianDay)
         {
             double  year,
                     dayOfYear;
@@ -58,24 +58,24 @@ namespace Telvozo.MyFamilyTree
 
             // Year estimate from the offset past the epoch; the year's January 1 below anchors the
             // day-of-year count.
-            year = Math.Floor(0.00068446269678302532 * (4.0 * (julianDay - hxy()) + 1464.0));
-            dayOfYear = julianDay - __n56df22cd3a0cb943832895cd(new Date(year, 1.0, 1.0));
+            year = Math.Floor(0.00068446269678302532 * (4.0 * (julianDay - Epoch) + 1464.0));
+            dayOfYear = julianDay - GetJulianDayNumberFrom(new Date(year, 1.0, 1.0));
 
             correction = 2;
             // Same leap-day shift as the forward formula, applied in reverse so the month estimate
             // treats every February as 30 days.
-            if (julianDay < __n56df22cd3a0cb943832895cd(new Date(year, 3.0, 1.0)))
+            if (julianDay < GetJulianDayNumberFrom(new Date(year, 3.0, 1.0)))
             {
                 correction = 0;
             }
-            else if (__n0c732bb7d92ca8d6a97caa26(year))
+            else if (IsLeapYear(year))
             {
                 correction = 1;
             }
 
             // The factor is 1/367; the +373 offset makes day 0 land in month 1.
             month = Math.Floor(0.002724795640326975 * (12.0 * (dayOfYear + correction) + 373.0));
-            day = julianDay - __n56df22cd3a0cb943832895cd(new Date(year, month, 1.0)) + 1.0;
+            day = julianDay - GetJulianDayNumberFrom(new Date(year, month, 1.0)) + 1.0;
 
             return new Date(year, month, day);
         }

@@ -58,17 +58,17 @@ namespace Telvozo.MyFamilyTree
 
 		virtual internal int CycleYear( Date date )
 		{
-			return ( int )MathExtensions.Mod( date.Year, 60 );
+			return ( int )MathExtensions.Modulo( date.Year, 60 );
 		}
 
 		internal int StemIndex( int cycleYear )
 		{
-			return ( int )MathExtensions.Mod( cycleYear, 10 );
+			return ( int )MathExtensions.Modulo( cycleYear, 10 );
 		}
 
 		internal int BranchIndex( int cycleYear )
 		{
-			return ( int )MathExtensions.Mod( cycleYear, 12 );
+			return ( int )MathExtensions.Modulo( cycleYear, 12 );
 		}
 
 		internal string CycleYearName( double year, int era )
@@ -85,7 +85,7 @@ namespace Telvozo.MyFamilyTree
 
 			cycleBase -= eraOffset;
 
-			int cycleYear = ( int )MathExtensions.Mod( cycleBase + 2637, 60 );
+			int cycleYear = ( int )MathExtensions.Modulo( cycleBase + 2637, 60 );
 			// For example, cycleYear 13 gives stem 3 and branch 1.
 			int stem = StemIndex( cycleYear );
 			int branch = BranchIndex( cycleYear );

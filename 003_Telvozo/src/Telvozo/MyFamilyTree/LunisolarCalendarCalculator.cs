@@ -245,16 +245,16 @@ namespace Telvozo.MyFamilyTree
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal override string __n829f9fd1194289d5de6a3579(Date date, DateFormatter.TextOption tintType)
+        internal override string GetEraNameFromDate(Date date, DateFormatter.TextOption tintType)
         {
-            UIDate ui = __n84a378ad85c81fb2cf710ccd(date);
+            UIDate ui = GetUIDateFromDate(date);
             // ui.Era indexes EraNames directly, so the base-year table must never produce a value
             // past the last era name.
             return __n83af0399163eb50827ae5159().EraNames[ui.Era];
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal override string __n6d4741befceac5d9bd8ee815(Date date, int tint, string tstrFormat)
+        internal override string GetYearString(Date date, int tint, string tstrFormat)
         {
             return string.Empty;
         }
@@ -593,25 +593,25 @@ namespace Telvozo.MyFamilyTree
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal override string __n829f9fd1194289d5de6a3579(Date date, DateFormatter.TextOption tintType)
+        internal override string GetEraNameFromDate(Date date, DateFormatter.TextOption tintType)
         {
-            UIDate ui = __n84a378ad85c81fb2cf710ccd(date);
+            UIDate ui = GetUIDateFromDate(date);
             return __n83af0399163eb50827ae5159().EraNames[ui.Era];
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal override string __n0ea7269158a2b61013ab3f89(Date date, string language)
+        internal override string GetDayOfMonthString(Date date, string language)
         {
             // Day must lie in 1..30, since no other check guards this index.
             return __ddays[(int)date.Day];
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal override string __nbf819c4c2ba6a183d6e00acf(Date date, string language, DateFormatter.TextOption tightType)
+        internal override string GetMonthOfYearString(Date date, string language, DateFormatter.TextOption tightType)
         {
             // Each language string selects one of the four month-name styles; any other value
             // yields an empty string rather than an error.
-            UIDate ui = __n84a378ad85c81fb2cf710ccd(date);
+            UIDate ui = GetUIDateFromDate(date);
             if (language == GetString(18682))
             {
                 return __n83af0399163eb50827ae5159().MMonthNames[(int)ui.Month];
@@ -632,7 +632,7 @@ namespace Telvozo.MyFamilyTree
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal override string __n6d4741befceac5d9bd8ee815(Date date, int tint, string tstrFormat)
+        internal override string GetYearString(Date date, int tint, string tstrFormat)
         {
             return string.Empty;
         }

@@ -10,12 +10,12 @@ namespace Telvozo.MyFamilyTree
 			return calendarData;
 		}
 
-		internal override bool __n0c732bb7d92ca8d6a97caa26(double a)
+		internal override bool IsLeapYear(double a)
 		{
-			return MathExtensions.ihn(a, 4.0) == 0.0 && a != 1700.0;
+			return MathExtensions.Modulo(a, 4.0) == 0.0 && a != 1700.0;
 		}
 
-		internal override double __n56df22cd3a0cb943832895cd(Date a)
+		internal override double GetJulianDayNumberFrom(Date a)
 		{
 			// 30 February 1712 has no regular formula value, so it maps to a fixed day number.
 			if (a.Day == 30.0 && a.Month == 2.0 && a.Year == 1712.0) {
@@ -32,14 +32,14 @@ namespace Telvozo.MyFamilyTree
 			if (a.Month <= 2.0) {
 				correction = 0;
 			}
-			else if (base.__n0c732bb7d92ca8d6a97caa26(a.Year)) {
+			else if (base.IsLeapYear(a.Year)) {
 				correction = -1;
 			}
 			else {
 				correction = -2;
 			}
 			double year = a.Year;
-			double fixedDate = hxy() - 1 + 365.0 * (year - 1.0) + Math.Floor((year - 1.0) / 4.0)
+			double fixedDate = Epoch - 1 + 365.0 * (year - 1.0) + Math.Floor((year - 1.0) / 4.0)
 				+ Math.Floor(0.08333333333333333 * (367.0 * a.Month - 362.0)) + correction + a.Day;
 			// Between those two special days the Swedish count runs one day behind the Julian one,
 			// so every date in that span moves back one.
@@ -51,10 +51,10 @@ namespace Telvozo.MyFamilyTree
 
 		internal override double __n34e312d8f59688827e32c792(double a)
 		{
-			return __n5c6de8333d9f62a4f71928a3(a).Year;
+			return GetDateFromJulianDayNumber(a).Year;
 		}
 
-		internal override Date __n5c6de8333d9f62a4f71928a3(double a)
+		internal override Date GetDateFromJulianDayNumber(double a)
 		{
 			if (a == 625000.0) {
 				return new Date(1712.0, 2.0, 30.0, (int?)null, (bool?)null, (bool?)null);
@@ -64,13 +64,13 @@ namespace Telvozo.MyFamilyTree
 			}
 			// Estimated year from the day count; 0.0006844626967830253 is 1/1461, the days in four
 			// Julian years.
-			double year = Math.Floor(0.0006844626967830253 * (4.0 * (a - hxy()) + 1464.0));
-			double priorDays = a - __n56df22cd3a0cb943832895cd(new Date(year, 1.0, 1.0, (int?)null, (bool?)null, (bool?)null));
+			double year = Math.Floor(0.0006844626967830253 * (4.0 * (a - Epoch) + 1464.0));
+			double priorDays = a - GetJulianDayNumberFrom(new Date(year, 1.0, 1.0, (int?)null, (bool?)null, (bool?)null));
 			int correction;
-			if (a < __n56df22cd3a0cb943832895cd(new Date(year, 3.0, 1.0, (int?)null, (bool?)null, (bool?)null))) {
+			if (a < GetJulianDayNumberFrom(new Date(year, 3.0, 1.0, (int?)null, (bool?)null, (bool?)null))) {
 				correction = 0;
 			}
-			else if (base.__n0c732bb7d92ca8d6a97caa26(year)) {
+			else if (base.IsLeapYear(year)) {
 				correction = 1;
 			}
 			else {
@@ -79,7 +79,7 @@ namespace Telvozo.MyFamilyTree
 			// 0.0027247956403269754 is 1/367; this reverses the month term used when converting to
 			// a day number.
 			double month = Math.Floor(0.0027247956403269754 * (12.0 * (priorDays + correction) + 373.0));
-			double day = a - __n56df22cd3a0cb943832895cd(new Date(year, month, 1.0, (int?)null, (bool?)null, (bool?)null)) + 1.0;
+			double day = a - GetJulianDayNumberFrom(new Date(year, month, 1.0, (int?)null, (bool?)null, (bool?)null)) + 1.0;
 			return new Date(year, month, day, (int?)null, (bool?)null, (bool?)null);
 		}
 

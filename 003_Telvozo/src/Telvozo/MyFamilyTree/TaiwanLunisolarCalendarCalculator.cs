@@ -137,22 +137,22 @@ namespace Telvozo.MyFamilyTree
     #region Formatting
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    internal override String	__n829f9fd1194289d5de6a3579(Date date, DateFormatter.TextOption option) // GetEraName
+    internal override String	GetEraNameFromDate(Date date, DateFormatter.TextOption option) // GetEraName
     {
-      UIDate	uiDate	= this.__n84a378ad85c81fb2cf710ccd(date);
+      UIDate	uiDate	= this.GetUIDateFromDate(date);
       return this.__n83af0399163eb50827ae5159().EraNames[uiDate.Era];
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    internal override String	__n0ea7269158a2b61013ab3f89(Date date, string formatToken) // GetDayName
+    internal override String	GetDayOfMonthString(Date date, string formatToken) // GetDayName
     {
       return DayNameList[(int)date.Day];
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    internal override String	__nbf819c4c2ba6a183d6e00acf(Date date, string formatToken, DateFormatter.TextOption option) // GetMonthName
+    internal override String	GetMonthOfYearString(Date date, string formatToken, DateFormatter.TextOption option) // GetMonthName
     {
-      UIDate	uiDate	= this.__n84a378ad85c81fb2cf710ccd(date);
+      UIDate	uiDate	= this.GetUIDateFromDate(date);
 
       if (formatToken == ResourceText(18682))
       {
@@ -175,7 +175,7 @@ namespace Telvozo.MyFamilyTree
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    internal override String	__n6d4741befceac5d9bd8ee815(Date date, int offset, string formatToken) // AddOnText
+    internal override String	GetYearString(Date date, int offset, string formatToken) // AddOnText
     {
       return string.Empty;
     }
@@ -316,7 +316,7 @@ namespace Telvozo.MyFamilyTree
     #region Formatting
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    internal override String	__n6d4741befceac5d9bd8ee815(Date date, int offset, string formatToken) // AddOnText
+    internal override String	GetYearString(Date date, int offset, string formatToken) // AddOnText
     {
       return string.Empty;
     }

@@ -56,7 +56,7 @@ namespace Telvozo.MyFamilyTree
             // from LongMonthEntries.
             if (cycle > 6) return -LongMonth(cycle - 6);
             if (cycle > 3) return LongMonth(6 - cycle);
-            if (MathExtensions.IsIntegral(cycle)) return LongMonthEntries[(int)cycle];
+            if (MathExtensions.IsInteger(cycle)) return LongMonthEntries[(int)cycle];
             // A fractional cycle blends the two neighbouring integral entries by its fractional
             // part; for 2.25 the result is 0.25 × entry 3 plus 0.75 × entry 2.
             return MathExtensions.Modulo(cycle, 1) * LongMonth(Math.Ceiling(cycle)) +
@@ -69,7 +69,7 @@ namespace Telvozo.MyFamilyTree
             // LongDayEntries is read only at indices 0 to 7.
             if (cycle > 14) return -LongDay(cycle - 14);
             if (cycle > 7) return LongDay(14 - cycle);
-            if (MathExtensions.IsIntegral(cycle)) return LongDayEntries[(int)cycle];
+            if (MathExtensions.IsInteger(cycle)) return LongDayEntries[(int)cycle];
             return MathExtensions.Modulo(cycle, 1) * LongDay(Math.Ceiling(cycle)) +
                    MathExtensions.Modulo(-cycle, 1) * LongDay(Math.Floor(cycle)); // perform interpolation
         }
@@ -121,9 +121,9 @@ namespace Telvozo.MyFamilyTree
             // A day number above 30 marks the first of a repeated month pair; AdjustedModulo then
             // wraps it into 1 to 30 and the month and year are moved to match.
             bool leap1 = day0 > 30;
-            double day = MathExtensions.AdjustedModulo(day0, 30);
+            double day = MathExtensions.Modulo_Ruby(day0, 30);
 
-            double month = MathExtensions.AdjustedModulo(day > day0 ? month0 - 1
+            double month = MathExtensions.Modulo_Ruby(day > day0 ? month0 - 1
                                                          : leap1 ? month0 + 1
                                                          : month0, 12);
 

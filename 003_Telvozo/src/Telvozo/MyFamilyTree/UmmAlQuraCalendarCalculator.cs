@@ -16,13 +16,13 @@ namespace Telvozo.MyFamilyTree {
         }
 
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
- internal override double __n56df22cd3a0cb943832895cd(Date date) {
+ internal override double GetJulianDayNumberFrom(Date date) {
             // Year 1423 and later are not read from the platform tables; the month start is found
             // astronomically. The estimate counts whole mean synodic months (29.530588861 days)
-            // from hxy() to the middle of the requested month, so for year 1423, month 1 it is
-            // hxy() + Floor(16998.5 * 29.530588861).
+            // from Epoch to the middle of the requested month, so for year 1423, month 1 it is
+            // Epoch + Floor(16998.5 * 29.530588861).
             if (date.Year >= 1423d) {
-                double estimate = hxy() + Floor(((date.Year - 1d) * 12d + date.Month - .5d) * 29.530588861d);
+                double estimate = Epoch + Floor(((date.Year - 1d) * 12d + date.Month - .5d) * 29.530588861d);
                 // GetMonthStart snaps the estimate to the day the crescent is first seen, and the
                 // day of month is added to that. The day count is not checked against the month's
                 // length here.
@@ -41,27 +41,27 @@ namespace Telvozo.MyFamilyTree {
                         int day = GetDayOfMonth(gregorianCalendar, converted);
                         int month = GetMonth(gregorianCalendar, converted);
                         int year = GetYear(gregorianCalendar, converted);
-                        return gregorianCalculator.__n56df22cd3a0cb943832895cd(new Date(year, month, day, default(int?), default(bool?), default(bool?)));
+                        return gregorianCalculator.GetJulianDayNumberFrom(new Date(year, month, day, default(int?), default(bool?), default(bool?)));
                     }
                 }
             }
 
-            return base.__n56df22cd3a0cb943832895cd(date);
+            return base.GetJulianDayNumberFrom(date);
         }
 
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
- internal override Date __n5c6de8333d9f62a4f71928a3(double fixedDate) {
+ internal override Date GetDateFromJulianDayNumber(double fixedDate) {
             // This day number is the astronomical cutoff and should stay in step with the year
             // 1423 test in the method above. If the two drift apart, converting a date and
             // converting it back will not return the same date.
             if (fixedDate >= 730924d) {
                 double monthStart = GetMonthStart(fixedDate);
                 // Rounding absorbs the gap between the true crescent day and the mean month
-                // length. The result is the number of whole months since hxy(), and elapsedMonths
+                // length. The result is the number of whole months since Epoch, and elapsedMonths
                 // / 12 (0.0833…) gives the zero-based year.
-                double elapsedMonths = MathExtensions.Round((monthStart - hxy()) / 29.530588861d);
+                double elapsedMonths = MathExtensions.Round((monthStart - Epoch) / 29.530588861d);
                 double year = Floor(.08333333333333333d * elapsedMonths) + 1d;
-                double month = MathExtensions.ihn(elapsedMonths, 12d) + 1d;
+                double month = MathExtensions.Modulo(elapsedMonths, 12d) + 1d;
                 double day = fixedDate - monthStart + 1d;
                 return new Date(year, month, day, default(int?), default(bool?), default(bool?));
             }
@@ -70,14 +70,14 @@ namespace Telvozo.MyFamilyTree {
             // tables are used by way of a Gregorian DateTime. All earlier days use the arithmetic
             // calendar.
             if (693715d <= fixedDate) {
-                Date gregorian = gregorianCalculator.__n5c6de8333d9f62a4f71928a3(fixedDate);
+                Date gregorian = gregorianCalculator.GetDateFromJulianDayNumber(fixedDate);
                 DateTime converted = new DateTime((int)gregorian.Year, (int)gregorian.Month, (int)gregorian.Day);
                 int day = GetDayOfMonth(umAlQuraCalendar, converted);
                 int month = GetMonth(umAlQuraCalendar, converted);
                 return new Date(GetYear(umAlQuraCalendar, converted), month, day, default(int?), default(bool?), default(bool?));
             }
 
-            return base.__n5c6de8333d9f62a4f71928a3(fixedDate);
+            return base.GetDateFromJulianDayNumber(fixedDate);
         }
 
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

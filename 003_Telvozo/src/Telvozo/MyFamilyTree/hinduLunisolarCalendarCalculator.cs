@@ -119,7 +119,7 @@ namespace Telvozo.MyFamilyTree
             // Pulls the mean date back by the part of a year by which the solar longitude differs
             // from the month's share, wrapped to -0.5..0.5 so the shift is never more than half a
             // year either way.
-            double start = Math.Floor(meanDate - 365.2587564814815 * MathExtensions.ModRange(
+            double start = Math.Floor(meanDate - 365.2587564814815 * MathExtensions.ExtraModulo(
                 HinduAstronomicalCalculator.SolarLongitude(meanDate) / 360d - (date.Month - 1d) / 12d, -0.5, 0.5));
             // The date 15 days before the start tells whether this month follows a different month
             // or a leap month of the same name; that decides which window the lunar day is wrapped
@@ -132,15 +132,15 @@ namespace Telvozo.MyFamilyTree
             if (lunarDay > 3 && lunarDay < 27)
                 estimate -= lunarDay;
             else if (previous.Month != date.Month || (previous.IsLeapMonth && !date.IsLeapMonth))
-                estimate -= MathExtensions.ModRange(lunarDay, -15d, 15d);
+                estimate -= MathExtensions.ExtraModulo(lunarDay, -15d, 15d);
             else
-                estimate -= MathExtensions.ModRange(lunarDay, 15d, 45d);
+                estimate -= MathExtensions.ExtraModulo(lunarDay, 15d, 45d);
 
             // Searches forward from just before the estimate for the first day whose sunrise falls
             // in lunar day date.Day, or in the next one (30 wraps to 1) when that day is skipped.
             double result = MathExtensions.Min(
-                estimate - MathExtensions.ModRange(HinduAstronomicalCalculator.LunarDay(estimate + 0.25) - date.Day, -15d, 15d) - 1,
-                day => new[] { date.Day, MathExtensions.AdjustedModulo(date.Day + 1, 30) }
+                estimate - MathExtensions.ExtraModulo(HinduAstronomicalCalculator.LunarDay(estimate + 0.25) - date.Day, -15d, 15d) - 1,
+                day => new[] { date.Day, MathExtensions.Modulo_Ruby(date.Day + 1, 30) }
                     .Contains(HinduAstronomicalCalculator.LunarDay(HinduAstronomicalCalculator.Sunrise(day))));
             // A leap day repeats the lunar day of the day before it, so it is one day after the
             // first occurrence.
@@ -169,7 +169,7 @@ namespace Telvozo.MyFamilyTree
             // following month has the same name.
             bool isLeapMonth = solarMonth == HinduAstronomicalCalculator.Zodiac(nextNewMoon);
             // Month 1 follows zodiac sign 0, and 12 wraps back to 1.
-            double month = MathExtensions.AdjustedModulo(solarMonth + 1, 12);
+            double month = MathExtensions.Modulo_Ruby(solarMonth + 1, 12);
             // For months 1 and 2 the year is found half a year later so that they count in the
             // year they begin.
             return new Date(HinduAstronomicalCalculator.CalendarYear((month <= 2) ? (ephemeris + 180) : ephemeris) - 3044, month, day,
@@ -198,10 +198,10 @@ namespace Telvozo.MyFamilyTree
             // before it; an expunged month before it is skipped, so the step back is two months.
             if (date.IsLeapMonth || date.Day <= 15)
                 month = date.Month;
-            else if (IsMonthExpunged(date.Year, MathExtensions.AdjustedModulo(date.Month - 1, 12)))
-                month = MathExtensions.AdjustedModulo(date.Month - 2, 12);
+            else if (IsMonthExpunged(date.Year, MathExtensions.Modulo_Ruby(date.Month - 1, 12)))
+                month = MathExtensions.Modulo_Ruby(date.Month - 2, 12);
             else
-                month = MathExtensions.AdjustedModulo(date.Month - 1, 12);
+                month = MathExtensions.Modulo_Ruby(date.Month - 1, 12);
             return ToEphemeris(new Date(date.Year, month, date.Day, date.Era, date.IsLeapMonth, date.IsLeapDay));
         }
 
