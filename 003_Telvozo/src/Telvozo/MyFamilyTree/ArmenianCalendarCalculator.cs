@@ -42,8 +42,8 @@ namespace Telvozo.MyFamilyTree
 		};
 
 		internal override CalendarData Data { get { return ADCCalendarData; } }
-		internal override CalendarLocalizationData Localized { get { return ADCCalendarLocalizedData; } }
-		internal override CalendarLocalizationData Preferred { get { return ADCCalendarPreferredData; } }
+		internal override CalendarLocalizationData AlternateLocalizationData { get { return ADCCalendarLocalizedData; } }
+		internal override CalendarLocalizationData LocalizationData { get { return ADCCalendarPreferredData; } }
 
 		internal override bool IsLeapYear(double year)
 		{
@@ -55,20 +55,20 @@ namespace Telvozo.MyFamilyTree
 			return DaysInCommonYear();
 		}
 
-		internal override int DaysInMonth(int year, int month, bool isLeap)
+		internal override int GetDaysInMonth(int year, int month, bool isLeap)
 		{
 			// Twelve 30-day months plus a 5-day thirteenth month, which makes a 365-day year with
 			// no leap years.
 			return month == 13 ? 5 : 30;
 		}
 
-		internal override double ToDouble(Date dt)
+		internal override double GetJulianDayNumberFrom(Date dt)
 		{
 			// Day count from the epoch, e.g. year 2, month 1, day 1 gives EpochOffset() + 365.
 			return EpochOffset() + 365d * (dt.Year - 1d) + 30d * (dt.Month - 1d) + dt.Day - 1d;
 		}
 
-		internal override Date ToDate(double n)
+		internal override Date GetDateFromJulianDayNumber(double n)
 		{
 			double start = n - EpochOffset();
 			double year = Math.Floor(start / 365d) + 1d;
@@ -78,13 +78,13 @@ namespace Telvozo.MyFamilyTree
 			return new Date(year, month, day);
 		}
 
-		internal override string Format(Date value, int pattern, string tag)
+		internal override string GetYearString(Date value, int pattern, string tag)
 		{
 			UIDate date = ToUIDate(value);
 			// Years above ten million are handled by the base formatter because the eight-digit
 			// decomposition cannot hold them.
 			if (date.Year > 10000000)
-				return base.Format(value, pattern, tag);
+				return base.GetYearString(value, pattern, tag);
 
 			// The year is scaled so the decomposition against Powers yields its eight decimal
 			// digits, most significant first.

@@ -22,7 +22,7 @@ namespace Telvozo.MyFamilyTree
 			MonthsInCalendarLeapYear = 20,
 			NamedMonthsInYear = 20
 		};
-		internal override CalendarData ToCalendarData
+		internal override CalendarData Data
 		{
 			get => itCalendarData;
 		}
@@ -46,7 +46,7 @@ namespace Telvozo.MyFamilyTree
 			MMMMonthNames = new string[] { string.Empty, "InvariantMonth1", "InvariantWeekday7", "InvariantWeekday1", "InvariantMonth4", "InvariantMonth5", "InvariantMonth6", "InvariantMonth7", "InvariantWeekday2", "InvariantMonth9", "InvariantMonth10", "InvariantMonth11", "InvariantMonth12", "InvariantMonth13", "InvariantMonth14", "InvariantMonth15", "InvariantMonth16", "InvariantMonth17", "InvariantMonth18", "InvariantMonth19", "InvariantMonth20" },
 			EraNames = new string[] { "Era1", "Era2" }
 		};
-		internal override CalendarLocalizationData InvariantLocalizationData
+		internal override CalendarLocalizationData AlternateLocalizationData
 		{
 			get => itInvariantLocalizationData;
 		}
@@ -56,9 +56,9 @@ namespace Telvozo.MyFamilyTree
 		/// <summary>
 		/// A year counts as leap when the gap between its Naw-Rúz and the next one is 366 days.
 		/// </summary>
-		internal override bool IsGregorianLeapYear(double a) => FixedNewYear(a + 1) - FixedNewYear(a) == 366;
+		internal override bool IsLeapYear(double a) => FixedNewYear(a + 1) - FixedNewYear(a) == 366;
 		internal override int GetNextEpoch(int epoch) => CurrentHHBadiYear();
-		internal override double FixedFromGregorian(Date a)
+		internal override double GetJulianDayNumberFrom(Date a)
 		{
 			if (a.Month == 19)
 			{
@@ -77,7 +77,7 @@ namespace Telvozo.MyFamilyTree
 			return NauRuz(GetEpoch() + FloorDay(365.242189 * (a.Year - 0.5))) + (a.Month - 1) * 19 + a.Day - 1;
 		}
 		
-		internal override Date GregorianFromFixed(double a)
+		internal override Date GetDateFromJulianDayNumber(double a)
 		{
 			double date, year, month, day;
 			// The year is estimated from the Naw-Rúz on or before the date, divided by the mean
@@ -85,20 +85,20 @@ namespace Telvozo.MyFamilyTree
 			year = MathExtensions.Round(((date = NauRuz(a)) - GetEpoch()) / 365.242189) + 1;
 			// Months 19 and 0 are tested before the plain 19-day division because the intercalary
 			// days break the regular month length.
-			if (a >= FixedFromGregorian(new Date(year, 19, 1)))
+			if (a >= GetJulianDayNumberFrom(new Date(year, 19, 1)))
 				month = 19;
-			else if (a >= FixedFromGregorian(new Date(year, 0, 1)))
+			else if (a >= GetJulianDayNumberFrom(new Date(year, 0, 1)))
 				month = 0;
 			else
 				month = FloorDay((a - date) / 19) + 1;
-			day = a + 1 - FixedFromGregorian(new Date(year, month, 1));
+			day = a + 1 - GetJulianDayNumberFrom(new Date(year, month, 1));
 			return new Date(year, month, day);
 		}
 		/// <summary>
 		/// The intercalary period has 5 days when the year is 366 days long and 4 otherwise. Every
 		/// other month has 19.
 		/// </summary>
-		internal override int DaysInYear(int a, int b, bool c) => (b == 0 ? (IsGregorianLeapYear(a) ? 5 : 4) : 19);
+		internal override int GetDaysInMonth(int a, int b, bool c) => (b == 0 ? (IsLeapYear(a) ? 5 : 4) : 19);
 
 		/// <summary>
 		/// Maps the displayed month position (1-20) to the stored month number. Position 19 is the
@@ -132,9 +132,9 @@ namespace Telvozo.MyFamilyTree
 		/// throws at type initialisation.
 		/// </summary>
 		private static readonly Dictionary<int, int> itMonths = itMonthStarts.ToDictionary(i => i.Value, i => i.Key);
-		internal override Date MonthStart(int year, int month) => new Date(year, itMonthStarts[month], 1);
-		internal override int MonthsInYear(Date a) => itMonths[(int)a.Month];
-		internal override Date DateFromStrings(double? a, double month, double? day, int libraEpoch, bool isLeapMonth, bool isLeapDay)
+		internal override Date NewDate(int year, int month) => new Date(year, itMonthStarts[month], 1);
+		internal override int GetMonthFromDate(Date a) => itMonths[(int)a.Month];
+		internal override Date GetDateFromDateTimeParams(double? a, double month, double? day, int libraEpoch, bool isLeapMonth, bool isLeapDay)
 		{
 			if (a == null || day == null || month <= 0)
 				return new Date();
@@ -149,7 +149,7 @@ namespace Telvozo.MyFamilyTree
 			date.Month = itMonthStarts[(int)date.Month];
 			return date;
 		}
-		internal override UIDate ToDisplayableDate(Date a)
+		internal override UIDate GetUIDateFromDate(Date a)
 		{
 			a.Month = itMonths[(int)a.Month];
 			double year = a.Year;
@@ -165,7 +165,7 @@ namespace Telvozo.MyFamilyTree
 		/// <summary>
 		/// The intercalary days sort between months 18 and 19.
 		/// </summary>
-		internal override double ValueForMonth(Date a) => a.Month == 0 ? 18.5 : a.Month;
+		internal override double MonthToDouble(Date a) => a.Month == 0 ? 18.5 : a.Month;
 		#endregion
 		static BahaiCalendarCalculator()
 		{

@@ -265,7 +265,7 @@ namespace Telvozo.MyFamilyTree
             return iMaxYear;
         }
         
-        internal override int __nadd76e444317dddf21941e09(int a, int b)
+        internal override int GetYearInfo(int a, int b)
         {
             // iMinYear and iMaxYear are never assigned here, so both read as zero and the offset
             // equals the year itself.

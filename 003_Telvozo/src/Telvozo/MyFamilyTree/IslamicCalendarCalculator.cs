@@ -14,17 +14,17 @@ namespace Telvozo.MyFamilyTree
 		private static readonly CalendarLocalizationData defaultLocalData;
 		private static CalendarLocalizationData localData;
 
-		internal override CalendarData Data()
+		internal override CalendarData __n917e01dc3a9014bbfdc6725f()
 		{
 			return data;
 		}
 		
-		internal override CalendarLocalizationData LocalData()
+		internal override CalendarLocalizationData __n83af0399163eb50827ae5159()
 		{
 			return localData;
 		}
 		
-		internal override CalendarLocalizationData DefaultLocalData()
+		internal override CalendarLocalizationData __n30de448ea4fd81f00516026b()
 		{
 			return defaultLocalData;
 		}
@@ -35,26 +35,26 @@ namespace Telvozo.MyFamilyTree
 		/// </summary>
 		/// <param name="year">Year</param>
 		/// <returns>Is leap year?</returns>
-		internal override bool IsLeap(double year)
+		internal override bool IsLeapYear(double year)
 		{
             // Gives 11 leap years in each 30-year cycle. For example, year 2 gives 36 mod 30 = 6,
             // so it is leap; year 1 gives 25, so it is not.
             return MathExtensions.Modulo(14 + 11 * year, 30) < 11;
 		}
 
-		internal override int MonthsInYear(int year)
+		internal override int GetMonthsInYear(int year)
 		{
             return MonthsInCalendarYear();
 		}
 
-		internal override int DaysInMonth(int year, int month, bool leap)
+		internal override int GetDaysInMonth(int year, int month, bool leap)
 		{
             // The length is taken as the gap to the first of the next month. The last month rolls
             // over to month 1 of the next year, so its length follows IsLeap through
             // DateToDayNumber.
             int iMonth = month + 1;
             int iYear = year;
-            if (month >= MonthsInYear(year))
+            if (month >= GetMonthsInYear(year))
             {
                 iMonth = 1;
                 iYear++;
@@ -67,7 +67,7 @@ namespace Telvozo.MyFamilyTree
 		/// </summary>
 		/// <param name="dDate">Date</param>
 		/// <returns>Day number</returns>
-		internal override double DateToDayNumber(Date dDate)
+		internal override double GetJulianDayNumberFrom(Date dDate)
 		{
             return Epoch() - 1 +
                    (dDate.Year - 1) * 354 +
@@ -82,26 +82,26 @@ namespace Telvozo.MyFamilyTree
 		/// </summary>
 		/// <param name="Day">Day</param>
 		/// <returns>Date</returns>
-		internal override Date DayNumberToDate(double Day)
+		internal override Date GetDateFromJulianDayNumber(double Day)
 		{
             // A 30-year cycle has 10631 days (30*354 + 11), so this estimates the year from days
             // since the epoch. The month and day are then measured from that year's first day.
             double dYear = Math.Floor(((30.0 * (Day - Epoch())) + 10646) / 10631.0),
                 dMonth, dDay,
-                dYearDays = Day - DateToDayNumber(new Date(dYear, 1, 1));
+                dYearDays = Day - GetJulianDayNumberFrom(new Date(dYear, 1, 1));
 
             // Inverts the alternating 30/29 month lengths. 0 to 29 days into the year give month 1
             // (649/325 floors to 1), and day 30 gives month 2 (660/325).
             dMonth = Math.Floor((11 * dYearDays + 330) / 325.0);
             // Adds 1 because day numbers count from the day before the month's first day.
-            dDay = 1 + Day - DateToDayNumber(new Date(dYear, dMonth, 1));
+            dDay = 1 + Day - GetJulianDayNumberFrom(new Date(dYear, dMonth, 1));
             return new Date(dYear, dMonth, dDay);
 		}
 
 		/// <summary>
 		/// Initialize the calendar. Resets any static fields that contain globalized data.
 		/// </summary>
-		internal override void Init(CultureInfo culture)
+		internal override void LoadLocalization(CultureInfo culture)
 		{
 			if (culture == null)
 				return;

@@ -10,17 +10,25 @@ namespace Telvozo.MyFamilyTree
 		private static readonly int[] monthStartDays;
 		private static readonly int[] leapYearMonthStartDays;
 
-		abstract internal int MinYear { get; }
+		internal int MinYear { get { return __n9849c08a52c67dbbc5081beb(); } }
 
-		abstract internal int MaxYear { get; }
+		abstract internal int __n9849c08a52c67dbbc5081beb();
+
+		internal int MaxYear { get { return __n0c85e7ed4782565be823c0f2(); } }
+
+		abstract internal int __n0c85e7ed4782565be823c0f2();
 
 		abstract internal string LeapMonthPattern { get; }
 
 		abstract internal int GetYearInfo( int year, int field );
 
-		virtual internal Dictionary<double, int> EraYearOffsets { get; private set; }
+		virtual internal Dictionary<double, int> EraYearOffsets { get { return __nade07a5b2743d0300ce26edf(); } }
 
-		virtual internal Dictionary<double, int> EraNumbers { get; private set; }
+		virtual internal Dictionary<double, int> __nade07a5b2743d0300ce26edf() { return null; }
+
+		virtual internal Dictionary<double, int> EraNumbers { get { return __n7c0255df39edfdd50aec6cd5(); } }
+
+		virtual internal Dictionary<double, int> __n7c0255df39edfdd50aec6cd5() { return null; }
 
 		virtual internal string[] CelestialStems { get; private set; }
 
@@ -98,7 +106,7 @@ namespace Telvozo.MyFamilyTree
 			return string.Format( ( string )ProtectedStrings.Get( 18718 ), Math.Abs( month ) );
 		}
 
-		internal override int DaysInMonth( int year, int month, bool isLeapMonth )
+		internal override int GetDaysInMonth( int year, int month, bool isLeapMonth )
 		{
 			// Bit 12 (4096) belongs to month index 1, and each later index reads one bit lower, so
 			// index 13 reads bit 0. A set bit means 30 days. The month here is an index that
@@ -112,7 +120,7 @@ namespace Telvozo.MyFamilyTree
 			return 30;
 		}
 
-		internal override int MonthsInYear( int year )
+		internal override int GetMonthsInYear( int year )
 		{
 			if ( GetYearInfo( year, 0 ) != 0 )
 				return 13;
@@ -127,15 +135,15 @@ namespace Telvozo.MyFamilyTree
 
 		private static Date GregorianDateFromTotalDays( double totalDays )
 		{
-			return gregorianCalendar.DateFromTotalDays( totalDays );
+			return gregorianCalendar.GetDateFromJulianDayNumber( totalDays );
 		}
 
 		private static double GregorianTotalDays( double year, double month, double day )
 		{
-			return gregorianCalendar.TotalDays( new Date( year, month, day, default( int? ), default( bool? ), default( bool? ) ) );
+			return gregorianCalendar.GetJulianDayNumberFrom( new Date( year, month, day, default( int? ), default( bool? ), default( bool? ) ) );
 		}
 
-		internal override double TotalDays( Date a )
+		internal override double GetJulianDayNumberFrom( Date a )
 		{
 			int year = ( int )a.Year;
 			int monthIndex = MonthIndex( year, a );
@@ -143,7 +151,7 @@ namespace Telvozo.MyFamilyTree
 			int daysIntoYear = ( int )a.Day - 1;
 
 			for ( int month = 1; month < monthIndex; month++ )
-				daysIntoYear += DaysInMonth( year, month, false );
+				daysIntoYear += GetDaysInMonth( year, month, false );
 
 			int newYearMonth = GetYearInfo( year, 1 );
 			int newYearDay = GetYearInfo( year, 2 );
@@ -180,7 +188,7 @@ namespace Telvozo.MyFamilyTree
 			return GregorianTotalDays( gregorianYear, gregorianMonth, gregorianDay );
 		}
 
-		internal override Date DateFromTotalDays( double a )
+		internal override Date GetDateFromJulianDayNumber( double a )
 		{
 			Date gregorian = GregorianDateFromTotalDays( a );
 			int gregorianDay = ( int )gregorian.Day;
@@ -249,7 +257,7 @@ namespace Telvozo.MyFamilyTree
 			return new Date( year, month, day, era, isLeapMonth, default( bool? ) );
 		}
 
-		internal override Date DateFromUiValues( double? year, double month, double? day, int era, bool isLeapMonth, bool isLeapDay )
+		internal override Date GetDateFromDateTimeParams( double? year, double month, double? day, int era, bool isLeapMonth, bool isLeapDay )
 		{
 			if ( !year.HasValue || !day.HasValue || month <= 0 )
 				return default( Date );
@@ -271,7 +279,7 @@ namespace Telvozo.MyFamilyTree
 			return date;
 		}
 
-		internal override UIDate UiDateFromDate( Date a )
+		internal override UIDate GetUIDateFromDate( Date a )
 		{
 			double year = a.Year;
 
@@ -288,7 +296,7 @@ namespace Telvozo.MyFamilyTree
 			return uiDate;
 		}
 
-		internal override Date DateFromMonthIndex( int year, int monthIndex )
+		internal override Date NewDate( int year, int monthIndex )
 		{
 			int leapMonth = GetYearInfo( year, 0 );
 			bool isLeapMonth = false;
@@ -306,7 +314,7 @@ namespace Telvozo.MyFamilyTree
 			return new Date( year, monthIndex, 1, default( int? ), isLeapMonth, default( bool? ) );
 		}
 
-		internal override int MonthIndexFromDate( Date a )
+		internal override int GetMonthFromDate( Date a )
 		{
 			if ( a.IsLeapMonth || a.Month > GetYearInfo( ( int )a.Year, 0 ) )
 				return ( int )a.Month + 1;
@@ -314,9 +322,9 @@ namespace Telvozo.MyFamilyTree
 			return ( int )a.Month;
 		}
 
-		internal override string MonthNameFromDate( Date a, string b, DateFormatter.TextOption c )
+		internal override string GetMonthOfYearString( Date a, string b, DateFormatter.TextOption c )
 		{
-			string d = base.MonthNameFromDate( a, b, c );
+			string d = base.GetMonthOfYearString( a, b, c );
 
 			if ( a.IsLeapMonth )
 				return string.Format( LeapMonthPattern, d );

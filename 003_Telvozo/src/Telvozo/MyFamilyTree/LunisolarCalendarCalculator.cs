@@ -225,7 +225,7 @@ namespace Telvozo.MyFamilyTree
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal override int __nadd76e444317dddf21941e09(int uiYear, int offset)
+        internal override int GetYearInfo(int uiYear, int offset)
         {
             // The UI year is made relative to the table base; any year below the base, or more
             // than one past the supported maximum, falls back to row 0 rather than throwing.
@@ -574,7 +574,7 @@ namespace Telvozo.MyFamilyTree
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal override int __nadd76e444317dddf21941e09(int uiYear, int offset)
+        internal override int GetYearInfo(int uiYear, int offset)
         {
             // Years below the base, or more than one past the supported maximum, are redirected to
             // row 0 rather than rejected.

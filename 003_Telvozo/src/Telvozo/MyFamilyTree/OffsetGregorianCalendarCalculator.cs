@@ -5,8 +5,10 @@ namespace Telvozo.MyFamilyTree
 {
 	abstract class OffsetGregorianCalendarCalculator : GregorianCalendarCalculator
 	{
-		internal virtual Dictionary<double, int> _eraYearOffsets { get; private set; }
-		internal virtual Dictionary<double, int> _eraStarts { get; private set; }
+		internal virtual Dictionary<double, int> _eraYearOffsets { get { return __nade07a5b2743d0300ce26edf(); } }
+		internal virtual Dictionary<double, int> __nade07a5b2743d0300ce26edf() { return null; }
+		internal virtual Dictionary<double, int> _eraStarts { get { return __n7c0255df39edfdd50aec6cd5(); } }
+		internal virtual Dictionary<double, int> __n7c0255df39edfdd50aec6cd5() { return null; }
 		internal virtual int _eraFromAbsolute(double date)
 		{
 			// LastOrDefault relies on the dictionary's enumeration order following insertion
@@ -24,7 +26,7 @@ namespace Telvozo.MyFamilyTree
 			// the second.
 			return _eraYearOffsets.ToArray()[date.Era].Value;
 		}
-		internal override Date _toDate(double? year, double month, double? day, int era, bool isLeapMonth, bool isLeapDay)
+		internal override Date GetDateFromDateTimeParams(double? year, double month, double? day, int era, bool isLeapMonth, bool isLeapDay)
 		{
 			if (!year.HasValue || !day.HasValue || month <= 0d) return default(Date);
 			// Era 0 years count backwards: era year 1 becomes 0 and year 2 becomes -1 before the
@@ -35,7 +37,7 @@ namespace Telvozo.MyFamilyTree
 			date.Year -= offset;
 			return date;
 		}
-		internal override UIDate _toUIDate(Date date)
+		internal override UIDate GetUIDateFromDate(Date date)
 		{
 			var year = date.Year;
 			if (date.Era == 0)
@@ -48,7 +50,7 @@ namespace Telvozo.MyFamilyTree
 			uiDate.Year += _fromEraToAbsolute(date);
 			return uiDate;
 		}
-		internal override Date _toDate(double date)
+		internal override Date GetDateFromJulianDayNumber(double date)
 		{
 			Date d = base._toDate(date);
 			d.Era = _eraFromAbsolute(date);

@@ -51,10 +51,10 @@ namespace Telvozo.MyFamilyTree
 		};
 		internal override Dictionary<double, int> _eraYearOffsets { get { return _eraYearOffsetData; } }
 		internal override Dictionary<double, int> _eraStarts { get { return _eraStartData; } }
-		internal override CalendarData _calendarData { get { return _taiwanCalendarData; } }
-		internal override CalendarLocalizationData _calendarLocalizationData { get { return _localizationData; } }
-		internal override CalendarLocalizationData _displayCalendarLocalizationData { get { return _localizationData; } }
-		internal override void _datesCultureUpdated(CultureInfo culture)
+		internal override CalendarData Data { get { return _taiwanCalendarData; } }
+		internal override CalendarLocalizationData LocalizationData { get { return _localizationData; } }
+		internal override CalendarLocalizationData AlternateLocalizationData { get { return _localizationData; } }
+		internal override void LoadLocalization(CultureInfo culture)
 		{
 			if (culture == null) return;
 			var currentCulture = _datesCulture;

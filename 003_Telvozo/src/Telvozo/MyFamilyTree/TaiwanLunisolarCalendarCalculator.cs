@@ -55,7 +55,7 @@ namespace Telvozo.MyFamilyTree
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    internal override int	__nadd76e444317dddf21941e09(int year, int field)
+    internal override int	GetYearInfo(int year, int field)
     {
       int	i;
 
@@ -234,7 +234,7 @@ namespace Telvozo.MyFamilyTree
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    internal override int	__nadd76e444317dddf21941e09(int year, int field)
+    internal override int	GetYearInfo(int year, int field)
     {
       int	i;
 

@@ -18,13 +18,13 @@ namespace Telvozo.MyFamilyTree
 
         #endregion Save calendar settings
 
-        internal override CalendarData GetData()
+        internal override CalendarData __n917e01dc3a9014bbfdc6725f()
         {
             return Data;
         }
 
-        internal override CalendarLocalizationData GetLocalizationData() { return StandardLocalization; }
-        internal override CalendarLocalizationData GetFormatLocalizationData() { return StandardLocalization; }
+        internal override CalendarLocalizationData __n83af0399163eb50827ae5159() { return StandardLocalization; }
+        internal override CalendarLocalizationData __n30de448ea4fd81f00516026b() { return StandardLocalization; }
 
         internal override bool UsesLocalization() { return true; }
 
@@ -74,7 +74,7 @@ namespace Telvozo.MyFamilyTree
                    MathExtensions.Modulo(-cycle, 1) * LongDay(Math.Floor(cycle)); // perform interpolation
         }
 
-        internal override double ToAbsolute(Date instant)
+        internal override double GetJulianDayNumberFrom(Date instant)
         {
             // Month count since the epoch from year and month; a leap (repeated) month takes one
             // step less, so it sorts before the regular month of the same number.
@@ -99,15 +99,15 @@ namespace Telvozo.MyFamilyTree
             return Math.Floor(Start() + days + monthEquation + dayEquation);
         }
 
-        internal override Date ToInstant(double absolute)
+        internal override Date GetDateFromJulianDayNumber(double absolute)
         {
             double date = absolute, year0 = 0, month0 = 0;
 
             // Each predicate holds while the candidate start of year, month or day is on or before
             // the target, so Max picks the last start not after it.
-            Func<double, bool> before1 = y => date >= ToAbsolute(new Date(y, 1, 1, null, null, null)),
-                               before2 = m => date >= ToAbsolute(new Date(year0, m, 1, null, null, null)),
-                               before3 = d => date >= ToAbsolute(new Date(year0, month0, d, null, null, null));
+            Func<double, bool> before1 = y => date >= GetJulianDayNumberFrom(new Date(y, 1, 1, null, null, null)),
+                               before2 = m => date >= GetJulianDayNumberFrom(new Date(year0, m, 1, null, null, null)),
+                               before3 = d => date >= GetJulianDayNumberFrom(new Date(year0, month0, d, null, null, null));
 
             double divisor = 365.27064519638776; // mean year
 
@@ -116,7 +116,7 @@ namespace Telvozo.MyFamilyTree
             month0 = MathExtensions.Max(1, before2);
             // The search starts two days before the estimated day, and the result can exceed 30
             // when the target lies past the end of this month's numbering.
-            double day0 = MathExtensions.Max(date - ToAbsolute(new Date(year0, month0, 1, null, null, null)) - 2, before3);
+            double day0 = MathExtensions.Max(date - GetJulianDayNumberFrom(new Date(year0, month0, 1, null, null, null)) - 2, before3);
 
             // A day number above 30 marks the first of a repeated month pair; AdjustedModulo then
             // wraps it into 1 to 30 and the month and year are moved to match.
@@ -135,7 +135,7 @@ namespace Telvozo.MyFamilyTree
 
             // A day is a leap day only when the count equals the leap-day form of that date, i.e.
             // the first of two days sharing a number.
-            bool leapDay = date == ToAbsolute(new Date(year, month, day, null, leap1, true));
+            bool leapDay = date == GetJulianDayNumberFrom(new Date(year, month, day, null, leap1, true));
 
             return new Date(year, month, day, null, leap1, leapDay);
         }
@@ -144,22 +144,22 @@ namespace Telvozo.MyFamilyTree
         {
             // Tests whether the second day of the leap form of month 1 maps back into month 1,
             // meaning the year opens with a repeated first month.
-            bool leap1 = 1 == ToInstant(ToAbsolute(new Date(cycle, 1, 2, null, true, false))).Month;
-            return ToAbsolute(new Date(cycle, 1, 1, null, leap1, null));
+            bool leap1 = 1 == GetDateFromJulianDayNumber(GetJulianDayNumberFrom(new Date(cycle, 1, 2, null, true, false))).Month;
+            return GetJulianDayNumberFrom(new Date(cycle, 1, 1, null, leap1, null));
         }
 
-        internal override Date FromYearAndMonthLabel(int year, int month)
+        internal override Date NewDate(int year, int month)
         {
             int months = 0;
             double current = YearOffset(year); // start of year
 
-            Date instant = ToInstant(current);
+            Date instant = GetDateFromJulianDayNumber(current);
             bool leap = false;
             int lastMonth = 0;
 
             while (months < month)
             {
-                instant = ToInstant(current);
+                instant = GetDateFromJulianDayNumber(current);
                 // A step of 28 days is shorter than any month, so each month, including each half
                 // of a repeated pair, is visited at least once.
                 current += 28;
@@ -175,11 +175,11 @@ namespace Telvozo.MyFamilyTree
             return instant;
         }
 
-        internal override int YearAndMonthLabel(Date instant)
+        internal override int GetMonthFromDate(Date instant)
         {
             int months = 0;
             double current = YearOffset(instant.Year); // start of year
-            double end = ToAbsolute(instant);
+            double end = GetJulianDayNumberFrom(instant);
 
             bool leap = false;
             int lastMonth = 0;
@@ -188,7 +188,7 @@ namespace Telvozo.MyFamilyTree
             // position in the year, counting a repeated month twice.
             while (current <= end)
             {
-                Date test = ToInstant(current);
+                Date test = GetDateFromJulianDayNumber(current);
                 current += 28;
 
                 if (test.Month != lastMonth || test.IsLeapMonth != leap) // repeated months are counted only once
@@ -201,19 +201,19 @@ namespace Telvozo.MyFamilyTree
             return months;
         }
 
-        internal override double MonthValue(Date instant)
+        internal override double MonthToDouble(Date instant)
         {
             // A leap month or day sorts half a step before the regular one with the same number,
             // matching the order used in ToAbsolute.
             return instant.IsLeapMonth ? instant.Month - 0.5 : instant.Month;
         }
 
-        internal override double DayValue(Date instant)
+        internal override double DayToDouble(Date instant)
         {
             return instant.IsLeapDay ? instant.Day - 0.5 : instant.Day;
         }
 
-        internal override double GetYear(double sexagesimal, double absolute)
+        internal override double GetJulianDayNumberInYear(double sexagesimal, double absolute)
         {
             return YearOffset(absolute);
         }

@@ -53,9 +53,9 @@ namespace Telvozo.MyFamilyTree
 
         internal override CalendarData Data { get { return calendarData; } }
 
-        internal override CalendarLocalizationData LocalizationDataSE1 { get { return localizationData; } }
+        internal override CalendarLocalizationData LocalizationData { get { return localizationData; } }
 
-        internal override CalendarLocalizationData LocalizationDataTA { get { return traditionalLocalizationData; } }
+        internal override CalendarLocalizationData AlternateLocalizationData { get { return traditionalLocalizationData; } }
 
         /// <summary>
         /// The parameterless constructor
@@ -69,7 +69,7 @@ namespace Telvozo.MyFamilyTree
         /// </summary>
         internal override bool UsesLunisolarCalendar() { return true; }
 
-        internal override bool ContainsLeapMonths() { return true; }
+        internal override bool SupportsLeapMonths() { return true; }
 
         /// <summary>
         /// Formats the day of <paramref name="date"/> in <paramref name="language"/>, marking a leap day.
@@ -77,7 +77,7 @@ namespace Telvozo.MyFamilyTree
         /// <param name="date"></param>
         /// <param name="language"></param>
         /// <returns></returns>
-        internal override string FormatDay(Date date,
+        internal override string GetDayOfMonthString(Date date,
             string language)
         {
             string baseString = base.FormatDay(date, language);
@@ -88,7 +88,7 @@ namespace Telvozo.MyFamilyTree
                 return baseString;
         }
 
-        internal override string FormatMonth(Date date, string language,
+        internal override string GetMonthOfYearString(Date date, string language,
             DateFormatter.TextOption monthFormat)
         {
             string baseString = base.FormatMonth(date, language, monthFormat);
@@ -110,7 +110,7 @@ namespace Telvozo.MyFamilyTree
         /// </summary>
         /// <param name="date"></param>
         /// <returns></returns>
-        internal override double ToEphemeris(Date date)
+        internal override double GetJulianDayNumberFrom(Date date)
         {
             // Mean date of the month from the epoch at 365.2587564814815 days per year; year 0
             // here is offset by 3044 years, matching the -3044 in FromEphemeris, and each month
@@ -124,7 +124,7 @@ namespace Telvozo.MyFamilyTree
             // The date 15 days before the start tells whether this month follows a different month
             // or a leap month of the same name; that decides which window the lunar day is wrapped
             // into below.
-            Date previous = FromEphemeris(start - 15);
+            Date previous = GetDateFromJulianDayNumber(start - 15);
             double lunarDay = HinduAstronomicalCalculator.LunarDay(start + 0.25);
             double estimate = start + date.Day;
             // A lunar day between 3 and 27 is taken as it stands; near 0 or 30 the value is
@@ -154,7 +154,7 @@ namespace Telvozo.MyFamilyTree
         /// </summary>
         /// <param name="ephemeris"></param>
         /// <returns></returns>
-        internal override Date FromEphemeris(double ephemeris)
+        internal override Date GetDateFromJulianDayNumber(double ephemeris)
         {
             double sunrise = HinduAstronomicalCalculator.Sunrise(ephemeris);
             double day = HinduAstronomicalCalculator.LunarDay(sunrise);
@@ -182,7 +182,7 @@ namespace Telvozo.MyFamilyTree
         /// </summary>
         bool IsMonthExpunged(double year, double month)
         {
-            return month != FromEphemeris(ToEphemeris(
+            return month != GetDateFromJulianDayNumber(GetJulianDayNumberFrom(
                 new Date(year, month, 15, null, null, null))).Month;
         }
 
@@ -202,7 +202,7 @@ namespace Telvozo.MyFamilyTree
                 month = MathExtensions.Modulo_Ruby(date.Month - 2, 12);
             else
                 month = MathExtensions.Modulo_Ruby(date.Month - 1, 12);
-            return ToEphemeris(new Date(date.Year, month, date.Day, date.Era, date.IsLeapMonth, date.IsLeapDay));
+            return GetJulianDayNumberFrom(new Date(date.Year, month, date.Day, date.Era, date.IsLeapMonth, date.IsLeapDay));
         }
 
         /// <summary>
@@ -212,9 +212,9 @@ namespace Telvozo.MyFamilyTree
         /// <returns></returns>
         Date FullMoonDateFromEphemeris(double ephemeris)
         {
-            Date date = FromEphemeris(ephemeris);
+            Date date = GetDateFromJulianDayNumber(ephemeris);
             // From day 16 the full-moon month takes the name of the month 20 days later.
-            double month = date.Day >= 16 ? FromEphemeris(ephemeris + 20).Month : date.Month;
+            double month = date.Day >= 16 ? GetDateFromJulianDayNumber(ephemeris + 20).Month : date.Month;
             return new Date(date.Year, month, date.Day, date.Era, date.IsLeapMonth, date.IsLeapDay);
         }
 
@@ -223,12 +223,12 @@ namespace Telvozo.MyFamilyTree
         /// </summary>
         /// <param name="year"></param>
         /// <returns></returns>
-        internal override double GetNewYear(double year)
+        internal override double GetJulianDayNumberFrom(double year)
         {
             // Checks whether month 1 is a leap month: if the leap date of day 2 returns month 1,
             // the year begins with the leap month, which comes first.
-            bool firstMonthIsLeap = 1 == FromEphemeris(ToEphemeris(new Date(year, 1, 2, null, true, false))).Month;
-            return ToEphemeris(
+            bool firstMonthIsLeap = 1 == GetDateFromJulianDayNumber(GetJulianDayNumberFrom(new Date(year, 1, 2, null, true, false))).Month;
+            return GetJulianDayNumberFrom(
                 new Date(year, 1, 1, null, firstMonthIsLeap, null));
         }
 
@@ -239,19 +239,19 @@ namespace Telvozo.MyFamilyTree
         /// <param name="year"></param>
         /// <param name="monthOrdinal"></param>
         /// <returns></returns>
-        internal override Date GetDateInMonth(int year, int monthOrdinal)
+        internal override Date NewDate(int year, int monthOrdinal)
         {
             // Walks from new year in 28-day steps, shorter than any month so none is skipped; each
             // change in month or leap flag counts one month. A monthOrdinal of 0 or less returns
             // the new year's date.
             int count = 0;
-            double d = GetNewYear(year);
-            Date m = FromEphemeris(d);
+            double d = GetJulianDayNumberFrom(year);
+            Date m = GetDateFromJulianDayNumber(d);
             bool isLeapMonth = false;
             int month = 0;
             while (count < monthOrdinal)
             {
-                m = FromEphemeris(d);
+                m = GetDateFromJulianDayNumber(d);
                 d += 28;
                 if (m.Month != month || m.IsLeapMonth != isLeapMonth)
                 {
@@ -268,17 +268,17 @@ namespace Telvozo.MyFamilyTree
         /// </summary>
         /// <param name="m"></param>
         /// <returns></returns>
-        internal override int GetMonthOrdinal(Date m)
+        internal override int GetMonthFromDate(Date m)
         {
             // Same 28-day walk as GetDateInMonth, counting months until the step passes the date.
             int num = 0;
-            double d = GetNewYear(m.Year);
-            double target = ToEphemeris(m);
+            double d = GetJulianDayNumberFrom(m.Year);
+            double target = GetJulianDayNumberFrom(m);
             bool isLeapMonth = false;
             int month = 0;
             while (d <= target)
             {
-                Date current = FromEphemeris(d);
+                Date current = GetDateFromJulianDayNumber(d);
                 d += 28;
                 if (current.Month != month || current.IsLeapMonth != isLeapMonth)
                 {
@@ -296,7 +296,7 @@ namespace Telvozo.MyFamilyTree
         /// </summary>
         /// <param name="day"></param>
         /// <returns></returns>
-        internal override double GetSortableMonth(Date day)
+        internal override double MonthToDouble(Date day)
         {
             if (!day.IsLeapMonth)
                 return day.Month;
@@ -312,7 +312,7 @@ namespace Telvozo.MyFamilyTree
         /// <returns></returns>
         internal override double GetFirstDayOfYear(double reference, double year)
         {
-            return GetNewYear(year);
+            return GetJulianDayNumberFrom(year);
         }
     }
 }
