@@ -64,17 +64,17 @@ namespace Telvozo.MyFamilyTree
 			{
 				// Month 19 begins 20 days before the next year's Naw-Rúz, so it is counted back
 				// from the following year (Year + 0.5) rather than forward.
-				return NauRuz(GetEpoch() + FloorDay(365.242189 * (a.Year + 0.5))) - 20 + a.Day;
+				return NauRuz(Epoch + FloorDay(365.242189 * (a.Year + 0.5))) - 20 + a.Day;
 			}
 			if (a.Month == 0)
 			{
 				// The intercalary days follow 18 months of 19 days. 18 * 19 = 342, so day 1 falls
 				// at Naw-Rúz + 341 + 1.
-				return NauRuz(GetEpoch() + FloorDay(365.242189 * (a.Year - 0.5))) + 341 + a.Day;
+				return NauRuz(Epoch + FloorDay(365.242189 * (a.Year - 0.5))) + 341 + a.Day;
 			}
 			// Regular months are 19 days each. Month 3, day 5 is Naw-Rúz + 2 * 19 + 4 = Naw-Rúz +
 			// 42.
-			return NauRuz(GetEpoch() + FloorDay(365.242189 * (a.Year - 0.5))) + (a.Month - 1) * 19 + a.Day - 1;
+			return NauRuz(Epoch + FloorDay(365.242189 * (a.Year - 0.5))) + (a.Month - 1) * 19 + a.Day - 1;
 		}
 		
 		internal override Date GetDateFromJulianDayNumber(double a)
@@ -82,7 +82,7 @@ namespace Telvozo.MyFamilyTree
 			double date, year, month, day;
 			// The year is estimated from the Naw-Rúz on or before the date, divided by the mean
 			// year length and rounded.
-			year = MathExtensions.Round(((date = NauRuz(a)) - GetEpoch()) / 365.242189) + 1;
+			year = MathExtensions.Round(((date = NauRuz(a)) - Epoch) / 365.242189) + 1;
 			// Months 19 and 0 are tested before the plain 19-day division because the intercalary
 			// days break the regular month length.
 			if (a >= GetJulianDayNumberFrom(new Date(year, 19, 1)))

@@ -208,7 +208,7 @@ namespace Telvozo.MyFamilyTree
 
         internal virtual double ModuloDaysInWeek(double jdn)
         {
-            return MathExtensions.ihn(jdn, this.DaysInCalendarWeek);
+            return MathExtensions.Modulo(jdn, this.DaysInCalendarWeek);
         }
 
         internal virtual Date GetDateFromDateTimeParams(double? year, double month, double? day, int era, bool leapMonth, bool leapDay)
@@ -285,7 +285,7 @@ namespace Telvozo.MyFamilyTree
             {
                 correction = 0;
             }
-            else if (MathExtensions.ihn(today.Year, 4d) == 0d && (MathExtensions.ihn(today.Year, 100d) != 0d || MathExtensions.ihn(today.Year, 400d) == 0d))
+            else if (MathExtensions.Modulo(today.Year, 4d) == 0d && (MathExtensions.Modulo(today.Year, 100d) != 0d || MathExtensions.Modulo(today.Year, 400d) == 0d))
             {
                 correction = -1;
             }

@@ -486,7 +486,7 @@ namespace Telvozo.MyFamilyTree
         /// </summary>
         /// <param name="calendarType">The calendar type for which month names are to be returned</param>
         /// <returns>An array of strings with all month names</returns>
-        internal static string[] GetMonthNamesFor(CalendarDescriptor calendarType)
+        internal static string[] GetMonthNames(CalendarDescriptor calendarType)
         {
             // The abbreviated-names setting overrides the calendar's own month part format.
             TextOption monthNamesType = UseRomanizedMonthNames ? TextOption.Romanized : TextOption.Native;
@@ -500,7 +500,7 @@ namespace Telvozo.MyFamilyTree
         /// </summary>
         /// <param name="calendarType">The calendar type for which era names are to be returned</param>
         /// <returns>An array of strings with all era names</returns>
-        internal static string[] GetEraNamesFor(CalendarDescriptor calendarType)
+        internal static string[] GetEraNames(CalendarDescriptor calendarType)
         {
             TextOption eraNamesType = UseRomanizedEraNames ? TextOption.Romanized : TextOption.Native;
 

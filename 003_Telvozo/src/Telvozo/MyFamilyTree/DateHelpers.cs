@@ -181,7 +181,7 @@ namespace Telvozo.MyFamilyTree {
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         static internal CustomDate ParseDateInfo(object dateInfo) {
-            return ToCustomDate(GedcomDateHelper.ToDate(dateInfo, false, false, false, false, 2));
+            return ToCustomDate(GedcomDateHelper.GedcomToDate((string)dateInfo, false, false, false, false, 2));
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

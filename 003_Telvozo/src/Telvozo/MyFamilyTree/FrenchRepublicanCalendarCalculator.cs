@@ -52,19 +52,19 @@ namespace Telvozo.MyFamilyTree
 		{
 			Date date = new Date(a, 13, 6);
 
-			return __n2bf1f854987818aea49a2a37(date);
+			return IsValid(date);
 		}
 
 		internal override int GetMonthsInYear(int a)
 		{
-			return DefaultResult();
+			return MonthsInCalendarYear;
 		}
 
 		internal override double GetJulianDayNumberFrom(Date a)
 		{
 			// Starts at Epoch + 180 plus whole mean tropical years so the new-year search lands
 			// inside year a.Year, then adds 30 days for each earlier month and the day number.
-			return NewYearOnOrBefore(Math.Floor(GetEpoch() + 180 + 365.242189 * (a.Year - 1))) - 1 + 30 * (a.Month - 1) + a.Day;
+			return NewYearOnOrBefore(Math.Floor(Epoch + 180 + 365.242189 * (a.Year - 1))) - 1 + 30 * (a.Month - 1) + a.Day;
 		}
 
 		internal override Date GetDateFromJulianDayNumber(double a)
@@ -72,7 +72,7 @@ namespace Telvozo.MyFamilyTree
 			double newYears = NewYearOnOrBefore(a);
 			// Rounds the count of mean tropical years since the epoch, so a new year that drifts a
 			// day or two from the mean still maps to the right year number.
-			double year = Math.Floor((newYears - GetEpoch()) / 365.242189 + 0.5) + 1;
+			double year = Math.Floor((newYears - Epoch) / 365.242189 + 0.5) + 1;
 			// Months are 30 days each; days 360 and later give month 13, the extra days.
 			double month = (Math.Floor((a - newYears) / 30) + 1);
 			double day = MathExtensions.Modulo(a - newYears, 30) + 1;

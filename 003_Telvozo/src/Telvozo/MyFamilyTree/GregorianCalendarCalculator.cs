@@ -77,17 +77,17 @@ namespace Telvozo.MyFamilyTree
             return GetJulianDayNumberFrom(new Date(a, 1.0, 1.0, null, null,null));
         }
 
-        internal virtual double __n5879f2b89c511b39cb53d3fb(double a)
+        internal override double __n5879f2b89c511b39cb53d3fb(double a)
         {
             return GetJulianDayNumberFrom(new Date(a, 12.0, 0x1f, null, null,null));
         }
 
-        internal virtual Tuple<double, double> __nc4d4c2038e718060e42c1996(double a)
+        internal override Tuple<double, double> __nc4d4c2038e718060e42c1996(double a)
         {
             return new Tuple<double, double>(GetJulianDayNumberFrom(a), __n5879f2b89c511b39cb53d3fb(a));
         }
 
-        internal virtual double __n34e312d8f59688827e32c792(double a)
+        internal override double __n34e312d8f59688827e32c792(double a)
         {
             double days = a - Epoch;
             // 146097, 36524 and 1461 are the day counts of 400-, 100- and 4-year Gregorian cycles,

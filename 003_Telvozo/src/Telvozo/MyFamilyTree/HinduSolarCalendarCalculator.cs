@@ -7,7 +7,7 @@ namespace Telvozo.MyFamilyTree
 			Abbreviation = "Hini",
 			Epoch = -1132959,
 			FirstMonthOfYear = 1,
-			FirstDayOfWeek = DayOfWeek.Sunday,
+			FirstDayOfWeek = (int)DayOfWeek.Sunday,
 			DaysInCalendarWeek = 7,
 			MonthsInCalendarYear = 12,
 			MonthsInCalendarLeapYear = 12,

@@ -44,7 +44,7 @@ namespace Telvozo.MyFamilyTree
 
 		internal override int GetMonthsInYear(int year)
 		{
-            return MonthsInCalendarYear();
+            return MonthsInCalendarYear;
 		}
 
 		internal override int GetDaysInMonth(int year, int month, bool leap)
@@ -59,7 +59,7 @@ namespace Telvozo.MyFamilyTree
                 iMonth = 1;
                 iYear++;
             }
-            return (int)DaysBetween(new Date(year, month, 1.0), new Date(iYear, iMonth, 1.0));
+            return (int)GetDaysBetween(new Date(year, month, 1.0), new Date(iYear, iMonth, 1.0));
 		}
 
 		/// <summary>
@@ -69,7 +69,7 @@ namespace Telvozo.MyFamilyTree
 		/// <returns>Day number</returns>
 		internal override double GetJulianDayNumberFrom(Date dDate)
 		{
-            return Epoch() - 1 +
+            return Epoch - 1 +
                    (dDate.Year - 1) * 354 +
                    Math.Floor((3 + 11 * dDate.Year) / 30.0) +
                    29 * (dDate.Month - 1) +
@@ -86,7 +86,7 @@ namespace Telvozo.MyFamilyTree
 		{
             // A 30-year cycle has 10631 days (30*354 + 11), so this estimates the year from days
             // since the epoch. The month and day are then measured from that year's first day.
-            double dYear = Math.Floor(((30.0 * (Day - Epoch())) + 10646) / 10631.0),
+            double dYear = Math.Floor(((30.0 * (Day - Epoch)) + 10646) / 10631.0),
                 dMonth, dDay,
                 dYearDays = Day - GetJulianDayNumberFrom(new Date(dYear, 1, 1));
 
@@ -106,13 +106,13 @@ namespace Telvozo.MyFamilyTree
 			if (culture == null)
 				return;
 
-			CultureInfo current = Culture();
+			CultureInfo current = CurrentCulture;
 			// Returns early when the culture name is unchanged, so localData is only rebuilt when
 			// the culture changes.
 			if (culture.Name == (current == null ? null : current.Name))
 				return;
 
-			SetCulture(culture);
+			CurrentCulture = culture;
 
 			// HijriCalendar can only be set on a culture that lists it among its optional
 			// calendars, so other cultures keep the built-in names.
@@ -134,10 +134,10 @@ namespace Telvozo.MyFamilyTree
 			// for them.
 			localData = new CalendarLocalizationData()
 			{
-				MMMMonthNames = new string[NamedMonthsInYear() + 1],
-				MMMMMonthNames = new string[NamedMonthsInYear() + 1],
-				ShortDayOfWeekNames = new string[DaysInCalendarWeek()],
-				DayOfWeekNames = new string[DaysInCalendarWeek()],
+				MMMMonthNames = new string[NamedMonthsInYear + 1],
+				MMMMMonthNames = new string[NamedMonthsInYear + 1],
+				ShortDayOfWeekNames = new string[DaysInCalendarWeek],
+				DayOfWeekNames = new string[DaysInCalendarWeek],
 				EraNames = invariantLocalData.EraNames,
 			};
 
@@ -150,12 +150,12 @@ namespace Telvozo.MyFamilyTree
 			CI.DateTimeFormat.AbbreviatedMonthNames
 				.Where(m => !string.IsNullOrWhiteSpace(m))
 				.ToList()
-				.CopyTo(0, localData.MMMMonthNames, 1, NamedMonthsInYear());
+				.CopyTo(0, localData.MMMMonthNames, 1, NamedMonthsInYear);
 
 			CI.DateTimeFormat.MonthNames
 				.Where(m => !string.IsNullOrWhiteSpace(m))
 				.ToList()
-				.CopyTo(0, localData.MMMMMonthNames, 1, NamedMonthsInYear());
+				.CopyTo(0, localData.MMMMMonthNames, 1, NamedMonthsInYear);
 
 			// Use the current culture versions of the day names
 

@@ -121,7 +121,7 @@ namespace Telvozo.MyFamilyTree
 			this.CurrentCulture = ci;
 			// Without a localized Gregorian calendar the culture's day names are not used, and the
 			// built-in defaults stay in place.
-			if (ci.OptionalCalendars.FirstOrDefault((Calendar c) => c is GregorianCalendar && ((GregorianCalendar)c).CalendarType == GregorianCalendarTypes.Localized) == null)
+			if (ci.OptionalCalendars.FirstOrDefault((System.Globalization.Calendar c) => c is GregorianCalendar && ((GregorianCalendar)c).CalendarType == GregorianCalendarTypes.Localized) == null)
 			{
 				IsoCalendarCalculator.localization = new CalendarLocalizationData
 				{

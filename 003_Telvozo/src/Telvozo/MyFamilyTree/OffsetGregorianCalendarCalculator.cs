@@ -47,18 +47,18 @@ namespace Telvozo.MyFamilyTree
 				year *= -1;
 			}
 			var uiDate = new UIDate(year, date.Month, date.Day, date.Era, date.IsLeapMonth, date.IsLeapDay);
-			uiDate.Year += _fromEraToAbsolute(date);
+			uiDate.Year += (int)_fromEraToAbsolute(date);
 			return uiDate;
 		}
 		internal override Date GetDateFromJulianDayNumber(double date)
 		{
-			Date d = base._toDate(date);
+			Date d = base.GetDateFromJulianDayNumber(date);
 			d.Era = _eraFromAbsolute(date);
 			return d;
 		}
 		internal override int _maxDay
 		{
-			get { return _eraStarts[_eraYearOffsets.LastOrDefault(k => DateHelpers.Today >= k.Key).Key]; }
+			get { return _eraStarts[_eraYearOffsets.LastOrDefault(k => DateHelpers.Today() >= k.Key).Key]; }
 		}
 		protected OffsetGregorianCalendarCalculator()
 			: base()

@@ -89,7 +89,7 @@ namespace Telvozo.MyFamilyTree
 				Abbreviation = "Sve",
 				Epoch = -1,
 				FirstMonthOfYear = 1,
-				FirstDayOfWeek = DayOfWeek.Monday,
+				FirstDayOfWeek = (int)DayOfWeek.Monday,
 				DaysInCalendarWeek = 7,
 				MonthsInCalendarYear = 12,
 				MonthsInCalendarLeapYear = 12,

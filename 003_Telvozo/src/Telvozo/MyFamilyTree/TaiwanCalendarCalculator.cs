@@ -57,10 +57,10 @@ namespace Telvozo.MyFamilyTree
 		internal override void LoadLocalization(CultureInfo culture)
 		{
 			if (culture == null) return;
-			var currentCulture = _datesCulture;
+			var currentCulture = CurrentCulture;
 			// Skip rebuilding when the culture name is unchanged.
 			if (culture.Name == (currentCulture == null ? null : currentCulture.Name)) return;
-			_datesCulture = culture;
+			CurrentCulture = culture;
 			// Cultures without TaiwanCalendar among their optional calendars fall back to the
 			// built-in Chinese names, as fresh copies of the default arrays.
 			if (culture.OptionalCalendars.FirstOrDefault(c => c is System.Globalization.TaiwanCalendar) == null)
@@ -77,10 +77,10 @@ namespace Telvozo.MyFamilyTree
 			}
 			_localizationData = new CalendarLocalizationData
 			{
-				MMMMonthNames = new string[_maxMonth + 1],
-				MMMMMonthNames = new string[_maxMonth + 1],
-				ShortDayOfWeekNames = new string[_daysInWeek],
-				DayOfWeekNames = new string[_daysInWeek],
+				MMMMonthNames = new string[NamedMonthsInYear + 1],
+				MMMMMonthNames = new string[NamedMonthsInYear + 1],
+				ShortDayOfWeekNames = new string[DaysInCalendarWeek],
+				DayOfWeekNames = new string[DaysInCalendarWeek],
 				EraNames = _defaultLocalizationData.EraNames,
 			};
 			// A new culture is created so that setting its Calendar does not change the caller's
@@ -89,8 +89,8 @@ namespace Telvozo.MyFamilyTree
 			dtfi.Calendar = new System.Globalization.TaiwanCalendar();
 			// Blank entries are dropped, then names are copied from index 1, leaving slot 0 empty
 			// so a month number can index the array directly.
-			dtfi.AbbreviatedMonthNames.Where(m => !String.IsNullOrWhiteSpace(m)).ToList().CopyTo(0, _localizationData.MMMMonthNames, 1, _maxMonth);
-			dtfi.MonthNames.Where(m => !String.IsNullOrWhiteSpace(m)).ToList().CopyTo(0, _localizationData.MMMMMonthNames, 1, _maxMonth);
+			dtfi.AbbreviatedMonthNames.Where(m => !String.IsNullOrWhiteSpace(m)).ToList().CopyTo(0, _localizationData.MMMMonthNames, 1, NamedMonthsInYear);
+			dtfi.MonthNames.Where(m => !String.IsNullOrWhiteSpace(m)).ToList().CopyTo(0, _localizationData.MMMMMonthNames, 1, NamedMonthsInYear);
 			_localizationData.ShortDayOfWeekNames = dtfi.AbbreviatedDayNames.Where(d => !String.IsNullOrWhiteSpace(d)).ToArray();
 			_localizationData.DayOfWeekNames = dtfi.DayNames.Where(d => !String.IsNullOrWhiteSpace(d)).ToArray();
 		}

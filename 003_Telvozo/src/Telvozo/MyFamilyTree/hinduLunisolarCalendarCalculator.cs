@@ -115,7 +115,7 @@ namespace Telvozo.MyFamilyTree
             // Mean date of the month from the epoch at 365.2587564814815 days per year; year 0
             // here is offset by 3044 years, matching the -3044 in FromEphemeris, and each month
             // adds a twelfth of a year.
-            double meanDate = GetEpoch() + 365.2587564814815 * (date.Year + 3044d + (date.Month - 1d) / 12d);
+            double meanDate = Epoch + 365.2587564814815 * (date.Year + 3044d + (date.Month - 1d) / 12d);
             // Pulls the mean date back by the part of a year by which the solar longitude differs
             // from the month's share, wrapped to -0.5..0.5 so the shift is never more than half a
             // year either way.
