@@ -29,6 +29,10 @@ namespace Telvozo.MyFamilyTree
 		internal DateTime? EndTime { get; set; }
 
 		internal bool NewYear { get; set; }
+
+		/// <summary>The start or end year is written as a dual year, such as 1700/01.</summary>
+		internal bool IsStartYearDual { get; set; }
+		internal bool IsEndYearDual { get; set; }
 		internal string Text { get; set; }
 		internal string InterpretedText { get; set; }
 
@@ -75,6 +79,31 @@ namespace Telvozo.MyFamilyTree
 		{
 			get { return DateConversion.DateHelper.SecondFixedDate(this); }
 		}
+
+		/// <summary>A start year is given.</summary>
+		internal bool HasYear
+		{
+			get { return StartYear.HasValue; }
+		}
+
+		internal int? Year
+		{
+			get { return StartYear; }
+		}
+
+		/// <summary>
+		/// The fields of the older file format, read once and turned into the fields above by
+		/// the file conversion.
+		/// </summary>
+		internal DateTime? ObsoleteStartDate { get; set; }
+		internal DateTime? ObsoleteEndDate { get; set; }
+		internal bool ObsoleteIsTextDate { get; set; }
+		internal bool ObsoleteIsDateRange { get; set; }
+		internal bool ObsoleteIsStartBC { get; set; }
+		internal bool ObsoleteIsEndBC { get; set; }
+		internal CalendarDescriptor ObsoleteCalendarType { get; set; }
+		internal StartDateDescriptor ObsoleteStartDateDescriptor { get; set; }
+		internal SingleDateDescriptor ObsoleteDescriptor { get; set; }
 
 		/// <summary>
 		/// A text-only date: only its text counts.
