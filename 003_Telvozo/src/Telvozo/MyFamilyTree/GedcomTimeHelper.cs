@@ -38,6 +38,26 @@ namespace Telvozo.MyFamilyTree
             }
         }
 
+        /// <summary>
+        /// The earliest time of a range written as ParseTimeRange reads it: its first part.
+        /// </summary>
+        internal static void FromGedcomMinTime(CustomTime minTime, object value)
+        {
+            if (string.IsNullOrEmpty((string)value)) return;
+            string[] segments = ((string)value).Split(("|/").ToCharArray());
+            minTime.Time = new DateTime(ParseShortTime(segments[0]).Ticks);
+        }
+
+        /// <summary>
+        /// The latest time of such a range: its second part, or its only part.
+        /// </summary>
+        internal static void FromGedcomMaxTime(CustomTime maxTime, object value)
+        {
+            if (string.IsNullOrEmpty((string)value)) return;
+            string[] segments = ((string)value).Split(("|/").ToCharArray());
+            maxTime.Time = new DateTime(ParseShortTime(segments[segments.Length > 1 ? 1 : 0]).Ticks);
+        }
+
         static int ParseInt(object obj)
         {
             if (string.IsNullOrWhiteSpace((string)obj)) return 0;
