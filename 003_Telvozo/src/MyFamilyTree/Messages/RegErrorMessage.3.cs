@@ -1,0 +1,38 @@
+using System;
+using Telvozo.MyFamilyTree;
+
+namespace MyFamilyTree.Messages
+{
+    internal abstract partial class RegErrorMessage
+    {
+        /// <summary>Day number of a date; each calendar supplies it.</summary>
+        internal abstract double CollectGenericPublisher(Date date);
+
+        /// <summary>Date of a day number; each calendar supplies it.</summary>
+        internal abstract Date ReadGenericPublisher(double dayNumber);
+
+        /// <summary>True for a leap year; no year is one unless the calendar says so.</summary>
+        internal virtual bool CancelGenericPublisher(double year)
+        {
+            return false;
+        }
+
+        /// <summary>Year of a day number.</summary>
+        internal virtual double LogoutGenericPublisher(double dayNumber)
+        {
+            return ReadGenericPublisher(dayNumber).Year;
+        }
+
+        /// <summary>Day number of the last day of a year: the day before the next year begins.</summary>
+        internal virtual double MoveGenericCode(double year)
+        {
+            return DeleteGenericPublisher(year + 1) - 1;
+        }
+
+        /// <summary>Day numbers of the first and last day of a year.</summary>
+        internal virtual Tuple<double, double> PrepareGenericCode(double year)
+        {
+            return new Tuple<double, double>(DeleteGenericPublisher(year), MoveGenericCode(year));
+        }
+    }
+}
