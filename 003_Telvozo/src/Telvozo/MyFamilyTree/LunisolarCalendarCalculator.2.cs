@@ -18,7 +18,9 @@ namespace Telvozo.MyFamilyTree
 
 		abstract internal int __n0c85e7ed4782565be823c0f2();
 
-		abstract internal string LeapMonthPattern { get; }
+		internal string LeapMonthPattern { get { return __n799f98823a3b5f0a3c82fafd(); } }
+
+		abstract internal string __n799f98823a3b5f0a3c82fafd();
 
 		abstract internal int GetYearInfo( int year, int field );
 
@@ -30,9 +32,13 @@ namespace Telvozo.MyFamilyTree
 
 		virtual internal Dictionary<double, int> __n7c0255df39edfdd50aec6cd5() { return null; }
 
-		virtual internal string[] CelestialStems { get; private set; }
+		virtual internal string[] CelestialStems { get { return __nf1595c1f7ef09efeb7c9bab2(); } }
 
-		virtual internal string[] EarthlyBranches { get; private set; }
+		virtual internal string[] __nf1595c1f7ef09efeb7c9bab2() { return null; }
+
+		virtual internal string[] EarthlyBranches { get { return __n650853e92fe2c8fb5d3c410d(); } }
+
+		virtual internal string[] __n650853e92fe2c8fb5d3c410d() { return null; }
 
 		internal override bool SupportsLeapMonths()
 		{

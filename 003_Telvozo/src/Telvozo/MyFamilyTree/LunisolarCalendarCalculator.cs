@@ -638,7 +638,7 @@ namespace Telvozo.MyFamilyTree
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal override string __neb47aab1c7dbf459738a324c(int emYear, int emMonth)
+        internal override string LeapMonthTranslated(int emYear, int emMonth)
         {
             // Year 1 of an era with a month given receives its own formatted text; every other
             // case goes to the base implementation.
@@ -646,7 +646,7 @@ namespace Telvozo.MyFamilyTree
             {
                 return string.Format(GetString(18718), GetString(18728));
             }
-            return base.__neb47aab1c7dbf459738a324c(emYear, emMonth);
+            return base.LeapMonthTranslated(emYear, emMonth);
         }
 
         #endregion
