@@ -44,6 +44,37 @@ namespace Telvozo.MyFamilyTree
 			return new Tuple<double, double>(GetJulianDayNumberFrom(year), __n5879f2b89c511b39cb53d3fb(year));
 		}
 
+		/// <summary>Day number of the first day of a year.</summary>
+		internal virtual double GetFirstDayOfYear(double reference, double year)
+		{
+			return GetJulianDayNumberFrom(year);
+		}
+
+		/// <summary>Number of days in a year.</summary>
+		internal virtual int DaysInYear(int year)
+		{
+			return (int)(GetJulianDayNumberFrom((double)(year + 1)) - GetJulianDayNumberFrom((double)year));
+		}
+
+		/// <summary>
+		/// What a calendar's names and months are like; none of it holds unless the calendar
+		/// says so.
+		/// </summary>
+		internal virtual bool UsesLunisolarCalendar()
+		{
+			return false;
+		}
+
+		internal virtual bool UsesLocalization()
+		{
+			return false;
+		}
+
+		internal virtual bool UsesSexagesimalNames()
+		{
+			return false;
+		}
+
 		/// <summary>
 		/// The era of today; 1, the default era, unless the calendar counts eras. The era
 		/// calendars override it under either name.

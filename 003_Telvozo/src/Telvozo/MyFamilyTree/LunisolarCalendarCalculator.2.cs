@@ -346,9 +346,9 @@ namespace Telvozo.MyFamilyTree
 		/// <summary>
 		/// The era argument is not used; the year alone decides.
 		/// </summary>
-		internal override double TotalDaysForEra( double era, double year )
+		internal override double GetFirstDayOfYear( double era, double year )
 		{
-			return TotalDaysForEra( year );
+			return GetJulianDayNumberFrom( year );
 		}
 
 		protected LunisolarCalendarCalculator()

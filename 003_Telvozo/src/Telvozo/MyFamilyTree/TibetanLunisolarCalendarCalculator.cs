@@ -30,15 +30,15 @@ namespace Telvozo.MyFamilyTree
 
         internal override bool UsesSexagesimalNames() { return true; }
 
-        internal override string Label(Date instant, string standardLabel)
+        internal override string GetDayOfMonthString(Date instant, string standardLabel)
         {
-            string label = base.Label(instant, standardLabel);
+            string label = base.GetDayOfMonthString(instant, standardLabel);
             return instant.IsLeapDay ? string.Format("पूरक दिन {0}", label) :
                 label;
         }
-        internal override string Label(Date instant, string standardLabel, DateFormatter.TextOption form)
+        internal override string GetMonthOfYearString(Date instant, string standardLabel, DateFormatter.TextOption form)
         {
-            string label = base.Label(instant, standardLabel, form);
+            string label = base.GetMonthOfYearString(instant, standardLabel, form);
             return instant.IsLeapMonth ? string.Format("लौंद {0}", label) :
                 label;
         }
@@ -140,7 +140,7 @@ namespace Telvozo.MyFamilyTree
             return new Date(year, month, day, null, leap1, leapDay);
         }
 
-        internal override double YearOffset(double cycle)
+        internal override double GetJulianDayNumberFrom(double cycle)
         {
             // Tests whether the second day of the leap form of month 1 maps back into month 1,
             // meaning the year opens with a repeated first month.
@@ -151,7 +151,7 @@ namespace Telvozo.MyFamilyTree
         internal override Date NewDate(int year, int month)
         {
             int months = 0;
-            double current = YearOffset(year); // start of year
+            double current = GetJulianDayNumberFrom(year); // start of year
 
             Date instant = GetDateFromJulianDayNumber(current);
             bool leap = false;
@@ -178,7 +178,7 @@ namespace Telvozo.MyFamilyTree
         internal override int GetMonthFromDate(Date instant)
         {
             int months = 0;
-            double current = YearOffset(instant.Year); // start of year
+            double current = GetJulianDayNumberFrom(instant.Year); // start of year
             double end = GetJulianDayNumberFrom(instant);
 
             bool leap = false;
@@ -215,7 +215,7 @@ namespace Telvozo.MyFamilyTree
 
         internal override double GetJulianDayNumberInYear(double sexagesimal, double absolute)
         {
-            return YearOffset(absolute);
+            return GetJulianDayNumberFrom(absolute);
         }
 
         #endregion Algorithms
