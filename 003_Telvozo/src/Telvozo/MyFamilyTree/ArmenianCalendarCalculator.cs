@@ -52,7 +52,7 @@ namespace Telvozo.MyFamilyTree
 
 		internal override int DaysInYear(int year)
 		{
-			return DaysInCommonYear();
+			return base.DaysInYear(year);
 		}
 
 		internal override int GetDaysInMonth(int year, int month, bool isLeap)
@@ -64,13 +64,13 @@ namespace Telvozo.MyFamilyTree
 
 		internal override double GetJulianDayNumberFrom(Date dt)
 		{
-			// Day count from the epoch, e.g. year 2, month 1, day 1 gives EpochOffset() + 365.
-			return EpochOffset() + 365d * (dt.Year - 1d) + 30d * (dt.Month - 1d) + dt.Day - 1d;
+			// Day count from the epoch, e.g. year 2, month 1, day 1 gives Epoch + 365.
+			return Epoch + 365d * (dt.Year - 1d) + 30d * (dt.Month - 1d) + dt.Day - 1d;
 		}
 
 		internal override Date GetDateFromJulianDayNumber(double n)
 		{
-			double start = n - EpochOffset();
+			double start = n - Epoch;
 			double year = Math.Floor(start / 365d) + 1d;
 			// The factor is 1/30; day 364 of a year gives month 13.
 			double month = Math.Floor(0.03333333333333333 * MathExtensions.Modulo(start, 365d)) + 1d;
@@ -80,7 +80,7 @@ namespace Telvozo.MyFamilyTree
 
 		internal override string GetYearString(Date value, int pattern, string tag)
 		{
-			UIDate date = ToUIDate(value);
+			UIDate date = GetUIDateFromDate(value);
 			// Years above ten million are handled by the base formatter because the eight-digit
 			// decomposition cannot hold them.
 			if (date.Year > 10000000)

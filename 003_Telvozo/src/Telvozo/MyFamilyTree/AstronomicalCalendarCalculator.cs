@@ -48,7 +48,7 @@ namespace Telvozo.MyFamilyTree
         {
             // Only the year of the moment is used, so every moment within one year gets the same
             // correction from these ranges.
-            double year = GregorianCalendar.__n48dcf3549434dc683879580b(Floor(moment));
+            double year = GregorianCalendar.Year(Floor(moment));
             if (2051.0 <= year && year <= 2150.0)
             {
                 // Result is in days: the polynomial is in seconds, and 1.1574074074074073E-05 is

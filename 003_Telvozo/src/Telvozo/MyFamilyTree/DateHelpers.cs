@@ -192,7 +192,7 @@ namespace Telvozo.MyFamilyTree {
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        static internal double IsValid(CalendarDescriptor descriptor, Date date) {
+        static internal bool IsValid(CalendarDescriptor descriptor, Date date) {
             return CalendarHelper.Get(descriptor).IsValid(date);
         }
 

@@ -298,7 +298,7 @@ namespace Telvozo.MyFamilyTree
 
 			UIDate uiDate = new UIDate( year, a.Month, a.Day, a.Era, a.IsLeapMonth, a.IsLeapDay );
 			double eraOffset = EraYearOffset( a );
-			uiDate.Year += eraOffset;
+			uiDate.Year += (int)eraOffset;
 			return uiDate;
 		}
 
@@ -340,7 +340,7 @@ namespace Telvozo.MyFamilyTree
 
 		internal override int CurrentEra
 		{
-			get { return EraNumbers[EraYearOffsets.LastOrDefault( k => DateHelpers.Now() >= k.Key ).Key]; }
+			get { return EraNumbers[EraYearOffsets.LastOrDefault( k => DateHelpers.Today() >= k.Key ).Key]; }
 		}
 
 		/// <summary>

@@ -80,7 +80,7 @@ namespace Telvozo.MyFamilyTree
         internal override string GetDayOfMonthString(Date date,
             string language)
         {
-            string baseString = base.FormatDay(date, language);
+            string baseString = base.GetDayOfMonthString(date, language);
             if (date.IsLeapDay)
                 return string.Format("{0} (leap)",
                     baseString);
@@ -91,7 +91,7 @@ namespace Telvozo.MyFamilyTree
         internal override string GetMonthOfYearString(Date date, string language,
             DateFormatter.TextOption monthFormat)
         {
-            string baseString = base.FormatMonth(date, language, monthFormat);
+            string baseString = base.GetMonthOfYearString(date, language, monthFormat);
             if (date.IsLeapMonth)
                 return string.Format("{0} (leap)",
                     baseString);
