@@ -5,7 +5,18 @@ namespace Telvozo.MyFamilyTree
 {
 	class ArmenianCalendarCalculator : CalendarBase
 	{
-		private static readonly CalendarData ADCCalendarData;
+		// Epoch day 201443 (11 July 552, Julian), weeks of 7 days, 12 months of 30 days and a
+		// 13th of 5.
+		private static readonly CalendarData ADCCalendarData = new CalendarData
+		{
+			Epoch = 201443,
+			FirstMonthOfYear = 1,
+			FirstDayOfWeek = 1,
+			DaysInCalendarWeek = 7,
+			MonthsInCalendarYear = 13,
+			MonthsInCalendarLeapYear = 13,
+			NamedMonthsInYear = 13
+		};
 		private static readonly CalendarLocalizationData ADCCalendarLocalizedData;
 		private static readonly CalendarLocalizationData ADCCalendarPreferredData;
 		private static readonly int[] Powers = { 1, 10, 100, 1000, 10000, 100000, 1000000, 10000000, 100000000 };

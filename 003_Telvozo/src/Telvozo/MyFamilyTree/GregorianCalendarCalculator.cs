@@ -7,10 +7,22 @@ namespace Telvozo.MyFamilyTree
 {
     internal class GregorianCalendarCalculator : CalendarBase
     {
-        private static readonly CalendarData calendarData;
+        // Epoch day 1 (1 January 1), weeks of 7 days, 12 months; the Julian calculator beside it
+        // sets the same fields.
+        private static readonly CalendarData calendarData = new CalendarData
+        {
+            Epoch = 1,
+            FirstMonthOfYear = 1,
+            FirstDayOfWeek = 1,
+            DaysInCalendarWeek = 7,
+            MonthsInCalendarYear = 12,
+            MonthsInCalendarLeapYear = 12,
+            NamedMonthsInYear = 12
+        };
         private static readonly CalendarLocalizationData defaultLocalizationData;
         private static CalendarLocalizationData localizationData;
-        private static readonly int[] daysBeforeMonth;
+        // Days of a common year before each month, by month number (0 for no month).
+        private static readonly int[] daysBeforeMonth = { 0, 0, 31, 59, 90, 120, 151, 181, 212, 243, 273, 304, 334 };
 
         internal override CalendarData __n917e01dc3a9014bbfdc6725f()
         {
