@@ -82,11 +82,12 @@ namespace DateDisplay
             Native = 1,
             AlternateRomanized = 2,
             AlternateNative = 3,
-            Short = 4,
-            Long = 5,
-            Default = 6,
-            DefaultNarrow = 7,
-            AlternateNarrow = 8
+            // The names the calendar converters use for the same four modes.
+            Default = Romanized,
+            DefaultNarrow = AlternateRomanized,
+            AlternateNarrow = AlternateNative,
+            Short = Native,
+            Long = AlternateNative
         }
 
         private static readonly Dictionary<DateDescriptor, string> longDescriptorTexts = new Dictionary<DateDescriptor, string>();

@@ -5,7 +5,18 @@ namespace Telvozo.MyFamilyTree
 {
 	class ArmenianCalendarCalculator : CalendarBase
 	{
-		private static readonly CalendarData ADCCalendarData;
+		// Epoch day 201443 (11 July 552, Julian), weeks of 7 days, 12 months of 30 days and a
+		// 13th of 5.
+		private static readonly CalendarData ADCCalendarData = new CalendarData
+		{
+			Epoch = 201443,
+			FirstMonthOfYear = 1,
+			FirstDayOfWeek = 1,
+			DaysInCalendarWeek = 7,
+			MonthsInCalendarYear = 13,
+			MonthsInCalendarLeapYear = 13,
+			NamedMonthsInYear = 13
+		};
 		private static readonly CalendarLocalizationData ADCCalendarLocalizedData;
 		private static readonly CalendarLocalizationData ADCCalendarPreferredData;
 		private static readonly int[] Powers = { 1, 10, 100, 1000, 10000, 100000, 1000000, 10000000, 100000000 };
@@ -42,8 +53,8 @@ namespace Telvozo.MyFamilyTree
 		};
 
 		internal override CalendarData Data { get { return ADCCalendarData; } }
-		internal override CalendarLocalizationData Localized { get { return ADCCalendarLocalizedData; } }
-		internal override CalendarLocalizationData Preferred { get { return ADCCalendarPreferredData; } }
+		internal override CalendarLocalizationData AlternateLocalizationData { get { return ADCCalendarLocalizedData; } }
+		internal override CalendarLocalizationData LocalizationData { get { return ADCCalendarPreferredData; } }
 
 		internal override bool IsLeapYear(double year)
 		{
@@ -52,43 +63,43 @@ namespace Telvozo.MyFamilyTree
 
 		internal override int DaysInYear(int year)
 		{
-			return DaysInCommonYear();
+			return base.DaysInYear(year);
 		}
 
-		internal override int DaysInMonth(int year, int month, bool isLeap)
+		internal override int GetDaysInMonth(int year, int month, bool isLeap)
 		{
 			// Twelve 30-day months plus a 5-day thirteenth month, which makes a 365-day year with
 			// no leap years.
 			return month == 13 ? 5 : 30;
 		}
 
-		internal override double ToDouble(Date dt)
+		internal override double GetJulianDayNumberFrom(Date dt)
 		{
-			// Day count from the epoch, e.g. year 2, month 1, day 1 gives EpochOffset() + 365.
-			return EpochOffset() + 365d * (dt.Year - 1d) + 30d * (dt.Month - 1d) + dt.Day - 1d;
+			// Day count from the epoch, e.g. year 2, month 1, day 1 gives Epoch + 365.
+			return Epoch + 365d * (dt.Year - 1d) + 30d * (dt.Month - 1d) + dt.Day - 1d;
 		}
 
-		internal override Date ToDate(double n)
+		internal override Date GetDateFromJulianDayNumber(double n)
 		{
-			double start = n - EpochOffset();
+			double start = n - Epoch;
 			double year = Math.Floor(start / 365d) + 1d;
 			// The factor is 1/30; day 364 of a year gives month 13.
-			double month = Math.Floor(0.03333333333333333 * MathExtensions.Mod(start, 365d)) + 1d;
+			double month = Math.Floor(0.03333333333333333 * MathExtensions.Modulo(start, 365d)) + 1d;
 			double day = start - 365d * (year - 1d) - 30d * (month - 1d) + 1d;
 			return new Date(year, month, day);
 		}
 
-		internal override string Format(Date value, int pattern, string tag)
+		internal override string GetYearString(Date value, int pattern, string tag)
 		{
-			UIDate date = ToUIDate(value);
+			UIDate date = GetUIDateFromDate(value);
 			// Years above ten million are handled by the base formatter because the eight-digit
 			// decomposition cannot hold them.
 			if (date.Year > 10000000)
-				return base.Format(value, pattern, tag);
+				return base.GetYearString(value, pattern, tag);
 
 			// The year is scaled so the decomposition against Powers yields its eight decimal
 			// digits, most significant first.
-			double[] dec = MathExtensions.Decompose(date.Year / 10000000d, Powers, false);
+			double[] dec = MathExtensions.Sqrts(date.Year / 10000000d, Powers, false);
 
 			// The first four digits are looked up as thousands, hundreds, tens and units, and each
 			// is followed by a separator.

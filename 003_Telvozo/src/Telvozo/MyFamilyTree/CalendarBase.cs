@@ -15,9 +15,9 @@ namespace Telvozo.MyFamilyTree
 
         #region base properties
 
-        internal virtual CalendarData Data { get { return _Dta; } }
-        internal virtual CalendarLocalizationData LocalizationData { get { return _LocDta; } }
-        internal virtual CalendarLocalizationData AlternateLocalizationData { get { return _LocDtaBad; } }
+        internal virtual CalendarData Data { get { return __n917e01dc3a9014bbfdc6725f(); } }
+        internal virtual CalendarLocalizationData LocalizationData { get { return __n83af0399163eb50827ae5159(); } }
+        internal virtual CalendarLocalizationData AlternateLocalizationData { get { return __n30de448ea4fd81f00516026b(); } }
 
         internal string Abbreviation { get { return Data.Abbreviation; } }
         internal int Epoch { get { return Data.Epoch; } }
@@ -212,7 +212,7 @@ namespace Telvozo.MyFamilyTree
 
         internal virtual double ModuloDaysInWeek(double jdn)
         {
-            return MathExtensions.ihn(jdn, this.DaysInCalendarWeek);
+            return MathExtensions.Modulo(jdn, this.DaysInCalendarWeek);
         }
 
         internal virtual Date GetDateFromDateTimeParams(double? year, double month, double? day, int era, bool leapMonth, bool leapDay)
@@ -289,7 +289,7 @@ namespace Telvozo.MyFamilyTree
             {
                 correction = 0;
             }
-            else if (MathExtensions.ihn(today.Year, 4d) == 0d && (MathExtensions.ihn(today.Year, 100d) != 0d || MathExtensions.ihn(today.Year, 400d) == 0d))
+            else if (MathExtensions.Modulo(today.Year, 4d) == 0d && (MathExtensions.Modulo(today.Year, 100d) != 0d || MathExtensions.Modulo(today.Year, 400d) == 0d))
             {
                 correction = -1;
             }

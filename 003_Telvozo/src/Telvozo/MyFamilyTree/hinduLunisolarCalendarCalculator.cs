@@ -53,9 +53,9 @@ namespace Telvozo.MyFamilyTree
 
         internal override CalendarData Data { get { return calendarData; } }
 
-        internal override CalendarLocalizationData LocalizationDataSE1 { get { return localizationData; } }
+        internal override CalendarLocalizationData LocalizationData { get { return localizationData; } }
 
-        internal override CalendarLocalizationData LocalizationDataTA { get { return traditionalLocalizationData; } }
+        internal override CalendarLocalizationData AlternateLocalizationData { get { return traditionalLocalizationData; } }
 
         /// <summary>
         /// The parameterless constructor
@@ -69,7 +69,7 @@ namespace Telvozo.MyFamilyTree
         /// </summary>
         internal override bool UsesLunisolarCalendar() { return true; }
 
-        internal override bool ContainsLeapMonths() { return true; }
+        internal override bool SupportsLeapMonths() { return true; }
 
         /// <summary>
         /// Formats the day of <paramref name="date"/> in <paramref name="language"/>, marking a leap day.
@@ -77,10 +77,10 @@ namespace Telvozo.MyFamilyTree
         /// <param name="date"></param>
         /// <param name="language"></param>
         /// <returns></returns>
-        internal override string FormatDay(Date date,
+        internal override string GetDayOfMonthString(Date date,
             string language)
         {
-            string baseString = base.FormatDay(date, language);
+            string baseString = base.GetDayOfMonthString(date, language);
             if (date.IsLeapDay)
                 return string.Format("{0} (leap)",
                     baseString);
@@ -88,10 +88,10 @@ namespace Telvozo.MyFamilyTree
                 return baseString;
         }
 
-        internal override string FormatMonth(Date date, string language,
+        internal override string GetMonthOfYearString(Date date, string language,
             DateFormatter.TextOption monthFormat)
         {
-            string baseString = base.FormatMonth(date, language, monthFormat);
+            string baseString = base.GetMonthOfYearString(date, language, monthFormat);
             if (date.IsLeapMonth)
                 return string.Format("{0} (leap)",
                     baseString);
@@ -110,21 +110,21 @@ namespace Telvozo.MyFamilyTree
         /// </summary>
         /// <param name="date"></param>
         /// <returns></returns>
-        internal override double ToEphemeris(Date date)
+        internal override double GetJulianDayNumberFrom(Date date)
         {
             // Mean date of the month from the epoch at 365.2587564814815 days per year; year 0
             // here is offset by 3044 years, matching the -3044 in FromEphemeris, and each month
             // adds a twelfth of a year.
-            double meanDate = GetEpoch() + 365.2587564814815 * (date.Year + 3044d + (date.Month - 1d) / 12d);
+            double meanDate = Epoch + 365.2587564814815 * (date.Year + 3044d + (date.Month - 1d) / 12d);
             // Pulls the mean date back by the part of a year by which the solar longitude differs
             // from the month's share, wrapped to -0.5..0.5 so the shift is never more than half a
             // year either way.
-            double start = Math.Floor(meanDate - 365.2587564814815 * MathExtensions.ModRange(
+            double start = Math.Floor(meanDate - 365.2587564814815 * MathExtensions.ExtraModulo(
                 HinduAstronomicalCalculator.SolarLongitude(meanDate) / 360d - (date.Month - 1d) / 12d, -0.5, 0.5));
             // The date 15 days before the start tells whether this month follows a different month
             // or a leap month of the same name; that decides which window the lunar day is wrapped
             // into below.
-            Date previous = FromEphemeris(start - 15);
+            Date previous = GetDateFromJulianDayNumber(start - 15);
             double lunarDay = HinduAstronomicalCalculator.LunarDay(start + 0.25);
             double estimate = start + date.Day;
             // A lunar day between 3 and 27 is taken as it stands; near 0 or 30 the value is
@@ -132,15 +132,15 @@ namespace Telvozo.MyFamilyTree
             if (lunarDay > 3 && lunarDay < 27)
                 estimate -= lunarDay;
             else if (previous.Month != date.Month || (previous.IsLeapMonth && !date.IsLeapMonth))
-                estimate -= MathExtensions.ModRange(lunarDay, -15d, 15d);
+                estimate -= MathExtensions.ExtraModulo(lunarDay, -15d, 15d);
             else
-                estimate -= MathExtensions.ModRange(lunarDay, 15d, 45d);
+                estimate -= MathExtensions.ExtraModulo(lunarDay, 15d, 45d);
 
             // Searches forward from just before the estimate for the first day whose sunrise falls
             // in lunar day date.Day, or in the next one (30 wraps to 1) when that day is skipped.
             double result = MathExtensions.Min(
-                estimate - MathExtensions.ModRange(HinduAstronomicalCalculator.LunarDay(estimate + 0.25) - date.Day, -15d, 15d) - 1,
-                day => new[] { date.Day, MathExtensions.AdjustedModulo(date.Day + 1, 30) }
+                estimate - MathExtensions.ExtraModulo(HinduAstronomicalCalculator.LunarDay(estimate + 0.25) - date.Day, -15d, 15d) - 1,
+                day => new[] { date.Day, MathExtensions.Modulo_Ruby(date.Day + 1, 30) }
                     .Contains(HinduAstronomicalCalculator.LunarDay(HinduAstronomicalCalculator.Sunrise(day))));
             // A leap day repeats the lunar day of the day before it, so it is one day after the
             // first occurrence.
@@ -154,7 +154,7 @@ namespace Telvozo.MyFamilyTree
         /// </summary>
         /// <param name="ephemeris"></param>
         /// <returns></returns>
-        internal override Date FromEphemeris(double ephemeris)
+        internal override Date GetDateFromJulianDayNumber(double ephemeris)
         {
             double sunrise = HinduAstronomicalCalculator.Sunrise(ephemeris);
             double day = HinduAstronomicalCalculator.LunarDay(sunrise);
@@ -169,7 +169,7 @@ namespace Telvozo.MyFamilyTree
             // following month has the same name.
             bool isLeapMonth = solarMonth == HinduAstronomicalCalculator.Zodiac(nextNewMoon);
             // Month 1 follows zodiac sign 0, and 12 wraps back to 1.
-            double month = MathExtensions.AdjustedModulo(solarMonth + 1, 12);
+            double month = MathExtensions.Modulo_Ruby(solarMonth + 1, 12);
             // For months 1 and 2 the year is found half a year later so that they count in the
             // year they begin.
             return new Date(HinduAstronomicalCalculator.CalendarYear((month <= 2) ? (ephemeris + 180) : ephemeris) - 3044, month, day,
@@ -182,7 +182,7 @@ namespace Telvozo.MyFamilyTree
         /// </summary>
         bool IsMonthExpunged(double year, double month)
         {
-            return month != FromEphemeris(ToEphemeris(
+            return month != GetDateFromJulianDayNumber(GetJulianDayNumberFrom(
                 new Date(year, month, 15, null, null, null))).Month;
         }
 
@@ -198,11 +198,11 @@ namespace Telvozo.MyFamilyTree
             // before it; an expunged month before it is skipped, so the step back is two months.
             if (date.IsLeapMonth || date.Day <= 15)
                 month = date.Month;
-            else if (IsMonthExpunged(date.Year, MathExtensions.AdjustedModulo(date.Month - 1, 12)))
-                month = MathExtensions.AdjustedModulo(date.Month - 2, 12);
+            else if (IsMonthExpunged(date.Year, MathExtensions.Modulo_Ruby(date.Month - 1, 12)))
+                month = MathExtensions.Modulo_Ruby(date.Month - 2, 12);
             else
-                month = MathExtensions.AdjustedModulo(date.Month - 1, 12);
-            return ToEphemeris(new Date(date.Year, month, date.Day, date.Era, date.IsLeapMonth, date.IsLeapDay));
+                month = MathExtensions.Modulo_Ruby(date.Month - 1, 12);
+            return GetJulianDayNumberFrom(new Date(date.Year, month, date.Day, date.Era, date.IsLeapMonth, date.IsLeapDay));
         }
 
         /// <summary>
@@ -212,9 +212,9 @@ namespace Telvozo.MyFamilyTree
         /// <returns></returns>
         Date FullMoonDateFromEphemeris(double ephemeris)
         {
-            Date date = FromEphemeris(ephemeris);
+            Date date = GetDateFromJulianDayNumber(ephemeris);
             // From day 16 the full-moon month takes the name of the month 20 days later.
-            double month = date.Day >= 16 ? FromEphemeris(ephemeris + 20).Month : date.Month;
+            double month = date.Day >= 16 ? GetDateFromJulianDayNumber(ephemeris + 20).Month : date.Month;
             return new Date(date.Year, month, date.Day, date.Era, date.IsLeapMonth, date.IsLeapDay);
         }
 
@@ -223,12 +223,12 @@ namespace Telvozo.MyFamilyTree
         /// </summary>
         /// <param name="year"></param>
         /// <returns></returns>
-        internal override double GetNewYear(double year)
+        internal override double GetJulianDayNumberFrom(double year)
         {
             // Checks whether month 1 is a leap month: if the leap date of day 2 returns month 1,
             // the year begins with the leap month, which comes first.
-            bool firstMonthIsLeap = 1 == FromEphemeris(ToEphemeris(new Date(year, 1, 2, null, true, false))).Month;
-            return ToEphemeris(
+            bool firstMonthIsLeap = 1 == GetDateFromJulianDayNumber(GetJulianDayNumberFrom(new Date(year, 1, 2, null, true, false))).Month;
+            return GetJulianDayNumberFrom(
                 new Date(year, 1, 1, null, firstMonthIsLeap, null));
         }
 
@@ -239,19 +239,19 @@ namespace Telvozo.MyFamilyTree
         /// <param name="year"></param>
         /// <param name="monthOrdinal"></param>
         /// <returns></returns>
-        internal override Date GetDateInMonth(int year, int monthOrdinal)
+        internal override Date NewDate(int year, int monthOrdinal)
         {
             // Walks from new year in 28-day steps, shorter than any month so none is skipped; each
             // change in month or leap flag counts one month. A monthOrdinal of 0 or less returns
             // the new year's date.
             int count = 0;
-            double d = GetNewYear(year);
-            Date m = FromEphemeris(d);
+            double d = GetJulianDayNumberFrom(year);
+            Date m = GetDateFromJulianDayNumber(d);
             bool isLeapMonth = false;
             int month = 0;
             while (count < monthOrdinal)
             {
-                m = FromEphemeris(d);
+                m = GetDateFromJulianDayNumber(d);
                 d += 28;
                 if (m.Month != month || m.IsLeapMonth != isLeapMonth)
                 {
@@ -268,17 +268,17 @@ namespace Telvozo.MyFamilyTree
         /// </summary>
         /// <param name="m"></param>
         /// <returns></returns>
-        internal override int GetMonthOrdinal(Date m)
+        internal override int GetMonthFromDate(Date m)
         {
             // Same 28-day walk as GetDateInMonth, counting months until the step passes the date.
             int num = 0;
-            double d = GetNewYear(m.Year);
-            double target = ToEphemeris(m);
+            double d = GetJulianDayNumberFrom(m.Year);
+            double target = GetJulianDayNumberFrom(m);
             bool isLeapMonth = false;
             int month = 0;
             while (d <= target)
             {
-                Date current = FromEphemeris(d);
+                Date current = GetDateFromJulianDayNumber(d);
                 d += 28;
                 if (current.Month != month || current.IsLeapMonth != isLeapMonth)
                 {
@@ -296,7 +296,7 @@ namespace Telvozo.MyFamilyTree
         /// </summary>
         /// <param name="day"></param>
         /// <returns></returns>
-        internal override double GetSortableMonth(Date day)
+        internal override double MonthToDouble(Date day)
         {
             if (!day.IsLeapMonth)
                 return day.Month;
@@ -312,7 +312,7 @@ namespace Telvozo.MyFamilyTree
         /// <returns></returns>
         internal override double GetFirstDayOfYear(double reference, double year)
         {
-            return GetNewYear(year);
+            return GetJulianDayNumberFrom(year);
         }
     }
 }

@@ -1,0 +1,124 @@
+using System;
+
+namespace Telvozo.MyFamilyTree
+{
+	/// <summary>
+	/// A date as the model stores it: a descriptor, a calendar, a start part and, for spans and
+	/// ranges, an end part. A text-only date keeps just its text.
+	/// </summary>
+	[Serializable]
+	internal class CustomDate : ObjectBase
+	{
+		internal DateDescriptor DateDescriptor { get; set; }
+		internal CalendarDescriptor CalendarType { get; set; }
+
+		internal int StartEra { get; set; } = 1;
+		internal int? StartYear { get; set; }
+		internal int StartMonth { get; set; }
+		internal int? StartDay { get; set; }
+		internal bool IsStartMonthLeap { get; set; }
+		internal bool IsStartDayLeap { get; set; }
+		internal DateTime? StartTime { get; set; }
+
+		internal int EndEra { get; set; } = 1;
+		internal int? EndYear { get; set; }
+		internal int EndMonth { get; set; }
+		internal int? EndDay { get; set; }
+		internal bool IsEndMonthLeap { get; set; }
+		internal bool IsEndDayLeap { get; set; }
+		internal DateTime? EndTime { get; set; }
+
+		internal bool NewYear { get; set; }
+
+		/// <summary>The start or end year is written as a dual year, such as 1700/01.</summary>
+		internal bool IsStartYearDual { get; set; }
+		internal bool IsEndYearDual { get; set; }
+		internal string Text { get; set; }
+		internal string InterpretedText { get; set; }
+
+		/// <summary>
+		/// One calendar serves both parts of a date; these are its names as the start's and the
+		/// end's calendar.
+		/// </summary>
+		internal CalendarDescriptor StartCalendar
+		{
+			get { return CalendarType; }
+			set { CalendarType = value; }
+		}
+
+		internal CalendarDescriptor EndCalendar
+		{
+			get { return CalendarType; }
+			set { CalendarType = value; }
+		}
+
+		/// <summary>
+		/// The date to show and to reckon with.
+		/// </summary>
+		internal CustomDate DisplayDate
+		{
+			get { return this; }
+		}
+
+		/// <summary>
+		/// Fixed day number of the earliest day of the date, a partial date widened to its whole
+		/// period; null with no start year, for a text-only date, or when the calendar has no such
+		/// day.
+		/// </summary>
+		internal double? FirstDate
+		{
+			get { return DateConversion.DateHelper.FirstFixedDate(this); }
+		}
+
+		/// <summary>
+		/// Fixed day number of the latest day of the date: the end of a span or range or of a
+		/// widened partial date; for a date open at one end (before, after, from, to), its one
+		/// part.
+		/// </summary>
+		internal double? SecondDate
+		{
+			get { return DateConversion.DateHelper.SecondFixedDate(this); }
+		}
+
+		/// <summary>A start year is given.</summary>
+		internal bool HasYear
+		{
+			get { return StartYear.HasValue; }
+		}
+
+		internal int? Year
+		{
+			get { return StartYear; }
+		}
+
+		/// <summary>
+		/// The fields of the older file format, read once and turned into the fields above by
+		/// the file conversion.
+		/// </summary>
+		internal DateTime? ObsoleteStartDate { get; set; }
+		internal DateTime? ObsoleteEndDate { get; set; }
+		internal bool ObsoleteIsTextDate { get; set; }
+		internal bool ObsoleteIsDateRange { get; set; }
+		internal bool ObsoleteIsStartBC { get; set; }
+		internal bool ObsoleteIsEndBC { get; set; }
+		internal CalendarDescriptor ObsoleteCalendarType { get; set; }
+		internal StartDateDescriptor ObsoleteStartDateDescriptor { get; set; }
+		internal SingleDateDescriptor ObsoleteDescriptor { get; set; }
+
+		/// <summary>
+		/// A text-only date: only its text counts.
+		/// </summary>
+		internal bool IsText
+		{
+			get { return DateDescriptor == DateDescriptor.TextOnly; }
+		}
+
+		/// <summary>
+		/// Spans and ranges carry an end part as well as a start part.
+		/// </summary>
+		internal bool IsDoubleDate
+		{
+			get { return DateDescriptor == DateDescriptor.Span || DateDescriptor == DateDescriptor.Range; }
+		}
+	}
+}
