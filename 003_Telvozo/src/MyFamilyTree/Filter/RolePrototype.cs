@@ -25,7 +25,7 @@ namespace MyFamilyTree.Filter
         /// One comparer is shared by all relative-name comparisons.
         /// </summary>
         private readonly IEqualityComparer<Name> _RepositoryPrototype;
-        private StringComparer m_ObjectPrototype;
+        private FilterStringComparer m_ObjectPrototype;
         private ObjectBaseComparer<Person> procPrototype;
 
         public RolePrototype()
@@ -36,7 +36,7 @@ namespace MyFamilyTree.Filter
             _ExceptionPrototype = new StateCodeWatcher();
             m_TaskPrototype = new SerializerSystemRecord();
             _RepositoryPrototype = new StrategyPrototypeFilter();
-            m_ObjectPrototype = new StringComparer();
+            m_ObjectPrototype = new FilterStringComparer();
             procPrototype = new OrderSystemListener(false);
             // This is called last, after every comparer field has been set, so it sees a fully
             // built instance.
@@ -323,7 +323,7 @@ namespace MyFamilyTree.Filter
 
         internal static bool PopSupportedStatus(object a, object b, object c)
         {
-            return ((StringComparer)a).Equals((string)b, (string)c);
+            return ((FilterStringComparer)a).Equals((string)b, (string)c);
         }
 
         internal static object ExcludeSupportedStatus(object a)

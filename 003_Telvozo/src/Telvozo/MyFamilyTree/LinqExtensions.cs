@@ -35,6 +35,12 @@ namespace Telvozo.MyFamilyTree {
 				if (knownKeys.Add(keySelector(element)))
 					yield return element;
 		}
+		/// <summary>
+		/// Same items in the same order; a null list counts as empty.
+		/// </summary>
+		internal static bool AreSequencesEqual<T>(IEnumerable<T> first, IEnumerable<T> second) {
+			return (first ?? Enumerable.Empty<T>()).SequenceEqual(second ?? Enumerable.Empty<T>());
+		}
 		internal static bool IsEquivalentTo<T>(this IEnumerable<T> first, IEnumerable<T> second, IEqualityComparer<T> comparer) {
 			var firstDict = new Dictionary<T, int>(comparer);
 			foreach (var item in first) {

@@ -136,6 +136,14 @@ namespace Telvozo.MyFamilyTree
         }
 
         /// <summary>
+        /// Raises PropertyChanged for the named property of this view model, the sender.
+        /// </summary>
+        void NotifyPropertyChanged(object sender, string propertyName)
+        {
+            OnPropertyChanged(propertyName);
+        }
+
+        /// <summary>
         /// Raises the <see cref="PropertyChanged"/> event for the view properties.
         /// </summary>
         void RaiseAllPropertiesChanged()

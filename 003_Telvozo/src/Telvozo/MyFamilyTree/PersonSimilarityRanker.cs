@@ -14,7 +14,7 @@ namespace Telvozo.MyFamilyTree
         private DateSimilarityComparer dateComparer;
         private YearSimilarityComparer yearComparer;
         private readonly RelationshipNameSimilarityComparer relationshipNameComparer;
-        private StringComparer stringComparer;
+        private FilterStringComparer stringComparer;
         private ObjectBaseComparer<Person> personComparer;
 
         /// <summary>
@@ -214,7 +214,7 @@ namespace Telvozo.MyFamilyTree
             dateComparer = new DateSimilarityComparer();
             yearComparer = new YearSimilarityComparer();
             relationshipNameComparer = new RelationshipNameSimilarityComparer();
-            stringComparer = new StringComparer();
+            stringComparer = new FilterStringComparer();
             personComparer = new PersonComparer(false);
         }
     }
