@@ -71,7 +71,7 @@ namespace Telvozo.MyFamilyTree
 
                 using (TextReader tr = new StreamReader(filename, Encoding.UTF8))
                 {
-                    events.AddRange(SerializerHelper.ReadObject<ObservableCollection<OnThisDayEvent>>(tr));
+                    events.AddRange(SerializerHelper.DeserializeFromReader<ObservableCollection<OnThisDayEvent>>(tr));
                 }
             }
             catch (Exception ex)

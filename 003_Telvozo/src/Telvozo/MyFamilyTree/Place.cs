@@ -15,6 +15,7 @@ namespace Telvozo.MyFamilyTree
         public string Description { get; set; }
         public string Latitude { get; set; }
         public string Longitude { get; set; }
+        public BoundingBox BoundingBox { get; set; }
         public string Format { get; set; }
         public string Language { get; set; }
         public ObservableCollection<PlaceTranslation> Translations { get; set; }

@@ -50,6 +50,18 @@ namespace Telvozo.MyFamilyTree
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static T0 Deserialize<T0>(TextReader reader)
+		{
+			return SerializerHelper.DeserializeFromReader<T0>(reader);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static T0 Deserialize<T0>(Stream stream)
+		{
+			return SerializerHelper.DeserializeFromStream<T0>(stream);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static XmlDocument LoadXmlDocument(object xml)
 		{
 			// These settings match the deserializers; CheckCharacters is off, so characters

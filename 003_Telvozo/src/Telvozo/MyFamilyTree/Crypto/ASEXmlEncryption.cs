@@ -71,7 +71,7 @@ namespace Telvozo.MyFamilyTree.Crypto
                     // Layer order is the reverse of Write: decrypt first, then inflate.
                     var encryptionStream = new DeflateStream(new CryptoStream(src, options.apdh().CreateDecryptor(), CryptoStreamMode.Read), CompressionMode.Decompress);
 
-                    return SerializerHelper.yaa<T>(encryptionStream, this.XmlEncryptionSerializer);
+                    return SerializerHelper.DeserializeFromStream<T>(encryptionStream, this.XmlEncryptionSerializer);
                 }
             }
             catch
@@ -123,7 +123,7 @@ namespace Telvozo.MyFamilyTree.Crypto
                     encryptionStream = new CryptoStream(dest, options.apdh().CreateEncryptor(), CryptoStreamMode.Write);
                     outputStream = new DeflateStream(encryptionStream, CompressionMode.Compress);
 
-                    SerializerHelper.yag<T>(outputStream, data, this.XmlEncryptionSerializer);
+                    SerializerHelper.SerializeToStream<T>(outputStream, data, this.XmlEncryptionSerializer);
                 }
                 finally
                 {

@@ -49,7 +49,7 @@ namespace Telvozo.MyFamilyTree.Crypto
             aes.IV = drb.GetBytes(aes.BlockSize / 8);
             // The data is decrypted first and then inflated, which undoes a deflate-then-encrypt
             // write.
-            return SerializerHelper.yaa<T>(new DeflateStream(new CryptoStream(fstream, aes.CreateDecryptor(), CryptoStreamMode.Read), CompressionMode.Decompress), _xmlSerializer);
+            return SerializerHelper.DeserializeFromStream<T>(new DeflateStream(new CryptoStream(fstream, aes.CreateDecryptor(), CryptoStreamMode.Read), CompressionMode.Decompress), _xmlSerializer);
           }
         }
       }
