@@ -709,7 +709,7 @@ namespace Telvozo.MyFamilyTree
 
                 // Date shape: an optional "day month" prefix followed by a required year, so
                 // "1900", "MAY 1900" and "5 MAY 1900" all fit. A day without a month does not.
-                string date = "((\\d{1,2}\\s+)?" + this.MonthRegex + "\\s+)?" + this.YearRegex + ")";
+                string date = "(((\\d{1,2}\\s+)?" + this.MonthRegex + "\\s+)?" + this.YearRegex + ")";
 
                 string patternRegexString = "^" + this.Anchor + "\\s*" + date + "$";
                 string patternBetween = "^" + this.Anchor + "\\s*BET\\s+" + date + "\\s+AND\\s+" + date + "$";
@@ -780,7 +780,7 @@ namespace Telvozo.MyFamilyTree
                 bool isBC = bcRegex.IsMatch(toParse);
                 string stripped = this.StripOut(toParse);
                 Match yearMatch = this.YearPartRegex.Match(stripped);
-                var parts = StringExtensions.Splitter(stripped, new[] { yearMatch.Index + yearMatch.Length }).Where(i => !String.IsNullOrWhiteSpace(i));
+                var parts = StringExtensions.SplitAfterCount(stripped, new[] { yearMatch.Index + yearMatch.Length }).Where(i => !String.IsNullOrWhiteSpace(i));
                 foreach (var part in parts)
                 {
                     int year;
@@ -851,7 +851,7 @@ namespace Telvozo.MyFamilyTree
                 dateToParse = StripParentheses(dateToParse);
                 Match splitMatch = this.SplitSpan.Match(dateToParse);
                 // The offset is 0 when there is no year match.
-                var possibilities = StringExtensions.Splitter(dateToParse, new[] { splitMatch.Index + splitMatch.Length });
+                var possibilities = StringExtensions.SplitAfterCount(dateToParse, new[] { splitMatch.Index + splitMatch.Length });
                 var results = new List<DateTimeBC>();
                 if (possibilities == null)
                 {
@@ -1005,6 +1005,22 @@ namespace Telvozo.MyFamilyTree
 
         internal class GregorianDateParser : DateParser
         {
+            /// <summary>
+            /// Dates of the Gregorian calendar, also without its escape; a year may be dual, such as 1700/01; the month names are the ones ParseMonth reads.
+            /// </summary>
+            internal GregorianDateParser()
+            {
+                this.Anchor = "(@#DGREGORIAN@)?";
+                this.MonthRegex = "\\b(SEPTEMBER|DECEMBER|FEBRUARY|NOVEMBER|JANUARY|OCTOBER|AUGUST|APRIL|MARCH|JULY|JUNE|SEPT|APR|AUG|DEC|FEB|JAN|JUL|JUN|MAR|MAY|NOV|OCT|SEP)\\b";
+                this.YearRegex = "\\d{1,4}(/\\d{2})?(?!\\s*" + this.MonthRegex + ")";
+                // A number followed by a month name is a day, not a year. The year is the last
+                // part of a date once the keywords are stripped out.
+                this.DualYearRegex = "\\d{1,4}(/\\d{2})?$";
+                this.CalendarType = CalendarDescriptor.GregorianCalendar;
+                this.Calendar = CalendarHelper.Get(CalendarDescriptor.GregorianCalendar);
+                this.ConfigureRegexes();
+            }
+
             internal override bool ParseSimpleCustomDate(string toParse, int era, out int year, out int day, out int month)
             {
                 toParse = this.StripOut(toParse);
@@ -1161,6 +1177,22 @@ namespace Telvozo.MyFamilyTree
 
         internal class JulianDateParser : DateParser
         {
+            /// <summary>
+            /// Dates of the Julian calendar, after its escape; the month names are the ones ParseMonth reads.
+            /// </summary>
+            internal JulianDateParser()
+            {
+                this.Anchor = "@#DJULIAN@";
+                this.MonthRegex = "\\b(SEPTEMBER|DECEMBER|FEBRUARY|NOVEMBER|JANUARY|OCTOBER|AUGUST|APRIL|MARCH|JULY|JUNE|SEPT|APR|AUG|DEC|FEB|JAN|JUL|JUN|MAR|MAY|NOV|OCT|SEP)\\b";
+                this.YearRegex = "\\d{1,4}(?!\\s*" + this.MonthRegex + ")";
+                // A number followed by a month name is a day, not a year. The year is the last
+                // part of a date once the keywords are stripped out.
+                this.DualYearRegex = "\\d{1,4}$";
+                this.CalendarType = CalendarDescriptor.JulianCalendar;
+                this.Calendar = CalendarHelper.Get(CalendarDescriptor.JulianCalendar);
+                this.ConfigureRegexes();
+            }
+
             internal override int ParseMonth(string s)
             {
                 if (String.IsNullOrWhiteSpace(s))
@@ -1218,6 +1250,22 @@ namespace Telvozo.MyFamilyTree
         /// </summary>
         internal class HebrewDateParser : DateParser
         {
+            /// <summary>
+            /// Dates of the Hebrew calendar, after its escape; the month names are the ones ParseMonth reads.
+            /// </summary>
+            internal HebrewDateParser()
+            {
+                this.Anchor = "@#DHEBREW@";
+                this.MonthRegex = "\\b(CSHVN|TSHRN|AAVT|ADRA|ADRB|ELLL|IYAR|KSLV|NSAN|SHVT|SVAN|TMZN|TVTH|AAV|ADR|ADS|CSH|ELL|IYR|KSL|NSN|SHV|SVN|TMZ|TSH|TVT)\\b";
+                this.YearRegex = "\\d{1,4}(?!\\s*" + this.MonthRegex + ")";
+                // A number followed by a month name is a day, not a year. The year is the last
+                // part of a date once the keywords are stripped out.
+                this.DualYearRegex = "\\d{1,4}$";
+                this.CalendarType = CalendarDescriptor.HebrewCalendar;
+                this.Calendar = CalendarHelper.Get(CalendarDescriptor.HebrewCalendar);
+                this.ConfigureRegexes();
+            }
+
             internal override int ParseMonth(string s)
             {
                 if (String.IsNullOrWhiteSpace(s))
@@ -1277,6 +1325,22 @@ namespace Telvozo.MyFamilyTree
         /// </summary>
         internal class FrenchRepublicanDateParser : DateParser
         {
+            /// <summary>
+            /// Dates of the French Republican calendar, after its escape; the month names are the ones ParseMonth reads.
+            /// </summary>
+            internal FrenchRepublicanDateParser()
+            {
+                this.Anchor = "@#DFRENCH R@";
+                this.MonthRegex = "\\b(VINDEMIAIRE|FRUCTIDOR|THERMIDOR|BRUMAIRE|FRIMAIRE|GERMINAL|MESSIDOR|PLUVIOSE|PRAIRIAL|VENTOSE|FLORAL|NIVOSE|JOUR|BRM|FLR|FRC|FRI|GRM|MSS|NIV|PLV|PRR|THR|VND|VNT|JR)\\b";
+                this.YearRegex = "\\d{1,4}(?!\\s*" + this.MonthRegex + ")";
+                // A number followed by a month name is a day, not a year. The year is the last
+                // part of a date once the keywords are stripped out.
+                this.DualYearRegex = "\\d{1,4}$";
+                this.CalendarType = CalendarDescriptor.FrenchRepublicanCalendar;
+                this.Calendar = CalendarHelper.Get(CalendarDescriptor.FrenchRepublicanCalendar);
+                this.ConfigureRegexes();
+            }
+
             internal override int ParseMonth(string s)
             {
                 if (String.IsNullOrWhiteSpace(s))
