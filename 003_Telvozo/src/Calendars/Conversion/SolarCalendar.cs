@@ -43,20 +43,20 @@ namespace Calendars.Conversion
             // Starting three days before the estimate, takes the first day whose following day
             // falls in the requested month, then adds Day - 1; the three-day margin keeps the
             // search from starting after the true month start.
-            return a.Day - 1 + Numerics.MathHelper.Min((double)(d - 3), new Func<double, bool>(x => (int)ExtractMonth(ft.AstronomyMath.afgp(x + 1d)) == a.Month));
+            return a.Day - 1 + Numerics.MathHelper.Min((double)(d - 3), new Func<double, bool>(x => (int)ExtractMonth(Telvozo.MyFamilyTree.HinduAstronomicalCalculator.GetSunrise(x + 1d)) == a.Month));
         }
 
         internal override Telvozo.MyFamilyTree.CalendarDate FromJulianDay(double a)
         {
             // Month and year are read from the day after a, the same one-day shift ToJulianDay
             // uses, so both directions agree on which month a day belongs to.
-            double value = ft.AstronomyMath.afgp(a + 1d);
+            double value = Telvozo.MyFamilyTree.HinduAstronomicalCalculator.GetSunrise(a + 1d);
             int month = (int)ExtractMonth(value);
             // Subtracting 3179 reverses the year offset added in ToJulianDay.
             int year = (int)(ExtractYear(value) - 3179d);
             // The search starts at a - 3, pulled back by the position within a 30-day span given
             // by MonthStartOf, so it begins at or before the first day of the month.
-            double start = Numerics.MathHelper.Min(a - 3d - Modulo(Floor(MonthStartOf(value)), 30d), new Func<double, bool>(i => (int)ExtractMonth(ft.AstronomyMath.afgp(i + 1d)) == month));
+            double start = Numerics.MathHelper.Min(a - 3d - Modulo(Floor(MonthStartOf(value)), 30d), new Func<double, bool>(i => (int)ExtractMonth(Telvozo.MyFamilyTree.HinduAstronomicalCalculator.GetSunrise(i + 1d)) == month));
             // Day is 1-based: the first day of the month gives 1.
             int day = (int)(a - start + 1d);
             return new Telvozo.MyFamilyTree.CalendarDate(year, month, day, default(int?), default(bool?), default(bool?));
@@ -219,17 +219,17 @@ namespace Calendars.Conversion
 
         internal static double ExtractMonth(double a)
         {
-            return ft.AstronomyMath.afgd(a);
+            return Telvozo.MyFamilyTree.HinduAstronomicalCalculator.GetZodiac(a);
         }
 
         internal static double ExtractYear(double a)
         {
-            return ft.AstronomyMath.afgi(a);
+            return Telvozo.MyFamilyTree.HinduAstronomicalCalculator.GetSolarYear(a);
         }
 
         internal static double MonthStartOf(double a)
         {
-            return ft.AstronomyMath.afgc(a);
+            return Telvozo.MyFamilyTree.HinduAstronomicalCalculator.GetSolarLongitude(a);
         }
 
         internal static double Floor(double a)

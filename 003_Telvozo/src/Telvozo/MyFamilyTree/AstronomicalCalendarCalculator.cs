@@ -6,9 +6,63 @@ namespace Telvozo.MyFamilyTree
     // Some essential functions for an astronomical calendar calculator.
     internal static class AstronomicalCalendarCalculator
     {
-        private static readonly CalendarBase GregorianCalendar;
-        private static readonly double[][] SolarLongitudeTerms;
-        private static readonly double[] AngleRadices;
+        private static readonly CalendarBase GregorianCalendar = new GregorianCalendarCalculator();
+        // The 49 periodic terms of the Sun's longitude (Bretagnon and Simon): coefficient, addend
+        // in degrees, multiplier in degrees per Julian century.
+        private static readonly double[][] SolarLongitudeTerms =
+        {
+            new double[] { 403406, 270.54861, 0.9287892 },
+            new double[] { 195207, 340.19128, 35999.1376958 },
+            new double[] { 119433, 63.91854, 35999.4089666 },
+            new double[] { 112392, 331.26220, 35998.7287385 },
+            new double[] { 3891, 317.843, 71998.20261 },
+            new double[] { 2819, 86.631, 71998.4403 },
+            new double[] { 1721, 240.052, 36000.35726 },
+            new double[] { 660, 310.26, 71997.4812 },
+            new double[] { 350, 247.23, 32964.4678 },
+            new double[] { 334, 260.87, -19.4410 },
+            new double[] { 314, 297.82, 445267.1117 },
+            new double[] { 268, 343.14, 45036.8840 },
+            new double[] { 242, 166.79, 3.1008 },
+            new double[] { 234, 81.53, 22518.4434 },
+            new double[] { 158, 3.50, -19.9739 },
+            new double[] { 132, 132.75, 65928.9345 },
+            new double[] { 129, 182.95, 9038.0293 },
+            new double[] { 114, 162.03, 3034.7684 },
+            new double[] { 99, 29.8, 33718.148 },
+            new double[] { 93, 266.4, 3034.448 },
+            new double[] { 86, 249.2, -2280.773 },
+            new double[] { 78, 157.6, 29929.992 },
+            new double[] { 72, 257.8, 31556.493 },
+            new double[] { 68, 185.1, 149.588 },
+            new double[] { 64, 69.9, 9037.750 },
+            new double[] { 46, 8.0, 107997.405 },
+            new double[] { 38, 197.1, -4444.176 },
+            new double[] { 37, 250.4, 151.771 },
+            new double[] { 32, 65.3, 67555.316 },
+            new double[] { 29, 162.7, 31556.080 },
+            new double[] { 28, 341.5, -4561.540 },
+            new double[] { 27, 291.6, 107996.706 },
+            new double[] { 27, 98.5, 1221.655 },
+            new double[] { 25, 146.7, 62894.167 },
+            new double[] { 24, 110.0, 31437.369 },
+            new double[] { 21, 5.2, 14578.298 },
+            new double[] { 21, 342.6, -31931.757 },
+            new double[] { 20, 230.9, 34777.243 },
+            new double[] { 18, 256.1, 1221.999 },
+            new double[] { 17, 45.3, 62894.511 },
+            new double[] { 14, 242.9, -4442.039 },
+            new double[] { 13, 115.2, 107997.909 },
+            new double[] { 13, 151.8, 119.066 },
+            new double[] { 13, 285.3, 16859.071 },
+            new double[] { 12, 53.3, -4.578 },
+            new double[] { 10, 126.6, 26895.292 },
+            new double[] { 10, 205.7, -39.127 },
+            new double[] { 10, 85.9, 12297.536 },
+            new double[] { 10, 146.1, 90073.778 }
+        };
+        // Minutes to the degree and seconds to the minute.
+        private static readonly int[] AngleRadices = { 60, 60 };
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static double Angle(double degrees, double minutes, double seconds)

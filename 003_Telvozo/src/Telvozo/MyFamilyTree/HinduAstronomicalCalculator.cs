@@ -8,16 +8,19 @@ namespace Telvozo.MyFamilyTree {
 	/// </summary>
 	internal class HinduAstronomicalCalculator
 	{
-		readonly static Location _ist;
-		readonly static Location _ist_center;
-		readonly static double[] _rising_signs;
+		// Ujjain (23°9' N, 75°46'6" E), the meridian of the Surya Siddhanta, as the place the
+		// days are reckoned for and as the centre of the reckoning.
+		readonly static Location _ist = new Location { Latitude = AstronomicalCalendarCalculator.Angle(23, 9, 0), Longitude = AstronomicalCalendarCalculator.Angle(75, 46, 6) };
+		readonly static Location _ist_center = new Location { Latitude = AstronomicalCalendarCalculator.Angle(23, 9, 0), Longitude = AstronomicalCalendarCalculator.Angle(75, 46, 6) };
+		// Times the six signs take to rise, as fractions of the mean time (Surya Siddhanta).
+		readonly static double[] _rising_signs = { 1670d / 1800d, 1795d / 1800d, 1935d / 1800d, 1935d / 1800d, 1795d / 1800d, 1670d / 1800d };
 
 		/// <summary> Sine taken from the tabulated values, by table index </summary>
 		private static double TabularSine(double index)
 		{
 			// The table radius is 3438 arc minutes; the correction nudges entries by 0.215 away
 			// from zero on the side of 1716, before rounding to whole minutes.
-			var arcMinutes = 3438 * MathExtensions.Sin(index * AstronomicalCalculator.buf(0, 255, 0));
+			var arcMinutes = 3438 * MathExtensions.Sin(index * AstronomicalCalendarCalculator.Angle(0, 255, 0));
 			var correction = 0.215 * Math.Sign(arcMinutes) * Math.Sign(Math.Abs(arcMinutes) - 1716);
 			// Converts whole arc minutes back into a unit sine by dividing by the radius of 3438.
 			return 0.00029086678301337986 * MathExtensions.Round(arcMinutes + correction);
@@ -26,7 +29,7 @@ namespace Telvozo.MyFamilyTree {
 		/// <summary> Sine interpolated from the table </summary>
 		private static double Sine(double angle)
 		{
-			var index = angle / AstronomicalCalculator.buf(0, 255, 0);
+			var index = angle / AstronomicalCalendarCalculator.Angle(0, 255, 0);
 			// The fractional part of the index weights the two neighbouring table entries; an
 			// integral index uses the floor entry alone.
 			var alpha = MathExtensions.Modulo(index, 1);
@@ -43,7 +46,7 @@ namespace Telvozo.MyFamilyTree {
 			// Negative values are mirrored, since the search above starts at zero.
 			if (value < 0)
 				return -ArcSine(-value);
-			return AstronomicalCalculator.buf(0, 255, 0) * (index - 1 + (value - previous) / (TabularSine(index) - previous));
+			return AstronomicalCalendarCalculator.Angle(0, 255, 0) * (index - 1 + (value - previous) / (TabularSine(index) - previous));
 		}
 
 		private static double MeanPosition(double date, double period)
@@ -150,7 +153,7 @@ namespace Telvozo.MyFamilyTree {
 			var meanMotion = 0.9856026545889308;
 			var anomaly = MeanPosition(date, 365.25878920258134);
 			var epicycle = 0.03888888888888889 - 0.000925925925925926 * Math.Abs(Sine(anomaly));
-			var entry = Math.Floor(anomaly / AstronomicalCalculator.buf(0, 225, 0));
+			var entry = Math.Floor(anomaly / AstronomicalCalendarCalculator.Angle(0, 225, 0));
 			var sineTableStep = TabularSine(entry + 1) - TabularSine(entry);
 			var factor = -15.28 * sineTableStep * epicycle;
 			return meanMotion * (factor + 1);
@@ -168,7 +171,7 @@ namespace Telvozo.MyFamilyTree {
 		private static double GetEquationOfTime(double date)
 		{
 			var offset = Sine(MeanPosition(date, 365.25878920258134));
-			var equationSun = offset * AstronomicalCalculator.buf(57, 18, 0) * (0.03888888888888889 - Math.Abs(offset) / 1080);
+			var equationSun = offset * AstronomicalCalendarCalculator.Angle(57, 18, 0) * (0.03888888888888889 - Math.Abs(offset) / 1080);
 			return GetDailyMotion(date) / 360 * (equationSun / 360) * 365.2587564814815;
 		}
 
@@ -224,7 +227,7 @@ namespace Telvozo.MyFamilyTree {
 		/// <summary> Sunrise rounded to the minute </summary>
 		internal static double GetAlternateSunrise(double date)
 		{
-			var rise = AstronomicalCalculator.bwl(date, _ist_center, AstronomicalCalculator.buf(0, 47, 0));
+			var rise = AstronomicalCalculator.bwl(date, _ist_center, AstronomicalCalendarCalculator.Angle(0, 47, 0));
 			// Rounds to whole minutes; 0.00069444 is one minute as a fraction of a day.
 			return 0.0006944444444444445 * MathExtensions.Round(rise * 24 * 60);
 		}

@@ -74,21 +74,21 @@ namespace Telvozo.MyFamilyTree
 			// Search forward from three days before the estimate for the first day whose next day
 			// falls in the requested month; the day of month is added to that start.
 			return a.Day - 1.0 + MathExtensions.Min(critical - 3.0, new Func<double, bool>(d =>
-				HinduAstronomicalCalculator.cbv(HinduAstronomicalCalculator.cch(d + 1.0)) == a.Month));
+				HinduAstronomicalCalculator.GetZodiac(HinduAstronomicalCalculator.GetSunrise(d + 1.0)) == a.Month));
 		}
 
 		internal override Date GetDateFromJulianDayNumber(double a)
 		{
 			// The month and year are read from the day after the given day, matching the rule used
 			// when converting to a day number.
-			double critical = HinduAstronomicalCalculator.cch(a + 1.0);
-			double month = HinduAstronomicalCalculator.cbv(critical);
-			double year = HinduAstronomicalCalculator.cca(critical) - 3179.0;
+			double critical = HinduAstronomicalCalculator.GetSunrise(a + 1.0);
+			double month = HinduAstronomicalCalculator.GetZodiac(critical);
+			double year = HinduAstronomicalCalculator.GetSolarYear(critical) - 3179.0;
 			// Start searching a little before the probable month start, stepping back by the day
 			// within the zodiac sign modulo 30, so the first matching day is the month's first
 			// day.
-			double begin = MathExtensions.Min(a - 3.0 - MathExtensions.Modulo(Math.Floor(HinduAstronomicalCalculator.cbu(critical)), 30.0),
-				new Func<double, bool>(i => HinduAstronomicalCalculator.cbv(HinduAstronomicalCalculator.cch(i + 1.0)) == month));
+			double begin = MathExtensions.Min(a - 3.0 - MathExtensions.Modulo(Math.Floor(HinduAstronomicalCalculator.GetSolarLongitude(critical)), 30.0),
+				new Func<double, bool>(i => HinduAstronomicalCalculator.GetZodiac(HinduAstronomicalCalculator.GetSunrise(i + 1.0)) == month));
 			double day = a - begin + 1.0;
 			return new Date(year, month, day, (int?)null, (bool?)null, (bool?)null);
 		}

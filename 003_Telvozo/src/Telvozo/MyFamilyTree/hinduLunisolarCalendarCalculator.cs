@@ -120,12 +120,12 @@ namespace Telvozo.MyFamilyTree
             // from the month's share, wrapped to -0.5..0.5 so the shift is never more than half a
             // year either way.
             double start = Math.Floor(meanDate - 365.2587564814815 * MathExtensions.ExtraModulo(
-                HinduAstronomicalCalculator.SolarLongitude(meanDate) / 360d - (date.Month - 1d) / 12d, -0.5, 0.5));
+                HinduAstronomicalCalculator.GetSolarLongitude(meanDate) / 360d - (date.Month - 1d) / 12d, -0.5, 0.5));
             // The date 15 days before the start tells whether this month follows a different month
             // or a leap month of the same name; that decides which window the lunar day is wrapped
             // into below.
             Date previous = GetDateFromJulianDayNumber(start - 15);
-            double lunarDay = HinduAstronomicalCalculator.LunarDay(start + 0.25);
+            double lunarDay = HinduAstronomicalCalculator.GetLunarDay(start + 0.25);
             double estimate = start + date.Day;
             // A lunar day between 3 and 27 is taken as it stands; near 0 or 30 the value is
             // wrapped into -15..15 or 15..45 so the estimate lands in the intended month.
@@ -139,9 +139,9 @@ namespace Telvozo.MyFamilyTree
             // Searches forward from just before the estimate for the first day whose sunrise falls
             // in lunar day date.Day, or in the next one (30 wraps to 1) when that day is skipped.
             double result = MathExtensions.Min(
-                estimate - MathExtensions.ExtraModulo(HinduAstronomicalCalculator.LunarDay(estimate + 0.25) - date.Day, -15d, 15d) - 1,
+                estimate - MathExtensions.ExtraModulo(HinduAstronomicalCalculator.GetLunarDay(estimate + 0.25) - date.Day, -15d, 15d) - 1,
                 day => new[] { date.Day, MathExtensions.Modulo_Ruby(date.Day + 1, 30) }
-                    .Contains(HinduAstronomicalCalculator.LunarDay(HinduAstronomicalCalculator.Sunrise(day))));
+                    .Contains(HinduAstronomicalCalculator.GetLunarDay(HinduAstronomicalCalculator.GetSunrise(day))));
             // A leap day repeats the lunar day of the day before it, so it is one day after the
             // first occurrence.
             if (date.IsLeapDay)
@@ -156,23 +156,23 @@ namespace Telvozo.MyFamilyTree
         /// <returns></returns>
         internal override Date GetDateFromJulianDayNumber(double ephemeris)
         {
-            double sunrise = HinduAstronomicalCalculator.Sunrise(ephemeris);
-            double day = HinduAstronomicalCalculator.LunarDay(sunrise);
+            double sunrise = HinduAstronomicalCalculator.GetSunrise(ephemeris);
+            double day = HinduAstronomicalCalculator.GetLunarDay(sunrise);
             // A day is a leap day when sunrise gives the same lunar day as the sunrise before it.
-            bool isLeapDay = day == HinduAstronomicalCalculator.LunarDay(HinduAstronomicalCalculator.Sunrise(ephemeris - 1));
-            double lastNewMoon = HinduAstronomicalCalculator.NewMoonBefore(sunrise);
+            bool isLeapDay = day == HinduAstronomicalCalculator.GetLunarDay(HinduAstronomicalCalculator.GetSunrise(ephemeris - 1));
+            double lastNewMoon = HinduAstronomicalCalculator.GetNewMoonBefore(sunrise);
             // Floor of the last new moon plus 35 days lies past the next new moon, so this returns
             // the next one.
-            double nextNewMoon = HinduAstronomicalCalculator.NewMoonBefore(Math.Floor(lastNewMoon) + 35);
-            double solarMonth = HinduAstronomicalCalculator.Zodiac(lastNewMoon);
+            double nextNewMoon = HinduAstronomicalCalculator.GetNewMoonBefore(Math.Floor(lastNewMoon) + 35);
+            double solarMonth = HinduAstronomicalCalculator.GetZodiac(lastNewMoon);
             // A month is leap when no zodiac change falls between its two new moons, so the
             // following month has the same name.
-            bool isLeapMonth = solarMonth == HinduAstronomicalCalculator.Zodiac(nextNewMoon);
+            bool isLeapMonth = solarMonth == HinduAstronomicalCalculator.GetZodiac(nextNewMoon);
             // Month 1 follows zodiac sign 0, and 12 wraps back to 1.
             double month = MathExtensions.Modulo_Ruby(solarMonth + 1, 12);
             // For months 1 and 2 the year is found half a year later so that they count in the
             // year they begin.
-            return new Date(HinduAstronomicalCalculator.CalendarYear((month <= 2) ? (ephemeris + 180) : ephemeris) - 3044, month, day,
+            return new Date(HinduAstronomicalCalculator.GetSolarYear((month <= 2) ? (ephemeris + 180) : ephemeris) - 3044, month, day,
                 null, isLeapMonth, isLeapDay);
         }
 
