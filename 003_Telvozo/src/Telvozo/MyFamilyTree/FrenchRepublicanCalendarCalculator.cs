@@ -31,7 +31,7 @@ namespace Telvozo.MyFamilyTree
 
 		private static double MidnightInParis(double a)
 		{
-			return AstronomicalCalculator.Ecliptic(AstronomicalCalculator.MeanTropical(a + 1, paris), paris);
+			return AstronomicalCalendarCalculator.UniversalFromStandard(AstronomicalCalendarCalculator.Midnight(a + 1, paris), paris);
 		}
 
 		/// <summary>
@@ -41,7 +41,7 @@ namespace Telvozo.MyFamilyTree
 		/// </summary>
 		private static double NewYearOnOrBefore(double a)
 		{
-			return MathExtensions.Min(Math.Floor(AstronomicalCalculator.Gap(180, MidnightInParis(a))) - 1, p => 180 <= AstronomicalCalculator.CosineDegree(MidnightInParis(p)));
+			return MathExtensions.Min(Math.Floor(AstronomicalCalendarCalculator.EstimatePriorSolarLongitude(180, MidnightInParis(a))) - 1, p => 180 <= AstronomicalCalendarCalculator.SolarLongitude(MidnightInParis(p)));
 		}
 
 		/// <summary>
@@ -153,7 +153,7 @@ namespace Telvozo.MyFamilyTree
 
 			// The year start is fixed by the equinox seen at this Paris position, one hour east of
 			// UT.
-			Location location = new Location { Latitude = AstronomicalCalculator.FromDMS(48, 50, 11), Longitude = AstronomicalCalculator.FromDMS(2, 20, 15) };
+			Location location = new Location { Latitude = AstronomicalCalendarCalculator.Angle(48, 50, 11), Longitude = AstronomicalCalendarCalculator.Angle(2, 20, 15) };
 			location.Elevation = 27;
 			location.Timezone = 1d / 24;
 			paris = location;

@@ -152,8 +152,8 @@ static UmmAlQuraCalendarCalculator() {
             // Mecca is at 21°25'24" N, 39°49'24" E. The two setters that follow take 298 and
             // 0.125; their meaning depends on Location.
             Location location = new Location() {
-                                                   Latitude = AstronomicalCalculator.buf(21d, 25d, 24d), 
-                                                   Longitude = AstronomicalCalculator.buf(39d, 49d, 24d)
+                                                   Latitude = AstronomicalCalendarCalculator.Angle(21d, 25d, 24d), 
+                                                   Longitude = AstronomicalCalendarCalculator.Angle(39d, 49d, 24d)
                                                };
             location.cpf(298d);
             location.cph(.125d);
