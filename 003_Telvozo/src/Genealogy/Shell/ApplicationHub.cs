@@ -392,7 +392,7 @@ namespace Genealogy.Shell
             var args = new PathEventArgs();
             // The path, which may be null, is stored on the arguments through zmi before any
             // handler runs.
-            args.zmi(path);
+            args.Path = path;
             handler(this, args);
         }
 
@@ -1442,7 +1442,7 @@ namespace Genealogy.Shell
             }
 
             var args = new PathEventArgs();
-            args.zmi(path);
+            args.Path = path;
             handler(this, args);
         }
 
