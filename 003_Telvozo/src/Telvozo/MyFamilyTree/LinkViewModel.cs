@@ -1,0 +1,37 @@
+using System.Linq;
+
+namespace Telvozo.MyFamilyTree
+{
+    /// <summary>
+    /// One place a citation is used: the record it is linked to (a person, a couple, a media
+    /// file) and, within it, the name, fact or association that carries the citation.
+    /// </summary>
+    public class LinkViewModel
+    {
+        public LinkType LinkType { get; set; }
+
+        public Citation Citation { get; set; }
+
+        public Person Person { get; set; }
+
+        public SpouseLink Relationship { get; set; }
+
+        public Name Name { get; set; }
+
+        public Fact Fact { get; set; }
+
+        public Association Association { get; set; }
+
+        public PackagedFile PackagedFile { get; set; }
+
+        /// <summary>
+        /// The linked records from the owner down to the item that carries the citation, the
+        /// text lists and searches sort and group by.
+        /// </summary>
+        public override string ToString()
+        {
+            object[] parts = { Person, Person == null ? Relationship : null, PackagedFile, Name, Fact, Association };
+            return string.Join(", ", parts.Where(part => part != null).Select(part => part.ToString()));
+        }
+    }
+}
