@@ -3,7 +3,7 @@ using System;
 using System.IO;
 using System.Reflection;
 using System.Windows;
-using MessageBox = MessageBox.WPFMessageBox;
+using MessageBox;
 
 namespace Telvozo.MyFamilyTree
 {
@@ -56,7 +56,7 @@ namespace Telvozo.MyFamilyTree
             var result = _downloadFileFromItemId.Invoke(null, new object[] { startInfo });
             if (!(bool)result)
             {
-                MessageBox.Show(Resources.Dialogs_OneDriveFileUnavailable, Resources.Dialogs_ProblemOpeningFile, MessageBoxButton.OK, MessageBoxImage.Exclamation);
+                WPFMessageBox.Show(Resources.Dialogs_OneDriveFileUnavailable, Resources.Dialogs_ProblemOpeningFile, MessageBoxButton.OK, MessageBoxImage.Exclamation);
             }
             return (bool)result;
         }
