@@ -1,0 +1,49 @@
+using System.IO;
+using System.Text;
+using Telvozo.MyFamilyTree;
+using Xunit;
+
+namespace Telvozo.Tests
+{
+	// Reading a GEDCOM file line by line, as the importer does: each line's text, and the byte
+	// position after it, which gives the line's span in the file for the encoding checks.
+	public class GedcomLineReadingTests
+	{
+		[Fact]
+		public void ReadsLinesAndTheirByteSpans()
+		{
+			byte[] file = Encoding.UTF8.GetPreamble();
+			file = Concat(file, Encoding.UTF8.GetBytes("0 HEAD\r\n1 NAME Jos\u00e9\n0 TRLR"));
+			var reader = new GedcomStringReader(new MemoryStream(file), Encoding.UTF8, true);
+
+			Assert.Equal("0 HEAD", reader.ReadLine());
+			Assert.Equal(3 + 8, reader.Position);
+			Assert.Equal("1 NAME Jos\u00e9", reader.ReadLine());
+			Assert.Equal(3 + 8 + 13, reader.Position);
+			Assert.False(reader.EndOfStream);
+			Assert.Equal("0 TRLR", reader.ReadLine());
+			Assert.Equal(file.Length, reader.Position);
+			Assert.True(reader.EndOfStream);
+			Assert.Null(reader.ReadLine());
+		}
+
+		[Fact]
+		public void SplitsTwoByteUnicodeLinesAndReversedLineEnds()
+		{
+			byte[] file = Encoding.Unicode.GetBytes("0 HEAD\n\r1 CHAR UNICODE\r\n");
+			var reader = new GedcomByteReader(new MemoryStream(file), Encoding.Unicode, false);
+
+			Assert.Equal("0 HEAD", Encoding.Unicode.GetString(reader.ReadLineBytes()));
+			Assert.Equal("1 CHAR UNICODE", Encoding.Unicode.GetString(reader.ReadLineBytes()));
+			Assert.True(reader.EndOfStream);
+		}
+
+		private static byte[] Concat(byte[] a, byte[] b)
+		{
+			byte[] all = new byte[a.Length + b.Length];
+			a.CopyTo(all, 0);
+			b.CopyTo(all, a.Length);
+			return all;
+		}
+	}
+}
