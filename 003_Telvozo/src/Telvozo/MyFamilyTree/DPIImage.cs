@@ -14,21 +14,23 @@ namespace Telvozo.MyFamilyTree
 	{
 		protected override Size MeasureOverride(Size constraint)
 		{
-			return FitSize(constraint);
+			return IsPixelSized() ? FitSize(constraint) : base.MeasureOverride(constraint);
 		}
 
 		protected override Size ArrangeOverride(Size arrangeSize)
 		{
-			return FitSize(arrangeSize);
+			return IsPixelSized() ? FitSize(arrangeSize) : base.ArrangeOverride(arrangeSize);
+		}
+
+		private bool IsPixelSized()
+		{
+			BitmapSource bitmap = Source as BitmapSource;
+			return bitmap != null && bitmap.PixelWidth > 0 && bitmap.PixelHeight > 0;
 		}
 
 		private Size FitSize(Size available)
 		{
-			BitmapSource bitmap = Source as BitmapSource;
-			if (bitmap == null || bitmap.PixelWidth == 0 || bitmap.PixelHeight == 0)
-			{
-				return base.MeasureOverride(available);
-			}
+			BitmapSource bitmap = (BitmapSource)Source;
 			double width = bitmap.PixelWidth;
 			double height = bitmap.PixelHeight;
 			bool widthOpen = double.IsInfinity(available.Width);
