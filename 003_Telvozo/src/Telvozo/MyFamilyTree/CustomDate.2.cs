@@ -7,7 +7,7 @@ namespace Telvozo.MyFamilyTree
 	/// ranges, an end part. A text-only date keeps just its text.
 	/// </summary>
 	[Serializable]
-	internal class CustomDate : ObjectBase
+	public class CustomDate : ObjectBase
 	{
 		internal DateDescriptor DateDescriptor { get; set; }
 		internal CalendarDescriptor CalendarType { get; set; }
