@@ -41,6 +41,7 @@ namespace Telvozo.MyFamilyTree {
 		internal static bool AreSequencesEqual<T>(IEnumerable<T> first, IEnumerable<T> second) {
 			return (first ?? Enumerable.Empty<T>()).SequenceEqual(second ?? Enumerable.Empty<T>());
 		}
+		internal static bool ItemsEqual<T>(IEnumerable<T> first, IEnumerable<T> second) => AreSequencesEqual(first, second);
 		internal static bool IsEquivalentTo<T>(this IEnumerable<T> first, IEnumerable<T> second, IEqualityComparer<T> comparer) {
 			var firstDict = new Dictionary<T, int>(comparer);
 			foreach (var item in first) {

@@ -42,5 +42,17 @@ namespace Telvozo.MyFamilyTree
             }
             return hash;
         }
+
+        /// <summary>
+        /// Folds the id into a running hash, when ids are checked, as the seed above does.
+        /// </summary>
+        protected void GetIdHashCode(T a, ref int hash)
+        {
+            if (CheckId)
+            {
+                string id = (a as ObjectBase)?.Id;
+                FNVHash.Hash(ref hash, id == null ? 0 : StringComparer.Ordinal.GetHashCode(id));
+            }
+        }
     }
 }

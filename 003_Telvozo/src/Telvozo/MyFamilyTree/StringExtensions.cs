@@ -34,6 +34,15 @@ namespace Telvozo.MyFamilyTree
             return string.IsNullOrEmpty(a) ? string.IsNullOrEmpty(b) : a.Equals(b, StringComparison.Ordinal);
         }
 
+        // The same comparison under the names the comparers call it by.
+        internal static bool StringIsMatched(this string a, string b) => EqualsIgnoreCase(a, b);
+
+        internal static bool IsEmptyIgnoreCaseEquals(this string a, string b, bool ignoreAccents) => EqualsIgnoreCase(a, b, ignoreAccents);
+
+        internal static bool IsEqual(this string a, string b, bool ignoreAccents) => EqualsIgnoreCase(a, b, ignoreAccents);
+
+        internal static bool IsNotSameAs(string a, string b) => !EqualsIgnoreCase(a, b);
+
         internal static SecureString ToSecureString(this string a)
         {
             // Null, empty or whitespace-only input gives null, not an empty SecureString.
