@@ -156,6 +156,14 @@ namespace Telvozo.MyFamilyTree
             return true;
         }
 
+        /// <summary>
+        /// A person's fact is checked against that person alone; a relationship's fact against
+        /// both partners.
+        /// </summary>
+        internal static bool FactIsUnlocked(object person, object fact) => IsFactVisible(person, fact);
+
+        internal static bool FactIsUnlocked(object person, object spouse, object fact) => IsFactVisible(person, fact) && IsPersonVisible(spouse);
+
         internal static bool IsRelationshipVisible(object relationship)
         {
             if (relationship == null)

@@ -43,6 +43,12 @@ namespace Telvozo.MyFamilyTree
 
         internal static bool IsNotSameAs(string a, string b) => !EqualsIgnoreCase(a, b);
 
+        internal static bool AreEqual(string a, string b, bool ignoreAccents) => EqualsIgnoreCase(a, b, ignoreAccents);
+
+        internal static bool StringCompare(string a, string b, bool ignoreAccents) => EqualsIgnoreCase(a, b, ignoreAccents);
+
+        internal static bool IcEquals(this string a, string b) => EqualsIgnoreCase(a, b);
+
         internal static SecureString ToSecureString(this string a)
         {
             // Null, empty or whitespace-only input gives null, not an empty SecureString.
