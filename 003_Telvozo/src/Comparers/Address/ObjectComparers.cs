@@ -2,6 +2,7 @@ using System;
 
 namespace Comparers.Address
 {
+	using App.Comparers;
 	using App.Hashing;
 	using Telvozo.MyFamilyTree;
 
@@ -52,6 +53,7 @@ namespace Comparers.Address
 
 namespace Comparers.Person
 {
+	using App.Comparers;
 	using App.Comparers;
 	using App.Hashing;
 	using Telvozo.MyFamilyTree;
@@ -209,6 +211,7 @@ namespace Comparers.Person
 
 namespace Comparers.Author
 {
+	using App.Comparers;
 	using App.Comparers;
 	using App.Hashing;
 	using Telvozo.MyFamilyTree;
