@@ -110,6 +110,7 @@ namespace Telvozo.MyFamilyTree
 		public string ObsoleteAddress { get; set; }
 		public Citation ObsoleteCitation { get; set; }
 		public ObservableCollectionBase<FactWitness> ObsoleteWitnesses { get; set; } = new ObservableCollectionBase<FactWitness>();
+		public AddressCollection ObsoleteAddresses { get; set; } = new AddressCollection();
 
 		public bool IsAttribute => FactType == FactType.Attribute;
 		public bool IsLdsFact => FactType == FactType.LDS || FactType == FactType.FamilyLDS;
