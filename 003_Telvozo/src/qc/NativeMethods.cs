@@ -167,6 +167,9 @@ namespace qc
         [DllImport("user32.dll")]
         internal static extern IntPtr MonitorFromWindow(HandleRef hWnd, MonitorFlags flags);
 
+        [DllImport("shell32.dll")]
+        internal static extern int SHGetKnownFolderPath([MarshalAs(UnmanagedType.LPStruct)] Guid rfid, uint dwFlags, IntPtr hToken, out IntPtr ppszPath);
+
         [DllImport("user32.dll", CharSet = CharSet.Auto)]
         internal static extern bool GetMonitorInfo(HandleRef hMonitor, ref WindowInfo info);
 
