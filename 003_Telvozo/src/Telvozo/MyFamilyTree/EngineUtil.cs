@@ -255,7 +255,7 @@ namespace Telvozo.MyFamilyTree
                 int customRole = string.IsNullOrEmpty(a.CustomRole) ? 0 : a.CustomRole.GetHashCode();
                 // A null descriptor here makes GetHashCode throw, so citations reaching this point
                 // must have an Event.
-                SourceEventDescriptor descriptor = a.Event;
+                EventType descriptor = a.Event;
 
                 // Fields are mixed in a fixed order; reordering them changes the hash values but
                 // not equality.

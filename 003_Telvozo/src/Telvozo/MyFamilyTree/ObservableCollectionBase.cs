@@ -85,6 +85,19 @@ namespace Telvozo.MyFamilyTree
         }
 
         /// <summary>
+        /// True when both hold the same values, whatever their order, as ObservableHashSet tells
+        /// it. A null other is never the same.
+        /// </summary>
+        public bool IsSameAs(IEnumerable<T> other)
+        {
+            if (other == null)
+            {
+                return false;
+            }
+            return new HashSet<T>(this).SetEquals(other);
+        }
+
+        /// <summary>
         /// Drops the index; the next lookup builds it again. Used before ids are changed.
         /// </summary>
         public void ClearIndex()

@@ -43,7 +43,7 @@ namespace Telvozo.MyFamilyTree
 
         internal static bool IsNotSameAs(string a, string b) => !EqualsIgnoreCase(a, b);
 
-        internal static bool AreEqual(string a, string b, bool ignoreAccents) => EqualsIgnoreCase(a, b, ignoreAccents);
+        internal static bool AreEqual(this string a, string b, bool ignoreAccents = false) => EqualsIgnoreCase(a, b, ignoreAccents);
 
         internal static bool StringCompare(string a, string b, bool ignoreAccents) => EqualsIgnoreCase(a, b, ignoreAccents);
 
