@@ -2,7 +2,6 @@ using System;
 
 namespace Comparers.Address
 {
-	using App.Comparers;
 	using App.Hashing;
 	using Telvozo.MyFamilyTree;
 
@@ -53,7 +52,6 @@ namespace Comparers.Address
 
 namespace Comparers.Person
 {
-	using App.Comparers;
 	using App.Comparers;
 	using App.Hashing;
 	using Telvozo.MyFamilyTree;
@@ -211,7 +209,6 @@ namespace Comparers.Person
 
 namespace Comparers.Author
 {
-	using App.Comparers;
 	using App.Comparers;
 	using App.Hashing;
 	using Telvozo.MyFamilyTree;
