@@ -61,7 +61,7 @@ namespace Comparers.Person
 		private readonly CollectionComparer<Name> NamesComparer;
 		private readonly CollectionComparer<Citation> CitationsComparer;
 		private readonly CollectionComparer<Fact> FactsComparer;
-		private readonly CollectionComparer<SpouseLink> SpouseLinksComparer;
+		private readonly CollectionComparer<SpouseRelationship> SpouseLinksComparer;
 		private readonly CollectionComparer<ParentChildLink> ParentLinksComparer;
 		private readonly CollectionComparer<Note> NotesComparer;
 		private readonly CollectionComparer<Association> AssociationsComparer;
@@ -79,7 +79,7 @@ namespace Comparers.Person
 			NamesComparer = checkId ? ComparerRegistry.GetNameIdComparer() : ComparerRegistry.GetNameComparer();
 			CitationsComparer = checkId ? ComparerRegistry.GetCitationIdComparer() : ComparerRegistry.GetCitationComparer();
 			FactsComparer = checkId ? ComparerRegistry.GetFactIdComparer() : ComparerRegistry.GetFactComparer();
-			SpouseLinksComparer = checkId ? ComparerRegistry.GetSpouseLinkIdComparer() : ComparerRegistry.GetSpouseLinkComparer();
+			SpouseLinksComparer = new CollectionComparer<SpouseRelationship> { Comparer = new SpouseRelationshipComparer(checkId) };
 			ParentLinksComparer = checkId ? ComparerRegistry.GetParentChildLinkIdComparer() : ComparerRegistry.GetParentChildLinkComparer();
 			FamilySpouseLinksComparer = checkId ? ComparerRegistry.GetFamilySpouseLinkIdComparer() : ComparerRegistry.GetFamilySpouseLinkComparer();
 			FamilyChildLinksComparer = checkId ? ComparerRegistry.GetFamilyChildLinkIdComparer() : ComparerRegistry.GetFamilyChildLinkComparer();
