@@ -27,6 +27,14 @@ using ObjectComparers;
 using SourceComparers;
 using SpouseComparers;
 using Startup;
+// The model namespace holds comparers of the same names; the registry builds these.
+using AgeAtEventComparer = Comparers.AgeAtEvents.AgeAtEventComparer;
+using AssociationComparer = Comparers.Associations.AssociationComparer;
+using CitationComparer = App.Comparison3.CitationComparer;
+using CustomUniqueIdComparer = Comparers.CustomIds.CustomUniqueIdComparer;
+using FactComparer = FactEquality.FactComparer;
+using NoteComparer = Comparers.Notes.NoteComparer;
+using SourceRepositoryCitationComparer = SourceComparers.SourceRepositoryCitationComparer;
 
 namespace App.Comparers
 {
