@@ -5,7 +5,7 @@ namespace Genealogy10
 {
 	internal partial class RecordTypes
 	{
-		private class ItemRecord
+		internal class ItemRecord
 		{
 			/// <summary>
 			/// The column is "PicPref". The property is IsPrimary and the backing field is
@@ -80,7 +80,7 @@ namespace Genealogy10
 		/// <summary>
 		/// IDCS is the key EventEntry.IDCS refers to.
 		/// </summary>
-		private class ChildRecord
+		internal class ChildRecord
 		{
 			[DbField("IDCS")]
 			public int IDCS
@@ -116,7 +116,7 @@ namespace Genealogy10
 		/// Both parents' links are kept (IDCPDad, IDCPMom) next to the child status key IDCS, so a
 		/// change to the parent set must update the matching field.
 		/// </summary>
-		private class EventEntry
+		internal class EventEntry
 		{
 			[DbField("IDCR")]
 			public int IDCR
@@ -280,7 +280,7 @@ namespace Genealogy10
 		/// Despite its name, this record only pairs a surname text with its IDNR key.
 		/// NameRecord.IDNR refers to that key.
 		/// </summary>
-		private class Baptism
+		internal class Baptism
 		{
 			[DbField("IDNR")]
 			public int IDNR
@@ -315,7 +315,7 @@ namespace Genealogy10
 		/// <summary>
 		/// IDGR is the key that NameRecord.IDGR refers to.
 		/// </summary>
-		private class GivenNameRecord
+		internal class GivenNameRecord
 		{
 			[DbField("IDGR")]
 			public int IDGR
@@ -352,7 +352,7 @@ namespace Genealogy10
 		/// at the surname and given-name rows. Surname and GivenName are also held here as text, so
 		/// changing those rows does not change this copy unless it is written too.
 		/// </summary>
-		private class NameRecord
+		internal class NameRecord
 		{
 			[DbField("IDNX")]
 			public int IDNX
@@ -517,7 +517,7 @@ namespace Genealogy10
 
 			private TextValue note;
 		}
-		private class CategoryRecord
+		internal class CategoryRecord
 		{
 			[DbField("IDTC")]
 			public int IDTC
@@ -549,7 +549,7 @@ namespace Genealogy10
 
 			private TextValue category;
 		}
-		private class Contact
+		internal class Contact
 		{
 			[DbField("IDWS")]
 			public int IDWS
@@ -633,7 +633,7 @@ namespace Genealogy10
 		/// Link row joining a story (IDWS, matching Contact.IDWS) to a person (IndiID). One story
 		/// can have several such rows, each with its own IDWX.
 		/// </summary>
-		private class AreaRecord
+		internal class AreaRecord
 		{
 			[DbField("IDWX")]
 			public int IDWX

@@ -6,7 +6,7 @@ namespace Genealogy10
 {
 	internal partial class RecordTypes
 	{
-		private partial class PlaceRecord
+		internal partial class PlaceRecord
 		{
 			/// <summary>
 			/// Stored as a double; the map position is read back exactly as the column holds it,
@@ -79,7 +79,7 @@ namespace Genealogy10
 		/// A participant's role row: the IDRO key and a free-text role stored as a plain string
 		/// rather than a TextValue.
 		/// </summary>
-		private class AnimationRecord
+		internal class AnimationRecord
 		{
 			private int participantId;
 			private string role;
@@ -139,7 +139,7 @@ namespace Genealogy10
 		/// A source row keyed by IDSR, holding name, author, publisher, text, note, archive link
 		/// and filing details.
 		/// </summary>
-		private class Grouping
+		internal class Grouping
 		{
 			private int sourceId;
 			private TextValue srcName;
@@ -512,7 +512,7 @@ namespace Genealogy10
 		/// <summary>
 		/// A research to-do row with opened, reminder and closed dates, status and priority.
 		/// </summary>
-		private class AbilityRecord
+		internal class AbilityRecord
 		{
 			private int toDoId;
 			private byte toDoType;
@@ -760,7 +760,7 @@ namespace Genealogy10
 		/// <summary>
 		/// A locality row keyed by IDTL, the same column a to-do task uses for its link.
 		/// </summary>
-		private class BundleRecord
+		internal class BundleRecord
 		{
 			private int linkId;
 			private TextValue locality;
@@ -816,7 +816,7 @@ namespace Genealogy10
 			}
 		}
 
-		private partial class Address3
+		internal partial class Address3
 		{
 			private int addressId;
 			private string addressText;

@@ -5,7 +5,7 @@ namespace Genealogy10
 {
     internal partial class RecordTypes
     {
-        private partial class PersonRecord
+        internal partial class PersonRecord
         {
             #region Fields
 

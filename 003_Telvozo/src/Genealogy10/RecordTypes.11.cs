@@ -241,7 +241,7 @@ namespace Genealogy10 {
         /// Family record holding the marriage and sealing data, with links to the husband, wife,
         /// place and source by numeric id.
         /// </summary>
-        class Citation2 {
+        internal class Citation2 {
             int id;
 
             [DbField(new String[] { "ID" })]

@@ -17,7 +17,7 @@ namespace Genealogy10
 {
 	internal partial class RecordTypes
 	{
-		private partial class Address3
+		internal partial class Address3
 		{
 #region Properties
 			/// <summary>
@@ -45,7 +45,7 @@ namespace Genealogy10
 #endregion Properties
 		}
 
-		private class CodeRecord	//GEDBEvent
+		internal class CodeRecord	//GEDBEvent
 		{
 			private int eventId;
 			private int eventTypeId;
@@ -182,7 +182,7 @@ namespace Genealogy10
 #endregion Properties
 		}
 
-		private class EffectRecord
+		internal class EffectRecord
 		{
 			private int id;
 			private string eventTypeName;
@@ -223,7 +223,7 @@ namespace Genealogy10
 #endregion Properties
 		}
 
-		private class AddressRecord	//GEDBAddress
+		internal class AddressRecord	//GEDBAddress
 		{
 			private int id;
 			private App.Values.TextValue name;
@@ -364,7 +364,7 @@ namespace Genealogy10
 #endregion Properties
 		}
 
-		private class GroupRecord	//GEDBImagePath
+		internal class GroupRecord	//GEDBImagePath
 		{
 			private int id;
 			private string path;
@@ -398,7 +398,7 @@ namespace Genealogy10
 #endregion Properties
 		}
 
-		private class HandleRecord	//GEDBCategoryPRelation
+		internal class HandleRecord	//GEDBCategoryPRelation
 		{
 			private int id;
 			private string relation;
@@ -425,7 +425,7 @@ namespace Genealogy10
 #endregion Properties
 		}
 
-		private partial class ItemRecord		//GEDBPictureRelation
+		internal partial class ItemRecord		//GEDBPictureRelation
 		{
 			/// <summary>
 			/// The isEnabled and extraText fields below have no DbField property in this part of

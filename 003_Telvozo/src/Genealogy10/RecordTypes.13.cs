@@ -83,7 +83,7 @@ namespace Genealogy10
         /// Link from an individual (IDIR) to an FSID string in the online tree. FSID is a plain
         /// string and may be null when the column is empty.
         /// </summary>
-        private class FamilySearchLink
+        internal class FamilySearchLink
         {
             [DbField("IDIR")]
             public int IDIR
@@ -104,7 +104,7 @@ namespace Genealogy10
         /// Event value row. Kind and ID together identify the row's owner, and the key selector
         /// reads only the id through ReadIdRecordId.
         /// </summary>
-        private class EventRecord
+        internal class EventRecord
         {
             [DbField("Kind")]
             public byte Kind
@@ -132,7 +132,7 @@ namespace Genealogy10
         /// Marital-status label row keyed by IDMS. MarStatus holds the status text as a plain
         /// string.
         /// </summary>
-        private class FactEntry
+        internal class FactEntry
         {
             [DbField("IDMS")]
             public int IDMS

@@ -18,10 +18,10 @@ using RelationshipTagging;
 using RowMapping;
 using Startup;
 using StringExtensions;
-using Records = Genealogy.Records.RecordContainer;
 
 namespace Importer
 {
+    using Records = Genealogy.Records.RecordContainer;
     /// <summary>
     /// Imports the tables of a SQLite project database into the family tree data.
     /// </summary>
