@@ -167,6 +167,26 @@ namespace Gedcom5
             Period = 3
         }
 
+        internal enum RefKind
+        {
+        }
+
+        internal enum LinkKind
+        {
+        }
+
+        internal enum ContactKind
+        {
+        }
+
+        internal enum MarriageKind
+        {
+        }
+
+        internal enum ParentKind
+        {
+        }
+
         private static readonly Dictionary<string, TagValue<FamilyField>> headerFields;
 
         private static readonly Dictionary<string, TagValue<IndividualField>> individualFields;

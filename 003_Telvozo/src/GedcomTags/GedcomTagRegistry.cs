@@ -801,5 +801,46 @@ namespace GedcomTags
           Snps = 8,
           Strs = 9
         }
+
+        /// <summary>
+        /// The lines of an address: the numbered address lines, city, state, postal code and
+        /// country.
+        /// </summary>
+        internal enum ReferenceTag
+        {
+          Address1,
+          Address2,
+          City,
+          Address3,
+          State,
+          Country,
+          Postal
+        }
+
+        internal enum GenericTag
+        {
+          Version
+        }
+
+        internal enum ExtraTag
+        {
+          Entry
+        }
+
+        internal enum SpatialTag
+        {
+        }
+
+        internal enum TemplateTag
+        {
+        }
+
+        internal enum ExternalTag
+        {
+        }
+
+        internal enum ImportTag
+        {
+        }
     }
 }

@@ -5,7 +5,7 @@ namespace Genealogy10
 {
 	internal partial class RecordTypes
 	{
-		internal class ItemRecord
+		internal partial class ItemRecord
 		{
 			/// <summary>
 			/// The column is "PicPref". The property is IsPrimary and the backing field is
@@ -40,10 +40,6 @@ namespace Genealogy10
 					this.extraText = value;
 				}
 			}
-
-			private bool isEnabled;
-
-			private TextValue extraText;
 		}
 		private class ClassRecord
 		{

@@ -337,10 +337,6 @@ internal partial class FamilyTreeLoader2
     private int offsetValue;
     private int startValue;
     private int endValue;
-    private int person;
-    private int spanTwo;
-    private int number;
-    private string labelText;
 
     public int Offset
     {

@@ -8,7 +8,7 @@ namespace Genealogy11
         /// Holds one fact for a person, with an int type code, a number and free text. GetNumber
         /// and SetNumber are methods, not a property, so callers use the method pair.
         /// </summary>
-        private class FactEntry
+        private partial class FactEntry
         {
             /// <summary>
             /// All members are plain storage with no checks. Any int is accepted, including 0 and

@@ -689,12 +689,6 @@ namespace FamilyTree.Import2
             private int idValue;
 
             private int linkValue;
-
-            private int code;
-
-            private int address;
-
-            private int comment;
         }
     }
 }

@@ -7,7 +7,7 @@ namespace FamilyTree.Import2
         /// range check, so any value read from the file, including zero or a negative one, is kept
         /// as given.
         /// </summary>
-        private class AddressRecord2
+        private partial class AddressRecord2
         {
             private int code;
             private int address;

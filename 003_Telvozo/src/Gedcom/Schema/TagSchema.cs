@@ -398,6 +398,28 @@ namespace Gedcom.Schema
             Time = 0
         }
 
+        internal enum LinkField
+        {
+            Id = 0,
+            Ignored = 1
+        }
+
+        internal enum IdentifierKind
+        {
+            Identifier = 0
+        }
+
+        internal enum DetailKind
+        {
+            Version = 0,
+            Submitter = 1
+        }
+
+        internal enum SortKey
+        {
+            Priority = 0
+        }
+
         /// <summary>
         /// Each Get...Entries method below returns the live static dictionary, not a copy. Adding
         /// or removing entries through the returned reference changes the schema for every caller
