@@ -3,7 +3,7 @@ using System.Collections.ObjectModel ;
 using System.IO ;
 using System.Linq ;
 using Telvozo.MyFamilyTree ;
-using Comparers4 ;
+using FileIo ;
 using Localization3 ;
 namespace FamilyTreeExport3
 {

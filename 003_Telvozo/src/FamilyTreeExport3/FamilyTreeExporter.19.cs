@@ -4,7 +4,7 @@ namespace FamilyTreeExport3
     using System.Linq;
     using Telvozo.MyFamilyTree;
 
-    internal static partial class FamilyTreeExporter
+    internal abstract partial class FamilyTreeExporter
     {
         internal static void NormalizeStartAndEndParts(object date)
         {

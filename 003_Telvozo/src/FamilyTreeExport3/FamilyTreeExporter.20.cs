@@ -154,7 +154,7 @@ namespace FamilyTreeExport3
             // The lookup comes before the length checks, so an id that was mapped earlier in the
             // pass reuses its first result. Without it, a non-GUID id seen twice would get two
             // different fresh GUIDs and references between records would break.
-            if (context.ciaf.TryGetValue(((string)id), out known))
+            if (context.IdMap.TryGetValue(((string)id), out known))
             {
                 return known;
             }
@@ -174,14 +174,14 @@ namespace FamilyTreeExport3
                 string fresh = global::AppEnvironment.GuidEncoder.NewGuidString();
                 // Dictionary.Add throws on a duplicate key, but it cannot happen here because the
                 // TryGetValue check above already returned for any id in the map.
-                context.ciaf.Add(((string)id), fresh);
+                context.IdMap.Add(((string)id), fresh);
                 return fresh;
             }
             // A 36-character id is parsed as a hyphenated GUID and re-encoded in compact form, so
             // the underlying GUID value is kept. If a 36-character string is not a valid GUID, the
             // Guid constructor throws a FormatException and the pass stops.
             string compact = global::AppEnvironment.GuidEncoder.GuidToCompactString(new global::System.Guid(((string)id)));
-            context.ciaf.Add(((string)id), compact);
+            context.IdMap.Add(((string)id), compact);
             return compact;
         }
         /// <summary>

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-namespace Gedcom5
+namespace Gedcom5Tags // not Gedcom5: that name is the class Gedcom2.Gedcom5 the GEDCOM 5 readers use
 {
     internal partial class TagDefinitions
     {

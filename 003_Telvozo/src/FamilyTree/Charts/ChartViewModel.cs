@@ -8,6 +8,7 @@ using Localization3;
 using Startup;
 using SystemInfo;
 using Theming2;
+using ThemeChangedEventArgs = Theming2.ThemeChangedEventArgs;
 using System;
 using System.Collections.Generic;
 using System.Reflection;
