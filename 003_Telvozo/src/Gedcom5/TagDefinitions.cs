@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-namespace Gedcom5
+namespace Gedcom5Tags // not Gedcom5: that name is the class Gedcom2.Gedcom5 the GEDCOM 5 readers use
 {
     internal partial class TagDefinitions
     {
@@ -165,6 +165,26 @@ namespace Gedcom5
             Time = 1,
             Place = 2,
             Period = 3
+        }
+
+        internal enum RefKind
+        {
+        }
+
+        internal enum LinkKind
+        {
+        }
+
+        internal enum ContactKind
+        {
+        }
+
+        internal enum MarriageKind
+        {
+        }
+
+        internal enum ParentKind
+        {
         }
 
         private static readonly Dictionary<string, TagValue<FamilyField>> headerFields;
