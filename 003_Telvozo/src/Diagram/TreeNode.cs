@@ -87,7 +87,7 @@ namespace Diagram
             }
         }
 
-        public NodeType NodeType
+        public override NodeType NodeType
         {
             get
             {

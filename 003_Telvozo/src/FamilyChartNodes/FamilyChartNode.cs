@@ -115,7 +115,7 @@ namespace FamilyChartNodes
         }
         public static readonly DependencyProperty NodeStarFillProperty = DependencyProperty.Register(StringTable.GetString(307818), typeof(Brush), typeof(FamilyChartNode));
 
-        public double Scale
+        public override double Scale
         {
             get { return myScale; }
             set

@@ -87,7 +87,7 @@ namespace Telvozo.MyFamilyTree
         }
 
 
-        public NodeType NodeType
+        public override NodeType NodeType
         {
             get { return nodeType; }
             // Focusability follows the type on every set, so changing the type back from an empty

@@ -1,0 +1,120 @@
+using System.ComponentModel;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Input;
+
+namespace Telvozo.MyFamilyTree
+{
+    /// <summary>
+    /// A person's box in a chart. It is a button: a click (or a touch capture, handed on with a
+    /// null event argument) goes to Node_HandleClickOrTouch. The kinds of chart fill in the
+    /// template, filtering and fading through the virtual members; the person comes from the node
+    /// itself or, where none was given, from its NodeLogic.
+    /// </summary>
+    public class Node : Button
+    {
+        private NodeType nodeType;
+        private double scale = 1.0;
+        private Person person;
+        private double? displayDay;
+        private bool fadedIn;
+
+        public virtual NodeType NodeType
+        {
+            get { return nodeType; }
+            set { nodeType = value; }
+        }
+
+        public virtual double Scale
+        {
+            get { return scale; }
+            set { scale = value; }
+        }
+
+        public Person Person
+        {
+            get { return person ?? NodeLogic?.Person; }
+            set { person = value; }
+        }
+
+        public NodeLogic NodeLogic { get; set; }
+
+        /// <summary>
+        /// The date the chart is shown at; it is handed on to the NodeLogic, and the node is
+        /// filtered again.
+        /// </summary>
+        public double? DisplayDay
+        {
+            get { return displayDay; }
+            set
+            {
+                displayDay = value;
+                NodeLogic?.uaf(value);
+                FilterNode();
+            }
+        }
+
+        /// <summary>The cursor shown over the node.</summary>
+        public virtual Cursor NodeCursor
+        {
+            get { return Cursors.Hand; }
+        }
+
+        /// <summary>
+        /// Hooks the click and touch handling and loads the template for the current state.
+        /// </summary>
+        protected void InitializeNode()
+        {
+            Click += Node_HandleClickOrTouch;
+            GotTouchCapture += (sender, e) => Node_HandleClickOrTouch(sender, null);
+            LoadTemplate();
+        }
+
+        protected override void OnMouseEnter(MouseEventArgs e)
+        {
+            Cursor = NodeCursor;
+            base.OnMouseEnter(e);
+        }
+
+        /// <summary>
+        /// A change of the filter state filters the node again; any other change reloads the
+        /// template.
+        /// </summary>
+        protected void NodeLogic_PropertyChanged(object sender, PropertyChangedEventArgs e)
+        {
+            if (e.PropertyName == nameof(Telvozo.MyFamilyTree.NodeLogic.IsFiltered))
+                FilterNode();
+            else
+                LoadTemplate();
+        }
+
+        protected virtual void Node_HandleClickOrTouch(object sender, RoutedEventArgs e)
+        {
+        }
+
+        protected virtual void LoadTemplate()
+        {
+        }
+
+        protected virtual void FilterNode()
+        {
+        }
+
+        internal virtual void FadeInNode()
+        {
+            Visibility = Visibility.Visible;
+            Opacity = 1;
+            SetFadedIn(true);
+        }
+
+        protected bool IsFadedIn()
+        {
+            return fadedIn;
+        }
+
+        protected void SetFadedIn(bool value)
+        {
+            fadedIn = value;
+        }
+    }
+}
