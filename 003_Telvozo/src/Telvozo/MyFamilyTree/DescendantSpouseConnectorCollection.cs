@@ -4,7 +4,7 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Media;
 using System.Windows.Media.Animation;
-using Telvozo.MyFamilyTree.TreeNodeTypes;
+using TreeNodeType = Telvozo.MyFamilyTree.NodeType;
 
 namespace Telvozo.MyFamilyTree
 {
