@@ -5,17 +5,17 @@ namespace Telvozo.MyFamilyTree
     /// </summary>
     public class MarriedFamilyConnector : Connector
     {
-        readonly bool isPrimary;
+        readonly bool isFirstSpouse;
 
-        public MarriedFamilyConnector(NodeContainer start, NodeContainer end, bool isPrimary) : base(start, end)
+        public MarriedFamilyConnector(NodeContainer start, NodeContainer end, bool isFirstSpouse) : base(start, end)
         {
-            this.isPrimary = isPrimary;
+            this.isFirstSpouse = isFirstSpouse;
         }
 
-        /// <summary>Whether the line joins the chart's primary person.</summary>
-        public bool IsPrimary
+        /// <summary>Whether the end is the first spouse of the start's list (only the first is).</summary>
+        public bool IsFirstSpouse
         {
-            get { return isPrimary; }
+            get { return isFirstSpouse; }
         }
 
         public SpouseRelationship Relationship

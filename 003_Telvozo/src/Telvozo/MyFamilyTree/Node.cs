@@ -1,4 +1,6 @@
 using System.ComponentModel;
+using System.Globalization;
+using System.Threading;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
@@ -9,15 +11,25 @@ namespace Telvozo.MyFamilyTree
     /// A person's box in a chart. It is a button: a click (or a touch capture, handed on with a
     /// null event argument) goes to Node_HandleClickOrTouch. The kinds of chart fill in the
     /// template, filtering and fading through the virtual members; the person comes from the node
-    /// itself or, where none was given, from its NodeLogic.
+    /// itself or, where none was given, from its NodeLogic. Each node gets its own id when
+    /// created, so a chart can find the entry of one node among several showing the same person.
     /// </summary>
     public class Node : Button
     {
+        private static int lastId;
+
         private NodeType nodeType;
         private double scale = 1.0;
         private Person person;
         private double? displayDay;
         private bool fadedIn;
+
+        public Node()
+        {
+            Id = Interlocked.Increment(ref lastId).ToString(CultureInfo.InvariantCulture);
+        }
+
+        public string Id { get; }
 
         public virtual NodeType NodeType
         {
@@ -40,8 +52,8 @@ namespace Telvozo.MyFamilyTree
         public NodeLogic NodeLogic { get; set; }
 
         /// <summary>
-        /// The date the chart is shown at; it is handed on to the NodeLogic, and the node is
-        /// filtered again.
+        /// The date the chart is shown at; it is handed on to the NodeLogic, whose change of the
+        /// filter state filters the node again.
         /// </summary>
         public double? DisplayDay
         {
@@ -50,7 +62,6 @@ namespace Telvozo.MyFamilyTree
             {
                 displayDay = value;
                 NodeLogic?.uaf(value);
-                FilterNode();
             }
         }
 
@@ -68,6 +79,14 @@ namespace Telvozo.MyFamilyTree
             Click += Node_HandleClickOrTouch;
             GotTouchCapture += (sender, e) => Node_HandleClickOrTouch(sender, null);
             LoadTemplate();
+        }
+
+        /// <summary>
+        /// Lets go of the NodeLogic's changes when the node is taken out of its panel.
+        /// </summary>
+        internal void Clear()
+        {
+            if (NodeLogic != null) NodeLogic.PropertyChanged -= NodeLogic_PropertyChanged;
         }
 
         protected override void OnMouseEnter(MouseEventArgs e)
