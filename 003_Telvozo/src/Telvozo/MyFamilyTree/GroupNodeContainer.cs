@@ -87,7 +87,7 @@ namespace Telvozo.MyFamilyTree
         public GroupNodeContainer(GroupNode node, Group group, LocationElement element)
         {
             groupNode = node;
-            @group = group;
+            this.@group = group;
             this.element = element;
         }
 

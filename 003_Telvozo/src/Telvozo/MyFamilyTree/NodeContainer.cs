@@ -40,7 +40,7 @@ namespace Telvozo.MyFamilyTree
         public NodeContainer(GroupNode node, Group group, LocationElement row)
         {
             this.node = node;
-            @group = group;
+            this.@group = group;
             this.row = row;
         }
     }
