@@ -1,8 +1,6 @@
 using System;
 using System.Linq;
 using System.Windows;
-using MyFamilyTree.ViewObjects;
-using MyFamilyTree.ViewModel;
 using Telvozo.MyFamilyTree;
 using Telvozo.Authentication;
 using MyFamilyTree.Messages;

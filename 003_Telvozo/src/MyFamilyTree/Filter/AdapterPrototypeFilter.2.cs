@@ -1,7 +1,7 @@
 using System;
 using Telvozo.MyFamilyTree;
 using Telvozo.Listeners;
-using Telvozo.Shared.GlobalProxy;
+using static Telvozo.Shared.GlobalProxy;
 
 using MyFamilyTree.Workers;
 using MyFamilyTree.Identifiers;

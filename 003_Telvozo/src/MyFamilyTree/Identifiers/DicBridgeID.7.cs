@@ -4,7 +4,6 @@ using System.Linq;
 using System.Windows;
 using System.Globalization;
 using MyFamilyTree;
-using MyFamilyTree.Resources;
 using System.Runtime.CompilerServices;
 using Telvozo.MyFamilyTree;
 

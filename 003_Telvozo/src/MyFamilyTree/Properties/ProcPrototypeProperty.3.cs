@@ -1,9 +1,6 @@
-using MyFamilyTree.Caching;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Telvozo.AutBAL;
-using Telvozo.Enum;
 using Telvozo.Extensions;
 using Telvozo.MyFamilyTree;
 using Telvozo.Dispatcher;

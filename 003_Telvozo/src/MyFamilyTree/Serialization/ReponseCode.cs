@@ -4,7 +4,6 @@ using Telvozo.Watchers;
 using MyFamilyTree.Classes;
 using MyFamilyTree.Configurations;
 using MyFamilyTree.Messages;
-using MyFamilyTree.Resources;
 using MyFamilyTree.Workers;
 using System;
 using System.Globalization;

@@ -1,9 +1,7 @@
 using Telvozo.Dispatcher;
-using Telvozo.Exceptions;
 using Telvozo.Listeners;
 using Telvozo.MyFamilyTree;
 using Telvozo.Shared;
-using Telvozo.Terminal;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -1,6 +1,5 @@
 using Telvozo.Authentication;
 using Telvozo.Listeners;
-using Telvozo.Modules;
 using Telvozo.MyFamilyTree;
 using Telvozo.MyFamilyTreeLocalization;
 using Telvozo.Services;
@@ -10,7 +9,6 @@ using LiteDB;
 using Microsoft.Win32;
 using MyFamilyTree;
 using MyFamilyTree.Classes;
-using MyFamilyTree.Reports;
 using MyFamilyTree.Serialization;
 using MyFamilyTree.Workers;
 using System;

@@ -4,8 +4,6 @@ namespace Telvozo.Listeners
     using global::Telvozo.MyFamilyTree;
     using global::Telvozo.Stubs;
     using global::MyFamilyTree.Classes;
-    using global::MyFamilyTree.Controls;
-    using global::MyFamilyTree.Dialogs;
     using global::MyFamilyTree.Factories;
     using global::MyFamilyTree.Messages;
     using System;

@@ -6,30 +6,30 @@ namespace Telvozo.Shared
     /// Shared state for which password screen is shown; views bind to Instance and react to change
     /// notifications on CurrentView.
     /// </summary>
-    class PasswordNavigation : Telvozo.MyFamilyTree.ObjectBase
+    class GlobalProxy : Telvozo.MyFamilyTree.ObjectBase
     {
         private static object _Instance;
-        private PasswordNavigation.PasswordView currentView;
-        public static PasswordNavigation Instance
+        private GlobalProxy.ModelAnnotationMock currentView;
+        public static GlobalProxy Instance
         {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get
             {
                // Lazily creates the single instance on first read; the check and assignment are
                // not locked, so first access is expected from one thread.
-               return (PasswordNavigation)(PasswordNavigation._Instance ?? (PasswordNavigation._Instance = new PasswordNavigation()));
+               return (GlobalProxy)(GlobalProxy._Instance ?? (GlobalProxy._Instance = new GlobalProxy()));
             }
         
         }
 
-        public enum PasswordView
+        public enum ModelAnnotationMock
         {
             PasswordCreate,
             PasswordInput,
             PasswordChange
         }
 
-        public PasswordNavigation.PasswordView CurrentView
+        public GlobalProxy.ModelAnnotationMock CurrentView
         {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get
