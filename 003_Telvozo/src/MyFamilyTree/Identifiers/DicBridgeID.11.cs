@@ -193,7 +193,7 @@ namespace MyFamilyTree.Identifiers
     {
       ContextPublisherStub.VerifyFailureUtils();
     }
-    private partial class AuthenticationStubMap
+    internal partial class AuthenticationStubMap
     {
       /// <summary>
       /// Holds the child person. The other fields are reached only through the accessor pairs
@@ -309,7 +309,7 @@ namespace MyFamilyTree.Identifiers
         ContextPublisherStub.VerifyFailureUtils();
       }
     }
-    private partial class InterceptorPolicy
+    internal partial class InterceptorPolicy
     {
       private string _RulesPolicy;
       private readonly Person _SetterPolicy;

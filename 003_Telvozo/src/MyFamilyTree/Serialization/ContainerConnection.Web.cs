@@ -30,7 +30,7 @@ namespace MyFamilyTree.Serialization
 		#region ■ PageEvent
 
 		[Serializable]
-		sealed class PageEvent
+		sealed partial class PageEvent
 		{
 			/// <summary>
 			/// Single shared instance; the type holds no state, so every lambda-style helper below

@@ -16,6 +16,15 @@ namespace Telvozo.Maps
     /// </summary>
     internal static class AccountStubMap
     {
+        /// <summary>
+        ///     How a visibility change is animated; None leaves the element untracked.
+        /// </summary>
+        public enum AnimationType
+        {
+            None,
+            Fade
+        }
+
         public static readonly DependencyProperty AnimationTypeProperty;
 
         public static readonly DependencyProperty
