@@ -7,6 +7,7 @@ using FontCatalogs;
 using Localization3;
 using Startup;
 using Theming2;
+using ThemeChangedEventArgs = Theming2.ThemeChangedEventArgs;
 using System;
 using System.Collections.Generic;
 using System.Globalization;
