@@ -649,5 +649,13 @@ namespace FileDialogs
             Gedcom, ExportGedcom, AudioVideo, Images, ExportImages, Html, Kml, Merge, Txt, Csv,
             Pdf, AllMultimedia
         }
+
+        /// <summary>
+        /// Whether the dialog opens existing files or saves a new one.
+        /// </summary>
+        internal enum DialogMode
+        {
+            Open, Save
+        }
     }
 }

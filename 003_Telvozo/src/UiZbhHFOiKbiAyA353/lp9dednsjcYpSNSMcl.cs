@@ -14,6 +14,13 @@ namespace UiZbhHFOiKbiAyA353
     private static object _resourceAssembly = null;
     private static bool _resourcesLoaded = false;
 
+    // Which size d2GuvuZTlc1nqCLitk asks a block reader for: the whole length or one read.
+    internal enum WV5dg8w2Ayv6rCqB82
+    {
+      Length,
+      ReadSize
+    }
+
     [MethodImpl(MethodImplOptions.NoInlining)]
     internal static string[] GetAllResourceNames(object assembly)
     {
