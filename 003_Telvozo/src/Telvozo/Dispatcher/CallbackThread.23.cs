@@ -9,7 +9,6 @@ using Telvozo.Watchers;
 using Telvozo.Maps;
 using MyFamilyTree.Filter;
 using MyFamilyTree.Classes;
-using WPFMessageBox;
 using MyFamilyTree.Messages;
 using Telvozo.Stubs;
 

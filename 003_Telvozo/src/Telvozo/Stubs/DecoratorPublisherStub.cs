@@ -4,7 +4,6 @@ using System.Linq;
 using Telvozo.MyFamilyTree;
 using Telvozo.Listeners;
 using Telvozo.Shared;
-using WPFMessageBox;
 
 namespace Telvozo.Stubs
 {
