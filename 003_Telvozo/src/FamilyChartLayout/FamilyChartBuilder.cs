@@ -12,7 +12,6 @@ using Layout;
 using Layouts;
 using NodeQueries;
 using Rendering;
-using ReportFormatter;
 using tb;
 
 namespace FamilyChartLayout
