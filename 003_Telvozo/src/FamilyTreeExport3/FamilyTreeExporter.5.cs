@@ -5,7 +5,6 @@ using CalendarConversion2;
 using Telvozo.MyFamilyTree;
 using DistanceCalculators;
 using Localization3;
-using Text3;
 
 namespace FamilyTreeExport3
 {
