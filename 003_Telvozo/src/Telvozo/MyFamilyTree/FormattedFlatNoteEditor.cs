@@ -410,9 +410,9 @@ namespace Telvozo.MyFamilyTree
             }
             // The document is reinitialized before filling and finalized afterwards. Filling
             // without the reset would leave the previous notes in place.
-            summary.ReinitializeDocument();
+            summary.BeginUpdate();
             FlowDocumentExtensions.FillDocumentFromNotes(summary.FlowDocumentViewer.Document, value?.FlatNotes);
-            summary.FinalizeDocument();
+            summary.EndUpdate();
         }
 
         /// <summary>

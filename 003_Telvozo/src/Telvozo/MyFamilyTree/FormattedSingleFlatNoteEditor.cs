@@ -165,9 +165,9 @@ namespace Telvozo.MyFamilyTree
             //update TextViewer
             if (summary != null)
             {
-                summary.Refresh();
+                summary.BeginUpdate();
                 FlowDocumentExtensions.LoadFormattedText(summary.FlowDocumentViewer.Document, content);
-                summary.UpdateView();
+                summary.EndUpdate();
             }
         }
 
