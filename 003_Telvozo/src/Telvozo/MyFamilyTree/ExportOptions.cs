@@ -1,0 +1,29 @@
+using System.Collections.Generic;
+
+namespace Telvozo.MyFamilyTree
+{
+    /// <summary>
+    /// The choices of a file export: which people (the selected people, the trees of the selected
+    /// people, or the people of the chart), whether living people and private information are
+    /// hidden, and how multimedia and notes are written.
+    /// </summary>
+    public class ExportOptions
+    {
+        public ExportPeopleOption PeopleOption { get; set; }
+        public List<Person> SelectedPeople { get; set; }
+        public List<Person> SelectedTrees { get; set; }
+        public List<Person> SelectedChart { get; set; }
+        public bool HideLivingPeople { get; set; }
+        public bool HidePrivateInformation { get; set; }
+        public ExportMultimediaOption MultimediaOption { get; set; }
+        public ExportNotesOption NotesOption { get; set; }
+
+
+        public ExportOptions()
+        {
+            SelectedPeople = new List<Person>();
+            SelectedTrees = new List<Person>();
+            SelectedChart = new List<Person>();
+        }
+    }
+}
