@@ -506,7 +506,7 @@ namespace Telvozo.MyFamilyTree
 			((Person)person).ObsoleteRecordFileNumber = (string)value;
 		}
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		internal static object  GetObsoleteLdsFacts(object  relationship)
+		internal static object  GetSpouseRelationshipObsoleteLdsFacts(object  relationship)
 		{
 			return ((SpouseRelationship)relationship).ObsoleteLDSFacts;
 		}

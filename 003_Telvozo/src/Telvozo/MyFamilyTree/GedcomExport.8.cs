@@ -12,7 +12,7 @@ namespace Telvozo.MyFamilyTree
 	{
 		#region Individuals
 
-		private class FamMap : Dictionary<string, Fam>
+		private partial class FamMap : Dictionary<string, Fam>
 		{
 			private int i;
 			readonly Dictionary<Gender, int> genders = new Dictionary<Gender, int>();

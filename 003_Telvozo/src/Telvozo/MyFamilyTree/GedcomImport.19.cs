@@ -6,18 +6,6 @@ namespace Telvozo.MyFamilyTree
     {
         private partial class Famc : ObjectBaseWithNote
         {
-            public string Status
-            {
-                get { return this.aeyl; }
-                set { this.aeyl = value; }
-            }
-
-            public string Pedigree
-            {
-                get { return this.aeym; }
-                set { this.aeym = value; }
-            }
-
             public string Child
             {
                 get { return this.aeyn; }

@@ -10,7 +10,6 @@ namespace Telvozo.MyFamilyTree
             /// Each property passes its value straight to its backing field without trimming or
             /// validation, so null or empty strings are kept as given.
             /// </summary>
-            public string Address { get { return mpu; } set { mpu = value; } }
             public string City { get { return mpv; } set { mpv = value; } }
             public string State { get { return mpw; } set { mpw = value; } }
             public string PostalCode { get { return mpx; } set { mpx = value; } }
