@@ -6,11 +6,8 @@ using System.Linq;
 
 
 
-using Telvozo.Mapping;
 
-using Telvozo.Visualization;
 
-using Telvozo.MyFamilyTree.Localization.LocalizedResources;
 
 namespace Telvozo.MyFamilyTree
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Globalization;
 using System.Runtime.CompilerServices;
-using MyFamilyTree.GedcomTypes;
 namespace Telvozo.MyFamilyTree
 {
 	internal partial class FTWTextImport

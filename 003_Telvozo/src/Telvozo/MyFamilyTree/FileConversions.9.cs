@@ -1,12 +1,11 @@
 using System.Collections.Generic;
-using Telvozo.GenericUI;
 using System;
 using System.Linq;
 using OpenMcdf;
 using static System.FormattableString;
 namespace Telvozo.MyFamilyTree;
 
-public static partial class FileConversions
+public abstract partial class FileConversions
 {
     private static void ConvertBirthMarriedToNameType(object dataCollection, double version)
     {

@@ -8,7 +8,6 @@ using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Input;
 using System.Windows.Threading;
-using Telvozo.MyFamilyTree.UIControlHelper;
 using Microsoft.Win32;
 
 namespace Telvozo.MyFamilyTree

@@ -5,7 +5,6 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Threading;
-using Telvozo.Generic;
 using Environment = System.Environment;
 
 namespace Telvozo.MyFamilyTree

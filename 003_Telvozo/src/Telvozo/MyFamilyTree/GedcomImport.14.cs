@@ -1,7 +1,5 @@
 namespace Telvozo.MyFamilyTree
 {
-    using MyFamilyTree.Library;
-    using MyFamilyTree.Library.Facts;
     using System;
     using System.Linq;
 

@@ -1,9 +1,7 @@
 using System;
 using System.Linq;
-using Telvozo.MyFamilyTree.Model;
 using System.Windows;
 using LiteDB;
-using Telvozo.MyFamilyTree.IO;
 
 namespace Telvozo.MyFamilyTree
 {

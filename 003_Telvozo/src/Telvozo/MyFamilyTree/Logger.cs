@@ -6,7 +6,6 @@ using System.Text;
 using System.Net;
 using System.Collections.Specialized;
 using Telvozo.MyFamilyTree.Properties;
-using Telvozo.MyFamilyTree.Localization;
 using Telvozo.MyFamilyTree.Crypto;
 
 namespace Telvozo.MyFamilyTree

@@ -3,7 +3,6 @@ using System.Management;
 using System.Security.Cryptography;
 using System.Collections.Concurrent;
 using System.Xml.Xsl;
-using WPFMessageBox;
 using Microsoft.Win32;
 using System.Windows;
 using System.Windows.Controls;

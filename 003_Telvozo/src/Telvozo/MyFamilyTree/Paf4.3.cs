@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using MyFamilyTree;
 using static Telvozo.MyFamilyTree.Data;
-using MyFamilyTree.Data;
 
 namespace Telvozo.MyFamilyTree
 {

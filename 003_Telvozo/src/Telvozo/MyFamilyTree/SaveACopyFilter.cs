@@ -1,6 +1,4 @@
 using System;
-using Telvozo.MyFamilyTree.Localization;
-using Telvozo.MyFamilyTree.Localization.UserInterface;
 
 namespace Telvozo.MyFamilyTree
 {

@@ -1,6 +1,4 @@
 using System;
-using Telvozo.NetEx.ApiAbstraction.Objects;
-using ExtendR.RefEx;
 
 namespace Telvozo.MyFamilyTree
 {

@@ -1,6 +1,5 @@
 namespace Telvozo.MyFamilyTree.Properties {
-    using App.Theming;
-    using FamilyTree.Charts;
+    using global::FamilyTree.Charts;
     
     internal sealed partial class Settings {
         
