@@ -425,8 +425,8 @@ namespace Telvozo.MyFamilyTree
             if (handler == null) return;
 
             ReplaceSourceEventArgs args = new ReplaceSourceEventArgs();
-            args.dfx(oldSource);
-            args.dfz(newSource);
+            args.SourceToReplace = oldSource;
+            args.Source = newSource;
             handler(this, args);
         }
 
@@ -438,8 +438,8 @@ namespace Telvozo.MyFamilyTree
             if (handler == null) return;
 
             ReplaceRepositoryEventArgs args = new ReplaceRepositoryEventArgs();
-            args.cxe(oldRepository);
-            args.cxg(newRepository);
+            args.RepositoryToReplace = oldRepository;
+            args.Repository = newRepository;
             handler(this, args);
         }
 
@@ -451,7 +451,7 @@ namespace Telvozo.MyFamilyTree
             if (handler == null) return;
 
             EditSourceEventArgs args = new EditSourceEventArgs();
-            args.cwp(source);
+            args.Source = source;
             handler(this, args);
         }
 
@@ -463,7 +463,7 @@ namespace Telvozo.MyFamilyTree
             if (handler == null) return;
 
             CitationLinksChangedEventArgs args = new CitationLinksChangedEventArgs();
-            args.cww(citation);
+            args.Citation = citation;
             handler(this, args);
         }
 
@@ -475,7 +475,7 @@ namespace Telvozo.MyFamilyTree
             if (handler == null) return;
 
             CitationSourceChangedEventArgs args = new CitationSourceChangedEventArgs();
-            args.cwi(source);
+            args.Source = source;
             handler(this, args);
         }
 
