@@ -38,7 +38,7 @@ namespace Telvozo.MyFamilyTree
         /// earlier than the real dates. With no node containers, the birth and death terms fall
         /// back to 0 through DefaultIfEmpty, and the result is 0.
         /// </summary>
-        public override double MinimumDate
+        public double MinimumDate
         {
             get
             {
@@ -97,7 +97,7 @@ namespace Telvozo.MyFamilyTree
         /// maximum is at least now whenever one date is missing. With no node containers the birth
         /// and death terms fall back to 0.
         /// </summary>
-        public override double MaximumDate
+        public double MaximumDate
         {
             get
             {

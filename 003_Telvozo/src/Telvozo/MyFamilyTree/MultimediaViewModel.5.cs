@@ -264,5 +264,15 @@ namespace Telvozo.MyFamilyTree
             // Clearing the list prevents a second call from closing the same packages again.
             this.loadedPageUris.Clear();
         }
+
+        /// <summary>
+        /// Closes the document pages still open and detaches from the current item, so the item
+        /// no longer keeps this view model alive.
+        /// </summary>
+        public void Dispose()
+        {
+            ReleaseDocumentPages();
+            UnsubscribeItemEvents();
+        }
     }
 }

@@ -12,24 +12,24 @@ namespace Telvozo.MyFamilyTree.Crypto
 			// The password is stretched once, and both keys are then derived from that single
 			// result with different contexts, so the AES key and the HMAC key are never the same
 			// bytes.
-			Byte[] preliminaryKey = CryptoExtensions.Copy(PBKDF2Impl(password));
+			Byte[] preliminaryKey = CryptoExtensions.Copy(PRF(password));
 
-			encryptionKey = CryptoExtensions.Copy(KDFImpl(preliminaryKey, Context));
-			masterKey = CryptoExtensions.Copy(KDFImpl3(preliminaryKey, Context));
+			encryptionKey = CryptoExtensions.Copy(AESKDF(preliminaryKey, Context));
+			masterKey = CryptoExtensions.Copy(SHA256KDF(preliminaryKey, Context));
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		protected override Byte[] KDFImpl(Byte[] preliminaryKey, String strContext)
+		protected override Byte[] AESKDF(Byte[] preliminaryKey, String strContext)
 		{
 			return KDF.DeriveKey(preliminaryKey, KeyLength, KdfLabel, strContext + "CONTEXT_SUFFIX_1");
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		protected override Byte[] KDFImpl3(Byte[] preliminaryKey, String strContext)
+		protected override Byte[] SHA256KDF(Byte[] preliminaryKey, String strContext)
 		{
 			return KDF.DeriveKey(preliminaryKey, KeyLength, KdfLabel, strContext + "CONTEXT_SUFFIX_2");
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		protected override Byte[] PBKDF2Impl(Byte[] password)
+		protected override Byte[] PRF(Byte[] password)
 		{
 			using (var pbkdf = new PBKDF2(password, salt, Iterations))
 			{
@@ -38,7 +38,7 @@ namespace Telvozo.MyFamilyTree.Crypto
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		protected override void InitializeFromHeader()
+		protected override void EncryptFileToHeader()
 		{
 			var algo = new AesCryptoServiceProvider();
 			algo.BlockSize = BlockSize;
@@ -55,7 +55,7 @@ namespace Telvozo.MyFamilyTree.Crypto
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		protected override void InitializeFromHeader3()
+		protected override void DecryptHeaderToFile()
 		{
 			// This decryption path takes the IV already read from the stored data instead of
 			// generating one.
