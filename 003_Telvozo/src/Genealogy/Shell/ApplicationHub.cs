@@ -390,7 +390,7 @@ namespace Genealogy.Shell
             var args = new PathEventArgs();
             // The path, which may be null, is stored on the arguments through zmi before any
             // handler runs.
-            args.Path = path;
+            args.zmi(path);
             handler(this, args);
         }
 
@@ -1440,7 +1440,7 @@ namespace Genealogy.Shell
             }
 
             var args = new PathEventArgs();
-            args.Path = path;
+            args.zmi(path);
             handler(this, args);
         }
 

@@ -1,6 +1,7 @@
 namespace MyFamilyTree.Properties
 {
     using System;
+    using Telvozo.MyFamilyTree;
     using System.Collections.Generic;
     using System.Collections.ObjectModel;
     using System.Globalization;
