@@ -34,11 +34,6 @@ namespace FileIo2
 			spouseLink.Person1 = person1;
 			spouseLink.Person2 = person2;
 			spouseLink.SpouseRelationshipStatus = status;
-			foreach (Fact fact in spouseLink.Facts)
-			{
-				fact.IsFamily = true;
-				fact.FamilyId = spouseLink.Id;
-			}
 			((DataCollection)dataCollection).RelationshipCollection.Add(spouseLink);
 			AddFamilySpouseLink(person1, spouseLink, person1Notes);
 			AddFamilySpouseLink(person2, spouseLink, person2Notes);
