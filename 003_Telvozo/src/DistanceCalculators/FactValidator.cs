@@ -57,10 +57,10 @@ namespace DistanceCalculators
 		}
 
 		/// <summary>The GEDCOM type text of a custom tag, from the family or the person table.</summary>
-		internal static bool aoqh(string tag, bool isFamily, out string type)
+		internal static bool aoqh(object tag, bool isFamily, out string type)
 		{
 			type = null;
-			return tag != null && (isFamily ? aoqa : aoqb).TryGetValue(tag, out type);
+			return tag != null && (isFamily ? aoqa : aoqb).TryGetValue((string)tag, out type);
 		}
 
 		/// <summary>Whether a fact's tag needs a type line, so that a missing type falls back to a default.</summary>
@@ -155,9 +155,9 @@ namespace DistanceCalculators
 		/// Leaves one primary fact among those with the tag: the first already primary (with
 		/// preferDated, the first primary one that is dated), else the first dated, else the first.
 		/// </summary>
-		internal static void aorl(IEnumerable<Fact> facts, string tag, bool preferDated)
+		internal static void aorl(IEnumerable<Fact> facts, object tag, bool preferDated)
 		{
-			List<Fact> tagged = facts.Where(f => f.Tag == tag && f.CanSetAsPrimary).ToList();
+			List<Fact> tagged = facts.Where(f => f.Tag == (string)tag && f.CanSetAsPrimary).ToList();
 			if (tagged.Count == 0)
 				return;
 			Fact primary = (preferDated ? tagged.FirstOrDefault(f => f.IsPrimary && f.HasDate) : null)
@@ -169,7 +169,7 @@ namespace DistanceCalculators
 		}
 
 		/// <summary>As aorl, without preferring dated facts.</summary>
-		internal static void aorm(IEnumerable<Fact> facts, string tag)
+		internal static void aorm(IEnumerable<Fact> facts, object tag)
 		{
 			aorl(facts, tag, false);
 		}
@@ -178,15 +178,15 @@ namespace DistanceCalculators
 		internal static void Validate(Fact fact, bool convertForeign) => aoqj(fact, convertForeign);
 		internal static void UpdateForeignCustomEventTagType(Fact fact, bool convertForeign) => aoqj(fact, convertForeign);
 		internal static void IndicateFactVisibility(Fact fact, bool convertForeign) => aoqj(fact, convertForeign);
-		internal static void MergeFacts(IEnumerable<Fact> facts, object tag, bool preferDated) => aorl(facts, (string)tag, preferDated);
-		internal static void MergeFactsWithTag(IEnumerable<Fact> facts, object tag, bool preferDated) => aorl(facts, (string)tag, preferDated);
-		internal static void ConsolidateFacts(IEnumerable<Fact> facts, object tag, bool preferDated) => aorl(facts, (string)tag, preferDated);
-		internal static void ValidateFacts(IEnumerable<Fact> facts, object tag, bool preferDated) => aorl(facts, (string)tag, preferDated);
-		internal static void RemoveFacts(IEnumerable<Fact> facts, object tag) => aorm(facts, (string)tag);
-		internal static void RemoveFactsWithTag(IEnumerable<Fact> facts, object tag) => aorm(facts, (string)tag);
-		internal static void ApplyDefaultText(IEnumerable<Fact> facts, object tag) => aorm(facts, (string)tag);
-		internal static void ValidateTag(IEnumerable<Fact> facts, object tag) => aorm(facts, (string)tag);
-		internal static bool TryGetFactType(string tag, bool isFamily, out string type) => aoqh(tag, isFamily, out type);
+		internal static void MergeFacts(IEnumerable<Fact> facts, object tag, bool preferDated) => aorl(facts, tag, preferDated);
+		internal static void MergeFactsWithTag(IEnumerable<Fact> facts, object tag, bool preferDated) => aorl(facts, tag, preferDated);
+		internal static void ConsolidateFacts(IEnumerable<Fact> facts, object tag, bool preferDated) => aorl(facts, tag, preferDated);
+		internal static void ValidateFacts(IEnumerable<Fact> facts, object tag, bool preferDated) => aorl(facts, tag, preferDated);
+		internal static void RemoveFacts(IEnumerable<Fact> facts, object tag) => aorm(facts, tag);
+		internal static void RemoveFactsWithTag(IEnumerable<Fact> facts, object tag) => aorm(facts, tag);
+		internal static void ApplyDefaultText(IEnumerable<Fact> facts, object tag) => aorm(facts, tag);
+		internal static void ValidateTag(IEnumerable<Fact> facts, object tag) => aorm(facts, tag);
+		internal static bool TryGetFactType(object tag, bool isFamily, out string type) => aoqh(tag, isFamily, out type);
 		internal static bool IsFactTag(object tag) => aoqu((string)tag);
 		internal static bool IsValid(object fact) => aorj((Fact)fact);
 		internal static double CalculateAge(Fact fact, CustomDate closingDate) => aoqm(fact, closingDate);

@@ -201,7 +201,7 @@ namespace FamilyTreeImport2
 					}
 				}
 
-				io.FamilyTreeWriter.atrc(dataCollection, pair.Person1, pair.Person2, status, facts, null, null, null, null, null, null, null, null, null, null, null, null, null);
+				FileIo2.FamilyTreeWriter.atrc(dataCollection, pair.Person1, pair.Person2, status, facts, null, null, null, null, null, null, null, null, null, null, null, null, null);
 			}
 
 			foreach (var link in parentLinks)
@@ -241,7 +241,7 @@ namespace FamilyTreeImport2
 
 			foreach (var x in siblingGroups)
 			{
-				io.FamilyTreeWriter.atrf(dataCollection, x.Sibling, x.Siblings);
+				FileIo2.FamilyTreeWriter.atrf(dataCollection, x.Sibling, x.Siblings);
 			}
 		}
 

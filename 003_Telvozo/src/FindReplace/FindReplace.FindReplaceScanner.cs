@@ -44,7 +44,7 @@ namespace FindReplace
 
         internal static bool IsObjectValid(object a)
         {
-            return hz.FactValidator.IsValid(a);
+            return DistanceCalculators.FactValidator.IsValid(a);
         }
 
         internal static object GetFactDetails(object a)
