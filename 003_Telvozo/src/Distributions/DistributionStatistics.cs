@@ -70,13 +70,13 @@ namespace Distributions
                 // Every Sex member is listed, in enum order, including those with a count of zero.
                 sexDistribution = from m in (Sex[])Enum.GetValues(typeof(Sex))
                            orderby m
-                           select new NameCount { Name = m.LocalizedValue(), Count = list[m].Count() };
+                           select new NameCount { Name = EnumLocalization.LocalizedValue(m), Count = list[m].Count() };
             }, () =>
             {
                 var list = FamilyTreeContext.Instance.People.SelectMany(p => EyeColorsOf(p), (p, e) => e).ToLookup(e => e);
                 eyeColorDistribution = from m in (EyeColor[])Enum.GetValues(typeof(EyeColor))
                        orderby m
-                       select new NameCount { Name = m.LocalizedValue(), Count = list[m].Count() };
+                       select new NameCount { Name = EnumLocalization.LocalizedValue(m), Count = list[m].Count() };
             }, () =>
             {
                 // Only the first hair-colour fact counts. With no fact, the empty string falls
@@ -84,7 +84,7 @@ namespace Distributions
                 var list = FamilyTreeContext.Instance.People.Select(p => p).ToLookup(p => EnumLocalization.ParseEnumOrDefault(p.Facts.FirstOrDefault(f => f.Tag == StringTable.cwao(37378))?.Details ?? string.Empty, HairColor.NotYetKnown));
                 hairColorDistribution = from m in (HairColor[])Enum.GetValues(typeof(HairColor))
                        orderby m
-                       select new NameCount { Name = m.LocalizedValue(), Count = list[m].Count() };
+                       select new NameCount { Name = EnumLocalization.LocalizedValue(m), Count = list[m].Count() };
             }, () =>
             {
                 // As with hair colour, only the first blood-group fact counts, with NotYetKnown as
@@ -92,7 +92,7 @@ namespace Distributions
                 var list = FamilyTreeContext.Instance.People.Select(p => p).ToLookup(p => EnumLocalization.ParseEnumOrDefault(p.Facts.FirstOrDefault(f => f.Tag == StringTable.cwao(43862))?.Details ?? string.Empty, BloodGroup.NotYetKnown));
                 bloodGroupDistribution = from m in (BloodGroup[])Enum.GetValues(typeof(BloodGroup))
                        orderby m
-                       select new NameCount { Name = m.LocalizedValue(), Count = list[m].Count() };
+                       select new NameCount { Name = EnumLocalization.LocalizedValue(m), Count = list[m].Count() };
             }, () =>
             {
                 // Nothing here runs until the result is enumerated, so it reflects People at that

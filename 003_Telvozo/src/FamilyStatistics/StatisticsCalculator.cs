@@ -4,6 +4,7 @@ using System.Globalization;
 using System.Linq;
 using System.Threading.Tasks;
 using Calculations;
+using AgeCalculator = Calculations.AgeCalculator;
 using Telvozo.MyFamilyTree;
 using Telvozo.MyFamilyTreeLocalization.Properties;
 using FamilyTree.Persistence;

@@ -1,6 +1,7 @@
 using Telvozo.MyFamilyTree;
 using Telvozo.MyFamilyTreeLocalization;
 using CollectionUtilities;
+using CollectionExtensions = CollectionUtilities.CollectionExtensions;
 using ErrorReporting;
 using FileCaching;
 using Localization3;

@@ -57,10 +57,10 @@ namespace Statistics
                 return from Sex m in System.Enum.GetValues(typeof(Sex))
                        where m != Sex.NotYetKnown
                        where m != Sex.Unknown
-                       orderby m.LocalizedValue()
+                       orderby EnumLocalization.LocalizedValue(m)
                        select new NameCount
                        {
-                           Name = m.LocalizedValue(),
+                           Name = EnumLocalization.LocalizedValue(m),
                            Count = ByGender[m].Count()
                        };
             }
@@ -95,7 +95,7 @@ namespace Statistics
                    where m != AgeGroup.Unknown
                    select new NameCount
                    {
-                       Name = m.LocalizedValue(),
+                       Name = EnumLocalization.LocalizedValue(m),
                        Count = ByAgeGroup[m].Count()
                    };
         }

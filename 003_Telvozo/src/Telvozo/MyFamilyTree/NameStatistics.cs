@@ -78,7 +78,7 @@ namespace Telvozo.MyFamilyTree
         {
             // Create "most common female names" list
             femaleNamesCount = Data.Instance.People
-                .Where(p => PrivacyHelper.IsAccessible(p))
+                .Where(p => PrivacyHelper.IsPersonVisible(p))
                 .Where(p => p.Biology.Gender == Gender.Female && !string.IsNullOrWhiteSpace(p.PrimaryName.FirstName) && p.PrimaryName.FirstName != Resources.Unknown)
                 .GroupBy(p => p.PrimaryName.FirstName).OrderByDescending(g => g.Count())
                 .Select(g => new NameCount() { Name = g.Key, Count = g.Count() }).Take(10);
@@ -88,7 +88,7 @@ namespace Telvozo.MyFamilyTree
         {
             // Create "most common male names" list
             maleNamesCount = Data.Instance.People
-                .Where(p => PrivacyHelper.IsAccessible(p))
+                .Where(p => PrivacyHelper.IsPersonVisible(p))
                 .Where(p => p.Biology.Gender == Gender.Male && !string.IsNullOrWhiteSpace(p.PrimaryName.FirstName) && p.PrimaryName.FirstName != Resources.Unknown)
                 .GroupBy(p => p.PrimaryName.FirstName).OrderByDescending(g => g.Count())
                 .Select(g => new NameCount() { Name = g.Key, Count = g.Count() }).Take(10);
@@ -98,7 +98,7 @@ namespace Telvozo.MyFamilyTree
         {
             // Create "most common surnames" list
             surnamesCount = Data.Instance.People
-                .Where(p => PrivacyHelper.IsAccessible(p))
+                .Where(p => PrivacyHelper.IsPersonVisible(p))
                 .Where(p => !string.IsNullOrWhiteSpace(p.PrimaryName.Surname)).GroupBy(p => p.PrimaryName.Surname.Trim()).OrderByDescending(g => g.Count())
                 .Select(g => new NameCount() { Name = g.Key, Count = g.Count() }).Take(10);
         }
