@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
+using CollectionUtilities;
 using Telvozo.MyFamilyTreeLocalization;
 using Telvozo.MyFamilyTreeLocalization.Properties;
 

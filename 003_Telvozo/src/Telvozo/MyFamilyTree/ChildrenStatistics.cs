@@ -133,7 +133,7 @@ namespace Telvozo.MyFamilyTree
                 (from p in Data.Instance.People
                 where PrivacyHelper.CanDoX(p)
                 where p.Biology.Gender == Gender.Male
-                select new { p, child=AgeCalculator.GetAgeAtChild(p) })
+                select new { p, child=AgeCalculator.GetFirstChild(p) })
                 .Where(a => a.child != null)
                 .OrderBy(a => a.child.Item2)
                 .Select(a => new { Person = a.p, Child = a.child.Item1, Age = a.child.Item3 })
@@ -154,7 +154,7 @@ namespace Telvozo.MyFamilyTree
                 (from p in Data.Instance.People
                  where PrivacyHelper.CanDoX(p)
                  where p.Biology.Gender == Gender.Female
-                 select new { p, child = AgeCalculator.GetAgeAtChild(p) })
+                 select new { p, child = AgeCalculator.GetFirstChild(p) })
                 .Where(a => a.child != null)
                 .OrderBy(a => a.child.Item2)
                 .Select(a => new { Person = a.p, Child = a.child.Item1, Age = a.child.Item3 })
@@ -177,7 +177,7 @@ namespace Telvozo.MyFamilyTree
                 (from p in Data.Instance.People
                  where PrivacyHelper.CanDoX(p)
                  where p.Biology.Gender == Gender.Male
-                 select new { p, child = AgeCalculator.GetAgeAtChild(p) })
+                 select new { p, child = AgeCalculator.GetFirstChild(p) })
                 .Where(a => a.child != null)
                 .OrderByDescending(a => a.child.Item2)
                 .Select(a => new { Person = a.p, Child = a.child.Item1, Age = a.child.Item3 })
@@ -197,7 +197,7 @@ namespace Telvozo.MyFamilyTree
                 (from p in Data.Instance.People
                  where PrivacyHelper.CanDoX(p)
                  where p.Biology.Gender == Gender.Female
-                 select new { p, child = AgeCalculator.GetAgeAtChild(p) })
+                 select new { p, child = AgeCalculator.GetFirstChild(p) })
                 .Where(a => a.child != null)
                 .OrderByDescending(a => a.child.Item2)
                 .Select(a => new { Person = a.p, Child = a.child.Item1, Age = a.child.Item3 })
@@ -283,7 +283,7 @@ namespace Telvozo.MyFamilyTree
             // 0.
             ChildrenStatistics.childrenPerPersonCount = new NameCountCollection() { Average = children.Any() ? children.Average() : 0 };
             // The count query is deferred. It runs here, after grouped has been built.
-            CollectionExtensions.AddRange(ChildrenStatistics.childrenPerPersonCount, count);
+            CollectionUtilities.CollectionExtensions.AddRange(ChildrenStatistics.childrenPerPersonCount, count);
         }
 
         /// <summary>
@@ -294,7 +294,7 @@ namespace Telvozo.MyFamilyTree
             var ages =
                 (from p in Data.Instance.People
                  where p.Biology.Gender == (parent == 1 ? Gender.Male : Gender.Female)
-                 select new { p, age=AgeCalculator.GetAgeAtFirstChild(p) })
+                 select new { p, age=AgeCalculator.AgeAtFirstChild(p) })
                 .Where(a => a.age.HasValue)
                 .Select(a => a.age)
                 .ToList();
@@ -323,12 +323,12 @@ namespace Telvozo.MyFamilyTree
             if (parent == 1)
             {
                 ChildrenStatistics.ageAtFirstChildFather = new NameCountCollection() { Average = ages.Any() ? ages.Average() : 0 };
-                CollectionExtensions.AddRange(ageAtFirstChildFather, count);
+                CollectionUtilities.CollectionExtensions.AddRange(ageAtFirstChildFather, count);
             }
             else
             {
                 ChildrenStatistics.ageAtFirstChildMother = new NameCountCollection() { Average = ages.Any() ? ages.Average() : 0 };
-                CollectionExtensions.AddRange(ageAtFirstChildMother, count);
+                CollectionUtilities.CollectionExtensions.AddRange(ageAtFirstChildMother, count);
             }
         }
     }

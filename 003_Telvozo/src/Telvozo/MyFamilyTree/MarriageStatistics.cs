@@ -118,7 +118,7 @@ namespace Telvozo.MyFamilyTree
         {
             // Only visible people with at least one non-private spouse count. If several tie,
             // OrderByDescending keeps People order and the first one wins.
-            var most_married_male = Data.Instance.People.Where(p => PrivacyHelper.Visible(p)).Where(p => p.Biology.Gender == Gender.Male).Where(p => p.NonPrivateSpouses.Count > 0).OrderByDescending(p => p.NonPrivateSpouses.Count).FirstOrDefault();
+            var most_married_male = Data.Instance.People.Where(p => PrivacyHelper.IsPersonVisible(p)).Where(p => p.Biology.Gender == Gender.Male).Where(p => p.NonPrivateSpouses.Count > 0).OrderByDescending(p => p.NonPrivateSpouses.Count).FirstOrDefault();
             var pc = new PersonCount();
             // When nobody qualifies, the first label shows a question mark and the name and
             // relationship labels stay null.
@@ -129,7 +129,7 @@ namespace Telvozo.MyFamilyTree
         }
         static private void CalculateMostMarriedFemale()
         {
-            var most_married_female = Data.Instance.People.Where(p => PrivacyHelper.Visible(p)).Where(p => p.Biology.Gender == Gender.Female).Where(p => p.NonPrivateSpouses.Count > 0).OrderByDescending(p => p.NonPrivateSpouses.Count).FirstOrDefault();
+            var most_married_female = Data.Instance.People.Where(p => PrivacyHelper.IsPersonVisible(p)).Where(p => p.Biology.Gender == Gender.Female).Where(p => p.NonPrivateSpouses.Count > 0).OrderByDescending(p => p.NonPrivateSpouses.Count).FirstOrDefault();
             var pc = new PersonCount();
             pc.Label1 = most_married_female != null ? String.Format(LocalizationManager.CurrentUICulture, Telvozo.MyFamilyTreeLocalization.Properties.Resources.Statistics_MarriedXTimes, most_married_female.Spouses.Count) : Telvozo.MyFamilyTreeLocalization.Properties.Resources.QuestionMark;
             pc.Label2 = most_married_female != null ? most_married_female.PrimaryName.NamesSurname : null;
@@ -221,7 +221,7 @@ namespace Telvozo.MyFamilyTree
             // Privacy is not checked here. Every man with a known marriage age counts toward the
             // chart and the average.
             var ages = Data.Instance.People.Where(p => p.Biology.Gender == Gender.Male)
-                                            .Select(p => new { p, age = AgeCalculator.MarriedAt(p) })
+                                            .Select(p => new { p, age = AgeCalculator.AgeAtFirstMarriage(p) })
                                             .Where(p => p.age.HasValue)
                                             .Select(p => p.age)
                                             .ToList();
@@ -243,14 +243,14 @@ namespace Telvozo.MyFamilyTree
             {
                 Average = ages.Any() ? ages.Average() : 0d
             };
-            CollectionExtensions.AddRange(_AgeAtFirstMarriageCount_Average as NameCountCollection, count);
+            CollectionUtilities.CollectionExtensions.AddRange(_AgeAtFirstMarriageCount_Average as NameCountCollection, count);
         }
         static private void CalculateAgeCount_1_Extended()
         {
             // Privacy is not checked here. Every woman with a known marriage age counts toward the
             // chart and the average.
             var ages = Data.Instance.People.Where(p => p.Biology.Gender == Gender.Female)
-                                            .Select(p => new { p, age = AgeCalculator.MarriedAt(p) })
+                                            .Select(p => new { p, age = AgeCalculator.AgeAtFirstMarriage(p) })
                                             .Where(p => p.age.HasValue)
                                             .Select(p => p.age)
                                             .ToList();
@@ -265,7 +265,7 @@ namespace Telvozo.MyFamilyTree
             {
                 Average = ages.Any() ? ages.Average() : 0d
             };
-            CollectionExtensions.AddRange(_AgeAtFirstMarriageCount_Average_Extended as NameCountCollection, count);
+            CollectionUtilities.CollectionExtensions.AddRange(_AgeAtFirstMarriageCount_Average_Extended as NameCountCollection, count);
         }
 
         static private void CalculateMarriageCount_Average()
@@ -293,7 +293,7 @@ namespace Telvozo.MyFamilyTree
             {
                 Average = marriages.Any() ? marriages.Average() : 0d
             };
-            CollectionExtensions.AddRange(_MarriageCount_Average as NameCountCollection, count);
+            CollectionUtilities.CollectionExtensions.AddRange(_MarriageCount_Average as NameCountCollection, count);
         }
         static private void CalculateMarriageCount_Average_Extended()
         {
@@ -316,7 +316,7 @@ namespace Telvozo.MyFamilyTree
             {
                 Average = marriages.Any() ? marriages.Average() : 0d
             };
-            CollectionExtensions.AddRange(_MarriageCount_Average_Extended as NameCountCollection, count);
+            CollectionUtilities.CollectionExtensions.AddRange(_MarriageCount_Average_Extended as NameCountCollection, count);
         }
 
         static private void CalculateYoungestMaleWhenMarried()
@@ -324,8 +324,8 @@ namespace Telvozo.MyFamilyTree
             // Only visible men are considered. FirstMarriage gives the spouse (Item1), the sort
             // key (Item2) and the age shown (Item3). People with no first marriage are dropped,
             // and ties keep People order.
-            var youngest_male = Data.Instance.People.Where(p => PrivacyHelper.Visible(p) && p.Biology.Gender == Gender.Male)
-                                                    .Select(p => { return new { p, marriage = AgeCalculator.FirstMarriage(p) }; })
+            var youngest_male = Data.Instance.People.Where(p => PrivacyHelper.IsPersonVisible(p) && p.Biology.Gender == Gender.Male)
+                                                    .Select(p => { return new { p, marriage = AgeCalculator.GetFirstMarriage(p) }; })
                                                     .Where(p => p.marriage != null)
                                                     .OrderBy(p => p.marriage.Item2)
                                                     .Select(p => { return new { Person = p.p, Spouse = p.marriage.Item1, Age = p.marriage.Item3 }; })
@@ -337,7 +337,7 @@ namespace Telvozo.MyFamilyTree
                 pc.Label2 = youngest_male.Person?.PrimaryName.NamesSurname;
                 // A private spouse is shown as a private record, with the article built for an
                 // unknown gender so the spouse's sex is not given away.
-                pc.Label3 = PrivacyHelper.Visible(youngest_male.Spouse) ? String.Format(LocalizationManager.CurrentUICulture, Telvozo.MyFamilyTreeLocalization.Properties.Resources.Statistics_WithGender, DefiniteArticleHelper.To(youngest_male.Spouse?.Biology?.Gender ?? Gender.Unknown, Telvozo.MyFamilyTreeLocalization.Properties.Resources.Definitive_To), youngest_male.Spouse?.PrimaryName.NamesSurname) : String.Format(LocalizationManager.CurrentUICulture, Telvozo.MyFamilyTreeLocalization.Properties.Resources.Statistics_WithGender, DefiniteArticleHelper.To(Gender.Unknown, Telvozo.MyFamilyTreeLocalization.Properties.Resources.Definitive_To), Telvozo.MyFamilyTreeLocalization.Properties.Resources.PrivateRecord);
+                pc.Label3 = PrivacyHelper.IsPersonVisible(youngest_male.Spouse) ? String.Format(LocalizationManager.CurrentUICulture, Telvozo.MyFamilyTreeLocalization.Properties.Resources.Statistics_WithGender, DefiniteArticleHelper.To(youngest_male.Spouse?.Biology?.Gender ?? Gender.Unknown, Telvozo.MyFamilyTreeLocalization.Properties.Resources.Definitive_To), youngest_male.Spouse?.PrimaryName.NamesSurname) : String.Format(LocalizationManager.CurrentUICulture, Telvozo.MyFamilyTreeLocalization.Properties.Resources.Statistics_WithGender, DefiniteArticleHelper.To(Gender.Unknown, Telvozo.MyFamilyTreeLocalization.Properties.Resources.Definitive_To), Telvozo.MyFamilyTreeLocalization.Properties.Resources.PrivateRecord);
             }
             else
             {
@@ -349,8 +349,8 @@ namespace Telvozo.MyFamilyTree
         static private void CalculateYoungestFemaleWhenMarried()
         {
             // This is the same as the youngest-man query but for visible women.
-            var youngest_female = Data.Instance.People.Where(p => PrivacyHelper.Visible(p) && p.Biology.Gender == Gender.Female)
-                                                        .Select(p => { return new { p, marriage = AgeCalculator.FirstMarriage(p) }; })
+            var youngest_female = Data.Instance.People.Where(p => PrivacyHelper.IsPersonVisible(p) && p.Biology.Gender == Gender.Female)
+                                                        .Select(p => { return new { p, marriage = AgeCalculator.GetFirstMarriage(p) }; })
                                                         .Where(p => p.marriage != null)
                                                         .OrderBy(p => p.marriage.Item2)
                                                         .Select(p => { return new { Person = p.p, Spouse = p.marriage.Item1, Age = p.marriage.Item3 }; })
@@ -360,7 +360,7 @@ namespace Telvozo.MyFamilyTree
             {
                 pc.Label1 = String.Format(LocalizationManager.CurrentUICulture, Telvozo.MyFamilyTreeLocalization.Properties.Resources.Statistics_MarriedAtXYears, youngest_female.Age);
                 pc.Label2 = youngest_female.Person?.PrimaryName.NamesSurname;
-                pc.Label3 = PrivacyHelper.Visible(youngest_female.Spouse) ? String.Format(LocalizationManager.CurrentUICulture, Telvozo.MyFamilyTreeLocalization.Properties.Resources.Statistics_WithGender, DefiniteArticleHelper.To(youngest_female.Spouse?.Biology?.Gender ?? Gender.Unknown, Telvozo.MyFamilyTreeLocalization.Properties.Resources.Definitive_To), youngest_female.Spouse?.PrimaryName.NamesSurname) : String.Format(LocalizationManager.CurrentUICulture, Telvozo.MyFamilyTreeLocalization.Properties.Resources.Statistics_WithGender, DefiniteArticleHelper.To(Gender.Unknown, Telvozo.MyFamilyTreeLocalization.Properties.Resources.Definitive_To), Telvozo.MyFamilyTreeLocalization.Properties.Resources.PrivateRecord);
+                pc.Label3 = PrivacyHelper.IsPersonVisible(youngest_female.Spouse) ? String.Format(LocalizationManager.CurrentUICulture, Telvozo.MyFamilyTreeLocalization.Properties.Resources.Statistics_WithGender, DefiniteArticleHelper.To(youngest_female.Spouse?.Biology?.Gender ?? Gender.Unknown, Telvozo.MyFamilyTreeLocalization.Properties.Resources.Definitive_To), youngest_female.Spouse?.PrimaryName.NamesSurname) : String.Format(LocalizationManager.CurrentUICulture, Telvozo.MyFamilyTreeLocalization.Properties.Resources.Statistics_WithGender, DefiniteArticleHelper.To(Gender.Unknown, Telvozo.MyFamilyTreeLocalization.Properties.Resources.Definitive_To), Telvozo.MyFamilyTreeLocalization.Properties.Resources.PrivateRecord);
             }
             else
             {
@@ -373,8 +373,8 @@ namespace Telvozo.MyFamilyTree
         {
             // This is the same as the youngest-man query but sorted descending, so the latest
             // first marriage wins.
-            var oldest_male = Data.Instance.People.Where(p => PrivacyHelper.Visible(p) && p.Biology.Gender == Gender.Male)
-                                                    .Select(p => { return new { p, marriage = AgeCalculator.FirstMarriage(p) }; })
+            var oldest_male = Data.Instance.People.Where(p => PrivacyHelper.IsPersonVisible(p) && p.Biology.Gender == Gender.Male)
+                                                    .Select(p => { return new { p, marriage = AgeCalculator.GetFirstMarriage(p) }; })
                                                     .Where(p => p.marriage != null)
                                                     .OrderByDescending(p => p.marriage.Item2)
                                                     .Select(p => { return new { Person = p.p, Spouse = p.marriage.Item1, Age = p.marriage.Item3 }; })
@@ -384,7 +384,7 @@ namespace Telvozo.MyFamilyTree
             {
                 pc.Label1 = String.Format(LocalizationManager.CurrentUICulture, Telvozo.MyFamilyTreeLocalization.Properties.Resources.Statistics_MarriedAtXYears, oldest_male.Age);
                 pc.Label2 = oldest_male.Person?.PrimaryName.NamesSurname;
-                pc.Label3 = PrivacyHelper.Visible(oldest_male.Spouse) ? String.Format(LocalizationManager.CurrentUICulture, Telvozo.MyFamilyTreeLocalization.Properties.Resources.Statistics_WithGender, DefiniteArticleHelper.To(oldest_male.Spouse?.Biology?.Gender ?? Gender.Unknown, Telvozo.MyFamilyTreeLocalization.Properties.Resources.Definitive_To), oldest_male.Spouse?.PrimaryName.NamesSurname) : String.Format(LocalizationManager.CurrentUICulture, Telvozo.MyFamilyTreeLocalization.Properties.Resources.Statistics_WithGender, DefiniteArticleHelper.To(Gender.Unknown, Telvozo.MyFamilyTreeLocalization.Properties.Resources.Definitive_To), Telvozo.MyFamilyTreeLocalization.Properties.Resources.PrivateRecord);
+                pc.Label3 = PrivacyHelper.IsPersonVisible(oldest_male.Spouse) ? String.Format(LocalizationManager.CurrentUICulture, Telvozo.MyFamilyTreeLocalization.Properties.Resources.Statistics_WithGender, DefiniteArticleHelper.To(oldest_male.Spouse?.Biology?.Gender ?? Gender.Unknown, Telvozo.MyFamilyTreeLocalization.Properties.Resources.Definitive_To), oldest_male.Spouse?.PrimaryName.NamesSurname) : String.Format(LocalizationManager.CurrentUICulture, Telvozo.MyFamilyTreeLocalization.Properties.Resources.Statistics_WithGender, DefiniteArticleHelper.To(Gender.Unknown, Telvozo.MyFamilyTreeLocalization.Properties.Resources.Definitive_To), Telvozo.MyFamilyTreeLocalization.Properties.Resources.PrivateRecord);
             }
             else
             {
@@ -394,8 +394,8 @@ namespace Telvozo.MyFamilyTree
         }
         static private void CalculateOldestFemaleWhenMarried()
         {
-            var oldest_female = Data.Instance.People.Where(p => PrivacyHelper.Visible(p) && p.Biology.Gender == Gender.Female)
-                                                        .Select(p => { return new { p, marriage = AgeCalculator.FirstMarriage(p) }; })
+            var oldest_female = Data.Instance.People.Where(p => PrivacyHelper.IsPersonVisible(p) && p.Biology.Gender == Gender.Female)
+                                                        .Select(p => { return new { p, marriage = AgeCalculator.GetFirstMarriage(p) }; })
                                                         .Where(p => p.marriage != null)
                                                         .OrderByDescending(p => p.marriage.Item2)
                                                         .Select(p => { return new { Person = p.p, Spouse = p.marriage.Item1, Age = p.marriage.Item3 }; })
@@ -405,7 +405,7 @@ namespace Telvozo.MyFamilyTree
             {
                 pc.Label1 = String.Format(LocalizationManager.CurrentUICulture, Telvozo.MyFamilyTreeLocalization.Properties.Resources.Statistics_MarriedAtXYears, oldest_female.Age);
                 pc.Label2 = oldest_female.Person?.PrimaryName.NamesSurname;
-                pc.Label3 = PrivacyHelper.Visible(oldest_female.Spouse) ? String.Format(LocalizationManager.CurrentUICulture, Telvozo.MyFamilyTreeLocalization.Properties.Resources.Statistics_WithGender, DefiniteArticleHelper.To(oldest_female.Spouse?.Biology?.Gender ?? Gender.Unknown, Telvozo.MyFamilyTreeLocalization.Properties.Resources.Definitive_To), oldest_female.Spouse?.PrimaryName.NamesSurname) : String.Format(LocalizationManager.CurrentUICulture, Telvozo.MyFamilyTreeLocalization.Properties.Resources.Statistics_WithGender, DefiniteArticleHelper.To(Gender.Unknown, Telvozo.MyFamilyTreeLocalization.Properties.Resources.Definitive_To), Telvozo.MyFamilyTreeLocalization.Properties.Resources.PrivateRecord);
+                pc.Label3 = PrivacyHelper.IsPersonVisible(oldest_female.Spouse) ? String.Format(LocalizationManager.CurrentUICulture, Telvozo.MyFamilyTreeLocalization.Properties.Resources.Statistics_WithGender, DefiniteArticleHelper.To(oldest_female.Spouse?.Biology?.Gender ?? Gender.Unknown, Telvozo.MyFamilyTreeLocalization.Properties.Resources.Definitive_To), oldest_female.Spouse?.PrimaryName.NamesSurname) : String.Format(LocalizationManager.CurrentUICulture, Telvozo.MyFamilyTreeLocalization.Properties.Resources.Statistics_WithGender, DefiniteArticleHelper.To(Gender.Unknown, Telvozo.MyFamilyTreeLocalization.Properties.Resources.Definitive_To), Telvozo.MyFamilyTreeLocalization.Properties.Resources.PrivateRecord);
             }
             else
             {

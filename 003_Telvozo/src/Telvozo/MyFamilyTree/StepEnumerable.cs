@@ -11,7 +11,7 @@ namespace Telvozo.MyFamilyTree
         /// <param name="end">Upper limit for the count (inclusive).</param>
         /// <param name="step">Step value.</param>
         /// <returns>An enumerator that can be used as a series of numbers counting upwards.</returns>
-        internal static IEnumerable<int> InverseFrom(int start, int end, int step)
+        internal static IEnumerable<int> Range(int start, int end, int step)
         {
             // With step zero or less and start not above end, this never ends; on overflow past
             // int.MaxValue the sequence wraps around.
