@@ -89,7 +89,7 @@ namespace Telvozo.MyFamilyTree
             var list = (from p in Data.Instance.People
                         let date = p.BirthDate?.DisplayDate
                         where date != null
-                        let century = DateHelpers.ill(descriptor, date)
+                        let century = DateHelpers.Century(descriptor, date)
                         where century != null
                         orderby century.Item1, century.Item3
                         select new { p, century }).ToLookup(i => i.century);
@@ -102,7 +102,7 @@ namespace Telvozo.MyFamilyTree
             // Walks every century from the first key to the last, so centuries with no births
             // still appear with a count of zero; looking up a missing key in a lookup gives an
             // empty sequence, not an exception.
-            birthsByCentury = DateHelpers.imb(descriptor, list.First().Key, list.Last().Key).Select(c => new NameCount()
+            birthsByCentury = DateHelpers.GetCenturies(descriptor, list.First().Key, list.Last().Key).Select(c => new NameCount()
             {
                 Name = DateFormatter.ipq(0, 0, c.Item2, c.Item1, false, false, descriptor, true, 1) ?? String.Empty,
                 Count = list[c].Count()
@@ -129,7 +129,7 @@ namespace Telvozo.MyFamilyTree
             // Walks every decade from the earliest to the latest, so gaps show as zero rather than
             // being skipped. First and Last are the range ends only because the query was ordered
             // before ToLookup, which keeps the order in which keys first appear.
-            birthsByDecade = DateHelpers.imc(descriptor, list.First().Key, list.Last().Key).Select(d => new NameCount()
+            birthsByDecade = DateHelpers.GetDecades(descriptor, list.First().Key, list.Last().Key).Select(d => new NameCount()
             {
                 Name = DateFormatter.ipq(0, 0, d.Item2, d.Item1, false, false, descriptor, true, 1) ?? String.Empty,
                 Count = list[d].Count()
@@ -149,7 +149,7 @@ namespace Telvozo.MyFamilyTree
             var list = (from p in Data.Instance.People
                         let date = p.BirthDate?.DisplayDate
                         where date != null
-                        where !DateHelpers.iln(descriptor, date)
+                        where !DateHelpers.HasNoSingleMonth(descriptor, date)
                         let month = DateFormatter.ipt(descriptor, date.FirstDate)
                         where month != null
                         select new { p, month }).ToLookup(i => i.month);
@@ -237,8 +237,8 @@ namespace Telvozo.MyFamilyTree
         /// </summary>
         static int GetStarSign(object date)
         {
-            double? first = DateHelpers.ilv(date);
-            double? last = DateHelpers.ilw(date);
+            double? first = DateHelpers.GetMinFixedDate(date);
+            double? last = DateHelpers.GetMaxFixedDate(date);
             if (!last.HasValue || !first.HasValue)
                 return -1;
             // Ranges longer than 31 days are rejected before the signs are checked, so 1 to 31
@@ -249,8 +249,8 @@ namespace Telvozo.MyFamilyTree
 
             // Both ends are converted to the Gregorian calendar because the sign boundaries below
             // are Gregorian month and day values, whatever calendar is used for display.
-            int firstSign = StarSignFromDate(DateHelpers.ikq(CalendarDescriptor.GregorianCalendar, first.Value));
-            int lastSign = StarSignFromDate(DateHelpers.ikq(CalendarDescriptor.GregorianCalendar, last.Value));
+            int firstSign = StarSignFromDate(DateHelpers.GetDate(CalendarDescriptor.GregorianCalendar, first.Value));
+            int lastSign = StarSignFromDate(DateHelpers.GetDate(CalendarDescriptor.GregorianCalendar, last.Value));
             if (firstSign != lastSign)
                 return -1;
             return firstSign;

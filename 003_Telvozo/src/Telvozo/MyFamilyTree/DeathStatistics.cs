@@ -129,7 +129,7 @@ namespace Telvozo.MyFamilyTree
             // enumerates it, and it reads the lookup built above. Centuries with no deaths still
             // appear, with a count of zero, because the lookup returns an empty group for a
             // missing key.
-            deathsByCentury = DateHelpers.GetCenturyObjects(descriptor, list.First().Key, list.Last().Key).Select(c => new NameCount
+            deathsByCentury = DateHelpers.GetCenturies(descriptor, list.First().Key, list.Last().Key).Select(c => new NameCount
             {
                 Name = DateFormatter.FormatDate(new int?(0), 0, c.Item2, c.Item1, false, false, descriptor, true, 1) ?? string.Empty,
                 Count = list[c].Count()
@@ -152,7 +152,7 @@ namespace Telvozo.MyFamilyTree
             // Deferred like the century query, so Count() below and every later Count() in
             // DeathsByDecade run the whole projection again. Decades with no deaths between the
             // first and last get a count of zero.
-            deathsByDecade = DateHelpers.GetDecadeObjects(descriptor, list.First().Key, list.Last().Key).Select(d => new NameCount
+            deathsByDecade = DateHelpers.GetDecades(descriptor, list.First().Key, list.Last().Key).Select(d => new NameCount
             {
                 Name = DateFormatter.FormatDate(new int?(0), 0, d.Item2, d.Item1, false, false, descriptor, true, 1) ?? string.Empty,
                 Count = list[d].Count()
@@ -170,7 +170,7 @@ namespace Telvozo.MyFamilyTree
             var list = Data.Instance.People
                 .Select(p => new { p, date = p.DeathDate?.DisplayDate })
                 .Where(t => t.date != null)
-                .Where(t => !DateHelpers.IsNullOrEmpty(descriptor, t.date))
+                .Where(t => !DateHelpers.HasNoSingleMonth(descriptor, t.date))
                 .Select(t => new { t, month = DateFormatter.FormatDateMonth(descriptor, t.date.FirstDate) })
                 .Where(t => t.month != null)
                 .Select(t => new { t.t.p, t.month })
