@@ -117,8 +117,8 @@ namespace Telvozo.MyFamilyTree
             var ofInterest =
                 from p in Data.Instance.People
                 where p.Biology.Gender == Gender.Male && PrivacyHelper.IsPersonVisible(p)
-                let age = AgeCalculator.GetAgeInYears(p)
-                where age.HasValue && PrivacyHelper.AreDatesVisible(p)
+                let age = AgeCalculator.CalculateDaysAge(p)
+                where age.HasValue && PrivacyHelper.IsLifespanVisible(p)
                 orderby age descending
                 select p;
 
@@ -138,8 +138,8 @@ namespace Telvozo.MyFamilyTree
             var ofInterest =
                 from p in Data.Instance.People
                 where p.Biology.Gender == Gender.Female && PrivacyHelper.IsPersonVisible(p)
-                let age = AgeCalculator.GetAgeInYears(p)
-                where age.HasValue && PrivacyHelper.AreDatesVisible(p)
+                let age = AgeCalculator.CalculateDaysAge(p)
+                where age.HasValue && PrivacyHelper.IsLifespanVisible(p)
                 orderby age descending
                 select p;
 
@@ -158,8 +158,8 @@ namespace Telvozo.MyFamilyTree
             var ofInterest =
                 from p in Data.Instance.People
                 where p.Biology.Gender == Gender.Male && PrivacyHelper.IsPersonVisible(p) && p.IsLiving
-                let age = AgeCalculator.GetAgeInYears(p)
-                where age.HasValue && PrivacyHelper.AreDatesVisible(p)
+                let age = AgeCalculator.CalculateDaysAge(p)
+                where age.HasValue && PrivacyHelper.IsLifespanVisible(p)
                 orderby age descending
                 select p;
 
@@ -176,8 +176,8 @@ namespace Telvozo.MyFamilyTree
             var ofInterest =
                 from p in Data.Instance.People
                 where p.Biology.Gender == Gender.Female && PrivacyHelper.IsPersonVisible(p) && p.IsLiving
-                let age = AgeCalculator.GetAgeInYears(p)
-                where age.HasValue && PrivacyHelper.AreDatesVisible(p)
+                let age = AgeCalculator.CalculateDaysAge(p)
+                where age.HasValue && PrivacyHelper.IsLifespanVisible(p)
                 orderby age descending
                 select p;
 
@@ -195,8 +195,8 @@ namespace Telvozo.MyFamilyTree
             var ofInterest =
                 from p in Data.Instance.People
                 where p.Biology.Gender == Gender.Male && PrivacyHelper.IsPersonVisible(p) && p.IsLiving
-                let age = AgeCalculator.GetAgeInYears(p)
-                where age.HasValue && PrivacyHelper.AreDatesVisible(p)
+                let age = AgeCalculator.CalculateDaysAge(p)
+                where age.HasValue && PrivacyHelper.IsLifespanVisible(p)
                 orderby age ascending
                 select p;
 
@@ -213,8 +213,8 @@ namespace Telvozo.MyFamilyTree
             var ofInterest =
                 from p in Data.Instance.People
                 where p.Biology.Gender == Gender.Female && PrivacyHelper.IsPersonVisible(p) && p.IsLiving
-                let age = AgeCalculator.GetAgeInYears(p)
-                where age.HasValue && PrivacyHelper.AreDatesVisible(p)
+                let age = AgeCalculator.CalculateDaysAge(p)
+                where age.HasValue && PrivacyHelper.IsLifespanVisible(p)
                 orderby age ascending
                 select p;
 

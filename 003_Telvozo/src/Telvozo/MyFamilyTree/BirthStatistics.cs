@@ -179,7 +179,7 @@ namespace Telvozo.MyFamilyTree
             // Only people who pass both privacy checks and whose birth date passes ilt are
             // considered. The ilu sort key decides the order; when none qualify, the label is a
             // question mark and there is no name.
-            Person person = (from p in Data.Instance.People where p.Biology.Gender == Gender.Male && PrivacyHelper.iwf(p) && PrivacyHelper.iwc(p, false) && DateHelpers.ilt(p.BirthDate?.DisplayDate) orderby DateHelpers.ilu(p.BirthDate.DisplayDate) select p).FirstOrDefault();
+            Person person = (from p in Data.Instance.People where p.Biology.Gender == Gender.Male && PrivacyHelper.IsPersonVisible(p) && PrivacyHelper.IsBirthInformationVisible(p, false) && DateHelpers.IsExactOrValidRange(p.BirthDate?.DisplayDate) orderby DateHelpers.GetFirstFixedDate(p.BirthDate.DisplayDate) select p).FirstOrDefault();
             String label1 = person != null ? String.Format(LocalizationManager.CurrentUICulture, Resources.Statistics_BornOnX, person.BirthDate?.DisplayDate?.TextSummary) : Resources.QuestionMark;
             String label2 = person != null ? person.PrimaryName.NamesSurname : null;
             PersonCount count = new PersonCount();
@@ -193,7 +193,7 @@ namespace Telvozo.MyFamilyTree
         {
             String label1, label2;
             PersonCount count;
-            Person person = (from p in Data.Instance.People where p.Biology.Gender == Gender.Female && PrivacyHelper.iwf(p) && PrivacyHelper.iwc(p, false) && DateHelpers.ilt(p.BirthDate?.DisplayDate) orderby DateHelpers.ilu(p.BirthDate.DisplayDate) select p).FirstOrDefault();
+            Person person = (from p in Data.Instance.People where p.Biology.Gender == Gender.Female && PrivacyHelper.IsPersonVisible(p) && PrivacyHelper.IsBirthInformationVisible(p, false) && DateHelpers.IsExactOrValidRange(p.BirthDate?.DisplayDate) orderby DateHelpers.GetFirstFixedDate(p.BirthDate.DisplayDate) select p).FirstOrDefault();
             label1 = person != null ? String.Format(LocalizationManager.CurrentUICulture, Resources.Statistics_BornOnX, person.BirthDate?.DisplayDate?.TextSummary) : Resources.QuestionMark;
             label2 = person != null ? person.PrimaryName.NamesSurname : null;
             count = new PersonCount();
@@ -209,7 +209,7 @@ namespace Telvozo.MyFamilyTree
             PersonCount count;
             // This is the same filter as for the earliest birth, sorted in descending order, so
             // the first result is the latest birth.
-            Person person = (from p in Data.Instance.People where p.Biology.Gender == Gender.Male && PrivacyHelper.iwf(p) && PrivacyHelper.iwc(p, false) && DateHelpers.ilt(p.BirthDate?.DisplayDate) orderby DateHelpers.ilu(p.BirthDate.DisplayDate) descending select p).FirstOrDefault();
+            Person person = (from p in Data.Instance.People where p.Biology.Gender == Gender.Male && PrivacyHelper.IsPersonVisible(p) && PrivacyHelper.IsBirthInformationVisible(p, false) && DateHelpers.IsExactOrValidRange(p.BirthDate?.DisplayDate) orderby DateHelpers.GetFirstFixedDate(p.BirthDate.DisplayDate) descending select p).FirstOrDefault();
             label1 = person != null ? String.Format(LocalizationManager.CurrentUICulture, Resources.Statistics_BornOnX, person.BirthDate?.DisplayDate?.TextSummary) : Resources.QuestionMark;
             label2 = person != null ? person.PrimaryName.NamesSurname : null;
             count = new PersonCount();
@@ -222,7 +222,7 @@ namespace Telvozo.MyFamilyTree
         {
             String label1, label2;
             PersonCount count;
-            Person person = (from p in Data.Instance.People where p.Biology.Gender == Gender.Female && PrivacyHelper.iwf(p) && PrivacyHelper.iwc(p, false) && DateHelpers.ilt(p.BirthDate?.DisplayDate) orderby DateHelpers.ilu(p.BirthDate.DisplayDate) descending select p).FirstOrDefault();
+            Person person = (from p in Data.Instance.People where p.Biology.Gender == Gender.Female && PrivacyHelper.IsPersonVisible(p) && PrivacyHelper.IsBirthInformationVisible(p, false) && DateHelpers.IsExactOrValidRange(p.BirthDate?.DisplayDate) orderby DateHelpers.GetFirstFixedDate(p.BirthDate.DisplayDate) descending select p).FirstOrDefault();
             label1 = person != null ? String.Format(LocalizationManager.CurrentUICulture, Resources.Statistics_BornOnX, person.BirthDate?.DisplayDate?.TextSummary) : Resources.QuestionMark;
             label2 = person != null ? person.PrimaryName.NamesSurname : null;
             count = new PersonCount();

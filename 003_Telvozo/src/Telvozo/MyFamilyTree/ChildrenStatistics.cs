@@ -131,7 +131,7 @@ namespace Telvozo.MyFamilyTree
         {
             var oldestMale =
                 (from p in Data.Instance.People
-                where PrivacyHelper.CanDoX(p)
+                where PrivacyHelper.IsPersonVisible(p)
                 where p.Biology.Gender == Gender.Male
                 select new { p, child=AgeCalculator.GetFirstChild(p) })
                 .Where(a => a.child != null)
@@ -152,7 +152,7 @@ namespace Telvozo.MyFamilyTree
         {
             var oldestFemale =
                 (from p in Data.Instance.People
-                 where PrivacyHelper.CanDoX(p)
+                 where PrivacyHelper.IsPersonVisible(p)
                  where p.Biology.Gender == Gender.Female
                  select new { p, child = AgeCalculator.GetFirstChild(p) })
                 .Where(a => a.child != null)
@@ -175,7 +175,7 @@ namespace Telvozo.MyFamilyTree
         {
             var oldestMale =
                 (from p in Data.Instance.People
-                 where PrivacyHelper.CanDoX(p)
+                 where PrivacyHelper.IsPersonVisible(p)
                  where p.Biology.Gender == Gender.Male
                  select new { p, child = AgeCalculator.GetFirstChild(p) })
                 .Where(a => a.child != null)
@@ -195,7 +195,7 @@ namespace Telvozo.MyFamilyTree
         {
             var oldestFemale =
                 (from p in Data.Instance.People
-                 where PrivacyHelper.CanDoX(p)
+                 where PrivacyHelper.IsPersonVisible(p)
                  where p.Biology.Gender == Gender.Female
                  select new { p, child = AgeCalculator.GetFirstChild(p) })
                 .Where(a => a.child != null)
@@ -218,7 +218,7 @@ namespace Telvozo.MyFamilyTree
         {
             var mother =
                 (from p in Data.Instance.People
-                 where PrivacyHelper.CanDoX(p)
+                 where PrivacyHelper.IsPersonVisible(p)
                  where p.Biology.Gender == Gender.Female
                  where p.NaturalChildren.Count > 0
                  orderby p.NaturalChildren.Count descending
@@ -238,7 +238,7 @@ namespace Telvozo.MyFamilyTree
         {
             var father =
                 (from p in Data.Instance.People
-                 where PrivacyHelper.CanDoX(p)
+                 where PrivacyHelper.IsPersonVisible(p)
                  where p.Biology.Gender == Gender.Male
                  where p.NaturalChildren.Count > 0
                  orderby p.NaturalChildren.Count descending

@@ -189,7 +189,7 @@ namespace Telvozo.MyFamilyTree
             // Only deceased men whose privacy check passes and whose death date has a valid value
             // are used. GetRank decides what counts as most recent; for equal ranks
             // OrderByDescending keeps the order of People.
-            Person person = Data.Instance.People.Where(p => p.Biology.Gender == Gender.Male && PrivacyHelper.IsDeceased(p) && PrivacyHelper.CheckPrivacy(p, false)).Where(p => DateHelpers.DateHasValidValue(p.DeathDate?.DisplayDate)).OrderByDescending(p => DateHelpers.GetRank(p.DeathDate.DisplayDate)).FirstOrDefault();
+            Person person = Data.Instance.People.Where(p => p.Biology.Gender == Gender.Male && PrivacyHelper.IsPersonVisible(p) && PrivacyHelper.IsDeathInformationVisible(p, false)).Where(p => DateHelpers.IsExactOrValidRange(p.DeathDate?.DisplayDate)).OrderByDescending(p => DateHelpers.GetFirstFixedDate(p.DeathDate.DisplayDate)).FirstOrDefault();
             // When no one qualifies, Label1 is a question mark and Label2 is null.
             mostRecentMaleDeath = new PersonCount()
             {
@@ -202,7 +202,7 @@ namespace Telvozo.MyFamilyTree
         }
         static void CalculateMostRecentFemaleDeath()
         {
-            Person person = Data.Instance.People.Where(p => p.Biology.Gender == Gender.Female && PrivacyHelper.IsDeceased(p) && PrivacyHelper.CheckPrivacy(p, false)).Where(p => DateHelpers.DateHasValidValue(p.DeathDate?.DisplayDate)).OrderByDescending(p => DateHelpers.GetRank(p.DeathDate.DisplayDate)).FirstOrDefault();
+            Person person = Data.Instance.People.Where(p => p.Biology.Gender == Gender.Female && PrivacyHelper.IsPersonVisible(p) && PrivacyHelper.IsDeathInformationVisible(p, false)).Where(p => DateHelpers.IsExactOrValidRange(p.DeathDate?.DisplayDate)).OrderByDescending(p => DateHelpers.GetFirstFixedDate(p.DeathDate.DisplayDate)).FirstOrDefault();
             mostRecentFemaleDeath = new PersonCount()
             {
                 Label1 = person == null ? LocalizationResources.QuestionMark : string.Format(LocalizationManager.CurrentUICulture, LocalizationResources.Statistics_DiedOnX, new object[]
@@ -216,7 +216,7 @@ namespace Telvozo.MyFamilyTree
         {
             // This uses ascending rank, the mirror of the most recent queries; for equal ranks the
             // first in People wins.
-            Person person = Data.Instance.People.Where(p => p.Biology.Gender == Gender.Female && PrivacyHelper.IsDeceased(p) && PrivacyHelper.CheckPrivacy(p, false)).Where(p => DateHelpers.DateHasValidValue(p.DeathDate?.DisplayDate)).OrderBy(p => DateHelpers.GetRank(p.DeathDate.DisplayDate)).FirstOrDefault();
+            Person person = Data.Instance.People.Where(p => p.Biology.Gender == Gender.Female && PrivacyHelper.IsPersonVisible(p) && PrivacyHelper.IsDeathInformationVisible(p, false)).Where(p => DateHelpers.IsExactOrValidRange(p.DeathDate?.DisplayDate)).OrderBy(p => DateHelpers.GetFirstFixedDate(p.DeathDate.DisplayDate)).FirstOrDefault();
             earliestFemaleDeath = new PersonCount()
             {
                 Label1 = person == null ? LocalizationResources.QuestionMark : string.Format(LocalizationManager.CurrentUICulture, LocalizationResources.Statistics_DiedOnX, new object[]
@@ -228,7 +228,7 @@ namespace Telvozo.MyFamilyTree
         }
         static void CalculateEarliestMaleDeath()
         {
-            Person person = Data.Instance.People.Where(p => p.Biology.Gender == Gender.Male && PrivacyHelper.IsDeceased(p) && PrivacyHelper.CheckPrivacy(p, false)).Where(p => DateHelpers.DateHasValidValue(p.DeathDate?.DisplayDate)).OrderBy(p => DateHelpers.GetRank(p.DeathDate.DisplayDate)).FirstOrDefault();
+            Person person = Data.Instance.People.Where(p => p.Biology.Gender == Gender.Male && PrivacyHelper.IsPersonVisible(p) && PrivacyHelper.IsDeathInformationVisible(p, false)).Where(p => DateHelpers.IsExactOrValidRange(p.DeathDate?.DisplayDate)).OrderBy(p => DateHelpers.GetFirstFixedDate(p.DeathDate.DisplayDate)).FirstOrDefault();
             earliestMaleDeath = new PersonCount()
             {
                 Label1 = person == null ? LocalizationResources.QuestionMark : string.Format(LocalizationManager.CurrentUICulture, LocalizationResources.Statistics_DiedOnX, new object[]
