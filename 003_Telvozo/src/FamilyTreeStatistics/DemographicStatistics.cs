@@ -121,14 +121,14 @@ namespace FamilyTreeStatistics
 		{
 			var calendar = DateFormatting2.GetCurrentCalendarDescriptor();
 			var list = FamilyTreeContext.Instance.People.Select(p => new {p, date = p.BirthDate?.DisplayDate}).Where(a => !(a.date is null))
-			                            .Select(a => new {a, century = DateHelper.GetCenturyEraAndYear(calendar, a.date)}).Where(a => !(a.century is null))
+			                            .Select(a => new {a, century = DateHelpers.Century(calendar, a.date)}).Where(a => !(a.century is null))
 			                            .OrderBy(a => a.century.Item1).ThenBy(a => a.century.Item3)
 			                            .Select(dtw => new {p = dtw.a.p, century = dtw.century}).ToLookup(i => i.century);
 			// With no dated births the list keeps the empty value set in RecalculateAll.
 			if(list.Count == 0) return;
 			// Candidates span from the first to the last century that has births, so a century in
 			// between with no births still appears with a count of zero.
-			birthsByCentury = DateHelper.GetCenturyCandidates(calendar, list.First().Key, list.Last().Key)
+			birthsByCentury = DateHelpers.GetCenturies(calendar, list.First().Key, list.Last().Key)
 			                            .Select(c => new NameCount { Name = DateFormatting2.FormatDateFields(0, 0, c.Item2, c.Item1, false, false, false, calendar, true) ?? string.Empty, Count = list[c].Count() });
 		}
 
@@ -138,13 +138,13 @@ namespace FamilyTreeStatistics
 		{
 			var calendar = DateFormatting2.GetCurrentCalendarDescriptor();
 			var list = FamilyTreeContext.Instance.People.Select(p => new { p, date = p.BirthDate?.DisplayDate }).Where(a => !(a.date is null))
-			                            .Select(a => new { a, decade = DateHelper.GetDecadeEraAndYear(calendar, a.date) }).Where(a => !(a.decade is null))
+			                            .Select(a => new { a, decade = DateHelpers.Decade(calendar, a.date) }).Where(a => !(a.decade is null))
 			                            .OrderBy(a => a.decade.Item1).ThenBy(a => a.decade.Item3)
 			                            .Select(duh => new { p = duh.a.p, decade = duh.decade }).ToLookup(i => i.decade);
 			if(list.Count == 0) return;
 			// Candidates fill every decade between the earliest and latest, so gaps appear as zero
 			// counts. For example births in 1900 and 1950 give six entries, from 1900 to 1950.
-			birthsByDecade = DateHelper.GetDecadeCandidates(calendar, list.First().Key, list.Last().Key)
+			birthsByDecade = DateHelpers.GetDecades(calendar, list.First().Key, list.Last().Key)
 			                           .Select(d => new NameCount { Name = DateFormatting2.FormatDateFields(0, 0, d.Item2, d.Item1, false, false, false, calendar, true) ?? string.Empty, Count = list[d].Count() });
 			// The century series is computed only when the decade series is too long to show. With
 			// 25 or fewer decades, birthsByCentury stays the empty list set in RecalculateAll.
@@ -159,7 +159,7 @@ namespace FamilyTreeStatistics
 			var calendar = DateFormatting2.GetCurrentCalendarDescriptor();
 			IEnumerable<string> months = DateFormatting2.GetCalendarParts(calendar);
 			var list = FamilyTreeContext.Instance.People.Select(p => new { p, date = p.BirthDate?.DisplayDate })
-			                           .Where(a => !(a.date is null)).Where(a => !DateHelper.HasMonthMismatch(calendar, a.date))
+			                           .Where(a => !(a.date is null)).Where(a => !DateHelpers.HasNoSingleMonth(calendar, a.date))
 			                           .Select(a => new { a, month = DateFormatting2.FormatCalendarDateAt(calendar, a.date.FirstDate, DateFormatting2.FormatStyle.Month) })
 			                           .Where(a => !(a.month is null)).Select(dus => new { p = dus.a.p, month = dus.month }).ToLookup(i => i.month);
 			// Results are deferred queries over the lookup, so Count runs again each time a

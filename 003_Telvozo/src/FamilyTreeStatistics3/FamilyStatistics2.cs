@@ -248,7 +248,7 @@ namespace FamilyTreeStatistics3
 				FamilyTreeContext.Instance.People
 					.Select(p => new PersonDate<Person, CustomDate>(p, p.DeathDate?.DisplayDate))
 					.Where(a => a.date != null)
-					.Select(a => new CenturyDatePair<PersonDate<Person, CustomDate>, Tuple<int, int?, int>>(a, DateHelper.GetCenturyEraAndYear(calendar, a.date)))
+					.Select(a => new CenturyDatePair<PersonDate<Person, CustomDate>, Tuple<int, int?, int>>(a, DateHelpers.Century(calendar, a.date)))
 					.Where(a => a.century != null)
 					.OrderBy(a => a.century.Item1)
 					.ThenBy(a => a.century.Item3)
@@ -262,7 +262,7 @@ namespace FamilyTreeStatistics3
 				return;
 
 			deathsByCentury =
-				DateHelper.GetCenturyCandidates
+				DateHelpers.GetCenturies
 				(
 					calendar,
 					list.First().Key,
@@ -301,7 +301,7 @@ namespace FamilyTreeStatistics3
 				FamilyTreeContext.Instance.People
 					.Select(p => new PersonDate<Person, CustomDate>(p, p.DeathDate?.DisplayDate))
 					.Where(a => a.date != null)
-					.Select(a => new DecadeDatePair<PersonDate<Person, CustomDate>, Tuple<int, int?, int>>(a, DateHelper.GetDecadeEraAndYear(calendar, a.date)))
+					.Select(a => new DecadeDatePair<PersonDate<Person, CustomDate>, Tuple<int, int?, int>>(a, DateHelpers.Decade(calendar, a.date)))
 					.Where(a => a.decade != null)
 					.OrderBy(a => a.decade.Item1)
 					.ThenBy(a => a.decade.Item3)
@@ -321,7 +321,7 @@ namespace FamilyTreeStatistics3
 			// key, so decades with no deaths still appear with a count of zero, because an absent
 			// lookup key yields an empty sequence.
 			deathsByDecade =
-				DateHelper.GetDecadeCandidates
+				DateHelpers.GetDecades
 				(
 					calendar,
 					list.First().Key,
@@ -370,7 +370,7 @@ namespace FamilyTreeStatistics3
 				FamilyTreeContext.Instance.People
 					.Select(p => new PersonDate<Person, CustomDate>(p, p.DeathDate?.DisplayDate))
 					.Where(a => a.date != null)
-					.Where(a => !DateHelper.HasMonthMismatch(calendar, a.date))
+					.Where(a => !DateHelpers.HasNoSingleMonth(calendar, a.date))
 					.Select(a => new MonthDatePair<PersonDate<Person, CustomDate>, string>(a, DateFormatting2.FormatCalendarDateAt(calendar, a.date.FirstDate, DateFormatting2.FormatStyle.Month)))
 					.Where(a => a.month != null)
 					.Select(a => new MonthPerson<Person, string>(a.dus().p, a.month))
@@ -393,7 +393,7 @@ namespace FamilyTreeStatistics3
 			var person =
 				FamilyTreeContext.Instance.People
 					.Where(p => p.Biology.Sex == Sex.Male && PrivacyFilter.IsPrivatePerson(p) && PrivacyFilter.HasDeathDateText(p, false))
-					.Where(p => DateHelper.bhyk(p.DeathDate?.DisplayDate))
+					.Where(p => DateHelper.IsValidDate(p.DeathDate?.DisplayDate))
 					.OrderByDescending(p => DateHelper.GetFirstFixedDate(p.DeathDate.DisplayDate))
 					.FirstOrDefault();
 
@@ -430,7 +430,7 @@ namespace FamilyTreeStatistics3
 			var person =
 				FamilyTreeContext.Instance.People
 					.Where(p => p.Biology.Sex == Sex.Female && PrivacyFilter.IsPrivatePerson(p) && PrivacyFilter.HasDeathDateText(p, false))
-					.Where(p => DateHelper.bhyk(p.DeathDate?.DisplayDate))
+					.Where(p => DateHelper.IsValidDate(p.DeathDate?.DisplayDate))
 					.OrderByDescending(p => DateHelper.GetFirstFixedDate(p.DeathDate.DisplayDate))
 					.FirstOrDefault();
 
@@ -464,7 +464,7 @@ namespace FamilyTreeStatistics3
 			var person =
 				FamilyTreeContext.Instance.People
 					.Where(p => p.Biology.Sex == Sex.Female && PrivacyFilter.IsPrivatePerson(p) && PrivacyFilter.HasDeathDateText(p, false))
-					.Where(p => DateHelper.bhyk(p.DeathDate?.DisplayDate))
+					.Where(p => DateHelper.IsValidDate(p.DeathDate?.DisplayDate))
 					.OrderBy(p => DateHelper.GetFirstFixedDate(p.DeathDate.DisplayDate))
 					.FirstOrDefault();
 
@@ -498,7 +498,7 @@ namespace FamilyTreeStatistics3
 			var person =
 				FamilyTreeContext.Instance.People
 					.Where(p => p.Biology.Sex == Sex.Male && PrivacyFilter.IsPrivatePerson(p) && PrivacyFilter.HasDeathDateText(p, false))
-					.Where(p => DateHelper.bhyk(p.DeathDate?.DisplayDate))
+					.Where(p => DateHelper.IsValidDate(p.DeathDate?.DisplayDate))
 					.OrderBy(p => DateHelper.GetFirstFixedDate(p.DeathDate.DisplayDate))
 					.FirstOrDefault();
 

@@ -253,7 +253,7 @@ namespace Reports2
             var calendar = DateFormatting2.GetCurrentCalendarDescriptor();
             var list = FamilyTreeContext.Instance.People.SelectMany(p => p.SpouseRelationships, (p, srel) => new { p, srel })
                                                         .Select(a => new { a, d = a.srel.PrimaryMarriage?.FactDate.DisplayDate })
-                                                        .Select(a => new { a, century = DateHelper.GetCenturyEraAndYear(calendar, a.d) })
+                                                        .Select(a => new { a, century = DateHelpers.Century(calendar, a.d) })
                                                         .Where(a => a.century != null)
                                                         .OrderBy(i => i.century.Item1).ThenBy(i => i.century.Item3)
                                                         .Select(i => new { srel = i.a.a.srel, century = i.century })
@@ -265,7 +265,7 @@ namespace Reports2
             // by era and then year first, First() and Last() are the earliest and latest
             // centuries. Indexing the lookup with a century that has no marriages returns an empty
             // group, so gaps between the two ends show a count of 0 instead of being dropped.
-            MarriagesByDecade_century = DateHelper.GetCenturyCandidates(calendar, list.First().Key, list.Last().Key).Select(c => new NameCount { Name = DateFormatting2.FormatDateFields(0, 0, c.Item2, c.Item1, false, false, false, calendar, true) ?? string.Empty, Count = list[c].Count() });
+            MarriagesByDecade_century = DateHelpers.GetCenturies(calendar, list.First().Key, list.Last().Key).Select(c => new NameCount { Name = DateFormatting2.FormatDateFields(0, 0, c.Item2, c.Item1, false, false, false, calendar, true) ?? string.Empty, Count = list[c].Count() });
          }
       }
 
@@ -275,7 +275,7 @@ namespace Reports2
             var calendar = DateFormatting2.GetCurrentCalendarDescriptor();
             var list = FamilyTreeContext.Instance.People.SelectMany(p => p.SpouseRelationships, (p, srel) => new { p, srel })
                                                         .Select(a => new { a, d = a.srel.PrimaryMarriage?.FactDate.DisplayDate })
-                                                        .Select(a => new { a, decade = DateHelper.GetDecadeEraAndYear(calendar, a.d) })
+                                                        .Select(a => new { a, decade = DateHelpers.Decade(calendar, a.d) })
                                                         .Where(a => a.decade != null)
                                                         .OrderBy(i => i.decade.Item1).ThenBy(i => i.decade.Item3)
                                                         .Select(i => new { srel = i.a.a.srel, decade = i.decade })
@@ -285,7 +285,7 @@ namespace Reports2
 
             // This query is lazy, like the century one. It is evaluated again by the Count() below
             // and again by each reader of MarriagesByDecade.
-            MarriagesByDecade_decade = DateHelper.GetDecadeCandidates(calendar, list.First().Key, list.Last().Key).Select(d => new NameCount { Name = DateFormatting2.FormatDateFields(0, 0, d.Item2, d.Item1, false, false, false, calendar, true) ?? string.Empty, Count = list[d].Count() });
+            MarriagesByDecade_decade = DateHelpers.GetDecades(calendar, list.First().Key, list.Last().Key).Select(d => new NameCount { Name = DateFormatting2.FormatDateFields(0, 0, d.Item2, d.Item1, false, false, false, calendar, true) ?? string.Empty, Count = list[d].Count() });
             // Same limit of 25 as the MarriagesByDecade getter. If the two values differ, the
             // getter can pick a century list that was never computed.
             if (MarriagesByDecade_decade.Count() > 25)
@@ -303,7 +303,7 @@ namespace Reports2
             // the later null-month filter.
             var list = FamilyTreeContext.Instance.People.SelectMany(p => p.SpouseRelationships, (p, srel) => new { p, srel })
                                                         .Select(a => new { a, date = a.srel.PrimaryMarriage?.FactDate.DisplayDate })
-                                                        .Where(a => !DateHelper.HasMonthMismatch(calendar, a.date))
+                                                        .Where(a => !DateHelpers.HasNoSingleMonth(calendar, a.date))
                                                         .Select(a => new { a, month = DateFormatting2.FormatCalendarDateAt(calendar, a.date.FirstDate, DateFormatting2.FormatStyle.MonthName) })
                                                         .Where(a => a.month != null)
                                                         .Select(i => new { srel = i.a.a.srel, month = i.month })
