@@ -444,7 +444,7 @@ internal class TreeStatistics : PropertyChangedBase {
 			int chunkDeepest = 0;
 			foreach (Person person in chunk)
 			{
-				int generations = RelationshipCalculator.CountDescendantGenerations(person, int.MaxValue);
+				int generations = RelationshipCalculator.GetMaxGenerations(person, int.MaxValue);
 				if (generations > chunkDeepest)
 				{
 					chunkDeepest = generations;

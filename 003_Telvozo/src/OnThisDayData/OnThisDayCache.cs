@@ -78,7 +78,7 @@ namespace OnThisDayData
         internal static object GetCultureName(object a) => ((CultureInfo)a).Name;
         internal static object GetLocalizedString(int a) => StringTable.cwao(a);
         internal static bool AreEqual(object a, object b) => (string)a == (string)b;
-        internal static object GetDataFolder() => AppStorage.GetCacheDirectory();
+        internal static object GetDataFolder() => AppStorage.CacheDirectory;
         internal static object CombinePath(object a, object b) => Path.Combine((string)a, (string)b);
         internal static bool FileExists(object a) => File.Exists((string)a);
         internal static object GetUtf8Encoding() => Encoding.UTF8;

@@ -222,7 +222,7 @@ namespace Telvozo.MyFamilyTree
             {
                 // Every packaged file counts as multimedia. Only those of Image type also count as
                 // photos.
-                _photosCount += packagedFile.Type == MultimediaType.Image ? 1 : 0;
+                _photosCount += packagedFile.Type == PackagedFileType.Image ? 1 : 0;
                 _multimediaCount++;
             }
 
@@ -248,7 +248,7 @@ namespace Telvozo.MyFamilyTree
             // The work is split into about three partitions per processor. Each partition keeps
             // its own maximum, so the lock is taken once per partition rather than once per
             // person.
-            var partitions = Data.Instance.People.Partition(ParallelOptionsHelper.ProcessorCount * 3).ToList();
+            var partitions = Data.Instance.People.Chunk(ParallelOptionsHelper.NumberOfCores * 3).ToList();
             var max = 0;
             Parallel.ForEach(partitions, (p) =>
             {
@@ -277,10 +277,10 @@ namespace Telvozo.MyFamilyTree
             // facts never affect the range.
             var years = Data.Instance.People
                 .SelectMany(p => p.AllFacts, (p, ev) => new { p, ev })
-                .Where(a => DateHelpers.IsValidDate(a.ev.FactDate?.DisplayDate))
+                .Where(a => DateHelpers.IsExactOrValidRange(a.ev.FactDate?.DisplayDate))
                 .Select(a => a.ev)
                 .DistinctBy(e => e.Id)
-                .Select(i => DateHelpers.GetFirstYear(i.FactDate?.DisplayDate))
+                .Select(i => DateHelpers.GetFirstFixedDate(i.FactDate?.DisplayDate))
                 .ToList();
             // With no valid dated fact, both years stay null and the getters show the localized,
             // title-cased "Unknown".
