@@ -306,7 +306,7 @@ namespace FamilyTreeStatistics
 
 			// The local function hides the outer StarSign, so the calls above resolve to this
 			// CalendarDate overload rather than recursing into the CustomDate method.
-			int StarSign(CalendarDate? calendarDate) => calendarDate is null ? -1 : StarSignMonth(calendarDate.Value.Month, calendarDate.Value.Day);
+			int StarSign(CalendarDate? calendarDate) => calendarDate is null ? -1 : StarSignMonth(calendarDate.Month, calendarDate.Day);
 		}
 
 		static

@@ -263,9 +263,9 @@ namespace Telvozo.MyFamilyTree
         /// </summary>
         static int StarSignFromDate(Date? date)
         {
-            if (date.HasValue)
+            if (date != null)
             {
-                double month = date.Value.Month, day = date.Value.Day;
+                double month = date.Month, day = date.Day;
                 if (month == 1.0d && day >= 20.0d || month == 2.0d && day <= 18.0d)
                     return 0;
                 if (month == 2.0d && day >= 19.0d || month == 3.0d && day <= 20.0d)
