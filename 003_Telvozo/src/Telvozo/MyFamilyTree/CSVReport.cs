@@ -37,7 +37,7 @@ namespace Telvozo.MyFamilyTree
 				}
 
 				Clipboard.Clear();
-				OneDriveFilesOnDemandHelper.aagn(path);
+				OneDriveFilesOnDemandHelper.ModifyOneDriveFilesOnDemandAttributes(path);
 
 				// Overwrites the file and writes UTF-16 text.
 				using (var writer = new StreamWriter((string)path, false, Encoding.Unicode))
@@ -48,7 +48,7 @@ namespace Telvozo.MyFamilyTree
 			}
 			catch
 			{
-				IOHelper.afxr(path);
+				IOHelper.DeleteFile((string)path);
 				return false;
 			}
 			finally
