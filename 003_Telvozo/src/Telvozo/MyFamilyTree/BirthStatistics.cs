@@ -89,7 +89,7 @@ namespace Telvozo.MyFamilyTree
             var list = (from p in Data.Instance.People
                         let date = p.BirthDate?.DisplayDate
                         where date != null
-                        let century = DateHelpers.ill(descriptor, date)
+                        let century = DateHelpers.Century(descriptor, date)
                         where century != null
                         orderby century.Item1, century.Item3
                         select new { p, century }).ToLookup(i => i.century);
@@ -102,7 +102,7 @@ namespace Telvozo.MyFamilyTree
             // Walks every century from the first key to the last, so centuries with no births
             // still appear with a count of zero; looking up a missing key in a lookup gives an
             // empty sequence, not an exception.
-            birthsByCentury = DateHelpers.imb(descriptor, list.First().Key, list.Last().Key).Select(c => new NameCount()
+            birthsByCentury = DateHelpers.GetCenturies(descriptor, list.First().Key, list.Last().Key).Select(c => new NameCount()
             {
                 Name = DateFormatter.ipq(0, 0, c.Item2, c.Item1, false, false, descriptor, true, 1) ?? String.Empty,
                 Count = list[c].Count()
@@ -129,7 +129,7 @@ namespace Telvozo.MyFamilyTree
             // Walks every decade from the earliest to the latest, so gaps show as zero rather than
             // being skipped. First and Last are the range ends only because the query was ordered
             // before ToLookup, which keeps the order in which keys first appear.
-            birthsByDecade = DateHelpers.imc(descriptor, list.First().Key, list.Last().Key).Select(d => new NameCount()
+            birthsByDecade = DateHelpers.GetDecades(descriptor, list.First().Key, list.Last().Key).Select(d => new NameCount()
             {
                 Name = DateFormatter.ipq(0, 0, d.Item2, d.Item1, false, false, descriptor, true, 1) ?? String.Empty,
                 Count = list[d].Count()
@@ -149,7 +149,7 @@ namespace Telvozo.MyFamilyTree
             var list = (from p in Data.Instance.People
                         let date = p.BirthDate?.DisplayDate
                         where date != null
-                        where !DateHelpers.iln(descriptor, date)
+                        where !DateHelpers.HasNoSingleMonth(descriptor, date)
                         let month = DateFormatter.ipt(descriptor, date.FirstDate)
                         where month != null
                         select new { p, month }).ToLookup(i => i.month);
@@ -179,7 +179,7 @@ namespace Telvozo.MyFamilyTree
             // Only people who pass both privacy checks and whose birth date passes ilt are
             // considered. The ilu sort key decides the order; when none qualify, the label is a
             // question mark and there is no name.
-            Person person = (from p in Data.Instance.People where p.Biology.Gender == Gender.Male && PrivacyHelper.iwf(p) && PrivacyHelper.iwc(p, false) && DateHelpers.ilt(p.BirthDate?.DisplayDate) orderby DateHelpers.ilu(p.BirthDate.DisplayDate) select p).FirstOrDefault();
+            Person person = (from p in Data.Instance.People where p.Biology.Gender == Gender.Male && PrivacyHelper.IsPersonVisible(p) && PrivacyHelper.IsBirthInformationVisible(p, false) && DateHelpers.IsExactOrValidRange(p.BirthDate?.DisplayDate) orderby DateHelpers.GetFirstFixedDate(p.BirthDate.DisplayDate) select p).FirstOrDefault();
             String label1 = person != null ? String.Format(LocalizationManager.CurrentUICulture, Resources.Statistics_BornOnX, person.BirthDate?.DisplayDate?.TextSummary) : Resources.QuestionMark;
             String label2 = person != null ? person.PrimaryName.NamesSurname : null;
             PersonCount count = new PersonCount();
@@ -193,7 +193,7 @@ namespace Telvozo.MyFamilyTree
         {
             String label1, label2;
             PersonCount count;
-            Person person = (from p in Data.Instance.People where p.Biology.Gender == Gender.Female && PrivacyHelper.iwf(p) && PrivacyHelper.iwc(p, false) && DateHelpers.ilt(p.BirthDate?.DisplayDate) orderby DateHelpers.ilu(p.BirthDate.DisplayDate) select p).FirstOrDefault();
+            Person person = (from p in Data.Instance.People where p.Biology.Gender == Gender.Female && PrivacyHelper.IsPersonVisible(p) && PrivacyHelper.IsBirthInformationVisible(p, false) && DateHelpers.IsExactOrValidRange(p.BirthDate?.DisplayDate) orderby DateHelpers.GetFirstFixedDate(p.BirthDate.DisplayDate) select p).FirstOrDefault();
             label1 = person != null ? String.Format(LocalizationManager.CurrentUICulture, Resources.Statistics_BornOnX, person.BirthDate?.DisplayDate?.TextSummary) : Resources.QuestionMark;
             label2 = person != null ? person.PrimaryName.NamesSurname : null;
             count = new PersonCount();
@@ -209,7 +209,7 @@ namespace Telvozo.MyFamilyTree
             PersonCount count;
             // This is the same filter as for the earliest birth, sorted in descending order, so
             // the first result is the latest birth.
-            Person person = (from p in Data.Instance.People where p.Biology.Gender == Gender.Male && PrivacyHelper.iwf(p) && PrivacyHelper.iwc(p, false) && DateHelpers.ilt(p.BirthDate?.DisplayDate) orderby DateHelpers.ilu(p.BirthDate.DisplayDate) descending select p).FirstOrDefault();
+            Person person = (from p in Data.Instance.People where p.Biology.Gender == Gender.Male && PrivacyHelper.IsPersonVisible(p) && PrivacyHelper.IsBirthInformationVisible(p, false) && DateHelpers.IsExactOrValidRange(p.BirthDate?.DisplayDate) orderby DateHelpers.GetFirstFixedDate(p.BirthDate.DisplayDate) descending select p).FirstOrDefault();
             label1 = person != null ? String.Format(LocalizationManager.CurrentUICulture, Resources.Statistics_BornOnX, person.BirthDate?.DisplayDate?.TextSummary) : Resources.QuestionMark;
             label2 = person != null ? person.PrimaryName.NamesSurname : null;
             count = new PersonCount();
@@ -222,7 +222,7 @@ namespace Telvozo.MyFamilyTree
         {
             String label1, label2;
             PersonCount count;
-            Person person = (from p in Data.Instance.People where p.Biology.Gender == Gender.Female && PrivacyHelper.iwf(p) && PrivacyHelper.iwc(p, false) && DateHelpers.ilt(p.BirthDate?.DisplayDate) orderby DateHelpers.ilu(p.BirthDate.DisplayDate) descending select p).FirstOrDefault();
+            Person person = (from p in Data.Instance.People where p.Biology.Gender == Gender.Female && PrivacyHelper.IsPersonVisible(p) && PrivacyHelper.IsBirthInformationVisible(p, false) && DateHelpers.IsExactOrValidRange(p.BirthDate?.DisplayDate) orderby DateHelpers.GetFirstFixedDate(p.BirthDate.DisplayDate) descending select p).FirstOrDefault();
             label1 = person != null ? String.Format(LocalizationManager.CurrentUICulture, Resources.Statistics_BornOnX, person.BirthDate?.DisplayDate?.TextSummary) : Resources.QuestionMark;
             label2 = person != null ? person.PrimaryName.NamesSurname : null;
             count = new PersonCount();
@@ -237,8 +237,8 @@ namespace Telvozo.MyFamilyTree
         /// </summary>
         static int GetStarSign(object date)
         {
-            double? first = DateHelpers.ilv(date);
-            double? last = DateHelpers.ilw(date);
+            double? first = DateHelpers.GetMinFixedDate(date);
+            double? last = DateHelpers.GetMaxFixedDate(date);
             if (!last.HasValue || !first.HasValue)
                 return -1;
             // Ranges longer than 31 days are rejected before the signs are checked, so 1 to 31
@@ -249,8 +249,8 @@ namespace Telvozo.MyFamilyTree
 
             // Both ends are converted to the Gregorian calendar because the sign boundaries below
             // are Gregorian month and day values, whatever calendar is used for display.
-            int firstSign = StarSignFromDate(DateHelpers.ikq(CalendarDescriptor.GregorianCalendar, first.Value));
-            int lastSign = StarSignFromDate(DateHelpers.ikq(CalendarDescriptor.GregorianCalendar, last.Value));
+            int firstSign = StarSignFromDate(DateHelpers.GetDate(CalendarDescriptor.GregorianCalendar, first.Value));
+            int lastSign = StarSignFromDate(DateHelpers.GetDate(CalendarDescriptor.GregorianCalendar, last.Value));
             if (firstSign != lastSign)
                 return -1;
             return firstSign;
@@ -263,9 +263,9 @@ namespace Telvozo.MyFamilyTree
         /// </summary>
         static int StarSignFromDate(Date? date)
         {
-            if (date.HasValue)
+            if (date != null)
             {
-                double month = date.Value.Month, day = date.Value.Day;
+                double month = date.Month, day = date.Day;
                 if (month == 1.0d && day >= 20.0d || month == 2.0d && day <= 18.0d)
                     return 0;
                 if (month == 2.0d && day >= 19.0d || month == 3.0d && day <= 20.0d)
