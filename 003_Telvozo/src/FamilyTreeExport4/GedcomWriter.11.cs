@@ -13,74 +13,74 @@ namespace FamilyTreeExport4
 			{
 				get
 				{
-					return ckij;
+					return _date;
 				}
 				internal set
 				{
-					ckij = value;
+					_date = value;
 				}
 			}
 			public Privacy Privacy
 			{
 				get
 				{
-					return ckik;
+					return _privacy;
 				}
 				internal set
 				{
-					ckik = value;
+					_privacy = value;
 				}
 			}
 			public double? Rating
 			{
 				get
 				{
-					return ckil;
+					return _numericValue;
 				}
 				internal set
 				{
-					ckil = value;
+					_numericValue = value;
 				}
 			}
 			public string Place
 			{
 				get
 				{
-					return ckim;
+					return _place;
 				}
 				internal set
 				{
-					ckim = value;
+					_place = value;
 				}
 			}
 			public DateTime LastSaved
 			{
 				get
 				{
-					return ckin;
+					return _lastSaved;
 				}
 				internal set
 				{
-					ckin = value;
+					_lastSaved = value;
 				}
 			}
 			public NoteCollection LastSavedNotes
 			{
 				get
 				{
-					return ckio;
+					return _lastSavedNotes;
 				}
 			}
 			public NoteCollection Notes
 			{
 				get
 				{
-					return ckip;
+					return _notes;
 				}
 			}
 			public List<CustomUniqueId> GetUniqueIds()
 			{
-				return ckiq;
+				return _customUniqueIds;
 			}
 			/// <summary>
 			/// Both note collections and the id list start empty, so callers can add to them
@@ -88,10 +88,10 @@ namespace FamilyTreeExport4
 			/// </summary>
 			public ExportSection()
 			{
-				ckii = new CitationCollection();
-				ckio = new NoteCollection();
-				ckip = new NoteCollection();
-				ckiq = new List<CustomUniqueId>();
+				_citations = new CitationCollection();
+				_lastSavedNotes = new NoteCollection();
+				_notes = new NoteCollection();
+				_customUniqueIds = new List<CustomUniqueId>();
 			}
 		}
 		private class ChildEntry

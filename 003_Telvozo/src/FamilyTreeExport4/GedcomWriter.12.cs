@@ -134,7 +134,7 @@ namespace FamilyTreeExport4 {
 				bool dateFlag;
 				// The date counts when it formats to visible text, or when the formatter reports
 				// the flag and details are included; a flagged date alone is ignored otherwise.
-				bool hasDate = !string.IsNullOrWhiteSpace(DateFormatter.FormatCustomDate(Fact.FactDate, out dateFlag)) || (dateFlag && Owner.IncludeDetails);
+				bool hasDate = !string.IsNullOrWhiteSpace(DateFormatter.FormatCustomDate(Fact.FactDate, out dateFlag)) || (dateFlag && Owner.cjun);
 				// Coordinates alone make the place worth writing, even with an empty description.
 				bool hasPlace = !string.IsNullOrWhiteSpace(Fact.PlaceDetails.Description)
 					|| !string.IsNullOrWhiteSpace(Fact.PlaceDetails.Longitude)
@@ -149,8 +149,8 @@ namespace FamilyTreeExport4 {
 				bool hasAddress = !Fact.Address.IsEmpty;
 				// Privacy and associations only count when details are included, so a fact holding
 				// nothing else is skipped in a plain export.
-				bool hasPrivacy = Owner.IncludeDetails && (Fact.Privacy.IsPrivate || Fact.Privacy.IsReadOnly);
-				bool hasAssociations = Owner.IncludeDetails && Fact.Associations.Any();
+				bool hasPrivacy = Owner.cjun && (Fact.Privacy.IsPrivate || Fact.Privacy.IsReadOnly);
+				bool hasAssociations = Owner.cjun && Fact.Associations.Any();
 				bool hasMultimedia = Fact.Multimedia.Any();
 
 				bool hasFamily;
@@ -246,7 +246,7 @@ namespace FamilyTreeExport4 {
 			/// </summary>
 			internal bool HasMatchingDetails() {
 				bool dateFlag;
-				bool hasDate = !string.IsNullOrWhiteSpace(DateFormatter.FormatCustomDate(Fact.FactDate, out dateFlag)) || (dateFlag && Owner.IncludeDetails);
+				bool hasDate = !string.IsNullOrWhiteSpace(DateFormatter.FormatCustomDate(Fact.FactDate, out dateFlag)) || (dateFlag && Owner.cjun);
 				bool hasPlace = !string.IsNullOrWhiteSpace(Fact.PlaceDetails.Description);
 				bool hasTemple = !string.IsNullOrWhiteSpace(Fact.Temple);
 				// Any status other than Blank is worth writing, even without a date.

@@ -91,7 +91,7 @@ namespace FamilyTreeExport4
             {
                // Note text may run to 32767 characters, far beyond the 255 used for short values.
                WriteWrapped(a, StringTable.GetString(45926), GetNoteText(k), 32767, false);
-               if (includeCustomData)
+               if (cjun)
                {
                   if (k.IsChartNote)
                      WriteWrappedBlock(a + 1, StringTable.GetString(102272), StringTable.GetString(38596), 255, false);
@@ -171,7 +171,7 @@ namespace FamilyTreeExport4
             // A blank formatted date still opens the data block when the date is flagged and
             // custom data is included; any non-blank date always does.
             if (IsBlankText(DateFormatter.FormatCustomDate(GetCitationDate(d), out bool g)))
-               e = g && includeCustomData;
+               e = g && cjun;
             else
                e = true;
             // The data block is written when there is a date to show or at least one actual text
@@ -204,7 +204,7 @@ namespace FamilyTreeExport4
                }
                WriteWrappedBlock(a + 1, (string)GetResource(47138), j, 255, false);
             }
-            if (includeCustomData)
+            if (cjun)
             {
                WriteWrappedBlock(a + 1, (string)GetResource(103256), (string)GetCitationCustomReference(d), 255, false);
                foreach (Telvozo.MyFamilyTree.CustomUniqueId u in d.CustomIds)

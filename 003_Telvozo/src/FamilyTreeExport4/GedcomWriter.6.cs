@@ -15,7 +15,7 @@ namespace FamilyTreeExport4
             // The photo is written only with extensions on, a non-blank image id, and a matching
             // packaged file. The assignment inside the condition keeps the found file for the
             // body.
-            if (useExtensions && IsBlankText(person.PrimaryImageId) == false && (photoFile = ((DataCollection)dataCollection).PackagedFileCollection.FirstOrDefault(file => file.PackagedFileIndexNumber == person.PrimaryImageId)) != null)
+            if (cjun && IsBlankText(person.PrimaryImageId) == false && (photoFile = ((DataCollection)dataCollection).PackagedFileCollection.FirstOrDefault(file => file.PackagedFileIndexNumber == person.PrimaryImageId)) != null)
             {
                 var mediaKey = (string)ResolveDefault(photoFile);
 
@@ -44,7 +44,7 @@ namespace FamilyTreeExport4
             ExportSection section;
 
             // Crests are skipped without extensions or when the id is blank or whitespace.
-            if (useExtensions == false || string.IsNullOrWhiteSpace(person.FamilyCrestId))
+            if (cjun == false || string.IsNullOrWhiteSpace(person.FamilyCrestId))
             {
                 return;
             }
@@ -66,7 +66,7 @@ namespace FamilyTreeExport4
         {
             var group = new FactGroup();
             group.Owner = this;
-            group.Children = new List<ChildEntry>();
+            group.Entries = new List<ChildEntry>();
 
             List<ChildEntry> children;
 
@@ -74,7 +74,7 @@ namespace FamilyTreeExport4
             // with no entry starts with an empty list.
             if (((FamilyIndex)exportContext).GetChildrenByFamily().TryGetValue((string)GetObjectId(person), out children))
             {
-                group.Children.AddRange(children.Where(DelegateCache.DelegateHost.HasChildLabel));
+                group.Entries.AddRange(children.Where(DelegateCache.DelegateHost.HasChildLabel));
             }
 
             // Facts are sorted by date before pairing, so paired and own facts each come out in
@@ -89,7 +89,7 @@ namespace FamilyTreeExport4
 
             // Every family membership that was not paired with a fact is kept, so a membership is
             // written once, either under its fact or on its own line.
-            var unpairedChildren = group.Children.Except(pairs.Select(entry => entry.Famc));
+            var unpairedChildren = group.Entries.Except(pairs.Select(entry => entry.Famc));
 
             // facts that concern a family
             foreach (var pair in pairs)
@@ -146,7 +146,7 @@ namespace FamilyTreeExport4
 
                     // Other is written only when both media and extensions are on. Otherwise the
                     // sex value stays empty.
-                    if (this.includeMedia && useExtensions)
+                    if (this.includeMedia && cjun)
                     {
                         sexValue = (string)GetResource(54240);
                     }
@@ -184,7 +184,7 @@ namespace FamilyTreeExport4
 
             // The split only happens when the trimmed names contain U+2005. Without it no extended
             // part fields are written.
-            if (useExtensions && name.Names != null && ContainsChar(TrimString(name.Names), '\u2005', StringComparison.Ordinal))
+            if (cjun && name.Names != null && ContainsChar(TrimString(name.Names), '\u2005', StringComparison.Ordinal))
             {
                 // The names are split at the first space into at most two parts. "Anna Maria
                 // Louise" gives "Anna" and "Maria Louise", which go to the two extended fields.
@@ -210,7 +210,7 @@ namespace FamilyTreeExport4
 
             WriteWrappedBlock(level + 1, (string)GetResource(47044), (string)GetNameSuffix(name), 30, false);
 
-            if (useExtensions)
+            if (cjun)
             {
                 WriteWrappedBlock(level + 1, (string)GetResource(102782), (string)GetNamePatronymic(name), 120, false);
 

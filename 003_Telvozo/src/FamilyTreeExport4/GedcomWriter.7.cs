@@ -10,7 +10,7 @@ namespace FamilyTreeExport4 {
         void WriteFact(int level, Fact fact) {
             FactStatusEvaluator evaluator = new FactStatusEvaluator();
             evaluator.Fact = fact;
-            evaluator.Writer = this;
+            evaluator.Owner = this;
             // A fact marked as not having happened, an invalid one, or one whose details fail the
             // evaluator's check produces no output at all.
             if (GetFactDidNotHappen(evaluator.Fact) || !IsValidEntry(evaluator.Fact) || !evaluator.HasMatchingDetails()) {

@@ -127,11 +127,11 @@ namespace FamilyTreeExport4
 
             public FamilyIndex()
             {
-                ckma                     = true;
+                useNonStandardPedigreeLinkage                     = true;
                 existsCache              = new Dictionary<string, bool>();
                 childrenByFamily         = new Dictionary<string, List<ChildEntry>>();
                 spousesByFamily          = new Dictionary<string, List<EventEntry>>();
-                ckme                     = new Dictionary<Sex, int>
+                countBySex                     = new Dictionary<Sex, int>
                                            {
                                                {Sex.Male     , 0}, {Sex.Unknown   , 1},
                                                {Sex.NotYetKnown  , 1}, {Sex.Other       , 1},
@@ -180,7 +180,7 @@ namespace FamilyTreeExport4
                             break;
                         default:
                             parentChildModifier = string.Empty;
-                            if (ckma)
+                            if (useNonStandardPedigreeLinkage)
                             {
                                 parentChildModifier = FormatEnumName(m, parent_family.CustomParentChildModifier,
                                                                      ParentChildModifier.Custom, null, false, false);
@@ -237,7 +237,7 @@ namespace FamilyTreeExport4
                 {
                     return 3;
                 }
-                return ckme[person.Biology.Sex];
+                return countBySex[person.Biology.Sex];
             }
         }
 

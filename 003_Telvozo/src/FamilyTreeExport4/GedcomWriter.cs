@@ -58,6 +58,10 @@ namespace FamilyTreeExport4
 
         private bool writeTitle;
 
+        private bool cjul;
+
+        private bool cjun;
+
         private static readonly ThreadLocal<StringBuilder> builderCache;
 
         private static object Instance;
