@@ -326,14 +326,14 @@ namespace FamilyTreeExport4
 				husbandEntry.Notes = _spouseLink.GetFamilySpouseLink(husband)?.Notes.Notes.ToList();
 				// Keyed by person id, so one person married several times gets one entry per
 				// family.
-				AddToMultiMap<EventEntry>(GetObjectId(husband), husbandEntry, GetSpousesByFamily());
+				AddToMultiMap<EventEntry>((string)GetObjectId(husband), husbandEntry, GetSpousesByFamily());
 				EventEntry wifeEntry = new EventEntry();
 				wifeEntry.Family = (string)GetFamilyId(family);
 				// The wife's notes come from a different lookup than the husband's; a missing
 				// entry likewise leaves Notes null.
 				FamilySpouseLink familySpouseLink = (FamilySpouseLink)GetSpouseOf(_spouseLink, wife);
 				wifeEntry.Notes = familySpouseLink?.Notes.Notes.ToList();
-				AddToMultiMap<EventEntry>(GetObjectId(wife), wifeEntry, GetSpousesByFamily());
+				AddToMultiMap<EventEntry>((string)GetObjectId(wife), wifeEntry, GetSpousesByFamily());
 			}
 		}
 	}

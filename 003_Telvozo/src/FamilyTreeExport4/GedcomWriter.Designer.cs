@@ -239,6 +239,16 @@ namespace FamilyTreeExport4
                 }
                 return countBySex[person.Biology.Sex];
             }
+
+            internal static bool UseNonStandardPedigreeLinkage(object settings) { return ((Telvozo.MyFamilyTree.Properties.Settings)settings).GedcomExport_UseDepreciatedFeatures; }
+            internal static Person GetFirstPerson(object link) { return ((RelationshipLink)link).Person1; }
+            internal static object GetSecondPerson(object link) { return ((RelationshipLink)link).Person2; }
+            internal static object GetChild(object link) { return ((ParentChildLink)link).Child; }
+            internal static object GetParent(object link) { return ((ParentChildLink)link).Parent; }
+            internal static void SetRelationship(object family, object relationship) { ((FamilyLink)family).Relationship = (SpouseLink)relationship; }
+            internal static DateTime GetLastSaved(object item) { return ((ObjectBase)item).LastSaved; }
+            internal static object GetFamilyId(object family) { return ((FamilyLink)family).Id; }
+            internal static object GetSpouseOf(object relationship, object person) { return ((SpouseLink)relationship).GetFamilySpouseLink((Person)person); }
         }
 
         [Serializable]
@@ -382,6 +392,19 @@ namespace FamilyTreeExport4
                 }
                 return true;
             }
+
+            internal static int GetTree(object a) { return ((Person)a).Tree; }
+            internal static void SetFormat(object a, object b) { ((IFormattedText)a).Format = (string)b; }
+            internal static object GetFactDate(object a) { return ((Fact)a).FactDate; }
+            internal static object GetDisplayDate(object a) { return ((CustomDate)a).DisplayDate; }
+            internal static object GetRepository(object a) { return ((SourceRepositoryCitation)a).Repository; }
+            internal static object GetText(object a) { return ((IFormattedText)a).Text; }
+            internal static bool NotEquals(object a, object b) { return (string)a != (string)b; }
+            internal static bool AreEqual(object a, object b) { return (string)a == (string)b; }
+            internal static object GetTag(object a) { return ((Fact)a).Tag; }
+            internal static bool GetIsPrimary(object a) { return ((Fact)a).IsPrimary; }
+            internal static object TrimValue(object a) { return ((string)a).Trim(); }
+            internal static bool IsBlank(object a) { return string.IsNullOrWhiteSpace((string)a); }
         }
     }
 }
