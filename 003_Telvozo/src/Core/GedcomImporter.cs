@@ -932,7 +932,7 @@ namespace Core
 			if (!string.IsNullOrWhiteSpace(Key) && !items.ContainsKey(Key))
 				return Key;
 
-			return GuidEncoder.NewGuidString();
+			return AppEnvironment.GuidEncoder.NewGuidString();
 		}
 
 		/// <summary>

@@ -256,8 +256,8 @@ namespace FamilyTreeExport4
     /// the first argument.
     /// </summary>
     internal static object FormatTextFourArgs( object a, object b, object c, object d ) { return string.Format( (IFormatProvider)a, (string)b, c, d ); }
-    internal static object ResolveFallback( object a ) { return SanitizeText( a ); }
-    internal static int ResolveLength( object a ) { return GetCodePointCount( a ); }
+    internal static object ResolveFallback( object a ) { return SanitizeText( (string)a ); }
+    internal static int ResolveLength( object a ) { return GetCodePointCount( (string)a ); }
     /// <summary>
     /// Without a count or options, Split keeps empty entries. For example, "a,,b" split on ','
     /// gives three pieces, the middle one empty. A null or empty separator array splits on

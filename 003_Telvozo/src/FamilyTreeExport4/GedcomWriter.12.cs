@@ -277,6 +277,11 @@ namespace FamilyTreeExport4 {
 			internal bool IsFamilyMatch(FamilyLink r) {
 				return (string)SelectObjectId(SelectRelationship(r)) == Fact.FamilyId;
 			}
+
+			internal static object SelectCitationSource(object a) { return ((Citation)a).Source; }
+			internal static object SelectFactFamilyId(object a) { return ((Fact)a).FamilyId; }
+			internal static object SelectObjectId(object a) { return ((ObjectBase)a).Id; }
+			internal static object SelectRelationship(object a) { return ((FamilyLink)a).Relationship; }
 		}
 	}
 }

@@ -100,7 +100,7 @@ namespace FamilyTreeExport4
                     // Annotations are read from the raw story value, not the compared one, and
                     // each becomes its own note after the main story note, so the story text comes
                     // first in the output.
-                    storyNotes.biuq(
+                    storyNotes.AddRange(
                         StoryConverter.ReadStoryAnnotations(GetStory(person), GetResource(14098))
                             .Select(text => DelegateCache.DelegateHost.CreateStoryNote(text)));
                     this.WriteNoteCollection(1, storyNotes);

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
+using Core.Linq;
 using Localization3;
 using CP = Telvozo.MyFamilyTree;
 
@@ -69,7 +70,7 @@ namespace FamilyTreeExport4
 					CP.NoteCollection noteCollection = new CP.NoteCollection();
 					// Notes shared by several citations to the same repository are written once,
 					// keyed by note id; the first occurrence wins.
-					noteCollection.Notes.AddRange(notes.DistinctBy(note => note.Id));
+					noteCollection.AddRange(notes.DistinctBy(note => note.Id));
 					WriteNoteCollection(2, noteCollection);
 				}
 				// Only the two custom tags checked below are passed through, and only when this

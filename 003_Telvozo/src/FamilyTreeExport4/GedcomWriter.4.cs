@@ -95,7 +95,7 @@ namespace FamilyTreeExport4
             // true and the id has some non-blank text.
             if (cjun && writeUniqueId && !string.IsNullOrWhiteSpace(uniqueId))
             {
-                WriteWrappedBlock(level + 1, Localization3.StringTable.cwao(46094), GuidEncoder.ToFormattedString(uniqueId, true), 255, false);
+                WriteWrappedBlock(level + 1, Localization3.StringTable.cwao(46094), AppEnvironment.GuidEncoder.ToFormattedString(uniqueId, true), 255, false);
             }
 
             foreach (CustomUniqueId id in ids)

@@ -188,7 +188,7 @@ namespace FamilyTreeExport4 {
 
         void WriteDate(int level, CustomDate date) {
             // Dates whose start calendar is not None are skipped entirely.
-            if ((int) GetCustomDateStartCalendar(date) != (int) DateQualifier.None) {
+            if ((int) GetCustomDateStartCalendar(date) != (int) CalendarDescriptor.GregorianCalendar) {
                 return;
             }
             bool isUnparsed;

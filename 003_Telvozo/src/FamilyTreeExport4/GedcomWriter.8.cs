@@ -435,9 +435,9 @@ namespace FamilyTreeExport4
             // into it.
             if (IsBlankText(GetMultimediaReference(child)))
                 return;
-            ((NoteCollection)GetMultimediaRecordNotes(child)).biuq(file.Notes.Notes);
-            child.Citations.cigk((CitationCollection)GetPackagedFileCitations(file));
-            ((NoteCollection)GetMultimediaRecordLastSavedNotes(child)).biuq(file.LastSavedNotes.Notes);
+            ((NoteCollection)GetMultimediaRecordNotes(child)).AddRange(file.Notes.Notes);
+            child.Citations.AddRange((CitationCollection)GetPackagedFileCitations(file));
+            ((NoteCollection)GetMultimediaRecordLastSavedNotes(child)).AddRange(file.LastSavedNotes.Notes);
             child.GetUniqueIds().AddRange(file.CustomIds);
             // In linked mode a resolved file with a name is copied into the export folder, and the
             // record then points at the copy instead of the source.

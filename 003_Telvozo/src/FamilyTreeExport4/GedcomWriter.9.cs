@@ -44,7 +44,7 @@ namespace FamilyTreeExport4
                 {
                     // A null ResolveInfo becomes empty so the extension lookup gets a string.
                     string resolveInfo = ((PackagedFile)packagedFile).ResolveInfo ?? string.Empty;
-                    format = StringHelpers.ReplaceWith(GetPathExtension(resolveInfo), GetResource(9712), string.Empty, StringComparison.Ordinal);
+                    format = StringHelpers.ReplaceWith((string)GetPathExtension(resolveInfo), (string)GetResource(9712), string.Empty, StringComparison.Ordinal);
                 }
                 catch
                 {
@@ -228,7 +228,7 @@ namespace FamilyTreeExport4
 
         internal static string JoinNonEmpty(object a)
         {
-            return StringHelpers.JoinNonBlankValues(GetResource(19724), (string[])a);
+            return StringHelpers.JoinNonBlankValues((string)GetResource(19724), (string[])a);
         }
 
         /// <summary>
