@@ -1621,5 +1621,55 @@ internal partial class RecordReader : Core.GedcomImporter<Core.Contexts.SpacedTe
 	{
 		((Telvozo.MyFamilyTree.CustomDate)item).DateDescriptor = value;
 	}
+
+	internal static bool HasPendingItems()
+	{
+		return Core.GedcomImporter<Core.Contexts.SpacedTextParser>.HasMoreLines();
+	}
+
+	internal static void FlushItem()
+	{
+		Core.GedcomImporter<Core.Contexts.SpacedTextParser>.ReadNextRecord();
+	}
+
+	internal static void AdvanceCursor()
+	{
+		// The line is handed to the log of unsupported lines; its subordinate lines are not in
+		// the caller's tag table either, so they follow it there one by one.
+		Core.GedcomImporter<Core.Contexts.SpacedTextParser>.ReadRecords();
+	}
+
+	internal static object ReadNextValue()
+	{
+		return Core.GedcomImporter<Core.Contexts.SpacedTextParser>.ReadValue();
+	}
+
+	internal static object ReadValue3()
+	{
+		return Core.GedcomImporter<Core.Contexts.SpacedTextParser>.ReadSimpleValue();
+	}
+
+	internal static object ReadCurrentValue()
+	{
+		return Core.GedcomImporter<Core.Contexts.SpacedTextParser>.ReadFullValue();
+	}
+
+	internal static object ReadTitle()
+	{
+		return Core.GedcomImporter<Core.Contexts.SpacedTextParser>.ReadCurrentName();
+	}
+
+	internal static bool CanContinue()
+	{
+		return ReadPrivacyFlag();
+	}
+
+	internal static void WriteRecord(object item)
+	{
+		// The line number is kept with the text, so a value that maps to no known option can be
+		// reported against its line later.
+		((Gedcom2.Gedcom5.TypedValue)item).SetNumber(Core.GedcomImporter<Core.Contexts.SpacedTextParser>.GetLineNumber());
+		((Gedcom2.Gedcom5.TypedValue)item).SetText(Core.GedcomImporter<Core.Contexts.SpacedTextParser>.ReadValue());
+	}
 }
 }
