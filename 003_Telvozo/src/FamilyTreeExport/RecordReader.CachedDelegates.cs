@@ -1,0 +1,56 @@
+using System;
+using System.Collections.Generic;
+using Core;
+using Core.Contexts;
+using Gedcom2;
+
+namespace FamilyTreeExport
+{
+  internal partial class RecordReader : GedcomImporter<SpacedTextParser>
+  {
+    /// <summary>
+    /// The lambdas of the reader, each made into a delegate once and kept in its field.
+    /// </summary>
+    [Serializable]
+    private sealed partial class CachedDelegates
+    {
+      public static readonly CachedDelegates Instance = new CachedDelegates();
+      public static Func<KeyValuePair<string, Gedcom5.Individual>, string> FaceKeySelector;
+      public static Func<KeyValuePair<string, Gedcom5.Individual>, List<Gedcom5.ObjectLink>> FaceChildrenSelector;
+      public static Func<KeyValuePair<string, Gedcom5.Source2>, string> SourceKeySelector;
+      public static Func<KeyValuePair<string, Gedcom5.Source2>, List<Gedcom5.ObjectLink>> SourceChildrenSelector;
+      public static Func<KeyValuePair<string, Gedcom5.Family2>, string> FamilyKeySelector;
+      public static Func<KeyValuePair<string, Gedcom5.Family2>, List<Gedcom5.ObjectLink>> FamilyChildrenSelector;
+      public static Func<KeyValuePair<string, Gedcom5.Repository2>, string> RepositoryKeySelector;
+      public static Func<KeyValuePair<string, Gedcom5.Repository2>, List<Gedcom5.ObjectLink>> RepositoryChildrenSelector;
+      public static Func<KeyValuePair<string, Gedcom5.Submitter>, string> SubmitterKeySelector;
+      public static Func<KeyValuePair<string, Gedcom5.Submitter>, List<Gedcom5.ObjectLink>> SubmitterChildrenSelector;
+      public static Func<KeyValuePair<string, Gedcom5.ResearchTask>, string> MultimediaKeySelector;
+      public static Func<KeyValuePair<string, Gedcom5.ResearchTask>, List<Gedcom5.ObjectLink>> MultimediaChildrenSelector;
+      public static Func<Gedcom5.MultimediaRecord, bool> IsNamedKey;
+      public static Func<Gedcom5.MultimediaRecord, bool> IsNamedKeyAlternate;
+      public static Func<Gedcom5.MultimediaRecord, bool> IsNamedKeyPresent;
+      public static Func<Gedcom5.Note, string> NoteTextSelector;
+
+      internal string GetFaceKey(KeyValuePair<string, Gedcom5.Individual> x) { return x.Key; }
+      internal List<Gedcom5.ObjectLink> GetFaceChildren(KeyValuePair<string, Gedcom5.Individual> x) { return x.Value.GetObjectLinks(); }
+      internal string GetSourceKey(KeyValuePair<string, Gedcom5.Source2> x) { return x.Key; }
+      internal List<Gedcom5.ObjectLink> GetSourceChildren(KeyValuePair<string, Gedcom5.Source2> x) { return x.Value.GetObjectLinks(); }
+      internal string GetFamilyKey(KeyValuePair<string, Gedcom5.Family2> x) { return x.Key; }
+      internal List<Gedcom5.ObjectLink> GetFamilyChildren(KeyValuePair<string, Gedcom5.Family2> x) { return x.Value.GetObjectLinks(); }
+      internal string GetRepositoryKey(KeyValuePair<string, Gedcom5.Repository2> x) { return x.Key; }
+      internal List<Gedcom5.ObjectLink> GetRepositoryChildren(KeyValuePair<string, Gedcom5.Repository2> x) { return x.Value.GetObjectLinks(); }
+      internal string GetSubmitterKey(KeyValuePair<string, Gedcom5.Submitter> x) { return x.Key; }
+      internal List<Gedcom5.ObjectLink> GetSubmitterChildren(KeyValuePair<string, Gedcom5.Submitter> x) { return x.Value.GetObjectLinks(); }
+      internal string GetMultimediaKey(KeyValuePair<string, Gedcom5.ResearchTask> x) { return x.Key; }
+      internal List<Gedcom5.ObjectLink> GetMultimediaChildren(KeyValuePair<string, Gedcom5.ResearchTask> x) { return x.Value.GetObjectLinks(); }
+      internal string GetNoteText(Gedcom5.Note n) { return n.Text; }
+
+      // A Quality value lies in 0 to 1 and a Rating value in 0 to 5, both ends included.
+      internal bool IsZeroToOne(double v) { return v >= 0 && v <= 1; }
+      internal bool IsZeroToOneChecked(double v) { return v >= 0 && v <= 1; }
+      internal bool IsZeroToFive(double v) { return v >= 0 && v <= 5; }
+      internal bool IsZeroToFiveChecked(double v) { return v >= 0 && v <= 5; }
+    }
+  }
+}
