@@ -1659,6 +1659,136 @@ internal partial class RecordReader : Core.GedcomImporter<Core.Contexts.SpacedTe
 		return Core.GedcomImporter<Core.Contexts.SpacedTextParser>.ReadCurrentName();
 	}
 
+	internal static object CreateRecord()
+	{
+		return ReadNote();
+	}
+
+	internal static object CreateNode(bool isFamily, object tag, object tagType)
+	{
+		return ReadEvent(isFamily, tag, tagType);
+	}
+
+	internal static void SetNamePrefix(object item, object value)
+	{
+		((Gedcom2.Gedcom5.Name)item).Prefix = (string)value;
+	}
+
+	internal static void SetNameNickname(object item, object value)
+	{
+		((Gedcom2.Gedcom5.Name)item).Nickname = (string)value;
+	}
+
+	internal static void SetNameSurname(object item, object value)
+	{
+		((Gedcom2.Gedcom5.Name)item).Surname = (string)value;
+	}
+
+	internal static void SetNameSurnamePrefix(object item, object value)
+	{
+		((Gedcom2.Gedcom5.Name)item).SurnamePrefix = (string)value;
+	}
+
+	internal static void SetNamePatronymic(object item, object value)
+	{
+		((Gedcom2.Gedcom5.Name)item).Patronymic = (string)value;
+	}
+
+	internal static void SetNameMatronymic(object item, object value)
+	{
+		((Gedcom2.Gedcom5.Name)item).Matronymic = (string)value;
+	}
+
+	internal static void SetNameCallName(object item, object value)
+	{
+		((Gedcom2.Gedcom5.Name)item).CallName = (string)value;
+	}
+
+	internal static void SetNameFirstName(object item, object value)
+	{
+		((Gedcom2.Gedcom5.Name)item).FirstName = (string)value;
+	}
+
+	internal static void SetNameNames(object item, object value)
+	{
+		((Gedcom2.Gedcom5.Name)item).Names = (string)value;
+	}
+
+	internal static void SetNameSuffix(object item, object value)
+	{
+		((Gedcom2.Gedcom5.Name)item).Suffix = (string)value;
+	}
+
+	internal static void SetNameType(object item, object value)
+	{
+		((Gedcom2.Gedcom5.Name)item).Type = (Gedcom2.Gedcom5.TypedValue)value;
+	}
+
+	internal static void SetNameIsReadOnly(object item, bool value)
+	{
+		((Gedcom2.Gedcom5.Name)item).IsReadOnly = value;
+	}
+
+	internal static void SetNameFlag(object item, bool value)
+	{
+		((Gedcom2.Gedcom5.Name)item).SetPrimaryFlag(value);
+	}
+
+	internal static void SetDnaDescription(object item, object value)
+	{
+		((Gedcom2.Gedcom5.DnaTest)item).Description = (string)value;
+	}
+
+	internal static void SetDnaName(object item, object value)
+	{
+		((Gedcom2.Gedcom5.DnaTest)item).Name = (string)value;
+	}
+
+	internal static void SetDnaHaplogroup(object item, object value)
+	{
+		((Gedcom2.Gedcom5.DnaTest)item).Haplogroup = (string)value;
+	}
+
+	internal static void SetDnaFullSequence(object item, object value)
+	{
+		((Gedcom2.Gedcom5.DnaTest)item).FullSequence = (string)value;
+	}
+
+	internal static void SetDnaReferenceSample(object item, object value)
+	{
+		((Gedcom2.Gedcom5.DnaTest)item).ReferenceSample = (string)value;
+	}
+
+	internal static void SetDnaMarkerMarker(object item, object value)
+	{
+		((Gedcom2.Gedcom5.DnaMarker)item).Marker = (string)value;
+	}
+
+	internal static void SetDnaMarkerRepeats(object item, object value)
+	{
+		((Gedcom2.Gedcom5.DnaMarker)item).Repeats = (string)value;
+	}
+
+	internal static void SetDnaMarkerDifference(object item, object value)
+	{
+		((Gedcom2.Gedcom5.DnaMarker)item).Difference = (string)value;
+	}
+
+	internal static void SetDnaMarkerRsid(object item, object value)
+	{
+		((Gedcom2.Gedcom5.DnaMarker)item).RSID = (string)value;
+	}
+
+	internal static void SetDnaMarkerChromosome(object item, object value)
+	{
+		((Gedcom2.Gedcom5.DnaMarker)item).Chromosome = (string)value;
+	}
+
+	internal static void SetDnaMarkerGenotype(object item, object value)
+	{
+		((Gedcom2.Gedcom5.DnaMarker)item).Genotype = (string)value;
+	}
+
 	internal static bool CanContinue()
 	{
 		return ReadPrivacyFlag();
