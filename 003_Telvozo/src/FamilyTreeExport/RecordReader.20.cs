@@ -1789,6 +1789,81 @@ internal partial class RecordReader : Core.GedcomImporter<Core.Contexts.SpacedTe
 		((Gedcom2.Gedcom5.DnaMarker)item).Genotype = (string)value;
 	}
 
+	internal static void SetDestination(object item, object value)
+	{
+		((Gedcom2.Gedcom5.Header2)item).Destination = (string)value;
+	}
+
+	internal static void SetHeaderFirstValue(object item, object value)
+	{
+		((Gedcom2.Gedcom5.Header2)item).SetSubmitterLink((string)value);
+	}
+
+	internal static void SetCopyright(object item, object value)
+	{
+		((Gedcom2.Gedcom5.Header2)item).Copyright = (string)value;
+	}
+
+	internal static void SetLanguage(object item, object value)
+	{
+		((Gedcom2.Gedcom5.Header2)item).Language = (string)value;
+	}
+
+	internal static void SetHeaderEncoding(object item, object value)
+	{
+		((Gedcom2.Gedcom5.Header2)item).Encoding = (string)value;
+	}
+
+	internal static void SetHeaderLanguage(object item, object value)
+	{
+		((Gedcom2.Gedcom5.Header2)item).Language = (string)value;
+	}
+
+	internal static void SetSourceInfoSource(object item, object value)
+	{
+		((Gedcom2.Gedcom5.SendingSystem)item).Source = (string)value;
+	}
+
+	internal static void SetSourceInfoVersion(object item, object value)
+	{
+		((Gedcom2.Gedcom5.SendingSystem)item).Version = (string)value;
+	}
+
+	internal static void SetSourceInfoName(object item, object value)
+	{
+		((Gedcom2.Gedcom5.SendingSystem)item).Name = (string)value;
+	}
+
+	internal static void SetSourceInfoVendor(object item, object value)
+	{
+		((Gedcom2.Gedcom5.SendingSystem)item).SetCorporation((string)value);
+	}
+
+	internal static void SetSourceInfoData(object item, object value)
+	{
+		((Gedcom2.Gedcom5.SendingSystem)item).Data = (string)value;
+	}
+
+	internal static void SetSourceInfoCopyright(object item, object value)
+	{
+		((Gedcom2.Gedcom5.SendingSystem)item).Copyright = (string)value;
+	}
+
+	internal static object GetSourceInfoAddress(object item)
+	{
+		return ((Gedcom2.Gedcom5.SendingSystem)item).Address;
+	}
+
+	internal static object GetSourceInfoDate(object item)
+	{
+		return ((Gedcom2.Gedcom5.SendingSystem)item).Date;
+	}
+
+	internal static object GetHeaderDate(object item)
+	{
+		return ((Gedcom2.Gedcom5.Header2)item).Date;
+	}
+
 	internal static bool CanContinue()
 	{
 		return ReadPrivacyFlag();
