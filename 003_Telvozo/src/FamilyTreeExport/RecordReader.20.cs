@@ -1864,6 +1864,41 @@ internal partial class RecordReader : Core.GedcomImporter<Core.Contexts.SpacedTe
 		return ((Gedcom2.Gedcom5.Header2)item).Date;
 	}
 
+	internal static void ClearStringMap(object map)
+	{
+		((System.Collections.IDictionary)map).Clear();
+	}
+
+	internal static void ClearSourceMap(object map)
+	{
+		((System.Collections.IDictionary)map).Clear();
+	}
+
+	internal static void ClearCitationMap(object map)
+	{
+		((System.Collections.IDictionary)map).Clear();
+	}
+
+	internal static void ClearNameMap(object map)
+	{
+		((System.Collections.IDictionary)map).Clear();
+	}
+
+	internal static void ClearRepositoryMap(object map)
+	{
+		((System.Collections.IDictionary)map).Clear();
+	}
+
+	internal static void ClearFamilyMap(object map)
+	{
+		((System.Collections.IDictionary)map).Clear();
+	}
+
+	internal static void ClearMultimediaMap(object map)
+	{
+		((System.Collections.IDictionary)map).Clear();
+	}
+
 	internal static bool CanContinue()
 	{
 		return ReadPrivacyFlag();
