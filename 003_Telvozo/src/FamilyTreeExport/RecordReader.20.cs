@@ -1899,6 +1899,21 @@ internal partial class RecordReader : Core.GedcomImporter<Core.Contexts.SpacedTe
 		((System.Collections.IDictionary)map).Clear();
 	}
 
+	internal static object GetNameTypeValue(object item)
+	{
+		return ((Gedcom2.Gedcom5.TypedValue)item).GetText();
+	}
+
+	internal static long GetNameTypeCode(object item)
+	{
+		return ((Gedcom2.Gedcom5.TypedValue)item).GetNumber();
+	}
+
+	internal static object GetNameType(object item)
+	{
+		return ((Gedcom2.Gedcom5.Name)item).Type;
+	}
+
 	internal static bool CanContinue()
 	{
 		return ReadPrivacyFlag();
