@@ -127,11 +127,11 @@ namespace FamilyTreeExport4
 
             public FamilyIndex()
             {
-                ckma                     = true;
+                useNonStandardPedigreeLinkage                     = true;
                 existsCache              = new Dictionary<string, bool>();
                 childrenByFamily         = new Dictionary<string, List<ChildEntry>>();
                 spousesByFamily          = new Dictionary<string, List<EventEntry>>();
-                ckme                     = new Dictionary<Sex, int>
+                countBySex                     = new Dictionary<Sex, int>
                                            {
                                                {Sex.Male     , 0}, {Sex.Unknown   , 1},
                                                {Sex.NotYetKnown  , 1}, {Sex.Other       , 1},
@@ -180,7 +180,7 @@ namespace FamilyTreeExport4
                             break;
                         default:
                             parentChildModifier = string.Empty;
-                            if (ckma)
+                            if (useNonStandardPedigreeLinkage)
                             {
                                 parentChildModifier = FormatEnumName(m, parent_family.CustomParentChildModifier,
                                                                      ParentChildModifier.Custom, null, false, false);
@@ -237,8 +237,18 @@ namespace FamilyTreeExport4
                 {
                     return 3;
                 }
-                return ckme[person.Biology.Sex];
+                return countBySex[person.Biology.Sex];
             }
+
+            internal static bool UseNonStandardPedigreeLinkage(object settings) { return ((Telvozo.MyFamilyTree.Properties.Settings)settings).GedcomExport_UseDepreciatedFeatures; }
+            internal static Person GetFirstPerson(object link) { return ((RelationshipLink)link).Person1; }
+            internal static object GetSecondPerson(object link) { return ((RelationshipLink)link).Person2; }
+            internal static object GetChild(object link) { return ((ParentChildLink)link).Child; }
+            internal static object GetParent(object link) { return ((ParentChildLink)link).Parent; }
+            internal static void SetRelationship(object family, object relationship) { ((FamilyLink)family).Relationship = (SpouseLink)relationship; }
+            internal static DateTime GetLastSaved(object item) { return ((ObjectBase)item).LastSaved; }
+            internal static object GetFamilyId(object family) { return ((FamilyLink)family).Id; }
+            internal static object GetSpouseOf(object relationship, object person) { return ((SpouseLink)relationship).GetFamilySpouseLink((Person)person); }
         }
 
         [Serializable]
@@ -382,6 +392,19 @@ namespace FamilyTreeExport4
                 }
                 return true;
             }
+
+            internal static int GetTree(object a) { return ((Person)a).Tree; }
+            internal static void SetFormat(object a, object b) { ((IFormattedText)a).Format = (string)b; }
+            internal static object GetFactDate(object a) { return ((Fact)a).FactDate; }
+            internal static object GetDisplayDate(object a) { return ((CustomDate)a).DisplayDate; }
+            internal static object GetRepository(object a) { return ((SourceRepositoryCitation)a).Repository; }
+            internal static object GetText(object a) { return ((IFormattedText)a).Text; }
+            internal static bool NotEquals(object a, object b) { return (string)a != (string)b; }
+            internal static bool AreEqual(object a, object b) { return (string)a == (string)b; }
+            internal static object GetTag(object a) { return ((Fact)a).Tag; }
+            internal static bool GetIsPrimary(object a) { return ((Fact)a).IsPrimary; }
+            internal static object TrimValue(object a) { return ((string)a).Trim(); }
+            internal static bool IsBlank(object a) { return string.IsNullOrWhiteSpace((string)a); }
         }
     }
 }
