@@ -28,7 +28,7 @@ namespace Telvozo.MyFamilyTree
 		internal bool IsEndDayLeap { get; set; }
 		internal DateTime? EndTime { get; set; }
 
-		internal bool NewYear { get; set; }
+		internal int NewYear { get; set; }
 
 		/// <summary>The start or end year is written as a dual year, such as 1700/01.</summary>
 		internal bool IsStartYearDual { get; set; }

@@ -1,7 +1,3 @@
-using Telvozo.MyFamilyTree.Calendars.Base;
-using Telvozo.MyFamilyTree.Calendars.Enum;
-using Telvozo.MyFamilyTree.HelperClasses;
-using Telvozo.MyFamilyTree.Model;
 using Telvozo.MyFamilyTree.Properties;
 using System;
 using System.Collections.Generic;

@@ -711,7 +711,7 @@ namespace Telvozo.MyFamilyTree {
             }
             else if (text.Trim().Length >= 3) {
                 // Get Months that start with the input because we want to find it but not necessarily require typing it exactly
-                var matchingMonths = months.Where(m => m != null && m.StartsWith(text, StringComparison.InvariantCultureIgnoreCase)).OrderByDescending(m => StringExtensions.Similarity(m, text)).ToList();
+                var matchingMonths = months.Where(m => m != null && m.StartsWith(text, StringComparison.InvariantCultureIgnoreCase)).OrderByDescending(m => StringExtensions.LevenshteinDistance(m, text)).ToList();
                 if (matchingMonths.Any())
                 {
                     // The position of the best name in the full list is used as the month number.
@@ -735,7 +735,7 @@ namespace Telvozo.MyFamilyTree {
                 result = numberValue;
             }
             else if (text.Trim().Length >= 3) {
-                var matchingEras = eras.Where(e => e != null && e.StartsWith(text, StringComparison.InvariantCultureIgnoreCase)).OrderByDescending(m => StringExtensions.Similarity(m, text)).ToList();
+                var matchingEras = eras.Where(e => e != null && e.StartsWith(text, StringComparison.InvariantCultureIgnoreCase)).OrderByDescending(m => StringExtensions.LevenshteinDistance(m, text)).ToList();
                 if (matchingEras.Any())
                 {
                     result = eras.FindIndex(i => i != null && i.Equals(matchingEras.First(), StringComparison.OrdinalIgnoreCase));

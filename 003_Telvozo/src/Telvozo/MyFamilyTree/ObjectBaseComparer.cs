@@ -42,5 +42,15 @@ namespace Telvozo.MyFamilyTree
             }
             return hash;
         }
+
+        /// <summary>Folds the id into a hash the caller has seeded, when ids are checked.</summary>
+        protected void GetIdHashCode(T a, ref int hash)
+        {
+            if (CheckId)
+            {
+                string id = (a as ObjectBase)?.Id;
+                FNVHash.Hash(ref hash, id == null ? 0 : StringComparer.Ordinal.GetHashCode(id));
+            }
+        }
     }
 }

@@ -34,6 +34,14 @@ namespace Telvozo.MyFamilyTree
             return string.IsNullOrEmpty(a) ? string.IsNullOrEmpty(b) : a.Equals(b, StringComparison.Ordinal);
         }
 
+        /// <summary>
+        /// Null and empty count as equal; otherwise an ordinal comparison, ignoring case when asked.
+        /// </summary>
+        internal static bool StringCompare(string a, string b, bool ignoreCase)
+        {
+            return string.IsNullOrEmpty(a) ? string.IsNullOrEmpty(b) : string.Equals(a, b, ignoreCase ? StringComparison.OrdinalIgnoreCase : StringComparison.Ordinal);
+        }
+
         internal static SecureString ToSecureString(this string a)
         {
             // Null, empty or whitespace-only input gives null, not an empty SecureString.
