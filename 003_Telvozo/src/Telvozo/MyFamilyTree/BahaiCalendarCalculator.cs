@@ -1,7 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using static Telvozo.MyFamilyTree.AstronomicalCalculator;
+using static Telvozo.MyFamilyTree.AstronomicalCalendarCalculator;
+using static Ephemeris.Astronomy;
 using static Telvozo.MyFamilyTree.Global;
 namespace Telvozo.MyFamilyTree
 {
@@ -50,12 +51,12 @@ namespace Telvozo.MyFamilyTree
 		}
 
 		private static double SunsetInTehran(double a)
-			=> UniversalFromStandard(Sunset(a, itTehran), itTehran);
+			=> UniversalFromStandard(EstimateSunset(a, itTehran), itTehran);
 		/// <summary>
 		/// A year counts as leap when the gap between its Naw-Rúz and the next one is 366 days.
 		/// </summary>
 		internal override bool IsLeapYear(double a) => FixedNewYear(a + 1) - FixedNewYear(a) == 366;
-		internal override int GetNextEpoch(int epoch) => CurrentHHBadiYear();
+		internal int GetNextEpoch(int epoch) => CurrentHHBadiYear();
 		internal override double GetJulianDayNumberFrom(Date a)
 		{
 			if (a.Month == 19)

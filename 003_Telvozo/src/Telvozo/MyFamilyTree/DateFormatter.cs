@@ -549,7 +549,7 @@ namespace Telvozo.MyFamilyTree
                 // The text is parsed again. A readable text is then formatted like any other date.
                 // An unreadable one is shown unchanged, except when it is blank or only the year
                 // is requested.
-                customDate = DateHelpers.ParseDate(customDate.Text);
+                customDate = DateHelpers.ParseDateInfo(customDate.Text);
 
                 if (customDate.IsText)
                 {
@@ -599,10 +599,10 @@ namespace Telvozo.MyFamilyTree
                 if (DateHelpers.IsSingleDay(customDate))
                     return FormatEpoch(customDate.FirstDate, calendarType, yearOnly, false, customDate.NewYear);
 
-                if (DateHelpers.IsSingleMonth(customDate) && !DateHelpers.IsWholeYear(calendarType, customDate))
+                if (!DateHelpers.HasNoSingleMonth(calendarType, customDate) && !DateHelpers.IsWholeYear(calendarType, customDate))
                     return FormatEpoch(customDate.FirstDate, calendarType, yearOnly, true, customDate.NewYear);
 
-                if (DateHelpers.IsWholeYear(calendarType, customDate) && !DateHelpers.SpansSeveralYears(calendarType, customDate))
+                if (DateHelpers.IsWholeYear(calendarType, customDate) && !DateHelpers.HasNoSingleYear(calendarType, customDate))
                     return FormatEpoch(customDate.FirstDate, calendarType, true, false, customDate.NewYear);
 
                 // In year-only mode a multi-year range is shown by its start year alone.
@@ -650,7 +650,7 @@ namespace Telvozo.MyFamilyTree
             // A text may hold a date that can be read after all
             if (customDate.IsText)
             {
-                customDate = DateHelpers.ParseDate(customDate.Text);
+                customDate = DateHelpers.ParseDateInfo(customDate.Text);
 
                 if (customDate.IsText)
                 {
@@ -685,10 +685,10 @@ namespace Telvozo.MyFamilyTree
                 if (DateHelpers.IsSingleDay(customDate))
                     return FormatEpoch(customDate.FirstDate, calendarType, yearOnly, false, customDate.NewYear);
 
-                if (DateHelpers.IsSingleMonth(customDate) && !DateHelpers.IsWholeYear(calendarType, customDate))
+                if (!DateHelpers.HasNoSingleMonth(calendarType, customDate) && !DateHelpers.IsWholeYear(calendarType, customDate))
                     return FormatEpoch(customDate.FirstDate, calendarType, yearOnly, true, customDate.NewYear);
 
-                if (DateHelpers.IsWholeYear(calendarType, customDate) && !DateHelpers.SpansSeveralYears(calendarType, customDate))
+                if (DateHelpers.IsWholeYear(calendarType, customDate) && !DateHelpers.HasNoSingleYear(calendarType, customDate))
                     return FormatEpoch(customDate.FirstDate, calendarType, true, false, customDate.NewYear);
 
                 // Longer ranges are represented by their start only.
@@ -782,7 +782,7 @@ namespace Telvozo.MyFamilyTree
             bool showFullDates = ChartSettings.ShowFullDates;
 
             // Without a reference point the age is calculated for the current time.
-            double epoch = referenceEpoch ?? DateHelpers.GetCurrentTimeEpoch();
+            double epoch = referenceEpoch ?? DateHelpers.Today();
             Age age = AgeCalculator.CalculateAge(individual, epoch);
 
             // Only years are shown unless full dates are enabled in the chart settings.
@@ -876,7 +876,7 @@ namespace Telvozo.MyFamilyTree
             if (!epoch.HasValue)
                 return null;
 
-            UIDate date = DateHelpers.GetUIDateFromTimeEpoch(calendarType, epoch.Value);
+            UIDate date = DateHelpers.GetUIDate(calendarType, epoch.Value);
             // The sign of the year is dropped, so the era alone must tell the years before and
             // after its start apart. The casts truncate fractional values.
             int year = (int)Math.Abs(date.Year);
@@ -917,7 +917,7 @@ namespace Telvozo.MyFamilyTree
             if (!val.HasValue)
                 return null;
 
-            Date date = DateHelpers.GetDateFromTimeEpoch(calendarType, val.Value);
+            Date date = DateHelpers.GetDate(calendarType, val.Value);
             // Uses the day and month parts of the month-day template, not those of the full date.
             string dayString = GetFormattedDayString(calendarType, (int)date.Day, date.IsLeapDay, DateFormatPart.DayOfDayMonth);
             string monthString = GetFormattedMonthName(calendarType, date, DateFormatPart.MonthOfDayMonth);
@@ -936,7 +936,7 @@ namespace Telvozo.MyFamilyTree
             if (!val.HasValue)
                 return null;
 
-            Date date = DateHelpers.GetDateFromTimeEpoch(calendarType, val.Value);
+            Date date = DateHelpers.GetDate(calendarType, val.Value);
             return GetFormattedMonthName(calendarType, date, DateFormatPart.Month);
         }
 
@@ -951,8 +951,8 @@ namespace Telvozo.MyFamilyTree
             if (!val.HasValue)
                 return null;
 
-            int year = DateHelpers.GetYearFromTimeEpoch(calendarType, val.Value);
-            double month = DateHelpers.GetDateFromTimeEpoch(calendarType, val.Value).Month;
+            int year = DateHelpers.Year(calendarType, val.Value);
+            double month = DateHelpers.GetDate(calendarType, val.Value).Month;
 
             // The month is truncated to a whole number before formatting.
             return GetFormattedMonthOfYearString(calendarType, year, (int)month);
@@ -969,7 +969,7 @@ namespace Telvozo.MyFamilyTree
         {
             // Day zero is passed so the date carries only year, month and era. A missing year
             // becomes zero.
-            Date date = DateHelpers.CreateDate(calendarType, year ?? 0, month, 0, era, isLeapMonth, false);
+            Date date = DateHelpers.ToDate(calendarType, year ?? 0, month, 0, era, isLeapMonth, false);
             return GetFormattedMonthName(calendarType, date, DateFormatPart.Month);
         }
 
@@ -1008,7 +1008,7 @@ namespace Telvozo.MyFamilyTree
             // Month and day 1 are used so the year is formatted from a complete date. The newYear
             // month then lets the calendar adjust the shown year; a null value means the first
             // month.
-            Date date = DateHelpers.CreateDate(calendarType, year, 1, 1, era, false, false);
+            Date date = DateHelpers.ToDate(calendarType, year, 1, 1, era, false, false);
 
             return calendar.GetStringYear(date, newYear ?? 1, GetDatePartFormat(calendarType, DateFormatPart.Year));
         }
@@ -1031,7 +1031,7 @@ namespace Telvozo.MyFamilyTree
                     // The cast is only reached for the lunisolar calendars listed above. Every
                     // other calendar has no cyclic year name.
                     var lunisolarCalendar = (LunisolarCalendarCalculator)CalendarHelper.GetCalendar(calendarType);
-                    return lunisolarCalendar.GetCyclicYearName(year.Value, era);
+                    return lunisolarCalendar.CycleYearName(year.Value, era);
                 default:
                     return string.Empty;
             }

@@ -36,7 +36,7 @@ namespace Telvozo.MyFamilyTree {
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         static internal double? HinduDate(CalendarDescriptor descriptor, double fixedDate, double dayNumber) {
-            return CalendarHelper.Get(descriptor).HinduDate(fixedDate, dayNumber);
+            return CalendarHelper.Get(descriptor).GetJulianDayNumberInYear(fixedDate, dayNumber);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -388,6 +388,18 @@ namespace Telvozo.MyFamilyTree {
             if (Century(date2B.Era, (int?)(int)date2B.Year) != century)
                 return true;
             return date2B.Era != date1B.Era;
+        }
+
+        /// <summary>
+        /// A valid range that starts on the first day of a year and ends on the last day of a year.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        static internal bool IsWholeYear(CalendarDescriptor descriptor, object date) {
+            var customDate = (CustomDate)date;
+            if (!IsValidRange(date))
+                return false;
+            return Year(descriptor, customDate.FirstDate.Value - 1) != Year(descriptor, customDate.FirstDate.Value)
+                && Year(descriptor, customDate.SecondDate.Value) != Year(descriptor, customDate.SecondDate.Value + 1);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -195,8 +195,8 @@ namespace Telvozo.MyFamilyTree {
 		/// <summary> Converts clock time into time measured between sunrise and sunset </summary>
 		internal static double GetTemporalTime(double date)
 		{
-			var day = AstronomicalCalculator.buh(date);
-			var dayFraction = AstronomicalCalculator.bui(date);
+			var day = Ephemeris.Astronomy.TruncateValue(date);
+			var dayFraction = Ephemeris.Astronomy.FractionalPart(date);
 			// Quarters 0 and 3 fall at night, so they map to the span between sunset and sunrise;
 			// quarters 1 and 2 map to daylight.
 			var quarter = Math.Floor(dayFraction * 4);
@@ -227,7 +227,7 @@ namespace Telvozo.MyFamilyTree {
 		/// <summary> Sunrise rounded to the minute </summary>
 		internal static double GetAlternateSunrise(double date)
 		{
-			var rise = AstronomicalCalculator.bwl(date, _ist_center, AstronomicalCalendarCalculator.Angle(0, 47, 0));
+			var rise = Ephemeris.Astronomy.SunriseTime(date, _ist_center, AstronomicalCalendarCalculator.Angle(0, 47, 0));
 			// Rounds to whole minutes; 0.00069444 is one minute as a fraction of a day.
 			return 0.0006944444444444445 * MathExtensions.Round(rise * 24 * 60);
 		}

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using System.Globalization;
-using Telvozo.LibMathExtension;
 using Telvozo.MyFamilyTreeLocalization;
 
 namespace Telvozo.MyFamilyTree

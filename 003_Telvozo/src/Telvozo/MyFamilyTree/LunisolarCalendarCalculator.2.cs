@@ -107,6 +107,14 @@ namespace Telvozo.MyFamilyTree
 			return string.Format( ( string )ProtectedStrings.Get( 20236 ), CelestialStems[stem], EarthlyBranches[branch] );
 		}
 
+		/// <summary>The year's symbol: the earthly branch of its place in the sixty-year cycle.</summary>
+		internal string GetYearSymbolName( double year, int era )
+		{
+			double cycleBase = era == 0 ? 1 - year : year;
+			cycleBase -= EraYearOffsetByIndex( era );
+			return EarthlyBranches[BranchIndex( ( int )MathExtensions.Modulo( cycleBase + 2637, 60 ) )];
+		}
+
 		virtual internal string LeapMonthTranslated( int month, int year )
 		{
 			return string.Format( ( string )ProtectedStrings.Get( 18718 ), Math.Abs( month ) );

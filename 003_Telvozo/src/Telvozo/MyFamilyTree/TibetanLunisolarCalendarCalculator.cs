@@ -43,7 +43,7 @@ namespace Telvozo.MyFamilyTree
                 label;
         }
 
-        internal override bool IsPriorYear(double month) { return ImLimbuZeroBasedMonthNumber((int)month) == 13; }
+        internal bool IsPriorYear(double month) { return ImLimbuZeroBasedMonthNumber((int)month) == 13; }
 
         #region Algorithms
 

@@ -85,7 +85,7 @@ namespace Telvozo.MyFamilyTree {
             // The estimate may land just after the true month start. When it is at most 3 days
             // past and no crescent is visible on fixedDate, the search starts a month earlier so
             // that the current month is not skipped.
-            double estimate = AstronomicalCalculator.buh(AstronomicalCalculator.bwb(0d, fixedDate));
+            double estimate = Ephemeris.Astronomy.TruncateValue(Ephemeris.Astronomy.FindMoonPhaseTime(0d, fixedDate));
             double start;
             if (fixedDate - estimate <= 3d && !IsCrescentVisible(fixedDate)) {
                 start = estimate - 30d;
@@ -101,14 +101,14 @@ namespace Telvozo.MyFamilyTree {
  private bool IsCrescentVisible(double fixedDate) {
             // Visibility is judged from the evening before fixedDate at Mecca. The angle must lie
             // strictly between 0 and 90, and the moon must set after the sun.
-            double angle = AstronomicalCalculator.bwa(AstronomicalCalculator.buo(AstronomicalCalculator.bwp(fixedDate - 1d, mecca), mecca));
+            double angle = Ephemeris.Astronomy.SynodicPhaseAngle(Ephemeris.Astronomy.SubtractLocationOffset(Ephemeris.Astronomy.EstimateSunset(fixedDate - 1d, mecca), mecca));
             return 0d < angle && angle < 90d && GetLag(fixedDate - 1d, mecca) > 0d;
         }
 
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
  private double GetLag(double fixedDate, Location location) {
-            double start = AstronomicalCalculator.bwp(fixedDate, location);
-            double end = AstronomicalCalculator.bwu(fixedDate, location);
+            double start = Ephemeris.Astronomy.EstimateSunset(fixedDate, location);
+            double end = Ephemeris.Astronomy.SolarTransitTime(fixedDate, location);
             // A NaN start passes through as NaN, which makes the lag test in IsCrescentVisible
             // false.
             if (IsNaN(start)) {
