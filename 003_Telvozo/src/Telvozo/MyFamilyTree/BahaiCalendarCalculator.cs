@@ -137,7 +137,7 @@ namespace Telvozo.MyFamilyTree
 		{
 			if (a == null || day == null || month <= 0)
 				return new Date();
-			var date = new Date(a.Value, month, day.Value, libraEpoch, isLeapMonth);
+			var date = new Date(a.Value, month, day.Value, libraEpoch, isLeapMonth, isLeapDay);
 			// Years before the epoch are stored on a scale with a zero year, so display year 1 of
 			// that era becomes stored year 0. ToDisplayableDate reverses this.
 			if (libraEpoch == 0)
@@ -182,6 +182,8 @@ namespace Telvozo.MyFamilyTree
 		private static readonly Location itTehran;
 
 		private static double FloorDay(double k) => Math.Floor(k);
+		/// <summary>The day of Naw-Rúz that begins a year, found as in GetJulianDayNumberFrom.</summary>
+		private double FixedNewYear(double year) => NauRuz(Epoch + FloorDay(365.242189 * (year - 0.5)));
 		private static double NauRuz(double a)
 		{
 			// Searches forward from the day before the estimated prior equinox for the first day

@@ -45,6 +45,9 @@ namespace Telvozo.MyFamilyTree
 
         internal bool IsPriorYear(double month) { return ImLimbuZeroBasedMonthNumber((int)month) == 13; }
 
+        /// <summary>The month counted from zero.</summary>
+        private static int ImLimbuZeroBasedMonthNumber(int month) { return month - 1; }
+
         #region Algorithms
 
         // Algorithms from Dershowitz & Reingold
@@ -96,7 +99,7 @@ namespace Telvozo.MyFamilyTree
 
             // Floor makes every lunar day map to a whole day count, so two lunar days can share
             // one count and one count can be skipped.
-            return Math.Floor(Start() + days + monthEquation + dayEquation);
+            return Math.Floor(Epoch + days + monthEquation + dayEquation);
         }
 
         internal override Date GetDateFromJulianDayNumber(double absolute)
@@ -112,7 +115,7 @@ namespace Telvozo.MyFamilyTree
             double divisor = 365.27064519638776; // mean year
 
             // The mean-year estimate only seeds the search; before1 then settles the exact year.
-            year0 = MathExtensions.Max(Math.Ceiling((date - Start()) / divisor), before1);
+            year0 = MathExtensions.Max(Math.Ceiling((date - Epoch) / divisor), before1);
             month0 = MathExtensions.Max(1, before2);
             // The search starts two days before the estimated day, and the result can exceed 30
             // when the target lies past the end of this month's numbering.
