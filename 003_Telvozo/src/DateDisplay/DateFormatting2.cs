@@ -344,7 +344,7 @@ namespace DateDisplay
             {
                 bool parsed;
                 CustomDate parsedDate = DateParser.ParseDateText(date.Text, out parsed);
-                date = (CustomDate) DateHelper.ParseCustomDate(date.Text);
+                date = (CustomDate) DateHelpers.ParseDateInfo(date.Text);
 
                 if (date.IsText)
                 {
@@ -418,7 +418,7 @@ namespace DateDisplay
                     return null;
                 }
 
-                if (DateHelper.bhyi(date))
+                if (DateHelpers.IsSingleDay(date))
                 {
                     string single = FormatJulianDay(date.FirstDate, calendar, date.IsStartYearDual, c, false);
                     if (string.IsNullOrWhiteSpace(single))
@@ -505,7 +505,7 @@ namespace DateDisplay
             {
                 bool parsed;
                 CustomDate parsedDate = DateParser.ParseDateText(original.Text, out parsed);
-                date = (CustomDate) DateHelper.ParseCustomDate(original.Text);
+                date = (CustomDate) DateHelpers.ParseDateInfo(original.Text);
 
                 if (date.IsText)
                 {
@@ -549,15 +549,15 @@ namespace DateDisplay
                 // The branches choose the precision of the single converted start date. They give
                 // year only, month and year, year forced when the months do not line up in the
                 // current calendar, and otherwise the full date or the year when b is set.
-                if (DateHelper.bhyi(date))
+                if (DateHelpers.IsSingleDay(date))
                 {
                     text = FormatJulianDay(date.FirstDate, calendar, date.IsStartYearDual, b, false);
                 }
-                else if (DateHelper.IsUndated(date) && !DateHelper.HasMonthMismatch(calendar, date))
+                else if (!DateHelpers.HasNoSingleMonth(calendar, date) && !DateHelpers.IsWholeYear(calendar, date))
                 {
                     text = FormatJulianDay(date.FirstDate, calendar, date.IsStartYearDual, b, true);
                 }
-                else if (DateHelper.HasMonthMismatch(calendar, date) && !DateHelper.HasCalendarMismatch(calendar, date))
+                else if (DateHelpers.IsWholeYear(calendar, date) && !DateHelpers.HasNoSingleYear(calendar, date))
                 {
                     text = FormatJulianDay(date.FirstDate, calendar, date.IsStartYearDual, true, false);
                 }
@@ -817,7 +817,7 @@ namespace DateDisplay
                 return null;
             }
 
-            UIDate date = DateHelper.FixedToDisplayDate(b, a.Value);
+            UIDate date = DateHelpers.GetUIDate(b, a.Value);
             // The sign is dropped because the era carries it. For example, year -44 is formatted
             // as 44 together with its era text.
             int year = Math.Abs(date.Year);
@@ -1448,7 +1448,7 @@ namespace DateDisplay
                     break;
             }
 
-            return CalendarRegistry.GetCalendarSystem(a).__nc7be128e31c7d5cdebe39b21(mode);
+            return CalendarRegistry.GetCalendarSystem(a).GetEraNameArray(mode);
         }
 
         /// <summary>
