@@ -35,6 +35,8 @@ namespace Telvozo.MyFamilyTree
 		internal bool IsEndYearDual { get; set; }
 		internal string Text { get; set; }
 		internal string InterpretedText { get; set; }
+		/// <summary>The date as it is shown.</summary>
+		internal string TextSummary => DateFormatter.FormatDate(this);
 
 		/// <summary>
 		/// One calendar serves both parts of a date; these are its names as the start's and the
