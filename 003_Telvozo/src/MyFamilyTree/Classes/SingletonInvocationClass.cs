@@ -171,7 +171,7 @@ namespace MyFamilyTree.Classes
             MockPublisher names;
             // When the culture has no localized Gregorian calendar, the stored default names are
             // used instead of the culture's own names.
-            if (((IEnumerable<Calendar>)GetOptionalCalendars(culture)).FirstOrDefault(calendar => calendar is GregorianCalendar && ((GregorianCalendar)calendar).CalendarType == GregorianCalendarTypes.Localized) == null)
+            if (((IEnumerable<System.Globalization.Calendar>)GetOptionalCalendars(culture)).FirstOrDefault(calendar => calendar is GregorianCalendar && ((GregorianCalendar)calendar).CalendarType == GregorianCalendarTypes.Localized) == null)
             {
                 names = new MockPublisher();
                 SetAbbreviatedMonthNames(names, GetStoredAbbreviatedMonthNames(defaultNames));
@@ -348,7 +348,7 @@ namespace MyFamilyTree.Classes
 
         internal static void SetCalendar(object format, object calendar)
         {
-            ((DateTimeFormatInfo)format).Calendar = (Calendar)calendar;
+            ((DateTimeFormatInfo)format).Calendar = (System.Globalization.Calendar)calendar;
         }
 
         internal static object GetAbbreviatedMonthNames(object format)

@@ -199,7 +199,7 @@ namespace MyFamilyTree.Configurations
 
             // Names are taken from the culture only when it lists HijriCalendar among its optional
             // calendars. Otherwise the default names are copied into a new set.
-            if (((IEnumerable<Calendar>)ClassParam.ManageSupportedField(param)).FirstOrDefault<Calendar>(
+            if (((IEnumerable<System.Globalization.Calendar>)ClassParam.ManageSupportedField(param)).FirstOrDefault<System.Globalization.Calendar>(
                 (item) => item is HijriCalendar) != null)
             {
                 MockPublisher idType = new MockPublisher();
@@ -337,7 +337,7 @@ namespace MyFamilyTree.Configurations
 
         internal static void ForgotSupportedField(object a, object b)
         {
-            ((DateTimeFormatInfo) a).Calendar = (Calendar) b;
+            ((DateTimeFormatInfo) a).Calendar = (System.Globalization.Calendar) b;
         }
 
         internal static object CalculateSupportedField(object a)
