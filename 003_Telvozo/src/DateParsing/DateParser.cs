@@ -20,8 +20,8 @@ namespace DateParsing
         {
             // A non-blank timestamp takes precedence, and neither the date text nor the time is
             // read in that case.
-            if (!String.IsNullOrWhiteSpace(gedcomDate.Timestamp()))
-                return (CustomDate)DateParsing3.DateParser.ParseDate(gedcomDate.Timestamp());
+            if (!String.IsNullOrWhiteSpace(gedcomDate.Timestamp))
+                return (CustomDate)DateParsing3.DateParser.ParseDate(gedcomDate.Timestamp);
 
             // Unparseable text is kept verbatim as a text-only date so nothing from the record is
             // lost.
@@ -29,7 +29,7 @@ namespace DateParsing
             {
                 date = new CustomDate();
                 date.DateDescriptor = DateDescriptor.TextOnly;
-                date.Text = gedcomDate.Date ?? gedcomDate.ode();
+                date.Text = gedcomDate.Date ?? gedcomDate.DateString;
             }
 
             var (time, isUtc) = ParseTime(gedcomDate.Time);
