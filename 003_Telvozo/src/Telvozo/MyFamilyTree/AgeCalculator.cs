@@ -676,7 +676,7 @@ namespace Telvozo.MyFamilyTree
                 );
             }
 
-            calendarDescriptor = DateFormatter.CalendarAbbreviation(age.Calendar, false);
+            calendarDescriptor = DateFormatter.GetCalendarSuffix(age.Calendar, false);
 
             string finalString = (string)String.Format(
                 LocalizationManager.CurrentUICulture,
@@ -717,7 +717,7 @@ namespace Telvozo.MyFamilyTree
             totalYears = Math.Floor(totalYears);
             string calendarDescriptor = "";
 
-            calendarDescriptor = DateFormatter.CalendarAbbreviation(age.Calendar, true);
+            calendarDescriptor = DateFormatter.GetCalendarSuffix(age.Calendar, true);
 
             string finalString = (string)String.Format(
                 LocalizationManager.CurrentUICulture,

@@ -793,7 +793,7 @@ namespace Telvozo.MyFamilyTree
             // placeholder.
             string birthText = !PrivacyHelper.CanShowBirthDate(individual, showFullDates) || string.IsNullOrWhiteSpace(birthString) ? unknownValuePlaceholder : birthString;
             string deathText = !PrivacyHelper.CanShowDeathDate(individual, showFullDates) || string.IsNullOrWhiteSpace(deathString) ? unknownValuePlaceholder : deathString;
-            string ageText = !PrivacyHelper.CanShowAge(individual) ? unknownValuePlaceholder : AgeCalculator.FormatAge(age, true);
+            string ageText = !PrivacyHelper.CanShowAge(individual) ? unknownValuePlaceholder : AgeCalculator.AgeToString(age, true);
 
             var deathDate = individual.DeathDate;
             // A person counts as alive at the reference point when marked living, or when the

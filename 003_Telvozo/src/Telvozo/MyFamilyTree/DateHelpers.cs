@@ -756,6 +756,40 @@ namespace Telvozo.MyFamilyTree {
             return result;
         }
 
+        #region Age calculation
+
+        // The names the age calculation uses, on the calendar of the given descriptor.
+
+        static internal double NowAsDouble() => Today();
+
+        static internal double? ToFirstDate(object date) => GetFirstFixedDate(date);
+
+        /// <summary>A date that gives a first day, so ages can be counted from it.</summary>
+        static internal bool IsInSurvivabilityRange(object date) => GetFirstFixedDate(date).HasValue;
+
+        static internal Date FromFirstDate(CalendarDescriptor descriptor, double fixedDate) => GetDate(descriptor, fixedDate);
+
+        static internal CustomDate FromDate(CalendarDescriptor descriptor, Date date) => GetCustomDate(descriptor, date);
+
+        static internal double? DateToDouble(CalendarDescriptor descriptor, Date date) => GetFixedDate(descriptor, date);
+
+        /// <summary>Month key: a leap or intercalary month sorts between its neighbours.</summary>
+        static internal double DateToMonth(CalendarDescriptor descriptor, Date date) => CalendarHelper.Get(descriptor).MonthToDouble(date);
+
+        /// <summary>Day key: a leap day sorts after its namesake.</summary>
+        static internal double DateToDay(CalendarDescriptor descriptor, Date date) => CalendarHelper.Get(descriptor).DayToDouble(date);
+
+        /// <summary>Place of the date's month in its year, leap months counted.</summary>
+        static internal double MonthIndex(CalendarDescriptor descriptor, Date date) => CalendarHelper.Get(descriptor).GetMonthFromDate(date);
+
+        static internal double DayIndex(CalendarDescriptor descriptor, Date date) => CalendarHelper.Get(descriptor).GetDayFromDate(date);
+
+        static internal Date PreviousMonth(CalendarDescriptor descriptor, Date date) => CalendarHelper.Get(descriptor).GetFirstDayOfPreviousMonth(date);
+
+        /// <summary>The day with the same month and day as fixedDate in the given year.</summary>
+        static internal double? ToFirstDateOfYear(CalendarDescriptor descriptor, double fixedDate, double year) => CalendarHelper.Get(descriptor).GetJulianDayNumberInYear(fixedDate, year);
+
+        #endregion Age calculation
         #endregion Dates
     }
 }
