@@ -354,5 +354,11 @@ namespace DateConversion
 					return IsValidRange(date);
 			}
 		}
+
+		/// <summary>Month number of a month name of the calendar, ignoring case; -1 when no name matches.</summary>
+		internal static int FindMonthNameIndex(string name, CalendarDescriptor calendar)
+		{
+			return System.Array.FindIndex(DateDisplay.DateFormatting2.GetCalendarParts(calendar), m => string.Equals(m, name, System.StringComparison.CurrentCultureIgnoreCase));
+		}
 	}
 }
