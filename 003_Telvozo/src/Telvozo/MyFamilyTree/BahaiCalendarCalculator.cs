@@ -1,7 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using static Telvozo.MyFamilyTree.AstronomicalCalculator;
+using static Telvozo.MyFamilyTree.AstronomicalCalendarCalculator;
+using static Ephemeris.Astronomy;
 using static Telvozo.MyFamilyTree.Global;
 namespace Telvozo.MyFamilyTree
 {
@@ -50,12 +51,12 @@ namespace Telvozo.MyFamilyTree
 		}
 
 		private static double SunsetInTehran(double a)
-			=> UniversalFromStandard(Sunset(a, itTehran), itTehran);
+			=> UniversalFromStandard(EstimateSunset(a, itTehran), itTehran);
 		/// <summary>
 		/// A year counts as leap when the gap between its Naw-Rúz and the next one is 366 days.
 		/// </summary>
 		internal override bool IsLeapYear(double a) => FixedNewYear(a + 1) - FixedNewYear(a) == 366;
-		internal override int GetNextEpoch(int epoch) => CurrentHHBadiYear();
+		internal int GetNextEpoch(int epoch) => CurrentHHBadiYear();
 		internal override double GetJulianDayNumberFrom(Date a)
 		{
 			if (a.Month == 19)
@@ -136,7 +137,7 @@ namespace Telvozo.MyFamilyTree
 		{
 			if (a == null || day == null || month <= 0)
 				return new Date();
-			var date = new Date(a.Value, month, day.Value, libraEpoch, isLeapMonth);
+			var date = new Date(a.Value, month, day.Value, libraEpoch, isLeapMonth, isLeapDay);
 			// Years before the epoch are stored on a scale with a zero year, so display year 1 of
 			// that era becomes stored year 0. ToDisplayableDate reverses this.
 			if (libraEpoch == 0)
@@ -181,6 +182,8 @@ namespace Telvozo.MyFamilyTree
 		private static readonly Location itTehran;
 
 		private static double FloorDay(double k) => Math.Floor(k);
+		/// <summary>The day of Naw-Rúz that begins a year, found as in GetJulianDayNumberFrom.</summary>
+		private double FixedNewYear(double year) => NauRuz(Epoch + FloorDay(365.242189 * (year - 0.5)));
 		private static double NauRuz(double a)
 		{
 			// Searches forward from the day before the estimated prior equinox for the first day

@@ -36,7 +36,7 @@ namespace Telvozo.MyFamilyTree {
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         static internal double? HinduDate(CalendarDescriptor descriptor, double fixedDate, double dayNumber) {
-            return CalendarHelper.Get(descriptor).HinduDate(fixedDate, dayNumber);
+            return CalendarHelper.Get(descriptor).GetJulianDayNumberInYear(fixedDate, dayNumber);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -390,6 +390,18 @@ namespace Telvozo.MyFamilyTree {
             return date2B.Era != date1B.Era;
         }
 
+        /// <summary>
+        /// A valid range that starts on the first day of a year and ends on the last day of a year.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        static internal bool IsWholeYear(CalendarDescriptor descriptor, object date) {
+            var customDate = (CustomDate)date;
+            if (!IsValidRange(date))
+                return false;
+            return Year(descriptor, customDate.FirstDate.Value - 1) != Year(descriptor, customDate.FirstDate.Value)
+                && Year(descriptor, customDate.SecondDate.Value) != Year(descriptor, customDate.SecondDate.Value + 1);
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         static internal bool IsSingleDay(object a) {
             double? date1, date2;
@@ -711,7 +723,7 @@ namespace Telvozo.MyFamilyTree {
             }
             else if (text.Trim().Length >= 3) {
                 // Get Months that start with the input because we want to find it but not necessarily require typing it exactly
-                var matchingMonths = months.Where(m => m != null && m.StartsWith(text, StringComparison.InvariantCultureIgnoreCase)).OrderByDescending(m => StringExtensions.Similarity(m, text)).ToList();
+                var matchingMonths = months.Where(m => m != null && m.StartsWith(text, StringComparison.InvariantCultureIgnoreCase)).OrderByDescending(m => StringExtensions.LevenshteinDistance(m, text)).ToList();
                 if (matchingMonths.Any())
                 {
                     // The position of the best name in the full list is used as the month number.
@@ -735,7 +747,7 @@ namespace Telvozo.MyFamilyTree {
                 result = numberValue;
             }
             else if (text.Trim().Length >= 3) {
-                var matchingEras = eras.Where(e => e != null && e.StartsWith(text, StringComparison.InvariantCultureIgnoreCase)).OrderByDescending(m => StringExtensions.Similarity(m, text)).ToList();
+                var matchingEras = eras.Where(e => e != null && e.StartsWith(text, StringComparison.InvariantCultureIgnoreCase)).OrderByDescending(m => StringExtensions.LevenshteinDistance(m, text)).ToList();
                 if (matchingEras.Any())
                 {
                     result = eras.FindIndex(i => i != null && i.Equals(matchingEras.First(), StringComparison.OrdinalIgnoreCase));
@@ -744,6 +756,40 @@ namespace Telvozo.MyFamilyTree {
             return result;
         }
 
+        #region Age calculation
+
+        // The names the age calculation uses, on the calendar of the given descriptor.
+
+        static internal double NowAsDouble() => Today();
+
+        static internal double? ToFirstDate(object date) => GetFirstFixedDate(date);
+
+        /// <summary>A date that gives a first day, so ages can be counted from it.</summary>
+        static internal bool IsInSurvivabilityRange(object date) => GetFirstFixedDate(date).HasValue;
+
+        static internal Date FromFirstDate(CalendarDescriptor descriptor, double fixedDate) => GetDate(descriptor, fixedDate);
+
+        static internal CustomDate FromDate(CalendarDescriptor descriptor, Date date) => GetCustomDate(descriptor, date);
+
+        static internal double? DateToDouble(CalendarDescriptor descriptor, Date date) => GetFixedDate(descriptor, date);
+
+        /// <summary>Month key: a leap or intercalary month sorts between its neighbours.</summary>
+        static internal double DateToMonth(CalendarDescriptor descriptor, Date date) => CalendarHelper.Get(descriptor).MonthToDouble(date);
+
+        /// <summary>Day key: a leap day sorts after its namesake.</summary>
+        static internal double DateToDay(CalendarDescriptor descriptor, Date date) => CalendarHelper.Get(descriptor).DayToDouble(date);
+
+        /// <summary>Place of the date's month in its year, leap months counted.</summary>
+        static internal double MonthIndex(CalendarDescriptor descriptor, Date date) => CalendarHelper.Get(descriptor).GetMonthFromDate(date);
+
+        static internal double DayIndex(CalendarDescriptor descriptor, Date date) => CalendarHelper.Get(descriptor).GetDayFromDate(date);
+
+        static internal Date PreviousMonth(CalendarDescriptor descriptor, Date date) => CalendarHelper.Get(descriptor).GetFirstDayOfPreviousMonth(date);
+
+        /// <summary>The day with the same month and day as fixedDate in the given year.</summary>
+        static internal double? ToFirstDateOfYear(CalendarDescriptor descriptor, double fixedDate, double year) => CalendarHelper.Get(descriptor).GetJulianDayNumberInYear(fixedDate, year);
+
+        #endregion Age calculation
         #endregion Dates
     }
 }
