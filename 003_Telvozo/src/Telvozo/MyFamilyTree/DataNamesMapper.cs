@@ -60,7 +60,7 @@ namespace Telvozo.MyFamilyTree
                 var instance = new TEntity();
                 foreach (var prop in destinationProps)
                 {
-                    PropertyMapHelper.Map(typeof(TEntity), row, prop, instance);
+                    PropertyMapHelper.MapRecord(typeof(TEntity), row, prop, instance);
                 }
                 mapped.Add(instance);
             }

@@ -1,0 +1,54 @@
+using System;
+using System.IO;
+using System.Text;
+using FileFormatDetection;
+using Telvozo.MyFamilyTree;
+using Xunit;
+
+namespace Telvozo.Tests
+{
+	// Telling which import a file needs before it is opened: a GEDCOM file by the version under
+	// its GEDC header (not the source program's version) and by its trailer.
+	public class FileFormatDetectionTests : IDisposable
+	{
+		private readonly string folder = Path.Combine(Path.GetTempPath(), "wJ-detect-" + Guid.NewGuid().ToString("N"));
+
+		public FileFormatDetectionTests()
+		{
+			Directory.CreateDirectory(folder);
+		}
+
+		public void Dispose()
+		{
+			Directory.Delete(folder, true);
+		}
+
+		[Fact]
+		public void TellsGedcomVersionAndIncompleteFiles()
+		{
+			string header = "0 HEAD\r\n1 SOUR Test\r\n2 VERS 9.9\r\n1 GEDC\r\n2 VERS 5.5.1\r\n2 FORM LINEAGE-LINKED\r\n1 CHAR UTF-8\r\n0 @I1@ INDI\r\n1 NAME Ann /Lee/\r\n";
+			string complete = Write("tree.ged", Encoding.UTF8.GetBytes(header + "0 TRLR\r\n"));
+			string cut = Write("cut.ged", Encoding.UTF8.GetBytes(header));
+
+			Assert.Equal(DatabaseFileType.Gedcom551, FileFormatDetector.DetectFormat(complete));
+			Assert.Equal(DatabaseFileType.GedcomIncomplete, FileFormatDetector.DetectFormat(cut));
+		}
+
+		[Fact]
+		public void MapsHeaderVersionsToTheirReaders()
+		{
+			Assert.Equal(DatabaseFileType.Gedcom55, FileFormatDetector.MapGedcomVersion("5.5"));
+			Assert.Equal(DatabaseFileType.Gedcom21to54, FileFormatDetector.MapGedcomVersion("4.0"));
+			Assert.Equal(DatabaseFileType.Gedcom70, FileFormatDetector.MapGedcomVersion("7.0.14"));
+			Assert.Equal(DatabaseFileType.GedcomUnsupportedVersion, FileFormatDetector.MapGedcomVersion("8.0"));
+			Assert.Equal(DatabaseFileType.GedcomUnknown, FileFormatDetector.MapGedcomVersion(null));
+		}
+
+		private string Write(string name, byte[] content)
+		{
+			string path = Path.Combine(folder, name);
+			File.WriteAllBytes(path, content);
+			return path;
+		}
+	}
+}
