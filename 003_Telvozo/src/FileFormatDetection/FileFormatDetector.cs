@@ -5,7 +5,6 @@ using System.IO.Compression;
 using System.Linq;
 using System.Security;
 using System.Text;
-using FileExtensions;
 using Localization3;
 using Telvozo.MyFamilyTree;
 
@@ -44,7 +43,7 @@ namespace FileFormatDetection
 
             // An encrypted family file is told by its extension alone, the same one the package
             // loader decrypts.
-            if (FileExtensionFilter.MatchesExtension(fileName, StringTable.cwao(66714)))
+            if (HasExtension(fileName, StringTable.cwao(66714)))
             {
                 return DatabaseFileType.Familyxs;
             }
@@ -309,7 +308,7 @@ namespace FileFormatDetection
         private static bool IsFhsFile(string fileName)
         {
             string[] extensions = { StringTable.GetString(182784), StringTable.GetString(182796), StringTable.GetString(182808) };
-            if (!extensions.Any(e => FileExtensionFilter.MatchesExtension(fileName, e)))
+            if (!extensions.Any(e => HasExtension(fileName, e)))
             {
                 return false;
             }
@@ -336,6 +335,11 @@ namespace FileFormatDetection
             }
             string directory = Path.GetDirectoryName(fileName);
             return directory != null && names.All(n => File.Exists(Path.Combine(directory, n)));
+        }
+
+        private static bool HasExtension(string fileName, string extension)
+        {
+            return string.Equals(Path.GetExtension(fileName), extension, StringComparison.OrdinalIgnoreCase);
         }
 
         private static bool StartsWith(byte[] data, int count, byte[] signature)
