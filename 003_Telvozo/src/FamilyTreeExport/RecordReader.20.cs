@@ -1621,5 +1621,310 @@ internal partial class RecordReader : Core.GedcomImporter<Core.Contexts.SpacedTe
 	{
 		((Telvozo.MyFamilyTree.CustomDate)item).DateDescriptor = value;
 	}
+
+	internal static bool HasPendingItems()
+	{
+		return Core.GedcomImporter<Core.Contexts.SpacedTextParser>.HasMoreLines();
+	}
+
+	internal static void FlushItem()
+	{
+		Core.GedcomImporter<Core.Contexts.SpacedTextParser>.ReadNextRecord();
+	}
+
+	internal static void AdvanceCursor()
+	{
+		// The line is handed to the log of unsupported lines; its subordinate lines are not in
+		// the caller's tag table either, so they follow it there one by one.
+		Core.GedcomImporter<Core.Contexts.SpacedTextParser>.ReadRecords();
+	}
+
+	internal static object ReadNextValue()
+	{
+		return Core.GedcomImporter<Core.Contexts.SpacedTextParser>.ReadValue();
+	}
+
+	internal static object ReadValue3()
+	{
+		return Core.GedcomImporter<Core.Contexts.SpacedTextParser>.ReadSimpleValue();
+	}
+
+	internal static object ReadCurrentValue()
+	{
+		return Core.GedcomImporter<Core.Contexts.SpacedTextParser>.ReadFullValue();
+	}
+
+	internal static object ReadTitle()
+	{
+		return Core.GedcomImporter<Core.Contexts.SpacedTextParser>.ReadCurrentName();
+	}
+
+	internal static object CreateRecord()
+	{
+		return ReadNote();
+	}
+
+	internal static object CreateNode(bool isFamily, object tag, object tagType)
+	{
+		return ReadEvent(isFamily, tag, tagType);
+	}
+
+	internal static void SetNamePrefix(object item, object value)
+	{
+		((Gedcom2.Gedcom5.Name)item).Prefix = (string)value;
+	}
+
+	internal static void SetNameNickname(object item, object value)
+	{
+		((Gedcom2.Gedcom5.Name)item).Nickname = (string)value;
+	}
+
+	internal static void SetNameSurname(object item, object value)
+	{
+		((Gedcom2.Gedcom5.Name)item).Surname = (string)value;
+	}
+
+	internal static void SetNameSurnamePrefix(object item, object value)
+	{
+		((Gedcom2.Gedcom5.Name)item).SurnamePrefix = (string)value;
+	}
+
+	internal static void SetNamePatronymic(object item, object value)
+	{
+		((Gedcom2.Gedcom5.Name)item).Patronymic = (string)value;
+	}
+
+	internal static void SetNameMatronymic(object item, object value)
+	{
+		((Gedcom2.Gedcom5.Name)item).Matronymic = (string)value;
+	}
+
+	internal static void SetNameCallName(object item, object value)
+	{
+		((Gedcom2.Gedcom5.Name)item).CallName = (string)value;
+	}
+
+	internal static void SetNameFirstName(object item, object value)
+	{
+		((Gedcom2.Gedcom5.Name)item).FirstName = (string)value;
+	}
+
+	internal static void SetNameNames(object item, object value)
+	{
+		((Gedcom2.Gedcom5.Name)item).Names = (string)value;
+	}
+
+	internal static void SetNameSuffix(object item, object value)
+	{
+		((Gedcom2.Gedcom5.Name)item).Suffix = (string)value;
+	}
+
+	internal static void SetNameType(object item, object value)
+	{
+		((Gedcom2.Gedcom5.Name)item).Type = (Gedcom2.Gedcom5.TypedValue)value;
+	}
+
+	internal static void SetNameIsReadOnly(object item, bool value)
+	{
+		((Gedcom2.Gedcom5.Name)item).IsReadOnly = value;
+	}
+
+	internal static void SetNameFlag(object item, bool value)
+	{
+		((Gedcom2.Gedcom5.Name)item).SetPrimaryFlag(value);
+	}
+
+	internal static void SetDnaDescription(object item, object value)
+	{
+		((Gedcom2.Gedcom5.DnaTest)item).Description = (string)value;
+	}
+
+	internal static void SetDnaName(object item, object value)
+	{
+		((Gedcom2.Gedcom5.DnaTest)item).Name = (string)value;
+	}
+
+	internal static void SetDnaHaplogroup(object item, object value)
+	{
+		((Gedcom2.Gedcom5.DnaTest)item).Haplogroup = (string)value;
+	}
+
+	internal static void SetDnaFullSequence(object item, object value)
+	{
+		((Gedcom2.Gedcom5.DnaTest)item).FullSequence = (string)value;
+	}
+
+	internal static void SetDnaReferenceSample(object item, object value)
+	{
+		((Gedcom2.Gedcom5.DnaTest)item).ReferenceSample = (string)value;
+	}
+
+	internal static void SetDnaMarkerMarker(object item, object value)
+	{
+		((Gedcom2.Gedcom5.DnaMarker)item).Marker = (string)value;
+	}
+
+	internal static void SetDnaMarkerRepeats(object item, object value)
+	{
+		((Gedcom2.Gedcom5.DnaMarker)item).Repeats = (string)value;
+	}
+
+	internal static void SetDnaMarkerDifference(object item, object value)
+	{
+		((Gedcom2.Gedcom5.DnaMarker)item).Difference = (string)value;
+	}
+
+	internal static void SetDnaMarkerRsid(object item, object value)
+	{
+		((Gedcom2.Gedcom5.DnaMarker)item).RSID = (string)value;
+	}
+
+	internal static void SetDnaMarkerChromosome(object item, object value)
+	{
+		((Gedcom2.Gedcom5.DnaMarker)item).Chromosome = (string)value;
+	}
+
+	internal static void SetDnaMarkerGenotype(object item, object value)
+	{
+		((Gedcom2.Gedcom5.DnaMarker)item).Genotype = (string)value;
+	}
+
+	internal static void SetDestination(object item, object value)
+	{
+		((Gedcom2.Gedcom5.Header2)item).Destination = (string)value;
+	}
+
+	internal static void SetHeaderFirstValue(object item, object value)
+	{
+		((Gedcom2.Gedcom5.Header2)item).SetSubmitterLink((string)value);
+	}
+
+	internal static void SetCopyright(object item, object value)
+	{
+		((Gedcom2.Gedcom5.Header2)item).Copyright = (string)value;
+	}
+
+	internal static void SetLanguage(object item, object value)
+	{
+		((Gedcom2.Gedcom5.Header2)item).Language = (string)value;
+	}
+
+	internal static void SetHeaderEncoding(object item, object value)
+	{
+		((Gedcom2.Gedcom5.Header2)item).Encoding = (string)value;
+	}
+
+	internal static void SetHeaderLanguage(object item, object value)
+	{
+		((Gedcom2.Gedcom5.Header2)item).Language = (string)value;
+	}
+
+	internal static void SetSourceInfoSource(object item, object value)
+	{
+		((Gedcom2.Gedcom5.SendingSystem)item).Source = (string)value;
+	}
+
+	internal static void SetSourceInfoVersion(object item, object value)
+	{
+		((Gedcom2.Gedcom5.SendingSystem)item).Version = (string)value;
+	}
+
+	internal static void SetSourceInfoName(object item, object value)
+	{
+		((Gedcom2.Gedcom5.SendingSystem)item).Name = (string)value;
+	}
+
+	internal static void SetSourceInfoVendor(object item, object value)
+	{
+		((Gedcom2.Gedcom5.SendingSystem)item).SetCorporation((string)value);
+	}
+
+	internal static void SetSourceInfoData(object item, object value)
+	{
+		((Gedcom2.Gedcom5.SendingSystem)item).Data = (string)value;
+	}
+
+	internal static void SetSourceInfoCopyright(object item, object value)
+	{
+		((Gedcom2.Gedcom5.SendingSystem)item).Copyright = (string)value;
+	}
+
+	internal static object GetSourceInfoAddress(object item)
+	{
+		return ((Gedcom2.Gedcom5.SendingSystem)item).Address;
+	}
+
+	internal static object GetSourceInfoDate(object item)
+	{
+		return ((Gedcom2.Gedcom5.SendingSystem)item).Date;
+	}
+
+	internal static object GetHeaderDate(object item)
+	{
+		return ((Gedcom2.Gedcom5.Header2)item).Date;
+	}
+
+	internal static void ClearStringMap(object map)
+	{
+		((System.Collections.IDictionary)map).Clear();
+	}
+
+	internal static void ClearSourceMap(object map)
+	{
+		((System.Collections.IDictionary)map).Clear();
+	}
+
+	internal static void ClearCitationMap(object map)
+	{
+		((System.Collections.IDictionary)map).Clear();
+	}
+
+	internal static void ClearNameMap(object map)
+	{
+		((System.Collections.IDictionary)map).Clear();
+	}
+
+	internal static void ClearRepositoryMap(object map)
+	{
+		((System.Collections.IDictionary)map).Clear();
+	}
+
+	internal static void ClearFamilyMap(object map)
+	{
+		((System.Collections.IDictionary)map).Clear();
+	}
+
+	internal static void ClearMultimediaMap(object map)
+	{
+		((System.Collections.IDictionary)map).Clear();
+	}
+
+	internal static object GetNameTypeValue(object item)
+	{
+		return ((Gedcom2.Gedcom5.TypedValue)item).GetText();
+	}
+
+	internal static long GetNameTypeCode(object item)
+	{
+		return ((Gedcom2.Gedcom5.TypedValue)item).GetNumber();
+	}
+
+	internal static object GetNameType(object item)
+	{
+		return ((Gedcom2.Gedcom5.Name)item).Type;
+	}
+
+	internal static bool CanContinue()
+	{
+		return ReadPrivacyFlag();
+	}
+
+	internal static void WriteRecord(object item)
+	{
+		// The line number is kept with the text, so a value that maps to no known option can be
+		// reported against its line later.
+		((Gedcom2.Gedcom5.TypedValue)item).SetNumber(Core.GedcomImporter<Core.Contexts.SpacedTextParser>.GetLineNumber());
+		((Gedcom2.Gedcom5.TypedValue)item).SetText(Core.GedcomImporter<Core.Contexts.SpacedTextParser>.ReadValue());
+	}
 }
 }

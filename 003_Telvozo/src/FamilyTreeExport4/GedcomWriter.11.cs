@@ -13,74 +13,74 @@ namespace FamilyTreeExport4
 			{
 				get
 				{
-					return ckij;
+					return _date;
 				}
 				internal set
 				{
-					ckij = value;
+					_date = value;
 				}
 			}
 			public Privacy Privacy
 			{
 				get
 				{
-					return ckik;
+					return _privacy;
 				}
 				internal set
 				{
-					ckik = value;
+					_privacy = value;
 				}
 			}
 			public double? Rating
 			{
 				get
 				{
-					return ckil;
+					return _numericValue;
 				}
 				internal set
 				{
-					ckil = value;
+					_numericValue = value;
 				}
 			}
 			public string Place
 			{
 				get
 				{
-					return ckim;
+					return _place;
 				}
 				internal set
 				{
-					ckim = value;
+					_place = value;
 				}
 			}
 			public DateTime LastSaved
 			{
 				get
 				{
-					return ckin;
+					return _lastSaved;
 				}
 				internal set
 				{
-					ckin = value;
+					_lastSaved = value;
 				}
 			}
 			public NoteCollection LastSavedNotes
 			{
 				get
 				{
-					return ckio;
+					return _lastSavedNotes;
 				}
 			}
 			public NoteCollection Notes
 			{
 				get
 				{
-					return ckip;
+					return _notes;
 				}
 			}
 			public List<CustomUniqueId> GetUniqueIds()
 			{
-				return ckiq;
+				return _customUniqueIds;
 			}
 			/// <summary>
 			/// Both note collections and the id list start empty, so callers can add to them
@@ -88,10 +88,10 @@ namespace FamilyTreeExport4
 			/// </summary>
 			public ExportSection()
 			{
-				ckii = new CitationCollection();
-				ckio = new NoteCollection();
-				ckip = new NoteCollection();
-				ckiq = new List<CustomUniqueId>();
+				_citations = new CitationCollection();
+				_lastSavedNotes = new NoteCollection();
+				_notes = new NoteCollection();
+				_customUniqueIds = new List<CustomUniqueId>();
 			}
 		}
 		private class ChildEntry
@@ -326,14 +326,14 @@ namespace FamilyTreeExport4
 				husbandEntry.Notes = _spouseLink.GetFamilySpouseLink(husband)?.Notes.Notes.ToList();
 				// Keyed by person id, so one person married several times gets one entry per
 				// family.
-				AddToMultiMap<EventEntry>(GetObjectId(husband), husbandEntry, GetSpousesByFamily());
+				AddToMultiMap<EventEntry>((string)GetObjectId(husband), husbandEntry, GetSpousesByFamily());
 				EventEntry wifeEntry = new EventEntry();
 				wifeEntry.Family = (string)GetFamilyId(family);
 				// The wife's notes come from a different lookup than the husband's; a missing
 				// entry likewise leaves Notes null.
 				FamilySpouseLink familySpouseLink = (FamilySpouseLink)GetSpouseOf(_spouseLink, wife);
 				wifeEntry.Notes = familySpouseLink?.Notes.Notes.ToList();
-				AddToMultiMap<EventEntry>(GetObjectId(wife), wifeEntry, GetSpousesByFamily());
+				AddToMultiMap<EventEntry>((string)GetObjectId(wife), wifeEntry, GetSpousesByFamily());
 			}
 		}
 	}

@@ -10,7 +10,7 @@ namespace FamilyTreeExport4 {
         void WriteFact(int level, Fact fact) {
             FactStatusEvaluator evaluator = new FactStatusEvaluator();
             evaluator.Fact = fact;
-            evaluator.Writer = this;
+            evaluator.Owner = this;
             // A fact marked as not having happened, an invalid one, or one whose details fail the
             // evaluator's check produces no output at all.
             if (GetFactDidNotHappen(evaluator.Fact) || !IsValidEntry(evaluator.Fact) || !evaluator.HasMatchingDetails()) {
@@ -188,7 +188,7 @@ namespace FamilyTreeExport4 {
 
         void WriteDate(int level, CustomDate date) {
             // Dates whose start calendar is not None are skipped entirely.
-            if ((int) GetCustomDateStartCalendar(date) != (int) DateQualifier.None) {
+            if ((int) GetCustomDateStartCalendar(date) != (int) CalendarDescriptor.GregorianCalendar) {
                 return;
             }
             bool isUnparsed;

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
+using CollectionUtilities;
 using Telvozo.MyFamilyTreeLocalization;
 using Telvozo.MyFamilyTreeLocalization.Properties;
 
@@ -116,8 +117,8 @@ namespace Telvozo.MyFamilyTree
             var ofInterest =
                 from p in Data.Instance.People
                 where p.Biology.Gender == Gender.Male && PrivacyHelper.IsPersonVisible(p)
-                let age = AgeCalculator.GetAgeInYears(p)
-                where age.HasValue && PrivacyHelper.AreDatesVisible(p)
+                let age = AgeCalculator.CalculateDaysAge(p)
+                where age.HasValue && PrivacyHelper.IsLifespanVisible(p)
                 orderby age descending
                 select p;
 
@@ -137,8 +138,8 @@ namespace Telvozo.MyFamilyTree
             var ofInterest =
                 from p in Data.Instance.People
                 where p.Biology.Gender == Gender.Female && PrivacyHelper.IsPersonVisible(p)
-                let age = AgeCalculator.GetAgeInYears(p)
-                where age.HasValue && PrivacyHelper.AreDatesVisible(p)
+                let age = AgeCalculator.CalculateDaysAge(p)
+                where age.HasValue && PrivacyHelper.IsLifespanVisible(p)
                 orderby age descending
                 select p;
 
@@ -157,8 +158,8 @@ namespace Telvozo.MyFamilyTree
             var ofInterest =
                 from p in Data.Instance.People
                 where p.Biology.Gender == Gender.Male && PrivacyHelper.IsPersonVisible(p) && p.IsLiving
-                let age = AgeCalculator.GetAgeInYears(p)
-                where age.HasValue && PrivacyHelper.AreDatesVisible(p)
+                let age = AgeCalculator.CalculateDaysAge(p)
+                where age.HasValue && PrivacyHelper.IsLifespanVisible(p)
                 orderby age descending
                 select p;
 
@@ -175,8 +176,8 @@ namespace Telvozo.MyFamilyTree
             var ofInterest =
                 from p in Data.Instance.People
                 where p.Biology.Gender == Gender.Female && PrivacyHelper.IsPersonVisible(p) && p.IsLiving
-                let age = AgeCalculator.GetAgeInYears(p)
-                where age.HasValue && PrivacyHelper.AreDatesVisible(p)
+                let age = AgeCalculator.CalculateDaysAge(p)
+                where age.HasValue && PrivacyHelper.IsLifespanVisible(p)
                 orderby age descending
                 select p;
 
@@ -194,8 +195,8 @@ namespace Telvozo.MyFamilyTree
             var ofInterest =
                 from p in Data.Instance.People
                 where p.Biology.Gender == Gender.Male && PrivacyHelper.IsPersonVisible(p) && p.IsLiving
-                let age = AgeCalculator.GetAgeInYears(p)
-                where age.HasValue && PrivacyHelper.AreDatesVisible(p)
+                let age = AgeCalculator.CalculateDaysAge(p)
+                where age.HasValue && PrivacyHelper.IsLifespanVisible(p)
                 orderby age ascending
                 select p;
 
@@ -212,8 +213,8 @@ namespace Telvozo.MyFamilyTree
             var ofInterest =
                 from p in Data.Instance.People
                 where p.Biology.Gender == Gender.Female && PrivacyHelper.IsPersonVisible(p) && p.IsLiving
-                let age = AgeCalculator.GetAgeInYears(p)
-                where age.HasValue && PrivacyHelper.AreDatesVisible(p)
+                let age = AgeCalculator.CalculateDaysAge(p)
+                where age.HasValue && PrivacyHelper.IsLifespanVisible(p)
                 orderby age ascending
                 select p;
 

@@ -28,13 +28,15 @@ namespace Telvozo.MyFamilyTree
 		internal bool IsEndDayLeap { get; set; }
 		internal DateTime? EndTime { get; set; }
 
-		internal bool NewYear { get; set; }
+		internal int NewYear { get; set; }
 
 		/// <summary>The start or end year is written as a dual year, such as 1700/01.</summary>
 		internal bool IsStartYearDual { get; set; }
 		internal bool IsEndYearDual { get; set; }
 		internal string Text { get; set; }
 		internal string InterpretedText { get; set; }
+		/// <summary>The date as it is shown.</summary>
+		internal string TextSummary => DateFormatter.FormatDate(this);
 
 		/// <summary>
 		/// One calendar serves both parts of a date; these are its names as the start's and the

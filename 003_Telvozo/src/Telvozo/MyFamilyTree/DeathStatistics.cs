@@ -129,7 +129,7 @@ namespace Telvozo.MyFamilyTree
             // enumerates it, and it reads the lookup built above. Centuries with no deaths still
             // appear, with a count of zero, because the lookup returns an empty group for a
             // missing key.
-            deathsByCentury = DateHelpers.GetCenturyObjects(descriptor, list.First().Key, list.Last().Key).Select(c => new NameCount
+            deathsByCentury = DateHelpers.GetCenturies(descriptor, list.First().Key, list.Last().Key).Select(c => new NameCount
             {
                 Name = DateFormatter.FormatDate(new int?(0), 0, c.Item2, c.Item1, false, false, descriptor, true, 1) ?? string.Empty,
                 Count = list[c].Count()
@@ -152,7 +152,7 @@ namespace Telvozo.MyFamilyTree
             // Deferred like the century query, so Count() below and every later Count() in
             // DeathsByDecade run the whole projection again. Decades with no deaths between the
             // first and last get a count of zero.
-            deathsByDecade = DateHelpers.GetDecadeObjects(descriptor, list.First().Key, list.Last().Key).Select(d => new NameCount
+            deathsByDecade = DateHelpers.GetDecades(descriptor, list.First().Key, list.Last().Key).Select(d => new NameCount
             {
                 Name = DateFormatter.FormatDate(new int?(0), 0, d.Item2, d.Item1, false, false, descriptor, true, 1) ?? string.Empty,
                 Count = list[d].Count()
@@ -170,7 +170,7 @@ namespace Telvozo.MyFamilyTree
             var list = Data.Instance.People
                 .Select(p => new { p, date = p.DeathDate?.DisplayDate })
                 .Where(t => t.date != null)
-                .Where(t => !DateHelpers.IsNullOrEmpty(descriptor, t.date))
+                .Where(t => !DateHelpers.HasNoSingleMonth(descriptor, t.date))
                 .Select(t => new { t, month = DateFormatter.FormatDateMonth(descriptor, t.date.FirstDate) })
                 .Where(t => t.month != null)
                 .Select(t => new { t.t.p, t.month })
@@ -189,7 +189,7 @@ namespace Telvozo.MyFamilyTree
             // Only deceased men whose privacy check passes and whose death date has a valid value
             // are used. GetRank decides what counts as most recent; for equal ranks
             // OrderByDescending keeps the order of People.
-            Person person = Data.Instance.People.Where(p => p.Biology.Gender == Gender.Male && PrivacyHelper.IsDeceased(p) && PrivacyHelper.CheckPrivacy(p, false)).Where(p => DateHelpers.DateHasValidValue(p.DeathDate?.DisplayDate)).OrderByDescending(p => DateHelpers.GetRank(p.DeathDate.DisplayDate)).FirstOrDefault();
+            Person person = Data.Instance.People.Where(p => p.Biology.Gender == Gender.Male && PrivacyHelper.IsPersonVisible(p) && PrivacyHelper.IsDeathInformationVisible(p, false)).Where(p => DateHelpers.IsExactOrValidRange(p.DeathDate?.DisplayDate)).OrderByDescending(p => DateHelpers.GetFirstFixedDate(p.DeathDate.DisplayDate)).FirstOrDefault();
             // When no one qualifies, Label1 is a question mark and Label2 is null.
             mostRecentMaleDeath = new PersonCount()
             {
@@ -202,7 +202,7 @@ namespace Telvozo.MyFamilyTree
         }
         static void CalculateMostRecentFemaleDeath()
         {
-            Person person = Data.Instance.People.Where(p => p.Biology.Gender == Gender.Female && PrivacyHelper.IsDeceased(p) && PrivacyHelper.CheckPrivacy(p, false)).Where(p => DateHelpers.DateHasValidValue(p.DeathDate?.DisplayDate)).OrderByDescending(p => DateHelpers.GetRank(p.DeathDate.DisplayDate)).FirstOrDefault();
+            Person person = Data.Instance.People.Where(p => p.Biology.Gender == Gender.Female && PrivacyHelper.IsPersonVisible(p) && PrivacyHelper.IsDeathInformationVisible(p, false)).Where(p => DateHelpers.IsExactOrValidRange(p.DeathDate?.DisplayDate)).OrderByDescending(p => DateHelpers.GetFirstFixedDate(p.DeathDate.DisplayDate)).FirstOrDefault();
             mostRecentFemaleDeath = new PersonCount()
             {
                 Label1 = person == null ? LocalizationResources.QuestionMark : string.Format(LocalizationManager.CurrentUICulture, LocalizationResources.Statistics_DiedOnX, new object[]
@@ -216,7 +216,7 @@ namespace Telvozo.MyFamilyTree
         {
             // This uses ascending rank, the mirror of the most recent queries; for equal ranks the
             // first in People wins.
-            Person person = Data.Instance.People.Where(p => p.Biology.Gender == Gender.Female && PrivacyHelper.IsDeceased(p) && PrivacyHelper.CheckPrivacy(p, false)).Where(p => DateHelpers.DateHasValidValue(p.DeathDate?.DisplayDate)).OrderBy(p => DateHelpers.GetRank(p.DeathDate.DisplayDate)).FirstOrDefault();
+            Person person = Data.Instance.People.Where(p => p.Biology.Gender == Gender.Female && PrivacyHelper.IsPersonVisible(p) && PrivacyHelper.IsDeathInformationVisible(p, false)).Where(p => DateHelpers.IsExactOrValidRange(p.DeathDate?.DisplayDate)).OrderBy(p => DateHelpers.GetFirstFixedDate(p.DeathDate.DisplayDate)).FirstOrDefault();
             earliestFemaleDeath = new PersonCount()
             {
                 Label1 = person == null ? LocalizationResources.QuestionMark : string.Format(LocalizationManager.CurrentUICulture, LocalizationResources.Statistics_DiedOnX, new object[]
@@ -228,7 +228,7 @@ namespace Telvozo.MyFamilyTree
         }
         static void CalculateEarliestMaleDeath()
         {
-            Person person = Data.Instance.People.Where(p => p.Biology.Gender == Gender.Male && PrivacyHelper.IsDeceased(p) && PrivacyHelper.CheckPrivacy(p, false)).Where(p => DateHelpers.DateHasValidValue(p.DeathDate?.DisplayDate)).OrderBy(p => DateHelpers.GetRank(p.DeathDate.DisplayDate)).FirstOrDefault();
+            Person person = Data.Instance.People.Where(p => p.Biology.Gender == Gender.Male && PrivacyHelper.IsPersonVisible(p) && PrivacyHelper.IsDeathInformationVisible(p, false)).Where(p => DateHelpers.IsExactOrValidRange(p.DeathDate?.DisplayDate)).OrderBy(p => DateHelpers.GetFirstFixedDate(p.DeathDate.DisplayDate)).FirstOrDefault();
             earliestMaleDeath = new PersonCount()
             {
                 Label1 = person == null ? LocalizationResources.QuestionMark : string.Format(LocalizationManager.CurrentUICulture, LocalizationResources.Statistics_DiedOnX, new object[]

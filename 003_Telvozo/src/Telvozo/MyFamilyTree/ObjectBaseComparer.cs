@@ -43,9 +43,7 @@ namespace Telvozo.MyFamilyTree
             return hash;
         }
 
-        /// <summary>
-        /// Folds the id into a running hash, when ids are checked, as the seed above does.
-        /// </summary>
+        /// <summary>Folds the id into a hash the caller has seeded, when ids are checked.</summary>
         protected void GetIdHashCode(T a, ref int hash)
         {
             if (CheckId)

@@ -34,6 +34,14 @@ namespace Telvozo.MyFamilyTree
             return string.IsNullOrEmpty(a) ? string.IsNullOrEmpty(b) : a.Equals(b, StringComparison.Ordinal);
         }
 
+        /// <summary>
+        /// Null and empty count as equal; otherwise an ordinal comparison, ignoring case when asked.
+        /// </summary>
+        internal static bool StringCompare(string a, string b, bool ignoreCase)
+        {
+            return string.IsNullOrEmpty(a) ? string.IsNullOrEmpty(b) : string.Equals(a, b, ignoreCase ? StringComparison.OrdinalIgnoreCase : StringComparison.Ordinal);
+        }
+
         // The same comparison under the names the comparers call it by.
         internal static bool StringIsMatched(this string a, string b) => EqualsIgnoreCase(a, b);
 
@@ -44,8 +52,6 @@ namespace Telvozo.MyFamilyTree
         internal static bool IsNotSameAs(string a, string b) => !EqualsIgnoreCase(a, b);
 
         internal static bool AreEqual(this string a, string b, bool ignoreAccents = false) => EqualsIgnoreCase(a, b, ignoreAccents);
-
-        internal static bool StringCompare(string a, string b, bool ignoreAccents) => EqualsIgnoreCase(a, b, ignoreAccents);
 
         internal static bool IcEquals(this string a, string b) => EqualsIgnoreCase(a, b);
 

@@ -1,24 +1,59 @@
 namespace Telvozo.MyFamilyTree
 {
-    /// <summary>
-    /// One tagged record as the tag lists show it, known by the tag's id: the kind of record,
-    /// the person, name or relationship it belongs to, and its text. Read-only entries, and
-    /// entries whose linked item a picker excludes, are left out of the tag pickers.
-    /// </summary>
-    public class TagViewModel : IdBase
-    {
-        public TagType TagType { get; set; }
+	/// <summary>
+	/// A tag in a tag list: it points at a person, a name or a relationship (TagType says which
+	/// kind), shows DisplayText, and carries the id of the item it links to.
+	/// </summary>
+	public class TagViewModel : ObjectBase
+	{
+		private TagType tagType;
+		private Person person;
+		private Name name;
+		private Relationship relationship;
+		private string displayText;
+		private object linkedItemId;
+		private bool isReadOnly;
 
-        public Person Person { get; set; }
+		public TagType TagType
+		{
+			get { return this.tagType; }
+			set { this.tagType = value; OnPropertyChanged(nameof(TagType)); }
+		}
 
-        public Name Name { get; set; }
+		public Person Person
+		{
+			get { return this.person; }
+			set { this.person = value; OnPropertyChanged(nameof(Person)); }
+		}
 
-        public Relationship Relationship { get; set; }
+		public Name Name
+		{
+			get { return this.name; }
+			set { this.name = value; OnPropertyChanged(nameof(Name)); }
+		}
 
-        public string DisplayText { get; set; }
+		public Relationship Relationship
+		{
+			get { return this.relationship; }
+			set { this.relationship = value; OnPropertyChanged(nameof(Relationship)); }
+		}
 
-        public string LinkedItemId { get; set; }
+		public string DisplayText
+		{
+			get { return this.displayText; }
+			set { this.displayText = value; OnPropertyChanged(nameof(DisplayText)); }
+		}
 
-        public bool IsReadOnly { get; set; }
-    }
+		public object LinkedItemId
+		{
+			get { return this.linkedItemId; }
+			set { this.linkedItemId = value; OnPropertyChanged(nameof(LinkedItemId)); }
+		}
+
+		public bool IsReadOnly
+		{
+			get { return this.isReadOnly; }
+			set { this.isReadOnly = value; OnPropertyChanged(nameof(IsReadOnly)); }
+		}
+	}
 }
