@@ -31,8 +31,10 @@ using Startup;
 using AgeAtEventComparer = Comparers.AgeAtEvents.AgeAtEventComparer;
 using AssociationComparer = Comparers.Associations.AssociationComparer;
 using CitationComparer = App.Comparison3.CitationComparer;
+using CustomTagComparer = Comparers.Tag.CustomTagComparer;
 using CustomUniqueIdComparer = Comparers.CustomIds.CustomUniqueIdComparer;
 using FactComparer = FactEquality.FactComparer;
+using NameComparer = NameComparers.NameComparer;
 using NoteComparer = Comparers.Notes.NoteComparer;
 using SourceRepositoryCitationComparer = SourceComparers.SourceRepositoryCitationComparer;
 
