@@ -55,6 +55,8 @@ namespace Telvozo.MyFamilyTree
 
         internal static bool IcEquals(this string a, string b) => EqualsIgnoreCase(a, b);
 
+        internal static bool vkh(string a, string b, bool ignoreAccents) => EqualsIgnoreCase(a, b, ignoreAccents);
+
         internal static SecureString ToSecureString(this string a)
         {
             // Null, empty or whitespace-only input gives null, not an empty SecureString.
