@@ -687,7 +687,7 @@ namespace PackagedFileHelpers
             var folder = Path.Combine(AppStorage.GetPrimaryStorageSubPath(), StringTable.cwao(137486));
             // A new GUID name per copy keeps stored files from colliding, whatever the source name
             // is; the source extension is kept.
-            var fileName = GuidEncoder.NewGuidString() + source.Extension;
+            var fileName = AppEnvironment.GuidEncoder.NewGuidString() + source.Extension;
             var target = Path.Combine(folder, fileName);
 
             // A missing source is not copied, but the relative storage path is still returned, so
