@@ -14,24 +14,24 @@ namespace Accessors
         {
             var mEventFilter = new EventFilter();
 
-            // The filter's valid types are the codes of the axit event types whose group is
+            // The filter's valid types are the codes of the eventTypes event types whose group is
             // included; a couple event of any other type is skipped.
-            mEventFilter.ValidTypes = axit.Where(CachedDelegates.Instance.IsIncludedEventGroup).Select(CachedDelegates.Instance.GetEventTypeCode).ToList();
+            mEventFilter.ValidTypes = eventTypes.Where(CachedDelegates.Instance.IsIncludedEventGroup).Select(CachedDelegates.Instance.GetEventTypeCode).ToList();
 
             // Each couple event that passes the type filter gets its own child filter, so the
             // facts gathered are those tied to that event only.
-            foreach (var mCoupleEvent in axil.Values.Where(mEventFilter.Matches2))
+            foreach (var mCoupleEvent in events.Values.Where(mEventFilter.Matches2))
             {
                 var mChildFilter = new ChildFilter();
 
                 mChildFilter.Reference = mCoupleEvent;
 
-                var mFacts = axil.Values.Where(mChildFilter.Matches3).Select(CachedDelegates.Instance.ToEventFact).ToList();
+                var mFacts = events.Values.Where(mChildFilter.Matches3).Select(CachedDelegates.Instance.ToEventFact).ToList();
 
                 Person mFirstPartner = null;
 
-                // A zero key means there is no first partner, so the axix lookup is skipped.
-                if (GetEventYearStart(mCoupleEvent) != 0 && axix.TryGetValue(GetEventYearStart(mCoupleEvent), out string mFirstId))
+                // A zero key means there is no first partner, so the PersonIds lookup is skipped.
+                if (GetEventYearStart(mCoupleEvent) != 0 && PersonIds.TryGetValue(GetEventYearStart(mCoupleEvent), out string mFirstId))
                 {
                     mFirstPartner = ((DataCollection)dataCollection).PeopleCollection.Find(mFirstId, null);
                 }
@@ -40,7 +40,7 @@ namespace Accessors
 
                 // The check is on SecondPersonId, but the key looked up is GetEventYearEnd, so a
                 // nonzero second id alone does not make the lookup succeed.
-                if (mCoupleEvent.SecondPersonId != 0 && axix.TryGetValue(GetEventYearEnd(mCoupleEvent), out string mSecondId))
+                if (mCoupleEvent.SecondPersonId != 0 && PersonIds.TryGetValue(GetEventYearEnd(mCoupleEvent), out string mSecondId))
                 {
                     mSecondPartner = ((DataCollection)dataCollection).PeopleCollection.Find(mSecondId, null);
                 }
@@ -70,7 +70,7 @@ namespace Accessors
                 FileIo2.FamilyTreeWriter.atrc(dataCollection, mFirstPartner, mSecondPartner, mSpouseRelationshipStatus, mFacts, null, null, null, null, null, null, null, null, null, null, null, null, null);
             }
 
-            foreach (var mChildLink in axim.Values)
+            foreach (var mChildLink in children.Values)
             {
                 // A zero key means the link has no first person, so it is skipped before the
                 // lookup.
@@ -78,11 +78,11 @@ namespace Accessors
                 {
                     continue;
                 }
-                if (axix.TryGetValue(GetChildOrder(mChildLink), out string mFirstPersonId) == false)
+                if (PersonIds.TryGetValue(GetChildOrder(mChildLink), out string mFirstPersonId) == false)
                 {
                     continue;
                 }
-                if (axix.TryGetValue(GetChildRank(mChildLink), out string mSecondPersonId) == false)
+                if (PersonIds.TryGetValue(GetChildRank(mChildLink), out string mSecondPersonId) == false)
                 {
                     continue;
                 }
@@ -95,14 +95,14 @@ namespace Accessors
                     continue;
                 }
 
-                // Natural is kept when the link type is not in axit or its kind matches none of
+                // Natural is kept when the link type is not in eventTypes or its kind matches none of
                 // the cases below.
                 var mModifier = ParentChildModifier.Natural;
                 var mDescription = string.Empty;
 
                 // Each modifier is chosen by any of three kind codes; the three Custom groups
                 // differ only in the description text they store.
-                if (axit.TryGetValue(GetChildType(mChildLink), out var mEventType))
+                if (eventTypes.TryGetValue(GetChildType(mChildLink), out var mEventType))
                 {
                     switch (GetEventKind(mEventType))
                     {
@@ -166,9 +166,9 @@ namespace Accessors
 
             var mPerson = (Person)CreateEmptyPerson();
 
-            // The indexer throws when the person id is not in axix, so every person must be mapped
+            // The indexer throws when the person id is not in PersonIds, so every person must be mapped
             // before ReadPerson runs.
-            SetObjectId(mPerson, axix[GetPersonId(mNameMatcher.PersonRef)]);
+            SetObjectId(mPerson, PersonIds[GetPersonId(mNameMatcher.PersonRef)]);
 
             var mSex = mNameMatcher.PersonRef.Sex;
 

@@ -98,9 +98,9 @@ namespace Accessors
 			// ToList takes a snapshot of the matching links before the loop body runs.
 			foreach (var link in RepositoryLinks.Where(context.Matches5).ToList())
 			{
-				// A link whose repository id is not in axip is skipped, leaving that link's
+				// A link whose repository id is not in repositories is skipped, leaving that link's
 				// placeholders untouched.
-				if (!axip.TryGetValue(GetRepositoryRefId(link), out repository))
+				if (!repositories.TryGetValue(GetRepositoryRefId(link), out repository))
 				{
 					continue;
 				}
@@ -112,7 +112,7 @@ namespace Accessors
 				values[Localization3.StringTable.cwao(154354)] = (string)GetRepositoryName(repository);
 				// The address placeholders are set only when the repository's place resolves;
 				// otherwise they keep any earlier value or stay absent.
-				if (axir.TryGetValue(GetRepositoryKind(repository), out place))
+				if (places.TryGetValue(GetRepositoryKind(repository), out place))
 				{
 					var address = ReadAddress(place);
 					values[(string)LookupText(154382)] = (string)CompareStrings(GetAddressSummary(address), LookupText(20150), LookupText(39638), StringComparison.Ordinal);
@@ -197,9 +197,9 @@ namespace Accessors
 		{
 			var repository = new Repository();
 			SetRepositoryTitle(repository, GetRepositoryName(record));
-			// The address is attached only when the repository's address key resolves in axir;
+			// The address is attached only when the repository's address key resolves in places;
 			// otherwise Address stays unset.
-			if (axir.TryGetValue(((Data2.FamilyTreeRoot.Repository)record).Address, out Data2.FamilyTreeRoot.Place place))
+			if (places.TryGetValue(((Data2.FamilyTreeRoot.Repository)record).Address, out Data2.FamilyTreeRoot.Place place))
 			{
 				repository.Address = (Address)ResolveRepository(place);
 			}

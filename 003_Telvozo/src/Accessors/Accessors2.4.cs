@@ -13,7 +13,7 @@ namespace Accessors
             // Events whose type has no entry in the type map produce no fact, and the caller gets
             // null.
             Data2.FamilyTreeRoot.EventType eventType;
-            if (!axit.TryGetValue(GetEventType(eventRecord), out eventType))
+            if (!eventTypes.TryGetValue(GetEventType(eventRecord), out eventType))
             {
                 return null;
             }
@@ -152,7 +152,7 @@ namespace Accessors
             // Place details, the address and place citations are filled only when the event's
             // place number resolves. Otherwise the fact has no place, and only the fact-level
             // entries below are stored.
-            if (axir.TryGetValue(((Data2.FamilyTreeRoot.Event)eventRecord).PlaceNumber, out place))
+            if (places.TryGetValue(((Data2.FamilyTreeRoot.Event)eventRecord).PlaceNumber, out place))
             {
                 SetFactPlace(fact, ResolveEventOrFact(place));
                 fact.Address = (Address)ResolveRepository(place);
@@ -301,19 +301,19 @@ namespace Accessors
             String person;
             // Up to three people are linked. Each id that is missing from the person map is
             // skipped, so a task can end up with no people at all.
-            if (axix.TryGetValue(GetTaskPersonId(source), out person))
+            if (PersonIds.TryGetValue(GetTaskPersonId(source), out person))
             {
                 task.People.Add(person);
             }
 
             String linkedPerson;
-            if (axix.TryGetValue(researchTask.LinkedPersonId1, out linkedPerson))
+            if (PersonIds.TryGetValue(researchTask.LinkedPersonId1, out linkedPerson))
             {
                 task.People.Add(linkedPerson);
             }
 
             String sequencePerson;
-            if (axix.TryGetValue(GetTaskSequence(source), out sequencePerson))
+            if (PersonIds.TryGetValue(GetTaskSequence(source), out sequencePerson))
             {
                 task.People.Add(sequencePerson);
             }

@@ -53,7 +53,7 @@ namespace Accessors {
 
             List<Note> notes = new List<Note>();
             AddNotes(text, notes);
-            ((NoteCollection)GetNotes(target)).biuq(notes);
+            ((NoteCollection)GetNotes(target)).AddRange(notes);
         }
 
         private static void AddFlatNotes(object text, List<FlatNote> notes) {
@@ -70,7 +70,7 @@ namespace Accessors {
             var filter = new EventFilter2();
             filter.ExpectedEventGroup = eventGroup;
 
-            foreach(KeyValuePair<int, Data2.FamilyTreeRoot.Event> entry in axil.Where(filter.MatchesGroupWithZeroKind)) {
+            foreach(KeyValuePair<int, Data2.FamilyTreeRoot.Event> entry in events.Where(filter.MatchesGroupWithZeroKind)) {
                 Fact fact = BuildFact(entry.Value, Localization3.StringTable.cwao(75790));
 
                 if(fact != null) {
@@ -114,13 +114,13 @@ namespace Accessors {
                 // A participant is linked to an imported person directly if possible, otherwise
                 // through the owner of the referenced name. If neither is known, only the
                 // formatted name is stored.
-                if(axix.TryGetValue(GetAssociationPersonId(participant), out personId)) {
+                if(PersonIds.TryGetValue(GetAssociationPersonId(participant), out personId)) {
                     SetAssociationPersonId(association, personId);
                 }
                 else if(names.TryGetValue(GetAssociationOrder(participant), out name)) {
                     string ownerId;
 
-                    if(axix.TryGetValue(GetNamePersonId(name), out ownerId)) {
+                    if(PersonIds.TryGetValue(GetNamePersonId(name), out ownerId)) {
                         association.PersonId = ownerId;
                     }
                     else {
@@ -145,7 +145,7 @@ namespace Accessors {
 
             // ToList takes a snapshot before the loop, so changes made by CreateCitation or
             // AddCitation do not disturb the enumeration.
-            foreach(Data2.FamilyTreeRoot.Citation record in axin.Where(filter.Matches7).ToList()) {
+            foreach(Data2.FamilyTreeRoot.Citation record in citations.Where(filter.Matches7).ToList()) {
                 Citation citation = CreateCitation(record);
                 AddCitation(target, citation);
             }
@@ -161,13 +161,13 @@ namespace Accessors {
 
                 // Media whose file was not imported are skipped entirely, so the target never
                 // refers to a missing file.
-                if(!axiz.TryGetValue(GetMultimediaIndex(entry.Value), out link.FileId)) {
+                if(!MediaIds.TryGetValue(GetMultimediaIndex(entry.Value), out link.FileId)) {
                     continue;
                 }
 
                 ((IMultimedia)target).Multimedia.Add(link.FileId);
 
-                // First throws if no packaged file matches, so every id in axiz has to exist in
+                // First throws if no packaged file matches, so every id in MediaIds has to exist in
                 // the collection.
                 PackagedFile file = ((DataCollection)dataCollection).PackagedFileCollection.First(link.Matches9);
 

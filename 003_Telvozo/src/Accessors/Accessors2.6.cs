@@ -392,7 +392,7 @@ namespace Accessors
 
         internal static object GetGroupByName(object a, object b)
         {
-            return ((GroupCollection) a)[(string) b];
+            return ((System.Text.RegularExpressions.GroupCollection) a)[(string) b];
         }
 
         internal static object GetCaptureValue(object a)
@@ -432,7 +432,7 @@ namespace Accessors
 
         internal static object CreateNewId()
         {
-            return GuidEncoder.NewGuidString();
+            return AppEnvironment.GuidEncoder.NewGuidString();
         }
 
         internal static object ResolveEvent(object a)
@@ -739,7 +739,7 @@ namespace Accessors
         /// </summary>
         internal static object CompareStrings(object a, object b, object c, StringComparison d)
         {
-            return StringHelpers.ReplaceWith(a, b, c, d);
+            return StringHelpers.ReplaceWith((string)a, (string)b, (string)c, d);
         }
 
         internal static object GetCallNumber(object a)

@@ -122,7 +122,7 @@ namespace Accessors
                 var matches = (IEnumerable)MatchRegex(matchInput, GetEventTypeValue(pair.Value) ?? string.Empty);
                 foreach (var match in matches.Cast<Match>())
                 {
-                    var key = ((GroupCollection)GetMatchGroups(match))[(string)LookupText(153394)].Value;
+                    var key = ((System.Text.RegularExpressions.GroupCollection)GetMatchGroups(match))[(string)LookupText(153394)].Value;
                     var value = (string)GetCaptureValue(GetGroupByName(GetMatchGroups(match), LookupText(135058)));
                     // A key that occurs twice keeps the value of its last match.
                     map[key] = value;

@@ -90,13 +90,13 @@ namespace App.Ages
 			// only as text.
 			Telvozo.MyFamilyTree.AgeAtEvent ageAtEvent = new Telvozo.MyFamilyTree.AgeAtEvent();
 			SetKind(ageAtEvent, Telvozo.MyFamilyTree.AgeAtEventKind.TextOnly);
-			SetText(ageAtEvent, ((Genealogy3.GedcomFile.TypeCode)a).obt());
+			SetText(ageAtEvent, ((Genealogy3.GedcomFile.TypeCode)a).Original);
 			return ageAtEvent;
 		}
 
 		internal static object GetInputText(object A_0)
 		{
-			return ((Genealogy3.GedcomFile.TypeCode)A_0).obr();
+			return ((Genealogy3.GedcomFile.TypeCode)A_0).Formal;
 		}
 
 		internal static object MatchPattern(object A_0, object A_1)
@@ -171,7 +171,7 @@ namespace App.Ages
 
 		internal static object GetOriginalText(object A_0)
 		{
-			return ((Genealogy3.GedcomFile.TypeCode)A_0).obt();
+			return ((Genealogy3.GedcomFile.TypeCode)A_0).Original;
 		}
 
 		internal static void SetText(object A_0, object A_1)

@@ -27,7 +27,7 @@ namespace App.Crypto
                 else
                     encryptedBytes = (byte[])BufferPool.CombineKey(BufferPool.UnwrapKey(password), salt);
 
-                using (var aes = AesProvider.SecurityAlgorithm.Invoke())
+                using (var aes = AesProvider.Factory.Invoke())
                 {
                     using (var rfc2898DeriveBytes = new Rfc2898DeriveBytes((byte[])BufferPool.UnwrapKey(password), encryptedBytes, iterations))
                     {

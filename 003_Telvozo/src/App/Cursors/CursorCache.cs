@@ -64,7 +64,7 @@ namespace App.Cursors
 
             // Used when the resource is missing or any step throws, so callers always get a
             // non-null cursor.
-            return Cursors.Arrow;
+            return System.Windows.Input.Cursors.Arrow;
         }
     }
 }

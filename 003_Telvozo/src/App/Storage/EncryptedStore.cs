@@ -57,7 +57,7 @@ namespace App.Storage
                     else
                         encryptedBytes = BufferPool.GetSaltFromHash(encryptedSalt);
 
-                    using (var aes = AesProvider.SecurityAlgorithm.Invoke())
+                    using (var aes = AesProvider.Factory.Invoke())
                     {
                         using (var rfc2898DeriveBytes = new Rfc2898DeriveBytes(unencryptedSalt, encryptedBytes, saltBytes))
                         {

@@ -508,7 +508,7 @@ namespace App.Theming
         {
             Color color = SystemColors.WindowColor;
             // Strictly greater than 145, so a brightness of exactly 145 counts as dark.
-            return ColorExtensions.Brightness(color) > 145;
+            return ColorUtilities.ColorExtensions.Brightness(color) > 145;
         }
 
         /// <summary>

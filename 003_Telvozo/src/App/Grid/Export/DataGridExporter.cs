@@ -113,7 +113,7 @@ namespace App.Grid.Export
                     #region Write the export file
 
                     // The file is recorded before the writer opens it.
-                    App.OneDriveFiles.FileAvailabilityChecker.RecordFileUsage(exportFileName);
+                    App.OneDriveFiles.FileAvailabilityChecker.RecordFileUsage((string)exportFileName);
 
                     // The false argument overwrites any existing file. Encoding.Unicode writes
                     // UTF-16 little-endian with a byte-order mark.
@@ -198,7 +198,7 @@ namespace App.Grid.Export
 
         internal static object GetResourceString(int a) => Localization3.StringTable.cwao(a);
 
-        internal static object ReplaceOrdinal(object a, object b, object c, System.StringComparison d) => StringExtensions.StringHelpers.ReplaceWith(a, b, c, d);
+        internal static object ReplaceOrdinal(object a, object b, object c, System.StringComparison d) => StringExtensions.StringHelpers.ReplaceWith((string)a, (string)b, (string)c, d);
 
         internal static object AppendLineTo(object a, object b) => ((System.Text.StringBuilder)a).AppendLine((string)b);
 

@@ -21,7 +21,7 @@ namespace App.Security.Rsa
             using (RSACryptoServiceProvider rsa = CreateRsaProvider(modulus, exponent))
             {
                 byte[] signatureBytes = Convert.FromBase64String(signature);
-                using (SHA512 sha512 = Sha512Provider.cvip())
+                using (SHA512 sha512 = Sha512Provider.Factory())
                 {
                     // The signature must be over a SHA-512 hash of the data.
                     return rsa.VerifyData(data, sha512, signatureBytes);
