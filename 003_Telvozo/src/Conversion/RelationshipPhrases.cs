@@ -212,7 +212,7 @@ namespace Conversion
 
 			if (language == StringTable.cwao(169004) || language == StringTable.cwao(148954))
 			{
-				return NameFormatter.biyb(
+				return NameFormatter.FormattedName(
 					((Person)person)?.PrimaryName,
 					option,
 					false,
@@ -235,7 +235,7 @@ namespace Conversion
 				return String.Empty;
 			}
 
-			string name = NameFormatter.biyb(
+			string name = NameFormatter.FormattedName(
 				((Person)person)?.PrimaryName,
 				option,
 				false,
@@ -270,7 +270,7 @@ namespace Conversion
 					CultureInfo.CurrentCulture,
 					StringTable.cwao(169064),
 					GetLocalizedTag(personFact.LocalizedTag),
-					NameFormatter.biyb(factPerson.PrimaryName, option, false, false, Resources.Unknown),
+					NameFormatter.FormattedName(factPerson.PrimaryName, option, false, false, Resources.Unknown),
 					GetInPlaceText(personFact.PlaceDetails.Description));
 			}
 
@@ -281,7 +281,7 @@ namespace Conversion
 				return String.Format(
 					CultureInfo.CurrentCulture,
 					StringTable.cwao(169098),
-					NameFormatter.biyb(factPerson.PrimaryName, option, false, true, Resources.Unknown),
+					NameFormatter.FormattedName(factPerson.PrimaryName, option, false, true, Resources.Unknown),
 					GetLocalizedTag(personFact.LocalizedTag),
 					GetInPlaceText(personFact.PlaceDetails.Description));
 			}
@@ -291,7 +291,7 @@ namespace Conversion
 				StringTable.cwao(169124),
 				GetLocalizedTag(personFact.LocalizedTag),
 				GetOfPhrase(factPerson.Biology.Sex),
-				NameFormatter.biyb(factPerson.PrimaryName, option, false, false, Resources.Unknown),
+				NameFormatter.FormattedName(factPerson.PrimaryName, option, false, false, Resources.Unknown),
 				GetInPlaceText(personFact.PlaceDetails.Description));
 		}
 
@@ -306,9 +306,9 @@ namespace Conversion
 				return String.Format(
 					CultureInfo.CurrentCulture,
 					StringTable.cwao(169158),
-					NameFormatter.biyb(firstPerson.PrimaryName, option, false, false, Resources.Unknown),
+					NameFormatter.FormattedName(firstPerson.PrimaryName, option, false, false, Resources.Unknown),
 					Resources.Sentence_And,
-					NameFormatter.biyb(secondPerson.PrimaryName, option, false, true, Resources.Unknown),
+					NameFormatter.FormattedName(secondPerson.PrimaryName, option, false, true, Resources.Unknown),
 					GetLocalizedTag(personFact.LocalizedTag),
 					GetInPlaceText(personFact.PlaceDetails.Description));
 			}
@@ -320,9 +320,9 @@ namespace Conversion
 				StringTable.cwao(169200),
 				GetLocalizedTag(personFact.LocalizedTag),
 				GetOfPhrase(firstPerson.Biology.Sex),
-				NameFormatter.biyb(firstPerson.PrimaryName, option, false, false, Resources.Unknown),
+				NameFormatter.FormattedName(firstPerson.PrimaryName, option, false, false, Resources.Unknown),
 				FormatGenderedTerm(firstPerson.Biology.Sex, Resources.Sentence_And).Trim(),
-				NameFormatter.biyb(secondPerson.PrimaryName, option, false, false, Resources.Unknown),
+				NameFormatter.FormattedName(secondPerson.PrimaryName, option, false, false, Resources.Unknown),
 				GetInPlaceText(personFact.PlaceDetails.Description));
 		}
 
@@ -338,7 +338,7 @@ namespace Conversion
 					CultureInfo.CurrentCulture,
 					StringTable.cwao(169064),
 					GetLocalizedTag(personFact.LocalizedTag),
-					NameFormatter.biyb(factPerson.PrimaryName, option, false, false, Resources.Unknown),
+					NameFormatter.FormattedName(factPerson.PrimaryName, option, false, false, Resources.Unknown),
 					GetOnDateText(personFact.FactDate));
 			}
 
@@ -347,7 +347,7 @@ namespace Conversion
 				return String.Format(
 					CultureInfo.CurrentCulture,
 					StringTable.cwao(169098),
-					NameFormatter.biyb(factPerson.PrimaryName, option, false, true, Resources.Unknown),
+					NameFormatter.FormattedName(factPerson.PrimaryName, option, false, true, Resources.Unknown),
 					GetLocalizedTag(personFact.LocalizedTag),
 					GetOnDateText(personFact.FactDate));
 			}
@@ -357,7 +357,7 @@ namespace Conversion
 				StringTable.cwao(169124),
 				GetLocalizedTag(personFact.LocalizedTag),
 				GetOfPhrase(factPerson.Biology.Sex),
-				NameFormatter.biyb(factPerson.PrimaryName, option, false, false, Resources.Unknown),
+				NameFormatter.FormattedName(factPerson.PrimaryName, option, false, false, Resources.Unknown),
 				GetOnDateText(personFact.FactDate));
 		}
 

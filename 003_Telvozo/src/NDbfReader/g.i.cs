@@ -117,14 +117,35 @@ namespace jy
 	/// </summary>
 	internal enum RelationKind
 	{
+		Father = 0,
+		Mother = 1,
 		Parent = 2,
+		AdoptiveFather = 3,
+		AdoptiveMother = 4,
+		AdoptiveParent = 5,
+		Brother = 6,
+		Sister = 7,
 		Sibling = 8,
+		Son = 9,
+		Daughter = 10,
 		Child = 11,
+		AdoptedSon = 12,
+		AdoptedDaughter = 13,
+		AdoptedChild = 14,
+		HalfBrother = 15,
+		HalfSister = 16,
+		HalfSibling = 17,
 		None = 18,
+		Former = 19,
 		Current = 20,
+		Engaged = 21,
+		NotMarried = 22,
 		Husband = 23,
 		Wife = 24,
 		Spouse = 25,
+		PartnerM = 26,
+		PartnerF = 27,
+		PartnerX = 28,
 		Relationship = 29
 	}
 }

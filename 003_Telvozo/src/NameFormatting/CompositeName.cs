@@ -26,6 +26,13 @@ namespace NameFormatting
 			this.nameParts = new Collection<string>();
 		}
 
+		internal CompositeName(string displayName, string namePart, bool enabled) : this()
+		{
+			this.DisplayName = displayName;
+			this.nameParts.Add(CompositeName.NormalizeName(namePart));
+			this.SetEnabled(enabled);
+		}
+
 		/// <summary>
 		/// When enabled, the name is formatted with its joined parts; otherwise the raw display
 		/// name is returned.
@@ -70,8 +77,8 @@ namespace NameFormatting
 		private static string NormalizeName(object value)
 		{
 			value = ((string)value).Trim();
-			value = StringExtensions.StringHelpers.ReplaceWith(value, Localization3.StringTable.cwao(268446), null, StringComparison.Ordinal);
-			value = StringExtensions.StringHelpers.ReplaceWith(value, Localization3.StringTable.cwao(9712), null, StringComparison.Ordinal);
+			value = StringExtensions.StringHelpers.ReplaceWith((string)value, Localization3.StringTable.cwao(268446), null, StringComparison.Ordinal);
+			value = StringExtensions.StringHelpers.ReplaceWith((string)value, Localization3.StringTable.cwao(9712), null, StringComparison.Ordinal);
 			return (string)value;
 		}
 

@@ -348,7 +348,7 @@ namespace Normalization
 
             // Only a single pair of outer parentheses is removed, and the inner text is trimmed.
             // Parentheses that do not wrap the whole text are left alone.
-            if (StartsWithChar(text, '(') && StringHelpers.EndsWithChar(text, ')'))
+            if (StartsWithChar(text, '(') && StringHelpers.EndsWithChar((string)text, ')'))
             {
                 wrapped = true;
                 return (string)TrimText(((string)text).Substring(1, GetLength(text) - 2));
@@ -383,12 +383,12 @@ namespace Normalization
                 {
                     if (text != null)
                     {
-                        text = StringHelpers.ReplaceFirst(text, pair.Key, string.Concat(pair.Value, StringTable.GetString(19724)), StringComparison.Ordinal);
+                        text = StringHelpers.ReplaceFirst((string)text, pair.Key, string.Concat(pair.Value, StringTable.GetString(19724)), StringComparison.Ordinal);
                     }
                 }
                 else if (text != null)
                 {
-                    text = StringHelpers.ReplaceFirst(text, ConcatText(pair.Key, StringTable.GetString(19724)), ConcatText(pair.Value, StringTable.GetString(19724)), StringComparison.Ordinal);
+                    text = StringHelpers.ReplaceFirst((string)text, (string)ConcatText(pair.Key, StringTable.GetString(19724)), (string)ConcatText(pair.Value, StringTable.GetString(19724)), StringComparison.Ordinal);
                 }
             }
 
@@ -398,12 +398,12 @@ namespace Normalization
             {
                 if (text != null)
                 {
-                    text = StringHelpers.ReplaceFirst(text, string.Concat(pair.Key, StringTable.GetString(19724)), pair.Value, StringComparison.Ordinal);
+                    text = StringHelpers.ReplaceFirst((string)text, string.Concat(pair.Key, StringTable.GetString(19724)), pair.Value, StringComparison.Ordinal);
                 }
 
                 if (text != null)
                 {
-                    text = StringHelpers.ReplaceFirst(text, pair.Key, pair.Value, StringComparison.Ordinal);
+                    text = StringHelpers.ReplaceFirst((string)text, pair.Key, pair.Value, StringComparison.Ordinal);
                 }
             }
 
@@ -428,54 +428,54 @@ namespace Normalization
         private static string ApplyCleanupRules(object text)
         {
             if (text != null) text = NormalizeBase(text);
-            if (text != null) text = StringHelpers.ReplaceFirst(text, StringTable.GetString(86730), string.Empty, StringComparison.Ordinal);
-            if (text != null) text = StringHelpers.ReplaceFirst(text, StringTable.GetString(86746), string.Empty, StringComparison.Ordinal);
-            if (text != null) text = StringHelpers.ReplaceFirst(text, StringTable.GetString(86762), string.Empty, StringComparison.Ordinal);
-            if (text != null) text = StringHelpers.ReplaceFirst(text, StringTable.GetString(86772), string.Empty, StringComparison.Ordinal);
-            if (text != null) text = StringHelpers.ReplaceFirst(text, StringTable.GetString(86784), string.Empty, StringComparison.Ordinal);
-            if (text != null) text = StringHelpers.ReplaceFirst(text, StringTable.GetString(86800), string.Empty, StringComparison.Ordinal);
-            if (text != null) text = StringHelpers.ReplaceFirst(text, StringTable.GetString(86816), string.Empty, StringComparison.Ordinal);
-            if (text != null) text = StringHelpers.ReplaceFirst(text, StringTable.GetString(86834), string.Empty, StringComparison.Ordinal);
-            if (text != null) text = StringHelpers.ReplaceFirst(text, StringTable.GetString(86852), string.Empty, StringComparison.Ordinal);
-            if (text != null) text = StringHelpers.ReplaceFirst(text, StringTable.GetString(86862), string.Empty, StringComparison.Ordinal);
-            if (text != null) text = StringHelpers.ReplaceFirst(text, StringTable.GetString(86880), string.Empty, StringComparison.Ordinal);
-            if (text != null) text = StringHelpers.ReplaceFirst(text, StringTable.GetString(86898), string.Empty, StringComparison.Ordinal);
-            if (text != null) text = StringHelpers.ReplaceFirst(text, StringTable.GetString(86916), StringTable.GetString(86934), StringComparison.Ordinal);
+            if (text != null) text = StringHelpers.ReplaceFirst((string)text, StringTable.GetString(86730), string.Empty, StringComparison.Ordinal);
+            if (text != null) text = StringHelpers.ReplaceFirst((string)text, StringTable.GetString(86746), string.Empty, StringComparison.Ordinal);
+            if (text != null) text = StringHelpers.ReplaceFirst((string)text, StringTable.GetString(86762), string.Empty, StringComparison.Ordinal);
+            if (text != null) text = StringHelpers.ReplaceFirst((string)text, StringTable.GetString(86772), string.Empty, StringComparison.Ordinal);
+            if (text != null) text = StringHelpers.ReplaceFirst((string)text, StringTable.GetString(86784), string.Empty, StringComparison.Ordinal);
+            if (text != null) text = StringHelpers.ReplaceFirst((string)text, StringTable.GetString(86800), string.Empty, StringComparison.Ordinal);
+            if (text != null) text = StringHelpers.ReplaceFirst((string)text, StringTable.GetString(86816), string.Empty, StringComparison.Ordinal);
+            if (text != null) text = StringHelpers.ReplaceFirst((string)text, StringTable.GetString(86834), string.Empty, StringComparison.Ordinal);
+            if (text != null) text = StringHelpers.ReplaceFirst((string)text, StringTable.GetString(86852), string.Empty, StringComparison.Ordinal);
+            if (text != null) text = StringHelpers.ReplaceFirst((string)text, StringTable.GetString(86862), string.Empty, StringComparison.Ordinal);
+            if (text != null) text = StringHelpers.ReplaceFirst((string)text, StringTable.GetString(86880), string.Empty, StringComparison.Ordinal);
+            if (text != null) text = StringHelpers.ReplaceFirst((string)text, StringTable.GetString(86898), string.Empty, StringComparison.Ordinal);
+            if (text != null) text = StringHelpers.ReplaceFirst((string)text, StringTable.GetString(86916), StringTable.GetString(86934), StringComparison.Ordinal);
             if (text != null) text = ReplaceText(text, StringTable.GetString(86946), string.Empty, StringComparison.Ordinal);
             if (text != null) text = ReplaceText(text, StringTable.GetString(86964), string.Empty, StringComparison.Ordinal);
             if (text != null) text = ReplaceText(text, StringTable.GetString(86982), string.Empty, StringComparison.Ordinal);
-            if (text != null) text = StringHelpers.ReplaceWith(text, StringTable.GetString(87000), string.Empty, StringComparison.Ordinal);
+            if (text != null) text = StringHelpers.ReplaceWith((string)text, StringTable.GetString(87000), string.Empty, StringComparison.Ordinal);
             if (text != null) text = ReplaceText(text, StringTable.GetString(87016), string.Empty, StringComparison.Ordinal);
-            if (text != null) text = StringHelpers.ReplaceFirst(text, StringTable.GetString(87034), string.Empty, StringComparison.Ordinal);
-            if (text != null) text = StringHelpers.ReplaceFirst(text, StringTable.GetString(87050), string.Empty, StringComparison.Ordinal);
-            if (text != null) text = StringHelpers.ReplaceFirst(text, StringTable.GetString(87060), string.Empty, StringComparison.Ordinal);
-            if (text != null) text = StringHelpers.ReplaceFirst(text, StringTable.GetString(87070), string.Empty, StringComparison.Ordinal);
-            if (text != null) text = StringHelpers.ReplaceFirst(text, StringTable.GetString(87080), string.Empty, StringComparison.Ordinal);
-            if (text != null) text = StringHelpers.ReplaceFirst(text, StringTable.GetString(87088), string.Empty, StringComparison.Ordinal);
-            if (text != null) text = StringHelpers.ReplaceFirst(text, StringTable.GetString(87114), string.Empty, StringComparison.Ordinal);
-            if (text != null) text = StringHelpers.ReplaceFirst(text, StringTable.GetString(86982), string.Empty, StringComparison.Ordinal);
-            if (text != null) text = StringHelpers.ReplaceFirst(text, StringTable.GetString(87134), string.Empty, StringComparison.Ordinal);
-            if (text != null) text = StringHelpers.ReplaceFirst(text, StringTable.GetString(87050), string.Empty, StringComparison.Ordinal);
+            if (text != null) text = StringHelpers.ReplaceFirst((string)text, StringTable.GetString(87034), string.Empty, StringComparison.Ordinal);
+            if (text != null) text = StringHelpers.ReplaceFirst((string)text, StringTable.GetString(87050), string.Empty, StringComparison.Ordinal);
+            if (text != null) text = StringHelpers.ReplaceFirst((string)text, StringTable.GetString(87060), string.Empty, StringComparison.Ordinal);
+            if (text != null) text = StringHelpers.ReplaceFirst((string)text, StringTable.GetString(87070), string.Empty, StringComparison.Ordinal);
+            if (text != null) text = StringHelpers.ReplaceFirst((string)text, StringTable.GetString(87080), string.Empty, StringComparison.Ordinal);
+            if (text != null) text = StringHelpers.ReplaceFirst((string)text, StringTable.GetString(87088), string.Empty, StringComparison.Ordinal);
+            if (text != null) text = StringHelpers.ReplaceFirst((string)text, StringTable.GetString(87114), string.Empty, StringComparison.Ordinal);
+            if (text != null) text = StringHelpers.ReplaceFirst((string)text, StringTable.GetString(86982), string.Empty, StringComparison.Ordinal);
+            if (text != null) text = StringHelpers.ReplaceFirst((string)text, StringTable.GetString(87134), string.Empty, StringComparison.Ordinal);
+            if (text != null) text = StringHelpers.ReplaceFirst((string)text, StringTable.GetString(87050), string.Empty, StringComparison.Ordinal);
             if (text != null) text = ReplaceText(text, StringTable.GetString(86982), string.Empty, StringComparison.Ordinal);
             if (text != null) text = ReplaceText(text, StringTable.GetString(86800), string.Empty, StringComparison.Ordinal);
             if (text != null) text = ReplaceText(text, StringTable.GetString(87050), string.Empty, StringComparison.Ordinal);
             if (text != null) text = ReplaceText(text, StringTable.GetString(87146), StringTable.GetString(19724), StringComparison.Ordinal);
             if (text != null) text = ReplaceText(text, StringTable.GetString(87156), StringTable.GetString(19724), StringComparison.Ordinal);
-            if (text != null) text = StringHelpers.ReplaceWith(text, StringTable.GetString(87168), StringTable.GetString(19724), StringComparison.Ordinal);
-            if (text != null) text = StringHelpers.ReplaceFirst(text, StringTable.GetString(87180), string.Empty, StringComparison.Ordinal);
+            if (text != null) text = StringHelpers.ReplaceWith((string)text, StringTable.GetString(87168), StringTable.GetString(19724), StringComparison.Ordinal);
+            if (text != null) text = StringHelpers.ReplaceFirst((string)text, StringTable.GetString(87180), string.Empty, StringComparison.Ordinal);
             // These removals act only on the last occurrence, so a marker that also appears
             // earlier in the text survives.
-            if (text != null) text = StringHelpers.ReplaceLast(text, StringTable.GetString(87198), string.Empty, StringComparison.Ordinal);
-            if (text != null) text = StringHelpers.ReplaceLast(text, StringTable.GetString(87206), string.Empty, StringComparison.Ordinal);
-            if (text != null) text = StringHelpers.ReplaceLast(text, StringTable.GetString(87216), string.Empty, StringComparison.Ordinal);
-            if (text != null) text = StringHelpers.ReplaceLast(text, StringTable.GetString(87230), string.Empty, StringComparison.Ordinal);
-            if (text != null) text = StringHelpers.ReplaceLast(text, StringTable.GetString(87244), string.Empty, StringComparison.Ordinal);
-            if (text != null) text = StringHelpers.ReplaceLast(text, StringTable.GetString(87258), string.Empty, StringComparison.Ordinal);
+            if (text != null) text = StringHelpers.ReplaceLast((string)text, StringTable.GetString(87198), string.Empty, StringComparison.Ordinal);
+            if (text != null) text = StringHelpers.ReplaceLast((string)text, StringTable.GetString(87206), string.Empty, StringComparison.Ordinal);
+            if (text != null) text = StringHelpers.ReplaceLast((string)text, StringTable.GetString(87216), string.Empty, StringComparison.Ordinal);
+            if (text != null) text = StringHelpers.ReplaceLast((string)text, StringTable.GetString(87230), string.Empty, StringComparison.Ordinal);
+            if (text != null) text = StringHelpers.ReplaceLast((string)text, StringTable.GetString(87244), string.Empty, StringComparison.Ordinal);
+            if (text != null) text = StringHelpers.ReplaceLast((string)text, StringTable.GetString(87258), string.Empty, StringComparison.Ordinal);
             // After trimming, leading question marks are stripped and the text is trimmed again,
             // so a "?" left at the front by earlier removals disappears.
             if (text != null) text = TrimText(TrimStartChars(TrimInput(text), new char[] { '?' }));
 
-            return text == null ? null : StringHelpers.CollapseWhitespace(text);
+            return text == null ? null : StringHelpers.CollapseWhitespace((string)text);
         }
 
         private static string CollapseWhitespace(object text)
@@ -733,7 +733,7 @@ namespace Normalization
                 string qualifier = GetNamedGroup(GetGroups(match), StringTable.GetString(87348)).ToString();
                 // The whole matched phrase is replaced by the qualifier, a separator and the
                 // suffix, which moves the qualifier to the front.
-                text = StringHelpers.ReplaceWith(text, phrase, ConcatThree(qualifier, StringTable.GetString(19724), suffix), StringComparison.Ordinal);
+                text = StringHelpers.ReplaceWith((string)text, phrase, (string)ConcatThree(qualifier, StringTable.GetString(19724), suffix), StringComparison.Ordinal);
 
                 // The follow-up pattern runs on the already rewritten text and gets the same
                 // suffix, so both parts of a pair end up with it.
@@ -741,7 +741,7 @@ namespace Normalization
                 if (IsSuccess(followUp))
                 {
                     string followUpPhrase = ((GroupCollection)GetGroups(followUp))[StringTable.GetString(87638)].ToString();
-                    text = StringHelpers.ReplaceWith(text, followUpPhrase, ConcatThree(followUpPhrase, suffix, StringTable.GetString(19724)), StringComparison.Ordinal);
+                    text = StringHelpers.ReplaceWith((string)text, followUpPhrase, (string)ConcatThree(followUpPhrase, suffix, StringTable.GetString(19724)), StringComparison.Ordinal);
                 }
             }
 
@@ -1181,7 +1181,7 @@ namespace Normalization
 
         internal static bool StartsWithChar(object text, char value)
         {
-            return StringHelpers.StartsWithChar(text, value);
+            return StringHelpers.StartsWithChar((string)text, value);
         }
 
         internal static int GetLength(object text)
@@ -1201,7 +1201,7 @@ namespace Normalization
 
         internal static bool EndsWithChar(object text, char value)
         {
-            return StringHelpers.EndsWithChar(text, value);
+            return StringHelpers.EndsWithChar((string)text, value);
         }
 
         internal static object ExtractSubstring(object text, int start, int length)
@@ -1236,7 +1236,7 @@ namespace Normalization
 
         internal static object NormalizeBase(object text)
         {
-            return StringHelpers.CollapseWhitespace(text);
+            return StringHelpers.CollapseWhitespace((string)text);
         }
 
         internal static object ReplaceCharacter(object text, char oldChar, char newChar)
@@ -1251,7 +1251,7 @@ namespace Normalization
 
         internal static object ReplaceText(object text, object oldValue, object newValue, StringComparison comparison)
         {
-            return StringHelpers.ReplaceWith(text, oldValue, newValue, comparison);
+            return StringHelpers.ReplaceWith((string)text, (string)oldValue, (string)newValue, comparison);
         }
 
         internal static object ApplyCleanupRulesValue(object text)

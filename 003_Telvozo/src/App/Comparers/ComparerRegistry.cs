@@ -27,6 +27,15 @@ using ObjectComparers;
 using SourceComparers;
 using SpouseComparers;
 using Startup;
+using NoteComparer = Comparers.Notes.NoteComparer;
+using FactComparer = FactEquality.FactComparer;
+using AssociationComparer = Comparers.Associations.AssociationComparer;
+using NameComparer = NameComparers.NameComparer;
+using CitationComparer = App.Comparison3.CitationComparer;
+using AgeAtEventComparer = Comparers.AgeAtEvents.AgeAtEventComparer;
+using SourceRepositoryCitationComparer = SourceComparers.SourceRepositoryCitationComparer;
+using CustomUniqueIdComparer = Comparers.CustomIds.CustomUniqueIdComparer;
+using CustomTagComparer = Comparers.Tag.CustomTagComparer;
 
 namespace App.Comparers
 {
