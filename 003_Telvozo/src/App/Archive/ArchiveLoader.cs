@@ -22,79 +22,79 @@ namespace App.Archive
                 aagy(person, aagu(data, 0, 1, i, 680));
                 // Only a byte value of exactly 1 counts as living. Any other nonzero value reads
                 // as false.
-                person.SetIsLiving(ByteOrderReader.ReadByte(data, 1, i, 680) == 1);
-                person.SetPrivacyLevel(ByteOrderReader.ReadByte(data, 2, i, 680));
-                aagz(person, ByteOrderReader.ReadInt32(data, 4, i, 680));
-                aaha(person, ByteOrderReader.ReadInt32(data, 8, i, 680));
-                aahb(person, ByteOrderReader.ReadInt32(data, 12, i, 680));
-                aahc(person, ByteOrderReader.ReadInt32(data, 16, i, 680));
-                aahd(person, ByteOrderReader.ReadInt32(data, 20, i, 680));
+                person.SetIsLiving(ByteOrderReader.ReadByte((byte[])data, 1, i, 680) == 1);
+                person.SetPrivacyLevel(ByteOrderReader.ReadByte((byte[])data, 2, i, 680));
+                aagz(person, ByteOrderReader.ReadInt32((byte[])data, 4, i, 680));
+                aaha(person, ByteOrderReader.ReadInt32((byte[])data, 8, i, 680));
+                aahb(person, ByteOrderReader.ReadInt32((byte[])data, 12, i, 680));
+                aahc(person, ByteOrderReader.ReadInt32((byte[])data, 16, i, 680));
+                aahd(person, ByteOrderReader.ReadInt32((byte[])data, 20, i, 680));
                 aahe(person, aago(data, 24, i, 680));
-                aahf(person, ByteOrderReader.ReadInt32(data, 30, i, 680));
-                aahg(person, ByteOrderReader.ReadInt32(data, 34, i, 680));
-                person.SetChildCount(ByteOrderReader.ReadInt32(data, 38, i, 680));
-                aahh(person, ByteOrderReader.ReadInt32(data, 42, i, 680));
-                aahi(person, ByteOrderReader.ReadInt32(data, 46, i, 680));
-                aahj(person, ByteOrderReader.ReadInt32(data, 48, i, 680));
+                aahf(person, ByteOrderReader.ReadInt32((byte[])data, 30, i, 680));
+                aahg(person, ByteOrderReader.ReadInt32((byte[])data, 34, i, 680));
+                person.SetChildCount(ByteOrderReader.ReadInt32((byte[])data, 38, i, 680));
+                aahh(person, ByteOrderReader.ReadInt32((byte[])data, 42, i, 680));
+                aahi(person, ByteOrderReader.ReadInt32((byte[])data, 46, i, 680));
+                aahj(person, ByteOrderReader.ReadInt32((byte[])data, 48, i, 680));
                 aahk(person, aago(data, 98, i, 680));
-                aahl(person, ByteOrderReader.ReadInt32(data, 104, i, 680));
-                aahm(person, ByteOrderReader.ReadInt32(data, 108, i, 680));
-                aahn(person, ByteOrderReader.ReadInt32(data, 112, i, 680));
-                aaho(person, ByteOrderReader.ReadInt32(data, 116, i, 680));
-                aahp(person, ByteOrderReader.ReadInt32(data, 120, i, 680));
-                aahq(person, ByteOrderReader.ReadInt32(data, 124, i, 680));
+                aahl(person, ByteOrderReader.ReadInt32((byte[])data, 104, i, 680));
+                aahm(person, ByteOrderReader.ReadInt32((byte[])data, 108, i, 680));
+                aahn(person, ByteOrderReader.ReadInt32((byte[])data, 112, i, 680));
+                aaho(person, ByteOrderReader.ReadInt32((byte[])data, 116, i, 680));
+                aahp(person, ByteOrderReader.ReadInt32((byte[])data, 120, i, 680));
+                aahq(person, ByteOrderReader.ReadInt32((byte[])data, 124, i, 680));
                 aahr(person, aago(data, 172, i, 680));
-                aahs(person, ByteOrderReader.ReadInt32(data, 178, i, 680));
-                person.SetDeathOrder(ByteOrderReader.ReadInt32(data, 182, i, 680));
-                aaht(person, ByteOrderReader.ReadInt32(data, 186, i, 680));
-                aahu(person, ByteOrderReader.ReadInt32(data, 190, i, 680));
-                aahv(person, ByteOrderReader.ReadInt32(data, 194, i, 680));
-                aahw(person, ByteOrderReader.ReadInt32(data, 198, i, 680));
+                aahs(person, ByteOrderReader.ReadInt32((byte[])data, 178, i, 680));
+                person.SetDeathOrder(ByteOrderReader.ReadInt32((byte[])data, 182, i, 680));
+                aaht(person, ByteOrderReader.ReadInt32((byte[])data, 186, i, 680));
+                aahu(person, ByteOrderReader.ReadInt32((byte[])data, 190, i, 680));
+                aahv(person, ByteOrderReader.ReadInt32((byte[])data, 194, i, 680));
+                aahw(person, ByteOrderReader.ReadInt32((byte[])data, 198, i, 680));
                 aahx(person, aago(data, 246, i, 680));
-                aahy(person, ByteOrderReader.ReadInt32(data, 252, i, 680));
-                person.SetInitiatoryYear(ByteOrderReader.ReadInt32(data, 256, i, 680));
-                person.SetCleanseYear(ByteOrderReader.ReadInt32(data, 260, i, 680));
-                person.SetImmigrationYear(ByteOrderReader.ReadInt32(data, 264, i, 680));
-                aahz(person, ByteOrderReader.ReadInt32(data, 268, i, 680));
-                aaia(person, ByteOrderReader.ReadInt32(data, 272, i, 680));
+                aahy(person, ByteOrderReader.ReadInt32((byte[])data, 252, i, 680));
+                person.SetInitiatoryYear(ByteOrderReader.ReadInt32((byte[])data, 256, i, 680));
+                person.SetCleanseYear(ByteOrderReader.ReadInt32((byte[])data, 260, i, 680));
+                person.SetImmigrationYear(ByteOrderReader.ReadInt32((byte[])data, 264, i, 680));
+                aahz(person, ByteOrderReader.ReadInt32((byte[])data, 268, i, 680));
+                aaia(person, ByteOrderReader.ReadInt32((byte[])data, 272, i, 680));
                 aaib(person, ReadDate(data, 320, i, 680));
-                aaic(person, ByteOrderReader.ReadInt32(data, 326, i, 680));
-                aaid(person, ByteOrderReader.ReadInt32(data, 330, i, 680));
+                aaic(person, ByteOrderReader.ReadInt32((byte[])data, 326, i, 680));
+                aaid(person, ByteOrderReader.ReadInt32((byte[])data, 330, i, 680));
                 aaie(person, aago(data, 356, i, 680));
-                person.SetSpouseOrder2(ByteOrderReader.ReadInt32(data, 362, i, 680));
-                aaif(person, ByteOrderReader.ReadInt32(data, 366, i, 680));
+                person.SetSpouseOrder2(ByteOrderReader.ReadInt32((byte[])data, 362, i, 680));
+                aaif(person, ByteOrderReader.ReadInt32((byte[])data, 366, i, 680));
                 person.SetParentRef((GedcomFile.GedcomDate)aago(data, 392, i, 680));
-                aaig(person, ByteOrderReader.ReadInt32(data, 398, i, 680));
-                aaih(person, ByteOrderReader.ReadInt32(data, 402, i, 680));
+                aaig(person, ByteOrderReader.ReadInt32((byte[])data, 398, i, 680));
+                aaih(person, ByteOrderReader.ReadInt32((byte[])data, 402, i, 680));
                 aaii(person, aago(data, 428, i, 680));
-                aaij(person, ByteOrderReader.ReadInt32(data, 434, i, 680));
-                person.SetCitationOrder(ByteOrderReader.ReadInt32(data, 438, i, 680));
-                aaik(person, ByteOrderReader.ReadInt32(data, 512, i, 680));
-                aail(person, ByteOrderReader.ReadInt32(data, 516, i, 680));
-                aaim(person, ByteOrderReader.ReadInt32(data, 520, i, 680));
-                person.Event = ByteOrderReader.ReadInt32(data, 524, i, 680);
-                aain(person, ByteOrderReader.ReadInt32(data, 528, i, 680));
+                aaij(person, ByteOrderReader.ReadInt32((byte[])data, 434, i, 680));
+                person.SetCitationOrder(ByteOrderReader.ReadInt32((byte[])data, 438, i, 680));
+                aaik(person, ByteOrderReader.ReadInt32((byte[])data, 512, i, 680));
+                aail(person, ByteOrderReader.ReadInt32((byte[])data, 516, i, 680));
+                aaim(person, ByteOrderReader.ReadInt32((byte[])data, 520, i, 680));
+                person.Event = ByteOrderReader.ReadInt32((byte[])data, 524, i, 680);
+                aain(person, ByteOrderReader.ReadInt32((byte[])data, 528, i, 680));
                 person.CreatedDate = aaio(data, 544, i, 680);
                 aaip(person, aaio(data, 548, i, 680));
-                aaiq(person, ByteOrderReader.ReadInt32(data, 552, i, 680));
-                aair(person, ByteOrderReader.ReadInt32(data, 556, i, 680));
-                aais(person, ByteOrderReader.ReadInt32(data, 560, i, 680));
-                aait(person, ByteOrderReader.ReadInt32(data, 564, i, 680));
-                aaiu(person, ByteOrderReader.ReadInt32(data, 568, i, 680));
-                aaiv(person, ByteOrderReader.ReadInt32(data, 572, i, 680));
-                person.SetRetirementYear(ByteOrderReader.ReadInt32(data, 576, i, 680));
-                person.SetOccupationYear(ByteOrderReader.ReadInt32(data, 580, i, 680));
-                aaiw(person, ByteOrderReader.ReadInt32(data, 584, i, 680));
-                aaix(person, ByteOrderReader.ReadInt32(data, 592, i, 680));
-                person.SetEventOrder2(ByteOrderReader.ReadInt32(data, 604, i, 680));
-                aaiy(person, ByteOrderReader.ReadUtf8String(data, 608, 12, i, 680));
+                aaiq(person, ByteOrderReader.ReadInt32((byte[])data, 552, i, 680));
+                aair(person, ByteOrderReader.ReadInt32((byte[])data, 556, i, 680));
+                aais(person, ByteOrderReader.ReadInt32((byte[])data, 560, i, 680));
+                aait(person, ByteOrderReader.ReadInt32((byte[])data, 564, i, 680));
+                aaiu(person, ByteOrderReader.ReadInt32((byte[])data, 568, i, 680));
+                aaiv(person, ByteOrderReader.ReadInt32((byte[])data, 572, i, 680));
+                person.SetRetirementYear(ByteOrderReader.ReadInt32((byte[])data, 576, i, 680));
+                person.SetOccupationYear(ByteOrderReader.ReadInt32((byte[])data, 580, i, 680));
+                aaiw(person, ByteOrderReader.ReadInt32((byte[])data, 584, i, 680));
+                aaix(person, ByteOrderReader.ReadInt32((byte[])data, 592, i, 680));
+                person.SetEventOrder2(ByteOrderReader.ReadInt32((byte[])data, 604, i, 680));
+                aaiy(person, ByteOrderReader.ReadUtf8String((byte[])data, 608, 12, i, 680));
                 // The flag byte at 613 falls inside the 12-byte string that starts at 608, so
                 // these bits are read from bytes the string read also covers.
-                byte flags = ByteOrderReader.ReadByte(data, 613, i, 680);
+                byte flags = ByteOrderReader.ReadByte((byte[])data, 613, i, 680);
                 aaja(person, aaiz(flags, 0));
                 aajb(person, ByteHelpers.TestBit(flags, 1));
-                aajc(person, ByteOrderReader.ReadInt32(data, 630, i, 680));
-                aajd(person, ByteOrderReader.ReadInt32(data, 634, i, 680));
+                aajc(person, ByteOrderReader.ReadInt32((byte[])data, 630, i, 680));
+                aajd(person, ByteOrderReader.ReadInt32((byte[])data, 634, i, 680));
                 aabs.Add(person);
             }
         }
@@ -105,33 +105,33 @@ namespace App.Archive
             for (int i = 0; i < ((Array)data).Length / 908; i++)
             {
                 GedcomFile.IndexData index = new GedcomFile.IndexData();
-                aaje(index, ByteOrderReader.ReadInt32(data, 0, i, 908));
-                index.SetOrder(ByteOrderReader.ReadInt32(data, 16, i, 908));
-                aajf(index, ByteOrderReader.ReadInt32(data, 20, i, 908));
-                aajg(index, ByteOrderReader.ReadDateTime(data, 24, i, 908));
-                index.SetOrder3(ByteOrderReader.ReadInt32(data, 28, i, 908));
+                aaje(index, ByteOrderReader.ReadInt32((byte[])data, 0, i, 908));
+                index.SetOrder(ByteOrderReader.ReadInt32((byte[])data, 16, i, 908));
+                aajf(index, ByteOrderReader.ReadInt32((byte[])data, 20, i, 908));
+                aajg(index, ByteOrderReader.ReadDateTime((byte[])data, 24, i, 908));
+                index.SetOrder3(ByteOrderReader.ReadInt32((byte[])data, 28, i, 908));
                 // There are always 64 pairs, stored as two parallel arrays: 64 four-byte keys from
                 // offset 32 up to 287, then 64 two-byte values from offset 288 up to 415. Key n is
                 // paired with value n. Every slot is added, including unused ones.
                 for (int pair = 0; pair < 64; pair++)
                 {
-                    int key = ByteOrderReader.ReadInt32(data, 32 + pair * 4, i, 908);
-                    short value = ByteOrderReader.ReadInt16(data, 288 + pair * 2, i, 908);
+                    int key = ByteOrderReader.ReadInt32((byte[])data, 32 + pair * 4, i, 908);
+                    short value = ByteOrderReader.ReadInt16((byte[])data, 288 + pair * 2, i, 908);
                     index.GetPairs().Add(Tuple.Create<int, short>(key, value));
                 }
-                aajh(index, ByteOrderReader.ReadInt32(data, 416, i, 908));
-                index.SetOrder4(ByteOrderReader.ReadInt32(data, 470, i, 908));
-                aaji(index, ByteOrderReader.ReadInt32(data, 474, i, 908));
+                aajh(index, ByteOrderReader.ReadInt32((byte[])data, 416, i, 908));
+                index.SetOrder4(ByteOrderReader.ReadInt32((byte[])data, 470, i, 908));
+                aaji(index, ByteOrderReader.ReadInt32((byte[])data, 474, i, 908));
                 index.SetTimestamp2(aaio(data, 478, i, 908));
-                aajj(index, ByteOrderReader.ReadInt32(data, 482, i, 908));
+                aajj(index, ByteOrderReader.ReadInt32((byte[])data, 482, i, 908));
                 // There are always 96 four-byte entries, from offset 486 up to 869. That leaves
                 // offset 870 for the last field read below.
                 for (int entry = 0; entry < 96; entry++)
                 {
-                    int value = ByteOrderReader.ReadInt32(data, 486 + entry * 4, i, 908);
+                    int value = ByteOrderReader.ReadInt32((byte[])data, 486 + entry * 4, i, 908);
                     index.GetIndexes().Add(value);
                 }
-                aajk(index, ByteOrderReader.ReadInt32(data, 870, i, 908));
+                aajk(index, ByteOrderReader.ReadInt32((byte[])data, 870, i, 908));
                 aace.Add(index);
             }
         }
@@ -146,26 +146,26 @@ namespace App.Archive
             {
                 GedcomFile.Family2 family = new GedcomFile.Family2();
                 aajl(family, aagu(data, 0, 1, i, 174));
-                byte flags = ByteOrderReader.ReadByte(data, 2, i, 174);
+                byte flags = ByteOrderReader.ReadByte((byte[])data, 2, i, 174);
                 aajm(family, aaiz(flags, 0));
                 bool flagged = ByteHelpers.TestBit(flags, 1) || aaiz(flags, 2) || aaiz(flags, 3);
                 aajn(family, flagged);
-                aajo(family, ByteOrderReader.ReadInt32(data, 4, i, 174));
-                aajp(family, ByteOrderReader.ReadInt32(data, 8, i, 174));
-                aajq(family, ByteOrderReader.ReadInt32(data, 12, i, 174));
+                aajo(family, ByteOrderReader.ReadInt32((byte[])data, 4, i, 174));
+                aajp(family, ByteOrderReader.ReadInt32((byte[])data, 8, i, 174));
+                aajq(family, ByteOrderReader.ReadInt32((byte[])data, 12, i, 174));
                 aajr(family, aago(data, 16, i, 174));
-                aajs(family, ByteOrderReader.ReadInt32(data, 22, i, 174));
-                aajt(family, ByteOrderReader.ReadInt32(data, 26, i, 174));
-                family.SetSealingOrder(ByteOrderReader.ReadInt32(data, 30, i, 174));
-                aaju(family, ByteOrderReader.ReadInt32(data, 34, i, 174));
-                family.SetSourceOrder(ByteOrderReader.ReadInt32(data, 38, i, 174));
-                aajv(family, ByteOrderReader.ReadInt32(data, 42, i, 174));
+                aajs(family, ByteOrderReader.ReadInt32((byte[])data, 22, i, 174));
+                aajt(family, ByteOrderReader.ReadInt32((byte[])data, 26, i, 174));
+                family.SetSealingOrder(ByteOrderReader.ReadInt32((byte[])data, 30, i, 174));
+                aaju(family, ByteOrderReader.ReadInt32((byte[])data, 34, i, 174));
+                family.SetSourceOrder(ByteOrderReader.ReadInt32((byte[])data, 38, i, 174));
+                aajv(family, ByteOrderReader.ReadInt32((byte[])data, 42, i, 174));
                 aajw(family, aago(data, 90, i, 174));
-                aajx(family, ByteOrderReader.ReadInt32(data, 96, i, 174));
-                aajy(family, ByteOrderReader.ReadInt32(data, 100, i, 174));
-                family.Event = ByteOrderReader.ReadInt32(data, 134, i, 174);
-                aajz(family, ByteOrderReader.ReadInt32(data, 138, i, 174));
-                aaka(family, ByteOrderReader.ReadInt32(data, 142, i, 174));
+                aajx(family, ByteOrderReader.ReadInt32((byte[])data, 96, i, 174));
+                aajy(family, ByteOrderReader.ReadInt32((byte[])data, 100, i, 174));
+                family.Event = ByteOrderReader.ReadInt32((byte[])data, 134, i, 174);
+                aajz(family, ByteOrderReader.ReadInt32((byte[])data, 138, i, 174));
+                aaka(family, ByteOrderReader.ReadInt32((byte[])data, 142, i, 174));
                 aakb(family, aaio(data, 150, i, 174));
                 groups.Add(family);
             }
@@ -181,9 +181,9 @@ namespace App.Archive
             {
                 GedcomFile.WebLink link = new GedcomFile.WebLink();
                 link.Tag = (string)aagu(data, 0, 4, i, 255);
-                aakc(link, ByteOrderReader.ReadInt32(data, 4, i, 255));
-                aakd(link, ByteOrderReader.ReadInt32(data, 8, i, 255));
-                aake(link, ByteOrderReader.ReadInt32(data, 12, i, 255));
+                aakc(link, ByteOrderReader.ReadInt32((byte[])data, 4, i, 255));
+                aakd(link, ByteOrderReader.ReadInt32((byte[])data, 8, i, 255));
+                aake(link, ByteOrderReader.ReadInt32((byte[])data, 12, i, 255));
                 aakf(link, aagu(data, 16, 1, i, 255));
                 link.SetLinkTarget((string)aagu(data, 17, 238, i, 255));
                 tagEntries.Add(link);
@@ -241,16 +241,16 @@ namespace App.Archive
                 lifeEvent.SetPlace((string)aagu(data, 0, 1, i, 64));
                 lifeEvent.SetCause((string)aagu(data, 1, 1, i, 64));
                 lifeEvent.Status = (string)aagu(data, 2, 1, i, 64);
-                byte flags = ByteOrderReader.ReadByte(data, 3, i, 64);
+                byte flags = ByteOrderReader.ReadByte((byte[])data, 3, i, 64);
                 lifeEvent.SetIsPrimary(ByteHelpers.TestBit(flags, 0));
                 aakh(lifeEvent, aaiz(flags, 1));
-                aaki(lifeEvent, ByteOrderReader.ReadInt32(data, 4, i, 64));
-                aakj(lifeEvent, ByteOrderReader.ReadInt32(data, 8, i, 64));
-                aakk(lifeEvent, ByteOrderReader.ReadInt32(data, 12, i, 64));
-                aakl(lifeEvent, ByteOrderReader.ReadInt32(data, 16, i, 64));
+                aaki(lifeEvent, ByteOrderReader.ReadInt32((byte[])data, 4, i, 64));
+                aakj(lifeEvent, ByteOrderReader.ReadInt32((byte[])data, 8, i, 64));
+                aakk(lifeEvent, ByteOrderReader.ReadInt32((byte[])data, 12, i, 64));
+                aakl(lifeEvent, ByteOrderReader.ReadInt32((byte[])data, 16, i, 64));
                 aakm(lifeEvent, ReadDate(data, 20, i, 64));
-                aakn(lifeEvent, ByteOrderReader.ReadInt32(data, 26, i, 64));
-                aako(lifeEvent, ByteOrderReader.ReadInt32(data, 30, i, 64));
+                aakn(lifeEvent, ByteOrderReader.ReadInt32((byte[])data, 26, i, 64));
+                aako(lifeEvent, ByteOrderReader.ReadInt32((byte[])data, 30, i, 64));
                 // This setting is derived rather than read from the file. It is true when the
                 // value read back through aakp is zero, or when aakq matches the localized string
                 // 40406. It has to be set after the fields above, because aakp and aakq read back
@@ -270,14 +270,14 @@ namespace App.Archive
             {
                 GedcomFile.SourceCitation citation = new GedcomFile.SourceCitation();
                 citation.SetIsLinked(aakt(aagu(data, 1, 1, i, 70), aaks(38602)));
-                aaku(citation, ByteOrderReader.ReadByte(data, 1, i, 70));
-                citation.Source = ByteOrderReader.ReadInt32(data, 4, i, 70);
-                aakv(citation, ByteOrderReader.ReadInt32(data, 12, i, 70));
-                aakw(citation, ByteOrderReader.ReadInt32(data, 20, i, 70));
-                citation.Reference = ByteOrderReader.ReadInt32(data, 28, i, 70);
-                aakx(citation, ByteOrderReader.ReadInt32(data, 32, i, 70));
-                aaky(citation, ByteOrderReader.ReadInt32(data, 36, i, 70));
-                aakz(citation, ByteOrderReader.ReadInt32(data, 40, i, 70));
+                aaku(citation, ByteOrderReader.ReadByte((byte[])data, 1, i, 70));
+                citation.Source = ByteOrderReader.ReadInt32((byte[])data, 4, i, 70);
+                aakv(citation, ByteOrderReader.ReadInt32((byte[])data, 12, i, 70));
+                aakw(citation, ByteOrderReader.ReadInt32((byte[])data, 20, i, 70));
+                citation.Reference = ByteOrderReader.ReadInt32((byte[])data, 28, i, 70);
+                aakx(citation, ByteOrderReader.ReadInt32((byte[])data, 32, i, 70));
+                aaky(citation, ByteOrderReader.ReadInt32((byte[])data, 36, i, 70));
+                aakz(citation, ByteOrderReader.ReadInt32((byte[])data, 40, i, 70));
                 citation.Date = (GedcomFile.GedcomDate)aago(data, 44, i, 70);
                 dates.Add(citation);
             }
@@ -292,17 +292,17 @@ namespace App.Archive
             for (int i = 0; i < ((Array)data).Length / 142; i++)
             {
                 GedcomFile.SourceRecord source = new GedcomFile.SourceRecord();
-                aala(source, ByteOrderReader.ReadInt32(data, 0, i, 142));
-                aalb(source, ByteOrderReader.ReadInt32(data, 8, i, 142));
-                aalc(source, ByteOrderReader.ReadInt32(data, 12, i, 142));
-                source.Author = ByteOrderReader.ReadInt32(data, 16, i, 142);
-                aald(source, ByteOrderReader.ReadInt32(data, 20, i, 142));
-                aale(source, ByteOrderReader.ReadInt32(data, 24, i, 142));
-                aalf(source, ByteOrderReader.ReadInt32(data, 28, i, 142));
-                source.Comments = ByteOrderReader.ReadInt32(data, 32, i, 142);
-                aalg(source, ByteOrderReader.ReadInt32(data, 36, i, 142));
-                source.SetSequence(ByteOrderReader.ReadInt32(data, 64, i, 142));
-                aalh(source, ByteOrderReader.ReadInt32(data, 68, i, 142));
+                aala(source, ByteOrderReader.ReadInt32((byte[])data, 0, i, 142));
+                aalb(source, ByteOrderReader.ReadInt32((byte[])data, 8, i, 142));
+                aalc(source, ByteOrderReader.ReadInt32((byte[])data, 12, i, 142));
+                source.Author = ByteOrderReader.ReadInt32((byte[])data, 16, i, 142);
+                aald(source, ByteOrderReader.ReadInt32((byte[])data, 20, i, 142));
+                aale(source, ByteOrderReader.ReadInt32((byte[])data, 24, i, 142));
+                aalf(source, ByteOrderReader.ReadInt32((byte[])data, 28, i, 142));
+                source.Comments = ByteOrderReader.ReadInt32((byte[])data, 32, i, 142);
+                aalg(source, ByteOrderReader.ReadInt32((byte[])data, 36, i, 142));
+                source.SetSequence(ByteOrderReader.ReadInt32((byte[])data, 64, i, 142));
+                aalh(source, ByteOrderReader.ReadInt32((byte[])data, 68, i, 142));
                 source.SetIsPrivate(aakt(aagu(data, 113, 1, i, 142), Localization3.StringTable.cwao(38602)));
                 aaby.Add(source);
             }
