@@ -106,10 +106,10 @@ namespace App.FamilyImport
                     var address = (Address)ResolveRepositoryValue(place);
 
                     properties[(string)LookupCodeName(154382)] = StringExtensions.StringHelpers.ReplaceWith(
-                        GetAddressTextSummary(address),
-                        LookupCodeName(20150), LookupCodeName(39638), StringComparison.Ordinal);
+                        (string)GetAddressTextSummary(address),
+                        (string)LookupCodeName(20150), (string)LookupCodeName(39638), StringComparison.Ordinal);
                     properties[(string)LookupCodeName(154420)] = StringExtensions.StringHelpers.ReplaceWith(
-                        GetAddressTextSummary(address),
+                        (string)GetAddressTextSummary(address),
                         Localization3.StringTable.cwao(20150), Localization3.StringTable.cwao(39638),
                         StringComparison.Ordinal);
                 }

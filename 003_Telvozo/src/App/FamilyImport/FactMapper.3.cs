@@ -106,7 +106,7 @@ namespace App.FamilyImport
 				var ln = new List<MFT.Note>();
 				ImportNotes(a, ln);
 
-				((MFT.NoteCollection)GetNoteCollectionNotes(b)).biuq(ln);
+				((MFT.NoteCollection)GetNoteCollectionNotes(b)).AddRange(ln);
 			}
 		}
 

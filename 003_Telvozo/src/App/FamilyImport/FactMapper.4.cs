@@ -257,7 +257,7 @@ namespace App.FamilyImport
         internal static void ForwardFactValues(object first, object second, object third) => ImportAssociations(first, second, third);
         internal static void SetFactIsFamily(object fact, bool value) { ((Telvozo.MyFamilyTree.Fact)fact).IsFamily = value; }
         internal static object GetMultimediaProperties(object media) => ((Data2.FamilyTreeRoot.Multimedia)media).Properties;
-        internal static object FormatValue(object text) { return ((StringExtensions.StringHelpers.SplitWords(text))); }
+        internal static object FormatValue(object text) { return ((StringExtensions.StringHelpers.SplitWords((string)text))); }
         /// <summary>
         /// GetFileName keeps the extension: "C:\\x\\y.jpg" gives "y.jpg". A path ending in a
         /// directory separator gives an empty string.

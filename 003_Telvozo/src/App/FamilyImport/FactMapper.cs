@@ -57,7 +57,7 @@ namespace App.FamilyImport
 			FactValidator.aorl(list, LookupCodeName(37236), true);
 			FactValidator.aorl(list, StringTable.cwao(37248), true);
 			FactValidator.aorm(list, LookupCodeName(13512));
-			CollectionExtensions.ReplaceAll(person.Facts, list);
+			CollectionUtilities.CollectionExtensions.ReplaceAll(person.Facts, list);
 			// The person is reinitialized after its facts are replaced and before its names are
 			// imported.
 			ReinitializePerson(person);
