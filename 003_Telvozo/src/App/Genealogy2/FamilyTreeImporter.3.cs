@@ -26,22 +26,22 @@ namespace App.Genealogy2
 				n++)
 			{
 				Registry2.TitleRecord message = new Registry2.TitleRecord();
-				SetTitleSlotA(message, ByteOrderReader.ReadInt32(data, 0, n, 60));
-				SetTitleSlotB(message, ByteOrderReader.ReadInt32(data, 4, n, 60));
-				SetTitleSlotC(message, ByteOrderReader.ReadInt32(data, 8, n, 60));
-				message.Flag1 = ByteOrderReader.ReadInt32(data, 12, n, 60);
-				SetTitleSlotD(message, ByteOrderReader.ReadInt32(data, 16, n, 60));
-				SetTitleSlotE(message, ByteOrderReader.ReadInt32(data, 20, n, 60));
+				SetTitleSlotA(message, ByteOrderReader.ReadInt32((byte[])data, 0, n, 60));
+				SetTitleSlotB(message, ByteOrderReader.ReadInt32((byte[])data, 4, n, 60));
+				SetTitleSlotC(message, ByteOrderReader.ReadInt32((byte[])data, 8, n, 60));
+				message.Flag1 = ByteOrderReader.ReadInt32((byte[])data, 12, n, 60);
+				SetTitleSlotD(message, ByteOrderReader.ReadInt32((byte[])data, 16, n, 60));
+				SetTitleSlotE(message, ByteOrderReader.ReadInt32((byte[])data, 20, n, 60));
 				SetTitleText(message, ReadFixedString(data, 24, 9, n, 60));
-				SetTitleShortText(message, ByteOrderReader.ReadUtf8String(data, 24, 2, n, 60));
-				message.SetTitleNote(ByteOrderReader.ReadUtf8String(data, 24, 6, n, 60));
-				SetTitleKind(message, ByteOrderReader.ReadByte(data, 44, n, 60));
-				SetTitleFlagA(message, ByteOrderReader.ReadByte(data, 45, n, 60) == 1);
-				SetTitleCode(message, ByteOrderReader.ReadUtf8String(data, 46, 1, n, 60));
-				SetTitleFlagB(message, ByteOrderReader.ReadByte(data, 47, n, 60) == 1);
+				SetTitleShortText(message, ByteOrderReader.ReadUtf8String((byte[])data, 24, 2, n, 60));
+				message.SetTitleNote(ByteOrderReader.ReadUtf8String((byte[])data, 24, 6, n, 60));
+				SetTitleKind(message, ByteOrderReader.ReadByte((byte[])data, 44, n, 60));
+				SetTitleFlagA(message, ByteOrderReader.ReadByte((byte[])data, 45, n, 60) == 1);
+				SetTitleCode(message, ByteOrderReader.ReadUtf8String((byte[])data, 46, 1, n, 60));
+				SetTitleFlagB(message, ByteOrderReader.ReadByte((byte[])data, 47, n, 60) == 1);
 				// This flag is true when its byte is zero, unlike the two flags above, which are
 				// true only when their byte is 1.
-				SetTitleFlagC(message, ByteOrderReader.ReadByte(data, 48, n, 60) == 0);
+				SetTitleFlagC(message, ByteOrderReader.ReadByte((byte[])data, 48, n, 60) == 0);
 				appu.Add(message);
 			}
 		}
@@ -53,17 +53,17 @@ namespace App.Genealogy2
 			for (int n = 0; n < ((Array)data).Length / 52; n++)
 			{
 				Registry2.SubmitterRecord message = new Registry2.SubmitterRecord();
-				message.Id = ByteOrderReader.ReadInt32(data, 0, n, 52);
-				message.SetOrdinal(ByteOrderReader.ReadInt32(data, 4, n, 52));
-				SetContactSlotF(message, ByteOrderReader.ReadInt32(data, 8, n, 52));
-				SetContactSlotA(message, ByteOrderReader.ReadInt32(data, 12, n, 52));
-				SetContactSlotB(message, ByteOrderReader.ReadInt32(data, 16, n, 52));
-				SetContactSlotC(message, ByteOrderReader.ReadInt32(data, 20, n, 52));
-				SetContactSlotD(message, ByteOrderReader.ReadInt32(data, 24, n, 52));
-				message.SetCitation(ByteOrderReader.ReadInt32(data, 28, n, 52));
-				SetContactPhone(message, ByteOrderReader.ReadInt32(data, 32, n, 52));
-				message.Email = ByteOrderReader.ReadInt32(data, 36, n, 52);
-				SetContactSlotE(message, ByteOrderReader.ReadInt32(data, 40, n, 52));
+				message.Id = ByteOrderReader.ReadInt32((byte[])data, 0, n, 52);
+				message.SetOrdinal(ByteOrderReader.ReadInt32((byte[])data, 4, n, 52));
+				SetContactSlotF(message, ByteOrderReader.ReadInt32((byte[])data, 8, n, 52));
+				SetContactSlotA(message, ByteOrderReader.ReadInt32((byte[])data, 12, n, 52));
+				SetContactSlotB(message, ByteOrderReader.ReadInt32((byte[])data, 16, n, 52));
+				SetContactSlotC(message, ByteOrderReader.ReadInt32((byte[])data, 20, n, 52));
+				SetContactSlotD(message, ByteOrderReader.ReadInt32((byte[])data, 24, n, 52));
+				message.SetCitation(ByteOrderReader.ReadInt32((byte[])data, 28, n, 52));
+				SetContactPhone(message, ByteOrderReader.ReadInt32((byte[])data, 32, n, 52));
+				message.Email = ByteOrderReader.ReadInt32((byte[])data, 36, n, 52);
+				SetContactSlotE(message, ByteOrderReader.ReadInt32((byte[])data, 40, n, 52));
 				occupationRecords.Add(message);
 			}
 		}
@@ -75,28 +75,28 @@ namespace App.Genealogy2
 			for (int n = 0; n < ((Array)data).Length / 64; n++)
 			{
 				Registry2.MediaFile message = new Registry2.MediaFile();
-				SetMediaSlotA(message, ByteOrderReader.ReadInt32(data, 0, n, 64));
-				SetMediaSlotB(message, ByteOrderReader.ReadInt32(data, 4, n, 64));
-				SetMediaSlotC(message, ByteOrderReader.ReadInt32(data, 8, n, 64));
-				message.FileName = ByteOrderReader.ReadInt32(data, 12, n, 64);
-				SetMediaCaption(message, ByteOrderReader.ReadInt32(data, 16, n, 64));
-				SetMediaDescription(message, ByteOrderReader.ReadInt32(data, 20, n, 64));
-				message.SetDescriptionOrdinal(ByteOrderReader.ReadInt32(data, 24, n, 64));
+				SetMediaSlotA(message, ByteOrderReader.ReadInt32((byte[])data, 0, n, 64));
+				SetMediaSlotB(message, ByteOrderReader.ReadInt32((byte[])data, 4, n, 64));
+				SetMediaSlotC(message, ByteOrderReader.ReadInt32((byte[])data, 8, n, 64));
+				message.FileName = ByteOrderReader.ReadInt32((byte[])data, 12, n, 64);
+				SetMediaCaption(message, ByteOrderReader.ReadInt32((byte[])data, 16, n, 64));
+				SetMediaDescription(message, ByteOrderReader.ReadInt32((byte[])data, 20, n, 64));
+				message.SetDescriptionOrdinal(ByteOrderReader.ReadInt32((byte[])data, 24, n, 64));
 				SetMediaMultimediaType(message, ReadFixedString(data, 28, 1, n, 64));
-				message.LinkType = ByteOrderReader.ReadByte(data, 29, n, 64);
-				byte b = ByteOrderReader.ReadByte(data, 30, n, 64);
+				message.LinkType = ByteOrderReader.ReadByte((byte[])data, 29, n, 64);
+				byte b = ByteOrderReader.ReadByte((byte[])data, 30, n, 64);
 				// The top three bits of the flag byte hold a rank from 0 to 7; bits 3, 4 and 7 are
 				// separate flags, so the rank mask must not overlap them.
 				message.SetRank((b & 0xe0) >> 5);
 				SetMediaFlagA(message, IsBitSet(b, 3));
 				SetMediaFlagB(message, IsBitSet(b, 4));
 				SetMediaIsPrimary(message, IsBitSet(b, 7));
-				SetMediaWidth(message, ByteOrderReader.ReadInt16(data, 32, n, 64));
-				message.Height = ByteOrderReader.ReadInt16(data, 34, n, 64);
-				SetMediaSlotD(message, ByteOrderReader.ReadInt16(data, 36, n, 64));
-				SetMediaSlotE(message, ByteOrderReader.ReadInt16(data, 38, n, 64));
-				SetMediaSlotF(message, ByteOrderReader.ReadInt16(data, 40, n, 64));
-				SetMediaSlotG(message, ByteOrderReader.ReadInt16(data, 42, n, 64));
+				SetMediaWidth(message, ByteOrderReader.ReadInt16((byte[])data, 32, n, 64));
+				message.Height = ByteOrderReader.ReadInt16((byte[])data, 34, n, 64);
+				SetMediaSlotD(message, ByteOrderReader.ReadInt16((byte[])data, 36, n, 64));
+				SetMediaSlotE(message, ByteOrderReader.ReadInt16((byte[])data, 38, n, 64));
+				SetMediaSlotF(message, ByteOrderReader.ReadInt16((byte[])data, 40, n, 64));
+				SetMediaSlotG(message, ByteOrderReader.ReadInt16((byte[])data, 42, n, 64));
 				appw.Add(message);
 			}
 		}
@@ -248,12 +248,12 @@ namespace App.Genealogy2
 		{
 			int position = offset + size * index;
 			Registry2.FuzzyDate item = new Registry2.FuzzyDate();
-			short kind = ByteOrderReader.ReadInt16(data, position, 0, 1);
+			short kind = ByteOrderReader.ReadInt16((byte[])data, position, 0, 1);
 			// Kind 0 carries only a count byte and no calendar fields; the method returns before
 			// the packed-year decoding.
 			if (kind == 0)
 			{
-				item.SetCount(ByteOrderReader.ReadByte(data, position, 2, 1));
+				item.SetCount(ByteOrderReader.ReadByte((byte[])data, position, 2, 1));
 				return item;
 			}
 			// Kind 1 holds a text reference in the four bytes after the kind word instead of year,
@@ -261,22 +261,22 @@ namespace App.Genealogy2
 			if (kind == 1)
 			{
 				SetDateIsText(item, true);
-				SetDateSlotA(item, ByteOrderReader.ReadInt32(data, position, 2, 1));
+				SetDateSlotA(item, ByteOrderReader.ReadInt32((byte[])data, position, 2, 1));
 				return item;
 			}
 
 			// A nonzero kind word is the packed year: the stored value is eight times the year,
 			// and a fractional part marks a flagged year. Example: 15843 / 8 = 1980.375, so Year
 			// is 1980 and the flag is set.
-			double exp = ByteOrderReader.ReadInt16(data, position, 0, 1) / 8d;
+			double exp = ByteOrderReader.ReadInt16((byte[])data, position, 0, 1) / 8d;
 			item.Year = (int)FloorValue(exp);
 			SetDateFlag(item, exp - (int)FloorValue(exp) != 0d);
 			// Month and day are also stored times eight and are divided back with integer
 			// division, so 96 gives month 12.
-			SetDateMonth(item, ByteOrderReader.ReadByte(data, position, 2, 1) / 8);
-			item.Day = ByteOrderReader.ReadByte(data, position, 3, 1) / 8;
-			SetDateType(item, ByteOrderReader.ReadByte(data, position, 4, 1));
-			SetDateSlotB(item, ByteOrderReader.ReadByte(data, position, 5, 1));
+			SetDateMonth(item, ByteOrderReader.ReadByte((byte[])data, position, 2, 1) / 8);
+			item.Day = ByteOrderReader.ReadByte((byte[])data, position, 3, 1) / 8;
+			SetDateType(item, ByteOrderReader.ReadByte((byte[])data, position, 4, 1));
+			SetDateSlotB(item, ByteOrderReader.ReadByte((byte[])data, position, 5, 1));
 			// A nonzero slot C overrides the date type read from the record, so it must run after
 			// SetDateType.
 			if (GetDateSlotC(item) > 0)

@@ -297,24 +297,24 @@ namespace App.Genealogy2
 				Registry2.TaskRecord task = new Registry2.TaskRecord();
 				FamilyTreeImporter.SetTaskStatus(task, FamilyTreeImporter.ReadText(a, 0, 1, i, 92));
 				// Flag bytes count as true only when exactly 1; any other value reads as false.
-				FamilyTreeImporter.SetTaskCompleted(task, ByteOrderReader.ReadByte(a, 1, i, 92) == 1);
-				task.Priority = ByteOrderReader.ReadByte(a, 2, i, 92);
-				FamilyTreeImporter.SetTaskPrivate(task, ByteOrderReader.ReadByte(a, 3, i, 92) == 1);
-				FamilyTreeImporter.SetTaskId(task, ByteOrderReader.ReadInt32(a, 4, i, 92));
-				FamilyTreeImporter.SetTaskPersonId(task, ByteOrderReader.ReadInt32(a, 8, i, 92));
-				FamilyTreeImporter.SetTaskFamilyId(task, ByteOrderReader.ReadInt32(a, 12, i, 92));
-				FamilyTreeImporter.SetTaskSourceId(task, ByteOrderReader.ReadInt32(a, 16, i, 92));
+				FamilyTreeImporter.SetTaskCompleted(task, ByteOrderReader.ReadByte((byte[])a, 1, i, 92) == 1);
+				task.Priority = ByteOrderReader.ReadByte((byte[])a, 2, i, 92);
+				FamilyTreeImporter.SetTaskPrivate(task, ByteOrderReader.ReadByte((byte[])a, 3, i, 92) == 1);
+				FamilyTreeImporter.SetTaskId(task, ByteOrderReader.ReadInt32((byte[])a, 4, i, 92));
+				FamilyTreeImporter.SetTaskPersonId(task, ByteOrderReader.ReadInt32((byte[])a, 8, i, 92));
+				FamilyTreeImporter.SetTaskFamilyId(task, ByteOrderReader.ReadInt32((byte[])a, 12, i, 92));
+				FamilyTreeImporter.SetTaskSourceId(task, ByteOrderReader.ReadInt32((byte[])a, 16, i, 92));
 				task.Date = (Registry2.FuzzyDate)FamilyTreeImporter.ReadFuzzyDate(a, 20, i, 92);
 				// The due date is read with ReadDate, while the dates at 20 and 32 use
 				// ReadFuzzyDate.
 				FamilyTreeImporter.SetTaskDueDate(task, FamilyTreeImporter.ReadDate(a, 26, i, 92));
 				FamilyTreeImporter.SetTaskDoneDate(task, FamilyTreeImporter.ReadFuzzyDate(a, 32, i, 92));
-				FamilyTreeImporter.SetTaskRepositoryId(task, ByteOrderReader.ReadInt32(a, 40, i, 92));
-				FamilyTreeImporter.SetTaskOwnerId(task, ByteOrderReader.ReadInt32(a, 44, i, 92));
-				FamilyTreeImporter.SetTaskCategoryId(task, ByteOrderReader.ReadInt32(a, 48, i, 92));
-				FamilyTreeImporter.SetTaskNoteId(task, ByteOrderReader.ReadInt32(a, 52, i, 92));
+				FamilyTreeImporter.SetTaskRepositoryId(task, ByteOrderReader.ReadInt32((byte[])a, 40, i, 92));
+				FamilyTreeImporter.SetTaskOwnerId(task, ByteOrderReader.ReadInt32((byte[])a, 44, i, 92));
+				FamilyTreeImporter.SetTaskCategoryId(task, ByteOrderReader.ReadInt32((byte[])a, 48, i, 92));
+				FamilyTreeImporter.SetTaskNoteId(task, ByteOrderReader.ReadInt32((byte[])a, 52, i, 92));
 				// Bytes 56 to 59 and 64 to 91 of each record are not read.
-				task.Location = ByteOrderReader.ReadInt32(a, 60, i, 92);
+				task.Location = ByteOrderReader.ReadInt32((byte[])a, 60, i, 92);
 				FamilyTreeImporter.tasks.Add(task);
 			}
 		}
@@ -326,7 +326,7 @@ namespace App.Genealogy2
 			for (int i = 0; i < num; i++)
 			{
 				Registry2.Classification item = new Registry2.Classification();
-				item.Category = ByteOrderReader.ReadInt32(a, 8, i, 16);
+				item.Category = ByteOrderReader.ReadInt32((byte[])a, 8, i, 16);
 				FamilyTreeImporter.categoryRecords.Add(item);
 			}
 		}
@@ -339,11 +339,11 @@ namespace App.Genealogy2
 			for (int i = 0; i < num; i++)
 			{
 				Registry2.Association2 item = new Registry2.Association2();
-				item.Type = ByteOrderReader.ReadUtf8String(a, 0, 1, i, 32);
-				FamilyTreeImporter.SetAssociationFirstId(item, ByteOrderReader.ReadInt32(a, 4, i, 32));
-				item.Flag2 = ByteOrderReader.ReadInt32(a, 8, i, 32);
-				FamilyTreeImporter.SetAssociationSecondId(item, ByteOrderReader.ReadInt32(a, 12, i, 32));
-				FamilyTreeImporter.SetAssociationKind(item, ByteOrderReader.ReadInt32(a, 16, i, 32));
+				item.Type = ByteOrderReader.ReadUtf8String((byte[])a, 0, 1, i, 32);
+				FamilyTreeImporter.SetAssociationFirstId(item, ByteOrderReader.ReadInt32((byte[])a, 4, i, 32));
+				item.Flag2 = ByteOrderReader.ReadInt32((byte[])a, 8, i, 32);
+				FamilyTreeImporter.SetAssociationSecondId(item, ByteOrderReader.ReadInt32((byte[])a, 12, i, 32));
+				FamilyTreeImporter.SetAssociationKind(item, ByteOrderReader.ReadInt32((byte[])a, 16, i, 32));
 				FamilyTreeImporter.associations.Add(item);
 			}
 		}
@@ -356,15 +356,15 @@ namespace App.Genealogy2
 			for (int i = 0; i < num; i++)
 			{
 				Registry2.EventFlags value = new Registry2.EventFlags();
-				FamilyTreeImporter.SetLinkOwnerId(value, ByteOrderReader.ReadInt32(a, 4, i, 40));
-				FamilyTreeImporter.SetLinkTargetId(value, ByteOrderReader.ReadInt32(a, 8, i, 40));
-				FamilyTreeImporter.SetLinkEventId(value, ByteOrderReader.ReadInt32(a, 12, i, 40));
-				FamilyTreeImporter.SetLinkSourceId(value, ByteOrderReader.ReadInt32(a, 16, i, 40));
-				FamilyTreeImporter.SetLinkPlaceId(value, ByteOrderReader.ReadInt32(a, 20, i, 40));
-				FamilyTreeImporter.SetLinkDateId(value, ByteOrderReader.ReadInt32(a, 24, i, 40));
-				FamilyTreeImporter.SetLinkRoleId(value, ByteOrderReader.ReadInt32(a, 28, i, 40));
-				FamilyTreeImporter.SetLinkNoteId(value, ByteOrderReader.ReadInt32(a, 32, i, 40));
-				FamilyTreeImporter.SetLinkOrder(value, ByteOrderReader.ReadInt32(a, 36, i, 40));
+				FamilyTreeImporter.SetLinkOwnerId(value, ByteOrderReader.ReadInt32((byte[])a, 4, i, 40));
+				FamilyTreeImporter.SetLinkTargetId(value, ByteOrderReader.ReadInt32((byte[])a, 8, i, 40));
+				FamilyTreeImporter.SetLinkEventId(value, ByteOrderReader.ReadInt32((byte[])a, 12, i, 40));
+				FamilyTreeImporter.SetLinkSourceId(value, ByteOrderReader.ReadInt32((byte[])a, 16, i, 40));
+				FamilyTreeImporter.SetLinkPlaceId(value, ByteOrderReader.ReadInt32((byte[])a, 20, i, 40));
+				FamilyTreeImporter.SetLinkDateId(value, ByteOrderReader.ReadInt32((byte[])a, 24, i, 40));
+				FamilyTreeImporter.SetLinkRoleId(value, ByteOrderReader.ReadInt32((byte[])a, 28, i, 40));
+				FamilyTreeImporter.SetLinkNoteId(value, ByteOrderReader.ReadInt32((byte[])a, 32, i, 40));
+				FamilyTreeImporter.SetLinkOrder(value, ByteOrderReader.ReadInt32((byte[])a, 36, i, 40));
 				FamilyTreeImporter.linkRecords.Add(value);
 			}
 		}
