@@ -78,7 +78,7 @@ internal partial class FamilyTreeImporter
             SetIndividualAt352(person, ByteOrderReader.ReadInt32((byte[])data, 352, index, 420));
             SetIndividualAt360(person, ByteOrderReader.ReadInt32((byte[])data, 360, index, 420));
             person.SetEventCount(ByteOrderReader.ReadInt32((byte[])data, 372, index, 420));
-            person.AFN = ReadString(data, 376, 12, index, 420);
+            person.AFN = ByteOrderReader.ReadUtf8String((byte[])data, 376, 12, index, 420);
             // Only bit 0 of the byte at offset 393 is used here.
             var flags = ByteOrderReader.ReadByte((byte[])data, 393, index, 420);
             SetIndividualAt393(person, DecodeFlag(flags, 0));
@@ -100,7 +100,7 @@ internal partial class FamilyTreeImporter
                 break;
             }
             var family = new FamilyRecord();
-            SetFamilyAt0(family, ReadString(data, 0, 1, index, 132));
+            SetFamilyAt0(family, ByteOrderReader.ReadUtf8String((byte[])data, 0, 1, index, 132));
             SetFamilyAt4(family, ByteOrderReader.ReadInt32((byte[])data, 4, index, 132));
             SetFamilyAt8(family, ByteOrderReader.ReadInt32((byte[])data, 8, index, 132));
             family.SetCitationQuality(ByteOrderReader.ReadInt32((byte[])data, 12, index, 132));
@@ -142,8 +142,8 @@ internal partial class FamilyTreeImporter
             SetLinkAt4(link, ByteOrderReader.ReadInt32((byte[])data, 4, index, 255));
             SetLinkAt8(link, ByteOrderReader.ReadInt32((byte[])data, 8, index, 255));
             SetLinkAt12(link, ByteOrderReader.ReadInt32((byte[])data, 12, index, 255));
-            SetLinkAt16(link, ReadString(data, 16, 1, index, 255));
-            SetLinkAt17(link, ReadString(data, 17, 238, index, 255));
+            SetLinkAt16(link, ByteOrderReader.ReadUtf8String((byte[])data, 16, 1, index, 255));
+            SetLinkAt17(link, ByteOrderReader.ReadUtf8String((byte[])data, 17, 238, index, 255));
             appm.Add(link);
             index++;
         }
@@ -180,7 +180,7 @@ internal partial class FamilyTreeImporter
             if (length > 0)
             {
                 var fragment = new TextFragment();
-                SetFragmentText(fragment, ReadString(data, start + 18, length, 0, 0));
+                SetFragmentText(fragment, ByteOrderReader.ReadUtf8String((byte[])data, start + 18, length, 0, 0));
                 // Keys must be unique. Two fragments with the same absolute offset would make Add
                 // throw, for example when the same page is read twice into the same map.
                 appn.Add(start + baseOffset, fragment);
@@ -204,7 +204,7 @@ internal partial class FamilyTreeImporter
                 break;
             }
             var spouseLink = new SpouseLink2();
-            SetSpouseLinkAt0(spouseLink, ReadString(data, 0, 1, index, 56));
+            SetSpouseLinkAt0(spouseLink, ByteOrderReader.ReadUtf8String((byte[])data, 0, 1, index, 56));
             SetSpouseLinkAt1(spouseLink, ByteOrderReader.ReadUtf8String((byte[])data, 1, 1, index, 56));
             spouseLink.Status = ByteOrderReader.ReadUtf8String((byte[])data, 2, 1, index, 56);
             spouseLink.Marriage = ByteOrderReader.ReadInt32((byte[])data, 4, index, 56);
@@ -240,7 +240,7 @@ internal partial class FamilyTreeImporter
             var citation = new SourceCitation();
             // Byte 1 is read twice: once as text compared with resource string 38602, and once as
             // a raw byte for SetCitationAt1.
-            citation.SetSourceIsRange(CompareText(ReadString(data, 1, 1, index, 64), GetString(38602)));
+            citation.SetSourceIsRange(CompareText(ByteOrderReader.ReadUtf8String((byte[])data, 1, 1, index, 64), GetString(38602)));
             SetCitationAt1(citation, ByteOrderReader.ReadByte((byte[])data, 1, index, 64));
             citation.Source = ByteOrderReader.ReadInt32((byte[])data, 4, index, 64);
             SetCitationAt12(citation, ByteOrderReader.ReadInt32((byte[])data, 12, index, 64));
@@ -278,7 +278,7 @@ internal partial class FamilyTreeImporter
                 SetSourceAt56(source, ByteOrderReader.ReadInt32((byte[])data, 56, index, 128));
                 source.SetTitleOrdinal(ByteOrderReader.ReadInt32((byte[])data, 60, index, 128));
                 // A record is extended unless the byte at 105 matches resource string 38602.
-                source.SetIsExtended(ReadString(data, 105, 1, index, 128) != GetString(38602));
+                source.SetIsExtended(ByteOrderReader.ReadUtf8String((byte[])data, 105, 1, index, 128) != GetString(38602));
                 appr.Add(source);
                 index++;
                 continue;
@@ -309,7 +309,7 @@ internal partial class FamilyTreeImporter
             SetRepositoryAt20(repository, ByteOrderReader.ReadInt32((byte[])data, 20, index, 64));
             SetRepositoryAt24(repository, ByteOrderReader.ReadInt32((byte[])data, 24, index, 64));
             // The boolean is true unless the byte at 46 matches resource string 38602.
-            SetRepositoryAt46(repository, ReadString(data, 46, 1, index, 64) != GetString(38602));
+            SetRepositoryAt46(repository, ByteOrderReader.ReadUtf8String((byte[])data, 46, 1, index, 64) != GetString(38602));
             apps.Add(repository);
             index++;
         }
@@ -341,8 +341,8 @@ internal partial class FamilyTreeImporter
             SetEventAt38(record, ByteOrderReader.ReadInt32((byte[])data, 38, index, 90));
             SetEventAt46(record, ByteOrderReader.ReadInt32((byte[])data, 46, index, 90));
             SetEventAt64(record, ReadFuzzyDate(data, 64, index, 90));
-            record.Type = ReadString(data, 70, 1, index, 90);
-            SetEventAt71(record, ReadString(data, 71, 1, index, 90));
+            record.Type = ByteOrderReader.ReadUtf8String((byte[])data, 70, 1, index, 90);
+            SetEventAt71(record, ByteOrderReader.ReadUtf8String((byte[])data, 71, 1, index, 90));
             appt.Add(record);
             index++;
         }

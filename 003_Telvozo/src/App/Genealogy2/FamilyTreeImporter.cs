@@ -236,18 +236,18 @@ namespace App.Genealogy2
 			byte[] array = new byte[10240];
 			((Stream)FamilyTreeImporter.fileStream).Seek(0L, SeekOrigin.Begin);
 			((Stream)FamilyTreeImporter.fileStream).Read(array, 0, 10240);
-			FamilyTreeImporter.SetAuthorName(FamilyTreeImporter.authorInfo, FamilyTreeImporter.ReadText(array, 524, 61, 0, 0));
-			FamilyTreeImporter.SetAuthorCompany(FamilyTreeImporter.authorInfo, FamilyTreeImporter.ReadText(array, 585, 61, 0, 0));
-			((Registry2.ContactInfo)FamilyTreeImporter.authorInfo).Address1 = (string)FamilyTreeImporter.ReadText(array, 646, 61, 0, 0);
-			((Registry2.ContactInfo)FamilyTreeImporter.authorInfo).Address2 = (string)FamilyTreeImporter.ReadText(array, 707, 61, 0, 0);
+			FamilyTreeImporter.SetAuthorName(FamilyTreeImporter.authorInfo, ByteOrderReader.ReadUtf8String(array, 524, 61, 0, 0));
+			FamilyTreeImporter.SetAuthorCompany(FamilyTreeImporter.authorInfo, ByteOrderReader.ReadUtf8String(array, 585, 61, 0, 0));
+			((Registry2.ContactInfo)FamilyTreeImporter.authorInfo).Address1 = (string)ByteOrderReader.ReadUtf8String(array, 646, 61, 0, 0);
+			((Registry2.ContactInfo)FamilyTreeImporter.authorInfo).Address2 = (string)ByteOrderReader.ReadUtf8String(array, 707, 61, 0, 0);
 			// The slot at 829 between city (768) and postal code (890) is not read here.
-			FamilyTreeImporter.SetAuthorCity(FamilyTreeImporter.authorInfo, FamilyTreeImporter.ReadText(array, 768, 61, 0, 0));
-			((Registry2.ContactInfo)FamilyTreeImporter.authorInfo).SetPostalCode((string)FamilyTreeImporter.ReadText(array, 890, 61, 0, 0));
+			FamilyTreeImporter.SetAuthorCity(FamilyTreeImporter.authorInfo, ByteOrderReader.ReadUtf8String(array, 768, 61, 0, 0));
+			((Registry2.ContactInfo)FamilyTreeImporter.authorInfo).SetPostalCode((string)ByteOrderReader.ReadUtf8String(array, 890, 61, 0, 0));
 			// The phone slot is only 26 bytes, so the 13-byte AFN follows at 977 and the email at
 			// 990.
-			FamilyTreeImporter.SetAuthorPhone(FamilyTreeImporter.authorInfo, FamilyTreeImporter.ReadText(array, 951, 26, 0, 0));
+			FamilyTreeImporter.SetAuthorPhone(FamilyTreeImporter.authorInfo, ByteOrderReader.ReadUtf8String(array, 951, 26, 0, 0));
 			((Registry2.ContactInfo)FamilyTreeImporter.authorInfo).AFN = ByteOrderReader.ReadUtf8String(array, 977, 13, 0, 0);
-			FamilyTreeImporter.SetAuthorEmail(FamilyTreeImporter.authorInfo, FamilyTreeImporter.ReadText(array, 990, 61, 0, 0));
+			FamilyTreeImporter.SetAuthorEmail(FamilyTreeImporter.authorInfo, ByteOrderReader.ReadUtf8String(array, 990, 61, 0, 0));
 			FamilyTreeImporter.ReadNotesText(array, 1053, 256, 0, 0);
 			((Stream)FamilyTreeImporter.fileStream).Seek(0L, SeekOrigin.Begin);
 		}
@@ -295,7 +295,7 @@ namespace App.Genealogy2
 			for (int i = 0; i < num; i++)
 			{
 				Registry2.TaskRecord task = new Registry2.TaskRecord();
-				FamilyTreeImporter.SetTaskStatus(task, FamilyTreeImporter.ReadText(a, 0, 1, i, 92));
+				FamilyTreeImporter.SetTaskStatus(task, ByteOrderReader.ReadUtf8String((byte[])a, 0, 1, i, 92));
 				// Flag bytes count as true only when exactly 1; any other value reads as false.
 				FamilyTreeImporter.SetTaskCompleted(task, ByteOrderReader.ReadByte((byte[])a, 1, i, 92) == 1);
 				task.Priority = ByteOrderReader.ReadByte((byte[])a, 2, i, 92);
