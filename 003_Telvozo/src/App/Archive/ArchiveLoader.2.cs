@@ -17,7 +17,7 @@ namespace App.Archive
             var author = new Telvozo.MyFamilyTree.Author();
             SetAuthorIsPrimary(author, true);
             SetAuthorName(author, BuildNameFromParts(GetContactCode(aabr), ((Genealogy6.GedcomFile.ContactDetails)aabr).Surname, 0));
-            ((Telvozo.MyFamilyTree.Address)GetAuthorAddress(author)).Details = StringExtensions.StringHelpers.JoinNonBlankValues(aaks(20150), new string[] { (string)CreateRecordByCode(((Genealogy6.GedcomFile.ContactDetails)aabr).Address1), (string)CreateRecordByCode(GetAddress2Value(aabr)), GetText(((Genealogy6.GedcomFile.ContactDetails)aabr).GetCity()), GetText(GetAddressCodeA(aabr)) });
+            ((Telvozo.MyFamilyTree.Address)GetAuthorAddress(author)).Details = StringExtensions.StringHelpers.JoinNonBlankValues(GetResourceString(20150), new string[] { (string)CreateRecordByCode(((Genealogy6.GedcomFile.ContactDetails)aabr).Address1), (string)CreateRecordByCode(GetAddress2Value(aabr)), GetText(((Genealogy6.GedcomFile.ContactDetails)aabr).GetCity()), GetText(GetAddressCodeA(aabr)) });
             ((Telvozo.MyFamilyTree.Address)GetAuthorAddress(author)).Phone = GetText(GetPhone(aabr));
             SetAddressEmail(GetAuthorAddress(author), CreateRecordByCode(GetEmail(aabr)));
             string afn = (string)CreateRecordByCode(GetAfnCode(aabr));
@@ -26,7 +26,7 @@ namespace App.Archive
             {
                 var uniqueId = new Telvozo.MyFamilyTree.CustomUniqueId();
                 SetUniqueIdValue(uniqueId, afn);
-                uniqueId.Type = (string)aaks(39072);
+                uniqueId.Type = (string)GetResourceString(39072);
                 SetUniqueIdKind(uniqueId, Telvozo.MyFamilyTree.IdKind.AncestralFileNumber);
                 author.CustomIds.Add(uniqueId);
             }
@@ -93,7 +93,7 @@ namespace App.Archive
                 // cite it later.
                 aacl.Add(number, repository.Id);
                 SetRepositoryTitle(repository, CreateRecordByCode(GetAddressName(record)));
-                SetAddressDetails(GetRepositoryAddress(repository), StringExtensions.StringHelpers.JoinNonBlankValues(aaks(20150), new string[] { (string)CreateRecordByCode(GetAddress1Value(record)), (string)CreateRecordByCode(record.Address2), (string)CreateRecordByCode(GetAddressCodeB(record)), GetText(record.GetPostalCode()) }));
+                SetAddressDetails(GetRepositoryAddress(repository), StringExtensions.StringHelpers.JoinNonBlankValues(GetResourceString(20150), new string[] { (string)CreateRecordByCode(GetAddress1Value(record)), (string)CreateRecordByCode(record.Address2), (string)CreateRecordByCode(GetAddressCodeB(record)), GetText(record.GetPostalCode()) }));
                 ((Telvozo.MyFamilyTree.Address)GetRepositoryAddress(repository)).Phone = (string)CreateRecordByCode(GetAddressPhone(record));
                 ((Telvozo.MyFamilyTree.NoteCollection)GetRepositoryNotes(repository)).Add((Telvozo.MyFamilyTree.Note)CreateBoxedAddress(GetNoteCode(record)));
                 ((Telvozo.MyFamilyTree.DataCollection)dataCollection).RepositoryCollection.Add(repository);

@@ -19,7 +19,7 @@ namespace App.Archive
             for (int i = 0; i < ((Array)data).Length / 680; i++)
             {
                 GedcomFile.Individual person = new GedcomFile.Individual();
-                aagy(person, aagu(data, 0, 1, i, 680));
+                aagy(person, ByteOrderReader.ReadUtf8String((byte[])data, 0, 1, i, 680));
                 // Only a byte value of exactly 1 counts as living. Any other nonzero value reads
                 // as false.
                 person.SetIsLiving(ByteOrderReader.ReadByte((byte[])data, 1, i, 680) == 1);
@@ -145,7 +145,7 @@ namespace App.Archive
             for (int i = 0; i < ((Array)data).Length / 174; i++)
             {
                 GedcomFile.Family2 family = new GedcomFile.Family2();
-                aajl(family, aagu(data, 0, 1, i, 174));
+                aajl(family, ByteOrderReader.ReadUtf8String((byte[])data, 0, 1, i, 174));
                 byte flags = ByteOrderReader.ReadByte((byte[])data, 2, i, 174);
                 aajm(family, aaiz(flags, 0));
                 bool flagged = ByteHelpers.TestBit(flags, 1) || aaiz(flags, 2) || aaiz(flags, 3);
@@ -180,12 +180,12 @@ namespace App.Archive
             for (int i = 0; i < ((Array)data).Length / 255; i++)
             {
                 GedcomFile.WebLink link = new GedcomFile.WebLink();
-                link.Tag = (string)aagu(data, 0, 4, i, 255);
+                link.Tag = (string)ByteOrderReader.ReadUtf8String((byte[])data, 0, 4, i, 255);
                 aakc(link, ByteOrderReader.ReadInt32((byte[])data, 4, i, 255));
                 aakd(link, ByteOrderReader.ReadInt32((byte[])data, 8, i, 255));
                 aake(link, ByteOrderReader.ReadInt32((byte[])data, 12, i, 255));
-                aakf(link, aagu(data, 16, 1, i, 255));
-                link.SetLinkTarget((string)aagu(data, 17, 238, i, 255));
+                aakf(link, ByteOrderReader.ReadUtf8String((byte[])data, 16, 1, i, 255));
+                link.SetLinkTarget((string)ByteOrderReader.ReadUtf8String((byte[])data, 17, 238, i, 255));
                 tagEntries.Add(link);
             }
         }
@@ -219,7 +219,7 @@ namespace App.Archive
                 if (length > 0)
                 {
                     GedcomFile.TextFragment fragment = new GedcomFile.TextFragment();
-                    aakg(fragment, aagu(data, start + 19, length, 0, 0));
+                    aakg(fragment, ByteOrderReader.ReadUtf8String((byte[])data, start + 19, length, 0, 0));
                     // Keys come from file positions. Adding a position that is already present
                     // throws, so an overlap between blocks would stop the parse.
                     blocks.Add(start + baseOffset, fragment);
@@ -238,9 +238,9 @@ namespace App.Archive
             for (int i = 0; i < ((Array)data).Length / 64; i++)
             {
                 GedcomFile.LifeEvent lifeEvent = new GedcomFile.LifeEvent();
-                lifeEvent.SetPlace((string)aagu(data, 0, 1, i, 64));
-                lifeEvent.SetCause((string)aagu(data, 1, 1, i, 64));
-                lifeEvent.Status = (string)aagu(data, 2, 1, i, 64);
+                lifeEvent.SetPlace((string)ByteOrderReader.ReadUtf8String((byte[])data, 0, 1, i, 64));
+                lifeEvent.SetCause((string)ByteOrderReader.ReadUtf8String((byte[])data, 1, 1, i, 64));
+                lifeEvent.Status = (string)ByteOrderReader.ReadUtf8String((byte[])data, 2, 1, i, 64);
                 byte flags = ByteOrderReader.ReadByte((byte[])data, 3, i, 64);
                 lifeEvent.SetIsPrimary(ByteHelpers.TestBit(flags, 0));
                 aakh(lifeEvent, aaiz(flags, 1));
@@ -269,7 +269,7 @@ namespace App.Archive
             for (int i = 0; i < ((Array)data).Length / 70; i++)
             {
                 GedcomFile.SourceCitation citation = new GedcomFile.SourceCitation();
-                citation.SetIsLinked(aakt(aagu(data, 1, 1, i, 70), aaks(38602)));
+                citation.SetIsLinked(aakt(ByteOrderReader.ReadUtf8String((byte[])data, 1, 1, i, 70), GetResourceString(38602)));
                 aaku(citation, ByteOrderReader.ReadByte((byte[])data, 1, i, 70));
                 citation.Source = ByteOrderReader.ReadInt32((byte[])data, 4, i, 70);
                 aakv(citation, ByteOrderReader.ReadInt32((byte[])data, 12, i, 70));
@@ -303,7 +303,7 @@ namespace App.Archive
                 aalg(source, ByteOrderReader.ReadInt32((byte[])data, 36, i, 142));
                 source.SetSequence(ByteOrderReader.ReadInt32((byte[])data, 64, i, 142));
                 aalh(source, ByteOrderReader.ReadInt32((byte[])data, 68, i, 142));
-                source.SetIsPrivate(aakt(aagu(data, 113, 1, i, 142), Localization3.StringTable.cwao(38602)));
+                source.SetIsPrivate(aakt(ByteOrderReader.ReadUtf8String((byte[])data, 113, 1, i, 142), Localization3.StringTable.cwao(38602)));
                 aaby.Add(source);
             }
         }

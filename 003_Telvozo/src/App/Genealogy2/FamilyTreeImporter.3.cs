@@ -147,7 +147,7 @@ namespace App.Genealogy2
 				{
 					Telvozo.MyFamilyTree.CustomUniqueId customId = new Telvozo.MyFamilyTree.CustomUniqueId();
 					SetUniqueIdValue(customId, uniqueId);
-					SetUniqueIdType(customId, GetResourceText(78834));
+					SetUniqueIdType(customId, GetString(78834));
 					message.CustomIds.Add(customId);
 				}
 
@@ -187,7 +187,7 @@ namespace App.Genealogy2
 			SetAuthorIsPrimary(Author, true);
 			// The author name is joined from two parts and trimmed, so a missing part leaves no
 			// stray separator at either end.
-			SetAuthorName(Author, ((string)JoinStrings(GetResourceText(19724), new string[] { (string)GetAuthorSlotG(authorInfo), (string)GetAuthorSurname(authorInfo) })).Trim());
+			SetAuthorName(Author, ((string)JoinStrings(GetString(19724), new string[] { (string)GetAuthorSlotG(authorInfo), (string)GetAuthorSurname(authorInfo) })).Trim());
 			SetAddressDetails(GetAuthorAddress(Author), StringHelpers.JoinNonBlankValues(StringTable.GetString(20150), new string[] { (string)GetAuthorAddress1(authorInfo), (string)GetAuthorAddress2(authorInfo), ((Registry2.ContactInfo)authorInfo).GetCity(), (string)GetAuthorSlotQ(authorInfo) }));
 			SetAddressPhone(Author.Address, GetAuthorPhone(authorInfo));
 			SetAddressEmail(GetAuthorAddress(Author), ((Registry2.ContactInfo)authorInfo).Email);
@@ -299,7 +299,7 @@ namespace App.Genealogy2
 
 		private static string GetName(int part1, int part2, int part3)
 		{
-			return StringHelpers.JoinNonBlankValues(GetResourceText(19724), new string[] { (string)CreateAprh(part1), (string)CreateAprh(part2), (string)CreateAprh(part3) });
+			return StringHelpers.JoinNonBlankValues(GetString(19724), new string[] { (string)CreateAprh(part1), (string)CreateAprh(part2), (string)CreateAprh(part3) });
 		}
 
 		private static Telvozo.MyFamilyTree.Quality ToQuality(int quality)

@@ -30,7 +30,7 @@ namespace App.Genealogy2 {
                 // repository object already has.
                 RepositoryIds.Add(index, (string)GetObjectBaseId(repository));
                 repository.Title = (string)CreateAprh(GetRepositoryNameCode(record));
-                ((Address)GetRepositoryAddress(repository)).Details = StringExtensions.StringHelpers.JoinNonBlankValues(GetResourceText(20150),
+                ((Address)GetRepositoryAddress(repository)).Details = StringExtensions.StringHelpers.JoinNonBlankValues(GetString(20150),
                 new string[] {
                     (string)CreateAprh(record.Address1),
                     (string)CreateAprh(record.Address2),
@@ -90,15 +90,15 @@ namespace App.Genealogy2 {
                 // source position.
                 index++;
                 string sex = (string)GetPersonSex(individual);
-                if (StringEquals(sex, GetResourceText(37218)))
+                if (StringEquals(sex, GetString(37218)))
                 {
                     SetBiologySex(person.Biology, Sex.Male);
                 }
-                else if (sex == (string)GetResourceText(37224))
+                else if (sex == (string)GetString(37224))
                 {
                     SetBiologySex(GetPersonBiology(person), Sex.Female);
                 }
-                else if (sex == (string)GetResourceText(37230))
+                else if (sex == (string)GetString(37230))
                 {
                     SetBiologySex(GetPersonBiology(person), Sex.NotYetKnown);
                 }
@@ -116,7 +116,7 @@ namespace App.Genealogy2 {
                 {
                     CustomUniqueId referenceId = new CustomUniqueId();
                     SetUniqueIdValue(referenceId, referenceNumber);
-                    SetUniqueIdType(referenceId, GetResourceText(78870));
+                    SetUniqueIdType(referenceId, GetString(78870));
                     person.CustomIds.Add(referenceId);
                 }
 
@@ -125,7 +125,7 @@ namespace App.Genealogy2 {
                 {
                     CustomUniqueId externalId = new CustomUniqueId();
                     SetUniqueIdValue(externalId, externalReference);
-                    SetUniqueIdType(externalId, GetResourceText(78892));
+                    SetUniqueIdType(externalId, GetString(78892));
                     SetUniqueIdKind(externalId, IdKind.ExternalReferenceId);
                     person.CustomIds.Add(externalId);
                 }
@@ -135,7 +135,7 @@ namespace App.Genealogy2 {
                 {
                     CustomUniqueId afnId = new CustomUniqueId();
                     afnId.Id = (string)GetPersonAfn(individual);
-                    afnId.Type = (string)GetResourceText(39072);
+                    afnId.Type = (string)GetString(39072);
                     SetUniqueIdKind(afnId, IdKind.AncestralFileNumber);
                     person.CustomIds.Add(afnId);
                 }
@@ -144,7 +144,7 @@ namespace App.Genealogy2 {
                 // The automated record id is the source position written with the invariant
                 // culture, e.g. the 7th individual gets "7" whatever the machine's locale.
                 SetUniqueIdValue(recordId, index.ToString(CultureInfo.InvariantCulture));
-                SetUniqueIdType(recordId, GetResourceText(43326));
+                SetUniqueIdType(recordId, GetString(43326));
                 SetUniqueIdKind(recordId, IdKind.AutomatedRecordId);
                 person.CustomIds.Add(recordId);
 
@@ -162,7 +162,7 @@ namespace App.Genealogy2 {
                 AddNameToCollection(GetPersonNames(person), name);
                 ApplyApsg(person, CreateAprh(GetPersonSlotD(individual)), NameType.Married, null);
                 ApplyApsg(person, CreateAprh(GetPersonSlotN(individual)), NameType.Aka, null);
-                AddName(person, CreateAprh(GetPersonSlotR(individual)), NameType.Custom, GetResourceText(45090));
+                AddName(person, CreateAprh(GetPersonSlotR(individual)), NameType.Custom, GetString(45090));
                 // The last-saved value comes from the source record's modified date rather than
                 // the import time.
                 SetObjectBaseLastSaved(person, individual.GetModifiedDate());
@@ -224,7 +224,7 @@ namespace App.Genealogy2 {
                     }
                     if (title == null)
                     {
-                        SetFactTag(eventFact, GetResourceText(39526));
+                        SetFactTag(eventFact, GetString(39526));
                     }
                     else
                     {
@@ -246,7 +246,7 @@ namespace App.Genealogy2 {
                 ))
                 {
                     Fact otherFact = new Fact();
-                    otherFact.Tag = (string)GetResourceText(39608);
+                    otherFact.Tag = (string)GetString(39608);
                     otherFact.IsPrimary = true;
                     SetFactDate(otherFact, CreateAprx(GetPersonSlotFr(individual)));
                     SetPlaceDescription(GetFactPlaceDetails(otherFact), otherPlace);
@@ -260,8 +260,8 @@ namespace App.Genealogy2 {
                 ))
                 {
                     Fact secondTempleFact = new Fact();
-                    secondTempleFact.Tag = (string)GetResourceText(57840);
-                    SetFactReligiousAffiliation(secondTempleFact, GetResourceText(38654));
+                    secondTempleFact.Tag = (string)GetString(57840);
+                    SetFactReligiousAffiliation(secondTempleFact, GetString(38654));
                     SetFactIsPrimary(secondTempleFact, true);
                     SetFactDate(secondTempleFact, ConvertDate(individual.GetSurnameAltDate()));
                     SetFactTemple(secondTempleFact, CreateAprv(individual.GetSurnameNote()));
@@ -274,7 +274,7 @@ namespace App.Genealogy2 {
                 ))
                 {
                     Fact firstTempleFact = new Fact();
-                    SetFactTag(firstTempleFact, GetResourceText(57816));
+                    SetFactTag(firstTempleFact, GetString(57816));
                     SetFactReligiousAffiliation(firstTempleFact, Localization3.StringTable.GetString(38654));
                     firstTempleFact.IsPrimary = true;
                     SetFactDate(firstTempleFact, CreateAprx(GetPersonSlotHf(individual)));
@@ -288,7 +288,7 @@ namespace App.Genealogy2 {
                 IEnumerable<Fact> events = ConvertEvents(GetPersonEvent(individual), false);
                 CollectionUtilities.CollectionExtensions.AddRange<Fact>((ICollection<Fact>)GetPersonFacts(person), events);
                 ((FlatNote)GetStoryImport(GetPersonStory(person))).Text = (string)GetFlatNoteText(CreateApsb(GetPersonNote(individual)));
-                SetFlatNoteFormat(((Story)GetPersonStory(person)).Import, GetResourceText(14472));
+                SetFlatNoteFormat(((Story)GetPersonStory(person)).Import, GetString(14472));
                 AttachMedia(GetPersonMultimedia(individual), person);
 
                 Address address = (Address)CreateAprw(individual.GetEventOrdinal());
@@ -296,7 +296,7 @@ namespace App.Genealogy2 {
                 if (!IsAddressEmpty(address))
                 {
                     Fact addressFact = new Fact();
-                    SetFactTag(addressFact, GetResourceText(37260));
+                    SetFactTag(addressFact, GetString(37260));
                     addressFact.Address = address;
                     SetFactIsPrimary(addressFact, true);
                     person.Facts.Add(addressFact);
