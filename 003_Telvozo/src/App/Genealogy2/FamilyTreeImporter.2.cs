@@ -82,13 +82,13 @@ internal partial class FamilyTreeImporter
             // Only bit 0 of the byte at offset 393 is used here.
             var flags = ByteOrderReader.ReadByte((byte[])data, 393, index, 420);
             SetIndividualAt393(person, DecodeFlag(flags, 0));
-            appk.Add(person);
+            individuals.Add(person);
             index++;
         }
     }
 
     /// <summary>
-    /// Reads 132-byte records into FamilyRecord objects and adds them to appl.
+    /// Reads 132-byte records into FamilyRecord objects and adds them to families.
     /// </summary>
     private static void ReadCitations(object data)
     {
@@ -119,7 +119,7 @@ internal partial class FamilyTreeImporter
             SetFamilyAt100(family, ByteOrderReader.ReadInt32((byte[])data, 100, index, 132));
             family.Citation = ByteOrderReader.ReadInt32((byte[])data, 104, index, 132);
             family.SetRecordDate(ReadRecordDate(data, 112, index, 132));
-            appl.Add(family);
+            families.Add(family);
             index++;
         }
     }
@@ -144,7 +144,7 @@ internal partial class FamilyTreeImporter
             SetLinkAt12(link, ByteOrderReader.ReadInt32((byte[])data, 12, index, 255));
             SetLinkAt16(link, ByteOrderReader.ReadUtf8String((byte[])data, 16, 1, index, 255));
             SetLinkAt17(link, ByteOrderReader.ReadUtf8String((byte[])data, 17, 238, index, 255));
-            appm.Add(link);
+            recordLinks.Add(link);
             index++;
         }
     }
@@ -183,7 +183,7 @@ internal partial class FamilyTreeImporter
                 SetFragmentText(fragment, ByteOrderReader.ReadUtf8String((byte[])data, start + 18, length, 0, 0));
                 // Keys must be unique. Two fragments with the same absolute offset would make Add
                 // throw, for example when the same page is read twice into the same map.
-                appn.Add(start + baseOffset, fragment);
+                textFragments.Add(start + baseOffset, fragment);
             }
 
             // Skips the terminating zero so the next header starts right after it.
@@ -192,7 +192,7 @@ internal partial class FamilyTreeImporter
     }
 
     /// <summary>
-    /// Reads 56-byte SpouseLink2 records into appo.
+    /// Reads 56-byte SpouseLink2 records into spouseLinks.
     /// </summary>
     private static void ReadFamilies(object data)
     {
@@ -220,13 +220,13 @@ internal partial class FamilyTreeImporter
             var flag = GetSpouseLinkKind(spouseLink) == 0
                 || GetSpouseLinkText(spouseLink) == GetString(40406);
             SetSpouseLinkFlag(spouseLink, flag);
-            appo.Add(spouseLink);
+            spouseLinks.Add(spouseLink);
             index++;
         }
     }
 
     /// <summary>
-    /// Reads 64-byte SourceCitation records into appp.
+    /// Reads 64-byte SourceCitation records into citations.
     /// </summary>
     private static void ReadSources(object data)
     {
@@ -249,13 +249,13 @@ internal partial class FamilyTreeImporter
             SetCitationAt28(citation, ByteOrderReader.ReadInt32((byte[])data, 28, index, 64));
             citation.Comments = ByteOrderReader.ReadInt32((byte[])data, 32, index, 64);
             SetCitationAt36(citation, ByteOrderReader.ReadInt32((byte[])data, 36, index, 64));
-            appp.Add(citation);
+            citations.Add(citation);
             index++;
         }
     }
 
     /// <summary>
-    /// Reads 128-byte SourceRecord records into appr. The loop runs while whole records remain, the
+    /// Reads 128-byte SourceRecord records into sources. The loop runs while whole records remain, the
     /// same as the other readers.
     /// </summary>
     private static void ReadNotes(object data)
@@ -279,7 +279,7 @@ internal partial class FamilyTreeImporter
                 source.SetTitleOrdinal(ByteOrderReader.ReadInt32((byte[])data, 60, index, 128));
                 // A record is extended unless the byte at 105 matches resource string 38602.
                 source.SetIsExtended(ByteOrderReader.ReadUtf8String((byte[])data, 105, 1, index, 128) != GetString(38602));
-                appr.Add(source);
+                sources.Add(source);
                 index++;
                 continue;
             }
@@ -289,7 +289,7 @@ internal partial class FamilyTreeImporter
     }
 
     /// <summary>
-    /// Reads 64-byte RepositoryRecord records into apps.
+    /// Reads 64-byte RepositoryRecord records into repositories.
     /// </summary>
     private static void ReadAddresses(object data)
     {
@@ -310,13 +310,13 @@ internal partial class FamilyTreeImporter
             SetRepositoryAt24(repository, ByteOrderReader.ReadInt32((byte[])data, 24, index, 64));
             // The boolean is true unless the byte at 46 matches resource string 38602.
             SetRepositoryAt46(repository, ByteOrderReader.ReadUtf8String((byte[])data, 46, 1, index, 64) != GetString(38602));
-            apps.Add(repository);
+            repositories.Add(repository);
             index++;
         }
     }
 
     /// <summary>
-    /// Reads 90-byte EventRecord records into appt. Offsets 70 and 71 are single-character text
+    /// Reads 90-byte EventRecord records into events. Offsets 70 and 71 are single-character text
     /// fields.
     /// </summary>
     private static void ReadFacts(object data)
@@ -343,7 +343,7 @@ internal partial class FamilyTreeImporter
             SetEventAt64(record, ReadFuzzyDate(data, 64, index, 90));
             record.Type = ByteOrderReader.ReadUtf8String((byte[])data, 70, 1, index, 90);
             SetEventAt71(record, ByteOrderReader.ReadUtf8String((byte[])data, 71, 1, index, 90));
-            appt.Add(record);
+            events.Add(record);
             index++;
         }
     }

@@ -42,7 +42,7 @@ namespace App.Genealogy2
 				// This flag is true when its byte is zero, unlike the two flags above, which are
 				// true only when their byte is 1.
 				SetTitleFlagC(message, ByteOrderReader.ReadByte((byte[])data, 48, n, 60) == 0);
-				appu.Add(message);
+				titles.Add(message);
 			}
 		}
 
@@ -97,7 +97,7 @@ namespace App.Genealogy2
 				SetMediaSlotE(message, ByteOrderReader.ReadInt16((byte[])data, 38, n, 64));
 				SetMediaSlotF(message, ByteOrderReader.ReadInt16((byte[])data, 40, n, 64));
 				SetMediaSlotG(message, ByteOrderReader.ReadInt16((byte[])data, 42, n, 64));
-				appw.Add(message);
+				mediaFiles.Add(message);
 			}
 		}
 
@@ -124,24 +124,24 @@ namespace App.Genealogy2
 
 		private static void ReadTasks()
 		{
-			foreach (Registry2.TaskRecord rawTaskData in appy)
+			foreach (Registry2.TaskRecord rawTaskData in tasks)
 			{
 				FilterState filter = new FilterState();
 				// Tasks with a zero or negative id have no association row and are skipped before
-				// appx is indexed.
+				// associations is indexed.
 				if (GetTaskId(rawTaskData) <= 0)
 					continue;
 
 				Telvozo.MyFamilyTree.Task message = new Telvozo.MyFamilyTree.Task();
-				SetTaskTitle(message, CreateAprh(GetTaskItem(rawTaskData)));
+				SetTaskTitle(message, LookupText(GetTaskItem(rawTaskData)));
 				SetTaskOpenDate(message, ConvertDate(rawTaskData.Date));
 				message.ReviewDate = (Telvozo.MyFamilyTree.CustomDate)CreateAprx(rawTaskData.GetDueDate());
 				SetTaskClosedDate(message, CreateAprx(GetTaskDetails(rawTaskData)));
 				SetTaskDescription(message, ConvertNote(GetTaskNote(rawTaskData)));
 				SetTaskResults(message, CreateApsd(GetTaskComment(rawTaskData)));
-				SetTaskLocation(message, CreateAprh(rawTaskData.Location));
+				SetTaskLocation(message, LookupText(rawTaskData.Location));
 
-				string uniqueId = (string)CreateAprh(GetTaskSlotI(rawTaskData));
+				string uniqueId = (string)LookupText(GetTaskSlotI(rawTaskData));
 				// A custom id is added only when the resolved text is not blank.
 				if (!string.IsNullOrWhiteSpace(uniqueId))
 				{
@@ -163,11 +163,11 @@ namespace App.Genealogy2
 				if (GetTaskCategoryCode(rawTaskData) > 0)
 					SetTaskCategory(message, LookupText(categoryRecords[rawTaskData.Category - 1].Category));
 
-				// The task id is one-based into appx; the association at that position supplies
+				// The task id is one-based into associations; the association at that position supplies
 				// the item count, and every association with the same count is linked to this
 				// task.
-				filter.Target = GetItemCount(appx[GetTaskId(rawTaskData) - 1]);
-				foreach (Registry2.Association2 reference in appx.Where(filter.MatchesItemCount))
+				filter.Target = GetItemCount(associations[GetTaskId(rawTaskData) - 1]);
+				foreach (Registry2.Association2 reference in associations.Where(filter.MatchesItemCount))
 					if (PersonIds.TryGetValue(reference.PersonId, out string personId))
 						message.People.Add(personId);
 
@@ -208,20 +208,20 @@ namespace App.Genealogy2
 		{
 			int count = 0;
 
-			foreach (Registry2.SourceRecord rawSourceData in appr)
+			foreach (Registry2.SourceRecord rawSourceData in sources)
 			{
 				count++;
 				// The counter is bumped before extended records are skipped, so keys in pageTitles
-				// stay equal to the record's one-based position in appr, the same numbering tasks
+				// stay equal to the record's one-based position in sources, the same numbering tasks
 				// use to refer to a source.
 				if (rawSourceData.GetIsExtended()) continue;
 
 				Telvozo.MyFamilyTree.Source source = new Telvozo.MyFamilyTree.Source();
 				pageTitles.Add(count, (string)GetObjectBaseId(source));
-				SetSourceAuthor(source, CreateAprh(rawSourceData.Author));
-				SetSourceTitle(source, CreateAprh(GetSourceTitleCode(rawSourceData)));
-				SetSourcePublisher(source, CreateAprh(GetSourcePublisherCode(rawSourceData)));
-				source.Abbreviation = (string)CreateAprh(GetSourceShortTitle(rawSourceData));
+				SetSourceAuthor(source, LookupText(rawSourceData.Author));
+				SetSourceTitle(source, LookupText(GetSourceTitleCode(rawSourceData)));
+				SetSourcePublisher(source, LookupText(GetSourcePublisherCode(rawSourceData)));
+				source.Abbreviation = (string)LookupText(GetSourceShortTitle(rawSourceData));
 				SetSourceActualText(source, CreateApsc(GetSourceActualTextCode(rawSourceData)));
 				((Telvozo.MyFamilyTree.NoteCollection)GetSourceNotes(source)).Add(CreateNote(GetSourceComments(rawSourceData)));
 
@@ -229,7 +229,7 @@ namespace App.Genealogy2
 				{
 					Telvozo.MyFamilyTree.SourceRepositoryCitation repository = new Telvozo.MyFamilyTree.SourceRepositoryCitation();
 					SetCitationRepository(repository, repositoryReference);
-					repository.CallNumber = (string)CreateAprh(GetSourceCallNumber(rawSourceData));
+					repository.CallNumber = (string)LookupText(GetSourceCallNumber(rawSourceData));
 					source.Repositories.Add(repository);
 				}
 
@@ -286,7 +286,7 @@ namespace App.Genealogy2
 
 		private static string LookupText(int index)
 		{
-			appn.TryGetValue(index, out Registry2.TextFragment fragment);
+			textFragments.TryGetValue(index, out Registry2.TextFragment fragment);
 			// An unknown index yields an empty string rather than null, so callers can concatenate
 			// or trim without checks.
 			return fragment?.Text ?? string.Empty;
@@ -294,12 +294,12 @@ namespace App.Genealogy2
 
 		private static string FormatKey(int part1, int part2, int part3, int part4)
 		{
-			return StringHelpers.JoinNonBlankValues(StringTable.GetString(39638), new string[] { (string)CreateAprh(part1), (string)CreateAprh(part2), (string)CreateAprh(part3), (string)CreateAprh(part4) });
+			return StringHelpers.JoinNonBlankValues(StringTable.GetString(39638), new string[] { (string)LookupText(part1), (string)LookupText(part2), (string)LookupText(part3), (string)LookupText(part4) });
 		}
 
 		private static string GetName(int part1, int part2, int part3)
 		{
-			return StringHelpers.JoinNonBlankValues(GetString(19724), new string[] { (string)CreateAprh(part1), (string)CreateAprh(part2), (string)CreateAprh(part3) });
+			return StringHelpers.JoinNonBlankValues(GetString(19724), new string[] { (string)LookupText(part1), (string)LookupText(part2), (string)LookupText(part3) });
 		}
 
 		private static Telvozo.MyFamilyTree.Quality ToQuality(int quality)

@@ -14,7 +14,7 @@ namespace App.Genealogy2 {
         private static void ImportRepositories()
         {
             int index = 0;
-            foreach (Genealogy5.Registry2.RepositoryRecord record in apps)
+            foreach (Genealogy5.Registry2.RepositoryRecord record in repositories)
             {
                 Repository repository = new Repository();
                 // The counter advances before the skip check, so a skipped primary record still
@@ -29,14 +29,14 @@ namespace App.Genealogy2 {
                 // The mapping is stored before any field is filled, so the id is the one the new
                 // repository object already has.
                 RepositoryIds.Add(index, (string)GetObjectBaseId(repository));
-                repository.Title = (string)CreateAprh(GetRepositoryNameCode(record));
+                repository.Title = (string)LookupText(GetRepositoryNameCode(record));
                 ((Address)GetRepositoryAddress(repository)).Details = StringExtensions.StringHelpers.JoinNonBlankValues(GetString(20150),
                 new string[] {
-                    (string)CreateAprh(record.Address1),
-                    (string)CreateAprh(record.Address2),
+                    (string)LookupText(record.Address1),
+                    (string)LookupText(record.Address2),
                     LookupText(record.GetOrdinal()),
-                    (string)CreateAprh(GetRepositorySlotK(record))});
-                SetAddressPhone(GetRepositoryAddress(repository), CreateAprh(record.Phone));
+                    (string)LookupText(GetRepositorySlotK(record))});
+                SetAddressPhone(GetRepositoryAddress(repository), LookupText(record.Phone));
                 AddNoteToCollection(repository.Notes, CreateApsb(record.Note));
                 ((DataCollection)TreeData).RepositoryCollection.Add(repository);
             }
@@ -49,19 +49,19 @@ namespace App.Genealogy2 {
         private static void ImportMediaObjects()
         {
             int index = 0;
-            foreach (Genealogy5.Registry2.MediaFile media in appw)
+            foreach (Genealogy5.Registry2.MediaFile media in mediaFiles)
             {
                 // The counter advances even when no file is created, so MediaIds keys match source
                 // positions and can have gaps, e.g. if the second record fails, the keys are 1 and
                 // 3.
                 index++;
-                PackagedFile file = PackagedFileHelpers.PackagedFileUtil.CreatePackagedFile(CreateAprh(GetMediaFileName(media)), TreeData, MediaPaths, null, null);
+                PackagedFile file = PackagedFileHelpers.PackagedFileUtil.CreatePackagedFile(LookupText(GetMediaFileName(media)), TreeData, MediaPaths, null, null);
                 // CreatePackagedFile can return null; such a record is skipped and no id is mapped
                 // for it.
                 if (file != null)
                 {
-                    SetPackagedFileTitle(GetPackagedFileProperties(file), CreateAprh(GetMediaCaption(media)));
-                    ((PackagedFileProperties)GetPackagedFileProperties(file)).Description = (string)CreateAprh(GetMediaDescription(media));
+                    SetPackagedFileTitle(GetPackagedFileProperties(file), LookupText(GetMediaCaption(media)));
+                    ((PackagedFileProperties)GetPackagedFileProperties(file)).Description = (string)LookupText(GetMediaDescription(media));
                     MediaIds.Add(index, (string)GetObjectBaseId(file));
                     ((DataCollection)TreeData).PackagedFileCollection.Add(file);
                 }
@@ -82,7 +82,7 @@ namespace App.Genealogy2 {
         private static void ImportPersons()
         {
             int index = 0;
-            foreach (Genealogy5.Registry2.Individual individual in appk)
+            foreach (Genealogy5.Registry2.Individual individual in individuals)
             {
                 Person person = (Person)CreateNamelessPerson();
                 // The counter advances before the sex check, so an individual skipped there still
@@ -109,7 +109,7 @@ namespace App.Genealogy2 {
                     continue;
                 }
 
-                string referenceNumber = (string)CreateAprh(GetPersonSlotP(individual));
+                string referenceNumber = (string)LookupText(GetPersonSlotP(individual));
                 // Blank reference numbers are not stored, so a person never gets an empty custom
                 // id.
                 if (!IsBlank(referenceNumber))
@@ -120,7 +120,7 @@ namespace App.Genealogy2 {
                     person.CustomIds.Add(referenceId);
                 }
 
-                string externalReference = (string)CreateAprh(GetPersonSlotL(individual));
+                string externalReference = (string)LookupText(GetPersonSlotL(individual));
                 if (!IsBlank(externalReference))
                 {
                     CustomUniqueId externalId = new CustomUniqueId();
@@ -154,15 +154,15 @@ namespace App.Genealogy2 {
                 SetNameCxlb(name, false);
                 SetNameIsPrimary(name, true);
                 SetNameNames(name, GetName(GetPersonSlotX(individual), GetPersonSlotZ(individual), GetPersonSlotAb(individual)));
-                SetNameSuffix(name, CreateAprh(GetPersonSuffixCode(individual)));
-                name.Prefix = (string)CreateAprh(GetPersonPrefixCode(individual));
-                SetNameNickname(name, CreateAprh(GetPersonNicknameCode(individual)));
-                SetNameSurname(name, CreateAprh(GetPersonSurnameCode(individual)));
+                SetNameSuffix(name, LookupText(GetPersonSuffixCode(individual)));
+                name.Prefix = (string)LookupText(GetPersonPrefixCode(individual));
+                SetNameNickname(name, LookupText(GetPersonNicknameCode(individual)));
+                SetNameSurname(name, LookupText(GetPersonSurnameCode(individual)));
                 SetNameCxlb(name, true);
                 AddNameToCollection(GetPersonNames(person), name);
-                ApplyApsg(person, CreateAprh(GetPersonSlotD(individual)), NameType.Married, null);
-                ApplyApsg(person, CreateAprh(GetPersonSlotN(individual)), NameType.Aka, null);
-                AddName(person, CreateAprh(GetPersonSlotR(individual)), NameType.Custom, GetString(45090));
+                ApplyApsg(person, LookupText(GetPersonSlotD(individual)), NameType.Married, null);
+                ApplyApsg(person, LookupText(GetPersonSlotN(individual)), NameType.Aka, null);
+                AddName(person, LookupText(GetPersonSlotR(individual)), NameType.Custom, GetString(45090));
                 // The last-saved value comes from the source record's modified date rather than
                 // the import time.
                 SetObjectBaseLastSaved(person, individual.GetModifiedDate());
@@ -184,8 +184,8 @@ namespace App.Genealogy2 {
                 string eventPlace = FormatKey(individual.GetBirthCount(), individual.GetDeathOrdinal(), GetPersonSlotFd(individual), GetPersonSlotFf(individual));
                 string otherPlace = (string)CreateApri(GetPersonSlotFt(individual), GetPersonSlotFv(individual), GetPersonSlotFx(individual), individual.GetDeathIsTextAlt());
                 string firstTemple = LookupText(GetPersonSlotHh(individual));
-                string secondTemple = (string)CreateAprh(individual.GetSurnameNote());
-                string cause = (string)CreateAprh(GetPersonSlotGf(individual));
+                string secondTemple = (string)LookupText(individual.GetSurnameNote());
+                string cause = (string)LookupText(GetPersonSlotGf(individual));
 
                 ((Fact)GetPersonBirth(person)).FactDate = (CustomDate)CreateAprx(GetPersonBirthDate(individual));
                 SetPlaceDescription(person.Birth.PlaceDetails, birthPlace);
@@ -216,11 +216,11 @@ namespace App.Genealogy2 {
                     Fact eventFact = new Fact();
                     eventFact.IsPrimary = true;
                     Genealogy5.Registry2.TitleRecord title = null;
-                    // EventType is 1-based into appu; zero or less means no title, and the generic
+                    // EventType is 1-based into titles; zero or less means no title, and the generic
                     // tag is used.
                     if (GetPersonEventType(individual) > 0)
                     {
-                        title = appu[individual.EventType - 1];
+                        title = titles[individual.EventType - 1];
                     }
                     if (title == null)
                     {
@@ -229,7 +229,7 @@ namespace App.Genealogy2 {
                     else
                     {
                         SetFactTag(eventFact, GetCitationSlotWs(title));
-                        eventFact.TagType = (string)CreateAprh(title.Title);
+                        eventFact.TagType = (string)LookupText(title.Title);
                         // Validation runs only when the tag and type come from a title record.
                         DistanceCalculators.FactValidator.Validate(eventFact, true);
                     }
