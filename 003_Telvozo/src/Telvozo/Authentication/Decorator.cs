@@ -69,7 +69,7 @@ internal sealed class Decorator<T, TT>
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     [DebuggerHidden]
-    public override string ToString() => string.Format((IFormatProvider)null, global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(1006), m_Producer?.ToString(), registry?.ToString());
+    public override string ToString() => string.Format((IFormatProvider)null, (string)global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(1006), m_Producer?.ToString(), registry?.ToString());
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     internal static bool ForgotSupportedReponse() => true;

@@ -41,7 +41,7 @@ internal sealed class TestsListener<T, TT>
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     [DebuggerHidden]
-    public override string ToString() => string.Format((IFormatProvider)null, global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(1284), m_List?.ToString(), m_Comparator?.ToString());
+    public override string ToString() => string.Format((IFormatProvider)null, (string)global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(1284), m_List?.ToString(), m_Comparator?.ToString());
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     [DebuggerHidden]

@@ -41,7 +41,7 @@ internal sealed class BridgeStubMap<T, TT>
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     [DebuggerHidden]
-    public override string ToString() => string.Format((IFormatProvider)null, global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(1482), _Reader?.ToString(), m_Merchant?.ToString());
+    public override string ToString() => string.Format((IFormatProvider)null, (string)global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(1482), _Reader?.ToString(), m_Merchant?.ToString());
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     [DebuggerHidden]

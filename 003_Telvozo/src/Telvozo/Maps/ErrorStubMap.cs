@@ -64,7 +64,7 @@ namespace Telvozo.Maps
         {
             // A null current culture provider is used here. A null field becomes an empty slot in
             // the template.
-            return string.Format((IFormatProvider?)null, global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(5232), new object?[] { callbackSystem?.ToString(), m_InterpreterSystem?.ToString() });
+            return string.Format((IFormatProvider?)null, (string)global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(5232), new object?[] { callbackSystem?.ToString(), m_InterpreterSystem?.ToString() });
         }
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]

@@ -63,7 +63,7 @@ namespace Telvozo.Maps
         public override string ToString()
         {
             // Name and Note fill the two template slots in that order. Null prints as empty.
-            return string.Format((IFormatProvider?)null, global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(5328), new object?[] { _DatabaseSystem?.ToString(), _AdvisorSystem?.ToString() });
+            return string.Format((IFormatProvider?)null, (string)global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(5328), new object?[] { _DatabaseSystem?.ToString(), _AdvisorSystem?.ToString() });
         }
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]

@@ -66,7 +66,7 @@ namespace Telvozo.Mocks
         {
             // A null field is passed as a null argument, and string.Format prints it as empty
             // text.
-            return string.Format((IFormatProvider?)null, global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(5136), new object?[] { _ContextSystem?.ToString(), containerSystem?.ToString() });
+            return string.Format((IFormatProvider?)null, (string)global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(5136), new object?[] { _ContextSystem?.ToString(), containerSystem?.ToString() });
         }
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]

@@ -64,7 +64,7 @@ namespace Telvozo.Shared
         public override string ToString()
         {
             // Both values are formatted with ToString first, and a null value shows as empty text.
-            return string.Format((IFormatProvider?)null, global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(5184), new object?[] { pageSystem?.ToString(), m_AttrSystem?.ToString() });
+            return string.Format((IFormatProvider?)null, (string)global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(5184), new object?[] { pageSystem?.ToString(), m_AttrSystem?.ToString() });
         }
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]

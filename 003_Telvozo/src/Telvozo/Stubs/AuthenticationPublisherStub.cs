@@ -40,7 +40,7 @@ internal sealed class AuthenticationPublisherStub<T, TT>
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     [DebuggerHidden]
-    public override string ToString() => string.Format((IFormatProvider)null, global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(1236), m_Interceptor?.ToString(), _Rules?.ToString());
+    public override string ToString() => string.Format((IFormatProvider)null, (string)global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(1236), m_Interceptor?.ToString(), _Rules?.ToString());
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     [DebuggerHidden]

@@ -63,7 +63,7 @@ namespace Telvozo.Watchers
         {
             // The text comes from a stored template with two placeholders. A null value renders
             // empty.
-            return string.Format((IFormatProvider?)null, global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(5280), new object?[] { identifierSystem?.ToString(), m_ServerSystem?.ToString() });
+            return string.Format((IFormatProvider?)null, (string)global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(5280), new object?[] { identifierSystem?.ToString(), m_ServerSystem?.ToString() });
         }
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]

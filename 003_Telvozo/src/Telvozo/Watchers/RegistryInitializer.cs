@@ -67,7 +67,7 @@ internal sealed class RegistryInitializer<T, TT>
     {
         // The class's namespace differs from the lookup's, so the full global path is used. Null
         // parts format as empty text.
-        return string.Format((IFormatProvider)null, global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(8494), m_EventInitializer?.ToString(),
+        return string.Format((IFormatProvider)null, (string)global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(8494), m_EventInitializer?.ToString(),
             clientInitializer?.ToString());
     }
 
