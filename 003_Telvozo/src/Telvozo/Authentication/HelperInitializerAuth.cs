@@ -319,7 +319,7 @@ namespace Telvozo.Authentication
     [MethodImpl(MethodImplOptions.NoInlining)]
     internal static Date TestSupportedSystem(object a, double ident)
     {
-      return ((RegErrorMessage) a).ReadGenericPublisher(res: ident);
+      return ((RegErrorMessage) a).ReadGenericPublisher(ident);
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]

@@ -397,7 +397,7 @@ namespace Telvozo.Listeners{
             }
             internal static object InvokeOnDispatcher (object dispatcher, object method, object args)
             {
-                return ((Dispatcher)dispatcher).Invoke((Delegate)method, (object[]) args);
+                return ((System.Windows.Threading.Dispatcher)dispatcher).Invoke((Delegate)method, (object[]) args);
             }
 
             internal static object CurrentTaskbarItemInfo ()

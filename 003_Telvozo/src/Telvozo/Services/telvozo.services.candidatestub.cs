@@ -62,7 +62,7 @@ namespace Telvozo.Services
         public override string ToString()
         {
             // Each null value is passed as null, and string.Format writes that as empty text.
-            return string.Format(null, MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(4008), new object[2]
+            return string.Format(null, global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(4008), new object[2]
             {
             this._IteratorSystem != null ? this._IteratorSystem.ToString() : null,
             this._ExpressionSystem != null ? this._ExpressionSystem.ToString() : null

@@ -27,7 +27,7 @@ namespace Telvozo.Shared
         {
             get
             {
-                MyFamilyTree.Messages.DatabaseTokenizer metric = MyFamilyTree.Messages.DatabaseTokenizer.Digitizer;
+                global::MyFamilyTree.Messages.DatabaseTokenizer metric = global::MyFamilyTree.Messages.DatabaseTokenizer.Digitizer;
                 return (Telvozo.Stubs.EscapeFormat) Telvozo.States.StubCodeState.PushDic(metric);
             }
         }

@@ -1042,7 +1042,7 @@ namespace Telvozo.Shared
             // higher priority that was already queued is processed before it returns.
             DispatcherFrame frame = new DispatcherFrame();
 
-            Dispatcher.CurrentDispatcher.BeginInvoke(DispatcherPriority.Render, new DispatcherOperationCallback(delegate (object argument)
+            System.Windows.Threading.Dispatcher.CurrentDispatcher.BeginInvoke(DispatcherPriority.Render, new DispatcherOperationCallback(delegate (object argument)
             {
                 frame.Continue = false;
                 return null;
@@ -1050,7 +1050,7 @@ namespace Telvozo.Shared
 
             // Blocks until the callback sets Continue to false. Calling this off a dispatcher
             // thread, or while dispatcher processing is disabled, throws.
-            Dispatcher.PushFrame(frame);
+            System.Windows.Threading.Dispatcher.PushFrame(frame);
         }
 
         #endregion

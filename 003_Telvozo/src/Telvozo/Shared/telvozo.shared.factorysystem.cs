@@ -64,7 +64,7 @@ namespace Telvozo.Shared
         {
             // Null values become null arguments, which appear as empty text. A null provider
             // formats with the current culture.
-            return string.Format(null, MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(3894), new object[2]
+            return string.Format(null, global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(3894), new object[2]
             {
             this.algoSystem != null ? this.algoSystem.ToString() : null,
             this.dispatcherSystem != null ? this.dispatcherSystem.ToString() : null

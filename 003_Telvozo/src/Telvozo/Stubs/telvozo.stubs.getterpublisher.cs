@@ -62,7 +62,7 @@ namespace Telvozo.Stubs
         {
             // Null values become null arguments, which format as empty text in the current
             // culture.
-            return string.Format(null, MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(4408), new object[2]
+            return string.Format(null, global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(4408), new object[2]
             {
             this.m_ClientSystem != null ? this.m_ClientSystem.ToString() : null,
             this.m_CreatorSystem != null ? this.m_CreatorSystem.ToString() : null

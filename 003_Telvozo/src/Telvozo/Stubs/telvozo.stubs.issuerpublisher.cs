@@ -62,7 +62,7 @@ namespace Telvozo.Stubs
         {
             // Null values are passed as null, and string.Format renders them as empty text. A null
             // provider means the current culture is used.
-            return string.Format(null, MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(3772), new object[2]
+            return string.Format(null, global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(3772), new object[2]
             {
             this.m_IssuerSystem != null ? this.m_IssuerSystem.ToString() : null,
             this._GetterSystem != null ? this._GetterSystem.ToString() : null

@@ -156,7 +156,7 @@ namespace Telvozo.Watchers
 
         internal static object SetDistributedTokenizer(int info_Y)
         {
-            return MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(info_Y);
+            return global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(info_Y);
         }
 
         internal static object StartDistributedTokenizer(object a, object b, object c)

@@ -65,7 +65,7 @@ namespace Telvozo.Watchers
         {
             // Nulls are formatted as empty text. A null provider means the current culture
             // applies.
-            return string.Format(null, MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(4172), new object[2]
+            return string.Format(null, global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(4172), new object[2]
             {
             this.m_ObserverSystem != null ? this.m_ObserverSystem.ToString() : null,
             this.definitionSystem != null ? this.definitionSystem.ToString() : null
