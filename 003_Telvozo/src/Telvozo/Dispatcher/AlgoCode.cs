@@ -358,7 +358,7 @@ namespace Telvozo.Dispatcher
                 left *= -1;
             }
             var iterator = new UIDate(left, key.Month, key.Day, key.Era, key.IsLeapMonth, key.IsLeapDay);
-            iterator.Year += QuerySupportedConfig(this, key);
+            iterator.Year += (int)QuerySupportedConfig(this, key);
             return iterator;
         }
 

@@ -460,7 +460,7 @@ namespace Telvozo.Records
                     // Only pieces that CalcGenericAnnotation can turn into a year, month and day
                     // are added. Pieces that fail are skipped silently.
                     if (this.CalcGenericAnnotation(input, altCalendar, out year, out month, out day))
-                        this.AddDate(schemaServiceConfigList, year, month, day, altCalendar, result);
+                        AddDate(schemaServiceConfigList, year, month, day, altCalendar, result);
                 }
                 return schemaServiceConfigList;
             }

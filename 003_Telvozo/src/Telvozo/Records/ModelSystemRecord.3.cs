@@ -14,7 +14,7 @@ namespace Telvozo.Records
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             internal static uint CompareFailureParams(object value) {
-                return z.ComputeStringHash((string)value);
+                return StringHasher.ComputeStringHash((string)value);
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             internal static bool CallFailureParams(object left, object right) {
@@ -408,7 +408,7 @@ namespace Telvozo.Records
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             internal static uint MoveFailureParams(object value) {
-                return z.ComputeStringHash((string)value);
+                return StringHasher.ComputeStringHash((string)value);
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             internal static bool ListFailureParams(object left, object right) {

@@ -527,7 +527,7 @@ namespace Telvozo.Records
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			internal static bool PrepareFailureParams(object a)
 			{
-				return ((Group)a).Success;
+				return ((System.Text.RegularExpressions.Group)a).Success;
 			}
 
 			/// <summary>

@@ -52,7 +52,7 @@ namespace Telvozo.Services
 					return;
 				}
 				m_CurrentView = value;
-				OnPropertyChanged(CustomerCustomer.DeleteGenericInitializer(29590));
+				OnPropertyChanged((string)CustomerCustomer.DeleteGenericInitializer(29590));
 			}
 		}
 		#endregion

@@ -1876,7 +1876,7 @@ AssetDistributedHelper(RevertDistributedRole());
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static uint AwakeDistributedHelper(object a)
         {
-            return z.ComputeStringHash((string)a);
+            return StringHasher.ComputeStringHash((string)a);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object MoveDistributedHelper(int up, int down, Gender otherGender, Gender gender, bool isVariant)

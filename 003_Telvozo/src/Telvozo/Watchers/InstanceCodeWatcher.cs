@@ -24,7 +24,7 @@ namespace Telvozo.Watchers
         {
             try
             {
-                using (var namedpipeclientstream = new NamedPipeClientStream(global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(16402), pipeName, PipeDirection.Out))
+                using (var namedpipeclientstream = new NamedPipeClientStream((string)global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(16402), pipeName, PipeDirection.Out))
                 {
                     namedpipeclientstream.Connect(timeout);
                     // The whole message is written before Flush. The receiver reads until the

@@ -594,7 +594,7 @@ namespace Telvozo.Watchers
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static uint DefineSupportedEvent(object text)
 		{
-			return z.ComputeStringHash((string)text);
+			return StringHasher.ComputeStringHash((string)text);
 		}
 	}
 }
