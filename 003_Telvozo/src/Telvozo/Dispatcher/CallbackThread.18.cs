@@ -159,6 +159,43 @@ namespace Telvozo.Dispatcher
 		}
 
 
+		// The import's shared state. The lookups are made by the static constructor below; the
+		// rest are set as the import reads the file.
+		private static global::Telvozo.Authentication.GlobalCode _WorkerThread;
+		private static global::Telvozo.Authentication.GlobalCode _MappingThread;
+		private static global::Telvozo.MyFamilyTree.GedcomByteReader m_InfoThread;
+		private static System.IO.Stream interpreterThread;
+		private static System.IO.TextWriter identifierThread;
+		private static System.Collections.Generic.Dictionary<string, string> m_ServerThread;
+		private static System.Collections.Generic.Dictionary<string, string> _DatabaseThread;
+		private static System.Collections.Generic.Dictionary<string, global::Telvozo.MyFamilyTree.Note> _AdvisorThread;
+		private static System.Collections.Generic.Dictionary<string, global::Telvozo.Watchers.AccountBroadcaster> _MockThread;
+		private static System.Collections.Generic.Dictionary<string, string> _ConfigThread;
+		private static System.Collections.Generic.Dictionary<string, string> baseThread;
+		private static System.Collections.Generic.Dictionary<string, string> m_RefThread;
+		private static System.Collections.Generic.Dictionary<string, string> m_FacadeThread;
+		private static System.Collections.Generic.Dictionary<string, WrapperPolicy> productThread;
+		private static System.Collections.Generic.Dictionary<string, ConfigInvocationClass> managerThread;
+		private static System.Collections.Generic.Dictionary<string, ConfigInvocationClass> watcherThread;
+		private static System.Collections.Generic.Dictionary<string, string> m_ValThread;
+		private static System.Collections.Generic.List<CandidatePolicy> _StatusThread;
+		private static System.Collections.Generic.Stack<string> _CandidateThread;
+		private static char[] m_QueueThread;
+		private static System.Text.RegularExpressions.Regex m_StateThread;
+		private static System.Text.StringBuilder paramsThread;
+		private static bool m_SpecificationThread;
+		private static bool m_ComposerThread;
+		private static bool m_ConfigurationThread;
+		private static bool _MethodThread;
+		private static long _SerializerThread;
+		private static long m_WrapperThread;
+		private static long m_RequestThread;
+		private static string m_UtilsThread;
+		private static string m_InstanceThread;
+		private static string _TokenThread;
+		private static string _ModelThread;
+		private static string _GlobalThread;
+
 		/// <summary>
 		/// Creates every shared lookup before any static member is used. Each import fills these
 		/// maps, so they must exist before the first parse call.

@@ -27,6 +27,41 @@ namespace Telvozo.Mocks
         {
         }
 
+        // The import's shared state. The lookups are made by the static constructor below; the
+        // rest are set as the import reads the file.
+        private static GlobalCode _WorkerSchema;
+        private static GlobalCode mappingSchema;
+        private static GedcomByteReader m_IdentifierSchema;
+        private static Stream _InfoSchema;
+        private static TextWriter serverSchema;
+        private static Dictionary<string, string> _DatabaseSchema;
+        private static Dictionary<string, string> advisorSchema;
+        private static Dictionary<string, Note> m_MockSchema;
+        private static Dictionary<string, AccountBroadcaster> configSchema;
+        private static Dictionary<string, string> baseSchema;
+        private static Dictionary<string, string> m_RefSchema;
+        private static Dictionary<string, string> _FacadeSchema;
+        private static Dictionary<string, string> m_ProductSchema;
+        private static Dictionary<string, WorkerParamWorker> managerSchema;
+        private static Dictionary<string, ParserInitializerAuth> _WatcherSchema;
+        private static Dictionary<string, ParserInitializerAuth> m_ValSchema;
+        private static List<InterpreterErrorMessage> m_StatusSchema;
+        private static Stack<string> candidateSchema;
+        private static char[] _QueueSchema;
+        private static Regex m_StateSchema;
+        private static StringBuilder _ParamsSchema;
+        private static bool _SpecificationSchema;
+        private static bool m_ComposerSchema;
+        private static bool configurationSchema;
+        private static bool methodSchema;
+        private static long _SerializerSchema;
+        private static long m_WrapperSchema;
+        private static long m_RequestSchema;
+        private static string _UtilsSchema;
+        private static string instanceSchema;
+        private static string tokenSchema;
+        private static string modelSchema;
+
         /// <summary>
         /// Sets up the shared lookup tables, stacks and buffers once, before any instance or static
         /// member is used.

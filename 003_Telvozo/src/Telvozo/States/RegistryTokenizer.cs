@@ -1938,5 +1938,15 @@ AssetDistributedHelper(RevertDistributedRole());
         {
             return Telvozo.Watchers.PropertyCodeWatcher.ViewList(value);
         }
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static void SortDistributedParams(object a, int variant, int up, int down, int gender, object value)
+        {
+            ((string[,,,])a)[variant, up, down, gender] = (string)value;
+        }
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static object ValidateDistributedHelper(object a, int variant, int up, int down, int gender)
+        {
+            return ((string[,,,])a)[variant, up, down, gender];
+        }
     }
 }

@@ -157,6 +157,30 @@ namespace Telvozo.Watchers
         {
         }
 
+        // The import's shared state. The collections are made by the static constructor below;
+        // the rest are set as the import reads the file.
+        private static global::Telvozo.Authentication.GlobalCode m_ObjectSchema;
+        private static global::Telvozo.Authentication.GlobalCode m_ProcSchema;
+        private static global::Telvozo.MyFamilyTree.GedcomByteReader descriptorSchema;
+        private static System.IO.Stream resolverSchema;
+        private static System.IO.StreamWriter roleSchema;
+        private static Dictionary<string, SerializerParamWorker> taskSchema;
+        private static Dictionary<string, ProductServiceFactory> m_ExceptionSchema;
+        private static Dictionary<string, string> testsSchema;
+        private static List<StructGetter> repositorySchema;
+        private static Stack<string> paramService;
+        private static char[] serviceService;
+        private static bool m_SystemService;
+        private static bool codeService;
+        private static bool m_ErrorService;
+        private static bool _BridgeService;
+        private static long fieldService;
+        private static long annotationService;
+        private static long stubService;
+        private static string schemaService;
+        private static string m_InitializerService;
+        private static string publisherService;
+
         /// <summary>
         /// Builds the shared state before any static member is used. The report path starts empty,
         /// and the collections start empty so that lookups need no null checks.
