@@ -479,13 +479,13 @@ namespace Telvozo.Authentication
                 if (!includeAge)
                     return birth;
 
-                return string.Format(global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(50630), birth, ageText);
+                return string.Format((string)global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(50630), birth, ageText);
             }
 
             if (!includeAge)
-                return string.Format(global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(50586), birth, death);
+                return string.Format((string)global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(50586), birth, death);
 
-            return string.Format(global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(50652), birth, death, ageText);
+            return string.Format((string)global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(50652), birth, death, ageText);
         }
 
         #endregion

@@ -18,18 +18,18 @@ namespace Telvozo.Dispatcher
 				m_ConfigurationThread = true;
 				((System.IO.TextWriter)identifierThread)?.WriteLine(Telvozo.MyFamilyTreeLocalization.Properties.Resources.Gedcom_UnsupportedLines);
 				((System.IO.TextWriter)identifierThread)?.WriteLine();
-				((System.IO.TextWriter)identifierThread)?.WriteLine(global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(59742), new object[] {Telvozo.MyFamilyTreeLocalization.Properties.Resources.Gedcom_Line, Telvozo.MyFamilyTreeLocalization.Properties.Resources.Gedcom_Level, Telvozo.MyFamilyTreeLocalization.Properties.Resources.Gedcom_Tag, Telvozo.MyFamilyTreeLocalization.Properties.Resources.Gedcom_Data, (object)'\t'});
+				((System.IO.TextWriter)identifierThread)?.WriteLine((string)global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(59742), new object[] {Telvozo.MyFamilyTreeLocalization.Properties.Resources.Gedcom_Line, Telvozo.MyFamilyTreeLocalization.Properties.Resources.Gedcom_Level, Telvozo.MyFamilyTreeLocalization.Properties.Resources.Gedcom_Tag, Telvozo.MyFamilyTreeLocalization.Properties.Resources.Gedcom_Data, (object)'\t'});
 			}
 
 			// A caller-supplied line number wins even when the text is empty. The row then holds
 			// the number, two placeholder columns and the text.
 			if (connection.HasValue)
 			{
-				((System.IO.TextWriter)identifierThread)?.WriteLine(global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(59742), new object[] {(object)connection, global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(23056), global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(23056), init, (object)'\t'});
+				((System.IO.TextWriter)identifierThread)?.WriteLine((string)global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(59742), new object[] {(object)connection, global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(23056), global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(23056), init, (object)'\t'});
 			}
 			else if (!string.IsNullOrWhiteSpace(init))
 			{
-				((System.IO.TextWriter)identifierThread)?.WriteLine(global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(59742), new object[] {global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(23056), global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(23056), global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(23056), init, (object)'\t'});
+				((System.IO.TextWriter)identifierThread)?.WriteLine((string)global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(59742), new object[] {global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(23056), global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(23056), global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(23056), init, (object)'\t'});
 			}
 			else
 			{
@@ -38,11 +38,11 @@ namespace Telvozo.Dispatcher
 				// its fields.
 				if (string.IsNullOrWhiteSpace(((Telvozo.Authentication.GlobalCode)_WorkerThread).Tag))
 				{
-					((System.IO.TextWriter)identifierThread)?.WriteLine(global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(59742), new object[] {(object)_SerializerThread, global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(23056), global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(23056), Telvozo.MyFamilyTreeLocalization.Properties.Resources.Gedcom_InvalidLine, (object)'\t'});
+					((System.IO.TextWriter)identifierThread)?.WriteLine((string)global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(59742), new object[] {(object)_SerializerThread, global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(23056), global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(23056), Telvozo.MyFamilyTreeLocalization.Properties.Resources.Gedcom_InvalidLine, (object)'\t'});
 				}
 				else
 				{
-					((System.IO.TextWriter)identifierThread)?.WriteLine(global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(59742), new object[] {(object)_SerializerThread, (object)((Telvozo.Authentication.GlobalCode)_WorkerThread).Level, ((Telvozo.Authentication.GlobalCode)_WorkerThread).Tag, ((Telvozo.Authentication.GlobalCode)_WorkerThread).Data, (object)'\t'});
+					((System.IO.TextWriter)identifierThread)?.WriteLine((string)global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(59742), new object[] {(object)_SerializerThread, (object)((Telvozo.Authentication.GlobalCode)_WorkerThread).Level, ((Telvozo.Authentication.GlobalCode)_WorkerThread).Tag, ((Telvozo.Authentication.GlobalCode)_WorkerThread).Data, (object)'\t'});
 				}
 			}
 		}

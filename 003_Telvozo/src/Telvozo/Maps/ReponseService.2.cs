@@ -182,7 +182,7 @@ namespace Telvozo.Maps {
         if (newFact.Tag == CustomerCustomer.DeleteGenericInitializer(59172)) {
           // This fact type is built as an LDS baptism, with a temple code taken from the place
           // text.
-          LDSBaptismFact ldsBaptism = new LDSBaptismFact(CustomerCustomer.DeleteGenericInitializer(59172));
+          LDSBaptismFact ldsBaptism = new LDSBaptismFact((string)CustomerCustomer.DeleteGenericInitializer(59172));
           ldsBaptism.FactType = FactType.LDS;
           ldsBaptism.IsPrimary = true;
           ldsBaptism.TempleCode = SortParameter(fact.Place);

@@ -106,7 +106,7 @@ namespace Telvozo.Mocks
                 configurationSchema = true;
                 serverSchema?.WriteLine(Resources.Gedcom_UnsupportedLines);
                 serverSchema?.WriteLine();
-                serverSchema?.WriteLine(global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(59742),
+                serverSchema?.WriteLine((string)global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(59742),
                     Resources.Gedcom_Line, Resources.Gedcom_Level, Resources.Gedcom_Tag, Resources.Gedcom_Data, '\t');
             }
 
@@ -114,7 +114,7 @@ namespace Telvozo.Mocks
             // number and the text in the data column, and nothing else is written for this call.
             if (counter.HasValue)
             {
-                serverSchema?.WriteLine(global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(59742),
+                serverSchema?.WriteLine((string)global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(59742),
                     counter,
                     global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(23056),
                     global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(23056),
@@ -126,7 +126,7 @@ namespace Telvozo.Mocks
             // free notes can sit in the report beside line entries.
             if (!string.IsNullOrWhiteSpace(spec))
             {
-                serverSchema?.WriteLine(global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(59742),
+                serverSchema?.WriteLine((string)global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(59742),
                     global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(23056),
                     global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(23056),
                     global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(23056),
@@ -138,7 +138,7 @@ namespace Telvozo.Mocks
             // number and blank level and tag columns.
             if (string.IsNullOrWhiteSpace(_WorkerSchema.Tag))
             {
-                serverSchema?.WriteLine(global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(59742),
+                serverSchema?.WriteLine((string)global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(59742),
                     _SerializerSchema,
                     global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(23056),
                     global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(23056),
@@ -148,7 +148,7 @@ namespace Telvozo.Mocks
 
             // Otherwise the current parsed line is written in full: counted line number, level,
             // tag and data, separated by tabs.
-            serverSchema?.WriteLine(global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(59742),
+            serverSchema?.WriteLine((string)global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(59742),
                 _SerializerSchema, _WorkerSchema.Level, _WorkerSchema.Tag, _WorkerSchema.Data, '\t');
         }
 

@@ -116,7 +116,7 @@ namespace Telvozo.Mocks
                     // Note texts are joined in the order of set.Notes.Notes with the separator
                     // returned for 57972. A person with no notes gets an empty ImportText, and a
                     // single note yields its text with no separator.
-                    set.Story.ImportText = string.Join(global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(57972), from note in set.Notes.Notes
+                    set.Story.ImportText = string.Join((string)global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(57972), from note in set.Notes.Notes
                                                            select RunBase(note));
                 }
             }

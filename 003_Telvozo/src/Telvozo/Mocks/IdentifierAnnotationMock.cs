@@ -130,7 +130,7 @@ namespace Telvozo.Mocks
                                       Type.GetTypeFromCLSID(
                                           new Guid(CustomerCustomer.DeleteGenericInitializer(147056))))).ShowAcquireImage(
                                       WiaDeviceType.ScannerDeviceType, WiaImageIntent.UnspecifiedIntent,
-                                      WiaImageBias.MaximizeQuality, CustomerCustomer.DeleteGenericInitializer(147512), false, true, false);
+                                      WiaImageBias.MaximizeQuality, (string)CustomerCustomer.DeleteGenericInitializer(147512), false, true, false);
                 // ShowAcquireImage returns null when the user cancels the dialog.
                 if (imghandler != null)
                 {

@@ -27,18 +27,18 @@ namespace Telvozo.Services
             {
                 roles = new List<KeyValuePair<string, int>>();
 
-                roles.Add(new KeyValuePair<string, int>(global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(166732), 1));
-                roles.Add(new KeyValuePair<string, int>(global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(166744), 2));
-                roles.Add(new KeyValuePair<string, int>(global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(72992), 3));
-                roles.Add(new KeyValuePair<string, int>(global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(98856), 4));
-                roles.Add(new KeyValuePair<string, int>(global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(114310), 5));
-                roles.Add(new KeyValuePair<string, int>(global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(95074), 6));
+                roles.Add(new KeyValuePair<string, int>((string)global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(166732), 1));
+                roles.Add(new KeyValuePair<string, int>((string)global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(166744), 2));
+                roles.Add(new KeyValuePair<string, int>((string)global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(72992), 3));
+                roles.Add(new KeyValuePair<string, int>((string)global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(98856), 4));
+                roles.Add(new KeyValuePair<string, int>((string)global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(114310), 5));
+                roles.Add(new KeyValuePair<string, int>((string)global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(95074), 6));
 
                 // Negative values are never written into a code. -1 and -2 change how the next
                 // character is treated, as PostAttribute shows.
-                roles.Add(new KeyValuePair<string, int>(global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(166764), -1));
-                roles.Add(new KeyValuePair<string, int>(global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(166778), -2));
-                roles.Add(new KeyValuePair<string, int>(global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(51194), -3));
+                roles.Add(new KeyValuePair<string, int>((string)global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(166764), -1));
+                roles.Add(new KeyValuePair<string, int>((string)global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(166778), -2));
+                roles.Add(new KeyValuePair<string, int>((string)global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(51194), -3));
 
                 m_PoolConnection = roles;
             }

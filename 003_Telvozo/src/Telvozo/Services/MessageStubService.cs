@@ -681,7 +681,7 @@ namespace Telvozo.Services
                             File.SetAttributes(newPathOriginal, FileAttributes.Normal);
                         }
 
-                        file.OriginalFileName = Path.Combine(CustomerCustomer.DeleteGenericInitializer(83648), fileNameOriginal);
+                        file.OriginalFileName = Path.Combine((string)CustomerCustomer.DeleteGenericInitializer(83648), fileNameOriginal);
                     }
 
                     // Files that are not photos keep one file only: the relative path points at
@@ -723,7 +723,7 @@ namespace Telvozo.Services
                         File.SetAttributes(newPath, FileAttributes.Normal);
                     }
 
-                    file.RelativePath = Path.Combine(CustomerCustomer.DeleteGenericInitializer(83648), fileName);
+                    file.RelativePath = Path.Combine((string)CustomerCustomer.DeleteGenericInitializer(83648), fileName);
                 }
 
                 catch

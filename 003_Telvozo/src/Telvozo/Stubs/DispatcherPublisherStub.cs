@@ -32,7 +32,7 @@ namespace Telvozo.Stubs
         {
             // A negative size is rejected before any rental, so the old lease is still intact when
             // this throws.
-            if (rowcounter < 0) throw new ArgumentOutOfRangeException(CustomerCustomer.DeleteGenericInitializer(22786), CustomerCustomer.DeleteGenericInitializer(22798));
+            if (rowcounter < 0) throw new ArgumentOutOfRangeException((string)CustomerCustomer.DeleteGenericInitializer(22786), (string)CustomerCustomer.DeleteGenericInitializer(22798));
 
             var v1 = PrintStub(rowcounter);
             // Copies only the overlap: growing 4 to 10 copies 4 items and leaves 6 default slots;
@@ -56,7 +56,7 @@ namespace Telvozo.Stubs
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         virtual internal T[] SortGenericPublisher(int insert_KEYAt)
         {
-            if (insert_KEYAt < 0) throw new ArgumentOutOfRangeException(CustomerCustomer.DeleteGenericInitializer(22786), CustomerCustomer.DeleteGenericInitializer(22798));
+            if (insert_KEYAt < 0) throw new ArgumentOutOfRangeException((string)CustomerCustomer.DeleteGenericInitializer(22786), (string)CustomerCustomer.DeleteGenericInitializer(22798));
             // Zero length always yields the one shared empty array, which is never pooled.
             if (insert_KEYAt == 0) return m_FactoryPublisher;
 
@@ -72,7 +72,7 @@ namespace Telvozo.Stubs
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         virtual internal void ManageGenericPublisher(T[] ident)
         {
-            if (ident == null) throw new ArgumentNullException(CustomerCustomer.DeleteGenericInitializer(22836));
+            if (ident == null) throw new ArgumentNullException((string)CustomerCustomer.DeleteGenericInitializer(22836));
             // Empty arrays are not pooled, matching the zero-length case in rental.
             if (ident.Length == 0) return;
 

@@ -456,7 +456,7 @@ namespace Telvozo.Stubs
 
                     foreach (Fact fact in facts)
                     {
-                        fact.OnPropertyChanged(global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(88324));
+                        fact.OnPropertyChanged((string)global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(88324));
                     }
                 }
                 else if (typeof(T) == typeof(Name))

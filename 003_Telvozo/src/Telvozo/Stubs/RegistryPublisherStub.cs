@@ -21,16 +21,16 @@ namespace Telvozo.Stubs
 			this.blockSize = ((HashAlgorithm)this.hmac).HashSize / 8;
 			if (key == null)
 			{
-				throw new ArgumentNullException(CustomerCustomer.DeleteGenericInitializer(212278));
+				throw new ArgumentNullException((string)CustomerCustomer.DeleteGenericInitializer(212278));
 			}
 			if (key.Length < this.minKeyLength)
 			{
-				throw new ArgumentException(CustomerCustomer.DeleteGenericInitializer(212290), CustomerCustomer.DeleteGenericInitializer(212278));
+				throw new ArgumentException((string)CustomerCustomer.DeleteGenericInitializer(212290), CustomerCustomer.DeleteGenericInitializer(212278));
 			}
 			// Fewer than 1000 iterations is rejected before anything is stored.
 			if (iterations < 1000)
 			{
-				throw new ArgumentOutOfRangeException(CustomerCustomer.DeleteGenericInitializer(212382), CustomerCustomer.DeleteGenericInitializer(212406));
+				throw new ArgumentOutOfRangeException((string)CustomerCustomer.DeleteGenericInitializer(212382), (string)CustomerCustomer.DeleteGenericInitializer(212406));
 			}
 			// Key and salt are stored as the values returned by InterruptAttr, not as the caller's
 			// arrays. Dispose clears these stored arrays.
@@ -39,7 +39,7 @@ namespace Telvozo.Stubs
 			byte[] array = (salt == null) ? null : PolicyPublisherStub.InterruptAttr(salt);
 			if (array == null)
 			{
-				throw new ArgumentNullException(CustomerCustomer.DeleteGenericInitializer(212522));
+				throw new ArgumentNullException((string)CustomerCustomer.DeleteGenericInitializer(212522));
 			}
 			this.salt = array;
 			((KeyedHashAlgorithm)this.hmac).Key = (byte[])this.salt;

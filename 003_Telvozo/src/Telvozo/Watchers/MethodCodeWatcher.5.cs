@@ -30,7 +30,7 @@ namespace Telvozo.Watchers
                 m_ErrorService = true;
                 ((System.IO.StreamWriter)roleSchema)?.WriteLine(MyFamilyTreeLocalization.Properties.Resources.Gedcom_UnsupportedLines);
                 ((System.IO.StreamWriter)roleSchema)?.WriteLine();
-                ((System.IO.StreamWriter)roleSchema)?.WriteLine(global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(59742), MyFamilyTreeLocalization.Properties.Resources.Gedcom_Line,
+                ((System.IO.StreamWriter)roleSchema)?.WriteLine((string)global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(59742), MyFamilyTreeLocalization.Properties.Resources.Gedcom_Line,
                     MyFamilyTreeLocalization.Properties.Resources.Gedcom_Level, MyFamilyTreeLocalization.Properties.Resources.Gedcom_Tag, MyFamilyTreeLocalization.Properties.Resources.Gedcom_Data, '\t');
             }
 
@@ -38,7 +38,7 @@ namespace Telvozo.Watchers
             // column, and the level and tag columns are left blank.
             if (lineNumber.HasValue)
             {
-                ((System.IO.StreamWriter)roleSchema)?.WriteLine(global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(59742), lineNumber, global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(23056), global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(23056), text,
+                ((System.IO.StreamWriter)roleSchema)?.WriteLine((string)global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(59742), lineNumber, global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(23056), global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(23056), text,
                     '\t');
                 return;
             }
@@ -47,7 +47,7 @@ namespace Telvozo.Watchers
             // blank.
             if (!string.IsNullOrWhiteSpace(text))
             {
-                ((System.IO.StreamWriter)roleSchema)?.WriteLine(global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(59742), global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(23056), global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(23056), global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(23056), text, '\t');
+                ((System.IO.StreamWriter)roleSchema)?.WriteLine((string)global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(59742), global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(23056), global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(23056), global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(23056), text, '\t');
                 return;
             }
 
@@ -55,11 +55,11 @@ namespace Telvozo.Watchers
             // line without a tag is reported as invalid instead of having its fields written.
             if (string.IsNullOrWhiteSpace(((Telvozo.Authentication.GlobalCode)m_ObjectSchema).Tag))
             {
-                ((System.IO.StreamWriter)roleSchema)?.WriteLine(global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(59742), fieldService, global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(23056), global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(23056), MyFamilyTreeLocalization.Properties.Resources.Gedcom_InvalidLine, '\t');
+                ((System.IO.StreamWriter)roleSchema)?.WriteLine((string)global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(59742), fieldService, global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(23056), global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(23056), MyFamilyTreeLocalization.Properties.Resources.Gedcom_InvalidLine, '\t');
                 return;
             }
 
-            ((System.IO.StreamWriter)roleSchema)?.WriteLine(global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(59742), fieldService, ((Telvozo.Authentication.GlobalCode)m_ObjectSchema).Level, ((Telvozo.Authentication.GlobalCode)m_ObjectSchema).Tag, ((Telvozo.Authentication.GlobalCode)m_ObjectSchema).Data, '\t');
+            ((System.IO.StreamWriter)roleSchema)?.WriteLine((string)global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(59742), fieldService, ((Telvozo.Authentication.GlobalCode)m_ObjectSchema).Level, ((Telvozo.Authentication.GlobalCode)m_ObjectSchema).Tag, ((Telvozo.Authentication.GlobalCode)m_ObjectSchema).Data, '\t');
         }
 
         /// <summary>

@@ -253,8 +253,8 @@ namespace Telvozo.Watchers
             {
                 _ExceptionBridge.TryGetValue(last, out var place);
                 last = place?.GetDatabase();
-                bool flag = !str.EndsWith(CustomerCustomer.DeleteGenericInitializer(35294))
-                    ? place?.CancelDatabase()?.StartsWith(CustomerCustomer.DeleteGenericInitializer(35294)) == true
+                bool flag = !str.EndsWith((string)CustomerCustomer.DeleteGenericInitializer(35294))
+                    ? place?.CancelDatabase()?.StartsWith((string)CustomerCustomer.DeleteGenericInitializer(35294)) == true
                     : true;
                 str = str.TrimEnd();
                 if (flag) str += CustomerCustomer.DeleteGenericInitializer(35294);
@@ -292,7 +292,7 @@ namespace Telvozo.Watchers
                     City = place1.City,
                     State = place1.State,
                     PostalCode = place1.PostalCode,
-                    Phone = String.Format(CustomerCustomer.DeleteGenericInitializer(53732), place1.LogoutDatabase(), place1.ViewDatabase(), place1.StopDatabase())
+                    Phone = String.Format((string)CustomerCustomer.DeleteGenericInitializer(53732), place1.LogoutDatabase(), place1.ViewDatabase(), place1.StopDatabase())
                 };
             else
                 return new Address();
