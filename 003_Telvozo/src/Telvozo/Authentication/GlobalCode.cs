@@ -254,6 +254,28 @@ namespace Telvozo.Authentication
 			return false;
 		}
 
+		/// <summary>
+		/// Clears every field, as before a line is read or after a line turns out bad, so a failed
+		/// parse leaves no part of an earlier line behind.
+		/// </summary>
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		internal void SetSchema()
+		{
+			_ComposerCode = null;
+			_WrapperCode = null;
+			_RequestCode = null;
+			candidateCode = null;
+			m_MethodCode = null;
+			utilsCode = null;
+			_QueueCode = null;
+			m_StateCode = null;
+			paramsCode = null;
+			configurationCode = null;
+			_VisitorCode = null;
+			_PropertyCode = false;
+			messageCode = false;
+		}
+
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		protected GlobalCode()
 		{
