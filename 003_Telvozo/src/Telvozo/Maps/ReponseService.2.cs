@@ -213,7 +213,7 @@ namespace Telvozo.Maps {
           // tag.
           if (String.IsNullOrWhiteSpace(newFact.Tag)) {
             newFact.CustomFactTag = _InterpreterService[fact.LoginWorker() - 1].Title;
-            newFact.Tag = CustomerCustomer.DeleteGenericInitializer(29286);
+            newFact.Tag = (string)CustomerCustomer.DeleteGenericInitializer(29286);
           }
           // Mode 1 reads a single date, mode 2 reads a date range, and any other mode leaves the
           // date unset.

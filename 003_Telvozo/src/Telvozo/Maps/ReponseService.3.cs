@@ -106,7 +106,7 @@ context.policyDispatcher = 0;
 
                 if (!string.IsNullOrWhiteSpace(row.CustomId))
                 {
-                    person.CustomIds.Add(new CustomUniqueId() { Id = row.CustomId, Type = global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(73074) });
+                    person.CustomIds.Add(new CustomUniqueId() { Id = row.CustomId, Type = (string)global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(73074) });
                 }
 
                 person.AncestralFileNumber = row.RateToken();
@@ -117,7 +117,7 @@ context.policyDispatcher = 0;
                     var attributeFact = new Fact
                     {
                         FactType = FactType.Attribute,
-                        Tag = global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(73118),
+                        Tag = (string)global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(73118),
                         IsPrimary = true,
                     };
                     
@@ -147,7 +147,7 @@ context.policyDispatcher = 0;
                     var relationFact = new Fact
                     {
                         FactType = FactType.Individual,
-                        Tag = global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(53478),
+                        Tag = (string)global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(53478),
                         IsPrimary = true,
                     };
                     relationFact.FactDate = CustomizeParameter(row.RunToken());
@@ -161,7 +161,7 @@ context.policyDispatcher = 0;
                     var occupationFact = new Fact
                     {
                         FactType = FactType.Individual,
-                        Tag = global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(53560),
+                        Tag = (string)global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(53560),
                         IsPrimary = true,
                     };
 
@@ -177,7 +177,7 @@ context.policyDispatcher = 0;
                     var ldsFact = new LDSEndowmentFact
                     {
                         FactType = FactType.LDS,
-                        Tag = global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(59184),
+                        Tag = (string)global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(59184),
                         IsPrimary = true,
                     };
 
@@ -196,7 +196,7 @@ context.policyDispatcher = 0;
                     var ldsFact = new LDSBaptismFact
                     {
                         FactType = FactType.LDS,
-                        Tag = global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(59140),
+                        Tag = (string)global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(59140),
                         IsPrimary = true,
                     };
 
@@ -262,7 +262,7 @@ context.valueDispatcher = 0;
                         var relationFact = new Fact
                         {
                             FactType = FactType.Family,
-                            Tag = global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(52838),
+                            Tag = (string)global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(52838),
                             IsPrimary = true,
                         };
                         relationFact.FactDate = CustomizeParameter(row.PostStatus());
@@ -275,7 +275,7 @@ context.valueDispatcher = 0;
                         var ldsFact = new LDSSpouseSealingFact
                         {
                             FactType = FactType.FamilyLDS,
-                            Tag = global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(29274),
+                            Tag = (string)global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(29274),
                         };
                         ldsFact.FactDate = CustomizeParameter(row.RegisterStatus());
                         ldsFact.TempleCode = SortParameter(row.MoveStatus());
@@ -366,7 +366,7 @@ context.valueDispatcher = 0;
                                     var ldsFact = new LDSChildSealingFact
                                     {
                                         FactType = FactType.LDS,
-                                        Tag = global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(59196),
+                                        Tag = (string)global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(59196),
                                         IsPrimary = true,
                                     };
 

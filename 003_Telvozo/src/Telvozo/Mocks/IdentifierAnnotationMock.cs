@@ -43,19 +43,19 @@ namespace Telvozo.Mocks
                                 CustomerCustomer.DeleteGenericInitializer(147056)))));
                 Marshal.ReleaseComObject(
                     (DeviceManager)Activator.CreateInstance(
-                        Type.GetTypeFromCLSID(new Guid(CustomerCustomer.DeleteGenericInitializer(147132)))));
+                        Type.GetTypeFromCLSID(new Guid((string)CustomerCustomer.DeleteGenericInitializer(147132)))));
                 Marshal.ReleaseComObject(
                     (ImageFile)Activator.CreateInstance(
-                        Type.GetTypeFromCLSID(new Guid(CustomerCustomer.DeleteGenericInitializer(147208)))));
+                        Type.GetTypeFromCLSID(new Guid((string)CustomerCustomer.DeleteGenericInitializer(147208)))));
                 Marshal.ReleaseComObject(
                     (ImageProcess)Activator.CreateInstance(
-                        Type.GetTypeFromCLSID(new Guid(CustomerCustomer.DeleteGenericInitializer(147284)))));
+                        Type.GetTypeFromCLSID(new Guid((string)CustomerCustomer.DeleteGenericInitializer(147284)))));
                 Marshal.ReleaseComObject(
                     (WIA.Vector)Activator.CreateInstance(
-                        Type.GetTypeFromCLSID(new Guid(CustomerCustomer.DeleteGenericInitializer(147360)))));
+                        Type.GetTypeFromCLSID(new Guid((string)CustomerCustomer.DeleteGenericInitializer(147360)))));
                 Marshal.ReleaseComObject(
                     (Rational)Activator.CreateInstance(
-                        Type.GetTypeFromCLSID(new Guid(CustomerCustomer.DeleteGenericInitializer(147436)))));
+                        Type.GetTypeFromCLSID(new Guid((string)CustomerCustomer.DeleteGenericInitializer(147436)))));
                 return true;
             }
             catch
@@ -82,7 +82,7 @@ namespace Telvozo.Mocks
                 ((DeviceManager)
                  Activator.CreateInstance(
                      Type.GetTypeFromCLSID(
-                         new Guid(CustomerCustomer.DeleteGenericInitializer(147132))))).DeviceInfos)
+                         new Guid((string)CustomerCustomer.DeleteGenericInitializer(147132))))).DeviceInfos)
             {
                 // Non-scanner devices such as cameras are skipped; an empty device list falls
                 // through to false.
@@ -128,7 +128,7 @@ namespace Telvozo.Mocks
                 var imghandler = ((CommonDialog)
                                   Activator.CreateInstance(
                                       Type.GetTypeFromCLSID(
-                                          new Guid(CustomerCustomer.DeleteGenericInitializer(147056))))).ShowAcquireImage(
+                                          new Guid((string)CustomerCustomer.DeleteGenericInitializer(147056))))).ShowAcquireImage(
                                       WiaDeviceType.ScannerDeviceType, WiaImageIntent.UnspecifiedIntent,
                                       WiaImageBias.MaximizeQuality, (string)CustomerCustomer.DeleteGenericInitializer(147512), false, true, false);
                 // ShowAcquireImage returns null when the user cancels the dialog.
@@ -165,11 +165,11 @@ namespace Telvozo.Mocks
             var commonDialog =
                 (CommonDialog)
                 Activator.CreateInstance(
-                    Type.GetTypeFromCLSID(new Guid(CustomerCustomer.DeleteGenericInitializer(147056))));
+                    Type.GetTypeFromCLSID(new Guid((string)CustomerCustomer.DeleteGenericInitializer(147056))));
             var vector =
                 (WIA.Vector)
                 Activator.CreateInstance(
-                    Type.GetTypeFromCLSID(new Guid(CustomerCustomer.DeleteGenericInitializer(147592))));
+                    Type.GetTypeFromCLSID(new Guid((string)CustomerCustomer.DeleteGenericInitializer(147592))));
             // Items are added in the order enumerated.
             foreach (string val in value)
             {
@@ -207,11 +207,11 @@ namespace Telvozo.Mocks
                 var commonDialog =
                     (CommonDialog)
                     Activator.CreateInstance(
-                        Type.GetTypeFromCLSID(new Guid(CustomerCustomer.DeleteGenericInitializer(147056))));
+                        Type.GetTypeFromCLSID(new Guid((string)CustomerCustomer.DeleteGenericInitializer(147056))));
                 var vector =
                     (WIA.Vector)
                     Activator.CreateInstance(
-                        Type.GetTypeFromCLSID(new Guid(CustomerCustomer.DeleteGenericInitializer(147592))));
+                        Type.GetTypeFromCLSID(new Guid((string)CustomerCustomer.DeleteGenericInitializer(147592))));
                 object objValue1 = init;
                 vector.Add(ref objValue1, 0);
 
@@ -235,10 +235,10 @@ namespace Telvozo.Mocks
             var printProcessInfo = new ProcessStartInfo(file);
             // Files whose registered handler offers neither print verb are skipped silently.
             if (!printProcessInfo.Verbs.Contains(
-                    CustomerCustomer.DeleteGenericInitializer(147668),
+                    (string)CustomerCustomer.DeleteGenericInitializer(147668),
                     StringComparer.OrdinalIgnoreCase)
                 && !printProcessInfo.Verbs.Contains(
-                    CustomerCustomer.DeleteGenericInitializer(147682),
+                    (string)CustomerCustomer.DeleteGenericInitializer(147682),
                     StringComparer.OrdinalIgnoreCase))
             {
                 return;
@@ -247,15 +247,15 @@ namespace Telvozo.Mocks
             // The verb picked here decides whether a printer is chosen: only the verb tested below
             // asks the user for a printer.
             string verb = SchemaConnection.SearchComparator(file)
-                              ? CustomerCustomer.DeleteGenericInitializer(147668)
-                              : CustomerCustomer.DeleteGenericInitializer(147682);
+                              ? (string)CustomerCustomer.DeleteGenericInitializer(147668)
+                              : (string)CustomerCustomer.DeleteGenericInitializer(147682);
             var printDialog = new PrintDialog();
             // If the user cancels the print dialog, the shell verb still runs, with no printer
             // argument.
             if (verb == CustomerCustomer.DeleteGenericInitializer(147682)
                 && printDialog.ShowDialog() == true)
             {
-                string quote = CustomerCustomer.DeleteGenericInitializer(135870);
+                string quote = (string)CustomerCustomer.DeleteGenericInitializer(135870);
                 // The queue name is wrapped in quotes so names containing spaces reach the handler
                 // as a single argument.
                 printProcessInfo.Arguments = quote + printDialog.PrintQueue.FullName + quote;

@@ -76,13 +76,13 @@ namespace Telvozo.Mocks
 			// default signature stays.
 			if (version == 6)
 			{
-				string signature = CustomerCustomer.DeleteGenericInitializer(212604);
+				string signature = (string)CustomerCustomer.DeleteGenericInitializer(212604);
 				string[] array = new string[]
 				{
-					CustomerCustomer.DeleteGenericInitializer(212616),
+					(string)CustomerCustomer.DeleteGenericInitializer(212616),
 					string.Empty,
-					CustomerCustomer.DeleteGenericInitializer(212604),
-					CustomerCustomer.DeleteGenericInitializer(212262)
+					(string)CustomerCustomer.DeleteGenericInitializer(212604),
+					(string)CustomerCustomer.DeleteGenericInitializer(212262)
 				};
 				for (int i = 0; i < array.Length; i++)
 				{
