@@ -419,7 +419,7 @@ namespace Telvozo.Dispatcher
 
             internal IEnumerable<Citation> ExcludeClass(BridgeStubMap<Person, Association> item)
             {
-                return item.a.Citations.Citations;
+                return item.Merchant.Citations.Citations;
             }
 
             /// <summary>

@@ -40,7 +40,7 @@ namespace Telvozo.Mocks
                     (CommonDialog)Activator.CreateInstance(
                         Type.GetTypeFromCLSID(
                             new Guid(
-                                CustomerCustomer.DeleteGenericInitializer(147056)))));
+                                (string)CustomerCustomer.DeleteGenericInitializer(147056)))));
                 Marshal.ReleaseComObject(
                     (DeviceManager)Activator.CreateInstance(
                         Type.GetTypeFromCLSID(new Guid((string)CustomerCustomer.DeleteGenericInitializer(147132)))));

@@ -25,7 +25,7 @@ namespace Telvozo.Stubs
 			}
 			if (key.Length < this.minKeyLength)
 			{
-				throw new ArgumentException((string)CustomerCustomer.DeleteGenericInitializer(212290), CustomerCustomer.DeleteGenericInitializer(212278));
+				throw new ArgumentException((string)CustomerCustomer.DeleteGenericInitializer(212290), (string)CustomerCustomer.DeleteGenericInitializer(212278));
 			}
 			// Fewer than 1000 iterations is rejected before anything is stored.
 			if (iterations < 1000)

@@ -261,7 +261,7 @@ namespace Telvozo.Watchers
                 str += place?.CancelDatabase()?.TrimStart();
             }
             // One marker in the joined text is replaced by another after all fragments are joined.
-            return str.Replace(CustomerCustomer.DeleteGenericInitializer(53726), CustomerCustomer.DeleteGenericInitializer(29346));
+            return str.Replace((string)CustomerCustomer.DeleteGenericInitializer(53726), (string)CustomerCustomer.DeleteGenericInitializer(29346));
         }
 
         /// <summary>
