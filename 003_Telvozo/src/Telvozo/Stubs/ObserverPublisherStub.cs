@@ -567,7 +567,7 @@ namespace Telvozo.Stubs
         /// Distinct is also applied for Keep and Replace, so duplicate strings within a single side
         /// are collapsed as well.
         /// </summary>
-        private static void MergeStrings(IList<string> existing, IList<string> incoming, MergeOption option)
+        private static void MergeStrings(ICollection<string> existing, ICollection<string> incoming, MergeOption option)
         {
             if (!existing.Any() && !incoming.Any())
             {
