@@ -18,18 +18,18 @@ namespace Telvozo.Dispatcher
 				m_ConfigurationThread = true;
 				((System.IO.TextWriter)identifierThread)?.WriteLine(Telvozo.MyFamilyTreeLocalization.Properties.Resources.Gedcom_UnsupportedLines);
 				((System.IO.TextWriter)identifierThread)?.WriteLine();
-				((System.IO.TextWriter)identifierThread)?.WriteLine(global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(59742), new object[] {Telvozo.MyFamilyTreeLocalization.Properties.Resources.Gedcom_Line, Telvozo.MyFamilyTreeLocalization.Properties.Resources.Gedcom_Level, Telvozo.MyFamilyTreeLocalization.Properties.Resources.Gedcom_Tag, Telvozo.MyFamilyTreeLocalization.Properties.Resources.Gedcom_Data, (object)'\t'});
+				((System.IO.TextWriter)identifierThread)?.WriteLine((string)global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(59742), new object[] {Telvozo.MyFamilyTreeLocalization.Properties.Resources.Gedcom_Line, Telvozo.MyFamilyTreeLocalization.Properties.Resources.Gedcom_Level, Telvozo.MyFamilyTreeLocalization.Properties.Resources.Gedcom_Tag, Telvozo.MyFamilyTreeLocalization.Properties.Resources.Gedcom_Data, (object)'\t'});
 			}
 
 			// A caller-supplied line number wins even when the text is empty. The row then holds
 			// the number, two placeholder columns and the text.
 			if (connection.HasValue)
 			{
-				((System.IO.TextWriter)identifierThread)?.WriteLine(global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(59742), new object[] {(object)connection, global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(23056), global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(23056), init, (object)'\t'});
+				((System.IO.TextWriter)identifierThread)?.WriteLine((string)global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(59742), new object[] {(object)connection, global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(23056), global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(23056), init, (object)'\t'});
 			}
 			else if (!string.IsNullOrWhiteSpace(init))
 			{
-				((System.IO.TextWriter)identifierThread)?.WriteLine(global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(59742), new object[] {global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(23056), global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(23056), global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(23056), init, (object)'\t'});
+				((System.IO.TextWriter)identifierThread)?.WriteLine((string)global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(59742), new object[] {global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(23056), global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(23056), global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(23056), init, (object)'\t'});
 			}
 			else
 			{
@@ -38,11 +38,11 @@ namespace Telvozo.Dispatcher
 				// its fields.
 				if (string.IsNullOrWhiteSpace(((Telvozo.Authentication.GlobalCode)_WorkerThread).Tag))
 				{
-					((System.IO.TextWriter)identifierThread)?.WriteLine(global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(59742), new object[] {(object)_SerializerThread, global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(23056), global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(23056), Telvozo.MyFamilyTreeLocalization.Properties.Resources.Gedcom_InvalidLine, (object)'\t'});
+					((System.IO.TextWriter)identifierThread)?.WriteLine((string)global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(59742), new object[] {(object)_SerializerThread, global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(23056), global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(23056), Telvozo.MyFamilyTreeLocalization.Properties.Resources.Gedcom_InvalidLine, (object)'\t'});
 				}
 				else
 				{
-					((System.IO.TextWriter)identifierThread)?.WriteLine(global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(59742), new object[] {(object)_SerializerThread, (object)((Telvozo.Authentication.GlobalCode)_WorkerThread).Level, ((Telvozo.Authentication.GlobalCode)_WorkerThread).Tag, ((Telvozo.Authentication.GlobalCode)_WorkerThread).Data, (object)'\t'});
+					((System.IO.TextWriter)identifierThread)?.WriteLine((string)global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(59742), new object[] {(object)_SerializerThread, (object)((Telvozo.Authentication.GlobalCode)_WorkerThread).Level, ((Telvozo.Authentication.GlobalCode)_WorkerThread).Tag, ((Telvozo.Authentication.GlobalCode)_WorkerThread).Data, (object)'\t'});
 				}
 			}
 		}
@@ -158,6 +158,43 @@ namespace Telvozo.Dispatcher
 		{
 		}
 
+
+		// The import's shared state. The lookups are made by the static constructor below; the
+		// rest are set as the import reads the file.
+		private static global::Telvozo.Authentication.GlobalCode _WorkerThread;
+		private static global::Telvozo.Authentication.GlobalCode _MappingThread;
+		private static global::Telvozo.MyFamilyTree.GedcomByteReader m_InfoThread;
+		private static System.IO.Stream interpreterThread;
+		private static System.IO.TextWriter identifierThread;
+		private static System.Collections.Generic.Dictionary<string, string> m_ServerThread;
+		private static System.Collections.Generic.Dictionary<string, string> _DatabaseThread;
+		private static System.Collections.Generic.Dictionary<string, global::Telvozo.MyFamilyTree.Note> _AdvisorThread;
+		private static System.Collections.Generic.Dictionary<string, global::Telvozo.Watchers.AccountBroadcaster> _MockThread;
+		private static System.Collections.Generic.Dictionary<string, string> _ConfigThread;
+		private static System.Collections.Generic.Dictionary<string, string> baseThread;
+		private static System.Collections.Generic.Dictionary<string, string> m_RefThread;
+		private static System.Collections.Generic.Dictionary<string, string> m_FacadeThread;
+		private static System.Collections.Generic.Dictionary<string, WrapperPolicy> productThread;
+		private static System.Collections.Generic.Dictionary<string, ConfigInvocationClass> managerThread;
+		private static System.Collections.Generic.Dictionary<string, ConfigInvocationClass> watcherThread;
+		private static System.Collections.Generic.Dictionary<string, string> m_ValThread;
+		private static System.Collections.Generic.List<CandidatePolicy> _StatusThread;
+		private static System.Collections.Generic.Stack<string> _CandidateThread;
+		private static char[] m_QueueThread;
+		private static System.Text.RegularExpressions.Regex m_StateThread;
+		private static System.Text.StringBuilder paramsThread;
+		private static bool m_SpecificationThread;
+		private static bool m_ComposerThread;
+		private static bool m_ConfigurationThread;
+		private static bool _MethodThread;
+		private static long _SerializerThread;
+		private static long m_WrapperThread;
+		private static long m_RequestThread;
+		private static string m_UtilsThread;
+		private static string m_InstanceThread;
+		private static string _TokenThread;
+		private static string _ModelThread;
+		private static string _GlobalThread;
 
 		/// <summary>
 		/// Creates every shared lookup before any static member is used. Each import fills these

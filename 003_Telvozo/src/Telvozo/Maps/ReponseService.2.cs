@@ -182,7 +182,7 @@ namespace Telvozo.Maps {
         if (newFact.Tag == CustomerCustomer.DeleteGenericInitializer(59172)) {
           // This fact type is built as an LDS baptism, with a temple code taken from the place
           // text.
-          LDSBaptismFact ldsBaptism = new LDSBaptismFact(CustomerCustomer.DeleteGenericInitializer(59172));
+          LDSBaptismFact ldsBaptism = new LDSBaptismFact((string)CustomerCustomer.DeleteGenericInitializer(59172));
           ldsBaptism.FactType = FactType.LDS;
           ldsBaptism.IsPrimary = true;
           ldsBaptism.TempleCode = SortParameter(fact.Place);
@@ -213,7 +213,7 @@ namespace Telvozo.Maps {
           // tag.
           if (String.IsNullOrWhiteSpace(newFact.Tag)) {
             newFact.CustomFactTag = _InterpreterService[fact.LoginWorker() - 1].Title;
-            newFact.Tag = CustomerCustomer.DeleteGenericInitializer(29286);
+            newFact.Tag = (string)CustomerCustomer.DeleteGenericInitializer(29286);
           }
           // Mode 1 reads a single date, mode 2 reads a date range, and any other mode leaves the
           // date unset.

@@ -27,6 +27,41 @@ namespace Telvozo.Mocks
         {
         }
 
+        // The import's shared state. The lookups are made by the static constructor below; the
+        // rest are set as the import reads the file.
+        private static GlobalCode _WorkerSchema;
+        private static GlobalCode mappingSchema;
+        private static GedcomByteReader m_IdentifierSchema;
+        private static Stream _InfoSchema;
+        private static TextWriter serverSchema;
+        private static Dictionary<string, string> _DatabaseSchema;
+        private static Dictionary<string, string> advisorSchema;
+        private static Dictionary<string, Note> m_MockSchema;
+        private static Dictionary<string, AccountBroadcaster> configSchema;
+        private static Dictionary<string, string> baseSchema;
+        private static Dictionary<string, string> m_RefSchema;
+        private static Dictionary<string, string> _FacadeSchema;
+        private static Dictionary<string, string> m_ProductSchema;
+        private static Dictionary<string, WorkerParamWorker> managerSchema;
+        private static Dictionary<string, ParserInitializerAuth> _WatcherSchema;
+        private static Dictionary<string, ParserInitializerAuth> m_ValSchema;
+        private static List<InterpreterErrorMessage> m_StatusSchema;
+        private static Stack<string> candidateSchema;
+        private static char[] _QueueSchema;
+        private static Regex m_StateSchema;
+        private static StringBuilder _ParamsSchema;
+        private static bool _SpecificationSchema;
+        private static bool m_ComposerSchema;
+        private static bool configurationSchema;
+        private static bool methodSchema;
+        private static long _SerializerSchema;
+        private static long m_WrapperSchema;
+        private static long m_RequestSchema;
+        private static string _UtilsSchema;
+        private static string instanceSchema;
+        private static string tokenSchema;
+        private static string modelSchema;
+
         /// <summary>
         /// Sets up the shared lookup tables, stacks and buffers once, before any instance or static
         /// member is used.
@@ -71,7 +106,7 @@ namespace Telvozo.Mocks
                 configurationSchema = true;
                 serverSchema?.WriteLine(Resources.Gedcom_UnsupportedLines);
                 serverSchema?.WriteLine();
-                serverSchema?.WriteLine(global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(59742),
+                serverSchema?.WriteLine((string)global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(59742),
                     Resources.Gedcom_Line, Resources.Gedcom_Level, Resources.Gedcom_Tag, Resources.Gedcom_Data, '\t');
             }
 
@@ -79,7 +114,7 @@ namespace Telvozo.Mocks
             // number and the text in the data column, and nothing else is written for this call.
             if (counter.HasValue)
             {
-                serverSchema?.WriteLine(global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(59742),
+                serverSchema?.WriteLine((string)global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(59742),
                     counter,
                     global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(23056),
                     global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(23056),
@@ -91,7 +126,7 @@ namespace Telvozo.Mocks
             // free notes can sit in the report beside line entries.
             if (!string.IsNullOrWhiteSpace(spec))
             {
-                serverSchema?.WriteLine(global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(59742),
+                serverSchema?.WriteLine((string)global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(59742),
                     global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(23056),
                     global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(23056),
                     global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(23056),
@@ -103,7 +138,7 @@ namespace Telvozo.Mocks
             // number and blank level and tag columns.
             if (string.IsNullOrWhiteSpace(_WorkerSchema.Tag))
             {
-                serverSchema?.WriteLine(global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(59742),
+                serverSchema?.WriteLine((string)global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(59742),
                     _SerializerSchema,
                     global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(23056),
                     global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(23056),
@@ -113,7 +148,7 @@ namespace Telvozo.Mocks
 
             // Otherwise the current parsed line is written in full: counted line number, level,
             // tag and data, separated by tabs.
-            serverSchema?.WriteLine(global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(59742),
+            serverSchema?.WriteLine((string)global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(59742),
                 _SerializerSchema, _WorkerSchema.Level, _WorkerSchema.Tag, _WorkerSchema.Data, '\t');
         }
 

@@ -1876,7 +1876,7 @@ AssetDistributedHelper(RevertDistributedRole());
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static uint AwakeDistributedHelper(object a)
         {
-            return z.ComputeStringHash((string)a);
+            return StringHasher.ComputeStringHash((string)a);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object MoveDistributedHelper(int up, int down, Gender otherGender, Gender gender, bool isVariant)
@@ -1937,6 +1937,16 @@ AssetDistributedHelper(RevertDistributedRole());
         internal static object ResetDistributedHelper(int value)
         {
             return Telvozo.Watchers.PropertyCodeWatcher.ViewList(value);
+        }
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static void SortDistributedParams(object a, int variant, int up, int down, int gender, object value)
+        {
+            ((string[,,,])a)[variant, up, down, gender] = (string)value;
+        }
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static object ValidateDistributedHelper(object a, int variant, int up, int down, int gender)
+        {
+            return ((string[,,,])a)[variant, up, down, gender];
         }
     }
 }

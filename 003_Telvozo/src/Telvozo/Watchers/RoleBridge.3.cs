@@ -253,15 +253,15 @@ namespace Telvozo.Watchers
             {
                 _ExceptionBridge.TryGetValue(last, out var place);
                 last = place?.GetDatabase();
-                bool flag = !str.EndsWith(CustomerCustomer.DeleteGenericInitializer(35294))
-                    ? place?.CancelDatabase()?.StartsWith(CustomerCustomer.DeleteGenericInitializer(35294)) == true
+                bool flag = !str.EndsWith((string)CustomerCustomer.DeleteGenericInitializer(35294))
+                    ? place?.CancelDatabase()?.StartsWith((string)CustomerCustomer.DeleteGenericInitializer(35294)) == true
                     : true;
                 str = str.TrimEnd();
                 if (flag) str += CustomerCustomer.DeleteGenericInitializer(35294);
                 str += place?.CancelDatabase()?.TrimStart();
             }
             // One marker in the joined text is replaced by another after all fragments are joined.
-            return str.Replace(CustomerCustomer.DeleteGenericInitializer(53726), CustomerCustomer.DeleteGenericInitializer(29346));
+            return str.Replace((string)CustomerCustomer.DeleteGenericInitializer(53726), (string)CustomerCustomer.DeleteGenericInitializer(29346));
         }
 
         /// <summary>
@@ -292,7 +292,7 @@ namespace Telvozo.Watchers
                     City = place1.City,
                     State = place1.State,
                     PostalCode = place1.PostalCode,
-                    Phone = String.Format(CustomerCustomer.DeleteGenericInitializer(53732), place1.LogoutDatabase(), place1.ViewDatabase(), place1.StopDatabase())
+                    Phone = String.Format((string)CustomerCustomer.DeleteGenericInitializer(53732), place1.LogoutDatabase(), place1.ViewDatabase(), place1.StopDatabase())
                 };
             else
                 return new Address();
