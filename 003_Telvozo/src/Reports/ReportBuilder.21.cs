@@ -286,11 +286,11 @@ namespace Reports
             /// should test this first.
             /// </summary>
             internal static bool IsCacheEmpty() {
-                return Instance == null;
+                return SortKeySelectors == null;
             }
 
             internal static ReportBuilder.DelegateCache GetCache() {
-                return Instance;
+                return SortKeySelectors;
             }
 
             internal static object GetPersonBiology(object a) {
