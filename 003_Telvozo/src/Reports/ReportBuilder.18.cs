@@ -193,7 +193,7 @@ namespace Reports
 		/// </summary>
 		internal static object CalculateRelationship(object first, object second)
 		{
-			return RelationshipLabeler.GetSelfRelationship(first, second);
+			return RelationshipLabeler.GetSelfRelationship((Person)first, (Person)second);
 		}
 
 		/// <summary>
@@ -202,7 +202,7 @@ namespace Reports
 		/// </summary>
 		internal static object CalculateRelationshipFromFive(GuardState first, GuardState second, GuardState third, GuardState fourth, GuardState fifth, object person, object relative)
 		{
-			return RelationshipLabeler.BuildRelationshipSentence(first, second, third, fourth, fifth, person, relative);
+			return RelationshipLabeler.BuildRelationshipSentence(first, second, third, fourth, fifth, (Person)person, (Person)relative);
 		}
 
 		internal static object GetNotRelatedText()

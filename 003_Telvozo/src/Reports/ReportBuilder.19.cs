@@ -26,7 +26,7 @@ namespace Reports
             // maxMarriageAge - people who are old when their last marriage began
             internal PersonAge<Person, int?> WrapWithMarriageAge(Person p)
             {
-                return new PersonAge<Person, int?>(p, AgeCalculator.GetLastSpouseAgeYears(p));
+                return new PersonAge<Person, int?>(p, Calculations.AgeCalculator.GetLastSpouseAgeYears(p));
             }
 
             internal bool IsMarriageAgeTooHigh(PersonAge<Person, int?> a)
@@ -45,7 +45,7 @@ namespace Reports
             // minMarriageAge people - who are too young when their first marriage begins
             internal PersonAge<Person, int?> WrapWithMinMarriageAge(Person p)
             {
-                return new PersonAge<Person, int?>(p, AgeCalculator.GetFirstSpouseAgeYears(p));
+                return new PersonAge<Person, int?>(p, Calculations.AgeCalculator.GetFirstSpouseAgeYears(p));
             }
 
             internal bool IsMarriageAgeTooLow(PersonAge<Person, int?> a)
@@ -342,7 +342,7 @@ namespace Reports
 
             internal PersonAge<Person, int?> WrapWithParentAge(Person p)
             {
-                return new PersonAge<Person, int?>(p, AgeCalculator.GetLastChildAgeYears(p));
+                return new PersonAge<Person, int?>(p, Calculations.AgeCalculator.GetLastChildAgeYears(p));
             }
 
             internal bool IsParentAgeTooHigh(PersonAge<Person, int?> a)
@@ -364,7 +364,7 @@ namespace Reports
 
             internal PersonAge<Person, int?> WrapWithMaternityAge(Person p)
             {
-                return new PersonAge<Person, int?>(p, AgeCalculator.GetFirstChildAgeYears(p));
+                return new PersonAge<Person, int?>(p, Calculations.AgeCalculator.GetFirstChildAgeYears(p));
             }
 
             internal bool IsWithinParentAge(PersonAge<Person, int?> a)

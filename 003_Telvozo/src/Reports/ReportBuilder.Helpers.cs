@@ -59,5 +59,12 @@ namespace Reports
         internal static System.Object GetBirthDate(System.Object a) { return ((Telvozo.MyFamilyTree.Person)a).BirthDate; }
         internal static System.Object GetDeathDate(System.Object a) { return ((Telvozo.MyFamilyTree.Person)a).DeathDate; }
         internal static System.Object ToXName(System.Object a) { return (System.Xml.Linq.XName)(string)a; }
+        internal static System.Object GetDefaultValue() { return BuildEmptyElement(); }
+        internal static System.Boolean MoveEnumerator(System.Object a) { return ((System.Collections.IEnumerator)a).MoveNext(); }
+        internal static void DisposeEnumerator(System.Object a) { ((System.IDisposable)a).Dispose(); }
+        internal static System.Boolean IsNotEmpty(System.Object a) { return a != null; }
+        internal static System.Object GetFullPath(System.Object a) { return ((Telvozo.MyFamilyTree.PackagedFile)a).FullyQualifiedPath; }
+        internal static System.Object GetNoDataTitle() { return Telvozo.MyFamilyTreeLocalization.Properties.Resources.Reports_NoData; }
+        internal static System.Object GetNoResultsTitle() { return Telvozo.MyFamilyTreeLocalization.Properties.Resources.Reports_NoResultsFound; }
     }
 }

@@ -66,7 +66,7 @@ namespace Reports.Places {
         }
         xmlDocument.Add(xmlIndexFolder);
         xmlRoot.Add(xmlDocument);
-        FileAvailabilityChecker.RecordFileUsage(filename);
+        FileAvailabilityChecker.RecordFileUsage((string)filename);
         using (TextWriter writer = new StreamWriter((string)filename, false, System.Text.Encoding.UTF8)) {
           var xmlTree = new XDocument(xmlRoot);
           // Elements are built without a namespace and only get the KML namespace here, on the
