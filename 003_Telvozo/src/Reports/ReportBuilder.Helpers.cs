@@ -66,5 +66,53 @@ namespace Reports
         internal static System.Object GetFullPath(System.Object a) { return ((Telvozo.MyFamilyTree.PackagedFile)a).FullyQualifiedPath; }
         internal static System.Object GetNoDataTitle() { return Telvozo.MyFamilyTreeLocalization.Properties.Resources.Reports_NoData; }
         internal static System.Object GetNoResultsTitle() { return Telvozo.MyFamilyTreeLocalization.Properties.Resources.Reports_NoResultsFound; }
+        internal static System.Boolean GetNoParentsEnabled(System.Object a) { return ((Telvozo.MyFamilyTree.Properties.Settings)a).Reports_DiscrepanciesPeopleWithNoParents; }
+        internal static System.Boolean GetTooYoungMotherEnabled(System.Object a) { return ((Telvozo.MyFamilyTree.Properties.Settings)a).Reports_DiscrepanciesMothersWhoBoreChildrenTooYoung; }
+        internal static System.Boolean GetTooOldMotherEnabled(System.Object a) { return ((Telvozo.MyFamilyTree.Properties.Settings)a).Reports_DiscrepanciesMothersWhoBoreChildrenTooOld; }
+        internal static System.Boolean GetChildAfterMotherDeathEnabled(System.Object a) { return ((Telvozo.MyFamilyTree.Properties.Settings)a).Reports_DiscrepanciesChildrenBornAfterMothersDeath; }
+        internal static System.Boolean GetChildBeforeMotherBirthEnabled(System.Object a) { return ((Telvozo.MyFamilyTree.Properties.Settings)a).Reports_DiscrepanciesChildrenBornBeforeMothersBirth; }
+        internal static System.Boolean GetParentsBornAfterChildrenEnabled(System.Object a) { return ((Telvozo.MyFamilyTree.Properties.Settings)a).Reports_DiscrepanciesParentsBornAfterHavingChildren; }
+        internal static System.Boolean GetDeceasedTooOldEnabled(System.Object a) { return ((Telvozo.MyFamilyTree.Properties.Settings)a).Reports_DiscrepanciesDeceasedPeopleWhoseAgeIsTooLarge; }
+        internal static System.Boolean GetBornAfterDeathEnabled(System.Object a) { return ((Telvozo.MyFamilyTree.Properties.Settings)a).Reports_DiscrepanciesPeopleBornAfterTheyDied; }
+        internal static System.Boolean GetMarriedVeryOldEnabled(System.Object a) { return ((Telvozo.MyFamilyTree.Properties.Settings)a).Reports_DiscrepanciesPeopleMarriedVeryOld; }
+        internal static System.Boolean GetMarriedVeryYoungEnabled(System.Object a) { return ((Telvozo.MyFamilyTree.Properties.Settings)a).Reports_DiscrepanciesPeopleMarriedVeryYoung; }
+        internal static System.Boolean GetMuchOlderSpouseEnabled(System.Object a) { return ((Telvozo.MyFamilyTree.Properties.Settings)a).Reports_DiscrepanciesPeopleMuchOlderThanTheirSpouse; }
+        internal static System.Boolean GetMoreThanTwoParentsEnabled(System.Object a) { return ((Telvozo.MyFamilyTree.Properties.Settings)a).Reports_DiscrepanciesPeopleWithMoreThan2NaturalParents; }
+        internal static System.Boolean GetOnlyOneParentEnabled(System.Object a) { return ((Telvozo.MyFamilyTree.Properties.Settings)a).Reports_DiscrepanciesPeopleWithOnlyOneParent; }
+        internal static System.Boolean GetEventsAfterDeathEnabled(System.Object a) { return ((Telvozo.MyFamilyTree.Properties.Settings)a).Reports_DiscrepanciesEventsAfterDeath; }
+        internal static System.Boolean GetEventsBeforeBirthEnabled(System.Object a) { return ((Telvozo.MyFamilyTree.Properties.Settings)a).Reports_DiscrepanciesEventsBeforeBirth; }
+        internal static System.Boolean GetLivingMayBeDeceasedEnabled(System.Object a) { return ((Telvozo.MyFamilyTree.Properties.Settings)a).Reports_DiscrepanciesLivingPeopleWhoMayBeDeceased; }
+        internal static System.Boolean GetAncestralLoopsEnabled(System.Object a) { return ((Telvozo.MyFamilyTree.Properties.Settings)a).Reports_DiscrepanciesAncestralLoops; }
+        internal static System.Boolean GetShowCrestEnabled(System.Object a) { return ((Telvozo.MyFamilyTree.Properties.Settings)a).Reports_ShowFamilyCrest; }
+        internal static System.Boolean GetShowDateEnabled(System.Object a) { return ((Telvozo.MyFamilyTree.Properties.Settings)a).Reports_ShowDate; }
+        internal static System.Object GetNoParentsTitle() { return Telvozo.MyFamilyTreeLocalization.Properties.Resources.Reports_PeopleWithNoParents; }
+        internal static System.Object GetTooYoungMotherTitle() { return Telvozo.MyFamilyTreeLocalization.Properties.Resources.Reports_MothersWhoBoreChildrenTooYoung; }
+        internal static System.Object GetTooOldMotherTitle() { return Telvozo.MyFamilyTreeLocalization.Properties.Resources.Reports_MothersWhoBoreChildrenTooOld; }
+        internal static System.Object GetChildAfterMotherDeathTitle() { return Telvozo.MyFamilyTreeLocalization.Properties.Resources.Reports_ChildrenBornAfterMothersDeath; }
+        internal static System.Object GetChildBeforeMotherBirthTitle() { return Telvozo.MyFamilyTreeLocalization.Properties.Resources.Reports_ChildrenBornBeforeMothersBirth; }
+        internal static System.Object GetParentsBornAfterChildrenTitle() { return Telvozo.MyFamilyTreeLocalization.Properties.Resources.Reports_ParentsBornAfterHavingChildren; }
+        internal static System.Object GetDeceasedTooOldTitle() { return Telvozo.MyFamilyTreeLocalization.Properties.Resources.Reports_DeceasedPeopleWhoseAgeIsTooLarge; }
+        internal static System.Object GetBornAfterDeathTitle() { return Telvozo.MyFamilyTreeLocalization.Properties.Resources.Reports_PeopleBornAfterTheyDied; }
+        internal static System.Object GetMarriedVeryOldTitle() { return Telvozo.MyFamilyTreeLocalization.Properties.Resources.Reports_PeopleMarriedVeryOld; }
+        internal static System.Object GetMarriedVeryYoungTitle() { return Telvozo.MyFamilyTreeLocalization.Properties.Resources.Reports_PeopleMarriedVeryYoung; }
+        internal static System.Object GetMuchOlderSpouseTitle() { return Telvozo.MyFamilyTreeLocalization.Properties.Resources.Reports_PeopleMuchOlderThanTheirSpouse; }
+        internal static System.Object GetMoreThanTwoParentsTitle() { return Telvozo.MyFamilyTreeLocalization.Properties.Resources.Reports_PeopleWithMoreThan2NaturalParents; }
+        internal static System.Object GetOnlyOneParentTitle() { return Telvozo.MyFamilyTreeLocalization.Properties.Resources.Reports_PeopleWithOnlyOneParent; }
+        internal static System.Object GetEventsAfterDeathTitle() { return Telvozo.MyFamilyTreeLocalization.Properties.Resources.Reports_PeopleWithEventsAfterDeath; }
+        internal static System.Object GetEventsBeforeBirthTitle() { return Telvozo.MyFamilyTreeLocalization.Properties.Resources.Reports_PeopleWithEventsBeforeBirth; }
+        internal static System.Object GetAncestralLoopsTitle() { return Telvozo.MyFamilyTreeLocalization.Properties.Resources.Reports_AncestralLoops; }
+        internal static System.Object GetAncestralLoopTitle() { return Telvozo.MyFamilyTreeLocalization.Properties.Resources.Reports_AncestralLoop; }
+        internal static System.Object GetDuplicateChildNamesTitle() { return Telvozo.MyFamilyTreeLocalization.Properties.Resources.Reports_PeopleWithDuplicatelyNamedChildren; }
+        internal static System.Object GetDeceasedEventsBeforeDeathTitle() { return Telvozo.MyFamilyTreeLocalization.Properties.Resources.Reports_PeopleWithDeceasedEventsBeforeDeath; }
+        internal static System.Object GetMotherDiedBeforeChildrenTitle() { return Telvozo.MyFamilyTreeLocalization.Properties.Resources.Reports_MothersWhoDiedBeforeHavingChildren; }
+        internal static System.Object GetAgeTitle() { return Telvozo.MyFamilyTreeLocalization.Properties.Resources.Reports_Age; }
+        internal static System.Int32 GetMinMarriageAge(System.Object a) { return ((Telvozo.MyFamilyTree.Properties.Settings)a).Reports_MinMarriageAge; }
+        internal static System.Int32 GetMaxMarriageAge(System.Object a) { return ((Telvozo.MyFamilyTree.Properties.Settings)a).Reports_MaxMarriageAge; }
+        internal static System.Int32 GetMinParentAge(System.Object a) { return ((Telvozo.MyFamilyTree.Properties.Settings)a).Reports_MinParentAge; }
+        internal static System.Int32 GetMaxParentAge(System.Object a) { return ((Telvozo.MyFamilyTree.Properties.Settings)a).Reports_MaxParentAge; }
+        internal static System.Int32 GetMaxSiblingAgeDifference(System.Object a) { return ((Telvozo.MyFamilyTree.Properties.Settings)a).Reports_MaxSiblingAgeDifference; }
+        internal static System.Int32 GetLifeExpectancy(System.Object a) { return ((Telvozo.MyFamilyTree.Properties.Settings)a).Reports_LifeExpectancy; }
+        internal static System.Int32 GetPersonCount(System.Object a) { return ((System.Collections.ICollection)a).Count; }
+        internal static void AddChildren(System.Object a, System.Object b) { ((System.Xml.Linq.XContainer)a).Add(b); }
     }
 }
