@@ -25,8 +25,8 @@ namespace Reports
             IEnumerable<Person> people, Person referencePerson = null)
         {
             ReportItemFilter filter = new ReportItemFilter();
-            filter.atlw = referencePerson;
-            filter.atlv = Settings.Default.Reports_TimeLineSortDescending ? -1 : 1;
+            filter.rootPerson = referencePerson;
+            filter.scale = Settings.Default.Reports_TimeLineSortDescending ? -1 : 1;
 
             // Facts are ordered by the filter's scaled start before items are built; the sign set
             // from the descending setting flips that order, so the timeline runs newest-first when
@@ -52,13 +52,13 @@ namespace Reports
             // The range starts at the earliest item's fixed date and ends at the latest sort date;
             // both come from the full list, before any decade limit is applied.
             filter.RangeStart = items.Min(DelegateCache.SortKeySelectors.SelectFixedDate);
-            filter.atly = items.Max(DelegateCache.SortKeySelectors.SelectFixedSortDate);
+            filter.RangeEnd = items.Max(DelegateCache.SortKeySelectors.SelectFixedSortDate);
 
             if (!Settings.Default.Reports_TimeLineAllDecades)
             {
                 CalendarConverter calendar = CalendarRegistry.GetCalendarSystem(DateFormatting2.GetCurrentCalendarDescriptor());
                 int decades = Settings.Default.Reports_TimeLineNumberOfDecades;
-                CalendarDate lastDate = DateHelper.ToCalendarDate(DateFormatting2.GetCurrentCalendarDescriptor(), filter.atly);
+                CalendarDate lastDate = DateHelper.ToCalendarDate(DateFormatting2.GetCurrentCalendarDescriptor(), filter.RangeEnd);
 
                 // Going back 10 years per decade from the latest date, e.g. 3 decades from a last
                 // date in 1987 gives a first date in 1957.

@@ -23,7 +23,7 @@ namespace Reports
         private XElement BuildCalendar()
         {
             CalendarSection section = new CalendarSection();
-            section.builder = this;
+            section.owner = this;
             section.entries = new List<CalendarEntry>();
 
             CalendarConverter converter = (CalendarConverter)GetCalendarDescriptorName(((WebReportViewModel)reportContext).CalendarDescriptor);
@@ -31,10 +31,10 @@ namespace Reports
             List<CalendarDate> monthStarts = DateHelper.GetDatesInYear(GetCalendarDescriptorOf(reportContext), yearStart.Year).ToList();
             // yearStart is taken from the first month start returned for the year, not from the
             // date built above, so it follows the calendar descriptor's own month layout.
-            section.yearStart = DateHelper.ToFixedDate(GetCalendarDescriptorOf(reportContext), monthStarts.First());
+            section.endDate = DateHelper.ToFixedDate(GetCalendarDescriptorOf(reportContext), monthStarts.First());
             // rangeStart lies 25 years before the first month start; the range predicates on
             // section use it together with yearStart to decide which events fall in range.
-            section.rangeStart = DateHelper.ToFixedDate(GetCalendarDescriptorOf(reportContext), AddCalendarDate(GetCalendarDescriptorOf(reportContext), section.yearStart.Value, -25, 0, 0));
+            section.startDate = DateHelper.ToFixedDate(GetCalendarDescriptorOf(reportContext), AddCalendarDate(GetCalendarDescriptorOf(reportContext), section.endDate.Value, -25, 0, 0));
 
             if (ShowBirthdayCalendarDeaths(Settings.Default))
             {

@@ -346,7 +346,7 @@ internal partial class ReportBuilder
 	{
 		// The age difference is measured from p's birth date to s's birth date, in the report's
 		// calendar.
-		return new PersonPairAge<PersonPair<Person, Person>, Age>(a, AgeCalculator.CalculateAgeDifference(a.p.BirthDate, a.s.BirthDate, ((WebReportViewModel)reportContext).CalendarDescriptor));
+		return new PersonPairAge<PersonPair<Person, Person>, Age>(a, Calculations.AgeCalculator.CalculateAgeDifference(a.p.BirthDate, a.s.BirthDate, ((WebReportViewModel)reportContext).CalendarDescriptor));
 	}
 
 	/// <summary>

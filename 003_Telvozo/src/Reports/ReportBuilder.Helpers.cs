@@ -44,7 +44,7 @@ namespace Reports
         internal static System.Object GetSelectedPerson(System.Object a) { return ((Model.WebReportViewModel)a).SelectedPerson; }
         internal static System.Object GetSelectedFamily(System.Object a) { return ((Model.WebReportViewModel)a).SelectedFamily; }
         internal static Telvozo.MyFamilyTree.WebReportType GetReportType(System.Object a) { return ((Model.WebReportViewModel)a).ReportType; }
-        internal static System.Object GetCalendarDescriptorOf(System.Object a) { return ((Model.WebReportViewModel)a).CalendarDescriptor; }
+        internal static Telvozo.MyFamilyTree.CalendarDescriptor GetCalendarDescriptorOf(System.Object a) { return ((Model.WebReportViewModel)a).CalendarDescriptor; }
         internal static void SetCalendarDescriptor(System.Object a, System.Object b) { ((Model.WebReportViewModel)a).CalendarDescriptor = (Telvozo.MyFamilyTree.CalendarDescriptor)b; }
         internal static System.Object GetCalendarDescriptor(System.Object a) { return ((Telvozo.MyFamilyTree.Properties.Settings)a).Reports_CalendarDescriptor; }
         internal static System.Object FormatMessage3(System.Object a, System.Object b, System.Object c) { return string.Format((System.IFormatProvider)a, (string)b, c); }
