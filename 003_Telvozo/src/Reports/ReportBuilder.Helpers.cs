@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Runtime.CompilerServices;
 
 namespace Reports
@@ -33,6 +34,45 @@ namespace Reports
             /// report queries as delegates.
             /// </summary>
             internal static readonly DelegateCache SortKeySelectors;
+
+            // Distinctive people: each list first narrows to the people the test can apply to.
+            internal bool IsFeaturedPerson(Telvozo.MyFamilyTree.Person p) { return p.HasChildren; }
+            internal bool HasManyRelations(Telvozo.MyFamilyTree.Person p) { return p.Children.Count() > 4; }
+            internal bool IsFeaturedPersonForList(Telvozo.MyFamilyTree.Person p) { return !p.IsLiving; }
+            internal bool IsOverEighty(Telvozo.MyFamilyTree.Person p) { return p.Age > 80; }
+            internal bool IsLivingPerson(Telvozo.MyFamilyTree.Person p) { return !p.IsLiving; }
+            internal bool IsUnderTen(Telvozo.MyFamilyTree.Person p) { return p.Age < 10; }
+            // Young parents are judged by the age at the first child, older parents by the age at
+            // the last child, so one person can be in both lists.
+            internal bool IsFeaturedPersonForGrid(Telvozo.MyFamilyTree.Person p) { return p.HasChildren; }
+            internal PersonAge<Telvozo.MyFamilyTree.Person, int?> CreateAgeRecord(Telvozo.MyFamilyTree.Person p) { return new PersonAge<Telvozo.MyFamilyTree.Person, int?>(p, Calculations.AgeCalculator.GetFirstChildAgeYears(p)); }
+            internal bool IsMinor(PersonAge<Telvozo.MyFamilyTree.Person, int?> a) { return a.age < 18; }
+            internal Telvozo.MyFamilyTree.Person GetPersonFromAge(PersonAge<Telvozo.MyFamilyTree.Person, int?> a) { return a.p; }
+            internal bool IsLivingPersonForAge(Telvozo.MyFamilyTree.Person p) { return p.HasChildren; }
+            internal PersonAge<Telvozo.MyFamilyTree.Person, int?> CreateAgeRecordWithDelta(Telvozo.MyFamilyTree.Person p) { return new PersonAge<Telvozo.MyFamilyTree.Person, int?>(p, Calculations.AgeCalculator.GetLastChildAgeYears(p)); }
+            internal bool IsOverForty(PersonAge<Telvozo.MyFamilyTree.Person, int?> a) { return a.age > 40; }
+            internal Telvozo.MyFamilyTree.Person GetPersonFromAgeRecord(PersonAge<Telvozo.MyFamilyTree.Person, int?> a) { return a.p; }
+            internal bool IsLivingPersonForAgeCheck(Telvozo.MyFamilyTree.Person p) { return p.HasSpouse; }
+            internal PersonAge<Telvozo.MyFamilyTree.Person, int?> CreateAgeRecordWithSecondary(Telvozo.MyFamilyTree.Person p) { return new PersonAge<Telvozo.MyFamilyTree.Person, int?>(p, Calculations.AgeCalculator.GetFirstSpouseAgeYears(p)); }
+            internal bool IsUnderEighteen(PersonAge<Telvozo.MyFamilyTree.Person, int?> a) { return a.age < 18; }
+            internal Telvozo.MyFamilyTree.Person GetPersonFromAgeSecond(PersonAge<Telvozo.MyFamilyTree.Person, int?> a) { return a.p; }
+            internal bool IsFeaturedPersonForAge(Telvozo.MyFamilyTree.Person p) { return p.HasSpouse; }
+            internal PersonAge<Telvozo.MyFamilyTree.Person, int?> CreateAgeRecordSecondary(Telvozo.MyFamilyTree.Person p) { return new PersonAge<Telvozo.MyFamilyTree.Person, int?>(p, Calculations.AgeCalculator.GetLastSpouseAgeYears(p)); }
+            internal bool IsOverFortySecond(PersonAge<Telvozo.MyFamilyTree.Person, int?> a) { return a.age > 40; }
+            internal Telvozo.MyFamilyTree.Person GetPersonFromAgeThird(PersonAge<Telvozo.MyFamilyTree.Person, int?> a) { return a.p; }
+            internal bool IsFeaturedPersonForSpouse(Telvozo.MyFamilyTree.Person p) { return p.HasSpouse; }
+            internal bool HasMoreThanTwoRelations2(Telvozo.MyFamilyTree.Person p) { return p.HasMoreThanTwoSpouses; }
+            internal bool IsFeaturedPersonForAgeGroup(Telvozo.MyFamilyTree.Person p) { return p.HasSiblings; }
+            internal bool IsSurnamed(Telvozo.MyFamilyTree.Person p) { return p.HasTwin; }
+
+            // Surname list: people are grouped by the surname of their primary name.
+            internal bool HasNonEmptyName(Telvozo.MyFamilyTree.Person p) { return !string.IsNullOrWhiteSpace(p.PrimaryName.Surname); }
+            internal string GetNameString(Telvozo.MyFamilyTree.Person p) { return p.PrimaryName.Surname; }
+            internal int CountGroupMembers(System.Linq.IGrouping<string, Telvozo.MyFamilyTree.Person> g) { return g.Count(); }
+            internal bool IsMalePerson(Telvozo.MyFamilyTree.Person p) { return p.Biology.Sex == Telvozo.MyFamilyTree.Sex.Male; }
+            internal bool IsFemalePerson2(Telvozo.MyFamilyTree.Person p) { return p.Biology.Sex == Telvozo.MyFamilyTree.Sex.Female; }
+            internal double? GetMinDate(Telvozo.MyFamilyTree.Person p) { return p.BirthDate?.DisplayDate?.FirstDate; }
+            internal double? GetMaxDate(Telvozo.MyFamilyTree.Person p) { return p.DeathDate?.DisplayDate?.FirstDate; }
         }
 
         internal static System.Object GetReportText(System.Int32 a) { return Localization3.StringTable.GetString(a); }
