@@ -129,7 +129,7 @@ namespace Reports {
 		}
 		private void WriteMissingDatePeople(XElement report) {
 			ObservableCollectionBase<Person> people = ((FamilyTreeContext)GetDataInstance()).People;
-			IEnumerable<Person> mothers = people.Where(DelegateCache.SortKeySelectors.IsFemalePerson).Select<Person, PersonAge<Person, int?>>(DelegateCache.SortKeySelectors.WrapWithParentAge).Where(DelegateCache.SortKeySelectors.IsBeyondParentAge).Select<PersonAge<Person, int?>, Person>(DelegateCache.SortKeySelectors.GetParentFromAge);
+			IEnumerable<Person> mothers = people.Where(DelegateCache.SortKeySelectors.IsFemalePerson).Select<Person, PersonAge<Person, int?>>(DelegateCache.SortKeySelectors.WrapWithParentAge).Where(DelegateCache.SortKeySelectors.IsParentAgeTooHigh).Select<PersonAge<Person, int?>, Person>(DelegateCache.SortKeySelectors.GetParentFromAge);
 			// AddPersonList receives the enabled flag, so whether an off setting hides the section
 			// depends on that method.
 			AddPersonList(GetTooOldMotherEnabled(Telvozo.MyFamilyTree.Properties.Settings.Default), report, mothers, (string)GetTooOldMotherTitle(), true);

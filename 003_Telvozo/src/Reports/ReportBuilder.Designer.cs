@@ -12,7 +12,7 @@ namespace Reports {
             System.Collections.Generic.List<System.Nullable<double>> dates = new System.Collections.Generic.List<System.Nullable<double>>() {
                         ((Telvozo.MyFamilyTree.Person)(person)).BirthDate?.DisplayDate?.FirstDate,
                         ((Telvozo.MyFamilyTree.Person)(person)).DeathDate?.DisplayDate?.FirstDate};
-            dates.AddRange(((Telvozo.MyFamilyTree.Person)(person)).Facts.Select(DelegateCache.SortKeySelectors.GetFirstDateValue));
+            dates.AddRange(((Telvozo.MyFamilyTree.Person)(person)).Facts.Select(DelegateCache.SortKeySelectors.GetFactFirstDate));
             return dates.Where(DelegateCache.SortKeySelectors.HasDateValue);
         }
         

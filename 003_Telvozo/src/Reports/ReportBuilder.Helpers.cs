@@ -35,6 +35,28 @@ namespace Reports
             /// </summary>
             internal static readonly DelegateCache SortKeySelectors;
 
+            internal static System.Func<Telvozo.MyFamilyTree.Person, System.Collections.Generic.IEnumerable<Telvozo.MyFamilyTree.Person>> PersonToPersons2;
+
+            // A person takes part in the date checks only when the day in question is known.
+            internal bool HasBirthDay(PersonBirthDay<Telvozo.MyFamilyTree.Person, double?> a) { return a.day.HasValue; }
+            internal bool HasBirthDay(PersonAge2<Telvozo.MyFamilyTree.Person, double?> a) { return a.day.HasValue; }
+            internal bool HasDeathDay(PersonBirthDay<Telvozo.MyFamilyTree.Person, double?> a) { return a.day.HasValue; }
+            internal bool HasChildBirthDay(PersonAge2<Telvozo.MyFamilyTree.Person, double?> a) { return a.day.HasValue; }
+            internal bool HasParentDeathDay(PersonBirthDay<Telvozo.MyFamilyTree.Person, double?> a) { return a.day.HasValue; }
+            internal bool HasSiblingBirthDay(PersonBirthDay<Telvozo.MyFamilyTree.Person, double?> a) { return a.day.HasValue; }
+            internal bool HasDateValue(double? d) { return d.HasValue; }
+
+            // Parentage list sort keys: the person, the joined parent names, the link description.
+            internal object GetFullNameDisplay(System.Tuple<Telvozo.MyFamilyTree.Person, string, string> t) { return t.Item1.DisplayName; }
+            internal object GetTupleFirst(System.Tuple<Telvozo.MyFamilyTree.Person, string, string> t) { return t.Item2; }
+            internal object GetTupleSecond(System.Tuple<Telvozo.MyFamilyTree.Person, string, string> t) { return t.Item3; }
+            internal object GetSortNameDisplay(System.Tuple<Telvozo.MyFamilyTree.Person, string, string> t) { return t.Item1.SortName; }
+
+            // Descendant numbering: entries sort by their number text, and the depth is one more
+            // than the number of dots in it.
+            internal string GetTupleText(System.Tuple<Telvozo.MyFamilyTree.Person, string, bool> t) { return t.Item2; }
+            internal bool IsDotChar(char c) { return c == '.'; }
+
             // Distinctive people: each list first narrows to the people the test can apply to.
             internal bool IsFeaturedPerson(Telvozo.MyFamilyTree.Person p) { return p.HasChildren; }
             internal bool HasManyRelations(Telvozo.MyFamilyTree.Person p) { return p.Children.Count() > 4; }
