@@ -8,7 +8,7 @@ namespace Reports {
                     return false;
                 }
 
-                return p.Age.HasValue && p.Age.GetValueOrDefault() > this.atiz;
+                return p.Age.HasValue && p.Age.GetValueOrDefault() > this.Value;
             }
 
             internal static bool IsPersonLiving(Object a) {

@@ -95,7 +95,7 @@ namespace Reports
             IdCounter filter = new IdCounter();
             // LifeExpectancy must be set before the query is enumerated, because IsAgeAboveMinimum
             // reads it for every person.
-            filter.LifeExpectancy = GetLifeExpectancy(GetSettings());
+            filter.Value = GetLifeExpectancy(GetSettings());
 
             // This section and the next take People from GetDataInstance, not from
             // FamilyTreeContext.Instance as the earlier sections do.
@@ -110,7 +110,7 @@ namespace Reports
             RelationshipFilter filter = new RelationshipFilter();
             // One estimator is built per call from the current settings, so a settings change
             // takes effect the next time this section is built.
-            filter.Estimator = new DeceasedEstimator(
+            filter.estimator = new DeceasedEstimator(
                 GetLifeExpectancy(GetSettings()),
                 GetMinMarriageAge(GetSettings()),
                 GetMaxMarriageAge(GetSettings()),

@@ -76,7 +76,7 @@ namespace Reports {
             }
             foreach (Telvozo.MyFamilyTree.SpouseLink spouseLink in Telvozo.FamilyTreeQueries.RelationshipQueries.GetSpouseRelationships(person, true)) {
                 if (System.Linq.Enumerable.Contains(FamilyTree.Relations.RelationExtensions.GetPeopleByRelationKind2(person), spouseLink.GetPartner(((Telvozo.MyFamilyTree.Person)(person))))) {
-                    string spouseLabel = FamilyRelationshipText.RelationshipLabeler.GetCurrentSpouseLabel(spouseLink.GetPartner(((Telvozo.MyFamilyTree.Person)(person))), person, false);
+                    string spouseLabel = FamilyRelationshipText.RelationshipLabeler.GetCurrentSpouseLabel(spouseLink.GetPartner(((Telvozo.MyFamilyTree.Person)(person))), (Telvozo.MyFamilyTree.Person)person, false);
                     relatives.Add(new System.Tuple<Telvozo.MyFamilyTree.Person, string>(spouseLink.GetPartner(((Telvozo.MyFamilyTree.Person)(person))), spouseLabel));
                 }
             }
@@ -192,9 +192,9 @@ namespace Reports {
         
         private System.Collections.Generic.IEnumerable<FactEntry<Telvozo.MyFamilyTree.Fact, Telvozo.MyFamilyTree.Person, Telvozo.MyFamilyTree.Role, string>> GetPersonFacts(Telvozo.MyFamilyTree.Person person) {
             FactParticipantSelector selector = new FactParticipantSelector();
-            selector.Owner = this;
-            selector.Person = person;
-            return selector.Person.AllFacts.SelectMany(selector.SelectFactParticipants);
+            selector.Builder = this;
+            selector.Subject = person;
+            return selector.Subject.AllFacts.SelectMany(selector.SelectFactParticipants);
         }
         
         private bool IsAssociatedWithSubject(Telvozo.MyFamilyTree.Association association) {
