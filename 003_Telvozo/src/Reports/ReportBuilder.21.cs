@@ -147,8 +147,8 @@ namespace Reports
             /// </summary>
             internal System.Collections.Generic.IEnumerable<FactReportRow<Telvozo.MyFamilyTree.Fact, string, string, Telvozo.MyFamilyTree.Person, System.Nullable<Telvozo.MyFamilyTree.Role>>> SelectAssociationRows(Telvozo.MyFamilyTree.Fact f) {
                 ReportBuilder.FactAssociationScope scope = new ReportBuilder.FactAssociationScope();
-                scope.Fact = f;
-                return System.Linq.Enumerable.Select<Telvozo.MyFamilyTree.Association, FactReportRow<Telvozo.MyFamilyTree.Fact, string, string, Telvozo.MyFamilyTree.Person, System.Nullable<Telvozo.MyFamilyTree.Role>>>((System.Collections.Generic.IEnumerable<Telvozo.MyFamilyTree.Association>)scope.Fact.Associations, new System.Func<Telvozo.MyFamilyTree.Association, FactReportRow<Telvozo.MyFamilyTree.Fact, string, string, Telvozo.MyFamilyTree.Person, System.Nullable<Telvozo.MyFamilyTree.Role>>>(scope.ProjectRole));
+                scope.OwnerFact = f;
+                return System.Linq.Enumerable.Select<Telvozo.MyFamilyTree.Association, FactReportRow<Telvozo.MyFamilyTree.Fact, string, string, Telvozo.MyFamilyTree.Person, System.Nullable<Telvozo.MyFamilyTree.Role>>>((System.Collections.Generic.IEnumerable<Telvozo.MyFamilyTree.Association>)scope.OwnerFact.Associations, new System.Func<Telvozo.MyFamilyTree.Association, FactReportRow<Telvozo.MyFamilyTree.Fact, string, string, Telvozo.MyFamilyTree.Person, System.Nullable<Telvozo.MyFamilyTree.Role>>>(scope.ProjectRole));
             }
 
             /// <summary>
@@ -519,7 +519,7 @@ namespace Reports
             /// Makes sure the library is started before the counter can be used.
             /// </summary>
             public IdCounter() {
-                EnsureLibraryInitialized();
+                DelegateCache.InitializeLibrary();
             }
         }
     }

@@ -97,7 +97,7 @@ namespace Reports
             internal double? GetMaxDate(Telvozo.MyFamilyTree.Person p) { return p.DeathDate?.DisplayDate?.FirstDate; }
         }
 
-        internal static System.Object GetReportText(System.Int32 a) { return Localization3.StringTable.GetString(a); }
+        internal static System.String GetReportText(System.Int32 a) { return Localization3.StringTable.GetString(a); }
         internal static void AddChildElement(System.Object a, System.Object b) { ((System.Xml.Linq.XContainer)a).Add(b); }
         internal static System.Object GetSettings() { return Telvozo.MyFamilyTree.Properties.Settings.Default; }
         internal static System.Object GetDataInstance() { return global::FamilyTree.Persistence.FamilyTreeContext.Instance; }
@@ -176,5 +176,6 @@ namespace Reports
         internal static System.Int32 GetLifeExpectancy(System.Object a) { return ((Telvozo.MyFamilyTree.Properties.Settings)a).Reports_LifeExpectancy; }
         internal static System.Int32 GetPersonCount(System.Object a) { return ((System.Collections.ICollection)a).Count; }
         internal static void AddChildren(System.Object a, System.Object b) { ((System.Xml.Linq.XContainer)a).Add(b); }
+        internal static System.Int32 GetFactCount(System.Object a) { return ((System.Collections.ICollection)a).Count; }
     }
 }
