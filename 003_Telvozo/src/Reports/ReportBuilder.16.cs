@@ -66,7 +66,7 @@ internal partial class ReportBuilder
 				// details.
 				if (numbers.TryGetValue((string)GetObjectId(entry.Item1), out number))
 				{
-					details = ConcatStrings(GetReportText(149252), number.ToString(), null);
+					details = ConcatStrings(GetReportText(149252), number.ToString());
 				}
 				else
 				{

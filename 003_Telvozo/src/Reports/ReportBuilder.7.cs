@@ -169,7 +169,7 @@ namespace Reports {
                 // An element with this name takes its whole text as a single content item, with no
                 // splitting into lines.
                 if (StringEquals(name, GetReportText(29632))) {
-                    AddChildElement(element, new ContentItem(text, true, false));
+                    AddChildElement(element, new ContentItem(new XText(text), true, false));
                 }
                 else {
                     // Text is split on SlotKey20 with StringSplitOptions.None, so empty lines are
@@ -178,7 +178,7 @@ namespace Reports {
                     var lineNumber = 1;
                     foreach (var line in lines) {
                         // Only the first line is flagged differently from the rest.
-                        element.Add(new ContentItem(line, lineNumber == 1, true));
+                        element.Add(new ContentItem(new XText(line), lineNumber == 1, true));
                         // A separator goes only between lines, never after the last one: three
                         // lines give three content items with two empty elements between them.
                         if (lineNumber < lines.Length) {

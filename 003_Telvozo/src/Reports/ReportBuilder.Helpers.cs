@@ -177,5 +177,17 @@ namespace Reports
         internal static System.Int32 GetPersonCount(System.Object a) { return ((System.Collections.ICollection)a).Count; }
         internal static void AddChildren(System.Object a, System.Object b) { ((System.Xml.Linq.XContainer)a).Add(b); }
         internal static System.Int32 GetFactCount(System.Object a) { return ((System.Collections.ICollection)a).Count; }
+        internal static System.Object ConcatStrings(System.Object a, System.Object b) { return ((System.String)(a)) + ((System.String)(b)); }
+        internal static System.Object NewGuid() { return System.Guid.NewGuid(); }
+        internal static System.Object GetCultureName(System.Object a) { return ((System.Globalization.CultureInfo)a).Name; }
+        internal static System.Object ToLowerWithCulture(System.Object a, System.Object b) { return ((System.String)a).ToLower((System.Globalization.CultureInfo)b); }
+        internal static System.Object RemoveFromIndex(System.Object a, System.Int32 b) { return ((System.String)a).Remove(b); }
+        internal static void SetAttributeValue2(System.Object a, System.Xml.Linq.XName b, System.Object c) { ((System.Xml.Linq.XElement)a).SetAttributeValue(b, c); }
+        internal static void SetOmitXmlDeclaration(System.Object a, System.Boolean b) { ((System.Xml.XmlWriterSettings)a).OmitXmlDeclaration = b; }
+        internal static void SetIndent(System.Object a, System.Boolean b) { ((System.Xml.XmlWriterSettings)a).Indent = b; }
+        internal static void SetCloseOutput(System.Object a, System.Boolean b) { ((System.Xml.XmlWriterSettings)a).CloseOutput = b; }
+        internal static System.Object CreateXmlWriter(System.Object a, System.Object b) { return System.Xml.XmlWriter.Create((System.IO.TextWriter)a, (System.Xml.XmlWriterSettings)b); }
+        internal static void SaveDocument(System.Object a, System.Object b) { ((System.Xml.Linq.XDocument)a).Save((System.Xml.XmlWriter)b); }
+        internal static void FlushWriter(System.Object a) { ((System.Xml.XmlWriter)a).Flush(); }
     }
 }
