@@ -71,10 +71,10 @@ internal partial class ReportBuilder {
         // is false, while the style text below always uses the scaled sizes.
         cellWidth = IsReportEmpty(reportContext) ? 150d * scale : 0d;
         cellHeight = viewModel.IncludeNotes ? 40d * scale : 0d;
-        arka = IsReportEmpty(reportContext) ? 60d * scale : 0d;
-        arkb = IsReportEmpty(reportContext) ? 40d * scale : 0d;
-        arkc = IsReportEmpty(reportContext) ? 16d * scale : 0d;
-        arkd = viewModel.IncludeNotes ? 58d * scale : 0d;
+        layoutValue1 = IsReportEmpty(reportContext) ? 60d * scale : 0d;
+        layoutValue2 = IsReportEmpty(reportContext) ? 40d * scale : 0d;
+        layoutValue3 = IsReportEmpty(reportContext) ? 16d * scale : 0d;
+        layoutValue4 = viewModel.IncludeNotes ? 58d * scale : 0d;
         return (string)ConcatAll(new string[] {
             string.Format((IFormatProvider)GetInvariantCulture(), (string)GetReportText(146614), zoom, 100d / zoom),
             string.Format((IFormatProvider)GetInvariantCulture(), (string)GetReportText(146690), 150d * scale),

@@ -122,19 +122,19 @@ namespace Reports {
                 }
                 else if (StringEquals(style, GetReportText(148720))) {
                     size = new ReportAttribute((string)GetReportText(21154),
-                                               arka.ToString((IFormatProvider)GetInvariantCulture()));
+                                               layoutValue1.ToString((IFormatProvider)GetInvariantCulture()));
                 }
                 else if (StringEquals(style, GetReportText(30934))) {
                     size = new ReportAttribute((string)GetReportText(21154),
-                                               arkb.ToString((IFormatProvider)GetInvariantCulture()));
+                                               layoutValue2.ToString((IFormatProvider)GetInvariantCulture()));
                 }
                 else if (StringEquals(style, Localization3.StringTable.cwao(148680))) {
                     size = new ReportAttribute((string)GetReportText(21154),
-                                               arkc.ToString(CultureInfo.InvariantCulture));
+                                               layoutValue3.ToString(CultureInfo.InvariantCulture));
                 }
                 else if (StringEquals(style, GetReportText(148564))) {
                     size = new ReportAttribute(Localization3.StringTable.cwao(21154),
-                                               arkd.ToString((IFormatProvider)GetInvariantCulture()));
+                                               layoutValue4.ToString((IFormatProvider)GetInvariantCulture()));
                 }
             }
 

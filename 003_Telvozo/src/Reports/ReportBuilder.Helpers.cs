@@ -189,5 +189,6 @@ namespace Reports
         internal static System.Object CreateXmlWriter(System.Object a, System.Object b) { return System.Xml.XmlWriter.Create((System.IO.TextWriter)a, (System.Xml.XmlWriterSettings)b); }
         internal static void SaveDocument(System.Object a, System.Object b) { ((System.Xml.Linq.XDocument)a).Save((System.Xml.XmlWriter)b); }
         internal static void FlushWriter(System.Object a) { ((System.Xml.XmlWriter)a).Flush(); }
+        internal static System.Object ConcatAll(System.Object a) { return string.Concat((System.String[])a); }
     }
 }
