@@ -514,7 +514,7 @@ namespace Reports
                     Person = a.person,
                     Tag = "DEAT"
                 };
-                entry.asgq(a.dd);
+                entry.Date = a.dd;
                 entry.Place = a.person.Death.PlaceDetails.Description;
                 return entry;
             }
@@ -535,7 +535,7 @@ namespace Reports
                     Person = a.person,
                     Tag = "BIRT"
                 };
-                entry.asgq(a.bd);
+                entry.Date = a.bd;
                 return entry;
             }
             internal bool IsPersonBornInRange(Person person)
@@ -553,7 +553,7 @@ namespace Reports
                     Person = a.person,
                     Tag = "SIGNED FAMILY TREE PARTICIPATION RELEASE FORM"
                 };
-                entry.asgq(a.bd);
+                entry.Date = a.bd;
                 return entry;
             }
             internal SpouseLinkPairing<SpouseLink, Person> PairSpouseLinkWithPerson(SpouseLink relationship)

@@ -35,6 +35,53 @@ namespace Reports
             /// </summary>
             internal static readonly DelegateCache SortKeySelectors;
 
+            // Birthday calendar, marriages of couples still together: the link with its two
+            // people, then its primary marriage fact, then that fact's date.
+            internal SpouseLinkWithSpouse<SpouseLinkPairing<Telvozo.MyFamilyTree.SpouseLink, Telvozo.MyFamilyTree.Person>, Telvozo.MyFamilyTree.Person> CreateSpouseLinkSelection(SpouseLinkPairing<Telvozo.MyFamilyTree.SpouseLink, Telvozo.MyFamilyTree.Person> a) { return new SpouseLinkWithSpouse<SpouseLinkPairing<Telvozo.MyFamilyTree.SpouseLink, Telvozo.MyFamilyTree.Person>, Telvozo.MyFamilyTree.Person>(a, a.relationship.Spouse); }
+            internal MarriageFactSelection<SpouseLinkWithSpouse<SpouseLinkPairing<Telvozo.MyFamilyTree.SpouseLink, Telvozo.MyFamilyTree.Person>, Telvozo.MyFamilyTree.Person>, Telvozo.MyFamilyTree.Fact> CreateMarriageSelection(SpouseLinkWithSpouse<SpouseLinkPairing<Telvozo.MyFamilyTree.SpouseLink, Telvozo.MyFamilyTree.Person>, Telvozo.MyFamilyTree.Person> a) { return new MarriageFactSelection<SpouseLinkWithSpouse<SpouseLinkPairing<Telvozo.MyFamilyTree.SpouseLink, Telvozo.MyFamilyTree.Person>, Telvozo.MyFamilyTree.Person>, Telvozo.MyFamilyTree.Fact>(a, a.djz().relationship.PrimaryMarriage); }
+            internal bool IsCurrentLivingCouple(MarriageFactSelection<SpouseLinkWithSpouse<SpouseLinkPairing<Telvozo.MyFamilyTree.SpouseLink, Telvozo.MyFamilyTree.Person>, Telvozo.MyFamilyTree.Person>, Telvozo.MyFamilyTree.Fact> a)
+            {
+                Telvozo.MyFamilyTree.SpouseLink relationship = a.dkf().djz().relationship;
+                return relationship.SpouseRelationshipStatus == Telvozo.MyFamilyTree.SpouseRelationshipStatus.Current
+                       && PersonVisibility.PrivacyFilter.IsPrivateSpouse(relationship)
+                       && a.dkf().djz().wife.IsLiving && a.dkf().husband.IsLiving
+                       && PersonVisibility.PrivacyFilter.IsPrivatePerson(a.dkf().djz().wife)
+                       && PersonVisibility.PrivacyFilter.IsPrivatePerson(a.dkf().husband)
+                       && a.marriage != null
+                       && PersonVisibility.PrivacyFilter.IsVisibleSpouseLink(relationship, a.marriage);
+            }
+            internal PersonFactDatePair<MarriageFactSelection<SpouseLinkWithSpouse<SpouseLinkPairing<Telvozo.MyFamilyTree.SpouseLink, Telvozo.MyFamilyTree.Person>, Telvozo.MyFamilyTree.Person>, Telvozo.MyFamilyTree.Fact>, Telvozo.MyFamilyTree.CustomDate> CreateMarriageDateSelection(MarriageFactSelection<SpouseLinkWithSpouse<SpouseLinkPairing<Telvozo.MyFamilyTree.SpouseLink, Telvozo.MyFamilyTree.Person>, Telvozo.MyFamilyTree.Person>, Telvozo.MyFamilyTree.Fact> a) { return new PersonFactDatePair<MarriageFactSelection<SpouseLinkWithSpouse<SpouseLinkPairing<Telvozo.MyFamilyTree.SpouseLink, Telvozo.MyFamilyTree.Person>, Telvozo.MyFamilyTree.Person>, Telvozo.MyFamilyTree.Fact>, Telvozo.MyFamilyTree.CustomDate>(a, a.marriage?.FactDate?.DisplayDate); }
+            internal CalendarEntry BuildHusbandWifeEvent(PersonFactDatePair<MarriageFactSelection<SpouseLinkWithSpouse<SpouseLinkPairing<Telvozo.MyFamilyTree.SpouseLink, Telvozo.MyFamilyTree.Person>, Telvozo.MyFamilyTree.Person>, Telvozo.MyFamilyTree.Fact>, Telvozo.MyFamilyTree.CustomDate> a)
+            {
+                CalendarEntry entry = new CalendarEntry
+                {
+                    Person = a.dje().dkf().djz().wife,
+                    Spouse = a.dje().dkf().husband,
+                    Tag = a.dje().marriage.Tag
+                };
+                entry.Date = a.startDate;
+                return entry;
+            }
+
+            // Birthday calendar, marriages ended by a death: same steps, from the link's person.
+            internal SpouseLinkWithPerson<Telvozo.MyFamilyTree.SpouseLink, Telvozo.MyFamilyTree.Person> CreateSpouseLinkPairing(Telvozo.MyFamilyTree.SpouseLink relationship) { return new SpouseLinkWithPerson<Telvozo.MyFamilyTree.SpouseLink, Telvozo.MyFamilyTree.Person>(relationship, relationship.Person); }
+            internal PersonSpouseLinkWithSpouse<SpouseLinkWithPerson<Telvozo.MyFamilyTree.SpouseLink, Telvozo.MyFamilyTree.Person>, Telvozo.MyFamilyTree.Person> CreateSpouseLinkWithSpouse(SpouseLinkWithPerson<Telvozo.MyFamilyTree.SpouseLink, Telvozo.MyFamilyTree.Person> a) { return new PersonSpouseLinkWithSpouse<SpouseLinkWithPerson<Telvozo.MyFamilyTree.SpouseLink, Telvozo.MyFamilyTree.Person>, Telvozo.MyFamilyTree.Person>(a, a.relationship.Spouse); }
+            internal MarriageFactSelection<PersonSpouseLinkWithSpouse<SpouseLinkWithPerson<Telvozo.MyFamilyTree.SpouseLink, Telvozo.MyFamilyTree.Person>, Telvozo.MyFamilyTree.Person>, Telvozo.MyFamilyTree.Fact> CreatePersonMarriageSelection(PersonSpouseLinkWithSpouse<SpouseLinkWithPerson<Telvozo.MyFamilyTree.SpouseLink, Telvozo.MyFamilyTree.Person>, Telvozo.MyFamilyTree.Person> a) { return new MarriageFactSelection<PersonSpouseLinkWithSpouse<SpouseLinkWithPerson<Telvozo.MyFamilyTree.SpouseLink, Telvozo.MyFamilyTree.Person>, Telvozo.MyFamilyTree.Person>, Telvozo.MyFamilyTree.Fact>(a, a.dkw().relationship.PrimaryMarriage); }
+            internal PersonFactDatePair<MarriageFactSelection<PersonSpouseLinkWithSpouse<SpouseLinkWithPerson<Telvozo.MyFamilyTree.SpouseLink, Telvozo.MyFamilyTree.Person>, Telvozo.MyFamilyTree.Person>, Telvozo.MyFamilyTree.Fact>, Telvozo.MyFamilyTree.CustomDate> CreatePersonMarriageDateSelection(MarriageFactSelection<PersonSpouseLinkWithSpouse<SpouseLinkWithPerson<Telvozo.MyFamilyTree.SpouseLink, Telvozo.MyFamilyTree.Person>, Telvozo.MyFamilyTree.Person>, Telvozo.MyFamilyTree.Fact> a) { return new PersonFactDatePair<MarriageFactSelection<PersonSpouseLinkWithSpouse<SpouseLinkWithPerson<Telvozo.MyFamilyTree.SpouseLink, Telvozo.MyFamilyTree.Person>, Telvozo.MyFamilyTree.Person>, Telvozo.MyFamilyTree.Fact>, Telvozo.MyFamilyTree.CustomDate>(a, a.marriage?.FactDate?.DisplayDate); }
+            internal CalendarEntry BuildPersonMarriageEvent(PersonFactDatePair<MarriageFactSelection<PersonSpouseLinkWithSpouse<SpouseLinkWithPerson<Telvozo.MyFamilyTree.SpouseLink, Telvozo.MyFamilyTree.Person>, Telvozo.MyFamilyTree.Person>, Telvozo.MyFamilyTree.Fact>, Telvozo.MyFamilyTree.CustomDate> a)
+            {
+                CalendarEntry entry = new CalendarEntry
+                {
+                    Person = a.dje().dkf().dkw().husband,
+                    Spouse = a.dje().dkf().wife,
+                    Tag = a.dje().marriage.Tag
+                };
+                entry.Date = a.startDate;
+                return entry;
+            }
+
+            internal int GetMonthIndex(CalendarMonthValue<Telvozo.MyFamilyTree.CalendarDate, System.Xml.Linq.XElement> m) { return m.FirstDayOfMonth.Month; }
+
             internal static System.Func<Telvozo.MyFamilyTree.Person, System.Collections.Generic.IEnumerable<Telvozo.MyFamilyTree.Person>> PersonToPersons2;
 
             // A person takes part in the date checks only when the day in question is known.
