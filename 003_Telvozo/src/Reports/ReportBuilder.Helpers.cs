@@ -35,6 +35,11 @@ namespace Reports
             /// </summary>
             internal static readonly DelegateCache SortKeySelectors;
 
+            // Parentage list: a person's parent links are grouped by the label of their modifier
+            // (natural, adopted, ...), a custom modifier giving its own text.
+            internal string GetParentChildDescription(Telvozo.MyFamilyTree.ParentChildLink l) { return GetEnumLabel(l.ParentChildModifier, l.CustomParentChildModifier, Telvozo.MyFamilyTree.ParentChildModifier.Custom); }
+            internal string GetParentChildDescriptionAlt(Telvozo.MyFamilyTree.ParentChildLink l) { return GetEnumLabel(l.ParentChildModifier, l.CustomParentChildModifier, Telvozo.MyFamilyTree.ParentChildModifier.Custom); }
+
             // Birthday calendar, marriages of couples still together: the link with its two
             // people, then its primary marriage fact, then that fact's date.
             internal SpouseLinkWithSpouse<SpouseLinkPairing<Telvozo.MyFamilyTree.SpouseLink, Telvozo.MyFamilyTree.Person>, Telvozo.MyFamilyTree.Person> CreateSpouseLinkSelection(SpouseLinkPairing<Telvozo.MyFamilyTree.SpouseLink, Telvozo.MyFamilyTree.Person> a) { return new SpouseLinkWithSpouse<SpouseLinkPairing<Telvozo.MyFamilyTree.SpouseLink, Telvozo.MyFamilyTree.Person>, Telvozo.MyFamilyTree.Person>(a, a.relationship.Spouse); }
