@@ -242,5 +242,6 @@ namespace Reports
         internal static void SaveDocument(System.Object a, System.Object b) { ((System.Xml.Linq.XDocument)a).Save((System.Xml.XmlWriter)b); }
         internal static void FlushWriter(System.Object a) { ((System.Xml.XmlWriter)a).Flush(); }
         internal static System.Object ConcatAll(System.Object a) { return string.Concat((System.String[])a); }
+        internal static System.Boolean InsertAt(System.Object a, System.Int32 b, System.Object c) { return Imaging.ImageHelper.ExportImage(a, b, c); }
     }
 }
