@@ -39,12 +39,12 @@ internal partial class ReportBuilder {
         }
         string accentColor = FindResourceColor(GetReportText(140924), true);
         string backgroundColor = FindResourceColor(GetReportText(140988), true);
-        string textColor = (string)GetFormattedValue(StringTable.GetString(141052), true);
-        string highlightColor = (string)GetFormattedValue(GetReportText(141098), true);
+        string textColor = (string)FindResourceColor(StringTable.GetString(141052), true);
+        string highlightColor = (string)FindResourceColor(GetReportText(141098), true);
         string returnValue = string.Format(CultureInfo.InvariantCulture, StringTable.GetString(141144), textColor, accentColor, backgroundColor);
         // High-contrast mode appends one extra rule using the highlight colour after the base
         // rules.
-        if (((ThemeManager)GetCrestInstance()).UseHighContrast) {
+        if (((App.Theming.ThemeManager)GetCrestInstance()).UseHighContrast) {
             returnValue = (string)ConcatStrings(returnValue, string.Format((IFormatProvider)GetInvariantCulture(), (string)GetReportText(141910), highlightColor));
         }
         return returnValue;
@@ -55,8 +55,8 @@ internal partial class ReportBuilder {
         string textColor = FindResourceColor(StringTable.GetString(141052), viewModel.IncludeNotes);
         string borderColor = FindResourceColor(GetReportText(142048), IsReportEmpty(reportContext));
         string highlightColor = FindResourceColor(GetReportText(141098), IsReportEmpty(reportContext));
-        string headerBackground = (string)GetFormattedValue(GetReportText(142108), IsReportEmpty(reportContext));
-        string notesColor = (string)GetFormattedValue(GetReportText(142168), viewModel.IncludeNotes);
+        string headerBackground = (string)FindResourceColor(GetReportText(142108), IsReportEmpty(reportContext));
+        string notesColor = (string)FindResourceColor(GetReportText(142168), viewModel.IncludeNotes);
         string lineColor = FindResourceColor(GetReportText(142202), IsReportEmpty(reportContext));
         return string.Format((IFormatProvider)GetInvariantCulture(), StringTable.GetString(142254), new object[] { GetReportText(146512), textColor, highlightColor, headerBackground, borderColor, highlightColor, notesColor, lineColor, headerBackground, headerBackground });
     }

@@ -243,5 +243,6 @@ namespace Reports
         internal static void FlushWriter(System.Object a) { ((System.Xml.XmlWriter)a).Flush(); }
         internal static System.Object ConcatAll(System.Object a) { return string.Concat((System.String[])a); }
         internal static System.Boolean InsertAt(System.Object a, System.Int32 b, System.Object c) { return Imaging.ImageHelper.ExportImage(a, b, c); }
+        internal static System.Object GetCrestInstance() { return App.Theming.ThemeManager.Instance; }
     }
 }
