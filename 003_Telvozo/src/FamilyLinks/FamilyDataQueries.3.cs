@@ -28,7 +28,7 @@ namespace FamilyLinks
 			// listed twice.
 			return SequenceExtensions.DistinctBy(
 				// Person. Personal Note
-				dataCollection
+				((DataCollection)dataCollection)
 				.PeopleCollection
 				.Where(cache.PersonIsFlagged)
 				.SelectMany(cache.PersonNotes, cache.PairPersonNote)
@@ -36,7 +36,7 @@ namespace FamilyLinks
 				.Select(cache.NoteReportForPerson)
 				// Fact. Fact.Note
 				.Concat(
-					dataCollection
+					((DataCollection)dataCollection)
 					.PeopleCollection
 					.Where(cache.PersonPassesCheck)
 					.SelectMany(cache.PersonFactsC, cache.PairPersonFactC)
@@ -46,7 +46,7 @@ namespace FamilyLinks
 				)
 				// Fact. Fact.Association.Note
 				.Concat(
-					dataCollection
+					((DataCollection)dataCollection)
 					.PeopleCollection
 					.Where(cache.IsIncludedPersonForFacts)
 					.SelectMany(cache.GetPersonFacts, cache.CreatePersonFact)
@@ -57,7 +57,7 @@ namespace FamilyLinks
 				)
 				// Fact. Fact place Note
 				.Concat(
-					dataCollection
+					((DataCollection)dataCollection)
 					.PeopleCollection
 					.Where(cache.IsIncludedPersonForAssociations)
 					.SelectMany(cache.GetPersonSecondaryFacts, cache.CreatePersonSecondaryFact)
@@ -67,7 +67,7 @@ namespace FamilyLinks
 				)
 				// Person. Biology Note
 				.Concat(
-					dataCollection
+					((DataCollection)dataCollection)
 					.PeopleCollection
 					.Where(cache.IsIncludedPersonForPlaces)
 					.SelectMany(cache.GetPersonBiologyNotes, cache.CreatePersonNoteItem)
@@ -76,7 +76,7 @@ namespace FamilyLinks
 				)
 				// Name. Name.Note
 				.Concat(
-					dataCollection
+					((DataCollection)dataCollection)
 					.PeopleCollection
 					.Where(cache.IsIncludedPersonForBiology)
 					.SelectMany(cache.GetPersonNames, cache.CreatePersonNameItem)
@@ -86,7 +86,7 @@ namespace FamilyLinks
 				)
 				// Relationship. Marriage.Note
 				.Concat(
-					dataCollection
+					((DataCollection)dataCollection)
 					.RelationshipCollection
 					.OfType<SpouseLink>()
 					.Where(cache.IsIncludedSpouseLink)
@@ -96,7 +96,7 @@ namespace FamilyLinks
 				)
 				// Relationship. Marriage.Association.Note
 				.Concat(
-					dataCollection
+					((DataCollection)dataCollection)
 					.RelationshipCollection
 					.OfType<SpouseLink>()
 					.Where(cache.IsIncludedSpouseAssociation)
@@ -107,7 +107,7 @@ namespace FamilyLinks
 				)
 				// Relationship. Marriage.Fact.Note
 				.Concat(
-					dataCollection
+					((DataCollection)dataCollection)
 					.RelationshipCollection
 					.OfType<SpouseLink>()
 					.Where(cache.IsIncludedSpouseFact)
@@ -118,7 +118,7 @@ namespace FamilyLinks
 				)
 				// Relationship. Marriage.Fact.Association.Note
 				.Concat(
-					dataCollection
+					((DataCollection)dataCollection)
 					.RelationshipCollection
 					.OfType<SpouseLink>()
 					.Where(cache.IsIncludedSpouseFactAssociation)
@@ -130,7 +130,7 @@ namespace FamilyLinks
 				)
 				// FamilySpouseLink.Note
 				.Concat(
-					dataCollection
+					((DataCollection)dataCollection)
 					.PeopleCollection
 					.Where(cache.IsPersonEligible)
 					.SelectMany(cache.GetPersonSpouseLinks, cache.CreatePersonSpouseLinkPair)
@@ -140,7 +140,7 @@ namespace FamilyLinks
 				)
 				// FamilyChildLink.Note
 				.Concat(
-					dataCollection
+					((DataCollection)dataCollection)
 					.PeopleCollection
 					.Where(cache.IsPersonEligibleChild)
 					.SelectMany(cache.GetPersonChildLinks, cache.CreatePersonChildLinkPair)
@@ -157,7 +157,7 @@ namespace FamilyLinks
 				)
 				// Author. Note
 				.Concat(
-					dataCollection
+					((DataCollection)dataCollection)
 					.AuthorCollection
 					.SelectMany(cache.GetAuthorNotes, cache.CreateAuthorNoteItem)
 					.Where(cache.HasNonBlankAuthorNoteText)
@@ -165,7 +165,7 @@ namespace FamilyLinks
 				)
 				// Person. Association.Note
 				.Concat(
-					dataCollection
+					((DataCollection)dataCollection)
 					.PeopleCollection
 					.Where(cache.IsIncludedPersonForDirectAssociations)
 					.SelectMany(cache.GetPersonDirectAssociations, cache.CreatePersonAssociation)
@@ -175,7 +175,7 @@ namespace FamilyLinks
 				)
 				// Source. Note
 				.Concat(
-					dataCollection
+					((DataCollection)dataCollection)
 					.SourceCollection
 					.SelectMany(cache.GetSourceNotes, cache.CreateSourceNoteItem)
 					.Where(cache.HasNonBlankSourceNoteText)
@@ -183,7 +183,7 @@ namespace FamilyLinks
 				)
 				// Source. Data Note
 				.Concat(
-					dataCollection
+					((DataCollection)dataCollection)
 					.SourceCollection
 					.SelectMany(cache.GetSourceDataNotes, cache.CreateSourceDataNoteItem)
 					.Where(cache.HasNonBlankSourceDataNoteText)
@@ -191,7 +191,7 @@ namespace FamilyLinks
 				)
 				// SourceRepositoryCitation.Note
 				.Concat(
-					dataCollection
+					((DataCollection)dataCollection)
 					.SourceCollection
 					.SelectMany(cache.GetSourceRepositories, cache.CreateSourceRepositoryItem)
 					.SelectMany(cache.GetRepositoryCitationNotes, cache.CreateRepositoryCitationNoteItem)
@@ -200,7 +200,7 @@ namespace FamilyLinks
 				)
 				// Repository. Note
 				.Concat(
-					dataCollection
+					((DataCollection)dataCollection)
 					.RepositoryCollection
 					.SelectMany(cache.GetRepositoryNotes, cache.CreateRepositoryNoteItem)
 					.Where(cache.HasNonBlankRepositoryNoteText)
@@ -208,7 +208,7 @@ namespace FamilyLinks
 				)
 				// PackagedFile.Note
 				.Concat(
-					dataCollection
+					((DataCollection)dataCollection)
 					.PackagedFileCollection
 					.Where(cache.IsPackagedFileExportable)
 					.SelectMany(cache.GetPackagedFileNotes, cache.CreatePackagedFileNotePair)
@@ -217,7 +217,7 @@ namespace FamilyLinks
 				)
 				// Relationship. Marriage.Note
 				.Concat(
-					dataCollection
+					((DataCollection)dataCollection)
 					.RelationshipCollection
 					.OfType<SpouseLink>()
 					.SelectMany(cache.GetSpouseRelationNotes, cache.CreateSpouseRelationNotePair)
@@ -226,7 +226,7 @@ namespace FamilyLinks
 				)
 				// PackagedFile.Note
 				.Concat(
-					dataCollection
+					((DataCollection)dataCollection)
 					.PackagedFileCollection
 					.SelectMany(cache.GetPackagedFileNotes2, cache.CreatePackagedFileDateNotePair)
 					.Where(cache.PackagedFileDateNoteHasText)
@@ -234,7 +234,7 @@ namespace FamilyLinks
 				)
 				// Author. Note
 				.Concat(
-					dataCollection
+					((DataCollection)dataCollection)
 					.AuthorCollection
 					.SelectMany(cache.GetAuthorNotes2, cache.CreateAuthorNotePair)
 					.Where(cache.AuthorNoteHasText)
@@ -242,7 +242,7 @@ namespace FamilyLinks
 				)
 				// Repository. Note
 				.Concat(
-					dataCollection
+					((DataCollection)dataCollection)
 					.RepositoryCollection
 					.SelectMany(cache.GetRepositoryNotes2, cache.CreateRepositoryNotePair)
 					.Where(cache.RepositoryNoteHasText)
@@ -250,7 +250,7 @@ namespace FamilyLinks
 				)
 				// Source. Note
 				.Concat(
-					dataCollection
+					((DataCollection)dataCollection)
 					.SourceCollection
 					.SelectMany(cache.GetSourceNotes2, cache.CreateSourceNotePair)
 					.Where(cache.SourceNoteHasText)
@@ -258,7 +258,7 @@ namespace FamilyLinks
 				)
 				// Person. Note
 				.Concat(
-					dataCollection
+					((DataCollection)dataCollection)
 					.PeopleCollection
 					.SelectMany(cache.GetPersonNotes, cache.CreatePersonNotePair)
 					.Where(cache.PersonNoteHasText)
