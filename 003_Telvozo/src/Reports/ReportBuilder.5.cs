@@ -39,12 +39,12 @@ internal partial class ReportBuilder {
         }
         string accentColor = FindResourceColor(GetReportText(140924), true);
         string backgroundColor = FindResourceColor(GetReportText(140988), true);
-        string textColor = (string)GetFormattedValue(StringTable.GetString(141052), true);
-        string highlightColor = (string)GetFormattedValue(GetReportText(141098), true);
+        string textColor = (string)FindResourceColor(StringTable.GetString(141052), true);
+        string highlightColor = (string)FindResourceColor(GetReportText(141098), true);
         string returnValue = string.Format(CultureInfo.InvariantCulture, StringTable.GetString(141144), textColor, accentColor, backgroundColor);
         // High-contrast mode appends one extra rule using the highlight colour after the base
         // rules.
-        if (((ThemeManager)GetCrestInstance()).UseHighContrast) {
+        if (((App.Theming.ThemeManager)GetCrestInstance()).UseHighContrast) {
             returnValue = (string)ConcatStrings(returnValue, string.Format((IFormatProvider)GetInvariantCulture(), (string)GetReportText(141910), highlightColor));
         }
         return returnValue;
@@ -55,8 +55,8 @@ internal partial class ReportBuilder {
         string textColor = FindResourceColor(StringTable.GetString(141052), viewModel.IncludeNotes);
         string borderColor = FindResourceColor(GetReportText(142048), IsReportEmpty(reportContext));
         string highlightColor = FindResourceColor(GetReportText(141098), IsReportEmpty(reportContext));
-        string headerBackground = (string)GetFormattedValue(GetReportText(142108), IsReportEmpty(reportContext));
-        string notesColor = (string)GetFormattedValue(GetReportText(142168), viewModel.IncludeNotes);
+        string headerBackground = (string)FindResourceColor(GetReportText(142108), IsReportEmpty(reportContext));
+        string notesColor = (string)FindResourceColor(GetReportText(142168), viewModel.IncludeNotes);
         string lineColor = FindResourceColor(GetReportText(142202), IsReportEmpty(reportContext));
         return string.Format((IFormatProvider)GetInvariantCulture(), StringTable.GetString(142254), new object[] { GetReportText(146512), textColor, highlightColor, headerBackground, borderColor, highlightColor, notesColor, lineColor, headerBackground, headerBackground });
     }
@@ -71,10 +71,10 @@ internal partial class ReportBuilder {
         // is false, while the style text below always uses the scaled sizes.
         cellWidth = IsReportEmpty(reportContext) ? 150d * scale : 0d;
         cellHeight = viewModel.IncludeNotes ? 40d * scale : 0d;
-        arka = IsReportEmpty(reportContext) ? 60d * scale : 0d;
-        arkb = IsReportEmpty(reportContext) ? 40d * scale : 0d;
-        arkc = IsReportEmpty(reportContext) ? 16d * scale : 0d;
-        arkd = viewModel.IncludeNotes ? 58d * scale : 0d;
+        layoutValue1 = IsReportEmpty(reportContext) ? 60d * scale : 0d;
+        layoutValue2 = IsReportEmpty(reportContext) ? 40d * scale : 0d;
+        layoutValue3 = IsReportEmpty(reportContext) ? 16d * scale : 0d;
+        layoutValue4 = viewModel.IncludeNotes ? 58d * scale : 0d;
         return (string)ConcatAll(new string[] {
             string.Format((IFormatProvider)GetInvariantCulture(), (string)GetReportText(146614), zoom, 100d / zoom),
             string.Format((IFormatProvider)GetInvariantCulture(), (string)GetReportText(146690), 150d * scale),

@@ -122,19 +122,19 @@ namespace Reports {
                 }
                 else if (StringEquals(style, GetReportText(148720))) {
                     size = new ReportAttribute((string)GetReportText(21154),
-                                               arka.ToString((IFormatProvider)GetInvariantCulture()));
+                                               layoutValue1.ToString((IFormatProvider)GetInvariantCulture()));
                 }
                 else if (StringEquals(style, GetReportText(30934))) {
                     size = new ReportAttribute((string)GetReportText(21154),
-                                               arkb.ToString((IFormatProvider)GetInvariantCulture()));
+                                               layoutValue2.ToString((IFormatProvider)GetInvariantCulture()));
                 }
                 else if (StringEquals(style, Localization3.StringTable.cwao(148680))) {
                     size = new ReportAttribute((string)GetReportText(21154),
-                                               arkc.ToString(CultureInfo.InvariantCulture));
+                                               layoutValue3.ToString(CultureInfo.InvariantCulture));
                 }
                 else if (StringEquals(style, GetReportText(148564))) {
                     size = new ReportAttribute(Localization3.StringTable.cwao(21154),
-                                               arkd.ToString((IFormatProvider)GetInvariantCulture()));
+                                               layoutValue4.ToString((IFormatProvider)GetInvariantCulture()));
                 }
             }
 
@@ -169,7 +169,7 @@ namespace Reports {
                 // An element with this name takes its whole text as a single content item, with no
                 // splitting into lines.
                 if (StringEquals(name, GetReportText(29632))) {
-                    AddChildElement(element, new ContentItem(text, true, false));
+                    AddChildElement(element, new ContentItem(new XText(text), true, false));
                 }
                 else {
                     // Text is split on SlotKey20 with StringSplitOptions.None, so empty lines are
@@ -178,7 +178,7 @@ namespace Reports {
                     var lineNumber = 1;
                     foreach (var line in lines) {
                         // Only the first line is flagged differently from the rest.
-                        element.Add(new ContentItem(line, lineNumber == 1, true));
+                        element.Add(new ContentItem(new XText(line), lineNumber == 1, true));
                         // A separator goes only between lines, never after the last one: three
                         // lines give three content items with two empty elements between them.
                         if (lineNumber < lines.Length) {
