@@ -42,7 +42,7 @@ namespace Telvozo.MyFamilyTree
         {
             get
             {
-                double now = DateHelpers.Now;
+                double now = DateHelpers.NowAsDouble();
 
                 // Important date is birth date of person
                 double birthDates = NodeContainers
@@ -101,7 +101,7 @@ namespace Telvozo.MyFamilyTree
         {
             get
             {
-                double now = DateHelpers.Now;
+                double now = DateHelpers.NowAsDouble();
 
                 // Important date is birth date of person
                 double birthDates = NodeContainers

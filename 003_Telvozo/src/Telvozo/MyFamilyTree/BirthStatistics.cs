@@ -104,7 +104,7 @@ namespace Telvozo.MyFamilyTree
             // empty sequence, not an exception.
             birthsByCentury = DateHelpers.GetCenturies(descriptor, list.First().Key, list.Last().Key).Select(c => new NameCount()
             {
-                Name = DateFormatter.ipq(0, 0, c.Item2, c.Item1, false, false, descriptor, true, 1) ?? String.Empty,
+                Name = DateFormatter.FormatDateParts(0, 0, c.Item2, c.Item1, false, false, descriptor, true, 1) ?? String.Empty,
                 Count = list[c].Count()
             });
         }
@@ -131,7 +131,7 @@ namespace Telvozo.MyFamilyTree
             // before ToLookup, which keeps the order in which keys first appear.
             birthsByDecade = DateHelpers.GetDecades(descriptor, list.First().Key, list.Last().Key).Select(d => new NameCount()
             {
-                Name = DateFormatter.ipq(0, 0, d.Item2, d.Item1, false, false, descriptor, true, 1) ?? String.Empty,
+                Name = DateFormatter.FormatDateParts(0, 0, d.Item2, d.Item1, false, false, descriptor, true, 1) ?? String.Empty,
                 Count = list[d].Count()
             });
 
@@ -145,12 +145,12 @@ namespace Telvozo.MyFamilyTree
         static void RefreshBirthsByMonth()
         {
             CalendarDescriptor descriptor = DateFormatter.CurrentCalendarDescriptor;
-            var months = DateFormatter.iqm(descriptor);
+            var months = DateFormatter.GetMonthNames(descriptor);
             var list = (from p in Data.Instance.People
                         let date = p.BirthDate?.DisplayDate
                         where date != null
                         where !DateHelpers.HasNoSingleMonth(descriptor, date)
-                        let month = DateFormatter.ipt(descriptor, date.FirstDate)
+                        let month = DateFormatter.GetChartMonthRelativeMonthFormat(descriptor, date.FirstDate)
                         where month != null
                         select new { p, month }).ToLookup(i => i.month);
             // Counts are kept in the calendar's own month order, and months with no births appear

@@ -79,7 +79,7 @@ namespace Telvozo.MyFamilyTree
         	{
         		// A dictionary that fails to load is logged, and spell check still runs without
         		// it.
-        		Logger.Error(ex, true);
+        		Logger.Log(ex, true);
         	}
 		}
 

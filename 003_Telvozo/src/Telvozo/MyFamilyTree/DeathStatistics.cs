@@ -131,7 +131,7 @@ namespace Telvozo.MyFamilyTree
             // missing key.
             deathsByCentury = DateHelpers.GetCenturies(descriptor, list.First().Key, list.Last().Key).Select(c => new NameCount
             {
-                Name = DateFormatter.FormatDate(new int?(0), 0, c.Item2, c.Item1, false, false, descriptor, true, 1) ?? string.Empty,
+                Name = DateFormatter.FormatDateParts(new int?(0), 0, c.Item2, c.Item1, false, false, descriptor, true, 1) ?? string.Empty,
                 Count = list[c].Count()
             });
         }
@@ -154,7 +154,7 @@ namespace Telvozo.MyFamilyTree
             // first and last get a count of zero.
             deathsByDecade = DateHelpers.GetDecades(descriptor, list.First().Key, list.Last().Key).Select(d => new NameCount
             {
-                Name = DateFormatter.FormatDate(new int?(0), 0, d.Item2, d.Item1, false, false, descriptor, true, 1) ?? string.Empty,
+                Name = DateFormatter.FormatDateParts(new int?(0), 0, d.Item2, d.Item1, false, false, descriptor, true, 1) ?? string.Empty,
                 Count = list[d].Count()
             });
             // Past 25 decades the chart switches to centuries; this limit must match the check in
@@ -166,12 +166,12 @@ namespace Telvozo.MyFamilyTree
         static void CalculateDeathsByMonth()
         {
             CalendarDescriptor descriptor = DateFormatter.CurrentCalendarDescriptor;
-            string[] months = DateFormatter.GetMonths(descriptor);
+            string[] months = DateFormatter.GetMonthNames(descriptor);
             var list = Data.Instance.People
                 .Select(p => new { p, date = p.DeathDate?.DisplayDate })
                 .Where(t => t.date != null)
                 .Where(t => !DateHelpers.HasNoSingleMonth(descriptor, t.date))
-                .Select(t => new { t, month = DateFormatter.FormatDateMonth(descriptor, t.date.FirstDate) })
+                .Select(t => new { t, month = DateFormatter.GetChartMonthRelativeMonthFormat(descriptor, t.date.FirstDate) })
                 .Where(t => t.month != null)
                 .Select(t => new { t.t.p, t.month })
                 .ToLookup(i => i.month);

@@ -140,7 +140,7 @@ namespace Telvozo.MyFamilyTree
             if (eventObjectBase == null) return;
 
             // Only a set date is stored; otherwise LastSaved keeps its current value.
-            if (DateHelpers.IsDateSet(customDate) == false) return;
+            if (DateHelpers.IsInSurvivabilityRange(customDate) == false) return;
 
             try
             {

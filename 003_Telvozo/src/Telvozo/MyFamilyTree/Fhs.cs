@@ -91,7 +91,7 @@ namespace Telvozo.MyFamilyTree
             }
             catch (Exception caught)
             {
-                Logger.LogException(caught, true);
+                Logger.Log(caught, true);
                 return false;
             }
             finally

@@ -174,7 +174,7 @@ namespace Telvozo.MyFamilyTree
             {
                 return SecureStringHelper.ToClearTextString<bool>(secureString2, delegate (string unsecuredPassword2)
                 {
-                    return StringExtensions.IsEqual(unsecuredPassword2, unsecuredPassword1, false);
+                    return StringExtensions.EqualsIgnoreCase(unsecuredPassword2, unsecuredPassword1, false);
                 });
             });
         }

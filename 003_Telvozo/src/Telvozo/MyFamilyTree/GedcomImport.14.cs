@@ -119,7 +119,7 @@ namespace Telvozo.MyFamilyTree
 
             // LastSaved is written only when a target object was given and ilr accepts the parsed
             // date. Otherwise the lines are read but nothing is stored.
-            if (objectBase != null && DateHelpers.ilr(customDate))
+            if (objectBase != null && DateHelpers.IsInSurvivabilityRange(customDate))
             {
                 try
                 {

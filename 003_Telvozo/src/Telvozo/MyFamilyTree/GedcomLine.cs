@@ -61,7 +61,7 @@ namespace Telvozo.MyFamilyTree
             }
             catch (Exception ex)
             {
-                Logger.aggn(ex, true);
+                Logger.Log(ex, true);
                 // The whole buffer is cleared on failure because the exception may come before
                 // maxIndex is known.
                 Array.Clear(LineBuffer, 0, 0x1000);
@@ -210,7 +210,7 @@ namespace Telvozo.MyFamilyTree
             if (last - first > 2
                 && cursor.chars[first] == '@'
                 && cursor.chars[last] == '@'
-                && StringExtensions.afuo(cursor.chars, first + 1, last - 1, '@') == 0)
+                && StringExtensions.IndexOfWithEscape(cursor.chars, first + 1, last - 1, '@') == 0)
             {
                 // The stored text starts at the cursor, so leading spaces remain until
                 // NormalizeXRefPointer trims them.

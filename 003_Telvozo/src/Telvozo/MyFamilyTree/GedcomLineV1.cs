@@ -180,7 +180,7 @@ namespace Telvozo.MyFamilyTree
             }
             catch(Exception ex)
             {
-                Logger.CollectError(ex, true);
+                Logger.Log(ex, true);
                 Array_Clear(chars, 0, chars.Length);
                 // Resetting after an error means a caller that ignores the false result sees empty
                 // fields, not half-parsed ones.
@@ -365,7 +365,7 @@ namespace Telvozo.MyFamilyTree
             if(end - start <= 2
                 || state.chars[start] != '@'
                 || state.chars[end] != '@'
-                || StringExtensions.CountOf(state.chars, start + 1, end - 1, '@') != 0)
+                || StringExtensions.IndexOfWithEscape(state.chars, start + 1, end - 1, '@') != 0)
             {
                 DataString = new string(state.chars, state.intCurrentCharIndex, state.intMaxIndex - state.intCurrentCharIndex);
                 return;

@@ -96,7 +96,7 @@ namespace Telvozo.MyFamilyTree
             }
             catch (Exception ex)
             {
-                Logger.LogException(ex, true);
+                Logger.Log(ex, true);
 
                 // parsing may be interrupted in a state where it can't be reset;
                 // the entire buffer is therefore cleared after an exception.
@@ -325,7 +325,7 @@ namespace Telvozo.MyFamilyTree
             if (xrefend - xrefstart > 2
                 && parser.chars[xrefstart] == '@'
                 && parser.chars[xrefend] == '@'
-                && StringExtensions.CountOf(parser.chars, xrefstart + 1, xrefend - 1, '@') == 0)
+                && StringExtensions.IndexOfWithEscape(parser.chars, xrefstart + 1, xrefend - 1, '@') == 0)
             {
                 // The stored pointer includes leading spaces and any trailing '!' or '?' that
                 // TrimT skipped; SetXRefPointer trims only white space.

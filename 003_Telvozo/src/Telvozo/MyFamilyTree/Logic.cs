@@ -75,7 +75,7 @@ namespace Telvozo.MyFamilyTree
             Nodes.Clear();
 			// Writes the field directly, so the reset date is not passed to any box; the set is
 			// empty at this point anyway.
-			yyyyDay = DateHelpers.NowInDouble;
+			yyyyDay = DateHelpers.NowAsDouble();
 		}
 		
         #endregion		

@@ -160,7 +160,7 @@ namespace Telvozo.MyFamilyTree
             // and latest centuries. CenturyRange fills the gaps between them, and centuries with
             // no marriages show a count of 0.
             _MarriagesByDecade = DateHelpers.GetCenturies(descriptor, list.First().Key, list.Last().Key).Select(c => new NameCount {
-                Name = DateFormatter.DisplayUIPlaceholder(0, 0, c.Item2, c.Item1, false, false, descriptor, true, 1) ?? "",
+                Name = DateFormatter.FormatDateParts(0, 0, c.Item2, c.Item1, false, false, descriptor, true, 1) ?? "",
                 Count = list[c].Count()
             });
         }
@@ -183,7 +183,7 @@ namespace Telvozo.MyFamilyTree
             // Decades between the first and last dated marriage are all listed, and decades with
             // no marriages count 0.
             _MarriagesByDecade_Extended = DateHelpers.GetDecades(descriptor, list.First().Key, list.Last().Key).Select(d => new NameCount {
-                Name = DateFormatter.DisplayUIPlaceholder(0, 0, d.Item2, d.Item1, false, false, descriptor, true, 1) ?? "",
+                Name = DateFormatter.FormatDateParts(0, 0, d.Item2, d.Item1, false, false, descriptor, true, 1) ?? "",
                 Count = list[d].Count()
             });
             // Centuries are computed only when decades overflow the limit. Otherwise
@@ -202,7 +202,7 @@ namespace Telvozo.MyFamilyTree
             var list = Data.Instance.People.SelectMany(p => p.SpouseRelationships, (p, srel) => new { p, srel })
                                            .Select(a => new { a, date = a.srel.PrimaryMarriage.FactDate.DisplayDate })
                                            .Where(d => !DateHelpers.HasNoSingleMonth(descriptor, d.date))
-                                           .Select(d => new { d, month = DateFormatter.DisplayMonth(descriptor, d.date.FirstDate) })
+                                           .Select(d => new { d, month = DateFormatter.GetChartMonthRelativeMonthFormat(descriptor, d.date.FirstDate) })
                                            .Where(m => m.month != null)
                                            .Select(m => new { m.d.a.srel, m.month })
                                            .ToLookup(i => i.month);

@@ -76,7 +76,7 @@ namespace Telvozo.MyFamilyTree
             }
             catch (Exception ex)
             {
-                Logger.WriteException(ex, withReport: true);
+                Logger.Log(ex, true);
             }
         }
     }

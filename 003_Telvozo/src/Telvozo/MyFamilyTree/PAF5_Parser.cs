@@ -125,7 +125,7 @@ namespace Telvozo.MyFamilyTree
 			}
 			catch (Exception ex)
 			{
-				Logger.aggn(ex, true);
+				Logger.Log(ex, true);
 				((DataCollection)dataCollection).Reset();
 				dataCollection = null;
 				return false;

@@ -128,7 +128,7 @@ namespace Telvozo.MyFamilyTree
       {
         // The partly merged tree data is reset, so a failed import does not leave a half-filled
         // tree.
-        Logger.Write(e, true);
+        Logger.Log(e, true);
         mpiData.Reset();
         mpiData = null;
         return false;

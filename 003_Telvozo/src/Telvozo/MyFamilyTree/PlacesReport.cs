@@ -114,7 +114,7 @@ namespace Telvozo.MyFamilyTree
             }
             catch (Exception ex)
             {
-                Logger.WriteException(ex, true);
+                Logger.Log(ex, true);
                 // Removes the partly written output, so a failed export never leaves a
                 // half-finished file at filePath.
                 IOHelper.TryDeleteFile(filePath);

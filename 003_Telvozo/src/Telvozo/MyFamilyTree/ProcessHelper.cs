@@ -16,7 +16,7 @@ namespace Telvozo.MyFamilyTree
             }
             catch (Exception ex)
             {
-                Logger.WriteException(ex, withReport: true);
+                Logger.Log(ex, true);
             }
         }
 
@@ -57,7 +57,7 @@ namespace Telvozo.MyFamilyTree
             }
             catch (Exception ex)
             {
-                Logger.WriteException(ex, withReport: true);
+                Logger.Log(ex, true);
             }
         }
 
@@ -70,7 +70,7 @@ namespace Telvozo.MyFamilyTree
             }
             catch (Exception ex)
             {
-                Logger.WriteException(ex, withReport: true);
+                Logger.Log(ex, true);
             }
         }
 
@@ -85,7 +85,7 @@ namespace Telvozo.MyFamilyTree
             }
             catch (Exception ex)
             {
-                Logger.WriteException(ex, withReport: true);
+                Logger.Log(ex, true);
             }
         }
     }

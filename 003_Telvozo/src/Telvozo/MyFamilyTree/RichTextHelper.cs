@@ -37,7 +37,7 @@ namespace Telvozo.MyFamilyTree
 			}
 			catch (Exception ex)
 			{
-				Logger.LogException(ex, true);
+				Logger.Log(ex, true);
 			}
 			// Reached only after a logged failure while reading or parsing the stored file.
 			return string.Empty;
@@ -84,7 +84,7 @@ namespace Telvozo.MyFamilyTree
 			}
 			catch (Exception ex)
 			{
-				Logger.LogException(ex, true);
+				Logger.Log(ex, true);
 			}
 			return result;
 		}

@@ -57,14 +57,14 @@ namespace Telvozo.MyFamilyTree
         public string MinYear =>
             _minYear == null
             ? LocalizationManager. CurrentUICulture.TextInfo.ToTitleCase( MyFamilyTreeLocalization.Properties.Resources.Unknown)
-            : DateFormatter.CreateDate((double)_minYear, DateFormatter.CurrentCalendarDescriptor, true, false, 1);
+            : DateFormatter.FormatEpoch((double)_minYear, DateFormatter.CurrentCalendarDescriptor, true, false, 1);
         /// <summary>
         /// Prints the latest year the same way.
         /// </summary>
         public string MaxYear =>
             _maxYear == null
             ? LocalizationManager. CurrentUICulture.TextInfo.ToTitleCase( MyFamilyTreeLocalization.Properties.Resources.Unknown)
-            : DateFormatter.CreateDate((double)_maxYear, DateFormatter.CurrentCalendarDescriptor, true, false, 1);
+            : DateFormatter.FormatEpoch((double)_maxYear, DateFormatter.CurrentCalendarDescriptor, true, false, 1);
         public string RelationshipsCount => ((int)_relationshipsCount).ToString(LocalizationManager.CurrentUICulture);
         public string MalesCount => _malesCount.ToString(LocalizationManager.CurrentUICulture);
         public string UnknownGenderCount => _unknownGenderCount.ToString(LocalizationManager.CurrentUICulture);

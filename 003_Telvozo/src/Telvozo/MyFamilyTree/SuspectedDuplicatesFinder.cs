@@ -15,7 +15,7 @@ namespace Telvozo.MyFamilyTree
 			if (ay == null) return false;
 			double? by = B.FirstDate;
 			if (by == null) return false;
-			return DateHelpers.ilj(ay.Value) == DateHelpers.ilj(by.Value);
+			return DateHelpers.YearAD(ay.Value) == DateHelpers.YearAD(by.Value);
 		}
 	}
 
@@ -24,11 +24,11 @@ namespace Telvozo.MyFamilyTree
 		public bool Equals(Name a, Name b) {
 			// A null on either side, even both, is never equal.
 			if (a == null || b == null) return false;
-			if (StringExtensions.afuf(a.Names, b.Names, false))
-			if (StringExtensions.afuf(a.Prefix, b.Prefix, false))
-			if (StringExtensions.afuf(a.Suffix, b.Suffix, false))
-			if (StringExtensions.afuf(a.Surname, b.Surname, false))
-			if (StringExtensions.afuf(a.SurnamePrefix, b.SurnamePrefix, false)) return true;
+			if (StringExtensions.EqualsIgnoreCase(a.Names, b.Names, false))
+			if (StringExtensions.EqualsIgnoreCase(a.Prefix, b.Prefix, false))
+			if (StringExtensions.EqualsIgnoreCase(a.Suffix, b.Suffix, false))
+			if (StringExtensions.EqualsIgnoreCase(a.Surname, b.Surname, false))
+			if (StringExtensions.EqualsIgnoreCase(a.SurnamePrefix, b.SurnamePrefix, false)) return true;
 			return false;
 		}
 

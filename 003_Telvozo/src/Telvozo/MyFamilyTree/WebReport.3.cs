@@ -151,7 +151,7 @@ namespace Telvozo.MyFamilyTree
             {
                 if (options.SelectedPerson.IsLiving)
                 {
-                    dateRange.endDate = DateHelpers.DateOfNow();
+                    dateRange.endDate = DateHelpers.NowAsDouble();
                 }
                 else
                 {
@@ -187,7 +187,7 @@ namespace Telvozo.MyFamilyTree
                 XElement marker = CreateElement(GetString(162388), GetString(162400), false, new HTMLAttribute[] { markerAttribute });
 
                 AddChild(tr, marker);
-                AddChild(tr, DateFormatter.FormatDays(evt.Days, options.CalendarDescriptor, false, false, 1));
+                AddChild(tr, DateFormatter.FormatEpoch(evt.Days, options.CalendarDescriptor, false, false, 1));
                 AddChild(tr, CreateSeparator());
                 AddChild(tr, evt.Description);
                 AddChild(content, tr);

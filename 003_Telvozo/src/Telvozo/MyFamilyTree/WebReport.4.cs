@@ -79,8 +79,8 @@ namespace Telvozo.MyFamilyTree
 			var hideLivingPeople = Settings.Default.Reports_HideLivingPeople;
 			var calendar = CalendarHelper.GetCalendar(this.options.CalendarDescriptor);
 			var firstDayOfYear = calendar.CreateDate(Settings.Default.Reports_CalendarYear, 1d, 1, calendar.GetDefaultEra(), false, false);
-			var firstDaysOfMonths = DateHelpers.GetFirstDaysOfMonths(this.options.CalendarDescriptor, (int)firstDayOfYear.Year).ToList();
-			var firstDateOfCalendar = DateHelpers.GetDaysSinceEpoch(this.options.CalendarDescriptor, firstDaysOfMonths.First());
+			var firstDaysOfMonths = DateHelpers.FirstDaysOfMonths(this.options.CalendarDescriptor, (int)firstDayOfYear.Year).ToList();
+			var firstDateOfCalendar = DateHelpers.GetFixedDate(this.options.CalendarDescriptor, firstDaysOfMonths.First());
 
 			// When living people are hidden, both birthdays and weddings are left out, and every
 			// month renders with only empty day cells.
@@ -139,7 +139,7 @@ namespace Telvozo.MyFamilyTree
 
 				// The header is formatted from day 1 of the month, whatever day firstDaysOfMonths
 				// returned, with the same year, month, era and leap-month flag.
-				var monthStart = DateHelpers.GetDaysSinceEpoch(this.options.CalendarDescriptor, new Date(firstDayOfMonthWithList.FirstDayOfMonth.Year, firstDayOfMonthWithList.FirstDayOfMonth.Month, 1d, firstDayOfMonthWithList.FirstDayOfMonth.Era, firstDayOfMonthWithList.FirstDayOfMonth.IsLeapMonth, null));
+				var monthStart = DateHelpers.GetFixedDate(this.options.CalendarDescriptor, new Date(firstDayOfMonthWithList.FirstDayOfMonth.Year, firstDayOfMonthWithList.FirstDayOfMonth.Month, 1d, firstDayOfMonthWithList.FirstDayOfMonth.Era, firstDayOfMonthWithList.FirstDayOfMonth.IsLeapMonth, null));
 
 				monthHeader.Add(CreateHTMLElement("h1", DateFormatter.FormatDate(monthStart, this.options.CalendarDescriptor, false, true, 1), false));
 
@@ -164,8 +164,8 @@ namespace Telvozo.MyFamilyTree
 			var firstDayOfWeek = DateHelpers.GetFirstDayOfWeek(descriptor);
 			var daysInWeek = DateHelpers.GetDaysInWeek(descriptor, (int)date.Month, (int)date.Year);
 			var daysInDisplayMonth = DateHelpers.GetDaysInMonth(descriptor, date).ToList();
-			var firstDisplayed = DateHelpers.GetDaysSinceEpoch(descriptor, daysInDisplayMonth.First());
-			var lastDisplayed = DateHelpers.GetDaysSinceEpoch(descriptor, daysInDisplayMonth.Last());
+			var firstDisplayed = DateHelpers.GetFixedDate(descriptor, daysInDisplayMonth.First());
+			var lastDisplayed = DateHelpers.GetFixedDate(descriptor, daysInDisplayMonth.Last());
 			var dayOfWeekFirst = DateHelpers.GetDayOfWeek(descriptor, firstDisplayed.Value);
 			var dayOfWeekLast = DateHelpers.GetDayOfWeek(descriptor, lastDisplayed.Value);
 			// Leading blanks count the days from the week's first day to the month's first day.
@@ -283,7 +283,7 @@ namespace Telvozo.MyFamilyTree
 			if (Settings.Default.Reports_ShowDate)
 			{
 				subtitleClass = new WebReport.HTMLAttribute("class", "subtitle text-muted");
-				currentDaysSinceEpoch = DateHelpers.GetDateTimeOffsetFromNow();
+				currentDaysSinceEpoch = DateHelpers.NowAsDouble();
 
 				main.Add(CreateHTMLElement("span",
 					DateFormatter.FormatDate(currentDaysSinceEpoch, this.options.CalendarDescriptor, false, false, 1),

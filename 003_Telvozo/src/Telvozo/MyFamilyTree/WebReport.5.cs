@@ -263,7 +263,7 @@ namespace Telvozo.MyFamilyTree
                 {
                     var calendarProxy = CalendarHelper.cym(DateFormatter.CurrentCalendarDescriptor);
                     var localNumberOfDecades = Telvozo.MyFamilyTree.Properties.Settings.Default.Reports_TimeLineNumberOfDecades;
-                    var endDate = DateHelpers.ikq(DateFormatter.CurrentCalendarDescriptor, endFixed);
+                    var endDate = DateHelpers.GetDate(DateFormatter.CurrentCalendarDescriptor, endFixed);
 
                     var startDate = calendarProxy.Add(
                         -10 * localNumberOfDecades,
@@ -272,7 +272,7 @@ namespace Telvozo.MyFamilyTree
                         endDate
                     );
 
-                    startFixed = (double)DateHelpers.ikn(
+                    startFixed = (double)DateHelpers.GetFixedDate(
                         DateFormatter.CurrentCalendarDescriptor,
                         new Date(
                         startDate.Year,
@@ -352,7 +352,7 @@ namespace Telvozo.MyFamilyTree
                 {
                     // The headline is built from the group's month and year only, so groups that
                     // differ only by day get the same heading text.
-                    var dateHeadline = DateFormatter.ipq(
+                    var dateHeadline = DateFormatter.FormatDateParts(
                         (int?)0,
                         0,
                         key.Key.Item2,

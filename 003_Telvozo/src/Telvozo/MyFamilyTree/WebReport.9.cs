@@ -310,7 +310,7 @@ namespace Telvozo.MyFamilyTree
 		}
 
 		private bool IsSelectedPersonIdProtagonist(FactWitness witness)
-		{	return StringExtensions.afuf(witness.PersonId, ((WebReportOptions)ahac).SelectedPerson.Id, false);
+		{	return StringExtensions.EqualsIgnoreCase(witness.PersonId, ((WebReportOptions)ahac).SelectedPerson.Id, false);
 		}
 
 		private dn<au<Person, Person>, Age> CreateNewPersonPairWithAge(au<Person, Person> pair)

@@ -57,7 +57,7 @@ namespace Telvozo.MyFamilyTree.Crypto
       {
         // Any failure, including a wrong password, is logged and falls through to return
         // default(T).
-        Logger.aggn(ex, true);
+        Logger.Log(ex, true);
       }
       return default(T);
     }
