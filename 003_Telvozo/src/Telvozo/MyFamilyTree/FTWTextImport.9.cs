@@ -78,7 +78,7 @@ namespace Telvozo.MyFamilyTree
             // person shares one PersonId.
             if (kle.ContainsKey(((GedcomLine)klr).XRefPointer) == false)
             {
-                kle.Add(((GedcomLine)klr).XRefPointer, GuidEncoder.NewEncodedGuid());
+                kle.Add(((GedcomLine)klr).XRefPointer, GuidEncoder.Encode(Guid.NewGuid()));
             }
             fromFuture = new Association();
             fromFuture.PersonId = kle[((GedcomLine)klr).XRefPointer];

@@ -127,7 +127,7 @@ namespace Telvozo.MyFamilyTree
         /// </summary>
         static FoldersManager()
         {
-            _guid = GuidEncoder.Generate();
+            _guid = GuidEncoder.Encode(Guid.NewGuid());
             _twentyOneDays = TimeSpan.FromDays(21);
             _fiveDays = TimeSpan.FromDays(5);
             _backgroundWorker = new BackgroundWorker();
@@ -168,7 +168,7 @@ namespace Telvozo.MyFamilyTree
             // "a.pdf" become, for example, "a<id1>.pdf" and "a<id2>.pdf" and never overwrite each
             // other.
             var extension = Path.GetExtension((string)fileName);
-            var str = Path.GetFileNameWithoutExtension((string)fileName) + GuidEncoder.Generate() + extension;
+            var str = Path.GetFileNameWithoutExtension((string)fileName) + GuidEncoder.Encode(Guid.NewGuid()) + extension;
 
             return Path.Combine(InstanceExtractDirectory, str);
         }
@@ -176,7 +176,7 @@ namespace Telvozo.MyFamilyTree
         private static string GetExtractDirectory(object fileName)
         {
             var extension = Path.GetExtension((string)fileName);
-            var extractFileName = Path.GetFileNameWithoutExtension((string)fileName) + GuidEncoder.Generate() + extension;
+            var extractFileName = Path.GetFileNameWithoutExtension((string)fileName) + GuidEncoder.Encode(Guid.NewGuid()) + extension;
 
             // Under UWP, the extract folder is placed below the store output path instead of local
             // app data, still in a subfolder named after the session id.
@@ -201,7 +201,7 @@ namespace Telvozo.MyFamilyTree
 
                 new FileInfo((string)filePath).CopyTo(fullPath, true);
 
-                ProcessHelper.FileOpen(fullPath);
+                ProcessHelper.StartProcess(fullPath, string.Empty);
             } catch
             {
             }
@@ -209,7 +209,7 @@ namespace Telvozo.MyFamilyTree
 
         internal static void DeleteInstanceExtractDirectory()
         {
-            IOHelper.DeleteDirectory(InstanceExtractDirectory);
+            IOHelper.DeleteFolder(InstanceExtractDirectory);
         }
 
         /// <summary>
@@ -233,11 +233,11 @@ namespace Telvozo.MyFamilyTree
 
             // All top-level subfolders except wwwroot are removed before files are checked.
             // Packaged files inside other subfolders do not survive.
-            foreach (var directory in IOHelper.GetDirectories(location, SearchPattern, SearchOption.TopDirectoryOnly))
+            foreach (var directory in IOHelper.Directories(location, SearchPattern, SearchOption.TopDirectoryOnly))
             {
                 if (!keptDirectories.Contains(directory))
                 {
-                    IOHelper.DeleteDirectory(directory);
+                    IOHelper.DeleteFolder(directory);
                 }
             }
 
@@ -296,7 +296,7 @@ namespace Telvozo.MyFamilyTree
             // deleted. Except compares strings exactly and with case, so a kept path must match
             // the enumerated path in form and case. For example, a photo at "img\a.jpg" with the
             // original "img\a_o.jpg" keeps both files, and a stray "img\b.jpg" is removed.
-            foreach (var text in IOHelper.GetFiles(location, SearchPattern, SearchOption.AllDirectories).Except(files))
+            foreach (var text in IOHelper.Files(location, SearchPattern, SearchOption.AllDirectories).Except(files))
             {
                 IOHelper.DeleteFile(text);
             }
@@ -317,11 +317,11 @@ namespace Telvozo.MyFamilyTree
             // Anything at the top of the local data folder other than the four known folders is
             // removed. The list is built from full paths, so a match needs exactly the same path
             // string.
-            foreach (var directoryPath in IOHelper.GetDirectories(LocalDataDirectory, SearchPattern, SearchOption.TopDirectoryOnly).ToList())
+            foreach (var directoryPath in IOHelper.Directories(LocalDataDirectory, SearchPattern, SearchOption.TopDirectoryOnly).ToList())
             {
                 if (!knownDirectories.Contains(directoryPath))
                 {
-                    IOHelper.DeleteDirectory(directoryPath);
+                    IOHelper.DeleteFolder(directoryPath);
                 }
             }
 
@@ -330,24 +330,24 @@ namespace Telvozo.MyFamilyTree
             // lock test as every other folder.
             ServicesStop();
 
-            foreach (var directoryPath in IOHelper.GetDirectories(InstancesDirectory, SearchPattern, SearchOption.TopDirectoryOnly).ToList())
+            foreach (var directoryPath in IOHelper.Directories(InstancesDirectory, SearchPattern, SearchOption.TopDirectoryOnly).ToList())
             {
                 // Each folder under Instances is named after one session's id, the same id the
                 // named lock is taken with. A folder is removed only when no lock with that name
                 // is held, so other running sessions keep their folders.
-                if (!MutexLock.IsLocked(Path.GetFileName(directoryPath)))
+                if (!MutexLock.MutexExists(Path.GetFileName(directoryPath)))
                 {
-                    IOHelper.DeleteDirectory(directoryPath);
+                    IOHelper.DeleteFolder(directoryPath);
                 }
             }
 
             // Extract folders follow the same rule as Instances: one folder per session id,
             // removed only when that id's lock is not held.
-            foreach (var directoryPath in IOHelper.GetDirectories(ExtractDirectory, SearchPattern, SearchOption.TopDirectoryOnly).ToList())
+            foreach (var directoryPath in IOHelper.Directories(ExtractDirectory, SearchPattern, SearchOption.TopDirectoryOnly).ToList())
             {
-                if (!MutexLock.IsLocked(Path.GetFileName(directoryPath)))
+                if (!MutexLock.MutexExists(Path.GetFileName(directoryPath)))
                 {
-                    IOHelper.DeleteDirectory(directoryPath);
+                    IOHelper.DeleteFolder(directoryPath);
                 }
             }
 
@@ -367,7 +367,7 @@ namespace Telvozo.MyFamilyTree
             // Top-level files are kept when their path ends with one of these names. Suffix
             // matching also keeps a file like "OldMyFamilyTree", because it ends with
             // "MyFamilyTree".
-            foreach (var file in IOHelper.GetFiles(LocalDataDirectory, SearchPattern, SearchOption.TopDirectoryOnly))
+            foreach (var file in IOHelper.Files(LocalDataDirectory, SearchPattern, SearchOption.TopDirectoryOnly))
             {
                 if (!systemFiles.Any(x => file.EndsWith(x)))
                 {
@@ -403,7 +403,7 @@ namespace Telvozo.MyFamilyTree
             bool asWell;
             // The handle is kept in a static field, and disposing it is how ServicesStop gives the
             // name up. GC.KeepAlive keeps the handle reachable at least up to this point.
-            _locker = MutexLock.Init(_guid, out asWell);
+            _locker = MutexLock.CreateMutex(_guid, out asWell);
             GC.KeepAlive(_locker);
         }
 
@@ -450,11 +450,11 @@ namespace Telvozo.MyFamilyTree
 
         private static void CleanupTempDirectory()
         {
-            foreach (var file in IOHelper.GetFiles(TempDirectory, SearchPattern, SearchOption.AllDirectories))
+            foreach (var file in IOHelper.Files(TempDirectory, SearchPattern, SearchOption.AllDirectories))
             {
                 // Temp files are deleted once they are older than five days, measured from the
                 // local time of the sweep.
-                IOHelper.DeleteFileIfOlderThan(file, DateTime.Now, _fiveDays);
+                IOHelper.DeleteFile(file, DateTime.Now, _fiveDays);
             }
         }
 
@@ -465,20 +465,20 @@ namespace Telvozo.MyFamilyTree
                 KeptDownloadFolderName
             };
 
-            foreach (var directoryPath in IOHelper.GetDirectories(DownloadDirectory, SearchPattern, SearchOption.TopDirectoryOnly))
+            foreach (var directoryPath in IOHelper.Directories(DownloadDirectory, SearchPattern, SearchOption.TopDirectoryOnly))
             {
                 // Every download subfolder is removed except one whose path ends with
                 // "Persistent". Files inside that folder still go through the 21-day age rule
                 // below.
                 if (!keptDirectories.Any(x => directoryPath.EndsWith(x)))
                 {
-                    IOHelper.DeleteDirectory(directoryPath);
+                    IOHelper.DeleteFolder(directoryPath);
                 }
             }
 
-            foreach (var file in IOHelper.GetFiles(DownloadDirectory, SearchPattern, SearchOption.AllDirectories))
+            foreach (var file in IOHelper.Files(DownloadDirectory, SearchPattern, SearchOption.AllDirectories))
             {
-                IOHelper.DeleteFileIfOlderThan(file, DateTime.Now, _twentyOneDays);
+                IOHelper.DeleteFile(file, DateTime.Now, _twentyOneDays);
             }
 
             // This runs after the age-based deletes, so folders emptied by them are removed as

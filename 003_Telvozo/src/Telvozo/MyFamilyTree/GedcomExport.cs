@@ -125,7 +125,7 @@ namespace Telvozo.MyFamilyTree
                 IOHelper.ApplyFileAttributes(_MultimediaDirectory);
                 // The partial GEDCOM file is removed, so a failed export leaves no truncated
                 // output. The caller sees only the false result, and the exception is logged.
-                IOHelper.TryDeleteFile(filepath);
+                IOHelper.DeleteFile(filepath);
                 Logger.Log(ex, true);
                 return false;
             }

@@ -612,7 +612,7 @@ namespace Telvozo.MyFamilyTree
     internal static void Merge(object tempFilePath, ObservableCollectionBase<PackagedFile> mergeFiles, ObservableCollectionBase<PackagedFile> currentFiles, bool throwOnFail = false)
     {
       // Ensures the Resources folder exists before any copy into it.
-      Directory.CreateDirectory(FoldersManager.ResourcesDirectoryName);
+      Directory.CreateDirectory(FoldersManager.ResourcesDirectory);
       foreach (var mergeFile in mergeFiles)
       {
         string displayName = Path.GetFileName(mergeFile.FileName);
@@ -681,7 +681,7 @@ namespace Telvozo.MyFamilyTree
           if (createNewOriginalFile)
           {
             // copy the original file into the resources folder under a new name
-            string resourcesFolder = Path.Combine(FoldersManager.DirectoryName, "Resources");
+            string resourcesFolder = Path.Combine(FoldersManager.ApplicationDirectory, "Resources");
             string newOriginalName = GuidEncoder.NewGuid() + Path.GetExtension(mergeFile.OriginalFullyQualifiedPath);
             string newOriginalFilePath = Path.Combine(resourcesFolder, newOriginalName);
             // When the source file is missing, nothing is copied, yet the entry still points at
@@ -721,7 +721,7 @@ namespace Telvozo.MyFamilyTree
 
             if (createNewRelativeFile)
             {
-              string resourcesFolder = Path.Combine(FoldersManager.DirectoryName, "Resources");
+              string resourcesFolder = Path.Combine(FoldersManager.ApplicationDirectory, "Resources");
               string newRelativeName = GuidEncoder.NewGuid() + Path.GetExtension(coercedMergeFile.FullyQualifiedPath);
               string newRelativeFilePath = Path.Combine(resourcesFolder, newRelativeName);
               if (newFile.Exists)
@@ -743,6 +743,19 @@ namespace Telvozo.MyFamilyTree
           }
         }
       }
+    }
+
+    /// <summary>
+    /// Combines a folder and a name, and creates the resulting folder when asked
+    /// </summary>
+    internal static string Combine(string folderPath, string name, bool createFolder)
+    {
+      string path = Path.Combine(folderPath, name);
+      if (createFolder)
+      {
+        Directory.CreateDirectory(path);
+      }
+      return path;
     }
 
     /// <summary>

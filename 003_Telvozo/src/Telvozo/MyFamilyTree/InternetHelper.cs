@@ -26,7 +26,7 @@ namespace Telvozo.MyFamilyTree
             // Anything else shows an error dialog instead of starting a process.
             if (IsUri(address))
             {
-                ProcessHelper.Process(address);
+                ProcessHelper.StartProcess(address, string.Empty);
             }
             else
             {

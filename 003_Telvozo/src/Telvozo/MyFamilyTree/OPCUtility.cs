@@ -15,8 +15,8 @@ namespace Telvozo.MyFamilyTree
 
         internal static bool CreateFromDirectory(string packageFileName, string sourceDirectoryName, string objectKey)
         {
-            string packageTempFileName = packageFileName + GuidEncoder.NewEncodedGuid();
-            string tempFileName = packageFileName + GuidEncoder.NewEncodedGuid();
+            string packageTempFileName = packageFileName + GuidEncoder.Encode(Guid.NewGuid());
+            string tempFileName = packageFileName + GuidEncoder.Encode(Guid.NewGuid());
             try
             {
                 using (Package package = Package.Open(packageTempFileName, FileMode.Create))
@@ -43,7 +43,7 @@ namespace Telvozo.MyFamilyTree
                     // the name reassigned so the finally block cleans up whichever file is still
                     // current.
                     FamilyxsHelper.GenerateFile(packageTempFileName, tempFileName, objectKey);
-                    IOHelper.DeleteFileIfExist(packageTempFileName);
+                    IOHelper.DeleteFile(packageTempFileName);
                     packageTempFileName = tempFileName;
                 }
                 // The replacement keeps the creation time of the file it replaces; a new file gets
@@ -66,8 +66,8 @@ namespace Telvozo.MyFamilyTree
             }
             finally
             {
-                IOHelper.DeleteFileIfExist(packageTempFileName);
-                IOHelper.DeleteFileIfExist(tempFileName);
+                IOHelper.DeleteFile(packageTempFileName);
+                IOHelper.DeleteFile(tempFileName);
             }
             return true;
         }
@@ -97,7 +97,7 @@ namespace Telvozo.MyFamilyTree
             {
                 // An empty file is deleted from disk, not just skipped. PackDirectory already
                 // filters these, so this applies only to other callers.
-                IOHelper.DeleteFileIfExist(file.FullName);
+                IOHelper.DeleteFile(file.FullName);
                 return;
             }
             Uri uri;
@@ -133,7 +133,7 @@ namespace Telvozo.MyFamilyTree
             var isFamilyx = FileExtensions.IsFileExtensionMatchesCollection(packageFileName, Consts.ExtMyCe + Consts.ExtMyFx);
             if (isFamilyx)
             {
-                var tempFileName = Path.Combine(FoldersManager.GetTemporaryFolder(), GuidEncoder.NewEncodedGuid() + Consts.ExtTemp);
+                var tempFileName = Path.Combine(FoldersManager.TempDirectory, GuidEncoder.Encode(Guid.NewGuid()) + Consts.ExtTemp);
                 // On a decryption failure the temp path is still assigned, but it is not deleted
                 // on this early return.
                 var result = FamilyxsHelper.ExtractAndDecrypt(packageFileName, tempFileName, objectKey);
@@ -172,7 +172,7 @@ namespace Telvozo.MyFamilyTree
             {
                 // Only the decrypted temporary copy is removed; a plain package passed by the
                 // caller is never deleted.
-                IOHelper.DeleteFileIfExist(packageFileName);
+                IOHelper.DeleteFile(packageFileName);
             }
         }
         private static void UnpackPackagePart(PackagePart packagePart, string targetDirectory)

@@ -45,7 +45,7 @@ namespace Telvozo.MyFamilyTree
                         // A new GUID folder under the storage folder keeps each export's files
                         // apart from other exports. Everything placed in it is packed into the
                         // archive and then deleted in the finally block.
-                        tempFolder = IOHelper.CombineFolderAndTestForPath(FoldersManager.GetStorageFolder(string.Empty), Guid.NewGuid().ToString(), createFolder: true);
+                        tempFolder = IOHelper.Combine(FoldersManager.GetStorageFolder(string.Empty), Guid.NewGuid().ToString(), createFolder: true);
 
                         // The KML is written inside the temporary folder under the archive's base
                         // name, with the XML extension in place of the archive extension.
@@ -53,7 +53,7 @@ namespace Telvozo.MyFamilyTree
 
                         // Pin images go in a subfolder of the temporary folder. When zipped, the
                         // styles refer to them by relative name instead of by URI.
-                        string pinImageFolder = IOHelper.CombineFolderAndTestForPath(tempFolder, Settings.Default.PlacesReport_PinImageFolder, false);
+                        string pinImageFolder = IOHelper.Combine(tempFolder, Settings.Default.PlacesReport_PinImageFolder, false);
 
                         Resources.man_icon.Save(Path.Combine(pinImageFolder, Settings.Default.PlacesReport_ManPinFileName));
                         Resources.man_icon.Save(Path.Combine(pinImageFolder, Settings.Default.PlacesReport_ManPinFileName2));
@@ -117,7 +117,7 @@ namespace Telvozo.MyFamilyTree
                 Logger.Log(ex, true);
                 // Removes the partly written output, so a failed export never leaves a
                 // half-finished file at filePath.
-                IOHelper.TryDeleteFile(filePath);
+                IOHelper.DeleteFile(filePath);
                 return false;
             }
             finally

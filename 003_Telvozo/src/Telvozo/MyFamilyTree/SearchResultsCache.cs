@@ -75,7 +75,7 @@ namespace Telvozo.MyFamilyTree
 		internal void Clear()
 		{
 			this.Results.Clear();
-			IOHelper.afxr(this.path);
+			IOHelper.DeleteFile(this.path);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]

@@ -187,14 +187,14 @@ namespace Telvozo.MyFamilyTree {
 						// Only subfolders whose names contain the version-8 prefix are removed, so
 						// settings of other major versions are kept.
 						foreach (string each2 in directories2.Where((string settingsFolder) => settingsFolder.Contains("MyFamilyTree.exe_8"))) {
-							IOHelper.DeleteDirectory(each2, true);
+							IOHelper.DeleteFolder(each2, true);
 						}
 
 						// Try deleting empty directories
 						string[] directories3 = Directory.GetDirectories(each, "MyFamilyTree.exe_*");
 						// A parent folder is removed once no settings folders are left inside it.
 						if (!directories3.Any()) {
-							IOHelper.DeleteDirectory(each, true);
+							IOHelper.DeleteFolder(each, true);
 						}
 					}
 				}
@@ -216,13 +216,13 @@ namespace Telvozo.MyFamilyTree {
 				foreach (string each in directories) {
 					string[] directories2 = Directory.GetDirectories(each, "MyFamilyTree.exe_*");
 					foreach (string each2 in directories2.Where((string settingsFolder) => !settingsFolder.Contains(versionString)).Where((string settingsFolder) => settingsFolder.Contains("MyFamilyTree.exe_8"))) {
-						IOHelper.DeleteDirectory(each2, true);
+						IOHelper.DeleteFolder(each2, true);
 					}
 
 					// Try deleting empty directories
 					string[] directories3 = Directory.GetDirectories(each, "MyFamilyTree.exe_*");
 					if (!directories3.Any()) {
-						IOHelper.DeleteDirectory(each, true);
+						IOHelper.DeleteFolder(each, true);
 					}
 				}
 			}

@@ -40,7 +40,7 @@ namespace Telvozo.MyFamilyTree
                 return;
             }
 
-            string directoryPath = FoldersManager.GetApplicationDirectory();
+            string directoryPath = FoldersManager.ApplicationDirectory;
 
             if (directoryPath == null)
             {

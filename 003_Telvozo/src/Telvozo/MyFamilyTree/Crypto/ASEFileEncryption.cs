@@ -129,7 +129,7 @@ namespace Telvozo.MyFamilyTree.Crypto
                     // to afxr before returning false.
                     if (src.Length < options.apde())
                     {
-                        IOHelper.afxr(decryptedPath);
+                        IOHelper.DeleteFile(decryptedPath);
                         return false;
                     }
 
@@ -139,9 +139,9 @@ namespace Telvozo.MyFamilyTree.Crypto
 
                     // The hash is checked before anything is decrypted, so data that fails the
                     // check never reaches decryptedPath.
-                    if (!CryptoExtensions.aphe(options.apdf().ComputeHash(src), options.apce()))
+                    if (!CryptoExtensions.ConstantTimeEquals(options.apdf().ComputeHash(src), options.apce()))
                     {
-                        IOHelper.afxr(decryptedPath);
+                        IOHelper.DeleteFile(decryptedPath);
                         return false;
                     }
 
@@ -160,7 +160,7 @@ namespace Telvozo.MyFamilyTree.Crypto
             {
                 // Any failure, including a bad key or padding, reports false and passes the output
                 // path to afxr.
-                IOHelper.afxr(decryptedPath);
+                IOHelper.DeleteFile(decryptedPath);
                 return false;
             }
             finally
@@ -206,7 +206,7 @@ namespace Telvozo.MyFamilyTree.Crypto
 
                     src.Seek(options.apcw(), SeekOrigin.Begin);
 
-                    if (!CryptoExtensions.aphe(options.apdf().ComputeHash(src), options.apce()))
+                    if (!CryptoExtensions.ConstantTimeEquals(options.apdf().ComputeHash(src), options.apce()))
                     {
                         return false;
                     }

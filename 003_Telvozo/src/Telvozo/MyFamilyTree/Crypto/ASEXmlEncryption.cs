@@ -62,7 +62,7 @@ namespace Telvozo.MyFamilyTree.Crypto
                     src.Seek(options.apcw(), SeekOrigin.Begin);
                     byte[] hash = options.apdf().ComputeHash(src);
 
-                    if (!CryptoExtensions.aphe(hash, options.apce()))
+                    if (!CryptoExtensions.ConstantTimeEquals(hash, options.apce()))
                     {
                         return default(T);
                     }

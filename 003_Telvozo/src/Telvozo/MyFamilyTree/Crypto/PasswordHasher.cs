@@ -67,7 +67,7 @@ namespace Telvozo.MyFamilyTree.Crypto
 			{
 				var computedHash = pbkdf.GetBytes(32);
 				// The comparison uses SafeEqual rather than an ordinary equality check.
-				return CryptoExtensions.SafeEqual(computedHash, savedHash);
+				return CryptoExtensions.ConstantTimeEquals(computedHash, savedHash);
 			}
 		}
 	}
