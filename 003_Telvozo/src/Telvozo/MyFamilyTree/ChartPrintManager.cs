@@ -29,7 +29,7 @@ namespace Telvozo.MyFamilyTree
 
             // Printing goes ahead only on an explicit true. A null result, such as a dialog closed
             // without choosing, is treated like a refusal.
-            bool? confirmed = PrivacyHelper.iwl();
+            bool? confirmed = PrivacyHelper.TestPrintPrivacyDialog();
             if (confirmed != true)
             {
                 return;

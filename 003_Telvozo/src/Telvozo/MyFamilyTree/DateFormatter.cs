@@ -791,9 +791,9 @@ namespace Telvozo.MyFamilyTree
 
             // A date hidden for privacy and a date that cannot be formatted both show as the
             // placeholder.
-            string birthText = !PrivacyHelper.CanShowBirthDate(individual, showFullDates) || string.IsNullOrWhiteSpace(birthString) ? unknownValuePlaceholder : birthString;
-            string deathText = !PrivacyHelper.CanShowDeathDate(individual, showFullDates) || string.IsNullOrWhiteSpace(deathString) ? unknownValuePlaceholder : deathString;
-            string ageText = !PrivacyHelper.CanShowAge(individual) ? unknownValuePlaceholder : AgeCalculator.AgeToString(age, true);
+            string birthText = !PrivacyHelper.IsBirthInformationVisible(individual, showFullDates) || string.IsNullOrWhiteSpace(birthString) ? unknownValuePlaceholder : birthString;
+            string deathText = !PrivacyHelper.IsDeathInformationVisible(individual, showFullDates) || string.IsNullOrWhiteSpace(deathString) ? unknownValuePlaceholder : deathString;
+            string ageText = !PrivacyHelper.IsLifespanVisible(individual) ? unknownValuePlaceholder : AgeCalculator.AgeToString(age, true);
 
             var deathDate = individual.DeathDate;
             // A person counts as alive at the reference point when marked living, or when the

@@ -26,7 +26,7 @@ namespace Telvozo.MyFamilyTree
             // Anything else shows an error dialog instead of starting a process.
             if (IsUri(address))
             {
-                ProcessHelper.StartProcess(address, string.Empty);
+                ProcessHelper.StartProcess((string)address, string.Empty);
             }
             else
             {

@@ -61,12 +61,12 @@ namespace Telvozo.MyFamilyTree
                 var f1 = this.SelectMany
                     (p => p.Facts,
                      (p, f) => new { p, f })
-                    .Where(a => PrivacyHelper.FactIsUnlocked(a.p, a.f))
+                    .Where(a => PrivacyHelper.IsFactVisible(a.p, a.f))
                     .Select(a => a.f);
                 var f2 = this.SelectMany
                     (p => p.LDSFacts,
                      (p, f) => new { p, f })
-                    .Where(a => PrivacyHelper.FactIsUnlocked(a.p, a.f))
+                    .Where(a => PrivacyHelper.IsFactVisible(a.p, a.f))
                     .Select(a => a.f);
                 var f3 = this.SelectMany
                     (p => p.SpouseRelationships,

@@ -117,7 +117,7 @@ namespace Telvozo.MyFamilyTree
                 Logger.Log(ex, true);
                 // Removes the partly written output, so a failed export never leaves a
                 // half-finished file at filePath.
-                IOHelper.DeleteFile(filePath);
+                IOHelper.DeleteFile((string)filePath);
                 return false;
             }
             finally
@@ -175,22 +175,22 @@ namespace Telvozo.MyFamilyTree
                     Place pl = new Place();
                     // The birth place is preferred, and the death place is used only when the
                     // birth place is hidden or blank.
-                    if (PrivacyHelper.IsPlaceSecure(p, p.Birth) && !string.IsNullOrWhiteSpace(p.Birth.PlaceDetails.Description))
+                    if (PrivacyHelper.IsFactVisible(p, p.Birth) && !string.IsNullOrWhiteSpace(p.Birth.PlaceDetails.Description))
                     {
                         pl = p.Birth.PlaceDetails;
                     }
-                    else if (PrivacyHelper.IsPlaceSecure(p, p.Death) && !string.IsNullOrWhiteSpace(p.Death.PlaceDetails.Description))
+                    else if (PrivacyHelper.IsFactVisible(p, p.Death) && !string.IsNullOrWhiteSpace(p.Death.PlaceDetails.Description))
                     {
                         pl = p.Death.PlaceDetails;
                     }
 
                     // Each year is filled in only when its own privacy check passes, independently
                     // of which place was chosen.
-                    if (PrivacyHelper.IsBirthDetailsSecured(p, false))
+                    if (PrivacyHelper.IsBirthInformationVisible(p, false))
                     {
                         birthYear = p.YearOfBirth;
                     }
-                    if (PrivacyHelper.IsDeathDetailsSecured(p, considerLiving: false))
+                    if (PrivacyHelper.IsDeathInformationVisible(p, false))
                     {
                         deathYear = p.YearOfDeath;
                     }

@@ -169,7 +169,7 @@ namespace Telvozo.MyFamilyTree
 			/// </summary>
 			internal bool IsPersonVisible(Person p)
 			{
-				return PrivacyHelper.iwf(p);
+				return PrivacyHelper.IsPersonVisible(p);
 			}
 
 			internal IEnumerable<Note> PersonNotes(Person p)
@@ -198,7 +198,7 @@ namespace Telvozo.MyFamilyTree
 
 			internal bool IsFactNotePersonVisible(Person p)
 			{
-				return PrivacyHelper.iwf(p);
+				return PrivacyHelper.IsPersonVisible(p);
 			}
 
 			internal IEnumerable<Fact> FactNotePersonFacts(Person p)
@@ -235,7 +235,7 @@ namespace Telvozo.MyFamilyTree
 
 			internal bool IsPlaceNotePersonVisible(Person p)
 			{
-				return PrivacyHelper.iwf(p);
+				return PrivacyHelper.IsPersonVisible(p);
 			}
 
 			internal IEnumerable<Fact> PlaceNotePersonFacts(Person p)
@@ -274,7 +274,7 @@ namespace Telvozo.MyFamilyTree
 
 			internal bool IsBiologyNotePersonVisible(Person p)
 			{
-				return PrivacyHelper.iwf(p);
+				return PrivacyHelper.IsPersonVisible(p);
 			}
 
 			internal IEnumerable<Note> BiologyNotes(Person p)
@@ -299,7 +299,7 @@ namespace Telvozo.MyFamilyTree
 
 			internal bool IsNameNotePersonVisible(Person p)
 			{
-				return PrivacyHelper.iwf(p);
+				return PrivacyHelper.IsPersonVisible(p);
 			}
 
 			internal IEnumerable<Name> PersonNames(Person p)
@@ -336,7 +336,7 @@ namespace Telvozo.MyFamilyTree
 
 			internal bool IsRelationshipNotePersonVisible(Person p)
 			{
-				return PrivacyHelper.iwf(p);
+				return PrivacyHelper.IsPersonVisible(p);
 			}
 
 			internal IEnumerable<Relationship> PersonRelationships(Person p)
@@ -353,7 +353,7 @@ namespace Telvozo.MyFamilyTree
 			{
 				// Spouse relationships are left out here, and a note is kept only when the related
 				// person passes the same privacy check as the owner.
-				return a.r.RelationshipType != RelationshipType.Spouse && PrivacyHelper.iwf(a.r.RelationTo);
+				return a.r.RelationshipType != RelationshipType.Spouse && PrivacyHelper.IsPersonVisible(a.r.RelationTo);
 			}
 
 			internal IEnumerable<Note> RelationshipNotes(ak<Person, Relationship> a)
@@ -434,7 +434,7 @@ namespace Telvozo.MyFamilyTree
 
 			internal bool IsAssociationNotePersonVisible(Person p)
 			{
-				return PrivacyHelper.iwf(p);
+				return PrivacyHelper.IsPersonVisible(p);
 			}
 
 			internal IEnumerable<Association> PersonAssociations(Person p)
@@ -565,7 +565,7 @@ namespace Telvozo.MyFamilyTree
 			{
 				// Media is filtered by iwi with false as the second argument. Media that fails the
 				// check adds no notes.
-				return PrivacyHelper.iwi(m, false);
+				return PrivacyHelper.IsFileVisible(m, false);
 			}
 
 			internal IEnumerable<Note> MediaNotes(PackagedFile m)
@@ -592,7 +592,7 @@ namespace Telvozo.MyFamilyTree
 
 			internal bool IsSpousePersonVisible(Person p)
 			{
-				return PrivacyHelper.iwf(p);
+				return PrivacyHelper.IsPersonVisible(p);
 			}
 
 			internal IEnumerable<SpouseRelationship> PersonSpouseRelationships(Person p)

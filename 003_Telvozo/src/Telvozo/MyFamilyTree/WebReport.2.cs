@@ -22,11 +22,11 @@ namespace Telvozo.MyFamilyTree
                 return null;
 
             // Privacy
-            if (!PrivacyHelper.CanShowRelationship(((WebReportOptions)ahac).SelectedFamily.SpouseRelationship))
+            if (!PrivacyHelper.IsRelationshipVisible(((WebReportOptions)ahac).SelectedFamily.SpouseRelationship))
                 return null;
             // The marriage fact's place is checked against the husband's privacy rules only; a
             // hidden place drops the whole table, not just the place row.
-            if (!PrivacyHelper.CanShowFactAddress(((WebReportOptions)ahac).SelectedFamily.Husband, ((WebReportOptions)ahac).SelectedFamily.SpouseRelationship.PrimaryMarriage))
+            if (!PrivacyHelper.IsFactVisible(((WebReportOptions)ahac).SelectedFamily.Husband, ((WebReportOptions)ahac).SelectedFamily.SpouseRelationship.PrimaryMarriage))
                 return null;
 
             // Create a table with the table class
@@ -85,11 +85,11 @@ namespace Telvozo.MyFamilyTree
             foreach (var person in allPeople)
             {
                 // Get info
-                var info = new object[] { GetPersonLink(person, "personsIndex/"), GetPersonText(person, false, false), PrivacyHelper.CanShowBirthOrDeathAge(person) ? person.Age.ToString() : string.Empty,
-                    PrivacyHelper.CanShowBirthDate(person, false) ? person.BirthDate?.TextSummary ?? string.Empty : string.Empty, 
-                    PrivacyHelper.CanShowFactAddress(person, person.Birth) ? person.Birth.PlaceDetails.Description ?? string.Empty : string.Empty, 
-                    PrivacyHelper.CanShowDeathDate(person, false) ? person.DeathDate?.TextSummary ?? string.Empty : string.Empty, 
-                    PrivacyHelper.CanShowFactAddress(person, person.Death) ? person.Death.PlaceDetails.Description ?? string.Empty : string.Empty };
+                var info = new object[] { GetPersonLink(person, "personsIndex/"), GetPersonText(person, false, false), PrivacyHelper.IsLifespanVisible(person) ? person.Age.ToString() : string.Empty,
+                    PrivacyHelper.IsBirthInformationVisible(person, false) ? person.BirthDate?.TextSummary ?? string.Empty : string.Empty, 
+                    PrivacyHelper.IsFactVisible(person, person.Birth) ? person.Birth.PlaceDetails.Description ?? string.Empty : string.Empty, 
+                    PrivacyHelper.IsDeathInformationVisible(person, false) ? person.DeathDate?.TextSummary ?? string.Empty : string.Empty, 
+                    PrivacyHelper.IsFactVisible(person, person.Death) ? person.Death.PlaceDetails.Description ?? string.Empty : string.Empty };
 
                 // Add row
                 tableItem.Add(GetHTMLRow(info, columns, null, false));
@@ -114,20 +114,20 @@ namespace Telvozo.MyFamilyTree
             // Name and age are computed up front; age becomes an empty string when privacy hides
             // it, so the cell still renders.
             XElement name = GetPersonText(person, false, false);
-            string age = PrivacyHelper.CanShowBirthOrDeathAge(person) ? person.Age.ToString() : string.Empty;
+            string age = PrivacyHelper.IsLifespanVisible(person) ? person.Age.ToString() : string.Empty;
 
             // birth date
             string born = string.Empty;
             // Birth date and place are shown together or not at all; if either privacy check
             // fails, the cell stays empty rather than showing half.
-            if (PrivacyHelper.CanShowBirthDate(person, false) && PrivacyHelper.CanShowFactAddress(person, person.Birth))
+            if (PrivacyHelper.IsBirthInformationVisible(person, false) && PrivacyHelper.IsFactVisible(person, person.Birth))
                 born = person.BirthDateAndPlace;
 
             // death date
             string died = string.Empty;
             // Same all-or-nothing rule as birth: death date and place appear only when both checks
             // pass.
-            if (PrivacyHelper.CanShowDeathDate(person, false) && PrivacyHelper.CanShowFactAddress(person, person.Death))
+            if (PrivacyHelper.IsDeathInformationVisible(person, false) && PrivacyHelper.IsFactVisible(person, person.Death))
                 died = person.DeathDateAndPlace;
 
             // Content

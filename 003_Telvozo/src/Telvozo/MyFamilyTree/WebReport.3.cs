@@ -279,7 +279,7 @@ namespace Telvozo.MyFamilyTree
 
             // The privacy check runs on the relationship itself, which is null when no family is
             // selected.
-            if (!PrivacyHelper.IsAllowedToShowSpouseRelationshipBio(options.SelectedFamily ?.SpouseRelationship))
+            if (!PrivacyHelper.IsRelationshipVisible(options.SelectedFamily ?.SpouseRelationship))
             {
                 return null;
             }

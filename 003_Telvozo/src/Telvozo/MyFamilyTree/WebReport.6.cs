@@ -127,16 +127,16 @@ namespace Telvozo.MyFamilyTree
                     CreateCellDisplayName(person, false, false),
 
                     // Birth details
-                    PrivacyHelper.ShowBirthDate(person, false) ? person.BirthDate?.TextSummary ?? string.Empty : string.Empty,
-                    PrivacyHelper.ShowFactDetails(person, person.Birth) ? person.Birth.PlaceDetails.Description ?? string.Empty : string.Empty,
+                    PrivacyHelper.IsBirthInformationVisible(person, false) ? person.BirthDate?.TextSummary ?? string.Empty : string.Empty,
+                    PrivacyHelper.IsFactVisible(person, person.Birth) ? person.Birth.PlaceDetails.Description ?? string.Empty : string.Empty,
 
                     // Death details
-                    PrivacyHelper.ShowDeathDate(person, false) ? person.DeathDate?.TextSummary ?? string.Empty : string.Empty,
-                    PrivacyHelper.ShowFactDetails(person, person.Death) ? person.Death.PlaceDetails.Description ?? string.Empty : string.Empty,
+                    PrivacyHelper.IsDeathInformationVisible(person, false) ? person.DeathDate?.TextSummary ?? string.Empty : string.Empty,
+                    PrivacyHelper.IsFactVisible(person, person.Death) ? person.Death.PlaceDetails.Description ?? string.Empty : string.Empty,
 
                     // Marriage details
-                    PrivacyHelper.ShowSpouseRelationship(spouseRelation) && PrivacyHelper.ShowFactDetails(person, spouseRelation?.PrimaryMarriage) ? spouseRelation?.PrimaryMarriage?.FactDate.TextSummary ?? string.Empty : string.Empty,
-                    PrivacyHelper.ShowSpouseRelationship(spouseRelation) && PrivacyHelper.ShowFactDetails(person, spouseRelation?.PrimaryMarriage) ? spouseRelation?.PrimaryMarriage?.PlaceDetails.Description ?? string.Empty : string.Empty
+                    PrivacyHelper.IsRelationshipVisible(spouseRelation) && PrivacyHelper.IsFactVisible(person, spouseRelation?.PrimaryMarriage) ? spouseRelation?.PrimaryMarriage?.FactDate.TextSummary ?? string.Empty : string.Empty,
+                    PrivacyHelper.IsRelationshipVisible(spouseRelation) && PrivacyHelper.IsFactVisible(person, spouseRelation?.PrimaryMarriage) ? spouseRelation?.PrimaryMarriage?.PlaceDetails.Description ?? string.Empty : string.Empty
                 };
 
                 // Step 3: Add all body rows to the table

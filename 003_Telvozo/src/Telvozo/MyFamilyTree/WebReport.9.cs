@@ -37,13 +37,13 @@ namespace Telvozo.MyFamilyTree
 		{
 			if (person == null)
 				return null;
-			if (person.HasPrimaryImage && PrivacyHelper.iwf(person))
+			if (person.HasPrimaryImage && PrivacyHelper.IsPersonVisible(person))
 			{
 				// Only the first multimedia entry with a matching id is used; if none matches, the
 				// stock picture is shown instead.
 				PackagedFile imageFile = Data.Instance.Multimedia.FirstOrDefault(mf => mf.Id == person.PrimaryImageId);
 				if (imageFile != null
-				 && PrivacyHelper.iwi(imageFile, false)
+				 && PrivacyHelper.IsFileVisible(imageFile, false)
 				 && ahfq(imageFile.FullyQualifiedPath))
 					return InsertImage(imageFile.FullyQualifiedPath, className, "", "");
 			}
@@ -89,7 +89,7 @@ namespace Telvozo.MyFamilyTree
 			// Matching is by file name only, so two multimedia files with the same name in
 			// different folders resolve to the first one.
 			PackagedFile imageFile = Data.Instance.Multimedia.FirstOrDefault(mf => ahem(aheo(mf.FullyQualifiedPath), imageFileName));
-			if (imageFile != null && !PrivacyHelper.iwi(imageFile, false))
+			if (imageFile != null && !PrivacyHelper.IsFileVisible(imageFile, false))
 				return null;
 
 			if (options.aioh())
