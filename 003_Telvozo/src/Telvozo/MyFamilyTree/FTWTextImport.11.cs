@@ -88,14 +88,14 @@ namespace Telvozo.MyFamilyTree
 
             // AddRangeMayBeUnique is used so that running this for both partners of one family
             // does not duplicate the copied items.
-            CollectionExtensions.AddRangeMayBeUnique(relationship.LDSFacts, family.GetLdsFacts());
-            CollectionExtensions.AddRangeMayBeUnique(relationship.Facts, family.Facts);
-            CollectionExtensions.AddRangeMayBeUnique(relationship.Notes.Notes, family.Notes.Notes);
+            CollectionExtensions.Add(relationship.LDSFacts, family.GetLdsFacts());
+            CollectionExtensions.Add(relationship.Facts, family.Facts);
+            CollectionExtensions.Add(relationship.Notes.Notes, family.Notes.Notes);
             relationship.Privacy.IsPrivate = family.Privacy.IsPrivate;
             relationship.Privacy.IsReadOnly = family.Privacy.IsReadOnly;
-            CollectionExtensions.AddRangeMayBeUnique(relationship.Multimedia, family.Multimedia);
+            CollectionExtensions.Add(relationship.Multimedia, family.Multimedia);
             relationship.NumberOfChildren = family.NumberOfChildren;
-            CollectionExtensions.AddRangeMayBeUnique(relationship.LinkNotes.Notes, linkNotes.Notes);
+            CollectionExtensions.Add(relationship.LinkNotes.Notes, linkNotes.Notes);
 
             // The loop reads a snapshot taken with ToList because new entries are added to klj
             // inside it; enumerating klj directly while adding would throw.
@@ -119,7 +119,7 @@ namespace Telvozo.MyFamilyTree
 
             if (family.Citations.HasItems)
             {
-                CollectionExtensions.AddRangeMayBeUnique(relationship.Citations.Citations, family.Citations.Citations);
+                CollectionExtensions.Add(relationship.Citations.Citations, family.Citations.Citations);
             }
 
             relationship.LastSaved = family.LastSaved;
@@ -150,7 +150,7 @@ namespace Telvozo.MyFamilyTree
                 Status = status
             };
             // Only the parent entry on the child carries the status and link notes.
-            CollectionExtensions.AddRangeMayBeUnique(parentRelationship.LinkNotes.Notes, notes.Notes);
+            CollectionExtensions.Add(parentRelationship.LinkNotes.Notes, notes.Notes);
             child.Relationships.Add(parentRelationship);
         }
 

@@ -226,13 +226,13 @@ namespace Telvozo.MyFamilyTree
             {
                 // All records produced from one header share its id.
                 record.Id = multimediaRecord.Id;
-                CollectionExtensions.AddItems(record.CustomIds, multimediaRecord.CustomIds);
+                CollectionExtensions.Add(record.CustomIds, multimediaRecord.CustomIds);
                 record.SetTitle(multimediaRecord.GetTitle());
                 record.RecordIdentifier = multimediaRecord.RecordIdentifier;
                 record.LastSaved = multimediaRecord.LastSaved;
                 record.FileName = multimediaRecord.FileName;
                 record.Rating = multimediaRecord.Rating;
-                CollectionExtensions.AddItems(record.Notes.Notes, multimediaRecord.Notes.Notes);
+                CollectionExtensions.Add(record.Notes.Notes, multimediaRecord.Notes.Notes);
                 AddMultimediaRecord(data, null, record);
             }
         }

@@ -489,7 +489,7 @@ namespace Telvozo.MyFamilyTree
             {
                 SpouseRelationship spouseRelationship = new SpouseRelationship(spouse, spouseType);
                 person.Relationships.Add(spouseRelationship);
-                CollectionExtensions.AddRange<Fact>(spouseRelationship.Facts, factArray);
+                CollectionExtensions.Add<Fact>(spouseRelationship.Facts, factArray);
             }
         }
 

@@ -290,7 +290,7 @@ namespace Telvozo.MyFamilyTree
             // Photo and audio/video projections return an empty string for entries of other types,
             // and a null original name becomes a bare folder path. Blank entries are dropped so
             // only real paths remain in the keep list.
-            CollectionExtensions.ReplaceAll(files, files.Where(f => !string.IsNullOrWhiteSpace(f)).ToList());
+            CollectionExtensions.Refresh(files, files.Where(f => !string.IsNullOrWhiteSpace(f)).ToList());
 
             // Every file under the export folder, at any depth, that is not in the keep list is
             // deleted. Except compares strings exactly and with case, so a kept path must match

@@ -63,8 +63,8 @@ namespace Telvozo.MyFamilyTree
 				res.ImageType = imageType;
 			}
 
-			res.Notes.Notes.AddRange(file.Notes.Notes);
-			res.Citations.Citations.AddRange(file.Citations.Citations);
+			res.Notes.Notes.Add(file.Notes.Notes);
+			res.Citations.Citations.Add(file.Citations.Citations);
 			var fileName = Path.GetFileName(file.FileName);
 			// The file is copied into the export folder only when a file name can be taken from
 			// the path. The record is returned either way.

@@ -261,8 +261,8 @@ namespace Telvozo.MyFamilyTree
 					{
 						fam.Relationship = husband.GetSpouseRelationship(wife);
 
-						CollectionExtensions.AddRange(fam.HusbandsNotes.Notes, husband.GetSpouseRelationship(wife)?.LinkNotes.Notes);
-						CollectionExtensions.AddRange(fam.WifesNotes.Notes, wife.GetSpouseRelationship(husband)?.LinkNotes.Notes);
+						CollectionExtensions.Add(fam.HusbandsNotes.Notes, husband.GetSpouseRelationship(wife)?.LinkNotes.Notes);
+						CollectionExtensions.Add(fam.WifesNotes.Notes, wife.GetSpouseRelationship(husband)?.LinkNotes.Notes);
 					}
 
 					this[key] = fam;

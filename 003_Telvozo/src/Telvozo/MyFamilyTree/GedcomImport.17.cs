@@ -41,14 +41,14 @@ namespace Telvozo.MyFamilyTree
 
             relationship = new SpouseRelationship(spouse, modifier);
             person.Relationships.Add(relationship);
-            CollectionExtensions.afoq(relationship.LDSFacts, family.afam());
-            CollectionExtensions.afoq(relationship.Facts, family.Facts);
-            CollectionExtensions.afoq(relationship.Notes.Notes, family.Notes.Notes);
+            CollectionExtensions.Add(relationship.LDSFacts, family.afam());
+            CollectionExtensions.Add(relationship.Facts, family.Facts);
+            CollectionExtensions.Add(relationship.Notes.Notes, family.Notes.Notes);
             relationship.Privacy.IsPrivate = family.Privacy.IsPrivate;
             relationship.Privacy.IsReadOnly = family.Privacy.IsReadOnly;
-            CollectionExtensions.afoq(relationship.Multimedia, family.Multimedia);
+            CollectionExtensions.Add(relationship.Multimedia, family.Multimedia);
             relationship.NumberOfChildren = family.NumberOfChildren;
-            CollectionExtensions.afoq(relationship.LinkNotes.Notes, linkNotes.Notes);
+            CollectionExtensions.Add(relationship.LinkNotes.Notes, linkNotes.Notes);
 
             // ToList takes a snapshot because new entries are added to aert inside the loop, and
             // adding to a dictionary while enumerating it would throw.
@@ -72,7 +72,7 @@ namespace Telvozo.MyFamilyTree
             relationship.Authors.AddRange(family.Authors);
             if (family.Citations.HasItems)
             {
-                CollectionExtensions.afoq(relationship.Citations.Citations, family.Citations.Citations);
+                CollectionExtensions.Add(relationship.Citations.Citations, family.Citations.Citations);
             }
             relationship.LastSaved = family.LastSaved;
         }
@@ -89,7 +89,7 @@ namespace Telvozo.MyFamilyTree
             // on the child, so each side can reach the other.
             parent.Relationships.Add(new ChildRelationship(child, modifier) { LastSaved = record.LastSaved });
             ParentRelationship relationship = new ParentRelationship(parent, modifier) { LastSaved = record.LastSaved, Status = status };
-            CollectionExtensions.afoq(relationship.LinkNotes.Notes, linkNotes.Notes);
+            CollectionExtensions.Add(relationship.LinkNotes.Notes, linkNotes.Notes);
             child.Relationships.Add(relationship);
         }
 

@@ -174,7 +174,7 @@ namespace Telvozo.MyFamilyTree
             foreach (var s in currentObje)
             {
                 s.Id = iff.Id;
-                CollectionExtensions.AddRange(s.CustomIds, iff.CustomIds);
+                CollectionExtensions.Add(s.CustomIds, iff.CustomIds);
                 s.Description = iff.Description;
                 s.ModifiedBy = iff.ModifiedBy;
                 s.RecordIdentifier = iff.RecordIdentifier;
@@ -182,7 +182,7 @@ namespace Telvozo.MyFamilyTree
                 s.Date = iff.Date;
                 s.LastSaved = iff.LastSaved;
                 s.FileName = iff.FileName;
-                CollectionExtensions.AddRange(s.Notes.Notes, iff.Notes.Notes);
+                CollectionExtensions.Add(s.Notes.Notes, iff.Notes.Notes);
                 s.FileId = iff.FileId;
                 aeui(reader, null, s);
             }

@@ -29,7 +29,7 @@ namespace Telvozo.MyFamilyTree
 				{
 					aevd("", default(long?));
 				}
-				CollectionExtensions.afoq<Note>(((Source)source).DataNotes.Notes, data.Notes.Notes);
+				CollectionExtensions.Add<Note>(((Source)source).DataNotes.Notes, data.Notes.Notes);
 			}
 		}
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

@@ -203,7 +203,7 @@ namespace Telvozo.MyFamilyTree
                 }
                 else if (aevn(tag, aevm(47166)))
                 {
-                    CollectionExtensions.afoq<Name>(person.Names.Names, aetm(data));
+                    CollectionExtensions.Add<Name>(person.Names.Names, aetm(data));
                 }
                 else if (aevn(tag, aevm(152650)))
                 {

@@ -385,7 +385,7 @@ namespace Telvozo.MyFamilyTree
 
 			// The existing collection instance is refilled, never swapped out, so holders of a
 			// reference to it see the result.
-			CollectionExtensions.ReplaceRange(existing, merged.ToList());
+			CollectionExtensions.Refresh(existing, merged.ToList());
 
 			// Only the merge options need the clean-up below. Keep and Replace already hold one
 			// side only.
@@ -410,12 +410,12 @@ namespace Telvozo.MyFamilyTree
 														.Cast<T>().ToList();
 						if (filteredPristine.Count < count)
 						{
-							CollectionExtensions.RemoveRange(existing, filteredPristine);
+							CollectionExtensions.Remove(existing, filteredPristine);
 						}
 						else
 						{
 							//Is of uncertain value. Remove, but preserve an example.
-							CollectionExtensions.RemoveRange(existing, filteredPristine.Skip(1));
+							CollectionExtensions.Remove(existing, filteredPristine.Skip(1));
 						}
 					}
 				}
@@ -446,11 +446,11 @@ namespace Telvozo.MyFamilyTree
 				List<T> mergedNames = existing.Cast<Name>().Where(nn => ((ObjectBaseComparer<Name>)nameComparer).Equals(nn, CreatePristineName<T>(nn))).Cast<T>().ToList();
 				if (mergedNames.Count > 1)
 				{
-					CollectionExtensions.RemoveRange(existing, mergedNames);
+					CollectionExtensions.Remove(existing, mergedNames);
 				}
 				else
 				{
-					CollectionExtensions.RemoveRange(existing, mergedNames.Skip(1));
+					CollectionExtensions.Remove(existing, mergedNames.Skip(1));
 				}
 				List<Name> currentNames = existing.Cast<Name>().ToList();
 				// If no name is left primary, the first remaining name takes the role. An empty
@@ -488,7 +488,7 @@ namespace Telvozo.MyFamilyTree
 					merged = a;
 					break;
 			}
-			CollectionExtensions.ReplaceRange(a, merged.ToList());
+			CollectionExtensions.Refresh(a, merged.ToList());
 		}
 
 		/// <summary>
@@ -525,7 +525,7 @@ namespace Telvozo.MyFamilyTree
 					merged = a;
 					break;
 			}
-			CollectionExtensions.ReplaceRange(a, merged.ToList());
+			CollectionExtensions.Refresh(a, merged.ToList());
 		}
 
 		/// <summary>
@@ -550,7 +550,7 @@ namespace Telvozo.MyFamilyTree
 					merged = a;
 					break;
 			}
-			CollectionExtensions.ReplaceRange(a, merged.Distinct().ToList());
+			CollectionExtensions.Refresh(a, merged.Distinct().ToList());
 		}
 
 		/// <summary>
@@ -727,7 +727,7 @@ namespace Telvozo.MyFamilyTree
 			// sequences are read during RemoveRange.
 			foreach (var link in linked)
 			{
-				CollectionExtensions.RemoveRange(link.Person.Relationships, link.Relationships);
+				CollectionExtensions.Remove(link.Person.Relationships, link.Relationships);
 			}
 
 			foreach (Relationship rel in ((Person)b).Relationships)
@@ -761,7 +761,7 @@ namespace Telvozo.MyFamilyTree
 			((PackagedFile)a).Properties.Rating = MergeSingleSelection(((PackagedFile)a).Properties.Rating, ((PackagedFile)b).Properties.Rating, userDecision);
 			// Tags are always added from the incoming file, whatever the option, so Keep also
 			// gains them.
-			CollectionExtensions.AddRange(((PackagedFile)a).Properties.Tags, ((PackagedFile)b).Properties.Tags);
+			CollectionExtensions.Add(((PackagedFile)a).Properties.Tags, ((PackagedFile)b).Properties.Tags);
 			((PackagedFile)a).Properties.Title = MergeSingleSelection(((PackagedFile)a).Properties.Title, ((PackagedFile)b).Properties.Title, userDecision);
 			MergeList(((PackagedFile)a).Citations.Citations, ((PackagedFile)b).Citations.Citations, (IEqualityComparer<Citation>)citationComparer, userDecision);
 			MergeList(((ObjectBaseWithNote)a).Notes.Notes, ((ObjectBaseWithNote)b).Notes.Notes, (IEqualityComparer<Note>)noteComparer, userDecision);
@@ -964,7 +964,7 @@ namespace Telvozo.MyFamilyTree
 				IsPrimary = ((Fact)a).IsPrimary
 			};
 			List<Note> notes = ((ObjectBaseWithNote)a).Notes.Notes.Where(note => string.IsNullOrWhiteSpace(note.Text)).ToList();
-			CollectionExtensions.AddRange(ret.Notes.Notes, notes);
+			CollectionExtensions.Add(ret.Notes.Notes, notes);
 			if (!((Fact)a).FactDate.StartDay.HasValue && ((Fact)a).FactDate.StartMonth == 0)
 			{
 				if (!((Fact)a).FactDate.StartYear.HasValue)
@@ -982,7 +982,7 @@ namespace Telvozo.MyFamilyTree
 			switch (((Fact)a).FactType)
 			{
 				case FactType.Family:
-					CollectionExtensions.ReplaceRange(ret.Ages, ((Fact)a).Ages);
+					CollectionExtensions.Refresh(ret.Ages, ((Fact)a).Ages);
 					break;
 			}
 			return ret;
@@ -996,7 +996,7 @@ namespace Telvozo.MyFamilyTree
 		{
 			Name ret = new Name(String.Empty, String.Empty, ((Name)a).IsPrimary);
 			List<Note> notes = ((ObjectBaseWithNote)a).Notes.Notes.Where(note => string.IsNullOrWhiteSpace(note.Text)).ToList();
-			CollectionExtensions.AddRange(ret.Notes.Notes, notes);
+			CollectionExtensions.Add(ret.Notes.Notes, notes);
 			return ret;
 		}
 	}

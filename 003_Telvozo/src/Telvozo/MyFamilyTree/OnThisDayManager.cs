@@ -71,7 +71,7 @@ namespace Telvozo.MyFamilyTree
 
                 using (TextReader tr = new StreamReader(filename, Encoding.UTF8))
                 {
-                    events.AddRange(SerializerHelper.DeserializeFromReader<ObservableCollection<OnThisDayEvent>>(tr));
+                    events.Add(SerializerHelper.DeserializeFromReader<ObservableCollection<OnThisDayEvent>>(tr));
                 }
             }
             catch (Exception ex)

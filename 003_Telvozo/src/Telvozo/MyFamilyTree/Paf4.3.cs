@@ -167,7 +167,7 @@ namespace Telvozo.MyFamilyTree
 
                     ldsFact.FactDate = MapFactDate(eventRecord.Date, eventRecord.EndDate);
                     ldsFact.Privacy.IsPrivate = eventRecord.DateModifier == "Private";
-                    ldsFact.Citations.Citations.AddRange(MapCitation(eventRecord.Citation));
+                    ldsFact.Citations.Citations.Add(MapCitation(eventRecord.Citation));
                     ldsFact.Details = eventRecord.Description;
                     // A fact is stored and indexed only when this returns true. Otherwise it is
                     // built and then discarded.
@@ -213,7 +213,7 @@ namespace Telvozo.MyFamilyTree
 
                     fact.PlaceDetails.Description = eventRecord.Place;
                     fact.Privacy.IsPrivate = eventRecord.DateModifier == "Private";
-                    fact.Citations.Citations.AddRange(MapCitation(eventRecord.Citation));
+                    fact.Citations.Citations.Add(MapCitation(eventRecord.Citation));
                     fact.Details = eventRecord.Description;
                     if (IsIncomplete(eventRecord.Date, eventRecord.Place, eventRecord.Citation, eventRecord.Description))
                     {
@@ -267,7 +267,7 @@ namespace Telvozo.MyFamilyTree
                     IsPrimary = true
                 };
                 name.IsNameOverrideSet = true;
-                name.Citations.Citations.AddRange(MapCitation(individualRecord.NameCitation));
+                name.Citations.Citations.Add(MapCitation(individualRecord.NameCitation));
                 person.Names.Names.Add(name);
                 if (!string.IsNullOrWhiteSpace(dataRecord.MarriedName))
                 {
@@ -321,10 +321,10 @@ namespace Telvozo.MyFamilyTree
 
                 person.Birth.FactDate = MapFactDate(individualRecord.BirthDate);
                 person.Birth.PlaceDetails.Description = individualRecord.BirthPlace;
-                person.Birth.Citations.Citations.AddRange(MapCitation(individualRecord.BirthCitation));
+                person.Birth.Citations.Citations.Add(MapCitation(individualRecord.BirthCitation));
                 person.Death.FactDate = MapFactDate(individualRecord.DeathDate);
                 person.Death.PlaceDetails.Description = individualRecord.DeathPlace;
-                person.Death.Citations.Citations.AddRange(MapCitation(individualRecord.DeathCitation));
+                person.Death.Citations.Citations.Add(MapCitation(individualRecord.DeathCitation));
                 person.Death.Cause = dataRecord.CauseOfDeath;
                 // Any death or burial data marks the person as not living. Otherwise IsLiving is
                 // left as Person sets it.
@@ -340,7 +340,7 @@ namespace Telvozo.MyFamilyTree
                     };
                     fact1.FactDate = MapFactDate(individualRecord.ChristenedDate);
                     fact1.PlaceDetails.Description = individualRecord.ChristenedPlace;
-                    fact1.Citations.Citations.AddRange(MapCitation(individualRecord.ChristenedCitation));
+                    fact1.Citations.Citations.Add(MapCitation(individualRecord.ChristenedCitation));
                     person.Facts.Add(fact1);
                 }
 
@@ -354,7 +354,7 @@ namespace Telvozo.MyFamilyTree
                     };
                     fact2.FactDate = MapFactDate(individualRecord.BurialDate);
                     fact2.PlaceDetails.Description = individualRecord.BurialPlace;
-                    fact2.Citations.Citations.AddRange(MapCitation(individualRecord.BurialCitation));
+                    fact2.Citations.Citations.Add(MapCitation(individualRecord.BurialCitation));
                     person.Facts.Add(fact2);
                 }
 
@@ -372,7 +372,7 @@ namespace Telvozo.MyFamilyTree
                     // ApproximateDateModifierAsEnumeratedValue. Blank is the value passed in as
                     // the default.
                     endowmentFact.EndowmentDateStatus = (LDSEndowmentDateStatus)ApproximateDateModifierAsEnumeratedValue(individualRecord.LDSEndowmentDate.Month, LDSEndowmentDateStatus.Blank);
-                    endowmentFact.Citations.Citations.AddRange(MapCitation(individualRecord.LDSEndowmentCitation));
+                    endowmentFact.Citations.Citations.Add(MapCitation(individualRecord.LDSEndowmentCitation));
                     person.LDSFacts.Add(endowmentFact);
                 }
 
@@ -388,7 +388,7 @@ namespace Telvozo.MyFamilyTree
                     baptismFact.TempleCode = MapTempleCode(individualRecord.LDSBaptismTemple);
                     baptismFact.PlaceDetails.Description = dataRecord.BaptismPlace;
                     baptismFact.BaptismDateStatus = (LDSBaptismDateStatus)ApproximateDateModifierAsEnumeratedValue(individualRecord.LDSBaptismDate.Month, LDSBaptismDateStatus.Blank);
-                    baptismFact.Citations.Citations.AddRange(MapCitation(individualRecord.LDSBaptismCitation));
+                    baptismFact.Citations.Citations.Add(MapCitation(individualRecord.LDSBaptismCitation));
                     person.LDSFacts.Add(baptismFact);
                 }
 
@@ -445,7 +445,7 @@ namespace Telvozo.MyFamilyTree
                     };
                     fact.FactDate = MapFactDate(marriageRecord.MarriageDate);
                     fact.PlaceDetails.Description = marriageRecord.MarriagePlace;
-                    fact.Citations.Citations.AddRange(MapCitation(marriageRecord.MarriageCitation));
+                    fact.Citations.Citations.Add(MapCitation(marriageRecord.MarriageCitation));
                     facts1.Add(fact);
                 }
 
@@ -459,7 +459,7 @@ namespace Telvozo.MyFamilyTree
                     sealingFact.FactDate = MapFactDate(marriageRecord.LDSSealingDate);
                     sealingFact.TempleCode = MapTempleCode(marriageRecord.LDSSealingTemple);
                     sealingFact.SpouseSealingDateStatus = (LDSSpouseSealingDateStatus)ApproximateDateModifierAsEnumeratedValue(marriageRecord.LDSSealingDate.Month, LDSSpouseSealingDateStatus.Blank);
-                    sealingFact.Citations.Citations.AddRange(MapCitation(marriageRecord.LDSSealingCitation));
+                    sealingFact.Citations.Citations.Add(MapCitation(marriageRecord.LDSSealingCitation));
                     list.Add(sealingFact);
                 }
 

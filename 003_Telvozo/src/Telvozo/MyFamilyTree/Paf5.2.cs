@@ -206,7 +206,7 @@ namespace Telvozo.MyFamilyTree
                     // converted to a known temple code.
                     if (newLDSBaptismFact.TempleCode != LDSTempleCode.Undefined)
                         newLDSBaptismFact.PlaceDetails.Description = otherEventRecord.Place;
-                    newLDSBaptismFact.Citations.Citations.AddRange(ProcessCitations(otherEventRecord.Citation));
+                    newLDSBaptismFact.Citations.Citations.Add(ProcessCitations(otherEventRecord.Citation));
                     newLDSBaptismFact.Details = otherEventRecord.Description;
                     // Events with no date, no place and no citation are built but then dropped.
                     // They are neither stored in lwd nor returned.
@@ -248,7 +248,7 @@ namespace Telvozo.MyFamilyTree
                     newFact.FactDate = ProcessDateIntoFactDate(otherEventRecord.Date);
                     newFact.PlaceDetails.Description = otherEventRecord.Place;
                     newFact.Privacy.IsPrivate = otherEventRecord.GetPrivacyFlag() == "P";
-                    newFact.Citations.Citations.AddRange(ProcessCitations(otherEventRecord.Citation));
+                    newFact.Citations.Citations.Add(ProcessCitations(otherEventRecord.Citation));
                     newFact.Details = otherEventRecord.Description;
                     if (HasFactAValue(otherEventRecord.Date, otherEventRecord.Place,
                                       otherEventRecord.Citation))
@@ -352,10 +352,10 @@ namespace Telvozo.MyFamilyTree
 
                 newPerson.Birth.FactDate = ProcessDateIntoFactDate(individualRecord.BirthDate);
                 newPerson.Birth.PlaceDetails.Description = individualRecord.BirthPlace;
-                newPerson.Birth.Citations.Citations.AddRange(ProcessCitations(individualRecord.GetBirthCitation()));
+                newPerson.Birth.Citations.Citations.Add(ProcessCitations(individualRecord.GetBirthCitation()));
                 newPerson.Death.FactDate = ProcessDateIntoFactDate(individualRecord.DeathDate);
                 newPerson.Death.PlaceDetails.Description = individualRecord.DeathPlace;
-                newPerson.Death.Citations.Citations.AddRange(ProcessCitations(individualRecord.GetDeathCitation()));
+                newPerson.Death.Citations.Citations.Add(ProcessCitations(individualRecord.GetDeathCitation()));
                 newPerson.Death.Cause = getNameRecordKeyValueLine(individualID, 9);
 
                 // A death or a burial with any date, place or citation marks the person as not
@@ -369,7 +369,7 @@ namespace Telvozo.MyFamilyTree
                     var christeningFact = new Fact { FactType = FactType.Individual, Tag = "", IsPrimary = true };
                     christeningFact.FactDate = ProcessDateIntoFactDate(individualRecord.GetChristeningDate());
                     christeningFact.PlaceDetails.Description = individualRecord.GetChristeningPlace();
-                    christeningFact.Citations.Citations.AddRange(ProcessCitations(individualRecord.GetChristeningCitation()));
+                    christeningFact.Citations.Citations.Add(ProcessCitations(individualRecord.GetChristeningCitation()));
                     newPerson.Facts.Add(christeningFact);
                 }
 
@@ -378,7 +378,7 @@ namespace Telvozo.MyFamilyTree
                     var burialFact = new Fact { FactType = FactType.Individual, Tag = "", IsPrimary = true };
                     burialFact.FactDate = ProcessDateIntoFactDate(individualRecord.GetBurialDate());
                     burialFact.PlaceDetails.Description = individualRecord.GetBurialPlace();
-                    burialFact.Citations.Citations.AddRange(ProcessCitations(individualRecord.GetBurialCitation()));
+                    burialFact.Citations.Citations.Add(ProcessCitations(individualRecord.GetBurialCitation()));
                     newPerson.Facts.Add(burialFact);
                 }
 
@@ -388,7 +388,7 @@ namespace Telvozo.MyFamilyTree
                     endowmentFact.FactDate = ProcessDateIntoFactDate(individualRecord.GetEndowmentDate());
                     endowmentFact.TempleCode = ConvertTempleCode(individualRecord.GetEndowmentTemple());
                     endowmentFact.EndowmentDateStatus = (LDSEndowmentDateStatus) ParseEnumValue(individualRecord.GetEndowmentDate().GetStatus(), LDSEndowmentDateStatus.Blank);
-                    endowmentFact.Citations.Citations.AddRange(ProcessCitations(individualRecord.GetEndowmentCitation()));
+                    endowmentFact.Citations.Citations.Add(ProcessCitations(individualRecord.GetEndowmentCitation()));
                     newPerson.LDSFacts.Add(endowmentFact);
                 }
 
@@ -404,7 +404,7 @@ namespace Telvozo.MyFamilyTree
                     baptismFact.BaptismDateStatus = individualRecord.HasBaptismTemple()
                         ? (LDSBaptismDateStatus) ParseEnumValue(individualRecord.GetBaptismDate().GetStatus(), LDSBaptismDateStatus.Blank)
                         : LDSBaptismDateStatus.Completed;
-                    baptismFact.Citations.Citations.AddRange(ProcessCitations(individualRecord.GetBaptismCitation()));
+                    baptismFact.Citations.Citations.Add(ProcessCitations(individualRecord.GetBaptismCitation()));
                     newPerson.LDSFacts.Add(baptismFact);
                 }
 
@@ -423,7 +423,7 @@ namespace Telvozo.MyFamilyTree
                 newPerson.Story.ImportText = PrepareNote(individualRecord.Note).Text;
                 AddMultimediaToObject(individualRecord.Multimedia, newPerson);
                 newPerson.ContactAddress = ProcessAddress(individualRecord.GetAddress());
-                newPerson.Citations.Citations.AddRange(ProcessCitations(individualRecord.Citation));
+                newPerson.Citations.Citations.Add(ProcessCitations(individualRecord.Citation));
                 // The person is mapped only after every skip, so people dropped by the gender
                 // check are never in lwb.
                 lwb.Add(individualID, newPerson.Id);

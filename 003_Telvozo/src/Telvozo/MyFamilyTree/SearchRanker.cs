@@ -34,7 +34,7 @@ namespace Telvozo.MyFamilyTree
             IEnumerable<string> candidates)
         {
             _searchstring = searchString;
-            CollectionExtensions.AddRange<string>(_candidates, candidates);
+            CollectionExtensions.Add<string>(_candidates, candidates);
         }
 
         public List<string> GetRankedResultList()
