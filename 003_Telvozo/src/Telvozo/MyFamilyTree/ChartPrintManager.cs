@@ -165,7 +165,7 @@ namespace Telvozo.MyFamilyTree
             {
                 // On any failure the partly written output at the given path is passed to this
                 // helper before returning false, so that the caller can offer a retry.
-                IOHelper.DeleteFile(b);
+                IOHelper.DeleteFile((string)b);
                 return false;
             }
             finally

@@ -283,7 +283,7 @@ namespace Telvozo.MyFamilyTree
             // 0.
             ChildrenStatistics.childrenPerPersonCount = new NameCountCollection() { Average = children.Any() ? children.Average() : 0 };
             // The count query is deferred. It runs here, after grouped has been built.
-            CollectionUtilities.CollectionExtensions.Add(ChildrenStatistics.childrenPerPersonCount, count);
+            CollectionUtilities.CollectionExtensions.AddRange(ChildrenStatistics.childrenPerPersonCount, count);
         }
 
         /// <summary>
@@ -323,12 +323,12 @@ namespace Telvozo.MyFamilyTree
             if (parent == 1)
             {
                 ChildrenStatistics.ageAtFirstChildFather = new NameCountCollection() { Average = ages.Any() ? ages.Average() : 0 };
-                CollectionUtilities.CollectionExtensions.Add(ageAtFirstChildFather, count);
+                CollectionUtilities.CollectionExtensions.AddRange(ageAtFirstChildFather, count);
             }
             else
             {
                 ChildrenStatistics.ageAtFirstChildMother = new NameCountCollection() { Average = ages.Any() ? ages.Average() : 0 };
-                CollectionUtilities.CollectionExtensions.Add(ageAtFirstChildMother, count);
+                CollectionUtilities.CollectionExtensions.AddRange(ageAtFirstChildMother, count);
             }
         }
     }

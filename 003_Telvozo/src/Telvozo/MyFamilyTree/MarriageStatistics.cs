@@ -243,7 +243,7 @@ namespace Telvozo.MyFamilyTree
             {
                 Average = ages.Any() ? ages.Average() : 0d
             };
-            CollectionUtilities.CollectionExtensions.Add(_AgeAtFirstMarriageCount_Average as NameCountCollection, count);
+            CollectionUtilities.CollectionExtensions.AddRange(_AgeAtFirstMarriageCount_Average as NameCountCollection, count);
         }
         static private void CalculateAgeCount_1_Extended()
         {
@@ -265,7 +265,7 @@ namespace Telvozo.MyFamilyTree
             {
                 Average = ages.Any() ? ages.Average() : 0d
             };
-            CollectionUtilities.CollectionExtensions.Add(_AgeAtFirstMarriageCount_Average_Extended as NameCountCollection, count);
+            CollectionUtilities.CollectionExtensions.AddRange(_AgeAtFirstMarriageCount_Average_Extended as NameCountCollection, count);
         }
 
         static private void CalculateMarriageCount_Average()
@@ -293,7 +293,7 @@ namespace Telvozo.MyFamilyTree
             {
                 Average = marriages.Any() ? marriages.Average() : 0d
             };
-            CollectionUtilities.CollectionExtensions.Add(_MarriageCount_Average as NameCountCollection, count);
+            CollectionUtilities.CollectionExtensions.AddRange(_MarriageCount_Average as NameCountCollection, count);
         }
         static private void CalculateMarriageCount_Average_Extended()
         {
@@ -316,7 +316,7 @@ namespace Telvozo.MyFamilyTree
             {
                 Average = marriages.Any() ? marriages.Average() : 0d
             };
-            CollectionUtilities.CollectionExtensions.Add(_MarriageCount_Average_Extended as NameCountCollection, count);
+            CollectionUtilities.CollectionExtensions.AddRange(_MarriageCount_Average_Extended as NameCountCollection, count);
         }
 
         static private void CalculateYoungestMaleWhenMarried()

@@ -129,7 +129,7 @@ namespace Telvozo.MyFamilyTree.Crypto
                     // to afxr before returning false.
                     if (src.Length < options.apde())
                     {
-                        IOHelper.DeleteFile(decryptedPath);
+                        IOHelper.DeleteFile((string)decryptedPath);
                         return false;
                     }
 
@@ -141,7 +141,7 @@ namespace Telvozo.MyFamilyTree.Crypto
                     // check never reaches decryptedPath.
                     if (!CryptoExtensions.ConstantTimeEquals(options.apdf().ComputeHash(src), options.apce()))
                     {
-                        IOHelper.DeleteFile(decryptedPath);
+                        IOHelper.DeleteFile((string)decryptedPath);
                         return false;
                     }
 
@@ -160,7 +160,7 @@ namespace Telvozo.MyFamilyTree.Crypto
             {
                 // Any failure, including a bad key or padding, reports false and passes the output
                 // path to afxr.
-                IOHelper.DeleteFile(decryptedPath);
+                IOHelper.DeleteFile((string)decryptedPath);
                 return false;
             }
             finally
