@@ -197,7 +197,7 @@ namespace Telvozo.MyFamilyTree
                     // families with the same pointer share that id.
                     string pointer = ((GedcomLine)klr).XRefPointer;
                     if (!kll.ContainsKey(pointer))
-                        kll.Add(pointer, GuidEncoder.afsm());
+                        kll.Add(pointer, GuidEncoder.Encode(Guid.NewGuid()));
                     family.Authors.Add(kll[pointer]);
                 }
                 else

@@ -20,7 +20,7 @@ namespace Telvozo.MyFamilyTree
             string inputFileName = (string)inputFileNameObj, outputFileName = (string)outputFileNameObj;
             byte[] salt = GenerateRandomKey();
 
-            SecureStringHelper.ToClearTextString(securePasswordObj, delegate (string unsecuredPassword)
+            SecureStringHelper.UseInsecureString((SecureString)securePasswordObj, delegate (string unsecuredPassword)
             {
                 using (RijndaelManaged AES = new RijndaelManaged())
                 {
@@ -76,7 +76,7 @@ namespace Telvozo.MyFamilyTree
         { // inputFile=(string), outputFile=(string), securePassword=(SecureString)
             string inputFileName = (string)inputFileNameObj, outputFileName = (string)outputFileNameObj;
 
-            return SecureStringHelper.ToClearTextString<bool>(securePasswordObj, delegate (string unsecuredPassword)
+            return SecureStringHelper.ExecuteWithInsecureString<bool>((SecureString)securePasswordObj, delegate (string unsecuredPassword)
             {
                 using (FileStream inputFile = new FileStream(inputFileName, FileMode.Open, FileAccess.Read, FileShare.Read))
                 {
@@ -121,7 +121,7 @@ namespace Telvozo.MyFamilyTree
             // due to backward compatibility - files without header
             string inputFileName = (string)inputFileNameObj, outputFileName = (string)outputFileNameObj;
 
-            return SecureStringHelper.ToClearTextString<bool>(securePasswordObj, delegate (string unsecuredPassword)
+            return SecureStringHelper.ExecuteWithInsecureString<bool>((SecureString)securePasswordObj, delegate (string unsecuredPassword)
             {
                 using (RijndaelManaged AES = new RijndaelManaged())
                 {
@@ -170,9 +170,9 @@ namespace Telvozo.MyFamilyTree
             if (secureString1.Length != secureString2.Length)
                 return false;
 
-            return SecureStringHelper.ToClearTextString<bool>(secureString1Obj, delegate (string unsecuredPassword1)
+            return SecureStringHelper.ExecuteWithInsecureString<bool>((SecureString)secureString1Obj, delegate (string unsecuredPassword1)
             {
-                return SecureStringHelper.ToClearTextString<bool>(secureString2, delegate (string unsecuredPassword2)
+                return SecureStringHelper.ExecuteWithInsecureString<bool>(secureString2, delegate (string unsecuredPassword2)
                 {
                     return StringExtensions.EqualsIgnoreCase(unsecuredPassword2, unsecuredPassword1, false);
                 });

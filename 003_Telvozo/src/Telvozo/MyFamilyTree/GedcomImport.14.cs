@@ -60,7 +60,7 @@ namespace Telvozo.MyFamilyTree
             // This gives each cross-reference pointer one id on first sight. Later references to
             // the same pointer reuse it.
             if (!aero.ContainsKey(((GedcomLine)aesc).XRefPointer))
-                aero.Add(((GedcomLine)aesc).XRefPointer, GuidEncoder.afsm());
+                aero.Add(((GedcomLine)aesc).XRefPointer, GuidEncoder.Encode(Guid.NewGuid()));
 
             var association = new Association();
             association.PersonId = aero[((GedcomLine)aesc).XRefPointer];

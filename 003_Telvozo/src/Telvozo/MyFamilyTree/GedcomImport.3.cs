@@ -93,7 +93,7 @@ namespace Telvozo.MyFamilyTree
 					// The same pointer always maps to the same generated identifier, so repeated
 					// references share one author entry.
 					if (!aerv.ContainsKey(((GedcomLine)aesc).XRefPointer))
-						aerv.Add(((GedcomLine)aesc).XRefPointer, GuidEncoder.afsm());
+						aerv.Add(((GedcomLine)aesc).XRefPointer, GuidEncoder.Encode(Guid.NewGuid()));
 
 					family.Authors.Add(aerv[((GedcomLine)aesc).XRefPointer]);
 				}

@@ -238,7 +238,7 @@ namespace Telvozo.MyFamilyTree
                         // later lookups of the same pointer reuse it, so every reference to one
                         // pointer shares one Id.
                         if (!aerv.ContainsKey(((GedcomLine)aesc).XRefPointer))
-                            aerv.Add(((GedcomLine)aesc).XRefPointer, GuidEncoder.afsm());
+                            aerv.Add(((GedcomLine)aesc).XRefPointer, GuidEncoder.Encode(Guid.NewGuid()));
                         person.AncestralInterests.Add(aerv[((GedcomLine)aesc).XRefPointer]);
                     }
                     else
@@ -251,7 +251,7 @@ namespace Telvozo.MyFamilyTree
                     if (((GedcomLine)aesc).IsPointer)
                     {
                         if (!aerv.ContainsKey(((GedcomLine)aesc).XRefPointer))
-                            aerv.Add(((GedcomLine)aesc).XRefPointer, GuidEncoder.afsm());
+                            aerv.Add(((GedcomLine)aesc).XRefPointer, GuidEncoder.Encode(Guid.NewGuid()));
                         person.DescendantInterests.Add(aerv[((GedcomLine)aesc).XRefPointer]);
                     }
                     else
@@ -264,7 +264,7 @@ namespace Telvozo.MyFamilyTree
                     if (((GedcomLine)aesc).IsPointer)
                     {
                         if (!aerv.ContainsKey(((GedcomLine)aesc).XRefPointer))
-                            aerv.Add(((GedcomLine)aesc).XRefPointer, GuidEncoder.afsm());
+                            aerv.Add(((GedcomLine)aesc).XRefPointer, GuidEncoder.Encode(Guid.NewGuid()));
                         person.Authors.Add(aerv[((GedcomLine)aesc).XRefPointer]);
                     }
                     else

@@ -557,7 +557,7 @@ namespace Telvozo.MyFamilyTree
     internal static string Copy(object fileName, object tempFileLocation, object folderName, out string displayName, object family, bool throwOnFail = false)
     {
       FileInfo fi = new FileInfo((string)fileName);
-      string internalFileName = GuidEncoder.NewGuid() + Path.GetExtension(fi.Name);
+      string internalFileName = GuidEncoder.Encode(Guid.NewGuid()) + Path.GetExtension(fi.Name);
       // Rename creates the folder and returns a free name based on folderName, so the copy may
       // land in "Photos (1)" while relativeFilePath still names "Photos". Both paths agree only
       // when folderName was still free.
@@ -682,7 +682,7 @@ namespace Telvozo.MyFamilyTree
           {
             // copy the original file into the resources folder under a new name
             string resourcesFolder = Path.Combine(FoldersManager.ApplicationDirectory, "Resources");
-            string newOriginalName = GuidEncoder.NewGuid() + Path.GetExtension(mergeFile.OriginalFullyQualifiedPath);
+            string newOriginalName = GuidEncoder.Encode(Guid.NewGuid()) + Path.GetExtension(mergeFile.OriginalFullyQualifiedPath);
             string newOriginalFilePath = Path.Combine(resourcesFolder, newOriginalName);
             // When the source file is missing, nothing is copied, yet the entry still points at
             // the new Resources name.
@@ -722,7 +722,7 @@ namespace Telvozo.MyFamilyTree
             if (createNewRelativeFile)
             {
               string resourcesFolder = Path.Combine(FoldersManager.ApplicationDirectory, "Resources");
-              string newRelativeName = GuidEncoder.NewGuid() + Path.GetExtension(coercedMergeFile.FullyQualifiedPath);
+              string newRelativeName = GuidEncoder.Encode(Guid.NewGuid()) + Path.GetExtension(coercedMergeFile.FullyQualifiedPath);
               string newRelativeFilePath = Path.Combine(resourcesFolder, newRelativeName);
               if (newFile.Exists)
               {

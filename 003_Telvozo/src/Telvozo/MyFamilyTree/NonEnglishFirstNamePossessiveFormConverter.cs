@@ -36,7 +36,7 @@ namespace Telvozo.MyFamilyTree
             }
 
             // The gender-specific "of" word comes first, then the separator, then the name.
-            return DefiniteArticleHelper.Of(person.Biology.Gender, MyFamilyTreeLocalization.Properties.Resources.Of) + "UNREADABLE_15508" + name;
+            return DefiniteArticleHelper.OfX(person.Biology.Gender, MyFamilyTreeLocalization.Properties.Resources.Of) + "UNREADABLE_15508" + name;
         }
     }
 }

@@ -361,6 +361,14 @@ namespace Telvozo.MyFamilyTree
             }
         }
 
+        /// <summary>
+        ///   Gets a value indicating whether the program runs on the Mono runtime.
+        /// </summary>
+        internal static Boolean IsMonoRuntime
+        {
+            get { return Type.GetType("Mono.Runtime") != null; }
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static Boolean IsOperatingSystemX86()
         {

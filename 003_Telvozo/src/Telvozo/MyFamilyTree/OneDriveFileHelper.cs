@@ -38,7 +38,7 @@ namespace Telvozo.MyFamilyTree
         /// </summary>
         internal static bool BeginReadByItemId(object startInfo)
         {
-            if (!OSInfo.IsVistaOrNewer || OSInfo.IsMonoRuntime)
+            if (!OSInfo.RunningOnVista || OSInfo.IsMonoRuntime)
             {
                 return true;
             }
@@ -63,7 +63,7 @@ namespace Telvozo.MyFamilyTree
 
         internal static void BeginSaveByItemId(object startInfo)
         {
-            if (!OSInfo.IsVistaOrNewer || OSInfo.IsMonoRuntime)
+            if (!OSInfo.RunningOnVista || OSInfo.IsMonoRuntime)
             {
                 return;
             }
@@ -102,7 +102,7 @@ namespace Telvozo.MyFamilyTree
 
         private static void Load()
         {
-            if (!OSInfo.IsVistaOrNewer || OSInfo.IsMonoRuntime)
+            if (!OSInfo.RunningOnVista || OSInfo.IsMonoRuntime)
             {
                 return;
             }

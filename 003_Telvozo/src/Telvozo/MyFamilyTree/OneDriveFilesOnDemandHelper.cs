@@ -24,7 +24,7 @@ namespace Telvozo.MyFamilyTree
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private static void LoadAttributeMethods()
 		{
-			if (!OSInfo.IsWindowsVistaOrHigher())
+			if (!OSInfo.RunningOnVista)
 				return;
 
 			string appDataFilesOnDemandDir = FoldersManager.GetAppDataFolder();
@@ -51,7 +51,7 @@ namespace Telvozo.MyFamilyTree
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static bool TryRemoveOneDriveFilesOnDemandAttribute(object where)
 		{
-			if (!OSInfo.IsWindowsVistaOrHigher())
+			if (!OSInfo.RunningOnVista)
 				return true;
 
 			if (!IsExistingFile(where))
@@ -77,7 +77,7 @@ namespace Telvozo.MyFamilyTree
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void ModifyOneDriveFilesOnDemandAttributes(object where)
 		{
-			if (!OSInfo.IsWindowsVistaOrHigher())
+			if (!OSInfo.RunningOnVista)
 				return;
 			if (!IsExistingFile(where))
 				return;

@@ -49,7 +49,7 @@ namespace Telvozo.MyFamilyTree
 
                 // On Vista or later explorer.exe is always taken from Sysnative, even when a
                 // System32 copy was found.
-                if (fileName == "explorer.exe" && OSInfo.IsWindowsVistaOrLater)
+                if (fileName == "explorer.exe" && OSInfo.RunningOnVista)
                     fullPath = Path.Combine(Path.Combine(windowsFolder, "Sysnative"), fileName);
 
                 // Any start failure is logged, not rethrown.

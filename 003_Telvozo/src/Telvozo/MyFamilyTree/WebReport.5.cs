@@ -424,7 +424,7 @@ namespace Telvozo.MyFamilyTree
                             timelineRow.Add(
                                 string.Format(
                                     ": {0}",
-                                    DefiniteArticleHelper.gfi(detail.Description)
+                                    DefiniteArticleHelper.LocalizedText(detail.Description)
                                 )
                             );
                         }
@@ -433,14 +433,14 @@ namespace Telvozo.MyFamilyTree
                             timelineRow.Add(
                                 string.Format(
                                     "{0}",
-                                    DefiniteArticleHelper.gfi(detail.Description)
+                                    DefiniteArticleHelper.LocalizedText(detail.Description)
                                 )
                             );
 
                             timelineRow.Add(
                                 string.Format(
                                     " {0} ",
-                                    DefiniteArticleHelper.gfb(
+                                    DefiniteArticleHelper.OfX(
                                         detail.Person.Biology.Gender,
                                         Resources.Definitive_Of
                                     )
@@ -459,7 +459,7 @@ namespace Telvozo.MyFamilyTree
                         timelineRow.Add(
                             string.Format(
                                 "{0}",
-                                DefiniteArticleHelper.gfk(detail.Place)
+                                DefiniteArticleHelper.InPlace(detail.Place)
                             )
                         );
 
@@ -639,7 +639,7 @@ namespace Telvozo.MyFamilyTree
                         placeColumn.Add(
                             ahen(
                                 ": {0}",
-                                DefiniteArticleHelper.gfi(detail.Description)
+                                DefiniteArticleHelper.LocalizedText(detail.Description)
                             )
                         );
                     }
@@ -648,14 +648,14 @@ namespace Telvozo.MyFamilyTree
                         placeColumn.Add(
                             ahen(
                                 "{0}",
-                                DefiniteArticleHelper.gfi(detail.Description)
+                                DefiniteArticleHelper.LocalizedText(detail.Description)
                             )
                         );
 
                         placeColumn.Add(
                             ahen(
                                 " {0} ",
-                                DefiniteArticleHelper.gfb(detail.Person.Biology.Gender, Resources.Definitive_Of)
+                                DefiniteArticleHelper.OfX(detail.Person.Biology.Gender, Resources.Definitive_Of)
                             )
                         );
 
@@ -671,7 +671,7 @@ namespace Telvozo.MyFamilyTree
                     placeColumn.Add(
                         ahen(
                             ": {0}",
-                            DefiniteArticleHelper.gfj(detail.Date)
+                            DefiniteArticleHelper.OnDate(detail.Date)
                         )
                     );
 

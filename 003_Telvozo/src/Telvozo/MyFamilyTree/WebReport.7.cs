@@ -144,11 +144,11 @@ namespace Telvozo.MyFamilyTree
 						if (pos == 0)
 						{
 							operationTable.Add(string.Format(Resources.Reports_AncestralLoopDescendant,
-								GetName(last, false, false, true), DefiniteArticleHelper.ForGender(father.Biology.Gender, Resources.Definitive_Reports_IsTheParentOf)));
+								GetName(last, false, false, true), DefiniteArticleHelper.IsThe(father.Biology.Gender, Resources.Definitive_Reports_IsTheParentOf)));
 							operationTable.Add(new XElement(Element.br));
 						}
 						operationTable.Add(string.Format(Resources.Reports_AncestralLoopDescendant,
-							GetName(father, false, false, true), DefiniteArticleHelper.ForGender(child.Biology.Gender, Resources.Definitive_Reports_WhoIsTheParentOf)));
+							GetName(father, false, false, true), DefiniteArticleHelper.IsThe(child.Biology.Gender, Resources.Definitive_Reports_WhoIsTheParentOf)));
 						operationTable.Add(new XElement(Element.br));
 						// On the final pair the child is written on its own line to end the chain.
 						if (pos == findLoop.Count() - 2)
