@@ -55,7 +55,7 @@ namespace Telvozo.MyFamilyTree
 
             string languageName = LocalizationManager.CurrentUICulture.Name;
             // Any culture whose parent name ends in "-US" is served by the single en-US file.
-            if (LocalizationManager.CurrentUICulture.Parent.Name.EndsWith("-US", false))
+            if (LocalizationManager.CurrentUICulture.Parent.Name.EndsWith("-US", false, null))
                 languageName = "en-US";
 
             // The file lives under a per-language folder, e.g.

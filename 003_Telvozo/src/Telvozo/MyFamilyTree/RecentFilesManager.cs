@@ -222,7 +222,7 @@ namespace Telvozo.MyFamilyTree
             {
                 // The old file is deleted first; if serialization then fails, the saved list is
                 // lost rather than partly written.
-                IOHelper.DeleteFile(m_xmlPath);
+                IOHelper.DeleteFile((string)m_xmlPath);
                 try 
                 {
                     XmlSerializer writer = new XmlSerializer(typeof(ObservableCollection<string>));
