@@ -1,3 +1,4 @@
+using Localization3;
 using Telvozo.MyFamilyTree.Crypto;
 using System;
 using System.Security.Cryptography;

@@ -1,3 +1,4 @@
+using Localization3;
 using System;
 using System.Globalization;
 using System.Linq;

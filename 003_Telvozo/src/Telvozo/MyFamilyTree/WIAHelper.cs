@@ -1,3 +1,4 @@
+using Localization3;
 using MessageBox;
 using System;
 using System.Collections.Generic;

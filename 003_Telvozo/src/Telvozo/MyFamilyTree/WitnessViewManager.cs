@@ -1,3 +1,5 @@
+using Localization3;
+
 namespace Telvozo.MyFamilyTree
 {
     class WitnessViewManager: ObjectBase
