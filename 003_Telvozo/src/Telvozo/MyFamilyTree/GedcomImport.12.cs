@@ -23,30 +23,30 @@ namespace Telvozo.MyFamilyTree
             // the generic tag, CustomFactTag keeps which kind it was, so the distinction survives
             // the import.
             string tag = fact.Tag;
-            if (TextEquals(tag, DecodeString(152550)) || TextEquals(tag, DecodeString(152564)))
+            if (aevn(tag, DecodeString(152550)) || aevn(tag, DecodeString(152564)))
             {
                 fact.Tag = (string)DecodeString(46116);
                 fact.CustomFactTag = (string)DecodeString(46286);
             }
-            else if (TextEquals(tag, DecodeString(152594)))
+            else if (aevn(tag, DecodeString(152594)))
             {
                 fact.Tag = (string)DecodeString(46116);
                 fact.CustomFactTag = (string)DecodeString(153086);
             }
-            else if (TextEquals(tag, DecodeString(152484)))
+            else if (aevn(tag, DecodeString(152484)))
             {
                 fact.Tag = (string)DecodeString(52058);
             }
-            else if (TextEquals(tag, DecodeString(152524)) || TextEquals(tag, DecodeString(152536)))
+            else if (aevn(tag, DecodeString(152524)) || aevn(tag, DecodeString(152536)))
             {
                 fact.Tag = (string)DecodeString(46116);
                 fact.CustomFactTag = (string)DecodeString(46334);
             }
-            else if (TextEquals(tag, DecodeString(152496)))
+            else if (aevn(tag, DecodeString(152496)))
             {
                 fact.Tag = (string)DecodeString(46116);
             }
-            else if (TextEquals(tag, DecodeString(152576)))
+            else if (aevn(tag, DecodeString(152576)))
             {
                 fact.Tag = (string)DecodeString(46116);
                 fact.CustomFactTag = (string)DecodeString(153102);
@@ -55,7 +55,7 @@ namespace Telvozo.MyFamilyTree
             // For these tags the line data is a count rather than text. NumberStyles.None rejects
             // signs, spaces and group separators, so "12" is accepted while "-1", " 12" and
             // "1,000" are reported.
-            if (TextEquals(line.Tag, DecodeString(52180)) || TextEquals(line.Tag, DecodeString(52190)))
+            if (aevn(line.Tag, DecodeString(52180)) || aevn(line.Tag, DecodeString(52190)))
             {
                 int number;
                 // The accepted range is 0 through 999. Anything outside it, or anything
@@ -97,69 +97,69 @@ namespace Telvozo.MyFamilyTree
                 }
 
                 string subTag = line.Tag;
-                if (TextEquals(subTag, DecodeString(48460)))
+                if (aevn(subTag, DecodeString(48460)))
                 {
                     ParseAddress(fact.FullAddress);
                 }
-                else if (TextEquals(subTag, DecodeString(51308)))
+                else if (aevn(subTag, DecodeString(51308)))
                 {
                     // A type that only repeats the fact's own tag is cleared, so the tag is not
                     // shown twice.
-                    fact.CustomFactTag = TextEquals(fact.Tag, line.Data) ? string.Empty : line.Data;
+                    fact.CustomFactTag = aevn(fact.Tag, line.Data) ? string.Empty : line.Data;
                 }
-                else if (TextEquals(subTag, DecodeString(152680))
-                    || TextEquals(subTag, DecodeString(152706))
-                    || TextEquals(subTag, DecodeString(48510))
-                    || TextEquals(subTag, DecodeString(48496))
-                    || TextEquals(subTag, DecodeString(48520))
-                    || TextEquals(subTag, DecodeString(152718))
-                    || TextEquals(subTag, DecodeString(152694))
-                    || TextEquals(subTag, DecodeString(64218))
-                    || TextEquals(subTag, DecodeString(50548))
-                    || TextEquals(subTag, DecodeString(152730))
-                    || TextEquals(subTag, DecodeString(152746)))
+                else if (aevn(subTag, DecodeString(152680))
+                    || aevn(subTag, DecodeString(152706))
+                    || aevn(subTag, DecodeString(48510))
+                    || aevn(subTag, DecodeString(48496))
+                    || aevn(subTag, DecodeString(48520))
+                    || aevn(subTag, DecodeString(152718))
+                    || aevn(subTag, DecodeString(152694))
+                    || aevn(subTag, DecodeString(64218))
+                    || aevn(subTag, DecodeString(50548))
+                    || aevn(subTag, DecodeString(152730))
+                    || aevn(subTag, DecodeString(152746)))
                 {
                     // All of these address parts go into the same FullAddress that the address
                     // line above fills, so their order in the file does not matter.
                     ParseAddressField(fact.FullAddress);
                 }
-                else if (TextEquals(subTag, DecodeString(149898)))
+                else if (aevn(subTag, DecodeString(149898)))
                 {
                     GedcomTypeHelper.TryParseDate(line.Data, fact.FactDate);
                 }
-                else if (TextEquals(subTag, DecodeString(47906)))
+                else if (aevn(subTag, DecodeString(47906)))
                 {
                     // Citations accumulate. Each citation line adds one entry, and duplicates are
                     // not merged.
                     fact.Citations.Citations.Add(GetCitation(record));
                 }
-                else if (TextEquals(subTag, DecodeString(152434))
-                    || TextEquals(subTag, DecodeString(150320))
-                    || TextEquals(subTag, DecodeString(153042)))
+                else if (aevn(subTag, DecodeString(152434))
+                    || aevn(subTag, DecodeString(150320))
+                    || aevn(subTag, DecodeString(153042)))
                 {
                     fact.Privacy = GedcomTypeHelper.ParsePrivacy(line.Data);
                 }
-                else if (TextEquals(subTag, DecodeString(149140)))
+                else if (aevn(subTag, DecodeString(149140)))
                 {
                     fact.ResponsibleAgency = ReadText();
                 }
-                else if (TextEquals(subTag, DecodeString(52150)))
+                else if (aevn(subTag, DecodeString(52150)))
                 {
                     ParseAgeAtEvent(fact.AgeAtEvent);
                 }
-                else if (TextEquals(subTag, DecodeString(48728)))
+                else if (aevn(subTag, DecodeString(48728)))
                 {
                     ParseFactLink(record, fact);
                 }
-                else if (TextEquals(subTag, DecodeString(150188)))
+                else if (aevn(subTag, DecodeString(150188)))
                 {
                     fact.Cause = ReadText();
                 }
-                else if (TextEquals(subTag, DecodeString(64846)))
+                else if (aevn(subTag, DecodeString(64846)))
                 {
                     ParsePlaceDetails(record, fact.PlaceDetails);
                 }
-                else if (TextEquals(subTag, DecodeString(47220)))
+                else if (aevn(subTag, DecodeString(47220)))
                 {
                     // A later date line replaces any FactDate already set for this fact, including
                     // one filled by the earlier date-parsing branch.
@@ -180,15 +180,15 @@ namespace Telvozo.MyFamilyTree
                         fact.FactDate.DateDescriptor = DateDescriptor.ToOnly;
                     }
                 }
-                else if (TextEquals(subTag, DecodeString(149052)))
+                else if (aevn(subTag, DecodeString(149052)))
                 {
                     AddParticipantCitation(record, fact);
                 }
-                else if (TextEquals(subTag, DecodeString(150200)))
+                else if (aevn(subTag, DecodeString(150200)))
                 {
                     ParseFactExtension(fact);
                 }
-                else if (TextEquals(subTag, DecodeString(52262)))
+                else if (aevn(subTag, DecodeString(52262)))
                 {
                     fact.ReligiousAffiliation = ReadText();
                 }
@@ -213,17 +213,17 @@ namespace Telvozo.MyFamilyTree
             string value = (string)ToUpperText(line.Data);
 
             // Each keyword sets a fixed age type and returns, without reading any numbers.
-            if (TextEquals(value, DecodeString(52312)))
+            if (aevn(value, DecodeString(52312)))
             {
                 age.Type = AgeAtEventType.Stillborn;
                 return;
             }
-            if (TextEquals(value, DecodeString(50932)))
+            if (aevn(value, DecodeString(50932)))
             {
                 age.Type = AgeAtEventType.Child;
                 return;
             }
-            if (TextEquals(value, DecodeString(52334)))
+            if (aevn(value, DecodeString(52334)))
             {
                 age.Type = AgeAtEventType.Infant;
                 return;

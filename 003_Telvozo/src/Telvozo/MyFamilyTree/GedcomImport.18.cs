@@ -529,6 +529,10 @@ namespace Telvozo.MyFamilyTree {
          return ((DecoderFallbackException)p).BytesUnknown;
       }
 
+      internal static bool aevn(object first, object second) {
+         return (string)first == (string)second;
+      }
+
       // Hidden-string lookup: gives the placeholder "s" + id (no texts are decoded).
       internal static string aevm(int id)
       {
