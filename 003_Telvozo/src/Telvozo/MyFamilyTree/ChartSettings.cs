@@ -32,7 +32,7 @@ namespace Telvozo.MyFamilyTree
                 // ChartSettings object would therefore not see the change.
                 Instance.OnPropertyChanged("GenerationDisplayOption");
                 // The chart event is raised on every assignment, even when the value is unchanged.
-                AppEventManager.Instance.RaiseEventChart();
+                AppEventManager.Instance.OnChartSettingsChanged();
             }
         }
 
@@ -43,7 +43,7 @@ namespace Telvozo.MyFamilyTree
             {
                 m_MaxAncestorGenerations = value;
                 Instance.OnPropertyChanged("MaxAncestorGenerations");
-                AppEventManager.Instance.RaiseEventChart();
+                AppEventManager.Instance.OnChartSettingsChanged();
             }
         }
 
@@ -54,7 +54,7 @@ namespace Telvozo.MyFamilyTree
             {
                 m_MaxDescendantGenerations = value;
                 Instance.OnPropertyChanged("MaxDescendantGenerations");
-                AppEventManager.Instance.RaiseEventChart();
+                AppEventManager.Instance.OnChartSettingsChanged();
             }
         }
 
@@ -384,7 +384,7 @@ namespace Telvozo.MyFamilyTree
             
             // The chart event is raised last, so handlers see all the reloaded values rather than
             // a partly updated set.
-            AppEventManager.Instance.RaiseEventChart();
+            AppEventManager.Instance.OnChartSettingsChanged();
         }
 
         private static void LoadResources()

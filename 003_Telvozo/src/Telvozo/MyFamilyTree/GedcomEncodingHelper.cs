@@ -37,7 +37,7 @@ namespace Telvozo.MyFamilyTree {
 
             // This charset read passes no encoding; the branches without a byte-order mark read it
             // again with the encoding the raw bytes point to.
-            string charset = GedcomTagHelper.fbn(fileName, GetString(31946), null).ToUpperInvariant();
+            string charset = GedcomTagHelper.GetGedcomLangTag(fileName, GetString(31946), null).ToUpperInvariant();
 
             // Byte-order marks are checked before the no-mark patterns, since their bytes decide
             // the encoding whatever the header declares.
@@ -51,16 +51,16 @@ namespace Telvozo.MyFamilyTree {
                 expectedCharset = GetString(31976);
                 encoding = Encoding.BigEndianUnicode;
             } else if (header[0] == 0 && header[1] == '0' && header[2] == 0 && header[3] == ' ' && header[4] == 0 && header[5] == 'H') {
-                charset = GedcomTagHelper.fbn(fileName, GetString(31946), Encoding.BigEndianUnicode).ToUpperInvariant();
+                charset = GedcomTagHelper.GetGedcomLangTag(fileName, GetString(31946), Encoding.BigEndianUnicode).ToUpperInvariant();
                 expectedCharset = GetString(31976);
                 encoding = Encoding.BigEndianUnicode;
             } else if (header[0] == '0' && header[1] == 0 && header[2] == ' ' && header[3] == 0 && header[4] == 'H' && header[5] == 0) {
-                charset = GedcomTagHelper.fbn(fileName, GetString(31946), Encoding.Unicode).ToUpperInvariant();
+                charset = GedcomTagHelper.GetGedcomLangTag(fileName, GetString(31946), Encoding.Unicode).ToUpperInvariant();
                 expectedCharset = GetString(31976);
                 encoding = Encoding.Unicode;
             } else if (header[0] == '0' && header[1] == ' ' && header[2] == 'H') {
-                charset = GedcomTagHelper.fbn(fileName, GetString(31946), Encoding.ASCII).ToUpperInvariant();
-                string version = GedcomTagHelper.fbo(fileName, GetString(31994), 1, Encoding.ASCII).ToUpperInvariant();
+                charset = GedcomTagHelper.GetGedcomLangTag(fileName, GetString(31946), Encoding.ASCII).ToUpperInvariant();
+                string version = GedcomTagHelper.GetCustomTagLine(fileName, GetString(31994), 1, Encoding.ASCII).ToUpperInvariant();
 
                 if (charset == GetString(32006)) {
                     expectedCharset = GetString(32006);
