@@ -18,15 +18,15 @@ namespace Telvozo.MyFamilyTree
         private XElement GetSpouseTable()
         {
             // If no spouse
-            if (((WebReportOptions)ahac).SelectedFamily.SpouseRelationship == null)
+            if (((WebReportOptions)_options).SelectedFamily.SpouseRelationship == null)
                 return null;
 
             // Privacy
-            if (!PrivacyHelper.IsRelationshipVisible(((WebReportOptions)ahac).SelectedFamily.SpouseRelationship))
+            if (!PrivacyHelper.IsRelationshipVisible(((WebReportOptions)_options).SelectedFamily.SpouseRelationship))
                 return null;
             // The marriage fact's place is checked against the husband's privacy rules only; a
             // hidden place drops the whole table, not just the place row.
-            if (!PrivacyHelper.IsFactVisible(((WebReportOptions)ahac).SelectedFamily.Husband, ((WebReportOptions)ahac).SelectedFamily.SpouseRelationship.PrimaryMarriage))
+            if (!PrivacyHelper.IsFactVisible(((WebReportOptions)_options).SelectedFamily.Husband, ((WebReportOptions)_options).SelectedFamily.SpouseRelationship.PrimaryMarriage))
                 return null;
 
             // Create a table with the table class
@@ -39,12 +39,12 @@ namespace Telvozo.MyFamilyTree
             bool[] columns = new bool[] { true, true };
 
             // Add info
-            tableRow.Add(GetHTMLRow(new string[] { Resources.Reports_Date, ((WebReportOptions)ahac).SelectedFamily.SpouseRelationship.PrimaryMarriage.FactDate.TextSummary ?? string.Empty }, columns, null, true));
-            tableRow.Add(GetHTMLRow(new string[] { Resources.Reports_Place, ((WebReportOptions)ahac).SelectedFamily.SpouseRelationship.PrimaryMarriage.PlaceDetails.Description ?? string.Empty }, columns, null, true));
-            tableRow.Add(GetHTMLRow(new string[] { Resources.Reports_Notes, NoteHelper.Display(((WebReportOptions)ahac).SelectedFamily.SpouseRelationship.PrimaryMarriage.Notes) ?? string.Empty }, columns, null, true));
+            tableRow.Add(GetHTMLRow(new string[] { Resources.Reports_Date, ((WebReportOptions)_options).SelectedFamily.SpouseRelationship.PrimaryMarriage.FactDate.TextSummary ?? string.Empty }, columns, null, true));
+            tableRow.Add(GetHTMLRow(new string[] { Resources.Reports_Place, ((WebReportOptions)_options).SelectedFamily.SpouseRelationship.PrimaryMarriage.PlaceDetails.Description ?? string.Empty }, columns, null, true));
+            tableRow.Add(GetHTMLRow(new string[] { Resources.Reports_Notes, NoteHelper.Display(((WebReportOptions)_options).SelectedFamily.SpouseRelationship.PrimaryMarriage.Notes) ?? string.Empty }, columns, null, true));
             // Status has no null fallback, unlike the rows above; it always renders the spouse
             // modifier's localized value.
-            tableRow.Add(GetHTMLRow(new string[] { Resources.Reports_Status, ((WebReportOptions)ahac).SelectedFamily.SpouseRelationship.SpouseModifier.LocalizedValue() }, columns, null, true));
+            tableRow.Add(GetHTMLRow(new string[] { Resources.Reports_Status, ((WebReportOptions)_options).SelectedFamily.SpouseRelationship.SpouseModifier.LocalizedValue() }, columns, null, true));
 
             // Return
             return tableRow;
@@ -208,7 +208,7 @@ namespace Telvozo.MyFamilyTree
                 Gender? gender;
 
                 // Husband
-                XElement husbandFrame = GetPersonFrame(((WebReportOptions)ahac).SelectedFamily.Husband);
+                XElement husbandFrame = GetPersonFrame(((WebReportOptions)_options).SelectedFamily.Husband);
                 // A null frame means the family has no husband, and the heading and break are
                 // skipped with it.
                 if (husbandFrame != null)
@@ -216,9 +216,9 @@ namespace Telvozo.MyFamilyTree
                     // Without a spouse relationship or a known gender, the neutral person label is
                     // used.
                     string husbandMessage = Resources.Reports_Person;
-                    if (((WebReportOptions)ahac).SelectedFamily.SpouseRelationship != null)
+                    if (((WebReportOptions)_options).SelectedFamily.SpouseRelationship != null)
                     {
-                        gender = ((WebReportOptions)ahac).SelectedFamily.Husband?.Biology?.Gender;
+                        gender = ((WebReportOptions)_options).SelectedFamily.Husband?.Biology?.Gender;
                         if (gender.HasValue)
                         {
                             // The label follows the person's recorded gender, not the slot, so a
@@ -237,15 +237,15 @@ namespace Telvozo.MyFamilyTree
                 }
 
                 // Wife
-                XElement wifeFrame = GetPersonFrame(((WebReportOptions)ahac).SelectedFamily.Wife);
+                XElement wifeFrame = GetPersonFrame(((WebReportOptions)_options).SelectedFamily.Wife);
                 // Same rules as the husband block: skipped when there is no wife, labelled by
                 // gender only when a spouse relationship exists.
                 if (wifeFrame != null)
                 {
                     string wifeMessage = Resources.Reports_Person;
-                    if (((WebReportOptions)ahac).SelectedFamily.SpouseRelationship != null)
+                    if (((WebReportOptions)_options).SelectedFamily.SpouseRelationship != null)
                     {
-                        gender = ((WebReportOptions)ahac).SelectedFamily.Wife?.Biology?.Gender;
+                        gender = ((WebReportOptions)_options).SelectedFamily.Wife?.Biology?.Gender;
                         if (gender.HasValue)
                         {
                             // As above, the label comes from gender, so a male in the wife slot is
@@ -283,7 +283,7 @@ namespace Telvozo.MyFamilyTree
             if (Settings.Default.Reports_FamilyIncludeChildren)
             {
                 // Children
-                XElement children = GetChildFrame(((WebReportOptions)ahac).SelectedFamily.NaturalChildren);
+                XElement children = GetChildFrame(((WebReportOptions)_options).SelectedFamily.NaturalChildren);
                 // Each group follows the same pattern: an empty group returns null and its heading
                 // and break are omitted.
                 if (children != null)
@@ -301,7 +301,7 @@ namespace Telvozo.MyFamilyTree
                 {
                     // Non-biological children need both the children setting and their own
                     // setting.
-                    XElement nonBiologicalChildren = GetChildFrame(((WebReportOptions)ahac).SelectedFamily.NonBiologicalChildren);
+                    XElement nonBiologicalChildren = GetChildFrame(((WebReportOptions)_options).SelectedFamily.NonBiologicalChildren);
                     if (nonBiologicalChildren != null)
                     {
                         // Header
@@ -314,7 +314,7 @@ namespace Telvozo.MyFamilyTree
                 }
 
                 // Grandchildren
-                XElement grandChildren = GetChildFrame(((WebReportOptions)ahac).SelectedFamily.GrandChildren);
+                XElement grandChildren = GetChildFrame(((WebReportOptions)_options).SelectedFamily.GrandChildren);
                 if (grandChildren != null)
                 {
                     // Header
@@ -326,7 +326,7 @@ namespace Telvozo.MyFamilyTree
                 }
 
                 // Great-grandchildren
-                XElement greatGranchildren = GetChildFrame(((WebReportOptions)ahac).SelectedFamily.GreatGrandChildren);
+                XElement greatGranchildren = GetChildFrame(((WebReportOptions)_options).SelectedFamily.GreatGrandChildren);
                 if (greatGranchildren != null)
                 {
                     // Header
@@ -343,7 +343,7 @@ namespace Telvozo.MyFamilyTree
             {
                 // The non-biological setting also decides whose photos are collected, even when
                 // the children sections are off.
-                List<Person> people = Settings.Default.Reports_FamilyIncludeNonBiologicalChildren ? ((WebReportOptions)ahac).SelectedFamily.AllPeopleAndNonBiological : ((WebReportOptions)ahac).SelectedFamily.AllPeople;
+                List<Person> people = Settings.Default.Reports_FamilyIncludeNonBiologicalChildren ? ((WebReportOptions)_options).SelectedFamily.AllPeopleAndNonBiological : ((WebReportOptions)_options).SelectedFamily.AllPeople;
                 XElement photosInfo = GetPhotos(people);
                 // Heading, content and trailing break are added only when photos exist, matching
                 // every other section.

@@ -16,7 +16,7 @@ namespace Telvozo.MyFamilyTree
         /// </summary>
         XElement CreatePersonSection()
         {
-            WebReportOptions options = (WebReportOptions)ahac;
+            WebReportOptions options = (WebReportOptions)_options;
             XElement section = CreateElement(GetString(162242), "", false, new HTMLAttribute[0]);
 
             // A null result from any builder means nothing may be shown, so that block's heading
@@ -116,7 +116,7 @@ namespace Telvozo.MyFamilyTree
         /// </summary>
         XElement CreateWorldHistoryContent()
         {
-            WebReportOptions options = (WebReportOptions)ahac;
+            WebReportOptions options = (WebReportOptions)_options;
             WorldHistoryDateRange dateRange = new WorldHistoryDateRange();
 
             // Each of the three privacy checks can veto the block on its own, and any one failing
@@ -271,7 +271,7 @@ namespace Telvozo.MyFamilyTree
         /// </summary>
         XElement CreateFamilyStoryContent()
         {
-            WebReportOptions options = (WebReportOptions)ahac;
+            WebReportOptions options = (WebReportOptions)_options;
             Family f = options.SelectedFamily;
 
             // With no selected family, null is passed as the notes.

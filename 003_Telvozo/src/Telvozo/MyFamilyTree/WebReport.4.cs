@@ -25,7 +25,7 @@ namespace Telvozo.MyFamilyTree
 			Person person;
 			string html;
 
-			person = this.options.SelectedPerson;
+			person = this._options.SelectedPerson;
 
 			if (!PrivacyHelper.CanUserViewPersonNarrative(person))
 				return null;
@@ -51,7 +51,7 @@ namespace Telvozo.MyFamilyTree
 
 			if (witnesses != null)
 			{
-				var subtitle = CreateHTMLElement("h2", string.Format("{0} {1}", Resources.Reports_WitnessesToEventsInvolving, this.options.SelectedPerson.PrimaryName.FullNamesFullSurname), false);
+				var subtitle = CreateHTMLElement("h2", string.Format("{0} {1}", Resources.Reports_WitnessesToEventsInvolving, this._options.SelectedPerson.PrimaryName.FullNamesFullSurname), false);
 
 				content.Add(subtitle);
 				content.Add(CreateHTMLLineBreakElement());
@@ -61,7 +61,7 @@ namespace Telvozo.MyFamilyTree
 
 			if (events != null)
 			{
-				var subtitle = CreateHTMLElement("h2", string.Format("{0} {1}", Resources.Reports_EventsWitnessedBy, this.options.SelectedPerson.PrimaryName.FullNamesFullSurname), false);
+				var subtitle = CreateHTMLElement("h2", string.Format("{0} {1}", Resources.Reports_EventsWitnessedBy, this._options.SelectedPerson.PrimaryName.FullNamesFullSurname), false);
 
 				content.Add(subtitle);
 				content.Add(CreateHTMLLineBreakElement());
@@ -77,10 +77,10 @@ namespace Telvozo.MyFamilyTree
 		{
 			var people = new List<WebReport.CalendarItem>();
 			var hideLivingPeople = Settings.Default.Reports_HideLivingPeople;
-			var calendar = CalendarHelper.GetCalendar(this.options.CalendarDescriptor);
+			var calendar = CalendarHelper.GetCalendar(this._options.CalendarDescriptor);
 			var firstDayOfYear = calendar.CreateDate(Settings.Default.Reports_CalendarYear, 1d, 1, calendar.GetDefaultEra(), false, false);
-			var firstDaysOfMonths = DateHelpers.FirstDaysOfMonths(this.options.CalendarDescriptor, (int)firstDayOfYear.Year).ToList();
-			var firstDateOfCalendar = DateHelpers.GetFixedDate(this.options.CalendarDescriptor, firstDaysOfMonths.First());
+			var firstDaysOfMonths = DateHelpers.FirstDaysOfMonths(this._options.CalendarDescriptor, (int)firstDayOfYear.Year).ToList();
+			var firstDateOfCalendar = DateHelpers.GetFixedDate(this._options.CalendarDescriptor, firstDaysOfMonths.First());
 
 			// When living people are hidden, both birthdays and weddings are left out, and every
 			// month renders with only empty day cells.
@@ -117,7 +117,7 @@ namespace Telvozo.MyFamilyTree
 			// This query is lazy, so CreateCalendar runs once per month inside the foreach below.
 			// The people list must be fully filled before the loop starts.
 			var firstDaysOfMonthsWithLists = from firstDayOfMonth in firstDaysOfMonths
-											 let calendarTable = this.CreateCalendar(people, this.options.CalendarDescriptor, firstDayOfMonth)
+											 let calendarTable = this.CreateCalendar(people, this._options.CalendarDescriptor, firstDayOfMonth)
 											 select new
 											 {
 												 FirstDayOfMonth = firstDayOfMonth,
@@ -139,9 +139,9 @@ namespace Telvozo.MyFamilyTree
 
 				// The header is formatted from day 1 of the month, whatever day firstDaysOfMonths
 				// returned, with the same year, month, era and leap-month flag.
-				var monthStart = DateHelpers.GetFixedDate(this.options.CalendarDescriptor, new Date(firstDayOfMonthWithList.FirstDayOfMonth.Year, firstDayOfMonthWithList.FirstDayOfMonth.Month, 1d, firstDayOfMonthWithList.FirstDayOfMonth.Era, firstDayOfMonthWithList.FirstDayOfMonth.IsLeapMonth, null));
+				var monthStart = DateHelpers.GetFixedDate(this._options.CalendarDescriptor, new Date(firstDayOfMonthWithList.FirstDayOfMonth.Year, firstDayOfMonthWithList.FirstDayOfMonth.Month, 1d, firstDayOfMonthWithList.FirstDayOfMonth.Era, firstDayOfMonthWithList.FirstDayOfMonth.IsLeapMonth, null));
 
-				monthHeader.Add(CreateHTMLElement("h1", DateFormatter.FormatDate(monthStart, this.options.CalendarDescriptor, false, true, 1), false));
+				monthHeader.Add(CreateHTMLElement("h1", DateFormatter.FormatDate(monthStart, this._options.CalendarDescriptor, false, true, 1), false));
 
 				report.Add(monthHeader);
 				report.Add(CreateHTMLLineBreakElement());
@@ -216,21 +216,21 @@ namespace Telvozo.MyFamilyTree
 			// trailing space.
 			if (item.Tag == "Birthday")
 			{
-				years = string.Format("- {0} years", AgeCalculator.GetAgeFromDates(this.options.CalendarDescriptor, item.CalculateYearOffset(), date).Years);
+				years = string.Format("- {0} years", AgeCalculator.GetAgeFromDates(this._options.CalendarDescriptor, item.CalculateYearOffset(), date).Years);
 				personSpouse = item.Person.PrimaryName.FirstNameSurname;
 				icon = "Images/Icons/Birthday.png";
 			}
 			else if (item.Tag == "Wedding")
 			{
-				years = string.Format("- {0} years", AgeCalculator.GetAgeFromDates(this.options.CalendarDescriptor, item.CalculateYearOffset(), date).Years);
+				years = string.Format("- {0} years", AgeCalculator.GetAgeFromDates(this._options.CalendarDescriptor, item.CalculateYearOffset(), date).Years);
 				personSpouse = string.Format("{0} & {1}", item.Person.PrimaryName.FirstNameSurname, item.Spouse.PrimaryName.FirstNameSurname);
 				icon = "Images/Icons/Wedding.png";
 			}
 
 			cell = new XElement("td", string.Format("{0} {1}", personSpouse, years));
 
-			siteRoot = this.options.GetImageLocation().Root;
-			imageFolder = this.options.GetImageLocation().Folder;
+			siteRoot = this._options.GetImageLocation().Root;
+			imageFolder = this._options.GetImageLocation().Folder;
 
 			// The icon is added only when both the site root and the image folder are set;
 			// otherwise the cell holds text alone. The path is root + folder + relative icon path,
@@ -258,7 +258,7 @@ namespace Telvozo.MyFamilyTree
 			XElement subtitle;
 			double currentDaysSinceEpoch;
 
-			reportTitle = this.options.ReportTitle;
+			reportTitle = this._options.ReportTitle;
 
 			// Only titles longer than 500 characters are shortened. A null or short title passes
 			// through unchanged.
@@ -274,7 +274,7 @@ namespace Telvozo.MyFamilyTree
 			}
 
 			title = CreateHTMLElement("h1", reportTitle, false);
-			subtitle = CreateHTMLElement("h3", this.options.GetReportSubtitle(), false);
+			subtitle = CreateHTMLElement("h3", this._options.GetReportSubtitle(), false);
 
 			main.Add(title);
 
@@ -286,7 +286,7 @@ namespace Telvozo.MyFamilyTree
 				currentDaysSinceEpoch = DateHelpers.NowAsDouble();
 
 				main.Add(CreateHTMLElement("span",
-					DateFormatter.FormatDate(currentDaysSinceEpoch, this.options.CalendarDescriptor, false, false, 1),
+					DateFormatter.FormatDate(currentDaysSinceEpoch, this._options.CalendarDescriptor, false, false, 1),
 					false,
 					subtitleClass));
 			}

@@ -18,7 +18,7 @@ namespace Telvozo.MyFamilyTree
         private XElement CreateAhnentafelReport()
         {
             List<Person> rootLine;
-            Person currentPerson = ((WebReportOptions)ahac).SelectedPerson;
+            Person currentPerson = ((WebReportOptions)_options).SelectedPerson;
 
             // Both counters start at 1; descendantIndex runs across all generations, so it is the
             // slot number and not a position within one generation.
@@ -175,11 +175,11 @@ namespace Telvozo.MyFamilyTree
 
             if (Properties.Settings.Default.Reports_FamilyIncludeNonBiologicalChildren)
             {
-                people = ((WebReportOptions)ahac).SelectedFamily.AllPeopleAndNonBiological;
+                people = ((WebReportOptions)_options).SelectedFamily.AllPeopleAndNonBiological;
             }
             else
             {
-                people = ((WebReportOptions)ahac).SelectedFamily.AllPeople;
+                people = ((WebReportOptions)_options).SelectedFamily.AllPeople;
             }
 
             return CreateTimeLine(people);
@@ -192,7 +192,7 @@ namespace Telvozo.MyFamilyTree
 
         private XElement CreatePersonTimeLine()
         {
-            return CreateTimeLine(new List<Person>() { ((WebReportOptions)ahac).SelectedPerson });
+            return CreateTimeLine(new List<Person>() { ((WebReportOptions)_options).SelectedPerson });
         }
 
         /// <summary>
@@ -411,7 +411,7 @@ namespace Telvozo.MyFamilyTree
                         // The option decides the wording: the person's name first followed by the
                         // description, or the description followed by the gender-dependent "of"
                         // and then the name.
-                        if (((WebReportOptions)ahac).aioi())
+                        if (((WebReportOptions)_options).aioi())
                         {
                             timelineRow.Add(
                                 ahcy(
@@ -626,7 +626,7 @@ namespace Telvozo.MyFamilyTree
                 foreach (var detail in orderedDetails)
                 {
                     // Same two wordings as in the timeline, followed by the date.
-                    if (((WebReportOptions)ahac).aioi())
+                    if (((WebReportOptions)_options).aioi())
                     {
                         placeColumn.Add(
                             ahcy(

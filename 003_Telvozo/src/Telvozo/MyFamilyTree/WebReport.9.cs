@@ -47,7 +47,7 @@ namespace Telvozo.MyFamilyTree
 				 && ahfq(imageFile.FullyQualifiedPath))
 					return InsertImage(imageFile.FullyQualifiedPath, className, "", "");
 			}
-			WebReportOptions options = (WebReportOptions)ahac;
+			WebReportOptions options = (WebReportOptions)_options;
 			string baseFolder = (string)aheq(options.aiof());
 			string folderName = (string)aher(options.aiof());
 			// Without both a base folder and a folder name no stock path can be built, so no image
@@ -81,7 +81,7 @@ namespace Telvozo.MyFamilyTree
 		/// </summary>
 		private XElement InsertImage(string source, string className = "", string href = "", string id = "")
 		{
-			WebReportOptions options = (WebReportOptions)ahac;
+			WebReportOptions options = (WebReportOptions)_options;
 			string imageFileName = (string)aheo(source);
 			string imageSource = string.Empty;
 			HTMLAttribute attribWidth = null;
@@ -157,7 +157,7 @@ namespace Telvozo.MyFamilyTree
 
 		private void CopyImageToMultimediaFolder(string source)
 		{
-			WebReportOptions options = (WebReportOptions)ahac;
+			WebReportOptions options = (WebReportOptions)_options;
 			if (options.aiod() || options.aioh())
 				return;
 			string fileName = (string)aheo(source);
@@ -217,7 +217,7 @@ namespace Telvozo.MyFamilyTree
 
 		private XElement HTMLPageHeader()
 		{
-			WebReportOptions options = (WebReportOptions)ahac;
+			WebReportOptions options = (WebReportOptions)_options;
 			XElement printSetup = HTMLOutput(GetString(163186), "", false);
 			XElement pageHeader = HTMLOutput(GetString(163198), options.ReportTitle, false);
 			HTMLAttribute header = new HTMLAttribute((string)GetString(162224), (string)GetString(163212));
@@ -310,11 +310,11 @@ namespace Telvozo.MyFamilyTree
 		}
 
 		private bool IsSelectedPersonIdProtagonist(FactWitness witness)
-		{	return StringExtensions.EqualsIgnoreCase(witness.PersonId, ((WebReportOptions)ahac).SelectedPerson.Id, false);
+		{	return StringExtensions.EqualsIgnoreCase(witness.PersonId, ((WebReportOptions)_options).SelectedPerson.Id, false);
 		}
 
 		private dn<au<Person, Person>, Age> CreateNewPersonPairWithAge(au<Person, Person> pair)
-		{	return new dn<au<Person, Person>, Age>(pair, AgeCalculator.hsu(pair.p.BirthDate, pair.s.BirthDate, ((WebReportOptions)ahac).CalendarDescriptor));
+		{	return new dn<au<Person, Person>, Age>(pair, AgeCalculator.hsu(pair.p.BirthDate, pair.s.BirthDate, ((WebReportOptions)_options).CalendarDescriptor));
 		}
 		#endregion
 		#region Helpers
