@@ -33,7 +33,7 @@ namespace Telvozo.MyFamilyTree
             HTMLAttribute tableAttr = new HTMLAttribute("class", "table");
             // The marriage table holds four two-cell rows, label then value: date, place, notes
             // and status.
-            XElement tableRow = GetElement("table", null, false, tableAttr);
+            XElement tableRow = HTMLOutput("table", null, false, tableAttr);
 
             // Columns
             bool[] columns = new bool[] { true, true };
@@ -73,7 +73,7 @@ namespace Telvozo.MyFamilyTree
             var allPeople = people.OrderBy(p => (int)p.Gender);
 
             // Family table
-            XElement tableItem = GetElement("table", "", false);
+            XElement tableItem = HTMLOutput("table", "", false);
 
             // Cols
             XElement tableHeader = GetHTMLHeaderRow(cols, columns);
@@ -132,12 +132,12 @@ namespace Telvozo.MyFamilyTree
 
             // Content
             HTMLAttribute tableAttr = new HTMLAttribute("class", "person");
-            XElement body = GetElement("table", null, false, tableAttr);
+            XElement body = HTMLOutput("table", null, false, tableAttr);
 
             // Person details
-            XElement bodyName = GetElement("td", "", false);
-            bodyName.Add(GetElement("p", Resources.Reports_Name, false));
-            XElement bodyNameText = GetElement("p", "", false);
+            XElement bodyName = HTMLOutput("td", "", false);
+            bodyName.Add(HTMLOutput("p", Resources.Reports_Name, false));
+            XElement bodyNameText = HTMLOutput("p", "", false);
             bodyNameText.Add(name);
             bodyName.Add(bodyNameText);
 
@@ -146,43 +146,43 @@ namespace Telvozo.MyFamilyTree
             // The image source is just the living or deceased marker string; the person link is
             // nested inside this paragraph.
             HTMLAttribute imageAttr = new HTMLAttribute("src", image);
-            XElement bodyImage = GetElement("p", null, false, imageAttr);
+            XElement bodyImage = HTMLOutput("p", null, false, imageAttr);
             bodyImage.Add(link);
             bodyName.Add(bodyImage);
             body.Add(bodyName);
 
             // Display age
-            XElement bodyAge = GetElement("td", "", false);
-            bodyAge.Add(GetElement("p", Resources.Reports_Age, false));
-            bodyAge.Add(GetElement("p", age, false));
+            XElement bodyAge = HTMLOutput("td", "", false);
+            bodyAge.Add(HTMLOutput("p", Resources.Reports_Age, false));
+            bodyAge.Add(HTMLOutput("p", age, false));
             body.Add(bodyAge);
 
             // Dates
-            XElement bodyBorn = GetElement("td", "", false);
-            bodyBorn.Add(GetElement("p", Resources.Reports_Born, false));
-            bodyBorn.Add(GetElement("p", born, false));
+            XElement bodyBorn = HTMLOutput("td", "", false);
+            bodyBorn.Add(HTMLOutput("p", Resources.Reports_Born, false));
+            bodyBorn.Add(HTMLOutput("p", born, false));
             body.Add(bodyBorn);
 
             // Only deceased people get a Died cell, so a living person's table has one column
             // fewer.
             if (!person.IsLiving)
             {
-                XElement bodyDied = GetElement("td", "", false);
-                bodyDied.Add(GetElement("p", Resources.Reports_Died, false));
-                bodyDied.Add(GetElement("p", died, false));
+                XElement bodyDied = HTMLOutput("td", "", false);
+                bodyDied.Add(HTMLOutput("p", Resources.Reports_Died, false));
+                bodyDied.Add(HTMLOutput("p", died, false));
                 body.Add(bodyDied);
             }
 
             // Parents
-            XElement bodyParents = GetElement("td", "", false);
-            bodyParents.Add(GetElement("p", Resources.Reports_Parents, false));
-            XElement bodyParentsNames = GetElement("p", "", false);
+            XElement bodyParents = HTMLOutput("td", "", false);
+            bodyParents.Add(HTMLOutput("p", Resources.Reports_Parents, false));
+            XElement bodyParentsNames = HTMLOutput("p", "", false);
             // Each natural parent is followed by a line break, so the list ends with a trailing
             // break; with no parents the paragraph stays empty under its heading.
             foreach (var parent in person.NaturalParents)
             {
                 bodyParentsNames.Add(GetPersonText(parent, false, false));
-                bodyParentsNames.Add(GetLineBreak());
+                bodyParentsNames.Add(HTMLLineBreak());
             }
             bodyParents.Add(bodyParentsNames);
             body.Add(bodyParents);
@@ -198,7 +198,7 @@ namespace Telvozo.MyFamilyTree
         private XElement GetBody()
         {
             // Create
-            XElement body = GetElement("div", "", false);
+            XElement body = HTMLOutput("div", "", false);
 
             // Husband and wife details
             if (Settings.Default.Reports_FamilyIncludeHusbandWifeDetails)
@@ -231,9 +231,9 @@ namespace Telvozo.MyFamilyTree
                         }
                     }
 
-                    body.Add(GetElement("div", husbandMessage, false));
+                    body.Add(HTMLOutput("div", husbandMessage, false));
                     body.Add(husbandFrame);
-                    body.Add(GetLineBreak());
+                    body.Add(HTMLLineBreak());
                 }
 
                 // Wife
@@ -257,9 +257,9 @@ namespace Telvozo.MyFamilyTree
                         }
                     }
 
-                    body.Add(GetElement("div", wifeMessage, false));
+                    body.Add(HTMLOutput("div", wifeMessage, false));
                     body.Add(wifeFrame);
-                    body.Add(GetLineBreak());
+                    body.Add(HTMLLineBreak());
                 }
             }
 
@@ -271,9 +271,9 @@ namespace Telvozo.MyFamilyTree
                 XElement marriageInfo = GetSpouseTable();
                 if (marriageInfo != null)
                 {
-                    body.Add(GetElement("div", Resources.Reports_Marriage, false));
+                    body.Add(HTMLOutput("div", Resources.Reports_Marriage, false));
                     body.Add(marriageInfo);
-                    body.Add(GetLineBreak());
+                    body.Add(HTMLLineBreak());
                 }
             }
 
@@ -289,11 +289,11 @@ namespace Telvozo.MyFamilyTree
                 if (children != null)
                 {
                     // Header
-                    body.Add(GetElement("div", Resources.Reports_Children, false));
+                    body.Add(HTMLOutput("div", Resources.Reports_Children, false));
 
                     // Frame
                     body.Add(children);
-                    body.Add(GetLineBreak());
+                    body.Add(HTMLLineBreak());
                 }
 
                 // Non-biological children
@@ -305,11 +305,11 @@ namespace Telvozo.MyFamilyTree
                     if (nonBiologicalChildren != null)
                     {
                         // Header
-                        body.Add(GetElement("div", Resources.Reports_NonBiologicalChildren, false));
+                        body.Add(HTMLOutput("div", Resources.Reports_NonBiologicalChildren, false));
 
                         // Frame
                         body.Add(nonBiologicalChildren);
-                        body.Add(GetLineBreak());
+                        body.Add(HTMLLineBreak());
                     }
                 }
 
@@ -318,11 +318,11 @@ namespace Telvozo.MyFamilyTree
                 if (grandChildren != null)
                 {
                     // Header
-                    body.Add(GetElement("div", Resources.Reports_GrandChildren, false));
+                    body.Add(HTMLOutput("div", Resources.Reports_GrandChildren, false));
 
                     // Frame
                     body.Add(grandChildren);
-                    body.Add(GetLineBreak());
+                    body.Add(HTMLLineBreak());
                 }
 
                 // Great-grandchildren
@@ -330,11 +330,11 @@ namespace Telvozo.MyFamilyTree
                 if (greatGranchildren != null)
                 {
                     // Header
-                    body.Add(GetElement("div", Resources.Reports_GreatGrandChildren, false));
+                    body.Add(HTMLOutput("div", Resources.Reports_GreatGrandChildren, false));
 
                     // Frame
                     body.Add(greatGranchildren);
-                    body.Add(GetLineBreak());
+                    body.Add(HTMLLineBreak());
                 }
             }
 
@@ -349,9 +349,9 @@ namespace Telvozo.MyFamilyTree
                 // every other section.
                 if (photosInfo != null)
                 {
-                    body.Add(GetElement("div", Resources.Reports_Photos, false));
+                    body.Add(HTMLOutput("div", Resources.Reports_Photos, false));
                     body.Add(photosInfo);
-                    body.Add(GetLineBreak());
+                    body.Add(HTMLLineBreak());
                 }
             }
 
@@ -362,9 +362,9 @@ namespace Telvozo.MyFamilyTree
                 XElement story = GetStory();
                 if (story != null)
                 {
-                    body.Add(GetElement("div", Resources.Reports_Story, false));
+                    body.Add(HTMLOutput("div", Resources.Reports_Story, false));
                     body.Add(story);
-                    body.Add(GetLineBreak());
+                    body.Add(HTMLLineBreak());
                 }
             }
 
@@ -376,9 +376,9 @@ namespace Telvozo.MyFamilyTree
                 XElement facts = GetBodyFacts();
                 if (facts != null)
                 {
-                    body.Add(GetElement("div", Resources.Reports_Facts, false));
+                    body.Add(HTMLOutput("div", Resources.Reports_Facts, false));
                     body.Add(facts);
-                    body.Add(GetLineBreak());
+                    body.Add(HTMLLineBreak());
                 }
             }
 

@@ -17,7 +17,7 @@ namespace Telvozo.MyFamilyTree
         XElement CreatePersonSection()
         {
             WebReportOptions options = (WebReportOptions)_options;
-            XElement section = CreateElement(GetString(162242), "", false, new HTMLAttribute[0]);
+            XElement section = HTMLOutput(GetString(162242), "", false, new HTMLAttribute[0]);
 
             // A null result from any builder means nothing may be shown, so that block's heading
             // is skipped too.
@@ -27,9 +27,9 @@ namespace Telvozo.MyFamilyTree
 
                 if (details != null)
                 {
-                    AddChild(section, CreateElement(GetString(162288), Resources.Reports_Details, false, new HTMLAttribute[0]));
+                    AddChild(section, HTMLOutput(GetString(162288), Resources.Reports_Details, false, new HTMLAttribute[0]));
                     AddChild(section, details);
-                    AddChild(section, CreateSeparator());
+                    AddChild(section, HTMLBreak());
                 }
             }
 
@@ -39,9 +39,9 @@ namespace Telvozo.MyFamilyTree
 
                 if (relatives != null)
                 {
-                    AddChild(section, CreateElement(GetString(162288), Resources.Reports_Relatives, false, new HTMLAttribute[0]));
+                    AddChild(section, HTMLOutput(GetString(162288), Resources.Reports_Relatives, false, new HTMLAttribute[0]));
                     AddChild(section, relatives);
-                    AddChild(section, CreateSeparator());
+                    AddChild(section, HTMLBreak());
                 }
             }
 
@@ -53,7 +53,7 @@ namespace Telvozo.MyFamilyTree
                 {
                     // Witnesses get no heading here, unlike the other blocks.
                     AddChild(section, witnesses);
-                    AddChild(section, CreateSeparator());
+                    AddChild(section, HTMLBreak());
                 }
             }
 
@@ -65,9 +65,9 @@ namespace Telvozo.MyFamilyTree
 
                 if (photos != null)
                 {
-                    AddChild(section, CreateElement(GetString(162288), Resources.Reports_Photos, false, new HTMLAttribute[0]));
+                    AddChild(section, HTMLOutput(GetString(162288), Resources.Reports_Photos, false, new HTMLAttribute[0]));
                     AddChild(section, photos);
-                    AddChild(section, CreateSeparator());
+                    AddChild(section, HTMLBreak());
                 }
             }
 
@@ -77,9 +77,9 @@ namespace Telvozo.MyFamilyTree
 
                 if (worldHistory != null)
                 {
-                    AddChild(section, CreateElement(GetString(162288), Resources.Reports_WorldHistory, false, new HTMLAttribute[0]));
+                    AddChild(section, HTMLOutput(GetString(162288), Resources.Reports_WorldHistory, false, new HTMLAttribute[0]));
                     AddChild(section, worldHistory);
-                    AddChild(section, CreateSeparator());
+                    AddChild(section, HTMLBreak());
                 }
             }
 
@@ -89,9 +89,9 @@ namespace Telvozo.MyFamilyTree
 
                 if (story != null)
                 {
-                    AddChild(section, CreateElement(GetString(162288), Resources.Reports_Story, false, new HTMLAttribute[0]));
+                    AddChild(section, HTMLOutput(GetString(162288), Resources.Reports_Story, false, new HTMLAttribute[0]));
                     AddChild(section, story);
-                    AddChild(section, CreateSeparator());
+                    AddChild(section, HTMLBreak());
                 }
             }
 
@@ -101,9 +101,9 @@ namespace Telvozo.MyFamilyTree
 
                 if (facts != null)
                 {
-                    AddChild(section, CreateElement(GetString(162288), Resources.Reports_Facts, false, new HTMLAttribute[0]));
+                    AddChild(section, HTMLOutput(GetString(162288), Resources.Reports_Facts, false, new HTMLAttribute[0]));
                     AddChild(section, facts);
-                    AddChild(section, CreateSeparator());
+                    AddChild(section, HTMLBreak());
                 }
             }
 
@@ -175,27 +175,27 @@ namespace Telvozo.MyFamilyTree
                 dateRange.startdate = dateRange.endDate - Settings.Default.LifeExpectancy * 365.2524;
             }
 
-            XElement content = CreateElement(GetString(162242), "", false, new HTMLAttribute[0]);
+            XElement content = HTMLOutput(GetString(162242), "", false, new HTMLAttribute[0]);
 
             // Ordering by Id before Take(10) picks a stable ten events from the range. The second
             // ordering then lists those ten by date. Swapping the two would change which events
             // are chosen.
             foreach (OnThisDayEvent evt in OnThisDayManager.Instance.GetOnThisDayEvents().Where(dateRange.CheckPoint).OrderBy((a) => a.Id).Take(10).OrderBy((a) => a.Days))
             {
-                XElement tr = CreateElement(GetString(162252), "", false, new HTMLAttribute[0]);
+                XElement tr = HTMLOutput(GetString(162252), "", false, new HTMLAttribute[0]);
                 HTMLAttribute markerAttribute = new HTMLAttribute(GetString(162210), GetString(162376));
-                XElement marker = CreateElement(GetString(162388), GetString(162400), false, new HTMLAttribute[] { markerAttribute });
+                XElement marker = HTMLOutput(GetString(162388), GetString(162400), false, new HTMLAttribute[] { markerAttribute });
 
                 AddChild(tr, marker);
                 AddChild(tr, DateFormatter.FormatEpoch(evt.Days, options.CalendarDescriptor, false, false, 1));
-                AddChild(tr, CreateSeparator());
+                AddChild(tr, HTMLBreak());
                 AddChild(tr, evt.Description);
                 AddChild(content, tr);
             }
 
             // The closing source line is always added, even when no event falls in the range.
             HTMLAttribute sourceAttribute = new HTMLAttribute(GetString(162210), GetString(162406));
-            XElement source = CreateElement(GetString(162252), null, false, new HTMLAttribute[] { sourceAttribute });
+            XElement source = HTMLOutput(GetString(162252), null, false, new HTMLAttribute[] { sourceAttribute });
 
             AddChild(source, GetString(162422));
             AddChild(content, source);
@@ -218,7 +218,7 @@ namespace Telvozo.MyFamilyTree
                 return null;
             }
 
-            XElement content = CreateElement(GetString(162252), "", false, new HTMLAttribute[0]);
+            XElement content = HTMLOutput(GetString(162252), "", false, new HTMLAttribute[0]);
 
             foreach (PackagedFile portrait in portraits)
             {
@@ -248,7 +248,7 @@ namespace Telvozo.MyFamilyTree
             IEnumerable<Person> moreThanTwoSpouses = Data.Instance.People.Where((p) => p.HasSpouse).Where((p) => p.HasMoreThanTwoSpouses);
             IEnumerable<Person> twins = Data.Instance.People.Where((p) => p.HasSiblings).Where((p) => p.HasTwin);
 
-            XElement content = CreateElement(GetString(162242), "", false, new HTMLAttribute[0]);
+            XElement content = HTMLOutput(GetString(162242), "", false, new HTMLAttribute[0]);
 
             // The order of these calls sets the order of the groups in the report, which differs
             // from the order of the queries above.
@@ -289,7 +289,7 @@ namespace Telvozo.MyFamilyTree
                 return null;
             }
 
-            return CreateElement(GetString(162536), note, false, new HTMLAttribute[0]);
+            return HTMLOutput(GetString(162536), note, false, new HTMLAttribute[0]);
         }
     }
 }

@@ -35,7 +35,7 @@ namespace Telvozo.MyFamilyTree
 			if (string.IsNullOrWhiteSpace(html))
 				return null;
 
-			return CreateHTMLElement("html", html, false);
+			return HTMLOutput("html", html, false);
 		}
 
 		/// <summary>
@@ -47,26 +47,26 @@ namespace Telvozo.MyFamilyTree
 		{
 			var witnesses = this.CreateWitnessesToEventsElement();
 			var events = this.CreateWitnessedEventsElement();
-			var content = CreateHTMLElement("div", "", false);
+			var content = HTMLOutput("div", "", false);
 
 			if (witnesses != null)
 			{
-				var subtitle = CreateHTMLElement("h2", string.Format("{0} {1}", Resources.Reports_WitnessesToEventsInvolving, this._options.SelectedPerson.PrimaryName.FullNamesFullSurname), false);
+				var subtitle = HTMLOutput("h2", string.Format("{0} {1}", Resources.Reports_WitnessesToEventsInvolving, this._options.SelectedPerson.PrimaryName.FullNamesFullSurname), false);
 
 				content.Add(subtitle);
-				content.Add(CreateHTMLLineBreakElement());
+				content.Add(HTMLLineBreak());
 				content.Add(witnesses);
-				content.Add(CreateHTMLLineBreakElement());
+				content.Add(HTMLLineBreak());
 			}
 
 			if (events != null)
 			{
-				var subtitle = CreateHTMLElement("h2", string.Format("{0} {1}", Resources.Reports_EventsWitnessedBy, this._options.SelectedPerson.PrimaryName.FullNamesFullSurname), false);
+				var subtitle = HTMLOutput("h2", string.Format("{0} {1}", Resources.Reports_EventsWitnessedBy, this._options.SelectedPerson.PrimaryName.FullNamesFullSurname), false);
 
 				content.Add(subtitle);
-				content.Add(CreateHTMLLineBreakElement());
+				content.Add(HTMLLineBreak());
 				content.Add(events);
-				content.Add(CreateHTMLLineBreakElement());
+				content.Add(HTMLLineBreak());
 			}
 
 			return content;
@@ -124,13 +124,13 @@ namespace Telvozo.MyFamilyTree
 												 Data = calendarTable
 											 };
 
-			var report = CreateHTMLElement("div", "", false);
-			report.Add(CreateHTMLLineBreakElement());
+			var report = HTMLOutput("div", "", false);
+			report.Add(HTMLLineBreak());
 
 			foreach (var firstDayOfMonthWithList in firstDaysOfMonthsWithLists)
 			{
 				var monthClass = new WebReport.HTMLAttribute("class", "container-fluid report");
-				var monthHeader = CreateHTMLElement("div", null, false, monthClass);
+				var monthHeader = HTMLOutput("div", null, false, monthClass);
 
 				if (Data.Instance.Family.FamilyProperties.HasFamilyCrest && Settings.Default.Reports_ShowFamilyCrest)
 				{
@@ -141,13 +141,13 @@ namespace Telvozo.MyFamilyTree
 				// returned, with the same year, month, era and leap-month flag.
 				var monthStart = DateHelpers.GetFixedDate(this._options.CalendarDescriptor, new Date(firstDayOfMonthWithList.FirstDayOfMonth.Year, firstDayOfMonthWithList.FirstDayOfMonth.Month, 1d, firstDayOfMonthWithList.FirstDayOfMonth.Era, firstDayOfMonthWithList.FirstDayOfMonth.IsLeapMonth, null));
 
-				monthHeader.Add(CreateHTMLElement("h1", DateFormatter.FormatDate(monthStart, this._options.CalendarDescriptor, false, true, 1), false));
+				monthHeader.Add(HTMLOutput("h1", DateFormatter.FormatDate(monthStart, this._options.CalendarDescriptor, false, true, 1), false));
 
 				report.Add(monthHeader);
-				report.Add(CreateHTMLLineBreakElement());
-				report.Add(CreateHTMLLineBreakElement());
+				report.Add(HTMLLineBreak());
+				report.Add(HTMLLineBreak());
 				report.Add(firstDayOfMonthWithList.Data);
-				report.Add(CreateHTMLLineBreakElement());
+				report.Add(HTMLLineBreak());
 			}
 
 			return report;
@@ -266,15 +266,15 @@ namespace Telvozo.MyFamilyTree
 				reportTitle = reportTitle.Remove(501);
 
 			mainClass = new WebReport.HTMLAttribute("class", "container-fluid report");
-			main = CreateHTMLElement("div", null, false, mainClass);
+			main = HTMLOutput("div", null, false, mainClass);
 
 			if (Data.Instance.Family.FamilyProperties.HasFamilyCrest && Settings.Default.Reports_ShowFamilyCrest)
 			{
 				main.Add(CreateImageHTMLElement(Data.Instance.Family.FamilyProperties.FamilyCrest.FullyQualifiedPath, "image-responsive image-fluid family-crest float-end d-none d-sm-inline img-fluid", "Family Crest", ""));
 			}
 
-			title = CreateHTMLElement("h1", reportTitle, false);
-			subtitle = CreateHTMLElement("h3", this._options.GetReportSubtitle(), false);
+			title = HTMLOutput("h1", reportTitle, false);
+			subtitle = HTMLOutput("h3", this._options.GetReportSubtitle(), false);
 
 			main.Add(title);
 
@@ -285,14 +285,14 @@ namespace Telvozo.MyFamilyTree
 				subtitleClass = new WebReport.HTMLAttribute("class", "subtitle text-muted");
 				currentDaysSinceEpoch = DateHelpers.NowAsDouble();
 
-				main.Add(CreateHTMLElement("span",
+				main.Add(HTMLOutput("span",
 					DateFormatter.FormatDate(currentDaysSinceEpoch, this._options.CalendarDescriptor, false, false, 1),
 					false,
 					subtitleClass));
 			}
 
 			main.Add(subtitle);
-			main.Add(CreateHTMLLineBreakElement());
+			main.Add(HTMLLineBreak());
 
 			return main;
 		}
@@ -304,11 +304,11 @@ namespace Telvozo.MyFamilyTree
 			XElement main;
 
 			copyrightClass = new WebReport.HTMLAttribute("class", "container copyright text-muted");
-			main = CreateHTMLElement("span", null, false, copyrightClass);
+			main = HTMLOutput("span", null, false, copyrightClass);
 
-			main.Add(CreateHTMLLineBreakElement());
+			main.Add(HTMLLineBreak());
 			main.Add(Resources.Printing_Footer);
-			main.Add(CreateHTMLLineBreakElement());
+			main.Add(HTMLLineBreak());
 			main.Add(string.Format(LocalizationManager.CurrentUICulture, Resources.Printing_Copyright, DateTime.Now.Year));
 
 			return main;

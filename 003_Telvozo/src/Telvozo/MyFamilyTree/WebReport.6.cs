@@ -58,7 +58,7 @@ namespace Telvozo.MyFamilyTree
                 return null;
             }
 
-            XElement table = CreateElement("table", "", false);
+            XElement table = HTMLOutput("table", "", false);
             XElement head = CreateTableRowHead(labels, columns);
             table.Add(head);
 
@@ -223,16 +223,16 @@ namespace Telvozo.MyFamilyTree
 
             // The heading is added before the results are checked, so it appears even when no
             // discrepancies are found.
-            ul.Add(CreateElement("li", Localization.Reports_PeopleWithEventsBeforeBirth, false));
+            ul.Add(HTMLOutput("li", Localization.Reports_PeopleWithEventsBeforeBirth, false));
 
             if (people.Any() == false)
             {
                 // There are no people to display
-                ul.Add(CreateElement("div", Localization.Reports_NoResultsFound, false));
+                ul.Add(HTMLOutput("div", Localization.Reports_NoResultsFound, false));
                 return;
             }
 
-            XElement list = CreateElement("div", "", false);
+            XElement list = HTMLOutput("div", "", false);
 
             foreach (var discrepancy in people)
             {

@@ -288,6 +288,11 @@ namespace Telvozo.MyFamilyTree
 			return container;
 		}
 
+		private static void AddChild(XElement parent, object child)
+		{
+			parent.Add(child);
+		}
+
 		private static XElement HTMLBreak()
 		{
 			var hrClass = new HTMLAttribute((string)GetString(162210), (string)GetString(167716));

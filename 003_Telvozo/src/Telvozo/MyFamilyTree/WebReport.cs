@@ -162,7 +162,7 @@ function showIconSubMenu2(menu, menuWidth)
                 // handler is added only when the report includes JavaScript.
                 HTMLAttribute head = _options.HasJavaScript ? new HTMLAttribute("onload", "showMenu()") : null;
 
-                XElement html = GetStandardHtmlElement("html", null, false, new HTMLAttribute[] { head });
+                XElement html = HTMLOutput("html", null, false, new HTMLAttribute[] { head });
 
                 XElement headTag = GetHeadHtmlTag();
 
@@ -426,11 +426,11 @@ function showIconSubMenu2(menu, menuWidth)
         {
             // Builds the whole page body: header, separator, the chosen report, and the static
             // menu when one is needed.
-            XElement body = GetStandardHtmlElement("body", "", false, new HTMLAttribute[0]);
+            XElement body = HTMLOutput("body", "", false, new HTMLAttribute[0]);
 
             HTMLAttribute classAttribute = new HTMLAttribute("class", "");
 
-            XElement lists = GetStandardHtmlElement("div", null, false, new HTMLAttribute[] { classAttribute });
+            XElement lists = HTMLOutput("div", null, false, new HTMLAttribute[] { classAttribute });
 
             XElement header = GetReportHeader();
 
@@ -544,7 +544,7 @@ function showIconSubMenu2(menu, menuWidth)
                 case WebReportType.DNA:
                     if (!PrivacyHelper.IsPersonVisible(_options.SelectedPerson))
                     {
-                        htmlTag = GetStandardHtmlElement("p",
+                        htmlTag = HTMLOutput("p",
                             Telvozo.MyFamilyTreeLocalization.Properties.Resources.Reports_NoData, false,
                             new HTMLAttribute[0]);
                     }
@@ -555,7 +555,7 @@ function showIconSubMenu2(menu, menuWidth)
             // notice instead of an empty section.
             if (htmlTag == null)
             {
-                htmlTag = GetStandardHtmlElement("p",
+                htmlTag = HTMLOutput("p",
                     Telvozo.MyFamilyTreeLocalization.Properties.Resources.Reports_NoData, false,
                     new HTMLAttribute[0]);
             }
@@ -581,7 +581,7 @@ function showIconSubMenu2(menu, menuWidth)
         private XElement GetParentChildRelationships()
         {
             // The sections are appended in call order, which is the order they appear on the page.
-            XElement lists = GetStandardHtmlElement("div", "", false, new HTMLAttribute[0]);
+            XElement lists = HTMLOutput("div", "", false, new HTMLAttribute[0]);
 
             AddParentChildCounts(lists);
             AddChildlessPeople(lists);
@@ -601,7 +601,7 @@ function showIconSubMenu2(menu, menuWidth)
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private XElement GetSpouseRelationships()
         {
-            XElement lists = GetStandardHtmlElement("div", "", false, new HTMLAttribute[0]);
+            XElement lists = HTMLOutput("div", "", false, new HTMLAttribute[0]);
 
             // Spouse counts come first, then marriage ages and durations, matching the order shown
             // on the page.
@@ -615,7 +615,7 @@ function showIconSubMenu2(menu, menuWidth)
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private XElement GetDatesAges()
         {
-            XElement lists = GetStandardHtmlElement("div", "", false, new HTMLAttribute[0]);
+            XElement lists = HTMLOutput("div", "", false, new HTMLAttribute[0]);
 
             // Age and lifespan sections are listed first, then decade summaries, then averages.
             AddOldestLiving(lists);
