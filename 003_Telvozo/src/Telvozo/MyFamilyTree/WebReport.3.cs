@@ -184,7 +184,7 @@ namespace Telvozo.MyFamilyTree
             {
                 XElement tr = HTMLOutput(GetString(162252), "", false, new HTMLAttribute[0]);
                 HTMLAttribute markerAttribute = new HTMLAttribute(GetString(162210), GetString(162376));
-                XElement marker = HTMLOutput(GetString(162388), GetString(162400), false, new HTMLAttribute[] { markerAttribute });
+                XElement marker = HTMLOutput(GetString(162388), (string)GetString(162400), false, new HTMLAttribute[] { markerAttribute });
 
                 AddChild(tr, marker);
                 AddChild(tr, DateFormatter.FormatEpoch(evt.Days, options.CalendarDescriptor, false, false, 1));

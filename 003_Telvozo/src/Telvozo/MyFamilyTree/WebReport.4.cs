@@ -141,7 +141,7 @@ namespace Telvozo.MyFamilyTree
 				// returned, with the same year, month, era and leap-month flag.
 				var monthStart = DateHelpers.GetFixedDate(this._options.CalendarDescriptor, new Date(firstDayOfMonthWithList.FirstDayOfMonth.Year, firstDayOfMonthWithList.FirstDayOfMonth.Month, 1d, firstDayOfMonthWithList.FirstDayOfMonth.Era, firstDayOfMonthWithList.FirstDayOfMonth.IsLeapMonth, null));
 
-				monthHeader.Add(HTMLOutput("h1", DateFormatter.FormatDate(monthStart, this._options.CalendarDescriptor, false, true, 1), false));
+				monthHeader.Add(HTMLOutput("h1", DateFormatter.FormatEpoch(monthStart, this._options.CalendarDescriptor, false, true, 1), false));
 
 				report.Add(monthHeader);
 				report.Add(HTMLLineBreak());
@@ -286,7 +286,7 @@ namespace Telvozo.MyFamilyTree
 				currentDaysSinceEpoch = DateHelpers.NowAsDouble();
 
 				main.Add(HTMLOutput("span",
-					DateFormatter.FormatDate(currentDaysSinceEpoch, this._options.CalendarDescriptor, false, false, 1),
+					DateFormatter.FormatEpoch(currentDaysSinceEpoch, this._options.CalendarDescriptor, false, false, 1),
 					false,
 					subtitleClass));
 			}
