@@ -52,7 +52,7 @@ namespace Telvozo.MyFamilyTree
 			string folderName = (string)aher(options.aiof());
 			// Without both a base folder and a folder name no stock path can be built, so no image
 			// element is produced.
-			if (ahek(baseFolder) || ahej(folderName))
+			if (ahej(baseFolder) || ahej(folderName))
 				return null;
 			string source = string.Empty;
 			// A gender value not listed here leaves source empty, and the string overload is then
@@ -182,7 +182,7 @@ namespace Telvozo.MyFamilyTree
 		{
 			if (innerElements)
 				innerText = null;
-			else if (ahek(innerText))
+			else if (ahej(innerText))
 				innerText = string.Empty;
 			var element = new XElement((XName)ahep(tagName), (object)innerText);
 			if (innerText != null)
@@ -338,6 +338,10 @@ namespace Telvozo.MyFamilyTree
 		internal static Guid NewGuid() => Guid.NewGuid();
 
 		internal static object CombinePaths(object first, object second) => Path.Combine((string)first, (string)second);
+
+		internal static bool ahem(object first, object second) => (string)first == (string)second;
+
+		internal static bool ahej(object value) => string.IsNullOrEmpty((string)value);
 		#endregion
 		#endregion
 	}
