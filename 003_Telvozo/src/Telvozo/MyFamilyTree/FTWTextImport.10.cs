@@ -341,6 +341,11 @@ namespace Telvozo.MyFamilyTree
 			return ParentChildModifier.Natural;
 		}
 
+		internal static bool kop(object first, object second)
+		{
+			return (string)first == (string)second;
+		}
+
 		// Hidden-string lookup: gives the placeholder "s" + id (no texts are decoded).
 		internal static string koo(int id)
 		{
