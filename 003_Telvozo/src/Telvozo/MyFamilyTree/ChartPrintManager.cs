@@ -29,7 +29,7 @@ namespace Telvozo.MyFamilyTree
 
             // Printing goes ahead only on an explicit true. A null result, such as a dialog closed
             // without choosing, is treated like a refusal.
-            bool? confirmed = PrivacyHelper.iwl();
+            bool? confirmed = PrivacyHelper.TestPrintPrivacyDialog();
             if (confirmed != true)
             {
                 return;
@@ -165,7 +165,7 @@ namespace Telvozo.MyFamilyTree
             {
                 // On any failure the partly written output at the given path is passed to this
                 // helper before returning false, so that the caller can offer a retry.
-                IOHelper.afxr(b);
+                IOHelper.DeleteFile((string)b);
                 return false;
             }
             finally

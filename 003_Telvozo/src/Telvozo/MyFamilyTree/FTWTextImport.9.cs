@@ -78,7 +78,7 @@ namespace Telvozo.MyFamilyTree
             // person shares one PersonId.
             if (kle.ContainsKey(((GedcomLine)klr).XRefPointer) == false)
             {
-                kle.Add(((GedcomLine)klr).XRefPointer, GuidEncoder.NewEncodedGuid());
+                kle.Add(((GedcomLine)klr).XRefPointer, GuidEncoder.Encode(Guid.NewGuid()));
             }
             fromFuture = new Association();
             fromFuture.PersonId = kle[((GedcomLine)klr).XRefPointer];
@@ -140,7 +140,7 @@ namespace Telvozo.MyFamilyTree
             if (eventObjectBase == null) return;
 
             // Only a set date is stored; otherwise LastSaved keeps its current value.
-            if (DateHelpers.IsDateSet(customDate) == false) return;
+            if (DateHelpers.IsInSurvivabilityRange(customDate) == false) return;
 
             try
             {

@@ -60,7 +60,7 @@ namespace Telvozo.MyFamilyTree
             // This gives each cross-reference pointer one id on first sight. Later references to
             // the same pointer reuse it.
             if (!aero.ContainsKey(((GedcomLine)aesc).XRefPointer))
-                aero.Add(((GedcomLine)aesc).XRefPointer, GuidEncoder.afsm());
+                aero.Add(((GedcomLine)aesc).XRefPointer, GuidEncoder.Encode(Guid.NewGuid()));
 
             var association = new Association();
             association.PersonId = aero[((GedcomLine)aesc).XRefPointer];
@@ -119,7 +119,7 @@ namespace Telvozo.MyFamilyTree
 
             // LastSaved is written only when a target object was given and ilr accepts the parsed
             // date. Otherwise the lines are read but nothing is stored.
-            if (objectBase != null && DateHelpers.ilr(customDate))
+            if (objectBase != null && DateHelpers.IsInSurvivabilityRange(customDate))
             {
                 try
                 {

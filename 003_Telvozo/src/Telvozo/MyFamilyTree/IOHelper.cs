@@ -434,7 +434,7 @@ namespace Telvozo.MyFamilyTree
       }
       catch (Exception ex)
       {
-        Logger.Entry(ex, true);
+        Logger.Log(ex, true);
       }
       return false;
     }
@@ -459,7 +459,7 @@ namespace Telvozo.MyFamilyTree
       }
       catch (Exception ex)
       {
-        Logger.Entry(ex, true);
+        Logger.Log(ex, true);
       }
       return false;
     }
@@ -557,7 +557,7 @@ namespace Telvozo.MyFamilyTree
     internal static string Copy(object fileName, object tempFileLocation, object folderName, out string displayName, object family, bool throwOnFail = false)
     {
       FileInfo fi = new FileInfo((string)fileName);
-      string internalFileName = GuidEncoder.NewGuid() + Path.GetExtension(fi.Name);
+      string internalFileName = GuidEncoder.Encode(Guid.NewGuid()) + Path.GetExtension(fi.Name);
       // Rename creates the folder and returns a free name based on folderName, so the copy may
       // land in "Photos (1)" while relativeFilePath still names "Photos". Both paths agree only
       // when folderName was still free.
@@ -612,7 +612,7 @@ namespace Telvozo.MyFamilyTree
     internal static void Merge(object tempFilePath, ObservableCollectionBase<PackagedFile> mergeFiles, ObservableCollectionBase<PackagedFile> currentFiles, bool throwOnFail = false)
     {
       // Ensures the Resources folder exists before any copy into it.
-      Directory.CreateDirectory(FoldersManager.ResourcesDirectoryName);
+      Directory.CreateDirectory(FoldersManager.ResourcesDirectory);
       foreach (var mergeFile in mergeFiles)
       {
         string displayName = Path.GetFileName(mergeFile.FileName);
@@ -633,7 +633,7 @@ namespace Telvozo.MyFamilyTree
           // A file counts as already present only when its bytes equal the existing file's
           // original; then the existing name and original are reused and nothing is copied.
           bool newFileRelative = oldFileByName != null && FileEquals(newOriginalFile, new FileInfo(oldFileByName.OriginalFullyQualifiedPath));
-          bool oldIsOriginal = oldFileByName != null && StringExtensions.SafeEquals(oldFileByName.FullyQualifiedPath, oldFileByName.OriginalFullyQualifiedPath, false);
+          bool oldIsOriginal = oldFileByName != null && StringExtensions.EqualsIgnoreCase(oldFileByName.FullyQualifiedPath, oldFileByName.OriginalFullyQualifiedPath, false);
 
           if (newFileRelative == false)
           {
@@ -681,8 +681,8 @@ namespace Telvozo.MyFamilyTree
           if (createNewOriginalFile)
           {
             // copy the original file into the resources folder under a new name
-            string resourcesFolder = Path.Combine(FoldersManager.DirectoryName, "Resources");
-            string newOriginalName = GuidEncoder.NewGuid() + Path.GetExtension(mergeFile.OriginalFullyQualifiedPath);
+            string resourcesFolder = Path.Combine(FoldersManager.ApplicationDirectory, "Resources");
+            string newOriginalName = GuidEncoder.Encode(Guid.NewGuid()) + Path.GetExtension(mergeFile.OriginalFullyQualifiedPath);
             string newOriginalFilePath = Path.Combine(resourcesFolder, newOriginalName);
             // When the source file is missing, nothing is copied, yet the entry still points at
             // the new Resources name.
@@ -721,8 +721,8 @@ namespace Telvozo.MyFamilyTree
 
             if (createNewRelativeFile)
             {
-              string resourcesFolder = Path.Combine(FoldersManager.DirectoryName, "Resources");
-              string newRelativeName = GuidEncoder.NewGuid() + Path.GetExtension(coercedMergeFile.FullyQualifiedPath);
+              string resourcesFolder = Path.Combine(FoldersManager.ApplicationDirectory, "Resources");
+              string newRelativeName = GuidEncoder.Encode(Guid.NewGuid()) + Path.GetExtension(coercedMergeFile.FullyQualifiedPath);
               string newRelativeFilePath = Path.Combine(resourcesFolder, newRelativeName);
               if (newFile.Exists)
               {
@@ -743,6 +743,19 @@ namespace Telvozo.MyFamilyTree
           }
         }
       }
+    }
+
+    /// <summary>
+    /// Combines a folder and a name, and creates the resulting folder when asked
+    /// </summary>
+    internal static string Combine(string folderPath, string name, bool createFolder)
+    {
+      string path = Path.Combine(folderPath, name);
+      if (createFolder)
+      {
+        Directory.CreateDirectory(path);
+      }
+      return path;
     }
 
     /// <summary>

@@ -1,3 +1,4 @@
+using Localization3;
 using MessageBox;
 using System;
 using System.IO;
@@ -24,7 +25,7 @@ namespace Telvozo.MyFamilyTree
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private static void LoadAttributeMethods()
 		{
-			if (!OSInfo.IsWindowsVistaOrHigher())
+			if (!OSInfo.RunningOnVista)
 				return;
 
 			string appDataFilesOnDemandDir = FoldersManager.GetAppDataFolder();
@@ -51,7 +52,7 @@ namespace Telvozo.MyFamilyTree
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static bool TryRemoveOneDriveFilesOnDemandAttribute(object where)
 		{
-			if (!OSInfo.IsWindowsVistaOrHigher())
+			if (!OSInfo.RunningOnVista)
 				return true;
 
 			if (!IsExistingFile(where))
@@ -77,7 +78,7 @@ namespace Telvozo.MyFamilyTree
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void ModifyOneDriveFilesOnDemandAttributes(object where)
 		{
-			if (!OSInfo.IsWindowsVistaOrHigher())
+			if (!OSInfo.RunningOnVista)
 				return;
 			if (!IsExistingFile(where))
 				return;

@@ -45,7 +45,7 @@ namespace Telvozo.MyFamilyTree
                         // A new GUID folder under the storage folder keeps each export's files
                         // apart from other exports. Everything placed in it is packed into the
                         // archive and then deleted in the finally block.
-                        tempFolder = IOHelper.CombineFolderAndTestForPath(FoldersManager.GetStorageFolder(string.Empty), Guid.NewGuid().ToString(), createFolder: true);
+                        tempFolder = IOHelper.Combine(FoldersManager.GetStorageFolder(string.Empty), Guid.NewGuid().ToString(), createFolder: true);
 
                         // The KML is written inside the temporary folder under the archive's base
                         // name, with the XML extension in place of the archive extension.
@@ -53,7 +53,7 @@ namespace Telvozo.MyFamilyTree
 
                         // Pin images go in a subfolder of the temporary folder. When zipped, the
                         // styles refer to them by relative name instead of by URI.
-                        string pinImageFolder = IOHelper.CombineFolderAndTestForPath(tempFolder, Settings.Default.PlacesReport_PinImageFolder, false);
+                        string pinImageFolder = IOHelper.Combine(tempFolder, Settings.Default.PlacesReport_PinImageFolder, false);
 
                         Resources.man_icon.Save(Path.Combine(pinImageFolder, Settings.Default.PlacesReport_ManPinFileName));
                         Resources.man_icon.Save(Path.Combine(pinImageFolder, Settings.Default.PlacesReport_ManPinFileName2));
@@ -114,10 +114,10 @@ namespace Telvozo.MyFamilyTree
             }
             catch (Exception ex)
             {
-                Logger.WriteException(ex, true);
+                Logger.Log(ex, true);
                 // Removes the partly written output, so a failed export never leaves a
                 // half-finished file at filePath.
-                IOHelper.TryDeleteFile(filePath);
+                IOHelper.DeleteFile((string)filePath);
                 return false;
             }
             finally
@@ -175,22 +175,22 @@ namespace Telvozo.MyFamilyTree
                     Place pl = new Place();
                     // The birth place is preferred, and the death place is used only when the
                     // birth place is hidden or blank.
-                    if (PrivacyHelper.IsPlaceSecure(p, p.Birth) && !string.IsNullOrWhiteSpace(p.Birth.PlaceDetails.Description))
+                    if (PrivacyHelper.IsFactVisible(p, p.Birth) && !string.IsNullOrWhiteSpace(p.Birth.PlaceDetails.Description))
                     {
                         pl = p.Birth.PlaceDetails;
                     }
-                    else if (PrivacyHelper.IsPlaceSecure(p, p.Death) && !string.IsNullOrWhiteSpace(p.Death.PlaceDetails.Description))
+                    else if (PrivacyHelper.IsFactVisible(p, p.Death) && !string.IsNullOrWhiteSpace(p.Death.PlaceDetails.Description))
                     {
                         pl = p.Death.PlaceDetails;
                     }
 
                     // Each year is filled in only when its own privacy check passes, independently
                     // of which place was chosen.
-                    if (PrivacyHelper.IsBirthDetailsSecured(p, false))
+                    if (PrivacyHelper.IsBirthInformationVisible(p, false))
                     {
                         birthYear = p.YearOfBirth;
                     }
-                    if (PrivacyHelper.IsDeathDetailsSecured(p, considerLiving: false))
+                    if (PrivacyHelper.IsDeathInformationVisible(p, false))
                     {
                         deathYear = p.YearOfDeath;
                     }

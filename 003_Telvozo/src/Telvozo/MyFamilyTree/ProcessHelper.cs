@@ -16,7 +16,7 @@ namespace Telvozo.MyFamilyTree
             }
             catch (Exception ex)
             {
-                Logger.WriteException(ex, withReport: true);
+                Logger.Log(ex, true);
             }
         }
 
@@ -49,7 +49,7 @@ namespace Telvozo.MyFamilyTree
 
                 // On Vista or later explorer.exe is always taken from Sysnative, even when a
                 // System32 copy was found.
-                if (fileName == "explorer.exe" && OSInfo.IsWindowsVistaOrLater)
+                if (fileName == "explorer.exe" && OSInfo.RunningOnVista)
                     fullPath = Path.Combine(Path.Combine(windowsFolder, "Sysnative"), fileName);
 
                 // Any start failure is logged, not rethrown.
@@ -57,7 +57,7 @@ namespace Telvozo.MyFamilyTree
             }
             catch (Exception ex)
             {
-                Logger.WriteException(ex, withReport: true);
+                Logger.Log(ex, true);
             }
         }
 
@@ -70,7 +70,7 @@ namespace Telvozo.MyFamilyTree
             }
             catch (Exception ex)
             {
-                Logger.WriteException(ex, withReport: true);
+                Logger.Log(ex, true);
             }
         }
 
@@ -85,7 +85,7 @@ namespace Telvozo.MyFamilyTree
             }
             catch (Exception ex)
             {
-                Logger.WriteException(ex, withReport: true);
+                Logger.Log(ex, true);
             }
         }
     }

@@ -18,33 +18,33 @@ namespace Telvozo.MyFamilyTree
         private XElement GetSpouseTable()
         {
             // If no spouse
-            if (((WebReportOptions)ahac).SelectedFamily.SpouseRelationship == null)
+            if (((WebReportOptions)_options).SelectedFamily.SpouseRelationship == null)
                 return null;
 
             // Privacy
-            if (!PrivacyHelper.CanShowRelationship(((WebReportOptions)ahac).SelectedFamily.SpouseRelationship))
+            if (!PrivacyHelper.IsRelationshipVisible(((WebReportOptions)_options).SelectedFamily.SpouseRelationship))
                 return null;
             // The marriage fact's place is checked against the husband's privacy rules only; a
             // hidden place drops the whole table, not just the place row.
-            if (!PrivacyHelper.CanShowFactAddress(((WebReportOptions)ahac).SelectedFamily.Husband, ((WebReportOptions)ahac).SelectedFamily.SpouseRelationship.PrimaryMarriage))
+            if (!PrivacyHelper.IsFactVisible(((WebReportOptions)_options).SelectedFamily.Husband, ((WebReportOptions)_options).SelectedFamily.SpouseRelationship.PrimaryMarriage))
                 return null;
 
             // Create a table with the table class
             HTMLAttribute tableAttr = new HTMLAttribute("class", "table");
             // The marriage table holds four two-cell rows, label then value: date, place, notes
             // and status.
-            XElement tableRow = GetElement("table", null, false, tableAttr);
+            XElement tableRow = HTMLOutput("table", null, false, tableAttr);
 
             // Columns
             bool[] columns = new bool[] { true, true };
 
             // Add info
-            tableRow.Add(GetHTMLRow(new string[] { Resources.Reports_Date, ((WebReportOptions)ahac).SelectedFamily.SpouseRelationship.PrimaryMarriage.FactDate.TextSummary ?? string.Empty }, columns, null, true));
-            tableRow.Add(GetHTMLRow(new string[] { Resources.Reports_Place, ((WebReportOptions)ahac).SelectedFamily.SpouseRelationship.PrimaryMarriage.PlaceDetails.Description ?? string.Empty }, columns, null, true));
-            tableRow.Add(GetHTMLRow(new string[] { Resources.Reports_Notes, NoteHelper.Display(((WebReportOptions)ahac).SelectedFamily.SpouseRelationship.PrimaryMarriage.Notes) ?? string.Empty }, columns, null, true));
+            tableRow.Add(GetHTMLRow(new string[] { Resources.Reports_Date, ((WebReportOptions)_options).SelectedFamily.SpouseRelationship.PrimaryMarriage.FactDate.TextSummary ?? string.Empty }, columns, null, true));
+            tableRow.Add(GetHTMLRow(new string[] { Resources.Reports_Place, ((WebReportOptions)_options).SelectedFamily.SpouseRelationship.PrimaryMarriage.PlaceDetails.Description ?? string.Empty }, columns, null, true));
+            tableRow.Add(GetHTMLRow(new string[] { Resources.Reports_Notes, NoteHelper.Display(((WebReportOptions)_options).SelectedFamily.SpouseRelationship.PrimaryMarriage.Notes) ?? string.Empty }, columns, null, true));
             // Status has no null fallback, unlike the rows above; it always renders the spouse
             // modifier's localized value.
-            tableRow.Add(GetHTMLRow(new string[] { Resources.Reports_Status, ((WebReportOptions)ahac).SelectedFamily.SpouseRelationship.SpouseModifier.LocalizedValue() }, columns, null, true));
+            tableRow.Add(GetHTMLRow(new string[] { Resources.Reports_Status, ((WebReportOptions)_options).SelectedFamily.SpouseRelationship.SpouseModifier.LocalizedValue() }, columns, null, true));
 
             // Return
             return tableRow;
@@ -73,7 +73,7 @@ namespace Telvozo.MyFamilyTree
             var allPeople = people.OrderBy(p => (int)p.Gender);
 
             // Family table
-            XElement tableItem = GetElement("table", "", false);
+            XElement tableItem = HTMLOutput("table", "", false);
 
             // Cols
             XElement tableHeader = GetHTMLHeaderRow(cols, columns);
@@ -85,11 +85,11 @@ namespace Telvozo.MyFamilyTree
             foreach (var person in allPeople)
             {
                 // Get info
-                var info = new object[] { GetPersonLink(person, "personsIndex/"), GetPersonText(person, false, false), PrivacyHelper.CanShowBirthOrDeathAge(person) ? person.Age.ToString() : string.Empty,
-                    PrivacyHelper.CanShowBirthDate(person, false) ? person.BirthDate?.TextSummary ?? string.Empty : string.Empty, 
-                    PrivacyHelper.CanShowFactAddress(person, person.Birth) ? person.Birth.PlaceDetails.Description ?? string.Empty : string.Empty, 
-                    PrivacyHelper.CanShowDeathDate(person, false) ? person.DeathDate?.TextSummary ?? string.Empty : string.Empty, 
-                    PrivacyHelper.CanShowFactAddress(person, person.Death) ? person.Death.PlaceDetails.Description ?? string.Empty : string.Empty };
+                var info = new object[] { GetPersonLink(person, "personsIndex/"), GetPersonText(person, false, false), PrivacyHelper.IsLifespanVisible(person) ? person.Age.ToString() : string.Empty,
+                    PrivacyHelper.IsBirthInformationVisible(person, false) ? person.BirthDate?.TextSummary ?? string.Empty : string.Empty, 
+                    PrivacyHelper.IsFactVisible(person, person.Birth) ? person.Birth.PlaceDetails.Description ?? string.Empty : string.Empty, 
+                    PrivacyHelper.IsDeathInformationVisible(person, false) ? person.DeathDate?.TextSummary ?? string.Empty : string.Empty, 
+                    PrivacyHelper.IsFactVisible(person, person.Death) ? person.Death.PlaceDetails.Description ?? string.Empty : string.Empty };
 
                 // Add row
                 tableItem.Add(GetHTMLRow(info, columns, null, false));
@@ -114,30 +114,30 @@ namespace Telvozo.MyFamilyTree
             // Name and age are computed up front; age becomes an empty string when privacy hides
             // it, so the cell still renders.
             XElement name = GetPersonText(person, false, false);
-            string age = PrivacyHelper.CanShowBirthOrDeathAge(person) ? person.Age.ToString() : string.Empty;
+            string age = PrivacyHelper.IsLifespanVisible(person) ? person.Age.ToString() : string.Empty;
 
             // birth date
             string born = string.Empty;
             // Birth date and place are shown together or not at all; if either privacy check
             // fails, the cell stays empty rather than showing half.
-            if (PrivacyHelper.CanShowBirthDate(person, false) && PrivacyHelper.CanShowFactAddress(person, person.Birth))
+            if (PrivacyHelper.IsBirthInformationVisible(person, false) && PrivacyHelper.IsFactVisible(person, person.Birth))
                 born = person.BirthDateAndPlace;
 
             // death date
             string died = string.Empty;
             // Same all-or-nothing rule as birth: death date and place appear only when both checks
             // pass.
-            if (PrivacyHelper.CanShowDeathDate(person, false) && PrivacyHelper.CanShowFactAddress(person, person.Death))
+            if (PrivacyHelper.IsDeathInformationVisible(person, false) && PrivacyHelper.IsFactVisible(person, person.Death))
                 died = person.DeathDateAndPlace;
 
             // Content
             HTMLAttribute tableAttr = new HTMLAttribute("class", "person");
-            XElement body = GetElement("table", null, false, tableAttr);
+            XElement body = HTMLOutput("table", null, false, tableAttr);
 
             // Person details
-            XElement bodyName = GetElement("td", "", false);
-            bodyName.Add(GetElement("p", Resources.Reports_Name, false));
-            XElement bodyNameText = GetElement("p", "", false);
+            XElement bodyName = HTMLOutput("td", "", false);
+            bodyName.Add(HTMLOutput("p", Resources.Reports_Name, false));
+            XElement bodyNameText = HTMLOutput("p", "", false);
             bodyNameText.Add(name);
             bodyName.Add(bodyNameText);
 
@@ -146,43 +146,43 @@ namespace Telvozo.MyFamilyTree
             // The image source is just the living or deceased marker string; the person link is
             // nested inside this paragraph.
             HTMLAttribute imageAttr = new HTMLAttribute("src", image);
-            XElement bodyImage = GetElement("p", null, false, imageAttr);
+            XElement bodyImage = HTMLOutput("p", null, false, imageAttr);
             bodyImage.Add(link);
             bodyName.Add(bodyImage);
             body.Add(bodyName);
 
             // Display age
-            XElement bodyAge = GetElement("td", "", false);
-            bodyAge.Add(GetElement("p", Resources.Reports_Age, false));
-            bodyAge.Add(GetElement("p", age, false));
+            XElement bodyAge = HTMLOutput("td", "", false);
+            bodyAge.Add(HTMLOutput("p", Resources.Reports_Age, false));
+            bodyAge.Add(HTMLOutput("p", age, false));
             body.Add(bodyAge);
 
             // Dates
-            XElement bodyBorn = GetElement("td", "", false);
-            bodyBorn.Add(GetElement("p", Resources.Reports_Born, false));
-            bodyBorn.Add(GetElement("p", born, false));
+            XElement bodyBorn = HTMLOutput("td", "", false);
+            bodyBorn.Add(HTMLOutput("p", Resources.Reports_Born, false));
+            bodyBorn.Add(HTMLOutput("p", born, false));
             body.Add(bodyBorn);
 
             // Only deceased people get a Died cell, so a living person's table has one column
             // fewer.
             if (!person.IsLiving)
             {
-                XElement bodyDied = GetElement("td", "", false);
-                bodyDied.Add(GetElement("p", Resources.Reports_Died, false));
-                bodyDied.Add(GetElement("p", died, false));
+                XElement bodyDied = HTMLOutput("td", "", false);
+                bodyDied.Add(HTMLOutput("p", Resources.Reports_Died, false));
+                bodyDied.Add(HTMLOutput("p", died, false));
                 body.Add(bodyDied);
             }
 
             // Parents
-            XElement bodyParents = GetElement("td", "", false);
-            bodyParents.Add(GetElement("p", Resources.Reports_Parents, false));
-            XElement bodyParentsNames = GetElement("p", "", false);
+            XElement bodyParents = HTMLOutput("td", "", false);
+            bodyParents.Add(HTMLOutput("p", Resources.Reports_Parents, false));
+            XElement bodyParentsNames = HTMLOutput("p", "", false);
             // Each natural parent is followed by a line break, so the list ends with a trailing
             // break; with no parents the paragraph stays empty under its heading.
             foreach (var parent in person.NaturalParents)
             {
                 bodyParentsNames.Add(GetPersonText(parent, false, false));
-                bodyParentsNames.Add(GetLineBreak());
+                bodyParentsNames.Add(HTMLLineBreak());
             }
             bodyParents.Add(bodyParentsNames);
             body.Add(bodyParents);
@@ -198,7 +198,7 @@ namespace Telvozo.MyFamilyTree
         private XElement GetBody()
         {
             // Create
-            XElement body = GetElement("div", "", false);
+            XElement body = HTMLOutput("div", "", false);
 
             // Husband and wife details
             if (Settings.Default.Reports_FamilyIncludeHusbandWifeDetails)
@@ -208,7 +208,7 @@ namespace Telvozo.MyFamilyTree
                 Gender? gender;
 
                 // Husband
-                XElement husbandFrame = GetPersonFrame(((WebReportOptions)ahac).SelectedFamily.Husband);
+                XElement husbandFrame = GetPersonFrame(((WebReportOptions)_options).SelectedFamily.Husband);
                 // A null frame means the family has no husband, and the heading and break are
                 // skipped with it.
                 if (husbandFrame != null)
@@ -216,9 +216,9 @@ namespace Telvozo.MyFamilyTree
                     // Without a spouse relationship or a known gender, the neutral person label is
                     // used.
                     string husbandMessage = Resources.Reports_Person;
-                    if (((WebReportOptions)ahac).SelectedFamily.SpouseRelationship != null)
+                    if (((WebReportOptions)_options).SelectedFamily.SpouseRelationship != null)
                     {
-                        gender = ((WebReportOptions)ahac).SelectedFamily.Husband?.Biology?.Gender;
+                        gender = ((WebReportOptions)_options).SelectedFamily.Husband?.Biology?.Gender;
                         if (gender.HasValue)
                         {
                             // The label follows the person's recorded gender, not the slot, so a
@@ -231,21 +231,21 @@ namespace Telvozo.MyFamilyTree
                         }
                     }
 
-                    body.Add(GetElement("div", husbandMessage, false));
+                    body.Add(HTMLOutput("div", husbandMessage, false));
                     body.Add(husbandFrame);
-                    body.Add(GetLineBreak());
+                    body.Add(HTMLLineBreak());
                 }
 
                 // Wife
-                XElement wifeFrame = GetPersonFrame(((WebReportOptions)ahac).SelectedFamily.Wife);
+                XElement wifeFrame = GetPersonFrame(((WebReportOptions)_options).SelectedFamily.Wife);
                 // Same rules as the husband block: skipped when there is no wife, labelled by
                 // gender only when a spouse relationship exists.
                 if (wifeFrame != null)
                 {
                     string wifeMessage = Resources.Reports_Person;
-                    if (((WebReportOptions)ahac).SelectedFamily.SpouseRelationship != null)
+                    if (((WebReportOptions)_options).SelectedFamily.SpouseRelationship != null)
                     {
-                        gender = ((WebReportOptions)ahac).SelectedFamily.Wife?.Biology?.Gender;
+                        gender = ((WebReportOptions)_options).SelectedFamily.Wife?.Biology?.Gender;
                         if (gender.HasValue)
                         {
                             // As above, the label comes from gender, so a male in the wife slot is
@@ -257,9 +257,9 @@ namespace Telvozo.MyFamilyTree
                         }
                     }
 
-                    body.Add(GetElement("div", wifeMessage, false));
+                    body.Add(HTMLOutput("div", wifeMessage, false));
                     body.Add(wifeFrame);
-                    body.Add(GetLineBreak());
+                    body.Add(HTMLLineBreak());
                 }
             }
 
@@ -271,9 +271,9 @@ namespace Telvozo.MyFamilyTree
                 XElement marriageInfo = GetSpouseTable();
                 if (marriageInfo != null)
                 {
-                    body.Add(GetElement("div", Resources.Reports_Marriage, false));
+                    body.Add(HTMLOutput("div", Resources.Reports_Marriage, false));
                     body.Add(marriageInfo);
-                    body.Add(GetLineBreak());
+                    body.Add(HTMLLineBreak());
                 }
             }
 
@@ -283,17 +283,17 @@ namespace Telvozo.MyFamilyTree
             if (Settings.Default.Reports_FamilyIncludeChildren)
             {
                 // Children
-                XElement children = GetChildFrame(((WebReportOptions)ahac).SelectedFamily.NaturalChildren);
+                XElement children = GetChildFrame(((WebReportOptions)_options).SelectedFamily.NaturalChildren);
                 // Each group follows the same pattern: an empty group returns null and its heading
                 // and break are omitted.
                 if (children != null)
                 {
                     // Header
-                    body.Add(GetElement("div", Resources.Reports_Children, false));
+                    body.Add(HTMLOutput("div", Resources.Reports_Children, false));
 
                     // Frame
                     body.Add(children);
-                    body.Add(GetLineBreak());
+                    body.Add(HTMLLineBreak());
                 }
 
                 // Non-biological children
@@ -301,40 +301,40 @@ namespace Telvozo.MyFamilyTree
                 {
                     // Non-biological children need both the children setting and their own
                     // setting.
-                    XElement nonBiologicalChildren = GetChildFrame(((WebReportOptions)ahac).SelectedFamily.NonBiologicalChildren);
+                    XElement nonBiologicalChildren = GetChildFrame(((WebReportOptions)_options).SelectedFamily.NonBiologicalChildren);
                     if (nonBiologicalChildren != null)
                     {
                         // Header
-                        body.Add(GetElement("div", Resources.Reports_NonBiologicalChildren, false));
+                        body.Add(HTMLOutput("div", Resources.Reports_NonBiologicalChildren, false));
 
                         // Frame
                         body.Add(nonBiologicalChildren);
-                        body.Add(GetLineBreak());
+                        body.Add(HTMLLineBreak());
                     }
                 }
 
                 // Grandchildren
-                XElement grandChildren = GetChildFrame(((WebReportOptions)ahac).SelectedFamily.GrandChildren);
+                XElement grandChildren = GetChildFrame(((WebReportOptions)_options).SelectedFamily.GrandChildren);
                 if (grandChildren != null)
                 {
                     // Header
-                    body.Add(GetElement("div", Resources.Reports_GrandChildren, false));
+                    body.Add(HTMLOutput("div", Resources.Reports_GrandChildren, false));
 
                     // Frame
                     body.Add(grandChildren);
-                    body.Add(GetLineBreak());
+                    body.Add(HTMLLineBreak());
                 }
 
                 // Great-grandchildren
-                XElement greatGranchildren = GetChildFrame(((WebReportOptions)ahac).SelectedFamily.GreatGrandChildren);
+                XElement greatGranchildren = GetChildFrame(((WebReportOptions)_options).SelectedFamily.GreatGrandChildren);
                 if (greatGranchildren != null)
                 {
                     // Header
-                    body.Add(GetElement("div", Resources.Reports_GreatGrandChildren, false));
+                    body.Add(HTMLOutput("div", Resources.Reports_GreatGrandChildren, false));
 
                     // Frame
                     body.Add(greatGranchildren);
-                    body.Add(GetLineBreak());
+                    body.Add(HTMLLineBreak());
                 }
             }
 
@@ -343,15 +343,15 @@ namespace Telvozo.MyFamilyTree
             {
                 // The non-biological setting also decides whose photos are collected, even when
                 // the children sections are off.
-                List<Person> people = Settings.Default.Reports_FamilyIncludeNonBiologicalChildren ? ((WebReportOptions)ahac).SelectedFamily.AllPeopleAndNonBiological : ((WebReportOptions)ahac).SelectedFamily.AllPeople;
+                List<Person> people = Settings.Default.Reports_FamilyIncludeNonBiologicalChildren ? ((WebReportOptions)_options).SelectedFamily.AllPeopleAndNonBiological : ((WebReportOptions)_options).SelectedFamily.AllPeople;
                 XElement photosInfo = GetPhotos(people);
                 // Heading, content and trailing break are added only when photos exist, matching
                 // every other section.
                 if (photosInfo != null)
                 {
-                    body.Add(GetElement("div", Resources.Reports_Photos, false));
+                    body.Add(HTMLOutput("div", Resources.Reports_Photos, false));
                     body.Add(photosInfo);
-                    body.Add(GetLineBreak());
+                    body.Add(HTMLLineBreak());
                 }
             }
 
@@ -362,9 +362,9 @@ namespace Telvozo.MyFamilyTree
                 XElement story = GetStory();
                 if (story != null)
                 {
-                    body.Add(GetElement("div", Resources.Reports_Story, false));
+                    body.Add(HTMLOutput("div", Resources.Reports_Story, false));
                     body.Add(story);
-                    body.Add(GetLineBreak());
+                    body.Add(HTMLLineBreak());
                 }
             }
 
@@ -376,9 +376,9 @@ namespace Telvozo.MyFamilyTree
                 XElement facts = GetBodyFacts();
                 if (facts != null)
                 {
-                    body.Add(GetElement("div", Resources.Reports_Facts, false));
+                    body.Add(HTMLOutput("div", Resources.Reports_Facts, false));
                     body.Add(facts);
-                    body.Add(GetLineBreak());
+                    body.Add(HTMLLineBreak());
                 }
             }
 

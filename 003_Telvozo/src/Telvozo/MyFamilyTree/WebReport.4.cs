@@ -25,7 +25,7 @@ namespace Telvozo.MyFamilyTree
 			Person person;
 			string html;
 
-			person = this.options.SelectedPerson;
+			person = this._options.SelectedPerson;
 
 			if (!PrivacyHelper.CanUserViewPersonNarrative(person))
 				return null;
@@ -35,7 +35,7 @@ namespace Telvozo.MyFamilyTree
 			if (string.IsNullOrWhiteSpace(html))
 				return null;
 
-			return CreateHTMLElement("html", html, false);
+			return HTMLOutput("html", html, false);
 		}
 
 		/// <summary>
@@ -47,26 +47,26 @@ namespace Telvozo.MyFamilyTree
 		{
 			var witnesses = this.CreateWitnessesToEventsElement();
 			var events = this.CreateWitnessedEventsElement();
-			var content = CreateHTMLElement("div", "", false);
+			var content = HTMLOutput("div", "", false);
 
 			if (witnesses != null)
 			{
-				var subtitle = CreateHTMLElement("h2", string.Format("{0} {1}", Resources.Reports_WitnessesToEventsInvolving, this.options.SelectedPerson.PrimaryName.FullNamesFullSurname), false);
+				var subtitle = HTMLOutput("h2", string.Format("{0} {1}", Resources.Reports_WitnessesToEventsInvolving, this._options.SelectedPerson.PrimaryName.FullNamesFullSurname), false);
 
 				content.Add(subtitle);
-				content.Add(CreateHTMLLineBreakElement());
+				content.Add(HTMLLineBreak());
 				content.Add(witnesses);
-				content.Add(CreateHTMLLineBreakElement());
+				content.Add(HTMLLineBreak());
 			}
 
 			if (events != null)
 			{
-				var subtitle = CreateHTMLElement("h2", string.Format("{0} {1}", Resources.Reports_EventsWitnessedBy, this.options.SelectedPerson.PrimaryName.FullNamesFullSurname), false);
+				var subtitle = HTMLOutput("h2", string.Format("{0} {1}", Resources.Reports_EventsWitnessedBy, this._options.SelectedPerson.PrimaryName.FullNamesFullSurname), false);
 
 				content.Add(subtitle);
-				content.Add(CreateHTMLLineBreakElement());
+				content.Add(HTMLLineBreak());
 				content.Add(events);
-				content.Add(CreateHTMLLineBreakElement());
+				content.Add(HTMLLineBreak());
 			}
 
 			return content;
@@ -77,10 +77,10 @@ namespace Telvozo.MyFamilyTree
 		{
 			var people = new List<WebReport.CalendarItem>();
 			var hideLivingPeople = Settings.Default.Reports_HideLivingPeople;
-			var calendar = CalendarHelper.GetCalendar(this.options.CalendarDescriptor);
+			var calendar = CalendarHelper.GetCalendar(this._options.CalendarDescriptor);
 			var firstDayOfYear = calendar.CreateDate(Settings.Default.Reports_CalendarYear, 1d, 1, calendar.GetDefaultEra(), false, false);
-			var firstDaysOfMonths = DateHelpers.GetFirstDaysOfMonths(this.options.CalendarDescriptor, (int)firstDayOfYear.Year).ToList();
-			var firstDateOfCalendar = DateHelpers.GetDaysSinceEpoch(this.options.CalendarDescriptor, firstDaysOfMonths.First());
+			var firstDaysOfMonths = DateHelpers.FirstDaysOfMonths(this._options.CalendarDescriptor, (int)firstDayOfYear.Year).ToList();
+			var firstDateOfCalendar = DateHelpers.GetFixedDate(this._options.CalendarDescriptor, firstDaysOfMonths.First());
 
 			// When living people are hidden, both birthdays and weddings are left out, and every
 			// month renders with only empty day cells.
@@ -117,20 +117,20 @@ namespace Telvozo.MyFamilyTree
 			// This query is lazy, so CreateCalendar runs once per month inside the foreach below.
 			// The people list must be fully filled before the loop starts.
 			var firstDaysOfMonthsWithLists = from firstDayOfMonth in firstDaysOfMonths
-											 let calendarTable = this.CreateCalendar(people, this.options.CalendarDescriptor, firstDayOfMonth)
+											 let calendarTable = this.CreateCalendar(people, this._options.CalendarDescriptor, firstDayOfMonth)
 											 select new
 											 {
 												 FirstDayOfMonth = firstDayOfMonth,
 												 Data = calendarTable
 											 };
 
-			var report = CreateHTMLElement("div", "", false);
-			report.Add(CreateHTMLLineBreakElement());
+			var report = HTMLOutput("div", "", false);
+			report.Add(HTMLLineBreak());
 
 			foreach (var firstDayOfMonthWithList in firstDaysOfMonthsWithLists)
 			{
 				var monthClass = new WebReport.HTMLAttribute("class", "container-fluid report");
-				var monthHeader = CreateHTMLElement("div", null, false, monthClass);
+				var monthHeader = HTMLOutput("div", null, false, monthClass);
 
 				if (Data.Instance.Family.FamilyProperties.HasFamilyCrest && Settings.Default.Reports_ShowFamilyCrest)
 				{
@@ -139,15 +139,15 @@ namespace Telvozo.MyFamilyTree
 
 				// The header is formatted from day 1 of the month, whatever day firstDaysOfMonths
 				// returned, with the same year, month, era and leap-month flag.
-				var monthStart = DateHelpers.GetDaysSinceEpoch(this.options.CalendarDescriptor, new Date(firstDayOfMonthWithList.FirstDayOfMonth.Year, firstDayOfMonthWithList.FirstDayOfMonth.Month, 1d, firstDayOfMonthWithList.FirstDayOfMonth.Era, firstDayOfMonthWithList.FirstDayOfMonth.IsLeapMonth, null));
+				var monthStart = DateHelpers.GetFixedDate(this._options.CalendarDescriptor, new Date(firstDayOfMonthWithList.FirstDayOfMonth.Year, firstDayOfMonthWithList.FirstDayOfMonth.Month, 1d, firstDayOfMonthWithList.FirstDayOfMonth.Era, firstDayOfMonthWithList.FirstDayOfMonth.IsLeapMonth, null));
 
-				monthHeader.Add(CreateHTMLElement("h1", DateFormatter.FormatDate(monthStart, this.options.CalendarDescriptor, false, true, 1), false));
+				monthHeader.Add(HTMLOutput("h1", DateFormatter.FormatEpoch(monthStart, this._options.CalendarDescriptor, false, true, 1), false));
 
 				report.Add(monthHeader);
-				report.Add(CreateHTMLLineBreakElement());
-				report.Add(CreateHTMLLineBreakElement());
+				report.Add(HTMLLineBreak());
+				report.Add(HTMLLineBreak());
 				report.Add(firstDayOfMonthWithList.Data);
-				report.Add(CreateHTMLLineBreakElement());
+				report.Add(HTMLLineBreak());
 			}
 
 			return report;
@@ -164,8 +164,8 @@ namespace Telvozo.MyFamilyTree
 			var firstDayOfWeek = DateHelpers.GetFirstDayOfWeek(descriptor);
 			var daysInWeek = DateHelpers.GetDaysInWeek(descriptor, (int)date.Month, (int)date.Year);
 			var daysInDisplayMonth = DateHelpers.GetDaysInMonth(descriptor, date).ToList();
-			var firstDisplayed = DateHelpers.GetDaysSinceEpoch(descriptor, daysInDisplayMonth.First());
-			var lastDisplayed = DateHelpers.GetDaysSinceEpoch(descriptor, daysInDisplayMonth.Last());
+			var firstDisplayed = DateHelpers.GetFixedDate(descriptor, daysInDisplayMonth.First());
+			var lastDisplayed = DateHelpers.GetFixedDate(descriptor, daysInDisplayMonth.Last());
 			var dayOfWeekFirst = DateHelpers.GetDayOfWeek(descriptor, firstDisplayed.Value);
 			var dayOfWeekLast = DateHelpers.GetDayOfWeek(descriptor, lastDisplayed.Value);
 			// Leading blanks count the days from the week's first day to the month's first day.
@@ -216,21 +216,21 @@ namespace Telvozo.MyFamilyTree
 			// trailing space.
 			if (item.Tag == "Birthday")
 			{
-				years = string.Format("- {0} years", AgeCalculator.GetAgeFromDates(this.options.CalendarDescriptor, item.CalculateYearOffset(), date).Years);
+				years = string.Format("- {0} years", AgeCalculator.GetAgeFromDates(this._options.CalendarDescriptor, item.CalculateYearOffset(), date).Years);
 				personSpouse = item.Person.PrimaryName.FirstNameSurname;
 				icon = "Images/Icons/Birthday.png";
 			}
 			else if (item.Tag == "Wedding")
 			{
-				years = string.Format("- {0} years", AgeCalculator.GetAgeFromDates(this.options.CalendarDescriptor, item.CalculateYearOffset(), date).Years);
+				years = string.Format("- {0} years", AgeCalculator.GetAgeFromDates(this._options.CalendarDescriptor, item.CalculateYearOffset(), date).Years);
 				personSpouse = string.Format("{0} & {1}", item.Person.PrimaryName.FirstNameSurname, item.Spouse.PrimaryName.FirstNameSurname);
 				icon = "Images/Icons/Wedding.png";
 			}
 
 			cell = new XElement("td", string.Format("{0} {1}", personSpouse, years));
 
-			siteRoot = this.options.GetImageLocation().Root;
-			imageFolder = this.options.GetImageLocation().Folder;
+			siteRoot = this._options.GetImageLocation().Root;
+			imageFolder = this._options.GetImageLocation().Folder;
 
 			// The icon is added only when both the site root and the image folder are set;
 			// otherwise the cell holds text alone. The path is root + folder + relative icon path,
@@ -258,7 +258,7 @@ namespace Telvozo.MyFamilyTree
 			XElement subtitle;
 			double currentDaysSinceEpoch;
 
-			reportTitle = this.options.ReportTitle;
+			reportTitle = this._options.ReportTitle;
 
 			// Only titles longer than 500 characters are shortened. A null or short title passes
 			// through unchanged.
@@ -266,15 +266,15 @@ namespace Telvozo.MyFamilyTree
 				reportTitle = reportTitle.Remove(501);
 
 			mainClass = new WebReport.HTMLAttribute("class", "container-fluid report");
-			main = CreateHTMLElement("div", null, false, mainClass);
+			main = HTMLOutput("div", null, false, mainClass);
 
 			if (Data.Instance.Family.FamilyProperties.HasFamilyCrest && Settings.Default.Reports_ShowFamilyCrest)
 			{
 				main.Add(CreateImageHTMLElement(Data.Instance.Family.FamilyProperties.FamilyCrest.FullyQualifiedPath, "image-responsive image-fluid family-crest float-end d-none d-sm-inline img-fluid", "Family Crest", ""));
 			}
 
-			title = CreateHTMLElement("h1", reportTitle, false);
-			subtitle = CreateHTMLElement("h3", this.options.GetReportSubtitle(), false);
+			title = HTMLOutput("h1", reportTitle, false);
+			subtitle = HTMLOutput("h3", this._options.GetReportSubtitle(), false);
 
 			main.Add(title);
 
@@ -283,16 +283,16 @@ namespace Telvozo.MyFamilyTree
 			if (Settings.Default.Reports_ShowDate)
 			{
 				subtitleClass = new WebReport.HTMLAttribute("class", "subtitle text-muted");
-				currentDaysSinceEpoch = DateHelpers.GetDateTimeOffsetFromNow();
+				currentDaysSinceEpoch = DateHelpers.NowAsDouble();
 
-				main.Add(CreateHTMLElement("span",
-					DateFormatter.FormatDate(currentDaysSinceEpoch, this.options.CalendarDescriptor, false, false, 1),
+				main.Add(HTMLOutput("span",
+					DateFormatter.FormatEpoch(currentDaysSinceEpoch, this._options.CalendarDescriptor, false, false, 1),
 					false,
 					subtitleClass));
 			}
 
 			main.Add(subtitle);
-			main.Add(CreateHTMLLineBreakElement());
+			main.Add(HTMLLineBreak());
 
 			return main;
 		}
@@ -304,11 +304,11 @@ namespace Telvozo.MyFamilyTree
 			XElement main;
 
 			copyrightClass = new WebReport.HTMLAttribute("class", "container copyright text-muted");
-			main = CreateHTMLElement("span", null, false, copyrightClass);
+			main = HTMLOutput("span", null, false, copyrightClass);
 
-			main.Add(CreateHTMLLineBreakElement());
+			main.Add(HTMLLineBreak());
 			main.Add(Resources.Printing_Footer);
-			main.Add(CreateHTMLLineBreakElement());
+			main.Add(HTMLLineBreak());
 			main.Add(string.Format(LocalizationManager.CurrentUICulture, Resources.Printing_Copyright, DateTime.Now.Year));
 
 			return main;

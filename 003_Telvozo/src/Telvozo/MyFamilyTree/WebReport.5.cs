@@ -18,7 +18,7 @@ namespace Telvozo.MyFamilyTree
         private XElement CreateAhnentafelReport()
         {
             List<Person> rootLine;
-            Person currentPerson = ((WebReportOptions)ahac).SelectedPerson;
+            Person currentPerson = ((WebReportOptions)_options).SelectedPerson;
 
             // Both counters start at 1; descendantIndex runs across all generations, so it is the
             // slot number and not a position within one generation.
@@ -175,11 +175,11 @@ namespace Telvozo.MyFamilyTree
 
             if (Properties.Settings.Default.Reports_FamilyIncludeNonBiologicalChildren)
             {
-                people = ((WebReportOptions)ahac).SelectedFamily.AllPeopleAndNonBiological;
+                people = ((WebReportOptions)_options).SelectedFamily.AllPeopleAndNonBiological;
             }
             else
             {
-                people = ((WebReportOptions)ahac).SelectedFamily.AllPeople;
+                people = ((WebReportOptions)_options).SelectedFamily.AllPeople;
             }
 
             return CreateTimeLine(people);
@@ -192,7 +192,7 @@ namespace Telvozo.MyFamilyTree
 
         private XElement CreatePersonTimeLine()
         {
-            return CreateTimeLine(new List<Person>() { ((WebReportOptions)ahac).SelectedPerson });
+            return CreateTimeLine(new List<Person>() { ((WebReportOptions)_options).SelectedPerson });
         }
 
         /// <summary>
@@ -263,7 +263,7 @@ namespace Telvozo.MyFamilyTree
                 {
                     var calendarProxy = CalendarHelper.cym(DateFormatter.CurrentCalendarDescriptor);
                     var localNumberOfDecades = Telvozo.MyFamilyTree.Properties.Settings.Default.Reports_TimeLineNumberOfDecades;
-                    var endDate = DateHelpers.ikq(DateFormatter.CurrentCalendarDescriptor, endFixed);
+                    var endDate = DateHelpers.GetDate(DateFormatter.CurrentCalendarDescriptor, endFixed);
 
                     var startDate = calendarProxy.Add(
                         -10 * localNumberOfDecades,
@@ -272,7 +272,7 @@ namespace Telvozo.MyFamilyTree
                         endDate
                     );
 
-                    startFixed = (double)DateHelpers.ikn(
+                    startFixed = (double)DateHelpers.GetFixedDate(
                         DateFormatter.CurrentCalendarDescriptor,
                         new Date(
                         startDate.Year,
@@ -352,7 +352,7 @@ namespace Telvozo.MyFamilyTree
                 {
                     // The headline is built from the group's month and year only, so groups that
                     // differ only by day get the same heading text.
-                    var dateHeadline = DateFormatter.ipq(
+                    var dateHeadline = DateFormatter.FormatDateParts(
                         (int?)0,
                         0,
                         key.Key.Item2,
@@ -411,7 +411,7 @@ namespace Telvozo.MyFamilyTree
                         // The option decides the wording: the person's name first followed by the
                         // description, or the description followed by the gender-dependent "of"
                         // and then the name.
-                        if (((WebReportOptions)ahac).aioi())
+                        if (((WebReportOptions)_options).aioi())
                         {
                             timelineRow.Add(
                                 ahcy(
@@ -424,7 +424,7 @@ namespace Telvozo.MyFamilyTree
                             timelineRow.Add(
                                 string.Format(
                                     ": {0}",
-                                    DefiniteArticleHelper.gfi(detail.Description)
+                                    DefiniteArticleHelper.LocalizedText(detail.Description)
                                 )
                             );
                         }
@@ -433,14 +433,14 @@ namespace Telvozo.MyFamilyTree
                             timelineRow.Add(
                                 string.Format(
                                     "{0}",
-                                    DefiniteArticleHelper.gfi(detail.Description)
+                                    DefiniteArticleHelper.LocalizedText(detail.Description)
                                 )
                             );
 
                             timelineRow.Add(
                                 string.Format(
                                     " {0} ",
-                                    DefiniteArticleHelper.gfb(
+                                    DefiniteArticleHelper.OfX(
                                         detail.Person.Biology.Gender,
                                         Resources.Definitive_Of
                                     )
@@ -459,7 +459,7 @@ namespace Telvozo.MyFamilyTree
                         timelineRow.Add(
                             string.Format(
                                 "{0}",
-                                DefiniteArticleHelper.gfk(detail.Place)
+                                DefiniteArticleHelper.InPlace(detail.Place)
                             )
                         );
 
@@ -626,7 +626,7 @@ namespace Telvozo.MyFamilyTree
                 foreach (var detail in orderedDetails)
                 {
                     // Same two wordings as in the timeline, followed by the date.
-                    if (((WebReportOptions)ahac).aioi())
+                    if (((WebReportOptions)_options).aioi())
                     {
                         placeColumn.Add(
                             ahcy(
@@ -639,7 +639,7 @@ namespace Telvozo.MyFamilyTree
                         placeColumn.Add(
                             ahen(
                                 ": {0}",
-                                DefiniteArticleHelper.gfi(detail.Description)
+                                DefiniteArticleHelper.LocalizedText(detail.Description)
                             )
                         );
                     }
@@ -648,14 +648,14 @@ namespace Telvozo.MyFamilyTree
                         placeColumn.Add(
                             ahen(
                                 "{0}",
-                                DefiniteArticleHelper.gfi(detail.Description)
+                                DefiniteArticleHelper.LocalizedText(detail.Description)
                             )
                         );
 
                         placeColumn.Add(
                             ahen(
                                 " {0} ",
-                                DefiniteArticleHelper.gfb(detail.Person.Biology.Gender, Resources.Definitive_Of)
+                                DefiniteArticleHelper.OfX(detail.Person.Biology.Gender, Resources.Definitive_Of)
                             )
                         );
 
@@ -671,7 +671,7 @@ namespace Telvozo.MyFamilyTree
                     placeColumn.Add(
                         ahen(
                             ": {0}",
-                            DefiniteArticleHelper.gfj(detail.Date)
+                            DefiniteArticleHelper.OnDate(detail.Date)
                         )
                     );
 

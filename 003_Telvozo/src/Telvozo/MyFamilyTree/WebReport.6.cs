@@ -58,7 +58,7 @@ namespace Telvozo.MyFamilyTree
                 return null;
             }
 
-            XElement table = CreateElement("table", "", false);
+            XElement table = HTMLOutput("table", "", false);
             XElement head = CreateTableRowHead(labels, columns);
             table.Add(head);
 
@@ -127,16 +127,16 @@ namespace Telvozo.MyFamilyTree
                     CreateCellDisplayName(person, false, false),
 
                     // Birth details
-                    PrivacyHelper.ShowBirthDate(person, false) ? person.BirthDate?.TextSummary ?? string.Empty : string.Empty,
-                    PrivacyHelper.ShowFactDetails(person, person.Birth) ? person.Birth.PlaceDetails.Description ?? string.Empty : string.Empty,
+                    PrivacyHelper.IsBirthInformationVisible(person, false) ? person.BirthDate?.TextSummary ?? string.Empty : string.Empty,
+                    PrivacyHelper.IsFactVisible(person, person.Birth) ? person.Birth.PlaceDetails.Description ?? string.Empty : string.Empty,
 
                     // Death details
-                    PrivacyHelper.ShowDeathDate(person, false) ? person.DeathDate?.TextSummary ?? string.Empty : string.Empty,
-                    PrivacyHelper.ShowFactDetails(person, person.Death) ? person.Death.PlaceDetails.Description ?? string.Empty : string.Empty,
+                    PrivacyHelper.IsDeathInformationVisible(person, false) ? person.DeathDate?.TextSummary ?? string.Empty : string.Empty,
+                    PrivacyHelper.IsFactVisible(person, person.Death) ? person.Death.PlaceDetails.Description ?? string.Empty : string.Empty,
 
                     // Marriage details
-                    PrivacyHelper.ShowSpouseRelationship(spouseRelation) && PrivacyHelper.ShowFactDetails(person, spouseRelation?.PrimaryMarriage) ? spouseRelation?.PrimaryMarriage?.FactDate.TextSummary ?? string.Empty : string.Empty,
-                    PrivacyHelper.ShowSpouseRelationship(spouseRelation) && PrivacyHelper.ShowFactDetails(person, spouseRelation?.PrimaryMarriage) ? spouseRelation?.PrimaryMarriage?.PlaceDetails.Description ?? string.Empty : string.Empty
+                    PrivacyHelper.IsRelationshipVisible(spouseRelation) && PrivacyHelper.IsFactVisible(person, spouseRelation?.PrimaryMarriage) ? spouseRelation?.PrimaryMarriage?.FactDate.TextSummary ?? string.Empty : string.Empty,
+                    PrivacyHelper.IsRelationshipVisible(spouseRelation) && PrivacyHelper.IsFactVisible(person, spouseRelation?.PrimaryMarriage) ? spouseRelation?.PrimaryMarriage?.PlaceDetails.Description ?? string.Empty : string.Empty
                 };
 
                 // Step 3: Add all body rows to the table
@@ -223,16 +223,16 @@ namespace Telvozo.MyFamilyTree
 
             // The heading is added before the results are checked, so it appears even when no
             // discrepancies are found.
-            ul.Add(CreateElement("li", Localization.Reports_PeopleWithEventsBeforeBirth, false));
+            ul.Add(HTMLOutput("li", Localization.Reports_PeopleWithEventsBeforeBirth, false));
 
             if (people.Any() == false)
             {
                 // There are no people to display
-                ul.Add(CreateElement("div", Localization.Reports_NoResultsFound, false));
+                ul.Add(HTMLOutput("div", Localization.Reports_NoResultsFound, false));
                 return;
             }
 
-            XElement list = CreateElement("div", "", false);
+            XElement list = HTMLOutput("div", "", false);
 
             foreach (var discrepancy in people)
             {

@@ -37,22 +37,22 @@ namespace Telvozo.MyFamilyTree
 		{
 			if (person == null)
 				return null;
-			if (person.HasPrimaryImage && PrivacyHelper.iwf(person))
+			if (person.HasPrimaryImage && PrivacyHelper.IsPersonVisible(person))
 			{
 				// Only the first multimedia entry with a matching id is used; if none matches, the
 				// stock picture is shown instead.
 				PackagedFile imageFile = Data.Instance.Multimedia.FirstOrDefault(mf => mf.Id == person.PrimaryImageId);
 				if (imageFile != null
-				 && PrivacyHelper.iwi(imageFile, false)
+				 && PrivacyHelper.IsFileVisible(imageFile, false)
 				 && ahfq(imageFile.FullyQualifiedPath))
 					return InsertImage(imageFile.FullyQualifiedPath, className, "", "");
 			}
-			WebReportOptions options = (WebReportOptions)ahac;
+			WebReportOptions options = (WebReportOptions)_options;
 			string baseFolder = (string)aheq(options.aiof());
 			string folderName = (string)aher(options.aiof());
 			// Without both a base folder and a folder name no stock path can be built, so no image
 			// element is produced.
-			if (ahek(baseFolder) || ahej(folderName))
+			if (ahej(baseFolder) || ahej(folderName))
 				return null;
 			string source = string.Empty;
 			// A gender value not listed here leaves source empty, and the string overload is then
@@ -81,7 +81,7 @@ namespace Telvozo.MyFamilyTree
 		/// </summary>
 		private XElement InsertImage(string source, string className = "", string href = "", string id = "")
 		{
-			WebReportOptions options = (WebReportOptions)ahac;
+			WebReportOptions options = (WebReportOptions)_options;
 			string imageFileName = (string)aheo(source);
 			string imageSource = string.Empty;
 			HTMLAttribute attribWidth = null;
@@ -89,7 +89,7 @@ namespace Telvozo.MyFamilyTree
 			// Matching is by file name only, so two multimedia files with the same name in
 			// different folders resolve to the first one.
 			PackagedFile imageFile = Data.Instance.Multimedia.FirstOrDefault(mf => ahem(aheo(mf.FullyQualifiedPath), imageFileName));
-			if (imageFile != null && !PrivacyHelper.iwi(imageFile, false))
+			if (imageFile != null && !PrivacyHelper.IsFileVisible(imageFile, false))
 				return null;
 
 			if (options.aioh())
@@ -157,7 +157,7 @@ namespace Telvozo.MyFamilyTree
 
 		private void CopyImageToMultimediaFolder(string source)
 		{
-			WebReportOptions options = (WebReportOptions)ahac;
+			WebReportOptions options = (WebReportOptions)_options;
 			if (options.aiod() || options.aioh())
 				return;
 			string fileName = (string)aheo(source);
@@ -182,7 +182,7 @@ namespace Telvozo.MyFamilyTree
 		{
 			if (innerElements)
 				innerText = null;
-			else if (ahek(innerText))
+			else if (ahej(innerText))
 				innerText = string.Empty;
 			var element = new XElement((XName)ahep(tagName), (object)innerText);
 			if (innerText != null)
@@ -217,7 +217,7 @@ namespace Telvozo.MyFamilyTree
 
 		private XElement HTMLPageHeader()
 		{
-			WebReportOptions options = (WebReportOptions)ahac;
+			WebReportOptions options = (WebReportOptions)_options;
 			XElement printSetup = HTMLOutput(GetString(163186), "", false);
 			XElement pageHeader = HTMLOutput(GetString(163198), options.ReportTitle, false);
 			HTMLAttribute header = new HTMLAttribute((string)GetString(162224), (string)GetString(163212));
@@ -288,6 +288,11 @@ namespace Telvozo.MyFamilyTree
 			return container;
 		}
 
+		private static void AddChild(XElement parent, object child)
+		{
+			parent.Add(child);
+		}
+
 		private static XElement HTMLBreak()
 		{
 			var hrClass = new HTMLAttribute((string)GetString(162210), (string)GetString(167716));
@@ -310,11 +315,11 @@ namespace Telvozo.MyFamilyTree
 		}
 
 		private bool IsSelectedPersonIdProtagonist(FactWitness witness)
-		{	return StringExtensions.afuf(witness.PersonId, ((WebReportOptions)ahac).SelectedPerson.Id, false);
+		{	return StringExtensions.EqualsIgnoreCase(witness.PersonId, ((WebReportOptions)_options).SelectedPerson.Id, false);
 		}
 
 		private dn<au<Person, Person>, Age> CreateNewPersonPairWithAge(au<Person, Person> pair)
-		{	return new dn<au<Person, Person>, Age>(pair, AgeCalculator.hsu(pair.p.BirthDate, pair.s.BirthDate, ((WebReportOptions)ahac).CalendarDescriptor));
+		{	return new dn<au<Person, Person>, Age>(pair, AgeCalculator.hsu(pair.p.BirthDate, pair.s.BirthDate, ((WebReportOptions)_options).CalendarDescriptor));
 		}
 		#endregion
 		#region Helpers
@@ -333,6 +338,10 @@ namespace Telvozo.MyFamilyTree
 		internal static Guid NewGuid() => Guid.NewGuid();
 
 		internal static object CombinePaths(object first, object second) => Path.Combine((string)first, (string)second);
+
+		internal static bool ahem(object first, object second) => (string)first == (string)second;
+
+		internal static bool ahej(object value) => string.IsNullOrEmpty((string)value);
 		#endregion
 		#endregion
 	}
