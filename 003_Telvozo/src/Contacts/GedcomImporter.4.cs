@@ -8,6 +8,7 @@ using StringExtensions;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
+using CollectionExtensions = CollectionUtilities.CollectionExtensions;
 
 namespace Contacts
 {

@@ -15,6 +15,7 @@ using Startup;
 using StringExtensions;
 using Schema = Gedcom.Schema.TagSchema;
 using Tree = Gedcom3.GedcomTree;
+using GuidEncoder = AppEnvironment.GuidEncoder;
 
 namespace Contacts
 {

@@ -204,7 +204,7 @@ namespace Contacts
 				// Type and number are joined with the separator taken from the string table.
 				// JoinNonBlankValues is given both parts, so a phone with a blank type or a blank
 				// number still yields a value, not a dangling separator.
-				return (System.String)(StringExtensions.StringHelpers.JoinNonBlankValues(LookupString(37564), new System.String[] { (System.String)(GetPhoneType(p)), (System.String)(GetPhoneText(p)) }));
+				return (System.String)(StringExtensions.StringHelpers.JoinNonBlankValues((System.String)LookupString(37564), new System.String[] { (System.String)(GetPhoneType(p)), (System.String)(GetPhoneText(p)) }));
 			}
 
 			internal static void InitializeContext()

@@ -14,6 +14,7 @@ using HtmlText;
 using Localization2;
 using StringExtensions;
 using OpenGedcom = Gedcom2.Gedcom5;
+using GuidEncoder = AppEnvironment.GuidEncoder;
 
 namespace FamilyTreeExport
 {

@@ -5,6 +5,7 @@ using Localization3;
 using StringExtensions;
 using static Gedcom2.Gedcom5;
 using static Graph.TagTables;
+using EventDetail = Gedcom2.Gedcom5.EventDetail;
 
 namespace FamilyTreeExport
 {

@@ -7,6 +7,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
+using DateFormatter = DateFormatting.DateFormatter;
 namespace FamilyTreeExport2 {
 	internal partial class GedcomWriter : IDisposable {
 		/// <summary>

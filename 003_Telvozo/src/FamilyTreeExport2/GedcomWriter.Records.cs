@@ -10,6 +10,8 @@ namespace FamilyTreeExport2
     using CollectionUtilities;
     using Core.Linq;
     using Localization3;
+    using CollectionExtensions = CollectionUtilities.CollectionExtensions;
+    using GuidEncoder = AppEnvironment.GuidEncoder;
 
     internal partial class GedcomWriter : IDisposable
     {

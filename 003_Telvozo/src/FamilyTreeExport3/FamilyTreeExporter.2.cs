@@ -5,6 +5,7 @@ namespace FamilyTreeExport3
 	using System.Linq;
 	using Telvozo.MyFamilyTree;
 	using CollectionUtilities;
+	using CollectionExtensions = CollectionUtilities.CollectionExtensions;
 
 	internal abstract partial class FamilyTreeExporter
 	{

@@ -9,6 +9,7 @@ using Microsoft.Win32;
 using System.Resources;
 using Telvozo.MyFamilyTree;
 using CollectionUtilities;
+using CollectionExtensions = CollectionUtilities.CollectionExtensions;
 
 namespace FamilyTreeExport3
 {

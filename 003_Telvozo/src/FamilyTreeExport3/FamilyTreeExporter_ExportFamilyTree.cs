@@ -8,6 +8,7 @@ using DistanceCalculators;
 using FileIo;
 using PackagedFileHelpers;
 using RelationshipTagging;
+using GuidEncoder = AppEnvironment.GuidEncoder;
 
 namespace FamilyTreeExport3
 {

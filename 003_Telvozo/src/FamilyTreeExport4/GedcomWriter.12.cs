@@ -8,6 +8,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
+using DateFormatter = FamilyTreeDates.DateFormatter;
 
 namespace FamilyTreeExport4 {
 	partial class GedcomWriter : IDisposable {

@@ -2,6 +2,7 @@ using Telvozo.MyFamilyTree;
 using FamilyTreeDates;
 using System;
 using System.Linq;
+using DateFormatter = FamilyTreeDates.DateFormatter;
 
 namespace FamilyTreeExport4 {
     internal partial class GedcomWriter : IDisposable {

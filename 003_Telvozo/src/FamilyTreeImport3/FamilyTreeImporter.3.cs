@@ -11,6 +11,7 @@ using ChildRecord = Records.DataContext.Child;
 using FamilyRecord = Records.DataContext.Family;
 using NameRecord = Records.DataContext.Name;
 using PersonRecord = Records.DataContext.Person;
+using CollectionExtensions = CollectionUtilities.CollectionExtensions;
 
 namespace FamilyTreeImport3
 {

@@ -4,6 +4,7 @@ using Localization3;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using CollectionExtensions = CollectionUtilities.CollectionExtensions;
 
 namespace FamilyTreeImport4
 {

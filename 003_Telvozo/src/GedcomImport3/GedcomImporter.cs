@@ -22,6 +22,9 @@ using Startup;
 using StringExtensions;
 using static Gedcom4.GedcomSchema;
 using BaseImporter = Core.GedcomImporter<TagParsing.TagParser>;
+using CollectionExtensions = CollectionUtilities.CollectionExtensions;
+using GuidEncoder = AppEnvironment.GuidEncoder;
+using DateFormatter = FamilyTreeDates.DateFormatter;
 
 namespace GedcomImport3
 {

@@ -8,6 +8,7 @@ using AppEnvironment;
 using Telvozo.MyFamilyTree;
 using Localization2;
 using Localization3;
+using GuidEncoder = AppEnvironment.GuidEncoder;
 
 namespace Genealogy10
 {

@@ -16,6 +16,7 @@ using Localization2;
 using Localization3;
 using RelationshipTagging;
 using StringExtensions;
+using GuidEncoder = AppEnvironment.GuidEncoder;
 
 namespace Genealogy10
 {

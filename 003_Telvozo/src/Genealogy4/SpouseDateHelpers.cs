@@ -10,6 +10,7 @@ using DateDisplay;
 using FamilyTree.Charts;
 using Layout;
 using PersonVisibility;
+using AgeCalculator = Calculations.AgeCalculator;
 
 namespace Genealogy4
 {

@@ -18,6 +18,7 @@ using RelationshipTagging;
 using RowMapping;
 using Startup;
 using StringExtensions;
+using GuidEncoder = AppEnvironment.GuidEncoder;
 
 namespace Importer
 {

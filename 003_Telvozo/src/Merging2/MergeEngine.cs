@@ -5,6 +5,8 @@ using Comparers2;
 using FamilyTree.Persistence;
 using System.Collections.Generic;
 using System.Linq;
+using CollectionExtensions = CollectionUtilities.CollectionExtensions;
+using GuidEncoder = AppEnvironment.GuidEncoder;
 
 namespace Merging2
 {

@@ -15,6 +15,7 @@ using System.Reflection;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
+using ThemeManager = App.Theming.ThemeManager;
 
 namespace FamilyTree.Charts
 {

@@ -12,7 +12,7 @@ internal sealed class FactTemplateSelector : System.Windows.Controls.DataTemplat
     public override System.Windows.DataTemplate SelectTemplate(object item, System.Windows.DependencyObject container)
     {
         // Non-fact items get null, so WPF falls back to its default presentation for them.
-        if (!(item is Telvozo.MyFamilyTree.FactItem factItem))
+        if (!(item is Telvozo.MyFamilyTree.Fact factItem))
         {
             return null;
         }

@@ -1,3 +1,4 @@
+using ThemeManager = App.Theming.ThemeManager;
 namespace Genealogy.Shell
 {
     using System;
