@@ -38,7 +38,7 @@ namespace FamilyTreeExport
 					continue;
 				}
 
-				if (value.akir() == TagTables.ItemCode.Language)
+				if (value.Kind == TagTables.ItemCode.Language)
 				{
 					SetHeaderLanguage(currentContext, ReadCurrentValue());
 				}
@@ -67,7 +67,7 @@ namespace FamilyTreeExport
 					continue;
 				}
 
-				switch (value.akir())
+				switch (value.Kind)
 				{
 					case TagTables.FieldKind.Corporation:
 						ApplyFormatDefaults();
@@ -115,7 +115,7 @@ namespace FamilyTreeExport
 					continue;
 				}
 
-				switch (value.akir())
+				switch (value.Kind)
 				{
 					case TagTables.ContactKind.Address:
 						WriteEnd(GetSourceInfoAddress(GetSourceReference(currentContext)));
@@ -171,7 +171,7 @@ namespace FamilyTreeExport
 					continue;
 				}
 
-				switch (value.akir())
+				switch (value.Kind)
 				{
 					case TagTables.TagKind.Date:
 						WriteValue(GetSourceInfoDate(GetSourceReference(currentContext)));
@@ -209,7 +209,7 @@ namespace FamilyTreeExport
 					continue;
 				}
 
-				if (value.akir() == TagTables.NoteCategory.Note)
+				if (value.Kind == TagTables.NoteCategory.Note)
 				{
 					// CreateRecord's result is cast to Note. Any other record type throws
 					// InvalidCastException.
@@ -245,7 +245,7 @@ namespace FamilyTreeExport
 					continue;
 				}
 
-				switch (value.akir())
+				switch (value.Kind)
 				{
 					case TagTables.NoteKind2.Relation:
 						WriteRole(familyLink.GetRelationType());
@@ -292,7 +292,7 @@ namespace FamilyTreeExport
 					continue;
 				}
 
-				switch (value.akir())
+				switch (value.Kind)
 				{
 					case TagTables.DetailKind.Address:
 						WriteEnd(address);

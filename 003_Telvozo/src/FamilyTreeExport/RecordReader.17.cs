@@ -33,7 +33,7 @@ namespace FamilyTreeExport
                     ReadRecords();
                     continue;
                 }
-                TagTables.MediaKind kind = tag.GetKind();
+                TagTables.MediaKind kind = tag.Kind;
                 // The default media kind is a source citation. Only the Multimedia kind adds a
                 // link, and any other kind is read and dropped.
                 if (kind == default(TagTables.MediaKind))
@@ -76,7 +76,7 @@ namespace FamilyTreeExport
                 GetStoreCounter();
                 // Only the default record kind carries the year list. Every other kind in the
                 // range is stepped over, one cursor advance at a time.
-                if (tag.GetKind() != default(TagTables.RecordKind2))
+                if (tag.Kind != default(TagTables.RecordKind2))
                 {
                     AdvanceCursor();
                     continue;
@@ -144,7 +144,7 @@ namespace FamilyTreeExport
                     AdvanceCursor();
                     continue;
                 }
-                switch (tag.GetKind())
+                switch (tag.Kind)
                 {
                     case TagTables.NameKind.Prefix:
                         SetNamePrefix(name, ReadValue());
@@ -323,7 +323,7 @@ namespace FamilyTreeExport
                     AdvanceCursor();
                     continue;
                 }
-                switch (tag.GetKind())
+                switch (tag.Kind)
                 {
                     case TagTables.NameKind.Prefix:
                         name.Prefix = (string)ReadNextValue();

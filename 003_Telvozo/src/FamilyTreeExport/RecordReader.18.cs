@@ -36,7 +36,7 @@ namespace FamilyTreeExport
                     ReadRecords();
                     continue;
                 }
-                switch (tag.GetField())
+                switch (tag.Kind)
                 {
                     case TagTables.HaplogroupField.Description:
                         SetDnaDescription(test, ReadSimpleValue());
@@ -86,7 +86,7 @@ namespace FamilyTreeExport
                     AdvanceCursor();
                     continue;
                 }
-                switch (tag.GetField())
+                switch (tag.Kind)
                 {
                     case TagTables.StrField.Marker:
                         SetDnaMarkerMarker(marker, ReadSimpleValue());
@@ -123,7 +123,7 @@ namespace FamilyTreeExport
                     AdvanceCursor();
                     continue;
                 }
-                switch (tag.GetField())
+                switch (tag.Kind)
                 {
                     case TagTables.SnpField.Rsid:
                         marker.RSID = (string)ReadValue3();
@@ -166,7 +166,7 @@ namespace FamilyTreeExport
                     ReadRecords();
                     continue;
                 }
-                switch (tag.GetField())
+                switch (tag.Kind)
                 {
                     case TagTables.FeatureField.Description:
                         test.Description = (string)ReadValue3();
@@ -221,7 +221,7 @@ namespace FamilyTreeExport
                     AdvanceCursor();
                     continue;
                 }
-                if (tag.GetField() == TagTables.SnpBlockField.Difference)
+                if (tag.Kind == TagTables.SnpBlockField.Difference)
                 {
                     SetDnaMarkerDifference(marker, ReadValue3());
                 }
@@ -253,7 +253,7 @@ namespace FamilyTreeExport
                     AdvanceCursor();
                     continue;
                 }
-                switch (tag.GetField())
+                switch (tag.Kind)
                 {
                     case TagTables.FeatureBlockField.Description:
                         test.Description = ReadSimpleValue();
@@ -307,7 +307,7 @@ namespace FamilyTreeExport
                     AdvanceCursor();
                     continue;
                 }
-                switch (tag.GetField())
+                switch (tag.Kind)
                 {
                     case TagTables.StrBlockField.Marker:
                         SetDnaMarkerMarker(marker, ReadSimpleValue());

@@ -30,7 +30,7 @@ namespace FamilyTreeExport
 					AdvanceCursor();
 					continue;
 				}
-				switch (tag.akir())
+				switch (tag.Kind)
 				{
 				case SnpField2.Rsid:
 					SetDnaMarkerRsid(snp, ReadValue3());
@@ -67,7 +67,7 @@ namespace FamilyTreeExport
 					ReadRecords();
 					continue;
 				}
-				switch (tag.akir())
+				switch (tag.Kind)
 				{
 				case EntryKind2.Event:
 					SourceEvent sourceEvent = ReadEventRecord();
@@ -107,7 +107,7 @@ namespace FamilyTreeExport
 					AdvanceCursor();
 					continue;
 				}
-				switch (tag.akir())
+				switch (tag.Kind)
 				{
 				case EventKind.Date:
 					ResetOrdinanceState(GetEventDate2(sourceEvent));
@@ -148,7 +148,7 @@ namespace FamilyTreeExport
 					ReadRecords();
 					continue;
 				}
-				CitationKind kind = tag.akir();
+				CitationKind kind = tag.Kind;
 				if (kind == CitationKind.CallNumber)
 				{
 					// The call number is built from the current line by the default factory, which
@@ -188,7 +188,7 @@ namespace FamilyTreeExport
 					AdvanceCursor();
 					continue;
 				}
-				if (tag.akir() == SourceKind.Media)
+				if (tag.Kind == SourceKind.Media)
 				{
 					WriteRecord(GetCallRecordType(result));
 				}
@@ -220,7 +220,7 @@ namespace FamilyTreeExport
 					AdvanceCursor();
 					continue;
 				}
-				switch (tag.akir())
+				switch (tag.Kind)
 				{
 				case AssociationKind.Birth:
 					childLink.SetBirthFlag(true);
@@ -259,7 +259,7 @@ namespace FamilyTreeExport
 					AdvanceCursor();
 					continue;
 				}
-				switch (tag.akir())
+				switch (tag.Kind)
 				{
 				case NoteKind.Text:
 					Note note = new Note
@@ -300,7 +300,7 @@ namespace FamilyTreeExport
 				TagDefinition<LabelKind> tag;
 				// Only a type line inside the range for this level sets the label; if several
 				// appear, the last one wins.
-				if (IsInRangeForCurrentLevel<LabelKind>(TagTables.akfj(), level, out tag) && tag.akir() == LabelKind.Type)
+				if (IsInRangeForCurrentLevel<LabelKind>(TagTables.akfj(), level, out tag) && tag.Kind == LabelKind.Type)
 				{
 					label = (string)ReadValue3();
 				}

@@ -46,7 +46,7 @@ namespace FamilyTreeExport
 					continue;
 				}
 
-				switch (definition.GetKind())
+				switch (definition.Kind)
 				{
 					case IndividualTag.Image:
 						individual.GetObjectLinks().Add(ReadEvent(CreateFromIndex(43368)));
@@ -274,7 +274,7 @@ namespace FamilyTreeExport
 					continue;
 				}
 
-				switch (definition.GetKind())
+				switch (definition.Kind)
 				{
 					case SourceTag.Author:
 						SetCitationAuthor(source, ReadCurrentValue());

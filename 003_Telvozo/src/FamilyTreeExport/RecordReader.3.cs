@@ -38,7 +38,7 @@ namespace FamilyTreeExport
                     AdvanceCursor();
                     continue;
                 }
-                switch (definition.GetTag())
+                switch (definition.Kind)
                 {
                     case TagTables.RecordTag.Reference:
                         value.GetObjectLinks().Add((ObjectLink)ConvertToRecord(StringTable.GetString(43368)));
@@ -169,7 +169,7 @@ namespace FamilyTreeExport
                     AdvanceCursor();
                     continue;
                 }
-                switch (definition.GetTag())
+                switch (definition.Kind)
                 {
                     case TagTables.FamilyTag.Continuation:
                         // Continuation joins the next piece through a format string with the

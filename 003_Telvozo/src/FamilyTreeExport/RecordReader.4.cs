@@ -35,7 +35,7 @@ namespace FamilyTreeExport
                     continue;
                 }
 
-                switch (definition.GetField())
+                switch (definition.Kind)
                 {
                     case TagTables.NoteField.Note:
                         ((Gedcom5.RecordLink)archive).Notes.Add(ReadNote());
@@ -82,7 +82,7 @@ namespace FamilyTreeExport
                     continue;
                 }
 
-                switch (definition.GetField())
+                switch (definition.Kind)
                 {
                     case TagTables.IncidentField.Description:
                         SetTaskDescription(task, ReadCurrentValue());
@@ -207,7 +207,7 @@ namespace FamilyTreeExport
                     continue;
                 }
 
-                TagTables.ContactField2 field = definition.GetField();
+                TagTables.ContactField2 field = definition.Kind;
                 // This range test depends on the enum order of ContactField2.
                 if (field < TagTables.ContactField2.Address || field > TagTables.ContactField2.Phone)
                 {
@@ -249,7 +249,7 @@ namespace FamilyTreeExport
                     continue;
                 }
 
-                switch (definition.GetField())
+                switch (definition.Kind)
                 {
                     case TagTables.RecordField.Type:
                         WriteRecord(file.MediaType);

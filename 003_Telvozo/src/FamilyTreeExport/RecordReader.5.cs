@@ -39,7 +39,7 @@ namespace FamilyTreeExport
                     AdvanceCursor();
                     continue;
                 }
-                switch (definition.GetKind())
+                switch (definition.Kind)
                 {
                     // A continuation starts a new line before its text, while a concatenation
                     // joins directly to the previous text with no separator.
@@ -111,7 +111,7 @@ namespace FamilyTreeExport
                         ReadRecords();
                         continue;
                     }
-                    switch (citationTag.GetKind())
+                    switch (citationTag.Kind)
                     {
                         case TagTables.CitationKind2.Page:
                             SetMediaItemPage(citation, ReadNextValue());
@@ -162,7 +162,7 @@ namespace FamilyTreeExport
                         AdvanceCursor();
                         continue;
                     }
-                    switch (detailTag.GetKind())
+                    switch (detailTag.Kind)
                     {
                         case TagTables.DetailKind2.Text:
                             var textNote = new Gedcom5.Note();
@@ -215,7 +215,7 @@ namespace FamilyTreeExport
                     continue;
                 }
                 // Only the type subtag is read; every other tag under a link is skipped.
-                if (definition.GetKind() == TagTables.TagKind2.Type)
+                if (definition.Kind == TagTables.TagKind2.Type)
                     SetLinkType(link, ReadValue());
                 else
                     AdvanceCursor();

@@ -57,7 +57,7 @@ namespace FamilyTreeExport
           ReadRecords();
           continue;
         }
-        switch(definition.GetTag()) {
+        switch(definition.Kind) {
         case TagTables.EventTag.Type: {
           SetEventType(result, ReadNextValue());
           break;
@@ -284,7 +284,7 @@ namespace FamilyTreeExport
           ReadRecords();
           continue;
         }
-        switch(definition.GetTag()) {
+        switch(definition.Kind) {
         case TagTables.NameTag.Date: {
           ResetOrdinanceState(GetOrdinanceDate(result));
           break;

@@ -40,7 +40,7 @@ namespace FamilyTreeExport
 					ReadRecords();
 					continue;
 				}
-				switch (value.GetKind())
+				switch (value.Kind)
 				{
 				// The edge kinds map onto the record's size setters in this order: Top to width,
 				// Bottom to crop width, Left to height, Right to crop height.
@@ -102,7 +102,7 @@ namespace FamilyTreeExport
 					ReadRecords();
 					continue;
 				}
-				switch (value.GetKind())
+				switch (value.Kind)
 				{
 				case TagTables.RoleKind.Role:
 					WriteRole(association.Role);
@@ -179,7 +179,7 @@ namespace FamilyTreeExport
 					AdvanceCursor();
 					continue;
 				}
-				switch (value.GetKind())
+				switch (value.Kind)
 				{
 				case TagTables.AddressPart.Address1:
 					((Address)address).Address1 = (string)ReadCurrentValue();
@@ -239,7 +239,7 @@ namespace FamilyTreeExport
 				TagTables.TagDefinition<TagTables.ContentKind> value;
 				if (IsInRangeForCurrentLevel(dictionary, level2.HasValue ? ((int)level2.GetValueOrDefault()) : ((int?)null), out value))
 				{
-					TagTables.ContentKind kind = value.GetKind();
+					TagTables.ContentKind kind = value.Kind;
 					if (kind != TagTables.ContentKind.Date)
 					{
 						if (kind == TagTables.ContentKind.Note)
@@ -289,7 +289,7 @@ namespace FamilyTreeExport
 					AdvanceCursor();
 					continue;
 				}
-				switch (value.GetKind())
+				switch (value.Kind)
 				{
 				case TagTables.EventDetail.Time:
 					SetSourceTime(record, ReadNextValue());
@@ -331,7 +331,7 @@ namespace FamilyTreeExport
 					AdvanceCursor();
 					continue;
 				}
-				switch (value.GetKind())
+				switch (value.Kind)
 				{
 				// Only a calendar sub-line is kept; any other date sub-line is stepped over.
 				default:
@@ -368,7 +368,7 @@ namespace FamilyTreeExport
 					ReadRecords();
 					continue;
 				}
-				switch (value.GetKind())
+				switch (value.Kind)
 				{
 				// Map carries no value of its own here. Its latitude and longitude arrive as their
 				// own kinds on later lines.

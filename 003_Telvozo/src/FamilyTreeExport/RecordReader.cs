@@ -111,7 +111,7 @@ namespace FamilyTreeExport
 					FlushItem();
 					continue;
 				}
-				switch (definition.GetKind())
+				switch (definition.Kind)
 				{
 				case TagTables.RecordKind.Header:
 					ResetFactState();
@@ -182,7 +182,7 @@ namespace FamilyTreeExport
 					GedcomImporter<SpacedTextParser>.ReadRecords();
 					continue;
 				}
-				switch (definition.GetKind())
+				switch (definition.Kind)
 				{
 				case TagTables.HeaderTag.Source:
 					ProcessFieldEntries();

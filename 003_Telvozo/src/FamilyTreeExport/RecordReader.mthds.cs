@@ -45,7 +45,7 @@ namespace FamilyTreeExport
                     continue;
                 }
 
-                switch (definition.GetField())
+                switch (definition.Kind)
                 {
                     case TagTables.ReferenceField.Type:
                         WriteRecord(GetMediaType(file));
@@ -191,7 +191,7 @@ namespace FamilyTreeExport
                     continue;
                 }
 
-                switch (definition.GetField())
+                switch (definition.Kind)
                 {
                     case TagTables.ContactField.Name:
                         SetContactName(repository, ReadValue());
@@ -273,7 +273,7 @@ namespace FamilyTreeExport
                     continue;
                 }
 
-                switch (definition.GetField())
+                switch (definition.Kind)
                 {
                     case TagTables.EntityField.Name:
                         SetAgentName(submitter, ReadNextValue());

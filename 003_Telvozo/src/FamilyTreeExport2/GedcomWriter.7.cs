@@ -51,9 +51,9 @@ namespace FamilyTreeExport2
             entry.Rating = packagedFile.Properties.Rating;
             SetPackagedFileLocation(entry, GetPlaceDescription(GetPackagedFilePropertiesPlaceDetails(packagedFile.Properties)));
 
-            ((NoteCollection)GetNotes(entry)).biuq(packagedFile.Notes.Notes);
+            ((NoteCollection)GetNotes(entry)).AddRange(packagedFile.Notes.Notes);
             AddCitationCollection(GetCitations(entry), GetPackagedFileCitations(packagedFile));
-            ((NoteCollection)GetMediaNotes(entry)).biuq(((NoteCollection)GetPackagedFileLastSavedNotes(packagedFile)).Notes);
+            ((NoteCollection)GetMediaNotes(entry)).AddRange(((NoteCollection)GetPackagedFileLastSavedNotes(packagedFile)).Notes);
             // Custom ids are appended, not replaced, so an entry reused elsewhere would gather
             // duplicate ids.
             entry.GetUniqueIds().AddRange(packagedFile.CustomIds);

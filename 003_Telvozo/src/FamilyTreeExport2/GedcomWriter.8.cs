@@ -789,7 +789,7 @@ namespace FamilyTreeExport2
         /// </summary>
         internal static void AddCitationCollection(object a, object b)
         {
-            ((Telvozo.MyFamilyTree.CitationCollection)a).cigk((Telvozo.MyFamilyTree.CitationCollection)b);
+            ((Telvozo.MyFamilyTree.CitationCollection)a).AddRange((Telvozo.MyFamilyTree.CitationCollection)b);
         }
         internal static object GetPackagedFileLastSavedNotes(object a)
         {

@@ -150,7 +150,7 @@ namespace FamilyTreeExport2
 					// time.
 					notes.Clear();
 					IEnumerable<string> annotations = StoryConverter.ReadStoryAnnotations(GetStory(person), LookupText(19960));
-					notes.biuq(annotations.Select<string, Note>(DelegateCache.Shared.CreateNote));
+					notes.AddRange(annotations.Select<string, Note>(DelegateCache.Shared.CreateNote));
 					WriteNoteCollection(1, notes);
 				}
 				WriteNoteCollection(1, (NoteCollection)GetPersonNotes(person));

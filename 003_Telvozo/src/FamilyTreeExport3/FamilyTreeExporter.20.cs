@@ -487,7 +487,7 @@ namespace FamilyTreeExport3
         }
         internal static void MergeCitations(object target, object source)
         {
-            ((global::Telvozo.MyFamilyTree.CitationCollection)target).cigk((global::Telvozo.MyFamilyTree.CitationCollection)source);
+            ((global::Telvozo.MyFamilyTree.CitationCollection)target).AddRange((global::Telvozo.MyFamilyTree.CitationCollection)source);
         }
         internal static object GetAssociationNotes(object association)
         {

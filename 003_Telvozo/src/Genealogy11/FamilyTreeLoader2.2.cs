@@ -118,11 +118,11 @@ internal partial class FamilyTreeLoader2
 
       SetFactDateObject(GetPersonBirth(person), GetFactFromObject(GetFactBirthDate(record)));
       ((Place)GetFactPlaceDetails(person.Birth)).Description = birthPlace;
-      person.Birth.Citations.cigj(LoadCitations(GetFactPlaceValue(record)));
+      person.Birth.Citations.AddRange(LoadCitations(GetFactPlaceValue(record)));
 
       ((Fact)GetPersonDeath(person)).FactDate = BuildDate(record.DeathDate);
       ((Place)GetFactPlaceDetails(GetPersonDeath(person))).Description = deathPlace;
-      ((CitationCollection)GetFactCitations(person.Death)).cigj(LoadCitations(GetFactSlotValue(record)));
+      ((CitationCollection)GetFactCitations(person.Death)).AddRange(LoadCitations(GetFactSlotValue(record)));
       SetFactCause(GetPersonDeath(person), deathCause);
 
       // A person is marked as not living when there is usable death data, or when the other event
@@ -139,7 +139,7 @@ internal partial class FamilyTreeLoader2
         SetFactIsPrimary(extraEventFact, true);
         SetFactDateObject(extraEventFact, GetFactFromObject(GetFactNameValue(record)));
         SetPlaceDescription(GetFactPlaceDetails(extraEventFact), extraEventPlace);
-        ((CitationCollection)GetFactCitations(extraEventFact)).cigj(LoadCitations(GetFactWeightValue(record)));
+        ((CitationCollection)GetFactCitations(extraEventFact)).AddRange(LoadCitations(GetFactWeightValue(record)));
         ((Collection<Fact>)GetPersonFacts(person)).Add(extraEventFact);
       }
 
@@ -150,7 +150,7 @@ internal partial class FamilyTreeLoader2
         SetFactIsPrimary(otherEventFact, true);
         otherEventFact.FactDate = (CustomDate)GetFactFromObject(record.GetDeathPlaceRecord());
         SetPlaceDescription(GetFactPlaceDetails(otherEventFact), otherEventPlace);
-        otherEventFact.Citations.cigj(LoadCitations(GetFactLengthValue(record)));
+        otherEventFact.Citations.AddRange(LoadCitations(GetFactLengthValue(record)));
         person.Facts.Add(otherEventFact);
       }
 
@@ -164,7 +164,7 @@ internal partial class FamilyTreeLoader2
         SetFactDateObject(secondOrdinanceFact, BuildDate(GetFactTypeObject(record)));
         SetPlaceDescription(GetFactPlaceDetails(secondOrdinanceFact), secondTemplePlace);
         secondOrdinanceFact.Temple = GetTemple(GetFactLevelValue(record));
-        ((CitationCollection)GetFactCitations(secondOrdinanceFact)).cigj(LoadCitations(GetFactStatusValue(record)));
+        ((CitationCollection)GetFactCitations(secondOrdinanceFact)).AddRange(LoadCitations(GetFactStatusValue(record)));
         ((Collection<Fact>)GetPersonFacts(person)).Add(secondOrdinanceFact);
       }
 
@@ -177,7 +177,7 @@ internal partial class FamilyTreeLoader2
         SetFactDateObject(firstOrdinanceFact, GetFactFromObject(GetFactRefObject(record)));
         firstOrdinanceFact.PlaceDetails.Description = firstTemplePlace;
         SetFactTemple(firstOrdinanceFact, GetFactByIndex(GetFactRankValue(record)));
-        ((CitationCollection)GetFactCitations(firstOrdinanceFact)).cigj(LoadCitations(GetFactWidthValue(record)));
+        ((CitationCollection)GetFactCitations(firstOrdinanceFact)).AddRange(LoadCitations(GetFactWidthValue(record)));
         ((Collection<Fact>)GetPersonFacts(person)).Add(firstOrdinanceFact);
       }
 
@@ -203,7 +203,7 @@ internal partial class FamilyTreeLoader2
         ((Collection<Fact>)GetPersonFacts(person)).Add(addressFact);
       }
 
-      person.Citations.cigj(LoadCitations(GetFactCitation(record)));
+      person.Citations.AddRange(LoadCitations(GetFactCitation(record)));
       // The index to id map is filled only for imported people, and the home person lookup below
       // relies on it.
       personIdsByIndex.Add(index, (string)GetObjectId(person));

@@ -250,7 +250,7 @@ namespace FamilyTree.Storage
         internal static void MergeCitations(object a, object b)
         {
             ((Telvozo.MyFamilyTree.CitationCollection)
-            a).cigk((Telvozo.MyFamilyTree.CitationCollection)
+            a).AddRange((Telvozo.MyFamilyTree.CitationCollection)
             b);
         }
         internal static void SetUniqueId(object a, object b)

@@ -1,4 +1,3 @@
-using ThemeManager = App.Theming.ThemeManager;
 namespace Genealogy.Shell
 {
     using System;
@@ -22,6 +21,7 @@ namespace Genealogy.Shell
     using FamilyTreeLoading;
     using Merging;
     using ro;
+    using ThemeManager = App.Theming.ThemeManager;
 
     /// <summary>
     /// Central signal hub. Each signal is a private delegate field with Add, Remove and Raise
