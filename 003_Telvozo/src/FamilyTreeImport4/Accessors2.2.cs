@@ -15,7 +15,7 @@ namespace FamilyTreeImport4
         /// 2 records. The same rule applies to every record reader below, each with its own record
         /// size.
         /// </summary>
-        private static void ReadEntryRecords(object data)
+        private static void ReadEntryRecords(byte[] data)
         {
             int index = 0;
             while (index < ((Array)data).Length / 127)
@@ -41,7 +41,7 @@ namespace FamilyTreeImport4
         /// <summary>
         /// Source records are 479 bytes each and are added to the media list.
         /// </summary>
-        private static void ReadSectionRecords(object data)
+        private static void ReadSectionRecords(byte[] data)
         {
             int index = 0;
             while (index < ((Array)data).Length / 479)
@@ -65,7 +65,7 @@ namespace FamilyTreeImport4
         /// <summary>
         /// Repository records are 299 bytes each.
         /// </summary>
-        private static void ReadContactRecords(object data)
+        private static void ReadContactRecords(byte[] data)
         {
             int index = 0;
             while (index < ((Array)data).Length / 299)
@@ -88,7 +88,7 @@ namespace FamilyTreeImport4
         /// Fact records are 84 bytes each. Dates sit at offsets 21 and 51 and occupy 6 bytes, which
         /// leaves gaps before the following fields.
         /// </summary>
-        private static void ReadEventRecords(object data)
+        private static void ReadEventRecords(byte[] data)
         {
             int index = 0;
             while (index < ((Array)data).Length / 84)
@@ -116,7 +116,7 @@ namespace FamilyTreeImport4
         /// <summary>
         /// Event type records are 60 bytes each. The fields at offsets 44 and 45 are single bytes.
         /// </summary>
-        private static void ReadAbbreviationRecords(object data)
+        private static void ReadAbbreviationRecords(byte[] data)
         {
             int index = 0;
             while (index < ((Array)data).Length / 60)
@@ -140,7 +140,7 @@ namespace FamilyTreeImport4
         /// <summary>
         /// Event records are 96 bytes each. The page argument is not used by this reader.
         /// </summary>
-        private static void ReadMediaRecords(object data, int page)
+        private static void ReadMediaRecords(byte[] data, int page)
         {
             int index = 0;
             while (index < ((Array)data).Length / 96)
@@ -168,7 +168,7 @@ namespace FamilyTreeImport4
         /// <summary>
         /// Address part records are 52 bytes each. The first 4 bytes are not read.
         /// </summary>
-        private static void ReadGroupRecords(object data)
+        private static void ReadGroupRecords(byte[] data)
         {
             int index = 0;
             while (index < ((Array)data).Length / 52)
@@ -197,7 +197,7 @@ namespace FamilyTreeImport4
         /// <summary>
         /// Linked file records are 64 bytes each. The 16-bit fields start at offset 32.
         /// </summary>
-        private static void ReadFileRecords(object data)
+        private static void ReadFileRecords(byte[] data)
         {
             int index = 0;
             while (index < ((Array)data).Length / 64)
@@ -261,7 +261,7 @@ namespace FamilyTreeImport4
         /// zero-terminated text. The scan stops once fewer than 13 bytes remain after the current
         /// position.
         /// </summary>
-        private static void ReadIndexEntries(object data, int page)
+        private static void ReadIndexEntries(byte[] data, int page)
         {
             // This is the absolute file offset of the page, which becomes the key for each entry.
             // For example, page 2 starts at 4096 + 2 * 8192 = 20480, so an entry at byte 100 of
@@ -309,7 +309,7 @@ namespace FamilyTreeImport4
         /// <summary>
         /// Unpacks a 6-byte packed date. Field widths come from the bit masks below.
         /// </summary>
-        private static DateValue ReadDateRecord(object data, int offset, int size, int index)
+        private static DateValue ReadDateRecord(byte[] data, int offset, int size, int index)
         {
             int position = offset + index * size;
             byte[] bytes = (byte[])data;

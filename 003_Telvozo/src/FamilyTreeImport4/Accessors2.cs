@@ -222,7 +222,7 @@ namespace FamilyTreeImport4
 		// Records
 		//
 
-		static void ReadSources(object a)
+		static void ReadSources(byte[] a)
 		{
 			// One 8192-byte block holds 27 records of 298 bytes; the last 146 bytes are ignored.
 			for (int i = 0; i < ((Array)a).Length / 298; i++)
@@ -276,7 +276,7 @@ namespace FamilyTreeImport4
 			}
 		}
 
-		static void ReadFamilies(object a)
+		static void ReadFamilies(byte[] a)
 		{
 			// The division drops any tail shorter than one record: 8192 / 110 gives 74 families
 			// and leaves 50 bytes unread.
@@ -303,7 +303,7 @@ namespace FamilyTreeImport4
 			}
 		}
 
-		static void ReadPersons(object a)
+		static void ReadPersons(byte[] a)
 		{
 			// Records are 256 bytes, so an 8192-byte block holds exactly 32 name parts.
 			for (int i = 0; i < ((Array)a).Length / 256; i++)
@@ -317,7 +317,7 @@ namespace FamilyTreeImport4
 			}
 		}
 
-		static void ReadEvents(object a)
+		static void ReadEvents(byte[] a)
 		{
 			// 8192 / 39 gives 210 records and leaves 2 bytes unread.
 			for (int i = 0; i < ((Array)a).Length / 39; i++)

@@ -482,7 +482,7 @@ namespace Genealogy11
         internal static long SeekStream(object a, long b, SeekOrigin c) => ((Stream)a).Seek(b, c);
         internal static int ReadStream(object a, object b, int c, int d) => ((Stream)a).Read((byte[])b, c, d);
         internal static void SetRecordIndex(object a, int b) => ((FamilyTreeLoader2.ContactInfo)a).SetVersionNumber(b);
-        internal static object MakeDate(object a, int b, int c, int d, int e) => ByteOrderReader.ReadUtf8String(a, b, c, d, e);
+        internal static object MakeDate(object a, int b, int c, int d, int e) => ByteOrderReader.ReadUtf8String((byte[])a, b, c, d, e);
         internal static void SetName(object a, object b) => ((FamilyTreeLoader2.ContactInfo)a).Name = (string)b;
         internal static void SetAddressLine1(object a, object b) => ((FamilyTreeLoader2.ContactInfo)a).Address1 = (string)b;
         internal static void SetAddressLine2(object a, object b) => ((FamilyTreeLoader2.ContactInfo)a).Address2 = (string)b;
@@ -494,12 +494,12 @@ namespace Genealogy11
         internal static void SetEventSortOrder(object a, int b) => ((FamilyTreeLoader2.EventRecord)a).SetSourceCode(b);
         internal static void SetNoteIndex(object a, int b) => ((FamilyTreeLoader2.EventRecord)a).Note = b;
         internal static void SetCitationIndex(object a, int b) => ((FamilyTreeLoader2.EventRecord)a).Citation = b;
-        internal static System.DateTime MakeTimestamp(object a, int b, int c, int d) => ByteOrderReader.ReadDateTime(a, b, c, d);
+        internal static System.DateTime MakeTimestamp(object a, int b, int c, int d) => ByteOrderReader.ReadDateTime((byte[])a, b, c, d);
         internal static void SetStartTime(object a, System.DateTime b) => ((FamilyTreeLoader2.EventRecord)a).SetDateValue(b);
         internal static void SetEndTime(object a, System.DateTime b) => ((FamilyTreeLoader2.EventRecord)a).SetRecordedDate(b);
         internal static void SetEventIndex(object a, int b) => ((FamilyTreeLoader2.EventRecord)a).Event = b;
         internal static void SetMultimediaIndex(object a, int b) => ((FamilyTreeLoader2.EventRecord)a).Multimedia = b;
-        internal static System.Guid MakeGuid(object a, int b, int c, int d) => ByteOrderReader.ReadGuid(a, b, c, d);
+        internal static System.Guid MakeGuid(object a, int b, int c, int d) => ByteOrderReader.ReadGuid((byte[])a, b, c, d);
         internal static object MakeRecord(object a, int b, int c, int d) => ReadEventDetail(a, b, c, d);
         internal static void SetBirthDate(object a, object b) => ((FamilyTreeLoader2.EventRecord)a).BirthDate = (FamilyTreeLoader2.DateValue)b;
         internal static void SetPrimarySortOrder(object a, int b) => ((FamilyTreeLoader2.EventRecord)a).SetBirthDateCode(b);

@@ -11,7 +11,7 @@ namespace Genealogy11
    {
       /// <summary>Liest die Änderungs-Datensätze (je 256 Bytes).</summary>
       /// <param name="data">Datenblock</param>
-      private static void ReadChangeRecords(object data)
+      private static void ReadChangeRecords(byte[] data)
       {
          // Whole 256-byte records only are read. A trailing partial record is ignored, and so is
          // an empty block.
@@ -30,7 +30,7 @@ namespace Genealogy11
       /// <summary>Liest die Einträge variabler Länge eines Blocks; Schlüssel ist die Dateiposition.</summary>
       /// <param name="data">Datenblock</param>
       /// <param name="block">Blocknummer</param>
-      private static void ReadMediaRefs(object data, int block)
+      private static void ReadMediaRefs(byte[] data, int block)
       {
          // The dictionary key is the entry's absolute file position, the block start plus the
          // offset inside the block. For example, block 0 at position 20 gives 12308.
@@ -95,7 +95,7 @@ namespace Genealogy11
       /// <summary>Liest die mit 0 abgeschlossenen Texte mit Typkennung eines Blocks.</summary>
       /// <param name="data">Datenblock</param>
       /// <param name="block">Blocknummer</param>
-      private static void ReadEvents(object data, int block)
+      private static void ReadEvents(byte[] data, int block)
       {
          byte[] bytes = (byte[])data;
          int blockOffset = 4096 + (block + 1) * 8192;
@@ -122,7 +122,7 @@ namespace Genealogy11
 
       /// <summary>Liest die Orte (je 16 Bytes); leere Einträge werden übersprungen.</summary>
       /// <param name="data">Datenblock</param>
-      private static void ReadPlaces(object data)
+      private static void ReadPlaces(byte[] data)
       {
          // A trailing partial 16-byte slot is ignored.
          for (int index = 0; index < ((Array)data).Length / 16; index++)
@@ -141,7 +141,7 @@ namespace Genealogy11
 
       /// <summary>Liest die Personen (je 46 Bytes).</summary>
       /// <param name="data">Datenblock</param>
-      private static void ReadIndividuals(object data)
+      private static void ReadIndividuals(byte[] data)
       {
          for (int index = 0; index < ((Array)data).Length / 46; index++)
          {
@@ -161,7 +161,7 @@ namespace Genealogy11
 
       /// <summary>Liest die Quellenangaben (je 145 Bytes).</summary>
       /// <param name="data">Datenblock</param>
-      private static void ReadFamilies(object data)
+      private static void ReadFamilies(byte[] data)
       {
          for (int index = 0; index < ((Array)data).Length / 145; index++)
          {
@@ -182,7 +182,7 @@ namespace Genealogy11
 
       /// <summary>Liest die Quellen (je 507 Bytes).</summary>
       /// <param name="data">Datenblock</param>
-      private static void ReadSources(object data)
+      private static void ReadSources(byte[] data)
       {
          for (int index = 0; index < ((Array)data).Length / 507; index++)
          {
@@ -204,7 +204,7 @@ namespace Genealogy11
 
       /// <summary>Liest die Archive (je 497 Bytes).</summary>
       /// <param name="data">Datenblock</param>
-      private static void ReadRepositories(object data)
+      private static void ReadRepositories(byte[] data)
       {
          for (int index = 0; index < ((Array)data).Length / 497; index++)
          {
@@ -223,7 +223,7 @@ namespace Genealogy11
 
       /// <summary>Liest die Ereignisse (je 59 Bytes).</summary>
       /// <param name="data">Datenblock</param>
-      private static void ReadCitations(object data)
+      private static void ReadCitations(byte[] data)
       {
          for (int index = 0; index < ((Array)data).Length / 59; index++)
          {
@@ -244,7 +244,7 @@ namespace Genealogy11
 
       /// <summary>Liest die Ereignistypen (je 143 Bytes).</summary>
       /// <param name="data">Datenblock</param>
-      private static void ReadSubmitters(object data)
+      private static void ReadSubmitters(byte[] data)
       {
          for (int index = 0; index < ((Array)data).Length / 143; index++)
          {
@@ -261,7 +261,7 @@ namespace Genealogy11
 
       /// <summary>Liest die Kontakte (je 57 Bytes).</summary>
       /// <param name="data">Datenblock</param>
-      private static void ReadContacts(object data)
+      private static void ReadContacts(byte[] data)
       {
          for (int index = 0; index < ((Array)data).Length / 57; index++)
          {
@@ -285,7 +285,7 @@ namespace Genealogy11
 
       /// <summary>Liest die Multimedia-Einträge (je 62 Bytes).</summary>
       /// <param name="data">Datenblock</param>
-      private static void ReadMultimedia(object data)
+      private static void ReadMultimedia(byte[] data)
       {
          for (int index = 0; index < ((Array)data).Length / 62; index++)
          {
@@ -335,7 +335,7 @@ namespace Genealogy11
       /// <param name="index">Nummer des Datensatzes</param>
       /// <param name="recordSize">Länge eines Datensatzes</param>
       /// <returns>Datumsangabe</returns>
-      private static DateValue ReadEventDetail(object data, int offset, int index, int recordSize)
+      private static DateValue ReadEventDetail(byte[] data, int offset, int index, int recordSize)
       {
          byte[] bytes = (byte[])data;
          // This is the absolute byte position of the date inside the block. Offset and record size

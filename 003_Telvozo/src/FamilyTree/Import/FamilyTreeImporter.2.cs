@@ -6,7 +6,7 @@ namespace FamilyTree.Import
 {
 	internal partial class FamilyTreeImporter
 	{
-		private static void ParsePrimaryRecords(object data)
+		private static void ParsePrimaryRecords(byte[] data)
 		{
 			int num = 0;
 			// Each person entry is 542 bytes. Integer division drops a partial trailing entry, so
@@ -85,7 +85,7 @@ namespace FamilyTree.Import
 			}
 		}
 
-		private static void ParseIndexedRecords(object data)
+		private static void ParseIndexedRecords(byte[] data)
 		{
 			int num = 0;
 			// Each change-log entry is 860 bytes. Only whole entries are read.
@@ -129,7 +129,7 @@ namespace FamilyTree.Import
 			}
 		}
 
-		private static void ParseCitationRecords(object data)
+		private static void ParseCitationRecords(byte[] data)
 		{
 			int num = 0;
 			// Each entry is 166 bytes. These records go into citationRecords even though the
@@ -165,7 +165,7 @@ namespace FamilyTree.Import
 			}
 		}
 
-		private static void ParseLinkRecords(object data)
+		private static void ParseLinkRecords(byte[] data)
 		{
 			int num = 0;
 			// Each link entry is 255 bytes. The last field fills offsets 17..254, so it occupies
@@ -220,7 +220,7 @@ namespace FamilyTree.Import
 			}
 		}
 
-		private static void ParseReferenceRecords(object data)
+		private static void ParseReferenceRecords(byte[] data)
 		{
 			int num = 0;
 			// Each event entry is 60 bytes.
@@ -250,7 +250,7 @@ namespace FamilyTree.Import
 			}
 		}
 
-		private static void ParseCommentRecords(object data)
+		private static void ParseCommentRecords(byte[] data)
 		{
 			int num = 0;
 			// Each comment entry is 64 bytes.
@@ -274,7 +274,7 @@ namespace FamilyTree.Import
 			}
 		}
 
-		private static void ParsePublicationRecords(object data)
+		private static void ParsePublicationRecords(byte[] data)
 		{
 			int num = 0;
 			// Each source entry is 128 bytes. The gaps between offsets, such as 4..7 and 40..55,

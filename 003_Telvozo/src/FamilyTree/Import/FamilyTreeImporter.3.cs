@@ -10,7 +10,7 @@ namespace FamilyTree.Import
 {
     internal partial class FamilyTreeImporter
     {
-        static void LoadPersons(object data)
+        static void LoadPersons(byte[] data)
         {
             // Record size is 64 bytes; integer division drops any trailing partial record, so an
             // empty or short buffer loads nothing.
@@ -31,7 +31,7 @@ namespace FamilyTree.Import
             }
         }
 
-        static void LoadEvents(object data)
+        static void LoadEvents(byte[] data)
         {
             // Each record is 188 bytes; a trailing partial record is ignored.
             for (int offset = 0; offset < ((Array)data).Length / 188; offset++)
@@ -64,7 +64,7 @@ namespace FamilyTree.Import
             }
         }
 
-        static void LoadSources(object data)
+        static void LoadSources(byte[] data)
         {
             // Each record is 54 bytes; a trailing partial record is ignored.
             for (int offset = 0; offset < ((Array)data).Length / 54; offset++)
@@ -96,7 +96,7 @@ namespace FamilyTree.Import
             }
         }
 
-        static void LoadFamilies(object data)
+        static void LoadFamilies(byte[] data)
         {
             // Each record is 52 bytes of eleven consecutive 32-bit fields at offsets 0 to 40.
             for (int offset = 0; offset < ((Array)data).Length / 52; offset++)
@@ -117,7 +117,7 @@ namespace FamilyTree.Import
             }
         }
 
-        static void LoadMedia(object data)
+        static void LoadMedia(byte[] data)
         {
             // Each record is 64 bytes; a trailing partial record is ignored.
             for (int offset = 0; offset < ((Array)data).Length / 64; offset++)
@@ -166,7 +166,7 @@ namespace FamilyTree.Import
         /// A date is six bytes at offset + recordSize * index. The remaining reads pass this
         /// absolute position with a record size of 1.
         /// </summary>
-        static GedcomFile.GedcomDate ReadDate(object data, int offset, int index, int recordSize)
+        static GedcomFile.GedcomDate ReadDate(byte[] data, int offset, int index, int recordSize)
         {
             int position = offset + recordSize * index;
             GedcomFile.GedcomDate date = new GedcomFile.GedcomDate();

@@ -257,7 +257,7 @@ namespace FamilyTree.Import
             }
         }
 
-        private static void ReadIndividuals(object data)
+        private static void ReadIndividuals(byte[] data)
         {
             // Records are 92 bytes each and any trailing remainder shorter than a full record is
             // ignored. The dates at offsets 20, 26 and 32 are read as dates, not integers.
@@ -286,7 +286,7 @@ namespace FamilyTree.Import
             }
         }
 
-        private static void ReadFacts(object data)
+        private static void ReadFacts(byte[] data)
         {
             // Each 16-byte category record carries only the value at offset 8. The rest of the
             // record is not read.
@@ -298,7 +298,7 @@ namespace FamilyTree.Import
             }
         }
 
-        private static void ReadMarriages(object data)
+        private static void ReadMarriages(byte[] data)
         {
             // Association records are 32 bytes; only the first 20 bytes are read.
             for (int index = 0; index < ((Array)data).Length / 32; index++)
@@ -313,7 +313,7 @@ namespace FamilyTree.Import
             }
         }
 
-        private static void ReadGuidIndex(object data)
+        private static void ReadGuidIndex(byte[] data)
         {
             for (int index = 0; index < ((Array)data).Length / 32; index++)
             {
