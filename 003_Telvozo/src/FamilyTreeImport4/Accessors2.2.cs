@@ -23,9 +23,9 @@ namespace FamilyTreeImport4
                 CitationRecord record = new CitationRecord();
                 // A record is active when its first byte differs from the text stored under id
                 // 38602.
-                record.SetIsActive(AreStringsDifferent(InvokeNative(data, 0, 1, index, 127), GetText(38602)));
+                record.SetIsActive(AreStringsDifferent(ByteOrderReader.ReadUtf8String(data, 0, 1, index, 127), GetText(38602)));
                 record.Text = ByteOrderReader.ReadInt32(data, 1, index, 127);
-                record.SetText((string)InvokeNative(data, 5, 91, index, 127));
+                record.SetText((string)ByteOrderReader.ReadUtf8String(data, 5, 91, index, 127));
                 SetCitationDate(record, FormatDateParts(data, 97, index, 127));
                 SetCitationPage(record, ByteOrderReader.ReadInt32(data, 103, index, 127));
                 SetCitationMedia(record, ByteOrderReader.ReadInt32(data, 107, index, 127));
@@ -49,10 +49,10 @@ namespace FamilyTreeImport4
                 SourceRecord record = new SourceRecord();
                 // The same active-flag test is used as for citations, done here with a direct
                 // string comparison.
-                SetSourceFlag(record, (string)InvokeNative(data, 0, 1, index, 479) != (string)GetText(38602));
+                SetSourceFlag(record, (string)ByteOrderReader.ReadUtf8String(data, 0, 1, index, 479) != (string)GetText(38602));
                 SetSourceAuthor(record, ByteOrderReader.ReadAsciiString(data, 1, 121, index, 479));
-                SetSourceTitle(record, InvokeNative(data, 123, 121, index, 479));
-                SetSourceAbbreviation(record, InvokeNative(data, 245, 121, index, 479));
+                SetSourceTitle(record, ByteOrderReader.ReadUtf8String(data, 123, 121, index, 479));
+                SetSourceAbbreviation(record, ByteOrderReader.ReadUtf8String(data, 245, 121, index, 479));
                 SetSourceCallNumber(record, ByteOrderReader.ReadAsciiString(data, 367, 91, index, 479));
                 SetSourceMediaId(record, ByteOrderReader.ReadInt32(data, 459, index, 479));
                 SetSourceRepoId(record, ByteOrderReader.ReadInt32(data, 471, index, 479));
@@ -71,12 +71,12 @@ namespace FamilyTreeImport4
             while (index < ((Array)data).Length / 299)
             {
                 RepositoryRecord record = new RepositoryRecord();
-                SetRepositoryFlag(record, AreStringsDifferent(InvokeNative(data, 0, 1, index, 299), GetText(38602)));
-                SetRepositoryName(record, InvokeNative(data, 1, 91, index, 299));
-                SetRepositoryAddress1(record, InvokeNative(data, 93, 41, index, 299));
-                SetRepositoryAddress2(record, InvokeNative(data, 135, 41, index, 299));
+                SetRepositoryFlag(record, AreStringsDifferent(ByteOrderReader.ReadUtf8String(data, 0, 1, index, 299), GetText(38602)));
+                SetRepositoryName(record, ByteOrderReader.ReadUtf8String(data, 1, 91, index, 299));
+                SetRepositoryAddress1(record, ByteOrderReader.ReadUtf8String(data, 93, 41, index, 299));
+                SetRepositoryAddress2(record, ByteOrderReader.ReadUtf8String(data, 135, 41, index, 299));
                 record.SetEmail(ByteOrderReader.ReadAsciiString(data, 177, 41, index, 299));
-                SetRepositoryCity(record, InvokeNative(data, 219, 41, index, 299));
+                SetRepositoryCity(record, ByteOrderReader.ReadUtf8String(data, 219, 41, index, 299));
                 record.Phone = ByteOrderReader.ReadAsciiString(data, 261, 1, 19, 299);
                 SetRepositoryId(record, ByteOrderReader.ReadInt32(data, 287, index, 299));
                 contacts.Add(record);
@@ -97,7 +97,7 @@ namespace FamilyTreeImport4
                 SetFactFlag(record, ByteOrderReader.ReadInt32(data, 0, index, 84));
                 record.SetHoldCount(ByteOrderReader.ReadInt32(data, 4, index, 84));
                 SetFactId(record, ByteOrderReader.ReadInt32(data, 8, index, 84));
-                SetFactType(record, InvokeNative(data, 12, 1, index, 84));
+                SetFactType(record, ByteOrderReader.ReadUtf8String(data, 12, 1, index, 84));
                 record.Description = ByteOrderReader.ReadInt32(data, 13, index, 84);
                 SetFactPlace(record, ByteOrderReader.ReadInt32(data, 17, index, 84));
                 record.Date = (DateValue)FormatDateParts(data, 21, index, 84);
@@ -107,7 +107,7 @@ namespace FamilyTreeImport4
                 SetFactCauseId(record, ByteOrderReader.ReadInt32(data, 39, index, 84));
                 SetFactCitation(record, ByteOrderReader.ReadInt32(data, 47, index, 84));
                 SetFactEndDate(record, FormatDateParts(data, 51, index, 84));
-                SetFactPrivate(record, InvokeNative(data, 65, 1, index, 84));
+                SetFactPrivate(record, ByteOrderReader.ReadUtf8String(data, 65, 1, index, 84));
                 documents.Add(record);
                 index++;
             }
@@ -127,11 +127,11 @@ namespace FamilyTreeImport4
                 record.SetIssue(ByteOrderReader.ReadInt32(data, 8, index, 60));
                 SetEventTypeId(record, ByteOrderReader.ReadInt32(data, 20, index, 60));
                 SetEventTypeShortTitle(record, ByteOrderReader.ReadAsciiString(data, 24, 9, index, 60));
-                record.Abbreviation = (string)InvokeNative(data, 34, 2, index, 60);
+                record.Abbreviation = (string)ByteOrderReader.ReadUtf8String(data, 34, 2, index, 60);
                 SetEventTypeAbbreviation(record, ByteOrderReader.ReadAsciiString(data, 37, 4, index, 60));
                 record.SetYear(ByteOrderReader.ReadByte(data, 44, index, 60));
                 SetTypedValueIndex(record, ByteOrderReader.ReadByte(data, 45, index, 60));
-                SetTypedValueType(record, InvokeNative(data, 46, 1, index, 60));
+                SetTypedValueType(record, ByteOrderReader.ReadUtf8String(data, 46, 1, index, 60));
                 abbreviations.Add(record);
                 index++;
             }
@@ -210,7 +210,7 @@ namespace FamilyTreeImport4
                 SetFileValue4(record, ByteOrderReader.ReadInt32(data, 16, index, 64));
                 SetFileValue5(record, ByteOrderReader.ReadInt32(data, 20, index, 64));
                 SetFileValue6(record, ByteOrderReader.ReadInt32(data, 24, index, 64));
-                record.Type = (string)InvokeNative(data, 28, 1, index, 64);
+                record.Type = (string)ByteOrderReader.ReadUtf8String(data, 28, 1, index, 64);
                 SetFileByte(record, ByteOrderReader.ReadByte(data, 29, index, 64));
                 // One byte packs several flags.
                 byte flags = ByteOrderReader.ReadByte(data, 30, index, 64);
@@ -244,15 +244,15 @@ namespace FamilyTreeImport4
             ((DatabaseRoot)currentRecord).SetDependentCount(ByteOrderReader.ReadInt32(header, 14, 0, 1));
             SetHeaderNumber1(currentRecord, ByteOrderReader.ReadInt32(header, 30, 0, 1));
             SetHeaderNumber2(currentRecord, ByteOrderReader.ReadInt32(header, 268, 0, 1));
-            SetHeaderText1(currentRecord, InvokeNative(header, 416, 60, 0, 0));
-            SetHeaderText2(currentRecord, InvokeNative(header, 477, 60, 0, 0));
+            SetHeaderText1(currentRecord, ByteOrderReader.ReadUtf8String(header, 416, 60, 0, 0));
+            SetHeaderText2(currentRecord, ByteOrderReader.ReadUtf8String(header, 477, 60, 0, 0));
             SetHeaderText3(currentRecord, ByteOrderReader.ReadAsciiString(header, 538, 60, 0, 0));
             SetHeaderText4(currentRecord, ByteOrderReader.ReadAsciiString(header, 599, 60, 0, 0));
-            ((DatabaseRoot)currentRecord).SetMiddleName((string)InvokeNative(header, 660, 60, 0, 0));
-            SetHeaderText5(currentRecord, InvokeNative(header, 782, 60, 0, 0));
-            SetHeaderText6(currentRecord, InvokeNative(header, 843, 25, 0, 0));
+            ((DatabaseRoot)currentRecord).SetMiddleName((string)ByteOrderReader.ReadUtf8String(header, 660, 60, 0, 0));
+            SetHeaderText5(currentRecord, ByteOrderReader.ReadUtf8String(header, 782, 60, 0, 0));
+            SetHeaderText6(currentRecord, ByteOrderReader.ReadUtf8String(header, 843, 25, 0, 0));
             SetHeaderText7(currentRecord, ByteOrderReader.ReadAsciiString(header, 869, 12, 0, 0));
-            SetHeaderText8(currentRecord, InvokeNative(header, 1600, 60, 0, 0));
+            SetHeaderText8(currentRecord, ByteOrderReader.ReadUtf8String(header, 1600, 60, 0, 0));
             ((Stream)fileStream).Seek(0L, SeekOrigin.Begin);
         }
 
@@ -287,7 +287,7 @@ namespace FamilyTreeImport4
                     entry.SetLength(ByteOrderReader.ReadInt32(data, start, 0, 1));
                     SetExtraKind(entry, ByteOrderReader.ReadInt32(data, start, 4, 1));
                     entry.SetStart(ByteOrderReader.ReadInt32(data, start, 8, 1));
-                    SetExtraText(entry, InvokeNative(data, start + 13, length, 0, 0));
+                    SetExtraText(entry, ByteOrderReader.ReadUtf8String(data, start + 13, length, 0, 0));
                     indexEntries.Add(start + pageOffset, entry);
                 }
                 // This steps past the terminating zero so the next header starts on the following

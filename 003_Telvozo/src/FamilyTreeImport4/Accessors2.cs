@@ -228,7 +228,7 @@ namespace FamilyTreeImport4
 			for (int i = 0; i < ((Array)a).Length / 298; i++)
 			{
 				PersonRecord person = new PersonRecord();
-				SetPersonSex(person, InvokeNative(a, 0, 1, i, 298));
+				SetPersonSex(person, ByteOrderReader.ReadUtf8String(a, 0, 1, i, 298));
 				SetPersonSurname(person, ByteOrderReader.ReadInt32(a, 1, i, 298));
 				person.SetBirthYear(ByteOrderReader.ReadInt32(a, 5, i, 298));
 				person.SetBirthMonth(ByteOrderReader.ReadInt32(a, 9, i, 298));
@@ -270,7 +270,7 @@ namespace FamilyTreeImport4
 				SetPersonAlternateId(person, ByteOrderReader.ReadInt32(a, 234, i, 298));
 				SetPersonCreated(person, CreateDateTime(a, 254, i, 298));
 				SetPersonModified(person, CreateDateTime(a, 258, i, 298));
-				SetPersonUpdatedBy(person, InvokeNative(a, 271, 10, i, 298));
+				SetPersonUpdatedBy(person, ByteOrderReader.ReadUtf8String(a, 271, 10, i, 298));
 				SetPersonPrivate(person, ByteOrderReader.ReadAsciiString(a, 281, 12, i, 298));
 				personRecords.Add(person);
 			}
@@ -312,7 +312,7 @@ namespace FamilyTreeImport4
 				namePart.SetNameOrder(ByteOrderReader.ReadInt32(a, 0, i, 256));
 				SetNamePartLast(namePart, ByteOrderReader.ReadInt32(a, 4, i, 256));
 				namePart.PersonId = ByteOrderReader.ReadInt32(a, 8, i, 256);
-				SetNamePartValue(namePart, InvokeNative(a, 12, 244, i, 256));
+				SetNamePartValue(namePart, ByteOrderReader.ReadUtf8String(a, 12, 244, i, 256));
 				nameParts.Add(namePart);
 			}
 		}

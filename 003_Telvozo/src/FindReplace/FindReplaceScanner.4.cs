@@ -12,13 +12,13 @@ namespace FindReplace
             // Story is checked before ApplyReplaceItem runs and before the ObjectBase cast at line
             // 22. A story match never computes replacement text here and never needs to be an
             // ObjectBase. Keep this block first.
-            if (csgo(item) is Story)
+            if (GetFindReplaceOriginalItem(item) is Story)
             {
                 // Like ParentChildLink, Author and SourceRepositoryCitation, this branch tests
                 // replaceItem.Type rather than the field label from csgy. Switching it to the
                 // other source would change which matches are written.
                 if (AreStringsEqual(replaceItem.Type, Localization3.StringTable.cwao(58856)))
-                    csgw(item);
+                    ResetCachedItem(item);
                 return;
             }
 
@@ -28,7 +28,7 @@ namespace FindReplace
             // This cast throws for any target that is neither a Story nor an ObjectBase. Each
             // branch after this one uses "as", so a target of an unlisted type falls through and
             // nothing is written.
-            ObjectBase target = (ObjectBase) csgo(item);
+            ObjectBase target = (ObjectBase) GetFindReplaceOriginalItem(item);
             string field;
 
             // The type tests run in order, and the first match returns. If one listed type derives
@@ -41,7 +41,7 @@ namespace FindReplace
                 // strings. Elsewhere the code uses AreStringsEqual. Changing one form to the other
                 // can change which labels match.
                 if (replaceItem.Type == (string) GetCatalogEntry(140536))
-                    csgx(parentChildLink, text);
+                    SetParentChildModifier(parentChildLink, text);
                 return;
             }
 
@@ -51,7 +51,7 @@ namespace FindReplace
                 // A field label that matches none of the entries in a branch writes nothing and
                 // still returns. An unknown field is silently skipped rather than passed on to a
                 // later type.
-                if (AreStringsEqual(csgy(item), GetCatalogEntry(140590)))
+                if (AreStringsEqual(GetFindReplaceType(item), GetCatalogEntry(140590)))
                     familyChildLink.CustomStatus = text;
                 return;
             }
@@ -59,8 +59,8 @@ namespace FindReplace
             MtDNASNP mtDnaSnp = target as MtDNASNP;
             if (mtDnaSnp != null)
             {
-                if (AreStringsEqual(csgy(item), GetCatalogEntry(181100)))
-                    csgz(mtDnaSnp, text);
+                if (AreStringsEqual(GetFindReplaceType(item), GetCatalogEntry(181100)))
+                    SetMtDnaSnpDifference(mtDnaSnp, text);
                 return;
             }
 
@@ -70,11 +70,11 @@ namespace FindReplace
                 // Each DNA record type has its own set of labels. Several catalog ids, such as
                 // 180896, 180932 and 180952, are shared between the Y and autosomal SNP branches,
                 // so the record type and the label together pick the setter.
-                field = (string) csgy(item);
+                field = (string) GetFindReplaceType(item);
                 if (field == (string) GetCatalogEntry(180896))
-                    csha(yDnaSnp, text);
+                    SetYDnaSnpRsid(yDnaSnp, text);
                 else if (AreStringsEqual(field, GetCatalogEntry(180932)))
-                    cshb(yDnaSnp, text);
+                    SetYDnaSnpPosition(yDnaSnp, text);
                 else if (AreStringsEqual(field, GetCatalogEntry(180952)))
                     yDnaSnp.Genotype = text;
                 return;
@@ -83,13 +83,13 @@ namespace FindReplace
             AtDNASNP atDnaSnp = target as AtDNASNP;
             if (atDnaSnp != null)
             {
-                field = (string) csgy(item);
+                field = (string) GetFindReplaceType(item);
                 if (AreStringsEqual(field, GetCatalogEntry(180896)))
-                    cshc(atDnaSnp, text);
+                    SetAtDnaSnpRsid(atDnaSnp, text);
                 else if (field == Localization3.StringTable.cwao(180908))
-                    cshd(atDnaSnp, text);
+                    SetAtDnaSnpChromosome(atDnaSnp, text);
                 else if (AreStringsEqual(field, Localization3.StringTable.cwao(180932)))
-                    cshe(atDnaSnp, text);
+                    SetAtDnaSnpPosition(atDnaSnp, text);
                 else if (AreStringsEqual(field, GetCatalogEntry(180952)))
                     atDnaSnp.Genotype = text;
                 return;
@@ -98,171 +98,171 @@ namespace FindReplace
             YDNASTR yDnaStr = target as YDNASTR;
             if (yDnaStr != null)
             {
-                field = (string) csgy(item);
+                field = (string) GetFindReplaceType(item);
                 if (AreStringsEqual(field, Localization3.StringTable.cwao(180990)))
-                    cshf(yDnaStr, text);
+                    SetYDnaStrMarker(yDnaStr, text);
                 else if (AreStringsEqual(field, GetCatalogEntry(180972)))
-                    cshg(yDnaStr, text);
+                    SetYDnaStrRepeats(yDnaStr, text);
                 return;
             }
 
             AtDNASTR atDnaStr = target as AtDNASTR;
             if (atDnaStr != null)
             {
-                field = (string) csgy(item);
+                field = (string) GetFindReplaceType(item);
                 if (field == (string) GetCatalogEntry(180990))
-                    cshh(atDnaStr, text);
+                    SetAtDnaStrMarker(atDnaStr, text);
                 else if (field == (string) GetCatalogEntry(180972))
-                    cshi(atDnaStr, text);
+                    SetAtDnaStrRepeats(atDnaStr, text);
                 return;
             }
 
             MtDNA mtDna = target as MtDNA;
             if (mtDna != null)
             {
-                field = (string) csgy(item);
+                field = (string) GetFindReplaceType(item);
                 // cshj is called with MtDNA, YDNA and AtDNA targets, so any change to it affects
                 // all three DNA record kinds.
                 if (AreStringsEqual(field, GetCatalogEntry(50098)))
-                    cshj(mtDna, text);
+                    SetDnaTestName(mtDna, text);
                 else if (AreStringsEqual(field, GetCatalogEntry(49730)))
                     mtDna.Description = text;
                 else if (AreStringsEqual(field, GetCatalogEntry(156430)))
-                    cshk(mtDna, text);
+                    SetMtDnaHaplogroup(mtDna, text);
                 else if (AreStringsEqual(field, GetCatalogEntry(181034)))
                     mtDna.ReferenceSample = text;
                 else if (AreStringsEqual(field, GetCatalogEntry(181006)))
-                    cshl(mtDna, text);
+                    SetMtDnaFullSequence(mtDna, text);
                 return;
             }
 
             YDNA yDna = target as YDNA;
             if (yDna != null)
             {
-                field = (string) csgy(item);
+                field = (string) GetFindReplaceType(item);
                 if (AreStringsEqual(field, GetCatalogEntry(50098)))
-                    cshj(yDna, text);
+                    SetDnaTestName(yDna, text);
                 else if (field == (string) GetCatalogEntry(49730))
-                    cshm(yDna, text);
+                    SetDnaTestDescription(yDna, text);
                 else if (AreStringsEqual(field, GetCatalogEntry(156430)))
-                    cshn(yDna, text);
+                    SetYDnaHaplogroup(yDna, text);
                 return;
             }
 
             AtDNA atDna = target as AtDNA;
             if (atDna != null)
             {
-                field = (string) csgy(item);
+                field = (string) GetFindReplaceType(item);
                 if (field == Localization3.StringTable.cwao(50098))
-                    cshj(atDna, text);
+                    SetDnaTestName(atDna, text);
                 else if (AreStringsEqual(field, Localization3.StringTable.cwao(49730)))
-                    cshm(atDna, text);
+                    SetDnaTestDescription(atDna, text);
                 return;
             }
 
             Author author = target as Author;
             if (author != null)
             {
-                // Author uses replaceItem.Type, not csgy(item), so only the match type decides
+                // Author uses replaceItem.Type, not GetFindReplaceType(item), so only the match type decides
                 // whether csho is called.
                 if (AreStringsEqual(replaceItem.Type, Localization3.StringTable.cwao(50098)))
-                    csho(author, text);
+                    SetAuthorName(author, text);
                 return;
             }
 
             Place place = target as Place;
             if (place != null)
             {
-                field = (string) csgy(item);
+                field = (string) GetFindReplaceType(item);
                 if (AreStringsEqual(field, GetCatalogEntry(261992)))
-                    cshp(place, text);
+                    SetPlaceLatitude(place, text);
                 else if (field == (string) GetCatalogEntry(262012))
-                    cshq(place, text);
+                    SetPlaceLongitude(place, text);
                 else if (field == Localization3.StringTable.cwao(49730))
                     place.Description = text;
                 else if (AreStringsEqual(field, Localization3.StringTable.cwao(261976)))
-                    cshr(place, text);
+                    SetPlaceFormat(place, text);
                 else if (AreStringsEqual(field, GetCatalogEntry(140422)))
-                    cshs(place, text);
+                    SetPlaceLanguage(place, text);
                 return;
             }
 
             Association association = target as Association;
             if (association != null)
             {
-                field = (string) csgy(item);
+                field = (string) GetFindReplaceType(item);
                 if (AreStringsEqual(field, Localization3.StringTable.cwao(181220)))
-                    csht(association, text);
+                    SetAssociationPersonName(association, text);
                 else if (AreStringsEqual(field, GetCatalogEntry(181256)))
-                    cshu(association, text);
+                    SetAssociationCustomRole(association, text);
                 return;
             }
 
             Address address = target as Address;
             if (address != null)
             {
-                field = (string) csgy(item);
+                field = (string) GetFindReplaceType(item);
                 if (AreStringsEqual(field, Localization3.StringTable.cwao(49532)))
-                    cshv(address, text);
+                    SetAddressDetails(address, text);
                 else if (AreStringsEqual(field, Localization3.StringTable.cwao(156384)))
-                    cshw(address, text);
+                    SetAddressWebsite(address, text);
                 else if (field == (string) GetCatalogEntry(49272))
-                    cshx(address, text);
+                    SetAddressPhone(address, text);
                 else if (AreStringsEqual(field, Localization3.StringTable.cwao(262066)))
                     address.Fax = text;
                 else if (AreStringsEqual(field, GetCatalogEntry(49286)))
-                    cshy(address, text);
+                    SetAddressEmail(address, text);
                 return;
             }
 
             FamilyProperties familyProperties = target as FamilyProperties;
             if (familyProperties != null)
             {
-                field = (string) csgy(item);
+                field = (string) GetFindReplaceType(item);
                 if (AreStringsEqual(field, GetCatalogEntry(168640)))
                     familyProperties.Title = text;
                 else if (AreStringsEqual(field, Localization3.StringTable.cwao(257126)))
                     familyProperties.Copyright = text;
                 else if (field == (string) GetCatalogEntry(140422))
-                    cshz(familyProperties, text);
+                    SetFamilyLanguage(familyProperties, text);
                 else if (AreStringsEqual(field, GetCatalogEntry(274498)))
-                    csia(familyProperties, text);
+                    SetFamilyPlaceFormat(familyProperties, text);
                 return;
             }
 
             Name name = target as Name;
             if (name != null)
             {
-                field = (string) csgy(item);
+                field = (string) GetFindReplaceType(item);
                 if (AreStringsEqual(field, Localization3.StringTable.cwao(257332)))
-                    csie(name, text);
+                    SetNameSuffix(name, text);
                 else if (AreStringsEqual(field, GetCatalogEntry(257378)))
-                    csii(name, text);
+                    SetNameMatronymic(name, text);
                 else if (AreStringsEqual(field, GetCatalogEntry(257348)))
-                    csig(name, text);
+                    SetNameSurnamePrefix(name, text);
                 else if (AreStringsEqual(field, GetCatalogEntry(257298)))
-                    csib(name, text);
+                    SetNameNames(name, text);
                 else if (AreStringsEqual(field, GetCatalogEntry(257426)))
-                    csih(name, text);
+                    SetNameCallName(name, text);
                 else if (AreStringsEqual(field, GetCatalogEntry(257402)))
-                    csij(name, text);
+                    SetNamePatronymic(name, text);
                 else if (AreStringsEqual(field, GetCatalogEntry(181204)))
-                    csid(name, text);
+                    SetNamePrefix(name, text);
                 else if (AreStringsEqual(field, GetCatalogEntry(257312)))
-                    csic(name, text);
+                    SetNameNickname(name, text);
                 else if (AreStringsEqual(field, GetCatalogEntry(49412)))
-                    csif(name, text);
+                    SetNameSurname(name, text);
                 else if (AreStringsEqual(field, GetCatalogEntry(257446)))
-                    csik(name, text);
+                    SetNameCustomType(name, text);
                 return;
             }
 
             FlatNote note = target as FlatNote;
             if (note != null)
             {
-                field = (string) csgy(item);
+                field = (string) GetFindReplaceType(item);
                 if (AreStringsEqual(field, GetCatalogEntry(49782)))
-                    csil(note, text);
+                    SetFlatNoteText(note, text);
                 else if (AreStringsEqual(field, GetCatalogEntry(140422)))
                     note.Language = text;
                 return;
@@ -271,15 +271,15 @@ namespace FindReplace
             Citation citation = target as Citation;
             if (citation != null)
             {
-                field = (string) csgy(item);
+                field = (string) GetFindReplaceType(item);
                 if (AreStringsEqual(field, GetCatalogEntry(154028)))
-                    csim(citation, text);
+                    SetCitationPage(citation, text);
                 else if (AreStringsEqual(field, GetCatalogEntry(181256)))
-                    csin(citation, text);
+                    SetCitationCustomRole(citation, text);
                 else if (AreStringsEqual(field, Localization3.StringTable.cwao(257512)))
                     citation.CustomEvent = text;
                 else if (AreStringsEqual(field, GetCatalogEntry(257478)))
-                    csio(citation, text);
+                    SetCitationCustomReference(citation, text);
                 return;
             }
 
@@ -287,101 +287,101 @@ namespace FindReplace
             if (sourceRepositoryCitation != null)
             {
                 // Like the Story, ParentChildLink and Author branches, this one takes the label
-                // from replaceItem.Type instead of csgy(item).
+                // from replaceItem.Type instead of GetFindReplaceType(item).
                 field = replaceItem.Type;
                 if (field == Localization3.StringTable.cwao(154004))
-                    csip(sourceRepositoryCitation, text);
+                    SetSourceRepositoryCallNumber(sourceRepositoryCitation, text);
                 else if (AreStringsEqual(field, GetCatalogEntry(182740)))
-                    csiq(sourceRepositoryCitation, text);
+                    SetSourceRepositoryCustomMultimediaType(sourceRepositoryCitation, text);
                 return;
             }
 
             Source source = target as Source;
             if (source != null)
             {
-                field = (string) csgy(item);
+                field = (string) GetFindReplaceType(item);
                 if (field == Localization3.StringTable.cwao(257218))
-                    csir(source, text);
+                    SetSourceAbbreviation(source, text);
                 else if (AreStringsEqual(field, GetCatalogEntry(153448)))
-                    csis(source, text);
+                    SetSourceAuthor(source, text);
                 else if (AreStringsEqual(field, GetCatalogEntry(153642)))
-                    csit(source, text);
+                    SetSourcePublisher(source, text);
                 else if (AreStringsEqual(field, GetCatalogEntry(168640)))
-                    csiu(source, text);
+                    SetSourceTitle(source, text);
                 else if (AreStringsEqual(field, GetCatalogEntry(213066)))
-                    csiv(source, text);
+                    SetSourceResponsibleAgency(source, text);
                 return;
             }
 
             Fact fact = target as Fact;
             if (fact != null)
             {
-                field = (string) csgy(item);
-                // The field for id 49532 is written only when csfa(fact) returns true. Otherwise
+                field = (string) GetFindReplaceType(item);
+                // The field for id 49532 is written only when IsObjectValid(fact) returns true. Otherwise
                 // the match is dropped, and the other Fact labels are not tried because this is an
                 // else-if chain.
                 if (AreStringsEqual(field, GetCatalogEntry(49532)))
                 {
-                    if (csfa(fact))
-                        csiw(fact, text);
+                    if (IsObjectValid(fact))
+                        SetFactDetails(fact, text);
                 }
                 else if (AreStringsEqual(field, GetCatalogEntry(213148)))
-                    csix(fact, text);
+                    SetFactCause(fact, text);
                 else if (AreStringsEqual(field, Localization3.StringTable.cwao(212772)))
-                    csiy(fact, text);
+                    SetFactTagType(fact, text);
                 else if (AreStringsEqual(field, GetCatalogEntry(213066)))
-                    csiz(fact, text);
+                    SetFactResponsibleAgency(fact, text);
                 else if (AreStringsEqual(field, GetCatalogEntry(213104)))
-                    csja(fact, text);
+                    SetFactReligiousAffiliation(fact, text);
                 return;
             }
 
             Repository repository = target as Repository;
             if (repository != null)
             {
-                if ((string) csgy(item) == Localization3.StringTable.cwao(168640))
-                    csjb(repository, text);
+                if ((string) GetFindReplaceType(item) == Localization3.StringTable.cwao(168640))
+                    SetRepositoryTitle(repository, text);
                 return;
             }
 
             Task task = target as Task;
             if (task != null)
             {
-                field = (string) csgy(item);
+                field = (string) GetFindReplaceType(item);
                 if (AreStringsEqual(field, Localization3.StringTable.cwao(168640)))
                     task.Title = text;
                 else if (AreStringsEqual(field, GetCatalogEntry(257166)))
-                    csjc(task, text);
+                    SetTaskComments(task, text);
                 else if (AreStringsEqual(field, GetCatalogEntry(153664)))
                     task.Location = text;
                 else if (field == Localization3.StringTable.cwao(49730))
                     task.Description = text;
                 else if (AreStringsEqual(field, GetCatalogEntry(257186)))
-                    csjh(task, text);
+                    SetTaskCustomPriority(task, text);
                 else if (AreStringsEqual(field, GetCatalogEntry(257148)))
-                    csjd(task, text);
+                    SetTaskResults(task, text);
                 else if (AreStringsEqual(field, GetCatalogEntry(302792)))
-                    csje(task, text);
+                    SetTaskCategory(task, text);
                 else if (AreStringsEqual(field, GetCatalogEntry(181140)))
-                    csjf(task, text);
+                    SetTaskType(task, text);
                 else if (AreStringsEqual(field, GetCatalogEntry(140590)))
-                    csjg(task, text);
+                    SetTaskCustomStatus(task, text);
                 return;
             }
 
             PackagedFile file = target as PackagedFile;
             if (file != null)
             {
-                field = (string) csgy(item);
-                // The title and description go through csfy(file), but the 182740 field is written
+                field = (string) GetFindReplaceType(item);
+                // The title and description go through GetPackagedFileProperties(file), but the 182740 field is written
                 // to file.Properties directly. The description path also casts csfy's result to
                 // PackagedFileProperties and throws if it is anything else.
                 if (AreStringsEqual(field, GetCatalogEntry(168640)))
-                    csji(csfy(file), text);
+                    SetPackagedFileTitle(GetPackagedFileProperties(file), text);
                 else if (AreStringsEqual(field, GetCatalogEntry(49730)))
-                    ((PackagedFileProperties) csfy(file)).Description = text;
+                    ((PackagedFileProperties) GetPackagedFileProperties(file)).Description = text;
                 else if (AreStringsEqual(field, GetCatalogEntry(182740)))
-                    csjj(file.Properties, text);
+                    SetPackagedFileCustomMultimediaType(file.Properties, text);
                 return;
             }
 
@@ -390,9 +390,9 @@ namespace FindReplace
             CustomDate customDate = target as CustomDate;
             if (customDate != null)
             {
-                field = (string) csgy(item);
+                field = (string) GetFindReplaceType(item);
                 if (AreStringsEqual(field, GetCatalogEntry(166492)))
-                    csjk(customDate, text);
+                    SetCustomDateInterpretedText(customDate, text);
                 else if (AreStringsEqual(field, Localization3.StringTable.cwao(49782)))
                     customDate.Text = text;
                 return;
@@ -403,8 +403,8 @@ namespace FindReplace
             {
                 // AgeAtEvent is the last branch, so it needs no return. Any branch added after it
                 // must not assume an AgeAtEvent target reaches that point.
-                if (AreStringsEqual(csgy(item), GetCatalogEntry(49782)))
-                    csjl(ageAtEvent, text);
+                if (AreStringsEqual(GetFindReplaceType(item), GetCatalogEntry(49782)))
+                    SetAgeAtEventText(ageAtEvent, text);
             }
         }
     }

@@ -45,7 +45,7 @@ namespace FindReplace
 
             // csjm receives the results collection before anything is scanned, so that step always
             // comes ahead of the first match being added.
-            csjm(findresults);
+            ClearFindReplaceItems(findresults);
 
             // People and multimedia pass through predicate filters first, so only those the
             // filters accept are searched; sources, repositories, tasks and authors are searched
@@ -58,9 +58,9 @@ namespace FindReplace
             {
                 Process(file, ref findresults);
             }
-            // csjn() is cast to FamilyTreeContext and used in the same way as
+            // GetCubInstance() is cast to FamilyTreeContext and used in the same way as
             // FamilyTreeContext.Instance in the other loops.
-            foreach (Source source in ((FamilyTreeContext)csjn()).Sources)
+            foreach (Source source in ((FamilyTreeContext)GetCubInstance()).Sources)
             {
                 Process(source, ref findresults);
             }
@@ -68,13 +68,13 @@ namespace FindReplace
             {
                 Process(repository, ref findresults);
             }
-            foreach (Task task in ((FamilyTreeContext)csjn()).Tasks)
+            foreach (Task task in ((FamilyTreeContext)GetCubInstance()).Tasks)
             {
                 Process(task, ref findresults);
             }
             // The authors collection is reached through csjo and csjp on the context and cast to
             // Collection<Author>; the cast throws if those calls return some other type.
-            foreach (Author author in (Collection<Author>)csjp(csjo(csjn())))
+            foreach (Author author in (Collection<Author>)GetAuthorCollection(GetFamily(GetCubInstance())))
             {
                 Process(author, ref findresults);
             }
@@ -85,13 +85,13 @@ namespace FindReplace
             {
                 Process(relationship, ref findresults);
             }
-            foreach (SpouseLink relationship in ((FamilyTreeContext)csjn()).Relationships.OfType<SpouseLink>())
+            foreach (SpouseLink relationship in ((FamilyTreeContext)GetCubInstance()).Relationships.OfType<SpouseLink>())
             {
                 Process(relationship, ref findresults);
             }
             // The tree's own properties are a single object rather than a collection, so they get
             // one Process call, after every collection has been scanned.
-            Process((FamilyProperties)csjq(csjo(csjn())), ref findresults);
+            Process((FamilyProperties)GetDataFamilyProperties(GetFamily(GetCubInstance())), ref findresults);
         }
 
         /// <summary>
