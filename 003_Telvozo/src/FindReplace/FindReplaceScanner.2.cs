@@ -108,19 +108,19 @@ namespace FindReplace
             Process(f as ICitation, ref items, p);
 
             Match(f.Cause, ref items, GetCatalogEntry(213148), Resources.PersonDetails_Cause, f, p, null);
-            Match(f.ReligiousAffiliation, ref items, GetCatalogEntry(213104), GetReligiousAffiliationResource(), f, p, null);
-            Match(GetFactResponsibleAgency(f), ref items, GetCatalogEntry(213066), GetResponsibleAgencyResource(), f, p, null);
+            Match(f.ReligiousAffiliation, ref items, GetCatalogEntry(213104), GetReligiousAffiliationLabel(), f, p, null);
+            Match(GetFactResponsibleAgency(f), ref items, GetCatalogEntry(213066), GetResponsibleAgencyLabel(), f, p, null);
 
             // The age object is passed as the matched item and the fact as its parent, so a
             // replacement lands on the age rather than on the fact.
-            Match(GetAgeText(f.AgeAtEvent), ref items, GetCatalogEntry(49782), Resources.PersonDetails_AgeAtEvent, f.AgeAtEvent, f, null);
+            Match(GetAgeAtEventText(f.AgeAtEvent), ref items, GetCatalogEntry(49782), Resources.PersonDetails_AgeAtEvent, f.AgeAtEvent, f, null);
             foreach (AgeAtEvent age in f.Ages)
-                Match(GetAgeText(age), ref items, GetCatalogEntry(49782), GetAgeResource(), age, f, null);
+                Match(GetAgeAtEventText(age), ref items, GetCatalogEntry(49782), GetAgeAtEventLabel(), age, f, null);
 
             // The description is searched only when the fact has one. This avoids matching a
             // missing value.
-            if (HasFactDescription(f))
-                Match(GetFactDescription(f), ref items, GetCatalogEntry(49532), Resources.PersonDetails_Details, f, p, null);
+            if (IsObjectValid(f))
+                Match(GetFactDetails(f), ref items, GetCatalogEntry(49532), Resources.PersonDetails_Details, f, p, null);
 
             Process(f.Date, ref items, f);
             Process(f.PlaceDetails, ref items, f);
@@ -154,19 +154,19 @@ namespace FindReplace
 
             Process(c as INote, ref items, c, null);
 
-            foreach (FlatNote flatNote in c.FlatNotes.FlatNotes)
-                Process(flatNote, flatNote, ref items, c, GetFlatNoteResource());
+            foreach (FlatNote flatNote in c.ActualTexts.FlatNotes)
+                Process(flatNote, flatNote, ref items, c, GetCitationsTextLabel());
 
             if (c.Role == Role.Custom)
                 Match(c.CustomRole, ref items, GetCatalogEntry(181256), Resources.Citations_CustomRole, c, p, null);
 
-            var eventType = c.EventTypeInfo.Enum;
+            var eventType = c.Event;
             // The custom event text is searched only for the generic EVEN and FACT event types.
             // Other types store no free text here.
             if (eventType == EventType.EVEN || eventType == EventType.FACT)
                 Match(c.CustomEvent, ref items, GetCatalogEntry(257512), Resources.Citations_CustomEvent, c, p, null);
 
-            Match(c.ContributorNote, ref items, GetCatalogEntry(257478), Resources.Citations_CustomReference, c, p, null);
+            Match(c.CustomReference, ref items, GetCatalogEntry(257478), Resources.Citations_CustomReference, c, p, null);
 
             Process(c.Date, ref items, c);
         }
@@ -186,8 +186,8 @@ namespace FindReplace
 
             // The participant is matched only when it refers to something, so empty participant
             // links produce no entry.
-            if (HasReference(GetAssociationParticipant(a)))
-                Match(a.Participant, ref items, GetCatalogEntry(181220), Resources.PersonDetails_Name, a, f, p);
+            if (!IsBlankString(GetAssociationPersonId(a)))
+                Match(a.PersonName, ref items, GetCatalogEntry(181220), Resources.PersonDetails_Name, a, f, p);
         }
 
         private static void Process(Association a, ref CustomObservableCollection<FindReplaceItem> items, ObjectBase p)
@@ -198,8 +198,8 @@ namespace FindReplace
             if (a.Role == Role.Custom)
                 Match(a.CustomRole, ref items, GetCatalogEntry(181256), Resources.Citations_CustomRole, a, p, null);
 
-            if (HasReference(GetAssociationParticipant(a)))
-                Match(a.Participant, ref items, GetCatalogEntry(181220), GetParticipantResource(), a, p, null);
+            if (!IsBlankString(GetAssociationPersonId(a)))
+                Match(a.PersonName, ref items, GetCatalogEntry(181220), GetPersonNameLabel(), a, p, null);
         }
 
         private static void Process(PackagedFile m, ref CustomObservableCollection<FindReplaceItem> items)
@@ -216,7 +216,7 @@ namespace FindReplace
             if (m.Properties.MultimediaType == MultimediaType.Custom)
                 Match(m.Properties.CustomMultimediaType, ref items, GetCatalogEntry(182740), Resources.CustomMultimediaType_Title, m, null, null);
 
-            Process(m.Properties.MultimediaDate, ref items, m);
+            Process(m.Properties.Date, ref items, m);
             Process(m as INote, ref items, m, null);
             Process(m as ICitation, ref items, m);
             Process(m as ILastSaved, ref items, m);

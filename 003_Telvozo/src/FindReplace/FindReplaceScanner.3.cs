@@ -14,12 +14,12 @@ namespace FindReplace {
             }
 
             // With no search pattern there is nothing to match, so no items are added.
-            if (IsEmptyValue(CachedStateOne)) {
+            if (IsEmptyString(CachedStateOne)) {
                 return;
             }
 
-            string content = (string)GetPropertyValue(s, GetCatalogEntry(14472));
-            IEnumerator enumerator = (IEnumerator)GetMatchEnumerator(MatchRegex(content, CachedStateOne, cryz));
+            string content = (string)InvokeBinaryOperation(s, GetCatalogEntry(14472));
+            IEnumerator enumerator = (IEnumerator)GetMatchEnumerator(MatchRegex(content, CachedStateOne, regexOptions));
 
             try {
                 while (AdvanceEnumerator(enumerator)) {
@@ -27,7 +27,7 @@ namespace FindReplace {
 
                     // The snippet window is 25 characters before the hit, clamped at 0; e.g. a hit
                     // at index 10 gives start 0, a hit at 100 gives start 75.
-                    int start = GetMaximum(0, GetCaptureIndex(match) - 25);
+                    int start = LargerOf(0, GetCaptureIndex(match) - 25);
                     // The end is measured from the match start plus the length of CachedStateOne,
                     // not the match length, so a pattern with wildcards can cut the snippet short
                     // or run past the hit; clamped to content.Length.
@@ -42,8 +42,8 @@ namespace FindReplace {
                         Type = (string)GetCatalogEntry(58856)
                     };
 
-                    SetItemDisplayType(item, GetStoryDisplayType());
-                    SetItemOriginalText(item, FormatText(GetCurrentCulture(), GetCatalogEntry(302778), Substring9(content, start, end - start)));
+                    SetFindReplaceDisplayType(item, GetStoryTypeLabel());
+                    SetItemOriginalText(item, FormatWithProvider(GetCurrentCulture(), GetCatalogEntry(302778), Substring9(content, start, end - start)));
                     SetItemOriginalItem(item, s);
                     SetItemPrimaryContext(item, p);
                     SetItemIndex(item, GetCaptureIndex(match));
@@ -66,15 +66,15 @@ namespace FindReplace {
         /// snippet.
         /// </summary>
         private static void Match(object searchString, ref Telvozo.MyFamilyTree.CustomObservableCollection<Telvozo.MyFamilyTree.FindReplaceItem> results, object type, object displayType, object item, Telvozo.MyFamilyTree.ObjectBase primary = null, Telvozo.MyFamilyTree.ObjectBase secondary = null) {
-            if (IsEmptyValue(searchString)) {
+            if (IsEmptyString(searchString)) {
                 return;
             }
 
-            if (IsEmptyValue(CachedStateOne)) {
+            if (IsEmptyString(CachedStateOne)) {
                 return;
             }
 
-            IEnumerator enumerator = (IEnumerator)GetMatchEnumerator(MatchRegex(searchString, CachedStateOne, cryz));
+            IEnumerator enumerator = (IEnumerator)GetMatchEnumerator(MatchRegex(searchString, CachedStateOne, regexOptions));
 
             try {
                 while (AdvanceEnumerator(enumerator)) {
@@ -88,7 +88,7 @@ namespace FindReplace {
                     SetItemOriginalText(result, searchString);
                     SetItemOriginalItem(result, item);
                     SetItemPrimaryContext(result, primary);
-                    SetItemSecondaryContext(result, secondary);
+                    SetFindReplaceSecondaryContext(result, secondary);
                     SetItemIndex(result, GetCaptureIndex(match));
                     SetItemLength(result, GetCaptureLength(match));
 
@@ -112,21 +112,21 @@ namespace FindReplace {
             ReplaceState state = new ReplaceState();
             state.Item = (Telvozo.MyFamilyTree.FindReplaceItem)replaceItem;
 
-            Telvozo.MyFamilyTree.FlatNote note = GetItemOriginalItem(state.Item) as Telvozo.MyFamilyTree.FlatNote;
+            Telvozo.MyFamilyTree.FlatNote note = GetFindReplaceOriginalItem(state.Item) as Telvozo.MyFamilyTree.FlatNote;
 
-            if (note != null && (string)GetNoteType(note) == (string)GetCatalogEntry(14098)) {
+            if (note != null && (string)GetFlatNoteFormat(note) == (string)GetCatalogEntry(14098)) {
                 var content = Storage.RichTextStorage.ReadFormattedText(note);
                 string text = content.Item1;
                 byte[] data = content.Item2;
 
-                byte[] replaced = Storage.RichTextStorage.ReplaceText(text, data, GetItemFindText(state.Item), GetItemReplaceText(state.Item), CachedStateTwo).Item2;
+                byte[] replaced = Storage.RichTextStorage.ReplaceText(text, data, GetFindReplaceIndex(state.Item), GetFindReplaceLength(state.Item), (string)CachedStateTwo).Item2;
 
-                return (string)DecodeText(GetTextEncoding(), replaced);
+                return (string)DecodeBytes(GetUtf8Encoding(), replaced);
             }
 
-            state.Item.OriginalText = Regex.Replace((string)GetItemOriginalText(state.Item), (string)CachedStateOne, new MatchEvaluator(state.EvaluateMatch), cryz);
+            state.Item.OriginalText = Regex.Replace((string)GetFindReplaceOriginalText(state.Item), (string)CachedStateOne, new MatchEvaluator(state.ReplaceMatch), regexOptions);
 
-            return (string)GetItemOriginalText(state.Item);
+            return (string)GetFindReplaceOriginalText(state.Item);
         }
 
         /// <summary>
@@ -134,7 +134,7 @@ namespace FindReplace {
         /// that are not stories are ignored.
         /// </summary>
         private static void ApplyReplaceToStory(object replaceItem) {
-            Telvozo.MyFamilyTree.Story story = GetItemOriginalItem(replaceItem) as Telvozo.MyFamilyTree.Story;
+            Telvozo.MyFamilyTree.Story story = GetFindReplaceOriginalItem(replaceItem) as Telvozo.MyFamilyTree.Story;
 
             if (story == null) {
                 return;
@@ -144,7 +144,7 @@ namespace FindReplace {
             string text = content.Item1;
             byte[] data = content.Item2;
 
-            byte[] replaced = Storage.RichTextStorage.ReplaceText(text, data, GetItemFindText(replaceItem), GetItemReplaceText(replaceItem), CachedStateTwo).Item2;
+            byte[] replaced = Storage.RichTextStorage.ReplaceText(text, data, GetFindReplaceIndex(replaceItem), GetFindReplaceLength(replaceItem), (string)CachedStateTwo).Item2;
 
             Storage.RichTextStorage.WriteStoryFile(story, replaced);
         }
@@ -155,7 +155,7 @@ namespace FindReplace {
         /// </summary>
         private static string SelectTextAtIndex(object match, object text, int index) {
             if (GetCaptureIndex(match) != index) {
-                return (string)GetMatchValue(match);
+                return (string)GetCaptureValue(match);
             }
 
             return (string)text;

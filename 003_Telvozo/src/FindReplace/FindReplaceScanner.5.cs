@@ -39,7 +39,7 @@ namespace FindReplace
             // The regex options, search value and options object go into static fields before any
             // scanning, because Process reads them from there rather than taking them as
             // arguments. Two scans running at once would overwrite each other's settings.
-            cryz = regexOptions;
+            FindReplaceScanner.regexOptions = regexOptions;
             CachedStateOne = x;
             Options = findreplaceitem;
 

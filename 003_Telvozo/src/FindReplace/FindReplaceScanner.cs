@@ -172,7 +172,7 @@ namespace FindReplace
             // text only and the indexes above refer to that text.
             string txt = StoryConverter.ExtractFormattedText(t, "TEXT");
             // Each regex hit becomes its own item, so one note can add several items.
-            foreach (Match m in Regex.Matches(txt, (string)CachedStateOne, cryz))
+            foreach (Match m in Regex.Matches(txt, (string)CachedStateOne, regexOptions))
             {
                 // Excerpt window of 25 characters either side, clamped to the text. The end is
                 // measured from the pattern's length, not the match's. For example, with a

@@ -9,6 +9,9 @@ namespace FindReplace
     {
         private static RegexOptions regexOptions;
         private static object Options;
+        private static object CachedStateOne;
+        private static object CachedStateTwo;
+        private static object CurrentState;
 
         /// <summary>
         /// Walks every searchable part of one person and appends each field that matches to items,
