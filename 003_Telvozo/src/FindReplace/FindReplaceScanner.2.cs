@@ -139,12 +139,12 @@ namespace FindReplace
             // no match.
             if (type == DateDescriptor.Interpreted)
             {
-                Match(d.Original, ref items, GetCatalogEntry(166492), Resources.Dates_Original, d, p, null);
+                Match(d.InterpretedText, ref items, GetCatalogEntry(166492), Resources.Dates_Original, d, p, null);
                 return;
             }
 
             if (type == DateDescriptor.TextOnly)
-                Match(d.TextOnly, ref items, GetCatalogEntry(49782), Resources.Dates_TextOnly, d, p, null);
+                Match(d.Text, ref items, GetCatalogEntry(49782), Resources.Dates_TextOnly, d, p, null);
         }
 
         private static void Process(Citation c, ref CustomObservableCollection<FindReplaceItem> items, ObjectBase p)
@@ -155,7 +155,7 @@ namespace FindReplace
             Process(c as INote, ref items, c, null);
 
             foreach (FlatNote flatNote in c.ActualTexts.FlatNotes)
-                Process(flatNote, flatNote, ref items, c, GetCitationsTextLabel());
+                Process(flatNote, flatNote, ref items, c, (string)GetCitationsTextLabel());
 
             if (c.Role == Role.Custom)
                 Match(c.CustomRole, ref items, GetCatalogEntry(181256), Resources.Citations_CustomRole, c, p, null);
@@ -211,7 +211,7 @@ namespace FindReplace
 
             Match(m.Properties.Title, ref items, GetCatalogEntry(168640), Resources.Properties_Title, m, null, null);
             Match(m.Properties.Description, ref items, GetCatalogEntry(49730), Resources.Properties_Description, m, null, null);
-            Process(m.Properties.Place, ref items, m);
+            Process(m.Properties.PlaceDetails, ref items, m);
 
             if (m.Properties.MultimediaType == MultimediaType.Custom)
                 Match(m.Properties.CustomMultimediaType, ref items, GetCatalogEntry(182740), Resources.CustomMultimediaType_Title, m, null, null);

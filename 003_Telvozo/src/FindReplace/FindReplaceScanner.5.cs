@@ -50,11 +50,11 @@ namespace FindReplace
             // People and multimedia pass through predicate filters first, so only those the
             // filters accept are searched; sources, repositories, tasks and authors are searched
             // with no filter.
-            foreach (Person person in FamilyTreeContext.Instance.People.Where(FilterPredicates.NameFilterLambdas.csjx))
+            foreach (Person person in FamilyTreeContext.Instance.People.Where(FilterPredicates.Instance.IsPersonWritable))
             {
                 Process(person, ref findresults);
             }
-            foreach (PackagedFile file in FamilyTreeContext.Instance.Multimedia.Where(FilterPredicates.NameFilterLambdas.csjy))
+            foreach (PackagedFile file in FamilyTreeContext.Instance.Multimedia.Where(FilterPredicates.Instance.IsPackagedFileWritable))
             {
                 Process(file, ref findresults);
             }

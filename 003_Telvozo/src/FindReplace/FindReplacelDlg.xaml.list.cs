@@ -91,7 +91,7 @@ namespace FindReplace
         {
             Process((INote)dna, ref items, p, null);
 
-            Match(dna.TestName, ref items, nameof(DNABase.TestName), Resources.PersonDetails_TestName, dna, p, null);
+            Match(dna.TestName, ref items, nameof(YDNA.TestName), Resources.PersonDetails_TestName, dna, p, null);
             Match(dna.TestDescription, ref items, nameof(YDNA.TestDescription), Resources.PersonDetails_TestDescription, dna, p, null);
             Match(dna.Haplogroup, ref items, nameof(YDNA.Haplogroup), Resources.PersonDetails_Haplogroup, dna, p, null);
 
@@ -100,15 +100,15 @@ namespace FindReplace
             {
                 // nameof(Marker) yields the plain text "Marker", the same name the AtDNA scan uses
                 // for its STR markers.
-                Match(str.Marker, ref items, nameof(Marker), Resources.PersonDetails_Marker, str, p, null);
-                Match(str.Repeats, ref items, nameof(STR.Repeats), Resources.PersonDetails_Repeats, str, p, null);
+                Match(str.Marker, ref items, nameof(YDNASTR.Marker), Resources.PersonDetails_Marker, str, p, null);
+                Match(str.Repeats, ref items, nameof(YDNASTR.Repeats), Resources.PersonDetails_Repeats, str, p, null);
             }
 
             // SNPs
             foreach (YDNASNP snp in dna.SNPs)
             {
                 Match(snp.RSID, ref items, nameof(YDNASNP.RSID), GetRsidResource(), snp, p, null);
-                Match(snp.Position, ref items, nameof(BackboneSNP.Position), GetPositionResource(), snp, p, null);
+                Match(snp.Position, ref items, nameof(YDNASNP.Position), GetPositionResource(), snp, p, null);
                 Match(snp.Genotype, ref items, nameof(YDNASNP.Genotype), GetGenotypeResource(), snp, p, null);
             }
         }
@@ -121,7 +121,7 @@ namespace FindReplace
         {
             Process((INote)dna, ref items, p, null);
 
-            Match(dna.TestName, ref items, nameof(DNABase.TestName), Resources.PersonDetails_TestName, dna, p, null);
+            Match(dna.TestName, ref items, nameof(MtDNA.TestName), Resources.PersonDetails_TestName, dna, p, null);
             Match(dna.Description, ref items, nameof(MtDNA.Description), Resources.PersonDetails_TestDescription, dna, p, null);
             Match(dna.Haplogroup, ref items, nameof(MtDNA.Haplogroup), Resources.PersonDetails_Haplogroup, dna, p, null);
 
@@ -139,13 +139,13 @@ namespace FindReplace
         {
             Process((INote)dna, ref items, p, null);
 
-            Match(dna.TestName, ref items, nameof(DNABase.TestName), Resources.PersonDetails_TestName, dna, p, null);
+            Match(dna.TestName, ref items, nameof(AtDNA.TestName), Resources.PersonDetails_TestName, dna, p, null);
             Match(dna.TestDescription, ref items, nameof(AtDNA.TestDescription), Resources.PersonDetails_TestDescription, dna, p, null);
 
             foreach (AtDNASTR str in dna.STRs)
             {
-                Match(str.Marker, ref items, nameof(Marker), Resources.PersonDetails_Marker, str, p, null);
-                Match(str.Repeats, ref items, nameof(STR.Repeats), Resources.PersonDetails_Repeats, str, p, null);
+                Match(str.Marker, ref items, nameof(AtDNASTR.Marker), Resources.PersonDetails_Marker, str, p, null);
+                Match(str.Repeats, ref items, nameof(AtDNASTR.Repeats), Resources.PersonDetails_Repeats, str, p, null);
             }
             foreach (AtDNASNP snp in dna.SNPs)
             {
