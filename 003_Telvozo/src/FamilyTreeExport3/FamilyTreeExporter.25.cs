@@ -12,6 +12,7 @@ namespace FamilyTreeExport3
     {
         private sealed partial class DelegateCache
         {
+            internal static readonly DelegateCache Selectors = new DelegateCache();
             internal bool
             HasAuburnHairColor
             (Fact
@@ -1676,7 +1677,7 @@ namespace FamilyTreeExport3
             ()
             {
                 return
-                SharedInstance
+                Selectors
                 ==
                 null
                 ;
@@ -1686,7 +1687,7 @@ namespace FamilyTreeExport3
             ()
             {
                 return
-                SharedInstance
+                Selectors
                 ;
             }
             internal static int
