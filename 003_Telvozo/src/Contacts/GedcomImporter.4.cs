@@ -69,7 +69,7 @@ namespace Contacts
         /// <summary>Import general info from the file header.</summary>
         private static void ImportFileMetadata()
         {
-            SetFlatNoteText(((FamilyProperties)GetFamilyProperties(cachedRoot)).Comment, StringHelpers.JoinNonBlank(ConvertToObject(20128), ((GedcomTree.Header2)contactSource).Notes));
+            SetFlatNoteText(((FamilyProperties)GetFamilyProperties(cachedRoot)).Comment, StringHelpers.JoinNonBlank((string)ConvertToObject(20128), ((GedcomTree.Header2)contactSource).Notes));
             SetFamilyCopyright(GetFamilyProperties(cachedRoot), GetCopyright(contactSource));
             SetFamilyLanguage(GetFamilyProperties(cachedRoot), ((GedcomTree.Header2)contactSource).Language);
             object fileProperties = GetFileProperties(cachedRoot);

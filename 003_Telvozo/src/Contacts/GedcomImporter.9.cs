@@ -766,7 +766,7 @@ namespace Contacts
 
         internal static object GetEventSource(object value)
         {
-            return StringHelpers.TrimUpper(value);
+            return StringHelpers.TrimUpper((string)value);
         }
 
         /// <summary>

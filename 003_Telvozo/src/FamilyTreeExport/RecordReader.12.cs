@@ -239,11 +239,11 @@ namespace FamilyTreeExport
 		{
 			var address = (OpenGedcom.Address)src;
 
-			((Address)target).Details = StringHelpers.JoinDistinct(CreateFromIndex(20150), new string[] { address.Details, address.Address1, address.Address2, address.GetCity(), address.GetState(), address.GetPostalCode(), address.GetCountry(), address.GetPhone() });
-			((Address)target).Phone   = StringHelpers.JoinNonBlank(CreateFromIndex(20150), phones);
-			((Address)target).Fax     = StringHelpers.JoinNonBlank(CreateFromIndex(20150), faxes);
-			((Address)target).Email   = StringHelpers.JoinNonBlank(CreateFromIndex(20150), emails);
-			((Address)target).Website = StringHelpers.JoinNonBlank(CreateFromIndex(20150), websites);
+			((Address)target).Details = StringHelpers.JoinDistinct((string)CreateFromIndex(20150), new string[] { address.Details, address.Address1, address.Address2, address.GetCity(), address.GetState(), address.GetPostalCode(), address.GetCountry(), address.GetPhone() });
+			((Address)target).Phone   = StringHelpers.JoinNonBlank((string)CreateFromIndex(20150), phones);
+			((Address)target).Fax     = StringHelpers.JoinNonBlank((string)CreateFromIndex(20150), faxes);
+			((Address)target).Email   = StringHelpers.JoinNonBlank((string)CreateFromIndex(20150), emails);
+			((Address)target).Website = StringHelpers.JoinNonBlank((string)CreateFromIndex(20150), websites);
 		}
 
 		/// <summary>

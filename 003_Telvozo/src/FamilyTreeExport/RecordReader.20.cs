@@ -674,7 +674,7 @@ internal partial class RecordReader : Core.GedcomImporter<Core.Contexts.SpacedTe
 	{
 		// Delegates to TrimUpper. Compare tags through this helper so that spacing and letter case
 		// in the file do not cause mismatches.
-		return StringExtensions.StringHelpers.TrimUpper(item);
+		return StringExtensions.StringHelpers.TrimUpper((string)item);
 	}
 
 	internal static bool AreStringsDifferent(object first, object second)

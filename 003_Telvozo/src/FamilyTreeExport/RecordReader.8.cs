@@ -16,12 +16,12 @@ namespace FamilyTreeExport
 		/// </summary>
 		static void ReadFamilyProperties()
 		{
-			string headerNotes = StringHelpers.JoinNonBlank(CreateFromIndex(20128), ((Gedcom2.Gedcom5.Header2)currentContext).Notes);
-			string recordNotes = StringHelpers.JoinNonBlank(CreateFromIndex(20128), Enumerable.Select<Gedcom2.Gedcom5.Note, string>((IEnumerable<Gedcom2.Gedcom5.Note>)((Gedcom2.Gedcom5.RecordLink)archive).Notes, CachedDelegates.NoteTextSelector ?? (CachedDelegates.NoteTextSelector = new Func<Gedcom2.Gedcom5.Note, string>(CachedDelegates.Instance.GetNoteText))));
+			string headerNotes = StringHelpers.JoinNonBlank((string)CreateFromIndex(20128), ((Gedcom2.Gedcom5.Header2)currentContext).Notes);
+			string recordNotes = StringHelpers.JoinNonBlank((string)CreateFromIndex(20128), Enumerable.Select<Gedcom2.Gedcom5.Note, string>((IEnumerable<Gedcom2.Gedcom5.Note>)((Gedcom2.Gedcom5.RecordLink)archive).Notes, CachedDelegates.NoteTextSelector ?? (CachedDelegates.NoteTextSelector = new Func<Gedcom2.Gedcom5.Note, string>(CachedDelegates.Instance.GetNoteText))));
 			// Header notes and record notes are joined first within each group, then the two
 			// results are joined with the same separator; a group with no non-blank text is left
 			// out.
-			string comment = StringHelpers.JoinNonBlankValues(CreateFromIndex(20128), new string[] { headerNotes, recordNotes });
+			string comment = StringHelpers.JoinNonBlankValues((string)CreateFromIndex(20128), new string[] { headerNotes, recordNotes });
 
 			((FlatNote)GetFamilyComment(GetFamilyProperties(dataCollection))).Text = comment;
 			// The note format is derived from the final joined comment, so it is set only after

@@ -262,7 +262,7 @@ namespace FamilyTreeExport2
         }
         internal static object GetNameFormatted(object a)
         {
-            return StringExtensions.StringHelpers.CollapseWhitespace(a);
+            return StringExtensions.StringHelpers.CollapseWhitespace((string)a);
         }
         internal static Telvozo.MyFamilyTree.NameType GetNameNameType(object a)
         {
@@ -633,7 +633,7 @@ namespace FamilyTreeExport2
         }
         internal static bool ContainsCharacter(object a, char b)
         {
-            return StringExtensions.StringHelpers.StartsWithChar(a, b);
+            return StringExtensions.StringHelpers.StartsWithChar((string)a, b);
         }
         /// <summary>
         /// Returns the same builder after emptying it, so it can be reused without a new

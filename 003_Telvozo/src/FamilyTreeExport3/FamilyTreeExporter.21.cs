@@ -1299,7 +1299,7 @@ namespace FamilyTreeExport3
 
         internal static object ReplaceString(object text, object oldValue, object newValue, StringComparison comparison)
         {
-            return StringHelpers.ReplaceWith(text, oldValue, newValue, comparison);
+            return StringHelpers.ReplaceWith((string)text, (string)oldValue, (string)newValue, comparison);
         }
 
         internal static object GetInvalidFileNameChars()

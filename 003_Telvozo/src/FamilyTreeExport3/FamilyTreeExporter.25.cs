@@ -2466,7 +2466,7 @@ namespace FamilyTreeExport3
                 FactValidator
                 .
                 aoqu
-                (a
+                ((string)a
                 )
                 ;
             }

@@ -49,9 +49,9 @@ namespace FamilyTreeExport3
 			{
 				((DataCollection)dc).FamilyId = (string)CreateDefaultInstance();
 			}
-			using (LiteDatabase targetDb = DatabaseOpener.OpenLiteDatabase(ConcatStrings(LoadFileContent(o), GetLocalizedText(273610)), (string)GetLocalizedText(35278), 2))
+			using (LiteDatabase targetDb = DatabaseOpener.OpenLiteDatabase((string)ConcatStrings(LoadFileContent(o), GetLocalizedText(273610)), (string)GetLocalizedText(35278), 2))
 			{
-				using (LiteDatabase sourceDb = DatabaseOpener.OpenLiteDatabase(LoadFileContent(o), (string)GetLocalizedText(35278), 2))
+				using (LiteDatabase sourceDb = DatabaseOpener.OpenLiteDatabase((string)LoadFileContent(o), (string)GetLocalizedText(35278), 2))
 				{
 					SetRepairMode(sourceDb.FileStorage, true);
 					// Zero-length files are left out, and the rest are copied largest first.

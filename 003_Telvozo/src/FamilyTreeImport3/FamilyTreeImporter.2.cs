@@ -31,7 +31,7 @@ namespace FamilyTreeImport3
             var address = new Telvozo.MyFamilyTree.Address();
             // Blank address parts are dropped before joining, so an empty middle line gives no
             // double separator.
-            SetAddressDetails(address, StringExtensions.StringHelpers.JoinNonBlankValues(LookupString(20150), new[] { addressPart1, addressPart2, addressPart3 }));
+            SetAddressDetails(address, StringExtensions.StringHelpers.JoinNonBlankValues((string)LookupString(20150), new[] { addressPart1, addressPart2, addressPart3 }));
             // Area and local parts are joined with the separator and trimmed, so a missing part
             // leaves no stray separator at either end.
             address.Phone = ((string)ConcatThreeStrings(phoneArea, LookupString(20150), phoneLocal)).Trim();

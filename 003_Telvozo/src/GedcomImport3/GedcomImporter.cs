@@ -969,7 +969,7 @@ namespace GedcomImport3
 			string startDate = (string)ConvertToText(CreateDate(((FamilyRecords.Address)source).GetStartDate(), null, null));
 			string endDate = (string)ConvertToText(CreateDate(GetAddressEndDate(source), null, null));
 			string notes = string.Join((string)LookupString(20128), ((IEnumerable<string>)((FamilyRecords.Address)source).Notes).Select<string, string>(CleanNoteText));
-			((Address)target).Details = StringHelpers.JoinNonBlankValues(LookupString(20150), new string[]
+			((Address)target).Details = StringHelpers.JoinNonBlankValues((string)LookupString(20150), new string[]
 			{
 				(string)GetAddressDetails(source),
 				(string)GetAddressLine1(source),
@@ -1969,7 +1969,7 @@ namespace GedcomImport3
 
 		internal static object ToPlainText(object text)
 		{
-			return StringHelpers.CollapseWhitespace(text);
+			return StringHelpers.CollapseWhitespace((string)text);
 		}
 
 		internal static void ClearTextCache(object map)

@@ -74,7 +74,7 @@ namespace Genealogy10
             {
                 Telvozo.MyFamilyTree.Task task = new Telvozo.MyFamilyTree.Task();
                 TextValue text = GetTaskNotesText(record);
-                SetTaskTitle(task, LoadTaskById(text.Value));
+                SetTaskTitle(task, (string)LoadTaskById(text.Value));
                 task.OpenDate = ParseCustomDate(record.OpenedDate, 0);
                 SetTaskReviewDate(task, ParseCustomDate(record.ReminderDate, 0));
                 SetTaskClosedDate(task, ParseCustomDate(GetTaskClosedDate(record), 0));
@@ -136,14 +136,14 @@ namespace Genealogy10
                 if (EncountersById.TryGetValue(GetTaskOrder(record), out category))
                 {
                     text = GetCategoryText(category);
-                    SetTaskCategory(task, LoadTaskById(text.Value));
+                    SetTaskCategory(task, (string)LoadTaskById(text.Value));
                 }
 
                 BundleRecord bundle;
                 if (BundlesById.TryGetValue(GetTaskSortIndex(record), out bundle))
                 {
                     text = GetTaskLocationText(bundle);
-                    SetTaskLocation(task, LoadTaskById(text.Value));
+                    SetTaskLocation(task, (string)LoadTaskById(text.Value));
                 }
 
                 string repositoryId;
@@ -217,7 +217,7 @@ namespace Genealogy10
                 text = GetSourceSecondText(record);
                 source.Abbreviation = (string)LoadTaskById(text.Value);
                 text = GetSourceThirdText(record);
-                SetSourcePublisher(source, LoadTaskById(text.Value));
+                SetSourcePublisher(source, (string)LoadTaskById(text.Value));
                 text = GetSourceFourthText(record);
                 SetSourceText(source, LoadSourceById(text.Value));
 
@@ -246,13 +246,13 @@ namespace Genealogy10
                     object step = CompareStrings(value, StringTable.GetString(105612), GetResourceString(37564), StringComparison.Ordinal);
                     if (step != null)
                     {
-                        step = CompareStrings(step, GetResourceString(105620), GetResourceString(105628), StringComparison.Ordinal);
+                        step = CompareStrings((string)step, GetResourceString(105620), GetResourceString(105628), StringComparison.Ordinal);
                     }
                     if (step != null)
                     {
                         // This step replaces its match with the empty string, which removes it.
                         // The final Trim drops any whitespace left at the ends.
-                        step = CompareStrings(step, GetResourceString(105636), string.Empty, StringComparison.Ordinal);
+                        step = CompareStrings((string)step, GetResourceString(105636), string.Empty, StringComparison.Ordinal);
                     }
                     if (step != null)
                     {

@@ -85,7 +85,7 @@ namespace Genealogy10
 				if (!IsBlankString(text.Value))
 				{
 					CustomUniqueId referenceId = new CustomUniqueId();
-					SetUniqueIdValue(referenceId, LoadTaskById(text.Value));
+					SetUniqueIdValue(referenceId, (string)LoadTaskById(text.Value));
 					referenceId.Type = (string)GetResourceString(38608);
 					referenceId.Kind = IdKind.UserReferenceNumber;
 					person.CustomIds.Add(referenceId);
@@ -95,7 +95,7 @@ namespace Genealogy10
 				if (!IsBlankString(text.Value))
 				{
 					CustomUniqueId fileNumber = new CustomUniqueId();
-					SetUniqueIdValue(fileNumber, LoadTaskById(text.Value));
+					SetUniqueIdValue(fileNumber, (string)LoadTaskById(text.Value));
 					SetUniqueIdType(fileNumber, GetResourceString(39072));
 					SetUniqueIdKind(fileNumber, IdKind.AncestralFileNumber);
 					person.CustomIds.Add(fileNumber);
@@ -112,7 +112,7 @@ namespace Genealogy10
 				FamilySearchLink link;
 				// A FamilySearch identifier is added only when a link exists for this rank and its
 				// tag value is not blank.
-				if (FamilySearchLinks.TryGetValue(GetPersonRank(record), out link) && !IsBlankString(GetTagValue(link)))
+				if (FamilySearchLinks.TryGetValue(GetPersonRank(record), out link) && !IsBlankString((string)GetTagValue(link)))
 				{
 					person.CustomIds.Add(new CustomUniqueId
 					{
@@ -144,7 +144,7 @@ namespace Genealogy10
 					SetNamePrefix(primaryName, ApplyTextReplacements(record.Prefix.Value));
 					primaryName.Names = (string)LoadTaskById(GetPersonPrefixText(record).Value);
 					primaryName.Surname = (string)LoadTaskById(GetPersonSurnameText(record).Value);
-					SetNameSuffix(primaryName, LoadTaskById(record.Suffix.Value));
+					SetNameSuffix(primaryName, (string)LoadTaskById(record.Suffix.Value));
 					primaryName.IsImported = true;
 					AddCitations(primaryName.Citations, GetPersonRank(record), 1);
 					AddNameToCollection(person.Names, primaryName);
@@ -169,9 +169,9 @@ namespace Genealogy10
 						// Only a name record whose short value is zero is marked primary, so one
 						// person can end up with more than one primary name.
 						SetNameIsPrimary(name, GetNamePartShort(nameRecord) == 0);
-						SetNamePrefix(name, LoadTaskById(nameRecord.Prefix.Value));
-						SetNameNames(name, LoadTaskById(givenRecord != null ? givenRecord.GivenName.Value : null));
-						SetNameSurname(name, LoadTaskById(surnameRecord != null ? surnameRecord.Surname.Value : null));
+						SetNamePrefix(name, (string)LoadTaskById(nameRecord.Prefix.Value));
+						SetNameNames(name, (string)LoadTaskById(givenRecord != null ? givenRecord.GivenName.Value : null));
+						SetNameSurname(name, (string)LoadTaskById(surnameRecord != null ? surnameRecord.Surname.Value : null));
 						SetNameSuffix(name, ApplyTextReplacements(GetNameSuffixText(nameRecord).Value));
 						AddCitations(GetNameCitations(name), GetNamePartRank(nameRecord), 10);
 						// The flag is cleared while the name is filled in and set only after all
@@ -196,7 +196,7 @@ namespace Genealogy10
 				{
 					Fact detailsFact = new Fact { Tag = (string)GetResourceString(99558) };
 					SetFactIsPrimary(detailsFact, true);
-					SetFactDetails(detailsFact, LoadTaskById(GetFactValueText(eventRecord).Value));
+					SetFactDetails(detailsFact, (string)LoadTaskById(GetFactValueText(eventRecord).Value));
 					((Collection<Fact>)GetPersonFacts(person)).Add(detailsFact);
 				}
 
@@ -205,7 +205,7 @@ namespace Genealogy10
 					Fact medicalFact = new Fact();
 					SetFactTag(medicalFact, StringTable.GetString(37440));
 					SetFactIsPrimary(medicalFact, true);
-					SetFactDetails(medicalFact, LoadTaskById(record.Medical.Value));
+					SetFactDetails(medicalFact, (string)LoadTaskById(record.Medical.Value));
 					((Collection<Fact>)GetPersonFacts(person)).Add(medicalFact);
 				}
 
@@ -284,7 +284,7 @@ namespace Genealogy10
 						IsPrimary = true
 					};
 					SetFactDate(endowFact, ParseCustomDate(GetPersonCwqo(record), GetPersonByteB(record)));
-					SetFactTemple(endowFact, SerializeObject(endowTemple));
+					SetFactTemple(endowFact, (string)SerializeObject(endowTemple));
 					AddCitations(GetFactCitations(endowFact), record.IndividualRef, 16);
 					SaveText(endowFact, record.EndowNotes);
 					((Collection<Fact>)GetPersonFacts(person)).Add(endowFact);
@@ -306,7 +306,7 @@ namespace Genealogy10
 					}
 					else if (baptismKind == 1)
 					{
-						SetFactTemple(baptismFact, SerializeObject(baptismTemple));
+						SetFactTemple(baptismFact, (string)SerializeObject(baptismTemple));
 					}
 					AddCitations(GetFactCitations(baptismFact), GetPersonRank(record), 15);
 					SaveText(baptismFact, GetPersonTextM(record));
@@ -342,7 +342,7 @@ namespace Genealogy10
 					}
 					else if (confirmationKind == 1)
 					{
-						SetFactTemple(confirmationFact, SerializeObject(confirmationTemple));
+						SetFactTemple(confirmationFact, (string)SerializeObject(confirmationTemple));
 					}
 					AddCitations(GetFactCitations(confirmationFact), record.IndividualRef, 26);
 					AddNotes(confirmationFact, GetPersonTextO(record));

@@ -28,7 +28,7 @@ namespace Genealogy10 {
 					// base folder, the user's Personal folder, then a configured folder if that
 					// setting exists. The comparisons are ordinal, so token case must match
 					// exactly.
-					path = (string)CompareStrings(path, GetResourceString(105674), GetDirectoryPath(BaseFolder), StringComparison.Ordinal);
+					path = (string)CompareStrings(path, GetResourceString(105674), GetDirectoryPath((string)BaseFolder), StringComparison.Ordinal);
 					path = (string)CompareStrings(path, GetResourceString(105718), GetSpecialFolderPath(Environment.SpecialFolder.Personal), StringComparison.Ordinal);
 					ClassRecord folderSetting;
 					if (akpr.TryGetValue((string)GetResourceString(105750), out folderSetting)) {
@@ -41,10 +41,10 @@ namespace Genealogy10 {
 						continue;
 					}
 					App.Values.TextValue text = GetPackageCaption(item);
-					SetPackageTitle(packagedFile.Properties, LoadTaskById(text.Value));
+					SetPackageTitle(packagedFile.Properties, (string)LoadTaskById(text.Value));
 					object properties = GetPackageProperties(packagedFile);
 					text = GetPackageDescription(item);
-					SetPackageDescription(properties, LoadTaskById(text.Value));
+					SetPackageDescription(properties, (string)LoadTaskById(text.Value));
 					text = item.FilingRef;
 					// A custom id is added only when the filing reference has non-whitespace text,
 					// though the id value itself is read from a different text field of the item.
@@ -57,7 +57,7 @@ namespace Genealogy10 {
 						customIds.Add(customId);
 					}
 					bool isValidDate;
-					SetPackageDate(GetPackageProperties(packagedFile), DateParsing2.DateParser.ParseDateText(GetPackageDate(item), out isValidDate));
+					SetPackageDate(GetPackageProperties(packagedFile), DateParsing2.DateParser.ParseDateText((string)GetPackageDate(item), out isValidDate));
 					// Maps the (item count, tuple's fourth value) pair to the new file's object
 					// id. Dictionary.Add throws if the same pair comes up twice.
 					akpe.Add(Tuple.Create<int, int>(GetPackageCount(item), entry.Item4), (string)GetObjectId(packagedFile));
@@ -111,7 +111,7 @@ namespace Genealogy10 {
 				if (HasMatchingNote(marriagePlace, new string[] { (string)GetMarriageDate(family) })) {
 					Telvozo.MyFamilyTree.Fact marriage = new Telvozo.MyFamilyTree.Fact();
 					SetFactIsFamily(marriage, true);
-					SetFactTag(marriage, FormatSpouseRelationship(relationship));
+					SetFactTag(marriage, (string)FormatSpouseRelationship(relationship));
 					SetFactIsPrimary(marriage, true);
 					SetFactDate(marriage, ParseCustomDate(GetMarriageDate(family), 0));
 					SetFactPlace(marriage, marriagePlace);
@@ -131,7 +131,7 @@ namespace Genealogy10 {
 					SetFactAffiliation(sealing, GetResourceString(38654));
 					SetFactIsPrimary(sealing, true);
 					SetFactDate(sealing, ParseCustomDate(GetMarriageRecord(family), GetMarriageByte(family)));
-					SetFactTemple(sealing, SerializeObject(sealingDescription));
+					SetFactTemple(sealing, (string)SerializeObject(sealingDescription));
 					AddNotes(sealing, GetMarriageTextQ(family));
 					AddCitations(GetFactCitations(sealing), GetMarriageCountF(family), 18);
 					facts.Add(sealing);
@@ -222,11 +222,11 @@ namespace Genealogy10 {
 				App.Values.TextValue text = GetNamePrefixText(record);
 				name.Prefix = ApplyTextReplacements(text.Value);
 				text = record.GivenName;
-				SetNameNames(name, LoadTaskById(text.Value));
+				SetNameNames(name, (string)LoadTaskById(text.Value));
 				text = GetNameSurnameText(record);
-				SetNameSurname(name, LoadTaskById(text.Value));
+				SetNameSurname(name, (string)LoadTaskById(text.Value));
 				text = GetNameSuffixText(record);
-				SetNameSuffix(name, LoadTaskById(text.Value));
+				SetNameSuffix(name, (string)LoadTaskById(text.Value));
 				SaveText(name, GetNoteText(record));
 				AddCitations(name.Citations, GetNamePartRank(record), 10);
 				SetNameFlag(name, true);

@@ -11,13 +11,13 @@ namespace Genealogy10
 	{
 		private static void ImportDnaData(object a, object b)
 		{
-			if (IsBlankString(b))
+			if (IsBlankString((string)b))
 			{
 				return;
 			}
 			// Tests are separated by '~', fields by '^', and each field is split into a key and a
 			// value. ToDictionary throws if a line repeats a key.
-			string[] lines = (string[])SplitValueText(b, new char[] { '~' });
+			string[] lines = (string[])SplitValueText((string)b, new char[] { '~' });
 			for (int index = 0; index < lines.Length; index++)
 			{
 				IEnumerable<string[]> pairs = lines[index].Split(new char[] { '^' }, StringSplitOptions.RemoveEmptyEntries).Select(DelegateCache.FuncParsers.SplitLineAt);
@@ -190,12 +190,12 @@ namespace Genealogy10
 		{
 			PlaceRecord b;
 			// An unknown id or a blank location still yields an empty place, never null.
-			if (!MapsById.TryGetValue(a, out b) || IsBlankString(GetPlaceLocation(b)))
+			if (!MapsById.TryGetValue(a, out b) || IsBlankString((string)GetPlaceLocation(b)))
 			{
 				return new Place();
 			}
 			Place l = new Place();
-			SetPlaceDescription(l, GetPlaceLocation(b));
+			SetPlaceDescription(l, (string)GetPlaceLocation(b));
 			// Coordinates are stored as integers scaled by 10000, so 515074 becomes "51.5074". The
 			// invariant culture keeps the decimal point whatever the user's locale.
 			l.Latitude = (GetLatitude(b) * 0.0001).ToString((IFormatProvider)GetInvariantCulture());
@@ -209,7 +209,7 @@ namespace Genealogy10
 		{
 			Address3 b;
 			// Blank template text is treated like a missing code.
-			if (CodesById.TryGetValue(a, out b) && !IsBlankString(GetTemplateText(b)))
+			if (CodesById.TryGetValue(a, out b) && !IsBlankString((string)GetTemplateText(b)))
 			{
 				return (string)GetTemplateText(b);
 			}
@@ -265,12 +265,12 @@ namespace Genealogy10
 				return new CustomDate { Text = stored, DateDescriptor = DateDescriptor.TextOnly };
 			}
 			CustomDate c = new CustomDate();
-			if (IsBlankString(a))
+			if (IsBlankString((string)a))
 			{
 				return c;
 			}
-			int length = GetStringLength(a);
-			char kind = GetCharAt(a, 0);
+			int length = GetStringLength((string)a);
+			char kind = GetCharAt((string)a, 0);
 			switch (kind)
 			{
 				case '1':
@@ -291,14 +291,14 @@ namespace Genealogy10
 					// character 18 is a backslash, the date is interpreted and the text after
 					// index 18 is kept. Otherwise the text after the colon becomes a text-only
 					// date and is returned at once, so no day fields are read.
-					if (length >= 19 && ((string)a).Skip(1).Take(17).All(char.IsDigit) && GetCharAt(a, 18) == '\\')
+					if (length >= 19 && ((string)a).Skip(1).Take(17).All(char.IsDigit) && GetCharAt((string)a, 18) == '\\')
 					{
 						SetDateDescriptor(c, DateDescriptor.Interpreted);
 						SetInterpretedText(c, ((string)a).Substring(19, length - 19));
 						break;
 					}
 					SetDateDescriptor(c, DateDescriptor.TextOnly);
-					SetDateText(c, GetSubstring(a, 1, length - 1));
+					SetDateText(c, GetSubstring((string)a, 1, length - 1));
 					return c;
 				case 'h':
 					SetDateDescriptor(c, DateDescriptor.Calculated);
@@ -307,7 +307,7 @@ namespace Genealogy10
 					SetDateDescriptor(c, DateDescriptor.Exact);
 					break;
 			}
-			if (length >= 2 && GetCharAt(a, 1) == '1')
+			if (length >= 2 && GetCharAt((string)a, 1) == '1')
 			{
 				c.StartEra = 0;
 				SetEndEra(c, 0);
@@ -316,7 +316,7 @@ namespace Genealogy10
 			// resource sentinel means no start date, and its fields stay unset.
 			if (length >= 10)
 			{
-				string start = (string)GetSubstring(a, 2, 8);
+				string start = (string)GetSubstring((string)a, 2, 8);
 				if (AreStringsDifferent(start, GetResourceString(106088)))
 				{
 					c.StartDay = ParseInt(start.Substring(0, 2), GetInvariantCulture());
@@ -329,7 +329,7 @@ namespace Genealogy10
 			{
 				return c;
 			}
-			string end = (string)GetSubstring(a, 10, 8);
+			string end = (string)GetSubstring((string)a, 10, 8);
 			if (!AreStringsDifferent(end, GetResourceString(106088)))
 			{
 				return c;

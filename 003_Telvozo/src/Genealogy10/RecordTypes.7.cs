@@ -40,7 +40,7 @@ namespace Genealogy10 {
             // remove it.
             SetAddressPhone(address, TrimText2(string.Concat((string)line4, (string)separator, ApplyTextReplacements(text.Value))));
             text = GetContactSecondary(record);
-            SetAddressWebsite(address, LoadTaskById(text.Value));
+            SetAddressWebsite(address, (string)LoadTaskById(text.Value));
             return address;
         }
 
@@ -77,7 +77,7 @@ namespace Genealogy10 {
             text = GetContactPrimary(record);
             // The same separator is used as for the address details, and the result is trimmed so
             // an empty part leaves no padding.
-            SetAddressPhone(address, ((string)ConcatThreeStrings(line4, separator, LoadTaskById(text.Value))).Trim());
+            SetAddressPhone(address, ((string)ConcatThreeStrings((string)line4, separator, (string)LoadTaskById(text.Value))).Trim());
             text = GetContactSecondary(record);
             address.Website = ApplyTextReplacements(text.Value);
             return address;
@@ -313,7 +313,7 @@ namespace Genealogy10 {
 
         private static FlatNote ToFlatNote(object a) {
             // Blank input gives a note with no text and no format set.
-            if (IsBlankString(a))
+            if (IsBlankString((string)a))
                 return new FlatNote();
             var note = new FlatNote();
             SetFlatNoteText(note, ConvertToText(a));
@@ -322,7 +322,7 @@ namespace Genealogy10 {
         }
 
         private static Note ToNote(object a) {
-            if (IsBlankString(a))
+            if (IsBlankString((string)a))
                 return new Note();
             var note = new Note();
             SetFlatNoteText(note, ConvertToText(a));

@@ -10,7 +10,7 @@ namespace Genealogy10
         {
             DNATest WithName(DNATest test, object name)
             {
-                SetDnaTestName(test, name);
+                SetDnaTestName(test, (string)name);
                 return test;
             }
 

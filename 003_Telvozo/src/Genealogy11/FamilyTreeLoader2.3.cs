@@ -265,7 +265,7 @@ namespace Genealogy11
             string locality = GetTextValue(GetEmailSlot(record));
             // Blank parts are dropped before joining, so a record with only a city and postal code
             // yields just those two, joined by the separator item.
-            addr.Details = StringHelpers.JoinNonBlankValues(GetCalendarItem(20150), new string[] { add, postalCode, city, state, coun, locality, county });
+            addr.Details = StringHelpers.JoinNonBlankValues((string)GetCalendarItem(20150), new string[] { add, postalCode, city, state, coun, locality, county });
             SetAddressEmail(addr, GetGlobalItem(record.Email));
             SetAddressPhone(addr, GetTextValue(record.Phone));
             addr.Website = (string)GetGlobalItem(GetEmailValue(record));

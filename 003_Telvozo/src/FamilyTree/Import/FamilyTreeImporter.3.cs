@@ -226,7 +226,7 @@ namespace FamilyTree.Import
 
         private static string GetName(int part1, int part2, int part3)
         {
-            return StringHelpers.JoinNonBlankValues(GetConstantText(19724), new string[] { (string)BoxIntValue(part1), (string)BoxIntValue(part2), (string)BoxIntValue(part3) });
+            return StringHelpers.JoinNonBlankValues((string)GetConstantText(19724), new string[] { (string)BoxIntValue(part1), (string)BoxIntValue(part2), (string)BoxIntValue(part3) });
         }
 
         /// <summary>

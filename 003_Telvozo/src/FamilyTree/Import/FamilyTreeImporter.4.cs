@@ -204,7 +204,7 @@ namespace FamilyTree.Import
 
                 SetRepositoryTitle(repository, BoxIntValue(GetAddressName(record)));
 
-                SetAddressDetails(repository.Address, StringHelpers.JoinNonBlankValues(GetConstantText(20150), new string[]
+                SetAddressDetails(repository.Address, StringHelpers.JoinNonBlankValues((string)GetConstantText(20150), new string[]
                 {
                     (string)BoxIntValue(GetAddressLine1(record)),
                     (string)BoxIntValue(GetAddressLine2(record)),

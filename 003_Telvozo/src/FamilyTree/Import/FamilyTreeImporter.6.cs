@@ -291,7 +291,7 @@ namespace FamilyTree.Import
             string field5 = (string) BoxIntValue(GetContactField5(contact));
             // Blank parts are dropped before joining, and the part order here is fixed by this
             // array, not by the field numbering.
-            SetAddressDetails(address, StringHelpers.JoinNonBlankValues(GetConstantText(20150),
+            SetAddressDetails(address, StringHelpers.JoinNonBlankValues((string)GetConstantText(20150),
                 new string[] {field1, priority, rank, field2, field3, field5, field4}));
             SetAddressEmail(address, GetNoteText(GetContactEmail(contact)));
             SetAddressPhone(address, GetNoteText(GetContactPhone(contact)));

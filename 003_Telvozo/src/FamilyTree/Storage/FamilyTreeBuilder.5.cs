@@ -532,7 +532,7 @@ namespace FamilyTree.Storage
 			parts[3] = item?.airi();
 			parts[4] = item?.airk();
 			parts[5] = item?.airm();
-			SetAddressDetails(address, StringHelpers.JoinNonBlankValues(separator, parts));
+			SetAddressDetails(address, StringHelpers.JoinNonBlankValues((string)separator, parts));
 			SetAddressPhone(address, item?.Phone);
 			SetAddressEmail(address, item?.Email);
 			return address;

@@ -437,7 +437,7 @@ namespace FamilyTree.Storage
         internal static (MultimediaType, string) ParseMediaType(object medium) =>
             Enums.EnumLocalization.TryParseEnumValue<MultimediaType>(
                 medium != null
-                    ? StringExtensions.StringHelpers.ReplaceWith(StringExtensions.StringHelpers.TrimUpper(medium), Localization3.StringTable.GetString(19724), string.Empty, StringComparison.Ordinal)
+                    ? StringExtensions.StringHelpers.ReplaceWith(StringExtensions.StringHelpers.TrimUpper((string)medium), Localization3.StringTable.GetString(19724), string.Empty, StringComparison.Ordinal)
                     : null,
                 out var mediaType)
                 ? (mediaType, (string)null)

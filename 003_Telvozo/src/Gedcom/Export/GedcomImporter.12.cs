@@ -148,7 +148,7 @@ namespace Gedcom.Export
         private static void ReportInvalidEnumeration(long? lineNumber, object value)
         {
             // Keywords that begin with an underscore are logged as unsupported, not invalid.
-            if (StringHelpers.StartsWithChar(value, '_'))
+            if (StringHelpers.StartsWithChar((string)value, '_'))
             {
                 LogUnsupportedValue(lineNumber, Telvozo.MyFamilyTreeLocalization.Properties.Resources.Gedcom_Enumeration, (string)value);
             }

@@ -169,7 +169,7 @@ namespace Gedcom.Validation
 
         internal static object SplitLines(object a)
         {
-            return StringExtensions.StringHelpers.SplitWords(a);
+            return StringExtensions.StringHelpers.SplitWords((string)a);
         }
 
         internal static object GetResourceString(int a)
