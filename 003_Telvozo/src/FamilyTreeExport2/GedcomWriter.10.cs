@@ -18,6 +18,7 @@ namespace FamilyTreeExport2 {
 	using Localization3;
 	internal partial class GedcomWriter: IDisposable {
 		private partial class ExportSettings: Dictionary<string, FamilyLink> {
+			private static object cachedIndex;
 			public ExportSettings() {
 				childFlags = new();
 				childLinksByFamily = new();
@@ -267,8 +268,8 @@ namespace FamilyTreeExport2 {
 			public static Func<ChildRecord, bool> ChildRecordHasFamily;
 			public static Func<Fact, bool> FactIsValid;
 			public static Func<Fact, double> FactSortKey;
-			public static Func<FactFamilyPair<ChildRecord, Fact>, Fact> FactSelector;
-			public static Func<FactFamilyPair<ChildRecord, Fact>, ChildRecord> FactOwnerSelector;
+			public static Func<FactPair<ChildRecord, Fact>, Fact> FactSelector;
+			public static Func<FactPair<ChildRecord, Fact>, ChildRecord> FactOwnerSelector;
 			public static Func<string, string> TrimText;
 			public static Func<Note, bool> NoteIsFilled;
 			public static Func<Note, bool> NoteHasText;
@@ -297,8 +298,8 @@ namespace FamilyTreeExport2 {
 			internal bool MatchesChildFamily(ChildRecord f) => AreStringsEqual(f.GetRole(), GetResourceString(38948));
 			internal bool HasTagValue(Fact f) => (string)GetFactTag(f) == (string)GetResourceString(39584);
 			internal double GetStartDateOrMax(Fact f) => ((CustomDate)GetDisplayDate(GetFactDate(f))).FirstDate ?? double.MaxValue;
-			internal Fact GetFact(FactFamilyPair<ChildRecord, Fact> la) => la.Fact;
-			internal ChildRecord GetFamilyChild(FactFamilyPair<ChildRecord, Fact> la) => la.Famc;
+			internal Fact GetFact(FactPair<ChildRecord, Fact> la) => la.Fact;
+			internal ChildRecord GetFamilyChild(FactPair<ChildRecord, Fact> la) => la.Famc;
 			internal string TrimmedText(string s) => (string)TrimString(s);
 			internal bool HasNoteText(Note n) => !string.IsNullOrWhiteSpace((string)GetNoteText((object)n));
 			internal bool HasNonBlankText(Note n) => !string.IsNullOrWhiteSpace(n.Text);

@@ -18,6 +18,7 @@ namespace FamilyTreeExport2
 {
     internal partial class GedcomWriter : IDisposable
     {
+        private static object ActiveImporter;
         /// <summary>
         /// This builds a media entry from a packaged file and caches it by file name. The alias
         /// from path resolution is also the key for the file name lookup.

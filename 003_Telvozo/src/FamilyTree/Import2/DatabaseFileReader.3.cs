@@ -217,7 +217,7 @@ namespace FamilyTree.Import2
             // loop, and a missing link ends it after one pass that appends nothing.
             while (linkId.HasValue && linkId.GetValueOrDefault() != 0)
             {
-                bjke.TryGetValue(linkId, out LinkRecord link);
+                LinkRecords.TryGetValue(linkId, out LinkRecord link);
                 linkId = link?.GetSequenceNumber();
 
                 // The separator goes in only when the text so far ends with a space or the next

@@ -138,7 +138,7 @@ namespace FamilyTree.Import2
                     // 50 = 400. Every table gets this full capacity even though the records are
                     // split among eleven tables.
                     int capacity = (int)(length * 4L / 50L);
-                    bjke = new Dictionary<int?, LinkRecord>(capacity);
+                    LinkRecords = new Dictionary<int?, LinkRecord>(capacity);
                     FamiliesById = new Dictionary<int?, FamilyRecord>(capacity);
                     ResidenceRecords = new Dictionary<int?, ResidenceRecord>(capacity);
                     AddressRecords = new Dictionary<int?, AddressRecord>(capacity);
@@ -202,7 +202,7 @@ namespace FamilyTree.Import2
                                     // Bytes 10..11 are skipped here, and the note text fills the
                                     // rest of the record: 12 + 38 = 50.
                                     SetNoteComment(link, TrimChars(TrimText(DecodeText(TextEncoding, data, 12, 38)), new char[1]));
-                                    bjke.Add(link.Id, link);
+                                    LinkRecords.Add(link.Id, link);
                                     break;
                                 }
                             case 6:

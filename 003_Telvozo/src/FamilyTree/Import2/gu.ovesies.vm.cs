@@ -182,7 +182,7 @@ namespace FamilyTree.Import2
 		{
 			InitializeRuntime();
 			PersonRecords = new Dictionary<int?, PersonRecord>();
-			bjke = new Dictionary<int?, LinkRecord>();
+			LinkRecords = new Dictionary<int?, LinkRecord>();
 			FamiliesById = new Dictionary<int?, FamilyRecord>();
 			ResidenceRecords = new Dictionary<int?, ResidenceRecord>();
 			AddressRecords = new Dictionary<int?, AddressRecord>();
