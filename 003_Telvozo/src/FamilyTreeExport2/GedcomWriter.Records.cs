@@ -48,7 +48,7 @@ namespace FamilyTreeExport2
                 // Several citations may point at the same repository; grouping by IdRef writes one
                 // repository entry per distinct reference, with its call numbers and notes
                 // gathered under it.
-                foreach (var repositoryGroup in source.Repositories.GroupBy(citation => citation.IdRef))
+                foreach (var repositoryGroup in source.Repositories.GroupBy(citation => citation.Repository))
                 {
                     // Citations whose repository is no longer in the collection are skipped, so no
                     // pointer is written to a record that will not appear in the file.

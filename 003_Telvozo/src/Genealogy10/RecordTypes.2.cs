@@ -75,15 +75,15 @@ namespace Genealogy10
         HandlesById = LoadTableRows<HandleRecord>(StringTable.cwao(104766), ref connection, ref tables).ToDictionary<HandleRecord, int, HandleRecord>(DelegateCache.FuncParsers.ReadBfhKeyAlt, DelegateCache.FuncParsers.IdentityBfhAlt);
         EventRecords = LoadTableRows<EventEntry>(GetResourceString(104780), ref connection, ref tables).ToDictionary<EventEntry, int, EventEntry>(DelegateCache.FuncParsers.ReadBflKeyAlt, DelegateCache.FuncParsers.IdentityBflAlt);
         KeysById = LoadTableRows<ChildRecord>(GetResourceString(104794), ref connection, ref tables).ToDictionary<ChildRecord, int, ChildRecord>(DelegateCache.FuncParsers.ReadBfkKeyAlt, DelegateCache.FuncParsers.IdentityBfkAlt);
-        akpl = LoadTableRows<CodeRecord>(GetResourceString(104808), ref connection, ref tables).ToDictionary<CodeRecord, int, CodeRecord>(DelegateCache.FuncParsers.ReadBfdKeyAlt, DelegateCache.FuncParsers.IdentityBfdAlt);
+        CodeRecords = LoadTableRows<CodeRecord>(GetResourceString(104808), ref connection, ref tables).ToDictionary<CodeRecord, int, CodeRecord>(DelegateCache.FuncParsers.ReadBfdKeyAlt, DelegateCache.FuncParsers.IdentityBfdAlt);
         EffectsById = LoadTableRows<EffectRecord>(GetResourceString(104822), ref connection, ref tables).ToDictionary<EffectRecord, int, EffectRecord>(DelegateCache.FuncParsers.ReadBfeKeyAlt, DelegateCache.FuncParsers.IdentityBfeAlt);
         AssociationRecords = LoadTableRows<NameRecord2>(GetResourceString(104836), ref connection, ref tables).ToDictionary<NameRecord2, int, NameRecord2>(DelegateCache.FuncParsers.ReadPersonKeyAlt, DelegateCache.FuncParsers.IdentityPersonAlt);
-        akpo = LoadTableRows<FamilySearchLink>(GetResourceString(104850), ref connection, ref tables).ToDictionary<FamilySearchLink, int, FamilySearchLink>(DelegateCache.FuncParsers.ReadLinkKeyAlt, DelegateCache.FuncParsers.IdentityLinkAlt);
+        FamilySearchLinks = LoadTableRows<FamilySearchLink>(GetResourceString(104850), ref connection, ref tables).ToDictionary<FamilySearchLink, int, FamilySearchLink>(DelegateCache.FuncParsers.ReadLinkKeyAlt, DelegateCache.FuncParsers.IdentityLinkAlt);
         // This lookup alone is keyed by a string, and ApplyNameFlags reads its settings from it,
         // so this load must run before that method.
-        akpr = LoadTableRows<ClassRecord>(GetResourceString(104864), ref connection, ref tables).ToDictionary<ClassRecord, string, ClassRecord>(DelegateCache.FuncParsers.ReadLabelTextAlt, DelegateCache.FuncParsers.IdentityLabelAlt);
-        akps = LoadTableRows<PersonRecord>(StringTable.cwao(104878), ref connection, ref tables).ToDictionary<PersonRecord, int, PersonRecord>(DelegateCache.FuncParsers.ReadBeuKeyAlt, DelegateCache.FuncParsers.IdentityBeuAlt);
-        akpt = LoadTableRows<EventRecord>(GetResourceString(104892), ref connection, ref tables).ToDictionary<EventRecord, int, EventRecord>(DelegateCache.FuncParsers.ReadFactValueKeyAlt, DelegateCache.FuncParsers.IdentityFactValueAlt);
+        ClassRecordsByName = LoadTableRows<ClassRecord>(GetResourceString(104864), ref connection, ref tables).ToDictionary<ClassRecord, string, ClassRecord>(DelegateCache.FuncParsers.ReadLabelTextAlt, DelegateCache.FuncParsers.IdentityLabelAlt);
+        PersonRecords = LoadTableRows<PersonRecord>(StringTable.cwao(104878), ref connection, ref tables).ToDictionary<PersonRecord, int, PersonRecord>(DelegateCache.FuncParsers.ReadBeuKeyAlt, DelegateCache.FuncParsers.IdentityBeuAlt);
+        EventsById = LoadTableRows<EventRecord>(GetResourceString(104892), ref connection, ref tables).ToDictionary<EventRecord, int, EventRecord>(DelegateCache.FuncParsers.ReadFactValueKeyAlt, DelegateCache.FuncParsers.IdentityFactValueAlt);
         MapsById = LoadTableRows<PlaceRecord>(StringTable.cwao(104906), ref connection, ref tables).ToDictionary<PlaceRecord, int, PlaceRecord>(DelegateCache.FuncParsers.ReadBewKeyAlt, DelegateCache.FuncParsers.IdentityBewAlt);
         FamilyUnits = LoadTableRows<Citation2>(GetResourceString(104920), ref connection, ref tables).ToDictionary<Citation2, int, Citation2>(DelegateCache.FuncParsers.ReadBevKeyAlt, DelegateCache.FuncParsers.IdentityBevAlt);
         FactRecords = LoadTableRows<FactEntry>(GetResourceString(104934), ref connection, ref tables).ToDictionary<FactEntry, int, FactEntry>(DelegateCache.FuncParsers.ReadMarriageKeyAlt, DelegateCache.FuncParsers.IdentityMarriageAlt);
@@ -113,9 +113,9 @@ namespace Genealogy10
     private static void ApplyNameFlags()
     {
       ClassRecord nameSetting;
-      akpr.TryGetValue((string) GetResourceString(105274), out nameSetting);
+      ClassRecordsByName.TryGetValue((string) GetResourceString(105274), out nameSetting);
       ClassRecord formatSetting;
-      akpr.TryGetValue((string) GetResourceString(105294), out formatSetting);
+      ClassRecordsByName.TryGetValue((string) GetResourceString(105294), out formatSetting);
       // A missing or empty-keyed setting leaves formatCode null; only its first character is read,
       // so "1x" counts as '1'.
       char? formatCode = formatSetting != null ? new char?(GetCharAt(formatSetting.Setting, 0)) : new char?();

@@ -24,16 +24,16 @@ namespace Genealogy10
             ClassRecord websiteEntry;
             ClassRecord titleEntry;
 
-            akpr.TryGetValue(StringTable.GetString(105320), out firstEntry);
-            akpr.TryGetValue((string)GetResourceString(105342), out nameEntry);
-            akpr.TryGetValue((string)GetResourceString(105364), out addressLine1);
-            akpr.TryGetValue((string)GetResourceString(105386), out addressLine2);
-            akpr.TryGetValue((string)GetResourceString(105408), out addressLine3);
-            akpr.TryGetValue((string)GetResourceString(105430), out phonePart1);
-            akpr.TryGetValue((string)GetResourceString(105452), out phonePart2);
-            akpr.TryGetValue((string)GetResourceString(105474), out noteEntry);
-            akpr.TryGetValue(StringTable.GetString(105496), out emailEntry);
-            akpr.TryGetValue((string)GetResourceString(105518), out websiteEntry);
+            ClassRecordsByName.TryGetValue(StringTable.GetString(105320), out firstEntry);
+            ClassRecordsByName.TryGetValue((string)GetResourceString(105342), out nameEntry);
+            ClassRecordsByName.TryGetValue((string)GetResourceString(105364), out addressLine1);
+            ClassRecordsByName.TryGetValue((string)GetResourceString(105386), out addressLine2);
+            ClassRecordsByName.TryGetValue((string)GetResourceString(105408), out addressLine3);
+            ClassRecordsByName.TryGetValue((string)GetResourceString(105430), out phonePart1);
+            ClassRecordsByName.TryGetValue((string)GetResourceString(105452), out phonePart2);
+            ClassRecordsByName.TryGetValue((string)GetResourceString(105474), out noteEntry);
+            ClassRecordsByName.TryGetValue(StringTable.GetString(105496), out emailEntry);
+            ClassRecordsByName.TryGetValue((string)GetResourceString(105518), out websiteEntry);
 
             Telvozo.MyFamilyTree.Author author = new Telvozo.MyFamilyTree.Author();
             // The single author built from these settings is marked as the primary author.
@@ -53,15 +53,15 @@ namespace Genealogy10
             // missing phone part leaves a bare separator beside the other.
             SetAddressPhone(author.Address, string.Join((string)phoneSeparator, phoneParts));
 
-            // Each field is read through the null-conditional, so a key missing from akpr leaves
+            // Each field is read through the null-conditional, so a key missing from ClassRecordsByName leaves
             // that field null instead of failing the import.
             SetAddressEmail(GetAuthorAddress(author), emailEntry?.Setting);
             SetAddressWebsite(GetAuthorAddress(author), websiteEntry?.Setting);
             SaveText(author, new TextValue { Value = noteEntry?.Setting });
-            ((Collection<Telvozo.MyFamilyTree.Author>)GetAuthorCollection(akox)).Add(author);
+            ((Collection<Telvozo.MyFamilyTree.Author>)GetAuthorCollection(LockObject)).Add(author);
 
-            akpr.TryGetValue(StringTable.GetString(105540), out titleEntry);
-            object familyProperties = GetFamilyProperties(akox);
+            ClassRecordsByName.TryGetValue(StringTable.GetString(105540), out titleEntry);
+            object familyProperties = GetFamilyProperties(LockObject);
             string title = titleEntry?.Setting;
             // The title is trimmed only when present. A missing entry passes null through
             // unchanged.
@@ -149,7 +149,7 @@ namespace Genealogy10
                 string repositoryId;
                 if (LabelById.TryGetValue(GetTaskRepoIndex(record), out repositoryId))
                 {
-                    Telvozo.MyFamilyTree.Repository repository = ((Telvozo.MyFamilyTree.DataCollection)akox).RepositoryCollection.Find(repositoryId, null);
+                    Telvozo.MyFamilyTree.Repository repository = ((Telvozo.MyFamilyTree.DataCollection)LockObject).RepositoryCollection.Find(repositoryId, null);
                     SetTaskRepositoryId(task, repository.Id);
                 }
 
@@ -159,7 +159,7 @@ namespace Genealogy10
                     task.People.Add(person);
                 }
 
-                ((Telvozo.MyFamilyTree.DataCollection)akox).TaskCollection.Add(task);
+                ((Telvozo.MyFamilyTree.DataCollection)LockObject).TaskCollection.Add(task);
             }
         }
 
@@ -190,7 +190,7 @@ namespace Genealogy10
                 repository.Address = LoadContactAddress(id, out title);
                 repository.Title = title;
                 SaveText(repository, GetAddressLine3Text(addressRecord));
-                ((Telvozo.MyFamilyTree.DataCollection)akox).RepositoryCollection.Add(repository);
+                ((Telvozo.MyFamilyTree.DataCollection)LockObject).RepositoryCollection.Add(repository);
                 LabelById.Add(id, (string)GetObjectId(repository));
             }
         }
@@ -264,7 +264,7 @@ namespace Genealogy10
                 string repositoryId;
                 if (LabelById.TryGetValue(GetSourceCount(record), out repositoryId))
                 {
-                    Telvozo.MyFamilyTree.Repository repository = ((Telvozo.MyFamilyTree.DataCollection)akox).RepositoryCollection.Find(repositoryId, null);
+                    Telvozo.MyFamilyTree.Repository repository = ((Telvozo.MyFamilyTree.DataCollection)LockObject).RepositoryCollection.Find(repositoryId, null);
                     Telvozo.MyFamilyTree.SourceRepositoryCitation citation = new Telvozo.MyFamilyTree.SourceRepositoryCitation
                     {
                         Repository = (string)GetObjectId(repository),
@@ -274,7 +274,7 @@ namespace Genealogy10
                     source.Repositories.Add(citation);
                 }
 
-                ((Telvozo.MyFamilyTree.DataCollection)akox).SourceCollection.Add(source);
+                ((Telvozo.MyFamilyTree.DataCollection)LockObject).SourceCollection.Add(source);
             }
         }
     }

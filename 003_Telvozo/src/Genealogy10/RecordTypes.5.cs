@@ -31,10 +31,10 @@ namespace Genealogy10 {
 					path = (string)CompareStrings(path, GetResourceString(105674), GetDirectoryPath((string)BaseFolder), StringComparison.Ordinal);
 					path = (string)CompareStrings(path, GetResourceString(105718), GetSpecialFolderPath(Environment.SpecialFolder.Personal), StringComparison.Ordinal);
 					ClassRecord folderSetting;
-					if (akpr.TryGetValue((string)GetResourceString(105750), out folderSetting)) {
+					if (ClassRecordsByName.TryGetValue((string)GetResourceString(105750), out folderSetting)) {
 						path = (string)CompareStrings(path, Localization3.StringTable.cwao(105768), folderSetting.Setting, StringComparison.Ordinal);
 					}
-					Telvozo.MyFamilyTree.PackagedFile packagedFile = PackagedFileHelpers.PackagedFileUtil.CreatePackagedFile(CombinePaths(path, entry.Item2), akox, akoy, null, null);
+					Telvozo.MyFamilyTree.PackagedFile packagedFile = PackagedFileHelpers.PackagedFileUtil.CreatePackagedFile(CombinePaths(path, entry.Item2), LockObject, SourcePaths, null, null);
 					// A file that cannot be packaged is skipped before anything is recorded for
 					// it, so the id map below never points at a file missing from the collection.
 					if (packagedFile == null) {
@@ -60,8 +60,8 @@ namespace Genealogy10 {
 					SetPackageDate(GetPackageProperties(packagedFile), DateParsing2.DateParser.ParseDateText((string)GetPackageDate(item), out isValidDate));
 					// Maps the (item count, tuple's fourth value) pair to the new file's object
 					// id. Dictionary.Add throws if the same pair comes up twice.
-					akpe.Add(Tuple.Create<int, int>(GetPackageCount(item), entry.Item4), (string)GetObjectId(packagedFile));
-					((Telvozo.MyFamilyTree.DataCollection)akox).PackagedFileCollection.Add(packagedFile);
+					NameByPair.Add(Tuple.Create<int, int>(GetPackageCount(item), entry.Item4), (string)GetObjectId(packagedFile));
+					((Telvozo.MyFamilyTree.DataCollection)LockObject).PackagedFileCollection.Add(packagedFile);
 				}
 			}
 		}
@@ -79,12 +79,12 @@ namespace Genealogy10 {
 				// A nonzero spouse id that has no name entry, or whose key finds no person, leaves
 				// the spouse null; a blank placeholder is created for that side further down.
 				if (GetMarriageCountA(family) != 0 && NameById.TryGetValue(GetMarriageCountA(family), out husbandKey)) {
-					husband = ((Telvozo.MyFamilyTree.DataCollection)akox).PeopleCollection.Find(husbandKey, null);
+					husband = ((Telvozo.MyFamilyTree.DataCollection)LockObject).PeopleCollection.Find(husbandKey, null);
 				}
 				Telvozo.MyFamilyTree.Person wife = null;
 				string wifeKey;
 				if (GetMarriageCountB(family) != 0 && NameById.TryGetValue(family.WifeRecordId, out wifeKey)) {
-					wife = ((Telvozo.MyFamilyTree.DataCollection)akox).PeopleCollection.Find(wifeKey, null);
+					wife = ((Telvozo.MyFamilyTree.DataCollection)LockObject).PeopleCollection.Find(wifeKey, null);
 				}
 				// Marriage is the default; only the three recognised fact texts change it, and any
 				// other text keeps Marriage.
@@ -145,12 +145,12 @@ namespace Genealogy10 {
 				if (husband == null) {
 					husband = (Telvozo.MyFamilyTree.Person)CreatePersonWithBlankName();
 					SetBiologySex(GetPersonBiology(husband), Telvozo.MyFamilyTree.Sex.Male);
-					((Telvozo.MyFamilyTree.DataCollection)akox).PeopleCollection.AddWithoutUpdate(husband);
+					((Telvozo.MyFamilyTree.DataCollection)LockObject).PeopleCollection.AddWithoutUpdate(husband);
 				}
 				if (wife == null) {
 					wife = Telvozo.MyFamilyTree.Person.NewPersonWithEmptyName();
 					SetBiologySex(wife.Biology, Telvozo.MyFamilyTree.Sex.Female);
-					((Telvozo.MyFamilyTree.DataCollection)akox).PeopleCollection.AddWithoutUpdate(wife);
+					((Telvozo.MyFamilyTree.DataCollection)LockObject).PeopleCollection.AddWithoutUpdate(wife);
 				}
 				Telvozo.MyFamilyTree.SpouseRelationshipStatus status;
 				// atrg derives a status from the facts; a recognised status fact text below
@@ -172,7 +172,7 @@ namespace Genealogy10 {
 					}
 				}
 				SetPrivacyIsPrivate(new Telvozo.MyFamilyTree.Privacy(), family.Private > 0);
-				FileIo2.FamilyTreeWriter.atrc(akox, husband, wife, status, facts, null, null, null, null, null, null, default(DateTime?), null, default(DateTime?), null, null, null, null);
+				FileIo2.FamilyTreeWriter.atrc(LockObject, husband, wife, status, facts, null, null, null, null, null, null, default(DateTime?), null, default(DateTime?), null, null, null, null);
 				// ToList takes a snapshot of the matching child records before the loop starts.
 				foreach (EventEntry child in EventRecords.Values.Where(state.MatchesTypeRecord).ToList()) {
 					string childKey;
@@ -181,7 +181,7 @@ namespace Genealogy10 {
 					if (!NameById.TryGetValue(GetFamilyCountA(child), out childKey)) {
 						continue;
 					}
-					Telvozo.MyFamilyTree.Person childPerson = ((Telvozo.MyFamilyTree.DataCollection)akox).PeopleCollection.Find(childKey, null);
+					Telvozo.MyFamilyTree.Person childPerson = ((Telvozo.MyFamilyTree.DataCollection)LockObject).PeopleCollection.Find(childKey, null);
 					if (childPerson == null) {
 						continue;
 					}
@@ -190,8 +190,8 @@ namespace Genealogy10 {
 					ValueTuple<Telvozo.MyFamilyTree.ParentChildModifier, string> motherLink = GetParentChildModifier(GetFamilyCountD(child));
 					// Each child is linked to both spouses, and a spouse may be a placeholder
 					// created above.
-					FileIo2.FamilyTreeWriter.atre(akox, husband, childPerson, fatherLink.Item1, fatherLink.Item2, default(DateTime?), default(DateTime?));
-					FileIo2.FamilyTreeWriter.atre(akox, wife, childPerson, motherLink.Item1, motherLink.Item2, default(DateTime?), default(DateTime?));
+					FileIo2.FamilyTreeWriter.atre(LockObject, husband, childPerson, fatherLink.Item1, fatherLink.Item2, default(DateTime?), default(DateTime?));
+					FileIo2.FamilyTreeWriter.atre(LockObject, wife, childPerson, motherLink.Item1, motherLink.Item2, default(DateTime?), default(DateTime?));
 					object childTemple = LoadAuthorById(GetFamilyCountE(child));
 					string childSealingDescription = GetDescription(GetFamilyCountE(child));
 					// Parent links are already written at this point, so a child without a valid

@@ -124,7 +124,7 @@ namespace Genealogy10 {
             // HasPendingChange decides whether the position to match is a or b. AddMultimedia
             // always uses a and AddAssociations always uses b, whichever one was chosen here.
             d.Position = (RecordTypes.HasPendingChange ? a : b);
-            e = Enumerable.ToList<RecordTypes.CodeRecord>(Enumerable.Where<RecordTypes.CodeRecord>(RecordTypes.akpl.Values, new System.Func<RecordTypes.CodeRecord, bool>(d.MatchesPosition)));
+            e = Enumerable.ToList<RecordTypes.CodeRecord>(Enumerable.Where<RecordTypes.CodeRecord>(RecordTypes.CodeRecords.Values, new System.Func<RecordTypes.CodeRecord, bool>(d.MatchesPosition)));
             f = new List<Fact>();
             foreach (var h in e) {
                 // Every fact loaded here is flagged primary.
@@ -297,7 +297,7 @@ namespace Genealogy10 {
                 // Each item can add two paths: the first is keyed by the item id with slot 1, the
                 // second by its package count with slot 2. Only a Person target gets a primary
                 // image, and only from the first path.
-                if (akpe.TryGetValue(System.Tuple.Create<int, int>(item.Id, 1), out path)) {
+                if (NameByPair.TryGetValue(System.Tuple.Create<int, int>(item.Id, 1), out path)) {
                     ((IMultimedia)a).Multimedia.Add(path);
                     if (IsImagePrimary(item)) {
                         var person = a as Person;
@@ -306,7 +306,7 @@ namespace Genealogy10 {
                     }
                 }
                 string secondPath;
-                if (akpe.TryGetValue(System.Tuple.Create<int, int>(GetPackageCount(item), 2), out secondPath))
+                if (NameByPair.TryGetValue(System.Tuple.Create<int, int>(GetPackageCount(item), 2), out secondPath))
                     ((IMultimedia)a).Multimedia.Add(secondPath);
             }
         }
