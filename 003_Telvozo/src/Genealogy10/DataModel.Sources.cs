@@ -17,11 +17,11 @@ namespace Genealogy10
 			{
 				get
 				{
-					return alom;
+					return latitude;
 				}
 				set
 				{
-					alom = value;
+					latitude = value;
 				}
 			}
 
@@ -34,11 +34,11 @@ namespace Genealogy10
 			{
 				get
 				{
-					return alon;
+					return longitude;
 				}
 				set
 				{
-					alon = value;
+					longitude = value;
 				}
 			}
 
@@ -57,7 +57,7 @@ namespace Genealogy10
 			/// </summary>
 			internal static bool IsCacheEmpty()
 			{
-				return aloo == null;
+				return cache == null;
 			}
 
 			/// <summary>
@@ -66,7 +66,7 @@ namespace Genealogy10
 			/// </summary>
 			internal static PlaceRecord GetCached()
 			{
-				return (PlaceRecord)aloo;
+				return (PlaceRecord)cache;
 			}
 
 			internal static void InitializeShared()

@@ -27,8 +27,8 @@ namespace Genealogy10 {
             /// </summary>
             [DbField(new String[] { "IDTRInitiatory" })]
             public int InitiatoryTempleId {
-                get { return alge; }
-                set { alge = value; }
+                get { return initiatoryPlaceId; }
+                set { initiatoryPlaceId = value; }
             }
 
             [DbField(new String[] { "InitiatoryNote" })]
@@ -39,20 +39,20 @@ namespace Genealogy10 {
 
             [DbField(new String[] { "LDSI" })]
             public byte ConfirmationStatus {
-                get { return algg; }
-                set { algg = value; }
+                get { return endowKind; }
+                set { endowKind = value; }
             }
 
             [DbField(new String[] { "EndowD" })]
             public String EndowDate {
-                get { return algh; }
-                set { algh = value; }
+                get { return endowDate; }
+                set { endowDate = value; }
             }
 
             [DbField(new String[] { "IDTREndow" })]
             public int EndowTempleId {
-                get { return algi; }
-                set { algi = value; }
+                get { return endowPlaceId; }
+                set { endowPlaceId = value; }
             }
 
             [DbField(new String[] { "EndowNote" })]
@@ -73,8 +73,8 @@ namespace Genealogy10 {
             /// </summary>
             [DbField(new String[] { "IDAR" })]
             public int PersonAncestralRecordId {
-                get { return algl; }
-                set { algl = value; }
+                get { return endowmentTempleId; }
+                set { endowmentTempleId = value; }
             }
 
             /// <summary>
@@ -89,14 +89,14 @@ namespace Genealogy10 {
 
             [DbField(new String[] { "Tag2" })]
             public bool CustomFlag2 {
-                get { return algn; }
-                set { algn = value; }
+                get { return customFlag2; }
+                set { customFlag2 = value; }
             }
 
             [DbField(new String[] { "Tag3" })]
             public bool CustomFlag3 {
-                get { return algo; }
-                set { algo = value; }
+                get { return customFlag3; }
+                set { customFlag3 = value; }
             }
 
             [DbField(new String[] { "Tag4" })]
@@ -113,14 +113,14 @@ namespace Genealogy10 {
 
             [DbField(new String[] { "Tag6" })]
             public bool CustomFlag6 {
-                get { return algr; }
-                set { algr = value; }
+                get { return customFlag6; }
+                set { customFlag6 = value; }
             }
 
             [DbField(new String[] { "Tag7" })]
             public bool CustomFlag7 {
-                get { return algs; }
-                set { algs = value; }
+                get { return customFlag7; }
+                set { customFlag7 = value; }
             }
 
             [DbField(new String[] { "Tag8" })]
@@ -155,8 +155,8 @@ namespace Genealogy10 {
 
             [DbField(new String[] { "References" })]
             public App.Values.TextValue SourceReferences {
-                get { return algy; }
-                set { algy = value; }
+                get { return researchNotes; }
+                set { researchNotes = value; }
             }
 
             [DbField(new String[] { "Medical" })]
@@ -167,8 +167,8 @@ namespace Genealogy10 {
 
             [DbField(new String[] { "DeathCause" })]
             public string DeathCause {
-                get { return alha; }
-                set { alha = value; }
+                get { return spareTextA; }
+                set { spareTextA = value; }
             }
 
             /// <summary>
@@ -189,8 +189,8 @@ namespace Genealogy10 {
 
             [DbField(new String[] { "IntelliShare" })]
             public string IntelliShareCode {
-                get { return alhd; }
-                set { alhd = value; }
+                get { return spareTextE; }
+                set { spareTextE = value; }
             }
 
             /// <summary>
@@ -199,8 +199,8 @@ namespace Genealogy10 {
             /// </summary>
             [DbField(new String[] { "Private" })]
             public byte Private {
-                get { return alhe; }
-                set { alhe = value; }
+                get { return recordStatus; }
+                set { recordStatus = value; }
             }
 
             [DbField(new String[] { "DNA" })]

@@ -27,19 +27,19 @@ namespace Genealogy10
 			[DbField(new string[] { "IDTR" })]
 			public int TempleId {
 				get {
-					return this.aluk;
+					return this.addressId;
 				}
 				set {
-					this.aluk = value;
+					this.addressId = value;
 				}
 			}
 			[DbField(new string[] { "Temple" })]
 			public string Temple {
 				get {
-					return this.alul;
+					return this.addressText;
 				}
 				set {
-					this.alul = value;
+					this.addressText = value;
 				}
 			}
 #endregion Properties
