@@ -217,7 +217,7 @@ namespace Contacts
 				converted.Page = citation.Page;
 				converted.Quality = ConvertQuality(citation.Quality);
 				// Each text under the citation's data becomes one actual-text flat note.
-				CopyFlatNotes(citation.Data.GetTexts(), converted.ActualTexts);
+				CopyFlatNotes(citation.Data.GetNotes(), converted.ActualTexts);
 				converted.Date = ParseCustomDate(citation.Data.Date);
 				CopyCustomIds(citation.GetAssociations(), converted.CustomIds);
 				CopyNotes(citation.Notes, converted.Notes);

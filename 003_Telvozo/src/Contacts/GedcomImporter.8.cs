@@ -170,7 +170,7 @@ namespace Contacts {
 				if (HasMatchingLevel(TagSchema.GetCallNumberEntries(), level, out entry)
 				&& entry.GetEntryValue() == TagSchema.CallNumberTag.CallNumber) {
 					string callNumber = ReadValue();
-					citation.srh().Add(callNumber);
+					citation.GetCallNumbers().Add(callNumber);
 				}
 				else {
 					FlushImport();

@@ -1194,6 +1194,13 @@ namespace Gedcom3
             {
                 return notes;
             }
+
+            private readonly List<string> callNumbers = new List<string>();
+
+            public List<string> GetCallNumbers()
+            {
+                return callNumbers;
+            }
         }
 
         internal class CitationData
