@@ -442,7 +442,7 @@
          /// match ApplyRotationState's parameters.
          /// </summary>
          internal static void CallArhm(object a, int b, int c, int d, int e, bool f, bool g, int i) {
-            App.Photos.PhotoRotator.ApplyRotationState(a, b, c, d, e, f, g, i);
+            App.Photos.PhotoRotator.ApplyRotationState((Telvozo.MyFamilyTree.Photo)a, b, c, d, e, f, g, i);
          }
          
          /// <summary>

@@ -65,7 +65,7 @@ namespace Genealogy10
             string title = titleEntry?.Setting;
             // The title is trimmed only when present. A missing entry passes null through
             // unchanged.
-            SetFamilyTitle(familyProperties, title == null ? null : TrimText(title));
+            SetFamilyTitle((Telvozo.MyFamilyTree.FamilyProperties)familyProperties, title == null ? null : TrimText(title));
         }
 
         private static void ImportTasks()
@@ -82,7 +82,7 @@ namespace Genealogy10
                 task.Description = (string)LoadTaskById(text.Value);
                 text = record.Results;
                 task.Results = (string)LoadTaskById(text.Value);
-                task.Location = (string)GetPlaceDescription(LoadAuthorById(GetTaskSortIndex(record)));
+                task.Location = (string)GetPlaceDescription((Telvozo.MyFamilyTree.Place)LoadAuthorById(GetTaskSortIndex(record)));
 
                 text = GetTaskNoteText(record);
                 // A custom id is added only when the note text is not blank. Its type uses the
@@ -219,7 +219,7 @@ namespace Genealogy10
                 text = GetSourceThirdText(record);
                 SetSourcePublisher(source, (string)LoadTaskById(text.Value));
                 text = GetSourceFourthText(record);
-                SetSourceText(source, LoadSourceById(text.Value));
+                SetSourceText(source, (Telvozo.MyFamilyTree.FlatNote)LoadSourceById(text.Value));
 
                 text = GetSourceFifthText(record);
                 if (!IsBlankString(text.Value))

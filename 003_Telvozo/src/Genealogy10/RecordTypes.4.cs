@@ -177,7 +177,7 @@ namespace Genealogy10
 						// The flag is cleared while the name is filled in and set only after all
 						// of its parts and citations are in place.
 						SetNameFlag(name, true);
-						AddNameToCollection(GetPersonNames(person), name);
+						AddNameToCollection((Telvozo.MyFamilyTree.NameCollection)GetPersonNames(person), name);
 					}
 				}
 
@@ -220,25 +220,25 @@ namespace Genealogy10
 				string deathCause = (string)GetPersonFlagObject(record);
 
 				person.Birth.FactDate = ParseCustomDate(record.BirthDate, 0);
-				SetFactPlace(GetPersonBirth(person), LoadAuthorById(record.BirthPlaceId));
-				SetFactAddress(person.Birth, LoadFactById(GetPersonCountF(record)));
+				SetFactPlace((Telvozo.MyFamilyTree.Fact)GetPersonBirth(person), (Telvozo.MyFamilyTree.Place)LoadAuthorById(record.BirthPlaceId));
+				SetFactAddress(person.Birth, (Telvozo.MyFamilyTree.Address)LoadFactById(GetPersonCountF(record)));
 				AddMultimedia(person.Birth, record.IndividualRef, 1);
-				AddCitations(GetFactCitations(GetPersonBirth(person)), record.IndividualRef, 2);
+				AddCitations(GetFactCitations((Telvozo.MyFamilyTree.Fact)GetPersonBirth(person)), record.IndividualRef, 2);
 				SaveText(GetPersonBirth(person), GetPersonTextJ(record));
 				SaveThreeInts(GetPersonBirth(person), 1, record.ID, record.IndividualRef);
 
 				((Fact)GetPersonDeath(person)).FactDate = ParseCustomDate(GetPersonDeathDate(record), 0);
-				SetFactPlace(GetPersonDeath(person), LoadAuthorById(record.DeathPlaceId));
+				SetFactPlace((Telvozo.MyFamilyTree.Fact)GetPersonDeath(person), (Telvozo.MyFamilyTree.Place)LoadAuthorById(record.DeathPlaceId));
 				((Fact)GetPersonDeath(person)).Address = (Address)LoadFactById(GetPersonCountG(record));
-				SetFactCause(GetPersonDeath(person), deathCause);
+				SetFactCause((Telvozo.MyFamilyTree.Fact)GetPersonDeath(person), deathCause);
 				AddMultimedia(GetPersonDeath(person), GetPersonRank(record), 3);
-				AddCitations(GetFactCitations(GetPersonDeath(person)), GetPersonRank(record), 4);
+				AddCitations(GetFactCitations((Telvozo.MyFamilyTree.Fact)GetPersonDeath(person)), GetPersonRank(record), 4);
 				SaveText(GetPersonDeath(person), record.DeathNote);
 				SaveThreeInts(person.Death, 3, GetPersonId(record), record.IndividualRef);
 
 				// Any death place, date or cause, or any burial place or date, means the person
 				// cannot be living, which overrides the flag set from the record earlier.
-				if (HasMatchingNote(GetFactPlace(GetPersonDeath(person)), new string[] { (string)GetPersonDeathDate(record), deathCause })
+				if (HasMatchingNote(GetFactPlace((Telvozo.MyFamilyTree.Fact)GetPersonDeath(person)), new string[] { (string)GetPersonDeathDate(record), deathCause })
 					|| HasMatchingNote(burialPlace, new string[] { record.BurialDate }))
 				{
 					SetPersonIsLiving(person, false);
@@ -353,7 +353,7 @@ namespace Genealogy10
 				// Family-level facts are filtered out here, so only facts that belong to the
 				// individual are attached to the person.
 				CollectionUtilities.CollectionExtensions.AddRange<Fact>((ICollection<Fact>)GetPersonFacts(person), facts.Where(DelegateCache.FuncParsers.IsNotFamilyFact));
-				SetPersonStory(person, LoadStoryById(GetPersonRank(record)));
+				SetPersonStory(person, (Telvozo.MyFamilyTree.Story)LoadStoryById(GetPersonRank(record)));
 				AddMultimedia(person, record.IndividualRef, 0);
 				// Both the general notes and a second text field are saved onto the person, in
 				// this order.

@@ -44,7 +44,7 @@ namespace Genealogy10 {
 					SetPackageTitle(packagedFile.Properties, (string)LoadTaskById(text.Value));
 					object properties = GetPackageProperties(packagedFile);
 					text = GetPackageDescription(item);
-					SetPackageDescription(properties, (string)LoadTaskById(text.Value));
+					SetPackageDescription((Telvozo.MyFamilyTree.PackagedFileProperties)properties, (string)LoadTaskById(text.Value));
 					text = item.FilingRef;
 					// A custom id is added only when the filing reference has non-whitespace text,
 					// though the id value itself is read from a different text field of the item.
@@ -240,7 +240,7 @@ namespace Genealogy10 {
 			Telvozo.MyFamilyTree.Name blankName = new Telvozo.MyFamilyTree.Name();
 			SetNameFlag(blankName, true);
 			SetNameIsPrimary(blankName, true);
-			AddNameToCollection(names, blankName);
+			AddNameToCollection((Telvozo.MyFamilyTree.NameCollection)names, blankName);
 		}
 	}
 }

@@ -51,7 +51,7 @@ namespace Genealogy10
 					object ydnaNotes = GetDnaNotes(ydna);
 					Note ydnaNote = new Note();
 					SetFlatNoteText(ydnaNote, noteText);
-					AddNoteToCollection(ydnaNotes, ydnaNote);
+					AddNoteToCollection((Telvozo.MyFamilyTree.NoteCollection)ydnaNotes, ydnaNote);
 					SetDnaDescription(ydna, ConcatThreeStrings(GetDnaTestName(test), GetResourceString(19724), suffix));
 					IEnumerable<YDNASTR> ydnaStrs = null;
 					if (markers != null)
@@ -59,7 +59,7 @@ namespace Genealogy10
 						ydnaStrs = markers.Split(new char[] { '|' }).Select(DelegateCache.FuncParsers.SplitMarker).Select(builder.BuildYDnaStr);
 					}
 					CollectionUtilities.CollectionExtensions.AddRange(ydna.STRs, ydnaStrs);
-					((Biology)GetPersonBiology(a)).YDNA.Add(ydna);
+					((Biology)GetPersonBiology((Telvozo.MyFamilyTree.Person)a)).YDNA.Add(ydna);
 				}
 				if (test is MtDNA)
 				{
@@ -69,7 +69,7 @@ namespace Genealogy10
 					object mtdnaNotes = GetDnaNotes(mtdna);
 					Note mtdnaNote = new Note();
 					SetFlatNoteText(mtdnaNote, noteText);
-					AddNoteToCollection(mtdnaNotes, mtdnaNote);
+					AddNoteToCollection((Telvozo.MyFamilyTree.NoteCollection)mtdnaNotes, mtdnaNote);
 					mtdna.Description = (string)ConcatThreeStrings(test.Name, GetResourceString(19724), suffix);
 					IEnumerable<MtDNASNP> mtdnaSnps = null;
 					if (markers != null)
@@ -77,7 +77,7 @@ namespace Genealogy10
 						mtdnaSnps = ((IEnumerable<string>)SplitIdentifierText(markers, new char[] { '|' })).SelectMany(DelegateCache.FuncParsers.SnpsFromMarker);
 					}
 					CollectionUtilities.CollectionExtensions.AddRange(mtdna.SNPs, mtdnaSnps);
-					((Biology)GetPersonBiology(a)).MtDNA.Add(mtdna);
+					((Biology)GetPersonBiology((Telvozo.MyFamilyTree.Person)a)).MtDNA.Add(mtdna);
 				}
 				if (test is AtDNA)
 				{
@@ -109,7 +109,7 @@ namespace Genealogy10
 						}
 						CollectionUtilities.CollectionExtensions.AddRange(atdna.STRs, atdnaStrs);
 					}
-					((Biology)GetPersonBiology(a)).AtDNA.Add(atdna);
+					((Biology)GetPersonBiology((Telvozo.MyFamilyTree.Person)a)).AtDNA.Add(atdna);
 				}
 			}
 		}
@@ -175,11 +175,11 @@ namespace Genealogy10
 		{
 			if (a != null)
 			{
-				if (!IsBlankString(GetPlaceDescription(a)) || !IsBlankString(GetPlaceLatitude(a)) || !IsBlankString(((Place)a).Longitude))
+				if (!IsBlankString(GetPlaceDescription((Telvozo.MyFamilyTree.Place)a)) || !IsBlankString(GetPlaceLatitude((Telvozo.MyFamilyTree.Place)a)) || !IsBlankString(((Place)a).Longitude))
 				{
 					return true;
 				}
-				if (((NoteCollection)GetPlaceNotes(a)).Notes.Any(DelegateCache.FuncParsers.IsNotBlankNote))
+				if (((NoteCollection)GetPlaceNotes((Telvozo.MyFamilyTree.Place)a)).Notes.Any(DelegateCache.FuncParsers.IsNotBlankNote))
 				{
 					return true;
 				}
@@ -202,7 +202,7 @@ namespace Genealogy10
 			SetPlaceLongitude(l, (GetLongitude(b) * 0.0001).ToString((IFormatProvider)GetInvariantCulture()));
 			NoteCollection o = l.Notes;
 			TextValue h = GetPlaceNoteText(b);
-			AddNoteToCollection(o, LoadPlaceEntry(h.Value));
+			AddNoteToCollection(o, (Telvozo.MyFamilyTree.Note)LoadPlaceEntry(h.Value));
 			return l;
 		}
 		private static string GetDescription(int a)

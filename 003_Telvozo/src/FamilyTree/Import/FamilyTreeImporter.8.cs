@@ -925,7 +925,7 @@ namespace FamilyTree.Import
             // The eight values are passed through unchanged and in the same order. Swapping
             // arguments here silently mixes up the values ApplyRotationState receives, because
             // most of them share the int type.
-            App.Photos.PhotoRotator.ApplyRotationState(target, first, second, third, fourth, firstFlag, secondFlag, fifth);
+            App.Photos.PhotoRotator.ApplyRotationState((Telvozo.MyFamilyTree.Photo)target, first, second, third, fourth, firstFlag, secondFlag, fifth);
         }
 
         internal static object CreatePersonWithNoName()

@@ -156,7 +156,7 @@ namespace Gedcom.Export
         private static void ApplyCreatedDate(object source, object target)
         {
             var created = GetSourceValue(source);
-            ((ObjectBase)target).Created = DateParsing.DateParser.ParseDateTime(created).GetValueOrDefault();
+            ((ObjectBase)target).Created = DateParsing.DateParser.ParseDateTime((Genealogy3.GedcomFile.ChangeStamp)created).GetValueOrDefault();
         }
 
         /// <summary>
@@ -170,7 +170,7 @@ namespace Gedcom.Export
             var changed = GetRecordValue(source);
             // An unparseable change date falls back to default(DateTime), as with the created
             // date.
-            SetObjectLastSaved(target, DateParsing.DateParser.ParseDateTime(changed).GetValueOrDefault());
+            SetObjectLastSaved(target, DateParsing.DateParser.ParseDateTime((Genealogy3.GedcomFile.ChangeStamp)changed).GetValueOrDefault());
             ReadNotes(((Genealogy3.GedcomFile.LineageInfo)source).Notes, notes);
             ReadNotesByLink(((Genealogy3.GedcomFile.LineageInfo)source).Serverref, notes);
         }

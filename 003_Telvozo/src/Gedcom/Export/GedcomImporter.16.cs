@@ -372,7 +372,7 @@ namespace Gedcom.Export {
         /// Hands the item to DateParser unchanged. Any parsing rules and any result for unreadable
         /// dates belong to DateParser.
         /// </summary>
-        internal static object GetTaskDateText(object item) => DateParser.ToCustomDate(item);
+        internal static object GetTaskDateText(object item) => DateParser.ToCustomDate((Genealogy3.GedcomFile.GedcomDate)item);
 
         internal static void SetTaskClosedDate(object item, object value) => ((Task)item).ClosedDate = (CustomDate)value;
 

@@ -137,7 +137,7 @@ namespace Gedcom.Export
 			FileProperties fileProperties = ((DataCollection)dataCollection).FileProperties;
 			// A date that does not parse gives null, and GetValueOrDefault then stores
 			// DateTime.MinValue as the creation date.
-			DateTime? created = DateParser.ParseDateTime(GetDate(CurrentRecord));
+			DateTime? created = DateParser.ParseDateTime((Genealogy3.GedcomFile.ChangeStamp)GetDate(CurrentRecord));
 			SetFileCreatedDate(fileProperties, created.GetValueOrDefault());
 		}
 

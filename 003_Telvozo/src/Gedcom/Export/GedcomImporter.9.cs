@@ -27,7 +27,7 @@ namespace Gedcom.Export
             SetTaskLocation(result, GetTaskLocation(record));
             SetTaskCategory(result, GetTaskCategory(record));
             result.Type = (string)GetTaskType(record);
-            SetTaskOpenDate(result, DateParser.ToCustomDate(GetOpenDate(record)));
+            SetTaskOpenDate(result, DateParser.ToCustomDate((Genealogy3.GedcomFile.GedcomDate)GetOpenDate(record)));
             SetTaskClosedDate(result, GetTaskDateText(GetClosedDate(record)));
             SetTaskReviewDate(result, GetTaskDateText(GetTaskReviewDate(record)));
 
