@@ -13,7 +13,7 @@ namespace FamilyTreeImport3
         /// </summary>
         static private void LoadAuthors()
         {
-            var values = pb.ConfigReader.ccew(GetBmyValue(System.Linq.Enumerable.FirstOrDefault(auli.Values, DelegateCache.Instance.HasFactFlagLoop)), Localization3.StringTable.cwao(152858));
+            var values = pb.ConfigReader.ccew(GetBmyValue(System.Linq.Enumerable.FirstOrDefault(dataRecords.Values, DelegateCache.Instance.HasFactFlagLoop)), Localization3.StringTable.cwao(152858));
             var personKey = GetValueOrEmpty(values, LookupString(152892));
             var authorName = GetValueOrEmpty(values, LookupString(152916));
             var addressPart1 = GetValueOrEmpty(values, LookupString(152944));
@@ -39,15 +39,15 @@ namespace FamilyTreeImport3
             SetAddressFax(address, fax);
             SetAddressWebsite(address, website);
             SetAuthorAddress(author, address);
-            ((System.Collections.ObjectModel.Collection<Telvozo.MyFamilyTree.Author>)GetAuthorCollection(aumi)).Add(author);
+            ((System.Collections.ObjectModel.Collection<Telvozo.MyFamilyTree.Author>)GetAuthorCollection(pendingState)).Add(author);
 
             // The home person is set only when the stored key parses as a long and that record
             // number was mapped by LoadPeople, so LoadPeople must run before LoadAuthors or the
             // home person is silently skipped.
-            if (long.TryParse(personKey, out var personIndex) && aume.TryGetValue(personIndex, out var personId))
+            if (long.TryParse(personKey, out var personIndex) && RecordKeys.TryGetValue(personIndex, out var personId))
             {
-                SetLastSavedPersonId(GetFamilyProperties(aumi), personId);
-                SetHomePersonId(((Telvozo.MyFamilyTree.DataCollection)aumi).FamilyProperties, personId);
+                SetLastSavedPersonId(GetFamilyProperties(pendingState), personId);
+                SetHomePersonId(((Telvozo.MyFamilyTree.DataCollection)pendingState).FamilyProperties, personId);
             }
         }
 
@@ -57,11 +57,11 @@ namespace FamilyTreeImport3
         private static void LoadRepositories()
         {
             // Only address records of type 3 become repositories.
-            foreach (var entry in aulf)
+            foreach (var entry in addresses)
                 if (entry.Value.AddressType == 3L)
                 {
                     var repository = (Telvozo.MyFamilyTree.Repository)GetDataValue(entry.Value);
-                    ((Telvozo.MyFamilyTree.DataCollection)aumi).RepositoryCollection.Add(repository);
+                    ((Telvozo.MyFamilyTree.DataCollection)pendingState).RepositoryCollection.Add(repository);
                     // The map goes from the old address id to the new repository id. Add throws if
                     // two entries share an address id.
                     RepositoryKeys.Add(GetAddressId(entry.Value), repository.Id);
@@ -78,7 +78,7 @@ namespace FamilyTreeImport3
                 var task = CreateTask(entry.Value);
                 // Entries for which CreateTask returns no Task are skipped.
                 if (task is Telvozo.MyFamilyTree.Task)
-                    ((Telvozo.MyFamilyTree.DataCollection)aumi).TaskCollection.Add(task);
+                    ((Telvozo.MyFamilyTree.DataCollection)pendingState).TaskCollection.Add(task);
             }
         }
 
@@ -87,13 +87,13 @@ namespace FamilyTreeImport3
         /// </summary>
         private static void LoadPackagedFiles()
         {
-            foreach (var entry in auls)
+            foreach (var entry in media)
                 if (GetNameValue(entry.Value) is Telvozo.MyFamilyTree.PackagedFile packagedFile)
                 {
-                    ((Telvozo.MyFamilyTree.DataCollection)aumi).PackagedFileCollection.Add(packagedFile);
-                    // Each key may appear only once in aumg; Dictionary.Add throws on a duplicate
+                    ((Telvozo.MyFamilyTree.DataCollection)pendingState).PackagedFileCollection.Add(packagedFile);
+                    // Each key may appear only once in CitationKeys; Dictionary.Add throws on a duplicate
                     // key.
-                    aumg.Add(entry.Key, packagedFile.Id);
+                    CitationKeys.Add(entry.Key, packagedFile.Id);
                 }
         }
 
@@ -105,7 +105,7 @@ namespace FamilyTreeImport3
             foreach (var entry in Sources)
             {
                 var source = (Telvozo.MyFamilyTree.Source)GetPlaceValue(entry.Value);
-                ((Telvozo.MyFamilyTree.DataCollection)aumi).SourceCollection.Add(source);
+                ((Telvozo.MyFamilyTree.DataCollection)pendingState).SourceCollection.Add(source);
                 // The map goes from the old record key to the new source id, for later lookups by
                 // record number.
                 SourceKeys.Add(entry.Key, (string)GetObjectId(source));
@@ -117,18 +117,18 @@ namespace FamilyTreeImport3
         /// </summary>
         private static void LoadPeople()
         {
-            foreach (var entry in aulu)
+            foreach (var entry in persons)
             {
                 // All ids are mapped in a first pass before any person is built, so that a person
                 // can refer to another person that comes later in the enumeration.
-                aume.Add(entry.Key, AppEnvironment.GuidEncoder.GuidToCompactString(ParseGuid(Substring5(GetPersonValue(entry.Value), 0, 32))));
+                RecordKeys.Add(entry.Key, AppEnvironment.GuidEncoder.GuidToCompactString(ParseGuid(Substring5(GetPersonValue(entry.Value), 0, 32))));
             }
-            // The second pass adds people without triggering updates; it relies on aume already
+            // The second pass adds people without triggering updates; it relies on RecordKeys already
             // holding every person's id.
-            foreach (var entry in aulu)
+            foreach (var entry in persons)
             {
                 var person = (Telvozo.MyFamilyTree.Person)GetTagValue(entry.Value);
-                ((Telvozo.MyFamilyTree.DataCollection)aumi).PeopleCollection.AddWithoutUpdate(person);
+                ((Telvozo.MyFamilyTree.DataCollection)pendingState).PeopleCollection.AddWithoutUpdate(person);
             }
         }
     }

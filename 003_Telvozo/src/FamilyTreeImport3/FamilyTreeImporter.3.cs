@@ -19,7 +19,7 @@ namespace FamilyTreeImport3
 	{
 		private static void LoadFamilies()
 		{
-			foreach (KeyValuePair<long, FamilyRecord> entry in aulm)
+			foreach (KeyValuePair<long, FamilyRecord> entry in families)
 			{
 				// The context holds the current family so IsChildInFamily can filter the child
 				// records against it.
@@ -35,19 +35,19 @@ namespace FamilyTreeImport3
 				// if the parents are unknown, look them up only when they exist
 				Person father = null;
 				string fatherKey;
-				if (family.FatherId != 0L && aume.TryGetValue(GetFamilyLinkId(family), out fatherKey))
+				if (family.FatherId != 0L && RecordKeys.TryGetValue(GetFamilyLinkId(family), out fatherKey))
 				{
-					father = ((DataCollection)aumi).PeopleCollection.Find(fatherKey, null);
+					father = ((DataCollection)pendingState).PeopleCollection.Find(fatherKey, null);
 				}
 
 				Person mother = null;
 				string motherKey;
-				if (GetFamilyCount(family) != 0L && aume.TryGetValue(GetFamilyCount(family), out motherKey))
+				if (GetFamilyCount(family) != 0L && RecordKeys.TryGetValue(GetFamilyCount(family), out motherKey))
 				{
-					mother = ((DataCollection)aumi).PeopleCollection.Find(motherKey, null);
+					mother = ((DataCollection)pendingState).PeopleCollection.Find(motherKey, null);
 				}
 
-				List<ChildRecord> children = aulg.Values.Where(childContext.IsChildInFamily).ToList();
+				List<ChildRecord> children = children.Values.Where(childContext.IsChildInFamily).ToList();
 
 				var mediaFiles = new HashSet<string>();
 				CollectMediaFileNames(GetFamilyKey(family), 1L, mediaFiles);
@@ -72,14 +72,14 @@ namespace FamilyTreeImport3
 				{
 					father = (Person)CreatePersonWithEmptyName();
 					father.Biology.Sex = Sex.Male;
-					((DataCollection)aumi).PeopleCollection.AddWithoutUpdate(father);
+					((DataCollection)pendingState).PeopleCollection.AddWithoutUpdate(father);
 				}
 
 				if (mother == null && hasData)
 				{
 					mother = Person.NewPersonWithEmptyName();
 					SetBiologySex(GetPersonBiology(mother), Sex.Female);
-					((DataCollection)aumi).PeopleCollection.AddWithoutUpdate(mother);
+					((DataCollection)pendingState).PeopleCollection.AddWithoutUpdate(mother);
 				}
 
 				// Both parents are needed for a partnership; this only skips when a parent is
@@ -101,7 +101,7 @@ namespace FamilyTreeImport3
 
 				ToDateTime(GetFamilyRatio(family));
 
-				FamilyTreeWriter.AddPartnership(aumi, father, mother, status, facts, mediaFiles, new Note[] { note }, citations.Citations, null, null, null, null, null, null, null, null, null, null);
+				FamilyTreeWriter.AddPartnership(pendingState, father, mother, status, facts, mediaFiles, new Note[] { note }, citations.Citations, null, null, null, null, null, null, null, null, null, null);
 
 				// Children are linked in the order set by GetChildOwnerKey, not in dictionary
 				// order.
@@ -113,10 +113,10 @@ namespace FamilyTreeImport3
 						continue;
 
 					string childKey;
-					if (!aume.TryGetValue(child.ChildId, out childKey))
+					if (!RecordKeys.TryGetValue(child.ChildId, out childKey))
 						continue;
 
-					Person childPerson = ((DataCollection)aumi).PeopleCollection.Find(childKey, null);
+					Person childPerson = ((DataCollection)pendingState).PeopleCollection.Find(childKey, null);
 					if (childPerson == null)
 						continue;
 
@@ -128,8 +128,8 @@ namespace FamilyTreeImport3
 					DateTime startDate = ToDateTime(GetChildValue(child));
 
 					// Both links share one start date taken from the child record.
-					FamilyTreeWriter.AddParentChild(aumi, father, childPerson, fatherModifier, fatherLabel, startDate, null);
-					FamilyTreeWriter.AddParentChild(aumi, mother, childPerson, motherModifier, motherLabel, startDate, null);
+					FamilyTreeWriter.AddParentChild(pendingState, father, childPerson, fatherModifier, fatherLabel, startDate, null);
+					FamilyTreeWriter.AddParentChild(pendingState, mother, childPerson, motherModifier, motherLabel, startDate, null);
 				}
 			}
 		}
@@ -140,9 +140,9 @@ namespace FamilyTreeImport3
 			personContext.Person = (PersonRecord)record;
 
 			var person = (Person)CreatePersonWithEmptyName();
-			// The indexer throws if the person's id has no entry in aume, so the key map must be
+			// The indexer throws if the person's id has no entry in RecordKeys, so the key map must be
 			// filled before people are created.
-			SetObjectId(person, aume[GetPersonId(personContext.Person)]);
+			SetObjectId(person, RecordKeys[GetPersonId(personContext.Person)]);
 
 			long sex = GetPersonSex(personContext.Person);
 			// Sex code 0 maps to male and 1 to female; any other value becomes unknown.
@@ -161,7 +161,7 @@ namespace FamilyTreeImport3
 
 			SetPersonIsLiving(person, GetPersonIsLiving(personContext.Person));
 
-			List<KeyValuePair<long, NameRecord>> names = ault.Where(personContext.IsNameOfPerson).ToList();
+			List<KeyValuePair<long, NameRecord>> names = names.Where(personContext.IsNameOfPerson).ToList();
 			// If no name is marked primary, primaryName is null, no key matches, and every name
 			// goes to the other-names collection.
 			NameRecord primaryName = names.FirstOrDefault(DelegateCache.Instance.IsPrimaryName).Value;

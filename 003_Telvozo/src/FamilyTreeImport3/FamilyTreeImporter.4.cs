@@ -35,7 +35,7 @@ namespace FamilyTreeImport3
 
         private static string LookupAbbreviation(object text)
         {
-            return aw.TextHelper.hjp(text, aumn);
+            return aw.TextHelper.hjp(text, settingValues);
         }
 
         /// <summary>
@@ -46,7 +46,7 @@ namespace FamilyTreeImport3
             StringBuilder builder = new StringBuilder((string)text);
             // Each value is removed in dictionary order, so when one value contains another, the
             // order decides what text is left.
-            foreach (string value in aumn.Values)
+            foreach (string value in settingValues.Values)
             {
                 ReplaceInBuilder(builder, value, string.Empty);
             }
@@ -79,39 +79,39 @@ namespace FamilyTreeImport3
         static FamilyTreeImporter()
         {
             InitializeLogger();
-            aule = new Dictionary<long, DataContext.AddressLink>();
-            aulf = new Dictionary<long, DataContext.Address>();
-            aulg = new Dictionary<long, DataContext.Child>();
+            addressLinks = new Dictionary<long, DataContext.AddressLink>();
+            addresses = new Dictionary<long, DataContext.Address>();
+            children = new Dictionary<long, DataContext.Child>();
             citations = new Dictionary<long, DataContext.Citation>();
-            auli = new Dictionary<long, DataContext.DataRecord>();
+            dataRecords = new Dictionary<long, DataContext.DataRecord>();
             events = new Dictionary<long, DataContext.Event>();
-            aulk = new Dictionary<long, DataContext.Exclusion>();
-            aull = new Dictionary<long, DataContext.FactType>();
-            aulm = new Dictionary<long, DataContext.Family>();
-            auln = new Dictionary<long, DataContext.GroupRange>();
-            aulo = new Dictionary<long, DataContext.Tag>();
-            aulp = new Dictionary<long, DataContext.ExternalLink>();
+            exclusions = new Dictionary<long, DataContext.Exclusion>();
+            factTypes = new Dictionary<long, DataContext.FactType>();
+            families = new Dictionary<long, DataContext.Family>();
+            groupRanges = new Dictionary<long, DataContext.GroupRange>();
+            tags = new Dictionary<long, DataContext.Tag>();
+            externalLinks = new Dictionary<long, DataContext.ExternalLink>();
             SpansById = new Dictionary<long, DataContext.ExternalRef>();
-            aulr = new Dictionary<long, DataContext.MediaLink>();
-            auls = new Dictionary<long, DataContext.Media2>();
-            ault = new Dictionary<long, DataContext.Name>();
-            aulu = new Dictionary<long, DataContext.Person>();
-            aulv = new Dictionary<long, DataContext.Place>();
-            aulw = new Dictionary<long, DataContext.ResearchLog>();
+            mediaLinks = new Dictionary<long, DataContext.MediaLink>();
+            media = new Dictionary<long, DataContext.Media2>();
+            names = new Dictionary<long, DataContext.Name>();
+            persons = new Dictionary<long, DataContext.Person>();
+            places = new Dictionary<long, DataContext.Place>();
+            researchLogs = new Dictionary<long, DataContext.ResearchLog>();
             Tasks = new Dictionary<long, DataContext.Task>();
-            auly = new Dictionary<long, DataContext.Role>();
+            roles = new Dictionary<long, DataContext.Role>();
             Sources = new Dictionary<long, DataContext.Source>();
-            auma = new Dictionary<long, DataContext.SourceTemplate>();
-            aumb = new Dictionary<long, DataContext.WebLink>();
-            aumc = new Dictionary<long, DataContext.Witness2>();
-            aumd = new Dictionary<long, DataContext.CitationLink>();
-            aume = new Dictionary<long, string>();
+            sourceTemplates = new Dictionary<long, DataContext.SourceTemplate>();
+            webLinks = new Dictionary<long, DataContext.WebLink>();
+            witnesses = new Dictionary<long, DataContext.Witness2>();
+            citationLinks = new Dictionary<long, DataContext.CitationLink>();
+            RecordKeys = new Dictionary<long, string>();
             SourceKeys = new Dictionary<long, string>();
-            aumg = new Dictionary<long, string>();
+            CitationKeys = new Dictionary<long, string>();
             RepositoryKeys = new Dictionary<long, string>();
             // Several abbreviations expand to the same text, so keys must be unique but values may
             // repeat; ReplaceAbbreviations removes every value, the shared ones included.
-            aumn = new Dictionary<string, string>
+            settingValues = new Dictionary<string, string>
             {
                 { (string)LookupString(20240), (string)LookupString(20250) },
                 { StringTable.cwao(20280), StringTable.cwao(20290) },

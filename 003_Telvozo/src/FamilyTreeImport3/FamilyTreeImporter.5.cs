@@ -188,19 +188,19 @@ namespace FamilyTreeImport3
         }
 
         /// <summary>
-        /// True only while the static field aumo is null. Check this before calling
+        /// True only while the static field syncState is null. Check this before calling
         /// GetCachedInstance, which does not create an instance.
         /// </summary>
         internal static bool HasNoCachedInstance()
         {
-            return FamilyTreeImport3.FamilyTreeImporter.aumo == null;
+            return FamilyTreeImport3.FamilyTreeImporter.syncState == null;
         }
 
         internal static FamilyTreeImport3.FamilyTreeImporter GetCachedInstance()
         {
-            // Returns null when aumo is null. Throws InvalidCastException if aumo holds an object
+            // Returns null when syncState is null. Throws InvalidCastException if syncState holds an object
             // that is not a FamilyTreeImporter.
-            return (FamilyTreeImport3.FamilyTreeImporter)FamilyTreeImport3.FamilyTreeImporter.aumo;
+            return (FamilyTreeImport3.FamilyTreeImporter)FamilyTreeImport3.FamilyTreeImporter.syncState;
         }
 
         internal static object GetInvariantCulture()
