@@ -71,7 +71,7 @@ namespace FamilyTreeImport3
 
         // Data records load first because they hold the stored settings read by CheckAccessWindow.
         dataRecords = QueryTable<DataContext.DataRecord>(
-          StringTable.cwao(151972), ref holder).ToDictionary(x => x.ejb, x => x);
+          StringTable.cwao(151972), ref holder).ToDictionary(x => x.RecId, x => x);
 
         ReleaseResource(databasePath);
 
@@ -84,93 +84,93 @@ namespace FamilyTreeImport3
         object tagQuery = isLegacyFormat ? LookupString(152270) : LookupString(152246);
 
         addressLinks = QueryTable<DataContext.AddressLink>(
-          LookupString(152290), ref holder).ToDictionary(x => x.ejb, x => x);
+          LookupString(152290), ref holder).ToDictionary(x => x.LinkId, x => x);
 
         addresses = QueryTable<DataContext.Address>(
-          LookupString(152326), ref holder).ToDictionary(x => x.ejb, x => x);
+          LookupString(152326), ref holder).ToDictionary(x => x.AddressId, x => x);
 
         children = QueryTable<DataContext.Child>(
-          LookupString(152354), ref holder).ToDictionary(x => x.ejb, x => x);
+          LookupString(152354), ref holder).ToDictionary(x => x.RecId, x => x);
 
         citations = QueryTable<DataContext.Citation>(
-          LookupString(152378), ref holder).ToDictionary(x => x.ejb, x => x);
+          LookupString(152378), ref holder).ToDictionary(x => x.CitationId, x => x);
 
         events = QueryTable<DataContext.Event>(
-          StringTable.cwao(152408), ref holder).ToDictionary(x => x.ejb, x => x);
+          StringTable.cwao(152408), ref holder).ToDictionary(x => x.EventId, x => x);
 
         exclusions = QueryTable<DataContext.Exclusion>(
-          LookupString(152432), ref holder).ToDictionary(x => x.ejb, x => x);
+          LookupString(152432), ref holder).ToDictionary(x => x.RecId, x => x);
 
         factTypes = QueryTable<DataContext.FactType>(
-          LookupString(152464), ref holder).ToDictionary(x => x.ejb, x => x);
+          LookupString(152464), ref holder).ToDictionary(x => x.FactTypeId, x => x);
 
         families = QueryTable<DataContext.Family>(
-          LookupString(152494), ref holder).ToDictionary(x => x.ejb, x => x);
+          LookupString(152494), ref holder).ToDictionary(x => x.FamilyId, x => x);
 
         groupRanges = QueryTable<DataContext.GroupRange>(
-          LookupString(152520), ref holder).ToDictionary(x => x.ejb, x => x);
+          LookupString(152520), ref holder).ToDictionary(x => x.RecId, x => x);
 
         tags = QueryTable<DataContext.Tag>(
-          tagQuery, ref holder).ToDictionary(x => x.ejb, x => x);
+          tagQuery, ref holder).ToDictionary(x => x.TagId, x => x);
 
         SpansById = QueryTable<DataContext.ExternalRef>(
-          externalRefQuery, ref holder).ToDictionary(x => x.ejb, x => x);
+          externalRefQuery, ref holder).ToDictionary(x => x.LinkId, x => x);
 
         mediaLinks = QueryTable<DataContext.MediaLink>(
-          LookupString(152544), ref holder).ToDictionary(x => x.ejb, x => x);
+          LookupString(152544), ref holder).ToDictionary(x => x.LinkId, x => x);
 
         media = QueryTable<DataContext.Media2>(
-          StringTable.cwao(152576), ref holder).ToDictionary(x => x.ejb, x => x);
+          StringTable.cwao(152576), ref holder).ToDictionary(x => x.MediaId, x => x);
 
         names = QueryTable<DataContext.Name>(
-          StringTable.cwao(152610), ref holder).ToDictionary(x => x.ejb, x => x);
+          StringTable.cwao(152610), ref holder).ToDictionary(x => x.NameId, x => x);
 
         persons = QueryTable<DataContext.Person>(
-          LookupString(152632), ref holder).ToDictionary(x => x.ejb, x => x);
+          LookupString(152632), ref holder).ToDictionary(x => x.PersonId, x => x);
 
         places = QueryTable<DataContext.Place>(
-          LookupString(152658), ref holder).ToDictionary(x => x.ejb, x => x);
+          LookupString(152658), ref holder).ToDictionary(x => x.PlaceId, x => x);
 
         Tasks = QueryTable<DataContext.Task>(
-          taskQuery, ref holder).ToDictionary(x => x.ejb, x => x);
+          taskQuery, ref holder).ToDictionary(x => x.TaskId, x => x);
 
         roles = QueryTable<DataContext.Role>(
-          LookupString(152682), ref holder).ToDictionary(x => x.ejb, x => x);
+          LookupString(152682), ref holder).ToDictionary(x => x.RoleId, x => x);
 
         Sources = QueryTable<DataContext.Source>(
-          LookupString(152704), ref holder).ToDictionary(x => x.ejb, x => x);
+          LookupString(152704), ref holder).ToDictionary(x => x.SourceId, x => x);
 
         sourceTemplates = QueryTable<DataContext.SourceTemplate>(
-          LookupString(152730), ref holder).ToDictionary(x => x.ejb, x => x);
+          LookupString(152730), ref holder).ToDictionary(x => x.TemplateId, x => x);
 
         witnesses = QueryTable<DataContext.Witness2>(
-          LookupString(152772), ref holder).ToDictionary(x => x.ejb, x => x);
+          LookupString(152772), ref holder).ToDictionary(x => x.WitnessId, x => x);
 
         // Tables behind these flags are assigned only when enabled, so they keep whatever they
         // held before and may be null.
         if (loadResearchLogs)
         {
           researchLogs = QueryTable<DataContext.ResearchLog>(
-            researchLogQuery, ref holder).ToDictionary(x => x.ejb, x => x);
+            researchLogQuery, ref holder).ToDictionary(x => x.ItemId, x => x);
         }
 
         if (loadWebLinks)
         {
           webLinks = QueryTable<DataContext.WebLink>(
-            LookupString(152800), ref holder).ToDictionary(x => x.ejb, x => x);
+            LookupString(152800), ref holder).ToDictionary(x => x.LinkId, x => x);
         }
 
         if (partialLoad)
         {
           externalLinks = QueryTable<DataContext.ExternalLink>(
-            externalLinkQuery, ref holder).ToDictionary(x => x.ejb, x => x);
+            externalLinkQuery, ref holder).ToDictionary(x => x.LinkId, x => x);
         }
 
         // Citation links are loaded only for the legacy format.
         if (isLegacyFormat)
         {
           citationLinks = QueryTable<DataContext.CitationLink>(
-            LookupString(152820), ref holder).ToDictionary(x => x.ejb, x => x);
+            LookupString(152820), ref holder).ToDictionary(x => x.LinkId, x => x);
         }
       }
       finally
@@ -198,7 +198,7 @@ namespace FamilyTreeImport3
       // Reads its settings from the data record whose ejb matches DataContext.eyc.avcu, so
       // dataRecords must already be loaded when this runs.
       Dictionary<string, string> settings = pb.ConfigReader.ccew(
-        dataRecords.Values.FirstOrDefault(x => x.ejb == (long)DataContext.eyc.avcu).DataRec,
+        dataRecords.Values.FirstOrDefault(x => x.RecId == (long)DataContext.eyc.avcu).DataRec,
         StringTable.cwao(152858));
 
       settings.TryGetValue((string)LookupString(105294), out memoryText);
