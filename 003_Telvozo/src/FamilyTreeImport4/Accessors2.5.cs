@@ -16,10 +16,10 @@ namespace FamilyTreeImport4
             ImportContext context = new ImportContext();
             context.TargetMarriage = 0;
 
-            foreach (FamilyRecord family in bmjs)
+            foreach (FamilyRecord family in families)
             {
                 // TargetMarriage is incremented before the skip below, so it stays a 1-based
-                // position in bmjs even when a family without both spouses is passed over.
+                // position in families even when a family without both spouses is passed over.
                 context.TargetMarriage++;
 
                 // A family with neither spouse set adds nothing: no placeholder people, no
@@ -30,14 +30,14 @@ namespace FamilyTreeImport4
                 Person father = null;
                 Person mother = null;
 
-                if (GetMarriageHusband(family) != 0 && bmkh.TryGetValue(GetMarriageHusband(family), out string fatherName))
+                if (GetMarriageHusband(family) != 0 && notesByCode.TryGetValue(GetMarriageHusband(family), out string fatherName))
                 {
-                    father = ((DataCollection)bmkk).PeopleCollection.Find(fatherName, null);
+                    father = ((DataCollection)dataCollection).PeopleCollection.Find(fatherName, null);
                 }
 
-                if (GetMarriageWife(family) != 0 && bmkh.TryGetValue(GetMarriageWife(family), out string motherName))
+                if (GetMarriageWife(family) != 0 && notesByCode.TryGetValue(GetMarriageWife(family), out string motherName))
                 {
-                    mother = ((DataCollection)bmkk).PeopleCollection.Find(motherName, null);
+                    mother = ((DataCollection)dataCollection).PeopleCollection.Find(motherName, null);
                 }
 
                 List<Fact> familyFacts = new List<Fact>();
@@ -82,7 +82,7 @@ namespace FamilyTreeImport4
                     father = (Person)NewPersonWithEmptyName();
                     father.Biology.Sex = Sex.Male;
 
-                    ((DataCollection)bmkk).PeopleCollection.AddWithoutUpdate(father);
+                    ((DataCollection)dataCollection).PeopleCollection.AddWithoutUpdate(father);
                 }
 
                 if (mother == null)
@@ -90,28 +90,28 @@ namespace FamilyTreeImport4
                     mother = (Person)NewPersonWithEmptyName();
                     mother.Biology.Sex = Sex.Female;
 
-                    ((DataCollection)bmkk).PeopleCollection.AddWithoutUpdate(mother);
+                    ((DataCollection)dataCollection).PeopleCollection.AddWithoutUpdate(mother);
                 }
 
                 // Divorce comes from comparing the record's Divorced text with a localized string,
                 // together with the collected family facts.
                 FamilyTreeWriter.CalcRelationshipStatus(familyFacts, false, StringEquals(family.Divorced, GetText(38596)), null, out SpouseRelationshipStatus status);
-                FamilyTreeWriter.AddMarriage(bmkk, father, mother, status, familyFacts, null, null, null, null, null, null, null, null, null, null, null, null, null);
+                FamilyTreeWriter.AddMarriage(dataCollection, father, mother, status, familyFacts, null, null, null, null, null, null, null, null, null, null, null, null, null);
 
                 // Every link is tested against the context, whose TargetMarriage was advanced at
                 // the top of this pass; the list is materialized before any person or relationship
                 // is added.
-                foreach (EventRecord link in bmju.Where(context.MatchesMarriage).ToList())
+                foreach (EventRecord link in eventRecords.Where(context.MatchesMarriage).ToList())
                 {
                     if (IsLinkExcluded(link))
                         continue;
 
                     // Links whose child has no known name or no matching person are skipped, so no
                     // relationship or sealing fact is added for them.
-                    if (!bmkh.TryGetValue(GetLinkChild(link), out string childName))
+                    if (!notesByCode.TryGetValue(GetLinkChild(link), out string childName))
                         continue;
 
-                    Person child = ((DataCollection)bmkk).PeopleCollection.Find(childName, null);
+                    Person child = ((DataCollection)dataCollection).PeopleCollection.Find(childName, null);
                     if (child == null)
                         continue;
 
@@ -119,8 +119,8 @@ namespace FamilyTreeImport4
 
                     // The child is linked to both parents with the same modifier and role,
                     // including any placeholder parent created above.
-                    FamilyTreeWriter.AddParentChild(bmkk, father, child, modifier, specifyRole, null, null);
-                    FamilyTreeWriter.AddParentChild(bmkk, mother, child, modifier, specifyRole, null, null);
+                    FamilyTreeWriter.AddParentChild(dataCollection, father, child, modifier, specifyRole, null, null);
+                    FamilyTreeWriter.AddParentChild(dataCollection, mother, child, modifier, specifyRole, null, null);
 
                     string childTemple = GetText((int?)GetLinkTempleId(link));
                     // The relationship is recorded before this test, so a child without sealing
@@ -200,12 +200,12 @@ namespace FamilyTreeImport4
         static Address LogAddresses(int index)
         {
             Address address = new Address();
-            int count = GetContactListCount(bmkb);
+            int count = GetContactListCount(addressParts);
 
             if (index > count || index < 1)
                 return address;
 
-            AddressRecord location = bmkb[index - 1];
+            AddressRecord location = addressParts[index - 1];
 
             string loc0 = GetText((int?)GetContactInfoCount(location));
             string loc1 = GetText((int?)GetAddressLine2(location));
