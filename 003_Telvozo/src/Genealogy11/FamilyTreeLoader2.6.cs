@@ -16,18 +16,18 @@ namespace Genealogy11
             }
 
             /// <summary>
-            /// The start calendar lives in blma and the end calendar in endCalendarCode. The two
+            /// The start calendar lives in startTypeValue and the end calendar in endCalendarCode. The two
             /// are set independently, so one value can carry a different calendar code at each end.
             /// </summary>
             public int StartCalendar
             { 
                 get 
                 {  
-                    return blma; 
+                    return startTypeValue; 
                 } 
                 set 
                 { 
-                    blma = value; 
+                    startTypeValue = value; 
                 } 
             }
 
@@ -78,16 +78,16 @@ namespace Genealogy11
             }
 
             /// <summary>
-            /// The modifier is a raw int stored in blme. No set of allowed values is enforced here.
+            /// The modifier is a raw int stored in modifierValue. No set of allowed values is enforced here.
             /// </summary>
             public int GetDateModifier() 
             { 
-                return blme; 
+                return modifierValue; 
             }
 
             public void SetDateModifier(int a) 
             { 
-                blme = a; 
+                modifierValue = a; 
             }
 
             /// <summary>
@@ -132,16 +132,16 @@ namespace Genealogy11
             }
 
             /// <summary>
-            /// blmi is static, so this tests one value shared by every DateValue, not the state of
+            /// currentInstance is static, so this tests one value shared by every DateValue, not the state of
             /// this instance.
             /// </summary>
-            internal static bool IsCurrentInstanceNull() { return blmi == null; }
+            internal static bool IsCurrentInstanceNull() { return currentInstance == null; }
             /// <summary>
-            /// Casts the shared static blmi to DateValue. This returns null while blmi is null, and
-            /// throws InvalidCastException if blmi holds any other type. Callers should check
+            /// Casts the shared static currentInstance to DateValue. This returns null while currentInstance is null, and
+            /// throws InvalidCastException if currentInstance holds any other type. Callers should check
             /// IsCurrentInstanceNull first when a null result would matter.
             /// </summary>
-            internal static FamilyTreeLoader2.DateValue GetCurrentInstance() { return (FamilyTreeLoader2.DateValue)blmi; }
+            internal static FamilyTreeLoader2.DateValue GetCurrentInstance() { return (FamilyTreeLoader2.DateValue)currentInstance; }
         }
         /// <summary>
         /// Submitter contact details stored as given. Every string stays null until its setter

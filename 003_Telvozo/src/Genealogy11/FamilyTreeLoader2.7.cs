@@ -9,8 +9,8 @@ internal partial class FamilyTreeLoader2
   {
     public int Event
     {
-      get => this.blpo;
-      set => this.blpo = value;
+      get => this.additionalValue;
+      set => this.additionalValue = value;
     }
 
     /// <summary>
@@ -33,11 +33,11 @@ internal partial class FamilyTreeLoader2
     {
       // Every DateValue field is created here, so a new record never hands out a null date; code
       // reading a record before the file fills it still gets an object.
-      this.blon = new DateValue();
-      this.bloq = new DateValue();
-      this.blot = new DateValue();
-      this.blow = new DateValue();
-      this.bloz = new DateValue();
+      this.birthDate = new DateValue();
+      this.birthPlaceRecord = new DateValue();
+      this.deathDate = new DateValue();
+      this.deathPlaceRecord = new DateValue();
+      this.burialRecord = new DateValue();
       this.burialPlaceRecord = new DateValue();
     }
   }
