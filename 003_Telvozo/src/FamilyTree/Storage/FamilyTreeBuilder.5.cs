@@ -70,14 +70,14 @@ namespace FamilyTree.Storage
 				// entries.
 				using (BinaryReader reader = new BinaryReader(new MemoryStream(datasplit.ToArray())))
 				{
-					pointer.aink(reader.ReadUInt32());
+					pointer.SetField2(reader.ReadUInt32());
 					pointer.Source = reader.ReadUInt32();
-					pointer.aini(reader.ReadUInt16());
-					for (int i = 0; i < pointer.ainh(); i++)
+					pointer.Source = reader.ReadUInt16();
+					for (int i = 0; i < pointer.Source; i++)
 					{
 						FamilyTree2.Claim claim = new FamilyTree2.Claim();
-						claim.aimw(reader.ReadUInt32());
-						pointer.ainl().Add(claim);
+						claim.SetField1(reader.ReadUInt32());
+						pointer.Field3().Add(claim);
 					}
 				}
 				return pointer;
@@ -88,10 +88,10 @@ namespace FamilyTree.Storage
 				// fixed 50-byte blocks beyond that length is ignored.
 				string[] fields = ReadStringArray(datasplit, 0, (int)targetCount);
 				FamilyTree2.Citation citation = new FamilyTree2.Citation();
-				citation.aiox(GetStringAt(fields, 0));
+				citation.SetField1(GetStringAt(fields, 0));
 				citation.Text = GetStringAt(fields, 1);
 				citation.Page = GetStringAt(fields, 2);
-				citation.aipd(GetStringAt(fields, 3) == StringTable.cwao(86462));
+				citation.SetField4(GetStringAt(fields, 3) == StringTable.cwao(86462));
 				// Fields 4 to 6 are read as raw 8-byte fields and unshuffled into a 32-bit value.
 				// A field of any other length gives 0.
 				citation.Source = DecodeBitfield(ReadFieldBytes(datasplit, 0, 4, (int)targetCount));
@@ -126,12 +126,12 @@ namespace FamilyTree.Storage
 			{
 				string[] fields = ReadStringArray(datasplit, 0, (int)targetCount);
 				FamilyTree2.Address address2 = new FamilyTree2.Address();
-				address2.aird(GetStringAt(fields, 0));
-				address2.airf(GetStringAt(fields, 1));
-				address2.airh(GetStringAt(fields, 2));
-				address2.airj(GetStringAt(fields, 3));
-				address2.airl(GetStringAt(fields, 4));
-				address2.airn(GetStringAt(fields, 5));
+				address2.SetField1(GetStringAt(fields, 0));
+				address2.SetField2(GetStringAt(fields, 1));
+				address2.SetField3(GetStringAt(fields, 2));
+				address2.SetField4(GetStringAt(fields, 3));
+				address2.SetField5(GetStringAt(fields, 4));
+				address2.SetField6(GetStringAt(fields, 5));
 				address2.Phone = GetStringAt(fields, 6);
 				address2.Email = GetStringAt(fields, 7);
 				return address2;
@@ -142,12 +142,12 @@ namespace FamilyTree.Storage
 				// Both the qualifier (low 3 bits) and the overlapping 12-bit values come from the
 				// same packed value. Example: 0x07E40A89 gives qualifier 1, day 17, month 5 and
 				// year 2020.
-				date.aisd((ushort)(address.Value & 7u));
+				date.SetField1((ushort)(address.Value & 7u));
 				date.Day = (ushort)((address.Value & 504u) >> 3);
 				date.Month = (ushort)((address.Value & 65024u) >> 9);
 				date.Year = (ushort)(address.Value >> 16 & 65535u);
-				date.aisn((ushort)(address.Value >> 4 & 4095u));
-				date.aisl((ushort)(address.Value >> 20 & 4095u));
+				date.SetField6((ushort)(address.Value >> 4 & 4095u));
+				date.SetField5((ushort)(address.Value >> 20 & 4095u));
 				return date;
 			}
 			if (requestedType == typeof(FamilyTree2.Date2))
@@ -203,11 +203,11 @@ namespace FamilyTree.Storage
 					for (int i = 0; i < datasplit.Length / 17; i++)
 					{
 						FamilyTree2.Fact fact = new FamilyTree2.Fact();
-						fact.ainz(reader.ReadUInt32());
-						fact.aiob(reader.ReadUInt32());
+						fact.SetField1(reader.ReadUInt32());
+						fact.SetField2(reader.ReadUInt32());
 						fact.Place = reader.ReadUInt32();
 						fact.Source = reader.ReadUInt32();
-						fact.aioh(reader.ReadByte());
+						fact.SetField5(reader.ReadByte());
 						list.Add(fact);
 					}
 				}
@@ -221,7 +221,7 @@ namespace FamilyTree.Storage
 					for (int i = 0; i < datasplit.Length / 4; i++)
 					{
 						FamilyTree2.Claim claim = new FamilyTree2.Claim();
-						claim.aimw(reader.ReadUInt32());
+						claim.SetField1(reader.ReadUInt32());
 						list.Add(claim);
 					}
 				}
@@ -462,7 +462,7 @@ namespace FamilyTree.Storage
 			customDate.EndYear = ToNullableInt((endDate != null) ? new uint?(((FamilyTree2.Date2)endDate).Year) : null);
 			// The qualifier is taken only from the start date. Qualifiers 2 and 6 fall through and
 			// leave the default descriptor in place.
-			ushort? qualifier = (startDate != null) ? new ushort?(((FamilyTree2.Date1)startDate).aisc()) : null;
+			ushort? qualifier = (startDate != null) ? new ushort?(((FamilyTree2.Date1)startDate).Field1()) : null;
 			if (qualifier.HasValue)
 			{
 				switch (qualifier.GetValueOrDefault())
@@ -505,7 +505,7 @@ namespace FamilyTree.Storage
 				AddFlatNote(actualTexts, flatNote);
 			}
 			SetCitationPage(citation, item?.Page ?? string.Empty);
-			SetCitationCustomReference(citation, item?.aiow() ?? string.Empty);
+			SetCitationCustomReference(citation, item?.Field1() ?? string.Empty);
 			uint? attachments = (item != null) ? new uint?(item.Attachments) : null;
 			foreach (FamilyTree2.Media2 media in ReadCitationsFromList(attachments))
 			{
@@ -526,12 +526,12 @@ namespace FamilyTree.Storage
 			// separators.
 			object separator = LookupString(20150);
 			string[] parts = new string[6];
-			parts[0] = item?.airc();
-			parts[1] = item?.aire();
-			parts[2] = item?.airg();
-			parts[3] = item?.airi();
-			parts[4] = item?.airk();
-			parts[5] = item?.airm();
+			parts[0] = item?.Field1();
+			parts[1] = item?.Field2();
+			parts[2] = item?.Field3();
+			parts[3] = item?.Field4();
+			parts[4] = item?.Field5();
+			parts[5] = item?.Field6();
 			SetAddressDetails(address, StringHelpers.JoinNonBlankValues((string)separator, parts));
 			SetAddressPhone(address, item?.Phone);
 			SetAddressEmail(address, item?.Email);

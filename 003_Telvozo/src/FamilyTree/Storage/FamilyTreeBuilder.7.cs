@@ -304,12 +304,12 @@ namespace FamilyTree.Storage
         internal static uint GetPackedUIntA(object a)
         {
             return ((App.Genealogy.FamilyTree2.FileHeader)
-            a).aiuy();
+            a).Field3();
         }
         internal static int GetPackedIntA(object a)
         {
             return ((App.Genealogy.FamilyTree2.FileHeader)
-            a).aiuu();
+            a).Field1();
         }
         internal static uint GetNodeTagJ(object a)
         {
