@@ -8,32 +8,32 @@ namespace FamilyTree.Storage
         internal static uint GetNodeTagA(object a)
         {
             return ((App.Genealogy.FamilyTree2.Repository2)
-            a).ahtc();
+            a).Field8();
         }
         internal static uint GetNodeTagB(object a)
         {
             return ((App.Genealogy.FamilyTree2.Repository2)
-            a).ahte();
+            a).Field9();
         }
         internal static uint GetNodeTagC(object a)
         {
             return ((App.Genealogy.FamilyTree2.Repository2)
-            a).ahtg();
+            a).Field10();
         }
         internal static uint GetNodeTagD(object a)
         {
             return ((App.Genealogy.FamilyTree2.Repository2)
-            a).ahti();
+            a).Field11();
         }
         internal static uint GetNodeTagE(object a)
         {
             return ((App.Genealogy.FamilyTree2.Repository2)
-            a).ahtm();
+            a).Field13();
         }
         internal static uint GetNodeTagF(object a)
         {
             return ((App.Genealogy.FamilyTree2.Repository2)
-            a).ahtq();
+            a).Field15();
         }
         internal static object GetNodeName(object a)
         {
@@ -43,17 +43,17 @@ namespace FamilyTree.Storage
         internal static uint GetNodeTagG(object a)
         {
             return ((App.Genealogy.FamilyTree2.Repository2)
-            a).ahto();
+            a).Field14();
         }
         internal static uint GetNodeTagH(object a)
         {
             return ((App.Genealogy.FamilyTree2.Repository2)
-            a).ahsq();
+            a).Field2();
         }
         internal static uint GetNodeTagI(object a)
         {
             return ((App.Genealogy.FamilyTree2.Repository2)
-            a).ahsu();
+            a).Field4();
         }
         /// <summary>
         /// Forwards to ReadNote. The name does not describe the returned value, so rely on ReadNote
@@ -314,7 +314,7 @@ namespace FamilyTree.Storage
         internal static uint GetNodeTagJ(object a)
         {
             return ((App.Genealogy.FamilyTree2.Repository2)
-            a).ahtu();
+            a).Field17();
         }
         /// <summary>
         /// Indexes outside 0 to Length - 1 throw ArgumentOutOfRangeException.

@@ -247,21 +247,21 @@ namespace FamilyTree.Storage
                 while (number < array.Length / 128)
                 {
                     FamilyTree2.Repository2 individual = new FamilyTree2.Repository2();
-                    individual.ahsp(ReadUInt32Value(reader));
+                    individual.SetField1(ReadUInt32Value(reader));
                     SetIndividualNumber(individual, ReadUInt32Value(reader));
-                    individual.ahst(reader.ReadUInt32());
-                    individual.ahsv(reader.ReadUInt32());
+                    individual.SetField3(reader.ReadUInt32());
+                    individual.SetField4(reader.ReadUInt32());
                     SetIndividualAddress(individual, ReadUInt32Value(reader));
                     individual.Attachments = reader.ReadUInt32();
                     SetIndividualOrder(individual, reader.ReadUInt32());
-                    individual.ahtd(reader.ReadUInt32());
-                    individual.ahtf(reader.ReadUInt32());
-                    individual.ahth(ReadUInt32Value(reader));
+                    individual.SetField8(reader.ReadUInt32());
+                    individual.SetField9(reader.ReadUInt32());
+                    individual.SetField10(ReadUInt32Value(reader));
                     SetIndividualBirth(individual, ReadUInt32Value(reader));
                     SetIndividualDeath(individual, ReadUInt32Value(reader));
                     SetIndividualMarriage(individual, ReadUInt32Value(reader));
                     SetIndividualUpdate(individual, ReadUInt32Value(reader));
-                    individual.ahts()[0] = ReadUInt32Value(reader);
+                    individual.Field16()[0] = ReadUInt32Value(reader);
                     ((int[])GetIndividualStamp(individual))[1] = (int)ReadUInt32Value(reader);
                     ((int[])GetIndividualStamp(individual))[2] = (int)reader.ReadUInt32();
                     ((int[])GetIndividualStamp(individual))[3] = (int)ReadUInt32Value(reader);
