@@ -24,7 +24,7 @@ namespace Gedcom.Export
             {
                 // Links whose reference is not in MediaLookup are skipped silently, so only media
                 // already imported can be attached.
-                if (MediaLookup.TryGetValue(multimediaLink.Multimedia.Ref, out string multimediaRef))
+                if (MediaLookup.TryGetValue(multimediaLink.Multimedia.Href, out string multimediaRef))
                 {
                     // The link is added before the individual checks, so media on citations and
                     // facts are attached even though no individual is passed for them.
@@ -330,9 +330,9 @@ namespace Gedcom.Export
                 // A referenced person takes priority over a free-text name, and the two are never
                 // both set. If the reference is unknown, PersonId becomes null and the name is not
                 // used as a fallback.
-                if (!string.IsNullOrWhiteSpace(associationItem.Person.Ref))
+                if (!string.IsNullOrWhiteSpace(associationItem.Person.Href))
                 {
-                    association.PersonId = LookupIdOrNull(associationItem.Person.Ref, personIdMap);
+                    association.PersonId = LookupIdOrNull(associationItem.Person.Href, personIdMap);
                 }
                 else if (!string.IsNullOrWhiteSpace(associationItem.Person.Name))
                 {
@@ -364,7 +364,7 @@ namespace Gedcom.Export
                 // A null Ref is looked up as an empty string to avoid an ArgumentNullException
                 // from the dictionary. Unknown refs are dropped, so destIds may end up shorter
                 // than links.
-                if (lookup.TryGetValue(link.Ref ?? string.Empty, out string id))
+                if (lookup.TryGetValue(link.Href ?? string.Empty, out string id))
                 {
                     destIds.Add(id);
                 }
@@ -377,7 +377,7 @@ namespace Gedcom.Export
         private static string LookupLink(object link, System.Collections.Generic.Dictionary<string, string> lookup)
         {
             // This returns an empty string, not null, for unknown or missing refs.
-            if (lookup.TryGetValue(((Genealogy3.GedcomFile.Link)link).Ref ?? string.Empty, out string id))
+            if (lookup.TryGetValue(((Genealogy3.GedcomFile.Link)link).Href ?? string.Empty, out string id))
             {
                 return id;
             }
