@@ -585,9 +585,9 @@ namespace FamilyTreeExport
 			var date_Fix = DateParser.ParseRange(item, out isStructured);
 			switch (GetCustomDateDescriptor(date_Fix))
 			{
-				case DateDescriptor.From:
-				case DateDescriptor.To:
-				case DateDescriptor.FromTo:
+				case DateDescriptor.FromOnly:
+				case DateDescriptor.ToOnly:
+				case DateDescriptor.Span:
 					break;
 
 				default:

@@ -620,9 +620,9 @@ namespace Gedcom.Export
 
             switch (dateDescriptor)
             {
-                case DateDescriptor.From:
-                case DateDescriptor.To:
-                case DateDescriptor.FromTo:
+                case DateDescriptor.FromOnly:
+                case DateDescriptor.ToOnly:
+                case DateDescriptor.Span:
                     return date;
                 default:
                     ReportInvalidDatePeriod(GetDateTicks(srcDate), GetDateValue(srcDate));
