@@ -276,51 +276,51 @@ namespace FamilyTreeExport2
                     this.IndexSpouseLink(spouseLink);
                     // Each couple's shared children are linked to that couple's family here, using
                     // the same relationship that was just indexed.
-                    foreach (Person child in RelationshipQueries.GetChildrenOfOtherParent(this.GetPerson1(spouseLink), spouseLink.Person2, true))
+                    foreach (Person child in RelationshipQueries.GetChildrenOfOtherParent(GetPerson1(spouseLink), spouseLink.Person2, true))
                     {
-                        this.AddFamilyLinks(child, spouseLink.Person1, (Person)this.GetPerson2(spouseLink), spouseLink);
+                        this.AddFamilyLinks(child, spouseLink.Person1, (Person)GetPerson2(spouseLink), spouseLink);
                     }
                 }
                 foreach (ParentChildLink parentChildLink in Enumerable.OfType<ParentChildLink>(data.RelationshipCollection))
                 {
                     // A null second parent and a null relationship mark a link that comes from a
                     // single parent-child relationship rather than from a couple.
-                    this.AddFamilyLinks(parentChildLink.Child, (Person)this.GetParent(parentChildLink), null, null);
+                    this.AddFamilyLinks(parentChildLink.Child, (Person)GetParent(parentChildLink), null, null);
                 }
             }
             private void IndexSpouseLink(SpouseLink relationship)
             {
                 // The ordered pair is used both to look up the family and to file the per-parent
                 // records, so the two always agree on which parent is first.
-                System.ValueTuple<Person, Person> parents = this.OrderParents(relationship.Person1, (Person)this.GetPerson2(relationship));
+                System.ValueTuple<Person, Person> parents = this.OrderParents(relationship.Person1, (Person)GetPerson2(relationship));
                 Person firstParent = parents.Item1;
                 Person secondParent = parents.Item2;
                 // The same couple seen in several spouse relationships resolves to one family, and
                 // each later relationship overwrites Relationship below.
                 FamilyLink family = this.GetOrCreateFamily(firstParent, secondParent);
-                this.SetFamilyRelationship(family, relationship);
+                SetFamilyRelationship(family, relationship);
                 // Dates accumulate across every relationship indexed into this family instead of
                 // replacing one another.
-                family.GetSavedDates().Add(this.GetLastSaved(relationship));
+                family.GetSavedDates().Add(GetLastSaved(relationship));
 
                 // Each spouse relationship files one record under each parent's id, so a parent
                 // with two partners ends up with two entries in their list.
                 AttributeRecord firstRecord = new AttributeRecord();
-                this.SetFamilyId(firstRecord, family.Id);
-                object firstSpouseLink = this.ResolveSpouse(relationship, firstParent);
+                SetFamilyId(firstRecord, family.Id);
+                object firstSpouseLink = ResolveSpouse(relationship, firstParent);
                 // ToList copies the notes into a new list, so the record keeps the notes as they
                 // were at this point. When no spouse link resolves, Notes stays null rather than
                 // empty, and readers must allow for that.
                 firstRecord.Notes = (firstSpouseLink == null) ? null : Enumerable.ToList<Note>(((FamilySpouseLink)firstSpouseLink).Notes.Notes);
-                this.AddToListMap<AttributeRecord>(firstParent.Id, firstRecord, this.GetFamilyLinks());
+                AddToListMap<AttributeRecord>(firstParent.Id, firstRecord, this.GetFamilyLinks());
 
                 AttributeRecord secondRecord = new AttributeRecord();
                 // The id is read through GetFamilyId here, while the first record reads family.Id
                 // directly. Both records are meant to name the same family.
-                this.SetFamilyId(secondRecord, this.GetFamilyId(family));
-                object secondSpouseLink = this.ResolveSpouse(relationship, secondParent);
+                this.SetFamilyId(secondRecord, GetFamilyId(family));
+                object secondSpouseLink = ResolveSpouse(relationship, secondParent);
                 secondRecord.Notes = (secondSpouseLink == null) ? null : Enumerable.ToList<Note>(((FamilySpouseLink)secondSpouseLink).Notes.Notes);
-                this.AddToListMap<AttributeRecord>(secondParent.Id, secondRecord, this.GetFamilyLinks());
+                AddToListMap<AttributeRecord>(secondParent.Id, secondRecord, this.GetFamilyLinks());
             }
         }
     }

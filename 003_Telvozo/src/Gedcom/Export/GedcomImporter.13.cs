@@ -24,7 +24,7 @@ namespace Gedcom.Export
 
 				GedcomTagRegistry.TagTag tag;
 				if (TryGetCachedRecord(GedcomTagRegistry.GetExtensionTags(), level, out tag) && tag == GedcomTagRegistry.TagTag.Contributor)
-					((GedcomFile.FileHeader)CurrentRecord).Contributors().Add((string)GetCurrentValue());
+					((GedcomFile.FileHeader)CurrentRecord).Contributors.Add((string)GetCurrentValue());
 				else
 					ResetCounters();
 			}
@@ -111,7 +111,7 @@ namespace Gedcom.Export
 						((GedcomFile.Publication)GetHeaderSource(CurrentRecord)).FaxNumbers().Add((string)GetCurrentValue());
 						break;
 					case GedcomTagRegistry.ContactTag.Email:
-						((GedcomFile.Publication)GetHeaderSource(CurrentRecord)).Emails().Add((string)GetCurrentValue());
+						((GedcomFile.Publication)GetHeaderSource(CurrentRecord)).Emails.Add((string)GetCurrentValue());
 						break;
 					case GedcomTagRegistry.ContactTag.Website:
 						((GedcomFile.FileHeader)CurrentRecord).Source.WebSites().Add((string)GetCurrentValue());
@@ -209,7 +209,7 @@ namespace Gedcom.Export
 						record.Translations().Add((GedcomFile.NameDetail)CreateEmptyRecordList());
 						break;
 					case GedcomTagRegistry.NameDetailTag.Prefix:
-						record.Prefixes().Add((GedcomFile.NamePart)CreateEmptyRecordSet());
+						record.Prefixes.Add((GedcomFile.NamePart)CreateEmptyRecordSet());
 						break;
 					case GedcomTagRegistry.NameDetailTag.Given:
 						// Given names are parsed with ParseSource, while the other name parts are
@@ -226,7 +226,7 @@ namespace Gedcom.Export
 						record.Surnames().Add((GedcomFile.NamePart)CreateEmptyRecordSet());
 						break;
 					case GedcomTagRegistry.NameDetailTag.Suffix:
-						record.Suffixes().Add((GedcomFile.NamePart)CreateEmptyRecordSet());
+						record.Suffixes.Add((GedcomFile.NamePart)CreateEmptyRecordSet());
 						break;
 					case GedcomTagRegistry.NameDetailTag.Privacy:
 						SaveFacts(GetRecordParts(record));
@@ -265,7 +265,7 @@ namespace Gedcom.Export
 				switch (tag)
 				{
 					case GedcomTagRegistry.NamePartTag.Prefix:
-						detail.Prefixes().Add((GedcomFile.NamePart)CreateEmptyRecordSet());
+						detail.Prefixes.Add((GedcomFile.NamePart)CreateEmptyRecordSet());
 						break;
 					case GedcomTagRegistry.NamePartTag.Given:
 						detail.Names.Add(ParseSource());

@@ -230,7 +230,7 @@ namespace Gedcom.Export
 				|| record.GetOrdinances().Any()
 				|| record.Notes.Any()
 				|| !IsBlankString(GetMediaItems(GetFamilyChildren(family)))
-				|| !IsBlankString(((GedcomFile.DateText)GetFamilyChildren(family)).DateValue())
+				|| !IsBlankString(((GedcomFile.DateText)GetFamilyChildren(family)).DateValue)
 				|| record.Multimedia.Any()
 				|| record.GetLinks().Any()
 				|| record.Citations.Any();

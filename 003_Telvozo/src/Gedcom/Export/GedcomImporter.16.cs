@@ -462,7 +462,7 @@ namespace Gedcom.Export {
 
         internal static object GetSourceEvents(object item) => ((GedcomFile.EventDetail)item).Events;
 
-        internal static object GetMediaItems(object item) => ((GedcomFile.DateText)item).DateValue();
+        internal static object GetMediaItems(object item) => ((GedcomFile.DateText)item).DateValue;
 
         /// <summary>
         /// String.Split with a char array splits on any one of those characters and keeps empty

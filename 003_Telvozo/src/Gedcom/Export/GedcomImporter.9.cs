@@ -172,7 +172,7 @@ namespace Gedcom.Export
                 // One SourceRepositoryCitation is made per call number, not per citation. A
                 // repository citation with no call numbers adds nothing, and its notes are copied
                 // onto every entry made from it.
-                foreach (var callNumber in citation.CallNumbers())
+                foreach (var callNumber in citation.CallNumbers)
                 {
                     // map RepositoryCitation
                     var repositoryCitation = new SourceRepositoryCitation();
