@@ -15,6 +15,7 @@ using Startup;
 using StringExtensions;
 using Schema = Gedcom.Schema.TagSchema;
 using Tree = Gedcom3.GedcomTree;
+using GuidEncoder = AppEnvironment.GuidEncoder;
 
 namespace Contacts
 {
@@ -765,7 +766,7 @@ namespace Contacts
 
         internal static object GetEventSource(object value)
         {
-            return StringHelpers.TrimUpper(value);
+            return StringHelpers.TrimUpper((string)value);
         }
 
         /// <summary>

@@ -14,6 +14,7 @@ using HtmlText;
 using Localization2;
 using StringExtensions;
 using OpenGedcom = Gedcom2.Gedcom5;
+using GuidEncoder = AppEnvironment.GuidEncoder;
 
 namespace FamilyTreeExport
 {
@@ -238,11 +239,11 @@ namespace FamilyTreeExport
 		{
 			var address = (OpenGedcom.Address)src;
 
-			((Address)target).Details = StringHelpers.JoinDistinct(CreateFromIndex(20150), new string[] { address.Details, address.Address1, address.Address2, address.GetCity(), address.GetState(), address.GetPostalCode(), address.GetCountry(), address.GetPhone() });
-			((Address)target).Phone   = StringHelpers.JoinNonBlank(CreateFromIndex(20150), phones);
-			((Address)target).Fax     = StringHelpers.JoinNonBlank(CreateFromIndex(20150), faxes);
-			((Address)target).Email   = StringHelpers.JoinNonBlank(CreateFromIndex(20150), emails);
-			((Address)target).Website = StringHelpers.JoinNonBlank(CreateFromIndex(20150), websites);
+			((Address)target).Details = StringHelpers.JoinDistinct((string)CreateFromIndex(20150), new string[] { address.Details, address.Address1, address.Address2, address.GetCity(), address.GetState(), address.GetPostalCode(), address.GetCountry(), address.GetPhone() });
+			((Address)target).Phone   = StringHelpers.JoinNonBlank((string)CreateFromIndex(20150), phones);
+			((Address)target).Fax     = StringHelpers.JoinNonBlank((string)CreateFromIndex(20150), faxes);
+			((Address)target).Email   = StringHelpers.JoinNonBlank((string)CreateFromIndex(20150), emails);
+			((Address)target).Website = StringHelpers.JoinNonBlank((string)CreateFromIndex(20150), websites);
 		}
 
 		/// <summary>
@@ -584,9 +585,9 @@ namespace FamilyTreeExport
 			var date_Fix = DateParser.ParseRange(item, out isStructured);
 			switch (GetCustomDateDescriptor(date_Fix))
 			{
-				case DateDescriptor.From:
-				case DateDescriptor.To:
-				case DateDescriptor.FromTo:
+				case DateDescriptor.FromOnly:
+				case DateDescriptor.ToOnly:
+				case DateDescriptor.Span:
 					break;
 
 				default:

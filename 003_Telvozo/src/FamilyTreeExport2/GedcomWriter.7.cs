@@ -18,6 +18,7 @@ namespace FamilyTreeExport2
 {
     internal partial class GedcomWriter : IDisposable
     {
+        private static object ActiveImporter;
         /// <summary>
         /// This builds a media entry from a packaged file and caches it by file name. The alias
         /// from path resolution is also the key for the file name lookup.
@@ -51,9 +52,9 @@ namespace FamilyTreeExport2
             entry.Rating = packagedFile.Properties.Rating;
             SetPackagedFileLocation(entry, GetPlaceDescription(GetPackagedFilePropertiesPlaceDetails(packagedFile.Properties)));
 
-            ((NoteCollection)GetNotes(entry)).biuq(packagedFile.Notes.Notes);
+            ((NoteCollection)GetNotes(entry)).AddRange(packagedFile.Notes.Notes);
             AddCitationCollection(GetCitations(entry), GetPackagedFileCitations(packagedFile));
-            ((NoteCollection)GetMediaNotes(entry)).biuq(((NoteCollection)GetPackagedFileLastSavedNotes(packagedFile)).Notes);
+            ((NoteCollection)GetMediaNotes(entry)).AddRange(((NoteCollection)GetPackagedFileLastSavedNotes(packagedFile)).Notes);
             // Custom ids are appended, not replaced, so an entry reused elsewhere would gather
             // duplicate ids.
             entry.GetUniqueIds().AddRange(packagedFile.CustomIds);

@@ -10,6 +10,8 @@ namespace FamilyTreeExport2
     using CollectionUtilities;
     using Core.Linq;
     using Localization3;
+    using CollectionExtensions = CollectionUtilities.CollectionExtensions;
+    using GuidEncoder = AppEnvironment.GuidEncoder;
 
     internal partial class GedcomWriter : IDisposable
     {
@@ -46,7 +48,7 @@ namespace FamilyTreeExport2
                 // Several citations may point at the same repository; grouping by IdRef writes one
                 // repository entry per distinct reference, with its call numbers and notes
                 // gathered under it.
-                foreach (var repositoryGroup in source.Repositories.GroupBy(citation => citation.IdRef))
+                foreach (var repositoryGroup in source.Repositories.GroupBy(citation => citation.Repository))
                 {
                     // Citations whose repository is no longer in the collection are skipped, so no
                     // pointer is written to a record that will not appear in the file.

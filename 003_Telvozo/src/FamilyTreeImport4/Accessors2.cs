@@ -222,13 +222,13 @@ namespace FamilyTreeImport4
 		// Records
 		//
 
-		static void ReadSources(object a)
+		static void ReadSources(byte[] a)
 		{
 			// One 8192-byte block holds 27 records of 298 bytes; the last 146 bytes are ignored.
 			for (int i = 0; i < ((Array)a).Length / 298; i++)
 			{
 				PersonRecord person = new PersonRecord();
-				SetPersonSex(person, InvokeNative(a, 0, 1, i, 298));
+				SetPersonSex(person, ByteOrderReader.ReadUtf8String(a, 0, 1, i, 298));
 				SetPersonSurname(person, ByteOrderReader.ReadInt32(a, 1, i, 298));
 				person.SetBirthYear(ByteOrderReader.ReadInt32(a, 5, i, 298));
 				person.SetBirthMonth(ByteOrderReader.ReadInt32(a, 9, i, 298));
@@ -270,13 +270,13 @@ namespace FamilyTreeImport4
 				SetPersonAlternateId(person, ByteOrderReader.ReadInt32(a, 234, i, 298));
 				SetPersonCreated(person, CreateDateTime(a, 254, i, 298));
 				SetPersonModified(person, CreateDateTime(a, 258, i, 298));
-				SetPersonUpdatedBy(person, InvokeNative(a, 271, 10, i, 298));
+				SetPersonUpdatedBy(person, ByteOrderReader.ReadUtf8String(a, 271, 10, i, 298));
 				SetPersonPrivate(person, ByteOrderReader.ReadAsciiString(a, 281, 12, i, 298));
 				personRecords.Add(person);
 			}
 		}
 
-		static void ReadFamilies(object a)
+		static void ReadFamilies(byte[] a)
 		{
 			// The division drops any tail shorter than one record: 8192 / 110 gives 74 families
 			// and leaves 50 bytes unread.
@@ -303,7 +303,7 @@ namespace FamilyTreeImport4
 			}
 		}
 
-		static void ReadPersons(object a)
+		static void ReadPersons(byte[] a)
 		{
 			// Records are 256 bytes, so an 8192-byte block holds exactly 32 name parts.
 			for (int i = 0; i < ((Array)a).Length / 256; i++)
@@ -312,12 +312,12 @@ namespace FamilyTreeImport4
 				namePart.SetNameOrder(ByteOrderReader.ReadInt32(a, 0, i, 256));
 				SetNamePartLast(namePart, ByteOrderReader.ReadInt32(a, 4, i, 256));
 				namePart.PersonId = ByteOrderReader.ReadInt32(a, 8, i, 256);
-				SetNamePartValue(namePart, InvokeNative(a, 12, 244, i, 256));
+				SetNamePartValue(namePart, ByteOrderReader.ReadUtf8String(a, 12, 244, i, 256));
 				nameParts.Add(namePart);
 			}
 		}
 
-		static void ReadEvents(object a)
+		static void ReadEvents(byte[] a)
 		{
 			// 8192 / 39 gives 210 records and leaves 2 bytes unread.
 			for (int i = 0; i < ((Array)a).Length / 39; i++)

@@ -24,16 +24,16 @@ namespace Genealogy10
             ClassRecord websiteEntry;
             ClassRecord titleEntry;
 
-            akpr.TryGetValue(StringTable.GetString(105320), out firstEntry);
-            akpr.TryGetValue((string)GetResourceString(105342), out nameEntry);
-            akpr.TryGetValue((string)GetResourceString(105364), out addressLine1);
-            akpr.TryGetValue((string)GetResourceString(105386), out addressLine2);
-            akpr.TryGetValue((string)GetResourceString(105408), out addressLine3);
-            akpr.TryGetValue((string)GetResourceString(105430), out phonePart1);
-            akpr.TryGetValue((string)GetResourceString(105452), out phonePart2);
-            akpr.TryGetValue((string)GetResourceString(105474), out noteEntry);
-            akpr.TryGetValue(StringTable.GetString(105496), out emailEntry);
-            akpr.TryGetValue((string)GetResourceString(105518), out websiteEntry);
+            ClassRecordsByName.TryGetValue(StringTable.GetString(105320), out firstEntry);
+            ClassRecordsByName.TryGetValue((string)GetResourceString(105342), out nameEntry);
+            ClassRecordsByName.TryGetValue((string)GetResourceString(105364), out addressLine1);
+            ClassRecordsByName.TryGetValue((string)GetResourceString(105386), out addressLine2);
+            ClassRecordsByName.TryGetValue((string)GetResourceString(105408), out addressLine3);
+            ClassRecordsByName.TryGetValue((string)GetResourceString(105430), out phonePart1);
+            ClassRecordsByName.TryGetValue((string)GetResourceString(105452), out phonePart2);
+            ClassRecordsByName.TryGetValue((string)GetResourceString(105474), out noteEntry);
+            ClassRecordsByName.TryGetValue(StringTable.GetString(105496), out emailEntry);
+            ClassRecordsByName.TryGetValue((string)GetResourceString(105518), out websiteEntry);
 
             Telvozo.MyFamilyTree.Author author = new Telvozo.MyFamilyTree.Author();
             // The single author built from these settings is marked as the primary author.
@@ -53,19 +53,19 @@ namespace Genealogy10
             // missing phone part leaves a bare separator beside the other.
             SetAddressPhone(author.Address, string.Join((string)phoneSeparator, phoneParts));
 
-            // Each field is read through the null-conditional, so a key missing from akpr leaves
+            // Each field is read through the null-conditional, so a key missing from ClassRecordsByName leaves
             // that field null instead of failing the import.
             SetAddressEmail(GetAuthorAddress(author), emailEntry?.Setting);
             SetAddressWebsite(GetAuthorAddress(author), websiteEntry?.Setting);
             SaveText(author, new TextValue { Value = noteEntry?.Setting });
-            ((Collection<Telvozo.MyFamilyTree.Author>)GetAuthorCollection(akox)).Add(author);
+            ((Collection<Telvozo.MyFamilyTree.Author>)GetAuthorCollection(LockObject)).Add(author);
 
-            akpr.TryGetValue(StringTable.GetString(105540), out titleEntry);
-            object familyProperties = GetFamilyProperties(akox);
+            ClassRecordsByName.TryGetValue(StringTable.GetString(105540), out titleEntry);
+            object familyProperties = GetFamilyProperties(LockObject);
             string title = titleEntry?.Setting;
             // The title is trimmed only when present. A missing entry passes null through
             // unchanged.
-            SetFamilyTitle(familyProperties, title == null ? null : TrimText(title));
+            SetFamilyTitle((Telvozo.MyFamilyTree.FamilyProperties)familyProperties, title == null ? null : TrimText(title));
         }
 
         private static void ImportTasks()
@@ -74,7 +74,7 @@ namespace Genealogy10
             {
                 Telvozo.MyFamilyTree.Task task = new Telvozo.MyFamilyTree.Task();
                 TextValue text = GetTaskNotesText(record);
-                SetTaskTitle(task, LoadTaskById(text.Value));
+                SetTaskTitle(task, (string)LoadTaskById(text.Value));
                 task.OpenDate = ParseCustomDate(record.OpenedDate, 0);
                 SetTaskReviewDate(task, ParseCustomDate(record.ReminderDate, 0));
                 SetTaskClosedDate(task, ParseCustomDate(GetTaskClosedDate(record), 0));
@@ -82,7 +82,7 @@ namespace Genealogy10
                 task.Description = (string)LoadTaskById(text.Value);
                 text = record.Results;
                 task.Results = (string)LoadTaskById(text.Value);
-                task.Location = (string)GetPlaceDescription(LoadAuthorById(GetTaskSortIndex(record)));
+                task.Location = (string)GetPlaceDescription((Telvozo.MyFamilyTree.Place)LoadAuthorById(GetTaskSortIndex(record)));
 
                 text = GetTaskNoteText(record);
                 // A custom id is added only when the note text is not blank. Its type uses the
@@ -136,20 +136,20 @@ namespace Genealogy10
                 if (EncountersById.TryGetValue(GetTaskOrder(record), out category))
                 {
                     text = GetCategoryText(category);
-                    SetTaskCategory(task, LoadTaskById(text.Value));
+                    SetTaskCategory(task, (string)LoadTaskById(text.Value));
                 }
 
                 BundleRecord bundle;
                 if (BundlesById.TryGetValue(GetTaskSortIndex(record), out bundle))
                 {
                     text = GetTaskLocationText(bundle);
-                    SetTaskLocation(task, LoadTaskById(text.Value));
+                    SetTaskLocation(task, (string)LoadTaskById(text.Value));
                 }
 
                 string repositoryId;
                 if (LabelById.TryGetValue(GetTaskRepoIndex(record), out repositoryId))
                 {
-                    Telvozo.MyFamilyTree.Repository repository = ((Telvozo.MyFamilyTree.DataCollection)akox).RepositoryCollection.Find(repositoryId, null);
+                    Telvozo.MyFamilyTree.Repository repository = ((Telvozo.MyFamilyTree.DataCollection)LockObject).RepositoryCollection.Find(repositoryId, null);
                     SetTaskRepositoryId(task, repository.Id);
                 }
 
@@ -159,7 +159,7 @@ namespace Genealogy10
                     task.People.Add(person);
                 }
 
-                ((Telvozo.MyFamilyTree.DataCollection)akox).TaskCollection.Add(task);
+                ((Telvozo.MyFamilyTree.DataCollection)LockObject).TaskCollection.Add(task);
             }
         }
 
@@ -190,7 +190,7 @@ namespace Genealogy10
                 repository.Address = LoadContactAddress(id, out title);
                 repository.Title = title;
                 SaveText(repository, GetAddressLine3Text(addressRecord));
-                ((Telvozo.MyFamilyTree.DataCollection)akox).RepositoryCollection.Add(repository);
+                ((Telvozo.MyFamilyTree.DataCollection)LockObject).RepositoryCollection.Add(repository);
                 LabelById.Add(id, (string)GetObjectId(repository));
             }
         }
@@ -217,9 +217,9 @@ namespace Genealogy10
                 text = GetSourceSecondText(record);
                 source.Abbreviation = (string)LoadTaskById(text.Value);
                 text = GetSourceThirdText(record);
-                SetSourcePublisher(source, LoadTaskById(text.Value));
+                SetSourcePublisher(source, (string)LoadTaskById(text.Value));
                 text = GetSourceFourthText(record);
-                SetSourceText(source, LoadSourceById(text.Value));
+                SetSourceText(source, (Telvozo.MyFamilyTree.FlatNote)LoadSourceById(text.Value));
 
                 text = GetSourceFifthText(record);
                 if (!IsBlankString(text.Value))
@@ -246,13 +246,13 @@ namespace Genealogy10
                     object step = CompareStrings(value, StringTable.GetString(105612), GetResourceString(37564), StringComparison.Ordinal);
                     if (step != null)
                     {
-                        step = CompareStrings(step, GetResourceString(105620), GetResourceString(105628), StringComparison.Ordinal);
+                        step = CompareStrings((string)step, GetResourceString(105620), GetResourceString(105628), StringComparison.Ordinal);
                     }
                     if (step != null)
                     {
                         // This step replaces its match with the empty string, which removes it.
                         // The final Trim drops any whitespace left at the ends.
-                        step = CompareStrings(step, GetResourceString(105636), string.Empty, StringComparison.Ordinal);
+                        step = CompareStrings((string)step, GetResourceString(105636), string.Empty, StringComparison.Ordinal);
                     }
                     if (step != null)
                     {
@@ -264,7 +264,7 @@ namespace Genealogy10
                 string repositoryId;
                 if (LabelById.TryGetValue(GetSourceCount(record), out repositoryId))
                 {
-                    Telvozo.MyFamilyTree.Repository repository = ((Telvozo.MyFamilyTree.DataCollection)akox).RepositoryCollection.Find(repositoryId, null);
+                    Telvozo.MyFamilyTree.Repository repository = ((Telvozo.MyFamilyTree.DataCollection)LockObject).RepositoryCollection.Find(repositoryId, null);
                     Telvozo.MyFamilyTree.SourceRepositoryCitation citation = new Telvozo.MyFamilyTree.SourceRepositoryCitation
                     {
                         Repository = (string)GetObjectId(repository),
@@ -274,7 +274,7 @@ namespace Genealogy10
                     source.Repositories.Add(citation);
                 }
 
-                ((Telvozo.MyFamilyTree.DataCollection)akox).SourceCollection.Add(source);
+                ((Telvozo.MyFamilyTree.DataCollection)LockObject).SourceCollection.Add(source);
             }
         }
     }

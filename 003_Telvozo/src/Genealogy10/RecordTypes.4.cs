@@ -8,6 +8,7 @@ using AppEnvironment;
 using Telvozo.MyFamilyTree;
 using Localization2;
 using Localization3;
+using GuidEncoder = AppEnvironment.GuidEncoder;
 
 namespace Genealogy10
 {
@@ -84,7 +85,7 @@ namespace Genealogy10
 				if (!IsBlankString(text.Value))
 				{
 					CustomUniqueId referenceId = new CustomUniqueId();
-					SetUniqueIdValue(referenceId, LoadTaskById(text.Value));
+					SetUniqueIdValue(referenceId, (string)LoadTaskById(text.Value));
 					referenceId.Type = (string)GetResourceString(38608);
 					referenceId.Kind = IdKind.UserReferenceNumber;
 					person.CustomIds.Add(referenceId);
@@ -94,7 +95,7 @@ namespace Genealogy10
 				if (!IsBlankString(text.Value))
 				{
 					CustomUniqueId fileNumber = new CustomUniqueId();
-					SetUniqueIdValue(fileNumber, LoadTaskById(text.Value));
+					SetUniqueIdValue(fileNumber, (string)LoadTaskById(text.Value));
 					SetUniqueIdType(fileNumber, GetResourceString(39072));
 					SetUniqueIdKind(fileNumber, IdKind.AncestralFileNumber);
 					person.CustomIds.Add(fileNumber);
@@ -111,7 +112,7 @@ namespace Genealogy10
 				FamilySearchLink link;
 				// A FamilySearch identifier is added only when a link exists for this rank and its
 				// tag value is not blank.
-				if (FamilySearchLinks.TryGetValue(GetPersonRank(record), out link) && !IsBlankString(GetTagValue(link)))
+				if (FamilySearchLinks.TryGetValue(GetPersonRank(record), out link) && !IsBlankString((string)GetTagValue(link)))
 				{
 					person.CustomIds.Add(new CustomUniqueId
 					{
@@ -143,7 +144,7 @@ namespace Genealogy10
 					SetNamePrefix(primaryName, ApplyTextReplacements(record.Prefix.Value));
 					primaryName.Names = (string)LoadTaskById(GetPersonPrefixText(record).Value);
 					primaryName.Surname = (string)LoadTaskById(GetPersonSurnameText(record).Value);
-					SetNameSuffix(primaryName, LoadTaskById(record.Suffix.Value));
+					SetNameSuffix(primaryName, (string)LoadTaskById(record.Suffix.Value));
 					primaryName.IsImported = true;
 					AddCitations(primaryName.Citations, GetPersonRank(record), 1);
 					AddNameToCollection(person.Names, primaryName);
@@ -168,15 +169,15 @@ namespace Genealogy10
 						// Only a name record whose short value is zero is marked primary, so one
 						// person can end up with more than one primary name.
 						SetNameIsPrimary(name, GetNamePartShort(nameRecord) == 0);
-						SetNamePrefix(name, LoadTaskById(nameRecord.Prefix.Value));
-						SetNameNames(name, LoadTaskById(givenRecord != null ? givenRecord.GivenName.Value : null));
-						SetNameSurname(name, LoadTaskById(surnameRecord != null ? surnameRecord.Surname.Value : null));
+						SetNamePrefix(name, (string)LoadTaskById(nameRecord.Prefix.Value));
+						SetNameNames(name, (string)LoadTaskById(givenRecord != null ? givenRecord.GivenName.Value : null));
+						SetNameSurname(name, (string)LoadTaskById(surnameRecord != null ? surnameRecord.Surname.Value : null));
 						SetNameSuffix(name, ApplyTextReplacements(GetNameSuffixText(nameRecord).Value));
 						AddCitations(GetNameCitations(name), GetNamePartRank(nameRecord), 10);
 						// The flag is cleared while the name is filled in and set only after all
 						// of its parts and citations are in place.
 						SetNameFlag(name, true);
-						AddNameToCollection(GetPersonNames(person), name);
+						AddNameToCollection((Telvozo.MyFamilyTree.NameCollection)GetPersonNames(person), name);
 					}
 				}
 
@@ -195,7 +196,7 @@ namespace Genealogy10
 				{
 					Fact detailsFact = new Fact { Tag = (string)GetResourceString(99558) };
 					SetFactIsPrimary(detailsFact, true);
-					SetFactDetails(detailsFact, LoadTaskById(GetFactValueText(eventRecord).Value));
+					SetFactDetails(detailsFact, (string)LoadTaskById(GetFactValueText(eventRecord).Value));
 					((Collection<Fact>)GetPersonFacts(person)).Add(detailsFact);
 				}
 
@@ -204,7 +205,7 @@ namespace Genealogy10
 					Fact medicalFact = new Fact();
 					SetFactTag(medicalFact, StringTable.GetString(37440));
 					SetFactIsPrimary(medicalFact, true);
-					SetFactDetails(medicalFact, LoadTaskById(record.Medical.Value));
+					SetFactDetails(medicalFact, (string)LoadTaskById(record.Medical.Value));
 					((Collection<Fact>)GetPersonFacts(person)).Add(medicalFact);
 				}
 
@@ -219,25 +220,25 @@ namespace Genealogy10
 				string deathCause = (string)GetPersonFlagObject(record);
 
 				person.Birth.FactDate = ParseCustomDate(record.BirthDate, 0);
-				SetFactPlace(GetPersonBirth(person), LoadAuthorById(record.BirthPlaceId));
-				SetFactAddress(person.Birth, LoadFactById(GetPersonCountF(record)));
+				SetFactPlace((Telvozo.MyFamilyTree.Fact)GetPersonBirth(person), (Telvozo.MyFamilyTree.Place)LoadAuthorById(record.BirthPlaceId));
+				SetFactAddress(person.Birth, (Telvozo.MyFamilyTree.Address)LoadFactById(GetPersonCountF(record)));
 				AddMultimedia(person.Birth, record.IndividualRef, 1);
-				AddCitations(GetFactCitations(GetPersonBirth(person)), record.IndividualRef, 2);
+				AddCitations(GetFactCitations((Telvozo.MyFamilyTree.Fact)GetPersonBirth(person)), record.IndividualRef, 2);
 				SaveText(GetPersonBirth(person), GetPersonTextJ(record));
 				SaveThreeInts(GetPersonBirth(person), 1, record.ID, record.IndividualRef);
 
 				((Fact)GetPersonDeath(person)).FactDate = ParseCustomDate(GetPersonDeathDate(record), 0);
-				SetFactPlace(GetPersonDeath(person), LoadAuthorById(record.DeathPlaceId));
+				SetFactPlace((Telvozo.MyFamilyTree.Fact)GetPersonDeath(person), (Telvozo.MyFamilyTree.Place)LoadAuthorById(record.DeathPlaceId));
 				((Fact)GetPersonDeath(person)).Address = (Address)LoadFactById(GetPersonCountG(record));
-				SetFactCause(GetPersonDeath(person), deathCause);
+				SetFactCause((Telvozo.MyFamilyTree.Fact)GetPersonDeath(person), deathCause);
 				AddMultimedia(GetPersonDeath(person), GetPersonRank(record), 3);
-				AddCitations(GetFactCitations(GetPersonDeath(person)), GetPersonRank(record), 4);
+				AddCitations(GetFactCitations((Telvozo.MyFamilyTree.Fact)GetPersonDeath(person)), GetPersonRank(record), 4);
 				SaveText(GetPersonDeath(person), record.DeathNote);
 				SaveThreeInts(person.Death, 3, GetPersonId(record), record.IndividualRef);
 
 				// Any death place, date or cause, or any burial place or date, means the person
 				// cannot be living, which overrides the flag set from the record earlier.
-				if (HasMatchingNote(GetFactPlace(GetPersonDeath(person)), new string[] { (string)GetPersonDeathDate(record), deathCause })
+				if (HasMatchingNote(GetFactPlace((Telvozo.MyFamilyTree.Fact)GetPersonDeath(person)), new string[] { (string)GetPersonDeathDate(record), deathCause })
 					|| HasMatchingNote(burialPlace, new string[] { record.BurialDate }))
 				{
 					SetPersonIsLiving(person, false);
@@ -283,7 +284,7 @@ namespace Genealogy10
 						IsPrimary = true
 					};
 					SetFactDate(endowFact, ParseCustomDate(GetPersonCwqo(record), GetPersonByteB(record)));
-					SetFactTemple(endowFact, SerializeObject(endowTemple));
+					SetFactTemple(endowFact, (string)SerializeObject(endowTemple));
 					AddCitations(GetFactCitations(endowFact), record.IndividualRef, 16);
 					SaveText(endowFact, record.EndowNotes);
 					((Collection<Fact>)GetPersonFacts(person)).Add(endowFact);
@@ -305,7 +306,7 @@ namespace Genealogy10
 					}
 					else if (baptismKind == 1)
 					{
-						SetFactTemple(baptismFact, SerializeObject(baptismTemple));
+						SetFactTemple(baptismFact, (string)SerializeObject(baptismTemple));
 					}
 					AddCitations(GetFactCitations(baptismFact), GetPersonRank(record), 15);
 					SaveText(baptismFact, GetPersonTextM(record));
@@ -341,7 +342,7 @@ namespace Genealogy10
 					}
 					else if (confirmationKind == 1)
 					{
-						SetFactTemple(confirmationFact, SerializeObject(confirmationTemple));
+						SetFactTemple(confirmationFact, (string)SerializeObject(confirmationTemple));
 					}
 					AddCitations(GetFactCitations(confirmationFact), record.IndividualRef, 26);
 					AddNotes(confirmationFact, GetPersonTextO(record));
@@ -352,7 +353,7 @@ namespace Genealogy10
 				// Family-level facts are filtered out here, so only facts that belong to the
 				// individual are attached to the person.
 				CollectionUtilities.CollectionExtensions.AddRange<Fact>((ICollection<Fact>)GetPersonFacts(person), facts.Where(DelegateCache.FuncParsers.IsNotFamilyFact));
-				SetPersonStory(person, LoadStoryById(GetPersonRank(record)));
+				SetPersonStory(person, (Telvozo.MyFamilyTree.Story)LoadStoryById(GetPersonRank(record)));
 				AddMultimedia(person, record.IndividualRef, 0);
 				// Both the general notes and a second text field are saved onto the person, in
 				// this order.

@@ -40,7 +40,7 @@ namespace Genealogy10 {
             // remove it.
             SetAddressPhone(address, TrimText2(string.Concat((string)line4, (string)separator, ApplyTextReplacements(text.Value))));
             text = GetContactSecondary(record);
-            SetAddressWebsite(address, LoadTaskById(text.Value));
+            SetAddressWebsite(address, (string)LoadTaskById(text.Value));
             return address;
         }
 
@@ -77,7 +77,7 @@ namespace Genealogy10 {
             text = GetContactPrimary(record);
             // The same separator is used as for the address details, and the result is trimmed so
             // an empty part leaves no padding.
-            SetAddressPhone(address, ((string)ConcatThreeStrings(line4, separator, LoadTaskById(text.Value))).Trim());
+            SetAddressPhone(address, ((string)ConcatThreeStrings((string)line4, separator, (string)LoadTaskById(text.Value))).Trim());
             text = GetContactSecondary(record);
             address.Website = ApplyTextReplacements(text.Value);
             return address;
@@ -124,7 +124,7 @@ namespace Genealogy10 {
             // HasPendingChange decides whether the position to match is a or b. AddMultimedia
             // always uses a and AddAssociations always uses b, whichever one was chosen here.
             d.Position = (RecordTypes.HasPendingChange ? a : b);
-            e = Enumerable.ToList<RecordTypes.CodeRecord>(Enumerable.Where<RecordTypes.CodeRecord>(RecordTypes.akpl.Values, new System.Func<RecordTypes.CodeRecord, bool>(d.MatchesPosition)));
+            e = Enumerable.ToList<RecordTypes.CodeRecord>(Enumerable.Where<RecordTypes.CodeRecord>(RecordTypes.CodeRecords.Values, new System.Func<RecordTypes.CodeRecord, bool>(d.MatchesPosition)));
             f = new List<Fact>();
             foreach (var h in e) {
                 // Every fact loaded here is flagged primary.
@@ -297,7 +297,7 @@ namespace Genealogy10 {
                 // Each item can add two paths: the first is keyed by the item id with slot 1, the
                 // second by its package count with slot 2. Only a Person target gets a primary
                 // image, and only from the first path.
-                if (akpe.TryGetValue(System.Tuple.Create<int, int>(item.Id, 1), out path)) {
+                if (NameByPair.TryGetValue(System.Tuple.Create<int, int>(item.Id, 1), out path)) {
                     ((IMultimedia)a).Multimedia.Add(path);
                     if (IsImagePrimary(item)) {
                         var person = a as Person;
@@ -306,14 +306,14 @@ namespace Genealogy10 {
                     }
                 }
                 string secondPath;
-                if (akpe.TryGetValue(System.Tuple.Create<int, int>(GetPackageCount(item), 2), out secondPath))
+                if (NameByPair.TryGetValue(System.Tuple.Create<int, int>(GetPackageCount(item), 2), out secondPath))
                     ((IMultimedia)a).Multimedia.Add(secondPath);
             }
         }
 
         private static FlatNote ToFlatNote(object a) {
             // Blank input gives a note with no text and no format set.
-            if (IsBlankString(a))
+            if (IsBlankString((string)a))
                 return new FlatNote();
             var note = new FlatNote();
             SetFlatNoteText(note, ConvertToText(a));
@@ -322,7 +322,7 @@ namespace Genealogy10 {
         }
 
         private static Note ToNote(object a) {
-            if (IsBlankString(a))
+            if (IsBlankString((string)a))
                 return new Note();
             var note = new Note();
             SetFlatNoteText(note, ConvertToText(a));

@@ -24,7 +24,7 @@ namespace Gedcom.Export
             {
                 // Links whose reference is not in MediaLookup are skipped silently, so only media
                 // already imported can be attached.
-                if (MediaLookup.TryGetValue(multimediaLink.Multimedia.Ref, out string multimediaRef))
+                if (MediaLookup.TryGetValue(multimediaLink.Multimedia.Href, out string multimediaRef))
                 {
                     // The link is added before the individual checks, so media on citations and
                     // facts are attached even though no individual is passed for them.
@@ -156,7 +156,7 @@ namespace Gedcom.Export
         private static void ApplyCreatedDate(object source, object target)
         {
             var created = GetSourceValue(source);
-            ((ObjectBase)target).Created = DateParsing.DateParser.ParseDateTime(created).GetValueOrDefault();
+            ((ObjectBase)target).Created = DateParsing.DateParser.ParseDateTime((Genealogy3.GedcomFile.ChangeStamp)created).GetValueOrDefault();
         }
 
         /// <summary>
@@ -170,7 +170,7 @@ namespace Gedcom.Export
             var changed = GetRecordValue(source);
             // An unparseable change date falls back to default(DateTime), as with the created
             // date.
-            SetObjectLastSaved(target, DateParsing.DateParser.ParseDateTime(changed).GetValueOrDefault());
+            SetObjectLastSaved(target, DateParsing.DateParser.ParseDateTime((Genealogy3.GedcomFile.ChangeStamp)changed).GetValueOrDefault());
             ReadNotes(((Genealogy3.GedcomFile.LineageInfo)source).Notes, notes);
             ReadNotesByLink(((Genealogy3.GedcomFile.LineageInfo)source).Serverref, notes);
         }
@@ -330,9 +330,9 @@ namespace Gedcom.Export
                 // A referenced person takes priority over a free-text name, and the two are never
                 // both set. If the reference is unknown, PersonId becomes null and the name is not
                 // used as a fallback.
-                if (!string.IsNullOrWhiteSpace(associationItem.Person.Ref))
+                if (!string.IsNullOrWhiteSpace(associationItem.Person.Href))
                 {
-                    association.PersonId = LookupIdOrNull(associationItem.Person.Ref, personIdMap);
+                    association.PersonId = LookupIdOrNull(associationItem.Person.Href, personIdMap);
                 }
                 else if (!string.IsNullOrWhiteSpace(associationItem.Person.Name))
                 {
@@ -364,7 +364,7 @@ namespace Gedcom.Export
                 // A null Ref is looked up as an empty string to avoid an ArgumentNullException
                 // from the dictionary. Unknown refs are dropped, so destIds may end up shorter
                 // than links.
-                if (lookup.TryGetValue(link.Ref ?? string.Empty, out string id))
+                if (lookup.TryGetValue(link.Href ?? string.Empty, out string id))
                 {
                     destIds.Add(id);
                 }
@@ -377,7 +377,7 @@ namespace Gedcom.Export
         private static string LookupLink(object link, System.Collections.Generic.Dictionary<string, string> lookup)
         {
             // This returns an empty string, not null, for unknown or missing refs.
-            if (lookup.TryGetValue(((Genealogy3.GedcomFile.Link)link).Ref ?? string.Empty, out string id))
+            if (lookup.TryGetValue(((Genealogy3.GedcomFile.Link)link).Href ?? string.Empty, out string id))
             {
                 return id;
             }
@@ -620,9 +620,9 @@ namespace Gedcom.Export
 
             switch (dateDescriptor)
             {
-                case DateDescriptor.From:
-                case DateDescriptor.To:
-                case DateDescriptor.FromTo:
+                case DateDescriptor.FromOnly:
+                case DateDescriptor.ToOnly:
+                case DateDescriptor.Span:
                     return date;
                 default:
                     ReportInvalidDatePeriod(GetDateTicks(srcDate), GetDateValue(srcDate));

@@ -27,7 +27,7 @@ namespace Gedcom.Export
             SetTaskLocation(result, GetTaskLocation(record));
             SetTaskCategory(result, GetTaskCategory(record));
             result.Type = (string)GetTaskType(record);
-            SetTaskOpenDate(result, DateParser.ToCustomDate(GetOpenDate(record)));
+            SetTaskOpenDate(result, DateParser.ToCustomDate((Genealogy3.GedcomFile.GedcomDate)GetOpenDate(record)));
             SetTaskClosedDate(result, GetTaskDateText(GetClosedDate(record)));
             SetTaskReviewDate(result, GetTaskDateText(GetTaskReviewDate(record)));
 
@@ -172,7 +172,7 @@ namespace Gedcom.Export
                 // One SourceRepositoryCitation is made per call number, not per citation. A
                 // repository citation with no call numbers adds nothing, and its notes are copied
                 // onto every entry made from it.
-                foreach (var callNumber in citation.CallNumbers())
+                foreach (var callNumber in citation.CallNumbers)
                 {
                     // map RepositoryCitation
                     var repositoryCitation = new SourceRepositoryCitation();

@@ -21,6 +21,7 @@ namespace Genealogy.Shell
     using FamilyTreeLoading;
     using Merging;
     using ro;
+    using ThemeManager = App.Theming.ThemeManager;
 
     /// <summary>
     /// Central signal hub. Each signal is a private delegate field with Add, Remove and Raise
