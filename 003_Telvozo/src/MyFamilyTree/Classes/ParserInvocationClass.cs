@@ -26,7 +26,7 @@ namespace MyFamilyTree.Classes {
                 }
             }
             catch (Exception ex) {
-                MapperInvocationClass.ForgotComparator(ex, true);
+                global::Telvozo.MyFamilyTree.Logger.Log(ex, true);
             }
         }
 
@@ -74,7 +74,7 @@ namespace MyFamilyTree.Classes {
                 ParserInvocationClass.ValidateDistributedSchema(request);
             }
             catch (Exception exception) {
-                MapperInvocationClass.ForgotComparator(exception, true);
+                global::Telvozo.MyFamilyTree.Logger.Log(exception, true);
             }
         }
 
@@ -95,7 +95,7 @@ namespace MyFamilyTree.Classes {
                 }
             }
             catch (Exception ex) {
-                MapperInvocationClass.ForgotComparator(ex, true);
+                global::Telvozo.MyFamilyTree.Logger.Log(ex, true);
             }
         }
 
@@ -113,7 +113,7 @@ namespace MyFamilyTree.Classes {
                 ParserInvocationClass.CollectDistributedSchema(reference);
             }
             catch (Exception ex) {
-                MapperInvocationClass.ForgotComparator(ex, true);
+                global::Telvozo.MyFamilyTree.Logger.Log(ex, true);
             }
         }
 

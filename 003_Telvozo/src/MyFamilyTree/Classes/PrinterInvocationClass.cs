@@ -71,7 +71,7 @@ namespace MyFamilyTree.Classes
         {
             // The array order sets the template slots, Name first and Mode last, so the template's
             // placeholder indexes must follow it. Null fields print empty.
-            return string.Format((IFormatProvider?)null, global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(5388), new object?[] { m_MockSystem?.ToString(), _ConfigSystem?.ToString(), _BaseSystem?.ToString(), m_RefSystem?.ToString(), _FacadeSystem?.ToString(), productSystem?.ToString(), _ManagerSystem?.ToString() });
+            return string.Format((IFormatProvider?)null, (string)global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(5388), new object?[] { m_MockSystem?.ToString(), _ConfigSystem?.ToString(), _BaseSystem?.ToString(), m_RefSystem?.ToString(), _FacadeSystem?.ToString(), productSystem?.ToString(), _ManagerSystem?.ToString() });
         }
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]

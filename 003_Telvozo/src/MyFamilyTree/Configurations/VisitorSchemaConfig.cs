@@ -41,7 +41,7 @@ internal sealed class VisitorSchemaConfig<T, TT>
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     [DebuggerHidden]
-    public override string ToString() => string.Format((IFormatProvider)null, global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(1432), m_Helper?.ToString(), _Reg?.ToString());
+    public override string ToString() => string.Format((IFormatProvider)null, (string)global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(1432), m_Helper?.ToString(), _Reg?.ToString());
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     [DebuggerHidden]

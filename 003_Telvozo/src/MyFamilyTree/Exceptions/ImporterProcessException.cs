@@ -66,7 +66,7 @@ internal sealed class ImporterProcessException<T, TT>
     public override string ToString()
     {
         // Null members give empty text rather than an exception.
-        return string.Format((IFormatProvider)null, Workers.CustomerCustomer.DeleteGenericInitializer(8444), m_ProducerInitializer?.ToString(),
+        return string.Format((IFormatProvider)null, (string)Workers.CustomerCustomer.DeleteGenericInitializer(8444), m_ProducerInitializer?.ToString(),
             _PolicyInitializer?.ToString());
     }
 

@@ -78,7 +78,7 @@ namespace MyFamilyTree.Exceptions
             }
             date = new Telvozo.MyFamilyTree.UIDate(v, res.Month, res.Day, res.Era, res.IsLeapMonth, res.IsLeapDay);
             eraBase = StartSupportedFilter(this, res);
-            date.Year = date.Year + eraBase;
+            date.Year = (int)(date.Year + eraBase);
             return date;
         }
         internal override Telvozo.MyFamilyTree.Date ReadGenericPublisher(double param)

@@ -81,7 +81,7 @@ internal sealed class StrategyProcessException<T, TT, T3>
     public override string ToString()
     {
         // Null fields are passed as null and format as empty text instead of throwing.
-        return string.Format((IFormatProvider)null, Workers.CustomerCustomer.DeleteGenericInitializer(8304), m_RecordInitializer?.ToString(), templateInitializer?.ToString(),
+        return string.Format((IFormatProvider)null, (string)Workers.CustomerCustomer.DeleteGenericInitializer(8304), m_RecordInitializer?.ToString(), templateInitializer?.ToString(),
             m_ObserverInitializer?.ToString());
     }
 

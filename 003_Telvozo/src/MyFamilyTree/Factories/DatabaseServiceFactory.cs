@@ -54,7 +54,7 @@ internal partial class DatabaseServiceFactory
         {
             // Any failure while opening or parsing the file is passed on and the method then
             // returns an empty string rather than throwing.
-            MapperInvocationClass.ForgotComparator(fallibleAvailable, true);
+            global::Telvozo.MyFamilyTree.Logger.Log(fallibleAvailable, true);
         }
 
         return string.Empty;
@@ -114,7 +114,7 @@ internal partial class DatabaseServiceFactory
         catch (Exception fallibleAvailable)
         {
             // On failure the notes collected so far are still returned.
-            MapperInvocationClass.ForgotComparator(fallibleAvailable, true);
+            global::Telvozo.MyFamilyTree.Logger.Log(fallibleAvailable, true);
         }
 
         return list;

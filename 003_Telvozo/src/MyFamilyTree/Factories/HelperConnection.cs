@@ -115,7 +115,7 @@ namespace MyFamilyTree.Factories
                 // Any failure is reported and the export returns false. The partly written file at
                 // the current `connection` is then handed to cleanup. In the zipped case that file
                 // sits in the temporary folder.
-                MapperInvocationClass.ForgotComparator(ex, true);
+                global::Telvozo.MyFamilyTree.Logger.Log(ex, true);
                 MessageStubService.CountList(connection);
                 return false;
             }

@@ -47,7 +47,7 @@ namespace MyFamilyTree.Factories
             }
             // Media files are filtered the same way through CollectGenericSystem. Sources,
             // repositories and tasks below are taken without a filter.
-            foreach (PackagedFile pf in ((BridgeSystemListener)CalculateDistributedStrategy()).Multimedia.Where(mmf => mmf.CollectGenericSystem()))
+            foreach (PackagedFile pf in ((BridgeSystemListener)CalculateDistributedStrategy()).Multimedia.Where(ConnectionPredicateProperty.baseListener.CollectGenericSystem))
             {
                 RevertMapper(pf, ref results);
             }

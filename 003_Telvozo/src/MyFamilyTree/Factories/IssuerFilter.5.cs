@@ -41,7 +41,7 @@ namespace MyFamilyTree.Factories {
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static uint ManageDistributedPrototype(object text) => 
-            z.ComputeStringHash((string)text);
+            StringHasher.ComputeStringHash((string)text);
         
         /// <summary>
         /// The Address setters from here down each write one field only; the other fields of the

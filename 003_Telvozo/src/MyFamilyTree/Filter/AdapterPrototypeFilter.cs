@@ -211,7 +211,7 @@ namespace MyFamilyTree.Filter
             }
             catch (Exception e)
             {
-                MapperInvocationClass.ForgotComparator(e, true);
+                global::Telvozo.MyFamilyTree.Logger.Log(e, true);
                 success = false;
             }
             finally

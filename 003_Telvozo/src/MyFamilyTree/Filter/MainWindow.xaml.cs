@@ -574,7 +574,7 @@ namespace MyFamilyTree.Filter
         {
             // The text must be a string; any other boxed value throws InvalidCastException at the
             // cast.
-            return z.ComputeStringHash((string)text);
+            return StringHasher.ComputeStringHash((string)text);
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static object ChangeSupportedService()

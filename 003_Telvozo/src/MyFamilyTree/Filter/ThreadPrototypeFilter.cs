@@ -67,7 +67,7 @@ internal sealed class ThreadPrototypeFilter<T, TT>
     public override string ToString()
     {
         // Null members format as empty text; the pattern text comes from the shared lookup.
-        return string.Format((IFormatProvider)null, Workers.CustomerCustomer.DeleteGenericInitializer(8394), _DefinitionInitializer?.ToString(),
+        return string.Format((IFormatProvider)null, (string)Workers.CustomerCustomer.DeleteGenericInitializer(8394), _DefinitionInitializer?.ToString(),
             _DecoratorInitializer?.ToString());
     }
 

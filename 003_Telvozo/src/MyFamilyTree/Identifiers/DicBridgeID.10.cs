@@ -113,7 +113,7 @@ namespace MyFamilyTree.Identifiers
 		/// cast. The same applies to the other accessors that declare a specific return type.
 		/// </summary>
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		internal static Telvozo.MyFamilyTree.SourceEventDescriptor SetDistributedProcess(object a) { return ((Telvozo.MyFamilyTree.Citation)a).Event; }
+		internal static Telvozo.MyFamilyTree.EventType SetDistributedProcess(object a) { return ((Telvozo.MyFamilyTree.Citation)a).Event; }
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static Telvozo.MyFamilyTree.CitationRole StartDistributedProcess(object a) { return ((Telvozo.MyFamilyTree.Citation)a).RoleInEvent; }

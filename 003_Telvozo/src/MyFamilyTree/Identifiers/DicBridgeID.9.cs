@@ -421,7 +421,7 @@ namespace MyFamilyTree.Identifiers
             return ((ObjectBase)a).LastSaved;
         }
 
-        internal static SourceEventDescriptor SelectDistributedRecord(object a)
+        internal static EventType SelectDistributedRecord(object a)
         {
             return ((SourceDataEvent)a).Descriptor;
         }

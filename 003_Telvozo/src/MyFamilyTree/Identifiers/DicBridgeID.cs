@@ -130,7 +130,7 @@ namespace MyFamilyTree.Identifiers
 
                 return true;
             }
-            catch (Exception ex) { ForgotDistributedFacade(rulesThread); CalculateDistributedFacade(interceptorThread); ex.ForgotComparator(true); return false; }
+            catch (Exception ex) { ForgotDistributedFacade(rulesThread); CalculateDistributedFacade(interceptorThread); global::Telvozo.MyFamilyTree.Logger.Log(ex, true); return false; }
         }
 
         /// <summary>

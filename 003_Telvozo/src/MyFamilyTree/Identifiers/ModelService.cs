@@ -68,7 +68,7 @@ namespace MyFamilyTree.Identifiers
 			}
 			catch (Exception exception)
 			{
-				MapperInvocationClass.ForgotComparator(exception, true);
+				global::Telvozo.MyFamilyTree.Logger.Log(exception, true);
 				return false;
 			}
 			finally

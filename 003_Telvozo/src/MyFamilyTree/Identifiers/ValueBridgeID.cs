@@ -70,7 +70,7 @@ namespace MyFamilyTree.Identifiers
             }
             catch (Exception exception)
             {
-                MyFamilyTree.Classes.MapperInvocationClass.ForgotComparator(exception, true);
+                global::Telvozo.MyFamilyTree.Logger.Log(exception, true);
             }
         }
 

@@ -136,12 +136,12 @@ namespace MyFamilyTree.Licensing
         /// Event is returned by reference, so after the copy both citations share the same
         /// descriptor instance.
         /// </summary>
-        internal static Telvozo.MyFamilyTree.SourceEventDescriptor ExcludeSupportedInstance(object source)
+        internal static Telvozo.MyFamilyTree.EventType ExcludeSupportedInstance(object source)
         {
             return ((Telvozo.MyFamilyTree.Citation)source).Event;
         }
 
-        internal static void CustomizeSupportedInstance(object target, Telvozo.MyFamilyTree.SourceEventDescriptor value)
+        internal static void CustomizeSupportedInstance(object target, Telvozo.MyFamilyTree.EventType value)
         {
             ((Telvozo.MyFamilyTree.Citation)target).Event = value;
         }

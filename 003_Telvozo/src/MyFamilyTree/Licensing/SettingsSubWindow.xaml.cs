@@ -35,7 +35,7 @@ namespace MyFamilyTree.Licensing
 				// Assigning the same view again raises no notification.
 				if (value != _CurrentView) {
 					_CurrentView = value;
-					OnPropertyChanged(CustomerCustomer.DeleteGenericInitializer(29590));
+					OnPropertyChanged((string)CustomerCustomer.DeleteGenericInitializer(29590));
 				}
 			}
 		}

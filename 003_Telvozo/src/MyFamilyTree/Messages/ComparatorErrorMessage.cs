@@ -63,7 +63,7 @@ namespace MyFamilyTree.Messages
         {
             // The template receives the two values in field order. A null value leaves its slot
             // empty.
-            return string.Format((IFormatProvider?)null, global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(5576), new object?[] { _WatcherSystem?.ToString(), valSystem?.ToString() });
+            return string.Format((IFormatProvider?)null, (string)global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(5576), new object?[] { _WatcherSystem?.ToString(), valSystem?.ToString() });
         }
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]

@@ -191,7 +191,7 @@ namespace MyFamilyTree.Properties
                     }
                     catch (Exception _Group) 
                     {
-                        MapperInvocationClass.ForgotComparator(_Group, true);
+                        global::Telvozo.MyFamilyTree.Logger.Log(_Group, true);
                     }
                 }
             }

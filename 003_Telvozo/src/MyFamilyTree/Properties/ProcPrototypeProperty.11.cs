@@ -637,7 +637,7 @@ namespace MyFamilyTree.Properties {
                 // appended as a number. With paramsFactory 3, a value is accepted only if it ends
                 // with the digit 3 right after that text. The comparison is exact and
                 // case-sensitive.
-                return (instance.Value == CustomerCustomer.DeleteGenericInitializer(44202) + paramsFactory);
+                return (instance.Value == (string)CustomerCustomer.DeleteGenericInitializer(44202) + paramsFactory);
             }
             
             [MethodImpl(MethodImplOptions.NoInlining)]

@@ -450,7 +450,7 @@ namespace MyFamilyTree.Properties
                 SpouseRelationship husbWife = new SpouseRelationship((Person)b, def5);
                 ((Person)last).Relationships.Add(husbWife);
                 FieldConnection.FillList(husbWife.Citations.Citations, selection4);
-                husbWife.Notes.CloneConnection((Note)attr3);
+                husbWife.Notes.Add((Note)attr3);
                 FieldConnection.FillList(husbWife.LDSFacts, ident2);
                 FieldConnection.FillList(husbWife.Facts, ids);
             }

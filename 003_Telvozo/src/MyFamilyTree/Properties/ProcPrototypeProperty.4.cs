@@ -324,7 +324,7 @@ namespace MyFamilyTree.Properties
 					citation.Source = poolService[record.Source];
 				}
 				QueryItem(record.Multimedia, citation);
-				citation.Notes.CloneConnection(ConcatItem(record.OrderManager()));
+				citation.Notes.Add(ConcatItem(record.OrderManager()));
 				citation.Date = ValidateItem(record.Date);
 				citations.Add(citation);
 				positionv = record.PostManager();

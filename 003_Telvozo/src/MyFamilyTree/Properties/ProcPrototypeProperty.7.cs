@@ -141,7 +141,7 @@ namespace MyFamilyTree.Properties
         /// The argument must be a Note, or the cast throws before CloneConnection runs.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void PrepareSupportedTest(object a, object b) { ((NoteCollection)a).CloneConnection((Note)b); }
+        internal static void PrepareSupportedTest(object a, object b) { ((NoteCollection)a).Add((Note)b); }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static int ChangeSupportedTest(object a) { return ((ExpressionFactory)a).CalculateManager(); }
         [MethodImpl(MethodImplOptions.NoInlining)]

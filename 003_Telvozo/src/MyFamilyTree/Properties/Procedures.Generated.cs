@@ -81,7 +81,7 @@ namespace MyFamilyTree.Properties
                 // The expected value is a looked-up string followed by the decimal text of
                 // m_ResolverFactory. For example, a suffix of 3 is matched against the looked-up
                 // string plus "3". The comparison is ordinal and exact.
-                return info.Value == MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(25446)+m_ResolverFactory;
+                return info.Value == (string)MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(25446)+m_ResolverFactory;
             }
             [MethodImpl(MethodImplOptions.NoInlining)]
             internal IEnumerable<Fact> RestartVal(string item)

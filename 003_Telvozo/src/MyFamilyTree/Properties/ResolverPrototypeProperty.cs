@@ -41,7 +41,7 @@ internal sealed class ResolverPrototypeProperty<T, TT>
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     [DebuggerHidden]
-    public override string ToString() => string.Format((IFormatProvider)null, global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(1332), _Printer?.ToString(), m_Attribute?.ToString());
+    public override string ToString() => string.Format((IFormatProvider)null, (string)global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(1332), _Printer?.ToString(), m_Attribute?.ToString());
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     [DebuggerHidden]

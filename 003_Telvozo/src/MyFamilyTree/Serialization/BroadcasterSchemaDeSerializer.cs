@@ -47,7 +47,7 @@ namespace MyFamilyTree.Serialization
             }
             catch (Exception ex)
             {
-                MapperInvocationClass.ForgotComparator(ex, true);
+                global::Telvozo.MyFamilyTree.Logger.Log(ex, true);
                 ForgotSupportedMessage(prototypeService, 0, 4096);
                 SetSchema();
                 return false;

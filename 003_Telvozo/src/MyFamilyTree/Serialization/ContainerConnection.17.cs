@@ -192,7 +192,7 @@ namespace MyFamilyTree.Serialization
         {
             // The returned value is a 32-bit unsigned hash of the text as computed by
             // z.ComputeStringHash.
-            return z.ComputeStringHash((string)text);
+            return StringHasher.ComputeStringHash((string)text);
 
         }
 

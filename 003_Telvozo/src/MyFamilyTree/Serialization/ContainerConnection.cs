@@ -146,7 +146,7 @@ namespace MyFamilyTree.Serialization
 
                 // The second argument is passed as true here. Cleanup below runs after this call
                 // returns.
-                MapperInvocationClass.ForgotComparator(ex, true);
+                global::Telvozo.MyFamilyTree.Logger.Log(ex, true);
 
                 PublishDistributedVal(ManageDistributedWatcher(exporterConnection));
                 // File.Delete does not throw when the file is missing, so a failure before
