@@ -42,7 +42,7 @@ namespace MyFamilyTree.Identifiers
             // Accepts at position zero only. If TestDistributedRepository returns true, the
             // AwakeRecord test is skipped, so the entry counts as recognised without its text
             // being matched.
-            if (!TestDistributedRepository() && !AwakeRecord(exceptionProcess, 2, new string[] { ComputeDistributedRepository(114310), string.Empty }))
+            if (!TestDistributedRepository() && !AwakeRecord(exceptionProcess, 2, new string[] { (string)ComputeDistributedRepository(114310), string.Empty }))
             {
                 return false;
             }
@@ -60,14 +60,14 @@ namespace MyFamilyTree.Identifiers
             }
             if (ConnectDistributedRepository())
             {
-                if (!AwakeRecord(exceptionProcess, 2, new string[] { ComputeDistributedRepository(51414), string.Empty }))
+                if (!AwakeRecord(exceptionProcess, 2, new string[] { (string)ComputeDistributedRepository(51414), string.Empty }))
                 {
                     return false;
                 }
                 // messageProcess decides how far this entry reaches. When it is 2 and the second
                 // match succeeds, control falls through to the two-position branch below. When it
                 // is 3, three positions are consumed. Any other value rejects the entry.
-                if (messageProcess != 2 || !AwakeRecord(exceptionProcess, 2, new string[] { ComputeDistributedRepository(51414), string.Empty }))
+                if (messageProcess != 2 || !AwakeRecord(exceptionProcess, 2, new string[] { (string)ComputeDistributedRepository(51414), string.Empty }))
                 {
                     if (messageProcess != 3)
                     {
@@ -75,7 +75,7 @@ namespace MyFamilyTree.Identifiers
                     }
                     if (!TestDistributedRepository())
                     {
-                        if (!AwakeRecord(exceptionProcess, 3, new string[] { ComputeDistributedRepository(51404), string.Empty }))
+                        if (!AwakeRecord(exceptionProcess, 3, new string[] { (string)ComputeDistributedRepository(51404), string.Empty }))
                         {
                             return false;
                         }
@@ -120,7 +120,7 @@ namespace MyFamilyTree.Identifiers
                 }
                 // These matches use absolute offset 0, not the current position. Together with the
                 // earlier exceptionProcess check, this ties them to the start of the input.
-                if (!AwakeRecord(0, 7, new string[] { ComputeDistributedRepository(114370), ComputeDistributedRepository(114388), string.Empty }) && !AwakeRecord(0, 8, new string[] { ComputeDistributedRepository(114406), ComputeDistributedRepository(114426), string.Empty }))
+                if (!AwakeRecord(0, 7, new string[] { (string)ComputeDistributedRepository(114370), (string)ComputeDistributedRepository(114388), string.Empty }) && !AwakeRecord(0, 8, new string[] { (string)ComputeDistributedRepository(114406), (string)ComputeDistributedRepository(114426), string.Empty }))
                 {
                     // skipPrimary jumps straight to the trailing length-4 test at 152.
                     // checkPrimary makes the length-2 match at 129 mandatory before any setting is
@@ -132,7 +132,7 @@ namespace MyFamilyTree.Identifiers
                     else
                     {
                         TestDistributedRepository();
-                        checkPrimary = !AwakeRecord(0, 9, new string[] { ComputeDistributedRepository(54374), string.Empty });
+                        checkPrimary = !AwakeRecord(0, 9, new string[] { (string)ComputeDistributedRepository(54374), string.Empty });
                     }
                 }
             }
@@ -142,7 +142,7 @@ namespace MyFamilyTree.Identifiers
             }
             if (!skipPrimary)
             {
-                if (checkPrimary && !AwakeRecord(0, 2, new string[] { ComputeDistributedRepository(97332), string.Empty }))
+                if (checkPrimary && !AwakeRecord(0, 2, new string[] { (string)ComputeDistributedRepository(97332), string.Empty }))
                 {
                     return false;
                 }
@@ -157,12 +157,12 @@ namespace MyFamilyTree.Identifiers
                 // The same length-2 match is tested again after the setting has been applied. If
                 // it fails, three positions are consumed. Otherwise the next single character at
                 // position +2 decides between two and three.
-                if (!AwakeRecord(0, 2, new string[] { ComputeDistributedRepository(97332), string.Empty }))
+                if (!AwakeRecord(0, 2, new string[] { (string)ComputeDistributedRepository(97332), string.Empty }))
                 {
                     exceptionProcess += 3;
                     return true;
                 }
-                if (!AwakeRecord(exceptionProcess + 2, 1, new string[] { ComputeDistributedRepository(42792), ComputeDistributedRepository(97058), ComputeDistributedRepository(97064), string.Empty }))
+                if (!AwakeRecord(exceptionProcess + 2, 1, new string[] { (string)ComputeDistributedRepository(42792), (string)ComputeDistributedRepository(97058), (string)ComputeDistributedRepository(97064), string.Empty }))
                 {
                     exceptionProcess += 2;
                     return true;
@@ -171,7 +171,7 @@ namespace MyFamilyTree.Identifiers
             // This is also reached when skipPrimary is set. The result is still true in both
             // outcomes, so TestTemplate then recognises the entry and only the step size varies:
             // two or three positions.
-            if (AwakeRecord(exceptionProcess + 2, 4, new string[] { ComputeDistributedRepository(114464), string.Empty }))
+            if (AwakeRecord(exceptionProcess + 2, 4, new string[] { (string)ComputeDistributedRepository(114464), string.Empty }))
             {
                 exceptionProcess += 2;
                 return true;
@@ -189,7 +189,7 @@ namespace MyFamilyTree.Identifiers
             {
                 // These matches look backwards (position -2 and -4). The caller must therefore
                 // already be at least that far into the input, or the offsets become negative.
-                if (!AwakeRecord(exceptionProcess - 2, 8, new string[] { ComputeDistributedRepository(114476), string.Empty }) && !AwakeRecord(exceptionProcess - 4, 7, new string[] { ComputeDistributedRepository(114496), string.Empty }))
+                if (!AwakeRecord(exceptionProcess - 2, 8, new string[] { (string)ComputeDistributedRepository(114476), string.Empty }) && !AwakeRecord(exceptionProcess - 4, 7, new string[] { (string)ComputeDistributedRepository(114496), string.Empty }))
                 {
                     return false;
                 }
@@ -208,7 +208,7 @@ namespace MyFamilyTree.Identifiers
                 // true and nothing matches, the loop does not end.
                 while (exceptionProcess == 3)
                 {
-                    if (AwakeRecord(exceptionProcess - 3, 5, new string[] { ComputeDistributedRepository(114514), string.Empty }))
+                    if (AwakeRecord(exceptionProcess - 3, 5, new string[] { (string)ComputeDistributedRepository(114514), string.Empty }))
                     {
                         return true;
                     }
@@ -224,7 +224,7 @@ namespace MyFamilyTree.Identifiers
                     return false;
                 }
             }
-            return AwakeRecord(exceptionProcess - 2, 4, new string[] { ComputeDistributedRepository(114528), ComputeDistributedRepository(114540), ComputeDistributedRepository(114552), ComputeDistributedRepository(114564), ComputeDistributedRepository(114576), ComputeDistributedRepository(114588), string.Empty });
+            return AwakeRecord(exceptionProcess - 2, 4, new string[] { (string)ComputeDistributedRepository(114528), (string)ComputeDistributedRepository(114540), (string)ComputeDistributedRepository(114552), (string)ComputeDistributedRepository(114564), (string)ComputeDistributedRepository(114576), (string)ComputeDistributedRepository(114588), string.Empty });
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         private bool FindTemplate()
@@ -233,29 +233,29 @@ namespace MyFamilyTree.Identifiers
             // ConnectDistributedRepository returns false. Every other path returns.
             while (true)
             {
-                if (AwakeRecord(exceptionProcess - 2, 6, new string[] { ComputeDistributedRepository(114600), string.Empty }))
+                if (AwakeRecord(exceptionProcess - 2, 6, new string[] { (string)ComputeDistributedRepository(114600), string.Empty }))
                 {
                     return true;
                 }
                 // checkFallback suppresses the 98844 match when the 92294 match succeeded and
                 // TestDistributedRepository returned true.
                 bool checkFallback = true;
-                if (AwakeRecord(exceptionProcess + 2, 1, new string[] { ComputeDistributedRepository(92294), string.Empty }))
+                if (AwakeRecord(exceptionProcess + 2, 1, new string[] { (string)ComputeDistributedRepository(92294), string.Empty }))
                 {
                     if (TestDistributedRepository())
                     {
                         checkFallback = false;
                     }
-                    else if (!AwakeRecord(exceptionProcess - 2, 7, new string[] { ComputeDistributedRepository(114616), string.Empty }))
+                    else if (!AwakeRecord(exceptionProcess - 2, 7, new string[] { (string)ComputeDistributedRepository(114616), string.Empty }))
                     {
                         return true;
                     }
                 }
-                if (checkFallback && AwakeRecord(exceptionProcess + 2, 1, new string[] { ComputeDistributedRepository(98844), string.Empty }))
+                if (checkFallback && AwakeRecord(exceptionProcess + 2, 1, new string[] { (string)ComputeDistributedRepository(98844), string.Empty }))
                 {
                     return true;
                 }
-                if (!AwakeRecord(exceptionProcess - 2, 6, new string[] { ComputeDistributedRepository(114634), ComputeDistributedRepository(114650), ComputeDistributedRepository(114666), ComputeDistributedRepository(114682), ComputeDistributedRepository(114698), string.Empty }))
+                if (!AwakeRecord(exceptionProcess - 2, 6, new string[] { (string)ComputeDistributedRepository(114634), (string)ComputeDistributedRepository(114650), (string)ComputeDistributedRepository(114666), (string)ComputeDistributedRepository(114682), (string)ComputeDistributedRepository(114698), string.Empty }))
                 {
                     return false;
                 }
@@ -288,11 +288,11 @@ namespace MyFamilyTree.Identifiers
                 {
                     return true;
                 }
-                if (AwakeRecord(exceptionProcess + 2, 3, new string[] { ComputeDistributedRepository(92270), ComputeDistributedRepository(114714), string.Empty }))
+                if (AwakeRecord(exceptionProcess + 2, 3, new string[] { (string)ComputeDistributedRepository(92270), (string)ComputeDistributedRepository(114714), string.Empty }))
                 {
                     return true;
                 }
-                if (AwakeRecord(exceptionProcess + 2, 4, new string[] { ComputeDistributedRepository(114724), string.Empty }))
+                if (AwakeRecord(exceptionProcess + 2, 4, new string[] { (string)ComputeDistributedRepository(114724), string.Empty }))
                 {
                     return true;
                 }
@@ -300,11 +300,11 @@ namespace MyFamilyTree.Identifiers
                 {
                     return true;
                 }
-                if (AwakeRecord(exceptionProcess - 5, 7, new string[] { ComputeDistributedRepository(114736), string.Empty }))
+                if (AwakeRecord(exceptionProcess - 5, 7, new string[] { (string)ComputeDistributedRepository(114736), string.Empty }))
                 {
                     return true;
                 }
-                if (!AwakeRecord(exceptionProcess + 2, 2, new string[] { ComputeDistributedRepository(92262), ComputeDistributedRepository(46412), string.Empty }))
+                if (!AwakeRecord(exceptionProcess + 2, 2, new string[] { (string)ComputeDistributedRepository(92262), (string)ComputeDistributedRepository(46412), string.Empty }))
                 {
                     return false;
                 }
@@ -317,20 +317,20 @@ namespace MyFamilyTree.Identifiers
             // The result is rejected only when the first match fails and the second succeeds.
             // Otherwise the final length-6 match decides, with its sense inverted: a match there
             // rejects.
-            if (!AwakeRecord(0, 5, new string[] { ComputeDistributedRepository(114754), ComputeDistributedRepository(114768), string.Empty }) && AwakeRecord(exceptionProcess - 1, 5, new string[] { ComputeDistributedRepository(114782), ComputeDistributedRepository(114796), ComputeDistributedRepository(114810), ComputeDistributedRepository(114824), string.Empty }))
+            if (!AwakeRecord(0, 5, new string[] { (string)ComputeDistributedRepository(114754), (string)ComputeDistributedRepository(114768), string.Empty }) && AwakeRecord(exceptionProcess - 1, 5, new string[] { (string)ComputeDistributedRepository(114782), (string)ComputeDistributedRepository(114796), (string)ComputeDistributedRepository(114810), (string)ComputeDistributedRepository(114824), string.Empty }))
             {
                 return false;
             }
-            return !AwakeRecord(exceptionProcess - 2, 6, new string[] { ComputeDistributedRepository(114838), ComputeDistributedRepository(114854), string.Empty });
+            return !AwakeRecord(exceptionProcess - 2, 6, new string[] { (string)ComputeDistributedRepository(114838), (string)ComputeDistributedRepository(114854), string.Empty });
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         private bool LogoutTemplate()
         {
-            if (AwakeRecord(exceptionProcess - 1, 5, new string[] { ComputeDistributedRepository(114870), ComputeDistributedRepository(114884), ComputeDistributedRepository(114898), string.Empty }))
+            if (AwakeRecord(exceptionProcess - 1, 5, new string[] { (string)ComputeDistributedRepository(114870), (string)ComputeDistributedRepository(114884), (string)ComputeDistributedRepository(114898), string.Empty }))
             {
                 return true;
             }
-            if (AwakeRecord(exceptionProcess - 3, 4, new string[] { ComputeDistributedRepository(114912), string.Empty }))
+            if (AwakeRecord(exceptionProcess - 3, 4, new string[] { (string)ComputeDistributedRepository(114912), string.Empty }))
             {
                 return true;
             }
@@ -354,7 +354,7 @@ namespace MyFamilyTree.Identifiers
                 }
                 // This accepts only when the three-character match also ends the input: position
                 // +4 must equal _TaskProcess.
-                if (AwakeRecord(exceptionProcess + 2, 3, new string[] { ComputeDistributedRepository(92270), ComputeDistributedRepository(114924), string.Empty }) && exceptionProcess + 4 == _TaskProcess)
+                if (AwakeRecord(exceptionProcess + 2, 3, new string[] { (string)ComputeDistributedRepository(92270), (string)ComputeDistributedRepository(114924), string.Empty }) && exceptionProcess + 4 == _TaskProcess)
                 {
                     return true;
                 }
@@ -362,7 +362,7 @@ namespace MyFamilyTree.Identifiers
                 {
                     return true;
                 }
-                if (AwakeRecord(exceptionProcess + 2, 2, new string[] { ComputeDistributedRepository(92882), ComputeDistributedRepository(46412), ComputeDistributedRepository(92262), string.Empty }))
+                if (AwakeRecord(exceptionProcess + 2, 2, new string[] { (string)ComputeDistributedRepository(92882), (string)ComputeDistributedRepository(46412), (string)ComputeDistributedRepository(92262), string.Empty }))
                 {
                     TestDistributedRepository();
                     if (exceptionProcess + 3 == _TaskProcess)
@@ -370,14 +370,14 @@ namespace MyFamilyTree.Identifiers
                         return true;
                     }
                 }
-                if (AwakeRecord(exceptionProcess - 2, 9, new string[] { ComputeDistributedRepository(114934), string.Empty }))
+                if (AwakeRecord(exceptionProcess - 2, 9, new string[] { (string)ComputeDistributedRepository(114934), string.Empty }))
                 {
                     return true;
                 }
             }
             // This match is reached both when TestDistributedRepository returned true and when
             // every 'N' form above failed. It reads five positions back.
-            return AwakeRecord(exceptionProcess - 5, 9, new string[] { ComputeDistributedRepository(114956), string.Empty });
+            return AwakeRecord(exceptionProcess - 5, 9, new string[] { (string)ComputeDistributedRepository(114956), string.Empty });
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void DestroyTemplate()
@@ -458,7 +458,7 @@ namespace MyFamilyTree.Identifiers
                 // when ConnectDistributedRepository returns true.
                 while (true)
                 {
-                    if (AwakeRecord(exceptionProcess - 3, 8, new string[] { ComputeDistributedRepository(114978), string.Empty }))
+                    if (AwakeRecord(exceptionProcess - 3, 8, new string[] { (string)ComputeDistributedRepository(114978), string.Empty }))
                     {
                         return;
                     }
@@ -468,7 +468,7 @@ namespace MyFamilyTree.Identifiers
                     }
                 }
             }
-            if (!AwakeRecord(exceptionProcess - 3, 6, new string[] { ComputeDistributedRepository(114998), string.Empty }))
+            if (!AwakeRecord(exceptionProcess - 3, 6, new string[] { (string)ComputeDistributedRepository(114998), string.Empty }))
             {
                 ValidateProccesor(ComputeDistributedRepository(58828));
             }
@@ -478,11 +478,11 @@ namespace MyFamilyTree.Identifiers
         {
             // AssetTemplate needs matches at both position +1 and position +2 before it does
             // anything. If either fails, it returns false without moving the position.
-            if (!AwakeRecord(exceptionProcess + 1, 1, new string[] { ComputeDistributedRepository(97052), ComputeDistributedRepository(42812), string.Empty }))
+            if (!AwakeRecord(exceptionProcess + 1, 1, new string[] { (string)ComputeDistributedRepository(97052), (string)ComputeDistributedRepository(42812), string.Empty }))
             {
                 return false;
             }
-            if (!AwakeRecord(exceptionProcess + 2, 1, new string[] { ComputeDistributedRepository(98850), ComputeDistributedRepository(51194), ComputeDistributedRepository(44202), string.Empty }))
+            if (!AwakeRecord(exceptionProcess + 2, 1, new string[] { (string)ComputeDistributedRepository(98850), (string)ComputeDistributedRepository(51194), (string)ComputeDistributedRepository(44202), string.Empty }))
             {
                 return false;
             }
@@ -565,7 +565,7 @@ namespace MyFamilyTree.Identifiers
             {
                 return false;
             }
-            if (!AwakeRecord(exceptionProcess, 2, new string[] { ComputeDistributedRepository(115024), ComputeDistributedRepository(115032), ComputeDistributedRepository(115040), ComputeDistributedRepository(67842), string.Empty }))
+            if (!AwakeRecord(exceptionProcess, 2, new string[] { (string)ComputeDistributedRepository(115024), (string)ComputeDistributedRepository(115032), (string)ComputeDistributedRepository(115040), (string)ComputeDistributedRepository(67842), string.Empty }))
             {
                 return false;
             }
