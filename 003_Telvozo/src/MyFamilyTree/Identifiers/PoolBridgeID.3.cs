@@ -30,7 +30,7 @@ namespace MyFamilyTree.Identifiers
             DestroyTemplate();
             // When none of the earlier checks recognised an entry, DestroyTemplate always advances
             // the position by one or two, and the resulting setting is applied afterwards.
-            ValidateProccesor(ComputeDistributedRepository(25446));
+            ValidateProccesor((string)ComputeDistributedRepository(25446));
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         private bool PushTemplate()
@@ -83,12 +83,12 @@ namespace MyFamilyTree.Identifiers
                         // three-position path below applies 114346 instead.
                         if (!classProcess)
                         {
-                            ValidateProccesor(ComputeDistributedRepository(114360));
+                            ValidateProccesor((string)ComputeDistributedRepository(114360));
                             exceptionProcess += 3;
                             return true;
                         }
                     }
-                    ValidateProccesor(ComputeDistributedRepository(114346));
+                    ValidateProccesor((string)ComputeDistributedRepository(114346));
                     exceptionProcess += 3;
                     return true;
                 }
@@ -98,11 +98,11 @@ namespace MyFamilyTree.Identifiers
             // chooses between the two settings.
             if (!classProcess)
             {
-                ValidateProccesor(ComputeDistributedRepository(114334));
+                ValidateProccesor((string)ComputeDistributedRepository(114334));
             }
             else
             {
-                ValidateProccesor(ComputeDistributedRepository(114318));
+                ValidateProccesor((string)ComputeDistributedRepository(114318));
             }
             exceptionProcess += 2;
             return true;
@@ -148,11 +148,11 @@ namespace MyFamilyTree.Identifiers
                 }
                 if (!classProcess)
                 {
-                    ValidateProccesor(ComputeDistributedRepository(114456));
+                    ValidateProccesor((string)ComputeDistributedRepository(114456));
                 }
                 else
                 {
-                    ValidateProccesor(ComputeDistributedRepository(114446));
+                    ValidateProccesor((string)ComputeDistributedRepository(114446));
                 }
                 // The same length-2 match is tested again after the setting has been applied. If
                 // it fails, three positions are consumed. Otherwise the next single character at
@@ -193,7 +193,7 @@ namespace MyFamilyTree.Identifiers
                 {
                     return false;
                 }
-                ValidateProccesor(ComputeDistributedRepository(58828));
+                ValidateProccesor((string)ComputeDistributedRepository(58828));
             }
             exceptionProcess += 2;
             return true;
@@ -470,7 +470,7 @@ namespace MyFamilyTree.Identifiers
             }
             if (!AwakeRecord(exceptionProcess - 3, 6, new string[] { (string)ComputeDistributedRepository(114998), string.Empty }))
             {
-                ValidateProccesor(ComputeDistributedRepository(58828));
+                ValidateProccesor((string)ComputeDistributedRepository(58828));
             }
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -502,7 +502,7 @@ namespace MyFamilyTree.Identifiers
                         return false;
                     }
                 }
-                ValidateProccesor(ComputeDistributedRepository(115014));
+                ValidateProccesor((string)ComputeDistributedRepository(115014));
             }
             // These two positions are consumed whether or not the 115014 setting was applied.
             exceptionProcess += 2;
@@ -553,7 +553,7 @@ namespace MyFamilyTree.Identifiers
             if (!ConcatTemplate())
             {
                 InvokeTemplate();
-                ValidateProccesor(ComputeDistributedRepository(42830));
+                ValidateProccesor((string)ComputeDistributedRepository(42830));
             }
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
