@@ -327,12 +327,12 @@ namespace MyFamilyTree.Classes
                         // marks it as empty. LoginPool later matches that name to choose the empty
                         // node type.
                         if (node.Person.NaturalParents.Count == 1 && node.Person.Id != node.Person.NaturalParents[0].Id)
-                            parentSets.Add(new ParentSet(node.Person.NaturalParents[0], new Person(Workers.CustomerCustomer.DeleteGenericInitializer(145406), string.Empty)));
+                            parentSets.Add(new ParentSet(node.Person.NaturalParents[0], new Person((string)Workers.CustomerCustomer.DeleteGenericInitializer(145406), string.Empty)));
                         // With no natural parents, both sides become placeholders, so every node
                         // still gets exactly one parent set. The one exception is a self-parent,
                         // which is skipped as noted above.
                         if (node.Person.NaturalParents.Count < 1)
-                            parentSets.Add(new ParentSet(new Person(Workers.CustomerCustomer.DeleteGenericInitializer(145406), string.Empty), new Person(Workers.CustomerCustomer.DeleteGenericInitializer(145406), string.Empty)));
+                            parentSets.Add(new ParentSet(new Person((string)Workers.CustomerCustomer.DeleteGenericInitializer(145406), string.Empty), new Person((string)Workers.CustomerCustomer.DeleteGenericInitializer(145406), string.Empty)));
                     }
 
             return parentSets;

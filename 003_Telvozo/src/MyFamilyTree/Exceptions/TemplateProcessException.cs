@@ -51,43 +51,43 @@ namespace MyFamilyTree.Exceptions
 
             // Each removal runs over the whole buffer, so the order matters when one pattern can
             // contain or create another.
-            stringBuilder.Replace(Workers.CustomerCustomer.DeleteGenericInitializer(181286), string.Empty)
-                         .Replace(Workers.CustomerCustomer.DeleteGenericInitializer(181310), string.Empty)
-                         .Replace(Workers.CustomerCustomer.DeleteGenericInitializer(181352), string.Empty)
-                         .Replace(Workers.CustomerCustomer.DeleteGenericInitializer(181382), string.Empty)
-                         .Replace(Workers.CustomerCustomer.DeleteGenericInitializer(181410), string.Empty)
-                         .Replace(Workers.CustomerCustomer.DeleteGenericInitializer(181446), string.Empty)
-                         .Replace(Workers.CustomerCustomer.DeleteGenericInitializer(181484), string.Empty)
-                         .Replace(Workers.CustomerCustomer.DeleteGenericInitializer(181516), string.Empty)
-                         .Replace(Workers.CustomerCustomer.DeleteGenericInitializer(181558), string.Empty)
-                         .Replace(Workers.CustomerCustomer.DeleteGenericInitializer(181598), string.Empty)
-                         .Replace(Workers.CustomerCustomer.DeleteGenericInitializer(181638), string.Empty)
-                         .Replace(Workers.CustomerCustomer.DeleteGenericInitializer(181666), string.Empty)
-                         .Replace(Workers.CustomerCustomer.DeleteGenericInitializer(181700), string.Empty)
-                         .Replace(Workers.CustomerCustomer.DeleteGenericInitializer(181736), string.Empty)
-                         .Replace(Workers.CustomerCustomer.DeleteGenericInitializer(181770), string.Empty)
-                         .Replace(Workers.CustomerCustomer.DeleteGenericInitializer(181806), string.Empty)
-                         .Replace(Workers.CustomerCustomer.DeleteGenericInitializer(181834), string.Empty);
+            stringBuilder.Replace((string)Workers.CustomerCustomer.DeleteGenericInitializer(181286), string.Empty)
+                         .Replace((string)Workers.CustomerCustomer.DeleteGenericInitializer(181310), string.Empty)
+                         .Replace((string)Workers.CustomerCustomer.DeleteGenericInitializer(181352), string.Empty)
+                         .Replace((string)Workers.CustomerCustomer.DeleteGenericInitializer(181382), string.Empty)
+                         .Replace((string)Workers.CustomerCustomer.DeleteGenericInitializer(181410), string.Empty)
+                         .Replace((string)Workers.CustomerCustomer.DeleteGenericInitializer(181446), string.Empty)
+                         .Replace((string)Workers.CustomerCustomer.DeleteGenericInitializer(181484), string.Empty)
+                         .Replace((string)Workers.CustomerCustomer.DeleteGenericInitializer(181516), string.Empty)
+                         .Replace((string)Workers.CustomerCustomer.DeleteGenericInitializer(181558), string.Empty)
+                         .Replace((string)Workers.CustomerCustomer.DeleteGenericInitializer(181598), string.Empty)
+                         .Replace((string)Workers.CustomerCustomer.DeleteGenericInitializer(181638), string.Empty)
+                         .Replace((string)Workers.CustomerCustomer.DeleteGenericInitializer(181666), string.Empty)
+                         .Replace((string)Workers.CustomerCustomer.DeleteGenericInitializer(181700), string.Empty)
+                         .Replace((string)Workers.CustomerCustomer.DeleteGenericInitializer(181736), string.Empty)
+                         .Replace((string)Workers.CustomerCustomer.DeleteGenericInitializer(181770), string.Empty)
+                         .Replace((string)Workers.CustomerCustomer.DeleteGenericInitializer(181806), string.Empty)
+                         .Replace((string)Workers.CustomerCustomer.DeleteGenericInitializer(181834), string.Empty);
 
             object resource = Application.Current.TryFindResource(Workers.CustomerCustomer.DeleteGenericInitializer(39968));
 
             // Replacements run in order on one buffer, so a later pattern sees the output of
             // earlier ones; reordering can change the result. resource is null if the key is not
             // found, and ToString then throws.
-            var xmlSerialize = stringBuilder.Replace(resource.ToString(), Workers.CustomerCustomer.DeleteGenericInitializer(181860))
-                                            .Replace(Workers.CustomerCustomer.DeleteGenericInitializer(181874), Workers.CustomerCustomer.DeleteGenericInitializer(181860))
-                                            .Replace(Workers.CustomerCustomer.DeleteGenericInitializer(181952), Workers.CustomerCustomer.DeleteGenericInitializer(182058))
-                                            .Replace(Workers.CustomerCustomer.DeleteGenericInitializer(182252), Workers.CustomerCustomer.DeleteGenericInitializer(182368))
-                                            .Replace(Workers.CustomerCustomer.DeleteGenericInitializer(182524), Workers.CustomerCustomer.DeleteGenericInitializer(182626))
-                                            .Replace(Workers.CustomerCustomer.DeleteGenericInitializer(182770), Workers.CustomerCustomer.DeleteGenericInitializer(182888))
-                                            .Replace(Workers.CustomerCustomer.DeleteGenericInitializer(183046), Workers.CustomerCustomer.DeleteGenericInitializer(183310))
-                                            .Replace(Workers.CustomerCustomer.DeleteGenericInitializer(183388), Workers.CustomerCustomer.DeleteGenericInitializer(183660))
-                                            .Replace(Workers.CustomerCustomer.DeleteGenericInitializer(183738), Workers.CustomerCustomer.DeleteGenericInitializer(184004))
-                                            .Replace(Workers.CustomerCustomer.DeleteGenericInitializer(184074), Workers.CustomerCustomer.DeleteGenericInitializer(183310))
-                                            .Replace(Workers.CustomerCustomer.DeleteGenericInitializer(184328), Workers.CustomerCustomer.DeleteGenericInitializer(183310))
-                                            .Replace(Workers.CustomerCustomer.DeleteGenericInitializer(184612), Workers.CustomerCustomer.DeleteGenericInitializer(183660))
-                                            .Replace(Workers.CustomerCustomer.DeleteGenericInitializer(184904), Workers.CustomerCustomer.DeleteGenericInitializer(184004))
-                                            .Replace(Workers.CustomerCustomer.DeleteGenericInitializer(185190), Workers.CustomerCustomer.DeleteGenericInitializer(183310))
+            var xmlSerialize = stringBuilder.Replace(resource.ToString(), (string)Workers.CustomerCustomer.DeleteGenericInitializer(181860))
+                                            .Replace((string)Workers.CustomerCustomer.DeleteGenericInitializer(181874), (string)Workers.CustomerCustomer.DeleteGenericInitializer(181860))
+                                            .Replace((string)Workers.CustomerCustomer.DeleteGenericInitializer(181952), (string)Workers.CustomerCustomer.DeleteGenericInitializer(182058))
+                                            .Replace((string)Workers.CustomerCustomer.DeleteGenericInitializer(182252), (string)Workers.CustomerCustomer.DeleteGenericInitializer(182368))
+                                            .Replace((string)Workers.CustomerCustomer.DeleteGenericInitializer(182524), (string)Workers.CustomerCustomer.DeleteGenericInitializer(182626))
+                                            .Replace((string)Workers.CustomerCustomer.DeleteGenericInitializer(182770), (string)Workers.CustomerCustomer.DeleteGenericInitializer(182888))
+                                            .Replace((string)Workers.CustomerCustomer.DeleteGenericInitializer(183046), (string)Workers.CustomerCustomer.DeleteGenericInitializer(183310))
+                                            .Replace((string)Workers.CustomerCustomer.DeleteGenericInitializer(183388), (string)Workers.CustomerCustomer.DeleteGenericInitializer(183660))
+                                            .Replace((string)Workers.CustomerCustomer.DeleteGenericInitializer(183738), (string)Workers.CustomerCustomer.DeleteGenericInitializer(184004))
+                                            .Replace((string)Workers.CustomerCustomer.DeleteGenericInitializer(184074), (string)Workers.CustomerCustomer.DeleteGenericInitializer(183310))
+                                            .Replace((string)Workers.CustomerCustomer.DeleteGenericInitializer(184328), (string)Workers.CustomerCustomer.DeleteGenericInitializer(183310))
+                                            .Replace((string)Workers.CustomerCustomer.DeleteGenericInitializer(184612), (string)Workers.CustomerCustomer.DeleteGenericInitializer(183660))
+                                            .Replace((string)Workers.CustomerCustomer.DeleteGenericInitializer(184904), (string)Workers.CustomerCustomer.DeleteGenericInitializer(184004))
+                                            .Replace((string)Workers.CustomerCustomer.DeleteGenericInitializer(185190), (string)Workers.CustomerCustomer.DeleteGenericInitializer(183310))
                                             .ToString();
 
             var readerSettings = new XmlReaderSettings();

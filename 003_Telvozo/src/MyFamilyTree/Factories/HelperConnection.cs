@@ -42,7 +42,7 @@ namespace MyFamilyTree.Factories
                     // The inner document takes the chosen file name with its extension swapped. A
                     // name that comes out blank ends the export with false before any temporary
                     // folder is made.
-                    string fileNameNoZip = Path.ChangeExtension(Path.GetFileName((string)connection), CustomerCustomer.DeleteGenericInitializer(166884));
+                    string fileNameNoZip = Path.ChangeExtension(Path.GetFileName((string)connection), (string)CustomerCustomer.DeleteGenericInitializer(166884));
                     if (string.IsNullOrWhiteSpace(fileNameNoZip))
                         return false;
 
@@ -57,12 +57,12 @@ namespace MyFamilyTree.Factories
 
                     // The icon images go into the image subfolder so the zipped document can refer
                     // to them by relative path.
-                    Resources.man_icon.Save(Path.Combine(fileImageFolder, CustomerCustomer.DeleteGenericInitializer(166910)));
-                    Resources.man_icon.Save(Path.Combine(fileImageFolder, CustomerCustomer.DeleteGenericInitializer(166928)));
+                    Resources.man_icon.Save(Path.Combine(fileImageFolder, (string)CustomerCustomer.DeleteGenericInitializer(166910)));
+                    Resources.man_icon.Save(Path.Combine(fileImageFolder, (string)CustomerCustomer.DeleteGenericInitializer(166928)));
                 }
 
-                XElement kml = new XElement(CustomerCustomer.DeleteGenericInitializer(166950));
-                XElement doc = new XElement(CustomerCustomer.DeleteGenericInitializer(166960));
+                XElement kml = new XElement((string)CustomerCustomer.DeleteGenericInitializer(166950));
+                XElement doc = new XElement((string)CustomerCustomer.DeleteGenericInitializer(166960));
                 // Styles are added to the document element before the content folder. Every
                 // placemark refers to them by id, so they must exist in the file. The hide-text
                 // setting is passed through to the style builder.
@@ -262,11 +262,11 @@ namespace MyFamilyTree.Factories
             string last4 = "")
         {
             Place place = (Place)visitor;
-            XElement placeMark = new XElement(CustomerCustomer.DeleteGenericInitializer(167044)),
-                place_name = new XElement(CustomerCustomer.DeleteGenericInitializer(167066), res),
-                place_description = new XElement(CustomerCustomer.DeleteGenericInitializer(167078), place.Description);
+            XElement placeMark = new XElement((string)CustomerCustomer.DeleteGenericInitializer(167044)),
+                place_name = new XElement((string)CustomerCustomer.DeleteGenericInitializer(167066), res),
+                place_description = new XElement((string)CustomerCustomer.DeleteGenericInitializer(167078), place.Description);
 
-            XElement styleUrl = new XElement(CustomerCustomer.DeleteGenericInitializer(167096), place.Description);
+            XElement styleUrl = new XElement((string)CustomerCustomer.DeleteGenericInitializer(167096), place.Description);
             placeMark.Add(place_name);
             placeMark.Add(place_description);
             placeMark.Add(styleUrl);
@@ -274,25 +274,25 @@ namespace MyFamilyTree.Factories
             // but no point geometry.
             if (place.HasValidCoordinates)
             {
-                XElement point = new XElement(CustomerCustomer.DeleteGenericInitializer(167122));
-                XElement coordinates = new XElement(CustomerCustomer.DeleteGenericInitializer(167136), place.KMLCoordinates);
+                XElement point = new XElement((string)CustomerCustomer.DeleteGenericInitializer(167122));
+                XElement coordinates = new XElement((string)CustomerCustomer.DeleteGenericInitializer(167136), place.KMLCoordinates);
                 point.Add(coordinates);
                 placeMark.Add(point);
             }
 
             if (!string.IsNullOrWhiteSpace(ivk2))
             {
-                XElement extended = new XElement(CustomerCustomer.DeleteGenericInitializer(167162));
-                XElement subjectInfo = new XElement(CustomerCustomer.DeleteGenericInitializer(167184), ivk2);
+                XElement extended = new XElement((string)CustomerCustomer.DeleteGenericInitializer(167162));
+                XElement subjectInfo = new XElement((string)CustomerCustomer.DeleteGenericInitializer(167184), ivk2);
                 extended.Add(subjectInfo);
                 placeMark.Add(extended);
             }
 
             if (!string.IsNullOrWhiteSpace(item3) && !string.IsNullOrWhiteSpace(last4))
             {
-                XElement lifeExtended = new XElement(CustomerCustomer.DeleteGenericInitializer(167162));
-                XElement birthInfo = new XElement(CustomerCustomer.DeleteGenericInitializer(167196), item3);
-                XElement Data = new XElement(CustomerCustomer.DeleteGenericInitializer(167210), last4);
+                XElement lifeExtended = new XElement((string)CustomerCustomer.DeleteGenericInitializer(167162));
+                XElement birthInfo = new XElement((string)CustomerCustomer.DeleteGenericInitializer(167196), item3);
+                XElement Data = new XElement((string)CustomerCustomer.DeleteGenericInitializer(167210), last4);
                 lifeExtended.Add(birthInfo);
                 lifeExtended.Add(Data);
                 placeMark.Add(lifeExtended);
@@ -300,7 +300,7 @@ namespace MyFamilyTree.Factories
 
             // Female gets one style reference. Every other gender value, including unknown, gets
             // the other one.
-            XElement sexInfo = new XElement(CustomerCustomer.DeleteGenericInitializer(167220), Gender.Female == util ? CustomerCustomer.DeleteGenericInitializer(167248) : CustomerCustomer.DeleteGenericInitializer(167240));
+            XElement sexInfo = new XElement((string)CustomerCustomer.DeleteGenericInitializer(167220), Gender.Female == util ? CustomerCustomer.DeleteGenericInitializer(167248) : CustomerCustomer.DeleteGenericInitializer(167240));
             placeMark.Add(sexInfo);
 
             return placeMark;
@@ -327,10 +327,10 @@ namespace MyFamilyTree.Factories
             if (!list.Any())
                 return null;
 
-            XElement placeMark = new XElement(CustomerCustomer.DeleteGenericInitializer(167044));
-            XElement place_name = new XElement(CustomerCustomer.DeleteGenericInitializer(167066), person.PrimaryName.NamesSurname);
-            XElement place_description = new XElement(CustomerCustomer.DeleteGenericInitializer(167078), Resources.PlacesReport_Journey);
-            XElement styleUrl = new XElement(CustomerCustomer.DeleteGenericInitializer(167096), Resources.PlacesReport_Journey);
+            XElement placeMark = new XElement((string)CustomerCustomer.DeleteGenericInitializer(167044));
+            XElement place_name = new XElement((string)CustomerCustomer.DeleteGenericInitializer(167066), person.PrimaryName.NamesSurname);
+            XElement place_description = new XElement((string)CustomerCustomer.DeleteGenericInitializer(167078), Resources.PlacesReport_Journey);
+            XElement styleUrl = new XElement((string)CustomerCustomer.DeleteGenericInitializer(167096), Resources.PlacesReport_Journey);
             placeMark.Add(place_name);
             placeMark.Add(place_description);
             placeMark.Add(styleUrl);
@@ -347,15 +347,15 @@ namespace MyFamilyTree.Factories
             // longitude, so the geometry is normally present.
             if (!string.IsNullOrWhiteSpace(coordinates))
             {
-                XElement path = new XElement(CustomerCustomer.DeleteGenericInitializer(167256));
-                XElement pathOption = new XElement(CustomerCustomer.DeleteGenericInitializer(167280), CustomerCustomer.DeleteGenericInitializer(29092));
-                XElement pathCoordinates = new XElement(CustomerCustomer.DeleteGenericInitializer(167136), coordinates);
+                XElement path = new XElement((string)CustomerCustomer.DeleteGenericInitializer(167256));
+                XElement pathOption = new XElement((string)CustomerCustomer.DeleteGenericInitializer(167280), CustomerCustomer.DeleteGenericInitializer(29092));
+                XElement pathCoordinates = new XElement((string)CustomerCustomer.DeleteGenericInitializer(167136), coordinates);
                 path.Add(pathOption);
                 path.Add(pathCoordinates);
                 placeMark.Add(path);
             }
 
-            XElement styleInfo = new XElement(CustomerCustomer.DeleteGenericInitializer(167220), CustomerCustomer.DeleteGenericInitializer(167304));
+            XElement styleInfo = new XElement((string)CustomerCustomer.DeleteGenericInitializer(167220), CustomerCustomer.DeleteGenericInitializer(167304));
             placeMark.Add(styleInfo);
             return placeMark;
         }
@@ -363,9 +363,9 @@ namespace MyFamilyTree.Factories
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private static XElement RegisterAttribute(object def, bool excluderesult = false)
         {
-            XElement document = new XElement(CustomerCustomer.DeleteGenericInitializer(167340));
-            XElement nameTag = new XElement(CustomerCustomer.DeleteGenericInitializer(167066), def);
-            XElement openTag = new XElement(CustomerCustomer.DeleteGenericInitializer(167356), excluderesult ? CustomerCustomer.DeleteGenericInitializer(29092) : CustomerCustomer.DeleteGenericInitializer(37602));
+            XElement document = new XElement((string)CustomerCustomer.DeleteGenericInitializer(167340));
+            XElement nameTag = new XElement((string)CustomerCustomer.DeleteGenericInitializer(167066), def);
+            XElement openTag = new XElement((string)CustomerCustomer.DeleteGenericInitializer(167356), excluderesult ? CustomerCustomer.DeleteGenericInitializer(29092) : CustomerCustomer.DeleteGenericInitializer(37602));
             document.Add(nameTag);
             document.Add(openTag);
             return document;
@@ -374,23 +374,23 @@ namespace MyFamilyTree.Factories
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private static XElement PublishAttribute(object res, object attr, object helper, object connection2, object map3)
         {
-            XElement style = new XElement(CustomerCustomer.DeleteGenericInitializer(167368));
-            style.SetAttributeValue(CustomerCustomer.DeleteGenericInitializer(167382), res);
+            XElement style = new XElement((string)CustomerCustomer.DeleteGenericInitializer(167368));
+            style.SetAttributeValue((string)CustomerCustomer.DeleteGenericInitializer(167382), res);
 
-            XElement iconStyle = new XElement(CustomerCustomer.DeleteGenericInitializer(167390));
-            XElement name = new XElement(CustomerCustomer.DeleteGenericInitializer(167412), attr);
-            XElement empty = new XElement(CustomerCustomer.DeleteGenericInitializer(167426), helper);
+            XElement iconStyle = new XElement((string)CustomerCustomer.DeleteGenericInitializer(167390));
+            XElement name = new XElement((string)CustomerCustomer.DeleteGenericInitializer(167412), attr);
+            XElement empty = new XElement((string)CustomerCustomer.DeleteGenericInitializer(167426), helper);
             iconStyle.Add(name);
             iconStyle.Add(empty);
 
-            XElement labelStyle = new XElement(CustomerCustomer.DeleteGenericInitializer(167440));
-            XElement yellow = new XElement(CustomerCustomer.DeleteGenericInitializer(167452), map3);
+            XElement labelStyle = new XElement((string)CustomerCustomer.DeleteGenericInitializer(167440));
+            XElement yellow = new XElement((string)CustomerCustomer.DeleteGenericInitializer(167452), map3);
             labelStyle.Add(yellow);
 
             iconStyle.Add(labelStyle);
             style.Add(iconStyle);
-            XElement balloonStyle = new XElement(CustomerCustomer.DeleteGenericInitializer(167464));
-            XElement bgColor = new XElement(CustomerCustomer.DeleteGenericInitializer(167426), connection2);
+            XElement balloonStyle = new XElement((string)CustomerCustomer.DeleteGenericInitializer(167464));
+            XElement bgColor = new XElement((string)CustomerCustomer.DeleteGenericInitializer(167426), connection2);
             balloonStyle.Add(bgColor);
             style.Add(balloonStyle);
             return style;
@@ -399,15 +399,15 @@ namespace MyFamilyTree.Factories
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private static XElement ExcludeAttribute(object first, object vis, object comp, object cfg2)
         {
-            XElement iconName = new XElement(CustomerCustomer.DeleteGenericInitializer(167412), comp);
-            XElement href = new XElement(CustomerCustomer.DeleteGenericInitializer(167488), vis);
-            XElement iconStyle = new XElement(CustomerCustomer.DeleteGenericInitializer(167390));
-            XElement iconValue = new XElement(CustomerCustomer.DeleteGenericInitializer(167426), cfg2);
+            XElement iconName = new XElement((string)CustomerCustomer.DeleteGenericInitializer(167412), comp);
+            XElement href = new XElement((string)CustomerCustomer.DeleteGenericInitializer(167488), vis);
+            XElement iconStyle = new XElement((string)CustomerCustomer.DeleteGenericInitializer(167390));
+            XElement iconValue = new XElement((string)CustomerCustomer.DeleteGenericInitializer(167426), cfg2);
             iconStyle.Add(iconValue);
-            XElement icon = new XElement(CustomerCustomer.DeleteGenericInitializer(167502));
+            XElement icon = new XElement((string)CustomerCustomer.DeleteGenericInitializer(167502));
             icon.Add(iconName, href);
-            XElement style = new XElement(CustomerCustomer.DeleteGenericInitializer(167368));
-            style.SetAttributeValue(CustomerCustomer.DeleteGenericInitializer(167382), first);
+            XElement style = new XElement((string)CustomerCustomer.DeleteGenericInitializer(167368));
+            style.SetAttributeValue((string)CustomerCustomer.DeleteGenericInitializer(167382), first);
             style.Add(iconStyle, icon);
             return style;
         }
@@ -415,8 +415,8 @@ namespace MyFamilyTree.Factories
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private static XElement SearchAttribute(object ident, object visitor, object proc)
         {
-            XElement map = new XElement(CustomerCustomer.DeleteGenericInitializer(167524));
-            map.SetAttributeValue(CustomerCustomer.DeleteGenericInitializer(167382), ident);
+            XElement map = new XElement((string)CustomerCustomer.DeleteGenericInitializer(167524));
+            map.SetAttributeValue((string)CustomerCustomer.DeleteGenericInitializer(167382), ident);
             XElement normalEntry = SortAttribute(CustomerCustomer.DeleteGenericInitializer(167544), proc);
             XElement highlightEntry = SortAttribute(CustomerCustomer.DeleteGenericInitializer(167560), visitor);
             map.Add(normalEntry);
@@ -427,10 +427,10 @@ namespace MyFamilyTree.Factories
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private static XElement SortAttribute(object config, object cust)
         {
-            XElement entry = new XElement(CustomerCustomer.DeleteGenericInitializer(167582));
-            XElement entryKey = new XElement(CustomerCustomer.DeleteGenericInitializer(42768), config);
+            XElement entry = new XElement((string)CustomerCustomer.DeleteGenericInitializer(167582));
+            XElement entryKey = new XElement((string)CustomerCustomer.DeleteGenericInitializer(42768), config);
             // The constant prefix turns the style id into a reference, so callers pass bare ids.
-            XElement entryStyle = new XElement(CustomerCustomer.DeleteGenericInitializer(167220), CustomerCustomer.DeleteGenericInitializer(150528) + (string)cust);
+            XElement entryStyle = new XElement((string)CustomerCustomer.DeleteGenericInitializer(167220), CustomerCustomer.DeleteGenericInitializer(150528) + (string)cust);
             entry.Add(entryKey);
             entry.Add(entryStyle);
             return entry;
@@ -441,7 +441,7 @@ namespace MyFamilyTree.Factories
         {
             // Highlight styles ignore this value, so hidden text still shows when a placemark is
             // highlighted.
-            string textValue = createpool ? CustomerCustomer.DeleteGenericInitializer(37602) : CustomerCustomer.DeleteGenericInitializer(167594);
+            string textValue = createpool ? (string)CustomerCustomer.DeleteGenericInitializer(37602) : (string)CustomerCustomer.DeleteGenericInitializer(167594);
 
             XElement firstNormal = PublishAttribute(CustomerCustomer.DeleteGenericInitializer(167606), CustomerCustomer.DeleteGenericInitializer(167616), CustomerCustomer.DeleteGenericInitializer(167636), textValue, iscust ? CustomerCustomer.DeleteGenericInitializer(167750) : CustomerCustomer.DeleteGenericInitializer(167646));
             XElement firstHighlight = PublishAttribute(CustomerCustomer.DeleteGenericInitializer(167780), CustomerCustomer.DeleteGenericInitializer(167616), CustomerCustomer.DeleteGenericInitializer(167636), CustomerCustomer.DeleteGenericInitializer(167636), iscust ? CustomerCustomer.DeleteGenericInitializer(167750) : CustomerCustomer.DeleteGenericInitializer(167646));

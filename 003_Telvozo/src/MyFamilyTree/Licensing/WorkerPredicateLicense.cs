@@ -338,16 +338,16 @@ namespace MyFamilyTree.Licensing
                     switch (visitor2)
                     {
                         case Exceptions.FactoryProcessException.Husband:
-                            str = String.Format(Workers.CustomerCustomer.DeleteGenericInitializer(29816), Resources.Former, Resources.Husband.ToLower(Resources.Culture));
+                            str = String.Format((string)Workers.CustomerCustomer.DeleteGenericInitializer(29816), Resources.Former, Resources.Husband.ToLower(Resources.Culture));
                             break;
                         case Exceptions.FactoryProcessException.Wife:
-                            str = String.Format(Workers.CustomerCustomer.DeleteGenericInitializer(29816), Resources.Former, Resources.Wife.ToLower(Resources.Culture));
+                            str = String.Format((string)Workers.CustomerCustomer.DeleteGenericInitializer(29816), Resources.Former, Resources.Wife.ToLower(Resources.Culture));
                             break;
                         default:
                             // The default branch only handles SpousePartner. Any other visitor2,
                             // including None, leaves str empty.
                             if (visitor2 == Exceptions.FactoryProcessException.SpousePartner)
-                                str = String.Format(Workers.CustomerCustomer.DeleteGenericInitializer(29816), Resources.Former, Resources.SpousePartner.ToLower(Resources.Culture));
+                                str = String.Format((string)Workers.CustomerCustomer.DeleteGenericInitializer(29816), Resources.Former, Resources.SpousePartner.ToLower(Resources.Culture));
                             break;
                     }
                     break;

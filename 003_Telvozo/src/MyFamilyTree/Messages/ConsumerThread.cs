@@ -20,23 +20,23 @@ namespace MyFamilyTree.Messages
                 // Matching is by prefix, so the order of these checks decides ties. If one keyword
                 // is a prefix of a later one, text starting with the longer keyword still returns
                 // the earlier result.
-                if (trimmed.StartsWith(CustomerCustomer.DeleteGenericInitializer(160262), StringComparison.OrdinalIgnoreCase))
+                if (trimmed.StartsWith((string)CustomerCustomer.DeleteGenericInitializer(160262), StringComparison.OrdinalIgnoreCase))
                 {
                     return Telvozo.MyFamilyTree.Gender.Female;
                 }
-                if (trimmed.StartsWith(CustomerCustomer.DeleteGenericInitializer(59096), StringComparison.OrdinalIgnoreCase))
+                if (trimmed.StartsWith((string)CustomerCustomer.DeleteGenericInitializer(59096), StringComparison.OrdinalIgnoreCase))
                 {
                     return Telvozo.MyFamilyTree.Gender.Male;
                 }
-                if (trimmed.StartsWith(CustomerCustomer.DeleteGenericInitializer(160268), StringComparison.OrdinalIgnoreCase))
+                if (trimmed.StartsWith((string)CustomerCustomer.DeleteGenericInitializer(160268), StringComparison.OrdinalIgnoreCase))
                 {
                     return Telvozo.MyFamilyTree.Gender.NotYetKnown;
                 }
-                if (trimmed.StartsWith(CustomerCustomer.DeleteGenericInitializer(160274), StringComparison.OrdinalIgnoreCase))
+                if (trimmed.StartsWith((string)CustomerCustomer.DeleteGenericInitializer(160274), StringComparison.OrdinalIgnoreCase))
                 {
                     return Telvozo.MyFamilyTree.Gender.Unknown;
                 }
-                if (trimmed.StartsWith(CustomerCustomer.DeleteGenericInitializer(43198), StringComparison.OrdinalIgnoreCase))
+                if (trimmed.StartsWith((string)CustomerCustomer.DeleteGenericInitializer(43198), StringComparison.OrdinalIgnoreCase))
                 {
                     return Telvozo.MyFamilyTree.Gender.Other;
                 }
@@ -114,23 +114,23 @@ namespace MyFamilyTree.Messages
             var text = (string)param;
             // This is a whole-string, case-insensitive match with no trimming. A null or padded
             // value compares unequal and ends up as Custom.
-            if (string.Compare(text, CustomerCustomer.DeleteGenericInitializer(160280), StringComparison.OrdinalIgnoreCase) == 0)
+            if (string.Compare(text, (string)CustomerCustomer.DeleteGenericInitializer(160280), StringComparison.OrdinalIgnoreCase) == 0)
             {
                 return Telvozo.MyFamilyTree.NameType.Aka;
             }
-            if (string.Compare(text, CustomerCustomer.DeleteGenericInitializer(160290), StringComparison.OrdinalIgnoreCase) == 0)
+            if (string.Compare(text, (string)CustomerCustomer.DeleteGenericInitializer(160290), StringComparison.OrdinalIgnoreCase) == 0)
             {
                 return Telvozo.MyFamilyTree.NameType.Birth;
             }
-            if (string.Compare(text, CustomerCustomer.DeleteGenericInitializer(160304), StringComparison.OrdinalIgnoreCase) == 0)
+            if (string.Compare(text, (string)CustomerCustomer.DeleteGenericInitializer(160304), StringComparison.OrdinalIgnoreCase) == 0)
             {
                 return Telvozo.MyFamilyTree.NameType.Immigrant;
             }
-            if (string.Compare(text, CustomerCustomer.DeleteGenericInitializer(160326), StringComparison.OrdinalIgnoreCase) == 0)
+            if (string.Compare(text, (string)CustomerCustomer.DeleteGenericInitializer(160326), StringComparison.OrdinalIgnoreCase) == 0)
             {
                 return Telvozo.MyFamilyTree.NameType.Maiden;
             }
-            if (string.Compare(text, CustomerCustomer.DeleteGenericInitializer(160342), StringComparison.OrdinalIgnoreCase) == 0)
+            if (string.Compare(text, (string)CustomerCustomer.DeleteGenericInitializer(160342), StringComparison.OrdinalIgnoreCase) == 0)
             {
                 return Telvozo.MyFamilyTree.NameType.Married;
             }
@@ -202,7 +202,7 @@ namespace MyFamilyTree.Messages
             DateTime a;
             // The input must match the single fixed format exactly under the invariant culture.
             // Null, empty or differently formatted text returns null rather than throwing.
-            if (DateTime.TryParseExact((string)init, CustomerCustomer.DeleteGenericInitializer(156318), CultureInfo.InvariantCulture, DateTimeStyles.None, out a)) { return a; }
+            if (DateTime.TryParseExact((string)init, (string)CustomerCustomer.DeleteGenericInitializer(156318), CultureInfo.InvariantCulture, DateTimeStyles.None, out a)) { return a; }
             return null;
         }
 

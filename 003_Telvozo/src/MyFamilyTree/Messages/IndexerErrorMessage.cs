@@ -114,11 +114,11 @@ namespace MyFamilyTree.Messages {
             // of the current UI culture's list separator. The separator is read on each call, so a
             // change of UI language changes the result.
             Boolean needsQuotes =
-                ((String)i).Contains(CustomerCustomer.DeleteGenericInitializer(38388)) ||
-                ((String)i).Contains(CustomerCustomer.DeleteGenericInitializer(161804)) ||
-                ((String)i).Contains(CustomerCustomer.DeleteGenericInitializer(135870)) ||
-                ((String)i).Contains(CustomerCustomer.DeleteGenericInitializer(58618)) ||
-                ((String)i).Contains(CustomerCustomer.DeleteGenericInitializer(29346)) ||
+                ((String)i).Contains((string)CustomerCustomer.DeleteGenericInitializer(38388)) ||
+                ((String)i).Contains((string)CustomerCustomer.DeleteGenericInitializer(161804)) ||
+                ((String)i).Contains((string)CustomerCustomer.DeleteGenericInitializer(135870)) ||
+                ((String)i).Contains((string)CustomerCustomer.DeleteGenericInitializer(58618)) ||
+                ((String)i).Contains((string)CustomerCustomer.DeleteGenericInitializer(29346)) ||
                 ((String)i).IndexOfAny(((CultureInfo)LocalizationManager.CurrentUICulture).TextInfo.ListSeparator.ToCharArray()) != -1;
             if (!needsQuotes) {
                 return (String)i;
@@ -142,7 +142,7 @@ namespace MyFamilyTree.Messages {
             location.Append(CustomerCustomer.DeleteGenericInitializer(135870));
             // This replacement runs on the whole built text, including the enclosing markers and
             // doubled quotes, so it must stay after the quoting loop.
-            location.Replace(CustomerCustomer.DeleteGenericInitializer(161810), CustomerCustomer.DeleteGenericInitializer(35294));
+            location.Replace((string)CustomerCustomer.DeleteGenericInitializer(161810), (string)CustomerCustomer.DeleteGenericInitializer(35294));
             String result = location.ToString();
             // The buffer is cleared after the result is taken, so text is not held in the
             // per-thread buffer between calls.
@@ -207,7 +207,7 @@ namespace MyFamilyTree.Messages {
             // at the call itself.
             List<String> local = new List<String>();
             if (key == null) {
-                throw new ArgumentNullException(CustomerCustomer.DeleteGenericInitializer(38110));
+                throw new ArgumentNullException((string)CustomerCustomer.DeleteGenericInitializer(38110));
             }
 
             // The byte counts of the prefix and of the part number are subtracted from the first
@@ -371,7 +371,7 @@ namespace MyFamilyTree.Messages {
             // The pattern must be built before the fields are used. Both are readonly and are set
             // only here.
             Telvozo.Stubs.ContextPublisherStub.VerifyFailureUtils();
-            stubConnection = new Regex(CustomerCustomer.DeleteGenericInitializer(161816), RegexOptions.Compiled);
+            stubConnection = new Regex((string)CustomerCustomer.DeleteGenericInitializer(161816), RegexOptions.Compiled);
             // Each thread gets its own 256-character builder, created on first access through
             // ValidateClass.
             m_ParamConnection = new ThreadLocal<StringBuilder>(IndexerErrorMessage.VisitorRegistry._PropertyRegistry.ValidateClass);

@@ -161,7 +161,7 @@ namespace MyFamilyTree.Messages
         /// </summary>
         public static List<string> Fonts
         {
-            get { return new List<string>() { MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(147760), MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(187966) }; }
+            get { return new List<string>() { (string)MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(147760), (string)MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(187966) }; }
         }
 
         public static MapperErrorMessage Instance
@@ -343,7 +343,7 @@ namespace MyFamilyTree.Messages
                 // Each name is put into a format string to build a relative URI for a component.
                 // The dictionaries are merged in list order, so later entries override earlier
                 // keys.
-                Application.Current.Resources.MergedDictionaries.Add(Application.LoadComponent(new Uri(string.Format(MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(188248), prop), UriKind.Relative)) as ResourceDictionary);
+                Application.Current.Resources.MergedDictionaries.Add(Application.LoadComponent(new Uri(string.Format((string)MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(188248), prop), UriKind.Relative)) as ResourceDictionary);
             }
         }
 

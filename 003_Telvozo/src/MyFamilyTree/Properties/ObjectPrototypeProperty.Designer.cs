@@ -29,8 +29,8 @@ namespace MyFamilyTree.Properties {
             if (date.IsText)
                 return string.Empty;
 
-            string marker = CustomerCustomer.DeleteGenericInitializer(71644);
-            string format = CustomerCustomer.DeleteGenericInitializer(71630);
+            string marker = (string)CustomerCustomer.DeleteGenericInitializer(71644);
+            string format = (string)CustomerCustomer.DeleteGenericInitializer(71630);
 
             DateTime? time = date.StartTime;
             string start = time.HasValue
@@ -79,7 +79,7 @@ namespace MyFamilyTree.Properties {
             if (date.IsText)
             {
                 if (!string.IsNullOrWhiteSpace(date.Text))
-                    result = string.Format(CustomerCustomer.DeleteGenericInitializer(50816), date.Text);
+                    result = string.Format((string)CustomerCustomer.DeleteGenericInitializer(50816), date.Text);
             }
             else if (date.IsDoubleDate)
             {
@@ -88,42 +88,42 @@ namespace MyFamilyTree.Properties {
                     startText = LogoutFilter(date.StartDay, date.StartMonth, date.StartYear, date.StartEra, date.CalendarType);
                     endText = LogoutFilter(date.EndDay, date.EndMonth, date.EndYear, date.EndEra, date.CalendarType);
                     if (!string.IsNullOrWhiteSpace(startText) || !string.IsNullOrWhiteSpace(endText))
-                        result = string.Format(CustomerCustomer.DeleteGenericInitializer(71676), calendarText, prefix, startText, separator, endText);
+                        result = string.Format((string)CustomerCustomer.DeleteGenericInitializer(71676), calendarText, prefix, startText, separator, endText);
                 }
                 else if (!startEmpty && !endEmpty)
                 {
-                    result = string.Format(CustomerCustomer.DeleteGenericInitializer(71714), calendarText, prefix, startText, separator, endText);
+                    result = string.Format((string)CustomerCustomer.DeleteGenericInitializer(71714), calendarText, prefix, startText, separator, endText);
                 }
                 else if (endEmpty)
                 {
                     if (date.DateDescriptor == DateDescriptor.Range)
                         prefix = DestroyFilter(DateDescriptor.After);
-                    result = string.Format(CustomerCustomer.DeleteGenericInitializer(50608), calendarText, prefix, startText);
+                    result = string.Format((string)CustomerCustomer.DeleteGenericInitializer(50608), calendarText, prefix, startText);
                 }
                 else
                 {
                     if (date.DateDescriptor == DateDescriptor.Range)
                         separator = DestroyFilter(DateDescriptor.Before);
-                    result = string.Format(CustomerCustomer.DeleteGenericInitializer(50608), calendarText, separator, endText);
+                    result = string.Format((string)CustomerCustomer.DeleteGenericInitializer(50608), calendarText, separator, endText);
                 }
             }
             else if (date.DateDescriptor == DateDescriptor.Interpreted)
             {
                 bool noInterpretation = string.IsNullOrWhiteSpace(date.InterpretedText);
                 if (startEmpty && !noInterpretation)
-                    result = string.Format(CustomerCustomer.DeleteGenericInitializer(50816), date.InterpretedText);
+                    result = string.Format((string)CustomerCustomer.DeleteGenericInitializer(50816), date.InterpretedText);
                 else if (!startEmpty && !noInterpretation)
-                    result = string.Format(CustomerCustomer.DeleteGenericInitializer(71748), prefix, calendarText, startText, date.InterpretedText).Trim();
+                    result = string.Format((string)CustomerCustomer.DeleteGenericInitializer(71748), prefix, calendarText, startText, date.InterpretedText).Trim();
             }
             else if (!startEmpty)
             {
-                result = string.Format(CustomerCustomer.DeleteGenericInitializer(50608), calendarText, prefix, startText).Trim();
+                result = string.Format((string)CustomerCustomer.DeleteGenericInitializer(50608), calendarText, prefix, startText).Trim();
             }
             else
             {
                 startText = LogoutFilter(date.StartDay, date.StartMonth, date.StartYear, date.StartEra, date.CalendarType);
                 if (!string.IsNullOrWhiteSpace(startText))
-                    result = string.Format(CustomerCustomer.DeleteGenericInitializer(71782), calendarText, prefix, startText);
+                    result = string.Format((string)CustomerCustomer.DeleteGenericInitializer(71782), calendarText, prefix, startText);
             }
 
             return result.Trim();
@@ -159,11 +159,11 @@ namespace MyFamilyTree.Properties {
             }
 
             if (year.GetValueOrDefault() != 0 && month == 0 && day.GetValueOrDefault() == 0)
-                return string.Format(CustomerCustomer.DeleteGenericInitializer(71808), (object)year, (object)(era == 0 ? CustomerCustomer.DeleteGenericInitializer(71832) : string.Empty)).Trim();
+                return string.Format((string)CustomerCustomer.DeleteGenericInitializer(71808), (object)year, (object)(era == 0 ? CustomerCustomer.DeleteGenericInitializer(71832) : string.Empty)).Trim();
             if (year.GetValueOrDefault() != 0 && month != 0 && day.GetValueOrDefault() == 0 && era != 0)
-                return string.Format(CustomerCustomer.DeleteGenericInitializer(71844), (object)FindFilter(month, calendar), (object)year).Trim();
+                return string.Format((string)CustomerCustomer.DeleteGenericInitializer(71844), (object)FindFilter(month, calendar), (object)year).Trim();
             if (year.GetValueOrDefault() != 0 && month != 0 && day.GetValueOrDefault() != 0 && era != 0)
-                return string.Format(CustomerCustomer.DeleteGenericInitializer(71868), (object)day, (object)FindFilter(month, calendar), (object)year).Trim();
+                return string.Format((string)CustomerCustomer.DeleteGenericInitializer(71868), (object)day, (object)FindFilter(month, calendar), (object)year).Trim();
             return string.Empty;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -173,16 +173,16 @@ namespace MyFamilyTree.Properties {
                 return string.Empty;
 
             string str1 = day == 0
-                ? CustomerCustomer.DeleteGenericInitializer(71912)
-                : string.Format(CustomerCustomer.DeleteGenericInitializer(71900), (object)day);
+                ? (string)CustomerCustomer.DeleteGenericInitializer(71912)
+                : string.Format((string)CustomerCustomer.DeleteGenericInitializer(71900), (object)day);
             string str2 = month == 0
-                ? CustomerCustomer.DeleteGenericInitializer(71922)
-                : FindFilter(month, calendar) + CustomerCustomer.DeleteGenericInitializer(35294);
+                ? (string)CustomerCustomer.DeleteGenericInitializer(71922)
+                : FindFilter(month, calendar) + (string)CustomerCustomer.DeleteGenericInitializer(35294);
             string str3 = year == 0
-                ? CustomerCustomer.DeleteGenericInitializer(71952)
-                : string.Format(CustomerCustomer.DeleteGenericInitializer(71934), (object)year);
-            string str4 = era == 0 ? CustomerCustomer.DeleteGenericInitializer(71832) : string.Empty;
-            return string.Format(CustomerCustomer.DeleteGenericInitializer(45594), new object[4]{ (object)str1, (object)str2, (object)str3, (object)str4 }).Trim();
+                ? (string)CustomerCustomer.DeleteGenericInitializer(71952)
+                : string.Format((string)CustomerCustomer.DeleteGenericInitializer(71934), (object)year);
+            string str4 = era == 0 ? (string)CustomerCustomer.DeleteGenericInitializer(71832) : string.Empty;
+            return string.Format((string)CustomerCustomer.DeleteGenericInitializer(45594), new object[4]{ (object)str1, (object)str2, (object)str3, (object)str4 }).Trim();
         }
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private static string CreateFilter(CalendarDescriptor def)
@@ -190,11 +190,11 @@ namespace MyFamilyTree.Properties {
             switch (def)
             {
                 case CalendarDescriptor.FrenchRepublicanCalendar:
-                    return CustomerCustomer.DeleteGenericInitializer(71966);
+                    return (string)CustomerCustomer.DeleteGenericInitializer(71966);
                 case CalendarDescriptor.JulianCalendar:
-                    return CustomerCustomer.DeleteGenericInitializer(71996);
+                    return (string)CustomerCustomer.DeleteGenericInitializer(71996);
                 case CalendarDescriptor.HebrewCalendar:
-                    return CustomerCustomer.DeleteGenericInitializer(72022);
+                    return (string)CustomerCustomer.DeleteGenericInitializer(72022);
                 default:
                     return string.Empty;
             }
@@ -205,24 +205,24 @@ namespace MyFamilyTree.Properties {
             switch (ident)
             {
                 case DateDescriptor.About:
-                    return CustomerCustomer.DeleteGenericInitializer(72048);
+                    return (string)CustomerCustomer.DeleteGenericInitializer(72048);
                 case DateDescriptor.Calculated:
-                    return CustomerCustomer.DeleteGenericInitializer(72060);
+                    return (string)CustomerCustomer.DeleteGenericInitializer(72060);
                 case DateDescriptor.Estimated:
-                    return CustomerCustomer.DeleteGenericInitializer(72072);
+                    return (string)CustomerCustomer.DeleteGenericInitializer(72072);
                 case DateDescriptor.Interpreted:
-                    return CustomerCustomer.DeleteGenericInitializer(72084);
+                    return (string)CustomerCustomer.DeleteGenericInitializer(72084);
                 case DateDescriptor.FromOnly:
                 case DateDescriptor.Span:
-                    return CustomerCustomer.DeleteGenericInitializer(72096);
+                    return (string)CustomerCustomer.DeleteGenericInitializer(72096);
                 case DateDescriptor.ToOnly:
-                    return CustomerCustomer.DeleteGenericInitializer(72110);
+                    return (string)CustomerCustomer.DeleteGenericInitializer(72110);
                 case DateDescriptor.After:
-                    return CustomerCustomer.DeleteGenericInitializer(72120);
+                    return (string)CustomerCustomer.DeleteGenericInitializer(72120);
                 case DateDescriptor.Before:
-                    return CustomerCustomer.DeleteGenericInitializer(72132);
+                    return (string)CustomerCustomer.DeleteGenericInitializer(72132);
                 case DateDescriptor.Range:
-                    return CustomerCustomer.DeleteGenericInitializer(72144);
+                    return (string)CustomerCustomer.DeleteGenericInitializer(72144);
                 default:
                     return string.Empty;
             }
@@ -233,10 +233,10 @@ namespace MyFamilyTree.Properties {
             if (descriptor != DateDescriptor.Span)
             {
                 if (descriptor == DateDescriptor.Range)
-                    return CustomerCustomer.DeleteGenericInitializer(72156);
+                    return (string)CustomerCustomer.DeleteGenericInitializer(72156);
             }
             else
-                return CustomerCustomer.DeleteGenericInitializer(72170);
+                return (string)CustomerCustomer.DeleteGenericInitializer(72170);
             return string.Empty;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -251,52 +251,52 @@ namespace MyFamilyTree.Properties {
 
             m_PredicateService = new string[]
             {
-                CustomerCustomer.DeleteGenericInitializer(72182),
-                CustomerCustomer.DeleteGenericInitializer(72194),
-                CustomerCustomer.DeleteGenericInitializer(72206),
-                CustomerCustomer.DeleteGenericInitializer(72218),
-                CustomerCustomer.DeleteGenericInitializer(72230),
-                CustomerCustomer.DeleteGenericInitializer(72242),
-                CustomerCustomer.DeleteGenericInitializer(72254),
-                CustomerCustomer.DeleteGenericInitializer(72266),
-                CustomerCustomer.DeleteGenericInitializer(72278),
-                CustomerCustomer.DeleteGenericInitializer(72290),
-                CustomerCustomer.DeleteGenericInitializer(72302),
-                CustomerCustomer.DeleteGenericInitializer(72314),
-                CustomerCustomer.DeleteGenericInitializer(72326)
+                (string)CustomerCustomer.DeleteGenericInitializer(72182),
+                (string)CustomerCustomer.DeleteGenericInitializer(72194),
+                (string)CustomerCustomer.DeleteGenericInitializer(72206),
+                (string)CustomerCustomer.DeleteGenericInitializer(72218),
+                (string)CustomerCustomer.DeleteGenericInitializer(72230),
+                (string)CustomerCustomer.DeleteGenericInitializer(72242),
+                (string)CustomerCustomer.DeleteGenericInitializer(72254),
+                (string)CustomerCustomer.DeleteGenericInitializer(72266),
+                (string)CustomerCustomer.DeleteGenericInitializer(72278),
+                (string)CustomerCustomer.DeleteGenericInitializer(72290),
+                (string)CustomerCustomer.DeleteGenericInitializer(72302),
+                (string)CustomerCustomer.DeleteGenericInitializer(72314),
+                (string)CustomerCustomer.DeleteGenericInitializer(72326)
             };
 
             _InvocationService = new string[]
             {
-                CustomerCustomer.DeleteGenericInitializer(72338),
-                CustomerCustomer.DeleteGenericInitializer(72348),
-                CustomerCustomer.DeleteGenericInitializer(72358),
-                CustomerCustomer.DeleteGenericInitializer(51974),
-                CustomerCustomer.DeleteGenericInitializer(72368),
-                CustomerCustomer.DeleteGenericInitializer(72378),
-                CustomerCustomer.DeleteGenericInitializer(72388),
-                CustomerCustomer.DeleteGenericInitializer(72398),
-                CustomerCustomer.DeleteGenericInitializer(72408),
-                CustomerCustomer.DeleteGenericInitializer(72418),
-                CustomerCustomer.DeleteGenericInitializer(72428),
-                CustomerCustomer.DeleteGenericInitializer(72438)
+                (string)CustomerCustomer.DeleteGenericInitializer(72338),
+                (string)CustomerCustomer.DeleteGenericInitializer(72348),
+                (string)CustomerCustomer.DeleteGenericInitializer(72358),
+                (string)CustomerCustomer.DeleteGenericInitializer(51974),
+                (string)CustomerCustomer.DeleteGenericInitializer(72368),
+                (string)CustomerCustomer.DeleteGenericInitializer(72378),
+                (string)CustomerCustomer.DeleteGenericInitializer(72388),
+                (string)CustomerCustomer.DeleteGenericInitializer(72398),
+                (string)CustomerCustomer.DeleteGenericInitializer(72408),
+                (string)CustomerCustomer.DeleteGenericInitializer(72418),
+                (string)CustomerCustomer.DeleteGenericInitializer(72428),
+                (string)CustomerCustomer.DeleteGenericInitializer(72438)
             };
 
             _ProcessService = new string[]
             {
-                CustomerCustomer.DeleteGenericInitializer(72448),
-                CustomerCustomer.DeleteGenericInitializer(72458),
-                CustomerCustomer.DeleteGenericInitializer(72468),
-                CustomerCustomer.DeleteGenericInitializer(72478),
-                CustomerCustomer.DeleteGenericInitializer(72488),
-                CustomerCustomer.DeleteGenericInitializer(72498),
-                CustomerCustomer.DeleteGenericInitializer(72508),
-                CustomerCustomer.DeleteGenericInitializer(72518),
-                CustomerCustomer.DeleteGenericInitializer(72528),
-                CustomerCustomer.DeleteGenericInitializer(72538),
-                CustomerCustomer.DeleteGenericInitializer(72548),
-                CustomerCustomer.DeleteGenericInitializer(72558),
-                CustomerCustomer.DeleteGenericInitializer(72568)
+                (string)CustomerCustomer.DeleteGenericInitializer(72448),
+                (string)CustomerCustomer.DeleteGenericInitializer(72458),
+                (string)CustomerCustomer.DeleteGenericInitializer(72468),
+                (string)CustomerCustomer.DeleteGenericInitializer(72478),
+                (string)CustomerCustomer.DeleteGenericInitializer(72488),
+                (string)CustomerCustomer.DeleteGenericInitializer(72498),
+                (string)CustomerCustomer.DeleteGenericInitializer(72508),
+                (string)CustomerCustomer.DeleteGenericInitializer(72518),
+                (string)CustomerCustomer.DeleteGenericInitializer(72528),
+                (string)CustomerCustomer.DeleteGenericInitializer(72538),
+                (string)CustomerCustomer.DeleteGenericInitializer(72548),
+                (string)CustomerCustomer.DeleteGenericInitializer(72558),
+                (string)CustomerCustomer.DeleteGenericInitializer(72568)
             };
         }
     }

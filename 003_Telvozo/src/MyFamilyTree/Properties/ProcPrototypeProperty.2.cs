@@ -260,7 +260,7 @@ namespace MyFamilyTree.Properties
                 // and place handling.
                 if (fact.Tag == MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(59172))
                 {
-                    Telvozo.MyFamilyTree.LDSBaptismFact ordinance = new Telvozo.MyFamilyTree.LDSBaptismFact(MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(59172));
+                    Telvozo.MyFamilyTree.LDSBaptismFact ordinance = new Telvozo.MyFamilyTree.LDSBaptismFact((string)MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(59172));
                     ordinance.FactType = Telvozo.MyFamilyTree.FactType.LDS;
                     ordinance.IsPrimary = true;
                     ordinance.TempleCode = PatchItem(attribute.Place);
@@ -298,7 +298,7 @@ namespace MyFamilyTree.Properties
                     if (string.IsNullOrWhiteSpace(fact.Tag))
                     {
                         fact.CustomFactTag = _RegistryService[attribute.ConcatManager() - 1].Title;
-                        fact.Tag = MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(29286);
+                        fact.Tag = (string)MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(29286);
                     }
                     fact.FactDate = ValidateItem(attribute.Date);
                     fact.PlaceDetails.Description = attribute.Place;

@@ -29,7 +29,7 @@ namespace MyFamilyTree.Serialization
             // SelectDistributedWatcher is called first and its result is passed in. The other
             // arguments are evaluated left to right after it, so InsertDistributedCandidate runs
             // last.
-            CheckHelper(AddDistributedCandidate(SelectDistributedWatcher()), first, people, InsertDistributedCandidate(), true);
+            CheckHelper(AddDistributedCandidate(SelectDistributedWatcher()), first, people, (string)InsertDistributedCandidate(), true);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -42,7 +42,7 @@ namespace MyFamilyTree.Serialization
                 .Select(PageEvent.m_AttrEvent.RateException)
                 .Where(PageEvent.m_AttrEvent.MapException)
                 .Select(PageEvent.m_AttrEvent.ForgotException);
-            CheckHelper(CalcDistributedCandidate(SelectDistributedWatcher()), last, people, OrderDistributedCandidate(), true);
+            CheckHelper(CalcDistributedCandidate(SelectDistributedWatcher()), last, people, (string)OrderDistributedCandidate(), true);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -60,7 +60,7 @@ namespace MyFamilyTree.Serialization
                 .Select(PageEvent.m_AttrEvent.SetupTask)
                 .Where(PageEvent.m_AttrEvent.SetTask)
                 .Select(PageEvent.m_AttrEvent.InitTask);
-            CheckHelper(CancelDistributedCandidate(SelectDistributedWatcher()), instance, people, CloneDistributedCandidate(), true);
+            CheckHelper(CancelDistributedCandidate(SelectDistributedWatcher()), instance, people, (string)CloneDistributedCandidate(), true);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -76,7 +76,7 @@ namespace MyFamilyTree.Serialization
                 .Select(PageEvent.m_AttrEvent.CalcTask)
                 .Where(PageEvent.m_AttrEvent.ResolveTask)
                 .Select(PageEvent.m_AttrEvent.ConnectTask);
-            CheckHelper(EnableDistributedCandidate(SelectDistributedWatcher()), spec, people, RestartDistributedCandidate(), true);
+            CheckHelper(EnableDistributedCandidate(SelectDistributedWatcher()), spec, people, (string)RestartDistributedCandidate(), true);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -91,7 +91,7 @@ namespace MyFamilyTree.Serialization
                 .Select(PageEvent.m_AttrEvent.DefineTask)
                 .Where(PageEvent.m_AttrEvent.RegisterTask)
                 .Select(PageEvent.m_AttrEvent.PublishTask);
-            CheckHelper(AwakeDistributedCandidate(SelectDistributedWatcher()), i, people, MoveDistributedCandidate(), true);
+            CheckHelper(AwakeDistributedCandidate(SelectDistributedWatcher()), i, people, (string)MoveDistributedCandidate(), true);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -104,7 +104,7 @@ namespace MyFamilyTree.Serialization
                 .Select(PageEvent.m_AttrEvent.GetTask)
                 .Where(PageEvent.m_AttrEvent.CustomizeTask)
                 .Select(PageEvent.m_AttrEvent.VerifyTask);
-            CheckHelper(ListDistributedCandidate(SelectDistributedWatcher()), v, people, DestroyDistributedCandidate(), true);
+            CheckHelper(ListDistributedCandidate(SelectDistributedWatcher()), v, people, (string)DestroyDistributedCandidate(), true);
         }
     }
 }

@@ -45,7 +45,7 @@ namespace MyFamilyTree.Serialization
                 // DeleteDescriptor needs a non-null date with FirstDate, StartDay and StartYear
                 // set, because each .Value below throws InvalidOperationException when empty.
                 // Month is assigned without .Value, so a missing month passes through.
-                CalendarItem item = new CalendarItem { Person = res.person, Tag = CustomerCustomer.DeleteGenericInitializer(45648) };
+                CalendarItem item = new CalendarItem { Person = res.person, Tag = (string)CustomerCustomer.DeleteGenericInitializer(45648) };
                 item.CompareResolver(res.dd.FirstDate.Value);
                 item.Day = res.dd.StartDay.Value;
                 item.Month = res.dd.StartMonth;
@@ -90,7 +90,7 @@ namespace MyFamilyTree.Serialization
             {
                 // Same preconditions as DeleteDescriptor: the date, FirstDate, StartDay and
                 // StartYear must all be set, and Birth.PlaceDetails must not be null.
-                CalendarItem item = new CalendarItem { Person = value.person, Tag = CustomerCustomer.DeleteGenericInitializer(45636) };
+                CalendarItem item = new CalendarItem { Person = value.person, Tag = (string)CustomerCustomer.DeleteGenericInitializer(45636) };
                 item.CompareResolver(value.bd.FirstDate.Value);
                 item.Day = value.bd.StartDay.Value;
                 item.Month = value.bd.StartMonth;
@@ -149,7 +149,7 @@ namespace MyFamilyTree.Serialization
             {
                 // A marriage entry puts the husband in Person and the wife in Spouse. The tag
                 // value differs from the birth and death tags, so the entry kinds stay distinct.
-                CalendarItem item = new CalendarItem { Person = reference.CustomizeInitializer().SearchInitializer().DefineInitializer().PrintInitializer().family.Husband, Spouse = reference.CustomizeInitializer().SearchInitializer().DefineInitializer().PrintInitializer().family.Wife, Tag = CustomerCustomer.DeleteGenericInitializer(52838) };
+                CalendarItem item = new CalendarItem { Person = reference.CustomizeInitializer().SearchInitializer().DefineInitializer().PrintInitializer().family.Husband, Spouse = reference.CustomizeInitializer().SearchInitializer().DefineInitializer().PrintInitializer().family.Wife, Tag = (string)CustomerCustomer.DeleteGenericInitializer(52838) };
                 // FirstDate, StartDay and StartYear must be set on the marriage display date, or
                 // .Value throws.
                 item.CompareResolver(reference.FlushInitializer().FirstDate.Value);

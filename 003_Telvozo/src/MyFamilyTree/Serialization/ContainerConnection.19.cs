@@ -386,7 +386,7 @@ namespace MyFamilyTree.Serialization
                 // Sorting the two names before joining makes the label the same whichever side of
                 // the relationship the note is reached from, so both people produce one identical
                 // owner string.
-                return new RegSystem<string, string, string>(ident.n.Text, string.Join(Workers.CustomerCustomer.DeleteGenericInitializer(29346), sorted), Resources.Type_Relationship);
+                return new RegSystem<string, string, string>(ident.n.Text, string.Join((string)Workers.CustomerCustomer.DeleteGenericInitializer(29346), sorted), Resources.Type_Relationship);
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]

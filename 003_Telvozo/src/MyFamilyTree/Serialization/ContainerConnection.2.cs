@@ -300,7 +300,7 @@ namespace MyFamilyTree.Serialization {
 				// the row.
 				object[] rows = new object[7]
 				{
-				UpdateHelper(person, CustomerCustomer.DeleteGenericInitializer(169222)),
+				UpdateHelper(person, (string)CustomerCustomer.DeleteGenericInitializer(169222)),
 				IncludeHelper(person, false, false),
 				SerializerPredicateLicense.VisitConnection(person) ? person.Age.ToString() : string.Empty,
 				(!SerializerPredicateLicense.LoginConnection(person, false)) ? string.Empty : (person.BirthDate?.TextSummary ?? string.Empty),

@@ -32,7 +32,7 @@ namespace MyFamilyTree.Serialization
 			// reached through two people appears once per match.
 			foreach (var file in mediaFiles)
 			{
-				root.Add(CallHelper(file.FullyQualifiedPath, Workers.CustomerCustomer.DeleteGenericInitializer(169238), string.Empty, ""));
+				root.Add(CallHelper(file.FullyQualifiedPath, (string)Workers.CustomerCustomer.DeleteGenericInitializer(169238), string.Empty, ""));
 			}
 			return root;
 		}

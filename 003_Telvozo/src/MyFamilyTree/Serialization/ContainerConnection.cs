@@ -58,13 +58,13 @@ namespace MyFamilyTree.Serialization
 
             // Entry order is fixed: the baseArray entry first, then 150, 40, 60, 40, 16, 58.
             return string.Concat(
-                string.Format(PushDistributedWatcher(), RunDistributedWatcher(168100), baseArray),
-                string.Format(PushDistributedWatcher(), RunDistributedWatcher(168148), 150 * settingsArray),
-                string.Format(PushDistributedWatcher(), RunDistributedWatcher(168254), 40 * settingsArray),
-                string.Format(PushDistributedWatcher(), RunDistributedWatcher(168362), 60 * settingsArray),
-                string.Format(PushDistributedWatcher(), RunDistributedWatcher(168532), 40 * settingsArray),
-                string.Format(PushDistributedWatcher(), RunDistributedWatcher(168654), 16 * settingsArray),
-                string.Format(PushDistributedWatcher(), RunDistributedWatcher(168838), 58 * settingsArray));
+                string.Format((string)PushDistributedWatcher(), RunDistributedWatcher(168100), baseArray),
+                string.Format((string)PushDistributedWatcher(), RunDistributedWatcher(168148), 150 * settingsArray),
+                string.Format((string)PushDistributedWatcher(), RunDistributedWatcher(168254), 40 * settingsArray),
+                string.Format((string)PushDistributedWatcher(), RunDistributedWatcher(168362), 60 * settingsArray),
+                string.Format((string)PushDistributedWatcher(), RunDistributedWatcher(168532), 40 * settingsArray),
+                string.Format((string)PushDistributedWatcher(), RunDistributedWatcher(168654), 16 * settingsArray),
+                string.Format((string)PushDistributedWatcher(), RunDistributedWatcher(168838), 58 * settingsArray));
         }
 
         /// <summary>
@@ -223,7 +223,7 @@ namespace MyFamilyTree.Serialization
                     case ParentChildModifier.Adopted:
                         // Adopted parents use the ParentAdopted resource text. Other non-None
                         // modifiers use their localized value, lower-cased into the same format.
-                        _rel = string.Format(CustomerCustomer.DeleteGenericInitializer(147730), _rel, Resources.ParentAdopted.ToLower());
+                        _rel = string.Format((string)CustomerCustomer.DeleteGenericInitializer(147730), _rel, Resources.ParentAdopted.ToLower());
                         break;
                     case ParentChildModifier.None:
                         break;
