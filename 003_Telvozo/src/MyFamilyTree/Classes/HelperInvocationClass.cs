@@ -74,11 +74,11 @@ namespace MyFamilyTree.Classes
             }
             internal static double DeleteFailureConfig(double config)
             {
-                return ExceptionPrototypeProperty.LoginParam(config);
+                return HinduAstronomicalCalculator.GetSunrise(config);
             }
             internal static double PatchFailureConfig(double v)
             {
-                return ExceptionPrototypeProperty.ListParam(v);
+                return HinduAstronomicalCalculator.GetZodiac(v);
             }
         }
 
@@ -129,11 +129,11 @@ namespace MyFamilyTree.Classes
             }
             internal static double CallFailureConfig(double config)
             {
-                return ExceptionPrototypeProperty.LoginParam(config);
+                return HinduAstronomicalCalculator.GetSunrise(config);
             }
             internal static double CreateFailureConfig(double v)
             {
-                return ExceptionPrototypeProperty.ListParam(v);
+                return HinduAstronomicalCalculator.GetZodiac(v);
             }
         }
 
@@ -232,19 +232,19 @@ namespace MyFamilyTree.Classes
         }
         internal static double InstantiateSupportedImporter(double config)
         {
-            return ExceptionPrototypeProperty.LoginParam(config);
+            return HinduAstronomicalCalculator.GetSunrise(config);
         }
         internal static double ForgotSupportedImporter(double v)
         {
-            return ExceptionPrototypeProperty.ListParam(v);
+            return HinduAstronomicalCalculator.GetZodiac(v);
         }
         internal static double CalculateSupportedImporter(double value)
         {
-            return ExceptionPrototypeProperty.CreateParam(value);
+            return HinduAstronomicalCalculator.GetSolarYear(value);
         }
         internal static double InvokeSupportedImporter(double key)
         {
-            return ExceptionPrototypeProperty.TestParam(key);
+            return HinduAstronomicalCalculator.GetSolarLongitude(key);
         }
         internal static double CountSupportedImporter(double ident, double connection)
         {

@@ -78,11 +78,11 @@ namespace MyFamilyTree.Exceptions
             double jal = RestartBroadcaster() + 365.2587564814815 * (config.Year + 3044 + (config.Month - 1) / 12);
             // Pull the estimate back by the year fraction already elapsed, kept within half a year
             // either way, so start lands near the month's beginning.
-            double start = Math.Floor(jal - 365.2587564814815 * ParamBridge.ResetBroadcaster(ExceptionPrototypeProperty.TestParam(jal) / 360 - (config.Month - 1) / 12, -0.5, 0.5));
+            double start = Math.Floor(jal - 365.2587564814815 * ParamBridge.ResetBroadcaster(HinduAstronomicalCalculator.GetSolarLongitude(jal) / 360 - (config.Month - 1) / 12, -0.5, 0.5));
             Date previous = ReadGenericPublisher(start - 15);
             // Read the day value a quarter day after start; the branches below use it to shift tmp
             // toward the wanted day.
-            double tithi = ExceptionPrototypeProperty.CompareParam(start + 0.25);
+            double tithi = HinduAstronomicalCalculator.GetLunarDay(start + 0.25);
             double tmp = start + config.Day;
             double restore;
             // Between 3 and 27 the month began recently enough that subtracting this day value
@@ -106,7 +106,7 @@ namespace MyFamilyTree.Exceptions
             // Correct once more using the day read at tmp, then search upward from there for the
             // first number whose day equals config.Day or, with StopBroadcaster over 30, the next
             // day.
-            restore = ParamBridge.Min(tmp - ParamBridge.ResetBroadcaster(ExceptionPrototypeProperty.CompareParam(tmp + 0.25) - config.Day, -15, 15) - 1, new Func<double, bool>(parameter.SetupCallback));
+            restore = ParamBridge.Min(tmp - ParamBridge.ResetBroadcaster(HinduAstronomicalCalculator.GetLunarDay(tmp + 0.25) - config.Day, -15, 15) - 1, new Func<double, bool>(parameter.SetupCallback));
             // A leap day repeats the previous day's value, so it falls on the number after the
             // first match.
             if (config.IsLeapDay)
@@ -118,20 +118,20 @@ namespace MyFamilyTree.Exceptions
 
         internal override Date ReadGenericPublisher(double value)
         {
-            double position = ExceptionPrototypeProperty.LoginParam(value);
-            double day = ExceptionPrototypeProperty.CompareParam(position);
+            double position = HinduAstronomicalCalculator.GetSunrise(value);
+            double day = HinduAstronomicalCalculator.GetLunarDay(position);
             // A day is a leap day when the number before it reads the same day value.
-            bool leapday = day == ExceptionPrototypeProperty.CompareParam(ExceptionPrototypeProperty.LoginParam(value - 1));
-            double jstar = ExceptionPrototypeProperty.LogoutParam(position);
-            double jdn = ExceptionPrototypeProperty.LogoutParam(Math.Floor(jstar) + 35);
-            double jmonthBegin = ExceptionPrototypeProperty.ListParam(jstar);
+            bool leapday = day == HinduAstronomicalCalculator.GetLunarDay(HinduAstronomicalCalculator.GetSunrise(value - 1));
+            double jstar = HinduAstronomicalCalculator.GetNewMoonBefore(position);
+            double jdn = HinduAstronomicalCalculator.GetNewMoonBefore(Math.Floor(jstar) + 35);
+            double jmonthBegin = HinduAstronomicalCalculator.GetZodiac(jstar);
             // Reading 35 days on gives the same month start only for a leap month.
-            bool leapmonth = jmonthBegin == ExceptionPrototypeProperty.ListParam(jdn);
+            bool leapmonth = jmonthBegin == HinduAstronomicalCalculator.GetZodiac(jdn);
             double month = ParamBridge.StopBroadcaster(jmonthBegin + 1, 12);
             // Months 1 and 2 take the year from value + 180, not from value, before subtracting
             // 3044.
             double year = (month <= 2) ? value + 180 : value;
-            return new Date(ExceptionPrototypeProperty.CreateParam(year) - 3044, month, day, null, leapmonth, leapday);
+            return new Date(HinduAstronomicalCalculator.GetSolarYear(year) - 3044, month, day, null, leapmonth, leapday);
         }
 
         /// <summary>
@@ -382,12 +382,12 @@ namespace MyFamilyTree.Exceptions
 
             internal static double RegisterFailureError(double config)
             {
-                return ExceptionPrototypeProperty.LoginParam(config);
+                return HinduAstronomicalCalculator.GetSunrise(config);
             }
 
             internal static double RevertFailureError(double reference)
             {
-                return ExceptionPrototypeProperty.CompareParam(reference);
+                return HinduAstronomicalCalculator.GetLunarDay(reference);
             }
         }
 
