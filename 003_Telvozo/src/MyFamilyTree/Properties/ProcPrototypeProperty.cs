@@ -249,7 +249,7 @@ namespace MyFamilyTree.Properties
                 InsertSupportedModel(_HelperService, AddSupportedModel(_PrinterService));
             }
             // Only the text before the first NUL is returned; text with no NUL comes back whole.
-            return CancelSupportedModel(_HelperService.ToString(), new[] { '\0' })[0];
+            return ((string[])CancelSupportedModel(_HelperService.ToString(), new[] { '\0' }))[0];
         }
     }
 }

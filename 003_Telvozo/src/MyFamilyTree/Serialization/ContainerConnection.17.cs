@@ -31,6 +31,14 @@ namespace MyFamilyTree.Serialization
             }
 
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+            internal ListenerPrototypeFilter(string name, string value)
+            {
+                VerifyFailurePrinter();
+                _RegEvent = name;
+                m_HelperEvent = value;
+            }
+
+            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             internal static void VerifyFailurePrinter() { ContextPublisherStub.VerifyFailureUtils(); }
 
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
