@@ -213,7 +213,7 @@ namespace MyFamilyTree.Factories
                     foreach (var fact in facts)
                     {
                         folder.Add(PrepareAttribute(
-                            string.Format(LocalizationManager.CurrentUICulture, CustomerCustomer.DeleteGenericInitializer(50586), person.PrimaryName.NamesSurname, fact.LocalizedTag),
+                            string.Format(LocalizationManager.CurrentUICulture, (string)CustomerCustomer.DeleteGenericInitializer(50586), person.PrimaryName.NamesSurname, fact.LocalizedTag),
                             fact.PlaceDetails,
                             person.Biology.Gender,
                             WriterBridge.FindThread(fact.FactDate.DisplayDate.FirstDate.Value).ToString(LocalizationManager.CurrentUICulture),
@@ -239,7 +239,7 @@ namespace MyFamilyTree.Factories
                     foreach (var fact in facts)
                     {
                         folder.Add(PrepareAttribute(
-                            string.Format(LocalizationManager.CurrentUICulture, CustomerCustomer.DeleteGenericInitializer(50586), person.PrimaryName.NamesSurname, fact.LocalizedTag),
+                            string.Format(LocalizationManager.CurrentUICulture, (string)CustomerCustomer.DeleteGenericInitializer(50586), person.PrimaryName.NamesSurname, fact.LocalizedTag),
                             fact.PlaceDetails,
                             person.Biology.Gender,
                             "",

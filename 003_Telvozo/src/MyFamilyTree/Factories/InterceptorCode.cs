@@ -87,7 +87,7 @@ namespace MyFamilyTree.Factories
       VerifyBroadcaster(i);
       // Only cultures that list a TaiwanCalendar among their optional calendars get localized
       // names. All others get a fresh object filled from the built-in defaults.
-      if (((IEnumerable<Calendar>) PopSupportedFilter(i)).FirstOrDefault(calendar => calendar is TaiwanCalendar) == null)
+      if (((IEnumerable<System.Globalization.Calendar>) PopSupportedFilter(i)).FirstOrDefault(calendar => calendar is TaiwanCalendar) == null)
       {
         MockPublisher defaults = new MockPublisher();
         ExcludeSupportedFilter(defaults, IncludeSupportedFilter(_SetterCode));
@@ -234,7 +234,7 @@ namespace MyFamilyTree.Factories
     [MethodImpl(MethodImplOptions.NoInlining)]
     internal static void ReflectSupportedFilter(object a, object b)
     {
-      ((DateTimeFormatInfo) a).Calendar = (Calendar) b;
+      ((DateTimeFormatInfo) a).Calendar = (System.Globalization.Calendar) b;
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]

@@ -280,7 +280,7 @@ namespace MyFamilyTree.Identifiers
         private void CreateRules(Person res)
         {
             string line = string.Empty;
-            var sex = res.Sex;
+            var sex = res.Gender;
 
             switch (sex)
             {

@@ -467,11 +467,11 @@ namespace MyFamilyTree.Licensing
                 // Every other language formats relation, connector, then list.
                 if (Resources.Culture.TwoLetterISOLanguageName == Workers.CustomerCustomer.DeleteGenericInitializer(38394))
                 {
-                    return string.Format(Resources.Culture, Workers.CustomerCustomer.DeleteGenericInitializer(38402), sb, str);
+                    return string.Format(Resources.Culture, (string)Workers.CustomerCustomer.DeleteGenericInitializer(38402), sb, str);
                 }
                 else
                 {
-                    return string.Format(Resources.Culture, Workers.CustomerCustomer.DeleteGenericInitializer(38424), str, c, sb);
+                    return string.Format(Resources.Culture, (string)Workers.CustomerCustomer.DeleteGenericInitializer(38424), str, c, sb);
                 }
             }
 

@@ -61,7 +61,7 @@ namespace MyFamilyTree.Properties {
             if (startEmpty && endIsMarker)
                 return string.Empty;
 
-            return string.Format(CultureInfo.InvariantCulture, CustomerCustomer.DeleteGenericInitializer(71658), new object[] { start, end });
+            return string.Format(CultureInfo.InvariantCulture, (string)CustomerCustomer.DeleteGenericInitializer(71658), new object[] { start, end });
         }
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static string DeleteFilter(object asset)

@@ -211,7 +211,7 @@ namespace MyFamilyTree.Serialization
                             {
                                 // The rule array is indexed the same way as the selection, so it
                                 // must cover every selected position.
-                                ContainerConnection.ListenerPrototypeFilter ruleAttribute = rule == null ? null : new ContainerConnection.ListenerPrototypeFilter(CustomerCustomer.DeleteGenericInitializer(169136), rule[index]);
+                                ContainerConnection.ListenerPrototypeFilter ruleAttribute = rule == null ? null : new ContainerConnection.ListenerPrototypeFilter((string)CustomerCustomer.DeleteGenericInitializer(169136), rule[index]);
                                 list.Add(PushHelper(CustomerCustomer.DeleteGenericInitializer(169276), text, false, ruleAttribute));
                             }
                             else
@@ -221,7 +221,7 @@ namespace MyFamilyTree.Serialization
                                 }
                                 else
                                 {
-                                    ContainerConnection.ListenerPrototypeFilter ruleAttribute = rule == null ? null : new ContainerConnection.ListenerPrototypeFilter(CustomerCustomer.DeleteGenericInitializer(169136), rule[index]);
+                                    ContainerConnection.ListenerPrototypeFilter ruleAttribute = rule == null ? null : new ContainerConnection.ListenerPrototypeFilter((string)CustomerCustomer.DeleteGenericInitializer(169136), rule[index]);
                                     XElement wrapper = PushHelper(CustomerCustomer.DeleteGenericInitializer(169276), null, false, ruleAttribute);
                                     wrapper.Add(item);
                                     list.Add(wrapper);
@@ -234,7 +234,7 @@ namespace MyFamilyTree.Serialization
                             // item is wrapped.
                             if (text != null)
                             {
-                                ContainerConnection.ListenerPrototypeFilter ruleAttribute = rule == null ? null : new ContainerConnection.ListenerPrototypeFilter(CustomerCustomer.DeleteGenericInitializer(169136), rule[index]);
+                                ContainerConnection.ListenerPrototypeFilter ruleAttribute = rule == null ? null : new ContainerConnection.ListenerPrototypeFilter((string)CustomerCustomer.DeleteGenericInitializer(169136), rule[index]);
                                 list.Add(PushHelper(CustomerCustomer.DeleteGenericInitializer(161772), text, false, ruleAttribute));
                             }
                             else

@@ -24,7 +24,7 @@ namespace MyFamilyTree.Serialization
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             internal string ComputeTests(string reference, string connection)
             {
-                return ((string)(this.VisitFailureField((this.CreateFailureField(40694)), reference, connection)));
+                return ((string)(this.VisitFailureField((CreateFailureField(40694)), reference, connection)));
             }
 
             /// <summary>
@@ -35,7 +35,7 @@ namespace MyFamilyTree.Serialization
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             internal object RevertTests(Person item)
             {
-                return this.ViewFailureField((this.PopFailureField(item)));
+                return this.ViewFailureField((PopFailureField(item)));
             }
 
             /// <summary>
@@ -50,7 +50,7 @@ namespace MyFamilyTree.Serialization
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             internal ParentChildModifier OrderException(ParentRelationship first)
             {
-                return this.GetFailureField(first);
+                return GetFailureField(first);
             }
 
             /// <summary>
@@ -67,7 +67,7 @@ namespace MyFamilyTree.Serialization
             {
                 // This is the inverse of MoveFailureField applied to the same value that
                 // RevertTests and SetException return.
-                return !this.MoveFailureField((this.ViewFailureField((this.PopFailureField(def)))));
+                return !this.MoveFailureField((this.ViewFailureField((PopFailureField(def)))));
             }
 
             /// <summary>
@@ -82,7 +82,7 @@ namespace MyFamilyTree.Serialization
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             internal string SetException(Person setup)
             {
-                return ((string)(this.ViewFailureField((this.PopFailureField(setup)))));
+                return ((string)(this.ViewFailureField((PopFailureField(setup)))));
             }
 
             /// <summary>
@@ -365,7 +365,7 @@ namespace MyFamilyTree.Serialization
                 // This reports people whose natural parent count is more than two. A count of
                 // exactly two passes, and RegisterException handles a count of one. A count of
                 // zero is left to CreateException.
-                return this.PostFailureField((ident.NaturalParents)) > 2;
+                return PostFailureField((ident.NaturalParents)) > 2;
             }
 
             /// <summary>
@@ -382,7 +382,7 @@ namespace MyFamilyTree.Serialization
             {
                 // Only a count of exactly one is reported here. Zero parents is covered separately
                 // by CreateException, so those people are not reported twice.
-                return this.PostFailureField((param.NaturalParents)) == 1;
+                return PostFailureField((param.NaturalParents)) == 1;
             }
 
             /// <summary>
