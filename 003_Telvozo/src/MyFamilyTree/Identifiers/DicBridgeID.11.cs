@@ -547,6 +547,26 @@ namespace MyFamilyTree.Identifiers
       internal static void RevertFailureParams(object instance)
       {
       }
+      [MethodImpl(MethodImplOptions.NoInlining)]
+      internal static bool RegisterFailureParams()
+      {
+        return false;
+      }
+      [MethodImpl(MethodImplOptions.NoInlining)]
+      internal static void CountFailureParams()
+      {
+        ContextPublisherStub.VerifyFailureUtils();
+      }
+      [MethodImpl(MethodImplOptions.NoInlining)]
+      internal static bool AssetFailureSystem(object enumerator)
+      {
+        return ((System.Collections.IEnumerator) enumerator).MoveNext();
+      }
+      [MethodImpl(MethodImplOptions.NoInlining)]
+      internal static void PrepareFailureSystem(object enumerator)
+      {
+        ((IDisposable) enumerator).Dispose();
+      }
       /// <summary>
       /// Adds one unit for each spouse of the person. A person with no spouses adds nothing.
       /// </summary>

@@ -220,6 +220,18 @@ namespace MyFamilyTree.Messages
             return Math.Min(first, second);
         }
 
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        internal static void CreateSupportedInterpreter(object matrix, int row, int column, int value)
+        {
+            ((int[,])matrix)[row, column] = value;
+        }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        internal static int PublishSupportedInterpreter(object matrix, int row, int column)
+        {
+            return ((int[,])matrix)[row, column];
+        }
+
         #endregion
     }
 }

@@ -490,7 +490,7 @@ namespace MyFamilyTree.Messages
         }
         internal static Object RegisterDistributedInitializer()
         {
-            return CurrentFont;
+            return ReflectMapper();
         }
         internal static bool RevertDistributedInitializer(Object a, Object b)
         {
@@ -547,7 +547,7 @@ namespace MyFamilyTree.Messages
         }
         internal static void InterruptDistributedCustomer(Object a)
         {
-            CurrentFont = a;
+            PostMapper(a);
         }
         internal static AppThemes PublishDistributedCustomer()
         {

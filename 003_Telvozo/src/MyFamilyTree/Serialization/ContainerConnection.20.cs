@@ -216,7 +216,7 @@ namespace MyFamilyTree.Serialization
                 // names. Sorting the two names before joining keeps the title the same whichever
                 // partner the relationship was reached from, so a couple is listed as one
                 // consistent title rather than as "A, B" and "B, A".
-                return new RegSystem<string, string, string>(last.n.Text, string.Join(CustomerCustomer.DeleteGenericInitializer(29346), new List<string> { last.WriteInitializer().p.PrimaryName.FullNamesFullSurname, last.WriteInitializer().CancelField().RelationTo.PrimaryName.FullNamesFullSurname }.OrderBy(_ItemCreator ?? (_ItemCreator = new Func<string, string>(m_AttrEvent.CompareTests)))), Telvozo.MyFamilyTreeLocalization.Properties.Resources.Type_Relationship);
+                return new RegSystem<string, string, string>(last.n.Text, string.Join((string)CustomerCustomer.DeleteGenericInitializer(29346), new List<string> { last.WriteInitializer().p.PrimaryName.FullNamesFullSurname, last.WriteInitializer().CancelField().RelationTo.PrimaryName.FullNamesFullSurname }.OrderBy(_ItemCreator ?? (_ItemCreator = new Func<string, string>(m_AttrEvent.CompareTests)))), Telvozo.MyFamilyTreeLocalization.Properties.Resources.Type_Relationship);
             }
 
             /// <summary>
@@ -270,7 +270,7 @@ namespace MyFamilyTree.Serialization
                 // Same ordered-pair title as for spouse relationships, here for parent
                 // relationships. The key selector is cached in a field on first use and reused
                 // afterwards.
-                return new RegSystem<string, string, string>(item.n.Text, string.Join(CustomerCustomer.DeleteGenericInitializer(29346), new List<string> { item.WriteInitializer().p.PrimaryName.FullNamesFullSurname, item.WriteInitializer().CancelField().RelationTo.PrimaryName.FullNamesFullSurname }.OrderBy(_DispatcherCreator ?? (_DispatcherCreator = new Func<string, string>(m_AttrEvent.LoginTests)))), Telvozo.MyFamilyTreeLocalization.Properties.Resources.Type_Relationship);
+                return new RegSystem<string, string, string>(item.n.Text, string.Join((string)CustomerCustomer.DeleteGenericInitializer(29346), new List<string> { item.WriteInitializer().p.PrimaryName.FullNamesFullSurname, item.WriteInitializer().CancelField().RelationTo.PrimaryName.FullNamesFullSurname }.OrderBy(_DispatcherCreator ?? (_DispatcherCreator = new Func<string, string>(m_AttrEvent.LoginTests)))), Telvozo.MyFamilyTreeLocalization.Properties.Resources.Type_Relationship);
             }
 
             /// <summary>

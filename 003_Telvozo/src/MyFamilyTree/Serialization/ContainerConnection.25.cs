@@ -27,6 +27,8 @@ namespace MyFamilyTree.Serialization
         private sealed partial class PageEvent
         {
             // The cached delegates over m_AttrEvent's methods, each made on first use.
+            public static Func<string, string> _ItemCreator;
+            public static Func<string, string> _DispatcherCreator;
             public static Func<BroadcasterPrototypeFilter<Person, Fact>, bool> _AlgoClient;
             public static Func<TokenSystem<Person, Nullable<double>>, IEnumerable<Fact>> _AttrCreator;
             public static Func<Person, VisitorSystem<Person, Nullable<double>>> _AuthenticationPool;

@@ -25,6 +25,15 @@ namespace MyFamilyTree.Workers
             instanceConnection = instance_X;
         }
 
+        /// <summary>
+        /// The options every parallel loop of the program runs with; ManageReg sets them up.
+        /// </summary>
+        internal static ParallelOptions Options
+        {
+            get { return FlushReg(); }
+            private set { FillReg(value); }
+        }
+
         internal static ParallelOptions FlushReg()
         {
             return m_ModelConnection;
@@ -96,7 +105,7 @@ namespace MyFamilyTree.Workers
 
         internal static void CalculateDistributedRef(object a)
         {
-            Options = a;
+            Options = (ParallelOptions)a;
         }
 
         internal static object InvokeDistributedRef()
