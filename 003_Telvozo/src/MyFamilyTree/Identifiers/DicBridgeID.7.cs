@@ -20,7 +20,7 @@ namespace MyFamilyTree.Identifiers
             }
 
             string text = string.Empty;
-            switch (asset.EventType)
+            switch (asset.Type)
             {
                 // A calculated age writes nothing here; only custom and the fixed categories
                 // produce an age line.
@@ -62,7 +62,7 @@ namespace MyFamilyTree.Identifiers
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void ListRules(Place config, int level)
         {
-            VisitRules(level, Strings.Place, config.Name, 120, false);
+            VisitRules(level, Strings.Place, config.Description, 120, false);
             // The coordinates block is written when either latitude or longitude is present, so
             // one of them may be written empty.
             if (!string.IsNullOrEmpty(config.Latitude) || !string.IsNullOrEmpty(config.Longitude))
@@ -119,7 +119,7 @@ namespace MyFamilyTree.Identifiers
                 VisitRules(level + 1, Strings.Status, text.ToUpperInvariant(), 255, false);
                 // The status date is converted to local time before formatting, so the written
                 // date follows the machine's time zone rather than the stored value's.
-                DateTime dateChanged = spec.ChangeDate.ToLocalTime();
+                DateTime dateChanged = spec.StatusDate.ToLocalTime();
                 // A fixed culture from resources is used instead of the current one, so month
                 // names do not change with the user's regional settings.
                 string text2 = dateChanged.ToString(Strings.StatusDateFormat, new CultureInfo(Strings.StatusDateCulture, false)).ToUpperInvariant();
@@ -145,14 +145,14 @@ namespace MyFamilyTree.Identifiers
                 {
                     ObjectBase father = value2.Father;
                     string fatherId = father != null ? father.Id : null;
-                    if (fatherId != spec.FatherId)
+                    if (fatherId != spec.ParentId)
                     {
                         continue;
                     }
 
                     ObjectBase mother = value2.Mother;
                     string motherId = mother != null ? mother.Id : null;
-                    if (motherId != spec.MotherId)
+                    if (motherId != spec.OtherParentId)
                     {
                         continue;
                     }
@@ -167,7 +167,7 @@ namespace MyFamilyTree.Identifiers
                 }
             }
 
-            ListRules(spec.Place, level + 1);
+            ListRules(spec.PlaceDetails, level + 1);
             CancelRules(spec.Citations, level + 1);
             ViewRules(spec.Notes, level + 1);
         }
@@ -220,15 +220,15 @@ namespace MyFamilyTree.Identifiers
             VisitRules(level + 1, Strings.Line1, address.Line1, 60, false);
             VisitRules(level + 1, Strings.Line2, address.Line2, 60, !string.IsNullOrEmpty(address.Line3));
             VisitRules(level + 1, Strings.Line3, address.Line3, 60, false);
-            VisitRules(level + 1, Strings.City, address.CurrentCity, 60, false);
-            VisitRules(level + 1, Strings.StateProvinceTerritory, address.CurrentState, 60, false);
-            VisitRules(level + 1, Strings.PostalCode, address.CurrentZip, 10, false);
-            VisitRules(level + 1, Strings.Country, address.CurrentCountry, 60, false);
+            VisitRules(level + 1, Strings.City, address.City, 60, false);
+            VisitRules(level + 1, Strings.StateProvinceTerritory, address.State, 60, false);
+            VisitRules(level + 1, Strings.PostalCode, address.PostalCode, 10, false);
+            VisitRules(level + 1, Strings.Country, address.Country, 60, false);
             VisitRules(level + 1, Strings.County, address.CurrentCounty, 255, false);
-            CompareRules(address.CurrentPhone, local + Strings.Phone, 90, level);
-            CompareRules(address.CurrentEmail, local + Strings.Email, 120, level);
-            CompareRules(address.CurrentFax, local + Strings.Fax, 90, level);
-            CompareRules(address.CurrentWebsite, local + Strings.Website, 120, level);
+            CompareRules(address.Phone, local + Strings.Phone, 90, level);
+            CompareRules(address.Email, local + Strings.Email, 120, level);
+            CompareRules(address.Fax, local + Strings.Fax, 90, level);
+            CompareRules(address.Website, local + Strings.Website, 120, level);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

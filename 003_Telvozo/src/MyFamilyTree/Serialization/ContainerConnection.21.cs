@@ -24,7 +24,7 @@ namespace MyFamilyTree.Serialization
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             internal string ComputeTests(string reference, string connection)
             {
-                return ((string)(this.VisitFailureField((CreateFailureField(40694)), reference, connection)));
+                return ((string)(VisitFailureField((CreateFailureField(40694)), reference, connection)));
             }
 
             /// <summary>
@@ -35,7 +35,7 @@ namespace MyFamilyTree.Serialization
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             internal object RevertTests(Person item)
             {
-                return this.ViewFailureField((PopFailureField(item)));
+                return ViewFailureField((PopFailureField(item)));
             }
 
             /// <summary>
@@ -67,7 +67,7 @@ namespace MyFamilyTree.Serialization
             {
                 // This is the inverse of MoveFailureField applied to the same value that
                 // RevertTests and SetException return.
-                return !this.MoveFailureField((this.ViewFailureField((PopFailureField(def)))));
+                return !this.MoveFailureField((ViewFailureField((PopFailureField(def)))));
             }
 
             /// <summary>
@@ -82,7 +82,7 @@ namespace MyFamilyTree.Serialization
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             internal string SetException(Person setup)
             {
-                return ((string)(this.ViewFailureField((PopFailureField(setup)))));
+                return ((string)(ViewFailureField((PopFailureField(setup)))));
             }
 
             /// <summary>

@@ -228,7 +228,7 @@ namespace MyFamilyTree.Serialization
                     case ParentChildModifier.None:
                         break;
                     default:
-                        _rel = string.Format(CustomerCustomer.DeleteGenericInitializer(147730), _rel, Telvozo.MyFamilyTree.EnumExtensions.LocalizedValue(parentRelationship.ParentChildModifier).ToLower());
+                        _rel = string.Format((string)CustomerCustomer.DeleteGenericInitializer(147730), _rel, Telvozo.MyFamilyTree.EnumExtensions.LocalizedValue(parentRelationship.ParentChildModifier).ToLower());
                         break;
                 }
 
@@ -282,7 +282,7 @@ namespace MyFamilyTree.Serialization
                     // Only non-current spouses get the modifier appended to the label.
                     if (!spouseRelationship.IsCurrent)
                     {
-                        _rel = string.Format(CustomerCustomer.DeleteGenericInitializer(147730), _rel, Telvozo.MyFamilyTree.EnumExtensions.LocalizedValue(spouseRelationship.SpouseModifier).ToLower());
+                        _rel = string.Format((string)CustomerCustomer.DeleteGenericInitializer(147730), _rel, Telvozo.MyFamilyTree.EnumExtensions.LocalizedValue(spouseRelationship.SpouseModifier).ToLower());
                     }
 
                     query.Add(new Tuple<Person, string>(spouseRelationship.RelationTo, _rel));
@@ -307,7 +307,7 @@ namespace MyFamilyTree.Serialization
                     case ParentChildModifier.None:
                         break;
                     default:
-                        _rel = string.Format(CustomerCustomer.DeleteGenericInitializer(147730), _rel, Telvozo.MyFamilyTree.EnumExtensions.LocalizedValue(childRelationship.ParentChildModifier).ToLower());
+                        _rel = string.Format((string)CustomerCustomer.DeleteGenericInitializer(147730), _rel, Telvozo.MyFamilyTree.EnumExtensions.LocalizedValue(childRelationship.ParentChildModifier).ToLower());
                         break;
                 }
 
