@@ -143,14 +143,14 @@ namespace MyFamilyTree.Identifiers
             {
                 foreach (InterceptorPolicy value2 in ((Dictionary<string, InterceptorPolicy>)_PoolThread).Values)
                 {
-                    ObjectBase father = value2.Father;
+                    ObjectBase father = value2.Husband;
                     string fatherId = father != null ? father.Id : null;
                     if (fatherId != spec.ParentId)
                     {
                         continue;
                     }
 
-                    ObjectBase mother = value2.Mother;
+                    ObjectBase mother = value2.Wife;
                     string motherId = mother != null ? mother.Id : null;
                     if (motherId != spec.OtherParentId)
                     {
