@@ -67,7 +67,7 @@ namespace MyFamilyTree.Serialization
             {
                 // This is the inverse of MoveFailureField applied to the same value that
                 // RevertTests and SetException return.
-                return !this.MoveFailureField((ViewFailureField((PopFailureField(def)))));
+                return !MoveFailureField((ViewFailureField((PopFailureField(def)))));
             }
 
             /// <summary>
