@@ -470,7 +470,7 @@ namespace MyFamilyTree.Serialization
             {
                 // Only the association's own notes are gathered, and the person serves only as the
                 // owner kept in the pair.
-                return ident.a.Notes.Notes;
+                return ident.Merchant.Notes.Notes;
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]

@@ -27,7 +27,7 @@ namespace MyFamilyTree.Serialization
             /// </summary>
             internal RegSystem<string, string, string> PrintTests(ListErrorMessage<BridgeStubMap<Telvozo.MyFamilyTree.Person, Telvozo.MyFamilyTree.Association>, Telvozo.MyFamilyTree.Note> config)
             {
-                return new RegSystem<string, string, string>(config.n.Text, config.WriteInitializer().p.PrimaryName.FullNamesFullSurname, Telvozo.MyFamilyTreeLocalization.Properties.Resources.Type_Association);
+                return new RegSystem<string, string, string>(config.n.Text, config.WriteInitializer().Reader.PrimaryName.FullNamesFullSurname, Telvozo.MyFamilyTreeLocalization.Properties.Resources.Type_Association);
             }
 
             internal IEnumerable<Telvozo.MyFamilyTree.Note> NewTests(Telvozo.MyFamilyTree.Source param)

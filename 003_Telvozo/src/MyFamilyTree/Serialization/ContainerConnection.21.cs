@@ -351,7 +351,7 @@ namespace MyFamilyTree.Serialization
             internal Person PrepareException(
                 MyFamilyTree.Messages.ComparatorErrorMessage<Telvozo.Stubs.AuthenticationPublisherStub<Person, Person>, Age> info)
             {
-                return info.AddPublisher().p;
+                return info.AddPublisher().Interceptor;
             }
 
             /// <summary>

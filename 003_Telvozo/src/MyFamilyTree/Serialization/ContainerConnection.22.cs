@@ -318,7 +318,7 @@ namespace MyFamilyTree.Serialization {
                         double?> GetTask(Properties.ResolverPrototypeProperty<Telvozo.Mocks.TokenSystem<Person, double?>, Person> v) {
                 return new Telvozo.States.InitializerCodeState<
                             Properties.ResolverPrototypeProperty<Telvozo.Mocks.TokenSystem<Person, double?>, Person>, 
-                            double?>(v, Telvozo.Watchers.WriterBridge.VisitThread(v.c.BirthDate?.DisplayDate));
+                            double?>(v, Telvozo.Watchers.WriterBridge.VisitThread(v.Attribute.BirthDate?.DisplayDate));
             }
             
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

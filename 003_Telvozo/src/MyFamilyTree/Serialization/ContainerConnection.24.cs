@@ -347,7 +347,7 @@ namespace MyFamilyTree.Serialization
 				ResolverPrototypeProperty<BroadcasterPrototypeFilter<Person, Fact>, Citation> config) {
 				// A citation matches only when its Source equals the Id of _ContextPool.
 				// _ContextPool must be set before this runs.
-				if ( config.c.Source != _ContextPool.Id ) {
+				if ( config.Attribute.Source != _ContextPool.Id ) {
 					return false;
 				}
 
