@@ -54,6 +54,31 @@ namespace MyFamilyTree.Identifiers
         }
 
         /// <summary>
+        /// The alternative code of the last RunRecord.
+        /// </summary>
+        public string CloneProccesor()
+        {
+            return m_TestsProcess.ToString();
+        }
+
+        /// <summary>
+        /// Sets the length both codes are cut back to, at least 1. A length over 32 sets 32 and
+        /// returns false.
+        /// </summary>
+        public bool PatchProccesor(int length)
+        {
+            if (length < 1)
+                length = 1;
+            if (length > 32)
+            {
+                consumerProcess = 32;
+                return false;
+            }
+            consumerProcess = length;
+            return true;
+        }
+
+        /// <summary>
         /// Exact codes rather than approximate ones, for the rules that have both.
         /// </summary>
         public void RateProccesor(bool exact)

@@ -166,7 +166,7 @@ namespace MyFamilyTree.Serialization
 				// fact must exist before it is passed on.
 				return asset.SearchInitializer().PublishInitializer() != null
 					   && SerializerPredicateLicense.StartConnection(asset.SearchInitializer().PublishInitializer())
-					   && (asset.SearchInitializer().PublishInitializer().SpouseModifier == SpouseRelationship.Marriage)
+					   && (asset.SearchInitializer().PublishInitializer().SpouseModifier == Telvozo.MyFamilyTree.SpouseModifier.Married)
 					   && SerializerPredicateLicense.ValidateConnection(asset.SearchInitializer().DefineInitializer().PrintInitializer().RestartInitializer())
 					   && asset.SearchInitializer().DefineInitializer().PrintInitializer().RestartInitializer().IsLiving
 					   && SerializerPredicateLicense.ValidateConnection(asset.SearchInitializer().DefineInitializer().MoveInitializer())
