@@ -95,7 +95,7 @@ namespace MyFamilyTree.Filter
                     {
                         // A null prefix asks LiteDB file storage for every stored id, not only
                         // those under one folder.
-                        storedIds=((LiteDB.ILiteStorage<string>)storage).GetIds((string)null);
+                        storedIds=System.Linq.Enumerable.Select(((LiteDB.ILiteStorage<string>)storage).FindAll(), file => file.Id);
                     }
                 }
             }

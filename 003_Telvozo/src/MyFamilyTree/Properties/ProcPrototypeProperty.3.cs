@@ -216,7 +216,7 @@ namespace MyFamilyTree.Properties
                     // from the code. Otherwise the temple value is also used as the place, and the
                     // status is forced to InfantBaptism.
                     fact.PlaceDetails.Description = item.CollectFacade() ? string.Empty : item.VerifyFacade();
-                    fact.BaptismDateStatus = item.CollectFacade() ? (LDSBaptismDateStatus)ResetItem(item.ManageFacade().FillRef(), LDSBaptismDateStatus.Blank) : LDSBaptismDateStatus.InfantBaptism;
+                    fact.BaptismDateStatus = item.CollectFacade() ? (LDSBaptismDateStatus)ResetItem(item.ManageFacade().FillRef(), LDSBaptismDateStatus.Blank) : LDSBaptismDateStatus.Infant;
                     FieldConnection.FillList(fact.Citations.Citations, StartItem(item.RemoveFacade()));
                     indiv.LDSFacts.Add(fact);
                 }

@@ -180,7 +180,7 @@ namespace MyFamilyTree.Serialization
                 return Resources.Reports_SourceDetails;
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            internal static SourceEventDescriptor CollectDistributedReader(object a) {
+            internal static EventType CollectDistributedReader(object a) {
                 // Returns the descriptor typed rather than boxed, so callers can compare it
                 // directly without unboxing.
                 return ((SourceDataEvent)(a)).Descriptor;
