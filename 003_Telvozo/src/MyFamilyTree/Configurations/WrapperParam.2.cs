@@ -50,7 +50,7 @@ namespace MyFamilyTree.Configurations
                 return (Double)180 <= ResetFailureBridge((Double)ReflectFailureBridge((Double)dayNumber));
             }
 
-            internal static void UpdateFailureBridge() { ContextPublisherStub.VerifyFailureUtils(); }
+            internal static void UpdateFailureBridge() { Telvozo.Stubs.ContextPublisherStub.VerifyFailureUtils(); }
             internal static Boolean InitFailureBridge() { return true; }
             internal static Boolean FindFailureBridge() { return false; }
             internal static Double ReflectFailureBridge(Double value) { return FillBroadcaster((Double)value); }

@@ -74,13 +74,13 @@ namespace MyFamilyTree.Identifiers
 		internal static object GetDistributedProcess(object a) { return ((AuthenticationStubMap)a).Notes; }
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		internal static object SearchDistributedProcess(object a) { return ((InterceptorPolicy)a).Husband; }
+		internal static Telvozo.MyFamilyTree.Person SearchDistributedProcess(object a) { return ((InterceptorPolicy)a).Husband; }
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static object SetupDistributedProcess(object a) { return ((InterceptorPolicy)a).GetConsumer(); }
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		internal static object ComputeDistributedProcess(object a) { return ((InterceptorPolicy)a).Wife; }
+		internal static Telvozo.MyFamilyTree.Person ComputeDistributedProcess(object a) { return ((InterceptorPolicy)a).Wife; }
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static object PushDistributedProcess(object a) { return ((InterceptorPolicy)a).VerifyConsumer(); }

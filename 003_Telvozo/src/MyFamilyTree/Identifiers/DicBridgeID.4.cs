@@ -390,7 +390,7 @@ namespace MyFamilyTree.Identifiers
 
                 if (_HelperThread)
                 {
-                    List<string> credential = ((SpouseRelationship)PatchDistributedDescriptor(setup)).Authors;
+                    List<string> credential = ((SpouseRelationship)PatchDistributedDescriptor(setup)).Authors.ToList();
                     matrix_Partial = credential.GetEnumerator();
                     try
                     {

@@ -70,7 +70,7 @@ namespace MyFamilyTree.Serialization
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object CloneDistributedCreator(){
+        internal static BridgeSystemListener CloneDistributedCreator(){
         return BridgeSystemListener.Instance;
         }
 
