@@ -338,16 +338,16 @@ namespace MyFamilyTree.Licensing
                     switch (visitor2)
                     {
                         case Exceptions.FactoryProcessException.Husband:
-                            str = String.Format(Workers.CustomerCustomer.DeleteGenericInitializer(29816), Resources.Former, Resources.Husband.ToLower(Resources.Culture));
+                            str = String.Format((string)Workers.CustomerCustomer.DeleteGenericInitializer(29816), Resources.Former, Resources.Husband.ToLower(Resources.Culture));
                             break;
                         case Exceptions.FactoryProcessException.Wife:
-                            str = String.Format(Workers.CustomerCustomer.DeleteGenericInitializer(29816), Resources.Former, Resources.Wife.ToLower(Resources.Culture));
+                            str = String.Format((string)Workers.CustomerCustomer.DeleteGenericInitializer(29816), Resources.Former, Resources.Wife.ToLower(Resources.Culture));
                             break;
                         default:
                             // The default branch only handles SpousePartner. Any other visitor2,
                             // including None, leaves str empty.
                             if (visitor2 == Exceptions.FactoryProcessException.SpousePartner)
-                                str = String.Format(Workers.CustomerCustomer.DeleteGenericInitializer(29816), Resources.Former, Resources.SpousePartner.ToLower(Resources.Culture));
+                                str = String.Format((string)Workers.CustomerCustomer.DeleteGenericInitializer(29816), Resources.Former, Resources.SpousePartner.ToLower(Resources.Culture));
                             break;
                     }
                     break;
@@ -467,11 +467,11 @@ namespace MyFamilyTree.Licensing
                 // Every other language formats relation, connector, then list.
                 if (Resources.Culture.TwoLetterISOLanguageName == Workers.CustomerCustomer.DeleteGenericInitializer(38394))
                 {
-                    return string.Format(Resources.Culture, Workers.CustomerCustomer.DeleteGenericInitializer(38402), sb, str);
+                    return string.Format(Resources.Culture, (string)Workers.CustomerCustomer.DeleteGenericInitializer(38402), sb, str);
                 }
                 else
                 {
-                    return string.Format(Resources.Culture, Workers.CustomerCustomer.DeleteGenericInitializer(38424), str, c, sb);
+                    return string.Format(Resources.Culture, (string)Workers.CustomerCustomer.DeleteGenericInitializer(38424), str, c, sb);
                 }
             }
 

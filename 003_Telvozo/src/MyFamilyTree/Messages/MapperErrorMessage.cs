@@ -161,7 +161,7 @@ namespace MyFamilyTree.Messages
         /// </summary>
         public static List<string> Fonts
         {
-            get { return new List<string>() { MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(147760), MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(187966) }; }
+            get { return new List<string>() { (string)MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(147760), (string)MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(187966) }; }
         }
 
         public static MapperErrorMessage Instance
@@ -343,7 +343,7 @@ namespace MyFamilyTree.Messages
                 // Each name is put into a format string to build a relative URI for a component.
                 // The dictionaries are merged in list order, so later entries override earlier
                 // keys.
-                Application.Current.Resources.MergedDictionaries.Add(Application.LoadComponent(new Uri(string.Format(MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(188248), prop), UriKind.Relative)) as ResourceDictionary);
+                Application.Current.Resources.MergedDictionaries.Add(Application.LoadComponent(new Uri(string.Format((string)MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(188248), prop), UriKind.Relative)) as ResourceDictionary);
             }
         }
 
@@ -490,7 +490,7 @@ namespace MyFamilyTree.Messages
         }
         internal static Object RegisterDistributedInitializer()
         {
-            return CurrentFont;
+            return ReflectMapper();
         }
         internal static bool RevertDistributedInitializer(Object a, Object b)
         {
@@ -547,7 +547,7 @@ namespace MyFamilyTree.Messages
         }
         internal static void InterruptDistributedCustomer(Object a)
         {
-            CurrentFont = a;
+            PostMapper(a);
         }
         internal static AppThemes PublishDistributedCustomer()
         {

@@ -216,7 +216,7 @@ namespace MyFamilyTree.Properties
                     // from the code. Otherwise the temple value is also used as the place, and the
                     // status is forced to InfantBaptism.
                     fact.PlaceDetails.Description = item.CollectFacade() ? string.Empty : item.VerifyFacade();
-                    fact.BaptismDateStatus = item.CollectFacade() ? (LDSBaptismDateStatus)ResetItem(item.ManageFacade().FillRef(), LDSBaptismDateStatus.Blank) : LDSBaptismDateStatus.InfantBaptism;
+                    fact.BaptismDateStatus = item.CollectFacade() ? (LDSBaptismDateStatus)ResetItem(item.ManageFacade().FillRef(), LDSBaptismDateStatus.Blank) : LDSBaptismDateStatus.Infant;
                     FieldConnection.FillList(fact.Citations.Citations, StartItem(item.RemoveFacade()));
                     indiv.LDSFacts.Add(fact);
                 }
@@ -450,7 +450,7 @@ namespace MyFamilyTree.Properties
                 SpouseRelationship husbWife = new SpouseRelationship((Person)b, def5);
                 ((Person)last).Relationships.Add(husbWife);
                 FieldConnection.FillList(husbWife.Citations.Citations, selection4);
-                husbWife.Notes.CloneConnection((Note)attr3);
+                husbWife.Notes.Add((Note)attr3);
                 FieldConnection.FillList(husbWife.LDSFacts, ident2);
                 FieldConnection.FillList(husbWife.Facts, ids);
             }

@@ -31,6 +31,14 @@ namespace MyFamilyTree.Serialization
             }
 
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+            internal ListenerPrototypeFilter(string name, string value)
+            {
+                VerifyFailurePrinter();
+                _RegEvent = name;
+                m_HelperEvent = value;
+            }
+
+            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             internal static void VerifyFailurePrinter() { ContextPublisherStub.VerifyFailureUtils(); }
 
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -192,7 +200,7 @@ namespace MyFamilyTree.Serialization
         {
             // The returned value is a 32-bit unsigned hash of the text as computed by
             // z.ComputeStringHash.
-            return z.ComputeStringHash((string)text);
+            return StringHasher.ComputeStringHash((string)text);
 
         }
 

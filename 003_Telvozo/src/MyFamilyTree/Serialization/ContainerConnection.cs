@@ -58,13 +58,13 @@ namespace MyFamilyTree.Serialization
 
             // Entry order is fixed: the baseArray entry first, then 150, 40, 60, 40, 16, 58.
             return string.Concat(
-                string.Format(PushDistributedWatcher(), RunDistributedWatcher(168100), baseArray),
-                string.Format(PushDistributedWatcher(), RunDistributedWatcher(168148), 150 * settingsArray),
-                string.Format(PushDistributedWatcher(), RunDistributedWatcher(168254), 40 * settingsArray),
-                string.Format(PushDistributedWatcher(), RunDistributedWatcher(168362), 60 * settingsArray),
-                string.Format(PushDistributedWatcher(), RunDistributedWatcher(168532), 40 * settingsArray),
-                string.Format(PushDistributedWatcher(), RunDistributedWatcher(168654), 16 * settingsArray),
-                string.Format(PushDistributedWatcher(), RunDistributedWatcher(168838), 58 * settingsArray));
+                string.Format((string)PushDistributedWatcher(), RunDistributedWatcher(168100), baseArray),
+                string.Format((string)PushDistributedWatcher(), RunDistributedWatcher(168148), 150 * settingsArray),
+                string.Format((string)PushDistributedWatcher(), RunDistributedWatcher(168254), 40 * settingsArray),
+                string.Format((string)PushDistributedWatcher(), RunDistributedWatcher(168362), 60 * settingsArray),
+                string.Format((string)PushDistributedWatcher(), RunDistributedWatcher(168532), 40 * settingsArray),
+                string.Format((string)PushDistributedWatcher(), RunDistributedWatcher(168654), 16 * settingsArray),
+                string.Format((string)PushDistributedWatcher(), RunDistributedWatcher(168838), 58 * settingsArray));
         }
 
         /// <summary>
@@ -146,7 +146,7 @@ namespace MyFamilyTree.Serialization
 
                 // The second argument is passed as true here. Cleanup below runs after this call
                 // returns.
-                MapperInvocationClass.ForgotComparator(ex, true);
+                global::Telvozo.MyFamilyTree.Logger.Log(ex, true);
 
                 PublishDistributedVal(ManageDistributedWatcher(exporterConnection));
                 // File.Delete does not throw when the file is missing, so a failure before
@@ -223,12 +223,12 @@ namespace MyFamilyTree.Serialization
                     case ParentChildModifier.Adopted:
                         // Adopted parents use the ParentAdopted resource text. Other non-None
                         // modifiers use their localized value, lower-cased into the same format.
-                        _rel = string.Format(CustomerCustomer.DeleteGenericInitializer(147730), _rel, Resources.ParentAdopted.ToLower());
+                        _rel = string.Format((string)CustomerCustomer.DeleteGenericInitializer(147730), _rel, Resources.ParentAdopted.ToLower());
                         break;
                     case ParentChildModifier.None:
                         break;
                     default:
-                        _rel = string.Format(CustomerCustomer.DeleteGenericInitializer(147730), _rel, parentRelationship.ParentChildModifier.LocalizedValue().ToLower());
+                        _rel = string.Format((string)CustomerCustomer.DeleteGenericInitializer(147730), _rel, Telvozo.MyFamilyTree.EnumExtensions.LocalizedValue(parentRelationship.ParentChildModifier).ToLower());
                         break;
                 }
 
@@ -282,7 +282,7 @@ namespace MyFamilyTree.Serialization
                     // Only non-current spouses get the modifier appended to the label.
                     if (!spouseRelationship.IsCurrent)
                     {
-                        _rel = string.Format(CustomerCustomer.DeleteGenericInitializer(147730), _rel, spouseRelationship.SpouseModifier.LocalizedValue().ToLower());
+                        _rel = string.Format((string)CustomerCustomer.DeleteGenericInitializer(147730), _rel, Telvozo.MyFamilyTree.EnumExtensions.LocalizedValue(spouseRelationship.SpouseModifier).ToLower());
                     }
 
                     query.Add(new Tuple<Person, string>(spouseRelationship.RelationTo, _rel));
@@ -307,7 +307,7 @@ namespace MyFamilyTree.Serialization
                     case ParentChildModifier.None:
                         break;
                     default:
-                        _rel = string.Format(CustomerCustomer.DeleteGenericInitializer(147730), _rel, childRelationship.ParentChildModifier.LocalizedValue().ToLower());
+                        _rel = string.Format((string)CustomerCustomer.DeleteGenericInitializer(147730), _rel, Telvozo.MyFamilyTree.EnumExtensions.LocalizedValue(childRelationship.ParentChildModifier).ToLower());
                         break;
                 }
 
