@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using Bootstrap;
+using Telvozo.MyFamilyTree;
 
 namespace App.Ranking {
     internal class CandidateRanker {
@@ -7,13 +7,13 @@ namespace App.Ranking {
         private readonly List<string> results;
         private object query;
         private readonly SortedDictionary<int, List<string>> rankings;
-        private readonly Bootstrapper engine;
+        private readonly Metaphone3 engine;
         public CandidateRanker() {
             candidates = new List<string>();
             results = new List<string>();
             rankings = new SortedDictionary<int, List<string>>();
-            engine = new Bootstrapper();
-            engine.bxxx(true);
+            engine = new Metaphone3();
+            engine.SetEncodeExact(true);
             ConfigureEngine(engine, true);
             return;
         }
@@ -41,13 +41,13 @@ namespace App.Ranking {
             rankings.Clear();
             // The query is converted once, before the loop, then compared with each candidate's
             // converted form.
-            engine.bxxm((string)query);
-            engine.bxyk();
-            var kanaA = engine.bxxz();
+            engine.SetWord((string)query);
+            engine.Encode();
+            var kanaA = engine.GetMetaphone();
             foreach (var y in candidates) {
-                engine.bxxm(y);
-                engine.bxyk();
-                var kanaX = engine.bxxz();
+                engine.SetWord(y);
+                engine.Encode();
+                var kanaX = engine.GetMetaphone();
                 var dist01 = TextMetrics.EditDistanceCalculator.Distance(kanaA, kanaX);
                 var dist02 = TextMetrics.EditDistanceCalculator.Distance(query, y);
                 // Lower sums rank earlier. For example, converted forms 1 apart plus raw text 2
@@ -67,7 +67,7 @@ namespace App.Ranking {
             return rankings;
         }
         internal static void ConfigureEngine(object engine, bool enabled) {
-            ((Bootstrapper)engine).bxxv(enabled);
+            ((Metaphone3)engine).SetEncodeVowels(enabled);
         }
     }
 }

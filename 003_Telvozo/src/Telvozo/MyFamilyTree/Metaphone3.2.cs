@@ -421,7 +421,7 @@ namespace Telvozo.MyFamilyTree
 		}
 
 		// Hidden-string lookup: gives the placeholder "s" + id (no texts are decoded).
-		internal static string uue(int id)
+		internal string uue(int id)
 		{
 			return (string)btFy13pd5uf4WC4h18.kgbOBx7BanbFa22Hp9.appo(id);
 		}
