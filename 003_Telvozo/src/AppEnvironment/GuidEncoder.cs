@@ -67,7 +67,7 @@ namespace AppEnvironment
         internal static bool TryParseGuid(object source, out Guid result)
         {
             // The configured separator is stripped first, so grouped input is measured without it.
-            string text = (string)StringHelpers.ReplaceWith(source, StringTable.GetString(22528), string.Empty, StringComparison.Ordinal);
+            string text = (string)StringHelpers.ReplaceWith((string)source, StringTable.GetString(22528), string.Empty, StringComparison.Ordinal);
             int length = text.Length;
             if (length == 32)
             {
@@ -136,6 +136,17 @@ namespace AppEnvironment
                     table[c] = (byte)value++;
                 }
                 return table;
+            }
+
+            /// <summary>The bytes as compact base64 text, as the model's guid encoder writes it.</summary>
+            internal static object Encode(byte[] bytes)
+            {
+                return new Telvozo.MyFamilyTree.GuidEncoder.Base64Encoder().Encode(bytes);
+            }
+
+            internal static object Decode(object source)
+            {
+                return new Telvozo.MyFamilyTree.GuidEncoder.Base64Encoder().GetBytes((string)source);
             }
         }
     }

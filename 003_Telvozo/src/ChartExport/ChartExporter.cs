@@ -193,7 +193,7 @@ namespace ChartExport
                 }
 
                 // The new name replaces the failed one and is tried on the next loop pass.
-                string[] fileNames = FileDialogHelper.ShowDialog(FileDialogHelper.DialogMode.Save, FileDialogHelper.FileType.ExportImages, Resources.Dialogs_Export, string.Empty, null, true);
+                string[] fileNames = FileDialogHelper.ShowFileDialog(FileDialogHelper.DialogMode.Save, FileDialogHelper.FileType.ExportImages, Resources.Dialogs_Export, string.Empty, null, true);
 
                 if (fileNames != null)
                     fileName = fileNames[0];

@@ -62,6 +62,27 @@ namespace DateConversion
 		}
 
 		/// <summary>
+		/// The earliest of the given times as an exact Gregorian model date (its day only).
+		/// </summary>
+		internal static CustomDate ToEarliestCustomDate(System.DateTime[] dates)
+		{
+			System.DateTime earliest = System.Linq.Enumerable.Min(dates);
+			return CreateCustomDate(CalendarDescriptor.GregorianCalendar, earliest.Year, earliest.Month, earliest.Day, 1, false, false);
+		}
+
+		/// <summary>
+		/// A date and time as the current culture writes it, read as an exact Gregorian model
+		/// date (its day only); an empty model date when the text is no date.
+		/// </summary>
+		internal static CustomDate ParseDate(string text)
+		{
+			System.DateTime date;
+			if (!System.DateTime.TryParse(text, System.Globalization.CultureInfo.CurrentCulture, System.Globalization.DateTimeStyles.None, out date))
+				return new CustomDate();
+			return CreateCustomDate(CalendarDescriptor.GregorianCalendar, date.Year, date.Month, date.Day, 1, false, false);
+		}
+
+		/// <summary>
 		/// An exact model date holding the date as the user sees it.
 		/// </summary>
 		internal static CustomDate ToCustomDate(CalendarDescriptor calendar, CalendarDate date)

@@ -269,6 +269,48 @@ namespace FileDialogs
         }
 
         /// <summary>
+        /// Shows an open or save dialog with the filters of the file type; the chosen paths, or
+        /// null when the user cancels. With checkFileOk the mode's FileOk check runs before the
+        /// dialog may close. The view shows the file dialog while it is open.
+        /// </summary>
+        internal static string[] ShowFileDialog(DialogMode mode, FileType fileType, string title, string fileName, string initialDirectory, bool checkFileOk)
+        {
+            FileDialog dialog = mode == DialogMode.Save ? (FileDialog)new SaveFileDialog() : new OpenFileDialog();
+            FilterGroup filterGroup = filterGroups[fileType];
+            CancelEventHandler handler = mode == DialogMode.Save ? new CancelEventHandler(OnSaveFileOk) : new CancelEventHandler(OnOpenFileOk);
+
+            SetDialogTitle(dialog, title);
+            dialog.FileName = fileName;
+            if (!string.IsNullOrEmpty(initialDirectory))
+            {
+                SetInitialDirectory(dialog, initialDirectory);
+            }
+            SetFilter(dialog, GetFilterName(filterGroup));
+            SetDefaultExt(dialog, GetFilterPattern(filterGroup));
+            if (dialog is SaveFileDialog saveFileDialog)
+            {
+                SetOverwritePrompt(saveFileDialog, true);
+            }
+            if (checkFileOk)
+            {
+                dialog.FileOk += handler;
+            }
+
+            ViewManager viewManager = GetSettingsInstance();
+            ViewManager.ViewKind previousView = viewManager.CurrentView;
+            SetCurrentView(viewManager, ViewManager.ViewKind.FileDialogShow);
+            try
+            {
+                return dialog.ShowDialog() == true ? GetFileNames(dialog) : null;
+            }
+            finally
+            {
+                RemoveFileOkHandler(dialog, handler);
+                SetCurrentView(viewManager, previousView);
+            }
+        }
+
+        /// <summary>
         /// Called from the static constructor and again on every language change.
         /// </summary>
         internal static void RebuildFilters()

@@ -27,6 +27,20 @@ namespace NameFormatting
 		}
 
 		/// <summary>
+		/// A filter entry: its label, its patterns (each part stripped of its wildcard and dot
+		/// markers) and whether the label shows the parts.
+		/// </summary>
+		internal CompositeName(string displayName, string nameParts, bool enabled) : this()
+		{
+			this.DisplayName = displayName;
+			foreach (string part in nameParts.Split(new[] { Localization3.StringTable.cwao(20702) }, StringSplitOptions.RemoveEmptyEntries))
+			{
+				this.nameParts.Add(CompositeName.NormalizeName(part));
+			}
+			this.enabled = enabled;
+		}
+
+		/// <summary>
 		/// When enabled, the name is formatted with its joined parts; otherwise the raw display
 		/// name is returned.
 		/// </summary>
@@ -70,8 +84,8 @@ namespace NameFormatting
 		private static string NormalizeName(object value)
 		{
 			value = ((string)value).Trim();
-			value = StringExtensions.StringHelpers.ReplaceWith(value, Localization3.StringTable.cwao(268446), null, StringComparison.Ordinal);
-			value = StringExtensions.StringHelpers.ReplaceWith(value, Localization3.StringTable.cwao(9712), null, StringComparison.Ordinal);
+			value = StringExtensions.StringHelpers.ReplaceWith((string)value, Localization3.StringTable.cwao(268446), null, StringComparison.Ordinal);
+			value = StringExtensions.StringHelpers.ReplaceWith((string)value, Localization3.StringTable.cwao(9712), null, StringComparison.Ordinal);
 			return (string)value;
 		}
 

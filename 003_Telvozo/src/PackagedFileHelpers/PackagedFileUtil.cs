@@ -262,6 +262,37 @@ namespace PackagedFileHelpers
             return (string)target;
         }
 
+        /// <summary>
+        /// Finds the file: the input path itself when it exists, else its file name in the first
+        /// of the folders that holds it (their subfolders too with includeSubfolders).
+        /// </summary>
+        internal static bool FilePathExists(object input, out string path, IEnumerable<string> folders, bool includeSubfolders)
+        {
+            path = (string)input;
+            if (File.Exists(path))
+            {
+                return true;
+            }
+
+            var fileName = FileHelpers.GetFileNameSegment(input);
+            foreach (var folder in folders)
+            {
+                var found = FileHelpers.SafeEnumerateFiles(folder, fileName, includeSubfolders ? SearchOption.AllDirectories : SearchOption.TopDirectoryOnly).FirstOrDefault();
+                if (found != null)
+                {
+                    path = found;
+                    return true;
+                }
+            }
+
+            return false;
+        }
+
+        internal static bool TryFindFilePath(object input, out string path, IEnumerable<string> folders, bool includeSubfolders)
+        {
+            return FilePathExists(input, out path, folders, includeSubfolders);
+        }
+
         internal static IEnumerable<string> GetDirectoryCandidates(object path, bool includeSubfolders = false)
         {
             string folder = Path.GetDirectoryName((string)path);
@@ -310,14 +341,14 @@ namespace PackagedFileHelpers
 
             // The download goes to secondary storage under the URL's file name, so a later
             // download with the same name overwrites it.
-            var targetPath = Path.Combine(AppStorage.GetSecondaryStoragePath(), Path.GetFileName((string)url));
+            var targetPath = Path.Combine(AppStorage.SecondaryStoragePath, Path.GetFileName((string)url));
 
             // Reference links are rewritten to a download URL built from the id, and the file is
             // saved under the id instead.
             if (TryGetReferenceId(url, out var referenceId))
             {
                 url = string.Format(CultureInfo.InvariantCulture, StringTable.cwao(137302), referenceId);
-                targetPath = Path.Combine(AppStorage.GetSecondaryStoragePath(), referenceId + StringTable.cwao(137462));
+                targetPath = Path.Combine(AppStorage.SecondaryStoragePath, referenceId + StringTable.cwao(137462));
             }
 
             bool downloaded;
@@ -494,7 +525,7 @@ namespace PackagedFileHelpers
                 fileType = FileDialogHelper.FileType.AudioVideo;
             }
 
-            var selected = FileDialogHelper.ctmh(FileDialogHelper.DialogMode.Open, fileType, LocalizedResources.Dialogs_Open, string.Empty, null, true);
+            var selected = FileDialogHelper.ShowFileDialog(FileDialogHelper.DialogMode.Open, fileType, LocalizedResources.Dialogs_Open, string.Empty, null, true);
             // Only the first selected file is used.
             var selectedPath = selected != null ? selected[0] : null;
 
@@ -508,7 +539,7 @@ namespace PackagedFileHelpers
 
         internal static void Merge(object tempFilePath, ObservableCollectionBase<PackagedFile> mergeFiles, ObservableCollectionBase<PackagedFile> currentFiles, bool throwOnFail = false)
         {
-            Directory.CreateDirectory(AppStorage.GetNestedStoragePath());
+            Directory.CreateDirectory(AppStorage.NestedStoragePath);
 
             var tempFolder = (string)tempFilePath;
             // Unresolved current files reserve their ResolveInfo, so merged names are kept apart
@@ -684,7 +715,7 @@ namespace PackagedFileHelpers
 
         private static string CopyToStorage(FileInfo source)
         {
-            var folder = Path.Combine(AppStorage.GetPrimaryStorageSubPath(), StringTable.cwao(137486));
+            var folder = Path.Combine(AppStorage.PrimaryStorageSubPath, StringTable.cwao(137486));
             // A new GUID name per copy keeps stored files from colliding, whatever the source name
             // is; the source extension is kept.
             var fileName = AppEnvironment.GuidEncoder.NewGuidString() + source.Extension;

@@ -150,7 +150,7 @@ namespace App.Merging
         internal static void MergeCitations(object existing, object updated)
         {
             ((PropertyChangedBase)existing).SuspendPropertyChangedEvent = true;
-            ((CitationCollection)existing).cigl((CitationCollection)updated);
+            global::CollectionUtilities.CollectionExtensions.ReplaceAll<Citation>(((CitationCollection)existing).Citations, ((CitationCollection)updated).Citations);
             SetSuspendEvents(existing, false);
         }
         #endregion

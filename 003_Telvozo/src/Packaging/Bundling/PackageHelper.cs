@@ -275,7 +275,7 @@ namespace Packaging.Bundling
             {
                 // The copy gets a GUID-based name in secondary storage, so concurrent restores do
                 // not share a file.
-                var verifiedPath = Path.Combine(AppStorage.GetSecondaryStoragePath(), string.Concat(GuidEncoder.NewGuidString(), (string)ResolveString(66676)));
+                var verifiedPath = Path.Combine(AppStorage.SecondaryStoragePath, string.Concat(GuidEncoder.NewGuidString(), (string)ResolveString(66676)));
                 var verified = FileVerifier.VerifyFile(vars.SourcePath, verifiedPath, options);
                 // SourcePath switches to the copy before the result is checked. From here on, the
                 // copy is the file that is opened, checked and finally deleted.
