@@ -34,6 +34,20 @@ namespace NameFormatting
 		}
 
 		/// <summary>
+		/// A filter entry: its label, its patterns (each part stripped of its wildcard and dot
+		/// markers) and whether the label shows the parts.
+		/// </summary>
+		internal CompositeName(string displayName, string nameParts, bool enabled) : this()
+		{
+			this.DisplayName = displayName;
+			foreach (string part in nameParts.Split(new[] { Localization3.StringTable.cwao(20702) }, StringSplitOptions.RemoveEmptyEntries))
+			{
+				this.nameParts.Add(CompositeName.NormalizeName(part));
+			}
+			this.enabled = enabled;
+		}
+
+		/// <summary>
 		/// When enabled, the name is formatted with its joined parts; otherwise the raw display
 		/// name is returned.
 		/// </summary>
