@@ -92,7 +92,7 @@ namespace Statistics
             // Groups come in enum declaration order, and an empty group still yields a row with
             // count zero.
             return from AgeGroup m in System.Enum.GetValues(typeof(AgeGroup))
-                   where m != AgeGroup.Unknown
+                   where m != AgeGroup.Error
                    select new NameCount
                    {
                        Name = EnumLocalization.LocalizedValue(m),

@@ -167,7 +167,7 @@ namespace MyFamilyTree.Identifiers
                 }
             }
 
-            ListRules(spec.Place, level + 1);
+            ListRules(spec.PlaceDetails, level + 1);
             CancelRules(spec.Citations, level + 1);
             ViewRules(spec.Notes, level + 1);
         }

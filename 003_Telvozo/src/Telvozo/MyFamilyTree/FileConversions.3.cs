@@ -104,7 +104,7 @@ namespace Telvozo.MyFamilyTree
 					// Each story path may appear only once: Dictionary.Add throws on a second
 					// person sharing the same absolute or relative path.
 					StoriesAbsolutePathDictionary.Add (person.Story.FullyQualifiedPath, person.Story);
-					StoriesRelativePathDictionary.Add (person.Story.RelativePath, person.Story);
+					StoriesRelativePathDictionary.Add (person.Story.ObsoleteRelativePath, person.Story);
 				}
 
 				foreach (LiteFileInfo fileInfo in db.Storage.FindAll())

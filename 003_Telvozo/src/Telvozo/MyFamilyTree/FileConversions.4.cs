@@ -100,7 +100,7 @@ namespace Telvozo.MyFamilyTree
             foreach (var item in packagedFiles)
             {
                 string oldPath = item.RelativePath;
-                item.Title = string.IsNullOrEmpty(item.Title) ? Path.GetFileName(item.FileName) : item.Title;
+                item.Properties.Title = string.IsNullOrEmpty(item.Properties.Title) ? Path.GetFileName(item.FileName) : item.Properties.Title;
                 string newName = Path.Combine(MultimediaFolderName, Guid.NewGuid() + Path.GetExtension(item.FileName));
                 // The old file is looked up by its original name inside the media folder and moved
                 // to a fresh GUID name with the same extension; the rename result is ignored here,

@@ -109,7 +109,7 @@ namespace Telvozo.MyFamilyTree
 					string destPath = Path.Combine(storiesPath, newRelativePath);
 					// The story path is updated before the null check below, so a person whose
 					// file is not copied still points at the new name.
-					c.Story.RelativePath = Path.Combine(StoriesFolderName, newRelativePath);
+					c.Story.ObsoleteRelativePath = Path.Combine(StoriesFolderName, newRelativePath);
 					if (destName == null)
 						continue;
 					// When merging fails the old file is copied over any existing destination and

@@ -79,7 +79,7 @@ namespace Telvozo.MyFamilyTree
                 // Age groups keep their declared order, not a localized sort, and empty groups
                 // still appear with zero.
                 return from m in (AgeGroup[])AgeGroup.GetValues(typeof(AgeGroup))
-                       where m != AgeGroup.NotYetKnown // the default value
+                       where m != AgeGroup.Error // the default value
                        select new NameCount
                        {
                            Name = m.LocalizedValue(),

@@ -1,4 +1,6 @@
+using System.Collections.Generic;
 using System.Linq;
+using Telvozo.MyFamilyTreeLocalization.Properties;
 
 namespace Telvozo.MyFamilyTree
 {
@@ -27,6 +29,40 @@ namespace Telvozo.MyFamilyTree
 					return null;
 				return (int)age.Years;
 			}
+		}
+
+		/// <summary>The age group of the person's age (today, or at death); Error when the dates do not tell.</summary>
+		public AgeGroup AgeGroup
+		{
+			get
+			{
+				int? age = Age;
+				if (age == null)
+					return AgeGroup.Error;
+				if (age < 18)
+					return AgeGroup.Youth;
+				if (age < 40)
+					return AgeGroup.Adult;
+				if (age < 60)
+					return AgeGroup.MiddleAge;
+				if (age < 75)
+					return AgeGroup.Senior;
+				if (age < 100)
+					return AgeGroup.Elderly;
+				return AgeGroup.Centenarian;
+			}
+		}
+
+		/// <summary>The names of the person's spouses, a private one shown as a private record.</summary>
+		public string SpousesRelationshipText => JoinNames(Spouses);
+		public string MarriedRelationshipText => SpousesRelationshipText;
+
+		/// <summary>The names of the other parents of the person's natural children.</summary>
+		public string ChildrenRelationshipText => JoinNames(NaturalChildren.SelectMany(c => c.NaturalParents).Where(p => p != this).Distinct());
+
+		private static string JoinNames(IEnumerable<Person> people)
+		{
+			return string.Join(", ", people.Select(p => p.IsPrivate ? Resources.PrivateRecord : p.PrimaryName?.NamesSurname));
 		}
 
 		public int? AgeAtFirstMarriage() => AgeCalculator.AgeAtFirstMarriage(this);

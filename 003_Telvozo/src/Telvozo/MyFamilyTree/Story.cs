@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 
 namespace Telvozo.MyFamilyTree
 {
@@ -23,6 +24,8 @@ namespace Telvozo.MyFamilyTree
 		/// <summary>The text read back from an encrypted file storage; not saved.</summary>
 		public string DecryptedText { get; set; }
 		public string ObsoleteRelativePath { get; set; }
+		/// <summary>The full path of the old story file under the tree's folder; empty when there is none.</summary>
+		public string FullyQualifiedPath => string.IsNullOrEmpty(ObsoleteRelativePath) ? string.Empty : Path.Combine(FoldersManager.InstanceDirectory, ObsoleteRelativePath);
 
 		public bool HasStory => !string.IsNullOrEmpty(FileId) || !string.IsNullOrEmpty(ImportText) || !string.IsNullOrEmpty(Import?.Text);
 	}
