@@ -108,6 +108,37 @@ namespace Telvozo.MyFamilyTree
 		internal SingleDateDescriptor ObsoleteDescriptor { get; set; }
 
 		/// <summary>
+		/// Overwrites the date parts of target with those of source; the callers pass a date that
+		/// may be missing, and then nothing is copied.
+		/// </summary>
+		internal static void CopyDate(CustomDate target, CustomDate source)
+		{
+			if (target == null || source == null)
+				return;
+			target.DateDescriptor = source.DateDescriptor;
+			target.CalendarType = source.CalendarType;
+			target.StartEra = source.StartEra;
+			target.StartYear = source.StartYear;
+			target.StartMonth = source.StartMonth;
+			target.StartDay = source.StartDay;
+			target.IsStartMonthLeap = source.IsStartMonthLeap;
+			target.IsStartDayLeap = source.IsStartDayLeap;
+			target.StartTime = source.StartTime;
+			target.EndEra = source.EndEra;
+			target.EndYear = source.EndYear;
+			target.EndMonth = source.EndMonth;
+			target.EndDay = source.EndDay;
+			target.IsEndMonthLeap = source.IsEndMonthLeap;
+			target.IsEndDayLeap = source.IsEndDayLeap;
+			target.EndTime = source.EndTime;
+			target.NewYear = source.NewYear;
+			target.IsStartYearDual = source.IsStartYearDual;
+			target.IsEndYearDual = source.IsEndYearDual;
+			target.Text = source.Text;
+			target.InterpretedText = source.InterpretedText;
+		}
+
+		/// <summary>
 		/// A text-only date: only its text counts.
 		/// </summary>
 		internal bool IsText

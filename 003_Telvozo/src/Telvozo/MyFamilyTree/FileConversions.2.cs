@@ -136,11 +136,11 @@ namespace Telvozo.MyFamilyTree
 			{
 				foreach (Fact fact in sourceConverter.GetAllFactsEnumerable())
 				{
-					FactType factType = fact.Type;
+					FactType factType = fact.FactType;
 					if (factType == FactType.Birth || factType == FactType.Death || factType == FactType.Burial)
 					{
 						fact.Ages.Clear();
-						fact.Age = new AgeAtEvent();
+						fact.AgeAtEvent = new AgeAtEvent();
 					}
 				}
 			}

@@ -18,7 +18,7 @@ namespace Telvozo.MyFamilyTree
 			foreach (Person person in ((DataCollection) dataCollection).PeopleCollection)
 			{
 				if (!person.Names.Names.Any())
-					person.Names.Names.Add (new Name { Value = string.Empty, Type = NameType.Birth, IsPrimary = true });
+					person.Names.Names.Add (new Name { Names = string.Empty, NameType = NameType.Birth, IsPrimary = true });
 
 				// A person whose names are all non-primary gets the first name promoted, so every
 				// person ends with at least one primary name.

@@ -57,9 +57,9 @@ namespace Telvozo.MyFamilyTree
             {
                 foreach (var mate in person.SpouseRelationships)
                 {
-                    foreach (var fact in mate.ObsoleteLdsOrdinances)
+                    foreach (var fact in mate.ObsoleteLDSFacts)
                     {
-                        fact.Type = FactType.FamilyLDS;
+                        fact.FactType = FactType.FamilyLDS;
                     }
                 }
                 var paths = file.PackagedFileCollection.Where(f => f.ObsoleteOwners.Contains(person)).Select(f => f.RelativePath);

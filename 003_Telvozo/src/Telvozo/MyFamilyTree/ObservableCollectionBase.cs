@@ -74,6 +74,35 @@ namespace Telvozo.MyFamilyTree
         }
 
         /// <summary>
+        /// Removes the items without telling bindings, the counterpart of AddRangeWithoutUpdate.
+        /// </summary>
+        public void RemoveRangeWithoutUpdate(IEnumerable<T> items)
+        {
+            foreach (T item in items)
+            {
+                if (this.Items.Remove(item))
+                {
+                    RemoveFromIndex(item);
+                }
+            }
+        }
+
+        /// <summary>
+        /// The items as they are now, copied so the collection may change meanwhile, cut in
+        /// chunks of at most size items (the last may be smaller); tasks then share the chunks.
+        /// </summary>
+        public List<List<T>> AsNonConcurrentIEnumerableChunked(int size)
+        {
+            List<T> snapshot = new List<T>(this.Items);
+            List<List<T>> chunks = new List<List<T>>();
+            for (int start = 0; start < snapshot.Count; start += size)
+            {
+                chunks.Add(snapshot.GetRange(start, Math.Min(size, snapshot.Count - start)));
+            }
+            return chunks;
+        }
+
+        /// <summary>
         /// Adds the items and then tells bindings once that the whole list changed.
         /// </summary>
         public void AddRange(IEnumerable<T> items)

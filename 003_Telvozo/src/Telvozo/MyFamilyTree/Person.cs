@@ -376,6 +376,9 @@ namespace Telvozo.MyFamilyTree
 		public ParentRelationship GetParentRelationship(Person parent) => ParentRelationships.FirstOrDefault(r => r.RelationTo == parent);
 		public ChildRelationship GetChildRelationship(Person child) => ChildRelationships.FirstOrDefault(r => r.RelationTo == child);
 
+		/// <summary>The natural children this person has in common with the given spouse.</summary>
+		public IEnumerable<Person> GetSpousesCommon(Person spouse) => NaturalChildren.Intersect(spouse.NaturalChildren);
+
 		public bool IsSameRecordAs(Person other) => other != null && (other == this || (!string.IsNullOrEmpty(Id) && Id == other.Id));
 
 		#endregion
