@@ -51,6 +51,7 @@ namespace Telvozo.MyFamilyTree
 
 		public List<Person> GrandChildren => NaturalChildren.SelectMany(c => c.NaturalChildren).Distinct().ToList();
 		public List<Person> GreatGrandChildren => GrandChildren.SelectMany(c => c.NaturalChildren).Distinct().ToList();
+		public List<Person> GreatGreatGrandChildren => GreatGrandChildren.SelectMany(c => c.NaturalChildren).Distinct().ToList();
 
 		/// <summary>The partners and their natural descendants over three generations.</summary>
 		public List<Person> AllPeople => Parents.Concat(NaturalChildren).Concat(GrandChildren).Concat(GreatGrandChildren).Distinct().ToList();

@@ -23,9 +23,9 @@ namespace Telvozo.MyFamilyTree
 		public string Location { get; set; }
 		public string Comments { get; set; }
 		public string Results { get; set; }
-		public DateTime? OpenDate { get; set; }
-		public DateTime? ReviewDate { get; set; }
-		public DateTime? ClosedDate { get; set; }
+		public CustomDate OpenDate { get; set; } = new CustomDate();
+		public CustomDate ReviewDate { get; set; } = new CustomDate();
+		public CustomDate ClosedDate { get; set; } = new CustomDate();
 		public DateTime? StartDate { get; set; }
 		public DateTime? CompletedDate { get; set; }
 		public string SourceId { get; set; }
