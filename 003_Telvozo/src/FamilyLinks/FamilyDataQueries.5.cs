@@ -19,8 +19,8 @@ namespace FamilyLinks
             var pr = (DataCollection)obj;
             // Only SpouseLink relationships contribute; other relationship kinds in the collection
             // are skipped by OfType.
-            var xs = from r in pr.RelationshipCollection.OfType<SpouseLink>() from f in r.RefactArray() select new DeferredSequence<Fact>(){Item = f};
-            var ps = from p in pr.PeopleCollection from f in p.RefactArray() select new DeferredSequence<Fact>(){Item = f};
+            var xs = from r in pr.RelationshipCollection.OfType<SpouseLink>() from f in r.Facts select new DeferredSequence<Fact>(){Item = f};
+            var ps = from p in pr.PeopleCollection from f in p.AllIndividualFacts select new DeferredSequence<Fact>(){Item = f};
             var all = new List<DeferredSequence<Fact>>();
             // Person facts are added before couple facts, so the index lists them first. The LINQ
             // queries run here, not later, so the returned list is a snapshot.

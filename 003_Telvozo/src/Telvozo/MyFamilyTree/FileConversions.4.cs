@@ -106,7 +106,7 @@ namespace Telvozo.MyFamilyTree
                 // to a fresh GUID name with the same extension; the rename result is ignored here,
                 // so the path is updated even if the move fails.
                 MyFamilyTreeContext.TryForceFileRename(Path.Combine((string)filePath, MultimediaFolderName, Path.GetFileName(item.OriginalFileName)), Path.Combine((string)filePath, newName));
-                item.ModifyRelativePath(newName);
+                item.RelativePath = newName;
                 Photo photo = item as Photo;
                 if (photo == null)
                     continue;

@@ -203,6 +203,9 @@ namespace Telvozo.MyFamilyTree
 		public bool HasAddress => ContactAddress != null && !ContactAddress.IsEmpty;
 		public bool HasPrimaryImage => !string.IsNullOrEmpty(PrimaryImageId);
 		public bool HasFamilyCrest => !string.IsNullOrEmpty(FamilyCrestId);
+		/// <summary>The tree's multimedia item the family crest id names; null without one.</summary>
+		[XmlIgnore]
+		public PackagedFile FamilyCrest => HasFamilyCrest ? Data.Instance.Multimedia.Find(FamilyCrestId) : null;
 
 		#region Facts
 

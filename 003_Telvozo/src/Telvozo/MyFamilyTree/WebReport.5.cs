@@ -218,16 +218,16 @@ namespace Telvozo.MyFamilyTree
                     }
                 )
                 .Where(
-                        item => (item.fact.CustomDate != null)
+                        item => (item.fact.FactDate != null)
                 )
                 .Where(
-                        item => (item.fact.CustomDate.AbsoluteDateRange != null)
+                        item => (item.fact.FactDate.AbsoluteDateRange != null)
                 )
                 .Select(
                     item => new
                     {
                         item,
-                        date = item.fact.CustomDate
+                        date = item.fact.FactDate
                     }
                 )
                 .OrderBy(
@@ -236,10 +236,10 @@ namespace Telvozo.MyFamilyTree
                 .Select(
                     item => new ReportDataItem(
                         item.item.person,
-                        item.item.fact.Place,
+                        item.item.fact.PlaceDetails,
                         item.item.fact.Description,
-                        item.item.fact.CustomDate,
-                        item.item.fact.CustomDate
+                        item.item.fact.FactDate,
+                        item.item.fact.FactDate
                     )
                 )
                 .ToList()
@@ -505,16 +505,16 @@ namespace Telvozo.MyFamilyTree
                 )
                 .Where(
                     item =>
-                        (item.fact.Place != null) &&
-                        (item.fact.Place.IsResolved ? includeResolved : includeUnresolved)
+                        (item.fact.PlaceDetails != null) &&
+                        (item.fact.PlaceDetails.IsResolved ? includeResolved : includeUnresolved)
                 )
                 .Select(
                     item => new ReportDataItem(
                         item.person,
-                        item.fact.Place,
+                        item.fact.PlaceDetails,
                         item.fact.Description,
-                        item.fact.CustomDate,
-                        item.fact.CustomDate
+                        item.fact.FactDate,
+                        item.fact.FactDate
                     )
                 )
                 .ToList()

@@ -310,7 +310,7 @@ namespace Telvozo.MyFamilyTree
 			// Witnesses who are the fact's own person, or who are the person the report was built
 			// for, are left out.
 			return person.AllIndividualFacts.SelectMany(fact => fact.Witnesses
-				.Where(witness => fact.PersonId != witness.PersonId && !IsSelectedPersonIdProtagonist(witness))
+				.Where(witness => person.Id != witness.PersonId && !IsSelectedPersonIdProtagonist(witness))
 				.Select(witness => new cj<Fact, Person, FactWitnessType>(fact, person, witness.WitnessDetails.Type)));
 		}
 
