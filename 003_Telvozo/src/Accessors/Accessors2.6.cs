@@ -556,7 +556,7 @@ namespace Accessors
 
         internal static void RefreshPerson(object a)
         {
-            ((Telvozo.MyFamilyTree.Person) a).Refresh();
+            ((Telvozo.MyFamilyTree.Person) a).ResetState();
         }
 
         internal static bool IsNamePrimary(object a)

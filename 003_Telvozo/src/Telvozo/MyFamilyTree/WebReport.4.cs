@@ -89,8 +89,8 @@ namespace Telvozo.MyFamilyTree
 				// Only people with a name and a birth event whose date has an ICalendarDate become
 				// items. The "Birthday" tag must match the string compared in CreateCalendarCell.
 				var births = from person in Data.Instance.People
-							 where person.PrimaryName != null && person.GetPersonalEvent(FactType.Birth) != null
-							 let customDate = person.GetPersonalEvent(FactType.Birth).Date
+							 where person.PrimaryName != null && person.Birth != null
+							 let customDate = person.Birth.Date
 							 where customDate != null && customDate.ICalendarDate != null
 							 select new WebReport.CalendarItem(person, customDate, "Birthday");
 
@@ -105,7 +105,7 @@ namespace Telvozo.MyFamilyTree
 								let male = family.Husband
 								let female = family.Wife
 								let relationship = family.SpouseRelationship
-								let marriage = relationship != null ? relationship.GetFact(FactType.Marriage) : null
+								let marriage = relationship != null ? relationship.PrimaryMarriage : null
 								where marriage != null && male != null && female != null
 								let customDate = marriage.Date
 								where customDate != null && customDate.ICalendarDate != null

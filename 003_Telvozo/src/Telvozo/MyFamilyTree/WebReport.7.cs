@@ -24,7 +24,7 @@ namespace Telvozo.MyFamilyTree
 			// exact date is strictly later than the death, and fuzzy dates are skipped. Results
 			// are grouped so each person gets one row.
 			var discrepancies = Data.Instance.People
-				.Select(o => new { Person = o, DeathDate = o.DeathEvent != null ? o.DeathEvent.Fact.FactDate.FuzzyDate.ExactValue : null })
+				.Select(o => new { Person = o, DeathDate = o.Death != null ? o.Death.FactDate.FuzzyDate.ExactValue : null })
 				.Where(o => o.DeathDate.HasValue)
 				.SelectMany(o => o.Person.Facts, (o, p) => new { Entry = o, Fact = p })
 				.Where(o => o.Fact.Type == FactType.Individual
@@ -70,7 +70,7 @@ namespace Telvozo.MyFamilyTree
 			// Knowledge events only imply death. They are flagged when their exact date falls
 			// strictly before an exact death date, and a same-day date is not flagged.
 			var discrepancies = Data.Instance.People
-				.Select(o => new { Person = o, DeathDate = o.DeathEvent != null ? o.DeathEvent.Fact.FactDate.FuzzyDate.ExactValue : null })
+				.Select(o => new { Person = o, DeathDate = o.Death != null ? o.Death.FactDate.FuzzyDate.ExactValue : null })
 				.SelectMany(o => o.Person.Facts, (o, p) => new { Entry = o, Fact = p })
 				.Where(o => o.Fact is Event && ((Event)o.Fact).Type == EventType.Knowledge)
 				.Select(o => new { Entry = o, FactDate = o.Fact.FactDate.FuzzyDate.ExactValue })
@@ -112,7 +112,7 @@ namespace Telvozo.MyFamilyTree
 		{
 			// Only people missing both natural parents are listed; having either parent is enough
 			// to be left out.
-			var enumerable = Data.Instance.People.Where(o => !o.NaturalFatherID.HasValue && !o.NaturalMotherID.HasValue);
+			var enumerable = Data.Instance.People.Where(o => o.Father == null && o.Mother == null);
 			reportAnyDiscrepancies(Settings.Default.Reports_DiscrepanciesPeopleWithNoParents, parentXElement,
 				enumerable, Resources.Reports_PeopleWithNoParents, true);
 		}
