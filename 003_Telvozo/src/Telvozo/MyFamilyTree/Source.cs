@@ -1,6 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
+using System.Xml.Serialization;
 
 namespace Telvozo.MyFamilyTree
 {
@@ -32,6 +34,9 @@ namespace Telvozo.MyFamilyTree
             get { return Repositories.FirstOrDefault()?.Repository; }
         }
         public string RepositoryId { get; set; }
+        /// <summary>The dates of the events the source records.</summary>
+        [XmlIgnore]
+        public IEnumerable<CustomDate> Dates => DataEvents.Select(e => e.DatePeriod);
         public string ObsoleteRepository { get; set; }
         public string ObsoleteRepositoryNote { get; set; }
         public string ObsoleteCallNumber { get; set; }
