@@ -154,19 +154,19 @@ namespace FindReplace
 
             Process(c as INote, ref items, c, null);
 
-            foreach (FlatNote flatNote in c.FlatNotes.FlatNotes)
+            foreach (FlatNote flatNote in c.ActualTexts.FlatNotes)
                 Process(flatNote, flatNote, ref items, c, GetFlatNoteResource());
 
             if (c.Role == Role.Custom)
                 Match(c.CustomRole, ref items, GetCatalogEntry(181256), Resources.Citations_CustomRole, c, p, null);
 
-            var eventType = c.EventTypeInfo.Enum;
+            var eventType = c.Event;
             // The custom event text is searched only for the generic EVEN and FACT event types.
             // Other types store no free text here.
             if (eventType == EventType.EVEN || eventType == EventType.FACT)
                 Match(c.CustomEvent, ref items, GetCatalogEntry(257512), Resources.Citations_CustomEvent, c, p, null);
 
-            Match(c.ContributorNote, ref items, GetCatalogEntry(257478), Resources.Citations_CustomReference, c, p, null);
+            Match(c.CustomReference, ref items, GetCatalogEntry(257478), Resources.Citations_CustomReference, c, p, null);
 
             Process(c.Date, ref items, c);
         }

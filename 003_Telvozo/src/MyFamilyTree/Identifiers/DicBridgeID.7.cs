@@ -119,7 +119,7 @@ namespace MyFamilyTree.Identifiers
                 VisitRules(level + 1, Strings.Status, text.ToUpperInvariant(), 255, false);
                 // The status date is converted to local time before formatting, so the written
                 // date follows the machine's time zone rather than the stored value's.
-                DateTime dateChanged = spec.ChangeDate.ToLocalTime();
+                DateTime dateChanged = spec.StatusDate.ToLocalTime();
                 // A fixed culture from resources is used instead of the current one, so month
                 // names do not change with the user's regional settings.
                 string text2 = dateChanged.ToString(Strings.StatusDateFormat, new CultureInfo(Strings.StatusDateCulture, false)).ToUpperInvariant();
@@ -145,14 +145,14 @@ namespace MyFamilyTree.Identifiers
                 {
                     ObjectBase father = value2.Father;
                     string fatherId = father != null ? father.Id : null;
-                    if (fatherId != spec.FatherId)
+                    if (fatherId != spec.ParentId)
                     {
                         continue;
                     }
 
                     ObjectBase mother = value2.Mother;
                     string motherId = mother != null ? mother.Id : null;
-                    if (motherId != spec.MotherId)
+                    if (motherId != spec.OtherParentId)
                     {
                         continue;
                     }

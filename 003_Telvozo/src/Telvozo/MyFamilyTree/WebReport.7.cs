@@ -174,7 +174,7 @@ namespace Telvozo.MyFamilyTree
 			// name with "/", so the same name under different parents is never a duplicate.
 			if (!Data.Instance.People
 				.SelectMany(o => o.NaturalChildren.Where(p => p.PrimaryName.HasGivenName), (o, p) => new { Parent = o, Child = p })
-				.GroupBy(o => o.Parent.ID + "/" + o.Child.PrimaryName.GivenName, o => o.Child)
+				.GroupBy(o => o.Parent.Id + "/" + o.Child.PrimaryName.GivenName, o => o.Child)
 				.Where(o => o.Count() >= 2)
 				.Any()) return;
 			if (!Settings.Default.Reports_DiscrepanciesPeopleWithDuplicatelyNamedChildren) return;
