@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 
 namespace Telvozo.MyFamilyTree
 {
@@ -9,7 +8,7 @@ namespace Telvozo.MyFamilyTree
 	/// tell whether it changed.
 	/// </summary>
 	[Serializable]
-	public class Story : ObjectBase
+	public partial class Story : ObjectBase
 	{
 		public string FileId { get; set; }
 		public string AnnotationsFileId { get; set; }
@@ -24,8 +23,6 @@ namespace Telvozo.MyFamilyTree
 		/// <summary>The text read back from an encrypted file storage; not saved.</summary>
 		public string DecryptedText { get; set; }
 		public string ObsoleteRelativePath { get; set; }
-		/// <summary>The full path of the old story file under the tree's folder; empty when there is none.</summary>
-		public string FullyQualifiedPath => string.IsNullOrEmpty(ObsoleteRelativePath) ? string.Empty : Path.Combine(FoldersManager.InstanceDirectory, ObsoleteRelativePath);
 
 		public bool HasStory => !string.IsNullOrEmpty(FileId) || !string.IsNullOrEmpty(ImportText) || !string.IsNullOrEmpty(Import?.Text);
 	}
