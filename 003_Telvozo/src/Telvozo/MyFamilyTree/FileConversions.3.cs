@@ -18,7 +18,7 @@ namespace Telvozo.MyFamilyTree
 			foreach (Person person in ((DataCollection) dataCollection).PeopleCollection)
 			{
 				if (!person.Names.Names.Any())
-					person.Names.Names.Add (new Name { Value = string.Empty, Type = NameType.Birth, IsPrimary = true });
+					person.Names.Names.Add (new Name { Names = string.Empty, NameType = NameType.Birth, IsPrimary = true });
 
 				// A person whose names are all non-primary gets the first name promoted, so every
 				// person ends with at least one primary name.
@@ -104,7 +104,7 @@ namespace Telvozo.MyFamilyTree
 					// Each story path may appear only once: Dictionary.Add throws on a second
 					// person sharing the same absolute or relative path.
 					StoriesAbsolutePathDictionary.Add (person.Story.FullyQualifiedPath, person.Story);
-					StoriesRelativePathDictionary.Add (person.Story.RelativePath, person.Story);
+					StoriesRelativePathDictionary.Add (person.Story.ObsoleteRelativePath, person.Story);
 				}
 
 				foreach (LiteFileInfo fileInfo in db.Storage.FindAll())

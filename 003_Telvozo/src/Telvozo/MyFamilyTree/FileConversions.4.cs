@@ -57,9 +57,9 @@ namespace Telvozo.MyFamilyTree
             {
                 foreach (var mate in person.SpouseRelationships)
                 {
-                    foreach (var fact in mate.ObsoleteLdsOrdinances)
+                    foreach (var fact in mate.ObsoleteLDSFacts)
                     {
-                        fact.Type = FactType.FamilyLDS;
+                        fact.FactType = FactType.FamilyLDS;
                     }
                 }
                 var paths = file.PackagedFileCollection.Where(f => f.ObsoleteOwners.Contains(person)).Select(f => f.RelativePath);
@@ -100,13 +100,13 @@ namespace Telvozo.MyFamilyTree
             foreach (var item in packagedFiles)
             {
                 string oldPath = item.RelativePath;
-                item.Title = string.IsNullOrEmpty(item.Title) ? Path.GetFileName(item.FileName) : item.Title;
+                item.Properties.Title = string.IsNullOrEmpty(item.Properties.Title) ? Path.GetFileName(item.FileName) : item.Properties.Title;
                 string newName = Path.Combine(MultimediaFolderName, Guid.NewGuid() + Path.GetExtension(item.FileName));
                 // The old file is looked up by its original name inside the media folder and moved
                 // to a fresh GUID name with the same extension; the rename result is ignored here,
                 // so the path is updated even if the move fails.
                 MyFamilyTreeContext.TryForceFileRename(Path.Combine((string)filePath, MultimediaFolderName, Path.GetFileName(item.OriginalFileName)), Path.Combine((string)filePath, newName));
-                item.ModifyRelativePath(newName);
+                item.RelativePath = newName;
                 Photo photo = item as Photo;
                 if (photo == null)
                     continue;

@@ -203,6 +203,9 @@ namespace Telvozo.MyFamilyTree
 		public bool HasAddress => ContactAddress != null && !ContactAddress.IsEmpty;
 		public bool HasPrimaryImage => !string.IsNullOrEmpty(PrimaryImageId);
 		public bool HasFamilyCrest => !string.IsNullOrEmpty(FamilyCrestId);
+		/// <summary>The tree's multimedia item the family crest id names; null without one.</summary>
+		[XmlIgnore]
+		public PackagedFile FamilyCrest => HasFamilyCrest ? Data.Instance.Multimedia.Find(FamilyCrestId) : null;
 
 		#region Facts
 
@@ -375,6 +378,9 @@ namespace Telvozo.MyFamilyTree
 		public Person GetSpouseTo(Person spouse) => GetSpouseRelationship(spouse)?.RelationTo;
 		public ParentRelationship GetParentRelationship(Person parent) => ParentRelationships.FirstOrDefault(r => r.RelationTo == parent);
 		public ChildRelationship GetChildRelationship(Person child) => ChildRelationships.FirstOrDefault(r => r.RelationTo == child);
+
+		/// <summary>The natural children this person has in common with the given spouse.</summary>
+		public IEnumerable<Person> GetSpousesCommon(Person spouse) => NaturalChildren.Intersect(spouse.NaturalChildren);
 
 		public bool IsSameRecordAs(Person other) => other != null && (other == this || (!string.IsNullOrEmpty(Id) && Id == other.Id));
 

@@ -8,7 +8,7 @@ namespace Telvozo.MyFamilyTree
 	/// tell whether it changed.
 	/// </summary>
 	[Serializable]
-	public class Story : ObjectBase
+	public partial class Story : ObjectBase
 	{
 		public string FileId { get; set; }
 		public string AnnotationsFileId { get; set; }
