@@ -185,9 +185,6 @@ namespace qc
         [DllImport("shell32.dll", CharSet = CharSet.Unicode, EntryPoint = "SHGetFileInfoW")]
         internal static extern IntPtr cfqj(string path, OpenMode attributes, out VolumeInfoRecord info, uint size, uint flags);
 
-        [DllImport("shell32.dll")]
-        internal static extern int SHGetKnownFolderPath([MarshalAs(UnmanagedType.LPStruct)] Guid rfid, uint dwFlags, IntPtr hToken, out IntPtr ppszPath);
-
         [DllImport("user32.dll")]
         private static extern IntPtr GetDC(IntPtr hWnd);
 
