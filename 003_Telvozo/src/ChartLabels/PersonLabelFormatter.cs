@@ -37,7 +37,7 @@ namespace ChartLabels
             var showAsLiving = living && PrivacyFilter.IsStoryViewVisible();
             var unknown = !PrivacyFilter.ShouldHideName(person);
 
-            var displayName = unknown ? Resources.PrivateRecord : NameFormatter.biyb(p.PrimaryName, NameTypeOption.Chart, showAsLiving, false, Resources.Unknown);
+            var displayName = unknown ? Resources.PrivateRecord : NameFormatter.FormattedName(p.PrimaryName, NameTypeOption.Chart, showAsLiving, false, Resources.Unknown);
             // The ordinal is built from the twin count plus one; for example, two entries in Twins
             // give the ordinal for 3. It is left out for names shown as living or hidden.
             var twinIndex = multipleBirths && !showAsLiving && !unknown && p.IsTwin ? OrdinalNumbers.ToMultipleBirthsText(p.Twins.Count() + 1) : String.Empty;

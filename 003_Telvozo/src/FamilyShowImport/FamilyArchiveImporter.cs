@@ -348,7 +348,7 @@ namespace FamilyShowImport
         private static void PopulateName(object p, object person)
         {
             // The return value of this call is discarded.
-            NameFormatter.FormatGivenName(((FamilyShow.Person)p).FirstName);
+            NameFormatter.Format(((FamilyShow.Person)p).FirstName);
             ((Person)person).Names.Add(
                 new Name(
                     ((FamilyShow.Person)p).FirstName,
@@ -362,7 +362,7 @@ namespace FamilyShowImport
                 Name primaryName = ((Person)person).PrimaryName;
                 // The middle name is reduced to initials and appended to the given names after a
                 // separator string.
-                primaryName.Names = primaryName.Names + StringTable.GetString(19724) + NameFormatter.MiddleInitials(((FamilyShow.Person)p).MiddleName);
+                primaryName.Names = primaryName.Names + StringTable.GetString(19724) + NameFormatter.Format(((FamilyShow.Person)p).MiddleName);
             }
         }
 

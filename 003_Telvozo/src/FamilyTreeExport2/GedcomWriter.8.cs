@@ -299,7 +299,7 @@ namespace FamilyTreeExport2
         }
         internal static object FormatName(object a)
         {
-            return Telvozo.MyFamilyTree.NameFormatter.biyl(a);
+            return Telvozo.MyFamilyTree.NameFormatter.Format(a);
         }
         internal static object GetNameSurnamePrefix(object a)
         {

@@ -265,7 +265,7 @@ namespace FamilyTreeImport2
 			GaiaLib.Model.Person sourcePerson = (GaiaLib.Model.Person)source;
 			Telvozo.MyFamilyTree.Person targetPerson = (Telvozo.MyFamilyTree.Person)person;
 
-			string firstName = (string)Telvozo.MyFamilyTree.NameFormatter.biym(sourcePerson.FirstName);
+			string firstName = (string)Telvozo.MyFamilyTree.NameFormatter.Format(sourcePerson.FirstName);
 
 			targetPerson.Names.Add(new Telvozo.MyFamilyTree.Name(firstName, sourcePerson.LastName, true));
 			// Called after the name is added and before PrimaryName is used, since the lines below
@@ -278,7 +278,7 @@ namespace FamilyTreeImport2
 			if (!string.IsNullOrEmpty(sourcePerson.MiddleName))
 			{
 				Telvozo.MyFamilyTree.Name primaryName = targetPerson.PrimaryName;
-				primaryName.Names = primaryName.Names + Localization3.StringTable.cwao(19724) + (string)Telvozo.MyFamilyTree.NameFormatter.biyl(sourcePerson.MiddleName);
+				primaryName.Names = primaryName.Names + Localization3.StringTable.cwao(19724) + (string)Telvozo.MyFamilyTree.NameFormatter.Format(sourcePerson.MiddleName);
 			}
 		}
 

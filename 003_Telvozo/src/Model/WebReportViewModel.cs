@@ -319,7 +319,7 @@ namespace Model
                 // This check runs first, so a name hidden here is formatted directly and skips the
                 // private and living checks below.
                 if (PrivacyFilter.ShouldHideName(person))
-                    return NameFormatter.FormatName(((Person)person).PrimaryName, options, false, false, "");
+                    return NameFormatter.FormattedName(((Person)person).PrimaryName, options, false, false, "");
 
                 // A private person, or a private primary name, becomes the placeholder only when
                 // reports hide private records. Otherwise control falls through to the living
@@ -333,9 +333,9 @@ namespace Model
                 // Living people get the third FormatName argument set to true, and only when
                 // reports hide the living. All other cases pass false.
                 if (((Person)person).IsLiving && PrivacyFilter.GetHideLivingInReports())
-                    return NameFormatter.FormatName(((Person)person).PrimaryName, options, true, false, "");
+                    return NameFormatter.FormattedName(((Person)person).PrimaryName, options, true, false, "");
 
-                return NameFormatter.FormatName(((Person)person).PrimaryName, options, false, false, "");
+                return NameFormatter.FormattedName(((Person)person).PrimaryName, options, false, false, "");
             }
             else
                 return string.Empty;

@@ -257,12 +257,12 @@ namespace Reports
 
             if (isDiagnostic)
             {
-                return NameFormatter.biyb(GetPersonPrimaryName(person), option, false, isPossessive, "");
+                return NameFormatter.FormattedName(GetPersonPrimaryName(person), option, false, isPossessive, "");
             }
 
             if (IsRestricted(person))
             {
-                return NameFormatter.biyb(GetPersonPrimaryName(person), option, false, isPossessive, "");
+                return NameFormatter.FormattedName(GetPersonPrimaryName(person), option, false, isPossessive, "");
             }
 
             // A person counts as private when the record is marked private or when its primary
@@ -276,10 +276,10 @@ namespace Reports
             // in every other branch that flag is false.
             if (IsPersonLiving(person) && IsHidden())
             {
-                return NameFormatter.biyb(GetPersonPrimaryName(person), option, true, isPossessive, "");
+                return NameFormatter.FormattedName(GetPersonPrimaryName(person), option, true, isPossessive, "");
             }
 
-            return NameFormatter.biyb(GetPersonPrimaryName(person), option, false, isPossessive, "");
+            return NameFormatter.FormattedName(GetPersonPrimaryName(person), option, false, isPossessive, "");
         }
 
         /// <summary>
@@ -289,7 +289,7 @@ namespace Reports
         {
             if (PersonVisibility.PrivacyFilter.ShouldHideName(person))
             {
-                return NameFormatter.biyb(GetPersonPrimaryName(person), option, false, false, "");
+                return NameFormatter.FormattedName(GetPersonPrimaryName(person), option, false, false, "");
             }
 
             if ((IsPersonPrivate(person) || IsPrivacyPrivate(GetNamePrivacy(((Person)person).PrimaryName))) && IsPrivacyEnabled())
@@ -299,10 +299,10 @@ namespace Reports
 
             if (IsPersonLiving(person) && IsHidden())
             {
-                return NameFormatter.biyb(GetPersonPrimaryName(person), option, true, false, "");
+                return NameFormatter.FormattedName(GetPersonPrimaryName(person), option, true, false, "");
             }
 
-            return NameFormatter.biyb(((Person)person).PrimaryName, option, false, false, "");
+            return NameFormatter.FormattedName(((Person)person).PrimaryName, option, false, false, "");
         }
 
         private void AddPersonList(bool show, XElement parent, IEnumerable<Person> people, string heading, bool isPossessive = false)

@@ -189,7 +189,7 @@ namespace FamilyTree.NameMatching
 		
 		internal static object FormatName(object a)
 		{
-			return Telvozo.MyFamilyTree.NameFormatter.FormatName(a);
+			return Telvozo.MyFamilyTree.NameFormatter.Format(a);
 		}
 	}
 }

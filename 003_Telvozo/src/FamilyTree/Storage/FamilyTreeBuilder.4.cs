@@ -100,8 +100,8 @@ namespace FamilyTree.Storage
                 suffix = ReadString(data, suffixStart * 2, (suffixEnd - suffixStart + 1) * 2);
                 // Only the first and middle names are formatted. The last name and suffix are
                 // returned as stored.
-                firstName = NameFormatter.FormatFirstName(firstName);
-                middleName = NameFormatter.FormatMiddleName(middleName);
+                firstName = NameFormatter.Format(firstName);
+                middleName = NameFormatter.Format(middleName);
                 // The full-name span runs from offset 0 to suffixEnd*2 and excludes the suffix's
                 // final character. A suffixEnd of 0 yields an empty read.
                 return ReadString(data, 0, suffixEnd * 2);

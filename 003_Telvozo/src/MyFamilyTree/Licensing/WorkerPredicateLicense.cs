@@ -138,7 +138,7 @@ namespace MyFamilyTree.Licensing
             // A null person passes a null Name to the formatter, which then uses the supplied
             // fallback text.
             Name name = v == null ? null : ((Person)v).PrimaryName;
-            return NameFormatter.SetupProxy(name, second, false, true, (string)temp);
+            return NameFormatter.FormattedName(name, second, false, true, (string)temp);
         }
 
         internal static string SearchStruct(object spec, NameTypeOption cont, object serv)
@@ -149,7 +149,7 @@ namespace MyFamilyTree.Licensing
                 return string.Empty;
 
             Name name = spec == null ? null : ((Person)spec).PrimaryName;
-            string str = NameFormatter.SetupProxy(name, cont, false, false, (string)serv);
+            string str = NameFormatter.FormattedName(name, cont, false, false, (string)serv);
 
             // The gender stays null when the person or its Biology is null, and it then defaults
             // to Unknown, which picks the neutral "of" form.
@@ -180,7 +180,7 @@ namespace MyFamilyTree.Licensing
             // other branch it is false, as in SearchStruct.
             if (WorkerPredicateLicense.FillSupportedContext(language, WorkerPredicateLicense.RunSupportedContext(38094)))
                 return (string)WorkerPredicateLicense.CountSupportedContext(WorkerPredicateLicense.RunSupportedContext(38194),
-                    NameFormatter.SetupProxy(name, third, false, true, (string)WorkerPredicateLicense.CheckSupportedContext()),
+                    NameFormatter.FormattedName(name, third, false, true, (string)WorkerPredicateLicense.CheckSupportedContext()),
                     WorkerPredicateLicense.InstantiateSupportedContext(WorkerPredicateLicense.RateSupportedContext(res)),
                     WorkerPredicateLicense.InvokeSupportedContext(WorkerPredicateLicense.CalculateSupportedContext(WorkerPredicateLicense.ForgotSupportedContext(res))));
 
@@ -188,7 +188,7 @@ namespace MyFamilyTree.Licensing
             {
                 WorkerPredicateLicense.InstantiateSupportedContext(WorkerPredicateLicense.RateSupportedContext(res)),
                 WorkerPredicateLicense.LoginSupportedContext(WorkerPredicateLicense.RevertSupportedContext(WorkerPredicateLicense.RegisterSupportedContext(cust)), WorkerPredicateLicense.VerifySupportedContext()),
-                NameFormatter.SetupProxy(name, third, false, false, (string)WorkerPredicateLicense.CheckSupportedContext()),
+                NameFormatter.FormattedName(name, third, false, false, (string)WorkerPredicateLicense.CheckSupportedContext()),
                 WorkerPredicateLicense.InvokeSupportedContext(WorkerPredicateLicense.CalculateSupportedContext(WorkerPredicateLicense.ForgotSupportedContext(res)))
             });
         }
@@ -206,9 +206,9 @@ namespace MyFamilyTree.Licensing
             if (WorkerPredicateLicense.FillSupportedContext(language, WorkerPredicateLicense.RunSupportedContext(38094)))
                 return (string)WorkerPredicateLicense.AssetSupportedWriter(WorkerPredicateLicense.RunSupportedContext(38254), new object[]
                 {
-                    NameFormatter.SetupProxy(visitorName, task2, false, false, (string)WorkerPredicateLicense.CheckSupportedContext()),
+                    NameFormatter.FormattedName(visitorName, task2, false, false, (string)WorkerPredicateLicense.CheckSupportedContext()),
                     WorkerPredicateLicense.PrepareSupportedWriter(),
-                    NameFormatter.SetupProxy(templateName, task2, false, true, (string)WorkerPredicateLicense.CheckSupportedContext()),
+                    NameFormatter.FormattedName(templateName, task2, false, true, (string)WorkerPredicateLicense.CheckSupportedContext()),
                     WorkerPredicateLicense.InstantiateSupportedContext(WorkerPredicateLicense.RateSupportedContext(info)),
                     WorkerPredicateLicense.InvokeSupportedContext(WorkerPredicateLicense.CalculateSupportedContext(WorkerPredicateLicense.ForgotSupportedContext(info)))
                 });
@@ -217,9 +217,9 @@ namespace MyFamilyTree.Licensing
             {
                 WorkerPredicateLicense.InstantiateSupportedContext(WorkerPredicateLicense.RateSupportedContext(info)),
                 WorkerPredicateLicense.LoginSupportedContext(WorkerPredicateLicense.RevertSupportedContext(WorkerPredicateLicense.RegisterSupportedContext(visitor)), WorkerPredicateLicense.VerifySupportedContext()),
-                NameFormatter.SetupProxy(visitorName, task2, false, false, (string)WorkerPredicateLicense.CheckSupportedContext()),
+                NameFormatter.FormattedName(visitorName, task2, false, false, (string)WorkerPredicateLicense.CheckSupportedContext()),
                 WorkerPredicateLicense.ChangeSupportedWriter(WorkerPredicateLicense.RevertSupportedContext(WorkerPredicateLicense.RegisterSupportedContext(visitor)), WorkerPredicateLicense.PrepareSupportedWriter()),
-                NameFormatter.SetupProxy(templateName, task2, false, false, (string)WorkerPredicateLicense.CheckSupportedContext()),
+                NameFormatter.FormattedName(templateName, task2, false, false, (string)WorkerPredicateLicense.CheckSupportedContext()),
                 WorkerPredicateLicense.InvokeSupportedContext(WorkerPredicateLicense.CalculateSupportedContext(WorkerPredicateLicense.ForgotSupportedContext(info)))
             });
         }
@@ -234,7 +234,7 @@ namespace MyFamilyTree.Licensing
 
             if (WorkerPredicateLicense.FillSupportedContext(language, WorkerPredicateLicense.RunSupportedContext(38094)))
                 return (string)WorkerPredicateLicense.CountSupportedContext(WorkerPredicateLicense.RunSupportedContext(38194),
-                    NameFormatter.SetupProxy(name, dir, false, true, (string)WorkerPredicateLicense.CheckSupportedContext()),
+                    NameFormatter.FormattedName(name, dir, false, true, (string)WorkerPredicateLicense.CheckSupportedContext()),
                     WorkerPredicateLicense.InstantiateSupportedContext(WorkerPredicateLicense.RateSupportedContext(spec)),
                     WorkerPredicateLicense.DeleteSupportedWriter(WorkerPredicateLicense.DefineSupportedWriter(spec)));
 
@@ -242,7 +242,7 @@ namespace MyFamilyTree.Licensing
             {
                 WorkerPredicateLicense.InstantiateSupportedContext(WorkerPredicateLicense.RateSupportedContext(spec)),
                 WorkerPredicateLicense.LoginSupportedContext(WorkerPredicateLicense.RevertSupportedContext(WorkerPredicateLicense.RegisterSupportedContext(connection)), WorkerPredicateLicense.VerifySupportedContext()),
-                NameFormatter.SetupProxy(name, dir, false, false, (string)WorkerPredicateLicense.CheckSupportedContext()),
+                NameFormatter.FormattedName(name, dir, false, false, (string)WorkerPredicateLicense.CheckSupportedContext()),
                 WorkerPredicateLicense.DeleteSupportedWriter(WorkerPredicateLicense.DefineSupportedWriter(spec))
             });
         }

@@ -173,11 +173,11 @@ namespace MyFamilyTree.Serialization
             // Diagnostic output skips every check below and always gives the plain formatted name.
             if (isDiagnostic)
             {
-                return NameFormatter.SetupProxy((Person)person, settingsArray, false, isPossessive, "");
+                return NameFormatter.FormattedName(((Person)person).PrimaryName, settingsArray, false, isPossessive, "");
             }
             if (CalcDistributedVal(person))
             {
-                return NameFormatter.SetupProxy((Person)person, settingsArray, false, isPossessive, "");
+                return NameFormatter.FormattedName(((Person)person).PrimaryName, settingsArray, false, isPossessive, "");
             }
             // These checks run in order, so a person matching an earlier test never reaches a
             // later one.
@@ -189,10 +189,10 @@ namespace MyFamilyTree.Serialization
             if (EnableDistributedVal(person) && RestartDistributedVal(SelectDistributedWatcher()))
             {
                 // This is the only path that passes true as the third formatter argument.
-                return NameFormatter.SetupProxy((Person)person, settingsArray, true, isPossessive, "");
+                return NameFormatter.FormattedName(((Person)person).PrimaryName, settingsArray, true, isPossessive, "");
             }
 
-            return NameFormatter.SetupProxy((Person)person, settingsArray, false, isPossessive, "");
+            return NameFormatter.FormattedName(((Person)person).PrimaryName, settingsArray, false, isPossessive, "");
         }
         #endregion
 

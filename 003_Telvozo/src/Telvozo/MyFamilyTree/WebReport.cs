@@ -233,7 +233,7 @@ function showIconSubMenu2(menu, menuWidth)
             // Diagnostic output ignores every privacy setting and always shows the real name.
             if (isDiagnostic)
             {
-                return NameFormatter.GetNameInFormat(((Person)person).PrimaryName, nameTypeOption, false,
+                return NameFormatter.FormattedName(((Person)person).PrimaryName, nameTypeOption, false,
                     isPossessive, "");
             }
 
@@ -241,7 +241,7 @@ function showIconSubMenu2(menu, menuWidth)
             // that PrivacyHelper does not allow to be shown.
             if (PrivacyHelper.IsPersonVisible(person))
             {
-                return NameFormatter.GetNameInFormat(((Person)person).PrimaryName, nameTypeOption, false,
+                return NameFormatter.FormattedName(((Person)person).PrimaryName, nameTypeOption, false,
                     isPossessive, "");
             }
 
@@ -257,11 +257,11 @@ function showIconSubMenu2(menu, menuWidth)
             {
                 // The third argument set to true asks the formatter for the reduced form used for
                 // hidden living people.
-                return NameFormatter.GetNameInFormat(((Person)person).PrimaryName, nameTypeOption, true,
+                return NameFormatter.FormattedName(((Person)person).PrimaryName, nameTypeOption, true,
                     isPossessive, "");
             }
 
-            return NameFormatter.GetNameInFormat(((Person)person).PrimaryName, nameTypeOption, false,
+            return NameFormatter.FormattedName(((Person)person).PrimaryName, nameTypeOption, false,
                 isPossessive, "");
         }
 

@@ -240,7 +240,7 @@ namespace Telvozo.MyFamilyTree
             // living check is reached.
             if (PrivacyHelper.IsHideLivingPeople(person))
             {
-                return NameFormatter.NameFromTo(((Person)person).PrimaryName, nameType, false, false, "");
+                return NameFormatter.FormattedName(((Person)person).PrimaryName, nameType, false, false, "");
             }
             // Private people are shown by a placeholder text, not by name, only when the setting
             // to hide private information is on.
@@ -249,9 +249,9 @@ namespace Telvozo.MyFamilyTree
             {
                 // The third argument is true only here, so a living person is formatted
                 // differently when the user chooses to hide living people.
-                return NameFormatter.NameFromTo(((Person)person).PrimaryName, nameType, true, false, "");
+                return NameFormatter.FormattedName(((Person)person).PrimaryName, nameType, true, false, "");
             }
-            return NameFormatter.NameFromTo(((Person)person).PrimaryName, nameType, false, false, "");
+            return NameFormatter.FormattedName(((Person)person).PrimaryName, nameType, false, false, "");
         }
 
         /// <summary>

@@ -282,7 +282,7 @@ namespace Telvozo.Services
             // settings are never consulted.
             if (SerializerPredicateLicense.ValidateConnection(person))
             {
-                return NameFormatter.SetupProxy(((Person)person).PrimaryName, nameType, false, false, string.Empty);
+                return NameFormatter.FormattedName(((Person)person).PrimaryName, nameType, false, false, string.Empty);
             }
             Person namedPerson = (Person)person;
             // The private check comes before the living check, so a private person always shows
@@ -294,7 +294,7 @@ namespace Telvozo.Services
             // Living people are not replaced by a placeholder; the hide flag is passed to the
             // formatter instead.
             bool hideLiving = namedPerson.IsLiving && Settings.Default.Reports_HideLivingPeople;
-            return NameFormatter.SetupProxy(namedPerson.PrimaryName, nameType, hideLiving, false, string.Empty);
+            return NameFormatter.FormattedName(namedPerson.PrimaryName, nameType, hideLiving, false, string.Empty);
         }
 
         /// <summary>
