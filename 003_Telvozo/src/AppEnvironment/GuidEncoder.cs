@@ -67,7 +67,7 @@ namespace AppEnvironment
         internal static bool TryParseGuid(object source, out Guid result)
         {
             // The configured separator is stripped first, so grouped input is measured without it.
-            string text = (string)StringHelpers.ReplaceWith(source, StringTable.GetString(22528), string.Empty, StringComparison.Ordinal);
+            string text = (string)StringHelpers.ReplaceWith((string)source, StringTable.GetString(22528), string.Empty, StringComparison.Ordinal);
             int length = text.Length;
             if (length == 32)
             {
@@ -136,6 +136,49 @@ namespace AppEnvironment
                     table[c] = (byte)value++;
                 }
                 return table;
+            }
+
+            /// <summary>
+            /// Unpadded base64 over the table's alphabet: every three bytes give four characters,
+            /// a last group of one or two bytes gives two or three; 16 bytes give 22 characters.
+            /// </summary>
+            internal static string Encode(byte[] data)
+            {
+                string alphabet = StringTable.GetString(328792);
+                StringBuilder output = new StringBuilder((data.Length * 4 + 2) / 3);
+                for (int index = 0; index < data.Length; index += 3)
+                {
+                    int remaining = Math.Min(3, data.Length - index);
+                    int bits = data[index] << 16;
+                    if (remaining > 1)
+                        bits |= data[index + 1] << 8;
+                    if (remaining > 2)
+                        bits |= data[index + 2];
+                    for (int shift = 18, count = 0; count <= remaining; shift -= 6, count++)
+                        output.Append(alphabet[(bits >> shift) & 0x3F]);
+                }
+                return output.ToString();
+            }
+
+            /// <summary>
+            /// Reverses Encode: each four characters give three bytes, a last group of two or three
+            /// characters gives one or two.
+            /// </summary>
+            internal static byte[] Decode(object source)
+            {
+                string text = (string)source;
+                byte[] output = new byte[text.Length * 3 / 4];
+                int position = 0;
+                for (int index = 0; index < text.Length; index += 4)
+                {
+                    int count = Math.Min(4, text.Length - index);
+                    int bits = 0;
+                    for (int offset = 0; offset < 4; offset++)
+                        bits = (bits << 6) | (offset < count ? decodeTable[text[index + offset]] : 0);
+                    for (int shift = 16; shift > 16 - 8 * (count - 1); shift -= 8)
+                        output[position++] = (byte)((bits >> shift) & 0xFF);
+                }
+                return output;
             }
         }
     }

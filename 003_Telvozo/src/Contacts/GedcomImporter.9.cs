@@ -56,9 +56,9 @@ namespace Contacts
                 Guid guid;
                 // The identifier stored in the file is reused only if it parses as a Guid. Any
                 // other text falls through to a freshly generated key.
-                if (association != null && GuidEncoder.TryParseGuid(association.Id, out guid))
+                if (association != null && AppEnvironment.GuidEncoder.TryParseGuid(association.Id, out guid))
                 {
-                    key = GuidEncoder.GuidToCompactString(guid);
+                    key = AppEnvironment.GuidEncoder.GuidToCompactString(guid);
                     // Two records can carry the same Guid. The first one keeps it and the later
                     // ones get new keys, so no value is ever entered twice by this loop.
                     if (!primaryKeys.ContainsValue(key))
@@ -73,7 +73,7 @@ namespace Contacts
                 // This covers three cases: there was no matching association, its Id was not a
                 // Guid, or that Guid was already taken.
                 if (!reused)
-                    key = GuidEncoder.NewGuidString();
+                    key = AppEnvironment.GuidEncoder.NewGuidString();
 
                 primaryKeys.Add(pair.Key, key);
             }

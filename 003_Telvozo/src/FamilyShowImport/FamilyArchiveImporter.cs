@@ -281,7 +281,7 @@ namespace FamilyShowImport
             {
                 return;
             }
-            ((Person)person).Story.FileId = GuidEncoder.NewGuidString();
+            ((Person)person).Story.FileId = AppEnvironment.GuidEncoder.NewGuidString();
             try
             {
                 ((LiteDatabase)db).FileStorage.Upload(((Person)person).Story.FileId, filePath);

@@ -546,7 +546,7 @@ namespace FamilyTreeExport
 			if (map.TryGetValue((string)(item ?? string.Empty), out value))
 				return value;
 
-			return GuidEncoder.NewGuidString();
+			return AppEnvironment.GuidEncoder.NewGuidString();
 		}
 
 		/// <summary>

@@ -211,7 +211,7 @@ namespace FamilyTreeExport2
             // false suppresses it as well.
             if (!string.IsNullOrWhiteSpace(id) && includeUid)
             {
-                WriteNamedValue(level, StringTable.GetString(43368), GuidEncoder.FormatLowercase(id), false, null);
+                WriteNamedValue(level, StringTable.GetString(43368), AppEnvironment.GuidEncoder.FormatLowercase(id), false, null);
             }
 
             foreach (CustomUniqueId customId in customIds)

@@ -425,7 +425,7 @@ namespace FamilyTreeExport3
 
         internal static object GetResourceProvider()
         {
-            return GuidEncoder.NewGuidString();
+            return AppEnvironment.GuidEncoder.NewGuidString();
         }
 
         internal static object CombinePathParts(object first, object second, object third)

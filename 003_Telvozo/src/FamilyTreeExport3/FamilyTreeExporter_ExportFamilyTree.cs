@@ -191,7 +191,7 @@ namespace FamilyTreeExport3
                 // so each entry owns its own file.
                 if (!packagedPaths.TryGetValue(Path.GetFileName(relativePath), out packagedPath))
                 {
-                    packagedPath = (string)CombinePaths(GetLocalizedText(137486), ConcatStrings(GuidEncoder.NewGuidString(), GetFileExtensionOf(relativePath)));
+                    packagedPath = (string)CombinePaths(GetLocalizedText(137486), ConcatStrings(AppEnvironment.GuidEncoder.NewGuidString(), GetFileExtensionOf(relativePath)));
                     packagedPaths[Path.GetFileName(relativePath)] = packagedPath;
                     FileHelpers.TryMoveFile(Path.Combine((string)folder, (string)GetLocalizedText(137486), (string)GetFileNameOf(relativePath)), CombinePaths(folder, packagedPath));
                     SetPackagedFileRelativePath(file, packagedPath);

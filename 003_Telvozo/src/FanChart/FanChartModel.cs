@@ -113,14 +113,14 @@ namespace FanChart
                         {
                             // Every row gets a fresh key, and its children point to it through
                             // Item7.
-                            string text = GuidEncoder.NewGuidString();
+                            string text = AppEnvironment.GuidEncoder.NewGuidString();
                             list.Add(Tuple.Create<int, int, int, string, string, string, string>(generation, num2++, count, person2.Id, person.Id, text, item));
                         }
                         bool flag3;
                         flag3 = (!Enumerable.Any<Person>(list2) & flag);
                         if (flag3)
                         {
-                            string text2 = GuidEncoder.NewGuidString();
+                            string text2 = AppEnvironment.GuidEncoder.NewGuidString();
                             list.Add(Tuple.Create<int, int, int, string, string, string, string>(generation, 0, count, string.Empty, current.Id, text2, item));
                         }
                     }

@@ -86,7 +86,7 @@ namespace FileCaching {
         /// initialization. That way this copy's folders count as in use before any cleanup can run.
         /// </summary>
         static AppStorage() {
-            InstanceId = GuidEncoder.NewGuidString();
+            InstanceId = AppEnvironment.GuidEncoder.NewGuidString();
             LocalCacheMaxAge = TimeSpan.FromDays(21d);
             AuxiliaryMaxAge = TimeSpan.FromDays(5d);
             cleanupWorker = new BackgroundWorker();
@@ -111,13 +111,13 @@ namespace FileCaching {
                 return Path.Combine(SecondaryStoragePath, Path.GetFileName(name));
             }
             string extension = Path.GetExtension(name);
-            string uniqueName = string.Concat(Path.GetFileNameWithoutExtension(name), GuidEncoder.NewGuidString(), extension);
+            string uniqueName = string.Concat(Path.GetFileNameWithoutExtension(name), AppEnvironment.GuidEncoder.NewGuidString(), extension);
             return Path.Combine(SecondaryStoragePath, uniqueName);
         }
 
         private static string BuildUniqueCachePath(string fileName) {
             string extension = Path.GetExtension(fileName);
-            string uniqueName = string.Concat(Path.GetFileNameWithoutExtension(fileName), GuidEncoder.NewGuidString(), extension);
+            string uniqueName = string.Concat(Path.GetFileNameWithoutExtension(fileName), AppEnvironment.GuidEncoder.NewGuidString(), extension);
             string directory = SecondaryStoragePath;
             if (OsInfo.IsRunningAsUwp) {
                 // Under UWP the per-instance folder sits in the package's LocalCacheFolder instead

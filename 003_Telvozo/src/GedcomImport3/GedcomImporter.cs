@@ -1200,7 +1200,7 @@ namespace GedcomImport3
 		{
 			foreach (string id in ids)
 			{
-				map.Add(id, GuidEncoder.NewGuidString());
+				map.Add(id, AppEnvironment.GuidEncoder.NewGuidString());
 			}
 		}
 

@@ -31,7 +31,7 @@ namespace Genealogy10
 				Guid guid;
 				// When the stored value parses as a Guid, the identifier is looked up from that
 				// Guid; otherwise a fresh Guid string is generated for the record.
-				if (GuidEncoder.TryParseGuid(GetPersonRecord(record), out guid))
+				if (AppEnvironment.GuidEncoder.TryParseGuid(GetPersonRecord(record), out guid))
 				{
 					// The first branch keys the map by rank and the second by IndividualRef, so
 					// both must hold the same value for a record, or the lookup by rank throws
@@ -41,7 +41,7 @@ namespace Genealogy10
 				}
 				else
 				{
-					NameById.Add(record.IndividualRef, GuidEncoder.NewGuidString());
+					NameById.Add(record.IndividualRef, AppEnvironment.GuidEncoder.NewGuidString());
 				}
 			}
 

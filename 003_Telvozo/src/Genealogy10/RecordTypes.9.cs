@@ -643,7 +643,7 @@ namespace Genealogy10
         /// </summary>
         internal static string LoadPersonByGuid(Guid guid)
         {
-            return GuidEncoder.GuidToCompactString(guid);
+            return AppEnvironment.GuidEncoder.GuidToCompactString(guid);
         }
 
         /// <summary>

@@ -231,10 +231,10 @@ namespace Importer
             {
                 // The id comes from the record's stored Guid when one can be read. Otherwise a new
                 // one is generated, so every individual ends up with a non-blank id.
-                string personId = (string)GuidEncoder.ToCompactStringOrEmpty(entry.Value.Guid);
+                string personId = (string)AppEnvironment.GuidEncoder.ToCompactStringOrEmpty(entry.Value.Guid);
                 if (string.IsNullOrWhiteSpace(personId))
                 {
-                    personId = (string)GuidEncoder.NewGuidString();
+                    personId = (string)AppEnvironment.GuidEncoder.NewGuidString();
                 }
 
                 // Every individual is given an id before any person is converted. Later lookups

@@ -370,7 +370,7 @@ namespace Merging2
           // items that share an id get a fresh one
           foreach ( T obj in interim.GroupBy( s => s.Id ).SelectMany( grp => grp.Skip(1) ) )
           {
-            obj.Id = GuidEncoder.NewGuidString();
+            obj.Id = AppEnvironment.GuidEncoder.NewGuidString();
           }
 
           switch ( typeof( T ).Name )
@@ -559,7 +559,7 @@ namespace Merging2
           // items that share an id get a fresh one
           foreach ( T obj in interim.GroupBy( s => s.Id ).SelectMany( grp => grp.Skip(1) ) )
           {
-            obj.Id = GuidEncoder.NewGuidString();
+            obj.Id = AppEnvironment.GuidEncoder.NewGuidString();
           }
 
           switch ( typeof( T ).Name )

@@ -100,7 +100,7 @@ namespace Telvozo.MyFamilyTree
                         {
                             // The file Id is assigned before the upload. A failed upload is only
                             // logged, and the import continues with that Id already on the story.
-                            person.Story.FileId = GuidEncoder.NewEncodedGuid();
+                            person.Story.FileId = GuidEncoder.Encode(Guid.NewGuid());
                             try
                             {
                                 fileStorage.Upload(person.Story.FileId, filePath);

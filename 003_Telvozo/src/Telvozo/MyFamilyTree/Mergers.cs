@@ -361,7 +361,7 @@ namespace Telvozo.MyFamilyTree
 					merged = existing.Union(candidate, comparer).ToList();
 					foreach (T s in merged.GroupBy(grp => grp.Id).SelectMany(grp => grp.Skip(1)))
 					{
-						s.Id = GuidEncoder.Encode();
+						s.Id = GuidEncoder.Encode(Guid.NewGuid());
 					}
 					// Primary flags are settled before the replace, while existing still holds its
 					// own items, so each side is judged against the other.
@@ -506,7 +506,7 @@ namespace Telvozo.MyFamilyTree
 					merged = a.Union(b, comparer).ToList();
 					foreach (T s in merged.GroupBy(grp => grp.Id).SelectMany(grp => grp.Skip(1)))
 					{
-						s.Id = GuidEncoder.Encode();
+						s.Id = GuidEncoder.Encode(Guid.NewGuid());
 					}
 					if (typeof(T) == typeof(Fact))
 					{

@@ -296,8 +296,8 @@ namespace Telvozo.MyFamilyTree
                 newPerson.RecordIdentifier = individualID.ToString();
                 // A valid stored unique id replaces the Id generated for the new person. This
                 // keeps the same person's Id stable across imports.
-                if (GuidEncoder.IsValid(individualRecord.GetUniqueId()))
-                    newPerson.Id = GuidEncoder.Decode(individualRecord.GetUniqueId());
+                if (GuidEncoder.IsBase64GuidString(individualRecord.GetUniqueId()))
+                    newPerson.Id = GuidEncoder.GetBase64StringFromNormalizedGuidString(individualRecord.GetUniqueId());
 
                 // IsLoaded stays false while the name fields are filled and is set true once they
                 // are all in place.
