@@ -14,8 +14,8 @@ namespace Telvozo.MyFamilyTree
             string continuedTemple;
 
             // An exact temple code is used as it is.
-            if (LDSTemples.LDSTempleDictionary().ContainsKey(code))
-                return LDSTemples.LDSTempleDictionary()[code];
+            if (Telvozo.Dispatcher.PropertySchema.SetupFilter().ContainsKey(code))
+                return Telvozo.Dispatcher.PropertySchema.SetupFilter()[code];
 
             // Five characters or fewer that are not an exact code are not searched as a name
             // fragment, since a short fragment could match many temple names; the line is reported
@@ -29,17 +29,17 @@ namespace Telvozo.MyFamilyTree
             // A code longer than five characters is treated as part of a temple name: the first
             // name in LDSTempleCodes that contains it, ignoring case, wins, so the key order
             // decides between names that share the fragment.
-            actualTemple = LDSTemples.LDSTempleCodes().Keys.FirstOrDefault(searchTemple => searchTemple.IndexOf(code, StringComparison.CurrentCultureIgnoreCase) >= 0);
+            actualTemple = Telvozo.Dispatcher.PropertySchema.RevertAdapter().Keys.FirstOrDefault(searchTemple => searchTemple.IndexOf(code, StringComparison.CurrentCultureIgnoreCase) >= 0);
 
             // If the temple name is found then return that temple.
             if (string.IsNullOrEmpty(actualTemple) == false)
-                return LDSTemples.LDSTempleCodes()[actualTemple];
+                return Telvozo.Dispatcher.PropertySchema.RevertAdapter()[actualTemple];
 
             // Last try runs the other way: the first exact code that appears anywhere inside the
             // text, so a longer entry that embeds a known code still resolves to that code.
-            continuedTemple = LDSTemples.LDSTempleDictionary().Keys.FirstOrDefault(searchTemple => code.IndexOf(searchTemple, StringComparison.CurrentCultureIgnoreCase) >= 0);
+            continuedTemple = Telvozo.Dispatcher.PropertySchema.SetupFilter().Keys.FirstOrDefault(searchTemple => code.IndexOf(searchTemple, StringComparison.CurrentCultureIgnoreCase) >= 0);
             if (string.IsNullOrEmpty(continuedTemple) == false)
-                return LDSTemples.LDSTempleDictionary()[continuedTemple];
+                return Telvozo.Dispatcher.PropertySchema.SetupFilter()[continuedTemple];
 
             NotifyFTWImport("", null);
             return LDSTempleCode.BLANK;

@@ -16,20 +16,20 @@ namespace Telvozo.MyFamilyTree
             var lookup = new xf();
             lookup.code = (string)aewg(aewd(((GedcomLine)aesc).Data));
             // An exact key match in lbh() returns at once, skipping the fuzzy matching below.
-            if (LDSTemples.lbh().ContainsKey(lookup.code))
-                return LDSTemples.lbh()[lookup.code];
+            if (Telvozo.Dispatcher.PropertySchema.SetupFilter().ContainsKey(lookup.code))
+                return Telvozo.Dispatcher.PropertySchema.SetupFilter()[lookup.code];
 
             // A value longer than 5 characters is tried first with afcs against the keys of lbg(),
             // then with afct against the keys of lbh().
             if (aewn(lookup.code) > 5)
             {
-                string name = LDSTemples.lbg().Keys.FirstOrDefault(new Func<string, bool>(lookup.afcs));
+                string name = Telvozo.Dispatcher.PropertySchema.RevertAdapter().Keys.FirstOrDefault(new Func<string, bool>(lookup.afcs));
                 if (!aevq(name))
-                    return LDSTemples.lbg()[name];
+                    return Telvozo.Dispatcher.PropertySchema.RevertAdapter()[name];
 
-                string code = LDSTemples.lbh().Keys.FirstOrDefault(new Func<string, bool>(lookup.afct));
+                string code = Telvozo.Dispatcher.PropertySchema.SetupFilter().Keys.FirstOrDefault(new Func<string, bool>(lookup.afct));
                 if (!aevq(code))
-                    return LDSTemples.lbh()[code];
+                    return Telvozo.Dispatcher.PropertySchema.SetupFilter()[code];
             }
 
             // When nothing matches, the value is reported and BLANK is returned rather than null.
