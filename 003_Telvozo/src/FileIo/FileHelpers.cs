@@ -716,7 +716,7 @@ namespace FileIo
 
         internal static object ReplaceTextCompare(object text, object oldValue, object newValue, StringComparison comparison)
         {
-            return StringExtensions.StringHelpers.ReplaceWith(text, oldValue, newValue, comparison);
+            return StringExtensions.StringHelpers.ReplaceWith((string)text, (string)oldValue, (string)newValue, comparison);
         }
 
         internal static object GetInvariantCulture()
@@ -931,7 +931,7 @@ namespace FileIo
 
         internal static bool HasCharacter(object text, char value)
         {
-            return StringExtensions.StringHelpers.StartsWithChar(text, value);
+            return StringExtensions.StringHelpers.StartsWithChar((string)text, value);
         }
 
         internal static object SubstringFrom(object text, int startIndex)
@@ -941,7 +941,7 @@ namespace FileIo
 
         internal static bool ContainsWithComparison(object text, char value, StringComparison comparison)
         {
-            return StringExtensions.StringHelpers.Contains(text, value, comparison);
+            return StringExtensions.StringHelpers.Contains((string)text, value, comparison);
         }
 
         internal static object GetCurrentDirectory()
@@ -956,7 +956,7 @@ namespace FileIo
 
         internal static bool ContainsSubstring(object text, object value, StringComparison comparison)
         {
-            return StringExtensions.StringHelpers.Contains(text, value, comparison);
+            return StringExtensions.StringHelpers.Contains((string)text, (string)value, comparison);
         }
 
         internal static object TrimStartChars(object text, object characters)
