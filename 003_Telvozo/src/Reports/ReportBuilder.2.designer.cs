@@ -330,7 +330,7 @@ namespace Reports {
             }
 
             internal static bool IsDisplayable(Object a) {
-                return (DateConversion.DateHelper.bhyi(a));
+                return (DateConversion.DateHelper.IsValidDate((Telvozo.MyFamilyTree.CustomDate)a));
             }
         }
 

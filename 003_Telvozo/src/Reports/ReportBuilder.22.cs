@@ -66,7 +66,7 @@ namespace Reports {
             /// <summary>
             /// This delegates to DateHelper, which decides which dates count as known.
             /// </summary>
-            internal static bool IsKnownDate(object a) => DateHelper.bhyi(a);
+            internal static bool IsKnownDate(object a) => DateHelper.IsValidDate((CustomDate)a);
         }
 
         private sealed class MediaFilter {

@@ -556,7 +556,7 @@ namespace Telvozo.FamilyTreeQueries
         private static IEnumerable<Person> GetTwins(object person)
         {
             Person p = (Person)person;
-            if (!DateHelper.bhyi(p.BirthDate?.DisplayDate))
+            if (!DateHelper.IsValidDate(p.BirthDate?.DisplayDate))
             {
                 return Enumerable.Empty<Person>();
             }
@@ -578,7 +578,7 @@ namespace Telvozo.FamilyTreeQueries
                     })
                 .Where(x =>
                     x.pair.child.Id != p.Id
-                    && DateHelper.bhyi(x.bday)
+                    && DateHelper.IsValidDate(x.bday)
                     && p.BirthDate?.DisplayDate?.FirstDate >= x.bday.FirstDate - 32
                     && p.BirthDate?.DisplayDate?.FirstDate <= x.bday.FirstDate + 32)
                 .Select(x => x.pair.child);

@@ -253,8 +253,8 @@ partial class GedcomExport : IDisposable
 		}
 
 		// int.MaxValue is passed as the limit, so the generation counts are not capped here.
-		int generations = RelationshipCalculator.CalculateHomeAncestralLevel(aeew.PeopleCollection.Find(homePid, null), int.MaxValue);
-		int children = RelationshipCalculator.CalculateHomeChildrenLevel(aeew.PeopleCollection.Find(homePid, null), int.MaxValue);
+		int generations = RelationshipCalculator.GetMaxAncestorGenerations(aeew.PeopleCollection.Find(homePid, null), int.MaxValue);
+		int children = RelationshipCalculator.GetMaxGenerations(aeew.PeopleCollection.Find(homePid, null), int.MaxValue);
 
 		// Counts are formatted with the invariant culture so the digits stay plain ASCII whatever
 		// the user's locale is.
