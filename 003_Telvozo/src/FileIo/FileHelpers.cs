@@ -739,6 +739,33 @@ namespace FileIo
             return System.IO.File.Exists((string)path);
         }
 
+        /// <summary>
+        /// True while another process holds the file so that it cannot be opened for exclusive
+        /// reading and writing.
+        /// </summary>
+        internal static bool IsLocked(string path)
+        {
+            try
+            {
+                using (System.IO.File.Open(path, System.IO.FileMode.Open, System.IO.FileAccess.ReadWrite, System.IO.FileShare.None))
+                {
+                    return false;
+                }
+            }
+            catch (System.IO.IOException)
+            {
+                return true;
+            }
+        }
+
+        /// <summary>
+        /// Opens the file in the program the system associates with its type.
+        /// </summary>
+        internal static void Open(string path)
+        {
+            System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(path) { UseShellExecute = true });
+        }
+
         internal static object GetAbsolutePath(object path)
         {
             return System.IO.Path.GetFullPath((string)path);

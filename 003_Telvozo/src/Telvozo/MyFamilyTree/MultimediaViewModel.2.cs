@@ -236,7 +236,7 @@ namespace Telvozo.MyFamilyTree
 		{
 			// If the editor produced no output file, or the file is still locked, the photo keeps
 			// its current path and nothing is refreshed.
-			if (!FileIo.FileHelpers.Exists(path))
+			if (!FileIo.FileHelpers.FileExists(path))
 				return;
 
 			// The first saved edit records the pre-edit path as the original. Later edits leave it
