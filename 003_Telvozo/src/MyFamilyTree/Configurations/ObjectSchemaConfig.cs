@@ -510,7 +510,7 @@ namespace MyFamilyTree.Configurations
 				foreach (Person person in param)
 				{
 					// The per-person depth is computed with int.MaxValue as the limit passed in.
-					int generations = RelationshipCalculator.NewService(person, new int?(int.MaxValue));
+					int generations = RelationshipCalculator.GetMaxAncestorGenerations(person, int.MaxValue);
 					if (generations > maxGenerations)
 					{
 						maxGenerations = generations;

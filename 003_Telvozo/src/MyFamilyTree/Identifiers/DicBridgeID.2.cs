@@ -347,10 +347,10 @@ namespace MyFamilyTree.Identifiers
 
             // The lookup here may return null when the id is null or unknown, and this call
             // receives that result. int.MaxValue is passed as the limit.
-            int rootPersonGeneration = RelationshipCalculator.NewService(((DataCollection)customerThread).PeopleCollection.Find(rootPersonGuid, null), int.MaxValue);
+            int rootPersonGeneration = RelationshipCalculator.GetMaxAncestorGenerations(((DataCollection)customerThread).PeopleCollection.Find(rootPersonGuid, null), int.MaxValue);
 
             // Uses the same person lookup and limit as the call above.
-            int rootPersonPrintGeneration = RelationshipCalculator.PrintService(((DataCollection)customerThread).PeopleCollection.Find(rootPersonGuid, null), int.MaxValue);
+            int rootPersonPrintGeneration = RelationshipCalculator.GetMaxGenerations(((DataCollection)customerThread).PeopleCollection.Find(rootPersonGuid, null), int.MaxValue);
 
             VisitRules(1, (string)CallDistributedRecord(118538), rootPersonGeneration.ToString((IFormatProvider)AddDistributedRecord()), 255, false);
 
