@@ -481,44 +481,6 @@ namespace FileDialogs
             return Resources.Dialogs_PdfFiles;
         }
 
-        /// <summary>
-        /// Shows an open or save dialog with the filters of the given file type. Returns the chosen
-        /// file names, or null when the dialog is cancelled.
-        /// </summary>
-        internal static string[] ShowFileDialog(DialogMode mode, FileType fileType, string title, string fileName, string initialDirectory, bool overwritePrompt)
-        {
-            FileDialog dialog;
-            CancelEventHandler fileOk;
-            if (mode == DialogMode.Save)
-            {
-                SaveFileDialog saveFileDialog = new SaveFileDialog();
-                SetOverwritePrompt(saveFileDialog, overwritePrompt);
-                dialog = saveFileDialog;
-                fileOk = OnSaveFileOk;
-            }
-            else
-            {
-                dialog = new OpenFileDialog();
-                fileOk = OnOpenFileOk;
-            }
-
-            dialog.FileOk += fileOk;
-            SetDialogTitle(dialog, title);
-            dialog.FileName = fileName;
-            SetInitialDirectory(dialog, initialDirectory);
-            FilterGroup filterGroup = filterGroups[fileType];
-            SetFilter(dialog, GetFilterName(filterGroup));
-            SetDefaultExt(dialog, GetFilterPattern(filterGroup));
-
-            ViewManager viewManager = GetSettingsInstance();
-            SetCurrentView(viewManager, ViewManager.ViewKind.FileDialogShow);
-            bool? result = dialog.ShowDialog();
-            SetCurrentView(viewManager, ViewManager.ViewKind.Projects);
-            RemoveFileOkHandler(dialog, fileOk);
-
-            return result == true ? GetFileNames(dialog) : null;
-        }
-
         internal static void SetDialogTitle(FileDialog dialog, string title)
         {
             dialog.Title = title;

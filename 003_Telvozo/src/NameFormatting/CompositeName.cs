@@ -26,13 +26,6 @@ namespace NameFormatting
 			this.nameParts = new Collection<string>();
 		}
 
-		internal CompositeName(string displayName, string namePart, bool enabled) : this()
-		{
-			this.DisplayName = displayName;
-			this.nameParts.Add(CompositeName.NormalizeName(namePart));
-			this.SetEnabled(enabled);
-		}
-
 		/// <summary>
 		/// A filter entry: its label, its patterns (each part stripped of its wildcard and dot
 		/// markers) and whether the label shows the parts.
