@@ -2830,6 +2830,28 @@ namespace Telvozo.MyFamilyTree.Properties {
         }
         
         [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("PersonSortName")]
+        public ParentageListColumnSort Reports_ParentageListColumnSortOrder {
+            get {
+                return ((ParentageListColumnSort)(this["Reports_ParentageListColumnSortOrder"]));
+            }
+            set {
+                this["Reports_ParentageListColumnSortOrder"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("True")]
+        public bool Reports_PersonIncludeAssociations {
+            get {
+                return ((bool)(this["Reports_PersonIncludeAssociations"]));
+            }
+            set {
+                this["Reports_PersonIncludeAssociations"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
         [global::System.Configuration.DefaultSettingValueAttribute("True")]
         public bool Reports_PersonIncludeDetails {
             get {
