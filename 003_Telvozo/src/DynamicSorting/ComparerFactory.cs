@@ -75,7 +75,7 @@ namespace DynamicSorting
             if (propertyName is null)
                 throw new ArgumentNullException(nameof(propertyName));
 
-            return GetComparison(new() { propertyName }, ascending);
+            return GetComparison(new List<string> { propertyName }, ascending);
         }
 
         /// <summary>

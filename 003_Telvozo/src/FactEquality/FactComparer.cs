@@ -57,7 +57,7 @@ namespace FactEquality
                 || !strings.Equals(x.ResponsibleAgency, y.ResponsibleAgency))
                 return false;
 
-            var places = (PlaceComparer)Comparers2.ComparerRegistry.GetCitationComparer();
+            var places = (PlaceEquality.PlaceComparer)Comparers2.ComparerRegistry.GetCitationComparer();
             if (!places.Equals(x.PlaceDetails, y.PlaceDetails))
                 return false;
 
@@ -71,7 +71,7 @@ namespace FactEquality
             if (!addresses.Equals(x.Address, y.Address))
                 return false;
 
-            var privacy = (PrivacyComparer)Comparers2.ComparerRegistry.GetChildRefComparer();
+            var privacy = (PrivacyEquality.PrivacyComparer)Comparers2.ComparerRegistry.GetChildRefComparer();
             if (!privacy.Equals(x.Privacy, y.Privacy))
                 return false;
 
@@ -113,7 +113,7 @@ namespace FactEquality
                 return hash;
             }
 
-            var places = (PlaceComparer)Comparers2.ComparerRegistry.GetCitationComparer();
+            var places = (PlaceEquality.PlaceComparer)Comparers2.ComparerRegistry.GetCitationComparer();
             Fnv1aHasher.Combine(ref hash, places.GetHashCode(x.PlaceDetails));
 
             if (x.IsLdsFact)
@@ -141,7 +141,7 @@ namespace FactEquality
             Fnv1aHasher.Combine(ref hash, addresses.GetHashCode(x.Address));
             Fnv1aHasher.Combine(ref hash, App.Comparers.ComparerRegistry.GetStringValueComparer().GetHashCode(x.Multimedia));
 
-            var privacy = (PrivacyComparer)Comparers2.ComparerRegistry.GetChildRefComparer();
+            var privacy = (PrivacyEquality.PrivacyComparer)Comparers2.ComparerRegistry.GetChildRefComparer();
             Fnv1aHasher.Combine(ref hash, privacy.GetHashCode(x.Privacy));
 
             // This branch must mirror the family and non-family age check in Equals.

@@ -6,7 +6,8 @@ namespace Comparers.Families
 {
     internal class FamilyComparer : ObjectBaseComparer<Family>
     {
-        private readonly CollectionComparer<ParentChildLink> childrenComparer;
+        private readonly CollectionComparer<ChildRelationship> childrenComparer;
+        private readonly SpouseRelationshipComparer spouseComparer = new SpouseRelationshipComparer(false);
 
         /// <summary>
         /// When checkId is true, child links are compared by id as well, so a family check with ids
@@ -15,7 +16,7 @@ namespace Comparers.Families
         public FamilyComparer(bool checkId = false)
         {
             CheckId = checkId;
-            childrenComparer = checkId ? ComparerRegistry.GetParentChildLinkIdComparer() : ComparerRegistry.GetParentChildLinkComparer();
+            childrenComparer = new CollectionComparer<ChildRelationship> { Comparer = new ChildRelationshipComparer(checkId) };
         }
 
         public override bool Equals(Family a, Family b)
@@ -28,7 +29,7 @@ namespace Comparers.Families
                     if (IsIdEqual(a, b))
                     {
                         // all created families that do not yet have been added will have that Id as well, so need to compare property values anyway
-                        if (Comparers2.ComparerRegistry.GetReferenceComparer().Equals(a.SpouseRelationship, b.SpouseRelationship))
+                        if (spouseComparer.Equals(a.SpouseRelationship, b.SpouseRelationship))
                         {
                             // Natural and non-biological children are compared as separate
                             // collections, so moving a link from one to the other makes the
@@ -56,7 +57,7 @@ namespace Comparers.Families
             // A null spouse relationship hashes as 0 rather than being passed to the reference
             // comparer.
             Fnv1aHasher.Combine(ref hash,
-                spouseLink == null ? 0 : Comparers2.ComparerRegistry.GetReferenceComparer().GetHashCode(a.SpouseRelationship));
+                spouseLink == null ? 0 : spouseComparer.GetHashCode(a.SpouseRelationship));
 
             Fnv1aHasher.Combine(ref hash, childrenComparer.GetHashCode(a.NaturalChildrenRels));
             Fnv1aHasher.Combine(ref hash, childrenComparer.GetHashCode(a.NonBiologicalChildrenRels));

@@ -9,7 +9,7 @@ namespace Telvozo.MyFamilyTree
 
         public AuthorSimilarityRanker()
         {
-            addressComparer = new AddressComparer();
+            addressComparer = new global::Comparers.Address.AddressComparer();
             authorComparer = new AuthorComparer();
         }
 

@@ -23,13 +23,13 @@ namespace Telvozo.MyFamilyTree
             if (a == null || b == null)
                 return false;
             // Multimedia is checked first; the other fields are checked only when it agrees.
-            if (!a.Multimedia.afph(b.Multimedia))
+            if (!multimediaComparer.Equals(a.Multimedia, b.Multimedia))
                 return false;
-            if (!a.Source.afuf(b.Source, false) || !a.Page.afuf(b.Page, false))
+            if (!a.Source.AreEqual(b.Source, false) || !a.Page.AreEqual(b.Page, false))
                 return false;
-            if (!a.Text.afuf(b.Text, false) || !notesComparer.Equals(a.Notes.Notes, b.Notes.Notes))
+            if (!a.Text.AreEqual(b.Text, false) || !notesComparer.Equals(a.Notes.Notes, b.Notes.Notes))
                 return false;
-            if (!a.Date.TextSummary.afuf(b.Date.TextSummary, false) || (a.Event != b.Event))
+            if (!a.Date.TextSummary.AreEqual(b.Date.TextSummary, false) || (a.Event != b.Event))
                 return false;
             return true;
         }

@@ -18,7 +18,7 @@ namespace Telvozo.MyFamilyTree
 					? false
 					: a.Tag.AreEqual(b.Tag)
 						? a.Data.AreEqual(b.Data)
-							? a.Level.AreEqual(b.Level)
+							? a.Level == b.Level
 							: false
 						: false;
 		}
@@ -29,7 +29,7 @@ namespace Telvozo.MyFamilyTree
 			{
 				int tagHash = string.IsNullOrEmpty(a.Tag) ? 0 : a.Tag.GetHashCode();
 				int dataHash = string.IsNullOrEmpty(a.Data) ? 0 : a.Data.GetHashCode();
-				int levelHash = string.IsNullOrEmpty(a.Level) ? 0 : a.Level.GetHashCode();
+				int levelHash = a.Level.GetHashCode();
 				var r = FNVHash.Offset;
 				// The order here differs from Equals. That is harmless only while all three fields
 				// feed both methods.

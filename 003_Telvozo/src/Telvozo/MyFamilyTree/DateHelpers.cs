@@ -756,6 +756,16 @@ namespace Telvozo.MyFamilyTree {
             return result;
         }
 
+        /// <summary>
+        /// A date counts for the privacy rules when it gives a first day and that day is not
+        /// later than today. A missing, open-ended or text-only date does not count.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        static internal bool IsWithinPrivacyPeriod(object date) {
+            var first = GetFirstFixedDate(date);
+            return first.HasValue && first.Value <= Today();
+        }
+
         #region Age calculation
 
         // The names the age calculation uses, on the calendar of the given descriptor.

@@ -36,10 +36,10 @@ namespace Telvozo.MyFamilyTree
 
             // The loose result (false) is tried in ranks 1 to 4; the result with true only comes
             // into play from rank 5 on.
-            bool namesSimilar = nameComparer.slw(a.PrimaryName, b.PrimaryName, false);
-            bool namesSimilarStrict = nameComparer.slw(a.PrimaryName, b.PrimaryName, true);
-            bool birthSimilar = dateComparer.slr(a.Birth.FactDate, b.Birth.FactDate);
-            bool deathSimilar = dateComparer.slr(a.Death.FactDate, b.Death.FactDate);
+            bool namesSimilar = nameComparer.Compare(a.PrimaryName, b.PrimaryName, false);
+            bool namesSimilarStrict = nameComparer.Compare(a.PrimaryName, b.PrimaryName, true);
+            bool birthSimilar = dateComparer.Compare(a.Birth.FactDate, b.Birth.FactDate);
+            bool deathSimilar = dateComparer.Compare(a.Death.FactDate, b.Death.FactDate);
             // Both birth and death dates must be similar for the full date match.
             bool datesSimilar = birthSimilar & deathSimilar;
 
@@ -70,8 +70,8 @@ namespace Telvozo.MyFamilyTree
             bool allNamesEqual = stringComparer.Equals(a.PrimaryName.Names, b.PrimaryName.Names);
             bool firstNameEqual = stringComparer.Equals(a.PrimaryName.FirstName, b.PrimaryName.FirstName);
             bool surnameEqual = stringComparer.Equals(a.PrimaryName.Surname, b.PrimaryName.Surname);
-            bool birthYearSimilar = yearComparer.qoa(a.Birth.FactDate, b.Birth.FactDate);
-            bool deathYearSimilar = yearComparer.qoa(a.Death.FactDate, b.Death.FactDate);
+            bool birthYearSimilar = yearComparer.AreSimilar(a.Birth.FactDate, b.Birth.FactDate);
+            bool deathYearSimilar = yearComparer.AreSimilar(a.Death.FactDate, b.Death.FactDate);
 
             // Any single relative group that passes afpg, or a fully dated person without
             // relatives, counts as strong.

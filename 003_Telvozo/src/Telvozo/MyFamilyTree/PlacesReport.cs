@@ -142,7 +142,7 @@ namespace Telvozo.MyFamilyTree
             {
                 // People whose place details fail the privacy check are left out entirely. The
                 // same gate is used in all four views.
-                if (PrivacyHelper.ArePlaceDetailsSecure(p))
+                if (PrivacyHelper.IsPersonVisible(p))
                 {
                     // A null result means the person has no fact with both latitude and longitude,
                     // so no journey element is added.
@@ -165,7 +165,7 @@ namespace Telvozo.MyFamilyTree
 
             foreach (Person p in persons)
             {
-                if (PrivacyHelper.ArePlaceDetailsSecure(p))
+                if (PrivacyHelper.IsPersonVisible(p))
                 {
                     string birthYear = string.Empty;
                     string deathYear = string.Empty;
@@ -215,7 +215,7 @@ namespace Telvozo.MyFamilyTree
 
             foreach (Person p in persons)
             {
-                if (PrivacyHelper.ArePlaceDetailsSecure(p))
+                if (PrivacyHelper.IsPersonVisible(p))
                 {
                     List<Fact> factsList = new List<Fact>();
                     // Only facts that have a place and a first date are kept, because the time
@@ -241,7 +241,7 @@ namespace Telvozo.MyFamilyTree
 
             foreach (Person p in persons)
             {
-                if (PrivacyHelper.ArePlaceDetailsSecure(p))
+                if (PrivacyHelper.IsPersonVisible(p))
                 {
                     List<Fact> factsList = new List<Fact>();
                     // This view does not need dates, so every fact that has a place description

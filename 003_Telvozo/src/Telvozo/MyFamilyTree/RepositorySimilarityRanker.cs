@@ -11,7 +11,7 @@ namespace Telvozo.MyFamilyTree
         public RepositorySimilarityRanker()
         {
             repositoryComparer = new RepositoryComparer();
-            addressComparer = new AddressComparer();
+            addressComparer = new global::Comparers.Address.AddressComparer();
             notesComparer = new ObjectCollectionComparer<Note>() { Comparer = new NoteComparer() };
         }
 

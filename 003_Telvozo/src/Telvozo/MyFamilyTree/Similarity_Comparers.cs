@@ -23,12 +23,12 @@ namespace Telvozo.MyFamilyTree
         {
             // Every one of the six name parts must be alike; a difference in any single part, even
             // nickname or suffix, makes the names differ.
-            if (a.Names.LikeLocalized(b.Names, ignoreCase) &&
-                a.Nickname.LikeLocalized(b.Nickname, ignoreCase) &&
-                a.Surname.LikeLocalized(b.Surname, ignoreCase) &&
-                a.Prefix.LikeLocalized(b.Prefix, ignoreCase) &&
-                a.Suffix.LikeLocalized(b.Suffix, ignoreCase) &&
-                a.SurnamePrefix.LikeLocalized(b.SurnamePrefix, ignoreCase))
+            if (StringExtensions.StringCompare(a.Names, b.Names, ignoreCase) &&
+                StringExtensions.StringCompare(a.Nickname, b.Nickname, ignoreCase) &&
+                StringExtensions.StringCompare(a.Surname, b.Surname, ignoreCase) &&
+                StringExtensions.StringCompare(a.Prefix, b.Prefix, ignoreCase) &&
+                StringExtensions.StringCompare(a.Suffix, b.Suffix, ignoreCase) &&
+                StringExtensions.StringCompare(a.SurnamePrefix, b.SurnamePrefix, ignoreCase))
             {
                 return true;
             }

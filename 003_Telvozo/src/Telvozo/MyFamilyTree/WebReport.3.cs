@@ -121,17 +121,17 @@ namespace Telvozo.MyFamilyTree
 
             // Each of the three privacy checks can veto the block on its own, and any one failing
             // returns null before dates are read.
-            if (!PrivacyHelper.IsAllowedToShowWorldHistoryReference(options.SelectedPerson))
+            if (!PrivacyHelper.IsPersonVisible(options.SelectedPerson))
             {
                 return null;
             }
 
-            if (!PrivacyHelper.IsAllowedToShowWorldHistory(options.SelectedPerson, false))
+            if (!PrivacyHelper.IsBirthInformationVisible(options.SelectedPerson, false))
             {
                 return null;
             }
 
-            if (!PrivacyHelper.IsAllowedToShowLifeDates(options.SelectedPerson, false))
+            if (!PrivacyHelper.IsDeathInformationVisible(options.SelectedPerson, false))
             {
                 return null;
             }

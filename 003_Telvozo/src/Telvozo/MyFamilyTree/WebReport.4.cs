@@ -27,7 +27,7 @@ namespace Telvozo.MyFamilyTree
 
 			person = this._options.SelectedPerson;
 
-			if (!PrivacyHelper.CanUserViewPersonNarrative(person))
+			if (!PrivacyHelper.IsPersonVisible(person))
 				return null;
 
 			html = RichTextHelper.ConvertToHtml(person.Story);

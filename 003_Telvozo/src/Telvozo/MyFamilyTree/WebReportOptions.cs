@@ -238,7 +238,7 @@ namespace Telvozo.MyFamilyTree
             // The order of these checks decides which rule wins. A person matched here keeps the
             // full name even if private. A private record is replaced by a placeholder before the
             // living check is reached.
-            if (PrivacyHelper.IsHideLivingPeople(person))
+            if (PrivacyHelper.IsPersonVisible(person))
             {
                 return NameFormatter.FormattedName(((Person)person).PrimaryName, nameType, false, false, "");
             }
