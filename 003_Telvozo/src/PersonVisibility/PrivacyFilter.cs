@@ -69,7 +69,7 @@ reportsHidePrivate = Telvozo.MyFamilyTree.Properties.Settings.Default.Reports_Hi
 /// DateHelper.bhyk or, when includeCustomAge is set, a custom age with prefix 0.
 /// </summary>
 private static IEnumerable<Fact> GetTaggedFacts(Person person, IEnumerable<string> tags, bool includeCustomAge) {
-return person.AllIndividualFacts.Where(f => tags.Contains(f.Tag) && (DateHelper.bhyk(f.FactDate.DisplayDate) || (includeCustomAge && f.AgeAtEvent.Kind == AgeAtEventKind.Custom && f.AgeAtEvent.Prefix == 0)) && f.IsPrimary);
+return person.AllIndividualFacts.Where(f => tags.Contains(f.Tag) && (DateHelper.IsFixedDate(f.FactDate.DisplayDate) || (includeCustomAge && f.AgeAtEvent.Kind == AgeAtEventKind.Custom && f.AgeAtEvent.Prefix == 0)) && f.IsPrimary);
 }
         internal static bool HasBirthDateText(object a, bool includeText = false) {
             if(!IsPrivatePerson(a)) {
@@ -78,9 +78,9 @@ return person.AllIndividualFacts.Where(f => tags.Contains(f.Tag) && (DateHelper.
             var person = (Person)a;
             var primaryFacts = GetTaggedFacts(person, primaryTags, true).ToList();
             var secondaryFacts = GetTaggedFacts(person, secondaryTags, true).ToList();
-            var datedPrimary = primaryFacts.Where(f => DateHelper.bhyk(f.FactDate.DisplayDate)).ToList();
+            var datedPrimary = primaryFacts.Where(f => DateHelper.IsFixedDate(f.FactDate.DisplayDate)).ToList();
             var customSecondary = secondaryFacts.Where(f => f.AgeAtEvent.Kind == AgeAtEventKind.Custom && f.AgeAtEvent.Prefix == AgeAtEventPrefix.Blank).ToList();
-            var datedSecondary = secondaryFacts.Where(f => DateHelper.bhyk(f.FactDate.DisplayDate)).ToList();
+            var datedSecondary = secondaryFacts.Where(f => DateHelper.IsFixedDate(f.FactDate.DisplayDate)).ToList();
             // For a deceased person with dated custom-age secondary facts, the answer follows the
             // death event's visibility, not the birth event's.
             if(!person.IsLiving && datedSecondary.Any() && customSecondary.Any()) {
@@ -110,9 +110,9 @@ return person.AllIndividualFacts.Where(f => tags.Contains(f.Tag) && (DateHelper.
             }
             var primaryFacts = GetTaggedFacts(person, primaryTags, true).ToList();
             var secondaryFacts = GetTaggedFacts(person, secondaryTags, true).ToList();
-            var datedPrimary = primaryFacts.Where(f => DateHelper.bhyk(f.FactDate.DisplayDate)).ToList();
+            var datedPrimary = primaryFacts.Where(f => DateHelper.IsFixedDate(f.FactDate.DisplayDate)).ToList();
             var customSecondary = secondaryFacts.Where(f => f.AgeAtEvent.Kind == AgeAtEventKind.Custom && f.AgeAtEvent.Prefix == AgeAtEventPrefix.Blank).ToList();
-            var datedSecondary = secondaryFacts.Where(f => DateHelper.bhyk(f.FactDate.DisplayDate)).ToList();
+            var datedSecondary = secondaryFacts.Where(f => DateHelper.IsFixedDate(f.FactDate.DisplayDate)).ToList();
             // Both events must be visible when dated primary and custom-age secondary facts exist
             // together.
             if(datedPrimary.Any() && customSecondary.Any()) {

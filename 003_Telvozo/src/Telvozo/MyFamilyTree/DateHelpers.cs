@@ -757,13 +757,12 @@ namespace Telvozo.MyFamilyTree {
         }
 
         /// <summary>
-        /// A date counts for the privacy rules when it gives a first day and that day is not
-        /// later than today. A missing, open-ended or text-only date does not count.
+        /// A date counts for the privacy rules when it gives a first day: a single day or a valid
+        /// range. A missing, open-ended, reversed or text-only date does not count.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         static internal bool IsWithinPrivacyPeriod(object date) {
-            var first = GetFirstFixedDate(date);
-            return first.HasValue && first.Value <= Today();
+            return GetFirstFixedDate(date).HasValue;
         }
 
         #region Age calculation
