@@ -756,6 +756,15 @@ namespace Telvozo.MyFamilyTree {
             return result;
         }
 
+        /// <summary>
+        /// A date counts for the privacy rules when it gives a first day: a single day or a valid
+        /// range. A missing, open-ended, reversed or text-only date does not count.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        static internal bool IsWithinPrivacyPeriod(object date) {
+            return GetFirstFixedDate(date).HasValue;
+        }
+
         #region Age calculation
 
         // The names the age calculation uses, on the calendar of the given descriptor.
