@@ -285,6 +285,13 @@ namespace Telvozo.MyFamilyTree
             DateSettingsChanged?.Invoke(this, EventArgs.Empty);
         }
 
+        public event EventHandler DateFormatterUpdated;
+
+        public void OnDateFormatterUpdated()
+        {
+            DateFormatterUpdated?.Invoke(this, EventArgs.Empty);
+        }
+
         public event EventHandler PhotoSettingsChanged;
 
         public void OnPhotoSettingsChanged()

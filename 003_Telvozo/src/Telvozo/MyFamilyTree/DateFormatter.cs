@@ -308,8 +308,8 @@ namespace Telvozo.MyFamilyTree
             UpdateDateFormatSettings();
 
             // If any of the settings has been changed, recalculate the parts
-            AppEventManager.Instance.DateLanguageChanged += OnDateLanguageChanged;
-            AppEventManager.Instance.DateFormatChanged += OnDateFormatChanged;
+            AppEventManager.Instance.CalendarSettingsChanged += OnDateLanguageChanged;
+            AppEventManager.Instance.DateSettingsChanged += OnDateFormatChanged;
         }
 
         /// <summary>
@@ -778,8 +778,8 @@ namespace Telvozo.MyFamilyTree
                 return string.Empty;
 
             Person individual = (Person)person;
-            bool showAge = ChartSettings.ShowAge;
-            bool showFullDates = ChartSettings.ShowFullDates;
+            bool showAge = ChartSettings.DisplayAges;
+            bool showFullDates = ChartSettings.ShowFullDate;
 
             // Without a reference point the age is calculated for the current time.
             double epoch = referenceEpoch ?? DateHelpers.Today();
