@@ -216,13 +216,13 @@ namespace Telvozo.MyFamilyTree
 			// trailing space.
 			if (item.Tag == "Birthday")
 			{
-				years = string.Format("- {0} years", AgeCalculator.GetAgeFromDates(this._options.CalendarDescriptor, item.CalculateYearOffset(), date).Years);
+				years = string.Format("- {0} years", AgeCalculator.CalculateAgeBetweenDates(this._options.CalendarDescriptor, item.CalculateYearOffset(), date).Years);
 				personSpouse = item.Person.PrimaryName.FirstNameSurname;
 				icon = "Images/Icons/Birthday.png";
 			}
 			else if (item.Tag == "Wedding")
 			{
-				years = string.Format("- {0} years", AgeCalculator.GetAgeFromDates(this._options.CalendarDescriptor, item.CalculateYearOffset(), date).Years);
+				years = string.Format("- {0} years", AgeCalculator.CalculateAgeBetweenDates(this._options.CalendarDescriptor, item.CalculateYearOffset(), date).Years);
 				personSpouse = string.Format("{0} & {1}", item.Person.PrimaryName.FirstNameSurname, item.Spouse.PrimaryName.FirstNameSurname);
 				icon = "Images/Icons/Wedding.png";
 			}

@@ -319,7 +319,7 @@ namespace Telvozo.MyFamilyTree
 		}
 
 		private dn<au<Person, Person>, Age> CreateNewPersonPairWithAge(au<Person, Person> pair)
-		{	return new dn<au<Person, Person>, Age>(pair, AgeCalculator.hsu(pair.p.BirthDate, pair.s.BirthDate, ((WebReportOptions)_options).CalendarDescriptor));
+		{	return new dn<au<Person, Person>, Age>(pair, AgeCalculator.CalculateDifference(pair.p.BirthDate, pair.s.BirthDate, ((WebReportOptions)_options).CalendarDescriptor));
 		}
 		#endregion
 		#region Helpers
