@@ -805,6 +805,23 @@ namespace Telvozo.MyFamilyTree {
         }
 
         #endregion Age calculation
+
+        #region Weeks
+
+        static internal int GetFirstDayOfWeek(CalendarDescriptor descriptor) => CalendarHelper.Get(descriptor).FirstDayOfWeek;
+
+        /// <summary>The length of a week in the given month; some calendars shorten the weeks of a month.</summary>
+        static internal int GetDaysInWeek(CalendarDescriptor descriptor, int month, int year) => CalendarHelper.Get(descriptor).NumberOfDaysOfWeek(year, month);
+
+        /// <summary>Every day of the month of date, from its first day.</summary>
+        static internal IEnumerable<Date> GetDaysInMonth(CalendarDescriptor descriptor, Date date) => DaysToEndOfMonth(descriptor, FirstDayOfMonth(descriptor, date));
+
+        static internal int GetDayOfWeek(CalendarDescriptor descriptor, double fixedDate) => (int)CalendarHelper.Get(descriptor).ModuloDaysInWeek(fixedDate);
+
+        /// <summary>The full name of the weekday, outside any month with days of its own.</summary>
+        static internal string GetDayOfWeekName(CalendarDescriptor descriptor, int dayOfWeek) => CalendarHelper.Get(descriptor).GetDayOfWeek(new Date(), dayOfWeek, "dddd", DateFormatter.TextOption.Localized);
+
+        #endregion Weeks
         #endregion Dates
     }
 }
