@@ -798,7 +798,39 @@ namespace Telvozo.MyFamilyTree {
         /// <summary>The day with the same month and day as fixedDate in the given year.</summary>
         static internal double? ToFirstDateOfYear(CalendarDescriptor descriptor, double fixedDate, double year) => CalendarHelper.Get(descriptor).GetJulianDayNumberInYear(fixedDate, year);
 
+        /// <summary>
+        /// A date whose first day is at most the maximum living age, in years, before today, so
+        /// it may belong to the life of someone still living.
+        /// </summary>
+        static internal bool IsWithinPrivacyPeriod(object date) {
+            double? first = GetFirstFixedDate(date);
+            return first.HasValue && YearAD(Today()) - YearAD(first.Value) <= Properties.Settings.Default.Ages_MaxLivingAge;
+        }
+
+        /// <summary>The day of fixedDate in the Gregorian calendar, as a DateTime.</summary>
+        static internal DateTime ToDateTime(double fixedDate) {
+            Date date = GetDate(CalendarDescriptor.GregorianCalendar, fixedDate);
+            return new DateTime((int)date.Year, (int)date.Month, (int)date.Day);
+        }
+
         #endregion Age calculation
+
+        #region Weeks
+
+        static internal int GetFirstDayOfWeek(CalendarDescriptor descriptor) => CalendarHelper.Get(descriptor).FirstDayOfWeek;
+
+        /// <summary>The length of a week in the given month; some calendars shorten the weeks of a month.</summary>
+        static internal int GetDaysInWeek(CalendarDescriptor descriptor, int month, int year) => CalendarHelper.Get(descriptor).NumberOfDaysOfWeek(year, month);
+
+        /// <summary>Every day of the month of date, from its first day.</summary>
+        static internal IEnumerable<Date> GetDaysInMonth(CalendarDescriptor descriptor, Date date) => DaysToEndOfMonth(descriptor, FirstDayOfMonth(descriptor, date));
+
+        static internal int GetDayOfWeek(CalendarDescriptor descriptor, double fixedDate) => (int)CalendarHelper.Get(descriptor).ModuloDaysInWeek(fixedDate);
+
+        /// <summary>The full name of the weekday, outside any month with days of its own.</summary>
+        static internal string GetDayOfWeekName(CalendarDescriptor descriptor, int dayOfWeek) => CalendarHelper.Get(descriptor).GetDayOfWeek(new Date(), dayOfWeek, "dddd", DateFormatter.TextOption.Localized);
+
+        #endregion Weeks
         #endregion Dates
     }
 }
