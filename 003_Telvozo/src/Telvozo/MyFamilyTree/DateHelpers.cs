@@ -798,15 +798,6 @@ namespace Telvozo.MyFamilyTree {
         /// <summary>The day with the same month and day as fixedDate in the given year.</summary>
         static internal double? ToFirstDateOfYear(CalendarDescriptor descriptor, double fixedDate, double year) => CalendarHelper.Get(descriptor).GetJulianDayNumberInYear(fixedDate, year);
 
-        /// <summary>
-        /// A date whose first day is at most the maximum living age, in years, before today, so
-        /// it may belong to the life of someone still living.
-        /// </summary>
-        static internal bool IsWithinPrivacyPeriod(object date) {
-            double? first = GetFirstFixedDate(date);
-            return first.HasValue && YearAD(Today()) - YearAD(first.Value) <= Properties.Settings.Default.Ages_MaxLivingAge;
-        }
-
         /// <summary>The day of fixedDate in the Gregorian calendar, as a DateTime.</summary>
         static internal DateTime ToDateTime(double fixedDate) {
             Date date = GetDate(CalendarDescriptor.GregorianCalendar, fixedDate);
