@@ -648,7 +648,7 @@ namespace ErrorReporting
 
 		internal static object LookupValue(object data, object publicKey, object mode)
 		{
-			return RsaCodec.EncryptWithRsa(data, publicKey, mode);
+			return RsaCodec.EncryptWithRsa((byte[])data, (string)publicKey, (string)mode);
 		}
 
 		internal static void ReleaseBuffer(object buffer)

@@ -24,6 +24,15 @@ internal sealed class SecureXmlCache<T> : IDisposable
     private readonly XmlSerializer serializer;
     private readonly byte[] keyBytes;
 
+    /// <summary>
+    /// The key is the text's UTF-16 bytes, as FileProtector takes it.
+    /// </summary>
+    internal SecureXmlCache(string key)
+    {
+        keyBytes = (byte[])BufferPool.cvpg(key);
+        serializer = new XmlSerializer(typeof(T));
+    }
+
     internal T Load(string fileToUnSecureDelegate)
     {
         // Verify that the manifest file exists.

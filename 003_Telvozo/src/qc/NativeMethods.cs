@@ -18,6 +18,20 @@ namespace qc
             DefaultToNearest = 2
         }
 
+        [Flags]
+        internal enum ConnectionState
+        {
+            Modem = 0x1,
+            Lan = 0x2,
+            Proxy = 0x4,
+            RasInstalled = 0x10,
+            Offline = 0x20,
+            Configured = 0x40
+        }
+
+        [DllImport("wininet.dll", SetLastError = true)]
+        internal static extern bool InternetGetConnectedState(ref ConnectionState flags, int reserved);
+
         internal enum OpenMode : uint
         {
             Normal = 0x80

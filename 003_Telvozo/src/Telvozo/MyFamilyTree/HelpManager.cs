@@ -71,10 +71,10 @@ namespace Telvozo.MyFamilyTree
             {
                 url = GetHelpString(feTarget);
                 if (url != null)
-                    InternetHelper.OpenInExternalBrowser(InternetHelper.DedicatedWebsiteUrl + url);
+                    InternetHelper.NavigateToWebsite(InternetHelper.DedicatedWebsiteUrl + url);
             }
             else
-                InternetHelper.OpenInExternalBrowser(InternetHelper.DedicatedWebsiteUrl);
+                InternetHelper.NavigateToWebsite(InternetHelper.DedicatedWebsiteUrl);
 
             // Marking the command handled stops it routing any further.
             e.Handled = true;

@@ -3,6 +3,8 @@ using System;
 using System.Net;
 using System.Text;
 using System.Windows;
+using qc;
+using static qc.NativeMethods;
 
 namespace Telvozo.MyFamilyTree
 {
@@ -11,6 +13,11 @@ namespace Telvozo.MyFamilyTree
     /// </summary>
     static class InternetHelper
     {
+        /// <summary>
+        /// The program's own website, under which the help pages lie.
+        /// </summary>
+        internal static string DedicatedWebsiteUrl => Resources.Website_MyFamilyTree;
+
         /// <summary>
         /// Visits a website with the default browser.
         /// </summary>

@@ -96,7 +96,7 @@ namespace Telvozo.MyFamilyTree
         static internal void Send()
         {
             // check if upload is possible and allowed
-            if (InternetHelper.CheckInternetConnection()
+            if (InternetHelper.IsInternetConnected()
              && Settings.Default.Permissions_EnableCrashReporting)
             {
                 // upload from memory

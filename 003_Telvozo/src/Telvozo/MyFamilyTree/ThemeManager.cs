@@ -202,7 +202,7 @@ namespace Telvozo.MyFamilyTree{
 				return;
 			}
 			isApplyingTheme = true;
-			FocusManager.ResetFocus();
+			FocusManager.SelectAllText();
 			EventHandler<EventArgs> handler = ThemeChanging;
 			if (handler != null){
 				handler(null, null);
@@ -220,7 +220,7 @@ namespace Telvozo.MyFamilyTree{
 			// colour brighter than 130 selects the light set under key -2; anything else selects
 			// the dark set under key -1.
 			if (SystemParameters.HighContrast){
-				LoadDictionaries(themeDictionaries[ColorExtensions.GetBrightness(SystemColors.WindowColor) > 130 ? -2 : -1]);
+				LoadDictionaries(themeDictionaries[ColorExtensions.ComputeBrightness(SystemColors.WindowColor) > 130 ? -2 : -1]);
 			}
 			else{
 				LoadDictionaries(themeDictionaries[(int)currentTheme]);

@@ -102,7 +102,7 @@ namespace Telvozo.MyFamilyTree
                 languagePackVersion = string.Format(CultureInfo.InvariantCulture, StringTable.Get(178540),
                     LocalizedResources.LanguagePackIdentifier.Split(new char[] { ' ' }).First());
             }
-            InternetHelper.OpenUrl(string.Format(CultureInfo.InvariantCulture, StringTable.Get(178556),
+            InternetHelper.NavigateToWebsite(string.Format(CultureInfo.InvariantCulture, StringTable.Get(178556),
                 Environment.Is64BitProcess ? StringTable.Get(35548) : string.Empty, applicationVersion, languagePackVersion));
         }
 
@@ -140,7 +140,7 @@ namespace Telvozo.MyFamilyTree
                 }
             }
 
-            if (!InternetHelper.IsInternetAvailable())
+            if (!InternetHelper.IsInternetConnected())
             {
                 return;
             }
