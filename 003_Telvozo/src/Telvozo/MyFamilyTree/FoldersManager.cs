@@ -182,7 +182,7 @@ namespace Telvozo.MyFamilyTree
             // app data, still in a subfolder named after the session id.
             if (OSInfo.IsRunningAsUwp)
             {
-                var uwpExtractDirectory = Path.Combine(StoreHelper.GetOutputPath(string.Empty), ExtractFolderName, _guid);
+                var uwpExtractDirectory = Path.Combine(global::Windows.Storage.ApplicationData.Current.LocalCacheFolder.Path, ExtractFolderName, _guid);
 
                 return Path.Combine(uwpExtractDirectory, extractFileName);
             }
