@@ -162,6 +162,14 @@ namespace Telvozo.MyFamilyTree
             return Path.Combine(LocalDataDirectory, (string)fileName);
         }
 
+        /// <summary>
+        /// A path below the user's Documents folder.
+        /// </summary>
+        internal static string Documents(object relativePath)
+        {
+            return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments), (string)relativePath);
+        }
+
         internal static string GetExtractTarget(object fileName)
         {
             // A freshly generated id is placed between the name and the extension. Two copies of

@@ -69,7 +69,7 @@ namespace Telvozo.MyFamilyTree
                         g.UpdateLayout();
                         bmp.Render(g);
 
-                        string FilePath = FoldersManager.GetNonExistingFolder(".png");
+                        string FilePath = FoldersManager.GetExtractTarget(".png");
                         
                         // Every tile is recorded at full size, including edge tiles. Drawing onto
                         // the Width by Height canvas cuts off whatever extends past it.

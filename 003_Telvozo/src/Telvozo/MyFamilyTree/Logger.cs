@@ -33,7 +33,7 @@ namespace Telvozo.MyFamilyTree
         static Logger()
         {
             // The log file sits beside the executable's name with a .log extension.
-            logFileName = FoldersManager.EnsureFile(Path.ChangeExtension(Physical.ExecutableName, @".log"));
+            logFileName = FoldersManager.GetCopyTarget(Path.ChangeExtension(Physical.ExecutableName, @".log"));
             logs = new Logs();
         }
 

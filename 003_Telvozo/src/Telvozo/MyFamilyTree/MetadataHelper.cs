@@ -35,7 +35,7 @@ namespace Telvozo.MyFamilyTree
                 }
             }
 
-            tempFilePath = FoldersManager.GetTemporalFile( filePathToRemove );
+            tempFilePath = FoldersManager.GetExtractTarget( filePathToRemove );
 
             // JPEG is filtered at byte level so pixel data is not re-encoded; other formats are
             // decoded and saved again, dropping metadata GDI+ does not carry over.

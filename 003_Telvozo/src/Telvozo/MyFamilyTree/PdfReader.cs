@@ -21,7 +21,7 @@ namespace Telvozo.MyFamilyTree
 			if (!OSInfo.RunningOnWin10)
 				return;
 
-			string sPdfiumPath = FoldersManager.PathDlls;
+			string sPdfiumPath = FoldersManager.ApplicationDirectory;
 			if (sPdfiumPath != null)
 			{
 				string sPdfium = Path.Combine(sPdfiumPath, "Telvozo.Pdfium.dll");

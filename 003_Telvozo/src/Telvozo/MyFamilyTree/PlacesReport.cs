@@ -45,7 +45,7 @@ namespace Telvozo.MyFamilyTree
                         // A new GUID folder under the storage folder keeps each export's files
                         // apart from other exports. Everything placed in it is packed into the
                         // archive and then deleted in the finally block.
-                        tempFolder = IOHelper.Combine(FoldersManager.GetStorageFolder(string.Empty), Guid.NewGuid().ToString(), createFolder: true);
+                        tempFolder = IOHelper.Combine(FoldersManager.GetCopyTarget(string.Empty), Guid.NewGuid().ToString(), createFolder: true);
 
                         // The KML is written inside the temporary folder under the archive's base
                         // name, with the XML extension in place of the archive extension.

@@ -40,7 +40,7 @@ namespace Telvozo.MyFamilyTree
 		private SearchResultsCache()
 		{
 			this.searchProvider = new SearchProvider();
-			this.path = (string)FoldersManager.agdq(GetString(135724));
+			this.path = (string)FoldersManager.GetCopyTarget(GetString(135724));
 			// Loading must come before expiry removal, since RemoveExpired reads Results.
 			this.Load();
 			this.RemoveExpired();

@@ -92,7 +92,7 @@ namespace Telvozo.MyFamilyTree {
                     fp.Height = size.Height;
                     fp.UpdateLayout();
 
-                    var fileTmp = FoldersManager.TempFileFolder("");
+                    var fileTmp = FoldersManager.GetExtractTarget("");
                     filelist.Add(fileTmp);
 
                     using (var doc = new XpsDocument(fileTmp, FileAccess.Write)) {
@@ -115,7 +115,7 @@ namespace Telvozo.MyFamilyTree {
                 var pp = new PrinterProperties();
                 pp.Description = System.IO.Path.GetFileName(Data.Instance.FileLoader.FullyQualifiedFileName);
                 pp.PrinterName = queue.FullName;
-                pp.ExchangeData = FoldersManager.TempFileFolder("");
+                pp.ExchangeData = FoldersManager.GetExtractTarget("");
                 using (var stream = new FileStream(pp.ExchangeData, FileMode.Create))
                     tkt.SaveTo(stream);
                 pp.XpsData.AddRange(filelist);
