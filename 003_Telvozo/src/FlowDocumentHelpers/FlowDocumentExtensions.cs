@@ -369,7 +369,7 @@ namespace FlowDocumentHelpers
             {
                 // Colours are applied only when high contrast is on; typography and hyperlink
                 // styling are applied in either case.
-                if (ThemeManager.Instance.UseHighContrast)
+                if (global::App.Theming.ThemeManager.Instance.UseHighContrast)
                     ApplyInlineColors(inlines[i], foreground, markedBackground, markedForeground);
                 ApplyTypography(inlines[i]);
             }

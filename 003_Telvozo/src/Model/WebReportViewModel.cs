@@ -361,7 +361,7 @@ namespace Model
             // X comes from the system DPI provider, while Y is derived from the main window's DPI.
             // Example: system 1.25 gives X 1.25, and window 1.5 with zoom 1.2 gives Y 1.8.
             DpiScaleX = systemDpi.DpiScaleX;
-            DpiScaleY = windowDpi.DpiScaleX * ThemeManager.ComputeZoomScale();
+            DpiScaleY = windowDpi.DpiScaleX * global::App.Theming.ThemeManager.ComputeZoomScale();
         }
     }
 }

@@ -99,7 +99,7 @@ namespace TreeDrawing
 		{
 			// High-contrast theme brushes are skipped while printing or exporting, so output uses
 			// the normal generation colours.
-			if ( ThemeManager.Instance.UseHighContrast && !IsActionIdle() )
+			if ( global::App.Theming.ThemeManager.Instance.UseHighContrast && !IsActionIdle() )
 			{
 				return GetHighContrastBrush(generation, index);
 			}

@@ -10,7 +10,7 @@ namespace Telvozo.MyFamilyTree
         public override Object Convert(Object value, Type targetType, Object parameter, CultureInfo culture)
         {
             // All radii derive from the theme text scale, so rounding grows with text size.
-            Double radius = ThemeManager.GetTextScale();
+            Double radius = global::App.Theming.ThemeManager.GetTextScale();
             // Inner corners are one unit tighter so they sit inside an outer border; e.g. a scale
             // of 3 gives 2, and 0.5 gives 0. A zero or negative scale yields 0.
             Double inner = radius > 0 ? radius - 0.5 - 0.5 : 0;
