@@ -19,7 +19,7 @@ namespace Telvozo.MyFamilyTree
 			string filePath;
 			PackagedFile file = null;
 
-			if (!FileExtensions.agch(media.acvs()))
+			if (!FileExtensions.FileExtensionFilter.IsNotExcludedExtension(media.acvs()))
 			{
 				kof(string.Format(Telvozo.MyFamilyTreeLocalization.Properties.Resources.Gedcom_FileNotSupported, media.acvs()), null);
 				return;
@@ -31,8 +31,8 @@ namespace Telvozo.MyFamilyTree
 			}
 
 			bool isPhoto = PackagedFile.acxd(filePath);
-			bool isAudioVideo = FileExtensions.agce(filePath);
-			bool isAttachment = FileExtensions.agch(filePath);
+			bool isAudioVideo = FileExtensions.FileExtensionFilter.IsSecondaryExtension(filePath);
+			bool isAttachment = FileExtensions.FileExtensionFilter.IsNotExcludedExtension(filePath);
 
 			try
 			{

@@ -569,7 +569,7 @@ namespace Telvozo.MyFamilyTree
                 // The && short-circuits, so the Multimedia lookup runs only for files whose name
                 // passes the extension check. person must be set before this is called, or a file
                 // that passes the check throws NullReferenceException.
-                return FileExtensions.agcg(file.FileName) && person.Multimedia.Contains(file.Id);
+                return FileExtensions.FileExtensionFilter.IsPrimaryExtension(file.FileName) && person.Multimedia.Contains(file.Id);
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]

@@ -301,7 +301,7 @@ namespace Telvozo.MyFamilyTree
                     // extension are accepted unchanged. The name is upper-cased before the
                     // comparison, so the expected-name constant must be upper-case or no file of
                     // that extension can ever be chosen.
-                    if (FileExtensions.HasExtension(fileName, Constants.CustomDialogExtension)
+                    if (FileExtensions.FileExtensionFilter.MatchesExtension(fileName, Constants.CustomDialogExtension)
                         && fileName?.ToUpperInvariant() != Constants.CustomDialogFileName)
                     {
                         // Cancelling keeps the dialog open, so the user must pick the expected

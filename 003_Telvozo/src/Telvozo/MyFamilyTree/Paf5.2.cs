@@ -131,12 +131,12 @@ namespace Telvozo.MyFamilyTree
 
                 // The name is checked before resolving and checked again after. A record whose
                 // file cannot be found on disk gets no map entry.
-                if (FileExtensions.IsSupportedFile(multimediaRecord.FileName))
+                if (FileExtensions.FileExtensionFilter.IsNotExcludedExtension(multimediaRecord.FileName))
                     if (IOHelper.TryResolveFilePath(multimediaRecord.FileName, lwe, out resolvedFilename))
                     {
                         hasPhotoFileExtension      = PackagedFile.IsPhotoFile(resolvedFilename);
-                        hasAudioFileExtension      = FileExtensions.IsAudioVideoFile(resolvedFilename);
-                        hasAttachmentFileExtension = FileExtensions.IsSupportedFile(resolvedFilename);
+                        hasAudioFileExtension      = FileExtensions.FileExtensionFilter.IsSecondaryExtension(resolvedFilename);
+                        hasAttachmentFileExtension = FileExtensions.FileExtensionFilter.IsNotExcludedExtension(resolvedFilename);
 
                         PackagedFile newPackagedFile = null;
                         // Constructing the file object can throw, for example on a file that

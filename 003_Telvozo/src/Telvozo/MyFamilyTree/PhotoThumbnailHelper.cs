@@ -30,7 +30,7 @@ namespace Telvozo.MyFamilyTree
                 if (new FileInfo((string)filePath).Length == 0)
                     return null;
 
-                if (!FileExtensions.IsPhotoFile(filePath))
+                if (!FileExtensions.FileExtensionFilter.IsPrimaryExtension(filePath))
                     return null;
             }
 

@@ -25,7 +25,7 @@ namespace Telvozo.MyFamilyTree
             // The file extension alone decides the output mode. A zipped file is a folder of KML
             // plus pin images packed together, and any other extension is written directly as a
             // single KML file.
-            bool zipped = FileExtensions.HasExtension(filePath, Settings.Default.MFTZExtension);
+            bool zipped = FileExtensions.FileExtensionFilter.MatchesExtension(filePath, Settings.Default.MFTZExtension);
             string tempFolder = string.Empty;
 
             try

@@ -108,7 +108,7 @@ namespace Telvozo.MyFamilyTree
 
             // Only .mftf and .mftf_history files are remembered; anything else leaves the list
             // shorter but unsaved.
-            if (!FileExtensions.CheckExtension(filePath, ".mftf") && !FileExtensions.CheckExtension(filePath, ".mftf_history"))
+            if (!FileExtensions.FileExtensionFilter.MatchesExtension(filePath, ".mftf") && !FileExtensions.FileExtensionFilter.MatchesExtension(filePath, ".mftf_history"))
                 return;
 
             // Index 0 is the most recent. With a limit of 5 and six entries after insertion,

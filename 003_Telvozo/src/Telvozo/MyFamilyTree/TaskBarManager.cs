@@ -122,7 +122,7 @@ namespace Telvozo.MyFamilyTree
 
 			foreach (var recentFile in RecentFilesManager.Instance.RecentFiles)
 			{
-				int iconIndex = FileExtensions.HasExtension(recentFile, FileExtensions.Gedcom) ? 6 : 3;
+				int iconIndex = FileExtensions.FileExtensionFilter.MatchesExtension(recentFile, FileExtensions.Gedcom) ? 6 : 3;
 				// The path is quoted so that paths with spaces reach the command line as one
 				// argument.
 				AddTask(_jumpList, Resources.JumpList_RecentFiles, Path.GetFileName(recentFile), recentFile, String.Format(CultureInfo.InvariantCulture, " /{0} \"{1}\"", CommandLine.Open.ShortName, recentFile), iconIndex);
