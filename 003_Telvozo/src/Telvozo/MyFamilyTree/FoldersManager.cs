@@ -162,6 +162,14 @@ namespace Telvozo.MyFamilyTree
             return Path.Combine(LocalDataDirectory, (string)fileName);
         }
 
+        /// <summary>
+        /// A path below the user's Documents folder.
+        /// </summary>
+        internal static string Documents(object relativePath)
+        {
+            return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments), (string)relativePath);
+        }
+
         internal static string GetExtractTarget(object fileName)
         {
             // A freshly generated id is placed between the name and the extension. Two copies of
@@ -182,7 +190,7 @@ namespace Telvozo.MyFamilyTree
             // app data, still in a subfolder named after the session id.
             if (OSInfo.IsRunningAsUwp)
             {
-                var uwpExtractDirectory = Path.Combine(StoreHelper.GetOutputPath(string.Empty), ExtractFolderName, _guid);
+                var uwpExtractDirectory = Path.Combine(global::Windows.Storage.ApplicationData.Current.LocalCacheFolder.Path, ExtractFolderName, _guid);
 
                 return Path.Combine(uwpExtractDirectory, extractFileName);
             }
