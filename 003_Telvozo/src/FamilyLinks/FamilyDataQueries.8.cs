@@ -10,6 +10,567 @@ namespace FamilyLinks
     {
         private sealed partial class DelegateCache
         {
+
+            #region Note report, first branches
+
+            internal IEnumerable<Note> GetFactNotes(PersonFactPair<Person, Fact> pair)
+            {
+                return pair.f.Notes.Notes;
+            }
+
+            internal LinkNotePair<PersonFactPair<Person, Fact>, Note> CreateFactNoteItem(PersonFactPair<Person, Fact> pair, Note note)
+            {
+                return new LinkNotePair<PersonFactPair<Person, Fact>, Note>(pair, note);
+            }
+
+            internal bool HasNonBlankFactNoteText(LinkNotePair<PersonFactPair<Person, Fact>, Note> pair)
+            {
+                return !string.IsNullOrWhiteSpace(pair.n.Text);
+            }
+
+            internal NoteReportViewModel ToFactNoteReport(LinkNotePair<PersonFactPair<Person, Fact>, Note> pair)
+            {
+                return new NoteReportViewModel()
+                {
+                    Note = pair.n,
+                    Name = pair.GetPair().p.PrimaryName.FullNamesFullSurname,
+                    Type = Resources.Type_Fact
+                };
+            }
+
+            internal bool IsIncludedPersonForFacts(Person person)
+            {
+                return PersonVisibility.PrivacyFilter.IsPrivatePerson(person);
+            }
+
+            internal IEnumerable<Fact> GetPersonFacts(Person person)
+            {
+                return person.AllIndividualFacts;
+            }
+
+            internal PersonFactPair2<Person, Fact> CreatePersonFact(Person person, Fact fact)
+            {
+                return new PersonFactPair2<Person, Fact>(person, fact);
+            }
+
+            internal IEnumerable<Association> GetFactAssociations(PersonFactPair2<Person, Fact> pair)
+            {
+                return pair.fact.Associations;
+            }
+
+            internal PersonFactAssociationPair<PersonFactPair2<Person, Fact>, Association> CreateFactAssociationItem(PersonFactPair2<Person, Fact> pair, Association association)
+            {
+                return new PersonFactAssociationPair<PersonFactPair2<Person, Fact>, Association>(pair, association);
+            }
+
+            internal IEnumerable<Note> GetAssociationNotes(PersonFactAssociationPair<PersonFactPair2<Person, Fact>, Association> pair)
+            {
+                return pair.a.Notes.Notes;
+            }
+
+            internal LinkNotePair<PersonFactAssociationPair<PersonFactPair2<Person, Fact>, Association>, Note> CreateAssociationNoteItem(PersonFactAssociationPair<PersonFactPair2<Person, Fact>, Association> pair, Note note)
+            {
+                return new LinkNotePair<PersonFactAssociationPair<PersonFactPair2<Person, Fact>, Association>, Note>(pair, note);
+            }
+
+            internal bool HasNonBlankAssociationNoteText(LinkNotePair<PersonFactAssociationPair<PersonFactPair2<Person, Fact>, Association>, Note> pair)
+            {
+                return !string.IsNullOrWhiteSpace(pair.n.Text);
+            }
+
+            internal NoteReportViewModel ToAssociationNoteReport(LinkNotePair<PersonFactAssociationPair<PersonFactPair2<Person, Fact>, Association>, Note> pair)
+            {
+                return new NoteReportViewModel()
+                {
+                    Note = pair.n,
+                    Name = pair.GetPair().daa().person.PrimaryName.FullNamesFullSurname,
+                    Type = Resources.Type_Association
+                };
+            }
+
+            internal bool IsIncludedPersonForAssociations(Person person)
+            {
+                return PersonVisibility.PrivacyFilter.IsPrivatePerson(person);
+            }
+
+            internal IEnumerable<Fact> GetPersonSecondaryFacts(Person person)
+            {
+                return person.AllIndividualFacts;
+            }
+
+            internal PersonFactPair<Person, Fact> CreatePersonSecondaryFact(Person person, Fact fact)
+            {
+                return new PersonFactPair<Person, Fact>(person, fact);
+            }
+
+            internal IEnumerable<Note> GetFactPlaceNotes(PersonFactPair<Person, Fact> pair)
+            {
+                return pair.f.PlaceDetails.Notes.Notes;
+            }
+
+            internal LinkNotePair<PersonFactPair<Person, Fact>, Note> CreateFactPlaceNoteItem(PersonFactPair<Person, Fact> pair, Note note)
+            {
+                return new LinkNotePair<PersonFactPair<Person, Fact>, Note>(pair, note);
+            }
+
+            internal bool HasNonBlankFactPlaceNoteText(LinkNotePair<PersonFactPair<Person, Fact>, Note> pair)
+            {
+                return !string.IsNullOrWhiteSpace(pair.n.Text);
+            }
+
+            internal NoteReportViewModel ToFactPlaceNoteReport(LinkNotePair<PersonFactPair<Person, Fact>, Note> pair)
+            {
+                return new NoteReportViewModel()
+                {
+                    Note = pair.n,
+                    Name = pair.GetPair().f.PlaceDetails.Description,
+                    Type = Resources.Type_Place
+                };
+            }
+
+            internal bool IsIncludedPersonForPlaces(Person person)
+            {
+                return PersonVisibility.PrivacyFilter.IsPrivatePerson(person);
+            }
+
+            internal IEnumerable<Note> GetPersonBiologyNotes(Person person)
+            {
+                return person.Biology.Notes.Notes;
+            }
+
+            internal PersonNamePair<Person, Note> CreatePersonNoteItem(Person person, Note note)
+            {
+                return new PersonNamePair<Person, Note>(person, note);
+            }
+
+            internal bool HasNonBlankPersonNoteText(PersonNamePair<Person, Note> pair)
+            {
+                return !string.IsNullOrWhiteSpace(pair.n.Text);
+            }
+
+            internal NoteReportViewModel ToBiologyNoteReport(PersonNamePair<Person, Note> pair)
+            {
+                return new NoteReportViewModel()
+                {
+                    Note = pair.n,
+                    Name = pair.p.PrimaryName.FullNamesFullSurname,
+                    Type = Resources.Type_Biology
+                };
+            }
+
+            internal bool IsIncludedPersonForBiology(Person person)
+            {
+                return PersonVisibility.PrivacyFilter.IsPrivatePerson(person);
+            }
+
+            internal IEnumerable<Name> GetPersonNames(Person person)
+            {
+                return person.Names;
+            }
+
+            internal EntityNote<Person, Name> CreatePersonNameItem(Person person, Name name)
+            {
+                return new EntityNote<Person, Name>(person, name);
+            }
+
+            internal IEnumerable<Note> GetPersonNameNotes(EntityNote<Person, Name> pair)
+            {
+                return pair.n.Notes.Notes;
+            }
+
+            internal LinkNotePair<EntityNote<Person, Name>, Note> CreatePersonNameNoteItem(EntityNote<Person, Name> pair, Note note)
+            {
+                return new LinkNotePair<EntityNote<Person, Name>, Note>(pair, note);
+            }
+
+            internal bool HasNonBlankPersonNameNoteText(LinkNotePair<EntityNote<Person, Name>, Note> pair)
+            {
+                return !string.IsNullOrWhiteSpace(pair.n.Text);
+            }
+
+            internal NoteReportViewModel ToPersonNameNoteReport(LinkNotePair<EntityNote<Person, Name>, Note> pair)
+            {
+                return new NoteReportViewModel()
+                {
+                    Note = pair.n,
+                    Name = pair.GetPair().n.FullNamesFullSurname,
+                    Type = Resources.Type_Name
+                };
+            }
+
+            /// <summary>
+            /// Both partners' full names, sorted and joined with a comma, as the relationship rows
+            /// below show them.
+            /// </summary>
+            private static string CoupleName(SpouseLink relationship)
+            {
+                return string.Join(", ", new List<string> {
+                        relationship.Person.PrimaryName.FullNamesFullSurname,
+                        relationship.Spouse.PrimaryName.FullNamesFullSurname
+                    }.OrderBy(NoteTextIdentity7 ?? (NoteTextIdentity7 = Instance.ReturnSelfRelation)));
+            }
+
+            internal bool IsIncludedSpouseLink(SpouseLink relationship)
+            {
+                return PersonVisibility.PrivacyFilter.IsPrivateSpouse(relationship);
+            }
+
+            internal IEnumerable<Note> GetSpouseLinkNotes(SpouseLink relationship)
+            {
+                return relationship.Notes.Notes;
+            }
+
+            internal EntityNote<SpouseLink, Note> CreateSpouseLinkNoteItem(SpouseLink relationship, Note note)
+            {
+                return new EntityNote<SpouseLink, Note>(relationship, note);
+            }
+
+            internal bool HasNonBlankSpouseLinkNoteText(EntityNote<SpouseLink, Note> pair)
+            {
+                return !string.IsNullOrWhiteSpace(pair.n.Text);
+            }
+
+            internal NoteReportViewModel ToSpouseLinkNoteReport(EntityNote<SpouseLink, Note> pair)
+            {
+                return new NoteReportViewModel()
+                {
+                    Note = pair.n,
+                    Name = CoupleName(pair.r),
+                    Type = Resources.Type_Relationship
+                };
+            }
+
+            internal bool IsIncludedSpouseAssociation(SpouseLink relationship)
+            {
+                return PersonVisibility.PrivacyFilter.IsPrivateSpouse(relationship);
+            }
+
+            internal IEnumerable<Association> GetSpouseLinkAssociations(SpouseLink relationship)
+            {
+                return relationship.Associations;
+            }
+
+            internal SpouseFactPair<SpouseLink, Association> CreateSpouseLinkAssociationItem(SpouseLink relationship, Association association)
+            {
+                return new SpouseFactPair<SpouseLink, Association>(relationship, association);
+            }
+
+            internal IEnumerable<Note> GetSpouseAssociationNotes(SpouseFactPair<SpouseLink, Association> pair)
+            {
+                return pair.f.Notes.Notes;
+            }
+
+            internal LinkNotePair<SpouseFactPair<SpouseLink, Association>, Note> CreateSpouseAssociationNoteItem(SpouseFactPair<SpouseLink, Association> pair, Note note)
+            {
+                return new LinkNotePair<SpouseFactPair<SpouseLink, Association>, Note>(pair, note);
+            }
+
+            internal bool HasNonBlankSpouseAssociationNoteText(LinkNotePair<SpouseFactPair<SpouseLink, Association>, Note> pair)
+            {
+                return !string.IsNullOrWhiteSpace(pair.n.Text);
+            }
+
+            internal NoteReportViewModel ToSpouseAssociationNoteReport(LinkNotePair<SpouseFactPair<SpouseLink, Association>, Note> pair)
+            {
+                return new NoteReportViewModel()
+                {
+                    Note = pair.n,
+                    Name = CoupleName(pair.GetPair().r),
+                    Type = Resources.Type_Association
+                };
+            }
+
+            internal bool IsIncludedSpouseFact(SpouseLink relationship)
+            {
+                return PersonVisibility.PrivacyFilter.IsPrivateSpouse(relationship);
+            }
+
+            internal IEnumerable<Fact> GetSpouseFacts(SpouseLink relationship)
+            {
+                return relationship.Facts;
+            }
+
+            internal SpouseFactPair<SpouseLink, Fact> CreateSpouseFactItem(SpouseLink relationship, Fact fact)
+            {
+                return new SpouseFactPair<SpouseLink, Fact>(relationship, fact);
+            }
+
+            internal IEnumerable<Note> GetSpouseFactNotes(SpouseFactPair<SpouseLink, Fact> pair)
+            {
+                return pair.f.Notes.Notes;
+            }
+
+            internal LinkNotePair<SpouseFactPair<SpouseLink, Fact>, Note> CreateSpouseFactNoteItem(SpouseFactPair<SpouseLink, Fact> pair, Note note)
+            {
+                return new LinkNotePair<SpouseFactPair<SpouseLink, Fact>, Note>(pair, note);
+            }
+
+            internal bool HasNonBlankSpouseFactNoteText(LinkNotePair<SpouseFactPair<SpouseLink, Fact>, Note> pair)
+            {
+                return !string.IsNullOrWhiteSpace(pair.n.Text);
+            }
+
+            internal NoteReportViewModel ToSpouseFactNoteReport(LinkNotePair<SpouseFactPair<SpouseLink, Fact>, Note> pair)
+            {
+                return new NoteReportViewModel()
+                {
+                    Note = pair.n,
+                    Name = CoupleName(pair.GetPair().r),
+                    Type = Resources.Type_Fact
+                };
+            }
+
+            internal bool IsIncludedSpouseFactAssociation(SpouseLink relationship)
+            {
+                return PersonVisibility.PrivacyFilter.IsPrivateSpouse(relationship);
+            }
+
+            internal IEnumerable<Fact> GetSpouseFactsForAssociations(SpouseLink relationship)
+            {
+                return relationship.Facts;
+            }
+
+            internal SpouseFactPair<SpouseLink, Fact> CreateSpouseFactForAssociation(SpouseLink relationship, Fact fact)
+            {
+                return new SpouseFactPair<SpouseLink, Fact>(relationship, fact);
+            }
+
+            internal IEnumerable<Association> GetSpouseFactAssociations(SpouseFactPair<SpouseLink, Fact> pair)
+            {
+                return pair.f.Associations;
+            }
+
+            internal PersonFactAssociationPair<SpouseFactPair<SpouseLink, Fact>, Association> CreateSpouseFactAssociationItem(SpouseFactPair<SpouseLink, Fact> pair, Association association)
+            {
+                return new PersonFactAssociationPair<SpouseFactPair<SpouseLink, Fact>, Association>(pair, association);
+            }
+
+            internal IEnumerable<Note> GetSpouseFactAssociationNotes(PersonFactAssociationPair<SpouseFactPair<SpouseLink, Fact>, Association> pair)
+            {
+                return pair.a.Notes.Notes;
+            }
+
+            internal LinkNotePair<PersonFactAssociationPair<SpouseFactPair<SpouseLink, Fact>, Association>, Note> CreateSpouseFactAssociationNoteItem(PersonFactAssociationPair<SpouseFactPair<SpouseLink, Fact>, Association> pair, Note note)
+            {
+                return new LinkNotePair<PersonFactAssociationPair<SpouseFactPair<SpouseLink, Fact>, Association>, Note>(pair, note);
+            }
+
+            internal bool HasNonBlankSpouseFactAssociationNoteText(LinkNotePair<PersonFactAssociationPair<SpouseFactPair<SpouseLink, Fact>, Association>, Note> pair)
+            {
+                return !string.IsNullOrWhiteSpace(pair.n.Text);
+            }
+
+            internal NoteReportViewModel ToSpouseFactAssociationNoteReport(LinkNotePair<PersonFactAssociationPair<SpouseFactPair<SpouseLink, Fact>, Association>, Note> pair)
+            {
+                return new NoteReportViewModel()
+                {
+                    Note = pair.n,
+                    Name = CoupleName(pair.GetPair().daa().r),
+                    Type = Resources.Type_Association
+                };
+            }
+
+            internal IEnumerable<Note> GetCitationNotes(Citation citation)
+            {
+                return citation.Notes.Notes;
+            }
+
+            internal EntityNote<Citation, Note> CreateCitationNoteItem(Citation citation, Note note)
+            {
+                return new EntityNote<Citation, Note>(citation, note);
+            }
+
+            internal bool HasNonBlankCitationNoteText(EntityNote<Citation, Note> pair)
+            {
+                return !string.IsNullOrWhiteSpace(pair.n.Text);
+            }
+
+            internal NoteReportViewModel ToCitationNoteReport(EntityNote<Citation, Note> pair)
+            {
+                return new NoteReportViewModel()
+                {
+                    Note = pair.n,
+                    Name = pair.r.DisplayTitle,
+                    Type = Resources.Type_Citation
+                };
+            }
+
+            internal IEnumerable<Note> GetAuthorNotes(Author author)
+            {
+                return author.Notes.Notes;
+            }
+
+            internal AuthorNotePair<Author, Note> CreateAuthorNoteItem(Author author, Note note)
+            {
+                return new AuthorNotePair<Author, Note>(author, note);
+            }
+
+            internal bool HasNonBlankAuthorNoteText(AuthorNotePair<Author, Note> pair)
+            {
+                return !string.IsNullOrWhiteSpace(pair.n.Text);
+            }
+
+            internal NoteReportViewModel ToAuthorNoteReport(AuthorNotePair<Author, Note> pair)
+            {
+                return new NoteReportViewModel()
+                {
+                    Note = pair.n,
+                    Name = pair.a.Name,
+                    Type = Resources.Type_Author
+                };
+            }
+
+            internal bool IsIncludedPersonForDirectAssociations(Person person)
+            {
+                return PersonVisibility.PrivacyFilter.IsPrivatePerson(person);
+            }
+
+            internal IEnumerable<Association> GetPersonDirectAssociations(Person person)
+            {
+                return person.Associations;
+            }
+
+            internal PersonFactPair<Person, Association> CreatePersonAssociation(Person person, Association association)
+            {
+                return new PersonFactPair<Person, Association>(person, association);
+            }
+
+            internal IEnumerable<Note> GetPersonAssociationNotes(PersonFactPair<Person, Association> pair)
+            {
+                return pair.f.Notes.Notes;
+            }
+
+            internal LinkNotePair<PersonFactPair<Person, Association>, Note> CreatePersonAssociationNoteItem(PersonFactPair<Person, Association> pair, Note note)
+            {
+                return new LinkNotePair<PersonFactPair<Person, Association>, Note>(pair, note);
+            }
+
+            internal bool HasNonBlankPersonAssociationNoteText(LinkNotePair<PersonFactPair<Person, Association>, Note> pair)
+            {
+                return !string.IsNullOrWhiteSpace(pair.n.Text);
+            }
+
+            internal NoteReportViewModel ToPersonAssociationNoteReport(LinkNotePair<PersonFactPair<Person, Association>, Note> pair)
+            {
+                return new NoteReportViewModel()
+                {
+                    Note = pair.n,
+                    Name = pair.GetPair().p.PrimaryName.FullNamesFullSurname,
+                    Type = Resources.Type_Association
+                };
+            }
+
+            internal IEnumerable<Note> GetSourceNotes(Source source)
+            {
+                return source.Notes.Notes;
+            }
+
+            internal SourceNotePair<Source, Note> CreateSourceNoteItem(Source source, Note note)
+            {
+                return new SourceNotePair<Source, Note>(source, note);
+            }
+
+            internal bool HasNonBlankSourceNoteText(SourceNotePair<Source, Note> pair)
+            {
+                return !string.IsNullOrWhiteSpace(pair.n.Text);
+            }
+
+            internal NoteReportViewModel ToSourceNoteReport(SourceNotePair<Source, Note> pair)
+            {
+                return new NoteReportViewModel()
+                {
+                    Note = pair.n,
+                    Name = SourceTitles.SourceTitleResolver.DisplayTitle(pair.s),
+                    Type = Resources.Type_Source
+                };
+            }
+
+            internal IEnumerable<Note> GetSourceDataNotes(Source source)
+            {
+                return source.DataNotes.Notes;
+            }
+
+            internal SourceNotePair<Source, Note> CreateSourceDataNoteItem(Source source, Note note)
+            {
+                return new SourceNotePair<Source, Note>(source, note);
+            }
+
+            internal bool HasNonBlankSourceDataNoteText(SourceNotePair<Source, Note> pair)
+            {
+                return !string.IsNullOrWhiteSpace(pair.n.Text);
+            }
+
+            internal NoteReportViewModel ToSourceDataNoteReport(SourceNotePair<Source, Note> pair)
+            {
+                return new NoteReportViewModel()
+                {
+                    Note = pair.n,
+                    Name = SourceTitles.SourceTitleResolver.DisplayTitle(pair.s),
+                    Type = Resources.Type_Source
+                };
+            }
+
+            internal IEnumerable<SourceRepositoryCitation> GetSourceRepositories(Source source)
+            {
+                return source.Repositories;
+            }
+
+            internal SourceRepositoryPair<Source, SourceRepositoryCitation> CreateSourceRepositoryItem(Source source, SourceRepositoryCitation citation)
+            {
+                return new SourceRepositoryPair<Source, SourceRepositoryCitation>(source, citation);
+            }
+
+            internal IEnumerable<Note> GetRepositoryCitationNotes(SourceRepositoryPair<Source, SourceRepositoryCitation> pair)
+            {
+                return pair.Item2.Notes.Notes;
+            }
+
+            internal LinkNotePair<SourceRepositoryPair<Source, SourceRepositoryCitation>, Note> CreateRepositoryCitationNoteItem(SourceRepositoryPair<Source, SourceRepositoryCitation> pair, Note note)
+            {
+                return new LinkNotePair<SourceRepositoryPair<Source, SourceRepositoryCitation>, Note>(pair, note);
+            }
+
+            internal bool HasNonBlankRepositoryCitationNoteText(LinkNotePair<SourceRepositoryPair<Source, SourceRepositoryCitation>, Note> pair)
+            {
+                return !string.IsNullOrWhiteSpace(pair.n.Text);
+            }
+
+            internal IEnumerable<Note> GetRepositoryNotes(Repository repository)
+            {
+                return repository.Notes.Notes;
+            }
+
+            internal EntityNote<Repository, Note> CreateRepositoryNoteItem(Repository repository, Note note)
+            {
+                return new EntityNote<Repository, Note>(repository, note);
+            }
+
+            internal bool HasNonBlankRepositoryNoteText(EntityNote<Repository, Note> pair)
+            {
+                return !string.IsNullOrWhiteSpace(pair.n.Text);
+            }
+
+            internal NoteReportViewModel ToRepositoryNoteReport(EntityNote<Repository, Note> pair)
+            {
+                return new NoteReportViewModel()
+                {
+                    Note = pair.n,
+                    Name = RepositoryTitles.RepositoryTitleResolver.DisplayTitle(pair.r),
+                    Type = Resources.Type_Repository
+                };
+            }
+
+            internal bool IsPackagedFileExportable(PackagedFile file)
+            {
+                return PersonVisibility.PrivacyFilter.IsPackagedFileHidden(file);
+            }
+
+            internal IEnumerable<Note> GetPackagedFileNotes(PackagedFile file)
+            {
+                return file.Notes.Notes;
+            }
+
+            #endregion
             #region Note report
 
             internal FileNotePair<PackagedFile, Note> CreatePackagedFileNotePair(PackagedFile file, Note note)
