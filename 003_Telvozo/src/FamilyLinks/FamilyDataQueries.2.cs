@@ -12,7 +12,7 @@ namespace FamilyLinks
         internal IEnumerable<LinkViewModel> GetAllLinks()
         {
             // A person with an empty NamesCollection produces no name entries.
-            var personNames = dataCollection.PeopleCollection
+            var personNames = ((DataCollection)dataCollection).PeopleCollection
                 .SelectMany(l => l.NamesCollection, (l, i) => new LinkViewModel
                 {
                     SourceControl = "PersonIndividual",
@@ -21,7 +21,7 @@ namespace FamilyLinks
                     TypeB = LinkElement.Name,
                     IdentityB = i.NameID
                 });
-            var personFacts = dataCollection.PeopleCollection
+            var personFacts = ((DataCollection)dataCollection).PeopleCollection
                 .SelectMany(l => l.FactsCollection, (l, i) => new LinkViewModel
                 {
                     SourceControl = "PersonIndividual",
@@ -34,7 +34,7 @@ namespace FamilyLinks
             // its fact. IdentityA holds the fact ID, not the person's, so the owning person is not
             // kept in the entry.
             var personFactAssociations = from l in
-                from l in dataCollection.PeopleCollection
+                from l in ((DataCollection)dataCollection).PeopleCollection
                 from item in l.FactsCollection
                 select new { l, item }
                 from i in l.item.AssociationsCollection
@@ -48,7 +48,7 @@ namespace FamilyLinks
                 };
             // OfType keeps only SpouseLink relationships; any other relationship kind contributes
             // no entries here or in the couple queries below.
-            var relationshipFacts = dataCollection.RelationshipCollection.OfType<SpouseLink>()
+            var relationshipFacts = ((DataCollection)dataCollection).RelationshipCollection.OfType<SpouseLink>()
                 .SelectMany(i => i.FactsCollection, (l, i) => new LinkViewModel
                 {
                     SourceControl = "GroupCouple",
@@ -61,7 +61,7 @@ namespace FamilyLinks
             // again the fact ID.
             var relationshipFactAssociations =
                 from l in
-                    from l in dataCollection.RelationshipCollection.OfType<SpouseLink>()
+                    from l in ((DataCollection)dataCollection).RelationshipCollection.OfType<SpouseLink>()
                     from item in l.FactsCollection
                     select new { l, item }
                 from i in l.item.AssociationsCollection
@@ -73,7 +73,7 @@ namespace FamilyLinks
                     TypeB = LinkElement.Association,
                     IdentityB = i.PersonID
                 };
-            var personAssociations = from item in dataCollection.PeopleCollection
+            var personAssociations = from item in ((DataCollection)dataCollection).PeopleCollection
                 from i in item.AssociationsCollection
                 select new LinkViewModel
                 {
@@ -85,19 +85,19 @@ namespace FamilyLinks
                 };
             // One lineage entry per person, even with no parents recorded. TypeB and IdentityB are
             // left at their defaults.
-            var parents = dataCollection.PeopleCollection.Select(l => new LinkViewModel
+            var parents = ((DataCollection)dataCollection).PeopleCollection.Select(l => new LinkViewModel
             {
                 SourceControl = "PersonLineage", IdentityA = l.ID,
                 TypeA = LinkElement.Person
             });
             // One lineage entry per couple, with TypeB and IdentityB left at their defaults.
-            var relationshipParents = dataCollection.RelationshipCollection.OfType<SpouseLink>().Select(l =>
+            var relationshipParents = ((DataCollection)dataCollection).RelationshipCollection.OfType<SpouseLink>().Select(l =>
                 new LinkViewModel
                 {
                     SourceControl = "GroupLineage", IdentityA = l.SpouseLinkID,
                     TypeA = LinkElement.SpouseLink
                 });
-            var relationshipAssociations = from item in dataCollection.RelationshipCollection.OfType<SpouseLink>()
+            var relationshipAssociations = from item in ((DataCollection)dataCollection).RelationshipCollection.OfType<SpouseLink>()
                 from i in item.AssociationsCollection
                 select new LinkViewModel
                 {
@@ -108,7 +108,7 @@ namespace FamilyLinks
                     IdentityB = i.PersonID
                 };
             // One entry per packaged file, with no linked element.
-            var packagedFiles = dataCollection.PackagedFileCollection.Select(l => new LinkViewModel
+            var packagedFiles = ((DataCollection)dataCollection).PackagedFileCollection.Select(l => new LinkViewModel
             {
                 SourceControl = "GroupMultimedia",
                 IdentityA = l.ID,

@@ -165,7 +165,7 @@ namespace FamilyLinks
 
             internal IEnumerable<Name> GetPersonNames(Person person)
             {
-                return person.Names;
+                return person.Names.Names;
             }
 
             internal EntityNote<Person, Name> CreatePersonNameItem(Person person, Name name)

@@ -105,7 +105,7 @@ namespace FamilyLinks
             // OrderBy is stable, so entries with equal LinkType and title keep the order in which
             // the sequences were appended above. The result is deferred: the sort runs when the
             // caller enumerates it, but the list itself is already filled here.
-            return allCitations.OrderBy(x => x.LinkType).ThenBy(x => x.Citation.Source.Title);
+            return allCitations.OrderBy(x => x.LinkType).ThenBy(x => x.Citation.DisplayTitle);
         }
     }
 }

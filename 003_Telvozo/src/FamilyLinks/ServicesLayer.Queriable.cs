@@ -18,7 +18,7 @@ namespace FamilyLinks
         /// </summary>
         public FamilyDataQueries(DataCollection dataCollection)
         {
-            Initialize();
+            Startup.Bootstrapper.Initialize();
             this.dataCollection = dataCollection;
         }
 
