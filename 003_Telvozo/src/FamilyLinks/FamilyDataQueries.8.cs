@@ -123,7 +123,7 @@ namespace FamilyLinks
                 return new NoteReportViewModel()
                 {
                     Note = pair.n,
-                    Name = pair.GetPair().f.PlaceDetails.Description,
+                    Name = pair.GetPair().p.PrimaryName.FullNamesFullSurname,
                     Type = Resources.Type_Place
                 };
             }
