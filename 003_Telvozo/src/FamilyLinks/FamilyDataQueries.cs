@@ -17,17 +17,17 @@ namespace FamilyLinks
             // with no citations, adds nothing. The nameof argument always resolves to the literal
             // "name".
             var a = ((DataCollection)(this.dataCollection)).PeopleCollection.SelectMany(
-                                                person => person.Names,
+                                                person => person.Names.Names,
                                                 (person, name) => new { person, name })
                                              .SelectMany(
-                                                    pair => pair.name.Citations,
+                                                    pair => pair.name.Citations.Citations,
                                                     (pair, citation) => pair.person.CreateViewModel(citation, pair.name,
                                                     nameof(pair.name)));
             var b = ((DataCollection)(this.dataCollection)).PeopleCollection.SelectMany(
                                                 person => person.Facts,
                                                 (person, fact) => new { person, fact })
                                             .SelectMany(
-                                                   pair => pair.fact.Citations,
+                                                   pair => pair.fact.Citations.Citations,
                                                    (pair, citation) => pair.person.CreateViewModel(citation, pair.fact,
                                                    nameof(pair.fact)));
             // Citations here sit one level deeper, on the associations of a person's fact. The
@@ -39,13 +39,13 @@ namespace FamilyLinks
                                                     pair => pair.fact.Associations,
                                                     (pair, association) => new { fact = pair, association })
                                              .SelectMany(
-                                                    pair => pair.association.Citations,
+                                                    pair => pair.association.Citations.Citations,
                                                     (pair, citation) => pair.fact.person.CreateViewModel(citation, pair.fact.fact,
                                                     pair.association, nameof(pair.fact.fact), nameof(pair.association)));
             var d = ((DataCollection)(this.dataCollection)).RelationshipCollection.OfType<SpouseLink>()
                     .SelectMany(spouseLink => spouseLink.Facts,
                                   (spouseLink, fact) => new { spouseLink, fact })
-                .SelectMany(pair => pair.fact.Citations,
+                .SelectMany(pair => pair.fact.Citations.Citations,
                         (pair, citation) => pair.spouseLink.CreateViewModel(citation, pair.fact,
                            nameof(pair.fact)));
             var e = ((DataCollection)(this.dataCollection)).RelationshipCollection.OfType<SpouseLink>()
@@ -53,38 +53,38 @@ namespace FamilyLinks
                                   (spouseLink, fact) => new { spouseLink, fact })
                     .SelectMany(pair => pair.fact.Associations,
                                   (pair, association) => new { pair.spouseLink, pair.fact, association })
-                    .SelectMany(pair => pair.association.Citations,
+                    .SelectMany(pair => pair.association.Citations.Citations,
                    (pair, citation) => pair.spouseLink.CreateViewModel(citation, pair.fact, pair.association,
                            nameof(pair.fact), nameof(pair.association)));
             // Citations attached directly to the person have no owning item, so null is passed in
             // its place.
             var f = ((DataCollection)(this.dataCollection)).PeopleCollection.SelectMany(
-                                                person => person.Citations,
+                                                person => person.Citations.Citations,
                                                 (person, citation) => person.CreateViewModel(citation, null,
                                                 nameof(person)));
             var g = ((DataCollection)(this.dataCollection)).PeopleCollection.SelectMany(
                                                 person => person.Associations,
                                                 (person, association) => new { person, association })
                                              .SelectMany(
-                                                    pair => pair.association.Citations,
+                                                    pair => pair.association.Citations.Citations,
                                                     (pair, citation) => pair.person.CreateViewModel(citation, pair.association,
                                                     nameof(pair.association)));
             // Only SpouseLink relationships are searched; OfType skips every other relationship
             // kind and any null entries.
             var i = ((DataCollection)(this.dataCollection)).RelationshipCollection.OfType<SpouseLink>()
-                        .SelectMany(spouseLink => spouseLink.Citations,
+                        .SelectMany(spouseLink => spouseLink.Citations.Citations,
                        (spouseLink, citation) => spouseLink.CreateViewModel(citation, null,
                            nameof(spouseLink)));
             var j = ((DataCollection)(this.dataCollection)).RelationshipCollection.OfType<SpouseLink>()
                     .SelectMany(spouseLink => spouseLink.Associations,
                                   (spouseLink, association) => new { spouseLink, association })
-                    .SelectMany(pair => pair.association.Citations,
+                    .SelectMany(pair => pair.association.Citations.Citations,
                     (pair, citation) => pair.spouseLink.CreateViewModel(citation, pair.association,
                            nameof(pair.association)));
             // File citations use the overload without an owning item, since the file itself is the
             // owner.
             var k = ((DataCollection)(this.dataCollection)).PackagedFileCollection.SelectMany(
-                                                packagedFile => packagedFile.Citations,
+                                                packagedFile => packagedFile.Citations.Citations,
                                                 (packagedFile, citation) => packagedFile.CreateViewModel(citation,
                                                 nameof(packagedFile)));
 
