@@ -21,15 +21,13 @@ namespace FamilyLinks
                                                 (person, name) => new { person, name })
                                              .SelectMany(
                                                     pair => pair.name.Citations.Citations,
-                                                    (pair, citation) => pair.person.CreateViewModel(citation, pair.name,
-                                                    nameof(pair.name)));
+                                                    (pair, citation) => DelegateCache.Instance.NameLinkViewModel(new PersonNamePair<Person, Name>(pair.person, pair.name), citation));
             var b = ((DataCollection)(this.dataCollection)).PeopleCollection.SelectMany(
                                                 person => person.Facts,
                                                 (person, fact) => new { person, fact })
                                             .SelectMany(
                                                    pair => pair.fact.Citations.Citations,
-                                                   (pair, citation) => pair.person.CreateViewModel(citation, pair.fact,
-                                                   nameof(pair.fact)));
+                                                   (pair, citation) => DelegateCache.Instance.FactLinkViewModel(new PersonFactPair<Person, Fact>(pair.person, pair.fact), citation));
             // Citations here sit one level deeper, on the associations of a person's fact. The
             // view model receives both the fact and the association so the link can name the path.
             var c = ((DataCollection)(this.dataCollection)).PeopleCollection.SelectMany(
@@ -40,53 +38,45 @@ namespace FamilyLinks
                                                     (pair, association) => new { fact = pair, association })
                                              .SelectMany(
                                                     pair => pair.association.Citations.Citations,
-                                                    (pair, citation) => pair.fact.person.CreateViewModel(citation, pair.fact.fact,
-                                                    pair.association, nameof(pair.fact.fact), nameof(pair.association)));
+                                                    (pair, citation) => DelegateCache.Instance.AssociationLinkViewModel(new PersonFactAssociationPair<PersonFactPair<Person, Fact>, Association>(new PersonFactPair<Person, Fact>(pair.fact.person, pair.fact.fact), pair.association), citation));
             var d = ((DataCollection)(this.dataCollection)).RelationshipCollection.OfType<SpouseLink>()
                     .SelectMany(spouseLink => spouseLink.Facts,
                                   (spouseLink, fact) => new { spouseLink, fact })
                 .SelectMany(pair => pair.fact.Citations.Citations,
-                        (pair, citation) => pair.spouseLink.CreateViewModel(citation, pair.fact,
-                           nameof(pair.fact)));
+                        (pair, citation) => DelegateCache.Instance.SpouseFactLinkViewModel(new SpouseFactPair<SpouseLink, Fact>(pair.spouseLink, pair.fact), citation));
             var e = ((DataCollection)(this.dataCollection)).RelationshipCollection.OfType<SpouseLink>()
                     .SelectMany(spouseLink => spouseLink.Facts,
                                   (spouseLink, fact) => new { spouseLink, fact })
                     .SelectMany(pair => pair.fact.Associations,
                                   (pair, association) => new { pair.spouseLink, pair.fact, association })
                     .SelectMany(pair => pair.association.Citations.Citations,
-                   (pair, citation) => pair.spouseLink.CreateViewModel(citation, pair.fact, pair.association,
-                           nameof(pair.fact), nameof(pair.association)));
+                   (pair, citation) => DelegateCache.Instance.SpouseAssociationLinkViewModel(new PersonFactAssociationPair<SpouseFactPair<SpouseLink, Fact>, Association>(new SpouseFactPair<SpouseLink, Fact>(pair.spouseLink, pair.fact), pair.association), citation));
             // Citations attached directly to the person have no owning item, so null is passed in
             // its place.
             var f = ((DataCollection)(this.dataCollection)).PeopleCollection.SelectMany(
                                                 person => person.Citations.Citations,
-                                                (person, citation) => person.CreateViewModel(citation, null,
-                                                nameof(person)));
+                                                (person, citation) => DelegateCache.Instance.PersonLinkViewModel(person, citation));
             var g = ((DataCollection)(this.dataCollection)).PeopleCollection.SelectMany(
                                                 person => person.Associations,
                                                 (person, association) => new { person, association })
                                              .SelectMany(
                                                     pair => pair.association.Citations.Citations,
-                                                    (pair, citation) => pair.person.CreateViewModel(citation, pair.association,
-                                                    nameof(pair.association)));
+                                                    (pair, citation) => DelegateCache.Instance.PersonAssociationLinkViewModel(new PersonAssociationPair<Person, Association>(pair.person, pair.association), citation));
             // Only SpouseLink relationships are searched; OfType skips every other relationship
             // kind and any null entries.
             var i = ((DataCollection)(this.dataCollection)).RelationshipCollection.OfType<SpouseLink>()
                         .SelectMany(spouseLink => spouseLink.Citations.Citations,
-                       (spouseLink, citation) => spouseLink.CreateViewModel(citation, null,
-                           nameof(spouseLink)));
+                       (spouseLink, citation) => DelegateCache.Instance.SpouseLinkLinkViewModel(spouseLink, citation));
             var j = ((DataCollection)(this.dataCollection)).RelationshipCollection.OfType<SpouseLink>()
                     .SelectMany(spouseLink => spouseLink.Associations,
                                   (spouseLink, association) => new { spouseLink, association })
                     .SelectMany(pair => pair.association.Citations.Citations,
-                    (pair, citation) => pair.spouseLink.CreateViewModel(citation, pair.association,
-                           nameof(pair.association)));
+                    (pair, citation) => DelegateCache.Instance.SpouseLinkAssociationLinkViewModel(new SpouseAssociationPair<SpouseLink, Association>(pair.spouseLink, pair.association), citation));
             // File citations use the overload without an owning item, since the file itself is the
             // owner.
             var k = ((DataCollection)(this.dataCollection)).PackagedFileCollection.SelectMany(
                                                 packagedFile => packagedFile.Citations.Citations,
-                                                (packagedFile, citation) => packagedFile.CreateViewModel(citation,
-                                                nameof(packagedFile)));
+                                                (packagedFile, citation) => DelegateCache.Instance.PackagedFileLinkViewModel(packagedFile, citation));
 
             // Every query above is lazy; nothing walks the collections until AddRange enumerates
             // it, so the tree is read at this point, not where each query is declared.
