@@ -13,105 +13,105 @@ namespace FamilyLinks
         {
             // A person with an empty NamesCollection produces no name entries.
             var personNames = ((DataCollection)dataCollection).PeopleCollection
-                .SelectMany(l => l.NamesCollection, (l, i) => new LinkViewModel
+                .SelectMany(l => l.Names.Names, (l, i) => new LinkViewModel
                 {
                     SourceControl = "PersonIndividual",
-                    IdentityA = l.ID,
+                    IdentityA = l.Id,
                     TypeA = LinkElement.Person,
                     TypeB = LinkElement.Name,
-                    IdentityB = i.NameID
+                    IdentityB = i.Id
                 });
             var personFacts = ((DataCollection)dataCollection).PeopleCollection
-                .SelectMany(l => l.FactsCollection, (l, i) => new LinkViewModel
+                .SelectMany(l => l.Facts, (l, i) => new LinkViewModel
                 {
                     SourceControl = "PersonIndividual",
-                    IdentityA = l.ID,
+                    IdentityA = l.Id,
                     TypeA = LinkElement.Person,
                     TypeB = LinkElement.Fact,
-                    IdentityB = i.FactID
+                    IdentityB = i.Id
                 });
             // Pairs each person with each of their facts first, so the association can be tied to
             // its fact. IdentityA holds the fact ID, not the person's, so the owning person is not
             // kept in the entry.
             var personFactAssociations = from l in
                 from l in ((DataCollection)dataCollection).PeopleCollection
-                from item in l.FactsCollection
+                from item in l.Facts
                 select new { l, item }
-                from i in l.item.AssociationsCollection
+                from i in l.item.Associations
                 select new LinkViewModel
                 {
                     SourceControl = "PersonIndividual",
-                    IdentityA = l.item.FactID,
+                    IdentityA = l.item.Id,
                     TypeA = LinkElement.Fact,
                     TypeB = LinkElement.Association,
-                    IdentityB = i.PersonID
+                    IdentityB = i.PersonId
                 };
             // OfType keeps only SpouseLink relationships; any other relationship kind contributes
             // no entries here or in the couple queries below.
             var relationshipFacts = ((DataCollection)dataCollection).RelationshipCollection.OfType<SpouseLink>()
-                .SelectMany(i => i.FactsCollection, (l, i) => new LinkViewModel
+                .SelectMany(i => i.Facts, (l, i) => new LinkViewModel
                 {
                     SourceControl = "GroupCouple",
-                    IdentityA = l.SpouseLinkID,
+                    IdentityA = l.Id,
                     TypeA = LinkElement.SpouseLink,
                     TypeB = LinkElement.Fact,
-                    IdentityB = i.FactID
+                    IdentityB = i.Id
                 });
             // Same fact-then-association flattening as for people, but over couples; IdentityA is
             // again the fact ID.
             var relationshipFactAssociations =
                 from l in
                     from l in ((DataCollection)dataCollection).RelationshipCollection.OfType<SpouseLink>()
-                    from item in l.FactsCollection
+                    from item in l.Facts
                     select new { l, item }
-                from i in l.item.AssociationsCollection
+                from i in l.item.Associations
                 select new LinkViewModel
                 {
                     SourceControl = "GroupCouple",
-                    IdentityA = l.item.FactID,
+                    IdentityA = l.item.Id,
                     TypeA = LinkElement.Fact,
                     TypeB = LinkElement.Association,
-                    IdentityB = i.PersonID
+                    IdentityB = i.PersonId
                 };
             var personAssociations = from item in ((DataCollection)dataCollection).PeopleCollection
-                from i in item.AssociationsCollection
+                from i in item.Associations
                 select new LinkViewModel
                 {
                     SourceControl = "PersonIndividual",
-                    IdentityA = item.ID,
+                    IdentityA = item.Id,
                     TypeA = LinkElement.Person,
                     TypeB = LinkElement.Association,
-                    IdentityB = i.PersonID
+                    IdentityB = i.PersonId
                 };
             // One lineage entry per person, even with no parents recorded. TypeB and IdentityB are
             // left at their defaults.
             var parents = ((DataCollection)dataCollection).PeopleCollection.Select(l => new LinkViewModel
             {
-                SourceControl = "PersonLineage", IdentityA = l.ID,
+                SourceControl = "PersonLineage", IdentityA = l.Id,
                 TypeA = LinkElement.Person
             });
             // One lineage entry per couple, with TypeB and IdentityB left at their defaults.
             var relationshipParents = ((DataCollection)dataCollection).RelationshipCollection.OfType<SpouseLink>().Select(l =>
                 new LinkViewModel
                 {
-                    SourceControl = "GroupLineage", IdentityA = l.SpouseLinkID,
+                    SourceControl = "GroupLineage", IdentityA = l.Id,
                     TypeA = LinkElement.SpouseLink
                 });
             var relationshipAssociations = from item in ((DataCollection)dataCollection).RelationshipCollection.OfType<SpouseLink>()
-                from i in item.AssociationsCollection
+                from i in item.Associations
                 select new LinkViewModel
                 {
                     SourceControl = "GroupCouple",
-                    IdentityA = item.SpouseLinkID,
+                    IdentityA = item.Id,
                     TypeA = LinkElement.SpouseLink,
                     TypeB = LinkElement.Association,
-                    IdentityB = i.PersonID
+                    IdentityB = i.PersonId
                 };
             // One entry per packaged file, with no linked element.
             var packagedFiles = ((DataCollection)dataCollection).PackagedFileCollection.Select(l => new LinkViewModel
             {
                 SourceControl = "GroupMultimedia",
-                IdentityA = l.ID,
+                IdentityA = l.Id,
                 TypeA = LinkElement.PackagedFile
             });
 
