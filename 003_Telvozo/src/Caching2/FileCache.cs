@@ -132,7 +132,7 @@ namespace Caching2
         /// <summary>Hex SHA-512 of the path, used as the instance key for the file.</summary>
         private static string HashPath(string path)
         {
-            using (SHA512 sha = Sha512Provider.cvip.Invoke())
+            using (SHA512 sha = Sha512Provider.Factory.Invoke())
             {
                 byte[] hash = sha.ComputeHash(Encoding.UTF8.GetBytes(path ?? string.Empty));
                 StringBuilder builder = new StringBuilder();

@@ -392,6 +392,22 @@ namespace StringExtensions
             return result;
         }
 
+        internal static int CountCharBetween(this char[] s, int startIndex, int endIndex, char c)
+        {
+            int result = 0;
+
+            // Both ends are inclusive, so endIndex must be less than s.Length.
+            for (int index = startIndex; index <= endIndex; index++)
+            {
+                if (s[index] == c)
+                {
+                    result++;
+                }
+            }
+
+            return result;
+        }
+
         internal static string ReplaceRange(this string source, int startIndex, int length, string replace)
         {
             StringBuilder sb;
