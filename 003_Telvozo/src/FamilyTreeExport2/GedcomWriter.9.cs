@@ -317,7 +317,7 @@ namespace FamilyTreeExport2
                 AttributeRecord secondRecord = new AttributeRecord();
                 // The id is read through GetFamilyId here, while the first record reads family.Id
                 // directly. Both records are meant to name the same family.
-                this.SetFamilyId(secondRecord, GetFamilyId(family));
+                SetFamilyId(secondRecord, GetFamilyId(family));
                 object secondSpouseLink = ResolveSpouse(relationship, secondParent);
                 secondRecord.Notes = (secondSpouseLink == null) ? null : Enumerable.ToList<Note>(((FamilySpouseLink)secondSpouseLink).Notes.Notes);
                 AddToListMap<AttributeRecord>(secondParent.Id, secondRecord, this.GetFamilyLinks());
