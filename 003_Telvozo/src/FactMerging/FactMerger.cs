@@ -81,7 +81,7 @@ internal class FactMerger
       // target.
       if (factCounter == 0)
       {
-        CollectionExtensions.AddRange<CustomUniqueId>(target.CustomIds, source.CustomIds);
+        global::CollectionUtilities.CollectionExtensions.AddRange<CustomUniqueId>(target.CustomIds, source.CustomIds);
         target.Address.Details = source.Address.Details;
         target.FactDate = source.FactDate;
         ++factCounter;
@@ -91,7 +91,7 @@ internal class FactMerger
     }
     else
     {
-      CollectionExtensions.AddRange<CustomUniqueId>(target.CustomIds, source.CustomIds);
+      global::CollectionUtilities.CollectionExtensions.AddRange<CustomUniqueId>(target.CustomIds, source.CustomIds);
       target.Address.Phone = StringHelpers.JoinNonBlankValues(StringTable.cwao(20150), new string[2]
       {
         target.Address.Phone,

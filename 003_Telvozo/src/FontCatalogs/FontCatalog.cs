@@ -246,7 +246,7 @@ namespace FontCatalogs
         {
             // Any theme font other than the three dyslexia-friendly ones, including values added
             // later, maps to DefaultFont.
-            switch (ThemeManager.CurrentFont)
+            switch (global::App.Theming.ThemeManager.CurrentFont)
             {
                 case AppFont.Adys:
                     return AdysFont;
