@@ -1,0 +1,49 @@
+using App.Calendars;
+using Telvozo.MyFamilyTree;
+using Xunit;
+
+namespace Telvozo.Tests
+{
+	// Converting a day between calendars through the converters the program's registry hands
+	// out: to a fixed day number in one calendar and back out in another.
+	public class CalendarConversionTests
+	{
+		static CalendarDate Convert(CalendarDescriptor from, CalendarDate date, CalendarDescriptor to)
+		{
+			double day = CalendarRegistry.GetCalendarSystem(from).ToJulianDay(date);
+			return CalendarRegistry.GetCalendarSystem(to).FromJulianDay(day);
+		}
+
+		static void AssertDate(int year, int month, int day, CalendarDate date)
+		{
+			Assert.Equal(new[] { year, month, day }, new[] { date.Year, date.Month, date.Day });
+		}
+
+		[Fact]
+		public void ConvertsFirstJanuary2000BetweenGregorianAndOtherCalendars()
+		{
+			CalendarDate newYear2000 = new CalendarDate(2000, 1, 1);
+			Assert.Equal(730120d, CalendarRegistry.GetCalendarSystem(CalendarDescriptor.GregorianCalendar).ToJulianDay(newYear2000));
+
+			AssertDate(1999, 12, 19, Convert(CalendarDescriptor.GregorianCalendar, newYear2000, CalendarDescriptor.JulianCalendar));
+			// 23 Tevet 5760; months count from Nisan, so Tevet is month 10.
+			AssertDate(5760, 10, 23, Convert(CalendarDescriptor.GregorianCalendar, newYear2000, CalendarDescriptor.HebrewCalendar));
+			// 24 Ramadan 1420.
+			AssertDate(1420, 9, 24, Convert(CalendarDescriptor.GregorianCalendar, newYear2000, CalendarDescriptor.LunarHijriCalendar));
+			// 11 Dey 1378.
+			AssertDate(1378, 10, 11, Convert(CalendarDescriptor.GregorianCalendar, newYear2000, CalendarDescriptor.AstronomicalSolarHijriCalendar));
+
+			// And back: 1 Tishri 5760 was 11 September 1999.
+			AssertDate(1999, 9, 11, Convert(CalendarDescriptor.HebrewCalendar, new CalendarDate(5760, 7, 1), CalendarDescriptor.GregorianCalendar));
+		}
+
+		// The Julian calendar has a leap day every fourth year, century years included; the
+		// Gregorian calendar skips it in 1900.
+		[Fact]
+		public void JulianKeepsTheCenturyLeapDayThatGregorianDrops()
+		{
+			AssertDate(1900, 3, 13, Convert(CalendarDescriptor.JulianCalendar, new CalendarDate(1900, 2, 29), CalendarDescriptor.GregorianCalendar));
+			AssertDate(1900, 3, 1, Convert(CalendarDescriptor.GregorianCalendar, new CalendarDate(1900, 3, 14), CalendarDescriptor.JulianCalendar));
+		}
+	}
+}

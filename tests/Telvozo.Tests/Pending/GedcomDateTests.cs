@@ -1,0 +1,26 @@
+using Telvozo.MyFamilyTree;
+using Xunit;
+
+namespace Telvozo.Tests
+{
+	// Reading a GEDCOM date: the keywords and month names are plain in the parser, so the
+	// descriptor and the parts can be checked; the written form comes from hidden format strings.
+	public class GedcomDateTests
+	{
+		[Fact]
+		public void ParsesQualifiedAndRangeDatesIntoTheirParts()
+		{
+			CustomDate about = GedcomDateHelper.GedcomToDate("ABT 5 MAY 1900");
+			Assert.Equal(DateDescriptor.About, about.DateDescriptor);
+			Assert.Equal(CalendarDescriptor.GregorianCalendar, about.CalendarType);
+			Assert.Equal(new int?[] { 1900, 5, 5 }, new int?[] { about.StartYear, about.StartMonth, about.StartDay });
+
+			CustomDate between = GedcomDateHelper.GedcomToDate("BET 1850 AND 1860");
+			Assert.Equal(DateDescriptor.Range, between.DateDescriptor);
+			Assert.Equal(new int?[] { 1850, 1860 }, new int?[] { between.StartYear, between.EndYear });
+
+			CustomDate text = GedcomDateHelper.GedcomToDate("sometime in spring");
+			Assert.Equal(DateDescriptor.TextOnly, text.DateDescriptor);
+		}
+	}
+}
