@@ -16,7 +16,7 @@ namespace Telvozo.MyFamilyTree
     /// then tell how it went. They run at once, or in the background for the loader of the open
     /// tree.
     /// </summary>
-    public class FileLoader : PropertyChangedBase, IDisposable
+    public partial class FileLoader : PropertyChangedBase, IDisposable
     {
         /// <summary>
         /// Name of the tree's database inside the working folder.
@@ -487,11 +487,19 @@ namespace Telvozo.MyFamilyTree
                 File.Copy(this.fullyQualifiedFileName, this.backupFileName, true);
                 // The upgrade opens the database itself.
                 this.CloseDatabase();
-                global::FamilyTreeExport3.FamilyTreeExporter.ExportTree(family, this, version, this.workingFolder);
+                this.Upgrade(family, version);
                 this.OpenDatabase();
             }
             return family;
         }
+
+        /// <summary>
+        /// The readers of other programs' files (FileLoader.Import.cs) and the upgrade of an older
+        /// tree file (FileLoader.Upgrade.cs); each comes into the build once the code it calls does.
+        /// </summary>
+        partial void ReadFile(string fileName, DatabaseFileType fileType, Encoding encoding, string logName, DataCollection family, ref bool read);
+
+        partial void Upgrade(DataCollection family, double version);
 
         /// <summary>
         /// Reads a file of another program by the reader of its type; null when the reader fails
@@ -507,65 +515,8 @@ namespace Telvozo.MyFamilyTree
             this.OpenDatabase();
 
             var family = new DataCollection();
-            bool read;
-            switch (fileType)
-            {
-                case DatabaseFileType.Gedcom1:
-                    read = global::GedcomImport3.GedcomImporter.ImportFile(fileName, encoding, family, logName);
-                    break;
-                case DatabaseFileType.Zedcom:
-                    read = global::Contacts.GedcomImporter.ImportFile(fileName, Path.GetDirectoryName(fileName), family, encoding, logName);
-                    break;
-                case DatabaseFileType.Gedcom:
-                case DatabaseFileType.Gedcom2:
-                case DatabaseFileType.Gedcom21to54:
-                case DatabaseFileType.Gedcom55:
-                case DatabaseFileType.Gedcom551:
-                case DatabaseFileType.Gedcom555:
-                case DatabaseFileType.Gedcom56:
-                case DatabaseFileType.GedcomUnknown:
-                case DatabaseFileType.FTWText:
-                    read = global::FamilyTreeExport.RecordReader.ImportGedcom(fileName, encoding, family, logName);
-                    break;
-                case DatabaseFileType.Gedcom70:
-                case DatabaseFileType.GedZip:
-                case DatabaseFileType.GedcomMyFamilyTree:
-                    read = global::Gedcom.Export.GedcomImporter.TryImport(fileName, encoding, family, logName);
-                    break;
-                case DatabaseFileType.Paf2:
-                    read = Paf2.ImportPaf2(fileName, family);
-                    break;
-                case DatabaseFileType.Paf3to4:
-                    read = global::FamilyTreeImport4.Accessors2.LoadDatabase(fileName, family);
-                    break;
-                case DatabaseFileType.Paf5:
-                    read = Paf5.lwq(fileName, family);
-                    break;
-                case DatabaseFileType.Aq2:
-                case DatabaseFileType.Aq3to11:
-                case DatabaseFileType.Aq12to15:
-                case DatabaseFileType.Aq16:
-                    read = global::FamilyTree.Import.FamilyTreeImporter.Load(fileName, family);
-                    break;
-                case DatabaseFileType.Fhs:
-                    read = global::FamilyTree.Import2.DatabaseFileReader.TryLoadFiles(fileName, family, encoding);
-                    break;
-                case DatabaseFileType.FTW:
-                    read = global::FamilyTree.Storage.FamilyTreeBuilder.LoadFamilyTree(fileName, family, encoding);
-                    break;
-                case DatabaseFileType.FamilyShow1to2:
-                    read = global::FamilyShowImport.FamilyArchiveImporter.ImportFamilyArchive(fileName, this.workingFolder, 2, family, this.database);
-                    break;
-                case DatabaseFileType.FamilyShow3:
-                    read = global::FamilyShowImport.FamilyArchiveImporter.ImportFamilyArchive(fileName, this.workingFolder, 3, family, this.database);
-                    break;
-                case DatabaseFileType.Gaia:
-                    read = global::FamilyTreeImport2.FamilyTreeImporter.ImportFamilyTree(fileName, family);
-                    break;
-                default:
-                    read = false;
-                    break;
-            }
+            bool read = false;
+            this.ReadFile(fileName, fileType, encoding, logName, family, ref read);
             return read ? family : null;
         }
 
