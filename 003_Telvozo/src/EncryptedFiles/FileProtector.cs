@@ -21,7 +21,7 @@ internal abstract class FileProtector
     // algorithm.
     internal static void WriteProtectedFile(object source, object destination, object key)
     {
-        FileAvailabilityChecker.RecordFileUsage(destination);
+        FileAvailabilityChecker.RecordFileUsage((string) destination);
         using (var deriver = new KeyDeriver((byte[]) BufferPool.cvpg(key), StringTable.cwao(324950)))
         {
             using (var output = new FileStream((string) destination, FileMode.Create))

@@ -1,4 +1,5 @@
 using System;
+using System.Security.Cryptography;
 using System.Text;
 using App.Security.Hmac;
 using Encryption.Base;
@@ -20,6 +21,23 @@ namespace Encryption.Payload
         private static readonly Func<byte[], int, string, string, byte[]> AuthenticationKeyFunc;
 
         private static readonly Func<byte[], byte[], int, int, byte[]> MasterKeyFunc;
+
+        static PayloadCipher()
+        {
+            // The format 1 header that HeaderReader looks for at byte 64.
+            LockObject = new byte[] { 0x50, 0x43, 0x42, 0x01, 0xD7, 0x2E, 0x93, 0x4B, 0x61, 0xF8, 0x0C, 0xA5, 0x3A, 0x87, 0xE2, 0x19, 0xBE, 0x54, 0x0D, 0x76, 0xC3, 0x28, 0x9F, 0x4A, 0xE0, 0x15, 0x6C, 0xB9, 0x82, 0x37, 0xFD, 0x5E };
+            EncryptionKeyFunc = KeyDeriver.Default.DeriveEncryptionKey;
+            AuthenticationKeyFunc = KeyDeriver.Default.DeriveAuthenticationKey;
+            MasterKeyFunc = KeyDeriver.Default.DeriveMasterKey;
+        }
+
+        /// <summary>
+        /// Decrypting: signature, header, salt and IV are read from the start of the file.
+        /// </summary>
+        internal PayloadCipher(byte[] password, string context, string path)
+            : base(password, context, path, () => new AesCryptoServiceProvider(), HmacProvider.HmacSha512Factory, MasterKeyFunc, EncryptionKeyFunc, AuthenticationKeyFunc)
+        {
+        }
 
         /// <summary>
         /// Supplies the three derivation steps: a PBKDF2 master key, then HMAC-SHA512-based subkeys

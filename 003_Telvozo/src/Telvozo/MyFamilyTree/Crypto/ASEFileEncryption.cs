@@ -17,8 +17,8 @@ namespace Telvozo.MyFamilyTree.Crypto
         internal static void EncryptFile(object sourceFile, object destinationFile, object password)
         {
             // Hands the destination path to aagn before it is opened for writing.
-            OneDriveFilesOnDemandHelper.aagn(destinationFile);
-            EncryptionOptionsV7 options = new EncryptionOptionsV7(CryptoExtensions.aphg(password), (string)MyFamilyTreeLocalization.Localization.Get(191472));
+            OneDriveFilesOnDemandHelper.ModifyOneDriveFilesOnDemandAttributes(destinationFile);
+            EncryptionOptionsV7 options = new EncryptionOptionsV7(CryptoExtensions.ToUnicodeByteArray(password), (string)MyFamilyTreeLocalization.Localization.Get(191472));
 
             try
             {
@@ -27,15 +27,15 @@ namespace Telvozo.MyFamilyTree.Crypto
                 {
                     // Reserves apcw() zero bytes at the start of the file; the hash is written
                     // over them once the rest of the file is complete.
-                    dest.Write(new byte[options.apcw()], 0, options.apcw());
+                    dest.Write(new byte[options.HMACSize], 0, options.HMACSize);
 
-                    dest.Write(options.Header, 0, options.apcu());
-                    dest.Write(options.apca(), 0, options.apcs());
-                    dest.Write(options.IV, 0, options.apcm());
+                    dest.Write(options.Header, 0, options.PrefixSize);
+                    dest.Write(options.Salt, 0, options.SaltSize);
+                    dest.Write(options.IV, 0, options.IVSize);
 
                     // The encryptor writes straight after the header, salt and IV, so decryption
                     // must start at the same offset, apde().
-                    CryptoStream encrypt = new CryptoStream(dest, options.apdh().CreateEncryptor(), CryptoStreamMode.Write);
+                    CryptoStream encrypt = new CryptoStream(dest, options.Algorithm.CreateEncryptor(), CryptoStreamMode.Write);
                     src.CopyTo(encrypt);
                     // Writes the final padded block before dest closes; without it the tail of the
                     // plaintext would be missing.
@@ -51,16 +51,16 @@ namespace Telvozo.MyFamilyTree.Crypto
                     signedFile = new FileStream((string)destinationFile, FileMode.Open);
                     // Only bytes after the reserved area are hashed, so writing the hash into that
                     // area does not change it.
-                    signedFile.Seek(options.apcw(), SeekOrigin.Begin);
+                    signedFile.Seek(options.HMACSize, SeekOrigin.Begin);
 
                     byte[] hash = null;
 
-                    hash = options.apdf().ComputeHash(signedFile);
+                    hash = options.Hmac.ComputeHash(signedFile);
 
                     signedFile.Seek(0, SeekOrigin.Begin);
                     // Exactly apcw() hash bytes are written, filling the space reserved at the
                     // start.
-                    signedFile.Write(hash, 0, options.apcw());
+                    signedFile.Write(hash, 0, options.HMACSize);
                     signedFile.Flush();
                 }
                 finally
@@ -114,11 +114,11 @@ namespace Telvozo.MyFamilyTree.Crypto
                     }
                 }
 
-                options = new EncryptionOptionsV6(CryptoExtensions.aphg(password), PasswordToUse, (string)filename);
+                options = new EncryptionOptionsV6(CryptoExtensions.ToUnicodeByteArray(password), PasswordToUse, (string)filename);
             }
             else
             {
-                options = new EncryptionOptionsV7(CryptoExtensions.aphg(password), (string)MyFamilyTreeLocalization.Localization.Get(191472), (string)filename);
+                options = new EncryptionOptionsV7(CryptoExtensions.ToUnicodeByteArray(password), (string)MyFamilyTreeLocalization.Localization.Get(191472), (string)filename);
             }
 
             try
@@ -127,7 +127,7 @@ namespace Telvozo.MyFamilyTree.Crypto
                 {
                     // A file shorter than the header cannot hold data; the output path is passed
                     // to afxr before returning false.
-                    if (src.Length < options.apde())
+                    if (src.Length < options.EncryptionHeaderSize)
                     {
                         IOHelper.DeleteFile((string)decryptedPath);
                         return false;
@@ -135,18 +135,18 @@ namespace Telvozo.MyFamilyTree.Crypto
 
                     // The stored hash is read from before this offset, so the hash here covers
                     // only the bytes after it.
-                    src.Seek(options.apcw(), SeekOrigin.Begin);
+                    src.Seek(options.HMACSize, SeekOrigin.Begin);
 
                     // The hash is checked before anything is decrypted, so data that fails the
                     // check never reaches decryptedPath.
-                    if (!CryptoExtensions.ConstantTimeEquals(options.apdf().ComputeHash(src), options.apce()))
+                    if (!CryptoExtensions.ConstantTimeEquals(options.Hmac.ComputeHash(src), options.DerivedKeyA))
                     {
                         IOHelper.DeleteFile((string)decryptedPath);
                         return false;
                     }
 
-                    src.Seek(options.apde(), SeekOrigin.Begin);
-                    CryptoStream decrypt = new CryptoStream(src, options.apdh().CreateDecryptor(), CryptoStreamMode.Read);
+                    src.Seek(options.EncryptionHeaderSize, SeekOrigin.Begin);
+                    CryptoStream decrypt = new CryptoStream(src, options.Algorithm.CreateDecryptor(), CryptoStreamMode.Read);
 
                     using (FileStream dest = new FileStream((string)decryptedPath, FileMode.Create))
                     {
@@ -186,11 +186,11 @@ namespace Telvozo.MyFamilyTree.Crypto
             {
                 // When no version 6 password is given, the resource string 191472 is used as the
                 // default.
-                options = new EncryptionOptionsV6(CryptoExtensions.aphg(password), pasw ?? (string)MyFamilyTreeLocalization.Localization.Get(191472), (string)filename);
+                options = new EncryptionOptionsV6(CryptoExtensions.ToUnicodeByteArray(password), pasw ?? (string)MyFamilyTreeLocalization.Localization.Get(191472), (string)filename);
             }
             else
             {
-                options = new EncryptionOptionsV7(CryptoExtensions.aphg(password), (string)MyFamilyTreeLocalization.Localization.Get(191472), (string)filename);
+                options = new EncryptionOptionsV7(CryptoExtensions.ToUnicodeByteArray(password), (string)MyFamilyTreeLocalization.Localization.Get(191472), (string)filename);
             }
 
             try
@@ -199,14 +199,14 @@ namespace Telvozo.MyFamilyTree.Crypto
                 // false.
                 using (FileStream src = new FileStream((string)filename, FileMode.Open, FileAccess.ReadWrite, FileShare.Read))
                 {
-                    if (src.Length < options.apde())
+                    if (src.Length < options.EncryptionHeaderSize)
                     {
                         return false;
                     }
 
-                    src.Seek(options.apcw(), SeekOrigin.Begin);
+                    src.Seek(options.HMACSize, SeekOrigin.Begin);
 
-                    if (!CryptoExtensions.ConstantTimeEquals(options.apdf().ComputeHash(src), options.apce()))
+                    if (!CryptoExtensions.ConstantTimeEquals(options.Hmac.ComputeHash(src), options.DerivedKeyA))
                     {
                         return false;
                     }

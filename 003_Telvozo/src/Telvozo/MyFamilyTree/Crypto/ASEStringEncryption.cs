@@ -19,31 +19,31 @@ namespace Telvozo.MyFamilyTree.Crypto
                 MemoryStream output = new MemoryStream();
                 try
                 {
-                    // Reserve options.apcw() zero bytes at the start as a placeholder for the
+                    // Reserve options.HMACSize zero bytes at the start as a placeholder for the
                     // keyed hash. The hash can only be computed once the cipher text exists.
-                    WriteToStream(output, new byte[options.apcw()], 0, options.apcw());
+                    WriteToStream(output, new byte[options.HMACSize], 0, options.HMACSize);
                     // Layout after the placeholder: header, then salt, then IV, each written with
                     // the length options reports for it. A reader must use the same order and
                     // sizes.
-                    WriteToStream(output, options.Header, 0, options.apcu());
-                    WriteToStream(output, options.apca(), 0, options.apcs());
-                    WriteToStream(output, options.IV, 0, options.apcm());
+                    WriteToStream(output, options.Header, 0, options.PrefixSize);
+                    WriteToStream(output, options.Salt, 0, options.SaltSize);
+                    WriteToStream(output, options.IV, 0, options.IVSize);
                     // The crypto stream is not disposed here, because disposing it would also
                     // close the output stream that is still read below.
-                    CryptoStream cryptoStream = new CryptoStream(output, (ICryptoTransform)CreateEncryptor(options.apdh()), CryptoStreamMode.Write);
+                    CryptoStream cryptoStream = new CryptoStream(output, (ICryptoTransform)CreateEncryptor(options.Algorithm), CryptoStreamMode.Write);
                     WriteToStream(cryptoStream, plainBytes, 0, plainBytes.Length);
                     // The final padded block must be written before the hash is taken. Without it
                     // the last cipher block would be missing from both the hash and the output.
                     FlushFinalBlock(cryptoStream);
                     // Hash everything after the placeholder: header, salt, IV and cipher text. The
-                    // first options.apcw() bytes are excluded, since they are the slot the hash
+                    // first options.HMACSize bytes are excluded, since they are the slot the hash
                     // goes into.
-                    SeekStream(output, options.apcw(), SeekOrigin.Begin);
-                    byte[] hash = (byte[])ComputeHash(options.apdf(), output);
+                    SeekStream(output, options.HMACSize, SeekOrigin.Begin);
+                    byte[] hash = (byte[])ComputeHash(options.Hmac, output);
                     SeekStream(output, 0, SeekOrigin.Begin);
                     // Overwrite the zero placeholder in place. This keeps the total length
                     // unchanged, and the hash always sits at offset 0 of the package.
-                    WriteToStream(output, hash, 0, options.apcw());
+                    WriteToStream(output, hash, 0, options.HMACSize);
                     FlushStream(output);
                     // ToArray returns the whole buffer whatever the current position, so the seek
                     // to 0 does not truncate the result.

@@ -22,6 +22,17 @@ namespace Telvozo.MyFamilyTree.Crypto
         private byte[] XmlEncryptionPassword;
 
         /// <summary>
+        /// Keeps the password as UTF-16 bytes and a serializer for <typeparamref name="T"/>.
+        /// </summary>
+        /// <param name="key">The password.</param>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal ASEXmlEncryption(string key)
+        {
+            this.XmlEncryptionPassword = CryptoExtensions.ToUnicodeByteArray(key);
+            this.XmlEncryptionSerializer = new XmlSerializer(typeof(T));
+        }
+
+        /// <summary>
         /// Reads and decrypts a file at location <paramref name="filename"/>.
         /// </summary>
         /// <param name="filename">The ASE file to read.</param>
@@ -54,22 +65,22 @@ namespace Telvozo.MyFamilyTree.Crypto
                 {
                     // A file too short to hold the header returns default(T), the same result as a
                     // missing file or a failed check.
-                    if (src.Length < options.apde())
+                    if (src.Length < options.EncryptionHeaderSize)
                     {
                         return default(T);
                     }
 
-                    src.Seek(options.apcw(), SeekOrigin.Begin);
-                    byte[] hash = options.apdf().ComputeHash(src);
+                    src.Seek(options.HMACSize, SeekOrigin.Begin);
+                    byte[] hash = options.Hmac.ComputeHash(src);
 
-                    if (!CryptoExtensions.ConstantTimeEquals(hash, options.apce()))
+                    if (!CryptoExtensions.ConstantTimeEquals(hash, options.DerivedKeyA))
                     {
                         return default(T);
                     }
 
-                    src.Seek(options.apde(), SeekOrigin.Begin);
+                    src.Seek(options.EncryptionHeaderSize, SeekOrigin.Begin);
                     // Layer order is the reverse of Write: decrypt first, then inflate.
-                    var encryptionStream = new DeflateStream(new CryptoStream(src, options.apdh().CreateDecryptor(), CryptoStreamMode.Read), CompressionMode.Decompress);
+                    var encryptionStream = new DeflateStream(new CryptoStream(src, options.Algorithm.CreateDecryptor(), CryptoStreamMode.Read), CompressionMode.Decompress);
 
                     return SerializerHelper.DeserializeFromStream<T>(encryptionStream, this.XmlEncryptionSerializer);
                 }
@@ -102,7 +113,7 @@ namespace Telvozo.MyFamilyTree.Crypto
                 Directory.CreateDirectory(directory);
             }
 
-            OneDriveFilesOnDemandHelper.aagn(filename);
+            OneDriveFilesOnDemandHelper.ModifyOneDriveFilesOnDemandAttributes(filename);
 
             // Writing always uses the version 7 format, whatever version the file was read with.
             using (var options = new EncryptionOptionsV7(this.XmlEncryptionPassword, (string)MyFamilyTreeLocalization.Localization.Get(191484)))
@@ -114,13 +125,13 @@ namespace Telvozo.MyFamilyTree.Crypto
                 try
                 {
                     dest = new FileStream(filename, FileMode.Create, FileAccess.Write);
-                    dest.Write(new byte[options.apcw()], 0, options.apcw());
+                    dest.Write(new byte[options.HMACSize], 0, options.HMACSize);
 
-                    dest.Write(options.Header, 0, options.apcu());
-                    dest.Write(options.apca(), 0, options.apcs());
-                    dest.Write(options.IV, 0, options.apcm());
+                    dest.Write(options.Header, 0, options.PrefixSize);
+                    dest.Write(options.Salt, 0, options.SaltSize);
+                    dest.Write(options.IV, 0, options.IVSize);
 
-                    encryptionStream = new CryptoStream(dest, options.apdh().CreateEncryptor(), CryptoStreamMode.Write);
+                    encryptionStream = new CryptoStream(dest, options.Algorithm.CreateEncryptor(), CryptoStreamMode.Write);
                     outputStream = new DeflateStream(encryptionStream, CompressionMode.Compress);
 
                     SerializerHelper.SerializeToStream<T>(outputStream, data, this.XmlEncryptionSerializer);
@@ -147,12 +158,12 @@ namespace Telvozo.MyFamilyTree.Crypto
                 // area, and stored in that area to match Read's check.
                 using (FileStream signedFile = new FileStream(filename, FileMode.Open))
                 {
-                    signedFile.Seek(options.apcw(), SeekOrigin.Begin);
+                    signedFile.Seek(options.HMACSize, SeekOrigin.Begin);
 
-                    byte[] hash = options.apdf().ComputeHash(signedFile);
+                    byte[] hash = options.Hmac.ComputeHash(signedFile);
 
                     signedFile.Seek(0, SeekOrigin.Begin);
-                    signedFile.Write(hash, 0, options.apcw());
+                    signedFile.Write(hash, 0, options.HMACSize);
                     signedFile.Flush();
                 }
 

@@ -2,6 +2,8 @@
 
 using System;
 
+using System.IO;
+
 using System.Runtime.CompilerServices;
 
 using System.Security.Cryptography;
@@ -35,6 +37,78 @@ namespace Telvozo.MyFamilyTree.Crypto
         private string _Context;
         private HMAC _HMAC;
         private SymmetricAlgorithm _Algorithm;
+
+        #endregion
+
+        #region ' Constructors '
+
+        /// <summary>
+        /// Encrypting constructor: a fresh random salt, then the keys from the password, then the
+        /// AES object with a fresh IV and the HMAC.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        protected EncryptionOptions(byte[] header, byte[] password, string context)
+        {
+            SetSizes();
+            Header = header;
+            // The salt must exist before the keys are derived, because it is an input to PBKDF2.
+            Salt = CryptoRandom.GetRandomNumbers(SaltSize);
+            Context = context;
+            Initialize(password);
+            EncryptFileToHeader();
+        }
+
+        /// <summary>
+        /// Decrypting constructor: reads the stored hash, header, salt and IV from the start of the
+        /// file, then derives the same keys from the password.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        protected EncryptionOptions(byte[] password, string context, string filename)
+        {
+            SetSizes();
+            DerivedKeyA = new byte[HMACSize];
+            Header = new byte[PrefixSize];
+            Salt = new byte[SaltSize];
+            IV = new byte[IVSize];
+            Context = context;
+            try
+            {
+                using (FileStream stream = new FileStream(filename, FileMode.Open, FileAccess.Read, FileShare.Read))
+                {
+                    // Read order follows the written layout: hash, header, salt, IV.
+                    if (stream.Length >= EncryptionHeaderSize)
+                    {
+                        stream.Read(DerivedKeyA, 0, HMACSize);
+                        stream.Read(Header, 0, PrefixSize);
+                        stream.Read(Salt, 0, SaltSize);
+                        stream.Read(IV, 0, IVSize);
+                    }
+                }
+            }
+            catch
+            {
+            }
+            Initialize(password);
+            DecryptHeaderToFile();
+        }
+
+        /// <summary>
+        /// The layout sizes: HMAC-SHA512 tag 64 + header 32 + salt 32 + IV 16 = 144 bytes ahead of
+        /// the ciphertext; the header starts at byte 64, where the format is read from. Block and
+        /// key sizes are in bits.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void SetSizes()
+        {
+            BlockSize = 128;
+            KeySize = 256;
+            SaltSize = 32;
+            IVSize = 16;
+            HMACSize = 64;
+            PrefixSize = 32;
+            DerivedKeyRounds = 10000;
+            HashName = Localization3.StringTable.cwao(324542);
+        }
 
         #endregion
 

@@ -11,6 +11,19 @@ namespace Telvozo.MyFamilyTree.Crypto
     /// <summary>Encryption Options V6</summary>
     internal sealed class EncryptionOptionsV6 : EncryptionOptions
     {
+        #region ' Constructors '
+
+        /// <summary>
+        /// Version 6 files are only read: hash, header, salt and IV come from the file.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal EncryptionOptionsV6(byte[] password, string context, string filename)
+            : base(password, context, filename)
+        {
+        }
+
+        #endregion
+
         #region ' Methods '
 
         #region ' Overridables '
@@ -24,23 +37,23 @@ namespace Telvozo.MyFamilyTree.Crypto
         {
             byte[] prk = default(byte[]);
 
-            prk = CryptoExtensions.Protect(PRF(header));
-            DerivedKeyB = CryptoExtensions.Protect(AESKDF(prk, Context));
-            HMACKey = CryptoExtensions.Protect(SHA256KDF(prk, Context));
+            prk = CryptoExtensions.CloneBytes(PRF(header));
+            DerivedKeyB = CryptoExtensions.CloneBytes(AESKDF(prk, Context));
+            HMACKey = CryptoExtensions.CloneBytes(SHA256KDF(prk, Context));
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override byte[] AESKDF(byte[] prk, String context)
         {
             // The output length equals the input length, so the AES key is KeySize bytes long.
-            return KDF.Derive(prk, prk.Length, HashName, context + GetString(191088));
+            return KDF.DeriveKey(prk, prk.Length, HashName, context + GetString(191088));
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override byte[] SHA256KDF(byte[] prk, String context)
         {
             // A different suffix on the same context keeps this key separate from the AES key.
-            return KDF.Derive(prk, prk.Length, HashName, context + GetString(191122));
+            return KDF.DeriveKey(prk, prk.Length, HashName, context + GetString(191122));
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -73,7 +86,7 @@ namespace Telvozo.MyFamilyTree.Crypto
             Algorithm.GenerateIV();
             // The generated IV is kept so it can be written into the header; reading needs the
             // same IV.
-            IV = CryptoExtensions.Protect(Algorithm.IV);
+            IV = CryptoExtensions.CloneBytes(Algorithm.IV);
 
             // A new HMAC replaces the old one without disposing it; Dispose releases only the last
             // one.
@@ -104,7 +117,7 @@ namespace Telvozo.MyFamilyTree.Crypto
         [MethodImpl(MethodImplOptions.NoInlining)]
         private static string GetString(int id)
         {
-            return (string)StringResolver.Get(id);
+            return (string)MyFamilyTreeLocalization.Localization.Get(id);
         }
 
         #endregion

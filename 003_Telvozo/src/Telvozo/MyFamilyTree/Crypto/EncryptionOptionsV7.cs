@@ -6,34 +6,57 @@ namespace Telvozo.MyFamilyTree.Crypto
 {
 	internal sealed class EncryptionOptionsV7: EncryptionOptions
 	{
+		/// <summary>
+		/// The 32-byte format header written at byte 64 of every file this version writes.
+		/// </summary>
+		internal static readonly Byte[] FileHeader = { 0x41, 0x53, 0x45, 0x07, 0x9E, 0x3B, 0x51, 0xC2, 0x6D, 0x18, 0xF4, 0x87, 0x2A, 0xB0, 0x65, 0xDC, 0x13, 0x7F, 0xA9, 0x4E, 0xC6, 0x0B, 0x92, 0x38, 0xE5, 0x71, 0x5A, 0xAF, 0x24, 0xD8, 0x8C, 0x07 };
+
+		/// <summary>
+		/// Encrypting: new salt and IV, keys from the user's password.
+		/// </summary>
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal EncryptionOptionsV7(Byte[] password, String context)
+			: base(CryptoExtensions.CloneBytes(FileHeader), password, context)
+		{
+		}
+
+		/// <summary>
+		/// Decrypting: hash, header, salt and IV are read from the file.
+		/// </summary>
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal EncryptionOptionsV7(Byte[] password, String context, String filename)
+			: base(password, context, filename)
+		{
+		}
+
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected override void Initialize(Byte[] password)
 		{
 			// The password is stretched once, and both keys are then derived from that single
 			// result with different contexts, so the AES key and the HMAC key are never the same
 			// bytes.
-			Byte[] preliminaryKey = CryptoExtensions.Copy(PRF(password));
+			Byte[] preliminaryKey = CryptoExtensions.CloneBytes(PRF(password));
 
-			encryptionKey = CryptoExtensions.Copy(AESKDF(preliminaryKey, Context));
-			masterKey = CryptoExtensions.Copy(SHA256KDF(preliminaryKey, Context));
+			DerivedKeyB = CryptoExtensions.CloneBytes(AESKDF(preliminaryKey, Context));
+			HMACKey = CryptoExtensions.CloneBytes(SHA256KDF(preliminaryKey, Context));
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected override Byte[] AESKDF(Byte[] preliminaryKey, String strContext)
 		{
-			return KDF.DeriveKey(preliminaryKey, KeyLength, KdfLabel, strContext + "CONTEXT_SUFFIX_1");
+			return KDF.DeriveKey(preliminaryKey, KeySize, HashName, strContext + "CONTEXT_SUFFIX_1");
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected override Byte[] SHA256KDF(Byte[] preliminaryKey, String strContext)
 		{
-			return KDF.DeriveKey(preliminaryKey, KeyLength, KdfLabel, strContext + "CONTEXT_SUFFIX_2");
+			return KDF.DeriveKey(preliminaryKey, KeySize, HashName, strContext + "CONTEXT_SUFFIX_2");
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected override Byte[] PRF(Byte[] password)
 		{
-			using (var pbkdf = new PBKDF2(password, salt, Iterations))
+			using (var pbkdf = new PBKDF2(password, Salt, DerivedKeyRounds))
 			{
-				return pbkdf.GetBytes(KeyLengthInBytes);
+				return pbkdf.GetBytes(KeySize / 8);
 			}
 		}
 
@@ -42,16 +65,16 @@ namespace Telvozo.MyFamilyTree.Crypto
 		{
 			var algo = new AesCryptoServiceProvider();
 			algo.BlockSize = BlockSize;
-			algo.KeySize = KeyLength;
-			algo.Key = encryptionKey;
+			algo.KeySize = KeySize;
+			algo.Key = DerivedKeyB;
 			Algorithm = algo;
 
 			// A fresh random IV is generated for each encryption and copied out so it can be
 			// stored alongside the ciphertext.
 			Algorithm.GenerateIV();
-			IV = CryptoExtensions.Copy(Algorithm.IV);
+			IV = CryptoExtensions.CloneBytes(Algorithm.IV);
 
-			hmac = new HMACSHA512(masterKey);
+			Hmac = new HMACSHA512(HMACKey);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -61,16 +84,16 @@ namespace Telvozo.MyFamilyTree.Crypto
 			// generating one.
 			var algo = new AesCryptoServiceProvider();
 			algo.BlockSize = BlockSize;
-			algo.KeySize = KeyLength;
+			algo.KeySize = KeySize;
 			// The IV is assigned before the key, and both must match what was used when
 			// encrypting, otherwise decryption yields garbage or a padding error.
 			algo.IV = IV;
-			algo.Key = encryptionKey;
+			algo.Key = DerivedKeyB;
 			Algorithm = algo;
 
 			Algorithm.CreateDecryptor();
 
-			hmac = new HMACSHA512(masterKey);
+			Hmac = new HMACSHA512(HMACKey);
 		}
 	}
 }

@@ -57,14 +57,14 @@ namespace Telvozo.MyFamilyTree.Crypto
                 throw new ArgumentOutOfRangeException((string)MyFamilyTreeLocalization.Localization.Get(191250), (string)MyFamilyTreeLocalization.Localization.Get(191274));
             }
 
-            this.passwordBytes = password != null ? CryptoExtensions.aphk(password) : null;
+            this.passwordBytes = password != null ? CryptoExtensions.CloneBytes(password) : null;
 
             if (this.passwordBytes == null)
             {
                 throw new ArgumentNullException((string)MyFamilyTreeLocalization.Localization.Get(191390));
             }
 
-            this.saltBytes = CryptoExtensions.aphk(salt);
+            this.saltBytes = CryptoExtensions.CloneBytes(salt);
             this.iterationCount = (uint)iterations;
 
             // Every block hashes with this HMAC keyed by the password, so its 32-byte SHA-256
