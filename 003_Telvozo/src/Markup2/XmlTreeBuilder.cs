@@ -81,7 +81,7 @@ namespace Markup2
             {
                 switch (tokenizer.Kind)
                 {
-                    case TokenKind.TagStart:
+                    case TokenKind.TagOpen:
                         tokenizer.ReadTag();
                         if (tokenizer.Kind == TokenKind.Name)
                         {
@@ -94,7 +94,7 @@ namespace Markup2
 
                             // Self-closing tags and names in the lowercase list become childless
                             // leaves; names in no list are read and then discarded.
-                            if (tokenizer.Kind == TokenKind.SelfClosingTagEnd || HtmlEntityTable.IsInLowercaseList(tagName))
+                            if (tokenizer.Kind == TokenKind.EmptyTagClose || HtmlEntityTable.IsInLowercaseList(tagName))
                                 AppendElement(element);
                             else if (HtmlEntityTable.IsInPrimaryNames(tagName))
                                 DeferElement(element);
@@ -102,7 +102,7 @@ namespace Markup2
                                 OpenElement(element);
                         }
                         break;
-                    case TokenKind.EndTagStart:
+                    case TokenKind.EndTagOpen:
                         tokenizer.ReadTag();
                         if (tokenizer.Kind == TokenKind.Name)
                         {
@@ -269,8 +269,8 @@ namespace Markup2
         {
             string name, value;
             while (tokenizer.Kind != TokenKind.EndOfFile
-                && tokenizer.Kind != TokenKind.TagEnd
-                && tokenizer.Kind != TokenKind.SelfClosingTagEnd)
+                && tokenizer.Kind != TokenKind.TagClose
+                && tokenizer.Kind != TokenKind.EmptyTagClose)
             {
                 if (tokenizer.Kind == TokenKind.Name)
                 {

@@ -163,8 +163,15 @@ namespace bc
 {
 	internal enum TokenKind
 	{
+		TagOpen = 0,
+		EndTagOpen = 1,
+		TagClose = 2,
+		EmptyTagClose = 3,
+		EqualSign = 4,
 		Name = 5,
+		Value = 6,
 		Text = 7,
-		Comment = 8
+		Comment = 8,
+		EndOfFile = 9
 	}
 }

@@ -43,22 +43,22 @@ namespace StoryText
         /// </summary>
         internal static string ResolveFormatName(object value)
         {
-            if (StringHelpers.Contains(value, StringTable.GetString(19932), StringComparison.OrdinalIgnoreCase))
+            if (StringHelpers.Contains((string)value ?? string.Empty, StringTable.GetString(19932), StringComparison.OrdinalIgnoreCase))
             {
                 return StringTable.GetString(19960);
             }
 
-            if (StringHelpers.Contains(value, StringTable.GetString(19940), StringComparison.OrdinalIgnoreCase))
+            if (StringHelpers.Contains((string)value ?? string.Empty, StringTable.GetString(19940), StringComparison.OrdinalIgnoreCase))
             {
                 return StringTable.GetString(19960);
             }
 
-            if (StringHelpers.Contains(value, StringTable.GetString(17408), StringComparison.OrdinalIgnoreCase))
+            if (StringHelpers.Contains((string)value ?? string.Empty, StringTable.GetString(17408), StringComparison.OrdinalIgnoreCase))
             {
                 return StringTable.GetString(19960);
             }
 
-            if (StringHelpers.Contains(value, StringTable.GetString(19948), StringComparison.OrdinalIgnoreCase))
+            if (StringHelpers.Contains((string)value ?? string.Empty, StringTable.GetString(19948), StringComparison.OrdinalIgnoreCase))
             {
                 return StringTable.GetString(19960);
             }
