@@ -18,7 +18,7 @@ namespace Telvozo.MyFamilyTree.Crypto
         {
             // Hands the destination path to aagn before it is opened for writing.
             OneDriveFilesOnDemandHelper.ModifyOneDriveFilesOnDemandAttributes(destinationFile);
-            EncryptionOptionsV7 options = new EncryptionOptionsV7(CryptoExtensions.ToUnicodeByteArray(password), (string)MyFamilyTreeLocalization.Localization.Get(191472));
+            EncryptionOptionsV7 options = new EncryptionOptionsV7(CryptoExtensions.ToUnicodeBytes(password), (string)MyFamilyTreeLocalization.Localization.Get(191472));
 
             try
             {
@@ -114,11 +114,11 @@ namespace Telvozo.MyFamilyTree.Crypto
                     }
                 }
 
-                options = new EncryptionOptionsV6(CryptoExtensions.ToUnicodeByteArray(password), PasswordToUse, (string)filename);
+                options = new EncryptionOptionsV6(CryptoExtensions.ToUnicodeBytes(password), PasswordToUse, (string)filename);
             }
             else
             {
-                options = new EncryptionOptionsV7(CryptoExtensions.ToUnicodeByteArray(password), (string)MyFamilyTreeLocalization.Localization.Get(191472), (string)filename);
+                options = new EncryptionOptionsV7(CryptoExtensions.ToUnicodeBytes(password), (string)MyFamilyTreeLocalization.Localization.Get(191472), (string)filename);
             }
 
             try
@@ -186,11 +186,11 @@ namespace Telvozo.MyFamilyTree.Crypto
             {
                 // When no version 6 password is given, the resource string 191472 is used as the
                 // default.
-                options = new EncryptionOptionsV6(CryptoExtensions.ToUnicodeByteArray(password), pasw ?? (string)MyFamilyTreeLocalization.Localization.Get(191472), (string)filename);
+                options = new EncryptionOptionsV6(CryptoExtensions.ToUnicodeBytes(password), pasw ?? (string)MyFamilyTreeLocalization.Localization.Get(191472), (string)filename);
             }
             else
             {
-                options = new EncryptionOptionsV7(CryptoExtensions.ToUnicodeByteArray(password), (string)MyFamilyTreeLocalization.Localization.Get(191472), (string)filename);
+                options = new EncryptionOptionsV7(CryptoExtensions.ToUnicodeBytes(password), (string)MyFamilyTreeLocalization.Localization.Get(191472), (string)filename);
             }
 
             try

@@ -29,14 +29,14 @@ namespace Telvozo.MyFamilyTree.Crypto
         {
           // A supplied salt is first combined with the password bytes, so the same salt gives
           // different keys for different passwords.
-          salt = CryptoExtensions.aphl(CryptoExtensions.aphh(password), salt);
+          salt = CryptoExtensions.Combine(CryptoExtensions.ToUtf8Bytes(password), salt);
         }
         AesCryptoServiceProvider provider = new AesCryptoServiceProvider();
         SetBlockSize(provider, 128);
         SetKeySize(provider, 256);
         using (AesCryptoServiceProvider aes = provider)
         {
-          using (Rfc2898DeriveBytes drb = new Rfc2898DeriveBytes(CryptoExtensions.aphh(password), (byte[])salt, iterations))
+          using (Rfc2898DeriveBytes drb = new Rfc2898DeriveBytes(CryptoExtensions.ToUtf8Bytes(password), (byte[])salt, iterations))
           {
             // The key is 256 / 8 = 32 bytes and is taken before the 128 / 8 = 16-byte IV. This
             // order must match the encrypting side.

@@ -19,7 +19,7 @@ namespace Telvozo.MyFamilyTree.Crypto
 		{
 			// A new random salt is used for every hash, so equal passwords produce different
 			// stored strings.
-			Byte[] salt = CryptoRandom.GetBytes(32);
+			Byte[] salt = CryptoRandom.GetRandomNumbers(32);
 
 			using (var pbkdf = new PBKDF2(bytes, salt, 10000))
 			{

@@ -34,7 +34,7 @@ namespace Telvozo.MyFamilyTree.Crypto
           }
           else
           {
-            salt2 = CryptoExtensions.aphk(_salt);
+            salt2 = CryptoExtensions.CloneBytes(_salt);
           }
           using (AesCryptoServiceProvider aes = new AesCryptoServiceProvider()
           {
