@@ -44,12 +44,12 @@ namespace Telvozo.MyFamilyTree.Crypto
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected override Byte[] AESKDF(Byte[] preliminaryKey, String strContext)
 		{
-			return KDF.DeriveKey(preliminaryKey, KeySize, HashName, strContext + "CONTEXT_SUFFIX_1");
+			return KDF.DeriveKey(preliminaryKey, KeySize, HashName, strContext + (String)MyFamilyTreeLocalization.Localization.Get(191088));
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected override Byte[] SHA256KDF(Byte[] preliminaryKey, String strContext)
 		{
-			return KDF.DeriveKey(preliminaryKey, KeySize, HashName, strContext + "CONTEXT_SUFFIX_2");
+			return KDF.DeriveKey(preliminaryKey, KeySize, HashName, strContext + (String)MyFamilyTreeLocalization.Localization.Get(191122));
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected override Byte[] PRF(Byte[] password)
