@@ -72,7 +72,7 @@ namespace MyFamilyTree.Configurations
     {
       Telvozo.Stubs.ContextPublisherStub.VerifyFailureUtils();
       InterruptFailureCode(this);
-      this.m_FilePath = (string)Telvozo.Listeners.InvocationConnection.GetComparator(
+      this.m_FilePath = (string)Telvozo.MyFamilyTree.FoldersManager.GetCopyTarget(
         MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(197362));
       // The empty list is set before loading so that RecentFiles is never null, even when no saved
       // file exists or loading fails.
@@ -188,7 +188,7 @@ namespace MyFamilyTree.Configurations
       }
 
       // Loading and saving take the same named guard, so a read never sees a half-written file.
-      using (new Telvozo.Mocks.DecoratorPublisher(
+      using (new Telvozo.MyFamilyTree.MutexLock(
         (string)MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(197396),
         -1))
       {
@@ -233,7 +233,7 @@ namespace MyFamilyTree.Configurations
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     private void CompareExporter()
     {
-      using (new Telvozo.Mocks.DecoratorPublisher(
+      using (new Telvozo.MyFamilyTree.MutexLock(
         (string)MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(197396),
         -1))
       {

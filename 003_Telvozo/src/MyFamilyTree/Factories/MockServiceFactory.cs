@@ -30,7 +30,7 @@ namespace MyFamilyTree.Factories
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object ConcatDistributedRegistry()
         {
-            return Telvozo.Listeners.InvocationConnection.QueryComparator();
+            return Telvozo.MyFamilyTree.FoldersManager.ApplicationDirectory;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -493,7 +493,7 @@ namespace MyFamilyTree.Identifiers
                 // up to two entries in Ages, each picked by a predicate against person.
                 if (PatchFailureRole(productPolicy) != FactType.Family)
                 {
-                    agesSet = ConcatFailureRole(StopFailureRole(productPolicy)) != default(ConclusionType);
+                    agesSet = ConcatFailureRole(StopFailureRole(productPolicy)) != default(AgeAtEventType);
                 }
                 else
                 {
@@ -501,14 +501,14 @@ namespace MyFamilyTree.Identifiers
                     // A missing age entry counts as content here, as does an entry whose Type is
                     // not the default; only an entry present with the default Type leaves agesSet
                     // unchanged.
-                    if (firstAge == null || firstAge.Type != default(AgeType))
+                    if (firstAge == null || firstAge.Type != default(AgeAtEventType))
                     {
                         agesSet = true;
                     }
 
                     AgeAtEvent secondAge = productPolicy.Ages.FirstOrDefault<AgeAtEvent>(InvokeConsumer);
                     // Same rule as the first age: no match, or a non-default Type, sets agesSet.
-                    if (secondAge == null || secondAge.Type != default(AgeType))
+                    if (secondAge == null || secondAge.Type != default(AgeAtEventType))
                     {
                         agesSet = true;
                     }

@@ -224,7 +224,7 @@ namespace MyFamilyTree.Identifiers
             VisitRules(level + 1, Strings.StateProvinceTerritory, address.State, 60, false);
             VisitRules(level + 1, Strings.PostalCode, address.PostalCode, 10, false);
             VisitRules(level + 1, Strings.Country, address.Country, 60, false);
-            VisitRules(level + 1, Strings.County, address.CurrentCounty, 255, false);
+            VisitRules(level + 1, Strings.ContactName, address.ContactName, 255, false);
             CompareRules(address.Phone, local + Strings.Phone, 90, level);
             CompareRules(address.Email, local + Strings.Email, 120, level);
             CompareRules(address.Fax, local + Strings.Fax, 90, level);
@@ -324,23 +324,18 @@ namespace MyFamilyTree.Identifiers
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void DestroyRules(Privacy value, int level)
         {
-            // Any privacy value other than the three listed writes no line.
-            switch (value)
+            // The combined flag is checked first, so a private and read-only record gets one line.
+            if (value.IsPrivateAndReadOnly)
             {
-                case Privacy.PublicDefault:
-
-                    VisitRules(level, Strings.Privacy, Strings.PublicDefault, 255, false);
-                    break;
-
-                case Privacy.Public:
-
-                    VisitRules(level, Strings.Privacy, Strings.Public, 255, false);
-                    break;
-
-                case Privacy.Private:
-
-                    VisitRules(level, Strings.Privacy, Strings.Private, 255, false);
-                    break;
+                VisitRules(level, Strings.Privacy, Strings.PrivateAndReadOnly, 255, false);
+            }
+            else if (value.IsPrivate)
+            {
+                VisitRules(level, Strings.Privacy, Strings.Private, 255, false);
+            }
+            else if (value.IsReadOnly)
+            {
+                VisitRules(level, Strings.Privacy, Strings.ReadOnly, 255, false);
             }
         }
 
@@ -364,7 +359,7 @@ namespace MyFamilyTree.Identifiers
 
                     AssetRules(current.Text, level);
 
-                    if (!current.HasAttachments)
+                    if (!current.IsChartNote)
                     {
                         continue;
                     }

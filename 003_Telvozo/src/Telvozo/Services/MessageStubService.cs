@@ -400,7 +400,7 @@ namespace Telvozo.Services
             {
                 // Failures are reported through ForgotComparator and turned into false instead of
                 // being thrown.
-                MapperInvocationClass.ForgotComparator(e, true);
+                Telvozo.MyFamilyTree.Logger.Log(e, true);
                 return false;
             }
         }
@@ -419,7 +419,7 @@ namespace Telvozo.Services
             }
             catch (Exception e)
             {
-                MapperInvocationClass.ForgotComparator(e, true);
+                Telvozo.MyFamilyTree.Logger.Log(e, true);
                 return false;
             }
             return true;
@@ -598,7 +598,7 @@ namespace Telvozo.Services
         internal static void Merge(object tempFilePath, ObservableCollectionBase<PackagedFile> mergeFiles, ObservableCollectionBase<PackagedFile> currentFiles, bool throwOnFail = false)
         {
             // The external files folder must exist before the copies below go into it.
-            Directory.CreateDirectory(InvocationConnection.FindComparator());
+            Directory.CreateDirectory(Telvozo.MyFamilyTree.FoldersManager.InstanceDirectory);
 
             foreach (var file in mergeFiles)
             {
@@ -668,7 +668,7 @@ namespace Telvozo.Services
 
                     if (saveNewFileName)
                     {
-                        var tempFolderExternalFiles = Path.Combine(InvocationConnection.ListComparator(), CustomerCustomer.DeleteGenericInitializer(83648));
+                        var tempFolderExternalFiles = Path.Combine(Telvozo.MyFamilyTree.FoldersManager.InstanceDirectory, CustomerCustomer.DeleteGenericInitializer(83648));
 
                         // Each copied original gets a fresh name from TestList with the original's
                         // extension, so copies never collide with earlier ones.
@@ -711,7 +711,7 @@ namespace Telvozo.Services
 
                     if (!newFileNameChanged) continue;
 
-                    var tempFolderExternalFile = Path.Combine(InvocationConnection.ListComparator(), CustomerCustomer.DeleteGenericInitializer(83648));
+                    var tempFolderExternalFile = Path.Combine(Telvozo.MyFamilyTree.FoldersManager.InstanceDirectory, CustomerCustomer.DeleteGenericInitializer(83648));
 
                     var fileName = PoolOrderDispatcher.TestList() + Path.GetExtension(file.FullyQualifiedPath);
                     var newPath = Path.Combine(tempFolderExternalFile, fileName);

@@ -29,6 +29,21 @@ namespace Telvozo.Services
             _AuthenticationTokenizer = new System.Collections.ObjectModel.Collection<string>();
         }
 
+        /// <summary>
+        /// A dialog filter from its display name and its extension patterns separated by ';'; each
+        /// pattern is kept trimmed and without its wildcard prefix.
+        /// </summary>
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        internal VisitorStubService(string displayName, string extensions, bool showExtensions) : this()
+        {
+            DisplayName = displayName;
+            getterTokenizer = showExtensions;
+            foreach (string extension in (string[])AssetDistributedObject(extensions, new char[] { ';' }))
+            {
+                _AuthenticationTokenizer.Add((string)PrepareDistributedObject(extension));
+            }
+        }
+
         internal static void CountDistributedRegistry(object instance)
         {
         }

@@ -341,7 +341,7 @@ namespace Telvozo.Stubs
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object ListDistributedVisitor(object extension)
         {
-            return InvocationConnection.CustomizeComparator(extension);
+            return Telvozo.MyFamilyTree.FoldersManager.GetExtractTarget(extension);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void DestroyDistributedVisitor(object record, object fileName)

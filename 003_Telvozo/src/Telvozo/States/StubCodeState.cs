@@ -1,0 +1,28 @@
+using System;
+using System.Runtime.InteropServices;
+using System.Text;
+using Telvozo.Maps;
+
+namespace Telvozo.States
+{
+    /// <summary>
+    /// Windows calls the program makes directly: the package name of a packaged (Store) install
+    /// and the shell's information about a file.
+    /// </summary>
+    internal static class StubCodeState
+    {
+        /// <summary>
+        /// GetCurrentPackageFullName: fills the buffer with the package full name and returns 0,
+        /// or an error code (APPMODEL_ERROR_NO_PACKAGE when the process is not packaged).
+        /// </summary>
+        [DllImport("kernel32.dll", CharSet = CharSet.Unicode, EntryPoint = "GetCurrentPackageFullName")]
+        internal static extern int CheckDic(ref int packageFullNameLength, ref StringBuilder packageFullName);
+
+        /// <summary>
+        /// SHGetFileInfo: fills the structure with the file's information; a zero result means the
+        /// call failed.
+        /// </summary>
+        [DllImport("shell32.dll", CharSet = CharSet.Unicode, EntryPoint = "SHGetFileInfoW")]
+        internal static extern IntPtr SelectDic(string path, uint fileAttributes, out ProcessStubMap fileInfo, uint fileInfoSize, uint flags);
+    }
+}
