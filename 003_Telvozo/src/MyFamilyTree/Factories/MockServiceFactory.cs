@@ -48,7 +48,7 @@ namespace MyFamilyTree.Factories
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static bool CallDistributedRegistry(object a)
         {
-            return Telvozo.Dispatcher.DecoratorOrderDispatcher.SearchCollection(a);
+            return Telvozo.MyFamilyTree.CertificateValidator.CertificateMatches((string)a);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -317,7 +317,7 @@ namespace MyFamilyTree.Properties
             ConcatFailurePrinter(Object a) => ((Application)a).MainWindow;
 
             [MethodImpl(MethodImplOptions.NoInlining)]
-            internal static void PostFailurePrinter(Object a) => InstanceSystemRecord.InterruptDic(a);
+            internal static void PostFailurePrinter(Object a) => global::App.WindowHelpers.WindowExtensions.RestoreIfMinimized(a);
 
             #region Statics
 

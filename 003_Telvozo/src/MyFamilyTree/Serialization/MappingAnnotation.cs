@@ -97,7 +97,7 @@ namespace MyFamilyTree.Serialization
 
         /// <summary>
         /// Handles a display-language switch. For each person in the open tree it raises four
-        /// property-change notifications and then calls CalculateInterceptor.
+        /// property-change notifications and then calls ResetState.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void InterruptError(object ident, EventArgs cont)
@@ -1900,6 +1900,10 @@ namespace MyFamilyTree.Serialization
             ContextPublisherStub.VerifyFailureUtils();
         }
 
+        internal static void RemoveSupportedTests(object instance)
+        {
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object VerifySupportedTests()
         {
@@ -1947,7 +1951,7 @@ namespace MyFamilyTree.Serialization
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void ForgotSupportedTests(object person)
         {
-            ((Person)person).CalculateInterceptor();
+            ((Person)person).ResetState();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -2115,13 +2119,13 @@ namespace MyFamilyTree.Serialization
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void AwakeSupportedProxy(object target, object source)
         {
-            ((ObserverOrderDispatcher)target).VisitService((Source)source);
+            ((ObserverOrderDispatcher)target).Source = (Source)source;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void MoveSupportedProxy(object target, object source)
         {
-            ((ObserverOrderDispatcher)target).StartService((Source)source);
+            ((ObserverOrderDispatcher)target).DoubleClickSource = (Source)source;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -2203,7 +2207,7 @@ namespace MyFamilyTree.Serialization
             {
                 foreach (Person people in ident)
                 {
-                    people.RestartInterceptor();
+                    people.ResetState();
                 }
             }
 

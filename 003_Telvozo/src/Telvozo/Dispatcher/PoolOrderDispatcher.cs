@@ -129,6 +129,64 @@ namespace Telvozo.Dispatcher
             {
             }
 
+            /// <summary>A new guid as compact text.</summary>
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            internal object LoginClass()
+            {
+                return StopClass(Guid.NewGuid().ToByteArray());
+            }
+
+            /// <summary>
+            /// Unpadded base64 over this encoder's alphabet: six bits a character, so 16 bytes give 22
+            /// characters.
+            /// </summary>
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            internal object StopClass(byte[] data)
+            {
+                var alphabet = (char[])_ConfigurationRegistry;
+                var text = new System.Text.StringBuilder((data.Length * 4 + 2) / 3);
+                int bits = 0, count = 0;
+                foreach (byte b in data)
+                {
+                    bits = (bits << 8) | b;
+                    count += 8;
+                    while (count >= 6)
+                    {
+                        count -= 6;
+                        text.Append(alphabet[(bits >> count) & 0x3f]);
+                    }
+                }
+                // The last character carries the leftover bits, padded with zero bits on the right.
+                if (count > 0)
+                {
+                    text.Append(alphabet[(bits << (6 - count)) & 0x3f]);
+                }
+                return text.ToString();
+            }
+
+            /// <summary>
+            /// The bytes of text written by StopClass; the zero bits that padded its last character are
+            /// dropped, so 22 characters give 16 bytes.
+            /// </summary>
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            internal object ResetClass(string text)
+            {
+                var index = (byte[])m_ParamsRegistry;
+                var bytes = new byte[text.Length * 6 / 8];
+                int bits = 0, count = 0, n = 0;
+                foreach (char c in text)
+                {
+                    bits = (bits << 6) | index[c];
+                    count += 6;
+                    if (count >= 8)
+                    {
+                        count -= 8;
+                        bytes[n++] = (byte)(bits >> count);
+                    }
+                }
+                return bytes;
+            }
+
             [MethodImpl(MethodImplOptions.NoInlining)]
             internal static byte[] BuildIndex(IList<char> alphabet)
             {

@@ -486,7 +486,7 @@ namespace Telvozo.Listeners
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object IncludeDistributedInitializer()
         {
-            return AdapterPrototypeFilter.State;
+            return AdapterPrototypeFilter.ExcludeTokenizer();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -637,7 +637,7 @@ namespace Telvozo.Services
                         while (allFileNames.Any(x => x == repositoryName))
                         {
                             // ReSharper disable once UseStringInterpolation
-                            repositoryName = string.Format(CultureInfo.InvariantCulture, CustomerCustomer.DeleteGenericInitializer(59578), saveName, counter, saveExtension);
+                            repositoryName = string.Format(CultureInfo.InvariantCulture, (string)CustomerCustomer.DeleteGenericInitializer(59578), saveName, counter, saveExtension);
                             counter++;
                         }
                         
@@ -668,7 +668,7 @@ namespace Telvozo.Services
 
                     if (saveNewFileName)
                     {
-                        var tempFolderExternalFiles = Path.Combine(Telvozo.MyFamilyTree.FoldersManager.InstanceDirectory, CustomerCustomer.DeleteGenericInitializer(83648));
+                        var tempFolderExternalFiles = Path.Combine(Telvozo.MyFamilyTree.FoldersManager.InstanceDirectory, (string)CustomerCustomer.DeleteGenericInitializer(83648));
 
                         // Each copied original gets a fresh name from TestList with the original's
                         // extension, so copies never collide with earlier ones.
@@ -711,7 +711,7 @@ namespace Telvozo.Services
 
                     if (!newFileNameChanged) continue;
 
-                    var tempFolderExternalFile = Path.Combine(Telvozo.MyFamilyTree.FoldersManager.InstanceDirectory, CustomerCustomer.DeleteGenericInitializer(83648));
+                    var tempFolderExternalFile = Path.Combine(Telvozo.MyFamilyTree.FoldersManager.InstanceDirectory, (string)CustomerCustomer.DeleteGenericInitializer(83648));
 
                     var fileName = PoolOrderDispatcher.TestList() + Path.GetExtension(file.FullyQualifiedPath);
                     var newPath = Path.Combine(tempFolderExternalFile, fileName);
