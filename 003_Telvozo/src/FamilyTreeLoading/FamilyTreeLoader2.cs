@@ -10,6 +10,7 @@ using FamilyTree.Persistence;
 using DistanceCalculators;
 using ro;
 using Localization3;
+using CollectionExtensions = CollectionUtilities.CollectionExtensions;
 
 namespace FamilyTreeLoading
 {
@@ -55,8 +56,8 @@ namespace FamilyTreeLoading
                 family = FamilyTreeContext.Instance.Family;
             }
 
-            CollectionExtensions.ReplaceAll(subject.Relationships, EnumerateRelationships(family, subject));
-            CollectionExtensions.ReplaceAll(subject.SpouseRelationships, EnumerateSpouseLinks(subject));
+            CollectionExtensions.ReplaceAll(subject.RelationshipLinks, EnumerateRelationships(family, subject));
+            CollectionExtensions.ReplaceAll(subject.SpouseLinks, EnumerateSpouseLinks(subject));
             CollectionExtensions.ReplaceAll(subject.ChildLinks, EnumerateChildLinks(subject));
             CollectionExtensions.ReplaceAll(subject.ParentLinks, EnumerateParentLinks(subject));
             // ReplaceAll on the same collection twice means only the parent links from the second
@@ -79,8 +80,8 @@ namespace FamilyTreeLoading
             // links from an earlier pass.
             foreach (Person subject in family.PeopleCollection)
             {
-                subject.Relationships.Clear();
-                subject.SpouseRelationships.Clear();
+                subject.RelationshipLinks.Clear();
+                subject.SpouseLinks.Clear();
                 subject.ChildLinks.Clear();
                 subject.ParentLinks.Clear();
                 subject.ParentChildRelationships.Clear();
@@ -101,14 +102,14 @@ namespace FamilyTreeLoading
 
                 relation.Person1 = person1;
                 relation.Person2 = person2;
-                person1.Relationships.Add(relation);
-                person2.Relationships.Add(relation);
+                person1.RelationshipLinks.Add(relation);
+                person2.RelationshipLinks.Add(relation);
 
                 SpouseLink spouseLink = relation as SpouseLink;
                 if (spouseLink != null)
                 {
-                    person1.SpouseRelationships.Add(spouseLink);
-                    person2.SpouseRelationships.Add(spouseLink);
+                    person1.SpouseLinks.Add(spouseLink);
+                    person2.SpouseLinks.Add(spouseLink);
                     // A spouse link is not also treated as a parent-child link; the continue skips
                     // that branch.
                     continue;
@@ -155,7 +156,7 @@ namespace FamilyTreeLoading
         internal static void LinkPersonFamilyLinks(object person)
         {
             Person subject = (Person)person;
-            List<SpouseLink> spouseLinks = subject.SpouseRelationships;
+            List<SpouseLink> spouseLinks = subject.SpouseLinks;
 
             // ToList takes a copy so stale entries can be removed from FamilySpouseLinks while
             // iterating.
@@ -375,19 +376,19 @@ namespace FamilyTreeLoading
             Person subject = (Person)person;
             // Filters this person's Relationships rather than the whole collection, so it depends
             // on Relationships being filled first.
-            return subject.Relationships.OfType<SpouseLink>().Where(rel => rel.InvolvesPerson(subject));
+            return subject.RelationshipLinks.OfType<SpouseLink>().Where(rel => rel.InvolvesPerson(subject));
         }
 
         internal static IEnumerable<ParentChildLink> EnumerateChildLinks(object person)
         {
             Person subject = (Person)person;
-            return subject.Relationships.OfType<ParentChildLink>().Where(rel => rel.IsParent(subject));
+            return subject.RelationshipLinks.OfType<ParentChildLink>().Where(rel => rel.IsParent(subject));
         }
 
         internal static IEnumerable<ParentChildLink> EnumerateParentLinks(object person)
         {
             Person subject = (Person)person;
-            return subject.Relationships.OfType<ParentChildLink>().Where(rel => rel.IsChild(subject));
+            return subject.RelationshipLinks.OfType<ParentChildLink>().Where(rel => rel.IsChild(subject));
         }
 
         /// <summary>
@@ -409,7 +410,7 @@ namespace FamilyTreeLoading
 
                 subject.Tree = idx;
 
-                foreach (RelationshipLink relationship in subject.Relationships)
+                foreach (RelationshipLink relationship in subject.RelationshipLinks)
                 {
                     // apmc may return null; such ends are skipped.
                     Person related = relationship.GetOtherPerson(subject);

@@ -152,10 +152,38 @@ namespace jy
 
 namespace dk
 {
+	/// <summary>
+	/// The relatives RelationshipQueries.GetPersonsByRelation lists; each value is the number in
+	/// the name of the RelationExtensions member that passes it. "Unordered" kinds keep link order.
+	/// </summary>
 	internal enum RelationKind
 	{
+		Spouses = 0,
+		SpousesUnordered = 1,
+		MarriedSpouses = 2,
 		CurrentSpouses = 3,
-		Twins = 23
+		EngagedSpouses = 4,
+		FormerSpouses = 5,
+		FormerSpousesUnordered = 6,
+		Parents = 7,
+		ParentsUnordered = 8,
+		BiologicalParents = 9,
+		BiologicalParentsUnordered = 10,
+		AdoptedParents = 11,
+		FosterParents = 12,
+		Children = 13,
+		ChildrenUnordered = 14,
+		BiologicalChildren = 15,
+		BiologicalChildrenUnordered = 16,
+		AdoptedChildren = 17,
+		Siblings = 18,
+		SiblingsUnordered = 19,
+		HalfSiblings = 20,
+		FullSiblings = 21,
+		FullSiblingsUnordered = 22,
+		Twins = 23,
+		ParentsAndSpouses = 24,
+		BiologicalParentsAndSpouses = 25
 	}
 }
 

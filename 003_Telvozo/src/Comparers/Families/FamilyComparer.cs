@@ -7,7 +7,7 @@ namespace Comparers.Families
     internal class FamilyComparer : ObjectBaseComparer<Family>
     {
         private readonly CollectionComparer<ChildRelationship> childrenComparer;
-        private readonly SpouseRelationshipComparer spouseComparer = new SpouseRelationshipComparer(false);
+        private readonly SpouseComparers.SpouseLinkComparer spouseComparer = new SpouseComparers.SpouseLinkComparer(false);
 
         /// <summary>
         /// When checkId is true, child links are compared by id as well, so a family check with ids

@@ -27,15 +27,15 @@ namespace Telvozo.FamilyTreeQueries
 
             if (!orderByDate)
             {
-                return person.SpouseRelationships;
+                return person.SpouseLinks;
             }
 
-            if (person.SpouseRelationships.Any(rel => HasSpouseOrder(rel, person)))
+            if (person.SpouseLinks.Any(rel => HasSpouseOrder(rel, person)))
             {
-                return person.SpouseRelationships.OrderBy(rel => GetSpouseOrder(rel, person));
+                return person.SpouseLinks.OrderBy(rel => GetSpouseOrder(rel, person));
             }
 
-            return person.SpouseRelationships.OrderBy(rel => GetMarriageFirstOccurrence(rel));
+            return person.SpouseLinks.OrderBy(rel => GetMarriageFirstOccurrence(rel));
         }
 
         internal static IEnumerable<ParentChildLink> GetParentLinksOrdered(object item, bool orderByDate = true)
@@ -229,7 +229,7 @@ namespace Telvozo.FamilyTreeQueries
         {
             Person other = (Person)spouse;
             if (person == null || other == null) { return null; }
-            return ((Person)person).SpouseRelationships.FirstOrDefault(rel => rel.apmd(other));
+            return ((Person)person).SpouseLinks.FirstOrDefault(rel => rel.InvolvesPerson(other));
         }
 
         internal static IEnumerable<ChildSet> GetChildSets(object person)
@@ -293,7 +293,7 @@ namespace Telvozo.FamilyTreeQueries
                     return GetSpousePersons(person, null, true);
 
                 case RelationKind.MarriedSpouses:
-                    return GetSpousePersons(person, (p, rel) => ls.PrivacyFilter.IsPrivateSpouse(rel), true);
+                    return GetSpousePersons(person, (p, rel) => PersonVisibility.PrivacyFilter.IsPrivateSpouse(rel), true);
 
                 case RelationKind.CurrentSpouses:
                     return GetSpousePersons(person, (p, rel) => SpouseRelationships2.HasRelationshipStatus(rel), true);
@@ -367,7 +367,7 @@ namespace Telvozo.FamilyTreeQueries
 
             // With no predicate the live SpouseRelationships list is used directly, so results
             // follow later changes to it.
-            List<SpouseLink> links = predicate == null ? person.SpouseRelationships : person.SpouseRelationships.Where(rel => predicate(person, rel)).ToList();
+            List<SpouseLink> links = predicate == null ? person.SpouseLinks : person.SpouseLinks.Where(rel => predicate(person, rel)).ToList();
 
             if (!orderByDate)
             {

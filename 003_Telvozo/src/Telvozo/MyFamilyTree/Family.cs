@@ -10,7 +10,7 @@ namespace Telvozo.MyFamilyTree
 	/// </summary>
 	public class Family : ObjectBase
 	{
-		public Person Husband { get; }
+		public Person Husband { get; set; }
 		public Person Wife { get; }
 
 		public Family(Person husband, Person wife)
@@ -19,8 +19,14 @@ namespace Telvozo.MyFamilyTree
 			Wife = wife;
 		}
 
-		/// <summary>The husband's side of the couple's link; null for a single parent.</summary>
-		public SpouseRelationship SpouseRelationship => Husband == null || Wife == null ? null : Husband.GetSpouseRelationship(Wife) ?? Wife.GetSpouseRelationship(Husband);
+		private SpouseLink spouseRelationship;
+
+		/// <summary>The couple's link, as set by the one who builds the family, else found among the husband's couples; null for a single parent.</summary>
+		public SpouseLink SpouseRelationship
+		{
+			get => this.spouseRelationship ?? (Husband == null || Wife == null ? null : Husband.SpouseLinks.FirstOrDefault(l => l.InvolvesPerson(Wife)));
+			set => this.spouseRelationship = value;
+		}
 
 		private IEnumerable<ChildRelationship> ChildrenRels
 		{

@@ -69,5 +69,15 @@ namespace Telvozo.MyFamilyTree
         {
             this.notes = new NoteCollection();
         }
+
+        /// <summary>
+        /// Setting Spouse and Family through their properties fills SpouseId and FamilyId too.
+        /// </summary>
+        public FamilySpouseLink(Person spouse, SpouseLink family)
+        {
+            this.notes = new NoteCollection();
+            this.Spouse = spouse;
+            this.Family = family;
+        }
     }
 }

@@ -25,6 +25,23 @@ namespace Telvozo.MyFamilyTree
         public PackagedFile PackagedFile { get; set; }
 
         /// <summary>
+        /// The view a link entry belongs to, and the two records it joins by kind and id (the
+        /// record and, when any, the name, fact or association within it).
+        /// </summary>
+        public string SourceControl { get; set; }
+
+        public string IdentityA { get; set; }
+
+        public LinkElement TypeA { get; set; }
+
+        public string IdentityB { get; set; }
+
+        public LinkElement TypeB { get; set; }
+
+        /// <summary>The kind of the first record as text, which link lists sort by.</summary>
+        public string TypeAString => TypeA.ToString();
+
+        /// <summary>
         /// The linked records from the owner down to the item that carries the citation, the
         /// text lists and searches sort and group by.
         /// </summary>

@@ -10,7 +10,7 @@ namespace Telvozo.MyFamilyTree
         /// Spouse relationships are always compared without identifiers, whatever the family
         /// comparer was built with.
         /// </summary>
-        private ObjectBaseComparer<SpouseRelationship> spouseRelcomr = new SpouseRelationshipComparer(false);
+        private ObjectBaseComparer<SpouseLink> spouseRelcomr = new SpouseComparers.SpouseLinkComparer(false);
 
         /// <summary>
         /// The checkId flag is passed on to the child link comparer, so identifiers are checked at

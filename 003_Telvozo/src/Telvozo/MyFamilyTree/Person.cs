@@ -11,7 +11,7 @@ namespace Telvozo.MyFamilyTree
 	/// it joins, each side pointing at the other through RelationTo.
 	/// </summary>
 	[Serializable]
-	public partial class Person : ObjectWithMultimediaItemBase, IPrivacy, IAssociation, INote
+	public partial class Person : ObjectWithMultimediaItemBase, IPrivacy, IAssociation, INote, IMultimedia
 	{
 		internal const string BirthTag = "BIRT";
 		internal const string DeathTag = "DEAT";
@@ -107,6 +107,12 @@ namespace Telvozo.MyFamilyTree
 		public ObservableCollectionBase<ParentChildLink> ParentLinks { get; set; } = new ObservableCollectionBase<ParentChildLink>();
 		[XmlIgnore]
 		public ObservableCollectionBase<ParentChildLink> ParentChildLinks => ParentChildRelationships;
+		/// <summary>The links of the tree's RelationshipCollection this person is on, filled when the tree is loaded.</summary>
+		[XmlIgnore]
+		public ObservableCollectionBase<RelationshipLink> RelationshipLinks { get; set; } = new ObservableCollectionBase<RelationshipLink>();
+		/// <summary>The couples (SpouseLink) this person is a partner in, filled when the tree is loaded.</summary>
+		[XmlIgnore]
+		public List<SpouseLink> SpouseLinks { get; set; } = new List<SpouseLink>();
 		/// <summary>People this person is linked to by an association (either side of it).</summary>
 		[XmlIgnore]
 		public ObservableCollectionBase<Person> Associates { get; set; } = new ObservableCollectionBase<Person>();
