@@ -45,7 +45,7 @@ namespace Telvozo.MyFamilyTree
                 double now = DateHelpers.NowAsDouble();
 
                 // Important date is birth date of person
-                double birthDates = NodeContainers
+                double birthDates = Nodes
                     .Select(p => p.Node.Person.BirthDate != null &&
                                  p.Node.Person.BirthDate.DisplayDate != null
                                      ? p.Node.Person.BirthDate.DisplayDate.FirstDate ?? now
@@ -54,7 +54,7 @@ namespace Telvozo.MyFamilyTree
                     .Min();
 
                 // Important date is death date of person
-                double deathDates = NodeContainers
+                double deathDates = Nodes
                     .Select(p => p.Node.Person.DeathDate != null &&
                                  p.Node.Person.DeathDate.DisplayDate != null
                                      ? p.Node.Person.DeathDate.DisplayDate.FirstDate ?? now
@@ -104,7 +104,7 @@ namespace Telvozo.MyFamilyTree
                 double now = DateHelpers.NowAsDouble();
 
                 // Important date is birth date of person
-                double birthDates = NodeContainers
+                double birthDates = Nodes
                     .Select(p => p.Node.Person.BirthDate != null &&
                                  p.Node.Person.BirthDate.DisplayDate != null
                                      ? p.Node.Person.BirthDate.DisplayDate.FirstDate ?? now
@@ -113,7 +113,7 @@ namespace Telvozo.MyFamilyTree
                     .Max();
 
                 // Important date is death date of person
-                double deathDates = NodeContainers
+                double deathDates = Nodes
                     .Select(p => p.Node.Person.DeathDate != null &&
                                  p.Node.Person.DeathDate.DisplayDate != null
                                      ? p.Node.Person.DeathDate.DisplayDate.FirstDate ?? now
@@ -219,7 +219,7 @@ namespace Telvozo.MyFamilyTree
                 Scale = scale
             };
             newGroup.Add(newNode);
-            NodeContainers.Add(new NodeContainer(newNode, newGroup, newColumn));
+            Nodes.Add(new NodeContainer(newNode, newGroup, newColumn));
             newColumn.Add(newGroup);
 
             ExpandChildToRight(newNode);
@@ -278,7 +278,7 @@ namespace Telvozo.MyFamilyTree
                 };
                 newGroup.Add(newNode);
 
-                NodeContainers.Add(new NodeContainer(newNode, newGroup, newColumn));
+                Nodes.Add(new NodeContainer(newNode, newGroup, newColumn));
 
                 AncestorsNode newNodeNext = new AncestorsNode
                 {
@@ -288,11 +288,11 @@ namespace Telvozo.MyFamilyTree
                 };
                 newGroup.Add(newNodeNext);
 
-                NodeContainers.Add(new NodeContainer(newNodeNext, newGroup, newColumn));
+                Nodes.Add(new NodeContainer(newNodeNext, newGroup, newColumn));
 
                 // Only the first parent's children are searched, and only the first child already
                 // in the view is linked to the pair.
-                Person p = ps.FirstParent.Children.FirstOrDefault(q => ContainsPerson(q));
+                Person p = ps.FirstParent.Children.FirstOrDefault(q => Any(q));
                 if (p != null)
                 {
                     ExpandChildToSpouse(ps, p);
@@ -320,9 +320,9 @@ namespace Telvozo.MyFamilyTree
             NodeContainer parent2;
             NodeContainer parent3;
 
-            parent1 = CheckElementInConnector(p.FirstParent);
-            parent2 = CheckElementInConnector(p.SecondParent);
-            parent3 = CheckElementInConnector(child);
+            parent1 = GetNodeContainer(p.FirstParent);
+            parent2 = GetNodeContainer(p.SecondParent);
+            parent3 = GetNodeContainer(child);
 
             connectors.Add(new MarriedFamilyChildConnector(parent1, parent2, parent3));
         }
@@ -331,7 +331,7 @@ namespace Telvozo.MyFamilyTree
         {
             NodeContainer p1;
 
-            p1 = CheckElementInConnector(p.Person);
+            p1 = GetNodeContainer(p.Person);
 
             connectors.Add(new SpouseConnectorCollection(p1));
             connectors.Add(new ChildConnectorCollection(p1));

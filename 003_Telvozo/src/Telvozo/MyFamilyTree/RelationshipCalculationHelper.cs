@@ -1000,7 +1000,7 @@ namespace Telvozo.MyFamilyTree
 
             if (r == 0) return string.Format(LocalizationManager.CurrentUICulture, relationship_exact_lut[_g, 4, r, _h], IntExtensions.ToOrdinal(c - 1, Gender.Unknown));
 
-            return string.Format(LocalizationManager.CurrentUICulture, relationship_exact_lut[_g, 4, 6, _h], IntExtensions.ToOrdinal(c - 1, Gender.Unknown), IntExtensions.ToMultiplicative(r));
+            return string.Format(LocalizationManager.CurrentUICulture, relationship_exact_lut[_g, 4, 6, _h], IntExtensions.ToOrdinal(c - 1, Gender.Unknown), IntExtensions.ToOrdinalText(r));
         }
 
         /// <summary>

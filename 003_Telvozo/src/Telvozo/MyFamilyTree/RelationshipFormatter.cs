@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using Telvozo.MyFamilyTreeLocalization;
 using Telvozo.MyFamilyTreeLocalization.Properties;
 
@@ -130,21 +131,21 @@ namespace Telvozo.MyFamilyTree
 
             // When the culture does not use alternatives, first is always taken, even if it is not
             // valid. That leads to the not-related branch below.
-            if (first.aapc() || !useAlternatives)
+            if (first.IsRelated || !useAlternatives)
             {
                 result = first;
             }
-            else if (second.aapc() && !third.aapc())
+            else if (second.IsRelated && !third.IsRelated)
             {
                 result = second;
                 withSuffix = true;
             }
-            else if (third.aapc())
+            else if (third.IsRelated)
             {
                 result = third;
                 withPrefix = true;
             }
-            else if (fourth.aapc())
+            else if (fourth.IsRelated)
             {
                 result = fourth;
                 withPrefix = true;
@@ -154,7 +155,7 @@ namespace Telvozo.MyFamilyTree
             // Spouses who are not blood relatives give an empty string here because FormatSpouse
             // supplies their wording. Anyone else without a valid result is reported as not
             // related.
-            if (!result.aapc())
+            if (!result.IsRelated)
             {
                 if (((Person)person).Spouses.Contains((Person)other))
                 {
@@ -163,7 +164,7 @@ namespace Telvozo.MyFamilyTree
                 return Resources.RelationshipCalculator_NotRelated;
             }
 
-            string text = FormatForCulture(result.C, result.R, ((Person)other).Biology.Gender, ((Person)person).Biology.Gender, result.aapa());
+            string text = FormatForCulture(result.C, result.R, ((Person)other).Biology.Gender, ((Person)person).Biology.Gender, result.Shortened());
             // When the concatenation resource equals this text, the prefix and suffix markers for
             // alternative results are dropped and only the bare name is returned.
             if (Resources.Relationships_Concat == GetText(141392))
@@ -193,19 +194,19 @@ namespace Telvozo.MyFamilyTree
                 return Resources.Definitive_Of;
             }
 
-            if (first.aapc() || !useAlternatives)
+            if (first.IsRelated || !useAlternatives)
             {
                 result = first;
             }
-            else if (second.aapc() && !third.aapc())
+            else if (second.IsRelated && !third.IsRelated)
             {
                 result = second;
             }
-            else if (third.aapc())
+            else if (third.IsRelated)
             {
                 result = third;
             }
-            else if (fourth.aapc())
+            else if (fourth.IsRelated)
             {
                 result = fourth;
             }
@@ -217,7 +218,7 @@ namespace Telvozo.MyFamilyTree
             {
                 return Resources.Definitive_Of;
             }
-            if (result.aapa())
+            if (result.Shortened())
             {
                 return Resources.Definitive_Of;
             }
@@ -321,12 +322,12 @@ namespace Telvozo.MyFamilyTree
             }
             if (removed == 0)
             {
-                // Higher degrees pass degree minus 1 through IntExtensions.aftt with
+                // Higher degrees pass degree minus 1 through IntExtensions.ToOrdinal with
                 // Gender.Unknown, so the number is not inflected by gender. For example, degree 3
                 // passes 2.
-                return string.Format(LocalizationManager.CurrentUICulture, relationshipNames[direction, 4, removed, gender], IntExtensions.aftt(degree - 1, Gender.Unknown));
+                return string.Format(LocalizationManager.CurrentUICulture, relationshipNames[direction, 4, removed, gender], IntExtensions.ToOrdinal(degree - 1, Gender.Unknown));
             }
-            return string.Format(LocalizationManager.CurrentUICulture, relationshipNames[direction, 4, 6, gender], IntExtensions.aftt(degree - 1, Gender.Unknown), IntExtensions.aftu(removed));
+            return string.Format(LocalizationManager.CurrentUICulture, relationshipNames[direction, 4, 6, gender], IntExtensions.ToOrdinal(degree - 1, Gender.Unknown), IntExtensions.ToOrdinalText(removed));
         }
 
         /// <summary>
@@ -385,7 +386,7 @@ namespace Telvozo.MyFamilyTree
             // general degree 4 row.
             if (degree < 4 && removed >= 1)
             {
-                return string.Format(LocalizationManager.CurrentUICulture, relationshipNames[direction, degree, 6, gender], IntExtensions.aftt(removed, Gender.Unknown));
+                return string.Format(LocalizationManager.CurrentUICulture, relationshipNames[direction, degree, 6, gender], IntExtensions.ToOrdinal(removed, Gender.Unknown));
             }
             if (removed == 0)
             {
@@ -393,7 +394,7 @@ namespace Telvozo.MyFamilyTree
                 // own names. For example, degree 5 passes 3.
                 return string.Format(LocalizationManager.CurrentUICulture, relationshipNames[direction, 4, removed, gender], degree - 2);
             }
-            return string.Format(LocalizationManager.CurrentUICulture, relationshipNames[direction, 4, 6, gender], degree - 2, IntExtensions.aftt(removed, Gender.Unknown));
+            return string.Format(LocalizationManager.CurrentUICulture, relationshipNames[direction, 4, 6, gender], degree - 2, IntExtensions.ToOrdinal(removed, Gender.Unknown));
         }
 
         private static string FormatGroupD(int degree, int removed, Gender otherGender, Gender personGender, bool descending)
