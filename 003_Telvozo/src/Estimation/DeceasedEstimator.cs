@@ -85,11 +85,11 @@ namespace Estimation {
       return person.AllIndividualFacts.Select((Func<Fact, DatedFact<Fact, double?>>) (fact => new DatedFact<Fact, double?>(fact, DateHelper.GetSecondFixedDate(fact.FactDate.DisplayDate)))).Where(dated => dated.day < oldestFactDay).Select(dated => dated.fact).Any();
         }
         private bool HasOldChildMarriage(Person person) {
-      return RelationExtensions.GetPeopleByRelationKind16(person).SelectMany((Func<Person, IEnumerable<SpouseLink>>) (child => child.SpouseRelationships),
+      return RelationExtensions.GetPeopleByRelationKind16(person).SelectMany((Func<Person, IEnumerable<SpouseLink>>) (child => child.SpouseLinks),
                      (child, srel) => (new ChildSpouseLink<Person, SpouseLink>(child, srel))).Select((Func<ChildSpouseLink<Person, SpouseLink>, DatedPair<ChildSpouseLink<Person, SpouseLink>, double?>>) ((link) =>  (new DatedPair<ChildSpouseLink<Person, SpouseLink>, double?>(link, DateHelper.GetSecondFixedDate(link.srel.PrimaryMarriage?.FactDate.DisplayDate))))).Where((Func<DatedPair<ChildSpouseLink<Person, SpouseLink>, double?>, bool>) ((dated) => dated.day < childMarriageDay)).Select((Func<DatedPair<ChildSpouseLink<Person, SpouseLink>, double?>, SpouseLink>) (dated => dated.dlx().srel)).Any();
         }
         private bool HasOldParentMarriage(Person person) {
-      return RelationExtensions.GetPeopleByRelationKind10(person).SelectMany((Func<Person, IEnumerable<SpouseLink>>) (parent => parent.SpouseRelationships),
+      return RelationExtensions.GetPeopleByRelationKind10(person).SelectMany((Func<Person, IEnumerable<SpouseLink>>) (parent => parent.SpouseLinks),
                      (parent, srel) => (new ParentSpouseLink<Person, SpouseLink>(parent, srel))).Select((Func<ParentSpouseLink<Person, SpouseLink>, DatedPair<ParentSpouseLink<Person, SpouseLink>, double?>>) ((link) =>  (new DatedPair<ParentSpouseLink<Person, SpouseLink>, double?>(link, DateHelper.GetSecondFixedDate(link.srel.PrimaryMarriage?.FactDate.DisplayDate))))).Where((Func<DatedPair<ParentSpouseLink<Person, SpouseLink>, double?>, bool>) ((dated) => dated.day < parentMarriageDay)).Select((Func<DatedPair<ParentSpouseLink<Person, SpouseLink>, double?>, SpouseLink>) (dated => dated.dlx().srel)).Any();
         }
         private bool HasOldChildBirth(Person person) {

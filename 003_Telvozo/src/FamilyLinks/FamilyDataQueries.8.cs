@@ -877,7 +877,7 @@ namespace FamilyLinks
             {
                 // This is true when the person has no spouse relationships at all. Such people
                 // need a single-person family to appear in the grouping.
-                return !person.SpouseRelationships.Any();
+                return !person.SpouseLinks.Any();
             }
 
             internal Family CreateFamilyForPerson(Person person)
@@ -910,7 +910,7 @@ namespace FamilyLinks
             /// </summary>
             internal bool IsPersonUnlinked(Person person)
             {
-                if (person.SpouseRelationships.Any())
+                if (person.SpouseLinks.Any())
                     return false;
                 if (!person.ParentChildLinks.Any())
                     return false;

@@ -924,9 +924,9 @@ namespace Merging2
       // The current person's links are removed from the tree before the imported ones are added.
       // The duplicate check in AddRelationship would otherwise keep the old links and reject the
       // new ones.
-      CollectionExtensions.RemoveRange( FamilyTreeContext.Instance.Relationships, ( (Person)current ).Relationships );
+      CollectionExtensions.RemoveRange( FamilyTreeContext.Instance.Relationships, ( (Person)current ).RelationshipLinks );
 
-      foreach ( RelationshipLink link in ( (Person)other ).Relationships )
+      foreach ( RelationshipLink link in ( (Person)other ).RelationshipLinks )
       {
         AddRelationship( link, mergeIds );
       }
@@ -938,7 +938,7 @@ namespace Merging2
     /// </summary>
     private static void MergeRelationshipLinks( object current, object other, MergeOption option, Dictionary<string, string> mergeIds )
     {
-      foreach ( RelationshipLink link in ( (Person)other ).Relationships )
+      foreach ( RelationshipLink link in ( (Person)other ).RelationshipLinks )
       {
         ObservableCollectionBase<Person> people = FamilyTreeContext.Instance.People;
 
@@ -983,7 +983,7 @@ namespace Merging2
           continue;
         }
 
-        SpouseLink spouseLink = person.SpouseRelationships.FirstOrDefault( rel => rel.InvolvesPerson( partner ) );
+        SpouseLink spouseLink = person.SpouseLinks.FirstOrDefault( rel => rel.InvolvesPerson( partner ) );
 
         if ( spouseLink == null )
         {

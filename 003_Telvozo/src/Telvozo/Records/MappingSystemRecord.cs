@@ -13,7 +13,7 @@ namespace Telvozo.Records
     internal partial class MappingSystemRecord : Telvozo.MyFamilyTree.ObjectBaseComparer<Telvozo.MyFamilyTree.Family>
     {
         private Telvozo.MyFamilyTree.ObjectCollectionComparer<Telvozo.MyFamilyTree.ChildRelationship> m_ChildComparer;
-        private Telvozo.MyFamilyTree.ObjectBaseComparer<Telvozo.MyFamilyTree.SpouseRelationship> m_SpouseComparer;
+        private Telvozo.MyFamilyTree.ObjectBaseComparer<Telvozo.MyFamilyTree.SpouseLink> m_SpouseComparer;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public MappingSystemRecord(bool checkId = false)
@@ -21,7 +21,7 @@ namespace Telvozo.Records
             ContextPublisherStub.VerifyFailureUtils();
             // The spouse comparer is built with false, so only the child comparer follows the
             // checkId argument.
-            m_SpouseComparer = new Telvozo.Listeners.InitializerSystemListener(false);
+            m_SpouseComparer = new SpouseComparers.SpouseLinkComparer(false);
             FindSupportedTag(this);
             // CheckId is set on this comparer and passed on to the child comparer, so the family
             // and its children use the same id rule.

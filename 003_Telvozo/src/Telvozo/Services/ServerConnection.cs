@@ -85,7 +85,7 @@ namespace Telvozo.Services
                         string husband = GetName(familyHusband);
                         Person familyWife = SelectedFamily != null ? SelectedFamily.Wife : null;
                         string wife = GetName(familyWife);
-                        SpouseRelationship spouseRelationship = SelectedFamily != null ? SelectedFamily.SpouseRelationship : null;
+                        SpouseLink spouseRelationship = SelectedFamily != null ? SelectedFamily.SpouseRelationship : null;
                         // With no spouse relationship and only one spouse present, only that
                         // spouse's name is shown. The husband takes precedence if both exist.
                         if (spouseRelationship == null)
@@ -146,7 +146,7 @@ namespace Telvozo.Services
                         string husband = GetName(familyHusband, true);
                         Person familyWife = SelectedFamily != null ? SelectedFamily.Wife : null;
                         string wife = GetName(familyWife, true);
-                        SpouseRelationship spouseRelationship = SelectedFamily != null ? SelectedFamily.SpouseRelationship : null;
+                        SpouseLink spouseRelationship = SelectedFamily != null ? SelectedFamily.SpouseRelationship : null;
                         if (spouseRelationship == null)
                         {
                             if (familyHusband != null)
