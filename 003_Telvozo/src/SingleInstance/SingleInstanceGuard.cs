@@ -42,7 +42,7 @@ namespace SingleInstance
         internal bool RunOrForward(string suffix, T0 message)
         {
             // Имя канала
-            var pipeName = StringTable.cwao(67236) + em.aso.ywx + suffix;
+            var pipeName = StringTable.cwao(67236) + Telvozo.MyFamilyTree.IPCConstants.pipeUid + suffix;
 
             try
             {

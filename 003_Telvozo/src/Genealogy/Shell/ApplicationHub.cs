@@ -1334,7 +1334,7 @@ namespace Genealogy.Shell
 
             foreach (var name in names)
             {
-                name.civh();
+                name.Refresh();
             }
 
             validating?.Invoke(this, EventArgs.Empty);

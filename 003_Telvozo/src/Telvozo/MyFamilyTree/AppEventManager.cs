@@ -181,7 +181,7 @@ namespace Telvozo.MyFamilyTree
             if (handler == null) return;
 
             ReportSettingsChangedEventArgs args = new ReportSettingsChangedEventArgs();
-            args.bpj(propertyName);
+            args.Category = propertyName;
             handler(this, args);
         }
 
@@ -310,7 +310,7 @@ namespace Telvozo.MyFamilyTree
             // Parallel.ForEach blocks until all batches finish; the batches are materialized with
             // ToList first so the worker threads do not enumerate the live people collection.
             Parallel.ForEach(
-                LinqExtensions.afpd(Data.Instance.People, ParallelOptionsHelper.aira()).ToList(),
+                LinqExtensions.Batch(Data.Instance.People, ParallelOptionsHelper.GetProcessorCount()).ToList(),
                 ParallelOptionsHelper.Options,
                 batch =>
                 {
@@ -391,6 +391,23 @@ namespace Telvozo.MyFamilyTree
         public void OnToolbarSettingsChanged()
         {
             ToolbarSettingsChanged?.Invoke(this, EventArgs.Empty);
+        }
+
+        public event EventHandler DisplayRefresh;
+
+        public void OnDisplayRefresh()
+        {
+            DisplayRefresh?.Invoke(this, EventArgs.Empty);
+        }
+
+        /// <summary>
+        /// Raised before the current view is switched, so listeners can commit pending edits.
+        /// </summary>
+        public event EventHandler ViewChanging;
+
+        public void NotifyViewChanging()
+        {
+            ViewChanging?.Invoke(this, EventArgs.Empty);
         }
 
         public event EventHandler DisplaySettingsChanged;

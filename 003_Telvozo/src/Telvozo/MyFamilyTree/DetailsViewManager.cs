@@ -49,7 +49,7 @@ namespace Telvozo.MyFamilyTree {
 				// notification.
 				if (_viewStack.Count > 0 && value == _viewStack.Peek()) return;
 
-				FocusManager.ddv();
+				FocusManager.SelectAllText();
 
 				_viewStack.Push(value);
 				OnPropertyChanged("CurrentView");

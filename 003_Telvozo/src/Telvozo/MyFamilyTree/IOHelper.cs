@@ -411,11 +411,11 @@ namespace Telvozo.MyFamilyTree
     /// <returns>type description, or null if it could not be determined</returns>
     internal static string GetFileTypeName(string filePath)
     {
-      Shgfi fileInfo;
+      qc.NativeMethods.VolumeInfoRecord fileInfo;
       // Returns null when the shell call gives back a zero handle.
-      if (IntPtr.Zero != NativeMethods.SHGetFileInfo(filePath, 128u, out fileInfo, (uint)Marshal.SizeOf(typeof(Shgfi)), 1040u))
+      if (IntPtr.Zero != qc.NativeMethods.cfqj(filePath, qc.NativeMethods.OpenMode.Normal, out fileInfo, (uint)Marshal.SizeOf(typeof(qc.NativeMethods.VolumeInfoRecord)), 1040u))
       {
-        return fileInfo.szTypeName;
+        return fileInfo.cfsz;
       }
       return null;
     }

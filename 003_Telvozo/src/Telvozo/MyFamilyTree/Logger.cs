@@ -74,7 +74,7 @@ namespace Telvozo.MyFamilyTree
                 Logs logFile;
                 // A missing or unreadable file yields null, so an empty Logs is used instead.
                 using (var encryption = new ASEXmlEncryption<Logs>(Key))
-                    logFile = encryption.Load((string)logFileName, null) ?? new Logs();
+                    logFile = encryption.Read((string)logFileName, null) ?? new Logs();
                 // File reports come first, then the in-memory ones; nothing is deduplicated, so
                 // the same report can be kept twice.
                 logFile.Submissions.AddRange(logs.Submissions);
@@ -84,7 +84,7 @@ namespace Telvozo.MyFamilyTree
                 // save log file with submissions
                 if (logFile.Submissions.Any())
                     using (var encryption = new ASEXmlEncryption<Logs>(Key))
-                        if (!encryption.Save(logFile, (string)logFileName))
+                        if (!encryption.Write(logFile, (string)logFileName))
                             // if saving failed, delete file again to prevent later retries
                             IOHelper.DeleteFile(logFileName);
 
@@ -106,7 +106,7 @@ namespace Telvozo.MyFamilyTree
                 // upload from file
                 using (new MutexLock(Threads.FileLockBaseName, -1))
                 using (var encryption = new ASEXmlEncryption<Logs>(Key))
-                    foreach (var submission in (encryption.Load((string)logFileName, null) ?? new Logs()).Submissions)
+                    foreach (var submission in (encryption.Read((string)logFileName, null) ?? new Logs()).Submissions)
                         Send(submission);
                 // Clears memory and deletes the file even when some uploads failed, because Send
                 // swallows every error; reports that fail to upload are not retried.
@@ -142,10 +142,10 @@ namespace Telvozo.MyFamilyTree
         {
             // A fresh 256-byte key per report; only its RSA-sealed form is stored next to the
             // data.
-            var cryptoKey = CryptoRandom.GetBytes(256);
+            var cryptoKey = CryptoRandom.GetRandomNumbers(256);
             logs.Submissions.Add(new LogSubmission
             {
-                Data = ASEStringEncryption.Encrypt(SerializerHelper.Serialize<LogItem>((LogItem)logItem), cryptoKey),
+                Data = ASEStringEncryption.EncryptString(SerializerHelper.ToXml<LogItem>((LogItem)logItem), cryptoKey),
                 Key = RSAEncryption.Encrypt(cryptoKey, RsaKeys.Key, RsaKeys.Modulus)
             });
             // Zeroes the plain key once it has been sealed so it does not stay in memory.

@@ -97,7 +97,7 @@ namespace Telvozo.MyFamilyTree
         /// </summary>
         private static string GetMutexName(string name)
         {
-            return string.Concat((string)btFy13pd5uf4WC4h18.kgbOBx7BanbFa22Hp9.appo(9644), IPCConstants.bfp, name);
+            return string.Concat((string)btFy13pd5uf4WC4h18.kgbOBx7BanbFa22Hp9.appo(9644), IPCConstants.pipeUid, name);
         }
     }
 }

@@ -151,6 +151,13 @@ namespace Telvozo.MyFamilyTree
 				OnPropertyChanged(nameof(FullNamesFullSurname));
 		}
 
+		/// <summary>Announces the derived names again, so views and validation read them anew.</summary>
+		internal void Refresh()
+		{
+			OnPropertyChanged(nameof(FullNamesFullSurname));
+			OnPropertyChanged(nameof(SortName));
+		}
+
 		public override string ToString() => FullNamesFullSurname;
 
 		public Name()

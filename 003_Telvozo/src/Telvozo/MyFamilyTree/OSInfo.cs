@@ -355,7 +355,7 @@ namespace Telvozo.MyFamilyTree
                     // process gets a size-related result rather than a name; any result other than
                     // 15700 is taken as packaged, so only that code means not packaged. The
                     // builder's capacity and contents are never read here.
-                    return (NativeMethods.GetCurrentPackageFamilyName(ref length, ref packageFamilyName) != 15700);
+                    return (qc.NativeMethods.GetCurrentPackageFamilyName(ref length, ref packageFamilyName) != 15700);
                 }
                 return false;
             }

@@ -90,7 +90,7 @@ namespace Telvozo.MyFamilyTree
                 if (value == this.views.Peek())
                     return;
 
-                FocusManager.Focus();
+                FocusManager.SelectAllText();
                 // Listeners are told about the change only when no story view is open. If the file
                 // is still marked as changed after they have run, the switch is abandoned and the
                 // stack is left as it was.
@@ -219,7 +219,7 @@ namespace Telvozo.MyFamilyTree
             // line.
             Instance.CurrentView = av;
             Instance.CurrentAction = ApplicationAction.None;
-            TaskBarManager.SetNoProgress();
+            TaskBarManager.ResetTaskbarProgress();
         }
 
         internal static void SwitchToAction(ApplicationAction action)
@@ -233,7 +233,7 @@ namespace Telvozo.MyFamilyTree
             // enables it again.
             Instance.CurrentAction = action;
             Instance.CurrentView = ApplicationView.LoadingScreen;
-            TaskBarManager.SetIndeterminate();
+            TaskBarManager.SetIndeterminateState();
             ApplicationDoEvents();
         }
 
@@ -244,8 +244,8 @@ namespace Telvozo.MyFamilyTree
         private static void ApplicationDoEvents()
         {
             DispatcherFrame df = new DispatcherFrame();
-            Dispatcher.CurrentDispatcher.BeginInvoke(DispatcherPriority.ContextIdle, new DispatcherOperationCallback(o => { df.Continue = false; return null; }), null);
-            Dispatcher.PushFrame(df);
+            System.Windows.Threading.Dispatcher.CurrentDispatcher.BeginInvoke(DispatcherPriority.ContextIdle, new DispatcherOperationCallback(o => { df.Continue = false; return null; }), null);
+            System.Windows.Threading.Dispatcher.PushFrame(df);
         }
 
         /// <summary>

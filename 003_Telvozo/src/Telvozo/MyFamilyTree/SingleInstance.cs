@@ -55,7 +55,7 @@ namespace Telvozo.MyFamilyTree
       {
          // The Global\ prefix makes the name machine-wide, so instances of different users or
          // sessions share one mutex; the same name also addresses the pipe.
-         var instanceMutexName = string.Format(@"Global\{0}{1}", IPCConstants.Mutex, identifier);
+         var instanceMutexName = string.Format(@"Global\{0}{1}", IPCConstants.pipeUid, identifier);
          try
          {
             // The mutex is requested with initial ownership, so isFirstInstance is true only when
@@ -72,7 +72,7 @@ namespace Telvozo.MyFamilyTree
          {
             this.server = new PipeServer<T>();
             this.server.MessageReceived += new EventHandler<PipeServerMessageReceivedEventArgs<T>>(server_MessageReceived);
-            this.server.Start(instanceMutexName);
+            this.server.ChangeRole(instanceMutexName);
             // Keeps the mutex reachable so the lock stays held for as long as this object lives.
             GC.KeepAlive(this.appMutex);
             return true;
@@ -89,7 +89,7 @@ namespace Telvozo.MyFamilyTree
          var client = new PipeClient<T>();
          // Forwards the startup data to the running instance, waiting up to 3000 ms for a
          // connection.
-         client.PipeCall(message, instanceMutexName, 3000);
+         client.PushMessage(message, instanceMutexName, 3000);
          return false;
       }
 

@@ -207,7 +207,7 @@ namespace Telvozo.MyFamilyTree
                 // that ends that line, is what was signed; the newline is kept, so the signed
                 // bytes must match the server's exactly.
                 string signedContent = result.Substring(signature.Length);
-                if (Crypto.RSAEncryption.VerifySignature(StrictUtf8.GetBytes(signedContent), signature,
+                if (Crypto.RSAEncryption.VerifyData(StrictUtf8.GetBytes(signedContent), signature,
                     StringTable.Get(210424), StringTable.Get(158796)))
                 {
                     // These parse only after the signature verified; a malformed version line
