@@ -13,6 +13,15 @@ namespace Imaging
     internal static class ImageHelper
     {
         /// <summary>
+        /// The patterns of the image files the program opens, for the image filter of the file
+        /// dialog (a hidden string).
+        /// </summary>
+        internal static string SupportedFiles
+        {
+            get { return (string)global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(193526); }
+        }
+
+        /// <summary>
         /// Saves the bitmap as one frame, the encoder chosen by the file's extension (PNG when the
         /// extension is not known). Any failure gives false.
         /// </summary>

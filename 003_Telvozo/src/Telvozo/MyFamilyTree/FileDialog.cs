@@ -7,10 +7,11 @@ using System.IO;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
-using Localization = Telvozo.MyFamilyTreeLocalization;
 
 namespace Telvozo.MyFamilyTree
 {
+    using Localization = Telvozo.MyFamilyTreeLocalization;
+
     internal static partial class FileDialog
     {
         #region Enums
@@ -85,7 +86,7 @@ namespace Telvozo.MyFamilyTree
             {
                 AllowedFilesInformation = new FileDialogFilter[]
                 {
-                    new FileDialogFilter(Localization.Properties.Resources.Dialogs_ImageFiles, ImageHelper.SupportedFiles, true)
+                    new FileDialogFilter(Localization.Properties.Resources.Dialogs_ImageFiles, Imaging.ImageHelper.SupportedFiles, true)
                 }
             };
             // Whether KMZ is offered is decided once, when the type is first used. A later change
@@ -93,7 +94,7 @@ namespace Telvozo.MyFamilyTree
             fileTypeMapping[FileType.Kml] = new FileTypeInformation
             {
                 fileTypeTitle = Constants.FileExtensionKml,
-                AllowedFilesInformation = (ZipFileHelper.DependenciesExist
+                AllowedFilesInformation = (ZipFileHelper.IsAvailable
                     ? new FileDialogFilter[]
                     {
                         new FileDialogFilter(Localization.Properties.Resources.Dialogs_KmlFiles, Constants.FileExtensionsKml, true),
@@ -269,7 +270,7 @@ namespace Telvozo.MyFamilyTree
                 list.Add(item.DisplayName);
                 // Every Ref gets the wildcard prefix, and the patterns of one filter share one
                 // entry.
-                list.Add(string.Join(Constants.FilterPatternSeparator, item.Refs.Select(x => Constants.WildcardPrefix + x).ToArray()));
+                list.Add(string.Join(Constants.FilterPatternSeparator, item.Extensions.Select(x => Constants.WildcardPrefix + x).ToArray()));
                 i++;
             }
 
@@ -413,7 +414,7 @@ namespace Telvozo.MyFamilyTree
                 // is an exact, case-sensitive string match, so a Ref must be written exactly as
                 // the dialog returns it.
                 if (!fileTypeInformation.AllowedFilesInformation
-                    .SelectMany(t => LinqExtensions.Batch(t.Refs, 59).SelectMany(s => s?.ToList()))
+                    .SelectMany(t => LinqExtensions.Batch(t.Extensions, 59).SelectMany(s => s?.ToList()))
                     .All(s => Constants.ExtensionDelimiter + s != chosenExtension))
                 {
                     return;

@@ -75,6 +75,21 @@ namespace Telvozo.MyFamilyTree
             extensions = new Collection();
         }
 
+        /// <summary>
+        /// A filter entry: its display name, its extensions (each pattern of the list stripped of
+        /// its wildcard and dot) and whether the display name lists them.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal FileDialogFilter(string displayName, string extensionList, bool showExtensionsInDisplayName) : this()
+        {
+            DisplayName = displayName;
+            foreach (string part in extensionList.Split(new[] { Constants.FilterPatternSeparator }, StringSplitOptions.RemoveEmptyEntries))
+            {
+                extensions.Add(part.Trim().Replace(Constants.WildcardPrefix, string.Empty).Replace(Constants.ExtensionDelimiter, string.Empty));
+            }
+            this.showExtensionsInDisplayName = showExtensionsInDisplayName;
+        }
+
         internal string DisplayName
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
