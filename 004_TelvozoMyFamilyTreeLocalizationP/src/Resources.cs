@@ -446,6 +446,12 @@ namespace Telvozo.MyFamilyTreeLocalization.Properties {
 			}
 		}
 			
+	    public static string Error_AnExceptionOfTypeOccurredInMethod {
+			get {
+				return GetString("Error_AnExceptionOfTypeOccurredInMethod");
+			}
+		}
+			
 	    public static string Dialogs_PermissionsMessage {
 			get {
 				return GetString("Dialogs_PermissionsMessage");

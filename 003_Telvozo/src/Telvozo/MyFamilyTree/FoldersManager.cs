@@ -163,6 +163,16 @@ namespace Telvozo.MyFamilyTree
         }
 
         /// <summary>
+        /// A new PNG file path with a random name in the given folder below this session's
+        /// instance folder; the folder is created when missing.
+        /// </summary>
+        internal static string GenerateRandomFileFullName(object folderName)
+        {
+            string folderPath = IOHelper.Combine(InstanceDirectory, (string)folderName, true);
+            return Path.Combine(folderPath, string.Concat(Guid.NewGuid().ToString(), Constants.ExtensionDelimiter, Constants.FileExtensionPng));
+        }
+
+        /// <summary>
         /// A path below the user's Documents folder.
         /// </summary>
         internal static string Documents(object relativePath)

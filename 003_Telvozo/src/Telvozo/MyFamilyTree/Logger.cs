@@ -33,7 +33,7 @@ namespace Telvozo.MyFamilyTree
         static Logger()
         {
             // The log file sits beside the executable's name with a .log extension.
-            logFileName = FoldersManager.GetCopyTarget(Path.ChangeExtension(Physical.ExecutableName, @".log"));
+            logFileName = FoldersManager.GetCopyTarget(Path.ChangeExtension(AppDomain.CurrentDomain.FriendlyName, @".log"));
             logs = new Logs();
         }
 
@@ -42,12 +42,16 @@ namespace Telvozo.MyFamilyTree
             Initialize(this);
         }
 
+        internal static void Initialize(object instance)
+        {
+        }
+
         static internal void Log(object exceptionDetails, bool isHandled = true)
         {
             var logItem = new LogItem();
             // The summary holds only the type name, while the details format the whole exception.
-            logItem.ExceptionSummary = string.Format(CultureInfo.InvariantCulture, Strings.Error_AnExceptionOfTypeOccurredInMethod, ((Exception)exceptionDetails).GetType().Name);
-            logItem.ExceptionDetails = string.Format(CultureInfo.InvariantCulture, Strings.Error_AnExceptionOfTypeOccurredInMethod, exceptionDetails);
+            logItem.ExceptionSummary = string.Format(CultureInfo.InvariantCulture, Telvozo.MyFamilyTreeLocalization.Properties.Resources.Error_AnExceptionOfTypeOccurredInMethod, ((Exception)exceptionDetails).GetType().Name);
+            logItem.ExceptionDetails = string.Format(CultureInfo.InvariantCulture, Telvozo.MyFamilyTreeLocalization.Properties.Resources.Error_AnExceptionOfTypeOccurredInMethod, exceptionDetails);
             logItem.IsHandled = isHandled;
             Submit(logItem);
         }
@@ -61,14 +65,14 @@ namespace Telvozo.MyFamilyTree
         {
             // clear submissions list and delete log file
             logs.Submissions.Clear();
-            IOHelper.DeleteFile(logFileName);
+            IOHelper.DeleteFile((string)logFileName);
         }
 
         static internal void Upload()
         {
             // Holds the shared file lock for the whole read-merge-write so another process cannot
             // interleave its own merge.
-            using (new MutexLock(Threads.FileLockBaseName, -1))
+            using (new MutexLock(nameof(Logger), -1))
             {
                 // add new submissions to previous ones
                 Logs logFile;
@@ -79,14 +83,14 @@ namespace Telvozo.MyFamilyTree
                 // the same report can be kept twice.
                 logFile.Submissions.AddRange(logs.Submissions);
                 // The file is deleted before rewriting, so an empty merge leaves no file behind.
-                IOHelper.DeleteFile(logFileName);
+                IOHelper.DeleteFile((string)logFileName);
 
                 // save log file with submissions
                 if (logFile.Submissions.Any())
                     using (var encryption = new ASEXmlEncryption<Logs>(Key))
                         if (!encryption.Write(logFile, (string)logFileName))
                             // if saving failed, delete file again to prevent later retries
-                            IOHelper.DeleteFile(logFileName);
+                            IOHelper.DeleteFile((string)logFileName);
 
                 // clear log file submissions from memory
                 logs.Submissions.Clear();
@@ -104,7 +108,7 @@ namespace Telvozo.MyFamilyTree
                     Send(submission);
 
                 // upload from file
-                using (new MutexLock(Threads.FileLockBaseName, -1))
+                using (new MutexLock(nameof(Logger), -1))
                 using (var encryption = new ASEXmlEncryption<Logs>(Key))
                     foreach (var submission in (encryption.Read((string)logFileName, null) ?? new Logs()).Submissions)
                         Send(submission);

@@ -28,14 +28,14 @@ namespace Telvozo.MyFamilyTree
 			if (!OSInfo.RunningOnVista)
 				return;
 
-			string appDataFilesOnDemandDir = FoldersManager.GetAppDataFolder();
+			string appDataFilesOnDemandDir = FoldersManager.ApplicationDirectory;
 			if (appDataFilesOnDemandDir == null)
 				return;
 
 			string methodFile = Path.Combine(appDataFilesOnDemandDir, StringTable.Get(16086));
 			// The certificate check runs before the file is loaded, so an assembly that fails it
 			// is never passed to Assembly.LoadFrom.
-			if (!FileCertificateChecker.VerifyCertificate(methodFile))
+			if (!CertificateValidator.CertificateMatches(methodFile))
 				return;
 			if (!File.Exists(methodFile))
 				return;
@@ -92,7 +92,7 @@ namespace Telvozo.MyFamilyTree
 
 			// Any failure falls back to resetting the file attributes.
 			if (!result)
-				IOHelper.ResetFileAttributes(where);
+				IOHelper.ForceSetNormal((string)where);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]

@@ -25,7 +25,7 @@ namespace Telvozo.MyFamilyTree {
         }
         
         private void CloseButton_Click(object sender, System.Windows.RoutedEventArgs e) {
-            ApplicationViewManager.HideRightPane();
+            ApplicationViewManager.SwitchToPreviousView();
             SetViewMode();
         }
         
@@ -100,7 +100,7 @@ namespace Telvozo.MyFamilyTree {
                 FilterTextBox1.ResetFilter();
                 // The written PNG is deleted whether or not the picture passed the name check and
                 // was added.
-                IOHelper.TryDelete(full);
+                IOHelper.DeleteFile(full);
                 tick.Visibility = Visibility.Visible;
             }
         }

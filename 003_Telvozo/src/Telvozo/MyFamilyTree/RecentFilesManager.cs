@@ -207,7 +207,7 @@ namespace Telvozo.MyFamilyTree
             IEnumerable<string> testFiles = RecentFiles.Where((f) => !File.Exists(f));
 
             // The ToList is mandatory to avoid modifying the collection while it is being enumerated
-            RecentFiles.RemoveRange(testFiles.ToList());
+            CollectionUtilities.CollectionExtensions.RemoveRange(RecentFiles, testFiles.ToList());
         }
 
         /// <summary>
@@ -237,7 +237,7 @@ namespace Telvozo.MyFamilyTree
                 xmlMutex.Dispose();
             }
 			// In case of any change to recent files, updates the taskbar jump menu.
-			TaskBarManager.UpdateJumpList();
+			TaskBarManager.UpdateRecentFiles();
         }
         #endregion
     }

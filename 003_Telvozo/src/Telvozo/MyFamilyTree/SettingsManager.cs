@@ -168,7 +168,7 @@ namespace Telvozo.MyFamilyTree {
 				Properties.Settings.Default.UpdateSettings = false;
 				SaveSettings();
 				TryDeleteOldVersionSettings();
-				Logger.LogCurrentExceptionIfFileIsNotLocked();
+				Logger.Upload();
 			}
 		}
 

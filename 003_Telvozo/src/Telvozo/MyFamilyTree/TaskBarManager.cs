@@ -122,7 +122,7 @@ namespace Telvozo.MyFamilyTree
 
 			foreach (var recentFile in RecentFilesManager.Instance.RecentFiles)
 			{
-				int iconIndex = FileExtensions.FileExtensionFilter.MatchesExtension(recentFile, FileExtensions.Gedcom) ? 6 : 3;
+				int iconIndex = FileExtensions.FileExtensionFilter.MatchesExtension(recentFile, string.Concat(Constants.ExtensionDelimiter, Constants.FileExtensionGedcom)) ? 6 : 3;
 				// The path is quoted so that paths with spaces reach the command line as one
 				// argument.
 				AddTask(_jumpList, Resources.JumpList_RecentFiles, Path.GetFileName(recentFile), recentFile, String.Format(CultureInfo.InvariantCulture, " /{0} \"{1}\"", CommandLine.Open.ShortName, recentFile), iconIndex);
@@ -179,7 +179,7 @@ namespace Telvozo.MyFamilyTree
 		// Sets the overlay icon of the application to an empty icon.
 		public static void SetEmptyOverlayIcon()
 		{
-			TaskbarItemInfo.Overlay = PhotoThumbnailHelper.CreateThumbnailFromImage("pack://application:,,,/MyFamilyTree;component/Images/Empty.ico", 0, true);
+			TaskbarItemInfo.Overlay = PhotoThumbnailHelper.LoadPhotoThumbnail("pack://application:,,,/MyFamilyTree;component/Images/Empty.ico", 0, true);
 		}
 
 		// Resets the overlay icon of the application.
