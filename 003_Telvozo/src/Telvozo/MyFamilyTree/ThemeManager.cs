@@ -274,7 +274,7 @@ namespace Telvozo.MyFamilyTree{
 
 		private static IntPtr WndProc(IntPtr hwnd, int msg, IntPtr wParam, IntPtr lParam, ref bool handled){
 			if (msg == WmThemeChanged || msg == WmDwmCompositionChanged){
-				VisibilityAnimation.UpdateSystemSettings();
+				Telvozo.Maps.AccountStubMap.PushParser();
 				ReapplyTheme();
 				// Marking these messages handled stops them from reaching later hooks and the
 				// window's own processing.

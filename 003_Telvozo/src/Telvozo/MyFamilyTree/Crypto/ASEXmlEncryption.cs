@@ -22,6 +22,16 @@ namespace Telvozo.MyFamilyTree.Crypto
         private byte[] XmlEncryptionPassword;
 
         /// <summary>
+        /// The password is kept as its UTF-16 bytes until Dispose clears them.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal ASEXmlEncryption(string password)
+        {
+            this.XmlEncryptionSerializer = new XmlSerializer(typeof(T));
+            this.XmlEncryptionPassword = password.ToUnicodeByteArray();
+        }
+
+        /// <summary>
         /// Reads and decrypts a file at location <paramref name="filename"/>.
         /// </summary>
         /// <param name="filename">The ASE file to read.</param>
