@@ -163,6 +163,15 @@ namespace Telvozo.MyFamilyTree
         }
 
         /// <summary>
+        /// The path of the file kept for all sessions under the given id: in the local data
+        /// folder, named after the id with the settings' XML extension.
+        /// </summary>
+        internal static string GetGlobalFolderPath(FolderID folderId)
+        {
+            return GetCopyTarget(string.Concat(folderId.ToString(), Properties.Settings.Default.XMLExtension));
+        }
+
+        /// <summary>
         /// A new PNG file path with a random name in the given folder below this session's
         /// instance folder; the folder is created when missing.
         /// </summary>
