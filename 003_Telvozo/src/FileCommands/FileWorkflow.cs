@@ -363,7 +363,7 @@ namespace FileCommands
 
                         // Originals are read from primary storage using the photo's stored
                         // original name.
-                        if (!FileHelpers.CopyFileWithDirectories(Path.Combine(AppStorage.GetPrimaryStorageSubPath(), photo.OriginalFileName), Path.Combine(multimediaFolder, originalName), false))
+                        if (!FileHelpers.CopyFileWithDirectories(Path.Combine(AppStorage.PrimaryStorageSubPath, photo.OriginalFileName), Path.Combine(multimediaFolder, originalName), false))
                         {
                             return false;
                         }
@@ -1482,7 +1482,7 @@ namespace FileCommands
             if (fileName.StartsWith(firstFolder, StringComparison.OrdinalIgnoreCase)
                 || fileName.StartsWith(secondFolder, StringComparison.OrdinalIgnoreCase))
             {
-                string copyPath = Path.Combine(AppStorage.GetAuxiliaryPath(), Path.GetFileName(fileName));
+                string copyPath = Path.Combine(AppStorage.AuxiliaryPath, Path.GetFileName(fileName));
                 if (FileHelpers.CopyFileWithDirectories(fileName, copyPath, true))
                 {
                     fileName = copyPath;

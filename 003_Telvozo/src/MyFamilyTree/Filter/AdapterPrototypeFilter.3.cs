@@ -50,7 +50,7 @@ namespace MyFamilyTree.Filter
                 // is expected for normal GEDCOM files and falls through to the GEDCOM attempt.
                 try
                 {
-                    FTWTextFileInfo textFile = FTWTextFileInfo.ValidateProxy(i, null);
+                    FTWTextFileInfo textFile = FTWTextFileInfo.Read((string)i, null);
                     // A text file that fails this check gets the same warning as a GEDCOM file
                     // that fails InvokeSupportedProperty, and loading stops.
                     if (!VerifySupportedProperty(textFile))
@@ -80,7 +80,7 @@ namespace MyFamilyTree.Filter
                 GedcomFileInfo gedcom;
                 try
                 {
-                    gedcom = GedcomFileInfo.ComputeProxy(i, null);
+                    gedcom = GedcomFileInfo.Read((string)i, null);
                 }
                 catch (NotAGedcomFileException)
                 {

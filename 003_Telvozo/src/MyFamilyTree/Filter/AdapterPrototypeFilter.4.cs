@@ -282,7 +282,7 @@ namespace MyFamilyTree.Filter
         /// user's locale.
         /// </summary>
         internal static object OrderSupportedResolver(object provider, object format, object args) { return string.Format((IFormatProvider)provider, (string)format, (object[])args); }
-        internal static object CancelSupportedResolver() { return InvocationConnection.ListComparator(); }
+        internal static object CancelSupportedResolver() { return FileCaching.AppStorage.PrimaryStorageSubPath; }
         internal static bool CloneSupportedResolver(object enumerator) { return ((IEnumerator)enumerator).MoveNext(); }
         internal static void EnableSupportedResolver(object disposable) { ((IDisposable)disposable).Dispose(); }
         internal static object RestartSupportedResolver() { return Resources.Backup_Stories; }
@@ -303,7 +303,7 @@ namespace MyFamilyTree.Filter
         internal static void ViewSupportedResolver(object fileInfo, object path, bool overwrite) { ((LiteFileInfo)fileInfo).SaveAs((string)path, overwrite); }
         internal static object InitSupportedResolver() { return Resources.Backup_Multimedia; }
         internal static void FindSupportedResolver(object family) { ExportPeopleHelper.Family = (DataCollection)family; }
-        internal static object UpdateSupportedResolver() { return State; }
+        internal static object UpdateSupportedResolver() { return ExcludeTokenizer(); }
         internal static void ValidateSupportedResolver(object watcher) { ((ClassCodeWatcher)watcher).ViewInterpreter(); }
         /// <summary>
         /// This is true for null, "" and "   ".
@@ -333,7 +333,7 @@ namespace MyFamilyTree.Filter
         /// returns that delegate's result.
         /// </summary>
         internal static object SearchSupportedResolver(object dispatcher, object method, object args) { return ((Dispatcher)dispatcher).Invoke((Delegate)method, (object[])args); }
-        internal static object SetupSupportedResolver(object item) { return InvocationConnection.CustomizeComparator(item); }
+        internal static object SetupSupportedResolver(object item) { return FileCaching.AppStorage.ResolveCacheEntryPath(item); }
 
         internal static void ComputeSupportedResolver(object item) { MoveTokenizer(item); }
 

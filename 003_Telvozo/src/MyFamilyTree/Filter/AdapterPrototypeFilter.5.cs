@@ -63,7 +63,7 @@ namespace MyFamilyTree.Filter
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void ListSupportedService() {
-            InvocationConnection.CancelComparator();
+            FileCaching.AppStorage.RunCleanupPass();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -73,7 +73,7 @@ namespace MyFamilyTree.Filter
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void PopSupportedService() {
-            InvocationConnection.ManageComparator();
+            FileCaching.AppStorage.DispatchCompletedHandlers();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

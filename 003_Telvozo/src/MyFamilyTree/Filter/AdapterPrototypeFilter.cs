@@ -31,7 +31,7 @@ namespace MyFamilyTree.Filter
         /// </summary>
         internal static void CallStruct(object def, Encoding connection = null)
         {
-            SetSupportedWriter(LogoutSupportedWriter(), TestPublisherStub.Wait);
+            SetSupportedWriter(LogoutSupportedWriter(), TestPublisherStub.Loading);
             // When the check on def succeeds, nothing is loaded and the current state stays as it
             // is.
             if (StartSupportedWriter(def))
@@ -73,7 +73,7 @@ namespace MyFamilyTree.Filter
         /// </summary>
         internal static void InsertStruct(object reference, int nextconnection) 
         {
-            SetSupportedWriter(LogoutSupportedWriter(), TestPublisherStub.Wait);
+            SetSupportedWriter(LogoutSupportedWriter(), TestPublisherStub.Loading);
             if (StartSupportedWriter(reference))
                 return;
             ResolveSupportedWriter(AdapterPrototypeFilter.InvocationCodeState.LoadingScreen);
@@ -217,9 +217,9 @@ namespace MyFamilyTree.Filter
             finally
             {
                 methodStub = false;
-                DefineSupportedResolver()?.Reset();
+                ((DataCollection)DefineSupportedResolver())?.Reset();
                 FindSupportedResolver(null);
-                RegisterSupportedWriter()?.TestIssuer();
+                ((FileLoader)RegisterSupportedWriter())?.TestIssuer();
                 ValidateSupportedResolver(UpdateSupportedResolver());
             }
             return success;

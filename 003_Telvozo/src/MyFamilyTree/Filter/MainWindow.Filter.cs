@@ -30,7 +30,7 @@ namespace MyFamilyTree.Filter
             PushSupportedResolver(RegisterSupportedWriter(), ManageSupportedWriter(NewSupportedWriter()));
             FindSupportedResolver(RunSupportedResolver(RegisterSupportedWriter(), lastFilePath));
             ((DataCollection)DefineSupportedResolver()).PeopleCollection.Current=((DataCollection)DefineSupportedResolver()).PeopleCollection.Find((string)ExcludeSupportedResolver(((BridgeSystemListener)NewSupportedWriter()).People.Current), null);
-            ExportPeopleHelper.MapAuthentication(((DataCollection)DefineSupportedResolver()).PeopleCollection);
+            ExportPeopleHelper.Initialize((DataCollection)DefineSupportedResolver());
             // The two option checks below run after the collection and the current person are set,
             // because the selections they restore refer to people in this collection.
             if (PrintSupportedResolver(FillSupportedResolver(UpdateSupportedResolver())))
@@ -47,7 +47,7 @@ namespace MyFamilyTree.Filter
             switch (exportPeopleOption)
             {
                 case ExportPeopleOption.SelectedPeople:
-                    ExportPeopleHelper.QueryAuthentication(((ExportPeopleOptions)FillSupportedResolver(UpdateSupportedResolver())).SelectedPeople);
+                    ExportPeopleHelper.IncludePeople(((ExportPeopleOptions)FillSupportedResolver(UpdateSupportedResolver())).SelectedPeople);
                     break;
             }
             ResolveSupportedResolver();
@@ -154,9 +154,9 @@ namespace MyFamilyTree.Filter
         [MethodImpl(MethodImplOptions.NoInlining)]
         private static void AssetStruct()
         {
-            var importGedcomDialog=new ImportGedcomDialog();
-            CountSupportedResolver(importGedcomDialog, InvokeSupportedResolver(VisitSupportedResolver()));
-            importGedcomDialog.ShowDialog();
+            // The GEDCOM file is chosen here and opened as any other file is.
+            var fileNames=MyFamilyTree.Identifiers.CustomerBridgeID.MoveContext(MyFamilyTree.Identifiers.CustomerBridgeID.RefInvocationClass.Open, MyFamilyTree.Identifiers.CustomerBridgeID.FileType.Gedcom, WriteSupportedProperty(), String.Empty, null);
+            StartSupportedProperty(fileNames != null ? fileNames[0] : null);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -229,7 +229,7 @@ namespace MyFamilyTree.Filter
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void LoginStruct()
         {
-            var exportGedcomDialog=new ExportGedcomDialog();
+            var exportGedcomDialog=new ExportGedcomDialog(false);
             CountSupportedResolver(exportGedcomDialog, InvokeSupportedResolver(VisitSupportedResolver()));
             exportGedcomDialog.ShowDialog();
         }
@@ -292,7 +292,7 @@ namespace MyFamilyTree.Filter
             PushSupportedResolver(PublishSupportedProperty(), ManageSupportedWriter(NewSupportedWriter()));
             FindSupportedResolver(RunSupportedResolver(PublishSupportedProperty(), lastFilePath));
             ((DataCollection)DefineSupportedResolver()).PeopleCollection.Current=((DataCollection)DefineSupportedResolver()).PeopleCollection.Find(((BridgeSystemListener)NewSupportedWriter()).People.Current?.Id, null);
-            ExportPeopleHelper.MapAuthentication(((DataCollection)DefineSupportedResolver()).PeopleCollection);
+            ExportPeopleHelper.Initialize((DataCollection)DefineSupportedResolver());
             if (PrintSupportedResolver(FillSupportedResolver(UpdateSupportedResolver())))
             {
                 SelectSupportedResolver();
@@ -305,7 +305,7 @@ namespace MyFamilyTree.Filter
             switch (exportPeopleOption)
             {
                 case ExportPeopleOption.SelectedPeople:
-                    ExportPeopleHelper.QueryAuthentication(((ExportPeopleOptions)FillSupportedResolver(UpdateSupportedResolver())).SelectedPeople);
+                    ExportPeopleHelper.IncludePeople(((ExportPeopleOptions)FillSupportedResolver(UpdateSupportedResolver())).SelectedPeople);
                     break;
             }
             ReadSupportedResolver(lastFilePath, NewSupportedResolver(FillSupportedResolver(UpdateSupportedResolver())), false);

@@ -40,7 +40,7 @@ namespace MyFamilyTree.Filter
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void SelectSupportedResolver()
         {
-            Telvozo.MyFamilyTree.ExportPeopleHelper.InvokeAuthentication();
+            Telvozo.MyFamilyTree.ExportPeopleHelper.RemoveLivingPeople();
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static bool LogoutSupportedResolver(object options)
@@ -50,7 +50,7 @@ namespace MyFamilyTree.Filter
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void SetSupportedResolver()
         {
-            Telvozo.MyFamilyTree.ExportPeopleHelper.ConcatAuthentication();
+            Telvozo.MyFamilyTree.ExportPeopleHelper.RemovePrivateInformation();
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static Telvozo.MyFamilyTree.ExportPeopleOption StartSupportedResolver(object options)
@@ -72,7 +72,7 @@ namespace MyFamilyTree.Filter
         {
             // Both flags are bool, so swapping firstFlag and secondFlag at a call site compiles
             // and runs without complaint. Keep the order identical to the callee's parameters.
-            Telvozo.MyFamilyTree.ExportPeopleHelper.WriteAuthentication(target, firstFlag, secondFlag);
+            Telvozo.MyFamilyTree.ExportPeopleHelper.CopyMultimedia(firstFlag ? Telvozo.MyFamilyTree.ExportMultimediaOption.CopyFiles : Telvozo.MyFamilyTree.ExportMultimediaOption.DoNotExport, secondFlag, (string)target);
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static object MapSupportedResolver(object person)
@@ -360,7 +360,7 @@ namespace MyFamilyTree.Filter
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void QuerySupportedProperty()
         {
-            Telvozo.Listeners.InvocationConnection.FillComparator();
+            FileCaching.AppStorage.DeleteSecondaryStorage();
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static object ConnectSupportedProperty()

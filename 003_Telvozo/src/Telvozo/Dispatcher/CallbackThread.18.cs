@@ -338,7 +338,7 @@ namespace Telvozo.Dispatcher
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static object ResetDistributedParser(object fileInfo)
 		{
-			return ((global::Telvozo.MyFamilyTree.GedcomFileInfo)fileInfo).CountProxy();
+			return ((global::Telvozo.MyFamilyTree.GedcomFileInfo)fileInfo).GetFilePath();
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

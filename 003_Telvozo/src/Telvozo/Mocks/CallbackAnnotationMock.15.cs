@@ -283,7 +283,7 @@ namespace Telvozo.Mocks
 
         internal static object ResolveSupportedFacade(object fileInfo)
         {
-            return ((FTWTextFileInfo)fileInfo).VisitProxy();
+            return ((FTWTextFileInfo)fileInfo).GetFilePath();
         }
 
         internal static object NewSupportedFacade(object fileInfo)

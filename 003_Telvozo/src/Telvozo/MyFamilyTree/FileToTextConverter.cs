@@ -41,7 +41,7 @@ namespace Telvozo.MyFamilyTree
                 // result at the end.
                 try
                 {
-                    GedcomFileInfo gfi = GedcomFileInfo.FromPath(filePath, null);
+                    GedcomFileInfo gfi = GedcomFileInfo.Read(filePath, null);
                     // The encoding comes from the exchange file's own header, though a byte order
                     // mark still overrides it.
                     TextReader reader = new StreamReader(filePath, gfi.Encoding, true);

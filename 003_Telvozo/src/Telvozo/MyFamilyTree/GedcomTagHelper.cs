@@ -80,7 +80,7 @@ namespace Telvozo.MyFamilyTree
 				{
 					string inp = (string)GedcomTagHelper.ReadLine(streamReader);
 					// Parse runs before the null check, so it is handed null at end of file.
-					gedcomLine.Parse(inp, true);
+					gedcomLine.Parse(inp);
 					++num1;
 					if (inp == null)
 						continue;
@@ -95,7 +95,7 @@ namespace Telvozo.MyFamilyTree
 					while (GedcomTagHelper.Peek((TextReader)streamReader) >= 0)
 					{
 						inp = (string)GedcomTagHelper.ReadLine(streamReader);
-						gedcomLine.Parse(inp, true);
+						gedcomLine.Parse(inp);
 						++num1;
 						if (inp == null)
 							continue;
@@ -104,7 +104,7 @@ namespace Telvozo.MyFamilyTree
 						if (gedcomLine.Level == 1 || gedcomLine.Level == 0)
 							return (string)GedcomTagHelper.GetString(31936);
 						if (gedcomLine.Level == 2 && GedcomTagHelper.equalstrings(gedcomLine.Tag, GedcomTagHelper.GetString(31924), StringComparison.InvariantCulture))
-							return (string)GedcomTagHelper.Trim(gedcomLine.Value);
+							return (string)GedcomTagHelper.Trim(gedcomLine.Data);
 					}
 					// Only the first matching entry is searched; the method returns even if its
 					// children run to end of file.

@@ -267,7 +267,7 @@ namespace Telvozo.Watchers
         internal static object SetupSupportedExporter(object target)
         {
             // Unwraps the file info and forwards to its own member.
-            return ((Telvozo.MyFamilyTree.GedcomFileInfo)target).CountProxy();
+            return ((Telvozo.MyFamilyTree.GedcomFileInfo)target).GetFilePath();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
