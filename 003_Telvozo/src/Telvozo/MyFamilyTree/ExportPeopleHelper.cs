@@ -54,9 +54,13 @@ namespace Telvozo.MyFamilyTree
 						relationship.Facts?.Remove(fact);
 					}
 				}
-				foreach (Relationship relationship in person.Relationships.OfType<SpouseRelationship>().Where(r => r.Privacy != null && r.Privacy.IsPrivate).ToList())
+				foreach (SpouseRelationship relationship in person.Relationships.OfType<SpouseRelationship>().Where(r => r.Privacy != null && r.Privacy.IsPrivate).ToList())
 				{
-					RemoveRelationship(person, relationship.RelationTo);
+					Person spouse = Family.PeopleCollection.Find(relationship.PersonId, null);
+					if (spouse != null)
+					{
+						RemoveRelationship(person, spouse);
+					}
 				}
 			}
 		}
@@ -89,9 +93,10 @@ namespace Telvozo.MyFamilyTree
 			{
 				foreach (Relationship relationship in pending.Dequeue().Relationships)
 				{
-					if (relationship.RelationTo != null && kept.Add(relationship.RelationTo.Id))
+					Person other = Family.PeopleCollection.Find(relationship.PersonId, null);
+					if (other != null && kept.Add(other.Id))
 					{
-						pending.Enqueue(relationship.RelationTo);
+						pending.Enqueue(other);
 					}
 				}
 			}
@@ -123,11 +128,11 @@ namespace Telvozo.MyFamilyTree
 		{
 			foreach (Person person in removed)
 			{
-				foreach (Person other in person.Relationships.Select(r => r.RelationTo).Where(p => p != null).Distinct().ToList())
+				foreach (Person other in person.Relationships.Select(r => Family.PeopleCollection.Find(r.PersonId, null)).Where(p => p != null).Distinct().ToList())
 				{
 					RemoveRelationship(person, other);
 				}
-				foreach (RelationshipLink link in Family.RelationshipCollection.Where(l => l.InvolvesPerson(person)).ToList())
+				foreach (RelationshipLink link in Family.RelationshipCollection.Where(l => Involves(l, person)).ToList())
 				{
 					Family.RelationshipCollection.Remove(link);
 				}
@@ -140,23 +145,32 @@ namespace Telvozo.MyFamilyTree
 		}
 
 		/// <summary>
+		/// Whether a link is on the person; read by id, which a loaded tree holds before its links
+		/// are tied to the people.
+		/// </summary>
+		private static bool Involves(RelationshipLink link, Person person)
+		{
+			return link.Person1Id == person.Id || link.Person2Id == person.Id;
+		}
+
+		/// <summary>
 		/// Removes both halves of every relationship between two people.
 		/// </summary>
 		private static void RemoveRelationship(Person person, Person other)
 		{
-			foreach (Relationship relationship in person.Relationships.Where(r => r.RelationTo == other).ToList())
+			foreach (Relationship relationship in person.Relationships.Where(r => r.PersonId == other.Id).ToList())
 			{
 				person.Relationships.Remove(relationship);
 			}
-			foreach (Relationship relationship in other.Relationships.Where(r => r.RelationTo == person).ToList())
+			foreach (Relationship relationship in other.Relationships.Where(r => r.PersonId == person.Id).ToList())
 			{
 				other.Relationships.Remove(relationship);
 			}
-			foreach (ParentChildLink link in person.ParentChildRelationships.Where(l => l.InvolvesPerson(other)).ToList())
+			foreach (ParentChildLink link in person.ParentChildRelationships.Where(l => Involves(l, other)).ToList())
 			{
 				person.ParentChildRelationships.Remove(link);
 			}
-			foreach (ParentChildLink link in other.ParentChildRelationships.Where(l => l.InvolvesPerson(person)).ToList())
+			foreach (ParentChildLink link in other.ParentChildRelationships.Where(l => Involves(l, person)).ToList())
 			{
 				other.ParentChildRelationships.Remove(link);
 			}

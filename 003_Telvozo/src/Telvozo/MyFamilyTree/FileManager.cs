@@ -1,5 +1,4 @@
 using FileCommands;
-using MyFamilyTree.Filter;
 
 namespace Telvozo.MyFamilyTree
 {
@@ -10,7 +9,7 @@ namespace Telvozo.MyFamilyTree
 	{
 		internal static void NewFile()
 		{
-			AdapterPrototypeFilter.CalcTokenizer();
+			FileWorkflow.ConfirmDiscardChanges();
 		}
 
 		internal static void OpenFile()

@@ -2,7 +2,6 @@ using System.ComponentModel;
 using System.Windows;
 using System.Windows.Input;
 using FileCommands;
-using MyFamilyTree.Filter;
 
 namespace Telvozo.MyFamilyTree
 {
@@ -17,7 +16,7 @@ namespace Telvozo.MyFamilyTree
 			InitializeComponent();
 			DataContext = ApplicationViewManager.Instance;
 
-			NewMenuItem.Click += (sender, e) => AdapterPrototypeFilter.CalcTokenizer();
+			NewMenuItem.Click += (sender, e) => FileWorkflow.ConfirmDiscardChanges();
 			OpenMenuItem.Click += (sender, e) => FileWorkflow.Open();
 			SaveMenuItem.Click += (sender, e) => FileWorkflow.SaveCurrentFile();
 			SaveAsMenuItem.Click += (sender, e) => FileWorkflow.SaveFamily();
