@@ -24,12 +24,7 @@ namespace Telvozo.MyFamilyTree
 
 		public BackupDialog()
 		{
-			Title = LocalizedResources.Backup_Header;
-			Width = 460;
-			SizeToContent = SizeToContent.Height;
-			ResizeMode = ResizeMode.NoResize;
-			ShowInTaskbar = false;
-			WindowStartupLocation = WindowStartupLocation.CenterOwner;
+			SetDialogFrame(LocalizedResources.Backup_Header, 460);
 
 			familyFile = new CheckBox { Content = LocalizedResources.Backup_MyFamilyTreeFile, IsChecked = true, Margin = new Thickness(0, 5, 0, 0) };
 			gedcomFile = new CheckBox { Content = LocalizedResources.Backup_GedcomFile, Margin = new Thickness(0, 5, 0, 0) };
@@ -40,13 +35,6 @@ namespace Telvozo.MyFamilyTree
 			folder = new TextBox { Margin = new Thickness(0, 5, 0, 0) };
 			Button browse = new Button { Content = LocalizedResources.Backup_FolderOnThisDevice, HorizontalAlignment = HorizontalAlignment.Left, Margin = new Thickness(0, 5, 0, 0) };
 			browse.Click += OnBrowseClick;
-
-			Button save = new Button { Content = LocalizedResources.Backup_Save, IsDefault = true, MinWidth = 80, Margin = new Thickness(0, 0, 5, 0) };
-			save.Click += OnSaveClick;
-			Button cancel = new Button { Content = LocalizedResources.Dialogs_Cancel, IsCancel = true, MinWidth = 80 };
-			StackPanel buttons = new StackPanel { Orientation = Orientation.Horizontal, HorizontalAlignment = HorizontalAlignment.Right, Margin = new Thickness(0, 15, 0, 0) };
-			buttons.Children.Add(save);
-			buttons.Children.Add(cancel);
 
 			StackPanel panel = new StackPanel { Margin = new Thickness(10) };
 			panel.Children.Add(new TextBlock { Text = LocalizedResources.Backup_ChooseWhatToSave });
@@ -60,19 +48,13 @@ namespace Telvozo.MyFamilyTree
 			panel.Children.Add(new TextBlock { Text = LocalizedResources.Backup_ChooseSaveLocation, Margin = new Thickness(0, 10, 0, 0) });
 			panel.Children.Add(folder);
 			panel.Children.Add(browse);
-			panel.Children.Add(buttons);
+			panel.Children.Add(CreateButtonRow(LocalizedResources.Backup_Save, OnSaveClick, LocalizedResources.Dialogs_Cancel));
 			Content = panel;
 		}
 
 		private void OnBrowseClick(object sender, RoutedEventArgs e)
 		{
-			using (System.Windows.Forms.FolderBrowserDialog dialog = new System.Windows.Forms.FolderBrowserDialog { SelectedPath = folder.Text })
-			{
-				if (dialog.ShowDialog() == System.Windows.Forms.DialogResult.OK)
-				{
-					folder.Text = dialog.SelectedPath;
-				}
-			}
+			folder.Text = ChooseFolder(folder.Text);
 		}
 
 		private void OnSaveClick(object sender, RoutedEventArgs e)
@@ -82,15 +64,8 @@ namespace Telvozo.MyFamilyTree
 				return;
 			}
 
-			ExportOptions options = new ExportOptions
-			{
-				PeopleOption = ExportPeopleOption.SelectedPeople,
-				HideLivingPeople = hideLivingPeople.IsChecked == true,
-				HidePrivateInformation = hidePrivateInformation.IsChecked == true,
-				MultimediaOption = multimediaFiles.IsChecked == true ? ExportMultimediaOption.CopyFiles : ExportMultimediaOption.DoNotExport,
-			};
-			options.SelectedPeople.AddRange(FamilyTreeContext.Instance.People);
-			FileWorkflow.GetExportState().SetExportOptions(options);
+			FileWorkflow.GetExportState().SetExportOptions(ExportOptions.ForPeople(FamilyTreeContext.Instance.People, hideLivingPeople.IsChecked == true, hidePrivateInformation.IsChecked == true,
+				multimediaFiles.IsChecked == true ? ExportMultimediaOption.CopyFiles : ExportMultimediaOption.DoNotExport));
 
 			// The backup is named after the open tree file.
 			string name = Path.GetFileNameWithoutExtension(FamilyTreeContext.Instance.FileLoader.FullyQualifiedFileName);

@@ -1,5 +1,6 @@
 using System;
 using System.Windows;
+using System.Windows.Controls;
 
 namespace Telvozo.MyFamilyTree
 {
@@ -13,6 +14,44 @@ namespace Telvozo.MyFamilyTree
 		{
 			Dispose(true);
 			GC.SuppressFinalize(this);
+		}
+
+		/// <summary>
+		/// Lays the dialog out as the file dialogs are: a fixed width, as tall as its content, not
+		/// resizable, centred on its owner.
+		/// </summary>
+		protected void SetDialogFrame(string title, double width)
+		{
+			Title = title;
+			Width = width;
+			SizeToContent = SizeToContent.Height;
+			ResizeMode = ResizeMode.NoResize;
+			ShowInTaskbar = false;
+			WindowStartupLocation = WindowStartupLocation.CenterOwner;
+		}
+
+		/// <summary>
+		/// The row at the foot of a dialog: its default button, then the button that cancels.
+		/// </summary>
+		protected static StackPanel CreateButtonRow(string acceptText, RoutedEventHandler accept, string cancelText)
+		{
+			Button acceptButton = new Button { Content = acceptText, IsDefault = true, MinWidth = 80, Margin = new Thickness(0, 0, 5, 0) };
+			acceptButton.Click += accept;
+			StackPanel buttons = new StackPanel { Orientation = Orientation.Horizontal, HorizontalAlignment = HorizontalAlignment.Right, Margin = new Thickness(0, 15, 0, 0) };
+			buttons.Children.Add(acceptButton);
+			buttons.Children.Add(new Button { Content = cancelText, IsCancel = true, MinWidth = 80 });
+			return buttons;
+		}
+
+		/// <summary>
+		/// Lets the user pick a folder; the folder given is kept when the choice is cancelled.
+		/// </summary>
+		protected static string ChooseFolder(string folder)
+		{
+			using (System.Windows.Forms.FolderBrowserDialog dialog = new System.Windows.Forms.FolderBrowserDialog { SelectedPath = folder })
+			{
+				return dialog.ShowDialog() == System.Windows.Forms.DialogResult.OK ? dialog.SelectedPath : folder;
+			}
 		}
 
 		protected virtual void Dispose(bool disposing)

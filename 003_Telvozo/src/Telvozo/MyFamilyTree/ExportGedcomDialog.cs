@@ -27,12 +27,7 @@ namespace Telvozo.MyFamilyTree
 		{
 			this.currentTree = currentTree;
 
-			Title = LocalizedResources.Gedcom_ExportGedcom;
-			Width = 420;
-			SizeToContent = SizeToContent.Height;
-			ResizeMode = ResizeMode.NoResize;
-			ShowInTaskbar = false;
-			WindowStartupLocation = WindowStartupLocation.CenterOwner;
+			SetDialogFrame(LocalizedResources.Gedcom_ExportGedcom, 420);
 
 			version = new ComboBox { ItemsSource = Enum.GetValues(typeof(GedcomVersion)), SelectedItem = GedcomVersion.Gedcom555, Margin = new Thickness(0, 5, 0, 0) };
 			hideLivingPeople = new CheckBox { Content = LocalizedResources.ExportPeople_HideLivingPeople, Margin = new Thickness(0, 10, 0, 0) };
@@ -46,13 +41,6 @@ namespace Telvozo.MyFamilyTree
 			notes.Items.Add(new ComboBoxItem { Content = LocalizedResources.ExportAsFormattedText, Tag = ExportNotesOption.ExportAsFormattedText });
 			notes.SelectedIndex = 0;
 
-			Button export = new Button { Content = LocalizedResources.Gedcom_Export, IsDefault = true, MinWidth = 80, Margin = new Thickness(0, 0, 5, 0) };
-			export.Click += OnExportClick;
-			Button cancel = new Button { Content = LocalizedResources.Gedcom_Cancel, IsCancel = true, MinWidth = 80 };
-			StackPanel buttons = new StackPanel { Orientation = Orientation.Horizontal, HorizontalAlignment = HorizontalAlignment.Right, Margin = new Thickness(0, 15, 0, 0) };
-			buttons.Children.Add(export);
-			buttons.Children.Add(cancel);
-
 			StackPanel panel = new StackPanel { Margin = new Thickness(10) };
 			panel.Children.Add(new TextBlock { Text = LocalizedResources.Gedcom_GedcomVersion });
 			panel.Children.Add(version);
@@ -62,7 +50,7 @@ namespace Telvozo.MyFamilyTree
 			panel.Children.Add(multimedia);
 			panel.Children.Add(new TextBlock { Text = LocalizedResources.ExportPeople_ExportNotes, Margin = new Thickness(0, 10, 0, 0) });
 			panel.Children.Add(notes);
-			panel.Children.Add(buttons);
+			panel.Children.Add(CreateButtonRow(LocalizedResources.Gedcom_Export, OnExportClick, LocalizedResources.Gedcom_Cancel));
 			Content = panel;
 		}
 
@@ -74,23 +62,14 @@ namespace Telvozo.MyFamilyTree
 				return;
 			}
 
-			ExportOptions options = new ExportOptions
-			{
-				HideLivingPeople = hideLivingPeople.IsChecked == true,
-				HidePrivateInformation = hidePrivateInformation.IsChecked == true,
-				MultimediaOption = (ExportMultimediaOption)((ComboBoxItem)multimedia.SelectedItem).Tag,
-				NotesOption = (ExportNotesOption)((ComboBoxItem)notes.SelectedItem).Tag,
-			};
+			ExportOptions options = ExportOptions.ForPeople(FamilyTreeContext.Instance.People, hideLivingPeople.IsChecked == true, hidePrivateInformation.IsChecked == true,
+				(ExportMultimediaOption)((ComboBoxItem)multimedia.SelectedItem).Tag);
+			options.NotesOption = (ExportNotesOption)((ComboBoxItem)notes.SelectedItem).Tag;
 			Person current = FamilyTreeContext.Instance.People.Current;
 			if (currentTree && current != null)
 			{
 				options.PeopleOption = ExportPeopleOption.SelectedTree;
 				options.SelectedTrees.Add(current);
-			}
-			else
-			{
-				options.PeopleOption = ExportPeopleOption.SelectedPeople;
-				options.SelectedPeople.AddRange(FamilyTreeContext.Instance.People);
 			}
 
 			DialogResult = true;

@@ -25,5 +25,21 @@ namespace Telvozo.MyFamilyTree
             SelectedTrees = new List<Person>();
             SelectedChart = new List<Person>();
         }
+
+        /// <summary>
+        /// The choices of an export that takes all the given people.
+        /// </summary>
+        internal static ExportOptions ForPeople(IEnumerable<Person> people, bool hideLivingPeople, bool hidePrivateInformation, ExportMultimediaOption multimediaOption)
+        {
+            ExportOptions options = new ExportOptions
+            {
+                PeopleOption = ExportPeopleOption.SelectedPeople,
+                HideLivingPeople = hideLivingPeople,
+                HidePrivateInformation = hidePrivateInformation,
+                MultimediaOption = multimediaOption,
+            };
+            options.SelectedPeople.AddRange(people);
+            return options;
+        }
     }
 }

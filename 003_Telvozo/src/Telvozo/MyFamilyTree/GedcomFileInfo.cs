@@ -67,22 +67,23 @@ namespace Telvozo.MyFamilyTree
 			Path = path;
 			IsComplete = type != DatabaseFileType.GedcomIncomplete && type != DatabaseFileType.FTWTextIncomplete;
 
-			if (encoding != null)
-			{
-				Encoding = encoding;
-				IsEncodingUncertain = false;
-			}
-			else
-			{
-				EncodingInformation detected = GedcomEncodingHelper.DetectEncoding(path);
-				Encoding = detected.DetectedEncoding;
-				IsEncodingUncertain = !string.IsNullOrEmpty(detected.Comment);
-			}
-
 			try
 			{
+				if (encoding != null)
+				{
+					Encoding = encoding;
+					IsEncodingUncertain = false;
+				}
+				else
+				{
+					EncodingInformation detected = GedcomEncodingHelper.DetectEncoding(path);
+					Encoding = detected.DetectedEncoding;
+					IsEncodingUncertain = !string.IsNullOrEmpty(detected.Comment);
+				}
+
 				Version = GedcomTagHelper.GetCustomTagLine(path, (string)GedcomTagHelper.GetString(31994), 1, Encoding);
-				Source = ReadSource(path, Encoding);
+				// The program that wrote the file, from the header's level-1 SOUR line.
+				Source = GedcomTagHelper.GetGedcomLangTag(path, "1 SOUR", Encoding);
 			}
 			catch (IOException ex)
 			{
@@ -92,33 +93,6 @@ namespace Telvozo.MyFamilyTree
 			{
 				throw new GedcomFileAccessException(ex.Message);
 			}
-		}
-
-		/// <summary>
-		/// The value of the header's level-1 SOUR line, or an empty string.
-		/// </summary>
-		private static string ReadSource(string path, Encoding encoding)
-		{
-			using (StreamReader reader = new StreamReader(new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.ReadWrite), encoding, true))
-			{
-				string line;
-				int count = 0;
-				while ((line = reader.ReadLine()) != null)
-				{
-					line = line.Trim();
-					count++;
-					// Only the header record is read: the next level-0 line ends it.
-					if (count > 1 && line.StartsWith("0 ", StringComparison.Ordinal))
-					{
-						break;
-					}
-					if (line.StartsWith("1 SOUR", StringComparison.Ordinal))
-					{
-						return line.Substring(6).Trim();
-					}
-				}
-			}
-			return string.Empty;
 		}
 
 		private static bool IsGedcomText(DatabaseFileType type)

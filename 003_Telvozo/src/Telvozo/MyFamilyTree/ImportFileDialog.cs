@@ -29,12 +29,7 @@ namespace Telvozo.MyFamilyTree
 			this.fileType = fileType;
 			this.encoding = encoding;
 
-			Title = LocalizedResources.Dialogs_Import;
-			Width = 460;
-			SizeToContent = SizeToContent.Height;
-			ResizeMode = ResizeMode.NoResize;
-			ShowInTaskbar = false;
-			WindowStartupLocation = WindowStartupLocation.CenterOwner;
+			SetDialogFrame(LocalizedResources.Dialogs_Import, 460);
 
 			panel = new StackPanel { Margin = new Thickness(10) };
 			panel.Children.Add(new TextBlock { Text = Path.GetFileName(fileName), TextWrapping = TextWrapping.Wrap });
@@ -52,13 +47,7 @@ namespace Telvozo.MyFamilyTree
 				panel.Children.Add(encodingNames);
 			}
 
-			Button import = new Button { Content = LocalizedResources.Dialogs_Import, IsDefault = true, MinWidth = 80, Margin = new Thickness(0, 0, 5, 0) };
-			import.Click += OnImportClick;
-			Button cancel = new Button { Content = LocalizedResources.Dialogs_Cancel, IsCancel = true, MinWidth = 80 };
-			StackPanel buttons = new StackPanel { Orientation = Orientation.Horizontal, HorizontalAlignment = HorizontalAlignment.Right, Margin = new Thickness(0, 15, 0, 0) };
-			buttons.Children.Add(import);
-			buttons.Children.Add(cancel);
-			panel.Children.Add(buttons);
+			panel.Children.Add(CreateButtonRow(LocalizedResources.Dialogs_Import, OnImportClick, LocalizedResources.Dialogs_Cancel));
 			Content = panel;
 		}
 

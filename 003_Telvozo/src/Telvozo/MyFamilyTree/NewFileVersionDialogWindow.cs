@@ -18,12 +18,7 @@ namespace Telvozo.MyFamilyTree
 		{
 			this.backupFileName = backupFileName;
 
-			Title = LocalizedResources.Dialogs_OldVersionHeader;
-			Width = 420;
-			SizeToContent = SizeToContent.Height;
-			ResizeMode = ResizeMode.NoResize;
-			ShowInTaskbar = false;
-			WindowStartupLocation = WindowStartupLocation.CenterOwner;
+			SetDialogFrame(LocalizedResources.Dialogs_OldVersionHeader, 420);
 
 			keepBackup = new CheckBox { Content = LocalizedResources.Dialogs_KeepUpgradeBackupFile, IsChecked = true, Margin = new Thickness(0, 10, 0, 0) };
 			Button ok = new Button { Content = LocalizedResources.Dialogs_OK, IsDefault = true, MinWidth = 80, HorizontalAlignment = HorizontalAlignment.Right, Margin = new Thickness(0, 15, 0, 0) };

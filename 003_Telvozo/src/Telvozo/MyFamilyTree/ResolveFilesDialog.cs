@@ -25,12 +25,7 @@ namespace Telvozo.MyFamilyTree
 		/// <param name="folder">The folder searched first; null leaves it to the user.</param>
 		public ResolveFilesDialog(string folder)
 		{
-			Title = LocalizedResources.Multimedia_ResolveMissingMultimediaFiles;
-			Width = 460;
-			SizeToContent = SizeToContent.Height;
-			ResizeMode = ResizeMode.NoResize;
-			ShowInTaskbar = false;
-			WindowStartupLocation = WindowStartupLocation.CenterOwner;
+			SetDialogFrame(LocalizedResources.Multimedia_ResolveMissingMultimediaFiles, 460);
 
 			missingCount = new TextBlock { Margin = new Thickness(5, 0, 0, 0) };
 			StackPanel missing = new StackPanel { Orientation = Orientation.Horizontal };
@@ -39,18 +34,11 @@ namespace Telvozo.MyFamilyTree
 			this.folder = new TextBox { Text = folder ?? string.Empty, Margin = new Thickness(0, 5, 0, 0) };
 			Button browse = new Button { Content = LocalizedResources.Multimedia_ChooseWhereToSearch, HorizontalAlignment = HorizontalAlignment.Left, Margin = new Thickness(0, 5, 0, 0) };
 			browse.Click += OnBrowseClick;
-			Button resolve = new Button { Content = LocalizedResources.Multimedia_ResolveAllFiles, IsDefault = true, MinWidth = 80, Margin = new Thickness(0, 0, 5, 0) };
-			resolve.Click += OnResolveClick;
-			Button close = new Button { Content = LocalizedResources.Dialogs_Close, IsCancel = true, MinWidth = 80 };
-
-			StackPanel buttons = new StackPanel { Orientation = Orientation.Horizontal, HorizontalAlignment = HorizontalAlignment.Right, Margin = new Thickness(0, 15, 0, 0) };
-			buttons.Children.Add(resolve);
-			buttons.Children.Add(close);
 			StackPanel panel = new StackPanel { Margin = new Thickness(10) };
 			panel.Children.Add(missing);
 			panel.Children.Add(this.folder);
 			panel.Children.Add(browse);
-			panel.Children.Add(buttons);
+			panel.Children.Add(CreateButtonRow(LocalizedResources.Multimedia_ResolveAllFiles, OnResolveClick, LocalizedResources.Dialogs_Close));
 			Content = panel;
 			ShowMissingCount();
 		}
@@ -67,13 +55,7 @@ namespace Telvozo.MyFamilyTree
 
 		private void OnBrowseClick(object sender, RoutedEventArgs e)
 		{
-			using (System.Windows.Forms.FolderBrowserDialog dialog = new System.Windows.Forms.FolderBrowserDialog { SelectedPath = folder.Text })
-			{
-				if (dialog.ShowDialog() == System.Windows.Forms.DialogResult.OK)
-				{
-					folder.Text = dialog.SelectedPath;
-				}
-			}
+			folder.Text = ChooseFolder(folder.Text);
 		}
 
 		private void OnResolveClick(object sender, RoutedEventArgs e)

@@ -24,23 +24,11 @@ namespace Telvozo.MyFamilyTree
 		{
 			this.encrypted = encrypted;
 
-			Title = LocalizedResources.SaveACopy_Header;
-			Width = 420;
-			SizeToContent = SizeToContent.Height;
-			ResizeMode = ResizeMode.NoResize;
-			ShowInTaskbar = false;
-			WindowStartupLocation = WindowStartupLocation.CenterOwner;
+			SetDialogFrame(LocalizedResources.SaveACopy_Header, 420);
 
 			hideLivingPeople = new CheckBox { Content = LocalizedResources.ExportPeople_HideLivingPeople, Margin = new Thickness(0, 5, 0, 0) };
 			hidePrivateInformation = new CheckBox { Content = LocalizedResources.ExportPeople_HidePrivateInformation, Margin = new Thickness(0, 5, 0, 0) };
 			exportMultimedia = new CheckBox { Content = LocalizedResources.ExportPeople_ExportMultimedia, IsChecked = true, Margin = new Thickness(0, 5, 0, 0) };
-
-			Button save = new Button { Content = LocalizedResources.SaveACopy_Save, IsDefault = true, MinWidth = 80, Margin = new Thickness(0, 0, 5, 0) };
-			save.Click += OnSaveClick;
-			Button cancel = new Button { Content = LocalizedResources.SaveACopy_Cancel, IsCancel = true, MinWidth = 80 };
-			StackPanel buttons = new StackPanel { Orientation = Orientation.Horizontal, HorizontalAlignment = HorizontalAlignment.Right, Margin = new Thickness(0, 15, 0, 0) };
-			buttons.Children.Add(save);
-			buttons.Children.Add(cancel);
 
 			StackPanel panel = new StackPanel { Margin = new Thickness(10) };
 			panel.Children.Add(new TextBlock { Text = LocalizedResources.SaveACopy_Instructions, TextWrapping = TextWrapping.Wrap });
@@ -48,20 +36,14 @@ namespace Telvozo.MyFamilyTree
 			panel.Children.Add(hideLivingPeople);
 			panel.Children.Add(hidePrivateInformation);
 			panel.Children.Add(exportMultimedia);
-			panel.Children.Add(buttons);
+			panel.Children.Add(CreateButtonRow(LocalizedResources.SaveACopy_Save, OnSaveClick, LocalizedResources.SaveACopy_Cancel));
 			Content = panel;
 		}
 
 		private void OnSaveClick(object sender, RoutedEventArgs e)
 		{
-			ExportOptions options = new ExportOptions
-			{
-				PeopleOption = ExportPeopleOption.SelectedPeople,
-				HideLivingPeople = hideLivingPeople.IsChecked == true,
-				HidePrivateInformation = hidePrivateInformation.IsChecked == true,
-				MultimediaOption = exportMultimedia.IsChecked == true ? ExportMultimediaOption.CopyFiles : ExportMultimediaOption.DoNotExport,
-			};
-			options.SelectedPeople.AddRange(FamilyTreeContext.Instance.People);
+			ExportOptions options = ExportOptions.ForPeople(FamilyTreeContext.Instance.People, hideLivingPeople.IsChecked == true, hidePrivateInformation.IsChecked == true,
+				exportMultimedia.IsChecked == true ? ExportMultimediaOption.CopyFiles : ExportMultimediaOption.DoNotExport);
 			DialogResult = true;
 
 			if (!encrypted)
