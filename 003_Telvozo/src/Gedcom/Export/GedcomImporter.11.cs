@@ -14,7 +14,7 @@ namespace Gedcom.Export
         /// </summary>
         private static LDSDateStatus ClassifyLdsDateStatus(object node)
         {
-            string v = ((GedcomFile.ValueRecord)node).GetValue();
+            string v = ((GedcomFile.ValueRecord)node).Text;
             if (AreStringsEqual(v, StringTable.Get(44762))) { return LDSDateStatus.DnsCan; }
             if (AreStringsEqual(v, LookupByIndex(40236))) { return LDSDateStatus.Child; }
             if (AreStringsEqual(v, StringTable.Get(44814))) { return LDSDateStatus.Completed; }
@@ -31,7 +31,7 @@ namespace Gedcom.Export
             if (AreStringsEqual(v, LookupByIndex(44742))) { return LDSDateStatus.Bic; }
             // The report uses the node's own value and ticks so the message can point at the
             // offending record. Import then carries on with Blank instead of stopping.
-            ReportInvalidEnumeration(GetNodeTicks(node), ((GedcomFile.ValueRecord)node).GetValue());
+            ReportInvalidEnumeration(GetNodeTicks(node), ((GedcomFile.ValueRecord)node).Text);
             return LDSDateStatus.Blank;
         }
 
@@ -43,14 +43,14 @@ namespace Gedcom.Export
         private static (TaskStatus, string) ParseTaskStatus(object node)
         {
             GedcomFile.TypeCode code = (GedcomFile.TypeCode)node;
-            string v = code.GetKey();
+            string v = code.Formal;
             if (v == StringTable.Get(55940)) { return (TaskStatus.NotStarted, null); }
             if (v == StringTable.Get(55968)) { return (TaskStatus.InProgress, null); }
             if (v == StringTable.Get(55996)) { return (TaskStatus.Completed, null); }
             if (v == StringTable.Get(56062)) { return (TaskStatus.Postponed, null); }
             if (v == StringTable.Get(56020)) { return (TaskStatus.Canceled, null); }
             if (v == StringTable.Get(56042)) { return (TaskStatus.Problem, null); }
-            return (TaskStatus.Custom, code.GetText());
+            return (TaskStatus.Custom, code.Original);
         }
 
         /// <summary>
@@ -60,12 +60,12 @@ namespace Gedcom.Export
         private static (TaskPriority, string) ParseTaskPriority(object node)
         {
             GedcomFile.TypeCode code = (GedcomFile.TypeCode)node;
-            string v = code.GetKey();
+            string v = code.Formal;
             if (v == StringTable.Get(56134)) { return (TaskPriority.Low, null); }
             if (v == StringTable.Get(56164)) { return (TaskPriority.Normal, null); }
             if (v == StringTable.Get(56146)) { return (TaskPriority.Medium, null); }
             if (v == StringTable.Get(56182)) { return (TaskPriority.High, null); }
-            return (TaskPriority.Custom, code.GetText());
+            return (TaskPriority.Custom, code.Original);
         }
 
         /// <summary>
@@ -75,19 +75,19 @@ namespace Gedcom.Export
         private static (NameType, string) ParseNameType(object node)
         {
             GedcomFile.TypeCode code = (GedcomFile.TypeCode)node;
-            string v = code.GetKey();
-            if (v == StringTable.Get(44694)) { return (NameType.Aka, code.GetText()); }
-            if (v == StringTable.Get(38934)) { return (NameType.Birth, code.GetText()); }
-            if (v == StringTable.Get(44704)) { return (NameType.Immigrant, code.GetText()); }
-            if (v == StringTable.Get(44726)) { return (NameType.Maiden, code.GetText()); }
-            if (v == StringTable.Get(39162)) { return (NameType.Married, code.GetText()); }
-            if (v == StringTable.Get(57766)) { return (NameType.Professional, code.GetText()); }
+            string v = code.Formal;
+            if (v == StringTable.Get(44694)) { return (NameType.Aka, code.Original); }
+            if (v == StringTable.Get(38934)) { return (NameType.Birth, code.Original); }
+            if (v == StringTable.Get(44704)) { return (NameType.Immigrant, code.Original); }
+            if (v == StringTable.Get(44726)) { return (NameType.Maiden, code.Original); }
+            if (v == StringTable.Get(39162)) { return (NameType.Married, code.Original); }
+            if (v == StringTable.Get(57766)) { return (NameType.Professional, code.Original); }
             // The text is trimmed and upper-cased before comparison, so case and padding in the
             // file make no difference. Null text skips every comparison. When the text becomes the
             // category it is dropped and null is returned in its place.
             if (v == StringTable.Get(39032))
             {
-                string rawText = code.GetText();
+                string rawText = code.Original;
                 string normalized = rawText == null ? null : StringHelpers.TrimUpper(rawText);
                 if (normalized == StringTable.Get(45040)) { return (NameType.FormerSurname, null); }
                 if (normalized == StringTable.Get(47008)) { return (NameType.Nick, null); }
@@ -107,21 +107,21 @@ namespace Gedcom.Export
         private static (Role, string) ParseRole(object node)
         {
             GedcomFile.TypeCode code = (GedcomFile.TypeCode)node;
-            string v = code.GetKey();
-            if (v == StringTable.Get(44630)) { return (Role.Child, code.GetText()); }
-            if (v == StringTable.Get(54690)) { return (Role.Clergy, code.GetText()); }
-            if (v == StringTable.Get(44642)) { return (Role.Father, code.GetText()); }
-            if (v == StringTable.Get(54616)) { return (Role.Friend, code.GetText()); }
-            if (v == StringTable.Get(54592)) { return (Role.GodParent, code.GetText()); }
-            if (v == StringTable.Get(43658)) { return (Role.Husband, code.GetText()); }
-            if (v == StringTable.Get(44654)) { return (Role.Mother, code.GetText()); }
-            if (v == StringTable.Get(54576)) { return (Role.Parent, code.GetText()); }
-            if (v == StringTable.Get(54632)) { return (Role.Neighbor, code.GetText()); }
-            if (v == StringTable.Get(54666)) { return (Role.Officiator, code.GetText()); }
-            if (v == StringTable.Get(54646)) { return (Role.MultipleBirth, code.GetText()); }
-            if (v == StringTable.Get(44666)) { return (Role.SpousePartner, code.GetText()); }
-            if (v == StringTable.Get(43646)) { return (Role.Wife, code.GetText()); }
-            if (v == StringTable.Get(54604)) { return (Role.Witness, code.GetText()); }
+            string v = code.Formal;
+            if (v == StringTable.Get(44630)) { return (Role.Child, code.Original); }
+            if (v == StringTable.Get(54690)) { return (Role.Clergy, code.Original); }
+            if (v == StringTable.Get(44642)) { return (Role.Father, code.Original); }
+            if (v == StringTable.Get(54616)) { return (Role.Friend, code.Original); }
+            if (v == StringTable.Get(54592)) { return (Role.GodParent, code.Original); }
+            if (v == StringTable.Get(43658)) { return (Role.Husband, code.Original); }
+            if (v == StringTable.Get(44654)) { return (Role.Mother, code.Original); }
+            if (v == StringTable.Get(54576)) { return (Role.Parent, code.Original); }
+            if (v == StringTable.Get(54632)) { return (Role.Neighbor, code.Original); }
+            if (v == StringTable.Get(54666)) { return (Role.Officiator, code.Original); }
+            if (v == StringTable.Get(54646)) { return (Role.MultipleBirth, code.Original); }
+            if (v == StringTable.Get(44666)) { return (Role.SpousePartner, code.Original); }
+            if (v == StringTable.Get(43646)) { return (Role.Wife, code.Original); }
+            if (v == StringTable.Get(54604)) { return (Role.Witness, code.Original); }
             TryParseEnumValue(node, Role.Blank, Role.Custom, out Role parsedRole, out string parsedText);
             return (parsedRole, parsedText);
         }
@@ -133,20 +133,20 @@ namespace Gedcom.Export
         private static (MultimediaType, string) ParseMultimediaType(object node)
         {
             GedcomFile.TypeCode code = (GedcomFile.TypeCode)node;
-            string v = code.GetKey();
-            if (v == StringTable.Get(38678)) { return (MultimediaType.Audio, code.GetText()); }
-            if (v == StringTable.Get(38692)) { return (MultimediaType.Book, code.GetText()); }
-            if (v == StringTable.Get(38704)) { return (MultimediaType.Card, code.GetText()); }
-            if (v == StringTable.Get(38716)) { return (MultimediaType.Electronic, code.GetText()); }
-            if (v == StringTable.Get(38740)) { return (MultimediaType.Fiche, code.GetText()); }
-            if (v == StringTable.Get(38754)) { return (MultimediaType.Film, code.GetText()); }
-            if (v == StringTable.Get(38766)) { return (MultimediaType.Magazine, code.GetText()); }
-            if (v == StringTable.Get(38786)) { return (MultimediaType.Manuscript, code.GetText()); }
-            if (v == StringTable.Get(38810)) { return (MultimediaType.Map, code.GetText()); }
-            if (v == StringTable.Get(38820)) { return (MultimediaType.Newspaper, code.GetText()); }
-            if (v == StringTable.Get(38842)) { return (MultimediaType.Photo, code.GetText()); }
-            if (v == StringTable.Get(38856)) { return (MultimediaType.Tombstone, code.GetText()); }
-            if (v == StringTable.Get(38878)) { return (MultimediaType.Video, code.GetText()); }
+            string v = code.Formal;
+            if (v == StringTable.Get(38678)) { return (MultimediaType.Audio, code.Original); }
+            if (v == StringTable.Get(38692)) { return (MultimediaType.Book, code.Original); }
+            if (v == StringTable.Get(38704)) { return (MultimediaType.Card, code.Original); }
+            if (v == StringTable.Get(38716)) { return (MultimediaType.Electronic, code.Original); }
+            if (v == StringTable.Get(38740)) { return (MultimediaType.Fiche, code.Original); }
+            if (v == StringTable.Get(38754)) { return (MultimediaType.Film, code.Original); }
+            if (v == StringTable.Get(38766)) { return (MultimediaType.Magazine, code.Original); }
+            if (v == StringTable.Get(38786)) { return (MultimediaType.Manuscript, code.Original); }
+            if (v == StringTable.Get(38810)) { return (MultimediaType.Map, code.Original); }
+            if (v == StringTable.Get(38820)) { return (MultimediaType.Newspaper, code.Original); }
+            if (v == StringTable.Get(38842)) { return (MultimediaType.Photo, code.Original); }
+            if (v == StringTable.Get(38856)) { return (MultimediaType.Tombstone, code.Original); }
+            if (v == StringTable.Get(38878)) { return (MultimediaType.Video, code.Original); }
             TryParseEnumValue(node, MultimediaType.Blank, MultimediaType.Custom, out MultimediaType parsedType, out string parsedText);
             return (parsedType, parsedText);
         }
@@ -159,17 +159,17 @@ namespace Gedcom.Export
         {
             if (node == null) { return (ParentChildModifier.Natural, null); }
             GedcomFile.TypeCode code = (GedcomFile.TypeCode)node;
-            string v = code.GetKey();
+            string v = code.Formal;
             // This key is the same string-table entry that ParseNameType maps to NameType.Birth.
-            if (v == StringTable.Get(38934)) { return (ParentChildModifier.Natural, code.GetText()); }
-            if (v == StringTable.Get(38948)) { return (ParentChildModifier.Adopted, code.GetText()); }
-            if (v == StringTable.Get(44678)) { return (ParentChildModifier.Foster, code.GetText()); }
-            if (v == StringTable.Get(38966)) { return (ParentChildModifier.Sealing, code.GetText()); }
+            if (v == StringTable.Get(38934)) { return (ParentChildModifier.Natural, code.Original); }
+            if (v == StringTable.Get(38948)) { return (ParentChildModifier.Adopted, code.Original); }
+            if (v == StringTable.Get(44678)) { return (ParentChildModifier.Foster, code.Original); }
+            if (v == StringTable.Get(38966)) { return (ParentChildModifier.Sealing, code.Original); }
             // The same qualifier key as in ParseNameType. Its trimmed, upper-cased text selects
             // Step or Guardian, and anything else falls through to TryParseEnumValue.
             if (v == StringTable.Get(39032))
             {
-                string rawText = code.GetText();
+                string rawText = code.Original;
                 string normalized = rawText == null ? null : StringHelpers.TrimUpper(rawText);
                 if (normalized == StringTable.Get(38984)) { return (ParentChildModifier.Step, null); }
                 if (normalized == StringTable.Get(39012)) { return (ParentChildModifier.Guardian, null); }
@@ -186,12 +186,12 @@ namespace Gedcom.Export
         private static (FamilyChildStatus, string) ParseFamilyChildStatus(object node)
         {
             GedcomFile.TypeCode code = (GedcomFile.TypeCode)node;
-            string v = code.GetKey();
-            if (v == StringTable.Get(44318)) { return (FamilyChildStatus.Proven, code.GetText()); }
-            if (v == StringTable.Get(44334)) { return (FamilyChildStatus.Challenged, code.GetText()); }
-            if (v == StringTable.Get(44358)) { return (FamilyChildStatus.Disproven, code.GetText()); }
+            string v = code.Formal;
+            if (v == StringTable.Get(44318)) { return (FamilyChildStatus.Proven, code.Original); }
+            if (v == StringTable.Get(44334)) { return (FamilyChildStatus.Challenged, code.Original); }
+            if (v == StringTable.Get(44358)) { return (FamilyChildStatus.Disproven, code.Original); }
             TryParseEnumValue(node, FamilyChildStatus.Blank, FamilyChildStatus.Custom, out FamilyChildStatus parsedStatus, out string parsedText);
-            return (parsedStatus, code.GetText());
+            return (parsedStatus, code.Original);
         }
     }
 }

@@ -69,29 +69,29 @@ namespace Gedcom.Export
         /// </summary>
         private static (ParentChildModifier Father, ParentChildModifier Mother, string FatherText, string MotherText) ReadParentChildModifiers(object record)
         {
-            string keyword = ((GedcomFile.TypeCode)(record)).GetKeyword();
+            string keyword = ((GedcomFile.TypeCode)(record)).Formal;
             if (keyword == StringTable.GetString(43670))
             {
-                return (ParentChildModifier.Adopted, ParentChildModifier.Adopted, ((GedcomFile.TypeCode)(record)).GetText(), ((GedcomFile.TypeCode)(record)).GetText());
+                return (ParentChildModifier.Adopted, ParentChildModifier.Adopted, ((GedcomFile.TypeCode)(record)).Original, ((GedcomFile.TypeCode)(record)).Original);
             }
             else
             {
                 if (keyword == StringTable.GetString(43646))
                 {
-                    return (ParentChildModifier.Natural, ParentChildModifier.Adopted, null, ((GedcomFile.TypeCode)(record)).GetText());
+                    return (ParentChildModifier.Natural, ParentChildModifier.Adopted, null, ((GedcomFile.TypeCode)(record)).Original);
                 }
                 else
                 {
                     if (keyword == StringTable.GetString(43658))
                     {
-                        return (ParentChildModifier.Adopted, ParentChildModifier.Natural, ((GedcomFile.TypeCode)(record)).GetText(), null);
+                        return (ParentChildModifier.Adopted, ParentChildModifier.Natural, ((GedcomFile.TypeCode)(record)).Original, null);
                     }
                     else
                     {
                         // An unrecognised qualifier is reported but still treated as adoption by
                         // both parents, so the link is not lost.
-                        ReportInvalidEnumeration((long?)((GedcomFile.TypeCode)(record)).GetLineNumber(), ((GedcomFile.TypeCode)record).GetKeyword());
-                        return (ParentChildModifier.Adopted, ParentChildModifier.Adopted, ((GedcomFile.TypeCode)(record)).GetText(), ((GedcomFile.TypeCode)(record)).GetText());
+                        ReportInvalidEnumeration((long?)((GedcomFile.TypeCode)(record)).Sort, ((GedcomFile.TypeCode)record).Formal);
+                        return (ParentChildModifier.Adopted, ParentChildModifier.Adopted, ((GedcomFile.TypeCode)(record)).Original, ((GedcomFile.TypeCode)(record)).Original);
                     }
                 }
             }
@@ -105,16 +105,16 @@ namespace Gedcom.Export
         private static (EventType Type, string Description) ReadEventType(object record)
         {
             GedcomFile.TypeCode typeCode = (GedcomFile.TypeCode)record;
-            string keyword = typeCode.GetKeyword();
+            string keyword = typeCode.Formal;
             foreach (var entry in EventTypeKeys)
             {
                 if (keyword == StringTable.GetString(entry.Key))
                 {
-                    return (entry.Type, typeCode.GetText());
+                    return (entry.Type, typeCode.Original);
                 }
             }
-            ReportInvalidEnumeration((long?)typeCode.GetLineNumber(), typeCode.GetKeyword());
-            return (EventType.EVEN, typeCode.GetText());
+            ReportInvalidEnumeration((long?)typeCode.Sort, typeCode.Formal);
+            return (EventType.EVEN, typeCode.Original);
         }
 
         /// <summary>
@@ -127,7 +127,7 @@ namespace Gedcom.Export
             unparsedText = string.Empty;
             // When the keyword is the one matched against entry 39032, the enum text comes from
             // the line's value; otherwise the keyword itself is parsed.
-            string text = ((GedcomFile.TypeCode)(record)).GetKeyword() == StringTable.GetString(39032) ? ((GedcomFile.TypeCode)record).GetText() : ((GedcomFile.TypeCode)(record)).GetKeyword();
+            string text = ((GedcomFile.TypeCode)(record)).Formal == StringTable.GetString(39032) ? ((GedcomFile.TypeCode)record).Original : ((GedcomFile.TypeCode)(record)).Formal;
             // Empty or whitespace text keeps defaultValue with an empty unparsedText, whereas text
             // that does not parse gets fallbackValue and keeps the raw text.
             if (string.IsNullOrWhiteSpace(text))

@@ -175,17 +175,17 @@ namespace Gedcom.Export {
         /// The value is already a long, so no boxing or unboxing happens. How SetTicks reads the
         /// number is up to that type.
         /// </summary>
-        internal static void SetTicksValue(object item, long value) => ((GedcomFile.GedcomDate)item).SetTicks(value);
+        internal static void SetTicksValue(object item, long value) => ((GedcomFile.GedcomDate)item).Sortkey = value;
 
         internal static void SetTextValue2(object item, object value) => ((GedcomFile.GedcomDate)item).SetText((string)value);
 
-        internal static void SetCountValue(object item, long value) => ((GedcomFile.TypeCode)item).SetCount(value);
+        internal static void SetCountValue(object item, long value) => ((GedcomFile.TypeCode)item).Sort = value;
 
         internal static object GetTaggedItemData(object item) => ((ParsedItem)item).Data;
 
-        internal static void SetItemKey(object item, object value) => ((GedcomFile.TypeCode)item).SetKey((string)value);
+        internal static void SetItemKey(object item, object value) => ((GedcomFile.TypeCode)item).Formal = (string)value;
 
-        internal static void SetItemValue(object item, object value) => ((GedcomFile.TypeCode)item).SetValue((string)value);
+        internal static void SetItemValue(object item, object value) => ((GedcomFile.TypeCode)item).Original = (string)value;
 
         /// <summary>
         /// Writes a flag held by the importer, not by any single item. It is shared across
@@ -199,13 +199,13 @@ namespace Gedcom.Export {
         /// </summary>
         internal static long GetSharedTicks() => GetLineNumber();
 
-        internal static void SetNodeTicks(object item, long value) => ((GedcomFile.ValueRecord)item).SetTicks(value);
+        internal static void SetNodeTicks(object item, long value) => ((GedcomFile.ValueRecord)item).Value = value;
 
-        internal static void SetNodeText(object item, object value) => ((GedcomFile.ValueRecord)item).SetText((string)value);
+        internal static void SetNodeText(object item, object value) => ((GedcomFile.ValueRecord)item).Text = (string)value;
 
-        internal static void SetRangeTicks(object item, long value) => ((GedcomFile.DateText)item).SetTicks(value);
+        internal static void SetRangeTicks(object item, long value) => ((GedcomFile.DateText)item).Sortkey = value;
 
-        internal static void SetRangeText(object item, object value) => ((GedcomFile.DateText)item).SetText((string)value);
+        internal static void SetRangeText(object item, object value) => ((GedcomFile.DateText)item).DateValue = (string)value;
 
         internal static void SetLinkUrl(object item, object value) => ((GedcomFile.Link)item).SetUrl((string)value);
 
@@ -418,23 +418,23 @@ namespace Gedcom.Export {
 
         internal static void SetPersonEndOfTree(object item, bool value) => ((Person)item).IsEndOfTree = value;
 
-        internal static bool GetFlag1Value(object item) => ((GedcomFile.IndividualRecord)item).GetFlag1();
+        internal static bool GetFlag1Value(object item) => ((GedcomFile.IndividualRecord)item).Lds;
 
         internal static void SetPersonFlag1(object item, bool value) => ((Person)item).Flag1 = value;
 
         internal static void SetPersonFlag2(object item, bool value) => ((Person)item).Flag2 = value;
 
-        internal static bool GetFlag3Value(object item) => ((GedcomFile.IndividualRecord)item).GetFlag3();
+        internal static bool GetFlag3Value(object item) => ((GedcomFile.IndividualRecord)item).IsOkToCombine;
 
-        internal static bool GetFlag4Value(object item) => ((GedcomFile.IndividualRecord)item).GetFlag4();
+        internal static bool GetFlag4Value(object item) => ((GedcomFile.IndividualRecord)item).IsOkToCombineIfSelected;
 
         internal static void SetPersonFlag4(object item, bool value) => ((Person)item).Flag4 = value;
 
-        internal static bool GetFlag5Value(object item) => ((GedcomFile.IndividualRecord)item).GetFlag5();
+        internal static bool GetFlag5Value(object item) => ((GedcomFile.IndividualRecord)item).ShowMergeProposal;
 
         internal static void SetPersonFlag5(object item, bool value) => ((Person)item).Flag5 = value;
 
-        internal static bool GetFlag6Value(object item) => ((GedcomFile.IndividualRecord)item).GetFlag6();
+        internal static bool GetFlag6Value(object item) => ((GedcomFile.IndividualRecord)item).IsChangedAndNotSavedOnServer;
 
         internal static void SetPersonFlag7(object item, bool value) => ((Person)item).Flag7 = value;
 
@@ -567,7 +567,7 @@ namespace Gedcom.Export {
         /// <summary>
         /// Returns the ticks as a long directly, so no unboxing is needed at the call site.
         /// </summary>
-        internal static long GetDateTicks(object item) => ((GedcomFile.GedcomDate)item).GetTicks();
+        internal static long GetDateTicks(object item) => ((GedcomFile.GedcomDate)item).Sortkey;
 
         internal static object GetDateValue(object item) => ((GedcomFile.GedcomDate)item).Date;
 
@@ -584,11 +584,11 @@ namespace Gedcom.Export {
 
         internal static void SetPrivacyIsReadOnly(object item, bool value) => ((Privacy)item).IsReadOnly = value;
 
-        internal static long GetMediaTicks(object item) => ((GedcomFile.DateText)item).GetTicks();
+        internal static long GetMediaTicks(object item) => ((GedcomFile.DateText)item).Sortkey;
 
-        internal static long GetNodeTicks(object item) => ((GedcomFile.ValueRecord)item).GetTicks();
+        internal static long GetNodeTicks(object item) => ((GedcomFile.ValueRecord)item).Value;
 
-        internal static object GetNodeValue2(object item) => ((GedcomFile.ValueRecord)item).GetValue();
+        internal static object GetNodeValue2(object item) => ((GedcomFile.ValueRecord)item).Text;
 
         /// <summary>
         /// Each Clear helper below casts to one exact dictionary type. A dictionary with a

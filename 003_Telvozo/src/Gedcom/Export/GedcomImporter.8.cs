@@ -53,7 +53,7 @@ namespace Gedcom.Export
 					if (!string.IsNullOrEmpty((string)GetLinkOwner(GetHusband(family)))
 						&& individualRecords.TryGetValue(((GedcomFile.Link)GetHusband(family)).GetReferenceId(), out GedcomFile.IndividualRecord husbandRecord))
 					{
-						GedcomFile.Annotation husbandFamilyLink = husbandRecord.GetSpouseFamilyLinks().FirstOrDefault(filter.MatchesRecordFamily);
+						GedcomFile.Annotation husbandFamilyLink = husbandRecord.ThoughtToBe.FirstOrDefault(filter.MatchesRecordFamily);
 						ReadNotes(husbandFamilyLink?.Notes, husbandNotes);
 						ReadNotesByLink(husbandFamilyLink?.GetNoteLinks(), husbandNotes);
 					}
@@ -62,7 +62,7 @@ namespace Gedcom.Export
 					if (!string.IsNullOrEmpty((string)GetLinkOwner(GetWife(family)))
 						&& individualRecords.TryGetValue((string)GetLinkOwner(GetWife(family)), out GedcomFile.IndividualRecord wifeRecord))
 					{
-						GedcomFile.Annotation wifeFamilyLink = wifeRecord.GetSpouseFamilyLinks().FirstOrDefault(filter.MatchesRecordId);
+						GedcomFile.Annotation wifeFamilyLink = wifeRecord.ThoughtToBe.FirstOrDefault(filter.MatchesRecordId);
 						ReadNotes(wifeFamilyLink?.Notes, wifeNotes);
 						ReadNotesByLink(wifeFamilyLink?.GetNoteLinks(), wifeNotes);
 					}
@@ -107,7 +107,7 @@ namespace Gedcom.Export
 					if (individualRecords.TryGetValue((string)GetLinkOwner(childLink), out GedcomFile.IndividualRecord childRecord))
 					{
 						childEvents = childRecord.Facts.Where(filter.MatchesEventFamily2).ToList();
-						familyLink = childRecord.GetChildFamilyLinks().FirstOrDefault(filter.MatchesLinkId);
+						familyLink = childRecord.Private.FirstOrDefault(filter.MatchesLinkId);
 					}
 
 					ParentChildLink parentChildLink = new ParentChildLink();

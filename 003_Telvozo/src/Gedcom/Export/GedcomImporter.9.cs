@@ -73,22 +73,22 @@ namespace Gedcom.Export
             // Null is passed for both trailing arguments, meaning these events are read with no
             // owning family.
             ImportEvents(individual.Facts, facts, null, null);
-            ImportNegatedEvents(individual.NegatedEvents(), facts, null, null);
-            ImportOrdinances(individual.Ordinances(), facts);
+            ImportNegatedEvents(individual.Relationships, facts, null, null);
+            ImportOrdinances(individual.Living, facts);
 
             ImportMediaLinks(individual.Multimedia, newPerson.Multimedia, newPerson);
 
             // map Note
             ReadNotes(individual.Notes, newPerson.Notes);
-            ReadNotesByLink(individual.NoteLinks(), GetPersonNotes(newPerson));
-            ReadCustomIds(individual.ReferenceIds(), newPerson.CustomIds);
+            ReadNotesByLink(individual.Attribution, GetPersonNotes(newPerson));
+            ReadCustomIds(individual.BranchStatus, newPerson.CustomIds);
             AddLinkEntry(GetCitationValue(record), newPerson);
             AddLinkRecord(GetMediaValue(record), newPerson, GetPersonLastSavedNotes(newPerson));
 
-            ImportLinkIds(individual.DescendantInterestLinks(), newPerson.DescendantInterests, personIdMap);
-            ImportLinkIds(individual.AncestorInterestLinks(), newPerson.AncestralInterests, personIdMap);
-            ImportLinkIds(individual.AliasLinks(), newPerson.Aliases, personIdMap);
-            ImportLinkIds(individual.AuthorLinks(), newPerson.Authors, AuthorLookup);
+            ImportLinkIds(individual.Conversation, newPerson.DescendantInterests, personIdMap);
+            ImportLinkIds(individual.Bookmark, newPerson.AncestralInterests, personIdMap);
+            ImportLinkIds(individual.UserReferences, newPerson.Aliases, personIdMap);
+            ImportLinkIds(individual.GroupMembership, newPerson.Authors, AuthorLookup);
             ImportAssociations(individual.Associations, newPerson.Associations);
 
             // Merging and removing run only after names, events, negated events and ordinances are
@@ -99,18 +99,18 @@ namespace Gedcom.Export
             FactValidator.RemoveFacts(facts, LookupByIndex(37260));
 
             ReadStoryNotes(individual.Notes, newPerson);
-            ImportDnaTests(individual.DnaTests1(), individual.DnaTests2(), individual.DnaTests3(), GetPersonBiology(newPerson));
+            ImportDnaTests(individual.Changes, individual.OnDemand, individual.VariationRequest, GetPersonBiology(newPerson));
 
             SetPersonEndOfTree(newPerson, GetIsEndOfTree(record));
             SetPersonFlag1(newPerson, GetFlag1Value(record));
-            SetPersonFlag2(newPerson, individual.GetFlag2());
+            SetPersonFlag2(newPerson, individual.IsOk);
             newPerson.Flag3 = GetFlag3Value(record);
             SetPersonFlag4(newPerson, GetFlag4Value(record));
             SetPersonFlag5(newPerson, GetFlag5Value(record));
             newPerson.Flag6 = GetFlag6Value(record);
-            SetPersonFlag7(newPerson, individual.GetFlag7());
-            SetPersonFlag8(newPerson, individual.GetFlag8());
-            newPerson.Flag9 = individual.GetFlag9();
+            SetPersonFlag7(newPerson, individual.ProposeToMergeWithInview);
+            SetPersonFlag8(newPerson, individual.CanBeChanged);
+            newPerson.Flag9 = individual.IsRoot;
 
             // This is the only place facts are attached to the person. Facts added to the list
             // after this line would be lost.
@@ -118,7 +118,7 @@ namespace Gedcom.Export
 
             // Any value of the deceased flag, whatever it is, marks the person as not living.
             // Without a value, IsLiving keeps whatever CreateUnnamedPerson set.
-            if (individual.DeceasedFlag().HasValue)
+            if (individual.Colored.HasValue)
                 newPerson.IsLiving = false;
 
             return newPerson;

@@ -327,12 +327,12 @@ namespace Gedcom.Export
 				case IndividualTag.ChildFamily:
 					link = new GedcomFile.Link();
 					SetLinkCode(link, CreateDefault());
-					person.GetChildFamilyLinks().Add(link);
+					person.Private.Add(link);
 					break;
 				case IndividualTag.SpouseFamily:
 					link = new GedcomFile.Link();
 					SetLinkCode(link, CreateDefault());
-					person.GetSpouseFamilyLinks().Add(link);
+					person.ThoughtToBe.Add(link);
 					break;
 				case IndividualTag.UserReference:
 					GedcomFile.ReferenceRecord userReference = (GedcomFile.ReferenceRecord)GetNodeValue(LookupByIndex(38608));
