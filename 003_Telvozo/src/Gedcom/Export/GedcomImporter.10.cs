@@ -135,14 +135,14 @@ namespace Gedcom.Export
                 citation.Quality = ParseQuality(citationItem.Quality);
 
                 // Import nested citation data
-                ReadFlatNotes(citationItem.Data.Info, citation.ActualTexts);
+                ReadFlatNotes(citationItem.Data.Citations, citation.ActualTexts);
                 // Citation media pass no individual, so primary and crest flags on citation media
                 // are ignored.
                 ImportMediaLinks(citationItem.Multimedia, citation.Multimedia);
                 ReadNotes(citationItem.Notes, citation.Notes);
                 // Notes come from two places: inline notes first, then notes linked by Uid0, all
                 // appended to the same collection.
-                ReadNotesByLink(citationItem.Uid0, citation.Notes);
+                ReadNotesByLink(citationItem.Attribution, citation.Notes);
 
                 ((CitationCollection)targetCitations).Add(citation);
             }
@@ -172,7 +172,7 @@ namespace Gedcom.Export
             // date.
             SetObjectLastSaved(target, DateParsing.DateParser.ParseDateTime((Genealogy3.GedcomFile.ChangeStamp)changed).GetValueOrDefault());
             ReadNotes(((Genealogy3.GedcomFile.LineageInfo)source).Notes, notes);
-            ReadNotesByLink(((Genealogy3.GedcomFile.LineageInfo)source).Serverref, notes);
+            ReadNotesByLink(((Genealogy3.GedcomFile.LineageInfo)source).Attribution, notes);
         }
 
         /// <summary>
@@ -195,7 +195,7 @@ namespace Gedcom.Export
                 ((Genealogy3.GedcomFile.Address)srcAddress).County,
                 ((Genealogy3.GedcomFile.Address)srcAddress).State,
                 ((Genealogy3.GedcomFile.Address)srcAddress).Country,
-                ((Genealogy3.GedcomFile.Address)srcAddress).ZipCode
+                ((Genealogy3.GedcomFile.Address)srcAddress).PostalCode
             });
 
             ((Telvozo.MyFamilyTree.Address)destAddress).Phone = StringExtensions.StringHelpers.JoinNonBlank(Localization3.StringTable.GetString(20150), phones);
@@ -225,11 +225,11 @@ namespace Gedcom.Export
                     // Family events carry two ages. The husband age is tied to individualId and
                     // the wife age to spouseId. Both are added even when the source ages are
                     // blank, and either id may be null when it was not supplied.
-                    var husbandAge = App.Ages.AgeParser.Parse(ftmEvent.HusbandAge);
+                    var husbandAge = App.Ages.AgeParser.Parse(ftmEvent.Husband);
                     husbandAge.PersonId = individualId;
                     fact.Ages.Add(husbandAge);
 
-                    var wifeAge = App.Ages.AgeParser.Parse(ftmEvent.WifeAge);
+                    var wifeAge = App.Ages.AgeParser.Parse(ftmEvent.Wife);
                     wifeAge.PersonId = spouseId;
                     fact.Ages.Add(wifeAge);
                 }
@@ -258,11 +258,11 @@ namespace Gedcom.Export
                 ImportFamilyLink(ftmEvent.Family, fact);
                 ImportMediaLinks(ftmEvent.Multimedia, fact.Multimedia);
                 ReadNotes(ftmEvent.Notes, fact.Notes);
-                ReadNotesByLink(ftmEvent.Uid0, fact.Notes);
+                ReadNotesByLink(ftmEvent.Attribution, fact.Notes);
                 ImportCitations(ftmEvent.Citations, fact.Citations);
                 // Address details and contact lists are joined with the same localized separator.
                 // Details are de-duplicated, while contact lists only drop blank entries.
-                ImportAddress(ftmEvent.Address, ftmEvent.Phone, ftmEvent.Fax, ftmEvent.Email, ftmEvent.Website, fact.Address);
+                ImportAddress(ftmEvent.Address, ftmEvent.NameTags, ftmEvent.PlacePartsTags, ftmEvent.TitleTags, ftmEvent.PartialTags, fact.Address);
 
                 // Visibility is set before the fact is added, so the destination list only
                 // receives facts that have already been marked.
@@ -290,7 +290,7 @@ namespace Gedcom.Export
                     FactDatePeriod = ImportCustomDate(ftmEvent.Date),
                 };
                 ReadNotes(ftmEvent.Notes, fact.Notes);
-                ReadNotesByLink(ftmEvent.Uid0, fact.Notes);
+                ReadNotesByLink(ftmEvent.Attribution, fact.Notes);
                 ImportCitations(ftmEvent.Citations, fact.Citations);
 
                 DistanceCalculators.FactValidator.IndicateFactVisibility(fact, true);
@@ -344,7 +344,7 @@ namespace Gedcom.Export
                 association.CustomRole = customRole;
 
                 ReadNotes(associationItem.Notes, association.Notes);
-                ReadNotesByLink(associationItem.Uid0, association.Notes);
+                ReadNotesByLink(associationItem.Attribution, association.Notes);
                 ImportCitations(associationItem.Citations, association.Citations);
 
                 destAssociations.Add(association);
@@ -408,7 +408,7 @@ namespace Gedcom.Export
                 // events.
                 ImportFamilyLink(sealing.Family, fact);
                 ReadNotes(sealing.Notes, fact.Notes);
-                ReadNotesByLink(sealing.Uid0, fact.Notes);
+                ReadNotesByLink(sealing.Attribution, fact.Notes);
                 ImportCitations(sealing.Citations, fact.Citations);
 
                 DistanceCalculators.FactValidator.IndicateFactVisibility(fact, true);
@@ -427,7 +427,7 @@ namespace Gedcom.Export
             {
                 var name = new Name();
                 SplitPersonNames(nameItem.Names, out string givenNames, out string nickNames, out string callName);
-                SplitEventNames(nameItem.Surname, out string surnames, out string patronym, out string matronym);
+                SplitEventNames(nameItem.Structured, out string surnames, out string patronym, out string matronym);
                 var (nameType, customNameType) = ParseNameType(nameItem.Type);
                 name.NameType = nameType;
                 name.CustomNameType = customNameType;
@@ -436,19 +436,19 @@ namespace Gedcom.Export
                 // removes leading and trailing whitespace.
                 name.Names = string.Format(System.Globalization.CultureInfo.InvariantCulture, Localization3.StringTable.GetString(56512), givenNames, '\u2005', nickNames).Trim();
                 name.CallName = callName;
-                name.Prefix = JoinNames(nameItem.Prefix);
-                name.Suffix = JoinNames(nameItem.Suffix);
-                name.SurnamePrefix = JoinNames(nameItem.SurnamePrefix);
+                name.Prefix = JoinNames(nameItem.Prefixes);
+                name.Suffix = JoinNames(nameItem.Suffixes);
+                name.SurnamePrefix = JoinNames(nameItem.Proper);
                 name.Surname = surnames;
                 name.Matronymic = matronym;
                 name.Patronymic = patronym;
                 // This assignment replaces the surname split out by SplitEventNames two lines
                 // above, so Surname ends up as the joined raw surname parts.
-                name.Surname = JoinNames(nameItem.Surname);
-                name.Nickname = JoinNames(nameItem.Nickname);
+                name.Surname = JoinNames(nameItem.Structured);
+                name.Nickname = JoinNames(nameItem.NickNames);
                 // The flag is set even when the source name has no translations.
                 name.ImportedTranslations = true;
-                foreach (var nameTranslation in nameItem.Translations)
+                foreach (var nameTranslation in nameItem.Full)
                 {
                     var name2 = new NameTranslation
                     {
@@ -587,7 +587,7 @@ namespace Gedcom.Export
 
             // Each place translation keeps its own description and language. Notes and custom ids
             // are attached after the translations.
-            foreach (var translation in ((Genealogy3.GedcomFile.Place)sourcePlace).Translations)
+            foreach (var translation in ((Genealogy3.GedcomFile.Place)sourcePlace).ValueLanguageTag)
             {
                 var placeTranslation = new PlaceTranslation
                 {
@@ -600,8 +600,8 @@ namespace Gedcom.Export
             // Inline notes come first, then notes linked by Uid0, both on the same notes
             // collection.
             ReadNotes(((Genealogy3.GedcomFile.Place)sourcePlace).Notes, GetPlaceNotes(place));
-            ReadNotesByLink(((Genealogy3.GedcomFile.Place)sourcePlace).Uid0, GetPlaceNotes(place));
-            ReadCustomIds(((Genealogy3.GedcomFile.Place)sourcePlace).Uid, place.CustomIds);
+            ReadNotesByLink(((Genealogy3.GedcomFile.Place)sourcePlace).Attribution, GetPlaceNotes(place));
+            ReadCustomIds(((Genealogy3.GedcomFile.Place)sourcePlace).BranchStatus, place.CustomIds);
 
             return place;
         }
@@ -763,7 +763,7 @@ namespace Gedcom.Export
 
             // Unrecognised ratings are reported with their line number and yield Blank, so a
             // missing rating and a bad rating import the same way.
-            ReportInvalidEnumeration(((Genealogy3.GedcomFile.ValueRecord)srcQuality).LineNumber, ((Genealogy3.GedcomFile.ValueRecord)srcQuality).Value);
+            ReportInvalidEnumeration(((Genealogy3.GedcomFile.ValueRecord)srcQuality).Value, ((Genealogy3.GedcomFile.ValueRecord)srcQuality).Value);
             return Telvozo.MyFamilyTree.Quality.Blank;
         }
     }

@@ -105,16 +105,16 @@ namespace Gedcom.Export
 						SaveRepository(((GedcomFile.Publication)GetHeaderSource(CurrentRecord)).Address);
 						break;
 					case GedcomTagRegistry.ContactTag.Phone:
-						((GedcomFile.FileHeader)CurrentRecord).Source.PhoneNumbers().Add((string)GetCurrentValue());
+						((GedcomFile.FileHeader)CurrentRecord).Source.Emails.Add((string)GetCurrentValue());
 						break;
 					case GedcomTagRegistry.ContactTag.Fax:
-						((GedcomFile.Publication)GetHeaderSource(CurrentRecord)).FaxNumbers().Add((string)GetCurrentValue());
+						((GedcomFile.Publication)GetHeaderSource(CurrentRecord)).Websites.Add((string)GetCurrentValue());
 						break;
 					case GedcomTagRegistry.ContactTag.Email:
 						((GedcomFile.Publication)GetHeaderSource(CurrentRecord)).Emails.Add((string)GetCurrentValue());
 						break;
 					case GedcomTagRegistry.ContactTag.Website:
-						((GedcomFile.FileHeader)CurrentRecord).Source.WebSites().Add((string)GetCurrentValue());
+						((GedcomFile.FileHeader)CurrentRecord).Source.Logos.Add((string)GetCurrentValue());
 						break;
 					default:
 						ReadRecords();
@@ -197,7 +197,7 @@ namespace Gedcom.Export
 						record.Notes.Add((GedcomFile.Note)GetPendingItem());
 						break;
 					case GedcomTagRegistry.NameDetailTag.SharedNote:
-						WriteLinks(record.NoteLinks());
+						WriteLinks(record.Attribution);
 						break;
 					case GedcomTagRegistry.NameDetailTag.Source:
 						record.Citations.Add((GedcomFile.Citation)CreateFamilyValue());
@@ -206,7 +206,7 @@ namespace Gedcom.Export
 						SaveTask(GetRecordType(record));
 						break;
 					case GedcomTagRegistry.NameDetailTag.Translation:
-						record.Translations().Add((GedcomFile.NameDetail)CreateEmptyRecordList());
+						record.Full.Add((GedcomFile.NameDetail)CreateEmptyRecordList());
 						break;
 					case GedcomTagRegistry.NameDetailTag.Prefix:
 						record.Prefixes.Add((GedcomFile.NamePart)CreateEmptyRecordSet());
@@ -217,13 +217,13 @@ namespace Gedcom.Export
 						record.Names.Add(ParseSource());
 						break;
 					case GedcomTagRegistry.NameDetailTag.Nickname:
-						record.Nicknames().Add((GedcomFile.NamePart)CreateEmptyRecordSet());
+						record.NickNames.Add((GedcomFile.NamePart)CreateEmptyRecordSet());
 						break;
 					case GedcomTagRegistry.NameDetailTag.SurnamePrefix:
-						record.SurnamePrefixes().Add((GedcomFile.NamePart)CreateEmptyRecordSet());
+						record.Proper.Add((GedcomFile.NamePart)CreateEmptyRecordSet());
 						break;
 					case GedcomTagRegistry.NameDetailTag.Surname:
-						record.Surnames().Add((GedcomFile.NamePart)CreateEmptyRecordSet());
+						record.Structured.Add((GedcomFile.NamePart)CreateEmptyRecordSet());
 						break;
 					case GedcomTagRegistry.NameDetailTag.Suffix:
 						record.Suffixes.Add((GedcomFile.NamePart)CreateEmptyRecordSet());
@@ -274,16 +274,16 @@ namespace Gedcom.Export
 						// Nickname, surname prefix and surname all go into the single NameParts
 						// list, so their order in the file is kept but their kind is not stored
 						// apart.
-						detail.NameParts().Add((GedcomFile.NamePart)CreateEmptyRecordSet());
+						detail.NickNames.Add((GedcomFile.NamePart)CreateEmptyRecordSet());
 						break;
 					case GedcomTagRegistry.NamePartTag.SurnamePrefix:
-						detail.NameParts().Add((GedcomFile.NamePart)CreateEmptyRecordSet());
+						detail.Proper.Add((GedcomFile.NamePart)CreateEmptyRecordSet());
 						break;
 					case GedcomTagRegistry.NamePartTag.Surname:
-						detail.NameParts().Add((GedcomFile.NamePart)CreateEmptyRecordSet());
+						detail.Structured.Add((GedcomFile.NamePart)CreateEmptyRecordSet());
 						break;
 					case GedcomTagRegistry.NamePartTag.Suffix:
-						detail.NameParts().Add(ParseSource());
+						detail.Suffixes.Add(ParseSource());
 						break;
 					case GedcomTagRegistry.NamePartTag.Language:
 						SetAgentLanguage(detail, GetCurrentValue());

@@ -74,7 +74,7 @@ namespace Gedcom.Export
             GedcomFile.Annotation annotation = new GedcomFile.Annotation();
             // The id is set before any child lines are read, so an annotation that has no children
             // still has an id.
-            annotation.SetId((string)CreateDefault());
+            annotation.Id = (string)CreateDefault();
 
             while (CanAdvance() && !GetIsTopLevel())
             {
@@ -107,7 +107,7 @@ namespace Gedcom.Export
                         break;
 
                     case GedcomTagRegistry.NoteOnlyTag.Multimedia:
-                        WriteLinks(annotation.GetLinks());
+                        WriteLinks(annotation.Attribution);
                         break;
 
                     default:
@@ -168,7 +168,7 @@ namespace Gedcom.Export
                         break;
 
                     case GedcomTagRegistry.StatusTag.Multimedia:
-                        WriteLinks(task.GetLinks());
+                        WriteLinks(task.Attribution);
                         break;
 
                     default:
@@ -384,7 +384,7 @@ namespace Gedcom.Export
                     case GedcomTagRegistry.EventAgencyTag.Multimedia:
                         // A record that is not SourceData makes these casts throw, so callers must
                         // pass SourceData.
-                        WriteLinks(((GedcomFile.SourceData)record).GetLinks());
+                        WriteLinks(((GedcomFile.SourceData)record).Attribution);
                         break;
 
                     default:
@@ -484,7 +484,7 @@ namespace Gedcom.Export
                     case GedcomTagRegistry.CallNumberTag.CallNumber:
                         GedcomFile.CallNumberRecord callNumber =
                             (GedcomFile.CallNumberRecord)CreateEventRecord();
-                        repositoryCitation.GetCallNumbers().Add(callNumber);
+                        repositoryCitation.CallNumbers.Add(callNumber);
                         break;
 
                     case GedcomTagRegistry.CallNumberTag.Note:
@@ -493,7 +493,7 @@ namespace Gedcom.Export
                         break;
 
                     case GedcomTagRegistry.CallNumberTag.Multimedia:
-                        WriteLinks(repositoryCitation.GetLinks());
+                        WriteLinks(repositoryCitation.Attribution);
                         break;
 
                     default:

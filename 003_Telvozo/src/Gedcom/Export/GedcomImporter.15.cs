@@ -227,12 +227,12 @@ namespace Gedcom.Export
 			// Gives true on the first non-empty collection or non-blank value, so a family with
 			// only a date or only a citation still counts as holding data.
 			return record.Facts.Any()
-				|| record.GetOrdinances().Any()
+				|| record.Marriages.Any()
 				|| record.Notes.Any()
 				|| !IsBlankString(GetMediaItems(GetFamilyChildren(family)))
 				|| !IsBlankString(((GedcomFile.DateText)GetFamilyChildren(family)).DateValue)
 				|| record.Multimedia.Any()
-				|| record.GetLinks().Any()
+				|| record.Attribution.Any()
 				|| record.Citations.Any();
 		}
 
@@ -518,7 +518,7 @@ namespace Gedcom.Export
 
 		internal static void SetLinkCode(object link, object value)
 		{
-			((GedcomFile.Link)link).SetLinkCode((string)value);
+			((GedcomFile.Link)link).Href = (string)value;
 		}
 
 		internal static object GetNodeValue(object value)
@@ -618,7 +618,7 @@ namespace Gedcom.Export
 
 		internal static object GetNoteLinks(object source)
 		{
-			return ((GedcomFile.SourceRecord)source).GetNoteLinks();
+			return ((GedcomFile.SourceRecord)source).Attribution;
 		}
 
 		internal static object GetNoteFlags(object source)
@@ -663,12 +663,12 @@ namespace Gedcom.Export
 
 		internal static object GetFamilyEvents(object family)
 		{
-			return ((GedcomFile.FamilyRecord)family).GetFamilyEvents();
+			return ((GedcomFile.FamilyRecord)family).Modified;
 		}
 
 		internal static object GetFamilyFacts(object family)
 		{
-			return ((GedcomFile.FamilyRecord)family).GetFamilyFacts();
+			return ((GedcomFile.FamilyRecord)family).Submitter;
 		}
 
 		internal static object CreateFamilyValue()
@@ -693,7 +693,7 @@ namespace Gedcom.Export
 
 		internal static object GetSourceLinks(object repository)
 		{
-			return ((GedcomFile.RepositoryRecord)repository).GetSourceLinks();
+			return ((GedcomFile.RepositoryRecord)repository).Sources;
 		}
 
 		internal static object GetSourceId(object repository)
@@ -723,7 +723,7 @@ namespace Gedcom.Export
 
 		internal static object GetRepoLinks(object submitter)
 		{
-			return ((GedcomFile.SubmitterRecord)submitter).GetRepoLinks();
+			return ((GedcomFile.SubmitterRecord)submitter).Attribution;
 		}
 
 		internal static void SetPlaceId(object agent, object value)
@@ -743,7 +743,7 @@ namespace Gedcom.Export
 
 		internal static object GetPlaceLinks(object agent)
 		{
-			return ((GedcomFile.AgentRecord)agent).GetPlaceLinks();
+			return ((GedcomFile.AgentRecord)agent).Attribution;
 		}
 
 		internal static void SetTextValue(object text, object value)

@@ -104,7 +104,7 @@ namespace Gedcom.Export {
 
         internal static void ClearEventCitations(object item) => WriteEventInfo(item);
 
-        internal static object GetEventSources(object item) => ((GedcomFile.Event)item).GetSources();
+        internal static object GetEventSources(object item) => ((GedcomFile.Event)item).Citations;
 
         internal static object GetEventSortDate(object item) => ((GedcomFile.Event)item).SortDate;
 
@@ -157,17 +157,17 @@ namespace Gedcom.Export {
 
         internal static void SetAddressLine2(object item, object value) => ((GedcomFile.Address)item).Address2 = (string)value;
 
-        internal static void AddAddressCity(object item, object value) => ((GedcomFile.Address)item).AddCity((string)value);
+        internal static void AddAddressCity(object item, object value) => ((GedcomFile.Address)item).City = (string)value;
 
-        internal static void AddAddressState(object item, object value) => ((GedcomFile.Address)item).AddState((string)value);
+        internal static void AddAddressState(object item, object value) => ((GedcomFile.Address)item).State = (string)value;
 
-        internal static void AddAddressCountry(object item, object value) => ((GedcomFile.Address)item).AddCountry((string)value);
+        internal static void AddAddressCountry(object item, object value) => ((GedcomFile.Address)item).Country = (string)value;
 
-        internal static void AddAddressPostal(object item, object value) => ((GedcomFile.Address)item).AddPostalCode((string)value);
+        internal static void AddAddressPostal(object item, object value) => ((GedcomFile.Address)item).PostalCode = (string)value;
 
-        internal static object GetRecordValue(object item) => ((GedcomFile.LineageInfo)item).GetValue();
+        internal static object GetRecordValue(object item) => ((GedcomFile.LineageInfo)item).Date;
 
-        internal static object GetSourceValue(object item) => ((GedcomFile.ChangeRecord)item).GetValue();
+        internal static object GetSourceValue(object item) => ((GedcomFile.ChangeRecord)item).Date;
 
         internal static void SetTimeValue(object item, object value) => ((GedcomFile.ChangeStamp)item).Time = (string)value;
 
@@ -207,7 +207,7 @@ namespace Gedcom.Export {
 
         internal static void SetRangeText(object item, object value) => ((GedcomFile.DateText)item).DateValue = (string)value;
 
-        internal static void SetLinkUrl(object item, object value) => ((GedcomFile.Link)item).SetUrl((string)value);
+        internal static void SetLinkUrl(object item, object value) => ((GedcomFile.Link)item).Href = (string)value;
 
         /// <summary>
         /// This is the read side of SetSharedFlag. It returns whatever the last set stored until

@@ -74,7 +74,7 @@ namespace Gedcom.Export
 						break;
 
 					case GedcomTagRegistry.SourceTag.Reference:
-						WriteLinks(source.GetLinks());
+						WriteLinks(source.Attribution);
 						break;
 
 					case GedcomTagRegistry.SourceTag.Multimedia:
@@ -96,15 +96,15 @@ namespace Gedcom.Export
 					case GedcomTagRegistry.SourceTag.Uid:
 						// Uid, ExternalId and RecordId all go into the same reference list; only
 						// the index passed to the lookup tells them apart.
-						source.GetReferences().Add((GedcomFile.ReferenceRecord)GetNodeValue(LookupByIndex(38608)));
+						source.BranchStatus.Add((GedcomFile.ReferenceRecord)GetNodeValue(LookupByIndex(38608)));
 						break;
 
 					case GedcomTagRegistry.SourceTag.ExternalId:
-						source.GetReferences().Add(ReadEvent(LookupByIndex(43368)));
+						source.BranchStatus.Add(ReadEvent(LookupByIndex(43368)));
 						break;
 
 					case GedcomTagRegistry.SourceTag.RecordId:
-						source.GetReferences().Add(ReadEvent(LookupByIndex(57720)));
+						source.BranchStatus.Add(ReadEvent(LookupByIndex(57720)));
 						break;
 
 					default:
@@ -162,7 +162,7 @@ namespace Gedcom.Export
 						break;
 
 					case GedcomTagRegistry.FamilyTag.Child:
-						WriteLinks(family.GetChildLinks());
+						WriteLinks(family.ParentAssociations);
 						break;
 
 					// Event and Fact lines share one handler and both land in the Facts list.
@@ -172,11 +172,11 @@ namespace Gedcom.Export
 						break;
 
 					case GedcomTagRegistry.FamilyTag.FamilyEvent:
-						family.GetEventRecords().Add((GedcomFile.FamilyEventRecord)CreateFlaggedValue(true));
+						family.Children.Add((GedcomFile.FamilyEventRecord)CreateFlaggedValue(true));
 						break;
 
 					case GedcomTagRegistry.FamilyTag.Ordinance:
-						family.GetOrdinances().Add((GedcomFile.OrdinanceEvent)CreateOrdinance(true));
+						family.Marriages.Add((GedcomFile.OrdinanceEvent)CreateOrdinance(true));
 						break;
 
 					case GedcomTagRegistry.FamilyTag.Change:
@@ -196,7 +196,7 @@ namespace Gedcom.Export
 						break;
 
 					case GedcomTagRegistry.FamilyTag.Reference:
-						WriteLinks(family.GetLinks());
+						WriteLinks(family.Attribution);
 						break;
 
 					case GedcomTagRegistry.FamilyTag.Multimedia:
@@ -204,15 +204,15 @@ namespace Gedcom.Export
 						break;
 
 					case GedcomTagRegistry.FamilyTag.Uid:
-						family.GetReferences().Add(ReadEvent(LookupByIndex(38608)));
+						family.DissolvedMarriages.Add(ReadEvent(LookupByIndex(38608)));
 						break;
 
 					case GedcomTagRegistry.FamilyTag.ExternalId:
-						family.GetReferences().Add((GedcomFile.ReferenceRecord)GetNodeValue(LookupByIndex(43368)));
+						family.DissolvedMarriages.Add((GedcomFile.ReferenceRecord)GetNodeValue(LookupByIndex(43368)));
 						break;
 
 					case GedcomTagRegistry.FamilyTag.RecordId:
-						family.GetReferences().Add((GedcomFile.ReferenceRecord)GetNodeValue(LookupByIndex(57720)));
+						family.DissolvedMarriages.Add((GedcomFile.ReferenceRecord)GetNodeValue(LookupByIndex(57720)));
 						break;
 
 					case GedcomTagRegistry.FamilyTag.Submitter:
@@ -220,7 +220,7 @@ namespace Gedcom.Export
 						// lines give one link each.
 						var link = new GedcomFile.Link();
 						SetLinkCode(link, ReadCurrentName());
-						family.GetTagLinks().Add(link);
+						family.UserReferences.Add(link);
 						break;
 
 					case GedcomTagRegistry.FamilyTag.Association:
@@ -228,7 +228,7 @@ namespace Gedcom.Export
 						break;
 
 					case GedcomTagRegistry.FamilyTag.Custom:
-						WriteTagged(family.GetTaggedValue());
+						WriteTagged(family.Restriction);
 						break;
 
 					default:
@@ -282,11 +282,11 @@ namespace Gedcom.Export
 						break;
 
 					case GedcomTagRegistry.NoteTag.Change:
-						SaveMedia(repository.GetMediaLinks());
+						SaveMedia(repository.Modified);
 						break;
 
 					case GedcomTagRegistry.NoteTag.Restriction:
-						SaveCitation(repository.GetRestrictions());
+						SaveCitation(repository.Submitter);
 						break;
 
 					case GedcomTagRegistry.NoteTag.Note:
@@ -294,7 +294,7 @@ namespace Gedcom.Export
 						break;
 
 					case GedcomTagRegistry.NoteTag.Reference:
-						WriteLinks(repository.GetLinks());
+						WriteLinks(repository.Sources);
 						break;
 
 					case GedcomTagRegistry.NoteTag.Source:
@@ -302,15 +302,15 @@ namespace Gedcom.Export
 						break;
 
 					case GedcomTagRegistry.NoteTag.Uid:
-						repository.GetReferences().Add((GedcomFile.ReferenceRecord)GetNodeValue(LookupByIndex(38608)));
+						repository.BranchStatus.Add((GedcomFile.ReferenceRecord)GetNodeValue(LookupByIndex(38608)));
 						break;
 
 					case GedcomTagRegistry.NoteTag.RecordId:
-						repository.GetReferences().Add((GedcomFile.ReferenceRecord)GetNodeValue(LookupByIndex(57720)));
+						repository.BranchStatus.Add((GedcomFile.ReferenceRecord)GetNodeValue(LookupByIndex(57720)));
 						break;
 
 					case GedcomTagRegistry.NoteTag.ExternalId:
-						repository.GetReferences().Add((GedcomFile.ReferenceRecord)GetNodeValue(LookupByIndex(43368)));
+						repository.BranchStatus.Add((GedcomFile.ReferenceRecord)GetNodeValue(LookupByIndex(43368)));
 						break;
 
 					default:

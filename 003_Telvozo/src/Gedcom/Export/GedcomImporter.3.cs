@@ -43,22 +43,22 @@ namespace Gedcom.Export {
                         record.Notes.Add((GedcomFile.Note)GetPendingItem());
                         break;
                     case GedcomTagRegistry.RepositoryTag.SharedNote:
-                        WriteLinks(record.GetSharedNotes());
+                        WriteLinks(record.Attribution);
                         break;
                     case GedcomTagRegistry.RepositoryTag.Address:
                         SaveRepository(record.Address);
                         break;
                     case GedcomTagRegistry.RepositoryTag.Website:
-                        record.GetWebsites().Add(ReadValue());
+                        record.AlternateHomepages.Add(ReadValue());
                         break;
                     case GedcomTagRegistry.RepositoryTag.Phone:
-                        record.GetPhones().Add((string)GetCurrentValue());
+                        record.EmailAddresses.Add((string)GetCurrentValue());
                         break;
                     case GedcomTagRegistry.RepositoryTag.Email:
-                        record.GetEmails().Add((string)GetCurrentValue());
+                        record.PhoneNumbers.Add((string)GetCurrentValue());
                         break;
                     case GedcomTagRegistry.RepositoryTag.Fax:
-                        record.GetFaxes().Add(ReadValue());
+                        record.Homepages.Add(ReadValue());
                         break;
                     case GedcomTagRegistry.RepositoryTag.Changed:
                         SaveMedia(GetRepoNotes(record));
@@ -67,13 +67,13 @@ namespace Gedcom.Export {
                         SaveCitation(GetRepoLinks(record));
                         break;
                     case GedcomTagRegistry.RepositoryTag.ReferenceNumber:
-                        record.GetIdentifiers().Add((GedcomFile.ReferenceRecord)GetNodeValue(LookupByIndex(38608)));
+                        record.BranchStatus.Add((GedcomFile.ReferenceRecord)GetNodeValue(LookupByIndex(38608)));
                         break;
                     case GedcomTagRegistry.RepositoryTag.UniqueId:
-                        record.GetIdentifiers().Add(ReadEvent(StringTable.GetString(43368)));
+                        record.BranchStatus.Add(ReadEvent(StringTable.GetString(43368)));
                         break;
                     case GedcomTagRegistry.RepositoryTag.ExternalId:
-                        record.GetIdentifiers().Add((GedcomFile.ReferenceRecord)GetNodeValue(LookupByIndex(57720)));
+                        record.BranchStatus.Add((GedcomFile.ReferenceRecord)GetNodeValue(LookupByIndex(57720)));
                         break;
                     // A tag found in the set but given no case here is handled the same way as an
                     // unrecognised tag.
@@ -116,22 +116,22 @@ namespace Gedcom.Export {
                         record.Notes.Add((GedcomFile.Note)GetPendingItem());
                         break;
                     case GedcomTagRegistry.SubmitterTag.SharedNote:
-                        WriteLinks(record.GetSharedNotes());
+                        WriteLinks(record.Attribution);
                         break;
                     case GedcomTagRegistry.SubmitterTag.Address:
                         SaveRepository(GetPlaceAddress(record));
                         break;
                     case GedcomTagRegistry.SubmitterTag.Website:
-                        record.GetWebsites().Add((string)GetCurrentValue());
+                        record.OrganizedNames.Add((string)GetCurrentValue());
                         break;
                     case GedcomTagRegistry.SubmitterTag.Phone:
-                        record.GetPhones().Add((string)GetCurrentValue());
+                        record.AlternateNames.Add((string)GetCurrentValue());
                         break;
                     case GedcomTagRegistry.SubmitterTag.Email:
-                        record.GetEmails().Add((string)GetCurrentValue());
+                        record.SameAs.Add((string)GetCurrentValue());
                         break;
                     case GedcomTagRegistry.SubmitterTag.Fax:
-                        record.GetFaxes().Add((string)GetCurrentValue());
+                        record.Jurisdictions.Add((string)GetCurrentValue());
                         break;
                     case GedcomTagRegistry.SubmitterTag.Multimedia:
                         record.Multimedia.Add((GedcomFile.MultimediaLink)CreateItem());
@@ -143,16 +143,16 @@ namespace Gedcom.Export {
                         SaveMedia(GetPlaceLinks(record));
                         break;
                     case GedcomTagRegistry.SubmitterTag.Created:
-                        WriteKind(record.GetCreation());
+                        WriteKind(record.Submitter);
                         break;
                     case GedcomTagRegistry.SubmitterTag.ReferenceNumber:
-                        record.GetIdentifiers().Add((GedcomFile.ReferenceRecord)GetNodeValue(LookupByIndex(38608)));
+                        record.BranchStatus.Add((GedcomFile.ReferenceRecord)GetNodeValue(LookupByIndex(38608)));
                         break;
                     case GedcomTagRegistry.SubmitterTag.UniqueId:
-                        record.GetIdentifiers().Add((GedcomFile.ReferenceRecord)GetNodeValue(StringTable.GetString(43368)));
+                        record.BranchStatus.Add((GedcomFile.ReferenceRecord)GetNodeValue(StringTable.GetString(43368)));
                         break;
                     case GedcomTagRegistry.SubmitterTag.ExternalId:
-                        record.GetIdentifiers().Add((GedcomFile.ReferenceRecord)GetNodeValue(LookupByIndex(57720)));
+                        record.BranchStatus.Add((GedcomFile.ReferenceRecord)GetNodeValue(LookupByIndex(57720)));
                         break;
                     default:
                         ResetCounters();
@@ -189,7 +189,7 @@ namespace Gedcom.Export {
                 }
                 switch (tag) {
                     case GedcomTagRegistry.LanguageTag.MediaType:
-                        record.SetMediaType((string)GetCurrentValue());
+                        record.Lang = (string)GetCurrentValue();
                         break;
                     case GedcomTagRegistry.LanguageTag.Language:
                         SetTextLanguage(record, GetCurrentValue());
@@ -210,16 +210,16 @@ namespace Gedcom.Export {
                         // Fills the block from the translation's nested lines before it is added
                         // to the record.
                         SaveText(translation);
-                        record.GetTranslations().Add(translation);
+                        record.Notes.Add(translation);
                         break;
                     case GedcomTagRegistry.LanguageTag.ReferenceNumber:
-                        record.GetIdentifiers().Add(ReadEvent(LookupByIndex(38608)));
+                        record.BranchStatus.Add(ReadEvent(LookupByIndex(38608)));
                         break;
                     case GedcomTagRegistry.LanguageTag.ExternalId:
-                        record.GetIdentifiers().Add((GedcomFile.ReferenceRecord)GetNodeValue(LookupByIndex(57720)));
+                        record.BranchStatus.Add((GedcomFile.ReferenceRecord)GetNodeValue(LookupByIndex(57720)));
                         break;
                     case GedcomTagRegistry.LanguageTag.UniqueId:
-                        record.GetIdentifiers().Add((GedcomFile.ReferenceRecord)GetNodeValue(LookupByIndex(43368)));
+                        record.BranchStatus.Add((GedcomFile.ReferenceRecord)GetNodeValue(LookupByIndex(43368)));
                         break;
                     default:
                         ResetCounters();

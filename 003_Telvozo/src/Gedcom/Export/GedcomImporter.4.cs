@@ -146,7 +146,7 @@ namespace Gedcom.Export
                case GedcomTagRegistry.SourceLanguageTag.Text:
                   GedcomFile.TextBlock2 block = new GedcomFile.TextBlock2();
                   WriteRecordLine(block);
-                  note.GetTextBlocks().Add(block);
+                  note.Langtext.Add(block);
                   break;
                case GedcomTagRegistry.SourceLanguageTag.Reference:
                   SaveTask(GetNoteRefs(note));
@@ -194,7 +194,7 @@ namespace Gedcom.Export
                   citation.Notes.Add(note);
                   break;
                case GedcomTagRegistry.PageTag.Text:
-                  WriteLinks(citation.GetLinks());
+                  WriteLinks(citation.Attribution);
                   break;
                case GedcomTagRegistry.PageTag.Data:
                   ReadItemGroups(GetCitationData(citation));
@@ -226,7 +226,7 @@ namespace Gedcom.Export
       {
          System.Nullable<byte> level = GetCurrentRecord().Level;
          GedcomFile.MultimediaLink link = new GedcomFile.MultimediaLink();
-         ((GedcomFile.Link)GetMultimediaItem(link)).SetId((string)CreateDefault());
+         ((GedcomFile.Link)GetMultimediaItem(link)).Href = (string)CreateDefault();
          // This loop stops at a top-level line, not at the next item as the task and citation
          // readers do.
          while (CanAdvance() && !GetIsTopLevel())

@@ -28,7 +28,7 @@ namespace Gedcom.Export
             // parsed as a number instead of kept as a note.
             if (AreStringsEqual(tag, LookupByIndex(43462)) || tag == (string)LookupByIndex(43472))
             {
-                ev.SetSequence(ParseGedcomNumber());
+                ev.Number = ParseGedcomNumber();
             }
             else if (AreStringsEqual(tag, Localization3.StringTable.GetString(38572))
                 || tag == (string)LookupByIndex(38584)
@@ -94,7 +94,7 @@ namespace Gedcom.Export
                         ev.Notes.Add((GedcomFile.Note)GetPendingItem());
                         break;
                     case GedcomTagRegistry.EventDetailTag.MediaLink:
-                        WriteLinks(ev.GetMediaLinks());
+                        WriteLinks(ev.Attribution);
                         break;
                     case GedcomTagRegistry.EventDetailTag.Source:
                         ev.Citations.Add((GedcomFile.Citation)CreateFamilyValue());
@@ -106,16 +106,16 @@ namespace Gedcom.Export
                         WriteAddress(GetEventAddress(ev));
                         break;
                     case GedcomTagRegistry.EventDetailTag.Website:
-                        ev.GetWebsites().Add(ReadValue());
+                        ev.PartialTags.Add(ReadValue());
                         break;
                     case GedcomTagRegistry.EventDetailTag.Phone:
-                        ev.GetPhones().Add(ReadValue());
+                        ev.NameTags.Add(ReadValue());
                         break;
                     case GedcomTagRegistry.EventDetailTag.Email:
-                        ev.GetEmails().Add(ReadValue());
+                        ev.TitleTags.Add(ReadValue());
                         break;
                     case GedcomTagRegistry.EventDetailTag.Fax:
-                        ev.GetFaxes().Add((string)GetCurrentValue());
+                        ev.PlacePartsTags.Add((string)GetCurrentValue());
                         break;
                     case GedcomTagRegistry.EventDetailTag.Age:
                         // An age line is kept only for individual events; in a family event it is
@@ -134,7 +134,7 @@ namespace Gedcom.Export
                         // individual events they are skipped.
                         if (isFamily)
                         {
-                            ClearEventLinks(ev.GetHusbands());
+                            ClearEventLinks(ev.Husband);
                         }
                         else
                         {
@@ -234,7 +234,7 @@ namespace Gedcom.Export
                         record.Notes.Add((GedcomFile.Note)GetPendingItem());
                         break;
                     case GedcomTagRegistry.DateNoteTag.MediaLink:
-                        WriteLinks(record.GetMediaLinks());
+                        WriteLinks(record.Attribution);
                         break;
                     case GedcomTagRegistry.DateNoteTag.Source:
                         record.Citations.Add((GedcomFile.Citation)CreateFamilyValue());
@@ -288,7 +288,7 @@ namespace Gedcom.Export
                         fact.Notes.Add(ReadNote());
                         break;
                     case GedcomTagRegistry.EventTag.MediaLink:
-                        WriteLinks(fact.GetMediaLinks());
+                        WriteLinks(fact.Attribution);
                         break;
                     case GedcomTagRegistry.EventTag.Source:
                         fact.Citations.Add((GedcomFile.Citation)CreateFamilyValue());
@@ -351,14 +351,14 @@ namespace Gedcom.Export
                         ((GedcomFile.Place)place).Language = ReadValue();
                         break;
                     case GedcomTagRegistry.MapTag.Name:
-                        ((GedcomFile.Place)place).GetNames().Add((GedcomFile.PlaceName)CreateEmptyRecord());
+                        ((GedcomFile.Place)place).ValueLanguageTag.Add((GedcomFile.PlaceName)CreateEmptyRecord());
                         break;
                     case GedcomTagRegistry.MapTag.Text:
                         // Text lines are added as notes of the place, in the order they appear.
                         AddPlaceNote(place, ReadValue());
                         break;
                     case GedcomTagRegistry.MapTag.Reference:
-                        ((GedcomFile.Place)place).GetReferences().Add((GedcomFile.ReferenceRecord)GetNodeValue(LookupByIndex(57720)));
+                        ((GedcomFile.Place)place).BranchStatus.Add((GedcomFile.ReferenceRecord)GetNodeValue(LookupByIndex(57720)));
                         break;
                     case GedcomTagRegistry.MapTag.Map:
                         ProcessPlaceLatitude(place);
@@ -367,7 +367,7 @@ namespace Gedcom.Export
                         ((GedcomFile.Place)place).Notes.Add((GedcomFile.Note)GetPendingItem());
                         break;
                     case GedcomTagRegistry.MapTag.MediaLink:
-                        WriteLinks(((GedcomFile.Place)place).GetMediaLinks());
+                        WriteLinks(((GedcomFile.Place)place).Attribution);
                         break;
                     default:
                         ReadRecords();

@@ -45,7 +45,7 @@ namespace Gedcom.Export
 						association.Notes.Add(note);
 						break;
 					case GedcomTagRegistry.RoleNoteTag.NId:
-						WriteLinks(association.nid());
+						WriteLinks(association.Attribution);
 						break;
 					case GedcomTagRegistry.RoleNoteTag.Source:
 						var citation = ReadCitation();
@@ -145,7 +145,7 @@ namespace Gedcom.Export
 						((GedcomFile.LineageInfo)record).Notes.Add(note);
 						break;
 					case GedcomTagRegistry.TimeTag.OffsetToUTC:
-						WriteLinks(((GedcomFile.LineageInfo)record).nin());
+						WriteLinks(((GedcomFile.LineageInfo)record).Attribution);
 						break;
 					default:
 						ResetCounters();

@@ -124,7 +124,7 @@ namespace Gedcom.Export
 			((FamilyProperties)GetFamilyProperties(dataCollection)).Title = (string)GetHeaderTitle(CurrentRecord);
 			NoteCollection notes = new NoteCollection();
 			ReadNotes(((GedcomFile.FileHeader)CurrentRecord).Notes, notes);
-			ReadNotesByLink(((GedcomFile.FileHeader)CurrentRecord).GetNoteLinks(), notes);
+			ReadNotesByLink(((GedcomFile.FileHeader)CurrentRecord).Attribution, notes);
 			// Only the first collected note becomes the family comment; later notes from the
 			// header are not kept there.
 			if (notes.Notes.Any())

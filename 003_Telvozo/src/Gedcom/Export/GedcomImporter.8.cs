@@ -51,11 +51,11 @@ namespace Gedcom.Export
 					// The husband's link is resolved through GetReferenceId, while the wife's
 					// below uses the link owner directly as the lookup key.
 					if (!string.IsNullOrEmpty((string)GetLinkOwner(GetHusband(family)))
-						&& individualRecords.TryGetValue(((GedcomFile.Link)GetHusband(family)).GetReferenceId(), out GedcomFile.IndividualRecord husbandRecord))
+						&& individualRecords.TryGetValue(((GedcomFile.Link)GetHusband(family)).Href, out GedcomFile.IndividualRecord husbandRecord))
 					{
 						GedcomFile.Annotation husbandFamilyLink = husbandRecord.ThoughtToBe.FirstOrDefault(filter.MatchesRecordFamily);
 						ReadNotes(husbandFamilyLink?.Notes, husbandNotes);
-						ReadNotesByLink(husbandFamilyLink?.GetNoteLinks(), husbandNotes);
+						ReadNotesByLink(husbandFamilyLink?.Attribution, husbandNotes);
 					}
 
 					NoteCollection wifeNotes = new NoteCollection();
@@ -64,25 +64,25 @@ namespace Gedcom.Export
 					{
 						GedcomFile.Annotation wifeFamilyLink = wifeRecord.ThoughtToBe.FirstOrDefault(filter.MatchesRecordId);
 						ReadNotes(wifeFamilyLink?.Notes, wifeNotes);
-						ReadNotesByLink(wifeFamilyLink?.GetNoteLinks(), wifeNotes);
+						ReadNotesByLink(wifeFamilyLink?.Attribution, wifeNotes);
 					}
 
 					// Family facts, negated events and ordinances gather in one list and are added
 					// to the spouse link in a single step.
 					List<Fact> facts = new List<Fact>();
 					SetSpouseLinkPrivacy(spouseLink, GetPersonLinks(GetFamilyChildren(family)));
-					ReadCustomIds(family.GetUserReferences(), spouseLink.CustomIds);
-					ImportLinkIds(family.GetSubmitterLinks(), spouseLink.Authors, AuthorLookup);
+					ReadCustomIds(family.DissolvedMarriages, spouseLink.CustomIds);
+					ImportLinkIds(family.UserReferences, spouseLink.Authors, AuthorLookup);
 					ImportAssociations(family.Associations, spouseLink.Associations);
 					ImportCitations(family.Citations, GetSpouseLinkCitations(spouseLink));
 					ReadNotes(family.Notes, GetRelationshipNotes(spouseLink));
-					ReadNotesByLink(family.GetNoteLinks(), GetRelationshipNotes(spouseLink));
+					ReadNotesByLink(family.Attribution, GetRelationshipNotes(spouseLink));
 					ImportMediaLinks(family.Multimedia, spouseLink.Multimedia, null);
 					AddLinkRecord(GetFamilyEvents(family), spouseLink, GetSpouseLastSavedNotes(spouseLink));
 					AddLinkEntry(GetFamilyFacts(family), spouseLink);
 					ImportEvents(family.Facts, facts, (string)GetObjectId(husband), (string)GetObjectId(wife));
-					ImportNegatedEvents(family.GetNegatedEvents(), facts, (string)GetObjectId(husband), (string)GetObjectId(wife));
-					ImportOrdinances(family.GetOrdinances(), facts);
+					ImportNegatedEvents(family.Children, facts, (string)GetObjectId(husband), (string)GetObjectId(wife));
+					ImportOrdinances(family.Marriages, facts);
 					CollectionUtilities.CollectionExtensions.AddRange<Fact>((ICollection<Fact>)GetSpouseLinkFacts(spouseLink), facts);
 
 					// The relationship status comes from the spouse link's facts, so every fact
@@ -91,7 +91,7 @@ namespace Gedcom.Export
 					FamilyTreeWriter.AddSpouses(dataCollection, husband, wife, relationshipStatus, spouseLink, husbandNotes.Notes, wifeNotes.Notes);
 				}
 
-				foreach (GedcomFile.Link childLink in family.GetChildLinks())
+				foreach (GedcomFile.Link childLink in family.ParentAssociations)
 				{
 					// A child whose id is not in personIdMap, or not found in PeopleCollection, is
 					// skipped without attaching it to any parent.
@@ -112,12 +112,12 @@ namespace Gedcom.Export
 
 					ParentChildLink parentChildLink = new ParentChildLink();
 					ReadNotes(familyLink?.Notes, GetRelationshipNotes(parentChildLink));
-					ReadNotesByLink(familyLink?.GetNoteLinks(), GetRelationshipNotes(parentChildLink));
+					ReadNotesByLink(familyLink?.Attribution, GetRelationshipNotes(parentChildLink));
 
 					// Both parents start with the same pedigree modifier; the events below may
 					// override it.
 					var (childStatus, childStatusText) = ParseFamilyChildStatus(familyLink?.Status);
-					var (modifier, modifierText) = ParseParentChildModifier(familyLink?.GetPedigree());
+					var (modifier, modifierText) = ParseParentChildModifier(familyLink?.Ref);
 					ParentChildModifier motherModifier = modifier;
 					string motherModifierText = modifierText;
 					ParentChildModifier fatherModifier = modifier;
@@ -205,11 +205,11 @@ namespace Gedcom.Export
 			SetObjectId(author, LookupOrUnknown(record.Id, AuthorLookup));
 			SetAuthorName(author, GetAuthorRecordName(agent));
 			CollectionUtilities.CollectionExtensions.AddRange<string>(author.Languages, record.Languages);
-			ImportAddress(record.Address, record.GetPhoneNumbers(), record.GetFaxNumbers(), record.GetEmails(), record.GetWebPages(), author.Address);
+			ImportAddress(record.Address, record.AlternateNames, record.Jurisdictions, record.SameAs, record.OrganizedNames, author.Address);
 			ImportMediaLinks(record.Multimedia, author.Multimedia, null);
 			ReadNotes(record.Notes, GetAuthorNotes(author));
-			ReadNotesByLink(record.GetNoteLinks(), GetAuthorNotes(author));
-			ReadCustomIds(record.GetUserReferences(), author.CustomIds);
+			ReadNotesByLink(record.Attribution, GetAuthorNotes(author));
+			ReadCustomIds(record.BranchStatus, author.CustomIds);
 			AddLinkEntry(GetAuthorNdq(agent), author);
 			AddLinkRecord(GetPlaceLinks(agent), author, GetAuthorLastSavedNotes(author));
 

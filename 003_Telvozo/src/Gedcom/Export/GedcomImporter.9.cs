@@ -43,12 +43,12 @@ namespace Gedcom.Export
 
             // People links are mapped through personIdMap, so they only resolve once the people
             // have been assigned their ids.
-            ImportLinkIds(task.PeopleLinks(), result.People, personIdMap);
+            ImportLinkIds(task.SourceReferences, result.People, personIdMap);
             result.SourceId = LookupLink(GetTaskSource(record), PersonTags);
             SetTaskRepositoryId(result, LookupLink(GetTaskRepository(record), FamilyTags));
-            ReadCustomIds(task.ReferenceIds(), result.CustomIds);
+            ReadCustomIds(task.BranchStatus, result.CustomIds);
 
-            ApplyCreatedDate(task.CreatedDate(), result);
+            ApplyCreatedDate(task.Submitter, result);
             AddLinkRecord(GetTaskLinks(record), result, GetTaskLastSavedNotes(result));
 
             return result;
@@ -139,7 +139,7 @@ namespace Gedcom.Export
 
             // map Note
             ReadNotes(((GedcomFile.SourceData)GetData(record)).Notes, GetSourceDataNotes(result));
-            ReadNotesByLink(sourceRecord.Data.NoteLinks(), GetSourceDataNotes(result));
+            ReadNotesByLink(sourceRecord.Data.Attribution, GetSourceDataNotes(result));
 
             // convert atomic Events in to a collection of DataEvents
             foreach (var dataEvent in ((GedcomFile.SourceData)GetData(record)).Events)
@@ -185,7 +185,7 @@ namespace Gedcom.Export
 
                     // notes
                     ReadNotes(citation.Notes, GetRepositoryCitationNotes(repositoryCitation));
-                    ReadNotesByLink(citation.NoteLinks(), repositoryCitation.Notes);
+                    ReadNotesByLink(citation.Attribution, repositoryCitation.Notes);
 
                     result.Repositories.Add(repositoryCitation);
                 }
@@ -195,12 +195,12 @@ namespace Gedcom.Export
             ImportMediaLinks(sourceRecord.Multimedia, result.Multimedia, null);
 
             ReadNotes(sourceRecord.Notes, result.Notes);
-            ReadNotesByLink(sourceRecord.NoteLinks(), GetSourceNotes(result));
+            ReadNotesByLink(sourceRecord.Attribution, GetSourceNotes(result));
 
             // Map Custom IDs
-            ReadCustomIds(sourceRecord.ReferenceIds(), result.CustomIds);
+            ReadCustomIds(sourceRecord.BranchStatus, result.CustomIds);
 
-            AddLinkEntry(sourceRecord.LinkEntries(), result);
+            AddLinkEntry(sourceRecord.Submitter, result);
             AddLinkRecord(GetNoteLinks(record), result, GetSourceLastSavedNotes(result));
 
             return result;
@@ -213,12 +213,12 @@ namespace Gedcom.Export
 
             result.Id = LookupOrUnknown(GetRepositoryRecordId(record), FamilyTags);
             SetRepositoryTitle(result, GetRepositoryRecordName(record));
-            ImportAddress(repositoryRecord.Address, repositoryRecord.Phones(), repositoryRecord.Emails(), repositoryRecord.Faxes(), repositoryRecord.Websites(), GetRepositoryAddress(result));
+            ImportAddress(repositoryRecord.Address, repositoryRecord.EmailAddresses, repositoryRecord.PhoneNumbers, repositoryRecord.Homepages, repositoryRecord.AlternateHomepages, GetRepositoryAddress(result));
 
             ReadNotes(repositoryRecord.Notes, GetRepositoryNotes(result));
-            ReadNotesByLink(repositoryRecord.NoteLinks(), GetRepositoryNotes(result));
+            ReadNotesByLink(repositoryRecord.Attribution, GetRepositoryNotes(result));
 
-            ReadCustomIds(repositoryRecord.ReferenceIds(), result.CustomIds);
+            ReadCustomIds(repositoryRecord.BranchStatus, result.CustomIds);
 
             AddLinkEntry(GetRepoLinks(record), result);
             AddLinkRecord(GetRepoNotes(record), result, result.LastSavedNotes);
@@ -283,15 +283,15 @@ namespace Gedcom.Export
                     file.Id = LookupOrUnknown(mediaRecord.Id, MediaLookup);
                     file.Privacy = ImportPrivacy(mediaRecord.Restriction());
                     ReadNotes(mediaRecord.Notes, file.Notes);
-                    ReadNotesByLink(mediaRecord.NoteLinks(), file.Notes);
-                    ReadCustomIds(mediaRecord.ReferenceIds(), file.CustomIds);
+                    ReadNotesByLink(mediaRecord.Sources, file.Notes);
+                    ReadCustomIds(mediaRecord.BranchStatus, file.CustomIds);
 
-                    ApplyCreatedDate(mediaRecord.CreatedDate(), file);
-                    ImportChangeRecord(mediaRecord.ChangeRecord(), file, file.LastSavedNotes);
+                    ApplyCreatedDate(mediaRecord.Submitter, file);
+                    ImportChangeRecord(mediaRecord.Modified, file, file.LastSavedNotes);
 
                     // Each imported file id is recorded back on the media record, so a record with
                     // several files records several ids.
-                    mediaRecord.ImportedIds().Add(file.Id);
+                    mediaRecord.ParentIds.Add(file.Id);
 
                     result.Add(file);
                 }
@@ -333,18 +333,18 @@ namespace Gedcom.Export
                 // Links are resolved against the already-built MultimediaById map. A link whose
                 // target is not in it is dropped without any warning, so the linked records must
                 // be loaded before this runs.
-                if (MultimediaById.TryGetValue(link.TargetId(), out var note))
+                if (MultimediaById.TryGetValue(link.Href, out var note))
                 {
                     // Map note
                     var myNote = new Note
                     {
                         Text = note.Text,
-                        Format = ResolveNoteFormat(note.FormatCode()),
+                        Format = ResolveNoteFormat(note.Lang),
                         Language = note.Language
                     };
 
                     // Map translation note
-                    foreach (var translation in note.TranslationBlocks())
+                    foreach (var translation in note.Notes)
                     {
                         var flatTranslation = new FlatNote
                         {
@@ -402,13 +402,13 @@ namespace Gedcom.Export
                     var note = new Note
                     {
                         Text = sourceNote.Text.Text,
-                        Format = ResolveNoteFormat(sourceNote.Text.FormatCode()),
+                        Format = ResolveNoteFormat(sourceNote.Text.Lang),
                         Language = sourceNote.Text.Language,
                         IsChartNote = (sourceNote.NoteType().Value() == StringTable.GetString(54178))
                     };
 
                     // Map translation note
-                    foreach (var translation in sourceNote.Translations())
+                    foreach (var translation in sourceNote.Langtext)
                     {
                         var flatTranslation = new FlatNote
                         {
@@ -444,7 +444,7 @@ namespace Gedcom.Export
                 if (story.NoteType().Value() == StringTable.GetString(53458) && string.IsNullOrWhiteSpace(story.Text.Text) == false)
                 {
                     person.Story.Import.Text = story.Text.Text;
-                    person.Story.Import.Format = ResolveNoteFormat(story.Text.FormatCode());
+                    person.Story.Import.Format = ResolveNoteFormat(story.Text.Lang);
                 }
             }
         }
