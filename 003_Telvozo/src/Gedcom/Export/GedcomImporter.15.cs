@@ -408,7 +408,7 @@ namespace Gedcom.Export
 
 		internal static void SetMessage(object header, object value)
 		{
-			((GedcomFile.FileHeader)header).SetMessage((string)value);
+			((GedcomFile.FileHeader)header).Lang = (string)value;
 		}
 
 		internal static void SetLanguage(object header, object value)
@@ -443,7 +443,7 @@ namespace Gedcom.Export
 
 		internal static object GetFactValue(object individual)
 		{
-			return ((GedcomFile.IndividualRecord)individual).GetFactValue();
+			return ((GedcomFile.IndividualRecord)individual).Identifiers;
 		}
 
 		internal static void SaveFacts(object value)
@@ -483,7 +483,7 @@ namespace Gedcom.Export
 
 		internal static object GetMediaValue(object individual)
 		{
-			return ((GedcomFile.IndividualRecord)individual).GetMediaValue();
+			return ((GedcomFile.IndividualRecord)individual).Modified;
 		}
 
 		internal static void SaveMedia(object value)
@@ -493,7 +493,7 @@ namespace Gedcom.Export
 
 		internal static object GetCitationValue(object individual)
 		{
-			return ((GedcomFile.IndividualRecord)individual).GetCitationValue();
+			return ((GedcomFile.IndividualRecord)individual).Submitter;
 		}
 
 		internal static void SaveCitation(object value)
@@ -538,22 +538,22 @@ namespace Gedcom.Export
 
 		internal static void SetHasChildren(object individual, bool value)
 		{
-			((GedcomFile.IndividualRecord)individual).SetHasChildren(value);
+			((GedcomFile.IndividualRecord)individual).IsOkToCombine = value;
 		}
 
 		internal static void SetHasSpouse(object individual, bool value)
 		{
-			((GedcomFile.IndividualRecord)individual).SetHasSpouse(value);
+			((GedcomFile.IndividualRecord)individual).IsChangedAndNotSavedOnServer = value;
 		}
 
 		internal static void SetHasParents(object individual, bool value)
 		{
-			((GedcomFile.IndividualRecord)individual).SetHasParents(value);
+			((GedcomFile.IndividualRecord)individual).ProposeToMergeWithInview = value;
 		}
 
 		internal static void SetIsPrivate(object individual, bool value)
 		{
-			((GedcomFile.IndividualRecord)individual).SetIsPrivate(value);
+			((GedcomFile.IndividualRecord)individual).IsRoot = value;
 		}
 
 		internal static bool HasNextItem()
@@ -623,7 +623,7 @@ namespace Gedcom.Export
 
 		internal static object GetNoteFlags(object source)
 		{
-			return ((GedcomFile.SourceRecord)source).GetNoteFlags();
+			return ((GedcomFile.SourceRecord)source).Submitter;
 		}
 
 		internal static object GetFamilyKey(object source)
@@ -678,7 +678,7 @@ namespace Gedcom.Export
 
 		internal static object GetFamilyChildren(object family)
 		{
-			return ((GedcomFile.FamilyRecord)family).GetFamilyChildren();
+			return ((GedcomFile.FamilyRecord)family).Identifiers;
 		}
 
 		internal static object GetFamilyIdValue(object family)
@@ -718,12 +718,12 @@ namespace Gedcom.Export
 
 		internal static object GetRepoNotes(object submitter)
 		{
-			return ((GedcomFile.SubmitterRecord)submitter).GetRepoNotes();
+			return ((GedcomFile.SubmitterRecord)submitter).Modified;
 		}
 
 		internal static object GetRepoLinks(object submitter)
 		{
-			return ((GedcomFile.SubmitterRecord)submitter).Attribution;
+			return ((GedcomFile.SubmitterRecord)submitter).Submitter;
 		}
 
 		internal static void SetPlaceId(object agent, object value)
@@ -763,12 +763,12 @@ namespace Gedcom.Export
 
 		internal static object GetTextLinks(object text)
 		{
-			return ((GedcomFile.TextRecord)text).GetTextLinks();
+			return ((GedcomFile.TextRecord)text).Modified;
 		}
 
 		internal static object GetTextRefs(object text)
 		{
-			return ((GedcomFile.TextRecord)text).GetTextRefs();
+			return ((GedcomFile.TextRecord)text).Submitter;
 		}
 
 		internal static void SetEventId(object task, object value)
@@ -838,12 +838,12 @@ namespace Gedcom.Export
 
 		internal static object GetTaskLinks(object task)
 		{
-			return ((GedcomFile.ResearchTask)task).GetTaskLinks();
+			return ((GedcomFile.ResearchTask)task).Modified;
 		}
 
 		internal static object GetTaskRefs(object task)
 		{
-			return ((GedcomFile.ResearchTask)task).GetTaskRefs();
+			return ((GedcomFile.ResearchTask)task).Submitter;
 		}
 
 		internal static object AppendLine3(object builder)
@@ -863,7 +863,7 @@ namespace Gedcom.Export
 
 		internal static void SetNoteLink(object block, object value)
 		{
-			((GedcomFile.TextBlock2)block).SetNoteLink((string)value);
+			((GedcomFile.TextBlock2)block).Lang = (string)value;
 		}
 
 		internal static void SetNoteLanguage(object block, object value)
@@ -873,7 +873,7 @@ namespace Gedcom.Export
 
 		internal static object GetNoteRefs(object note)
 		{
-			return ((GedcomFile.Note)note).GetNoteRefs();
+			return ((GedcomFile.Note)note).Restriction;
 		}
 
 		internal static void SetNoteText(object block, object value)

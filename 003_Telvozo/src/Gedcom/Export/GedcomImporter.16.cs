@@ -30,7 +30,7 @@ namespace Gedcom.Export {
         /// Returns whatever GetLinks produces, still typed as object, so the caller decides how to
         /// enumerate it.
         /// </summary>
-        internal static object GetMultimediaLinks(object item) => ((GedcomFile.MultimediaLink)item).GetLinks();
+        internal static object GetMultimediaLinks(object item) => ((GedcomFile.MultimediaLink)item).Qualifiers;
 
         internal static void SetMultimediaTitle(object item, object value) => ((GedcomFile.MultimediaLink)item).Title = (string)value;
 
@@ -50,7 +50,7 @@ namespace Gedcom.Export {
         /// </summary>
         internal static bool AreStringsEqual(object left, object right) => (string)left == (string)right;
 
-        internal static void AddEventNote(object item, object value) => ((GedcomFile.Event)item).AddNote((string)value);
+        internal static void AddEventNote(object item, object value) => ((GedcomFile.Event)item).Value = (string)value;
 
         /// <summary>
         /// True for null, for "", and for text made only of white space such as spaces, tabs or
@@ -96,7 +96,7 @@ namespace Gedcom.Export {
         /// </summary>
         internal static void ClearEventLinks(object item) => ProcessLevelEntries(item);
 
-        internal static object GetEventNotes(object item) => ((GedcomFile.Event)item).GetNotes();
+        internal static object GetEventNotes(object item) => ((GedcomFile.Event)item).Wife;
 
         internal static object GetEventTag(object item) => ((GedcomFile.Event)item).Tag;
 
@@ -139,7 +139,7 @@ namespace Gedcom.Export {
 
         internal static void SetPlaceName2(object item, object value) => ((GedcomFile.Place)item).Name = (string)value;
 
-        internal static void AddPlaceNote(object item, object value) => ((GedcomFile.Place)item).AddNote((string)value);
+        internal static void AddPlaceNote(object item, object value) => ((GedcomFile.Place)item).LanguageTag = (string)value;
 
         /// <summary>
         /// Returns a new record from BuildPersonRecord on every call. Callers own the result, and
@@ -177,7 +177,7 @@ namespace Gedcom.Export {
         /// </summary>
         internal static void SetTicksValue(object item, long value) => ((GedcomFile.GedcomDate)item).Sortkey = value;
 
-        internal static void SetTextValue2(object item, object value) => ((GedcomFile.GedcomDate)item).SetText((string)value);
+        internal static void SetTextValue2(object item, object value) => ((GedcomFile.GedcomDate)item).Date = (string)value;
 
         internal static void SetCountValue(object item, long value) => ((GedcomFile.TypeCode)item).Sort = value;
 
@@ -248,7 +248,7 @@ namespace Gedcom.Export {
 
         internal static void SetFamilyPropertiesLanguage(object item, object value) => ((FamilyProperties)item).Language = (string)value;
 
-        internal static object GetHeaderFormat(object item) => ((GedcomFile.FileHeader)item).GetFormat();
+        internal static object GetHeaderFormat(object item) => ((GedcomFile.FileHeader)item).RepositoryRef;
 
         internal static void SetFamilyPropertiesPlaceFormat(object item, object value) => ((FamilyProperties)item).PlaceFormat = (string)value;
 
@@ -268,7 +268,7 @@ namespace Gedcom.Export {
 
         internal static object GetSourcesByKey(object item) => ReadSource(item);
 
-        internal static object GetLinkOwner(object item) => ((GedcomFile.Link)item).GetOwner();
+        internal static object GetLinkOwner(object item) => ((GedcomFile.Link)item).Href;
 
         internal static object GetNotesByKey(object item) => FindPersonById(item);
 
@@ -330,7 +330,7 @@ namespace Gedcom.Export {
 
         internal static object GetAuthorNotes(object item) => ((Author)item).Notes;
 
-        internal static object GetAuthorNdq(object item) => ((GedcomFile.AgentRecord)item).GetNotes();
+        internal static object GetAuthorNdq(object item) => ((GedcomFile.AgentRecord)item).Submitter;
 
         internal static object GetAuthorLastSavedNotes(object item) => ((Author)item).LastSavedNotes;
 
@@ -523,7 +523,7 @@ namespace Gedcom.Export {
 
         internal static object GetNoteText2(object item) => ((GedcomFile.TextBlock2)item).Text;
 
-        internal static object GetNoteParts(object item) => ((GedcomFile.TextBlock2)item).GetParts();
+        internal static object GetNoteParts(object item) => ((GedcomFile.TextBlock2)item).Lang;
 
         internal static object GetPlaceText(object item) => ResolveNoteFormat(item);
 
@@ -552,7 +552,7 @@ namespace Gedcom.Export {
 
         internal static void SetPlaceLongitude(object item, object value) => ((Place)item).Longitude = (string)value;
 
-        internal static object GetPlaceParts(object item) => ((GedcomFile.Place)item).GetParts();
+        internal static object GetPlaceParts(object item) => ((GedcomFile.Place)item).LanguageTag;
 
         internal static void SetPlaceFormat(object item, object value) => ((Place)item).Format = (string)value;
 
@@ -633,7 +633,7 @@ namespace Gedcom.Export {
 
         internal static void SetNoteName(object item, object value) => ((GedcomFile.Publication)item).Name = (string)value;
 
-        internal static void AddNoteText(object item, object value) => ((GedcomFile.Publication)item).AddText((string)value);
+        internal static void AddNoteText(object item, object value) => ((GedcomFile.Publication)item).Source = (string)value;
 
         internal static void SetNoteData(object item, object value) => ((GedcomFile.Publication)item).Data = (string)value;
 
@@ -645,7 +645,7 @@ namespace Gedcom.Export {
         /// AddEntry appends, so calling it twice with the same text may store it twice. Nothing
         /// here checks for duplicates.
         /// </summary>
-        internal static void AddHeaderEntry(object item, object value) => ((GedcomFile.FileHeader)item).AddEntry((string)value);
+        internal static void AddHeaderEntry(object item, object value) => ((GedcomFile.FileHeader)item).Contributors.Add((string)value);
 
         internal static void SetRecordName(object item, object value) => ((GedcomFile.NameRecord)item).Name = (string)value;
 
@@ -658,15 +658,15 @@ namespace Gedcom.Export {
 
         internal static object CreateEmptyRecordList() => ReadPersonName();
 
-        internal static object GetRecordParts(object item) => ((GedcomFile.NameRecord)item).GetParts();
+        internal static object GetRecordParts(object item) => ((GedcomFile.NameRecord)item).Qualifiers;
 
         internal static void SetAgentName(object item, object value) => ((GedcomFile.NameDetail)item).Name = (string)value;
 
         internal static void SetAgentLanguage(object item, object value) => ((GedcomFile.NameDetail)item).Language = (string)value;
 
-        internal static void AddStatusValue(object item, object value) => ((GedcomFile.TaskRecord)item).AddStatusValue((string)value);
+        internal static void AddStatusValue(object item, object value) => ((GedcomFile.TaskRecord)item).Id = (string)value;
 
-        internal static object GetStatusValue(object item) => ((GedcomFile.TaskRecord)item).GetStatusValue();
+        internal static object GetStatusValue(object item) => ((GedcomFile.TaskRecord)item).Status;
 
         internal static object GetStatusState(object item) => ((GedcomFile.TaskRecord)item).Status;
 
@@ -682,7 +682,7 @@ namespace Gedcom.Export {
         /// AddTitle adds to the media file, while SetMediaTitleText assigns the Title property. Use
         /// whichever matches whether a title already exists.
         /// </summary>
-        internal static void AddMediaTitle(object item, object value) => ((GedcomFile.MediaFile)item).AddTitle((string)value);
+        internal static void AddMediaTitle(object item, object value) => ((GedcomFile.MediaFile)item).Title = (string)value;
 
         internal static void ClearMediaLinks(object item) => WriteLevelInfo(item);
 
@@ -695,7 +695,7 @@ namespace Gedcom.Export {
         /// <summary>
         /// AddLocation adds a location, while SetMediaLocation overwrites the Location property.
         /// </summary>
-        internal static void AddMediaLocation(object item, object value) => ((GedcomFile.MediaFile)item).AddLocation((string)value);
+        internal static void AddMediaLocation(object item, object value) => ((GedcomFile.MediaFile)item).Location = (string)value;
 
         internal static object GetMediaMediaType(object item) => ((GedcomFile.MediaFile)item).MediaType;
 

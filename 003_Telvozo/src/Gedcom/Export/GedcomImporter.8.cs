@@ -214,7 +214,7 @@ namespace Gedcom.Export
 			AddLinkRecord(GetPlaceLinks(agent), author, GetAuthorLastSavedNotes(author));
 
 			// The author whose record id equals the file header's submitter id is marked primary.
-			if (AreStringsEqual(GetAuthorRecordId(agent), ((GedcomFile.FileHeader)CurrentRecord).GetSubmitterId()))
+			if (AreStringsEqual(GetAuthorRecordId(agent), ((GedcomFile.FileHeader)CurrentRecord).Lang))
 				author.IsPrimary = true;
 
 			return author;

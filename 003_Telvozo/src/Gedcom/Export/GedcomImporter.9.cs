@@ -281,7 +281,7 @@ namespace Gedcom.Export
                     // Every file produced from this media record gets its Id from the same record
                     // id lookup.
                     file.Id = LookupOrUnknown(mediaRecord.Id, MediaLookup);
-                    file.Privacy = ImportPrivacy(mediaRecord.Restriction());
+                    file.Privacy = ImportPrivacy(mediaRecord.Identifiers);
                     ReadNotes(mediaRecord.Notes, file.Notes);
                     ReadNotesByLink(mediaRecord.Sources, file.Notes);
                     ReadCustomIds(mediaRecord.BranchStatus, file.CustomIds);

@@ -214,7 +214,7 @@ namespace Gedcom.Export
 					break;
 				case HeaderTag.Submission:
 					header = (GedcomFile.FileHeader)CurrentRecord;
-					WriteLinks(header.GetSubmissionLinks());
+					WriteLinks(header.Attribution);
 					break;
 				case HeaderTag.Title:
 					SetTitle(CurrentRecord, GetCurrentValue());
@@ -273,7 +273,7 @@ namespace Gedcom.Export
 				case IndividualTag.Death:
 					// A death line marks the person as deceased even when the event carries no
 					// details.
-					person.SetIsDeceased(true);
+					person.Colored = true;
 					GedcomFile.Event deathEvent = (GedcomFile.Event)CreateValue(false);
 					person.Facts.Add(deathEvent);
 					break;
@@ -284,19 +284,19 @@ namespace Gedcom.Export
 					break;
 				case IndividualTag.FamilyEvent:
 					GedcomFile.FamilyEventRecord familyEvent = BuildRecord(false);
-					person.GetFamilyEvents().Add(familyEvent);
+					person.Relationships.Add(familyEvent);
 					break;
 				case IndividualTag.Ordinance:
 					GedcomFile.OrdinanceEvent ordinance = BuildFact(false);
-					person.GetOrdinances().Add(ordinance);
+					person.Living.Add(ordinance);
 					break;
 				case IndividualTag.ResearchTask:
 					GedcomFile.TaskRecord task = (GedcomFile.TaskRecord)CreateSource();
-					person.GetTasks().Add(task);
+					person.Private.Add(task);
 					break;
 				case IndividualTag.Annotation:
 					GedcomFile.Annotation annotation = (GedcomFile.Annotation)CreateRepository();
-					person.GetAnnotations().Add(annotation);
+					person.ThoughtToBe.Add(annotation);
 					break;
 				case IndividualTag.Association:
 					GedcomFile.Association association = (GedcomFile.Association)CreateEntry();
@@ -310,7 +310,7 @@ namespace Gedcom.Export
 					person.Notes.Add(note);
 					break;
 				case IndividualTag.Submitter:
-					WriteLinks(person.GetSubmitterLinks());
+					WriteLinks(person.GroupMembership);
 					break;
 				case IndividualTag.Source:
 					person.Citations.Add(ReadCitation());
@@ -322,29 +322,29 @@ namespace Gedcom.Export
 					SaveCitation(GetCitationValue(person));
 					break;
 				case IndividualTag.AncestorInterest:
-					WriteLinks(person.GetInterestLinks());
+					WriteLinks(person.UserReferences);
 					break;
 				case IndividualTag.ChildFamily:
 					link = new GedcomFile.Link();
 					SetLinkCode(link, CreateDefault());
-					person.Private.Add(link);
+					person.Bookmark.Add(link);
 					break;
 				case IndividualTag.SpouseFamily:
 					link = new GedcomFile.Link();
 					SetLinkCode(link, CreateDefault());
-					person.ThoughtToBe.Add(link);
+					person.Conversation.Add(link);
 					break;
 				case IndividualTag.UserReference:
 					GedcomFile.ReferenceRecord userReference = (GedcomFile.ReferenceRecord)GetNodeValue(LookupByIndex(38608));
-					person.GetReferences().Add(userReference);
+					person.BranchStatus.Add(userReference);
 					break;
 				case IndividualTag.UniqueId:
 					GedcomFile.ReferenceRecord uniqueId = (GedcomFile.ReferenceRecord)GetNodeValue(StringTable.GetString(43368));
-					person.GetReferences().Add(uniqueId);
+					person.BranchStatus.Add(uniqueId);
 					break;
 				case IndividualTag.ExternalId:
 					GedcomFile.ReferenceRecord externalId = (GedcomFile.ReferenceRecord)GetNodeValue(StringTable.GetString(57720));
-					person.GetReferences().Add(externalId);
+					person.BranchStatus.Add(externalId);
 					break;
 				// An alias becomes a link only when its entry is empty; otherwise it is dropped
 				// after a counter reset.
@@ -353,7 +353,7 @@ namespace Gedcom.Export
 					{
 						link = new GedcomFile.Link();
 						SetLinkCode(link, CreateDefault());
-						person.GetAliasLinks().Add(link);
+						person.Attribution.Add(link);
 					}
 					else
 					{
@@ -361,31 +361,31 @@ namespace Gedcom.Export
 					}
 					break;
 				case IndividualTag.Creation:
-					ReadSequences(person.GetCreationEntries());
+					ReadSequences(person.Changes);
 					break;
 				case IndividualTag.Change:
-					ReadSequences(person.GetChangeEntries());
+					ReadSequences(person.OnDemand);
 					break;
 				case IndividualTag.Custom:
-					ReadSequences(person.GetCustomEntries());
+					ReadSequences(person.VariationRequest);
 					break;
 				case IndividualTag.EndOfTree:
 					SetEndOfTree(person, HasPendingQueue());
 					break;
 				case IndividualTag.NoDescendants:
-					person.SetNoDescendants(HasPendingQueue());
+					person.Lds = HasPendingQueue();
 					break;
 				case IndividualTag.Verified:
-					person.SetIsVerified(IsValidGedcomValue());
+					person.IsOk = IsValidGedcomValue();
 					break;
 				case IndividualTag.HasChildren:
 					SetHasChildren(person, HasPendingQueue());
 					break;
 				case IndividualTag.Living:
-					person.SetIsLiving(IsValidGedcomValue());
+					person.IsOkToCombineIfSelected = IsValidGedcomValue();
 					break;
 				case IndividualTag.Disconnected:
-					person.SetIsDisconnected(IsValidGedcomValue());
+					person.ShowMergeProposal = IsValidGedcomValue();
 					break;
 				case IndividualTag.HasSpouse:
 					SetHasSpouse(person, HasPendingQueue());
@@ -394,7 +394,7 @@ namespace Gedcom.Export
 					SetHasParents(person, HasPendingQueue());
 					break;
 				case IndividualTag.Favorite:
-					person.SetIsFavorite(IsValidGedcomValue());
+					person.CanBeChanged = IsValidGedcomValue();
 					break;
 				case IndividualTag.PrivateFlag:
 					SetIsPrivate(person, HasPendingQueue());
