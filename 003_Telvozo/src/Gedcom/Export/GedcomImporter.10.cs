@@ -33,13 +33,13 @@ namespace Gedcom.Export
                     // This is a linear scan of the packaged files for each link. If no item
                     // matches, it yields null, and the pattern test below then skips the flag
                     // handling.
-                    var multimediaItem = ((Telvozo.MyFamilyTree.DataCollection)dataCollection).PackagedFileCollection.FirstOrDefault(i => i.UniqueRef == multimediaRef);
+                    var multimediaItem = ((Telvozo.MyFamilyTree.DataCollection)dataCollection).PackagedFileCollection.FirstOrDefault(i => i.Id == multimediaRef);
                     if (individual != null)
                     {
                         // Check if this photo is marked as primary/crest
-                        if (multimediaItem is Photo photo && multimediaLink.File.Value != null)
+                        if (multimediaItem is Photo photo && multimediaLink.Qualifiers.DateValue != null)
                         {
-                            var fileValue = multimediaLink.File.Value;
+                            var fileValue = multimediaLink.Qualifiers.DateValue;
                             if (!string.IsNullOrEmpty(fileValue))
                             {
                                 // The file value is a comma-separated flag list, so one link can
@@ -240,16 +240,16 @@ namespace Gedcom.Export
                     fact.AgeAtEvent = App.Ages.AgeParser.Parse(ftmEvent.Age);
                 }
                 fact.TagType = ftmEvent.Type;
-                fact.Details = ftmEvent.GetDetail();
-                fact.NumberDetails = ftmEvent.NumberDetail;
+                fact.Details = ftmEvent.Value;
+                fact.NumberDetails = ftmEvent.Number;
                 fact.FactDate = DateParsing.DateParser.ToCustomDate(ftmEvent.Date);
                 fact.PlaceDetails = ImportPlace(ftmEvent.Place);
                 fact.ResponsibleAgency = ftmEvent.ResponsibleAgency;
                 fact.ReligiousAffiliation = ftmEvent.ReligiousAffiliation;
                 fact.Cause = ftmEvent.Cause;
-                fact.Privacy = ImportPrivacy(ftmEvent.Privacy);
+                fact.Privacy = ImportPrivacy(ftmEvent.Qualifiers);
                 // Each Uid becomes a custom id of kind Uid, and the source order is kept.
-                foreach (var customId in ftmEvent.Uid)
+                foreach (var customId in ftmEvent.SourceReferences)
                 {
                     var customUniqueId = new CustomUniqueId { Id = customId, Kind = IdKind.Uid };
                     fact.CustomIds.Add(customUniqueId);
@@ -286,7 +286,7 @@ namespace Gedcom.Export
                 {
                     DidNotHappen = true,
                     IsFamily = ftmEvent.IsFamily,
-                    Tag = ftmEvent.Type.Value,
+                    Tag = ftmEvent.Type.Text,
                     FactDatePeriod = ImportCustomDate(ftmEvent.Date),
                 };
                 ReadNotes(ftmEvent.Notes, fact.Notes);
@@ -334,9 +334,9 @@ namespace Gedcom.Export
                 {
                     association.PersonId = LookupIdOrNull(associationItem.Person.Href, personIdMap);
                 }
-                else if (!string.IsNullOrWhiteSpace(associationItem.Person.Name))
+                else if (!string.IsNullOrWhiteSpace(associationItem.Person.Type))
                 {
-                    association.PersonName = associationItem.Person.Name;
+                    association.PersonName = associationItem.Person.Type;
                 }
 
                 var (associationRole, customRole) = ParseRole(associationItem.Role);
@@ -455,12 +455,12 @@ namespace Gedcom.Export
                         Name = nameTranslation.Name,
                         Language = nameTranslation.Language,
                     };
-                    name2.Prefixes.AddRange(nameTranslation.Prefixes.Select(i => i.ActualText));
-                    name2.Names.AddRange(nameTranslation.Names.Select(i => i.ActualText));
-                    name2.Nicknames.AddRange(nameTranslation.Nicknames.Select(i => i.ActualText));
-                    name2.SurnamePrefixes.AddRange(nameTranslation.SurnamePrefixes.Select(i => i.ActualText));
-                    name2.Surnames.AddRange(nameTranslation.Surnames.Select(i => i.ActualText));
-                    name2.Suffixes.AddRange(nameTranslation.Suffixes.Select(i => i.ActualText));
+                    name2.Prefixes.AddRange(nameTranslation.Prefixes.Select(i => i.Name));
+                    name2.Names.AddRange(nameTranslation.Names.Select(i => i.Name));
+                    name2.Nicknames.AddRange(nameTranslation.NickNames.Select(i => i.Name));
+                    name2.SurnamePrefixes.AddRange(nameTranslation.Proper.Select(i => i.Name));
+                    name2.Surnames.AddRange(nameTranslation.Structured.Select(i => i.Name));
+                    name2.Suffixes.AddRange(nameTranslation.Suffixes.Select(i => i.Name));
                     name.Translations.Add(name2);
                 }
 
@@ -704,7 +704,7 @@ namespace Gedcom.Export
         /// </summary>
         private static Telvozo.MyFamilyTree.Sex ParseSex(object srcSex)
         {
-            var sex = ((Genealogy3.GedcomFile.ValueRecord)srcSex).Value;
+            var sex = ((Genealogy3.GedcomFile.ValueRecord)srcSex).Text;
 
             // The female value is compared with ==, and the others with AreStringsEqual.
             if (sex == (string)LookupByIndex(37224))

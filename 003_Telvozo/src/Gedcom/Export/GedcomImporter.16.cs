@@ -104,7 +104,7 @@ namespace Gedcom.Export {
 
         internal static void ClearEventCitations(object item) => WriteEventInfo(item);
 
-        internal static object GetEventSources(object item) => ((GedcomFile.Event)item).Citations;
+        internal static object GetEventSources(object item) => ((GedcomFile.Event)item).Qualifiers;
 
         internal static object GetEventSortDate(object item) => ((GedcomFile.Event)item).SortDate;
 

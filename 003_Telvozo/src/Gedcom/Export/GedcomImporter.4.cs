@@ -78,17 +78,17 @@ namespace Gedcom.Export
                   break;
                case GedcomTagRegistry.TaskTag.Reference:
                   GedcomFile.ReferenceRecord reference = ReadEvent(LookupByIndex(43368));
-                  task.GetReferences().Add(reference);
+                  task.BranchStatus.Add(reference);
                   break;
                case GedcomTagRegistry.TaskTag.Individual:
                   // The cast assumes the node value is a reference record; any other type throws
                   // InvalidCastException.
                   GedcomFile.ReferenceRecord individual = (GedcomFile.ReferenceRecord)GetNodeValue(Localization3.StringTable.GetString(38608));
-                  task.GetReferences().Add(individual);
+                  task.BranchStatus.Add(individual);
                   break;
                case GedcomTagRegistry.TaskTag.Family:
                   GedcomFile.ReferenceRecord family = (GedcomFile.ReferenceRecord)GetNodeValue(LookupByIndex(57720));
-                  task.GetReferences().Add(family);
+                  task.BranchStatus.Add(family);
                   break;
                // A tag that is in the set but has no case here is handled the same way as an
                // unknown tag.

@@ -109,14 +109,14 @@ namespace Gedcom.Export
 
 		private static void BuildTagMaps()
 		{
-			AssignSourceIds(individualRecords.ToDictionary((KeyValuePair<string, GedcomFile.IndividualRecord> x) => x.Key, (KeyValuePair<string, GedcomFile.IndividualRecord> x) => x.Value.Notes), personIdMap);
-			AssignSourceIds(sources.ToDictionary((KeyValuePair<string, GedcomFile.SourceRecord> x) => x.Key, (KeyValuePair<string, GedcomFile.SourceRecord> x) => x.Value.Notes), PersonTags);
-			AssignSourceIds(families.ToDictionary((KeyValuePair<string, GedcomFile.FamilyRecord> x) => x.Key, (KeyValuePair<string, GedcomFile.FamilyRecord> x) => x.Value.Notes), NoteTags);
-			AssignSourceIds(RepositoriesById.ToDictionary((KeyValuePair<string, GedcomFile.SubmitterRecord> x) => x.Key, (KeyValuePair<string, GedcomFile.SubmitterRecord> x) => x.Value.Notes), FamilyTags);
-			AssignSourceIds(MultimediaById.ToDictionary((KeyValuePair<string, GedcomFile.TextRecord> x) => x.Key, (KeyValuePair<string, GedcomFile.TextRecord> x) => x.Value.Notes), PlaceTags);
-			AssignSourceIds(TasksById.ToDictionary((KeyValuePair<string, GedcomFile.RepositoryRecord> x) => x.Key, (KeyValuePair<string, GedcomFile.RepositoryRecord> x) => x.Value.Notes), MediaLookup);
-			AssignSourceIds(SourcesById.ToDictionary((KeyValuePair<string, GedcomFile.AgentRecord> x) => x.Key, (KeyValuePair<string, GedcomFile.AgentRecord> x) => x.Value.Notes), AuthorLookup);
-			AssignSourceIds(PlacesById.ToDictionary((KeyValuePair<string, GedcomFile.ResearchTask> x) => x.Key, (KeyValuePair<string, GedcomFile.ResearchTask> x) => x.Value.Notes), EventTags);
+			AssignSourceIds(individualRecords.ToDictionary((KeyValuePair<string, GedcomFile.IndividualRecord> x) => x.Key, (KeyValuePair<string, GedcomFile.IndividualRecord> x) => x.Value.BranchStatus), personIdMap);
+			AssignSourceIds(sources.ToDictionary((KeyValuePair<string, GedcomFile.SourceRecord> x) => x.Key, (KeyValuePair<string, GedcomFile.SourceRecord> x) => x.Value.BranchStatus), PersonTags);
+			AssignSourceIds(families.ToDictionary((KeyValuePair<string, GedcomFile.FamilyRecord> x) => x.Key, (KeyValuePair<string, GedcomFile.FamilyRecord> x) => x.Value.DissolvedMarriages), NoteTags);
+			AssignSourceIds(RepositoriesById.ToDictionary((KeyValuePair<string, GedcomFile.SubmitterRecord> x) => x.Key, (KeyValuePair<string, GedcomFile.SubmitterRecord> x) => x.Value.BranchStatus), FamilyTags);
+			AssignSourceIds(MultimediaById.ToDictionary((KeyValuePair<string, GedcomFile.TextRecord> x) => x.Key, (KeyValuePair<string, GedcomFile.TextRecord> x) => x.Value.BranchStatus), PlaceTags);
+			AssignSourceIds(TasksById.ToDictionary((KeyValuePair<string, GedcomFile.RepositoryRecord> x) => x.Key, (KeyValuePair<string, GedcomFile.RepositoryRecord> x) => x.Value.BranchStatus), MediaLookup);
+			AssignSourceIds(SourcesById.ToDictionary((KeyValuePair<string, GedcomFile.AgentRecord> x) => x.Key, (KeyValuePair<string, GedcomFile.AgentRecord> x) => x.Value.BranchStatus), AuthorLookup);
+			AssignSourceIds(PlacesById.ToDictionary((KeyValuePair<string, GedcomFile.ResearchTask> x) => x.Key, (KeyValuePair<string, GedcomFile.ResearchTask> x) => x.Value.BranchStatus), EventTags);
 		}
 
 		private static void MapHeader()

@@ -349,7 +349,7 @@ namespace Gedcom.Export
                         var flatTranslation = new FlatNote
                         {
                             Text = translation.Text,
-                            Format = ResolveNoteFormat(translation.FormatCode()),
+                            Format = ResolveNoteFormat(translation.Lang),
                             Language = translation.Language
                         };
 
@@ -397,14 +397,14 @@ namespace Gedcom.Export
             foreach (var sourceNote in sourceNotes)
             {
                 // Map note
-                if (!(sourceNote.NoteType().Value() == StringTable.GetString(53458)))
+                if (!(sourceNote.Restriction.Formal == StringTable.GetString(53458)))
                 {
                     var note = new Note
                     {
                         Text = sourceNote.Text.Text,
                         Format = ResolveNoteFormat(sourceNote.Text.Lang),
                         Language = sourceNote.Text.Language,
-                        IsChartNote = (sourceNote.NoteType().Value() == StringTable.GetString(54178))
+                        IsChartNote = (sourceNote.Restriction.Formal == StringTable.GetString(54178))
                     };
 
                     // Map translation note
@@ -413,7 +413,7 @@ namespace Gedcom.Export
                         var flatTranslation = new FlatNote
                         {
                             Text = translation.Text,
-                            Format = ResolveNoteFormat(translation.FormatCode()),
+                            Format = ResolveNoteFormat(translation.Lang),
                             Language = translation.Language
                         };
 
@@ -441,7 +441,7 @@ namespace Gedcom.Export
                 // Only notes of the story type with non-blank text are used. Each match overwrites
                 // the person's imported story, so when several qualify the last one in the list
                 // wins.
-                if (story.NoteType().Value() == StringTable.GetString(53458) && string.IsNullOrWhiteSpace(story.Text.Text) == false)
+                if (story.Restriction.Formal == StringTable.GetString(53458) && string.IsNullOrWhiteSpace(story.Text.Text) == false)
                 {
                     person.Story.Import.Text = story.Text.Text;
                     person.Story.Import.Format = ResolveNoteFormat(story.Text.Lang);
