@@ -199,7 +199,7 @@ namespace Gedcom.Export
 						// used by another key, so no two keys claim the same match.
 						if (!ids.ContainsValue(id))
 						{
-							reference.SetIsMatched(true);
+							reference.IsLiving = true;
 						}
 					}
 

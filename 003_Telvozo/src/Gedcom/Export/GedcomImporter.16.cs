@@ -318,9 +318,9 @@ namespace Gedcom.Export {
 
         internal static object GetSpouseLinkFacts(object item) => ((SpouseLink)item).Facts;
 
-        internal static object GetIndexMun(object item) => ((GedcomFile.FamilyRecord)item).GetIndex();
+        internal static object GetIndexMun(object item) => ((GedcomFile.FamilyRecord)item).Restriction;
 
-        internal static object GetNodeTags(object item) => ((GedcomFile.TypeCode)item).GetTags();
+        internal static object GetNodeTags(object item) => ((GedcomFile.TypeCode)item).Original;
 
         internal static object GetAuthorKeys(object item) => ReadPerson(item);
 
