@@ -693,7 +693,7 @@ namespace Gedcom.Export
 
 		internal static object GetSourceLinks(object repository)
 		{
-			return ((GedcomFile.RepositoryRecord)repository).Sources;
+			return ((GedcomFile.RepositoryRecord)repository).Identifiers;
 		}
 
 		internal static object GetSourceId(object repository)

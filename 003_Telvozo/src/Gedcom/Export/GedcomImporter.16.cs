@@ -177,7 +177,7 @@ namespace Gedcom.Export {
         /// </summary>
         internal static void SetTicksValue(object item, long value) => ((GedcomFile.GedcomDate)item).Sortkey = value;
 
-        internal static void SetTextValue2(object item, object value) => ((GedcomFile.GedcomDate)item).Date = (string)value;
+        internal static void SetTextValue2(object item, object value) => ((GedcomFile.GedcomDate)item).DateString = (string)value;
 
         internal static void SetCountValue(object item, long value) => ((GedcomFile.TypeCode)item).Sort = value;
 
@@ -207,7 +207,7 @@ namespace Gedcom.Export {
 
         internal static void SetRangeText(object item, object value) => ((GedcomFile.DateText)item).DateValue = (string)value;
 
-        internal static void SetLinkUrl(object item, object value) => ((GedcomFile.Link)item).Href = (string)value;
+        internal static void SetLinkUrl(object item, object value) => ((GedcomFile.Link)item).Type = (string)value;
 
         /// <summary>
         /// This is the read side of SetSharedFlag. It returns whatever the last set stored until
@@ -699,11 +699,11 @@ namespace Gedcom.Export {
 
         internal static object GetMediaMediaType(object item) => ((GedcomFile.MediaFile)item).MediaType;
 
-        internal static void AddCitationPart(object item, object value) => ((GedcomFile.MediaReference)item).AddPart((string)value);
+        internal static void AddCitationPart(object item, object value) => ((GedcomFile.MediaReference)item).LanguageRef = (string)value;
 
         internal static void ClearCitationParts(object item) => WriteMediaType(item);
 
-        internal static void AddCitationNote(object item, object value) => ((GedcomFile.MediaReference)item).AddNote((string)value);
+        internal static void AddCitationNote(object item, object value) => ((GedcomFile.MediaReference)item).Name = (string)value;
 
         internal static object GetCitationDate(object item) => ((GedcomFile.DataRecord)item).Date;
 

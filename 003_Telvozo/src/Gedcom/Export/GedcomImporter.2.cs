@@ -176,7 +176,7 @@ namespace Gedcom.Export
 						break;
 
 					case GedcomTagRegistry.FamilyTag.Ordinance:
-						family.Marriages.Add((GedcomFile.OrdinanceEvent)CreateOrdinance(true));
+						family.Marriages.Add((GedcomFile.OrdinanceEvent)CreateFactValue(true));
 						break;
 
 					case GedcomTagRegistry.FamilyTag.Change:

@@ -241,7 +241,7 @@ namespace Gedcom.Export
 						((GedcomFile.GedcomDate)date).Time = (string)GetCurrentValue();
 						break;
 					case GedcomTagRegistry.ClockTag.Calendar:
-						((GedcomFile.GedcomDate)date).odl((string)GetCurrentValue());
+						((GedcomFile.GedcomDate)date).Timestamp = (string)GetCurrentValue();
 						break;
 					default:
 						ResetCounters();

@@ -133,7 +133,7 @@ namespace Gedcom.Export
 					{
 						// An adoption code can give the father and mother different modifiers;
 						// without one, both are marked Adopted and keep the pedigree text.
-						GedcomFile.TypeCode adoptedBy = childEvents.FirstOrDefault(filter.IsTaggedEvent)?.GetAdoptionCode();
+						GedcomFile.TypeCode adoptedBy = childEvents.FirstOrDefault(filter.IsTaggedEvent)?.Child;
 						if (adoptedBy != null)
 						{
 							(fatherModifier, motherModifier, fatherModifierText, motherModifierText) = ReadParentChildModifiers(adoptedBy);

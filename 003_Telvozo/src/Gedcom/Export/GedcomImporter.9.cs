@@ -239,7 +239,7 @@ namespace Gedcom.Export
                 // When the referenced file cannot be packaged, CreatePackagedFile reports through
                 // state.WriteWarning and returns null. The whole media entry, including its
                 // translations, is then skipped.
-                var file = PackagedFileUtil.CreatePackagedFile(state.FileReference.FilePath(), dataCollection, PendingLines, null, state.WriteWarning);
+                var file = PackagedFileUtil.CreatePackagedFile(state.FileReference.Id, dataCollection, PendingLines, null, state.WriteWarning);
 
                 if (file != null)
                 {
@@ -255,14 +255,14 @@ namespace Gedcom.Export
                     file.Properties.Rating = MathHelpers.Clamp(state.FileReference.Rating.GetValueOrDefault(), 0, 5);
 
                     // Add translations if available
-                    foreach (var translationMultimedia in state.FileReference.Translations())
+                    foreach (var translationMultimedia in state.FileReference.FileLanguages)
                     {
                         var notice = new MediaReferenceNotice();
                         notice.MediaReference = translationMultimedia;
 
                         // Translations that cannot be packaged are reported through
                         // notice.WriteNotice and left out. The main file is still kept.
-                        var translation = PackagedFileUtil.CreatePackagedFile(notice.MediaReference.FilePath(), dataCollection, PendingLines, null, notice.WriteNotice);
+                        var translation = PackagedFileUtil.CreatePackagedFile(notice.MediaReference.LanguageRef, dataCollection, PendingLines, null, notice.WriteNotice);
 
                         // add Multimedia and register in the relationship list
                         if (translation != null)
