@@ -169,22 +169,32 @@ namespace Gedcom5Tags // not Gedcom5: that name is the class Gedcom2.Gedcom5 the
 
         internal enum RefKind
         {
+            Head,
+            Source
         }
 
         internal enum LinkKind
         {
+            Head,
+            Note
         }
 
         internal enum ContactKind
         {
+            Head,
+            Title
         }
 
         internal enum MarriageKind
         {
+            Street,
+            City,
+            Zip
         }
 
         internal enum ParentKind
         {
+            ParentRelation
         }
 
         private static readonly Dictionary<string, TagValue<FamilyField>> headerFields;

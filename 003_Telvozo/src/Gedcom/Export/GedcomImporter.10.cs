@@ -192,7 +192,7 @@ namespace Gedcom.Export
                 ((Genealogy3.GedcomFile.Address)srcAddress).Address1,
                 ((Genealogy3.GedcomFile.Address)srcAddress).Address2,
                 ((Genealogy3.GedcomFile.Address)srcAddress).City,
-                ((Genealogy3.GedcomFile.Address)srcAddress).County,
+                ((Genealogy3.GedcomFile.Address)srcAddress).AddressType,
                 ((Genealogy3.GedcomFile.Address)srcAddress).State,
                 ((Genealogy3.GedcomFile.Address)srcAddress).Country,
                 ((Genealogy3.GedcomFile.Address)srcAddress).PostalCode

@@ -242,7 +242,7 @@ namespace Gedcom.Export {
         /// <summary>
         /// The value must already be a Note object, because a text string would throw on the cast.
         /// </summary>
-        internal static void SetFamilyPropertiesComment(object item, object value) => ((FamilyProperties)item).Comment = (Note)value;
+        internal static void SetFamilyPropertiesComment(object item, object value) => ((FamilyProperties)item).Comment = new FlatNote { Text = ((Note)value).Text, Format = ((Note)value).Format, Language = ((Note)value).Language };
 
         internal static object GetHeaderLanguage(object item) => ((GedcomFile.FileHeader)item).Language;
 

@@ -184,7 +184,7 @@ namespace Gedcom.Export
                         ev.Associations.Add((GedcomFile.Association)CreateEntry());
                         break;
                     case GedcomTagRegistry.EventDetailTag.Description:
-                        ev.GetDescriptions().Add((string)GetCurrentValue());
+                        ev.SourceReferences.Add((string)GetCurrentValue());
                         break;
                     default:
                         ResetCounters();

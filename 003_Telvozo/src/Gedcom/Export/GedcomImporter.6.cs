@@ -91,7 +91,7 @@ namespace Gedcom.Export
 						AddAddressCity(address, GetCurrentValue());
 						break;
 					case GedcomTagRegistry.ReferenceTag.Address3:
-						((GedcomFile.Address)address).nhk((string)GetCurrentValue());
+						((GedcomFile.Address)address).AddressType = (string)GetCurrentValue();
 						break;
 					case GedcomTagRegistry.ReferenceTag.State:
 						AddAddressState(address, GetCurrentValue());

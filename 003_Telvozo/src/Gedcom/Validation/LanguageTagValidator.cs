@@ -149,7 +149,7 @@ namespace Gedcom.Validation
 
         internal static object GetBaseDirectory()
         {
-            return FileCaching.AppStorage.GetLocalAppRoot();
+            return FileCaching.AppStorage.LocalAppRoot;
         }
 
         internal static object CombinePath(object a, object b)
