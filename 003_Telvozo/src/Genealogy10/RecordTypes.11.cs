@@ -218,6 +218,11 @@ namespace Genealogy10 {
             }
 
             /// <summary>
+            /// Typed as object and shared by all instances; CurrentRecord casts it on every read.
+            /// </summary>
+            static object currentRecord;
+
+            /// <summary>
             /// Tests the shared static slot rather than any instance, so the answer is the same for
             /// every PersonRecord.
             /// </summary>

@@ -35,13 +35,15 @@ namespace Genealogy10
 
     sealed partial class DelegateCache
     {
+      internal static DelegateCache cachedInstance;
+
       internal IEnumerable<MtDNASNP> SplitSnps(string s)
       {
         // Splitting on '@' with RemoveEmptyEntries means an empty string or a run such as "@@"
         // adds no SNP records. The parser delegate is created on the first call and reused
         // afterwards. Select is lazy, so each SNP is parsed only when the result is enumerated,
         // and it is parsed again on each further enumeration.
-        return s.Split(new char[] { '@' }, StringSplitOptions.RemoveEmptyEntries).Select(amnn ?? (amnn = FuncParsers.ParseSnp));
+        return s.Split(new char[] { '@' }, StringSplitOptions.RemoveEmptyEntries).Select(SnpParser ?? (SnpParser = FuncParsers.ParseSnp));
       }
 
       internal MtDNASNP ParseSnp(string v)

@@ -65,7 +65,7 @@ namespace Genealogy10
         });
         // The schema query is filtered by the fourth restriction (table type), so tables holds
         // only names of that type; a null schema result leaves tables.amup null rather than empty.
-        tables.amup = dataTable == null ? (List<string>) null : dataTable.Rows.OfType<DataRow>().Select<DataRow, string>(DelegateCache.FuncParsers.RowLabelOf).ToList<string>();
+        tables.Lines = dataTable == null ? (List<string>) null : dataTable.Rows.OfType<DataRow>().Select<DataRow, string>(DelegateCache.FuncParsers.RowLabelOf).ToList<string>();
         // Each table is keyed by one field of its record; ToDictionary throws ArgumentException on
         // a duplicate key, which aborts the whole load, leaving the lookups before it replaced and
         // the ones after it unchanged.

@@ -58,10 +58,10 @@ namespace Genealogy10
             SetAddressEmail(GetAuthorAddress(author), emailEntry?.Setting);
             SetAddressWebsite(GetAuthorAddress(author), websiteEntry?.Setting);
             SaveText(author, new TextValue { Value = noteEntry?.Setting });
-            ((Collection<Telvozo.MyFamilyTree.Author>)GetAuthorCollection(LockObject)).Add(author);
+            ((Collection<Telvozo.MyFamilyTree.Author>)GetAuthorCollection((Telvozo.MyFamilyTree.DataCollection)LockObject)).Add(author);
 
             ClassRecordsByName.TryGetValue(StringTable.GetString(105540), out titleEntry);
-            object familyProperties = GetFamilyProperties(LockObject);
+            object familyProperties = GetFamilyProperties((Telvozo.MyFamilyTree.DataCollection)LockObject);
             string title = titleEntry?.Setting;
             // The title is trimmed only when present. A missing entry passes null through
             // unchanged.

@@ -383,7 +383,7 @@ namespace Genealogy10
 				SetPersonFlag7(person, GetPersonFlag7(record));
 				SetPersonFlag8(person, GetPersonFlag8(record));
 				person.Flag9 = record.CustomFlag9;
-				((DataCollection)Data).PeopleCollection.AddWithoutUpdate(person);
+				((DataCollection)LockObject).PeopleCollection.AddWithoutUpdate(person);
 			}
 		}
 	}

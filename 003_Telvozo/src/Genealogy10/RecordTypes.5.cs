@@ -68,7 +68,7 @@ namespace Genealogy10 {
 		private static void ImportFamilies() {
 			foreach (Citation2 family in FamilyUnits.Values) {
 				ImportState state = new ImportState();
-				state.amux = family;
+				state.Citation = family;
 				// A family with neither spouse id set is skipped; no placeholder couple is made
 				// for it.
 				if (GetMarriageCountA(family) == 0 && GetMarriageCountB(family) == 0) {

@@ -175,7 +175,7 @@ namespace Genealogy10
 		{
 			if (a != null)
 			{
-				if (!IsBlankString(GetPlaceDescription((Telvozo.MyFamilyTree.Place)a)) || !IsBlankString(GetPlaceLatitude((Telvozo.MyFamilyTree.Place)a)) || !IsBlankString(((Place)a).Longitude))
+				if (!IsBlankString(GetPlaceDescription((Telvozo.MyFamilyTree.Place)a)) || !IsBlankString((string)GetPlaceLatitude((Telvozo.MyFamilyTree.Place)a)) || !IsBlankString(((Place)a).Longitude))
 				{
 					return true;
 				}

@@ -330,14 +330,14 @@ namespace Genealogy10 {
             return note;
         }
 
-        private static string ConvertToText(object a) => TextHelper.ToPlainText(a, RecordTypes.LocalizedTexts);
+        private static string ConvertToText(object a) => aw.TextHelper.hjp(a, RecordTypes.LocalizedTexts);
 
         private static string ApplyTextReplacements(object a) {
             // Every localized text is removed from the input in the dictionary's order, so the
             // result can change if one entry contains another.
             var c = new System.Text.StringBuilder((string)a);
             foreach (var d in RecordTypes.LocalizedTexts.Values)
-                ReplaceText(c, d, string.Empty);
+                c.Replace(d, string.Empty);
             return c.ToString();
         }
 

@@ -16,7 +16,7 @@ namespace Genealogy10
 
             RefreshApplicationState();
             NameById = new Dictionary<int, string>();
-            NameByIdPair = new Dictionary<Tuple<int, int>, string>();
+            NameByPair = new Dictionary<Tuple<int, int>, string>();
             CitationTitles = new Dictionary<int, string>();
             LabelById = new Dictionary<int, string>();
             LocalizedTexts = new Dictionary<string, string>

@@ -32,7 +32,7 @@ namespace Genealogy10
             DataSet dataSet = new DataSet();
             // A null TableNames list counts as "table absent", so nothing is queried until the
             // table names have been loaded.
-            if (lines.TableNames?.Contains(tableName) ?? false)
+            if (lines.Lines?.Contains(tableName) ?? false)
             {
                 // The query text is resource 134956 with the table name put in using the invariant
                 // culture, so the SQL does not depend on the user's locale. The adapter is
@@ -1616,5 +1616,206 @@ namespace Genealogy10
         {
             return ar.Phone1;
         }
+
+        internal static TextValue GetContactPrimary(AddressRecord ar)
+        {
+            return ar.Phone2;
+        }
+
+        internal static TextValue GetContactSecondary(AddressRecord ar)
+        {
+            return ar.HomePage;
+        }
+
+        internal static TextValue GetContactEmail(AddressRecord ar)
+        {
+            return ar.Email;
+        }
+
+        internal static string TrimText2(string property)
+        {
+            return property.Trim();
+        }
+
+        internal static int GetCountedIndex(AreaRecord ar)
+        {
+            return ar.IDWS;
+        }
+
+        internal static TextValue GetEventDate(Contact c)
+        {
+            return c.StoryTitle;
+        }
+
+        internal static string GetEventPlace(Contact c)
+        {
+            return c.StoryD;
+        }
+
+        internal static int GetEventOrder(Contact c)
+        {
+            return c.IDLRStory;
+        }
+
+        internal static TextValue GetEventStory(Contact c)
+        {
+            return c.Story;
+        }
+
+        internal static string GetDateSummary(CustomDate cd)
+        {
+            return cd.TextSummary;
+        }
+
+        internal static FlatNote GetStoryImport(Story story)
+        {
+            return story.Import;
+        }
+
+        internal static void SetNoteFormat(FlatNote fn, string format)
+        {
+            fn.Format = format;
+        }
+
+        internal static void SetNoteFormat(Note note, string format)
+        {
+            note.Format = format;
+        }
+
+        internal static void SetFlatNoteText(Note note, string prop)
+        {
+            note.Text = prop;
+        }
+
+        internal static void SetAssociationRole(Association association, Role role)
+        {
+            association.Role = role;
+        }
+
+        internal static string GetLinkRole(AnimationRecord ar)
+        {
+            return ar.Role;
+        }
+
+        private static int GetNameIndex(NameRecord2 nr)
+        {
+            return nr.IDIR;
+        }
+
+        internal static void SetAssociationPersonId(Association association, string personId)
+        {
+            association.PersonId = personId;
+        }
+
+        private static TextValue GetNameSortKey(NameRecord2 nr)
+        {
+            return nr.Given;
+        }
+
+        private static TextValue GetNameSurname(NameRecord2 nr)
+        {
+            return nr.Surname;
+        }
+
+        internal static string JoinStrings(string separator, string[] values)
+        {
+            return string.Join(separator, values);
+        }
+
+        internal static void SetAssociationPersonName(Association association, string name)
+        {
+            association.PersonName = name;
+        }
+
+        private static TextValue GetCitationPage(CitationRecord cr)
+        {
+            return cr.Page;
+        }
+
+        internal static void SetCitationPage(Citation citation, object page)
+        {
+            citation.Page = (string)page;
+        }
+
+        private static TextValue GetCitationText(CitationRecord cr)
+        {
+            return cr.ActualText;
+        }
+
+        internal static FlatNoteCollection GetCitationTexts(Citation citation)
+        {
+            return citation.ActualTexts;
+        }
+
+        internal static void AddNoteToCollection2(FlatNoteCollection fnc, object note)
+        {
+            fnc.Add((FlatNote)note);
+        }
+
+        internal static void SetCitationDate(Citation citation, CustomDate cd)
+        {
+            citation.Date = cd;
+        }
+
+        private static string GetCitationValue(CitationRecord cr)
+        {
+            return cr.EnteredDate;
+        }
+
+        internal static void SetCitationSource(Citation citation, string sourceId)
+        {
+            citation.Source = sourceId;
+        }
+
+        private static int GetCitationIndex(CitationRecord cr)
+        {
+            return cr.SourceRef;
+        }
+
+        private static TextValue GetCitationReference(CitationRecord cr)
+        {
+            return cr.FilingRef;
+        }
+
+        private static byte GetCitationQuality(CitationRecord cr)
+        {
+            return cr.Quality;
+        }
+
+        internal static void SetCitationQuality(Citation citation, Quality quality)
+        {
+            citation.Quality = quality;
+        }
+
+        private static int GetCitationOrder(CitationRecord cr)
+        {
+            return cr.DetailId;
+        }
+
+        private static TextValue GetCitationNote(CitationRecord cr)
+        {
+            return cr.Note;
+        }
+
+        private static TextValue GetCitationContent(CitationRecord cr)
+        {
+            return cr.Content;
+        }
+
+        internal static bool IsImagePrimary(ItemRecord ir)
+        {
+            return ir.IsPrimary;
+        }
+
+        internal static void SetPersonPrimaryImageId(Person person, string imageId)
+        {
+            person.PrimaryImageId = imageId;
+        }
+
+        internal static void RefreshApplicationState()
+        {
+            Startup.Bootstrapper.cwdq();
+        }
+
     }
 }
