@@ -105,16 +105,16 @@ namespace Gedcom.Export
 						SaveRepository(((GedcomFile.Publication)GetHeaderSource(CurrentRecord)).Address);
 						break;
 					case GedcomTagRegistry.ContactTag.Phone:
-						((GedcomFile.FileHeader)CurrentRecord).Source.Emails.Add((string)GetCurrentValue());
+						((GedcomFile.FileHeader)CurrentRecord).Source.Phones.Add((string)GetCurrentValue());
 						break;
 					case GedcomTagRegistry.ContactTag.Fax:
-						((GedcomFile.Publication)GetHeaderSource(CurrentRecord)).Websites.Add((string)GetCurrentValue());
+						((GedcomFile.Publication)GetHeaderSource(CurrentRecord)).Logos.Add((string)GetCurrentValue());
 						break;
 					case GedcomTagRegistry.ContactTag.Email:
 						((GedcomFile.Publication)GetHeaderSource(CurrentRecord)).Emails.Add((string)GetCurrentValue());
 						break;
 					case GedcomTagRegistry.ContactTag.Website:
-						((GedcomFile.FileHeader)CurrentRecord).Source.Logos.Add((string)GetCurrentValue());
+						((GedcomFile.FileHeader)CurrentRecord).Source.Websites.Add((string)GetCurrentValue());
 						break;
 					default:
 						ReadRecords();

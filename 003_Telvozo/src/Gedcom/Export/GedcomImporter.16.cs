@@ -633,7 +633,7 @@ namespace Gedcom.Export {
 
         internal static void SetNoteName(object item, object value) => ((GedcomFile.Publication)item).Name = (string)value;
 
-        internal static void AddNoteText(object item, object value) => ((GedcomFile.Publication)item).Source = (string)value;
+        internal static void AddNoteText(object item, object value) => ((GedcomFile.Publication)item).Corporation = (string)value;
 
         internal static void SetNoteData(object item, object value) => ((GedcomFile.Publication)item).Data = (string)value;
 
@@ -645,7 +645,7 @@ namespace Gedcom.Export {
         /// AddEntry appends, so calling it twice with the same text may store it twice. Nothing
         /// here checks for duplicates.
         /// </summary>
-        internal static void AddHeaderEntry(object item, object value) => ((GedcomFile.FileHeader)item).Contributors.Add((string)value);
+        internal static void AddHeaderEntry(object item, object value) => ((GedcomFile.FileHeader)item).RepositoryRef = (string)value;
 
         internal static void SetRecordName(object item, object value) => ((GedcomFile.NameRecord)item).Name = (string)value;
 
@@ -666,7 +666,7 @@ namespace Gedcom.Export {
 
         internal static void AddStatusValue(object item, object value) => ((GedcomFile.TaskRecord)item).Id = (string)value;
 
-        internal static object GetStatusValue(object item) => ((GedcomFile.TaskRecord)item).Status;
+        internal static object GetStatusValue(object item) => ((GedcomFile.TaskRecord)item).Ref;
 
         internal static object GetStatusState(object item) => ((GedcomFile.TaskRecord)item).Status;
 

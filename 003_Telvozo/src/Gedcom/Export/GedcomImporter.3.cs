@@ -49,16 +49,16 @@ namespace Gedcom.Export {
                         SaveRepository(record.Address);
                         break;
                     case GedcomTagRegistry.RepositoryTag.Website:
-                        record.AlternateHomepages.Add(ReadValue());
+                        record.Homepages.Add(ReadValue());
                         break;
                     case GedcomTagRegistry.RepositoryTag.Phone:
-                        record.EmailAddresses.Add((string)GetCurrentValue());
-                        break;
-                    case GedcomTagRegistry.RepositoryTag.Email:
                         record.PhoneNumbers.Add((string)GetCurrentValue());
                         break;
+                    case GedcomTagRegistry.RepositoryTag.Email:
+                        record.EmailAddresses.Add((string)GetCurrentValue());
+                        break;
                     case GedcomTagRegistry.RepositoryTag.Fax:
-                        record.Homepages.Add(ReadValue());
+                        record.AlternateHomepages.Add(ReadValue());
                         break;
                     case GedcomTagRegistry.RepositoryTag.Changed:
                         SaveMedia(GetRepoNotes(record));

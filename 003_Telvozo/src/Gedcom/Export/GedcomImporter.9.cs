@@ -213,7 +213,7 @@ namespace Gedcom.Export
 
             result.Id = LookupOrUnknown(GetRepositoryRecordId(record), FamilyTags);
             SetRepositoryTitle(result, GetRepositoryRecordName(record));
-            ImportAddress(repositoryRecord.Address, repositoryRecord.EmailAddresses, repositoryRecord.PhoneNumbers, repositoryRecord.Homepages, repositoryRecord.AlternateHomepages, GetRepositoryAddress(result));
+            ImportAddress(repositoryRecord.Address, repositoryRecord.PhoneNumbers, repositoryRecord.EmailAddresses, repositoryRecord.AlternateHomepages, repositoryRecord.Homepages, GetRepositoryAddress(result));
 
             ReadNotes(repositoryRecord.Notes, GetRepositoryNotes(result));
             ReadNotesByLink(repositoryRecord.Attribution, GetRepositoryNotes(result));
