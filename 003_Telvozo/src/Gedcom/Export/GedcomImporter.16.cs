@@ -30,7 +30,7 @@ namespace Gedcom.Export {
         /// Returns whatever GetLinks produces, still typed as object, so the caller decides how to
         /// enumerate it.
         /// </summary>
-        internal static object GetMultimediaLinks(object item) => ((GedcomFile.MultimediaLink)item).GetLinks();
+        internal static object GetMultimediaLinks(object item) => ((GedcomFile.MultimediaLink)item).Qualifiers;
 
         internal static void SetMultimediaTitle(object item, object value) => ((GedcomFile.MultimediaLink)item).Title = (string)value;
 
@@ -50,7 +50,7 @@ namespace Gedcom.Export {
         /// </summary>
         internal static bool AreStringsEqual(object left, object right) => (string)left == (string)right;
 
-        internal static void AddEventNote(object item, object value) => ((GedcomFile.Event)item).AddNote((string)value);
+        internal static void AddEventNote(object item, object value) => ((GedcomFile.Event)item).Value = (string)value;
 
         /// <summary>
         /// True for null, for "", and for text made only of white space such as spaces, tabs or
@@ -96,7 +96,7 @@ namespace Gedcom.Export {
         /// </summary>
         internal static void ClearEventLinks(object item) => ProcessLevelEntries(item);
 
-        internal static object GetEventNotes(object item) => ((GedcomFile.Event)item).GetNotes();
+        internal static object GetEventNotes(object item) => ((GedcomFile.Event)item).Wife;
 
         internal static object GetEventTag(object item) => ((GedcomFile.Event)item).Tag;
 
@@ -104,7 +104,7 @@ namespace Gedcom.Export {
 
         internal static void ClearEventCitations(object item) => WriteEventInfo(item);
 
-        internal static object GetEventSources(object item) => ((GedcomFile.Event)item).GetSources();
+        internal static object GetEventSources(object item) => ((GedcomFile.Event)item).Qualifiers;
 
         internal static object GetEventSortDate(object item) => ((GedcomFile.Event)item).SortDate;
 
@@ -139,7 +139,7 @@ namespace Gedcom.Export {
 
         internal static void SetPlaceName2(object item, object value) => ((GedcomFile.Place)item).Name = (string)value;
 
-        internal static void AddPlaceNote(object item, object value) => ((GedcomFile.Place)item).AddNote((string)value);
+        internal static void AddPlaceNote(object item, object value) => ((GedcomFile.Place)item).LanguageTag = (string)value;
 
         /// <summary>
         /// Returns a new record from BuildPersonRecord on every call. Callers own the result, and
@@ -157,17 +157,17 @@ namespace Gedcom.Export {
 
         internal static void SetAddressLine2(object item, object value) => ((GedcomFile.Address)item).Address2 = (string)value;
 
-        internal static void AddAddressCity(object item, object value) => ((GedcomFile.Address)item).AddCity((string)value);
+        internal static void AddAddressCity(object item, object value) => ((GedcomFile.Address)item).City = (string)value;
 
-        internal static void AddAddressState(object item, object value) => ((GedcomFile.Address)item).AddState((string)value);
+        internal static void AddAddressState(object item, object value) => ((GedcomFile.Address)item).State = (string)value;
 
-        internal static void AddAddressCountry(object item, object value) => ((GedcomFile.Address)item).AddCountry((string)value);
+        internal static void AddAddressCountry(object item, object value) => ((GedcomFile.Address)item).Country = (string)value;
 
-        internal static void AddAddressPostal(object item, object value) => ((GedcomFile.Address)item).AddPostalCode((string)value);
+        internal static void AddAddressPostal(object item, object value) => ((GedcomFile.Address)item).PostalCode = (string)value;
 
-        internal static object GetRecordValue(object item) => ((GedcomFile.LineageInfo)item).GetValue();
+        internal static object GetRecordValue(object item) => ((GedcomFile.LineageInfo)item).Date;
 
-        internal static object GetSourceValue(object item) => ((GedcomFile.ChangeRecord)item).GetValue();
+        internal static object GetSourceValue(object item) => ((GedcomFile.ChangeRecord)item).Date;
 
         internal static void SetTimeValue(object item, object value) => ((GedcomFile.ChangeStamp)item).Time = (string)value;
 
@@ -175,17 +175,17 @@ namespace Gedcom.Export {
         /// The value is already a long, so no boxing or unboxing happens. How SetTicks reads the
         /// number is up to that type.
         /// </summary>
-        internal static void SetTicksValue(object item, long value) => ((GedcomFile.GedcomDate)item).SetTicks(value);
+        internal static void SetTicksValue(object item, long value) => ((GedcomFile.GedcomDate)item).Sortkey = value;
 
-        internal static void SetTextValue2(object item, object value) => ((GedcomFile.GedcomDate)item).SetText((string)value);
+        internal static void SetTextValue2(object item, object value) => ((GedcomFile.GedcomDate)item).DateString = (string)value;
 
-        internal static void SetCountValue(object item, long value) => ((GedcomFile.TypeCode)item).SetCount(value);
+        internal static void SetCountValue(object item, long value) => ((GedcomFile.TypeCode)item).Sort = value;
 
         internal static object GetTaggedItemData(object item) => ((ParsedItem)item).Data;
 
-        internal static void SetItemKey(object item, object value) => ((GedcomFile.TypeCode)item).SetKey((string)value);
+        internal static void SetItemKey(object item, object value) => ((GedcomFile.TypeCode)item).Formal = (string)value;
 
-        internal static void SetItemValue(object item, object value) => ((GedcomFile.TypeCode)item).SetValue((string)value);
+        internal static void SetItemValue(object item, object value) => ((GedcomFile.TypeCode)item).Original = (string)value;
 
         /// <summary>
         /// Writes a flag held by the importer, not by any single item. It is shared across
@@ -199,15 +199,15 @@ namespace Gedcom.Export {
         /// </summary>
         internal static long GetSharedTicks() => GetLineNumber();
 
-        internal static void SetNodeTicks(object item, long value) => ((GedcomFile.ValueRecord)item).SetTicks(value);
+        internal static void SetNodeTicks(object item, long value) => ((GedcomFile.ValueRecord)item).Value = value;
 
-        internal static void SetNodeText(object item, object value) => ((GedcomFile.ValueRecord)item).SetText((string)value);
+        internal static void SetNodeText(object item, object value) => ((GedcomFile.ValueRecord)item).Text = (string)value;
 
-        internal static void SetRangeTicks(object item, long value) => ((GedcomFile.DateText)item).SetTicks(value);
+        internal static void SetRangeTicks(object item, long value) => ((GedcomFile.DateText)item).Sortkey = value;
 
-        internal static void SetRangeText(object item, object value) => ((GedcomFile.DateText)item).SetText((string)value);
+        internal static void SetRangeText(object item, object value) => ((GedcomFile.DateText)item).DateValue = (string)value;
 
-        internal static void SetLinkUrl(object item, object value) => ((GedcomFile.Link)item).SetUrl((string)value);
+        internal static void SetLinkUrl(object item, object value) => ((GedcomFile.Link)item).Type = (string)value;
 
         /// <summary>
         /// This is the read side of SetSharedFlag. It returns whatever the last set stored until
@@ -242,13 +242,13 @@ namespace Gedcom.Export {
         /// <summary>
         /// The value must already be a Note object, because a text string would throw on the cast.
         /// </summary>
-        internal static void SetFamilyPropertiesComment(object item, object value) => ((FamilyProperties)item).Comment = (Note)value;
+        internal static void SetFamilyPropertiesComment(object item, object value) => ((FamilyProperties)item).Comment = new FlatNote { Text = ((Note)value).Text, Format = ((Note)value).Format, Language = ((Note)value).Language };
 
         internal static object GetHeaderLanguage(object item) => ((GedcomFile.FileHeader)item).Language;
 
         internal static void SetFamilyPropertiesLanguage(object item, object value) => ((FamilyProperties)item).Language = (string)value;
 
-        internal static object GetHeaderFormat(object item) => ((GedcomFile.FileHeader)item).GetFormat();
+        internal static object GetHeaderFormat(object item) => ((GedcomFile.FileHeader)item).RepositoryRef;
 
         internal static void SetFamilyPropertiesPlaceFormat(object item, object value) => ((FamilyProperties)item).PlaceFormat = (string)value;
 
@@ -268,7 +268,7 @@ namespace Gedcom.Export {
 
         internal static object GetSourcesByKey(object item) => ReadSource(item);
 
-        internal static object GetLinkOwner(object item) => ((GedcomFile.Link)item).GetOwner();
+        internal static object GetLinkOwner(object item) => ((GedcomFile.Link)item).Href;
 
         internal static object GetNotesByKey(object item) => FindPersonById(item);
 
@@ -318,9 +318,9 @@ namespace Gedcom.Export {
 
         internal static object GetSpouseLinkFacts(object item) => ((SpouseLink)item).Facts;
 
-        internal static object GetIndexMun(object item) => ((GedcomFile.FamilyRecord)item).GetIndex();
+        internal static object GetIndexMun(object item) => ((GedcomFile.FamilyRecord)item).Restriction;
 
-        internal static object GetNodeTags(object item) => ((GedcomFile.TypeCode)item).GetTags();
+        internal static object GetNodeTags(object item) => ((GedcomFile.TypeCode)item).Original;
 
         internal static object GetAuthorKeys(object item) => ReadPerson(item);
 
@@ -330,7 +330,7 @@ namespace Gedcom.Export {
 
         internal static object GetAuthorNotes(object item) => ((Author)item).Notes;
 
-        internal static object GetAuthorNdq(object item) => ((GedcomFile.AgentRecord)item).GetNotes();
+        internal static object GetAuthorNdq(object item) => ((GedcomFile.AgentRecord)item).Submitter;
 
         internal static object GetAuthorLastSavedNotes(object item) => ((Author)item).LastSavedNotes;
 
@@ -418,23 +418,23 @@ namespace Gedcom.Export {
 
         internal static void SetPersonEndOfTree(object item, bool value) => ((Person)item).IsEndOfTree = value;
 
-        internal static bool GetFlag1Value(object item) => ((GedcomFile.IndividualRecord)item).GetFlag1();
+        internal static bool GetFlag1Value(object item) => ((GedcomFile.IndividualRecord)item).Lds;
 
         internal static void SetPersonFlag1(object item, bool value) => ((Person)item).Flag1 = value;
 
         internal static void SetPersonFlag2(object item, bool value) => ((Person)item).Flag2 = value;
 
-        internal static bool GetFlag3Value(object item) => ((GedcomFile.IndividualRecord)item).GetFlag3();
+        internal static bool GetFlag3Value(object item) => ((GedcomFile.IndividualRecord)item).IsOkToCombine;
 
-        internal static bool GetFlag4Value(object item) => ((GedcomFile.IndividualRecord)item).GetFlag4();
+        internal static bool GetFlag4Value(object item) => ((GedcomFile.IndividualRecord)item).IsOkToCombineIfSelected;
 
         internal static void SetPersonFlag4(object item, bool value) => ((Person)item).Flag4 = value;
 
-        internal static bool GetFlag5Value(object item) => ((GedcomFile.IndividualRecord)item).GetFlag5();
+        internal static bool GetFlag5Value(object item) => ((GedcomFile.IndividualRecord)item).ShowMergeProposal;
 
         internal static void SetPersonFlag5(object item, bool value) => ((Person)item).Flag5 = value;
 
-        internal static bool GetFlag6Value(object item) => ((GedcomFile.IndividualRecord)item).GetFlag6();
+        internal static bool GetFlag6Value(object item) => ((GedcomFile.IndividualRecord)item).IsChangedAndNotSavedOnServer;
 
         internal static void SetPersonFlag7(object item, bool value) => ((Person)item).Flag7 = value;
 
@@ -523,7 +523,7 @@ namespace Gedcom.Export {
 
         internal static object GetNoteText2(object item) => ((GedcomFile.TextBlock2)item).Text;
 
-        internal static object GetNoteParts(object item) => ((GedcomFile.TextBlock2)item).GetParts();
+        internal static object GetNoteParts(object item) => ((GedcomFile.TextBlock2)item).Lang;
 
         internal static object GetPlaceText(object item) => ResolveNoteFormat(item);
 
@@ -552,7 +552,7 @@ namespace Gedcom.Export {
 
         internal static void SetPlaceLongitude(object item, object value) => ((Place)item).Longitude = (string)value;
 
-        internal static object GetPlaceParts(object item) => ((GedcomFile.Place)item).GetParts();
+        internal static object GetPlaceParts(object item) => ((GedcomFile.Place)item).LanguageTag;
 
         internal static void SetPlaceFormat(object item, object value) => ((Place)item).Format = (string)value;
 
@@ -567,7 +567,7 @@ namespace Gedcom.Export {
         /// <summary>
         /// Returns the ticks as a long directly, so no unboxing is needed at the call site.
         /// </summary>
-        internal static long GetDateTicks(object item) => ((GedcomFile.GedcomDate)item).GetTicks();
+        internal static long GetDateTicks(object item) => ((GedcomFile.GedcomDate)item).Sortkey;
 
         internal static object GetDateValue(object item) => ((GedcomFile.GedcomDate)item).Date;
 
@@ -584,11 +584,11 @@ namespace Gedcom.Export {
 
         internal static void SetPrivacyIsReadOnly(object item, bool value) => ((Privacy)item).IsReadOnly = value;
 
-        internal static long GetMediaTicks(object item) => ((GedcomFile.DateText)item).GetTicks();
+        internal static long GetMediaTicks(object item) => ((GedcomFile.DateText)item).Sortkey;
 
-        internal static long GetNodeTicks(object item) => ((GedcomFile.ValueRecord)item).GetTicks();
+        internal static long GetNodeTicks(object item) => ((GedcomFile.ValueRecord)item).Value;
 
-        internal static object GetNodeValue2(object item) => ((GedcomFile.ValueRecord)item).GetValue();
+        internal static object GetNodeValue2(object item) => ((GedcomFile.ValueRecord)item).Text;
 
         /// <summary>
         /// Each Clear helper below casts to one exact dictionary type. A dictionary with a
@@ -633,7 +633,7 @@ namespace Gedcom.Export {
 
         internal static void SetNoteName(object item, object value) => ((GedcomFile.Publication)item).Name = (string)value;
 
-        internal static void AddNoteText(object item, object value) => ((GedcomFile.Publication)item).AddText((string)value);
+        internal static void AddNoteText(object item, object value) => ((GedcomFile.Publication)item).Corporation = (string)value;
 
         internal static void SetNoteData(object item, object value) => ((GedcomFile.Publication)item).Data = (string)value;
 
@@ -645,7 +645,7 @@ namespace Gedcom.Export {
         /// AddEntry appends, so calling it twice with the same text may store it twice. Nothing
         /// here checks for duplicates.
         /// </summary>
-        internal static void AddHeaderEntry(object item, object value) => ((GedcomFile.FileHeader)item).AddEntry((string)value);
+        internal static void AddHeaderEntry(object item, object value) => ((GedcomFile.FileHeader)item).RepositoryRef = (string)value;
 
         internal static void SetRecordName(object item, object value) => ((GedcomFile.NameRecord)item).Name = (string)value;
 
@@ -658,15 +658,15 @@ namespace Gedcom.Export {
 
         internal static object CreateEmptyRecordList() => ReadPersonName();
 
-        internal static object GetRecordParts(object item) => ((GedcomFile.NameRecord)item).GetParts();
+        internal static object GetRecordParts(object item) => ((GedcomFile.NameRecord)item).Qualifiers;
 
         internal static void SetAgentName(object item, object value) => ((GedcomFile.NameDetail)item).Name = (string)value;
 
         internal static void SetAgentLanguage(object item, object value) => ((GedcomFile.NameDetail)item).Language = (string)value;
 
-        internal static void AddStatusValue(object item, object value) => ((GedcomFile.TaskRecord)item).AddStatusValue((string)value);
+        internal static void AddStatusValue(object item, object value) => ((GedcomFile.TaskRecord)item).Id = (string)value;
 
-        internal static object GetStatusValue(object item) => ((GedcomFile.TaskRecord)item).GetStatusValue();
+        internal static object GetStatusValue(object item) => ((GedcomFile.TaskRecord)item).Ref;
 
         internal static object GetStatusState(object item) => ((GedcomFile.TaskRecord)item).Status;
 
@@ -682,7 +682,7 @@ namespace Gedcom.Export {
         /// AddTitle adds to the media file, while SetMediaTitleText assigns the Title property. Use
         /// whichever matches whether a title already exists.
         /// </summary>
-        internal static void AddMediaTitle(object item, object value) => ((GedcomFile.MediaFile)item).AddTitle((string)value);
+        internal static void AddMediaTitle(object item, object value) => ((GedcomFile.MediaFile)item).Title = (string)value;
 
         internal static void ClearMediaLinks(object item) => WriteLevelInfo(item);
 
@@ -695,15 +695,15 @@ namespace Gedcom.Export {
         /// <summary>
         /// AddLocation adds a location, while SetMediaLocation overwrites the Location property.
         /// </summary>
-        internal static void AddMediaLocation(object item, object value) => ((GedcomFile.MediaFile)item).AddLocation((string)value);
+        internal static void AddMediaLocation(object item, object value) => ((GedcomFile.MediaFile)item).Location = (string)value;
 
         internal static object GetMediaMediaType(object item) => ((GedcomFile.MediaFile)item).MediaType;
 
-        internal static void AddCitationPart(object item, object value) => ((GedcomFile.MediaReference)item).AddPart((string)value);
+        internal static void AddCitationPart(object item, object value) => ((GedcomFile.MediaReference)item).LanguageRef = (string)value;
 
         internal static void ClearCitationParts(object item) => WriteMediaType(item);
 
-        internal static void AddCitationNote(object item, object value) => ((GedcomFile.MediaReference)item).AddNote((string)value);
+        internal static void AddCitationNote(object item, object value) => ((GedcomFile.MediaReference)item).Name = (string)value;
 
         internal static object GetCitationDate(object item) => ((GedcomFile.DataRecord)item).Date;
 

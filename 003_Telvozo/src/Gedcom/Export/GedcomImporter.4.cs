@@ -78,17 +78,17 @@ namespace Gedcom.Export
                   break;
                case GedcomTagRegistry.TaskTag.Reference:
                   GedcomFile.ReferenceRecord reference = ReadEvent(LookupByIndex(43368));
-                  task.GetReferences().Add(reference);
+                  task.BranchStatus.Add(reference);
                   break;
                case GedcomTagRegistry.TaskTag.Individual:
                   // The cast assumes the node value is a reference record; any other type throws
                   // InvalidCastException.
                   GedcomFile.ReferenceRecord individual = (GedcomFile.ReferenceRecord)GetNodeValue(Localization3.StringTable.GetString(38608));
-                  task.GetReferences().Add(individual);
+                  task.BranchStatus.Add(individual);
                   break;
                case GedcomTagRegistry.TaskTag.Family:
                   GedcomFile.ReferenceRecord family = (GedcomFile.ReferenceRecord)GetNodeValue(LookupByIndex(57720));
-                  task.GetReferences().Add(family);
+                  task.BranchStatus.Add(family);
                   break;
                // A tag that is in the set but has no case here is handled the same way as an
                // unknown tag.
@@ -146,7 +146,7 @@ namespace Gedcom.Export
                case GedcomTagRegistry.SourceLanguageTag.Text:
                   GedcomFile.TextBlock2 block = new GedcomFile.TextBlock2();
                   WriteRecordLine(block);
-                  note.GetTextBlocks().Add(block);
+                  note.Langtext.Add(block);
                   break;
                case GedcomTagRegistry.SourceLanguageTag.Reference:
                   SaveTask(GetNoteRefs(note));
@@ -194,7 +194,7 @@ namespace Gedcom.Export
                   citation.Notes.Add(note);
                   break;
                case GedcomTagRegistry.PageTag.Text:
-                  WriteLinks(citation.GetLinks());
+                  WriteLinks(citation.Attribution);
                   break;
                case GedcomTagRegistry.PageTag.Data:
                   ReadItemGroups(GetCitationData(citation));
@@ -226,7 +226,7 @@ namespace Gedcom.Export
       {
          System.Nullable<byte> level = GetCurrentRecord().Level;
          GedcomFile.MultimediaLink link = new GedcomFile.MultimediaLink();
-         ((GedcomFile.Link)GetMultimediaItem(link)).SetId((string)CreateDefault());
+         ((GedcomFile.Link)GetMultimediaItem(link)).Href = (string)CreateDefault();
          // This loop stops at a top-level line, not at the next item as the task and citation
          // readers do.
          while (CanAdvance() && !GetIsTopLevel())

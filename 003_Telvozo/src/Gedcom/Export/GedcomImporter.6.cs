@@ -45,7 +45,7 @@ namespace Gedcom.Export
 						association.Notes.Add(note);
 						break;
 					case GedcomTagRegistry.RoleNoteTag.NId:
-						WriteLinks(association.nid());
+						WriteLinks(association.Attribution);
 						break;
 					case GedcomTagRegistry.RoleNoteTag.Source:
 						var citation = ReadCitation();
@@ -91,7 +91,7 @@ namespace Gedcom.Export
 						AddAddressCity(address, GetCurrentValue());
 						break;
 					case GedcomTagRegistry.ReferenceTag.Address3:
-						((GedcomFile.Address)address).nhk((string)GetCurrentValue());
+						((GedcomFile.Address)address).AddressType = (string)GetCurrentValue();
 						break;
 					case GedcomTagRegistry.ReferenceTag.State:
 						AddAddressState(address, GetCurrentValue());
@@ -145,7 +145,7 @@ namespace Gedcom.Export
 						((GedcomFile.LineageInfo)record).Notes.Add(note);
 						break;
 					case GedcomTagRegistry.TimeTag.OffsetToUTC:
-						WriteLinks(((GedcomFile.LineageInfo)record).nin());
+						WriteLinks(((GedcomFile.LineageInfo)record).Attribution);
 						break;
 					default:
 						ResetCounters();
@@ -241,7 +241,7 @@ namespace Gedcom.Export
 						((GedcomFile.GedcomDate)date).Time = (string)GetCurrentValue();
 						break;
 					case GedcomTagRegistry.ClockTag.Calendar:
-						((GedcomFile.GedcomDate)date).odl((string)GetCurrentValue());
+						((GedcomFile.GedcomDate)date).Timestamp = (string)GetCurrentValue();
 						break;
 					default:
 						ResetCounters();

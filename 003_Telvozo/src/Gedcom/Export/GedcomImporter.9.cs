@@ -43,12 +43,12 @@ namespace Gedcom.Export
 
             // People links are mapped through personIdMap, so they only resolve once the people
             // have been assigned their ids.
-            ImportLinkIds(task.PeopleLinks(), result.People, personIdMap);
+            ImportLinkIds(task.SourceReferences, result.People, personIdMap);
             result.SourceId = LookupLink(GetTaskSource(record), PersonTags);
             SetTaskRepositoryId(result, LookupLink(GetTaskRepository(record), FamilyTags));
-            ReadCustomIds(task.ReferenceIds(), result.CustomIds);
+            ReadCustomIds(task.BranchStatus, result.CustomIds);
 
-            ApplyCreatedDate(task.CreatedDate(), result);
+            ApplyCreatedDate(task.Submitter, result);
             AddLinkRecord(GetTaskLinks(record), result, GetTaskLastSavedNotes(result));
 
             return result;
@@ -73,22 +73,22 @@ namespace Gedcom.Export
             // Null is passed for both trailing arguments, meaning these events are read with no
             // owning family.
             ImportEvents(individual.Facts, facts, null, null);
-            ImportNegatedEvents(individual.NegatedEvents(), facts, null, null);
-            ImportOrdinances(individual.Ordinances(), facts);
+            ImportNegatedEvents(individual.Relationships, facts, null, null);
+            ImportOrdinances(individual.Living, facts);
 
             ImportMediaLinks(individual.Multimedia, newPerson.Multimedia, newPerson);
 
             // map Note
             ReadNotes(individual.Notes, newPerson.Notes);
-            ReadNotesByLink(individual.NoteLinks(), GetPersonNotes(newPerson));
-            ReadCustomIds(individual.ReferenceIds(), newPerson.CustomIds);
+            ReadNotesByLink(individual.Attribution, GetPersonNotes(newPerson));
+            ReadCustomIds(individual.BranchStatus, newPerson.CustomIds);
             AddLinkEntry(GetCitationValue(record), newPerson);
             AddLinkRecord(GetMediaValue(record), newPerson, GetPersonLastSavedNotes(newPerson));
 
-            ImportLinkIds(individual.DescendantInterestLinks(), newPerson.DescendantInterests, personIdMap);
-            ImportLinkIds(individual.AncestorInterestLinks(), newPerson.AncestralInterests, personIdMap);
-            ImportLinkIds(individual.AliasLinks(), newPerson.Aliases, personIdMap);
-            ImportLinkIds(individual.AuthorLinks(), newPerson.Authors, AuthorLookup);
+            ImportLinkIds(individual.Conversation, newPerson.DescendantInterests, personIdMap);
+            ImportLinkIds(individual.Bookmark, newPerson.AncestralInterests, personIdMap);
+            ImportLinkIds(individual.UserReferences, newPerson.Aliases, personIdMap);
+            ImportLinkIds(individual.GroupMembership, newPerson.Authors, AuthorLookup);
             ImportAssociations(individual.Associations, newPerson.Associations);
 
             // Merging and removing run only after names, events, negated events and ordinances are
@@ -99,18 +99,18 @@ namespace Gedcom.Export
             FactValidator.RemoveFacts(facts, LookupByIndex(37260));
 
             ReadStoryNotes(individual.Notes, newPerson);
-            ImportDnaTests(individual.DnaTests1(), individual.DnaTests2(), individual.DnaTests3(), GetPersonBiology(newPerson));
+            ImportDnaTests(individual.Changes, individual.OnDemand, individual.VariationRequest, GetPersonBiology(newPerson));
 
             SetPersonEndOfTree(newPerson, GetIsEndOfTree(record));
             SetPersonFlag1(newPerson, GetFlag1Value(record));
-            SetPersonFlag2(newPerson, individual.GetFlag2());
+            SetPersonFlag2(newPerson, individual.IsOk);
             newPerson.Flag3 = GetFlag3Value(record);
             SetPersonFlag4(newPerson, GetFlag4Value(record));
             SetPersonFlag5(newPerson, GetFlag5Value(record));
             newPerson.Flag6 = GetFlag6Value(record);
-            SetPersonFlag7(newPerson, individual.GetFlag7());
-            SetPersonFlag8(newPerson, individual.GetFlag8());
-            newPerson.Flag9 = individual.GetFlag9();
+            SetPersonFlag7(newPerson, individual.ProposeToMergeWithInview);
+            SetPersonFlag8(newPerson, individual.CanBeChanged);
+            newPerson.Flag9 = individual.IsRoot;
 
             // This is the only place facts are attached to the person. Facts added to the list
             // after this line would be lost.
@@ -118,7 +118,7 @@ namespace Gedcom.Export
 
             // Any value of the deceased flag, whatever it is, marks the person as not living.
             // Without a value, IsLiving keeps whatever CreateUnnamedPerson set.
-            if (individual.DeceasedFlag().HasValue)
+            if (individual.Colored.HasValue)
                 newPerson.IsLiving = false;
 
             return newPerson;
@@ -139,7 +139,7 @@ namespace Gedcom.Export
 
             // map Note
             ReadNotes(((GedcomFile.SourceData)GetData(record)).Notes, GetSourceDataNotes(result));
-            ReadNotesByLink(sourceRecord.Data.NoteLinks(), GetSourceDataNotes(result));
+            ReadNotesByLink(sourceRecord.Data.Attribution, GetSourceDataNotes(result));
 
             // convert atomic Events in to a collection of DataEvents
             foreach (var dataEvent in ((GedcomFile.SourceData)GetData(record)).Events)
@@ -185,7 +185,7 @@ namespace Gedcom.Export
 
                     // notes
                     ReadNotes(citation.Notes, GetRepositoryCitationNotes(repositoryCitation));
-                    ReadNotesByLink(citation.NoteLinks(), repositoryCitation.Notes);
+                    ReadNotesByLink(citation.Attribution, repositoryCitation.Notes);
 
                     result.Repositories.Add(repositoryCitation);
                 }
@@ -195,12 +195,12 @@ namespace Gedcom.Export
             ImportMediaLinks(sourceRecord.Multimedia, result.Multimedia, null);
 
             ReadNotes(sourceRecord.Notes, result.Notes);
-            ReadNotesByLink(sourceRecord.NoteLinks(), GetSourceNotes(result));
+            ReadNotesByLink(sourceRecord.Attribution, GetSourceNotes(result));
 
             // Map Custom IDs
-            ReadCustomIds(sourceRecord.ReferenceIds(), result.CustomIds);
+            ReadCustomIds(sourceRecord.BranchStatus, result.CustomIds);
 
-            AddLinkEntry(sourceRecord.LinkEntries(), result);
+            AddLinkEntry(sourceRecord.Submitter, result);
             AddLinkRecord(GetNoteLinks(record), result, GetSourceLastSavedNotes(result));
 
             return result;
@@ -213,12 +213,12 @@ namespace Gedcom.Export
 
             result.Id = LookupOrUnknown(GetRepositoryRecordId(record), FamilyTags);
             SetRepositoryTitle(result, GetRepositoryRecordName(record));
-            ImportAddress(repositoryRecord.Address, repositoryRecord.Phones(), repositoryRecord.Emails(), repositoryRecord.Faxes(), repositoryRecord.Websites(), GetRepositoryAddress(result));
+            ImportAddress(repositoryRecord.Address, repositoryRecord.PhoneNumbers, repositoryRecord.EmailAddresses, repositoryRecord.AlternateHomepages, repositoryRecord.Homepages, GetRepositoryAddress(result));
 
             ReadNotes(repositoryRecord.Notes, GetRepositoryNotes(result));
-            ReadNotesByLink(repositoryRecord.NoteLinks(), GetRepositoryNotes(result));
+            ReadNotesByLink(repositoryRecord.Attribution, GetRepositoryNotes(result));
 
-            ReadCustomIds(repositoryRecord.ReferenceIds(), result.CustomIds);
+            ReadCustomIds(repositoryRecord.BranchStatus, result.CustomIds);
 
             AddLinkEntry(GetRepoLinks(record), result);
             AddLinkRecord(GetRepoNotes(record), result, result.LastSavedNotes);
@@ -239,7 +239,7 @@ namespace Gedcom.Export
                 // When the referenced file cannot be packaged, CreatePackagedFile reports through
                 // state.WriteWarning and returns null. The whole media entry, including its
                 // translations, is then skipped.
-                var file = PackagedFileUtil.CreatePackagedFile(state.FileReference.FilePath(), dataCollection, PendingLines, null, state.WriteWarning);
+                var file = PackagedFileUtil.CreatePackagedFile(state.FileReference.Id, dataCollection, PendingLines, null, state.WriteWarning);
 
                 if (file != null)
                 {
@@ -255,14 +255,14 @@ namespace Gedcom.Export
                     file.Properties.Rating = MathHelpers.Clamp(state.FileReference.Rating.GetValueOrDefault(), 0, 5);
 
                     // Add translations if available
-                    foreach (var translationMultimedia in state.FileReference.Translations())
+                    foreach (var translationMultimedia in state.FileReference.FileLanguages)
                     {
                         var notice = new MediaReferenceNotice();
                         notice.MediaReference = translationMultimedia;
 
                         // Translations that cannot be packaged are reported through
                         // notice.WriteNotice and left out. The main file is still kept.
-                        var translation = PackagedFileUtil.CreatePackagedFile(notice.MediaReference.FilePath(), dataCollection, PendingLines, null, notice.WriteNotice);
+                        var translation = PackagedFileUtil.CreatePackagedFile(notice.MediaReference.LanguageRef, dataCollection, PendingLines, null, notice.WriteNotice);
 
                         // add Multimedia and register in the relationship list
                         if (translation != null)
@@ -281,17 +281,17 @@ namespace Gedcom.Export
                     // Every file produced from this media record gets its Id from the same record
                     // id lookup.
                     file.Id = LookupOrUnknown(mediaRecord.Id, MediaLookup);
-                    file.Privacy = ImportPrivacy(mediaRecord.Restriction());
+                    file.Privacy = ImportPrivacy(mediaRecord.Identifiers);
                     ReadNotes(mediaRecord.Notes, file.Notes);
-                    ReadNotesByLink(mediaRecord.NoteLinks(), file.Notes);
-                    ReadCustomIds(mediaRecord.ReferenceIds(), file.CustomIds);
+                    ReadNotesByLink(mediaRecord.Sources, file.Notes);
+                    ReadCustomIds(mediaRecord.BranchStatus, file.CustomIds);
 
-                    ApplyCreatedDate(mediaRecord.CreatedDate(), file);
-                    ImportChangeRecord(mediaRecord.ChangeRecord(), file, file.LastSavedNotes);
+                    ApplyCreatedDate(mediaRecord.Submitter, file);
+                    ImportChangeRecord(mediaRecord.Modified, file, file.LastSavedNotes);
 
                     // Each imported file id is recorded back on the media record, so a record with
                     // several files records several ids.
-                    mediaRecord.ImportedIds().Add(file.Id);
+                    mediaRecord.ParentIds.Add(file.Id);
 
                     result.Add(file);
                 }
@@ -333,23 +333,23 @@ namespace Gedcom.Export
                 // Links are resolved against the already-built MultimediaById map. A link whose
                 // target is not in it is dropped without any warning, so the linked records must
                 // be loaded before this runs.
-                if (MultimediaById.TryGetValue(link.TargetId(), out var note))
+                if (MultimediaById.TryGetValue(link.Href, out var note))
                 {
                     // Map note
                     var myNote = new Note
                     {
                         Text = note.Text,
-                        Format = ResolveNoteFormat(note.FormatCode()),
+                        Format = ResolveNoteFormat(note.Lang),
                         Language = note.Language
                     };
 
                     // Map translation note
-                    foreach (var translation in note.TranslationBlocks())
+                    foreach (var translation in note.Notes)
                     {
                         var flatTranslation = new FlatNote
                         {
                             Text = translation.Text,
-                            Format = ResolveNoteFormat(translation.FormatCode()),
+                            Format = ResolveNoteFormat(translation.Lang),
                             Language = translation.Language
                         };
 
@@ -397,23 +397,23 @@ namespace Gedcom.Export
             foreach (var sourceNote in sourceNotes)
             {
                 // Map note
-                if (!(sourceNote.NoteType().Value() == StringTable.GetString(53458)))
+                if (!(sourceNote.Restriction.Formal == StringTable.GetString(53458)))
                 {
                     var note = new Note
                     {
                         Text = sourceNote.Text.Text,
-                        Format = ResolveNoteFormat(sourceNote.Text.FormatCode()),
+                        Format = ResolveNoteFormat(sourceNote.Text.Lang),
                         Language = sourceNote.Text.Language,
-                        IsChartNote = (sourceNote.NoteType().Value() == StringTable.GetString(54178))
+                        IsChartNote = (sourceNote.Restriction.Formal == StringTable.GetString(54178))
                     };
 
                     // Map translation note
-                    foreach (var translation in sourceNote.Translations())
+                    foreach (var translation in sourceNote.Langtext)
                     {
                         var flatTranslation = new FlatNote
                         {
                             Text = translation.Text,
-                            Format = ResolveNoteFormat(translation.FormatCode()),
+                            Format = ResolveNoteFormat(translation.Lang),
                             Language = translation.Language
                         };
 
@@ -441,10 +441,10 @@ namespace Gedcom.Export
                 // Only notes of the story type with non-blank text are used. Each match overwrites
                 // the person's imported story, so when several qualify the last one in the list
                 // wins.
-                if (story.NoteType().Value() == StringTable.GetString(53458) && string.IsNullOrWhiteSpace(story.Text.Text) == false)
+                if (story.Restriction.Formal == StringTable.GetString(53458) && string.IsNullOrWhiteSpace(story.Text.Text) == false)
                 {
                     person.Story.Import.Text = story.Text.Text;
-                    person.Story.Import.Format = ResolveNoteFormat(story.Text.FormatCode());
+                    person.Story.Import.Format = ResolveNoteFormat(story.Text.Lang);
                 }
             }
         }
