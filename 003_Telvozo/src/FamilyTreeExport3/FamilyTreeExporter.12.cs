@@ -20,7 +20,7 @@ namespace FamilyTreeExport3
             // Fact, citation and source dates are reset before any other migration step.
             foreach (CustomDate date in ((FactSource)factSource).GetFacts().Select(g => g.Date)
                 .Concat(((FactSource)factSource).GetCitations().Select(g => g.Date))
-                .Concat(((DataCollection)collection).SourceCollection.SelectMany(g => new[] { g.Date, g.PublishDate })))
+                .Concat(((DataCollection)collection).SourceCollection.SelectMany(g => g.Dates)))
                 ResetNodeState(date);
             foreach (Person person in ((DataCollection)collection).PeopleCollection)
             {

@@ -80,21 +80,21 @@ private static void CopyStoryMedia ( object a , double b , object c )
 private static void AssignAuthorAddresses ( object a , object b , double c )
 { if ( c >= 2.2 ) return ;
   var author = ( ( DataCollection ) a ).ObsoleteAuthor ;
-  var authorAddresses = author?.ObsoleteAddresses.ObsoleteAddresses.Where ( DelegateCache.Selectors.HasAddress ).ToList ( ) ;
+  var authorAddresses = author?.ObsoleteAddresses.Addresses.Where ( DelegateCache.Selectors.HasAddress ).ToList ( ) ;
   if ( authorAddresses != null && authorAddresses.Any ( ) )
     SetAuthorAddress ( ( ( DataCollection ) a ).ObsoleteAuthor , authorAddresses.First ( ) ) ;
   foreach ( var repository in ( ( DataCollection ) a ).RepositoryCollection )
-    { var addresses = ( ( AddressCollection ) GetRepositoryAddresses ( repository ) ).ObsoleteAddresses.Where ( DelegateCache.Selectors.HasAddressValue ).ToList ( ) ;
+    { var addresses = ( ( AddressCollection ) GetRepositoryAddresses ( repository ) ).Addresses.Where ( DelegateCache.Selectors.HasAddressValue ).ToList ( ) ;
       if ( addresses.Any ( ) ) SetRepositoryAddress ( repository , addresses.First ( ) ) ;
     }
   foreach ( var fact in ( ( FactSource ) b ).GetFacts ( ) )
-    { if ( ! ( ( AddressCollection ) GetFactAddresses ( fact ) ).ObsoleteAddresses.Any ( ) ) continue ;
-      SetFactAddress ( fact , ( ( AddressCollection ) GetFactAddresses ( fact ) ).ObsoleteAddresses[0] ) ;
+    { if ( ! ( ( AddressCollection ) GetFactAddresses ( fact ) ).Addresses.Any ( ) ) continue ;
+      SetFactAddress ( fact , ( ( AddressCollection ) GetFactAddresses ( fact ) ).Addresses[0] ) ;
     }
   // The legacy author is added to the author collection only when the document has one.
   if ( GetDataCollectionAuthor ( a ) == null ) return ;
   ( ( Collection<Author> ) GetAuthorCollection ( a ) ).Add ( ( Author ) GetDataCollectionAuthor ( a ) ) ;
-  ( ( AuthorCollection ) GetAuthorCollection ( a ) ).ccdv ( ( Author ) GetDataCollectionAuthor ( a ) ) ;
+  ( ( AuthorCollection ) GetAuthorCollection ( a ) ).SetAsPrimary ( ( Author ) GetDataCollectionAuthor ( a ) ) ;
 }
 }
 }

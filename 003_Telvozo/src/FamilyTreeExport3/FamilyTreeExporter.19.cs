@@ -125,7 +125,7 @@ namespace FamilyTreeExport3
             // skipped.
             if (customDate.ObsoleteIsDateRange)
             {
-                string rangeDescriptor = customDate.ObsoleteStartDateDescriptor;
+                string rangeDescriptor = customDate.ObsoleteStartDateDescriptor.ToString();
                 if (AreStringsEqual(rangeDescriptor, GetLocalizedText(274318)))
                     SetCustomDateDescriptor(date, Telvozo.MyFamilyTree.DateDescriptor.Range);
                 else if (AreStringsEqual(rangeDescriptor, GetLocalizedText(274336)))

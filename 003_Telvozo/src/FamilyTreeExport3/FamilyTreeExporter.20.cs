@@ -1,3 +1,4 @@
+using LiteDB;
 namespace FamilyTreeExport3
 {
     abstract partial class FamilyTreeExporter
@@ -303,11 +304,11 @@ namespace FamilyTreeExport3
         }
         internal static void ScalePairByRatio(object source, object target, double value)
         {
-            SyncObsoleteTags(source, target, value);
+            UpgradeToVersion89(source, target, value);
         }
         internal static void OffsetValue(object source, double value)
         {
-            ResetObsoleteDates(source, value);
+            UpgradeToVersion91(source, value);
         }
         internal static void OffsetValueByStep(object source, double value)
         {

@@ -15,6 +15,7 @@ using PackagedFileHelpers;
 using RelationshipTagging;
 using StoryText;
 using StringExtensions;
+using LiteDB;
 using GuidEncoder = AppEnvironment.GuidEncoder;
 
 namespace FamilyTreeExport3

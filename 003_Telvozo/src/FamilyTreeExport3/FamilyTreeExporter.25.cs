@@ -13,6 +13,18 @@ namespace FamilyTreeExport3
         private sealed partial class DelegateCache
         {
             internal static readonly DelegateCache Selectors = new DelegateCache();
+            internal static System.Func<PackagedFile, string> FileTextSelector;
+            internal static System.Func<Fact, CustomDate> FactCustomDateAlt;
+            internal static System.Func<Fact, CustomDate> FactCustomDateLast;
+            internal static System.Func<Citation, CustomDate> CitationCustomDateAlt;
+            internal static System.Func<Citation, CustomDate> CitationCustomDateLast;
+            internal static System.Func<Source, System.Collections.Generic.IEnumerable<CustomDate>> SourceCustomDatesAlt;
+            internal static System.Func<Source, System.Collections.Generic.IEnumerable<CustomDate>> SourceCustomDatesLast;
+            internal static System.Func<Person, bool> PersonFilterAlt;
+            internal static System.Func<Citation, bool> CitationFilter;
+            internal static System.Func<Citation, bool> CitationFilterAlt;
+            internal bool HasAmberEyeColor(Fact fact) => AreStringsEqual(GetFactTag(fact), GetText(43784)) && AreStringsEqual(GetFactDetails(fact), EyeColor.Amber.ToString());
+            internal bool MatchesAmberEyeColor(Fact fact) => AreStringsEqual(GetFactTag(fact), GetText(43824)) && AreStringsEqual(GetFactDetails(fact), EyeColor.Amber.ToString());
             internal bool
             HasAuburnHairColor
             (Fact

@@ -27,7 +27,7 @@ namespace FamilyTreeExport3
             // The list is copied before ReplaceAll, so the task collection is never read while it
             // is being replaced.
             List<Task> tasks = collection.TaskCollection.Select<Task, Task>(DelegateCache.Selectors.CopyTask).ToList();
-            Collections3.CollectionExtensions.ReplaceAll<Task>(collection.TaskCollection, tasks);
+            CollectionUtilities.CollectionExtensions.ReplaceAll<Task>(collection.TaskCollection, tasks);
         }
 
         private static void UpgradeToVersion89(object data, object factSource, double version)
@@ -79,7 +79,7 @@ namespace FamilyTreeExport3
             {
                 // Relationship2 receives the media of Relationship1 first, and each file found
                 // then gets both relationship ids as tags.
-                Collections3.CollectionExtensions.AddRange<string>(pair.Relationship2.Multimedia, pair.Relationship1.Multimedia);
+                CollectionUtilities.CollectionExtensions.AddRange<string>(pair.Relationship2.Multimedia, pair.Relationship1.Multimedia);
                 // ToList takes a copy because tags with no matching file are removed from both
                 // relationships inside the loop.
                 foreach (string tag in pair.Relationship1.Multimedia.ToList<string>())

@@ -8,6 +8,7 @@ namespace Telvozo.MyFamilyTree
 	[Serializable]
 	public enum EyeColor
 	{
+		Amber,
 		Custom,
 		Unknown,
 		NotYetKnown

@@ -23,6 +23,7 @@ namespace Telvozo.MyFamilyTree
 		/// <summary>The text read back from an encrypted file storage; not saved.</summary>
 		public string DecryptedText { get; set; }
 		public string ObsoleteRelativePath { get; set; }
+		public string ObsoleteGedcomImportStoryText { get; set; }
 
 		public bool HasStory => !string.IsNullOrEmpty(FileId) || !string.IsNullOrEmpty(ImportText) || !string.IsNullOrEmpty(Import?.Text);
 	}

@@ -54,6 +54,11 @@ namespace LiteDB {
 			public void EndBulkUpload() {
 				Database(storage)?.Commit();
 			}
+
+			// LiteDB 4 took the ids of a bulk upload ahead of it; LiteDB 5 needs no such notice,
+			// and each upload that follows writes its own file.
+			public void UploadBulk(IEnumerable<string> ids) {
+			}
 		}
 
 		private static ILiteDatabase Database(ILiteStorage<string> storage) {

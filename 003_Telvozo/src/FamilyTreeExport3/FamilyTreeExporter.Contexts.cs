@@ -1,0 +1,103 @@
+namespace FamilyTreeExport3
+{
+    using Telvozo.MyFamilyTree;
+
+    internal abstract partial class FamilyTreeExporter
+    {
+        /// <summary>
+        /// The person whose multimedia list CollectMediaFiles rebuilds, with the test that a
+        /// packaged file was tagged with the person's id.
+        /// </summary>
+        private sealed class PersonContext
+        {
+            public Person Person;
+
+            internal bool BelongsToPerson(PackagedFile file)
+            {
+                return file.Properties != null && file.Properties.ObsoleteTags.Contains(Person.Id);
+            }
+        }
+
+        /// <summary>
+        /// The new packaged file whose old property record is looked up by id.
+        /// </summary>
+        private sealed class IdPropertiesMatchContext
+        {
+            public PackagedFile chzc;
+
+            internal bool chze(IdProperties properties)
+            {
+                return properties.Id == chzc.Id;
+            }
+        }
+
+        /// <summary>
+        /// The new id of an old file, matched against the new packaged files.
+        /// </summary>
+        private sealed class PackagedFileMatchContext
+        {
+            public string chzi;
+
+            internal bool chzk(PackagedFile file)
+            {
+                return file.Id == chzi;
+            }
+        }
+
+        /// <summary>
+        /// The person whose old story file CopyStoryMedia looks for among the story folder's files.
+        /// </summary>
+        private sealed class StoryFilter
+        {
+            public Person chzx;
+
+            internal bool chzz(string file)
+            {
+                string relativePath = chzx.Story?.ObsoleteRelativePath;
+                return !string.IsNullOrWhiteSpace(relativePath)
+                    && string.Equals(System.IO.Path.GetFileName(file), System.IO.Path.GetFileName(relativePath), System.StringComparison.OrdinalIgnoreCase);
+            }
+        }
+
+        /// <summary>
+        /// The old id of a person whose story file RenumberIds renames.
+        /// </summary>
+        private sealed class NameMatcher
+        {
+            public string PersonId;
+
+            internal bool Matches(string file)
+            {
+                return string.Equals(System.IO.Path.GetFileNameWithoutExtension(file), PersonId, System.StringComparison.OrdinalIgnoreCase);
+            }
+        }
+
+        /// <summary>
+        /// The tree UpgradeLegacyData works on, with the test for a source whose old repository
+        /// id names no repository of the tree.
+        /// </summary>
+        private sealed class UpgradeState
+        {
+            public DataCollection ciat;
+
+            internal bool ciaw(Source source)
+            {
+                return !string.IsNullOrEmpty(source.ObsoleteRepository)
+                    && !System.Linq.Enumerable.Any(ciat.RepositoryCollection, repository => repository.Id == source.ObsoleteRepository);
+            }
+        }
+
+        /// <summary>
+        /// A media id of a spouse relationship, matched against the packaged files.
+        /// </summary>
+        private sealed class PackagedFileMatcher
+        {
+            public string tag;
+
+            internal bool MatchesTag(PackagedFile file)
+            {
+                return file.Id == tag;
+            }
+        }
+    }
+}
