@@ -28,15 +28,15 @@ namespace FamilyTreeExport3 {
             // Versions are matched with exact double equality, so only these listed values just
             // set the key. Any other version below 7.9 takes the upload branch.
             if (fileVersion == 7.0) {
-                DatabaseOpener.SetDatabaseKey(LoadFileContent(databaseFile), GetLocalizedText(273850), 1);
+                DatabaseOpener.SetDatabaseKey((string)LoadFileContent(databaseFile), (string)GetLocalizedText(273850), 1);
             } else if (fileVersion == 7.1 || fileVersion == 7.2 || fileVersion == 7.3
                 || fileVersion == 7.4 || fileVersion == 7.5 || fileVersion == 7.6) {
-                DatabaseOpener.SetDatabaseKey(LoadFileContent(databaseFile), GetLocalizedText(273850), 2);
+                DatabaseOpener.SetDatabaseKey((string)LoadFileContent(databaseFile), (string)GetLocalizedText(273850), 2);
             } else if (fileVersion == 7.7) {
-                DatabaseOpener.SetDatabaseKey(LoadFileContent(databaseFile), GetLocalizedText(35278), 2);
+                DatabaseOpener.SetDatabaseKey((string)LoadFileContent(databaseFile), (string)GetLocalizedText(35278), 2);
             } else {
                 // Move stories kept as loose files into the database's file storage
-                using (LiteDatabase database = DatabaseOpener.OpenLiteDatabase(LoadFileContent(databaseFile), StringTable.GetString(35278), 2)) {
+                using (LiteDatabase database = DatabaseOpener.OpenLiteDatabase((string)LoadFileContent(databaseFile), StringTable.GetString(35278), 2)) {
                     BeginStorageBulkUpload(database.FileStorage);
                     foreach (Person person in ((DataCollection)data).PeopleCollection) {
                         // The obsolete path and the GEDCOM text are read before the story is
@@ -122,7 +122,7 @@ namespace FamilyTreeExport3 {
                 }
             }
 
-            using (LiteDatabase database = DatabaseOpener.OpenLiteDatabase(LoadFileContent(databaseFile), (string)GetLocalizedText(35278), 2)) {
+            using (LiteDatabase database = DatabaseOpener.OpenLiteDatabase((string)LoadFileContent(databaseFile), (string)GetLocalizedText(35278), 2)) {
                 Dictionary<string, Story> storiesByFileId = new Dictionary<string, Story>();
                 Dictionary<string, Story> storiesByAnnotationsId = new Dictionary<string, Story>();
 

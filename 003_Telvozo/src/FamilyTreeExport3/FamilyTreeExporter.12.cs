@@ -88,7 +88,7 @@ namespace FamilyTreeExport3
             notes.AddRange(((FactSource)factSource).GetSpouseRelationships().Select(k => ((INote)k, k.ObsoleteNote)));
             // Each name's legacy note is attached to its owning person, not to the name itself,
             // because the selector pairs the person with the name's note.
-            notes.AddRange(((DataCollection)collection).PeopleCollection.SelectMany(k => k.Names, (s, k) => ((INote)s, k.ObsoleteNote)));
+            notes.AddRange(((DataCollection)collection).PeopleCollection.SelectMany(k => k.Names.Names, (s, k) => ((INote)s, k.ObsoleteNote)));
             notes.AddRange(((DataCollection)collection).PeopleCollection.Select(k => ((INote)k, k.ObsoleteNote)));
             // Blank legacy notes are skipped here, unlike the repository and data notes above,
             // which are added for every source whatever their text.

@@ -31,10 +31,10 @@ namespace FamilyTreeExport3
             // The relationship stored on the first spouse targets the second spouse, and the
             // relationship on the second targets the first.
             global::Telvozo.MyFamilyTree.SpouseRelationship
-            linkToSecond = new global::Telvozo.MyFamilyTree.SpouseRelationship((global::Telvozo.MyFamilyTree.Person)secondSpouse, status);
+            linkToSecond = new global::Telvozo.MyFamilyTree.SpouseRelationship((global::Telvozo.MyFamilyTree.Person)secondSpouse, global::Telvozo.MyFamilyTree.SpouseModifier.Current) { SpouseRelationshipStatus = status };
             global::CollectionUtilities.CollectionExtensions.AddRange(linkToSecond.Facts, facts);
             global::Telvozo.MyFamilyTree.SpouseRelationship linkToFirst =
-            new global::Telvozo.MyFamilyTree.SpouseRelationship((global::Telvozo.MyFamilyTree.Person)firstSpouse, status);
+            new global::Telvozo.MyFamilyTree.SpouseRelationship((global::Telvozo.MyFamilyTree.Person)firstSpouse, global::Telvozo.MyFamilyTree.SpouseModifier.Current) { SpouseRelationshipStatus = status };
             global::CollectionUtilities.CollectionExtensions.AddRange(linkToFirst.Facts, facts);
             ((global::Telvozo.MyFamilyTree.Person)firstSpouse).ObsoleteRelationships.Add(linkToSecond);
             ((global::Telvozo.MyFamilyTree.Person)secondSpouse).ObsoleteRelationships.Add(linkToFirst);

@@ -177,7 +177,7 @@ namespace FamilyTreeExport3
 
         internal static object GetIdentifier(object item)
         {
-            return ((IId)item).Id;
+            return ((ObjectBase)item).Id;
         }
 
         internal static void ClearStringCollection(object collection)
@@ -624,7 +624,7 @@ namespace FamilyTreeExport3
 
         internal static object ComputeStoryHash(object value)
         {
-            return ey.PathResolver.ComputeHash(value);
+            return FileHashing.PathResolver.ComputeFileHash((System.IO.Stream)value);
         }
 
         internal static void SetStoryAnnotationsHash(object story, object hash)
@@ -803,12 +803,12 @@ namespace FamilyTreeExport3
 
         internal static void SetCallNumberMediaType(object callNumber, object mediaType)
         {
-            ((CallNumber)callNumber).ObsoleteMediaType = (string)mediaType;
+            ((CallNumber)callNumber).ObsoleteMediaType = (SourceMediaType)mediaType;
         }
 
         internal static void SetSourceMediaType(object source, object mediaType)
         {
-            ((Source)source).ObsoleteMediaType = (string)mediaType;
+            ((Source)source).ObsoleteMediaType = (SourceMediaType)mediaType;
         }
 
         internal static void SetSourceRepository(object source, object repository)
@@ -967,7 +967,7 @@ namespace FamilyTreeExport3
 
         internal static object GetConfigurationProvider()
         {
-            return AppStorage.GetPrimaryStorageSubPath();
+            return AppStorage.PrimaryStorageSubPath;
         }
 
         internal static object GetPersonPrimaryName(object person)

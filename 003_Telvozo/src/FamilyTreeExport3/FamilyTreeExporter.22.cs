@@ -171,7 +171,7 @@ namespace FamilyTreeExport3 {
 				// This runs before the three passes below, so those passes see re-linked people.
 				foreach(Person person in data.PeopleCollection) {
 					foreach(Relationship relationship in person.ObsoleteRelationships) {
-						SetRelationTo(relationship, data.PeopleCollection.Find((string) GetPersonId(relationship), null));
+						relationship.RelationTo = data.PeopleCollection.Find((string) GetRelationshipPersonId(relationship), null);
 					}
 				}
 				// ToList finishes the query before any relationship is added. The loop that
@@ -205,7 +205,7 @@ namespace FamilyTreeExport3 {
 				foreach(RelationshipTriple<Person, Person, ParentRelationship> link in parentLinks) {
 					// This is the reverse of the child pass: a parent link becomes a child link on
 					// the other person, with the modifier read from the parent relationship.
-					link.Person2.ObsoleteRelationships.Add(new ChildRelationship(link.Person1, GetParentChildModifier(link.Relationship)));
+					link.Person2.ObsoleteRelationships.Add(new ChildRelationship(link.Person1, GetParentRelationshipModifier(link.Relationship)));
 				}
 			}
 			internal IEnumerable<Citation> GetCitations() {

@@ -336,7 +336,7 @@ namespace FamilyTreeExport3 {
 				}
 
 				internal Address RepositoryAddress2(Repository f) {
-					return (Address)GetRepositoryAddress(f);
+					return f.Address;
 				}
 
 				/// <summary>
@@ -355,7 +355,7 @@ namespace FamilyTreeExport3 {
 				/// runtime type, instead of passing on a null.
 				/// </summary>
 				internal CustomDate PackagedFileDate2(PackagedFile f) {
-					return ((PackagedFileProperties)GetFileProperties(f)).Date;
+					return ((PackagedFileProperties)GetPackagedProperties(f)).Date;
 				}
 
 				internal CustomDate FactDate2(Fact f) {
@@ -372,11 +372,11 @@ namespace FamilyTreeExport3 {
 				/// empty sequence.
 				/// </summary>
 				internal IEnumerable<CustomDate> SourceDates2(Source s) {
-					return s.DataEvents.Select(d => (CustomDate)GetEventDatePeriod(d));
+					return s.DataEvents.Select(d => (CustomDate)DelegateCache.GetEventDatePeriod(d));
 				}
 
 				internal CustomDate SourceEventDate(SourceDataEvent d) {
-					return (CustomDate)GetEventDatePeriod(d);
+					return (CustomDate)DelegateCache.GetEventDatePeriod(d);
 				}
 
 				/// <summary>
@@ -385,15 +385,15 @@ namespace FamilyTreeExport3 {
 				/// and the projection agree.
 				/// </summary>
 				internal bool HasSiblingLink(SiblingRelationship r) {
-					return GetRelationTo(r) != null;
+					return GetRelationshipRelationTo(r) != null;
 				}
 
 				internal Person SiblingPersonOf(SiblingRelationship r) {
-					return (Person)GetRelationTo(r);
+					return (Person)GetRelationshipRelationTo(r);
 				}
 
 				internal bool HasChildLinkAlt(ChildRelationship r) {
-					return GetRelationTo(r) != null;
+					return GetRelationshipRelationTo(r) != null;
 				}
 
 				internal Person ChildPersonOf(ChildRelationship r) {
@@ -401,11 +401,11 @@ namespace FamilyTreeExport3 {
 				}
 
 				internal bool HasSiblingLinkAlt(SiblingRelationship r) {
-					return GetRelationTo(r) != null;
+					return GetRelationshipRelationTo(r) != null;
 				}
 
 				internal Person SiblingPersonAltOf(SiblingRelationship r) {
-					return (Person)GetRelationTo(r);
+					return (Person)GetRelationshipRelationTo(r);
 				}
 
 				/// <summary>
@@ -425,15 +425,15 @@ namespace FamilyTreeExport3 {
 				/// RelationTo is set. A relationship with no linked person can still pass.
 				/// </summary>
 				internal bool HasParentLinkChain(ParentRelationship r) {
-					return IsParentChildModifierValid(GetParentChildModifier(r));
+					return IsParentChildModifierValid(GetParentRelationshipModifier(r));
 				}
 
 				internal bool HasParentLinkAlt(ParentRelationship r) {
-					return GetRelationTo(r) != null;
+					return GetRelationshipRelationTo(r) != null;
 				}
 
 				internal Person ParentPersonAltOf(ParentRelationship r) {
-					return (Person)GetRelationTo(r);
+					return (Person)GetRelationshipRelationTo(r);
 				}
 
 				/// <summary>

@@ -1795,7 +1795,7 @@ namespace FamilyTreeExport3
                 (
                 (LiteDB
                 .
-                LiteFileInfo
+                LiteFileInfo<string>
                 )
                 a
                 )
@@ -1813,7 +1813,7 @@ namespace FamilyTreeExport3
                 (
                 (LiteDB
                 .
-                LiteFileInfo
+                LiteFileInfo<string>
                 )
                 a
                 )
@@ -2834,7 +2834,7 @@ namespace FamilyTreeExport3
             {
                 return
                 AreStringsEqual
-                (i
+                (((ObjectBase)i)
                 .
                 Id
                 ,
@@ -2884,6 +2884,10 @@ namespace FamilyTreeExport3
         {
             public PersonRelationPair<Person, SpouseRelationship> Pair;
             internal static PairHolder Singleton;
+            internal bool chyg(SpouseRelationship relationship)
+            {
+                return relationship.RelationTo == Pair.p;
+            }
         }
     }
 }

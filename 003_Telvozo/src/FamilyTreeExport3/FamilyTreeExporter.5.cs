@@ -143,7 +143,7 @@ namespace FamilyTreeExport3
                     // Each address's details are rebuilt from its old parts in a fixed order, from
                     // contact name to country. Blank parts are dropped, so an address with every
                     // part blank gets an empty detail text.
-                    SetAddressDetails(address, StringExtensions.StringHelpers.JoinNonBlankValues(GetLocalizedText(20150), new string[]
+                    SetAddressDetails(address, StringExtensions.StringHelpers.JoinNonBlankValues((string)GetLocalizedText(20150), new string[]
                     {
                         address.ObsoleteContactName,
                         (string)GetAddressLine1(address),

@@ -136,5 +136,18 @@ namespace FamilyTreeExport3
                 }
             }
         }
+
+        /// <summary>
+        /// Adds one family event with the tag to the couple: the same fact goes on both sides of
+        /// the pair, with an age entry for each spouse.
+        /// </summary>
+        private static void AddTaggedFact(object pair, object first, object second, object tag)
+        {
+            Fact fact = new Fact((string)tag, FactType.Family);
+            fact.Ages.Add(new AgeAtEvent { PersonId = ((SpousePair)pair).Husband?.Id });
+            fact.Ages.Add(new AgeAtEvent { PersonId = ((SpousePair)pair).Wife?.Id });
+            ((SpouseRelationship)first).Facts.Add(fact);
+            ((SpouseRelationship)second).Facts.Add(fact);
+        }
     }
 }

@@ -72,7 +72,7 @@ namespace FamilyTreeExport3
 						using (LiteDB.LiteFileStream<string> stream = file.OpenRead())
 						{
 							// A null stream records a null hash rather than failing.
-							SetStoryHash(story, stream == null ? null : ey.PathResolver.zof(stream));
+							SetStoryHash(story, stream == null ? null : FileHashing.PathResolver.ComputeFileHash(stream));
 						}
 					}
 					else if (annotations.TryGetValue((string)GetFileId(file), out story))

@@ -99,5 +99,84 @@ namespace FamilyTreeExport3
                 return file.Id == tag;
             }
         }
+
+        /// <summary>
+        /// Keeps the relationships of one kind that point at a person.
+        /// </summary>
+        private sealed class RelationFilter<TRelationship> where TRelationship : Relationship
+        {
+            internal static readonly RelationFilter<TRelationship> Instance = new RelationFilter<TRelationship>();
+            internal static System.Func<TRelationship, bool> RelationPredicate;
+
+            internal bool HasRelationTo(TRelationship relationship)
+            {
+                return relationship.RelationTo != null;
+            }
+        }
+
+        /// <summary>
+        /// A spouse relationship, matched against the other spouse's relationships back to its owner.
+        /// </summary>
+        private sealed class SpouseFilter
+        {
+            public PersonRelationPair<Person, SpouseRelationship> Source;
+
+            internal bool MatchesSpouse(SpouseRelationship relationship)
+            {
+                return relationship.RelationTo == Source.p;
+            }
+        }
+
+        /// <summary>
+        /// A child relationship, matched against the child's parent relationships back to its owner.
+        /// </summary>
+        private sealed class ParentFilter
+        {
+            public PersonRelationPair<Person, ChildRelationship> Source;
+
+            internal bool MatchesParent(ParentRelationship relationship)
+            {
+                return relationship.RelationTo == Source.p;
+            }
+        }
+
+        /// <summary>
+        /// A parent relationship, matched against the parent's child relationships back to its owner.
+        /// </summary>
+        private sealed class ChildFilter
+        {
+            public PersonRelationPair<Person, ParentRelationship> Source;
+
+            internal bool MatchesChild(ChildRelationship relationship)
+            {
+                return relationship.RelationTo == Source.p;
+            }
+        }
+
+        /// <summary>
+        /// The spouse relationship a SpousePair is built from, with the test for the other side.
+        /// </summary>
+        private sealed class SpouseLinkBuilder
+        {
+            public PersonRelationPair<Person, SpouseRelationship> SpouseLinks;
+
+            internal bool MatchesSpouse(SpouseRelationship relationship)
+            {
+                return relationship.RelationTo == SpouseLinks.p;
+            }
+        }
+
+        /// <summary>
+        /// The child relationship a ChildPair is built from, with the test for the parent side.
+        /// </summary>
+        private sealed class ChildLinkBuilder
+        {
+            public PersonRelationPair<Person, ChildRelationship> ChildLinks;
+
+            internal bool MatchesParent(ParentRelationship relationship)
+            {
+                return relationship.RelationTo == ChildLinks.p;
+            }
+        }
     }
 }

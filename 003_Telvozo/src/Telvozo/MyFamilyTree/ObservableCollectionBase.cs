@@ -114,6 +114,16 @@ namespace Telvozo.MyFamilyTree
         }
 
         /// <summary>
+        /// Tells bindings once that the whole list changed, after changes made without update.
+        /// </summary>
+        public void Refresh()
+        {
+            OnPropertyChanged(new PropertyChangedEventArgs("Count"));
+            OnPropertyChanged(new PropertyChangedEventArgs("Item[]"));
+            OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset));
+        }
+
+        /// <summary>
         /// True when both hold the same values, whatever their order, as ObservableHashSet tells
         /// it. A null other is never the same.
         /// </summary>

@@ -47,9 +47,9 @@ namespace Telvozo.MyFamilyTree
 		// Fields of older file versions, moved into the current ones on load.
 		public string ObsoleteTaskSummary { get; set; }
 		public string ObsoleteTaskDescription { get; set; }
-		public string ObsoleteTaskStatus { get; set; }
-		public string ObsoleteTaskPriority { get; set; }
-		public string ObsoleteStartDate { get; set; }
-		public string ObsoleteCompletedDate { get; set; }
+		public TaskStatus ObsoleteTaskStatus { get; set; }
+		public TaskPriority ObsoleteTaskPriority { get; set; }
+		public DateTime? ObsoleteStartDate { get; set; }
+		public DateTime? ObsoleteCompletedDate { get; set; }
 	}
 }
