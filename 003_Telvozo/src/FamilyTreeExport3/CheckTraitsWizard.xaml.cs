@@ -62,7 +62,7 @@ namespace FamilyTreeExport3
                     .ToList();
                 foreach (Name name in removedNames)
                 {
-                    context.person.Names.Remove(name);
+                    context.person.Names.Names.Remove(name);
                 }
 
                 // Runs after removal, so only the surviving names are marked as birth names.

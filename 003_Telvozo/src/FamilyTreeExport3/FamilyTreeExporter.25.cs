@@ -23,6 +23,16 @@ namespace FamilyTreeExport3
             internal static System.Func<Person, bool> PersonFilterAlt;
             internal static System.Func<Citation, bool> CitationFilter;
             internal static System.Func<Citation, bool> CitationFilterAlt;
+            // Loose notes of files older than 12.6: a record that still holds some hands them over
+            // with itself; the others give null and are skipped.
+            internal System.ValueTuple<INote, FlatNoteCollection> PairCitationNote(Citation c) => (c, (c as IFlatNote)?.FlatNotes);
+            internal System.ValueTuple<ILastSaved, FlatNoteCollection> PairPersonNote(Person p) => (p, (p as IChanged)?.ChangedNotes);
+            internal System.ValueTuple<ILastSaved, FlatNoteCollection> PairAuthorNote(Author a) => (a, (a as IChanged)?.ChangedNotes);
+            internal System.ValueTuple<ILastSaved, FlatNoteCollection> PairSourceNote(Source s) => (s, s.FlatNotes);
+            internal System.ValueTuple<ILastSaved, FlatNoteCollection> PairRepositoryNote(Repository r) => (r, (r as IChanged)?.ChangedNotes);
+            internal System.ValueTuple<ILastSaved, FlatNoteCollection> PairFileNote(PackagedFile f) => (f, (f as IChanged)?.ChangedNotes);
+            internal System.ValueTuple<ILastSaved, FlatNoteCollection> PairSpouseLinkNote(SpouseLink l) => (l, (l as IChanged)?.ChangedNotes);
+            internal System.ValueTuple<ILastSaved, FlatNoteCollection> PairTaskNote(Task t) => (t, (t as IChanged)?.ChangedNotes);
             internal bool HasAmberEyeColor(Fact fact) => AreStringsEqual(GetFactTag(fact), GetText(43784)) && AreStringsEqual(GetFactDetails(fact), EyeColor.Amber.ToString());
             internal bool MatchesAmberEyeColor(Fact fact) => AreStringsEqual(GetFactTag(fact), GetText(43824)) && AreStringsEqual(GetFactDetails(fact), EyeColor.Amber.ToString());
             internal bool

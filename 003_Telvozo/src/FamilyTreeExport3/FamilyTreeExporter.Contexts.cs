@@ -178,5 +178,19 @@ namespace FamilyTreeExport3
                 return relationship.RelationTo == ChildLinks.p;
             }
         }
+
+        /// <summary>
+        /// The person RestoreRelationships works on, with the test that keeps the primary name
+        /// out of the names it drops.
+        /// </summary>
+        private sealed class PersonContext2
+        {
+            public Person person;
+
+            internal bool ciao(Name name)
+            {
+                return name != person.PrimaryName;
+            }
+        }
     }
 }

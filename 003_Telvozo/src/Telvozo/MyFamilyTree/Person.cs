@@ -11,7 +11,7 @@ namespace Telvozo.MyFamilyTree
 	/// it joins, each side pointing at the other through RelationTo.
 	/// </summary>
 	[Serializable]
-	public partial class Person : ObjectWithMultimediaItemBase, IPrivacy, IAssociation, INote
+	public partial class Person : ObjectWithMultimediaItemBase, IPrivacy, IAssociation, INote, ILastSaved
 	{
 		internal const string BirthTag = "BIRT";
 		internal const string DeathTag = "DEAT";

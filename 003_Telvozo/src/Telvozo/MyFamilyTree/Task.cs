@@ -8,7 +8,7 @@ namespace Telvozo.MyFamilyTree
 	/// people, source and repository it concerns.
 	/// </summary>
 	[Serializable]
-	public class Task : ObjectBaseWithNote, INote
+	public class Task : ObjectBaseWithNote, INote, ILastSaved
 	{
 		public string Title { get; set; }
 		public string Description { get; set; }
