@@ -171,7 +171,7 @@ namespace Reports
         /// The fixed date is a day count that the calendar conversion uses. It pairs with the
         /// entry's Calendar descriptor when adding years for anniversaries.
         /// </summary>
-        internal static System.Double GetCalendarFixedDate(System.Object a) { return ((ReportBuilder.CalendarEntry)a).GetFixedDate(); }
+        internal static System.Double GetCalendarFixedDate(System.Object a) { return ((ReportBuilder.CalendarEntry)a).FirstDate; }
         /// <summary>
         /// Years is a double, so fractional ages are possible. Thresholds such as under ten or over
         /// eighty compare against this value.

@@ -164,7 +164,7 @@ namespace Reports {
             public CalendarBuilder builder;
 
             internal bool IsIncluded(CalendarEntry i) {
-                return (MatchesDay(GetCalendar(i), i.asgx(), this.dayItem.dit().day));
+                return (MatchesDay(GetCalendar(i), i.FirstDate, this.dayItem.dit().day));
             }
 
             internal System.Object[] BuildRow(CalendarEntry i) {

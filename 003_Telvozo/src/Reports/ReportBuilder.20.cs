@@ -200,8 +200,8 @@ namespace Reports
             internal ReportRow CreateFactCitationRow(PersonFactPair<Person, Fact> a, Citation c)
             {
                 ReportRow row = new ReportRow() { Item = c };
-                row.ashp(a.p);
-                row.ashr(a.p);
+                row.BornAt = a.p;
+                row.DiedAt = a.p;
                 row.Type = Resources.Type_Fact;
                 return row;
             }
@@ -234,9 +234,9 @@ namespace Reports
                 // For an association citation, the association, its fact and the fact's person are
                 // attached in that order before the type is set.
                 ReportRow row = new ReportRow() { Item = c };
-                row.ashp(a.w);
-                row.ashr(a.dbs().f);
-                row.asht(a.dbs().p);
+                row.BornAt = a.w;
+                row.DiedAt = a.dbs().f;
+                row.MarriedAt = a.dbs().p;
                 row.Type = Resources.Type_Association;
                 return row;
             }
@@ -259,8 +259,8 @@ namespace Reports
             internal ReportRow CreateNameCitationRow(PersonNamePair2<Person, Name> a, Citation c)
             {
                 ReportRow row = new ReportRow() { Item = c };
-                row.ashp(a.nm);
-                row.ashr(a.p);
+                row.BornAt = a.nm;
+                row.DiedAt = a.p;
                 row.Type = Resources.Type_Name;
                 return row;
             }
@@ -278,7 +278,7 @@ namespace Reports
                 // This row alone sets its item through SetItem rather than an initializer. Its
                 // type text comes from GetRelationshipTypeText.
                 SetItem(row, c);
-                row.ashp(r);
+                row.BornAt = r;
                 row.Type = (string)GetRelationshipTypeText();
                 return row;
             }
@@ -301,8 +301,8 @@ namespace Reports
             internal ReportRow CreatePersonAssociationCitationRow(PersonAssociationPair<Person, Association> a, Citation c)
             {
                 ReportRow row = new ReportRow() { Item = c };
-                row.ashp(a.a);
-                row.ashr(a.p);
+                row.BornAt = a.a;
+                row.DiedAt = a.p;
                 row.Type = Resources.Type_Association;
                 return row;
             }
