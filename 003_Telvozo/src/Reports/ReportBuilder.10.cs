@@ -257,12 +257,12 @@ namespace Reports
 
             if (isDiagnostic)
             {
-                return NameFormatter.FormattedName(GetPersonPrimaryName(person), option, false, isPossessive, "");
+                return NameFormatter.FormattedName((Name)GetPersonPrimaryName(person), option, false, isPossessive, "");
             }
 
             if (IsRestricted(person))
             {
-                return NameFormatter.FormattedName(GetPersonPrimaryName(person), option, false, isPossessive, "");
+                return NameFormatter.FormattedName((Name)GetPersonPrimaryName(person), option, false, isPossessive, "");
             }
 
             // A person counts as private when the record is marked private or when its primary
@@ -276,10 +276,10 @@ namespace Reports
             // in every other branch that flag is false.
             if (IsPersonLiving(person) && IsHidden())
             {
-                return NameFormatter.FormattedName(GetPersonPrimaryName(person), option, true, isPossessive, "");
+                return NameFormatter.FormattedName((Name)GetPersonPrimaryName(person), option, true, isPossessive, "");
             }
 
-            return NameFormatter.FormattedName(GetPersonPrimaryName(person), option, false, isPossessive, "");
+            return NameFormatter.FormattedName((Name)GetPersonPrimaryName(person), option, false, isPossessive, "");
         }
 
         /// <summary>
@@ -289,7 +289,7 @@ namespace Reports
         {
             if (PersonVisibility.PrivacyFilter.ShouldHideName(person))
             {
-                return NameFormatter.FormattedName(GetPersonPrimaryName(person), option, false, false, "");
+                return NameFormatter.FormattedName((Name)GetPersonPrimaryName(person), option, false, false, "");
             }
 
             if ((IsPersonPrivate(person) || IsPrivacyPrivate(GetNamePrivacy(((Person)person).PrimaryName))) && IsPrivacyEnabled())
@@ -299,7 +299,7 @@ namespace Reports
 
             if (IsPersonLiving(person) && IsHidden())
             {
-                return NameFormatter.FormattedName(GetPersonPrimaryName(person), option, true, false, "");
+                return NameFormatter.FormattedName((Name)GetPersonPrimaryName(person), option, true, false, "");
             }
 
             return NameFormatter.FormattedName(((Person)person).PrimaryName, option, false, false, "");

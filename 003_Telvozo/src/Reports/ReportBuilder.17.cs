@@ -391,6 +391,7 @@ namespace Reports
         internal static System.Boolean ShowBirthdayCalendarBirthdays(System.Object a) { return ((Telvozo.MyFamilyTree.Properties.Settings)a).Reports_BirthdayCalendarShowBirthdays; }
         internal static System.Boolean ShowBirthdayCalendarMarriages(System.Object a) { return ((Telvozo.MyFamilyTree.Properties.Settings)a).Reports_BirthdayCalendarShowMarriages; }
         internal static System.Boolean PersonHasFamilyCrest(System.Object a) { return ((Telvozo.MyFamilyTree.Person)a).HasFamilyCrest; }
+        internal static System.Object GetFamilyCrest(System.Object a) { return ((Telvozo.MyFamilyTree.Person)a).FamilyCrest; }
         internal static System.Object GetYearsSinceEventResource() { return Telvozo.MyFamilyTreeLocalization.Properties.Resources.Reports_YearsSinceEvent; }
         internal static System.Object GetCalendarTag(System.Object a) { return ((ReportBuilder.CalendarEntry)a).Tag; }
         /// <summary>

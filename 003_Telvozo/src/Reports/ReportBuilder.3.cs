@@ -46,7 +46,7 @@ namespace Reports {
 					if (index == 0) {
 						section.Add(RelationshipPhrases.FormatParentOfSentence(parent, child));
 					} else if (index < GetPersonCount(loopPeople)) {
-						AddChildElement(section, ComparePeople(parent, child));
+						AddChildElement(section, RelationshipPhrases.FormatRelationSentence(parent, child));
 					}
 					// The second-last index is the last step. Here the sentence from the final
 					// person back to the first person closes the loop, so a list of A, B, C also

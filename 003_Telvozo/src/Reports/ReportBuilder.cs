@@ -78,7 +78,7 @@ internal partial class ReportBuilder
 		AppendPeopleSection(xelement);
 		AppendMatchingPeople(xelement);
 		AppendLivingPeople(xelement);
-		ReleaseObject(xelement);
+		WriteAncestralLoops(xelement);
 		return xelement;
 	}
 
