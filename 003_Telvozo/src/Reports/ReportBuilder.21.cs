@@ -353,7 +353,7 @@ namespace Reports
             /// InvalidCastException.
             /// </summary>
             internal static void AddObject(object a, object b) {
-                ((ReportBuilder.ReportRow)a).AddItem((Telvozo.MyFamilyTree.ObjectBase)b);
+                ((ReportBuilder.ReportRow)a).BornAt = (Telvozo.MyFamilyTree.ObjectBase)b;
             }
 
             internal static bool CheckState(object a) {

@@ -102,7 +102,7 @@ internal partial class ReportBuilder {
         if (color == null) {
             return null;
         }
-        return (string)CompareStrings(color, StringTable.GetString(147590), GetReportText(19700), StringComparison.Ordinal);
+        return (string)FileHelpers.ReplaceTextCompare(color, StringTable.GetString(147590), GetReportText(19700), StringComparison.Ordinal);
     }
 
     /// <summary>
@@ -124,7 +124,7 @@ internal partial class ReportBuilder {
             // folder under secondary storage before any copy, since several targets are combined
             // with it.
             if (!IsReportEnabled(reportContext)) {
-                ((WebReportViewModel)reportContext).ReportSubtitle = FileHelpers.GetUniqueFullPath(AppStorage.GetSecondaryStoragePath(), NewGuid().ToString(), false);
+                ((WebReportViewModel)reportContext).ReportSubtitle = FileHelpers.GetUniqueFullPath(AppStorage.SecondaryStoragePath, NewGuid().ToString(), false);
                 InsertAt(GetReportText(51296), 220, Path.Combine((string)GetReportId(reportContext), (string)GetReportText(147600)));
                 ImageHelper.ExportImage(StringTable.GetString(51330), 220, CombinePath(GetReportId(reportContext), StringTable.GetString(147634)));
                 ImageHelper.ExportImage(GetReportText(51368), 220, CombinePath(GetReportId(reportContext), GetReportText(147672)));

@@ -91,7 +91,7 @@ namespace Reports
 				return CreateElement(StringTable.GetString(18108), Resources.Reports_NoData, false, Array.Empty<ReportAttribute>());
 			}
 
-			List<SpouseEntry<SpouseLink, string, string, Person, Role?>> rows = ((Person)viewModel.SelectedPerson).SpouseRelationships
+			List<SpouseEntry<SpouseLink, string, string, Person, Role?>> rows = Telvozo.FamilyTreeQueries.RelationshipQueries.GetSpouseRelationships(viewModel.SelectedPerson)
 				.SelectMany<SpouseLink, SpouseEntry<SpouseLink, string, string, Person, Role?>>(DelegateCache.SortKeySelectors.SelectSpouseAssociationRows)
 				.ToList();
 
@@ -187,7 +187,7 @@ namespace Reports
 			closure.Parent = this;
 			closure.OwnerPerson = person;
 
-			return closure.OwnerPerson.SpouseRelationships
+			return Telvozo.FamilyTreeQueries.RelationshipQueries.GetSpouseRelationships(closure.OwnerPerson)
 				.SelectMany<SpouseLink, SpouseRoleEntry<SpouseLink, Person, Role, string>>(closure.SelectSpouseParticipants);
 		}
 
