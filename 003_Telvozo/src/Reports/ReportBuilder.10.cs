@@ -102,7 +102,7 @@ namespace Reports
                 {
                     string dateText = DateFormatting2.FormatDateFields(0, 0, group.Key.Item2, group.Key.Item1, false, false, false, DateFormatting2.GetCurrentCalendarDescriptor(), true);
 
-                    XElement heading = CreateElement(StringTable.cwao(18108), "", false, (ReportAttribute)arjo);
+                    XElement heading = CreateElement(StringTable.cwao(18108), "", false, (ReportAttribute)SlotKey12);
                     heading.Add(separator);
 
                     heading.Add(CreateElement(StringTable.cwao(17728), dateText, false));

@@ -116,7 +116,7 @@ internal partial class ReportBuilder {
             // Stored first because every helper below, including the cleanup in the catch block,
             // reads the context from this field rather than from the parameter.
             reportContext = viewModel;
-            if (!IsReportFlagSet(reportContext)) {
+            if (!((WebReportViewModel)reportContext).HasReportSubject()) {
                 return false;
             }
             SetCalendarDescriptor(reportContext, GetCalendarDescriptor(GetSettings()));

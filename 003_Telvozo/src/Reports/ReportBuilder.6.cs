@@ -187,7 +187,7 @@ namespace Reports
                 content = CreateElement(GetReportText(18108), Resources.Reports_NoData, false, Array.Empty<ReportAttribute>());
             }
 
-            XElement closing = (XElement)GetEmptyName();
+            XElement closing = BuildPrintFooter();
             // Empty reports get no closing element. The null entry passed to AddChildren stands in
             // for it.
             if (IsReportEmpty(reportContext))
@@ -197,7 +197,7 @@ namespace Reports
 
             // Child order is fixed: header, then the GetNullText item, then content, then closing.
             // Header and closing may be null here.
-            AddChildren(body, new object[] { header, GetNullText(), content, closing });
+            AddChildren(body, new object[] { header, BuildHeaderElement(), content, closing });
             AddChildElement(page, body);
             return page;
         }
@@ -233,7 +233,7 @@ namespace Reports
             {
                 // The creation date is a Julian-day value, formatted with the report context's
                 // calendar descriptor.
-                double now = GetTimeValue();
+                double now = CalendarConversion2.CalendarConverter.GetCurrentJulianDay();
                 XElement dateElement = CreateElement(GetReportText(18108), DateFormatting2.FormatJulianDay(new double?(now), GetCalendarDescriptorOf(reportContext), false, false, false), false, new ReportAttribute[] { (ReportAttribute)TimestampStyle });
                 AddChildElement(header, dateElement);
             }

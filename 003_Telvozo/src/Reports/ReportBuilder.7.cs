@@ -222,7 +222,7 @@ namespace Reports {
             var document = CreateElement(GetReportText(33052), "", false, Array.Empty<ReportAttribute>());
             var title = CreateElement(GetReportText(33064), ((WebReportViewModel)reportContext).ReportTitle, false,
                                       Array.Empty<ReportAttribute>());
-            var info = CreateElement(GetReportText(33040), null, true, (ReportAttribute)arjd);
+            var info = CreateElement(GetReportText(33040), null, true, (ReportAttribute)SlotKey01);
             var markup = string.Join(string.Empty, BuildHeaderMarkup(), BuildStyleSheet(), BuildSizeStyles());
             var head = CreateElement(Localization3.StringTable.cwao(148766), markup, false,
                                      Array.Empty<ReportAttribute>());

@@ -91,7 +91,7 @@ namespace Reports
                 ? person.DeathDateAndPlace : string.Empty;
             // format the rows
 
-            XElement main_xml = CreateElement(GetReportText(9844), "", false, new ReportAttribute[] { (ReportAttribute)arje });
+            XElement main_xml = CreateElement(GetReportText(9844), "", false, new ReportAttribute[] { (ReportAttribute)SlotKey02 });
 
             // name
             XElement name_row = CreateElement(GetReportText(19916), "", false, Array.Empty<ReportAttribute>());
