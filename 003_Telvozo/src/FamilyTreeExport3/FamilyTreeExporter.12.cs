@@ -20,7 +20,7 @@ namespace FamilyTreeExport3
             // Fact, citation and source dates are reset before any other migration step.
             foreach (CustomDate date in ((FactSource)factSource).GetFacts().Select(g => g.Date)
                 .Concat(((FactSource)factSource).GetCitations().Select(g => g.Date))
-                .Concat(((DataCollection)collection).SourceCollection.SelectMany(g => new[] { g.Date, g.PublishDate })))
+                .Concat(((DataCollection)collection).SourceCollection.SelectMany(g => g.Dates)))
                 ResetNodeState(date);
             foreach (Person person in ((DataCollection)collection).PeopleCollection)
             {
@@ -88,7 +88,7 @@ namespace FamilyTreeExport3
             notes.AddRange(((FactSource)factSource).GetSpouseRelationships().Select(k => ((INote)k, k.ObsoleteNote)));
             // Each name's legacy note is attached to its owning person, not to the name itself,
             // because the selector pairs the person with the name's note.
-            notes.AddRange(((DataCollection)collection).PeopleCollection.SelectMany(k => k.Names, (s, k) => ((INote)s, k.ObsoleteNote)));
+            notes.AddRange(((DataCollection)collection).PeopleCollection.SelectMany(k => k.Names.Names, (s, k) => ((INote)s, k.ObsoleteNote)));
             notes.AddRange(((DataCollection)collection).PeopleCollection.Select(k => ((INote)k, k.ObsoleteNote)));
             // Blank legacy notes are skipped here, unlike the repository and data notes above,
             // which are added for every source whatever their text.

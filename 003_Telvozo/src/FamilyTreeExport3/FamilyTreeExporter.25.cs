@@ -13,6 +13,28 @@ namespace FamilyTreeExport3
         private sealed partial class DelegateCache
         {
             internal static readonly DelegateCache Selectors = new DelegateCache();
+            internal static System.Func<PackagedFile, string> FileTextSelector;
+            internal static System.Func<Fact, CustomDate> FactCustomDateAlt;
+            internal static System.Func<Fact, CustomDate> FactCustomDateLast;
+            internal static System.Func<Citation, CustomDate> CitationCustomDateAlt;
+            internal static System.Func<Citation, CustomDate> CitationCustomDateLast;
+            internal static System.Func<Source, System.Collections.Generic.IEnumerable<CustomDate>> SourceCustomDatesAlt;
+            internal static System.Func<Source, System.Collections.Generic.IEnumerable<CustomDate>> SourceCustomDatesLast;
+            internal static System.Func<Person, bool> PersonFilterAlt;
+            internal static System.Func<Citation, bool> CitationFilter;
+            internal static System.Func<Citation, bool> CitationFilterAlt;
+            // Loose notes of files older than 12.6: a record that still holds some hands them over
+            // with itself; the others give null and are skipped.
+            internal System.ValueTuple<INote, FlatNoteCollection> PairCitationNote(Citation c) => (c, (c as IFlatNote)?.FlatNotes);
+            internal System.ValueTuple<ILastSaved, FlatNoteCollection> PairPersonNote(Person p) => (p, (p as IChanged)?.ChangedNotes);
+            internal System.ValueTuple<ILastSaved, FlatNoteCollection> PairAuthorNote(Author a) => (a, (a as IChanged)?.ChangedNotes);
+            internal System.ValueTuple<ILastSaved, FlatNoteCollection> PairSourceNote(Source s) => (s, s.FlatNotes);
+            internal System.ValueTuple<ILastSaved, FlatNoteCollection> PairRepositoryNote(Repository r) => (r, (r as IChanged)?.ChangedNotes);
+            internal System.ValueTuple<ILastSaved, FlatNoteCollection> PairFileNote(PackagedFile f) => (f, (f as IChanged)?.ChangedNotes);
+            internal System.ValueTuple<ILastSaved, FlatNoteCollection> PairSpouseLinkNote(SpouseLink l) => (l, (l as IChanged)?.ChangedNotes);
+            internal System.ValueTuple<ILastSaved, FlatNoteCollection> PairTaskNote(Task t) => (t, (t as IChanged)?.ChangedNotes);
+            internal bool HasAmberEyeColor(Fact fact) => AreStringsEqual(GetFactTag(fact), GetText(43784)) && AreStringsEqual(GetFactDetails(fact), EyeColor.Amber.ToString());
+            internal bool MatchesAmberEyeColor(Fact fact) => AreStringsEqual(GetFactTag(fact), GetText(43824)) && AreStringsEqual(GetFactDetails(fact), EyeColor.Amber.ToString());
             internal bool
             HasAuburnHairColor
             (Fact
@@ -1783,7 +1805,7 @@ namespace FamilyTreeExport3
                 (
                 (LiteDB
                 .
-                LiteFileInfo
+                LiteFileInfo<string>
                 )
                 a
                 )
@@ -1801,7 +1823,7 @@ namespace FamilyTreeExport3
                 (
                 (LiteDB
                 .
-                LiteFileInfo
+                LiteFileInfo<string>
                 )
                 a
                 )
@@ -2822,7 +2844,7 @@ namespace FamilyTreeExport3
             {
                 return
                 AreStringsEqual
-                (i
+                (((ObjectBase)i)
                 .
                 Id
                 ,
@@ -2872,6 +2894,10 @@ namespace FamilyTreeExport3
         {
             public PersonRelationPair<Person, SpouseRelationship> Pair;
             internal static PairHolder Singleton;
+            internal bool chyg(SpouseRelationship relationship)
+            {
+                return relationship.RelationTo == Pair.p;
+            }
         }
     }
 }

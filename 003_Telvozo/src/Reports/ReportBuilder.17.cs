@@ -171,7 +171,7 @@ namespace Reports
         /// The fixed date is a day count that the calendar conversion uses. It pairs with the
         /// entry's Calendar descriptor when adding years for anniversaries.
         /// </summary>
-        internal static System.Double GetCalendarFixedDate(System.Object a) { return ((ReportBuilder.CalendarEntry)a).GetFixedDate(); }
+        internal static System.Double GetCalendarFixedDate(System.Object a) { return ((ReportBuilder.CalendarEntry)a).FirstDate; }
         /// <summary>
         /// Years is a double, so fractional ages are possible. Thresholds such as under ten or over
         /// eighty compare against this value.
@@ -391,6 +391,7 @@ namespace Reports
         internal static System.Boolean ShowBirthdayCalendarBirthdays(System.Object a) { return ((Telvozo.MyFamilyTree.Properties.Settings)a).Reports_BirthdayCalendarShowBirthdays; }
         internal static System.Boolean ShowBirthdayCalendarMarriages(System.Object a) { return ((Telvozo.MyFamilyTree.Properties.Settings)a).Reports_BirthdayCalendarShowMarriages; }
         internal static System.Boolean PersonHasFamilyCrest(System.Object a) { return ((Telvozo.MyFamilyTree.Person)a).HasFamilyCrest; }
+        internal static System.Object GetFamilyCrest(System.Object a) { return ((Telvozo.MyFamilyTree.Person)a).FamilyCrest; }
         internal static System.Object GetYearsSinceEventResource() { return Telvozo.MyFamilyTreeLocalization.Properties.Resources.Reports_YearsSinceEvent; }
         internal static System.Object GetCalendarTag(System.Object a) { return ((ReportBuilder.CalendarEntry)a).Tag; }
         /// <summary>
