@@ -227,8 +227,8 @@ namespace FamilyTreeExport
         {
             if (definitions.TryGetValue(GetCurrentRecord().Tag ?? string.Empty, out definition))
             {
-                if ((level + definition.GetMinLevel()) <= GetCurrentRecord().Level
-                    && (level + definition.GetMaxLevel()) >= GetCurrentRecord().Level)
+                if ((level + definition.MinCount) <= GetCurrentRecord().Level
+                    && (level + definition.MaxCount) >= GetCurrentRecord().Level)
                     return true;
             }
 
@@ -261,7 +261,7 @@ namespace FamilyTreeExport
                 if (IsLevelAtOrBelow(level))
                     return;
 
-                var headerTags = TagTables.GetHeaderTags();
+                var headerTags = TagTables.EntryKindTags;
 
                 // Only a multiline-absolute header tag within range sets the transmission time.
                 // Every other line must advance the cursor, or the loop would never end.
@@ -296,7 +296,7 @@ namespace FamilyTreeExport
 
                 // Tags that are unknown or out of range are skipped by advancing, so the loop
                 // keeps making progress.
-                if (!IsInRangeForCurrentLevel(TagTables.GetEncodingTags(), level, out var definition))
+                if (!IsInRangeForCurrentLevel(TagTables.CharacterEncodingTags, level, out var definition))
                 {
                     AdvanceCursor();
                     continue;

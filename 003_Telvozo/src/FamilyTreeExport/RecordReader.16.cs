@@ -29,7 +29,7 @@ namespace FamilyTreeExport
 				{
 					return;
 				}
-				Dictionary<string, TagTables.TagDefinition<TagTables.ItemCode>> dictionary = TagTables.akft();
+				Dictionary<string, TagTables.TagDefinition<TagTables.ItemCode>> dictionary = TagTables.ItemCodeTags;
 				if (!IsInRangeForCurrentLevel(dictionary, level, out var value))
 				{
 					// Unlike the other readers, an unrecognised tag here is handed to ReadRecords
@@ -60,7 +60,7 @@ namespace FamilyTreeExport
 				{
 					return;
 				}
-				Dictionary<string, TagTables.TagDefinition<TagTables.FieldKind>> dictionary = TagTables.akfp();
+				Dictionary<string, TagTables.TagDefinition<TagTables.FieldKind>> dictionary = TagTables.FieldKindTags;
 				if (!IsInRangeForCurrentLevel(dictionary, level, out var value))
 				{
 					AdvanceCursor();
@@ -108,7 +108,7 @@ namespace FamilyTreeExport
 				{
 					return;
 				}
-				Dictionary<string, TagTables.TagDefinition<TagTables.ContactKind>> dictionary = TagTables.akfr();
+				Dictionary<string, TagTables.TagDefinition<TagTables.ContactKind>> dictionary = TagTables.ContactKindTags;
 				if (!IsInRangeForCurrentLevel(dictionary, level, out var value))
 				{
 					AdvanceCursor();
@@ -164,7 +164,7 @@ namespace FamilyTreeExport
 				{
 					return;
 				}
-				Dictionary<string, TagTables.TagDefinition<TagTables.TagKind>> dictionary = TagTables.akfq();
+				Dictionary<string, TagTables.TagDefinition<TagTables.TagKind>> dictionary = TagTables.TagKindTags;
 				if (!IsInRangeForCurrentLevel(dictionary, level, out var value))
 				{
 					AdvanceCursor();
@@ -202,7 +202,7 @@ namespace FamilyTreeExport
 					// whether the block ends by level or by running out of lines.
 					break;
 				}
-				Dictionary<string, TagTables.TagDefinition<TagTables.NoteCategory>> dictionary = TagTables.akgp();
+				Dictionary<string, TagTables.TagDefinition<TagTables.NoteCategory>> dictionary = TagTables.NoteCategoryTags;
 				if (!IsInRangeForCurrentLevel(dictionary, level, out var value))
 				{
 					AdvanceCursor();
@@ -238,7 +238,7 @@ namespace FamilyTreeExport
 				{
 					break;
 				}
-				Dictionary<string, TagTables.TagDefinition<TagTables.NoteKind2>> dictionary = TagTables.akgo();
+				Dictionary<string, TagTables.TagDefinition<TagTables.NoteKind2>> dictionary = TagTables.NoteKind2Tags;
 				if (!IsInRangeForCurrentLevel(dictionary, level, out var value))
 				{
 					AdvanceCursor();
@@ -285,7 +285,7 @@ namespace FamilyTreeExport
 				{
 					break;
 				}
-				Dictionary<string, TagTables.TagDefinition<TagTables.DetailKind>> dictionary = TagTables.akfn();
+				Dictionary<string, TagTables.TagDefinition<TagTables.DetailKind>> dictionary = TagTables.DetailKindTags;
 				if (!IsInRangeForCurrentLevel(dictionary, level, out var value))
 				{
 					AdvanceCursor();

@@ -28,7 +28,7 @@ namespace FamilyTreeExport
                 TagTables.TagDefinition<TagTables.MediaKind> tag;
                 // Tags outside the media table for this level are read as generic records, so they
                 // are consumed rather than left in the stream.
-                if (!IsInRangeForCurrentLevel(TagTables.GetMediaTags(), level, out tag))
+                if (!IsInRangeForCurrentLevel(TagTables.MediaKindTags, level, out tag))
                 {
                     ReadRecords();
                     continue;
@@ -68,7 +68,7 @@ namespace FamilyTreeExport
                 if (IsLevelAtOrBelow(level))
                     return;
                 TagTables.TagDefinition<TagTables.RecordKind2> tag;
-                if (!IsInRangeForCurrentLevel(TagTables.GetRecordTags(), level, out tag))
+                if (!IsInRangeForCurrentLevel(TagTables.RecordKind2Tags, level, out tag))
                 {
                     ReadRecords();
                     continue;
@@ -137,7 +137,7 @@ namespace FamilyTreeExport
                 if (IsLevelAtOrBelow(level))
                     break;
                 TagTables.TagDefinition<TagTables.NameKind> tag;
-                if (!IsInRangeForCurrentLevel(TagTables.GetNameTags(), level, out tag))
+                if (!IsInRangeForCurrentLevel(TagTables.NameKindTags, level, out tag))
                 {
                     // Unknown tags here are skipped with a cursor advance, not read as records as
                     // in the other readers.
@@ -318,7 +318,7 @@ namespace FamilyTreeExport
                 if (IsLevelAtOrBelow(level))
                     break;
                 TagTables.TagDefinition<TagTables.NameKind> tag;
-                if (!IsInRangeForCurrentLevel(TagTables.GetNameTags(), level, out tag))
+                if (!IsInRangeForCurrentLevel(TagTables.NameKindTags, level, out tag))
                 {
                     AdvanceCursor();
                     continue;

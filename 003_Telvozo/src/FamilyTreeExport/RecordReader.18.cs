@@ -28,7 +28,7 @@ namespace FamilyTreeExport
                     break;
                 }
                 TagTables.TagDefinition<TagTables.HaplogroupField> tag;
-                if (!IsInRangeForCurrentLevel(TagTables.GetHaplogroupTags(), level, out tag))
+                if (!IsInRangeForCurrentLevel(TagTables.HaplogroupFieldTags, level, out tag))
                 {
                     // Lines whose tag is not in range for this level are handed to ReadRecords
                     // instead of being skipped, so nested unknown structures are consumed as a
@@ -81,7 +81,7 @@ namespace FamilyTreeExport
                     break;
                 }
                 TagTables.TagDefinition<TagTables.StrField> tag;
-                if (!IsInRangeForCurrentLevel(TagTables.GetStrTags(), level, out tag))
+                if (!IsInRangeForCurrentLevel(TagTables.StrFieldTags, level, out tag))
                 {
                     AdvanceCursor();
                     continue;
@@ -118,7 +118,7 @@ namespace FamilyTreeExport
                     break;
                 }
                 TagTables.TagDefinition<TagTables.SnpField> tag;
-                if (!IsInRangeForCurrentLevel(TagTables.GetSnpTags(), level, out tag))
+                if (!IsInRangeForCurrentLevel(TagTables.SnpFieldTags, level, out tag))
                 {
                     AdvanceCursor();
                     continue;
@@ -161,7 +161,7 @@ namespace FamilyTreeExport
                     break;
                 }
                 TagTables.TagDefinition<TagTables.FeatureField> tag;
-                if (!IsInRangeForCurrentLevel(TagTables.GetFeatureTags(), level, out tag))
+                if (!IsInRangeForCurrentLevel(TagTables.FeatureFieldTags, level, out tag))
                 {
                     ReadRecords();
                     continue;
@@ -216,7 +216,7 @@ namespace FamilyTreeExport
                     break;
                 }
                 TagTables.TagDefinition<TagTables.SnpBlockField> tag;
-                if (!IsInRangeForCurrentLevel(TagTables.GetSnpBlockTags(), level, out tag))
+                if (!IsInRangeForCurrentLevel(TagTables.SnpBlockFieldTags, level, out tag))
                 {
                     AdvanceCursor();
                     continue;
@@ -248,7 +248,7 @@ namespace FamilyTreeExport
                     break;
                 }
                 TagTables.TagDefinition<TagTables.FeatureBlockField> tag;
-                if (!IsInRangeForCurrentLevel(TagTables.GetFeatureBlockTags(), level, out tag))
+                if (!IsInRangeForCurrentLevel(TagTables.FeatureBlockFieldTags, level, out tag))
                 {
                     AdvanceCursor();
                     continue;
@@ -302,7 +302,7 @@ namespace FamilyTreeExport
                     break;
                 }
                 TagTables.TagDefinition<TagTables.StrBlockField> tag;
-                if (!IsInRangeForCurrentLevel(TagTables.GetStrBlockTags(), level, out tag))
+                if (!IsInRangeForCurrentLevel(TagTables.StrBlockFieldTags, level, out tag))
                 {
                     AdvanceCursor();
                     continue;

@@ -25,7 +25,7 @@ namespace FamilyTreeExport
 					break;
 				}
 				TagDefinition<SnpField2> tag;
-				if (!IsInRangeForCurrentLevel<SnpField2>(TagTables.akhc(), level, out tag))
+				if (!IsInRangeForCurrentLevel<SnpField2>(TagTables.SnpField2Tags, level, out tag))
 				{
 					AdvanceCursor();
 					continue;
@@ -62,7 +62,7 @@ namespace FamilyTreeExport
 					return;
 				}
 				TagDefinition<EntryKind2> tag;
-				if (!IsInRangeForCurrentLevel<EntryKind2>(TagTables.akgb(), level, out tag))
+				if (!IsInRangeForCurrentLevel<EntryKind2>(TagTables.EntryKind2Tags, level, out tag))
 				{
 					ReadRecords();
 					continue;
@@ -102,7 +102,7 @@ namespace FamilyTreeExport
 					break;
 				}
 				TagDefinition<EventKind> tag;
-				if (!IsInRangeForCurrentLevel<EventKind>(TagTables.akfv(), level, out tag))
+				if (!IsInRangeForCurrentLevel<EventKind>(TagTables.EventKindTags, level, out tag))
 				{
 					AdvanceCursor();
 					continue;
@@ -143,7 +143,7 @@ namespace FamilyTreeExport
 					break;
 				}
 				TagDefinition<CitationKind> tag;
-				if (!IsInRangeForCurrentLevel<CitationKind>(TagTables.akgc(), level, out tag))
+				if (!IsInRangeForCurrentLevel<CitationKind>(TagTables.CitationKindTags, level, out tag))
 				{
 					ReadRecords();
 					continue;
@@ -183,7 +183,7 @@ namespace FamilyTreeExport
 					break;
 				}
 				TagDefinition<SourceKind> tag;
-				if (!IsInRangeForCurrentLevel<SourceKind>(TagTables.akgt(), level, out tag))
+				if (!IsInRangeForCurrentLevel<SourceKind>(TagTables.SourceKindTags, level, out tag))
 				{
 					AdvanceCursor();
 					continue;
@@ -215,7 +215,7 @@ namespace FamilyTreeExport
 					break;
 				}
 				TagDefinition<AssociationKind> tag;
-				if (!IsInRangeForCurrentLevel<AssociationKind>(TagTables.akgr(), level, out tag))
+				if (!IsInRangeForCurrentLevel<AssociationKind>(TagTables.AssociationKindTags, level, out tag))
 				{
 					AdvanceCursor();
 					continue;
@@ -254,7 +254,7 @@ namespace FamilyTreeExport
 					return;
 				}
 				TagDefinition<NoteKind> tag;
-				if (!IsInRangeForCurrentLevel<NoteKind>(TagTables.akgj(), level, out tag))
+				if (!IsInRangeForCurrentLevel<NoteKind>(TagTables.NoteKindTags, level, out tag))
 				{
 					AdvanceCursor();
 					continue;
@@ -300,7 +300,7 @@ namespace FamilyTreeExport
 				TagDefinition<LabelKind> tag;
 				// Only a type line inside the range for this level sets the label; if several
 				// appear, the last one wins.
-				if (IsInRangeForCurrentLevel<LabelKind>(TagTables.akfj(), level, out tag) && tag.Kind == LabelKind.Type)
+				if (IsInRangeForCurrentLevel<LabelKind>(TagTables.LabelKindTags, level, out tag) && tag.Kind == LabelKind.Type)
 				{
 					label = (string)ReadValue3();
 				}

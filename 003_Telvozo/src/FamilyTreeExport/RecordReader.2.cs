@@ -40,7 +40,7 @@ namespace FamilyTreeExport
 				TagTables.TagDefinition<IndividualTag> definition;
 				// Tags that do not belong to the individual table at this depth are consumed whole
 				// by ReadRecords, so their sub-lines are not read as tags of the individual.
-				if (!IsInRangeForCurrentLevel<IndividualTag>(TagTables.GetIndividualTags(), level, out definition))
+				if (!IsInRangeForCurrentLevel<IndividualTag>(TagTables.IndividualTags, level, out definition))
 				{
 					ReadRecords();
 					continue;
@@ -268,7 +268,7 @@ namespace FamilyTreeExport
 				TagTables.TagDefinition<SourceTag> definition;
 				// Unknown source tags are skipped with ReadRecords, but tags that are known and
 				// unhandled fall to the default case and only advance the cursor.
-				if (!IsInRangeForCurrentLevel<SourceTag>(TagTables.GetSourceTags(), level, out definition))
+				if (!IsInRangeForCurrentLevel<SourceTag>(TagTables.SourceTags, level, out definition))
 				{
 					ReadRecords();
 					continue;

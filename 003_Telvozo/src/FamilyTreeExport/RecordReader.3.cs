@@ -29,7 +29,7 @@ namespace FamilyTreeExport
                 {
                     break;
                 }
-                Dictionary<string, TagTables.TagDefinition<TagTables.RecordTag>> tags = TagTables.GetRecordTags();
+                Dictionary<string, TagTables.TagDefinition<TagTables.RecordTag>> tags = TagTables.RecordTags;
                 TagTables.TagDefinition<TagTables.RecordTag> definition;
                 // Tags missing from the table, or not valid at this depth, are skipped along with
                 // their content instead of failing the import.
@@ -162,7 +162,7 @@ namespace FamilyTreeExport
                 {
                     break;
                 }
-                Dictionary<string, TagTables.TagDefinition<TagTables.FamilyTag>> tags = TagTables.GetFamilyTags();
+                Dictionary<string, TagTables.TagDefinition<TagTables.FamilyTag>> tags = TagTables.FamilyTags;
                 TagTables.TagDefinition<TagTables.FamilyTag> definition;
                 if (!IsInRangeForCurrentLevel(tags, startLevel, out definition))
                 {

@@ -29,7 +29,7 @@ namespace FamilyTreeExport
 
                 TagTables.TagDefinition<TagTables.NoteField> definition;
                 // Tags that are not valid note fields at this level are skipped.
-                if (!IsInRangeForCurrentLevel(TagTables.GetNoteFields(), startLevel, out definition))
+                if (!IsInRangeForCurrentLevel(TagTables.NoteFieldTags, startLevel, out definition))
                 {
                     AdvanceCursor();
                     continue;
@@ -76,7 +76,7 @@ namespace FamilyTreeExport
 
                 TagTables.TagDefinition<TagTables.IncidentField> definition;
                 // Tags that are not incident fields at this depth are passed over.
-                if (!IsInRangeForCurrentLevel(TagTables.GetIncidentFields(), startLevel, out definition))
+                if (!IsInRangeForCurrentLevel(TagTables.IncidentFieldTags, startLevel, out definition))
                 {
                     AdvanceCursor();
                     continue;
@@ -201,7 +201,7 @@ namespace FamilyTreeExport
                 }
 
                 TagTables.TagDefinition<TagTables.ContactField2> definition;
-                if (!IsInRangeForCurrentLevel(TagTables.GetContactFields(), startLevel, out definition))
+                if (!IsInRangeForCurrentLevel(TagTables.ContactField2Tags, startLevel, out definition))
                 {
                     AdvanceCursor();
                     continue;
@@ -243,7 +243,7 @@ namespace FamilyTreeExport
                 }
 
                 TagTables.TagDefinition<TagTables.RecordField> definition;
-                if (!IsInRangeForCurrentLevel(TagTables.GetRecordFields(), startLevel, out definition))
+                if (!IsInRangeForCurrentLevel(TagTables.RecordFieldTags, startLevel, out definition))
                 {
                     AdvanceCursor();
                     continue;

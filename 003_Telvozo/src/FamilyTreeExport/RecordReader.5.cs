@@ -34,7 +34,7 @@ namespace FamilyTreeExport
                     break;
                 // Tags outside the note table for this level are skipped rather than failing the
                 // import.
-                if (!IsInRangeForCurrentLevel<TagTables.RecordTag2>(TagTables.GetNoteTags(), level, out var definition))
+                if (!IsInRangeForCurrentLevel<TagTables.RecordTag2>(TagTables.RecordTag2Tags, level, out var definition))
                 {
                     AdvanceCursor();
                     continue;
@@ -104,7 +104,7 @@ namespace FamilyTreeExport
                 // citation set, inline ones only text, note, media, quality and page.
                 if (hasAttribs)
                 {
-                    if (!IsInRangeForCurrentLevel<TagTables.CitationKind2>(TagTables.GetCitationTags(), level, out var citationTag))
+                    if (!IsInRangeForCurrentLevel<TagTables.CitationKind2>(TagTables.CitationKind2Tags, level, out var citationTag))
                     {
                         // Unknown tags under a linked citation are read through as a subtree,
                         // while unknown tags under an inline one are only stepped over.
@@ -157,7 +157,7 @@ namespace FamilyTreeExport
                 }
                 else
                 {
-                    if (!IsInRangeForCurrentLevel<TagTables.DetailKind2>(TagTables.GetCitationDetailTags(), level, out var detailTag))
+                    if (!IsInRangeForCurrentLevel<TagTables.DetailKind2>(TagTables.DetailKind2Tags, level, out var detailTag))
                     {
                         AdvanceCursor();
                         continue;
@@ -209,7 +209,7 @@ namespace FamilyTreeExport
                 FlushItem();
                 if (IsLevelAtOrBelow(level))
                     break;
-                if (!IsInRangeForCurrentLevel<TagTables.TagKind2>(TagTables.GetLinkTags(), level, out var definition))
+                if (!IsInRangeForCurrentLevel<TagTables.TagKind2>(TagTables.TagKind2Tags, level, out var definition))
                 {
                     AdvanceCursor();
                     continue;

@@ -53,7 +53,7 @@ namespace FamilyTreeExport
         TagTables.TagDefinition<TagTables.EventTag> definition;
         // Tags not valid for this level are skipped whole through ReadRecords, so their nested
         // lines cannot be mistaken for event fields.
-        if(!IsInRangeForCurrentLevel<TagTables.EventTag>(TagTables.GetEventTags(), level, out definition)) {
+        if(!IsInRangeForCurrentLevel<TagTables.EventTag>(TagTables.EventTags, level, out definition)) {
           ReadRecords();
           continue;
         }
@@ -280,7 +280,7 @@ namespace FamilyTreeExport
         if(IsLevelAtOrBelow(level))
           break;
         TagTables.TagDefinition<TagTables.NameTag> definition;
-        if(!IsInRangeForCurrentLevel<TagTables.NameTag>(TagTables.GetNameTags(), level, out definition)) {
+        if(!IsInRangeForCurrentLevel<TagTables.NameTag>(TagTables.NameTags, level, out definition)) {
           ReadRecords();
           continue;
         }

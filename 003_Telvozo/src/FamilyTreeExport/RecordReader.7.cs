@@ -30,7 +30,7 @@ namespace FamilyTreeExport
 				{
 					break;
 				}
-				Dictionary<string, TagTables.TagDefinition<TagTables.Edge>> dictionary = TagTables.GetEdgeTags();
+				Dictionary<string, TagTables.TagDefinition<TagTables.Edge>> dictionary = TagTables.EdgeTags;
 				byte? level2 = level;
 				TagTables.TagDefinition<TagTables.Edge> value;
 				if (!IsInRangeForCurrentLevel(dictionary, level2.HasValue ? ((int)level2.GetValueOrDefault()) : ((int?)null), out value))
@@ -94,7 +94,7 @@ namespace FamilyTreeExport
 				{
 					break;
 				}
-				Dictionary<string, TagTables.TagDefinition<TagTables.RoleKind>> dictionary = TagTables.GetRoleTags();
+				Dictionary<string, TagTables.TagDefinition<TagTables.RoleKind>> dictionary = TagTables.RoleKindTags;
 				byte? level2 = level;
 				TagTables.TagDefinition<TagTables.RoleKind> value;
 				if (!IsInRangeForCurrentLevel(dictionary, level2.HasValue ? ((int)level2.GetValueOrDefault()) : ((int?)null), out value))
@@ -171,7 +171,7 @@ namespace FamilyTreeExport
 				{
 					break;
 				}
-				Dictionary<string, TagTables.TagDefinition<TagTables.AddressPart>> dictionary = TagTables.GetAddressTags();
+				Dictionary<string, TagTables.TagDefinition<TagTables.AddressPart>> dictionary = TagTables.AddressPartTags;
 				byte? level2 = level;
 				TagTables.TagDefinition<TagTables.AddressPart> value;
 				if (!IsInRangeForCurrentLevel(dictionary, level2.HasValue ? ((int)level2.GetValueOrDefault()) : ((int?)null), out value))
@@ -234,7 +234,7 @@ namespace FamilyTreeExport
 				{
 					break;
 				}
-				Dictionary<string, TagTables.TagDefinition<TagTables.ContentKind>> dictionary = TagTables.GetContentTags();
+				Dictionary<string, TagTables.TagDefinition<TagTables.ContentKind>> dictionary = TagTables.ContentKindTags;
 				byte? level2 = level;
 				TagTables.TagDefinition<TagTables.ContentKind> value;
 				if (IsInRangeForCurrentLevel(dictionary, level2.HasValue ? ((int)level2.GetValueOrDefault()) : ((int?)null), out value))
@@ -281,7 +281,7 @@ namespace FamilyTreeExport
 				{
 					break;
 				}
-				Dictionary<string, TagTables.TagDefinition<TagTables.EventDetail>> dictionary = TagTables.GetEventDetailTags();
+				Dictionary<string, TagTables.TagDefinition<TagTables.EventDetail>> dictionary = TagTables.EventDetailTags;
 				byte? level2 = level;
 				TagTables.TagDefinition<TagTables.EventDetail> value;
 				if (!IsInRangeForCurrentLevel(dictionary, level2.HasValue ? ((int)level2.GetValueOrDefault()) : ((int?)null), out value))
@@ -323,7 +323,7 @@ namespace FamilyTreeExport
 				{
 					break;
 				}
-				Dictionary<string, TagTables.TagDefinition<TagTables.DateKind>> dictionary = TagTables.GetDateTags();
+				Dictionary<string, TagTables.TagDefinition<TagTables.DateKind>> dictionary = TagTables.DateKindTags;
 				byte? level2 = level;
 				TagTables.TagDefinition<TagTables.DateKind> value;
 				if (!IsInRangeForCurrentLevel(dictionary, level2.HasValue ? ((int)level2.GetValueOrDefault()) : ((int?)null), out value))
@@ -360,7 +360,7 @@ namespace FamilyTreeExport
 				{
 					break;
 				}
-				Dictionary<string, TagTables.TagDefinition<TagTables.PlaceKind>> dictionary = TagTables.GetPlaceTags();
+				Dictionary<string, TagTables.TagDefinition<TagTables.PlaceKind>> dictionary = TagTables.PlaceKindTags;
 				byte? level2 = level;
 				TagTables.TagDefinition<TagTables.PlaceKind> value;
 				if (!IsInRangeForCurrentLevel(dictionary, level2.HasValue ? ((int)level2.GetValueOrDefault()) : ((int?)null), out value))

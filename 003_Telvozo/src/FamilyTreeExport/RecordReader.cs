@@ -105,7 +105,7 @@ namespace FamilyTreeExport
 				TagTables.TagDefinition<TagTables.RecordKind> definition;
 				// Only level-0 tags are matched here. Anything unrecognised is skipped, and the
 				// next item is read so the loop keeps moving forward.
-				if (!IsInRangeForCurrentLevel<TagTables.RecordKind>(TagTables.GetRecordTags(), new int?(0), out definition))
+				if (!IsInRangeForCurrentLevel<TagTables.RecordKind>(TagTables.RecordKindTags, new int?(0), out definition))
 				{
 					AdvanceCursor();
 					FlushItem();
@@ -177,7 +177,7 @@ namespace FamilyTreeExport
 				TagTables.TagDefinition<TagTables.HeaderTag> definition;
 				// An unrecognised header tag has its records read and skipped, then the loop takes
 				// the next line.
-				if (!IsInRangeForCurrentLevel<TagTables.HeaderTag>(TagTables.GetHeaderTags(), level, out definition))
+				if (!IsInRangeForCurrentLevel<TagTables.HeaderTag>(TagTables.HeaderTags, level, out definition))
 				{
 					GedcomImporter<SpacedTextParser>.ReadRecords();
 					continue;

@@ -39,7 +39,7 @@ namespace FamilyTreeExport
                 TagTables.TagDefinition<TagTables.ReferenceField> definition;
                 // Tags not valid at this depth are stepped over, so unknown or misplaced lines
                 // never abort the record.
-                if (!IsInRangeForCurrentLevel(TagTables.GetReferenceTags(), level, out definition))
+                if (!IsInRangeForCurrentLevel(TagTables.ReferenceFieldTags, level, out definition))
                 {
                     AdvanceCursor();
                     continue;
@@ -185,7 +185,7 @@ namespace FamilyTreeExport
                 TagTables.TagDefinition<TagTables.ContactField> definition;
                 // Contact tags outside the valid range for this depth are skipped one line at a
                 // time.
-                if (!IsInRangeForCurrentLevel(TagTables.GetContactTags(), level, out definition))
+                if (!IsInRangeForCurrentLevel(TagTables.ContactFieldTags, level, out definition))
                 {
                     AdvanceCursor();
                     continue;
@@ -267,7 +267,7 @@ namespace FamilyTreeExport
                 }
 
                 TagTables.TagDefinition<TagTables.EntityField> definition;
-                if (!IsInRangeForCurrentLevel(TagTables.GetEntityTags(), level, out definition))
+                if (!IsInRangeForCurrentLevel(TagTables.EntityFieldTags, level, out definition))
                 {
                     AdvanceCursor();
                     continue;
