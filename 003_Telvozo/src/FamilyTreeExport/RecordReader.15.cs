@@ -16,7 +16,7 @@ namespace FamilyTreeExport
     {
         public RecordReader()
         {
-            InitializeRuntime();
+            ResetCaches();
         }
 
         #region Data - Event
@@ -212,7 +212,7 @@ namespace FamilyTreeExport
             SearchPaths = null;
             dataCollection = null;
 
-            InitializeBase();
+            ResetImportState();
         }
 
         #region Verify records exist

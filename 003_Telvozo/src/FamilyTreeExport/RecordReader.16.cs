@@ -70,10 +70,10 @@ namespace FamilyTreeExport
 				switch (value.Kind)
 				{
 					case TagTables.FieldKind.Corporation:
-						ApplyFormatDefaults();
+						ApplyContactDetails();
 						break;
 					case TagTables.FieldKind.Data:
-						ApplyFormatOptions();
+						ApplyTagEntries();
 						break;
 					case TagTables.FieldKind.Version:
 						SetSourceInfoVersion(GetSourceReference(currentContext), GedcomImporter<SpacedTextParser>.ReadSimpleValue());
@@ -174,7 +174,7 @@ namespace FamilyTreeExport
 				switch (value.Kind)
 				{
 					case TagTables.TagKind.Date:
-						WriteValue(GetSourceInfoDate(GetSourceReference(currentContext)));
+						WriteEventDetails(GetSourceInfoDate(GetSourceReference(currentContext)));
 						break;
 					case TagTables.TagKind.Copyright:
 						SetSourceInfoCopyright(GetSourceReference(currentContext), ReadValue3());

@@ -254,7 +254,7 @@ namespace FamilyTreeExport
 					}
 					else
 					{
-						WriteValue(((ChangeRecord)record).GetChangeTime());
+						WriteEventDetails(((ChangeRecord)record).GetChangeTime());
 					}
 				}
 				else

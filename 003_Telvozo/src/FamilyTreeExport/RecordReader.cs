@@ -59,10 +59,10 @@ namespace FamilyTreeExport
 			{
 				// The cache is reset before the database opens, so a failed open still starts from
 				// empty lookups.
-				ResetCache();
+				ResetCaches();
 				// If the database cannot be opened, the method returns false before the search
 				// paths or the data collection are set.
-				if (!OpenDatabase(a, b, d, DatabaseFileType.GedcomUnknown))
+				if (!ImportFile((string)a, (System.Text.Encoding)b, d, DatabaseFileType.GedcomUnknown))
 				{
 					return false;
 				}
@@ -70,9 +70,9 @@ namespace FamilyTreeExport
 				// can run at a time.
 				SearchPaths = PackagedFileUtil.GetDirectoryCandidates(a, false);
 				dataCollection = c;
-				FlushPending();
-				CloseWriter();
-				EndDocument();
+				ProcessRecords();
+				ExportTree();
+				WriteLog();
 				return true;
 			}
 			catch (Exception ex)
@@ -92,8 +92,8 @@ namespace FamilyTreeExport
 		{
 			// The spacing setting goes to both the current record and the line parser, so lines
 			// joined by concatenation follow the same rule either way.
-			SetFixConcatenationSpacing(GedcomImporter<SpacedTextParser>.GetCurrentRecord(), ReadFixConcatenationSpacing());
-			GedcomImporter<SpacedTextParser>.GetLineParser().FixConcatenationSpacing = ReadFixConcatenationSpacing();
+			GedcomImporter<SpacedTextParser>.GetCurrentRecord().FixConcatenationSpacing = Config.FormatOptions.FixConcatenationSpacing;
+			GedcomImporter<SpacedTextParser>.GetLineParser().FixConcatenationSpacing = Config.FormatOptions.FixConcatenationSpacing;
 			// This reads the first line before the loop, so the loop always starts on a record.
 			if (HasPendingItems())
 			{
@@ -114,16 +114,16 @@ namespace FamilyTreeExport
 				switch (definition.Kind)
 				{
 				case TagTables.RecordKind.Header:
-					ResetFactState();
+					ProcessHeader();
 					break;
 				// The trailer ends the walk even if items remain after it.
 				case TagTables.RecordKind.Trailer:
 					return;
 				case TagTables.RecordKind.Individual:
-					ResetPersonState();
+					ReadIndividuals();
 					break;
 				case TagTables.RecordKind.Source:
-					ResetNameState();
+					ReadSources();
 					break;
 				case TagTables.RecordKind.Repository:
 					BuildContacts();
@@ -132,13 +132,13 @@ namespace FamilyTreeExport
 					LoadFamilies();
 					break;
 				case TagTables.RecordKind.Multimedia:
-					ResetSourceState();
+					BuildReferences();
 					break;
 				case TagTables.RecordKind.Submitter:
-					ResetEventState();
+					BuildEntities();
 					break;
 				case TagTables.RecordKind.Submission:
-					ResetPlaceState();
+					ReadNotes();
 					break;
 				case TagTables.RecordKind.Family:
 					LoadIndividuals();
@@ -147,7 +147,7 @@ namespace FamilyTreeExport
 					ReadIncidents();
 					break;
 				case TagTables.RecordKind.SharedNote:
-					ResetNoteState();
+					ReadDates();
 					break;
 				// A known record kind with no handler is passed over by reading the next record.
 				default:
@@ -191,7 +191,7 @@ namespace FamilyTreeExport
 					SetDestination(currentContext, ReadNextValue());
 					break;
 				case TagTables.HeaderTag.Date:
-					WriteValue(GetHeaderDate(currentContext));
+					WriteEventDetails(GetHeaderDate(currentContext));
 					break;
 				case TagTables.HeaderTag.Submitter:
 					SetHeaderFirstValue(currentContext, ReadTitle());
@@ -209,13 +209,13 @@ namespace FamilyTreeExport
 					ParseCharacterEncoding();
 					break;
 				case TagTables.HeaderTag.CharacterSet:
-					ResetSubmitter();
+					ProcessCodeEntries();
 					break;
 				case TagTables.HeaderTag.Language:
 					SetLanguage(currentContext, ReadValue3());
 					break;
 				case TagTables.HeaderTag.Schema:
-					ResetHeader();
+					ReadDates();
 					break;
 				case TagTables.HeaderTag.Note:
 					((Gedcom5.Header2)currentContext).Notes.Add((string)ReadCurrentValue());
@@ -224,7 +224,7 @@ namespace FamilyTreeExport
 					((Gedcom5.Header2)currentContext).Title = (string)ReadNextValue();
 					break;
 				case TagTables.HeaderTag.Statistics:
-					ResetIndividual();
+					ReadCategories();
 					break;
 				case TagTables.HeaderTag.PlaceForm:
 					((Gedcom5.Header2)currentContext).SetPlaceForm((string)ReadTitle());
