@@ -571,7 +571,7 @@ namespace FamilyTreeExport
 			bool isStructured;
 			var date_Fix = DateParser.ParseRange(item, out isStructured);
 			if (!isStructured)
-				ReportInvalidDate(GetDateTicks(item), GetDateText(item));
+				ReportInvalidDate(((OpenGedcom.Date)item).GetSerialDay(), ((OpenGedcom.Date)item).GetDateText());
 			return date_Fix;
 		}
 
@@ -591,7 +591,7 @@ namespace FamilyTreeExport
 					break;
 
 				default:
-					ReportInvalidDatePeriod(GetDateTicks(item), GetDateText(item));
+					ReportInvalidDatePeriod(((OpenGedcom.Date)item).GetSerialDay(), ((OpenGedcom.Date)item).GetDateText());
 					return new CustomDate();
 			}
 			return date_Fix;

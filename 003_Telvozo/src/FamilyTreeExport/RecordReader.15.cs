@@ -266,7 +266,7 @@ namespace FamilyTreeExport
                 // Only a multiline-absolute header tag within range sets the transmission time.
                 // Every other line must advance the cursor, or the loop would never end.
                 if (IsInRangeForCurrentLevel(headerTags, level, out var definition)
-                    && definition.GetKind() == TagTables.EntryKind.MultilineAbsolute)
+                    && definition.Kind == TagTables.EntryKind.MultilineAbsolute)
                     ((Gedcom5.Header2)currentContext).SetTransmissionTime((string)ReadValue3());
                 else
                     AdvanceCursor();
@@ -302,7 +302,7 @@ namespace FamilyTreeExport
                     continue;
                 }
 
-                switch (definition.GetKind())
+                switch (definition.Kind)
                 {
                     case TagTables.CharacterEncoding.Metadata_Gedcom:
                         ((Gedcom5.Header2)currentContext).GedcomVersion = (string)ReadNextValue();

@@ -118,7 +118,7 @@ namespace FamilyTreeExport
 				switch (value.Kind)
 				{
 					case TagTables.ContactKind.Address:
-						WriteEnd(GetSourceInfoAddress(GetSourceReference(currentContext)));
+						WriteAddress(GetSourceInfoAddress(GetSourceReference(currentContext)));
 						break;
 					case TagTables.ContactKind.Phone:
 						{
@@ -295,7 +295,7 @@ namespace FamilyTreeExport
 				switch (value.Kind)
 				{
 					case TagTables.DetailKind.Address:
-						WriteEnd(address);
+						WriteAddress(address);
 						break;
 					case TagTables.DetailKind.Phone:
 						{

@@ -272,10 +272,10 @@ namespace FamilyTreeExport
 					ResetOrdinanceState(((EventDetail)eventDetail).Date);
 					break;
 				case NoteKind.Value:
-					SetDateValue(GetDateRecordDate(eventDetail), ReadValue3());
+					SetDateValue(((EventDetail)eventDetail).Date, ReadValue3());
 					break;
 				case NoteKind.Time:
-					((Date)GetDateRecordDate(eventDetail)).Time = ReadSimpleValue();
+					((Date)((EventDetail)eventDetail).Date).Time = ReadSimpleValue();
 					break;
 				default:
 					AdvanceCursor();

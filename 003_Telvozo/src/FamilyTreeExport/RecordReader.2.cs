@@ -22,7 +22,7 @@ namespace FamilyTreeExport
 			var individual = new Gedcom5.Individual();
 			// The key is taken before any tags are read, so a record with no lines still ends up
 			// in familyRecords under its own key.
-			SetId(individual, GetUniqueKeyOrDefault<Gedcom5.Individual>(familyRecords));
+			individual.Id = GetUniqueKeyOrDefault<Gedcom5.Individual>(familyRecords);
 
 			// The loop ends at the end of input, at a top-level line, or at a line no deeper than
 			// the record header, so a malformed nesting cannot pull the next record's lines into
@@ -58,28 +58,28 @@ namespace FamilyTreeExport
 						individual.IsPrivate = CanContinue();
 						break;
 					case IndividualTag.ReadOnly:
-						SetIsReadOnly(individual, CanContinue());
+						individual.IsReadOnly = CanContinue();
 						break;
 					case IndividualTag.Name:
-						WriteTagValue(individual, false);
+						ReadPersonNames(individual, false);
 						break;
 					case IndividualTag.Sex:
-						WriteCustomTag(individual);
+						ReadCitations(individual);
 						break;
 					case IndividualTag.Event:
 					case IndividualTag.Attribute:
-						individual.Facts.Add((Gedcom5.Event)CreateNode(false, definition.Tag, GetNodeValue(definition)));
+						individual.Facts.Add((Gedcom5.Event)CreateNode(false, definition.Tag, definition.Description));
 						break;
 					// A death line marks the person as not living, whatever an earlier Living or
 					// Alive line set. IsLiving is last-write-wins across Death, Living, Alive and
 					// Deceased.
 					case IndividualTag.Death:
 						individual.IsLiving = false;
-						individual.Facts.Add((Gedcom5.Event)CreateNode(false, GetNodeTag(definition), definition.GetEventName()));
+						individual.Facts.Add((Gedcom5.Event)CreateNode(false, definition.Tag, definition.Description));
 						break;
 					case IndividualTag.Baptism:
 					case IndividualTag.Endowment:
-						individual.GetOrdinances().Add(ReadNameRecord(false, GetNodeTag(definition)));
+						individual.GetOrdinances().Add(ReadNameRecord(false, definition.Tag));
 						break;
 					case IndividualTag.ChildFamily:
 						individual.GetFamilyLinks().Add(BuildStatusNoteBundle());
@@ -97,10 +97,10 @@ namespace FamilyTreeExport
 							ReadRecords();
 						break;
 					case IndividualTag.Multimedia:
-						individual.Multimedia.Add((string)CreateEmptyNode());
+						individual.Multimedia.Add((string)SerializeRecord());
 						break;
 					case IndividualTag.Change:
-						WriteFinal(individual);
+						ParseDateParts(individual);
 						break;
 					case IndividualTag.Note:
 						individual.Notes.Add((Gedcom5.Note)CreateRecord());
@@ -110,7 +110,7 @@ namespace FamilyTreeExport
 						break;
 					case IndividualTag.Address:
 						var address = new Gedcom5.Address();
-						WriteEnd(address);
+						WriteAddress(address);
 						individual.GetAddresses().Add(address);
 						break;
 					case IndividualTag.Phone:
@@ -141,7 +141,7 @@ namespace FamilyTreeExport
 						if (GetCurrentRecord().GetIsEnabled())
 							individual.GetNicknames().Add((string)GetHierarchyName(GetCurrentRecord()));
 						else
-							WriteTagValue(individual, true);
+							ReadPersonNames(individual, true);
 						break;
 					case IndividualTag.Media:
 						individual.GetObjectLinks().Add((Gedcom5.ObjectLink)ConvertToRecord(Localization3.StringTable.GetString(43326)));
@@ -174,7 +174,7 @@ namespace FamilyTreeExport
 							ReadRecords();
 						break;
 					case IndividualTag.FamilyCrest:
-						SetFamilyCrest(individual, ReadCurrentName());
+						individual.FamilyCrest = ReadCurrentName();
 						break;
 					case IndividualTag.HairColor:
 						WriteRecord(GetHairColor(individual));
@@ -201,28 +201,28 @@ namespace FamilyTreeExport
 						SetIsEndOfTree(individual, CanContinue());
 						break;
 					case IndividualTag.FlagOne:
-						SetFlagOne(individual, CanContinue());
+						individual.Flag1 = CanContinue();
 						break;
 					case IndividualTag.FlagTwo:
 						individual.Flag2 = ReadPrivacyFlag();
 						break;
 					case IndividualTag.FlagThree:
-						SetFlagThree(individual, CanContinue());
+						individual.Flag3 = CanContinue();
 						break;
 					case IndividualTag.FlagFour:
 						individual.Flag4 = ReadPrivacyFlag();
 						break;
 					case IndividualTag.FlagFive:
-						SetFlagFive(individual, ReadPrivacyFlag());
+						individual.Flag5 = ReadPrivacyFlag();
 						break;
 					case IndividualTag.FlagSix:
 						individual.Flag6 = CanContinue();
 						break;
 					case IndividualTag.FlagSeven:
-						SetFlagSeven(individual, ReadPrivacyFlag());
+						individual.Flag7 = ReadPrivacyFlag();
 						break;
 					case IndividualTag.FlagEight:
-						SetFlagEight(individual, CanContinue());
+						individual.Flag8 = CanContinue();
 						break;
 					case IndividualTag.FlagNine:
 						individual.Flag9 = CanContinue();
@@ -314,7 +314,7 @@ namespace FamilyTreeExport
 						source.Notes.Add((Gedcom5.Note)CreateRecord());
 						break;
 					case SourceTag.Multimedia:
-						source.Multimedia.Add((string)CreateEmptyNode());
+						source.Multimedia.Add((string)SerializeRecord());
 						break;
 					case SourceTag.Data:
 						RefreshCitations(source.Data);

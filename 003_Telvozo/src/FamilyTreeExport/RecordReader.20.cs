@@ -173,7 +173,7 @@ internal partial class RecordReader : Core.GedcomImporter<Core.Contexts.SpacedTe
 
 	internal static object GetWrapperValue(object item)
 	{
-		return ((Graph.TagTables.TagDefinition<Graph.TagTables.RecordTag>)item).akiv();
+		return ((Graph.TagTables.TagDefinition<Graph.TagTables.RecordTag>)item).Description;
 	}
 
 	internal static object CreateFlaggedItem(bool flag, object item)
@@ -353,7 +353,7 @@ internal partial class RecordReader : Core.GedcomImporter<Core.Contexts.SpacedTe
 
 	internal static void SetDateValue(object item, object value)
 	{
-		((Gedcom2.Gedcom5.Date)item).pze((string)value);
+		((Gedcom2.Gedcom5.Date)item).SetPhrase((string)value);
 	}
 
 	internal static void SetFactPlace(object item, object value)
@@ -758,7 +758,7 @@ internal partial class RecordReader : Core.GedcomImporter<Core.Contexts.SpacedTe
 
 	internal static void SetEventDateValue(object item, object value)
 	{
-		((Gedcom2.Gedcom5.Date)item).pzg((string)value);
+		((Gedcom2.Gedcom5.Date)item).SetZone((string)value);
 	}
 
 	internal static object FormatWithProvider(object provider, object format, object arg)
@@ -897,12 +897,12 @@ internal partial class RecordReader : Core.GedcomImporter<Core.Contexts.SpacedTe
 
 	internal static void SetDateTicks(object item, long value)
 	{
-		((Gedcom2.Gedcom5.Date)item).pzi(value);
+		((Gedcom2.Gedcom5.Date)item).SetSerialDay(value);
 	}
 
 	internal static void SetDateText(object item, object value)
 	{
-		((Gedcom2.Gedcom5.Date)item).pyy((string)value);
+		((Gedcom2.Gedcom5.Date)item).SetDateText((string)value);
 	}
 
 	internal static void SetPlaceDescription(object item, object value)
@@ -922,12 +922,12 @@ internal partial class RecordReader : Core.GedcomImporter<Core.Contexts.SpacedTe
 
 	internal static void SetPlaceName(object item, object value)
 	{
-		((Gedcom2.Gedcom5.Place)item).pvi((string)value);
+		((Gedcom2.Gedcom5.Place)item).SetForm((string)value);
 	}
 
 	internal static void ClearPlaceCache(object item)
 	{
-		WritePlaceRecord(item);
+		((Gedcom2.Gedcom5.Place)item).Phonetic = (string)ReadValue3();
 	}
 
 	internal static void SetAssetPath(object item, object value)

@@ -79,7 +79,7 @@ namespace FamilyTreeExport
                         value.Notes.Add((Note)CreateRecord());
                         break;
                     case TagTables.RecordTag.Multimedia:
-                        value.Multimedia.Add((string)CreateEmptyNode());
+                        value.Multimedia.Add((string)SerializeRecord());
                         break;
                     case TagTables.RecordTag.RecordNumber:
                         value.GetObjectLinks().Add((ObjectLink)ConvertToRecord(StringTable.GetString(43326)));
@@ -119,7 +119,7 @@ namespace FamilyTreeExport
                         // The address is filled by WriteEnd before it is added, so the list never
                         // holds a half-read entry.
                         Address address = new Address();
-                        WriteEnd(address);
+                        WriteAddress(address);
                         value.GetAddresses().Add(address);
                         break;
                     }

@@ -290,7 +290,7 @@ namespace FamilyTreeExport
                         record.Place = (string)ReadNextValue();
                         break;
                     case TagTables.RecordField.Date:
-                        record.Date.Parse((string)ReadValue3());
+                        record.Date.SetDateText((string)ReadValue3());
                         break;
                     case TagTables.RecordField.Custom:
                     {

@@ -100,12 +100,12 @@ namespace FamilyTreeExport
           break;
         }
         case TagTables.EventTag.Multimedia: {
-          string media = (string) CreateEmptyNode();
+          string media = (string) SerializeRecord();
           result.Multimedia.Add(media);
           break;
         }
         case TagTables.EventTag.Address: {
-          WriteEnd(result.Address);
+          WriteAddress(result.Address);
           break;
         }
         case TagTables.EventTag.Phone: {

@@ -375,7 +375,7 @@ namespace FamilyTreeExport
 				case TagTables.PlaceKind.Map:
 					break;
 				case TagTables.PlaceKind.Romanized:
-					WriteNameRecord(place);
+					((Gedcom2.Gedcom5.Place)place).SetRomanized((string)ReadValue3());
 					break;
 				case TagTables.PlaceKind.Phonetic:
 					ClearPlaceCache(place);

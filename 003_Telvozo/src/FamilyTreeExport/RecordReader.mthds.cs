@@ -285,7 +285,7 @@ namespace FamilyTreeExport
                             break;
                         }
                     case TagTables.EntityField.Address:
-                        WriteEnd(GetAgentAddress(submitter));
+                        WriteAddress(GetAgentAddress(submitter));
                         break;
                     case TagTables.EntityField.Phone:
                         submitter.GetPhones().Add((string)ReadNextValue());
@@ -302,7 +302,7 @@ namespace FamilyTreeExport
                     case TagTables.EntityField.Multimedia:
                         // Each multimedia line adds one entry, so repeated lines give repeated
                         // entries in order.
-                        submitter.Multimedia.Add((string)CreateEmptyNode());
+                        submitter.Multimedia.Add((string)SerializeRecord());
                         break;
                     case TagTables.EntityField.Language:
                         submitter.Languages.Add((string)ReadValue3());
