@@ -1170,7 +1170,9 @@ namespace Contacts
         /// </summary>
         internal static bool RemoveNote(object notes, object note)
         {
-            return ((NoteCollection)notes).Remove((Note)note);
+            bool found = ((NoteCollection)notes).Notes.Contains((Note)note);
+            ((NoteCollection)notes).Remove((Note)note);
+            return found;
         }
 
         internal static object GetIndividualXref(object individual)

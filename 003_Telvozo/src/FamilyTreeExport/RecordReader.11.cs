@@ -20,7 +20,7 @@ namespace FamilyTreeExport
         /// Gedcom.Individual, because the cast throws for any other type.
         /// </summary>
         private static Person MapPerson( object n ) {
-            var individual = (Gedcom.Individual)n;
+            var individual = (Gedcom2.Gedcom5.Individual)n;
             var person = (Person)CreatePersonWithNoName();
             var facts = (Collection<Fact>)GetPersonFacts( person );
             // Facts are cleared first. The person created here may come with default facts, and
@@ -206,27 +206,27 @@ namespace FamilyTreeExport
         /// call numbers, media, notes, ids and extensions.
         /// </summary>
         private static Source MapSource( object n ) {
-            var gedcomSource = (Gedcom.Source2)n;
+            var gedcomSource = (Gedcom2.Gedcom5.Source2)n;
             var source = new Source();
             SetObjectBaseId( source, ResolveIdOrDefault( GetCitationId( n ), familyTagNames ) );
-            SetSourceAbbreviation( source, gedcomSource.Abbreviation );
-            SetSourceTitle( source, GetCitationTitle( n ) );
-            SetSourceAuthor( source, GetCitationAuthor( n ) );
-            SetSourcePublisher( source, GetCitationPublisher( n ) );
-            source.ActualText = (FlatNote)GetResolvedValue( GetCitationText( n ) );
-            SetSourceResponsibleAgency( source, GetResponsibleAgency( GetCitationData( n ) ) );
-            var data = (Gedcom.SourceData)GetCitationData( n );
-            ConvertNotes( data.Notes, GetSourceDataNotes( source ) );
+            source.Abbreviation = gedcomSource.Abbreviation;
+            source.Title = gedcomSource.Title;
+            source.Author = gedcomSource.Author;
+            source.Publisher = gedcomSource.Publisher;
+            source.ActualText = ConvertFlatNote( gedcomSource.Text );
+            source.ResponsibleAgency = gedcomSource.Data.ResponsibleAgency;
+            var data = gedcomSource.Data;
+            ConvertNotes( data.Notes, source.DataNotes );
 
             foreach ( var sourceEvent in data.Events ) {
                 // An event type may name several types separated by commas. One data event is
                 // created for each name, and each copy shares the same date and place.
-                var typeNames = ((string)GetNameTypeValue( GetEventType( sourceEvent ) )).Split( ',' );
-                foreach ( var eventType in typeNames.Select( typeName => BuildDescriptor( typeName, sourceEvent ) ) ) {
+                var typeNames = ((string)GetNameTypeValue( sourceEvent.Type )).Split( ',' );
+                foreach ( var eventType in typeNames.Select( typeName => new DescriptorBuilder { Source = sourceEvent }.BuildDescriptor( typeName ) ) ) {
                     var dataEvent = new SourceDataEvent();
-                    SetSourceDataEventDescriptor( dataEvent, MapEventType( eventType ) );
-                    SetSourceDataEventDatePeriod( dataEvent, ConvertDateOrEmpty( GetEventDate2( sourceEvent ) ) );
-                    SetPlaceDescription2( GetSourceDataEventPlaceDetails( dataEvent ), GetEventPlace2( sourceEvent ) );
+                    dataEvent.Descriptor = MapEventType( eventType );
+                    dataEvent.DatePeriod = ConvertDateOrEmpty( sourceEvent.Date );
+                    dataEvent.PlaceDetails.Description = sourceEvent.Place;
                     source.DataEvents.Add( dataEvent );
                 }
             }
@@ -238,26 +238,26 @@ namespace FamilyTreeExport
                     var repositoryCitationInstance = new SourceRepositoryCitation();
                     // When the repository id cannot be resolved, the Repository is left null
                     // rather than given a default.
-                    repositoryCitationInstance.Repository = ResolveIdOrNull( GetRepositoryCitationId( repositoryCitation ), dateTags );
-                    SetRepositoryCitationCallNumber( repositoryCitationInstance, GetCallNumber( callNumber ) );
+                    repositoryCitationInstance.Repository = ResolveIdOrNull( repositoryCitation.Id, dateTags );
+                    repositoryCitationInstance.CallNumber = callNumber.CallNumber;
                     // The mapped call-number type supplies two values, a multimedia type and a
                     // location, and each is stored separately.
                     var (type, location) = MapMultimediaType( callNumber.Type );
                     repositoryCitationInstance.MultimediaType = type;
-                    SetRepositoryCitationMultimediaType( repositoryCitationInstance, location );
-                    ConvertNotes( repositoryCitation.Notes, GetRepositoryCitationNotes( repositoryCitationInstance ) );
+                    repositoryCitationInstance.CustomMultimediaType = location;
+                    ConvertNotes( repositoryCitation.Notes, repositoryCitationInstance.Notes );
                     source.Repositories.Add( repositoryCitationInstance );
                 }
             }
 
             ConvertMultimediaLinks( gedcomSource.Multimedia, source.Multimedia );
-            ConvertNotes( gedcomSource.Notes, GetSourceNotes( source ) );
+            ConvertNotes( gedcomSource.Notes, source.Notes );
             ConvertUniqueIds( gedcomSource.GetObjectLinks(), source.CustomIds );
             ApplyRecordDate( GetCitationSummary( n ), source, source.LastSavedNotes );
             ConvertExtensions( gedcomSource.GetExtensions(), source.CustomTags );
 
             if ( !IsEmptyText( gedcomSource.Date ) )
-                StringHelpers.JoinNonBlankValues( CreateFromIndex( 20128 ), new[] { (string)GetSourcePublisherValue( source ), (string)FormatWithProvider( GetInvariantCulture(), StringTable.GetString( 43944 ), GetCitationDate( n ) ) } );
+                StringHelpers.JoinNonBlankValues( CreateFromIndex( 20128 ), new[] { source.Publisher, (string)FormatWithProvider( GetInvariantCulture(), StringTable.GetString( 43944 ), gedcomSource.Date ) } );
 
             return source;
         }
@@ -267,14 +267,14 @@ namespace FamilyTreeExport
         /// the repository's address.
         /// </summary>
         private static Telvozo.MyFamilyTree.Repository MapRepository( object n ) {
-            var gedcomRepository = (Gedcom.Repository2)n;
+            var gedcomRepository = (Gedcom2.Gedcom5.Repository2)n;
             var repository = new Telvozo.MyFamilyTree.Repository();
             SetObjectBaseId( repository, ResolveIdOrDefault( GetContactId( n ), dateTags ) );
             repository.Title = gedcomRepository.Name;
-            ConvertAddress( GetContactAddress( n ), gedcomRepository.GetPhones(), gedcomRepository.GetWebsites(), gedcomRepository.GetEmails(), gedcomRepository.GetFaxes(), GetRepositoryAddress( repository ) );
-            ConvertNotes( gedcomRepository.Notes, GetRepositoryNotes( repository ) );
+            ConvertAddress( GetContactAddress( n ), gedcomRepository.GetPhones(), gedcomRepository.GetWebsites(), gedcomRepository.GetEmails(), gedcomRepository.GetFaxes(), repository.Address );
+            ConvertNotes( gedcomRepository.Notes, repository.Notes );
             ConvertUniqueIds( gedcomRepository.GetObjectLinks(), repository.CustomIds );
-            ApplyRecordDate( GetContactSummary( n ), repository, (NoteCollection)GetRepositoryLastSavedNotes( repository ) );
+            ApplyRecordDate( GetContactSummary( n ), repository, repository.LastSavedNotes );
             return repository;
         }
     }

@@ -1557,7 +1557,9 @@ internal partial class RecordReader : Core.GedcomImporter<Core.Contexts.SpacedTe
 
 	internal static bool RemoveNoteFromCollection(object item, object value)
 	{
-		return ((Telvozo.MyFamilyTree.NoteCollection)item).Remove((Telvozo.MyFamilyTree.Note)value);
+		bool found = ((Telvozo.MyFamilyTree.NoteCollection)item).Notes.Contains((Telvozo.MyFamilyTree.Note)value);
+		((Telvozo.MyFamilyTree.NoteCollection)item).Remove((Telvozo.MyFamilyTree.Note)value);
+		return found;
 	}
 
 	internal static void ApplyFactAddress(object item, object value)

@@ -1846,7 +1846,9 @@ namespace GedcomImport3
 
 		internal static bool RemoveNote(object notes, object note)
 		{
-			return ((NoteCollection)notes).Remove((Note)note);
+			bool found = ((NoteCollection)notes).Notes.Contains((Note)note);
+			((NoteCollection)notes).Remove((Note)note);
+			return found;
 		}
 
 		/// <summary>
