@@ -127,7 +127,7 @@ namespace FamilyTreeExport
 
 			{ // add notes
 				OpenGedcom.SharedNote xref;
-				if (!IsBlankText(GetNoteId2(item)) && childRecords.TryGetValue(((OpenGedcom.Note)item).Id, out xref))
+				if (!IsBlankText(((OpenGedcom.Note)item).Id) && childRecords.TryGetValue(((OpenGedcom.Note)item).Id, out xref))
 				{
 					note.Text = (string)GetNoteText(xref);
 					ApplyRecordDate(GetNoteFormatted(xref), note, null);
@@ -224,12 +224,12 @@ namespace FamilyTreeExport
 		{
 			if (((OpenGedcom.Header2)currentContext).Source.Source == (string)CreateFromIndex(43438))
 			{
-				SetObjectBaseLastSaved(target, DateParser.ParseExactDate(GetDatedRecordDate(GetAddressSummary(record))).GetValueOrDefault());
+				((ObjectBase)target).LastSaved = DateParser.ParseExactDate(((OpenGedcom.TimeStamp)GetAddressSummary(record)).Date).GetValueOrDefault();
 				return;
 			}
 
 			// An unparseable change date becomes DateTime's default value rather than null.
-			SetObjectBaseLastSaved(target, ConvertChangeDate(((OpenGedcom.ChangeRecord)record).GetChangeTime()).GetValueOrDefault());
+			((ObjectBase)target).LastSaved = (ConvertChangeDate(((OpenGedcom.ChangeRecord)record).GetChangeTime()).GetValueOrDefault());
 
 			if (notes != null)
 				ConvertNotes(((OpenGedcom.ChangeRecord)record).Notes, notes);
@@ -341,7 +341,7 @@ namespace FamilyTreeExport
 			string fam;
 			if (familyIdMap.TryGetValue((string)familyRef, out fam))
 			{
-				SetFactFamilyId(target, fam);
+				((Fact)target).FamilyId = fam;
 			}
 		}
 
@@ -425,28 +425,28 @@ namespace FamilyTreeExport
 		{
 			var place = (OpenGedcom.Place)src;
 
-			SetPlaceDescription2(target, place.Description);
-			SetPlaceLatitude2(target, GetPlaceLatitude(src));
-			SetPlaceLongitude2(target, GetPlaceLongitude(src));
-			SetPlaceFormat(target, place.Format());
+			((Telvozo.MyFamilyTree.Place)target).Description = place.Description;
+			((Telvozo.MyFamilyTree.Place)target).Latitude = place.Latitude;
+			((Telvozo.MyFamilyTree.Place)target).Longitude = place.Longitude;
+			((Telvozo.MyFamilyTree.Place)target).Format = place.GetForm();
 
-			ConvertNotes(place.Notes, GetPlaceNotes(target));
+			ConvertNotes(place.Notes, ((Telvozo.MyFamilyTree.Place)target).Notes);
 
 			// The phonetic form and its key are stored as a pair of custom tags, and only when the
 			// phonetic text is present.
 			if (!IsBlankText(place.Phonetic))
 			{
 				((ObjectBase)target).CustomTags.Add(new CustomTag { Tag = (string)CreateFromIndex(43966), Data = place.Phonetic });
-				((ObjectBase)target).CustomTags.Add(new CustomTag { Tag = (string)CreateFromIndex(43988), Data = (string)GetPlaceKeyValue(src) });
+				((ObjectBase)target).CustomTags.Add(new CustomTag { Tag = (string)CreateFromIndex(43988), Data = place.GetLanguage() });
 			}
 
 			// The coordinate value and its alternate are likewise stored as a pair, and only when
 			// the coordinate is not blank.
-			if (string.IsNullOrWhiteSpace((string)GetPlaceCoordinateValue(src)))
+			if (string.IsNullOrWhiteSpace(place.GetRomanized()))
 				return;
 
-			((ObjectBase)target).CustomTags.Add(new CustomTag { Tag = (string)CreateFromIndex(44020), Data = (string)GetPlaceCoordinateValue(src) });
-			((ObjectBase)target).CustomTags.Add(new CustomTag { Tag = (string)CreateFromIndex(44042), Data = (string)GetPlaceAlternateValue(src) });
+			((ObjectBase)target).CustomTags.Add(new CustomTag { Tag = (string)CreateFromIndex(44020), Data = place.GetRomanized() });
+			((ObjectBase)target).CustomTags.Add(new CustomTag { Tag = (string)CreateFromIndex(44042), Data = place.GetTranslation() });
 		}
 
 		static void ConvertDnaTests(List<OpenGedcom.DnaTest> yDNAs, List<OpenGedcom.DnaTest> mtDNAs, List<OpenGedcom.DnaTest> atDNAs, object target)

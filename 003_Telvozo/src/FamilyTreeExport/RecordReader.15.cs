@@ -309,7 +309,7 @@ namespace FamilyTreeExport
                         break;
 
                     case TagTables.CharacterEncoding.Metadata_GedcomVers:
-                        SetHeaderEncodingFromString(currentContext, ReadNextValue());
+                        ((Gedcom5.Header2)currentContext).SetCharsetVersion((string)ReadNextValue());
                         break;
 
                     // The value is read to consume the line, but it is not stored.

@@ -192,7 +192,7 @@ namespace FamilyTreeExport
 			Gedcom5.Alias alias = new Gedcom5.Alias();
 			// The title value is stored before any child is read, so it is set even when the block
 			// has no children.
-			SetSourceChangeValue(alias, ReadTitle());
+			alias.SetAlias((string)ReadTitle());
 			while (GedcomImporter<SpacedTextParser>.HasMoreLines() && !HasActiveContext())
 			{
 				FlushItem();
@@ -230,7 +230,7 @@ namespace FamilyTreeExport
 			Gedcom5.FamilyLink familyLink = new Gedcom5.FamilyLink();
 			// The status value comes from the opening line. Status and Relation children are
 			// written afterwards through WriteRole.
-			SetStatusValue(familyLink, ReadTitle());
+			familyLink.SetFamilyId((string)ReadTitle());
 			while (HasPendingItems() && !HasActiveContext())
 			{
 				FlushItem();
@@ -251,7 +251,7 @@ namespace FamilyTreeExport
 						WriteRole(familyLink.GetRelationType());
 						break;
 					case TagTables.NoteKind2.Status:
-						WriteRole(GetStatus(familyLink));
+						WriteRole(familyLink.Status);
 						break;
 					case TagTables.NoteKind2.Note:
 						{

@@ -101,7 +101,7 @@ namespace FamilyTreeExport
                     // This flag is set only when all four years are accepted. It always comes
                     // before the year setters, so a rejected entry leaves both the flag and the
                     // years untouched.
-                    SetFaceHasFace(a, true);
+                    ((Gedcom5.Individual)a).HasFace = true;
                     ((Gedcom5.Individual)a).SetDeathYear(deathYear);
                     ((Gedcom5.Individual)a).SetBirthYear(birthYear);
                     ((Gedcom5.Individual)a).SetBurialYear(burialYear);
@@ -192,10 +192,10 @@ namespace FamilyTreeExport
                     case TagTables.NameKind.Value:
                         // Value and AlternateValue both write to the individual, not to the name
                         // being built. Each uses its own fixed string-table entry.
-                        SetNameValue(a, CreateFromIndex(45070));
+                        ReadNameDetails(a, CreateFromIndex(45070));
                         break;
                     case TagTables.NameKind.AlternateValue:
-                        SetNameValue(a, CreateFromIndex(45090));
+                        ReadNameDetails(a, CreateFromIndex(45090));
                         break;
                     // Each variant case builds a separate flagged Name with its own type and adds
                     // it to the individual at once. It is never attached to the name being read.
@@ -240,7 +240,7 @@ namespace FamilyTreeExport
                             Gedcom5.TypedValue otherType = new Gedcom5.TypedValue();
                             // Other surnames take their type text from the tag definition itself,
                             // while the remaining variants use fixed string-table entries.
-                            SetAssetPath(otherType, GetGenericNext(tag));
+                            SetAssetPath(otherType, tag.Description);
                             otherName.Type = otherType;
                             ((Gedcom5.Individual)a).Names.Add(otherName);
                             break;

@@ -74,7 +74,7 @@ namespace FamilyTreeExport
 					((SourceData)sourceData).Events.Add(sourceEvent);
 					break;
 				case EntryKind2.ResponsibleAgency:
-					SetAgencyResponsibleAgency(sourceData, ReadNextValue());
+					((SourceData)sourceData).ResponsibleAgency = (string)ReadNextValue();
 					break;
 				case EntryKind2.Note:
 					Note note = ReadNote();
@@ -93,7 +93,7 @@ namespace FamilyTreeExport
 			SourceEvent sourceEvent = new SourceEvent();
 			// The role is read from the opening line before any sub-lines, so it is set even when
 			// the event has no children.
-			WriteRole(GetEventType(sourceEvent));
+			WriteRole(sourceEvent.Type);
 			while (HasPendingItems() && !HasActiveContext())
 			{
 				FlushItem();
@@ -110,15 +110,15 @@ namespace FamilyTreeExport
 				switch (tag.Kind)
 				{
 				case EventKind.Date:
-					ResetOrdinanceState(GetEventDate2(sourceEvent));
+					ResetOrdinanceState(sourceEvent.Date);
 					break;
 				case EventKind.Place:
 					// The place is taken from the current line's raw data rather than read as a
 					// value.
-					SetEventRecordPlace(sourceEvent, GetCurrentRecord().Data);
+					sourceEvent.Place = GetCurrentRecord().Data;
 					break;
 				case EventKind.Age:
-					((Date)GetEventDate2(sourceEvent)).pze((string)ReadValue3());
+					sourceEvent.Date.SetPhrase((string)ReadValue3());
 					break;
 				default:
 					ReadRecords();
@@ -153,7 +153,7 @@ namespace FamilyTreeExport
 				{
 					// The call number is built from the current line by the default factory, which
 					// reads its own nested lines before the loop continues.
-					SourceCallNumber callNumber = (SourceCallNumber)CreateDefaultInstance();
+					SourceCallNumber callNumber = new SourceCallNumber();
 					result.GetCallNumbers().Add(callNumber);
 				}
 				else if (kind == CitationKind.Note)
@@ -190,7 +190,7 @@ namespace FamilyTreeExport
 				}
 				if (tag.Kind == SourceKind.Media)
 				{
-					WriteRecord(GetCallRecordType(result));
+					WriteRecord(result.Type);
 				}
 				else
 				{
@@ -228,12 +228,12 @@ namespace FamilyTreeExport
 				case AssociationKind.Father:
 					// The relation record is read first and the flag is set only after it, so the
 					// flag marks that a father line was seen.
-					WriteRecord(GetFlagValue(childLink));
-					SetFlagFirst(childLink, true);
+					WriteRecord(childLink.GetPedigreeType());
+					childLink.SetNonBirthFlag(true);
 					break;
 				case AssociationKind.Mother:
 					WriteRecord(GetChildRelation(childLink));
-					SetFlagSecond(childLink, true);
+					childLink.SetPrimaryFlag(true);
 					break;
 				default:
 					AdvanceCursor();

@@ -197,7 +197,7 @@ namespace FamilyTreeExport
 					SetHeaderFirstValue(currentContext, ReadTitle());
 					break;
 				case TagTables.HeaderTag.Submission:
-					SetHeaderSecondValue(currentContext, ReadTitle());
+					((Gedcom5.Header2)currentContext).SetCompany((string)ReadTitle());
 					break;
 				case TagTables.HeaderTag.File:
 					((Gedcom5.Header2)currentContext).SetProductName((string)ReadNextValue());
