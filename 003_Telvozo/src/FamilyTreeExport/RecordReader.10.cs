@@ -156,7 +156,7 @@ namespace FamilyTreeExport
 						{
 							// Crop, size, orientation and color are applied only for the first two
 							// header sources. Missing values are passed as zero.
-							App.Photos.PhotoRotator.ApplyPhotoOptions ( e . ReferencePhoto , m.GetHeight ( ).GetValueOrDefault ( ) , m.GetCropHeight ( ).GetValueOrDefault ( ) , m.GetWidth ( ).GetValueOrDefault ( ) , m.GetCropWidth ( ).GetValueOrDefault ( ) , m.GetOrientationType ( ).ToOptionValue ( ) , m.GetColorType ( ).ToOptionValue ( ) ) ;
+							App.Photos.PhotoRotator.ApplyPhotoOptions ( e . ReferencePhoto , m.GetHeight ( ).GetValueOrDefault ( ) , m.GetCropHeight ( ).GetValueOrDefault ( ) , m.GetWidth ( ).GetValueOrDefault ( ) , m.GetCropWidth ( ).GetValueOrDefault ( ) , m.GetOrientationType ( ).GetText ( ) , m.GetColorType ( ).GetText ( ) ) ;
 						}
 						else if ( k == Localization3.StringTable.GetString ( 43730 ) )
 						{

@@ -45,7 +45,7 @@ namespace FamilyTreeExport
                         SetDnaName(test, ReadValue3());
                         break;
                     case TagTables.HaplogroupField.Header:
-                        ResetHeaderState(test);
+                        WriteSnps(test);
                         break;
                     case TagTables.HaplogroupField.Strs:
                         ReadStrMarkers(test);
@@ -267,10 +267,10 @@ namespace FamilyTreeExport
                     case TagTables.FeatureBlockField.Sample:
                         // Sample and Allele lines only reset state on the test and read no value
                         // here.
-                        ResetSampleState(test);
+                        ReadSnpMarkers(test);
                         break;
                     case TagTables.FeatureBlockField.Allele:
-                        ResetAlleleState(test);
+                        ReadStrBlocks(test);
                         break;
                     case TagTables.FeatureBlockField.Note:
                         Gedcom5.Note note = (Gedcom5.Note)CreateRecord();

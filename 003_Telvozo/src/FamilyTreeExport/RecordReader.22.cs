@@ -1,0 +1,153 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using Telvozo.MyFamilyTree;
+using Core;
+using Core.Contexts;
+using Gedcom5 = Gedcom2.Gedcom5;
+
+namespace FamilyTreeExport
+{
+	internal partial class RecordReader : GedcomImporter<SpacedTextParser>
+	{
+		/// <summary>
+		/// Gives every record key an id exactly once. A unique-id link whose text is a Guid lends
+		/// its compact form to the record and is flagged, so it is not copied again as a custom
+		/// id; other records get a new id.
+		/// </summary>
+		private static void AssignIdentifiers(Dictionary<string, List<Gedcom5.ObjectLink>> linksByKey, Dictionary<string, string> ids)
+		{
+			foreach (KeyValuePair<string, List<Gedcom5.ObjectLink>> pair in linksByKey)
+			{
+				if (ids.ContainsKey(pair.Key))
+					continue;
+
+				Gedcom5.ObjectLink link = pair.Value.FirstOrDefault(CachedDelegates.Instance.IsUniqueIdLink);
+				string id = string.Empty;
+				Guid guid;
+				if (link != null && AppEnvironment.GuidEncoder.TryParseGuid(link.Id, out guid))
+				{
+					id = AppEnvironment.GuidEncoder.GuidToCompactString(guid);
+					if (!ids.ContainsValue(id))
+						link.SetFlagValue(true);
+					else
+						id = string.Empty;
+				}
+
+				if (string.IsNullOrEmpty(id))
+					id = AppEnvironment.GuidEncoder.NewGuidString();
+
+				ids.Add(pair.Key, id);
+			}
+		}
+
+		/// <summary>
+		/// Resolves a person reference of the file to a person already imported; null for a blank
+		/// or unknown reference.
+		/// </summary>
+		private static Person FindPerson(object xref)
+		{
+			string id;
+			if (!IsBlankText(xref) && customIdNames.TryGetValue((string)xref, out id))
+				return ((DataCollection)dataCollection).PeopleCollection.Find(id, null);
+
+			return null;
+		}
+
+		/// <summary>
+		/// Whether a family holds anything of its own (facts, notes, a change date or citations),
+		/// so that a missing spouse is worth a placeholder person.
+		/// </summary>
+		private static bool HasRecordContent(object item)
+		{
+			var family = (Gedcom5.Family2)item;
+
+			if (family.Facts.Any())
+				return true;
+			if (family.Notes.Any())
+				return true;
+			if (!IsBlankText(family.GetChangeRecord().GetChangeTime().Date))
+				return true;
+
+			return family.Citations.Any();
+		}
+
+		private sealed partial class CachedDelegates
+		{
+			/// <summary>A media record that carries BLOB text.</summary>
+			internal bool IsNotBlankKey(Gedcom5.MultimediaRecord r) { return !IsBlankText(r.GetFileKind()); }
+
+			/// <summary>A media record that points to no further BLOB record: the end of a chain.</summary>
+			internal bool HasBlankKey(Gedcom5.MultimediaRecord r) { return IsBlankText(r.GetMediaKind()); }
+
+			/// <summary>A media record that points to the BLOB record that follows it.</summary>
+			internal bool IsNotBlankValue(Gedcom5.MultimediaRecord r) { return !IsBlankText(r.GetMediaKind()); }
+
+			internal bool IsUniqueIdLink(Gedcom5.ObjectLink link) { return link.Kind == (string)CreateFromIndex(43368); }
+		}
+
+		/// <summary>
+		/// Finds the BLOB record that points to the one named by FilterValue.
+		/// </summary>
+		private sealed class ItemMatcher
+		{
+			public string FilterValue;
+
+			internal bool MatchesValue(Gedcom5.MultimediaRecord r) { return r.GetMediaKind() == FilterValue; }
+
+			internal bool MatchesValueEquals(Gedcom5.MultimediaRecord r) { return string.Equals(r.GetMediaKind(), FilterValue); }
+		}
+
+		/// <summary>
+		/// Holds one file reference of a media record, so the warning can name it later.
+		/// </summary>
+		private sealed class FileContext
+		{
+			public Gedcom5.MediaFile FileReference;
+
+			internal void WriteReferenceWarning()
+			{
+				AddLogEntry(FileReference.GetFileSize(), string.Format(CultureInfo.CurrentCulture, Telvozo.MyFamilyTreeLocalization.Properties.Resources.Gedcom_FileReferenceNotSupported, FileReference.Reference));
+			}
+		}
+
+		/// <summary>
+		/// Holds the photo made from a file reference, to find a file of the collection that was
+		/// resolved from the same place.
+		/// </summary>
+		private sealed class PackageContext
+		{
+			public Photo ReferencePhoto;
+
+			internal bool MatchesResolveInfo(PackagedFile file) { return file.ResolveInfo == ReferencePhoto.ResolveInfo; }
+		}
+
+		/// <summary>
+		/// Limits the alias, event and family-link lookups of ImportRecords to one family.
+		/// </summary>
+		private sealed class EventFilterClosure
+		{
+			public Gedcom5.Family2 Family;
+
+			internal bool MatchesSourceChangeId(Gedcom5.Alias a) { return a.GetAlias() == Family.Id; }
+
+			internal bool MatchesSourceChangeFamily(Gedcom5.Alias a) { return a.GetAlias() == Family.Id; }
+
+			internal bool MatchesEventFamily(Gedcom5.Event e) { return e.Family == Family.Id; }
+
+			internal bool MatchesStatusFamily(Gedcom5.FamilyLink l) { return l.GetFamilyId() == Family.Id; }
+
+			/// <summary>An adoption event into this family.</summary>
+			internal bool MatchesEventFamilyAndTag(Gedcom5.Event e) { return e.Tag == (string)CreateFromIndex(39584) && e.Family == Family.Id; }
+
+			/// <summary>A birth event into this family.</summary>
+			internal bool MatchesEventId(Gedcom5.Event e) { return e.Tag == (string)CreateFromIndex(37236) && e.Family == Family.Id; }
+
+			/// <summary>A christening event into this family.</summary>
+			internal bool MatchesEventTagAndFamily(Gedcom5.Event e) { return e.Tag == (string)CreateFromIndex(39526) && e.Family == Family.Id; }
+
+			internal bool MatchesEventTag(Gedcom5.Event e) { return e.Tag == (string)CreateFromIndex(39584) && e.Family == Family.Id; }
+		}
+	}
+}
