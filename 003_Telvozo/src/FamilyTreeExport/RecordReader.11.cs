@@ -38,10 +38,10 @@ namespace FamilyTreeExport
             ApplyRecordDate( GetPersonLabel( n ), person, person.LastSavedNotes );
             // Each list is mapped through its own lookup table. The titles use the author labels,
             // while the others share the custom id names.
-            AddMappedIds( individual.GetReservations(), person.AncestralInterests, customIdNames );
-            AddMappedIds( individual.GetFamilyNames(), person.DescendantInterests, customIdNames );
-            AddMappedIds( individual.GetNicknames(), person.Aliases, customIdNames );
-            AddMappedIds( individual.GetTitles(), person.Authors, authorLabels );
+            AddMappedIdsToCollection( individual.GetReservations(), person.AncestralInterests, customIdNames );
+            AddMappedIdsToCollection( individual.GetFamilyNames(), person.DescendantInterests, customIdNames );
+            AddMappedIdsToCollection( individual.GetNicknames(), person.Aliases, customIdNames );
+            AddMappedIdsToCollection( individual.GetTitles(), person.Authors, authorLabels );
             ConvertAssociations( individual.Associations, person.Associations );
             ApplyPersonFlag1( person, individual.Flag1 );
             ApplyPersonFlag2( person, GetPersonFlag2( n ) );
@@ -77,7 +77,7 @@ namespace FamilyTreeExport
             // This fallback applies only when no crest source supplied a primary image. It takes
             // the first linked multimedia item that counts as an image.
             if ( IsStoreAvailable() && IsBlankText( person.PrimaryImageId ) ) {
-                var primaryImageId = person.Multimedia.FirstOrDefault( x => x.IsImage() );
+                var primaryImageId = person.Multimedia.FirstOrDefault( x => PackagedFile.IsImageFile( ((DataCollection)dataCollection).PackagedFileCollection.Find( x ) ) );
                 if ( !IsBlankText( primaryImageId ) )
                     ApplyPersonPrimaryImageId( person, primaryImageId );
             }
@@ -175,23 +175,23 @@ namespace FamilyTreeExport
             var deathDate = GetFactDateValue( GetPersonDeath( person ) );
             if ( AreStringsEqual( GetCustomDateText( deathDate ), CreateFromIndex( 37198 ) ) ) {
                 ApplyCustomDateDescriptor( deathDate, DateDescriptor.Exact );
-                SetCustomDateText( deathDate, String.Empty );
+                ((CustomDate)deathDate).Text = String.Empty;
             }
 
             // This marker, unlike the first, also adds a separate fact flagged as primary, so the
             // information survives after the date text is cleared.
             if ( AreStringsEqual( GetCustomDateText( deathDate ), CreateFromIndex( 43896 ) ) ) {
                 ((CustomDate)deathDate).DateDescriptor = DateDescriptor.Exact;
-                SetCustomDateText( deathDate, String.Empty );
+                ((CustomDate)deathDate).Text = String.Empty;
                 var primaryFact = new Fact();
                 SetFactTag( primaryFact, CreateFromIndex( 43916 ) );
-                SetFactIsPrimary2( primaryFact, true );
+                primaryFact.IsPrimary = true;
                 facts.Add( primaryFact );
             }
 
             if ( AreStringsEqual( GetCustomDateText( deathDate ), StringTable.GetString( 43928 ) ) ) {
                 ApplyCustomDateDescriptor( deathDate, DateDescriptor.Exact );
-                SetCustomDateText( deathDate, String.Empty );
+                ((CustomDate)deathDate).Text = String.Empty;
                 var primaryFact = new Fact();
                 SetFactTag( primaryFact, CreateFromIndex( 39608 ) );
                 primaryFact.IsPrimary = true;
@@ -257,7 +257,7 @@ namespace FamilyTreeExport
             ConvertExtensions( gedcomSource.GetExtensions(), source.CustomTags );
 
             if ( !IsEmptyText( gedcomSource.Date ) )
-                StringHelpers.JoinNonBlankValues( CreateFromIndex( 20128 ), new[] { source.Publisher, (string)FormatWithProvider( GetInvariantCulture(), StringTable.GetString( 43944 ), gedcomSource.Date ) } );
+                StringHelpers.JoinNonBlankValues( (string)CreateFromIndex( 20128 ), new[] { source.Publisher, (string)FormatWithProvider( GetInvariantCulture(), StringTable.GetString( 43944 ), gedcomSource.Date ) } );
 
             return source;
         }

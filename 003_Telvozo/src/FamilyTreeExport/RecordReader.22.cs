@@ -73,6 +73,47 @@ namespace FamilyTreeExport
 			return family.Citations.Any();
 		}
 
+		/// <summary>
+		/// Adds every name of the record to the person; names read as variants (flagged) come
+		/// after the names of their own, and the first one added is the primary name. A person
+		/// always ends up with at least one name.
+		/// </summary>
+		private static void CopyNames(List<Gedcom5.Name> names, object target)
+		{
+			Person person = (Person)target;
+
+			foreach (Gedcom5.Name source in names.OrderBy(n => n.GetPrimaryFlag()))
+			{
+				Name name = new Name() { IsInitialized = false };
+				string givenNames, surname, suffix, nickname;
+				// The name line is split as a fallback; each part stored on its own line wins.
+				NameParsing.NameParser.ParseFullName(source.Names, out givenNames, out surname, out suffix, out nickname);
+				name.Names = source.FirstName ?? givenNames;
+				name.Surname = source.Surname ?? surname;
+				name.Suffix = source.Suffix ?? suffix;
+				name.Nickname = source.Nickname ?? nickname;
+				name.SurnamePrefix = source.SurnamePrefix;
+				name.Prefix = source.Prefix;
+				name.CallName = source.CallName;
+				name.Patronymic = source.Patronymic;
+				name.Matronymic = source.Matronymic;
+				name.Privacy = ConvertPrivacy(source.GetRestriction(), source.IsPrivate, source.IsReadOnly);
+				var (nameType, customNameType) = ParseNameType(source.Type);
+				name.NameType = nameType;
+				name.CustomNameType = customNameType;
+				ConvertNotes(source.Notes, name.Notes);
+				ConvertCitations(source.Citations, name.Citations);
+				name.IsInitialized = true;
+				person.Names.Add(name);
+			}
+
+			if (!person.Names.Names.Any())
+				person.Names.Add(new Name(string.Empty, string.Empty, false));
+
+			person.Names.Names.First().IsPrimary = true;
+			person.RefreshNames();
+		}
+
 		private sealed partial class CachedDelegates
 		{
 			/// <summary>A media record that carries BLOB text.</summary>

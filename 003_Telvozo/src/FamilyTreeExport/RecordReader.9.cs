@@ -68,7 +68,7 @@ namespace FamilyTreeExport
 
                     spouseLink.Privacy = ConvertPrivacy(family.GetRestriction(), GetFamilyIsPrivate(family), GetFamilyIsReadOnly(family));
                     ConvertUniqueIds(family.GetObjectLinks(), spouseLink.CustomIds);
-                    AddMappedIds(family.GetEventNames(), spouseLink.Authors, authorLabels);
+                    AddMappedIdsToCollection(family.GetEventNames(), spouseLink.Authors, authorLabels);
                     ConvertCitations(family.Citations, GetSpouseCitations(spouseLink));
                     ConvertNotes(family.Notes, GetRelationshipNotes(spouseLink));
                     ConvertMultimediaLinks(family.Multimedia, spouseLink.Multimedia);
