@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using Telvozo.MyFamilyTree;
 
 namespace DateParsing2
@@ -17,6 +18,34 @@ namespace DateParsing2
 			CustomDate date = GedcomDateHelper.GedcomToDate(text);
 			parsed = date != null && date.DateDescriptor != DateDescriptor.TextOnly;
 			return date;
+		}
+
+		/// <summary>
+		/// The date a GEDCOM 5 date record holds, read from its date text as ParseDateText does.
+		/// </summary>
+		internal static CustomDate ParseRange(object date, out bool parsed)
+		{
+			return ParseDateText(((Gedcom2.Gedcom5.Date)date).GetDateText(), out parsed);
+		}
+
+		/// <summary>
+		/// The moment a GEDCOM 5 time stamp names: its exact day plus its time of day (h:mm,
+		/// h:mm:ss or h:mm:ss.fff). <paramref name="parsedDate"/> is false, and null returned, when
+		/// the date is no exact day; <paramref name="parsedTime"/> is false when a time is given
+		/// but cannot be read, and the day alone is then returned.
+		/// </summary>
+		internal static DateTime? ParseDateTime(object stamp, out bool parsedDate, out bool parsedTime)
+		{
+			var timeStamp = (Gedcom2.Gedcom5.TimeStamp)stamp;
+			DateTime? day = ParseExactDate(timeStamp.Date);
+			parsedDate = day.HasValue;
+			parsedTime = string.IsNullOrWhiteSpace(timeStamp.Time);
+			if (!day.HasValue || parsedTime)
+				return day;
+
+			TimeSpan time;
+			parsedTime = TimeSpan.TryParseExact(timeStamp.Time.Trim(), new[] { @"h\:mm", @"h\:mm\:ss", @"h\:mm\:ss\.FFFFFFF" }, CultureInfo.InvariantCulture, out time);
+			return parsedTime ? day.Value + time : day;
 		}
 
 		/// <summary>

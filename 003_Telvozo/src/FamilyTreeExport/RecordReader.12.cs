@@ -137,7 +137,7 @@ namespace FamilyTreeExport
 			}
 
 			if (!IsBlankText(note.Text))
-				SetFlatNoteFormat(note, GetFlatValue(note.Text));
+				SetFlatNoteFormat(note, ResolveNoteFormat(note.Text));
 
 			return note;
 		}
@@ -156,7 +156,7 @@ namespace FamilyTreeExport
 
 		static string ResolveNoteFormat(object item)
 		{
-			return (string)GetExternalValue(item);
+			return StoryText.StoryConverter.ResolveFormatName(item);
 		}
 
 		static void ConvertExtensions(IEnumerable<OpenGedcom.Extension> exts, ObservableCollection<CustomTag> target)
@@ -167,7 +167,7 @@ namespace FamilyTreeExport
 				{
 					Tag = ext.Tag,
 					Data = ext.Data,
-					Level = ext.Level
+					Level = Convert.ToInt32(ext.Level)
 				};
 
 				target.Add(tag);
@@ -206,7 +206,7 @@ namespace FamilyTreeExport
 				item.CustomRole      = Role;
 				item.Event           = MapEventType(cit.Event);
 				item.Quality         = ComputeQuality(cit.Quality);
-				ConvertFlatNotes(cit.Data.RecordNotes(), item.ActualTexts);
+				ConvertFlatNotes(cit.Data.GetNoteList(), item.ActualTexts);
 				item.Date            = ConvertDate(cit.Data.Date);
 				item.CustomReference = cit.CustomReference;
 				ConvertMultimediaLinks(cit.Multimedia, item.Multimedia);
@@ -583,7 +583,7 @@ namespace FamilyTreeExport
 		{
 			bool isStructured;
 			var date_Fix = DateParser.ParseRange(item, out isStructured);
-			switch (GetCustomDateDescriptor(date_Fix))
+			switch (date_Fix.DateDescriptor)
 			{
 				case DateDescriptor.FromOnly:
 				case DateDescriptor.ToOnly:
