@@ -150,7 +150,7 @@ namespace FamilyTreeExport
                         SetNamePrefix(name, ReadValue());
                         break;
                     case TagTables.NameKind.Locale:
-                        SetNameLocale(name, ReadNextValue());
+                        name.SetSurnamePrefixValue((string)ReadNextValue());
                         break;
                     case TagTables.NameKind.Nickname:
                         SetNameNickname(name, ReadNextValue());
