@@ -153,7 +153,7 @@ namespace FamilyTreeExport
 				{
 					// The call number is built from the current line by the default factory, which
 					// reads its own nested lines before the loop continues.
-					SourceCallNumber callNumber = new SourceCallNumber();
+					SourceCallNumber callNumber = ReadSourceCitation();
 					result.GetCallNumbers().Add(callNumber);
 				}
 				else if (kind == CitationKind.Note)

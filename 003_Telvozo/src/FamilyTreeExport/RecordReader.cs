@@ -215,7 +215,7 @@ namespace FamilyTreeExport
 					SetLanguage(currentContext, ReadValue3());
 					break;
 				case TagTables.HeaderTag.Schema:
-					ReadDates();
+					ParseHeader();
 					break;
 				case TagTables.HeaderTag.Note:
 					((Gedcom5.Header2)currentContext).Notes.Add((string)ReadCurrentValue());
