@@ -452,7 +452,7 @@ namespace Contacts
 		private static Telvozo.MyFamilyTree.CustomDate ParseCustomDate(object date)
 		{
 			bool parsed;
-			Telvozo.MyFamilyTree.CustomDate result = DateParsing2.DateParser.ParseFromDateObject(date, out parsed);
+			Telvozo.MyFamilyTree.CustomDate result = DateParsing2.DateParser.ParseDateText((string)GetDateText(date), out parsed);
 			// An unparsed date is still returned as the parser produced it. The warning only
 			// records the line and original text.
 			if (!parsed)

@@ -21,14 +21,6 @@ namespace DateParsing2
 		}
 
 		/// <summary>
-		/// The date a GEDCOM 5 date record holds, read from its date text as ParseDateText does.
-		/// </summary>
-		internal static CustomDate ParseRange(object date, out bool parsed)
-		{
-			return ParseDateText(((Gedcom2.Gedcom5.Date)date).GetDateText(), out parsed);
-		}
-
-		/// <summary>
 		/// The moment a GEDCOM 5 time stamp names: its exact day plus its time of day (h:mm,
 		/// h:mm:ss or h:mm:ss.fff). <paramref name="parsedDate"/> is false, and null returned, when
 		/// the date is no exact day; <paramref name="parsedTime"/> is false when a time is given

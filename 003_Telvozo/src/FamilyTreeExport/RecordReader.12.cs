@@ -569,7 +569,7 @@ namespace FamilyTreeExport
 		static CustomDate ConvertDate(object item)
 		{
 			bool isStructured;
-			var date_Fix = DateParser.ParseRange(item, out isStructured);
+			var date_Fix = DateParser.ParseDateText(((OpenGedcom.Date)item).GetDateText(), out isStructured);
 			if (!isStructured)
 				ReportInvalidDate(((OpenGedcom.Date)item).GetSerialDay(), ((OpenGedcom.Date)item).GetDateText());
 			return date_Fix;
@@ -582,7 +582,7 @@ namespace FamilyTreeExport
 		static CustomDate ConvertDateOrEmpty(object item)
 		{
 			bool isStructured;
-			var date_Fix = DateParser.ParseRange(item, out isStructured);
+			var date_Fix = DateParser.ParseDateText(((OpenGedcom.Date)item).GetDateText(), out isStructured);
 			switch (date_Fix.DateDescriptor)
 			{
 				case DateDescriptor.FromOnly:

@@ -212,6 +212,7 @@ namespace Gedcom.Schema
         internal enum RepositoryLinkTag
         {
             Link = 11,
+            Format = 12,
             Note = 13,
             Reference = 14,
             FileName = 15,
