@@ -694,5 +694,108 @@ namespace FamilyTreeExport
 					return Sex.NotYetKnown;
 			}
 		}
+
+		/// <summary>
+		/// Gives every record key an id exactly once. A unique-id link whose text is a Guid lends
+		/// its compact form to the record and is flagged, so it is not copied again as a custom
+		/// id; other records get a new id.
+		/// </summary>
+		private static void AssignIdentifiers(Dictionary<string, List<OpenGedcom.ObjectLink>> linksByKey, Dictionary<string, string> ids)
+		{
+			foreach (KeyValuePair<string, List<OpenGedcom.ObjectLink>> pair in linksByKey)
+			{
+				if (ids.ContainsKey(pair.Key))
+					continue;
+
+				OpenGedcom.ObjectLink link = pair.Value.FirstOrDefault(CachedDelegates.Instance.IsUniqueIdLink);
+				string id = string.Empty;
+				Guid guid;
+				if (link != null && AppEnvironment.GuidEncoder.TryParseGuid(link.Id, out guid))
+				{
+					id = AppEnvironment.GuidEncoder.GuidToCompactString(guid);
+					if (!ids.ContainsValue(id))
+						link.SetFlagValue(true);
+					else
+						id = string.Empty;
+				}
+
+				if (string.IsNullOrEmpty(id))
+					id = AppEnvironment.GuidEncoder.NewGuidString();
+
+				ids.Add(pair.Key, id);
+			}
+		}
+
+		/// <summary>
+		/// Resolves a person reference of the file to a person already imported; null for a blank
+		/// or unknown reference.
+		/// </summary>
+		private static Person FindPerson(object xref)
+		{
+			string id;
+			if (!IsBlankText(xref) && customIdNames.TryGetValue((string)xref, out id))
+				return ((DataCollection)dataCollection).PeopleCollection.Find(id, null);
+
+			return null;
+		}
+
+		/// <summary>
+		/// Whether a family holds anything of its own (facts, notes, a change date or citations),
+		/// so that a missing spouse is worth a placeholder person.
+		/// </summary>
+		private static bool HasRecordContent(object item)
+		{
+			var family = (OpenGedcom.Family2)item;
+
+			if (family.Facts.Any())
+				return true;
+			if (family.Notes.Any())
+				return true;
+			if (!IsBlankText(family.GetChangeRecord().GetChangeTime().Date))
+				return true;
+
+			return family.Citations.Any();
+		}
+
+		/// <summary>
+		/// Adds every name of the record to the person; names read as variants (flagged) come
+		/// after the names of their own, and the first one added is the primary name. A person
+		/// always ends up with at least one name.
+		/// </summary>
+		private static void CopyNames(List<OpenGedcom.Name> names, object target)
+		{
+			Person person = (Person)target;
+
+			foreach (OpenGedcom.Name source in names.OrderBy(n => n.GetPrimaryFlag()))
+			{
+				Name name = new Name() { IsInitialized = false };
+				string givenNames, surname, suffix, nickname;
+				// The name line is split as a fallback; each part stored on its own line wins.
+				NameParsing.NameParser.ParseFullName(source.Names, out givenNames, out surname, out suffix, out nickname);
+				name.Names = source.FirstName ?? givenNames;
+				name.Surname = source.Surname ?? surname;
+				name.Suffix = source.Suffix ?? suffix;
+				name.Nickname = source.Nickname ?? nickname;
+				name.SurnamePrefix = source.SurnamePrefix;
+				name.Prefix = source.Prefix;
+				name.CallName = source.CallName;
+				name.Patronymic = source.Patronymic;
+				name.Matronymic = source.Matronymic;
+				name.Privacy = ConvertPrivacy(source.GetRestriction(), source.IsPrivate, source.IsReadOnly);
+				var (nameType, customNameType) = ParseNameType(source.Type);
+				name.NameType = nameType;
+				name.CustomNameType = customNameType;
+				ConvertNotes(source.Notes, name.Notes);
+				ConvertCitations(source.Citations, name.Citations);
+				name.IsInitialized = true;
+				person.Names.Add(name);
+			}
+
+			if (!person.Names.Names.Any())
+				person.Names.Add(new Name(string.Empty, string.Empty, false));
+
+			person.Names.Names.First().IsPrimary = true;
+			person.RefreshNames();
+		}
 	}
 }

@@ -74,6 +74,69 @@ namespace FamilyTreeExport
       }
     }
 
+    /// <summary>
+    /// Finds the BLOB record that points to the one named by FilterValue.
+    /// </summary>
+    private sealed class ItemMatcher
+    {
+      public string FilterValue;
+
+      internal bool MatchesValue(Gedcom5.MultimediaRecord r) { return r.GetMediaKind() == FilterValue; }
+
+      internal bool MatchesValueEquals(Gedcom5.MultimediaRecord r) { return string.Equals(r.GetMediaKind(), FilterValue); }
+    }
+
+    /// <summary>
+    /// Holds one file reference of a media record, so the warning can name it later.
+    /// </summary>
+    private sealed class FileContext
+    {
+      public Gedcom5.MediaFile FileReference;
+
+      internal void WriteReferenceWarning()
+      {
+        AddLogEntry(FileReference.GetFileSize(), string.Format(System.Globalization.CultureInfo.CurrentCulture, Telvozo.MyFamilyTreeLocalization.Properties.Resources.Gedcom_FileReferenceNotSupported, FileReference.Reference));
+      }
+    }
+
+    /// <summary>
+    /// Holds the photo made from a file reference, to find a file of the collection that was
+    /// resolved from the same place.
+    /// </summary>
+    private sealed class PackageContext
+    {
+      public Photo ReferencePhoto;
+
+      internal bool MatchesResolveInfo(PackagedFile file) { return file.ResolveInfo == ReferencePhoto.ResolveInfo; }
+    }
+
+    /// <summary>
+    /// Limits the alias, event and family-link lookups of ImportRecords to one family.
+    /// </summary>
+    private sealed class EventFilterClosure
+    {
+      public Gedcom5.Family2 Family;
+
+      internal bool MatchesSourceChangeId(Gedcom5.Alias a) { return a.GetAlias() == Family.Id; }
+
+      internal bool MatchesSourceChangeFamily(Gedcom5.Alias a) { return a.GetAlias() == Family.Id; }
+
+      internal bool MatchesEventFamily(Gedcom5.Event e) { return e.Family == Family.Id; }
+
+      internal bool MatchesStatusFamily(Gedcom5.FamilyLink l) { return l.GetFamilyId() == Family.Id; }
+
+      /// <summary>An adoption event into this family.</summary>
+      internal bool MatchesEventFamilyAndTag(Gedcom5.Event e) { return e.Tag == (string)CreateFromIndex(39584) && e.Family == Family.Id; }
+
+      /// <summary>A birth event into this family.</summary>
+      internal bool MatchesEventId(Gedcom5.Event e) { return e.Tag == (string)CreateFromIndex(37236) && e.Family == Family.Id; }
+
+      /// <summary>A christening event into this family.</summary>
+      internal bool MatchesEventTagAndFamily(Gedcom5.Event e) { return e.Tag == (string)CreateFromIndex(39526) && e.Family == Family.Id; }
+
+      internal bool MatchesEventTag(Gedcom5.Event e) { return e.Tag == (string)CreateFromIndex(39584) && e.Family == Family.Id; }
+    }
+
     #endregion
   }
 }

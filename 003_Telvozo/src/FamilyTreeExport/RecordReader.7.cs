@@ -427,5 +427,88 @@ namespace FamilyTreeExport
 			ResetViewState();
 			LivingStatusUpdater.MarkNonLiving(((Telvozo.MyFamilyTree.DataCollection)dataCollection).PeopleCollection);
 		}
+
+		/// <summary>
+		/// Reads the husband or wife line of a family event; its age line goes into the given
+		/// age value.
+		/// </summary>
+		private static void WriteNoteRecords(object age)
+		{
+			byte? level = GetCurrentRecord().Level;
+			while (HasPendingItems() && !HasActiveContext())
+			{
+				FlushItem();
+				if (IsLevelAtOrBelow(level))
+					return;
+
+				TagTables.TagDefinition<TagTables.NoteType> tag;
+				if (!IsInRangeForCurrentLevel(TagTables.NoteTypeTags, level, out tag))
+				{
+					ReadRecords();
+					continue;
+				}
+
+				if (tag.Kind == TagTables.NoteType.AgeAtEvent)
+					WriteRecord(age);
+				else
+					AdvanceCursor();
+			}
+		}
+
+		/// <summary>
+		/// Reads the family link of an adoption event: the family it points to and, from its type
+		/// line, which parents adopted.
+		/// </summary>
+		private static void WriteEventRecord(object item)
+		{
+			byte? level = GetCurrentRecord().Level;
+			SetEventFamily(item, ReadTitle());
+			while (HasPendingItems() && !HasActiveContext())
+			{
+				FlushItem();
+				if (IsLevelAtOrBelow(level))
+					return;
+
+				TagTables.TagDefinition<TagTables.AttributeField> tag;
+				if (!IsInRangeForCurrentLevel(TagTables.AttributeFieldTags, level, out tag))
+				{
+					ReadRecords();
+					continue;
+				}
+
+				if (tag.Kind == TagTables.AttributeField.Type)
+					((Gedcom2.Gedcom5.Event)item).SetFamilyPart((string)ReadValue3());
+				else
+					AdvanceCursor();
+			}
+		}
+
+		/// <summary>
+		/// Reads the status of an ordinance and the date of that status.
+		/// </summary>
+		private static void WriteCitationRecords(object item)
+		{
+			var ordinance = (Gedcom2.Gedcom5.Ordinance)item;
+			byte? level = GetCurrentRecord().Level;
+			WriteRecord(ordinance.Status);
+			while (HasPendingItems() && !HasActiveContext())
+			{
+				FlushItem();
+				if (IsLevelAtOrBelow(level))
+					return;
+
+				TagTables.TagDefinition<TagTables.CitationType> tag;
+				if (!IsInRangeForCurrentLevel(TagTables.CitationTypeTags, level, out tag))
+				{
+					ReadRecords();
+					continue;
+				}
+
+				if (tag.Kind == TagTables.CitationType.Date)
+					WriteEventDetails(ordinance.StatusDate);
+				else
+					AdvanceCursor();
+			}
+		}
 	}
 }

@@ -51,6 +51,17 @@ namespace FamilyTreeExport
       internal bool IsZeroToOneChecked(double v) { return v >= 0 && v <= 1; }
       internal bool IsZeroToFive(double v) { return v >= 0 && v <= 5; }
       internal bool IsZeroToFiveChecked(double v) { return v >= 0 && v <= 5; }
+
+      /// <summary>A media record that carries BLOB text.</summary>
+      internal bool IsNotBlankKey(Gedcom5.MultimediaRecord r) { return !IsBlankText(r.GetFileKind()); }
+
+      /// <summary>A media record that points to no further BLOB record: the end of a chain.</summary>
+      internal bool HasBlankKey(Gedcom5.MultimediaRecord r) { return IsBlankText(r.GetMediaKind()); }
+
+      /// <summary>A media record that points to the BLOB record that follows it.</summary>
+      internal bool IsNotBlankValue(Gedcom5.MultimediaRecord r) { return !IsBlankText(r.GetMediaKind()); }
+
+      internal bool IsUniqueIdLink(Gedcom5.ObjectLink link) { return link.Kind == (string)CreateFromIndex(43368); }
     }
   }
 }
