@@ -16,7 +16,7 @@ namespace FamilyTreeExport
     {
         public RecordReader()
         {
-            ResetCaches();
+            Startup.Bootstrapper.Initialize();
         }
 
         #region Data - Event

@@ -138,7 +138,7 @@ namespace FamilyTreeExport
 					BuildEntities();
 					break;
 				case TagTables.RecordKind.Submission:
-					ReadNotes();
+					ReadDates();
 					break;
 				case TagTables.RecordKind.Family:
 					LoadIndividuals();
@@ -147,7 +147,7 @@ namespace FamilyTreeExport
 					ReadIncidents();
 					break;
 				case TagTables.RecordKind.SharedNote:
-					ReadDates();
+					ReadNotes();
 					break;
 				// A known record kind with no handler is passed over by reading the next record.
 				default:
