@@ -127,7 +127,7 @@ namespace FamilyTreeExport
 
 			{ // add notes
 				OpenGedcom.SharedNote xref;
-				if (!IsBlankText(GetNoteId2(item)) && childRecords.TryGetValue(((OpenGedcom.Note)item).Id, out xref))
+				if (!IsBlankText(((OpenGedcom.Note)item).Id) && childRecords.TryGetValue(((OpenGedcom.Note)item).Id, out xref))
 				{
 					note.Text = (string)GetNoteText(xref);
 					ApplyRecordDate(GetNoteFormatted(xref), note, null);
@@ -137,7 +137,7 @@ namespace FamilyTreeExport
 			}
 
 			if (!IsBlankText(note.Text))
-				SetFlatNoteFormat(note, GetFlatValue(note.Text));
+				SetFlatNoteFormat(note, ResolveNoteFormat(note.Text));
 
 			return note;
 		}
@@ -156,7 +156,7 @@ namespace FamilyTreeExport
 
 		static string ResolveNoteFormat(object item)
 		{
-			return (string)GetExternalValue(item);
+			return StoryText.StoryConverter.ResolveFormatName(item);
 		}
 
 		static void ConvertExtensions(IEnumerable<OpenGedcom.Extension> exts, ObservableCollection<CustomTag> target)
@@ -167,7 +167,7 @@ namespace FamilyTreeExport
 				{
 					Tag = ext.Tag,
 					Data = ext.Data,
-					Level = ext.Level
+					Level = Convert.ToInt32(ext.Level)
 				};
 
 				target.Add(tag);
@@ -206,7 +206,7 @@ namespace FamilyTreeExport
 				item.CustomRole      = Role;
 				item.Event           = MapEventType(cit.Event);
 				item.Quality         = ComputeQuality(cit.Quality);
-				ConvertFlatNotes(cit.Data.RecordNotes(), item.ActualTexts);
+				ConvertFlatNotes(cit.Data.GetNoteList(), item.ActualTexts);
 				item.Date            = ConvertDate(cit.Data.Date);
 				item.CustomReference = cit.CustomReference;
 				ConvertMultimediaLinks(cit.Multimedia, item.Multimedia);
@@ -224,12 +224,12 @@ namespace FamilyTreeExport
 		{
 			if (((OpenGedcom.Header2)currentContext).Source.Source == (string)CreateFromIndex(43438))
 			{
-				SetObjectBaseLastSaved(target, DateParser.ParseExactDate(GetDatedRecordDate(GetAddressSummary(record))).GetValueOrDefault());
+				((ObjectBase)target).LastSaved = DateParser.ParseExactDate(((OpenGedcom.TimeStamp)GetAddressSummary(record)).Date).GetValueOrDefault();
 				return;
 			}
 
 			// An unparseable change date becomes DateTime's default value rather than null.
-			SetObjectBaseLastSaved(target, ConvertChangeDate(((OpenGedcom.ChangeRecord)record).GetChangeTime()).GetValueOrDefault());
+			((ObjectBase)target).LastSaved = (ConvertChangeDate(((OpenGedcom.ChangeRecord)record).GetChangeTime()).GetValueOrDefault());
 
 			if (notes != null)
 				ConvertNotes(((OpenGedcom.ChangeRecord)record).Notes, notes);
@@ -341,7 +341,7 @@ namespace FamilyTreeExport
 			string fam;
 			if (familyIdMap.TryGetValue((string)familyRef, out fam))
 			{
-				SetFactFamilyId(target, fam);
+				((Fact)target).FamilyId = fam;
 			}
 		}
 
@@ -425,28 +425,28 @@ namespace FamilyTreeExport
 		{
 			var place = (OpenGedcom.Place)src;
 
-			SetPlaceDescription2(target, place.Description);
-			SetPlaceLatitude2(target, GetPlaceLatitude(src));
-			SetPlaceLongitude2(target, GetPlaceLongitude(src));
-			SetPlaceFormat(target, place.Format());
+			((Telvozo.MyFamilyTree.Place)target).Description = place.Description;
+			((Telvozo.MyFamilyTree.Place)target).Latitude = place.Latitude;
+			((Telvozo.MyFamilyTree.Place)target).Longitude = place.Longitude;
+			((Telvozo.MyFamilyTree.Place)target).Format = place.GetForm();
 
-			ConvertNotes(place.Notes, GetPlaceNotes(target));
+			ConvertNotes(place.Notes, ((Telvozo.MyFamilyTree.Place)target).Notes);
 
 			// The phonetic form and its key are stored as a pair of custom tags, and only when the
 			// phonetic text is present.
 			if (!IsBlankText(place.Phonetic))
 			{
 				((ObjectBase)target).CustomTags.Add(new CustomTag { Tag = (string)CreateFromIndex(43966), Data = place.Phonetic });
-				((ObjectBase)target).CustomTags.Add(new CustomTag { Tag = (string)CreateFromIndex(43988), Data = (string)GetPlaceKeyValue(src) });
+				((ObjectBase)target).CustomTags.Add(new CustomTag { Tag = (string)CreateFromIndex(43988), Data = place.GetLanguage() });
 			}
 
 			// The coordinate value and its alternate are likewise stored as a pair, and only when
 			// the coordinate is not blank.
-			if (string.IsNullOrWhiteSpace((string)GetPlaceCoordinateValue(src)))
+			if (string.IsNullOrWhiteSpace(place.GetRomanized()))
 				return;
 
-			((ObjectBase)target).CustomTags.Add(new CustomTag { Tag = (string)CreateFromIndex(44020), Data = (string)GetPlaceCoordinateValue(src) });
-			((ObjectBase)target).CustomTags.Add(new CustomTag { Tag = (string)CreateFromIndex(44042), Data = (string)GetPlaceAlternateValue(src) });
+			((ObjectBase)target).CustomTags.Add(new CustomTag { Tag = (string)CreateFromIndex(44020), Data = place.GetRomanized() });
+			((ObjectBase)target).CustomTags.Add(new CustomTag { Tag = (string)CreateFromIndex(44042), Data = place.GetTranslation() });
 		}
 
 		static void ConvertDnaTests(List<OpenGedcom.DnaTest> yDNAs, List<OpenGedcom.DnaTest> mtDNAs, List<OpenGedcom.DnaTest> atDNAs, object target)
@@ -569,9 +569,9 @@ namespace FamilyTreeExport
 		static CustomDate ConvertDate(object item)
 		{
 			bool isStructured;
-			var date_Fix = DateParser.ParseRange(item, out isStructured);
+			var date_Fix = DateParser.ParseDateText(((OpenGedcom.Date)item).GetDateText(), out isStructured);
 			if (!isStructured)
-				ReportInvalidDate(GetDateTicks(item), GetDateText(item));
+				ReportInvalidDate(((OpenGedcom.Date)item).GetSerialDay(), ((OpenGedcom.Date)item).GetDateText());
 			return date_Fix;
 		}
 
@@ -582,8 +582,8 @@ namespace FamilyTreeExport
 		static CustomDate ConvertDateOrEmpty(object item)
 		{
 			bool isStructured;
-			var date_Fix = DateParser.ParseRange(item, out isStructured);
-			switch (GetCustomDateDescriptor(date_Fix))
+			var date_Fix = DateParser.ParseDateText(((OpenGedcom.Date)item).GetDateText(), out isStructured);
+			switch (date_Fix.DateDescriptor)
 			{
 				case DateDescriptor.FromOnly:
 				case DateDescriptor.ToOnly:
@@ -591,7 +591,7 @@ namespace FamilyTreeExport
 					break;
 
 				default:
-					ReportInvalidDatePeriod(GetDateTicks(item), GetDateText(item));
+					ReportInvalidDatePeriod(((OpenGedcom.Date)item).GetSerialDay(), ((OpenGedcom.Date)item).GetDateText());
 					return new CustomDate();
 			}
 			return date_Fix;
@@ -693,6 +693,109 @@ namespace FamilyTreeExport
 					ReportInvalidEnumeration(GetNameTypeCode(item), GetNameTypeValue(item));
 					return Sex.NotYetKnown;
 			}
+		}
+
+		/// <summary>
+		/// Gives every record key an id exactly once. A unique-id link whose text is a Guid lends
+		/// its compact form to the record and is flagged, so it is not copied again as a custom
+		/// id; other records get a new id.
+		/// </summary>
+		private static void AssignIdentifiers(Dictionary<string, List<OpenGedcom.ObjectLink>> linksByKey, Dictionary<string, string> ids)
+		{
+			foreach (KeyValuePair<string, List<OpenGedcom.ObjectLink>> pair in linksByKey)
+			{
+				if (ids.ContainsKey(pair.Key))
+					continue;
+
+				OpenGedcom.ObjectLink link = pair.Value.FirstOrDefault(CachedDelegates.Instance.IsUniqueIdLink);
+				string id = string.Empty;
+				Guid guid;
+				if (link != null && AppEnvironment.GuidEncoder.TryParseGuid(link.Id, out guid))
+				{
+					id = AppEnvironment.GuidEncoder.GuidToCompactString(guid);
+					if (!ids.ContainsValue(id))
+						link.SetFlagValue(true);
+					else
+						id = string.Empty;
+				}
+
+				if (string.IsNullOrEmpty(id))
+					id = AppEnvironment.GuidEncoder.NewGuidString();
+
+				ids.Add(pair.Key, id);
+			}
+		}
+
+		/// <summary>
+		/// Resolves a person reference of the file to a person already imported; null for a blank
+		/// or unknown reference.
+		/// </summary>
+		private static Person FindPerson(object xref)
+		{
+			string id;
+			if (!IsBlankText(xref) && customIdNames.TryGetValue((string)xref, out id))
+				return ((DataCollection)dataCollection).PeopleCollection.Find(id, null);
+
+			return null;
+		}
+
+		/// <summary>
+		/// Whether a family holds anything of its own (facts, notes, a change date or citations),
+		/// so that a missing spouse is worth a placeholder person.
+		/// </summary>
+		private static bool HasRecordContent(object item)
+		{
+			var family = (OpenGedcom.Family2)item;
+
+			if (family.Facts.Any())
+				return true;
+			if (family.Notes.Any())
+				return true;
+			if (!IsBlankText(family.GetChangeRecord().GetChangeTime().Date))
+				return true;
+
+			return family.Citations.Any();
+		}
+
+		/// <summary>
+		/// Adds every name of the record to the person; names read as variants (flagged) come
+		/// after the names of their own, and the first one added is the primary name. A person
+		/// always ends up with at least one name.
+		/// </summary>
+		private static void CopyNames(List<OpenGedcom.Name> names, object target)
+		{
+			Person person = (Person)target;
+
+			foreach (OpenGedcom.Name source in names.OrderBy(n => n.GetPrimaryFlag()))
+			{
+				Name name = new Name() { IsInitialized = false };
+				string givenNames, surname, suffix, nickname;
+				// The name line is split as a fallback; each part stored on its own line wins.
+				NameParsing.NameParser.ParseFullName(source.Names, out givenNames, out surname, out suffix, out nickname);
+				name.Names = source.FirstName ?? givenNames;
+				name.Surname = source.Surname ?? surname;
+				name.Suffix = source.Suffix ?? suffix;
+				name.Nickname = source.Nickname ?? nickname;
+				name.SurnamePrefix = source.SurnamePrefix;
+				name.Prefix = source.Prefix;
+				name.CallName = source.CallName;
+				name.Patronymic = source.Patronymic;
+				name.Matronymic = source.Matronymic;
+				name.Privacy = ConvertPrivacy(source.GetRestriction(), source.IsPrivate, source.IsReadOnly);
+				var (nameType, customNameType) = ParseNameType(source.Type);
+				name.NameType = nameType;
+				name.CustomNameType = customNameType;
+				ConvertNotes(source.Notes, name.Notes);
+				ConvertCitations(source.Citations, name.Citations);
+				name.IsInitialized = true;
+				person.Names.Add(name);
+			}
+
+			if (!person.Names.Names.Any())
+				person.Names.Add(new Name(string.Empty, string.Empty, false));
+
+			person.Names.Names.First().IsPrimary = true;
+			person.RefreshNames();
 		}
 	}
 }

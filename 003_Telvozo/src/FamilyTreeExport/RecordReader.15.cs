@@ -16,7 +16,7 @@ namespace FamilyTreeExport
     {
         public RecordReader()
         {
-            InitializeRuntime();
+            Startup.Bootstrapper.Initialize();
         }
 
         #region Data - Event
@@ -212,7 +212,7 @@ namespace FamilyTreeExport
             SearchPaths = null;
             dataCollection = null;
 
-            InitializeBase();
+            ResetImportState();
         }
 
         #region Verify records exist
@@ -227,8 +227,8 @@ namespace FamilyTreeExport
         {
             if (definitions.TryGetValue(GetCurrentRecord().Tag ?? string.Empty, out definition))
             {
-                if ((level + definition.GetMinLevel()) <= GetCurrentRecord().Level
-                    && (level + definition.GetMaxLevel()) >= GetCurrentRecord().Level)
+                if ((level + definition.MinCount) <= GetCurrentRecord().Level
+                    && (level + definition.MaxCount) >= GetCurrentRecord().Level)
                     return true;
             }
 
@@ -261,12 +261,12 @@ namespace FamilyTreeExport
                 if (IsLevelAtOrBelow(level))
                     return;
 
-                var headerTags = TagTables.GetHeaderTags();
+                var headerTags = TagTables.EntryKindTags;
 
                 // Only a multiline-absolute header tag within range sets the transmission time.
                 // Every other line must advance the cursor, or the loop would never end.
                 if (IsInRangeForCurrentLevel(headerTags, level, out var definition)
-                    && definition.GetKind() == TagTables.EntryKind.MultilineAbsolute)
+                    && definition.Kind == TagTables.EntryKind.MultilineAbsolute)
                     ((Gedcom5.Header2)currentContext).SetTransmissionTime((string)ReadValue3());
                 else
                     AdvanceCursor();
@@ -296,20 +296,20 @@ namespace FamilyTreeExport
 
                 // Tags that are unknown or out of range are skipped by advancing, so the loop
                 // keeps making progress.
-                if (!IsInRangeForCurrentLevel(TagTables.GetEncodingTags(), level, out var definition))
+                if (!IsInRangeForCurrentLevel(TagTables.CharacterEncodingTags, level, out var definition))
                 {
                     AdvanceCursor();
                     continue;
                 }
 
-                switch (definition.GetKind())
+                switch (definition.Kind)
                 {
                     case TagTables.CharacterEncoding.Metadata_Gedcom:
                         ((Gedcom5.Header2)currentContext).GedcomVersion = (string)ReadNextValue();
                         break;
 
                     case TagTables.CharacterEncoding.Metadata_GedcomVers:
-                        SetHeaderEncodingFromString(currentContext, ReadNextValue());
+                        ((Gedcom5.Header2)currentContext).SetCharsetVersion((string)ReadNextValue());
                         break;
 
                     // The value is read to consume the line, but it is not stored.

@@ -29,7 +29,7 @@ namespace FamilyTreeExport
 				{
 					return;
 				}
-				Dictionary<string, TagTables.TagDefinition<TagTables.ItemCode>> dictionary = TagTables.akft();
+				Dictionary<string, TagTables.TagDefinition<TagTables.ItemCode>> dictionary = TagTables.ItemCodeTags;
 				if (!IsInRangeForCurrentLevel(dictionary, level, out var value))
 				{
 					// Unlike the other readers, an unrecognised tag here is handed to ReadRecords
@@ -60,7 +60,7 @@ namespace FamilyTreeExport
 				{
 					return;
 				}
-				Dictionary<string, TagTables.TagDefinition<TagTables.FieldKind>> dictionary = TagTables.akfp();
+				Dictionary<string, TagTables.TagDefinition<TagTables.FieldKind>> dictionary = TagTables.FieldKindTags;
 				if (!IsInRangeForCurrentLevel(dictionary, level, out var value))
 				{
 					AdvanceCursor();
@@ -70,10 +70,10 @@ namespace FamilyTreeExport
 				switch (value.Kind)
 				{
 					case TagTables.FieldKind.Corporation:
-						ApplyFormatDefaults();
+						ApplyContactDetails();
 						break;
 					case TagTables.FieldKind.Data:
-						ApplyFormatOptions();
+						ApplyTagEntries();
 						break;
 					case TagTables.FieldKind.Version:
 						SetSourceInfoVersion(GetSourceReference(currentContext), GedcomImporter<SpacedTextParser>.ReadSimpleValue());
@@ -108,7 +108,7 @@ namespace FamilyTreeExport
 				{
 					return;
 				}
-				Dictionary<string, TagTables.TagDefinition<TagTables.ContactKind>> dictionary = TagTables.akfr();
+				Dictionary<string, TagTables.TagDefinition<TagTables.ContactKind>> dictionary = TagTables.ContactKindTags;
 				if (!IsInRangeForCurrentLevel(dictionary, level, out var value))
 				{
 					AdvanceCursor();
@@ -118,7 +118,7 @@ namespace FamilyTreeExport
 				switch (value.Kind)
 				{
 					case TagTables.ContactKind.Address:
-						WriteEnd(GetSourceInfoAddress(GetSourceReference(currentContext)));
+						WriteAddress(GetSourceInfoAddress(GetSourceReference(currentContext)));
 						break;
 					case TagTables.ContactKind.Phone:
 						{
@@ -164,7 +164,7 @@ namespace FamilyTreeExport
 				{
 					return;
 				}
-				Dictionary<string, TagTables.TagDefinition<TagTables.TagKind>> dictionary = TagTables.akfq();
+				Dictionary<string, TagTables.TagDefinition<TagTables.TagKind>> dictionary = TagTables.TagKindTags;
 				if (!IsInRangeForCurrentLevel(dictionary, level, out var value))
 				{
 					AdvanceCursor();
@@ -174,7 +174,7 @@ namespace FamilyTreeExport
 				switch (value.Kind)
 				{
 					case TagTables.TagKind.Date:
-						WriteValue(GetSourceInfoDate(GetSourceReference(currentContext)));
+						WriteEventDetails(GetSourceInfoDate(GetSourceReference(currentContext)));
 						break;
 					case TagTables.TagKind.Copyright:
 						SetSourceInfoCopyright(GetSourceReference(currentContext), ReadValue3());
@@ -192,7 +192,7 @@ namespace FamilyTreeExport
 			Gedcom5.Alias alias = new Gedcom5.Alias();
 			// The title value is stored before any child is read, so it is set even when the block
 			// has no children.
-			SetSourceChangeValue(alias, ReadTitle());
+			alias.SetAlias((string)ReadTitle());
 			while (GedcomImporter<SpacedTextParser>.HasMoreLines() && !HasActiveContext())
 			{
 				FlushItem();
@@ -202,7 +202,7 @@ namespace FamilyTreeExport
 					// whether the block ends by level or by running out of lines.
 					break;
 				}
-				Dictionary<string, TagTables.TagDefinition<TagTables.NoteCategory>> dictionary = TagTables.akgp();
+				Dictionary<string, TagTables.TagDefinition<TagTables.NoteCategory>> dictionary = TagTables.NoteCategoryTags;
 				if (!IsInRangeForCurrentLevel(dictionary, level, out var value))
 				{
 					AdvanceCursor();
@@ -230,7 +230,7 @@ namespace FamilyTreeExport
 			Gedcom5.FamilyLink familyLink = new Gedcom5.FamilyLink();
 			// The status value comes from the opening line. Status and Relation children are
 			// written afterwards through WriteRole.
-			SetStatusValue(familyLink, ReadTitle());
+			familyLink.SetFamilyId((string)ReadTitle());
 			while (HasPendingItems() && !HasActiveContext())
 			{
 				FlushItem();
@@ -238,7 +238,7 @@ namespace FamilyTreeExport
 				{
 					break;
 				}
-				Dictionary<string, TagTables.TagDefinition<TagTables.NoteKind2>> dictionary = TagTables.akgo();
+				Dictionary<string, TagTables.TagDefinition<TagTables.NoteKind2>> dictionary = TagTables.NoteKind2Tags;
 				if (!IsInRangeForCurrentLevel(dictionary, level, out var value))
 				{
 					AdvanceCursor();
@@ -251,7 +251,7 @@ namespace FamilyTreeExport
 						WriteRole(familyLink.GetRelationType());
 						break;
 					case TagTables.NoteKind2.Status:
-						WriteRole(GetStatus(familyLink));
+						WriteRole(familyLink.Status);
 						break;
 					case TagTables.NoteKind2.Note:
 						{
@@ -285,7 +285,7 @@ namespace FamilyTreeExport
 				{
 					break;
 				}
-				Dictionary<string, TagTables.TagDefinition<TagTables.DetailKind>> dictionary = TagTables.akfn();
+				Dictionary<string, TagTables.TagDefinition<TagTables.DetailKind>> dictionary = TagTables.DetailKindTags;
 				if (!IsInRangeForCurrentLevel(dictionary, level, out var value))
 				{
 					AdvanceCursor();
@@ -295,7 +295,7 @@ namespace FamilyTreeExport
 				switch (value.Kind)
 				{
 					case TagTables.DetailKind.Address:
-						WriteEnd(address);
+						WriteAddress(address);
 						break;
 					case TagTables.DetailKind.Phone:
 						{

@@ -28,7 +28,7 @@ namespace FamilyTreeExport
                 TagTables.TagDefinition<TagTables.MediaKind> tag;
                 // Tags outside the media table for this level are read as generic records, so they
                 // are consumed rather than left in the stream.
-                if (!IsInRangeForCurrentLevel(TagTables.GetMediaTags(), level, out tag))
+                if (!IsInRangeForCurrentLevel(TagTables.MediaKindTags, level, out tag))
                 {
                     ReadRecords();
                     continue;
@@ -43,7 +43,7 @@ namespace FamilyTreeExport
                 }
                 else if (kind == TagTables.MediaKind.Multimedia)
                 {
-                    string media = (string)CreateEmptyNode();
+                    string media = (string)SerializeRecord();
                     ((Gedcom5.Individual)a).Multimedia.Add(media);
                 }
                 else
@@ -68,7 +68,7 @@ namespace FamilyTreeExport
                 if (IsLevelAtOrBelow(level))
                     return;
                 TagTables.TagDefinition<TagTables.RecordKind2> tag;
-                if (!IsInRangeForCurrentLevel(TagTables.GetRecordTags(), level, out tag))
+                if (!IsInRangeForCurrentLevel(TagTables.RecordKind2Tags, level, out tag))
                 {
                     ReadRecords();
                     continue;
@@ -101,7 +101,7 @@ namespace FamilyTreeExport
                     // This flag is set only when all four years are accepted. It always comes
                     // before the year setters, so a rejected entry leaves both the flag and the
                     // years untouched.
-                    SetFaceHasFace(a, true);
+                    ((Gedcom5.Individual)a).HasFace = true;
                     ((Gedcom5.Individual)a).SetDeathYear(deathYear);
                     ((Gedcom5.Individual)a).SetBirthYear(birthYear);
                     ((Gedcom5.Individual)a).SetBurialYear(burialYear);
@@ -137,7 +137,7 @@ namespace FamilyTreeExport
                 if (IsLevelAtOrBelow(level))
                     break;
                 TagTables.TagDefinition<TagTables.NameKind> tag;
-                if (!IsInRangeForCurrentLevel(TagTables.GetNameTags(), level, out tag))
+                if (!IsInRangeForCurrentLevel(TagTables.NameKindTags, level, out tag))
                 {
                     // Unknown tags here are skipped with a cursor advance, not read as records as
                     // in the other readers.
@@ -150,7 +150,7 @@ namespace FamilyTreeExport
                         SetNamePrefix(name, ReadValue());
                         break;
                     case TagTables.NameKind.Locale:
-                        SetNameLocale(name, ReadNextValue());
+                        name.SetSurnamePrefixValue((string)ReadNextValue());
                         break;
                     case TagTables.NameKind.Nickname:
                         SetNameNickname(name, ReadNextValue());
@@ -178,7 +178,7 @@ namespace FamilyTreeExport
                         // partly supported.
                         if (a != null)
                         {
-                            string media = (string)CreateEmptyNode();
+                            string media = (string)SerializeRecord();
                             ((Gedcom5.Individual)a).Multimedia.Add(media);
                         }
                         else
@@ -192,10 +192,10 @@ namespace FamilyTreeExport
                     case TagTables.NameKind.Value:
                         // Value and AlternateValue both write to the individual, not to the name
                         // being built. Each uses its own fixed string-table entry.
-                        SetNameValue(a, CreateFromIndex(45070));
+                        ReadNameDetails(a, CreateFromIndex(45070));
                         break;
                     case TagTables.NameKind.AlternateValue:
-                        SetNameValue(a, CreateFromIndex(45090));
+                        ReadNameDetails(a, CreateFromIndex(45090));
                         break;
                     // Each variant case builds a separate flagged Name with its own type and adds
                     // it to the individual at once. It is never attached to the name being read.
@@ -240,7 +240,7 @@ namespace FamilyTreeExport
                             Gedcom5.TypedValue otherType = new Gedcom5.TypedValue();
                             // Other surnames take their type text from the tag definition itself,
                             // while the remaining variants use fixed string-table entries.
-                            SetAssetPath(otherType, GetGenericNext(tag));
+                            SetAssetPath(otherType, tag.Description);
                             otherName.Type = otherType;
                             ((Gedcom5.Individual)a).Names.Add(otherName);
                             break;
@@ -318,7 +318,7 @@ namespace FamilyTreeExport
                 if (IsLevelAtOrBelow(level))
                     break;
                 TagTables.TagDefinition<TagTables.NameKind> tag;
-                if (!IsInRangeForCurrentLevel(TagTables.GetNameTags(), level, out tag))
+                if (!IsInRangeForCurrentLevel(TagTables.NameKindTags, level, out tag))
                 {
                     AdvanceCursor();
                     continue;

@@ -25,7 +25,7 @@ namespace FamilyTreeExport
 					break;
 				}
 				TagDefinition<SnpField2> tag;
-				if (!IsInRangeForCurrentLevel<SnpField2>(TagTables.akhc(), level, out tag))
+				if (!IsInRangeForCurrentLevel<SnpField2>(TagTables.SnpField2Tags, level, out tag))
 				{
 					AdvanceCursor();
 					continue;
@@ -62,7 +62,7 @@ namespace FamilyTreeExport
 					return;
 				}
 				TagDefinition<EntryKind2> tag;
-				if (!IsInRangeForCurrentLevel<EntryKind2>(TagTables.akgb(), level, out tag))
+				if (!IsInRangeForCurrentLevel<EntryKind2>(TagTables.EntryKind2Tags, level, out tag))
 				{
 					ReadRecords();
 					continue;
@@ -74,7 +74,7 @@ namespace FamilyTreeExport
 					((SourceData)sourceData).Events.Add(sourceEvent);
 					break;
 				case EntryKind2.ResponsibleAgency:
-					SetAgencyResponsibleAgency(sourceData, ReadNextValue());
+					((SourceData)sourceData).ResponsibleAgency = (string)ReadNextValue();
 					break;
 				case EntryKind2.Note:
 					Note note = ReadNote();
@@ -93,7 +93,7 @@ namespace FamilyTreeExport
 			SourceEvent sourceEvent = new SourceEvent();
 			// The role is read from the opening line before any sub-lines, so it is set even when
 			// the event has no children.
-			WriteRole(GetEventType(sourceEvent));
+			WriteRole(sourceEvent.Type);
 			while (HasPendingItems() && !HasActiveContext())
 			{
 				FlushItem();
@@ -102,7 +102,7 @@ namespace FamilyTreeExport
 					break;
 				}
 				TagDefinition<EventKind> tag;
-				if (!IsInRangeForCurrentLevel<EventKind>(TagTables.akfv(), level, out tag))
+				if (!IsInRangeForCurrentLevel<EventKind>(TagTables.EventKindTags, level, out tag))
 				{
 					AdvanceCursor();
 					continue;
@@ -110,15 +110,15 @@ namespace FamilyTreeExport
 				switch (tag.Kind)
 				{
 				case EventKind.Date:
-					ResetOrdinanceState(GetEventDate2(sourceEvent));
+					ResetOrdinanceState(sourceEvent.Date);
 					break;
 				case EventKind.Place:
 					// The place is taken from the current line's raw data rather than read as a
 					// value.
-					SetEventRecordPlace(sourceEvent, GetCurrentRecord().Data);
+					sourceEvent.Place = GetCurrentRecord().Data;
 					break;
 				case EventKind.Age:
-					((Date)GetEventDate2(sourceEvent)).pze((string)ReadValue3());
+					sourceEvent.Date.SetPhrase((string)ReadValue3());
 					break;
 				default:
 					ReadRecords();
@@ -143,7 +143,7 @@ namespace FamilyTreeExport
 					break;
 				}
 				TagDefinition<CitationKind> tag;
-				if (!IsInRangeForCurrentLevel<CitationKind>(TagTables.akgc(), level, out tag))
+				if (!IsInRangeForCurrentLevel<CitationKind>(TagTables.CitationKindTags, level, out tag))
 				{
 					ReadRecords();
 					continue;
@@ -153,7 +153,7 @@ namespace FamilyTreeExport
 				{
 					// The call number is built from the current line by the default factory, which
 					// reads its own nested lines before the loop continues.
-					SourceCallNumber callNumber = (SourceCallNumber)CreateDefaultInstance();
+					SourceCallNumber callNumber = ReadSourceCitation();
 					result.GetCallNumbers().Add(callNumber);
 				}
 				else if (kind == CitationKind.Note)
@@ -183,14 +183,14 @@ namespace FamilyTreeExport
 					break;
 				}
 				TagDefinition<SourceKind> tag;
-				if (!IsInRangeForCurrentLevel<SourceKind>(TagTables.akgt(), level, out tag))
+				if (!IsInRangeForCurrentLevel<SourceKind>(TagTables.SourceKindTags, level, out tag))
 				{
 					AdvanceCursor();
 					continue;
 				}
 				if (tag.Kind == SourceKind.Media)
 				{
-					WriteRecord(GetCallRecordType(result));
+					WriteRecord(result.Type);
 				}
 				else
 				{
@@ -215,7 +215,7 @@ namespace FamilyTreeExport
 					break;
 				}
 				TagDefinition<AssociationKind> tag;
-				if (!IsInRangeForCurrentLevel<AssociationKind>(TagTables.akgr(), level, out tag))
+				if (!IsInRangeForCurrentLevel<AssociationKind>(TagTables.AssociationKindTags, level, out tag))
 				{
 					AdvanceCursor();
 					continue;
@@ -228,12 +228,12 @@ namespace FamilyTreeExport
 				case AssociationKind.Father:
 					// The relation record is read first and the flag is set only after it, so the
 					// flag marks that a father line was seen.
-					WriteRecord(GetFlagValue(childLink));
-					SetFlagFirst(childLink, true);
+					WriteRecord(childLink.GetPedigreeType());
+					childLink.SetNonBirthFlag(true);
 					break;
 				case AssociationKind.Mother:
 					WriteRecord(GetChildRelation(childLink));
-					SetFlagSecond(childLink, true);
+					childLink.SetPrimaryFlag(true);
 					break;
 				default:
 					AdvanceCursor();
@@ -254,7 +254,7 @@ namespace FamilyTreeExport
 					return;
 				}
 				TagDefinition<NoteKind> tag;
-				if (!IsInRangeForCurrentLevel<NoteKind>(TagTables.akgj(), level, out tag))
+				if (!IsInRangeForCurrentLevel<NoteKind>(TagTables.NoteKindTags, level, out tag))
 				{
 					AdvanceCursor();
 					continue;
@@ -272,10 +272,10 @@ namespace FamilyTreeExport
 					ResetOrdinanceState(((EventDetail)eventDetail).Date);
 					break;
 				case NoteKind.Value:
-					SetDateValue(GetDateRecordDate(eventDetail), ReadValue3());
+					SetDateValue(((EventDetail)eventDetail).Date, ReadValue3());
 					break;
 				case NoteKind.Time:
-					((Date)GetDateRecordDate(eventDetail)).Time = ReadSimpleValue();
+					((Date)((EventDetail)eventDetail).Date).Time = ReadSimpleValue();
 					break;
 				default:
 					AdvanceCursor();
@@ -300,7 +300,7 @@ namespace FamilyTreeExport
 				TagDefinition<LabelKind> tag;
 				// Only a type line inside the range for this level sets the label; if several
 				// appear, the last one wins.
-				if (IsInRangeForCurrentLevel<LabelKind>(TagTables.akfj(), level, out tag) && tag.Kind == LabelKind.Type)
+				if (IsInRangeForCurrentLevel<LabelKind>(TagTables.LabelKindTags, level, out tag) && tag.Kind == LabelKind.Type)
 				{
 					label = (string)ReadValue3();
 				}

@@ -29,7 +29,7 @@ namespace FamilyTreeExport
                 {
                     break;
                 }
-                Dictionary<string, TagTables.TagDefinition<TagTables.RecordTag>> tags = TagTables.GetRecordTags();
+                Dictionary<string, TagTables.TagDefinition<TagTables.RecordTag>> tags = TagTables.RecordTags;
                 TagTables.TagDefinition<TagTables.RecordTag> definition;
                 // Tags missing from the table, or not valid at this depth, are skipped along with
                 // their content instead of failing the import.
@@ -79,7 +79,7 @@ namespace FamilyTreeExport
                         value.Notes.Add((Note)CreateRecord());
                         break;
                     case TagTables.RecordTag.Multimedia:
-                        value.Multimedia.Add((string)CreateEmptyNode());
+                        value.Multimedia.Add((string)SerializeRecord());
                         break;
                     case TagTables.RecordTag.RecordNumber:
                         value.GetObjectLinks().Add((ObjectLink)ConvertToRecord(StringTable.GetString(43326)));
@@ -119,7 +119,7 @@ namespace FamilyTreeExport
                         // The address is filled by WriteEnd before it is added, so the list never
                         // holds a half-read entry.
                         Address address = new Address();
-                        WriteEnd(address);
+                        WriteAddress(address);
                         value.GetAddresses().Add(address);
                         break;
                     }
@@ -162,7 +162,7 @@ namespace FamilyTreeExport
                 {
                     break;
                 }
-                Dictionary<string, TagTables.TagDefinition<TagTables.FamilyTag>> tags = TagTables.GetFamilyTags();
+                Dictionary<string, TagTables.TagDefinition<TagTables.FamilyTag>> tags = TagTables.FamilyTags;
                 TagTables.TagDefinition<TagTables.FamilyTag> definition;
                 if (!IsInRangeForCurrentLevel(tags, startLevel, out definition))
                 {

@@ -30,7 +30,7 @@ namespace FamilyTreeExport
 				{
 					break;
 				}
-				Dictionary<string, TagTables.TagDefinition<TagTables.Edge>> dictionary = TagTables.GetEdgeTags();
+				Dictionary<string, TagTables.TagDefinition<TagTables.Edge>> dictionary = TagTables.EdgeTags;
 				byte? level2 = level;
 				TagTables.TagDefinition<TagTables.Edge> value;
 				if (!IsInRangeForCurrentLevel(dictionary, level2.HasValue ? ((int)level2.GetValueOrDefault()) : ((int?)null), out value))
@@ -94,7 +94,7 @@ namespace FamilyTreeExport
 				{
 					break;
 				}
-				Dictionary<string, TagTables.TagDefinition<TagTables.RoleKind>> dictionary = TagTables.GetRoleTags();
+				Dictionary<string, TagTables.TagDefinition<TagTables.RoleKind>> dictionary = TagTables.RoleKindTags;
 				byte? level2 = level;
 				TagTables.TagDefinition<TagTables.RoleKind> value;
 				if (!IsInRangeForCurrentLevel(dictionary, level2.HasValue ? ((int)level2.GetValueOrDefault()) : ((int?)null), out value))
@@ -171,7 +171,7 @@ namespace FamilyTreeExport
 				{
 					break;
 				}
-				Dictionary<string, TagTables.TagDefinition<TagTables.AddressPart>> dictionary = TagTables.GetAddressTags();
+				Dictionary<string, TagTables.TagDefinition<TagTables.AddressPart>> dictionary = TagTables.AddressPartTags;
 				byte? level2 = level;
 				TagTables.TagDefinition<TagTables.AddressPart> value;
 				if (!IsInRangeForCurrentLevel(dictionary, level2.HasValue ? ((int)level2.GetValueOrDefault()) : ((int?)null), out value))
@@ -234,7 +234,7 @@ namespace FamilyTreeExport
 				{
 					break;
 				}
-				Dictionary<string, TagTables.TagDefinition<TagTables.ContentKind>> dictionary = TagTables.GetContentTags();
+				Dictionary<string, TagTables.TagDefinition<TagTables.ContentKind>> dictionary = TagTables.ContentKindTags;
 				byte? level2 = level;
 				TagTables.TagDefinition<TagTables.ContentKind> value;
 				if (IsInRangeForCurrentLevel(dictionary, level2.HasValue ? ((int)level2.GetValueOrDefault()) : ((int?)null), out value))
@@ -254,7 +254,7 @@ namespace FamilyTreeExport
 					}
 					else
 					{
-						WriteValue(((ChangeRecord)record).GetChangeTime());
+						WriteEventDetails(((ChangeRecord)record).GetChangeTime());
 					}
 				}
 				else
@@ -281,7 +281,7 @@ namespace FamilyTreeExport
 				{
 					break;
 				}
-				Dictionary<string, TagTables.TagDefinition<TagTables.EventDetail>> dictionary = TagTables.GetEventDetailTags();
+				Dictionary<string, TagTables.TagDefinition<TagTables.EventDetail>> dictionary = TagTables.EventDetailTags;
 				byte? level2 = level;
 				TagTables.TagDefinition<TagTables.EventDetail> value;
 				if (!IsInRangeForCurrentLevel(dictionary, level2.HasValue ? ((int)level2.GetValueOrDefault()) : ((int?)null), out value))
@@ -323,7 +323,7 @@ namespace FamilyTreeExport
 				{
 					break;
 				}
-				Dictionary<string, TagTables.TagDefinition<TagTables.DateKind>> dictionary = TagTables.GetDateTags();
+				Dictionary<string, TagTables.TagDefinition<TagTables.DateKind>> dictionary = TagTables.DateKindTags;
 				byte? level2 = level;
 				TagTables.TagDefinition<TagTables.DateKind> value;
 				if (!IsInRangeForCurrentLevel(dictionary, level2.HasValue ? ((int)level2.GetValueOrDefault()) : ((int?)null), out value))
@@ -360,7 +360,7 @@ namespace FamilyTreeExport
 				{
 					break;
 				}
-				Dictionary<string, TagTables.TagDefinition<TagTables.PlaceKind>> dictionary = TagTables.GetPlaceTags();
+				Dictionary<string, TagTables.TagDefinition<TagTables.PlaceKind>> dictionary = TagTables.PlaceKindTags;
 				byte? level2 = level;
 				TagTables.TagDefinition<TagTables.PlaceKind> value;
 				if (!IsInRangeForCurrentLevel(dictionary, level2.HasValue ? ((int)level2.GetValueOrDefault()) : ((int?)null), out value))
@@ -375,7 +375,7 @@ namespace FamilyTreeExport
 				case TagTables.PlaceKind.Map:
 					break;
 				case TagTables.PlaceKind.Romanized:
-					WriteNameRecord(place);
+					((Gedcom2.Gedcom5.Place)place).SetRomanized((string)ReadValue3());
 					break;
 				case TagTables.PlaceKind.Phonetic:
 					ClearPlaceCache(place);
@@ -426,6 +426,89 @@ namespace FamilyTreeExport
 			ResetDataState();
 			ResetViewState();
 			LivingStatusUpdater.MarkNonLiving(((Telvozo.MyFamilyTree.DataCollection)dataCollection).PeopleCollection);
+		}
+
+		/// <summary>
+		/// Reads the husband or wife line of a family event; its age line goes into the given
+		/// age value.
+		/// </summary>
+		private static void WriteNoteRecords(object age)
+		{
+			byte? level = GetCurrentRecord().Level;
+			while (HasPendingItems() && !HasActiveContext())
+			{
+				FlushItem();
+				if (IsLevelAtOrBelow(level))
+					return;
+
+				TagTables.TagDefinition<TagTables.NoteType> tag;
+				if (!IsInRangeForCurrentLevel(TagTables.NoteTypeTags, level, out tag))
+				{
+					ReadRecords();
+					continue;
+				}
+
+				if (tag.Kind == TagTables.NoteType.AgeAtEvent)
+					WriteRecord(age);
+				else
+					AdvanceCursor();
+			}
+		}
+
+		/// <summary>
+		/// Reads the family link of an adoption event: the family it points to and, from its type
+		/// line, which parents adopted.
+		/// </summary>
+		private static void WriteEventRecord(object item)
+		{
+			byte? level = GetCurrentRecord().Level;
+			SetEventFamily(item, ReadTitle());
+			while (HasPendingItems() && !HasActiveContext())
+			{
+				FlushItem();
+				if (IsLevelAtOrBelow(level))
+					return;
+
+				TagTables.TagDefinition<TagTables.AttributeField> tag;
+				if (!IsInRangeForCurrentLevel(TagTables.AttributeFieldTags, level, out tag))
+				{
+					ReadRecords();
+					continue;
+				}
+
+				if (tag.Kind == TagTables.AttributeField.Type)
+					((Gedcom2.Gedcom5.Event)item).SetFamilyPart((string)ReadValue3());
+				else
+					AdvanceCursor();
+			}
+		}
+
+		/// <summary>
+		/// Reads the status of an ordinance and the date of that status.
+		/// </summary>
+		private static void WriteCitationRecords(object item)
+		{
+			var ordinance = (Gedcom2.Gedcom5.Ordinance)item;
+			byte? level = GetCurrentRecord().Level;
+			WriteRecord(ordinance.Status);
+			while (HasPendingItems() && !HasActiveContext())
+			{
+				FlushItem();
+				if (IsLevelAtOrBelow(level))
+					return;
+
+				TagTables.TagDefinition<TagTables.CitationType> tag;
+				if (!IsInRangeForCurrentLevel(TagTables.CitationTypeTags, level, out tag))
+				{
+					ReadRecords();
+					continue;
+				}
+
+				if (tag.Kind == TagTables.CitationType.Date)
+					WriteEventDetails(ordinance.StatusDate);
+				else
+					AdvanceCursor();
+			}
 		}
 	}
 }

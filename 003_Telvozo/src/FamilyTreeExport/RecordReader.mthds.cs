@@ -39,7 +39,7 @@ namespace FamilyTreeExport
                 TagTables.TagDefinition<TagTables.ReferenceField> definition;
                 // Tags not valid at this depth are stepped over, so unknown or misplaced lines
                 // never abort the record.
-                if (!IsInRangeForCurrentLevel(TagTables.GetReferenceTags(), level, out definition))
+                if (!IsInRangeForCurrentLevel(TagTables.ReferenceFieldTags, level, out definition))
                 {
                     AdvanceCursor();
                     continue;
@@ -185,7 +185,7 @@ namespace FamilyTreeExport
                 TagTables.TagDefinition<TagTables.ContactField> definition;
                 // Contact tags outside the valid range for this depth are skipped one line at a
                 // time.
-                if (!IsInRangeForCurrentLevel(TagTables.GetContactTags(), level, out definition))
+                if (!IsInRangeForCurrentLevel(TagTables.ContactFieldTags, level, out definition))
                 {
                     AdvanceCursor();
                     continue;
@@ -267,7 +267,7 @@ namespace FamilyTreeExport
                 }
 
                 TagTables.TagDefinition<TagTables.EntityField> definition;
-                if (!IsInRangeForCurrentLevel(TagTables.GetEntityTags(), level, out definition))
+                if (!IsInRangeForCurrentLevel(TagTables.EntityFieldTags, level, out definition))
                 {
                     AdvanceCursor();
                     continue;
@@ -285,7 +285,7 @@ namespace FamilyTreeExport
                             break;
                         }
                     case TagTables.EntityField.Address:
-                        WriteEnd(GetAgentAddress(submitter));
+                        WriteAddress(GetAgentAddress(submitter));
                         break;
                     case TagTables.EntityField.Phone:
                         submitter.GetPhones().Add((string)ReadNextValue());
@@ -302,7 +302,7 @@ namespace FamilyTreeExport
                     case TagTables.EntityField.Multimedia:
                         // Each multimedia line adds one entry, so repeated lines give repeated
                         // entries in order.
-                        submitter.Multimedia.Add((string)CreateEmptyNode());
+                        submitter.Multimedia.Add((string)SerializeRecord());
                         break;
                     case TagTables.EntityField.Language:
                         submitter.Languages.Add((string)ReadValue3());
