@@ -17,12 +17,12 @@ namespace FamilyTree.Storage
         {
             // ToList snapshots the filtered entries, because the loop body adds people to the
             // collection while iterating.
-            foreach (KeyValuePair<uint, FamilyTree2.Submitter> pair in FamilyByAddress.Where(DelegateCache.Kind115Filter ?? (DelegateCache.Kind115Filter = DelegateCache.Instance.SelectEntry)).ToList())
+            foreach (KeyValuePair<uint, FamilyTree2.Submitter> pair in FamilyByAddress.Where(DelegateCache.Kind115Filter ?? (DelegateCache.Kind115Filter = DelegateCache.Instance.IsKind115)).ToList())
             {
                 MarriageFilter filter = new MarriageFilter();
                 filter.Entry = pair;
                 FamilyTree2.Family2 family = (FamilyTree2.Family2)ReadRecord<FamilyTree2.Family2>(filter.Entry.Key);
-                List<FamilyTree2.ChildLink> extraChildren = (List<FamilyTree2.ChildLink>)Deserialize<FamilyTree2.ChildLink>(family.GetChildListKey());
+                List<FamilyTree2.ChildLink> extraChildren = (List<FamilyTree2.ChildLink>)Deserialize<FamilyTree2.ChildLink>(family.Field11());
                 FamilyTree2.ChildLink first = new FamilyTree2.ChildLink();
                 // The family record always carries four inline child slots. Slots holding zero are
                 // kept here and dropped later in the child loop.
@@ -47,11 +47,11 @@ namespace FamilyTree.Storage
                     children.AddRange(extraChildren);
                 }
 
-                FamilyTree2.Correspondence correspondence = (FamilyTree2.Correspondence)ReadRecord<FamilyTree2.Correspondence>(family.GetCorrespondenceKey());
+                FamilyTree2.Correspondence correspondence = (FamilyTree2.Correspondence)ReadRecord<FamilyTree2.Correspondence>(family.Field10());
                 // With no correspondence record the bank is 0. The certification key then reduces
                 // to the status code alone, for example bank 2 with code 5 gives (2 << 16) + 5 =
                 // 131077.
-                int bank = correspondence?.GetCertificateBank() ?? 0;
+                int bank = correspondence?.Field10() ?? 0;
                 FamilyTree2.Certification certification = (FamilyTree2.Certification)ReadRecord<FamilyTree2.Certification>((uint)((bank << 16) + GetFamilyStatusCode(family)));
                 // The low nibble of the family status selects the relationship type (0 to 7) used
                 // in the switch further down.
@@ -59,17 +59,17 @@ namespace FamilyTree.Storage
                 // The high nibble of Status selects the relationship status. For example Status
                 // 0x25 gives status code 2, Divorced.
                 int statusCode = (family.Status & 240) >> 4;
-                if (correspondence?.GetNoteData() != null)
+                if (correspondence?.Field5() != null)
                 {
-                    ReadString(correspondence?.GetNoteData(), 0, null);
+                    ReadString(correspondence?.Field5(), 0, null);
                 }
 
                 // Facts from the certification come first, then the start, end and extra facts
                 // built from the family and correspondence keys are appended.
                 List<FamilyTree2.Fact> facts = ReadFacts(certification?.Facts);
-                FamilyTree2.Fact startFact = CreateFact(family.GetStartFirstKey(), correspondence?.GetStartSecondKey(), GetFamilyStamp(family), correspondence?.GetStartSourceKey(), 14348, true);
-                FamilyTree2.Fact endFact = CreateFact(family.GetEndFirstKey(), correspondence?.GetEndSecondKey(), family.GetEndPlaceKey(), correspondence?.GetEndSourceKey(), 14444, true);
-                FamilyTree2.Fact extraFact = CreateFact(GetFamilyOrder(family), correspondence?.GetExtraSecondKey(), correspondence?.GetExtraPlaceKey(), correspondence?.GetExtraSourceKey(), 88, false);
+                FamilyTree2.Fact startFact = CreateFact(family.Field4(), correspondence?.Field1(), GetFamilyStamp(family), correspondence?.Field3(), 14348, true);
+                FamilyTree2.Fact endFact = CreateFact(family.Field5(), correspondence?.Field2(), family.Field7(), correspondence?.Field4(), 14444, true);
+                FamilyTree2.Fact extraFact = CreateFact(GetFamilyOrder(family), correspondence?.Field7(), correspondence?.Field8(), correspondence?.Field9(), 88, false);
                 facts.Add(startFact);
                 facts.Add(endFact);
                 facts.Add(extraFact);
@@ -83,13 +83,13 @@ namespace FamilyTree.Storage
                 }
 
                 Person husband = null;
-                if (family.Husband != 0u && PersonIdByAddress.TryGetValue(GetHusband(family), out string husbandId))
+                if (family.Husband != 0u && NotesByAddress.TryGetValue(GetHusband(family), out string husbandId))
                 {
                     husband = ((DataCollection)DataCollection).PeopleCollection.Find(husbandId, null);
                 }
 
                 Person wife = null;
-                if (GetWife(family) != 0u && PersonIdByAddress.TryGetValue(GetWife(family), out string wifeId))
+                if (GetWife(family) != 0u && NotesByAddress.TryGetValue(GetWife(family), out string wifeId))
                 {
                     wife = ((DataCollection)DataCollection).PeopleCollection.Find(wifeId, null);
                 }
@@ -101,7 +101,7 @@ namespace FamilyTree.Storage
                     {
                         // Facts that fail to convert come back null and are left out of the
                         // relationship.
-                        Fact converted = CreateFact(GetFactFirstKey(fact), GetFactSecondKey(fact), GetFactPlace(fact), GetFactSource(fact), GetFactKind(fact), fact.GetOrder(), IsPrimaryFact(fact), Localization3.StringTable.GetText(37218));
+                        Fact converted = CreateFact(GetFactFirstKey(fact), GetFactSecondKey(fact), GetFactPlace(fact), GetFactSource(fact), GetFactKind(fact), fact.Field6(), IsPrimaryFact(fact), Localization3.StringTable.GetText(37218));
                         if (converted != null)
                         {
                             relationshipFacts.Add(converted);
@@ -195,7 +195,7 @@ namespace FamilyTree.Storage
                 // DetermineStatus derives the status from the facts. The statusCode switch below
                 // overrides it for codes 0 to 4 and 6, and other codes keep the derived value.
                 FileIo2.FamilyTreeWriter.DetermineStatus(relationshipFacts, false, false, null, out SpouseRelationshipStatus status);
-                Fact relationshipFact = relationshipFacts.FirstOrDefault(DelegateCache.TaggedFactFilter ?? (DelegateCache.TaggedFactFilter = DelegateCache.Instance.SelectFact));
+                Fact relationshipFact = relationshipFacts.FirstOrDefault(DelegateCache.TaggedFactFilter ?? (DelegateCache.TaggedFactFilter = DelegateCache.Instance.HasTag));
                 if (relationshipFact != null)
                 {
                     // Only the first fact matching the tag filter receives the spouse type tag.
@@ -231,7 +231,7 @@ namespace FamilyTree.Storage
                 foreach (FamilyTree2.ChildLink link in children)
                 {
                     // Zero slots and children whose address has no imported person are skipped.
-                    if (GetChildLink(link) == 0u || !PersonIdByAddress.TryGetValue(GetChildLink(link), out string childId))
+                    if (GetChildLink(link) == 0u || !NotesByAddress.TryGetValue(GetChildLink(link), out string childId))
                     {
                         continue;
                     }
@@ -248,27 +248,27 @@ namespace FamilyTree.Storage
                     string fatherNote = string.Empty;
                     ParentChildModifier motherModifier = ParentChildModifier.Natural;
                     string motherNote = string.Empty;
-                    if (IndividualByAddress.TryGetValue(GetChildLink(link), out FamilyTree2.Repository2 individual))
+                    if (IndividualsByAddress.TryGetValue(GetChildLink(link), out FamilyTree2.Repository2 individual))
                     {
                         // When this family is the child's primary family, the parent-child codes
                         // come from the individual's own flags. Bits 7 to 9 hold the father code
                         // and bits 10 to 12 hold the mother code, so 0x280 gives a father code of
                         // 5.
-                        if (filter.Entry.Key == individual.GetFamilyKey())
+                        if (filter.Entry.Key == individual.Field15())
                         {
                             int fatherCode = (GetIndividualKind(individual) & 896) >> 7;
-                            int motherCode = (individual.GetFlags() & 7168) >> 10;
+                            int motherCode = (individual.Field18() & 7168) >> 10;
                             (fatherModifier, fatherNote) = GetParentChildModifier(fatherCode);
                             (motherModifier, motherNote) = GetParentChildModifier(motherCode);
                         }
                         else
                         {
                             FamilyTree2.Alias alias = (FamilyTree2.Alias)ReadRecord<FamilyTree2.Alias>(GetIndividualField(individual));
-                            List<FamilyTree2.Union2> unions = (List<FamilyTree2.Union2>)Deserialize<FamilyTree2.Union2>(alias?.GetUnionListKey());
+                            List<FamilyTree2.Union2> unions = (List<FamilyTree2.Union2>)Deserialize<FamilyTree2.Union2>(alias?.Field1());
                             // For any other family, the codes come from the union entry that the
                             // filter matches against this family. If no union is found, both
                             // parents stay Natural.
-                            FamilyTree2.Union2 union = unions?.FirstOrDefault(filter.Matcher ?? (filter.Matcher = filter.MatchesUnion));
+                            FamilyTree2.Union2 union = unions?.FirstOrDefault(filter.Matcher ?? (filter.Matcher = filter.MatchesMarriage));
                             if (union != null)
                             {
                                 // Bits 1 to 3 of the union flag hold the father code and bits 5 to

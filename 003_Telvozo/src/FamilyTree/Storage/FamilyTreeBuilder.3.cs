@@ -14,7 +14,7 @@ namespace FamilyTree.Storage
 		/// </summary>
 		private static void LoadPersons()
 		{
-			foreach (KeyValuePair<uint, FamilyTree2.Repository2> kp in individualRecords)
+			foreach (KeyValuePair<uint, FamilyTree2.Repository2> kp in IndividualsByAddress)
 			{
 				FamilyTree2.Repository2 pr = kp.Value;
 
@@ -23,8 +23,8 @@ namespace FamilyTree.Storage
 				// A record counts as empty only when every link, count, tag, stamp word and owner
 				// key is zero, both kind codes are 2 and the name's first byte is 0. Such records
 				// hold no person and are skipped along with flagged ones.
-				bool empty = GetIndividualSource(pr) == 2u && pr.GetLinkKind() == 2u
-					&& GetIndividualSourceCount(pr) == 0u && pr.GetLinkCount() == 0u
+				bool empty = GetIndividualSource(pr) == 2u && pr.Field2() == 2u
+					&& GetIndividualSourceCount(pr) == 0u && pr.Field4() == 0u
 					&& GetIndividualAddressValue(pr) == 0u && GetIndividualAttachments(pr) == 0u
 					&& GetIndividualSize(pr) == 0u && GetNodeTagA(pr) == 0u
 					&& GetNodeTagB(pr) == 0u && GetNodeTagC(pr) == 0u
@@ -33,9 +33,9 @@ namespace FamilyTree.Storage
 					&& ((uint[])GetIndividualStamp(pr))[0] == 0u
 					&& ((uint[])GetIndividualStamp(pr))[1] == 0u
 					&& ((uint[])GetIndividualStamp(pr))[2] == 0u
-					&& pr.GetStamp()[3] == 0u && pr.GetExtraKey() == 0u
+					&& pr.Field16()[3] == 0u && pr.Field17() == 0u
 					&& ((byte[])GetNodeName(pr))[0] == 0
-					&& pr.GetOwnerKey() == 0u;
+					&& pr.Field14() == 0u;
 				// Bit value 16 of the kind code marks a flagged record. A record with that bit set
 				// is skipped however much data it holds.
 				if (flagged | empty)
@@ -48,31 +48,31 @@ namespace FamilyTree.Storage
 				FamilyTree2.Ordinance pp = (FamilyTree2.Ordinance)ReadRecord<FamilyTree2.Ordinance>(GetNodeTagA(pr));
 				FamilyTree2.Pedigree ps = (FamilyTree2.Pedigree)ReadRecord<FamilyTree2.Pedigree>(GetNodeTagB(pr));
 				FamilyTree2.Census pcs = (FamilyTree2.Census)ReadRecord<FamilyTree2.Census>(GetNodeTagC(pr));
-				FamilyTree2.Geography pc = (FamilyTree2.Geography)ReadRecord<FamilyTree2.Geography>(pr.GetGeographyKey());
+				FamilyTree2.Geography pc = (FamilyTree2.Geography)ReadRecord<FamilyTree2.Geography>(pr.Field11());
 				FamilyTree2.Alias pb = (FamilyTree2.Alias)ReadRecord<FamilyTree2.Alias>(GetIndividualField(pr));
 				FamilyTree2.Rating pn = (FamilyTree2.Rating)ReadRecord<FamilyTree2.Rating>(GetNodeTagG(pr));
 				// When the rating record is missing, a null key is passed, so the schedule and
 				// association records are read from no key at all.
-				FamilyTree2.Schedule pnr = (FamilyTree2.Schedule)ReadRecord<FamilyTree2.Schedule>(pn?.GetScheduleKey());
-				FamilyTree2.Association2 pnk = (FamilyTree2.Association2)ReadRecord<FamilyTree2.Association2>(pn?.GetAssociationKey());
+				FamilyTree2.Schedule pnr = (FamilyTree2.Schedule)ReadRecord<FamilyTree2.Schedule>(pn?.Field1());
+				FamilyTree2.Association2 pnk = (FamilyTree2.Association2)ReadRecord<FamilyTree2.Association2>(pn?.Field2());
 
 				// Read the name citation and the residence...
-				FamilyTree2.Citation pnc = (FamilyTree2.Citation)Deserialize<FamilyTree2.Citation>(ps?.GetCitationKey());
+				FamilyTree2.Citation pnc = (FamilyTree2.Citation)Deserialize<FamilyTree2.Citation>(ps?.Field14());
 				FamilyTree2.Address pa = (FamilyTree2.Address)Deserialize<FamilyTree2.Address>(GetIndividualAddressValue(pr));
 
 				// Read cause of death and medical info...
-				string psn = (string)Deserialize<string>(pc?.GetDeathCauseKey());
-				FamilyTree2.Citation pmc = (FamilyTree2.Citation)Deserialize<FamilyTree2.Citation>(pc?.GetDeathCauseCitationKey());
+				string psn = (string)Deserialize<string>(pc?.Field3());
+				FamilyTree2.Citation pmc = (FamilyTree2.Citation)Deserialize<FamilyTree2.Citation>(pc?.Field4());
 				string psm = (string)Deserialize<string>(pc?.Medical);
-				FamilyTree2.Citation psc = (FamilyTree2.Citation)Deserialize<FamilyTree2.Citation>(pc?.GetMedicalCitationKey());
-				if (pc?.GetReferenceNumber() != null) ReadString(pc?.GetReferenceNumber(), 0, null);
+				FamilyTree2.Citation psc = (FamilyTree2.Citation)Deserialize<FamilyTree2.Citation>(pc?.Field6());
+				if (pc?.Field9() != null) ReadString(pc?.Field9(), 0, null);
 
 				// Process some basic info from the table...
 				float ai_height = (pc?.Height ?? 0) / 100.0f;
 				// Stored height is divided by 100 and weight by 1000, so 180 becomes 1.8 and 72500
 				// becomes 72.5. A missing table gives 0, and the height and weight facts are then
 				// not added.
-				float ai_weight = (pc?.GetWeight() ?? 0) / 1000.0f;
+				float ai_weight = (pc?.Field8() ?? 0) / 1000.0f;
 
 				// The list starts with the facts held by the rating record. The typed events read
 				// below are appended to it, and all of them are converted together in the events
@@ -80,24 +80,24 @@ namespace FamilyTree.Storage
 				List<FamilyTree2.Fact> af = ReadFacts(pn?.Facts);
 
 				// Birth and death...
-				Telvozo.MyFamilyTree.Fact pbf = CreateFact(GetIndividualSource(pr), pnr?.GetBirthDateKey(), pr.GetBirthPlaceKey(), pc?.GetBirthSourceKey(), null, 8, true, LookupString(55496));
-				Telvozo.MyFamilyTree.Fact pdf = CreateFact(GetNodeTagH(pr), pnr?.GetDeathDateKey(), GetNodeTagI(pr), pc?.GetDeathSourceKey(), null, 9, true, Localization3.StringTable.GetString(55496));
+				Telvozo.MyFamilyTree.Fact pbf = CreateFact(GetIndividualSource(pr), pnr?.Field1(), pr.Field3(), pc?.Field1(), null, 8, true, LookupString(55496));
+				Telvozo.MyFamilyTree.Fact pdf = CreateFact(GetNodeTagH(pr), pnr?.Field2(), GetNodeTagI(pr), pc?.Field2(), null, 9, true, Localization3.StringTable.GetString(55496));
 
 				// Other events...
-				FamilyTree2.Fact f10 = CreateFact(pp?.GetFirstKey10(), pnr?.GetDateKey10(), pp?.GetPlaceKey10(), pcs?.GetSourceKey10(), 10, false);
-				FamilyTree2.Fact f11 = CreateFact(pp?.GetFirstKey11(), pnr?.GetDateKey11(), pp?.GetPlaceKey11(), pcs?.GetSourceKey11(), 11, false);
-				CreateFact(pp?.GetFirstKey12(), pnr?.GetDateKey12(), pp?.GetPlaceKey12(), pcs?.GetSourceKey12(), 12, false);
-				FamilyTree2.Fact f13 = CreateFact(pp?.GetFirstKey13(), pnr?.GetDateKey13(), pp?.GetPlaceKey13(), pcs?.GetSourceKey13(), 13, false);
-				FamilyTree2.Fact f14 = CreateFact(pp?.GetFirstKey14(), pnr?.GetDateKey14(), pp?.GetPlaceKey14(), pcs?.GetSourceKey14(), 14, false);
-				FamilyTree2.Fact f15 = CreateFact(pp?.GetFirstKey15(), pnr?.GetDateKey15(), pp?.GetPlaceKey15(), pcs?.GetSourceKey15(), 15, false);
-				FamilyTree2.Fact f16 = CreateFact(pp?.GetFirstKey16(), pnr?.GetDateKey16(), pp?.GetPlaceKey16(), pcs?.GetSourceKey16(), 16, false);
-				FamilyTree2.Fact f17 = CreateFact(ps?.GetFirstKey17(), pnr?.GetDateKey17(), ps?.GetPlaceKey17(), pcs?.GetSourceKey17(), 17, false);
-				FamilyTree2.Fact f18 = CreateFact(ps?.GetFirstKey18(), pnr?.GetDateKey18(), ps?.GetPlaceKey18(), pcs?.GetSourceKey18(), 18, false);
-				FamilyTree2.Fact f19 = CreateFact(ps?.GetFirstKey19(), pnr?.GetDateKey19(), ps?.GetPlaceKey19(), pcs?.GetSourceKey19(), 19, false);
-				FamilyTree2.Fact f20 = CreateFact(ps?.GetFirstKey20(), pnr?.GetDateKey20(), ps?.GetPlaceKey20(), pcs?.GetSourceKey20(), 20, false);
+				FamilyTree2.Fact f10 = CreateFact(pp?.Field1(), pnr?.Field3(), pp?.Field8(), pcs?.Field1(), 10, false);
+				FamilyTree2.Fact f11 = CreateFact(pp?.Field2(), pnr?.Field4(), pp?.Field9(), pcs?.Field2(), 11, false);
+				CreateFact(pp?.Field3(), pnr?.Field5(), pp?.Field10(), pcs?.Field3(), 12, false);
+				FamilyTree2.Fact f13 = CreateFact(pp?.Field4(), pnr?.Field6(), pp?.Field11(), pcs?.Field4(), 13, false);
+				FamilyTree2.Fact f14 = CreateFact(pp?.Field5(), pnr?.Field7(), pp?.Field12(), pcs?.Field5(), 14, false);
+				FamilyTree2.Fact f15 = CreateFact(pp?.Field6(), pnr?.Field8(), pp?.Field13(), pcs?.Field6(), 15, false);
+				FamilyTree2.Fact f16 = CreateFact(pp?.Field7(), pnr?.Field9(), pp?.Field14(), pcs?.Field7(), 16, false);
+				FamilyTree2.Fact f17 = CreateFact(ps?.Field1(), pnr?.Field10(), ps?.Field7(), pcs?.Field8(), 17, false);
+				FamilyTree2.Fact f18 = CreateFact(ps?.Field2(), pnr?.Field11(), ps?.Field8(), pcs?.Field9(), 18, false);
+				FamilyTree2.Fact f19 = CreateFact(ps?.Field3(), pnr?.Field12(), ps?.Field9(), pcs?.Field10(), 19, false);
+				FamilyTree2.Fact f20 = CreateFact(ps?.Field4(), pnr?.Field13(), ps?.Field10(), pcs?.Field11(), 20, false);
 				// Events 21 and 22 take their dates from the association record, not the schedule.
-				FamilyTree2.Fact f21 = CreateFact(ps?.GetFirstKey21(), pnk?.GetDateKey21(), ps?.GetPlaceKey21(), pcs?.GetSourceKey21(), 21, false);
-				FamilyTree2.Fact f22 = CreateFact(ps?.GetFirstKey22(), pnk?.GetDateKey22(), ps?.GetPlaceKey22(), pcs?.GetSourceKey22(), 22, false);
+				FamilyTree2.Fact f21 = CreateFact(ps?.Field5(), pnk?.Field1(), ps?.Field11(), pcs?.Field12(), 21, false);
+				FamilyTree2.Fact f22 = CreateFact(ps?.Field6(), pnk?.Field2(), ps?.Field12(), pcs?.Field13(), 22, false);
 				af.Add(f10);
 				af.Add(f11);
 				af.Add(f13);
@@ -146,11 +146,11 @@ namespace FamilyTree.Storage
 
 				// Primary name...
 				string given, middle, surname, suffix;
-				GetName(pr?.Name, pr?.GetNameFlags(), out given, out middle, out surname, out suffix);
+				GetName(pr?.Name, pr?.Field7(), out given, out middle, out surname, out suffix);
 
 				// Alias name...
 				string akaGiven, akaMiddle, akaSurname, akaSuffix;
-				string aka = GetName(pb?.AKA, pb?.GetNameFlags(), out akaGiven, out akaMiddle, out akaSurname, out akaSuffix);
+				string aka = GetName(pb?.AKA, pb?.Field3(), out akaGiven, out akaMiddle, out akaSurname, out akaSuffix);
 
 				// Given and middle names are joined with a space and then trimmed, so a missing
 				// middle name leaves no trailing space.
@@ -205,9 +205,9 @@ namespace FamilyTree.Storage
 				}
 
 				// User reference number...
-				if (pc?.GetReferenceNumber() != null)
+				if (pc?.Field9() != null)
 				{
-					string nn = ReadString(pc?.GetReferenceNumber(), 0, null);
+					string nn = ReadString(pc?.Field9(), 0, null);
 					Telvozo.MyFamilyTree.CustomUniqueId pid = new Telvozo.MyFamilyTree.CustomUniqueId();
 					SetUniqueId(pid, nn);
 					SetUniqueIdType(pid, LookupString(38608));
@@ -216,7 +216,7 @@ namespace FamilyTree.Storage
 				}
 
 				// Cause of death...
-				if (pc != null && (pc.GetDeathCauseKey() > 0u || pc.GetDeathCauseCitationKey() > 0u))
+				if (pc != null && (pc.Field3() > 0u || pc.Field4() > 0u))
 				{
 					SetPersonIsLiving(pms, false);
 					pms.Death.Cause = psn;
@@ -224,7 +224,7 @@ namespace FamilyTree.Storage
 				}
 
 				// Medical info...
-				if (pc != null && (pc.Medical > 0u || pc.GetMedicalCitationKey() > 0u))
+				if (pc != null && (pc.Medical > 0u || pc.Field6() > 0u))
 				{
 					Telvozo.MyFamilyTree.Fact ast = new Telvozo.MyFamilyTree.Fact
 					{
@@ -260,7 +260,7 @@ namespace FamilyTree.Storage
 				{
 					foreach (FamilyTree2.Fact mp in af)
 					{
-						Telvozo.MyFamilyTree.Fact pf = CreateFact(GetFactFirstKey(mp), mp.GetDateKey(), GetFactPlace(mp), GetFactSource(mp), GetFactKind(mp), mp.GetEventType(), IsPrimaryFact(mp), LookupString(55496));
+						Telvozo.MyFamilyTree.Fact pf = CreateFact(GetFactFirstKey(mp), mp.Field2(), GetFactPlace(mp), GetFactSource(mp), GetFactKind(mp), mp.Field6(), IsPrimaryFact(mp), LookupString(55496));
 						// Events that yield no fact are dropped.
 						if (pf != null)
 							((Collection<Telvozo.MyFamilyTree.Fact>)GetPersonFacts(pms)).Add(pf);
@@ -270,7 +270,7 @@ namespace FamilyTree.Storage
 				// Import the record...
 				((Telvozo.MyFamilyTree.DataCollection)DataCollection).PeopleCollection.AddWithoutUpdate(pms);
 				// Maps the old record key to the new person's identifier.
-				personIds.Add(kp.Key, (string)GetObjectId(pms));
+				NotesByAddress.Add(kp.Key, (string)GetObjectId(pms));
 			}
 		}
 	}

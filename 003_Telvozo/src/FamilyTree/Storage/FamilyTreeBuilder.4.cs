@@ -14,18 +14,18 @@ namespace FamilyTree.Storage
             // Every record whose signature is 185 is treated as a source revision. The list is
             // copied with ToList first so the loop does not enumerate FamilyByAddress while other
             // code may add to it.
-            foreach (var item in FamilyByAddress.Where(pair => pair.Value.Signature == 185).ToList())
+            foreach (var item in FamilyByAddress.Where(pair => pair.Value.Field2() == 185).ToList())
             {
                 var revision = (FamilyTree2.Revision)ReadRecord<FamilyTree2.Revision>(item.Key);
                 // A revision whose Data equals 1 is skipped and gets neither a source nor an entry
                 // in TitlesByAddress.
-                if (revision.Data == 1U)
+                if (revision.Field3() == 1U)
                 {
                     continue;
                 }
                 // The Flags field of the revision holds the address of the serialized source body,
                 // not a bit set.
-                var source = (Telvozo.MyFamilyTree.Source)GetObjectIdValue(Deserialize<FamilyTree2.Source>(revision.Flags));
+                var source = (Telvozo.MyFamilyTree.Source)GetObjectIdValue(Deserialize<FamilyTree2.Source>(revision.Field1()));
                 ((Telvozo.MyFamilyTree.DataCollection)DataCollection).SourceCollection.Add(source);
                 // TitlesByAddress maps the revision's record address to the new source id, so
                 // later lookups by address resolve to this source. Add throws if the same address
@@ -37,17 +37,17 @@ namespace FamilyTree.Storage
         private static void LoadNames()
         {
             // A cancelled import returns before any name text is read, leaving aivo unchanged.
-            if (cancelled)
+            if (isLegacyFormat)
             {
                 return;
             }
-            foreach (var item in FamilyByAddress.Where(pair => pair.Value.Signature == 198).ToList())
+            foreach (var item in FamilyByAddress.Where(pair => pair.Value.Field2() == 198).ToList())
             {
                 var fileHeader = (FamilyTree2.FileHeader)ReadRecord<FamilyTree2.FileHeader>(item.Key);
                 var text = (string)Deserialize<string>(GetPackedUIntA(fileHeader));
                 // The indexer assigns rather than adds, so a later record with the same key
                 // replaces the earlier text instead of throwing.
-                aivo[GetPackedIntA(fileHeader)] = text;
+                Labels[GetPackedIntA(fileHeader)] = text;
             }
         }
 
@@ -110,15 +110,16 @@ namespace FamilyTree.Storage
 
         private static FamilyTree2.Fact CreateFact(uint? date, uint? sortOrder, uint? place, uint? source, int factType, bool isPrimary = false)
         {
-            return new FamilyTree2.Fact
+            var fact = new FamilyTree2.Fact
             {
-                Date = date.GetValueOrDefault(),
-                FactSortOrder = sortOrder.GetValueOrDefault(),
                 Place = place.GetValueOrDefault(),
                 Source = source.GetValueOrDefault(),
-                FactType = factType,
                 IsPrimary = isPrimary
             };
+            fact.SetField1(date.GetValueOrDefault());
+            fact.SetField2(sortOrder.GetValueOrDefault());
+            fact.SetField6(factType);
+            return fact;
         }
 
         /// <summary>
@@ -144,25 +145,25 @@ namespace FamilyTree.Storage
                     // even though they come from the same address each time.
                     var header = (FamilyTree2.Header2)ReadRecord<FamilyTree2.Header2>(nextIndex);
                     var container = (FamilyTree2.Container)ReadRecord<FamilyTree2.Container>(nextIndex);
-                    address = header.NextAddress;
+                    address = header.Field1();
                     var entry = container.Entries()[i];
                     // A zero entry address marks the end of all facts, not just of this container,
                     // so the method returns at once.
-                    if (entry.Address == 0U)
+                    if (entry.Field2() == 0U)
                     {
                         return list;
                     }
                     FamilyTree2.Submitter record;
-                    if (FamilyByAddress.TryGetValue(entry.Address, out record))
+                    if (FamilyByAddress.TryGetValue(entry.Field2(), out record))
                     {
                         // Reaching a record with signature 113 also ends the walk early.
-                        if (record.Signature == 113)
+                        if (record.Field2() == 113)
                         {
                             return list;
                         }
                         // Each fact occupies 17 bytes, so DataLength / 17 gives the number of
                         // valid facts. For example, 51 bytes gives 3 facts.
-                        var count = ((FamilyTree2.Header2)ReadRecord<FamilyTree2.Header2>(entry.Address)).DataLength / 17U;
+                        var count = ((FamilyTree2.Header2)ReadRecord<FamilyTree2.Header2>(entry.Field2())).Field2() / 17U;
                         var factId = entry.Fact;
                         int factType;
                         // Maps a stored fact id to the application's fact type. Ids 0-14 map to
@@ -193,7 +194,7 @@ namespace FamilyTree.Storage
                         {
                             factType = (factId - 2048) * 6 + 2048;
                         }
-                        var facts = (List<FamilyTree2.Fact>)Deserialize<FamilyTree2.Fact>(entry.Address);
+                        var facts = (List<FamilyTree2.Fact>)Deserialize<FamilyTree2.Fact>(entry.Field2());
                         foreach (var fact in facts)
                         {
                             switch (factId)
@@ -201,13 +202,13 @@ namespace FamilyTree.Storage
                             case 16:
                                 // Custom facts take their type from their own CustomIndex. Index 1
                                 // under id 16 gives (2049)*6+2048 = 14342.
-                                factType = (2048 + fact.CustomIndex) * 6 + 2048;
+                                factType = (2048 + fact.Field5()) * 6 + 2048;
                                 break;
                             case 17:
-                                factType = (2064 + fact.CustomIndex) * 6 + 2048;
+                                factType = (2064 + fact.Field5()) * 6 + 2048;
                                 break;
                             }
-                            fact.FactType = factType;
+                            fact.SetField6(factType);
                         }
                         // Deserialize may return more items than the header records, so only the
                         // first count facts are kept.
@@ -232,11 +233,11 @@ namespace FamilyTree.Storage
             }
             foreach (var item in (List<FamilyTree2.Claim>)Deserialize<FamilyTree2.Claim>(address))
             {
-                if (item.MediaAddress == 0U)
+                if (item.Field1() == 0U)
                 {
                     continue;
                 }
-                var media = (FamilyTree2.Media2)ReadRecord<FamilyTree2.Media2>(item.MediaAddress);
+                var media = (FamilyTree2.Media2)ReadRecord<FamilyTree2.Media2>(item.Field1());
                 if (media != null)
                 {
                     list.Add(media);
@@ -261,13 +262,13 @@ namespace FamilyTree.Storage
             {
                 return list;
             }
-            foreach (var item in pointer.Claims)
+            foreach (var item in pointer.Field4())
             {
-                if (item.MediaAddress == 0U)
+                if (item.Field1() == 0U)
                 {
                     continue;
                 }
-                var media = (FamilyTree2.Media2)ReadRecord<FamilyTree2.Media2>(item.MediaAddress);
+                var media = (FamilyTree2.Media2)ReadRecord<FamilyTree2.Media2>(item.Field1());
                 if (media != null)
                 {
                     list.Add(media);
@@ -324,7 +325,7 @@ namespace FamilyTree.Storage
 
         private static void LoadPersonNames()
         {
-            foreach (var item in aivm)
+            foreach (var item in IndividualsByAddress)
             {
                 var repository = item.Value;
                 // Bit 16 of the individual kind marks the person as hidden.
@@ -333,7 +334,7 @@ namespace FamilyTree.Storage
                 // state 2, and all counters, links, stamps and the first name byte zero. One
                 // nonzero field is enough to keep the record.
                 var isEmpty = GetIndividualSource(repository) == 2U
-                    && repository.State == 2U
+                    && repository.Field2() == 2U
                     && GetIndividualSourceCount(repository) == 0U
                     && GetNodeTagI(repository) == 0U
                     && GetIndividualAddressValue(repository) == 0U
@@ -342,14 +343,14 @@ namespace FamilyTree.Storage
                     && GetNodeTagA(repository) == 0U
                     && GetNodeTagB(repository) == 0U
                     && GetNodeTagC(repository) == 0U
-                    && repository.NotesAddress == 0U
-                    && repository.MediaAddress == 0U
+                    && repository.Field11() == 0U
+                    && repository.Field12() == 0U
                     && GetNodeTagE(repository) == 0U
                     && GetNodeTagF(repository) == 0U
                     && ((uint[])GetIndividualStamp(repository))[0] == 0U
-                    && repository.Stamps[1] == 0U
+                    && repository.Field16()[1] == 0U
                     && ((uint[])GetIndividualStamp(repository))[2] == 0U
-                    && repository.Stamps[3] == 0U
+                    && repository.Field16()[3] == 0U
                     && GetNodeTagJ(repository) == 0U
                     && ((byte[])GetNodeName(repository))[0] == 0
                     && GetNodeTagG(repository) == 0U;
@@ -359,9 +360,9 @@ namespace FamilyTree.Storage
                 {
                     continue;
                 }
-                var text = GetName(repository?.Name, repository?.NameOverflow, out _, out _, out _, out _);
+                var text = GetName(repository?.Name, repository?.Field7(), out _, out _, out _, out _);
                 // Backslashes act as separators in stored names and become spaces here.
-                aivy.Add(text?.Replace('\\', ' '));
+                importMessages.Add(text?.Replace('\\', ' '));
             }
         }
 
@@ -388,27 +389,27 @@ namespace FamilyTree.Storage
                 if (type == typeof(FamilyTree2.FileHeader))
                 {
                     var fileHeader = new FamilyTree2.FileHeader();
-                    fileHeader.Flags = reader.ReadUInt16();
+                    fileHeader.SetField1(reader.ReadUInt16());
                     fileHeader.Version = reader.ReadUInt16();
                     // The field order must match the on-disk layout exactly. Each read advances
                     // the stream, so reordering or omitting a read shifts every later field.
-                    fileHeader.NextAddress = reader.ReadUInt16();
+                    fileHeader.SetField3(reader.ReadUInt16());
                     fileHeader.Fact = reader.ReadUInt16();
-                    fileHeader.Index = reader.ReadInt32();
-                    fileHeader.NextAttribute = reader.ReadUInt16();
-                    fileHeader.FactAddress = reader.ReadUInt32();
-                    fileHeader.Offset = reader.ReadInt32();
-                    fileHeader.PADataLength = reader.ReadInt32();
-                    fileHeader.ChunkLength = reader.ReadInt32();
+                    fileHeader.SetField5(reader.ReadInt32());
+                    fileHeader.SetField6(reader.ReadUInt16());
+                    fileHeader.SetField7(reader.ReadUInt32());
+                    fileHeader.SetField8(reader.ReadInt32());
+                    fileHeader.SetField9(reader.ReadInt32());
+                    fileHeader.SetField10(reader.ReadInt32());
                     fileHeader.Show = reader.ReadInt32();
-                    fileHeader.Padding = reader.ReadBytes(25);
+                    fileHeader.SetField12(reader.ReadBytes(25));
                     result = fileHeader;
                 }
                 else if (type == typeof(FamilyTree2.Header2))
                 {
                     var header = new FamilyTree2.Header2();
-                    header.NextAddress = reader.ReadUInt32();
-                    header.DataLength = reader.ReadUInt32();
+                    header.SetField1(reader.ReadUInt32());
+                    header.SetField2(reader.ReadUInt32());
                     // 51 bytes is room for three 17-byte facts.
                     header.Data = reader.ReadBytes(17 * 3);
                     result = header;
@@ -420,7 +421,7 @@ namespace FamilyTree.Storage
                     // length), which are skipped here, followed by one pad byte after the count.
                     reader.ReadUInt32();
                     reader.ReadUInt32();
-                    container.Count = reader.ReadByte();
+                    container.SetField1(reader.ReadByte());
                     reader.ReadByte();
                     // Eight fixed 6-byte slots are read whatever the Count value is. Unused slots
                     // end in a zero address.
@@ -428,9 +429,9 @@ namespace FamilyTree.Storage
                     {
                         var value = new FamilyTree2.Annotation
                         {
-                            Fact = reader.ReadUInt16(),
-                            Address = reader.ReadUInt32()
+                            Fact = reader.ReadUInt16()
                         };
+                        value.SetField2(reader.ReadUInt32());
                         container.Entries()[i] = value;
                     }
                     result = container;
@@ -438,18 +439,18 @@ namespace FamilyTree.Storage
                 else if (type == typeof(FamilyTree2.Media2))
                 {
                     var media = new FamilyTree2.Media2();
-                    media.FileAddress = reader.ReadUInt32();
+                    media.SetField1(reader.ReadUInt32());
                     media.Caption = reader.ReadUInt32();
-                    media.Comment = reader.ReadUInt32();
+                    media.SetField3(reader.ReadUInt32());
                     media.Height = reader.ReadUInt32();
                     media.Width = reader.ReadUInt32();
-                    media.X = reader.ReadUInt16();
-                    media.Y = reader.ReadUInt16();
-                    media.DataSize = reader.ReadUInt32();
-                    media.Type = reader.ReadUInt16();
-                    media.Format = reader.ReadByte();
+                    media.SetField6(reader.ReadUInt16());
+                    media.SetFileKeyHigh(reader.ReadUInt16());
+                    media.SetFileKeyLow(reader.ReadUInt32());
+                    media.SetField9(reader.ReadUInt16());
+                    media.SetField10(reader.ReadByte());
                     media.Contrast = reader.ReadByte();
-                    media.XWidth = reader.ReadUInt32();
+                    media.SetField12(reader.ReadUInt32());
                     result = media;
                 }
                 else if (type == typeof(FamilyTree2.Family2))
@@ -461,187 +462,171 @@ namespace FamilyTree.Storage
                     };
                     // Children holds exactly four slots. More children than that would need
                     // another record.
-                    family.Children()[0] = reader.ReadUInt32();
-                    family.Children()[1] = reader.ReadUInt32();
-                    family.Children()[2] = reader.ReadUInt32();
-                    family.Children()[3] = reader.ReadUInt32();
-                    family.Media = reader.ReadUInt32();
-                    family.Attributes = reader.ReadUInt32();
-                    family.Notes = reader.ReadUInt32();
-                    family.StoryLink = reader.ReadUInt32();
-                    family.Xref = reader.ReadUInt32();
+                    family.Field3()[0] = reader.ReadUInt32();
+                    family.Field3()[1] = reader.ReadUInt32();
+                    family.Field3()[2] = reader.ReadUInt32();
+                    family.Field3()[3] = reader.ReadUInt32();
+                    family.SetField4(reader.ReadUInt32());
+                    family.SetField5(reader.ReadUInt32());
+                    family.SetField6(reader.ReadUInt32());
+                    family.SetField7(reader.ReadUInt32());
+                    family.SetField8(reader.ReadUInt32());
                     family.Attachments = reader.ReadUInt32();
-                    family.Submitter = reader.ReadUInt32();
-                    family.SubmitterXref = reader.ReadUInt32();
+                    family.SetField10(reader.ReadUInt32());
+                    family.SetField11(reader.ReadUInt32());
                     family.Status = reader.ReadByte();
-                    family.Location = reader.ReadUInt16();
+                    family.SetField13(reader.ReadUInt16());
                     result = family;
                 }
                 else if (type == typeof(FamilyTree2.Revision))
                 {
                     var revision = new FamilyTree2.Revision();
-                    revision.Flags = reader.ReadUInt32();
-                    revision.What = reader.ReadUInt32();
-                    revision.Data = reader.ReadUInt32();
+                    revision.SetField1(reader.ReadUInt32());
+                    revision.SetField2(reader.ReadUInt32());
+                    revision.SetField3(reader.ReadUInt32());
                     result = revision;
                 }
                 else if (type == typeof(FamilyTree2.Ordinance))
                 {
-                    var ordinance = new FamilyTree2.Ordinance
-                    {
-                        TitleStart = reader.ReadUInt32(),
-                        TitleEnd = reader.ReadUInt32(),
-                        FirstNameStart = reader.ReadUInt32(),
-                        FirstNameEnd = reader.ReadUInt32(),
-                        MiddleStart = reader.ReadUInt32(),
-                        MiddleEnd = reader.ReadUInt32(),
-                        LastNameStart = reader.ReadUInt32(),
-                        LastNameEnd = reader.ReadUInt32(),
-                        SuffixStart = reader.ReadUInt32(),
-                        SuffixEnd = reader.ReadUInt32(),
-                        PrefixStart = reader.ReadUInt32(),
-                        PrefixEnd = reader.ReadUInt32(),
-                        NicknameStart = reader.ReadUInt32(),
-                        NicknameEnd = reader.ReadUInt32()
-                    };
+                    var ordinance = new FamilyTree2.Ordinance();
+                    ordinance.SetField1(reader.ReadUInt32());
+                    ordinance.SetField2(reader.ReadUInt32());
+                    ordinance.SetField3(reader.ReadUInt32());
+                    ordinance.SetField4(reader.ReadUInt32());
+                    ordinance.SetField5(reader.ReadUInt32());
+                    ordinance.SetField6(reader.ReadUInt32());
+                    ordinance.SetField7(reader.ReadUInt32());
+                    ordinance.SetField8(reader.ReadUInt32());
+                    ordinance.SetField9(reader.ReadUInt32());
+                    ordinance.SetField10(reader.ReadUInt32());
+                    ordinance.SetField11(reader.ReadUInt32());
+                    ordinance.SetField12(reader.ReadUInt32());
+                    ordinance.SetField13(reader.ReadUInt32());
+                    ordinance.SetField14(reader.ReadUInt32());
                     result = ordinance;
                 }
                 else if (type == typeof(FamilyTree2.Pedigree))
                 {
                     var pedigree = new FamilyTree2.Pedigree();
-                    pedigree.FirstStart = reader.ReadUInt32();
-                    pedigree.FirstEnd = reader.ReadUInt32();
-                    pedigree.SecondStart = reader.ReadUInt32();
-                    pedigree.SecondEnd = reader.ReadUInt32();
-                    pedigree.ThirdStart = reader.ReadUInt32();
-                    pedigree.ThirdEnd = reader.ReadUInt32();
-                    pedigree.FourthStart = reader.ReadUInt32();
-                    pedigree.FourthEnd = reader.ReadUInt32();
-                    pedigree.FifthStart = reader.ReadUInt32();
-                    pedigree.FifthEnd = reader.ReadUInt32();
-                    pedigree.SixthStart = reader.ReadUInt32();
-                    pedigree.SixthEnd = reader.ReadUInt32();
+                    pedigree.SetField1(reader.ReadUInt32());
+                    pedigree.SetField2(reader.ReadUInt32());
+                    pedigree.SetField3(reader.ReadUInt32());
+                    pedigree.SetField4(reader.ReadUInt32());
+                    pedigree.SetField5(reader.ReadUInt32());
+                    pedigree.SetField6(reader.ReadUInt32());
+                    pedigree.SetField7(reader.ReadUInt32());
+                    pedigree.SetField8(reader.ReadUInt32());
+                    pedigree.SetField9(reader.ReadUInt32());
+                    pedigree.SetField10(reader.ReadUInt32());
+                    pedigree.SetField11(reader.ReadUInt32());
+                    pedigree.SetField12(reader.ReadUInt32());
                     pedigree.Attachments = reader.ReadUInt32();
-                    pedigree.Reserved = reader.ReadUInt32();
+                    pedigree.SetField14(reader.ReadUInt32());
                     result = pedigree;
                 }
                 else if (type == typeof(FamilyTree2.Census))
                 {
                     var census = new FamilyTree2.Census();
-                    census.BirthStart = reader.ReadUInt32();
-                    census.BirthEnd = reader.ReadUInt32();
-                    census.DeathStart = reader.ReadUInt32();
-                    census.DeathEnd = reader.ReadUInt32();
-                    census.BurialStart = reader.ReadUInt32();
-                    census.BurialEnd = reader.ReadUInt32();
-                    census.ChristeningStart = reader.ReadUInt32();
-                    census.ChristeningEnd = reader.ReadUInt32();
-                    census.AdoptionStart = reader.ReadUInt32();
-                    census.AdoptionEnd = reader.ReadUInt32();
-                    census.CremationStart = reader.ReadUInt32();
-                    census.CremationEnd = reader.ReadUInt32();
-                    census.EventStart = reader.ReadUInt32();
-                    census.EventEnd = reader.ReadUInt32();
+                    census.SetField1(reader.ReadUInt32());
+                    census.SetField2(reader.ReadUInt32());
+                    census.SetField3(reader.ReadUInt32());
+                    census.SetField4(reader.ReadUInt32());
+                    census.SetField5(reader.ReadUInt32());
+                    census.SetField6(reader.ReadUInt32());
+                    census.SetField7(reader.ReadUInt32());
+                    census.SetField8(reader.ReadUInt32());
+                    census.SetField9(reader.ReadUInt32());
+                    census.SetField10(reader.ReadUInt32());
+                    census.SetField11(reader.ReadUInt32());
+                    census.SetField12(reader.ReadUInt32());
+                    census.SetField13(reader.ReadUInt32());
+                    census.SetField14(reader.ReadUInt32());
                     result = census;
                 }
                 else if (type == typeof(FamilyTree2.Geography))
                 {
-                    var geography = new FamilyTree2.Geography
-                    {
-                        OccupationStart = reader.ReadUInt32(),
-                        OccupationEnd = reader.ReadUInt32(),
-                        OtherStart = reader.ReadUInt32(),
-                        OtherEnd = reader.ReadUInt32(),
-                        Medical = reader.ReadUInt32(),
-                        TableStart = reader.ReadUInt32(),
-                        Height = reader.ReadSingle(),
-                        Weight = reader.ReadSingle(),
-                        AKA = reader.ReadBytes(24)
-                    };
-                    geography.Flags = reader.ReadUInt16();
+                    var geography = new FamilyTree2.Geography();
+                    geography.SetField1(reader.ReadUInt32());
+                    geography.SetField2(reader.ReadUInt32());
+                    geography.SetField3(reader.ReadUInt32());
+                    geography.SetField4(reader.ReadUInt32());
+                    geography.Medical = reader.ReadUInt32();
+                    geography.SetField6(reader.ReadUInt32());
+                    geography.Height = reader.ReadSingle();
+                    geography.SetField8(reader.ReadSingle());
+                    geography.SetField9(reader.ReadBytes(24));
+                    geography.SetField10(reader.ReadUInt16());
                     result = geography;
                 }
                 else if (type == typeof(FamilyTree2.Alias))
                 {
-                    var alias = new FamilyTree2.Alias
-                    {
-                        NameStart = reader.ReadUInt32(),
-                        AKA = reader.ReadBytes(23 * 2),
-                        UpperStart = reader.ReadUInt32(),
-                        UpperEnd = reader.ReadUInt32()
-                    };
+                    var alias = new FamilyTree2.Alias();
+                    alias.SetField1(reader.ReadUInt32());
+                    alias.AKA = reader.ReadBytes(23 * 2);
+                    alias.SetField3(reader.ReadUInt32());
+                    alias.SetField4(reader.ReadUInt32());
                     result = alias;
                 }
                 else if (type == typeof(FamilyTree2.Rating))
                 {
-                    var rating = new FamilyTree2.Rating
-                    {
-                        CreateDate = reader.ReadUInt32(),
-                        Street = reader.ReadUInt32(),
-                        Facts = reader.ReadUInt32(),
-                        Partners = reader.ReadUInt32(),
-                        Sources = reader.ReadUInt32(),
-                        Rank = reader.ReadUInt32(),
-                        Height = reader.ReadUInt32(),
-                        Status = reader.ReadUInt16()
-                    };
+                    var rating = new FamilyTree2.Rating();
+                    rating.SetField1(reader.ReadUInt32());
+                    rating.SetField2(reader.ReadUInt32());
+                    rating.Facts = reader.ReadUInt32();
+                    rating.SetField4(reader.ReadUInt32());
+                    rating.SetField5(reader.ReadUInt32());
+                    rating.Rank = reader.ReadUInt32();
+                    rating.SetField7(reader.ReadUInt32());
+                    rating.SetField8(reader.ReadUInt16());
                     result = rating;
                 }
                 else if (type == typeof(FamilyTree2.Schedule))
                 {
-                    var schedule = new FamilyTree2.Schedule
-                    {
-                        NameStart = reader.ReadUInt32(),
-                        NameEnd = reader.ReadUInt32(),
-                        SoundStart = reader.ReadUInt32(),
-                        SoundEnd = reader.ReadUInt32(),
-                        NoSoundStart = reader.ReadUInt32(),
-                        NoSoundEnd = reader.ReadUInt32(),
-                        PrefixStart = reader.ReadUInt32(),
-                        PrefixEnd = reader.ReadUInt32(),
-                        SuffixStart = reader.ReadUInt32(),
-                        SuffixEnd = reader.ReadUInt32(),
-                        NickStart = reader.ReadUInt32(),
-                        NickEnd = reader.ReadUInt32()
-                    };
-                    schedule.AltPrefixStart = reader.ReadUInt32();
+                    var schedule = new FamilyTree2.Schedule();
+                    schedule.SetField1(reader.ReadUInt32());
+                    schedule.SetField2(reader.ReadUInt32());
+                    schedule.SetField3(reader.ReadUInt32());
+                    schedule.SetField4(reader.ReadUInt32());
+                    schedule.SetField5(reader.ReadUInt32());
+                    schedule.SetField6(reader.ReadUInt32());
+                    schedule.SetField7(reader.ReadUInt32());
+                    schedule.SetField8(reader.ReadUInt32());
+                    schedule.SetField9(reader.ReadUInt32());
+                    schedule.SetField10(reader.ReadUInt32());
+                    schedule.SetField11(reader.ReadUInt32());
+                    schedule.SetField12(reader.ReadUInt32());
+                    schedule.SetField13(reader.ReadUInt32());
                     result = schedule;
                 }
                 else if (type == typeof(FamilyTree2.Association2))
                 {
-                    var association = new FamilyTree2.Association2
-                    {
-                        ExternalFormat = reader.ReadUInt32(),
-                        UID = reader.ReadUInt32()
-                    };
-                    association.TransmissionDate = reader.ReadUInt32();
+                    var association = new FamilyTree2.Association2();
+                    association.SetField1(reader.ReadUInt32());
+                    association.SetField2(reader.ReadUInt32());
+                    association.SetField3(reader.ReadUInt32());
                     result = association;
                 }
                 else if (type == typeof(FamilyTree2.Correspondence))
                 {
-                    var correspondence = new FamilyTree2.Correspondence
-                    {
-                        Cause = reader.ReadUInt32(),
-                        Date = reader.ReadUInt32(),
-                        Place = reader.ReadUInt32(),
-                        Deprecated = reader.ReadUInt32(),
-                        AKA = reader.ReadBytes(24)
-                    };
+                    var correspondence = new FamilyTree2.Correspondence();
+                    correspondence.SetField1(reader.ReadUInt32());
+                    correspondence.SetField2(reader.ReadUInt32());
+                    correspondence.SetField3(reader.ReadUInt32());
+                    correspondence.SetField4(reader.ReadUInt32());
+                    correspondence.SetField5(reader.ReadBytes(24));
                     correspondence.Attachments = reader.ReadUInt32();
-                    correspondence.Caste = reader.ReadUInt32();
-                    correspondence.Subject = reader.ReadUInt32();
-                    correspondence.Version = reader.ReadUInt32();
-                    correspondence.PhotoCode = reader.ReadUInt16();
+                    correspondence.SetField7(reader.ReadUInt32());
+                    correspondence.SetField8(reader.ReadUInt32());
+                    correspondence.SetField9(reader.ReadUInt32());
+                    correspondence.SetField10(reader.ReadUInt16());
                     result = correspondence;
                 }
                 else if (type == typeof(FamilyTree2.Certification))
                 {
-                    var certification = new FamilyTree2.Certification
-                    {
-                        SourceStart = reader.ReadUInt32(),
-                        EndStart = reader.ReadUInt32(),
-                        Facts = reader.ReadUInt32()
-                    };
+                    var certification = new FamilyTree2.Certification();
+                    certification.SetField1(reader.ReadUInt32());
+                    certification.SetField2(reader.ReadUInt32());
+                    certification.Facts = reader.ReadUInt32();
                     result = certification;
                 }
                 else if (type == typeof(byte[]))

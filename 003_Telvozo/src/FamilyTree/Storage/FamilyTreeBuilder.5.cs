@@ -49,7 +49,7 @@ namespace FamilyTree.Storage
 					}
 					if (blocksize == 0)
 					{
-						blocksize = value.ahui();
+						blocksize = value.Field2();
 					}
 					byte[] previous = new byte[datasplit.Length];
 					Buffer.BlockCopy(datasplit, 0, previous, 0, datasplit.Length);
@@ -70,14 +70,14 @@ namespace FamilyTree.Storage
 				// entries.
 				using (BinaryReader reader = new BinaryReader(new MemoryStream(datasplit.ToArray())))
 				{
-					pointer.SetField2(reader.ReadUInt32());
+					pointer.SetField3(reader.ReadUInt32());
 					pointer.Source = reader.ReadUInt32();
-					pointer.Source = reader.ReadUInt16();
-					for (int i = 0; i < pointer.Source; i++)
+					pointer.SetField2(reader.ReadUInt16());
+					for (int i = 0; i < pointer.Field2(); i++)
 					{
 						FamilyTree2.Claim claim = new FamilyTree2.Claim();
 						claim.SetField1(reader.ReadUInt32());
-						pointer.Field3().Add(claim);
+						pointer.Field4().Add(claim);
 					}
 				}
 				return pointer;
@@ -99,7 +99,7 @@ namespace FamilyTree.Storage
 				{
 					citation.Attachments = DecodeBitfield(ReadFieldBytes(datasplit, 0, 5, (int)targetCount));
 				}
-				if (aivt || aivs)
+				if (isVersion37 || isVersion38)
 				{
 					citation.PersonId = DecodeBitfield(ReadFieldBytes(datasplit, 0, 6, (int)targetCount));
 				}
@@ -113,7 +113,7 @@ namespace FamilyTree.Storage
 					Title = GetStringAt(fields, 0),
 					Author = GetStringAt(fields, 1)
 				};
-				source.aiqe(GetStringAt(fields, 2));
+				source.SetField4(GetStringAt(fields, 2));
 				source.CallNumber = GetStringAt(fields, 3);
 				source.Location = GetStringAt(fields, 4);
 				source.Comments = GetStringAt(fields, 5);
@@ -189,7 +189,7 @@ namespace FamilyTree.Storage
 						{
 							Marriage = reader.ReadUInt32()
 						};
-						union.aimb(reader.ReadByte());
+						union.SetField2(reader.ReadByte());
 						list.Add(union);
 					}
 				}

@@ -24,12 +24,12 @@ namespace FamilyTree.Storage
         static FamilyTreeBuilder()
         {
             InitializeRuntime();
-            aivm = new Dictionary<uint, FamilyTree2.Repository2>();
+            IndividualsByAddress = new Dictionary<uint, FamilyTree2.Repository2>();
             FamilyByAddress = new Dictionary<uint, FamilyTree2.Submitter>();
-            aivo = new Dictionary<int, string>();
-            aivp = new Dictionary<uint, string>();
+            Labels = new Dictionary<int, string>();
+            NotesByAddress = new Dictionary<uint, string>();
             TitlesByAddress = new Dictionary<uint, string>();
-            aivr = new Dictionary<string, string>();
+            MediaPaths = new Dictionary<string, string>();
             AnsiEncoding = GetEncodingByCodePage(1252);
         }
         #endregion
@@ -45,7 +45,7 @@ namespace FamilyTree.Storage
 
             SetSourceTitle(source, data?.Title ?? string.Empty);
             source.Author = data?.Author ?? string.Empty;
-            SetSourcePublisher(source, data?.GetPublisher() ?? string.Empty);
+            SetSourcePublisher(source, data?.Field4() ?? string.Empty);
             SetFlatNoteText(source.ActualText, data?.Comments ?? string.Empty);
 
             var repository = new SourceRepositoryCitation();
@@ -257,7 +257,7 @@ namespace FamilyTree.Storage
                     fact.Tag = Localization3.StringTable.GetString(38572);
                     // aivo holds user-defined fact kinds. When a kind is missing from it, the fact
                     // keeps the generic tag with no TagType.
-                    if (aivo.TryGetValue(kind, out string tagType))
+                    if (Labels.TryGetValue(kind, out string tagType))
                     {
                         fact.TagType = tagType;
                     }
@@ -318,7 +318,7 @@ namespace FamilyTree.Storage
         {
             // aivr maps a stored media file name to the id of the packaged file already created
             // for it. Media shared by several records is therefore extracted and added only once.
-            if (aivr.TryGetValue(((FamilyTree2.Media2)mediaData).FileName, out string cachedId))
+            if (MediaPaths.TryGetValue(((FamilyTree2.Media2)mediaData).FileName, out string cachedId))
             {
                 return cachedId;
             }
@@ -359,7 +359,7 @@ namespace FamilyTree.Storage
 
                 // The cache path gets the original extension only for kinds 3, 4, 7 and 8. Kind 6
                 // gets a fixed suffix, and all other kinds are written with no extension.
-                switch (((FamilyTree2.Media2)mediaData).GetMediaKind())
+                switch (((FamilyTree2.Media2)mediaData).Field6())
                 {
                     case 3:
                     case 4:
@@ -392,13 +392,13 @@ namespace FamilyTree.Storage
                     SetPropertiesDescription(GetPackagedFileProperties(packagedFile), GetPackagedItem(captions, 2));
                 }
 
-                FamilyTree2.Date1 date1 = ((FamilyTree2.Media2)mediaData).GetFirstDateKey() != 2u
-                    ? (FamilyTree2.Date1)Deserialize<FamilyTree2.Date1>(new uint?(((FamilyTree2.Media2)mediaData).GetFirstDateKey()))
+                FamilyTree2.Date1 date1 = ((FamilyTree2.Media2)mediaData).Field3() != 2u
+                    ? (FamilyTree2.Date1)Deserialize<FamilyTree2.Date1>(new uint?(((FamilyTree2.Media2)mediaData).Field3()))
                     : new FamilyTree2.Date1();
                 // The second date is gated on a separate flag from the media record, not on the
                 // first date key.
                 FamilyTree2.Date2 date2 = GetFileFlagsB(mediaData) != 2u
-                    ? (FamilyTree2.Date2)Deserialize<FamilyTree2.Date2>(new uint?(((FamilyTree2.Media2)mediaData).GetSecondDateKey()))
+                    ? (FamilyTree2.Date2)Deserialize<FamilyTree2.Date2>(new uint?(((FamilyTree2.Media2)mediaData).Height))
                     : new FamilyTree2.Date2();
                 SetPropertiesDate(packagedFile.Properties, GetPackagedItemByName(date1, date2));
 
@@ -406,7 +406,7 @@ namespace FamilyTree.Storage
                 ((Telvozo.MyFamilyTree.DataCollection)DataCollection).PackagedFileCollection.Add(packagedFile);
                 // Add throws on a duplicate key. This is reached only after the TryGetValue check
                 // above missed for this file name.
-                aivr.Add((string)GetFileName(mediaData), (string)GetObjectId(packagedFile));
+                MediaPaths.Add((string)GetFileName(mediaData), (string)GetObjectId(packagedFile));
                 // A CFItemNotFound or CFCorruptedFileException anywhere in extraction yields null,
                 // so the caller skips that media instead of failing the whole import.
                 return packagedFile.Id;
@@ -480,45 +480,45 @@ namespace FamilyTree.Storage
 
         internal static object GetStreamData(object stream) => ((CFStream)stream).GetData();
 
-        internal static void SetFamilyNumber(object family, uint value) => ((FamilyTree2.Submitter)family).SetNumber(value);
+        internal static void SetFamilyNumber(object family, uint value) => ((FamilyTree2.Submitter)family).SetField3(value);
 
         internal static void DisposeObject(object disposable) => ((IDisposable)disposable).Dispose();
 
-        internal static void SetIndividualNumber(object individual, uint value) => ((FamilyTree2.Repository2)individual).SetNumber(value);
+        internal static void SetIndividualNumber(object individual, uint value) => ((FamilyTree2.Repository2)individual).SetField2(value);
 
         internal static void SetIndividualAddress(object individual, uint value) => ((FamilyTree2.Repository2)individual).Address = value;
 
-        internal static void SetIndividualOrder(object individual, uint value) => ((FamilyTree2.Repository2)individual).SetOrder(value);
+        internal static void SetIndividualOrder(object individual, uint value) => ((FamilyTree2.Repository2)individual).SetField7(value);
 
-        internal static void SetIndividualBirth(object individual, uint value) => ((FamilyTree2.Repository2)individual).SetBirth(value);
+        internal static void SetIndividualBirth(object individual, uint value) => ((FamilyTree2.Repository2)individual).SetField11(value);
 
-        internal static void SetIndividualDeath(object individual, uint value) => ((FamilyTree2.Repository2)individual).SetDeath(value);
+        internal static void SetIndividualDeath(object individual, uint value) => ((FamilyTree2.Repository2)individual).SetField12(value);
 
-        internal static void SetIndividualMarriage(object individual, uint value) => ((FamilyTree2.Repository2)individual).SetMarriage(value);
+        internal static void SetIndividualMarriage(object individual, uint value) => ((FamilyTree2.Repository2)individual).SetField13(value);
 
-        internal static void SetIndividualUpdate(object individual, uint value) => ((FamilyTree2.Repository2)individual).SetUpdate(value);
+        internal static void SetIndividualUpdate(object individual, uint value) => ((FamilyTree2.Repository2)individual).SetField15(value);
 
-        internal static object GetIndividualStamp(object individual) => ((FamilyTree2.Repository2)individual).GetStamp();
+        internal static object GetIndividualStamp(object individual) => ((FamilyTree2.Repository2)individual).Field16();
 
-        internal static void SetIndividualFlags(object individual, uint value) => ((FamilyTree2.Repository2)individual).SetFlags(value);
+        internal static void SetIndividualFlags(object individual, uint value) => ((FamilyTree2.Repository2)individual).SetField17(value);
 
-        internal static void SetIndividualCount(object individual, ushort value) => ((FamilyTree2.Repository2)individual).SetCount(value);
+        internal static void SetIndividualCount(object individual, ushort value) => ((FamilyTree2.Repository2)individual).SetField18(value);
 
         internal static void SetIndividualName(object individual, object value) => ((FamilyTree2.Repository2)individual).Name = (byte[])value;
 
-        internal static void SetIndividualParent(object individual, uint value) => ((FamilyTree2.Repository2)individual).SetParent(value);
+        internal static void SetIndividualParent(object individual, uint value) => ((FamilyTree2.Repository2)individual).SetField14(value);
 
-        internal static object GetFamilyChildren(object family) => ((FamilyTree2.Family2)family).GetChildren();
+        internal static object GetFamilyChildren(object family) => ((FamilyTree2.Family2)family).Field3();
 
         internal static void SetChildLink(object link, uint value) => ((FamilyTree2.ChildLink)link).Child = value;
 
-        internal static ushort GetFamilyStatusCode(object family) => ((FamilyTree2.Family2)family).GetStatusCode();
+        internal static ushort GetFamilyStatusCode(object family) => ((FamilyTree2.Family2)family).Field13();
 
         internal static byte GetFamilyStatus(object family) => ((FamilyTree2.Family2)family).Status;
 
-        internal static uint GetFamilyStamp(object family) => ((FamilyTree2.Family2)family).GetStamp();
+        internal static uint GetFamilyStamp(object family) => ((FamilyTree2.Family2)family).Field6();
 
-        internal static uint GetFamilyOrder(object family) => ((FamilyTree2.Family2)family).GetOrder();
+        internal static uint GetFamilyOrder(object family) => ((FamilyTree2.Family2)family).Field8();
 
         internal static uint GetAttachments(object family) => ((FamilyTree2.Family2)family).Attachments;
 
@@ -526,15 +526,15 @@ namespace FamilyTree.Storage
 
         internal static uint GetWife(object family) => ((FamilyTree2.Family2)family).Wife;
 
-        internal static uint GetFactFirstKey(object fact) => ((FamilyTree2.Fact)fact).GetFirstKey();
+        internal static uint GetFactFirstKey(object fact) => ((FamilyTree2.Fact)fact).Field1();
 
-        internal static uint GetFactSecondKey(object fact) => ((FamilyTree2.Fact)fact).GetSecondKey();
+        internal static uint GetFactSecondKey(object fact) => ((FamilyTree2.Fact)fact).Field2();
 
         internal static uint GetFactPlace(object fact) => ((FamilyTree2.Fact)fact).Place;
 
         internal static uint GetFactSource(object fact) => ((FamilyTree2.Fact)fact).Source;
 
-        internal static byte GetFactKind(object fact) => ((FamilyTree2.Fact)fact).GetKind();
+        internal static byte GetFactKind(object fact) => ((FamilyTree2.Fact)fact).Field5();
 
         internal static bool IsPrimaryFact(object fact) => ((FamilyTree2.Fact)fact).IsPrimary;
 
@@ -556,17 +556,17 @@ namespace FamilyTree.Storage
 
         internal static uint GetChildLink(object link) => ((FamilyTree2.ChildLink)link).Child;
 
-        internal static ushort GetIndividualKind(object individual) => ((FamilyTree2.Repository2)individual).GetKind();
+        internal static ushort GetIndividualKind(object individual) => ((FamilyTree2.Repository2)individual).Field18();
 
-        internal static uint GetIndividualField(object individual) => ((FamilyTree2.Repository2)individual).GetField();
+        internal static uint GetIndividualField(object individual) => ((FamilyTree2.Repository2)individual).Field12();
 
-        internal static byte GetNoteFlag(object union) => ((FamilyTree2.Union2)union).GetNoteFlag();
+        internal static byte GetNoteFlag(object union) => ((FamilyTree2.Union2)union).Field2();
 
-        internal static uint GetIndividualSource(object individual) => ((FamilyTree2.Repository2)individual).GetSource();
-        internal static uint GetIndividualSourceCount(object individual) => ((FamilyTree2.Repository2)individual).GetSourceCount();
+        internal static uint GetIndividualSource(object individual) => ((FamilyTree2.Repository2)individual).Field1();
+        internal static uint GetIndividualSourceCount(object individual) => ((FamilyTree2.Repository2)individual).Field3();
         internal static uint GetIndividualAddressValue(object individual) => ((FamilyTree2.Repository2)individual).Address;
         internal static uint GetIndividualAttachments(object individual) => ((FamilyTree2.Repository2)individual).Attachments;
-        internal static uint GetIndividualSize(object individual) => ((FamilyTree2.Repository2)individual).GetSize();
+        internal static uint GetIndividualSize(object individual) => ((FamilyTree2.Repository2)individual).Field7();
         #endregion
     }
 }

@@ -443,7 +443,7 @@ namespace FamilyTree.Storage
         internal static ushort GetFileFlags(object a)
         {
             return ((App.Genealogy.FamilyTree2.Media2)
-            a).ahxh();
+            a).Field6();
         }
         internal static object GetFileName(object a)
         {
@@ -514,7 +514,7 @@ namespace FamilyTree.Storage
         internal static uint GetFileFlagsB(object a)
         {
             return ((App.Genealogy.FamilyTree2.Media2)
-            a).ahxb();
+            a).Field3();
         }
         /// <summary>
         /// Forwards to ParseDate(a, b). The result is passed on to SetPropertiesDate as a
@@ -638,7 +638,7 @@ namespace FamilyTree.Storage
             {
                 return i.
                 Value
-                .ahui() == 115;
+                .Field2() == 115;
             }
             /// <summary>
             /// Compares the fact's Tag with localized string 39118 using ordinal string equality. A
@@ -654,7 +654,7 @@ namespace FamilyTree.Storage
             {
                 return i.
                 Value
-                .ahui() == 185;
+                .Field2() == 185;
             }
             /// <summary>
             /// True only when the record kind is 198 and its Data begins with the bytes 70 then 76.
@@ -665,7 +665,7 @@ namespace FamilyTree.Storage
             {
                 return i.
                 Value
-                .ahui() == 198 && i.
+                .Field2() == 198 && i.
                 Value.
                 Data[0]
                 == 70 && i.

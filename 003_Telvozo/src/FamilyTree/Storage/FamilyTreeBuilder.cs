@@ -217,7 +217,7 @@ namespace FamilyTree.Storage
                     // Each 64-byte record is 59 data bytes, one byte, then a four-byte number; 59
                     // + 1 + 4 = 64, so the reader stays aligned with the record grid.
                     family.Data = reader.ReadBytes(59);
-                    family.ahuj(reader.ReadByte());
+                    family.SetField2(reader.ReadByte());
                     SetFamilyNumber(family, reader.ReadUInt32());
                     // Add throws on a duplicate key, so the map must be empty on entry; both entry
                     // points clear it in their finally blocks.
