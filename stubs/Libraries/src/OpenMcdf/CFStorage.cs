@@ -8,12 +8,17 @@ namespace OpenMcdf {
 			this.storage = storage;
 		}
 
+		// A missing stream or storage throws CFItemNotFound, as OpenMcdf 2 did.
 		public CFStream GetStream(string streamName) {
-			return new CFStream(storage.OpenStream(streamName));
+			if(!storage.TryOpenStream(streamName, out CfbStream stream))
+				throw new CFItemNotFound(streamName);
+			return new CFStream(stream);
 		}
 
 		public CFStorage GetStorage(string storageName) {
-			return new CFStorage(storage.OpenStorage(storageName));
+			if(!storage.TryOpenStorage(storageName, out Storage child))
+				throw new CFItemNotFound(storageName);
+			return new CFStorage(child);
 		}
 	}
 }

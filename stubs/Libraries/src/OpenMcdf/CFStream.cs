@@ -10,11 +10,16 @@ namespace OpenMcdf {
 			this.stream = stream;
 		}
 
-		// The whole content of the stream.
+		// The whole content of the stream; a damaged file throws CFCorruptedFileException, as
+		// OpenMcdf 2 did.
 		public byte[] GetData() {
 			using(var data = new MemoryStream()) {
-				stream.Position = 0;
-				stream.CopyTo(data);
+				try {
+					stream.Position = 0;
+					stream.CopyTo(data);
+				} catch(FileFormatException e) {
+					throw new CFCorruptedFileException(e.Message, e);
+				}
 				return data.ToArray();
 			}
 		}
