@@ -254,7 +254,7 @@ namespace FamilyTree.Storage
                         // come from the individual's own flags. Bits 7 to 9 hold the father code
                         // and bits 10 to 12 hold the mother code, so 0x280 gives a father code of
                         // 5.
-                        if (filter.Entry.Key == individual.Field15())
+                        if (filter.Entry.Key == individual.Field17())
                         {
                             int fatherCode = (GetIndividualKind(individual) & 896) >> 7;
                             int motherCode = (individual.Field18() & 7168) >> 10;
