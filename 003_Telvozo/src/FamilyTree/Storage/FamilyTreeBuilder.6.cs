@@ -395,10 +395,10 @@ namespace FamilyTree.Storage
                 FamilyTree2.Date1 date1 = ((FamilyTree2.Media2)mediaData).Field3() != 2u
                     ? (FamilyTree2.Date1)Deserialize<FamilyTree2.Date1>(new uint?(((FamilyTree2.Media2)mediaData).Field3()))
                     : new FamilyTree2.Date1();
-                // The second date is gated on a separate flag from the media record, not on the
-                // first date key.
+                // The second date is gated on the first date key too (GetFileFlagsB reads it), as
+                // in CreateFact.
                 FamilyTree2.Date2 date2 = GetFileFlagsB(mediaData) != 2u
-                    ? (FamilyTree2.Date2)Deserialize<FamilyTree2.Date2>(new uint?(((FamilyTree2.Media2)mediaData).Height))
+                    ? (FamilyTree2.Date2)Deserialize<FamilyTree2.Date2>(new uint?(((FamilyTree2.Media2)mediaData).Field12()))
                     : new FamilyTree2.Date2();
                 SetPropertiesDate(packagedFile.Properties, GetPackagedItemByName(date1, date2));
 
