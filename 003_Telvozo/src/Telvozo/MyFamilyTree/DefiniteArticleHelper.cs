@@ -58,6 +58,14 @@ namespace Telvozo.MyFamilyTree
         }
 
         /// <summary>
+        /// Tells whether the current language is English.
+        /// </summary>
+        internal static bool IsInEnglish()
+        {
+            return Resources.Culture.TwoLetterISOLanguageName == "en";
+        }
+
+        /// <summary>
         /// Provides the connecting word “to” for the given Gender.
         /// </summary>
         /// <param name="g">The gender of the subject.</param>

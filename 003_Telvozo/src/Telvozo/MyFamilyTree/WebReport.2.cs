@@ -41,10 +41,10 @@ namespace Telvozo.MyFamilyTree
             // Add info
             tableRow.Add(GetHTMLRow(new string[] { Resources.Reports_Date, ((WebReportOptions)_options).SelectedFamily.SpouseRelationship.PrimaryMarriage.FactDate.TextSummary ?? string.Empty }, columns, null, true));
             tableRow.Add(GetHTMLRow(new string[] { Resources.Reports_Place, ((WebReportOptions)_options).SelectedFamily.SpouseRelationship.PrimaryMarriage.PlaceDetails.Description ?? string.Empty }, columns, null, true));
-            tableRow.Add(GetHTMLRow(new string[] { Resources.Reports_Notes, NoteHelper.Display(((WebReportOptions)_options).SelectedFamily.SpouseRelationship.PrimaryMarriage.Notes) ?? string.Empty }, columns, null, true));
+            tableRow.Add(GetHTMLRow(new string[] { Resources.Reports_Notes, NoteHelper.GetNotesText(((WebReportOptions)_options).SelectedFamily.SpouseRelationship.PrimaryMarriage.Notes) ?? string.Empty }, columns, null, true));
             // Status has no null fallback, unlike the rows above; it always renders the spouse
             // modifier's localized value.
-            tableRow.Add(GetHTMLRow(new string[] { Resources.Reports_Status, ((WebReportOptions)_options).SelectedFamily.SpouseRelationship.SpouseModifier.LocalizedValue() }, columns, null, true));
+            tableRow.Add(GetHTMLRow(new string[] { Resources.Reports_Status, ((WebReportOptions)_options).SelectedFamily.SpouseRelationship.SpouseRelationshipStatus.LocalizedValue() }, columns, null, true));
 
             // Return
             return tableRow;
@@ -85,7 +85,7 @@ namespace Telvozo.MyFamilyTree
             foreach (var person in allPeople)
             {
                 // Get info
-                var info = new object[] { GetPersonLink(person, "personsIndex/"), GetPersonText(person, false, false), PrivacyHelper.IsLifespanVisible(person) ? person.Age.ToString() : string.Empty,
+                var info = new object[] { InsertImage(person), GetPersonText(person, false, false), PrivacyHelper.IsLifespanVisible(person) ? person.Age.ToString() : string.Empty,
                     PrivacyHelper.IsBirthInformationVisible(person, false) ? person.BirthDate?.TextSummary ?? string.Empty : string.Empty, 
                     PrivacyHelper.IsFactVisible(person, person.Birth) ? person.Birth.PlaceDetails.Description ?? string.Empty : string.Empty, 
                     PrivacyHelper.IsDeathInformationVisible(person, false) ? person.DeathDate?.TextSummary ?? string.Empty : string.Empty, 
@@ -110,7 +110,7 @@ namespace Telvozo.MyFamilyTree
                 return null;
 
             // Texts
-            XElement link = GetPersonLink(person, "index/");
+            XElement link = InsertImage(person);
             // Name and age are computed up front; age becomes an empty string when privacy hides
             // it, so the cell still renders.
             XElement name = GetPersonText(person, false, false);
@@ -344,7 +344,7 @@ namespace Telvozo.MyFamilyTree
                 // The non-biological setting also decides whose photos are collected, even when
                 // the children sections are off.
                 List<Person> people = Settings.Default.Reports_FamilyIncludeNonBiologicalChildren ? ((WebReportOptions)_options).SelectedFamily.AllPeopleAndNonBiological : ((WebReportOptions)_options).SelectedFamily.AllPeople;
-                XElement photosInfo = GetPhotos(people);
+                XElement photosInfo = CreatePersonImageContent(people);
                 // Heading, content and trailing break are added only when photos exist, matching
                 // every other section.
                 if (photosInfo != null)
@@ -359,7 +359,7 @@ namespace Telvozo.MyFamilyTree
             if (Settings.Default.Reports_FamilyIncludeStory)
             {
                 // A null story leaves out the Story heading entirely.
-                XElement story = GetStory();
+                XElement story = CreateFamilyStoryContent();
                 if (story != null)
                 {
                     body.Add(HTMLOutput("div", Resources.Reports_Story, false));

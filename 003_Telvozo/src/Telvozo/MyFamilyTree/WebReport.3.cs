@@ -183,7 +183,7 @@ namespace Telvozo.MyFamilyTree
             foreach (OnThisDayEvent evt in OnThisDayManager.Instance.GetOnThisDayEvents().Where(dateRange.CheckPoint).OrderBy((a) => a.Id).Take(10).OrderBy((a) => a.Days))
             {
                 XElement tr = HTMLOutput(GetString(162252), "", false, new HTMLAttribute[0]);
-                HTMLAttribute markerAttribute = new HTMLAttribute(GetString(162210), GetString(162376));
+                HTMLAttribute markerAttribute = new HTMLAttribute((string)GetString(162210), (string)GetString(162376));
                 XElement marker = HTMLOutput(GetString(162388), (string)GetString(162400), false, new HTMLAttribute[] { markerAttribute });
 
                 AddChild(tr, marker);
@@ -194,7 +194,7 @@ namespace Telvozo.MyFamilyTree
             }
 
             // The closing source line is always added, even when no event falls in the range.
-            HTMLAttribute sourceAttribute = new HTMLAttribute(GetString(162210), GetString(162406));
+            HTMLAttribute sourceAttribute = new HTMLAttribute((string)GetString(162210), (string)GetString(162406));
             XElement source = HTMLOutput(GetString(162252), null, false, new HTMLAttribute[] { sourceAttribute });
 
             AddChild(source, GetString(162422));
@@ -222,7 +222,7 @@ namespace Telvozo.MyFamilyTree
 
             foreach (PackagedFile portrait in portraits)
             {
-                content.Add(CreateImage(portrait.FullyQualifiedPath, GetString(162312), string.Empty, ""));
+                content.Add(InsertImage(portrait.FullyQualifiedPath, (string)GetString(162312), string.Empty, ""));
             }
 
             return content;
@@ -252,15 +252,15 @@ namespace Telvozo.MyFamilyTree
 
             // The order of these calls sets the order of the groups in the report, which differs
             // from the order of the queries above.
-            AddPeopleSection(Settings.Default.Reports_DistinctivePeopleMoreThanFourChildren, content, moreThanFourChildren, Resources.Reports_MoreThan4Children, true);
-            AddPeopleSection(Settings.Default.Reports_DistinctivePeopleDiedUnderTen, content, diedUnderTen, Resources.Reports_ChildrenDiedUnder10, true);
-            AddPeopleSection(Settings.Default.Reports_DistinctivePeopleDiedOver80, content, diedOver80, Resources.Reports_PeopleDiedOver80, true);
-            AddPeopleSection(Settings.Default.Reports_DistinctivePeopleParentsUnder18, content, parentsUnder18, Resources.Reports_ParentsUnder18, true);
-            AddPeopleSection(Settings.Default.Reports_DistinctivePeopleParentsOver40, content, parentsOver40, Resources.Reports_ParentsOver40, true);
-            AddPeopleSection(Settings.Default.Reports_DistinctivePeopleMarriedUnder18, content, marriedUnder18, Resources.Reports_MarriedUnder18, true);
-            AddPeopleSection(Settings.Default.Reports_DistinctivePeopleMarriedOver40, content, marriedOver40, Resources.Reports_MarriedOver40, true);
-            AddPeopleSection(Settings.Default.Reports_DistinctivePeopleMoreThanTwoSpouses, content, moreThanTwoSpouses, Resources.Reports_MoreThan2Spouses, true);
-            AddPeopleSection(Settings.Default.Reports_DistinctivePeopleTwins, content, twins, Resources.Reports_PeopleBornOnSameDayAsASibling, true);
+            RenderSection(Settings.Default.Reports_DistinctivePeopleMoreThanFourChildren, content, moreThanFourChildren, Resources.Reports_MoreThan4Children, true);
+            RenderSection(Settings.Default.Reports_DistinctivePeopleDiedUnderTen, content, diedUnderTen, Resources.Reports_ChildrenDiedUnder10, true);
+            RenderSection(Settings.Default.Reports_DistinctivePeopleDiedOver80, content, diedOver80, Resources.Reports_PeopleDiedOver80, true);
+            RenderSection(Settings.Default.Reports_DistinctivePeopleParentsUnder18, content, parentsUnder18, Resources.Reports_ParentsUnder18, true);
+            RenderSection(Settings.Default.Reports_DistinctivePeopleParentsOver40, content, parentsOver40, Resources.Reports_ParentsOver40, true);
+            RenderSection(Settings.Default.Reports_DistinctivePeopleMarriedUnder18, content, marriedUnder18, Resources.Reports_MarriedUnder18, true);
+            RenderSection(Settings.Default.Reports_DistinctivePeopleMarriedOver40, content, marriedOver40, Resources.Reports_MarriedOver40, true);
+            RenderSection(Settings.Default.Reports_DistinctivePeopleMoreThanTwoSpouses, content, moreThanTwoSpouses, Resources.Reports_MoreThan2Spouses, true);
+            RenderSection(Settings.Default.Reports_DistinctivePeopleTwins, content, twins, Resources.Reports_PeopleBornOnSameDayAsASibling, true);
 
             return content;
         }
@@ -275,7 +275,7 @@ namespace Telvozo.MyFamilyTree
             Family f = options.SelectedFamily;
 
             // With no selected family, null is passed as the notes.
-            string note = NoteHelper.ConstructBiographiesText(f == null ? null : f.SpouseRelationship?.Notes);
+            string note = NoteHelper.GetNotesText(f == null ? null : f.SpouseRelationship?.Notes);
 
             // The privacy check runs on the relationship itself, which is null when no family is
             // selected.

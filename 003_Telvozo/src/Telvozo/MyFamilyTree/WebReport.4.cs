@@ -274,7 +274,7 @@ namespace Telvozo.MyFamilyTree
 			}
 
 			title = HTMLOutput("h1", reportTitle, false);
-			subtitle = HTMLOutput("h3", this._options.GetReportSubtitle(), false);
+			subtitle = HTMLOutput("h3", this._options.ReportHeading, false);
 
 			main.Add(title);
 

@@ -47,7 +47,7 @@ namespace Telvozo.MyFamilyTree
             // afterwards.
             Dictionary<string, int> peopleWithNumber = new Dictionary<string, int>();
 
-            var answer = ahdb(
+            var answer = HTMLOutput(
                 "div",
                 "",
                 false
@@ -60,14 +60,14 @@ namespace Telvozo.MyFamilyTree
             while (Properties.Settings.Default.Reports_AhnentafelNumberOfGenerations >= generationDepth)
             {
                 answer.Add(
-                    ahdb(
+                    HTMLOutput(
                         "h2",
-                        ahew(Resources.Reports_Generation, generationDepth),
+                        string.Format(Resources.Reports_Generation, generationDepth),
                         false
                     )
                 );
 
-                var innerElement = ahdb(
+                var innerElement = HTMLOutput(
                     "li",
                     null,
                     false,
@@ -88,19 +88,18 @@ namespace Telvozo.MyFamilyTree
                         // duplicate key.
                         if (peopleWithNumber.ContainsKey(person.Id))
                         {
-                            fullSummary = ahex(
+                            fullSummary = string.Format(
                                 Resources.Reports_AhnentafelDescendantOf,
                                 peopleWithNumber[person.Id]
                             );
                         }
                         else
                         {
-                            photoSummary = ahcz(
-                                person,
-                                Resources.Reports_PhotoPerson
+                            photoSummary = InsertImage(
+                                person
                             );
 
-                            fullSummary = ahcy(
+                            fullSummary = GetPersonText(
                                 person,
                                 false,
                                 false
@@ -145,7 +144,7 @@ namespace Telvozo.MyFamilyTree
                         fullSummary
                     };
                     innerElement.Add(
-                        ahdd(values, isColumnVisible, headers, true)
+                        GetHTMLRow(values, isColumnVisible, headers, true)
                     );
 
                     // Advances for every slot, empty or repeated, so numbers always match
@@ -157,9 +156,9 @@ namespace Telvozo.MyFamilyTree
 
                 // Clears the finished generation before copying the next one in, then clears the
                 // staging list for the following pass.
-                ahey(rootLine);
+                rootLine.Clear();
                 rootLine.AddRange(nextRootLine);
-                ahey(nextRootLine);
+                nextRootLine.Clear();
 
                 generationDepth++;
             }
@@ -316,7 +315,7 @@ namespace Telvozo.MyFamilyTree
                 .ToList()
             ;
 
-            var answer = ahdb(
+            var answer = HTMLOutput(
                 "div",
                 "",
                 false
@@ -339,7 +338,7 @@ namespace Telvozo.MyFamilyTree
 
             // One element is built here and added to every column; LINQ to XML copies an element
             // that already has a parent, so each column gets its own copy.
-            var attributeSummaryDetail = ahdb(
+            var attributeSummaryDetail = HTMLOutput(
                 "div",
                 "SummaryDetail",
                 false,
@@ -364,7 +363,7 @@ namespace Telvozo.MyFamilyTree
                         1
                     );
 
-                    var timelineColumn = ahdb(
+                    var timelineColumn = HTMLOutput(
                         "div",
                         null,
                         false,
@@ -376,7 +375,7 @@ namespace Telvozo.MyFamilyTree
                     );
 
                     timelineColumn.Add(
-                        ahdb(
+                        HTMLOutput(
                             "h3",
                             dateHeadline,
                             false
@@ -394,7 +393,7 @@ namespace Telvozo.MyFamilyTree
 
                     foreach (var detail in distinctDateDescriptionPlace)
                     {
-                        var timelineRow = ahdb(
+                        var timelineRow = HTMLOutput(
                             "div",
                             null,
                             false,
@@ -414,7 +413,7 @@ namespace Telvozo.MyFamilyTree
                         if (((WebReportOptions)_options).aioi())
                         {
                             timelineRow.Add(
-                                ahcy(
+                                GetPersonText(
                                     detail.Person,
                                     true,
                                     false
@@ -448,7 +447,7 @@ namespace Telvozo.MyFamilyTree
                             );
 
                             timelineRow.Add(
-                                ahcy(
+                                GetPersonText(
                                     detail.Person,
                                     false,
                                     false
@@ -469,7 +468,7 @@ namespace Telvozo.MyFamilyTree
 
                         // An empty div ends each row.
                         timelineRow.Add(
-                            ahdb(
+                            HTMLOutput(
                                 "div",
                                 null,
                                 true
@@ -587,7 +586,7 @@ namespace Telvozo.MyFamilyTree
                 ;
             }
 
-            var answer = ahdb(
+            var answer = HTMLOutput(
                 "div",
                 "",
                 false
@@ -596,9 +595,9 @@ namespace Telvozo.MyFamilyTree
             foreach (var key in allSummary)
             {
                 answer.Add(
-                    ahdb(
+                    HTMLOutput(
                         "h2",
-                        ahel(
+                        string.Format(
                             Resources.Reports_PlacesHeader,
                             key.Key,
                             key.Count()
@@ -607,7 +606,7 @@ namespace Telvozo.MyFamilyTree
                     )
                 );
 
-                var placeColumn = ahdb(
+                var placeColumn = HTMLOutput(
                     "div",
                     "",
                     false
@@ -629,7 +628,7 @@ namespace Telvozo.MyFamilyTree
                     if (((WebReportOptions)_options).aioi())
                     {
                         placeColumn.Add(
-                            ahcy(
+                            GetPersonText(
                                 detail.Person,
                                 true,
                                 false
@@ -637,7 +636,7 @@ namespace Telvozo.MyFamilyTree
                         );
 
                         placeColumn.Add(
-                            ahen(
+                            string.Format(
                                 ": {0}",
                                 DefiniteArticleHelper.LocalizedText(detail.Description)
                             )
@@ -646,21 +645,21 @@ namespace Telvozo.MyFamilyTree
                     else
                     {
                         placeColumn.Add(
-                            ahen(
+                            string.Format(
                                 "{0}",
                                 DefiniteArticleHelper.LocalizedText(detail.Description)
                             )
                         );
 
                         placeColumn.Add(
-                            ahen(
+                            string.Format(
                                 " {0} ",
                                 DefiniteArticleHelper.OfX(detail.Person.Biology.Gender, Resources.Definitive_Of)
                             )
                         );
 
                         placeColumn.Add(
-                            ahcy(
+                            GetPersonText(
                                 detail.Person,
                                 false,
                                 false
@@ -669,14 +668,14 @@ namespace Telvozo.MyFamilyTree
                     }
 
                     placeColumn.Add(
-                        ahen(
+                        string.Format(
                             ": {0}",
                             DefiniteArticleHelper.OnDate(detail.Date)
                         )
                     );
 
                     placeColumn.Add(
-                        ahdb(
+                        HTMLOutput(
                             "div",
                             null,
                             true

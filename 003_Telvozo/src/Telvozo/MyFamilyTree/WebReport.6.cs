@@ -1,7 +1,7 @@
 using System;
 using System.Linq;
 using System.Xml.Linq;
-using Localization = Telvozo.MyFamilyTreeLocalization.Properties.Resources;
+using Resources = Telvozo.MyFamilyTreeLocalization.Properties.Resources;
 
 namespace Telvozo.MyFamilyTree
 {
@@ -17,22 +17,22 @@ namespace Telvozo.MyFamilyTree
             string[] labels = new[] 
             {
                 // Image
-                Localization.Reports_Image,
+                Resources.Reports_Image,
 
                 // Name
-                Localization.Reports_Name,
+                Resources.Reports_Name,
 
                 // Birth details
-                Localization.Reports_BirthDate,
-                Localization.Reports_BirthPlace, 
+                Resources.Reports_BirthDate,
+                Resources.Reports_BirthPlace, 
 
                 // Death details
-                Localization.Reports_DeathDate,
-                Localization.Reports_DeathPlace, 
+                Resources.Reports_DeathDate,
+                Resources.Reports_DeathPlace, 
 
                 // Marriage details
-                Localization.Reports_FirstMarriageDate,
-                Localization.Reports_FirstMarriagePlace
+                Resources.Reports_FirstMarriageDate,
+                Resources.Reports_FirstMarriagePlace
             };
 
             // Each flag sits at the same index as its label in labels and its value in the row
@@ -59,7 +59,7 @@ namespace Telvozo.MyFamilyTree
             }
 
             XElement table = HTMLOutput("table", "", false);
-            XElement head = CreateTableRowHead(labels, columns);
+            XElement head = GetHTMLHeaderRow(labels, columns);
             table.Add(head);
 
             Func<Person, object> sortExpression = null; // using anonymous functions
@@ -121,10 +121,10 @@ namespace Telvozo.MyFamilyTree
                 object[] values = new object[]
                 {
                     // Image
-                    CreatePictureCell(person, WebPage.PersonDetails),
+                    InsertImage(person),
 
                     // Name
-                    CreateCellDisplayName(person, false, false),
+                    GetPersonText(person, false, false),
 
                     // Birth details
                     PrivacyHelper.IsBirthInformationVisible(person, false) ? person.BirthDate?.TextSummary ?? string.Empty : string.Empty,
@@ -140,7 +140,7 @@ namespace Telvozo.MyFamilyTree
                 };
 
                 // Step 3: Add all body rows to the table
-                table.Add(WriteTableBodyRowsList(values, columns, null, false));
+                table.Add(GetHTMLRow(values, columns, null, false));
             }
             return table;
         }
@@ -154,9 +154,9 @@ namespace Telvozo.MyFamilyTree
                 Person = person,
                 AgeAtFirstMarriage = person.AgeAtFirstMarriage()
             })
-            .Where(person => (person.Person.IsLiving() == false ? person.AgeAtFirstMarriage : person.Person.Age) >= Properties.Settings.Default.Reports_DiscrepanciesPeopleMarriedVeryOld)
+            .Where(person => (person.Person.IsLiving == false ? person.AgeAtFirstMarriage : person.Person.Age) >= Properties.Settings.Default.Reports_DiscrepanciesPeopleMarriedVeryOld)
             .Select(person => person.Person);
-            CreateTableOfPeopleResults(Properties.Settings.Default.Reports_DiscrepanciesPeopleMarriedVeryOld, ul, people, Localization.Reports_PeopleMarriedVeryOld, true);
+            CreateTableOfPeopleResults(Properties.Settings.Default.Reports_DiscrepanciesPeopleMarriedVeryOld, ul, people, Resources.Reports_PeopleMarriedVeryOld, true);
         }
 
         void CreateDiscrepanciesPeopleMarriedVeryYoung(XElement ul)
@@ -166,9 +166,9 @@ namespace Telvozo.MyFamilyTree
                 Person = person,
                 AgeAtFirstMarriage = person.AgeAtFirstMarriage()
             })
-            .Where(person => (person.Person.IsLiving() == false ? person.AgeAtFirstMarriage : person.Person.Age) <= Properties.Settings.Default.Reports_DiscrepanciesPeopleMarriedVeryYoung)
+            .Where(person => (person.Person.IsLiving == false ? person.AgeAtFirstMarriage : person.Person.Age) <= Properties.Settings.Default.Reports_DiscrepanciesPeopleMarriedVeryYoung)
             .Select(person => person.Person);
-            CreateTableOfPeopleResults(Properties.Settings.Default.Reports_DiscrepanciesPeopleMarriedVeryYoung, ul, people, Localization.Reports_PeopleMarriedVeryYoung, true);
+            CreateTableOfPeopleResults(Properties.Settings.Default.Reports_DiscrepanciesPeopleMarriedVeryYoung, ul, people, Resources.Reports_PeopleMarriedVeryYoung, true);
         }
 
         void CreateDiscrepanciesPeopleMuchOlderThanTheirSpouse(XElement ul)
@@ -184,7 +184,7 @@ namespace Telvozo.MyFamilyTree
                 .Select(item => item.Pair.Person)
                 .Distinct();
             
-            CreateTableOfPeopleResults(Properties.Settings.Default.Reports_DiscrepanciesPeopleMuchOlderThanTheirSpouse, ul, people, Localization.Reports_PeopleMuchOlderThanTheirSpouse, true);
+            CreateTableOfPeopleResults(Properties.Settings.Default.Reports_DiscrepanciesPeopleMuchOlderThanTheirSpouse, ul, people, Resources.Reports_PeopleMuchOlderThanTheirSpouse, true);
         }
 
         void CreateDiscrepanciesPeopleWithMoreThan2NaturalParents(XElement ul)
@@ -193,14 +193,14 @@ namespace Telvozo.MyFamilyTree
             // one-parent check below share the same count; zero parents is reported by neither.
             var people = Data.Instance.People.Where(p => p.GetNaturalParents().Cast<Person>().Count() > 2);
 
-            CreateTableOfPeopleResults(Properties.Settings.Default.Reports_DiscrepanciesPeopleWithMoreThan2NaturalParents, ul, people, Localization.Reports_PeopleWithMoreThan2NaturalParents, true);
+            CreateTableOfPeopleResults(Properties.Settings.Default.Reports_DiscrepanciesPeopleWithMoreThan2NaturalParents, ul, people, Resources.Reports_PeopleWithMoreThan2NaturalParents, true);
         }
 
         void CreateDiscrepanciesPeopleWithOnlyOneParent(XElement ul)
         {
             var people = Data.Instance.People.Where(p => p.GetNaturalParents().Cast<Person>().Count() == 1);
 
-            CreateTableOfPeopleResults(Properties.Settings.Default.Reports_DiscrepanciesPeopleWithOnlyOneParent, ul, people, Localization.Reports_PeopleWithOnlyOneParent, true);
+            CreateTableOfPeopleResults(Properties.Settings.Default.Reports_DiscrepanciesPeopleWithOnlyOneParent, ul, people, Resources.Reports_PeopleWithOnlyOneParent, true);
         }
 
         void CreateDiscrepanciesEventsBeforeBirth(XElement ul)
@@ -223,12 +223,12 @@ namespace Telvozo.MyFamilyTree
 
             // The heading is added before the results are checked, so it appears even when no
             // discrepancies are found.
-            ul.Add(HTMLOutput("li", Localization.Reports_PeopleWithEventsBeforeBirth, false));
+            ul.Add(HTMLOutput("li", Resources.Reports_PeopleWithEventsBeforeBirth, false));
 
             if (people.Any() == false)
             {
                 // There are no people to display
-                ul.Add(HTMLOutput("div", Localization.Reports_NoResultsFound, false));
+                ul.Add(HTMLOutput("div", Resources.Reports_NoResultsFound, false));
                 return;
             }
 
@@ -236,7 +236,7 @@ namespace Telvozo.MyFamilyTree
 
             foreach (var discrepancy in people)
             {
-                list.Add(CreateCellDisplayName(discrepancy.Person, false, true));
+                list.Add(GetPersonText(discrepancy.Person, false, true));
                 // Each person gets their own small table: a name line, a table head, one row per
                 // fact dated before the birth year, and then a closing element.
                 list.Add(CreateTableHeadOptions());

@@ -34,15 +34,15 @@ namespace Telvozo.MyFamilyTree
 				.GroupBy(o => o.Entry.Entry.Person, o => o.Entry.Fact)
 				.Select(o => new { Person = o.Key, Facts = o.ToList() })
 				.ToList();
-			parentXElement.Add(createElement(Element.h1, Resources.Reports_PeopleWithEventsAfterDeath, false, new HTMLAttribute[0]));
+			parentXElement.Add(HTMLOutput("h1", Resources.Reports_PeopleWithEventsAfterDeath, false, new HTMLAttribute[0]));
 			if (discrepancies.Any())
 			{
-				table = createElement(Element.div, "", false, new HTMLAttribute[0]);
+				table = HTMLOutput("div", "", false, new HTMLAttribute[0]);
 				foreach (var item in discrepancies)
 				{
 					// Row
-					table.Add(getPersonXElement(item.Person, false, true));
-					table.Add(Element.nbsp());
+					table.Add(GetPersonText(item.Person, false, true));
+					table.Add("\u00A0");
 					int i = 1;
 					string separator = "–";
 					int totalEvents = item.Facts.Count();
@@ -54,13 +54,13 @@ namespace Telvozo.MyFamilyTree
 						table.Add(string.Format(Resources.Facts_FormatEventWithNoParent, fact.LocalizedTag, fact.FactDate.TextSummary, separator));
 						i++;
 					}
-					table.Add(new XElement(Element.br));
+					table.Add(HTMLLineBreak());
 				}
 				parentXElement.Add(table);
 			}
 			else
 			{
-				parentXElement.Add(createElement(Element.div, Resources.Reports_NoResultsFound, false, new HTMLAttribute[0]));
+				parentXElement.Add(HTMLOutput("div", Resources.Reports_NoResultsFound, false, new HTMLAttribute[0]));
 			}
 		}
 
@@ -78,15 +78,15 @@ namespace Telvozo.MyFamilyTree
 				.GroupBy(o => o.Entry.Entry.Person, o => o.Entry.Fact)
 				.Select(o => new { Person = o.Key, Facts = o.ToList() })
 				.ToList();
-			parentXElement.Add(createElement(Element.h1, Resources.Reports_PeopleWithDeceasedEventsBeforeDeath, false, new HTMLAttribute[0]));
+			parentXElement.Add(HTMLOutput("h1", Resources.Reports_PeopleWithDeceasedEventsBeforeDeath, false, new HTMLAttribute[0]));
 			if (discrepancies.Any())
 			{
-				XElement table = createElement(Element.div, "", false, new HTMLAttribute[0]);
+				XElement table = HTMLOutput("div", "", false, new HTMLAttribute[0]);
 				foreach (var item in discrepancies)
 				{
 					// Row
-					table.Add(getPersonXElement(item.Person, false, true));
-					table.Add(Element.nbsp());
+					table.Add(GetPersonText(item.Person, false, true));
+					table.Add("\u00A0");
 					int i = 1;
 					string separator = "–";
 					int totalEvents = item.Facts.Count();
@@ -98,13 +98,13 @@ namespace Telvozo.MyFamilyTree
 						table.Add(string.Format(Resources.Facts_FormatEventWithNoParent, fact.LocalizedTag, fact.FactDate.TextSummary, separator));
 						i++;
 					}
-					table.Add(new XElement(Element.br));
+					table.Add(HTMLLineBreak());
 				}
 				parentXElement.Add(table);
 			}
 			else
 			{
-				parentXElement.Add(createElement(Element.div, Resources.Reports_NoResultsFound, false, new HTMLAttribute[0]));
+				parentXElement.Add(HTMLOutput("div", Resources.Reports_NoResultsFound, false, new HTMLAttribute[0]));
 			}
 		}
 
@@ -113,7 +113,7 @@ namespace Telvozo.MyFamilyTree
 			// Only people missing both natural parents are listed; having either parent is enough
 			// to be left out.
 			var enumerable = Data.Instance.People.Where(o => o.Father == null && o.Mother == null);
-			reportAnyDiscrepancies(Settings.Default.Reports_DiscrepanciesPeopleWithNoParents, parentXElement,
+			RenderSection(Settings.Default.Reports_DiscrepanciesPeopleWithNoParents, parentXElement,
 				enumerable, Resources.Reports_PeopleWithNoParents, true);
 		}
 
@@ -122,15 +122,15 @@ namespace Telvozo.MyFamilyTree
 		{
 			if (!Settings.Default.Reports_DiscrepanciesAncestralLoops) return;
 			List<IEnumerable<Person>> detectLoops = detectAncestralLoops().ToList();
-			parentXElement.Add(createElement(Element.h1, Resources.Reports_AncestralLoops, false, new HTMLAttribute[0]));
+			parentXElement.Add(HTMLOutput("h1", Resources.Reports_AncestralLoops, false, new HTMLAttribute[0]));
 			if (detectLoops.Any())
 			{
 				int i = 1;
 				foreach (IEnumerable<Person> loop in detectLoops)
 				{
-					parentXElement.Add(createElement(Element.h1,
+					parentXElement.Add(HTMLOutput("h1",
 						string.Format(Resources.Reports_AncestralLoopDescendant, Resources.Reports_AncestralLoop, i), false, new HTMLAttribute[0]));
-					XElement operationTable = createElement(Element.div, "", false, new HTMLAttribute[0]);
+					XElement operationTable = HTMLOutput("div", "", false, new HTMLAttribute[0]);
 					List<Person> findLoop = loop.ToList();
 					// The first line says the last person in the sequence is the parent of the
 					// first, which closes the loop before walking the chain.
@@ -145,16 +145,16 @@ namespace Telvozo.MyFamilyTree
 						{
 							operationTable.Add(string.Format(Resources.Reports_AncestralLoopDescendant,
 								GetName(last, false, false, true), DefiniteArticleHelper.IsThe(father.Biology.Gender, Resources.Definitive_Reports_IsTheParentOf)));
-							operationTable.Add(new XElement(Element.br));
+							operationTable.Add(HTMLLineBreak());
 						}
 						operationTable.Add(string.Format(Resources.Reports_AncestralLoopDescendant,
 							GetName(father, false, false, true), DefiniteArticleHelper.IsThe(child.Biology.Gender, Resources.Definitive_Reports_WhoIsTheParentOf)));
-						operationTable.Add(new XElement(Element.br));
+						operationTable.Add(HTMLLineBreak());
 						// On the final pair the child is written on its own line to end the chain.
 						if (pos == findLoop.Count() - 2)
 						{
 							operationTable.Add(GetName(child, false, false, true));
-							operationTable.Add(new XElement(Element.br));
+							operationTable.Add(HTMLLineBreak());
 						}
 					}
 					parentXElement.Add(operationTable);
@@ -163,7 +163,7 @@ namespace Telvozo.MyFamilyTree
 			}
 			else
 			{
-				parentXElement.Add(createElement(Element.div, Resources.Reports_NoResultsFound, false, new HTMLAttribute[0]));
+				parentXElement.Add(HTMLOutput("div", Resources.Reports_NoResultsFound, false, new HTMLAttribute[0]));
 			}
 		}
 
@@ -178,8 +178,8 @@ namespace Telvozo.MyFamilyTree
 				.Where(o => o.Count() >= 2)
 				.Any()) return;
 			if (!Settings.Default.Reports_DiscrepanciesPeopleWithDuplicatelyNamedChildren) return;
-			parentXElement.Add(createElement(Element.h1, Resources.Reports_PeopleWithDuplicatelyNamedChildren, false, new HTMLAttribute[0]));
-			XElement table = createElement(Element.div, "", false, new HTMLAttribute[0]);
+			parentXElement.Add(HTMLOutput("h1", Resources.Reports_PeopleWithDuplicatelyNamedChildren, false, new HTMLAttribute[0]));
+			XElement table = HTMLOutput("div", "", false, new HTMLAttribute[0]);
 			foreach (Person person in Data.Instance.People.Where(o => o.NaturalChildren.Any()))
 			{
 				// Finds any children with two or more occurrances of the child's given name
@@ -194,8 +194,8 @@ namespace Telvozo.MyFamilyTree
 				{
 					foreach (IGrouping<string, Person> item in offspringWithDuplicateNames)
 					{
-						table.Add(getPersonXElement(person, false, true));
-						table.Add(Element.nbsp());
+						table.Add(GetPersonText(person, false, true));
+						table.Add("\u00A0");
 						int pos = 1;
 						string separator = "–";
 						foreach (Person child in item)
@@ -207,7 +207,7 @@ namespace Telvozo.MyFamilyTree
 							table.Add(string.Format(Resources.Reports_DuplicateNamesChildren, child.PrimaryName.FullNamesFullSurname, separator));
 							pos++;
 						}
-						table.Add(new XElement(Element.br));
+						table.Add(HTMLLineBreak());
 					}
 				}
 			}
@@ -224,7 +224,7 @@ namespace Telvozo.MyFamilyTree
 				.Select(o => new { Person = o, OldestChildBirthDate = o.NaturalChildren.Select(p => p.BirthDate.FuzzyDate.BestYear).Max() })
 				.Where(o => o.Person.BirthDate.FuzzyDate.BestYear.HasValue && o.OldestChildBirthDate.HasValue
 					&& (int)(o.OldestChildBirthDate.Value - o.Person.BirthDate.FuzzyDate.BestYear.Value) > Settings.Default.Reports_DiscrepanciesMothersWhoBoreChildrenTooOldAge).Select(o => o.Person);
-			reportAnyDiscrepancies(Settings.Default.Reports_DiscrepanciesMothersWhoBoreChildrenTooOld, parentXElement,
+			RenderSection(Settings.Default.Reports_DiscrepanciesMothersWhoBoreChildrenTooOld, parentXElement,
 				enumerable, Resources.Reports_MothersWhoBoreChildrenTooOld, true);
 		}
 	}

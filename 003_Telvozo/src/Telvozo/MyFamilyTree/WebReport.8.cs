@@ -183,15 +183,15 @@ namespace Telvozo.MyFamilyTree
             {
                 return;
             }
-            XElement resultList = HTML_ElementNew("ul", "", false);
-            XElement header = HTML_ElementNew("h2", sectionTitle, false);
+            XElement resultList = HTMLOutput("ul", "", false);
+            XElement header = HTMLOutput("h2", sectionTitle, false);
             output.Add(header);
             if (people.Any())
             {
                 foreach (Person person in people)
                 {
                     resultList.Add(PersonListItemHTML(person, includingParents: false, nameIsLastFirstMiddle: nameIsLastFirstMiddle));
-                    resultList.Add(HTML_Text());
+                    resultList.Add(ahfz());
                 }
                 output.Add(resultList);
             }
@@ -199,7 +199,7 @@ namespace Telvozo.MyFamilyTree
             {
                 // An empty result still produces a heading followed by a list element holding the
                 // no-results text, so every enabled section has visible content.
-                output.Add(HTML_ElementNew("ul", Resources.Reports_NoResultsFound, false));
+                output.Add(HTMLOutput("ul", Resources.Reports_NoResultsFound, false));
             }
         }
 
@@ -241,7 +241,7 @@ namespace Telvozo.MyFamilyTree
                 }
                 if (!string.IsNullOrEmpty(details))
                 {
-                    output.Add(HTML_ElementNew("ul", details, false));
+                    output.Add(HTMLOutput("ul", details, false));
                 }
             }
             // The cast requires _options to be a WebReportOptions, and an InvalidCastException is

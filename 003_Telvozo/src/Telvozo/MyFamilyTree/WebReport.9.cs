@@ -48,8 +48,8 @@ namespace Telvozo.MyFamilyTree
 					return InsertImage(imageFile.FullyQualifiedPath, className, "", "");
 			}
 			WebReportOptions options = (WebReportOptions)_options;
-			string baseFolder = (string)aheq(options.aiof());
-			string folderName = (string)aher(options.aiof());
+			string baseFolder = (string)aheq(options.SafeFolder);
+			string folderName = (string)aher(options.SafeFolder);
 			// Without both a base folder and a folder name no stock path can be built, so no image
 			// element is produced.
 			if (ahej(baseFolder) || ahej(folderName))
@@ -92,7 +92,7 @@ namespace Telvozo.MyFamilyTree
 			if (imageFile != null && !PrivacyHelper.IsFileVisible(imageFile, false))
 				return null;
 
-			if (options.aioh())
+			if (options.CanEmbed)
 			{
 				// The whole file is read into memory at its full length; a missing file throws
 				// here, since only the stream is guarded by finally.
@@ -116,32 +116,32 @@ namespace Telvozo.MyFamilyTree
 				CopyImageToMultimediaFolder(source);
 				if (ahej(imageFileName))
 					return null;
-				DirectoryInfo dirInfo = new DirectoryInfo(options.aiof());
+				DirectoryInfo dirInfo = new DirectoryInfo(options.SafeFolder);
 				// The folder part of the link depends on option ainz, choosing between ahfs and
 				// ahfr of the output directory.
-				object folder = options.ainz() ? ahfs(dirInfo) : ahfr(dirInfo);
+				object folder = options.HasJavaScript ? ahfs(dirInfo) : ahfr(dirInfo);
 				// The combined path has one separator string replaced by another before it is used
 				// as the source.
 				imageSource = (string)ahft(CombinePaths(folder, imageFileName), GetString(46892), GetString(64840));
 			}
 
-			if (options.ainz())
+			if (options.HasJavaScript)
 			{
 				// The invariant culture keeps width numbers free of culture-specific formatting in
 				// the HTML.
 				IFormatProvider formatProvider = (IFormatProvider)GetInvariantCulture();
 				if (ahem(className, GetString(162312)))
-					attribWidth = new HTMLAttribute((string)GetString(160562), ahad.ToString(formatProvider));
+					attribWidth = new HTMLAttribute((string)GetString(160562), _b150.ToString(formatProvider));
 				else if (ahem(className, GetString(162296)))
-					attribWidth = new HTMLAttribute((string)GetString(160562), ahae.ToString(formatProvider));
+					attribWidth = new HTMLAttribute((string)GetString(160562), _b40.ToString(formatProvider));
 				else if (ahem(className, GetString(163116)))
-					attribWidth = new HTMLAttribute((string)GetString(160562), ahaf.ToString(formatProvider));
+					attribWidth = new HTMLAttribute((string)GetString(160562), _b60.ToString(formatProvider));
 				else if (ahem(className, GetString(163142)))
-					attribWidth = new HTMLAttribute((string)GetString(160562), ahag.ToString(formatProvider));
+					attribWidth = new HTMLAttribute((string)GetString(160562), _b40B.ToString(formatProvider));
 				else if (ahem(className, GetString(162700)))
-					attribWidth = new HTMLAttribute((string)GetString(160562), ahah.ToString(formatProvider));
+					attribWidth = new HTMLAttribute((string)GetString(160562), _b16.ToString(formatProvider));
 				else if (ahem(className, GetString(162562)))
-					attribWidth = new HTMLAttribute((string)GetString(160562), ahai.ToString(formatProvider));
+					attribWidth = new HTMLAttribute((string)GetString(160562), _b58.ToString(formatProvider));
 			}
 
 			HTMLAttribute attribSrc = new HTMLAttribute((string)GetString(163156), imageSource);
@@ -158,7 +158,7 @@ namespace Telvozo.MyFamilyTree
 		private void CopyImageToMultimediaFolder(string source)
 		{
 			WebReportOptions options = (WebReportOptions)_options;
-			if (options.aiod() || options.aioh())
+			if (options.IsTextOnly || options.CanEmbed)
 				return;
 			string fileName = (string)aheo(source);
 			if (ahej(fileName))
@@ -166,7 +166,7 @@ namespace Telvozo.MyFamilyTree
 			foreach (int imageId in c_builtInImageIds)
 				if (ahem(fileName, GetString(imageId)))
 					return;
-			string destination = (string)CombinePaths(options.aiof(), fileName);
+			string destination = (string)CombinePaths(options.SafeFolder, fileName);
 			IOHelper.afyg(source, destination, false);
 		}
 		#endregion
@@ -223,7 +223,7 @@ namespace Telvozo.MyFamilyTree
 			HTMLAttribute header = new HTMLAttribute((string)GetString(162224), (string)GetString(163212));
 			HTMLAttribute noscript = new HTMLAttribute((string)GetString(163264), (string)GetString(163288));
 			XElement htmlNoScript = HTMLOutput(GetString(163316), null, true, header, noscript);
-			string subversion = (string)ahgc(string.Empty, new string[] { (string)GetString(163328), (string)(options.ainz() ? GetString(167290) : string.Empty), ahaj() });
+			string subversion = (string)ahgc(string.Empty, new string[] { (string)GetString(163328), (string)(options.HasJavaScript ? GetString(167290) : string.Empty), ahaj() });
 			XElement pageDownload = HTMLOutput(GetString(160442), subversion, false);
 			ahdw(printSetup, new object[] { htmlNoScript, pageHeader, pageDownload });
 			return printSetup;
@@ -303,6 +303,60 @@ namespace Telvozo.MyFamilyTree
 		{
 			return HTMLOutput(GetString(162906), null, true);
 		}
+
+		/// <summary>
+		/// The person's name as the report shows it (privacy rules applied unless diagnostic),
+		/// in an element that carries the person's id.
+		/// </summary>
+		private static XElement GetPersonText(Person person, bool shortName, bool isDiagnostic)
+		{
+			if (person == null)
+				return null;
+			XElement name = HTMLOutput("span", GetName(person, shortName, false, isDiagnostic), false);
+			name.SetAttributeValue("id", person.Id);
+			return name;
+		}
+
+		/// <summary>
+		/// One table row of the given values, skipping the columns whose flag is false. Values are
+		/// texts or elements; with isHeader the first shown cell is a header cell. headers, when
+		/// given, names each column in its cell's title.
+		/// </summary>
+		private static XElement GetHTMLRow(IEnumerable<object> values, bool[] columns, string[] headers, bool isHeader)
+		{
+			XElement row = HTMLOutput("tr", null, true);
+			int index = 0;
+			bool first = true;
+			foreach (object value in values)
+			{
+				if (columns == null || columns[index])
+				{
+					XElement cell = HTMLOutput(isHeader && first ? "th" : "td", value as string, value != null && !(value is string));
+					if (value != null && !(value is string))
+						cell.Add(value);
+					if (headers != null && !string.IsNullOrEmpty(headers[index]))
+						cell.SetAttributeValue("title", headers[index]);
+					row.Add(cell);
+					first = false;
+				}
+				index++;
+			}
+			return row;
+		}
+
+		/// <summary>
+		/// The heading row of a table: one header cell per label whose column flag is true.
+		/// </summary>
+		private static XElement GetHTMLHeaderRow(string[] labels, bool[] columns)
+		{
+			XElement row = HTMLOutput("tr", null, true);
+			for (int index = 0; index < labels.Length; index++)
+			{
+				if (columns == null || columns[index])
+					row.Add(HTMLOutput("th", labels[index], false));
+			}
+			return row;
+		}
 		#endregion
 		#region Person-based methods
 		private IEnumerable<cj<Fact, Person, FactWitnessType>> EnumerateFactsWithWitnesses(Person person)
@@ -342,6 +396,56 @@ namespace Telvozo.MyFamilyTree
 		internal static bool ahem(object first, object second) => (string)first == (string)second;
 
 		internal static bool ahej(object value) => string.IsNullOrEmpty((string)value);
+
+		/// <summary>Stands for the call to the base object constructor.</summary>
+		private static void ahgd()
+		{
+		}
+
+		internal static long ahfu(object stream) => ((Stream)stream).Length;
+
+		internal static int ahfv(object stream, byte[] buffer, int offset, int count) => ((Stream)stream).Read(buffer, offset, count);
+
+		internal static object ahfk(object first, object second) => string.Concat((string)first, (string)second);
+
+		internal static object ahfw(byte[] bytes) => Convert.ToBase64String(bytes);
+
+		internal static void ahef(object disposable) => ((IDisposable)disposable).Dispose();
+
+		internal static object aheq(object path) => Path.GetDirectoryName((string)path);
+
+		internal static object aher(object path) => Path.GetFileNameWithoutExtension((string)path);
+
+		internal static object aheo(object path) => Path.GetFileName((string)path);
+
+		internal static object ahfs(DirectoryInfo directory) => directory.Name;
+
+		internal static object ahfr(DirectoryInfo directory) => directory.FullName;
+
+		internal static object ahft(object text, object oldValue, object newValue) => ((string)text).Replace((string)oldValue, (string)newValue);
+
+		internal static XName ahep(object name) => (string)name;
+
+		internal static void ahfx(XElement element, string value) => element.Value = value;
+
+		internal static void aheg(XElement element, object content) => element.Add(content);
+
+		internal static string ahfy(string text, NormalizationForm form) => text.Normalize(form);
+
+		internal static object ahfz() => Environment.NewLine;
+
+		internal static object ahga(object separator) => new string[] { (string)separator };
+
+		internal static object ahgb(string text, object separators) => text.Split((string[])separators, StringSplitOptions.None);
+
+		internal static void ahfo(XElement element, XName name, string value) => element.SetAttributeValue(name, value);
+
+		internal static object ahgc(string separator, string[] values) => string.Join(separator, values);
+
+		internal static void ahdw(XElement element, object[] content) => element.Add(content);
+
+		/// <summary>The program's version, written in the page header.</summary>
+		internal static string ahaj() => System.Reflection.Assembly.GetExecutingAssembly().GetName().Version.ToString();
 		#endregion
 		#endregion
 	}

@@ -432,7 +432,7 @@ function showIconSubMenu2(menu, menuWidth)
 
             XElement lists = HTMLOutput("div", null, false, new HTMLAttribute[] { classAttribute });
 
-            XElement header = GetReportHeader();
+            XElement header = CreateTitle();
 
             XElement htmlTag = null;
 
@@ -444,29 +444,29 @@ function showIconSubMenu2(menu, menuWidth)
                 // The calendar report has no header; LINQ to XML skips null content, so passing
                 // null below adds nothing.
                 case WebReportType.AnniversariesCalendar:
-                    htmlTag = GetAnniversariesCalendar();
+                    htmlTag = CreateBirthdaysAndAnniversariesElement();
                     header = null;
                     break;
                 case WebReportType.Person:
-                    htmlTag = GetPerson();
+                    htmlTag = CreatePersonSection();
                     break;
                 case WebReportType.Family:
-                    htmlTag = GetFamily();
+                    htmlTag = GetBody();
                     break;
                 case WebReportType.ParentChildRelationships:
                     htmlTag = GetParentChildRelationships();
                     break;
                 case WebReportType.Witnesses:
-                    htmlTag = GetWitnesses();
+                    htmlTag = CreateWitnessesElement();
                     break;
                 case WebReportType.TreeTimeline:
-                    htmlTag = GetTreeTimelineList();
+                    htmlTag = CreateAllPeopleTimeLine();
                     break;
                 case WebReportType.FamilyTimeline:
-                    htmlTag = GetFamilyTimelineList();
+                    htmlTag = CreateFamilyTimeLine();
                     break;
                 case WebReportType.PersonTimeline:
-                    htmlTag = GetPersonTimelineList();
+                    htmlTag = CreatePersonTimeLine();
                     break;
                 case WebReportType.MultimediaList:
                     htmlTag = GetMultimediaList();
@@ -475,19 +475,19 @@ function showIconSubMenu2(menu, menuWidth)
                     htmlTag = GetRelativesList();
                     break;
                 case WebReportType.Ahnentafel:
-                    htmlTag = GetAhnentafelList();
+                    htmlTag = CreateAhnentafelReport();
                     break;
                 case WebReportType.DatesAges:
                     htmlTag = GetDatesAges();
                     break;
                 case WebReportType.People:
-                    htmlTag = GetPeople();
+                    htmlTag = CreatePeopleList();
                     break;
                 case WebReportType.Story:
-                    htmlTag = GetStory();
+                    htmlTag = CreateMainElement();
                     break;
                 case WebReportType.DistinctivePeople:
-                    htmlTag = GetDistinctivePeople();
+                    htmlTag = CreateDistinctivePeopleContent();
                     break;
                 case WebReportType.SurnameList:
                     htmlTag = GetSurnameList();
@@ -520,7 +520,7 @@ function showIconSubMenu2(menu, menuWidth)
                     htmlTag = GetSources();
                     break;
                 case WebReportType.Places:
-                    htmlTag = GetPlaces();
+                    htmlTag = CreatePlacesReport();
                     break;
 
                 // Report types with no case here leave htmlTag null and end with the no-data

@@ -225,6 +225,96 @@ namespace Telvozo.MyFamilyTree
         }
 
         /// <summary>
+        /// Folder beside the report that receives its icons and copied pictures; empty for a
+        /// text-only report
+        /// </summary>
+        internal string SafeFolder
+        {
+            get;
+            set;
+        }
+
+        /// <summary>
+        /// The report is written without icons or pictures
+        /// </summary>
+        internal bool IsTextOnly
+        {
+            get;
+            set;
+        }
+
+        /// <summary>
+        /// The page carries its script (menu and zoom)
+        /// </summary>
+        internal bool HasJavaScript
+        {
+            get;
+            set;
+        }
+
+        /// <summary>
+        /// Zoom of the sizes in the script, 1 for none
+        /// </summary>
+        internal double SizeZoom
+        {
+            get;
+            set;
+        } = 1;
+
+        /// <summary>
+        /// Zoom of the font sizes in the script, 1 for none
+        /// </summary>
+        internal double FontSizeZoom
+        {
+            get;
+            set;
+        } = 1;
+
+        /// <summary>
+        /// Texts put before and after the relationship word of a person link; no link is written
+        /// while either is empty
+        /// </summary>
+        internal string PersonLinkPrefix
+        {
+            get;
+            set;
+        }
+
+        internal string PersonLinkSuffix
+        {
+            get;
+            set;
+        }
+
+        internal (object Prefix, object Suffix) GetPersonLinks()
+        {
+            return (PersonLinkPrefix, PersonLinkSuffix);
+        }
+
+        /// <summary>
+        /// Where the report's pictures lie: the folder of the report (with a closing separator)
+        /// and the picture folder's name (with a closing slash), both empty without a folder
+        /// </summary>
+        internal (string Root, string Folder) GetImageLocation()
+        {
+            if (String.IsNullOrEmpty(SafeFolder))
+            {
+                return (String.Empty, String.Empty);
+            }
+            return (System.IO.Path.GetDirectoryName(SafeFolder) + System.IO.Path.DirectorySeparatorChar,
+                System.IO.Path.GetFileName(SafeFolder) + "/");
+        }
+
+        /// <summary>
+        /// Whether a line names the person before the event (name: event) rather than after it
+        /// (event of name): the second form is built for English only
+        /// </summary>
+        internal bool aioi()
+        {
+            return !DefiniteArticleHelper.IsInEnglish();
+        }
+
+        /// <summary>
         /// Returns the name of the person or an empty string, using formatting options in the user settings
         /// </summary>
         static string GetName(object person, bool shortName = false)
