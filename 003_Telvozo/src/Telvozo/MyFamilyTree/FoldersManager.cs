@@ -157,6 +157,14 @@ namespace Telvozo.MyFamilyTree
             }
         }
 
+        /// <summary>
+        /// The folder of the open tree file.
+        /// </summary>
+        internal static string GetCurrentTreeFolder()
+        {
+            return Path.GetDirectoryName(Data.Instance.FileLoader.FullyQualifiedFileName);
+        }
+
         internal static string GetCopyTarget(object fileName)
         {
             return Path.Combine(LocalDataDirectory, (string)fileName);

@@ -440,6 +440,25 @@ namespace Telvozo.MyFamilyTree
     }
 
     /// <summary>
+    /// A path in the parent folder for a folder that does not exist yet: the prefix, an
+    /// underscore and a random name; the folder is created when createFolder is true.
+    /// </summary>
+    internal static string GetRandomUnusedFolderPath(string parentFolder, string prefix, bool createFolder)
+    {
+      string path;
+      do
+      {
+        path = Path.Combine(parentFolder, prefix + "_" + Path.GetFileNameWithoutExtension(Path.GetRandomFileName()));
+      }
+      while (Directory.Exists(path) || File.Exists(path));
+      if (createFolder)
+      {
+        Directory.CreateDirectory(path);
+      }
+      return path;
+    }
+
+    /// <summary>
     /// Copies an existing file to a new file.
     /// </summary>
     /// <param name="sourceFileName">The file to copy</param>

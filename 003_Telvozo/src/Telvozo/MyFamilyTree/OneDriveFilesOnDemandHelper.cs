@@ -16,6 +16,16 @@ namespace Telvozo.MyFamilyTree
 		/// succeeds.
 		/// </summary>
 		private static MethodInfo methodToAddAttribute;
+
+		/// <summary>
+		/// Creates the folder of the given file when it does not exist yet.
+		/// </summary>
+		internal static void MakeDirectory(string fileName)
+		{
+			string folder = Path.GetDirectoryName(fileName);
+			if (!string.IsNullOrEmpty(folder))
+				Directory.CreateDirectory(folder);
+		}
 		private static MethodInfo methodToRemoveAttribute;
 
 		/// <summary>

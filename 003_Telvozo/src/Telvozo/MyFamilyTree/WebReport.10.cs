@@ -128,7 +128,7 @@ namespace Telvozo.MyFamilyTree
 			{
 				// aiip is applied to the surname, and only people for whom it is false are kept,
 				// so people who fail that test drop out of the surname groups.
-				return !aiip(p.PrimaryName.Surname);
+				return !string.IsNullOrEmpty(p.PrimaryName.Surname);
 			}
 
 			internal string SurnameKey(Person p)
@@ -382,7 +382,7 @@ namespace Telvozo.MyFamilyTree
 				};
 				// Both names are sorted before joining, so a relationship's note gets the same
 				// label whichever side's person it was reached from.
-				return new db<string, string, string>(a.n.Text, string.Join(btFy13pd5uf4WC4h18.kgbOBx7BanbFa22Hp9.appo(22476), names.OrderBy(ahoc ?? (ahoc = new Func<string, string>(ahic.Identity)))), Telvozo.MyFamilyTreeLocalization.Properties.Resources.Type_Relationship);
+				return new db<string, string, string>(a.n.Text, string.Join(btFy13pd5uf4WC4h18.kgbOBx7BanbFa22Hp9.appo(22476), names.OrderBy(new Func<string, string>(Identity))), Telvozo.MyFamilyTreeLocalization.Properties.Resources.Type_Relationship);
 			}
 
 			internal string Identity(string i)

@@ -243,7 +243,7 @@ namespace Telvozo.MyFamilyTree
             // parents. One person can therefore appear in both lists.
             IEnumerable<Person> parentsUnder18 = Data.Instance.People.Where((p) => p.HasChildren).Select((p) => new { Person = p, Age = p.AgeAtFirstChild }).Where((a) => a.Age < 18).Select((a) => a.Person);
             IEnumerable<Person> parentsOver40 = Data.Instance.People.Where((p) => p.HasChildren).Select((p) => new { Person = p, Age = p.AgeAtLastChild }).Where((a) => a.Age > 40).Select((a) => a.Person);
-            IEnumerable<Person> marriedUnder18 = Data.Instance.People.Where((p) => p.HasSpouse).Select((p) => new { Person = p, Age = p.AgeAtFirstMarriage }).Where((a) => a.Age < 18).Select((a) => a.Person);
+            IEnumerable<Person> marriedUnder18 = Data.Instance.People.Where((p) => p.HasSpouse).Select((p) => new { Person = p, Age = p.AgeAtFirstMarriage() }).Where((a) => a.Age < 18).Select((a) => a.Person);
             IEnumerable<Person> marriedOver40 = Data.Instance.People.Where((p) => p.HasSpouse).Select((p) => new { Person = p, Age = p.AgeAtLastMarriage }).Where((a) => a.Age > 40).Select((a) => a.Person);
             IEnumerable<Person> moreThanTwoSpouses = Data.Instance.People.Where((p) => p.HasSpouse).Where((p) => p.HasMoreThanTwoSpouses);
             IEnumerable<Person> twins = Data.Instance.People.Where((p) => p.HasSiblings).Where((p) => p.HasTwin);

@@ -30,7 +30,7 @@ namespace Telvozo.MyFamilyTree
 			if (!PrivacyHelper.IsPersonVisible(person))
 				return null;
 
-			html = RichTextHelper.ConvertToHtml(person.Story);
+			html = RichTextHelper.GetAllText(person.Story);
 
 			if (string.IsNullOrWhiteSpace(html))
 				return null;
@@ -134,7 +134,7 @@ namespace Telvozo.MyFamilyTree
 
 				if (Data.Instance.Family.FamilyProperties.HasFamilyCrest && Settings.Default.Reports_ShowFamilyCrest)
 				{
-					monthHeader.Add(CreateImageHTMLElement(Data.Instance.Family.FamilyProperties.FamilyCrest.FullyQualifiedPath, "image-responsive image-fluid family-crest float-end d-none d-sm-inline img-fluid", "Family Crest", ""));
+					monthHeader.Add(InsertImage(Data.Instance.Family.FamilyProperties.FamilyCrest.FullyQualifiedPath, "image-responsive image-fluid family-crest float-end d-none d-sm-inline img-fluid", "Family Crest", ""));
 				}
 
 				// The header is formatted from day 1 of the month, whatever day firstDaysOfMonths
@@ -242,7 +242,7 @@ namespace Telvozo.MyFamilyTree
 				return cell;
 
 			icon = string.Concat(string.Concat(siteRoot, imageFolder), icon);
-			cell.Add(CreateImageHTMLElement(icon, "calendar-icon", string.Empty, ""));
+			cell.Add(InsertImage(icon, "calendar-icon", string.Empty, ""));
 
 			return cell;
 		}
@@ -270,7 +270,7 @@ namespace Telvozo.MyFamilyTree
 
 			if (Data.Instance.Family.FamilyProperties.HasFamilyCrest && Settings.Default.Reports_ShowFamilyCrest)
 			{
-				main.Add(CreateImageHTMLElement(Data.Instance.Family.FamilyProperties.FamilyCrest.FullyQualifiedPath, "image-responsive image-fluid family-crest float-end d-none d-sm-inline img-fluid", "Family Crest", ""));
+				main.Add(InsertImage(Data.Instance.Family.FamilyProperties.FamilyCrest.FullyQualifiedPath, "image-responsive image-fluid family-crest float-end d-none d-sm-inline img-fluid", "Family Crest", ""));
 			}
 
 			title = HTMLOutput("h1", reportTitle, false);

@@ -69,18 +69,18 @@ namespace Telvozo.MyFamilyTree
                 case PeopleListColumnSort.BirthDate:            // Sort by birth date
                     // Partial dates are sorted using their minimum year, giving undated or partly
                     // dated people a consistent sort key.
-                    sortExpression = person => Util.SortDate(person.BirthDate, PartialDateType.MinYear); break;
+                    sortExpression = person => person.BirthDate?.DisplayDate.FirstDate ?? double.MaxValue; break;
 
                 case PeopleListColumnSort.BirthPlace:           // Sort by birth place
                     // Place sort keys become empty strings when privacy is on, so sorting cannot
                     // reveal places that the cells hide.
-                    sortExpression = person => Util.IsPrivacyOff() ? person.Birth.PlaceDetails.Description : string.Empty; break;
+                    sortExpression = person => PrivacyHelper.IsFactVisible(person, person.Birth) ? person.Birth.PlaceDetails.Description : string.Empty; break;
 
                 case PeopleListColumnSort.DeathDate:            // Sort by death date
-                    sortExpression = person => Util.SortDate(person.DeathDate, PartialDateType.MinYear); break;
+                    sortExpression = person => person.DeathDate?.DisplayDate.FirstDate ?? double.MaxValue; break;
 
                 case PeopleListColumnSort.DeathPlace:           // Sort by death place
-                    sortExpression = person => Util.IsPrivacyOff() ? person.Death.PlaceDetails.Description : string.Empty; break;
+                    sortExpression = person => PrivacyHelper.IsFactVisible(person, person.Death) ? person.Death.PlaceDetails.Description : string.Empty; break;
 
                 case PeopleListColumnSort.FirstName:           // Sort by first name
                     sortExpression = person => person.FirstName; break;
@@ -156,7 +156,7 @@ namespace Telvozo.MyFamilyTree
             })
             .Where(person => (person.Person.IsLiving == false ? person.AgeAtFirstMarriage : person.Person.Age) >= Properties.Settings.Default.Reports_DiscrepanciesPeopleMarriedVeryOld)
             .Select(person => person.Person);
-            CreateTableOfPeopleResults(Properties.Settings.Default.Reports_DiscrepanciesPeopleMarriedVeryOld, ul, people, Resources.Reports_PeopleMarriedVeryOld, true);
+            RenderSection(Properties.Settings.Default.Reports_DiscrepanciesPeopleMarriedVeryOld, ul, people, Resources.Reports_PeopleMarriedVeryOld, true);
         }
 
         void CreateDiscrepanciesPeopleMarriedVeryYoung(XElement ul)
@@ -168,7 +168,7 @@ namespace Telvozo.MyFamilyTree
             })
             .Where(person => (person.Person.IsLiving == false ? person.AgeAtFirstMarriage : person.Person.Age) <= Properties.Settings.Default.Reports_DiscrepanciesPeopleMarriedVeryYoung)
             .Select(person => person.Person);
-            CreateTableOfPeopleResults(Properties.Settings.Default.Reports_DiscrepanciesPeopleMarriedVeryYoung, ul, people, Resources.Reports_PeopleMarriedVeryYoung, true);
+            RenderSection(Properties.Settings.Default.Reports_DiscrepanciesPeopleMarriedVeryYoung, ul, people, Resources.Reports_PeopleMarriedVeryYoung, true);
         }
 
         void CreateDiscrepanciesPeopleMuchOlderThanTheirSpouse(XElement ul)
@@ -178,13 +178,13 @@ namespace Telvozo.MyFamilyTree
                 .Select(pair => new
                 {
                     Pair = pair,
-                    Difference = Util.PersonAgeDifference(pair.Person, pair.Spouse)
+                    Difference = AgeCalculator.CalculateDifference(pair.Person.BirthDate, pair.Spouse.BirthDate, _options.CalendarDescriptor)
                 })
                 .Where(item => item.Difference != null && item.Difference.Years >= Properties.Settings.Default.Reports_DiscrepanciesPeopleMuchOlderThanTheirSpouse)
                 .Select(item => item.Pair.Person)
                 .Distinct();
             
-            CreateTableOfPeopleResults(Properties.Settings.Default.Reports_DiscrepanciesPeopleMuchOlderThanTheirSpouse, ul, people, Resources.Reports_PeopleMuchOlderThanTheirSpouse, true);
+            RenderSection(Properties.Settings.Default.Reports_DiscrepanciesPeopleMuchOlderThanTheirSpouse, ul, people, Resources.Reports_PeopleMuchOlderThanTheirSpouse, true);
         }
 
         void CreateDiscrepanciesPeopleWithMoreThan2NaturalParents(XElement ul)
@@ -193,14 +193,14 @@ namespace Telvozo.MyFamilyTree
             // one-parent check below share the same count; zero parents is reported by neither.
             var people = Data.Instance.People.Where(p => p.GetNaturalParents().Cast<Person>().Count() > 2);
 
-            CreateTableOfPeopleResults(Properties.Settings.Default.Reports_DiscrepanciesPeopleWithMoreThan2NaturalParents, ul, people, Resources.Reports_PeopleWithMoreThan2NaturalParents, true);
+            RenderSection(Properties.Settings.Default.Reports_DiscrepanciesPeopleWithMoreThan2NaturalParents, ul, people, Resources.Reports_PeopleWithMoreThan2NaturalParents, true);
         }
 
         void CreateDiscrepanciesPeopleWithOnlyOneParent(XElement ul)
         {
             var people = Data.Instance.People.Where(p => p.GetNaturalParents().Cast<Person>().Count() == 1);
 
-            CreateTableOfPeopleResults(Properties.Settings.Default.Reports_DiscrepanciesPeopleWithOnlyOneParent, ul, people, Resources.Reports_PeopleWithOnlyOneParent, true);
+            RenderSection(Properties.Settings.Default.Reports_DiscrepanciesPeopleWithOnlyOneParent, ul, people, Resources.Reports_PeopleWithOnlyOneParent, true);
         }
 
         void CreateDiscrepanciesEventsBeforeBirth(XElement ul)

@@ -167,7 +167,7 @@ namespace Telvozo.MyFamilyTree
 				if (ahem(fileName, GetString(imageId)))
 					return;
 			string destination = (string)CombinePaths(options.SafeFolder, fileName);
-			IOHelper.afyg(source, destination, false);
+			IOHelper.Copy(source, destination, false);
 		}
 		#endregion
 		#region General output methods
@@ -365,7 +365,7 @@ namespace Telvozo.MyFamilyTree
 			// for, are left out.
 			return person.AllIndividualFacts.SelectMany(fact => fact.Witnesses
 				.Where(witness => person.Id != witness.PersonId && !IsSelectedPersonIdProtagonist(witness))
-				.Select(witness => new cj<Fact, Person, FactWitnessType>(fact, person, witness.WitnessDetails.Type)));
+				.Select(witness => new cj<Fact, Person, FactWitnessType>(fact, person, witness.Type)));
 		}
 
 		private bool IsSelectedPersonIdProtagonist(FactWitness witness)
@@ -401,6 +401,8 @@ namespace Telvozo.MyFamilyTree
 		private static void ahgd()
 		{
 		}
+
+		internal static bool ahfq(object path) => File.Exists((string)path);
 
 		internal static long ahfu(object stream) => ((Stream)stream).Length;
 

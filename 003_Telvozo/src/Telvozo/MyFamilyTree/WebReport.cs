@@ -213,10 +213,10 @@ function showIconSubMenu2(menu, menuWidth)
                 Logger.Log(exception, true);
 
                 // Remove the destination folder
-                IOHelper.RemoveDestinationDirectory(_options.SafeFolder);
+                IOHelper.DeleteFolder(_options.SafeFolder, true);
 
                 // Remove the file
-                IOHelper.RemoveDestinationFile(fileName);
+                IOHelper.DeleteFile(fileName);
 
                 return false;
             }
@@ -407,7 +407,7 @@ function showIconSubMenu2(menu, menuWidth)
             {
                 // Each person is walked down through their children, so the same groups appear
                 // again from every ancestor, which is why duplicates are expected.
-                foreach (IEnumerable<Person> spousePersons in TreeHelper.EnumerateHierarchyPreorderDepthFirst<Person>(person, p => p.ChildPersons))
+                foreach (IEnumerable<Person> spousePersons in TreeHelper.EnumerateHierarchyPreorderDepthFirst<Person>(person, p => p.NaturalChildren))
                 {
                     var newPersonGroup = spousePersons.ToList();
                     hashSet.Add(newPersonGroup);
@@ -570,11 +570,139 @@ function showIconSubMenu2(menu, menuWidth)
             }
 
             // The order here sets the page layout; a null header or menu is skipped.
-            lists.Add(header, GetSeparator(), htmlTag, menu);
+            lists.Add(header, HTMLBreak(), htmlTag, menu);
 
             body.Add(lists);
 
             return body;
+        }
+
+        /// <summary>
+        /// The icon folder's name starts with the report type, e.g. People_1a2b3c4d.
+        /// </summary>
+        private WebReportType ReportFolder => _options.ReportType;
+
+        /// <summary>
+        /// Saves a bitmap from the resources as a PNG file, after passing it through the filter
+        /// when one is given; the file's folder is created when missing.
+        /// </summary>
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private static void CopyResxIcon(System.Drawing.Bitmap icon, string path, Func<System.Drawing.Bitmap, System.Drawing.Bitmap> filter = null)
+        {
+            Directory.CreateDirectory(Path.GetDirectoryName(path));
+            using (System.Drawing.Bitmap bitmap = filter == null ? new System.Drawing.Bitmap(icon) : filter(icon))
+            {
+                bitmap.Save(path, System.Drawing.Imaging.ImageFormat.Png);
+            }
+        }
+
+        /// <summary>
+        /// Returns a copy of the icon in the colours of the colour filter the user chose for the
+        /// program, so the report's icons look as they do on screen. Tone and no filter leave the
+        /// colours as they are.
+        /// </summary>
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private static System.Drawing.Bitmap ApplyColourFilter(System.Drawing.Bitmap icon)
+        {
+            float[][] rgb;
+            switch (ThemeManager.CurrentFilter)
+            {
+                case ColorFilters.Invert:
+                    rgb = new[] { new float[] { -1, 0, 0 }, new float[] { 0, -1, 0 }, new float[] { 0, 0, -1 } };
+                    break;
+                case ColorFilters.Greyscale:
+                case ColorFilters.Achromatopsia:
+                    rgb = new[] { new[] { 0.299f, 0.587f, 0.114f }, new[] { 0.299f, 0.587f, 0.114f }, new[] { 0.299f, 0.587f, 0.114f } };
+                    break;
+                case ColorFilters.GreyscaleInvert:
+                    rgb = new[] { new[] { -0.299f, -0.587f, -0.114f }, new[] { -0.299f, -0.587f, -0.114f }, new[] { -0.299f, -0.587f, -0.114f } };
+                    break;
+                case ColorFilters.Protanopia:
+                    rgb = new[] { new[] { 0.567f, 0.433f, 0f }, new[] { 0.558f, 0.442f, 0f }, new[] { 0f, 0.242f, 0.758f } };
+                    break;
+                case ColorFilters.Deuteranopia:
+                    rgb = new[] { new[] { 0.625f, 0.375f, 0f }, new[] { 0.7f, 0.3f, 0f }, new[] { 0f, 0.3f, 0.7f } };
+                    break;
+                case ColorFilters.Tritanopia:
+                    rgb = new[] { new[] { 0.95f, 0.05f, 0f }, new[] { 0f, 0.433f, 0.567f }, new[] { 0f, 0.475f, 0.525f } };
+                    break;
+                case ColorFilters.BlueConeMonochromacy:
+                    rgb = new[] { new[] { 0.01775f, 0.10945f, 0.87262f }, new[] { 0.01775f, 0.10945f, 0.87262f }, new[] { 0.01775f, 0.10945f, 0.87262f } };
+                    break;
+                default:
+                    return new System.Drawing.Bitmap(icon);
+            }
+
+            // A negative factor inverts a channel; the offset row adds it back to the top of the
+            // range.
+            float offset = rgb[0][0] < 0 || rgb[0][1] < 0 ? 1 : 0;
+            var matrix = new System.Drawing.Imaging.ColorMatrix(new[]
+            {
+                new[] { rgb[0][0], rgb[1][0], rgb[2][0], 0, 0 },
+                new[] { rgb[0][1], rgb[1][1], rgb[2][1], 0, 0 },
+                new[] { rgb[0][2], rgb[1][2], rgb[2][2], 0, 0 },
+                new float[] { 0, 0, 0, 1, 0 },
+                new[] { offset, offset, offset, 0, 1 }
+            });
+
+            var result = new System.Drawing.Bitmap(icon.Width, icon.Height, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
+            using (var attributes = new System.Drawing.Imaging.ImageAttributes())
+            using (var graphics = System.Drawing.Graphics.FromImage(result))
+            {
+                attributes.SetColorMatrix(matrix);
+                graphics.DrawImage(icon, new System.Drawing.Rectangle(0, 0, icon.Width, icon.Height),
+                    0, 0, icon.Width, icon.Height, System.Drawing.GraphicsUnit.Pixel, attributes);
+            }
+            return result;
+        }
+
+        /// <summary>
+        /// The indentation of one level in the written file.
+        /// </summary>
+        private static string GetIndentSpaces()
+        {
+            return new string(' ', 4);
+        }
+
+        /// <summary>
+        /// The page head: character set, the title with the short names, the style sheet and,
+        /// when the page has it, the script.
+        /// </summary>
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private XElement GetHeadHtmlTag()
+        {
+            XElement head = HTMLOutput("head", null, true);
+            head.Add(HTMLOutput("meta", null, true, new HTMLAttribute("charset", "utf-8")));
+            head.Add(HTMLOutput("title", _options.ReportTitleHtmlTag, false));
+            if (!string.IsNullOrEmpty(_options.StyleSheet))
+            {
+                head.Add(HTMLOutput("style", _options.StyleSheet, false));
+            }
+            if (_options.HasJavaScript)
+            {
+                head.Add(HTMLOutput("script", GetJavaScript(), false));
+            }
+            return head;
+        }
+
+        /// <summary>
+        /// The menu kept in the page when the script does not build it: the icons copied beside
+        /// the report. A text-only report has none.
+        /// </summary>
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private XElement GetStaticMenu()
+        {
+            if (_options.IsTextOnly || string.IsNullOrEmpty(_options.SafeFolder))
+            {
+                return null;
+            }
+            string folder = Path.GetFileName(_options.SafeFolder);
+            XElement menu = HTMLOutput("div", null, true, new HTMLAttribute("id", "menu_images"));
+            foreach (string icon in new[] { "male_icon.png", "female_icon.png", "other_icon.png" })
+            {
+                menu.Add(HTMLOutput("img", null, true, new HTMLAttribute("src", folder + "/" + icon)));
+            }
+            return menu;
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
