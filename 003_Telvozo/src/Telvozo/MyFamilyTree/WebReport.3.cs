@@ -47,7 +47,7 @@ namespace Telvozo.MyFamilyTree
 
             if (Settings.Default.Reports_PersonIncludeWitnesses)
             {
-                XElement witnesses = CreatePersonWitnessContent();
+                XElement witnesses = CreateWitnessesElement();
 
                 if (witnesses != null)
                 {
@@ -85,7 +85,7 @@ namespace Telvozo.MyFamilyTree
 
             if (Settings.Default.Reports_PersonIncludeStory)
             {
-                XElement story = CreatePersonStoryContent();
+                XElement story = CreateMainElement();
 
                 if (story != null)
                 {

@@ -16,6 +16,15 @@ namespace Telvozo.MyFamilyTree {
             m_Value3 = item3;
         }
 
+        /// <summary>The note text of a notes-report row.</summary>
+        public T Text => m_Value1;
+
+        /// <summary>The label of the note's owner.</summary>
+        public TT Owner => m_Value2;
+
+        /// <summary>The kind of owner.</summary>
+        public T3 Category => m_Value3;
+
         public override bool Equals(object obj) {
             return obj is db<T, TT, T3> other
                    && EqualityComparer<T>.Default.Equals(m_Value1, other.m_Value1)
