@@ -24,6 +24,23 @@ namespace Telvozo.MyFamilyTree
         /// <summary>How the person is related to the report's root person.</summary>
         public string Relationship { get; set; }
 
+        public ReportDataItem()
+        {
+        }
+
+        /// <summary>
+        /// An item for a fact of the person: its place, description and date; it sorts by the
+        /// first day of sortDate, before every dated item when that has none.
+        /// </summary>
+        public ReportDataItem(Person person, Place place, string description, CustomDate date, CustomDate sortDate)
+        {
+            Person = person;
+            Place = place?.Description;
+            Description = description;
+            Date = date;
+            FixedDate = sortDate?.FirstDate ?? double.MinValue;
+        }
+
         public int CompareTo(ReportDataItem other)
         {
             if (other == null)

@@ -29,7 +29,7 @@ namespace Telvozo.MyFamilyTree
 
 			internal ReportDataItem ToReportDataItem(bl<Person, Fact> a)
 			{
-				ReportDataItem item = default(ReportDataItem);
+				ReportDataItem item = new ReportDataItem();
 				item.Place = a.fact.PlaceDetails.Description;
 				item.Person = a.person;
 				item.Description = a.fact.LocalizedTag;

@@ -547,6 +547,26 @@ namespace Telvozo.MyFamilyTree
             return CreateTable(new[] { Resources.Reports_Person, Resources.Reports_Role, Resources.Reports_Fact, Resources.Reports_Date }, rows);
         }
 
+        /// <summary>
+        /// The cell of one day of the calendar: the day's number, then each birthday or
+        /// anniversary falling on that day in an earlier or the same year.
+        /// </summary>
+        private XElement CreateCalendarDayCell(Date day, CalendarDescriptor descriptor, IEnumerable<CalendarItem> items)
+        {
+            double fixedDate = DateHelpers.GetFixedDate(descriptor, day).Value;
+            XElement cell = new XElement("td", new XElement("div", day.Day));
+            foreach (CalendarItem item in items)
+            {
+                double eventDate = item.CalculateYearOffset();
+                Date date = DateHelpers.GetDate(descriptor, eventDate);
+                if (date.Month == day.Month && date.Day == day.Day && eventDate <= fixedDate)
+                {
+                    cell.Add(new XElement("div", CreateCalendarCell(item, fixedDate).Nodes()));
+                }
+            }
+            return cell;
+        }
+
         #endregion
 
         #region Parent-child relationships
@@ -657,7 +677,8 @@ namespace Telvozo.MyFamilyTree
                         .Where(d => d?.FirstDate != null).OrderBy(d => d.FirstDate).FirstOrDefault();
                     Age duration = end != null
                         ? AgeCalculator.CalculateDifference(start, end, _options.CalendarDescriptor)
-                        : AgeCalculator.CalculateDifference(start.DisplayDate, DateHelpers.FromFirstDate(_options.CalendarDescriptor, DateHelpers.NowAsDouble()), _options.CalendarDescriptor);
+                        : AgeCalculator.CalculateDifference(DateHelpers.FromFirstDate(_options.CalendarDescriptor, start.FirstDate.Value),
+                            DateHelpers.FromFirstDate(_options.CalendarDescriptor, DateHelpers.NowAsDouble()), _options.CalendarDescriptor);
                     return new { Family = f, Years = duration?.Years };
                 })
                 .Where(a => a.Years.HasValue)
@@ -756,6 +777,19 @@ namespace Telvozo.MyFamilyTree
                 }
             }
             return loops;
+        }
+
+        /// <summary>
+        /// A row of a fact's name and date, with the given class (empty for none).
+        /// </summary>
+        private static XElement WriteTableBodyRowsList(string tag, string date, string rowClass)
+        {
+            XElement row = GetHTMLRow(new object[] { tag ?? string.Empty, date ?? string.Empty }, null, null, false);
+            if (!string.IsNullOrEmpty(rowClass))
+            {
+                row.SetAttributeValue("class", rowClass);
+            }
+            return row;
         }
 
         /// <summary>

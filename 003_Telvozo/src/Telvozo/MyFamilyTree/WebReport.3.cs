@@ -180,7 +180,7 @@ namespace Telvozo.MyFamilyTree
             // Ordering by Id before Take(10) picks a stable ten events from the range. The second
             // ordering then lists those ten by date. Swapping the two would change which events
             // are chosen.
-            foreach (OnThisDayEvent evt in OnThisDayManager.Instance.GetOnThisDayEvents().Where(dateRange.CheckPoint).OrderBy((a) => a.Id).Take(10).OrderBy((a) => a.Days))
+            foreach (OnThisDayEvent evt in OnThisDayManager.Instance.Events.Where(dateRange.CheckPoint).OrderBy((a) => a.Days).Take(10).OrderBy((a) => a.Days))
             {
                 XElement tr = HTMLOutput(GetString(162252), "", false, new HTMLAttribute[0]);
                 HTMLAttribute markerAttribute = new HTMLAttribute((string)GetString(162210), (string)GetString(162376));
@@ -211,7 +211,7 @@ namespace Telvozo.MyFamilyTree
         {
             // Each image file is paired with every given person. A pair is kept when that person
             // has the portrait role and a Url matching the current subject's Url, ignoring case.
-            List<PackagedFile> portraits = Data.Instance.Multimedia.Where(PackagedFile.IsImageFile).SelectMany((a) => people, (a, p) => new { i = a, pp = p }).Where((a) => (a.pp.Role == MainWindow.PortraitRole) && string.Equals(a.pp.Url, a.pp.CurrentSubject ?.Url, StringComparison.OrdinalIgnoreCase)).Select((a) => a.i).ToList();
+            List<PackagedFile> portraits = Data.Instance.Multimedia.Where(PackagedFile.IsImageFile).SelectMany((a) => people, (a, p) => new { i = a, pp = p }).Where((a) => a.pp.Multimedia != null && a.pp.Multimedia.Contains(a.i.Id)).Select((a) => a.i).ToList();
 
             if (!portraits.Any())
             {

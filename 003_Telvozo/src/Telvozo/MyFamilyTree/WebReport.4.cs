@@ -78,7 +78,7 @@ namespace Telvozo.MyFamilyTree
 			var people = new List<WebReport.CalendarItem>();
 			var hideLivingPeople = Settings.Default.Reports_HideLivingPeople;
 			var calendar = CalendarHelper.GetCalendar(this._options.CalendarDescriptor);
-			var firstDayOfYear = calendar.CreateDate(Settings.Default.Reports_CalendarYear, 1d, 1, calendar.GetDefaultEra(), false, false);
+			var firstDayOfYear = calendar.ToDate(Settings.Default.Reports_CalendarYear, 1d, 1, calendar.CurrentEra, false, false);
 			var firstDaysOfMonths = DateHelpers.FirstDaysOfMonths(this._options.CalendarDescriptor, (int)firstDayOfYear.Year).ToList();
 			var firstDateOfCalendar = DateHelpers.GetFixedDate(this._options.CalendarDescriptor, firstDaysOfMonths.First());
 
@@ -91,7 +91,7 @@ namespace Telvozo.MyFamilyTree
 				var births = from person in Data.Instance.People
 							 where person.PrimaryName != null && person.Birth != null
 							 let customDate = person.Birth.Date
-							 where customDate != null && customDate.ICalendarDate != null
+							 where customDate != null && customDate.FirstDate != null
 							 select new WebReport.CalendarItem(person, customDate, "Birthday");
 
 				people.AddRange(births);
@@ -108,7 +108,7 @@ namespace Telvozo.MyFamilyTree
 								let marriage = relationship != null ? relationship.PrimaryMarriage : null
 								where marriage != null && male != null && female != null
 								let customDate = marriage.Date
-								where customDate != null && customDate.ICalendarDate != null
+								where customDate != null && customDate.FirstDate != null
 								select new WebReport.CalendarItem(male, female, customDate, "Wedding");
 
 				people.AddRange(marriages);
@@ -194,7 +194,7 @@ namespace Telvozo.MyFamilyTree
 				})
 				.Select(a => DateHelpers.GetDayOfWeekName(descriptor, a.DayOfWeek));
 			var tr1 = new XElement("thead", new XElement("tr", header.Select(a => new XElement("th", a))));
-			var tr2 = new XElement("tbody", daysToDisplay.Batch(daysInWeek).Select(week => new XElement("tr", week)));
+			var tr2 = new XElement("tbody", CollectionExtensions.Batch(daysToDisplay, daysInWeek).Select(week => new XElement("tr", week)));
 
 			return new XElement("table",
 				new XAttribute("class", "table border"),

@@ -236,7 +236,7 @@ namespace Telvozo.MyFamilyTree
                     item => new ReportDataItem(
                         item.item.person,
                         item.item.fact.PlaceDetails,
-                        item.item.fact.Description,
+                        item.item.fact.LocalizedTag,
                         item.item.fact.FactDate,
                         item.item.fact.FactDate
                     )
@@ -505,13 +505,13 @@ namespace Telvozo.MyFamilyTree
                 .Where(
                     item =>
                         (item.fact.PlaceDetails != null) &&
-                        (item.fact.PlaceDetails.IsResolved ? includeResolved : includeUnresolved)
+                        (item.fact.PlaceDetails.HasValidCoordinates ? includeResolved : includeUnresolved)
                 )
                 .Select(
                     item => new ReportDataItem(
                         item.person,
                         item.fact.PlaceDetails,
-                        item.fact.Description,
+                        item.fact.LocalizedTag,
                         item.fact.FactDate,
                         item.fact.FactDate
                     )

@@ -154,7 +154,7 @@ namespace Telvozo.MyFamilyTree
                 Person = person,
                 AgeAtFirstMarriage = person.AgeAtFirstMarriage()
             })
-            .Where(person => (person.Person.IsLiving == false ? person.AgeAtFirstMarriage : person.Person.Age) >= Properties.Settings.Default.Reports_DiscrepanciesPeopleMarriedVeryOld)
+            .Where(person => (person.Person.IsLiving == false ? person.AgeAtFirstMarriage : person.Person.Age) >= Properties.Settings.Default.Reports_MaxMarriageAge)
             .Select(person => person.Person);
             RenderSection(Properties.Settings.Default.Reports_DiscrepanciesPeopleMarriedVeryOld, ul, people, Resources.Reports_PeopleMarriedVeryOld, true);
         }
@@ -166,7 +166,7 @@ namespace Telvozo.MyFamilyTree
                 Person = person,
                 AgeAtFirstMarriage = person.AgeAtFirstMarriage()
             })
-            .Where(person => (person.Person.IsLiving == false ? person.AgeAtFirstMarriage : person.Person.Age) <= Properties.Settings.Default.Reports_DiscrepanciesPeopleMarriedVeryYoung)
+            .Where(person => (person.Person.IsLiving == false ? person.AgeAtFirstMarriage : person.Person.Age) <= Properties.Settings.Default.Reports_MinMarriageAge)
             .Select(person => person.Person);
             RenderSection(Properties.Settings.Default.Reports_DiscrepanciesPeopleMarriedVeryYoung, ul, people, Resources.Reports_PeopleMarriedVeryYoung, true);
         }
@@ -180,7 +180,7 @@ namespace Telvozo.MyFamilyTree
                     Pair = pair,
                     Difference = AgeCalculator.CalculateDifference(pair.Person.BirthDate, pair.Spouse.BirthDate, _options.CalendarDescriptor)
                 })
-                .Where(item => item.Difference != null && item.Difference.Years >= Properties.Settings.Default.Reports_DiscrepanciesPeopleMuchOlderThanTheirSpouse)
+                .Where(item => item.Difference != null && item.Difference.Years >= Properties.Settings.Default.Reports_MaxSpouseAgeDifference)
                 .Select(item => item.Pair.Person)
                 .Distinct();
             
@@ -239,7 +239,7 @@ namespace Telvozo.MyFamilyTree
                 list.Add(GetPersonText(discrepancy.Person, false, true));
                 // Each person gets their own small table: a name line, a table head, one row per
                 // fact dated before the birth year, and then a closing element.
-                list.Add(CreateTableHeadOptions());
+                list.Add(GetHTMLHeaderRow(new[] { Resources.Reports_Fact, Resources.Reports_Date }, null));
 
                 int rowNumber = 1;
                 string tableRowClass = "AltEntry";
@@ -260,7 +260,7 @@ namespace Telvozo.MyFamilyTree
 
                     list.Add(row);
                 }
-                list.Add(CreateTableClose());
+                list.Add(HTMLLineBreak());
             }
 
             ul.Add(list);
