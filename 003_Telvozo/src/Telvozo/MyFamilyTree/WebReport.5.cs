@@ -306,9 +306,9 @@ namespace Telvozo.MyFamilyTree
             var timeLineData = hasTimeLine
                 .GroupBy(
                     item => new Tuple<int, int?, int>(
-                        item.Date.SimpleDate.Value.Year,
-                        item.Date.SimpleDate.Value.Month,
-                        item.Date.SimpleDate.Value.Day
+                        item.Date.StartYear.Value,
+                        item.Date.StartMonth,
+                        item.Date.StartDay ?? 0
                     )
                 )
                 .Select(item => item)
