@@ -153,7 +153,7 @@ namespace Telvozo.MyFamilyTree
 
 			FileIo.FileHelpers.Copy(photo.FullyQualifiedPath, tempFile, false);
 
-			PhotoEffects.PhotoEditor.RotateFlip(tempFile, filename, rotateFlip);
+			PhotoEffects.PhotoEditor.RotateFlipFile(tempFile, filename, rotateFlip);
 
 			SavePhoto(photo, filename, true);
 		}
@@ -187,7 +187,7 @@ namespace Telvozo.MyFamilyTree
 
 			FileIo.FileHelpers.Copy(photo.FullyQualifiedPath, tempFile, false);
 
-			PhotoEffects.PhotoEditor.RemoveRedEye(tempFile, filename, x, y);
+			PhotoEffects.PhotoEditor.ApplyMosaicFile(tempFile, filename, x, y);
 
 			SavePhoto(photo, filename, false);
 		}
@@ -257,12 +257,12 @@ namespace Telvozo.MyFamilyTree
 
 			// Only people whose Id matches the photo's ParentId are refreshed. A person who merely
 			// lists the photo among their media is not touched here.
-			foreach (var person1 in FamilyTree.Persistence.FamilyTreeContext.Instance.People.Where(x => string.CompareOrdinal(x.Id, photo.ParentId) == 0))
+			foreach (var person1 in global::FamilyTree.Persistence.FamilyTreeContext.Instance.People.Where(x => string.CompareOrdinal(x.Id, photo.ParentId) == 0))
 			{
 				if (resetFaces)
 				{
-					person1.FaceBox = null;
-					person1.IsFaceDetected = false;
+					person1.Face = null;
+					person1.HasFace = false;
 				}
 
 				person1.OnPropertyChanged(Localization3.StringTable.Get(157258));
@@ -348,7 +348,7 @@ namespace Telvozo.MyFamilyTree
 		/// </summary>
 		internal void PrintSelection()
 		{
-			if (!ScannerInterop.ScannerDialogs.IsPrintingAvailable())
+			if (!ScannerInterop.ScannerDialogs.TryInitializeWia())
 				return;
 
 			if (PersonVisibility.PrivacyFilter.ConfirmPrintPrivacy() != true)
@@ -372,10 +372,10 @@ namespace Telvozo.MyFamilyTree
 		/// </summary>
 		internal void ShareSelection()
 		{
-			if (!ScannerInterop.ScannerDialogs.Scan())
+			if (!ScannerInterop.ScannerDialogs.TryConnectScanner())
 				return;
 
-			var filename = ScannerInterop.ScannerDialogs.ScannedFileName;
+			var filename = ScannerInterop.ScannerDialogs.AcquireScannedFile();
 
 			ImportMultimediaFiles(new List<string>() { filename });
 		}
@@ -390,14 +390,14 @@ namespace Telvozo.MyFamilyTree
 
 			// Portrait and crest changes happen only when editFlags equals exactly Sharpness, not
 			// when that flag is merely among others.
-			if (this.editFlags != Sharpness)
+			if (this.editFlags != 10)
 				return;
 
 			this.itemSource.RefreshItem(this.currentItem.PackagedFile.FullyQualifiedPath);
 
-			this.currentItem.Person.IsFaceDetected = false;
+			this.currentItem.Person.HasFace = false;
 
-			this.currentItem.Person.FaceBox = null;
+			this.currentItem.Person.Face = null;
 
 			this.currentItem.Person.PrimaryImageId = string.Empty;
 
@@ -412,7 +412,7 @@ namespace Telvozo.MyFamilyTree
 			if (this.currentItem == null)
 				return;
 
-			if (this.editFlags != Sharpness)
+			if (this.editFlags != 10)
 				return;
 
 			this.itemSource.RefreshItem(this.currentItem.PackagedFile.FullyQualifiedPath);
@@ -421,8 +421,8 @@ namespace Telvozo.MyFamilyTree
 
 			// The old face data is cleared first, so a failed detection never leaves a face box
 			// that belongs to the previous portrait.
-			person.IsFaceDetected = false;
-			person.FaceBox = null;
+			person.HasFace = false;
+			person.Face = null;
 			// The Id is added every time this runs, so repeated calls can add it to the person's
 			// media more than once if that collection allows duplicates.
 			person.Multimedia.Add(this.currentItem.PackagedFile.Id);
@@ -432,22 +432,22 @@ namespace Telvozo.MyFamilyTree
 			// null or empty.
 			if (!string.IsNullOrEmpty(person.PrimaryImageId))
 			{
-				var photo = FamilyTree.Persistence.FamilyTreeContext.Instance.Multimedia.FirstOrDefault(packagedFile => packagedFile.Id == this.currentItem.PackagedFile.Id) as Photo;
+				var photo = global::FamilyTree.Persistence.FamilyTreeContext.Instance.Multimedia.FirstOrDefault(packagedFile => packagedFile.Id == this.currentItem.PackagedFile.Id) as Photo;
 				if (photo != null && photo.IsResolved)
 				{
 					var faceBox = FaceDetection.FaceLocator.DetectMainFace(photo.FullyQualifiedPath, 3d);
 
 					if (faceBox != null)
 					{
-						person.IsFaceDetected = true;
-						person.FaceBox = faceBox;
+						person.HasFace = true;
+						person.Face = faceBox;
 					}
 					else
 					{
 						// When no face is detected automatically, the user picks the face by hand.
 						// The dialog is built for the context's current person, which may differ
 						// from the item's person.
-						var picker = new FacePickerDialog(FamilyTree.Persistence.FamilyTreeContext.Instance.People.Current);
+						var picker = new FacePickerDialog(global::FamilyTree.Persistence.FamilyTreeContext.Instance.People.Current);
 						picker.Owner = Application.Current.MainWindow;
 						picker.ShowDialog();
 						picker.Dispose();
@@ -474,7 +474,7 @@ namespace Telvozo.MyFamilyTree
 			if (this.currentItem == null)
 				return;
 
-			if (this.editFlags != Sharpness)
+			if (this.editFlags != 10)
 				return;
 
 			this.itemSource.RefreshItem(this.currentItem.PackagedFile.FullyQualifiedPath);
@@ -492,7 +492,7 @@ namespace Telvozo.MyFamilyTree
 			if (this.currentItem == null)
 				return;
 
-			if (this.editFlags != Sharpness)
+			if (this.editFlags != 10)
 				return;
 
 			this.itemSource.RefreshItem(this.currentItem.PackagedFile.FullyQualifiedPath);

@@ -15,7 +15,7 @@ namespace Telvozo.MyFamilyTree
    {
       internal void ReleaseCurrentFile()
       {
-         MultimediaItemViewModel item = editingImage;
+         MultimediaItemViewModel item = currentItem;
          PackagedFile file = item?.PackagedFile;
          if (file == null)
             return;
@@ -49,7 +49,7 @@ namespace Telvozo.MyFamilyTree
 
       internal void PruneEmptyPaths()
       {
-         MultimediaItemViewModel item = editingImage;
+         MultimediaItemViewModel item = currentItem;
          PackagedFile file = item?.PackagedFile;
          if (file == null)
             return;
@@ -84,11 +84,11 @@ namespace Telvozo.MyFamilyTree
          // and citations. Any other mode detaches it from every flagged media owner in the tree.
          if (editFlags == 10)
          {
-            owners.Add(editPerson);
-            owners.AddRange(editPerson.Facts);
-            owners.AddRange(editPerson.Facts?.SelectMany<Fact, Citation>(CachedDelegates.ItemPredicates.FactCitations));
-            owners.AddRange(editPerson.Names?.Names?.SelectMany<Name, Citation>(CachedDelegates.ItemPredicates.NameCitations));
-            owners.AddRange(editPerson.Citations?.Citations);
+            owners.Add(currentPerson);
+            owners.AddRange(currentPerson.Facts);
+            owners.AddRange(currentPerson.Facts?.SelectMany<Fact, Citation>(CachedDelegates.ItemPredicates.FactCitations));
+            owners.AddRange(currentPerson.Names?.Names?.SelectMany<Name, Citation>(CachedDelegates.ItemPredicates.NameCitations));
+            owners.AddRange(currentPerson.Citations?.Citations);
          }
          else
          {
@@ -244,16 +244,16 @@ namespace Telvozo.MyFamilyTree
 
       internal void ShowSelectedFile()
       {
-         if (editingImage?.PackagedFile == null)
+         if (currentItem?.PackagedFile == null)
             return;
          // Import is attempted only when the file is not found. After a successful import, the
          // item is reselected by its new path.
-         if (FileExists(editingImage.PackagedFile))
+         if (FileExists(currentItem.PackagedFile))
             return;
-         if (!PackagedFileUtil.TryImportFile(editingImage.PackagedFile, GetMediaFolder(FamilyTreeContext.Instance), false))
+         if (!PackagedFileUtil.TryImportFile(currentItem.PackagedFile, FamilyTreeContext.Instance.Family, false))
             return;
 
-         SelectByPath(itemSource, editingImage.PackagedFile.FullyQualifiedPath);
+         SelectByPath(itemSource, currentItem.PackagedFile.FullyQualifiedPath);
          RefreshMultimedia();
       }
    }

@@ -54,7 +54,7 @@ namespace Telvozo.MyFamilyTree
                         FamilyTreeContext.Instance.Multimedia.Add(photo);
                         itemSource.Add(photo.FullyQualifiedPath);
                     }
-                    this.NotifyOnPropertiesChange();
+                    RaiseAllPropertiesChanged();
                     person.Multimedia.Add(photo.Id);
                     ++newPhotoCount;
                     // Holds the id only while exactly one photo has been added. One photo keeps
@@ -94,7 +94,7 @@ namespace Telvozo.MyFamilyTree
             // Keyed by path, so the first photo with a path wins and later duplicates are ignored.
             // The flag is true when the title is blank. Only a null title falls back to the file
             // name.
-            foreach (MultimediaItemViewModel item in itemSource.Items.Where(mi => MultimediaItemViewModel.DataKind.Photo == mi.PackagedFile.Kind))
+            foreach (MultimediaItemViewModel item in itemSource.Items.Where(mi => PackagedFileType.Photo == mi.PackagedFile.Type))
                 if (!returnValue.ContainsKey(item.PackagedFile.FullyQualifiedPath))
                     returnValue.Add(item.PackagedFile.FullyQualifiedPath, Tuple.Create(item.PackagedFile.Properties.Title ?? item.PackagedFile.FileName, string.IsNullOrWhiteSpace(item.PackagedFile.Properties.Title)));
             return returnValue;
@@ -102,7 +102,7 @@ namespace Telvozo.MyFamilyTree
         internal List<string> GetItemPaths()
         {
             List<string> photoFiles = new List<string>();
-            foreach (MultimediaItemViewModel item in itemSource.Items.Where(mi => MultimediaItemViewModel.DataKind.Photo == mi.PackagedFile.Kind))
+            foreach (MultimediaItemViewModel item in itemSource.Items.Where(mi => PackagedFileType.Photo == mi.PackagedFile.Type))
                 photoFiles.Add(item.PackagedFile.FullyQualifiedPath);
             return photoFiles;
         }
@@ -114,8 +114,8 @@ namespace Telvozo.MyFamilyTree
             bool returnValue = false;
             try
             {
-                FileCopier fileCopier = new FileCopier();
-                fileCopier.zmn(sourceFilePath, destinationFilePath);
+                PdfConversion.FileCopier fileCopier = new PdfConversion.FileCopier();
+                fileCopier.ConvertToXps(sourceFilePath, destinationFilePath);
                 returnValue = true;
             }
             catch

@@ -180,7 +180,7 @@ namespace Telvozo.MyFamilyTree
                     // without a picture.
                     try
                     {
-                        Attachment attachment = this.btap?.PackagedFile as Attachment;
+                        Attachment attachment = this.currentItem?.PackagedFile as Attachment;
                         if (attachment != null && !attachment.HasPreview && this.DocumentViewer.Document != null)
                         {
                             DocumentPage documentPage = this.DocumentViewer.Document.DocumentPaginator.GetPage(0);
@@ -229,7 +229,7 @@ namespace Telvozo.MyFamilyTree
             {
                 // FileShare.Read lets other readers keep the unpacked file open while it is
                 // loaded.
-                using (FileStream fs = File.Open(this.btap.PackagedFile.UnpackFile(), FileMode.Open, FileAccess.Read, FileShare.Read))
+                using (FileStream fs = File.Open(this.currentItem.PackagedFile.UnpackFile(), FileMode.Open, FileAccess.Read, FileShare.Read))
                 {
                     // The range spans the whole document, so the loaded text replaces any existing
                     // content.
