@@ -99,7 +99,7 @@ namespace Telvozo.MyFamilyTree
         /// <summary>Sorts, groups and filters the entries again; force also for a deferred view.</summary>
         internal void Refresh(bool force)
         {
-            if (force || !this.view.IsRefreshPending)
+            if (force || this.view.NeedsRefresh)
                 this.view.Refresh();
         }
     }

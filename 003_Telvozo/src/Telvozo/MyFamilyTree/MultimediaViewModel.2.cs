@@ -28,9 +28,9 @@ namespace Telvozo.MyFamilyTree
 			// the same way. UnsubscribeItemEvents must detach exactly this set from the same
 			// currentItem before it is replaced, or the old item keeps this view model alive and
 			// keeps raising events into it.
-			this.currentItem.PackagedFile.Properties2.PropertyChanged += OnCurrentItemPackagedFilePropertyChanged;
+			this.currentItem.PackagedFile.Properties.PropertyChanged += OnCurrentItemPackagedFilePropertyChanged;
 
-			this.currentItem.PackagedFile.Properties.Metadata.PropertyChanged += OnCurrentItemPropertyChanged;
+			this.currentItem.PackagedFile.Properties.PropertyChanged += OnCurrentItemPropertyChanged;
 		}
 
 		/// <summary>
@@ -45,9 +45,9 @@ namespace Telvozo.MyFamilyTree
 
 			this.currentItem.PackagedFile.PropertyChanged -= OnCurrentItemPackagedFilePropertyChanged;
 
-			this.currentItem.PackagedFile.Properties2.PropertyChanged -= OnCurrentItemPackagedFilePropertyChanged;
+			this.currentItem.PackagedFile.Properties.PropertyChanged -= OnCurrentItemPackagedFilePropertyChanged;
 
-			this.currentItem.PackagedFile.Properties.Metadata.PropertyChanged -= OnCurrentItemPropertyChanged;
+			this.currentItem.PackagedFile.Properties.PropertyChanged -= OnCurrentItemPropertyChanged;
 		}
 
 		/// <summary>
@@ -274,7 +274,7 @@ namespace Telvozo.MyFamilyTree
 
 			// Update cache
 
-			this.CurrentItem.PackagedFile.CacheLength();
+			this.CurrentItem.PackagedFile.OnPropertyChanged(nameof(PackagedFile.Size));
 
 			this.CurrentItem.PackagedFile.OnPropertyChanged(Localization3.StringTable.Get(207988));
 
@@ -308,7 +308,7 @@ namespace Telvozo.MyFamilyTree
 
 			this.CurrentItem.OnPropertyChanged(Localization3.StringTable.Get(207916));
 
-			this.CurrentItem.PackagedFile.CacheLength();
+			this.CurrentItem.PackagedFile.OnPropertyChanged(nameof(PackagedFile.Size));
 
 			this.CurrentItem.PackagedFile.OnPropertyChanged(Localization3.StringTable.Get(207988));
 
@@ -356,7 +356,7 @@ namespace Telvozo.MyFamilyTree
 
 			// Only selected photos are printed, using their low-resolution paths. Items that are
 			// null or are not photos are skipped.
-			var filenames = this.itemSource.Items.Where(item => (item != null) && (item.Selected) && (item.PackagedFile is Photo)).Select(item => item.PackagedFile.LowResolutionFullyQualifiedPath).ToList();
+			var filenames = this.itemSource.Items.Where(item => (item != null) && (item.Selected) && (item.PackagedFile is Photo)).Select(item => ((Photo)item.PackagedFile).LowResolutionFullyQualifiedPath).ToList();
 
 			if (!filenames.Any())
 			{

@@ -202,7 +202,7 @@ namespace Telvozo.MyFamilyTree
 
                             string pngName = pngGuid.ToString() + ".png";
 
-                            bool pngSaved = ImageHelper.TrySaveImage(largeBitmap, Path.Combine(Utils.MyFamilyTreeTempPath, "temp", pngName));
+                            bool pngSaved = ImageHelper.TrySaveImage(largeBitmap, Path.Combine(FoldersManager.InstanceDirectory, "temp", pngName));
                             if (pngSaved)
                             {
                                 // The preview path is stored relative to the temp root, while the
@@ -229,7 +229,7 @@ namespace Telvozo.MyFamilyTree
             {
                 // FileShare.Read lets other readers keep the unpacked file open while it is
                 // loaded.
-                using (FileStream fs = File.Open(this.currentItem.PackagedFile.UnpackFile(), FileMode.Open, FileAccess.Read, FileShare.Read))
+                using (FileStream fs = File.Open(this.currentItem.PackagedFile.FullyQualifiedPath, FileMode.Open, FileAccess.Read, FileShare.Read))
                 {
                     // The range spans the whole document, so the loaded text replaces any existing
                     // content.

@@ -92,12 +92,12 @@ namespace Telvozo.MyFamilyTree
                             var facts = currentPerson.Facts;
                             // Each source may be null, so a missing source falls back to an empty
                             // list and the concatenation below still works.
-                            var citationFacts = facts?.SelectMany((Fact fact) => fact.Citations) ?? new List<Citation>();
+                            var citationFacts = facts?.SelectMany((Fact fact) => fact.Citations.Citations) ?? new List<Citation>();
                             var factCitationIds = citationFacts?.SelectMany((Citation citation) => citation.Multimedia) ?? new List<string>();
                             var factIds = facts?.SelectMany((Fact fact) => fact.Multimedia) ?? new List<string>();
 
                             var names = ((NameCollection)GetNames(currentPerson))?.Names;
-                            var namesCitation = names?.SelectMany((Name name) => name.Citations);
+                            var namesCitation = names?.SelectMany((Name name) => name.Citations.Citations);
                             // When names is null, namesCitation is null and nameIds is empty.
                             var nameIds = namesCitation?.SelectMany((Citation citation) => citation.Multimedia) ?? new List<string>();
 
