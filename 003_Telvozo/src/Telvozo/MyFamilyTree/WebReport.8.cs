@@ -47,7 +47,7 @@ namespace Telvozo.MyFamilyTree
                 new
                 {
                     mother,
-                    mothersDeathDate = mother.DeathDate != null ? mother.DeathDate.Date.DateTime.Value.Date.ToDouble() : (double?)null,
+                    mothersDeathDate = mother.DeathDate != null ? mother.DeathDate.FirstDate.Value : (double?)null,
                 })
                 .Where(arg => arg.mothersDeathDate != null)
                 .SelectMany(arg => arg.mother.Children, (arg, child) => new { arg, child })
@@ -56,7 +56,7 @@ namespace Telvozo.MyFamilyTree
                 .Select(arg => new
                 {
                     arg,
-                    afterMothersDeath = arg.child.BirthDate.Date.DateTime.Value.Date.ToDouble() - arg.arg.mothersDeathDate,
+                    afterMothersDeath = arg.child.BirthDate.FirstDate.Value - arg.arg.mothersDeathDate,
                 })
                 .Where(arg => arg.afterMothersDeath > Settings.Default.Reports_PregnancyRangeDays)
                 .Select(arg => arg.arg.child);
@@ -68,7 +68,7 @@ namespace Telvozo.MyFamilyTree
                 new
                 {
                     mother,
-                    mothersBirthDate = mother.BirthDate != null ? mother.BirthDate.Date.DateTime.Value.Date.ToDouble() : (double?)null,
+                    mothersBirthDate = mother.BirthDate != null ? mother.BirthDate.FirstDate.Value : (double?)null,
                 })
                .Where(arg => arg.mothersBirthDate != null)
                .SelectMany(arg => arg.mother.Children, (arg, child) => new { arg, child })
@@ -76,7 +76,7 @@ namespace Telvozo.MyFamilyTree
                .Select(arg => new
                {
                    arg,
-                   beforeMothersBirth = arg.child.BirthDate.Date.DateTime.Value.Date.ToDouble() - arg.arg.mothersBirthDate,
+                   beforeMothersBirth = arg.child.BirthDate.FirstDate.Value - arg.arg.mothersBirthDate,
                })
                .Where(arg => arg.beforeMothersBirth < 0)
                .Select(arg => arg.arg.child);
@@ -92,14 +92,14 @@ namespace Telvozo.MyFamilyTree
                 .Select(mother => new
                 {
                     mother,
-                    mothersDeathDate = mother.DeathDate != null ? mother.DeathDate.Date.DateTime.Value.Date.ToDouble() : (double?)null,
+                    mothersDeathDate = mother.DeathDate != null ? mother.DeathDate.FirstDate.Value : (double?)null,
                 })
                 .Where(arg => arg.mothersDeathDate != null)
                 .SelectMany(arg => arg.mother.Children, (arg, child) => new { arg, child })
                 .Select(arg => new
                 {
                     arg,
-                    afterDeath = (arg.child.DateOfConception != null ? arg.child.DateOfConception.Date.DateTime.Value.Date.ToDouble() : arg.child.BirthDate != null ? arg.child.BirthDate.Date.DateTime.Value.Date.ToDouble() : (double?)null)
+                    afterDeath = (arg.child.DateOfConception != null ? arg.child.DateOfConception.FirstDate.Value : arg.child.BirthDate != null ? arg.child.BirthDate.FirstDate.Value : (double?)null)
                         - (arg.arg.mothersDeathDate + Settings.Default.Reports_PregnancyRangeDays),
                 })
                 .Where(result => result.afterDeath > 0)
@@ -114,14 +114,14 @@ namespace Telvozo.MyFamilyTree
             IEnumerable<Person> parentsBornAfterHavingChildren = Data.Instance.People.Select(parent => new
                 {
                     parent,
-                    parentBirthdate = parent.BirthDate != null ? parent.BirthDate.Date.DateTime.Value.Date.ToDouble() : (double?)null,
+                    parentBirthdate = parent.BirthDate != null ? parent.BirthDate.FirstDate.Value : (double?)null,
                 })
                .Where(parent_age => parent_age.parentBirthdate != null)
                .SelectMany(parent_age => parent_age.parent.Children, (parent_age, child) => new { parent_age, child })
                .Select(child_age => new
                {
                    child_age,
-                   age = child_age.child.BirthDate != null ? child_age.parent_age.parentBirthdate - child_age.child.BirthDate.Date.DateTime.Value.Date.ToDouble() : null
+                   age = child_age.child.BirthDate != null ? child_age.parent_age.parentBirthdate - child_age.child.BirthDate.FirstDate.Value : null
                })
                .Where(parent_age => parent_age.age > 0)
                .Select(parent_age => parent_age.child_age.parent_age.parent);
@@ -146,7 +146,7 @@ namespace Telvozo.MyFamilyTree
             // The render setting is also tested inside the predicate, so a disabled section never
             // calls IsPossiblyDeadAtYMD. Only the date part of the birth date is passed.
             IEnumerable<Person> livingPeopleWhoMayBeDeceased = Data.Instance.People.Where(person =>
-                Settings.Default.Reports_DiscrepanciesLivingPeopleWhoMayBeDeceased && person.IsLiving == true && person.Age != null && person.BirthDate != null && deceasedDateHelper.IsPossiblyDeadAtYMD(person.BirthDate.Date.DateTime.Value.Date));
+                Settings.Default.Reports_DiscrepanciesLivingPeopleWhoMayBeDeceased && person.IsLiving == true && person.Age != null && person.BirthDate != null && deceasedDateHelper.IsDeceased(person));
             RenderSection(Settings.Default.Reports_DiscrepanciesLivingPeopleWhoMayBeDeceased, output, livingPeopleWhoMayBeDeceased, Resources.Reports_LivingPeopleWhoMayBeDeceased, true);
         }
         private void DiscrepanciesPeopleBornAfterTheyDied(XElement output)
@@ -158,11 +158,11 @@ namespace Telvozo.MyFamilyTree
                 person => new
                 {
                     person,
-                    personDeathDate = person.DeathDate != null ? person.DeathDate.Date.DateTime.Value.Date.ToDouble() : (double?)null
+                    personDeathDate = person.DeathDate != null ? person.DeathDate.FirstDate.Value : (double?)null
                 }).Select(arg => new
                 {
                     arg,
-                    afterDeath = arg.person.BirthDate.Date.DateTime.Value.Date.ToDouble() - arg.personDeathDate
+                    afterDeath = arg.person.BirthDate.FirstDate.Value - arg.personDeathDate
                 }).Where(arg => arg.afterDeath > 0)
                 .Select(arg => arg.arg.person);
             RenderSection(Settings.Default.Reports_DiscrepanciesPeopleBornAfterTheyDied, output, peopleBornAfterTheyDied, Resources.Reports_PeopleBornAfterTheyDied, true);
