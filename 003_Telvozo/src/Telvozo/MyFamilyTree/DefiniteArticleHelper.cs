@@ -62,7 +62,7 @@ namespace Telvozo.MyFamilyTree
         /// </summary>
         internal static bool IsInEnglish()
         {
-            return Resources.Culture.TwoLetterISOLanguageName == "en";
+            return Telvozo.MyFamilyTreeLocalization.LocalizationManager.CurrentUICulture.TwoLetterISOLanguageName == "en";
         }
 
         /// <summary>
