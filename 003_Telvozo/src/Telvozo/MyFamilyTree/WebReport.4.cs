@@ -30,7 +30,7 @@ namespace Telvozo.MyFamilyTree
 			if (!PrivacyHelper.IsPersonVisible(person))
 				return null;
 
-			html = RichTextHelper.ConvertToHtml(person.Story);
+			html = RichTextHelper.GetAllText(person.Story);
 
 			if (string.IsNullOrWhiteSpace(html))
 				return null;
@@ -78,7 +78,7 @@ namespace Telvozo.MyFamilyTree
 			var people = new List<WebReport.CalendarItem>();
 			var hideLivingPeople = Settings.Default.Reports_HideLivingPeople;
 			var calendar = CalendarHelper.GetCalendar(this._options.CalendarDescriptor);
-			var firstDayOfYear = calendar.CreateDate(Settings.Default.Reports_CalendarYear, 1d, 1, calendar.GetDefaultEra(), false, false);
+			var firstDayOfYear = calendar.ToDate(Settings.Default.Reports_CalendarYear, 1d, 1, calendar.CurrentEra, false, false);
 			var firstDaysOfMonths = DateHelpers.FirstDaysOfMonths(this._options.CalendarDescriptor, (int)firstDayOfYear.Year).ToList();
 			var firstDateOfCalendar = DateHelpers.GetFixedDate(this._options.CalendarDescriptor, firstDaysOfMonths.First());
 
@@ -91,7 +91,7 @@ namespace Telvozo.MyFamilyTree
 				var births = from person in Data.Instance.People
 							 where person.PrimaryName != null && person.Birth != null
 							 let customDate = person.Birth.Date
-							 where customDate != null && customDate.ICalendarDate != null
+							 where customDate != null && customDate.FirstDate != null
 							 select new WebReport.CalendarItem(person, customDate, "Birthday");
 
 				people.AddRange(births);
@@ -108,7 +108,7 @@ namespace Telvozo.MyFamilyTree
 								let marriage = relationship != null ? relationship.PrimaryMarriage : null
 								where marriage != null && male != null && female != null
 								let customDate = marriage.Date
-								where customDate != null && customDate.ICalendarDate != null
+								where customDate != null && customDate.FirstDate != null
 								select new WebReport.CalendarItem(male, female, customDate, "Wedding");
 
 				people.AddRange(marriages);
@@ -134,7 +134,7 @@ namespace Telvozo.MyFamilyTree
 
 				if (Data.Instance.Family.FamilyProperties.HasFamilyCrest && Settings.Default.Reports_ShowFamilyCrest)
 				{
-					monthHeader.Add(CreateImageHTMLElement(Data.Instance.Family.FamilyProperties.FamilyCrest.FullyQualifiedPath, "image-responsive image-fluid family-crest float-end d-none d-sm-inline img-fluid", "Family Crest", ""));
+					monthHeader.Add(InsertImage(Data.Instance.Family.FamilyProperties.FamilyCrest.FullyQualifiedPath, "image-responsive image-fluid family-crest float-end d-none d-sm-inline img-fluid", "Family Crest", ""));
 				}
 
 				// The header is formatted from day 1 of the month, whatever day firstDaysOfMonths
@@ -194,7 +194,7 @@ namespace Telvozo.MyFamilyTree
 				})
 				.Select(a => DateHelpers.GetDayOfWeekName(descriptor, a.DayOfWeek));
 			var tr1 = new XElement("thead", new XElement("tr", header.Select(a => new XElement("th", a))));
-			var tr2 = new XElement("tbody", daysToDisplay.Batch(daysInWeek).Select(week => new XElement("tr", week)));
+			var tr2 = new XElement("tbody", CollectionExtensions.Batch(daysToDisplay, daysInWeek).Select(week => new XElement("tr", week)));
 
 			return new XElement("table",
 				new XAttribute("class", "table border"),
@@ -242,7 +242,7 @@ namespace Telvozo.MyFamilyTree
 				return cell;
 
 			icon = string.Concat(string.Concat(siteRoot, imageFolder), icon);
-			cell.Add(CreateImageHTMLElement(icon, "calendar-icon", string.Empty, ""));
+			cell.Add(InsertImage(icon, "calendar-icon", string.Empty, ""));
 
 			return cell;
 		}
@@ -270,11 +270,11 @@ namespace Telvozo.MyFamilyTree
 
 			if (Data.Instance.Family.FamilyProperties.HasFamilyCrest && Settings.Default.Reports_ShowFamilyCrest)
 			{
-				main.Add(CreateImageHTMLElement(Data.Instance.Family.FamilyProperties.FamilyCrest.FullyQualifiedPath, "image-responsive image-fluid family-crest float-end d-none d-sm-inline img-fluid", "Family Crest", ""));
+				main.Add(InsertImage(Data.Instance.Family.FamilyProperties.FamilyCrest.FullyQualifiedPath, "image-responsive image-fluid family-crest float-end d-none d-sm-inline img-fluid", "Family Crest", ""));
 			}
 
 			title = HTMLOutput("h1", reportTitle, false);
-			subtitle = HTMLOutput("h3", this._options.GetReportSubtitle(), false);
+			subtitle = HTMLOutput("h3", this._options.ReportHeading, false);
 
 			main.Add(title);
 

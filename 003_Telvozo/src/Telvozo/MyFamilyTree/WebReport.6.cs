@@ -1,7 +1,7 @@
 using System;
 using System.Linq;
 using System.Xml.Linq;
-using Localization = Telvozo.MyFamilyTreeLocalization.Properties.Resources;
+using Resources = Telvozo.MyFamilyTreeLocalization.Properties.Resources;
 
 namespace Telvozo.MyFamilyTree
 {
@@ -17,22 +17,22 @@ namespace Telvozo.MyFamilyTree
             string[] labels = new[] 
             {
                 // Image
-                Localization.Reports_Image,
+                Resources.Reports_Image,
 
                 // Name
-                Localization.Reports_Name,
+                Resources.Reports_Name,
 
                 // Birth details
-                Localization.Reports_BirthDate,
-                Localization.Reports_BirthPlace, 
+                Resources.Reports_BirthDate,
+                Resources.Reports_BirthPlace, 
 
                 // Death details
-                Localization.Reports_DeathDate,
-                Localization.Reports_DeathPlace, 
+                Resources.Reports_DeathDate,
+                Resources.Reports_DeathPlace, 
 
                 // Marriage details
-                Localization.Reports_FirstMarriageDate,
-                Localization.Reports_FirstMarriagePlace
+                Resources.Reports_FirstMarriageDate,
+                Resources.Reports_FirstMarriagePlace
             };
 
             // Each flag sits at the same index as its label in labels and its value in the row
@@ -59,7 +59,7 @@ namespace Telvozo.MyFamilyTree
             }
 
             XElement table = HTMLOutput("table", "", false);
-            XElement head = CreateTableRowHead(labels, columns);
+            XElement head = GetHTMLHeaderRow(labels, columns);
             table.Add(head);
 
             Func<Person, object> sortExpression = null; // using anonymous functions
@@ -69,18 +69,18 @@ namespace Telvozo.MyFamilyTree
                 case PeopleListColumnSort.BirthDate:            // Sort by birth date
                     // Partial dates are sorted using their minimum year, giving undated or partly
                     // dated people a consistent sort key.
-                    sortExpression = person => Util.SortDate(person.BirthDate, PartialDateType.MinYear); break;
+                    sortExpression = person => person.BirthDate?.DisplayDate.FirstDate ?? double.MaxValue; break;
 
                 case PeopleListColumnSort.BirthPlace:           // Sort by birth place
                     // Place sort keys become empty strings when privacy is on, so sorting cannot
                     // reveal places that the cells hide.
-                    sortExpression = person => Util.IsPrivacyOff() ? person.Birth.PlaceDetails.Description : string.Empty; break;
+                    sortExpression = person => PrivacyHelper.IsFactVisible(person, person.Birth) ? person.Birth.PlaceDetails.Description : string.Empty; break;
 
                 case PeopleListColumnSort.DeathDate:            // Sort by death date
-                    sortExpression = person => Util.SortDate(person.DeathDate, PartialDateType.MinYear); break;
+                    sortExpression = person => person.DeathDate?.DisplayDate.FirstDate ?? double.MaxValue; break;
 
                 case PeopleListColumnSort.DeathPlace:           // Sort by death place
-                    sortExpression = person => Util.IsPrivacyOff() ? person.Death.PlaceDetails.Description : string.Empty; break;
+                    sortExpression = person => PrivacyHelper.IsFactVisible(person, person.Death) ? person.Death.PlaceDetails.Description : string.Empty; break;
 
                 case PeopleListColumnSort.FirstName:           // Sort by first name
                     sortExpression = person => person.FirstName; break;
@@ -121,10 +121,10 @@ namespace Telvozo.MyFamilyTree
                 object[] values = new object[]
                 {
                     // Image
-                    CreatePictureCell(person, WebPage.PersonDetails),
+                    InsertImage(person),
 
                     // Name
-                    CreateCellDisplayName(person, false, false),
+                    GetPersonText(person, false, false),
 
                     // Birth details
                     PrivacyHelper.IsBirthInformationVisible(person, false) ? person.BirthDate?.TextSummary ?? string.Empty : string.Empty,
@@ -140,7 +140,7 @@ namespace Telvozo.MyFamilyTree
                 };
 
                 // Step 3: Add all body rows to the table
-                table.Add(WriteTableBodyRowsList(values, columns, null, false));
+                table.Add(GetHTMLRow(values, columns, null, false));
             }
             return table;
         }
@@ -154,9 +154,9 @@ namespace Telvozo.MyFamilyTree
                 Person = person,
                 AgeAtFirstMarriage = person.AgeAtFirstMarriage()
             })
-            .Where(person => (person.Person.IsLiving() == false ? person.AgeAtFirstMarriage : person.Person.Age) >= Properties.Settings.Default.Reports_DiscrepanciesPeopleMarriedVeryOld)
+            .Where(person => (person.Person.IsLiving == false ? person.AgeAtFirstMarriage : person.Person.Age) >= Properties.Settings.Default.Reports_MaxMarriageAge)
             .Select(person => person.Person);
-            CreateTableOfPeopleResults(Properties.Settings.Default.Reports_DiscrepanciesPeopleMarriedVeryOld, ul, people, Localization.Reports_PeopleMarriedVeryOld, true);
+            RenderSection(Properties.Settings.Default.Reports_DiscrepanciesPeopleMarriedVeryOld, ul, people, Resources.Reports_PeopleMarriedVeryOld, true);
         }
 
         void CreateDiscrepanciesPeopleMarriedVeryYoung(XElement ul)
@@ -166,9 +166,9 @@ namespace Telvozo.MyFamilyTree
                 Person = person,
                 AgeAtFirstMarriage = person.AgeAtFirstMarriage()
             })
-            .Where(person => (person.Person.IsLiving() == false ? person.AgeAtFirstMarriage : person.Person.Age) <= Properties.Settings.Default.Reports_DiscrepanciesPeopleMarriedVeryYoung)
+            .Where(person => (person.Person.IsLiving == false ? person.AgeAtFirstMarriage : person.Person.Age) <= Properties.Settings.Default.Reports_MinMarriageAge)
             .Select(person => person.Person);
-            CreateTableOfPeopleResults(Properties.Settings.Default.Reports_DiscrepanciesPeopleMarriedVeryYoung, ul, people, Localization.Reports_PeopleMarriedVeryYoung, true);
+            RenderSection(Properties.Settings.Default.Reports_DiscrepanciesPeopleMarriedVeryYoung, ul, people, Resources.Reports_PeopleMarriedVeryYoung, true);
         }
 
         void CreateDiscrepanciesPeopleMuchOlderThanTheirSpouse(XElement ul)
@@ -178,13 +178,13 @@ namespace Telvozo.MyFamilyTree
                 .Select(pair => new
                 {
                     Pair = pair,
-                    Difference = Util.PersonAgeDifference(pair.Person, pair.Spouse)
+                    Difference = AgeCalculator.CalculateDifference(pair.Person.BirthDate, pair.Spouse.BirthDate, _options.CalendarDescriptor)
                 })
-                .Where(item => item.Difference != null && item.Difference.Years >= Properties.Settings.Default.Reports_DiscrepanciesPeopleMuchOlderThanTheirSpouse)
+                .Where(item => item.Difference != null && item.Difference.Years >= Properties.Settings.Default.Reports_MaxSpouseAgeDifference)
                 .Select(item => item.Pair.Person)
                 .Distinct();
             
-            CreateTableOfPeopleResults(Properties.Settings.Default.Reports_DiscrepanciesPeopleMuchOlderThanTheirSpouse, ul, people, Localization.Reports_PeopleMuchOlderThanTheirSpouse, true);
+            RenderSection(Properties.Settings.Default.Reports_DiscrepanciesPeopleMuchOlderThanTheirSpouse, ul, people, Resources.Reports_PeopleMuchOlderThanTheirSpouse, true);
         }
 
         void CreateDiscrepanciesPeopleWithMoreThan2NaturalParents(XElement ul)
@@ -193,14 +193,14 @@ namespace Telvozo.MyFamilyTree
             // one-parent check below share the same count; zero parents is reported by neither.
             var people = Data.Instance.People.Where(p => p.GetNaturalParents().Cast<Person>().Count() > 2);
 
-            CreateTableOfPeopleResults(Properties.Settings.Default.Reports_DiscrepanciesPeopleWithMoreThan2NaturalParents, ul, people, Localization.Reports_PeopleWithMoreThan2NaturalParents, true);
+            RenderSection(Properties.Settings.Default.Reports_DiscrepanciesPeopleWithMoreThan2NaturalParents, ul, people, Resources.Reports_PeopleWithMoreThan2NaturalParents, true);
         }
 
         void CreateDiscrepanciesPeopleWithOnlyOneParent(XElement ul)
         {
             var people = Data.Instance.People.Where(p => p.GetNaturalParents().Cast<Person>().Count() == 1);
 
-            CreateTableOfPeopleResults(Properties.Settings.Default.Reports_DiscrepanciesPeopleWithOnlyOneParent, ul, people, Localization.Reports_PeopleWithOnlyOneParent, true);
+            RenderSection(Properties.Settings.Default.Reports_DiscrepanciesPeopleWithOnlyOneParent, ul, people, Resources.Reports_PeopleWithOnlyOneParent, true);
         }
 
         void CreateDiscrepanciesEventsBeforeBirth(XElement ul)
@@ -223,12 +223,12 @@ namespace Telvozo.MyFamilyTree
 
             // The heading is added before the results are checked, so it appears even when no
             // discrepancies are found.
-            ul.Add(HTMLOutput("li", Localization.Reports_PeopleWithEventsBeforeBirth, false));
+            ul.Add(HTMLOutput("li", Resources.Reports_PeopleWithEventsBeforeBirth, false));
 
             if (people.Any() == false)
             {
                 // There are no people to display
-                ul.Add(HTMLOutput("div", Localization.Reports_NoResultsFound, false));
+                ul.Add(HTMLOutput("div", Resources.Reports_NoResultsFound, false));
                 return;
             }
 
@@ -236,10 +236,10 @@ namespace Telvozo.MyFamilyTree
 
             foreach (var discrepancy in people)
             {
-                list.Add(CreateCellDisplayName(discrepancy.Person, false, true));
+                list.Add(GetPersonText(discrepancy.Person, false, true));
                 // Each person gets their own small table: a name line, a table head, one row per
                 // fact dated before the birth year, and then a closing element.
-                list.Add(CreateTableHeadOptions());
+                list.Add(GetHTMLHeaderRow(new[] { Resources.Reports_Fact, Resources.Reports_Date }, null));
 
                 int rowNumber = 1;
                 string tableRowClass = "AltEntry";
@@ -260,7 +260,7 @@ namespace Telvozo.MyFamilyTree
 
                     list.Add(row);
                 }
-                list.Add(CreateTableClose());
+                list.Add(HTMLLineBreak());
             }
 
             ul.Add(list);
