@@ -26,13 +26,13 @@ namespace FamilyTreeImport4
                 record.SetIsActive(AreStringsDifferent(ByteOrderReader.ReadUtf8String(data, 0, 1, index, 127), GetText(38602)));
                 record.Text = ByteOrderReader.ReadInt32(data, 1, index, 127);
                 record.SetText((string)ByteOrderReader.ReadUtf8String(data, 5, 91, index, 127));
-                SetCitationDate(record, FormatDateParts(data, 97, index, 127));
-                SetCitationPage(record, ByteOrderReader.ReadInt32(data, 103, index, 127));
-                SetCitationMedia(record, ByteOrderReader.ReadInt32(data, 107, index, 127));
-                SetCitationSource(record, ByteOrderReader.ReadInt32(data, 111, index, 127));
+                record.Date = (DateValue)FormatDateParts(data, 97, index, 127);
+                record.Comments = ByteOrderReader.ReadInt32(data, 103, index, 127);
+                record.Multimedia = ByteOrderReader.ReadInt32(data, 107, index, 127);
+                record.Source = ByteOrderReader.ReadInt32(data, 111, index, 127);
                 record.SetRenewalCount(ByteOrderReader.ReadInt32(data, 115, index, 127));
-                SetCitationTextId(record, ByteOrderReader.ReadInt32(data, 119, index, 127));
-                SetCitationPerson(record, ByteOrderReader.ReadInt32(data, 123, index, 127));
+                record.SetLoanCount(ByteOrderReader.ReadInt32(data, 119, index, 127));
+                record.Person = ByteOrderReader.ReadInt32(data, 123, index, 127);
                 citationRecords.Add(record);
                 index++;
             }
@@ -49,14 +49,14 @@ namespace FamilyTreeImport4
                 SourceRecord record = new SourceRecord();
                 // The same active-flag test is used as for citations, done here with a direct
                 // string comparison.
-                SetSourceFlag(record, (string)ByteOrderReader.ReadUtf8String(data, 0, 1, index, 479) != (string)GetText(38602));
-                SetSourceAuthor(record, ByteOrderReader.ReadAsciiString(data, 1, 121, index, 479));
-                SetSourceTitle(record, ByteOrderReader.ReadUtf8String(data, 123, 121, index, 479));
-                SetSourceAbbreviation(record, ByteOrderReader.ReadUtf8String(data, 245, 121, index, 479));
-                SetSourceCallNumber(record, ByteOrderReader.ReadAsciiString(data, 367, 91, index, 479));
-                SetSourceMediaId(record, ByteOrderReader.ReadInt32(data, 459, index, 479));
-                SetSourceRepoId(record, ByteOrderReader.ReadInt32(data, 471, index, 479));
-                SetSourceRepository(record, ByteOrderReader.ReadInt32(data, 475, index, 479));
+                record.SetIsAvailable((string)ByteOrderReader.ReadUtf8String(data, 0, 1, index, 479) != (string)GetText(38602));
+                record.Author = ByteOrderReader.ReadAsciiString(data, 1, 121, index, 479);
+                record.Title = ByteOrderReader.ReadUtf8String(data, 123, 121, index, 479);
+                record.SetSubject(ByteOrderReader.ReadUtf8String(data, 245, 121, index, 479));
+                record.CallNumber = ByteOrderReader.ReadAsciiString(data, 367, 91, index, 479);
+                record.SetEdition(ByteOrderReader.ReadInt32(data, 459, index, 479));
+                record.SetVolume(ByteOrderReader.ReadInt32(data, 471, index, 479));
+                record.Repository = ByteOrderReader.ReadInt32(data, 475, index, 479);
                 media.Add(record);
                 index++;
             }
@@ -71,14 +71,14 @@ namespace FamilyTreeImport4
             while (index < ((Array)data).Length / 299)
             {
                 RepositoryRecord record = new RepositoryRecord();
-                SetRepositoryFlag(record, AreStringsDifferent(ByteOrderReader.ReadUtf8String(data, 0, 1, index, 299), GetText(38602)));
-                SetRepositoryName(record, ByteOrderReader.ReadUtf8String(data, 1, 91, index, 299));
-                SetRepositoryAddress1(record, ByteOrderReader.ReadUtf8String(data, 93, 41, index, 299));
-                SetRepositoryAddress2(record, ByteOrderReader.ReadUtf8String(data, 135, 41, index, 299));
+                record.SetIsPreferred(AreStringsDifferent(ByteOrderReader.ReadUtf8String(data, 0, 1, index, 299), GetText(38602)));
+                record.Name = ByteOrderReader.ReadUtf8String(data, 1, 91, index, 299);
+                record.Address1 = ByteOrderReader.ReadUtf8String(data, 93, 41, index, 299);
+                record.Address2 = ByteOrderReader.ReadUtf8String(data, 135, 41, index, 299);
                 record.SetEmail(ByteOrderReader.ReadAsciiString(data, 177, 41, index, 299));
-                SetRepositoryCity(record, ByteOrderReader.ReadUtf8String(data, 219, 41, index, 299));
+                record.SetFax(ByteOrderReader.ReadUtf8String(data, 219, 41, index, 299));
                 record.Phone = ByteOrderReader.ReadAsciiString(data, 261, 1, 19, 299);
-                SetRepositoryId(record, ByteOrderReader.ReadInt32(data, 287, index, 299));
+                record.Id = ByteOrderReader.ReadInt32(data, 287, index, 299);
                 contacts.Add(record);
                 index++;
             }
@@ -94,20 +94,20 @@ namespace FamilyTreeImport4
             while (index < ((Array)data).Length / 84)
             {
                 DocumentRecord record = new DocumentRecord();
-                SetFactFlag(record, ByteOrderReader.ReadInt32(data, 0, index, 84));
+                record.SetNumber(ByteOrderReader.ReadInt32(data, 0, index, 84));
                 record.SetHoldCount(ByteOrderReader.ReadInt32(data, 4, index, 84));
-                SetFactId(record, ByteOrderReader.ReadInt32(data, 8, index, 84));
-                SetFactType(record, ByteOrderReader.ReadUtf8String(data, 12, 1, index, 84));
+                record.Id = ByteOrderReader.ReadInt32(data, 8, index, 84);
+                record.Type = ByteOrderReader.ReadUtf8String(data, 12, 1, index, 84);
                 record.Description = ByteOrderReader.ReadInt32(data, 13, index, 84);
-                SetFactPlace(record, ByteOrderReader.ReadInt32(data, 17, index, 84));
+                record.SetCopies(ByteOrderReader.ReadInt32(data, 17, index, 84));
                 record.Date = (DateValue)FormatDateParts(data, 21, index, 84);
-                SetFactDescriptionId(record, ByteOrderReader.ReadInt32(data, 27, index, 84));
-                SetFactOrder(record, ByteOrderReader.ReadInt32(data, 31, index, 84));
-                SetFactAgeId(record, ByteOrderReader.ReadInt32(data, 35, index, 84));
-                SetFactCauseId(record, ByteOrderReader.ReadInt32(data, 39, index, 84));
-                SetFactCitation(record, ByteOrderReader.ReadInt32(data, 47, index, 84));
-                SetFactEndDate(record, FormatDateParts(data, 51, index, 84));
-                SetFactPrivate(record, ByteOrderReader.ReadUtf8String(data, 65, 1, index, 84));
+                record.SetDueDay(ByteOrderReader.ReadInt32(data, 27, index, 84));
+                record.SetLateFee(ByteOrderReader.ReadInt32(data, 31, index, 84));
+                record.SetPageCount(ByteOrderReader.ReadInt32(data, 35, index, 84));
+                record.SetWeight(ByteOrderReader.ReadInt32(data, 39, index, 84));
+                record.Citation = ByteOrderReader.ReadInt32(data, 47, index, 84);
+                record.EndDate = (DateValue)FormatDateParts(data, 51, index, 84);
+                record.Private = ByteOrderReader.ReadUtf8String(data, 65, 1, index, 84);
                 documents.Add(record);
                 index++;
             }
@@ -122,13 +122,13 @@ namespace FamilyTreeImport4
             while (index < ((Array)data).Length / 60)
             {
                 Abbreviation2 record = new Abbreviation2();
-                SetEventTypeTitle(record, ByteOrderReader.ReadInt32(data, 0, index, 60));
-                SetEventTypeLanguage(record, ByteOrderReader.ReadInt32(data, 4, index, 60));
+                record.Title = ByteOrderReader.ReadInt32(data, 0, index, 60);
+                record.SetSequence(ByteOrderReader.ReadInt32(data, 4, index, 60));
                 record.SetIssue(ByteOrderReader.ReadInt32(data, 8, index, 60));
-                SetEventTypeId(record, ByteOrderReader.ReadInt32(data, 20, index, 60));
-                SetEventTypeShortTitle(record, ByteOrderReader.ReadAsciiString(data, 24, 9, index, 60));
+                record.Id = ByteOrderReader.ReadInt32(data, 20, index, 60);
+                record.ShortTitle = ByteOrderReader.ReadAsciiString(data, 24, 9, index, 60);
                 record.Abbreviation = (string)ByteOrderReader.ReadUtf8String(data, 34, 2, index, 60);
-                SetEventTypeAbbreviation(record, ByteOrderReader.ReadAsciiString(data, 37, 4, index, 60));
+                record.SetPublisher(ByteOrderReader.ReadAsciiString(data, 37, 4, index, 60));
                 record.SetYear(ByteOrderReader.ReadByte(data, 44, index, 60));
                 SetTypedValueIndex(record, ByteOrderReader.ReadByte(data, 45, index, 60));
                 SetTypedValueType(record, ByteOrderReader.ReadUtf8String(data, 46, 1, index, 60));
@@ -153,13 +153,13 @@ namespace FamilyTreeImport4
                 SetEventRecordNickname(record, ByteOrderReader.ReadInt32(data, 20, index, 96));
                 record.SetRank(ByteOrderReader.ReadInt32(data, 24, index, 96));
                 record.SetLevel(ByteOrderReader.ReadInt32(data, 28, index, 96));
-                SetEventRecordRef1(record, ByteOrderReader.ReadInt32(data, 32, index, 96));
+                SetEventRecordFlags(record, ByteOrderReader.ReadInt32(data, 32, index, 96));
                 record.SetMask(ByteOrderReader.ReadInt32(data, 36, index, 96));
-                SetEventRecordRef2(record, ByteOrderReader.ReadInt32(data, 40, index, 96));
-                SetEventRecordRef3(record, ByteOrderReader.ReadInt32(data, 52, index, 96));
-                SetEventRecordRef4(record, ByteOrderReader.ReadInt32(data, 56, index, 96));
-                SetEventRecordRef5(record, ByteOrderReader.ReadInt32(data, 60, index, 96));
-                SetEventRecordRef6(record, ByteOrderReader.ReadInt32(data, 64, index, 96));
+                SetEventRecordMode(record, ByteOrderReader.ReadInt32(data, 40, index, 96));
+                SetEventRecordPriority(record, ByteOrderReader.ReadInt32(data, 52, index, 96));
+                SetEventRecordStatus(record, ByteOrderReader.ReadInt32(data, 56, index, 96));
+                SetEventRecordCount(record, ByteOrderReader.ReadInt32(data, 60, index, 96));
+                SetEventRecordScore(record, ByteOrderReader.ReadInt32(data, 64, index, 96));
                 addresses.Add(record);
                 index++;
             }
@@ -174,16 +174,16 @@ namespace FamilyTreeImport4
             while (index < ((Array)data).Length / 52)
             {
                 AddressRecord record = new AddressRecord();
-                SetAddressPart1(record, ByteOrderReader.ReadInt32(data, 4, index, 52));
-                SetAddressPart2(record, ByteOrderReader.ReadInt32(data, 8, index, 52));
-                SetAddressPart3(record, ByteOrderReader.ReadInt32(data, 12, index, 52));
-                SetAddressPart4(record, ByteOrderReader.ReadInt32(data, 16, index, 52));
+                SetAddressRecordGroupCode(record, ByteOrderReader.ReadInt32(data, 4, index, 52));
+                SetAddressRecordSortKey(record, ByteOrderReader.ReadInt32(data, 8, index, 52));
+                SetAddressRecordWeight(record, ByteOrderReader.ReadInt32(data, 12, index, 52));
+                SetAddressRecordTier(record, ByteOrderReader.ReadInt32(data, 16, index, 52));
                 record.SetSlot(ByteOrderReader.ReadInt32(data, 20, index, 52));
-                SetAddressPart5(record, ByteOrderReader.ReadInt32(data, 24, index, 52));
+                SetAddressRecordBucket(record, ByteOrderReader.ReadInt32(data, 24, index, 52));
                 record.SetRegion(ByteOrderReader.ReadInt32(data, 28, index, 52));
-                SetAddressPart6(record, ByteOrderReader.ReadInt32(data, 32, index, 52));
-                SetAddressPart7(record, ByteOrderReader.ReadInt32(data, 36, index, 52));
-                SetAddressPart8(record, ByteOrderReader.ReadInt32(data, 40, index, 52));
+                SetAddressRecordPhone(record, ByteOrderReader.ReadInt32(data, 32, index, 52));
+                SetAddressRecordEmail(record, ByteOrderReader.ReadInt32(data, 36, index, 52));
+                SetAddressRecordMarker(record, ByteOrderReader.ReadInt32(data, 40, index, 52));
                 // Only address records with at least one contact part are kept. Records where that
                 // count is zero are dropped here.
                 if (GetContactInfoCount(record) > 0)
@@ -203,29 +203,29 @@ namespace FamilyTreeImport4
             while (index < ((Array)data).Length / 64)
             {
                 FileRecord record = new FileRecord();
-                SetFileValue1(record, ByteOrderReader.ReadInt32(data, 0, index, 64));
-                SetFileValue2(record, ByteOrderReader.ReadInt32(data, 4, index, 64));
-                SetFileValue3(record, ByteOrderReader.ReadInt32(data, 8, index, 64));
+                SetFileRecordAnchorX(record, ByteOrderReader.ReadInt32(data, 0, index, 64));
+                SetFileRecordAnchorY(record, ByteOrderReader.ReadInt32(data, 4, index, 64));
+                SetFileRecordOffsetX(record, ByteOrderReader.ReadInt32(data, 8, index, 64));
                 record.FileName = ByteOrderReader.ReadInt32(data, 12, index, 64);
-                SetFileValue4(record, ByteOrderReader.ReadInt32(data, 16, index, 64));
-                SetFileValue5(record, ByteOrderReader.ReadInt32(data, 20, index, 64));
-                SetFileValue6(record, ByteOrderReader.ReadInt32(data, 24, index, 64));
+                SetFileRecordCaption(record, ByteOrderReader.ReadInt32(data, 16, index, 64));
+                SetFileRecordDescription(record, ByteOrderReader.ReadInt32(data, 20, index, 64));
+                SetFileRecordOffsetY(record, ByteOrderReader.ReadInt32(data, 24, index, 64));
                 record.Type = (string)ByteOrderReader.ReadUtf8String(data, 28, 1, index, 64);
-                SetFileByte(record, ByteOrderReader.ReadByte(data, 29, index, 64));
+                SetFileRecordLinkType(record, ByteOrderReader.ReadByte(data, 29, index, 64));
                 // One byte packs several flags.
                 byte flags = ByteOrderReader.ReadByte(data, 30, index, 64);
                 // The kind is the top three bits of the flags byte, so it ranges from 0 to 7. For
                 // example, 0xA8 gives kind 5 with bit 3 set.
-                SetFileKind(record, (flags & 224) >> 5);
+                SetFileRecordMarginLeft(record, (flags & 224) >> 5);
                 record.SetIsLocked(ByteHelpers.TestBit(flags, 3));
-                SetFileFlagA(record, TestByteFlag(flags, 4));
-                SetFileFlagB(record, TestByteFlag(flags, 7));
-                SetFileShort1(record, ByteOrderReader.ReadInt16(data, 32, index, 64));
-                SetFileShort2(record, ByteOrderReader.ReadInt16(data, 34, index, 64));
-                SetFileShort3(record, ByteOrderReader.ReadInt16(data, 36, index, 64));
-                SetFileShort4(record, ByteOrderReader.ReadInt16(data, 38, index, 64));
-                SetFileShort5(record, ByteOrderReader.ReadInt16(data, 40, index, 64));
-                SetFileShort6(record, ByteOrderReader.ReadInt16(data, 42, index, 64));
+                SetFileRecordIsVisible(record, TestByteFlag(flags, 4));
+                SetFileRecordIsPrimary(record, TestByteFlag(flags, 7));
+                SetFileRecordWidth(record, ByteOrderReader.ReadInt16(data, 32, index, 64));
+                SetFileRecordHeight(record, ByteOrderReader.ReadInt16(data, 34, index, 64));
+                SetFileRecordMarginTop(record, ByteOrderReader.ReadInt16(data, 36, index, 64));
+                SetFileRecordPaddingTop(record, ByteOrderReader.ReadInt16(data, 38, index, 64));
+                SetFileRecordPaddingLeft(record, ByteOrderReader.ReadInt16(data, 40, index, 64));
+                SetFileRecordDepth(record, ByteOrderReader.ReadInt16(data, 42, index, 64));
                 files.Add(record);
                 index++;
             }
@@ -242,17 +242,17 @@ namespace FamilyTreeImport4
             SeekStream(fileStream, 0L, SeekOrigin.Begin);
             ((Stream)fileStream).Read(header, 0, 4096);
             ((DatabaseRoot)currentRecord).SetDependentCount(ByteOrderReader.ReadInt32(header, 14, 0, 1));
-            SetHeaderNumber1(currentRecord, ByteOrderReader.ReadInt32(header, 30, 0, 1));
-            SetHeaderNumber2(currentRecord, ByteOrderReader.ReadInt32(header, 268, 0, 1));
-            SetHeaderText1(currentRecord, ByteOrderReader.ReadUtf8String(header, 416, 60, 0, 0));
-            SetHeaderText2(currentRecord, ByteOrderReader.ReadUtf8String(header, 477, 60, 0, 0));
-            SetHeaderText3(currentRecord, ByteOrderReader.ReadAsciiString(header, 538, 60, 0, 0));
-            SetHeaderText4(currentRecord, ByteOrderReader.ReadAsciiString(header, 599, 60, 0, 0));
+            SetRootMarriageCount(currentRecord, ByteOrderReader.ReadInt32(header, 30, 0, 1));
+            SetRootHouseholdSize(currentRecord, ByteOrderReader.ReadInt32(header, 268, 0, 1));
+            SetRootFirstName(currentRecord, ByteOrderReader.ReadUtf8String(header, 416, 60, 0, 0));
+            SetRootSurname(currentRecord, ByteOrderReader.ReadUtf8String(header, 477, 60, 0, 0));
+            SetRootAddress1(currentRecord, ByteOrderReader.ReadAsciiString(header, 538, 60, 0, 0));
+            SetRootAddress2(currentRecord, ByteOrderReader.ReadAsciiString(header, 599, 60, 0, 0));
             ((DatabaseRoot)currentRecord).SetMiddleName((string)ByteOrderReader.ReadUtf8String(header, 660, 60, 0, 0));
-            SetHeaderText5(currentRecord, ByteOrderReader.ReadUtf8String(header, 782, 60, 0, 0));
-            SetHeaderText6(currentRecord, ByteOrderReader.ReadUtf8String(header, 843, 25, 0, 0));
-            SetHeaderText7(currentRecord, ByteOrderReader.ReadAsciiString(header, 869, 12, 0, 0));
-            SetHeaderText8(currentRecord, ByteOrderReader.ReadUtf8String(header, 1600, 60, 0, 0));
+            SetRootNickName(currentRecord, ByteOrderReader.ReadUtf8String(header, 782, 60, 0, 0));
+            SetRootPhone(currentRecord, ByteOrderReader.ReadUtf8String(header, 843, 25, 0, 0));
+            SetRootFaxNumber(currentRecord, ByteOrderReader.ReadAsciiString(header, 869, 12, 0, 0));
+            SetRootEmail(currentRecord, ByteOrderReader.ReadUtf8String(header, 1600, 60, 0, 0));
             ((Stream)fileStream).Seek(0L, SeekOrigin.Begin);
         }
 
@@ -285,9 +285,9 @@ namespace FamilyTreeImport4
                 {
                     ExtraRecord entry = new ExtraRecord();
                     entry.SetLength(ByteOrderReader.ReadInt32(data, start, 0, 1));
-                    SetExtraKind(entry, ByteOrderReader.ReadInt32(data, start, 4, 1));
+                    SetExtraRecordEnd(entry, ByteOrderReader.ReadInt32(data, start, 4, 1));
                     entry.SetStart(ByteOrderReader.ReadInt32(data, start, 8, 1));
-                    SetExtraText(entry, ByteOrderReader.ReadUtf8String(data, start + 13, length, 0, 0));
+                    SetExtraRecordText(entry, ByteOrderReader.ReadUtf8String(data, start + 13, length, 0, 0));
                     indexEntries.Add(start + pageOffset, entry);
                 }
                 // This steps past the terminating zero so the next header starts on the following
@@ -314,27 +314,27 @@ namespace FamilyTreeImport4
             int position = offset + index * size;
             byte[] bytes = (byte[])data;
             DateValue date = new DateValue();
-            SetDateIsValid(date, (bytes[position] & 1) == 1);
+            SetDateValueIsText(date, (bytes[position] & 1) == 1);
             // Only bit 2 of the third byte is tested here. When it is set, the date is textual and
             // bytes 2 to 5 also hold a text id.
-            SetTextualDateIsText(date, ((bytes[position + 2] & 7) >> 2) == 1);
+            SetDateValueIsTextFlag(date, ((bytes[position + 2] & 7) >> 2) == 1);
             if (GetTextualDateIsText(date))
             {
-                SetDateTextId(date, ByteOrderReader.ReadInt32(data, position + 2, 0, 0));
+                SetDateValueText(date, ByteOrderReader.ReadInt32(data, position + 2, 0, 0));
             }
             // The year is split across bytes. Its low 5 bits come from bits 3 to 7 of the first
             // byte, the next 8 bits come from the second byte, and bit 0 of the first byte (also
             // the valid flag) lands at bit 9. For example, with a first byte of 0x19 and a second
             // byte of 0x2A, the year is 512 + 42 * 32 + 3 = 1859.
-            SetDateYear(date, ((bytes[position] & 1) << 9) + (bytes[position + 1] << 5) + ((bytes[position] & 248) >> 3));
+            SetDateValueYear(date, ((bytes[position] & 1) << 9) + (bytes[position + 1] << 5) + ((bytes[position] & 248) >> 3));
             // The month is the top 5 bits of the third byte. For example, 0x60 gives 12.
-            SetDateMonth(date, (bytes[position + 2] & 248) >> 3);
-            SetDateDay(date, (bytes[position + 3] & 248) >> 3);
+            SetDateValueMonth(date, (bytes[position + 2] & 248) >> 3);
+            SetDateValueDay(date, (bytes[position + 3] & 248) >> 3);
             // The qualifier and the hour share the fifth byte. The low 3 bits hold the qualifier
             // and the high 5 bits hold the hour.
-            SetDateQualifier(date, bytes[position + 4] & 7);
-            SetDateHour(date, (bytes[position + 4] & 248) >> 3);
-            SetDateDetail(date, bytes[position + 5]);
+            SetDateValueStartEra(date, bytes[position + 4] & 7);
+            SetDateValueStartMonth(date, (bytes[position + 4] & 248) >> 3);
+            SetDateValueEndEra(date, bytes[position + 5]);
             return date;
         }
 

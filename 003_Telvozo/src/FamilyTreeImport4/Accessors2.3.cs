@@ -14,7 +14,7 @@ namespace FamilyTreeImport4
             RunStartupC();
             RunStartupD();
             RunStartupE();
-            ImportRecords();
+            ReadPeople();
         }
 
         private static void ImportAuthors()

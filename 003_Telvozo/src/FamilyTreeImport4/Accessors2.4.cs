@@ -107,52 +107,52 @@ namespace FamilyTreeImport4
                 }
 
                 // Parse events
-                string birthPlace = ComposeNames(GetBirthPlacePart1(record), GetBirthPlacePart2(record), GetBirthPlacePart3(record), GetBirthPlacePart4(record));
-                string deathPlace = ComposeNames(GetDeathPlacePart1(record), GetDeathPlacePart2(record), GetDeathPlacePart3(record), record.GetImmigrationMonth());
-                string eventPlace = ComposeNames(GetEventPlacePart1(record), GetEventPlacePart2(record), GetEventPlacePart3(record), GetEventPlacePart4(record));
-                string marriagePlace = ComposeNames(record.GetCensusYear(), GetMarriagePlacePart2(record), record.GetCensusDay(), record.GetProbateYear());
+                string birthPlace = ComposeNames(GetPersonDeathMonth(record), GetPersonDeathDay(record), GetPersonMarriageYear(record), GetPersonMarriageMonth(record));
+                string deathPlace = ComposeNames(GetPersonEmigrationYear(record), GetPersonEmigrationMonth(record), GetPersonImmigrationYear(record), record.GetImmigrationMonth());
+                string eventPlace = ComposeNames(GetPersonBurialYear(record), GetPersonBurialMonth(record), GetPersonBurialDay(record), GetPersonResidenceYear(record));
+                string marriagePlace = ComposeNames(record.GetCensusYear(), GetPersonCensusMonth(record), record.GetCensusDay(), record.GetProbateYear());
                 string secondOrdinancePlace = ComposeNames(extra?.GetPriority(), extra?.GetStatus(), extra?.GetCount(), extra?.GetScore());
-                string secondTemple = GetText((int?)GetSecondTempleIndex(record));
-                string firstTemple = GetText((int?)GetFirstTempleIndex(record));
+                string secondTemple = GetText((int?)GetPersonProbateDay(record));
+                string firstTemple = GetText((int?)GetPersonGeneration(record));
                 string deathCause = GetText(extra?.GetFlags());
 
                 // Birth and death dates, places and citations are always written, even when empty.
                 // Only the optional facts below are guarded by ShouldKeepFact.
                 SetFactDate(GetPersonBirth(person), GetBirthPlaceFromRecord(record.BirthDate));
                 ((Place)GetFactPlaceDetails(GetPersonBirth(person))).Description = birthPlace;
-                ((CitationCollection)GetFactCitations(GetPersonBirth(person))).AddRange(BuildCitations(GetBirthCitationIds(record)));
+                ((CitationCollection)GetFactCitations(GetPersonBirth(person))).AddRange(BuildCitations(GetPersonMarriageDay(record)));
 
                 SetFactDate(GetPersonDeath(person), GetBirthPlaceFromRecord(record.DeathDate));
                 ((Place)GetFactPlaceDetails(GetPersonDeath(person))).Description = deathPlace;
-                ((CitationCollection)GetFactCitations(person.Death)).AddRange(BuildCitations(GetDeathCitationIds(record)));
+                ((CitationCollection)GetFactCitations(person.Death)).AddRange(BuildCitations(GetPersonImmigrationDay(record)));
                 SetFactCause(GetPersonDeath(person), deathCause);
                 // The person is marked not living only when ShouldKeepFact accepts the death data
                 // (date, citations, place and cause). Otherwise IsLiving keeps whatever value it
                 // already had.
-                if (ShouldKeepFact(record.DeathDate, GetDeathCitationIds(record), new string[] { deathPlace, deathCause }))
+                if (ShouldKeepFact(record.DeathDate, GetPersonImmigrationDay(record), new string[] { deathPlace, deathCause }))
                 {
                     SetPersonIsLiving(person, false);
                 }
 
-                if (ShouldKeepFact(GetEventDateValue(record), GetEventCitationIds(record), new string[] { eventPlace }))
+                if (ShouldKeepFact(GetPersonBaptismDate(record), GetPersonResidenceMonth(record), new string[] { eventPlace }))
                 {
                     Fact eventFact = new Fact();
                     SetFactTag(eventFact, GetText(39526));
                     SetFactIsPrimary(eventFact, true);
-                    SetFactDate(eventFact, GetBirthPlaceFromRecord(GetEventDateValue(record)));
+                    SetFactDate(eventFact, GetBirthPlaceFromRecord(GetPersonBaptismDate(record)));
                     SetPlaceDescription(GetFactPlaceDetails(eventFact), eventPlace);
-                    ((CitationCollection)GetFactCitations(eventFact)).AddRange(BuildCitations(GetEventCitationIds(record)));
+                    ((CitationCollection)GetFactCitations(eventFact)).AddRange(BuildCitations(GetPersonResidenceMonth(record)));
                     ((Collection<Fact>)GetPersonFacts(person)).Add(eventFact);
                 }
 
-                if (ShouldKeepFact(record.GetMarriageDate(), GetMarriageCitationIds(record), new string[] { marriagePlace }))
+                if (ShouldKeepFact(record.GetMarriageDate(), GetPersonProbateMonth(record), new string[] { marriagePlace }))
                 {
                     Fact marriageFact = new Fact();
                     SetFactTag(marriageFact, StringTable.GetString(39608));
                     marriageFact.IsPrimary = true;
                     SetFactDate(marriageFact, GetBirthPlaceFromRecord(record.GetMarriageDate()));
                     ((Place)GetFactPlaceDetails(marriageFact)).Description = marriagePlace;
-                    ((CitationCollection)GetFactCitations(marriageFact)).AddRange(BuildCitations(GetMarriageCitationIds(record)));
+                    ((CitationCollection)GetFactCitations(marriageFact)).AddRange(BuildCitations(GetPersonProbateMonth(record)));
                     ((Collection<Fact>)GetPersonFacts(person)).Add(marriageFact);
                     // A kept marriage fact also marks the person as not living.
                     SetPersonIsLiving(person, false);
@@ -160,7 +160,7 @@ namespace FamilyTreeImport4
 
                 // The first ordinance is tested with record.GetEvents(), but its date comes from
                 // GetFirstOrdinanceDate.
-                if (ShouldKeepFact(record.GetEvents(), GetFirstOrdinanceCitationIds(record), new string[] { firstTemple }))
+                if (ShouldKeepFact(record.GetEvents(), GetPersonBirthYear2(record), new string[] { firstTemple }))
                 {
                     Fact firstOrdinance = new Fact();
                     SetFactTag(firstOrdinance, GetText(57840));
@@ -168,22 +168,22 @@ namespace FamilyTreeImport4
                     SetFactIsPrimary(firstOrdinance, true);
                     // This date goes through ParseDate, while every other fact here uses
                     // GetBirthPlaceFromRecord.
-                    SetFactDate(firstOrdinance, ParseDate(GetFirstOrdinanceDate(record)));
-                    SetFactTemple(firstOrdinance, GetPlaceByIndex(GetFirstTempleIndex(record)));
-                    ((CitationCollection)GetFactCitations(firstOrdinance)).AddRange(BuildCitations(GetFirstOrdinanceCitationIds(record)));
+                    SetFactDate(firstOrdinance, ParseDate(GetPersonEvents(record)));
+                    SetFactTemple(firstOrdinance, GetPlaceByIndex(GetPersonGeneration(record)));
+                    ((CitationCollection)GetFactCitations(firstOrdinance)).AddRange(BuildCitations(GetPersonBirthYear2(record)));
                     ((Collection<Fact>)GetPersonFacts(person)).Add(firstOrdinance);
                 }
 
-                if (ShouldKeepFact(GetSecondOrdinanceDate(record), GetSecondOrdinanceCitationIds(record), new string[] { secondTemple, secondOrdinancePlace }))
+                if (ShouldKeepFact(GetPersonProbateDate(record), GetPersonRecordNumber(record), new string[] { secondTemple, secondOrdinancePlace }))
                 {
                     Fact secondOrdinance = new Fact();
                     SetFactTag(secondOrdinance, GetText(57816));
                     secondOrdinance.ReligiousAffiliation = StringTable.GetString(38654);
                     SetFactIsPrimary(secondOrdinance, true);
-                    SetFactDate(secondOrdinance, GetBirthPlaceFromRecord(GetSecondOrdinanceDate(record)));
+                    SetFactDate(secondOrdinance, GetBirthPlaceFromRecord(GetPersonProbateDate(record)));
                     SetPlaceDescription(GetFactPlaceDetails(secondOrdinance), secondOrdinancePlace);
-                    SetFactTemple(secondOrdinance, GetPlaceByIndex(GetSecondTempleIndex(record)));
-                    ((CitationCollection)GetFactCitations(secondOrdinance)).AddRange(BuildCitations(GetSecondOrdinanceCitationIds(record)));
+                    SetFactTemple(secondOrdinance, GetPlaceByIndex(GetPersonProbateDay(record)));
+                    ((CitationCollection)GetFactCitations(secondOrdinance)).AddRange(BuildCitations(GetPersonRecordNumber(record)));
                     person.Facts.Add(secondOrdinance);
                 }
 
@@ -199,7 +199,7 @@ namespace FamilyTreeImport4
 
                 AttachMedia(extra != null ? extra.Multimedia : 0, person);
 
-                Address address = BuildAddress(extra != null ? extra.GetSequence() : 0);
+                Address address = LogAddresses(extra != null ? extra.GetSequence() : 0);
                 // An address fact is added only when BuildAddress returns a non-empty address.
                 if (!IsAddressEmpty(address))
                 {
@@ -219,7 +219,7 @@ namespace FamilyTreeImport4
             string homePersonId;
             // The home and last-saved person are set only when the current record's key was
             // imported. If that record was skipped, both family properties are left unchanged.
-            if (notesByCode.TryGetValue(GetRecordKey(currentRecord), out homePersonId))
+            if (notesByCode.TryGetValue(GetRootHouseholdSize(currentRecord), out homePersonId))
             {
                 SetFamilyLastSavedPersonId(GetFamilyProperties(dataCollection), homePersonId);
                 SetFamilyHomePersonId(GetFamilyProperties(dataCollection), homePersonId);

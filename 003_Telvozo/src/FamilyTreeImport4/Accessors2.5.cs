@@ -42,13 +42,13 @@ namespace FamilyTreeImport4
 
                 List<Fact> familyFacts = new List<Fact>();
 
-                string marriagePlace = ComposeNames(family.GetChildCount(), GetMarriagePlaceLevel2(family), GetMarriagePlaceLevel3(family), family.GetStartDay());
+                string marriagePlace = ComposeNames(family.GetChildCount(), GetFamilyPartnerCount(family), GetFamilyPageNumber(family), family.GetStartDay());
                 string sealingPlace = GetText((int?)family.GetEndMonth());
 
                 // The marriage fact is kept only when ShouldKeepFact accepts its date, source and
                 // place; otherwise only the sealing fact and BuildFacts results may describe the
                 // couple.
-                if (ShouldKeepFact(GetMarriageDate(family), GetMarriageSourceId(family), new string[] { marriagePlace }))
+                if (ShouldKeepFact(GetMarriageDate(family), GetFamilyEndDay(family), new string[] { marriagePlace }))
                 {
                     Fact marriageFact = new Fact();
                     SetFactIsFamily(marriageFact, true);
@@ -56,24 +56,24 @@ namespace FamilyTreeImport4
                     marriageFact.IsPrimary = true;
                     marriageFact.FactDate = ParseDate(GetMarriageDate(family));
                     SetPlaceDescription(GetFactPlaceDetails(marriageFact), marriagePlace);
-                    marriageFact.Citations.AddRange(BuildCitations(GetMarriageSourceId(family)));
+                    marriageFact.Citations.AddRange(BuildCitations(GetFamilyEndDay(family)));
                     familyFacts.Add(marriageFact);
                 }
 
-                if (ShouldKeepFact(family.GetLocation(), GetSealingSourceId(family), new string[] { sealingPlace }))
+                if (ShouldKeepFact(family.GetLocation(), GetFamilyChangeCount(family), new string[] { sealingPlace }))
                 {
                     Fact sealingFact = new Fact();
                     SetFactIsFamily(sealingFact, true);
                     sealingFact.Tag = (string)GetText(57978);
                     sealingFact.ReligiousAffiliation = (string)GetText(38654);
                     sealingFact.IsPrimary = true;
-                    sealingFact.FactDate = (CustomDate)GetBirthPlaceFromRecord(GetSealingDate(family));
-                    SetFactTemple(sealingFact, LogL(GetSealingTempleId(family)));
+                    sealingFact.FactDate = (CustomDate)GetBirthPlaceFromRecord(GetFamilyLocation(family));
+                    SetFactTemple(sealingFact, LogL(GetFamilyEndMonth(family)));
                     sealingFact.Citations.AddRange(BuildCitations(family.GetChangeCount()));
                     familyFacts.Add(sealingFact);
                 }
 
-                familyFacts.AddRange(BuildFacts(GetFamilyFactsId(family), true));
+                familyFacts.AddRange(BuildFacts(GetFamilyEvent(family), true));
 
                 // A missing or unresolved spouse is replaced by a new unnamed person of the
                 // matching sex, so AddMarriage and the child links always get two parents.
@@ -103,7 +103,7 @@ namespace FamilyTreeImport4
                 // is added.
                 foreach (EventRecord link in eventRecords.Where(context.MatchesMarriage).ToList())
                 {
-                    if (IsLinkExcluded(link))
+                    if (GetEventIsPrimary(link))
                         continue;
 
                     // Links whose child has no known name or no matching person are skipped, so no
@@ -115,25 +115,25 @@ namespace FamilyTreeImport4
                     if (child == null)
                         continue;
 
-                    (ParentChildModifier modifier, string specifyRole) = LogPCM(GetLinkRelationship(link));
+                    (ParentChildModifier modifier, string specifyRole) = LogPCM(GetEventRemark(link));
 
                     // The child is linked to both parents with the same modifier and role,
                     // including any placeholder parent created above.
                     FamilyTreeWriter.AddParentChild(dataCollection, father, child, modifier, specifyRole, null, null);
                     FamilyTreeWriter.AddParentChild(dataCollection, mother, child, modifier, specifyRole, null, null);
 
-                    string childTemple = GetText((int?)GetLinkTempleId(link));
+                    string childTemple = GetText((int?)GetEventRelationCode(link));
                     // The relationship is recorded before this test, so a child without sealing
                     // details still keeps both parent links.
-                    if (!ShouldKeepFact(GetLinkSealingDate(link), link.GetSortIndex(), new string[] { childTemple }))
+                    if (!ShouldKeepFact(GetEventParent(link), link.GetSortIndex(), new string[] { childTemple }))
                         continue;
 
                     Fact childSealingFact = new Fact();
                     childSealingFact.Tag = (string)GetText(43582);
                     childSealingFact.ReligiousAffiliation = (string)GetText(38654);
                     childSealingFact.FactDate = (CustomDate)GetBirthPlaceFromRecord(link.GetParent());
-                    SetFactTemple(childSealingFact, GetPlaceByIndex(GetLinkTempleId(link)));
-                    childSealingFact.Citations.AddRange(BuildCitations(GetLinkSourceId(link)));
+                    SetFactTemple(childSealingFact, GetPlaceByIndex(GetEventRelationCode(link)));
+                    childSealingFact.Citations.AddRange(BuildCitations(GetEventSortIndex(link)));
 
                     child.Facts.Add(childSealingFact);
                 }
@@ -208,19 +208,19 @@ namespace FamilyTreeImport4
             AddressRecord location = addressParts[index - 1];
 
             string loc0 = GetText((int?)GetContactInfoCount(location));
-            string loc1 = GetText((int?)GetAddressLine2(location));
-            string loc2 = GetText((int?)GetAddressLine3(location));
-            string loc3 = GetText((int?)GetAddressLine4(location));
-            string loc4 = GetText((int?)GetAddressLine5(location));
+            string loc1 = GetText((int?)GetAddressRecordSortKey(location));
+            string loc2 = GetText((int?)GetAddressRecordWeight(location));
+            string loc3 = GetText((int?)GetAddressRecordTier(location));
+            string loc4 = GetText((int?)GetAddressRecordSlot(location));
             // Line 7 is read before line 6, but both are joined in order 0 to 6 below.
-            string loc6 = GetText((int?)GetAddressLine7(location));
-            string loc5 = GetText((int?)GetAddressLine6(location));
+            string loc6 = GetText((int?)GetAddressRecordRegion(location));
+            string loc5 = GetText((int?)GetAddressRecordBucket(location));
 
             // Blank lines are dropped before joining, so missing parts leave no empty separators.
             SetAddressDetails(address, StringHelpers.JoinNonBlankValues(StringTable.GetString(20150), new string[] { loc0, loc1, loc2, loc3, loc4, loc5, loc6 }));
             SetAddressEmail(address, GetText((int?)GetContactEmailValue(location)));
             SetAddressPhone(address, GetText((int?)GetContactPhoneValue(location)));
-            SetAddressWebsite(address, GetText((int?)GetContactWebsiteValue(location)));
+            SetAddressWebsite(address, GetText((int?)GetAddressRecordMarker(location)));
 
             return address;
         }
@@ -257,7 +257,7 @@ namespace FamilyTreeImport4
             // The joined text is trimmed and lower-cased, then title-cased with the current
             // culture so both halves get the same casing.
             string dateX = ((string)JoinStrings(GetText(19724), new string[] { literalDate, date2Date })).Trim().ToLowerInvariant();
-            SetCustomDateText(date, ((TextInfo)GetTextInfo(GetCurrentCulture())).ToTitleCase(dateX));
+            SetCustomDateText(date, ((TextInfo)GetCultureTextInfo(GetCurrentCulture())).ToTitleCase(dateX));
 
             return date;
         }

@@ -693,7 +693,7 @@
          /// other int text fields.
          /// </summary>
          internal static object GetPlaceByIndex(int a) {
-            return GetStringById(a);
+            return GetText((int?)a);
          }
          
          internal static void SetFactTemple(object a, object b) {       ((Telvozo.MyFamilyTree.Fact)(a)).Temple = ((string)(b));

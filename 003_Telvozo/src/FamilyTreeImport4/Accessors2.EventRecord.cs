@@ -53,6 +53,30 @@ namespace FamilyTreeImport4
             {
                 remark = a;
             }
+            private int child;
+            public int Child
+            {
+                get
+                {
+                    return child;
+                }
+                set
+                {
+                    child = value;
+                }
+            }
+            private int marriage;
+            public int Marriage
+            {
+                get
+                {
+                    return marriage;
+                }
+                set
+                {
+                    marriage = value;
+                }
+            }
         }
     }
 }

@@ -162,6 +162,18 @@ namespace FamilyTreeImport4
                     divorced = value;
                 }
             }
+            private int note;
+            public int Note
+            {
+                get
+                {
+                    return note;
+                }
+                set
+                {
+                    note = value;
+                }
+            }
         }
     }
 }

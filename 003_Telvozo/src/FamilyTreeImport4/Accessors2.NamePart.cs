@@ -38,6 +38,11 @@ namespace FamilyTreeImport4
             {
                 fullName = a;
             }
+            private int lastPart;
+            public void SetLastPart(int a)
+            {
+                lastPart = a;
+            }
         }
     }
 }

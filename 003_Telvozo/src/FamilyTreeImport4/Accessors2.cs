@@ -55,29 +55,29 @@ namespace FamilyTreeImport4
 				// FileShare.ReadWrite lets the file open even while another program still has it
 				// open for writing.
 				fileStream = new FileStream((string)filePath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
-				fileLength = GetStreamLength(fileStream);
+				fileLength = ((Stream)fileStream).Length;
 
-				ResetCaches();
-				ResetIndexes();
+				LoadHeader();
+				BuildFlagTable();
 
 				// The second argument is the record size used by the matching reader (298, 110,
 				// 256, 39), so these capacities follow the same fixed sizes.
 				personRecords = new List<PersonRecord>(CountEntriesPerSize(2, 298));
-				families = new List<FamilyRecord>(GetEntryRatio(3, 110));
-				nameParts = new List<NamePart>(GetEntryRatio(4, 256));
-				eventRecords = new List<EventRecord>(GetEntryRatio(5, 39));
-				citationRecords = new List<CitationRecord>(GetEntryRatio(6, 127));
+				families = new List<FamilyRecord>(CountEntriesPerSize(3, 110));
+				nameParts = new List<NamePart>(CountEntriesPerSize(4, 256));
+				eventRecords = new List<EventRecord>(CountEntriesPerSize(5, 39));
+				citationRecords = new List<CitationRecord>(CountEntriesPerSize(6, 127));
 				media = new List<SourceRecord>(CountEntriesPerSize(7, 479));
-				contacts = new List<RepositoryRecord>(GetEntryRatio(8, 299));
+				contacts = new List<RepositoryRecord>(CountEntriesPerSize(8, 299));
 				documents = new List<DocumentRecord>(CountEntriesPerSize(12, 84));
-				addresses = new List<EventRecord2>(GetEntryRatio(15, 96));
+				addresses = new List<EventRecord2>(CountEntriesPerSize(15, 96));
 				abbreviations = new List<Abbreviation2>(CountEntriesPerSize(13, 60));
-				addressParts = new List<AddressRecord>(GetEntryRatio(17, 52));
-				files = new List<FileRecord>(GetEntryRatio(20, 64));
+				addressParts = new List<AddressRecord>(CountEntriesPerSize(17, 52));
+				files = new List<FileRecord>(CountEntriesPerSize(20, 64));
 				repositoryIds = new Dictionary<int, string>(CountEntriesPerSize(8, 299));
-				notesByCode = new Dictionary<int, string>(GetEntryRatio(2, 298));
+				notesByCode = new Dictionary<int, string>(CountEntriesPerSize(2, 298));
 				labelsByCode = new Dictionary<int, string>(CountEntriesPerSize(20, 64));
-				sourceIds = new Dictionary<int, string>(GetEntryRatio(7, 479));
+				sourceIds = new Dictionary<int, string>(CountEntriesPerSize(7, 479));
 
 				// read in blocks
 				byte[] hdr = new byte[8192];
@@ -92,48 +92,48 @@ namespace FamilyTreeImport4
 						// Values 1 and 18 share a handler, which also receives the key.
 						case 1:
 						case 18:
-							AssignLevel(hdr, i.Key);
+							ReadIndexEntries(hdr, i.Key);
 							break;
 						case 2:
 							ReadSources(hdr);
 							break;
 						case 3:
-							FlushBuffer(hdr);
+							ReadFamilies(hdr);
 							break;
 						case 4:
 							ReadPersons(hdr);
 							break;
 						case 5:
-							ResetNames(hdr);
+							ReadEvents(hdr);
 							break;
 						case 6:
 							ReadEntryRecords(hdr);
 							break;
 						case 7:
-							ResetFamilies(hdr);
+							ReadSectionRecords(hdr);
 							break;
 						case 8:
-							ResetEvents(hdr);
+							ReadContactRecords(hdr);
 							break;
 						case 12:
-							ResetSources(hdr);
+							ReadEventRecords(hdr);
 							break;
 						case 13:
-							ResetPlaces(hdr);
+							ReadAbbreviationRecords(hdr);
 							break;
 						case 15:
-							ResetCounts(hdr, i.Key);
+							ReadMediaRecords(hdr, i.Key);
 							break;
 						case 17:
 							ReadGroupRecords(hdr);
 							break;
 						case 20:
-							ResetMedia(hdr);
+							ReadFileRecords(hdr);
 							break;
 					}
 				}
 
-				ResetAll();
+				ImportHeader();
 			}
 			catch (Exception e)
 			{
@@ -149,24 +149,24 @@ namespace FamilyTreeImport4
 			{
 				// This block runs after both the normal path and the catch's return false, so
 				// every list, table and the stream are released either way.
-				ClearSourceTitles(sourceIds);
-				ClearSourceTitles(repositoryIds);
+				sourceIds.Clear();
+				repositoryIds.Clear();
 				notesByCode.Clear();
 				labelsByCode.Clear();
-				ClearCounts(countsByKey);
-				ClearPersons(personRecords);
-				ClearFamilies(families);
-				ClearNameParts(nameParts);
+				countsByKey.Clear();
+				personRecords.Clear();
+				families.Clear();
+				nameParts.Clear();
 				eventRecords.Clear();
-				ClearCitations(citationRecords);
-				ClearSources(media);
-				ClearRepositories(contacts);
-				ClearFacts(documents);
-				ClearEventTypes(abbreviations);
-				ClearPlaces(addresses);
-				ClearNotes(addressParts);
-				ClearMediaLinks(files);
-				ClearExtras(indexEntries);
+				citationRecords.Clear();
+				media.Clear();
+				contacts.Clear();
+				documents.Clear();
+				abbreviations.Clear();
+				addresses.Clear();
+				addressParts.Clear();
+				files.Clear();
+				indexEntries.Clear();
 				dataCollection = null;
 				filePath = null;
 				// After an import the root is replaced with a new empty DatabaseRoot instead of
@@ -203,7 +203,7 @@ namespace FamilyTreeImport4
 					return;
 
 				((Stream)fileStream).Seek(pos_table_pos, SeekOrigin.Begin);
-				ReadStream(fileStream, buf, 0, 8192);
+				((Stream)fileStream).Read(buf, 0, 8192);
 				var pos_table = buf;
 
 				for (int pos_i = 0; pos_i < pos_table.Length; ++pos_i)
@@ -228,50 +228,50 @@ namespace FamilyTreeImport4
 			for (int i = 0; i < ((Array)a).Length / 298; i++)
 			{
 				PersonRecord person = new PersonRecord();
-				SetPersonSex(person, ByteOrderReader.ReadUtf8String(a, 0, 1, i, 298));
-				SetPersonSurname(person, ByteOrderReader.ReadInt32(a, 1, i, 298));
+				person.Sex = ByteOrderReader.ReadUtf8String(a, 0, 1, i, 298);
+				person.Surname = ByteOrderReader.ReadInt32(a, 1, i, 298);
 				person.SetBirthYear(ByteOrderReader.ReadInt32(a, 5, i, 298));
 				person.SetBirthMonth(ByteOrderReader.ReadInt32(a, 9, i, 298));
-				SetPersonBirthPlaceId(person, ByteOrderReader.ReadInt32(a, 13, i, 298));
+				person.SetBirthDay(ByteOrderReader.ReadInt32(a, 13, i, 298));
 				person.SetDeathYear(ByteOrderReader.ReadInt32(a, 17, i, 298));
-				SetPersonBirthDate(person, ReadDateRecord(a, 22, i, 298));
-				SetPersonBirthMonth(person, ByteOrderReader.ReadInt32(a, 28, i, 298));
-				SetPersonBirthDay(person, ByteOrderReader.ReadInt32(a, 32, i, 298));
-				SetPersonBirthYear(person, ByteOrderReader.ReadInt32(a, 36, i, 298));
+				person.BirthDate = ReadDateRecord(a, 22, i, 298);
+				person.SetDeathMonth(ByteOrderReader.ReadInt32(a, 28, i, 298));
+				person.SetDeathDay(ByteOrderReader.ReadInt32(a, 32, i, 298));
+				person.SetMarriageYear(ByteOrderReader.ReadInt32(a, 36, i, 298));
 				person.SetMarriageMonth(ByteOrderReader.ReadInt32(a, 40, i, 298));
 				person.SetMarriageDay(ByteOrderReader.ReadInt32(a, 48, i, 298));
 				person.SetBaptismDate((DateValue)FormatDateParts(a, 60, i, 298));
-				SetPersonDeathMonth(person, ByteOrderReader.ReadInt32(a, 66, i, 298));
-				SetPersonDeathDay(person, ByteOrderReader.ReadInt32(a, 70, i, 298));
+				person.SetBurialYear(ByteOrderReader.ReadInt32(a, 66, i, 298));
+				person.SetBurialMonth(ByteOrderReader.ReadInt32(a, 70, i, 298));
 				person.SetBurialDay(ByteOrderReader.ReadInt32(a, 74, i, 298));
-				SetPersonDeathPlaceId(person, ByteOrderReader.ReadInt32(a, 78, i, 298));
-				SetPersonDeathYear(person, ByteOrderReader.ReadInt32(a, 86, i, 298));
-				SetPersonDeathDate(person, FormatDateParts(a, 98, i, 298));
-				SetPersonBurialYear(person, ByteOrderReader.ReadInt32(a, 104, i, 298));
-				SetPersonBurialMonth(person, ByteOrderReader.ReadInt32(a, 108, i, 298));
-				SetPersonBurialDay(person, ByteOrderReader.ReadInt32(a, 112, i, 298));
-				SetPersonBurialPlaceId(person, ByteOrderReader.ReadInt32(a, 116, i, 298));
-				SetPersonChristeningYear(person, ByteOrderReader.ReadInt32(a, 124, i, 298));
+				person.SetResidenceYear(ByteOrderReader.ReadInt32(a, 78, i, 298));
+				person.SetResidenceMonth(ByteOrderReader.ReadInt32(a, 86, i, 298));
+				person.DeathDate = (DateValue)FormatDateParts(a, 98, i, 298);
+				person.SetEmigrationYear(ByteOrderReader.ReadInt32(a, 104, i, 298));
+				person.SetEmigrationMonth(ByteOrderReader.ReadInt32(a, 108, i, 298));
+				person.SetImmigrationYear(ByteOrderReader.ReadInt32(a, 112, i, 298));
+				person.SetImmigrationMonth(ByteOrderReader.ReadInt32(a, 116, i, 298));
+				person.SetImmigrationDay(ByteOrderReader.ReadInt32(a, 124, i, 298));
 				person.SetMarriageDate((DateValue)FormatDateParts(a, 136, i, 298));
-				SetPersonOccupationId(person, ByteOrderReader.ReadInt32(a, 142, i, 298));
-				SetPersonResidenceId(person, ByteOrderReader.ReadInt32(a, 146, i, 298));
-				SetPersonReligionId(person, ByteOrderReader.ReadInt32(a, 150, i, 298));
-				SetPersonNationalityId(person, ByteOrderReader.ReadInt32(a, 154, i, 298));
-				SetPersonEducationId(person, ByteOrderReader.ReadInt32(a, 162, i, 298));
-				SetPersonEventDate(person, ReadDateRecord(a, 174, i, 298));
+				person.SetCensusYear(ByteOrderReader.ReadInt32(a, 142, i, 298));
+				person.SetCensusMonth(ByteOrderReader.ReadInt32(a, 146, i, 298));
+				person.SetCensusDay(ByteOrderReader.ReadInt32(a, 150, i, 298));
+				person.SetProbateYear(ByteOrderReader.ReadInt32(a, 154, i, 298));
+				person.SetProbateMonth(ByteOrderReader.ReadInt32(a, 162, i, 298));
+				person.SetProbateDate(ReadDateRecord(a, 174, i, 298));
 				person.SetProbateDay(ByteOrderReader.ReadInt32(a, 180, i, 298));
-				SetPersonAgeId(person, ByteOrderReader.ReadInt32(a, 184, i, 298));
+				person.SetRecordNumber(ByteOrderReader.ReadInt32(a, 184, i, 298));
 				person.SetEvents((DateValue)FormatDateParts(a, 196, i, 298));
-				SetPersonCauseId(person, ByteOrderReader.ReadInt32(a, 202, i, 298));
-				SetPersonTitleId(person, ByteOrderReader.ReadInt32(a, 206, i, 298));
-				SetPersonSourceId(person, ByteOrderReader.ReadInt32(a, 218, i, 298));
+				person.SetGeneration(ByteOrderReader.ReadInt32(a, 202, i, 298));
+				person.SetBirthYear2(ByteOrderReader.ReadInt32(a, 206, i, 298));
+				person.SetDeathYear2(ByteOrderReader.ReadInt32(a, 218, i, 298));
 				person.SetBurialYear2(ByteOrderReader.ReadInt32(a, 222, i, 298));
-				SetPersonNote(person, ByteOrderReader.ReadInt32(a, 226, i, 298));
-				SetPersonAlternateId(person, ByteOrderReader.ReadInt32(a, 234, i, 298));
-				SetPersonCreated(person, CreateDateTime(a, 254, i, 298));
-				SetPersonModified(person, CreateDateTime(a, 258, i, 298));
-				SetPersonUpdatedBy(person, ByteOrderReader.ReadUtf8String(a, 271, 10, i, 298));
-				SetPersonPrivate(person, ByteOrderReader.ReadAsciiString(a, 281, 12, i, 298));
+				person.Note = ByteOrderReader.ReadInt32(a, 226, i, 298);
+				person.SetSortKey(ByteOrderReader.ReadInt32(a, 234, i, 298));
+				person.SetCreatedAt(CreateDateTime(a, 254, i, 298));
+				person.SetUpdatedAt(CreateDateTime(a, 258, i, 298));
+				person.SetGivenName(ByteOrderReader.ReadUtf8String(a, 271, 10, i, 298));
+				person.SetSurname(ByteOrderReader.ReadAsciiString(a, 281, 12, i, 298));
 				personRecords.Add(person);
 			}
 		}
@@ -283,21 +283,21 @@ namespace FamilyTreeImport4
 			for (int i = 0; i < ((Array)a).Length / 110; i++)
 			{
 				FamilyRecord family = new FamilyRecord();
-				SetFamilyDivorced(family, ByteOrderReader.ReadAsciiString(a, 0, 1, i, 110));
-				SetFamilyHusband(family, ByteOrderReader.ReadInt32(a, 5, i, 110));
+				family.Divorced = ByteOrderReader.ReadAsciiString(a, 0, 1, i, 110);
+				family.Husband = ByteOrderReader.ReadInt32(a, 5, i, 110);
 				family.Wife = ByteOrderReader.ReadInt32(a, 9, i, 110);
 				family.SetOrder(ByteOrderReader.ReadInt32(a, 13, i, 110));
-				SetFamilyMarriageDate(family, ReadDateRecord(a, 17, i, 110));
-				SetFamilyWife(family, ByteOrderReader.ReadInt32(a, 23, i, 110));
+				family.MarriageDate = ReadDateRecord(a, 17, i, 110);
+				family.SetChildCount(ByteOrderReader.ReadInt32(a, 23, i, 110));
 				family.SetPartnerCount(ByteOrderReader.ReadInt32(a, 27, i, 110));
-				SetFamilyDivorceId(family, ByteOrderReader.ReadInt32(a, 31, i, 110));
-				SetFamilyStatus(family, ByteOrderReader.ReadInt32(a, 35, i, 110));
+				family.SetPageNumber(ByteOrderReader.ReadInt32(a, 31, i, 110));
+				family.SetStartDay(ByteOrderReader.ReadInt32(a, 35, i, 110));
 				family.SetEndDay(ByteOrderReader.ReadInt32(a, 43, i, 110));
-				SetFamilyCreated(family, ByteOrderReader.ReadInt32(a, 55, i, 110));
-				SetFamilyEndDate(family, FormatDateParts(a, 61, i, 110));
-				SetFamilyNoteId(family, ByteOrderReader.ReadInt32(a, 65, i, 110));
-				SetFamilyEvent(family, ByteOrderReader.ReadInt32(a, 85, i, 110));
-				SetFamilyNote(family, ByteOrderReader.ReadInt32(a, 89, i, 110));
+				family.SetEndMonth(ByteOrderReader.ReadInt32(a, 55, i, 110));
+				family.SetLocation((DateValue)FormatDateParts(a, 61, i, 110));
+				family.SetChangeCount(ByteOrderReader.ReadInt32(a, 65, i, 110));
+				family.Event = ByteOrderReader.ReadInt32(a, 85, i, 110);
+				family.Note = ByteOrderReader.ReadInt32(a, 89, i, 110);
 				family.Citation = ByteOrderReader.ReadInt32(a, 93, i, 110);
 				families.Add(family);
 			}
@@ -310,9 +310,9 @@ namespace FamilyTreeImport4
 			{
 				NamePart namePart = new NamePart();
 				namePart.SetNameOrder(ByteOrderReader.ReadInt32(a, 0, i, 256));
-				SetNamePartLast(namePart, ByteOrderReader.ReadInt32(a, 4, i, 256));
+				namePart.SetLastPart(ByteOrderReader.ReadInt32(a, 4, i, 256));
 				namePart.PersonId = ByteOrderReader.ReadInt32(a, 8, i, 256);
-				SetNamePartValue(namePart, ByteOrderReader.ReadUtf8String(a, 12, 244, i, 256));
+				namePart.SetFullName(ByteOrderReader.ReadUtf8String(a, 12, 244, i, 256));
 				nameParts.Add(namePart);
 			}
 		}
@@ -323,13 +323,13 @@ namespace FamilyTreeImport4
 			for (int i = 0; i < ((Array)a).Length / 39; i++)
 			{
 				EventRecord eventRecord = new EventRecord();
-				SetLinkMarriage(eventRecord, ByteOrderReader.ReadInt32(a, 1, i, 39));
-				SetLinkChild(eventRecord, ByteOrderReader.ReadInt32(a, 13, i, 39));
-				SetLinkDate(eventRecord, ReadDateRecord(a, 17, i, 39));
-				SetLinkOrder(eventRecord, ByteOrderReader.ReadInt32(a, 23, i, 39));
+				eventRecord.Child = ByteOrderReader.ReadInt32(a, 1, i, 39);
+				eventRecord.Marriage = ByteOrderReader.ReadInt32(a, 13, i, 39);
+				eventRecord.SetParent(ReadDateRecord(a, 17, i, 39));
+				eventRecord.SetRelationCode(ByteOrderReader.ReadInt32(a, 23, i, 39));
 				eventRecord.SetSortIndex(ByteOrderReader.ReadInt32(a, 27, i, 39));
 				// A link counts as active only when its child field is zero.
-				SetLinkActive(eventRecord, GetLinkChild(eventRecord) == 0);
+				eventRecord.SetIsPrimary(eventRecord.Child == 0);
 				eventRecords.Add(eventRecord);
 			}
 		}
