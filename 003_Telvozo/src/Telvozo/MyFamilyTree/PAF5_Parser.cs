@@ -31,7 +31,7 @@ namespace Telvozo.MyFamilyTree
 		static object filePath, dataCollection, encoding, stream, reader;
 		static long fileLength;
 		static object auxiliaryResource1, auxiliaryResource2;
-		static readonly ArrayPool<byte> bufferPool = ArrayPool<byte>.Create();
+		static readonly ArrayPool<byte> bufferPool = new ArrayPool<byte>();
 
 		static object tag;
 
@@ -45,7 +45,7 @@ namespace Telvozo.MyFamilyTree
 			int pageType;
 			try
 			{
-				if (!OneDriveFilesOnDemandHelper.aagm(fileName))
+				if (!OneDriveFilesOnDemandHelper.TryRemoveOneDriveFilesOnDemandAttribute(fileName))
 				{
 					return false;
 				}
@@ -208,24 +208,24 @@ namespace Telvozo.MyFamilyTree
 				record.mfx(lxi(page, 48, index, 221));
 				record.BirthDate = lxk(page, 64, index, 221);
 				record.BirthPlace = lxg(page, 76, index, 221);
-				record.mel(lxh(page, 84, index, 221));
-				record.men(lxk(page, 88, index, 221));
-				record.mep(lxg(page, 100, index, 221));
-				record.mer(lxh(page, 108, index, 221));
+				record.BirthPlaceId = lxh(page, 84, index, 221);
+				record.ChristeningDate = lxk(page, 88, index, 221);
+				record.ChristeningPlace = lxg(page, 100, index, 221);
+				record.ChristeningPlaceId = lxh(page, 108, index, 221);
 				record.DeathDate = lxk(page, 112, index, 221);
 				record.DeathPlace = lxg(page, 124, index, 221);
-				record.mex(lxh(page, 132, index, 221));
-				record.mez(lxk(page, 136, index, 221));
-				record.mfb(lxg(page, 148, index, 221));
-				record.mfd(lxh(page, 156, index, 221));
-				record.mff(lxk(page, 160, index, 221));
-				record.mfh(lxg(page, 172, index, 221));
-				record.mfj(lxh(page, 176, index, 221));
-				record.mfl(page[index * 221 + 180] == 1);
-				record.mfn(lxk(page, 181, index, 221));
-				record.mfp(lxg(page, 193, index, 221));
+				record.DeathPlaceId = lxh(page, 132, index, 221);
+				record.BurialDate = lxk(page, 136, index, 221);
+				record.BurialPlace = lxg(page, 148, index, 221);
+				record.BurialPlaceId = lxh(page, 156, index, 221);
+				record.BaptismDate = lxk(page, 160, index, 221);
+				record.BaptismPlace = lxg(page, 172, index, 221);
+				record.BaptismPlaceId = lxh(page, 176, index, 221);
+				record.IsPrivate = page[index * 221 + 180] == 1;
+				record.OtherDate = lxk(page, 181, index, 221);
+				record.OtherPlace = lxg(page, 193, index, 221);
 				record.mfr(lxh(page, 197, index, 221));
-				record.mef(lxj(page, 202, 1, index, 221));
+				record.Name = lxj(page, 202, 1, index, 221);
 				individuals.Add(record);
 			}
 		}

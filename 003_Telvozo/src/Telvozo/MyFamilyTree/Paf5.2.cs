@@ -6,7 +6,7 @@ namespace Telvozo.MyFamilyTree
     internal partial class Paf5
     {
         /// <summary>
-        /// Turns each source record into a Source. Repository ids must already be in lwa, so
+        /// Turns each source record into a Source. Repository ids must already be in stringLookup2, so
         /// LoadRepositories has to run before this method.
         /// </summary>
         private static void LoadSources()
@@ -20,8 +20,8 @@ namespace Telvozo.MyFamilyTree
 
             // The capacity is four times the record count. Keys are 1-based record positions, so
             // the first record is key 1.
-            for (lvz = new Dictionary<int, string>(lvs.Count * 4), i = 0,
-                 sourceRecordsListEnumerator = lvs.GetEnumerator();
+            for (stringLookup1 = new Dictionary<int, string>(sources.Count * 4), i = 0,
+                 sourceRecordsListEnumerator = sources.GetEnumerator();
                  sourceRecordsListEnumerator.MoveNext();)
             {
                 tempSourceRecord = sourceRecordsListEnumerator.Current;
@@ -31,23 +31,23 @@ namespace Telvozo.MyFamilyTree
                 // and empty ones get no entry.
                 i += 1;
 
-                if (tempSourceRecord.IsEmpty())
+                if (tempSourceRecord.IsPrivate)
                     continue;
 
-                lvz.Add(i, newSource.Id);
+                stringLookup1.Add(i, newSource.Id);
                 newSource.Author    = tempSourceRecord.Author;
                 newSource.Title     = tempSourceRecord.Title;
-                newSource.Publisher = tempSourceRecord.GetPublisher();
+                newSource.Publisher = tempSourceRecord.Publication;
 
                 // A source whose repository number was never mapped, because it was empty or out
                 // of range, gets no repository citation at all.
-                if (lwa.ContainsKey(tempSourceRecord.Repository))
+                if (stringLookup2.ContainsKey(tempSourceRecord.Repository))
                 {
                     newSourceRepositoryCitation            = new SourceRepositoryCitation();
-                    newSourceRepositoryCitation.Repository = lwa[tempSourceRecord.Repository];
+                    newSourceRepositoryCitation.Repository = stringLookup2[tempSourceRecord.Repository];
                     // A call number is attached only when it has a value, so an empty call number
                     // never leaves a blank entry.
-                    if (!IsEmptyValue(tempSourceRecord.CallNumber))
+                    if (!lzv(tempSourceRecord.CallNumber))
                     {
                         newCallNumber = new CallNumber();
                         {
@@ -61,15 +61,15 @@ namespace Telvozo.MyFamilyTree
                     newSource.Repositories.Add(newSourceRepositoryCitation);
                 }
 
-                AddMultimediaToObject(tempSourceRecord.Multimedia, newSource);
-                newSource.Notes.AddNote(PrepareNote(tempSourceRecord.GetNote()));
-                newSource.Text = PrepareNote(tempSourceRecord.GetText()).Text;
-                ((DataCollection)lwf).SourceCollection.Add(newSource);
+                lyd(tempSourceRecord.Multimedia, newSource);
+                newSource.Notes.AddNote(lye(tempSourceRecord.Note));
+                newSource.Text = lye(tempSourceRecord.Id).Text;
+                ((DataCollection)dataCollection).SourceCollection.Add(newSource);
             }
         }
 
         /// <summary>
-        /// Builds lwa, which maps each 1-based repository record position to the new Repository Id.
+        /// Builds stringLookup2, which maps each 1-based repository record position to the new Repository Id.
         /// LoadSources reads this map.
         /// </summary>
         private static void LoadRepositories()
@@ -78,9 +78,9 @@ namespace Telvozo.MyFamilyTree
             Repository                        newRepository;
             List<RepositoryRecord>.Enumerator repositoryRecordsListEnumerator;
             RepositoryRecord                  repositoryRecord;
-            lwa = new Dictionary<int, string>(lvt.Count * 4);
+            stringLookup2 = new Dictionary<int, string>(repositories.Count * 4);
             i = 0;
-            repositoryRecordsListEnumerator = lvt.GetEnumerator();
+            repositoryRecordsListEnumerator = repositories.GetEnumerator();
             while (repositoryRecordsListEnumerator.MoveNext())
             {
                 repositoryRecord = repositoryRecordsListEnumerator.Current;
@@ -89,26 +89,26 @@ namespace Telvozo.MyFamilyTree
                 // third record is key 3 even if the second was empty.
                 i += 1;
 
-                if (repositoryRecord.IsEmpty())
+                if (repositoryRecord.IsPrivate)
                     continue;
 
-                lwa.Add(i, newRepository.Id);
+                stringLookup2.Add(i, newRepository.Id);
                 newRepository.Title = repositoryRecord.Name;
                 {
                     var withBlock = newRepository.FullAddress;
-                    withBlock.Line1 = repositoryRecord.GetAddressLine1();
-                    withBlock.Line2 = repositoryRecord.GetAddressLine2();
-                    withBlock.Line3 = repositoryRecord.GetAddressLine3();
-                    withBlock.City  = repositoryRecord.GetCity();
+                    withBlock.Line1 = repositoryRecord.Address;
+                    withBlock.Line2 = repositoryRecord.City;
+                    withBlock.Line3 = repositoryRecord.State;
+                    withBlock.City  = repositoryRecord.PostalCode;
                     withBlock.Phone = repositoryRecord.Phone;
                 }
 
-                ((DataCollection)lwf).RepositoryCollection.Add(newRepository);
+                ((DataCollection)dataCollection).RepositoryCollection.Add(newRepository);
             }
         }
 
         /// <summary>
-        /// Loads media files found on disk and fills lwc, which maps each 1-based record position
+        /// Loads media files found on disk and fills stringLookup4, which maps each 1-based record position
         /// to the new file Id.
         /// </summary>
         private static void LoadMultimedia()
@@ -120,8 +120,8 @@ namespace Telvozo.MyFamilyTree
             bool                              hasPhotoFileExtension,
                                               hasAudioFileExtension,
                                               hasAttachmentFileExtension;
-            for (multimediaID = 0, lwc = new Dictionary<int, string>(lvx.Count * 4),
-                 multimediaRecordsListEnumerator = lvx.GetEnumerator();
+            for (multimediaID = 0, stringLookup4 = new Dictionary<int, string>(multimedia.Count * 4),
+                 multimediaRecordsListEnumerator = multimedia.GetEnumerator();
                  multimediaRecordsListEnumerator.MoveNext();)
             {
                 multimediaRecord = multimediaRecordsListEnumerator.Current;
@@ -132,7 +132,7 @@ namespace Telvozo.MyFamilyTree
                 // The name is checked before resolving and checked again after. A record whose
                 // file cannot be found on disk gets no map entry.
                 if (FileExtensions.FileExtensionFilter.IsNotExcludedExtension(multimediaRecord.FileName))
-                    if (IOHelper.TryResolveFilePath(multimediaRecord.FileName, lwe, out resolvedFilename))
+                    if (TryResolveFilePath(multimediaRecord.FileName, filePath, out resolvedFilename))
                     {
                         hasPhotoFileExtension      = PackagedFile.IsPhotoFile(resolvedFilename);
                         hasAudioFileExtension      = FileExtensions.FileExtensionFilter.IsSecondaryExtension(resolvedFilename);
@@ -144,13 +144,13 @@ namespace Telvozo.MyFamilyTree
                         try
                         {
                             if (hasPhotoFileExtension)
-                                newPackagedFile = new Photo(resolvedFilename, (DataCollection)lwf);
+                                newPackagedFile = new Photo(resolvedFilename, (DataCollection)dataCollection);
                             else if (hasAudioFileExtension)
-                                newPackagedFile = new AudioVideo(resolvedFilename, (DataCollection)lwf);
+                                newPackagedFile = new AudioVideo(resolvedFilename, (DataCollection)dataCollection);
                             else if (hasAttachmentFileExtension)
-                                newPackagedFile = new Attachment(resolvedFilename, (DataCollection)lwf);
+                                newPackagedFile = new Attachment(resolvedFilename, (DataCollection)dataCollection);
 
-                            ((DataCollection)lwf).PackagedFileCollection.Add(newPackagedFile);
+                            ((DataCollection)dataCollection).PackagedFileCollection.Add(newPackagedFile);
                         }
                         catch
                         {
@@ -158,32 +158,32 @@ namespace Telvozo.MyFamilyTree
                         }
 
                         // Only files that produced an object are captioned and mapped, so lookups
-                        // into lwc must allow for missing positions.
+                        // into stringLookup4 must allow for missing positions.
                         if (newPackagedFile != null)
                         {
                             newPackagedFile.Properties.Title = multimediaRecord.Caption;
                             newPackagedFile.Properties.Description = multimediaRecord.Description;
-                            lwc.Add(multimediaID, newPackagedFile.Id);
+                            stringLookup4.Add(multimediaID, newPackagedFile.Id);
                         }
                     }
             }
         }
 
         /// <summary>
-        /// Builds facts from the other-event records. It also fills lwd, which maps each new fact
+        /// Builds facts from the other-event records. It also fills stringMap, which maps each new fact
         /// Id to the event Type text joined to the owner Id. LoadIndividuals later matches on that
         /// string.
         /// </summary>
         private static void LoadFactTypes(ICollection<Fact> facts)
         {
-            lwd = new Dictionary<string, string>(lvu.Count * 4);
-            foreach (OtherEventRecord otherEventRecord in lvu)
+            stringMap = new Dictionary<string, string>(otherEvents.Count * 4);
+            foreach (OtherEventRecord otherEventRecord in otherEvents)
             {
-                // GetFactId is 1-based, so it is reduced by one to index lvv. A fact id of 1 reads
-                // lvv[0].
+                // GetFactId is 1-based, so it is reduced by one to index facts. A fact id of 1 reads
+                // facts[0].
                 var newFact = new Fact
                     {
-                        Tag = lvv[otherEventRecord.GetFactId() - 1].GetGedcomFactTag(),
+                        Tag = Paf5.facts[otherEventRecord.Individual - 1].Description,
                         IsPrimary = true
                     };
                 // LDS baptism events become LDSBaptismFact with temple, date and privacy taken
@@ -194,46 +194,47 @@ namespace Telvozo.MyFamilyTree
                         {
                             FactType = FactType.LDS,
                             IsPrimary = true,
-                            TempleCode = ConvertTempleCode(otherEventRecord.Place),
-                            FactDate = ProcessDateIntoFactDate(otherEventRecord.Date),
+                            TempleCode = GetLDSTemple(otherEventRecord.Place),
+                            FactDate = lya(otherEventRecord.Date),
                             Privacy =
                             {
                                 IsPrivate =
-                                    otherEventRecord.GetPrivacyFlag() == "P"
+                                    otherEventRecord.Note == "P"
                             }
                         };
                     // The raw place text is copied into the place description only when it
                     // converted to a known temple code.
-                    if (newLDSBaptismFact.TempleCode != LDSTempleCode.Undefined)
+                    if (newLDSBaptismFact.TempleCode != LDSTempleCode.BLANK)
                         newLDSBaptismFact.PlaceDetails.Description = otherEventRecord.Place;
-                    newLDSBaptismFact.Citations.Citations.Add(ProcessCitations(otherEventRecord.Citation));
+                    newLDSBaptismFact.Citations.AddRange(lyc(otherEventRecord.Citation));
                     newLDSBaptismFact.Details = otherEventRecord.Description;
                     // Events with no date, no place and no citation are built but then dropped.
-                    // They are neither stored in lwd nor returned.
-                    if (HasFactAValue(otherEventRecord.Date, otherEventRecord.Place,
+                    // They are neither stored in stringMap nor returned.
+                    if (lyf(otherEventRecord.Date, otherEventRecord.Place,
                                       otherEventRecord.Citation))
                     {
                         // The value is a plain string join, so a Type of "X" and an Id of 12 give
                         // "X12". Lookups must build the key the same way.
-                        lwd.Add(newLDSBaptismFact.Id,
+                        stringMap.Add(newLDSBaptismFact.Id,
                                 otherEventRecord.Type + otherEventRecord.Id);
                         facts.Add(newLDSBaptismFact);
                     }
                 }
                 else
                 {
-                    switch (otherEventRecord.Type)
+                    // The type texts are hidden strings, so they are compared in turn rather than
+                    // switched on.
+                    if (otherEventRecord.Type == OtherEventRecord.INDIVIDUALFACT)
                     {
-                    case OtherEventRecord.INDIVIDUALFACT:
                         // An individual event counts as a standard individual fact only when its
-                        // tag is in lwn. Otherwise it is treated as custom.
-                        newFact.FactType = ((IEnumerable<string>) lwn).Contains(newFact.Tag)
+                        // tag is in tag. Otherwise it is treated as custom.
+                        newFact.FactType = ((IEnumerable<string>) tag).Contains(newFact.Tag)
                             ? FactType.Individual
                             : FactType.Custom;
-                        break;
-                    case OtherEventRecord.HUSBANDWIFEFACT:
+                    }
+                    else if (otherEventRecord.Type == OtherEventRecord.HUSBANDWIFEFACT)
+                    {
                         newFact.FactType = FactType.Family;
-                        break;
                     }
 
                     // When the lookup gave no GEDCOM tag, the fact-type title is kept as the
@@ -241,19 +242,19 @@ namespace Telvozo.MyFamilyTree
                     if (string.IsNullOrWhiteSpace(newFact.Tag))
                     {
                         newFact.CustomFactTag =
-                            lvv[otherEventRecord.GetFactId() - 1].Title;
-                        newFact.Tag = FactLookup.CUSTOM_FACT_TAG;
+                            Paf5.facts[otherEventRecord.Individual - 1].Title;
+                        newFact.Tag = lzh(29286);
                     }
 
-                    newFact.FactDate = ProcessDateIntoFactDate(otherEventRecord.Date);
+                    newFact.FactDate = lya(otherEventRecord.Date);
                     newFact.PlaceDetails.Description = otherEventRecord.Place;
-                    newFact.Privacy.IsPrivate = otherEventRecord.GetPrivacyFlag() == "P";
-                    newFact.Citations.Citations.Add(ProcessCitations(otherEventRecord.Citation));
+                    newFact.Privacy.IsPrivate = otherEventRecord.Note == "P";
+                    newFact.Citations.AddRange(lyc(otherEventRecord.Citation));
                     newFact.Details = otherEventRecord.Description;
-                    if (HasFactAValue(otherEventRecord.Date, otherEventRecord.Place,
+                    if (lyf(otherEventRecord.Date, otherEventRecord.Place,
                                       otherEventRecord.Citation))
                     {
-                        lwd.Add(newFact.Id, otherEventRecord.Type + otherEventRecord.Id);
+                        stringMap.Add(newFact.Id, otherEventRecord.Type + otherEventRecord.Id);
                         facts.Add(newFact);
                     }
                 }
@@ -262,22 +263,22 @@ namespace Telvozo.MyFamilyTree
 
         /// <summary>
         /// Builds a Person for each individual record and attaches the event facts from
-        /// LoadFactTypes. It then picks the home person. LoadFactTypes must run first so that lwd
+        /// LoadFactTypes. It then picks the home person. LoadFactTypes must run first so that stringMap
         /// is filled.
         /// </summary>
         private static void LoadIndividuals(List<Fact> facts)
         {
             int individualID = 0;
 
-            lwb = new Dictionary<int, string>(lvm.Count * 4);
-            foreach (IndividualRecord individualRecord in lvm)
+            stringLookup3 = new Dictionary<int, string>(individuals.Count * 4);
+            foreach (IndividualRecord individualRecord in individuals)
             {
                 var newPerson = new Person();
                 // The id is bumped before any skip below, so it always equals the record's 1-based
-                // position. It keys both lvp lookups and lwb.
+                // position. It keys both names lookups and stringLookup3.
                 individualID += 1;
 
-                var gender = individualRecord.GetGender();
+                var gender = individualRecord.Name;
                 if (gender == OtherEventRecord.HUSBANDWIFEFACT)
                     newPerson.Biology.Gender = Gender.Male;
                 else if (gender == "")
@@ -296,8 +297,8 @@ namespace Telvozo.MyFamilyTree
                 newPerson.RecordIdentifier = individualID.ToString();
                 // A valid stored unique id replaces the Id generated for the new person. This
                 // keeps the same person's Id stable across imports.
-                if (GuidEncoder.IsBase64GuidString(individualRecord.GetUniqueId()))
-                    newPerson.Id = GuidEncoder.GetBase64StringFromNormalizedGuidString(individualRecord.GetUniqueId());
+                if (GuidEncoder.IsBase64GuidString(individualRecord.mfw()))
+                    newPerson.Id = GuidEncoder.GetBase64StringFromNormalizedGuidString(individualRecord.mfw());
 
                 // IsLoaded stays false while the name fields are filled and is set true once they
                 // are all in place.
@@ -340,7 +341,7 @@ namespace Telvozo.MyFamilyTree
                     newPerson.Names.Names.Add(newName);
                 }
 
-                newPerson.LastSaved = individualRecord.GetLastChanged();
+                newPerson.LastSaved = individualRecord.mgg();
 
                 var attributeDetails = getNameRecordKeyValueLine(individualID, 8);
                 if (!string.IsNullOrWhiteSpace(attributeDetails))
@@ -350,68 +351,68 @@ namespace Telvozo.MyFamilyTree
                     newPerson.Facts.Add(attributeFact);
                 }
 
-                newPerson.Birth.FactDate = ProcessDateIntoFactDate(individualRecord.BirthDate);
+                newPerson.Birth.FactDate = lya(individualRecord.BirthDate);
                 newPerson.Birth.PlaceDetails.Description = individualRecord.BirthPlace;
-                newPerson.Birth.Citations.Citations.Add(ProcessCitations(individualRecord.GetBirthCitation()));
-                newPerson.Death.FactDate = ProcessDateIntoFactDate(individualRecord.DeathDate);
+                newPerson.Birth.Citations.AddRange(lyc(individualRecord.BirthPlaceId));
+                newPerson.Death.FactDate = lya(individualRecord.DeathDate);
                 newPerson.Death.PlaceDetails.Description = individualRecord.DeathPlace;
-                newPerson.Death.Citations.Citations.Add(ProcessCitations(individualRecord.GetDeathCitation()));
+                newPerson.Death.Citations.AddRange(lyc(individualRecord.DeathPlaceId));
                 newPerson.Death.Cause = getNameRecordKeyValueLine(individualID, 9);
 
                 // A death or a burial with any date, place or citation marks the person as not
                 // living. Otherwise IsLiving is left untouched.
-                if (HasFactAValue(individualRecord.DeathDate, individualRecord.DeathPlace, individualRecord.GetDeathCitation()) ||
-                    HasFactAValue(individualRecord.GetBurialDate(), individualRecord.GetBurialPlace(), individualRecord.GetBurialCitation()))
+                if (lyf(individualRecord.DeathDate, individualRecord.DeathPlace, individualRecord.DeathPlaceId) ||
+                    lyf(individualRecord.BurialDate, individualRecord.BurialPlace, individualRecord.BurialPlaceId))
                     newPerson.IsLiving = false;
 
-                if (HasFactAValue(individualRecord.GetChristeningDate(), individualRecord.GetChristeningPlace(), individualRecord.GetChristeningCitation()))
+                if (lyf(individualRecord.ChristeningDate, individualRecord.ChristeningPlace, individualRecord.ChristeningPlaceId))
                 {
                     var christeningFact = new Fact { FactType = FactType.Individual, Tag = "", IsPrimary = true };
-                    christeningFact.FactDate = ProcessDateIntoFactDate(individualRecord.GetChristeningDate());
-                    christeningFact.PlaceDetails.Description = individualRecord.GetChristeningPlace();
-                    christeningFact.Citations.Citations.Add(ProcessCitations(individualRecord.GetChristeningCitation()));
+                    christeningFact.FactDate = lya(individualRecord.ChristeningDate);
+                    christeningFact.PlaceDetails.Description = individualRecord.ChristeningPlace;
+                    christeningFact.Citations.AddRange(lyc(individualRecord.ChristeningPlaceId));
                     newPerson.Facts.Add(christeningFact);
                 }
 
-                if (HasFactAValue(individualRecord.GetBurialDate(), individualRecord.GetBurialPlace(), individualRecord.GetBurialCitation()))
+                if (lyf(individualRecord.BurialDate, individualRecord.BurialPlace, individualRecord.BurialPlaceId))
                 {
                     var burialFact = new Fact { FactType = FactType.Individual, Tag = "", IsPrimary = true };
-                    burialFact.FactDate = ProcessDateIntoFactDate(individualRecord.GetBurialDate());
-                    burialFact.PlaceDetails.Description = individualRecord.GetBurialPlace();
-                    burialFact.Citations.Citations.Add(ProcessCitations(individualRecord.GetBurialCitation()));
+                    burialFact.FactDate = lya(individualRecord.BurialDate);
+                    burialFact.PlaceDetails.Description = individualRecord.BurialPlace;
+                    burialFact.Citations.AddRange(lyc(individualRecord.BurialPlaceId));
                     newPerson.Facts.Add(burialFact);
                 }
 
-                if (HasFactAValue(individualRecord.GetEndowmentDate(), individualRecord.GetEndowmentTemple(), individualRecord.GetEndowmentCitation()))
+                if (lyf(individualRecord.OtherDate, individualRecord.OtherPlace, individualRecord.mfq()))
                 {
                     var endowmentFact = new LDSEndowmentFact { FactType = FactType.LDS, Tag = "", IsPrimary = true };
-                    endowmentFact.FactDate = ProcessDateIntoFactDate(individualRecord.GetEndowmentDate());
-                    endowmentFact.TempleCode = ConvertTempleCode(individualRecord.GetEndowmentTemple());
-                    endowmentFact.EndowmentDateStatus = (LDSEndowmentDateStatus) ParseEnumValue(individualRecord.GetEndowmentDate().GetStatus(), LDSEndowmentDateStatus.Blank);
-                    endowmentFact.Citations.Citations.Add(ProcessCitations(individualRecord.GetEndowmentCitation()));
+                    endowmentFact.FactDate = lya(individualRecord.OtherDate);
+                    endowmentFact.TempleCode = GetLDSTemple(individualRecord.OtherPlace);
+                    endowmentFact.EndowmentDateStatus = (LDSEndowmentDateStatus) ParseDateStatus(individualRecord.OtherDate.Qualifier, LDSEndowmentDateStatus.Blank);
+                    endowmentFact.Citations.AddRange(lyc(individualRecord.mfq()));
                     newPerson.LDSFacts.Add(endowmentFact);
                 }
 
-                if (HasFactAValue(individualRecord.GetBaptismDate(), individualRecord.GetBaptismTemple(), individualRecord.GetBaptismCitation()))
+                if (lyf(individualRecord.BaptismDate, individualRecord.BaptismPlace, individualRecord.BaptismPlaceId))
                 {
                     var baptismFact = new LDSBaptismFact { FactType = FactType.LDS, Tag = "", IsPrimary = true };
-                    baptismFact.FactDate = ProcessDateIntoFactDate(individualRecord.GetBaptismDate());
-                    baptismFact.TempleCode = ConvertTempleCode(individualRecord.GetBaptismTemple());
+                    baptismFact.FactDate = lya(individualRecord.BaptismDate);
+                    baptismFact.TempleCode = GetLDSTemple(individualRecord.BaptismPlace);
                     // The raw temple text goes into the place description only when
                     // HasBaptismTemple is false. In that case the status is forced to Completed
                     // instead of being parsed from the date.
-                    baptismFact.PlaceDetails.Description = !individualRecord.HasBaptismTemple() ? individualRecord.GetBaptismTemple() : string.Empty;
-                    baptismFact.BaptismDateStatus = individualRecord.HasBaptismTemple()
-                        ? (LDSBaptismDateStatus) ParseEnumValue(individualRecord.GetBaptismDate().GetStatus(), LDSBaptismDateStatus.Blank)
+                    baptismFact.PlaceDetails.Description = !individualRecord.IsPrivate ? individualRecord.BaptismPlace : string.Empty;
+                    baptismFact.BaptismDateStatus = individualRecord.IsPrivate
+                        ? (LDSBaptismDateStatus) ParseDateStatus(individualRecord.BaptismDate.Qualifier, LDSBaptismDateStatus.Blank)
                         : LDSBaptismDateStatus.Completed;
-                    baptismFact.Citations.Citations.Add(ProcessCitations(individualRecord.GetBaptismCitation()));
+                    baptismFact.Citations.AddRange(lyc(individualRecord.BaptismPlaceId));
                     newPerson.LDSFacts.Add(baptismFact);
                 }
 
                 // Finds this person's events by rebuilding the Type + Id key used in
                 // LoadFactTypes. The type is INDIVIDUALFACT and the owner is the positional
                 // individualID.
-                var factIds = lwd.Where(pair => pair.Value == OtherEventRecord.INDIVIDUALFACT + individualID)
+                var factIds = stringMap.Where(pair => pair.Value == OtherEventRecord.INDIVIDUALFACT + individualID)
                                  .Select(pair => pair.Key)
                                  .ToList();
                 // The matched facts are split by type: LDS facts go to LDSFacts and all others go
@@ -420,20 +421,20 @@ namespace Telvozo.MyFamilyTree
                 newPerson.LDSFacts.AddRange(factIds.SelectMany(factId => facts.Where(fact => fact.Id == factId && fact.FactType == FactType.LDS)));
 
                 newPerson.Story = new Story();
-                newPerson.Story.ImportText = PrepareNote(individualRecord.Note).Text;
-                AddMultimediaToObject(individualRecord.Multimedia, newPerson);
-                newPerson.ContactAddress = ProcessAddress(individualRecord.GetAddress());
-                newPerson.Citations.Citations.Add(ProcessCitations(individualRecord.Citation));
+                newPerson.Story.ImportText = lye(individualRecord.Note).Text;
+                lyd(individualRecord.Multimedia, newPerson);
+                newPerson.ContactAddress = ConvertAddress(individualRecord.mgc());
+                newPerson.Citations.AddRange(lyc(individualRecord.Citation));
                 // The person is mapped only after every skip, so people dropped by the gender
-                // check are never in lwb.
-                lwb.Add(individualID, newPerson.Id);
-                ((DataCollection)lwf).PeopleCollection.Add(newPerson);
+                // check are never in stringLookup3.
+                stringLookup3.Add(individualID, newPerson.Id);
+                ((DataCollection)dataCollection).PeopleCollection.Add(newPerson);
             }
 
-            ((DataCollection)lwf).FamilyProperties.HomePersonId = lwb.ContainsKey(((HeaderRecord)lvl).GetBasePersonRecordId())
-                                                              ? lwb[((HeaderRecord)lvl).GetBasePersonRecordId()]
-                                                              : lwb.FirstOrDefault().Value;
-            ((DataCollection)lwf).FamilyProperties.CurrentPersonId = ((DataCollection)lwf).FamilyProperties.HomePersonId;
+            ((DataCollection)dataCollection).FamilyProperties.HomePersonId = stringLookup3.ContainsKey(((HeaderRecord)header).Version)
+                                                              ? stringLookup3[((HeaderRecord)header).Version]
+                                                              : stringLookup3.FirstOrDefault().Value;
+            ((DataCollection)dataCollection).FamilyProperties.CurrentPersonId = ((DataCollection)dataCollection).FamilyProperties.HomePersonId;
         }
 
         /// <summary>
@@ -442,7 +443,7 @@ namespace Telvozo.MyFamilyTree
         /// </summary>
         private static string getNameRecordKeyValueLine(int individualId, int nameRecordId)
         {
-            lvp.TryGetValue(System.Tuple.Create(individualId, nameRecordId), out var nameRecord);
+            names.TryGetValue(System.Tuple.Create(individualId, nameRecordId), out var nameRecord);
             return nameRecord?.Name;
         }
     }

@@ -17,7 +17,7 @@ namespace Telvozo.MyFamilyTree
 			mj familyState = new mj();
 			familyState.facts = sharedFacts;
 			familyState.i = 0;
-			foreach (MarriageRecord marriage in lvn)
+			foreach (MarriageRecord marriage in marriages)
 			{
 				// A couple with neither spouse set is skipped before familyState.i is incremented,
 				// so the counter advances only for records that are processed.
@@ -28,10 +28,10 @@ namespace Telvozo.MyFamilyTree
 
 				familyState.i++;
 
-				// A zero id or an id missing from lwb leaves the spouse null; a blank partner is
+				// A zero id or an id missing from stringLookup3 leaves the spouse null; a blank partner is
 				// created for it further down.
-				Person husband = marriage.Husband == 0 || !lwb.ContainsKey(marriage.Husband) ? null : ((DataCollection)lwf).PeopleCollection.Find(lwb[marriage.Husband], null);
-				Person wife = marriage.Wife == 0 || !lwb.ContainsKey(marriage.Wife) ? null : ((DataCollection)lwf).PeopleCollection.Find(lwb[marriage.Wife], null);
+				Person husband = marriage.Husband == 0 || !stringLookup3.ContainsKey(marriage.Husband) ? null : ((DataCollection)dataCollection).PeopleCollection.Find(stringLookup3[marriage.Husband], null);
+				Person wife = marriage.Wife == 0 || !stringLookup3.ContainsKey(marriage.Wife) ? null : ((DataCollection)dataCollection).PeopleCollection.Find(stringLookup3[marriage.Wife], null);
 
 				List<Fact> facts = new List<Fact>();
 				List<LDSFact> ldsFacts = new List<LDSFact>();
@@ -46,7 +46,7 @@ namespace Telvozo.MyFamilyTree
 						FactDate = lya(marriage.mhk()),
 					};
 					marriageFact.PlaceDetails.Description = marriage.mhm();
-					marriageFact.Citations.Citations.afoq(lyc(marriage.mho()));
+					marriageFact.Citations.AddRange(lyc(marriage.mho()));
 
 					facts.Add(marriageFact);
 				}
@@ -59,14 +59,14 @@ namespace Telvozo.MyFamilyTree
 						Tag = btFy13pd5uf4WC4h18.kgbOBx7BanbFa22Hp9.appo(22404),
 						FactDate = lya(marriage.mhs()),
 						TempleCode = GetLDSTemple(marriage.mhq()),
-						SpouseSealingDateStatus = (LDSSpouseSealingDateStatus)ParseDateStatus(marriage.mhs().mbi(), LDSSpouseSealingDateStatus.Blank),
+						SpouseSealingDateStatus = (LDSSpouseSealingDateStatus)ParseDateStatus(marriage.mhs().Qualifier, LDSSpouseSealingDateStatus.Blank),
 					};
-					sealingFact.Citations.Citations.afoq(lyc(marriage.mhu()));
+					sealingFact.Citations.AddRange(lyc(marriage.mhu()));
 
 					ldsFacts.Add(sealingFact);
 				}
 
-				List<string> sourceKeys = lwd.Where(familyState.mvb).Select(mf.msi.mtp).ToList();
+				List<string> sourceKeys = stringMap.Where(familyState.mvb).Select(mf.msi.mtp).ToList();
 				facts.AddRange(sourceKeys.SelectMany(familyState.mvc));
 
 				var citations = lyc(marriage.Citation);
@@ -78,14 +78,14 @@ namespace Telvozo.MyFamilyTree
 				{
 					husband = new Person(string.Empty, string.Empty);
 					husband.Biology.Gender = Gender.Male;
-					((DataCollection)lwf).PeopleCollection.Add(husband);
+					((DataCollection)dataCollection).PeopleCollection.Add(husband);
 				}
 
 				if (wife == null)
 				{
 					wife = new Person(string.Empty, string.Empty);
 					wife.Biology.Gender = Gender.Female;
-					((DataCollection)lwf).PeopleCollection.Add(wife);
+					((DataCollection)dataCollection).PeopleCollection.Add(wife);
 				}
 
 				SpouseModifier modifier = SpouseModifier.Current;
@@ -93,7 +93,7 @@ namespace Telvozo.MyFamilyTree
 				// 12, gives Unmarried even if divorce or annulment facts would otherwise match.
 				// Engaged applies only when every fact satisfies mts. In all other cases the
 				// modifier stays Current.
-				if (!facts.Any() || marriage.mhk().mbi() == 12)
+				if (!facts.Any() || marriage.mhk().Qualifier == 12)
 				{
 					modifier = SpouseModifier.Unmarried;
 				}
@@ -122,7 +122,7 @@ namespace Telvozo.MyFamilyTree
 				AddMarriage(husband, wife, facts, ldsFacts, notes, citationArray, modifier, btFy13pd5uf4WC4h18.kgbOBx7BanbFa22Hp9.appo(46868));
 				AddMarriage(wife, husband, facts, ldsFacts, notes, citationArray, modifier, btFy13pd5uf4WC4h18.kgbOBx7BanbFa22Hp9.appo(46880));
 
-				foreach (var child in lvq.Where(familyState.mva).ToList())
+				foreach (var child in childLinks.Where(familyState.mva).ToList())
 				{
 					// Children with a non-positive id, or with the excluded status, get no parent
 					// links and no sealing fact.
@@ -131,7 +131,7 @@ namespace Telvozo.MyFamilyTree
 						continue;
 					}
 
-					var record = ((DataCollection)lwf).PeopleCollection.Find(lwb[child.Child], null);
+					var record = ((DataCollection)dataCollection).PeopleCollection.Find(stringLookup3[child.Child], null);
 					if (record == null)
 					{
 						continue;
@@ -165,9 +165,9 @@ namespace Telvozo.MyFamilyTree
 							IsPrimary = true,
 							FactDate = lya(child.mjz()),
 							TempleCode = GetLDSTemple(child.mkb()),
-							ChildSealingDateStatus = (LDSChildSealingDateStatus)ParseDateStatus(child.mjz().mbi(), LDSChildSealingDateStatus.Blank),
+							ChildSealingDateStatus = (LDSChildSealingDateStatus)ParseDateStatus(child.mjz().Qualifier, LDSChildSealingDateStatus.Blank),
 						};
-						sealingFact.Citations.Citations.afoq(lyc(child.mkd()));
+						sealingFact.Citations.AddRange(lyc(child.mkd()));
 
 						record.LDSFacts.Add(sealingFact);
 					}
@@ -207,10 +207,10 @@ namespace Telvozo.MyFamilyTree
 
 			var relationship = new SpouseRelationship((Person)person2, modifier);
 			((Person)person1).Relationships.Add(relationship);
-			relationship.Citations.Citations.afoq(citations);
-			relationship.Notes.iye((Note)notes);
-			relationship.LDSFacts.afoq(ldsFacts);
-			relationship.Facts.afoq(facts_ary);
+			relationship.Citations.AddRange(citations);
+			relationship.Notes.AddNote((Note)notes);
+			relationship.LDSFacts.AddRange(ldsFacts);
+			relationship.Facts.AddRange(facts_ary);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -338,24 +338,24 @@ namespace Telvozo.MyFamilyTree
 		private static Address ConvertAddress(int contactId)
 		{
 			Address address = new Address();
-			// contactId is 1-based into lvw, so an id of 1 reads lvw[0]. Zero or a negative id
+			// contactId is 1-based into contacts, so an id of 1 reads contacts[0]. Zero or a negative id
 			// returns an empty Address.
 			if (contactId < 1)
 			{
 				return address;
 			}
 
-			ContactRecord contact = lvw[contactId - 1];
+			ContactRecord contact = contacts[contactId - 1];
 			address.ContactName = contact.ContactName;
-			address.Line1 = contact.mqf();
-			address.Line2 = contact.mqh();
+			address.Line1 = contact.Address;
+			address.Line2 = contact.AddressLine2;
 			address.City = contact.City;
 			address.State = contact.State;
 			address.Country = contact.Country;
 			address.PostalCode = contact.PostalCode;
 			address.Email = contact.Email;
 			address.Phone = contact.Phone;
-			address.WWW = contact.mqv();
+			address.WWW = contact.ContactFor;
 
 			// Line2 is split only when one of the two mab checks holds. Otherwise the address is
 			// returned as copied.
@@ -364,7 +364,7 @@ namespace Telvozo.MyFamilyTree
 				return address;
 			}
 
-			string[] strArray = (string[])mac(address.Line2, lwo, StringSplitOptions.RemoveEmptyEntries);
+			string[] strArray = (string[])mac(address.Line2, lineSeparators, StringSplitOptions.RemoveEmptyEntries);
 			// Line2 and Line3 are overwritten from the split only while Line3 is still empty.
 			if (lzv(address.Line3))
 			{

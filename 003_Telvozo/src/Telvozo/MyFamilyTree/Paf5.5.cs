@@ -11,84 +11,84 @@ namespace Telvozo.MyFamilyTree
         {
             public int mfq()
             {
-                return mdv;
+                return otherPlaceId;
             }
             public void mfr(int value)
             {
-                mdv = value;
+                otherPlaceId = value;
             }
             public int mfs()
             {
-                return mdw;
+                return parentFamilyId;
             }
             public void mft(int value)
             {
-                mdw = value;
+                parentFamilyId = value;
             }
             public int mfu()
             {
-                return mdx;
+                return spouseFamilyId;
             }
             public void mfv(int value)
             {
-                mdx = value;
+                spouseFamilyId = value;
             }
             public string mfw()
             {
-                return mdy;
+                return notes;
             }
             public void mfx(string value)
             {
-                mdy = value;
+                notes = value;
             }
             public int Note
             {
                 get
                 {
-                    return mdz;
+                    return sex;
                 }
                 set
                 {
-                    mdz = value;
+                    sex = value;
                 }
             }
             public int Citation
             {
                 get
                 {
-                    return mea;
+                    return recordNumber;
                 }
                 set
                 {
-                    mea = value;
+                    recordNumber = value;
                 }
             }
             public int mgc()
             {
-                return meb;
+                return multimediaId;
             }
             public void mgd(int value)
             {
-                meb = value;
+                multimediaId = value;
             }
             public int Multimedia
             {
                 get
                 {
-                    return mec;
+                    return sourceId;
                 }
                 set
                 {
-                    mec = value;
+                    sourceId = value;
                 }
             }
             public DateTime mgg()
             {
-                return med;
+                return lastChanged;
             }
             public void mgh(DateTime value)
             {
-                med = value;
+                lastChanged = value;
             }
             public IndividualRecord()
             {
@@ -97,16 +97,16 @@ namespace Telvozo.MyFamilyTree
                 mgk();
                 // Every date slot starts as an empty DateRecord rather than null, so readers can
                 // inspect a person's event dates without null checks even when the file held none.
-                mdd = new DateRecord();
-                mdg = new DateRecord();
-                mdj = new DateRecord();
-                mdm = new DateRecord();
-                mdp = new DateRecord();
-                mdt = new DateRecord();
+                BirthDate = new DateRecord();
+                ChristeningDate = new DateRecord();
+                DeathDate = new DateRecord();
+                BurialDate = new DateRecord();
+                BaptismDate = new DateRecord();
+                OtherDate = new DateRecord();
                 // Defaults to the Unix epoch rather than DateTime.MinValue, so a record whose
                 // timestamp was never read from the file carries a fixed, recognisable
                 // placeholder.
-                med = new DateTime(1970, 1, 1);
+                lastChanged = new DateTime(1970, 1, 1);
                 // Called last, after all defaults are set, so the object it receives is already
                 // fully initialised.
                 mgl(this);

@@ -201,7 +201,7 @@ namespace Telvozo.MyFamilyTree
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             internal static void EnsureRuntime()
             {
-                RuntimeSupport.Loader.Start();
+                cJxwT5Abi5ieaPFhYb.VGBw0HDkD6ecRxNgrT.apsb();
             }
         }
         
@@ -376,7 +376,7 @@ namespace Telvozo.MyFamilyTree
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             internal static void EnsureRuntime()
             {
-                RuntimeSupport.Loader.Start();
+                cJxwT5Abi5ieaPFhYb.VGBw0HDkD6ecRxNgrT.apsb();
             }
         }
         
@@ -513,12 +513,20 @@ namespace Telvozo.MyFamilyTree
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             internal static void EnsureRuntime()
             {
-                RuntimeSupport.Loader.Start();
+                cJxwT5Abi5ieaPFhYb.VGBw0HDkD6ecRxNgrT.apsb();
             }
         }
         
         private partial class OtherEventRecord
         {
+            /// <summary>
+            /// The type texts of an individual and of a couple event, and the tag of the LDS
+            /// baptism.
+            /// </summary>
+            internal static readonly string INDIVIDUALFACT = lzh(44202);
+            internal static readonly string HUSBANDWIFEFACT = lzh(25446);
+            internal static readonly string LDS_BAPTISM_GEDCOM_TAG = lzh(59172);
+
             
             private int id;
             
@@ -680,7 +688,7 @@ namespace Telvozo.MyFamilyTree
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             internal static void EnsureRuntime()
             {
-                RuntimeSupport.Loader.Start();
+                cJxwT5Abi5ieaPFhYb.VGBw0HDkD6ecRxNgrT.apsb();
             }
         }
         
@@ -803,7 +811,7 @@ namespace Telvozo.MyFamilyTree
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             internal static void EnsureRuntime()
             {
-                RuntimeSupport.Loader.Start();
+                cJxwT5Abi5ieaPFhYb.VGBw0HDkD6ecRxNgrT.apsb();
             }
         }
         

@@ -10,14 +10,15 @@ namespace Telvozo.MyFamilyTree
             /// Each property passes its value straight to its backing field without trimming or
             /// validation, so null or empty strings are kept as given.
             /// </summary>
-            public string City { get { return mpv; } set { mpv = value; } }
-            public string State { get { return mpw; } set { mpw = value; } }
-            public string PostalCode { get { return mpx; } set { mpx = value; } }
-            public string Country { get { return mpy; } set { mpy = value; } }
-            public string Phone { get { return mpz; } set { mpz = value; } }
-            public string Email { get { return mqa; } set { mqa = value; } }
-            public string ContactFor { get { return mqb; } set { mqb = value; } }
-            public bool IsActive { get { return mqc; } set { mqc = value; } }
+            public string AddressLine2 { get { return addressLine2; } set { addressLine2 = value; } }
+            public string City { get { return city; } set { city = value; } }
+            public string State { get { return state; } set { state = value; } }
+            public string PostalCode { get { return postalCode; } set { postalCode = value; } }
+            public string Country { get { return country; } set { country = value; } }
+            public string Phone { get { return phone; } set { phone = value; } }
+            public string Email { get { return email; } set { email = value; } }
+            public string ContactFor { get { return note; } set { note = value; } }
+            public bool IsActive { get { return isPrivate; } set { isPrivate = value; } }
         }
         /// <summary>
         /// Until assigned, the int properties read zero and the string properties read null, so a

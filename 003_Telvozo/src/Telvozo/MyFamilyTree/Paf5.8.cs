@@ -6,6 +6,8 @@ namespace Telvozo.MyFamilyTree
     {
         private sealed partial class PackagedFileIdMatch
         {
+            internal string packagedFileId;
+
             /// <summary>
             /// Returns true when the packaged file's Id equals the stored id, compared as strings.
             /// </summary>

@@ -15,17 +15,17 @@ namespace Telvozo.MyFamilyTree
 			// ignored.
 			for (int i = 0; i < ((Array)data).Length / 145; i++) {
 				var x = new CitationRecord();
-				x.mkv(lxh(data, 0, i, 145));
-				x.mkx(lxj(data, 4, 91, i, 145));
+				x.Id = lxh(data, 0, i, 145);
+				x.Details = lxj(data, 4, 91, i, 145);
 				x.Date = lxk(data, 97, i, 145);
-				x.mlb(lxh(data, 108, i, 145));
+				x.Quality = lxh(data, 108, i, 145);
 				x.Multimedia = lxh(data, 112, i, 145);
 				x.Source = lxh(data, 116, i, 145);
-				x.mlh(lxh(data, 120, i, 145));
-				x.mlj(lxh(data, 124, i, 145));
+				x.Owner = lxh(data, 120, i, 145);
+				x.OwnerType = lxh(data, 124, i, 145);
 				// A citation whose source reference is 0 is flagged by this call.
-				x.mll(x.Source == 0);
-				lvr.Add(x);
+				x.IsPrivate = x.Source == 0;
+				citations.Add(x);
 			}
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -35,14 +35,14 @@ namespace Telvozo.MyFamilyTree
 				var x = new SourceRecord();
 				x.Author = lxj(data, 0, 121, i, 507);
 				x.Title = lxj(data, 124, 121, i, 507);
-				x.mme(lxj(data, 248, 121, i, 507));
+				x.Publication = lxj(data, 248, 121, i, 507);
 				x.CallNumber = lxj(data, 372, 91, i, 507);
-				x.mmi(lxh(data, 464, i, 507));
+				x.Id = lxh(data, 464, i, 507);
 				x.Repository = lxh(data, 480, i, 507);
 				x.Multimedia = lxh(data, 484, i, 507);
-				x.mmo(lxh(data, 488, i, 507));
-				x.mmq(lzi(lxj(data, 492, 1, i, 507), lzh(64834)) || lzj(x.Title));
-				lvs.Add(x);
+				x.Note = lxh(data, 488, i, 507);
+				x.IsPrivate = lzi(lxj(data, 492, 1, i, 507), lzh(64834)) || lzj(x.Title);
+				sources.Add(x);
 			}
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -51,13 +51,13 @@ namespace Telvozo.MyFamilyTree
 			for (int i = 0; i < ((Array)data).Length / 497; i++) {
 				var x = new RepositoryRecord();
 				x.Name = lxj(data, 1, 84, i, 497);
-				x.mnf(lxj(data, 93, 83, i, 497));
-				x.mnh(lxj(data, 135, 83, i, 497));
-				x.mnj(lxj(data, 177, 83, i, 497));
-				x.mnl(lxj(data, 219, 83, i, 497));
+				x.Address = lxj(data, 93, 83, i, 497);
+				x.City = lxj(data, 135, 83, i, 497);
+				x.State = lxj(data, 177, 83, i, 497);
+				x.PostalCode = lxj(data, 219, 83, i, 497);
 				x.Phone = lxj(data, 420, 51, i, 497);
-				x.mnp(lzk(lxj(data, 484, 1, i, 497), lzh(52130)));
-				lvt.Add(x);
+				x.IsPrivate = lzk(lxj(data, 484, 1, i, 497), lzh(52130));
+				repositories.Add(x);
 			}
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -67,15 +67,15 @@ namespace Telvozo.MyFamilyTree
 				var x = new OtherEventRecord();
 				x.Id = lxh(data, 8, i, 59);
 				x.Description = lxg(data, 12, i, 59);
-				x.moj(lxh(data, 16, i, 59));
+				x.Individual = lxh(data, 16, i, 59);
 				x.Date = lxk(data, 20, i, 59);
 				x.Place = lxg(data, 32, i, 59);
 				x.Citation = lxh(data, 40, i, 59);
 				x.Type = lxj(data, 44, 1, i, 59);
-				x.mor(lxj(data, 45, 1, i, 59));
+				x.Note = lxj(data, 45, 1, i, 59);
 				// Event rows with an Id of 0 are skipped and never added.
 				if (x.Id != 0)
-					lvu.Add(x);
+					otherEvents.Add(x);
 			}
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -85,11 +85,11 @@ namespace Telvozo.MyFamilyTree
 				var x = new FactRecord();
 				x.Title = lxg(data, 0, i, 143);
 				x.Id = lxh(data, 12, i, 143);
-				x.mpj(lxj(data, 64, 9, i, 143));
+				x.Description = lxj(data, 64, 9, i, 143);
 				x.Type = lxj(data, 84, 1, i, 143);
 				x.Abbreviation = lxj(data, 85, 2, i, 143);
-				x.mpl(lxj(data, 94, 4, i, 143));
-				lvv.Add(x);
+				x.Sentence = lxj(data, 94, 4, i, 143);
+				facts.Add(x);
 			}
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -98,17 +98,17 @@ namespace Telvozo.MyFamilyTree
 			for (int i = 0; i < ((Array)data).Length / 57; i++) {
 				var x = new ContactRecord();
 				x.ContactName = lxg(data, 4, i, 57);
-				x.mqg(lxg(data, 8, i, 57));
-				x.mqi(lxg(data, 12, i, 57));
+				x.Address = lxg(data, 8, i, 57);
+				x.AddressLine2 = lxg(data, 12, i, 57);
 				x.City = lxg(data, 16, i, 57);
 				x.State = lxg(data, 20, i, 57);
 				x.PostalCode = lxg(data, 24, i, 57);
 				x.Country = lxg(data, 28, i, 57);
 				x.Phone = lxg(data, 32, i, 57);
 				x.Email = lxg(data, 36, i, 57);
-				x.mqw(lxg(data, 40, i, 57));
-				x.mqy(lzk(lxj(data, 44, 1, i, 57), lzh(52130)));
-				lvw.Add(x);
+				x.ContactFor = lxg(data, 40, i, 57);
+				x.IsActive = lzk(lxj(data, 44, 1, i, 57), lzh(52130));
+				contacts.Add(x);
 			}
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -117,48 +117,48 @@ namespace Telvozo.MyFamilyTree
 			for (int i = 0; i < ((Array)data).Length / 62; i++) {
 				var x = new MultimediaRecord();
 				x.Link = lxh(data, 0, i, 62);
-				x.mrp(lxh(data, 4, i, 62));
-				x.mrr(lxh(data, 8, i, 62));
+				x.Sort = lxh(data, 4, i, 62);
+				x.MultimediaType = lxh(data, 8, i, 62);
 				x.FileName = lxg(data, 12, i, 62);
 				x.Caption = lxg(data, 16, i, 62);
 				x.Description = lxg(data, 20, i, 62);
-				x.mrz(lxg(data, 24, i, 62));
-				x.msb(lxj(data, 28, 1, i, 62));
+				x.PhotoTag360 = lxg(data, 24, i, 62);
+				x.PhotoTag360Back = lxj(data, 28, 1, i, 62);
 				// LinkType is taken as a raw byte rather than decoded as text.
 				x.LinkType = ((byte[])data)[29 + (62 * i)];
-				lvx.Add(x);
+				multimedia.Add(x);
 			}
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		static void lxe()
 		{
 			byte[] buffer;
-			buffer = (byte[])lyi(lwm, 12288);
+			buffer = (byte[])lyi(bufferPool, 12288);
 			// The header is always read from the start of the stream; the stream is put back at
 			// the start afterwards so later reads get a known position.
-			lze(lwh, 0L, SeekOrigin.Begin);
-			lzg(lwh, buffer, 0, 12288);
-			((HeaderRecord)lvl).mcx(lxh(buffer, 730, 0, 0));
-			((HeaderRecord)lvl).Name = lxj(buffer, 734, 60, 0, 0);
-			((HeaderRecord)lvl).mch(lxj(buffer, 818, 60, 0, 0));
-			((HeaderRecord)lvl).mcj(lxj(buffer, 902, 60, 0, 0));
-			((HeaderRecord)lvl).mcl(lxj(buffer, 986, 60, 0, 0));
-			((HeaderRecord)lvl).mcn(lxj(buffer, 1070, 60, 0, 0));
-			((HeaderRecord)lvl).Country = lxj(buffer, 1154, 60, 0, 0);
-			((HeaderRecord)lvl).Phone = lxj(buffer, 1238, 25, 0, 0);
-			((HeaderRecord)lvl).AFN = lxj(buffer, 1290, 12, 0, 0);
-			((HeaderRecord)lvl).Email = lxj(buffer, 1318, 60, 0, 0);
-			lze(lwh, 0L, SeekOrigin.Begin);
-			// The buffer is handed back to lwm after use.
-			lyj(lwm, buffer);
+			lze(stream, 0L, SeekOrigin.Begin);
+			lzg(stream, buffer, 0, 12288);
+			((HeaderRecord)header).Version = lxh(buffer, 730, 0, 0);
+			((HeaderRecord)header).Name = lxj(buffer, 734, 60, 0, 0);
+			((HeaderRecord)header).Address1 = lxj(buffer, 818, 60, 0, 0);
+			((HeaderRecord)header).Address2 = lxj(buffer, 902, 60, 0, 0);
+			((HeaderRecord)header).City = lxj(buffer, 986, 60, 0, 0);
+			((HeaderRecord)header).State = lxj(buffer, 1070, 60, 0, 0);
+			((HeaderRecord)header).Country = lxj(buffer, 1154, 60, 0, 0);
+			((HeaderRecord)header).Phone = lxj(buffer, 1238, 25, 0, 0);
+			((HeaderRecord)header).AFN = lxj(buffer, 1290, 12, 0, 0);
+			((HeaderRecord)header).Email = lxj(buffer, 1318, 60, 0, 0);
+			lze(stream, 0L, SeekOrigin.Begin);
+			// The buffer is handed back to bufferPool after use.
+			lyj(bufferPool, buffer);
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		static void lxf(int page, object buffer)
 		{
 			// The header fills the first 12288 bytes, so page 0 begins there and page n begins at
 			// 12288 + 8192 × n; page 2 starts at 28672.
-			lze(lwh, 12288 + (page * 8192), SeekOrigin.Begin);
-			lzg(lwh, buffer, 0, 8192);
+			lze(stream, 12288 + (page * 8192), SeekOrigin.Begin);
+			lzg(stream, buffer, 0, 8192);
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		static string lxg(object data, int offset, int index, int size)
@@ -167,14 +167,14 @@ namespace Telvozo.MyFamilyTree
 			n = lxh(data, offset, index, size);
 			// The four bytes at the offset hold a position in the open stream; the text itself
 			// begins 13 bytes past that position.
-			lze(lwh, n + 13, SeekOrigin.Begin);
-			lzb(lwk);
-			// Stops at the first zero byte or when the stream position passes lwj, whichever comes
+			lze(stream, n + 13, SeekOrigin.Begin);
+			lzb(auxiliaryResource1);
+			// Stops at the first zero byte or when the stream position passes fileLength, whichever comes
 			// first, so an unterminated string cannot read beyond that bound.
-			while (lzn(lwh) <= lwj && lzo(lwi) != 0) {
-				lzm(lwk, lzl(lwi));
+			while (lzn(stream) <= fileLength && lzo(reader) != 0) {
+				lzm(auxiliaryResource1, lzl(reader));
 			}
-			return ((string[])lzp(lwk.ToString(), new[] { '\0' }))[0];
+			return ((string[])lzp(auxiliaryResource1.ToString(), new[] { '\0' }))[0];
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		static int lxh(object data, int offset, int index, int size)
@@ -212,16 +212,16 @@ namespace Telvozo.MyFamilyTree
 			int i = offset + (size * index);
 			x = new DateRecord();
 			x.Type = ((byte[])data)[i];
-			x.mbj(((byte[])data)[i + 1]);
-			x.mbp(ByteExtensions.ggm(((byte[])data)[i + 3], 3));
-			x.mbb(((byte[])data)[i + 2]);
+			x.Qualifier = ((byte[])data)[i + 1];
+			x.IsValid = ByteExtensions.IsBitSet(((byte[])data)[i + 3], 3);
+			x.StartYear = ((byte[])data)[i + 2];
 			// The top three bits (mask 224) of byte 3 are shifted down to a value from 0 to 7.
-			x.maz((((byte[])data)[i + 3] & 224) >> 5);
+			x.StartMonth = (((byte[])data)[i + 3] & 224) >> 5;
 			// The start and end days are 24-bit little-endian values; bytes 10 27 00 give 0x002710
 			// = 10000.
 			x.StartDate = (((byte[])data)[i + 6] << 16) + (((byte[])data)[i + 5] << 8) + ((byte[])data)[i + 4];
-			x.mbh(((byte[])data)[i + 7]);
-			x.mbf((((byte[])data)[i + 8] & 224) >> 5);
+			x.EndYear = ((byte[])data)[i + 7];
+			x.EndMonth = (((byte[])data)[i + 8] & 224) >> 5;
 			x.EndDate = (((byte[])data)[i + 11] << 16) + (((byte[])data)[i + 10] << 8) + ((byte[])data)[i + 9];
 			// Type 34 marks a text-only date, whose string is read through the pointer stored two
 			// bytes into the date field.
@@ -233,13 +233,13 @@ namespace Telvozo.MyFamilyTree
 		static void lxl()
 		{
 			lxm();
-			lxp();
-			lxo();
-			lxn();
-			var facts = new List<Fact>(lzt(lvu));
-			lxq(facts);
-			lxr(facts);
-			lxt(facts);
+			LoadMultimedia();
+			LoadRepositories();
+			LoadSources();
+			var facts = new List<Fact>(lzt(otherEvents));
+			LoadFactTypes(facts);
+			LoadIndividuals(facts);
+			ProcessRelationships(facts);
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		static void lxm()
@@ -247,15 +247,15 @@ namespace Telvozo.MyFamilyTree
 			var x = new Author();
 			// The file's submitter, taken from the header, becomes the primary author.
 			x.IsPrimary = true;
-			x.Name = ((HeaderRecord)lvl).Name;
-			x.FullAddress.Line1 = ((HeaderRecord)lvl).mcg();
-			x.FullAddress.Line2 = ((HeaderRecord)lvl).mci();
-			x.FullAddress.Line3 = ((HeaderRecord)lvl).mck();
-			x.FullAddress.City = ((HeaderRecord)lvl).mcm();
-			x.FullAddress.Country = ((HeaderRecord)lvl).Country;
-			x.FullAddress.Phone = ((HeaderRecord)lvl).Phone;
-			x.FullAddress.Email = ((HeaderRecord)lvl).Email;
-			((DataCollection)lwf).AuthorCollection.Add(x);
+			x.Name = ((HeaderRecord)header).Name;
+			x.FullAddress.Line1 = ((HeaderRecord)header).Address1;
+			x.FullAddress.Line2 = ((HeaderRecord)header).Address2;
+			x.FullAddress.Line3 = ((HeaderRecord)header).City;
+			x.FullAddress.City = ((HeaderRecord)header).State;
+			x.FullAddress.Country = ((HeaderRecord)header).Country;
+			x.FullAddress.Phone = ((HeaderRecord)header).Phone;
+			x.FullAddress.Email = ((HeaderRecord)header).Email;
+			((DataCollection)dataCollection).AuthorCollection.Add(x);
 		}
 	}
 }
