@@ -50,7 +50,7 @@ namespace Telvozo.MyFamilyTree
 
                 // All five files must be present side by side, and any one missing aborts the
                 // import before the collection is touched.
-                if (!OneDriveFilesOnDemandHelper.FileExists(nameFileName) || !OneDriveFilesOnDemandHelper.FileExists(noteFileName) || !OneDriveFilesOnDemandHelper.FileExists(addressFileName) || !OneDriveFilesOnDemandHelper.FileExists(marriageFileName) || !OneDriveFilesOnDemandHelper.FileExists(individualFileName))
+                if (!OneDriveFilesOnDemandHelper.TryRemoveOneDriveFilesOnDemandAttribute(nameFileName) || !OneDriveFilesOnDemandHelper.TryRemoveOneDriveFilesOnDemandAttribute(noteFileName) || !OneDriveFilesOnDemandHelper.TryRemoveOneDriveFilesOnDemandAttribute(addressFileName) || !OneDriveFilesOnDemandHelper.TryRemoveOneDriveFilesOnDemandAttribute(marriageFileName) || !OneDriveFilesOnDemandHelper.TryRemoveOneDriveFilesOnDemandAttribute(individualFileName))
                 {
                     return false;
                 }
@@ -567,7 +567,7 @@ namespace Telvozo.MyFamilyTree
                 return result;
             }
             int? yearTo = result.StartYear.HasValue ? result.StartYear + dateRecord.YearFrom : null;
-            result.Text = GedcomDateWriter.CreateGedcomDateComposite(result) + Core.GetString(64840) + yearTo;
+            result.Text = GedcomDateWriter.Write(result) + Core.GetString(64840) + yearTo;
             // The composite is lower-cased and then title-cased using the current UI culture, so
             // its capitalisation follows that culture.
             result.Text = LocalizationManager.CurrentUICulture.TextInfo.ToTitleCase(result.Text.ToLowerInvariant());
