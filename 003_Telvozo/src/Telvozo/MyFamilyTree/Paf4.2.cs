@@ -17,7 +17,7 @@ namespace Telvozo.MyFamilyTree
             {
                 SourceRecord sr = new SourceRecord();
                 {
-                    sr.nmq(naj(GetStringFromArray(by, 0, 1, i, 479), nai(52130)));
+                    sr.nmq(NotEqual(GetStringFromArray(by, 0, 1, i, 479), nai(52130)));
                     sr.Author = GetStringFromArray(by, 1, 121, i, 479);
                     sr.Title = GetStringFromArray(by, 123, 121, i, 479);
                     sr.nmg(GetStringFromArray(by, 245, 121, i, 479));
@@ -26,7 +26,7 @@ namespace Telvozo.MyFamilyTree
                     sr.nmm(GetIntFromArray(by, 471, i, 479));
                     sr.Repository = GetIntFromArray(by, 475, i, 479);
                 }
-                mwv.Add(sr);
+                mpiSources.Add(sr);
             }
         }
 
@@ -37,7 +37,7 @@ namespace Telvozo.MyFamilyTree
             {
                 RepositoryRecord rr = new RepositoryRecord();
                 {
-                    rr.nns(naj(GetStringFromArray(by, 0, 1, i, 299), nai(52130)));
+                    rr.nns(NotEqual(GetStringFromArray(by, 0, 1, i, 299), nai(52130)));
                     rr.Name = GetStringFromArray(by, 1, 91, i, 299);
                     rr.nni(GetStringFromArray(by, 93, 41, i, 299));
                     rr.nnk(GetStringFromArray(by, 135, 41, i, 299));
@@ -46,7 +46,7 @@ namespace Telvozo.MyFamilyTree
                     rr.Phone = GetStringFromArray(by, 261, 25, i, 299);
                     rr.Id = GetIntFromArray(by, 287, i, 299);
                 }
-                mww.Add(rr);
+                mpiRepositories.Add(rr);
             }
         }
 
@@ -71,7 +71,7 @@ namespace Telvozo.MyFamilyTree
                 }
                 // Slots with a zero Id are skipped, while the other loaders keep every record.
                 if (oer.Id != 0)
-                    mwx.Add(oer);
+                    mpiOtherEvents.Add(oer);
             }
         }
 
@@ -94,7 +94,7 @@ namespace Telvozo.MyFamilyTree
                     fr.nqf(((byte[])by)[45 + 60 * i]);
                     fr.Type = GetStringFromArray(by, 46, 1, i, 60);
                 }
-                mwy.Add(fr);
+                mpiFacts.Add(fr);
             }
         }
 
@@ -118,7 +118,7 @@ namespace Telvozo.MyFamilyTree
                     idr.PhysicalDescription = GetStringFromArray(by, 40, i, 96);
                     idr.BaptismPlace = GetStringFromArray(by, 52, i, 96);
                 }
-                mwz.Add(idr);
+                mpiIndividualData.Add(idr);
             }
         }
 
@@ -140,7 +140,7 @@ namespace Telvozo.MyFamilyTree
                     cr.Email = GetStringFromArray(by, 36, i, 52);
                     cr.nsd(GetStringFromArray(by, 40, i, 52));
                 }
-                mxa.Add(cr);
+                mpiContacts.Add(cr);
             }
         }
 
@@ -164,23 +164,23 @@ namespace Telvozo.MyFamilyTree
                     // Only the exact byte value 100 at offset 29 sets this flag.
                     mrt.nti(((byte[])by)[29 + 64 * i] == 100);
                 }
-                mxb.Add(mrt);
+                mpiMultimedias.Add(mrt);
             }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         static void LoadHeader()
         {
-            // The 4096-byte buffer is handed back to the pool mxq at the end of the method, so no
+            // The 4096-byte buffer is handed back to the pool mpiBufferPool at the end of the method, so no
             // reference to it may be kept after that.
-            byte[] by = (byte[])mzk(mxq, 4096);
+            byte[] by = (byte[])mzk(mpiBufferPool, 4096);
             // The stream is placed at the start before the header is read, and put back there
             // afterwards for whatever reads next.
-            nag(mxl, 0L, SeekOrigin.Begin);
-            nak(mxl, by, 0, 4096);
+            SeekStream(mpiStream, 0L, SeekOrigin.Begin);
+            ReadStream(mpiStream, by, 0, 4096);
             // Header strings are fixed-width fields at absolute offsets in the first block. Index
             // and stride are zero because there is only one header.
-            HeaderRecord header = (HeaderRecord)mwp;
+            HeaderRecord header = (HeaderRecord)mpiRecord;
             header.ndp(GetIntFromArray(by, 268, 0, 0));
             header.ncx(GetStringFromArray(by, 416, 60, 0, 0));
             header.Surname = GetStringFromArray(by, 477, 60, 0, 0);
@@ -191,8 +191,8 @@ namespace Telvozo.MyFamilyTree
             header.Phone = GetStringFromArray(by, 843, 25, 0, 0);
             header.AFN = GetStringFromArray(by, 869, 12, 0, 0);
             header.Email = GetStringFromArray(by, 1600, 60, 0, 0);
-            nag(mxl, 0L, SeekOrigin.Begin);
-            mzl(mxq, by);
+            SeekStream(mpiStream, 0L, SeekOrigin.Begin);
+            mzl(mpiBufferPool, by);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -201,8 +201,8 @@ namespace Telvozo.MyFamilyTree
             // The first 4096 bytes hold the header, and blocks of 8192 bytes follow. Block n
             // starts at 4096 + 8192·n, so block 2 starts at 20480. The product is computed in
             // Int32 before it is widened.
-            nag(mxl, 4096 + ByIndex * 8192, SeekOrigin.Begin);
-            nak(mxl, by, 0, 8192);
+            SeekStream(mpiStream, 4096 + ByIndex * 8192, SeekOrigin.Begin);
+            ReadStream(mpiStream, by, 0, 8192);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -211,20 +211,20 @@ namespace Telvozo.MyFamilyTree
             Int32 position = GetIntFromArray(by, offset, index, strideLength);
             // The four-byte value read from the record is an offset into the file's string area;
             // reading starts 13 bytes past it.
-            nag(mxl, position + 13, SeekOrigin.Begin);
-            nad(mxo);
-            // Characters are appended until a zero byte or until the stream position passes mxn,
+            SeekStream(mpiStream, position + 13, SeekOrigin.Begin);
+            ClearBuilder(mpiCacheA);
+            // Characters are appended until a zero byte or until the stream position passes mpiLength,
             // so an unterminated string stops at that bound instead of running to the end of the
             // file.
-            while (nan(mxl) <= mxn)
+            while (GetPosition(mpiStream) <= mpiLength)
             {
-                if (nao(mxm) == 0)
+                if (PeekChar(mpiReader) == 0)
                     break;
-                nam(mxo, nal(mxm));
+                AppendChar(mpiCacheA, ReadChar(mpiReader));
             }
             // Only the text before the first NUL character is kept, so an empty or zero-filled
             // field gives an empty string.
-            return ((string[])nap(mxo.ToString(), new char[1]))[0];
+            return ((string[])SplitString(mpiCacheA.ToString(), new char[1]))[0];
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -249,7 +249,7 @@ namespace Telvozo.MyFamilyTree
         [MethodImpl(MethodImplOptions.NoInlining)]
         static String GetStringFromArray(Array by, Int32 offset, Int32 length, Int32 index, Int32 strideLength)
         {
-            return ((string[])nap(naq(mxk, by, offset + strideLength * index, length), new char[1]))[0];
+            return ((string[])SplitString(DecodeBytes(mpiEncoding, by, offset + strideLength * index, length), new char[1]))[0];
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -280,33 +280,33 @@ namespace Telvozo.MyFamilyTree
             // The author is added first, so the file owner is the first entry in the author
             // collection.
             AddAuthor();
-            mys();
-            myr();
-            myq();
+            LoadMultimedia();
+            LoadRepositories();
+            LoadSources();
             // A single list of facts built from the event records is shared by the three
             // conversion steps that follow, in the order given.
-            List<Fact> facts = new List<Fact>(nar(mwx));
-            myt(facts);
-            myu(facts);
-            myv(facts);
+            List<Fact> facts = new List<Fact>(CountOtherEvents(mpiOtherEvents));
+            LoadFacts(facts);
+            LoadIndividuals(facts);
+            LoadFamilies(facts);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         static void AddAuthor()
         {
-            HeaderRecord header = (HeaderRecord)mwp;
+            HeaderRecord header = (HeaderRecord)mpiRecord;
             Author author = new Author();
             author.IsPrimary = true;
             // The given name and the surname are joined through a format string taken from
             // nai(28424).
-            author.Name = (string)nat(nas(nai(28424), new string[] { header.ncw(), header.Surname }));
+            author.Name = (string)TrimString(JoinStrings(nai(28424), new string[] { header.ncw(), header.Surname }));
             author.FullAddress.Line1 = header.nda();
             author.FullAddress.Line2 = header.ndc();
             author.FullAddress.Line3 = header.nde();
             author.FullAddress.Country = header.Country;
             author.FullAddress.Phone = header.Phone;
             author.FullAddress.Email = header.Email;
-            ((DataCollection)mxj).AuthorCollection.Add(author);
+            ((DataCollection)mpiData).AuthorCollection.Add(author);
         }
 
         // Hidden-string lookup: gives the placeholder "s" + id (no texts are decoded).

@@ -15,11 +15,11 @@ namespace Telvozo.MyFamilyTree
         {
             var i = 0;
             // The counter advances before archived records are skipped, so each key stays the
-            // record's 1-based position in mwv. For example, if the third record is archived, the
+            // record's 1-based position in mpiSources. For example, if the third record is archived, the
             // keys are 1, 2 and 4, and later lookups by source number still land on the right
             // source.
-            mxd = new Dictionary<int, string>(mwv.Count * 4);
-            foreach (SourceRecord record in mwv)
+            mxd = new Dictionary<int, string>(mpiSources.Count * 4);
+            foreach (SourceRecord record in mpiSources)
             {
                 var source = new Source();
                 // This must stay above the Archived check. Moving it below would shift the numbers
@@ -28,17 +28,17 @@ namespace Telvozo.MyFamilyTree
                 if (record.Archived)
                     continue;
 
-                mxd.Add(i, source.Id);
+                mpiPfs.Add(i, source.Id);
                 source.Title = record.Title;
                 source.Publisher = record.Publishing;
                 source.Author = record.Author;
-                // This needs mxe to be filled already, so LoadRepositories has to run before
+                // This needs mpiPfm to be filled already, so LoadRepositories has to run before
                 // LoadSources. A repository number that was archived or never loaded simply leaves
                 // the source without a repository citation.
-                if (mxe.ContainsKey(record.Repository))
+                if (mpiPfm.ContainsKey(record.Repository))
                 {
                     var citation = new SourceRepositoryCitation();
-                    citation.Repository = mxe[record.Repository];
+                    citation.Repository = mpiPfm[record.Repository];
                     // A citation can exist without a call number. A blank or whitespace-only call
                     // number adds none.
                     if (!string.IsNullOrWhiteSpace(record.CallNumber))
@@ -53,7 +53,7 @@ namespace Telvozo.MyFamilyTree
                     source.Repositories.Add(citation);
                 }
 
-                ((DataCollection)mxj).SourceCollection.Add(source);
+                ((DataCollection)mpiData).SourceCollection.Add(source);
             }
         }
         #endregion
@@ -64,8 +64,8 @@ namespace Telvozo.MyFamilyTree
             var i = 0;
             // Keys are 1-based repository positions, counted over archived records too, so they
             // match the repository numbers stored on source records.
-            mxe = new Dictionary<int, string>(mww.Count * 4);
-            foreach (RepositoryRecord record in mww)
+            mxe = new Dictionary<int, string>(mpiRepositories.Count * 4);
+            foreach (RepositoryRecord record in mpiRepositories)
             {
                 var repository = new Repository();
                 // This stays ahead of the Archived check for the same reason as in LoadSources:
@@ -74,14 +74,14 @@ namespace Telvozo.MyFamilyTree
                 if (record.Archived)
                     continue;
 
-                mxe.Add(i, repository.Id);
+                mpiPfm.Add(i, repository.Id);
                 repository.Title = record.Name;
                 repository.FullAddress.Line1 = record.Line1;
                 repository.FullAddress.Line2 = record.Line2;
                 repository.FullAddress.Line3 = record.Line3;
                 repository.FullAddress.City = record.City;
                 repository.FullAddress.Phone = record.Phone;
-                ((DataCollection)mxj).RepositoryCollection.Add(repository);
+                ((DataCollection)mpiData).RepositoryCollection.Add(repository);
             }
         }
         #endregion
@@ -90,32 +90,32 @@ namespace Telvozo.MyFamilyTree
         private static void LoadMultimedia()
         {
             var i = 0;
-            mxg = new Dictionary<int, string>(mxb.Count * 4);
-            foreach (MultimediaRecord record in mxb)
+            mxg = new Dictionary<int, string>(mpiMultimedias.Count * 4);
+            foreach (MultimediaRecord record in mpiMultimedias)
             {
-                // The counter advances for every record, including those skipped below, so mxg
+                // The counter advances for every record, including those skipped below, so mpiPfp
                 // keys stay equal to the multimedia record's position.
                 ++i;
                 string filePath;
-                if (!record.FileName.IsWebLink() || !record.FileName.FindInFileSystem((string)mxi, out filePath))
+                if (!record.FileName.IsWebLink() || !record.FileName.FindInFileSystem((string)mpiPath, out filePath))
                     continue;
 
                 bool isPhoto = PackagedFile.IsValidPhoto(filePath);
                 bool isAudioVideo = filePath.IsValidAudioVideo();
                 bool isAttachment = filePath.IsWebLink();
                 PackagedFile file = null;
-                // If creating or adding the file throws, that record is dropped and gets no mxg
+                // If creating or adding the file throws, that record is dropped and gets no mpiPfp
                 // entry. Links to it are then unresolved.
                 try
                 {
                     if (isPhoto)
-                        file = new Photo(filePath, (DataCollection)mxj);
+                        file = new Photo(filePath, (DataCollection)mpiData);
                     else if (isAudioVideo)
-                        file = new AudioVideo(filePath, (DataCollection)mxj);
+                        file = new AudioVideo(filePath, (DataCollection)mpiData);
                     else if (isAttachment)
-                        file = new Attachment(filePath, (DataCollection)mxj);
+                        file = new Attachment(filePath, (DataCollection)mpiData);
 
-                    ((DataCollection)mxj).PackagedFileCollection.Add(file);
+                    ((DataCollection)mpiData).PackagedFileCollection.Add(file);
                 }
                 catch
                 {
@@ -123,12 +123,12 @@ namespace Telvozo.MyFamilyTree
                 }
 
                 // This is null when the file is none of the three kinds. Such records get no
-                // caption and no mxg entry.
+                // caption and no mpiPfp entry.
                 if (file != null)
                 {
                     file.Properties.Title = record.Caption;
                     file.Properties.Description = record.Description;
-                    mxg.Add(i, file.Id);
+                    mpiPfp.Add(i, file.Id);
                 }
             }
         }
@@ -140,14 +140,14 @@ namespace Telvozo.MyFamilyTree
             // Each value is the owner's record type plus its id, e.g. "I" + "12" gives "I12".
             // LoadIndividuals and LoadFamilies find their facts by comparing against exactly that
             // form, so the format must not change.
-            mxh = new Dictionary<string, string>(mwx.Count * 4);
-            foreach (var eventRecord in mwx)
+            mxh = new Dictionary<string, string>(mpiOtherEvents.Count * 4);
+            foreach (var eventRecord in mpiOtherEvents)
             {
-                // mwy is indexed by Number - 1, so event numbers are 1-based. A Number of 0, or
-                // one larger than mwy, throws.
+                // mpiFacts is indexed by Number - 1, so event numbers are 1-based. A Number of 0, or
+                // one larger than mpiFacts, throws.
                 var fact = new Fact
                 {
-                    Tag = mwy[eventRecord.Number - 1].EventType,
+                    Tag = mpiFacts[eventRecord.Number - 1].EventType,
                     IsPrimary = true
                 };
                 // LDS baptisms become LDSBaptismFact so they can carry a temple code. Every other
@@ -173,7 +173,7 @@ namespace Telvozo.MyFamilyTree
                     // built and then discarded.
                     if (IsIncomplete(eventRecord.Date, eventRecord.Place, eventRecord.Citation))
                     {
-                        mxh.Add(ldsFact.Id, eventRecord.Type + eventRecord.Id);
+                        mpiPfe.Add(ldsFact.Id, eventRecord.Type + eventRecord.Id);
                         facts.Add(ldsFact);
                     }
                 }
@@ -195,13 +195,13 @@ namespace Telvozo.MyFamilyTree
                     // generic "Custom" tag.
                     if (string.IsNullOrWhiteSpace(fact.Tag))
                     {
-                        fact.CustomFactTag = mwy[eventRecord.Number - 1].Title;
+                        fact.CustomFactTag = mpiFacts[eventRecord.Number - 1].Title;
                         fact.Tag = "Custom";
                     }
 
                     // DateType 1 takes a single date and 2 takes a date range. Any other value
                     // leaves the fact undated.
-                    switch (mwy[eventRecord.Number - 1].DateType)
+                    switch (mpiFacts[eventRecord.Number - 1].DateType)
                     {
                         case 1:
                             fact.FactDate = MapFactDate(eventRecord.Date);
@@ -217,7 +217,7 @@ namespace Telvozo.MyFamilyTree
                     fact.Details = eventRecord.Description;
                     if (IsIncomplete(eventRecord.Date, eventRecord.Place, eventRecord.Citation, eventRecord.Description))
                     {
-                        mxh.Add(fact.Id, eventRecord.Type + eventRecord.Id);
+                        mpiPfe.Add(fact.Id, eventRecord.Type + eventRecord.Id);
                         facts.Add(fact);
                     }
                 }
@@ -229,11 +229,11 @@ namespace Telvozo.MyFamilyTree
         private static void LoadIndividuals(List<Fact> facts)
         {
             var i = 0;
-            mxf = new Dictionary<int, string>(mwq.Count * 4);
-            foreach (IndividualRecord individualRecord in mwq)
+            mxf = new Dictionary<int, string>(mpiIndividuals.Count * 4);
+            foreach (IndividualRecord individualRecord in mpiIndividuals)
             {
                 // This advances before the sex check, so a skipped record still uses up its
-                // number. That keeps mwz[i - 1] aligned and leaves no mxf entry for the skipped
+                // number. That keeps mpiIndividualData[i - 1] aligned and leaves no mpiPfx entry for the skipped
                 // person.
                 ++i;
                 Person person = new Person();
@@ -254,8 +254,8 @@ namespace Telvozo.MyFamilyTree
                         continue;
                 }
 
-                // mwz is parallel to mwq by position, so it must hold at least as many records.
-                IndividualDataRecord dataRecord = mwz[i - 1];
+                // mpiIndividualData is parallel to mpiIndividuals by position, so it must hold at least as many records.
+                IndividualDataRecord dataRecord = mpiIndividualData[i - 1];
                 Name name = new Name
                 {
                     IsNameOverrideSet = false,
@@ -304,7 +304,7 @@ namespace Telvozo.MyFamilyTree
                 }
 
                 person.AncestralFileNumber = individualRecord.PermanentRecordNumber;
-                // The record identifier is the 1-based position, the same number used as the mxf
+                // The record identifier is the 1-based position, the same number used as the mpiPfx
                 // key and in the "I" + i fact lookup.
                 person.RecordIdentifier = i.ToString();
                 if (!string.IsNullOrWhiteSpace(dataRecord.PhysicalDescription))
@@ -392,9 +392,9 @@ namespace Telvozo.MyFamilyTree
                     person.LDSFacts.Add(baptismFact);
                 }
 
-                // Facts from LoadFacts are attached by matching the mxh value "I" + i, so
+                // Facts from LoadFacts are attached by matching the mpiPfe value "I" + i, so
                 // LoadFacts must run first.
-                var list = mxh.Where(k => k.Value == "I" + i).Select(k => k.Key).ToList();
+                var list = mpiPfe.Where(k => k.Value == "I" + i).Select(k => k.Key).ToList();
                 person.Facts.AddRange(list.SelectMany(e => facts.Where(k => k.Id == e)));
                 // Only LDSFact instances go to LDSFacts. Line 350 takes every matching fact
                 // regardless of its type.
@@ -403,16 +403,16 @@ namespace Telvozo.MyFamilyTree
                 person.Story.ImportText = MapNote(individualRecord.Note);
                 MapMultimedia(dataRecord.Multimedia, person);
                 person.ContactAddress = MapContact(dataRecord.Contact);
-                mxf.Add(i, person.Id);
-                ((DataCollection)mxj).PeopleCollection.Add(person);
+                mpiPfx.Add(i, person.Id);
+                ((DataCollection)mpiData).PeopleCollection.Add(person);
             }
 
             // The root individual from the header becomes the home person if it was imported.
             // Otherwise the first imported person is used. With no people imported, FirstOrDefault
             // yields a default pair whose Value is null.
-            var header = (HeaderRecord)mwp;
-            ((DataCollection)mxj).FamilyProperties.HomePersonId = mxf.ContainsKey(header.InitialRootIndividualNumber) ? mxf[header.InitialRootIndividualNumber] : mxf.FirstOrDefault().Value;
-            ((DataCollection)mxj).FamilyProperties.CurrentPersonId = ((DataCollection)mxj).FamilyProperties.HomePersonId;
+            var header = (HeaderRecord)mpiRecord;
+            ((DataCollection)mpiData).FamilyProperties.HomePersonId = mpiPfx.ContainsKey(header.InitialRootIndividualNumber) ? mpiPfx[header.InitialRootIndividualNumber] : mpiPfx.FirstOrDefault().Value;
+            ((DataCollection)mpiData).FamilyProperties.CurrentPersonId = ((DataCollection)mpiData).FamilyProperties.HomePersonId;
         }
         #endregion
 
@@ -420,7 +420,7 @@ namespace Telvozo.MyFamilyTree
         private static void LoadFamilies(List<Fact> facts)
         {
             var i = 0;
-            foreach (MarriageRecord marriageRecord in mwr)
+            foreach (MarriageRecord marriageRecord in mpiMarriages)
             {
                 // Records with neither spouse are skipped before the counter advances. i therefore
                 // counts only used marriages, and it must match both the "M" + i keys and the
@@ -429,10 +429,10 @@ namespace Telvozo.MyFamilyTree
                     continue;
 
                 ++i;
-                // A spouse number of 0 or one with no mxf entry, such as an archived or unsexed
+                // A spouse number of 0 or one with no mpiPfx entry, such as an archived or unsexed
                 // person, yields null. A blank placeholder is created for it below.
-                Person person1 = !mxf.ContainsKey(marriageRecord.Spouse1Number) || marriageRecord.Spouse1Number == 0 ? null : ((DataCollection)mxj).PeopleCollection.Find(mxf[marriageRecord.Spouse1Number]);
-                Person person2 = !mxf.ContainsKey(marriageRecord.Spouse2Number) || marriageRecord.Spouse2Number == 0 ? null : ((DataCollection)mxj).PeopleCollection.Find(mxf[marriageRecord.Spouse2Number]);
+                Person person1 = !mpiPfx.ContainsKey(marriageRecord.Spouse1Number) || marriageRecord.Spouse1Number == 0 ? null : ((DataCollection)mpiData).PeopleCollection.Find(mpiPfx[marriageRecord.Spouse1Number]);
+                Person person2 = !mpiPfx.ContainsKey(marriageRecord.Spouse2Number) || marriageRecord.Spouse2Number == 0 ? null : ((DataCollection)mpiData).PeopleCollection.Find(mpiPfx[marriageRecord.Spouse2Number]);
                 var facts1 = new List<Fact>();
                 var list = new List<LDSFact>();
                 if (IsIncomplete(marriageRecord.MarriageDate, marriageRecord.MarriagePlace, marriageRecord.MarriageCitation))
@@ -463,7 +463,7 @@ namespace Telvozo.MyFamilyTree
                     list.Add(sealingFact);
                 }
 
-                var list1 = mxh.Where(k => k.Value == "M" + i).Select(k => k.Key).ToList();
+                var list1 = mpiPfe.Where(k => k.Value == "M" + i).Select(k => k.Key).ToList();
                 facts1.AddRange(list1.SelectMany(e => facts.Where(k => k.Id == e)));
                 if (person1 == null)
                 {
@@ -471,14 +471,14 @@ namespace Telvozo.MyFamilyTree
                     // a blank female one, so every relationship has two ends.
                     person1 = new Person(string.Empty, string.Empty);
                     person1.Biology.Gender = Gender.Male;
-                    ((DataCollection)mxj).PeopleCollection.Add(person1);
+                    ((DataCollection)mpiData).PeopleCollection.Add(person1);
                 }
 
                 if (person2 == null)
                 {
                     person2 = new Person(string.Empty, string.Empty);
                     person2.Biology.Gender = Gender.Female;
-                    ((DataCollection)mxj).PeopleCollection.Add(person2);
+                    ((DataCollection)mpiData).PeopleCollection.Add(person2);
                 }
 
                 // The checks run in priority order. No facts means Unmarried. An end date or a
@@ -504,12 +504,12 @@ namespace Telvozo.MyFamilyTree
                 SetSpouseRelationship(person2, person1, facts1, list, spouseModifier, "Wife");
                 // Children are linked through FamilyNumber, which must equal the filtered marriage
                 // count i and not the raw record index.
-                foreach (ChildFamilyLink familyLink in mwt.Where(k => k.FamilyNumber == i).ToList())
+                foreach (ChildFamilyLink familyLink in mpiChildLinks.Where(k => k.FamilyNumber == i).ToList())
                 {
-                    if (familyLink.ChildNumber <= 0 || !mxf.ContainsKey(familyLink.ChildNumber))
+                    if (familyLink.ChildNumber <= 0 || !mpiPfx.ContainsKey(familyLink.ChildNumber))
                         continue;
 
-                    Person relation = ((DataCollection)mxj).PeopleCollection.Find(mxf[familyLink.ChildNumber]);
+                    Person relation = ((DataCollection)mpiData).PeopleCollection.Find(mpiPfx[familyLink.ChildNumber]);
                     if (relation == null)
                         continue;
 

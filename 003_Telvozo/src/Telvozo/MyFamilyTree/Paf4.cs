@@ -52,7 +52,7 @@ namespace Telvozo.MyFamilyTree
       {
         // When the helper returns false, the method returns false before any file or static state
         // is touched.
-        if (!OneDriveFilesOnDemandHelper.PinOrUnpinRequired(path)) { return false; }
+        if (!OneDriveFilesOnDemandHelper.TryRemoveOneDriveFilesOnDemandAttribute(path)) { return false; }
         mpiPath = path;
         mpiData = data;
         // ISO-8859-1 maps each byte to exactly one character, so text field lengths equal their
@@ -66,7 +66,7 @@ namespace Telvozo.MyFamilyTree
         // buildIndex;
         {
           buildPafFileListTermaster();
-          buildPafFileChunkIndex();
+          LoadHeader();
         }
         // Capacity is a size hint only: the number of chunks of that type times the records that
         // fit in 0x2000 bytes. For example, 10 type-2 chunks give 10 * 8192 / 298 = 274 slots.
@@ -98,8 +98,8 @@ namespace Telvozo.MyFamilyTree
         // Chunks are parsed in key order, so records of each type are appended in file order.
         foreach (var mplChunk in mpiTermasters)
         {
-          var mplBuf = mpiBufferPool.Rent(0x2000);
-          readChunk(mplChunk.Key, mplBuf);
+          var mplBuf = mpiBufferPool.Allocate(0x2000);
+          LoadBlock(mplChunk.Key, mplBuf);
           switch (mplChunk.Value)
           {
           case 0x02: parseIndividualRecods(mplBuf); break;
@@ -107,22 +107,22 @@ namespace Telvozo.MyFamilyTree
           case 0x04: readNote(mplBuf); break;
           case 0x05: readPersonFamilyRecord(mplBuf); break;
           case 0x06: readCitation(mplBuf); break;
-          case 0x07: readSource(mplBuf); break;
-          case 0x08: readArchive(mplBuf); break;
-          case 0x0C: readOtherEvent(mplBuf); break;
-          case 0x0D: readIndividualData(mplBuf); break;
-          case 0x0F: readFact(mplBuf); break;
-          case 0x11: readContact(mplBuf); break;
-          case 0x14: readMultimedia(mplBuf); break;
+          case 0x07: LoadSource(mplBuf); break;
+          case 0x08: LoadRepository(mplBuf); break;
+          case 0x0C: LoadOtherEvent(mplBuf); break;
+          case 0x0D: LoadIndividualData(mplBuf); break;
+          case 0x0F: LoadFact(mplBuf); break;
+          case 0x11: LoadContact(mplBuf); break;
+          case 0x14: LoadMultimedia(mplBuf); break;
           }
           // The buffer goes back to the pool only after its parser has copied every field into new
           // record objects.
-          mpiBufferPool.Return(mplBuf);
+          mpiBufferPool.Free(mplBuf);
         }
 
         // Joining runs only after every chunk is read, because people, marriages, child links and
         // citations refer to one another by number.
-        joinTables();
+        ConvertData();
       }
       catch (Exception e)
       {
@@ -165,8 +165,8 @@ namespace Telvozo.MyFamilyTree
         if (mpiStream != null)
         { mpiStream.Close(); mpiStream = null; }
         mpiLength = 0;
-        releaseCache(mpiCacheA);
-        releaseCache(mpiCacheB);
+        ClearBuilder(mpiCacheA);
+        ClearBuilder(mpiCacheB);
       }
       return true;
     }
@@ -213,40 +213,40 @@ namespace Telvozo.MyFamilyTree
       for (int i = 0, j = (((Array)buffer).Length / 298); i < j; i++)
       {
         var mplRecord = new IndividualRecord();
-        mplRecord.SetFlags(readText(buffer, 0, 1, i, 298));
-        mplRecord.Surname = readReference(buffer, 1, i, 298);
-        mplRecord.SetGivenName(readReference(buffer, 5, i, 298));
-        mplRecord.SetTitle(readReference(buffer, 17, i, 298));
+        mplRecord.SetFlags(GetStringFromArray((Array)buffer, 0, 1, i, 298));
+        mplRecord.Surname = GetStringFromArray((Array)buffer, 1, i, 298);
+        mplRecord.SetGivenName(GetStringFromArray((Array)buffer, 5, i, 298));
+        mplRecord.SetTitle(GetStringFromArray((Array)buffer, 17, i, 298));
         // readDate takes an absolute offset, so the record base 298 * i is added here. The other
         // readers take the field offset and the index separately.
-        mplRecord.BirthDate = readDate(buffer, 22 + 298 * i, 6);
-        mplRecord.BirthPlace = readReference(buffer, 28, i, 298);
-        mplRecord.SetBirthSource(readNumber(buffer, 48, i, 298));
-        mplRecord.SetChristeningDate(readDate(buffer, 60 + 298 * i, 6));
-        mplRecord.SetChristeningPlace(readReference(buffer, 66, i, 298));
-        mplRecord.SetChristeningSource(readNumber(buffer, 86, i, 298));
-        mplRecord.DeathDate = readDate(buffer, 98 + 298 * i, 6);
-        mplRecord.DeathPlace = readReference(buffer, 104, i, 298);
-        mplRecord.SetDeathSource(readNumber(buffer, 124, i, 298));
-        mplRecord.SetBurialDate(readDate(buffer, 136 + 298 * i, 6));
-        mplRecord.SetBurialPlace(readReference(buffer, 142, i, 298));
-        mplRecord.SetBurialSource(readNumber(buffer, 162, i, 298));
-        mplRecord.SetBaptismDate(readDate(buffer, 174 + 298 * i, 6));
-        mplRecord.SetBaptismPlace(readReference(buffer, 180, i, 298));
-        mplRecord.SetBaptismSource(readNumber(buffer, 184, i, 298));
-        mplRecord.SetEndowmentDate(readDate(buffer, 196 + 298 * i, 6));
-        mplRecord.SetEndowmentPlace(readReference(buffer, 202, i, 298));
-        mplRecord.SetEndowmentSource(readNumber(buffer, 206, i, 298));
-        mplRecord.SetParentFamily(readNumber(buffer, 218, i, 298));
-        mplRecord.SetSpouseFamily(readNumber(buffer, 222, i, 298));
-        mplRecord.Note = readNumber(buffer, 226, i, 298);
-        mplRecord.SetRecordNumber(readNumber(buffer, 234, i, 298));
+        mplRecord.BirthDate = GetDateFromArray((Array)buffer, 22 + 298 * i, 6);
+        mplRecord.BirthPlace = GetStringFromArray((Array)buffer, 28, i, 298);
+        mplRecord.SetBirthSource(GetIntFromArray((Array)buffer, 48, i, 298));
+        mplRecord.SetChristeningDate(GetDateFromArray((Array)buffer, 60 + 298 * i, 6));
+        mplRecord.SetChristeningPlace(GetStringFromArray((Array)buffer, 66, i, 298));
+        mplRecord.SetChristeningSource(GetIntFromArray((Array)buffer, 86, i, 298));
+        mplRecord.DeathDate = GetDateFromArray((Array)buffer, 98 + 298 * i, 6);
+        mplRecord.DeathPlace = GetStringFromArray((Array)buffer, 104, i, 298);
+        mplRecord.SetDeathSource(GetIntFromArray((Array)buffer, 124, i, 298));
+        mplRecord.SetBurialDate(GetDateFromArray((Array)buffer, 136 + 298 * i, 6));
+        mplRecord.SetBurialPlace(GetStringFromArray((Array)buffer, 142, i, 298));
+        mplRecord.SetBurialSource(GetIntFromArray((Array)buffer, 162, i, 298));
+        mplRecord.SetBaptismDate(GetDateFromArray((Array)buffer, 174 + 298 * i, 6));
+        mplRecord.SetBaptismPlace(GetStringFromArray((Array)buffer, 180, i, 298));
+        mplRecord.SetBaptismSource(GetIntFromArray((Array)buffer, 184, i, 298));
+        mplRecord.SetEndowmentDate(GetDateFromArray((Array)buffer, 196 + 298 * i, 6));
+        mplRecord.SetEndowmentPlace(GetStringFromArray((Array)buffer, 202, i, 298));
+        mplRecord.SetEndowmentSource(GetIntFromArray((Array)buffer, 206, i, 298));
+        mplRecord.SetParentFamily(GetIntFromArray((Array)buffer, 218, i, 298));
+        mplRecord.SetSpouseFamily(GetIntFromArray((Array)buffer, 222, i, 298));
+        mplRecord.Note = GetIntFromArray((Array)buffer, 226, i, 298);
+        mplRecord.SetRecordNumber(GetIntFromArray((Array)buffer, 234, i, 298));
         // The file stores created and changed times as seconds counted from the record's base
         // times.
-        mplRecord.SetCreated(mplRecord.GetCreatedBase().AddSeconds(readNumber(buffer, 254, i, 298)));
-        mplRecord.SetChanged(mplRecord.GetChangedBase().AddSeconds(readNumber(buffer, 258, i, 298)));
-        mplRecord.CustomId = readText(buffer, 271, 10, i, 298);
-        mplRecord.SetAncestralFileNumber(readText(buffer, 281, 12, i, 298));
+        mplRecord.SetCreated(mplRecord.GetCreatedBase().AddSeconds(GetIntFromArray((Array)buffer, 254, i, 298)));
+        mplRecord.SetChanged(mplRecord.GetChangedBase().AddSeconds(GetIntFromArray((Array)buffer, 258, i, 298)));
+        mplRecord.CustomId = GetStringFromArray((Array)buffer, 271, 10, i, 298);
+        mplRecord.SetAncestralFileNumber(GetStringFromArray((Array)buffer, 281, 12, i, 298));
         mpiIndividuals.Add(mplRecord);
       }
     }
@@ -261,18 +261,18 @@ namespace Telvozo.MyFamilyTree
       for (int i = 0, j = (((Array)buffer).Length / 110); i < j; i++)
       {
         var mplRecord = new MarriageRecord();
-        mplRecord.SetFlags(readText(buffer, 0, 1, i, 110));
-        mplRecord.SetHusband(readNumber(buffer, 5, i, 110));
-        mplRecord.SetWife(readNumber(buffer, 9, i, 110));
-        mplRecord.SetChildLink(readNumber(buffer, 13, i, 110));
-        mplRecord.SetMarriageDate(readDate(buffer, 17 + 110 * i, 6));
-        mplRecord.SetMarriagePlace(readReference(buffer, 23, i, 110));
-        mplRecord.SetMarriageSource(readNumber(buffer, 43, i, 110));
-        mplRecord.SetSealingPlace(readReference(buffer, 55, i, 110));
-        mplRecord.SetSealingDate(readDate(buffer, 61 + 110 * i, 6));
-        mplRecord.SetSealingSource(readNumber(buffer, 65, i, 110));
-        mplRecord.Note = readNumber(buffer, 89, i, 110);
-        mplRecord.Citation = readNumber(buffer, 93, i, 110);
+        mplRecord.SetFlags(GetStringFromArray((Array)buffer, 0, 1, i, 110));
+        mplRecord.SetHusband(GetIntFromArray((Array)buffer, 5, i, 110));
+        mplRecord.SetWife(GetIntFromArray((Array)buffer, 9, i, 110));
+        mplRecord.SetChildLink(GetIntFromArray((Array)buffer, 13, i, 110));
+        mplRecord.SetMarriageDate(GetDateFromArray((Array)buffer, 17 + 110 * i, 6));
+        mplRecord.SetMarriagePlace(GetStringFromArray((Array)buffer, 23, i, 110));
+        mplRecord.SetMarriageSource(GetIntFromArray((Array)buffer, 43, i, 110));
+        mplRecord.SetSealingPlace(GetStringFromArray((Array)buffer, 55, i, 110));
+        mplRecord.SetSealingDate(GetDateFromArray((Array)buffer, 61 + 110 * i, 6));
+        mplRecord.SetSealingSource(GetIntFromArray((Array)buffer, 65, i, 110));
+        mplRecord.Note = GetIntFromArray((Array)buffer, 89, i, 110);
+        mplRecord.Citation = GetIntFromArray((Array)buffer, 93, i, 110);
         mpiMarriages.Add(mplRecord);
       }
     }
@@ -287,12 +287,12 @@ namespace Telvozo.MyFamilyTree
       for (int i = 0, j = (((Array)buffer).Length / 256); i < j; i++)
       {
         var mplRecord = new NoteRecord();
-        mplRecord.SetId(readNumber(buffer, 0, i, 256));
+        mplRecord.SetId(GetIntFromArray((Array)buffer, 0, i, 256));
         // A note longer than one record continues in further records, and this field links to the
         // next part.
-        mplRecord.LastPart = readNumber(buffer, 4, i, 256);
-        mplRecord.PersonId = readNumber(buffer, 8, i, 256);
-        mplRecord.SetText(readText(buffer, 12, 244, i, 256));
+        mplRecord.LastPart = GetIntFromArray((Array)buffer, 4, i, 256);
+        mplRecord.PersonId = GetIntFromArray((Array)buffer, 8, i, 256);
+        mplRecord.SetText(GetStringFromArray((Array)buffer, 12, 244, i, 256));
         mpiNotes.Add(mplRecord);
       }
     }
@@ -307,11 +307,11 @@ namespace Telvozo.MyFamilyTree
       for (int i = 0, j = (((Array)buffer).Length / 39); i < j; i++)
       {
         var mplRecord = new ChildFamilyLink();
-        mplRecord.SetChild(readNumber(buffer, 1, i, 39));
-        mplRecord.SetFamily(readNumber(buffer, 13, i, 39));
-        mplRecord.SetSealingDate(readDate(buffer, 17 + 39 * i, 6));
-        mplRecord.SetSealingPlace(readReference(buffer, 23, i, 39));
-        mplRecord.SetSealingSource(readNumber(buffer, 27, i, 39));
+        mplRecord.SetChild(GetIntFromArray((Array)buffer, 1, i, 39));
+        mplRecord.SetFamily(GetIntFromArray((Array)buffer, 13, i, 39));
+        mplRecord.SetSealingDate(GetDateFromArray((Array)buffer, 17 + 39 * i, 6));
+        mplRecord.SetSealingPlace(GetStringFromArray((Array)buffer, 23, i, 39));
+        mplRecord.SetSealingSource(GetIntFromArray((Array)buffer, 27, i, 39));
         mpiChildLinks.Add(mplRecord);
       }
     }
@@ -326,16 +326,16 @@ namespace Telvozo.MyFamilyTree
       {
         var mplRecord = new CitationRecord();
         // The one-byte kind code is combined with a resource string before it is stored.
-        mplRecord.SetKind(combineText(readText(buffer, 0, 1, i, 127), getString(52130)));
-        mplRecord.Text = readReference(buffer, 1, i, 127);
-        mplRecord.SetDetail(readText(buffer, 5, 91, i, 127));
-        mplRecord.Date = readDate(buffer, 97 + 127 * i, 6);
-        mplRecord.SetQuality(readReference(buffer, 103, i, 127));
-        mplRecord.Multimedia = readNumber(buffer, 107, i, 127);
-        mplRecord.Source = readNumber(buffer, 111, i, 127);
-        mplRecord.SetNoteId(readNumber(buffer, 115, i, 127));
-        mplRecord.SetFactId(readNumber(buffer, 119, i, 127));
-        mplRecord.Person = readNumber(buffer, 123, i, 127);
+        mplRecord.SetKind(NotEqual(GetStringFromArray((Array)buffer, 0, 1, i, 127), nai(52130)));
+        mplRecord.Text = GetStringFromArray((Array)buffer, 1, i, 127);
+        mplRecord.SetDetail(GetStringFromArray((Array)buffer, 5, 91, i, 127));
+        mplRecord.Date = GetDateFromArray((Array)buffer, 97 + 127 * i, 6);
+        mplRecord.SetQuality(GetStringFromArray((Array)buffer, 103, i, 127));
+        mplRecord.Multimedia = GetIntFromArray((Array)buffer, 107, i, 127);
+        mplRecord.Source = GetIntFromArray((Array)buffer, 111, i, 127);
+        mplRecord.SetNoteId(GetIntFromArray((Array)buffer, 115, i, 127));
+        mplRecord.SetFactId(GetIntFromArray((Array)buffer, 119, i, 127));
+        mplRecord.Person = GetIntFromArray((Array)buffer, 123, i, 127);
         mpiCitations.Add(mplRecord);
       }
     }
