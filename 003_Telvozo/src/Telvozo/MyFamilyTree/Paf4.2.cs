@@ -17,10 +17,10 @@ namespace Telvozo.MyFamilyTree
             {
                 SourceRecord sr = new SourceRecord();
                 {
-                    sr.nmq(NotEqual(GetStringFromArray(by, 0, 1, i, 479), nai(52130)));
+                    sr.Archived = NotEqual(GetStringFromArray(by, 0, 1, i, 479), nai(52130));
                     sr.Author = GetStringFromArray(by, 1, 121, i, 479);
                     sr.Title = GetStringFromArray(by, 123, 121, i, 479);
-                    sr.nmg(GetStringFromArray(by, 245, 121, i, 479));
+                    sr.Publishing = GetStringFromArray(by, 245, 121, i, 479);
                     sr.CallNumber = GetStringFromArray(by, 367, 91, i, 479);
                     sr.nmk(GetIntFromArray(by, 459, i, 479));
                     sr.nmm(GetIntFromArray(by, 471, i, 479));
@@ -37,12 +37,12 @@ namespace Telvozo.MyFamilyTree
             {
                 RepositoryRecord rr = new RepositoryRecord();
                 {
-                    rr.nns(NotEqual(GetStringFromArray(by, 0, 1, i, 299), nai(52130)));
+                    rr.Archived = NotEqual(GetStringFromArray(by, 0, 1, i, 299), nai(52130));
                     rr.Name = GetStringFromArray(by, 1, 91, i, 299);
-                    rr.nni(GetStringFromArray(by, 93, 41, i, 299));
-                    rr.nnk(GetStringFromArray(by, 135, 41, i, 299));
-                    rr.nnm(GetStringFromArray(by, 177, 41, i, 299));
-                    rr.nno(GetStringFromArray(by, 219, 41, i, 299));
+                    rr.Line1 = GetStringFromArray(by, 93, 41, i, 299);
+                    rr.Line2 = GetStringFromArray(by, 135, 41, i, 299);
+                    rr.Line3 = GetStringFromArray(by, 177, 41, i, 299);
+                    rr.City = GetStringFromArray(by, 219, 41, i, 299);
                     rr.Phone = GetStringFromArray(by, 261, 25, i, 299);
                     rr.Id = GetIntFromArray(by, 287, i, 299);
                 }
@@ -62,12 +62,12 @@ namespace Telvozo.MyFamilyTree
                     oer.Id = GetIntFromArray(by, 8, i, 84);
                     oer.Type = GetStringFromArray(by, 12, 1, i, 84);
                     oer.Description = GetStringFromArray(by, 13, i, 84);
-                    oer.non(GetIntFromArray(by, 17, i, 84));
+                    oer.Number = GetIntFromArray(by, 17, i, 84);
                     oer.Date = GetDateFromArray(by, 21 + 84 * i, 6);
                     oer.Place = GetStringFromArray(by, 27, i, 84);
                     oer.Citation = GetIntFromArray(by, 47, i, 84);
                     oer.EndDate = GetDateFromArray(by, 51 + 84 * i, 6);
-                    oer.noz(GetStringFromArray(by, 65, 1, i, 84));
+                    oer.DateModifier = GetStringFromArray(by, 65, 1, i, 84);
                 }
                 // Slots with a zero Id are skipped, while the other loaders keep every record.
                 if (oer.Id != 0)
@@ -173,7 +173,7 @@ namespace Telvozo.MyFamilyTree
         {
             // The 4096-byte buffer is handed back to the pool mpiBufferPool at the end of the method, so no
             // reference to it may be kept after that.
-            byte[] by = (byte[])mzk(mpiBufferPool, 4096);
+            byte[] by = mpiBufferPool.Allocate(4096);
             // The stream is placed at the start before the header is read, and put back there
             // afterwards for whatever reads next.
             SeekStream(mpiStream, 0L, SeekOrigin.Begin);
@@ -181,18 +181,18 @@ namespace Telvozo.MyFamilyTree
             // Header strings are fixed-width fields at absolute offsets in the first block. Index
             // and stride are zero because there is only one header.
             HeaderRecord header = (HeaderRecord)mpiRecord;
-            header.ndp(GetIntFromArray(by, 268, 0, 0));
-            header.ncx(GetStringFromArray(by, 416, 60, 0, 0));
+            header.NextIDNumber = GetIntFromArray(by, 268, 0, 0);
+            header.Given = GetStringFromArray(by, 416, 60, 0, 0);
             header.Surname = GetStringFromArray(by, 477, 60, 0, 0);
-            header.ndb(GetStringFromArray(by, 538, 60, 0, 0));
-            header.ndd(GetStringFromArray(by, 599, 60, 0, 0));
-            header.ndf(GetStringFromArray(by, 660, 60, 0, 0));
+            header.AddressLine1 = GetStringFromArray(by, 538, 60, 0, 0);
+            header.AddressLine2 = GetStringFromArray(by, 599, 60, 0, 0);
+            header.AddressLine3 = GetStringFromArray(by, 660, 60, 0, 0);
             header.Country = GetStringFromArray(by, 782, 60, 0, 0);
             header.Phone = GetStringFromArray(by, 843, 25, 0, 0);
             header.AFN = GetStringFromArray(by, 869, 12, 0, 0);
             header.Email = GetStringFromArray(by, 1600, 60, 0, 0);
             SeekStream(mpiStream, 0L, SeekOrigin.Begin);
-            mzl(mpiBufferPool, by);
+            mpiBufferPool.Free(by);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -268,9 +268,9 @@ namespace Telvozo.MyFamilyTree
             dr.Year = ((bytes[offset] & 1) << 9) + (bytes[offset + 1] << 5) + ((bytes[offset] & 248) >> 3);
             dr.Month = (bytes[offset + 2] & 248) >> 3;
             dr.Day = (bytes[offset + 3] & 248) >> 3;
-            dr.nbz(bytes[offset + 4] & 7);
-            dr.ncb((bytes[offset + 4] & 248) >> 3);
-            dr.ncd(bytes[offset + 5]);
+            dr.QualYear = bytes[offset + 4] & 7;
+            dr.QualMonth = (bytes[offset + 4] & 248) >> 3;
+            dr.QualDay = bytes[offset + 5];
             return dr;
         }
 
@@ -299,10 +299,10 @@ namespace Telvozo.MyFamilyTree
             author.IsPrimary = true;
             // The given name and the surname are joined through a format string taken from
             // nai(28424).
-            author.Name = (string)TrimString(JoinStrings(nai(28424), new string[] { header.ncw(), header.Surname }));
-            author.FullAddress.Line1 = header.nda();
-            author.FullAddress.Line2 = header.ndc();
-            author.FullAddress.Line3 = header.nde();
+            author.Name = (string)TrimString(JoinStrings(nai(28424), new string[] { header.Given, header.Surname }));
+            author.FullAddress.Line1 = header.AddressLine1;
+            author.FullAddress.Line2 = header.AddressLine2;
+            author.FullAddress.Line3 = header.AddressLine3;
             author.FullAddress.Country = header.Country;
             author.FullAddress.Phone = header.Phone;
             author.FullAddress.Email = header.Email;

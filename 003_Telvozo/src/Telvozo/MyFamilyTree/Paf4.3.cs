@@ -18,7 +18,7 @@ namespace Telvozo.MyFamilyTree
             // record's 1-based position in mpiSources. For example, if the third record is archived, the
             // keys are 1, 2 and 4, and later lookups by source number still land on the right
             // source.
-            mxd = new Dictionary<int, string>(mpiSources.Count * 4);
+            mpiPfs = new Dictionary<int, string>(mpiSources.Count * 4);
             foreach (SourceRecord record in mpiSources)
             {
                 var source = new Source();
@@ -64,7 +64,7 @@ namespace Telvozo.MyFamilyTree
             var i = 0;
             // Keys are 1-based repository positions, counted over archived records too, so they
             // match the repository numbers stored on source records.
-            mxe = new Dictionary<int, string>(mpiRepositories.Count * 4);
+            mpiPfm = new Dictionary<int, string>(mpiRepositories.Count * 4);
             foreach (RepositoryRecord record in mpiRepositories)
             {
                 var repository = new Repository();
@@ -90,7 +90,7 @@ namespace Telvozo.MyFamilyTree
         private static void LoadMultimedia()
         {
             var i = 0;
-            mxg = new Dictionary<int, string>(mpiMultimedias.Count * 4);
+            mpiPfp = new Dictionary<int, string>(mpiMultimedias.Count * 4);
             foreach (MultimediaRecord record in mpiMultimedias)
             {
                 // The counter advances for every record, including those skipped below, so mpiPfp
@@ -140,7 +140,7 @@ namespace Telvozo.MyFamilyTree
             // Each value is the owner's record type plus its id, e.g. "I" + "12" gives "I12".
             // LoadIndividuals and LoadFamilies find their facts by comparing against exactly that
             // form, so the format must not change.
-            mxh = new Dictionary<string, string>(mpiOtherEvents.Count * 4);
+            mpiPfe = new Dictionary<string, string>(mpiOtherEvents.Count * 4);
             foreach (var eventRecord in mpiOtherEvents)
             {
                 // mpiFacts is indexed by Number - 1, so event numbers are 1-based. A Number of 0, or
@@ -229,7 +229,7 @@ namespace Telvozo.MyFamilyTree
         private static void LoadIndividuals(List<Fact> facts)
         {
             var i = 0;
-            mxf = new Dictionary<int, string>(mpiIndividuals.Count * 4);
+            mpiPfx = new Dictionary<int, string>(mpiIndividuals.Count * 4);
             foreach (IndividualRecord individualRecord in mpiIndividuals)
             {
                 // This advances before the sex check, so a skipped record still uses up its
@@ -411,7 +411,7 @@ namespace Telvozo.MyFamilyTree
             // Otherwise the first imported person is used. With no people imported, FirstOrDefault
             // yields a default pair whose Value is null.
             var header = (HeaderRecord)mpiRecord;
-            ((DataCollection)mpiData).FamilyProperties.HomePersonId = mpiPfx.ContainsKey(header.InitialRootIndividualNumber) ? mpiPfx[header.InitialRootIndividualNumber] : mpiPfx.FirstOrDefault().Value;
+            ((DataCollection)mpiData).FamilyProperties.HomePersonId = mpiPfx.ContainsKey(header.NextIDNumber) ? mpiPfx[header.NextIDNumber] : mpiPfx.FirstOrDefault().Value;
             ((DataCollection)mpiData).FamilyProperties.CurrentPersonId = ((DataCollection)mpiData).FamilyProperties.HomePersonId;
         }
         #endregion

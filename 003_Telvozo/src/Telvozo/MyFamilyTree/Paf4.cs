@@ -261,16 +261,16 @@ namespace Telvozo.MyFamilyTree
       for (int i = 0, j = (((Array)buffer).Length / 110); i < j; i++)
       {
         var mplRecord = new MarriageRecord();
-        mplRecord.SetFlags(GetStringFromArray((Array)buffer, 0, 1, i, 110));
-        mplRecord.SetHusband(GetIntFromArray((Array)buffer, 5, i, 110));
-        mplRecord.SetWife(GetIntFromArray((Array)buffer, 9, i, 110));
+        mplRecord.Type = GetStringFromArray((Array)buffer, 0, 1, i, 110);
+        mplRecord.Spouse1Number = GetIntFromArray((Array)buffer, 5, i, 110);
+        mplRecord.Spouse2Number = GetIntFromArray((Array)buffer, 9, i, 110);
         mplRecord.SetChildLink(GetIntFromArray((Array)buffer, 13, i, 110));
-        mplRecord.SetMarriageDate(GetDateFromArray((Array)buffer, 17 + 110 * i, 6));
-        mplRecord.SetMarriagePlace(GetStringFromArray((Array)buffer, 23, i, 110));
-        mplRecord.SetMarriageSource(GetIntFromArray((Array)buffer, 43, i, 110));
-        mplRecord.SetSealingPlace(GetStringFromArray((Array)buffer, 55, i, 110));
-        mplRecord.SetSealingDate(GetDateFromArray((Array)buffer, 61 + 110 * i, 6));
-        mplRecord.SetSealingSource(GetIntFromArray((Array)buffer, 65, i, 110));
+        mplRecord.MarriageDate = GetDateFromArray((Array)buffer, 17 + 110 * i, 6);
+        mplRecord.MarriagePlace = GetStringFromArray((Array)buffer, 23, i, 110);
+        mplRecord.MarriageCitation = GetIntFromArray((Array)buffer, 43, i, 110);
+        mplRecord.LDSSealingTemple = GetStringFromArray((Array)buffer, 55, i, 110);
+        mplRecord.LDSSealingDate = GetDateFromArray((Array)buffer, 61 + 110 * i, 6);
+        mplRecord.LDSSealingCitation = GetIntFromArray((Array)buffer, 65, i, 110);
         mplRecord.Note = GetIntFromArray((Array)buffer, 89, i, 110);
         mplRecord.Citation = GetIntFromArray((Array)buffer, 93, i, 110);
         mpiMarriages.Add(mplRecord);
@@ -307,11 +307,11 @@ namespace Telvozo.MyFamilyTree
       for (int i = 0, j = (((Array)buffer).Length / 39); i < j; i++)
       {
         var mplRecord = new ChildFamilyLink();
-        mplRecord.SetChild(GetIntFromArray((Array)buffer, 1, i, 39));
-        mplRecord.SetFamily(GetIntFromArray((Array)buffer, 13, i, 39));
-        mplRecord.SetSealingDate(GetDateFromArray((Array)buffer, 17 + 39 * i, 6));
-        mplRecord.SetSealingPlace(GetStringFromArray((Array)buffer, 23, i, 39));
-        mplRecord.SetSealingSource(GetIntFromArray((Array)buffer, 27, i, 39));
+        mplRecord.ChildNumber = GetIntFromArray((Array)buffer, 1, i, 39);
+        mplRecord.FamilyNumber = GetIntFromArray((Array)buffer, 13, i, 39);
+        mplRecord.SealedToParentsDate = GetDateFromArray((Array)buffer, 17 + 39 * i, 6);
+        mplRecord.SealedToParentsTemple = GetStringFromArray((Array)buffer, 23, i, 39);
+        mplRecord.SealedToParentsCitation = GetIntFromArray((Array)buffer, 27, i, 39);
         mpiChildLinks.Add(mplRecord);
       }
     }
