@@ -511,18 +511,27 @@ namespace FamilyTreeImport4
 			while (id >= 1 && id <= documents.Count)
 			{
 				DocumentRecord record = documents[id - 1];
-				if (record.Id < 1 || record.Id > abbreviations.Count)
+				// The event type number sits at offset 17 (copies), the owner at offset 8 (Id).
+				if (record.GetCopies() < 1 || record.GetCopies() > abbreviations.Count)
 				{
 					break;
 				}
-				Abbreviation2 eventType = abbreviations[record.Id - 1];
+				Abbreviation2 eventType = abbreviations[record.GetCopies() - 1];
 				Fact fact = new Fact { IsPrimary = true };
 				fact.IsFamily = isFamily;
-				fact.Tag = GetText((int?)eventType.Title);
-				fact.TagType = GetText((int?)eventType.GetSequence());
+				// The type's GEDCOM tag is its 9-character text; its title is an index entry.
+				fact.Tag = eventType.ShortTitle;
+				fact.TagType = GetText((int?)eventType.Title);
 				DistanceCalculators.FactValidator.UpdateForeignCustomEventTagType(fact, true);
 				string details = GetText((int?)record.Description);
 				string place = ComposeNames(record.GetDueDay(), record.GetLateFee(), record.GetPageCount(), record.GetWeight());
+				// An ordinance of this tag carries the fixed religious affiliation and its temple,
+				// read from the first place part.
+				if (fact.Tag == (string)GetText(57828))
+				{
+					fact.ReligiousAffiliation = (string)GetText(38654);
+					fact.Temple = (string)GetPlaceByIndex(record.GetDueDay());
+				}
 				fact.FactDate = LogDate(record.Date, GetDateValueYear(record.EndDate) > 0 ? record.EndDate : null);
 				fact.PlaceDetails.Description = place;
 				fact.Privacy.IsPrivate = record.Private == (string)GetText(38596);
