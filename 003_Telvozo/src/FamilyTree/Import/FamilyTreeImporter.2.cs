@@ -24,34 +24,34 @@ namespace FamilyTree.Import
 				individual.SetOffset(ByteOrderReader.ReadInt32(data, 12, num, 542));
 				SetIndividualValue16(individual, ByteOrderReader.ReadInt32(data, 16, num, 542));
 				SetIndividualValue20(individual, ByteOrderReader.ReadInt32(data, 20, num, 542));
-				SetIndividualDate24(individual, ReadRecordDate(data, 24, num, 542));
+				SetIndividualDate24(individual, ReadDate(data, 24, num, 542));
 				SetIndividualValue30(individual, ByteOrderReader.ReadInt32(data, 30, num, 542));
 				SetIndividualValue34(individual, ByteOrderReader.ReadInt32(data, 34, num, 542));
 				SetIndividualValue38(individual, ByteOrderReader.ReadInt32(data, 38, num, 542));
 				SetIndividualValue42(individual, ByteOrderReader.ReadInt32(data, 42, num, 542));
 				SetIndividualValue50(individual, ByteOrderReader.ReadInt32(data, 50, num, 542));
-				SetIndividualDate94(individual, ReadRecordDate(data, 94, num, 542));
+				SetIndividualDate94(individual, ReadDate(data, 94, num, 542));
 				individual.SetOrdinal(ByteOrderReader.ReadInt32(data, 100, num, 542));
 				individual.SetReserved(ByteOrderReader.ReadInt32(data, 104, num, 542));
 				SetIndividualValue108(individual, ByteOrderReader.ReadInt32(data, 108, num, 542));
 				SetIndividualValue112(individual, ByteOrderReader.ReadInt32(data, 112, num, 542));
 				SetIndividualValue120(individual, ByteOrderReader.ReadInt32(data, 120, num, 542));
-				SetIndividualDate164(individual, ReadRecordDate(data, 164, num, 542));
+				SetIndividualDate164(individual, ReadDate(data, 164, num, 542));
 				SetIndividualValue170(individual, ByteOrderReader.ReadInt32(data, 170, num, 542));
 				SetIndividualValue174(individual, ByteOrderReader.ReadInt32(data, 174, num, 542));
 				SetIndividualValue178(individual, ByteOrderReader.ReadInt32(data, 178, num, 542));
 				SetIndividualValue182(individual, ByteOrderReader.ReadInt32(data, 182, num, 542));
 				SetIndividualValue190(individual, ByteOrderReader.ReadInt32(data, 190, num, 542));
-				individual.SetUpdateDate((GedcomFile.GedcomDate)ReadRecordDate(data, 234, num, 542));
+				individual.SetUpdateDate((GedcomFile.GedcomDate)ReadDate(data, 234, num, 542));
 				SetIndividualValue240(individual, ByteOrderReader.ReadInt32(data, 240, num, 542));
 				SetIndividualValue244(individual, ByteOrderReader.ReadInt32(data, 244, num, 542));
 				SetIndividualValue248(individual, ByteOrderReader.ReadInt32(data, 248, num, 542));
 				SetIndividualValue252(individual, ByteOrderReader.ReadInt32(data, 252, num, 542));
 				individual.SetPivot(ByteOrderReader.ReadInt32(data, 260, num, 542));
-				SetIndividualDate304(individual, ReadRecordDate(data, 304, num, 542));
+				SetIndividualDate304(individual, ReadDate(data, 304, num, 542));
 				SetIndividualValue310(individual, ByteOrderReader.ReadInt32(data, 310, num, 542));
 				SetIndividualValue314(individual, ByteOrderReader.ReadInt32(data, 314, num, 542));
-				individual.SetLastSeen((GedcomFile.GedcomDate)ReadRecordDate(data, 336, num, 542));
+				individual.SetLastSeen((GedcomFile.GedcomDate)ReadDate(data, 336, num, 542));
 				SetIndividualValue342(individual, ByteOrderReader.ReadInt32(data, 342, num, 542));
 				SetIndividualValue346(individual, ByteOrderReader.ReadInt32(data, 346, num, 542));
 				SetIndividualValue384(individual, ByteOrderReader.ReadInt32(data, 384, num, 542));
@@ -60,7 +60,7 @@ namespace FamilyTree.Import
 				SetIndividualValue396(individual, ByteOrderReader.ReadInt32(data, 396, num, 542));
 				SetIndividualValue400(individual, ByteOrderReader.ReadInt32(data, 400, num, 542));
 				individual.CreatedDate = ByteOrderReader.ReadDateTime(data, 416, num, 542);
-				SetIndividualTimestamp420(individual, ReadRecordTimestamp(data, 420, num, 542));
+				SetIndividualTimestamp420(individual, ByteOrderReader.ReadDateTime(data, 420, num, 542));
 				SetIndividualValue432(individual, ByteOrderReader.ReadInt32(data, 432, num, 542));
 				SetIndividualValue436(individual, ByteOrderReader.ReadInt32(data, 436, num, 542));
 				SetIndividualValue440(individual, ByteOrderReader.ReadInt32(data, 440, num, 542));
@@ -72,7 +72,7 @@ namespace FamilyTree.Import
 				individual.SetPosition(ByteOrderReader.ReadInt32(data, 464, num, 542));
 				SetIndividualValue472(individual, ByteOrderReader.ReadInt32(data, 472, num, 542));
 				individual.SetScale(ByteOrderReader.ReadInt32(data, 484, num, 542));
-				SetIndividualText488(individual, ReadRecordText(data, 488, 12, num, 542));
+				SetIndividualText488(individual, ByteOrderReader.ReadUtf8String(data, 488, 12, num, 542));
 				// Only bits 0 and 1 of this flag byte are kept. The other bits are read but not
 				// stored.
 				byte flags = ByteOrderReader.ReadByte(data, 493, num, 542);
@@ -95,7 +95,7 @@ namespace FamilyTree.Import
 				SetChangeLogValue0(changeLog, ByteOrderReader.ReadInt32(data, 0, num, 860));
 				SetChangeLogValue16(changeLog, ByteOrderReader.ReadInt32(data, 16, num, 860));
 				SetChangeLogValue20(changeLog, ByteOrderReader.ReadInt32(data, 20, num, 860));
-				SetChangeLogTimestamp24(changeLog, ReadRecordTimestamp(data, 24, num, 860));
+				SetChangeLogTimestamp24(changeLog, ByteOrderReader.ReadDateTime(data, 24, num, 860));
 				changeLog.SetCeiling(ByteOrderReader.ReadInt32(data, 28, num, 860));
 				// Two parallel arrays of 64 items are stored side by side. The 4-byte values sit
 				// at 32..287 and the 2-byte values at 288..415, and element j of each is paired,
@@ -112,7 +112,7 @@ namespace FamilyTree.Import
 				SetChangeLogValue416(changeLog, ByteOrderReader.ReadInt32(data, 416, num, 860));
 				SetChangeLogValue446(changeLog, ByteOrderReader.ReadInt32(data, 446, num, 860));
 				SetChangeLogValue450(changeLog, ByteOrderReader.ReadInt32(data, 450, num, 860));
-				changeLog.SetLastUpdated(ReadRecordTimestamp(data, 454, num, 860));
+				changeLog.SetLastUpdated(ByteOrderReader.ReadDateTime(data, 454, num, 860));
 				SetChangeLogValue458(changeLog, ByteOrderReader.ReadInt32(data, 458, num, 860));
 				int k = 0;
 				// There are 96 four-byte values at offsets 462..845, with the last one at 462 + 95
@@ -147,19 +147,19 @@ namespace FamilyTree.Import
 				SetFamilyValue4(family, ByteOrderReader.ReadInt32(data, 4, num, 166));
 				family.Wife = ByteOrderReader.ReadInt32(data, 8, num, 166);
 				SetFamilyValue12(family, ByteOrderReader.ReadInt32(data, 12, num, 166));
-				SetFamilyDate16(family, ReadRecordDate(data, 16, num, 166));
+				SetFamilyDate16(family, ReadDate(data, 16, num, 166));
 				SetFamilyValue22(family, ByteOrderReader.ReadInt32(data, 22, num, 166));
 				SetFamilyValue26(family, ByteOrderReader.ReadInt32(data, 26, num, 166));
 				SetFamilyValue30(family, ByteOrderReader.ReadInt32(data, 30, num, 166));
 				SetFamilyValue34(family, ByteOrderReader.ReadInt32(data, 34, num, 166));
 				SetFamilyValue42(family, ByteOrderReader.ReadInt32(data, 42, num, 166));
-				SetFamilyDate86(family, ReadRecordDate(data, 86, num, 166));
+				SetFamilyDate86(family, ReadDate(data, 86, num, 166));
 				family.SetTally(ByteOrderReader.ReadInt32(data, 92, num, 166));
 				SetFamilyValue96(family, ByteOrderReader.ReadInt32(data, 96, num, 166));
 				SetFamilyValue126(family, ByteOrderReader.ReadInt32(data, 126, num, 166));
 				SetFamilyValue130(family, ByteOrderReader.ReadInt32(data, 130, num, 166));
 				family.Citation = ByteOrderReader.ReadInt32(data, 134, num, 166);
-				SetFamilyTimestamp142(family, ReadRecordTimestamp(data, 142, num, 166));
+				SetFamilyTimestamp142(family, ByteOrderReader.ReadDateTime(data, 142, num, 166));
 				citationRecords.Add(family);
 				num++;
 			}
@@ -173,11 +173,11 @@ namespace FamilyTree.Import
 			while (num < ((Array)data).Length / 255)
 			{
 				GedcomFile.LinkRecord link = new GedcomFile.LinkRecord();
-				link.Tag = (string)ReadRecordText(data, 0, 4, num, 255);
+				link.Tag = (string)ByteOrderReader.ReadUtf8String(data, 0, 4, num, 255);
 				link.SetLinkId(ByteOrderReader.ReadInt32(data, 4, num, 255));
 				SetLinkValue8(link, ByteOrderReader.ReadInt32(data, 8, num, 255));
 				link.Link = ByteOrderReader.ReadInt32(data, 12, num, 255);
-				link.LinkType = (string)ReadRecordText(data, 16, 1, num, 255);
+				link.LinkType = (string)ByteOrderReader.ReadUtf8String(data, 16, 1, num, 255);
 				SetLinkText17(link, ByteOrderReader.ReadUtf8String(data, 17, 238, num, 255));
 				linkRecords.Add(link);
 				num++;
@@ -209,7 +209,7 @@ namespace FamilyTree.Import
 				if (length > 0)
 				{
 					GedcomFile.TextLine line = new GedcomFile.TextLine();
-					SetLineText(line, ReadRecordText(data, start + 19, length, 0, 0));
+					SetLineText(line, ByteOrderReader.ReadUtf8String((byte[])data, start + 19, length, 0, 0));
 					// The key is the absolute offset of the entry's header, not of its text.
 					// Dictionary.Add throws on a duplicate key, so loading the same block index
 					// twice fails.
@@ -227,9 +227,9 @@ namespace FamilyTree.Import
 			while (num < ((Array)data).Length / 60)
 			{
 				GedcomFile.FamilyEvent familyEvent = new GedcomFile.FamilyEvent();
-				familyEvent.SetPlace((string)ReadRecordText(data, 0, 1, num, 60));
+				familyEvent.SetPlace((string)ByteOrderReader.ReadUtf8String(data, 0, 1, num, 60));
 				SetEventText1(familyEvent, ByteOrderReader.ReadUtf8String(data, 1, 1, num, 60));
-				SetEventText2(familyEvent, ReadRecordText(data, 2, 1, num, 60));
+				SetEventText2(familyEvent, ByteOrderReader.ReadUtf8String(data, 2, 1, num, 60));
 				byte flags = ByteOrderReader.ReadByte(data, 3, num, 60);
 				SetEventBit0(familyEvent, IsBitSet(flags, 0));
 				SetEventBit1(familyEvent, IsBitSet(flags, 1));
@@ -237,7 +237,7 @@ namespace FamilyTree.Import
 				SetEventValue8(familyEvent, ByteOrderReader.ReadInt32(data, 8, num, 60));
 				SetEventValue12(familyEvent, ByteOrderReader.ReadInt32(data, 12, num, 60));
 				SetEventValue16(familyEvent, ByteOrderReader.ReadInt32(data, 16, num, 60));
-				familyEvent.SetEventDate((GedcomFile.GedcomDate)ReadRecordDate(data, 20, num, 60));
+				familyEvent.SetEventDate((GedcomFile.GedcomDate)ReadDate(data, 20, num, 60));
 				SetEventValue26(familyEvent, ByteOrderReader.ReadInt32(data, 26, num, 60));
 				SetEventValue30(familyEvent, ByteOrderReader.ReadInt32(data, 30, num, 60));
 				// This must run after the setters above, because it reads values back from
@@ -259,7 +259,7 @@ namespace FamilyTree.Import
 				GedcomFile.CitationRecord citation = new GedcomFile.CitationRecord();
 				// Offset 1 is read twice, once as text compared with constant 38602 and once as a
 				// raw byte. Offset 0 is never read.
-				SetCitationFlag(citation, TextNotEquals(ReadRecordText(data, 1, 1, num, 64), GetConstantText(38602)));
+				SetCitationFlag(citation, TextNotEquals(ByteOrderReader.ReadUtf8String(data, 1, 1, num, 64), GetConstantText(38602)));
 				SetCitationByte1(citation, ByteOrderReader.ReadByte(data, 1, num, 64));
 				SetCitationValue4(citation, ByteOrderReader.ReadInt32(data, 4, num, 64));
 				SetCitationValue12(citation, ByteOrderReader.ReadInt32(data, 12, num, 64));
@@ -268,7 +268,7 @@ namespace FamilyTree.Import
 				SetCitationValue28(citation, ByteOrderReader.ReadInt32(data, 28, num, 64));
 				citation.Comments = ByteOrderReader.ReadInt32(data, 32, num, 64);
 				SetCitationValue36(citation, ByteOrderReader.ReadInt32(data, 36, num, 64));
-				SetCitationDate40(citation, ReadRecordDate(data, 40, num, 64));
+				SetCitationDate40(citation, ReadDate(data, 40, num, 64));
 				citationRecords2.Add(citation);
 				num++;
 			}
@@ -295,7 +295,7 @@ namespace FamilyTree.Import
 				SetSourceSetting(source, ByteOrderReader.ReadInt32(data, 60, num, 128));
 				// A source is marked complete when the single character at offset 105 differs from
 				// constant 38602.
-				source.SetIsComplete(TextNotEquals(ReadRecordText(data, 105, 1, num, 128), GetConstantText(38602)));
+				source.SetIsComplete(TextNotEquals(ByteOrderReader.ReadUtf8String(data, 105, 1, num, 128), GetConstantText(38602)));
 				Sources.Add(source);
 				num++;
 			}

@@ -26,7 +26,7 @@ namespace FamilyTree.Import
                 SetAddressNote(item, ByteOrderReader.ReadInt32(data, 24, offset, 64));
                 // The flag is set whenever the single character at byte 46 differs from constant
                 // text 38602.
-                SetAddressFlag(item, (string)ReadCharacters(data, 46, 1, offset, 64) != (string)GetConstantText(38602));
+                SetAddressFlag(item, (string)ByteOrderReader.ReadUtf8String(data, 46, 1, offset, 64) != (string)GetConstantText(38602));
                 Repositories.Add(item);
             }
         }
@@ -51,15 +51,15 @@ namespace FamilyTree.Import
                 item.SetBound(ByteOrderReader.ReadInt32(data, 42, offset, 188));
                 SetCitationField9(item, ByteOrderReader.ReadInt32(data, 46, offset, 188));
                 SetCitationText(item, ByteOrderReader.ReadInt32(data, 54, offset, 188));
-                // The second date at byte 98 goes through ReadAlternateDate rather than ReadDate.
-                item.Date2 = (GedcomFile.GedcomDate)ReadAlternateDate(data, 98, offset, 188);
+                // The second date at byte 98 is read the same way as the first.
+                item.Date2 = (GedcomFile.GedcomDate)ReadDate(data, 98, offset, 188);
                 SetCitationField10(item, ByteOrderReader.ReadInt32(data, 104, offset, 188));
                 SetCitationField11(item, ByteOrderReader.ReadInt32(data, 108, offset, 188));
                 SetCitationField12(item, ByteOrderReader.ReadInt32(data, 112, offset, 188));
                 item.SetWeight(ByteOrderReader.ReadInt32(data, 116, offset, 188));
                 // Bytes 168 and 169 are each read as one character.
                 item.Type = ByteOrderReader.ReadUtf8String(data, 168, 1, offset, 188);
-                item.Private = (string)ReadCharacters(data, 169, 1, offset, 188);
+                item.Private = (string)ByteOrderReader.ReadUtf8String(data, 169, 1, offset, 188);
                 addresses.Add(item);
             }
         }
@@ -86,7 +86,7 @@ namespace FamilyTree.Import
                 SetEventField2(item, ByteOrderReader.ReadByte(data, 37, offset, 54));
                 // Byte 36 is read as one character, before byte 37 in the record even though later
                 // in the code.
-                SetEventType(item, ReadCharacters(data, 36, 1, offset, 54));
+                SetEventType(item, ByteOrderReader.ReadUtf8String(data, 36, 1, offset, 54));
                 SetEventFlag5(item, ByteOrderReader.ReadByte(data, 37, offset, 54));
                 SetEventFlag6(item, ByteOrderReader.ReadByte(data, 38, offset, 54));
                 SetEventFlag7(item, ByteOrderReader.ReadByte(data, 39, offset, 54));
@@ -130,7 +130,7 @@ namespace FamilyTree.Import
                 item.Caption = ByteOrderReader.ReadInt32(data, 16, offset, 64);
                 SetMediaFileDescription(item, ByteOrderReader.ReadInt32(data, 20, offset, 64));
                 item.SetSort(ByteOrderReader.ReadInt32(data, 24, offset, 64));
-                item.MultimediaType = (string)ReadCharacters(data, 28, 1, offset, 64);
+                item.MultimediaType = (string)ByteOrderReader.ReadUtf8String(data, 28, 1, offset, 64);
                 SetMediaFileLinkType(item, ByteOrderReader.ReadByte(data, 29, offset, 64));
                 // Byte 30 packs several values: bits 5 to 7 as a number, bits 3 and 4 as flags,
                 // and bit 7 as the primary marker, so bit 7 feeds both the number and IsPrimary.

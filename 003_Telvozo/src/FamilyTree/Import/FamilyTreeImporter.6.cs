@@ -333,7 +333,7 @@ namespace FamilyTree.Import
                 return emptyDate;
             }
 
-            CustomDate date = (CustomDate) ResolveCalendarDate(CalendarDescriptor.Gregorian,
+            CustomDate date = (CustomDate) ResolveCalendarDate(CalendarDescriptor.GregorianCalendar,
                 new CalendarDate(GetDateRecordYear(record), gedcomDate.Month, GetDateRecordDay(record),
                     default(int?), default(bool?), default(bool?)));
 

@@ -178,7 +178,7 @@ namespace FamilyTree.Import
           PackagedFile packagedFile;
           // First throws if no packaged file has this path, so every path in MediaIds must already
           // exist in the packaged file collection.
-          packagedFile = ((DataCollection)dataCollection).PackagedFileCollection.First(p => p.Path == scrapbookPath);
+          packagedFile = ((DataCollection)dataCollection).PackagedFileCollection.First(p => p.Id == scrapbookPath);
           // Only a primary link to a Photo on a Person sets the portrait, and a later primary
           // photo in the same chain overwrites an earlier one.
           if (multimediaLink.IsPrimary)

@@ -51,75 +51,75 @@ namespace FamilyTree.Import
                 SearchPaths = PackagedFileUtil.GetDirectoryCandidates(path, false);
                 dataStream = new FileStream((string)filePath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
                 fileLength = GetStreamLength(dataStream);
-                PrepareHeader();
-                PrepareOffsetIndex();
+                ReadHeader();
+                BuildOffsetIndex();
                 // The first argument is the block type code from the index and the second is the
                 // fixed record size in bytes for that type. The result is used only to presize the
                 // list.
-                labels = new List<GedcomFile.Individual>(CountRecords(2, 542));
-                citationRecords = new List<GedcomFile.Family2>(CountRecords(3, 166));
-                linkRecords = new List<GedcomFile.LinkRecord>(CountRecords(4, 255));
-                factRecords = new List<GedcomFile.FamilyEvent>(CountRecords(5, 60));
+                labels = new List<GedcomFile.Individual>(CountSourceRecords(2, 542));
+                citationRecords = new List<GedcomFile.Family2>(CountSourceRecords(3, 166));
+                linkRecords = new List<GedcomFile.LinkRecord>(CountSourceRecords(4, 255));
+                factRecords = new List<GedcomFile.FamilyEvent>(CountSourceRecords(5, 60));
                 citationRecords2 = new List<GedcomFile.CitationRecord>(CountSourceRecords(6, 64));
                 Sources = new List<GedcomFile.SourceRecord>(CountSourceRecords(7, 128));
-                Repositories = new List<GedcomFile.PlaceRecord>(CountRecords(8, 64));
+                Repositories = new List<GedcomFile.PlaceRecord>(CountSourceRecords(8, 64));
                 addresses = new List<GedcomFile.EventRecord>(CountSourceRecords(12, 188));
-                eventTypes = new List<GedcomFile.HeaderRecord>(CountRecords(13, 54));
-                addressRecords = new List<GedcomFile.ContactRecord>(CountRecords(15, 52));
-                PackagedFiles = new List<GedcomFile.MediaFile>(CountRecords(17, 64));
-                Persons = new List<GedcomFile.AssociationRecord>(CountRecords(27, 32));
-                Categories = new List<GedcomFile.CategoryRecord>(CountRecords(28, 16));
+                eventTypes = new List<GedcomFile.HeaderRecord>(CountSourceRecords(13, 54));
+                addressRecords = new List<GedcomFile.ContactRecord>(CountSourceRecords(15, 52));
+                PackagedFiles = new List<GedcomFile.MediaFile>(CountSourceRecords(17, 64));
+                Persons = new List<GedcomFile.AssociationRecord>(CountSourceRecords(27, 32));
+                Categories = new List<GedcomFile.CategoryRecord>(CountSourceRecords(28, 16));
                 TaskRows = new List<GedcomFile.TaskRecord>(CountSourceRecords(29, 92));
                 eventRecords = new List<GedcomFile.ChangeLog>(CountSourceRecords(31, 860));
-                guidIndex = new Dictionary<Tuple<int, char>, Guid>(CountRecords(32, 32));
-                SourceIds = new Dictionary<int, string>(CountRecords(7, 128));
+                guidIndex = new Dictionary<Tuple<int, char>, Guid>(CountSourceRecords(32, 32));
+                SourceIds = new Dictionary<int, string>(CountSourceRecords(7, 128));
                 RepositoryIds = new Dictionary<int, string>(CountSourceRecords(8, 64));
-                PersonIds = new Dictionary<int, string>(CountRecords(2, 542));
-                MediaIds = new Dictionary<int, string>(CountRecords(17, 64));
+                PersonIds = new Dictionary<int, string>(CountSourceRecords(2, 542));
+                MediaIds = new Dictionary<int, string>(CountSourceRecords(17, 64));
                 byte[] block = new byte[8192];
                 // Blocks are visited in the index's enumeration order, and a single 8192-byte
                 // buffer is reused for every block, so a parser must copy out whatever it keeps
                 // before the next ReadBlock.
                 foreach (KeyValuePair<int, int> entry in offsetIndex)
                 {
-                    ReadBlock(entry.Key, block);
+                    WriteBlock(entry.Key, block);
                     // Type codes without a case, such as zero, are skipped. Seven codes share the
                     // text parser, which also gets the block number so text can later be found by
                     // offset.
                     switch (entry.Value)
                     {
                         case 2:
-                            ParseIndividualBlock(block);
+                            ParsePrimaryRecords(block);
                             break;
                         case 3:
-                            ParseFamilyBlock(block);
+                            ParseCitationRecords(block);
                             break;
                         case 4:
-                            ParseLinkBlock(block);
+                            ParseLinkRecords(block);
                             break;
                         case 5:
                             ParseReferenceRecords(block);
                             break;
                         case 6:
-                            ParseCitationBlock(block);
+                            ParseCommentRecords(block);
                             break;
                         case 7:
-                            ParseSourceBlock(block);
+                            ParsePublicationRecords(block);
                             break;
                         case 8:
-                            ParsePlaceBlock(block);
+                            LoadPersons(block);
                             break;
                         case 12:
-                            ParseEventBlock(block);
+                            LoadEvents(block);
                             break;
                         case 13:
-                            ParseHeaderBlock(block);
+                            LoadSources(block);
                             break;
                         case 15:
                             LoadFamilies(block);
                             break;
                         case 17:
-                            ParseMediaBlock(block);
+                            LoadMedia(block);
                             break;
                         case 18:
                         case 19:
@@ -128,22 +128,22 @@ namespace FamilyTree.Import
                         case 22:
                         case 23:
                         case 25:
-                            ParseTextBlock(block, entry.Key);
+                            ParseDataBlocks(block, entry.Key);
                             break;
                         case 27:
-                            ParseAssociationBlock(block);
+                            ReadMarriages(block);
                             break;
                         case 28:
-                            ParseCategoryBlock(block);
+                            ReadFacts(block);
                             break;
                         case 29:
-                            ParseTaskBlock(block);
+                            ReadIndividuals(block);
                             break;
                         case 31:
-                            ParseChangeLogBlock(block);
+                            ParseIndexedRecords(block);
                             break;
                         case 32:
-                            ParseGuidBlock(block);
+                            ReadGuidIndex(block);
                             break;
                     }
                 }
@@ -217,8 +217,8 @@ namespace FamilyTree.Import
             ((GedcomFile.PersonContact)AuthorSource).SetCity(ByteOrderReader.ReadInt32(header, 712, 0, 1));
             SetContactPostalCode(AuthorSource, ByteOrderReader.ReadInt32(header, 720, 0, 1));
             SetContactCountry(AuthorSource, ByteOrderReader.ReadInt32(header, 724, 0, 1));
-            SetContactPhone(AuthorSource, ByteOrderReader.ReadInt32(header, 728, 0, 1));
-            SetContactEmail(AuthorSource, ByteOrderReader.ReadInt32(header, 732, 0, 1));
+            ((GedcomFile.PersonContact)AuthorSource).Phone = ByteOrderReader.ReadInt32(header, 728, 0, 1);
+            ((GedcomFile.PersonContact)AuthorSource).Email = ByteOrderReader.ReadInt32(header, 732, 0, 1);
             SeekStream(dataStream, 0L, SeekOrigin.Begin);
         }
 
@@ -268,15 +268,15 @@ namespace FamilyTree.Import
                 // The flags at offsets 1 and 3 count as true only when the byte is exactly 1, so
                 // any other value reads as false.
                 task.Completed = ByteOrderReader.ReadByte(data, 1, index, 92) == 1;
-                SetTaskStatus(task, ByteOrderReader.ReadByte(data, 2, index, 92));
+                task.Priority = ByteOrderReader.ReadByte(data, 2, index, 92);
                 task.SetIsOverdue(ByteOrderReader.ReadByte(data, 3, index, 92) == 1);
                 SetTaskType(task, ByteOrderReader.ReadInt32(data, 4, index, 92));
                 task.Repository = ByteOrderReader.ReadInt32(data, 8, index, 92);
                 task.Source = ByteOrderReader.ReadInt32(data, 12, index, 92);
                 SetTaskId(task, ByteOrderReader.ReadInt32(data, 16, index, 92));
-                SetTaskDueDate(task, ReadRecordDate(data, 20, index, 92));
-                SetTaskEndDate(task, ReadRecordDate(data, 26, index, 92));
-                task.SetStartDate((GedcomFile.GedcomDate)ReadRecordDate(data, 32, index, 92));
+                SetTaskDueDate(task, ReadDate(data, 20, index, 92));
+                SetTaskEndDate(task, ReadDate(data, 26, index, 92));
+                task.SetStartDate((GedcomFile.GedcomDate)ReadDate(data, 32, index, 92));
                 SetTaskText(task, ByteOrderReader.ReadInt32(data, 40, index, 92));
                 SetTaskNote(task, ByteOrderReader.ReadInt32(data, 44, index, 92));
                 SetTaskDateText(task, ByteOrderReader.ReadInt32(data, 48, index, 92));
@@ -304,7 +304,7 @@ namespace FamilyTree.Import
             for (int index = 0; index < ((Array)data).Length / 32; index++)
             {
                 var association = new GedcomFile.AssociationRecord();
-                SetAssociationKind(association, ReadRecordText(data, 0, 1, index, 32));
+                SetAssociationKind(association, ByteOrderReader.ReadUtf8String(data, 0, 1, index, 32));
                 SetAssociationFileId(association, ByteOrderReader.ReadInt32(data, 4, index, 32));
                 SetAssociationPersonId(association, ByteOrderReader.ReadInt32(data, 8, index, 32));
                 SetAssociationTimestamp(association, ByteOrderReader.ReadInt32(data, 12, index, 32));
@@ -318,15 +318,15 @@ namespace FamilyTree.Import
             for (int index = 0; index < ((Array)data).Length / 32; index++)
             {
                 int recordId = ByteOrderReader.ReadInt32(data, 4, index, 32);
-                string kind = (string)ReadRecordText(data, 8, 1, index, 32);
-                Guid guid = ReadRecordGuid(data, 16, index, 32);
+                string kind = (string)ByteOrderReader.ReadUtf8String(data, 8, 1, index, 32);
+                Guid guid = ByteOrderReader.ReadGuid(data, 16, index, 32);
                 // Ids of zero or below are skipped. When the same id and kind pair appears more
                 // than once, the last guid read wins.
                 if (recordId > 0)
                 {
                     // Only the first character of the kind text goes into the key, so kinds that
                     // share a first character map to the same entry.
-                    guidIndex[Tuple.Create(recordId, GetCharAt(kind, 0))] = guid;
+                    guidIndex[Tuple.Create(recordId, kind[0])] = guid;
                 }
             }
         }
