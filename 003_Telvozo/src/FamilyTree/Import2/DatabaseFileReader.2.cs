@@ -51,7 +51,7 @@ namespace FamilyTree.Import2
                 {
                     ((Fact)GetDeath(p)).FactDate = (CustomDate)GetDateValue(record.DeathDate);
                     ((CustomDate)GetFactDate(GetDeath(p))).StartTime = GetDateTime(record.GetDeathLocation());
-                    SetDateDescriptor(GetFactDate(p.Death), ParseDateDescriptor(GetPersonDetails(record)));
+                    SetDateDescriptor(GetFactDate(p.Death), GetDateDescriptor(GetPersonDetails(record)));
                     ((Fact)GetDeath(p)).PlaceDetails = deathPlace;
                     // Only a recorded death marks the person as not living; everyone else keeps
                     // whatever CreatePerson set.
@@ -182,7 +182,7 @@ namespace FamilyTree.Import2
                         else
                             SetDetails(fact, datedEvent.GetRemark());
 
-                        SetFactDate(fact, ConvertDate(GetDate(datedEvent)));
+                        SetFactDate(fact, GetDateValue(GetDate(datedEvent)));
                         SetDateDescriptor(GetFactDate(fact), GetDateDescriptor(GetDateStatus(datedEvent)));
                         ((Place)GetFactPlace(fact)).Description = (string)(datedEvent.GetSequence() != 0
                             ? GetPlaceDescription(GetPlace(GetDatedEventFlag(datedEvent), 0))

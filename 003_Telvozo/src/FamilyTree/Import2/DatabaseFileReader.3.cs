@@ -50,7 +50,7 @@ namespace FamilyTree.Import2
                 marrageFact.Tag = (string)LookupText(39118);
                 SetIsPrimary(marrageFact, true);
                 SetFactDate(marrageFact, GetDateValue(GetMarriageDate(matchRowData)));
-                SetPlaceDetails(marrageFact, bjlf(new int?(GetFamilyPlace(matchRowData)), 0));
+                SetPlaceDetails(marrageFact, GetPlace(new int?(GetFamilyPlace(matchRowData)), 0));
 
                 // The marriage fact is added only if it has a date part, a place or a note.
                 // Otherwise the family has no marriage event, but it can still get a divorce fact
@@ -84,7 +84,7 @@ namespace FamilyTree.Import2
                 SetTag(divorceFact, LookupText(39130));
                 SetIsPrimary(divorceFact, true);
                 divorceFact.FactDate = (CustomDate)GetDateValue(GetDivorceDate(matchRowData));
-                SetPlaceDetails(divorceFact, bjlf(new int?(GetFamilyPlace(matchRowData)), 1));
+                SetPlaceDetails(divorceFact, GetPlace(new int?(GetFamilyPlace(matchRowData)), 1));
 
                 // The divorce fact uses the same date, place or note test as the marriage fact.
                 if (MatchesAnyPlace(GetDivorceDate(matchRowData), (string)GetPlaceDescription(GetFactPlace(divorceFact)), matchRowData.GetPlaceText()))
@@ -251,8 +251,8 @@ namespace FamilyTree.Import2
             if (person_address != null)
                 do
                 {
-                    string startDateComment = DateFormatter.FormatDate(bjlh(person_address.StartDate));
-                    string endDateComment = DateFormatter.FormatDate(bjlh(person_address.EndDate));
+                    string startDateComment = DateFormatter.FormatDate(ToCustomDate(person_address.StartDate));
+                    string endDateComment = DateFormatter.FormatDate(ToCustomDate(person_address.EndDate));
                     string commentText = BuildNoteText(new int?(person_address.Comment));
 
                     Address personAddress = new Address()
@@ -277,8 +277,8 @@ namespace FamilyTree.Import2
             if (residence != null)
                 do
                 {
-                    string startDateComment = DateFormatter.FormatDate(bjlh(residence.StartDate));
-                    string endDateComment = DateFormatter.FormatDate(bjlh(residence.EndDate));
+                    string startDateComment = DateFormatter.FormatDate(ToCustomDate(residence.StartDate));
+                    string endDateComment = DateFormatter.FormatDate(ToCustomDate(residence.EndDate));
                     string commentText = BuildNoteText(new int?(residence.Comment));
 
                     Address residenceAddress = new Address()
@@ -312,14 +312,14 @@ namespace FamilyTree.Import2
             if (person_address != null)
                 do
                 {
-                    string startDateComment = DateFormatter.FormatDate(bjlh(person_address.StartDate));
-                    string endDateComment = DateFormatter.FormatDate(bjlh(person_address.EndDate));
+                    string startDateComment = DateFormatter.FormatDate(ToCustomDate(person_address.StartDate));
+                    string endDateComment = DateFormatter.FormatDate(ToCustomDate(person_address.EndDate));
                     string commentText = BuildNoteText(new int?(person_address.Comment));
 
                     Fact factAddress = new Fact { Tag = StringTable.cwao(37314), IsPrimary = true };
                     // The fact date is built from both the start and end dates. The same dates
                     // also appear as text inside Details.
-                    factAddress.FactDate = bjlg(person_address.StartDate, person_address.EndDate);
+                    factAddress.FactDate = FormatDateRange(person_address.StartDate, person_address.EndDate);
                     factAddress.Address = new Address
                     {
                         Details = StringHelpers.JoinNonBlankValues(StringTable.cwao(20150), new string[]
@@ -347,12 +347,12 @@ namespace FamilyTree.Import2
             if (residence != null)
                 do
                 {
-                    string startDateComment = DateFormatter.FormatDate(bjlh(residence.StartDate));
-                    string endDateComment = DateFormatter.FormatDate(bjlh(residence.EndDate));
+                    string startDateComment = DateFormatter.FormatDate(ToCustomDate(residence.StartDate));
+                    string endDateComment = DateFormatter.FormatDate(ToCustomDate(residence.EndDate));
                     string commentText = BuildNoteText(new int?(residence.Comment));
 
                     Fact factResidence = new Fact { Tag = StringTable.cwao(37314), IsPrimary = true };
-                    factResidence.FactDate = bjlg(residence.StartDate, residence.EndDate);
+                    factResidence.FactDate = FormatDateRange(residence.StartDate, residence.EndDate);
                     factResidence.Address = new Address
                     {
                         Details = StringHelpers.JoinNonBlankValues(StringTable.cwao(20150), new string[]

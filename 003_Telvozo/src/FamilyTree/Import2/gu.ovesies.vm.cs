@@ -228,7 +228,7 @@ namespace FamilyTree.Import2
 
 		internal static bool IsValidText(object path)
 		{
-			return App.OneDriveFiles.FileAvailabilityChecker.ValidateOpenableFile(path);
+			return global::App.OneDriveFiles.FileAvailabilityChecker.ValidateOpenableFile((string)path);
 		}
 
 		internal static void ParseFileSafe(object path)
@@ -585,9 +585,9 @@ namespace FamilyTree.Import2
 		{
 			return ((Person)person).Notes;
 		}
-		internal static bool RemoveNote(object notes, object note)
+		internal static void RemoveNote(object notes, object note)
 		{
-			return ((NoteCollection)notes).Remove((Note)note);
+			((NoteCollection)notes).Remove((Note)note);
 		}
 		internal static object GetPersonStory(object person)
 		{
