@@ -47,7 +47,7 @@ namespace FamilyTreeImport3
 					mother = ((DataCollection)pendingState).PeopleCollection.Find(motherKey, null);
 				}
 
-				List<ChildRecord> children = children.Values.Where(childContext.IsChildInFamily).ToList();
+				List<ChildRecord> children = FamilyTreeImporter.children.Values.Where(childContext.IsChildInFamily).ToList();
 
 				var mediaFiles = new HashSet<string>();
 				CollectMediaFileNames(GetFamilyKey(family), 1L, mediaFiles);
@@ -161,7 +161,7 @@ namespace FamilyTreeImport3
 
 			SetPersonIsLiving(person, GetPersonIsLiving(personContext.Person));
 
-			List<KeyValuePair<long, NameRecord>> names = names.Where(personContext.IsNameOfPerson).ToList();
+			List<KeyValuePair<long, NameRecord>> names = FamilyTreeImporter.names.Where(personContext.IsNameOfPerson).ToList();
 			// If no name is marked primary, primaryName is null, no key matches, and every name
 			// goes to the other-names collection.
 			NameRecord primaryName = names.FirstOrDefault(DelegateCache.Instance.IsPrimaryName).Value;

@@ -14,6 +14,14 @@ namespace Records
         #region Nested types
 
         /// <summary>
+        /// Record numbers of the data table: avcu is the row that holds the stored settings.
+        /// </summary>
+        internal enum eyc
+        {
+            avcu = 1
+        }
+
+        /// <summary>
         /// One row linking an address to an owner. The owner is named by the OwnerType and OwnerID
         /// pair, and AddressID points at an Address row.
         /// </summary>
