@@ -219,12 +219,12 @@ namespace FamilyTree.Import
 
         internal static void SetIndividualValue452(object record, int value)
         {
-            ((Genealogy7.GedcomFile.Individual)record).SetTotal(value);
+            ((Genealogy7.GedcomFile.Individual)record).EventType = value;
         }
 
         internal static void SetIndividualValue456(object record, int value)
         {
-            ((Genealogy7.GedcomFile.Individual)record).EventType = value;
+            ((Genealogy7.GedcomFile.Individual)record).SetTotal(value);
         }
 
         internal static void SetIndividualValue472(object record, int value)
