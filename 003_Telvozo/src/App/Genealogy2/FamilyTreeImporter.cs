@@ -78,7 +78,7 @@ namespace App.Genealogy2
 				FamilyTreeImporter.fileStream = new FileStream((string)FamilyTreeImporter.sourcePath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
 				FamilyTreeImporter.fileLength = ((Stream)FamilyTreeImporter.fileStream).Length;
 				FamilyTreeImporter.ReadPersonFields();
-				FamilyTreeImporter.PrepareImport();
+				FamilyTreeImporter.BuildBlockIndex();
 				FamilyTreeImporter.individuals = new List<Registry2.Individual>(420);
 				FamilyTreeImporter.families = new List<Registry2.FamilyRecord>(132);
 				FamilyTreeImporter.recordLinks = new List<Registry2.RecordLink>(255);
@@ -104,44 +104,44 @@ namespace App.Genealogy2
 				// overwrites it; type values with no case are read and skipped.
 				foreach (KeyValuePair<int, int> keyValuePair in FamilyTreeImporter.byteIndex)
 				{
-					FamilyTreeImporter.ReadBlock(keyValuePair.Key, tempdata);
+					FamilyTreeImporter.WriteBlock(keyValuePair.Key, tempdata);
 					switch (keyValuePair.Value)
 					{
 					case 2:
-						FamilyTreeImporter.ReadType2Records(tempdata);
+						FamilyTreeImporter.ReadPersons(tempdata);
 						break;
 					case 3:
-						FamilyTreeImporter.ReadType3Records(tempdata);
+						FamilyTreeImporter.ReadCitations(tempdata);
 						break;
 					case 4:
-						FamilyTreeImporter.ReadType4Records(tempdata);
+						FamilyTreeImporter.ReadPlaces(tempdata);
 						break;
 					case 5:
-						FamilyTreeImporter.ReadType5Records(tempdata);
+						FamilyTreeImporter.ReadFamilies(tempdata);
 						break;
 					case 6:
-						FamilyTreeImporter.ReadType6Records(tempdata);
+						FamilyTreeImporter.ReadSources(tempdata);
 						break;
 					case 7:
-						FamilyTreeImporter.ReadType7Records(tempdata);
+						FamilyTreeImporter.ReadNotes(tempdata);
 						break;
 					case 8:
-						FamilyTreeImporter.ReadType8Records(tempdata);
+						FamilyTreeImporter.ReadAddresses(tempdata);
 						break;
 					case 12:
-						FamilyTreeImporter.ReadType12Records(tempdata);
+						FamilyTreeImporter.ReadFacts(tempdata);
 						break;
 					case 13:
-						FamilyTreeImporter.ReadType13Records(tempdata);
+						FamilyTreeImporter.ReadChildren(tempdata);
 						break;
 					case 15:
 						FamilyTreeImporter.ReadPersons2(tempdata);
 						break;
 					case 16:
-						FamilyTreeImporter.ReadType16Records(tempdata);
+						FamilyTreeImporter.ReadLinkRecords(tempdata);
 						break;
 					case 17:
-						FamilyTreeImporter.ReadType17Records(tempdata);
+						FamilyTreeImporter.ReadMedia(tempdata);
 						break;
 					case 18:
 					case 19:
@@ -152,20 +152,20 @@ namespace App.Genealogy2
 					case 25:
 						// These block types share one reader that also receives the block number,
 						// since their records are keyed by it.
-						FamilyTreeImporter.ReadKeyedRecords(tempdata, keyValuePair.Key);
+						FamilyTreeImporter.ReadPageIndex(tempdata, keyValuePair.Key);
 						break;
 					case 27:
 						FamilyTreeImporter.ReadFlaggedRecords(tempdata);
 						break;
 					case 28:
-						FamilyTreeImporter.ReadType28Records(tempdata);
+						FamilyTreeImporter.ReadCategoryRecords(tempdata);
 						break;
 					case 29:
 						FamilyTreeImporter.ReadEventRecords(tempdata);
 						break;
 					}
 				}
-				FamilyTreeImporter.CompleteImport();
+				FamilyTreeImporter.ImportAll();
 				bool result2 = true;
 				return result2;
 			}
@@ -248,7 +248,7 @@ namespace App.Genealogy2
 			FamilyTreeImporter.SetAuthorPhone(FamilyTreeImporter.authorInfo, ByteOrderReader.ReadUtf8String(array, 951, 26, 0, 0));
 			((Registry2.ContactInfo)FamilyTreeImporter.authorInfo).AFN = ByteOrderReader.ReadUtf8String(array, 977, 13, 0, 0);
 			FamilyTreeImporter.SetAuthorEmail(FamilyTreeImporter.authorInfo, ByteOrderReader.ReadUtf8String(array, 990, 61, 0, 0));
-			FamilyTreeImporter.ReadNotesText(array, 1053, 256, 0, 0);
+			ByteOrderReader.ReadUtf8String(array, 1053, 256, 0, 0);
 			((Stream)FamilyTreeImporter.fileStream).Seek(0L, SeekOrigin.Begin);
 		}
 
