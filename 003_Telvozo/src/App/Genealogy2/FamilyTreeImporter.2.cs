@@ -36,28 +36,28 @@ internal partial class FamilyTreeImporter
             SetIndividualAt38(person, ByteOrderReader.ReadInt32((byte[])data, 38, index, 420));
             SetIndividualAt42(person, ByteOrderReader.ReadInt32((byte[])data, 42, index, 420));
             SetIndividualAt50(person, ByteOrderReader.ReadInt32((byte[])data, 50, index, 420));
-            SetIndividualAt68(person, ReadFuzzyDate(data, 68, index, 420));
+            SetIndividualAt68(person, ReadDate(data, 68, index, 420));
             SetIndividualAt74(person, ByteOrderReader.ReadInt32((byte[])data, 74, index, 420));
             person.SetDeathOrdinal(ByteOrderReader.ReadInt32((byte[])data, 78, index, 420));
             person.SetDeathFormat(ByteOrderReader.ReadInt32((byte[])data, 82, index, 420));
             SetIndividualAt86(person, ByteOrderReader.ReadInt32((byte[])data, 86, index, 420));
             SetIndividualAt94(person, ByteOrderReader.ReadInt32((byte[])data, 94, index, 420));
-            person.DeathDate = ReadFuzzyDate(data, 112, index, 420);
+            person.DeathDate = ReadDate(data, 112, index, 420);
             person.SetDeathRange(ByteOrderReader.ReadInt32((byte[])data, 118, index, 420));
             person.SetDeathCount(ByteOrderReader.ReadInt32((byte[])data, 122, index, 420));
             SetIndividualAt126(person, ByteOrderReader.ReadInt32((byte[])data, 126, index, 420));
             SetIndividualAt130(person, ByteOrderReader.ReadInt32((byte[])data, 130, index, 420));
             SetIndividualAt138(person, ByteOrderReader.ReadInt32((byte[])data, 138, index, 420));
-            SetIndividualAt156(person, ReadFuzzyDate(data, 156, index, 420));
+            SetIndividualAt156(person, ReadDate(data, 156, index, 420));
             SetIndividualAt162(person, ByteOrderReader.ReadInt32((byte[])data, 162, index, 420));
             SetIndividualAt166(person, ByteOrderReader.ReadInt32((byte[])data, 166, index, 420));
             person.SetDeathFormatAlt(ByteOrderReader.ReadInt32((byte[])data, 170, index, 420));
             SetIndividualAt174(person, ByteOrderReader.ReadInt32((byte[])data, 174, index, 420));
             SetIndividualAt182(person, ByteOrderReader.ReadInt32((byte[])data, 182, index, 420));
-            SetIndividualAt200(person, ReadFuzzyDate(data, 200, index, 420));
+            SetIndividualAt200(person, ReadDate(data, 200, index, 420));
             person.SetSurnameCount(ByteOrderReader.ReadInt32((byte[])data, 206, index, 420));
             SetIndividualAt210(person, ByteOrderReader.ReadInt32((byte[])data, 210, index, 420));
-            SetIndividualAt228(person, ReadFuzzyDate(data, 228, index, 420));
+            SetIndividualAt228(person, ReadDate(data, 228, index, 420));
             person.SetSurnameNote(ByteOrderReader.ReadInt32((byte[])data, 234, index, 420));
             SetIndividualAt238(person, ByteOrderReader.ReadInt32((byte[])data, 238, index, 420));
             SetIndividualAt272(person, ByteOrderReader.ReadInt32((byte[])data, 272, index, 420));
@@ -65,7 +65,7 @@ internal partial class FamilyTreeImporter
             person.Note = ByteOrderReader.ReadInt32((byte[])data, 280, index, 420);
             person.Event = ByteOrderReader.ReadInt32((byte[])data, 284, index, 420);
             SetIndividualAt288(person, ByteOrderReader.ReadInt32((byte[])data, 288, index, 420));
-            person.CreatedDate = ReadRecordDate(data, 304, index, 420);
+            person.CreatedDate = ByteOrderReader.ReadDateTime((byte[])data, 304, index, 420);
             SetIndividualAt308(person, ByteOrderReader.ReadDateTime((byte[])data, 308, index, 420));
             person.SetSurnameOrdinal(ByteOrderReader.ReadInt32((byte[])data, 320, index, 420));
             SetIndividualAt324(person, ByteOrderReader.ReadInt32((byte[])data, 324, index, 420));
@@ -81,7 +81,7 @@ internal partial class FamilyTreeImporter
             person.AFN = ByteOrderReader.ReadUtf8String((byte[])data, 376, 12, index, 420);
             // Only bit 0 of the byte at offset 393 is used here.
             var flags = ByteOrderReader.ReadByte((byte[])data, 393, index, 420);
-            SetIndividualAt393(person, DecodeFlag(flags, 0));
+            SetIndividualAt393(person, IsBitSet(flags, 0));
             individuals.Add(person);
             index++;
         }
@@ -110,7 +110,7 @@ internal partial class FamilyTreeImporter
             SetFamilyAt30(family, ByteOrderReader.ReadInt32((byte[])data, 30, index, 132));
             SetFamilyAt34(family, ByteOrderReader.ReadInt32((byte[])data, 34, index, 132));
             SetFamilyAt42(family, ByteOrderReader.ReadInt32((byte[])data, 42, index, 132));
-            SetFamilyAt86(family, ReadFuzzyDate(data, 86, index, 132));
+            SetFamilyAt86(family, ReadDate(data, 86, index, 132));
             SetFamilyAt92(family, ByteOrderReader.ReadInt32((byte[])data, 92, index, 132));
             // Offset 96 is read twice, once as the marriage citation and once for SetFamilyAt96,
             // so both hold the same value.
@@ -118,7 +118,7 @@ internal partial class FamilyTreeImporter
             SetFamilyAt96(family, ByteOrderReader.ReadInt32((byte[])data, 96, index, 132));
             SetFamilyAt100(family, ByteOrderReader.ReadInt32((byte[])data, 100, index, 132));
             family.Citation = ByteOrderReader.ReadInt32((byte[])data, 104, index, 132);
-            family.SetRecordDate(ReadRecordDate(data, 112, index, 132));
+            family.SetRecordDate(ByteOrderReader.ReadDateTime((byte[])data, 112, index, 132));
             families.Add(family);
             index++;
         }
@@ -211,7 +211,7 @@ internal partial class FamilyTreeImporter
             SetSpouseLinkAt8(spouseLink, ByteOrderReader.ReadInt32((byte[])data, 8, index, 56));
             SetSpouseLinkAt12(spouseLink, ByteOrderReader.ReadInt32((byte[])data, 12, index, 56));
             spouseLink.Child = ByteOrderReader.ReadInt32((byte[])data, 16, index, 56);
-            SetSpouseLinkAt20(spouseLink, ReadFuzzyDate(data, 20, index, 56));
+            SetSpouseLinkAt20(spouseLink, ReadDate(data, 20, index, 56));
             SetSpouseLinkAt26(spouseLink, ByteOrderReader.ReadInt32((byte[])data, 26, index, 56));
             SetSpouseLinkAt30(spouseLink, ByteOrderReader.ReadInt32((byte[])data, 30, index, 56));
             // The flag is worked out from fields that are already set, so it must follow the
@@ -340,7 +340,7 @@ internal partial class FamilyTreeImporter
             SetEventAt34(record, ByteOrderReader.ReadInt32((byte[])data, 34, index, 90));
             SetEventAt38(record, ByteOrderReader.ReadInt32((byte[])data, 38, index, 90));
             SetEventAt46(record, ByteOrderReader.ReadInt32((byte[])data, 46, index, 90));
-            SetEventAt64(record, ReadFuzzyDate(data, 64, index, 90));
+            SetEventAt64(record, ReadDate(data, 64, index, 90));
             record.Type = ByteOrderReader.ReadUtf8String((byte[])data, 70, 1, index, 90);
             SetEventAt71(record, ByteOrderReader.ReadUtf8String((byte[])data, 71, 1, index, 90));
             events.Add(record);

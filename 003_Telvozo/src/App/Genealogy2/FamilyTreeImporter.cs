@@ -304,11 +304,10 @@ namespace App.Genealogy2
 				FamilyTreeImporter.SetTaskPersonId(task, ByteOrderReader.ReadInt32((byte[])a, 8, i, 92));
 				FamilyTreeImporter.SetTaskFamilyId(task, ByteOrderReader.ReadInt32((byte[])a, 12, i, 92));
 				FamilyTreeImporter.SetTaskSourceId(task, ByteOrderReader.ReadInt32((byte[])a, 16, i, 92));
-				task.Date = (Registry2.FuzzyDate)FamilyTreeImporter.ReadFuzzyDate(a, 20, i, 92);
-				// The due date is read with ReadDate, while the dates at 20 and 32 use
-				// ReadFuzzyDate.
+				task.Date = (Registry2.FuzzyDate)FamilyTreeImporter.ReadDate(a, 20, i, 92);
+				// The three dates at 20, 26 and 32 are all read with ReadDate.
 				FamilyTreeImporter.SetTaskDueDate(task, FamilyTreeImporter.ReadDate(a, 26, i, 92));
-				FamilyTreeImporter.SetTaskDoneDate(task, FamilyTreeImporter.ReadFuzzyDate(a, 32, i, 92));
+				FamilyTreeImporter.SetTaskDoneDate(task, FamilyTreeImporter.ReadDate(a, 32, i, 92));
 				FamilyTreeImporter.SetTaskRepositoryId(task, ByteOrderReader.ReadInt32((byte[])a, 40, i, 92));
 				FamilyTreeImporter.SetTaskOwnerId(task, ByteOrderReader.ReadInt32((byte[])a, 44, i, 92));
 				FamilyTreeImporter.SetTaskCategoryId(task, ByteOrderReader.ReadInt32((byte[])a, 48, i, 92));

@@ -39,7 +39,7 @@ namespace FamilyTree.Import
 
         internal static void SetIndividualValue20(object record, int value)
         {
-            ((Genealogy7.GedcomFile.Individual)record).Suffix = value;
+            ((Genealogy7.GedcomFile.Individual)record).Prefix = value;
         }
 
         internal static void SetIndividualDate24(object record, object value)
@@ -204,7 +204,7 @@ namespace FamilyTree.Import
 
         internal static void SetIndividualValue436(object record, int value)
         {
-            ((Genealogy7.GedcomFile.Individual)record).Prefix = value;
+            ((Genealogy7.GedcomFile.Individual)record).Nickname = value;
         }
 
         internal static void SetIndividualValue440(object record, int value)
@@ -214,7 +214,7 @@ namespace FamilyTree.Import
 
         internal static void SetIndividualValue444(object record, int value)
         {
-            ((Genealogy7.GedcomFile.Individual)record).Nickname = value;
+            ((Genealogy7.GedcomFile.Individual)record).Suffix = value;
         }
 
         internal static void SetIndividualValue452(object record, int value)
