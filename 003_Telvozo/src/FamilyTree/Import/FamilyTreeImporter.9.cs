@@ -414,17 +414,17 @@ namespace FamilyTree.Import
 
         internal static void SetEventValue8(object record, int value)
         {
-            ((Genealogy7.GedcomFile.FamilyEvent)record).Child = value;
+            ((Genealogy7.GedcomFile.FamilyEvent)record).Flag1 = value;
         }
 
         internal static void SetEventValue12(object record, int value)
         {
-            ((Genealogy7.GedcomFile.FamilyEvent)record).Flag1 = value;
+            ((Genealogy7.GedcomFile.FamilyEvent)record).SetRating(value);
         }
 
         internal static void SetEventValue16(object record, int value)
         {
-            ((Genealogy7.GedcomFile.FamilyEvent)record).SetRating(value);
+            ((Genealogy7.GedcomFile.FamilyEvent)record).Child = value;
         }
 
         internal static void SetEventValue26(object record, int value)
@@ -464,12 +464,12 @@ namespace FamilyTree.Import
 
         internal static void SetCitationValue24(object record, int value)
         {
-            ((Genealogy7.GedcomFile.CitationRecord)record).ActualText = value;
+            ((Genealogy7.GedcomFile.CitationRecord)record).Reference = value;
         }
 
         internal static void SetCitationValue28(object record, int value)
         {
-            ((Genealogy7.GedcomFile.CitationRecord)record).Reference = value;
+            ((Genealogy7.GedcomFile.CitationRecord)record).ActualText = value;
         }
 
         internal static void SetCitationValue36(object record, int value)
@@ -514,42 +514,42 @@ namespace FamilyTree.Import
 
         internal static void SetTaskType(object record, int value)
         {
-            ((Genealogy7.GedcomFile.TaskRecord)record).Category = value;
+            ((Genealogy7.GedcomFile.TaskRecord)record).Id = value;
         }
 
         internal static void SetTaskId(object record, int value)
         {
-            ((Genealogy7.GedcomFile.TaskRecord)record).Id = value;
+            ((Genealogy7.GedcomFile.TaskRecord)record).Item = value;
         }
 
         internal static void SetTaskDueDate(object record, object value)
         {
-            ((Genealogy7.GedcomFile.TaskRecord)record).SetDueDate((Genealogy7.GedcomFile.GedcomDate)value);
+            ((Genealogy7.GedcomFile.TaskRecord)record).Date = (Genealogy7.GedcomFile.GedcomDate)value;
         }
 
         internal static void SetTaskEndDate(object record, object value)
         {
-            ((Genealogy7.GedcomFile.TaskRecord)record).Date = (Genealogy7.GedcomFile.GedcomDate)value;
+            ((Genealogy7.GedcomFile.TaskRecord)record).SetDueDate((Genealogy7.GedcomFile.GedcomDate)value);
         }
 
         internal static void SetTaskText(object record, int value)
         {
-            ((Genealogy7.GedcomFile.TaskRecord)record).Item = value;
+            ((Genealogy7.GedcomFile.TaskRecord)record).Category = value;
         }
 
         internal static void SetTaskNote(object record, int value)
         {
-            ((Genealogy7.GedcomFile.TaskRecord)record).Note = value;
+            ((Genealogy7.GedcomFile.TaskRecord)record).SetRank(value);
         }
 
         internal static void SetTaskDateText(object record, int value)
         {
-            ((Genealogy7.GedcomFile.TaskRecord)record).Comment = value;
+            ((Genealogy7.GedcomFile.TaskRecord)record).Note = value;
         }
 
         internal static void SetTaskDateFormat(object record, int value)
         {
-            ((Genealogy7.GedcomFile.TaskRecord)record).SetRank(value);
+            ((Genealogy7.GedcomFile.TaskRecord)record).Comment = value;
         }
 
         internal static void SetTaskPlace(object record, int value)
@@ -569,17 +569,17 @@ namespace FamilyTree.Import
 
         internal static void SetAssociationFileId(object record, int value)
         {
-            ((Genealogy7.GedcomFile.AssociationRecord)record).SetMarker(value);
+            ((Genealogy7.GedcomFile.AssociationRecord)record).PersonId = value;
         }
 
         internal static void SetAssociationPersonId(object record, int value)
         {
-            ((Genealogy7.GedcomFile.AssociationRecord)record).PersonId = value;
+            ((Genealogy7.GedcomFile.AssociationRecord)record).Flag2 = value;
         }
 
         internal static void SetAssociationTimestamp(object record, int value)
         {
-            ((Genealogy7.GedcomFile.AssociationRecord)record).Flag2 = value;
+            ((Genealogy7.GedcomFile.AssociationRecord)record).SetMarker(value);
         }
 
         internal static void SetAssociationHash(object record, int value)
