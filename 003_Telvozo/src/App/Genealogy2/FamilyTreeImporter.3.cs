@@ -32,7 +32,7 @@ namespace App.Genealogy2
 				message.Flag1 = ByteOrderReader.ReadInt32((byte[])data, 12, n, 60);
 				SetTitleSlotD(message, ByteOrderReader.ReadInt32((byte[])data, 16, n, 60));
 				SetTitleSlotE(message, ByteOrderReader.ReadInt32((byte[])data, 20, n, 60));
-				SetTitleText(message, ReadFixedString(data, 24, 9, n, 60));
+				SetTitleText(message, ByteOrderReader.ReadUtf8String((byte[])data, 24, 9, n, 60));
 				SetTitleShortText(message, ByteOrderReader.ReadUtf8String((byte[])data, 24, 2, n, 60));
 				message.SetTitleNote(ByteOrderReader.ReadUtf8String((byte[])data, 24, 6, n, 60));
 				SetTitleKind(message, ByteOrderReader.ReadByte((byte[])data, 44, n, 60));
@@ -82,7 +82,7 @@ namespace App.Genealogy2
 				SetMediaCaption(message, ByteOrderReader.ReadInt32((byte[])data, 16, n, 64));
 				SetMediaDescription(message, ByteOrderReader.ReadInt32((byte[])data, 20, n, 64));
 				message.SetDescriptionOrdinal(ByteOrderReader.ReadInt32((byte[])data, 24, n, 64));
-				SetMediaMultimediaType(message, ReadFixedString(data, 28, 1, n, 64));
+				SetMediaMultimediaType(message, ByteOrderReader.ReadUtf8String((byte[])data, 28, 1, n, 64));
 				message.LinkType = ByteOrderReader.ReadByte((byte[])data, 29, n, 64);
 				byte b = ByteOrderReader.ReadByte((byte[])data, 30, n, 64);
 				// The top three bits of the flag byte hold a rank from 0 to 7; bits 3, 4 and 7 are
@@ -187,7 +187,7 @@ namespace App.Genealogy2
 			SetAuthorIsPrimary(Author, true);
 			// The author name is joined from two parts and trimmed, so a missing part leaves no
 			// stray separator at either end.
-			SetAuthorName(Author, ((string)JoinStrings(GetString(19724), new string[] { (string)GetAuthorSlotG(authorInfo), (string)GetAuthorSurname(authorInfo) })).Trim());
+			Author.Name = ((string)JoinStrings(GetString(19724), new string[] { (string)GetAuthorSlotG(authorInfo), (string)GetAuthorSurname(authorInfo) })).Trim();
 			SetAddressDetails(GetAuthorAddress(Author), StringHelpers.JoinNonBlankValues(StringTable.GetString(20150), new string[] { (string)GetAuthorAddress1(authorInfo), (string)GetAuthorAddress2(authorInfo), ((Registry2.ContactInfo)authorInfo).GetCity(), (string)GetAuthorSlotQ(authorInfo) }));
 			SetAddressPhone(Author.Address, GetAuthorPhone(authorInfo));
 			SetAddressEmail(GetAuthorAddress(Author), ((Registry2.ContactInfo)authorInfo).Email);

@@ -30,7 +30,7 @@ namespace App.Genealogy2 {
                 // repository object already has.
                 RepositoryIds.Add(index, (string)GetObjectBaseId(repository));
                 repository.Title = (string)LookupText(GetRepositoryNameCode(record));
-                ((Address)GetRepositoryAddress(repository)).Details = StringExtensions.StringHelpers.JoinNonBlankValues(GetString(20150),
+                ((Address)GetRepositoryAddress(repository)).Details = global::StringExtensions.StringHelpers.JoinNonBlankValues(GetString(20150),
                 new string[] {
                     (string)LookupText(record.Address1),
                     (string)LookupText(record.Address2),

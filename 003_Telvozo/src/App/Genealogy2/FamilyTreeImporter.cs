@@ -295,7 +295,7 @@ namespace App.Genealogy2
 			for (int i = 0; i < num; i++)
 			{
 				Registry2.TaskRecord task = new Registry2.TaskRecord();
-				FamilyTreeImporter.SetTaskStatus(task, ByteOrderReader.ReadUtf8String((byte[])a, 0, 1, i, 92));
+				task.Type = ByteOrderReader.ReadUtf8String((byte[])a, 0, 1, i, 92);
 				// Flag bytes count as true only when exactly 1; any other value reads as false.
 				FamilyTreeImporter.SetTaskCompleted(task, ByteOrderReader.ReadByte((byte[])a, 1, i, 92) == 1);
 				task.Priority = ByteOrderReader.ReadByte((byte[])a, 2, i, 92);
@@ -303,12 +303,12 @@ namespace App.Genealogy2
 				FamilyTreeImporter.SetTaskId(task, ByteOrderReader.ReadInt32((byte[])a, 4, i, 92));
 				FamilyTreeImporter.SetTaskPersonId(task, ByteOrderReader.ReadInt32((byte[])a, 8, i, 92));
 				FamilyTreeImporter.SetTaskFamilyId(task, ByteOrderReader.ReadInt32((byte[])a, 12, i, 92));
-				FamilyTreeImporter.SetTaskSourceId(task, ByteOrderReader.ReadInt32((byte[])a, 16, i, 92));
+				task.Item = ByteOrderReader.ReadInt32((byte[])a, 16, i, 92);
 				task.Date = (Registry2.FuzzyDate)FamilyTreeImporter.ReadDate(a, 20, i, 92);
 				// The three dates at 20, 26 and 32 are all read with ReadDate.
 				FamilyTreeImporter.SetTaskDueDate(task, FamilyTreeImporter.ReadDate(a, 26, i, 92));
 				FamilyTreeImporter.SetTaskDoneDate(task, FamilyTreeImporter.ReadDate(a, 32, i, 92));
-				FamilyTreeImporter.SetTaskRepositoryId(task, ByteOrderReader.ReadInt32((byte[])a, 40, i, 92));
+				task.Category = ByteOrderReader.ReadInt32((byte[])a, 40, i, 92);
 				FamilyTreeImporter.SetTaskOwnerId(task, ByteOrderReader.ReadInt32((byte[])a, 44, i, 92));
 				FamilyTreeImporter.SetTaskCategoryId(task, ByteOrderReader.ReadInt32((byte[])a, 48, i, 92));
 				FamilyTreeImporter.SetTaskNoteId(task, ByteOrderReader.ReadInt32((byte[])a, 52, i, 92));
