@@ -78,7 +78,7 @@ namespace App.Genealogy2
 				FamilyTreeImporter.fileStream = new FileStream((string)FamilyTreeImporter.sourcePath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
 				FamilyTreeImporter.fileLength = ((Stream)FamilyTreeImporter.fileStream).Length;
 				FamilyTreeImporter.ReadPersonFields();
-				FamilyTreeImporter.PrepareImport();
+				FamilyTreeImporter.BuildBlockIndex();
 				FamilyTreeImporter.individuals = new List<Registry2.Individual>(420);
 				FamilyTreeImporter.families = new List<Registry2.FamilyRecord>(132);
 				FamilyTreeImporter.recordLinks = new List<Registry2.RecordLink>(255);
@@ -104,44 +104,44 @@ namespace App.Genealogy2
 				// overwrites it; type values with no case are read and skipped.
 				foreach (KeyValuePair<int, int> keyValuePair in FamilyTreeImporter.byteIndex)
 				{
-					FamilyTreeImporter.ReadBlock(keyValuePair.Key, tempdata);
+					FamilyTreeImporter.WriteBlock(keyValuePair.Key, tempdata);
 					switch (keyValuePair.Value)
 					{
 					case 2:
-						FamilyTreeImporter.ReadType2Records(tempdata);
+						FamilyTreeImporter.ReadPersons(tempdata);
 						break;
 					case 3:
-						FamilyTreeImporter.ReadType3Records(tempdata);
+						FamilyTreeImporter.ReadCitations(tempdata);
 						break;
 					case 4:
-						FamilyTreeImporter.ReadType4Records(tempdata);
+						FamilyTreeImporter.ReadPlaces(tempdata);
 						break;
 					case 5:
-						FamilyTreeImporter.ReadType5Records(tempdata);
+						FamilyTreeImporter.ReadFamilies(tempdata);
 						break;
 					case 6:
-						FamilyTreeImporter.ReadType6Records(tempdata);
+						FamilyTreeImporter.ReadSources(tempdata);
 						break;
 					case 7:
-						FamilyTreeImporter.ReadType7Records(tempdata);
+						FamilyTreeImporter.ReadNotes(tempdata);
 						break;
 					case 8:
-						FamilyTreeImporter.ReadType8Records(tempdata);
+						FamilyTreeImporter.ReadAddresses(tempdata);
 						break;
 					case 12:
-						FamilyTreeImporter.ReadType12Records(tempdata);
+						FamilyTreeImporter.ReadFacts(tempdata);
 						break;
 					case 13:
-						FamilyTreeImporter.ReadType13Records(tempdata);
+						FamilyTreeImporter.ReadChildren(tempdata);
 						break;
 					case 15:
 						FamilyTreeImporter.ReadPersons2(tempdata);
 						break;
 					case 16:
-						FamilyTreeImporter.ReadType16Records(tempdata);
+						FamilyTreeImporter.ReadLinkRecords(tempdata);
 						break;
 					case 17:
-						FamilyTreeImporter.ReadType17Records(tempdata);
+						FamilyTreeImporter.ReadMedia(tempdata);
 						break;
 					case 18:
 					case 19:
@@ -152,20 +152,20 @@ namespace App.Genealogy2
 					case 25:
 						// These block types share one reader that also receives the block number,
 						// since their records are keyed by it.
-						FamilyTreeImporter.ReadKeyedRecords(tempdata, keyValuePair.Key);
+						FamilyTreeImporter.ReadPageIndex(tempdata, keyValuePair.Key);
 						break;
 					case 27:
 						FamilyTreeImporter.ReadFlaggedRecords(tempdata);
 						break;
 					case 28:
-						FamilyTreeImporter.ReadType28Records(tempdata);
+						FamilyTreeImporter.ReadCategoryRecords(tempdata);
 						break;
 					case 29:
 						FamilyTreeImporter.ReadEventRecords(tempdata);
 						break;
 					}
 				}
-				FamilyTreeImporter.CompleteImport();
+				FamilyTreeImporter.ImportAll();
 				bool result2 = true;
 				return result2;
 			}
@@ -248,7 +248,7 @@ namespace App.Genealogy2
 			FamilyTreeImporter.SetAuthorPhone(FamilyTreeImporter.authorInfo, ByteOrderReader.ReadUtf8String(array, 951, 26, 0, 0));
 			((Registry2.ContactInfo)FamilyTreeImporter.authorInfo).AFN = ByteOrderReader.ReadUtf8String(array, 977, 13, 0, 0);
 			FamilyTreeImporter.SetAuthorEmail(FamilyTreeImporter.authorInfo, ByteOrderReader.ReadUtf8String(array, 990, 61, 0, 0));
-			FamilyTreeImporter.ReadNotesText(array, 1053, 256, 0, 0);
+			ByteOrderReader.ReadUtf8String(array, 1053, 256, 0, 0);
 			((Stream)FamilyTreeImporter.fileStream).Seek(0L, SeekOrigin.Begin);
 		}
 
@@ -295,7 +295,7 @@ namespace App.Genealogy2
 			for (int i = 0; i < num; i++)
 			{
 				Registry2.TaskRecord task = new Registry2.TaskRecord();
-				FamilyTreeImporter.SetTaskStatus(task, ByteOrderReader.ReadUtf8String((byte[])a, 0, 1, i, 92));
+				task.Type = ByteOrderReader.ReadUtf8String((byte[])a, 0, 1, i, 92);
 				// Flag bytes count as true only when exactly 1; any other value reads as false.
 				FamilyTreeImporter.SetTaskCompleted(task, ByteOrderReader.ReadByte((byte[])a, 1, i, 92) == 1);
 				task.Priority = ByteOrderReader.ReadByte((byte[])a, 2, i, 92);
@@ -303,13 +303,12 @@ namespace App.Genealogy2
 				FamilyTreeImporter.SetTaskId(task, ByteOrderReader.ReadInt32((byte[])a, 4, i, 92));
 				FamilyTreeImporter.SetTaskPersonId(task, ByteOrderReader.ReadInt32((byte[])a, 8, i, 92));
 				FamilyTreeImporter.SetTaskFamilyId(task, ByteOrderReader.ReadInt32((byte[])a, 12, i, 92));
-				FamilyTreeImporter.SetTaskSourceId(task, ByteOrderReader.ReadInt32((byte[])a, 16, i, 92));
-				task.Date = (Registry2.FuzzyDate)FamilyTreeImporter.ReadFuzzyDate(a, 20, i, 92);
-				// The due date is read with ReadDate, while the dates at 20 and 32 use
-				// ReadFuzzyDate.
+				task.Item = ByteOrderReader.ReadInt32((byte[])a, 16, i, 92);
+				task.Date = (Registry2.FuzzyDate)FamilyTreeImporter.ReadDate(a, 20, i, 92);
+				// The three dates at 20, 26 and 32 are all read with ReadDate.
 				FamilyTreeImporter.SetTaskDueDate(task, FamilyTreeImporter.ReadDate(a, 26, i, 92));
-				FamilyTreeImporter.SetTaskDoneDate(task, FamilyTreeImporter.ReadFuzzyDate(a, 32, i, 92));
-				FamilyTreeImporter.SetTaskRepositoryId(task, ByteOrderReader.ReadInt32((byte[])a, 40, i, 92));
+				FamilyTreeImporter.SetTaskDoneDate(task, FamilyTreeImporter.ReadDate(a, 32, i, 92));
+				task.Category = ByteOrderReader.ReadInt32((byte[])a, 40, i, 92);
 				FamilyTreeImporter.SetTaskOwnerId(task, ByteOrderReader.ReadInt32((byte[])a, 44, i, 92));
 				FamilyTreeImporter.SetTaskCategoryId(task, ByteOrderReader.ReadInt32((byte[])a, 48, i, 92));
 				FamilyTreeImporter.SetTaskNoteId(task, ByteOrderReader.ReadInt32((byte[])a, 52, i, 92));
