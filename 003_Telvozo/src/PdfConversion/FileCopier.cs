@@ -24,7 +24,7 @@ namespace PdfConversion
 			state.OutputPath = outputPath;
 			
 			// Nothing is written unless the Pdf extension check passes.
-			if (!Telvozo.MyFamilyTree.FileExtensionVerifier.bpda(state.SourcePath, Telvozo.MyFamilyTree.FileExtensionVerifier.ExtensionKind.Pdf))
+			if (!Telvozo.MyFamilyTree.FileExtensionVerifier.IsOfKind(state.SourcePath, Telvozo.MyFamilyTree.FileExtensionVerifier.ExtensionKind.Pdf))
 			{
 				return;
 			}
@@ -74,7 +74,7 @@ namespace PdfConversion
 						
 						double height_FlowDocument = 96.0;
 						
-						DpiScale dpi = Dpi.DpiHelpers.DpiScaleProvider.tjz();
+						DpiScale dpi = Dpi.DpiHelpers.DpiScaleProvider.GetSystemDpi();
 						
 						FlowDocument doc_FlowDocument = new FlowDocument();
 						
