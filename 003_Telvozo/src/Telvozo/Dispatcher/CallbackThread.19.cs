@@ -352,7 +352,7 @@ namespace Telvozo.Dispatcher
         /// the cast.
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] // prevent the method from being optimized
-        internal static void ExcludeDistributedPool(object target, object value) { ((Telvozo.MyFamilyTree.CitationCollection)target).FlushCustomer((Telvozo.MyFamilyTree.Citation)value); }
+        internal static void ExcludeDistributedPool(object target, object value) { ((Telvozo.MyFamilyTree.CitationCollection)target).Add((Telvozo.MyFamilyTree.Citation)value); }
 
         /// <summary>
         /// The media type is a typed enum value, so only the target cast can fail.

@@ -89,11 +89,11 @@ namespace Telvozo.MyFamilyTree
 
 			foreach (Citation citation in media.Citations.Citations)
 			{
-				file.Citations.acit(citation);
+				file.Citations.Add(citation);
 			}
 			foreach (Note note in ((ObjectBaseWithNote)source).Notes.Notes)
 			{
-				file.Notes.iye(note);
+				file.Notes.Add(note);
 			}
 
 			// Media with an owner are tagged and linked right away and are never queued in klk.

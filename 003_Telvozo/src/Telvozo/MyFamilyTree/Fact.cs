@@ -145,6 +145,8 @@ namespace Telvozo.MyFamilyTree
 
 		/// <summary>Sort key: the first day of the date, undated facts last.</summary>
 		public double ChronologicalSortValue => FactDate?.DisplayDate?.FirstDate ?? double.MaxValue;
+		/// <summary>Place of the fact in a written list: by date, undated facts last.</summary>
+		public double Rank => ChronologicalSortValue;
 
 		public string LocalizedTag => string.IsNullOrEmpty(CustomFactTag) ? Tag : CustomFactTag;
 

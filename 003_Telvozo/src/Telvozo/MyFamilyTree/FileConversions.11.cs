@@ -209,7 +209,7 @@ namespace Telvozo.MyFamilyTree
 			bhsb(citations, 0);
 			foreach (Citation citation in kept)
 			{
-				((CitationCollection)citations).biht(citation);
+				((CitationCollection)citations).Add(citation);
 			}
 		}
 		/// <summary>

@@ -1,4 +1,5 @@
 using System;
+using CollectionUtilities;
 using System.Linq;
 using System.Collections.Generic;
 using System.IO;

@@ -70,6 +70,8 @@ namespace Telvozo.MyFamilyTree
 		// Fields of older file versions, moved into the current ones on load.
 		public Citation ObsoleteCitation { get; set; }
 		public NameType ObsoleteNameType { get; set; }
+		/// <summary>The relationships an older file tied a married name to.</summary>
+		public ObservableCollectionBase<Relationship> Relationships { get; set; } = new ObservableCollectionBase<Relationship>();
 
 		public bool IsPrimary
 		{

@@ -40,6 +40,8 @@ namespace Telvozo.MyFamilyTree
         public string Dimensions { get; set; }
         public string ThumbnailRelativePath { get; set; }
         public string ObsoleteNote { get; set; }
+        /// <summary>The people the older file format listed as showing in the file.</summary>
+        public ObservableCollection<Person> ObsoleteOwners { get; set; } = new ObservableCollection<Person>();
 
         /// <summary>The folder the open tree keeps its files in.</summary>
         internal static string RootDirectory => FoldersManager.InstanceDirectory;

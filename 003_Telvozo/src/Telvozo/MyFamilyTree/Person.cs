@@ -153,6 +153,17 @@ namespace Telvozo.MyFamilyTree
 		public ObservableCollectionBase<AudioVideo> ObsoleteAudioVideo { get; set; } = new ObservableCollectionBase<AudioVideo>();
 
 		/// <summary>
+		/// Moves the photos of the older file format into the person's multimedia, by the path
+		/// the packaged file is kept under, and empties the old list.
+		/// </summary>
+		public void ConvertObsoletePhotos()
+		{
+			foreach (Photo photo in ObsoletePhotos)
+				Multimedia.Add(photo.RelativePath);
+			ObsoletePhotos.Clear();
+		}
+
+		/// <summary>
 		/// Whether the person is living. A person with a recorded death (a dated or placed death
 		/// fact that did happen) is never living, whatever the flag says.
 		/// </summary>

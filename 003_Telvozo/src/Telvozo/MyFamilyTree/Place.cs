@@ -25,6 +25,9 @@ namespace Telvozo.MyFamilyTree
         /// longitude -180 to 180).
         /// </summary>
         [XmlIgnore]
+        /// <summary>A place is resolved once it has been located: it has valid coordinates.</summary>
+        public bool IsResolved => HasValidCoordinates;
+
         public bool HasValidCoordinates
         {
             get

@@ -42,6 +42,15 @@ namespace Telvozo.MyFamilyTree
 		/// <summary>Notes on the link itself, shared by both sides of the pair.</summary>
 		public NoteCollection LinkNotes { get; set; } = new NoteCollection();
 
+		/// <summary>The person at the other end of the relationship from the person who holds it.</summary>
+		public Person GetOtherNode(Person person) => RelationTo;
+
+		/// <summary>
+		/// Relinks a relationship of an older file to its person, so the stored person id is
+		/// taken again from that person.
+		/// </summary>
+		public void ObolsoleteUpdateName(Person person) => RelationTo = person;
+
 		protected Relationship()
 		{
 		}

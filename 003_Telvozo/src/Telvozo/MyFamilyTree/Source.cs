@@ -44,6 +44,8 @@ namespace Telvozo.MyFamilyTree
         public string ObsoleteDataNote { get; set; }
         public string ObsoleteText { get; set; }
         public string ObsoleteNote { get; set; }
+        public string Pages { get; set; }
+        public ObservableCollection<CustomDate> ObsoletedDates { get; set; } = new ObservableCollection<CustomDate>();
 
 
         public Source()

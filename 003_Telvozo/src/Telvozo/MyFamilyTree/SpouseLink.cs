@@ -23,6 +23,23 @@ namespace Telvozo.MyFamilyTree
 		/// <summary>Place of this couple among Person2's partners; -1 when not set.</summary>
 		public int PersonOrder { get; set; } = -1;
 
+		/// <summary>
+		/// The status as a spouse modifier, for the reports; a status the modifiers lack (a filed
+		/// divorce, a dissolved union) shows as the nearest one.
+		/// </summary>
+		public SpouseModifier SpouseModifier
+		{
+			get
+			{
+				switch (SpouseRelationshipStatus)
+				{
+					case SpouseRelationshipStatus.DivorceFiled: return SpouseModifier.Separated;
+					case SpouseRelationshipStatus.Dissolved: return SpouseModifier.Former;
+					default: return (SpouseModifier)Enum.Parse(typeof(SpouseModifier), SpouseRelationshipStatus.ToString());
+				}
+			}
+		}
+
 		/// <summary>The place of this couple among the given partner's couples (SpouseOrder for Person1, PersonOrder for Person2).</summary>
 		public int GetOrder(Person person) => person == Person1 ? SpouseOrder : PersonOrder;
 
