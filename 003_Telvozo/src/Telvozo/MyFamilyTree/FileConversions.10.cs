@@ -12,21 +12,21 @@ namespace Telvozo.MyFamilyTree
         {
             // Only Stillborn, Infant and Child are converted; any other age type leaves the fact
             // unchanged.
-            AgeAtEventType ageType = bhqs(fact);
+            AgeAtEventType ageType = ((Fact)fact).AgeAtEvent.Type;
             if (ageType == AgeAtEventType.Stillborn)
             {
-                bhqt(fact, AgeAtEventKind.Custom);
+                ((Fact)fact).AgeAtEvent.Kind = AgeAtEventKind.Custom;
                 // A stillborn fact becomes a custom age of 0.
-                bhqw(fact, 0);
+                ((Fact)fact).AgeAtEvent.Days = 0;
                 return;
             }
             if (ageType == AgeAtEventType.Infant || ageType == AgeAtEventType.Child)
             {
-                bhqt(fact, AgeAtEventKind.Custom);
+                ((Fact)fact).AgeAtEvent.Kind = AgeAtEventKind.Custom;
                 // Infant and Child both become a custom age of less than 8, so the two are no
                 // longer told apart.
-                bhqu(fact, 8);
-                bhqv(fact, AgeAtEventPrefix.LessThan);
+                ((Fact)fact).AgeAtEvent.Years = 8;
+                ((Fact)fact).AgeAtEvent.Prefix = AgeAtEventPrefix.LessThan;
             }
         }
 
@@ -34,11 +34,11 @@ namespace Telvozo.MyFamilyTree
         internal static void AddCustomId(object owner, object value, object idType)
         {
             // Nothing is added when bhjn rejects the value, so no empty custom id is created.
-            if (!bhjn(value))
+            if (IsNullOrWhiteSpace(value))
                 return;
             CustomUniqueId customId = new CustomUniqueId();
-            bhnt(customId, value);
-            bhqx(customId, idType);
+            SetCustomUniqueIdValue(customId, value);
+            customId.Type = (string)idType;
             ((ObjectBase)owner).CustomIds.Add(customId);
         }
 
@@ -47,16 +47,16 @@ namespace Telvozo.MyFamilyTree
         {
             Fact oldFact = (Fact)source;
             string customTag = string.Empty;
-            string factType = (string)bhkj(source);
+            string factType = (string)GetFactTag(source);
             if (factType != null)
             {
                 // When no tag matches, or the fact type is null, the custom tag stays an empty
                 // string.
-                if (bhkt(factType, bhjy(44896)))
+                if (StringsEqual(factType, bhjy(44896)))
                     customTag = (string)bhjy(30982);
-                else if (bhkt(factType, vf.cgl.bxef(31658)))
+                else if (StringsEqual(factType, vf.cgl.bxef(31658)))
                     customTag = (string)bhjy(30928);
-                else if (bhkt(factType, bhjy(54782)))
+                else if (StringsEqual(factType, bhjy(54782)))
                     customTag = vf.cgl.bxef(54792);
                 else if (factType == vf.cgl.bxef(45024))
                     customTag = (string)bhjy(30806);
@@ -67,8 +67,8 @@ namespace Telvozo.MyFamilyTree
             }
 
             Fact fact = new Fact();
-            bhmy(fact, FactType.Individual);
-            bhkk(fact, bhjy(30770));
+            SetFactType(fact, FactType.Individual);
+            SetFactTag(fact, bhjy(30770));
             fact.CustomFactTag = customTag;
             fact.ReligiousAffiliation = (string)bhjy(30854);
 
@@ -79,9 +79,9 @@ namespace Telvozo.MyFamilyTree
             else
                 bhra(oldFact.PlaceDetails, fact.PlaceDetails);
 
-            bhku(fact.FactDate, oldFact.FactDate);
+            CustomDate.CopyDate(fact.FactDate, oldFact.FactDate);
             bhrd(bhnv(fact), bhnv(source));
-            bhre(fact.Citations, oldFact.Citations);
+            fact.Citations.AddRange(oldFact.Citations);
 
             // Only one of the four status checks applies to a given source; a Blank status keeps
             // the date copied above, and any other status replaces it with text-only wording built
@@ -104,7 +104,7 @@ namespace Telvozo.MyFamilyTree
                 fact.FactDate.DateDescriptor = DateDescriptor.TextOnly;
                 // Endowment status text goes through LocalizedValue, while the other three
                 // statuses go through bhrh.
-                fact.FactDate.Text = (string)sc.bxs.LocalizedValue((Enum)endowment.EndowmentDateStatus);
+                fact.FactDate.Text = EnumExtensions.LocalizedValue((Enum)endowment.EndowmentDateStatus);
                 return fact;
             }
 
@@ -178,8 +178,8 @@ namespace Telvozo.MyFamilyTree
         {
             CustomDate date = (CustomDate)value;
             // Each BC flag is turned into a number: a set flag gives 0 and a clear flag gives 1.
-            bhrm(date, date.ObsoleteIsStartBC ? 0 : 1);
-            bhro(date, bhrn(date) ? 0 : 1);
+            date.StartEra = date.ObsoleteIsStartBC ? 0 : 1;
+            date.EndEra = date.ObsoleteIsEndBC ? 0 : 1;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -206,24 +206,24 @@ namespace Telvozo.MyFamilyTree
             // fact an Attribute and any other tag makes it Individual.
             foreach (Fact fact in person.Facts)
             {
-                if (attributeTags.Contains((string)bhrp(bhkj(fact))))
-                    bhmy(fact, FactType.Attribute);
+                if (attributeTags.Contains((string)TrimString(GetFactTag(fact))))
+                    SetFactType(fact, FactType.Attribute);
                 else
-                    bhmy(fact, FactType.Individual);
+                    SetFactType(fact, FactType.Individual);
             }
 
             // Facts from bhko are set to LDS after the loop above has run.
-            foreach (Fact fact in (Collection<Fact>)bhko(person))
-                bhmy(fact, FactType.LDS);
+            foreach (Fact fact in (Collection<Fact>)GetObsoleteLdsFacts(person))
+                SetFactType(fact, FactType.LDS);
 
             foreach (SpouseRelationship relationship in person.SpouseRelationships)
             {
                 // Each spouse relationship keeps its obsolete LDS facts as FamilyLDS and its other
                 // facts as Family.
                 foreach (Fact fact in relationship.ObsoleteLDSFacts)
-                    bhmy(fact, FactType.FamilyLDS);
+                    SetFactType(fact, FactType.FamilyLDS);
                 foreach (Fact fact in relationship.Facts)
-                    bhmy(fact, FactType.Family);
+                    SetFactType(fact, FactType.Family);
             }
         }
 
@@ -233,7 +233,7 @@ namespace Telvozo.MyFamilyTree
             CustomDate date = (CustomDate)value;
             // The descriptor is changed only when bhjn rejects the value from bhrq; otherwise it
             // stays as it was.
-            if (!bhjn(bhrq(date)))
+            if (IsNullOrWhiteSpace(date.InterpretedText))
                 date.DateDescriptor = DateDescriptor.TextOnly;
         }
 

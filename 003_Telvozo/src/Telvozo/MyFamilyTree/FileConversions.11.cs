@@ -47,16 +47,16 @@ namespace Telvozo.MyFamilyTree
 			customDate.ObsoleteEndDate = null;
 			// When this branch is taken the method returns even if the start descriptor is neither
 			// From nor Between, and then the descriptor stays as it was.
-			if (bhrr(date))
+			if (customDate.ObsoleteIsDateRange)
 			{
-				StartDateDescriptor startDescriptor = bhrs(date);
+				StartDateDescriptor startDescriptor = customDate.ObsoleteStartDateDescriptor;
 				if (startDescriptor == StartDateDescriptor.From)
 				{
-					bhrf(date, DateDescriptor.Span);
+					customDate.DateDescriptor = DateDescriptor.Span;
 				}
 				else if (startDescriptor == StartDateDescriptor.Between)
 				{
-					bhrf(date, DateDescriptor.Range);
+					customDate.DateDescriptor = DateDescriptor.Range;
 				}
 				return;
 			}
@@ -68,31 +68,31 @@ namespace Telvozo.MyFamilyTree
 				return;
 			}
 			// Any value not listed below leaves the descriptor as it was.
-			switch (bhrt(date))
+			switch (customDate.ObsoleteDescriptor)
 			{
 				case SingleDateDescriptor.None:
-					bhrf(date, DateDescriptor.Exact);
+					customDate.DateDescriptor = DateDescriptor.Exact;
 					break;
 				case SingleDateDescriptor.About:
-					bhrf(date, DateDescriptor.About);
+					customDate.DateDescriptor = DateDescriptor.About;
 					break;
 				case SingleDateDescriptor.Before:
-					bhrf(date, DateDescriptor.Before);
+					customDate.DateDescriptor = DateDescriptor.Before;
 					break;
 				case SingleDateDescriptor.After:
-					bhrf(date, DateDescriptor.After);
+					customDate.DateDescriptor = DateDescriptor.After;
 					break;
 				case SingleDateDescriptor.Estimated:
-					bhrf(date, DateDescriptor.Estimated);
+					customDate.DateDescriptor = DateDescriptor.Estimated;
 					break;
 				case SingleDateDescriptor.Calculated:
-					bhrf(date, DateDescriptor.Calculated);
+					customDate.DateDescriptor = DateDescriptor.Calculated;
 					break;
 				case SingleDateDescriptor.Interpreted:
 					customDate.DateDescriptor = DateDescriptor.Interpreted;
 					break;
 				case SingleDateDescriptor.From:
-					bhrf(date, DateDescriptor.FromOnly);
+					customDate.DateDescriptor = DateDescriptor.FromOnly;
 					break;
 				case SingleDateDescriptor.To:
 					customDate.DateDescriptor = DateDescriptor.ToOnly;
@@ -112,11 +112,11 @@ namespace Telvozo.MyFamilyTree
 			// beginning until none is left.
 			while ((index = ((string)text).IndexOfAny(separators)) != -1)
 			{
-				text = bhrv(text, index, 1);
+				text = ((string)text).Remove(index, 1);
 			}
 			// The resource string is removed only after the single characters, so it is matched
 			// against the text with the separators already gone.
-			text = bhrw(text, GetString(215984), string.Empty);
+			text = ((string)text).Replace((string)GetString(215984), string.Empty);
 			return (string)text;
 		}
 		/// <summary>
@@ -130,9 +130,9 @@ namespace Telvozo.MyFamilyTree
 			int index;
 			while ((index = bhrx(text, separators)) != -1)
 			{
-				text = bhrv(text, index, 1);
+				text = ((string)text).Remove(index, 1);
 			}
-			text = bhrw(text, GetString(215984), string.Empty);
+			text = ((string)text).Replace((string)GetString(215984), string.Empty);
 			return (string)text;
 		}
 		/// <summary>
@@ -145,14 +145,14 @@ namespace Telvozo.MyFamilyTree
 			IEnumerable<Citation> selected = ((IEnumerable<Citation>)((CitationCollection)citations).Citations).Where(new Func<Citation, bool>(FileConversions.btn.bhth.bhyi));
 			foreach (Citation citation in selected)
 			{
-				citation.Id = ConvertId(bhks(citation), ref idMap);
-				bhrz(citation, ConvertId(bhry(citation), ref idMap));
+				citation.Id = ConvertId(GetObjectId(citation), ref idMap);
+				citation.Source = ConvertId(citation.Source, ref idMap);
 			}
 		}
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private static void  ConvertObjectId(object  item, ref FileConversions.btx  idMap)
 		{
-			bhoh(item, ConvertId(((ObjectBase)item).Id, ref idMap));
+			SetObjectId(item, ConvertId(((ObjectBase)item).Id, ref idMap));
 		}
 		/// <summary>
 		/// Converts a legacy identifier into the current form. The map makes the result stable: the
@@ -203,10 +203,10 @@ namespace Telvozo.MyFamilyTree
 			// ToList is needed. Without it, the lazy Where would enumerate the collection after it
 			// is cleared on the next line and nothing would be re-added.
 			List<Citation> kept = ((IEnumerable<Citation>)((CitationCollection)citations).Citations).Where(new Func<Citation, bool>(FileConversions.btn.bhth.bhym)).ToList();
-			bhsa(((CitationCollection)citations).Citations);
+			((CitationCollection)citations).Citations.Clear();
 			// bhsb runs after clearing and before re-adding, so the citations added back start
 			// again from 0.
-			bhsb(citations, 0);
+			((CitationCollection)citations).Index = 0;
 			foreach (Citation citation in kept)
 			{
 				((CitationCollection)citations).Add(citation);
@@ -222,14 +222,14 @@ namespace Telvozo.MyFamilyTree
 			CustomDate customDate = (CustomDate)date;
 			bool toTextOnly;
 			// When bhsc is true, both obsolete dates must be absent and bhrq must return text.
-			if (bhsc(date) && !customDate.ObsoleteStartDate.HasValue && !customDate.ObsoleteEndDate.HasValue && !IsNullOrWhiteSpace(bhrq(date)))
+			if (customDate.ObsoleteIsTextDate && !customDate.ObsoleteStartDate.HasValue && !customDate.ObsoleteEndDate.HasValue && !IsNullOrWhiteSpace(customDate.InterpretedText))
 			{
 				toTextOnly = true;
 			}
 			else
 			{
 				// When bhsc is false, only the start date must be absent, and the check uses Text.
-				toTextOnly = !bhsc(date) && !customDate.ObsoleteStartDate.HasValue && !string.IsNullOrWhiteSpace(customDate.Text);
+				toTextOnly = !customDate.ObsoleteIsTextDate && !customDate.ObsoleteStartDate.HasValue && !string.IsNullOrWhiteSpace(customDate.Text);
 			}
 			if (!toTextOnly)
 			{
@@ -305,22 +305,22 @@ namespace Telvozo.MyFamilyTree
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static void  ApplyConversion13(object  data, double  version, object  first, object  second)
 		{
-			bhgz(data, version, first, second);
+			UpgradeToMissingPackageFileExtensions(data, version, first, second);
 		}
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static void  ApplyConversion14(object  data, double  version)
 		{
-			bhgw(data, version);
+			UpConvertNullNames(data, version);
 		}
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static void  ApplyConversion15(object  data, object  argument, double  version)
 		{
-			bhgv(data, argument, version);
+			FactAgesConvert((DataCollection)data, (IMyConverter)argument, version);
 		}
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static void  ApplyConversion16(object  data, object  argument, double  version)
 		{
-			bhgu(data, argument, version);
+			MultimediaConvert((DataCollection)data, (IMyConverter)argument, version);
 		}
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static void  ApplyConversion17(object  data, double  version)
@@ -347,6 +347,8 @@ namespace Telvozo.MyFamilyTree
 		{
 			((FileProperties)properties).Version = (string)value;
 		}
+		/// <summary>The one instance of the conversions, once one is made.</summary>
+		private static FileConversions bhgo;
 		/// <summary>
 		/// This is true until bhgo has been assigned.
 		/// </summary>
@@ -473,7 +475,7 @@ namespace Telvozo.MyFamilyTree
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static void  ApplyConversion20(object  data, object  first, object  second)
 		{
-			bhht(data, first, second);
+			SetDataVersion((DataCollection)data, (double)first, (string)second);
 		}
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static object  GetAuthorObsoleteRecordFileNumber(object  author)

@@ -72,7 +72,7 @@ namespace Telvozo.MyFamilyTree
 				}
 
 				// Passing version 0 makes the 2.1 step run whatever version the file reports.
-				TowardV2_1( dataCollection, 0d, folder );
+				SetDataVersion( (DataCollection)dataCollection, 0d, (string)folder );
 			}
 		}
 

@@ -1,4 +1,5 @@
 using System;
+using CollectionUtilities;
 using System.Linq;
 
 namespace Telvozo.MyFamilyTree
@@ -12,7 +13,7 @@ namespace Telvozo.MyFamilyTree
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private static void bhgs(object a, double b) { if (b >= 9.2)
             return; foreach (var person in ((DataCollection)a).PeopleCollection)
-            { var associationsImpacted = person.Associations.Where(association => association.MultiPerson.Type is AssociationType.NaturalParenthoodType).ToList(); ry.bxg.bmgf(person.Associations, associationsImpacted); }
+            { var associationsImpacted = person.Associations.Where(association => association.MultiPerson.Type is AssociationType.NaturalParenthoodType).ToList(); person.Associations.RemoveRange(associationsImpacted); }
             foreach (var packagedFile in ((DataCollection)a).PackagedFileCollection)
                 packagedFile.IsResolved = true; }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -21,11 +22,11 @@ namespace Telvozo.MyFamilyTree
             {
                 // The old photo date is converted and stored in the newer field before the
                 // obsolete value is cleared, so it is not lost.
-                bhkr(bhkq(packagedFile), bhhv(packagedFile.Properties.ObsoleteDateTaken));
+                SetPackagedFileDate(GetPackagedFileProperties(packagedFile), ToCustomDate(packagedFile.Properties.ObsoleteDateTaken));
                 packagedFile.Properties.ObsoleteDateTaken = null;
             }
             // Every task is removed: the ToList copy is passed so removal does not enumerate the
             // collection it is changing.
-            ry.bxg.bmgf(((DataCollection)a).TaskCollection, ((DataCollection)a).TaskCollection.Select(task => task).ToList()); }
+            CollectionUtilities.CollectionExtensions.RemoveRange(((DataCollection)a).TaskCollection, ((DataCollection)a).TaskCollection.Select(task => task).ToList()); }
     }
 }
