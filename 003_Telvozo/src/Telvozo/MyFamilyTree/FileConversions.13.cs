@@ -129,9 +129,9 @@ namespace Telvozo.MyFamilyTree
                 // Both relationship objects receive the same fact instances from one list, so an
                 // edit through either side shows on the other.
                 toSpouse = new SpouseRelationship(spouse, modifier);
-                ry.bxg.bmgg<Fact>(toSpouse.Facts, facts);
+                toSpouse.Facts.AddRange(facts);
                 toPerson = new SpouseRelationship(person, modifier);
-                ry.bxg.bmgg<Fact>(toPerson.Facts, facts);
+                toPerson.Facts.AddRange(facts);
                 person.Relationships.Add(toSpouse);
                 spouse.Relationships.Add(toPerson);
                 persons.Add(spouse);

@@ -21,21 +21,21 @@ namespace Telvozo.MyFamilyTree
         return;
       }
 
-      string oldFolderA = (string)CombinePath(folder, StringResources.Get(215890));
+      string oldFolderA = (string)CombinePath(folder, GetResourceString(215890));
       string oldFolderB = (string)CombinePath(folder, GetResourceString(215906));
       string oldFolderC = (string)CombinePath(folder, GetResourceString(215932));
-      object storageFolder = CombinePath(folder, StringResources.Get(31214));
+      object storageFolder = CombinePath(folder, GetResourceString(31214));
       Directory.CreateDirectory((string)folder);
-      EnsureFolder(oldFolderA);
+      CreateDirectory(oldFolderA);
       Directory.CreateDirectory(oldFolderB);
-      EnsureFolder(oldFolderC);
-      EnsureFolder(storageFolder);
+      CreateDirectory(oldFolderC);
+      CreateDirectory(storageFolder);
 
       Dictionary<string, string> copiedFiles = new Dictionary<string, string>();
       Dictionary<string, string> newIds = new Dictionary<string, string>();
 
-      string[] filesA = (string[])ListFiles(CombinePath(folder, GetResourceString(215890)));
-      string[] filesB = (string[])ListFiles(CombinePath(folder, StringResources.Get(215906)));
+      string[] filesA = (string[])GetFiles(CombinePath(folder, GetResourceString(215890)));
+      string[] filesB = (string[])GetFiles(CombinePath(folder, GetResourceString(215906)));
       string[] filesC = Directory.GetFiles((string)CombinePath(folder, GetResourceString(215932)));
 
       List<string> allFiles = new List<string>();
@@ -50,7 +50,7 @@ namespace Telvozo.MyFamilyTree
         string targetName = FileNames.Instance.GetUniqueName(sourceFile, a, false);
         string copiedPath = FileStore.Instance.Copy(sourceFile, targetName, folder, GetResourceString(31214), false, false);
         copiedFiles.Add(sourceFile, copiedPath);
-        DeleteFile(sourceFile);
+        IOHelper.DeleteFile(sourceFile);
       }
 
       List<Photo> photos = data.PeopleCollection
@@ -82,12 +82,12 @@ namespace Telvozo.MyFamilyTree
         string newPath;
         // Only files that were actually copied into storage are converted; an entry whose full
         // path was not found in the old folders is skipped and gets no new id.
-        if (!copiedFiles.TryGetValue((string)GetFullPath(legacyFile), out newPath))
+        if (!copiedFiles.TryGetValue((string)GetFullyQualifiedPath(legacyFile), out newPath))
         {
           continue;
         }
 
-        string id = (string)NewId();
+        string id = (string)CreateId();
         // Several legacy entries can share one relative path. Only the first one gets an id and a
         // new file, so every duplicate later resolves to that same file. An id is drawn even for a
         // skipped duplicate.
@@ -97,12 +97,12 @@ namespace Telvozo.MyFamilyTree
         }
         newIds.Add(legacyFile.RelativePath, id);
 
-        if (IsPhotoFile(GetRelativePath(legacyFile)))
+        if (PackagedFile.IsPhotoFile((string)GetRelativePath(legacyFile)))
         {
           Photo photo = new Photo();
           SetRelativePath(photo, newPath);
-          SetFileName(photo, ExtractFileName(GetRelativePath(legacyFile)));
-          SetId(photo, id);
+          SetFileName(photo, IOHelper.ExtractFileName((string)GetRelativePath(legacyFile)));
+          SetObjectId(photo, id);
           Photo oldPhoto = legacyFile as Photo;
           if (oldPhoto != null && oldPhoto.OriginalFileName != null)
           {
@@ -117,7 +117,7 @@ namespace Telvozo.MyFamilyTree
           AudioVideo audioVideo = new AudioVideo();
           audioVideo.RelativePath = newPath;
           audioVideo.FileName = Path.GetFileName((string)GetRelativePath(legacyFile));
-          SetId(audioVideo, id);
+          SetObjectId(audioVideo, id);
           data.PackagedFileCollection.Add(audioVideo);
         }
         else if (IsAttachmentFile(GetRelativePath(legacyFile)))
@@ -125,7 +125,7 @@ namespace Telvozo.MyFamilyTree
           Attachment attachment = new Attachment();
           SetRelativePath(attachment, newPath);
           SetFileName(attachment, Path.GetFileName((string)GetRelativePath(legacyFile)));
-          SetId(attachment, id);
+          SetObjectId(attachment, id);
           data.PackagedFileCollection.Add(attachment);
         }
       }
@@ -134,34 +134,34 @@ namespace Telvozo.MyFamilyTree
       // new ids is what lets the lookup below pair them with the new files.
       foreach (IdProperties properties in data.ObsoletePackagedFilePropertiesCollection)
       {
-        if (string.IsNullOrWhiteSpace((string)GetPropertiesId(properties)))
+        if (string.IsNullOrWhiteSpace((string)GetIdPropertiesId(properties)))
         {
           continue;
         }
 
         string newId;
-        if (newIds.TryGetValue((string)GetPropertiesId(properties), out newId))
+        if (newIds.TryGetValue((string)GetIdPropertiesId(properties), out newId))
         {
-          SetPropertiesId(properties, newId);
+          SetIdPropertiesId(properties, newId);
         }
       }
 
       foreach (PackagedFile file in data.PackagedFileCollection)
       {
         IdProperties obsolete = data.ObsoletePackagedFilePropertiesCollection
-          .FirstOrDefault(p => (string)GetPropertiesId(p) == file.Id);
+          .FirstOrDefault(p => (string)GetIdPropertiesId(p) == file.Id);
         // A file is given default properties only when no old record matches it or that record has
         // no properties. Otherwise its existing properties are kept.
         if (obsolete == null || obsolete.Properties == null)
         {
           AssignDefaultProperties(file);
         }
-        NormalizeTags(((PackagedFileProperties)GetProperties(file)).Tags);
+        NormalizeTags(((PackagedFileProperties)GetPackagedFileProperties(file)).Tags);
       }
 
-      if (HasPhoto(data.FamilyProperties))
+      if (data.FamilyProperties.HasPhoto)
       {
-        Photo familyPhoto = (Photo)GetPhoto(GetFamilyProperties(a));
+        Photo familyPhoto = ((FamilyProperties)GetFamilyProperties(a)).Photo;
         familyPhoto.Properties = new PackagedFileProperties();
         string familyPhotoPath;
         // The family photo's properties are always reset. Its path is moved to the copied file, or
@@ -172,7 +172,7 @@ namespace Telvozo.MyFamilyTree
         }
         else
         {
-          ((PackagedFile)GetPhoto(GetFamilyProperties(a))).RelativePath = string.Empty;
+          ((FamilyProperties)GetFamilyProperties(a)).Photo.RelativePath = string.Empty;
         }
       }
 
@@ -199,7 +199,7 @@ namespace Telvozo.MyFamilyTree
             continue;
           }
 
-          ((PackagedFileProperties)GetProperties(file)).Tags.Add((string)GetId(person));
+          ((PackagedFileProperties)GetPackagedFileProperties(file)).Tags.Add((string)GetObjectId(person));
           // The person's id goes into the file's tags and the file id into the person's
           // multimedia. The two stay paired for every linked file.
           person.Multimedia.Add(file.Id);
@@ -207,7 +207,7 @@ namespace Telvozo.MyFamilyTree
           Photo linkedPhoto = linkedFile as Photo;
           if (linkedPhoto != null && linkedPhoto.ObsoleteIsAvatar)
           {
-            SetAvatarId(person, GetId(file));
+            SetPrimaryImageId(person, GetObjectId(file));
           }
         }
 

@@ -38,7 +38,7 @@ namespace Telvozo.MyFamilyTree
 						.FirstOrDefault( p => p.HasParents );
 					if ( parent != null )
 					{
-						RelationshipHelper.AddParents( data.PeopleCollection, person, parent.NaturalParents, ParentChildModifier.Natural );
+						RelationshipBuilder.AddParents( data.PeopleCollection, person, parent.NaturalParents, ParentChildModifier.Natural );
 						continue;
 					}
 					// No sibling has parents, so an unnamed male and female become the person's
@@ -50,8 +50,8 @@ namespace Telvozo.MyFamilyTree
 					ParentSet couple = new ParentSet( male, female );
 					data.PeopleCollection.Add( male );
 					data.PeopleCollection.Add( female );
-					RelationshipHelper.AddSpouse( data.PeopleCollection, male, female, SpouseModifier.Current );
-					RelationshipHelper.AddParentSet( data.PeopleCollection, person, couple, ParentChildModifier.Natural );
+					RelationshipBuilder.AddSpouse( data.PeopleCollection, male, female, SpouseModifier.Current );
+					RelationshipBuilder.AddParentSet( data.PeopleCollection, person, couple, ParentChildModifier.Natural );
 				}
 
 				// Only after every person has parents are all sibling links dropped, since the
@@ -124,13 +124,13 @@ namespace Telvozo.MyFamilyTree
 					string item = items.FirstOrDefault( i => i.EndsWith( person.Story.ObsoleteRelativePath ) );
 					if ( !File.Exists( item ) )
 						continue;
-					string fileName = ToValidFileName( person.Name.FirstName + "_" + person.Name.LastName ) + "_" + person.Id + "]";
+					string fileName = IOHelper.CleanupFileName( person.Name.FirstName + "_" + person.Name.LastName ) + "_" + person.Id + "]";
 					fileName = ToShortFileName( fileName );
 					string target = Path.Combine( storiesFolder, fileName );
 					// The stored path is updated before the move, so it changes even if the copy
 					// then fails.
 					person.Story.ObsoleteRelativePath = Path.Combine( @"/data/repositories/story[1]", fileName );
-					if ( item != null && !FileHelper.IsSamePath( item, target ) )
+					if ( item != null && !FileIo.FileHelpers.IsSamePath( item, target ) )
 					{
 						// Copy with overwrite and then delete acts as a move that replaces any
 						// existing target.
