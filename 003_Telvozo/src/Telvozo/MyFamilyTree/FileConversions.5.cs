@@ -16,22 +16,22 @@ namespace Telvozo.MyFamilyTree
 			if (!(version < 6)) { return; }
 
 			var dataCollection = (DataCollection)dc;
-			var dataFile = (DataFile)df;
+			var dataFile = (IMyConverter)df;
 
 			// Dates
-			foreach (CustomDate date in dataFile.AllFacts().Select(f => f.Date))
+			foreach (CustomDate date in dataFile.GetAllFactsEnumerable().Select(f => f.Date))
 			{
-				UpgradeDate(date);
+				ConvertObsoleteDate(date);
 			}
 
-			foreach (CustomDate date in dataFile.AllCitations().Select(c => c.Date))
+			foreach (CustomDate date in dataFile.GetAllSourcesEnumerable().Select(c => c.Date))
 			{
-				UpgradeDate(date);
+				ConvertObsoleteDate(date);
 			}
 
 			foreach (CustomDate date in dataCollection.SourceCollection.SelectMany(s => s.Dates))
 			{
-				UpgradeDate(date);
+				ConvertObsoleteDate(date);
 			}
 
 			// Ages of both spouses on family facts
@@ -100,14 +100,14 @@ namespace Telvozo.MyFamilyTree
 
 			// Notes
 			var withNotes = new List<ObjectBaseWithNote>();
-			withNotes.AddRange(dataFile.AllCitations());
-			withNotes.AddRange(dataFile.AllFacts());
+			withNotes.AddRange(dataFile.GetAllSourcesEnumerable());
+			withNotes.AddRange(dataFile.GetAllFactsEnumerable());
 			withNotes.AddRange(dataCollection.PeopleCollection);
 			withNotes.AddRange(dataCollection.SourceCollection);
 			withNotes.AddRange(dataCollection.PackagedFileCollection);
 			withNotes.AddRange(dataCollection.RepositoryCollection);
 			withNotes.AddRange(dataCollection.PeopleCollection.SelectMany(p => p.SpouseRelationships));
-			withNotes.AddRange(dataCollection.PeopleCollection.SelectMany(p => p.Names));
+			withNotes.AddRange(dataCollection.PeopleCollection.SelectMany(p => p.Names.Names));
 			withNotes.AddRange(dataCollection.PeopleCollection.Select(p => p.Biology));
 
 			foreach (ObjectBaseWithNote item in withNotes)

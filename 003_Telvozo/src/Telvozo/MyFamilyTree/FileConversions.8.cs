@@ -131,5 +131,32 @@ namespace Telvozo.MyFamilyTree
 				ApplyIdMap(idMap);
 			}
 		}
+
+		/// <summary>
+		/// The new id of an old one through the pass's map: the same old id always gives the same
+		/// new id.
+		/// </summary>
+		private static string MapId(string id, Dictionary<string, string> idMap)
+		{
+			btx map = new btx { bicg = idMap };
+			return ConvertId(id, ref map);
+		}
+
+		/// <summary>Gives each citation, and the source it names, its new id.</summary>
+		private static void ReplaceCitationIds(CitationCollection citations, Dictionary<string, string> idMap)
+		{
+			foreach (Citation citation in citations.Citations)
+			{
+				citation.Id = MapId(citation.Id, idMap);
+				citation.Source = MapId(citation.Source, idMap);
+			}
+		}
+
+		/// <summary>Gives an address its new id; a fact without an address is left as it is.</summary>
+		private static void ReplaceAddressIds(Address address, Dictionary<string, string> idMap)
+		{
+			if (address != null)
+				address.Id = MapId(address.Id, idMap);
+		}
 	}
 }

@@ -61,12 +61,12 @@ public abstract partial class FileConversions
 
         // Citations are upgraded before their dates are walked, so the walk also reaches citations
         // created by the upgrade.
-        foreach (Fact fact in ((FactStore)factStore).GetFacts())
+        foreach (Fact fact in ((IMyConverter)factStore).GetAllFactsEnumerable())
         {
             UpgradeCitations(fact.Citations);
-            UpgradeDate(fact.FactDate);
+            ConvertObsoleteDate(fact.FactDate);
             foreach (Citation citation in fact.Citations.Citations)
-                UpgradeDate(citation.Date);
+                ConvertObsoleteDate(citation.Date);
         }
 
         foreach (Person person in ((DataCollection)dataCollection).PeopleCollection)
@@ -74,7 +74,7 @@ public abstract partial class FileConversions
             {
                 UpgradeCitations(name.Citations);
                 foreach (Citation citation in name.Citations.Citations)
-                    UpgradeDate(citation.Date);
+                    ConvertObsoleteDate(citation.Date);
             }
     }
 
@@ -82,7 +82,7 @@ public abstract partial class FileConversions
     {
         if (version >= 1.4) return;
 
-        foreach (Fact iterator in ((FactStore)factStore).GetFacts())
+        foreach (Fact iterator in ((IMyConverter)factStore).GetAllFactsEnumerable())
         {
             if (iterator.ObsoleteCitation != null)
                 iterator.Citations.Citations.Add(iterator.ObsoleteCitation);
@@ -117,7 +117,7 @@ public abstract partial class FileConversions
         if (version >= 1.2) return;
 
         // ToList fixes the set of facts before ObsoleteAddress is cleared inside the loop.
-        foreach (Fact fact in ((FactStore)factStore).GetFacts().Where(x => !string.IsNullOrEmpty(x.ObsoleteAddress)).ToList())
+        foreach (Fact fact in ((IMyConverter)factStore).GetAllFactsEnumerable().Where(x => !string.IsNullOrEmpty(x.ObsoleteAddress)).ToList())
         {
             ConvertAddress(fact.FullAddress, fact.ObsoleteAddress);
             fact.ObsoleteAddress = null;
