@@ -82,6 +82,21 @@ namespace Telvozo.MyFamilyTree
 			get { return DateConversion.DateHelper.SecondFixedDate(this); }
 		}
 
+		/// <summary>
+		/// The fixed day numbers of the first and the last day of the date; null when the date
+		/// has no first day.
+		/// </summary>
+		internal (double Start, double End)? AbsoluteDateRange
+		{
+			get
+			{
+				double? first = FirstDate;
+				if (!first.HasValue)
+					return null;
+				return (first.Value, SecondDate ?? first.Value);
+			}
+		}
+
 		/// <summary>A start year is given.</summary>
 		internal bool HasYear
 		{
