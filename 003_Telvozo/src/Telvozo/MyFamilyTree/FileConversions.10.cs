@@ -92,7 +92,7 @@ namespace Telvozo.MyFamilyTree
                 if (baptism.BaptismDateStatus == LDSBaptismDateStatus.Blank)
                     return fact;
                 fact.FactDate.DateDescriptor = DateDescriptor.TextOnly;
-                fact.FactDate.Text = (string)bhrh((Enum)baptism.BaptismDateStatus);
+                fact.FactDate.Text = Enums.EnumLocalization.LocalizedValue((Enum)baptism.BaptismDateStatus);
                 return fact;
             }
 
@@ -114,7 +114,7 @@ namespace Telvozo.MyFamilyTree
                 if (childSealing.ChildSealingDateStatus == LDSChildSealingDateStatus.Blank)
                     return fact;
                 fact.FactDate.DateDescriptor = DateDescriptor.TextOnly;
-                fact.FactDate.Text = (string)bhrh((Enum)childSealing.ChildSealingDateStatus);
+                fact.FactDate.Text = Enums.EnumLocalization.LocalizedValue((Enum)childSealing.ChildSealingDateStatus);
                 return fact;
             }
 
@@ -124,7 +124,7 @@ namespace Telvozo.MyFamilyTree
             if (spouseSealing.SpouseSealingDateStatus == LDSSpouseSealingDateStatus.Blank)
                 return fact;
             fact.FactDate.DateDescriptor = DateDescriptor.TextOnly;
-            fact.FactDate.Text = (string)bhrh((Enum)spouseSealing.SpouseSealingDateStatus);
+            fact.FactDate.Text = Enums.EnumLocalization.LocalizedValue((Enum)spouseSealing.SpouseSealingDateStatus);
             return fact;
         }
 

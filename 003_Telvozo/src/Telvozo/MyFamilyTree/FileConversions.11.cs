@@ -183,7 +183,7 @@ namespace Telvozo.MyFamilyTree
 			// If such a string does not parse, new Guid throws FormatException.
 			if (length == 36)
 			{
-				string converted = sd.bxt.bmkm(new Guid((string)id));
+				string converted = AppEnvironment.GuidEncoder.GuidToCompactString(new Guid((string)id));
 				idMap.bicg.Add((string)id, converted);
 				return converted;
 			}
@@ -417,7 +417,7 @@ namespace Telvozo.MyFamilyTree
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static object  CreateId()
 		{
-			return sd.bxt.bmkl();
+			return AppEnvironment.GuidEncoder.NewGuidString();
 		}
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static CalendarDescriptor  GetCalendarType(object  date)
