@@ -86,9 +86,9 @@ namespace Telvozo.MyFamilyTree
             }
             // A modification date earlier than the creation date is treated as the true creation
             // date.
-            if (file.FileProperties.ModificationDate < file.FileProperties.CreationDate)
+            if (file.FileProperties.LastSavedDate < file.FileProperties.CreationDate)
             {
-                file.FileProperties.CreationDate = file.FileProperties.ModificationDate;
+                file.FileProperties.CreationDate = file.FileProperties.LastSavedDate;
             }
             // Works on a copy so the family photo can be renamed alongside packaged files without
             // adding it to the collection.
@@ -102,11 +102,11 @@ namespace Telvozo.MyFamilyTree
             {
                 string oldPath = item.RelativePath;
                 item.Properties.Title = string.IsNullOrEmpty(item.Properties.Title) ? Path.GetFileName(item.FileName) : item.Properties.Title;
-                string newName = Path.Combine(MultimediaFolderName, Guid.NewGuid() + Path.GetExtension(item.FileName));
+                string newName = Path.Combine(Telvozo.MyFamilyTreeLocalization.Properties.Resources.FileOperations_MultimediaFolderName, Guid.NewGuid() + Path.GetExtension(item.FileName));
                 // The old file is looked up by its original name inside the media folder and moved
                 // to a fresh GUID name with the same extension; the rename result is ignored here,
                 // so the path is updated even if the move fails.
-                MyFamilyTreeContext.TryForceFileRename(Path.Combine((string)filePath, MultimediaFolderName, Path.GetFileName(item.OriginalFileName)), Path.Combine((string)filePath, newName));
+                IOHelper.Move(Path.Combine((string)filePath, Telvozo.MyFamilyTreeLocalization.Properties.Resources.FileOperations_MultimediaFolderName, Path.GetFileName(item.OriginalFileName)), Path.Combine((string)filePath, newName));
                 item.RelativePath = newName;
                 Photo photo = item as Photo;
                 if (photo == null)
@@ -118,11 +118,11 @@ namespace Telvozo.MyFamilyTree
                     photo.PreviewPath = photo.FileName;
                     continue;
                 }
-                string previewName = Path.Combine(MultimediaFolderName, Guid.NewGuid() + Path.GetExtension(photo.PreviewPath));
+                string previewName = Path.Combine(Telvozo.MyFamilyTreeLocalization.Properties.Resources.FileOperations_MultimediaFolderName, Guid.NewGuid() + Path.GetExtension(photo.PreviewPath));
                 // This renames from the original file name again, so the preview only gets a new
                 // GUID path when that rename succeeds; otherwise the original name falls back to
                 // the file name.
-                if (MyFamilyTreeContext.TryForceFileRename(Path.Combine((string)filePath, MultimediaFolderName, Path.GetFileName(photo.OriginalFileName)), Path.Combine((string)filePath, previewName)))
+                if (IOHelper.Move(Path.Combine((string)filePath, Telvozo.MyFamilyTreeLocalization.Properties.Resources.FileOperations_MultimediaFolderName, Path.GetFileName(photo.OriginalFileName)), Path.Combine((string)filePath, previewName)))
                 {
                     photo.PreviewPath = previewName;
                 }
