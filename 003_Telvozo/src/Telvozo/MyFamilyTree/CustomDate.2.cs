@@ -97,6 +97,47 @@ namespace Telvozo.MyFamilyTree
 			}
 		}
 
+		/// <summary>The date read as a possibly partial date: see ExactValue and BestYear.</summary>
+		internal CustomDate FuzzyDate
+		{
+			get { return this; }
+		}
+
+		/// <summary>The date read for its calendar day: see DateTime.</summary>
+		internal CustomDate Date
+		{
+			get { return this; }
+		}
+
+		/// <summary>
+		/// Fixed day number of an exact date with a day; null for any other date.
+		/// </summary>
+		internal double? ExactValue
+		{
+			get { return DateDescriptor == DateDescriptor.Exact && StartDay.HasValue && StartMonth > 0 ? FirstDate : null; }
+		}
+
+		/// <summary>The year the date is best placed in: its start year.</summary>
+		internal int? BestYear
+		{
+			get { return StartYear; }
+		}
+
+		/// <summary>
+		/// The first day of the date as a Gregorian day (fixed day 1 is 1 January of year 1);
+		/// null when the date has no first day or it falls before year 1 or after year 9999.
+		/// </summary>
+		internal System.DateTime? DateTime
+		{
+			get
+			{
+				double? first = FirstDate;
+				if (!first.HasValue || first.Value < 1 || first.Value > System.DateTime.MaxValue.Subtract(System.DateTime.MinValue).TotalDays + 1)
+					return null;
+				return System.DateTime.MinValue.AddDays(Math.Floor(first.Value) - 1);
+			}
+		}
+
 		/// <summary>A start year is given.</summary>
 		internal bool HasYear
 		{
