@@ -245,27 +245,27 @@ namespace Telvozo.MyFamilyTree
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static void  ApplyConversion01(object  data, object  argument, double  version)
 		{
-			bhhq(data, argument, version);
+			ApplyV13FactDate(data, argument, version);
 		}
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static void  ApplyConversion02(object  data, object  argument, double  version)
 		{
-			bhhp(data, argument, version);
+			ConvertFamilyNamesToNames(data, argument, version);
 		}
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static void  ApplyConversion03(object  data, double  version)
 		{
-			bhho(data, version);
+			ConvertBirthMarriedToNameType(data, version);
 		}
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static void  ApplyConversion04(object  data, double  version, object  argument)
 		{
-			bhhn(data, version, argument);
+			ConvertLegacyPackagedFiles(data, version, argument);
 		}
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static void  ApplyConversion05(object  data, double  version)
 		{
-			bhhk(data, version);
+			ChangeFrom5To5_1(data, version);
 		}
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static void  ApplyConversion06(object  data, double  version, object  argument)
