@@ -116,7 +116,7 @@ namespace Telvozo.MyFamilyTree
 				{
 					string oldPath = string.IsNullOrEmpty( person.Story?.ObsoleteRelativePath )
 						? null
-						: Path.Combine( GetApplicationFolder(), person.Story?.ObsoleteRelativePath );
+						: Path.Combine( FoldersManager.ApplicationDirectory, person.Story?.ObsoleteRelativePath );
 					if ( string.IsNullOrEmpty( oldPath ) )
 						continue;
 					// Story files are matched by the end of their full path against the old
@@ -157,7 +157,7 @@ namespace Telvozo.MyFamilyTree
 					if ( repositoryAddresses.Any() )
 						repository.FullAddress = repositoryAddresses.First();
 				}
-				foreach ( Fact fact in ( (FactProvider)factSource ).GetFacts() )
+				foreach ( Fact fact in ( (IMyConverter)factSource ).GetAllFactsEnumerable() )
 					if ( fact.ObsoleteAddresses.Addresses.Count > 0 )
 						fact.FullAddress = fact.ObsoleteAddresses.Addresses[ 0 ];
 				if ( data.ObsoleteAuthor != null )
