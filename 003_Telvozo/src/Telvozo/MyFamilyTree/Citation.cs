@@ -29,7 +29,7 @@ namespace Telvozo.MyFamilyTree
         public string ObsoleteNote { get; set; }
         public string ObsoleteRoleInEvent { get; set; }
         /// <summary>The item cited: the source and the page within it.</summary>
-        public Tuple<string, string> ItemRef => Tuple.Create(Source, Page);
+        internal Tuple<string, string> ItemRef => Tuple.Create(Source, Page);
 
         /// <summary>
         /// The title of the cited source as lists show it.
