@@ -144,9 +144,9 @@ namespace Merging2
     /// </summary>
     private static T MergeEnum<T>( T blank, T current, T selected, MergeOption option )
     {
-      Enum blankEnum = (Enum)Enum.Parse( typeof( T ), blank.ToString() );
-      Enum currentEnum = (Enum)Enum.Parse( typeof( T ), current.ToString() );
-      Enum selectedEnum = (Enum)Enum.Parse( typeof( T ), selected.ToString() );
+      System.Enum blankEnum = (System.Enum)System.Enum.Parse( typeof( T ), blank.ToString() );
+      System.Enum currentEnum = (System.Enum)System.Enum.Parse( typeof( T ), current.ToString() );
+      System.Enum selectedEnum = (System.Enum)System.Enum.Parse( typeof( T ), selected.ToString() );
 
       switch ( option )
       {
@@ -599,7 +599,7 @@ namespace Merging2
     /// Merges plain strings, which are usually ids of referenced objects. Distinct removes repeats
     /// inside either list as well, so duplicates in `a` also disappear under Keep and Replace.
     /// </summary>
-    private static void MergeUniqueCollection( IList<string> a, IList<string> b, MergeOption option )
+    private static void MergeUniqueCollection( ICollection<string> a, ICollection<string> b, MergeOption option )
     {
       if ( !a.Any() && !b.Any() )
       {

@@ -36,7 +36,7 @@ namespace TextProcessing
                 return string.Empty;
             // Only the long form drops a trailing 'e'. As a result, the two forms can disagree
             // about the same name.
-            if (longCode && StringHelpers.EndsWithChar(text, 'e'))
+            if (longCode && StringHelpers.EndsWithChar((string)text, 'e'))
                 text = Substring3(text, 0, GetLength(text) - 1);
             if (IsEmpty(text))
                 return string.Empty;
@@ -98,7 +98,7 @@ namespace TextProcessing
                 text = ReplaceChar(text, 'j', 'y');
                 if (StartsWithText(text, LookupString(75674), StringComparison.Ordinal))
                     text = Concatenate(LookupString(75682), SubstringFrom(text, Math.Min(2, GetLength(text))));
-                if (StringHelpers.StartsWithChar(text, 'y'))
+                if (StringHelpers.StartsWithChar((string)text, 'y'))
                     text = Concatenate(LookupString(75074), SubstringFrom(text, Math.Min(1, GetLength(text))));
                 text = ReplaceChar(text, 'y', '3');
             }
@@ -122,7 +122,7 @@ namespace TextProcessing
             // The long form swaps a trailing 'w', 'r' or 'l' for a marker string before the letter
             // is collapsed to '2'. That marker is removed again further down, once it has done its
             // work.
-            if (longCode && StringHelpers.EndsWithChar(text, 'w'))
+            if (longCode && StringHelpers.EndsWithChar((string)text, 'w'))
                 text = Concatenate(Substring3(text, 0, GetLength(text) - 1), LookupString(44232));
             if (!longCode)
                 text = ReplaceText(text, LookupString(75920), LookupString(75930), StringComparison.Ordinal);
@@ -130,17 +130,17 @@ namespace TextProcessing
 
             // A leading 'h' is rewritten before every 'h' becomes '2', so the start of the name
             // keeps a distinct form.
-            if (StringHelpers.StartsWithChar(text, 'h'))
+            if (StringHelpers.StartsWithChar((string)text, 'h'))
                 text = Concatenate(LookupString(75074), SubstringFrom(text, Math.Min(1, GetLength(text))));
             text = ReplaceChar(text, 'h', '2');
             text = ReplaceText(text, LookupString(75940), LookupString(75948), StringComparison.Ordinal);
-            if (longCode && StringHelpers.EndsWithChar(text, 'r'))
+            if (longCode && StringHelpers.EndsWithChar((string)text, 'r'))
                 text = Concatenate(Substring3(text, 0, GetLength(text) - 1), LookupString(44232));
             if (!longCode)
                 text = ReplaceText(text, LookupString(75956), LookupString(75964), StringComparison.Ordinal);
             text = ReplaceChar(text, 'r', '2');
             text = ReplaceText(text, LookupString(75972), LookupString(75980), StringComparison.Ordinal);
-            if (longCode && StringHelpers.EndsWithChar(text, 'l'))
+            if (longCode && StringHelpers.EndsWithChar((string)text, 'l'))
                 text = Concatenate(Substring3(text, 0, GetLength(text) - 1), LookupString(44232));
             if (!longCode)
                 text = ReplaceText(text, LookupString(75988), LookupString(75996), StringComparison.Ordinal);
@@ -158,7 +158,7 @@ namespace TextProcessing
             text = ReplaceText(text, LookupString(44226), string.Empty, StringComparison.Ordinal);
             // This must come before the marker removal on the next line. Otherwise a marker at the
             // end would hide a trailing '3'.
-            if (longCode && StringHelpers.EndsWithChar(text, '3'))
+            if (longCode && StringHelpers.EndsWithChar((string)text, '3'))
                 text = Concatenate(Substring3(text, 0, GetLength(text) - 1), LookupString(75074));
             text = ReplaceText(text, LookupString(44232), string.Empty, StringComparison.Ordinal);
             // Padding is appended and the result is then cut to a fixed width, so equal-length
@@ -213,7 +213,7 @@ namespace TextProcessing
         }
         internal static object ReplaceText(object a, object b, object c, StringComparison d)
         {
-            return StringHelpers.ReplaceWith(a, b, c, d);
+            return StringHelpers.ReplaceWith((string)a, (string)b, (string)c, d);
         }
         internal static object ReplaceChar(object a, char b, char c)
         {
@@ -229,14 +229,14 @@ namespace TextProcessing
         }
         internal static bool EndsWithChar(object a, char b)
         {
-            return StringHelpers.EndsWithChar(a, b);
+            return StringHelpers.EndsWithChar((string)a, b);
         }
         /// <summary>
         /// Despite the name, this calls StartsWithChar and tests only the first character.
         /// </summary>
         internal static bool ContainsChar(object a, char b)
         {
-            return StringHelpers.StartsWithChar(a, b);
+            return StringHelpers.StartsWithChar((string)a, b);
         }
         internal static void InitializeLibrary()
         {

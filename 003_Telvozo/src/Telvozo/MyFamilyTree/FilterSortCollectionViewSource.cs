@@ -176,7 +176,7 @@ namespace Telvozo.MyFamilyTree
 
             // Send priority on the current dispatcher runs the refresh synchronously, before the
             // auto-select below looks at the current item.
-            Dispatcher.CurrentDispatcher.Invoke(new Action(Refresher_DoWork), DispatcherPriority.Send, new object[0]);
+            System.Windows.Threading.Dispatcher.CurrentDispatcher.Invoke(new Action(Refresher_DoWork), DispatcherPriority.Send, new object[0]);
 
             ApplyAutoSelectFirstFiltered();
         }

@@ -34,7 +34,7 @@ namespace Telvozo.MyFamilyTree {
 					return;
 				}
 
-				Dispatcher dispatcher = application.Dispatcher;
+				System.Windows.Threading.Dispatcher dispatcher = application.Dispatcher;
 				if (dispatcher == null) {
 					return;
 				}

@@ -532,7 +532,7 @@ namespace Telvozo.MyFamilyTree
 		/// String lists are merged by ordinal equality, and the result is always made distinct,
 		/// whichever option is chosen.
 		/// </summary>
-		private static void MergeBase(IList<string> a, IList<string> b, MergeOption userDecision)
+		private static void MergeBase(ICollection<string> a, ICollection<string> b, MergeOption userDecision)
 		{
 			if (!a.Any() && !b.Any()) return;
 			IEnumerable<string> merged;

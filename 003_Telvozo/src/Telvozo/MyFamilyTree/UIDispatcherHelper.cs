@@ -13,14 +13,14 @@ namespace Telvozo.MyFamilyTree
             DispatcherFrame frame = new DispatcherFrame();
             // Render priority runs after pending higher-priority work, so queued layout and input
             // are processed first.
-            Dispatcher.CurrentDispatcher.BeginInvoke(DispatcherPriority.Render, (DispatcherOperationCallback)delegate(object param)
+            System.Windows.Threading.Dispatcher.CurrentDispatcher.BeginInvoke(DispatcherPriority.Render, (DispatcherOperationCallback)delegate(object param)
             {
                 frame.Continue = false;
                 return null;
             }, null);
             // Runs a nested message loop until the queued callback clears Continue; must be called
             // on a dispatcher thread.
-            Dispatcher.PushFrame(frame);
+            System.Windows.Threading.Dispatcher.PushFrame(frame);
         }
     }
 }
