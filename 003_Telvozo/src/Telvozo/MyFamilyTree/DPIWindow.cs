@@ -10,6 +10,12 @@ namespace Telvozo.MyFamilyTree
 	/// </summary>
 	public class DPIWindow : Window, IDisposable
 	{
+		/// <summary>
+		/// The screen's pixels per inch on this window's monitor (96 at 100% scaling, 144 at
+		/// 150%), by which monitor pixels are turned into device-independent units.
+		/// </summary>
+		internal double PixelsPerDip => System.Windows.Media.VisualTreeHelper.GetDpi(this).PixelsPerInchX;
+
 		public void Dispose()
 		{
 			Dispose(true);

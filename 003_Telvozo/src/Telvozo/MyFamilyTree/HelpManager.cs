@@ -36,13 +36,13 @@ namespace Telvozo.MyFamilyTree
             // most problems to develop see:            https://stackoverflow.com/questions/403726/how-do-i-associate-help-with-screen-elements-in-wpf-for-use-with-f1-help/28189094#28189094
             // most specific help see:                  https://stackoverflow.com/questions/7532631/catch-context-help-clicks-in-wpf-application/7541520#7541520
             
-            CommandManager.RegisterClassCommandBinding(typeof(DPIAwareWindow), new CommandBinding(ApplicationCommands.Help, executed, can_execute));
+            CommandManager.RegisterClassCommandBinding(typeof(DPIWindow), new CommandBinding(ApplicationCommands.Help, executed, can_execute));
         }
 
 
         private static void can_execute(object sender, CanExecuteRoutedEventArgs e)
         {
-            if (sender is DPIAwareWindow)
+            if (sender is DPIWindow)
             {
                 e.CanExecute = true;
             }

@@ -86,7 +86,7 @@ namespace Telvozo.MyFamilyTree
 
                 // Detaching the element lets it be parented elsewhere after tiling.
                 g.Children.Clear();
-                GarbageCollectorHelper.BlockedInvokeExpression();
+                GarbageCollectorHelper.StartForceWithDispatcher();
 
                 string Extension = Path.GetExtension(outputPath);
                 System.Drawing.Imaging.ImageFormat Format;
@@ -161,7 +161,7 @@ namespace Telvozo.MyFamilyTree
                 finally
                 {
                     FilesFilter?.Dispose();
-                    GarbageCollectorHelper.BlockedInvokeExpression();
+                    GarbageCollectorHelper.StartForceWithDispatcher();
                 }
             }
             catch

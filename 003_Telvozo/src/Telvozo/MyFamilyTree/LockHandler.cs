@@ -131,7 +131,7 @@ namespace Telvozo.MyFamilyTree
                 Application application = Application.Current;
                 if (application == null)
                     return;
-                WindowExtensions.ShowAndActivate(application.MainWindow);
+                WindowExtensions.RestoreWindow(application.MainWindow);
             }));
         }
         /// <summary>施密特关上服务</summary>

@@ -14,7 +14,7 @@ namespace Telvozo.MyFamilyTree
         /// </summary>
         internal static void RestorePlacement(this object thisWindow, string placementString, bool notOnPrimaryScreen)
         {
-            WindowPlacement placement;
+            qc.NativeMethods.WindowPlacement placement;
             Rectangle normalPosition;
             Rectangle primaryScreen;
             IntPtr windowHandle;
@@ -23,7 +23,7 @@ namespace Telvozo.MyFamilyTree
             if (string.IsNullOrEmpty(placementString))
                 return;
 
-            placement = WindowPlacement.FromString(placementString);
+            placement = qc.NativeMethods.WindowPlacement.Parse(placementString);
             normalPosition = new Rectangle(placement.NormalPosition.Left, placement.NormalPosition.Top, placement.NormalPosition.Width, placement.NormalPosition.Height);
             windowHandle = new WindowInteropHelper((Window)thisWindow).Handle;
 
@@ -42,7 +42,7 @@ namespace Telvozo.MyFamilyTree
                 var height = primaryScreen.Height - marginVertical - marginVertical;
                 var width = primaryScreen.Width - marginHorizontal - marginHorizontal;
 
-                placement.NormalPosition = new WindowRect(
+                placement.NormalPosition = new qc.NativeMethods.RectangleInt(
                     marginHorizontal,
                     marginVertical,
                     width,
@@ -52,14 +52,14 @@ namespace Telvozo.MyFamilyTree
 
             // The native call requires the structure size in Length and ignores the call
             // otherwise.
-            placement.Length = Marshal.SizeOf(typeof(WindowPlacement));
+            placement.Length = Marshal.SizeOf(typeof(qc.NativeMethods.WindowPlacement));
             placement.Flags = 0;
 
             // Never restore a minimized window:
-            if (placement.ShowCmd == 2)
-                placement.ShowCmd = 1;
+            if (placement.ShowCommand == 2)
+                placement.ShowCommand = 1;
 
-            NativeMethods.SetWindowPlacement(windowHandle, ref placement);
+            qc.NativeMethods.SetWindowPlacement(windowHandle, ref placement);
         }
 
         /// <summary>
@@ -67,35 +67,35 @@ namespace Telvozo.MyFamilyTree
         /// </summary>
         internal static string GetPlacementString(this object thisWindow)
         {
-            WindowPlacement placement;
-            NativeMethods.GetWindowPlacement(new WindowInteropHelper((Window)thisWindow).Handle, out placement);
+            qc.NativeMethods.WindowPlacement placement;
+            qc.NativeMethods.GetWindowPlacement(new WindowInteropHelper((Window)thisWindow).Handle, out placement);
             return placement.ToString();
         }
 
         private static Rectangle GetMonitorRectangle(IntPtr handle)
         {
             IntPtr hmonitor;
-            MonitorInfo monitorInfo;
+            qc.NativeMethods.WindowInfo monitorInfo;
 
             // MONITOR_DEFAULTTONULL = 0x00000000
             // MONITOR_DEFAULTTOPRIMARY = 0x00000001
             // MONITOR_DEFAULTTONEAREST = 0x00000002
 
-            hmonitor = NativeMethods.MonitorFromHandle(handle, 0x00000002);
+            hmonitor = qc.NativeMethods.MonitorFromWindow(new System.Runtime.InteropServices.HandleRef(null, handle), qc.NativeMethods.MonitorFlags.DefaultToNearest);
 
-            monitorInfo = new MonitorInfo();
+            monitorInfo = new qc.NativeMethods.WindowInfo();
             // Initialize is called before the native query, which reads the structure's size
             // field.
             monitorInfo.Initialize();
-            NativeMethods.GetMonitorInfo(new System.Runtime.InteropServices.HandleRef(null, hmonitor), ref monitorInfo);
+            qc.NativeMethods.GetMonitorInfo(new System.Runtime.InteropServices.HandleRef(null, hmonitor), ref monitorInfo);
             
-            return Rectangle.FromLTRB(monitorInfo.RectMonitor.Left, monitorInfo.RectMonitor.Top, monitorInfo.RectMonitor.Right, monitorInfo.RectMonitor.Bottom);
+            return Rectangle.FromLTRB(monitorInfo.Monitor.Left, monitorInfo.Monitor.Top, monitorInfo.Monitor.Right, monitorInfo.Monitor.Bottom);
         }
 
         internal static void CenterOnWindow(this object thisWindow)
         {
             Window parentWindow;
-            DPIAwareWindow dpiAwareParentWindow;
+            DPIWindow dpiAwareParentWindow;
             IntPtr handle;
             Rectangle monitorRectangle;
 
@@ -110,7 +110,7 @@ namespace Telvozo.MyFamilyTree
             {
                 handle = new WindowInteropHelper((Window)thisWindow).Handle;
 
-                dpiAwareParentWindow = parentWindow as DPIAwareWindow;
+                dpiAwareParentWindow = parentWindow as DPIWindow;
                 // Without a DPI-aware owner the scale is unknown and the position is left
                 // unchanged.
                 if (dpiAwareParentWindow == null)
