@@ -102,7 +102,7 @@ namespace Telvozo.MyFamilyTree
             if (value is object && value.IsVisible && newValue is object && !newValue.FlatNotes.Any())
             {
                 var notes = Value;
-                notes.Add(new Note() { Format = FormattedTextHExtensionMethods.FormatString });
+                notes.Add(new FlatNote() { Format = FormattedTextHExtensionMethods.FormatString });
             }
 
             SetNoteEditorValue(Value);
@@ -205,7 +205,7 @@ namespace Telvozo.MyFamilyTree
                 // is required because Add and the Index change both move Current, and a save
                 // afterwards would write into the wrong note.
                 editor.SaveNoteEditorValue(editor.Value);
-                var value = new Note() { Format = FormattedTextHExtensionMethods.FormatString };
+                var value = new FlatNote() { Format = FormattedTextHExtensionMethods.FormatString };
                 editor.Value.Add(value);
                 editor.SetNoteEditorValue(editor.Value);
             }
@@ -291,8 +291,8 @@ namespace Telvozo.MyFamilyTree
             }
             // The editor is re-prepared and re-activated after the save, because
             // SaveNoteEditorValue leaves it deactivated and suspended.
-            editor?.Prepare();
-            editor?.Activate();
+            editor?.ResetDocument();
+            editor?.RefreshAll();
         }
         private void OnOpened(object sender, EventArgs e)
         {
@@ -300,7 +300,7 @@ namespace Telvozo.MyFamilyTree
             // editor always has a Current to load.
             if (Value is object && !Value.FlatNotes.Any() && !IsReadOnly)
             {
-                Value.Add(new Note() { Format = FormattedTextHExtensionMethods.FormatString });
+                Value.Add(new FlatNote() { Format = FormattedTextHExtensionMethods.FormatString });
             }
             SetNoteEditorValue(Value);
         }
@@ -312,10 +312,10 @@ namespace Telvozo.MyFamilyTree
             FindTextEditor();
             if (editor is not null)
             {
-                editor.Prepare();
+                editor.ResetDocument();
                 // A null collection passes a null current note to the loader.
                 FlowDocumentExtensions.LoadFormattedText(editor.RichTextBox.Document, value?.Current);
-                editor.Activate();
+                editor.RefreshAll();
             }
             ViewSummary(value);
         }
@@ -329,11 +329,11 @@ namespace Telvozo.MyFamilyTree
                 // The editor is deactivated before exporting and suspended afterwards, and
                 // SetNoteEditorValue reverses this with Prepare and Activate. Calls to the two
                 // methods should stay paired.
-                editor.Deactivate();
+                editor.CommitSelection();
                 var (text, format) = FlowDocumentExtensions.ExportDocument(editor.RichTextBox.Document, FormattedTextHExtensionMethods.FormatString);
                 note.Text = text;
                 note.Format = format;
-                editor.Suspend();
+                editor.RefreshDocument();
             }
             ViewSummary(value);
         }

@@ -210,8 +210,8 @@ namespace Telvozo.MyFamilyTree
             {
                 // The empty Begin/End pair runs whatever EndUpdate does without loading anything
                 // new into the editor.
-                textEditor.BeginUpdate();
-                textEditor.EndUpdate();
+                textEditor.ResetDocument();
+                textEditor.RefreshAll();
             }
         }
 
@@ -235,11 +235,11 @@ namespace Telvozo.MyFamilyTree
 
             if (textEditor != null)
             {
-                textEditor.BeginUpdate();
+                textEditor.ResetDocument();
                 // A null collection passes null here, so the editor shows an empty document for
                 // it.
                 FlowDocumentExtensions.LoadFormattedText(textEditor.RichTextBox.Document, collection?.Current);
-                textEditor.EndUpdate();
+                textEditor.RefreshAll();
             }
 
             ResetStatus(collection);
@@ -253,13 +253,13 @@ namespace Telvozo.MyFamilyTree
             // left untouched. The status is still refreshed below.
             if (textEditor != null && collection?.Current != null)
             {
-                textEditor.BeginExport();
+                textEditor.CommitSelection();
 
                 (string text, string format) = FlowDocumentExtensions.ExportDocument(textEditor.RichTextBox.Document, StringTable.GetString(14098));
                 collection.Current.Text = text;
                 collection.Current.Format = format;
 
-                textEditor.EndExport();
+                textEditor.RefreshDocument();
             }
 
             ResetStatus(collection);

@@ -113,8 +113,8 @@ namespace Telvozo.MyFamilyTree
 
             if (textEditor != null)
             {
-                textEditor.Reset();
-                textEditor.BeginEdit();
+                textEditor.ResetDocument();
+                textEditor.RefreshAll();
             }
         }
 
@@ -129,9 +129,9 @@ namespace Telvozo.MyFamilyTree
             //update TextEditor
             if (textEditor != null)
             {
-                textEditor.Reset();
+                textEditor.ResetDocument();
                 FlowDocumentExtensions.LoadFormattedText(textEditor.RichTextBox.Document, content);
-                textEditor.BeginEdit();
+                textEditor.RefreshAll();
             }
 
             UpdateViewer(content);
@@ -148,13 +148,13 @@ namespace Telvozo.MyFamilyTree
 
             if (textEditor != null && content != null)
             {
-                textEditor.CommitEdit();
+                textEditor.CommitSelection();
                 // Text and format are taken from the same export, so they always describe the same
                 // document.
                 var (text, format) = FlowDocumentExtensions.ExportDocument(textEditor.RichTextBox.Document, "");
                 content.Text = text;
                 content.Format = format;
-                textEditor.EndEdit();
+                textEditor.RefreshDocument();
             }
 
             UpdateViewer(content);

@@ -58,11 +58,11 @@ namespace Telvozo.MyFamilyTree
             SingleInstance<string> m_SingleInstance = new SingleInstance<string>();
             // The handler is attached before communication is tried so messages arriving right
             // after the pipe opens are not missed.
-            m_SingleInstance.SomethingForReceptionWaiting += new EventHandler<PipeServerMessageReceivedEventArgs<string>>(FlagFall);
+            m_SingleInstance.MessageReceived += new EventHandler<PipeServerMessageReceivedEventArgs<string>>(FlagFall);
             // 生成服务器到客户端的管道名称
             string creator = GetSchmidtName(soleness);
             // 创建服务器到客户端的管道，创建成功后，说明是第一次实例化，否则是非第一次实例化
-            if (!m_SingleInstance.TrySchmidtCommunication(creator, soleness))
+            if (!m_SingleInstance.CheckSignalOthersIfAny(creator, soleness))
             {
                 // Returning false means another instance already holds the name; the new object is
                 // discarded.
@@ -73,7 +73,7 @@ namespace Telvozo.MyFamilyTree
             // instance stays registered.
             if (_SingleInstance != null)
             {
-                _SingleInstance.SomethingForReceptionWaiting -= new EventHandler<PipeServerMessageReceivedEventArgs<string>>(FlagFall);
+                _SingleInstance.MessageReceived -= new EventHandler<PipeServerMessageReceivedEventArgs<string>>(FlagFall);
                 _SingleInstance.Dispose();
                 _SingleInstance = null;
             }
@@ -91,7 +91,7 @@ namespace Telvozo.MyFamilyTree
                 // 生成服务器到客户端的管道名称
                 string creator = GetSchmidtName(soleness);
                 // 创建服务器到客户端的管道，创建成功后，说明是第一次实例化，否则是非第一次实例化
-                return !m_SingleInstance.TrySchmidtCommunication(creator, soleness);
+                return !m_SingleInstance.CheckSignalOthersIfAny(creator, soleness);
             }
             finally
             {
@@ -141,7 +141,7 @@ namespace Telvozo.MyFamilyTree
             {
                 return;
             }
-            _SingleInstance.SomethingForReceptionWaiting -= new EventHandler<PipeServerMessageReceivedEventArgs<string>>(FlagFall);
+            _SingleInstance.MessageReceived -= new EventHandler<PipeServerMessageReceivedEventArgs<string>>(FlagFall);
             _SingleInstance.Dispose();
             _SingleInstance = null;
         }
