@@ -7,7 +7,7 @@ namespace Telvozo.MyFamilyTree
     {
         public ByteValidator()
         {
-            Initialize(this);
+            Startup.Bootstrapper.Initialize();
         }
 
         /// <summary>

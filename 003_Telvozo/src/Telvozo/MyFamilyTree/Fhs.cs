@@ -70,7 +70,7 @@ namespace Telvozo.MyFamilyTree
                 // brought down stops the import with false.
                 foreach (string path in files)
                 {
-                    if (!OneDriveFilesOnDemandHelper.EnsureFileIsAvailable(path))
+                    if (!OneDriveFilesOnDemandHelper.TryRemoveOneDriveFilesOnDemandAttribute(path))
                     {
                         return false;
                     }

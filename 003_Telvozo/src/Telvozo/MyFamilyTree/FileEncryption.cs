@@ -32,7 +32,7 @@ namespace Telvozo.MyFamilyTree
                         AES.Key = key.GetBytes(AES.KeySize / 8);
                         AES.IV = key.GetBytes(AES.BlockSize / 8);
 
-                        SmartFileHelper.DeleteFileIfExists(outputFileName);
+                        IOHelper.DeleteFile(outputFileName);
                         using (FileStream outputFile = new FileStream(outputFileName, FileMode.Create))
                         using (FileStream inputFile = new FileStream(inputFileName, FileMode.Open))
                         {

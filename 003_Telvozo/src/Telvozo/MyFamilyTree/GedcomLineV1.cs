@@ -498,13 +498,13 @@ namespace Telvozo.MyFamilyTree
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void DebugProtection()
         {
-            StartupCode.Init();
+            Startup.Bootstrapper.Initialize();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object ToWin32GedcomLiteral(int a)
         {
-            return GedcomSource.ToWin32GedcomLiteral(a);
+            return Localization3.StringTable.GetString(a);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -12,7 +12,7 @@ namespace Telvozo.MyFamilyTree
         [MethodImpl(MethodImplOptions.NoInlining)]
         public GedcomLineV2()
         {
-            Init(this);
+            Startup.Bootstrapper.Initialize();
         }
         #endregion Init
 

@@ -33,7 +33,7 @@ namespace Telvozo.MyFamilyTree
 			// UnsetValue lets the binding fall back to its FallbackValue or default when no file
 			// or path is found.
 			if( string.IsNullOrWhiteSpace( path ) ) return DependencyProperty.UnsetValue;
-			else                                    return PhotoThumbnailHelper.LoadImage( file.FullyQualifiedPath, size, false );
+			else                                    return PhotoThumbnailHelper.LoadPhotoThumbnail( file.FullyQualifiedPath, size, false );
 		}
 		#endregion
 	}

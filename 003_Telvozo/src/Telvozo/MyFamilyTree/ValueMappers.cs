@@ -67,7 +67,7 @@ namespace Telvozo.MyFamilyTree
             NoteCollection u = (NoteCollection)updated;
 
             e.SuspendPropertyChangedEvent = true;
-            e.Notes.CopyFrom(u.Notes);
+            e.Notes.Refresh(u.Notes);
             e.SuspendPropertyChangedEvent = false;
         }
 
