@@ -14,7 +14,7 @@ namespace Telvozo.MyFamilyTree
         private static readonly object AesHeader;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void EncryptFile(object sourcePath, object targetPath, object password) { Telvozo.MyFamilyTree.Crypto.ASEFileEncryption.apja(sourcePath, targetPath, password); }
+        internal static void EncryptFile(object sourcePath, object targetPath, object password) { Telvozo.MyFamilyTree.Crypto.ASEFileEncryption.EncryptFile(sourcePath, targetPath, password); }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static bool DecryptFile(object sourcePath, object targetPath, object password)
@@ -23,14 +23,14 @@ namespace Telvozo.MyFamilyTree
             // without touching the target.
             switch (DetectFormat(sourcePath))
             {
-                case 7: return Telvozo.MyFamilyTree.Crypto.ASEFileEncryption.apjb(sourcePath, targetPath, password, null);
+                case 7: return Telvozo.MyFamilyTree.Crypto.ASEFileEncryption.DecryptFile(sourcePath, targetPath, password, null);
                 // Formats 6 and 7 share one routine and differ only by the explicit 6 passed for
                 // the older header.
-                case 6: return Telvozo.MyFamilyTree.Crypto.ASEFileEncryption.apjb(sourcePath, targetPath, password, (int?)6);
-                case 4: return Telvozo.MyFamilyTree.Crypto.FileEncryption.apkc(sourcePath, targetPath, password, null, 10247);
+                case 6: return Telvozo.MyFamilyTree.Crypto.ASEFileEncryption.DecryptFile(sourcePath, targetPath, password, (int?)6);
+                case 4: return Telvozo.MyFamilyTree.Crypto.FileEncryption.Decrypt(sourcePath, targetPath, password, null, 10247);
                 // Format 3 is the fallback for files matching no known header, so it is tried with
                 // the built-in legacy key.
-                case 3: return Telvozo.MyFamilyTree.Crypto.FileEncryption.apkc(sourcePath, targetPath, password, LegacyKey, 1125);
+                case 3: return Telvozo.MyFamilyTree.Crypto.FileEncryption.Decrypt(sourcePath, targetPath, password, LegacyKey, 1125);
             }
             return false;
         }

@@ -42,7 +42,7 @@ namespace Telvozo.MyFamilyTree
                     // Encryption writes to a second temp file; the plain temp is then deleted and
                     // the name reassigned so the finally block cleans up whichever file is still
                     // current.
-                    FamilyxsHelper.GenerateFile(packageTempFileName, tempFileName, objectKey);
+                    FamilyxsHelper.EncryptFile(packageTempFileName, tempFileName, objectKey);
                     IOHelper.DeleteFile(packageTempFileName);
                     packageTempFileName = tempFileName;
                 }
@@ -136,7 +136,7 @@ namespace Telvozo.MyFamilyTree
                 var tempFileName = Path.Combine(FoldersManager.TempDirectory, GuidEncoder.Encode(Guid.NewGuid()) + Consts.ExtTemp);
                 // On a decryption failure the temp path is still assigned, but it is not deleted
                 // on this early return.
-                var result = FamilyxsHelper.ExtractAndDecrypt(packageFileName, tempFileName, objectKey);
+                var result = FamilyxsHelper.DecryptFile(packageFileName, tempFileName, objectKey);
                 packageFileName = tempFileName;
                 if (!result)
                 {

@@ -93,14 +93,14 @@ namespace Telvozo.MyFamilyTree
 
                 }
                 // Make sure the target exists as a local file before it is opened for overwriting.
-                OneDriveFilesOnDemandHelper.EnsureLocalFileIfAny(filePath);
+                OneDriveFilesOnDemandHelper.ModifyOneDriveFilesOnDemandAttributes(filePath);
 
                 using (TextWriter writer = new StreamWriter((string)filePath, false, Encoding.UTF8))
                 {
                     XDocument doc = new XDocument(root);
                     // Elements are built without a namespace, so the default KML namespace is set
                     // on the whole tree only after it is complete.
-                    doc.Root.SetDefaultXmlNamespace(Settings.Default.PlacesReport_kmlNamespace);
+                    doc.Root.RemoveNamespace(Settings.Default.PlacesReport_kmlNamespace);
                     doc.Save(writer);
                     writer.Flush();
                 }
@@ -109,7 +109,7 @@ namespace Telvozo.MyFamilyTree
                 {
                     // Packs the whole temporary folder, both the KML and the pin images, into the
                     // archive at the caller's original path.
-                    ZipFileHelper.ZipFiles(tempFolder, xmlFilePath);
+                    ZipFileHelper.CreateFromDirectory(tempFolder, xmlFilePath);
                 }
             }
             catch (Exception ex)
@@ -126,7 +126,7 @@ namespace Telvozo.MyFamilyTree
                 // folder never outlives the call in zipped mode.
                 if (zipped)
                 {
-                    IOHelper.TryDeleteDirectory(tempFolder);
+                    IOHelper.DeleteFolder(tempFolder, true);
                 }
             }
             return true;

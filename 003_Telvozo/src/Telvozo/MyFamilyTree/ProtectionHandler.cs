@@ -166,7 +166,7 @@ namespace Telvozo.MyFamilyTree
             return ComputeSha1Guid
 
 (
-                CryptoExtensions.ToByteArray
+                CryptoExtensions.ToUnicodeByteArray
 
 (
                     text
@@ -198,7 +198,7 @@ namespace Telvozo.MyFamilyTree
                 OSHA1.ComputeHash
 
 (
-                    CryptoExtensions.Append
+                    CryptoExtensions.Combine
 
 (
                         data,
