@@ -199,6 +199,15 @@ namespace qc
         [DllImport("shell32.dll", CharSet = CharSet.Unicode, EntryPoint = "SHGetFileInfoW")]
         internal static extern IntPtr cfqj(string path, OpenMode attributes, out VolumeInfoRecord info, uint size, uint flags);
 
+        [DllImport("advapi32.dll", SetLastError = true)]
+        internal static extern bool OpenProcessToken(IntPtr processHandle, uint desiredAccess, out IntPtr tokenHandle);
+
+        [DllImport("advapi32.dll", SetLastError = true)]
+        internal static extern bool GetTokenInformation(IntPtr tokenHandle, Telvozo.MyFamilyTree.TokenInformationClass tokenInformationClass, IntPtr tokenInformation, uint tokenInformationLength, out uint returnLength);
+
+        [DllImport("user32.dll")]
+        internal static extern int GetSystemMetrics(Telvozo.MyFamilyTree.DigitizerIndex index);
+
         [DllImport("user32.dll")]
         private static extern IntPtr GetDC(IntPtr hWnd);
 

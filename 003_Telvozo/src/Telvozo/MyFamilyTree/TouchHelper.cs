@@ -46,7 +46,7 @@ namespace Telvozo.MyFamilyTree
             // Reads the SM_DIGITIZER system metric and treats its bits as DigitizerStatus flags.
             // It is queried again on every access, so it reflects devices attached later.
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            get { return (DigitizerStatus)NativeMethods.GetSystemMetrics(DigitizerIndex.SM_DIGITIZER); }
+            get { return (DigitizerStatus)qc.NativeMethods.GetSystemMetrics(DigitizerIndex.SM_DIGITIZER); }
         }
 
         /// <summary>

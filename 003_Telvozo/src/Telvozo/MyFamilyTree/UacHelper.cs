@@ -16,14 +16,14 @@ namespace Telvozo.MyFamilyTree
             uint returnLength = 0;
             IntPtr pTokenInfo = IntPtr.Zero;
 
-            if (NativeMethods.OpenProcessToken(Process.GetCurrentProcess().Handle, TOKEN_READ, out IntPtr hTokenValue))
+            if (qc.NativeMethods.OpenProcessToken(Process.GetCurrentProcess().Handle, TOKEN_READ, out IntPtr hTokenValue))
             {
                 int iMemSize = Marshal.SizeOf(typeof(int));
                 pTokenInfo = Marshal.AllocHGlobal(iMemSize);
 
                 // The buffer holds one int because TokenElevationType is returned as a 32-bit enum
                 // value.
-                if (NativeMethods.GetTokenInformation(hTokenValue, TokenInformationClass.TokenElevationType, pTokenInfo, (uint)iMemSize, out returnLength))
+                if (qc.NativeMethods.GetTokenInformation(hTokenValue, TokenInformationClass.TokenElevationType, pTokenInfo, (uint)iMemSize, out returnLength))
                 {
                     // Only a full elevated token counts; a default token (UAC off or standard
                     // user) and a limited split token both yield false.
