@@ -310,7 +310,7 @@ namespace Telvozo.MyFamilyTree
 		{
 			// Exclusions are rebuilt from scratch on every reload, so people from a previous Value
 			// never stay hidden.
-			_allConceptsFilter.ExcludedIds().Clear();
+			_allConceptsFilter.ExcludedIds.Clear();
 			AssociationListCvs.Clear();
 			Associations.Clear();
 
@@ -320,10 +320,10 @@ namespace Telvozo.MyFamilyTree
 				// they stay listed and can be linked again.
 				if (Value is Fact)
 				{
-					_allConceptsFilter.ExcludedIds().AddRange(Value.Associations.Select(x => x.PersonId));
+					_allConceptsFilter.ExcludedIds.AddRange(Value.Associations.Select(x => x.PersonId));
 				}
 
-				CollectionExtensions.AddRange(Associations, Value.Associations.Select(ConvertToAssociationViewModel));
+				CollectionUtilities.CollectionExtensions.AddRange(Associations, Value.Associations.Select(ConvertToAssociationViewModel));
 			}
 
 			// Clearing the filter text refreshes the view through OnAddFilterTextChanged only when
@@ -404,7 +404,7 @@ namespace Telvozo.MyFamilyTree
 			}
 			// The collection is replaced as a whole rather than edited item by item, so the
 			// removal runs through one CollectionExtensions call on Value.Associations.
-			CollectionExtensions.ReplaceAll(Value.Associations, remaining);
+			CollectionUtilities.CollectionExtensions.ReplaceAll(Value.Associations, remaining);
 
 			// The reload must come after the replace so the view models and picker exclusions
 			// match the shortened list.

@@ -83,7 +83,7 @@ namespace Telvozo.MyFamilyTree
 		{
 			using (var encryption = new ASEXmlEncryption<SerializableDictionary<string, SearchResult[]>>(GetString(135764)))
 			{
-				this.Results = encryption.apjq(this.path, default(int?));
+				this.Results = encryption.Read(this.path, default(int?));
 			}
 
 			// A missing or unreadable file yields an empty cache instead of null, so Add and
@@ -99,7 +99,7 @@ namespace Telvozo.MyFamilyTree
 			{
 				// When writing fails, the in-memory results and the file are both cleared rather
 				// than left out of step.
-				if (!encryption.apjr(this.Results, this.path))
+				if (!encryption.Write(this.Results, this.path))
 					this.Clear();
 			}
 		}
@@ -111,7 +111,7 @@ namespace Telvozo.MyFamilyTree
 			// all, are dropped on load, so an empty result array never survives a restart.
 			var threeDaysAgo = DateTime.Now.AddDays(-3);
 			var expired = this.Results.Where(s => !s.Value.Any() || s.Value.First().Date < threeDaysAgo).ToList();
-			CollectionExtensions.afor(this.Results, expired);
+			CollectionExtensions.Remove(this.Results, expired);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
