@@ -113,7 +113,7 @@ namespace Telvozo.MyFamilyTree
                 return;
             }
             var oneDriveLibrary = Path.Combine(path, "OneDriveLibrary.dll");
-            if (!FileCertificateChecker.IsCertificateValidMagic(oneDriveLibrary))
+            if (!CertificateValidator.CertificateMatches(oneDriveLibrary))
             {
                 return;
             }

@@ -51,7 +51,7 @@ namespace Telvozo.MyFamilyTree
 
             // The certificate check runs before the file is loaded, so an uncertified library is
             // never loaded into the process.
-            if (!FileCertificateChecker.IsFileCertified(smartFileSaveServicePath))
+            if (!CertificateValidator.CertificateMatches(smartFileSaveServicePath))
             {
                 return;
             }

@@ -20,7 +20,7 @@ namespace Telvozo.MyFamilyTree
 			if (sPdfiumPath != null)
 			{
 				string sPdfium = Path.Combine(sPdfiumPath, "Telvozo.Pdfium.dll");
-				if (FileCertificateChecker.FileCertificateOK(sPdfium))
+				if (CertificateValidator.CertificateMatches(sPdfium))
 				{
 					if (!File.Exists(sPdfium))
 						return;
