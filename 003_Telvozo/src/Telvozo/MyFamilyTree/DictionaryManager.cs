@@ -69,7 +69,7 @@ namespace Telvozo.MyFamilyTree
             {
                 CultureInfo dictLang = Properties.Settings.Default.CurrentDictionary;
 
-                if (OSInfo.IsWindows81AndLater == true && DotNetInfo.IsDidotFrameworkLoadable == true)
+                if (OSInfo.RunningOnWin81() == true && DotNetInfo.IsDidotFrameworkLoadable == true)
                 {
                     var supportedLanguages = new List<string>();
                     // The first call with a zero count and a null buffer only returns how many
@@ -107,7 +107,7 @@ namespace Telvozo.MyFamilyTree
         private static ReadOnlyCollection<CultureInfoViewModel> InitializeSpellCheckLanguages()
         {
             var languageInformation = new List<CultureInfoViewModel>();
-            if (OSInfo.IsWindows81AndLater && DotNetInfo.IsDidotFrameworkLoadable)
+            if (OSInfo.RunningOnWin81() && DotNetInfo.IsDidotFrameworkLoadable)
             {
                 var supportedLanguages = new List<string>();
                 int languageCount = NativeMethods.GetHyphenationLanguages(0, null);
@@ -155,9 +155,9 @@ namespace Telvozo.MyFamilyTree
             if (textBox == null)
                 return;
 
-            if (DotNetInfo.IsDidotFrameworkLoadable == true && OSInfo.IsWindows81AndLater == true)
+            if (DotNetInfo.IsDidotFrameworkLoadable == true && OSInfo.RunningOnWin81() == true)
             {
-                SpellCheck spellChecker = ((TextBoxBase)textBox).SpellCheck;
+                System.Windows.Controls.SpellCheck spellChecker = ((TextBoxBase)textBox).SpellCheck;
 
                 // Spell checking is switched off while the dictionary list is emptied and then
                 // switched back on. Repeated calls therefore attach the user file only once.
@@ -246,7 +246,7 @@ namespace Telvozo.MyFamilyTree
                 // half-written file.
                 using (var mutexLock = new MutexLock(@"81b80bcb4e39449abf7a638a49d5ffb8\0001", Timeout.Infinite))
                 {
-                    if (DotNetInfo.IsDidotFrameworkLoadable && OSInfo.IsWindows81AndLater)
+                    if (DotNetInfo.IsDidotFrameworkLoadable && OSInfo.RunningOnWin81())
                     {
                         // The main file is overwritten with the whole list each time, in UTF-8
                         // with one word per line.
@@ -281,7 +281,7 @@ namespace Telvozo.MyFamilyTree
 
         internal static void ListAddCustomDictionary()
         {
-            if (DotNetInfo.IsDidotFrameworkLoadable && OSInfo.IsWindows81AndLater)
+            if (DotNetInfo.IsDidotFrameworkLoadable && OSInfo.RunningOnWin81())
             {
                 try
                 {

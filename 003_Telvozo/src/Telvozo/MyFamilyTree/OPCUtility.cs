@@ -49,7 +49,7 @@ namespace Telvozo.MyFamilyTree
                 // The replacement keeps the creation time of the file it replaces; a new file gets
                 // the current time.
                 var dateTime = File.Exists(packageFileName) ? File.GetCreationTime(packageFileName) : DateTime.Now;
-                IOHelper.SetFileTimes(packageTempFileName, dateTime);
+                IOHelper.ForceSetCreationDateTime(packageTempFileName, dateTime);
                 IOHelper.SetFileReadOnly(packageTempFileName);
                 // File.Move cannot overwrite, so the existing target is deleted first. A failure
                 // between Delete and Move leaves no package at the target path and returns false.
@@ -155,7 +155,7 @@ namespace Telvozo.MyFamilyTree
                 // opens its own read-only Package because a single Package instance is not shared
                 // across threads here, and FileShare.Read lets all copies coexist with the outer
                 // handle.
-                Parallel.ForEach(LinqExtensions.Partition(package.GetRelationships(), ParallelOptionsHelper.GetMaxDegreeOfParallelism()), ParallelOptionsHelper.Options, job =>
+                Parallel.ForEach(LinqExtensions.Chunk(package.GetRelationships(), ParallelOptionsHelper.NumberOfCores), ParallelOptionsHelper.Options, job =>
                 {
                     using (var jobPackage = Package.Open(packageFileName, FileMode.Open, FileAccess.Read, FileShare.Read))
                     {
@@ -212,7 +212,7 @@ namespace Telvozo.MyFamilyTree
         }
         private static bool PackageIsValid(string packageFileName)
         {
-            var arrayBuffer = BufferPool.Rent(BufferSize);
+            var arrayBuffer = BufferPool.Allocate(BufferSize);
             try
             {
                 using (var package = Package.Open(packageFileName, FileMode.Open, FileAccess.Read, FileShare.Read))
@@ -239,7 +239,7 @@ namespace Telvozo.MyFamilyTree
             finally
             {
                 // The buffer goes back to the pool on every path, including failure.
-                BufferPool.Return(arrayBuffer);
+                BufferPool.Free(arrayBuffer);
             }
         }
     }
