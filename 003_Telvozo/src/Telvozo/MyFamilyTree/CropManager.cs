@@ -17,6 +17,8 @@ namespace Telvozo.MyFamilyTree
 
 		private UIElement theElement;
 
+		private CropAdorner theAdorner;
+
 		/// <summary>
 		/// Identifies for the Crop dependency property.
 		/// </summary>
