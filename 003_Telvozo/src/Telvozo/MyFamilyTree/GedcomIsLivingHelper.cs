@@ -10,7 +10,7 @@ namespace Telvozo.MyFamilyTree
     internal static void UpdateLivingPeople(ObservableCollectionBase<Person> listPeople)
     {
       var deceasedDateHelper = new IsDeceasedCalculator(Telvozo.MyFamilyTree.Properties.Settings.Default.MaxLivingAge, 16, 30, 12, 51, 5, 40);
-      var pop1 = listPeople.AsNonConcurrentIEnumerableChunked(ParallelOptionsHelper.GetDefaultWorkUnitSize());
+      var pop1 = listPeople.AsNonConcurrentIEnumerableChunked(ParallelOptionsHelper.GetProcessorCount());
 
       // Each chunk runs on its own task, so all chunks share one calculator.
       Parallel.ForEach(pop1, ParallelOptionsHelper.Options,
