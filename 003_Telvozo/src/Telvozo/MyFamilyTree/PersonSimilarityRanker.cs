@@ -62,10 +62,10 @@ namespace Telvozo.MyFamilyTree
             List<Name> childrenB = GetChildNames(b).ToList();
             List<Name> siblingsB = GetSiblingNames(b).ToList();
 
-            bool spousesMatch = LinqExtensions.IsEquivalentTo<Name>(spousesA, spousesB, relationshipNameComparer);
-            bool parentsMatch = LinqExtensions.IsEquivalentTo<Name>(parentsA, parentsB, relationshipNameComparer);
-            bool childrenMatch = LinqExtensions.IsEquivalentTo<Name>(childrenA, childrenB, relationshipNameComparer);
-            bool siblingsMatch = LinqExtensions.IsEquivalentTo<Name>(siblingsA, siblingsB, relationshipNameComparer);
+            bool spousesMatch = spousesA.Count > 0 && LinqExtensions.IsEquivalentTo<Name>(spousesA, spousesB, relationshipNameComparer);
+            bool parentsMatch = parentsA.Count > 0 && LinqExtensions.IsEquivalentTo<Name>(parentsA, parentsB, relationshipNameComparer);
+            bool childrenMatch = childrenA.Count > 0 && LinqExtensions.IsEquivalentTo<Name>(childrenA, childrenB, relationshipNameComparer);
+            bool siblingsMatch = siblingsA.Count > 0 && LinqExtensions.IsEquivalentTo<Name>(siblingsA, siblingsB, relationshipNameComparer);
 
             bool allNamesEqual = stringComparer.Equals(a.PrimaryName.Names, b.PrimaryName.Names);
             bool firstNameEqual = stringComparer.Equals(a.PrimaryName.FirstName, b.PrimaryName.FirstName);
