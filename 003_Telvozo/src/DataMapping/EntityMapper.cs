@@ -60,7 +60,7 @@ namespace DataMapping
 			var row = table.FirstOrDefault();
 			if (row != null)
 			{
-				var columns = row.GetCells().Select(x => x.Name).ToList();
+				var columns = row.Cells.Select(x => x.Name).ToList();
 			}
 
 			var properties = typeof(T).GetProperties().Where(x => x.GetCustomAttributes(typeof(DbFieldAttribute), true).Any()).ToList();

@@ -55,6 +55,72 @@ namespace FamilyTreeImport3
     private static object syncState;
 
     /// <summary>
+    /// Reads a RootsMagic database into the collection: the tables first, then repositories,
+    /// media, sources, people, families, tasks and the author; false when any step fails.
+    /// </summary>
+    internal static bool Import(object path, object collection)
+    {
+      try
+      {
+        pendingState = collection;
+        // The flags are static, so they are cleared before CheckAccessWindow sets them again
+        // from this file's extension and settings.
+        isLegacyFormat = false;
+        partialLoad = false;
+        loadWebLinks = false;
+        loadResearchLogs = false;
+        ReleaseObject(path);
+        ResetCounters();
+        ResetIndexes();
+        ResetLinks();
+        ResetSlots();
+        LoadFamilies();
+        ResetBuffers();
+        ResetFlags();
+        return true;
+      }
+      catch (System.Exception ex)
+      {
+        ErrorReporting.ReportingService.SubmitLog(ex, true, null, null, null, null);
+        return false;
+      }
+      finally
+      {
+        ClearStringMap(RecordKeys);
+        ClearStringMap(SourceKeys);
+        ClearStringMap(CitationKeys);
+        ClearStringMap(RepositoryKeys);
+        ClearBmxMap(addressLinks);
+        ClearAddressMap(addresses);
+        ClearChildMap(children);
+        ClearCitationMap(citations);
+        ClearCitationLinkMap(citationLinks);
+        ClearBmyMap(dataRecords);
+        ClearBmzMap(exclusions);
+        ClearBnaMap(factTypes);
+        ClearFamilyMap(families);
+        ClearBnbMap(groupRanges);
+        ClearTagMap(tags);
+        ClearBneMap(mediaLinks);
+        ClearBnfMap(media);
+        ClearNameMap(names);
+        ClearPersonMap(persons);
+        ClearPlaceMap(places);
+        ClearTaskMap(Tasks);
+        ClearRoleMap(roles);
+        ClearSourceMap(Sources);
+        ClearSourceTemplateMap(sourceTemplates);
+        ClearBniMap(witnesses);
+        ClearBngMap(researchLogs);
+        ClearBncMap(externalLinks);
+        events.Clear();
+        SpansById.Clear();
+        webLinks.Clear();
+        pendingState = null;
+      }
+    }
+
+    /// <summary>
     /// Opens the database, loads every table into dictionaries keyed by ejb, and always disposes
     /// the connection, even when a query or dictionary build throws.
     /// </summary>

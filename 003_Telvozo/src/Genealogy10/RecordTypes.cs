@@ -104,6 +104,56 @@ namespace Genealogy10
 
 		internal static object Instance;
 
+		/// <summary>
+		/// Reads a Legacy family file into the collection: through the Jet OLE DB driver when the
+		/// setting asks for it and a 32-bit process can open the file, else through the built-in
+		/// table reader; then the settings, authors, media, repositories, sources, people,
+		/// families and tasks. False when any step fails.
+		/// </summary>
+		internal static bool Import(object path, object collection)
+		{
+			try
+			{
+				LockObject = collection;
+				BaseFolder = path;
+				SourcePaths = PackagedFileHelpers.PackagedFileUtil.GetDirectoryCandidates(path, false);
+				HeaderFlag = 0;
+				ReleaseSession(path);
+				Telvozo.MyFamilyTree.Properties.Settings settings = GetSettingsObject();
+				bool useDriver = !IsProcess64Bit() && GetLegacyJetDriverFlag(settings);
+				if (useDriver && !HasPendingWork(path))
+				{
+					// The driver cannot open the file, so the built-in reader is used from now on.
+					SetLegacyJetDriverFlag(settings, false);
+					useDriver = false;
+				}
+				if (useDriver)
+				{
+					ResetConnectionCache(path);
+				}
+				else
+				{
+					CloseDataSource(path);
+				}
+				ClearAllCaches();
+				FlushState();
+				return true;
+			}
+			catch (Exception ex)
+			{
+				ErrorReporting.ReportingService.SubmitLog(ex, true, null, null, null, null);
+				return false;
+			}
+			finally
+			{
+				ClearStringMap(NameById);
+				ClearPairStringMap(NameByPair);
+				ClearStringMap(CitationTitles);
+				ClearStringMap(LabelById);
+				LockObject = null;
+			}
+		}
+
 		private static void LoadHeaderFile(object path)
 		{
 			// FileShare.ReadWrite lets other processes keep the header file open for reading and

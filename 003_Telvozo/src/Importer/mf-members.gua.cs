@@ -134,6 +134,73 @@ namespace Importer
             };
         }
 
+        /// <summary>
+        /// Reads a Family Tree Builder database into the collection: the tables first, then
+        /// repositories, media, sources, people, families and tasks; false when any step fails.
+        /// </summary>
+        internal static bool Import(object path, object collection)
+        {
+            try
+            {
+                dataCollection = collection;
+                searchPaths = PackagedFileUtil.GetDirectoryCandidates(path, false);
+                LoadTables(path);
+                // Texts are read in the language most of the names are written in.
+                language = individualLangDataTable.Values.GroupBy(x => x.Language).OrderByDescending(x => x.Count()).Select(x => (int)x.Key).FirstOrDefault();
+                RunImportRepositories();
+                ImportMultimedia();
+                RunImportSources();
+                RunImportPeople();
+                RunImportFamilies();
+                ImportTasks();
+                return true;
+            }
+            catch (Exception ex)
+            {
+                ErrorReporting.ReportingService.SubmitLog(ex, true, null, null, null, null);
+                return false;
+            }
+            finally
+            {
+                ClearStringCache(personIds);
+                ClearStringCache(sourceIds);
+                ClearStringCache(repositoryIds);
+                ClearMediaFileCache(mediaFileIds);
+                ClearAlbumLangDataTable(albumLangDataTable);
+                ClearAlbumTable(albumTable);
+                ClearCitationLangDataTable(citationLangDataTable);
+                ClearFamilyFactLangTable(familyFactLangTable);
+                ClearFamilyIndividualConnectionTable(familyIndividualConnectionTable);
+                ClearFamilyTable(familyTable);
+                ClearGedcomExtensionTable(gedcomExtensionTable);
+                ClearGeneEntityTypeTable(geneEntityTypeTable);
+                ClearFaceTaggingTable(faceTaggingTable);
+                ClearIndividualDataSetTable(individualDataSetTable);
+                ClearIndividualFamilyConnectionOrderTable(individualFamilyConnectionOrderTable);
+                ClearIndividualLangDataTable(individualLangDataTable);
+                ClearIndividualTable(individualTable);
+                ClearIntermediateStateDataTable(intermediateStateDataTable);
+                ClearIntermediateStateIdsTable(intermediateStateIdsTable);
+                ClearMediaItemAuxiliaryImageTable(mediaItemAuxiliaryImageTable);
+                ClearMediaItemLangDataTable(mediaItemLangDataTable);
+                ClearMediaItemTable(mediaItemTable);
+                ClearMediaItemToItemConnectionTable(mediaItemToItemConnectionTable);
+                ClearNoteLangDataTable(noteLangDataTable);
+                ClearNoteTable(noteTable);
+                ClearNoteToItemConnectionTable(noteToItemConnectionTable);
+                ClearPlaceLangDataTable(placeLangDataTable);
+                ClearPlaceTable(placeTable);
+                ClearRepositoryLangDataTable(repositoryLangDataTable);
+                ClearRepositoryTable(repositoryTable);
+                ClearSourceTable(sourceTable);
+                ClearResearchTaskLangDataTable(researchTaskLangDataTable);
+                ClearResearchTaskTable(researchTaskTable);
+                ClearTaskToIndividualConnectionTable(taskToIndividualConnectionTable);
+                ClearTokenOnItemTable(tokenOnItemTable);
+                dataCollection = null;
+            }
+        }
+
         private static void LoadTables(object path)
         {
             // Every table is fully loaded into memory, and the connection is closed before any

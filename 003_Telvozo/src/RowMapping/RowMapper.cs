@@ -52,7 +52,7 @@ namespace RowMapping
                 if (string.IsNullOrWhiteSpace(name))
                     continue;
 
-                var cell = ((TableReader.Row)row).GetCells().FirstOrDefault(c => c.Name == name);
+                var cell = ((TableReader.Row)row).Cells.FirstOrDefault(c => c.Name == name);
                 object value = null;
                 if (cell != null)
                     value = cell.Value;
