@@ -44,6 +44,43 @@ namespace Accessors
         private static object instance;
 
         /// <summary>
+        /// Reads a TMG project into the collection: the tables first, then repositories, media,
+        /// sources, people, the couple and child links and tasks; false when any step fails.
+        /// </summary>
+        internal static bool Import(object path, object collection)
+        {
+            try
+            {
+                dataCollection = collection;
+                // The version is found again from this project's file name.
+                formatVersion = 0;
+                ReleaseValue(path);
+                ResetPrimary();
+                ResetSecondary();
+                CopySources();
+                ResetFallback();
+                ResetIndex();
+                ResetCache();
+                return true;
+            }
+            catch (System.Exception ex)
+            {
+                ErrorReporting.ReportingService.SubmitLog(ex, true, null, null, null, null);
+                return false;
+            }
+            finally
+            {
+                ReleaseEntries(path);
+                ClearStringMap(PersonIds);
+                ClearStringMap(CategoryCodes);
+                ClearStringMap(MediaIds);
+                ClearStringMap(RepositoryIds);
+                ClearNestedMap(AttributeMaps);
+                dataCollection = null;
+            }
+        }
+
+        /// <summary>
         /// Reads all tables of the database at the given path, detecting the file format version on the way.
         /// </summary>
         private static void LoadDatabase(object path)

@@ -63,6 +63,48 @@ namespace FamilyTreeImport
             eventTypeMap = new Dictionary<string, string>();
         }
 
+        /// <summary>
+        /// Reads a Family Origins file into the collection: the tables beside it first, then
+        /// repositories, media, sources, people, families, tasks and the author; false when any
+        /// step fails.
+        /// </summary>
+        internal static bool Import(object path, object collection) {
+            try {
+                dataCollection = (DataCollection)collection;
+                LoadTables(path);
+                RunRepositoryStep();
+                RunPackagedFileStep();
+                ImportSources();
+                ImportPeople();
+                RunFamilyStep();
+                ImportTasks();
+                RunAuthorStep(path);
+                return true;
+            }
+            catch (Exception ex) {
+                ErrorReporting.ReportingService.SubmitLog(ex, true, null, null, null, null);
+                return false;
+            }
+            finally {
+                ResetIdTextMap(peopleIdTranslator);
+                ResetIdTextMap(sourceIdTranslator);
+                ResetIdTextMap(repositoryIdTranslator);
+                ResetKeyTextMap(fileIdTranslator);
+                ResetKeyTextMap(eventTypeMap);
+                ResetAddressMap(addresses);
+                ResetChildMap(children);
+                ResetEventMap(events);
+                ResetEventTypeMap(eventTypes);
+                ResetFamilyMap(families);
+                ResetPersonMap(people);
+                ResetPlaceMap(places);
+                ResetCitationList(citations);
+                ResetTaskList(tasks);
+                ResetRepositoryMap(repositories);
+                dataCollection = null;
+            }
+        }
+
         #region Reading
 
         private static void ImportAuthor(object path) {

@@ -50,6 +50,26 @@ namespace Telvozo.MyFamilyTree
                 case DatabaseFileType.Aq16:
                     read = global::FamilyTree.Import.FamilyTreeImporter.Load(fileName, family);
                     break;
+                case DatabaseFileType.Aft9:
+                    read = global::App.Genealogy2.FamilyTreeImporter.LoadFile(fileName, family);
+                    break;
+                case DatabaseFileType.FamilyTreeBuilder8:
+                    read = global::Importer.DatabaseImporter.Import(fileName, family);
+                    break;
+                case DatabaseFileType.RootsMagic4to7:
+                case DatabaseFileType.RootsMagic8:
+                    read = global::FamilyTreeImport3.FamilyTreeImporter.Import(fileName, family);
+                    break;
+                case DatabaseFileType.FamilyOrigins4to7:
+                    read = global::FamilyTreeImport.FamilyTreeImporter.Import(fileName, family);
+                    break;
+                case DatabaseFileType.TMG5to9:
+                case DatabaseFileType.TMG1to4:
+                    read = global::Accessors.Accessors2.Import(fileName, family);
+                    break;
+                case DatabaseFileType.Legacy:
+                    read = global::Genealogy10.RecordTypes.Import(fileName, family);
+                    break;
                 case DatabaseFileType.Fhs:
                     read = global::FamilyTree.Import2.DatabaseFileReader.TryLoadFiles(fileName, family, encoding);
                     break;
