@@ -19,14 +19,15 @@ namespace Telvozo.MyFamilyTree
 			string filePath;
 			PackagedFile file = null;
 
-			if (!FileExtensions.FileExtensionFilter.IsNotExcludedExtension(media.acvs()))
+			if (!FileExtensions.FileExtensionFilter.IsNotExcludedExtension(media.Path))
 			{
-				kof(string.Format(Telvozo.MyFamilyTreeLocalization.Properties.Resources.Gedcom_FileNotSupported, media.acvs()), null);
+				kof(string.Format(Telvozo.MyFamilyTreeLocalization.Properties.Resources.Gedcom_FileNotSupported, media.Path), null);
 				return;
 			}
-			if (!IOHelper.afyi(media.acvs(), klw, out filePath))
+			filePath = media.Path;
+			if (!IOHelper.ValidateFilePath(ref filePath, klw))
 			{
-				kof(string.Format(Telvozo.MyFamilyTreeLocalization.Properties.Resources.Gedcom_FileNotFound, media.acvs()), null);
+				kof(string.Format(Telvozo.MyFamilyTreeLocalization.Properties.Resources.Gedcom_FileNotFound, media.Path), null);
 				return;
 			}
 
@@ -52,7 +53,7 @@ namespace Telvozo.MyFamilyTree
 			}
 			catch
 			{
-				kof(string.Format(Telvozo.MyFamilyTreeLocalization.Properties.Resources.Gedcom_FileNotFound, media.acvs()), null);
+				kof(string.Format(Telvozo.MyFamilyTreeLocalization.Properties.Resources.Gedcom_FileNotFound, media.Path), null);
 			}
 
 			// The file is still null when the extension matched no media type or the constructor
@@ -81,7 +82,7 @@ namespace Telvozo.MyFamilyTree
 			}
 
 			file.Properties.DateTaken = media.Date;
-			file.Properties.Title = media.acvm();
+			file.Properties.Title = media.Title;
 			file.Properties.Description = media.Description;
 			file.Properties.MediaType = media.MediaType;
 			file.LastSaved = ((ObjectBase)source).LastSaved;
@@ -89,11 +90,11 @@ namespace Telvozo.MyFamilyTree
 
 			foreach (Citation citation in media.Citations.Citations)
 			{
-				file.Citations.acit(citation);
+				file.Citations.Add(citation);
 			}
 			foreach (Note note in ((ObjectBaseWithNote)source).Notes.Notes)
 			{
-				file.Notes.iye(note);
+				file.Notes.Add(note);
 			}
 
 			// Media with an owner are tagged and linked right away and are never queued in klk.
@@ -128,7 +129,7 @@ namespace Telvozo.MyFamilyTree
 					next = continuations.FirstOrDefault(link.kwj);
 					if (next != null)
 					{
-						blob.acvt(string.Concat(next.acvs(), blob.acvs()));
+						blob.Path = string.Concat(next.Path, blob.Path);
 						link.nextId = next.Id;
 					}
 				}
@@ -140,18 +141,18 @@ namespace Telvozo.MyFamilyTree
 				if (!string.IsNullOrEmpty(next != null ? next.Id : null))
 				{
 					target = next;
-					target.acvt(blob.acvs());
+					target.Path = blob.Path;
 				}
 
-				string path = string.Concat(FoldersManager.agdr(koo(52906)), koo(9638), target.acvk());
+				string path = string.Concat(IOHelper.Combine(FoldersManager.InstanceDirectory, koo(52906), true), koo(9638), target.Id, Constants.ExtensionDelimiter, target.SourceType);
 				// A blob that cannot be written to the path is reported and skipped, so it
 				// produces no file.
-				if (!GedcomBlob.adva(target.acvs(), path))
+				if (!GedcomBlob.WriteToFile(target.Path, path))
 				{
-					kof(Telvozo.MyFamilyTreeLocalization.Properties.Resources.Gedcom_InvalidBLOBDetected, target.acwh());
+					kof(Telvozo.MyFamilyTreeLocalization.Properties.Resources.Gedcom_InvalidBLOBDetected, target.GetImportId());
 					continue;
 				}
-				target.acvt(path);
+				target.Path = path;
 				knt(data, null, target);
 			}
 		}
@@ -165,8 +166,8 @@ namespace Telvozo.MyFamilyTree
 				scope.f = family;
 				// The ?? keeps ContainsKey from receiving null, which a dictionary rejects with an
 				// exception; a missing or empty id leaves the partner null.
-				Person husband = !kle.ContainsKey(scope.f.ktg() ?? string.Empty) || string.IsNullOrEmpty(scope.f.ktg()) ? null : collection.PeopleCollection.Find(kle[scope.f.ktg()], null);
-				Person wife = !kle.ContainsKey(scope.f.kti() ?? string.Empty) || string.IsNullOrEmpty(scope.f.kti()) ? null : collection.PeopleCollection.Find(kle[scope.f.kti()], null);
+				Person husband = !kle.ContainsKey(scope.f.GetHusband() ?? string.Empty) || string.IsNullOrEmpty(scope.f.GetHusband()) ? null : collection.PeopleCollection.Find(kle[scope.f.GetHusband()], null);
+				Person wife = !kle.ContainsKey(scope.f.GetWife() ?? string.Empty) || string.IsNullOrEmpty(scope.f.GetWife()) ? null : collection.PeopleCollection.Find(kle[scope.f.GetWife()], null);
 				// Placeholder partners with empty names are created only when koi accepts the
 				// family, so a one-partner family can still form a couple.
 				if (husband == null && koi(scope.f))
@@ -183,7 +184,7 @@ namespace Telvozo.MyFamilyTree
 				}
 				if (husband != null && wife != null)
 				{
-					SpouseModifier spouseModifier = scope.f.ktv() ? SpouseModifier.Married : SpouseModifier.Unmarried;
+					SpouseModifier spouseModifier = scope.f.IsProcessed() ? SpouseModifier.Married : SpouseModifier.Unmarried;
 					// A family with no facts counts as unmarried whatever ktv says. Divorce wins
 					// over annulment, and engagement applies only when every fact is an
 					// engagement.
@@ -203,16 +204,16 @@ namespace Telvozo.MyFamilyTree
 					{
 						spouseModifier = SpouseModifier.Engaged;
 					}
-					knx(husband, wife, scope.f, data, spouseModifier, "wife");
-					knx(wife, husband, scope.f, data, spouseModifier, "husband");
+					AddSpouseRelationship(husband, wife, scope.f, data, spouseModifier, "wife");
+					AddSpouseRelationship(wife, husband, scope.f, data, spouseModifier, "husband");
 				}
 				foreach (FTWTextImport.Famc childLink in scope.f.Children)
 				{
-					if (!kle.ContainsKey(childLink.krs()))
+					if (!kle.ContainsKey(childLink.GetChild()))
 					{
 						continue;
 					}
-					Person child = collection.PeopleCollection.Find(kle[childLink.krs()], null);
+					Person child = collection.PeopleCollection.Find(kle[childLink.GetChild()], null);
 					if (child == null)
 					{
 						continue;
@@ -231,15 +232,15 @@ namespace Telvozo.MyFamilyTree
 						fact.OtherParentId = wife != null ? wife.Id : null;
 					}
 
-					var familyId = scope.f.kte();
+					var familyId = scope.f.GetReference();
 					var childId = child.Id;
 					FTWTextImport.Famc parentLink = kln.ContainsKey($"{childId}{familyId}") ? kln[$"{childId}{familyId}"] : null;
 					NoteCollection notes = parentLink != null ? parentLink.Notes : new NoteCollection();
 					string status = parentLink != null ? parentLink.Status : string.Empty;
-					string relation = parentLink != null ? parentLink.krw() : string.Empty;
+					string relation = parentLink != null ? parentLink.GetPedigree() : string.Empty;
 					// Adoption can come from a keyed entry in klo, from the child link's own flag,
 					// or from the relation text.
-					bool isAdopted = klo.ContainsKey($"{childId}adopted{familyId}") || childLink.kse() || new[] { "adopted", "adopt" }.Contains(relation.ToLower());
+					bool isAdopted = klo.ContainsKey($"{childId}adopted{familyId}") || childLink.IsPreferred() || new[] { "adopted", "adopt" }.Contains(relation.ToLower());
 					bool isSealed = klo.ContainsKey($"{childId}sealed{familyId}") || new[] { "sealed", "seal" }.Contains(relation.ToLower());
 					bool isGuardian = klo.ContainsKey($"{childId}guard{familyId}") || new[] { "guard", "guardian" }.Contains(relation.ToLower());
 					bool isFostered = new[] { "fostered", "foster" }.Contains(relation.ToLower());
@@ -249,7 +250,7 @@ namespace Telvozo.MyFamilyTree
 					{
 						// With no keyed entry the value "Blank" matches neither parent, so both
 						// parents are marked as adopting.
-						string adoptedBy = klo.ContainsKey($"{childId}adopted{familyId}") ? klo[$"{childId}adopted{familyId}"].ksi() : "Blank";
+						string adoptedBy = klo.ContainsKey($"{childId}adopted{familyId}") ? klo[$"{childId}adopted{familyId}"].GetSequence() : "Blank";
 						if (new[] { "wife", "mother" }.Contains(adoptedBy.ToLower()))
 						{
 							secondModifier = ParentChildModifier.Adopted;
@@ -285,8 +286,8 @@ namespace Telvozo.MyFamilyTree
 					{
 						// With no family-wide relation, each parent's modifier is taken from the
 						// child link's own relation values.
-						secondModifier = knw(childLink.ksc());
-						firstModifier = knw(childLink.ksa());
+						secondModifier = knw(childLink.GetMotherRelationship());
+						firstModifier = knw(childLink.GetFatherRelationship());
 					}
 					ParentChildStatus childStatus = ParentChildStatus.Blank;
 					// The status is compared without lowering its case, unlike the relation text.
@@ -305,11 +306,11 @@ namespace Telvozo.MyFamilyTree
 					// The wife gets firstModifier and the husband gets secondModifier.
 					if (wife != null)
 					{
-						kny(wife, child, firstModifier, scope.f, childStatus, notes);
+						AddParentChildRelationship(wife, child, firstModifier, scope.f, childStatus, notes);
 					}
 					if (husband != null)
 					{
-						kny(husband, child, secondModifier, scope.f, childStatus, notes);
+						AddParentChildRelationship(husband, child, secondModifier, scope.f, childStatus, notes);
 					}
 				}
 			}

@@ -20,9 +20,9 @@ namespace Telvozo.MyFamilyTree
             // Link notes are looked up under the person id joined to the family key; with no entry
             // the relationship gets an empty note list.
             NoteCollection linkNotes;
-            if (klm.ContainsKey(person.Id + family.GetKeyFams()))
+            if (klm.ContainsKey(person.Id + family.GetReference()))
             {
-                linkNotes = klm[person.Id + family.GetKeyFams()].Notes;
+                linkNotes = klm[person.Id + family.GetReference()].Notes;
             }
             else
             {
@@ -88,7 +88,7 @@ namespace Telvozo.MyFamilyTree
 
             // AddRangeMayBeUnique is used so that running this for both partners of one family
             // does not duplicate the copied items.
-            CollectionExtensions.Add(relationship.LDSFacts, family.GetLdsFacts());
+            CollectionExtensions.Add(relationship.LDSFacts, family.GetEvents());
             CollectionExtensions.Add(relationship.Facts, family.Facts);
             CollectionExtensions.Add(relationship.Notes.Notes, family.Notes.Notes);
             relationship.Privacy.IsPrivate = family.Privacy.IsPrivate;
@@ -147,7 +147,7 @@ namespace Telvozo.MyFamilyTree
             ParentRelationship parentRelationship = new ParentRelationship(parent, modifier)
             {
                 LastSaved = source.LastSaved,
-                Status = status
+                Status = (FamilyChildStatus)status
             };
             // Only the parent entry on the child carries the status and link notes.
             CollectionExtensions.Add(parentRelationship.LinkNotes.Notes, notes.Notes);
@@ -160,7 +160,7 @@ namespace Telvozo.MyFamilyTree
             List<ObjectWithMultimediaItemBase> objectsWithMultimedia = new List<ObjectWithMultimediaItemBase>();
 
             IEnumerable<Citation> nameCitations = data.PeopleCollection
-                .SelectMany(person => person.Names, (person, name) => new { Person = person, Name = name })
+                .SelectMany(person => person.Names.Names, (person, name) => new { Person = person, Name = name })
                 .SelectMany(item => item.Name.Citations.Citations, (item, citation) => citation);
 
             IEnumerable<Citation> factCitations = data.PeopleCollection
@@ -237,8 +237,8 @@ namespace Telvozo.MyFamilyTree
         {
             // Notes are processed in full before people, since the second ForEach starts only
             // after the first has finished.
-            Parallel.ForEach(LinqExtensions.Partition(data.AllNotes, ParallelOptionsHelper.GetPartitionCount()), ParallelOptionsHelper.Options, ProcessNotes);
-            Parallel.ForEach(LinqExtensions.Partition(data.PeopleCollection, ParallelOptionsHelper.GetPartitionCount()), ParallelOptionsHelper.Options, ProcessPeople);
+            Parallel.ForEach(LinqExtensions.Batch(data.AllNotes, ParallelOptionsHelper.GetProcessorCount()), ParallelOptionsHelper.Options, ProcessNotes);
+            Parallel.ForEach(LinqExtensions.Batch(data.PeopleCollection, ParallelOptionsHelper.GetProcessorCount()), ParallelOptionsHelper.Options, ProcessPeople);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -304,7 +304,7 @@ namespace Telvozo.MyFamilyTree
 
             do
             {
-                string line = ReadLine();
+                string line = (string)ReadLine(kla);
                 ((GedcomLine)klr).Parse(line);
                 kls++;
                 // klt is the number of bytes taken since the last line, measured on the base
@@ -321,7 +321,7 @@ namespace Telvozo.MyFamilyTree
                     return;
                 }
 
-                FamilyTreeMakerTextDatReadProgress
+                kof
                 (
                     string.Empty,
                     null

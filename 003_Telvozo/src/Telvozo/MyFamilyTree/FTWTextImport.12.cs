@@ -530,6 +530,15 @@ namespace Telvozo.MyFamilyTree
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
+            public Fam()
+            {
+                InitializeRuntime();
+                citations = new CitationCollection();
+                children = new List<Famc>();
+                authors = new List<string>();
+            }
+
+            [MethodImpl(MethodImplOptions.NoInlining)]
             internal static bool AlwaysTrue()
             {
                 return true;
@@ -825,7 +834,7 @@ namespace Telvozo.MyFamilyTree
             {
                 // Compares the candidate's family with the family of the link held in famc. famc
                 // must be assigned first; a null candidate or a null famc throws.
-                return kwc(other.GetFamily(), famc.GetFamily());
+                return kop(other.GetFamily(), famc.GetFamily());
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]

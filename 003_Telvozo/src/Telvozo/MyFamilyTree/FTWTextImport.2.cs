@@ -32,7 +32,7 @@ namespace Telvozo.MyFamilyTree
                     note.Text += ((GedcomLine)klr).Data;
                 }
 
-                ReadNextLine();
+                ReadFile();
                 currentLevel = ((GedcomLine)klr).Level;
                 // A line at or above the record's level belongs to the next record, so the loop
                 // stops and leaves that line current for the caller.
@@ -46,18 +46,18 @@ namespace Telvozo.MyFamilyTree
                 // skipped.
                 if (childLevel != 1)
                 {
-                    LogUnhandledLine("", null);
+                    kof("", null);
                     continue;
                 }
 
                 string tag = ((GedcomLine)klr).Tag;
                 if (tag == GetText(47178))
                 {
-                    note.Citations.Citations.Add(LookupSource(data));
+                    note.Citations.Citations.Add(ReadSourceCitation(data));
                 }
                 else if (tag == GetText(50140) || tag == GetText(50162))
                 {
-                    AddCustomId(note, ((GedcomLine)klr).Data);
+                    kmt(note, ((GedcomLine)klr).Data);
                 }
                 else if (tag == GetText(50074) || tag == GetText(50104))
                 {
@@ -75,7 +75,7 @@ namespace Telvozo.MyFamilyTree
                 }
                 else if (tag == GetText(50020))
                 {
-                    ReadChangeDate(note);
+                    ReadEventDate(note);
                 }
             }
 
@@ -104,7 +104,7 @@ namespace Telvozo.MyFamilyTree
 
             while (HasMoreLines() && !kma)
             {
-                ReadNextLine();
+                ReadFile();
                 int? currentLevel = ((GedcomLine)klr).Level;
                 if (currentLevel <= lineLevel)
                 {
@@ -120,24 +120,24 @@ namespace Telvozo.MyFamilyTree
                     }
                     else if (tag == GetText(49778))
                     {
-                        multimediaRecord.SetTitle(ReadContinuedText());
+                        multimediaRecord.Title = kng();
                     }
                     else if (tag == GetText(51282))
                     {
-                        multimediaRecord.SetFileReference(ReadContinuedText());
+                        multimediaRecord.Path = kng();
                         hasEmbeddedData = true;
                     }
                     else if (tag == GetText(48348) || tag == GetText(48932))
                     {
-                        multimediaRecord.SetFormat(((GedcomLine)klr).Data);
+                        multimediaRecord.SourceType = ((GedcomLine)klr).Data;
                     }
                     else if (tag == GetText(48728))
                     {
-                        ProcessNote(data, multimediaRecord);
+                        ParseGedcomNotes(data, multimediaRecord);
                     }
                     else if (tag == GetText(50140) || tag == GetText(50162))
                     {
-                        AddCustomId(multimediaRecord, ((GedcomLine)klr).Data);
+                        kmt(multimediaRecord, ((GedcomLine)klr).Data);
                     }
                     else if (tag == GetText(48886))
                     {
@@ -150,11 +150,11 @@ namespace Telvozo.MyFamilyTree
                             records.Add(multimediaRecord);
                             multimediaRecord = new GedcomObje();
                         }
-                        multimediaRecord.SetFileReference(ReadContinuedText());
+                        multimediaRecord.Path = kng();
                     }
                     else if (tag == GetText(47178))
                     {
-                        multimediaRecord.Citations.AddCitation(LookupSource(data));
+                        multimediaRecord.Citations.AddCitation(ReadSourceCitation(data));
                     }
                     else if (tag == GetText(50074) || tag == GetText(50104))
                     {
@@ -162,31 +162,31 @@ namespace Telvozo.MyFamilyTree
                     }
                     else if (tag == GetText(50020))
                     {
-                        ReadChangeDate(multimediaRecord);
+                        ReadEventDate(multimediaRecord);
                     }
                     else
                     {
-                        LogUnhandledLine("", null);
+                        kof("", null);
                     }
                 }
                 else if (currentLevel == 2)
                 {
                     if (tag == GetText(48932) || tag == GetText(48348))
                     {
-                        multimediaRecord.SetFormat(((GedcomLine)klr).Data);
+                        multimediaRecord.SourceType = ((GedcomLine)klr).Data;
                     }
                     else if (tag == GetText(49778))
                     {
-                        multimediaRecord.SetTitle(ReadContinuedText());
+                        multimediaRecord.Title = kng();
                     }
                     else if (tag == GetText(51294))
                     {
                         // Data that does not parse into the enum falls back to Blank.
-                        multimediaRecord.MediaType = EnumTryParse(((GedcomLine)klr).Data, SourceMediaType.Blank);
+                        multimediaRecord.MediaType = ReadSelection(((GedcomLine)klr).Data, SourceMediaType.Blank);
                     }
                     else
                     {
-                        LogUnhandledLine("", null);
+                        kof("", null);
                     }
                 }
                 else if (currentLevel == 3)
@@ -195,16 +195,16 @@ namespace Telvozo.MyFamilyTree
                     {
                         // Data that does not parse into the enum falls back to Blank, as at level
                         // 2.
-                        multimediaRecord.MediaType = EnumTryParse(((GedcomLine)klr).Data, SourceMediaType.Blank);
+                        multimediaRecord.MediaType = ReadSelection(((GedcomLine)klr).Data, SourceMediaType.Blank);
                     }
                     else
                     {
-                        LogUnhandledLine("", null);
+                        kof("", null);
                     }
                 }
                 else
                 {
-                    LogUnhandledLine("", null);
+                    kof("", null);
                 }
             }
 
@@ -227,13 +227,13 @@ namespace Telvozo.MyFamilyTree
                 // All records produced from one header share its id.
                 record.Id = multimediaRecord.Id;
                 CollectionExtensions.Add(record.CustomIds, multimediaRecord.CustomIds);
-                record.SetTitle(multimediaRecord.GetTitle());
+                record.Title = multimediaRecord.Title;
                 record.RecordIdentifier = multimediaRecord.RecordIdentifier;
                 record.LastSaved = multimediaRecord.LastSaved;
                 record.FileName = multimediaRecord.FileName;
                 record.Rating = multimediaRecord.Rating;
                 CollectionExtensions.Add(record.Notes.Notes, multimediaRecord.Notes.Notes);
-                AddMultimediaRecord(data, null, record);
+                knt(data, null, record);
             }
         }
     }

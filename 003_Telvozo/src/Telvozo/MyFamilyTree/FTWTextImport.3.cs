@@ -18,7 +18,7 @@ namespace Telvozo.MyFamilyTree
             // Level of the record's own line; the loop ends at the first later line at this level
             // or shallower, i.e. the next record.
             Nullable<Int32> recordLevel = ((GedcomLine)klr).Level;
-            while (koe())
+            while (HasMoreLines())
             {
                 if (kma)
                     break;
@@ -36,7 +36,7 @@ namespace Telvozo.MyFamilyTree
 
                 // The header line is checked before advancing, so the level test below applies to
                 // the line after the record header.
-                koc();
+                ReadFile();
                 Nullable<Int32> level = ((GedcomLine)klr).Level;
                 if (level <= recordLevel)
                     break;
@@ -53,18 +53,18 @@ namespace Telvozo.MyFamilyTree
                 if (kop(tag, koo(47166)))
                     repository.Title = kng();
                 else if (kop(tag, koo(50558)))
-                    knd(repository.FullAddress);
+                    ParseGedcomRepository(repository.FullAddress);
                 else if (kop(tag, koo(48728)))
-                    knf(collection, repository);
+                    ParseGedcomNotes(collection, repository);
                 else if (kop(tag, koo(50020)))
-                    kno(repository);
+                    ReadEventDate(repository);
                 else if (kop(tag, koo(50140)) || kop(tag, koo(50162)))
                     kmt(repository, ((GedcomLine)klr).Data);
                 else if (kop(tag, koo(50104)) || kop(tag, koo(50074)))
                     repository.RecordIdentifier = ((GedcomLine)klr).Data;
                 else if (kop(tag, koo(50502)) || kop(tag, koo(48496)) || kop(tag, koo(50548))
                     || kop(tag, koo(50538)) || kop(tag, koo(50474)) || kop(tag, koo(50516)))
-                    knc(repository.FullAddress);
+                    ParseGedcomAddress(repository.FullAddress);
                 else
                     kof("", default(Nullable<Int64>));
             }
@@ -80,7 +80,7 @@ namespace Telvozo.MyFamilyTree
         {
             Author author = new Author();
             Nullable<Int32> recordLevel = ((GedcomLine)klr).Level;
-            while (koe())
+            while (HasMoreLines())
             {
                 if (kma)
                     break;
@@ -99,7 +99,7 @@ namespace Telvozo.MyFamilyTree
                         author.IsPrimary = true;
                 }
 
-                koc();
+                ReadFile();
                 Nullable<Int32> level = ((GedcomLine)klr).Level;
                 if (level <= recordLevel)
                     break;
@@ -123,20 +123,20 @@ namespace Telvozo.MyFamilyTree
                 else if (kop(tag, koo(47166)))
                     author.Name = kng();
                 else if (kop(tag, koo(50558)))
-                    knd(author.FullAddress);
+                    ParseGedcomRepository(author.FullAddress);
                 else if (kop(tag, koo(48740)))
-                    knb(collection, author);
+                    ReadMultimedia(collection, author);
                 else if (kop(tag, koo(48728)) || kop(tag, koo(51320)))
-                    knf(collection, author);
+                    ParseGedcomNotes(collection, author);
                 else if (kop(tag, koo(50020)))
-                    kno(author);
+                    ReadEventDate(author);
                 else if (kop(tag, koo(50378)) || kop(tag, koo(50344)))
                     author.RecordFileNumber = ((GedcomLine)klr).Data;
                 else if (kop(tag, koo(50104)) || kop(tag, koo(50074)))
                     author.RecordIdentifier = ((GedcomLine)klr).Data;
                 else if (kop(tag, koo(50502)) || kop(tag, koo(48496)) || kop(tag, koo(50548))
                     || kop(tag, koo(50538)) || kop(tag, koo(50474)) || kop(tag, koo(50516)))
-                    knc(author.FullAddress);
+                    ParseGedcomAddress(author.FullAddress);
                 else
                     kof("", default(Nullable<Int64>));
             }

@@ -16,13 +16,13 @@ namespace Telvozo.MyFamilyTree
 			// a return to it.
 			int? currentLevel = ((GedcomLine)klr).Level;
 
-			GedcomTypeHelper.aflg(kng(), nameobj);
+			GedcomTypeHelper.ParseGedcomName(kng(), nameobj);
 
-			while (koe() && !kma)
+			while (HasMoreLines() && !kma)
 			{
-				koc();
+				ReadFile();
 
-				if (kod(currentLevel))
+				if (LevelAtMost(currentLevel))
                     break;
 
 				// Only lines at level 2 are interpreted. Lines at any other level are handed to
@@ -47,7 +47,7 @@ namespace Telvozo.MyFamilyTree
 
 							#region // case TYPE
 							case "TYPE":
-							    nameobj.NameType = GedcomTypeHelper.aflk(((GedcomLine)klr).Data);
+							    nameobj.NameType = GedcomTypeHelper.ParseGedcomNameType(((GedcomLine)klr).Data);
 							    // The raw data is kept only when the type maps to Custom, so a
 							    // custom type's text is not lost.
 							    if (nameobj.NameType == NameType.Custom)
@@ -93,7 +93,7 @@ namespace Telvozo.MyFamilyTree
 
                             #region // case SOUR
                             case "SOUR":
-							    knf(main, nameobj);
+							    ParseGedcomNotes(main, nameobj);
 							    break;
 						    #endregion
 
@@ -172,13 +172,13 @@ namespace Telvozo.MyFamilyTree
 				src.Title = kng();
 			}
 
-			while (koe() && !kma)
+			while (HasMoreLines() && !kma)
 			{
-				koc();
+				ReadFile();
 
 				// The loop stops at the first line at or above the starting level. That line is
 				// left for the caller to read.
-				if (kod(l))
+				if (LevelAtMost(l))
 					break;
 
 				tmp = ((GedcomLine)klr).Tag;
@@ -193,7 +193,7 @@ namespace Telvozo.MyFamilyTree
 					}
 					else if (kop(tmp, koo(48728)))
 					{
-						knf(main, src);
+						ParseGedcomNotes(main, src);
 					}
 					else
 					{
@@ -202,7 +202,7 @@ namespace Telvozo.MyFamilyTree
 				}
 				else if (kop(tmp, koo(48360)))
 				{
-					citation.Event = knm<SourceEventDescriptor>(((GedcomLine)klr).Data, SourceEventDescriptor.EVEN);
+					citation.Event = ReadSelection<EventType>(((GedcomLine)klr).Data, EventType.EVEN);
 				}
 				else if (kop(tmp, koo(48740)))
 				{
@@ -210,7 +210,7 @@ namespace Telvozo.MyFamilyTree
 				}
 				else if (kop(tmp, koo(51730)))
 				{
-					tmp = (string)kpf(((GedcomLine)klr).Data);
+					tmp = (string)ToUpperInvariant(((GedcomLine)klr).Data);
 
 					if (kop(tmp, koo(51742)))
 					{
@@ -257,7 +257,7 @@ namespace Telvozo.MyFamilyTree
 				}
 				else if (kop(tmp, koo(48728)))
 				{
-					knf(main, citation);
+					ParseGedcomNotes(main, citation);
 				}
 				else if (kop(tmp, koo(50902)))
 				{
@@ -265,7 +265,7 @@ namespace Telvozo.MyFamilyTree
 				}
 				else if (kop(tmp, koo(51696)))
 				{
-					citation.Quality = GedcomTypeHelper.aflm(((GedcomLine)klr).Data);
+					citation.Quality = GedcomTypeHelper.ParseGedcomQualityAssessment(((GedcomLine)klr).Data);
 				}
 				else
 				{
@@ -290,11 +290,11 @@ namespace Telvozo.MyFamilyTree
 
             lDataLevel = ((GedcomLine)klr).Level;
 
-            while (koe() && !kma)
+            while (HasMoreLines() && !kma)
             {
-                koc();
+                ReadFile();
 
-                if (kod(lDataLevel))
+                if (LevelAtMost(lDataLevel))
                     break;
 
                 tmp = ((GedcomLine)klr).Tag;
@@ -306,7 +306,7 @@ namespace Telvozo.MyFamilyTree
                 else
                     if (kop(tmp, koo(47220)))
                 {
-                    ((Citation)citation).Date = GedcomTypeHelper.aflh(((GedcomLine)klr).Data);
+                    ((Citation)citation).Date = GedcomTypeHelper.ParseGedcomDate(((GedcomLine)klr).Data);
                 }
                 else
                 {
@@ -345,11 +345,11 @@ namespace Telvozo.MyFamilyTree
             objCount = 0;
             strTemp = string.Empty;
 
-            while (koe() && !kma)
+            while (HasMoreLines() && !kma)
             {
-                koc();
+                ReadFile();
 
-                if (kod(level))
+                if (LevelAtMost(level))
                     break;
 
                 l = ((GedcomLine)klr).Level;
@@ -372,20 +372,20 @@ namespace Telvozo.MyFamilyTree
                             gedcomobjeList.Add(geobj);
                             geobj = new GedcomObje();
                         }
-                        geobj.acvt(kng());
+                        geobj.Path = kng();
                     }
                     else if (kop(tag, koo(48932)) || kop(tag, koo(48348)))
                     {
-                        geobj.acvl(((GedcomLine)klr).Data);
+                        geobj.SourceType = ((GedcomLine)klr).Data;
                     }
                     else if (kop(tag, koo(49778)))
                     {
                         strTemp = kng();
-                        geobj.acvn(strTemp);
+                        geobj.Title = strTemp;
                     }
                     else if (kop(tag, koo(48728)))
                     {
-                        knf(main, geobj);
+                        ParseGedcomNotes(main, geobj);
                     }
                     else
                     {
@@ -398,15 +398,15 @@ namespace Telvozo.MyFamilyTree
 
                     if (kop(tag, koo(48932)) || kop(tag, koo(48348)))
                     {
-                        geobj.acvl(((GedcomLine)klr).Data);
+                        geobj.SourceType = ((GedcomLine)klr).Data;
                     }
                     else if (kop(tag, koo(49778)))
                     {
-                        geobj.acvn(kng());
+                        geobj.Title = kng();
                     }
                     else if (kop(tag, koo(51294)))
                     {
-                        geobj.MediaType = knm<SourceMediaType>(((GedcomLine)klr).Data, SourceMediaType.Blank);
+                        geobj.MediaType = ReadSelection<SourceMediaType>(((GedcomLine)klr).Data, SourceMediaType.Blank);
                     }
                     else
                     {
@@ -419,7 +419,7 @@ namespace Telvozo.MyFamilyTree
 
                     if (kop(tag, koo(51294)))
                     {
-                        geobj.MediaType = knm<SourceMediaType>(((GedcomLine)klr).Data, SourceMediaType.Blank);
+                        geobj.MediaType = ReadSelection<SourceMediaType>(((GedcomLine)klr).Data, SourceMediaType.Blank);
                     }
                     else
                     {
@@ -443,7 +443,7 @@ namespace Telvozo.MyFamilyTree
 				// overwrites every object's own title.
 				if (!kpc(strTemp))
 				{
-					g.acvn(strTemp);
+					g.Title = strTemp;
 				}
 				knt(main, member, g);
 			}

@@ -15,18 +15,18 @@ namespace Telvozo.MyFamilyTree
             // Existing summary text means this address has already been filled once. The new data
             // is still parsed over it after the warning.
             if (!string.IsNullOrEmpty(((Address)address).TextSummary))
-                AddWarning(Telvozo.MyFamilyTreeLocalization.Properties.Resources.Gedcom_MultipleAddresses, kls);
+                kof(Telvozo.MyFamilyTreeLocalization.Properties.Resources.Gedcom_MultipleAddresses, kls);
             // The starting level marks the block; the first later line at or above this level ends
             // it.
             contactLevel = ((GedcomLine)klr).Level;
-            ((Address)address).Line1 = ConcatenateValues();
+            ((Address)address).Line1 = kng();
 
-            while (SeekLine() && !kma)
+            while (HasMoreLines() && !kma)
             {
                 // Contact tags are exempt from the level check, so sibling PHON, FAX, WWW and
                 // EMAIL lines are still gathered into this address.
                 if (((GedcomLine)klr).Tag != "PHON" && ((GedcomLine)klr).Tag != "FAX" && ((GedcomLine)klr).Tag != "WWW" && ((GedcomLine)klr).Tag != "EMAIL"
-                    && IsLevelEnd(contactLevel)) break;
+                    && LevelAtMost(contactLevel)) break;
 
                 tag = ((GedcomLine)klr).Tag;
                 switch (tag)
@@ -50,10 +50,10 @@ namespace Telvozo.MyFamilyTree
                             ((Address)address).WWW += ((string.IsNullOrEmpty(((Address)address).WWW)) ? string.Empty : ", ") + ((GedcomLine)klr).Data;
                         break;
                     default:
-                        AddWarning("", null);
+                        kof("", null);
                         break;
                 }
-                GetLine();
+                ReadFile();
             }
         }
 
@@ -62,21 +62,21 @@ namespace Telvozo.MyFamilyTree
             int? contactLevel = null;
             string tag = null;
             if (!string.IsNullOrEmpty(((Address)repository).TextSummary))
-                AddWarning(Telvozo.MyFamilyTreeLocalization.Properties.Resources.Gedcom_MultipleAddresses, kls);
+                kof(Telvozo.MyFamilyTreeLocalization.Properties.Resources.Gedcom_MultipleAddresses, kls);
             contactLevel = ((GedcomLine)klr).Level;
-            ((Address)repository).Line1 = ConcatenateValues();
+            ((Address)repository).Line1 = kng();
 
-            while (SeekLine() && !kma)
+            while (HasMoreLines() && !kma)
             {
                 // In this loop the line is read first and then tested against the level.
                 // ParseGedcomAddress reads its next line only at the end of each pass, so changing
                 // the order here changes which line the first pass sees.
-                GetLine();
+                ReadFile();
                 // PHON, FAX, WWW and EMAIL lines never end the block, even at or above the
                 // starting level. This lets contact lines that are siblings of the address still
                 // be collected into it.
                 if (((GedcomLine)klr).Tag != "PHON" && ((GedcomLine)klr).Tag != "FAX" && ((GedcomLine)klr).Tag != "WWW" && ((GedcomLine)klr).Tag != "EMAIL"
-                    && IsLevelEnd(contactLevel)) break;
+                    && LevelAtMost(contactLevel)) break;
 
                 tag = ((GedcomLine)klr).Tag;
                 switch (tag)
@@ -85,25 +85,25 @@ namespace Telvozo.MyFamilyTree
                         ((Address)repository).Line1 += ", " + ((GedcomLine)klr).Data;
                         break;
                     case "ADR1":
-                        ((Address)repository).Line1 = ConcatenateValues();
+                        ((Address)repository).Line1 = kng();
                         break;
                     case "ADR2":
-                        ((Address)repository).Line2 = ConcatenateValues();
+                        ((Address)repository).Line2 = kng();
                         break;
                     case "ADR3":
-                        ((Address)repository).Line3 = ConcatenateValues();
+                        ((Address)repository).Line3 = kng();
                         break;
                     case "CITY":
-                        ((Address)repository).City = ConcatenateValues();
+                        ((Address)repository).City = kng();
                         break;
                     case "STAE":
-                        ((Address)repository).State = ConcatenateValues();
+                        ((Address)repository).State = kng();
                         break;
                     case "POST":
-                        ((Address)repository).PostalCode = ConcatenateValues();
+                        ((Address)repository).PostalCode = kng();
                         break;
                     case "CTRY":
-                        ((Address)repository).Country = ConcatenateValues();
+                        ((Address)repository).Country = kng();
                         break;
                     case "PHON":
                         if (!string.IsNullOrEmpty(((GedcomLine)klr).Data))
@@ -122,7 +122,7 @@ namespace Telvozo.MyFamilyTree
                             ((Address)repository).WWW += ((string.IsNullOrEmpty(((Address)repository).WWW)) ? string.Empty : ", ") + ((GedcomLine)klr).Data;
                         break;
                     default:
-                        AddWarning("", null);
+                        kof("", null);
                         break;
                 }
             }
@@ -160,24 +160,24 @@ namespace Telvozo.MyFamilyTree
             CustomDate sourceDate = new CustomDate();
             string sourcePlace = string.Empty;
 
-            while (SeekLine() && !kma)
+            while (HasMoreLines() && !kma)
             {
-                GetLine();
-                if (IsLevelEnd(contactLevel)) break;
+                ReadFile();
+                if (LevelAtMost(contactLevel)) break;
 
                 switch (((GedcomLine)klr).Tag)
                 {
                     case "DATE":
-                        sourceDate = GedcomTypeHelper.ToDate(((GedcomLine)klr).Data);
+                        sourceDate = GedcomTypeHelper.ParseGedcomDate(((GedcomLine)klr).Data);
                         // Every parsed date is marked as a span, whatever qualifier its text
                         // carried.
                         sourceDate.DateDescriptor = DateDescriptor.Span;
                         break;
                     case "PLAC":
-                        sourcePlace = ConcatenateValues();
+                        sourcePlace = kng();
                         break;
                     default:
-                        AddWarning("", null);
+                        kof("", null);
                         break;
                 }
             }
@@ -187,7 +187,7 @@ namespace Telvozo.MyFamilyTree
             foreach (string ed in dataDescriptors)
             {
                 SourceDataEvent e = new SourceDataEvent();
-                e.Descriptor = ToEnumValue<SourceEventDescriptor>(ed, SourceEventDescriptor.EVEN);
+                e.Descriptor = ReadSelection<EventType>(ed, EventType.EVEN);
                 e.DatePeriod = sourceDate;
                 e.Place = sourcePlace;
                 events.Add(e);
@@ -202,10 +202,10 @@ namespace Telvozo.MyFamilyTree
             StringBuilder citationText = new StringBuilder(((GedcomLine)klr).Data);
             Note note = new Note();
             string xRef1 = ((GedcomLine)klr).XRefPointer, xRef2, tag = null;
-            while (SeekLine() && !kma)
+            while (HasMoreLines() && !kma)
             {
-                GetLine();
-                if (IsLevelEnd(contactLevel)) break;
+                ReadFile();
+                if (LevelAtMost(contactLevel)) break;
 
                 tag = ((GedcomLine)klr).Tag;
                 switch (tag)
@@ -218,10 +218,10 @@ namespace Telvozo.MyFamilyTree
                         citationText.Append(((GedcomLine)klr).Data);
                         break;
                     case "SOUR":
-                        note.Citations.Citations.Add(ParseCitationRef(citation));
+                        note.Citations.Citations.Add(ReadSourceCitation(citation));
                         break;
                     default:
-                        AddWarning("", null);
+                        kof("", null);
                         break;
                 }
             }

@@ -55,12 +55,12 @@ else if (kop(tag, koo(49346))) { fact.Tag = (string)koo(49346); }
 
 // Details are stored only when they are non-empty and kpf(details) passes both kpl checks.
 // Otherwise Details keeps its default.
-if (!kpc(details) && kpl(kpf(details), koo(44380)) && kpl(kpf(details), koo(52130)))
+if (!kpc(details) && kpl(ToUpperInvariant(details), koo(44380)) && kpl(ToUpperInvariant(details), koo(52130)))
 {
 fact.Details = details;
 }
 
-while (koe())
+while (HasMoreLines())
 {
 // When kma is set, reading stops at once and the fact is returned with only the sub-lines read so
 // far.
@@ -68,10 +68,10 @@ if (kma)
 {
 return fact;
 }
-koc();
+ReadFile();
 // kod(level) ends the record when the current line no longer belongs under it, so the next
 // record's line is left for the caller.
-if (kod(level))
+if (LevelAtMost(level))
 {
 return fact;
 }
@@ -85,7 +85,7 @@ tag = ((GedcomLine)klr).Tag;
 
 if (kop(tag, koo(50502)) || kop(tag, koo(48496)) || kop(tag, koo(50548)) || kop(tag, koo(50538)) || kop(tag, koo(50474)) || kop(tag, koo(50516)))
 {
-knc(fact.FullAddress);
+ParseGedcomAddress(fact.FullAddress);
 }
 else if (kop(tag, koo(51308)))
 {
@@ -94,7 +94,7 @@ fact.CustomFactTag = kop(fact.Tag, ((GedcomLine)klr).Data) ? string.Empty : ((Ge
 }
 else if (kop(tag, koo(48740)))
 {
-knb(context, fact);
+ReadMultimedia(context, fact);
 }
 else if (kop(tag, koo(52136)))
 {
@@ -102,7 +102,7 @@ fact.Cause = kng();
 }
 else if (kop(tag, koo(50558)))
 {
-knd(fact.FullAddress);
+ParseGedcomRepository(fact.FullAddress);
 }
 else if (kop(tag, koo(50914)))
 {
@@ -114,7 +114,7 @@ kof("", default(long?));
 }
 else
 {
-koc();
+ReadFile();
 if (kop(((GedcomLine)klr).Tag, koo(52150)))
 {
 AgeAtEvent age = new AgeAtEvent() { PersonId = (string)koo(46868) };
@@ -137,7 +137,7 @@ kof("", default(long?));
 }
 else
 {
-koc();
+ReadFile();
 if (kop(((GedcomLine)klr).Tag, koo(52150)))
 {
 AgeAtEvent age = new AgeAtEvent() { PersonId = (string)koo(46880) };
@@ -157,7 +157,7 @@ knj(fact.AgeAtEvent);
 }
 else if (kop(tag, koo(48728)))
 {
-knf(context, fact);
+ParseGedcomNotes(context, fact);
 }
 else if (kop(tag, koo(49406)))
 {
@@ -165,7 +165,7 @@ else if (kop(tag, koo(49406)))
 // skipped.
 if (kop(fact.Tag, koo(38822)) || kop(fact.Tag, koo(46644)) || kop(fact.Tag, koo(46702)))
 {
-knr(fact, family);
+ReadFactFamC(fact, family);
 }
 else
 {
@@ -174,11 +174,11 @@ kof("", default(long?));
 }
 else if (kop(tag, koo(47178)))
 {
-fact.Citations.Citations.Add(kmz(context));
+fact.Citations.Citations.Add(ReadSourceCitation(context));
 }
 else if (kop(tag, koo(47220)))
 {
-fact.FactDate = GedcomTypeHelper.aflh(((GedcomLine)klr).Data);
+fact.FactDate = GedcomTypeHelper.ParseGedcomDate(((GedcomLine)klr).Data);
 // A double date is always treated as a range. Open-ended From/To descriptors are then recast as
 // After/Before.
 if (fact.FactDate.IsDoubleDate)
@@ -196,7 +196,7 @@ fact.FactDate.DateDescriptor = DateDescriptor.Before;
 }
 else if (kop(tag, koo(48948)))
 {
-fact.Privacy = GedcomTypeHelper.afll(((GedcomLine)klr).Data);
+fact.Privacy = GedcomTypeHelper.ParseGedcomRestrictionNotice(((GedcomLine)klr).Data);
 }
 else if (kop(tag, koo(51434)))
 {

@@ -67,14 +67,14 @@ namespace Telvozo.MyFamilyTree
 			else
 				fact.Details = kng();
 
-			while ( koe() )
+			while ( HasMoreLines() )
 			{
 				if ( kma )
 					break;
-				koc();
+				ReadFile();
 				// kod ends the fact once the current line is no longer nested below the fact's own
 				// level.
-				if ( kod( level ) )
+				if ( LevelAtMost( level ) )
 					break;
 				// Only direct children of the fact are read; deeper lines are skipped here and
 				// left to the sub-readers, so that one level never gets matched twice.
@@ -83,26 +83,26 @@ namespace Telvozo.MyFamilyTree
 
 				tag = ( ( GedcomLine )klr ).Tag;
 				if ( kop( tag, koo( 50502 ) ) || kop( tag, koo( 48496 ) ) || kop( tag, koo( 50548 ) ) || kop( tag, koo( 50538 ) ) || kop( tag, koo( 50474 ) ) || kop( tag, koo( 50516 ) ) )
-					knc( fact.FullAddress );
+					ParseGedcomAddress( fact.FullAddress );
 				else if ( kop( tag, koo( 50558 ) ) )
-					knd( fact.FullAddress );
+					ParseGedcomRepository( fact.FullAddress );
 				else if ( kop( tag, koo( 51308 ) ) )
 					fact.CustomFactTag = kop( fact.Tag, ( ( GedcomLine )klr ).Data ) ? string.Empty : ( ( GedcomLine )klr ).Data;
 				else if ( kop( tag, koo( 48740 ) ) )
-					knb( a, fact );
+					ReadMultimedia( a, fact );
 				else if ( kop( tag, koo( 52136 ) ) )
 					fact.Cause = kng();
 				else if ( kop( tag, koo( 52150 ) ) )
 					knj( fact.AgeAtEvent );
 				else if ( kop( tag, koo( 48728 ) ) )
-					knf( a, fact );
+					ParseGedcomNotes( a, fact );
 				else if ( kop( tag, koo( 49688 ) ) )
 					fact.ReligiousAffiliation = kng();
 				else if ( kop( tag, koo( 47178 ) ) )
-					fact.Citations.Citations.Add( kmz( a ) );
+					fact.Citations.Citations.Add( ReadSourceCitation( a ) );
 				else if ( kop( tag, koo( 47220 ) ) )
 				{
-					fact.FactDate = GedcomTypeHelper.aflh( ( ( GedcomLine )klr ).Data );
+					fact.FactDate = GedcomTypeHelper.ParseGedcomDate( ( ( GedcomLine )klr ).Data );
 					// Double dates become spans, After becomes FromOnly and Before becomes ToOnly,
 					// so the three checks run in this order on the parsed date.
 					if ( fact.FactDate.IsDoubleDate )
@@ -115,7 +115,7 @@ namespace Telvozo.MyFamilyTree
 				else if ( kop( tag, koo( 48898 ) ) )
 					kmx( a, fact.PlaceDetails );
 				else if ( kop( tag, koo( 48948 ) ) )
-					fact.Privacy = GedcomTypeHelper.afll( ( ( GedcomLine )klr ).Data );
+					fact.Privacy = GedcomTypeHelper.ParseGedcomRestrictionNotice( ( ( GedcomLine )klr ).Data );
 				else if ( kop( tag, koo( 51434 ) ) )
 					fact.ResponsibleAgency = kng();
 				else if ( kop( tag, koo( 52160 ) ) )
@@ -134,7 +134,7 @@ namespace Telvozo.MyFamilyTree
 		private static void knj( object a )
 		{
 			AgeAtEvent age = ( AgeAtEvent )a;
-			string ageText = ( string )kpf( ( ( GedcomLine )klr ).Data );
+			string ageText = ( string )ToUpperInvariant( ( ( GedcomLine )klr ).Data );
 
 			// The special age words return at once and never get a prefix or numbers.
 			if ( kop( ageText, koo( 52312 ) ) )

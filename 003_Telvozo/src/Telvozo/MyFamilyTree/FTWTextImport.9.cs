@@ -22,7 +22,7 @@ namespace Telvozo.MyFamilyTree
             // and BLANK returned.
             if (code.Length <= 5)
             {
-                NotifyFTWImport("", null);
+                kof("", null);
                 return LDSTempleCode.BLANK;
             }
 
@@ -41,7 +41,7 @@ namespace Telvozo.MyFamilyTree
             if (string.IsNullOrEmpty(continuedTemple) == false)
                 return Telvozo.Dispatcher.PropertySchema.SetupFilter()[continuedTemple];
 
-            NotifyFTWImport("", null);
+            kof("", null);
             return LDSTempleCode.BLANK;
         }
 
@@ -62,7 +62,7 @@ namespace Telvozo.MyFamilyTree
             }
             else
             {
-                NotifyFTWImport("empty", null);
+                kof("empty", null);
                 return defaultValue;
             }
         }
@@ -84,21 +84,21 @@ namespace Telvozo.MyFamilyTree
             fromFuture.PersonId = kle[((GedcomLine)klr).XRefPointer];
             lastLevel = ((GedcomLine)klr).Level;
 
-            while (ReadNextLine())
+            while (HasMoreLines())
             {
                 if (kma) break;
-                UpdateText();
-                if (IsBlockEnd(lastLevel)) break;
+                ReadFile();
+                if (LevelAtMost(lastLevel)) break;
 
                 tag = ((GedcomLine)klr).Tag;
                 if (tag == "TYPE")
-                    fromFuture.Type = ReadAssociationType();
+                    fromFuture.Type = kng();
                 else if (tag == "NOTE")
-                    ReadNote(fromParent, fromFuture);
+                    ParseGedcomNotes(fromParent, fromFuture);
                 else if (tag == "SOUR")
-                    fromFuture.Citations.Citations.Add(ReadCitation(fromParent));
+                    fromFuture.Citations.Citations.Add(ReadSourceCitation(fromParent));
                 else
-                    NotifyFTWImport("", null);
+                    kof("", null);
             }
 
             // Without a person the block is still read through so the reader ends past it, but the
@@ -117,24 +117,24 @@ namespace Telvozo.MyFamilyTree
 
             // A missing target is reported yet the block is still consumed, keeping the reader
             // aligned with the next record.
-            if (eventObjectBase == null) NotifyFTWImport("", null);
+            if (eventObjectBase == null) kof("", null);
 
             lastLevel = ((GedcomLine)klr).Level;
             customDate = new CustomDate();
 
-            while (ReadNextLine())
+            while (HasMoreLines())
             {
                 if (kma) break;
-                UpdateText();
-                if (IsBlockEnd(lastLevel)) break;
+                ReadFile();
+                if (LevelAtMost(lastLevel)) break;
 
                 tag = ((GedcomLine)klr).Tag;
                 if (tag == "DATE")
-                    customDate = GedcomTypeHelper.GedcomToFTWDate(((GedcomLine)klr).Data);
+                    customDate = GedcomTypeHelper.ParseGedcomDate(((GedcomLine)klr).Data);
                 else if (tag == GetTagText(48920))
-                    GedcomTypeHelper.GedcomToFTWDate(((GedcomLine)klr).Data, customDate);
+                    customDate.StartTime = DateTime.TryParse(((GedcomLine)klr).Data, (IFormatProvider)kpd(), System.Globalization.DateTimeStyles.NoCurrentDateDefault, out DateTime time) ? time : customDate.StartTime;
                 else
-                    NotifyFTWImport("", null);
+                    kof("", null);
             }
 
             if (eventObjectBase == null) return;
@@ -163,33 +163,33 @@ namespace Telvozo.MyFamilyTree
             string tag;
 
             famChild = new Famc();
-            famChild.RelatedFamilyID = ((GedcomLine)klr).XRefPointer;
-            famChild.FamilyID = ((ObjectBase)childPerson).Id;
+            famChild.SetFamily(((GedcomLine)klr).XRefPointer);
+            famChild.SetChild(((ObjectBase)childPerson).Id);
             lastLevel = ((GedcomLine)klr).Level;
 
-            while (ReadNextLine())
+            while (HasMoreLines())
             {
                 if (kma) break;
-                UpdateText();
-                if (IsBlockEnd(lastLevel)) break;
+                ReadFile();
+                if (LevelAtMost(lastLevel)) break;
 
                 tag = ((GedcomLine)klr).Tag;
                 if (tag == GetTagText(52832))
-                    famChild.Pedigree = ((GedcomLine)klr).Data.ToString().Trim();
+                    famChild.SetPedigree(((GedcomLine)klr).Data.ToString().Trim());
                 else if (tag == "NOTE")
-                    ReadNote(fromParent, famChild);
+                    ParseGedcomNotes(fromParent, famChild);
                 else if (tag == "_STAT")
                     famChild.Status = ((GedcomLine)klr).Data.ToString().Trim();
                 else
-                    NotifyFTWImport("", null);
+                    kof("", null);
             }
 
             // The key is the child's Id followed by the family pointer, so the same
             // child-to-family link read twice keeps only the first one and its pedigree, note and
             // status.
-            if (kln.ContainsKey(famChild.FamilyID + famChild.RelatedFamilyID) == true) return;
+            if (kln.ContainsKey(famChild.GetChild() + famChild.GetFamily()) == true) return;
 
-            kln.Add(famChild.FamilyID + famChild.RelatedFamilyID, famChild);
+            kln.Add(famChild.GetChild() + famChild.GetFamily(), famChild);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -200,32 +200,32 @@ namespace Telvozo.MyFamilyTree
             string tag;
 
             tempFamC = new Famc();
-            tempFamC.FamilyID = ((GedcomLine)klr).XRefPointer;
+            tempFamC.SetChild(((GedcomLine)klr).XRefPointer);
             parentLevel = ((GedcomLine)klr).Level;
 
-            while (ReadNextLine())
+            while (HasMoreLines())
             {
                 if (kma) break;
-                UpdateText();
-                if (IsBlockEnd(parentLevel)) break;
+                ReadFile();
+                if (LevelAtMost(parentLevel)) break;
                 // Only direct children of the family-link line are read; deeper lines are skipped
                 // without being reported.
                 if (((GedcomLine)klr).Level != parentLevel + 1) continue;
 
                 tag = ((GedcomLine)klr).Tag;
                 if (tag == "_FREL")
-                    tempFamC.Frel = ((GedcomLine)klr).Data.ToString().Trim();
+                    tempFamC.SetFatherRelationship(((GedcomLine)klr).Data.ToString().Trim());
                 else if (tag == "_MREL")
-                    tempFamC.Mrel = ((GedcomLine)klr).Data.ToString().Trim();
+                    tempFamC.SetMotherRelationship(((GedcomLine)klr).Data.ToString().Trim());
                 else if (tag == GetTagText(46480))
-                    tempFamC.AlternativeParents = true;
+                    tempFamC.SetPreferred(true);
                 else
-                    NotifyFTWImport("", null);
+                    kof("", null);
             }
 
             // A family gets a child link only once per child pointer; a second link for the same
             // pointer is ignored, with its _FREL and _MREL values.
-            if (((Fam)fromParent).Children.All(child => child.FamilyID != tempFamC.FamilyID))
+            if (((Fam)fromParent).Children.All(child => child.GetChild() != tempFamC.GetChild()))
             {
                 ((Fam)fromParent).Children.Add(tempFamC);
             }
@@ -240,16 +240,16 @@ namespace Telvozo.MyFamilyTree
             string key;
 
             famChild = new Famc();
-            famChild.FamilyID = ((ObjectBase)childPerson).Id;
-            famChild.RelatedFamilyID = ((GedcomLine)klr).XRefPointer;
-            famChild.EventID = ((ObjectBase)fromFact).Id;
+            famChild.SetChild(((ObjectBase)childPerson).Id);
+            famChild.SetFamily(((GedcomLine)klr).XRefPointer);
+            famChild.SetSourceKey(((ObjectBase)fromFact).Id);
             parentLevel = ((GedcomLine)klr).Level;
 
-            while (ReadNextLine())
+            while (HasMoreLines())
             {
                 if (kma) break;
-                UpdateText();
-                if (IsBlockEnd(parentLevel)) break;
+                ReadFile();
+                if (LevelAtMost(parentLevel)) break;
                 if (((GedcomLine)klr).Level != parentLevel + 1) continue;
 
                 tag = ((GedcomLine)klr).Tag;
@@ -259,20 +259,20 @@ namespace Telvozo.MyFamilyTree
                     // taken only for one fact type.
                     tag = ((Fact)fromFact).Tag;
                     if (tag == GetTagText(46702))
-                        famChild.FactDetail = ((GedcomLine)klr).Data.ToString().Trim();
+                        famChild.SetSequence(((GedcomLine)klr).Data.ToString().Trim());
                     else
-                        NotifyFTWImport("", null);
+                        kof("", null);
                 }
                 else
                 {
-                    NotifyFTWImport("", null);
+                    kof("", null);
                 }
             }
 
             // The key adds the fact's Tag between child Id and family pointer, so one child can
             // hold links to the same family from different facts, but a repeat under the same fact
             // tag is dropped.
-            key = ((ObjectBase)childPerson).Id + ((Fact)fromFact).Tag + famChild.RelatedFamilyID;
+            key = ((ObjectBase)childPerson).Id + ((Fact)fromFact).Tag + famChild.GetFamily();
             if (klo.ContainsKey(key) == true) return;
 
             klo.Add(key, famChild);
@@ -289,17 +289,17 @@ namespace Telvozo.MyFamilyTree
             famSpouse = new Fams();
             famSpouse.Spouse = ((GedcomLine)klr).XRefPointer;
 
-            while (ReadNextLine())
+            while (HasMoreLines())
             {
                 if (kma) break;
-                UpdateText();
-                if (IsBlockEnd(lastLevel)) break;
+                ReadFile();
+                if (LevelAtMost(lastLevel)) break;
 
                 tag = ((GedcomLine)klr).Tag;
                 if (tag == "NOTE")
-                    ReadNote(thisParent, famSpouse);
+                    ParseGedcomNotes(thisParent, famSpouse);
                 else
-                    NotifyFTWImport("", null);
+                    kof("", null);
             }
 
             // One spouse link is kept per person Id plus spouse pointer; a later duplicate and its

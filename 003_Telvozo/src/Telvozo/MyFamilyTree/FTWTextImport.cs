@@ -11,7 +11,7 @@ namespace Telvozo.MyFamilyTree
         {
             var source = new Source();
             int? recordLevel = ((GedcomLine)klr).Level;
-            while (koe())
+            while (HasMoreLines())
             {
                 if (kma)
                     break;
@@ -28,7 +28,7 @@ namespace Telvozo.MyFamilyTree
                 }
                 // The line is advanced before the level test. A line at or above the record's
                 // level ends the record.
-                koc();
+                ReadFile();
                 int? level = ((GedcomLine)klr).Level;
                 if (level <= recordLevel)
                     break;
@@ -51,7 +51,7 @@ namespace Telvozo.MyFamilyTree
                 }
                 else if (kop(line, koo(48740)))
                 {
-                    knb(data, source);
+                    ReadMultimedia(data, source);
                 }
                 else if (kop(line, koo(47166)) || kop(line, koo(49778)))
                 {
@@ -67,7 +67,7 @@ namespace Telvozo.MyFamilyTree
                 }
                 else if (kop(line, koo(48728)))
                 {
-                    knf(data, source);
+                    ParseGedcomNotes(data, source);
                 }
                 else if (kop(line, koo(50864)))
                 {
@@ -95,7 +95,7 @@ namespace Telvozo.MyFamilyTree
                 }
                 else if (kop(line, koo(50020)))
                 {
-                    kno(source);
+                    ReadEventDate(source);
                 }
                 else
                 {
@@ -111,16 +111,16 @@ namespace Telvozo.MyFamilyTree
             // These collections are created up front so the tag handlers below can add to them
             // without null checks.
             family.Facts = new FactCollection();
-            family.ktn(new FactCollection());
+            family.SetEvents(new FactCollection());
             family.Privacy = new Privacy();
             int? recordLevel = ((GedcomLine)klr).Level;
-            while (koe())
+            while (HasMoreLines())
             {
                 if (kma)
                     break;
                 if (kop(((GedcomLine)klr).Tag, koo(48712)) && ((GedcomLine)klr).Level == 0)
-                    family.ktf(((GedcomLine)klr).XRefId);
-                koc();
+                    family.SetReference(((GedcomLine)klr).XRefId);
+                ReadFile();
                 int? level = ((GedcomLine)klr).Level;
                 if (level <= recordLevel)
                     break;
@@ -139,11 +139,11 @@ namespace Telvozo.MyFamilyTree
                 }
                 else if (kop(line, koo(51162)))
                 {
-                    family.ktm().Add((Fact)knk(data, null));
+                    family.GetEvents().Add((Fact)knk(data, null));
                 }
                 else if (kop(line, koo(48740)))
                 {
-                    knb(data, family);
+                    ReadMultimedia(data, family);
                 }
                 else if (kop(line, koo(49496)))
                 {
@@ -157,15 +157,15 @@ namespace Telvozo.MyFamilyTree
                 }
                 else if (kop(line, koo(50914)))
                 {
-                    family.kth(((GedcomLine)klr).XRefPointer);
+                    family.SetHusband(((GedcomLine)klr).XRefPointer);
                 }
                 else if (kop(line, koo(50932)))
                 {
-                    knq(family);
+                    ReadInFam(family);
                 }
                 else if (kop(line, koo(48728)))
                 {
-                    knf(data, family);
+                    ParseGedcomNotes(data, family);
                 }
                 else if (kop(line, koo(50162)) || kop(line, koo(50140)))
                 {
@@ -173,15 +173,15 @@ namespace Telvozo.MyFamilyTree
                 }
                 else if (kop(line, koo(47178)))
                 {
-                    family.Citations.Citations.Add(kmz(data));
+                    family.Citations.Citations.Add(ReadSourceCitation(data));
                 }
                 else if (kop(line, koo(48948)))
                 {
-                    family.Privacy = GedcomTypeHelper.afll(((GedcomLine)klr).Data);
+                    family.Privacy = GedcomTypeHelper.ParseGedcomRestrictionNotice(((GedcomLine)klr).Data);
                 }
                 else if (kop(line, koo(46880)))
                 {
-                    family.ktj(((GedcomLine)klr).XRefPointer);
+                    family.SetWife(((GedcomLine)klr).XRefPointer);
                 }
                 else if (kop(line, koo(50104)) || kop(line, koo(50074)))
                 {
@@ -189,7 +189,7 @@ namespace Telvozo.MyFamilyTree
                 }
                 else if (kop(line, koo(50020)))
                 {
-                    kno(family);
+                    ReadEventDate(family);
                 }
                 else if (kop(line, koo(48780)))
                 {
@@ -221,9 +221,9 @@ namespace Telvozo.MyFamilyTree
         /// </summary>
         static void MarkPrimaryFact(IEnumerable<Fact> facts, object tag)
         {
-            var match = new FTWTextImport.le();
+            var match = new FTWTextImport.FactTagMatcher();
             match.tag = (string)tag;
-            Fact fact = facts.FirstOrDefault(new Func<Fact, bool>(match.kuq));
+            Fact fact = facts.FirstOrDefault(new Func<Fact, bool>(match.MatchesTag));
             if (fact != null)
                 fact.IsPrimary = true;
         }

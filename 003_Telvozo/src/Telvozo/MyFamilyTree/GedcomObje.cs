@@ -43,6 +43,12 @@ namespace Telvozo.MyFamilyTree
         /// </summary>
         private string _currentMd5;
         private long _currentLength;
+        /// <summary>
+        /// The number of the import line this object was read from, and the id of the object
+        /// record that continues it; both are set only by the text importers.
+        /// </summary>
+        private long importId;
+        private string linkedObject;
 
         /// <summary>
         /// Gets or sets the full title of this item.
@@ -109,5 +115,9 @@ namespace Telvozo.MyFamilyTree
         /// </summary>
         /// <value>The total content length.</value>
         public long Length { get => _currentLength; internal set => _currentLength = value; }
+        internal long GetImportId() => importId;
+        internal void SetImportId(long value) => importId = value;
+        internal string GetLinkedObject() => linkedObject;
+        internal void SetLinkedObject(string value) => linkedObject = value;
     }
 }

@@ -1,0 +1,669 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Runtime.CompilerServices;
+using System.Text;
+using System.Text.RegularExpressions;
+
+namespace Telvozo.MyFamilyTree
+{
+    /// <summary>
+    /// The reader state of the FTW text import and its entry point. All state is static, so only
+    /// one import runs at a time; ResetVariables clears it before and after each import.
+    /// </summary>
+    internal partial class FTWTextImport
+    {
+        // The open file: kkz is the file stream, kkx and kky the reader over it (kla reads lines,
+        // klc gives the byte position), kmf the log writer.
+        private static object kkx;
+        private static object kky;
+        private static object kkz;
+        private static object kla;
+        private static object klc;
+        private static object kmf;
+        // The current line.
+        private static object klr = new GedcomLine();
+        // Person, source, repository and author ids by xref.
+        private static readonly Dictionary<string, string> kle = new Dictionary<string, string>();
+        private static readonly Dictionary<string, string> klf = new Dictionary<string, string>();
+        private static readonly Dictionary<string, string> kli = new Dictionary<string, string>();
+        private static readonly Dictionary<string, string> kll = new Dictionary<string, string>();
+        // Note records by xref, and object records with embedded data by xref.
+        private static readonly Dictionary<string, Note> klg = new Dictionary<string, Note>();
+        private static readonly Dictionary<string, GedcomObje> klh = new Dictionary<string, GedcomObje>();
+        // Object pointers by owner key ("owner id|pointer"), and owner tags by packaged file id.
+        private static readonly Dictionary<string, string> klj = new Dictionary<string, string>();
+        private static readonly Dictionary<string, string> klk = new Dictionary<string, string>();
+        // Spouse links, child links and child links made under a fact.
+        private static readonly Dictionary<string, Fams> klm = new Dictionary<string, Fams>();
+        private static readonly Dictionary<string, Famc> kln = new Dictionary<string, Famc>();
+        private static readonly Dictionary<string, Famc> klo = new Dictionary<string, Famc>();
+        // The family records, linked after all lines are read.
+        private static readonly List<Fam> klq = new List<Fam>();
+        // The id of the author named in the header.
+        private static string klp = string.Empty;
+        // The number of the current line, the bytes read so far and the bytes of the last line.
+        private static long kls;
+        private static long klu;
+        private static long klt;
+        // False while a line that ended a nested block waits to be read again.
+        private static bool klv = true;
+        // The folder of the imported file, its path, its encoding and the log path.
+        private static string klw = string.Empty;
+        private static string klx = string.Empty;
+        private static object klz;
+        private static string kmc = string.Empty;
+        // Whether the log has been opened.
+        private static bool kmg;
+        // Set when a nested reader reaches a level 0 line, so every reader stops at it.
+        private static bool kma;
+        // Separators of the parts of a one-line address.
+        private static readonly object kmd = new char[] { ',' };
+        // An age such as "< 12y 3m 4d".
+        private static readonly object kme = new Regex(@"^\s*[<>]?\s*(\d+\s*y)?\s*(\d+\s*m)?\s*(\d+\s*d)?\s*$", RegexOptions.IgnoreCase);
+        // The family tree being filled, for the work done in parallel at the end.
+        private static DataCollection kmh;
+
+        /// <summary>
+        /// Reads a Family Tree Maker text file into the family; false if it could not be read.
+        /// Lines that are not understood are written to the log at logName.
+        /// </summary>
+        internal static bool Import(string fileName, Encoding encoding, DataCollection data, string logName = "")
+        {
+            try
+            {
+                ResetVariables();
+                kma = false;
+                kmh = data;
+                klx = fileName;
+                klz = encoding;
+                kmc = logName;
+                klw = Path.GetDirectoryName(fileName);
+                kkz = new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.Read);
+                kky = new StreamReader((Stream)kkz, encoding, true);
+                kkx = kky;
+                kla = kky;
+                klc = kky;
+
+                ReadRecords(data);
+                knu(data);
+                knv(data);
+                LinkMultimedia(data);
+                ProcessNotesAndPeople(data);
+                return true;
+            }
+            catch (Exception ex)
+            {
+                Logger.Log(ex, true);
+                return false;
+            }
+            finally
+            {
+                ResetVariables();
+                kmh = null;
+            }
+        }
+
+        /// <summary>
+        /// Reads the level 0 records one after another. Each record reader stops on the line
+        /// that starts the next record, which is then handled without reading a new line.
+        /// </summary>
+        static void ReadRecords(object data)
+        {
+            ReadFile();
+            while (true)
+            {
+                kma = false;
+                long lineBefore = kls;
+                GedcomLine line = (GedcomLine)klr;
+                if (line.Level == 0)
+                {
+                    string tag = line.Tag;
+                    if (kop(tag, koo(63914)))
+                        ImportPerson(data);
+                    else if (kop(tag, koo(48712)))
+                        ImportFamily(data);
+                    else if (kop(tag, koo(47178)))
+                        ImportSource(data);
+                    else if (kop(tag, koo(48756)))
+                        kmq(data);
+                    else if (kop(tag, koo(48780)))
+                        kmr(data);
+                    else if (kop(tag, koo(48728)))
+                        ProcessNoteRecord(data);
+                    else if (kop(tag, koo(48740)))
+                        ProcessMultimediaRecord(data);
+                    else
+                        ReadHeader();
+                }
+                else
+                {
+                    kof("", null);
+                }
+                // A reader that read nothing more, or a line that is no record, moves on by one
+                // line; at the end of the file the walk ends.
+                if (kls == lineBefore)
+                {
+                    if (!HasMoreLines())
+                        break;
+                    ReadFile();
+                }
+            }
+        }
+
+        /// <summary>
+        /// Skips a record that is not imported. In the header, the author pointer names the
+        /// primary author.
+        /// </summary>
+        static void ReadHeader()
+        {
+            int? recordLevel = ((GedcomLine)klr).Level;
+            while (HasMoreLines())
+            {
+                ReadFile();
+                if (((GedcomLine)klr).Level <= recordLevel)
+                    break;
+                if (((GedcomLine)klr).Level == 1 && kop(((GedcomLine)klr).Tag, koo(48780)) && ((GedcomLine)klr).IsPointer)
+                {
+                    string pointer = ((GedcomLine)klr).XRefPointer;
+                    if (!kll.ContainsKey(pointer))
+                        kll.Add(pointer, GuidEncoder.Encode(Guid.NewGuid()));
+                    klp = kll[pointer];
+                }
+            }
+        }
+
+        /// <summary>
+        /// Reads one person record and adds the person, with the same level rules as the other
+        /// record readers.
+        /// </summary>
+        static void ImportPerson(object data)
+        {
+            int[] eventTags = { 49118, 49072, 48360, 46408, 48984, 49092, 49020, 49324, 46530, 49382, 49184, 49298, 49218, 46480, 49358, 48998, 49156, 49046, 49242, 49274, 46500, 49346 };
+            int[] attributeTags = { 49590, 49778, 49830, 49668, 49618, 46116, 49644, 49464, 49730, 49496, 49542, 49528, 49792, 49568, 49688, 49708 };
+            Person person = new Person();
+            person.Biology.Gender = Gender.NotYetKnown;
+            int? recordLevel = ((GedcomLine)klr).Level;
+            while (HasMoreLines())
+            {
+                if (kma)
+                    break;
+                if (kop(((GedcomLine)klr).Tag, koo(63914)) && ((GedcomLine)klr).Level == 0)
+                {
+                    string xrefId = ((GedcomLine)klr).XRefId;
+                    if (kle.ContainsKey(xrefId))
+                        person.Id = kle[xrefId];
+                    else
+                        kle.Add(xrefId, person.Id);
+                }
+                ReadFile();
+                int? level = ((GedcomLine)klr).Level;
+                if (level <= recordLevel)
+                    break;
+                if (level != 1)
+                {
+                    kof("", null);
+                    continue;
+                }
+                string tag = ((GedcomLine)klr).Tag;
+                if (eventTags.Any(id => kop(tag, koo(id))))
+                    person.Facts.Add(knh(data, null));
+                else if (attributeTags.Any(id => kop(tag, koo(id))))
+                    person.Facts.Add(kni(data, null));
+                else if (kop(tag, koo(47166)))
+                    CollectionExtensions.Add(person.Names.Names, ReadNames(data));
+                else if (kop(tag, koo(48974)))
+                    person.Biology.Gender = GedcomTypeHelper.ParseGedcomGender(((GedcomLine)klr).Data);
+                else if (kop(tag, koo(49406)))
+                    ReadFamC(data, person);
+                else if (kop(tag, koo(64006)))
+                    ReadFams(data, person);
+                else if (kop(tag, koo(149092)))
+                    ReadEventAssociation(data, person);
+                else if (kop(tag, koo(47178)))
+                    person.Citations.Citations.Add(ReadSourceCitation(data));
+                else if (kop(tag, koo(48728)))
+                    ParseGedcomNotes(data, person);
+                else if (kop(tag, koo(48740)))
+                    ReadMultimedia(data, person);
+                else if (kop(tag, koo(48948)))
+                    person.Privacy = GedcomTypeHelper.ParseGedcomRestrictionNotice(((GedcomLine)klr).Data);
+                else if (kop(tag, koo(50162)) || kop(tag, koo(50140)))
+                    kmt(person, ((GedcomLine)klr).Data);
+                else if (kop(tag, koo(50104)) || kop(tag, koo(50074)))
+                    person.RecordIdentifier = ((GedcomLine)klr).Data;
+                else if (kop(tag, koo(50020)))
+                    ReadEventDate(person);
+                else if (kop(tag, koo(48780)))
+                {
+                    string pointer = ((GedcomLine)klr).XRefPointer;
+                    if (!kll.ContainsKey(pointer))
+                        kll.Add(pointer, GuidEncoder.Encode(Guid.NewGuid()));
+                    person.Authors.Add(kll[pointer]);
+                }
+                else
+                    kof("", null);
+            }
+            // A death makes the person not living; the first birth and death are primary.
+            if (person.Facts.Any(fact => kop(fact.Tag, koo(38834))))
+                person.IsLiving = false;
+            MarkPrimaryFact(person.Facts, koo(38822));
+            MarkPrimaryFact(person.Facts, koo(38834));
+            if (!person.Names.Names.Any())
+                person.Names.Names.Add(new Name(string.Empty, string.Empty, true));
+            ((DataCollection)data).PeopleCollection.Add(person);
+        }
+
+        /// <summary>
+        /// Reads a text value with its continuation lines: a continued line starts a new line of
+        /// text, a concatenated one is joined directly. The first other line is left for the
+        /// caller.
+        /// </summary>
+        static string kng()
+        {
+            int? level = ((GedcomLine)klr).Level;
+            StringBuilder text = new StringBuilder(((GedcomLine)klr).Data);
+            while (HasMoreLines() && !kma)
+            {
+                ReadFile();
+                if (LevelAtMost(level))
+                    break;
+                if (((GedcomLine)klr).Tag == "CONT")
+                {
+                    text.AppendLine();
+                    text.Append(((GedcomLine)klr).Data);
+                }
+                else if (((GedcomLine)klr).Tag == "CONC")
+                {
+                    text.Append(((GedcomLine)klr).Data);
+                }
+                else
+                {
+                    klv = false;
+                    break;
+                }
+            }
+            return text.ToString();
+        }
+
+        /// <summary>
+        /// Writes a message to the import log, or the current line as not understood when the
+        /// message is empty. The log file is created with the first entry.
+        /// </summary>
+        internal static void kof(string message, long? line)
+        {
+            if (string.IsNullOrEmpty(kmc))
+                return;
+            if (!kmg)
+            {
+                kmg = true;
+                kmf = new StreamWriter(kmc, false, (Encoding)GetUtf8Encoding());
+                WriteTextLine(kmf, klx);
+                WriteTextLine(kmf, GetEncodingName(klz));
+                WriteEmptyLine(kmf);
+            }
+            if (string.IsNullOrEmpty(message))
+                WriteFormattedLine(kmf, "{0}\t{1} {2}", line ?? kls, ((GedcomLine)klr).Level, ((GedcomLine)klr).Tag + " " + ((GedcomLine)klr).Data);
+            else
+                WriteFormattedLine(kmf, "{0}\t{1}", line ?? kls, message);
+        }
+
+        /// <summary>
+        /// Hands the log lines written so far to the log file.
+        /// </summary>
+        static void ParallelProcessAndClearQueues()
+        {
+            if (kmf != null)
+                ((TextWriter)kmf).Flush();
+        }
+
+        /// <summary>
+        /// Adds a user reference number to the object, with its type from the line below it.
+        /// </summary>
+        static void kmt(object owner, object value)
+        {
+            CustomUniqueId id = new CustomUniqueId { Id = (string)value, Kind = IdKind.UserReferenceNumber };
+            int? level = ((GedcomLine)klr).Level;
+            while (HasMoreLines() && !kma)
+            {
+                ReadFile();
+                if (LevelAtMost(level))
+                    break;
+                if (((GedcomLine)klr).Tag == "TYPE")
+                    id.Type = kng();
+                else
+                    kof("", null);
+            }
+            ((ObjectBase)owner).CustomIds.Add(id);
+        }
+
+        /// <summary>
+        /// Reads the data block of a source: its recorded events, agency and notes.
+        /// </summary>
+        static void kmu(object data, object source)
+        {
+            int? level = ((GedcomLine)klr).Level;
+            Source holder = new Source();
+            while (HasMoreLines() && !kma)
+            {
+                ReadFile();
+                if (LevelAtMost(level))
+                    break;
+                if (((GedcomLine)klr).Level != level + 1)
+                {
+                    kof("", null);
+                    continue;
+                }
+                string tag = ((GedcomLine)klr).Tag;
+                if (kop(tag, koo(48360)))
+                    ParseGedcomEventDetails(((Source)source).DataEvents);
+                else if (kop(tag, koo(51434)))
+                    ((Source)source).ResponsibleAgency = kng();
+                else if (kop(tag, koo(48728)))
+                    ParseGedcomNotes(data, holder);
+                else
+                    kof("", null);
+            }
+            CollectionExtensions.Add(((Source)source).DataNotes.Notes, holder.Notes.Notes);
+        }
+
+        /// <summary>
+        /// Reads a repository citation of a source. A repository not read yet gets its id now,
+        /// and the repository record takes it when it comes.
+        /// </summary>
+        static void kmv(object data, object source)
+        {
+            int? level = ((GedcomLine)klr).Level;
+            SourceRepositoryCitation citation = new SourceRepositoryCitation();
+            string pointer = ((GedcomLine)klr).XRefPointer;
+            if (!kli.ContainsKey(pointer))
+                kli.Add(pointer, new Repository().Id);
+            citation.Repository = kli[pointer];
+            while (HasMoreLines() && !kma)
+            {
+                ReadFile();
+                if (LevelAtMost(level))
+                    break;
+                if (((GedcomLine)klr).Level != level + 1)
+                {
+                    kof("", null);
+                    continue;
+                }
+                string tag = ((GedcomLine)klr).Tag;
+                if (kop(tag, koo(48728)))
+                    ParseGedcomNotes(data, citation);
+                else if (kop(tag, koo(50838)))
+                    citation.CallNumbers.Add(new CallNumber { Number = ((GedcomLine)klr).Data });
+                else
+                    kof("", null);
+            }
+            ((Source)source).Repositories.Add(citation);
+        }
+
+        /// <summary>
+        /// Reads a place: its name, coordinates and notes.
+        /// </summary>
+        static void kmx(object data, object place)
+        {
+            int? level = ((GedcomLine)klr).Level;
+            ((Place)place).Description = kng();
+            while (HasMoreLines() && !kma)
+            {
+                ReadFile();
+                if (LevelAtMost(level))
+                    break;
+                string tag = ((GedcomLine)klr).Tag;
+                if (kop(tag, koo(150266)))
+                    ((Place)place).Latitude = ((GedcomLine)klr).Data;
+                else if (kop(tag, koo(99606)))
+                    ((Place)place).Longitude = ((GedcomLine)klr).Data;
+                else if (kop(tag, koo(48728)))
+                    ParseGedcomNotes(data, place);
+                else if (!kop(tag, koo(51492)))
+                    kof("", null);
+            }
+        }
+
+        /// <summary>
+        /// Reads a couple's sealing: date, temple, place, status, sources and notes.
+        /// </summary>
+        static object knk(object data, object person)
+        {
+            LDSSpouseSealingFact fact = new LDSSpouseSealingFact(((GedcomLine)klr).Tag);
+            fact.FactType = person == null ? FactType.FamilyLDS : FactType.LDS;
+            int? level = ((GedcomLine)klr).Level;
+            while (HasMoreLines() && !kma)
+            {
+                ReadFile();
+                if (LevelAtMost(level))
+                    break;
+                if (((GedcomLine)klr).Level != level + 1)
+                {
+                    kof("", null);
+                    continue;
+                }
+                string tag = ((GedcomLine)klr).Tag;
+                if (kop(tag, koo(47220)))
+                    fact.FactDate = GedcomTypeHelper.ParseGedcomDate(((GedcomLine)klr).Data);
+                else if (kop(tag, koo(48898)))
+                    kmx(data, fact.PlaceDetails);
+                else if (tag == "TEMP")
+                    fact.TempleCode = ReadLDSTemple();
+                else if (tag == "STAT")
+                    fact.Status = ReadSelection(((GedcomLine)klr).Data, LDSSpouseSealingDateStatus.Blank);
+                else if (kop(tag, koo(47178)))
+                    fact.Citations.Citations.Add(ReadSourceCitation(data));
+                else if (kop(tag, koo(48728)))
+                    ParseGedcomNotes(data, fact);
+                else
+                    kof("", null);
+            }
+            return fact;
+        }
+
+        /// <summary>
+        /// A family forms a couple, with a placeholder for a missing partner, when at least one
+        /// partner is named.
+        /// </summary>
+        static bool koi(object family)
+        {
+            return !string.IsNullOrEmpty(((Fam)family).GetHusband()) || !string.IsNullOrEmpty(((Fam)family).GetWife());
+        }
+
+        /// <summary>
+        /// Replaces the text of a note that points at a note record by that record's text and
+        /// sources.
+        /// </summary>
+        static void ProcessNotes(List<Note> notes)
+        {
+            foreach (Note note in notes)
+            {
+                Note record;
+                if (note.Text == null || !klg.TryGetValue(note.Text, out record) || record == note)
+                    continue;
+                note.Text = record.Text;
+                CollectionExtensions.Add(note.Citations.Citations, record.Citations.Citations);
+            }
+        }
+
+        /// <summary>
+        /// Gives each person whose primary image is not one of his photos the first of them.
+        /// </summary>
+        static void ProcessPeople(List<Person> people)
+        {
+            foreach (Person person in people)
+            {
+                PersonPhotoFilter filter = new PersonPhotoFilter();
+                filter.person = person;
+                PhotoLookup lookup = new PhotoLookup();
+                lookup.photos = kmh.PackagedFileCollection.Where(filter.IsPersonPhoto).ToList();
+                if (lookup.photos.Count > 0 && !lookup.ContainsPhoto(person.PrimaryImageId))
+                    person.PrimaryImageId = lookup.photos[0].Id;
+            }
+        }
+
+        static DateTime GetDefaultDate()
+        {
+            return GetUtcNow();
+        }
+
+        internal static object koz(object first, object second, object third)
+        {
+            return string.Concat((string)first, (string)second, (string)third);
+        }
+
+        internal static bool kpc(object text)
+        {
+            return string.IsNullOrEmpty((string)text);
+        }
+
+        internal static object kpd()
+        {
+            return CultureInfo.InvariantCulture;
+        }
+
+        internal static object kpe(object format, object args)
+        {
+            return string.Format((string)format, (object[])args);
+        }
+
+        internal static int kpg(object text)
+        {
+            return ((string)text).Length;
+        }
+
+        internal static bool kph(object text, object prefix)
+        {
+            return ((string)text).StartsWith((string)prefix, StringComparison.Ordinal);
+        }
+
+        internal static bool kpi(object text, object suffix)
+        {
+            return ((string)text).EndsWith((string)suffix, StringComparison.Ordinal);
+        }
+
+        internal static int kpj(object text)
+        {
+            return ((string)text).Length;
+        }
+
+        internal static object kpk(object text, int start, int length)
+        {
+            return ((string)text).Substring(start, length);
+        }
+
+        internal static bool kpl(object first, object second)
+        {
+            return (string)first != (string)second;
+        }
+
+        internal static bool kpm(object text, object prefix)
+        {
+            return ((string)text).TrimStart().StartsWith((string)prefix, StringComparison.Ordinal);
+        }
+
+        internal static bool kpr(object regex, object text)
+        {
+            return ((Regex)regex).IsMatch((string)text);
+        }
+
+        internal static object kps(object text, object pattern)
+        {
+            return Regex.Match((string)text, (string)pattern, RegexOptions.IgnoreCase);
+        }
+
+        internal static object kpt(object match)
+        {
+            return ((Match)match).Value;
+        }
+
+        internal static object kpu(object text, object oldValue, object newValue)
+        {
+            return ((string)text).Replace((string)oldValue, (string)newValue);
+        }
+
+        sealed class lj
+        {
+            public string newFileName;
+
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            internal bool kwd(PackagedFile file)
+            {
+                return kop(file.FileName, newFileName);
+            }
+        }
+
+        sealed class lk
+        {
+            public string nextId;
+
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            internal bool kwj(GedcomObje record)
+            {
+                return kop(record.GetLinkedObject(), nextId);
+            }
+
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            internal bool kwk(GedcomObje record)
+            {
+                return kop(record.GetLinkedObject(), nextId);
+            }
+        }
+
+        sealed class ll
+        {
+            public static readonly ll kwq = new ll();
+
+            // An object record without a link ends a chain; one with a link continues another.
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            internal bool kxx(KeyValuePair<string, GedcomObje> entry)
+            {
+                return string.IsNullOrEmpty(entry.Value.GetLinkedObject());
+            }
+
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            internal GedcomObje kxy(KeyValuePair<string, GedcomObje> entry)
+            {
+                return entry.Value;
+            }
+
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            internal bool kxz(KeyValuePair<string, GedcomObje> entry)
+            {
+                return !string.IsNullOrEmpty(entry.Value.GetLinkedObject());
+            }
+
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            internal GedcomObje kya(KeyValuePair<string, GedcomObje> entry)
+            {
+                return entry.Value;
+            }
+        }
+
+        sealed class lm
+        {
+            public Fam f;
+
+            // The child links made under a fact that point at this family.
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            internal bool kzk(KeyValuePair<string, Famc> entry)
+            {
+                return kop(entry.Value.GetFamily(), f.GetReference());
+            }
+        }
+
+        sealed class ln
+        {
+            public KeyValuePair<string, Famc> k;
+
+            // The fact the child link was read under.
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            internal bool kzp(Fact fact)
+            {
+                return kop(fact.Id, k.Value.GetSourceKey());
+            }
+        }
+    }
+}
