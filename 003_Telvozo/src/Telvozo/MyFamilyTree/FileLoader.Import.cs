@@ -27,8 +27,10 @@ namespace Telvozo.MyFamilyTree
                 case DatabaseFileType.Gedcom555:
                 case DatabaseFileType.Gedcom56:
                 case DatabaseFileType.GedcomUnknown:
-                case DatabaseFileType.FTWText:
                     read = global::FamilyTreeExport.RecordReader.ImportGedcom(fileName, encoding, family, logName);
+                    break;
+                case DatabaseFileType.FTWText:
+                    read = FTWTextImport.Import(fileName, encoding, family, logName);
                     break;
                 case DatabaseFileType.Gedcom70:
                 case DatabaseFileType.GedZip:

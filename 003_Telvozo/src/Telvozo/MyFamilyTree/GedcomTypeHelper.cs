@@ -61,7 +61,7 @@ namespace Telvozo.MyFamilyTree
 
 		internal static CustomDate ParseGedcomDate(object value)
 		{
-			return GedcomDateHelper.ParseCustomDate(value, true, true, true, true, 1);
+			return GedcomDateHelper.GedcomToDate((string)value, true, true, true, true, 1);
 		}
 
 		internal static void ParseGedcomMinTime(object value, CustomTime minTime)
