@@ -138,17 +138,20 @@ namespace Telvozo.MyFamilyTree
                     else
                         ReadHeader();
                 }
-                else
-                {
-                    kof("", null);
-                }
                 // A reader that read nothing more, or a line that is no record, moves on by one
-                // line; at the end of the file the walk ends.
+                // line. A reader that stopped at the end of the file on a line it handled ends
+                // the walk.
                 if (kls == lineBefore)
                 {
+                    if (line.Level != 0)
+                        kof("", null);
                     if (!HasMoreLines())
                         break;
                     ReadFile();
+                }
+                else if (!HasMoreLines() && ((GedcomLine)klr).Level != 0)
+                {
+                    break;
                 }
             }
         }
@@ -209,7 +212,7 @@ namespace Telvozo.MyFamilyTree
                 }
                 string tag = ((GedcomLine)klr).Tag;
                 if (eventTags.Any(id => kop(tag, koo(id))))
-                    person.Facts.Add(knh(data, null));
+                    person.Facts.Add(knh(data, person));
                 else if (attributeTags.Any(id => kop(tag, koo(id))))
                     person.Facts.Add(kni(data, null));
                 else if (kop(tag, koo(47166)))

@@ -13,7 +13,7 @@ Fact fact = new Fact();
 // lines exactly one level deeper are handled here.
 int? level = ((GedcomLine)klr).Level;
 fact.Tag = ((GedcomLine)klr).Tag;
-fact.FactType = family == null ? FactType.Individual : FactType.Family;
+fact.FactType = family == null ? FactType.Family : FactType.Individual;
 string details = kng();
 string tag = fact.Tag;
 
