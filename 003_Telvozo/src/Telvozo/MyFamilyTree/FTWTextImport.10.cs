@@ -237,7 +237,7 @@ namespace Telvozo.MyFamilyTree
 					FTWTextImport.Famc parentLink = kln.ContainsKey($"{childId}{familyId}") ? kln[$"{childId}{familyId}"] : null;
 					NoteCollection notes = parentLink != null ? parentLink.Notes : new NoteCollection();
 					string status = parentLink != null ? parentLink.Status : string.Empty;
-					string relation = parentLink != null ? parentLink.GetPedigree() : string.Empty;
+					string relation = parentLink != null ? parentLink.GetPedigree() ?? string.Empty : string.Empty;
 					// Adoption can come from a keyed entry in klo, from the child link's own flag,
 					// or from the relation text.
 					bool isAdopted = klo.ContainsKey($"{childId}adopted{familyId}") || childLink.IsPreferred() || new[] { "adopted", "adopt" }.Contains(relation.ToLower());

@@ -22,7 +22,7 @@ namespace Telvozo.MyFamilyTree
 
             string noteId = string.Empty;
 
-            int? currentLevel = null;
+            int? currentLevel = lineLevel;
 
             while (HasMoreLines() && !kma)
             {
