@@ -232,9 +232,9 @@ namespace Telvozo.MyFamilyTree
                 else if (kop(tag, koo(48740)))
                     ReadMultimedia(data, person);
                 else if (kop(tag, koo(50558)))
-                    ParseGedcomRepository(person.ContactAddress);
+                    ParseGedcomRepository(person.ContactAddress ?? (person.ContactAddress = new Address()));
                 else if (kop(tag, koo(50502)) || kop(tag, koo(48496)) || kop(tag, koo(50548)) || kop(tag, koo(50538)) || kop(tag, koo(50474)) || kop(tag, koo(50516)))
-                    ParseGedcomAddress(person.ContactAddress);
+                    ParseGedcomAddress(person.ContactAddress ?? (person.ContactAddress = new Address()));
                 else if (kop(tag, koo(48948)))
                     person.Privacy = GedcomTypeHelper.ParseGedcomRestrictionNotice(((GedcomLine)klr).Data);
                 else if (kop(tag, koo(50162)) || kop(tag, koo(50140)))
