@@ -17,7 +17,7 @@ namespace FamilyIds
         {
             DataCollection data = (DataCollection)collection;
             // If the given password matches the current id, the id is reset to the default hash.
-            if (PasswordHasher.VerifyPassword(password, data.FamilyId))
+            if (PasswordHasher.VerifyPassword((string)password, data.FamilyId))
             {
                 data.FamilyId = PasswordHasher.HashPasswordRaw(StringTable.cwao(169454));
             }
@@ -25,7 +25,7 @@ namespace FamilyIds
 
         internal static void ApplyFamilyId(object collection, object password)
         {
-            ((DataCollection)collection).FamilyId = (string)PasswordHasher.HashPassword(password);
+            ((DataCollection)collection).FamilyId = (string)PasswordHasher.HashPassword((string)password);
         }
 
         internal static bool HasValidFamilyId(object collection)

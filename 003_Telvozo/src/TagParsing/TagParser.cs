@@ -375,7 +375,7 @@ namespace TagParsing
 
         internal static int IndexOfChar(object buffer, int start, int end, char value)
         {
-            return StringHelpers.CountCharBetween(buffer, start, end, value);
+            return StringHelpers.CountCharBetween((char[])buffer, start, end, value);
         }
 
         internal static object TrimText(object text)
@@ -390,7 +390,7 @@ namespace TagParsing
 
         internal static object ReplaceText(object text, object oldValue, object newValue, StringComparison comparison)
         {
-            return StringHelpers.ReplaceWith(text, oldValue, newValue, comparison);
+            return StringHelpers.ReplaceWith((string)text, (string)oldValue, (string)newValue, comparison);
         }
 
         [StructLayout(LayoutKind.Auto)]
