@@ -27,7 +27,7 @@ namespace Telvozo.Maps {
       // The extra read at offset + 2 happens only when the flag is set, so a record with the bit
       // clear never touches that field.
       if (SelectSupportedWatcher(result)) {
-        LogoutSupportedWatcher(result, PrintSupportedParam(data, offset + 2, 0, 0));
+        LogoutSupportedWatcher(result, PostParameter(data, offset + 2, 0, 0));
       }
       // Bit 0 of byte 0 becomes bit 9, byte 1 fills bits 5 to 8, and the top five bits of byte 0
       // fill bits 0 to 4. Bytes 0x81 and 0x02 give 512 + 64 + 16 = 592.
@@ -187,7 +187,7 @@ namespace Telvozo.Maps {
           ldsBaptism.IsPrimary = true;
           ldsBaptism.TempleCode = SortParameter(fact.Place);
           // The place description is kept only when the place resolves to a known temple code.
-          if (ldsBaptism.TempleCode != TempleCode.Unknown) {
+          if (ldsBaptism.TempleCode != LDSTempleCode.BLANK) {
             ldsBaptism.PlaceDetails.Description = fact.Place;
           }
           ldsBaptism.FactDate = GetParameter(fact.Date, fact.EndDate);

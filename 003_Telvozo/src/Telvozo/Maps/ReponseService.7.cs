@@ -36,7 +36,7 @@ namespace Telvozo.Maps
                 // Matches when the pair's value equals the looked-up string with policyDispatcher
                 // appended as decimal text; the key is ignored. With policyDispatcher 3 the value
                 // must end in "3" after the looked-up prefix.
-                return init.Value == CustomerCustomer.DeleteGenericInitializer(44202) + policyDispatcher;
+                return init.Value == (string)CustomerCustomer.DeleteGenericInitializer(44202) + policyDispatcher;
             }
 
             internal IEnumerable<Fact> UpdateSerializer(string def)

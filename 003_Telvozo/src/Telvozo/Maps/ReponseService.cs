@@ -21,12 +21,12 @@ namespace Telvozo.Maps
             {
                 AlgoSchemaDeSerializer stub = new AlgoSchemaDeSerializer();
                 // Field offsets are relative to the record start, which is i * vlength.
-                ExcludeSupportedTokenizer(stub, ReadSupportedParam(value, 1, i, vlength));
-                CustomizeSupportedTokenizer(stub, ReadSupportedParam(value, 13, i, vlength));
+                ExcludeSupportedTokenizer(stub, PopParameter(value, 1, vlength, i));
+                CustomizeSupportedTokenizer(stub, PopParameter(value, 13, vlength, i));
                 // This call takes an absolute offset, so the record start is added here by hand.
-                ViewSupportedTokenizer(stub, StartSupportedParam(value, 17 + vlength * i, 6));
-                InitSupportedTokenizer(stub, PrintSupportedParam(value, 23, i, vlength));
-                FindSupportedTokenizer(stub, ReadSupportedParam(value, 27, i, vlength));
+                ViewSupportedTokenizer(stub, ResolveParameter(value, 17 + vlength * i, 6));
+                InitSupportedTokenizer(stub, PostParameter(value, 23, i, vlength));
+                FindSupportedTokenizer(stub, PopParameter(value, 27, vlength, i));
                 containerService.Add(stub);
             }
         }
@@ -41,16 +41,16 @@ namespace Telvozo.Maps
                 HelperOrderDispatcher lic = new HelperOrderDispatcher();
                 // The first byte of the record goes through the same two conversions as in
                 // ComputeItem and RevertItem, using the same constant.
-                ReflectSupportedTokenizer(lic, ValidateSupportedTokenizer(RunSupportedParam(init, 0, 1, i, vlength), UpdateSupportedTokenizer(58828)));
-                ResetSupportedTokenizer(lic, PrintSupportedParam(init, 1, i, vlength));
-                IncludeSupportedTokenizer(lic, RunSupportedParam(init, 5, 91, i, vlength));
-                QuerySupportedTokenizer(lic, StartSupportedParam(init, 97 + vlength * i, 6));
-                ConnectSupportedTokenizer(lic, PrintSupportedParam(init, 103, i, vlength));
-                TestSupportedTokenizer(lic, ReadSupportedParam(init, 107, i, vlength));
-                DisableSupportedTokenizer(lic, ReadSupportedParam(init, 111, i, vlength));
-                CollectSupportedTokenizer(lic, ReadSupportedParam(init, 115, i, vlength));
-                FlushSupportedTokenizer(lic, ReadSupportedParam(init, 119, i, vlength));
-                SortSupportedTokenizer(lic, ReadSupportedParam(init, 123, i, vlength));
+                ReflectSupportedTokenizer(lic, ValidateSupportedTokenizer(CalcParameter(init, 0, 1, vlength, i), UpdateSupportedTokenizer(58828)));
+                ResetSupportedTokenizer(lic, PostParameter(init, 1, i, vlength));
+                IncludeSupportedTokenizer(lic, CalcParameter(init, 5, 91, vlength, i));
+                QuerySupportedTokenizer(lic, ResolveParameter(init, 97 + vlength * i, 6));
+                ConnectSupportedTokenizer(lic, PostParameter(init, 103, i, vlength));
+                TestSupportedTokenizer(lic, PopParameter(init, 107, vlength, i));
+                DisableSupportedTokenizer(lic, PopParameter(init, 111, vlength, i));
+                CollectSupportedTokenizer(lic, PopParameter(init, 115, vlength, i));
+                FlushSupportedTokenizer(lic, PopParameter(init, 119, vlength, i));
+                SortSupportedTokenizer(lic, PopParameter(init, 123, vlength, i));
                 _ExporterService.Add(lic);
             }
         }
@@ -63,14 +63,14 @@ namespace Telvozo.Maps
             for (int i = 0; i < ((Array)res).Length / vlength; i++)
             {
                 EventProcessException prp = new EventProcessException();
-                VisitSupportedTokenizer(prp, ValidateSupportedTokenizer(RunSupportedParam(res, 0, 1, i, vlength), UpdateSupportedTokenizer(58828)));
-                GetSupportedTokenizer(prp, RunSupportedParam(res, 1, 121, i, vlength));
-                SearchSupportedTokenizer(prp, RunSupportedParam(res, 123, 121, i, vlength));
-                SetupSupportedTokenizer(prp, RunSupportedParam(res, 245, 121, i, vlength));
-                ComputeSupportedTokenizer(prp, RunSupportedParam(res, 367, 91, i, vlength));
-                PushSupportedTokenizer(prp, ReadSupportedParam(res, 459, i, vlength));
-                RunSupportedTokenizer(prp, ReadSupportedParam(res, 471, i, vlength));
-                FillSupportedTokenizer(prp, ReadSupportedParam(res, 475, i, vlength));
+                VisitSupportedTokenizer(prp, ValidateSupportedTokenizer(CalcParameter(res, 0, 1, vlength, i), UpdateSupportedTokenizer(58828)));
+                GetSupportedTokenizer(prp, CalcParameter(res, 1, 121, vlength, i));
+                SearchSupportedTokenizer(prp, CalcParameter(res, 123, 121, vlength, i));
+                SetupSupportedTokenizer(prp, CalcParameter(res, 245, 121, vlength, i));
+                ComputeSupportedTokenizer(prp, CalcParameter(res, 367, 91, vlength, i));
+                PushSupportedTokenizer(prp, PopParameter(res, 459, vlength, i));
+                RunSupportedTokenizer(prp, PopParameter(res, 471, vlength, i));
+                FillSupportedTokenizer(prp, PopParameter(res, 475, vlength, i));
                 _PageService.Add(prp);
             }
         }
@@ -83,14 +83,14 @@ namespace Telvozo.Maps
             for (int i = 0; i < ((Array)res).Length / vlength; i++)
             {
                 ValAlgo exp = new ValAlgo();
-                PrintSupportedTokenizer(exp, ValidateSupportedTokenizer(RunSupportedParam(res, 0, 1, i, vlength), UpdateSupportedTokenizer(58828)));
-                SelectSupportedTokenizer(exp, RunSupportedParam(res, 1, 91, i, vlength));
-                LogoutSupportedTokenizer(exp, RunSupportedParam(res, 93, 41, i, vlength));
-                SetSupportedTokenizer(exp, RunSupportedParam(res, 135, 41, i, vlength));
-                StartSupportedTokenizer(exp, RunSupportedParam(res, 177, 41, i, vlength));
-                ResolveSupportedTokenizer(exp, RunSupportedParam(res, 219, 41, i, vlength));
-                NewSupportedTokenizer(exp, RunSupportedParam(res, 261, 1, 19, vlength));
-                ReadSupportedTokenizer(exp, ReadSupportedParam(res, 287, i, vlength));
+                PrintSupportedTokenizer(exp, ValidateSupportedTokenizer(CalcParameter(res, 0, 1, vlength, i), UpdateSupportedTokenizer(58828)));
+                SelectSupportedTokenizer(exp, CalcParameter(res, 1, 91, vlength, i));
+                LogoutSupportedTokenizer(exp, CalcParameter(res, 93, 41, vlength, i));
+                SetSupportedTokenizer(exp, CalcParameter(res, 135, 41, vlength, i));
+                StartSupportedTokenizer(exp, CalcParameter(res, 177, 41, vlength, i));
+                ResolveSupportedTokenizer(exp, CalcParameter(res, 219, 41, vlength, i));
+                NewSupportedTokenizer(exp, CalcParameter(res, 261, 1, vlength, 19));
+                ReadSupportedTokenizer(exp, PopParameter(res, 287, vlength, i));
                 attrService.Add(exp);
             }
         }
@@ -103,15 +103,15 @@ namespace Telvozo.Maps
             for (int i = 0; i < ((Array)instance).Length / vlength; i++)
             {
                 GlobalAlgo aut = new GlobalAlgo();
-                MapSupportedTokenizer(aut, ReadSupportedParam(instance, 8, i, vlength));
-                ManageSupportedTokenizer(aut, RunSupportedParam(instance, 12, 1, i, vlength));
-                RemoveSupportedTokenizer(aut, PrintSupportedParam(instance, 13, i, vlength));
-                VerifySupportedTokenizer(aut, ReadSupportedParam(instance, 17, i, vlength));
-                LoginSupportedTokenizer(aut, StartSupportedParam(instance, 21 + vlength * i, 6));
-                WriteSupportedTokenizer(aut, PrintSupportedParam(instance, 27, i, vlength));
-                CheckSupportedTokenizer(aut, ReadSupportedParam(instance, 47, i, vlength));
-                RateSupportedTokenizer(aut, StartSupportedParam(instance, 51 + vlength * i, 6));
-                InstantiateSupportedTokenizer(aut, RunSupportedParam(instance, 65, 1, i, vlength));
+                MapSupportedTokenizer(aut, PopParameter(instance, 8, vlength, i));
+                ManageSupportedTokenizer(aut, CalcParameter(instance, 12, 1, vlength, i));
+                RemoveSupportedTokenizer(aut, PostParameter(instance, 13, i, vlength));
+                VerifySupportedTokenizer(aut, PopParameter(instance, 17, vlength, i));
+                LoginSupportedTokenizer(aut, ResolveParameter(instance, 21 + vlength * i, 6));
+                WriteSupportedTokenizer(aut, PostParameter(instance, 27, i, vlength));
+                CheckSupportedTokenizer(aut, PopParameter(instance, 47, vlength, i));
+                RateSupportedTokenizer(aut, ResolveParameter(instance, 51 + vlength * i, 6));
+                InstantiateSupportedTokenizer(aut, CalcParameter(instance, 65, 1, vlength, i));
                 // A record is kept only when this value is nonzero after all fields are set, so
                 // the field assignments must stay before this check.
                 if (ForgotSupportedTokenizer(aut) != 0)
@@ -129,18 +129,18 @@ namespace Telvozo.Maps
             for (int i = 0; i < ((Array)value).Length / vlength; i++)
             {
                 MethodPredicateLicense msg = new MethodPredicateLicense();
-                CalculateSupportedTokenizer(msg, PrintSupportedParam(value, 0, i, vlength));
-                InvokeSupportedTokenizer(msg, PrintSupportedParam(value, 4, i, vlength));
-                CountSupportedTokenizer(msg, PrintSupportedParam(value, 8, i, vlength));
-                RegisterSupportedTokenizer(msg, ReadSupportedParam(value, 20, i, vlength));
-                RevertSupportedTokenizer(msg, RunSupportedParam(value, 24, 9, i, vlength));
-                AssetSupportedWatcher(msg, RunSupportedParam(value, 34, 2, i, vlength));
-                PrepareSupportedWatcher(msg, RunSupportedParam(value, 37, 4, i, vlength));
+                CalculateSupportedTokenizer(msg, PostParameter(value, 0, i, vlength));
+                InvokeSupportedTokenizer(msg, PostParameter(value, 4, i, vlength));
+                CountSupportedTokenizer(msg, PostParameter(value, 8, i, vlength));
+                RegisterSupportedTokenizer(msg, PopParameter(value, 20, vlength, i));
+                RevertSupportedTokenizer(msg, CalcParameter(value, 24, 9, vlength, i));
+                AssetSupportedWatcher(msg, CalcParameter(value, 34, 2, vlength, i));
+                PrepareSupportedWatcher(msg, CalcParameter(value, 37, 4, vlength, i));
                 // Raw single bytes at offsets 44 and 45 are passed through with no conversion, so
                 // the value range is 0 to 255.
                 ChangeSupportedWatcher(msg, ((byte[])value)[44 + vlength * i]);
                 DefineSupportedWatcher(msg, ((byte[])value)[45 + vlength * i]);
-                DeleteSupportedWatcher(msg, RunSupportedParam(value, 46, 1, i, vlength));
+                DeleteSupportedWatcher(msg, CalcParameter(value, 46, 1, vlength, i));
                 _InterpreterService.Add(msg);
             }
         }
@@ -156,16 +156,16 @@ namespace Telvozo.Maps
                 // The value read at offset 0 is added as seconds to the entry's current time
                 // value. The result therefore depends on what that value holds on a freshly
                 // created entry.
-                StopSupportedWatcher(wrk, PatchSupportedWatcher(wrk).AddSeconds(ReadSupportedParam(def, 0, i, vlength)));
-                ConcatSupportedWatcher(wrk, ReadSupportedParam(def, 12, i, vlength));
-                PostSupportedWatcher(wrk, ReadSupportedParam(def, 16, i, vlength));
-                CompareSupportedWatcher(wrk, PrintSupportedParam(def, 20, i, vlength));
-                CallSupportedWatcher(wrk, PrintSupportedParam(def, 24, i, vlength));
-                CreateSupportedWatcher(wrk, PrintSupportedParam(def, 28, i, vlength));
-                InterruptSupportedWatcher(wrk, PrintSupportedParam(def, 32, i, vlength));
-                PublishSupportedWatcher(wrk, PrintSupportedParam(def, 36, i, vlength));
-                AddSupportedWatcher(wrk, PrintSupportedParam(def, 40, i, vlength));
-                InsertSupportedWatcher(wrk, PrintSupportedParam(def, 52, i, vlength));
+                StopSupportedWatcher(wrk, PatchSupportedWatcher(wrk).AddSeconds(PopParameter(def, 0, vlength, i)));
+                ConcatSupportedWatcher(wrk, PopParameter(def, 12, vlength, i));
+                PostSupportedWatcher(wrk, PopParameter(def, 16, vlength, i));
+                CompareSupportedWatcher(wrk, PostParameter(def, 20, i, vlength));
+                CallSupportedWatcher(wrk, PostParameter(def, 24, i, vlength));
+                CreateSupportedWatcher(wrk, PostParameter(def, 28, i, vlength));
+                InterruptSupportedWatcher(wrk, PostParameter(def, 32, i, vlength));
+                PublishSupportedWatcher(wrk, PostParameter(def, 36, i, vlength));
+                AddSupportedWatcher(wrk, PostParameter(def, 40, i, vlength));
+                InsertSupportedWatcher(wrk, PostParameter(def, 52, i, vlength));
                 infoService.Add(wrk);
             }
         }
@@ -178,16 +178,16 @@ namespace Telvozo.Maps
             for (int i = 0; i < ((Array)last).Length / vlength; i++)
             {
                 ParamsSystemRecord prm = new ParamsSystemRecord();
-                CalcSupportedWatcher(prm, PrintSupportedParam(last, 4, i, vlength));
-                OrderSupportedWatcher(prm, PrintSupportedParam(last, 8, i, vlength));
-                CancelSupportedWatcher(prm, PrintSupportedParam(last, 12, i, vlength));
-                CloneSupportedWatcher(prm, PrintSupportedParam(last, 16, i, vlength));
-                EnableSupportedWatcher(prm, PrintSupportedParam(last, 20, i, vlength));
-                RestartSupportedWatcher(prm, PrintSupportedParam(last, 24, i, vlength));
-                AwakeSupportedWatcher(prm, PrintSupportedParam(last, 28, i, vlength));
-                MoveSupportedWatcher(prm, PrintSupportedParam(last, 32, i, vlength));
-                ListSupportedWatcher(prm, PrintSupportedParam(last, 36, i, vlength));
-                DestroySupportedWatcher(prm, PrintSupportedParam(last, 40, i, vlength));
+                CalcSupportedWatcher(prm, PostParameter(last, 4, i, vlength));
+                OrderSupportedWatcher(prm, PostParameter(last, 8, i, vlength));
+                CancelSupportedWatcher(prm, PostParameter(last, 12, i, vlength));
+                CloneSupportedWatcher(prm, PostParameter(last, 16, i, vlength));
+                EnableSupportedWatcher(prm, PostParameter(last, 20, i, vlength));
+                RestartSupportedWatcher(prm, PostParameter(last, 24, i, vlength));
+                AwakeSupportedWatcher(prm, PostParameter(last, 28, i, vlength));
+                MoveSupportedWatcher(prm, PostParameter(last, 32, i, vlength));
+                ListSupportedWatcher(prm, PostParameter(last, 36, i, vlength));
+                DestroySupportedWatcher(prm, PostParameter(last, 40, i, vlength));
                 _IdentifierService.Add(prm);
             }
         }
@@ -200,14 +200,14 @@ namespace Telvozo.Maps
             for (int i = 0; i < ((Array)last).Length / vlength; i++)
             {
                 TaskStubService usr = new TaskStubService();
-                PopSupportedWatcher(usr, ReadSupportedParam(last, 0, i, vlength));
-                ExcludeSupportedWatcher(usr, ReadSupportedParam(last, 4, i, vlength));
-                CustomizeSupportedWatcher(usr, ReadSupportedParam(last, 8, i, vlength));
-                ViewSupportedWatcher(usr, PrintSupportedParam(last, 12, i, vlength));
-                InitSupportedWatcher(usr, PrintSupportedParam(last, 16, i, vlength));
-                FindSupportedWatcher(usr, PrintSupportedParam(last, 20, i, vlength));
-                UpdateSupportedWatcher(usr, PrintSupportedParam(last, 24, i, vlength));
-                ValidateSupportedWatcher(usr, RunSupportedParam(last, 28, 1, i, vlength));
+                PopSupportedWatcher(usr, PopParameter(last, 0, vlength, i));
+                ExcludeSupportedWatcher(usr, PopParameter(last, 4, vlength, i));
+                CustomizeSupportedWatcher(usr, PopParameter(last, 8, vlength, i));
+                ViewSupportedWatcher(usr, PostParameter(last, 12, i, vlength));
+                InitSupportedWatcher(usr, PostParameter(last, 16, i, vlength));
+                FindSupportedWatcher(usr, PostParameter(last, 20, i, vlength));
+                UpdateSupportedWatcher(usr, PostParameter(last, 24, i, vlength));
+                ValidateSupportedWatcher(usr, CalcParameter(last, 28, 1, vlength, i));
                 // The flag is true only when the byte at offset 29 equals 100 exactly. Any other
                 // value gives false.
                 ReflectSupportedWatcher(usr, ((byte[])last)[29 + vlength * i] == 100);
@@ -220,26 +220,26 @@ namespace Telvozo.Maps
         {
             // The header block is a fixed 4096 bytes, and the same length is used for the read
             // below.
-            Byte[] buffer = (Byte[])PublishSupportedParam(_MappingService, 4096);
+            Byte[] buffer = _MappingService.Rent(4096);
             // Rewinds to the start so the header is read from position 0, whatever an earlier page
             // read left behind.
-            ComputeSupportedParam(watcherService, 0L, SeekOrigin.Begin);
+            watcherService.Seek(0L, SeekOrigin.Begin);
             ResetSupportedWatcher(watcherService, buffer, 0, 4096);
             // Header fields are read at fixed absolute offsets. Record index and record length are
             // 0, so no record stride applies.
-            IncludeSupportedWatcher(m_ParserService, ReadSupportedParam(buffer, 268, 0, 0));
-            QuerySupportedWatcher(m_ParserService, RunSupportedParam(buffer, 416, 60, 0, 0));
-            ConnectSupportedWatcher(m_ParserService, RunSupportedParam(buffer, 477, 60, 0, 0));
-            TestSupportedWatcher(m_ParserService, RunSupportedParam(buffer, 538, 60, 0, 0));
-            DisableSupportedWatcher(m_ParserService, RunSupportedParam(buffer, 599, 60, 0, 0));
-            CollectSupportedWatcher(m_ParserService, RunSupportedParam(buffer, 660, 60, 0, 0));
-            FlushSupportedWatcher(m_ParserService, RunSupportedParam(buffer, 782, 60, 0, 0));
-            SortSupportedWatcher(m_ParserService, RunSupportedParam(buffer, 843, 25, 0, 0));
-            VisitSupportedWatcher(m_ParserService, RunSupportedParam(buffer, 869, 12, 0, 0));
-            GetSupportedWatcher(m_ParserService, RunSupportedParam(buffer, 1600, 60, 0, 0));
+            IncludeSupportedWatcher(m_ParserService, PopParameter(buffer, 268, 0, 0));
+            QuerySupportedWatcher(m_ParserService, CalcParameter(buffer, 416, 60, 0, 0));
+            ConnectSupportedWatcher(m_ParserService, CalcParameter(buffer, 477, 60, 0, 0));
+            TestSupportedWatcher(m_ParserService, CalcParameter(buffer, 538, 60, 0, 0));
+            DisableSupportedWatcher(m_ParserService, CalcParameter(buffer, 599, 60, 0, 0));
+            CollectSupportedWatcher(m_ParserService, CalcParameter(buffer, 660, 60, 0, 0));
+            FlushSupportedWatcher(m_ParserService, CalcParameter(buffer, 782, 60, 0, 0));
+            SortSupportedWatcher(m_ParserService, CalcParameter(buffer, 843, 25, 0, 0));
+            VisitSupportedWatcher(m_ParserService, CalcParameter(buffer, 869, 12, 0, 0));
+            GetSupportedWatcher(m_ParserService, CalcParameter(buffer, 1600, 60, 0, 0));
             // Rewinds again so the next caller finds the stream at position 0.
-            ComputeSupportedParam(watcherService, 0L, SeekOrigin.Begin);
-            ExcludeSupportedParam(_MappingService, buffer);
+            watcherService.Seek(0L, SeekOrigin.Begin);
+            _MappingService.Return(buffer);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -248,7 +248,7 @@ namespace Telvozo.Maps
             // Page i starts after a 4096-byte block and is 8192 bytes long, e.g. i = 2 starts at
             // 4096 + 16384 = 20480. The product is computed in int, so it overflows once i goes
             // past about 262,000.
-            ComputeSupportedParam(watcherService, 4096 + i * 8192, SeekOrigin.Begin);
+            watcherService.Seek(4096 + i * 8192, SeekOrigin.Begin);
             // Always reads a full 8192-byte page into cont, which must be a buffer at least that
             // large.
             ResetSupportedWatcher(watcherService, cont, 0, 8192);
@@ -257,12 +257,12 @@ namespace Telvozo.Maps
         [MethodImpl(MethodImplOptions.NoInlining)]
         private static String PostParameter(Object v, int reg, int res, int selection2)
         {
-            int offset1 = ReadSupportedParam(v, reg, res, selection2);
+            int offset1 = PopParameter(v, reg, selection2, res);
             // The text starts 13 bytes past the stored offset.
-            ComputeSupportedParam(watcherService, offset1 + 13, SeekOrigin.Begin);
+            watcherService.Seek(offset1 + 13, SeekOrigin.Begin);
             // The status buffer is prepared before reading, so text from an earlier call does not
             // run into this one.
-            SetupSupportedParam(_StatusService);
+            _StatusService.Clear();
             // Reading stops once the stream position passes tokenService or the value source
             // returns 0, whichever comes first.
             while (ComputeSupportedWatcher(watcherService) <= tokenService && PushSupportedWatcher(_ValService) != 0)
