@@ -142,7 +142,7 @@ namespace Telvozo.Maps {
         // A file is imported only when its path passes the check and resolves to a local path;
         // otherwise it is silently dropped.
         if (ConnectSupportedVal(QuerySupportedVal(item)) &&
-          MessageStubService.AddComparator(QuerySupportedVal(item), facadeService, out path)) {
+          PackagedFileHelpers.PackagedFileUtil.FilePathExists(QuerySupportedVal(item), out path, new[] { facadeService }, false)) {
           bool isPhoto = TestSupportedVal(path);
           bool isAudioVideo = DisableSupportedVal(path);
           bool isAttachment = ConnectSupportedVal(path);

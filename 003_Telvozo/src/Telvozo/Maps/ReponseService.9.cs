@@ -1,8 +1,10 @@
 using System;
-using System.Buffers;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Text;
+using Telvozo.MyFamilyTree;
+using MyFamilyTree.Workers;
 
 namespace Telvozo.Maps
 {
@@ -19,7 +21,7 @@ namespace Telvozo.Maps
         private static BinaryReader _ValService;
         private static long tokenService;
         private static Encoding _ManagerService;
-        private static ArrayPool<byte> _MappingService;
+        private static System.Buffers.ArrayPool<byte> _MappingService;
         private static StringBuilder _StatusService;
         private static List<TestsCodeWatcher> _MapperService;
         private static List<PoolAlgo> tagService;
@@ -38,6 +40,203 @@ namespace Telvozo.Maps
         private static Dictionary<int, string> _MockService;
         private static Dictionary<int, string> baseService;
         private static Dictionary<string, string> _RefService;
+        private static List<ReaderAlgo> m_NoteService;
+
+        /// <summary>
+        /// A packed PAF date as a CustomDate. A text date keeps its text. A month of 13 or more
+        /// is an ordinance status (ExcludeParameter reads it), not a date, so it gives no date.
+        /// </summary>
+        private static CustomDate CustomizeParameter(object value)
+        {
+            ContainerInitializerAuth date = (ContainerInitializerAuth)value;
+            CustomDate result = new CustomDate();
+            if (date.IsText)
+            {
+                result.Text = date.Text;
+                result.DateDescriptor = DateDescriptor.TextOnly;
+                return result;
+            }
+            if (date.Month >= 13)
+            {
+                return result;
+            }
+            result.StartYear = date.Year > 0 ? date.Year : (int?)null;
+            result.StartMonth = date.Month;
+            result.StartDay = date.Day > 0 ? date.Day : (int?)null;
+            return result;
+        }
+
+        /// <summary>
+        /// A date range: the start date, with the end date's parts as its end. An empty end date
+        /// leaves the start date alone.
+        /// </summary>
+        private static CustomDate GetParameter(object start, object end)
+        {
+            CustomDate result = CustomizeParameter(start);
+            CustomDate last = CustomizeParameter(end);
+            if (result.DateDescriptor == DateDescriptor.TextOnly || (!last.StartYear.HasValue && last.StartMonth == 0 && !last.StartDay.HasValue))
+            {
+                return result;
+            }
+            result.EndYear = last.StartYear;
+            result.EndMonth = last.StartMonth;
+            result.EndDay = last.StartDay;
+            result.EndEra = last.StartEra;
+            result.DateDescriptor = DateDescriptor.Range;
+            return result;
+        }
+
+        /// <summary>
+        /// True when a fact has anything worth keeping: a place or description, a citation, a
+        /// text date, or a month or year (a day alone does not count).
+        /// </summary>
+        private static bool RemoveParameter(object value, string place, int citation, string description)
+        {
+            ContainerInitializerAuth date = (ContainerInitializerAuth)value;
+            return !string.IsNullOrWhiteSpace(place) || !string.IsNullOrWhiteSpace(description) || citation > 0
+                || (date.IsText && !string.IsNullOrWhiteSpace(date.Text)) || date.Month > 0 || date.Year > 0;
+        }
+
+        /// <summary>
+        /// The citation of the 1-based citation row, with its source mapped through advisorService
+        /// (sources that were skipped give a citation without a source); row 0 gives none.
+        /// </summary>
+        private static IEnumerable<Citation> VerifyParameter(int citation)
+        {
+            List<Citation> result = new List<Citation>();
+            if (citation <= 0 || citation > _ExporterService.Count)
+            {
+                return result;
+            }
+            HelperOrderDispatcher row = _ExporterService[citation - 1];
+            Citation item = new Citation();
+            if (advisorService.TryGetValue(row.Source, out string source))
+            {
+                item.Source = source;
+            }
+            item.Page = row.StartStatus();
+            item.Text = row.Text;
+            item.Date = CustomizeParameter(row.Date);
+            FlushParameter(row.Multimedia, item);
+            result.Add(item);
+            return result;
+        }
+
+        /// <summary>
+        /// The temple of a place text: first as an exact temple abbreviation, then, for text
+        /// longer than an abbreviation, as the start of a temple name.
+        /// </summary>
+        private static LDSTempleCode SortParameter(string place)
+        {
+            string code = place.Trim().ToUpperInvariant();
+            if (Telvozo.Dispatcher.PropertySchema.SetupFilter().ContainsKey(code))
+            {
+                return Telvozo.Dispatcher.PropertySchema.SetupFilter()[code];
+            }
+            if (code.Length <= 5)
+            {
+                return LDSTempleCode.BLANK;
+            }
+            string key = Telvozo.Dispatcher.PropertySchema.RevertAdapter().Keys.FirstOrDefault(k => k.StartsWith(code, StringComparison.OrdinalIgnoreCase));
+            return string.IsNullOrWhiteSpace(key) ? LDSTempleCode.BLANK : Telvozo.Dispatcher.PropertySchema.RevertAdapter()[key];
+        }
+
+        /// <summary>
+        /// Months 14 to 24 of an ordinance date are status codes. The status name is parsed into
+        /// the enum of defaultStatus; any other month gives that enum's Blank.
+        /// </summary>
+        private static Enum ExcludeParameter(int month, object defaultStatus)
+        {
+            string status = string.Empty;
+            switch (month)
+            {
+                case 14: status = (string)CustomerCustomer.DeleteGenericInitializer(64812); break;
+                case 15: status = (string)CustomerCustomer.DeleteGenericInitializer(64690); break;
+                case 16: status = (string)CustomerCustomer.DeleteGenericInitializer(64668); break;
+                case 17: status = (string)CustomerCustomer.DeleteGenericInitializer(64646); break;
+                case 18: status = (string)CustomerCustomer.DeleteGenericInitializer(64790); break;
+                case 19: status = (string)CustomerCustomer.DeleteGenericInitializer(64768); break;
+                case 20: status = (string)CustomerCustomer.DeleteGenericInitializer(64752); break;
+                case 21: status = (string)CustomerCustomer.DeleteGenericInitializer(66650); break;
+                case 22: status = (string)CustomerCustomer.DeleteGenericInitializer(66466); break;
+                case 23: status = (string)CustomerCustomer.DeleteGenericInitializer(66456); break;
+                case 24: status = (string)CustomerCustomer.DeleteGenericInitializer(22462); break;
+            }
+            if (defaultStatus is LDSEndowmentDateStatus)
+            {
+                return Enum.TryParse(status, true, out LDSEndowmentDateStatus endowment) ? endowment : LDSEndowmentDateStatus.Blank;
+            }
+            if (defaultStatus is LDSChildSealingDateStatus)
+            {
+                return Enum.TryParse(status, true, out LDSChildSealingDateStatus childSealing) ? childSealing : LDSChildSealingDateStatus.Blank;
+            }
+            if (defaultStatus is LDSSpouseSealingDateStatus)
+            {
+                return Enum.TryParse(status, true, out LDSSpouseSealingDateStatus spouseSealing) ? spouseSealing : LDSSpouseSealingDateStatus.Blank;
+            }
+            return Enum.TryParse(status, true, out LDSBaptismDateStatus baptism) ? baptism : LDSBaptismDateStatus.Blank;
+        }
+
+        /// <summary>
+        /// The text of a note: the texts of all note parts with that number, in file order.
+        /// </summary>
+        private static string FillParameter(int note)
+        {
+            StringBuilder text = new StringBuilder();
+            foreach (ReaderAlgo part in m_NoteService)
+            {
+                if (OrderSupportedCreator(part) == note)
+                {
+                    CloneSupportedCreator(text, CancelSupportedCreator(part));
+                }
+            }
+            return text.ToString();
+        }
+
+        /// <summary>
+        /// Links the owner to the files of a multimedia chain: each 1-based multimedia row names
+        /// the next one, and 0 ends the chain. Rows whose file was not imported are passed over.
+        /// </summary>
+        private static void FlushParameter(int multimedia, object owner)
+        {
+            for (int i = 0; multimedia > 0 && multimedia <= _ServerService.Count && i < _ServerService.Count; i++)
+            {
+                if (baseService.TryGetValue(multimedia, out string file))
+                {
+                    ((ObjectWithMultimediaItemBase)owner).Multimedia.Add(file);
+                }
+                multimedia = CalcSupportedCreator(_ServerService[multimedia - 1]);
+            }
+        }
+
+        /// <summary>
+        /// The address of the 1-based contact row, or null for row 0.
+        /// </summary>
+        private static Address ManageParameter(int contact)
+        {
+            if (contact <= 0 || contact > _IdentifierService.Count)
+            {
+                return null;
+            }
+            ParamsSystemRecord row = _IdentifierService[contact - 1];
+            Address address = new Address();
+            PushSupportedVal(address, ComputeSupportedVal(row));
+            RevertSupportedWatcher(address, RunSupportedVal(row));
+            PrepareSupportedVal(address, FillSupportedVal(row));
+            ReflectSupportedVal(address, PrintSupportedVal(row));
+            LogoutSupportedVal(address, SelectSupportedVal(row));
+            ResolveSupportedVal(address, StartSupportedVal(row));
+            PatchSupportedVal(address, SetSupportedVal(row));
+            ConcatSupportedVal(address, ReadSupportedVal(row));
+            CompareSupportedVal(address, NewSupportedVal(row));
+            ManageSupportedVal(address, MapSupportedVal(row));
+            return address;
+        }
+
+        /// <summary>
+        /// An obfuscator check that reads no state: false, so parent and child are always linked.
+        /// </summary>
+        internal static bool ConcatSupportedParam() => false;
 
         /// <summary>
         /// A source record (479 bytes).
