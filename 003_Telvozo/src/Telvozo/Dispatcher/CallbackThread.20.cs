@@ -193,7 +193,7 @@ namespace Telvozo.Dispatcher
 
         // set the source event for a citation
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void PostDistributedMessage(object a, SourceEventDescriptor first) {
+        internal static void PostDistributedMessage(object a, Telvozo.MyFamilyTree.EventType first) {
             ((Citation)a).Event = first;
         }
 

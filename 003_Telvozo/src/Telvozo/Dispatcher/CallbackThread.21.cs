@@ -512,7 +512,7 @@ namespace Telvozo.Dispatcher
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void ListDistributedMapping(object a, Telvozo.MyFamilyTree.ParentChildStatus spec)
         {
-            ((Telvozo.MyFamilyTree.ParentRelationship)a).Status = spec;
+            ((Telvozo.MyFamilyTree.ParentRelationship)a).Status = (Telvozo.MyFamilyTree.FamilyChildStatus)spec;
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

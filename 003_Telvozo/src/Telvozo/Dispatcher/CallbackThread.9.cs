@@ -249,7 +249,7 @@ namespace Telvozo.Dispatcher
             {
                 Telvozo.MyFamilyTree.SourceDataEvent item2 = new Telvozo.MyFamilyTree.SourceDataEvent();
                 // SortSetter receives EVEN as the default descriptor for an entry.
-                item2.Descriptor = SortSetter<Telvozo.MyFamilyTree.SourceEventDescriptor>(item, Telvozo.MyFamilyTree.SourceEventDescriptor.EVEN);
+                item2.Descriptor = SortSetter<Telvozo.MyFamilyTree.EventType>(item, Telvozo.MyFamilyTree.EventType.EVEN);
                 item2.DatePeriod = date;
                 item2.Place = text;
                 instance.Add(item2);

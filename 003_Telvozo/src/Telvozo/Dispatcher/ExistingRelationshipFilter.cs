@@ -128,23 +128,23 @@ namespace Telvozo.Dispatcher
             switch (this.GenderFilter)
             {
                 case GenderFilter.NotYetKnown:
-                    if (person.Biology.Gender != Gender.NotYetKnown)
+                    if (person.Biology.Gender != Telvozo.MyFamilyTree.Gender.NotYetKnown)
                         return false;
                     break;
                 case GenderFilter.Male:
-                    if (person.Biology.Gender != Gender.Male)
+                    if (person.Biology.Gender != Telvozo.MyFamilyTree.Gender.Male)
                         return false;
                     break;
                 case GenderFilter.Female:
-                    if (person.Biology.Gender != Gender.Female)
+                    if (person.Biology.Gender != Telvozo.MyFamilyTree.Gender.Female)
                         return false;
                     break;
                 case GenderFilter.Other:
-                    if (person.Biology.Gender != Gender.Other)
+                    if (person.Biology.Gender != Telvozo.MyFamilyTree.Gender.Other)
                         return false;
                     break;
                 case GenderFilter.Unknown:
-                    if (person.Biology.Gender != Gender.Unknown)
+                    if (person.Biology.Gender != Telvozo.MyFamilyTree.Gender.Unknown)
                         return false;
                     break;
             }

@@ -153,7 +153,7 @@ namespace Telvozo.Dispatcher
                 }
                 else if (LoginDistributedParser(tag, VerifyDistributedParser(29286)))
                 {
-                    PostDistributedMessage(citation, SortSetter<Telvozo.MyFamilyTree.SourceEventDescriptor>(ConcatDistributedExporter(_WorkerThread), Telvozo.MyFamilyTree.SourceEventDescriptor.EVEN));
+                    PostDistributedMessage(citation, SortSetter<Telvozo.MyFamilyTree.EventType>(ConcatDistributedExporter(_WorkerThread), Telvozo.MyFamilyTree.EventType.EVEN));
                 }
                 else if (LoginDistributedParser(tag, VerifyDistributedParser(156944)) || LoginDistributedParser(tag, VerifyDistributedParser(156232)))
                 {

@@ -80,7 +80,7 @@ namespace Telvozo.Listeners
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static SourceEventDescriptor ResetSupportedStatus(object a)
+        internal static Telvozo.MyFamilyTree.EventType ResetSupportedStatus(object a)
         {
             return ((SourceDataEvent)a).Descriptor;
         }

@@ -734,7 +734,7 @@ namespace Telvozo.Mocks
         }
 
         [MethodImpl( MethodImplOptions.NoInlining )]
-        internal static void RateSupportedProcess( object target, MyFamilyTree.SourceEventDescriptor value )
+        internal static void RateSupportedProcess( object target, Telvozo.MyFamilyTree.EventType value )
         {
             ( ( MyFamilyTree.Citation )target ).Event = value;
         }

@@ -340,7 +340,7 @@ namespace Telvozo.Mocks
 		internal static object ResolveSupportedParser(object a) => ((SpouseRelationship)a).Citations;
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void NewSupportedParser(object a, ParentChildStatus spec) => ((ParentRelationship)a).Status = spec;
+		internal static void NewSupportedParser(object a, ParentChildStatus spec) => ((ParentRelationship)a).Status = (FamilyChildStatus)spec;
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static object ReadSupportedParser(object a) => ((ParentRelationship)a).LinkNotes;

@@ -215,7 +215,7 @@ namespace Telvozo.Mocks
                 }
                 else if (ConcatSupportedRecord(tag, StopSupportedRecord(55128)))
                 {
-                    RateSupportedProcess(citation, PushAdapter<SourceEventDescriptor>(ListSupportedRecord(_WorkerSchema), SourceEventDescriptor.EVEN));
+                    RateSupportedProcess(citation, PushAdapter<Telvozo.MyFamilyTree.EventType>(ListSupportedRecord(_WorkerSchema), Telvozo.MyFamilyTree.EventType.EVEN));
                 }
                 else if (ConcatSupportedRecord(tag, StopSupportedRecord(55438)))
                 {

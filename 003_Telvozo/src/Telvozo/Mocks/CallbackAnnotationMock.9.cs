@@ -215,7 +215,7 @@ namespace Telvozo.Mocks
             {
                 var sourceEvent = new Telvozo.MyFamilyTree.SourceDataEvent();
                 // An entry that does not parse falls back to SourceEventDescriptor.EVEN.
-                sourceEvent.Descriptor = PushAdapter<Telvozo.MyFamilyTree.SourceEventDescriptor>(item, Telvozo.MyFamilyTree.SourceEventDescriptor.EVEN);
+                sourceEvent.Descriptor = PushAdapter<Telvozo.MyFamilyTree.EventType>(item, Telvozo.MyFamilyTree.EventType.EVEN);
                 sourceEvent.DatePeriod = datePeriod;
                 sourceEvent.Place = place;
                 def.Add(sourceEvent);
