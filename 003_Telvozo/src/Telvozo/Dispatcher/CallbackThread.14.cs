@@ -23,7 +23,7 @@ namespace Telvozo.Dispatcher
                 ViewSetter((string)AwakeDistributedExporter(ExcludeDistributedCallback(), DestroyDistributedCallback(tag)), QueryDistributedPool(tag));
                 return;
             }
-            if (!Telvozo.Services.MessageStubService.AddComparator(DestroyDistributedCallback(tag), m_InstanceThread, out name))
+            if (!PackagedFileHelpers.PackagedFileUtil.FilePathExists(DestroyDistributedCallback(tag), out name, new[] { m_InstanceThread }, false))
             {
                 ViewSetter((string)AwakeDistributedExporter(RestartDistributedExporter(), DestroyDistributedCallback(tag)), QueryDistributedPool(tag));
                 return;

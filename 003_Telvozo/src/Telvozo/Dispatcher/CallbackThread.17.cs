@@ -262,5 +262,38 @@ return false;
 }
 [MethodImpl(MethodImplOptions.NoInlining)]
 private static bool DestroySetter() => !CollectDistributedMapping(m_InfoThread) || _CandidateThread.Any();
+/// <summary>
+/// The value of the current line with the continuation lines under it: the first tag adds a
+/// line break before its text, the second joins its text on. Any other line ends the value and
+/// is left for the caller's loop.
+/// </summary>
+[MethodImpl(MethodImplOptions.NoInlining)]
+private static string MoveSetter()
+{
+int? level = ((GlobalCode)_WorkerThread).Level;
+string text = ((GlobalCode)_WorkerThread).Data;
+bool isMultiLine = false;
+while (DestroySetter() && !m_ComposerThread)
+{
+LogoutSetter();
+if (CreateSetter(level)) break;
+string tag = ((GlobalCode)_WorkerThread).Tag;
+bool isLine = LoginDistributedParser(tag, VerifyDistributedParser(70904));
+if (!isLine && !LoginDistributedParser(tag, VerifyDistributedParser(157804)))
+{
+m_SpecificationThread = false;
+break;
+}
+if (!isMultiLine)
+{
+paramsThread.Clear();
+paramsThread.Append(text);
+isMultiLine = true;
+}
+if (isLine) paramsThread.AppendLine();
+paramsThread.Append(((GlobalCode)_WorkerThread).Data);
+}
+return isMultiLine ? paramsThread.ToString() : text;
+}
     }
 }

@@ -265,7 +265,7 @@ namespace Telvozo.Dispatcher
         internal static object DefineDistributedPool(object text) { return ((string)text).Trim(); }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] // prevent the method from being optimized
-        internal static void DeleteDistributedPool(object target, object value) { ((Telvozo.MyFamilyTree.CustomTag)target).Level = (string)value; }
+        internal static void DeleteDistributedPool(object target, object value) { ((Telvozo.MyFamilyTree.CustomTag)target).Level = int.Parse((string)value, System.Globalization.CultureInfo.InvariantCulture); }
 
         /// <summary>
         /// Replaces the Facts reference of the CandidatePolicy itself, unlike the next helper,
@@ -352,7 +352,7 @@ namespace Telvozo.Dispatcher
         /// the cast.
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] // prevent the method from being optimized
-        internal static void ExcludeDistributedPool(object target, object value) { ((Telvozo.MyFamilyTree.CitationCollection)target).FlushCustomer((Telvozo.MyFamilyTree.Citation)value); }
+        internal static void ExcludeDistributedPool(object target, object value) { ((Telvozo.MyFamilyTree.CitationCollection)target).Add((Telvozo.MyFamilyTree.Citation)value); }
 
         /// <summary>
         /// The media type is a typed enum value, so only the target cast can fail.

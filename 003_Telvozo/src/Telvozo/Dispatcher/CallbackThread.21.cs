@@ -147,7 +147,7 @@ namespace Telvozo.Dispatcher
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void DisableDistributedCallback(object a, object b)
         {
-            ((Telvozo.MyFamilyTree.NoteCollection)a).CloneConnection((Telvozo.MyFamilyTree.Note)b);
+            ((Telvozo.MyFamilyTree.NoteCollection)a).Add((Telvozo.MyFamilyTree.Note)b);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

@@ -35,7 +35,7 @@ namespace Telvozo.Mocks
 
 			// fileName is only usable when AddComparator succeeds; on failure the record is
 			// skipped after the message.
-			if(!MessageStubService.AddComparator(DefineSupportedParser(template), instanceSchema, out fileName))
+			if(!PackagedFileHelpers.PackagedFileUtil.FilePathExists(DefineSupportedParser(template), out fileName, new[] { instanceSchema }, false))
 			{
 				ChangeAdapter((string)StopSupportedParser(ConcatSupportedParser(), DefineSupportedParser(template)), null);
 				return;

@@ -590,7 +590,7 @@ namespace Telvozo.Mocks
         [MethodImpl( MethodImplOptions.NoInlining )]
         internal static void AwakeSupportedProcess( object target, object value )
         {
-            ( ( MyFamilyTree.CitationCollection )target ).FlushCustomer( ( MyFamilyTree.Citation )value );
+            ( ( MyFamilyTree.CitationCollection )target ).Add( ( MyFamilyTree.Citation )value );
         }
 
         [MethodImpl( MethodImplOptions.NoInlining )]

@@ -801,7 +801,7 @@ namespace Telvozo.Mocks
         /// <param name="target">Target</param>
         /// <param name="value">Value</param>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static void RestartSupportedParser(object target, object value) => ((global::Telvozo.MyFamilyTree.NoteCollection)target).CloneConnection((global::Telvozo.MyFamilyTree.Note)value);
+        internal static void RestartSupportedParser(object target, object value) => ((global::Telvozo.MyFamilyTree.NoteCollection)target).Add((global::Telvozo.MyFamilyTree.Note)value);
 
         /// <summary>
         /// Noninlining.

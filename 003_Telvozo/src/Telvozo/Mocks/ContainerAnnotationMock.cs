@@ -58,7 +58,7 @@ namespace Telvozo.Mocks
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         static short[] UpdateBridge()
         {
-            byte[] abbreviation = (byte[])Telvozo.MyFamilyTree.Properties.Resources.FillPage();
+            byte[] abbreviation = (byte[])Telvozo.MyFamilyTree.Properties.Resources.chineseLunisolarCalendar();
             // An odd trailing byte is dropped by the integer division here, which is why the copy
             // below can fail on odd-length data.
             short[] d = new short[abbreviation.Length / 2];

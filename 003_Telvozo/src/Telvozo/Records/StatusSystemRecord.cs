@@ -38,7 +38,7 @@ namespace Telvozo.Records
         [MethodImpl(MethodImplOptions.NoInlining)]
         private static short[] CheckBridge()
         {
-            byte[] b = (byte[])Telvozo.MyFamilyTree.Properties.Resources.CollectPage();
+            byte[] b = (byte[])Telvozo.MyFamilyTree.Properties.Resources.LY1501_2400_KOR;
             short[] s = new short[b.Length / 2];
             // The count is in bytes, not elements, so the whole resource is copied into the short
             // array.

@@ -31,7 +31,7 @@ namespace Telvozo.Watchers
             // The resource is read as raw bytes and reinterpreted as 16-bit values in the
             // machine's byte order; its length has to be even, since BlockCopy copies every byte
             // into a table sized for half that many shorts.
-            byte[] temp = (byte[])Telvozo.MyFamilyTree.Properties.Resources.FillPage();
+            byte[] temp = (byte[])Telvozo.MyFamilyTree.Properties.Resources.chineseLunisolarCalendar();
             // A 10-byte resource gives a 5-entry table.
             short[] table = new short[temp.Length / 2];
             Buffer.BlockCopy(temp, 0, table, 0, temp.Length);

@@ -273,7 +273,7 @@ namespace Telvozo.Watchers {
             _YearTable = CompareSupportedError();
         }
         internal static object SetSupportedAuthentication() {
-            return Telvozo.MyFamilyTree.Properties.Resources.CancelPage();
+            return Telvozo.MyFamilyTree.Properties.Resources.LY1501_2400_JPN;
         }
         internal static void StartSupportedAuthentication(object source, int sourceOffset, object target, int targetOffset, int count) {
             // Offsets and the count are in bytes, not elements.

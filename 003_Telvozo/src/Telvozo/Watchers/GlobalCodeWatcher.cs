@@ -198,7 +198,7 @@ namespace Telvozo.Watchers
         {
             // Returns the raw resource object. CallBridge casts it to Byte[], so a resource of any
             // other type fails there with an InvalidCastException.
-            return Telvozo.MyFamilyTree.Properties.Resources.InstantiatePage();
+            return Telvozo.MyFamilyTree.Properties.Resources.apky();
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

@@ -173,7 +173,7 @@ namespace Telvozo.Watchers
                     }
                     else
                     {
-                        ObservableHashSet<AgeAtEvent> ages = factElem.Ages;
+                        ObservableCollectionBase<AgeAtEvent> ages = factElem.Ages;
                         AgeAtEvent newAge = new AgeAtEvent();
                         PopSupportedMessage(newAge, LogoutSupportedExporter(person));
                         ages.Add(newAge);
