@@ -111,7 +111,7 @@ namespace Telvozo.Dispatcher {
             {
                 // Any read or parse failure is reported and swallowed, so a language change never
                 // throws out of the event handler.
-                MapperInvocationClass.ForgotComparator(ex, true);
+                Telvozo.MyFamilyTree.Logger.Log(ex, true);
             }
 		}
 

@@ -218,7 +218,7 @@ namespace Telvozo.MapCountries
             }
 			// Keeps one entry per two-letter code, then sorts by display name in the current
 			// language.
-			CollectionExtensions.ReplaceAll(availableCountries, SequenceExtensions.DistinctBy(availableCountries, country => country.GetRegion()?.TwoLetterISORegionName).OrderBy(country => country.GetRegion()?.DisplayName).ToList());
+			CollectionUtilities.CollectionExtensions.ReplaceAll(availableCountries, SequenceExtensions.DistinctBy(availableCountries, country => country.GetRegion()?.TwoLetterISORegionName).OrderBy(country => country.GetRegion()?.DisplayName).ToList());
 			// Inserted after sorting so the world entry always stays first.
 			availableCountries.Insert(0, new CountryInfo());
 			return availableCountries.AsReadOnly();

@@ -53,7 +53,7 @@ namespace Telvozo.Maps
             }
             catch (Exception ex)
             {
-                MapperInvocationClass.ForgotComparator(ex, true);
+                Telvozo.MyFamilyTree.Logger.Log(ex, true);
             }
             return default;
         }

@@ -52,7 +52,7 @@ namespace Telvozo.Mocks
             }
             catch (Exception thrown)
             {
-                MapperInvocationClass.ForgotComparator(thrown, true);
+                Telvozo.MyFamilyTree.Logger.Log(thrown, true);
                 RateDistributedMapping(lineBuffer, 0, 4096);
                 this.SetSchema();
                 return false;

@@ -103,15 +103,15 @@ ContextPublisherStub.VerifyFailureUtils(  );
 [ MethodImpl( MethodImplOptions.NoInlining ) ]
 internal static void RestartFailureMethod(object value, object channel )
 {
-Telvozo.Authentication.MapperItem sourceItem = ( Telvozo.Authentication.MapperItem )value;
-// Casts throw InvalidCastException when value is not a MapperItem or channel is not a byte array.
+WatcherItem sourceItem = ( WatcherItem )value;
+// Casts throw InvalidCastException when value is not a WatcherItem or channel is not a byte array.
 // A null channel passes through as null.
 sourceItem.Initialize( ( byte[] ) channel );
 }
 [ MethodImpl( MethodImplOptions.NoInlining ) ]
 internal static void AwakeFailureMethod(object value )
 {
-Telvozo.Authentication.MapperItem sourceItem = ( Telvozo.Authentication.MapperItem )value;
+WatcherItem sourceItem = ( WatcherItem )value;
 sourceItem.AwakeGenericAnnotation(  );
 }
 [ MethodImpl( MethodImplOptions.NoInlining ) ]
@@ -127,13 +127,13 @@ return false;
 [ MethodImpl( MethodImplOptions.NoInlining ) ]
 internal static void MoveFailureMethod(object value )
 {
-Telvozo.Authentication.MapperItem sourceItem = ( Telvozo.Authentication.MapperItem )value;
+WatcherItem sourceItem = ( WatcherItem )value;
 sourceItem.RunGenericAnnotation(  );
 }
 [ MethodImpl( MethodImplOptions.NoInlining ) ]
 internal static object ListFailureMethod(object value, object channel )
 {
-Telvozo.Authentication.MapperItem sourceItem = ( Telvozo.Authentication.MapperItem )value;
+WatcherItem sourceItem = ( WatcherItem )value;
 return sourceItem.InitGenericAnnotation( ( byte[] ) channel );
 }
 [ MethodImpl( MethodImplOptions.NoInlining ) ]
@@ -144,13 +144,13 @@ return PolicyPublisherStub.InterruptAttr( value );
 [ MethodImpl( MethodImplOptions.NoInlining ) ]
 internal static object PopFailureMethod(object value, object channel, object context )
 {
-Telvozo.Authentication.MapperItem sourceItem = ( Telvozo.Authentication.MapperItem )value;
+WatcherItem sourceItem = ( WatcherItem )value;
 return sourceItem.SetupGenericAnnotation( ( byte[] ) channel, ( string ) context );
 }
 [ MethodImpl( MethodImplOptions.NoInlining ) ]
 internal static object ExcludeFailureMethod(object value, object channel, object context )
 {
-Telvozo.Authentication.MapperItem sourceItem = ( Telvozo.Authentication.MapperItem )value;
+WatcherItem sourceItem = ( WatcherItem )value;
 return sourceItem.SetGenericAnnotation( ( byte[] ) channel, ( string ) context );
 }
 [ MethodImpl( MethodImplOptions.NoInlining ) ]

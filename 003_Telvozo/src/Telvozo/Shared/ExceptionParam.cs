@@ -174,7 +174,7 @@ namespace Telvozo.Shared
 
             // The culture's own names are used only if one of its optional calendars is a
             // PersianCalendar. Otherwise the default set _RepositoryParam is copied.
-            if (((IEnumerable<Calendar>)ExcludeSupportedList(reference)).FirstOrDefault(TokenParamWorker.m_QueueImporter ?? (TokenParamWorker.m_QueueImporter = TokenParamWorker._MethodImporter.PrepareIdentifier)) != null)
+            if (((IEnumerable<System.Globalization.Calendar>)ExcludeSupportedList(reference)).FirstOrDefault(TokenParamWorker.m_QueueImporter ?? (TokenParamWorker.m_QueueImporter = TokenParamWorker._MethodImporter.PrepareIdentifier)) != null)
             {
                 MockPublisher t = new MockPublisher();
                 // Month arrays take one more slot than the month count, and slot 0 stays empty, as
@@ -192,7 +192,7 @@ namespace Telvozo.Shared
                 // The calendar is set on a new culture built from the name, so the names read
                 // below are Persian month names. The caller's CultureInfo may be read-only, so it
                 // is not changed.
-                ResetSupportedList(ReflectSupportedList(culture), new PersianCalendar());
+                ResetSupportedList(ReflectSupportedList(culture), new System.Globalization.PersianCalendar());
 
                 // Blank entries are removed, since .NET month arrays end with an empty thirteenth
                 // name. Names are copied from index 0 into slot 1 onward. If the culture gives
@@ -625,7 +625,7 @@ namespace Telvozo.Shared
 
             internal bool PrepareIdentifier(System.Globalization.Calendar last)
             {
-                return last is PersianCalendar;
+                return last is System.Globalization.PersianCalendar;
             }
 
             internal bool DefineIdentifier(string key)

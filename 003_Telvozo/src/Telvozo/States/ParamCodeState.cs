@@ -93,7 +93,7 @@ namespace Telvozo.States
 
             try
             {
-                using (Mocks.DecoratorPublisher tDecoratorBrokerClass = new Mocks.DecoratorPublisher((string)RegisterDistributedPrinter(149166), -1))
+                using (Telvozo.MyFamilyTree.MutexLock tDecoratorBrokerClass = new Telvozo.MyFamilyTree.MutexLock((string)RegisterDistributedPrinter(149166), -1))
                 {
                     AppSettings.Default.Reset();
                     LocalizationSettings.Default.Reset();
@@ -125,7 +125,7 @@ namespace Telvozo.States
         {
             try
             {
-                using (Mocks.DecoratorPublisher tDecoratorBrokerClass = new Mocks.DecoratorPublisher((string)RegisterDistributedPrinter(149166), -1))
+                using (Telvozo.MyFamilyTree.MutexLock tDecoratorBrokerClass = new Telvozo.MyFamilyTree.MutexLock((string)RegisterDistributedPrinter(149166), -1))
                 {
                     AppSettings.Default.Save();
                     LocalizationSettings.Default.Save();
@@ -148,10 +148,10 @@ namespace Telvozo.States
         [MethodImpl(MethodImplOptions.NoInlining)]
         private static void RateDic()
         {
-            Configuration tConfiguration = null;
+            System.Configuration.Configuration tConfiguration = null;
             try
             {
-                using (Mocks.DecoratorPublisher tDecoratorBrokerClass = new Mocks.DecoratorPublisher((string)RegisterDistributedPrinter(149166), -1))
+                using (Telvozo.MyFamilyTree.MutexLock tDecoratorBrokerClass = new Telvozo.MyFamilyTree.MutexLock((string)RegisterDistributedPrinter(149166), -1))
                 {
                     // Opening the configuration at the roaming-and-local level parses the user
                     // config files. The result is not used; only a parse failure matters.
@@ -188,7 +188,7 @@ namespace Telvozo.States
         {
             try
             {
-                using (Mocks.DecoratorPublisher tDecoratorBrokerClass = new Mocks.DecoratorPublisher((string)RegisterDistributedPrinter(149166), -1))
+                using (Telvozo.MyFamilyTree.MutexLock tDecoratorBrokerClass = new Telvozo.MyFamilyTree.MutexLock((string)RegisterDistributedPrinter(149166), -1))
                 {
                     AppSettings.Default.Upgrade();
                     LocalizationSettings.Default.Upgrade();
@@ -210,7 +210,7 @@ namespace Telvozo.States
             // Old folders are removed only after the save, so the current version's file already
             // exists before the others are deleted.
             CloneDic();
-            global::MyFamilyTree.Classes.MapperInvocationClass.DisableComparator();
+            Telvozo.MyFamilyTree.Logger.Upload();
         }
 
         /// <summary>
@@ -223,7 +223,7 @@ namespace Telvozo.States
             string tBasePath = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData);
             tBasePath = Path.Combine(tBasePath, (string)RegisterDistributedPrinter(149186));
 
-            using (Mocks.DecoratorPublisher tDecoratorBrokerClass = new Mocks.DecoratorPublisher((string)RegisterDistributedPrinter(149166), -1))
+            using (Telvozo.MyFamilyTree.MutexLock tDecoratorBrokerClass = new Telvozo.MyFamilyTree.MutexLock((string)RegisterDistributedPrinter(149166), -1))
             {
                 foreach (string tCompanyPath in Directory.GetDirectories(tBasePath, (string)RegisterDistributedPrinter(53806)))
                 {
@@ -252,7 +252,7 @@ namespace Telvozo.States
             // that differs only in Revision still counts as a different version.
             string tCurrentVersion = string.Format((IFormatProvider)Telvozo.MyFamilyTreeLocalization.LocalizationManager.CurrentUICulture, (string)RegisterDistributedPrinter(149228), tVersion.Major, tVersion.Minor, tVersion.Build, tVersion.Revision);
 
-            using (Mocks.DecoratorPublisher tDecoratorBrokerClass = new Mocks.DecoratorPublisher((string)RegisterDistributedPrinter(149166), -1))
+            using (Telvozo.MyFamilyTree.MutexLock tDecoratorBrokerClass = new Telvozo.MyFamilyTree.MutexLock((string)RegisterDistributedPrinter(149166), -1))
             {
                 foreach (string tCompanyPath in Directory.GetDirectories(tBasePath, (string)RegisterDistributedPrinter(53806)))
                 {
@@ -428,7 +428,7 @@ namespace Telvozo.States
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void CreateDistributedField()
-        {global::MyFamilyTree.Classes.MapperInvocationClass.DisableComparator();
+        {Telvozo.MyFamilyTree.Logger.Upload();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

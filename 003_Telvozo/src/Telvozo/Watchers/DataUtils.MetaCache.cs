@@ -48,7 +48,7 @@ namespace Telvozo.Watchers
 			}
 			catch (Exception ex)
 			{
-				MapperInvocationClass.ForgotComparator(ex, true);
+				Telvozo.MyFamilyTree.Logger.Log(ex, true);
 				// On failure the length filled is unknown, so the whole buffer is cleared before
 				// the line is reset.
 				CollectSupportedAccount(dispatcherService, 0, 4096);

@@ -120,7 +120,7 @@ namespace Telvozo.Watchers
 
             // Rows are grouped by their parent pair, so both parents are looked up once per family
             // rather than once per child.
-            foreach (IGrouping<Writer<int, int>, GetterAuthentication> item in testsBridge.Values.GroupBy(e => e.Mock()))
+            foreach (IGrouping<Writer<int, int>, GetterAuthentication> item in testsBridge.Values.GroupBy(PrinterOrderDispatcher.m_FilterIssuer ?? (PrinterOrderDispatcher.m_FilterIssuer = PrinterOrderDispatcher.m_AdapterIssuer.CalculateMock)))
             {
                 Person p1 = null;
                 Person p2 = null;

@@ -62,7 +62,7 @@ namespace Telvozo.Watchers
             {
                 // Any exception is logged and turned into a false result rather than thrown to the
                 // caller.
-                global::MyFamilyTree.Classes.MapperInvocationClass.ForgotComparator(err, true);
+                Telvozo.MyFamilyTree.Logger.Log(err, true);
                 return false;
             }
             finally
