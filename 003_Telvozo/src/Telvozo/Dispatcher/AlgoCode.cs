@@ -12,7 +12,7 @@ namespace Telvozo.Dispatcher
 {
     internal abstract class AlgoCode : RegErrorMessage
     {
-        private static object dispatcherCode = new CustomerCustomer().RestartDispatcher();
+        private static object dispatcherCode = new global::MyFamilyTree.Classes.SingletonInvocationClass();
 
         private Dictionary<double, int> _ProccesorCode;
         private Dictionary<double, int> _RecordCode;

@@ -156,6 +156,14 @@ namespace Telvozo.Listeners
         }
 
         /// <summary>
+        /// The obfuscator's instance hook; it reads and changes nothing.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static void PublishSupportedServer(object instance)
+        {
+        }
+
+        /// <summary>
         /// The casts match each comparer to its element type; a comparer of another type throws
         /// InvalidCastException.
         /// </summary>

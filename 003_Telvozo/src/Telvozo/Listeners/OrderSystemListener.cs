@@ -141,6 +141,13 @@ namespace Telvozo.Listeners
 			((ObjectBaseComparer<Person>)comparer).CheckId = checkId;
 		}
 
+		/// <summary>
+		/// The obfuscator's instance hook; it reads and changes nothing.
+		/// </summary>
+		internal static void UpdateSupportedPrototype(Object instance)
+		{
+		}
+
 		internal static void ReflectSupportedPrototype(Object comparer, Boolean checkId)
 		{
 			((ObjectBaseComparer<Name>)comparer).CheckId = checkId;

@@ -207,7 +207,7 @@ namespace Telvozo.Stubs
         // The age field is assigned before the lambda is built and run, because the lambda reads
         // that same instance. Every call makes a new instance, so concurrent callers never share a
         // start value.
-        return errorProxy.Last(_ => registrySchemaDeSerializer.ResetProc(_));
+        return ((System.Collections.Generic.IEnumerable<int>)errorProxy).Last(_ => registrySchemaDeSerializer.ResetProc(_));
       }
 
       [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -227,7 +227,7 @@ namespace Telvozo.Stubs
         ItemSystemListener itemSystemListener = new ItemSystemListener();
         itemSystemListener.age = idxident;
         // Same pattern as RestartProc: age must be set on this instance before the lambda runs.
-        return errorProxy.Last(_ => itemSystemListener.PatchProc(_));
+        return ((System.Collections.Generic.IEnumerable<int>)errorProxy).Last(_ => itemSystemListener.PatchProc(_));
       }
 
       [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -254,7 +254,7 @@ namespace Telvozo.Stubs
         rulesDic.age = age;
         // The nullable age is passed through unchanged, so a person with no value still reaches
         // ValidateProc as null rather than being filtered out here.
-        return m_ServiceProxy.Last(_ => rulesDic.ValidateProc(_));
+        return ((System.Collections.Generic.IEnumerable<int>)m_ServiceProxy).Last(_ => rulesDic.ValidateProc(_));
       }
 
       [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -275,7 +275,7 @@ namespace Telvozo.Stubs
         printerDic.age = setup;
         // Same shape as ExcludeProc, but StartProc supplies the predicate. A null age is passed on
         // as is.
-        return m_ServiceProxy.Last(_ => printerDic.StartProc(_));
+        return ((System.Collections.Generic.IEnumerable<int>)m_ServiceProxy).Last(_ => printerDic.StartProc(_));
       }
 
       /// <summary>

@@ -61,6 +61,13 @@ namespace Telvozo.Stubs
                 ContextPublisherStub.VerifyFailureUtils();
             }
 
+            /// <summary>
+            /// The obfuscator's instance hook; it reads and changes nothing.
+            /// </summary>
+            internal static void OrderFailureValue(object instance)
+            {
+            }
+
             [MethodImpl(MethodImplOptions.NoInlining)]
             internal static bool AddFailureValue()
             {

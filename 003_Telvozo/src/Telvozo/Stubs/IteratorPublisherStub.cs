@@ -110,7 +110,7 @@ namespace Telvozo.Stubs
             { return (Date)null; }
             else
             {
-                j = new Date((double)i, map, (double)control, cust2min, isconfig3);
+                j = new Date((double)i, map, (double)control, cust2min, isconfig3, insertpol4);
                 // Era 0 turns the entered year into a non-positive year. For example, entered year
                 // 1 becomes 0 and entered year 5 becomes −4. UpdateGenericPublisher reverses this.
                 if (cust2min == 0)
