@@ -138,7 +138,7 @@ namespace Telvozo.Stubs
             {
                 // The key is derived from the entry's date through the calendar; entries whose
                 // dates map to the same key end up in the same lookup group.
-                return new(entry, _DefinitionDic.LogoutThread(entry.d));
+                return new(entry, Telvozo.Watchers.WriterBridge.LogoutThread(_DefinitionDic, entry.d));
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
@@ -194,7 +194,7 @@ namespace Telvozo.Stubs
             {
                 // Groups by decade: the key comes from the calendar's decade of the entry's date,
                 // so all dates within one decade share a key.
-                return new(entry, _ProducerDic.Decade(entry.d));
+                return new(entry, Telvozo.Watchers.WriterBridge.Decade(_ProducerDic, entry.d));
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
@@ -249,7 +249,7 @@ namespace Telvozo.Stubs
             {
                 // Keeps only items for which the calendar check on the date is false; flipping the
                 // negation would select the opposite set.
-                return !m_RegistryDic.DestroyThread(item.date);
+                return !Telvozo.Watchers.WriterBridge.DestroyThread(m_RegistryDic, item.date);
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
@@ -257,7 +257,7 @@ namespace Telvozo.Stubs
             {
                 // The grouping name is taken from the first date of the item's date value only, so
                 // any later part of the date plays no role in grouping.
-                return new(item, m_RegistryDic.InitConnection(item.date.FirstDate));
+                return new(item, Telvozo.Authentication.RegInitializerAuth.InitConnection(m_RegistryDic, item.date.FirstDate));
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
