@@ -1,10 +1,12 @@
 namespace MyFamilyTree.Messages
 {
     /// <summary>
-    /// Has only the None member, so a default-initialised value equals None.
+    /// The system metrics the program reads: Digitizer is SM_DIGITIZER; a default-initialised
+    /// value equals None.
     /// </summary>
     internal enum DatabaseTokenizer
     {
         None,
+        Digitizer = 94,
     }
 }

@@ -235,7 +235,7 @@ namespace Telvozo.MapCountries
 
 			// The tile cache goes to the local cache path, separate from the geocoding settings
 			// above.
-			TileGenerator.MapTilesCacheFolder = AppStorage.GetLocalCachePath();
+			TileGenerator.MapTilesCacheFolder = AppStorage.LocalCachePath;
         }
 
 		/// <summary>
@@ -251,7 +251,7 @@ namespace Telvozo.MapCountries
 		/// </summary>
 		internal static void InitializeCacheFolder()
         {
-			FeatureFlags.SetCacheDirectory(Path.Combine(AppStorage.GetCacheFilePath(), StringTable.GetString(172972)));
+			FeatureFlags.SetCacheDirectory(Path.Combine(AppStorage.CacheFilePath, StringTable.GetString(172972)));
         }
         #endregion
     }

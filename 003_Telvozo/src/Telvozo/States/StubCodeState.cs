@@ -24,5 +24,11 @@ namespace Telvozo.States
         /// </summary>
         [DllImport("shell32.dll", CharSet = CharSet.Unicode, EntryPoint = "SHGetFileInfoW")]
         internal static extern IntPtr SelectDic(string path, uint fileAttributes, out ProcessStubMap fileInfo, uint fileInfoSize, uint flags);
+
+        /// <summary>
+        /// GetSystemMetrics: the value of one system metric, such as the digitizer's state bits.
+        /// </summary>
+        [DllImport("user32.dll", EntryPoint = "GetSystemMetrics")]
+        internal static extern int PushDic(global::MyFamilyTree.Messages.DatabaseTokenizer index);
     }
 }
