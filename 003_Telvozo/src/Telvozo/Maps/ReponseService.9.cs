@@ -1,10 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Linq;
 using System.Text;
 using Telvozo.MyFamilyTree;
-using MyFamilyTree.Workers;
 
 namespace Telvozo.Maps
 {
@@ -44,7 +42,8 @@ namespace Telvozo.Maps
 
         /// <summary>
         /// A packed PAF date as a CustomDate. A text date keeps its text. A month of 13 or more
-        /// is an ordinance status (ExcludeParameter reads it), not a date, so it gives no date.
+        /// is an ordinance status (ModelService.CollectSupportedIdentifier reads it), not a date,
+        /// so it gives no date.
         /// </summary>
         private static CustomDate CustomizeParameter(object value)
         {
@@ -120,61 +119,6 @@ namespace Telvozo.Maps
             FlushParameter(row.Multimedia, item);
             result.Add(item);
             return result;
-        }
-
-        /// <summary>
-        /// The temple of a place text: first as an exact temple abbreviation, then, for text
-        /// longer than an abbreviation, as the start of a temple name.
-        /// </summary>
-        private static LDSTempleCode SortParameter(string place)
-        {
-            string code = place.Trim().ToUpperInvariant();
-            if (Telvozo.Dispatcher.PropertySchema.SetupFilter().ContainsKey(code))
-            {
-                return Telvozo.Dispatcher.PropertySchema.SetupFilter()[code];
-            }
-            if (code.Length <= 5)
-            {
-                return LDSTempleCode.BLANK;
-            }
-            string key = Telvozo.Dispatcher.PropertySchema.RevertAdapter().Keys.FirstOrDefault(k => k.StartsWith(code, StringComparison.OrdinalIgnoreCase));
-            return string.IsNullOrWhiteSpace(key) ? LDSTempleCode.BLANK : Telvozo.Dispatcher.PropertySchema.RevertAdapter()[key];
-        }
-
-        /// <summary>
-        /// Months 14 to 24 of an ordinance date are status codes. The status name is parsed into
-        /// the enum of defaultStatus; any other month gives that enum's Blank.
-        /// </summary>
-        private static Enum ExcludeParameter(int month, object defaultStatus)
-        {
-            string status = string.Empty;
-            switch (month)
-            {
-                case 14: status = (string)CustomerCustomer.DeleteGenericInitializer(64812); break;
-                case 15: status = (string)CustomerCustomer.DeleteGenericInitializer(64690); break;
-                case 16: status = (string)CustomerCustomer.DeleteGenericInitializer(64668); break;
-                case 17: status = (string)CustomerCustomer.DeleteGenericInitializer(64646); break;
-                case 18: status = (string)CustomerCustomer.DeleteGenericInitializer(64790); break;
-                case 19: status = (string)CustomerCustomer.DeleteGenericInitializer(64768); break;
-                case 20: status = (string)CustomerCustomer.DeleteGenericInitializer(64752); break;
-                case 21: status = (string)CustomerCustomer.DeleteGenericInitializer(66650); break;
-                case 22: status = (string)CustomerCustomer.DeleteGenericInitializer(66466); break;
-                case 23: status = (string)CustomerCustomer.DeleteGenericInitializer(66456); break;
-                case 24: status = (string)CustomerCustomer.DeleteGenericInitializer(22462); break;
-            }
-            if (defaultStatus is LDSEndowmentDateStatus)
-            {
-                return Enum.TryParse(status, true, out LDSEndowmentDateStatus endowment) ? endowment : LDSEndowmentDateStatus.Blank;
-            }
-            if (defaultStatus is LDSChildSealingDateStatus)
-            {
-                return Enum.TryParse(status, true, out LDSChildSealingDateStatus childSealing) ? childSealing : LDSChildSealingDateStatus.Blank;
-            }
-            if (defaultStatus is LDSSpouseSealingDateStatus)
-            {
-                return Enum.TryParse(status, true, out LDSSpouseSealingDateStatus spouseSealing) ? spouseSealing : LDSSpouseSealingDateStatus.Blank;
-            }
-            return Enum.TryParse(status, true, out LDSBaptismDateStatus baptism) ? baptism : LDSBaptismDateStatus.Blank;
         }
 
         /// <summary>
