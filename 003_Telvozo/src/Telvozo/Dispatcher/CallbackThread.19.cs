@@ -86,7 +86,7 @@ namespace Telvozo.Dispatcher
         internal static Telvozo.MyFamilyTree.Gender ValidateDistributedExporter(object target) { return global::MyFamilyTree.Messages.ConsumerThread.DisableSetter(target); }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] // prevent the method from being optimized
-        internal static object ReflectDistributedExporter(object target, object value) { return PrepareSetter(target, value); }
+        internal static object ReflectDistributedExporter(object target, object value) { return DefineSetter(target, value); }
 
         /// <summary>
         /// IsPrimary here belongs to Fact; the Author flag of the same name is set elsewhere.
