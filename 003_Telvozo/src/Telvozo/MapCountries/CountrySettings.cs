@@ -218,7 +218,7 @@ namespace Telvozo.MapCountries
             }
 			// Keeps one entry per two-letter code, then sorts by display name in the current
 			// language.
-			CollectionExtensions.ReplaceAll(availableCountries, SequenceExtensions.DistinctBy(availableCountries, country => country.GetRegion()?.TwoLetterISORegionName).OrderBy(country => country.GetRegion()?.DisplayName).ToList());
+			CollectionUtilities.CollectionExtensions.ReplaceAll(availableCountries, SequenceExtensions.DistinctBy(availableCountries, country => country.GetRegion()?.TwoLetterISORegionName).OrderBy(country => country.GetRegion()?.DisplayName).ToList());
 			// Inserted after sorting so the world entry always stays first.
 			availableCountries.Insert(0, new CountryInfo());
 			return availableCountries.AsReadOnly();
@@ -235,7 +235,7 @@ namespace Telvozo.MapCountries
 
 			// The tile cache goes to the local cache path, separate from the geocoding settings
 			// above.
-			TileGenerator.MapTilesCacheFolder = AppStorage.GetLocalCachePath();
+			TileGenerator.MapTilesCacheFolder = AppStorage.LocalCachePath;
         }
 
 		/// <summary>
@@ -251,7 +251,7 @@ namespace Telvozo.MapCountries
 		/// </summary>
 		internal static void InitializeCacheFolder()
         {
-			FeatureFlags.SetCacheDirectory(Path.Combine(AppStorage.GetCacheFilePath(), StringTable.GetString(172972)));
+			FeatureFlags.SetCacheDirectory(Path.Combine(AppStorage.CacheFilePath, StringTable.GetString(172972)));
         }
         #endregion
     }
