@@ -226,7 +226,7 @@ namespace Genealogy11
                 };
                 // IsFamily is set unconditionally, so parameter b has no effect on the result.
                 i.IsFamily = true;
-                i.Tag = g.get_Subtitle();
+                i.Tag = g.Subtitle;
                 i.TagType = GetTextValue(g.Title);
                 DistanceCalculators.FactValidator.Validate(i, true);
                 string j = GetTextValue(f.Description);

@@ -538,7 +538,7 @@ namespace Genealogy11
 
 		internal static void SetTitleCode(object a, object b)
 		{
-			((AttributeRecord)a).set_Subtitle((string)b);
+			((AttributeRecord)a).Subtitle = (string)b;
 		}
 
 		/// <summary>
@@ -548,32 +548,32 @@ namespace Genealogy11
 		/// </summary>
 		internal static void SetEmailOrder(object a, int b)
 		{
-			((AddressRecord2)a).set_Code(b);
+			((AddressRecord2)a).Code = b;
 		}
 
 		internal static void SetEmailIndex(object a, int b)
 		{
-			((AddressRecord2)a).set_Zip(b);
+			((AddressRecord2)a).Zip = b;
 		}
 
 		internal static void SetEmailCount(object a, int b)
 		{
-			((AddressRecord2)a).set_Floor(b);
+			((AddressRecord2)a).Floor = b;
 		}
 
 		internal static void SetEmailRef(object a, int b)
 		{
-			((AddressRecord2)a).set_Room(b);
+			((AddressRecord2)a).Room = b;
 		}
 
 		internal static void SetEmailSlot(object a, int b)
 		{
-			((AddressRecord2)a).set_Area(b);
+			((AddressRecord2)a).Area = b;
 		}
 
 		internal static void SetEmailValue(object a, int b)
 		{
-			((AddressRecord2)a).set_Extension(b);
+			((AddressRecord2)a).Extension = b;
 		}
 
 		internal static void SetEmail(object a, int b)
@@ -583,12 +583,12 @@ namespace Genealogy11
 
 		internal static void SetEmailLength(object a, int b)
 		{
-			((AddressRecord2)a).set_Priority(b);
+			((AddressRecord2)a).Priority = b;
 		}
 
 		internal static void SetEmailFlag(object a, bool b)
 		{
-			((AddressRecord2)a).set_Verified(b);
+			((AddressRecord2)a).Verified = b;
 		}
 
 		/// <summary>
@@ -597,17 +597,17 @@ namespace Genealogy11
 		/// </summary>
 		internal static void SetMediaOrder(object a, int b)
 		{
-			((MediaRecord)a).set_Ordinal(b);
+			((MediaRecord)a).Ordinal = b;
 		}
 
 		internal static void SetMediaIndex(object a, int b)
 		{
-			((MediaRecord)a).set_Left(b);
+			((MediaRecord)a).Left = b;
 		}
 
 		internal static void SetMediaCount(object a, int b)
 		{
-			((MediaRecord)a).set_Top(b);
+			((MediaRecord)a).Top = b;
 		}
 
 		internal static void SetMediaFileName(object a, int b)
@@ -622,7 +622,7 @@ namespace Genealogy11
 
 		internal static void SetMediaRef(object a, int b)
 		{
-			((MediaRecord)a).set_Scale(b);
+			((MediaRecord)a).Scale = b;
 		}
 
 		/// <summary>
@@ -640,7 +640,7 @@ namespace Genealogy11
 		/// </summary>
 		internal static void SetMediaPrimary(object a, bool b)
 		{
-			((MediaRecord)a).set_Visible(b);
+			((MediaRecord)a).Visible = b;
 		}
 
 		internal static void SetMediaHeight(object a, int b)
@@ -650,17 +650,17 @@ namespace Genealogy11
 
 		internal static void SetMediaSlot(object a, int b)
 		{
-			((MediaRecord)a).set_Depth(b);
+			((MediaRecord)a).Depth = b;
 		}
 
 		internal static void SetMediaWidth(object a, int b)
 		{
-			((MediaRecord)a).set_Angle(b);
+			((MediaRecord)a).Angle = b;
 		}
 
 		internal static void SetMediaLength(object a, int b)
 		{
-			((MediaRecord)a).set_Offset(b);
+			((MediaRecord)a).Offset = b;
 		}
 
 		/// <summary>
@@ -966,27 +966,27 @@ namespace Genealogy11
 
 		internal static int GetMediaHeightValue(object a)
 		{
-			return ((MediaRecord)a).get_Opacity();
+			return ((MediaRecord)a).Opacity;
 		}
 
 		internal static int GetMediaWidthValue(object a)
 		{
-			return ((MediaRecord)a).get_Angle();
+			return ((MediaRecord)a).Angle;
 		}
 
 		internal static bool IsMediaFlagSet(object a)
 		{
-			return ((MediaRecord)a).get_Visible();
+			return ((MediaRecord)a).Visible;
 		}
 
 		internal static bool IsMediaPrimary(object a)
 		{
-			return ((MediaRecord)a).get_Hidden();
+			return ((MediaRecord)a).Hidden;
 		}
 
 		internal static int GetMediaLengthValue(object a)
 		{
-			return ((MediaRecord)a).get_Version();
+			return ((MediaRecord)a).Version;
 		}
 
 		/// <summary>
@@ -1455,27 +1455,27 @@ namespace Genealogy11
 
 		internal static int GetEmailOrder(object a)
 		{
-			return ((AddressRecord2)a).get_Floor();
+			return ((AddressRecord2)a).Floor;
 		}
 
 		internal static int GetEmailIndex(object a)
 		{
-			return ((AddressRecord2)a).get_Room();
+			return ((AddressRecord2)a).Room;
 		}
 
 		internal static int GetEmailCount(object a)
 		{
-			return ((AddressRecord2)a).get_Area();
+			return ((AddressRecord2)a).Area;
 		}
 
 		internal static int GetEmailRef(object a)
 		{
-			return ((AddressRecord2)a).get_Extension();
+			return ((AddressRecord2)a).Extension;
 		}
 
 		internal static int GetEmailSlot(object a)
 		{
-			return ((AddressRecord2)a).get_Region();
+			return ((AddressRecord2)a).Region;
 		}
 
 		internal static void SetAddressEmail(object a, object b)
@@ -1485,7 +1485,7 @@ namespace Genealogy11
 
 		internal static int GetEmailValue(object a)
 		{
-			return ((AddressRecord2)a).get_Priority();
+			return ((AddressRecord2)a).Priority;
 		}
 
 		internal static int GetDateValueType(object a)
@@ -1602,7 +1602,7 @@ namespace Genealogy11
 
 		internal static int GetMediaFlagValue(object a)
 		{
-			return ((MediaRecord)a).get_Left();
+			return ((MediaRecord)a).Left;
 		}
 
 		internal static object GetLinkValue(object a)

@@ -1,0 +1,133 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Text;
+using App.Binary;
+using MyFamilyTree.Workers;
+using Telvozo.MyFamilyTree;
+
+namespace Genealogy11
+{
+    /// <summary>
+    /// The loader's state: the open file, the page map, the record lists and position-keyed text
+    /// tables the block readers fill, and the id maps the build steps share (as its twin Paf5
+    /// holds them).
+    /// </summary>
+    internal partial class FamilyTreeLoader2
+    {
+        private static object CurrentContext;
+        private static object fileStream;
+        private static object dataCollection;
+        /// <summary>The file header: submitter, address and the home person's record number.</summary>
+        private static object currentRecord = new ContactInfo();
+        /// <summary>Page number to page type, from the page map.</summary>
+        private static Dictionary<int, int> PageKeyMap = new Dictionary<int, int>();
+
+        private static List<EventRecord> entries = new List<EventRecord>();
+        private static List<FamilyRecord> citations = new List<FamilyRecord>();
+        private static List<ChangeRecord> Changes = new List<ChangeRecord>();
+        private static List<ChildRecord> Individuals = new List<ChildRecord>();
+        private static List<CitationRecord> CitationRecords = new List<CitationRecord>();
+        private static List<SourceRecord> Sources = new List<SourceRecord>();
+        private static List<RepositoryRecord> Repositories = new List<RepositoryRecord>();
+        private static List<NameRecord> Places = new List<NameRecord>();
+        private static List<EventRecord3> Citations = new List<EventRecord3>();
+        private static List<AttributeRecord> FactTypeRecords = new List<AttributeRecord>();
+        private static List<AddressRecord2> Contacts = new List<AddressRecord2>();
+        private static List<MediaRecord> MediaRecords = new List<MediaRecord>();
+
+        /// <summary>Texts keyed by their file position.</summary>
+        private static Dictionary<int, FactEntry> MediaRefs = new Dictionary<int, FactEntry>();
+        private static Dictionary<int, AddressRecord> Addresses = new Dictionary<int, AddressRecord>();
+        private static Dictionary<int, EventRecord2> Events = new Dictionary<int, EventRecord2>();
+        /// <summary>Named texts by owner and type, built from Places by IndexFacts.</summary>
+        private static Dictionary<Tuple<int, int>, FactEntry> factIndex = new Dictionary<Tuple<int, int>, FactEntry>();
+
+        /// <summary>Record number (1-based) to the Id of the object built from it.</summary>
+        private static Dictionary<int, string> personIdsByIndex = new Dictionary<int, string>();
+        private static Dictionary<int, string> SourceTitles = new Dictionary<int, string>();
+        private static Dictionary<int, string> altStrings = new Dictionary<int, string>();
+        private static Dictionary<int, string> MediaFiles = new Dictionary<int, string>();
+        /// <summary>Folders searched for media files; none are given.</summary>
+        private static List<string> pendingNames;
+
+        private static readonly StringBuilder TextBuffer = new StringBuilder();
+
+        /// <summary>Month texts by month number; entry 0 (no month) is empty. The lookups are its twin's.</summary>
+        private static readonly object MonthNames = new object[] { string.Empty, CustomerCustomer.DeleteGenericInitializer(46884), CustomerCustomer.DeleteGenericInitializer(46894), CustomerCustomer.DeleteGenericInitializer(46904), CustomerCustomer.DeleteGenericInitializer(46914), CustomerCustomer.DeleteGenericInitializer(46754), CustomerCustomer.DeleteGenericInitializer(46924), CustomerCustomer.DeleteGenericInitializer(46934), CustomerCustomer.DeleteGenericInitializer(46944), CustomerCustomer.DeleteGenericInitializer(46954), CustomerCustomer.DeleteGenericInitializer(46964), CustomerCustomer.DeleteGenericInitializer(46974), CustomerCustomer.DeleteGenericInitializer(46984) };
+
+        /// <summary>Reads the submitter header from the first block of the file.</summary>
+        private static void ReadRecordHeader()
+        {
+            byte[] buffer = new byte[12288];
+            SeekStream(fileStream, 0L, SeekOrigin.Begin);
+            ReadStream(fileStream, buffer, 0, 12288);
+            SetRecordIndex(currentRecord, ByteOrderReader.ReadInt32(buffer, 730, 0, 0));
+            SetName(currentRecord, MakeDate(buffer, 734, 60, 0, 0));
+            SetAddressLine1(currentRecord, MakeDate(buffer, 818, 60, 0, 0));
+            SetAddressLine2(currentRecord, MakeDate(buffer, 902, 60, 0, 0));
+            SetCity(currentRecord, MakeDate(buffer, 986, 60, 0, 0));
+            SetState(currentRecord, MakeDate(buffer, 1070, 60, 0, 0));
+            SetPostalCode(currentRecord, MakeDate(buffer, 1154, 60, 0, 0));
+            SetPhone(currentRecord, MakeDate(buffer, 1238, 25, 0, 0));
+            ((ContactInfo)currentRecord).AFN = (string)MakeDate(buffer, 1290, 12, 0, 0);
+            SetEmail(currentRecord, MakeDate(buffer, 1318, 60, 0, 0));
+            SeekStream(fileStream, 0L, SeekOrigin.Begin);
+        }
+
+        /// <summary>Reads the page map: one type byte a page, 8192 a map page.</summary>
+        private static void BuildByteIndex()
+        {
+            long fileLength = ((Stream)fileStream).Length;
+            long mapPageCount = (fileLength - 12288) / 67108864;
+            int pageNumber = 0;
+            byte[] buffer = new byte[8192];
+            PageKeyMap = new Dictionary<int, int>((int)(mapPageCount + 1) * 8192);
+            for (int mapPage = 0; mapPage <= mapPageCount; mapPage++)
+            {
+                SeekStream(fileStream, 12288 + mapPage * 8192L, SeekOrigin.Begin);
+                ReadStream(fileStream, buffer, 0, 8192);
+                for (int entry = 0; entry < 8192; entry++)
+                {
+                    PageKeyMap.Add(pageNumber, buffer[entry]);
+                    pageNumber++;
+                }
+            }
+        }
+
+        private sealed class ImportState
+        {
+            internal int expectedMarriage;
+
+            internal bool MatchesMarriage(ChildRecord child) => child.Marriage == expectedMarriage;
+        }
+
+        private sealed class MediaLink
+        {
+            internal string expectedId;
+
+            internal bool Matches(PackagedFile file) => file.Id == expectedId;
+        }
+
+        private sealed class PageKeyFilter
+        {
+            internal int expected;
+
+            internal bool MatchesValue(KeyValuePair<int, int> entry) => entry.Value == expected;
+        }
+
+        private sealed class DateFilters
+        {
+            internal static readonly DateFilters Selectors = new DateFilters();
+
+            internal bool IsNonBlank(string text) => !string.IsNullOrWhiteSpace(text);
+
+            /// <summary>The text entry a name slot points at by its file position.</summary>
+            internal FactEntry Lookup(NameRecord record) => MediaRefs[record.Offset];
+
+            internal Tuple<int, int> CreatePair(FactEntry entry) => Tuple.Create(entry.Person, entry.Type);
+
+            internal FactEntry PassThrough(FactEntry entry) => entry;
+        }
+    }
+}
