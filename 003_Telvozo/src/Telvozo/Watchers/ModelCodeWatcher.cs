@@ -1,0 +1,68 @@
+using System.Runtime.CompilerServices;
+using MyFamilyTree.Classes;
+using Telvozo.MyFamilyTree;
+
+namespace Telvozo.Watchers
+{
+    /// <summary>
+    /// The astronomy the observational calendars ask for (Islamic at Mecca, French Republican at
+    /// Paris, Persian at Tehran), handed on to AstronomicalCalendarCalculator and
+    /// Ephemeris.Astronomy. A place may come as a Location or as its twin ReaderCode.
+    /// </summary>
+    internal static class ModelCodeWatcher
+    {
+        /// <summary>An angle from degrees, minutes and seconds.</summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static double CancelStub(double degrees, double minutes, double seconds) => AstronomicalCalendarCalculator.Angle(degrees, minutes, seconds);
+
+        /// <summary>Universal moment of true (apparent) midnight of the date at the place.</summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static double AssetStub(double date, object location) => AstronomicalCalendarCalculator.Midnight(date, ToLocation(location));
+
+        /// <summary>Universal moment of true noon of the date at the place.</summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static double SelectStub(double date, object location) => AstronomicalCalendarCalculator.Midday(date, ToLocation(location));
+
+        /// <summary>Universal time from the place's standard time.</summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static double CallStub(double standardTime, object location) => AstronomicalCalendarCalculator.UniversalFromStandard(standardTime, ToLocation(location));
+
+        /// <summary>Estimate of the moment before the given one when the sun stood at the longitude.</summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static double EnableStub(double longitude, double moment) => AstronomicalCalendarCalculator.EstimatePriorSolarLongitude(longitude, moment);
+
+        /// <summary>The sun's longitude at the moment, in degrees.</summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static double VisitStub(double moment) => AstronomicalCalendarCalculator.SolarLongitude(moment);
+
+        /// <summary>The day a moment falls on.</summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static double CollectStub(double moment) => Ephemeris.Astronomy.TruncateValue(moment);
+
+        /// <summary>The moment before the given one when the moon reached the phase (0 new moon).</summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static double AwakeParam(double phase, double moment) => Ephemeris.Astronomy.FindMoonPhaseTime(phase, moment);
+
+        /// <summary>The moon's phase angle at the moment, in degrees.</summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static double InitParam(double moment) => Ephemeris.Astronomy.SynodicPhaseAngle(moment);
+
+        /// <summary>Sunset of the date at the place (NaN when the sun does not set).</summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static double DefineParam(double date, object location) => Ephemeris.Astronomy.EstimateSunset(date, ToLocation(location));
+
+        /// <summary>The second time of the crescent-lag test, as its twin UmmAlQuraCalendarCalculator takes it.</summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static double SortParam(double date, object location) => Ephemeris.Astronomy.SolarTransitTime(date, ToLocation(location));
+
+        private static Location ToLocation(object location)
+        {
+            ReaderCode place = location as ReaderCode;
+            if (place == null)
+            {
+                return (Location)location;
+            }
+            return new Location { Latitude = place.Latitude, Longitude = place.Longitude, Elevation = place.ValidateBridge(), Timezone = place.QueryBridge() };
+        }
+    }
+}
