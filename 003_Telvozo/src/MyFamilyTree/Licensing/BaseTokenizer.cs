@@ -11,8 +11,8 @@ namespace MyFamilyTree.Licensing
         /// </summary>
         internal static bool OrderListener()
         {
-            var action = default(MyFamilyTree.Workers.DataSourceConstraintChangeAction);
-            return Telvozo.States.StubCodeState.ResetDic(ref action, 0);
+            var action = default(qc.NativeMethods.ConnectionState);
+            return qc.NativeMethods.InternetGetConnectedState(ref action, 0);
         }
         /// <summary>
         /// Null or empty input returns quietly with no dialog. A prefix match opens the link;

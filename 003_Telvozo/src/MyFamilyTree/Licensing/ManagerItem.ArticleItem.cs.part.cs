@@ -102,7 +102,7 @@ ContextPublisherStub.VerifyFailureUtils(  );
 [ MethodImpl( MethodImplOptions.NoInlining ) ]
 internal static void RegisterFailureGetter(object value, object load )
 {
-Telvozo.Authentication.MapperItem targetItem = ( Telvozo.Authentication.MapperItem )value;
+ManagerItem targetItem = ( ManagerItem )value;
 // Casting to MapperItem throws InvalidCastException for any other object, and casting to byte[]
 // throws for a non-array load.
 targetItem.Initialize( ( byte[] ) load );
@@ -110,7 +110,7 @@ targetItem.Initialize( ( byte[] ) load );
 [ MethodImpl( MethodImplOptions.NoInlining ) ]
 internal static void RevertFailureGetter(object value )
 {
-Telvozo.Authentication.MapperItem targetItem = ( Telvozo.Authentication.MapperItem )value;
+ManagerItem targetItem = ( ManagerItem )value;
 targetItem.AwakeGenericAnnotation(  );
 }
 [ MethodImpl( MethodImplOptions.NoInlining ) ]
@@ -126,13 +126,13 @@ return false;
 [ MethodImpl( MethodImplOptions.NoInlining ) ]
 internal static void AssetFailureMethod(object value )
 {
-Telvozo.Authentication.MapperItem targetItem = ( Telvozo.Authentication.MapperItem )value;
+ManagerItem targetItem = ( ManagerItem )value;
 targetItem.RunGenericAnnotation(  );
 }
 [ MethodImpl( MethodImplOptions.NoInlining ) ]
 internal static object PrepareFailureMethod(object value, object load )
 {
-Telvozo.Authentication.MapperItem targetItem = ( Telvozo.Authentication.MapperItem )value;
+ManagerItem targetItem = ( ManagerItem )value;
 return targetItem.InitGenericAnnotation( ( byte[] ) load );
 }
 [ MethodImpl( MethodImplOptions.NoInlining ) ]
@@ -144,13 +144,13 @@ return PolicyPublisherStub.InterruptAttr( value );
 [ MethodImpl( MethodImplOptions.NoInlining ) ]
 internal static object DefineFailureMethod(object value, object load, object context )
 {
-Telvozo.Authentication.MapperItem targetItem = ( Telvozo.Authentication.MapperItem )value;
+ManagerItem targetItem = ( ManagerItem )value;
 return targetItem.SetupGenericAnnotation( ( byte[] ) load, ( string ) context );
 }
 [ MethodImpl( MethodImplOptions.NoInlining ) ]
 internal static object DeleteFailureMethod(object value, object load, object context )
 {
-Telvozo.Authentication.MapperItem targetItem = ( Telvozo.Authentication.MapperItem )value;
+ManagerItem targetItem = ( ManagerItem )value;
 return targetItem.SetGenericAnnotation( ( byte[] ) load, ( string ) context );
 }
 [ MethodImpl( MethodImplOptions.NoInlining ) ]

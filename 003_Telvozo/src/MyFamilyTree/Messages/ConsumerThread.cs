@@ -99,13 +99,13 @@ namespace MyFamilyTree.Messages
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void RevertSetter(object spec, object b)
         {
-            VisitorSchema.EnableAdapter(b, spec);
+            VisitorSchema.ApplyTimeRange(b, spec);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void OrderList(object i, object connection)
         {
-            VisitorSchema.RateAdapter(connection, i);
+            VisitorSchema.ApplyStartTime(connection, i);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -201,7 +201,7 @@ namespace MyFamilyTree.Properties
                 // The entry is skipped when its path fails the first check or cannot be resolved
                 // against _InterceptorService. path is only assigned when the resolve call
                 // succeeds.
-                if (!OrderSupportedTest(CalcSupportedTest(info)) || !MessageStubService.AddComparator(CalcSupportedTest(info), _InterceptorService, out path))
+                if (!OrderSupportedTest(CalcSupportedTest(info)) || !PackagedFileHelpers.PackagedFileUtil.TryFindFilePath(CalcSupportedTest(info), out path, (IEnumerable<string>)_InterceptorService, false))
                 {
                     continue;
                 }
@@ -266,7 +266,7 @@ namespace MyFamilyTree.Properties
                     ordinance.TempleCode = PatchItem(attribute.Place);
                     // The place text is kept as a description only when it matches a known temple
                     // code.
-                    if (ordinance.TempleCode != Telvozo.MyFamilyTree.LDSTemple.UNKNOWN_BLANK)
+                    if (ordinance.TempleCode != Telvozo.MyFamilyTree.LDSTempleCode.BLANK)
                     {
                         ordinance.PlaceDetails.Description = attribute.Place;
                     }

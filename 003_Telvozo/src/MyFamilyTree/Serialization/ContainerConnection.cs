@@ -40,21 +40,21 @@ namespace MyFamilyTree.Serialization
         {
             // When the condition fails, the factor falls back to 1, so the base widths in the
             // returned string stay unscaled.
-            double settingsArray = exporterConnection.MarkLinker() && !exporterConnection.SceneRunner()
+            double settingsArray = SortDistributedCandidate(exporterConnection) && !SearchDistributedWatcher(exporterConnection)
                                        ? SetupDistributedWatcher(exporterConnection)
                                        : 1;
-            double baseArray = exporterConnection.MarkLinker() && !exporterConnection.SceneRunner()
+            double baseArray = SortDistributedCandidate(exporterConnection) && !SearchDistributedWatcher(exporterConnection)
                                    ? ComputeDistributedWatcher(exporterConnection)
                                    : 1;
 
             // Each field must keep the same base number as its matching entry in the string below.
             // Change both places together.
-            pageConnection = exporterConnection.MarkLinker() && !exporterConnection.SceneRunner() ? 150 * settingsArray : 0;
-            _AttrConnection = exporterConnection.MarkLinker() && !exporterConnection.SceneRunner() ? 40 * settingsArray : 0;
-            _CallbackConnection = exporterConnection.MarkLinker() && !exporterConnection.SceneRunner() ? 60 * settingsArray : 0;
-            interpreterConnection = exporterConnection.MarkLinker() && !exporterConnection.SceneRunner() ? 40 * settingsArray : 0;
-            infoConnection = exporterConnection.MarkLinker() && !exporterConnection.SceneRunner() ? 16 * settingsArray : 0;
-            identifierConnection = exporterConnection.MarkLinker() && !exporterConnection.SceneRunner() ? 58 * settingsArray : 0;
+            pageConnection = SortDistributedCandidate(exporterConnection) && !SearchDistributedWatcher(exporterConnection) ? 150 * settingsArray : 0;
+            _AttrConnection = SortDistributedCandidate(exporterConnection) && !SearchDistributedWatcher(exporterConnection) ? 40 * settingsArray : 0;
+            _CallbackConnection = SortDistributedCandidate(exporterConnection) && !SearchDistributedWatcher(exporterConnection) ? 60 * settingsArray : 0;
+            interpreterConnection = SortDistributedCandidate(exporterConnection) && !SearchDistributedWatcher(exporterConnection) ? 40 * settingsArray : 0;
+            infoConnection = SortDistributedCandidate(exporterConnection) && !SearchDistributedWatcher(exporterConnection) ? 16 * settingsArray : 0;
+            identifierConnection = SortDistributedCandidate(exporterConnection) && !SearchDistributedWatcher(exporterConnection) ? 58 * settingsArray : 0;
 
             // Entry order is fixed: the baseArray entry first, then 150, 40, 60, 40, 16, 58.
             return string.Concat(
@@ -82,7 +82,7 @@ namespace MyFamilyTree.Serialization
                 SetDistributedWatcher(exporterConnection, LogoutDistributedWatcher(SelectDistributedWatcher()));
                 // The support calls below run only when UpgradeManagerArray() is false. They run
                 // in order, before any XML is built.
-                if (!exporterConnection.UpgradeManagerArray())
+                if (!GetDistributedWatcher(exporterConnection))
                 {
                     ReadDistributedWatcher(exporterConnection, MessageStubService.EnableList(ResolveDistributedWatcher(), NewDistributedWatcher().ToString(), false));
                     VerifyDistributedWatcher(MapDistributedWatcher(), RemoveDistributedWatcher(ManageDistributedWatcher(exporterConnection), RunDistributedWatcher(137466)));
@@ -101,7 +101,7 @@ namespace MyFamilyTree.Serialization
                 }
                 // Without MarkLinker() the prefix array holds a single null entry, and no xmlns
                 // attribute is added.
-                var convertProto = exporterConnection.MarkLinker() ? new ListenerPrototypeFilter("xmlns", "http://www.w3.org/2001/XMLSchema") : null;
+                var convertProto = SortDistributedCandidate(exporterConnection) ? new ListenerPrototypeFilter("xmlns", "http://www.w3.org/2001/XMLSchema") : null;
                 XElement valueAttr = PushHelper("MyFamilyTreeExportFile", null, false, new[] { convertProto });
 
                 // Header content is built before the report body and added ahead of it, so this
@@ -352,7 +352,7 @@ namespace MyFamilyTree.Serialization
             WebReportType reportProperty;
             // Unlisted report types leave element null, as MedicalHistory and None do. They fall
             // through to the placeholder below.
-            reportProperty = exporterConnection.PointHook();
+            reportProperty = AwakeDistributedVal(exporterConnection);
             switch (reportProperty)
             {
                 case WebReportType.DNA:
@@ -447,7 +447,7 @@ namespace MyFamilyTree.Serialization
 
             // The report type is read again, and needsSubject compares its underlying int values.
             // Renumbering the WebReportType enum changes which reports need a subject.
-            reportProperty = exporterConnection.PointHook();
+            reportProperty = AwakeDistributedVal(exporterConnection);
             int reportNumber = (int)reportProperty;
             bool needsSubject = reportNumber == 9
                                 || reportNumber == 10
@@ -470,7 +470,7 @@ namespace MyFamilyTree.Serialization
             footerTag = (XElement)CustomizeDistributedVal();
             // The footer is left out under the same condition that gives FindAttribute non-zero
             // widths.
-            if (exporterConnection.MarkLinker() && !exporterConnection.SceneRunner())
+            if (SortDistributedCandidate(exporterConnection) && !SearchDistributedWatcher(exporterConnection))
             {
                 footerTag = null;
             }

@@ -24,5 +24,12 @@ namespace Telvozo.States
         /// </summary>
         [DllImport("shell32.dll", CharSet = CharSet.Unicode, EntryPoint = "SHGetFileInfoW")]
         internal static extern IntPtr SelectDic(string path, uint fileAttributes, out ProcessStubMap fileInfo, uint fileInfoSize, uint flags);
+
+        /// <summary>
+        /// GetKeyboardLayoutList: with a zero count returns how many input locales are installed;
+        /// otherwise fills the array with their handles and returns how many it wrote.
+        /// </summary>
+        [DllImport("user32.dll", EntryPoint = "GetKeyboardLayoutList")]
+        internal static extern int DestroyDic(int count, [Out] IntPtr[] layouts);
     }
 }
