@@ -36,9 +36,9 @@ namespace MyFamilyTree.Properties
                 factory.paramsFactory++;
                 switch (item.InvokeRef())
                 {
-                    case GlobalRes.CustomerCustomer.Unkn: indiv.Biology.Gender = Gender.Male; break;
-                    case GlobalRes.CustomerCustomer.Broker: indiv.Biology.Gender = Gender.Female; break;
-                    case GlobalRes.CustomerCustomer.PostOrders: indiv.Biology.Gender = Gender.NotYetKnown; break;
+                    case string code when code == GlobalRes.CustomerCustomer.Unkn: indiv.Biology.Gender = Gender.Male; break;
+                    case string code when code == GlobalRes.CustomerCustomer.Broker: indiv.Biology.Gender = Gender.Female; break;
+                    case string code when code == GlobalRes.CustomerCustomer.PostOrders: indiv.Biology.Gender = Gender.NotYetKnown; break;
                     // Records whose gender code matches none of the three cases are skipped
                     // entirely. They get no Person and no _DicService entry, so families that
                     // point at them later resolve to null.
@@ -378,12 +378,12 @@ namespace MyFamilyTree.Properties
                                     ParentChildModifier modType = ParentChildModifier.Natural;
                                     switch (pol.Status)
                                     {
-                                        case GlobalRes.CustomerCustomer.VerifiedPerson: modType = ParentChildModifier.Natural; break;
-                                        case GlobalRes.CustomerCustomer.VerificationPerson: modType = ParentChildModifier.Adopted; break;
-                                        case GlobalRes.CustomerCustomer.WorkerGen: modType = ParentChildModifier.Guardian; break;
-                                        case GlobalRes.CustomerCustomer.m_SettingsGen:
-                                        case GlobalRes.CustomerCustomer.ReceiverCustomer:
-                                        case GlobalRes.CustomerCustomer.StatusPerson: modType = ParentChildModifier.Natural; break;
+                                        case var _ when pol.Status == GlobalRes.CustomerCustomer.VerifiedPerson: modType = ParentChildModifier.Natural; break;
+                                        case var _ when pol.Status == GlobalRes.CustomerCustomer.VerificationPerson: modType = ParentChildModifier.Adopted; break;
+                                        case var _ when pol.Status == GlobalRes.CustomerCustomer.WorkerGen: modType = ParentChildModifier.Guardian; break;
+                                        case var _ when pol.Status == GlobalRes.CustomerCustomer.m_SettingsGen:
+                                        case var _ when pol.Status == GlobalRes.CustomerCustomer.ReceiverCustomer:
+                                        case var _ when pol.Status == GlobalRes.CustomerCustomer.StatusPerson: modType = ParentChildModifier.Natural; break;
                                     }
                                     // Each child is linked to both the husband and the wife,
                                     // including placeholders, so the child always gets two parent
