@@ -95,6 +95,83 @@ namespace Genealogy11
             }
         }
 
+        /// <summary>
+        /// Reads the individual records, 221 bytes each (the layout of its twin Paf5; the fields
+        /// it does not read are taken in the order of this class's forwarders).
+        /// </summary>
+        private static void ParseEntries(object data)
+        {
+            byte[] bytes = (byte[])data;
+            for (int index = 0; index < bytes.Length / 221; index++)
+            {
+                EventRecord record = new EventRecord();
+                SetEventSortOrder(record, ByteOrderReader.ReadInt32(bytes, 4, index, 221));
+                record.SetRecordOrder(ByteOrderReader.ReadInt32(bytes, 8, index, 221));
+                SetNoteIndex(record, ByteOrderReader.ReadInt32(bytes, 12, index, 221));
+                SetCitationIndex(record, ByteOrderReader.ReadInt32(bytes, 16, index, 221));
+                SetStartTime(record, MakeTimestamp(bytes, 20, index, 221));
+                SetEndTime(record, MakeTimestamp(bytes, 24, index, 221));
+                SetMultimediaIndex(record, ByteOrderReader.ReadInt32(bytes, 32, index, 221));
+                SetEventIndex(record, ByteOrderReader.ReadInt32(bytes, 36, index, 221));
+                record.SetUniqueId(MakeGuid(bytes, 48, index, 221));
+                SetBirthDate(record, MakeRecord(bytes, 64, index, 221));
+                SetPrimarySortOrder(record, ByteOrderReader.ReadInt32(bytes, 76, index, 221));
+                SetSecondarySortOrder(record, ByteOrderReader.ReadInt32(bytes, 84, index, 221));
+                SetFactDateValue(record, MakeRecord(bytes, 88, index, 221));
+                SetFactOrder(record, ByteOrderReader.ReadInt32(bytes, 100, index, 221));
+                SetFactCount(record, ByteOrderReader.ReadInt32(bytes, 108, index, 221));
+                SetFactDeathDate(record, MakeRecord(bytes, 112, index, 221));
+                SetFactStatus(record, ByteOrderReader.ReadInt32(bytes, 124, index, 221));
+                SetFactFlag(record, ByteOrderReader.ReadInt32(bytes, 132, index, 221));
+                record.SetDeathPlaceRecord((DateValue)MakeRecord(bytes, 136, index, 221));
+                SetFactRank(record, ByteOrderReader.ReadInt32(bytes, 148, index, 221));
+                SetFactLevel(record, ByteOrderReader.ReadInt32(bytes, 156, index, 221));
+                SetFactEndDateValue(record, MakeRecord(bytes, 160, index, 221));
+                record.SetBurialCode(ByteOrderReader.ReadInt32(bytes, 172, index, 221));
+                SetFactWeight(record, ByteOrderReader.ReadInt32(bytes, 176, index, 221));
+                SetFactAvailable(record, bytes[index * 221 + 180] == 1);
+                SetFactStartDateValue(record, MakeRecord(bytes, 181, index, 221));
+                record.SetBurialPlaceCode(ByteOrderReader.ReadInt32(bytes, 193, index, 221));
+                SetFactLength(record, ByteOrderReader.ReadInt32(bytes, 197, index, 221));
+                SetFactLocked(record, bytes[index * 221 + 201] == 1);
+                SetFactSex(record, MakeDate(bytes, 202, 1, index, 221));
+                entries.Add(record);
+            }
+        }
+
+        /// <summary>
+        /// Reads the family records, 106 bytes each (the layout of its twin Paf5; the fields it
+        /// does not read are taken in the order of this class's forwarders).
+        /// </summary>
+        private static void ParseCitations(object data)
+        {
+            byte[] bytes = (byte[])data;
+            for (int index = 0; index < bytes.Length / 106; index++)
+            {
+                FamilyRecord record = new FamilyRecord();
+                record.SetEventDate(MakeTimestamp(bytes, 0, index, 106));
+                SetFamilyHusband(record, ByteOrderReader.ReadInt32(bytes, 4, index, 106));
+                SetFamilyWife(record, ByteOrderReader.ReadInt32(bytes, 8, index, 106));
+                SetFamilyMarriageCode(record, ByteOrderReader.ReadInt32(bytes, 12, index, 106));
+                SetFamilyMarriageYear(record, ByteOrderReader.ReadInt32(bytes, 16, index, 106));
+                SetFamilyMarriageMonth(record, ByteOrderReader.ReadInt32(bytes, 20, index, 106));
+                SetFamilyEvent(record, ByteOrderReader.ReadInt32(bytes, 24, index, 106));
+                SetFamilyNote(record, ByteOrderReader.ReadInt32(bytes, 28, index, 106));
+                record.Citation = ByteOrderReader.ReadInt32(bytes, 32, index, 106);
+                record.SetRecordKey(MakeGuid(bytes, 36, index, 106));
+                SetFamilyMarriageDate(record, MakeRecord(bytes, 52, index, 106));
+                SetFamilyMarriagePlace(record, ByteOrderReader.ReadInt32(bytes, 64, index, 106));
+                record.SetCitationCode(ByteOrderReader.ReadInt32(bytes, 72, index, 106));
+                // The sealing temple, read back through GetFamilyMarriageCode.
+                SetFamilyMarriageNumber(record, ByteOrderReader.ReadInt32(bytes, 76, index, 106));
+                SetFamilyMarriageDateValue(record, MakeRecord(bytes, 88, index, 106));
+                SetFamilyMarriageSlot(record, ByteOrderReader.ReadInt32(bytes, 92, index, 106));
+                SetFamilyDivorcedFlag(record, bytes[index * 106 + 96] == 1);
+                SetFamilyDivorced(record, MakeDate(bytes, 97, 1, index, 106));
+                citations.Add(record);
+            }
+        }
+
         private sealed class ImportState
         {
             internal int expectedMarriage;
