@@ -24,7 +24,7 @@ namespace MyFamilyTree.Configurations
         /// </summary>
         public int GetHashCode(Telvozo.MyFamilyTree.CustomTag value) {
             // Null and empty text both hash to 0, so they land in the same bucket.
-            int hashLevel = string.IsNullOrEmpty(value.Level) ? 0 : value.Level.GetHashCode();
+            int hashLevel = value.Level.GetHashCode();
             int hashData = string.IsNullOrEmpty(value.Data) ? 0 : value.Data.GetHashCode();
             int hashMoniker = string.IsNullOrEmpty(value.Tag) ? 0 : value.Tag.GetHashCode();
 
