@@ -340,7 +340,7 @@ namespace MyFamilyTree.Properties
         /// returned depends on that method.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object CheckSupportedTest(global::Telvozo.MyFamilyTree.CalendarDescriptor init, double counter) { return global::Telvozo.Watchers.WriterBridge.CancelThread((global::Telvozo.MyFamilyTree.CalendarDescriptor)init, (double)counter); }
+        internal static object CheckSupportedTest(global::Telvozo.MyFamilyTree.CalendarDescriptor init, double counter) { return global::DateConversion.DateHelper.FromFixedDateToCustom((global::Telvozo.MyFamilyTree.CalendarDescriptor)init, (double)counter); }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static int RateSupportedTest(object a) { return ((InfoFactory)a).InsertWatcher(); }
         [MethodImpl(MethodImplOptions.NoInlining)]
