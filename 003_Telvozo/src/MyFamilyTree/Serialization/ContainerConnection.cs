@@ -327,7 +327,7 @@ namespace MyFamilyTree.Serialization
             HashSet<List<Person>> v = new HashSet<List<Person>>();
             foreach (var person in BridgeSystemListener.Instance.People)
             {
-                foreach (IEnumerable<Person> tree in person.DeleteAttribute(PageEvent.m_AttrEvent.WriteResolver))
+                foreach (IEnumerable<Person> tree in global::Graphs.GraphWalk.ExpandLevels(person, PageEvent.m_AttrEvent.WriteResolver))
                 {
                     v.Add(tree.ToList());
                 }
