@@ -51,7 +51,7 @@ namespace MyFamilyTree.Serialization
 						(System.Xml.Linq.XName)ChangeFailureList(PrepareFailureList(169136)), PrepareFailureList(217546)),
 					Telvozo.Authentication.RegInitializerAuth.RestartConnection(
 						_RegistryPool, vPosition, false,
-						Telvozo.Authentication.RegInitializerAuth.PiePoints.TimeSpace) });
+						Telvozo.Authentication.PiePoints.Day) });
 			}
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			internal PoolSystem<int, int> CompareTask(
