@@ -41,7 +41,7 @@ namespace MyFamilyTree.Identifiers
             // text box; an empty or whitespace value means it has not been resolved yet.
             if (string.IsNullOrWhiteSpace((string)m_CollectionStruct))
             {
-                m_CollectionStruct = Telvozo.Listeners.InvocationConnection.GetComparator(MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(142654));
+                m_CollectionStruct = Telvozo.MyFamilyTree.FoldersManager.Documents(MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(142654));
             }
             TextBoxBase textbox = param as TextBoxBase;
             // A null new value, or an element that is not a text box, leaves the spell check

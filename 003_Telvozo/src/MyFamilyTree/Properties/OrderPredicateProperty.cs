@@ -177,7 +177,7 @@ namespace MyFamilyTree.Properties
             ListDistributedAdvisor(MoveDistributedAdvisor(RestartDistributedAdvisor(last)));
             AwakeDistributedAdvisor(RestartDistributedAdvisor(last), true);
             // This object is disposed in the finally block, even when adding the dictionary fails.
-            var _Different = new DecoratorPublisher((String)InterruptDistributedAdvisor(192584), -1);
+            var _Different = new Telvozo.MyFamilyTree.MutexLock((String)InterruptDistributedAdvisor(192584), -1);
             try 
             {
                 // The custom word file is attached only if it already exists on disk. A failure
@@ -275,7 +275,7 @@ namespace MyFamilyTree.Properties
             var chartInfo = ((Settings)ConcatDistributedAdvisor()).CustomDictionary ?? new ObservableCollection<String>();
             try 
             {
-                using (var _Middle = new DecoratorPublisher((String)InterruptDistributedAdvisor(192584), -1)) 
+                using (var _Middle = new Telvozo.MyFamilyTree.MutexLock((String)InterruptDistributedAdvisor(192584), -1)) 
                 {
                     // When either environment check fails, SpellCheckCustomDictionaryPath is set
                     // false around the write and true afterwards.
@@ -588,7 +588,7 @@ namespace MyFamilyTree.Properties
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static Object CollectDistributedAdvisor(Object a)
         {
-            return InvocationConnection.GetComparator(a);
+            return Telvozo.MyFamilyTree.FoldersManager.Documents(a);
         }
 
         private sealed partial class SerializerListener
