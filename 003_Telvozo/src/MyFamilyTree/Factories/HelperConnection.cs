@@ -48,7 +48,7 @@ namespace MyFamilyTree.Factories
 
                     // A fresh GUID-named folder keeps concurrent or repeated exports from sharing
                     // files.
-                    imageFolder = MessageStubService.EnableList(InvocationConnection.CustomizeComparator(string.Empty), Guid.NewGuid().ToString(), true);
+                    imageFolder = MessageStubService.EnableList(FileCaching.AppStorage.ResolveCacheEntryPath(string.Empty, true), Guid.NewGuid().ToString(), true);
 
                     // From here on, `connection` names the document inside the temporary folder,
                     // not the user's target.

@@ -71,7 +71,7 @@ namespace MyFamilyTree.Serialization
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] internal static void SetDistributedWatcher(Object a, Telvozo.MyFamilyTree.CalendarDescriptor ident) { ((Telvozo.Services.ServerConnection)a).CalendarDescriptor = ident; }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] internal static Boolean StartDistributedWatcher(Object a) { return ((Telvozo.Services.ServerConnection)a).MapHelper(); }
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] internal static Object ResolveDistributedWatcher() { return Telvozo.Listeners.InvocationConnection.AssetComparator(); }
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] internal static Object ResolveDistributedWatcher() { return FileCaching.AppStorage.SecondaryStoragePath; }
         /// <summary>
         /// Produces a fresh random identifier on each call, so two calls never return the same
         /// value in practice.

@@ -116,7 +116,7 @@ namespace MyFamilyTree.Serialization
         static internal bool VerifySupportedPolicy() { return ListenerBridgeID.RunningOnWin10; }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        static internal object LoginSupportedPolicy() { return InvocationConnection.QueryComparator(); }
+        static internal object LoginSupportedPolicy() { return Telvozo.MyFamilyTree.FoldersManager.ApplicationDirectory; }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         static internal object WriteSupportedPolicy(int info_Y) { return Workers.CustomerCustomer.DeleteGenericInitializer(info_Y); }
