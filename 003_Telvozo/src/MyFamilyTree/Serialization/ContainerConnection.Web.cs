@@ -187,7 +187,7 @@ namespace MyFamilyTree.Serialization
 			internal TemplateSystem<Date, XElement> UpdateDescriptor(SetterErrorMessage<Date, XElement> var1) => new TemplateSystem<Date, XElement>(var1.RemoveInitializer(), var1.data);
 			internal bool CallDescriptor(GetterPublisherStub<EventBridgeID<DecoratorSystem<CalendarItem, double>, Date>, Date> res)
 				=> (res.ListInitializer().InsertInitializer().Day == res.id.Day) && (res.ListInitializer().InsertInitializer().Month == res.id.Month);
-			internal XElement PushDescriptor(string res) => new XElement(WPropertys.XmlReadableStringLiteral(161772), res);
+			internal XElement PushDescriptor(string res) => new XElement((string)RunDistributedWatcher(161772), res);
 			internal XElement InsertDescriptor(IEnumerable<XElement> asset) => new XElement(MyFamilyTree.Resources.XmlRoot_TreeData, asset);
 			internal bool TestDescriptor(Person setup)
 			{
