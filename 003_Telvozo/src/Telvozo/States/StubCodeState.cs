@@ -30,5 +30,12 @@ namespace Telvozo.States
         /// </summary>
         [DllImport("user32.dll", EntryPoint = "GetSystemMetrics")]
         internal static extern int PushDic(global::MyFamilyTree.Messages.DatabaseTokenizer index);
+
+        /// <summary>
+        /// GetKeyboardLayoutList: with a zero count returns how many input locales are installed;
+        /// otherwise fills the array with their handles and returns how many it wrote.
+        /// </summary>
+        [DllImport("user32.dll", EntryPoint = "GetKeyboardLayoutList")]
+        internal static extern int DestroyDic(int count, [Out] IntPtr[] layouts);
     }
 }
