@@ -339,7 +339,7 @@ internal partial class ReportBuilder
 
 	public ReportBuilder()
 	{
-		ResetCache();
+		DelegateCache.InitializeLibrary();
 	}
 
 	private PersonPairAge<PersonPair<Person, Person>, Age> CalculatePersonAge(PersonPair<Person, Person> a)

@@ -283,10 +283,10 @@ namespace Reports
         /// </summary>
         internal static System.Boolean IsXmlElementBlank(System.Object a) { return ((System.Xml.Linq.XElement)a).IsEmpty; }
         internal static System.Object GetSourceRepositoriesResource() { return Telvozo.MyFamilyTreeLocalization.Properties.Resources.Reports_SourceRepositories; }
-        internal static System.Object GetRowKey(System.Object a) { return ((ReportBuilder.ReportRow)a).GetKey(); }
-        internal static System.Object CreateRowFromValue(System.Object a) { return ReportBuilder.ReportRow.FromValue(a); }
-        internal static System.Object GetRowLabel(System.Object a) { return ((ReportBuilder.ReportRow)a).GetLabel(); }
-        internal static System.Object GetRowDescription(System.Object a) { return ((ReportBuilder.ReportRow)a).GetDescription(); }
+        internal static System.Object GetRowKey(System.Object a) { return ((ReportBuilder.ReportRow)a).Item.Id; }
+        internal static System.Object CreateRowFromValue(System.Object a) { return new ReportBuilder.ReportRow { Item = (Telvozo.MyFamilyTree.ObjectBase)a }; }
+        internal static System.Object GetRowLabel(System.Object a) { return ReportBuilder.ReportRow.GetItemName(((ReportBuilder.ReportRow)a).Item); }
+        internal static System.Object GetRowDescription(System.Object a) { return ((ReportBuilder.ReportRow)a).Type; }
         internal static System.Object GetRowType(System.Object a) { return ((ReportBuilder.ReportRow)a).Type; }
         /// <summary>
         /// Same cast rule as GetSourceCount, applied to Collection&lt;Repository&gt;.

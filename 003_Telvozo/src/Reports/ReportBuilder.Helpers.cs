@@ -160,6 +160,13 @@ namespace Reports
         internal static Telvozo.MyFamilyTree.WebReportType GetReportType(System.Object a) { return ((Model.WebReportViewModel)a).ReportType; }
         internal static Telvozo.MyFamilyTree.CalendarDescriptor GetCalendarDescriptorOf(System.Object a) { return ((Model.WebReportViewModel)a).CalendarDescriptor; }
         internal static void SetCalendarDescriptor(System.Object a, System.Object b) { ((Model.WebReportViewModel)a).CalendarDescriptor = (Telvozo.MyFamilyTree.CalendarDescriptor)b; }
+        internal static System.Boolean IsReportEmpty(System.Object a) { return ((Model.WebReportViewModel)a).IncludeChildren; }
+        internal static System.Boolean IsReportEnabled(System.Object a) { return ((Model.WebReportViewModel)a).IncludeSources; }
+        internal static System.Object GetReportId(System.Object a) { return ((Model.WebReportViewModel)a).ReportSubtitle; }
+        internal static System.Double GetReportValue(System.Object a) { return ((Model.WebReportViewModel)a).DpiScaleY; }
+        internal static void ShowReport(System.Object a) { Telvozo.MyFamilyTree.OneDriveFilesOnDemandHelper.MakeDirectory((System.String)a); }
+        internal static void OpenReportFile(System.Object a) { FileIo.FileHelpers.DeleteFilesRecursively(a); }
+        internal static void CloseReportFile(System.Object a) { FileIo.FileHelpers.DeleteFileIfNotBlank(a); }
         internal static System.Object GetCalendarDescriptor(System.Object a) { return ((Telvozo.MyFamilyTree.Properties.Settings)a).Reports_CalendarDescriptor; }
         internal static System.Object FormatMessage3(System.Object a, System.Object b, System.Object c) { return string.Format((System.IFormatProvider)a, (string)b, c); }
         internal static System.Object FormatMessage4(System.Object a, System.Object b, System.Object c, System.Object d) { return string.Format((System.IFormatProvider)a, (string)b, c, d); }

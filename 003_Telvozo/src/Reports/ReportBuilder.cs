@@ -49,6 +49,8 @@ internal partial class ReportBuilder
 
 	private static readonly object SlotKey20;
 
+	private static readonly object TimestampStyle;
+
 	private object reportContext;
 
 	private double cellWidth;
