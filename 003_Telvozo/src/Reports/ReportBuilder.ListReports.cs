@@ -1,0 +1,244 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Xml.Linq;
+
+using Telvozo.MyFamilyTree;
+using Telvozo.MyFamilyTreeLocalization.Properties;
+using DateDisplay;
+using FamilyTree.Persistence;
+using Localization3;
+using Model;
+using PersonVisibility;
+
+namespace Reports
+{
+	internal partial class ReportBuilder
+	{
+		/// <summary>
+		/// Up to ten world-history events that fall within the selected person's life, in date
+		/// order; null when the person, the birth or death side is hidden, or no date is known.
+		/// An open end of the life is taken from today (living) or the life expectancy.
+		/// </summary>
+		private XElement BuildOnThisDayElement()
+		{
+			Person person = (Person)GetSelectedPerson(reportContext);
+			if (!IsNotEmpty(person) || !PrivacyFilter.IsPrivatePerson(person))
+			{
+				return null;
+			}
+			if (!PrivacyFilter.HasBirthDateText(person, false) || !PrivacyFilter.HasDeathDateText(person, false))
+			{
+				return null;
+			}
+			DateRange range = new DateRange();
+			range.MinDays = person.BirthDate?.DisplayDate?.FirstDate;
+			range.MaxDays = person.DeathDate?.DisplayDate?.FirstDate;
+			if (!range.MinDays.HasValue && !range.MaxDays.HasValue)
+			{
+				return null;
+			}
+			int lifeExpectancy = GetLifeExpectancySetting(GetSettings());
+			if (range.MinDays.HasValue && !range.MaxDays.HasValue)
+			{
+				if (person.IsLiving)
+				{
+					range.MaxDays = CalendarConversion2.CalendarConverter.GetCurrentJulianDay();
+				}
+				else if (person.Age > lifeExpectancy)
+				{
+					range.MaxDays = range.MinDays + lifeExpectancy * 365.2524;
+				}
+			}
+			else if (!range.MinDays.HasValue)
+			{
+				range.MinDays = range.MaxDays - lifeExpectancy * 365.2524;
+			}
+
+			XElement events = CreateElement(GetReportText(18218), "", false, Array.Empty<ReportAttribute>());
+			IEnumerable<OnThisDayEvent> selected = ((OnThisDayData.OnThisDayCache)GetCalendarInstance()).Events
+				.Where(range.IsWithinDayRange)
+				.OrderBy(DelegateCache.SortKeySelectors.SelectEventGuid)
+				.Take(10)
+				.OrderBy(DelegateCache.SortKeySelectors.SelectEventSortKey);
+			foreach (OnThisDayEvent item in selected)
+			{
+				XElement entry = CreateElement(GetReportText(18108), "", false, Array.Empty<ReportAttribute>());
+				AddChildElement(entry, DateFormatting2.FormatJulianDay(new double?(GetOnThisDayDays(item)), GetCalendarDescriptorOf(reportContext), false, false, false));
+				AddChildElement(entry, BuildEmptyElement());
+				AddChildElement(entry, GetOnThisDayDescription(item));
+				AddChildElement(events, entry);
+			}
+			return events.HasElements ? events : null;
+		}
+
+		/// <summary>
+		/// The story of the selected family: the notes of its spouse relationship, or null when
+		/// there is no visible relationship or it has no text.
+		/// </summary>
+		private XElement BuildNotesElement()
+		{
+			Family family = (Family)GetSelectedFamily(reportContext);
+			SpouseLink marriage = family?.SpouseRelationship;
+			if (marriage == null || !PrivacyFilter.IsPrivateSpouse(marriage))
+			{
+				return null;
+			}
+			string story = (string)ResolveValue(marriage.Notes, GetReportText(19960));
+			if (IsNullOrEmptyString(story))
+			{
+				return null;
+			}
+			return (XElement)ForwardToArlo(story);
+		}
+
+		/// <summary>
+		/// The pictures linked to any of the given people, each once; null when there are none.
+		/// </summary>
+		private XElement BuildMultimediaElement(IEnumerable<Person> people)
+		{
+			PeopleSource source = new PeopleSource();
+			source.people = people;
+			List<PackagedFile> files = ((FamilyTreeContext)GetDataInstance()).Multimedia
+				.Where(DelegateCache.SortKeySelectors.FileNeedsAttention)
+				.SelectMany(source.GetPeople, DelegateCache.SortKeySelectors.PairFileWithPerson)
+				.Where(DelegateCache.SortKeySelectors.IsPersonMediaLinked)
+				.Select(DelegateCache.SortKeySelectors.SelectPairFile)
+				.Distinct()
+				.ToList();
+			XElement element = CreateElement(GetReportText(18218), "", false, Array.Empty<ReportAttribute>());
+			foreach (PackagedFile file in files)
+			{
+				XElement picture = BuildFileElement((string)GetFullPath(file), "", (string)GetPackagedPropertiesTitle(GetPackagedFileProperties(file)), (string)GetPackagedPropertiesDescription(GetPackagedFileProperties(file)));
+				if (picture != null)
+				{
+					AddChildElement(element, picture);
+				}
+			}
+			return element.HasElements ? element : null;
+		}
+
+		/// <summary>
+		/// The multimedia list: one row per visible file with its preview, name, title,
+		/// description, type, place, date, size and dimensions.
+		/// </summary>
+		private XElement BuildMultimediaReport()
+		{
+			List<PackagedFile> files = ((FamilyTreeContext)GetDataInstance()).Multimedia
+				.Where(DelegateCache.SortKeySelectors.IsFileNeedingCitations)
+				.ToList();
+			if (!files.Any())
+			{
+				return null;
+			}
+			string[] headers =
+			{
+				(string)GetPreviewResource(),
+				(string)GetFileNameResource(),
+				Resources.Reports_Title,
+				(string)GetDescriptionResource(),
+				(string)GetTypeResource(),
+				Resources.Reports_Place,
+				Resources.Reports_Date,
+				Resources.Reports_Size,
+				(string)GetDimensionsResource()
+			};
+			XElement table = CreateElement(StringTable.GetString(9844), "", false, Array.Empty<ReportAttribute>());
+			AddChildElement(table, BuildStringListElement(headers, null));
+			foreach (PackagedFile file in files)
+			{
+				object properties = GetPackagedFileProperties(file);
+				// The preview is only built for a located file of a primary picture kind; size
+				// and dimensions mean nothing for a file that was not found.
+				object preview = IsPackagedFileResolved(file) && IsValidValue(DelegateCache.GetPackagedFileName(file))
+					? (object)BuildFileElement((string)GetFullPath(file), "", "", "")
+					: string.Empty;
+				object place = GetPackagedPropertiesPlaceDetails(properties);
+				object date = GetPackagedPropertiesDate(properties);
+				object[] row =
+				{
+					preview ?? string.Empty,
+					DelegateCache.GetPackagedFileName(file) ?? string.Empty,
+					GetPackagedPropertiesTitle(properties) ?? string.Empty,
+					GetPackagedPropertiesDescription(properties) ?? string.Empty,
+					GetEnumLabel((Enum)(object)GetPackagedFileType(file), null, null, null) ?? string.Empty,
+					place == null ? string.Empty : GetPlaceDescription(place) ?? string.Empty,
+					date == null ? string.Empty : GetCustomDateSummary(date) ?? string.Empty,
+					IsPackagedFileResolved(file) ? Convert.ToString(GetPackagedFileSize(file), (IFormatProvider)GetCurrentCulture()) : string.Empty,
+					IsPackagedFileResolved(file) ? Convert.ToString(GetPackagedFileDimensions(file), (IFormatProvider)GetCurrentCulture()) : string.Empty
+				};
+				AddChildElement(table, BuildListElement(row, null, null, false));
+			}
+			return table;
+		}
+
+		/// <summary>
+		/// All notes of the tree (of people, facts, associations, places and the rest) with the
+		/// name of what they belong to and its type.
+		/// </summary>
+		private XElement BuildNotesReport()
+		{
+			List<NoteReportViewModel> notes = ((FamilyLinks.FamilyDataQueries)GetCubName(GetDataInstance())).PersonNotesReport.ToList();
+			if (!notes.Any())
+			{
+				return null;
+			}
+			string[] headers = { Resources.Reports_Name, (string)GetTypeResource(), (string)GetNotesResource() };
+			XElement table = CreateElement(StringTable.GetString(9844), "", false, Array.Empty<ReportAttribute>());
+			AddChildElement(table, BuildStringListElement(headers, null));
+			foreach (NoteReportViewModel note in notes)
+			{
+				XElement text = BuildFormattedTextElement(GetNoteText(note));
+				if (text == null)
+				{
+					continue;
+				}
+				object[] row = { DelegateCache.GetNoteReportName(note) ?? string.Empty, GetNoteType(note) ?? string.Empty, text };
+				AddChildElement(table, BuildListElement(row, null, null, false));
+			}
+			return table;
+		}
+
+		/// <summary>
+		/// The contact address list: every person with an address, by name, with the address,
+		/// phone, fax, e-mail and web site.
+		/// </summary>
+		private XElement BuildPeopleReport2()
+		{
+			List<Person> people = ((FamilyTreeContext)GetDataInstance()).People
+				.Where(DelegateCache.SortKeySelectors.HasNonEmptyAddress)
+				.OrderBy(p => (string)GetFormattedName(p, NameTypeOption.Sort))
+				.ToList();
+			if (!people.Any())
+			{
+				return null;
+			}
+			string[] headers =
+			{
+				Resources.Reports_Name,
+				(string)GetAddressResource(),
+				Resources.Reports_Phone,
+				(string)GetFaxResource(),
+				(string)GetEmailResource(),
+				(string)GetWebResource()
+			};
+			XElement table = CreateElement(StringTable.GetString(9844), "", false, Array.Empty<ReportAttribute>());
+			AddChildElement(table, BuildStringListElement(headers, null));
+			foreach (Person person in people)
+			{
+				Address address = (Address)GetPersonAddress(person);
+				object[] row =
+				{
+					BuildPersonDetails(person, false, false),
+					GetAddressTextSummary(address) ?? string.Empty,
+					address.Phone ?? string.Empty,
+					address.Fax ?? string.Empty,
+					address.Email ?? string.Empty,
+					address.Website ?? string.Empty
+				};
+				AddChildElement(table, BuildListElement(row, null, null, false));
+			}
+			return table;
+		}
+	}
+}
