@@ -240,5 +240,143 @@ namespace Reports
 			}
 			return table;
 		}
+
+		/// <summary>
+		/// The relatives of the selected person with their relationship to the person and,
+		/// as the settings ask, birth and death dates and places; null when there are none.
+		/// </summary>
+		private XElement BuildRelativesElement()
+		{
+			Person selected = (Person)GetSelectedPerson(reportContext);
+			if (!IsNotEmpty(selected))
+			{
+				return null;
+			}
+			List<Tuple<Person, string>> relatives = GetRelatives(selected);
+			if (!relatives.Any())
+			{
+				return null;
+			}
+			bool[] columns =
+			{
+				true,
+				true,
+				GetRelativesShowBirthDate(GetSettings()),
+				GetRelativesShowBirthPlace(GetSettings()),
+				GetRelativesShowDeathDate(GetSettings()),
+				GetRelativesShowDeathPlace(GetSettings())
+			};
+			string[] headers =
+			{
+				Resources.Reports_Name,
+				(string)GetRelationshipToCurrentPersonText(),
+				Resources.Reports_BirthDate,
+				Resources.Reports_BirthPlace,
+				Resources.Reports_DeathDate,
+				Resources.Reports_DeathPlace
+			};
+			XElement table = CreateElement(StringTable.GetString(9844), "", false, Array.Empty<ReportAttribute>());
+			AddChildElement(table, BuildStringListElement(headers, columns));
+			foreach (Tuple<Person, string> relative in relatives)
+			{
+				Person person = relative.Item1;
+				// A hidden value still takes its cell, so the columns stay aligned.
+				object[] row =
+				{
+					BuildPersonDetails(person, false, false),
+					relative.Item2,
+					PrivacyFilter.HasBirthDateText(person, true) ? person.BirthDate?.TextSummary ?? string.Empty : string.Empty,
+					PrivacyFilter.HasVisibleEvent(person, person.Birth) ? person.Birth.PlaceDetails.Description ?? string.Empty : string.Empty,
+					PrivacyFilter.HasDeathDateText(person, true) ? person.DeathDate?.TextSummary ?? string.Empty : string.Empty,
+					PrivacyFilter.HasVisibleEvent(person, person.Death) ? person.Death.PlaceDetails.Description ?? string.Empty : string.Empty
+				};
+				AddChildElement(table, BuildListElement(row, columns, null, false));
+			}
+			return table;
+		}
+
+		private XElement BuildRelativesReport()
+		{
+			return BuildRelativesElement();
+		}
+
+		/// <summary>
+		/// The marriage list: every visible spouse relationship with its marriage date and place,
+		/// type, status and, when the settings ask, the couple's children; ordered by marriage
+		/// date, newest first when the settings say so.
+		/// </summary>
+		private XElement BuildMarriageListReport()
+		{
+			List<Tuple<SpouseLink, IEnumerable<Person>, double, string>> rows = ((FamilyTreeContext)GetDataInstance()).Relationships
+				.OfType<SpouseLink>()
+				.Where(PrivacyFilter.IsPrivateSpouse)
+				.Select(CreateMarriageRow)
+				.ToList();
+			if (!rows.Any())
+			{
+				return null;
+			}
+			Func<Tuple<SpouseLink, IEnumerable<Person>, double, string>, object> sortKey = DelegateCache.SortKeySelectors.SelectSpouseRowSortKey;
+			IEnumerable<Tuple<SpouseLink, IEnumerable<Person>, double, string>> sorted = IsMarriageListSortDescending(GetSettings())
+				? rows.OrderByDescending(sortKey)
+				: rows.OrderBy(sortKey);
+			bool swap = IsMarriageListSwapOrder(GetSettings());
+			bool showChildren = ShowMarriageListChildren(GetSettings());
+			bool[] columns = { true, true, true, true, true, true, showChildren };
+			string[] headers =
+			{
+				(string)GetReportsPersonResource(),
+				(string)GetSpousePartnerResource(),
+				(string)GetMarriageDateText(),
+				(string)GetMarriagePlaceResource(),
+				(string)GetTypeResource(),
+				(string)GetStatusResource(),
+				Resources.Reports_Children
+			};
+			XElement table = CreateElement(StringTable.GetString(9844), "", false, Array.Empty<ReportAttribute>());
+			AddChildElement(table, BuildStringListElement(headers, columns));
+			foreach (Tuple<SpouseLink, IEnumerable<Person>, double, string> row in sorted)
+			{
+				Person first = swap ? row.Item1.Spouse : row.Item1.Person;
+				Person second = swap ? row.Item1.Person : row.Item1.Spouse;
+				XElement children = CreateElement(GetReportText(18218), "", false, Array.Empty<ReportAttribute>());
+				if (showChildren)
+				{
+					foreach (Person child in row.Item2)
+					{
+						AddChildElement(children, BuildPersonDetails(child, false, false));
+						AddChildElement(children, BuildEmptyElement());
+					}
+				}
+				Fact marriage = row.Item1.PrimaryMarriage;
+				object[] cells =
+				{
+					BuildPersonDetails(first, false, false),
+					BuildPersonDetails(second, false, false),
+					marriage != null && PrivacyFilter.IsVisibleSpouseLink(row.Item1, marriage) ? ((CustomDate)marriage.FactDate).TextSummary ?? string.Empty : string.Empty,
+					marriage != null && PrivacyFilter.IsVisibleSpouseLink(row.Item1, marriage) ? row.Item4 ?? string.Empty : string.Empty,
+					DelegateCache.SortKeySelectors.SelectPrimaryMarriageType(row) ?? string.Empty,
+					DelegateCache.SortKeySelectors.SelectSpouseRelationshipStatus(row) ?? string.Empty,
+					children
+				};
+				AddChildElement(table, BuildListElement(cells, columns, null, false));
+			}
+			return table;
+		}
+
+		/// <summary>
+		/// One marriage-list row: the relationship, the couple's children, the marriage date as a
+		/// sort value (undated marriages first) and the marriage place.
+		/// </summary>
+		private static Tuple<SpouseLink, IEnumerable<Person>, double, string> CreateMarriageRow(SpouseLink link)
+		{
+			IEnumerable<Person> children = link.Person == null || link.Spouse == null
+				? Enumerable.Empty<Person>()
+				: Telvozo.FamilyTreeQueries.RelationshipQueries.GetChildrenOfOtherParent(link.Person, link.Spouse, true);
+			Fact marriage = link.PrimaryMarriage;
+			double date = marriage?.FactDate?.DisplayDate?.FirstDate ?? double.MinValue;
+			string place = marriage?.PlaceDetails?.Description;
+			return Tuple.Create(link, children, date, place);
+		}
 	}
 }
