@@ -378,5 +378,57 @@ namespace Reports
 			string place = marriage?.PlaceDetails?.Description;
 			return Tuple.Create(link, children, date, place);
 		}
+
+		/// <summary>
+		/// The places report: the events of every person that have a place, kept by whether the
+		/// place has coordinates as the settings ask, grouped by place (or by person) and the
+		/// groups ordered by name (or by size), each group's events in date order.
+		/// </summary>
+		private XElement BuildPlacesReport()
+		{
+			PlaceFilter filter = new PlaceFilter();
+			filter.includeWithCoordinates = IsPlacesResolved(GetSettings());
+			filter.includeWithoutCoordinates = IsPlacesUnresolved(GetSettings());
+			List<ReportDataItem> items = ((FamilyTreeContext)GetDataInstance()).People
+				.Where(DelegateCache.SortKeySelectors.IsPersonEligibleForEvents)
+				.SelectMany(DelegateCache.SortKeySelectors.SelectPersonFactsForEvents, DelegateCache.SortKeySelectors.PairPersonWithFactForEvents)
+				.Where(filter.HasPlaceFilter)
+				.Select(DelegateCache.SortKeySelectors.CreateReportDataItem)
+				.ToList();
+			if (!items.Any())
+			{
+				return null;
+			}
+			Func<IGrouping<string, ReportDataItem>, object> groupSort = ((Telvozo.MyFamilyTree.Properties.Settings)GetSettings()).Reports_PlacesSortOrder != default(PlacesColumnSort)
+				? (Func<IGrouping<string, ReportDataItem>, object>)DelegateCache.SortKeySelectors.CountGroupItems
+				: DelegateCache.SortKeySelectors.SelectGroupKey;
+			bool byPerson = GetPlacesGroup(GetSettings()) != default(PlacesGroup);
+			Func<ReportDataItem, string> groupKey = byPerson
+				? (Func<ReportDataItem, string>)DelegateCache.SortKeySelectors.SelectItemPersonName
+				: DelegateCache.SortKeySelectors.SelectItemPlace;
+			IEnumerable<IGrouping<string, ReportDataItem>> groups = items.GroupBy(groupKey);
+			groups = IsPlacesSortDescending(GetSettings()) ? groups.OrderByDescending(groupSort) : groups.OrderBy(groupSort);
+
+			XElement report = CreateElement(GetReportText(18218), "", false, Array.Empty<ReportAttribute>());
+			foreach (IGrouping<string, ReportDataItem> group in groups)
+			{
+				AddChildElement(report, CreateElement(GetReportText(29572), group.Key ?? string.Empty, false, Array.Empty<ReportAttribute>()));
+				foreach (ReportDataItem item in group.Distinct().OrderBy(DelegateCache.SortKeySelectors.SelectItemFixedDate))
+				{
+					XElement element = CreateElement(GetReportText(18108), "", false, new ReportAttribute[] { (ReportAttribute)DetailStyle });
+					element.Add(string.Format(System.Globalization.CultureInfo.CurrentCulture, StringTable.cwao(148962), item.Date?.TextSummary ?? string.Empty));
+					element.Add(BuildPersonDetails(item.Person, false, false));
+					element.Add(string.Format(System.Globalization.CultureInfo.CurrentCulture, StringTable.cwao(56196), Conversion.RelationshipPhrases.GetLocalizedTag(item.Description)));
+					// Grouped by person, the place is not in the heading, so each line names it.
+					if (byPerson)
+					{
+						element.Add(string.Format(System.Globalization.CultureInfo.CurrentCulture, StringTable.cwao(56196), Conversion.RelationshipPhrases.GetInPlaceText(item.Place)));
+					}
+					element.Add(BuildEmptyElement());
+					AddChildElement(report, element);
+				}
+			}
+			return report;
+		}
 	}
 }
