@@ -179,6 +179,63 @@ namespace Reports
 			return table;
 		}
 
+		/// <summary>
+		/// Lists the spouse relationships, of anyone in the tree, that the selected person is
+		/// associated with, with the marriage details and the selected person's role.
+		/// </summary>
+		private XElement BuildEventAssociationsReport()
+		{
+			WebReportViewModel viewModel = (WebReportViewModel)reportContext;
+
+			if (!PrivacyFilter.IsPrivatePerson(viewModel.SelectedPerson))
+			{
+				return CreateElement(StringTable.GetString(18108), Resources.Reports_NoData, false, Array.Empty<ReportAttribute>());
+			}
+
+			List<SpouseRoleEntry<SpouseLink, Person, Role, string>> rows = FamilyTreeContext.Instance.People
+				.SelectMany<Person, SpouseRoleEntry<SpouseLink, Person, Role, string>>(GetSpouseRelationships)
+				.ToList();
+
+			if (!rows.Any())
+			{
+				return CreateElement(StringTable.GetString(18108), Resources.Reports_NoData, false, Array.Empty<ReportAttribute>());
+			}
+
+			bool[] columns = { true, true, true, true, true, true, true };
+			string[] headers =
+			{
+				(string)GetReportsPersonResource(),
+				(string)GetSpousePartnerResource(),
+				Resources.Reports_MarriageDate,
+				Resources.Reports_MarriagePlace,
+				(string)GetTypeResource(),
+				(string)GetStatusResource(),
+				Resources.Reports_Role
+			};
+
+			XElement table = CreateElement(StringTable.GetString(9844), "", false, Array.Empty<ReportAttribute>());
+			table.Add(BuildStringListElement(headers, columns));
+
+			foreach (SpouseRoleEntry<SpouseLink, Person, Role, string> row in SequenceExtensions.DistinctBy<SpouseRoleEntry<SpouseLink, Person, Role, string>, string>(rows, DelegateCache.SortKeySelectors.BuildSpouseRelationKey))
+			{
+				Fact primaryMarriage = row.Relationship.PrimaryMarriage;
+				bool hasPrimaryMarriage = primaryMarriage != null && IsSameValue(row.Relationship, primaryMarriage);
+				object[] cells =
+				{
+					BuildPersonDetails((Person)GetRelationshipPerson1(row.Relationship), false, false),
+					BuildPersonDetails((Person)GetRelationshipPerson2(row.Relationship), false, false),
+					hasPrimaryMarriage ? ((CustomDate)primaryMarriage.FactDate).TextSummary ?? string.Empty : string.Empty,
+					hasPrimaryMarriage ? GetPlaceDescription(primaryMarriage.PlaceDetails) ?? string.Empty : string.Empty,
+					hasPrimaryMarriage ? GetEnumLabel((Enum)ConvertSpouseRelationshipType(primaryMarriage.Tag), null, null, null) ?? string.Empty : string.Empty,
+					GetEnumLabel((Enum)GetSpouseRelationshipStatus(row.Relationship), null, null, null),
+					row.RoleInEvent
+				};
+				table.Add(BuildListElement(cells, columns, null, false));
+			}
+
+			return table;
+		}
+
 		private IEnumerable<SpouseRoleEntry<SpouseLink, Person, Role, string>> GetSpouseRelationships(Person person)
 		{
 			// The closure keeps a reference to this builder so the per-link projection can reach
