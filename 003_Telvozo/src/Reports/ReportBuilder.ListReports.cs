@@ -430,5 +430,72 @@ namespace Reports
 			}
 			return report;
 		}
+
+		/// <summary>
+		/// One month of the anniversaries calendar as a grid: a row of weekday names from the
+		/// calendar's first day of the week, then rows of one week each, with the end days of
+		/// the month before and the first days of the month after filling the first and last
+		/// rows.
+		/// </summary>
+		private XElement BuildCalendarElement(IEnumerable<CalendarEntry> entries, CalendarDescriptor descriptor, CalendarDate month)
+		{
+			CalendarBuilder builder = new CalendarBuilder();
+			builder.owner = this;
+			builder.calendar = descriptor;
+			builder.items = entries;
+			builder.referenceDate = month;
+			CalendarConversion2.CalendarConverter converter = (CalendarConversion2.CalendarConverter)GetCalendarDescriptorName(descriptor);
+			builder.dayOffset = converter.GetMonthsPerYear();
+			builder.cycleLength = converter.GetMonthLength();
+
+			double monthStart = converter.GetMonthStartDay(month.Year, month.Month, month.IsLeapMonth);
+			int daysInMonth = converter.GetDaysInMonth2(month.Year, month.Month, month.IsLeapMonth);
+			// Blank days before the first: from the week's first day to the month's first day,
+			// e.g. a week starting on day 0 and a month starting on day 3 gives 3 cells.
+			int before = (int)App.MathUtilities.MathHelpers.Modulo(converter.GetRemainderDay(monthStart) - builder.dayOffset, builder.cycleLength);
+			int after = (int)App.MathUtilities.MathHelpers.Modulo(builder.cycleLength - converter.GetRemainderDay(monthStart + daysInMonth - 1) + builder.dayOffset - 1, builder.cycleLength);
+			int lastDayBefore = converter.FromJulianDay(monthStart - 1).Day;
+
+			IEnumerable<XElement> cells = Enumerable.Range(lastDayBefore - before + 1, before).Select(builder.BuildDayNode)
+				.Concat(Enumerable.Range(0, daysInMonth)
+					.Select(offset => converter.FromJulianDay(monthStart + offset))
+					.Select(builder.ToDayValue)
+					.Select(builder.ToDayItem)
+					.Select(builder.BuildMonthElement))
+				.Concat(Enumerable.Range(1, after).Select(builder.BuildDayElement));
+
+			XElement table = CreateElement(StringTable.GetString(9844), "", false, Array.Empty<ReportAttribute>());
+			AddChildElement(table, DelegateCache.SortKeySelectors.CreateWeekElement(Enumerable.Range(0, builder.cycleLength)
+				.Select(builder.ToDayOfWeek)
+				.Select(builder.FormatDayOfWeek)
+				.Select(DelegateCache.SortKeySelectors.CreateDayElement)
+				.ToList()));
+			foreach (IGrouping<int, XElement> week in cells.Select((cell, index) => Tuple.Create(index / builder.cycleLength, cell)).GroupBy(t => t.Item1, t => t.Item2))
+			{
+				AddChildElement(table, DelegateCache.SortKeySelectors.CreateWeekElement(week.ToList()));
+			}
+			return table;
+		}
+
+		/// <summary>
+		/// One entry in a calendar day: the person (and spouse for a marriage), what happened and
+		/// the years since it happened on that day.
+		/// </summary>
+		private object BuildTimelineEntry(CalendarEntry entry, double day)
+		{
+			XElement element = CreateElement(GetReportText(18108), "", false, Array.Empty<ReportAttribute>());
+			AddChildElement(element, BuildPersonDetails((Person)GetCalendarPerson(entry), false, false));
+			if (IsNotEmpty(GetCalendarSpouse(entry)))
+			{
+				AddChildElement(element, BuildEmptyElement());
+				AddChildElement(element, BuildPersonDetails((Person)GetCalendarSpouse(entry), false, false));
+			}
+			AddChildElement(element, BuildEmptyElement());
+			AddChildElement(element, entry.Description ?? string.Empty);
+			double years = GetAgeYears(Calculations.AgeCalculator.CalculateAgeBetween(GetCalendarDescriptor2(entry), GetCalendarFixedDate(entry), day));
+			AddChildElement(element, BuildEmptyElement());
+			AddChildElement(element, FormatMessage3(GetCurrentCulture(), GetYearsSinceEventResource(), years));
+			return element;
+		}
 	}
 }
