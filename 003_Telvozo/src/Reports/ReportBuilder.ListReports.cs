@@ -497,5 +497,82 @@ namespace Reports
 			AddChildElement(element, FormatMessage3(GetCurrentCulture(), GetYearsSinceEventResource(), years));
 			return element;
 		}
+
+		/// <summary>
+		/// The anniversaries list: the birthdays of the living, the death days of the deceased,
+		/// the birthdays of the deceased and the wedding days of current couples, as the
+		/// calendar settings ask, in the order of the year (month, then day), each with the years
+		/// since it happened.
+		/// </summary>
+		private XElement BuildAnniversariesReport()
+		{
+			List<CalendarEntry> entries = new List<CalendarEntry>();
+			if (ShowBirthdayCalendarDeaths(GetSettings()))
+			{
+				entries.AddRange(((FamilyTreeContext)GetDataInstance()).People
+					.Where(DelegateCache.SortKeySelectors.IsPersonDeceasedInRange)
+					.Select(DelegateCache.SortKeySelectors.PairPersonWithDeathDate)
+					.Select(DelegateCache.SortKeySelectors.CreateDeathDateRow));
+			}
+			if (((Telvozo.MyFamilyTree.Properties.Settings)GetSettings()).Reports_BirthdayCalendarShowBirthdays)
+			{
+				entries.AddRange(((FamilyTreeContext)GetDataInstance()).People
+					.Where(DelegateCache.SortKeySelectors.IsPersonDeathInRange)
+					.Select(DelegateCache.SortKeySelectors.PairPersonWithBirthDate)
+					.Select(DelegateCache.SortKeySelectors.CreateBirthDateRow));
+			}
+			if (ShowBirthdayCalendarBirthdays(GetSettings()))
+			{
+				entries.AddRange(((FamilyTreeContext)GetDataInstance()).People
+					.Where(DelegateCache.SortKeySelectors.IsPersonBornInRange)
+					.Select(DelegateCache.SortKeySelectors.PairPersonWithBirthDateForRange)
+					.Select(DelegateCache.SortKeySelectors.CreateBirthDateRangeRow));
+			}
+			if (ShowBirthdayCalendarMarriages(GetSettings()))
+			{
+				entries.AddRange(((FamilyTreeContext)GetDataInstance()).Relationships
+					.OfType<SpouseLink>()
+					.Select(DelegateCache.SortKeySelectors.PairSpouseLinkWithPerson)
+					.Select(DelegateCache.SortKeySelectors.CreateSpouseLinkSelection)
+					.Select(DelegateCache.SortKeySelectors.CreateMarriageSelection)
+					.Where(DelegateCache.SortKeySelectors.IsCurrentLivingCouple)
+					.Select(DelegateCache.SortKeySelectors.CreateMarriageDateSelection)
+					.Select(DelegateCache.SortKeySelectors.BuildHusbandWifeEvent));
+			}
+			// Only dates that can be placed in the year are listed.
+			List<CalendarEntry> dated = entries
+				.Where(entry => CalendarSection.IsDisplayable(entry.Date))
+				.OrderBy(entry => entry.Month)
+				.ThenBy(entry => entry.Day)
+				.ToList();
+			if (!dated.Any())
+			{
+				return null;
+			}
+			string[] headers = { Resources.Reports_Date, Resources.Reports_Name, (string)GetEventsResource(), (string)GetYearsSinceEventResource() };
+			XElement table = CreateElement(StringTable.GetString(9844), "", false, Array.Empty<ReportAttribute>());
+			AddChildElement(table, BuildStringListElement(headers, null));
+			double today = CalendarConversion2.CalendarConverter.GetCurrentJulianDay();
+			foreach (CalendarEntry entry in dated)
+			{
+				XElement names = CreateElement(GetReportText(18218), "", false, Array.Empty<ReportAttribute>());
+				AddChildElement(names, BuildPersonDetails((Person)GetCalendarPerson(entry), false, false));
+				if (IsNotEmpty(GetCalendarSpouse(entry)))
+				{
+					AddChildElement(names, BuildEmptyElement());
+					AddChildElement(names, BuildPersonDetails((Person)GetCalendarSpouse(entry), false, false));
+				}
+				double years = GetAgeYears(Calculations.AgeCalculator.CalculateAgeBetween(GetCalendarDescriptor2(entry), GetCalendarFixedDate(entry), today));
+				object[] row =
+				{
+					entry.Date.TextSummary ?? string.Empty,
+					names,
+					entry.Description ?? string.Empty,
+					years.ToString((IFormatProvider)GetCurrentCulture())
+				};
+				AddChildElement(table, BuildListElement(row, null, null, false));
+			}
+			return table;
+		}
 	}
 }
