@@ -574,5 +574,143 @@ namespace Reports
 			}
 			return table;
 		}
+
+		/// <summary>
+		/// The sources report: for each source, by title, its details, the events it records,
+		/// the repositories that hold it and every citation of it in the tree (of people, facts,
+		/// associations, names, relationships and files) with what it is attached to.
+		/// </summary>
+		private XElement BuildSourcesReport()
+		{
+			List<Source> sources = ((FamilyTreeContext)GetDataInstance()).Sources
+				.OrderBy(source => (string)GetSourceDisplayTitle(source))
+				.ToList();
+			if (!sources.Any())
+			{
+				return null;
+			}
+			List<ReportRow> citations = BuildCitationRows();
+			XElement report = CreateElement(GetReportText(18218), "", false, Array.Empty<ReportAttribute>());
+			foreach (Source source in sources)
+			{
+				AddChildElement(report, CreateElement(GetReportText(29572), (string)GetSourceDisplayTitle(source) ?? string.Empty, false, Array.Empty<ReportAttribute>()));
+
+				// Details: one label and value row per filled field.
+				XElement details = CreateElement(StringTable.GetString(9844), "", false, Array.Empty<ReportAttribute>());
+				AddChildElement(details, BuildStringListElement(new[] { (string)GetSourceDetailsResource(), string.Empty }, null));
+				AddSourceDetail(details, Resources.Reports_Author, GetSourceAuthor(source));
+				AddSourceDetail(details, Resources.Reports_PublicationFacts, GetSourcePublisher(source));
+				AddSourceDetail(details, (string)GetResponsibleAgencyResource(), GetSourceResponsibleAgency(source));
+				AddSourceDetail(details, (string)GetTextResource(), source.Text);
+				foreach (SourceDataEvent dataEvent in source.DataEvents ?? Enumerable.Empty<SourceDataEvent>())
+				{
+					object date = GetSourceEventDatePeriod(dataEvent);
+					object place = GetSourceEventPlaceDetails(dataEvent);
+					string[] parts =
+					{
+						date == null ? null : (string)GetCustomDateSummary(date),
+						place == null ? null : (string)GetPlaceDescription(place)
+					};
+					AddSourceDetail(details, GetEnumLabel(GetSourceEventDescriptor(dataEvent), null, null, null), string.Join(StringTable.GetString(20150), parts.Where(part => !string.IsNullOrWhiteSpace(part))));
+				}
+				if (details.Elements().Count() > 1)
+				{
+					AddChildElement(report, details);
+				}
+
+				// Repositories.
+				if (source.Repositories != null && source.Repositories.Any())
+				{
+					AddChildElement(report, CreateElement(GetReportText(18108), (string)GetSourceRepositoriesResource(), false, Array.Empty<ReportAttribute>()));
+					XElement repositories = CreateElement(StringTable.GetString(9844), "", false, Array.Empty<ReportAttribute>());
+					AddChildElement(repositories, BuildStringListElement(new[] { Resources.Reports_Repository, (string)GetCallNumberResource(), (string)GetTypeResource() }, null));
+					foreach (SourceRepositoryCitation holding in source.Repositories)
+					{
+						Repository repository = ((FamilyTreeContext)GetDataInstance()).Repositories.Find((string)GetCitationRepository(holding));
+						object[] row =
+						{
+							repository == null ? string.Empty : GetRepositoryDisplayTitle(repository) ?? string.Empty,
+							GetCitationCallNumber(holding) ?? string.Empty,
+							GetEnumLabel(holding.MultimediaType, (string)GetCitationCustomMultimediaType(holding), MultimediaType.Custom, null) ?? string.Empty
+						};
+						AddChildElement(repositories, BuildListElement(row, null, null, false));
+					}
+					AddChildElement(report, repositories);
+				}
+
+				// Citations of this source.
+				SourceFilter filter = new SourceFilter();
+				filter.source = source;
+				List<ReportRow> cited = citations.Where(filter.HasSourceCitation).ToList();
+				if (cited.Any())
+				{
+					AddChildElement(report, CreateElement(GetReportText(18108), (string)GetCitationsResource(), false, Array.Empty<ReportAttribute>()));
+					XElement table = CreateElement(StringTable.GetString(9844), "", false, Array.Empty<ReportAttribute>());
+					AddChildElement(table, BuildStringListElement(new[] { (string)GetTypeResource(), Resources.Reports_Name, Resources.Reports_Details }, null));
+					foreach (ReportRow row in cited)
+					{
+						Person person = (row.MarriedAt ?? row.DiedAt ?? row.BornAt) as Person;
+						object[] cells =
+						{
+							GetRowType(row) ?? string.Empty,
+							person != null ? (object)BuildPersonDetails(person, false, false) : ReportRow.GetItemName(row.BornAt),
+							((Citation)row.Item).Page ?? string.Empty
+						};
+						AddChildElement(table, BuildListElement(cells, null, null, false));
+					}
+					AddChildElement(report, table);
+				}
+				AddChildElement(report, BuildEmptyElement());
+			}
+			return report;
+		}
+
+		private static void AddSourceDetail(XElement details, string label, object value)
+		{
+			if (IsBlank(value))
+			{
+				return;
+			}
+			AddChildElement(details, BuildListElement(new object[] { label ?? string.Empty, value }, null, null, false));
+		}
+
+		/// <summary>
+		/// Every citation in the tree as a row: the citation is the item, what carries it is
+		/// attached, and the type names the kind of carrier.
+		/// </summary>
+		private List<ReportRow> BuildCitationRows()
+		{
+			FamilyTreeContext data = (FamilyTreeContext)GetDataInstance();
+			List<ReportRow> rows = new List<ReportRow>();
+			rows.AddRange(data.People
+				.Where(DelegateCache.SortKeySelectors.IsPersonEligibleForCitations)
+				.SelectMany(DelegateCache.SortKeySelectors.SelectPersonCitations, DelegateCache.SortKeySelectors.CreatePersonCitationRow));
+			rows.AddRange(data.People
+				.Where(DelegateCache.SortKeySelectors.IsPersonEligibleForFactCitations)
+				.SelectMany(DelegateCache.SortKeySelectors.SelectPersonFactsForCitations, DelegateCache.SortKeySelectors.PairPersonWithFactForCitations)
+				.SelectMany(DelegateCache.SortKeySelectors.SelectFactCitations, DelegateCache.SortKeySelectors.CreateFactCitationRow));
+			rows.AddRange(data.People
+				.Where(DelegateCache.SortKeySelectors.IsPersonIncludedForFacts)
+				.SelectMany(DelegateCache.SortKeySelectors.SelectPersonFactsForRows, DelegateCache.SortKeySelectors.PairPersonWithFactForRows)
+				.SelectMany(DelegateCache.SortKeySelectors.SelectFactAssociations, DelegateCache.SortKeySelectors.PairFactWithAssociation)
+				.SelectMany(DelegateCache.SortKeySelectors.SelectAssociationCitations, DelegateCache.SortKeySelectors.CreateAssociationCitationRow));
+			rows.AddRange(data.People
+				.Where(DelegateCache.SortKeySelectors.IsPersonEligibleForNameRows)
+				.SelectMany(DelegateCache.SortKeySelectors.SelectPersonNames, DelegateCache.SortKeySelectors.PairPersonWithName)
+				.SelectMany(DelegateCache.SortKeySelectors.SelectNameCitations, DelegateCache.SortKeySelectors.CreateNameCitationRow));
+			rows.AddRange(data.Relationships
+				.OfType<SpouseLink>()
+				.Select(DelegateCache.SortKeySelectors.SelectSpouseLinkForCitations)
+				.Where(DelegateCache.SortKeySelectors.IsSpouseLinkEligible)
+				.SelectMany(DelegateCache.SortKeySelectors.SelectSpouseLinkCitations, DelegateCache.SortKeySelectors.CreateSpouseCitationRow));
+			rows.AddRange(data.People
+				.Where(DelegateCache.SortKeySelectors.IsPersonEligibleForAssociations)
+				.SelectMany(DelegateCache.SortKeySelectors.SelectPersonAssociations, DelegateCache.SortKeySelectors.PairPersonWithAssociation)
+				.SelectMany(DelegateCache.SortKeySelectors.SelectPersonAssociationCitations, DelegateCache.SortKeySelectors.CreatePersonAssociationCitationRow));
+			rows.AddRange(data.Multimedia
+				.Where(DelegateCache.SortKeySelectors.IsFileNeedingCitations)
+				.SelectMany(DelegateCache.SortKeySelectors.SelectFileCitations, DelegateCache.SortKeySelectors.CreateFileCitationRow));
+			return rows;
+		}
 	}
 }
