@@ -712,5 +712,93 @@ namespace Reports
 				.SelectMany(DelegateCache.SortKeySelectors.SelectFileCitations, DelegateCache.SortKeySelectors.CreateFileCitationRow));
 			return rows;
 		}
+
+		/// <summary>
+		/// The DNA report of the selected person: each Y-chromosome, mitochondrial and autosomal
+		/// test with its name and description, haplogroup, and its SNP, STR and region tables;
+		/// null when the person has no test.
+		/// </summary>
+		private XElement BuildDnaReport()
+		{
+			Person person = (Person)GetSelectedPerson(reportContext);
+			if (!IsNotEmpty(person) || !PrivacyFilter.IsPrivatePerson(person))
+			{
+				return null;
+			}
+			Biology biology = (Biology)GetPersonBiology(person);
+			XElement report = CreateElement(GetReportText(18218), "", false, Array.Empty<ReportAttribute>());
+			foreach (YDNA test in biology.YDNA)
+			{
+				AddChildElement(report, CreateElement(GetReportText(29572), (string)GetYChromosomeDnaText(), false, Array.Empty<ReportAttribute>()));
+				AddChildElement(report, BuildDnaTestDetails(test, GetYDnaHaplogroup(test)));
+				AddDnaTable(report, (string)GetSnpsText(), new[] { (string)GetRsidText(), (string)GetChromosomeText(), (string)GetPositionText(), (string)GetGenotypeText() },
+					test.SNPs.Select(snp => new object[] { GetYDnaSnpRsid(snp), GetYDnaSnpChromosome(snp), snp.Position, snp.Genotype }));
+				AddDnaTable(report, (string)GetShortTandemRepeatsText(), new[] { (string)GetMarkerText(), (string)GetRepeatsText() },
+					test.STRs.Select(str => new object[] { GetYDnaStrMarker(str), str.Repeats }));
+			}
+			foreach (MtDNA test in biology.MtDNA)
+			{
+				AddChildElement(report, CreateElement(GetReportText(29572), (string)GetMitochondrialDnaText(), false, Array.Empty<ReportAttribute>()));
+				XElement details = BuildDnaTestDetails(test, GetMtDnaHaplogroup(test));
+				AddSourceDetail(details, (string)GetDifferencesFromText(), GetReferenceSample(test));
+				AddSourceDetail(details, (string)GetFullSequenceText(), GetFullSequence(test));
+				AddChildElement(report, details);
+				// The differences are listed by region: the two hypervariable regions, then the
+				// coding region.
+				AddDnaTable(report, (string)GetHvr1Text(), new[] { (string)GetRegionText() },
+					test.SNPs.Where(DelegateCache.SortKeySelectors.IsRegionMatch).Select(snp => new object[] { DelegateCache.SortKeySelectors.GetSnpDifference(snp) }));
+				AddDnaTable(report, (string)GetHvr2Text(), new[] { (string)GetRegionText() },
+					test.SNPs.Where(DelegateCache.SortKeySelectors.IsMutationMatch).Select(snp => new object[] { DelegateCache.SortKeySelectors.GetSnpDifferenceText(snp) }));
+				AddDnaTable(report, (string)GetCodingRegionText(), new[] { (string)GetRegionText() },
+					test.SNPs.Where(DelegateCache.SortKeySelectors.IsDifferenceMatch).Select(snp => new object[] { DelegateCache.SortKeySelectors.GetDifferenceValue(snp) }));
+			}
+			foreach (AtDNA test in biology.AtDNA)
+			{
+				AddChildElement(report, CreateElement(GetReportText(29572), Resources.Reports_AutosomalDNA, false, Array.Empty<ReportAttribute>()));
+				AddChildElement(report, BuildDnaTestDetails(test, null));
+				AddDnaTable(report, (string)GetSnpsText(), new[] { (string)GetRsidText(), (string)GetChromosomeText(), (string)GetPositionText(), (string)GetGenotypeText() },
+					test.SNPs.Select(snp => new object[] { GetAtDnaSnpRsid(snp), GetAtDnaSnpChromosome(snp), GetAtDnaSnpPosition(snp), snp.Genotype }));
+				AddDnaTable(report, (string)GetShortTandemRepeatsText(), new[] { (string)GetMarkerText(), (string)GetRepeatsText() },
+					test.STRs.Select(str => new object[] { GetAtDnaStrMarker(str), str.Repeats }));
+			}
+			return report.HasElements ? report : null;
+		}
+
+		/// <summary>
+		/// A label and value table of a DNA test's name, description, haplogroup and notes.
+		/// </summary>
+		private static XElement BuildDnaTestDetails(DNATest test, object haplogroup)
+		{
+			XElement details = CreateElement(StringTable.GetString(9844), "", false, Array.Empty<ReportAttribute>());
+			AddSourceDetail(details, (string)GetTestNameText(), GetDnaTestName(test));
+			AddSourceDetail(details, (string)GetTestDescriptionText(), GetDnaTestDescription(test));
+			AddSourceDetail(details, (string)GetHaplogroupText(), haplogroup);
+			XElement notes = BuildFormattedTextList(((NoteCollection)GetDnaTestNotes(test))?.Notes ?? Enumerable.Empty<IFormattedText>());
+			if (notes != null)
+			{
+				AddChildElement(details, BuildListElement(new object[] { (string)GetNotesResource(), notes }, null, null, false));
+			}
+			return details;
+		}
+
+		/// <summary>
+		/// A caption and a table of the given rows, left out when there are no rows.
+		/// </summary>
+		private static void AddDnaTable(XElement report, string caption, string[] headers, IEnumerable<object[]> rows)
+		{
+			List<object[]> list = rows.ToList();
+			if (!list.Any())
+			{
+				return;
+			}
+			AddChildElement(report, CreateElement(GetReportText(18108), caption, false, Array.Empty<ReportAttribute>()));
+			XElement table = CreateElement(StringTable.GetString(9844), "", false, Array.Empty<ReportAttribute>());
+			AddChildElement(table, BuildStringListElement(headers, null));
+			foreach (object[] row in list)
+			{
+				AddChildElement(table, BuildListElement(row.Select(cell => cell ?? string.Empty), null, null, false));
+			}
+			AddChildElement(report, table);
+		}
 	}
 }
