@@ -354,7 +354,7 @@ namespace Model
             TaskRepositoryId = string.Empty;
             // Compact layout follows the current UI culture, not a saved option.
             IsCompact = RelationshipPhrases.IsEnglishCulture();
-            DpiScale systemDpi = DpiHelpers.DpiScaleProvider.GetDpiScale();
+            DpiScale systemDpi = DpiHelpers.DpiScaleProvider.GetSystemDpi();
             // Requires Application.Current.MainWindow to exist, so this must run after the main
             // window is created.
             DpiScale windowDpi = VisualTreeHelper.GetDpi(Application.Current.MainWindow);

@@ -422,27 +422,27 @@ namespace Reports
         /// Tests whether the entry at index b is set. The index is an int and must be within the
         /// range the bootstrapper holds.
         /// </summary>
-        internal static System.Boolean IsIndexSet(System.Object a, System.Int32 b) { return ((Bootstrap.Bootstrapper)a).IsSet(b); }
-        internal static void SetStringValue(System.Object a, System.Object b) { ((ValueHolders.StringValueHolder)a).SetValue(((System.String)(b))); }
+        internal static System.Boolean IsIndexSet(System.Object a, System.Int32 b) { return ((System.Collections.Generic.List<System.String>)a).Count > b; }
+        internal static void SetStringValue(System.Object a, System.Object b) { ((Telvozo.MyFamilyTree.Metaphone3)a).SetWord(((System.String)(b))); }
         /// <summary>
         /// Entries are added as strings. ClearEntries must run before reuse, so that entries from a
         /// previous name do not mix into the next code.
         /// </summary>
-        internal static void AddStringEntry(System.Object a, System.Object b) { ((Bootstrap.Bootstrapper)a).AddEntry(((System.String)(b))); }
-        internal static void ClearEntries(System.Object a) { ((Bootstrap.Bootstrapper)a).ClearEntries(); }
+        internal static void AddStringEntry(System.Object a, System.Object b) { ((System.Collections.Generic.List<System.String>)a).Add(((System.String)(b))); }
+        internal static void ClearEntries(System.Object a) { ((System.Collections.Generic.List<System.String>)a).Clear(); }
         /// <summary>
         /// The NYSIIS, Caverphone and Metaphone report labels sit beside these three encoders. Each
         /// encoder gives a different key for the same name, so codes from different encoders must
         /// not be compared with each other.
         /// </summary>
         internal static System.Object GetSerializedForm(System.Object a) { return Text.Phonetics.PhoneticCoder.Encode(a); }
-        internal static System.Object GetDerivedValue(System.Object a) { return PhoneticCoding.PhoneticEncoder.EncodePhonetic(a); }
+        internal static System.Object GetDerivedValue(System.Object a) { return Telvozo.MyFamilyTree.Soundex.Encode(a); }
         /// <summary>
         /// The argument must be a string; a null string is passed straight through to the encoder.
         /// </summary>
-        internal static System.Object GenerateMetaphone(System.Object a) { return Telvozo.MyFamilyTree.Metaphone.GenerateMetaphone(((System.String)(a))); }
-        internal static System.Object GetStringValue(System.Object a) { return ((ValueHolders.StringValueHolder)a).GetValue(); }
-        internal static System.Object GetEntries(System.Object a) { return ((Bootstrap.Bootstrapper)a).GetEntries(); }
+        internal static System.Object GenerateMetaphone(System.Object a) { Telvozo.MyFamilyTree.Metaphone3 encoder = new Telvozo.MyFamilyTree.Metaphone3(); encoder.SetWord(((System.String)(a))); encoder.Encode(); return encoder.GetMetaphone(); }
+        internal static System.Object GetStringValue(System.Object a) { return ((Telvozo.MyFamilyTree.Metaphone3)a).GetMetaphone(); }
+        internal static System.Object GetEntries(System.Object a) { return ((System.Collections.Generic.List<System.String>)a).ToArray(); }
         /// <summary>
         /// Removes leading and trailing white space only; inner spaces stay. A null string throws
         /// after the cast.

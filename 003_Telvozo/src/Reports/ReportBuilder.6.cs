@@ -102,8 +102,7 @@ namespace Reports
                     content = BuildFamilyTreeElement();
                     break;
                 case WebReportType.PhoneticSurnameList:
-                    // For this type, the report context object itself is used as the content.
-                    content = (XElement)GetReportContext();
+                    content = BuildPhoneticSurnameReport();
                     break;
                 case WebReportType.FamilyTimeline:
                     if (GetSelectedFamily(reportContext) != null)

@@ -800,5 +800,38 @@ namespace Reports
 			}
 			AddChildElement(report, table);
 		}
+
+		/// <summary>
+		/// The phonetic surname list: each surname of the tree with the number of people who
+		/// bear it and its Soundex and Metaphone keys, so names that sound alike can be found by
+		/// their equal keys. Keys of different encoders are not comparable with each other.
+		/// </summary>
+		private XElement BuildPhoneticSurnameReport()
+		{
+			List<IGrouping<string, Person>> surnames = ((FamilyTreeContext)GetDataInstance()).People
+				.Where(DelegateCache.SortKeySelectors.HasNonEmptyName)
+				.GroupBy(person => (string)TrimString(DelegateCache.SortKeySelectors.GetNameString(person)))
+				.OrderBy(group => group.Key)
+				.ToList();
+			if (!surnames.Any())
+			{
+				return null;
+			}
+			string[] headers = { Resources.Reports_Name, (string)GetCountResource(), Resources.Reports_Soundex, (string)GetMetaphone3Resource() };
+			XElement table = CreateElement(StringTable.GetString(9844), "", false, Array.Empty<ReportAttribute>());
+			AddChildElement(table, BuildStringListElement(headers, null));
+			foreach (IGrouping<string, Person> surname in surnames)
+			{
+				object[] row =
+				{
+					surname.Key,
+					surname.Count().ToString((IFormatProvider)GetCurrentCulture()),
+					GetSerializedForm(surname.Key) ?? string.Empty,
+					GenerateMetaphone(surname.Key) ?? string.Empty
+				};
+				AddChildElement(table, BuildListElement(row, null, null, false));
+			}
+			return table;
+		}
 	}
 }
