@@ -212,9 +212,7 @@ namespace Reports {
                     Tag = a.dje().f.Tag,
                     Place = a.dje().f.PlaceDetails.Description,
                     Relationship =
-                                          ((a.dje().p.Id == this.rootPerson?.Id) ? null : Telvozo.MyFamilyTree.RelationshipCalculator.aocg(null, a.dje().p,
-                                                                                      this.rootPerson, true, true,
-                                                                                      Int32.MaxValue).Trim())
+                                          ((a.dje().p.Id == this.rootPerson?.Id) ? null : ReportBuilder.GetRelationshipText(a.dje().p, this.rootPerson).Trim())
                 });
             }
 

@@ -833,5 +833,73 @@ namespace Reports
 			}
 			return table;
 		}
+
+		/// <summary>
+		/// The relationship of person to relative as a sentence, from five paths between them:
+		/// by blood (natural parents), by marriage (lines and spouses), step (all parent links),
+		/// other (primary child links) and step by marriage (none is walked for it). A path is
+		/// empty when the two are not related along it.
+		/// </summary>
+		private static string GetRelationshipText(Person person, Person relative)
+		{
+			return (string)CalculateRelationshipFromFive(
+				GetRelationshipPath(person, relative, RelationshipCalculationMode.Consanguinity),
+				GetRelationshipPath(person, relative, RelationshipCalculationMode.LineageAndSpouses),
+				GetRelationshipPath(person, relative, RelationshipCalculationMode.FullLineage),
+				GetRelationshipPath(person, relative, RelationshipCalculationMode.Lineage),
+				default(Gating.GuardState),
+				person,
+				relative);
+		}
+
+		/// <summary>
+		/// The path between two people along one kind of link: the generations between them
+		/// (removal), how far it goes sideways (the nearer person's generation from the common
+		/// ancestor) and whether the first person is on the descending side.
+		/// </summary>
+		private static Gating.GuardState GetRelationshipPath(Person person, Person relative, RelationshipCalculationMode mode)
+		{
+			CRResult result = RelationshipCalculationHelper.GetCRResult(person, relative, mode);
+			if (!result.IsRelated || !result.ShouldBeMeasured)
+			{
+				return default(Gating.GuardState);
+			}
+			return new Gating.GuardState(result.R, result.C, result.Shortened());
+		}
+
+		/// <summary>
+		/// The kinship list: every visible person related to the selected person, with the
+		/// relationship, by sort name (reversed when the settings say so).
+		/// </summary>
+		private XElement BuildKinshipReport()
+		{
+			Person selected = (Person)GetSelectedPerson(reportContext);
+			if (!IsNotEmpty(selected))
+			{
+				return null;
+			}
+			List<Tuple<Person, string>> rows = ((FamilyTreeContext)GetDataInstance()).People
+				.Where(PrivacyFilter.IsPrivatePerson)
+				.Where(person => person.Id != selected.Id)
+				.Select(person => Tuple.Create(person, GetRelationshipText(person, selected)))
+				.Where(row => !string.IsNullOrWhiteSpace(row.Item2) && !StringEquals(row.Item2, GetNotRelatedText()))
+				.OrderBy(row => (string)GetFormattedName(row.Item1, NameTypeOption.Sort))
+				.ToList();
+			if (GetKinshipSortDescending(GetSettings()))
+			{
+				rows.Reverse();
+			}
+			if (!rows.Any())
+			{
+				return null;
+			}
+			XElement table = CreateElement(StringTable.GetString(9844), "", false, Array.Empty<ReportAttribute>());
+			AddChildElement(table, BuildStringListElement(new[] { Resources.Reports_Name, (string)GetRelationshipToCurrentPersonText() }, null));
+			foreach (Tuple<Person, string> row in rows)
+			{
+				AddChildElement(table, BuildListElement(new object[] { BuildPersonDetails(row.Item1, false, false), row.Item2 }, null, null, false));
+			}
+			return table;
+		}
 	}
 }
