@@ -440,7 +440,7 @@ namespace Reports
         /// <summary>
         /// The argument must be a string; a null string is passed straight through to the encoder.
         /// </summary>
-        internal static System.Object GenerateMetaphone(System.Object a) { Telvozo.MyFamilyTree.Metaphone3 encoder = new Telvozo.MyFamilyTree.Metaphone3(); encoder.SetWord(((System.String)(a))); encoder.Encode(); return encoder.GetMetaphone(); }
+        internal static System.Object GenerateMetaphone(System.Object a) { return Telvozo.MyFamilyTree.Metaphone.GenerateMetaphone(((System.String)(a))); }
         internal static System.Object GetStringValue(System.Object a) { return ((Telvozo.MyFamilyTree.Metaphone3)a).GetMetaphone(); }
         internal static System.Object GetEntries(System.Object a) { return ((System.Collections.Generic.List<System.String>)a).ToArray(); }
         /// <summary>

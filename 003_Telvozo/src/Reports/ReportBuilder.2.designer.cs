@@ -202,7 +202,7 @@ namespace Reports {
             internal Telvozo.MyFamilyTree.ReportDataItem BuildReportItem(PersonFactDatePair<PersonFactPair<Telvozo.MyFamilyTree.Person, Telvozo.MyFamilyTree.Fact>, Telvozo.MyFamilyTree.CustomDate> a) {
                 return (new Telvozo.MyFamilyTree.ReportDataItem() {
                     FixedDate = a.startDate.FirstDate.Value,
-                    Decade = Telvozo.Watchers.WriterBridge.Decade(DateDisplay.DateFormatting2.GetCurrentCalendarDescriptor(), a.dje().f.FactDate.DisplayDate),
+                    Decade = Telvozo.MyFamilyTree.DateHelpers.Decade(DateDisplay.DateFormatting2.GetCurrentCalendarDescriptor(), a.dje().f.FactDate.DisplayDate),
                     Date = a.dje().f.FactDate,
                     Person = a.dje().p,
                     Description = a.dje().f.LocalizedTag,

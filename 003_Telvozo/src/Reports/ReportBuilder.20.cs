@@ -83,7 +83,7 @@ namespace Reports
             }
             internal bool IsFactDateExcluded(PersonFactPair<Person, Fact> a)
             {
-                return !Telvozo.Watchers.WriterBridge.AssetThread(DateDisplay.DateFormatting2.GetCurrentCalendarDescriptor(), a.f.FactDate.DisplayDate);
+                return !Telvozo.MyFamilyTree.DateHelpers.HasNoSingleDecade(DateDisplay.DateFormatting2.GetCurrentCalendarDescriptor(), a.f.FactDate.DisplayDate);
             }
             internal PersonFactDatePair<PersonFactPair<Person, Fact>, CustomDate> PairFactWithDisplayDate(PersonFactPair<Person, Fact> a)
             {

@@ -817,7 +817,7 @@ namespace Reports
 			{
 				return null;
 			}
-			string[] headers = { Resources.Reports_Name, (string)GetCountResource(), Resources.Reports_Soundex, (string)GetMetaphone3Resource() };
+			string[] headers = { Resources.Reports_Name, (string)GetCountResource(), Resources.Reports_Soundex, (string)GetMetaphoneResource() };
 			XElement table = CreateElement(StringTable.GetString(9844), "", false, Array.Empty<ReportAttribute>());
 			AddChildElement(table, BuildStringListElement(headers, null));
 			foreach (IGrouping<string, Person> surname in surnames)
