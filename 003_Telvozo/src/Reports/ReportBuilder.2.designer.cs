@@ -202,7 +202,7 @@ namespace Reports {
             internal Telvozo.MyFamilyTree.ReportDataItem BuildReportItem(PersonFactDatePair<PersonFactPair<Telvozo.MyFamilyTree.Person, Telvozo.MyFamilyTree.Fact>, Telvozo.MyFamilyTree.CustomDate> a) {
                 return (new Telvozo.MyFamilyTree.ReportDataItem() {
                     FixedDate = a.startDate.FirstDate.Value,
-                    Decade = Telvozo.Watchers.WriterBridge.Decade(DateDisplay.DateFormatting2.GetCurrentCalendarDescriptor(), a.dje().f.FactDate.DisplayDate),
+                    Decade = Telvozo.MyFamilyTree.DateHelpers.Decade(DateDisplay.DateFormatting2.GetCurrentCalendarDescriptor(), a.dje().f.FactDate.DisplayDate),
                     Date = a.dje().f.FactDate,
                     Person = a.dje().p,
                     Description = a.dje().f.LocalizedTag,
@@ -212,9 +212,7 @@ namespace Reports {
                     Tag = a.dje().f.Tag,
                     Place = a.dje().f.PlaceDetails.Description,
                     Relationship =
-                                          ((a.dje().p.Id == this.rootPerson?.Id) ? null : Telvozo.MyFamilyTree.RelationshipCalculator.aocg(null, a.dje().p,
-                                                                                      this.rootPerson, true, true,
-                                                                                      Int32.MaxValue).Trim())
+                                          ((a.dje().p.Id == this.rootPerson?.Id) ? null : ReportBuilder.GetRelationshipText(a.dje().p, this.rootPerson).Trim())
                 });
             }
 
