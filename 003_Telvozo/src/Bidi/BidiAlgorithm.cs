@@ -1265,6 +1265,11 @@ namespace Bidi
 		{
 			internal readonly int End;
 			internal readonly int Start;
+			internal IndexRange(int start, int end)
+			{
+				Start = start;
+				End = end;
+			}
 			/// <summary>
 			/// Orders by Start only, so pairs sort by opener position.
 			/// </summary>

@@ -76,7 +76,7 @@ namespace ColorFilterEffects
                     {
                         effect = new ToneEffect()
                         {
-                            ToneColor = ColorExtensions.FromHsvPercent(Settings.Default.Themes_ColorHue, Settings.Default.Themes_ColorSaturation, Settings.Default.Themes_ColorBrightness)
+                            ToneColor = ColorUtilities.ColorExtensions.FromHsvPercent(Settings.Default.Themes_ColorHue, Settings.Default.Themes_ColorSaturation, Settings.Default.Themes_ColorBrightness)
                         };
                     }
                     else // Revert usercontrol's effect

@@ -25,7 +25,7 @@ namespace EnumValues
         public override Object ProvideValue(IServiceProvider serviceProvider)
         {
             // Enum.GetNames throws when the type passed in is not an enum.
-            CollectionExtensions.ReplaceAll(enumList, Enum.GetNames(enumType).Select(ProvideValue));
+            CollectionUtilities.CollectionExtensions.ReplaceAll(enumList, Enum.GetNames(enumType).Select(ProvideValue));
 
             return enumList;
         }

@@ -15,6 +15,13 @@ namespace Layout
         readonly TreeLayoutPanel group;
         readonly LocationElement locationElement;
 
+        internal NodeAnchor(TreeNode node, TreeLayoutPanel group, LocationElement locationElement)
+        {
+            this.node = node;
+            this.group = group;
+            this.locationElement = locationElement;
+        }
+
         internal TreeNode Node 
         { get { return node; } }
 

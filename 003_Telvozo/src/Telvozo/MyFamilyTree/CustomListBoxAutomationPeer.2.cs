@@ -8,6 +8,8 @@ namespace Telvozo.MyFamilyTree
     {
         internal partial class CustomListBoxItemAutomationPeer : ListBoxItemAutomationPeer
         {
+            private static object pew;
+
             internal static bool IsMarkerUnset()
             {
                 return (pew == null);
