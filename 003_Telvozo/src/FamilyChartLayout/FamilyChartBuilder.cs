@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Core.Linq;
 using Charting;
 using Telvozo.FamilyTreeQueries;
 using Telvozo.MyFamilyTree;

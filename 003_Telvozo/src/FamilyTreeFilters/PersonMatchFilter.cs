@@ -31,11 +31,11 @@ namespace FamilyTreeFilters
 			{
 				// A chosen criterion decides the result alone: the first one set returns directly,
 				// so free-text matching is skipped.
-				if (bdjq()) { return MatchesSex(person.Biology.Sex); }
-				if (bdjo()) { return MatchesAge(person.Age); }
-				if (bdji()) { return MatchesBirthday(person.BirthDate != null ? person.BirthDate.DisplayDate : null); }
-				if (bdjm()) { return MatchesSurname(person.PrimaryName != null ? person.PrimaryName.Surname : null); }
-				if (bdjs()) { return MatchesStatus(person.IsLiving); }
+				if (IsGenderQuery()) { return MatchesSex(person.Biology.Sex); }
+				if (IsAgeQuery()) { return MatchesAge(person.Age); }
+				if (IsBirthdayQuery()) { return MatchesBirthday(person.BirthDate != null ? person.BirthDate.DisplayDate : null); }
+				if (IsSurnameQuery()) { return MatchesSurname(person.PrimaryName != null ? person.PrimaryName.Surname : null); }
+				if (IsStatusQuery()) { return MatchesStatus(person.IsLiving); }
 				// Blank text with no criterion shows every person.
 				if (string.IsNullOrWhiteSpace(FilterText)) { return true; }
 
@@ -59,11 +59,11 @@ namespace FamilyTreeFilters
 				if (MatchesPhonetic(person.Birth.PlaceDetails.Description)) { return true; }
 				// Death place and death dates are only searched for people not marked living.
 				if (!person.IsLiving && MatchesPhonetic(person.Death.PlaceDetails.Description)) { return true; }
-				// The parsed first date is only compared when bdjk() holds; the date's text
+				// The parsed first date is only compared when IsDateQuery() holds; the date's text
 				// summary is tried regardless.
-				if (bdjk() && MatchesDate(person.BirthDate != null ? person.BirthDate.DisplayDate.FirstDate : null)) { return true; }
+				if (IsDateQuery() && MatchesDate(person.BirthDate != null ? person.BirthDate.DisplayDate.FirstDate : null)) { return true; }
 				if (MatchesSimple(person.BirthDate != null ? person.BirthDate.DisplayDate.TextSummary : null)) { return true; }
-				if (bdjk() && !person.IsLiving && MatchesDate(person.DeathDate != null ? person.DeathDate.DisplayDate.FirstDate : null)) { return true; }
+				if (IsDateQuery() && !person.IsLiving && MatchesDate(person.DeathDate != null ? person.DeathDate.DisplayDate.FirstDate : null)) { return true; }
 				if (!person.IsLiving && MatchesSimple(person.DeathDate != null ? person.DeathDate.DisplayDate.TextSummary : null)) { return true; }
 				// Age is only compared when known, so a missing age never matches.
 				if (person.Age.HasValue && MatchesInt(person.Age, StringComparison.CurrentCultureIgnoreCase)) { return true; }

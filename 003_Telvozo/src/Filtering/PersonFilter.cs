@@ -60,23 +60,23 @@ namespace Filtering
 
 			// These single-field modes are checked in this order and the first one that holds
 			// decides the result, so no other selected field is consulted.
-			if (bdjq())
+			if (IsGenderQuery())
 			{
 				return MatchesSex(person.Biology?.Sex ?? Telvozo.MyFamilyTree.Sex.NotYetKnown);
 			}
-			if (bdjo())
+			if (IsAgeQuery())
 			{
 				return MatchesAge(person.Age);
 			}
-			if (bdji())
+			if (IsBirthdayQuery())
 			{
 				return MatchesBirthday((person.BirthDate as CustomDate)?.DisplayDate);
 			}
-			if (bdjm())
+			if (IsSurnameQuery())
 			{
 				return MatchesSurname(person.PrimaryName?.Surname);
 			}
-			if (bdjs())
+			if (IsStatusQuery())
 			{
 				return MatchesStatus(person.IsLiving);
 			}
@@ -116,7 +116,7 @@ namespace Filtering
 			{
 				// The structured first date is tried before the text summary, so a date that fails
 				// to parse can still match as text.
-				if (bdjk())
+				if (IsDateQuery())
 				{
 					if (MatchesDate((person.BirthDate as CustomDate)?.DisplayDate?.FirstDate))
 						return true;
@@ -126,7 +126,7 @@ namespace Filtering
 			}
 			if (DeathDate && !person.IsLiving)
 			{
-				if (bdjk())
+				if (IsDateQuery())
 				{
 					if (MatchesDate((person.DeathDate as CustomDate)?.DisplayDate?.FirstDate))
 						return true;

@@ -314,27 +314,27 @@ namespace PersonFilters
             // Each of these checks short-circuits: once one applies, its single match decides the
             // result and none of the option-driven checks below run. Their order therefore sets
             // which check wins when more than one applies.
-            if (bdjq())
+            if (IsGenderQuery())
             {
                 return MatchesSex(person.Biology.Sex);
             }
 
-            if (bdjo())
+            if (IsAgeQuery())
             {
                 return MatchesAge(person.Age);
             }
 
-            if (bdji())
+            if (IsBirthdayQuery())
             {
                 return MatchesBirthday(person.BirthDate?.DisplayDate);
             }
 
-            if (bdjm())
+            if (IsSurnameQuery())
             {
                 return MatchesSurname(person.PrimaryName?.Surname);
             }
 
-            if (bdjs())
+            if (IsStatusQuery())
             {
                 return MatchesStatus(person.IsLiving);
             }

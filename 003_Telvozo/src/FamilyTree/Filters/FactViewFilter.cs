@@ -57,7 +57,7 @@ namespace FamilyTree.Filters
                 { return true; }
             }
 
-            if (bdjk())
+            if (IsDateQuery())
             {
                 if (MatchesDate(fact.FactDate.DisplayDate.FirstDate))
                 { return true; }

@@ -42,6 +42,31 @@ namespace Telvozo.MyFamilyTree
         public bool MatchSymbols { get; set; }
 
         /// <summary>
+        /// The paths of the item properties a filter looks at, such as "PackagedFile.FileName".
+        /// </summary>
+        public string[] FilterProperties { get; protected set; }
+
+        /// <summary>
+        /// The dotted path of the property the expression reads, e.g. m => m.PackagedFile.Caption
+        /// gives "PackagedFile.Caption".
+        /// </summary>
+        protected static string Property<T>(System.Linq.Expressions.Expression<Func<T, object>> expression)
+        {
+            System.Linq.Expressions.Expression body = expression.Body;
+            if (body is System.Linq.Expressions.UnaryExpression unary && unary.NodeType == System.Linq.Expressions.ExpressionType.Convert)
+            {
+                body = unary.Operand;
+            }
+            var names = new System.Collections.Generic.List<string>();
+            while (body is System.Linq.Expressions.MemberExpression member)
+            {
+                names.Insert(0, member.Member.Name);
+                body = member.Expression;
+            }
+            return string.Join(".", names);
+        }
+
+        /// <summary>
         /// Takes the text the user typed as the search text.
         /// </summary>
         public virtual void Parse(string text)

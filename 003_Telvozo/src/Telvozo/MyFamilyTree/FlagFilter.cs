@@ -116,6 +116,15 @@ namespace Telvozo.MyFamilyTree
         }
 
         /// <summary>
+        /// The sex is the one the query names, by its localized or its program name.
+        /// </summary>
+        public bool MatchesSex(Sex sex)
+        {
+            return string.Equals(this.queryValue, sex.LocalizedValue(), StringComparison.CurrentCultureIgnoreCase)
+                || string.Equals(this.queryValue, sex.ToString(), StringComparison.CurrentCultureIgnoreCase);
+        }
+
+        /// <summary>
         /// The age equals the queried number, or is below or above it for "&lt;n" and "&gt;n".
         /// </summary>
         public bool MatchesAge(int? age)

@@ -40,15 +40,15 @@ namespace Telvozo.MyFamilyTree
 
       // These special modes return at once, so the ticked field flags are ignored while any of
       // them is active. Only the first active mode in this order is applied.
-      if (IsGenderFilter())
+      if (IsGenderQuery())
         return MatchesGender(p.Biology.Gender);
-      if (IsAgeFilter())
+      if (IsAgeQuery())
         return MatchesAge(p.Age);
-      if (IsBirthdayFilter())
+      if (IsBirthdayQuery())
         return MatchesBirthday(p.BirthDate?.DisplayDate);
-      if (IsSurnameFilter())
+      if (IsSurnameQuery())
         return MatchesSurname(p.PrimaryName.Surname);
-      if (IsStatusFilter())
+      if (IsStatusQuery())
         return MatchesStatus(p.IsLiving);
 
       // The checks are joined by OR. The first field that matches ends the search, so their order

@@ -17,6 +17,9 @@ namespace Telvozo.MyFamilyTree
         public string Category => Task.Category;
         public string Type => Task.Type;
         public string Location => Task.Location;
+        public CustomDate OpenDate => Task.OpenDate;
+        public CustomDate ClosedDate => Task.ClosedDate;
+        public CustomDate ReviewDate => Task.ReviewDate;
         public TaskStatus Status => Task.Status;
         public TaskPriority Priority => Task.Priority;
         public string CustomStatus => Task.CustomStatus;
