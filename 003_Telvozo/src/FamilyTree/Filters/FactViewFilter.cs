@@ -35,7 +35,7 @@ namespace FamilyTree.Filters
             if (MatchDates)
             {
                 // This check and the number and enum checks below all depend on MatchDates.
-                if (MatchesSimple(fact.FactDetails))
+                if (MatchesSimple(fact.Details))
                 { return true; }
             }
 

@@ -59,7 +59,7 @@ namespace Telvozo.MyFamilyTree
 					return true;
 			}
 
-			if (this.IsDateSearch())
+			if (this.IsDateQuery())
 			{
 				// Date-shaped search text is also compared against the first date of the fact.
 				var checkDateDetail = MatchesDate(test.FactDate.DisplayDate.FirstDate);

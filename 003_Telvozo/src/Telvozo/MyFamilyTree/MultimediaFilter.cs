@@ -90,7 +90,7 @@ namespace Telvozo.MyFamilyTree
 				Property<MultimediaItemViewModel>(m => m.ObjectReference),
 				Property<MultimediaItemViewModel>(m => m.OwnerName),
 				Property<MultimediaItemViewModel>(m => m.PackagedFile.FileName),
-				Property<MultimediaItemViewModel>(m => m.PackagedFile.Caption),
+				Property<MultimediaItemViewModel>(m => m.PackagedFile.Properties.Title),
 				Property<MultimediaItemViewModel>(m => m.PackagedFile.Properties.DateTaken)
 			};
 		}
