@@ -12,7 +12,7 @@ namespace Telvozo.MyFamilyTree
         internal static string Default()
 
         {
-            return PasswordHasher.ComputeHash
+            return PasswordHasher.HashLimitedPassword
 
 (
                 (string)StringTable.Get
@@ -30,7 +30,7 @@ namespace Telvozo.MyFamilyTree
             string sPassword)
 
         {
-            bool bVerified = PasswordHasher.VerifyHash
+            bool bVerified = PasswordHasher.CheckPassword
 
 (
                 sPassword,
@@ -67,7 +67,7 @@ namespace Telvozo.MyFamilyTree
             )
             {
                 DataCollection.FamilyId =
-                    PasswordHasher.ComputeHash
+                    PasswordHasher.HashLimitedPassword
 
 (
                         (string)StringTable.Get
@@ -88,7 +88,7 @@ namespace Telvozo.MyFamilyTree
 
         {
             DataCollection.FamilyId =
-                PasswordHasher.CreateHash
+                PasswordHasher.HashPassword
 
 (
                     sPassword
@@ -108,7 +108,7 @@ namespace Telvozo.MyFamilyTree
 
             (
 
-                PasswordHasher.ValidateHash
+                PasswordHasher.CheckLimitedPassword
 
 (
                     (string)StringTable.Get
