@@ -105,6 +105,8 @@ namespace cx
 {
 	internal enum LinkKind
 	{
+		Natural = 0,
+		Care = 1,
 		Child = 2
 	}
 }

@@ -263,7 +263,7 @@ namespace TextTransforms
 
         internal static object ReplaceOrdinal(object text, object oldValue, object newValue, StringComparison comparison)
         {
-            return StringHelpers.ReplaceWith(text, oldValue, newValue, comparison);
+            return StringHelpers.ReplaceWith((string)text, (string)oldValue, (string)newValue, comparison);
         }
 
         internal static bool RegexIsMatch(object regex, object input)

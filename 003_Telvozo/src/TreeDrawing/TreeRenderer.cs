@@ -81,14 +81,14 @@ namespace TreeDrawing
 			switch ( sex )
 			{
 				case Sex.Male:
-					return new SolidColorBrush(ColorExtensions.FromHsv(242, saturation, 0.93));
+					return new SolidColorBrush(ColorUtilities.ColorExtensions.FromHsv(242, saturation, 0.93));
 				case Sex.Female:
-					return new SolidColorBrush(ColorExtensions.FromHsv(317, saturation, 0.93));
+					return new SolidColorBrush(ColorUtilities.ColorExtensions.FromHsv(317, saturation, 0.93));
 				case Sex.Other:
-					return new SolidColorBrush(ColorExtensions.FromHsv(32, saturation, 0.93));
+					return new SolidColorBrush(ColorUtilities.ColorExtensions.FromHsv(32, saturation, 0.93));
 			}
 			// Any sex not listed above, such as Unknown, gets a light neutral grey.
-			return new SolidColorBrush(ColorExtensions.FromHsv(0, 0, 0.9));
+			return new SolidColorBrush(ColorUtilities.ColorExtensions.FromHsv(0, 0, 0.9));
 		}
 
 		internal static Brush GetNodeBrush(
@@ -121,12 +121,12 @@ namespace TreeDrawing
 			var count = Math.Max((int)Math.Pow(2, generation) >> 1, 1);
 			var step = MathHelpers.CeilingModulo(index + 1, count) - 1; // -1 da, weil sonst die unterste Stufe mit dem Anfang der darüberiegenden überlappt
 			if ( generation < 0 )
-				return new SolidColorBrush(ColorExtensions.FromHsv(280 - offset * 80, MathHelpers.Clamp(Math.Abs(generation * 0.1) + 0.12, 0.12, 1.0), 0.99));
+				return new SolidColorBrush(ColorUtilities.ColorExtensions.FromHsv(280 - offset * 80, MathHelpers.Clamp(Math.Abs(generation * 0.1) + 0.12, 0.12, 1.0), 0.99));
 			// The first half of a generation's indices takes hues falling from 190, the second
 			// half takes hues falling from 48.
 			if ( index < count )
-				return new SolidColorBrush(ColorExtensions.FromHsv(190 - step * 105 / count, saturation, 0.93));
-			return new SolidColorBrush(ColorExtensions.FromHsv(48 - (step + 0.25) * 60 / count, saturation, 1.0));
+				return new SolidColorBrush(ColorUtilities.ColorExtensions.FromHsv(190 - step * 105 / count, saturation, 0.93));
+			return new SolidColorBrush(ColorUtilities.ColorExtensions.FromHsv(48 - (step + 0.25) * 60 / count, saturation, 1.0));
 		}
 
 		private static Brush GetHighContrastBrush(

@@ -361,7 +361,7 @@ namespace Config.Parsing
 
         internal static object ReplaceWith(object a, object b, object c, StringComparison d)
         {
-            return StringHelpers.ReplaceWith(a, b, c, d);
+            return StringHelpers.ReplaceWith((string)a, (string)b, (string)c, d);
         }
 
         [StructLayout(LayoutKind.Auto)]
