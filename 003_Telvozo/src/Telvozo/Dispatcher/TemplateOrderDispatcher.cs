@@ -20,12 +20,12 @@ namespace Telvozo.Dispatcher
             CommandBinding _HelpCommandBinding = new CommandBinding(ApplicationCommands.Help, ExecuteHelp, CanExecuteHelp);
             // Registered once per class, so every DPIAwareWindow handles Help without its own
             // binding.
-            CommandManager.RegisterClassCommandBinding(typeof(DPIAwareWindow), _HelpCommandBinding);
+            CommandManager.RegisterClassCommandBinding(typeof(DPIWindow), _HelpCommandBinding);
         }
 
         private static void CanExecuteHelp(object sender, object e)
         {
-            if (sender is DPIAwareWindow)
+            if (sender is DPIWindow)
                 ((CanExecuteRoutedEventArgs)e).CanExecute = true;
         }
 

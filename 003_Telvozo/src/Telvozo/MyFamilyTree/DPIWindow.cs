@@ -16,6 +16,12 @@ namespace Telvozo.MyFamilyTree
 		/// </summary>
 		internal double PixelsPerDip => System.Windows.Media.VisualTreeHelper.GetDpi(this).PixelsPerInchX;
 
+		/// <summary>The window's present width in monitor pixels.</summary>
+		internal double CurrentWidthInPixels => ActualWidth * System.Windows.Media.VisualTreeHelper.GetDpi(this).DpiScaleX;
+
+		/// <summary>The window's present height in monitor pixels.</summary>
+		internal double CurrentHeightInPixels => ActualHeight * System.Windows.Media.VisualTreeHelper.GetDpi(this).DpiScaleY;
+
 		public void Dispose()
 		{
 			Dispose(true);

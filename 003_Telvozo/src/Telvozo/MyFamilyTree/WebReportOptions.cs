@@ -357,7 +357,7 @@ namespace Telvozo.MyFamilyTree
             this.ShowMaps = DefiniteArticleHelper.IsInEnglish();
             // The size is copied only when the main window is a DPIAwareWindow. Otherwise the
             // previous width and height stay unchanged.
-            var dpiAwareWindow = Application.Current.MainWindow as DPIAwareWindow;
+            var dpiAwareWindow = Application.Current.MainWindow as DPIWindow;
             if (dpiAwareWindow != null)
             {
                 Width = dpiAwareWindow.CurrentWidthInPixels;
