@@ -46,7 +46,7 @@ namespace TextExtraction
         }
         private static void Process(FamilyProperties p, ref List<TextItem> items)
         {
-            Process((Note)p.Comment, ref items);
+            Process((FlatNote)p.Comment, ref items);
             Process((string)p.Title, StringTable.cwao(168640), p, ref items, true, false);
             Process((string)p.Copyright, StringTable.cwao(257126), p, ref items, false, false);
             Process((string)p.Language, StringTable.cwao(140422), p, ref items, true, false);

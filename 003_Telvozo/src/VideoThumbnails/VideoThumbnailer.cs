@@ -87,7 +87,7 @@ namespace VideoThumbnails
             // A fresh GUID name keeps thumbnails from overwriting each other; the path passed on
             // is relative to the primary storage folder.
             string filename = Guid.NewGuid().ToString() + ".jpg";
-            if (Imaging.ImageHelper.TrySaveImage(target, Path.Combine(FileCaching.AppStorage.GetPrimaryStorageSubPath(), "Thumbnails", filename)))
+            if (Imaging.ImageHelper.TrySaveImage(target, Path.Combine(FileCaching.AppStorage.PrimaryStorageSubPath, "Thumbnails", filename)))
             {
                 updateSource(Path.Combine("Thumbnails", filename));
                 return;
