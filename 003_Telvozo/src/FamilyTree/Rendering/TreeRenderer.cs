@@ -41,6 +41,14 @@ namespace FamilyTree.Rendering
 
         private readonly NodeAnchor anchor;
 
+        internal TreeRenderer(NodeAnchor anchor)
+        {
+            this.anchor = anchor;
+            spouseLineStates = new Dictionary<int, bool>();
+            trunkSegmentStates = new Dictionary<int, Dictionary<int, bool>>();
+            branchStates = new Dictionary<int, Dictionary<int, bool>>();
+        }
+
         private Pen BasePen
         {
             get

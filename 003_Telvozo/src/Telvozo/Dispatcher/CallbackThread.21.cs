@@ -291,7 +291,7 @@ namespace Telvozo.Dispatcher
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static object LoginDistributedCallback(object a)
         {
-            return InvocationConnection.CustomizeComparator(a);
+            return FoldersManager.GenerateRandomFileFullName(a);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

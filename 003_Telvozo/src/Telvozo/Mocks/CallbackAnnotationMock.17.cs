@@ -809,7 +809,7 @@ namespace Telvozo.Mocks
         /// <param name="target">Target</param>
         /// <returns>Value</returns>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static object AwakeSupportedParser(object target) => InvocationConnection.CustomizeComparator(target);
+        internal static object AwakeSupportedParser(object target) => Telvozo.MyFamilyTree.FoldersManager.GenerateRandomFileFullName(target);
 
         /// <summary>
         /// Noninlining.

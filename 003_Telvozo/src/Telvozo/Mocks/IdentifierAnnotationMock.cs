@@ -134,7 +134,7 @@ namespace Telvozo.Mocks
                 // ShowAcquireImage returns null when the user cancels the dialog.
                 if (imghandler != null)
                 {
-                    string fileName = (string)InvocationConnection.CustomizeComparator(CustomerCustomer.DeleteGenericInitializer(9638));
+                    string fileName = (string)FoldersManager.GenerateRandomFileFullName(CustomerCustomer.DeleteGenericInitializer(9638));
                     // The file is written before its path is returned, so callers can open it
                     // straight away.
                     imghandler.SaveFile(fileName);

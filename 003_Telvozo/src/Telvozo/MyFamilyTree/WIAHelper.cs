@@ -106,7 +106,7 @@ namespace Telvozo.MyFamilyTree
 				if (imageFile == null)
 					return String.Empty;
 
-				string fileOnDisk = FoldersManager.GetNewScanFilePath("{17B22D82-4D3B-45e8-9F70-3DEDC08DAA55}");
+				string fileOnDisk = FoldersManager.GenerateRandomFileFullName("{17B22D82-4D3B-45e8-9F70-3DEDC08DAA55}");
 
 				imageFile.SaveFile(fileOnDisk);
 
