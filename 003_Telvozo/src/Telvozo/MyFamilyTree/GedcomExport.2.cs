@@ -15,15 +15,15 @@ partial class GedcomExport : IDisposable
 {
 	private void _WritePeople()
 	{
-		foreach (Person person in aeew.PeopleCollection)
+		foreach (Person person in _Data.PeopleCollection)
 		{
 			string story;
 
-			_WriteLine(0, aeel.Map(person.Id), "INDI");
+			WriteRecord(0, IndividualMap.Map(person.Id), "INDI");
 			_WriteRecordIds(person);
 
-			_WritePrivacy(person.Privacy, 1);
-			_WriteName(person.PrimaryName, 1);
+			WritePrivacy(person.Privacy, 1);
+			WriteName(person.PrimaryName, 1);
 
 			foreach (Name name in person.Names.Names)
 			{
@@ -31,7 +31,7 @@ partial class GedcomExport : IDisposable
 				// equality, so an equal but separate Name object would be written a second time.
 				if (name == person.PrimaryName) continue;
 
-				_WriteName(name, 1);
+				WriteName(name, 1);
 			}
 
 			_WriteXrefs(person);
@@ -44,40 +44,40 @@ partial class GedcomExport : IDisposable
 
 			if (person.IsEndOfTree)
 			{
-				_WriteString(1, "_LIVING", "1", 255);
+				WriteText(1, "_LIVING", "1", 255);
 			}
 
-			_WriteContactAddress(person.ContactAddress, 1, true);
+			WriteAddress(person.ContactAddress, 1, true);
 			foreach (Association a in person.Associations)
 			{
-				_WriteXref(1, "_ASSO", aeel.Map(a.PersonId));
-				_WriteString(2, "TYPE", a.Type, 25);
-				_WriteNote(a.Notes, 2);
-				_WriteCitation(a.Citations, 2);
+				WriteReference(1, "_ASSO", IndividualMap.Map(a.PersonId));
+				WriteText(2, "TYPE", a.Type, 25);
+				WriteNotes(a.Notes, 2);
+				WriteCitations(a.Citations, 2);
 			}
 
-			if (aefd)
+			if (GedcomExport_UseDepreciatedFeatures)
 			{
 				foreach (string id in person.Authors)
 				{
-					_WriteXref(1, "SUBM", aeeq.Map(id));
+					WriteReference(1, "SUBM", AuthorMap.Map(id));
 				}
 
 				foreach (string id in person.AncestralInterests)
 				{
-					_WriteXref(1, "_AINT", aeeq.Map(id));
+					WriteReference(1, "_AINT", AuthorMap.Map(id));
 				}
 
 				foreach (string id in person.DescendantInterests)
 				{
-					_WriteXref(1, "_DINT", aeeq.Map(id));
+					WriteReference(1, "_DINT", AuthorMap.Map(id));
 				}
 			}
 
-			if (aefe)
+			if (GedcomExport_UseAncestralFileFeatures)
 			{
-				_WriteString(1, "AFN", person.AncestralFileNumber, 12);
-				_WriteString(1, "RFN", person.RecordFileNumber, 90);
+				WriteText(1, "AFN", person.AncestralFileNumber, 12);
+				WriteText(1, "RFN", person.RecordFileNumber, 90);
 			}
 
 			story = RichTextHelper.ExportXHTMLGedcom(person.Story);
@@ -89,27 +89,27 @@ partial class GedcomExport : IDisposable
 				return item.Text != story;
 			}))
 			{
-				_WriteNote(story, 1);
+				WriteNotes(story, 1);
 			}
 
-			_WriteNote(person.Notes, 1);
+			WriteNotes(person.Notes, 1);
 
 			// Besides the XHTML form written above, each line returned for the story is emitted as
 			// its own level 1 NOTE, after the person's ordinary notes.
 			foreach (string line in RichTextHelper.ExportGedcomNotes(person.Story))
 			{
-				_WriteNote(line, 1);
+				WriteNotes(line, 1);
 			}
 
-			_WriteCitation(person.Citations, 1);
-			_WriteObject(person, 1);
-			_WriteLastSaved(person.LastSaved, 1);
+			WriteCitations(person.Citations, 1);
+			WriteMultimediaLinks(person, 1);
+			WriteChangeDate(person.LastSaved, 1);
 		}
 	}
 
 	private void _WriteFamilies()
 	{
-		foreach (Fam f in aees.Values)
+		foreach (Fam f in FamilyMap.Values)
 		{
 			_WriteFamily(f);
 		}
@@ -117,7 +117,7 @@ partial class GedcomExport : IDisposable
 
 	private void _WriteMultimediaRecords()
 	{
-		foreach (KeyValuePair<string, GedcomObje> pair in aeeu)
+		foreach (KeyValuePair<string, GedcomObje> pair in UniqueObjeBuffer)
 		{
 			_WriteMultimediaRecord(pair.Value);
 		}
@@ -125,7 +125,7 @@ partial class GedcomExport : IDisposable
 
 	private void _WriteNoteRecords()
 	{
-		foreach (KeyValuePair<string, string> pair in aeet)
+		foreach (KeyValuePair<string, string> pair in UniqueNoteBuffer)
 		{
 			_WriteObRef(0, pair.Key, "NOTE", pair.Value);
 		}
@@ -133,37 +133,37 @@ partial class GedcomExport : IDisposable
 
 	private void _WriteSources()
 	{
-		foreach (Source source in aeew.SourceCollection)
+		foreach (Source source in _Data.SourceCollection)
 		{
-			_WriteLine(0, aeem.Map(source.Id), "SOUR");
+			WriteRecord(0, SourceMap.Map(source.Id), "SOUR");
 			_WriteRecordIds(source);
 			// DATA is always written, even when the source has no data events, agency or data
 			// notes.
-			_WriteLine(1, "DATA");
+			WriteRecord(1, "DATA");
 
 			foreach (SourceDataEvent dataEvent in source.DataEvents)
 			{
-				_WriteString(2, "EVEN", dataEvent.Descriptor.ToString(), 90, true);
+				WriteText(2, "EVEN", dataEvent.Descriptor.ToString(), 90, true);
 				_WriteDatePeriod(dataEvent.DatePeriod, 3, false);
-				_WriteString(3, "PLAC", dataEvent.Place, 120);
+				WriteText(3, "PLAC", dataEvent.Place, 120);
 			}
 
-			_WriteString(2, "AGNC", source.ResponsibleAgency, 120);
-			_WriteNote(source.DataNotes, 2);
-			_WriteString(1, "AUTH", source.Author, 255);
-			_WriteString(1, "TITL", source.Title, 255);
-			_WriteString(1, "ABBR", source.Abbreviation, 60);
-			_WriteString(1, "PUBL", source.Publisher, 255);
-			_WriteString(1, "TEXT", source.Text, 255);
+			WriteText(2, "AGNC", source.ResponsibleAgency, 120);
+			WriteNotes(source.DataNotes, 2);
+			WriteText(1, "AUTH", source.Author, 255);
+			WriteText(1, "TITL", source.Title, 255);
+			WriteText(1, "ABBR", source.Abbreviation, 60);
+			WriteText(1, "PUBL", source.Publisher, 255);
+			WriteText(1, "TEXT", source.Text, 255);
 
 			foreach (SourceRepositoryCitation citation in source.Repositories)
 			{
 				// Citations that point at a repository not in RepositoryCollection are dropped, so
 				// no REPO pointer refers to a record this file never defines.
-				if (aeew.RepositoryCollection.Find(citation.Repository, null) is null) continue;
+				if (_Data.RepositoryCollection.Find(citation.Repository, null) is null) continue;
 
-				_WriteXref(1, "REPO", aeen.Map(citation.Repository));
-				_WriteNote(citation.Notes, 2);
+				WriteReference(1, "REPO", RepositoryMap.Map(citation.Repository));
+				WriteNotes(citation.Notes, 2);
 
 				foreach (CallNumber call in citation.CallNumbers)
 				{
@@ -171,11 +171,11 @@ partial class GedcomExport : IDisposable
 					// sits under CALN and has no parent without it.
 					if (string.IsNullOrWhiteSpace(call.Number)) continue;
 
-					_WriteString(2, "CALN", call.Number, 120);
+					WriteText(2, "CALN", call.Number, 120);
 
 					if (call.MediaType != SourceMediaType.Blank)
 					{
-						_WriteString(3, "MEDI", call.MediaType.LocalizedValue(), 255);
+						WriteText(3, "MEDI", call.MediaType.LocalizedValue(), 255);
 					}
 				}
 			}
@@ -186,104 +186,104 @@ partial class GedcomExport : IDisposable
 				// tags are dropped.
 				if (tag.Tag == "_TAG")
 				{
-					_WriteString(1, "_TAG", tag.Data, 255);
+					WriteText(1, "_TAG", tag.Data, 255);
 				}
 			}
 
-			_WriteObject(source, 1);
-			_WriteNote(source.Notes, 1);
-			_WriteLastSaved(source.LastSaved, 1);
+			WriteMultimediaLinks(source, 1);
+			WriteNotes(source.Notes, 1);
+			WriteChangeDate(source.LastSaved, 1);
 		}
 	}
 
 	private void _WriteRepositories()
 	{
-		foreach (Repository repo in aeew.RepositoryCollection)
+		foreach (Repository repo in _Data.RepositoryCollection)
 		{
-			_WriteLine(0, aeen.Map(repo.Id), "REPO");
+			WriteRecord(0, RepositoryMap.Map(repo.Id), "REPO");
 			_WriteRecordIds(repo);
-			_WriteString(1, "NAME", string.IsNullOrWhiteSpace(repo.Title) ? Telvozo.MyFamilyTreeLocalization.Properties.Resources.Repositories_NoTitle : repo.Title, 90);
+			WriteText(1, "NAME", string.IsNullOrWhiteSpace(repo.Title) ? Telvozo.MyFamilyTreeLocalization.Properties.Resources.Repositories_NoTitle : repo.Title, 90);
 
-			_WriteContactAddress(repo.FullAddress, 1, false);
+			WriteAddress(repo.FullAddress, 1, false);
 
-			_WriteNote(repo.Notes, 1);
-			_WriteLastSaved(repo.LastSaved, 1);
+			WriteNotes(repo.Notes, 1);
+			WriteChangeDate(repo.LastSaved, 1);
 		}
 	}
 
 	private void _WriteSubmission()
 	{
-		if (!aefd)
+		if (!GedcomExport_UseDepreciatedFeatures)
 		{
 			return;
 		}
 
-		// The submission record is written only when aefd is set. With no primary author, it
+		// The submission record is written only when GedcomExport_UseDepreciatedFeatures is set. With no primary author, it
 		// points at the placeholder "@SUBMITTER@" that _WriteAuthors defines when AuthorCollection
 		// is empty.
-		_WriteLine(0, "@TL1@", "SUBN");
+		WriteRecord(0, "@TL1@", "SUBN");
 
-		if (aeew.AuthorCollection.PrimaryAuthor is null)
+		if (_Data.AuthorCollection.PrimaryAuthor is null)
 		{
-			_WriteXref(1, "SUBM", "@SUBMITTER@");
+			WriteReference(1, "SUBM", "@SUBMITTER@");
 		}
 		else
 		{
-			_WriteXref(1, "SUBM", aeeq.Map(aeew.AuthorCollection.PrimaryAuthor.Id));
+			WriteReference(1, "SUBM", AuthorMap.Map(_Data.AuthorCollection.PrimaryAuthor.Id));
 		}
 
-		_WriteString(1, "FAMF", Convert.ToString(aeex), 120, true);
+		WriteText(1, "FAMF", Convert.ToString(_CrestRLEFilename), 120, true);
 
-		if (aefo && aeew.FamilyProperties.TempleCode != default)
+		if (IncludeLDSEditorExtensions && _Data.FamilyProperties.TempleCode != default)
 		{
-			_WriteString(1, "TEMP", aeew.FamilyProperties.TempleCode.ToString(), 255);
+			WriteText(1, "TEMP", _Data.FamilyProperties.TempleCode.ToString(), 255);
 		}
 
 		string homePid;
 
 		// The home person falls back to the current person when no home person id is set. If
 		// neither exists, homePid is null and Find gets a null id.
-		if (!string.IsNullOrWhiteSpace(aeew.FamilyProperties.HomePersonId))
+		if (!string.IsNullOrWhiteSpace(_Data.FamilyProperties.HomePersonId))
 		{
-			homePid = aeew.FamilyProperties.HomePersonId;
+			homePid = _Data.FamilyProperties.HomePersonId;
 		}
 		else
 		{
-			homePid = aeew.PeopleCollection.Current?.Id;
+			homePid = _Data.PeopleCollection.Current?.Id;
 		}
 
 		// int.MaxValue is passed as the limit, so the generation counts are not capped here.
-		int generations = RelationshipCalculator.GetMaxAncestorGenerations(aeew.PeopleCollection.Find(homePid, null), int.MaxValue);
-		int children = RelationshipCalculator.GetMaxGenerations(aeew.PeopleCollection.Find(homePid, null), int.MaxValue);
+		int generations = RelationshipCalculator.GetMaxAncestorGenerations(_Data.PeopleCollection.Find(homePid, null), int.MaxValue);
+		int children = RelationshipCalculator.GetMaxGenerations(_Data.PeopleCollection.Find(homePid, null), int.MaxValue);
 
 		// Counts are formatted with the invariant culture so the digits stay plain ASCII whatever
 		// the user's locale is.
-		_WriteString(1, "ANCE", generations.ToString(CultureInfo.InvariantCulture), 255);
-		_WriteString(1, "DESC", children.ToString(CultureInfo.InvariantCulture), 255);
+		WriteText(1, "ANCE", generations.ToString(CultureInfo.InvariantCulture), 255);
+		WriteText(1, "DESC", children.ToString(CultureInfo.InvariantCulture), 255);
 
-		if (aefo)
+		if (IncludeLDSEditorExtensions)
 		{
-			_WriteString(1, "ORDI", aeew.FamilyProperties.IsTempleReady ? "Y" : "N", 255);
+			WriteText(1, "ORDI", _Data.FamilyProperties.IsTempleReady ? "Y" : "N", 255);
 		}
 
-		_WriteString(1, "RIN", aeew.FamilyProperties.RecordIdentifier, 12);
-		_WriteNote(aeew.FamilyProperties.Notes, 1);
-		_WriteLastSaved(aeew.FamilyProperties.LastSaved, 1);
+		WriteText(1, "RIN", _Data.FamilyProperties.RecordIdentifier, 12);
+		WriteNotes(_Data.FamilyProperties.Notes, 1);
+		WriteChangeDate(_Data.FamilyProperties.LastSaved, 1);
 	}
 
 	private void _WriteAuthors()
 	{
-		if (Enumerable.Any(aeew.AuthorCollection))
+		if (Enumerable.Any(_Data.AuthorCollection))
 		{
-			foreach (Author author in aeew.AuthorCollection)
+			foreach (Author author in _Data.AuthorCollection)
 			{
 				string name = string.IsNullOrWhiteSpace(author.Name) ? Telvozo.MyFamilyTreeLocalization.Properties.Resources.Unknown : author.Name;
-				_WriteLine(0, aeeq.Map(author.Id), "SUBM");
-				_WriteString(1, "NAME", name, 60);
+				WriteRecord(0, AuthorMap.Map(author.Id), "SUBM");
+				WriteText(1, "NAME", name, 60);
 
-				_WriteContactAddress(author.FullAddress, 1, false);
+				WriteAddress(author.FullAddress, 1, false);
 
-				_WriteObject(author, 1);
+				WriteMultimediaLinks(author, 1);
 
 				if (!string.IsNullOrWhiteSpace(author.LanguagePreference))
 				{
@@ -300,67 +300,67 @@ partial class GedcomExport : IDisposable
 
 					foreach (string language in languages.Take(remainder))
 					{
-						_WriteString(1, "LANG", _ConvertFromMyFamilyTreeLanguage(language), 90);
+						WriteText(1, "LANG", _ConvertFromMyFamilyTreeLanguage(language), 90);
 					}
 				}
 
-				if (aefe)
+				if (GedcomExport_UseAncestralFileFeatures)
 				{
-					_WriteString(1, "RFN", author.RecordFileNumber, 30);
+					WriteText(1, "RFN", author.RecordFileNumber, 30);
 				}
 
-				_WriteString(1, "RIN", author.RecordIdentifier, 12);
-				_WriteNote(author.Notes, 1);
-				_WriteLastSaved(author.LastSaved, 1);
+				WriteText(1, "RIN", author.RecordIdentifier, 12);
+				WriteNotes(author.Notes, 1);
+				WriteChangeDate(author.LastSaved, 1);
 			}
 		}
 		else
 		{
 			// This fallback submitter has the same id as the submission's fallback SUBM pointer,
 			// so that reference always resolves.
-			_WriteLine(0, "@SUBMITTER@", "SUBM");
+			WriteRecord(0, "@SUBMITTER@", "SUBM");
 
 			string name = Telvozo.MyFamilyTreeLocalization.Properties.Resources.Unknown;
-			_WriteString(1, "NAME", name, 255);
+			WriteText(1, "NAME", name, 255);
 		}
 	}
 
 	private void _WriteTasks()
 	{
-		if (Enumerable.Any(aeew.TaskCollection))
+		if (Enumerable.Any(_Data.TaskCollection))
 		{
-			foreach (Task task in aeew.TaskCollection)
+			foreach (Task task in _Data.TaskCollection)
 			{
-				_WriteLine(0, aeer.Map(task.Id), "_TODO");
+				WriteRecord(0, TaskMap.Map(task.Id), "_TODO");
 				_WriteRecordIds(task);
-				_WriteString(1, "_DESCRIPTION", task.TaskDescription, 255);
-				_WriteString(1, "_SUMMARY", task.TaskSummary, 255);
+				WriteText(1, "_DESCRIPTION", task.TaskDescription, 255);
+				WriteText(1, "_SUMMARY", task.TaskSummary, 255);
 				// Dates use a fixed yyyy-MM-dd pattern. A null date gives a null string.
-				_WriteString(1, "_STARTDATE", task.StartDate?.ToString("yyyy-MM-dd"), 255);
-				_WriteString(1, "_COMPLETEDDATE", task.CompletedDate?.ToString("yyyy-MM-dd"), 255);
-				_WriteString(1, "_STATUS", task.TaskStatus.ToString(), 255);
-				_WriteString(1, "_PRIORITY", task.TaskPriority.ToString(), 255);
-				_WriteLastSaved(task.LastSaved, 1);
+				WriteText(1, "_STARTDATE", task.StartDate?.ToString("yyyy-MM-dd"), 255);
+				WriteText(1, "_COMPLETEDDATE", task.CompletedDate?.ToString("yyyy-MM-dd"), 255);
+				WriteText(1, "_STATUS", task.TaskStatus.ToString(), 255);
+				WriteText(1, "_PRIORITY", task.TaskPriority.ToString(), 255);
+				WriteChangeDate(task.LastSaved, 1);
 			}
 		}
 	}
 
-	private void _WriteTrailer() => _WriteLine(0, "TRLR");
+	private void _WriteTrailer() => WriteRecord(0, "TRLR");
 
 	private void _WriteRecordIds(ObjectBase record)
 	{
 		// Every record carries RIN and _UID. The _UID is derived from record.Id, so it stays the
 		// same across exports.
-		_WriteString(1, "RIN", record.RecordIdentifier, 18);
-		_WriteString(1, "_UID", GuidEncoder.Encode(record.Id, true), 255);
+		WriteText(1, "RIN", record.RecordIdentifier, 18);
+		WriteText(1, "_UID", GuidEncoder.Encode(record.Id, true), 255);
 
 		foreach (CustomUniqueId customId in record.CustomIds)
 		{
 			// Custom ids with blank values are skipped along with their TYPE line.
 			if (string.IsNullOrWhiteSpace(customId.Id)) continue;
 
-			_WriteString(1, "REFN", customId.Id, 20);
-			_WriteString(2, "TYPE", customId.Type, 40);
+			WriteText(1, "REFN", customId.Id, 20);
+			WriteText(2, "TYPE", customId.Type, 40);
 		}
 	}
 

@@ -8,72 +8,72 @@ namespace Telvozo.MyFamilyTree
     private void WriteBiology(Person person)
     {
       // Unknown traits are passed as null values.
-      aehv(1, (string)aeii(149388), person.Biology.HairColor != HairColor.Unknown ? person.Biology.HairColor.ToString() : null, 255, false);
-      aehv(1, (string)aeii(149402), person.Biology.LeftEyeColor != EyeColor.Unknown ? person.Biology.LeftEyeColor.ToString() : null, 255, false);
-      aehv(1, (string)aeii(149416), person.Biology.RightEyeColor != EyeColor.Unknown ? person.Biology.RightEyeColor.ToString() : null, 255, false);
-      aehv(1, (string)aeii(149430), person.Biology.BloodGroup != BloodGroup.Unknown ? person.Biology.BloodGroup.ToString() : null, 255, false);
+      WriteText(1, (string)aeii(149388), person.Biology.HairColor != HairColor.Unknown ? person.Biology.HairColor.ToString() : null, 255, false);
+      WriteText(1, (string)aeii(149402), person.Biology.LeftEyeColor != EyeColor.Unknown ? person.Biology.LeftEyeColor.ToString() : null, 255, false);
+      WriteText(1, (string)aeii(149416), person.Biology.RightEyeColor != EyeColor.Unknown ? person.Biology.RightEyeColor.ToString() : null, 255, false);
+      WriteText(1, (string)aeii(149430), person.Biology.BloodGroup != BloodGroup.Unknown ? person.Biology.BloodGroup.ToString() : null, 255, false);
 
       // Each test writes a level 1 record, with its details and notes at level 2 and each marker's
       // own fields at level 3.
       foreach (MtDNA dna in person.Biology.MtDNA)
       {
-        aehs(1, (string)aeii(149444));
-        aehv(2, (string)aeii(149460), dna.Name, 255, false);
-        aehv(2, (string)aeii(149474), dna.Description, 255, false);
-        aehv(2, (string)aeii(149488), dna.Haplogroup, 255, false);
-        aehv(2, (string)aeii(149502), dna.FullSequence, 255, false);
-        aehv(2, (string)aeii(149516), dna.ReferenceSample, 255, false);
+        WriteTag(1, (string)aeii(149444));
+        WriteText(2, (string)aeii(149460), dna.Name, 255, false);
+        WriteText(2, (string)aeii(149474), dna.Description, 255, false);
+        WriteText(2, (string)aeii(149488), dna.Haplogroup, 255, false);
+        WriteText(2, (string)aeii(149502), dna.FullSequence, 255, false);
+        WriteText(2, (string)aeii(149516), dna.ReferenceSample, 255, false);
         foreach (MtDNASNP snp in dna.SNPs)
         {
-          aehs(2, (string)aeii(149530));
-          aehv(3, (string)aeii(149544), snp.Difference, 255, false);
+          WriteTag(2, (string)aeii(149530));
+          WriteText(3, (string)aeii(149544), snp.Difference, 255, false);
         }
-        aeho(dna.Notes, 2);
+        WriteNotes(dna.Notes, 2);
       }
 
       foreach (YDNA dna in person.Biology.YDNA)
       {
-        aehs(1, (string)aeii(149558));
-        aehv(2, (string)aeii(149574), dna.Name, 255, false);
-        aehv(2, (string)aeii(149588), dna.Description, 255, false);
-        aehv(2, (string)aeii(149602), dna.Haplogroup, 255, false);
+        WriteTag(1, (string)aeii(149558));
+        WriteText(2, (string)aeii(149574), dna.Name, 255, false);
+        WriteText(2, (string)aeii(149588), dna.Description, 255, false);
+        WriteText(2, (string)aeii(149602), dna.Haplogroup, 255, false);
         foreach (YDNASNP snp in dna.SNPs)
         {
-          aehs(2, (string)aeii(149616));
-          aehv(3, (string)aeii(149630), snp.RSID, 255, false);
-          aehv(3, (string)aeii(149646), snp.Position, 255, false);
-          aehv(3, (string)aeii(149660), snp.Genotype, 255, false);
+          WriteTag(2, (string)aeii(149616));
+          WriteText(3, (string)aeii(149630), snp.RSID, 255, false);
+          WriteText(3, (string)aeii(149646), snp.Position, 255, false);
+          WriteText(3, (string)aeii(149660), snp.Genotype, 255, false);
         }
         foreach (YDNASTR str in dna.STRs)
         {
-          aehs(2, (string)aeii(149674));
-          aehv(3, (string)aeii(149688), str.Marker, 255, false);
-          aehv(3, (string)aeii(149702), str.Repeats, 255, false);
+          WriteTag(2, (string)aeii(149674));
+          WriteText(3, (string)aeii(149688), str.Marker, 255, false);
+          WriteText(3, (string)aeii(149702), str.Repeats, 255, false);
         }
-        aeho(dna.Notes, 2);
+        WriteNotes(dna.Notes, 2);
       }
 
       foreach (AtDNA dna in person.Biology.AtDNA)
       {
-        aehs(1, (string)aeii(149716));
-        aehv(2, (string)aeii(149732), dna.Name, 255, false);
-        aehv(2, (string)aeii(149746), dna.Description, 255, false);
+        WriteTag(1, (string)aeii(149716));
+        WriteText(2, (string)aeii(149732), dna.Name, 255, false);
+        WriteText(2, (string)aeii(149746), dna.Description, 255, false);
         foreach (AtDNASNP snp in dna.SNPs)
         {
-          aehs(2, (string)aeii(149760));
-          aehv(3, (string)aeii(149774), snp.RSID, 255, false);
-          aehv(3, (string)aeii(149790), snp.Chromosome, 255, false);
-          aehv(3, (string)aeii(149804), snp.Position, 255, false);
-          aehv(3, (string)aeii(149818), snp.Genotype, 255, false);
+          WriteTag(2, (string)aeii(149760));
+          WriteText(3, (string)aeii(149774), snp.RSID, 255, false);
+          WriteText(3, (string)aeii(149790), snp.Chromosome, 255, false);
+          WriteText(3, (string)aeii(149804), snp.Position, 255, false);
+          WriteText(3, (string)aeii(149818), snp.Genotype, 255, false);
         }
         foreach (AtDNASTR str in dna.STRs)
         {
-          aehs(2, (string)aeii(149832));
-          aehv(3, (string)aeii(149846), str.Marker, 255, false);
-          aehv(3, (string)aeii(149860), str.Repeats, 255, false);
+          WriteTag(2, (string)aeii(149832));
+          WriteText(3, (string)aeii(149846), str.Marker, 255, false);
+          WriteText(3, (string)aeii(149860), str.Repeats, 255, false);
         }
 
-        aeho(dna.Notes, 2);
+        WriteNotes(dna.Notes, 2);
       }
     }
 
@@ -83,7 +83,7 @@ namespace Telvozo.MyFamilyTree
       // key's order and not in stored order.
       foreach (Fact fact in person.Facts.Where(ws.aenl.aenz).OrderBy<Fact, double>(ws.aenl.aeoa))
       {
-        aehf(fact, 1, person, false);
+        ExportFact(fact, 1, person, false);
       }
     }
 
@@ -93,7 +93,7 @@ namespace Telvozo.MyFamilyTree
       // Church facts are sorted by aeob's key but not filtered, so all of them are written.
       foreach (Fact fact in person.LDSFacts.OrderBy<Fact, double>(ws.aenl.aeob))
       {
-        aehi(fact, 1, person);
+        WriteOrdinance(fact, 1, person);
       }
     }
 
@@ -101,7 +101,7 @@ namespace Telvozo.MyFamilyTree
     {
       wt matcher = new wt();
       matcher.person = person;
-      foreach (Fam family in ((Dictionary<string, Fam>)aees).Values)
+      foreach (Fam family in ((Dictionary<string, Fam>)FamilyMap).Values)
       {
         // A default pair has a null Value, so a null Value means the person is not a child in this
         // family.
@@ -110,22 +110,22 @@ namespace Telvozo.MyFamilyTree
         {
           continue;
         }
-        aeht(1, (string)aeii(64042), family.Id);
-        if (aejc(child.Value.aekg(), aeii(48984)))
+        WriteReference(1, (string)aeii(64042), family.Id);
+        if (StringNotEquals(child.Value.aekg(), aeii(48984)))
         {
-          aehv(2, (string)aeii(149874), child.Value.aekg(), 255, false);
+          WriteText(2, (string)aeii(149874), child.Value.aekg(), 255, false);
         }
-        if (!aeih(child.Value.Status))
+        if (!IsNullOrWhiteSpace(child.Value.Status))
         {
-          aehv(2, (string)aeii(149886), child.Value.Status, 255, false);
+          WriteText(2, (string)aeii(149886), child.Value.Status, 255, false);
         }
-        aeho(child.Value.Notes, 2);
+        WriteNotes(child.Value.Notes, 2);
       }
     }
 
     private void WriteSpouseToFamilyLinks(Person person)
     {
-      foreach (Fam family in ((Dictionary<string, Fam>)aees).Values)
+      foreach (Fam family in ((Dictionary<string, Fam>)FamilyMap).Values)
       {
         // Families stored as null are skipped so the Husband and Wife lookups below do not fail on
         // them.
@@ -133,17 +133,17 @@ namespace Telvozo.MyFamilyTree
         {
           continue;
         }
-        if (aeiy(person.Id, family.Husband?.Id))
+        if (StringEquals(person.Id, family.Husband?.Id))
         {
-          aeht(1, (string)aeii(64006), family.Id);
-          aeho(family.aelg(), 2);
+          WriteReference(1, (string)aeii(64006), family.Id);
+          WriteNotes(family.aelg(), 2);
         }
         // Husband and wife are checked separately, so a person who is both in one family gets two
         // links, each with its own notes.
-        if (aeiy(person.Id, family.Wife?.Id))
+        if (StringEquals(person.Id, family.Wife?.Id))
         {
-          aeht(1, (string)aeii(64006), family.Id);
-          aeho(family.aelh(), 2);
+          WriteReference(1, (string)aeii(64006), family.Id);
+          WriteNotes(family.aelh(), 2);
         }
       }
     }
@@ -155,12 +155,12 @@ namespace Telvozo.MyFamilyTree
       // When always is false, a date whose formatted value matches the aeii(51778) text is
       // dropped, and the phrase line is skipped with it. Callers that pass true, as WriteCitation
       // does, always get both lines.
-      if (!always && aejd(value, aeii(51778)))
+      if (!always && StartsWith(value, aeii(51778)))
       {
         return;
       }
-      aehv(level, (string)aeii(47220), value, 35, false);
-      aehv(level, (string)aeii(149898), phrase, 255, false);
+      WriteText(level, (string)aeii(47220), value, 35, false);
+      WriteText(level, (string)aeii(149898), phrase, 255, false);
     }
 
     private void WriteCitations(CitationCollection citations, int level)
@@ -176,38 +176,38 @@ namespace Telvozo.MyFamilyTree
       string source = citation != null ? citation.Source : null;
       // A null citation gives a null source here, so a null citation and one without a source both
       // return before anything is written.
-      if (aeig(source))
+      if (IsNullOrEmpty(source))
       {
         return;
       }
       // A citation whose source is not in SourceCollection is skipped whole. That avoids a pointer
       // line to a record that this export never writes.
-      if (((DataCollection)aeew).SourceCollection.Find(citation.Source, null) == null)
+      if (((DataCollection)_Data).SourceCollection.Find(citation.Source, null) == null)
       {
         return;
       }
-      aeht(level, (string)aeii(47906), ((GedcomIdMap)aeem).aeqy(citation.Source));
+      WriteReference(level, (string)aeii(47906), ((GedcomIdMap)SourceMap).aeqy(citation.Source));
 
-      aehv(level + 1, (string)aeii(51684), citation.Page, 255, false);
-      aehv(level + 1, (string)aeii(22416), citation.Event.ToString(), 255, false);
+      WriteText(level + 1, (string)aeii(51684), citation.Page, 255, false);
+      WriteText(level + 1, (string)aeii(22416), citation.Event.ToString(), 255, false);
 
       string role = string.Empty;
       CitationRole citationRole = citation.RoleInEvent;
       if (citationRole == CitationRole.Custom)
       {
-        role = (string)aeje(aeii(44002), citation.CustomRole);
+        role = (string)FormatOne(aeii(44002), citation.CustomRole);
       }
       else if (citationRole != CitationRole.Blank)
       {
         role = citationRole.ToString();
       }
-      aehv(level + 2, (string)aeii(51730), role, 15, false);
+      WriteText(level + 2, (string)aeii(51730), role, 15, false);
 
       // The date and the citation text both sit at level + 2 under this level + 1 line, so this
       // line has to come before them.
-      aehs(level + 1, (string)aeii(50902));
+      WriteTag(level + 1, (string)aeii(50902));
       WriteDate(citation.Date, level + 2);
-      aehv(level + 2, (string)aeii(50890), citation.Text, 255, false);
+      WriteText(level + 2, (string)aeii(50890), citation.Text, 255, false);
 
       // A Blank quality writes no line at all. Values not covered by the switch still write the
       // line with an empty value.
@@ -237,7 +237,7 @@ namespace Telvozo.MyFamilyTree
               break;
             }
         }
-        aehv(level + 1, (string)aeii(149912), quality, 255, false);
+        WriteText(level + 1, (string)aeii(149912), quality, 255, false);
       }
 
       foreach (CustomTag tag in citation.CustomTags)
@@ -245,19 +245,19 @@ namespace Telvozo.MyFamilyTree
         string name = tag.Tag;
         // Only the two tag names checked below are written, and every other custom tag is dropped.
         // They are written at level 3 whatever level the citation has.
-        if (aeiy(name, aeii(149212)))
+        if (StringEquals(name, aeii(149212)))
         {
-          aehv(3, (string)aeii(149212), tag.Data, 255, false);
+          WriteText(3, (string)aeii(149212), tag.Data, 255, false);
           continue;
         }
-        if (aeiy(name, aeii(149924)))
+        if (StringEquals(name, aeii(149924)))
         {
-          aehv(3, (string)aeii(149924), tag.Data, 255, false);
+          WriteText(3, (string)aeii(149924), tag.Data, 255, false);
           continue;
         }
       }
       WriteMultimediaLinks(citation, level + 1);
-      aeho(citation.Notes, level + 1);
+      WriteNotes(citation.Notes, level + 1);
     }
 
 
@@ -265,20 +265,20 @@ namespace Telvozo.MyFamilyTree
     {
       wu filter = new wu();
       filter.item = item;
-      var packagedFiles = ((IEnumerable<PackagedFile>)((DataCollection)aeew).PackagedFileCollection).Where(filter.aepa);
+      var packagedFiles = ((IEnumerable<PackagedFile>)((DataCollection)_Data).PackagedFileCollection).Where(filter.aepa);
       foreach (PackagedFile packagedFile in packagedFiles)
       {
-        // Files with an empty path are skipped because the path is the lookup key into aeeu.
-        if (aeig(packagedFile.FullyQualifiedPath))
+        // Files with an empty path are skipped because the path is the lookup key into UniqueObjeBuffer.
+        if (IsNullOrEmpty(packagedFile.FullyQualifiedPath))
         {
           continue;
         }
-        // A file is linked only if it already has an entry in aeeu. Files without an entry produce
-        // no link, so aeeu has to be filled before this runs.
-        if (aeeu.ContainsKey(packagedFile.FullyQualifiedPath))
+        // A file is linked only if it already has an entry in UniqueObjeBuffer. Files without an entry produce
+        // no link, so UniqueObjeBuffer has to be filled before this runs.
+        if (UniqueObjeBuffer.ContainsKey(packagedFile.FullyQualifiedPath))
         {
-          GedcomObje obje = aeeu[packagedFile.FullyQualifiedPath];
-          aeht(level, (string)aeii(149052), obje.Id);
+          GedcomObje obje = UniqueObjeBuffer[packagedFile.FullyQualifiedPath];
+          WriteReference(level, (string)aeii(149052), obje.Id);
         }
       }
     }

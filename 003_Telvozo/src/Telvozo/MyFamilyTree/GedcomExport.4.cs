@@ -11,8 +11,8 @@ namespace Telvozo.MyFamilyTree
 		private void ExportMultimedia(GedcomObje person)
 		{
 			WriteCustomTag(0, person.Id, "@IMG");
-			// The path length limit is 255 when aefj is set and 30 otherwise.
-			WriteTag(1, "FILE", person.ImageRelPath, aefj ? 255 : 30);
+			// The path length limit is 255 when GedcomExport_UseLongLineValuesForMultimediaFileReference is set and 30 otherwise.
+			WriteTag(1, "FILE", person.ImageRelPath, GedcomExport_UseLongLineValuesForMultimediaFileReference ? 255 : 30);
 			WriteTag(2, "_DATE", person.Date.HasValue ? person.Date.Value.ToString("dd MMM yyyy") : null, 255);
 			// A stored rating is multiplied by 5, so a rating of 0.6 is written as 3.
 			WriteTag(2, "_RATING", person.Rating.HasValue ? (person.Rating.Value * 5).ToString() : null, 255);
@@ -21,7 +21,7 @@ namespace Telvozo.MyFamilyTree
 			WriteTag(2, "TITL", person.Title, 255);
 			WriteNotes(person.Notes, 1);
 			WriteCitations(person.Citations, 1);
-			WriteDateChanged(person.LastSaved, 1);
+			WriteChangeDate(person.LastSaved, 1);
 		}
 
 		/// <summary>
@@ -46,7 +46,7 @@ namespace Telvozo.MyFamilyTree
 		{
 			var res = new GedcomObje();
 			res.FilePath = file.FullyQualifiedPath;
-			res.ImageRelPath = (string)(Path.Combine(aeey, file.FileName));
+			res.ImageRelPath = (string)(Path.Combine(_MultimediaDirectory, file.FileName));
 			// A file extension of ".jpg" becomes "JPG".
 			res.ImageType = (string)(file.FileExtension.Replace(".", string.Empty).ToUpper());
 			res.Title = string.IsNullOrEmpty(file.Properties.Title) ? null : file.Properties.Title;
@@ -56,9 +56,9 @@ namespace Telvozo.MyFamilyTree
 			res.Date = file.Properties.DateTaken;
 			res.Rating = file.Properties.Rating;
 			string imageType;
-			// Maps the extension to another format name through the lookup table unless the aefk
+			// Maps the extension to another format name through the lookup table unless the GedcomExport_UseFileExtensionsForMultimediaFormat
 			// flag is set. Extensions not in the table keep their uppercased form.
-			if (!aefk && aefp.TryGetValue(res.ImageType, out imageType))
+			if (!GedcomExport_UseFileExtensionsForMultimediaFormat && aefp.TryGetValue(res.ImageType, out imageType))
 			{
 				res.ImageType = imageType;
 			}
@@ -70,7 +70,7 @@ namespace Telvozo.MyFamilyTree
 			// the path. The record is returned either way.
 			if (!string.IsNullOrEmpty(fileName))
 			{
-				IOHelper.SaveFile(file.FullyQualifiedPath, (string)Path.Combine(aeey, Path.GetFileName(fileName)), false);
+				IOHelper.SaveFile(file.FullyQualifiedPath, (string)Path.Combine(_MultimediaDirectory, Path.GetFileName(fileName)), false);
 			}
 
 			return res;
@@ -85,25 +85,25 @@ namespace Telvozo.MyFamilyTree
 			{
 				var num = a.Relationship.NumberOfChildren;
 				WriteTag(1, "NCHI", num.HasValue ? num.Value.ToString() : null, 255);
-				if (aefd)
+				if (GedcomExport_UseDepreciatedFeatures)
 				{
-					// Authors are written only when aefd is set. Each author must have an entry in
-					// aeeq.
+					// Authors are written only when GedcomExport_UseDepreciatedFeatures is set. Each author must have an entry in
+					// AuthorMap.
 					foreach (var author in a.Relationship.Authors)
-						WriteTag(1, "_MFTAUTH", aeeq[author], 255);
+						WriteTag(1, "_MFTAUTH", AuthorMap[author], 255);
 				}
 			}
 
-			WriteDateChanged(a.LastSaved, 1);
+			WriteChangeDate(a.LastSaved, 1);
 		}
 
 		private void ExportFamilyData(Fam a)
 		{
 			foreach (var child in a.Children)
 			{
-				// Each child is written by the ID it maps to in aeel. A child missing from that
+				// Each child is written by the ID it maps to in IndividualMap. A child missing from that
 				// map throws.
-				WriteId(1, "CHIL", aeel[child.Value.Child.Id]);
+				WriteReference(1, "CHIL", IndividualMap[child.Value.Child.Id]);
 			}
 		}
 
@@ -114,12 +114,12 @@ namespace Telvozo.MyFamilyTree
 			var relationship = a.Relationship;
 			if (husband != null)
 			{
-				WriteId(1, "HUSB", aeel[husband.Id]);
+				WriteReference(1, "HUSB", IndividualMap[husband.Id]);
 			}
 
 			if (wife != null)
 			{
-				WriteId(1, "WIFE", aeel[wife.Id]);
+				WriteReference(1, "WIFE", IndividualMap[wife.Id]);
 			}
 
 			// Events, LDS facts, privacy, citations, notes and relationship details are written
@@ -136,17 +136,17 @@ namespace Telvozo.MyFamilyTree
 				if (tag == "DIV" || tag == "DIVF")
 				{
 					if (relationship.SpouseModifier == SpouseModifier.Former)
-						WriteFactDetails(fact, 1, husband, false);
+						ExportFact(fact, 1, husband, false);
 				}
 				else
 				{
-					WriteFactDetails(fact, 1, husband, false);
+					ExportFact(fact, 1, husband, false);
 				}
 			}
 
 			foreach (var fact in relationship.LDSFacts.OrderBy(x => x.Rank))
 			{
-				WriteLdsFact(fact, 1, null);
+				WriteOrdinance(fact, 1, null);
 			}
 
 			WritePrivacy(relationship.Privacy, 1);
@@ -159,7 +159,7 @@ namespace Telvozo.MyFamilyTree
 		{
 			var pi = new PersonInfo() {exporter = this};
 			pi.person = a;
-			pi.adoptedChildren = aees.Values.SelectMany(pi.FindAdoptedChildren);
+			pi.adoptedChildren = FamilyMap.Values.SelectMany(pi.FindAdoptedChildren);
 			var commonFacts = pi.person.Facts.Where(x=>PersonFact.CommonAttributes.Contains(x.Tag)).OrderBy(x=>x.Rank).ToList();
 			var regularFams = commonFacts.SelectMany(pi.AddFam).ToList();
 			// Common facts that produced no family link are written at the end as plain facts.
@@ -169,21 +169,21 @@ namespace Telvozo.MyFamilyTree
 			var adoptedChildren = pi.adoptedChildren.Where(x => !regularFams.Any(r => r.Family == x.Family && r.Child == x.Child));
 			foreach (var regularFam in regularFams)
 			{
-				WriteFactDetails(regularFam.Fact, 1, pi.person, true);
-				WriteId(2, "FAMC", regularFam.Family.Id);
+				ExportFact(regularFam.Fact, 1, pi.person, true);
+				WriteReference(2, "FAMC", regularFam.Family.Id);
 				WriteTag(3, "ADOP", regularFam.Child.AdoptedBy(), 255);
 			}
 
 			foreach (var adopted in adoptedChildren)
 			{
 				WriteCustomTag(1, "ADOP");
-				WriteId(2, "FAMC", adopted.Family.Id);
+				WriteReference(2, "FAMC", adopted.Family.Id);
 				WriteTag(3, "ADOP", adopted.Child.AdoptedBy(), 255);
 			}
 
 			foreach (var fact in asChildInFam)
 			{
-				WriteFactDetails(fact, 1, pi.person, false);
+				ExportFact(fact, 1, pi.person, false);
 			}
 		}
 

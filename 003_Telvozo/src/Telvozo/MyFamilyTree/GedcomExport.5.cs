@@ -47,7 +47,7 @@ namespace Telvozo.MyFamilyTree {
                 // Marked tags, and restricted tags when MarkPrivateFacts is set, keep their tag
                 // line but carry a fixed replacement value instead of the real details.
                 if (IsTag(tag, MarkedTagIds) || (MarkPrivateFacts && IsTag(tag, RestrictedTagIds))) {
-                    WriteValue(level, state.fact.Tag, (string)GetString(44380), 255, false);
+                    WriteText(level, state.fact.Tag, (string)GetString(44380), 255, false);
                     return;
                 }
             }
@@ -79,11 +79,11 @@ namespace Telvozo.MyFamilyTree {
 
             // The fact line is written even when handleDetails is empty, so the tag itself always
             // appears.
-            WriteValue(level, state.fact.Tag, handleDetails, 90, true);
-            WriteValue(level + 1, (string)GetString(150174), typeDetails, 255, false);
-            WriteValue(level + 1, (string)GetString(51308), state.fact.CustomFactTag, 90, false);
+            WriteText(level, state.fact.Tag, handleDetails, 90, true);
+            WriteText(level + 1, (string)GetString(150174), typeDetails, 255, false);
+            WriteText(level + 1, (string)GetString(51308), state.fact.CustomFactTag, 90, false);
             WriteDate(state.fact.FactDate, level + 1, true);
-            WritePlace(state.fact.PlaceDetails, level + 1);
+            WritePlaceDetails(state.fact.PlaceDetails, level + 1);
             WriteAddress(state.fact.FullAddress, level + 1, false);
 
             factCategoryType = state.fact.FactType;
@@ -93,27 +93,27 @@ namespace Telvozo.MyFamilyTree {
                 firstAge = ((IEnumerable<AgeAtEvent>)state.fact.Ages).FirstOrDefault(state.IsFirstPartnerAge);
                 if (firstAge != null && firstAge.Type != AgeType.Unknown) {
                     WriteTag(level + 1, (string)GetString(46868));
-                    WriteAge(firstAge, level + 2);
+                    WriteAgeAtEvent(firstAge, level + 2);
                 }
                 secondAge = ((IEnumerable<AgeAtEvent>)state.fact.Ages).FirstOrDefault(state.IsSecondPartnerAge);
                 if (secondAge != null && secondAge.Type != AgeType.Unknown) {
                     WriteTag(level + 1, (string)GetString(46880));
-                    WriteAge(secondAge, level + 2);
+                    WriteAgeAtEvent(secondAge, level + 2);
                 }
             } else {
-                WriteAge(state.fact.AgeAtEvent, level + 1);
+                WriteAgeAtEvent(state.fact.AgeAtEvent, level + 1);
             }
 
-            WriteValue(level + 1, (string)GetString(149140), state.fact.ResponsibleAgency, 120, false);
-            WriteValue(level + 1, (string)GetString(52262), state.fact.ReligiousAffiliation, 90, false);
-            WriteValue(level + 1, (string)GetString(150188), state.fact.Cause, 90, false);
+            WriteText(level + 1, (string)GetString(149140), state.fact.ResponsibleAgency, 120, false);
+            WriteText(level + 1, (string)GetString(52262), state.fact.ReligiousAffiliation, 90, false);
+            WriteText(level + 1, (string)GetString(150188), state.fact.Cause, 90, false);
             WritePrivacy(state.fact.Privacy, level + 1);
 
             foreach (FactWitness witness in state.fact.Witnesses) {
                 // Each witness is written as a reference to the mapped ID of the person, with the
                 // witness type as a sub-value.
                 WriteReference(level + 1, (string)GetString(150200), ((GedcomIdMap)idMap).GetId(witness.PersonId));
-                WriteValue(level + 2, (string)GetString(150214), (string)ToTagValue(witness.Type.ToString()), 255, false);
+                WriteText(level + 2, (string)GetString(150214), (string)ToTagValue(witness.Type.ToString()), 255, false);
             }
 
             WriteCitations(state.fact.Citations, level + 1);

@@ -82,13 +82,13 @@ namespace Telvozo.MyFamilyTree
             // Other age types write nothing.
             switch (age.Type) {
             case AgeAtEventType.Infant:
-                WriteLine (level, TAG_AGE, AGE_INFANT, COLUMN_WIDTH, false);
+                WriteText (level, TAG_AGE, AGE_INFANT, COLUMN_WIDTH, false);
                 break;
             case AgeAtEventType.Stillborn:
-                WriteLine (level, TAG_AGE, AGE_STILLBORN, COLUMN_WIDTH, false);
+                WriteText (level, TAG_AGE, AGE_STILLBORN, COLUMN_WIDTH, false);
                 break;
             case AgeAtEventType.Child:
-                WriteLine (level, TAG_AGE, AGE_CHILD, COLUMN_WIDTH, false);
+                WriteText (level, TAG_AGE, AGE_CHILD, COLUMN_WIDTH, false);
                 break;
             case AgeAtEventType.Custom:
                 var prefix = string.Empty;
@@ -106,22 +106,22 @@ namespace Telvozo.MyFamilyTree
 
         void WritePlaceDetails (Place place, int level)
         {
-            WriteLine (level, TAG_PLACE, place.Description, LONG_VALUE_WIDTH, false);
+            WriteText (level, TAG_PLACE, place.Description, LONG_VALUE_WIDTH, false);
             // The MAP block is written when either coordinate is present, and it always writes
             // both LATI and LONG, even if one of them is empty.
             if (!string.IsNullOrEmpty (place.GedcomLatitude) || !string.IsNullOrEmpty (place.GedcomLongitude)) {
                 WriteTag (level + 1, TAG_MAP);
-                WriteLine (level + 2, TAG_LATITUDE, place.GedcomLatitude, COLUMN_WIDTH, false);
-                WriteLine (level + 2, TAG_LONGITUDE, place.GedcomLongitude, COLUMN_WIDTH, false);
+                WriteText (level + 2, TAG_LATITUDE, place.GedcomLatitude, COLUMN_WIDTH, false);
+                WriteText (level + 2, TAG_LONGITUDE, place.GedcomLongitude, COLUMN_WIDTH, false);
             }
             WriteNotes (place.Notes, level + 1);
         }
 
         void WriteOrdinance (Fact fact, int level, Person person)
         {
-            // Returns before any tag is written, so when aeff is set the ordinance produces no
+            // Returns before any tag is written, so when GedcomExport_UseLDSOrdinances is set the ordinance produces no
             // lines at all, not even its citations or notes.
-            if (aeff) {
+            if (GedcomExport_UseLDSOrdinances) {
                 return;
             }
             var status = string.Empty;
@@ -144,21 +144,21 @@ namespace Telvozo.MyFamilyTree
                 // The status date comes from the fact's LastSaved time, not from the ordinance
                 // date, and sits one level below STAT.
                 var date = lastSaved.ToString (DateTypeExtension.FORMAT_FILE_FULL_DATE_AND_TIME, new CultureInfo (FILE_CULTURE, false)).ToUpperInvariant ();
-                WriteLine (level + 2, TAG_DATE, date, COLUMN_WIDTH, false);
+                WriteText (level + 2, TAG_DATE, date, COLUMN_WIDTH, false);
             }
             WriteInstanceDate (fact.FactDate, level + 1, true);
             // This cast assumes every fact passed in is an LDSFact, including one whose tag
             // matched none of the branches above, which then leaves status empty.
             var temple = ((LDSFact)fact).TempleCode.ToString ();
             if (temple != NO_TEMPLE) {
-                WriteLine (level + 1, TAG_TEMPLE, temple, COLUMN_WIDTH, false);
+                WriteText (level + 1, TAG_TEMPLE, temple, COLUMN_WIDTH, false);
             }
             if (fact.Tag == TAG_CHILD_SEALING_TAG_NAME && person != null) {
                 // The family must match the father by husband id, the mother by wife id and also
                 // list this person as a child. A missing husband or wife matches only when the
                 // fact's parent id is null too. Only the first match is written, so a person never
                 // gets two FAMC links from one sealing.
-                foreach (var family in ((Dictionary<string, Fam>)aees).Values) {
+                foreach (var family in ((Dictionary<string, Fam>)FamilyMap).Values) {
                     var husbandId = family.Husband != null ? family.Husband.Id : null;
                     if (husbandId != fact.ParentId) {
                         continue;
@@ -188,26 +188,26 @@ namespace Telvozo.MyFamilyTree
             if (string.IsNullOrEmpty (summary)) {
                 return;
             }
-            // When aefn is set, the ADDR line carries no value and the structured ADR1 to ADR3
+            // When GedcomExport_UseStructuredOnlyAddresses is set, the ADDR line carries no value and the structured ADR1 to ADR3
             // subtags below hold the lines. Otherwise Line1 rides on ADDR with CONT lines for the
             // rest, and the subtags are written as well.
-            if (aefn) {
-                WriteLine (level, prefix + TAG_ADDRESS, null, 0, true);
+            if (GedcomExport_UseStructuredOnlyAddresses) {
+                WriteText (level, prefix + TAG_ADDRESS, null, 0, true);
             } else {
-                WriteLine (level, prefix + TAG_ADDRESS, address.Line1, ADDRESS_WIDTH, true);
+                WriteText (level, prefix + TAG_ADDRESS, address.Line1, ADDRESS_WIDTH, true);
                 // The last argument appears to continue the value onto another line. Line2 passes
                 // true only when Line3 has text, so the final line never asks for a follow-on.
                 WriteLine (level + 1, TAG_CONTINUED, address.Line2, ADDRESS_WIDTH, !string.IsNullOrWhiteSpace (address.Line3));
-                WriteLine (level + 1, TAG_CONTINUED, address.Line3, ADDRESS_WIDTH, false);
+                WriteText (level + 1, TAG_CONTINUED, address.Line3, ADDRESS_WIDTH, false);
             }
-            WriteLine (level + 1, TAG_ADDRESS_LINE1, address.Line1, ADDRESS_WIDTH, false);
+            WriteText (level + 1, TAG_ADDRESS_LINE1, address.Line1, ADDRESS_WIDTH, false);
             WriteLine (level + 1, TAG_ADDRESS_LINE2, address.Line2, ADDRESS_WIDTH, !string.IsNullOrWhiteSpace (address.Line3));
-            WriteLine (level + 1, TAG_ADDRESS_LINE3, address.Line3, ADDRESS_WIDTH, false);
-            WriteLine (level + 1, TAG_CITY, address.City, ADDRESS_WIDTH, false);
-            WriteLine (level + 1, TAG_STATE, address.State, ADDRESS_WIDTH, false);
-            WriteLine (level + 1, TAG_POSTAL_CODE, address.PostalCode, POST_CODE_WIDTH, false);
-            WriteLine (level + 1, TAG_COUNTRY, address.Country, ADDRESS_WIDTH, false);
-            WriteLine (level + 1, TAG_CONTACT_NAME, address.ContactName, COLUMN_WIDTH, false);
+            WriteText (level + 1, TAG_ADDRESS_LINE3, address.Line3, ADDRESS_WIDTH, false);
+            WriteText (level + 1, TAG_CITY, address.City, ADDRESS_WIDTH, false);
+            WriteText (level + 1, TAG_STATE, address.State, ADDRESS_WIDTH, false);
+            WriteText (level + 1, TAG_POSTAL_CODE, address.PostalCode, POST_CODE_WIDTH, false);
+            WriteText (level + 1, TAG_COUNTRY, address.Country, ADDRESS_WIDTH, false);
+            WriteText (level + 1, TAG_CONTACT_NAME, address.ContactName, COLUMN_WIDTH, false);
             // Contact values are written at the same level as ADDR, not under it, and share its
             // optional underscore prefix.
             WriteValues (address.Phone, prefix + TAG_PHONE, PHONE_WIDTH, level);
@@ -233,7 +233,7 @@ namespace Telvozo.MyFamilyTree
                 if (string.IsNullOrWhiteSpace (splitedValues [i])) {
                     continue;
                 }
-                WriteLine (level, tag, splitedValues [i], maxLength, false);
+                WriteText (level, tag, splitedValues [i], maxLength, false);
                 written++;
             }
         }
@@ -244,7 +244,7 @@ namespace Telvozo.MyFamilyTree
                 return;
             }
             var date = timeout.Value.ToString (DateTypeExtension.FORMAT_FILE_DATE, (IFormatProvider)aefb).ToUpperInvariant ();
-            WriteLine (level, TAG_DATE, date, COLUMN_WIDTH, false);
+            WriteText (level, TAG_DATE, date, COLUMN_WIDTH, false);
         }
 
         void WriteGender (Person person)
@@ -258,9 +258,9 @@ namespace Telvozo.MyFamilyTree
                 value = @"FEMALE";
                 break;
             case Gender.Unknown:
-                // Unknown and Intersex yield an empty value unless aefg or aefh allows them.
+                // Unknown and Intersex yield an empty value unless GedcomExport_UseXSexValue or GedcomExport_UseNSexValue allows them.
                 // Either way WriteLine is still called with the empty value.
-                if (aefg) {
+                if (GedcomExport_UseXSexValue) {
                     value = @"UNKNOWN";
                 }
                 break;
@@ -268,13 +268,13 @@ namespace Telvozo.MyFamilyTree
                 value = @"TRANSGENDER";
                 break;
             case Gender.Intersex:
-                if (aefh) {
+                if (GedcomExport_UseNSexValue) {
                     value = @"INTERSEX";
                 }
                 break;
             }
             // Gender is always written at level 1, so this is only for a top-level person record.
-            WriteLine (1, TAG_GENDER, value, COLUMN_WIDTH, false);
+            WriteText (1, TAG_GENDER, value, COLUMN_WIDTH, false);
         }
 
         void WritePrivacy (Privacy privacy, int level)
@@ -282,11 +282,11 @@ namespace Telvozo.MyFamilyTree
             // The combined flag is checked first, so a record that is both private and read-only
             // gets the single combined value, not two RESN lines.
             if (privacy.IsPrivateAndReadOnly) {
-                WriteLine (level, TAG_VIEWING_PRIVACY_REQUIREMENTS, TAG_VIEWING_PRIVATE_BECAUSE_I_DECIDED_AND_TO_PROTECT_THE_OTHERS_WELLBEING, COLUMN_WIDTH, false);
+                WriteText (level, TAG_VIEWING_PRIVACY_REQUIREMENTS, TAG_VIEWING_PRIVATE_BECAUSE_I_DECIDED_AND_TO_PROTECT_THE_OTHERS_WELLBEING, COLUMN_WIDTH, false);
             } else if (privacy.IsPrivate) {
-                WriteLine (level, TAG_VIEWING_PRIVACY_REQUIREMENTS, TAG_VIEWING_PRIVATE_BECAUSE_I_DECIDED, COLUMN_WIDTH, false);
+                WriteText (level, TAG_VIEWING_PRIVACY_REQUIREMENTS, TAG_VIEWING_PRIVATE_BECAUSE_I_DECIDED, COLUMN_WIDTH, false);
             } else if (privacy.IsReadOnly) {
-                WriteLine (level, TAG_VIEWING_PRIVACY_REQUIREMENTS, TAG_VIEWING_PRIVATE_TO_PROTECT_THE_OTHERS_WELLBEING, COLUMN_WIDTH, false);
+                WriteText (level, TAG_VIEWING_PRIVACY_REQUIREMENTS, TAG_VIEWING_PRIVATE_TO_PROTECT_THE_OTHERS_WELLBEING, COLUMN_WIDTH, false);
             }
         }
 
@@ -303,7 +303,7 @@ namespace Telvozo.MyFamilyTree
                     if (!note.Current.IsChartNote) {
                         continue;
                     }
-                    WriteLine (level + 1, TAG_NOTE, @"@N1@", COLUMN_WIDTH, false);
+                    WriteText (level + 1, TAG_NOTE, @"@N1@", COLUMN_WIDTH, false);
                 }
             }
         }
@@ -315,9 +315,9 @@ namespace Telvozo.MyFamilyTree
             }
             // The same text always maps to the same id, so identical notes share one note record.
             // The first text stored under an id is kept.
-            var id = ((GedcomIdMap)aeeo).GetId (text);
-            if (!aeet.ContainsKey (id)) {
-                aeet.Add (id, text);
+            var id = ((GedcomIdMap)NoteMap).GetId (text);
+            if (!UniqueNoteBuffer.ContainsKey (id)) {
+                UniqueNoteBuffer.Add (id, text);
             }
             WriteReference (level, TAG_NOTE, id);
         }
@@ -334,8 +334,8 @@ namespace Telvozo.MyFamilyTree
             var date = changed.ToLocalTime ().ToString (DateTypeExtension.FORMAT_FILE_FULL_DATE_AND_TIME, new CultureInfo (FILE_CULTURE, false)).ToUpperInvariant ();
             var time = changed.ToLocalTime ().ToString (FILE_TIME_FORMAT, new CultureInfo (FILE_CULTURE, false)).ToUpperInvariant ();
             WriteTag (level, TAG_CHANGE);
-            WriteLine (level + 1, TAG_DATE, date, COLUMN_WIDTH, false);
-            WriteLine (level + 2, TAG_TIME, time, COLUMN_WIDTH, false);
+            WriteText (level + 1, TAG_DATE, date, COLUMN_WIDTH, false);
+            WriteText (level + 2, TAG_TIME, time, COLUMN_WIDTH, false);
         }
 
         #endregion
@@ -348,17 +348,17 @@ namespace Telvozo.MyFamilyTree
         /// </summary>
         void WriteRecord (int level, string tag, string value)
         {
-            ((TextWriter)aeev).WriteLine (string.Format (CultureInfo.InvariantCulture, RECORD_FORMAT, level, tag, value));
+            ((TextWriter)GedcomWriter).WriteLine (string.Format (CultureInfo.InvariantCulture, RECORD_FORMAT, level, tag, value));
         }
 
         void WriteTag (int level, string tag)
         {
-            ((TextWriter)aeev).WriteLine (string.Format (CultureInfo.InvariantCulture, TAG_FORMAT, level, tag));
+            ((TextWriter)GedcomWriter).WriteLine (string.Format (CultureInfo.InvariantCulture, TAG_FORMAT, level, tag));
         }
 
         void WriteReference (int level, string tag, string id)
         {
-            ((TextWriter)aeev).WriteLine (string.Format (CultureInfo.InvariantCulture, REFERENCE_FORMAT, level, tag, id));
+            ((TextWriter)GedcomWriter).WriteLine (string.Format (CultureInfo.InvariantCulture, REFERENCE_FORMAT, level, tag, id));
         }
 
         void WriteCompositeLine (int level, string prefix, string tag, string value)

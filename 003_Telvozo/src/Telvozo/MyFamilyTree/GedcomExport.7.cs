@@ -32,7 +32,7 @@ namespace Telvozo.MyFamilyTree
             {
                 if (writeEmpty)
                 {
-                    aehs(level, tag);
+                    WriteTag(level, tag);
                 }
 
                 return;
@@ -63,16 +63,16 @@ namespace Telvozo.MyFamilyTree
             // Worked example: if tag plus separator takes 5 bytes, level plus separator 2 and the
             // extra part 2, then 255 - 5 - 2 - 2 = 246 bytes remain for the value.
             int available = 255 - tagBytes - levelBytes - extraBytes;
-            // When aefi is set the caller's maxLength is ignored and only the 255-byte line budget
+            // When GedcomExport_UseLongLineValues is set the caller's maxLength is ignored and only the 255-byte line budget
             // applies.
-            int limit = aefi ? available : Math.Min(available, maxLength);
+            int limit = GedcomExport_UseLongLineValues ? available : Math.Min(available, maxLength);
 
             // The fast path needs the value to be strictly below the limit, so a value of exactly
             // limit bytes is split. The break checks look at the raw text, not the cleaned
             // builder.
             if (textBytes < limit && !text.Contains(GetString(51920)) && !text.Contains(GetString(22476)))
             {
-                WriteLine(aeev, string.Format(CultureInfo.InvariantCulture, GetString(22964), new object[] { level, tag, builder }));
+                WriteLine(GedcomWriter, string.Format(CultureInfo.InvariantCulture, GetString(22964), new object[] { level, tag, builder }));
                 return;
             }
 
@@ -83,13 +83,13 @@ namespace Telvozo.MyFamilyTree
             for (lineIndex = 0; lineIndex < lines.Length; lineIndex++)
             {
                 // aful gets maxLength, not the limit worked out above, so chunk sizes there follow
-                // the caller's value even when aefi is set.
+                // the caller's value even when GedcomExport_UseLongLineValues is set.
                 parts = StringExtensions.aful(lines[lineIndex], level, tag, string.Empty, extraBytes, maxLength).ToList();
                 // An empty source line still writes one continuation line with an empty value, so
                 // blank lines inside a note are kept.
                 if (parts.Count == 0)
                 {
-                    WriteLine(aeev, string.Format(CultureInfo.InvariantCulture, GetString(22964), new object[] { level + 1, GetString(64206), string.Empty }));
+                    WriteLine(GedcomWriter, string.Format(CultureInfo.InvariantCulture, GetString(22964), new object[] { level + 1, GetString(64206), string.Empty }));
                 }
 
                 partIndex = 0;
@@ -99,15 +99,15 @@ namespace Telvozo.MyFamilyTree
                     // after it goes one level deeper.
                     if (lineIndex == 0 && partIndex == 0)
                     {
-                        WriteLine(aeev, string.Format(CultureInfo.InvariantCulture, GetString(22964), new object[] { level, tag, part }));
+                        WriteLine(GedcomWriter, string.Format(CultureInfo.InvariantCulture, GetString(22964), new object[] { level, tag, part }));
                     }
                     else if (lineIndex != 0 && partIndex == 0 && !string.IsNullOrEmpty(part.Trim()))
                     {
-                        WriteLine(aeev, string.Format(CultureInfo.InvariantCulture, GetString(22964), new object[] { level + 1, GetString(64206), part }));
+                        WriteLine(GedcomWriter, string.Format(CultureInfo.InvariantCulture, GetString(22964), new object[] { level + 1, GetString(64206), part }));
                     }
                     else
                     {
-                        WriteLine(aeev, string.Format(CultureInfo.InvariantCulture, GetString(22964), new object[] { level + 1, GetString(150764), part }));
+                        WriteLine(GedcomWriter, string.Format(CultureInfo.InvariantCulture, GetString(22964), new object[] { level + 1, GetString(150764), part }));
                     }
 
                     partIndex++;
@@ -204,7 +204,7 @@ namespace Telvozo.MyFamilyTree
         {
             if (disposing)
             {
-                object writer = aeev;
+                object writer = GedcomWriter;
                 if (writer == null)
                 {
                     return;
@@ -231,18 +231,18 @@ namespace Telvozo.MyFamilyTree
             InitializeRuntime();
             // One id map is made per record kind. Each gets its own string, so ids of different
             // kinds are kept apart.
-            aeel = new GedcomIdMap(GetString(37388));
-            aeem = new GedcomIdMap(GetString(35998));
-            aeen = new GedcomIdMap(GetString(88044));
-            aeeo = new GedcomIdMap(GetString(36010));
-            aeep = new GedcomIdMap(GetString(18682));
-            aeeq = new GedcomIdMap(GetString(66370));
-            aeer = new GedcomIdMap(GetString(35978));
-            aees = new FamMap();
-            aeet = new Dictionary<string, string>();
-            aeeu = new Dictionary<string, GedcomObje>();
+            IndividualMap = new GedcomIdMap(GetString(37388));
+            SourceMap = new GedcomIdMap(GetString(35998));
+            RepositoryMap = new GedcomIdMap(GetString(88044));
+            NoteMap = new GedcomIdMap(GetString(36010));
+            ObjeMap = new GedcomIdMap(GetString(18682));
+            AuthorMap = new GedcomIdMap(GetString(66370));
+            TaskMap = new GedcomIdMap(GetString(35978));
+            FamilyMap = new FamMap();
+            UniqueNoteBuffer = new Dictionary<string, string>();
+            UniqueObjeBuffer = new Dictionary<string, GedcomObje>();
             // Tags matched by IsStandardTag. Lookup is a linear, case-sensitive List.Contains.
-            aefa = new List<string>
+            _ArcPaxCodes = new List<string>
             {
                 GetString(150776),
                 GetString(150798),
@@ -332,16 +332,16 @@ namespace Telvozo.MyFamilyTree
                 GetString(152322),
             };
             aefc = new StringCollectionComparer();
-            aefd = true;
-            aefe = true;
-            aeff = true;
-            aefg = true;
-            aefh = true;
-            aefj = true;
-            aefk = true;
-            aefl = true;
-            aefm = true;
-            aefn = true;
+            GedcomExport_UseDepreciatedFeatures = true;
+            GedcomExport_UseAncestralFileFeatures = true;
+            GedcomExport_UseLDSOrdinances = true;
+            GedcomExport_UseXSexValue = true;
+            GedcomExport_UseNSexValue = true;
+            GedcomExport_UseLongLineValuesForMultimediaFileReference = true;
+            GedcomExport_UseFileExtensionsForMultimediaFormat = true;
+            GedcomExport_UseIndiEvenLineValue = true;
+            GedcomExport_Use55EventYFlagBehaviour = true;
+            GedcomExport_UseStructuredOnlyAddresses = true;
             // Maps keys to the value to write. Two keys point at another key's value, so both
             // spellings come out as one form.
             aefp = new Dictionary<string, string>
@@ -378,7 +378,7 @@ namespace Telvozo.MyFamilyTree
         {
             // The tag is trimmed before lookup, so padding does not hide a match. A null tag
             // throws from Trim.
-            return aefa.Contains((string)TrimString(tag));
+            return _ArcPaxCodes.Contains((string)TrimString(tag));
         }
 
         /// <summary>

@@ -29,6 +29,9 @@ namespace Telvozo.MyFamilyTree
         private readonly List<String> _ArcPaxCodes;
         private static readonly Object LockObject = new Object();
         private Object _ExportState;
+        private static readonly CultureInfo aefb;
+        private readonly StringCollectionComparer aefc;
+        private readonly Dictionary<string, string> aefp;
 
         // user preferences
         private string filepath;
@@ -266,26 +269,26 @@ namespace Telvozo.MyFamilyTree
             // 14:05:09, whatever the user's locale.
             String timeText = now.ToString("HH:mm:ss", CultureInfo.InvariantCulture).ToUpperInvariant();
 
-            this.WriteMandatoryLine(1, "SOUR", "MyFamilyTree", 255, false);
-            this.WriteMandatoryLine(2, "VERS", versionText, 255, false);
-            this.WriteMandatoryLine(2, "NAME", "Telvozo Expert Genealogy Software", 255, false);
-            this.WriteMandatoryLine(2, "CORP", "Telvozo", 255, false);
-            this.WriteMandatoryLine(3, "ADDR", string.Empty, 255, false);
+            this.WriteText(1, "SOUR", "MyFamilyTree", 255, false);
+            this.WriteText(2, "VERS", versionText, 255, false);
+            this.WriteText(2, "NAME", "Telvozo Expert Genealogy Software", 255, false);
+            this.WriteText(2, "CORP", "Telvozo", 255, false);
+            this.WriteText(3, "ADDR", string.Empty, 255, false);
 
             if (!String.IsNullOrEmpty(_CrestRLEFilename))
             {
-                this.WriteMandatoryLine(2, "DATA", Path.GetFileName(_CrestRLEFilename), 90, false);
+                this.WriteText(2, "DATA", Path.GetFileName(_CrestRLEFilename), 90, false);
                 this.WriteDateLine(_Data.FileProperties.CreationDate, 3);
-                this.WriteMandatoryLine(3, "COPR", _Data.FamilyProperties.Copyright, 90, false);
+                this.WriteText(3, "COPR", _Data.FamilyProperties.Copyright, 90, false);
             }
 
             String destination = _Data.FamilyProperties.Destination;
             // The value is limited to 20 characters, which is tighter than the other header lines.
             // An empty destination falls back to the product name.
-            this.WriteMandatoryLine(1, "CORP", String.IsNullOrWhiteSpace(destination) ? "Telvozo Expert Genealogy Software" : destination, 20, false);
+            this.WriteText(1, "CORP", String.IsNullOrWhiteSpace(destination) ? "Telvozo Expert Genealogy Software" : destination, 20, false);
 
             this.WriteDateLine(now, 1);
-            this.WriteMandatoryLine(2, "TIME", timeText, 255, false);
+            this.WriteText(2, "TIME", timeText, 255, false);
 
             // Primary user
             String submitterId = Enumerable.Any(_Data.AuthorCollection) ? this.AuthorMap.GetId(_Data.AuthorCollection.PrimaryAuthor.Id) : "Submitter";
@@ -296,19 +299,19 @@ namespace Telvozo.MyFamilyTree
                 this.WritePointerLine(1, "COPR", "Copyright " + "me" + ".");
             }
 
-            this.WriteMandatoryLine(1, "FILE", fileName, 90, false); // tag FILE
-            this.WriteMandatoryLine(1, "COPR", _Data.FamilyProperties.Copyright, 90, false); // tag COPR
+            this.WriteText(1, "FILE", fileName, 90, false); // tag FILE
+            this.WriteText(1, "COPR", _Data.FamilyProperties.Copyright, 90, false); // tag COPR
             this.WriteTagLine(1, "GEDC");
-            this.WriteMandatoryLine(2, "VERS", "7.0.10", 255, false);
-            this.WriteMandatoryLine(2, "FORM", "LINEAGE-LINKED", 255, false);
-            this.WriteMandatoryLine(1, "CHAR", "UTF-8", 255, false); // tag CHAR
+            this.WriteText(2, "VERS", "7.0.10", 255, false);
+            this.WriteText(2, "FORM", "LINEAGE-LINKED", 255, false);
+            this.WriteText(1, "CHAR", "UTF-8", 255, false); // tag CHAR
             // Only language values found in _ArcPaxCodes are written. Any other value, including
             // an empty one, becomes "ENGLAND".
-            this.WriteMandatoryLine(1, "LANG", (_ArcPaxCodes.Contains(_Data.FamilyProperties.LanguageOfText) ? _Data.FamilyProperties.LanguageOfText : "ENGLAND"), 255, false); // tag LANG
-            this.WriteMandatoryLine(1, "NOTE", _Data.FamilyProperties.Description, 255, false); // tag NOTE
+            this.WriteText(1, "LANG", (_ArcPaxCodes.Contains(_Data.FamilyProperties.LanguageOfText) ? _Data.FamilyProperties.LanguageOfText : "ENGLAND"), 255, false); // tag LANG
+            this.WriteText(1, "NOTE", _Data.FamilyProperties.Description, 255, false); // tag NOTE
 
             // Title
-            this.WriteMandatoryLine(1, "TITL", _Data.FamilyProperties.Title, 255, false); // tag TITL
+            this.WriteText(1, "TITL", _Data.FamilyProperties.Title, 255, false); // tag TITL
 
             // Image
             if (_Data.FamilyProperties.HasFamilyCrest)
@@ -322,7 +325,7 @@ namespace Telvozo.MyFamilyTree
                     // crest's file name.
                     string tempRelativeFilePath = Path.Combine(_MultimediaDirectory, Path.GetFileName(familyCrest.FileName));
                     IOHelper.CopyFile(familyCrest.FullyQualifiedPath, tempRelativeFilePath, false);
-                    this.WriteMandatoryLine(1, "PLAC", tempRelativeFilePath, 255, false); // tag PLAC
+                    this.WriteText(1, "PLAC", tempRelativeFilePath, 255, false); // tag PLAC
                 }
             }
 
@@ -349,14 +352,14 @@ namespace Telvozo.MyFamilyTree
             // every task ID is distinct.
             int tempGeneralTasksRecordCount = this._Data.TaskCollection.Count;
 
-            this.WriteMandatoryLine(2, "INDIVIDUAL_RECORD_COUNT", tempIndividualRecordCount.ToString(CultureInfo.InvariantCulture), 255, false);
-            this.WriteMandatoryLine(2, "FAMILY_RECORD_COUNT", tempFamilyRecordCount.ToString(CultureInfo.InvariantCulture), 255, false);
-            this.WriteMandatoryLine(2, "REPOSITORY_RECORD_COUNT", this.RepositoryMap.Count.ToString(CultureInfo.InvariantCulture), 255, false);
-            this.WriteMandatoryLine(2, "SOURCE_RECORD_COUNT", tempSourceRecordCount.ToString(CultureInfo.InvariantCulture), 255, false);
-            this.WriteMandatoryLine(2, "NOTE_RECORD_COUNT", tempNoteRecordCount.ToString(CultureInfo.InvariantCulture), 255, false);
-            this.WriteMandatoryLine(2, "SUBMITTER_RECORD_COUNT", tempSubmitterRecordCount.ToString(CultureInfo.InvariantCulture), 255, false);
-            this.WriteMandatoryLine(2, "OBJECT_RECORD_COUNT", tempObjeRecordCount.ToString(CultureInfo.InvariantCulture), 255, false);
-            this.WriteMandatoryLine(2, "TASKS_RECORD_COUNT", tempGeneralTasksRecordCount.ToString(CultureInfo.InvariantCulture), 255, false);
+            this.WriteText(2, "INDIVIDUAL_RECORD_COUNT", tempIndividualRecordCount.ToString(CultureInfo.InvariantCulture), 255, false);
+            this.WriteText(2, "FAMILY_RECORD_COUNT", tempFamilyRecordCount.ToString(CultureInfo.InvariantCulture), 255, false);
+            this.WriteText(2, "REPOSITORY_RECORD_COUNT", this.RepositoryMap.Count.ToString(CultureInfo.InvariantCulture), 255, false);
+            this.WriteText(2, "SOURCE_RECORD_COUNT", tempSourceRecordCount.ToString(CultureInfo.InvariantCulture), 255, false);
+            this.WriteText(2, "NOTE_RECORD_COUNT", tempNoteRecordCount.ToString(CultureInfo.InvariantCulture), 255, false);
+            this.WriteText(2, "SUBMITTER_RECORD_COUNT", tempSubmitterRecordCount.ToString(CultureInfo.InvariantCulture), 255, false);
+            this.WriteText(2, "OBJECT_RECORD_COUNT", tempObjeRecordCount.ToString(CultureInfo.InvariantCulture), 255, false);
+            this.WriteText(2, "TASKS_RECORD_COUNT", tempGeneralTasksRecordCount.ToString(CultureInfo.InvariantCulture), 255, false);
         }
     }
 }
