@@ -19,7 +19,7 @@ partial class GedcomExport : IDisposable
 		{
 			string story;
 
-			WriteRecord(0, IndividualMap.Map(person.Id), "INDI");
+			WriteRecord(0, IndividualMap.GetId(person.Id), "INDI");
 			_WriteRecordIds(person);
 
 			WritePrivacy(person.Privacy, 1);
@@ -50,7 +50,7 @@ partial class GedcomExport : IDisposable
 			WriteAddress(person.ContactAddress, 1, true);
 			foreach (Association a in person.Associations)
 			{
-				WriteReference(1, "_ASSO", IndividualMap.Map(a.PersonId));
+				WriteReference(1, "_ASSO", IndividualMap.GetId(a.PersonId));
 				WriteText(2, "TYPE", a.Type, 25);
 				WriteNotes(a.Notes, 2);
 				WriteCitations(a.Citations, 2);
@@ -60,17 +60,17 @@ partial class GedcomExport : IDisposable
 			{
 				foreach (string id in person.Authors)
 				{
-					WriteReference(1, "SUBM", AuthorMap.Map(id));
+					WriteReference(1, "SUBM", AuthorMap.GetId(id));
 				}
 
 				foreach (string id in person.AncestralInterests)
 				{
-					WriteReference(1, "_AINT", AuthorMap.Map(id));
+					WriteReference(1, "_AINT", AuthorMap.GetId(id));
 				}
 
 				foreach (string id in person.DescendantInterests)
 				{
-					WriteReference(1, "_DINT", AuthorMap.Map(id));
+					WriteReference(1, "_DINT", AuthorMap.GetId(id));
 				}
 			}
 
@@ -135,7 +135,7 @@ partial class GedcomExport : IDisposable
 	{
 		foreach (Source source in _Data.SourceCollection)
 		{
-			WriteRecord(0, SourceMap.Map(source.Id), "SOUR");
+			WriteRecord(0, SourceMap.GetId(source.Id), "SOUR");
 			_WriteRecordIds(source);
 			// DATA is always written, even when the source has no data events, agency or data
 			// notes.
@@ -162,7 +162,7 @@ partial class GedcomExport : IDisposable
 				// no REPO pointer refers to a record this file never defines.
 				if (_Data.RepositoryCollection.Find(citation.Repository, null) is null) continue;
 
-				WriteReference(1, "REPO", RepositoryMap.Map(citation.Repository));
+				WriteReference(1, "REPO", RepositoryMap.GetId(citation.Repository));
 				WriteNotes(citation.Notes, 2);
 
 				foreach (CallNumber call in citation.CallNumbers)
@@ -200,7 +200,7 @@ partial class GedcomExport : IDisposable
 	{
 		foreach (Repository repo in _Data.RepositoryCollection)
 		{
-			WriteRecord(0, RepositoryMap.Map(repo.Id), "REPO");
+			WriteRecord(0, RepositoryMap.GetId(repo.Id), "REPO");
 			_WriteRecordIds(repo);
 			WriteText(1, "NAME", string.IsNullOrWhiteSpace(repo.Title) ? Telvozo.MyFamilyTreeLocalization.Properties.Resources.Repositories_NoTitle : repo.Title, 90);
 
@@ -229,7 +229,7 @@ partial class GedcomExport : IDisposable
 		}
 		else
 		{
-			WriteReference(1, "SUBM", AuthorMap.Map(_Data.AuthorCollection.PrimaryAuthor.Id));
+			WriteReference(1, "SUBM", AuthorMap.GetId(_Data.AuthorCollection.PrimaryAuthor.Id));
 		}
 
 		WriteText(1, "FAMF", Convert.ToString(_CrestRLEFilename), 120, true);
@@ -278,7 +278,7 @@ partial class GedcomExport : IDisposable
 			foreach (Author author in _Data.AuthorCollection)
 			{
 				string name = string.IsNullOrWhiteSpace(author.Name) ? Telvozo.MyFamilyTreeLocalization.Properties.Resources.Unknown : author.Name;
-				WriteRecord(0, AuthorMap.Map(author.Id), "SUBM");
+				WriteRecord(0, AuthorMap.GetId(author.Id), "SUBM");
 				WriteText(1, "NAME", name, 60);
 
 				WriteAddress(author.FullAddress, 1, false);
@@ -331,7 +331,7 @@ partial class GedcomExport : IDisposable
 		{
 			foreach (Task task in _Data.TaskCollection)
 			{
-				WriteRecord(0, TaskMap.Map(task.Id), "_TODO");
+				WriteRecord(0, TaskMap.GetId(task.Id), "_TODO");
 				_WriteRecordIds(task);
 				WriteText(1, "_DESCRIPTION", task.TaskDescription, 255);
 				WriteText(1, "_SUMMARY", task.TaskSummary, 255);

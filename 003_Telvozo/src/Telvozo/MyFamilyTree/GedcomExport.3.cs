@@ -186,7 +186,7 @@ namespace Telvozo.MyFamilyTree
       {
         return;
       }
-      WriteReference(level, (string)aeii(47906), ((GedcomIdMap)SourceMap).aeqy(citation.Source));
+      WriteReference(level, (string)aeii(47906), ((GedcomIdMap)SourceMap).GetId(citation.Source));
 
       WriteText(level + 1, (string)aeii(51684), citation.Page, 255, false);
       WriteText(level + 1, (string)aeii(22416), citation.Event.ToString(), 255, false);

@@ -12,13 +12,13 @@ namespace Telvozo.MyFamilyTree
 		{
 			WriteCustomTag(0, person.Id, "@IMG");
 			// The path length limit is 255 when GedcomExport_UseLongLineValuesForMultimediaFileReference is set and 30 otherwise.
-			WriteTag(1, "FILE", person.ImageRelPath, GedcomExport_UseLongLineValuesForMultimediaFileReference ? 255 : 30);
-			WriteTag(2, "_DATE", person.Date.HasValue ? person.Date.Value.ToString("dd MMM yyyy") : null, 255);
+			WriteText(1, "FILE", person.ImageRelPath, GedcomExport_UseLongLineValuesForMultimediaFileReference ? 255 : 30);
+			WriteText(2, "_DATE", person.Date.HasValue ? person.Date.Value.ToString("dd MMM yyyy") : null, 255);
 			// A stored rating is multiplied by 5, so a rating of 0.6 is written as 3.
-			WriteTag(2, "_RATING", person.Rating.HasValue ? (person.Rating.Value * 5).ToString() : null, 255);
-			WriteTag(2, "FORM", person.ImageType, 255);
-			WriteTag(3, "TYPE", GetMediaType(person), 255);
-			WriteTag(2, "TITL", person.Title, 255);
+			WriteText(2, "_RATING", person.Rating.HasValue ? (person.Rating.Value * 5).ToString() : null, 255);
+			WriteText(2, "FORM", person.ImageType, 255);
+			WriteText(3, "TYPE", GetMediaType(person), 255);
+			WriteText(2, "TITL", person.Title, 255);
 			WriteNotes(person.Notes, 1);
 			WriteCitations(person.Citations, 1);
 			WriteChangeDate(person.LastSaved, 1);
@@ -84,13 +84,13 @@ namespace Telvozo.MyFamilyTree
 			if (a.Relationship != null)
 			{
 				var num = a.Relationship.NumberOfChildren;
-				WriteTag(1, "NCHI", num.HasValue ? num.Value.ToString() : null, 255);
+				WriteText(1, "NCHI", num.HasValue ? num.Value.ToString() : null, 255);
 				if (GedcomExport_UseDepreciatedFeatures)
 				{
 					// Authors are written only when GedcomExport_UseDepreciatedFeatures is set. Each author must have an entry in
 					// AuthorMap.
 					foreach (var author in a.Relationship.Authors)
-						WriteTag(1, "_MFTAUTH", AuthorMap[author], 255);
+						WriteText(1, "_MFTAUTH", AuthorMap[author], 255);
 				}
 			}
 
@@ -171,14 +171,14 @@ namespace Telvozo.MyFamilyTree
 			{
 				ExportFact(regularFam.Fact, 1, pi.person, true);
 				WriteReference(2, "FAMC", regularFam.Family.Id);
-				WriteTag(3, "ADOP", regularFam.Child.AdoptedBy(), 255);
+				WriteText(3, "ADOP", regularFam.Child.AdoptedBy(), 255);
 			}
 
 			foreach (var adopted in adoptedChildren)
 			{
 				WriteCustomTag(1, "ADOP");
 				WriteReference(2, "FAMC", adopted.Family.Id);
-				WriteTag(3, "ADOP", adopted.Child.AdoptedBy(), 255);
+				WriteText(3, "ADOP", adopted.Child.AdoptedBy(), 255);
 			}
 
 			foreach (var fact in asChildInFam)
@@ -193,24 +193,24 @@ namespace Telvozo.MyFamilyTree
 			// patronymic, matronymic, surname prefix, surname, suffix, each followed by one space.
 			// The space between surname prefix and surname appears only when both are set. Output
 			// is capped at 120 characters.
-			WriteTag(level, "NAME", $"{(string.IsNullOrEmpty(ni.Prefix) ? string.Empty : ni.Prefix)}{(string.IsNullOrEmpty(ni.Prefix) ? string.Empty : " ")}{(string.IsNullOrEmpty(ni.Names) ? string.Empty : ni.Names)}{(string.IsNullOrEmpty(ni.Names) ? string.Empty : " ")}{(string.IsNullOrEmpty(ni.Patronymic) ? string.Empty : ni.Patronymic)}{(string.IsNullOrEmpty(ni.Patronymic) ? string.Empty : " ")}{(string.IsNullOrEmpty(ni.Matronymic) ? string.Empty : ni.Matronymic)}{(string.IsNullOrEmpty(ni.Matronymic) ? string.Empty : " ")}{ni.SurnamePrefix}{(string.IsNullOrEmpty(ni.SurnamePrefix) || string.IsNullOrEmpty(ni.Surname) ? string.Empty : " ")}{ni.Surname}{(string.IsNullOrEmpty(ni.Suffix) ? string.Empty : " ")}{ni.Suffix}", 120);
+			WriteText(level, "NAME", $"{(string.IsNullOrEmpty(ni.Prefix) ? string.Empty : ni.Prefix)}{(string.IsNullOrEmpty(ni.Prefix) ? string.Empty : " ")}{(string.IsNullOrEmpty(ni.Names) ? string.Empty : ni.Names)}{(string.IsNullOrEmpty(ni.Names) ? string.Empty : " ")}{(string.IsNullOrEmpty(ni.Patronymic) ? string.Empty : ni.Patronymic)}{(string.IsNullOrEmpty(ni.Patronymic) ? string.Empty : " ")}{(string.IsNullOrEmpty(ni.Matronymic) ? string.Empty : ni.Matronymic)}{(string.IsNullOrEmpty(ni.Matronymic) ? string.Empty : " ")}{ni.SurnamePrefix}{(string.IsNullOrEmpty(ni.SurnamePrefix) || string.IsNullOrEmpty(ni.Surname) ? string.Empty : " ")}{ni.Surname}{(string.IsNullOrEmpty(ni.Suffix) ? string.Empty : " ")}{ni.Suffix}", 120);
 			if (ni.NameType == NameType.Custom)
 			{
-				WriteTag(level + 1, "TYPE", string.IsNullOrEmpty(ni.CustomNameType) ? "Custom" : ni.CustomNameType, 30);
+				WriteText(level + 1, "TYPE", string.IsNullOrEmpty(ni.CustomNameType) ? "Custom" : ni.CustomNameType, 30);
 			}
 			else
 			{
-				WriteTag(level + 1, "TYPE", ni.NameType.ToString(), 30);
+				WriteText(level + 1, "TYPE", ni.NameType.ToString(), 30);
 			}
 
-			WriteTag(level + 1, "TITL", ni.Prefix, 30);
-			WriteTag(level + 1, "GIVN", ni.Names, 120);
-			WriteTag(level + 1, "NICK", ni.Nickname, 30);
-			WriteTag(level + 1, "NPFX", ni.SurnamePrefix, 30);
-			WriteTag(level + 1, "SURN", ni.Surname, 120);
-			WriteTag(level + 1, "NSFX", ni.Suffix, 30);
-			WriteTag(level + 1, "_MIDN", ni.Patronymic, 120);
-			WriteTag(level + 1, "_MATN", ni.Matronymic, 120);
+			WriteText(level + 1, "TITL", ni.Prefix, 30);
+			WriteText(level + 1, "GIVN", ni.Names, 120);
+			WriteText(level + 1, "NICK", ni.Nickname, 30);
+			WriteText(level + 1, "NPFX", ni.SurnamePrefix, 30);
+			WriteText(level + 1, "SURN", ni.Surname, 120);
+			WriteText(level + 1, "NSFX", ni.Suffix, 30);
+			WriteText(level + 1, "_MIDN", ni.Patronymic, 120);
+			WriteText(level + 1, "_MATN", ni.Matronymic, 120);
 			WriteCitations(ni.Citations, level + 1);
 			WriteNotes(ni.Notes, level + 1);
 		}

@@ -99,7 +99,7 @@ namespace Telvozo.MyFamilyTree
                 }
                 // For example, GreaterThan with 5 years, 3 months and 0 days gives ">5y 3m 0d".
                 // Zero parts are still written.
-                WriteLine (level, TAG_AGE, string.Format (AGE_FORMAT, prefix, age.Years, age.Months, age.Days), COLUMN_WIDTH, false);
+                WriteText (level, TAG_AGE, string.Format (AGE_FORMAT, prefix, age.Years, age.Months, age.Days), COLUMN_WIDTH, false);
                 break;
             }
         }
@@ -139,7 +139,7 @@ namespace Telvozo.MyFamilyTree
             // An empty status still differs from NO_STATUS, so a fact with an unrecognised tag
             // writes a STAT line with an empty value.
             if (status != NO_STATUS) {
-                WriteLine (level + 1, TAG_STATUS, status.ToUpperInvariant (), COLUMN_WIDTH, false);
+                WriteText (level + 1, TAG_STATUS, status.ToUpperInvariant (), COLUMN_WIDTH, false);
                 var lastSaved = fact.LastSaved.ToLocalTime ();
                 // The status date comes from the fact's LastSaved time, not from the ordinance
                 // date, and sits one level below STAT.
@@ -197,11 +197,11 @@ namespace Telvozo.MyFamilyTree
                 WriteText (level, prefix + TAG_ADDRESS, address.Line1, ADDRESS_WIDTH, true);
                 // The last argument appears to continue the value onto another line. Line2 passes
                 // true only when Line3 has text, so the final line never asks for a follow-on.
-                WriteLine (level + 1, TAG_CONTINUED, address.Line2, ADDRESS_WIDTH, !string.IsNullOrWhiteSpace (address.Line3));
+                WriteText (level + 1, TAG_CONTINUED, address.Line2, ADDRESS_WIDTH, !string.IsNullOrWhiteSpace (address.Line3));
                 WriteText (level + 1, TAG_CONTINUED, address.Line3, ADDRESS_WIDTH, false);
             }
             WriteText (level + 1, TAG_ADDRESS_LINE1, address.Line1, ADDRESS_WIDTH, false);
-            WriteLine (level + 1, TAG_ADDRESS_LINE2, address.Line2, ADDRESS_WIDTH, !string.IsNullOrWhiteSpace (address.Line3));
+            WriteText (level + 1, TAG_ADDRESS_LINE2, address.Line2, ADDRESS_WIDTH, !string.IsNullOrWhiteSpace (address.Line3));
             WriteText (level + 1, TAG_ADDRESS_LINE3, address.Line3, ADDRESS_WIDTH, false);
             WriteText (level + 1, TAG_CITY, address.City, ADDRESS_WIDTH, false);
             WriteText (level + 1, TAG_STATE, address.State, ADDRESS_WIDTH, false);
@@ -363,7 +363,7 @@ namespace Telvozo.MyFamilyTree
 
         void WriteCompositeLine (int level, string prefix, string tag, string value)
         {
-            WriteLine (level, string.Format (CultureInfo.InvariantCulture, COMPOSITE_TAG_FORMAT, prefix, tag), value, COLUMN_WIDTH, false);
+            WriteText (level, string.Format (CultureInfo.InvariantCulture, COMPOSITE_TAG_FORMAT, prefix, tag), value, COLUMN_WIDTH, false);
         }
 
         #endregion
