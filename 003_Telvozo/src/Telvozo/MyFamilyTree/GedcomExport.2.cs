@@ -34,12 +34,12 @@ partial class GedcomExport : IDisposable
 				WriteName(name, 1);
 			}
 
-			_WriteXrefs(person);
-			_WriteMemberOfHome(person);
-			_WriteEventAttribute(person);
-			_WriteParents(person);
+			WriteSpouseToFamilyLinks(person);
+			ExportPerson(person);
+			WriteBiology(person);
+			WriteChildToFamilyLinks(person);
 			_WriteOtherWebPages(person);
-			_WriteFacts(person);
+			WriteFacts(person);
 			_WriteAssociations(person);
 
 			if (person.IsEndOfTree)
@@ -80,7 +80,7 @@ partial class GedcomExport : IDisposable
 				WriteText(1, "RFN", person.RecordFileNumber, 90);
 			}
 
-			story = RichTextHelper.ExportXHTMLGedcom(person.Story);
+			story = RichTextHelper.GetAllText(person.Story);
 			// Person.Story is written as a note only when no existing note has exactly the same
 			// text. This keeps an import and re-export round trip from duplicating the story on
 			// every pass.
@@ -89,16 +89,16 @@ partial class GedcomExport : IDisposable
 				return item.Text != story;
 			}))
 			{
-				WriteNotes(story, 1);
+				WriteLongText(story, 1);
 			}
 
 			WriteNotes(person.Notes, 1);
 
 			// Besides the XHTML form written above, each line returned for the story is emitted as
 			// its own level 1 NOTE, after the person's ordinary notes.
-			foreach (string line in RichTextHelper.ExportGedcomNotes(person.Story))
+			foreach (string line in RichTextHelper.GetAllAnnotations(person.Story))
 			{
-				WriteNotes(line, 1);
+				WriteLongText(line, 1);
 			}
 
 			WriteCitations(person.Citations, 1);
@@ -111,7 +111,7 @@ partial class GedcomExport : IDisposable
 	{
 		foreach (Fam f in FamilyMap.Values)
 		{
-			_WriteFamily(f);
+			ExportFam(f);
 		}
 	}
 
@@ -119,7 +119,7 @@ partial class GedcomExport : IDisposable
 	{
 		foreach (KeyValuePair<string, GedcomObje> pair in UniqueObjeBuffer)
 		{
-			_WriteMultimediaRecord(pair.Value);
+			ExportMultimedia(pair.Value);
 		}
 	}
 
@@ -127,7 +127,7 @@ partial class GedcomExport : IDisposable
 	{
 		foreach (KeyValuePair<string, string> pair in UniqueNoteBuffer)
 		{
-			_WriteObRef(0, pair.Key, "NOTE", pair.Value);
+			WriteCompositeLine(0, pair.Key, "NOTE", pair.Value);
 		}
 	}
 
@@ -139,12 +139,12 @@ partial class GedcomExport : IDisposable
 			_WriteRecordIds(source);
 			// DATA is always written, even when the source has no data events, agency or data
 			// notes.
-			WriteRecord(1, "DATA");
+			WriteTag(1, "DATA");
 
 			foreach (SourceDataEvent dataEvent in source.DataEvents)
 			{
 				WriteText(2, "EVEN", dataEvent.Descriptor.ToString(), 90, true);
-				_WriteDatePeriod(dataEvent.DatePeriod, 3, false);
+				WriteDate(dataEvent.DatePeriod, 3, false);
 				WriteText(3, "PLAC", dataEvent.Place, 120);
 			}
 
@@ -345,14 +345,14 @@ partial class GedcomExport : IDisposable
 		}
 	}
 
-	private void _WriteTrailer() => WriteRecord(0, "TRLR");
+	private void _WriteTrailer() => WriteTag(0, "TRLR");
 
 	private void _WriteRecordIds(ObjectBase record)
 	{
 		// Every record carries RIN and _UID. The _UID is derived from record.Id, so it stays the
 		// same across exports.
 		WriteText(1, "RIN", record.RecordIdentifier, 18);
-		WriteText(1, "_UID", GuidEncoder.Encode(record.Id, true), 255);
+		WriteText(1, "_UID", GuidEncoder.GetGuidNormalizedStringFromBase64String(record.Id, true), 255);
 
 		foreach (CustomUniqueId customId in record.CustomIds)
 		{

@@ -150,8 +150,8 @@ namespace Telvozo.MyFamilyTree
 
     private void WriteDate(CustomDate date, int level, bool always = true)
     {
-      string value = GedcomDateWriter.lme(date);
-      string phrase = GedcomDateWriter.lmd(date);
+      string value = GedcomDateWriter.Write(date);
+      string phrase = GedcomDateWriter.FormatDateTimes(date);
       // When always is false, a date whose formatted value matches the aeii(51778) text is
       // dropped, and the phrase line is skipped with it. Callers that pass true, as WriteCitation
       // does, always get both lines.

@@ -10,7 +10,7 @@ namespace Telvozo.MyFamilyTree
 		#region GedcomExportHelpers
 		private void ExportMultimedia(GedcomObje person)
 		{
-			WriteCustomTag(0, person.Id, "@IMG");
+			WriteRecord(0, person.Id, "@IMG");
 			// The path length limit is 255 when GedcomExport_UseLongLineValuesForMultimediaFileReference is set and 30 otherwise.
 			WriteText(1, "FILE", person.ImageRelPath, GedcomExport_UseLongLineValuesForMultimediaFileReference ? 255 : 30);
 			WriteText(2, "_DATE", person.Date.HasValue ? person.Date.Value.ToString("dd MMM yyyy") : null, 255);
@@ -70,7 +70,7 @@ namespace Telvozo.MyFamilyTree
 			// the path. The record is returned either way.
 			if (!string.IsNullOrEmpty(fileName))
 			{
-				IOHelper.SaveFile(file.FullyQualifiedPath, (string)Path.Combine(_MultimediaDirectory, Path.GetFileName(fileName)), false);
+				IOHelper.Copy(file.FullyQualifiedPath, (string)Path.Combine(_MultimediaDirectory, Path.GetFileName(fileName)), false);
 			}
 
 			return res;
@@ -78,7 +78,7 @@ namespace Telvozo.MyFamilyTree
 
 		private void ExportFam(Fam a)
 		{
-			WriteCustomTag(0, a.Id, "@FAM");
+			WriteRecord(0, a.Id, "@FAM");
 			ExportEvents(a);
 			ExportFamilyData(a);
 			if (a.Relationship != null)
@@ -176,7 +176,7 @@ namespace Telvozo.MyFamilyTree
 
 			foreach (var adopted in adoptedChildren)
 			{
-				WriteCustomTag(1, "ADOP");
+				WriteTag(1, "ADOP");
 				WriteReference(2, "FAMC", adopted.Family.Id);
 				WriteText(3, "ADOP", adopted.Child.AdoptedBy(), 255);
 			}

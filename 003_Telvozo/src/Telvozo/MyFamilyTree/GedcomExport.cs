@@ -75,18 +75,18 @@ namespace Telvozo.MyFamilyTree
             {
                 if (copyMultimedia)
                 {
-                    String directory = IOHelper.AssembleDirectory(gedcomFilePath);
+                    String directory = Path.GetDirectoryName(gedcomFilePath);
                     // When no folder name is given, the media folder is named after the GEDCOM
                     // file, placed in the same directory.
-                    String crestfilename = multimediaFolderName ?? IOHelper.AssembleFilename(gedcomFilePath);
-                    _MultimediaDirectory = IOHelper.AssembleFullname(directory, crestfilename, false);
+                    String crestfilename = multimediaFolderName ?? Path.GetFileNameWithoutExtension(gedcomFilePath);
+                    _MultimediaDirectory = IOHelper.Combine(directory, crestfilename, false);
                 }
-                OneDriveFilesOnDemandHelper.EnsureOneDriveFileIsWritable(filepath);
+                OneDriveFilesOnDemandHelper.TryRemoveOneDriveFilesOnDemandAttribute(filepath);
                 TextWriter textWriter;
                 // Everything written inside this block goes through this writer, and disposing it
                 // closes the file before the method returns true. An exception thrown here is
                 // caught below, which deletes the partly written file.
-                using (this.GedcomWriter = textWriter = new StreamWriter(filepath, false, FileHelper.GetGedcomEncoding()))
+                using (this.GedcomWriter = textWriter = new StreamWriter(filepath, false, (System.Text.Encoding)GetUtf8Encoding()))
                 {
                     // Initialise all record ID's
                     this.InitialisePersonIds();
@@ -105,18 +105,18 @@ namespace Telvozo.MyFamilyTree
                     this.WriteHeader();
 
                     // Data
-                    this.WriteSubmitterRecord();
-                    this.WriteAuthorRecords();
-                    this.WriteIndividualRecords();
-                    this.WriteRepositoryRecords();
-                    this.WriteFamilyRecords();
-                    this.WriteSourceRecords();
-                    this.WriteObjeRecords();
-                    this.WriteNoteRecords();
-                    this.WriteGeneralTasksRecords();
+                    this._WriteSubmission();
+                    this._WriteAuthors();
+                    this._WritePeople();
+                    this._WriteRepositories();
+                    this._WriteFamilies();
+                    this._WriteSources();
+                    this._WriteMultimediaRecords();
+                    this._WriteNoteRecords();
+                    this._WriteTasks();
 
                     // Footer
-                    this.WriteGedcomFooter();
+                    this._WriteTrailer();
                     this.GedcomWriter.Flush();
                 }
                 return true;
@@ -125,7 +125,7 @@ namespace Telvozo.MyFamilyTree
             {
                 // Cleanup runs even when multimedia copying was off. In that case
                 // _MultimediaDirectory is still the empty default set above.
-                IOHelper.ApplyFileAttributes(_MultimediaDirectory);
+                IOHelper.ForceSetNormal(_MultimediaDirectory);
                 // The partial GEDCOM file is removed, so a failed export leaves no truncated
                 // output. The caller sees only the false result, and the exception is logged.
                 IOHelper.DeleteFile(filepath);
@@ -177,7 +177,7 @@ namespace Telvozo.MyFamilyTree
                 // Story text has its RTF formatting removed first, so the note ID comes from the
                 // plain text. This means a story and a note with the same visible text map to the
                 // same ID.
-                String processedStoryText = RichTextHelper.RemoveRtfFormatting(person.Story);
+                String processedStoryText = RichTextHelper.GetAllText(person.Story);
 
                 if (processedStoryText == null)
                     continue;
@@ -259,7 +259,7 @@ namespace Telvozo.MyFamilyTree
         private void WriteHeader()
         {
             // header
-            this.WriteTagLine(0, "HEAD");
+            this.WriteTag(0, "HEAD");
 
             System.Version version = Assembly.GetExecutingAssembly().GetName().Version;
             String versionText = String.Format(CultureInfo.InvariantCulture, "{0}.{1}.{2}.{3}", version.Major, version.Minor, version.Build, version.Revision);
@@ -278,7 +278,7 @@ namespace Telvozo.MyFamilyTree
             if (!String.IsNullOrEmpty(_CrestRLEFilename))
             {
                 this.WriteText(2, "DATA", Path.GetFileName(_CrestRLEFilename), 90, false);
-                this.WriteDateLine(_Data.FileProperties.CreationDate, 3);
+                this.WriteTimeout(_Data.FileProperties.CreationDate, 3);
                 this.WriteText(3, "COPR", _Data.FamilyProperties.Copyright, 90, false);
             }
 
@@ -287,21 +287,21 @@ namespace Telvozo.MyFamilyTree
             // An empty destination falls back to the product name.
             this.WriteText(1, "CORP", String.IsNullOrWhiteSpace(destination) ? "Telvozo Expert Genealogy Software" : destination, 20, false);
 
-            this.WriteDateLine(now, 1);
+            this.WriteTimeout(now, 1);
             this.WriteText(2, "TIME", timeText, 255, false);
 
             // Primary user
             String submitterId = Enumerable.Any(_Data.AuthorCollection) ? this.AuthorMap.GetId(_Data.AuthorCollection.PrimaryAuthor.Id) : "Submitter";
-            this.WritePointerLine(1, "SUBM", submitterId);
+            this.WriteReference(1, "SUBM", submitterId);
 
             if (GedcomExport_UseDepreciatedFeatures)
             {
-                this.WritePointerLine(1, "COPR", "Copyright " + "me" + ".");
+                this.WriteReference(1, "COPR", "Copyright " + "me" + ".");
             }
 
             this.WriteText(1, "FILE", fileName, 90, false); // tag FILE
             this.WriteText(1, "COPR", _Data.FamilyProperties.Copyright, 90, false); // tag COPR
-            this.WriteTagLine(1, "GEDC");
+            this.WriteTag(1, "GEDC");
             this.WriteText(2, "VERS", "7.0.10", 255, false);
             this.WriteText(2, "FORM", "LINEAGE-LINKED", 255, false);
             this.WriteText(1, "CHAR", "UTF-8", 255, false); // tag CHAR
@@ -324,7 +324,7 @@ namespace Telvozo.MyFamilyTree
                     // When multimedia copying is off, the folder is empty, so the path is just the
                     // crest's file name.
                     string tempRelativeFilePath = Path.Combine(_MultimediaDirectory, Path.GetFileName(familyCrest.FileName));
-                    IOHelper.CopyFile(familyCrest.FullyQualifiedPath, tempRelativeFilePath, false);
+                    IOHelper.Copy(familyCrest.FullyQualifiedPath, tempRelativeFilePath, false);
                     this.WriteText(1, "PLAC", tempRelativeFilePath, 255, false); // tag PLAC
                 }
             }
@@ -335,7 +335,7 @@ namespace Telvozo.MyFamilyTree
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void WriteHeaderFileStatistics()
         {
-            this.WriteTagLine(1, "_MODELVERSION");
+            this.WriteTag(1, "_MODELVERSION");
 
             // The submitter count defaults to 1, matching the placeholder submitter. When authors
             // exist, it is the number of author IDs assigned.
