@@ -111,9 +111,9 @@ namespace Telvozo.MyFamilyTree
           continue;
         }
         WriteReference(1, (string)aeii(64042), family.Id);
-        if (StringNotEquals(child.Value.aekg(), aeii(48984)))
+        if (StringNotEquals(child.Value.Pedigree, aeii(48984)))
         {
-          WriteText(2, (string)aeii(149874), child.Value.aekg(), 255, false);
+          WriteText(2, (string)aeii(149874), child.Value.Pedigree, 255, false);
         }
         if (!IsNullOrWhiteSpace(child.Value.Status))
         {

@@ -110,7 +110,7 @@ namespace Telvozo.MyFamilyTree
 					var famc = new Famc
 					{
 						Child = person,
-						Kind = motherKind,
+						Pedigree = motherKind,
 						AdoptedBy = "AdoptedBoth",
 						Notes = fatherNote,
 						Status = fatherKey,
@@ -124,7 +124,7 @@ namespace Telvozo.MyFamilyTree
 					var famc = new Famc
 					{
 						Child = person,
-						Kind = fatherKind,
+						Pedigree = fatherKind,
 						AdoptedBy = "AdoptedFather",
 						Notes = fatherNote,
 						Status = fatherKey,
@@ -138,7 +138,7 @@ namespace Telvozo.MyFamilyTree
 					var famc = new Famc
 					{
 						Child = person,
-						Kind = motherKind,
+						Pedigree = motherKind,
 						AdoptedBy = "AdoptedMother",
 						Notes = fatherNote,
 						Status = fatherKey,
@@ -154,7 +154,7 @@ namespace Telvozo.MyFamilyTree
 					var famc = new Famc
 					{
 						Child = person,
-						Kind = fatherKind,
+						Pedigree = fatherKind,
 						AdoptedBy = "AdoptedFather",
 						Notes = fatherNote,
 						Status = fatherKey,
@@ -167,7 +167,7 @@ namespace Telvozo.MyFamilyTree
 					var famc = new Famc
 					{
 						Child = person,
-						Kind = motherKind,
+						Pedigree = motherKind,
 						AdoptedBy = "AdoptedMother",
 						Notes = motherNote,
 						Status = motherKey,
@@ -216,13 +216,13 @@ namespace Telvozo.MyFamilyTree
 				var kind = (x as ParentRelationship)?.Status;
 				switch (kind)
 				{
-					case ParentChildStatus.Challenged:
+					case FamilyChildStatus.Challenged:
 						retval = "challenged";
 						break;
-					case ParentChildStatus.Disproven:
+					case FamilyChildStatus.Disproven:
 						retval = "disproven";
 						break;
-					case ParentChildStatus.Proven:
+					case FamilyChildStatus.Proven:
 						retval = "proven";
 						break;
 					case null:
@@ -331,20 +331,20 @@ namespace Telvozo.MyFamilyTree
 		{
 			public string Status
 			{
-				get { return aekb; }
-				set { aekb = value; }
+				get { return joinDate; }
+				set { joinDate = value; }
 			}
 
 			public string AdoptedBy
 			{
-				get { return aekc; }
-				set { aekc = value; }
+				get { return lastChecked; }
+				set { lastChecked = value; }
 			}
 
 			public NoteCollection Notes
 			{
-				get { return aekd; }
-				set { aekd = value; }
+				get { return notes; }
+				set { notes = value; }
 			}
 
 			/// <summary>
@@ -353,7 +353,7 @@ namespace Telvozo.MyFamilyTree
 			/// </summary>
 			public Famc()
 			{
-				aekd = new NoteCollection();
+				notes = new NoteCollection();
 			}
 		}
 		#endregion
