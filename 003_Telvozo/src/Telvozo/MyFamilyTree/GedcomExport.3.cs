@@ -81,7 +81,7 @@ namespace Telvozo.MyFamilyTree
     {
       // Facts are filtered and then sorted by the double key from aeoa, so they come out in that
       // key's order and not in stored order.
-      foreach (Fact fact in person.Facts.Where(ws.aenl.aenz).OrderBy<Fact, double>(ws.aenl.aeoa))
+      foreach (Fact fact in person.Facts.Where(fact => fact.Tag != aeii(39584)).OrderBy<Fact, double>(fact => fact.Rank))
       {
         ExportFact(fact, 1, person, false);
       }
@@ -91,7 +91,7 @@ namespace Telvozo.MyFamilyTree
     private void WriteLdsFacts(Person person)
     {
       // Church facts are sorted by aeob's key but not filtered, so all of them are written.
-      foreach (Fact fact in person.LDSFacts.OrderBy<Fact, double>(ws.aenl.aeob))
+      foreach (Fact fact in person.LDSFacts.OrderBy<Fact, double>(fact => fact.Rank))
       {
         WriteOrdinance(fact, 1, person);
       }
@@ -99,13 +99,11 @@ namespace Telvozo.MyFamilyTree
 
     private void WriteChildToFamilyLinks(Person person)
     {
-      wt matcher = new wt();
-      matcher.person = person;
       foreach (Fam family in ((Dictionary<string, Fam>)FamilyMap).Values)
       {
         // A default pair has a null Value, so a null Value means the person is not a child in this
         // family.
-        KeyValuePair<string, Famc> child = family.Children.FirstOrDefault(matcher.aeov);
+        KeyValuePair<string, Famc> child = family.Children.FirstOrDefault(pair => pair.Key == person.Id);
         if (child.Value == null)
         {
           continue;
@@ -136,14 +134,14 @@ namespace Telvozo.MyFamilyTree
         if (StringEquals(person.Id, family.Husband?.Id))
         {
           WriteReference(1, (string)aeii(64006), family.Id);
-          WriteNotes(family.aelg(), 2);
+          WriteNotes(family.HusbandsNotes, 2);
         }
         // Husband and wife are checked separately, so a person who is both in one family gets two
         // links, each with its own notes.
         if (StringEquals(person.Id, family.Wife?.Id))
         {
           WriteReference(1, (string)aeii(64006), family.Id);
-          WriteNotes(family.aelh(), 2);
+          WriteNotes(family.WifesNotes, 2);
         }
       }
     }
@@ -263,9 +261,7 @@ namespace Telvozo.MyFamilyTree
 
     private void WriteMultimediaLinks(ObjectWithMultimediaItemBase item, int level)
     {
-      wu filter = new wu();
-      filter.item = item;
-      var packagedFiles = ((IEnumerable<PackagedFile>)((DataCollection)_Data).PackagedFileCollection).Where(filter.aepa);
+      var packagedFiles = ((IEnumerable<PackagedFile>)((DataCollection)_Data).PackagedFileCollection).Where(file => item.Multimedia.Contains(file.Id));
       foreach (PackagedFile packagedFile in packagedFiles)
       {
         // Files with an empty path are skipped because the path is the lookup key into UniqueObjeBuffer.

@@ -45,7 +45,7 @@ namespace Telvozo.MyFamilyTree
 		private GedcomObje ExportMultimedia(PackagedFile file)
 		{
 			var res = new GedcomObje();
-			res.FilePath = file.FullyQualifiedPath;
+			res.Path = file.FullyQualifiedPath;
 			res.ImageRelPath = (string)(Path.Combine(_MultimediaDirectory, file.FileName));
 			// A file extension of ".jpg" becomes "JPG".
 			res.ImageType = (string)(file.FileExtension.Replace(".", string.Empty).ToUpper());

@@ -112,12 +112,12 @@ namespace Telvozo.MyFamilyTree {
             foreach (FactWitness witness in state.fact.Witnesses) {
                 // Each witness is written as a reference to the mapped ID of the person, with the
                 // witness type as a sub-value.
-                WriteReference(level + 1, (string)GetString(150200), ((GedcomIdMap)idMap).GetId(witness.PersonId));
-                WriteText(level + 2, (string)GetString(150214), (string)ToTagValue(witness.Type.ToString()), 255, false);
+                WriteReference(level + 1, (string)GetString(150200), ((GedcomIdMap)IndividualMap).GetId(witness.PersonId));
+                WriteText(level + 2, (string)GetString(150214), (string)ToUpperInvariant(witness.Type.ToString()), 255, false);
             }
 
             WriteCitations(state.fact.Citations, level + 1);
-            WriteFactObjects(state.fact, level + 1);
+            WriteMultimediaLinks(state.fact, level + 1);
             WriteNotes(state.fact.Notes, level + 1);
         }
 

@@ -146,7 +146,7 @@ namespace Telvozo.MyFamilyTree
                 var date = lastSaved.ToString (DateTypeExtension.FORMAT_FILE_FULL_DATE_AND_TIME, new CultureInfo (FILE_CULTURE, false)).ToUpperInvariant ();
                 WriteText (level + 2, TAG_DATE, date, COLUMN_WIDTH, false);
             }
-            WriteInstanceDate (fact.FactDate, level + 1, true);
+            WriteDate (fact.FactDate, level + 1, true);
             // This cast assumes every fact passed in is an LDSFact, including one whose tag
             // matched none of the branches above, which then leaves status empty.
             var temple = ((LDSFact)fact).TempleCode.ToString ();

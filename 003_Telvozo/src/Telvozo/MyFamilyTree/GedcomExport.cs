@@ -220,7 +220,7 @@ namespace Telvozo.MyFamilyTree
         {
             // FamMap builds its family groupings from the whole data collection in one call,
             // instead of one ID per item as the other maps do.
-            this.FamilyMap.GenerateAllFam(_Data);
+            this.FamilyMap.Process(_Data);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -242,7 +242,7 @@ namespace Telvozo.MyFamilyTree
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void ProcessMultimedia(PackagedFile packagedFile)
         {
-            GedcomObje tempMediaFileRecord = this.CreateObje(packagedFile);
+            GedcomObje tempMediaFileRecord = this.ExportMultimedia(packagedFile);
             if (!GedcomExport_UseFileExtensionsForMultimediaFormat && !copyrightFilesToCopyOver.ContainsKey(tempMediaFileRecord.GetFileReference()))
                 return;
 

@@ -119,5 +119,14 @@ namespace Telvozo.MyFamilyTree
         internal void SetImportId(long value) => importId = value;
         internal string GetLinkedObject() => linkedObject;
         internal void SetLinkedObject(string value) => linkedObject = value;
+        /// <summary>
+        /// The GEDCOM export's FILE reference (the file's path in the export's media folder) and
+        /// FORM value; the buffers key a record by its full path and its id by its file name.
+        /// </summary>
+        internal string ImageRelPath { get; set; }
+        internal string ImageType { get; set; }
+        internal string GetFileReference() => ImageRelPath;
+        internal string GetIdentifier() => FileName;
+        internal string GetUniqueKey() => Path;
     }
 }
