@@ -364,6 +364,20 @@ partial class GedcomExport : IDisposable
 		}
 	}
 
+	// The author's language preference holds culture names; the LANG line takes the language's
+	// English name. A name no culture has is written as it stands.
+	private static string _ConvertFromMyFamilyTreeLanguage(string language)
+	{
+		try
+		{
+			return new CultureInfo(language.Trim()).EnglishName;
+		}
+		catch (CultureNotFoundException)
+		{
+			return language;
+		}
+	}
+
 	// Hidden-string lookup: gives the placeholder "s" + id (no texts are decoded).
 	internal static string aeii(int id)
 	{

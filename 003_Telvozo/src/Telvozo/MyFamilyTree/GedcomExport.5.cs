@@ -42,11 +42,11 @@ namespace Telvozo.MyFamilyTree {
             if (hidden) {
                 // Hidden facts with these tags are dropped outright; restricted tags are dropped
                 // too unless private facts are to be marked.
-                if (IsTag(tag, HiddenTagIds) || (!MarkPrivateFacts && IsTag(tag, RestrictedTagIds))) return;
+                if (IsTag(tag, HiddenTagIds) || (!GedcomExport_Use55EventYFlagBehaviour && IsTag(tag, RestrictedTagIds))) return;
                 if (tag == (string)GetString(38822)) return;
-                // Marked tags, and restricted tags when MarkPrivateFacts is set, keep their tag
+                // Marked tags, and restricted tags when GedcomExport_Use55EventYFlagBehaviour is set, keep their tag
                 // line but carry a fixed replacement value instead of the real details.
-                if (IsTag(tag, MarkedTagIds) || (MarkPrivateFacts && IsTag(tag, RestrictedTagIds))) {
+                if (IsTag(tag, MarkedTagIds) || (GedcomExport_Use55EventYFlagBehaviour && IsTag(tag, RestrictedTagIds))) {
                     WriteText(level, state.fact.Tag, (string)GetString(44380), 255, false);
                     return;
                 }
@@ -63,10 +63,10 @@ namespace Telvozo.MyFamilyTree {
             } else if (tag == (string)GetString(22416)) {
                 factCategoryType = state.fact.FactType;
                 // For this tag, individual facts put their details either on the fact line or on
-                // the type sub-line depending on ExportEventDetails; family facts always use the
+                // the type sub-line depending on GedcomExport_UseIndiEvenLineValue; family facts always use the
                 // fact line, other categories write none.
                 if (factCategoryType == FactType.Individual) {
-                    if (ExportEventDetails) handleDetails = state.fact.Details;
+                    if (GedcomExport_UseIndiEvenLineValue) handleDetails = state.fact.Details;
                     else typeDetails = state.fact.Details;
                 } else if (factCategoryType == FactType.Family) {
                     handleDetails = state.fact.Details;
@@ -91,12 +91,12 @@ namespace Telvozo.MyFamilyTree {
             // deeper; a missing or Unknown age writes nothing for that partner.
             if (factCategoryType == FactType.Family) {
                 firstAge = ((IEnumerable<AgeAtEvent>)state.fact.Ages).FirstOrDefault(state.IsFirstPartnerAge);
-                if (firstAge != null && firstAge.Type != AgeType.Unknown) {
+                if (firstAge != null && firstAge.Kind != default(AgeAtEventKind)) {
                     WriteTag(level + 1, (string)GetString(46868));
                     WriteAgeAtEvent(firstAge, level + 2);
                 }
                 secondAge = ((IEnumerable<AgeAtEvent>)state.fact.Ages).FirstOrDefault(state.IsSecondPartnerAge);
-                if (secondAge != null && secondAge.Type != AgeType.Unknown) {
+                if (secondAge != null && secondAge.Kind != default(AgeAtEventKind)) {
                     WriteTag(level + 1, (string)GetString(46880));
                     WriteAgeAtEvent(secondAge, level + 2);
                 }

@@ -84,7 +84,7 @@ namespace Telvozo.MyFamilyTree
             {
                 // aful gets maxLength, not the limit worked out above, so chunk sizes there follow
                 // the caller's value even when GedcomExport_UseLongLineValues is set.
-                parts = StringExtensions.aful(lines[lineIndex], level, tag, string.Empty, extraBytes, maxLength).ToList();
+                parts = StringExtensions.SplitForUtf8Length(lines[lineIndex], level, tag, string.Empty, extraBytes, maxLength).ToList();
                 // An empty source line still writes one continuation line with an empty value, so
                 // blank lines inside a note are kept.
                 if (parts.Count == 0)
