@@ -155,6 +155,29 @@ namespace Telvozo.MyFamilyTree
 			WriteRelationshipDetails(relationship, 1);
 		}
 
+		/// <summary>
+		/// Writes the couple's relationship status as one line; a status not listed writes none.
+		/// </summary>
+		private void WriteRelationshipDetails(SpouseRelationship relationship, int level)
+		{
+			int value;
+			switch (relationship.SpouseRelationshipStatus)
+			{
+				case SpouseRelationshipStatus.Engaged: value = 277564; break;
+				case SpouseRelationshipStatus.Current: value = 277504; break;
+				case SpouseRelationshipStatus.Separated: value = 277582; break;
+				case SpouseRelationshipStatus.DivorceFiled: value = 277458; break;
+				case SpouseRelationshipStatus.Deceased: value = 39942; break;
+				case SpouseRelationshipStatus.Former: value = 277488; break;
+				case SpouseRelationshipStatus.Divorced: value = 277438; break;
+				case SpouseRelationshipStatus.Annulled: value = 277522; break;
+				case SpouseRelationshipStatus.Dissolved: value = 277542; break;
+				default: return;
+			}
+
+			WriteText(level, aeii(96438), aeii(value), 255, false);
+		}
+
 		private void ExportPerson(Person a)
 		{
 			var pi = new PersonInfo() {exporter = this};
