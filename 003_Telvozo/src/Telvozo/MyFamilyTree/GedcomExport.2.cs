@@ -38,9 +38,9 @@ partial class GedcomExport : IDisposable
 			ExportPerson(person);
 			WriteBiology(person);
 			WriteChildToFamilyLinks(person);
-			_WriteOtherWebPages(person);
+			WriteGender(person);
 			WriteFacts(person);
-			_WriteAssociations(person);
+			WriteLdsFacts(person);
 
 			if (person.IsEndOfTree)
 			{

@@ -194,14 +194,14 @@ namespace Telvozo.MyFamilyTree
 			{
 				ExportFact(regularFam.Fact, 1, pi.person, true);
 				WriteReference(2, "FAMC", regularFam.Family.Id);
-				WriteText(3, "ADOP", regularFam.Child.AdoptedBy(), 255);
+				WriteText(3, "ADOP", regularFam.Child.AdoptedBy, 255);
 			}
 
 			foreach (var adopted in adoptedChildren)
 			{
 				WriteTag(1, "ADOP");
 				WriteReference(2, "FAMC", adopted.Family.Id);
-				WriteText(3, "ADOP", adopted.Child.AdoptedBy(), 255);
+				WriteText(3, "ADOP", adopted.Child.AdoptedBy, 255);
 			}
 
 			foreach (var fact in asChildInFam)
