@@ -10,18 +10,18 @@ namespace Telvozo.MyFamilyTree
 		#region GedcomExportHelpers
 		private void ExportMultimedia(GedcomObje person)
 		{
-			WriteCustomTag(0, person.Id, "@IMG");
-			// The path length limit is 255 when aefj is set and 30 otherwise.
-			WriteTag(1, "FILE", person.ImageRelPath, aefj ? 255 : 30);
-			WriteTag(2, "_DATE", person.Date.HasValue ? person.Date.Value.ToString("dd MMM yyyy") : null, 255);
+			WriteRecord(0, person.Id, "@IMG");
+			// The path length limit is 255 when GedcomExport_UseLongLineValuesForMultimediaFileReference is set and 30 otherwise.
+			WriteText(1, "FILE", person.ImageRelPath, GedcomExport_UseLongLineValuesForMultimediaFileReference ? 255 : 30);
+			WriteText(2, "_DATE", person.Date.HasValue ? person.Date.Value.ToString("dd MMM yyyy") : null, 255);
 			// A stored rating is multiplied by 5, so a rating of 0.6 is written as 3.
-			WriteTag(2, "_RATING", person.Rating.HasValue ? (person.Rating.Value * 5).ToString() : null, 255);
-			WriteTag(2, "FORM", person.ImageType, 255);
-			WriteTag(3, "TYPE", GetMediaType(person), 255);
-			WriteTag(2, "TITL", person.Title, 255);
+			WriteText(2, "_RATING", person.Rating.HasValue ? (person.Rating.Value * 5).ToString() : null, 255);
+			WriteText(2, "FORM", person.ImageType, 255);
+			WriteText(3, "TYPE", GetMediaType(person), 255);
+			WriteText(2, "TITL", person.Title, 255);
 			WriteNotes(person.Notes, 1);
 			WriteCitations(person.Citations, 1);
-			WriteDateChanged(person.LastSaved, 1);
+			WriteChangeDate(person.LastSaved, 1);
 		}
 
 		/// <summary>
@@ -45,8 +45,8 @@ namespace Telvozo.MyFamilyTree
 		private GedcomObje ExportMultimedia(PackagedFile file)
 		{
 			var res = new GedcomObje();
-			res.FilePath = file.FullyQualifiedPath;
-			res.ImageRelPath = (string)(Path.Combine(aeey, file.FileName));
+			res.Path = file.FullyQualifiedPath;
+			res.ImageRelPath = (string)(Path.Combine(_MultimediaDirectory, file.FileName));
 			// A file extension of ".jpg" becomes "JPG".
 			res.ImageType = (string)(file.FileExtension.Replace(".", string.Empty).ToUpper());
 			res.Title = string.IsNullOrEmpty(file.Properties.Title) ? null : file.Properties.Title;
@@ -56,9 +56,9 @@ namespace Telvozo.MyFamilyTree
 			res.Date = file.Properties.DateTaken;
 			res.Rating = file.Properties.Rating;
 			string imageType;
-			// Maps the extension to another format name through the lookup table unless the aefk
+			// Maps the extension to another format name through the lookup table unless the GedcomExport_UseFileExtensionsForMultimediaFormat
 			// flag is set. Extensions not in the table keep their uppercased form.
-			if (!aefk && aefp.TryGetValue(res.ImageType, out imageType))
+			if (!GedcomExport_UseFileExtensionsForMultimediaFormat && aefp.TryGetValue(res.ImageType, out imageType))
 			{
 				res.ImageType = imageType;
 			}
@@ -70,7 +70,7 @@ namespace Telvozo.MyFamilyTree
 			// the path. The record is returned either way.
 			if (!string.IsNullOrEmpty(fileName))
 			{
-				IOHelper.SaveFile(file.FullyQualifiedPath, (string)Path.Combine(aeey, Path.GetFileName(fileName)), false);
+				IOHelper.Copy(file.FullyQualifiedPath, (string)Path.Combine(_MultimediaDirectory, Path.GetFileName(fileName)), false);
 			}
 
 			return res;
@@ -78,32 +78,32 @@ namespace Telvozo.MyFamilyTree
 
 		private void ExportFam(Fam a)
 		{
-			WriteCustomTag(0, a.Id, "@FAM");
+			WriteRecord(0, a.Id, "@FAM");
 			ExportEvents(a);
 			ExportFamilyData(a);
 			if (a.Relationship != null)
 			{
 				var num = a.Relationship.NumberOfChildren;
-				WriteTag(1, "NCHI", num.HasValue ? num.Value.ToString() : null, 255);
-				if (aefd)
+				WriteText(1, "NCHI", num.HasValue ? num.Value.ToString() : null, 255);
+				if (GedcomExport_UseDepreciatedFeatures)
 				{
-					// Authors are written only when aefd is set. Each author must have an entry in
-					// aeeq.
+					// Authors are written only when GedcomExport_UseDepreciatedFeatures is set. Each author must have an entry in
+					// AuthorMap.
 					foreach (var author in a.Relationship.Authors)
-						WriteTag(1, "_MFTAUTH", aeeq[author], 255);
+						WriteText(1, "_MFTAUTH", AuthorMap[author], 255);
 				}
 			}
 
-			WriteDateChanged(a.LastSaved, 1);
+			WriteChangeDate(a.LastSaved, 1);
 		}
 
 		private void ExportFamilyData(Fam a)
 		{
 			foreach (var child in a.Children)
 			{
-				// Each child is written by the ID it maps to in aeel. A child missing from that
+				// Each child is written by the ID it maps to in IndividualMap. A child missing from that
 				// map throws.
-				WriteId(1, "CHIL", aeel[child.Value.Child.Id]);
+				WriteReference(1, "CHIL", IndividualMap[child.Value.Child.Id]);
 			}
 		}
 
@@ -114,12 +114,12 @@ namespace Telvozo.MyFamilyTree
 			var relationship = a.Relationship;
 			if (husband != null)
 			{
-				WriteId(1, "HUSB", aeel[husband.Id]);
+				WriteReference(1, "HUSB", IndividualMap[husband.Id]);
 			}
 
 			if (wife != null)
 			{
-				WriteId(1, "WIFE", aeel[wife.Id]);
+				WriteReference(1, "WIFE", IndividualMap[wife.Id]);
 			}
 
 			// Events, LDS facts, privacy, citations, notes and relationship details are written
@@ -136,17 +136,17 @@ namespace Telvozo.MyFamilyTree
 				if (tag == "DIV" || tag == "DIVF")
 				{
 					if (relationship.SpouseModifier == SpouseModifier.Former)
-						WriteFactDetails(fact, 1, husband, false);
+						ExportFact(fact, 1, husband, false);
 				}
 				else
 				{
-					WriteFactDetails(fact, 1, husband, false);
+					ExportFact(fact, 1, husband, false);
 				}
 			}
 
 			foreach (var fact in relationship.LDSFacts.OrderBy(x => x.Rank))
 			{
-				WriteLdsFact(fact, 1, null);
+				WriteOrdinance(fact, 1, null);
 			}
 
 			WritePrivacy(relationship.Privacy, 1);
@@ -155,11 +155,34 @@ namespace Telvozo.MyFamilyTree
 			WriteRelationshipDetails(relationship, 1);
 		}
 
+		/// <summary>
+		/// Writes the couple's relationship status as one line; a status not listed writes none.
+		/// </summary>
+		private void WriteRelationshipDetails(SpouseRelationship relationship, int level)
+		{
+			int value;
+			switch (relationship.SpouseRelationshipStatus)
+			{
+				case SpouseRelationshipStatus.Engaged: value = 277564; break;
+				case SpouseRelationshipStatus.Current: value = 277504; break;
+				case SpouseRelationshipStatus.Separated: value = 277582; break;
+				case SpouseRelationshipStatus.DivorceFiled: value = 277458; break;
+				case SpouseRelationshipStatus.Deceased: value = 39942; break;
+				case SpouseRelationshipStatus.Former: value = 277488; break;
+				case SpouseRelationshipStatus.Divorced: value = 277438; break;
+				case SpouseRelationshipStatus.Annulled: value = 277522; break;
+				case SpouseRelationshipStatus.Dissolved: value = 277542; break;
+				default: return;
+			}
+
+			WriteText(level, aeii(96438), aeii(value), 255, false);
+		}
+
 		private void ExportPerson(Person a)
 		{
 			var pi = new PersonInfo() {exporter = this};
 			pi.person = a;
-			pi.adoptedChildren = aees.Values.SelectMany(pi.FindAdoptedChildren);
+			pi.adoptedChildren = FamilyMap.Values.SelectMany(pi.FindAdoptedChildren);
 			var commonFacts = pi.person.Facts.Where(x=>PersonFact.CommonAttributes.Contains(x.Tag)).OrderBy(x=>x.Rank).ToList();
 			var regularFams = commonFacts.SelectMany(pi.AddFam).ToList();
 			// Common facts that produced no family link are written at the end as plain facts.
@@ -169,21 +192,21 @@ namespace Telvozo.MyFamilyTree
 			var adoptedChildren = pi.adoptedChildren.Where(x => !regularFams.Any(r => r.Family == x.Family && r.Child == x.Child));
 			foreach (var regularFam in regularFams)
 			{
-				WriteFactDetails(regularFam.Fact, 1, pi.person, true);
-				WriteId(2, "FAMC", regularFam.Family.Id);
-				WriteTag(3, "ADOP", regularFam.Child.AdoptedBy(), 255);
+				ExportFact(regularFam.Fact, 1, pi.person, true);
+				WriteReference(2, "FAMC", regularFam.Family.Id);
+				WriteText(3, "ADOP", regularFam.Child.AdoptedBy, 255);
 			}
 
 			foreach (var adopted in adoptedChildren)
 			{
-				WriteCustomTag(1, "ADOP");
-				WriteId(2, "FAMC", adopted.Family.Id);
-				WriteTag(3, "ADOP", adopted.Child.AdoptedBy(), 255);
+				WriteTag(1, "ADOP");
+				WriteReference(2, "FAMC", adopted.Family.Id);
+				WriteText(3, "ADOP", adopted.Child.AdoptedBy, 255);
 			}
 
 			foreach (var fact in asChildInFam)
 			{
-				WriteFactDetails(fact, 1, pi.person, false);
+				ExportFact(fact, 1, pi.person, false);
 			}
 		}
 
@@ -193,24 +216,24 @@ namespace Telvozo.MyFamilyTree
 			// patronymic, matronymic, surname prefix, surname, suffix, each followed by one space.
 			// The space between surname prefix and surname appears only when both are set. Output
 			// is capped at 120 characters.
-			WriteTag(level, "NAME", $"{(string.IsNullOrEmpty(ni.Prefix) ? string.Empty : ni.Prefix)}{(string.IsNullOrEmpty(ni.Prefix) ? string.Empty : " ")}{(string.IsNullOrEmpty(ni.Names) ? string.Empty : ni.Names)}{(string.IsNullOrEmpty(ni.Names) ? string.Empty : " ")}{(string.IsNullOrEmpty(ni.Patronymic) ? string.Empty : ni.Patronymic)}{(string.IsNullOrEmpty(ni.Patronymic) ? string.Empty : " ")}{(string.IsNullOrEmpty(ni.Matronymic) ? string.Empty : ni.Matronymic)}{(string.IsNullOrEmpty(ni.Matronymic) ? string.Empty : " ")}{ni.SurnamePrefix}{(string.IsNullOrEmpty(ni.SurnamePrefix) || string.IsNullOrEmpty(ni.Surname) ? string.Empty : " ")}{ni.Surname}{(string.IsNullOrEmpty(ni.Suffix) ? string.Empty : " ")}{ni.Suffix}", 120);
+			WriteText(level, "NAME", $"{(string.IsNullOrEmpty(ni.Prefix) ? string.Empty : ni.Prefix)}{(string.IsNullOrEmpty(ni.Prefix) ? string.Empty : " ")}{(string.IsNullOrEmpty(ni.Names) ? string.Empty : ni.Names)}{(string.IsNullOrEmpty(ni.Names) ? string.Empty : " ")}{(string.IsNullOrEmpty(ni.Patronymic) ? string.Empty : ni.Patronymic)}{(string.IsNullOrEmpty(ni.Patronymic) ? string.Empty : " ")}{(string.IsNullOrEmpty(ni.Matronymic) ? string.Empty : ni.Matronymic)}{(string.IsNullOrEmpty(ni.Matronymic) ? string.Empty : " ")}{ni.SurnamePrefix}{(string.IsNullOrEmpty(ni.SurnamePrefix) || string.IsNullOrEmpty(ni.Surname) ? string.Empty : " ")}{ni.Surname}{(string.IsNullOrEmpty(ni.Suffix) ? string.Empty : " ")}{ni.Suffix}", 120);
 			if (ni.NameType == NameType.Custom)
 			{
-				WriteTag(level + 1, "TYPE", string.IsNullOrEmpty(ni.CustomNameType) ? "Custom" : ni.CustomNameType, 30);
+				WriteText(level + 1, "TYPE", string.IsNullOrEmpty(ni.CustomNameType) ? "Custom" : ni.CustomNameType, 30);
 			}
 			else
 			{
-				WriteTag(level + 1, "TYPE", ni.NameType.ToString(), 30);
+				WriteText(level + 1, "TYPE", ni.NameType.ToString(), 30);
 			}
 
-			WriteTag(level + 1, "TITL", ni.Prefix, 30);
-			WriteTag(level + 1, "GIVN", ni.Names, 120);
-			WriteTag(level + 1, "NICK", ni.Nickname, 30);
-			WriteTag(level + 1, "NPFX", ni.SurnamePrefix, 30);
-			WriteTag(level + 1, "SURN", ni.Surname, 120);
-			WriteTag(level + 1, "NSFX", ni.Suffix, 30);
-			WriteTag(level + 1, "_MIDN", ni.Patronymic, 120);
-			WriteTag(level + 1, "_MATN", ni.Matronymic, 120);
+			WriteText(level + 1, "TITL", ni.Prefix, 30);
+			WriteText(level + 1, "GIVN", ni.Names, 120);
+			WriteText(level + 1, "NICK", ni.Nickname, 30);
+			WriteText(level + 1, "NPFX", ni.SurnamePrefix, 30);
+			WriteText(level + 1, "SURN", ni.Surname, 120);
+			WriteText(level + 1, "NSFX", ni.Suffix, 30);
+			WriteText(level + 1, "_MIDN", ni.Patronymic, 120);
+			WriteText(level + 1, "_MATN", ni.Matronymic, 120);
 			WriteCitations(ni.Citations, level + 1);
 			WriteNotes(ni.Notes, level + 1);
 		}

@@ -42,12 +42,12 @@ namespace Telvozo.MyFamilyTree {
             if (hidden) {
                 // Hidden facts with these tags are dropped outright; restricted tags are dropped
                 // too unless private facts are to be marked.
-                if (IsTag(tag, HiddenTagIds) || (!MarkPrivateFacts && IsTag(tag, RestrictedTagIds))) return;
+                if (IsTag(tag, HiddenTagIds) || (!GedcomExport_Use55EventYFlagBehaviour && IsTag(tag, RestrictedTagIds))) return;
                 if (tag == (string)GetString(38822)) return;
-                // Marked tags, and restricted tags when MarkPrivateFacts is set, keep their tag
+                // Marked tags, and restricted tags when GedcomExport_Use55EventYFlagBehaviour is set, keep their tag
                 // line but carry a fixed replacement value instead of the real details.
-                if (IsTag(tag, MarkedTagIds) || (MarkPrivateFacts && IsTag(tag, RestrictedTagIds))) {
-                    WriteValue(level, state.fact.Tag, (string)GetString(44380), 255, false);
+                if (IsTag(tag, MarkedTagIds) || (GedcomExport_Use55EventYFlagBehaviour && IsTag(tag, RestrictedTagIds))) {
+                    WriteText(level, state.fact.Tag, (string)GetString(44380), 255, false);
                     return;
                 }
             }
@@ -63,10 +63,10 @@ namespace Telvozo.MyFamilyTree {
             } else if (tag == (string)GetString(22416)) {
                 factCategoryType = state.fact.FactType;
                 // For this tag, individual facts put their details either on the fact line or on
-                // the type sub-line depending on ExportEventDetails; family facts always use the
+                // the type sub-line depending on GedcomExport_UseIndiEvenLineValue; family facts always use the
                 // fact line, other categories write none.
                 if (factCategoryType == FactType.Individual) {
-                    if (ExportEventDetails) handleDetails = state.fact.Details;
+                    if (GedcomExport_UseIndiEvenLineValue) handleDetails = state.fact.Details;
                     else typeDetails = state.fact.Details;
                 } else if (factCategoryType == FactType.Family) {
                     handleDetails = state.fact.Details;
@@ -79,11 +79,11 @@ namespace Telvozo.MyFamilyTree {
 
             // The fact line is written even when handleDetails is empty, so the tag itself always
             // appears.
-            WriteValue(level, state.fact.Tag, handleDetails, 90, true);
-            WriteValue(level + 1, (string)GetString(150174), typeDetails, 255, false);
-            WriteValue(level + 1, (string)GetString(51308), state.fact.CustomFactTag, 90, false);
+            WriteText(level, state.fact.Tag, handleDetails, 90, true);
+            WriteText(level + 1, (string)GetString(150174), typeDetails, 255, false);
+            WriteText(level + 1, (string)GetString(51308), state.fact.CustomFactTag, 90, false);
             WriteDate(state.fact.FactDate, level + 1, true);
-            WritePlace(state.fact.PlaceDetails, level + 1);
+            WritePlaceDetails(state.fact.PlaceDetails, level + 1);
             WriteAddress(state.fact.FullAddress, level + 1, false);
 
             factCategoryType = state.fact.FactType;
@@ -91,33 +91,33 @@ namespace Telvozo.MyFamilyTree {
             // deeper; a missing or Unknown age writes nothing for that partner.
             if (factCategoryType == FactType.Family) {
                 firstAge = ((IEnumerable<AgeAtEvent>)state.fact.Ages).FirstOrDefault(state.IsFirstPartnerAge);
-                if (firstAge != null && firstAge.Type != AgeType.Unknown) {
+                if (firstAge != null && firstAge.Kind != default(AgeAtEventKind)) {
                     WriteTag(level + 1, (string)GetString(46868));
-                    WriteAge(firstAge, level + 2);
+                    WriteAgeAtEvent(firstAge, level + 2);
                 }
                 secondAge = ((IEnumerable<AgeAtEvent>)state.fact.Ages).FirstOrDefault(state.IsSecondPartnerAge);
-                if (secondAge != null && secondAge.Type != AgeType.Unknown) {
+                if (secondAge != null && secondAge.Kind != default(AgeAtEventKind)) {
                     WriteTag(level + 1, (string)GetString(46880));
-                    WriteAge(secondAge, level + 2);
+                    WriteAgeAtEvent(secondAge, level + 2);
                 }
             } else {
-                WriteAge(state.fact.AgeAtEvent, level + 1);
+                WriteAgeAtEvent(state.fact.AgeAtEvent, level + 1);
             }
 
-            WriteValue(level + 1, (string)GetString(149140), state.fact.ResponsibleAgency, 120, false);
-            WriteValue(level + 1, (string)GetString(52262), state.fact.ReligiousAffiliation, 90, false);
-            WriteValue(level + 1, (string)GetString(150188), state.fact.Cause, 90, false);
+            WriteText(level + 1, (string)GetString(149140), state.fact.ResponsibleAgency, 120, false);
+            WriteText(level + 1, (string)GetString(52262), state.fact.ReligiousAffiliation, 90, false);
+            WriteText(level + 1, (string)GetString(150188), state.fact.Cause, 90, false);
             WritePrivacy(state.fact.Privacy, level + 1);
 
             foreach (FactWitness witness in state.fact.Witnesses) {
                 // Each witness is written as a reference to the mapped ID of the person, with the
                 // witness type as a sub-value.
-                WriteReference(level + 1, (string)GetString(150200), ((GedcomIdMap)idMap).GetId(witness.PersonId));
-                WriteValue(level + 2, (string)GetString(150214), (string)ToTagValue(witness.Type.ToString()), 255, false);
+                WriteReference(level + 1, (string)GetString(150200), ((GedcomIdMap)IndividualMap).GetId(witness.PersonId));
+                WriteText(level + 2, (string)GetString(150214), (string)ToUpperInvariant(witness.Type.ToString()), 255, false);
             }
 
             WriteCitations(state.fact.Citations, level + 1);
-            WriteFactObjects(state.fact, level + 1);
+            WriteMultimediaLinks(state.fact, level + 1);
             WriteNotes(state.fact.Notes, level + 1);
         }
 

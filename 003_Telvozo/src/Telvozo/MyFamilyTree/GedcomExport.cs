@@ -29,6 +29,9 @@ namespace Telvozo.MyFamilyTree
         private readonly List<String> _ArcPaxCodes;
         private static readonly Object LockObject = new Object();
         private Object _ExportState;
+        private static readonly CultureInfo aefb;
+        private readonly StringCollectionComparer aefc;
+        private readonly Dictionary<string, string> aefp;
 
         // user preferences
         private string filepath;
@@ -72,18 +75,18 @@ namespace Telvozo.MyFamilyTree
             {
                 if (copyMultimedia)
                 {
-                    String directory = IOHelper.AssembleDirectory(gedcomFilePath);
+                    String directory = Path.GetDirectoryName(gedcomFilePath);
                     // When no folder name is given, the media folder is named after the GEDCOM
                     // file, placed in the same directory.
-                    String crestfilename = multimediaFolderName ?? IOHelper.AssembleFilename(gedcomFilePath);
-                    _MultimediaDirectory = IOHelper.AssembleFullname(directory, crestfilename, false);
+                    String crestfilename = multimediaFolderName ?? Path.GetFileNameWithoutExtension(gedcomFilePath);
+                    _MultimediaDirectory = IOHelper.Combine(directory, crestfilename, false);
                 }
-                OneDriveFilesOnDemandHelper.EnsureOneDriveFileIsWritable(filepath);
+                OneDriveFilesOnDemandHelper.TryRemoveOneDriveFilesOnDemandAttribute(filepath);
                 TextWriter textWriter;
                 // Everything written inside this block goes through this writer, and disposing it
                 // closes the file before the method returns true. An exception thrown here is
                 // caught below, which deletes the partly written file.
-                using (this.GedcomWriter = textWriter = new StreamWriter(filepath, false, FileHelper.GetGedcomEncoding()))
+                using (this.GedcomWriter = textWriter = new StreamWriter(filepath, false, (System.Text.Encoding)GetUtf8Encoding()))
                 {
                     // Initialise all record ID's
                     this.InitialisePersonIds();
@@ -102,18 +105,18 @@ namespace Telvozo.MyFamilyTree
                     this.WriteHeader();
 
                     // Data
-                    this.WriteSubmitterRecord();
-                    this.WriteAuthorRecords();
-                    this.WriteIndividualRecords();
-                    this.WriteRepositoryRecords();
-                    this.WriteFamilyRecords();
-                    this.WriteSourceRecords();
-                    this.WriteObjeRecords();
-                    this.WriteNoteRecords();
-                    this.WriteGeneralTasksRecords();
+                    this._WriteSubmission();
+                    this._WriteAuthors();
+                    this._WritePeople();
+                    this._WriteRepositories();
+                    this._WriteFamilies();
+                    this._WriteSources();
+                    this._WriteMultimediaRecords();
+                    this._WriteNoteRecords();
+                    this._WriteTasks();
 
                     // Footer
-                    this.WriteGedcomFooter();
+                    this._WriteTrailer();
                     this.GedcomWriter.Flush();
                 }
                 return true;
@@ -122,7 +125,7 @@ namespace Telvozo.MyFamilyTree
             {
                 // Cleanup runs even when multimedia copying was off. In that case
                 // _MultimediaDirectory is still the empty default set above.
-                IOHelper.ApplyFileAttributes(_MultimediaDirectory);
+                IOHelper.ForceSetNormal(_MultimediaDirectory);
                 // The partial GEDCOM file is removed, so a failed export leaves no truncated
                 // output. The caller sees only the false result, and the exception is logged.
                 IOHelper.DeleteFile(filepath);
@@ -174,7 +177,7 @@ namespace Telvozo.MyFamilyTree
                 // Story text has its RTF formatting removed first, so the note ID comes from the
                 // plain text. This means a story and a note with the same visible text map to the
                 // same ID.
-                String processedStoryText = RichTextHelper.RemoveRtfFormatting(person.Story);
+                String processedStoryText = RichTextHelper.GetAllText(person.Story);
 
                 if (processedStoryText == null)
                     continue;
@@ -217,7 +220,7 @@ namespace Telvozo.MyFamilyTree
         {
             // FamMap builds its family groupings from the whole data collection in one call,
             // instead of one ID per item as the other maps do.
-            this.FamilyMap.GenerateAllFam(_Data);
+            this.FamilyMap.Process(_Data);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -239,7 +242,7 @@ namespace Telvozo.MyFamilyTree
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void ProcessMultimedia(PackagedFile packagedFile)
         {
-            GedcomObje tempMediaFileRecord = this.CreateObje(packagedFile);
+            GedcomObje tempMediaFileRecord = this.ExportMultimedia(packagedFile);
             if (!GedcomExport_UseFileExtensionsForMultimediaFormat && !copyrightFilesToCopyOver.ContainsKey(tempMediaFileRecord.GetFileReference()))
                 return;
 
@@ -256,7 +259,7 @@ namespace Telvozo.MyFamilyTree
         private void WriteHeader()
         {
             // header
-            this.WriteTagLine(0, "HEAD");
+            this.WriteTag(0, "HEAD");
 
             System.Version version = Assembly.GetExecutingAssembly().GetName().Version;
             String versionText = String.Format(CultureInfo.InvariantCulture, "{0}.{1}.{2}.{3}", version.Major, version.Minor, version.Build, version.Revision);
@@ -266,49 +269,49 @@ namespace Telvozo.MyFamilyTree
             // 14:05:09, whatever the user's locale.
             String timeText = now.ToString("HH:mm:ss", CultureInfo.InvariantCulture).ToUpperInvariant();
 
-            this.WriteMandatoryLine(1, "SOUR", "MyFamilyTree", 255, false);
-            this.WriteMandatoryLine(2, "VERS", versionText, 255, false);
-            this.WriteMandatoryLine(2, "NAME", "Telvozo Expert Genealogy Software", 255, false);
-            this.WriteMandatoryLine(2, "CORP", "Telvozo", 255, false);
-            this.WriteMandatoryLine(3, "ADDR", string.Empty, 255, false);
+            this.WriteText(1, "SOUR", "MyFamilyTree", 255, false);
+            this.WriteText(2, "VERS", versionText, 255, false);
+            this.WriteText(2, "NAME", "Telvozo Expert Genealogy Software", 255, false);
+            this.WriteText(2, "CORP", "Telvozo", 255, false);
+            this.WriteText(3, "ADDR", string.Empty, 255, false);
 
             if (!String.IsNullOrEmpty(_CrestRLEFilename))
             {
-                this.WriteMandatoryLine(2, "DATA", Path.GetFileName(_CrestRLEFilename), 90, false);
-                this.WriteDateLine(_Data.FileProperties.CreationDate, 3);
-                this.WriteMandatoryLine(3, "COPR", _Data.FamilyProperties.Copyright, 90, false);
+                this.WriteText(2, "DATA", Path.GetFileName(_CrestRLEFilename), 90, false);
+                this.WriteTimeout(_Data.FileProperties.CreationDate, 3);
+                this.WriteText(3, "COPR", _Data.FamilyProperties.Copyright, 90, false);
             }
 
             String destination = _Data.FamilyProperties.Destination;
             // The value is limited to 20 characters, which is tighter than the other header lines.
             // An empty destination falls back to the product name.
-            this.WriteMandatoryLine(1, "CORP", String.IsNullOrWhiteSpace(destination) ? "Telvozo Expert Genealogy Software" : destination, 20, false);
+            this.WriteText(1, "CORP", String.IsNullOrWhiteSpace(destination) ? "Telvozo Expert Genealogy Software" : destination, 20, false);
 
-            this.WriteDateLine(now, 1);
-            this.WriteMandatoryLine(2, "TIME", timeText, 255, false);
+            this.WriteTimeout(now, 1);
+            this.WriteText(2, "TIME", timeText, 255, false);
 
             // Primary user
             String submitterId = Enumerable.Any(_Data.AuthorCollection) ? this.AuthorMap.GetId(_Data.AuthorCollection.PrimaryAuthor.Id) : "Submitter";
-            this.WritePointerLine(1, "SUBM", submitterId);
+            this.WriteReference(1, "SUBM", submitterId);
 
             if (GedcomExport_UseDepreciatedFeatures)
             {
-                this.WritePointerLine(1, "COPR", "Copyright " + "me" + ".");
+                this.WriteReference(1, "COPR", "Copyright " + "me" + ".");
             }
 
-            this.WriteMandatoryLine(1, "FILE", fileName, 90, false); // tag FILE
-            this.WriteMandatoryLine(1, "COPR", _Data.FamilyProperties.Copyright, 90, false); // tag COPR
-            this.WriteTagLine(1, "GEDC");
-            this.WriteMandatoryLine(2, "VERS", "7.0.10", 255, false);
-            this.WriteMandatoryLine(2, "FORM", "LINEAGE-LINKED", 255, false);
-            this.WriteMandatoryLine(1, "CHAR", "UTF-8", 255, false); // tag CHAR
+            this.WriteText(1, "FILE", fileName, 90, false); // tag FILE
+            this.WriteText(1, "COPR", _Data.FamilyProperties.Copyright, 90, false); // tag COPR
+            this.WriteTag(1, "GEDC");
+            this.WriteText(2, "VERS", "7.0.10", 255, false);
+            this.WriteText(2, "FORM", "LINEAGE-LINKED", 255, false);
+            this.WriteText(1, "CHAR", "UTF-8", 255, false); // tag CHAR
             // Only language values found in _ArcPaxCodes are written. Any other value, including
             // an empty one, becomes "ENGLAND".
-            this.WriteMandatoryLine(1, "LANG", (_ArcPaxCodes.Contains(_Data.FamilyProperties.LanguageOfText) ? _Data.FamilyProperties.LanguageOfText : "ENGLAND"), 255, false); // tag LANG
-            this.WriteMandatoryLine(1, "NOTE", _Data.FamilyProperties.Description, 255, false); // tag NOTE
+            this.WriteText(1, "LANG", (_ArcPaxCodes.Contains(_Data.FamilyProperties.LanguageOfText) ? _Data.FamilyProperties.LanguageOfText : "ENGLAND"), 255, false); // tag LANG
+            this.WriteText(1, "NOTE", _Data.FamilyProperties.Description, 255, false); // tag NOTE
 
             // Title
-            this.WriteMandatoryLine(1, "TITL", _Data.FamilyProperties.Title, 255, false); // tag TITL
+            this.WriteText(1, "TITL", _Data.FamilyProperties.Title, 255, false); // tag TITL
 
             // Image
             if (_Data.FamilyProperties.HasFamilyCrest)
@@ -321,8 +324,8 @@ namespace Telvozo.MyFamilyTree
                     // When multimedia copying is off, the folder is empty, so the path is just the
                     // crest's file name.
                     string tempRelativeFilePath = Path.Combine(_MultimediaDirectory, Path.GetFileName(familyCrest.FileName));
-                    IOHelper.CopyFile(familyCrest.FullyQualifiedPath, tempRelativeFilePath, false);
-                    this.WriteMandatoryLine(1, "PLAC", tempRelativeFilePath, 255, false); // tag PLAC
+                    IOHelper.Copy(familyCrest.FullyQualifiedPath, tempRelativeFilePath, false);
+                    this.WriteText(1, "PLAC", tempRelativeFilePath, 255, false); // tag PLAC
                 }
             }
 
@@ -332,7 +335,7 @@ namespace Telvozo.MyFamilyTree
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void WriteHeaderFileStatistics()
         {
-            this.WriteTagLine(1, "_MODELVERSION");
+            this.WriteTag(1, "_MODELVERSION");
 
             // The submitter count defaults to 1, matching the placeholder submitter. When authors
             // exist, it is the number of author IDs assigned.
@@ -349,14 +352,14 @@ namespace Telvozo.MyFamilyTree
             // every task ID is distinct.
             int tempGeneralTasksRecordCount = this._Data.TaskCollection.Count;
 
-            this.WriteMandatoryLine(2, "INDIVIDUAL_RECORD_COUNT", tempIndividualRecordCount.ToString(CultureInfo.InvariantCulture), 255, false);
-            this.WriteMandatoryLine(2, "FAMILY_RECORD_COUNT", tempFamilyRecordCount.ToString(CultureInfo.InvariantCulture), 255, false);
-            this.WriteMandatoryLine(2, "REPOSITORY_RECORD_COUNT", this.RepositoryMap.Count.ToString(CultureInfo.InvariantCulture), 255, false);
-            this.WriteMandatoryLine(2, "SOURCE_RECORD_COUNT", tempSourceRecordCount.ToString(CultureInfo.InvariantCulture), 255, false);
-            this.WriteMandatoryLine(2, "NOTE_RECORD_COUNT", tempNoteRecordCount.ToString(CultureInfo.InvariantCulture), 255, false);
-            this.WriteMandatoryLine(2, "SUBMITTER_RECORD_COUNT", tempSubmitterRecordCount.ToString(CultureInfo.InvariantCulture), 255, false);
-            this.WriteMandatoryLine(2, "OBJECT_RECORD_COUNT", tempObjeRecordCount.ToString(CultureInfo.InvariantCulture), 255, false);
-            this.WriteMandatoryLine(2, "TASKS_RECORD_COUNT", tempGeneralTasksRecordCount.ToString(CultureInfo.InvariantCulture), 255, false);
+            this.WriteText(2, "INDIVIDUAL_RECORD_COUNT", tempIndividualRecordCount.ToString(CultureInfo.InvariantCulture), 255, false);
+            this.WriteText(2, "FAMILY_RECORD_COUNT", tempFamilyRecordCount.ToString(CultureInfo.InvariantCulture), 255, false);
+            this.WriteText(2, "REPOSITORY_RECORD_COUNT", this.RepositoryMap.Count.ToString(CultureInfo.InvariantCulture), 255, false);
+            this.WriteText(2, "SOURCE_RECORD_COUNT", tempSourceRecordCount.ToString(CultureInfo.InvariantCulture), 255, false);
+            this.WriteText(2, "NOTE_RECORD_COUNT", tempNoteRecordCount.ToString(CultureInfo.InvariantCulture), 255, false);
+            this.WriteText(2, "SUBMITTER_RECORD_COUNT", tempSubmitterRecordCount.ToString(CultureInfo.InvariantCulture), 255, false);
+            this.WriteText(2, "OBJECT_RECORD_COUNT", tempObjeRecordCount.ToString(CultureInfo.InvariantCulture), 255, false);
+            this.WriteText(2, "TASKS_RECORD_COUNT", tempGeneralTasksRecordCount.ToString(CultureInfo.InvariantCulture), 255, false);
         }
     }
 }
