@@ -80,10 +80,72 @@ namespace Telvozo.MyFamilyTree
             private int lastModificationDay;
             private int lastModificationHour;
             private int lastModificationMinute;
-            private DateTime creationDate;
-            private DateTime lastModificationDate;
+            private DateTime creationDate = new DateTime(1970, 1, 1);
+            private DateTime lastModificationDate = new DateTime(1970, 1, 1);
             private string id;
             private string sex;
+
+            // The PAF 4 individual record as ReadFile fills it: each Set method stores one field
+            // at the offset named by the caller.
+            private int birthCitation;
+            private int christeningCitation;
+            private int deathCitation;
+            private int burialCitation;
+            private int baptismCitation;
+            private int endowmentCitation;
+            private int parentFamily;
+            private int spouseFamily;
+            private int recordNumber;
+            private string ancestralFileNumber;
+
+            public string Sex { get { return sex; } }
+            public void SetFlags(string value) { sex = value; }
+            public void SetGivenName(string value) { Given = value; }
+            public void SetTitle(string value) { Title = value; }
+            public string Suffix { get { return Title; } }
+            public int NameCitation { get; set; }
+            public int BirthCitation { get { return birthCitation; } }
+            public void SetBirthSource(int value) { birthCitation = value; }
+            public DateRecord ChristenedDate { get { return ChristeningDate; } }
+            public void SetChristeningDate(DateRecord value) { ChristeningDate = value; }
+            public string ChristenedPlace { get { return christeningPlace; } }
+            public void SetChristeningPlace(string value) { christeningPlace = value; }
+            public int ChristenedCitation { get { return christeningCitation; } }
+            public void SetChristeningSource(int value) { christeningCitation = value; }
+            public DateRecord DeathDate { get { return deathDate; } set { deathDate = value; } }
+            public string DeathPlace { get { return deathPlace; } set { deathPlace = value; } }
+            public int DeathCitation { get { return deathCitation; } }
+            public void SetDeathSource(int value) { deathCitation = value; }
+            public DateRecord BurialDate { get { return burialDate; } }
+            public void SetBurialDate(DateRecord value) { burialDate = value; }
+            public string BurialPlace { get { return burialPlace; } }
+            public void SetBurialPlace(string value) { burialPlace = value; }
+            public int BurialCitation { get { return burialCitation; } }
+            public void SetBurialSource(int value) { burialCitation = value; }
+            public DateRecord LDSBaptismDate { get { return baptismDate; } }
+            public void SetBaptismDate(DateRecord value) { baptismDate = value; }
+            public string LDSBaptismTemple { get { return baptismPlace; } }
+            public void SetBaptismPlace(string value) { baptismPlace = value; }
+            public int LDSBaptismCitation { get { return baptismCitation; } }
+            public void SetBaptismSource(int value) { baptismCitation = value; }
+            public DateRecord LDSEndowmentDate { get { return endowmentDate; } }
+            public void SetEndowmentDate(DateRecord value) { endowmentDate = value; }
+            public string LDSEndowmentTemple { get { return endowmentPlace; } }
+            public void SetEndowmentPlace(string value) { endowmentPlace = value; }
+            public int LDSEndowmentCitation { get { return endowmentCitation; } }
+            public void SetEndowmentSource(int value) { endowmentCitation = value; }
+            public void SetParentFamily(int value) { parentFamily = value; }
+            public void SetSpouseFamily(int value) { spouseFamily = value; }
+            public int Note { get; set; }
+            public void SetRecordNumber(int value) { recordNumber = value; }
+            public DateTime GetCreatedBase() { return creationDate; }
+            public void SetCreated(DateTime value) { creationDate = value; }
+            public DateTime GetChangedBase() { return lastModificationDate; }
+            public void SetChanged(DateTime value) { lastModificationDate = value; }
+            public DateTime LastEdited { get { return lastModificationDate; } }
+            public string CustomId { get { return id; } set { id = value; } }
+            public string PermanentRecordNumber { get { return ancestralFileNumber; } }
+            public void SetAncestralFileNumber(string value) { ancestralFileNumber = value; }
         }
 
         #endregion

@@ -20,12 +20,18 @@ namespace Telvozo.MyFamilyTree
             public string Type { get; set; }
             public int Note { get; set; }
             public int Citation { get; set; }
+            private int childLink;
+            public void SetChildLink(int value) { childLink = value; }
         }
 
         class NoteRecord
         {
             public int LastPart { get; set; }
             public int PersonId { get; set; }
+            public int Id { get; private set; }
+            public void SetId(int value) { Id = value; }
+            public string Text { get; private set; }
+            public void SetText(string value) { Text = value; }
         }
 
         class ChildFamilyLink
@@ -45,6 +51,16 @@ namespace Telvozo.MyFamilyTree
             public int Multimedia { get; set; }
             public int Source { get; set; }
             public int Person { get; set; }
+            private bool kind;
+            private string detail;
+            private string quality;
+            private int noteId;
+            private int factId;
+            public void SetKind(bool value) { kind = value; }
+            public void SetDetail(string value) { detail = value; }
+            public void SetQuality(string value) { quality = value; }
+            public void SetNoteId(int value) { noteId = value; }
+            public void SetFactId(int value) { factId = value; }
         }
 
         class SourceRecord
@@ -55,6 +71,11 @@ namespace Telvozo.MyFamilyTree
             public string Publishing { get; set; }
             public string CallNumber { get; set; }
             public int Repository { get; set; }
+            // Two ints read at offsets 459 and 471 that nothing reads back.
+            private int field459;
+            private int field471;
+            public void nmk(int value) { field459 = value; }
+            public void nmm(int value) { field471 = value; }
         }
 
         class RepositoryRecord
@@ -93,6 +114,19 @@ namespace Telvozo.MyFamilyTree
             /// 1 for a single date, 2 for a date range.
             /// </summary>
             public int DateType { get; set; }
+            // Fields of the fact-type record that ReadFile stores and nothing reads back.
+            private string field4;
+            private string field8;
+            private string field24;
+            private string field37;
+            private byte byte44;
+            private byte byte45;
+            public void npt(string value) { field4 = value; }
+            public void npv(string value) { field8 = value; }
+            public void npz(string value) { field24 = value; }
+            public void nqb(string value) { field37 = value; }
+            public void nqd(byte value) { byte44 = value; }
+            public void nqf(byte value) { byte45 = value; }
         }
 
         class IndividualDataRecord
@@ -122,6 +156,13 @@ namespace Telvozo.MyFamilyTree
             public string Country { get; set; }
             public string Phone { get; set; }
             public string Email { get; set; }
+            // Address fields at offsets 8, 12 and 40 that nothing reads back.
+            private string field8;
+            private string field12;
+            private string field40;
+            public void nrn(string value) { field8 = value; }
+            public void nrp(string value) { field12 = value; }
+            public void nsd(string value) { field40 = value; }
         }
 
         class MultimediaRecord
@@ -131,6 +172,15 @@ namespace Telvozo.MyFamilyTree
             public string Caption { get; set; }
             public string Description { get; set; }
             public string Type { get; set; }
+            // Fields of the multimedia record that nothing reads back.
+            private int field4;
+            private int field8;
+            private string field24;
+            private bool flag29;
+            public void nsu(int value) { field4 = value; }
+            public void nsw(int value) { field8 = value; }
+            public void nte(string value) { field24 = value; }
+            public void nti(bool value) { flag29 = value; }
         }
     }
 }
