@@ -96,13 +96,13 @@ namespace Telvozo.MyFamilyTree
                 // The counter advances for every record, including those skipped below, so mpiPfp
                 // keys stay equal to the multimedia record's position.
                 ++i;
-                string filePath;
-                if (!record.FileName.IsWebLink() || !record.FileName.FindInFileSystem((string)mpiPath, out filePath))
+                string filePath = record.FileName;
+                if (!FileExtensions.FileExtensionFilter.IsNotExcludedExtension(record.FileName) || !IOHelper.ValidateFilePath(ref filePath, System.IO.Path.GetDirectoryName((string)mpiPath)))
                     continue;
 
                 bool isPhoto = PackagedFile.IsValidPhoto(filePath);
-                bool isAudioVideo = filePath.IsValidAudioVideo();
-                bool isAttachment = filePath.IsWebLink();
+                bool isAudioVideo = FileExtensions.FileExtensionFilter.IsSecondaryExtension(filePath);
+                bool isAttachment = FileExtensions.FileExtensionFilter.IsNotExcludedExtension(filePath);
                 PackagedFile file = null;
                 // If creating or adding the file throws, that record is dropped and gets no mpiPfp
                 // entry. Links to it are then unresolved.
@@ -299,7 +299,7 @@ namespace Telvozo.MyFamilyTree
                     person.CustomIds.Add(new CustomUniqueId
                     {
                         Id = individualRecord.CustomId,
-                        Type = CustomUniqueId.CustomIdTypeDefaultValue
+                        Type = ""
                     });
                 }
 
@@ -589,6 +589,203 @@ namespace Telvozo.MyFamilyTree
                 relationship.Facts.AddRange(array);
                 relationship.LDSFacts.AddRange(ldsFacts);
             }
+        }
+        #endregion
+
+
+        #region Map
+        // Maps a PAF date to the app's date model. A text date keeps its text. Otherwise year,
+        // month and day are copied (zero means not given) and the year's qualifier (0 exact,
+        // 1 about, 2 after, 3 before, 4 estimated, 5 calculated) becomes the descriptor. A given
+        // end date makes the result a span.
+        private static CustomDate MapFactDate(DateRecord date, DateRecord endDate = null)
+        {
+            CustomDate result = new CustomDate();
+            if (date == null)
+                return result;
+            if (date.IsText)
+            {
+                if (!string.IsNullOrWhiteSpace(date.Text))
+                {
+                    result.DateDescriptor = DateDescriptor.TextOnly;
+                    result.Text = date.Text;
+                }
+                return result;
+            }
+            if (date.Year == 0 && date.Month == 0 && date.Day == 0)
+                return result;
+            result.StartYear = date.Year > 0 ? date.Year : default(int?);
+            result.StartMonth = date.Month;
+            result.StartDay = date.Day > 0 ? date.Day : default(int?);
+            switch (date.QualYear)
+            {
+                case 1:
+                    result.DateDescriptor = DateDescriptor.About;
+                    break;
+                case 2:
+                    result.DateDescriptor = DateDescriptor.After;
+                    break;
+                case 3:
+                    result.DateDescriptor = DateDescriptor.Before;
+                    break;
+                case 4:
+                    result.DateDescriptor = DateDescriptor.Estimated;
+                    break;
+                case 5:
+                    result.DateDescriptor = DateDescriptor.Calculated;
+                    break;
+                default:
+                    result.DateDescriptor = DateDescriptor.Exact;
+                    break;
+            }
+            if (endDate != null && !endDate.IsText && endDate.Year > 0)
+            {
+                result.DateDescriptor = DateDescriptor.Span;
+                result.EndYear = endDate.Year;
+                result.EndMonth = endDate.Month;
+                result.EndDay = endDate.Day > 0 ? endDate.Day : default(int?);
+            }
+            return result;
+        }
+
+        // True when the event carries anything worth keeping: a dated year or a text date, a
+        // citation, or a place or description that is not blank.
+        private static bool IsIncomplete(DateRecord date, string place, int citation, string description = null)
+        {
+            if (date != null && (date.Year > 0 || (date.IsText && !string.IsNullOrWhiteSpace(date.Text))))
+                return true;
+            if (citation > 0)
+                return true;
+            return !string.IsNullOrWhiteSpace(place) || !string.IsNullOrWhiteSpace(description);
+        }
+
+        // The citation record at the 1-based id, with its source, detail, text, date, note and
+        // media. An id outside the list gives an empty citation.
+        private static Citation MapCitation(int id)
+        {
+            Citation citation = new Citation();
+            if (id < 1 || id > mpiCitations.Count)
+                return citation;
+            CitationRecord record = mpiCitations[id - 1];
+            citation.Page = record.Detail;
+            if (!string.IsNullOrWhiteSpace(record.Text))
+                citation.ActualTexts.Add(new FlatNote { Text = record.Text });
+            string source;
+            if (mpiPfs.TryGetValue(record.Source, out source))
+                citation.Source = source;
+            MapMultimedia(record.Multimedia, citation);
+            string note = MapNote(record.NoteId);
+            if (!string.IsNullOrWhiteSpace(note))
+                citation.Notes.Add(new Note { Text = note });
+            citation.Date = MapFactDate(record.Date);
+            return citation;
+        }
+
+        // Joins the parts of the note starting at the 1-based id; each part links to the next.
+        private static string MapNote(int id)
+        {
+            var text = new System.Text.StringBuilder();
+            while (id >= 1 && id <= mpiNotes.Count)
+            {
+                NoteRecord record = mpiNotes[id - 1];
+                text.Append(record.Text);
+                // A part that links to itself would loop for ever.
+                if (record.LastPart == id)
+                    break;
+                id = record.LastPart;
+            }
+            return text.ToString();
+        }
+
+        // Links each imported media file of the chain starting at the 1-based id to the target
+        // and tags the file with the target's id.
+        private static void MapMultimedia(int id, object target)
+        {
+            while (id >= 1 && id <= mpiMultimedias.Count)
+            {
+                MultimediaRecord record = mpiMultimedias[id - 1];
+                string fileId;
+                if (mpiPfp.TryGetValue(id, out fileId))
+                {
+                    ((ObjectWithMultimediaItemBase)target).Multimedia.Add(fileId);
+                    ((DataCollection)mpiData).PackagedFileCollection.First(f => f.Id == fileId).Properties.Tags.Add(((ObjectBase)target).Id);
+                }
+                if (record.Link == id)
+                    break;
+                id = record.Link;
+            }
+        }
+
+        // The contact record at the 1-based id as an address; an id outside the list gives an
+        // empty address.
+        private static Address MapContact(int id)
+        {
+            Address address = new Address();
+            if (id < 1 || id > mpiContacts.Count)
+                return address;
+            ContactRecord contact = mpiContacts[id - 1];
+            address.ContactName = contact.ContactName;
+            address.Line1 = contact.Address;
+            address.Line2 = contact.AddressLine2;
+            address.City = contact.City;
+            address.State = contact.State;
+            address.PostalCode = contact.PostalCode;
+            address.Country = contact.Country;
+            address.Phone = contact.Phone;
+            address.Email = contact.Email;
+            return address;
+        }
+
+        // The temple of the code text: an exact match first, then one that differs only in case.
+        private static LDSTempleCode MapTempleCode(string temple)
+        {
+            string code = (temple ?? string.Empty).Trim();
+            if (Telvozo.Dispatcher.PropertySchema.SetupFilter().ContainsKey(code))
+                return Telvozo.Dispatcher.PropertySchema.SetupFilter()[code];
+            string key = Telvozo.Dispatcher.PropertySchema.RevertAdapter().Keys.FirstOrDefault(k => string.Compare(code, k, StringComparison.OrdinalIgnoreCase) == 0);
+            if (string.IsNullOrWhiteSpace(key))
+                return LDSTempleCode.BLANK;
+            return Telvozo.Dispatcher.PropertySchema.RevertAdapter()[key];
+        }
+
+        // The LDS date status of a PAF status code, as a value of the fallback's enum type.
+        // Unknown codes give the fallback's Blank.
+        private static Enum ApproximateDateModifierAsEnumeratedValue(int status, Enum fallback)
+        {
+            string text;
+            switch (status)
+            {
+                case 1: text = nai(66456); break;
+                case 2: text = nai(64790); break;
+                case 3: text = nai(22462); break;
+                case 4: text = nai(64690); break;
+                case 5: text = nai(64646); break;
+                case 9: text = nai(66466); break;
+                case 10: text = nai(66476); break;
+                case 11: text = nai(64752); break;
+                case 13: text = nai(66494); break;
+                case 14: text = nai(64768); break;
+                case 15: text = nai(64812); break;
+                case 16: text = nai(64668); break;
+                default: text = string.Empty; break;
+            }
+            try
+            {
+                return (Enum)Enum.Parse(fallback.GetType(), text, true);
+            }
+            catch (ArgumentException)
+            {
+                return fallback;
+            }
+        }
+
+        // Links parent and child both ways. Null and self links are ignored.
+        private static void SetParentPersonRelation(Person parent, Person child, ParentChildModifier modifier)
+        {
+            if (parent == null || child == null || parent == child)
+                return;
+            parent.Relationships.Add(new ChildRelationship(child, modifier));
+            child.Relationships.Add(new ParentRelationship(parent, modifier));
         }
         #endregion
 

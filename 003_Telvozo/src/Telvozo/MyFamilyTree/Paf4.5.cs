@@ -52,14 +52,14 @@ namespace Telvozo.MyFamilyTree
             public int Source { get; set; }
             public int Person { get; set; }
             private bool kind;
-            private string detail;
             private string quality;
-            private int noteId;
             private int factId;
+            public string Detail { get; private set; }
+            public int NoteId { get; private set; }
             public void SetKind(bool value) { kind = value; }
-            public void SetDetail(string value) { detail = value; }
+            public void SetDetail(string value) { Detail = value; }
             public void SetQuality(string value) { quality = value; }
-            public void SetNoteId(int value) { noteId = value; }
+            public void SetNoteId(int value) { NoteId = value; }
             public void SetFactId(int value) { factId = value; }
         }
 
@@ -156,12 +156,12 @@ namespace Telvozo.MyFamilyTree
             public string Country { get; set; }
             public string Phone { get; set; }
             public string Email { get; set; }
-            // Address fields at offsets 8, 12 and 40 that nothing reads back.
-            private string field8;
-            private string field12;
+            // The two address lines at offsets 8 and 12; the field at offset 40 is not read back.
+            public string Address { get; private set; }
+            public string AddressLine2 { get; private set; }
             private string field40;
-            public void nrn(string value) { field8 = value; }
-            public void nrp(string value) { field12 = value; }
+            public void nrn(string value) { Address = value; }
+            public void nrp(string value) { AddressLine2 = value; }
             public void nsd(string value) { field40 = value; }
         }
 
