@@ -367,5 +367,129 @@ namespace Telvozo.Watchers
         }
         #endregion
 
+
+        // The import's shared state, as the filters above read it: the current line, whether
+        // lines remain, the person ids by record id, and the couple and parent-child records.
+        private static global::Telvozo.Authentication.GlobalCode m_ThreadService;
+        private static bool adapterService;
+        private static Dictionary<string, string> tokenizerService = new Dictionary<string, string>();
+        private static List<AccountSystemListener> _BroadcasterService = new List<AccountSystemListener>();
+        private static Dictionary<string, ConfigAnnotationMock> _CollectionService = new Dictionary<string, ConfigAnnotationMock>();
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        internal static object PushSupportedCallback(int id) { return global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(id); }
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        internal static object CountSupportedCallback(object line) { return ((global::Telvozo.Authentication.GlobalCode)line).Data; }
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        internal static object ComputeSupportedCallback(object line) { return ((global::Telvozo.Authentication.GlobalCode)line).Tag; }
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        internal static object StartSupportedCallback() { return CountSupportedCallback(m_ThreadService); }
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        internal static bool ConnectSupportedMapping(object a, object b, StringComparison comparison) { return string.Equals((string)a, (string)b, comparison); }
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        internal static int LogoutSupportedMapping(object a, object b, StringComparison comparison) { return string.Compare((string)a, (string)b, comparison); }
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        internal static bool RunSupportedCallback(object a, object b) { return (string)a == (string)b; }
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        internal static bool RunSupportedMapping(object text, object value) { return ((string)text).EndsWith((string)value); }
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        internal static bool FillSupportedMapping(object text, object value) { return ((string)text).StartsWith((string)value); }
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        internal static object TestSupportedMapping(object text, object chars) { return ((string)text).TrimEnd((char[])chars); }
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        internal static object PrintSupportedMapping(object text, object chars) { return ((string)text).Trim((char[])chars); }
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        internal static object PublishSupportedMapping(object a, object b) { return string.Concat((string)a, (string)b); }
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        internal static object ReflectSupportedMapping(object a, object b, object c) { return string.Concat((string)a, (string)b, (string)c); }
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        internal static object ExcludeSupportedMapping(object text) { return ((string)text).Trim(); }
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        internal static int SetSupportedMapping(object text) { return ((string)text).Length; }
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        internal static object StartSupportedMapping(object text, int start, int length) { return ((string)text).Substring(start, length); }
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        internal static object ResolveSupportedMapping() { return CultureInfo.InvariantCulture; }
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        internal static object MapSupportedMapping(object text, object separators) { return ((string)text).Split((char[])separators); }
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        internal static bool CheckSupportedMapping(object text) { return string.IsNullOrWhiteSpace((string)text); }
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        internal static void SelectSupportedMapping(object id, object value) { ((CustomUniqueId)id).Id = (string)value; }
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        internal static void ComputeSupportedMapping(object date, DateDescriptor descriptor) { ((CustomDate)date).DateDescriptor = descriptor; }
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        internal static void SearchSupportedMapping(object date, int month) { ((CustomDate)date).StartMonth = month; }
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        internal static void NewSupportedMapping(object name, bool value) { ((Name)name).IsInitialized = value; }
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        internal static void ReadSupportedMapping(object name, bool value) { ((Name)name).IsImported = value; }
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        internal static void ManageSupportedMapping(object name, object value) { ((Name)name).Names = (string)value; }
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        internal static void RemoveSupportedMapping(object name, object value) { ((Name)name).Surname = (string)value; }
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        internal static object VerifySupportedMapping(object place) { return ((Place)place).Description; }
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        internal static void LoginSupportedMapping(object place, object value) { ((Place)place).Description = (string)value; }
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        internal static object WriteSupportedMapping(object record) { return ((AccountSystemListener)record).WriteBase(); }
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        internal static object RateSupportedMapping(object record) { return ((AccountSystemListener)record).MapBase(); }
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        internal static bool InstantiateSupportedMapping(object record) { return ((AccountSystemListener)record).AwakeRef(); }
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        internal static object PopSupportedMapping(object record) { return ((AccountSystemListener)record).Facts; }
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        internal static object CheckSupportedCallback(object person) { return ((Person)person).Biology; }
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        internal static void RateSupportedCallback(object biology, Gender gender) { ((Biology)biology).Gender = gender; }
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        internal static object CalculateSupportedMapping(object record) { return ((ConfigAnnotationMock)record).LoginBase(); }
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        internal static object InvokeSupportedMapping(object record) { return ((ConfigAnnotationMock)record).ValidateBase(); }
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        internal static bool CountSupportedMapping(object record) { return ((ConfigAnnotationMock)record).QueryBase(); }
+
+        // Links parent and child both ways. Null parents or children and self-links are ignored.
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private static void RegisterSupportedMapping(object parent, object child, ParentChildModifier modifier)
+        {
+            if (parent == null || child == null || parent == child)
+            {
+                return;
+            }
+            ((Person)parent).Relationships.Add(new ChildRelationship((Person)child, modifier));
+            ((Person)child).Relationships.Add(new ParentRelationship((Person)parent, modifier));
+        }
+
+        // Points the couple record's ages tagged with the role at the person (or adds an age for
+        // the person) on the family facts, then adds the spouse relationship with the record's facts and notes when
+        // the pair has none yet.
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private static void ForgotSupportedMapping(object person, object spouse, object record, SpouseModifier modifier, object role)
+        {
+            var source = (AccountSystemListener)record;
+            foreach (Fact fact in source.Facts.Where(f => f.FactType == FactType.Family))
+            {
+                AgeAtEvent age = fact.Ages.FirstOrDefault(a => a.PersonId == (string)role);
+                if (age != null)
+                {
+                    age.PersonId = ((Person)person).Id;
+                }
+                else
+                {
+                    fact.Ages.Add(new AgeAtEvent { PersonId = ((Person)person).Id });
+                }
+            }
+            if (((Person)person).GetSpouseRelationship((Person)spouse) != null)
+            {
+                return;
+            }
+            SpouseRelationship relationship = new SpouseRelationship((Person)spouse, modifier);
+            ((Person)person).Relationships.Add(relationship);
+            Telvozo.Mocks.FieldConnection.FillList<Fact>(relationship.Facts, source.Facts);
+            Telvozo.Mocks.FieldConnection.FillList<Note>(relationship.Notes.Notes, source.Notes.Notes);
+        }
     }
 }
