@@ -491,5 +491,21 @@ namespace Telvozo.Watchers
             Telvozo.Mocks.FieldConnection.FillList<Fact>(relationship.Facts, source.Facts);
             Telvozo.Mocks.FieldConnection.FillList<Note>(relationship.Notes.Notes, source.Notes.Notes);
         }
+
+        // True when the current line is no deeper than the given level, which ends the walk over
+        // a record's lines. A null level gives false.
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private static bool ComputeFilter(int? level)
+        {
+            return ((global::Telvozo.Authentication.GlobalCode)m_ThreadService).Level <= level;
+        }
+
+        // True when the couple record carries any facts or notes; only then is a missing partner
+        // made as a blank person.
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private static bool AwakeItem(object reference, ref HelperGetter second)
+        {
+            return ((AccountSystemListener)reference).Facts.Any() || second.regGetter.Notes.Notes.Any();
+        }
     }
 }
