@@ -689,9 +689,6 @@ namespace Telvozo.MyFamilyTree
             {
                 NoteRecord record = mpiNotes[id - 1];
                 text.Append(record.Text);
-                // A part that links to itself would loop for ever.
-                if (record.LastPart == id)
-                    break;
                 id = record.LastPart;
             }
             return text.ToString();
@@ -710,8 +707,6 @@ namespace Telvozo.MyFamilyTree
                     ((ObjectWithMultimediaItemBase)target).Multimedia.Add(fileId);
                     ((DataCollection)mpiData).PackagedFileCollection.First(f => f.Id == fileId).Properties.Tags.Add(((ObjectBase)target).Id);
                 }
-                if (record.Link == id)
-                    break;
                 id = record.Link;
             }
         }
