@@ -31,7 +31,7 @@ namespace Telvozo.MyFamilyTree
 
 			// The text on the fact line becomes the details only if it is not empty and passes
 			// both checks against its processed form.
-			if (!aevq(details) && aewp(aewg(details), aevm(44380)) && aewp(aewg(details), aevm(52130)))
+			if (!IsNullOrEmpty(details) && StringNotEquals(Trim(details), aevm(44380)) && StringNotEquals(Trim(details), aevm(52130)))
 			{
 				fact.Details = details;
 			}

@@ -50,7 +50,7 @@ namespace Telvozo.MyFamilyTree
 
                 // An unreadable role value falls back to Witness.
                 if (aevn(ParentTag, aevm(150214)))
-                    ThisWitness.Type = aeub<FactWitnessType>(((GedcomLine)aesc).Data, FactWitnessType.Witness);
+                    ThisWitness.Type = ParseEnum<FactWitnessType>(((GedcomLine)aesc).Data, FactWitnessType.Witness);
                 else
                     aevd("", null);
             }

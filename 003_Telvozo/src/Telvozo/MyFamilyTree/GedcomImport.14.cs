@@ -14,7 +14,7 @@ namespace Telvozo.MyFamilyTree
         private static LDSTempleCode ReadTempleCode()
         {
             var lookup = new xf();
-            lookup.code = (string)aewg(aewd(((GedcomLine)aesc).Data));
+            lookup.code = (string)Trim((((GedcomLine)aesc).Data));
             // An exact key match in lbh() returns at once, skipping the fuzzy matching below.
             if (Telvozo.Dispatcher.PropertySchema.SetupFilter().ContainsKey(lookup.code))
                 return Telvozo.Dispatcher.PropertySchema.SetupFilter()[lookup.code];
@@ -24,11 +24,11 @@ namespace Telvozo.MyFamilyTree
             if (aewn(lookup.code) > 5)
             {
                 string name = Telvozo.Dispatcher.PropertySchema.RevertAdapter().Keys.FirstOrDefault(new Func<string, bool>(lookup.afcs));
-                if (!aevq(name))
+                if (!IsNullOrEmpty(name))
                     return Telvozo.Dispatcher.PropertySchema.RevertAdapter()[name];
 
                 string code = Telvozo.Dispatcher.PropertySchema.SetupFilter().Keys.FirstOrDefault(new Func<string, bool>(lookup.afct));
-                if (!aevq(code))
+                if (!IsNullOrEmpty(code))
                     return Telvozo.Dispatcher.PropertySchema.SetupFilter()[code];
             }
 
@@ -125,14 +125,14 @@ namespace Telvozo.MyFamilyTree
                 {
                     // Year and day are read with .Value, so both must be set. An impossible
                     // combination, such as month 2 with day 30, makes the DateTime constructor
-                    // throw. The catch then sets LastSaved from aexd() instead of stopping the
+                    // throw. The catch then sets LastSaved from GetNow() instead of stopping the
                     // import.
                     objectBase.LastSaved = new DateTime(customDate.StartYear.Value,
                         customDate.StartMonth, customDate.StartDay.Value);
                 }
                 catch
                 {
-                    objectBase.LastSaved = aexd();
+                    objectBase.LastSaved = GetNow();
                 }
             }
         }
@@ -155,18 +155,18 @@ namespace Telvozo.MyFamilyTree
 
                 string tag = ((GedcomLine)aesc).Tag;
                 if (aevn(tag, aevm(149874)))
-                    famc.aeyw((string)aewg(aewd(((GedcomLine)aesc).Data)));
+                    famc.aeyw((string)Trim((((GedcomLine)aesc).Data)));
                 else if (aevn(tag, aevm(48728)))
                     aett(context, famc);
                 else if (aevn(tag, aevm(149886)))
-                    famc.Status = (string)aewg(aewd(((GedcomLine)aesc).Data));
+                    famc.Status = (string)Trim((((GedcomLine)aesc).Data));
                 else
                     aevd("", null);
             }
 
             // Links are keyed by the two values from aeyr() and aeyt(). Only the first link with a
             // given key is kept, and later duplicates are dropped.
-            string key = (string)aevz(famc.aeyr(), famc.aeyt());
+            string key = (string)Concat(famc.aeyr(), famc.aeyt());
             if (!aerx.ContainsKey(key))
                 aerx.Add(key, famc);
         }
@@ -194,9 +194,9 @@ namespace Telvozo.MyFamilyTree
 
                 string tag = ((GedcomLine)aesc).Tag;
                 if (aevn(tag, aevm(52852)))
-                    child.famc.aeza((string)aewg(aewd(((GedcomLine)aesc).Data)));
+                    child.famc.aeza((string)Trim((((GedcomLine)aesc).Data)));
                 else if (aevn(tag, aevm(52866)))
-                    child.famc.aezc((string)aewg(aewd(((GedcomLine)aesc).Data)));
+                    child.famc.aezc((string)Trim((((GedcomLine)aesc).Data)));
                 else if (aevn(tag, aevm(46702)))
                     child.famc.aeze(true);
                 else
@@ -236,14 +236,14 @@ namespace Telvozo.MyFamilyTree
                 if (!aevn(tag, aevm(46702)))
                     aevd("", null);
                 else if (aevn(((Fact)fact).Tag, aevm(46702)))
-                    famc.aezi((string)aewg(aewd(((GedcomLine)aesc).Data)));
+                    famc.aezi((string)Trim((((GedcomLine)aesc).Data)));
                 else
                     aevd("", null);
             }
 
             // The key is owner id, fact tag and aeyt(). A repeated link for the same fact tag on
             // the same owner keeps the first entry.
-            string key = (string)aevy(((ObjectBase)owner).Id, ((Fact)fact).Tag, famc.aeyt());
+            string key = (string)Concat(((ObjectBase)owner).Id, ((Fact)fact).Tag, famc.aeyt());
             if (!aery.ContainsKey(key))
                 aery.Add(key, famc);
         }
@@ -272,7 +272,7 @@ namespace Telvozo.MyFamilyTree
 
             // The key is person id plus the spouse pointer. If the same spouse link appears again
             // for that person, the first Fams stays.
-            string key = (string)aevz(((ObjectBase)person).Id, fams.Spouse);
+            string key = (string)Concat(((ObjectBase)person).Id, fams.Spouse);
             if (!aerw.ContainsKey(key))
                 aerw.Add(key, fams);
         }

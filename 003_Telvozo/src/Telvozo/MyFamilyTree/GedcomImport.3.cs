@@ -105,7 +105,7 @@ namespace Telvozo.MyFamilyTree
 				{
 					// NumberStyles.None rejects signs, spaces and separators, so only plain digits
 					// such as "3" are accepted; anything else is passed to aevd.
-					if (int.TryParse(((GedcomLine)aesc).Data, NumberStyles.None, (IFormatProvider)aewe(), out numberOfChildren))
+					if (int.TryParse(((GedcomLine)aesc).Data, NumberStyles.None, (IFormatProvider)GetInvariantCulture(), out numberOfChildren))
 						family.NumberOfChildren = numberOfChildren;
 					else
 						aevd("", null);
@@ -173,7 +173,7 @@ namespace Telvozo.MyFamilyTree
 				if (aevn(((GedcomLine)aesc).Tag, aevm(48728)) && ((GedcomLine)aesc).Level == 0)
 				{
 					xref = ((GedcomLine)aesc).XRefId;
-					note.Text = (string)aevz(note.Text, ((GedcomLine)aesc).Data);
+					note.Text = (string)Concat(note.Text, ((GedcomLine)aesc).Data);
 				}
 
 				aeva();
@@ -190,9 +190,9 @@ namespace Telvozo.MyFamilyTree
 				tag = ((GedcomLine)aesc).Tag;
 
 				if (aevn(tag, aevm(64206)))
-					note.Text = (string)aevy(note.Text, aevm(51274), ((GedcomLine)aesc).Data);
+					note.Text = (string)Concat(note.Text, aevm(51274), ((GedcomLine)aesc).Data);
 				else if (aevn(tag, aevm(150764)))
-					note.Text = (string)aevz(note.Text, ((GedcomLine)aesc).Data);
+					note.Text = (string)Concat(note.Text, ((GedcomLine)aesc).Data);
 				else if (aevn(tag, aevm(150442)))
 					aeud(note);
 				else if (aevn(tag, aevm(149246)))

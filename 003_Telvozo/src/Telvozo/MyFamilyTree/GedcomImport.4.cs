@@ -59,7 +59,7 @@ namespace Telvozo.MyFamilyTree
                     {
                         // A rating on a 0–5 scale is normalised to 0–1, so 4 becomes 0.8. Values
                         // outside the range, or values that fail to parse, go to aevd.
-                        if (double.TryParse(line.Data, NumberStyles.AllowDecimalPoint, (IFormatProvider)aewe(), out var result) && result >= 0.0 && result <= 5.0)
+                        if (double.TryParse(line.Data, NumberStyles.AllowDecimalPoint, (IFormatProvider)GetInvariantCulture(), out var result) && result >= 0.0 && result <= 5.0)
                             iff.Rating = result / 5.0;
                         else
                             aevd("", null);
@@ -93,7 +93,7 @@ namespace Telvozo.MyFamilyTree
                         // This rating is already on a 0–1 scale and is stored unchanged. With
                         // AllowDecimalPoint only, a leading sign is rejected, so negative input
                         // never parses.
-                        if (double.TryParse(line.Data, NumberStyles.AllowDecimalPoint, (IFormatProvider)aewe(), out var result1) && result1 >= 0.0 && result1 <= 1.0)
+                        if (double.TryParse(line.Data, NumberStyles.AllowDecimalPoint, (IFormatProvider)GetInvariantCulture(), out var result1) && result1 >= 0.0 && result1 <= 1.0)
                             iff.Rating = result1;
                         else
                             aevd("", null);
@@ -116,12 +116,12 @@ namespace Telvozo.MyFamilyTree
                     else if (aevn(tag, aevm(52284)))
                         iff.ModifiedBy = aetu();
                     else if (aevn(tag, aevm(149200)))
-                        iff.MediaType = aeub<SourceMediaType>(line.Data, SourceMediaType.Blank);
+                        iff.MediaType = ParseEnum<SourceMediaType>(line.Data, SourceMediaType.Blank);
                     else if (aevn(tag, aevm(152834)))
                         iff.FileName = aetu();
                     else if (aevn(tag, aevm(149952)))
                     {
-                        if (double.TryParse(line.Data, NumberStyles.AllowDecimalPoint, (IFormatProvider)aewe(), out var result2) && result2 >= 0.0 && result2 <= 5.0)
+                        if (double.TryParse(line.Data, NumberStyles.AllowDecimalPoint, (IFormatProvider)GetInvariantCulture(), out var result2) && result2 >= 0.0 && result2 <= 5.0)
                             iff.Rating = result2 / 5.0;
                         else
                             aevd("", null);
@@ -132,7 +132,7 @@ namespace Telvozo.MyFamilyTree
                         iff.FileName = aetu();
                     else if (aevn(tag, aevm(152848)))
                     {
-                        if (double.TryParse(line.Data, NumberStyles.AllowDecimalPoint, (IFormatProvider)aewe(), out var result3) && result3 >= 0.0 && result3 <= 1.0)
+                        if (double.TryParse(line.Data, NumberStyles.AllowDecimalPoint, (IFormatProvider)GetInvariantCulture(), out var result3) && result3 >= 0.0 && result3 <= 1.0)
                             iff.Rating = result3;
                         else
                             aevd("", null);
@@ -146,7 +146,7 @@ namespace Telvozo.MyFamilyTree
                 {
                     // Level 3 accepts a single tag; anything else is reported through aevd.
                     if (aevn(tag, aevm(51308)))
-                        iff.MediaType = aeub<SourceMediaType>(line.Data, SourceMediaType.Blank);
+                        iff.MediaType = ParseEnum<SourceMediaType>(line.Data, SourceMediaType.Blank);
                     else
                         aevd("", null);
                 }

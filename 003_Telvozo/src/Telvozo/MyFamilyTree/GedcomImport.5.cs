@@ -121,7 +121,7 @@ namespace Telvozo.MyFamilyTree
                 {
                     // The first language value is stored as is. Each later one is combined with
                     // the stored value, so repeated tags accumulate rather than overwrite.
-                    if (aevq(a0.LanguagePreference))
+                    if (IsNullOrEmpty(a0.LanguagePreference))
                         a0.LanguagePreference = ((GedcomLine)(aesc)).Data;
                     else
                         a0.LanguagePreference = (string)(aewf(aevm(31510), new string[] { a0.LanguagePreference, ((GedcomLine)(aesc)).Data }));

@@ -73,7 +73,7 @@ namespace Telvozo.MyFamilyTree
 					aeva();
 					if (aevn(((GedcomLine)aesc).Tag, aevm(149200)))
 					{
-						mediaType = aeub<SourceMediaType>(aetu(), SourceMediaType.Blank);
+						mediaType = ParseEnum<SourceMediaType>(aetu(), SourceMediaType.Blank);
 					}
 					else
 					{

@@ -20,7 +20,7 @@ namespace Telvozo.MyFamilyTree
 
             if (owner != null && aevn(((GedcomLine)aesc).Tag, aevm(149052)) && ((GedcomLine)aesc).IsPointer)
             {
-                string key = (string)aevy(((ObjectBase)owner).Id, aevm(33910), ((GedcomLine)aesc).XRefPointer);
+                string key = (string)Concat(((ObjectBase)owner).Id, aevm(33910), ((GedcomLine)aesc).XRefPointer);
                 // The key joins the owner id and the pointer, so the same pointer under the same
                 // owner is stored only once; repeats are ignored.
                 if (!aert.ContainsKey(key))
@@ -62,7 +62,7 @@ namespace Telvozo.MyFamilyTree
                         // out-of-range text only warns and leaves Rating unchanged.
                         // AllowDecimalPoint permits no sign or group separators, so "-1" or
                         // "1,000" fails to parse.
-                        if (double.TryParse(line.Data, NumberStyles.AllowDecimalPoint, (IFormatProvider)aewe(), out rating) && rating >= 0d && rating <= 5d)
+                        if (double.TryParse(line.Data, NumberStyles.AllowDecimalPoint, (IFormatProvider)GetInvariantCulture(), out rating) && rating >= 0d && rating <= 5d)
                             current.Rating = rating / 5d;
                         else
                             aevd("", null);
@@ -72,7 +72,7 @@ namespace Telvozo.MyFamilyTree
                         double rating;
                         // This tag already uses the 0 to 1 range and is stored as is. If both
                         // rating tags appear, the later one wins.
-                        if (double.TryParse(line.Data, NumberStyles.AllowDecimalPoint, (IFormatProvider)aewe(), out rating) && rating >= 0d && rating <= 1d)
+                        if (double.TryParse(line.Data, NumberStyles.AllowDecimalPoint, (IFormatProvider)GetInvariantCulture(), out rating) && rating >= 0d && rating <= 1d)
                             current.Rating = rating;
                         else
                             aevd("", null);
@@ -123,12 +123,12 @@ namespace Telvozo.MyFamilyTree
                     }
                     else if (aevn(tag, aevm(149200)))
                     {
-                        current.MediaType = aeub<SourceMediaType>(line.Data, SourceMediaType.Blank);
+                        current.MediaType = ParseEnum<SourceMediaType>(line.Data, SourceMediaType.Blank);
                     }
                     else if (aevn(tag, aevm(149952)))
                     {
                         double rating;
-                        if (double.TryParse(line.Data, NumberStyles.AllowDecimalPoint, (IFormatProvider)aewe(), out rating) && rating >= 0d && rating <= 5d)
+                        if (double.TryParse(line.Data, NumberStyles.AllowDecimalPoint, (IFormatProvider)GetInvariantCulture(), out rating) && rating >= 0d && rating <= 5d)
                             current.Rating = rating / 5d;
                         else
                             aevd("", null);
@@ -136,7 +136,7 @@ namespace Telvozo.MyFamilyTree
                     else if (aevn(tag, aevm(152848)))
                     {
                         double rating;
-                        if (double.TryParse(line.Data, NumberStyles.AllowDecimalPoint, (IFormatProvider)aewe(), out rating) && rating >= 0d && rating <= 1d)
+                        if (double.TryParse(line.Data, NumberStyles.AllowDecimalPoint, (IFormatProvider)GetInvariantCulture(), out rating) && rating >= 0d && rating <= 1d)
                             current.Rating = rating;
                         else
                             aevd("", null);
@@ -159,7 +159,7 @@ namespace Telvozo.MyFamilyTree
                     // Only the media type is accepted at the third level; any other tag there
                     // warns.
                     if (aevn(line.Tag, aevm(149200)))
-                        current.MediaType = aeub<SourceMediaType>(line.Data, SourceMediaType.Blank);
+                        current.MediaType = ParseEnum<SourceMediaType>(line.Data, SourceMediaType.Blank);
                     else
                         aevd("", null);
                 }
@@ -178,7 +178,7 @@ namespace Telvozo.MyFamilyTree
                 // The value from the first-level tag read at line 51 is copied onto every
                 // collected object, including those built before it appeared, subject to the aevq
                 // check.
-                if (!aevq(sharedValue))
+                if (!IsNullOrEmpty(sharedValue))
                     obj.acvn(sharedValue);
                 aeui(target, owner, obj);
             }

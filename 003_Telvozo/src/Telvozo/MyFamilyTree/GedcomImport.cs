@@ -165,19 +165,19 @@ namespace Telvozo.MyFamilyTree
                 {
                     // Each colour or blood group value that aeub cannot read falls back to its
                     // Unknown member.
-                    person.Biology.LeftEyeColor = aeub<EyeColor>(((GedcomLine)aesc).Data, EyeColor.Unknown);
+                    person.Biology.LeftEyeColor = ParseEnum<EyeColor>(((GedcomLine)aesc).Data, EyeColor.Unknown);
                 }
                 else if (aevn(tag, aevm(149416)))
                 {
-                    person.Biology.RightEyeColor = aeub<EyeColor>(((GedcomLine)aesc).Data, EyeColor.Unknown);
+                    person.Biology.RightEyeColor = ParseEnum<EyeColor>(((GedcomLine)aesc).Data, EyeColor.Unknown);
                 }
                 else if (aevn(tag, aevm(149388)))
                 {
-                    person.Biology.HairColor = aeub<HairColor>(((GedcomLine)aesc).Data, HairColor.Unknown);
+                    person.Biology.HairColor = ParseEnum<HairColor>(((GedcomLine)aesc).Data, HairColor.Unknown);
                 }
                 else if (aevn(tag, aevm(149430)))
                 {
-                    person.Biology.BloodGroup = aeub<BloodGroup>(((GedcomLine)aesc).Data, BloodGroup.Unknown);
+                    person.Biology.BloodGroup = ParseEnum<BloodGroup>(((GedcomLine)aesc).Data, BloodGroup.Unknown);
                 }
                 else if (aevn(tag, aevm(149716)))
                 {
@@ -195,7 +195,7 @@ namespace Telvozo.MyFamilyTree
                 {
                     // The end-of-tree flag is set only when the data equals the compared text,
                     // ignoring case; any other value clears it.
-                    person.IsEndOfTree = aewc(((GedcomLine)aesc).Data, aevm(44380), StringComparison.InvariantCultureIgnoreCase);
+                    person.IsEndOfTree = StringEquals(((GedcomLine)aesc).Data, aevm(44380), StringComparison.InvariantCultureIgnoreCase);
                 }
                 else if (aevn(tag, aevm(47906)))
                 {
@@ -220,7 +220,7 @@ namespace Telvozo.MyFamilyTree
                             // aevq on the full name and surname of an alias makes aevd log the
                             // line, and the loop stops, so the remaining names from this line are
                             // not added.
-                            if (aevq(alias.FullNamesFullSurname))
+                            if (IsNullOrEmpty(alias.FullNamesFullSurname))
                             {
                                 aevd("", default(long?));
                                 break;

@@ -1,0 +1,167 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Text;
+
+namespace Telvozo.MyFamilyTree
+{
+    /// <summary>
+    /// The reader state of the line-driven GEDCOM import and its line helpers. All state is
+    /// static, so only one import runs at a time.
+    /// </summary>
+    internal partial class GedcomImport
+    {
+        // The open file: aeri is the stream of the byte reader aerm, aerj the stream of the byte
+        // reader aerl used to find invalid bytes, aerk the text reader that gives the lines.
+        private static object aeri;
+        private static object aerj;
+        private static object aerk;
+        private static object aerl;
+        private static object aerm;
+        // The path of the imported file, its encoding (aesj for reading, aesk for the invalid
+        // byte pass), its folder and its length in bytes.
+        private static object aesi;
+        private static object aesj;
+        private static object aesk;
+        private static string aesh = string.Empty;
+        private static long aese;
+        // The log writer and its path; whether the log has been opened.
+        private static object logWriter;
+        private static string logPath = string.Empty;
+        private static bool logOpened;
+        // The current line and its number.
+        private static GedcomLine aesc = new GedcomLine();
+        private static long aesd;
+        // False while a line that ended a nested block waits to be read again.
+        private static bool lineConsumed = true;
+        // Set when a nested reader reaches a level 0 line, so every reader stops at it.
+        private static bool aesl;
+        // Whether the line read ahead was taken by the reader that read it.
+        private static bool aesg;
+        // The text being joined from continuation lines.
+        private static readonly StringBuilder aesq = new StringBuilder();
+        // The id of the author named in the header.
+        private static string aesa = string.Empty;
+        // Person, source, repository and author ids by xref.
+        private static readonly Dictionary<string, string> aero = new Dictionary<string, string>();
+        private static readonly Dictionary<string, string> aerp = new Dictionary<string, string>();
+        private static readonly Dictionary<string, string> aers = new Dictionary<string, string>();
+        private static readonly Dictionary<string, string> aerv = new Dictionary<string, string>();
+        // Note records by xref, and object records by id.
+        private static readonly Dictionary<string, Note> aerq = new Dictionary<string, Note>();
+        private static readonly Dictionary<string, GedcomObje> aerr = new Dictionary<string, GedcomObje>();
+        // Object pointers by owner key ("owner id|pointer"), and owner keys by packaged file id.
+        private static readonly Dictionary<string, string> aert = new Dictionary<string, string>();
+        private static readonly Dictionary<string, string> aeru = new Dictionary<string, string>();
+        // Spouse links, child links and child links made under a fact.
+        private static readonly Dictionary<string, Fams> aerw = new Dictionary<string, Fams>();
+        private static readonly Dictionary<string, Famc> aerx = new Dictionary<string, Famc>();
+        private static readonly Dictionary<string, Famc> aery = new Dictionary<string, Famc>();
+        // The family records, linked after all lines are read.
+        private static readonly List<Fam> aesb = new List<Fam>();
+
+        /// <summary>
+        /// Whether the text reader has more lines.
+        /// </summary>
+        private static bool aevc()
+        {
+            return Peek(aerk) >= 0;
+        }
+
+        /// <summary>
+        /// Reads the next line with a tag into aesc, unless the last line waits to be read again.
+        /// Lines that are empty or have no tag are logged and skipped.
+        /// </summary>
+        private static void aeva()
+        {
+            if (!lineConsumed)
+            {
+                lineConsumed = true;
+                return;
+            }
+            do
+            {
+                string line = ReadNextLine();
+                aesc.Parse(line);
+                aesd++;
+                if (!string.IsNullOrEmpty(line) && !string.IsNullOrEmpty(aesc.Tag))
+                    return;
+                aevd(string.Empty, null);
+            }
+            while (aevc());
+        }
+
+        /// <summary>
+        /// Whether the current line is at or above the given level, so it ends the block being
+        /// read; the line is then left to be read again by the caller, and a level 0 line stops
+        /// every reader.
+        /// </summary>
+        private static bool aevb(int? level)
+        {
+            if (aesc.Level <= level)
+            {
+                if (aesc.Level == 0)
+                    aesl = true;
+                else
+                    lineConsumed = false;
+                return true;
+            }
+            return false;
+        }
+
+        /// <summary>
+        /// Reads a text value with its continuation lines: a continued line starts a new line of
+        /// text, a concatenated one is joined directly. The first other line is left for the
+        /// caller.
+        /// </summary>
+        private static string aetu()
+        {
+            int? level = aesc.Level;
+            StringBuilder text = new StringBuilder(aesc.Data);
+            while (aevc() && !aesl)
+            {
+                aeva();
+                if (aevb(level))
+                    break;
+                if (aesc.Tag == "CONT")
+                {
+                    text.AppendLine();
+                    text.Append(aesc.Data);
+                }
+                else if (aesc.Tag == "CONC")
+                {
+                    text.Append(aesc.Data);
+                }
+                else
+                {
+                    lineConsumed = false;
+                    break;
+                }
+            }
+            return text.ToString();
+        }
+
+        /// <summary>
+        /// Writes a message to the import log, or the current line as not understood when the
+        /// message is empty. The log file is created with the first entry.
+        /// </summary>
+        private static void aevd(string message, long? line)
+        {
+            if (string.IsNullOrEmpty(logPath))
+                return;
+            if (!logOpened)
+            {
+                logOpened = true;
+                logWriter = new StreamWriter(logPath, false, (Encoding)GetUtf8());
+                WriteLine(logWriter, aesi);
+                WriteLine(logWriter, GetEncodingName(aesj));
+                WriteLine(logWriter);
+            }
+            if (string.IsNullOrEmpty(message))
+                WriteLine(logWriter, "{0}\t{1} {2}", line ?? aesd, aesc.Level, aesc.Tag + " " + aesc.Data);
+            else
+                WriteLine(logWriter, "{0}\t{1}", line ?? aesd, message);
+        }
+    }
+}
