@@ -83,7 +83,7 @@ namespace Telvozo.MyFamilyTree
                     break;
                 }
                 OnLineRead();
-                if (IsEndOfRecord(level))
+                if (aevb(level))
                 {
                     break;
                 }

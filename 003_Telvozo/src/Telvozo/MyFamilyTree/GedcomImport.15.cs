@@ -121,11 +121,11 @@ namespace Telvozo.MyFamilyTree
 
 			// Each nested handler reads its own lines, so after one returns the current line is
 			// already past that substructure.
-			while (EndParsing() && !aesl)
+			while (aevc() && !aesl)
 			{
-				ReadNextLine();
+				aeva();
 
-				if (IsEndOfStructure(firstLevel))
+				if (aevb(firstLevel))
 				{
 					break;
 				}
@@ -177,11 +177,11 @@ namespace Telvozo.MyFamilyTree
 			int? firstLevel = aesc.Level;
 			AtDNASTR str = new AtDNASTR();
 
-			while (EndParsing() && !aesl)
+			while (aevc() && !aesl)
 			{
-				ReadNextLine();
+				aeva();
 
-				if (IsEndOfStructure(firstLevel))
+				if (aevb(firstLevel))
 				{
 					break;
 				}
@@ -218,11 +218,11 @@ namespace Telvozo.MyFamilyTree
 			int? firstLevel = aesc.Level;
 			AtDNASNP SNP = new AtDNASNP();
 
-			while (EndParsing() && !aesl)
+			while (aevc() && !aesl)
 			{
-				ReadNextLine();
+				aeva();
 
-				if (IsEndOfStructure(firstLevel))
+				if (aevb(firstLevel))
 				{
 					break;
 				}
@@ -268,11 +268,11 @@ namespace Telvozo.MyFamilyTree
 			int? firstLevel = aesc.Level;
 			MtDNA MitochondrialDNA = new MtDNA();
 
-			while (EndParsing() && !aesl)
+			while (aevc() && !aesl)
 			{
-				ReadNextLine();
+				aeva();
 
-				if (IsEndOfStructure(firstLevel))
+				if (aevb(firstLevel))
 				{
 					break;
 				}
@@ -324,11 +324,11 @@ namespace Telvozo.MyFamilyTree
 			int? firstLevel = aesc.Level;
 			MtDNASNP mtdnaSNP = new MtDNASNP();
 
-			while (EndParsing() && !aesl)
+			while (aevc() && !aesl)
 			{
-				ReadNextLine();
+				aeva();
 
-				if (IsEndOfStructure(firstLevel))
+				if (aevb(firstLevel))
 				{
 					break;
 				}

@@ -163,5 +163,28 @@ namespace Telvozo.MyFamilyTree
             else
                 WriteLine(logWriter, "{0}\t{1}", line ?? aesd, message);
         }
+
+        // The separators of the parts of an address given as one long line.
+        private static readonly string[] Delimiter = { " ", Environment.NewLine };
+
+        /// <summary>
+        /// Reads the next line; false at the end of the file.
+        /// </summary>
+        private static bool GetNextLine()
+        {
+            if (!aevc())
+                return false;
+            aeva();
+            return true;
+        }
+
+        /// <summary>
+        /// Hands the log lines written so far to the log file.
+        /// </summary>
+        private static void UpdateProgress()
+        {
+            if (logWriter != null)
+                ((TextWriter)logWriter).Flush();
+        }
     }
 }

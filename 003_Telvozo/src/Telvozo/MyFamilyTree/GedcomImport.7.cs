@@ -47,7 +47,7 @@ namespace Telvozo.MyFamilyTree
                 UpdateFileProgress();
 
                 //If the line no longer belongs to this citation, we've moved on to the next record
-                if (IsEndOfRecord(level))
+                if (aevb(level))
                     break;
 
                 tag = itsGedcomLine.Tag;
@@ -169,7 +169,7 @@ namespace Telvozo.MyFamilyTree
                 UpdateFileProgress();
 
                 //If the line no longer belongs to this data record, we've moved on to the next record
-                if (IsEndOfRecord(level))
+                if (aevb(level))
                     break;
 
                 tag = itsGedcomLine.Tag;

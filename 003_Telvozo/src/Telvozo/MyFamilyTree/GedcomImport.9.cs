@@ -21,49 +21,49 @@ namespace Telvozo.MyFamilyTree
             // merged into it, so the user is warned rather than the earlier address being lost
             // silently.
             if (!string.IsNullOrEmpty(address.TextSummary))
-                LogWarning(Telvozo.MyFamilyTreeLocalization.Properties.Resources.Gedcom_MultipleAddresses, m_CurrentIndividual);
+                aevd(Telvozo.MyFamilyTreeLocalization.Properties.Resources.Gedcom_MultipleAddresses, null);
 
             // The level is captured before any further line is read. Lines deeper than this level
             // are children of the address, and the loop uses it to tell them apart from the next
             // record.
-            level = m_CurrentLine.Level;
+            level = aesc.Level;
 
             // Contact tags are accepted even at the address's own level, because they may stand as
             // siblings of the address. The first line that is neither such a tag nor deeper ends
             // the loop and is not handled here. The loop also stops as soon as intelligent parsing
             // is on.
-            while (GetNextLine() && !m_IntelligentParsing &&
-                   (m_CurrentLine.Tag == "PHON" || m_CurrentLine.Tag == "_PHON" ||
-                    m_CurrentLine.Tag == "FAX" || m_CurrentLine.Tag == "_FAX" ||
-                    m_CurrentLine.Tag == "URL" || m_CurrentLine.Tag == "_URL" ||
-                    m_CurrentLine.Tag == "WWW" || m_CurrentLine.Tag == "_WWW" ||
-                    m_CurrentLine.Tag == "EMAIL" || m_CurrentLine.Tag == "_EMAIL" ||
-                    m_CurrentLine.Tag == "EMAI" ||
-                    (m_CurrentLine.Level > level)))
+            while (GetNextLine() && !aesl &&
+                   (aesc.Tag == "PHON" || aesc.Tag == "_PHON" ||
+                    aesc.Tag == "FAX" || aesc.Tag == "_FAX" ||
+                    aesc.Tag == "URL" || aesc.Tag == "_URL" ||
+                    aesc.Tag == "WWW" || aesc.Tag == "_WWW" ||
+                    aesc.Tag == "EMAIL" || aesc.Tag == "_EMAIL" ||
+                    aesc.Tag == "EMAI" ||
+                    (aesc.Level > level)))
             {
-                switch (m_CurrentLine.Tag)
+                switch (aesc.Tag)
                 {
                     case "PHON":
                     case "_PHON":
                         // Empty values are skipped. A second phone line is joined to the first
                         // with a space instead of replacing it.
-                        if (!AddressEmpty(m_CurrentLine.Data))
+                        if (!IsNullOrWhiteSpace(aesc.Data))
                         {
-                            if (AddressEmpty(address.Phone))
-                                address.Phone = m_CurrentLine.Data;
+                            if (IsNullOrWhiteSpace(address.Phone))
+                                address.Phone = aesc.Data;
                             else
-                                address.Phone = (string)ValueOrDefault(address.Phone, " ", m_CurrentLine.Data);
+                                address.Phone = (string)Concat(address.Phone, " ", aesc.Data);
                         }
 
                         break;
                     case "FAX":
                     case "_FAX":
-                        if (!AddressEmpty(m_CurrentLine.Data))
+                        if (!IsNullOrWhiteSpace(aesc.Data))
                         {
-                            if (AddressEmpty(address.Fax))
-                                address.Fax = m_CurrentLine.Data;
+                            if (IsNullOrWhiteSpace(address.Fax))
+                                address.Fax = aesc.Data;
                             else
-                                address.Fax = (string)ValueOrDefault(address.Fax, " ", m_CurrentLine.Data);
+                                address.Fax = (string)Concat(address.Fax, " ", aesc.Data);
                         }
 
                         break;
@@ -71,31 +71,31 @@ namespace Telvozo.MyFamilyTree
                     case "_URL":
                     case "WWW":
                     case "_WWW":
-                        if (!AddressEmpty(m_CurrentLine.Data))
+                        if (!IsNullOrWhiteSpace(aesc.Data))
                         {
-                            if (AddressEmpty(address.WWW))
-                                address.WWW = m_CurrentLine.Data;
+                            if (IsNullOrWhiteSpace(address.WWW))
+                                address.WWW = aesc.Data;
                             else
-                                address.WWW = (string)ValueOrDefault(address.WWW, " ", m_CurrentLine.Data);
+                                address.WWW = (string)Concat(address.WWW, " ", aesc.Data);
                         }
 
                         break;
                     case "EMAIL":
                     case "_EMAIL":
                     case "EMAI":
-                        if (!AddressEmpty(m_CurrentLine.Data))
+                        if (!IsNullOrWhiteSpace(aesc.Data))
                         {
-                            if (AddressEmpty(address.Email))
-                                address.Email = m_CurrentLine.Data;
+                            if (IsNullOrWhiteSpace(address.Email))
+                                address.Email = aesc.Data;
                             else
-                                address.Email = (string)ValueOrDefault(address.Email, " ", m_CurrentLine.Data);
+                                address.Email = (string)Concat(address.Email, " ", aesc.Data);
                         }
 
                         break;
                     default:
                         // Child lines this method does not know are reported but otherwise
                         // ignored.
-                        LogWarning("", null);
+                        aevd("", null);
 
                         break;
                 }
@@ -116,91 +116,91 @@ namespace Telvozo.MyFamilyTree
             Int32? level;
 
             if (!string.IsNullOrEmpty(address.TextSummary))
-                LogWarning(Telvozo.MyFamilyTreeLocalization.Properties.Resources.Gedcom_MultipleAddresses, m_CurrentIndividual);
+                aevd(Telvozo.MyFamilyTreeLocalization.Properties.Resources.Gedcom_MultipleAddresses, null);
 
-            level = m_CurrentLine.Level;
+            level = aesc.Level;
 
             // The data on the address line itself becomes Line1. CONT lines are appended to it
             // below, but an explicit ADR1 replaces it.
-            address.Line1 = GetText();
+            address.Line1 = aetu();
 
-            while (GetNextLine() && !m_IntelligentParsing)
+            while (GetNextLine() && !aesl)
             {
                 UpdateProgress();
 
                 // This uses the same stopping rule as the continuation loop. Only contact tags or
                 // lines deeper than the address belong to it, and the first other line ends the
                 // address.
-                if (m_CurrentLine.Tag != "PHON" && m_CurrentLine.Tag != "_PHON" &&
-                    m_CurrentLine.Tag != "FAX" && m_CurrentLine.Tag != "_FAX" &&
-                    m_CurrentLine.Tag != "URL" && m_CurrentLine.Tag != "_URL" &&
-                    m_CurrentLine.Tag != "WWW" && m_CurrentLine.Tag != "_WWW" &&
-                    m_CurrentLine.Tag != "EMAIL" && m_CurrentLine.Tag != "_EMAIL" &&
-                    m_CurrentLine.Tag != "EMAI" &&
-                    !(m_CurrentLine.Level > level))
+                if (aesc.Tag != "PHON" && aesc.Tag != "_PHON" &&
+                    aesc.Tag != "FAX" && aesc.Tag != "_FAX" &&
+                    aesc.Tag != "URL" && aesc.Tag != "_URL" &&
+                    aesc.Tag != "WWW" && aesc.Tag != "_WWW" &&
+                    aesc.Tag != "EMAIL" && aesc.Tag != "_EMAIL" &&
+                    aesc.Tag != "EMAI" &&
+                    !(aesc.Level > level))
                     break;
 
-                switch (m_CurrentLine.Tag)
+                switch (aesc.Tag)
                 {
                     case "CONT":
                         // A continuation adds to Line1 rather than starting a new line. Any later
                         // line breaks are recovered by the split below.
-                        address.Line1 = (string)ValueOrDefault(address.Line1, " ", m_CurrentLine.Data);
+                        address.Line1 = (string)Concat(address.Line1, " ", aesc.Data);
 
                         break;
                     case "ADR1":
-                        address.Line1 = GetText();
+                        address.Line1 = aetu();
 
                         break;
                     case "ADR2":
-                        address.Line2 = GetText();
+                        address.Line2 = aetu();
 
                         break;
                     case "ADR3":
                     case "_ADR3":
-                        address.Line3 = GetText();
+                        address.Line3 = aetu();
 
                         break;
                     case "CITY":
-                        address.City = GetText();
+                        address.City = aetu();
 
                         break;
                     case "STAE":
-                        address.State = GetText();
+                        address.State = aetu();
 
                         break;
                     case "POST":
-                        address.PostalCode = GetText();
+                        address.PostalCode = aetu();
 
                         break;
                     case "CTRY":
-                        address.Country = GetText();
+                        address.Country = aetu();
 
                         break;
                     case "NAME":
                     case "_NAME":
-                        address.ContactName = GetText();
+                        address.ContactName = aetu();
 
                         break;
                     case "PHON":
                     case "_PHON":
-                        if (!AddressEmpty(m_CurrentLine.Data))
+                        if (!IsNullOrWhiteSpace(aesc.Data))
                         {
-                            if (AddressEmpty(address.Phone))
-                                address.Phone = m_CurrentLine.Data;
+                            if (IsNullOrWhiteSpace(address.Phone))
+                                address.Phone = aesc.Data;
                             else
-                                address.Phone = (string)ValueOrDefault(address.Phone, " ", m_CurrentLine.Data);
+                                address.Phone = (string)Concat(address.Phone, " ", aesc.Data);
                         }
 
                         break;
                     case "FAX":
                     case "_FAX":
-                        if (!AddressEmpty(m_CurrentLine.Data))
+                        if (!IsNullOrWhiteSpace(aesc.Data))
                         {
-                            if (AddressEmpty(address.Fax))
-                                address.Fax = m_CurrentLine.Data;
+                            if (IsNullOrWhiteSpace(address.Fax))
+                                address.Fax = aesc.Data;
                             else
-                                address.Fax = (string)ValueOrDefault(address.Fax, " ", m_CurrentLine.Data);
+                                address.Fax = (string)Concat(address.Fax, " ", aesc.Data);
                         }
 
                         break;
@@ -208,29 +208,29 @@ namespace Telvozo.MyFamilyTree
                     case "_URL":
                     case "WWW":
                     case "_WWW":
-                        if (!AddressEmpty(m_CurrentLine.Data))
+                        if (!IsNullOrWhiteSpace(aesc.Data))
                         {
-                            if (AddressEmpty(address.WWW))
-                                address.WWW = m_CurrentLine.Data;
+                            if (IsNullOrWhiteSpace(address.WWW))
+                                address.WWW = aesc.Data;
                             else
-                                address.WWW = (string)ValueOrDefault(address.WWW, " ", m_CurrentLine.Data);
+                                address.WWW = (string)Concat(address.WWW, " ", aesc.Data);
                         }
 
                         break;
                     case "EMAIL":
                     case "_EMAIL":
                     case "EMAI":
-                        if (!AddressEmpty(m_CurrentLine.Data))
+                        if (!IsNullOrWhiteSpace(aesc.Data))
                         {
-                            if (AddressEmpty(address.Email))
-                                address.Email = m_CurrentLine.Data;
+                            if (IsNullOrWhiteSpace(address.Email))
+                                address.Email = aesc.Data;
                             else
-                                address.Email = (string)ValueOrDefault(address.Email, " ", m_CurrentLine.Data);
+                                address.Email = (string)Concat(address.Email, " ", aesc.Data);
                         }
 
                         break;
                     default:
-                        LogWarning("", null);
+                        aevd("", null);
 
                         break;
                 }
@@ -255,7 +255,7 @@ namespace Telvozo.MyFamilyTree
                 // Parts after the third are appended to Line3, so no text is dropped. For example,
                 // with five parts, Line3 ends up holding parts three, four and five.
                 for (int i = 3; i < splitMessages.Length; i++)
-                    address.Line3 = (string)ValueOrDefault(address.Line3, " ", splitMessages[i]);
+                    address.Line3 = (string)Concat(address.Line3, " ", splitMessages[i]);
             }
         }
 

@@ -73,11 +73,11 @@ namespace Telvozo.MyFamilyTree
                 }
                 else if (tagIsAnyOf(addressTagIds))
                 {
-                    aetq(person.ContactAddress);
+                    ProcessAddress(person.ContactAddress);
                 }
                 else if (tagIsAnyOf(contactTagIds))
                 {
-                    aetr(person.ContactAddress);
+                    ProcessAddressContinuation(person.ContactAddress);
                 }
                 else if (tagIsAnyOf(ldsTagIds))
                 {
