@@ -143,8 +143,8 @@ namespace Telvozo.MyFamilyTree
         private static void ImportChildToFamilyLink(object context, object person)
         {
             var famc = new Famc();
-            famc.aeyu(((GedcomLine)aesc).XRefPointer);
-            famc.aeys(((ObjectBase)person).Id);
+            famc.Family = ((GedcomLine)aesc).XRefPointer;
+            famc.Child = ((ObjectBase)person).Id;
 
             int? level = ((GedcomLine)aesc).Level;
             while (aevc() && !aesl)
@@ -155,7 +155,7 @@ namespace Telvozo.MyFamilyTree
 
                 string tag = ((GedcomLine)aesc).Tag;
                 if (aevn(tag, aevm(149874)))
-                    famc.aeyw((string)Trim((((GedcomLine)aesc).Data)));
+                    famc.Pedigree = (string)Trim((((GedcomLine)aesc).Data));
                 else if (aevn(tag, aevm(48728)))
                     aett(context, famc);
                 else if (aevn(tag, aevm(149886)))
@@ -166,7 +166,7 @@ namespace Telvozo.MyFamilyTree
 
             // Links are keyed by the two values from aeyr() and aeyt(). Only the first link with a
             // given key is kept, and later duplicates are dropped.
-            string key = (string)Concat(famc.aeyr(), famc.aeyt());
+            string key = (string)Concat(famc.Child, famc.Family);
             if (!aerx.ContainsKey(key))
                 aerx.Add(key, famc);
         }
@@ -178,7 +178,7 @@ namespace Telvozo.MyFamilyTree
         {
             var child = new xg();
             child.famc = new Famc();
-            child.famc.aeys(((GedcomLine)aesc).XRefPointer);
+            child.famc.Child = ((GedcomLine)aesc).XRefPointer;
 
             int? level = ((GedcomLine)aesc).Level;
             while (aevc() && !aesl)
@@ -194,11 +194,11 @@ namespace Telvozo.MyFamilyTree
 
                 string tag = ((GedcomLine)aesc).Tag;
                 if (aevn(tag, aevm(52852)))
-                    child.famc.aeza((string)Trim((((GedcomLine)aesc).Data)));
+                    child.famc.RelationToFather = (string)Trim((((GedcomLine)aesc).Data));
                 else if (aevn(tag, aevm(52866)))
-                    child.famc.aezc((string)Trim((((GedcomLine)aesc).Data)));
+                    child.famc.RelationToMother = (string)Trim((((GedcomLine)aesc).Data));
                 else if (aevn(tag, aevm(46702)))
-                    child.famc.aeze(true);
+                    child.famc.IsAdopted = true;
                 else
                     aevd("", null);
             }
@@ -215,9 +215,9 @@ namespace Telvozo.MyFamilyTree
         private static void ImportFactFamilyLink(object fact, object owner)
         {
             var famc = new Famc();
-            famc.aeys(((ObjectBase)owner).Id);
-            famc.aeyu(((GedcomLine)aesc).XRefPointer);
-            famc.aezg(((ObjectBase)fact).Id);
+            famc.Child = ((ObjectBase)owner).Id;
+            famc.Family = ((GedcomLine)aesc).XRefPointer;
+            famc.FactId = ((ObjectBase)fact).Id;
 
             int? level = ((GedcomLine)aesc).Level;
             while (aevc() && !aesl)
@@ -236,14 +236,14 @@ namespace Telvozo.MyFamilyTree
                 if (!aevn(tag, aevm(46702)))
                     aevd("", null);
                 else if (aevn(((Fact)fact).Tag, aevm(46702)))
-                    famc.aezi((string)Trim((((GedcomLine)aesc).Data)));
+                    famc.AdoptedBy = (string)Trim((((GedcomLine)aesc).Data));
                 else
                     aevd("", null);
             }
 
             // The key is owner id, fact tag and aeyt(). A repeated link for the same fact tag on
             // the same owner keeps the first entry.
-            string key = (string)Concat(((ObjectBase)owner).Id, ((Fact)fact).Tag, famc.aeyt());
+            string key = (string)Concat(((ObjectBase)owner).Id, ((Fact)fact).Tag, famc.Family);
             if (!aery.ContainsKey(key))
                 aery.Add(key, famc);
         }

@@ -168,10 +168,10 @@ namespace Telvozo.MyFamilyTree
 		{
 			foreach (Fam u in aesb)
 			{
-				Person h = (!aero.ContainsKey(u.afag() ?? string.Empty))
-					|| string.IsNullOrEmpty(u.afag()) ? null : ((DataCollection)c).PeopleCollection.Find(aero[u.afag()]);
-				Person w = (!aero.ContainsKey(u.afai() ?? string.Empty))
-					|| string.IsNullOrEmpty(u.afai()) ? null : ((DataCollection)c).PeopleCollection.Find(aero[u.afai()]);
+				Person h = (!aero.ContainsKey(u.Husband ?? string.Empty))
+					|| string.IsNullOrEmpty(u.Husband) ? null : ((DataCollection)c).PeopleCollection.Find(aero[u.Husband]);
+				Person w = (!aero.ContainsKey(u.Wife ?? string.Empty))
+					|| string.IsNullOrEmpty(u.Wife) ? null : ((DataCollection)c).PeopleCollection.Find(aero[u.Wife]);
 
 				// A missing spouse is replaced by an empty placeholder of the matching gender only
 				// when aevg(u) holds.
@@ -191,7 +191,7 @@ namespace Telvozo.MyFamilyTree
 
 				if (h != null && w != null)
 				{
-					SpouseModifier sm = u.afav() ? SpouseModifier.Former : SpouseModifier.Current;
+					SpouseModifier sm = u.IsFormer ? SpouseModifier.Former : SpouseModifier.Current;
 
 					// Order matters here. No facts means Unmarried. DIV or SEPA wins over ANUL or
 					// DIVF. Engaged applies only when every fact is ENGA.
@@ -211,15 +211,15 @@ namespace Telvozo.MyFamilyTree
 
 				foreach (Famc c2 in u.Children)
 				{
-					if (aero.ContainsKey(c2.aeyr()))
+					if (aero.ContainsKey(c2.Child))
 					{
-						var i = ((DataCollection)c).PeopleCollection.Find(aero[c2.aeyr()]);
+						var i = ((DataCollection)c).PeopleCollection.Find(aero[c2.Child]);
 						if (i != null)
 						{
 							// Each aery key that ends with this family's id is matched to the
 							// child fact whose Id is "F" plus that key from index 3. That fact
 							// gets both parent ids, which may be null.
-							foreach (var j in aery.Where(p0 => p0.Key.EndsWith(u.afae())))
+							foreach (var j in aery.Where(p0 => p0.Key.EndsWith(u.Reference)))
 							{
 								Fact k = i.AllIndividualFacts.FirstOrDefault(p1 => p1.Id == ("F" + j.Key.Substring(3)));
 								if (k != null)
@@ -229,15 +229,15 @@ namespace Telvozo.MyFamilyTree
 								}
 							}
 
-							string fid = u.afae();
+							string fid = u.Reference;
 							string iid = i.Id;
 							Famc r = aerx.ContainsKey(iid + fid) ? aerx[iid + fid] : null;
 							NoteCollection n = r != null ? r.Notes : new NoteCollection();
 							string r2 = r?.Status ?? string.Empty;
-							string r3 = r?.aeyv() ?? string.Empty;
+							string r3 = r?.Pedigree ?? string.Empty;
 							// The checks run in order adoption, birth, guardian, foster. The first
 							// that holds sets the modifiers for both parents.
-							bool r1s1 = aery.ContainsKey(iid + "ADOP" + fid) || c2.aezd() || r3 == "ADOPT";
+							bool r1s1 = aery.ContainsKey(iid + "ADOP" + fid) || c2.IsAdopted || r3 == "ADOPT";
 							bool r1s2 = aery.ContainsKey(iid + "BIRT" + fid) || r3 == "BIRTH";
 							bool r1s3 = aery.ContainsKey(iid + "FOST" + fid) || r3 == "Guardian";
 							bool r1s4 = r3 == "Foster";
@@ -246,7 +246,7 @@ namespace Telvozo.MyFamilyTree
 							{
 								// With no ADOP entry, the adoption counts for both parents
 								// ("BOTH").
-								var r4 = (aery.ContainsKey(iid + "ADOP" + fid)) ? aery[iid + "ADOP" + fid].aezh() : "BOTH";
+								var r4 = (aery.ContainsKey(iid + "ADOP" + fid)) ? aery[iid + "ADOP" + fid].AdoptedBy : "BOTH";
 								// r1s goes to the wife and r1w to the husband below. So "MALE"
 								// makes the husband the adoptive parent and the wife the natural
 								// one.
@@ -273,8 +273,8 @@ namespace Telvozo.MyFamilyTree
 							{
 								// With no explicit relationship, each parent's modifier is parsed
 								// on its own from the child record.
-								r1w = ParseParentChildModifier(c2.aezb());
-								r1s = ParseParentChildModifier(c2.aeyz());
+								r1w = ParseParentChildModifier(c2.RelationToMother);
+								r1s = ParseParentChildModifier(c2.RelationToFather);
 							}
 
 							ParentChildStatus r5 = ParentChildStatus.Blank;

@@ -9,8 +9,8 @@ namespace Telvozo.MyFamilyTree
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private static void ImportSpouseRelationship(Person person, Person spouse, Fam family, object record, SpouseModifier modifier, string gedcomSpouseId)
         {
-            string familyKey = person.Id + family.afae();
-            // Link notes are stored under the person's id joined with family.afae(); when nothing
+            string familyKey = person.Id + family.Reference;
+            // Link notes are stored under the person's id joined with family.Reference; when nothing
             // is stored, the relationship gets no link notes.
             NoteCollection linkNotes = aerw.ContainsKey(familyKey) ? aerw[familyKey].Notes : new NoteCollection();
 
@@ -41,7 +41,7 @@ namespace Telvozo.MyFamilyTree
 
             relationship = new SpouseRelationship(spouse, modifier);
             person.Relationships.Add(relationship);
-            CollectionExtensions.Add(relationship.LDSFacts, family.afam());
+            CollectionExtensions.Add(relationship.LDSFacts, family.Facts2);
             CollectionExtensions.Add(relationship.Facts, family.Facts);
             CollectionExtensions.Add(relationship.Notes.Notes, family.Notes.Notes);
             relationship.Privacy.IsPrivate = family.Privacy.IsPrivate;

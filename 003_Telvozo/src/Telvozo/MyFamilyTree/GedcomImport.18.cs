@@ -71,7 +71,7 @@ namespace Telvozo.MyFamilyTree {
          // A family counts as holding data if any one of these is set: facts, afam entries, notes,
          // a private or read-only flag, multimedia, a number of children, authors or citations. A
          // family with only its links holds no data. The casts throw if the record is not a Fam.
-         return ((Fam)record).Facts.Any() || ((Fam)record).afam().Any() || ((ObjectBaseWithNote)record).Notes.Notes.Any() || ((Fam)record).Privacy.IsPrivate || ((Fam)record).Privacy.IsReadOnly || ((ObjectWithMultimediaItemBase)record).Multimedia.Any() || ((Fam)record).NumberOfChildren != null || ((Fam)record).Authors.Any() || ((Fam)record).Citations.Citations.Any();
+         return ((Fam)record).Facts.Any() || ((Fam)record).Facts2.Any() || ((ObjectBaseWithNote)record).Notes.Notes.Any() || ((Fam)record).Privacy.IsPrivate || ((Fam)record).Privacy.IsReadOnly || ((ObjectWithMultimediaItemBase)record).Multimedia.Any() || ((Fam)record).NumberOfChildren != null || ((Fam)record).Authors.Any() || ((Fam)record).Citations.Citations.Any();
       }
 
       /// <summary>

@@ -44,7 +44,7 @@ namespace Telvozo.MyFamilyTree
                 set { this.spouse = value; }
             }
         }
-        private class Fam : ObjectWithMultimediaItemBase
+        private partial class Fam : ObjectWithMultimediaItemBase
         {
             #region properties
             private string husband;

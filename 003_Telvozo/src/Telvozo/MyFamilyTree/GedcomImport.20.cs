@@ -186,5 +186,90 @@ namespace Telvozo.MyFamilyTree
             if (logWriter != null)
                 ((TextWriter)logWriter).Flush();
         }
+
+        private partial class Famc
+        {
+            // The values behind Child, IsMom, PedigreeLinkageType and PedigreeLinkageType2.
+            private string aeyn;
+            private bool aeyo;
+            private string aeyp;
+            private string aeyq;
+            private string family;
+            private bool isAdopted;
+            private string factId;
+            private string adoptedBy;
+
+            /// <summary>
+            /// The xref of the family the child is linked to.
+            /// </summary>
+            public string Family
+            {
+                get { return family; }
+                set { family = value; }
+            }
+
+            public string RelationToFather
+            {
+                get { return relationToFather; }
+                set { relationToFather = value; }
+            }
+
+            public string RelationToMother
+            {
+                get { return relationToMother; }
+                set { relationToMother = value; }
+            }
+
+            /// <summary>
+            /// Whether the child line of the family carries an adoption line.
+            /// </summary>
+            public bool IsAdopted
+            {
+                get { return isAdopted; }
+                set { isAdopted = value; }
+            }
+
+            /// <summary>
+            /// The id of the fact the link was read under.
+            /// </summary>
+            public string FactId
+            {
+                get { return factId; }
+                set { factId = value; }
+            }
+
+            /// <summary>
+            /// Which parent adopted the child, as given under the adoption fact.
+            /// </summary>
+            public string AdoptedBy
+            {
+                get { return adoptedBy; }
+                set { adoptedBy = value; }
+            }
+        }
+
+        private partial class Fam
+        {
+            private string reference;
+            private bool isFormer;
+
+            /// <summary>
+            /// The xref of the family record.
+            /// </summary>
+            public string Reference
+            {
+                get { return reference; }
+                set { reference = value; }
+            }
+
+            /// <summary>
+            /// Whether the couple are former spouses.
+            /// </summary>
+            public bool IsFormer
+            {
+                get { return isFormer; }
+                set { isFormer = value; }
+            }
+        }
     }
 }

@@ -17,14 +17,14 @@ namespace Telvozo.MyFamilyTree
 
 			family = new Fam();
 			family.Facts = new FactCollection();
-			family.afan(new FactCollection());
+			family.Facts2 = new FactCollection();
 			family.Privacy = new Privacy();
 			levelZero = ((GedcomLine)aesc).Level;
 
 			while (aevc() && !aesl)
 			{
 				if (aevn(((GedcomLine)aesc).Tag, aevm(63938)) && ((GedcomLine)aesc).Level == 0)
-					family.afaf(((GedcomLine)aesc).XRefId);
+					family.Reference = ((GedcomLine)aesc).XRefId;
 
 				aeva();
 
@@ -66,7 +66,7 @@ namespace Telvozo.MyFamilyTree
 				}
 				else if (aevn(tag, aevm(64134)))
 				{
-					family.afaw(true);
+					family.IsFormer = true;
 				}
 				else if (aevn(tag, aevm(47906)))
 				{
@@ -78,15 +78,15 @@ namespace Telvozo.MyFamilyTree
 				}
 				else if (aevn(tag, aevm(46868)))
 				{
-					family.afah(((GedcomLine)aesc).XRefPointer);
+					family.Husband = ((GedcomLine)aesc).XRefPointer;
 				}
 				else if (aevn(tag, aevm(46880)))
 				{
-					family.afaj(((GedcomLine)aesc).XRefPointer);
+					family.Wife = ((GedcomLine)aesc).XRefPointer;
 				}
 				else if (aevn(tag, aevm(22404)))
 				{
-					family.afam().Add((Fact)aetz(passed, null));
+					family.Facts2.Add((Fact)aetz(passed, null));
 				}
 				else if (aevn(tag, aevm(63994)))
 				{
