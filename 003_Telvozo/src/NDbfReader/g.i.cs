@@ -88,6 +88,10 @@ namespace Telvozo.MyFamilyTree
 		/// Unlike the four-letter GEDCOM tags above it, this one is a program-defined fact name.
 		/// </summary>
 		internal const string Height = "FACT_Height";
+		internal const string Continuation = "CONT";
+		internal const string Concatonation = "CONC";
+		internal const string Citation = "SOUR";
+		internal const string Type = "TYPE";
 	}
 
 	internal static class ChartDataKeys

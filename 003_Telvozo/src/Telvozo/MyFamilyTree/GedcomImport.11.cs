@@ -17,7 +17,7 @@ namespace Telvozo.MyFamilyTree
 			fact.Tag = ((GedcomLine)aesc).Tag;
 			// A null person means the fact belongs to a family, not an individual.
 			fact.FactType = person == null ? FactType.Family : FactType.Individual;
-			string details = aetu();
+			string details = ReadText();
 
 			string tag = fact.Tag;
 			if (aevn(tag, aevm(152470)))
@@ -82,7 +82,7 @@ namespace Telvozo.MyFamilyTree
 				}
 				else if (aevn(tag, aevm(47906)))
 				{
-					fact.Citations.Citations.Add(aetn(context));
+					fact.Citations.Citations.Add(importCitation(context));
 				}
 				else if (aevn(tag, aevm(152434)) || aevn(tag, aevm(150320)) || aevn(tag, aevm(153042)))
 				{
@@ -90,7 +90,7 @@ namespace Telvozo.MyFamilyTree
 				}
 				else if (aevn(tag, aevm(149140)))
 				{
-					fact.ResponsibleAgency = aetu();
+					fact.ResponsibleAgency = ReadText();
 				}
 				else if (aevn(tag, aevm(46868)))
 				{
@@ -109,7 +109,7 @@ namespace Telvozo.MyFamilyTree
 							{
 								PersonId = (string)aevm(46868)
 							};
-							aetx(age);
+							ParseAgeAtEvent(age);
 							fact.Ages.Add(age);
 							// aesg records whether the line read ahead turned out to be an age
 							// line.
@@ -136,7 +136,7 @@ namespace Telvozo.MyFamilyTree
 							{
 								PersonId = (string)aevm(46880)
 							};
-							aetx(age);
+							ParseAgeAtEvent(age);
 							fact.Ages.Add(age);
 							aesg = true;
 						}
@@ -153,7 +153,7 @@ namespace Telvozo.MyFamilyTree
 					// other.
 					if (aevn(tag, aevm(38822)) || aevn(tag, aevm(46644)) || aevn(tag, aevm(46702)))
 					{
-						aeug(fact, person);
+						ImportFactFamilyLink(fact, person);
 					}
 					else
 					{
@@ -162,15 +162,15 @@ namespace Telvozo.MyFamilyTree
 				}
 				else if (aevn(tag, aevm(52150)))
 				{
-					aetx(fact.AgeAtEvent);
+					ParseAgeAtEvent(fact.AgeAtEvent);
 				}
 				else if (aevn(tag, aevm(48728)))
 				{
-					aett(context, fact);
+					ReadNote(context, fact);
 				}
 				else if (aevn(tag, aevm(150188)))
 				{
-					fact.Cause = aetu();
+					fact.Cause = ReadText();
 				}
 				else if (aevn(tag, aevm(64846)))
 				{
@@ -178,7 +178,7 @@ namespace Telvozo.MyFamilyTree
 				}
 				else if (aevn(tag, aevm(150174)))
 				{
-					fact.Details = aetu();
+					fact.Details = ReadText();
 				}
 				else if (aevn(tag, aevm(47220)))
 				{
@@ -200,11 +200,11 @@ namespace Telvozo.MyFamilyTree
 				}
 				else if (aevn(tag, aevm(149052)))
 				{
-					aetp(context, fact);
+					ParseMultimediaObjects(context, fact);
 				}
 				else if (aevn(tag, aevm(150200)))
 				{
-					aety(fact);
+					ImportFactWitnessAssociation(fact);
 				}
 				else
 				{

@@ -66,7 +66,7 @@ namespace Telvozo.MyFamilyTree
                 }
                 else
                 {
-                    ReportUnhandledLine("", null);
+                    aevd("", null);
                 }
             }
             else
@@ -82,7 +82,7 @@ namespace Telvozo.MyFamilyTree
                 {
                     break;
                 }
-                OnLineRead();
+                aeva();
                 if (aevb(level))
                 {
                     break;
@@ -99,7 +99,7 @@ namespace Telvozo.MyFamilyTree
                 string subTag = line.Tag;
                 if (aevn(subTag, DecodeString(48460)))
                 {
-                    ParseAddress(fact.FullAddress);
+                    ProcessAddress(fact.FullAddress);
                 }
                 else if (aevn(subTag, DecodeString(51308)))
                 {
@@ -149,7 +149,7 @@ namespace Telvozo.MyFamilyTree
                 }
                 else if (aevn(subTag, DecodeString(48728)))
                 {
-                    ParseFactLink(record, fact);
+                    ImportFactFamilyLink(record, fact);
                 }
                 else if (aevn(subTag, DecodeString(150188)))
                 {
@@ -157,7 +157,7 @@ namespace Telvozo.MyFamilyTree
                 }
                 else if (aevn(subTag, DecodeString(64846)))
                 {
-                    ParsePlaceDetails(record, fact.PlaceDetails);
+                    aetl(record, fact.PlaceDetails);
                 }
                 else if (aevn(subTag, DecodeString(47220)))
                 {
@@ -194,7 +194,7 @@ namespace Telvozo.MyFamilyTree
                 }
                 else
                 {
-                    ReportUnhandledLine("", null);
+                    aevd("", null);
                 }
             }
 
@@ -237,7 +237,7 @@ namespace Telvozo.MyFamilyTree
 
             if (!MatchesPattern(aesp, line.Data))
             {
-                ReportUnhandledLine("", null);
+                aevd("", null);
                 return;
             }
 

@@ -74,11 +74,11 @@ namespace Telvozo.MyFamilyTree
 
                 string tag = ((GedcomLine)aesc).Tag;
                 if (aevn(tag, aevm(149104)))
-                    association.Type = aetu();
+                    association.Type = ReadText();
                 else if (aevn(tag, aevm(48728)))
-                    aett(context, association);
+                    ReadNote(context, association);
                 else if (aevn(tag, aevm(47906)))
-                    association.Citations.Citations.Add(aetn(context));
+                    association.Citations.Citations.Add(importCitation(context));
                 else
                     aevd("", null);
             }
@@ -157,7 +157,7 @@ namespace Telvozo.MyFamilyTree
                 if (aevn(tag, aevm(149874)))
                     famc.Pedigree = (string)Trim((((GedcomLine)aesc).Data));
                 else if (aevn(tag, aevm(48728)))
-                    aett(context, famc);
+                    ReadNote(context, famc);
                 else if (aevn(tag, aevm(149886)))
                     famc.Status = (string)Trim((((GedcomLine)aesc).Data));
                 else
@@ -265,7 +265,7 @@ namespace Telvozo.MyFamilyTree
 
                 string tag = ((GedcomLine)aesc).Tag;
                 if (aevn(tag, aevm(48728)))
-                    aett(context, fams);
+                    ReadNote(context, fams);
                 else
                     aevd("", null);
             }

@@ -44,7 +44,7 @@ namespace Telvozo.MyFamilyTree
 				else if (tag == "YND") y.Name = ((GedcomLine)aesc).Data;
 				else if (tag == "YSTR") ReadYDnaStr(y);
 				else if (tag == "YSNP") ReadYDnaSnp(y);
-				else if (tag == aevm(48728)) aett(q, y);
+				else if (tag == aevm(48728)) ReadNote(q, y);
 				else aevd("", null);
 			}
 
@@ -160,7 +160,7 @@ namespace Telvozo.MyFamilyTree
 				}
 
 				target.acvt(fn);
-				aeui(c, null, target);
+				HandleMediaObject(c, null, target);
 			}
 		}
 
@@ -205,8 +205,8 @@ namespace Telvozo.MyFamilyTree
 						sm = SpouseModifier.Engaged;
 
 					// Called once per direction, so each spouse gets a link to the other.
-					aeuu(h, w, u, c, sm, "MALE");
-					aeuu(w, h, u, c, sm, "FEMALE");
+					ImportSpouseRelationship(h, w, u, c, sm, "MALE");
+					ImportSpouseRelationship(w, h, u, c, sm, "FEMALE");
 				}
 
 				foreach (Famc c2 in u.Children)
@@ -285,10 +285,10 @@ namespace Telvozo.MyFamilyTree
 							else if (r2 == "proven") r5 = ParentChildStatus.Proven;
 
 							if (w != null)
-								aeuv(w, i, r1s, u, r5, n);
+								AddParentChildRelationship(w, i, r1s, u, r5, n);
 
 							if (h != null)
-								aeuv(h, i, r1w, u, r5, n);
+								AddParentChildRelationship(h, i, r1w, u, r5, n);
 						}
 					}
 				}

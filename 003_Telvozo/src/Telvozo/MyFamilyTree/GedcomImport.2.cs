@@ -53,26 +53,26 @@ namespace Telvozo.MyFamilyTree
                 }
                 else if (tag == aevm(149176))
                 {
-                    source.Publisher = aetu();
+                    source.Publisher = ReadText();
                 }
                 else if (tag == aevm(52284) || tag == aevm(47166))
                 {
-                    source.Title = aetu();
+                    source.Title = ReadText();
                 }
                 else if (tag == aevm(149152))
                 {
-                    source.Author = aetu();
+                    source.Author = ReadText();
                 }
                 else if (tag == aevm(152772) || tag == aevm(152790))
                 {
                 }
                 else if (tag == aevm(50890))
                 {
-                    source.Text = aetu();
+                    source.Text = ReadText();
                 }
                 else if (tag == aevm(48728))
                 {
-                    aett(target, source);
+                    ReadNote(target, source);
                 }
                 else if (tag == aevm(149376))
                 {
@@ -83,7 +83,7 @@ namespace Telvozo.MyFamilyTree
                 }
                 else if (tag == aevm(149164))
                 {
-                    source.Abbreviation = aetu();
+                    source.Abbreviation = ReadText();
                 }
                 else if (tag == aevm(149212))
                 {
@@ -96,7 +96,7 @@ namespace Telvozo.MyFamilyTree
                 }
                 else if (tag == aevm(150442))
                 {
-                    aeud(source);
+                    ImportChangeDate(source);
                 }
                 else if (tag == aevm(149246))
                 {
@@ -104,7 +104,7 @@ namespace Telvozo.MyFamilyTree
                 }
                 else if (tag == aevm(149052))
                 {
-                    aetp(target, source);
+                    ParseMultimediaObjects(target, source);
                 }
                 else if (tag == aevm(149040))
                 {
@@ -119,7 +119,7 @@ namespace Telvozo.MyFamilyTree
                     {
                         sourceRepositoryCitation.CallNumbers.Add(new CallNumber
                         {
-                            Number = aetu()
+                            Number = ReadText()
                         });
                     }
                 }

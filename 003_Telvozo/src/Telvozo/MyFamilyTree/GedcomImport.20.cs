@@ -33,12 +33,10 @@ namespace Telvozo.MyFamilyTree
         // The current line and its number.
         private static GedcomLine aesc = new GedcomLine();
         private static long aesd;
-        // False while a line that ended a nested block waits to be read again.
-        private static bool lineConsumed = true;
         // Set when a nested reader reaches a level 0 line, so every reader stops at it.
         private static bool aesl;
-        // Whether the line read ahead was taken by the reader that read it.
-        private static bool aesg;
+        // False while a line that ended a nested block waits to be read again.
+        private static bool aesg = true;
         // The text being joined from continuation lines.
         private static readonly StringBuilder aesq = new StringBuilder();
         // The id of the author named in the header.
@@ -75,9 +73,9 @@ namespace Telvozo.MyFamilyTree
         /// </summary>
         private static void aeva()
         {
-            if (!lineConsumed)
+            if (!aesg)
             {
-                lineConsumed = true;
+                aesg = true;
                 return;
             }
             do
@@ -104,42 +102,10 @@ namespace Telvozo.MyFamilyTree
                 if (aesc.Level == 0)
                     aesl = true;
                 else
-                    lineConsumed = false;
+                    aesg = false;
                 return true;
             }
             return false;
-        }
-
-        /// <summary>
-        /// Reads a text value with its continuation lines: a continued line starts a new line of
-        /// text, a concatenated one is joined directly. The first other line is left for the
-        /// caller.
-        /// </summary>
-        private static string aetu()
-        {
-            int? level = aesc.Level;
-            StringBuilder text = new StringBuilder(aesc.Data);
-            while (aevc() && !aesl)
-            {
-                aeva();
-                if (aevb(level))
-                    break;
-                if (aesc.Tag == "CONT")
-                {
-                    text.AppendLine();
-                    text.Append(aesc.Data);
-                }
-                else if (aesc.Tag == "CONC")
-                {
-                    text.Append(aesc.Data);
-                }
-                else
-                {
-                    lineConsumed = false;
-                    break;
-                }
-            }
-            return text.ToString();
         }
 
         /// <summary>

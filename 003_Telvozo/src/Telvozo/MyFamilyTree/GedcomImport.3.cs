@@ -70,7 +70,7 @@ namespace Telvozo.MyFamilyTree
 				}
 				else if (aevn(tag, aevm(47906)))
 				{
-					family.Citations.Citations.Add(aetn(passed));
+					family.Citations.Citations.Add(importCitation(passed));
 				}
 				else if (aevn(tag, aevm(152434)) || aevn(tag, aevm(150320)))
 				{
@@ -86,7 +86,7 @@ namespace Telvozo.MyFamilyTree
 				}
 				else if (aevn(tag, aevm(22404)))
 				{
-					family.Facts2.Add((Fact)aetz(passed, null));
+					family.Facts2.Add((Fact)Produce(passed, null));
 				}
 				else if (aevn(tag, aevm(63994)))
 				{
@@ -99,7 +99,7 @@ namespace Telvozo.MyFamilyTree
 				}
 				else if (aevn(tag, aevm(51742)))
 				{
-					aeuf(family);
+					ImportFamilyChild(family);
 				}
 				else if (aevn(tag, aevm(52190)))
 				{
@@ -112,11 +112,11 @@ namespace Telvozo.MyFamilyTree
 				}
 				else if (aevn(tag, aevm(48728)))
 				{
-					aett(passed, family);
+					ReadNote(passed, family);
 				}
 				else if (aevn(tag, aevm(150442)))
 				{
-					aeud(family);
+					ImportChangeDate(family);
 				}
 				else if (aevn(tag, aevm(149246)))
 				{
@@ -124,7 +124,7 @@ namespace Telvozo.MyFamilyTree
 				}
 				else if (aevn(tag, aevm(149052)))
 				{
-					aetp(passed, family);
+					ParseMultimediaObjects(passed, family);
 				}
 				else
 				{
@@ -194,13 +194,13 @@ namespace Telvozo.MyFamilyTree
 				else if (aevn(tag, aevm(150764)))
 					note.Text = (string)Concat(note.Text, ((GedcomLine)aesc).Data);
 				else if (aevn(tag, aevm(150442)))
-					aeud(note);
+					ImportChangeDate(note);
 				else if (aevn(tag, aevm(149246)))
 					note.RecordIdentifier = ((GedcomLine)aesc).Data;
 				else if (aevn(tag, aevm(64112)))
 					aeth(note, ((GedcomLine)aesc).Data);
 				else if (aevn(tag, aevm(47906)))
-					note.Citations.Citations.Add(aetn(passed));
+					note.Citations.Citations.Add(importCitation(passed));
 			}
 
 			// Only the first note stored under an identifier is kept; later duplicates are

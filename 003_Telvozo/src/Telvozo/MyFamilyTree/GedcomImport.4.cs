@@ -43,18 +43,18 @@ namespace Telvozo.MyFamilyTree
                     if (aevn(tag, aevm(64112)))
                         aeth(iff, line.Data);
                     else if (aevn(tag, aevm(47906)))
-                        iff.Citations.AddCitation(aetn(reader));
+                        iff.Citations.AddCitation(importCitation(reader));
                     else if (aevn(tag, aevm(152820)))
-                        iff.FileName = aetu();
+                        iff.FileName = ReadText();
                     else if (aevn(tag, aevm(52284)))
-                        iff.ModifiedBy = aetu();
+                        iff.ModifiedBy = ReadText();
                     else if (aevn(tag, aevm(51282)))
                     {
-                        iff.Location = aetu();
+                        iff.Location = ReadText();
                         imports = true;
                     }
                     else if (aevn(tag, aevm(152834)))
-                        iff.FileName = aetu();
+                        iff.FileName = ReadText();
                     else if (aevn(tag, aevm(149952)))
                     {
                         // A rating on a 0–5 scale is normalised to 0–1, so 4 becomes 0.8. Values
@@ -67,7 +67,7 @@ namespace Telvozo.MyFamilyTree
                     else if (aevn(tag, aevm(48348)))
                         iff.Format = line.Data;
                     else if (aevn(tag, aevm(48728)))
-                        aett(reader, iff);
+                        ReadNote(reader, iff);
                     else if (aevn(tag, aevm(149376)))
                         aetg(iff, line.Data);
                     else if (aevn(tag, aevm(48886)))
@@ -82,12 +82,12 @@ namespace Telvozo.MyFamilyTree
                             iff = new GedcomObje();
                         }
                         iff.FileId = aesd;
-                        iff.Location = aetu();
+                        iff.Location = ReadText();
                     }
                     else if (aevn(tag, aevm(150442)))
-                        aeud(iff);
+                        ImportChangeDate(iff);
                     else if (aevn(tag, aevm(150306)))
-                        iff.FileName = aetu();
+                        iff.FileName = ReadText();
                     else if (aevn(tag, aevm(152848)))
                     {
                         // This rating is already on a 0–1 scale and is stored unchanged. With
@@ -110,15 +110,15 @@ namespace Telvozo.MyFamilyTree
                 else if (currentLevel == 2)
                 {
                     if (aevn(tag, aevm(152862)))
-                        iff.Description = aetu();
+                        iff.Description = ReadText();
                     else if (aevn(tag, aevm(152820)))
-                        iff.FileName = aetu();
+                        iff.FileName = ReadText();
                     else if (aevn(tag, aevm(52284)))
-                        iff.ModifiedBy = aetu();
+                        iff.ModifiedBy = ReadText();
                     else if (aevn(tag, aevm(149200)))
                         iff.MediaType = ParseEnum<SourceMediaType>(line.Data, SourceMediaType.Blank);
                     else if (aevn(tag, aevm(152834)))
-                        iff.FileName = aetu();
+                        iff.FileName = ReadText();
                     else if (aevn(tag, aevm(149952)))
                     {
                         if (double.TryParse(line.Data, NumberStyles.AllowDecimalPoint, (IFormatProvider)GetInvariantCulture(), out var result2) && result2 >= 0.0 && result2 <= 5.0)
@@ -129,7 +129,7 @@ namespace Telvozo.MyFamilyTree
                     else if (aevn(tag, aevm(48348)))
                         iff.Format = line.Data;
                     else if (aevn(tag, aevm(150306)))
-                        iff.FileName = aetu();
+                        iff.FileName = ReadText();
                     else if (aevn(tag, aevm(152848)))
                     {
                         if (double.TryParse(line.Data, NumberStyles.AllowDecimalPoint, (IFormatProvider)GetInvariantCulture(), out var result3) && result3 >= 0.0 && result3 <= 1.0)
@@ -184,7 +184,7 @@ namespace Telvozo.MyFamilyTree
                 s.FileName = iff.FileName;
                 CollectionExtensions.Add(s.Notes.Notes, iff.Notes.Notes);
                 s.FileId = iff.FileId;
-                aeui(reader, null, s);
+                HandleMediaObject(reader, null, s);
             }
         }
     }

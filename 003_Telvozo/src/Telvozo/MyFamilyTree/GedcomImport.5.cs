@@ -46,9 +46,9 @@ namespace Telvozo.MyFamilyTree
                 else if (aevn(tag, aevm(64112)))
                     aeth(r, ((GedcomLine)(aesc)).Data);
                 else if (aevn(tag, aevm(47166)))
-                    r.Title = aetu();
+                    r.Title = ReadText();
                 else if (aevn(tag, aevm(48728)))
-                    aett(a, r);
+                    ReadNote(a, r);
                 else if (aevn(tag, aevm(149376)))
                 {
                     aetg(r, ((GedcomLine)(aesc)).Data);
@@ -57,7 +57,7 @@ namespace Telvozo.MyFamilyTree
                     aers[xrefdata] = r.Id;
                 }
                 else if (aevn(tag, aevm(150442)))
-                    aeud(r);
+                    ImportChangeDate(r);
                 else if (aevn(tag, aevm(149246)))
                     r.RecordIdentifier = ((GedcomLine)(aesc)).Data;
                 else if (aevn(tag, aevm(152680)) || aevn(tag, aevm(152706)) || aevn(tag, aevm(48510))
@@ -105,9 +105,9 @@ namespace Telvozo.MyFamilyTree
                 if (aevn(tag, aevm(48460)))
                     ProcessAddressContinuation(a0.FullAddress);
                 else if (aevn(tag, aevm(64194)) || aevn(tag, aevm(48728)))
-                    aett(a, a0);
+                    ReadNote(a, a0);
                 else if (aevn(tag, aevm(47166)))
-                    a0.Name = aetu();
+                    a0.Name = ReadText();
                 else if (aevn(tag, aevm(64102)))
                     a0.RecordFileNumber = ((GedcomLine)(aesc)).Data;
                 else if (aevn(tag, aevm(149376)))
@@ -116,7 +116,7 @@ namespace Telvozo.MyFamilyTree
                     aerv[xrefdata] = a0.Id;
                 }
                 else if (aevn(tag, aevm(150442)))
-                    aeud(a0);
+                    ImportChangeDate(a0);
                 else if (aevn(tag, aevm(99690)))
                 {
                     // The first language value is stored as is. Each later one is combined with
@@ -129,7 +129,7 @@ namespace Telvozo.MyFamilyTree
                 else if (aevn(tag, aevm(149246)))
                     a0.RecordIdentifier = ((GedcomLine)(aesc)).Data;
                 else if (aevn(tag, aevm(149052)))
-                    aetp(a, a0);
+                    ParseMultimediaObjects(a, a0);
                 else if (aevn(tag, aevm(152680)) || aevn(tag, aevm(152706)) || aevn(tag, aevm(48510))
                     || aevn(tag, aevm(48496)) || aevn(tag, aevm(48520)) || aevn(tag, aevm(152718))
                     || aevn(tag, aevm(152694)) || aevn(tag, aevm(64218)) || aevn(tag, aevm(50548))

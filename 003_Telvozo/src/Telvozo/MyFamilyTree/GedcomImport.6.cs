@@ -20,9 +20,9 @@ namespace Telvozo.MyFamilyTree
 				if (lineLevel == 2)
 				{
 					string tag = ((GedcomLine)aesc).Tag;
-					if (aevn(tag, aevm(22416))) { aets(((Source)source).DataEvents); }
-					else if (aevn(tag, aevm(149140))) { ((Source)source).ResponsibleAgency = aetu(); }
-					else if (aevn(tag, aevm(48728))) { aett(context, data); }
+					if (aevn(tag, aevm(22416))) { ReadEvent(((Source)source).DataEvents); }
+					else if (aevn(tag, aevm(149140))) { ((Source)source).ResponsibleAgency = ReadText(); }
+					else if (aevn(tag, aevm(48728))) { ReadNote(context, data); }
 					else { aevd("", default(long?)); }
 				}
 				else
@@ -64,16 +64,16 @@ namespace Telvozo.MyFamilyTree
 				string tag = ((GedcomLine)aesc).Tag;
 				if (aevn(tag, aevm(48728)))
 				{
-					aett(context, citation);
+					ReadNote(context, citation);
 				}
 				else if (aevn(tag, aevm(149188)))
 				{
-					var number = aetu();
+					var number = ReadText();
 					var mediaType = SourceMediaType.Blank;
 					aeva();
 					if (aevn(((GedcomLine)aesc).Tag, aevm(149200)))
 					{
-						mediaType = ParseEnum<SourceMediaType>(aetu(), SourceMediaType.Blank);
+						mediaType = ParseEnum<SourceMediaType>(ReadText(), SourceMediaType.Blank);
 					}
 					else
 					{
@@ -104,7 +104,7 @@ namespace Telvozo.MyFamilyTree
 		private static void aetl(object context, object place)
 		{
 			int? level = ((GedcomLine)aesc).Level;
-			((Place)place).Description = aetu();
+			((Place)place).Description = ReadText();
 			while (aevc() && !aesl)
 			{
 				aeva();
@@ -117,7 +117,7 @@ namespace Telvozo.MyFamilyTree
 					string tag = ((GedcomLine)aesc).Tag;
 					if (aevn(tag, aevm(150266))) { ((Place)place).Latitude = ((GedcomLine)aesc).Data; }
 					else if (aevn(tag, aevm(99606))) { ((Place)place).Longitude = ((GedcomLine)aesc).Data; }
-					else if (aevn(tag, aevm(48728))) { aett(context, place); }
+					else if (aevn(tag, aevm(48728))) { ReadNote(context, place); }
 					else if (!aevn(tag, aevm(51492))) { aevd("", default(long?)); }
 				}
 				else
@@ -132,7 +132,7 @@ namespace Telvozo.MyFamilyTree
 			System.Collections.Generic.List<Name> names = new System.Collections.Generic.List<Name>();
 			Name name = new Name { IsInitialized = false };
 			int? level = ((GedcomLine)aesc).Level;
-			GedcomTypeHelper.aflg(aetu(), name);
+			GedcomTypeHelper.aflg(ReadText(), name);
 			while (aevc() && !aesl)
 			{
 				aeva();
@@ -159,16 +159,16 @@ namespace Telvozo.MyFamilyTree
 					aka.IsInitialized = true;
 					names.Add(aka);
 				}
-				else if (tag == btFy13pd5uf4WC4h18.kgbOBx7BanbFa22Hp9.appo(150146)) { name.Patronymic = aetu(); }
-				else if (tag == btFy13pd5uf4WC4h18.kgbOBx7BanbFa22Hp9.appo(150160)) { name.Matronymic = aetu(); }
-				else if (tag == btFy13pd5uf4WC4h18.kgbOBx7BanbFa22Hp9.appo(150074)) { name.Prefix = aetu(); }
-				else if (tag == btFy13pd5uf4WC4h18.kgbOBx7BanbFa22Hp9.appo(150086)) { name.Names = aetu(); }
-				else if (tag == btFy13pd5uf4WC4h18.kgbOBx7BanbFa22Hp9.appo(150098)) { name.Nickname = aetu(); }
-				else if (tag == btFy13pd5uf4WC4h18.kgbOBx7BanbFa22Hp9.appo(150110)) { name.SurnamePrefix = aetu(); }
-				else if (tag == btFy13pd5uf4WC4h18.kgbOBx7BanbFa22Hp9.appo(150122)) { name.Surname = aetu(); }
-				else if (tag == btFy13pd5uf4WC4h18.kgbOBx7BanbFa22Hp9.appo(150134)) { name.Suffix = aetu(); }
-				else if (tag == btFy13pd5uf4WC4h18.kgbOBx7BanbFa22Hp9.appo(48728)) { aett(context, name); }
-				else if (tag == btFy13pd5uf4WC4h18.kgbOBx7BanbFa22Hp9.appo(47906)) { name.Citations.Citations.Add(aetn(context)); }
+				else if (tag == btFy13pd5uf4WC4h18.kgbOBx7BanbFa22Hp9.appo(150146)) { name.Patronymic = ReadText(); }
+				else if (tag == btFy13pd5uf4WC4h18.kgbOBx7BanbFa22Hp9.appo(150160)) { name.Matronymic = ReadText(); }
+				else if (tag == btFy13pd5uf4WC4h18.kgbOBx7BanbFa22Hp9.appo(150074)) { name.Prefix = ReadText(); }
+				else if (tag == btFy13pd5uf4WC4h18.kgbOBx7BanbFa22Hp9.appo(150086)) { name.Names = ReadText(); }
+				else if (tag == btFy13pd5uf4WC4h18.kgbOBx7BanbFa22Hp9.appo(150098)) { name.Nickname = ReadText(); }
+				else if (tag == btFy13pd5uf4WC4h18.kgbOBx7BanbFa22Hp9.appo(150110)) { name.SurnamePrefix = ReadText(); }
+				else if (tag == btFy13pd5uf4WC4h18.kgbOBx7BanbFa22Hp9.appo(150122)) { name.Surname = ReadText(); }
+				else if (tag == btFy13pd5uf4WC4h18.kgbOBx7BanbFa22Hp9.appo(150134)) { name.Suffix = ReadText(); }
+				else if (tag == btFy13pd5uf4WC4h18.kgbOBx7BanbFa22Hp9.appo(48728)) { ReadNote(context, name); }
+				else if (tag == btFy13pd5uf4WC4h18.kgbOBx7BanbFa22Hp9.appo(47906)) { name.Citations.Citations.Add(importCitation(context)); }
 				else if (tag == btFy13pd5uf4WC4h18.kgbOBx7BanbFa22Hp9.appo(51308))
 				{
 					name.NameType = GedcomTypeHelper.aflk(((GedcomLine)aesc).Data);

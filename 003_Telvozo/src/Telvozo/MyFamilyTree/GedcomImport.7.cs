@@ -35,7 +35,7 @@ namespace Telvozo.MyFamilyTree
             else
             {
                 citation.Source = source.Id;
-                source.Title = GetEmbeddedNotes();
+                source.Title = ReadText();
             }
 
             while (ReadNextLine())
@@ -59,7 +59,7 @@ namespace Telvozo.MyFamilyTree
                     switch (tag)
                     {
                         case "PAGE":
-                            citation.Page = GetEmbeddedNotes();
+                            citation.Page = ReadText();
                             break;
                         case "DATA":
                             importCitationData(citation);
@@ -119,7 +119,7 @@ namespace Telvozo.MyFamilyTree
                             citation.CustomTags.Add(new CustomTag { Tag = itsGedcomLine.Tag, Data = itsGedcomLine.Data, Level = itsGedcomLine.LevelString.Trim() });
                             break;
                         default:
-                            HandleUnknownTag("", null);
+                            aevd("", null);
                             break;
                     }
                 }
@@ -128,16 +128,16 @@ namespace Telvozo.MyFamilyTree
                     switch (tag)
                     {
                         case TagConstants.Text:
-                            source.Text = GetEmbeddedNotes();
+                            source.Text = ReadText();
                             break;
                         case "NOTE":
                             importNote(data, source);
                             break;
                         case "PAGE":
-                            citation.Page = GetEmbeddedNotes();
+                            citation.Page = ReadText();
                             break;
                         default:
-                            HandleUnknownTag("", null);
+                            aevd("", null);
                             break;
                     }
                 }
@@ -177,7 +177,7 @@ namespace Telvozo.MyFamilyTree
                 switch (tag)
                 {
                     case TagConstants.Text:
-                        citation.Text = GetEmbeddedNotes();
+                        citation.Text = ReadText();
                         break;
                     case "DATE":
                         citation.Date = GedcomTypeHelper.ConvertGedcomDate(itsGedcomLine.Data);
@@ -188,7 +188,7 @@ namespace Telvozo.MyFamilyTree
                         GedcomTypeHelper.ConvertGedcomTime(itsGedcomLine.Data, citation.Date);
                         break;
                     default:
-                        HandleUnknownTag("", null);
+                        aevd("", null);
                         break;
                 }
             }

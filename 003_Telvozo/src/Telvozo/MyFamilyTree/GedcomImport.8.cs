@@ -44,11 +44,11 @@ namespace Telvozo.MyFamilyTree
                     string tag = line.Tag;
                     if (aevn(tag, aevm(152820)) || aevn(tag, aevm(150306)))
                     {
-                        current.FileName = aetu();
+                        current.FileName = ReadText();
                     }
                     else if (aevn(tag, aevm(52284)))
                     {
-                        sharedValue = aetu();
+                        sharedValue = ReadText();
                         current.acvn(sharedValue);
                     }
                     else if (aevn(tag, aevm(153014)) || aevn(tag, aevm(153000)) || aevn(tag, aevm(152986)))
@@ -85,7 +85,7 @@ namespace Telvozo.MyFamilyTree
                     {
                         // This tag is handed to aett together with the current entry, not stored
                         // on the entry.
-                        aett(target, current);
+                        ReadNote(target, current);
                     }
                     else if (aevn(tag, aevm(48886)))
                     {
@@ -99,7 +99,7 @@ namespace Telvozo.MyFamilyTree
                             current = new GedcomObje();
                         }
                         current.acwi(aesd);
-                        current.acvt(aetu());
+                        current.acvt(ReadText());
                     }
                     else if (aevn(tag, aevm(149938)))
                     {
@@ -115,11 +115,11 @@ namespace Telvozo.MyFamilyTree
                     string tag = line.Tag;
                     if (aevn(tag, aevm(152820)) || aevn(tag, aevm(150306)))
                     {
-                        current.FileName = aetu();
+                        current.FileName = ReadText();
                     }
                     else if (aevn(tag, aevm(52284)))
                     {
-                        current.acvn(aetu());
+                        current.acvn(ReadText());
                     }
                     else if (aevn(tag, aevm(149200)))
                     {
@@ -180,7 +180,7 @@ namespace Telvozo.MyFamilyTree
                 // check.
                 if (!IsNullOrEmpty(sharedValue))
                     obj.acvn(sharedValue);
-                aeui(target, owner, obj);
+                HandleMediaObject(target, owner, obj);
             }
         }
     }

@@ -122,7 +122,7 @@ namespace Telvozo.MyFamilyTree
 
             // The data on the address line itself becomes Line1. CONT lines are appended to it
             // below, but an explicit ADR1 replaces it.
-            address.Line1 = aetu();
+            address.Line1 = ReadText();
 
             while (GetNextLine() && !aesl)
             {
@@ -149,37 +149,37 @@ namespace Telvozo.MyFamilyTree
 
                         break;
                     case "ADR1":
-                        address.Line1 = aetu();
+                        address.Line1 = ReadText();
 
                         break;
                     case "ADR2":
-                        address.Line2 = aetu();
+                        address.Line2 = ReadText();
 
                         break;
                     case "ADR3":
                     case "_ADR3":
-                        address.Line3 = aetu();
+                        address.Line3 = ReadText();
 
                         break;
                     case "CITY":
-                        address.City = aetu();
+                        address.City = ReadText();
 
                         break;
                     case "STAE":
-                        address.State = aetu();
+                        address.State = ReadText();
 
                         break;
                     case "POST":
-                        address.PostalCode = aetu();
+                        address.PostalCode = ReadText();
 
                         break;
                     case "CTRY":
-                        address.Country = aetu();
+                        address.Country = ReadText();
 
                         break;
                     case "NAME":
                     case "_NAME":
-                        address.ContactName = aetu();
+                        address.ContactName = ReadText();
 
                         break;
                     case "PHON":

@@ -69,7 +69,7 @@ namespace Telvozo.MyFamilyTree
                 }
                 else if (tagIsAnyOf(attributeTagIds))
                 {
-                    person.Facts.Add(aetw(data, person));
+                    person.Facts.Add(ParseFact(data, person));
                 }
                 else if (tagIsAnyOf(addressTagIds))
                 {
@@ -81,7 +81,7 @@ namespace Telvozo.MyFamilyTree
                 }
                 else if (tagIsAnyOf(ldsTagIds))
                 {
-                    person.LDSFacts.Add((Fact)aetz(data, person));
+                    person.LDSFacts.Add((Fact)Produce(data, person));
                 }
                 else if (aevn(tag, aevm(150320)) || aevn(tag, aevm(152434)))
                 {
@@ -97,11 +97,11 @@ namespace Telvozo.MyFamilyTree
                 }
                 else if (aevn(tag, aevm(48728)) || aevn(tag, aevm(152608)))
                 {
-                    aett(data, person);
+                    ReadNote(data, person);
                 }
                 else if (aevn(tag, aevm(152636)) || aevn(tag, aevm(149052)))
                 {
-                    aetp(data, person);
+                    ParseMultimediaObjects(data, person);
                 }
                 else if (aevn(tag, aevm(51926)) || aevn(tag, aevm(46726)))
                 {
@@ -181,15 +181,15 @@ namespace Telvozo.MyFamilyTree
                 }
                 else if (aevn(tag, aevm(149716)))
                 {
-                    aeuj(person.Biology, data);
+                    HandleChromosome(person.Biology, data);
                 }
                 else if (aevn(tag, aevm(149444)))
                 {
-                    aeum(person.Biology, data);
+                    HandleMitochondrialDNA(person.Biology, data);
                 }
                 else if (aevn(tag, aevm(149558)))
                 {
-                    aeuo(person.Biology, data);
+                    ReadYDna(person.Biology, data);
                 }
                 else if (aevn(tag, aevm(149078)))
                 {
@@ -199,7 +199,7 @@ namespace Telvozo.MyFamilyTree
                 }
                 else if (aevn(tag, aevm(47906)))
                 {
-                    person.Citations.Citations.Add(aetn(data));
+                    person.Citations.Citations.Add(importCitation(data));
                 }
                 else if (aevn(tag, aevm(47166)))
                 {
@@ -275,7 +275,7 @@ namespace Telvozo.MyFamilyTree
                 else if (aevn(tag, aevm(149092)))
                 {
                     if (((GedcomLine)aesc).IsPointer)
-                        aeuc(data, person);
+                        ImportAssociation(data, person);
                     else
                         aevd("", default(long?));
                 }
@@ -289,15 +289,15 @@ namespace Telvozo.MyFamilyTree
                 }
                 else if (aevn(tag, aevm(150442)))
                 {
-                    aeud(person);
+                    ImportChangeDate(person);
                 }
                 else if (aevn(tag, aevm(64006)))
                 {
-                    aeuh(data, person);
+                    ImportSpouseToFamilyLink(data, person);
                 }
                 else if (aevn(tag, aevm(64042)))
                 {
-                    aeue(data, person);
+                    ImportChildToFamilyLink(data, person);
                 }
                 else
                 {

@@ -37,15 +37,15 @@ namespace Telvozo.MyFamilyTree {
 					break;
 			}
 			int? factLevel = Level1Tag.Level;
-			while (HasMoreLines() && !importCancelled) {
+			while (aevc() && !importCancelled) {
 				ReadLine();
-				if (IsEndOfStructure(factLevel)) {
+				if (aevb(factLevel)) {
 					break;
 				}
 				// Only direct children of the event line are handled; deeper lines reached here
 				// are skipped as unsupported.
 				if (Level1Tag.Level != factLevel + 1) {
-					SkipUnsupported("", null);
+					aevd("", null);
 					continue;
 				}
 				switch (Level1Tag.Tag) {
@@ -71,7 +71,7 @@ namespace Telvozo.MyFamilyTree {
 						// discarded here so it is not taken as the fact's date.
 						ReadLine();
 						if (Level1Tag.Tag == "DATE" && Level1Tag.Level == factLevel + 2) {
-							SkipUnsupported("", null);
+							aevd("", null);
 						} else {
 							// The line just read is not part of the status, so marking it
 							// unprocessed lets the loop handle it on the next pass.
@@ -93,7 +93,7 @@ namespace Telvozo.MyFamilyTree {
 						factResult.Temple = ReadTempleCode();
 						break;
 					case "SORC":
-						factResult.Citations.Citations.Add(ReadCitation(result));
+						factResult.Citations.Citations.Add(importCitation(result));
 						break;
 					case GedcomTags.FactReference:
 						AddFactReference(result, factResult as Fact);
@@ -103,7 +103,7 @@ namespace Telvozo.MyFamilyTree {
 						if (factTag == "SLGC") {
 							LinkChildSealingFamily(factResult as Fact, sourceObject);
 						} else {
-							SkipUnsupported("", null);
+							aevd("", null);
 						}
 						break;
 					case GedcomTags.Restriction:
@@ -113,7 +113,7 @@ namespace Telvozo.MyFamilyTree {
 						break;
 					case GedcomTags.Ignored:
 					default:
-						SkipUnsupported("", null);
+						aevd("", null);
 						break;
 				}
 			}
