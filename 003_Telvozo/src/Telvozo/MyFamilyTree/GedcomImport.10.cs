@@ -79,7 +79,7 @@ namespace Telvozo.MyFamilyTree
                         stringBuilder.Append(aesc.Data);
                         break;
                     case GedcomTags.Citation:
-                        note.Citations.Citations.Add(importCitation(obj));
+                        note.Citations.Citations.Add(importCitation((DataCollection)obj));
                         break;
                     case GedcomTags.Type:
                         // A note counts as a chart note only when its TYPE data equals NoteChart

@@ -82,7 +82,7 @@ namespace Telvozo.MyFamilyTree
 				}
 				else if (aevn(tag, aevm(47906)))
 				{
-					fact.Citations.Citations.Add(importCitation(context));
+					fact.Citations.Citations.Add(importCitation((DataCollection)context));
 				}
 				else if (aevn(tag, aevm(152434)) || aevn(tag, aevm(150320)) || aevn(tag, aevm(153042)))
 				{

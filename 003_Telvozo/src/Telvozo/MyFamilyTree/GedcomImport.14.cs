@@ -78,7 +78,7 @@ namespace Telvozo.MyFamilyTree
                 else if (aevn(tag, aevm(48728)))
                     ReadNote(context, association);
                 else if (aevn(tag, aevm(47906)))
-                    association.Citations.Citations.Add(importCitation(context));
+                    association.Citations.Citations.Add(importCitation((DataCollection)context));
                 else
                     aevd("", null);
             }

@@ -120,8 +120,8 @@ namespace Telvozo.MyFamilyTree
 		{
 			// Evaluated lazily by the foreach below, so it reflects aerr as it is when the loop
 			// starts.
-			IEnumerable<GedcomObje> oldObjes = aerr.Where(p0 => p0.Value.IsLocal).Select(p0 => p0.Value);
-			List<GedcomObje> newObjes = aerr.Where(p0 => !p0.Value.IsLocal).Select(p0 => p0.Value).ToList();
+			IEnumerable<GedcomObje> oldObjes = aerr.Where(p0 => string.IsNullOrEmpty(p0.Value.GetLinkedObject())).Select(p0 => p0.Value);
+			List<GedcomObje> newObjes = aerr.Where(p0 => !string.IsNullOrEmpty(p0.Value.GetLinkedObject())).Select(p0 => p0.Value).ToList();
 
 			foreach (GedcomObje o in oldObjes)
 			{
@@ -133,14 +133,14 @@ namespace Telvozo.MyFamilyTree
 					// Takes the first non-local object in list order whose Id sorts after nextId,
 					// not the nearest one. With local O1 holding "C" and a list of O2 "B" then O3
 					// "A", data grows to "BC" and then "ABC".
-					newObje = newObjes.FirstOrDefault(p1 => p1.Id.XCompareTo(nextId) > 0);
+					newObje = newObjes.FirstOrDefault(p1 => string.CompareOrdinal(p1.Id, nextId) > 0);
 					if (newObje != null)
 					{
-						o.acvt(newObje.acvs() + o.acvs());
+						o.Path = newObje.Path + o.Path;
 						nextId = newObje.Id;
 					}
 				}
-				while (newObjes.Any(p2 => p2.Id.XCompareTo(nextId) > 0));
+				while (newObjes.Any(p2 => string.CompareOrdinal(p2.Id, nextId) > 0));
 
 				GedcomObje target = o;
 				// The last chunk joined takes the combined data and is written out instead of the
@@ -148,19 +148,19 @@ namespace Telvozo.MyFamilyTree
 				if (!string.IsNullOrEmpty(newObje?.Id))
 				{
 					target = newObje;
-					target.acvt(o.acvs());
+					target.Path = o.Path;
 				}
 
-				string fn = FoldersManager.agdr("Multimedia") + "BLOBs" + target.acvk();
+				string fn = IOHelper.Combine(FoldersManager.InstanceDirectory, "Multimedia", true) + "BLOBs" + target.SourceType;
 				// If the BLOB check fails, the object is reported and not linked.
-				if (!GedcomBlob.adva(target.acvs(), fn))
+				if (!GedcomBlob.WriteToFile(target.Path, fn))
 				{
-					aevd(Resources.Gedcom_InvalidBLOBDetected, target.acwh());
+					aevd(Resources.Gedcom_InvalidBLOBDetected, target.GetImportId());
 					continue;
 				}
 
-				target.acvt(fn);
-				HandleMediaObject(c, null, target);
+				target.Path = fn;
+				HandleMediaObject((DataCollection)c, null, (GedcomObje)target);
 			}
 		}
 

@@ -70,7 +70,7 @@ namespace Telvozo.MyFamilyTree
 				}
 				else if (aevn(tag, aevm(47906)))
 				{
-					family.Citations.Citations.Add(importCitation(passed));
+					family.Citations.Citations.Add(importCitation((DataCollection)passed));
 				}
 				else if (aevn(tag, aevm(152434)) || aevn(tag, aevm(150320)))
 				{
@@ -200,7 +200,7 @@ namespace Telvozo.MyFamilyTree
 				else if (aevn(tag, aevm(64112)))
 					aeth(note, ((GedcomLine)aesc).Data);
 				else if (aevn(tag, aevm(47906)))
-					note.Citations.Citations.Add(importCitation(passed));
+					note.Citations.Citations.Add(importCitation((DataCollection)passed));
 			}
 
 			// Only the first note stored under an identifier is kept; later duplicates are

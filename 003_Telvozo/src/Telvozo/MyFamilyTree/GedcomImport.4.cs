@@ -43,14 +43,14 @@ namespace Telvozo.MyFamilyTree
                     if (aevn(tag, aevm(64112)))
                         aeth(iff, line.Data);
                     else if (aevn(tag, aevm(47906)))
-                        iff.Citations.AddCitation(importCitation(reader));
+                        iff.Citations.AddCitation(importCitation((DataCollection)reader));
                     else if (aevn(tag, aevm(152820)))
                         iff.FileName = ReadText();
                     else if (aevn(tag, aevm(52284)))
-                        iff.ModifiedBy = ReadText();
+                        iff.Title = ReadText();
                     else if (aevn(tag, aevm(51282)))
                     {
-                        iff.Location = ReadText();
+                        iff.Path = ReadText();
                         imports = true;
                     }
                     else if (aevn(tag, aevm(152834)))
@@ -65,7 +65,7 @@ namespace Telvozo.MyFamilyTree
                             aevd("", null);
                     }
                     else if (aevn(tag, aevm(48348)))
-                        iff.Format = line.Data;
+                        iff.SourceType = line.Data;
                     else if (aevn(tag, aevm(48728)))
                         ReadNote(reader, iff);
                     else if (aevn(tag, aevm(149376)))
@@ -81,8 +81,8 @@ namespace Telvozo.MyFamilyTree
                             currentObje.Add(iff);
                             iff = new GedcomObje();
                         }
-                        iff.FileId = aesd;
-                        iff.Location = ReadText();
+                        iff.SetImportId(aesd);
+                        iff.Path = ReadText();
                     }
                     else if (aevn(tag, aevm(150442)))
                         ImportChangeDate(iff);
@@ -114,7 +114,7 @@ namespace Telvozo.MyFamilyTree
                     else if (aevn(tag, aevm(152820)))
                         iff.FileName = ReadText();
                     else if (aevn(tag, aevm(52284)))
-                        iff.ModifiedBy = ReadText();
+                        iff.Title = ReadText();
                     else if (aevn(tag, aevm(149200)))
                         iff.MediaType = ParseEnum<SourceMediaType>(line.Data, SourceMediaType.Blank);
                     else if (aevn(tag, aevm(152834)))
@@ -127,7 +127,7 @@ namespace Telvozo.MyFamilyTree
                             aevd("", null);
                     }
                     else if (aevn(tag, aevm(48348)))
-                        iff.Format = line.Data;
+                        iff.SourceType = line.Data;
                     else if (aevn(tag, aevm(150306)))
                         iff.FileName = ReadText();
                     else if (aevn(tag, aevm(152848)))
@@ -176,15 +176,15 @@ namespace Telvozo.MyFamilyTree
                 s.Id = iff.Id;
                 CollectionExtensions.Add(s.CustomIds, iff.CustomIds);
                 s.Description = iff.Description;
-                s.ModifiedBy = iff.ModifiedBy;
+                s.Title = iff.Title;
                 s.RecordIdentifier = iff.RecordIdentifier;
                 s.Rating = iff.Rating;
                 s.Date = iff.Date;
                 s.LastSaved = iff.LastSaved;
                 s.FileName = iff.FileName;
                 CollectionExtensions.Add(s.Notes.Notes, iff.Notes.Notes);
-                s.FileId = iff.FileId;
-                HandleMediaObject(reader, null, s);
+                s.SetImportId(iff.GetImportId());
+                HandleMediaObject((DataCollection)reader, null, s);
             }
         }
     }

@@ -117,7 +117,7 @@ namespace Telvozo.MyFamilyTree
 					string tag = ((GedcomLine)aesc).Tag;
 					if (aevn(tag, aevm(150266))) { ((Place)place).Latitude = ((GedcomLine)aesc).Data; }
 					else if (aevn(tag, aevm(99606))) { ((Place)place).Longitude = ((GedcomLine)aesc).Data; }
-					else if (aevn(tag, aevm(48728))) { ReadNote(context, place); }
+					else if (aevn(tag, aevm(48728))) { ReadNote(context, (ObjectBaseWithNote)place); }
 					else if (!aevn(tag, aevm(51492))) { aevd("", default(long?)); }
 				}
 				else
@@ -168,7 +168,7 @@ namespace Telvozo.MyFamilyTree
 				else if (tag == btFy13pd5uf4WC4h18.kgbOBx7BanbFa22Hp9.appo(150122)) { name.Surname = ReadText(); }
 				else if (tag == btFy13pd5uf4WC4h18.kgbOBx7BanbFa22Hp9.appo(150134)) { name.Suffix = ReadText(); }
 				else if (tag == btFy13pd5uf4WC4h18.kgbOBx7BanbFa22Hp9.appo(48728)) { ReadNote(context, name); }
-				else if (tag == btFy13pd5uf4WC4h18.kgbOBx7BanbFa22Hp9.appo(47906)) { name.Citations.Citations.Add(importCitation(context)); }
+				else if (tag == btFy13pd5uf4WC4h18.kgbOBx7BanbFa22Hp9.appo(47906)) { name.Citations.Citations.Add(importCitation((DataCollection)context)); }
 				else if (tag == btFy13pd5uf4WC4h18.kgbOBx7BanbFa22Hp9.appo(51308))
 				{
 					name.NameType = GedcomTypeHelper.aflk(((GedcomLine)aesc).Data);

@@ -49,7 +49,7 @@ namespace Telvozo.MyFamilyTree
                     else if (aevn(tag, aevm(52284)))
                     {
                         sharedValue = ReadText();
-                        current.acvn(sharedValue);
+                        current.Title = sharedValue;
                     }
                     else if (aevn(tag, aevm(153014)) || aevn(tag, aevm(153000)) || aevn(tag, aevm(152986)))
                     {
@@ -79,7 +79,7 @@ namespace Telvozo.MyFamilyTree
                     }
                     else if (aevn(tag, aevm(48348)))
                     {
-                        current.acvl(line.Data);
+                        current.SourceType = line.Data;
                     }
                     else if (aevn(tag, aevm(48728)))
                     {
@@ -98,8 +98,8 @@ namespace Telvozo.MyFamilyTree
                             objects.Add(current);
                             current = new GedcomObje();
                         }
-                        current.acwi(aesd);
-                        current.acvt(ReadText());
+                        current.SetImportId(aesd);
+                        current.Path = ReadText();
                     }
                     else if (aevn(tag, aevm(149938)))
                     {
@@ -119,7 +119,7 @@ namespace Telvozo.MyFamilyTree
                     }
                     else if (aevn(tag, aevm(52284)))
                     {
-                        current.acvn(ReadText());
+                        current.Title = ReadText();
                     }
                     else if (aevn(tag, aevm(149200)))
                     {
@@ -143,7 +143,7 @@ namespace Telvozo.MyFamilyTree
                     }
                     else if (aevn(tag, aevm(48348)))
                     {
-                        current.acvl(line.Data);
+                        current.SourceType = line.Data;
                     }
                     else if (aevn(tag, aevm(149938)))
                     {
@@ -179,8 +179,8 @@ namespace Telvozo.MyFamilyTree
                 // collected object, including those built before it appeared, subject to the aevq
                 // check.
                 if (!IsNullOrEmpty(sharedValue))
-                    obj.acvn(sharedValue);
-                HandleMediaObject(target, owner, obj);
+                    obj.Title = sharedValue;
+                HandleMediaObject((DataCollection)target, (ObjectWithMultimediaItemBase)owner, obj);
             }
         }
     }

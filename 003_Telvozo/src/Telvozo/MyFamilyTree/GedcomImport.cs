@@ -181,11 +181,11 @@ namespace Telvozo.MyFamilyTree
                 }
                 else if (aevn(tag, aevm(149716)))
                 {
-                    HandleChromosome(person.Biology, data);
+                    HandleChromosome(person.Biology, (DataCollection)data);
                 }
                 else if (aevn(tag, aevm(149444)))
                 {
-                    HandleMitochondrialDNA(person.Biology, data);
+                    HandleMitochondrialDNA(person.Biology, (DataCollection)data);
                 }
                 else if (aevn(tag, aevm(149558)))
                 {
@@ -199,7 +199,7 @@ namespace Telvozo.MyFamilyTree
                 }
                 else if (aevn(tag, aevm(47906)))
                 {
-                    person.Citations.Citations.Add(importCitation(data));
+                    person.Citations.Citations.Add(importCitation((DataCollection)data));
                 }
                 else if (aevn(tag, aevm(47166)))
                 {
