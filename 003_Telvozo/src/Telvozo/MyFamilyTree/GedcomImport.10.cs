@@ -27,7 +27,7 @@ namespace Telvozo.MyFamilyTree
                 switch (aesc.Tag)
                 {
                     case "DATE":
-                        customDate = GedcomTypeHelper.ParseDate(aesc.Data);
+                        customDate = GedcomTypeHelper.ParseGedcomDate(aesc.Data);
                         // Every parsed event date is marked as a span, whatever form ParseDate
                         // returns.
                         customDate.DateDescriptor = DateDescriptor.Span;

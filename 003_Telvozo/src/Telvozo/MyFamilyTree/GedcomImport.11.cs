@@ -78,7 +78,7 @@ namespace Telvozo.MyFamilyTree
 				}
 				else if (aevn(tag, aevm(149898)))
 				{
-					GedcomTypeHelper.aflj(((GedcomLine)aesc).Data, fact.FactDate);
+					GedcomTypeHelper.ParseGedcomMaxTime(((GedcomLine)aesc).Data, fact.FactDate);
 				}
 				else if (aevn(tag, aevm(47906)))
 				{
@@ -86,7 +86,7 @@ namespace Telvozo.MyFamilyTree
 				}
 				else if (aevn(tag, aevm(152434)) || aevn(tag, aevm(150320)) || aevn(tag, aevm(153042)))
 				{
-					fact.Privacy = GedcomTypeHelper.afll(((GedcomLine)aesc).Data);
+					fact.Privacy = GedcomTypeHelper.ParseGedcomRestrictionNotice(((GedcomLine)aesc).Data);
 				}
 				else if (aevn(tag, aevm(149140)))
 				{
@@ -182,7 +182,7 @@ namespace Telvozo.MyFamilyTree
 				}
 				else if (aevn(tag, aevm(47220)))
 				{
-					fact.FactDate = GedcomTypeHelper.aflh(((GedcomLine)aesc).Data);
+					fact.FactDate = GedcomTypeHelper.ParseGedcomDate(((GedcomLine)aesc).Data);
 					// A double date becomes a range first, and open-ended dates are then stored as
 					// After or Before.
 					if (fact.FactDate.IsDoubleDate)

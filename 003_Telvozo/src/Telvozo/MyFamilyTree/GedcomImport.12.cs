@@ -125,7 +125,7 @@ namespace Telvozo.MyFamilyTree
                 }
                 else if (aevn(subTag, DecodeString(149898)))
                 {
-                    GedcomTypeHelper.TryParseDate(line.Data, fact.FactDate);
+                    GedcomTypeHelper.ParseGedcomMaxTime(line.Data, fact.FactDate);
                 }
                 else if (aevn(subTag, DecodeString(47906)))
                 {
@@ -137,7 +137,7 @@ namespace Telvozo.MyFamilyTree
                     || aevn(subTag, DecodeString(150320))
                     || aevn(subTag, DecodeString(153042)))
                 {
-                    fact.Privacy = GedcomTypeHelper.ParsePrivacy(line.Data);
+                    fact.Privacy = GedcomTypeHelper.ParseGedcomRestrictionNotice(line.Data);
                 }
                 else if (aevn(subTag, DecodeString(149140)))
                 {
@@ -163,7 +163,7 @@ namespace Telvozo.MyFamilyTree
                 {
                     // A later date line replaces any FactDate already set for this fact, including
                     // one filled by the earlier date-parsing branch.
-                    fact.FactDate = GedcomTypeHelper.ParseEventDate(line.Data);
+                    fact.FactDate = GedcomTypeHelper.ParseGedcomDate(line.Data);
                     // The checks run in order. A double date becomes a span first; after that, a
                     // lone After or Before descriptor is stored in its open-ended range form
                     // (FromOnly or ToOnly).

@@ -110,9 +110,9 @@ namespace Telvozo.MyFamilyTree
 
                 string tag = ((GedcomLine)aesc).Tag;
                 if (aevn(tag, aevm(47220)))
-                    customDate = GedcomTypeHelper.aflh(((GedcomLine)aesc).Data);
+                    customDate = GedcomTypeHelper.ParseGedcomDate(((GedcomLine)aesc).Data);
                 else if (aevn(tag, aevm(48920)))
-                    GedcomTypeHelper.afli(((GedcomLine)aesc).Data, customDate);
+                    GedcomTypeHelper.ParseGedcomMinTime(((GedcomLine)aesc).Data, customDate);
                 else
                     aevd("", null);
             }

@@ -74,7 +74,7 @@ namespace Telvozo.MyFamilyTree
 				}
 				else if (aevn(tag, aevm(152434)) || aevn(tag, aevm(150320)))
 				{
-					family.Privacy = GedcomTypeHelper.afll(((GedcomLine)aesc).Data);
+					family.Privacy = GedcomTypeHelper.ParseGedcomRestrictionNotice(((GedcomLine)aesc).Data);
 				}
 				else if (aevn(tag, aevm(46868)))
 				{

@@ -103,7 +103,7 @@ namespace Telvozo.MyFamilyTree
                     else if (aevn(tag, aevm(149052)))
                         iff.Title = line.Data;
                     else if (aevn(tag, aevm(149938)))
-                        iff.Date = GedcomTypeHelper.ParseDate(line.Data);
+                        iff.Date = GedcomTypeHelper.ParseGedcomJDate(line.Data);
                     else
                         aevd("", null);
                 }
@@ -138,7 +138,7 @@ namespace Telvozo.MyFamilyTree
                             aevd("", null);
                     }
                     else if (aevn(tag, aevm(149938)))
-                        iff.Date = GedcomTypeHelper.ParseDate(line.Data);
+                        iff.Date = GedcomTypeHelper.ParseGedcomJDate(line.Data);
                     else
                         aevd("", null);
                 }

@@ -132,7 +132,7 @@ namespace Telvozo.MyFamilyTree
 			System.Collections.Generic.List<Name> names = new System.Collections.Generic.List<Name>();
 			Name name = new Name { IsInitialized = false };
 			int? level = ((GedcomLine)aesc).Level;
-			GedcomTypeHelper.aflg(ReadText(), name);
+			GedcomTypeHelper.ParseGedcomName(ReadText(), name);
 			while (aevc() && !aesl)
 			{
 				aeva();
@@ -171,7 +171,7 @@ namespace Telvozo.MyFamilyTree
 				else if (tag == btFy13pd5uf4WC4h18.kgbOBx7BanbFa22Hp9.appo(47906)) { name.Citations.Citations.Add(importCitation((DataCollection)context)); }
 				else if (tag == btFy13pd5uf4WC4h18.kgbOBx7BanbFa22Hp9.appo(51308))
 				{
-					name.NameType = GedcomTypeHelper.aflk(((GedcomLine)aesc).Data);
+					name.NameType = GedcomTypeHelper.ParseGedcomNameType(((GedcomLine)aesc).Data);
 					if (name.NameType == NameType.Custom)
 					{
 						name.CustomNameType = ((GedcomLine)aesc).Data;

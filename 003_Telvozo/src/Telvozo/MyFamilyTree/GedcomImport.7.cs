@@ -65,7 +65,7 @@ namespace Telvozo.MyFamilyTree
                             importCitationData(citation);
                             break;
                         case TagConstants.Quality:
-                            citation.Quality = GedcomTypeHelper.ConvertGedcomDataQuality(itsGedcomLine.Data);
+                            citation.Quality = GedcomTypeHelper.ParseGedcomQualityAssessment(itsGedcomLine.Data);
                             break;
                         case TagConstants.Event:
                             citation.Event = ToEnum<SourceEventDescriptor>(itsGedcomLine.Data, SourceEventDescriptor.EVEN);
@@ -180,12 +180,12 @@ namespace Telvozo.MyFamilyTree
                         citation.Text = ReadText();
                         break;
                     case "DATE":
-                        citation.Date = GedcomTypeHelper.ConvertGedcomDate(itsGedcomLine.Data);
+                        citation.Date = GedcomTypeHelper.ParseGedcomDate(itsGedcomLine.Data);
                         break;
                     case TagConstants.Time:
                         // The time is applied to the date already read, so a TIME line only has an
                         // effect when it comes after DATE.
-                        GedcomTypeHelper.ConvertGedcomTime(itsGedcomLine.Data, citation.Date);
+                        GedcomTypeHelper.ParseGedcomMinTime(itsGedcomLine.Data, citation.Date);
                         break;
                     default:
                         aevd("", null);

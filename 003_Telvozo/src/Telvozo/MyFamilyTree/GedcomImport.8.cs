@@ -103,7 +103,7 @@ namespace Telvozo.MyFamilyTree
                     }
                     else if (aevn(tag, aevm(149938)))
                     {
-                        current.Date = GedcomTypeHelper.afln(line.Data);
+                        current.Date = GedcomTypeHelper.ParseGedcomJDate(line.Data);
                     }
                     else
                     {
@@ -147,7 +147,7 @@ namespace Telvozo.MyFamilyTree
                     }
                     else if (aevn(tag, aevm(149938)))
                     {
-                        current.Date = GedcomTypeHelper.afln(line.Data);
+                        current.Date = GedcomTypeHelper.ParseGedcomJDate(line.Data);
                     }
                     else
                     {

@@ -85,11 +85,11 @@ namespace Telvozo.MyFamilyTree
                 }
                 else if (aevn(tag, aevm(150320)) || aevn(tag, aevm(152434)))
                 {
-                    person.Privacy = GedcomTypeHelper.afll(((GedcomLine)aesc).Data);
+                    person.Privacy = GedcomTypeHelper.ParseGedcomRestrictionNotice(((GedcomLine)aesc).Data);
                 }
                 else if (aevn(tag, aevm(152446)) || aevn(tag, aevm(48974)))
                 {
-                    person.Biology.Gender = GedcomTypeHelper.aflf(((GedcomLine)aesc).Data);
+                    person.Biology.Gender = GedcomTypeHelper.ParseGedcomGender(((GedcomLine)aesc).Data);
                 }
                 else if (aevn(tag, aevm(152662)) || aevn(tag, aevm(64112)))
                 {

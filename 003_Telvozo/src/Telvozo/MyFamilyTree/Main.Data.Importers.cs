@@ -79,12 +79,12 @@ namespace Telvozo.MyFamilyTree {
 						}
 						break;
 					case "DATE":
-						factResult.Date = GedcomTypeHelper.ParseDate(Level1Tag.Data);
+						factResult.Date = GedcomTypeHelper.ParseGedcomDate(Level1Tag.Data);
 						break;
 					case GedcomTags.Time:
 						// The time is applied to the date already read, so a TIME line placed
 						// before DATE has no date to attach to.
-						GedcomTypeHelper.ParseTime(Level1Tag.Data, factResult.Date);
+						GedcomTypeHelper.ParseGedcomMinTime(Level1Tag.Data, factResult.Date);
 						break;
 					case GedcomTags.Place:
 						factResult.Place.Name = ReadText();
@@ -109,7 +109,7 @@ namespace Telvozo.MyFamilyTree {
 					case GedcomTags.Restriction:
 					case GedcomTags.Private:
 					case GedcomTags.Privacy:
-						factResult.Privacy = GedcomTypeHelper.ParsePrivacy(Level1Tag.Data);
+						factResult.Privacy = GedcomTypeHelper.ParseGedcomRestrictionNotice(Level1Tag.Data);
 						break;
 					case GedcomTags.Ignored:
 					default:
