@@ -17,8 +17,8 @@ namespace Telvozo.MyFamilyTree
 
             int? ParentDepth = ((GedcomLine)aesc).Level;
             string ParentTag = null;
-            aevv();
-            bool CheckTag = aevw();
+            AlwaysTrue();
+            bool CheckTag = AlwaysFalse();
 
             while (true)
             {
@@ -28,7 +28,7 @@ namespace Telvozo.MyFamilyTree
                     if (aesl) break;
 
                     aeva();
-                    if (aevv())
+                    if (AlwaysTrue())
                     {
                         if (aevb(ParentDepth)) break;
 

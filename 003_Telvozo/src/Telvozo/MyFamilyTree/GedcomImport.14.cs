@@ -21,7 +21,7 @@ namespace Telvozo.MyFamilyTree
 
             // A value longer than 5 characters is tried first with afcs against the keys of lbg(),
             // then with afct against the keys of lbh().
-            if (aewn(lookup.code) > 5)
+            if (GetStringLength(lookup.code) > 5)
             {
                 string name = Telvozo.Dispatcher.PropertySchema.RevertAdapter().Keys.FirstOrDefault(new Func<string, bool>(lookup.afcs));
                 if (!IsNullOrEmpty(name))

@@ -174,15 +174,15 @@ namespace Telvozo.MyFamilyTree
 					|| string.IsNullOrEmpty(u.Wife) ? null : ((DataCollection)c).PeopleCollection.Find(aero[u.Wife]);
 
 				// A missing spouse is replaced by an empty placeholder of the matching gender only
-				// when aevg(u) holds.
-				if (h == null && aevg(u))
+				// when HasData(u) holds.
+				if (h == null && HasData(u))
 				{
 					h = new Person(string.Empty, string.Empty);
 					h.Biology.Gender = Gender.Male;
 					((DataCollection)c).PeopleCollection.Add(h);
 				}
 
-				if (w == null && aevg(u))
+				if (w == null && HasData(u))
 				{
 					w = new Person(string.Empty, string.Empty);
 					w.Biology.Gender = Gender.Female;
@@ -298,7 +298,7 @@ namespace Telvozo.MyFamilyTree
 		static ParentChildModifier ParseParentChildModifier(object v)
 		{
 			// A null value or one that matches no case below yields Natural.
-			string s = (string)(v != null ? aexh(v) : null);
+			string s = (string)(v != null ? Trim(v) : null);
 			if (s == "BIRTH") return ParentChildModifier.Natural;
 			else if (s == "ADOPT") return ParentChildModifier.Adopted;
 			else if (s == "Guardian") return ParentChildModifier.Guardian;

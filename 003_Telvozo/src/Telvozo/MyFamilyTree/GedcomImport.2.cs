@@ -91,7 +91,7 @@ namespace Telvozo.MyFamilyTree
                     {
                         Data = line.Data,
                         Tag = line.Tag,
-                        Level = (string)aewd(line.LevelString)
+                        Level = line.LevelString
                     });
                 }
                 else if (tag == aevm(150442))

@@ -153,6 +153,84 @@ namespace Telvozo.MyFamilyTree
                 ((TextWriter)logWriter).Flush();
         }
 
+        /// <summary>
+        /// Adds a user reference number to the object, with its type from the line below it.
+        /// </summary>
+        private static void aeth(object owner, object value)
+        {
+            CustomUniqueId id = new CustomUniqueId { Id = (string)value, Kind = IdKind.UserReferenceNumber };
+            int? level = aesc.Level;
+            while (aevc() && !aesl)
+            {
+                aeva();
+                if (aevb(level))
+                    break;
+                if (aesc.Tag == GedcomTags.Type)
+                    id.Type = ReadText();
+                else
+                    aevd("", null);
+            }
+            ((ObjectBase)owner).CustomIds.Add(id);
+        }
+
+        /// <summary>
+        /// Takes the unique id of a record: a valid normalized guid becomes the object's id, so
+        /// a record exported by the program keeps its id.
+        /// </summary>
+        private static void aetg(object owner, object value)
+        {
+            string id = GuidEncoder.GetBase64StringFromNormalizedGuidString(value);
+            if (!string.IsNullOrEmpty(id))
+                ((ObjectBase)owner).Id = id;
+        }
+
+        /// <summary>
+        /// Matches a fact by its tag.
+        /// </summary>
+        private sealed class xd
+        {
+            public string tag;
+
+            internal bool afbs(Fact fact)
+            {
+                return fact.Tag == tag;
+            }
+        }
+
+        /// <summary>
+        /// Matches a temple code against the keys of the temple tables.
+        /// </summary>
+        private sealed class xf
+        {
+            public string code;
+
+            // The key starts with the code, case ignored.
+            internal bool afcs(string key)
+            {
+                return key.StartsWith(code, StringComparison.OrdinalIgnoreCase);
+            }
+
+            // The code starts with a key of five characters or more, case ignored.
+            internal bool afct(string key)
+            {
+                return key.Length >= 5 && code.StartsWith(key, StringComparison.OrdinalIgnoreCase);
+            }
+        }
+
+        /// <summary>
+        /// Holds a child link of a family being read; a link is new while no other link of the
+        /// family names the same child.
+        /// </summary>
+        private sealed class xg
+        {
+            public Famc famc;
+
+            internal bool afda(Famc other)
+            {
+                return other.Child != famc.Child;
+            }
+        }
+
         private partial class Famc
         {
             // The values behind Child, IsMom, PedigreeLinkageType and PedigreeLinkageType2.

@@ -124,7 +124,7 @@ namespace Telvozo.MyFamilyTree
                     if (IsNullOrEmpty(a0.LanguagePreference))
                         a0.LanguagePreference = ((GedcomLine)(aesc)).Data;
                     else
-                        a0.LanguagePreference = (string)(aewf(aevm(31510), new string[] { a0.LanguagePreference, ((GedcomLine)(aesc)).Data }));
+                        a0.LanguagePreference = (string)(FormatWithProvider(GetInvariantCulture(), aevm(31510), new string[] { a0.LanguagePreference, ((GedcomLine)(aesc)).Data }));
                 }
                 else if (aevn(tag, aevm(149246)))
                     a0.RecordIdentifier = ((GedcomLine)(aesc)).Data;
