@@ -36,7 +36,7 @@ namespace Telvozo.MyFamilyTree
                         place = ReadText();
                         break;
                     default:
-                        SkipLine();
+                        aevd("", null);
                         break;
                 }
             }
@@ -47,7 +47,7 @@ namespace Telvozo.MyFamilyTree
             foreach (string str in descriptors)
             {
                 SourceDataEvent sourceDataEvent = new SourceDataEvent();
-                sourceDataEvent.Descriptor = ParseEnum<SourceEventDescriptor>(str, SourceEventDescriptor.EVEN);
+                sourceDataEvent.Descriptor = ParseEnum<EventType>(str, EventType.EVEN);
                 sourceDataEvent.DatePeriod = customDate;
                 sourceDataEvent.Place = place;
                 events.Add(sourceDataEvent);
@@ -87,7 +87,7 @@ namespace Telvozo.MyFamilyTree
                         note.IsChartNote = string.Equals(aesc.Data, GedcomTags.NoteChart + " Chart", StringComparison.InvariantCultureIgnoreCase);
                         break;
                     default:
-                        SkipLine();
+                        aevd("", null);
                         break;
                 }
             }

@@ -88,7 +88,7 @@ namespace Telvozo.MyFamilyTree
             // Both directions are added together, the child link on the parent and the parent link
             // on the child, so each side can reach the other.
             parent.Relationships.Add(new ChildRelationship(child, modifier) { LastSaved = record.LastSaved });
-            ParentRelationship relationship = new ParentRelationship(parent, modifier) { LastSaved = record.LastSaved, Status = status };
+            ParentRelationship relationship = new ParentRelationship(parent, modifier) { LastSaved = record.LastSaved, Status = (FamilyChildStatus)status };
             CollectionExtensions.Add(relationship.LinkNotes.Notes, linkNotes.Notes);
             child.Relationships.Add(relationship);
         }
@@ -98,7 +98,7 @@ namespace Telvozo.MyFamilyTree
         {
             var targets = new List<ObjectWithMultimediaItemBase>();
             var nameCitations = from person in data.PeopleCollection
-                                from name in person.Names
+                                from name in person.Names.Names
                                 from citation in name.Citations.Citations
                                 select citation;
             var factCitations = from person in data.PeopleCollection

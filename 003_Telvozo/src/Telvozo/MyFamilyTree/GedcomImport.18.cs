@@ -181,14 +181,14 @@ namespace Telvozo.MyFamilyTree {
                Byte value = bytes[i];
                // Every invalid byte is added, so a byte that occurs several times appears several
                // times in the message, unlike the decoding branch below.
-               if (!ByteValidator.crx(value))
+               if (!ByteValidator.IsAllowedByte(value))
                   invalidBytes.Add(value);
             }
 
             // The message is only shown when at least one byte was found; an empty file produces
             // no message.
             if (invalidBytes.Any())
-               aevd((String)Format(Telvozo.MyFamilyTreeLocalization.Properties.Resources.Gedcom_InvalidBytes, ByteExtensions.ggn((Byte[])ToByteArray(invalidBytes))), aesd);
+               aevd((String)Format(Telvozo.MyFamilyTreeLocalization.Properties.Resources.Gedcom_InvalidBytes, ByteExtensions.ToFormattedString((Byte[])ToByteArray(invalidBytes))), aesd);
 
             // Returns here so the decoding pass below does not run on a reader already at the end.
             return;
@@ -225,7 +225,7 @@ namespace Telvozo.MyFamilyTree {
 
          // Distinct lists each unknown byte value only once, whatever its number of occurrences.
          if (unknownBytes.Any())
-            aevd((String)Format(Telvozo.MyFamilyTreeLocalization.Properties.Resources.Gedcom_InvalidBytes, ByteExtensions.ggn(unknownBytes.Distinct().ToArray())), aesd);
+            aevd((String)Format(Telvozo.MyFamilyTreeLocalization.Properties.Resources.Gedcom_InvalidBytes, ByteExtensions.ToFormattedString(unknownBytes.Distinct().ToArray())), aesd);
       }
 
       internal static Object GetBodyName(Object p) {

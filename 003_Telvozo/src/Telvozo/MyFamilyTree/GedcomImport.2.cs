@@ -91,7 +91,7 @@ namespace Telvozo.MyFamilyTree
                     {
                         Data = line.Data,
                         Tag = line.Tag,
-                        Level = line.LevelString
+                        Level = line.Level.GetValueOrDefault()
                     });
                 }
                 else if (tag == aevm(150442))
