@@ -14,24 +14,25 @@ namespace Telvozo.MyFamilyTree
 		{
 			// The name written in the GEDCOM record is checked first, so an unsupported extension
 			// is reported without searching the disk for it.
-			if (!gedcomObject.GetFilePath().IsAttachmentFileName())
+			if (!FileExtensions.FileExtensionFilter.IsNotExcludedExtension(gedcomObject.FileName))
 			{
-				ShowImportMessage(string.Format(Resources.Gedcom_FileNotSupported, gedcomObject.GetFilePath()), gedcomObject.GetLineNumber());
+				aevd(string.Format(Resources.Gedcom_FileNotSupported, gedcomObject.FileName), gedcomObject.GetImportId());
 				return;
 			}
 
 			// The resolved path may differ from the one in the record, and the type checks below
 			// use the resolved path, not the original one.
-			if (!IOHelper.TryGetFirst(gedcomObject.GetFilePath(), aesh, out string filePath))
+			string filePath = gedcomObject.FileName;
+			if (!IOHelper.ValidateFilePath(ref filePath, aesh))
 			{
 				//There's no file at all
-				ShowImportMessage(string.Format(Resources.Gedcom_FileNotFound, gedcomObject.GetFilePath()), gedcomObject.GetLineNumber());
+				aevd(string.Format(Resources.Gedcom_FileNotFound, gedcomObject.FileName), gedcomObject.GetImportId());
 				return;
 			}
 
 			bool isPhoto = PackagedFile.IsImageFileName(filePath);
-			bool isAudioVideo = filePath.IsAudioVideoFileName();
-			bool isAttachment = filePath.IsAttachmentFileName();
+			bool isAudioVideo = FileExtensions.FileExtensionFilter.IsSecondaryExtension(filePath);
+			bool isAttachment = FileExtensions.FileExtensionFilter.IsNotExcludedExtension(filePath);
 
 			PackagedFile packagedFile = null;
 
@@ -48,7 +49,7 @@ namespace Telvozo.MyFamilyTree
 			}
 			catch
 			{
-				ShowImportMessage(string.Format(Resources.Gedcom_FileNotFound, gedcomObject.GetFilePath()), gedcomObject.GetLineNumber());
+				aevd(string.Format(Resources.Gedcom_FileNotFound, gedcomObject.FileName), gedcomObject.GetImportId());
 			}
 
 			// Also reached when the resolved path matches none of the three type checks.
@@ -76,7 +77,7 @@ namespace Telvozo.MyFamilyTree
 			}
 
 			packagedFile.Properties.DateTaken = gedcomObject.Date;
-			packagedFile.Properties.Title = gedcomObject.GetTitle();
+			packagedFile.Properties.Title = gedcomObject.Title;
 			packagedFile.Properties.Description = gedcomObject.Description;
 			packagedFile.Properties.MediaType = gedcomObject.MediaType;
 			packagedFile.LastSaved = gedcomObject.LastSaved;
@@ -132,7 +133,7 @@ namespace Telvozo.MyFamilyTree
 
 				if (aesc.Level != 2)
 				{
-					ShowImportMessage("", null);
+					aevd("", null);
 					continue;
 				}
 
@@ -155,11 +156,11 @@ namespace Telvozo.MyFamilyTree
 				}
 				else if (tag == "http://www.familysearch.org/specs/dna/v1.0/tags/NOTE")
 				{
-					HandleNote(dataCollection, Chromosome);
+					ReadNote(dataCollection, Chromosome);
 				}
 				else
 				{
-					ShowImportMessage("", null);
+					aevd("", null);
 				}
 			}
 
@@ -188,7 +189,7 @@ namespace Telvozo.MyFamilyTree
 
 				if (aesc.Level != 3)
 				{
-					ShowImportMessage("", null);
+					aevd("", null);
 					continue;
 				}
 
@@ -203,7 +204,7 @@ namespace Telvozo.MyFamilyTree
 				}
 				else
 				{
-					ShowImportMessage("", null);
+					aevd("", null);
 				}
 			}
 
@@ -229,7 +230,7 @@ namespace Telvozo.MyFamilyTree
 
 				if (aesc.Level != 3)
 				{
-					ShowImportMessage("", null);
+					aevd("", null);
 					continue;
 				}
 
@@ -252,7 +253,7 @@ namespace Telvozo.MyFamilyTree
 				}
 				else
 				{
-					ShowImportMessage("", null);
+					aevd("", null);
 				}
 			}
 
@@ -279,7 +280,7 @@ namespace Telvozo.MyFamilyTree
 
 				if (aesc.Level != 2)
 				{
-					ShowImportMessage("", null);
+					aevd("", null);
 					continue;
 				}
 
@@ -295,7 +296,7 @@ namespace Telvozo.MyFamilyTree
 						MitochondrialDNA.Haplogroup = aesc.Data;
 						break;
 					case "http://www.familysearch.org/specs/dna/v1.0/tags/SEQ":
-						MitochondrialDNA.FullSequence = ReadLongString();
+						MitochondrialDNA.FullSequence = ReadText();
 						break;
 					case "http://www.familysearch.org/specs/dna/v1.0/tags/MTI":
 						MitochondrialDNA.ReferenceSample = aesc.Data;
@@ -304,10 +305,10 @@ namespace Telvozo.MyFamilyTree
 						HandleMitochondrialDNASNP(MitochondrialDNA);
 						break;
 					case "http://www.familysearch.org/specs/dna/v1.0/tags/NOTE":
-						HandleNote(dataCollection, MitochondrialDNA);
+						ReadNote(dataCollection, MitochondrialDNA);
 						break;
 					default:
-						ShowImportMessage("", null);
+						aevd("", null);
 						break;
 				}
 			}
@@ -335,7 +336,7 @@ namespace Telvozo.MyFamilyTree
 
 				if (aesc.Level != 3)
 				{
-					ShowImportMessage("", null);
+					aevd("", null);
 					continue;
 				}
 
@@ -345,7 +346,7 @@ namespace Telvozo.MyFamilyTree
 				}
 				else
 				{
-					ShowImportMessage("", null);
+					aevd("", null);
 				}
 			}
 
