@@ -65,11 +65,11 @@ namespace Telvozo.MyFamilyTree
 					|| aevn(tag, aevm(152694)) || aevn(tag, aevm(64218)) || aevn(tag, aevm(50548))
 					|| aevn(tag, aevm(152730)) || aevn(tag, aevm(152746)))
 				{
-					ProcessAddress(fact.FullAddress);
+					ProcessAddressContinuation(fact.FullAddress);
 				}
 				else if (aevn(tag, aevm(48460)))
 				{
-					ProcessAddressContinuation(fact.FullAddress);
+					ProcessAddress(fact.FullAddress);
 				}
 				else if (aevn(tag, aevm(51308)))
 				{

@@ -60,7 +60,7 @@ namespace Telvozo.MyFamilyTree
                 int number;
                 // The accepted range is 0 through 999. Anything outside it, or anything
                 // unparsable, is reported instead of being stored.
-                if (int.TryParse(line.Data, NumberStyles.None, (IFormatProvider)GetNumberFormat(), out number) && number >= 0 && number < 1000)
+                if (int.TryParse(line.Data, NumberStyles.None, (IFormatProvider)GetInvariantCulture(), out number) && number >= 0 && number < 1000)
                 {
                     fact.NumberDetails = number;
                 }
@@ -76,7 +76,7 @@ namespace Telvozo.MyFamilyTree
 
             // The loop ends on whichever comes first: end of input, the aesl flag, or a line that
             // closes this record's level.
-            while (ReadNextLine())
+            while (aevc() && !aesl)
             {
                 if (aesl)
                 {
@@ -121,7 +121,7 @@ namespace Telvozo.MyFamilyTree
                 {
                     // All of these address parts go into the same FullAddress that the address
                     // line above fills, so their order in the file does not matter.
-                    ParseAddressField(fact.FullAddress);
+                    ProcessAddressContinuation(fact.FullAddress);
                 }
                 else if (aevn(subTag, DecodeString(149898)))
                 {
@@ -131,7 +131,7 @@ namespace Telvozo.MyFamilyTree
                 {
                     // Citations accumulate. Each citation line adds one entry, and duplicates are
                     // not merged.
-                    fact.Citations.Citations.Add(GetCitation(record));
+                    fact.Citations.Citations.Add(importCitation((DataCollection)record));
                 }
                 else if (aevn(subTag, DecodeString(152434))
                     || aevn(subTag, DecodeString(150320))
@@ -149,7 +149,7 @@ namespace Telvozo.MyFamilyTree
                 }
                 else if (aevn(subTag, DecodeString(48728)))
                 {
-                    ImportFactFamilyLink(record, fact);
+                    ReadNote(record, fact);
                 }
                 else if (aevn(subTag, DecodeString(150188)))
                 {
@@ -182,11 +182,11 @@ namespace Telvozo.MyFamilyTree
                 }
                 else if (aevn(subTag, DecodeString(149052)))
                 {
-                    AddParticipantCitation(record, fact);
+                    ParseMultimediaObjects(record, fact);
                 }
                 else if (aevn(subTag, DecodeString(150200)))
                 {
-                    ParseFactExtension(fact);
+                    ImportFactWitnessAssociation(fact);
                 }
                 else if (aevn(subTag, DecodeString(52262)))
                 {
@@ -210,7 +210,7 @@ namespace Telvozo.MyFamilyTree
             GedcomLine line = (GedcomLine)aesc;
             // The data is upper-cased before the keyword comparisons, so those keywords match
             // whatever case the file uses.
-            string value = (string)ToUpperText(line.Data);
+            string value = (string)ToUpperInvariant(line.Data);
 
             // Each keyword sets a fixed age type and returns, without reading any numbers.
             if (aevn(value, DecodeString(52312)))
@@ -235,18 +235,18 @@ namespace Telvozo.MyFamilyTree
                 return;
             }
 
-            if (!MatchesPattern(aesp, line.Data))
+            if (!IsMatch(aesp, line.Data))
             {
                 aevd("", null);
                 return;
             }
 
             age.Type = AgeAtEventType.Custom;
-            if (StartsWithText(line.Data, DecodeString(46960)))
+            if (StartsWith(line.Data, DecodeString(46960)))
             {
                 age.Prefix = AgeAtEventPrefix.LessThan;
             }
-            else if (StartsWithText(line.Data, DecodeString(46966)))
+            else if (StartsWith(line.Data, DecodeString(46966)))
             {
                 age.Prefix = AgeAtEventPrefix.GreaterThan;
             }
@@ -261,9 +261,9 @@ namespace Telvozo.MyFamilyTree
             int years;
             int months;
             int days;
-            int.TryParse((string)ReplaceText(GetMatchValue(MatchPattern(line.Data, DecodeString(52350))), DecodeString(38846), string.Empty), NumberStyles.None, (IFormatProvider)GetNumberFormat(), out years);
-            int.TryParse((string)ReplaceText(GetMatchValue(MatchPattern(line.Data, DecodeString(52374))), DecodeString(52398), string.Empty), NumberStyles.None, (IFormatProvider)GetNumberFormat(), out months);
-            int.TryParse((string)ReplaceText(GetMatchValue(MatchPattern(line.Data, DecodeString(52404))), DecodeString(38922), string.Empty), NumberStyles.None, (IFormatProvider)GetNumberFormat(), out days);
+            int.TryParse((string)Replace(GetCaptureValue(Match(line.Data, DecodeString(52350))), DecodeString(38846), string.Empty), NumberStyles.None, (IFormatProvider)GetInvariantCulture(), out years);
+            int.TryParse((string)Replace(GetCaptureValue(Match(line.Data, DecodeString(52374))), DecodeString(52398), string.Empty), NumberStyles.None, (IFormatProvider)GetInvariantCulture(), out months);
+            int.TryParse((string)Replace(GetCaptureValue(Match(line.Data, DecodeString(52404))), DecodeString(38922), string.Empty), NumberStyles.None, (IFormatProvider)GetInvariantCulture(), out days);
 
             age.Years = years;
             age.Months = months;

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Text;
+using System.Text.RegularExpressions;
 
 namespace Telvozo.MyFamilyTree
 {
@@ -39,6 +40,8 @@ namespace Telvozo.MyFamilyTree
         private static bool aesg = true;
         // The text being joined from continuation lines.
         private static readonly StringBuilder aesq = new StringBuilder();
+        // An age such as "< 12y 3m 4d".
+        private static readonly object aesp = new Regex(@"^\s*[<>]?\s*(\d+\s*y)?\s*(\d+\s*m)?\s*(\d+\s*d)?\s*$", RegexOptions.IgnoreCase);
         // The id of the author named in the header.
         private static string aesa = string.Empty;
         // Person, source, repository and author ids by xref.

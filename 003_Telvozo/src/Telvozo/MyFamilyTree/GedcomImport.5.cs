@@ -42,7 +42,7 @@ namespace Telvozo.MyFamilyTree
                 }
                 string tag = ((GedcomLine)(aesc)).Tag;
                 if (aevn(tag, aevm(48460)))
-                    ProcessAddressContinuation(r.FullAddress);
+                    ProcessAddress(r.FullAddress);
                 else if (aevn(tag, aevm(64112)))
                     aeth(r, ((GedcomLine)(aesc)).Data);
                 else if (aevn(tag, aevm(47166)))
@@ -64,7 +64,7 @@ namespace Telvozo.MyFamilyTree
                     || aevn(tag, aevm(48496)) || aevn(tag, aevm(48520)) || aevn(tag, aevm(152718))
                     || aevn(tag, aevm(152694)) || aevn(tag, aevm(64218)) || aevn(tag, aevm(50548))
                     || aevn(tag, aevm(152730)) || aevn(tag, aevm(152746)))
-                    ProcessAddress(r.FullAddress);
+                    ProcessAddressContinuation(r.FullAddress);
                 else
                     aevd("", default(Nullable<long>));
             }
@@ -103,7 +103,7 @@ namespace Telvozo.MyFamilyTree
                 }
                 string tag = ((GedcomLine)(aesc)).Tag;
                 if (aevn(tag, aevm(48460)))
-                    ProcessAddressContinuation(a0.FullAddress);
+                    ProcessAddress(a0.FullAddress);
                 else if (aevn(tag, aevm(64194)) || aevn(tag, aevm(48728)))
                     ReadNote(a, a0);
                 else if (aevn(tag, aevm(47166)))
@@ -134,7 +134,7 @@ namespace Telvozo.MyFamilyTree
                     || aevn(tag, aevm(48496)) || aevn(tag, aevm(48520)) || aevn(tag, aevm(152718))
                     || aevn(tag, aevm(152694)) || aevn(tag, aevm(64218)) || aevn(tag, aevm(50548))
                     || aevn(tag, aevm(152730)) || aevn(tag, aevm(152746)))
-                    ProcessAddress(a0.FullAddress);
+                    ProcessAddressContinuation(a0.FullAddress);
                 else
                     aevd("", default(Nullable<long>));
             }

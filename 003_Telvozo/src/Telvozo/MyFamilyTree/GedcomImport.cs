@@ -73,11 +73,11 @@ namespace Telvozo.MyFamilyTree
                 }
                 else if (tagIsAnyOf(addressTagIds))
                 {
-                    ProcessAddress(person.ContactAddress);
+                    ProcessAddressContinuation(person.ContactAddress);
                 }
                 else if (tagIsAnyOf(contactTagIds))
                 {
-                    ProcessAddressContinuation(person.ContactAddress);
+                    ProcessAddress(person.ContactAddress);
                 }
                 else if (tagIsAnyOf(ldsTagIds))
                 {
