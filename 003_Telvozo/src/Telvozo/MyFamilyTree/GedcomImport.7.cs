@@ -15,19 +15,19 @@ namespace Telvozo.MyFamilyTree
             Source source = new Source();
             // The citation's own level marks its extent; every child line has a deeper level, and
             // IsEndOfRecord compares against this value.
-            int? level = itsGedcomLine.Level;
+            int? level = aesc.Level;
             bool source_is_pointer = false;
             string tag = "";
 
             // A pointer citation reuses the Id already mapped to that cross-reference; otherwise
             // it registers this new source's Id so later lines with the same pointer resolve to
             // it.
-            if (itsGedcomLine.Tag == TagConstants.Source && itsGedcomLine.IsPointer)
+            if (aesc.Tag == TagConstants.Source && aesc.IsPointer)
             {
-                if (itsRecords.ContainsKey(itsGedcomLine.XRefPointer)) //We have found the Source in the GEDCOM header records
-                    source.Id = itsRecords[itsGedcomLine.XRefPointer];
+                if (aerp.ContainsKey(aesc.XRefPointer)) //We have found the Source in the GEDCOM header records
+                    source.Id = aerp[aesc.XRefPointer];
                 else
-                    itsRecords.Add(itsGedcomLine.XRefPointer, source.Id);
+                    aerp.Add(aesc.XRefPointer, source.Id);
 
                 citation.Source = source.Id;
                 source_is_pointer = true;
@@ -38,19 +38,19 @@ namespace Telvozo.MyFamilyTree
                 source.Title = ReadText();
             }
 
-            while (ReadNextLine())
+            while (GetNextLine())
             {
                 //If we ecounter a record not mentioned in the GEDCOM standard we don't process it (to avoid vendor specific records)
-                if (itsPossibleNonstandardTag)
+                if (aesl)
                     break;
 
-                UpdateFileProgress();
+                UpdateProgress();
 
                 //If the line no longer belongs to this citation, we've moved on to the next record
                 if (aevb(level))
                     break;
 
-                tag = itsGedcomLine.Tag;
+                tag = aesc.Tag;
 
                 // Pointer citations accept the full set of citation tags, while embedded sources
                 // accept only text, note and page.
@@ -65,15 +65,15 @@ namespace Telvozo.MyFamilyTree
                             importCitationData(citation);
                             break;
                         case TagConstants.Quality:
-                            citation.Quality = GedcomTypeHelper.ParseGedcomQualityAssessment(itsGedcomLine.Data);
+                            citation.Quality = GedcomTypeHelper.ParseGedcomQualityAssessment(aesc.Data);
                             break;
                         case TagConstants.Event:
-                            citation.Event = ToEnum<SourceEventDescriptor>(itsGedcomLine.Data, SourceEventDescriptor.EVEN);
+                            citation.Event = ParseEnum<EventType>(aesc.Data, EventType.EVEN);
                             break;
                         case TagConstants.Role:
                             // Role values are compared case-insensitively; an empty value maps to
                             // Blank and any other unknown value becomes a custom role.
-                            switch (itsGedcomLine.Data.ToUpper())
+                            switch (aesc.Data.ToUpper())
                             {
                                 case "HUSB":
                                     citation.RoleInEvent = CitationRole.CitationRoleHUSB;
@@ -99,24 +99,24 @@ namespace Telvozo.MyFamilyTree
                                     // so "(Witness)" is kept as "Witness"; the length check is
                                     // implied because a value of "(" alone ends with ")" too,
                                     // giving Substring(1, -1).
-                                    if (itsGedcomLine.Data.StartsWith("(") && itsGedcomLine.Data.EndsWith(")"))
-                                        citation.CustomRole = itsGedcomLine.Data.Substring(1, itsGedcomLine.Data.Length - 2);
+                                    if (aesc.Data.StartsWith("(") && aesc.Data.EndsWith(")"))
+                                        citation.CustomRole = aesc.Data.Substring(1, aesc.Data.Length - 2);
                                     else
-                                        citation.CustomRole = itsGedcomLine.Data;
+                                        citation.CustomRole = aesc.Data;
                                     break;
                             }
                             break;
                         case "NOTE":
-                            importNote(data, citation);
+                            ReadNote(data, citation);
                             break;
                         case TagConstants.Multimedia:
-                            importMultimedia(data, citation);
+                            ParseMultimediaObjects(data, citation);
                             break;
                         case TagConstants.CustomCitationTag:
                         case TagConstants.CustomCitationTagAlternative:
                             // The level text is kept so the tag can be written back at the same
                             // depth.
-                            citation.CustomTags.Add(new CustomTag { Tag = itsGedcomLine.Tag, Data = itsGedcomLine.Data, Level = itsGedcomLine.LevelString.Trim() });
+                            citation.CustomTags.Add(new CustomTag { Tag = aesc.Tag, Data = aesc.Data, Level = aesc.Level.GetValueOrDefault() });
                             break;
                         default:
                             aevd("", null);
@@ -131,7 +131,7 @@ namespace Telvozo.MyFamilyTree
                             source.Text = ReadText();
                             break;
                         case "NOTE":
-                            importNote(data, source);
+                            ReadNote(data, source);
                             break;
                         case "PAGE":
                             citation.Page = ReadText();
@@ -157,22 +157,22 @@ namespace Telvozo.MyFamilyTree
         /// </summary>
         private static void importCitationData(Citation citation)
         {
-            int? level = itsGedcomLine.Level;
+            int? level = aesc.Level;
             string tag = "";
 
-            while (ReadNextLine())
+            while (GetNextLine())
             {
                 //If we ecounter a record not mentioned in the GEDCOM standard we don't process it (to avoid vendor specific records)
-                if (itsPossibleNonstandardTag)
+                if (aesl)
                     break;
 
-                UpdateFileProgress();
+                UpdateProgress();
 
                 //If the line no longer belongs to this data record, we've moved on to the next record
                 if (aevb(level))
                     break;
 
-                tag = itsGedcomLine.Tag;
+                tag = aesc.Tag;
 
                 switch (tag)
                 {
@@ -180,12 +180,12 @@ namespace Telvozo.MyFamilyTree
                         citation.Text = ReadText();
                         break;
                     case "DATE":
-                        citation.Date = GedcomTypeHelper.ParseGedcomDate(itsGedcomLine.Data);
+                        citation.Date = GedcomTypeHelper.ParseGedcomDate(aesc.Data);
                         break;
                     case TagConstants.Time:
                         // The time is applied to the date already read, so a TIME line only has an
                         // effect when it comes after DATE.
-                        GedcomTypeHelper.ParseGedcomMinTime(itsGedcomLine.Data, citation.Date);
+                        GedcomTypeHelper.ParseGedcomMinTime(aesc.Data, citation.Date);
                         break;
                     default:
                         aevd("", null);
