@@ -92,6 +92,11 @@ namespace Telvozo.MyFamilyTree
 		internal const string Concatonation = "CONC";
 		internal const string Citation = "SOUR";
 		internal const string Type = "TYPE";
+		internal const string Time = "TIME";
+		internal const string Place = "PLAC";
+		internal const string Temple = "TEMP";
+		internal const string Family = "FAMC";
+		internal const string Restriction = "RESN";
 	}
 
 	internal static class ChartDataKeys

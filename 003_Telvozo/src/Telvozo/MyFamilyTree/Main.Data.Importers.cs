@@ -10,81 +10,81 @@ namespace Telvozo.MyFamilyTree {
 			// Declared dynamic because the four fact classes share DateStatus, Temple and Privacy
 			// members but each uses its own status enum.
 			dynamic factResult;
-			string factTag = Level1Tag.Tag;
+			string factTag = aesc.Tag;
 			switch (factTag) {
 				case "BAPL":
 				case "CONL":
-					factResult = new LDSBaptismFact(Level1Tag.Tag);
+					factResult = new LDSBaptismFact(aesc.Tag);
 					factResult.FundamentalType = FactType.LDS;
 					break;
 				case "ENDL":
 				case GedcomTags.AlternateEndowment:
-					factResult = new LDSEndowmentFact(Level1Tag.Tag);
+					factResult = new LDSEndowmentFact(aesc.Tag);
 					factResult.FundamentalType = FactType.LDS;
 					break;
 				case "SLGS":
-					factResult = new LDSSpouseSealingFact(Level1Tag.Tag);
+					factResult = new LDSSpouseSealingFact(aesc.Tag);
 					factResult.FundamentalType = FactType.FamilyLDS;
 					break;
 				case "SLGC":
-					factResult = new LDSChildSealingFact(Level1Tag.Tag);
+					factResult = new LDSChildSealingFact(aesc.Tag);
 					factResult.FundamentalType = FactType.LDS;
 					break;
 				// Unknown event tags fall back to a baptism fact so the sub-lines are still read.
 				default:
-					factResult = new LDSBaptismFact(Level1Tag.Tag);
+					factResult = new LDSBaptismFact(aesc.Tag);
 					factResult.FundamentalType = FactType.LDS;
 					break;
 			}
-			int? factLevel = Level1Tag.Level;
-			while (aevc() && !importCancelled) {
-				ReadLine();
+			int? factLevel = aesc.Level;
+			while (aevc() && !aesl) {
+				aeva();
 				if (aevb(factLevel)) {
 					break;
 				}
 				// Only direct children of the event line are handled; deeper lines reached here
 				// are skipped as unsupported.
-				if (Level1Tag.Level != factLevel + 1) {
+				if (aesc.Level != factLevel + 1) {
 					aevd("", null);
 					continue;
 				}
-				switch (Level1Tag.Tag) {
+				switch (aesc.Tag) {
 					case "STAT":
 						// The alternate endowment tag has no case here, so its STAT value is not
 						// stored.
 						switch (factTag) {
 							case "BAPL":
 							case "CONL":
-								factResult.DateStatus = ParseEnum<LDSBaptismDateStatus>(Level1Tag.Data, LDSBaptismDateStatus.Blank);
+								factResult.DateStatus = ParseEnum<LDSBaptismDateStatus>(aesc.Data, LDSBaptismDateStatus.Blank);
 								break;
 							case "ENDL":
-								factResult.DateStatus = ParseEnum<LDSEndowmentDateStatus>(Level1Tag.Data, LDSEndowmentDateStatus.Blank);
+								factResult.DateStatus = ParseEnum<LDSEndowmentDateStatus>(aesc.Data, LDSEndowmentDateStatus.Blank);
 								break;
 							case "SLGS":
-								factResult.DateStatus = ParseEnum<LDSSpouseSealingDateStatus>(Level1Tag.Data, LDSSpouseSealingDateStatus.Blank);
+								factResult.DateStatus = ParseEnum<LDSSpouseSealingDateStatus>(aesc.Data, LDSSpouseSealingDateStatus.Blank);
 								break;
 							case "SLGC":
-								factResult.DateStatus = ParseEnum<LDSChildSealingDateStatus>(Level1Tag.Data, LDSChildSealingDateStatus.Blank);
+								factResult.DateStatus = ParseEnum<LDSChildSealingDateStatus>(aesc.Data, LDSChildSealingDateStatus.Blank);
 								break;
 						}
 						// A STAT line may carry its own DATE one level deeper; it is read and
 						// discarded here so it is not taken as the fact's date.
-						ReadLine();
-						if (Level1Tag.Tag == "DATE" && Level1Tag.Level == factLevel + 2) {
+						aeva();
+						if (aesc.Tag == "DATE" && aesc.Level == factLevel + 2) {
 							aevd("", null);
 						} else {
 							// The line just read is not part of the status, so marking it
 							// unprocessed lets the loop handle it on the next pass.
-							lineProcessed = false;
+							aesg = false;
 						}
 						break;
 					case "DATE":
-						factResult.Date = GedcomTypeHelper.ParseGedcomDate(Level1Tag.Data);
+						factResult.Date = GedcomTypeHelper.ParseGedcomDate(aesc.Data);
 						break;
 					case GedcomTags.Time:
 						// The time is applied to the date already read, so a TIME line placed
 						// before DATE has no date to attach to.
-						GedcomTypeHelper.ParseGedcomMinTime(Level1Tag.Data, factResult.Date);
+						GedcomTypeHelper.ParseGedcomMinTime(aesc.Data, factResult.Date);
 						break;
 					case GedcomTags.Place:
 						factResult.Place.Name = ReadText();
@@ -93,7 +93,7 @@ namespace Telvozo.MyFamilyTree {
 						factResult.Temple = ReadTempleCode();
 						break;
 					case "SORC":
-						factResult.Citations.Citations.Add(importCitation(result));
+						factResult.Citations.Citations.Add(importCitation((DataCollection)result));
 						break;
 					case GedcomTags.FactReference:
 						AddFactReference(result, factResult as Fact);
@@ -101,7 +101,7 @@ namespace Telvozo.MyFamilyTree {
 					case GedcomTags.Family:
 						// Only child sealings link to a family; any other FAMC is skipped.
 						if (factTag == "SLGC") {
-							LinkChildSealingFamily(factResult as Fact, sourceObject);
+							ImportFactFamilyLink(factResult as Fact, sourceObject);
 						} else {
 							aevd("", null);
 						}
@@ -109,7 +109,7 @@ namespace Telvozo.MyFamilyTree {
 					case GedcomTags.Restriction:
 					case GedcomTags.Private:
 					case GedcomTags.Privacy:
-						factResult.Privacy = GedcomTypeHelper.ParseGedcomRestrictionNotice(Level1Tag.Data);
+						factResult.Privacy = GedcomTypeHelper.ParseGedcomRestrictionNotice(aesc.Data);
 						break;
 					case GedcomTags.Ignored:
 					default:
