@@ -74,6 +74,22 @@ namespace Telvozo.MyFamilyTree
 			GedcomTimeHelper.FromGedcomMaxTime(maxTime, value);
 		}
 
+		/// <summary>Reads the earliest time of a GEDCOM time range into the date's start time.</summary>
+		internal static void ParseGedcomMinTime(object value, CustomDate date)
+		{
+			CustomTime time = new CustomTime { Time = date.StartTime };
+			ParseGedcomMinTime(value, time);
+			date.StartTime = time.Time;
+		}
+
+		/// <summary>Reads the latest time of a GEDCOM time range into the date's end time.</summary>
+		internal static void ParseGedcomMaxTime(object value, CustomDate date)
+		{
+			CustomTime time = new CustomTime { Time = date.EndTime };
+			ParseGedcomMaxTime(value, time);
+			date.EndTime = time.Time;
+		}
+
 		internal static NameType ParseGedcomNameType(object value)
 		{
 			// Whole-value, case-insensitive comparison; anything unmatched, including null,
