@@ -97,6 +97,8 @@ namespace Telvozo.MyFamilyTree
 		internal const string Temple = "TEMP";
 		internal const string Family = "FAMC";
 		internal const string Restriction = "RESN";
+		// The exporter's alias of the endowment tag (GedcomExport TAG_ENDOWMENT_ALIAS).
+		internal const string AlternateEndowment = "_ENDL";
 	}
 
 	internal static class ChartDataKeys
