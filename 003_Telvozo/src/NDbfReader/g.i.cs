@@ -88,6 +88,17 @@ namespace Telvozo.MyFamilyTree
 		/// Unlike the four-letter GEDCOM tags above it, this one is a program-defined fact name.
 		/// </summary>
 		internal const string Height = "FACT_Height";
+		internal const string Continuation = "CONT";
+		internal const string Concatonation = "CONC";
+		internal const string Citation = "SOUR";
+		internal const string Type = "TYPE";
+		internal const string Time = "TIME";
+		internal const string Place = "PLAC";
+		internal const string Temple = "TEMP";
+		internal const string Family = "FAMC";
+		internal const string Restriction = "RESN";
+		// The exporter's alias of the endowment tag (GedcomExport TAG_ENDOWMENT_ALIAS).
+		internal const string AlternateEndowment = "_ENDL";
 	}
 
 	internal static class ChartDataKeys

@@ -16,18 +16,18 @@ namespace Telvozo.MyFamilyTree
             CustomDate customDate = new CustomDate();
             string place = string.Empty;
 
-            while (NextLine() && !aesl)
+            while (aevc() && !aesl)
             {
-                ReadLine();
+                aeva();
 
                 // The loop stops at the first line not nested below this record's level, so
                 // sibling records are left for the caller.
-                if (IsEndLine(level)) { break; }
+                if (aevb(level)) { break; }
 
                 switch (aesc.Tag)
                 {
                     case "DATE":
-                        customDate = GedcomTypeHelper.ParseDate(aesc.Data);
+                        customDate = GedcomTypeHelper.ParseGedcomDate(aesc.Data);
                         // Every parsed event date is marked as a span, whatever form ParseDate
                         // returns.
                         customDate.DateDescriptor = DateDescriptor.Span;
@@ -36,7 +36,7 @@ namespace Telvozo.MyFamilyTree
                         place = ReadText();
                         break;
                     default:
-                        SkipLine();
+                        aevd("", null);
                         break;
                 }
             }
@@ -47,7 +47,7 @@ namespace Telvozo.MyFamilyTree
             foreach (string str in descriptors)
             {
                 SourceDataEvent sourceDataEvent = new SourceDataEvent();
-                sourceDataEvent.Descriptor = ParseEnum<SourceEventDescriptor>(str, SourceEventDescriptor.EVEN);
+                sourceDataEvent.Descriptor = ParseEnum<EventType>(str, EventType.EVEN);
                 sourceDataEvent.DatePeriod = customDate;
                 sourceDataEvent.Place = place;
                 events.Add(sourceDataEvent);
@@ -61,11 +61,11 @@ namespace Telvozo.MyFamilyTree
             string str = aesc.XRefPointer;
             StringBuilder stringBuilder = new StringBuilder(ReadText());
 
-            while (NextLine() && !aesl)
+            while (aevc() && !aesl)
             {
-                ReadLine();
+                aeva();
 
-                if (IsEndLine(level)) { break; }
+                if (aevb(level)) { break; }
 
                 switch (aesc.Tag)
                 {
@@ -79,7 +79,7 @@ namespace Telvozo.MyFamilyTree
                         stringBuilder.Append(aesc.Data);
                         break;
                     case GedcomTags.Citation:
-                        note.Citations.Citations.Add(ReadCitation(obj));
+                        note.Citations.Citations.Add(importCitation((DataCollection)obj));
                         break;
                     case GedcomTags.Type:
                         // A note counts as a chart note only when its TYPE data equals NoteChart
@@ -87,7 +87,7 @@ namespace Telvozo.MyFamilyTree
                         note.IsChartNote = string.Equals(aesc.Data, GedcomTags.NoteChart + " Chart", StringComparison.InvariantCultureIgnoreCase);
                         break;
                     default:
-                        SkipLine();
+                        aevd("", null);
                         break;
                 }
             }
@@ -108,11 +108,11 @@ namespace Telvozo.MyFamilyTree
             string text = aesc.Data;
             bool isMultiLine = false;
 
-            while (NextLine() && !aesl)
+            while (aevc() && !aesl)
             {
-                ReadLine();
+                aeva();
 
-                if (IsEndLine(level)) { break; }
+                if (aevb(level)) { break; }
 
                 switch (aesc.Tag)
                 {

@@ -14,21 +14,21 @@ namespace Telvozo.MyFamilyTree
         private static LDSTempleCode ReadTempleCode()
         {
             var lookup = new xf();
-            lookup.code = (string)aewg(aewd(((GedcomLine)aesc).Data));
+            lookup.code = (string)Trim((((GedcomLine)aesc).Data));
             // An exact key match in lbh() returns at once, skipping the fuzzy matching below.
             if (Telvozo.Dispatcher.PropertySchema.SetupFilter().ContainsKey(lookup.code))
                 return Telvozo.Dispatcher.PropertySchema.SetupFilter()[lookup.code];
 
             // A value longer than 5 characters is tried first with afcs against the keys of lbg(),
             // then with afct against the keys of lbh().
-            if (aewn(lookup.code) > 5)
+            if (GetStringLength(lookup.code) > 5)
             {
                 string name = Telvozo.Dispatcher.PropertySchema.RevertAdapter().Keys.FirstOrDefault(new Func<string, bool>(lookup.afcs));
-                if (!aevq(name))
+                if (!IsNullOrEmpty(name))
                     return Telvozo.Dispatcher.PropertySchema.RevertAdapter()[name];
 
                 string code = Telvozo.Dispatcher.PropertySchema.SetupFilter().Keys.FirstOrDefault(new Func<string, bool>(lookup.afct));
-                if (!aevq(code))
+                if (!IsNullOrEmpty(code))
                     return Telvozo.Dispatcher.PropertySchema.SetupFilter()[code];
             }
 
@@ -74,11 +74,11 @@ namespace Telvozo.MyFamilyTree
 
                 string tag = ((GedcomLine)aesc).Tag;
                 if (aevn(tag, aevm(149104)))
-                    association.Type = aetu();
+                    association.Type = ReadText();
                 else if (aevn(tag, aevm(48728)))
-                    aett(context, association);
+                    ReadNote(context, association);
                 else if (aevn(tag, aevm(47906)))
-                    association.Citations.Citations.Add(aetn(context));
+                    association.Citations.Citations.Add(importCitation((DataCollection)context));
                 else
                     aevd("", null);
             }
@@ -110,9 +110,9 @@ namespace Telvozo.MyFamilyTree
 
                 string tag = ((GedcomLine)aesc).Tag;
                 if (aevn(tag, aevm(47220)))
-                    customDate = GedcomTypeHelper.aflh(((GedcomLine)aesc).Data);
+                    customDate = GedcomTypeHelper.ParseGedcomDate(((GedcomLine)aesc).Data);
                 else if (aevn(tag, aevm(48920)))
-                    GedcomTypeHelper.afli(((GedcomLine)aesc).Data, customDate);
+                    GedcomTypeHelper.ParseGedcomMinTime(((GedcomLine)aesc).Data, customDate);
                 else
                     aevd("", null);
             }
@@ -125,14 +125,14 @@ namespace Telvozo.MyFamilyTree
                 {
                     // Year and day are read with .Value, so both must be set. An impossible
                     // combination, such as month 2 with day 30, makes the DateTime constructor
-                    // throw. The catch then sets LastSaved from aexd() instead of stopping the
+                    // throw. The catch then sets LastSaved from GetNow() instead of stopping the
                     // import.
                     objectBase.LastSaved = new DateTime(customDate.StartYear.Value,
                         customDate.StartMonth, customDate.StartDay.Value);
                 }
                 catch
                 {
-                    objectBase.LastSaved = aexd();
+                    objectBase.LastSaved = GetNow();
                 }
             }
         }
@@ -143,8 +143,8 @@ namespace Telvozo.MyFamilyTree
         private static void ImportChildToFamilyLink(object context, object person)
         {
             var famc = new Famc();
-            famc.aeyu(((GedcomLine)aesc).XRefPointer);
-            famc.aeys(((ObjectBase)person).Id);
+            famc.Family = ((GedcomLine)aesc).XRefPointer;
+            famc.Child = ((ObjectBase)person).Id;
 
             int? level = ((GedcomLine)aesc).Level;
             while (aevc() && !aesl)
@@ -155,18 +155,18 @@ namespace Telvozo.MyFamilyTree
 
                 string tag = ((GedcomLine)aesc).Tag;
                 if (aevn(tag, aevm(149874)))
-                    famc.aeyw((string)aewg(aewd(((GedcomLine)aesc).Data)));
+                    famc.Pedigree = (string)Trim((((GedcomLine)aesc).Data));
                 else if (aevn(tag, aevm(48728)))
-                    aett(context, famc);
+                    ReadNote(context, famc);
                 else if (aevn(tag, aevm(149886)))
-                    famc.Status = (string)aewg(aewd(((GedcomLine)aesc).Data));
+                    famc.Status = (string)Trim((((GedcomLine)aesc).Data));
                 else
                     aevd("", null);
             }
 
             // Links are keyed by the two values from aeyr() and aeyt(). Only the first link with a
             // given key is kept, and later duplicates are dropped.
-            string key = (string)aevz(famc.aeyr(), famc.aeyt());
+            string key = (string)Concat(famc.Child, famc.Family);
             if (!aerx.ContainsKey(key))
                 aerx.Add(key, famc);
         }
@@ -178,7 +178,7 @@ namespace Telvozo.MyFamilyTree
         {
             var child = new xg();
             child.famc = new Famc();
-            child.famc.aeys(((GedcomLine)aesc).XRefPointer);
+            child.famc.Child = ((GedcomLine)aesc).XRefPointer;
 
             int? level = ((GedcomLine)aesc).Level;
             while (aevc() && !aesl)
@@ -194,11 +194,11 @@ namespace Telvozo.MyFamilyTree
 
                 string tag = ((GedcomLine)aesc).Tag;
                 if (aevn(tag, aevm(52852)))
-                    child.famc.aeza((string)aewg(aewd(((GedcomLine)aesc).Data)));
+                    child.famc.RelationToFather = (string)Trim((((GedcomLine)aesc).Data));
                 else if (aevn(tag, aevm(52866)))
-                    child.famc.aezc((string)aewg(aewd(((GedcomLine)aesc).Data)));
+                    child.famc.RelationToMother = (string)Trim((((GedcomLine)aesc).Data));
                 else if (aevn(tag, aevm(46702)))
-                    child.famc.aeze(true);
+                    child.famc.IsAdopted = true;
                 else
                     aevd("", null);
             }
@@ -215,9 +215,9 @@ namespace Telvozo.MyFamilyTree
         private static void ImportFactFamilyLink(object fact, object owner)
         {
             var famc = new Famc();
-            famc.aeys(((ObjectBase)owner).Id);
-            famc.aeyu(((GedcomLine)aesc).XRefPointer);
-            famc.aezg(((ObjectBase)fact).Id);
+            famc.Child = ((ObjectBase)owner).Id;
+            famc.Family = ((GedcomLine)aesc).XRefPointer;
+            famc.FactId = ((ObjectBase)fact).Id;
 
             int? level = ((GedcomLine)aesc).Level;
             while (aevc() && !aesl)
@@ -236,14 +236,14 @@ namespace Telvozo.MyFamilyTree
                 if (!aevn(tag, aevm(46702)))
                     aevd("", null);
                 else if (aevn(((Fact)fact).Tag, aevm(46702)))
-                    famc.aezi((string)aewg(aewd(((GedcomLine)aesc).Data)));
+                    famc.AdoptedBy = (string)Trim((((GedcomLine)aesc).Data));
                 else
                     aevd("", null);
             }
 
             // The key is owner id, fact tag and aeyt(). A repeated link for the same fact tag on
             // the same owner keeps the first entry.
-            string key = (string)aevy(((ObjectBase)owner).Id, ((Fact)fact).Tag, famc.aeyt());
+            string key = (string)Concat(((ObjectBase)owner).Id, ((Fact)fact).Tag, famc.Family);
             if (!aery.ContainsKey(key))
                 aery.Add(key, famc);
         }
@@ -265,14 +265,14 @@ namespace Telvozo.MyFamilyTree
 
                 string tag = ((GedcomLine)aesc).Tag;
                 if (aevn(tag, aevm(48728)))
-                    aett(context, fams);
+                    ReadNote(context, fams);
                 else
                     aevd("", null);
             }
 
             // The key is person id plus the spouse pointer. If the same spouse link appears again
             // for that person, the first Fams stays.
-            string key = (string)aevz(((ObjectBase)person).Id, fams.Spouse);
+            string key = (string)Concat(((ObjectBase)person).Id, fams.Spouse);
             if (!aerw.ContainsKey(key))
                 aerw.Add(key, fams);
         }

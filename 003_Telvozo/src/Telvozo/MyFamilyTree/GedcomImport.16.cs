@@ -44,7 +44,7 @@ namespace Telvozo.MyFamilyTree
 				else if (tag == "YND") y.Name = ((GedcomLine)aesc).Data;
 				else if (tag == "YSTR") ReadYDnaStr(y);
 				else if (tag == "YSNP") ReadYDnaSnp(y);
-				else if (tag == aevm(48728)) aett(q, y);
+				else if (tag == aevm(48728)) ReadNote(q, y);
 				else aevd("", null);
 			}
 
@@ -120,8 +120,8 @@ namespace Telvozo.MyFamilyTree
 		{
 			// Evaluated lazily by the foreach below, so it reflects aerr as it is when the loop
 			// starts.
-			IEnumerable<GedcomObje> oldObjes = aerr.Where(p0 => p0.Value.IsLocal).Select(p0 => p0.Value);
-			List<GedcomObje> newObjes = aerr.Where(p0 => !p0.Value.IsLocal).Select(p0 => p0.Value).ToList();
+			IEnumerable<GedcomObje> oldObjes = aerr.Where(p0 => string.IsNullOrEmpty(p0.Value.GetLinkedObject())).Select(p0 => p0.Value);
+			List<GedcomObje> newObjes = aerr.Where(p0 => !string.IsNullOrEmpty(p0.Value.GetLinkedObject())).Select(p0 => p0.Value).ToList();
 
 			foreach (GedcomObje o in oldObjes)
 			{
@@ -133,14 +133,14 @@ namespace Telvozo.MyFamilyTree
 					// Takes the first non-local object in list order whose Id sorts after nextId,
 					// not the nearest one. With local O1 holding "C" and a list of O2 "B" then O3
 					// "A", data grows to "BC" and then "ABC".
-					newObje = newObjes.FirstOrDefault(p1 => p1.Id.XCompareTo(nextId) > 0);
+					newObje = newObjes.FirstOrDefault(p1 => string.CompareOrdinal(p1.Id, nextId) > 0);
 					if (newObje != null)
 					{
-						o.acvt(newObje.acvs() + o.acvs());
+						o.Path = newObje.Path + o.Path;
 						nextId = newObje.Id;
 					}
 				}
-				while (newObjes.Any(p2 => p2.Id.XCompareTo(nextId) > 0));
+				while (newObjes.Any(p2 => string.CompareOrdinal(p2.Id, nextId) > 0));
 
 				GedcomObje target = o;
 				// The last chunk joined takes the combined data and is written out instead of the
@@ -148,19 +148,19 @@ namespace Telvozo.MyFamilyTree
 				if (!string.IsNullOrEmpty(newObje?.Id))
 				{
 					target = newObje;
-					target.acvt(o.acvs());
+					target.Path = o.Path;
 				}
 
-				string fn = FoldersManager.agdr("Multimedia") + "BLOBs" + target.acvk();
+				string fn = IOHelper.Combine(FoldersManager.InstanceDirectory, "Multimedia", true) + "BLOBs" + target.SourceType;
 				// If the BLOB check fails, the object is reported and not linked.
-				if (!GedcomBlob.adva(target.acvs(), fn))
+				if (!GedcomBlob.WriteToFile(target.Path, fn))
 				{
-					aevd(Resources.Gedcom_InvalidBLOBDetected, target.acwh());
+					aevd(Resources.Gedcom_InvalidBLOBDetected, target.GetImportId());
 					continue;
 				}
 
-				target.acvt(fn);
-				aeui(c, null, target);
+				target.Path = fn;
+				HandleMediaObject((DataCollection)c, null, (GedcomObje)target);
 			}
 		}
 
@@ -168,21 +168,21 @@ namespace Telvozo.MyFamilyTree
 		{
 			foreach (Fam u in aesb)
 			{
-				Person h = (!aero.ContainsKey(u.afag() ?? string.Empty))
-					|| string.IsNullOrEmpty(u.afag()) ? null : ((DataCollection)c).PeopleCollection.Find(aero[u.afag()]);
-				Person w = (!aero.ContainsKey(u.afai() ?? string.Empty))
-					|| string.IsNullOrEmpty(u.afai()) ? null : ((DataCollection)c).PeopleCollection.Find(aero[u.afai()]);
+				Person h = (!aero.ContainsKey(u.Husband ?? string.Empty))
+					|| string.IsNullOrEmpty(u.Husband) ? null : ((DataCollection)c).PeopleCollection.Find(aero[u.Husband]);
+				Person w = (!aero.ContainsKey(u.Wife ?? string.Empty))
+					|| string.IsNullOrEmpty(u.Wife) ? null : ((DataCollection)c).PeopleCollection.Find(aero[u.Wife]);
 
 				// A missing spouse is replaced by an empty placeholder of the matching gender only
-				// when aevg(u) holds.
-				if (h == null && aevg(u))
+				// when HasData(u) holds.
+				if (h == null && HasData(u))
 				{
 					h = new Person(string.Empty, string.Empty);
 					h.Biology.Gender = Gender.Male;
 					((DataCollection)c).PeopleCollection.Add(h);
 				}
 
-				if (w == null && aevg(u))
+				if (w == null && HasData(u))
 				{
 					w = new Person(string.Empty, string.Empty);
 					w.Biology.Gender = Gender.Female;
@@ -191,7 +191,7 @@ namespace Telvozo.MyFamilyTree
 
 				if (h != null && w != null)
 				{
-					SpouseModifier sm = u.afav() ? SpouseModifier.Former : SpouseModifier.Current;
+					SpouseModifier sm = u.IsFormer ? SpouseModifier.Former : SpouseModifier.Current;
 
 					// Order matters here. No facts means Unmarried. DIV or SEPA wins over ANUL or
 					// DIVF. Engaged applies only when every fact is ENGA.
@@ -205,21 +205,21 @@ namespace Telvozo.MyFamilyTree
 						sm = SpouseModifier.Engaged;
 
 					// Called once per direction, so each spouse gets a link to the other.
-					aeuu(h, w, u, c, sm, "MALE");
-					aeuu(w, h, u, c, sm, "FEMALE");
+					ImportSpouseRelationship(h, w, u, c, sm, "MALE");
+					ImportSpouseRelationship(w, h, u, c, sm, "FEMALE");
 				}
 
 				foreach (Famc c2 in u.Children)
 				{
-					if (aero.ContainsKey(c2.aeyr()))
+					if (aero.ContainsKey(c2.Child))
 					{
-						var i = ((DataCollection)c).PeopleCollection.Find(aero[c2.aeyr()]);
+						var i = ((DataCollection)c).PeopleCollection.Find(aero[c2.Child]);
 						if (i != null)
 						{
 							// Each aery key that ends with this family's id is matched to the
 							// child fact whose Id is "F" plus that key from index 3. That fact
 							// gets both parent ids, which may be null.
-							foreach (var j in aery.Where(p0 => p0.Key.EndsWith(u.afae())))
+							foreach (var j in aery.Where(p0 => p0.Key.EndsWith(u.Reference)))
 							{
 								Fact k = i.AllIndividualFacts.FirstOrDefault(p1 => p1.Id == ("F" + j.Key.Substring(3)));
 								if (k != null)
@@ -229,15 +229,15 @@ namespace Telvozo.MyFamilyTree
 								}
 							}
 
-							string fid = u.afae();
+							string fid = u.Reference;
 							string iid = i.Id;
 							Famc r = aerx.ContainsKey(iid + fid) ? aerx[iid + fid] : null;
 							NoteCollection n = r != null ? r.Notes : new NoteCollection();
 							string r2 = r?.Status ?? string.Empty;
-							string r3 = r?.aeyv() ?? string.Empty;
+							string r3 = r?.Pedigree ?? string.Empty;
 							// The checks run in order adoption, birth, guardian, foster. The first
 							// that holds sets the modifiers for both parents.
-							bool r1s1 = aery.ContainsKey(iid + "ADOP" + fid) || c2.aezd() || r3 == "ADOPT";
+							bool r1s1 = aery.ContainsKey(iid + "ADOP" + fid) || c2.IsAdopted || r3 == "ADOPT";
 							bool r1s2 = aery.ContainsKey(iid + "BIRT" + fid) || r3 == "BIRTH";
 							bool r1s3 = aery.ContainsKey(iid + "FOST" + fid) || r3 == "Guardian";
 							bool r1s4 = r3 == "Foster";
@@ -246,7 +246,7 @@ namespace Telvozo.MyFamilyTree
 							{
 								// With no ADOP entry, the adoption counts for both parents
 								// ("BOTH").
-								var r4 = (aery.ContainsKey(iid + "ADOP" + fid)) ? aery[iid + "ADOP" + fid].aezh() : "BOTH";
+								var r4 = (aery.ContainsKey(iid + "ADOP" + fid)) ? aery[iid + "ADOP" + fid].AdoptedBy : "BOTH";
 								// r1s goes to the wife and r1w to the husband below. So "MALE"
 								// makes the husband the adoptive parent and the wife the natural
 								// one.
@@ -273,8 +273,8 @@ namespace Telvozo.MyFamilyTree
 							{
 								// With no explicit relationship, each parent's modifier is parsed
 								// on its own from the child record.
-								r1w = ParseParentChildModifier(c2.aezb());
-								r1s = ParseParentChildModifier(c2.aeyz());
+								r1w = ParseParentChildModifier(c2.RelationToMother);
+								r1s = ParseParentChildModifier(c2.RelationToFather);
 							}
 
 							ParentChildStatus r5 = ParentChildStatus.Blank;
@@ -285,10 +285,10 @@ namespace Telvozo.MyFamilyTree
 							else if (r2 == "proven") r5 = ParentChildStatus.Proven;
 
 							if (w != null)
-								aeuv(w, i, r1s, u, r5, n);
+								AddParentChildRelationship(w, i, r1s, u, r5, n);
 
 							if (h != null)
-								aeuv(h, i, r1w, u, r5, n);
+								AddParentChildRelationship(h, i, r1w, u, r5, n);
 						}
 					}
 				}
@@ -298,7 +298,7 @@ namespace Telvozo.MyFamilyTree
 		static ParentChildModifier ParseParentChildModifier(object v)
 		{
 			// A null value or one that matches no case below yields Natural.
-			string s = (string)(v != null ? aexh(v) : null);
+			string s = (string)(v != null ? Trim(v) : null);
 			if (s == "BIRTH") return ParentChildModifier.Natural;
 			else if (s == "ADOPT") return ParentChildModifier.Adopted;
 			else if (s == "Guardian") return ParentChildModifier.Guardian;

@@ -9,8 +9,8 @@ namespace Telvozo.MyFamilyTree
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private static void ImportSpouseRelationship(Person person, Person spouse, Fam family, object record, SpouseModifier modifier, string gedcomSpouseId)
         {
-            string familyKey = person.Id + family.afae();
-            // Link notes are stored under the person's id joined with family.afae(); when nothing
+            string familyKey = person.Id + family.Reference;
+            // Link notes are stored under the person's id joined with family.Reference; when nothing
             // is stored, the relationship gets no link notes.
             NoteCollection linkNotes = aerw.ContainsKey(familyKey) ? aerw[familyKey].Notes : new NoteCollection();
 
@@ -41,7 +41,7 @@ namespace Telvozo.MyFamilyTree
 
             relationship = new SpouseRelationship(spouse, modifier);
             person.Relationships.Add(relationship);
-            CollectionExtensions.Add(relationship.LDSFacts, family.afam());
+            CollectionExtensions.Add(relationship.LDSFacts, family.Facts2);
             CollectionExtensions.Add(relationship.Facts, family.Facts);
             CollectionExtensions.Add(relationship.Notes.Notes, family.Notes.Notes);
             relationship.Privacy.IsPrivate = family.Privacy.IsPrivate;
@@ -88,7 +88,7 @@ namespace Telvozo.MyFamilyTree
             // Both directions are added together, the child link on the parent and the parent link
             // on the child, so each side can reach the other.
             parent.Relationships.Add(new ChildRelationship(child, modifier) { LastSaved = record.LastSaved });
-            ParentRelationship relationship = new ParentRelationship(parent, modifier) { LastSaved = record.LastSaved, Status = status };
+            ParentRelationship relationship = new ParentRelationship(parent, modifier) { LastSaved = record.LastSaved, Status = (FamilyChildStatus)status };
             CollectionExtensions.Add(relationship.LinkNotes.Notes, linkNotes.Notes);
             child.Relationships.Add(relationship);
         }
@@ -98,7 +98,7 @@ namespace Telvozo.MyFamilyTree
         {
             var targets = new List<ObjectWithMultimediaItemBase>();
             var nameCitations = from person in data.PeopleCollection
-                                from name in person.Names
+                                from name in person.Names.Names
                                 from citation in name.Citations.Citations
                                 select citation;
             var factCitations = from person in data.PeopleCollection

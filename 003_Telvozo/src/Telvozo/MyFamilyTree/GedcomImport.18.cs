@@ -71,7 +71,7 @@ namespace Telvozo.MyFamilyTree {
          // A family counts as holding data if any one of these is set: facts, afam entries, notes,
          // a private or read-only flag, multimedia, a number of children, authors or citations. A
          // family with only its links holds no data. The casts throw if the record is not a Fam.
-         return ((Fam)record).Facts.Any() || ((Fam)record).afam().Any() || ((ObjectBaseWithNote)record).Notes.Notes.Any() || ((Fam)record).Privacy.IsPrivate || ((Fam)record).Privacy.IsReadOnly || ((ObjectWithMultimediaItemBase)record).Multimedia.Any() || ((Fam)record).NumberOfChildren != null || ((Fam)record).Authors.Any() || ((Fam)record).Citations.Citations.Any();
+         return ((Fam)record).Facts.Any() || ((Fam)record).Facts2.Any() || ((ObjectBaseWithNote)record).Notes.Notes.Any() || ((Fam)record).Privacy.IsPrivate || ((Fam)record).Privacy.IsReadOnly || ((ObjectWithMultimediaItemBase)record).Multimedia.Any() || ((Fam)record).NumberOfChildren != null || ((Fam)record).Authors.Any() || ((Fam)record).Citations.Citations.Any();
       }
 
       /// <summary>
@@ -181,14 +181,14 @@ namespace Telvozo.MyFamilyTree {
                Byte value = bytes[i];
                // Every invalid byte is added, so a byte that occurs several times appears several
                // times in the message, unlike the decoding branch below.
-               if (!ByteValidator.crx(value))
+               if (!ByteValidator.IsAllowedByte(value))
                   invalidBytes.Add(value);
             }
 
             // The message is only shown when at least one byte was found; an empty file produces
             // no message.
             if (invalidBytes.Any())
-               aevd((String)Format(Telvozo.MyFamilyTreeLocalization.Properties.Resources.Gedcom_InvalidBytes, ByteExtensions.ggn((Byte[])ToByteArray(invalidBytes))), aesd);
+               aevd((String)Format(Telvozo.MyFamilyTreeLocalization.Properties.Resources.Gedcom_InvalidBytes, ByteExtensions.ToFormattedString((Byte[])ToByteArray(invalidBytes))), aesd);
 
             // Returns here so the decoding pass below does not run on a reader already at the end.
             return;
@@ -225,7 +225,7 @@ namespace Telvozo.MyFamilyTree {
 
          // Distinct lists each unknown byte value only once, whatever its number of occurrences.
          if (unknownBytes.Any())
-            aevd((String)Format(Telvozo.MyFamilyTreeLocalization.Properties.Resources.Gedcom_InvalidBytes, ByteExtensions.ggn(unknownBytes.Distinct().ToArray())), aesd);
+            aevd((String)Format(Telvozo.MyFamilyTreeLocalization.Properties.Resources.Gedcom_InvalidBytes, ByteExtensions.ToFormattedString(unknownBytes.Distinct().ToArray())), aesd);
       }
 
       internal static Object GetBodyName(Object p) {

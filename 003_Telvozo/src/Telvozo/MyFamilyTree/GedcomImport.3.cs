@@ -17,14 +17,14 @@ namespace Telvozo.MyFamilyTree
 
 			family = new Fam();
 			family.Facts = new FactCollection();
-			family.afan(new FactCollection());
+			family.Facts2 = new FactCollection();
 			family.Privacy = new Privacy();
 			levelZero = ((GedcomLine)aesc).Level;
 
 			while (aevc() && !aesl)
 			{
 				if (aevn(((GedcomLine)aesc).Tag, aevm(63938)) && ((GedcomLine)aesc).Level == 0)
-					family.afaf(((GedcomLine)aesc).XRefId);
+					family.Reference = ((GedcomLine)aesc).XRefId;
 
 				aeva();
 
@@ -66,27 +66,27 @@ namespace Telvozo.MyFamilyTree
 				}
 				else if (aevn(tag, aevm(64134)))
 				{
-					family.afaw(true);
+					family.IsFormer = true;
 				}
 				else if (aevn(tag, aevm(47906)))
 				{
-					family.Citations.Citations.Add(aetn(passed));
+					family.Citations.Citations.Add(importCitation((DataCollection)passed));
 				}
 				else if (aevn(tag, aevm(152434)) || aevn(tag, aevm(150320)))
 				{
-					family.Privacy = GedcomTypeHelper.afll(((GedcomLine)aesc).Data);
+					family.Privacy = GedcomTypeHelper.ParseGedcomRestrictionNotice(((GedcomLine)aesc).Data);
 				}
 				else if (aevn(tag, aevm(46868)))
 				{
-					family.afah(((GedcomLine)aesc).XRefPointer);
+					family.Husband = ((GedcomLine)aesc).XRefPointer;
 				}
 				else if (aevn(tag, aevm(46880)))
 				{
-					family.afaj(((GedcomLine)aesc).XRefPointer);
+					family.Wife = ((GedcomLine)aesc).XRefPointer;
 				}
 				else if (aevn(tag, aevm(22404)))
 				{
-					family.afam().Add((Fact)aetz(passed, null));
+					family.Facts2.Add((Fact)Produce(passed, null));
 				}
 				else if (aevn(tag, aevm(63994)))
 				{
@@ -99,24 +99,24 @@ namespace Telvozo.MyFamilyTree
 				}
 				else if (aevn(tag, aevm(51742)))
 				{
-					aeuf(family);
+					ImportFamilyChild(family);
 				}
 				else if (aevn(tag, aevm(52190)))
 				{
 					// NumberStyles.None rejects signs, spaces and separators, so only plain digits
 					// such as "3" are accepted; anything else is passed to aevd.
-					if (int.TryParse(((GedcomLine)aesc).Data, NumberStyles.None, (IFormatProvider)aewe(), out numberOfChildren))
+					if (int.TryParse(((GedcomLine)aesc).Data, NumberStyles.None, (IFormatProvider)GetInvariantCulture(), out numberOfChildren))
 						family.NumberOfChildren = numberOfChildren;
 					else
 						aevd("", null);
 				}
 				else if (aevn(tag, aevm(48728)))
 				{
-					aett(passed, family);
+					ReadNote(passed, family);
 				}
 				else if (aevn(tag, aevm(150442)))
 				{
-					aeud(family);
+					ImportChangeDate(family);
 				}
 				else if (aevn(tag, aevm(149246)))
 				{
@@ -124,7 +124,7 @@ namespace Telvozo.MyFamilyTree
 				}
 				else if (aevn(tag, aevm(149052)))
 				{
-					aetp(passed, family);
+					ParseMultimediaObjects(passed, family);
 				}
 				else
 				{
@@ -173,7 +173,7 @@ namespace Telvozo.MyFamilyTree
 				if (aevn(((GedcomLine)aesc).Tag, aevm(48728)) && ((GedcomLine)aesc).Level == 0)
 				{
 					xref = ((GedcomLine)aesc).XRefId;
-					note.Text = (string)aevz(note.Text, ((GedcomLine)aesc).Data);
+					note.Text = (string)Concat(note.Text, ((GedcomLine)aesc).Data);
 				}
 
 				aeva();
@@ -190,17 +190,17 @@ namespace Telvozo.MyFamilyTree
 				tag = ((GedcomLine)aesc).Tag;
 
 				if (aevn(tag, aevm(64206)))
-					note.Text = (string)aevy(note.Text, aevm(51274), ((GedcomLine)aesc).Data);
+					note.Text = (string)Concat(note.Text, aevm(51274), ((GedcomLine)aesc).Data);
 				else if (aevn(tag, aevm(150764)))
-					note.Text = (string)aevz(note.Text, ((GedcomLine)aesc).Data);
+					note.Text = (string)Concat(note.Text, ((GedcomLine)aesc).Data);
 				else if (aevn(tag, aevm(150442)))
-					aeud(note);
+					ImportChangeDate(note);
 				else if (aevn(tag, aevm(149246)))
 					note.RecordIdentifier = ((GedcomLine)aesc).Data;
 				else if (aevn(tag, aevm(64112)))
 					aeth(note, ((GedcomLine)aesc).Data);
 				else if (aevn(tag, aevm(47906)))
-					note.Citations.Citations.Add(aetn(passed));
+					note.Citations.Citations.Add(importCitation((DataCollection)passed));
 			}
 
 			// Only the first note stored under an identifier is kept; later duplicates are

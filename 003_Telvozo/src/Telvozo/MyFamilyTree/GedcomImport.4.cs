@@ -43,31 +43,31 @@ namespace Telvozo.MyFamilyTree
                     if (aevn(tag, aevm(64112)))
                         aeth(iff, line.Data);
                     else if (aevn(tag, aevm(47906)))
-                        iff.Citations.AddCitation(aetn(reader));
+                        iff.Citations.AddCitation(importCitation((DataCollection)reader));
                     else if (aevn(tag, aevm(152820)))
-                        iff.FileName = aetu();
+                        iff.FileName = ReadText();
                     else if (aevn(tag, aevm(52284)))
-                        iff.ModifiedBy = aetu();
+                        iff.Title = ReadText();
                     else if (aevn(tag, aevm(51282)))
                     {
-                        iff.Location = aetu();
+                        iff.Path = ReadText();
                         imports = true;
                     }
                     else if (aevn(tag, aevm(152834)))
-                        iff.FileName = aetu();
+                        iff.FileName = ReadText();
                     else if (aevn(tag, aevm(149952)))
                     {
                         // A rating on a 0–5 scale is normalised to 0–1, so 4 becomes 0.8. Values
                         // outside the range, or values that fail to parse, go to aevd.
-                        if (double.TryParse(line.Data, NumberStyles.AllowDecimalPoint, (IFormatProvider)aewe(), out var result) && result >= 0.0 && result <= 5.0)
+                        if (double.TryParse(line.Data, NumberStyles.AllowDecimalPoint, (IFormatProvider)GetInvariantCulture(), out var result) && result >= 0.0 && result <= 5.0)
                             iff.Rating = result / 5.0;
                         else
                             aevd("", null);
                     }
                     else if (aevn(tag, aevm(48348)))
-                        iff.Format = line.Data;
+                        iff.SourceType = line.Data;
                     else if (aevn(tag, aevm(48728)))
-                        aett(reader, iff);
+                        ReadNote(reader, iff);
                     else if (aevn(tag, aevm(149376)))
                         aetg(iff, line.Data);
                     else if (aevn(tag, aevm(48886)))
@@ -81,19 +81,19 @@ namespace Telvozo.MyFamilyTree
                             currentObje.Add(iff);
                             iff = new GedcomObje();
                         }
-                        iff.FileId = aesd;
-                        iff.Location = aetu();
+                        iff.SetImportId(aesd);
+                        iff.Path = ReadText();
                     }
                     else if (aevn(tag, aevm(150442)))
-                        aeud(iff);
+                        ImportChangeDate(iff);
                     else if (aevn(tag, aevm(150306)))
-                        iff.FileName = aetu();
+                        iff.FileName = ReadText();
                     else if (aevn(tag, aevm(152848)))
                     {
                         // This rating is already on a 0–1 scale and is stored unchanged. With
                         // AllowDecimalPoint only, a leading sign is rejected, so negative input
                         // never parses.
-                        if (double.TryParse(line.Data, NumberStyles.AllowDecimalPoint, (IFormatProvider)aewe(), out var result1) && result1 >= 0.0 && result1 <= 1.0)
+                        if (double.TryParse(line.Data, NumberStyles.AllowDecimalPoint, (IFormatProvider)GetInvariantCulture(), out var result1) && result1 >= 0.0 && result1 <= 1.0)
                             iff.Rating = result1;
                         else
                             aevd("", null);
@@ -103,42 +103,42 @@ namespace Telvozo.MyFamilyTree
                     else if (aevn(tag, aevm(149052)))
                         iff.Title = line.Data;
                     else if (aevn(tag, aevm(149938)))
-                        iff.Date = GedcomTypeHelper.ParseDate(line.Data);
+                        iff.Date = GedcomTypeHelper.ParseGedcomJDate(line.Data);
                     else
                         aevd("", null);
                 }
                 else if (currentLevel == 2)
                 {
                     if (aevn(tag, aevm(152862)))
-                        iff.Description = aetu();
+                        iff.Description = ReadText();
                     else if (aevn(tag, aevm(152820)))
-                        iff.FileName = aetu();
+                        iff.FileName = ReadText();
                     else if (aevn(tag, aevm(52284)))
-                        iff.ModifiedBy = aetu();
+                        iff.Title = ReadText();
                     else if (aevn(tag, aevm(149200)))
-                        iff.MediaType = aeub<SourceMediaType>(line.Data, SourceMediaType.Blank);
+                        iff.MediaType = ParseEnum<SourceMediaType>(line.Data, SourceMediaType.Blank);
                     else if (aevn(tag, aevm(152834)))
-                        iff.FileName = aetu();
+                        iff.FileName = ReadText();
                     else if (aevn(tag, aevm(149952)))
                     {
-                        if (double.TryParse(line.Data, NumberStyles.AllowDecimalPoint, (IFormatProvider)aewe(), out var result2) && result2 >= 0.0 && result2 <= 5.0)
+                        if (double.TryParse(line.Data, NumberStyles.AllowDecimalPoint, (IFormatProvider)GetInvariantCulture(), out var result2) && result2 >= 0.0 && result2 <= 5.0)
                             iff.Rating = result2 / 5.0;
                         else
                             aevd("", null);
                     }
                     else if (aevn(tag, aevm(48348)))
-                        iff.Format = line.Data;
+                        iff.SourceType = line.Data;
                     else if (aevn(tag, aevm(150306)))
-                        iff.FileName = aetu();
+                        iff.FileName = ReadText();
                     else if (aevn(tag, aevm(152848)))
                     {
-                        if (double.TryParse(line.Data, NumberStyles.AllowDecimalPoint, (IFormatProvider)aewe(), out var result3) && result3 >= 0.0 && result3 <= 1.0)
+                        if (double.TryParse(line.Data, NumberStyles.AllowDecimalPoint, (IFormatProvider)GetInvariantCulture(), out var result3) && result3 >= 0.0 && result3 <= 1.0)
                             iff.Rating = result3;
                         else
                             aevd("", null);
                     }
                     else if (aevn(tag, aevm(149938)))
-                        iff.Date = GedcomTypeHelper.ParseDate(line.Data);
+                        iff.Date = GedcomTypeHelper.ParseGedcomJDate(line.Data);
                     else
                         aevd("", null);
                 }
@@ -146,7 +146,7 @@ namespace Telvozo.MyFamilyTree
                 {
                     // Level 3 accepts a single tag; anything else is reported through aevd.
                     if (aevn(tag, aevm(51308)))
-                        iff.MediaType = aeub<SourceMediaType>(line.Data, SourceMediaType.Blank);
+                        iff.MediaType = ParseEnum<SourceMediaType>(line.Data, SourceMediaType.Blank);
                     else
                         aevd("", null);
                 }
@@ -176,15 +176,15 @@ namespace Telvozo.MyFamilyTree
                 s.Id = iff.Id;
                 CollectionExtensions.Add(s.CustomIds, iff.CustomIds);
                 s.Description = iff.Description;
-                s.ModifiedBy = iff.ModifiedBy;
+                s.Title = iff.Title;
                 s.RecordIdentifier = iff.RecordIdentifier;
                 s.Rating = iff.Rating;
                 s.Date = iff.Date;
                 s.LastSaved = iff.LastSaved;
                 s.FileName = iff.FileName;
                 CollectionExtensions.Add(s.Notes.Notes, iff.Notes.Notes);
-                s.FileId = iff.FileId;
-                aeui(reader, null, s);
+                s.SetImportId(iff.GetImportId());
+                HandleMediaObject((DataCollection)reader, null, s);
             }
         }
     }

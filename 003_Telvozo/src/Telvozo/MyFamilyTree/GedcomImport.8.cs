@@ -20,7 +20,7 @@ namespace Telvozo.MyFamilyTree
 
             if (owner != null && aevn(((GedcomLine)aesc).Tag, aevm(149052)) && ((GedcomLine)aesc).IsPointer)
             {
-                string key = (string)aevy(((ObjectBase)owner).Id, aevm(33910), ((GedcomLine)aesc).XRefPointer);
+                string key = (string)Concat(((ObjectBase)owner).Id, aevm(33910), ((GedcomLine)aesc).XRefPointer);
                 // The key joins the owner id and the pointer, so the same pointer under the same
                 // owner is stored only once; repeats are ignored.
                 if (!aert.ContainsKey(key))
@@ -44,12 +44,12 @@ namespace Telvozo.MyFamilyTree
                     string tag = line.Tag;
                     if (aevn(tag, aevm(152820)) || aevn(tag, aevm(150306)))
                     {
-                        current.FileName = aetu();
+                        current.FileName = ReadText();
                     }
                     else if (aevn(tag, aevm(52284)))
                     {
-                        sharedValue = aetu();
-                        current.acvn(sharedValue);
+                        sharedValue = ReadText();
+                        current.Title = sharedValue;
                     }
                     else if (aevn(tag, aevm(153014)) || aevn(tag, aevm(153000)) || aevn(tag, aevm(152986)))
                     {
@@ -62,7 +62,7 @@ namespace Telvozo.MyFamilyTree
                         // out-of-range text only warns and leaves Rating unchanged.
                         // AllowDecimalPoint permits no sign or group separators, so "-1" or
                         // "1,000" fails to parse.
-                        if (double.TryParse(line.Data, NumberStyles.AllowDecimalPoint, (IFormatProvider)aewe(), out rating) && rating >= 0d && rating <= 5d)
+                        if (double.TryParse(line.Data, NumberStyles.AllowDecimalPoint, (IFormatProvider)GetInvariantCulture(), out rating) && rating >= 0d && rating <= 5d)
                             current.Rating = rating / 5d;
                         else
                             aevd("", null);
@@ -72,20 +72,20 @@ namespace Telvozo.MyFamilyTree
                         double rating;
                         // This tag already uses the 0 to 1 range and is stored as is. If both
                         // rating tags appear, the later one wins.
-                        if (double.TryParse(line.Data, NumberStyles.AllowDecimalPoint, (IFormatProvider)aewe(), out rating) && rating >= 0d && rating <= 1d)
+                        if (double.TryParse(line.Data, NumberStyles.AllowDecimalPoint, (IFormatProvider)GetInvariantCulture(), out rating) && rating >= 0d && rating <= 1d)
                             current.Rating = rating;
                         else
                             aevd("", null);
                     }
                     else if (aevn(tag, aevm(48348)))
                     {
-                        current.acvl(line.Data);
+                        current.SourceType = line.Data;
                     }
                     else if (aevn(tag, aevm(48728)))
                     {
                         // This tag is handed to aett together with the current entry, not stored
                         // on the entry.
-                        aett(target, current);
+                        ReadNote(target, current);
                     }
                     else if (aevn(tag, aevm(48886)))
                     {
@@ -98,12 +98,12 @@ namespace Telvozo.MyFamilyTree
                             objects.Add(current);
                             current = new GedcomObje();
                         }
-                        current.acwi(aesd);
-                        current.acvt(aetu());
+                        current.SetImportId(aesd);
+                        current.Path = ReadText();
                     }
                     else if (aevn(tag, aevm(149938)))
                     {
-                        current.Date = GedcomTypeHelper.afln(line.Data);
+                        current.Date = GedcomTypeHelper.ParseGedcomJDate(line.Data);
                     }
                     else
                     {
@@ -115,20 +115,20 @@ namespace Telvozo.MyFamilyTree
                     string tag = line.Tag;
                     if (aevn(tag, aevm(152820)) || aevn(tag, aevm(150306)))
                     {
-                        current.FileName = aetu();
+                        current.FileName = ReadText();
                     }
                     else if (aevn(tag, aevm(52284)))
                     {
-                        current.acvn(aetu());
+                        current.Title = ReadText();
                     }
                     else if (aevn(tag, aevm(149200)))
                     {
-                        current.MediaType = aeub<SourceMediaType>(line.Data, SourceMediaType.Blank);
+                        current.MediaType = ParseEnum<SourceMediaType>(line.Data, SourceMediaType.Blank);
                     }
                     else if (aevn(tag, aevm(149952)))
                     {
                         double rating;
-                        if (double.TryParse(line.Data, NumberStyles.AllowDecimalPoint, (IFormatProvider)aewe(), out rating) && rating >= 0d && rating <= 5d)
+                        if (double.TryParse(line.Data, NumberStyles.AllowDecimalPoint, (IFormatProvider)GetInvariantCulture(), out rating) && rating >= 0d && rating <= 5d)
                             current.Rating = rating / 5d;
                         else
                             aevd("", null);
@@ -136,18 +136,18 @@ namespace Telvozo.MyFamilyTree
                     else if (aevn(tag, aevm(152848)))
                     {
                         double rating;
-                        if (double.TryParse(line.Data, NumberStyles.AllowDecimalPoint, (IFormatProvider)aewe(), out rating) && rating >= 0d && rating <= 1d)
+                        if (double.TryParse(line.Data, NumberStyles.AllowDecimalPoint, (IFormatProvider)GetInvariantCulture(), out rating) && rating >= 0d && rating <= 1d)
                             current.Rating = rating;
                         else
                             aevd("", null);
                     }
                     else if (aevn(tag, aevm(48348)))
                     {
-                        current.acvl(line.Data);
+                        current.SourceType = line.Data;
                     }
                     else if (aevn(tag, aevm(149938)))
                     {
-                        current.Date = GedcomTypeHelper.afln(line.Data);
+                        current.Date = GedcomTypeHelper.ParseGedcomJDate(line.Data);
                     }
                     else
                     {
@@ -159,7 +159,7 @@ namespace Telvozo.MyFamilyTree
                     // Only the media type is accepted at the third level; any other tag there
                     // warns.
                     if (aevn(line.Tag, aevm(149200)))
-                        current.MediaType = aeub<SourceMediaType>(line.Data, SourceMediaType.Blank);
+                        current.MediaType = ParseEnum<SourceMediaType>(line.Data, SourceMediaType.Blank);
                     else
                         aevd("", null);
                 }
@@ -178,9 +178,9 @@ namespace Telvozo.MyFamilyTree
                 // The value from the first-level tag read at line 51 is copied onto every
                 // collected object, including those built before it appeared, subject to the aevq
                 // check.
-                if (!aevq(sharedValue))
-                    obj.acvn(sharedValue);
-                aeui(target, owner, obj);
+                if (!IsNullOrEmpty(sharedValue))
+                    obj.Title = sharedValue;
+                HandleMediaObject((DataCollection)target, (ObjectWithMultimediaItemBase)owner, obj);
             }
         }
     }

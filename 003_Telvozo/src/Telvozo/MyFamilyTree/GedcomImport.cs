@@ -69,27 +69,27 @@ namespace Telvozo.MyFamilyTree
                 }
                 else if (tagIsAnyOf(attributeTagIds))
                 {
-                    person.Facts.Add(aetw(data, person));
+                    person.Facts.Add(ParseFact(data, person));
                 }
                 else if (tagIsAnyOf(addressTagIds))
                 {
-                    aetq(person.ContactAddress);
+                    ProcessAddressContinuation(person.ContactAddress);
                 }
                 else if (tagIsAnyOf(contactTagIds))
                 {
-                    aetr(person.ContactAddress);
+                    ProcessAddress(person.ContactAddress);
                 }
                 else if (tagIsAnyOf(ldsTagIds))
                 {
-                    person.LDSFacts.Add((Fact)aetz(data, person));
+                    person.LDSFacts.Add((Fact)Produce(data, person));
                 }
                 else if (aevn(tag, aevm(150320)) || aevn(tag, aevm(152434)))
                 {
-                    person.Privacy = GedcomTypeHelper.afll(((GedcomLine)aesc).Data);
+                    person.Privacy = GedcomTypeHelper.ParseGedcomRestrictionNotice(((GedcomLine)aesc).Data);
                 }
                 else if (aevn(tag, aevm(152446)) || aevn(tag, aevm(48974)))
                 {
-                    person.Biology.Gender = GedcomTypeHelper.aflf(((GedcomLine)aesc).Data);
+                    person.Biology.Gender = GedcomTypeHelper.ParseGedcomGender(((GedcomLine)aesc).Data);
                 }
                 else if (aevn(tag, aevm(152662)) || aevn(tag, aevm(64112)))
                 {
@@ -97,11 +97,11 @@ namespace Telvozo.MyFamilyTree
                 }
                 else if (aevn(tag, aevm(48728)) || aevn(tag, aevm(152608)))
                 {
-                    aett(data, person);
+                    ReadNote(data, person);
                 }
                 else if (aevn(tag, aevm(152636)) || aevn(tag, aevm(149052)))
                 {
-                    aetp(data, person);
+                    ParseMultimediaObjects(data, person);
                 }
                 else if (aevn(tag, aevm(51926)) || aevn(tag, aevm(46726)))
                 {
@@ -165,41 +165,41 @@ namespace Telvozo.MyFamilyTree
                 {
                     // Each colour or blood group value that aeub cannot read falls back to its
                     // Unknown member.
-                    person.Biology.LeftEyeColor = aeub<EyeColor>(((GedcomLine)aesc).Data, EyeColor.Unknown);
+                    person.Biology.LeftEyeColor = ParseEnum<EyeColor>(((GedcomLine)aesc).Data, EyeColor.Unknown);
                 }
                 else if (aevn(tag, aevm(149416)))
                 {
-                    person.Biology.RightEyeColor = aeub<EyeColor>(((GedcomLine)aesc).Data, EyeColor.Unknown);
+                    person.Biology.RightEyeColor = ParseEnum<EyeColor>(((GedcomLine)aesc).Data, EyeColor.Unknown);
                 }
                 else if (aevn(tag, aevm(149388)))
                 {
-                    person.Biology.HairColor = aeub<HairColor>(((GedcomLine)aesc).Data, HairColor.Unknown);
+                    person.Biology.HairColor = ParseEnum<HairColor>(((GedcomLine)aesc).Data, HairColor.Unknown);
                 }
                 else if (aevn(tag, aevm(149430)))
                 {
-                    person.Biology.BloodGroup = aeub<BloodGroup>(((GedcomLine)aesc).Data, BloodGroup.Unknown);
+                    person.Biology.BloodGroup = ParseEnum<BloodGroup>(((GedcomLine)aesc).Data, BloodGroup.Unknown);
                 }
                 else if (aevn(tag, aevm(149716)))
                 {
-                    aeuj(person.Biology, data);
+                    HandleChromosome(person.Biology, (DataCollection)data);
                 }
                 else if (aevn(tag, aevm(149444)))
                 {
-                    aeum(person.Biology, data);
+                    HandleMitochondrialDNA(person.Biology, (DataCollection)data);
                 }
                 else if (aevn(tag, aevm(149558)))
                 {
-                    aeuo(person.Biology, data);
+                    ReadYDna(person.Biology, data);
                 }
                 else if (aevn(tag, aevm(149078)))
                 {
                     // The end-of-tree flag is set only when the data equals the compared text,
                     // ignoring case; any other value clears it.
-                    person.IsEndOfTree = aewc(((GedcomLine)aesc).Data, aevm(44380), StringComparison.InvariantCultureIgnoreCase);
+                    person.IsEndOfTree = StringEquals(((GedcomLine)aesc).Data, aevm(44380), StringComparison.InvariantCultureIgnoreCase);
                 }
                 else if (aevn(tag, aevm(47906)))
                 {
-                    person.Citations.Citations.Add(aetn(data));
+                    person.Citations.Citations.Add(importCitation((DataCollection)data));
                 }
                 else if (aevn(tag, aevm(47166)))
                 {
@@ -220,7 +220,7 @@ namespace Telvozo.MyFamilyTree
                             // aevq on the full name and surname of an alias makes aevd log the
                             // line, and the loop stops, so the remaining names from this line are
                             // not added.
-                            if (aevq(alias.FullNamesFullSurname))
+                            if (IsNullOrEmpty(alias.FullNamesFullSurname))
                             {
                                 aevd("", default(long?));
                                 break;
@@ -275,7 +275,7 @@ namespace Telvozo.MyFamilyTree
                 else if (aevn(tag, aevm(149092)))
                 {
                     if (((GedcomLine)aesc).IsPointer)
-                        aeuc(data, person);
+                        ImportAssociation(data, person);
                     else
                         aevd("", default(long?));
                 }
@@ -289,15 +289,15 @@ namespace Telvozo.MyFamilyTree
                 }
                 else if (aevn(tag, aevm(150442)))
                 {
-                    aeud(person);
+                    ImportChangeDate(person);
                 }
                 else if (aevn(tag, aevm(64006)))
                 {
-                    aeuh(data, person);
+                    ImportSpouseToFamilyLink(data, person);
                 }
                 else if (aevn(tag, aevm(64042)))
                 {
-                    aeue(data, person);
+                    ImportChildToFamilyLink(data, person);
                 }
                 else
                 {
