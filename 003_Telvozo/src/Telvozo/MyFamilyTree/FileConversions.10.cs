@@ -75,7 +75,7 @@ namespace Telvozo.MyFamilyTree
             // A nonzero value from bhqy picks an entry from the akna list for the place; zero
             // means the place details are copied from the old fact instead.
             if ((int)bhqy(source) != 0)
-                bhrb(fact.PlaceDetails, ng.bei.akna()[(int)bhqy(source)]);
+                bhrb(fact.PlaceDetails, (LDSTempleCode)bhqy(source));
             else
                 bhra(oldFact.PlaceDetails, fact.PlaceDetails);
 

@@ -13,7 +13,7 @@ namespace Telvozo.MyFamilyTree
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private static void bhgs(object a, double b) { if (b >= 9.2)
             return; foreach (var person in ((DataCollection)a).PeopleCollection)
-            { var associationsImpacted = person.Associations.Where(association => association.MultiPerson.Type is AssociationType.NaturalParenthoodType).ToList(); person.Associations.RemoveRange(associationsImpacted); }
+            { var associationsImpacted = person.Associations.Where(association => association.Role is Role.Father or Role.Mother or Role.Parent).ToList(); person.Associations.RemoveRange(associationsImpacted); }
             foreach (var packagedFile in ((DataCollection)a).PackagedFileCollection)
                 packagedFile.IsResolved = true; }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
