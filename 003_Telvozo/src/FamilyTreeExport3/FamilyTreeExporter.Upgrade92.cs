@@ -113,10 +113,69 @@ namespace FamilyTreeExport3
             }
         }
 
-        /// <summary>An old LDS ordinance as an ordinary fact: FileConversions' twin does the work.</summary>
+        /// <summary>
+        /// An old LDS ordinance as an ordinary individual fact, as FileConversions.ConvertLDSFact
+        /// does: its tag picks the custom tag, the temple (or else the old place) gives the place,
+        /// date, notes and citations are carried over, and a status other than Blank replaces the
+        /// date by its text.
+        /// </summary>
         private static object ConvertToFact(object item)
         {
-            return FileConversions.ConvertLDSFact(item);
+            Fact oldFact = (Fact)item;
+            string customTag = string.Empty;
+            object tag = GetFactTag(item);
+            if (tag != null)
+            {
+                if (AreStringsEqual(tag, GetLocalizedText(44896)))
+                    customTag = (string)GetLocalizedText(30982);
+                else if (AreStringsEqual(tag, GetLocalizedText(31658)))
+                    customTag = (string)GetLocalizedText(30928);
+                else if (AreStringsEqual(tag, GetLocalizedText(54782)))
+                    customTag = (string)GetLocalizedText(54792);
+                else if (AreStringsEqual(tag, GetLocalizedText(45024)))
+                    customTag = (string)GetLocalizedText(30806);
+                else if (AreStringsEqual(tag, GetLocalizedText(215972)))
+                    customTag = (string)GetLocalizedText(31158);
+                else if (AreStringsEqual(tag, GetLocalizedText(46858)))
+                    customTag = (string)GetLocalizedText(31070);
+            }
+
+            Fact fact = new Fact();
+            fact.FactType = FactType.Individual;
+            SetFactTag(fact, GetLocalizedText(30770));
+            fact.CustomFactTag = customTag;
+            fact.ReligiousAffiliation = (string)GetLocalizedText(30854);
+
+            LDSTempleCode temple = (item as LDSFact)?.TempleCode ?? LDSTempleCode.BLANK;
+            if (temple != LDSTempleCode.BLANK)
+            {
+                fact.PlaceDetails.Description = temple.ToString();
+            }
+            else
+            {
+                fact.PlaceDetails.Description = oldFact.PlaceDetails.Description;
+                fact.PlaceDetails.Latitude = oldFact.PlaceDetails.Latitude;
+                fact.PlaceDetails.Longitude = oldFact.PlaceDetails.Longitude;
+            }
+            CustomDate.CopyDate(fact.FactDate, oldFact.FactDate);
+            CollectionUtilities.CollectionExtensions.AddRange(fact.Notes.Notes, oldFact.Notes.Notes);
+            fact.Citations.AddRange(oldFact.Citations);
+
+            System.Enum status = null;
+            if (item is LDSBaptismFact baptism && baptism.BaptismDateStatus != LDSBaptismDateStatus.Blank)
+                status = baptism.BaptismDateStatus;
+            else if (item is LDSEndowmentFact endowment && endowment.EndowmentDateStatus != LDSEndowmentDateStatus.Blank)
+                status = endowment.EndowmentDateStatus;
+            else if (item is LDSChildSealingFact childSealing && childSealing.ChildSealingDateStatus != LDSChildSealingDateStatus.Blank)
+                status = childSealing.ChildSealingDateStatus;
+            else if (item is LDSSpouseSealingFact spouseSealing && spouseSealing.SpouseSealingDateStatus != LDSSpouseSealingDateStatus.Blank)
+                status = spouseSealing.SpouseSealingDateStatus;
+            if (status != null)
+            {
+                fact.FactDate.DateDescriptor = DateDescriptor.TextOnly;
+                fact.FactDate.Text = Enums.EnumLocalization.LocalizedValue(status);
+            }
+            return fact;
         }
     }
 }
