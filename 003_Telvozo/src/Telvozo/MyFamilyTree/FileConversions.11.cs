@@ -330,12 +330,12 @@ namespace Telvozo.MyFamilyTree
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static void  ApplyConversion18(object  data, object  argument, double  version)
 		{
-			bhgr(data, argument, version);
+			global::FamilyTreeExport3.FamilyTreeExporter.OffsetPair(data, argument, version);
 		}
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static void  ApplyConversion19(object  data, object  argument, double  version)
 		{
-			bhgq(data, argument, version);
+			global::FamilyTreeExport3.FamilyTreeExporter.OffsetPairByDelta(data, argument, version);
 		}
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static object  GetFileProperties(object  data)
@@ -427,7 +427,7 @@ namespace Telvozo.MyFamilyTree
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static object  ConvertCalendarType(CalendarDescriptor  calendar)
 		{
-			return jp.atn.vnu(calendar);
+			return global::App.Calendars.CalendarRegistry.GetCalendarSystem(calendar);
 		}
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static void  SetSuspendPropertyChangedEvent(object  item, bool value)

@@ -170,7 +170,7 @@ namespace Telvozo.MyFamilyTree
 		/// object as the object-returning getters give.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static HaplogroupY GetObsoleteHaplogroupY(object biology)
+		internal static object GetObsoleteHaplogroupY(object biology)
 		{
 			return ((Biology)biology).ObsoleteHaplogroupY;
 		}
@@ -184,19 +184,19 @@ namespace Telvozo.MyFamilyTree
 			((YDNA)yDna).Haplogroup = (string)haplogroup;
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void SetObsoleteHaplogroupY(object biology, HaplogroupY value)
+		internal static void SetObsoleteHaplogroupY(object biology, object value)
 		{
-			((Biology)biology).ObsoleteHaplogroupY = value;
+			((Biology)biology).ObsoleteHaplogroupY = (string)value;
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static HaplogroupM GetObsoleteHaplogroupM(object biology)
+		internal static object GetObsoleteHaplogroupM(object biology)
 		{
 			return ((Biology)biology).ObsoleteHaplogroupM;
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void SetObsoleteHaplogroupM(object biology, HaplogroupM value)
+		internal static void SetObsoleteHaplogroupM(object biology, object value)
 		{
-			((Biology)biology).ObsoleteHaplogroupM = value;
+			((Biology)biology).ObsoleteHaplogroupM = (string)value;
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void SetSex(object biology, Sex value)

@@ -19,7 +19,7 @@ namespace Telvozo.MyFamilyTree
             foreach (Person person in file.PeopleCollection)
             {
                 YDNA ydna = null;
-                if (person.Biology != null && person.Biology.ObsoleteHaplogroupY != HaplogroupY.Unknown)
+                if (person.Biology != null && person.Biology.ObsoleteHaplogroupY != HaplogroupY.Unknown.ToString())
                 {
                     ydna = new YDNA();
                     ydna.Haplogroup = person.Biology.ObsoleteHaplogroupY.ToString();
@@ -34,14 +34,14 @@ namespace Telvozo.MyFamilyTree
                 {
                     person.Biology.YDNA.Add(ydna);
                 }
-                person.Biology.ObsoleteHaplogroupY = HaplogroupY.Unknown;
-                if (person.Biology.ObsoleteHaplogroupM == HaplogroupM.Unknown)
+                person.Biology.ObsoleteHaplogroupY = HaplogroupY.Unknown.ToString();
+                if (person.Biology.ObsoleteHaplogroupM == HaplogroupM.Unknown.ToString())
                 {
                     continue;
                 }
                 var mtdna = new MtDNA();
                 mtdna.Haplogroup = person.Biology.ObsoleteHaplogroupM.ToString();
-                person.Biology.ObsoleteHaplogroupM = HaplogroupM.Unknown;
+                person.Biology.ObsoleteHaplogroupM = HaplogroupM.Unknown.ToString();
                 person.Biology.MtDNA.Add(mtdna);
             }
         }

@@ -1,0 +1,35 @@
+using System.Runtime.CompilerServices;
+
+namespace Telvozo.MyFamilyTree
+{
+    public abstract partial class FileConversions
+    {
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private static void bhsd(object date, bool value)
+        {
+            ((CustomDate)date).ObsoleteIsStartBC = value;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private static void bhse(object date, bool value)
+        {
+            ((CustomDate)date).ObsoleteIsEndBC = value;
+        }
+
+        /// <summary>The citation filters of the conversions: a null entry is skipped.</summary>
+        private sealed class btn
+        {
+            internal static readonly btn bhth = new btn();
+
+            internal bool bhyi(Citation citation)
+            {
+                return citation != null;
+            }
+
+            internal bool bhym(Citation citation)
+            {
+                return citation != null;
+            }
+        }
+    }
+}
