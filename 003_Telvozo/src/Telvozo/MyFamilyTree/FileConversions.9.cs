@@ -63,7 +63,7 @@ public abstract partial class FileConversions
         // created by the upgrade.
         foreach (Fact fact in ((IMyConverter)factStore).GetAllFactsEnumerable())
         {
-            UpgradeCitations(fact.Citations);
+            RenumberCitations(fact.Citations);
             ConvertObsoleteDate(fact.FactDate);
             foreach (Citation citation in fact.Citations.Citations)
                 ConvertObsoleteDate(citation.Date);
@@ -72,7 +72,7 @@ public abstract partial class FileConversions
         foreach (Person person in ((DataCollection)dataCollection).PeopleCollection)
             foreach (Name name in person.Names.Names)
             {
-                UpgradeCitations(name.Citations);
+                RenumberCitations(name.Citations);
                 foreach (Citation citation in name.Citations.Citations)
                     ConvertObsoleteDate(citation.Date);
             }
@@ -137,6 +137,6 @@ public abstract partial class FileConversions
         }
 
         foreach (Source source in data.SourceCollection.Where(x => x.Pages != string.Empty))
-            source.Notes = string.Empty;
+            source.ObsoleteRepository = string.Empty;
     }
 }

@@ -16,6 +16,13 @@ namespace Telvozo.MyFamilyTree
             ((CustomDate)date).ObsoleteIsEndBC = value;
         }
 
+        /// <summary>The old address text becomes the details of the structured address.</summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private static void ConvertAddress(object address, object text)
+        {
+            ((Address)address).Details = (string)text;
+        }
+
         /// <summary>The citation filters of the conversions: a null entry is skipped.</summary>
         private sealed class btn
         {
