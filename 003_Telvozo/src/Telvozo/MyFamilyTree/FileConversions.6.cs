@@ -47,8 +47,8 @@ namespace Telvozo.MyFamilyTree
       // listed twice, the Add would throw.
       foreach (string sourceFile in allFiles)
       {
-        string targetName = FileNames.Instance.GetUniqueName(sourceFile, a, false);
-        string copiedPath = FileStore.Instance.Copy(sourceFile, targetName, folder, GetResourceString(31214), false, false);
+        string targetName = PackagedFileHelpers.PackagedFileUtil.ResolveNameInCollection(sourceFile, a, false);
+        string copiedPath = FileIo.FileHelpers.Copy(sourceFile, targetName, folder, GetResourceString(31214), false, false);
         copiedFiles.Add(sourceFile, copiedPath);
         IOHelper.DeleteFile(sourceFile);
       }
