@@ -125,7 +125,7 @@ namespace Telvozo.MyFamilyTree
 					if ( !File.Exists( item ) )
 						continue;
 					string fileName = IOHelper.CleanupFileName( person.Name.FirstName + "_" + person.Name.LastName ) + "_" + person.Id + "]";
-					fileName = ToShortFileName( fileName );
+					fileName = RemoveSeparators( fileName );
 					string target = Path.Combine( storiesFolder, fileName );
 					// The stored path is updated before the move, so it changes even if the copy
 					// then fails.

@@ -16,6 +16,19 @@ namespace Telvozo.MyFamilyTree
             ((CustomDate)date).ObsoleteIsEndBC = value;
         }
 
+        /// <summary>The characters a file name may not hold.</summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private static object bhru()
+        {
+            return System.IO.Path.GetInvalidFileNameChars();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private static int bhrx(object text, char[] separators)
+        {
+            return ((string)text).IndexOfAny(separators);
+        }
+
         /// <summary>The old address text becomes the details of the structured address.</summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         private static void ConvertAddress(object address, object text)
