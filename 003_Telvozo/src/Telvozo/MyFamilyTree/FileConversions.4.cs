@@ -141,17 +141,17 @@ namespace Telvozo.MyFamilyTree
         {
             if (databaseVersion >= 6.3 || databaseVersion < 6)
                 return;
-            foreach (var usage in ((MyFamilyTreeContext)context).GetAllFacts().Select(f => f.FilenumberAndDateInString))
+            foreach (var usage in ((IMyConverter)context).GetAllFactsEnumerable().Select(f => f.FactDate))
             {
-                usage.ToCustomDate();
+                ConvertTextOnlyDate(usage);
             }
-            foreach (var usage in ((MyFamilyTreeContext)context).GetAllCitations().Select(cit => cit.FilenumberAndDateInString))
+            foreach (var usage in ((IMyConverter)context).GetAllSourcesEnumerable().Select(cit => cit.Date))
             {
-                usage.ToCustomDate();
+                ConvertTextOnlyDate(usage);
             }
             foreach (var usage in file.SourceCollection.SelectMany(src => src.ObsoletedDates))
             {
-                ConvertObsoleteSourceDate(usage);
+                ConvertTextOnlyDate(usage);
             }
         }
 
@@ -162,17 +162,17 @@ namespace Telvozo.MyFamilyTree
         {
             if (databaseVersion >= 6.2 || databaseVersion < 6)
                 return;
-            foreach (var usage in ((MyFamilyTreeContext)context).GetAllFacts().Select(f => f.FilenumberAndDateInString))
+            foreach (var usage in ((IMyConverter)context).GetAllFactsEnumerable().Select(f => f.FactDate))
             {
-                usage.ConvertAccuracy();
+                ConvertDateRange(usage);
             }
-            foreach (var usage in ((MyFamilyTreeContext)context).GetAllCitations().Select(cit => cit.FilenumberAndDateInString))
+            foreach (var usage in ((IMyConverter)context).GetAllSourcesEnumerable().Select(cit => cit.Date))
             {
-                usage.ConvertAccuracy();
+                ConvertDateRange(usage);
             }
             foreach (var usage in file.SourceCollection.SelectMany(src => src.ObsoletedDates))
             {
-                usage.ConvertAccuracy();
+                ConvertDateRange(usage);
             }
         }
     }
