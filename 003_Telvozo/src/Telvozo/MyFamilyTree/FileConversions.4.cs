@@ -19,7 +19,7 @@ namespace Telvozo.MyFamilyTree
             foreach (Person person in file.PeopleCollection)
             {
                 YDNA ydna = null;
-                if (person.Biology != null && person.Biology.ObsoleteHaplogroupY != HaplogroupY.Unknown)
+                if (person.Biology != null && person.Biology.ObsoleteHaplogroupY != HaplogroupY.Unknown.ToString())
                 {
                     ydna = new YDNA();
                     ydna.Haplogroup = person.Biology.ObsoleteHaplogroupY.ToString();
@@ -34,14 +34,14 @@ namespace Telvozo.MyFamilyTree
                 {
                     person.Biology.YDNA.Add(ydna);
                 }
-                person.Biology.ObsoleteHaplogroupY = HaplogroupY.Unknown;
-                if (person.Biology.ObsoleteHaplogroupM == HaplogroupM.Unknown)
+                person.Biology.ObsoleteHaplogroupY = HaplogroupY.Unknown.ToString();
+                if (person.Biology.ObsoleteHaplogroupM == HaplogroupM.Unknown.ToString())
                 {
                     continue;
                 }
                 var mtdna = new MtDNA();
                 mtdna.Haplogroup = person.Biology.ObsoleteHaplogroupM.ToString();
-                person.Biology.ObsoleteHaplogroupM = HaplogroupM.Unknown;
+                person.Biology.ObsoleteHaplogroupM = HaplogroupM.Unknown.ToString();
                 person.Biology.MtDNA.Add(mtdna);
             }
         }
@@ -141,17 +141,17 @@ namespace Telvozo.MyFamilyTree
         {
             if (databaseVersion >= 6.3 || databaseVersion < 6)
                 return;
-            foreach (var usage in ((MyFamilyTreeContext)context).GetAllFacts().Select(f => f.FilenumberAndDateInString))
+            foreach (var usage in ((IMyConverter)context).GetAllFactsEnumerable().Select(f => f.FactDate))
             {
-                usage.ToCustomDate();
+                ConvertTextOnlyDate(usage);
             }
-            foreach (var usage in ((MyFamilyTreeContext)context).GetAllCitations().Select(cit => cit.FilenumberAndDateInString))
+            foreach (var usage in ((IMyConverter)context).GetAllSourcesEnumerable().Select(cit => cit.Date))
             {
-                usage.ToCustomDate();
+                ConvertTextOnlyDate(usage);
             }
             foreach (var usage in file.SourceCollection.SelectMany(src => src.ObsoletedDates))
             {
-                ConvertObsoleteSourceDate(usage);
+                ConvertTextOnlyDate(usage);
             }
         }
 
@@ -162,17 +162,17 @@ namespace Telvozo.MyFamilyTree
         {
             if (databaseVersion >= 6.2 || databaseVersion < 6)
                 return;
-            foreach (var usage in ((MyFamilyTreeContext)context).GetAllFacts().Select(f => f.FilenumberAndDateInString))
+            foreach (var usage in ((IMyConverter)context).GetAllFactsEnumerable().Select(f => f.FactDate))
             {
-                usage.ConvertAccuracy();
+                ConvertDateRange(usage);
             }
-            foreach (var usage in ((MyFamilyTreeContext)context).GetAllCitations().Select(cit => cit.FilenumberAndDateInString))
+            foreach (var usage in ((IMyConverter)context).GetAllSourcesEnumerable().Select(cit => cit.Date))
             {
-                usage.ConvertAccuracy();
+                ConvertDateRange(usage);
             }
             foreach (var usage in file.SourceCollection.SelectMany(src => src.ObsoletedDates))
             {
-                usage.ConvertAccuracy();
+                ConvertDateRange(usage);
             }
         }
     }
