@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Collections.Generic;
+using LiteDB;
 
 namespace Telvozo.MyFamilyTree
 {
