@@ -72,7 +72,7 @@ namespace ChartExport
                     {
                         Title = FamilyTreeContext.Instance.People.Current.PrimaryName.NamesSurname
                     };
-                    printSettings.Font = ChartViewModel.ChartFontFamily;
+                    printSettings.Font = ChartViewModel.GetChartFontFamily();
 
                     printService.Prepare(printableElement, printSettings);
                     printService.ShowDialog();

@@ -23,7 +23,7 @@ namespace Printing2
 
             var printPreview = new Telvozo.MyFamilyTree.PrintPreview(Telvozo.MyFamilyTree.PrintMode.Element);
             // The finally block disposes the preview even when setup or ShowDialog throws.
-            try { printPreview.cfax(printBorder, new App.Printing.PrintSettings() { Title = (string)b }); printPreview.ShowDialog(); }
+            try { printPreview.Prepare(printBorder, new App.Printing.PrintSettings() { Title = (string)b }); printPreview.ShowDialog(); }
             finally { DisposeResource(printPreview); }
         }
 

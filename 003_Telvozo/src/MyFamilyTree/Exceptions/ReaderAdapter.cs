@@ -46,7 +46,7 @@ namespace MyFamilyTree.Exceptions
                 if (element is Chart)
                 {
                     (element as Chart).UpdateChart(false);
-                    (element as Chart).DisplayDay = chart.DisplayDay;
+                    (element as Chart).DisplayDate = chart.DisplayDate;
                 }
                 PrintableElement printableElement = new PrintableElement();
                 printableElement.ElementToPrint = element;
@@ -57,7 +57,7 @@ namespace MyFamilyTree.Exceptions
                 {
                     // The current person's surname goes to the preview with the element. It throws
                     // if there is no current person, and that error is swallowed too.
-                    preview.VisitValue(printableElement, (string)Telvozo.Listeners.BridgeSystemListener.Instance.People.Current.PrimaryName.NamesSurname);
+                    preview.Prepare(printableElement, (string)Telvozo.Listeners.BridgeSystemListener.Instance.People.Current.PrimaryName.NamesSurname);
                     preview.ShowDialog();
                 }
             }
@@ -118,7 +118,7 @@ namespace MyFamilyTree.Exceptions
                 if (element is Chart)
                 {
                     (element as Chart).UpdateChart(false);
-                    (element as Chart).DisplayDay = chart.DisplayDay;
+                    (element as Chart).DisplayDate = chart.DisplayDate;
                 }
                 return Telvozo.Stubs.DefinitionPublisherStub.InterruptDecorator(element, connection);
             }

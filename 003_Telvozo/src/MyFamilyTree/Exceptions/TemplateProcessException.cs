@@ -25,7 +25,7 @@ namespace MyFamilyTree.Exceptions
             // The using block disposes the preview after the modal dialog closes.
             using (PrintPreview printPreview = new PrintPreview(PrintMode.Element))
             {
-                printPreview.VisitValue(printableElement, (System.String)counter);
+                printPreview.Prepare(printableElement, (System.String)counter);
                 printPreview.ShowDialog();
             }
         }

@@ -51,7 +51,7 @@ namespace Telvozo.MyFamilyTree
                     // The copy is refreshed after loading, and DisplayDay is copied over by hand
                     // because the XAML round trip does not carry it across in a usable form.
                     chart.UpdateChart(false);
-                    chart.DisplayDay = ((ChartViewer)a).Chart.DisplayDay;
+                    chart.DisplayDate = ((ChartViewer)a).Chart.DisplayDate;
                 }
 
                 // Preview and print
@@ -64,7 +64,7 @@ namespace Telvozo.MyFamilyTree
                 using (PrintPreview window = new PrintPreview(PrintMode.Element))
                 {
                     // The title shown in the preview comes from the surname of the current person.
-                    window.aalz(element, Data.Instance.People.Current.PrimaryName.NamesSurname);
+                    window.Prepare(element, Data.Instance.People.Current.PrimaryName.NamesSurname);
                     window.ShowDialog();
                 }
             }
@@ -102,7 +102,7 @@ namespace Telvozo.MyFamilyTree
                     return;
                 }
 
-                string[] files = FileDialog.anrb(FileDialog.FileDialogMode.Save, FileDialog.FileType.ExportImages, Telvozo.MyFamilyTreeLocalization.Properties.Resources.Dialogs_Export, string.Empty, null);
+                string[] files = FileDialog.ShowDialog(FileDialog.FileDialogMode.Save, FileDialog.FileType.ExportImages, Telvozo.MyFamilyTreeLocalization.Properties.Resources.Dialogs_Export, string.Empty, null);
                 // A null array means the user dismissed the file dialog. Only the first selected
                 // path is used.
                 if ((files != null))
@@ -154,12 +154,12 @@ namespace Telvozo.MyFamilyTree
                 if ((chart != null))
                 {
                     chart.UpdateChart(false);
-                    chart.DisplayDay = ((ChartViewer)a).Chart.DisplayDay;
+                    chart.DisplayDate = ((ChartViewer)a).Chart.DisplayDate;
                 }
 
                 // The result of the tiler is passed straight back to the caller, so a false from
                 // it also starts a retry in ExportChartImages.
-                return ImageTiler.vrr(printElement, b);
+                return ImageTiler.Tile(printElement, (string)b);
             }
             catch
             {
