@@ -227,5 +227,44 @@ namespace Imaging
         {
             return Telvozo.Stubs.DefinitionPublisherStub.InterruptDecorator(element, fileName);
         }
+
+        /// <summary>
+        /// Lets the user draw the face on the person's primary photo.
+        /// </summary>
+        internal static void ShowFacePicker(Telvozo.MyFamilyTree.Person person, System.Windows.Window owner)
+        {
+            using (Telvozo.MyFamilyTree.FacePickerDialog dialog = new Telvozo.MyFamilyTree.FacePickerDialog(person))
+            {
+                dialog.Owner = owner ?? System.Windows.Application.Current.MainWindow;
+                dialog.ShowDialog();
+            }
+        }
+
+        /// <summary>
+        /// Lets the user pick the person's primary photo among the photos linked to the person
+        /// (a double click picks), then the face on it.
+        /// </summary>
+        internal static void ShowPrimaryImagePicker(Telvozo.MyFamilyTree.Person person, System.Windows.Window owner)
+        {
+            System.Collections.Generic.List<Telvozo.MyFamilyTree.Photo> photos = System.Linq.Enumerable.ToList(System.Linq.Enumerable.Where(
+                System.Linq.Enumerable.OfType<Telvozo.MyFamilyTree.Photo>(FamilyTree.Persistence.FamilyTreeContext.Instance.Multimedia), photo => person.Multimedia.Contains(photo.Id)));
+            System.Windows.Controls.ListBox list = new System.Windows.Controls.ListBox { ItemsSource = photos, DisplayMemberPath = nameof(Telvozo.MyFamilyTree.PackagedFile.DisplayName), MaxHeight = 400, MinWidth = 300, Margin = new System.Windows.Thickness(10) };
+            System.Windows.Window window = new System.Windows.Window
+            {
+                Content = list,
+                SizeToContent = System.Windows.SizeToContent.WidthAndHeight,
+                ShowInTaskbar = false,
+                WindowStartupLocation = System.Windows.WindowStartupLocation.CenterOwner,
+                Owner = owner ?? System.Windows.Application.Current.MainWindow
+            };
+            list.MouseDoubleClick += (sender, e) => { if (list.SelectedItem != null) window.DialogResult = true; };
+            if (window.ShowDialog() != true)
+                return;
+
+            person.PrimaryImageId = ((Telvozo.MyFamilyTree.Photo)list.SelectedItem).Id;
+            person.HasFace = false;
+            person.Face = null;
+            ShowFacePicker(person, owner);
+        }
     }
 }

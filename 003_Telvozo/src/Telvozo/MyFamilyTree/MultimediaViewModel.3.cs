@@ -172,6 +172,14 @@ namespace Telvozo.MyFamilyTree
          RefreshMultimedia();
       }
 
+      /// <summary>
+      /// Lets go of a dialog once it is closed.
+      /// </summary>
+      private static void CleanUpDialog(DPIWindow dialog)
+      {
+         dialog.Dispose();
+      }
+
       internal void PurgeUnusedMedia()
       {
          List<PackagedFile> unusedFiles = FamilyTreeContext.Instance.Multimedia.Where<PackagedFile>(CachedDelegates.ItemPredicates.IsUnusedFile).ToList();
