@@ -84,7 +84,7 @@ namespace Reports
             return element;
         }
 
-        private XElement BuildSurnameReport()
+        internal XElement BuildSurnameReport()
         {
             // An empty tree yields no section at all (null), not a table with only a header row;
             // callers must accept null.

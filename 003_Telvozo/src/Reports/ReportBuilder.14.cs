@@ -14,7 +14,7 @@ internal partial class ReportBuilder {
 	/// Returns null rather than an empty section when the tree holds no people, so callers must
 	/// handle a missing element.
 	/// </summary>
-	private XElement BuildParentageReport() {
+	internal XElement BuildParentageReport() {
 		if (!((FamilyTreeContext)GetDataInstance()).People.Any()) {
 			return null;
 		}

@@ -342,6 +342,15 @@ internal partial class ReportBuilder
 		DelegateCache.InitializeLibrary();
 	}
 
+	/// <summary>
+	/// A builder over a given view model, for callers that build single report bodies without
+	/// ExportHtml (the export twin, ContainerConnection).
+	/// </summary>
+	internal ReportBuilder(WebReportViewModel viewModel) : this()
+	{
+		reportContext = viewModel;
+	}
+
 	private PersonPairAge<PersonPair<Person, Person>, Age> CalculatePersonAge(PersonPair<Person, Person> a)
 	{
 		// The age difference is measured from p's birth date to s's birth date, in the report's

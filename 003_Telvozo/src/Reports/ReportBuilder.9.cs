@@ -151,7 +151,7 @@ namespace Reports
         /// Builds the facts table for the selected family or person. It returns null when there are
         /// no facts to list.
         /// </summary>
-        private XElement BuildFactsReport()
+        internal XElement BuildFactsReport()
         {
             List<Fact> factsList = new List<Fact>();
 

@@ -111,7 +111,7 @@ namespace Reports {
             return relatives;
         }
         
-        private System.Xml.Linq.XElement BuildPersonFactsReport() {
+        internal System.Xml.Linq.XElement BuildPersonFactsReport() {
             if ((IsNotEmpty(GetSelectedPerson(reportContext)) != true)) {
                 return CreateElement(GetReportText(18108), (string)(GetNoDataTitle()), false, System.Array.Empty<ReportAttribute>());
             }
@@ -154,7 +154,7 @@ namespace Reports {
             return element;
         }
         
-        private System.Xml.Linq.XElement BuildAllFactsReport() {
+        internal System.Xml.Linq.XElement BuildAllFactsReport() {
             if ((IsNotEmpty(GetSelectedPerson(reportContext)) != true)) {
                 return CreateElement(GetReportText(18108), (string)(GetNoDataTitle()), false, System.Array.Empty<ReportAttribute>());
             }

@@ -122,7 +122,7 @@ namespace Reports
 		/// The multimedia list: one row per visible file with its preview, name, title,
 		/// description, type, place, date, size and dimensions.
 		/// </summary>
-		private XElement BuildMultimediaReport()
+		internal XElement BuildMultimediaReport()
 		{
 			List<PackagedFile> files = ((FamilyTreeContext)GetDataInstance()).Multimedia
 				.Where(DelegateCache.SortKeySelectors.IsFileNeedingCitations)
@@ -176,7 +176,7 @@ namespace Reports
 		/// All notes of the tree (of people, facts, associations, places and the rest) with the
 		/// name of what they belong to and its type.
 		/// </summary>
-		private XElement BuildNotesReport()
+		internal XElement BuildNotesReport()
 		{
 			List<NoteReportViewModel> notes = ((FamilyLinks.FamilyDataQueries)GetCubName(GetDataInstance())).PersonNotesReport.ToList();
 			if (!notes.Any())
@@ -295,7 +295,7 @@ namespace Reports
 			return table;
 		}
 
-		private XElement BuildRelativesReport()
+		internal XElement BuildRelativesReport()
 		{
 			return BuildRelativesElement();
 		}
@@ -305,7 +305,7 @@ namespace Reports
 		/// type, status and, when the settings ask, the couple's children; ordered by marriage
 		/// date, newest first when the settings say so.
 		/// </summary>
-		private XElement BuildMarriageListReport()
+		internal XElement BuildMarriageListReport()
 		{
 			List<Tuple<SpouseLink, IEnumerable<Person>, double, string>> rows = ((FamilyTreeContext)GetDataInstance()).Relationships
 				.OfType<SpouseLink>()
@@ -504,7 +504,7 @@ namespace Reports
 		/// calendar settings ask, in the order of the year (month, then day), each with the years
 		/// since it happened.
 		/// </summary>
-		private XElement BuildAnniversariesReport()
+		internal XElement BuildAnniversariesReport()
 		{
 			List<CalendarEntry> entries = new List<CalendarEntry>();
 			if (ShowBirthdayCalendarDeaths(GetSettings()))
@@ -580,7 +580,7 @@ namespace Reports
 		/// the repositories that hold it and every citation of it in the tree (of people, facts,
 		/// associations, names, relationships and files) with what it is attached to.
 		/// </summary>
-		private XElement BuildSourcesReport()
+		internal XElement BuildSourcesReport()
 		{
 			List<Source> sources = ((FamilyTreeContext)GetDataInstance()).Sources
 				.OrderBy(source => (string)GetSourceDisplayTitle(source))
@@ -718,7 +718,7 @@ namespace Reports
 		/// test with its name and description, haplogroup, and its SNP, STR and region tables;
 		/// null when the person has no test.
 		/// </summary>
-		private XElement BuildDnaReport()
+		internal XElement BuildDnaReport()
 		{
 			Person person = (Person)GetSelectedPerson(reportContext);
 			if (!IsNotEmpty(person) || !PrivacyFilter.IsPrivatePerson(person))
@@ -806,7 +806,7 @@ namespace Reports
 		/// bear it and its Soundex and Metaphone keys, so names that sound alike can be found by
 		/// their equal keys. Keys of different encoders are not comparable with each other.
 		/// </summary>
-		private XElement BuildPhoneticSurnameReport()
+		internal XElement BuildPhoneticSurnameReport()
 		{
 			List<IGrouping<string, Person>> surnames = ((FamilyTreeContext)GetDataInstance()).People
 				.Where(DelegateCache.SortKeySelectors.HasNonEmptyName)
@@ -871,7 +871,7 @@ namespace Reports
 		/// The kinship list: every visible person related to the selected person, with the
 		/// relationship, by sort name (reversed when the settings say so).
 		/// </summary>
-		private XElement BuildKinshipReport()
+		internal XElement BuildKinshipReport()
 		{
 			Person selected = (Person)GetSelectedPerson(reportContext);
 			if (!IsNotEmpty(selected))

@@ -15,7 +15,7 @@ namespace Reports {
         /// Builds the to-do list section, one task element per shown task; returns null when no
         /// task passes the filters, so the caller gets no empty section.
         /// </summary>
-        private System.Xml.Linq.XElement BuildTaskListReport() {
+        internal System.Xml.Linq.XElement BuildTaskListReport() {
             // Column headers for the four-cell summary row; their order must match the values
             // array filled per task (date, title, category, status).
             string[] headers = new string[4];

@@ -188,9 +188,9 @@ namespace MyFamilyTree.Serialization
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] internal static Boolean RestartDistributedVal(Object a) { return ((Telvozo.MyFamilyTree.Properties.Settings)a).Reports_HideLivingPeople; }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] internal static Telvozo.MyFamilyTree.WebReportType AwakeDistributedVal(Object a) { return ((Telvozo.Services.ServerConnection)a).ReportType; }
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] internal static Object MoveDistributedVal() { return NewHelper(); }
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] internal static Object ListDistributedVal() { return SetupHelper(); }
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] internal static Object DestroyDistributedVal() { return ConnectHelper(); }
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] internal Object MoveDistributedVal() { return ReportTwin().BuildPhoneticSurnameReport(); }
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] internal Object ListDistributedVal() { return ReportTwin().BuildTaskListReport(); }
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] internal Object DestroyDistributedVal() { return ReportTwin().BuildNotesReport(); }
         /// <summary>
         /// Reads the person currently selected on the connection; the person-based helpers below
         /// need this object to be a Person.

@@ -244,7 +244,7 @@ namespace MyFamilyTree.Serialization {
 			}
 			if (InstantiateDistributedVal(SelectDistributedWatcher()))
 			{
-				XElement xElement10 = VisitAttribute();
+				XElement xElement10 = ReportTwin().BuildFactsReport();
 				if (xElement10 != null)
 				{
 					InitDistributedVal(xElement, PushHelper(RunDistributedWatcher(169214), (string)ForgotDistributedVal(), false, new ListenerPrototypeFilter[0]));

@@ -123,8 +123,8 @@ namespace MyFamilyTree.Serialization
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private XElement EnableAttribute()
 		{
-			var rating = RateAttribute();
-			var map = MapAttribute();
+			var rating = ReportTwin().BuildPersonFactsReport();
+			var map = ReportTwin().BuildAllFactsReport();
 			var c = PushHelper(RunDistributedWatcher(169168), "", false, new ListenerPrototypeFilter[0]);
 
 			if (rating != null)

@@ -32,6 +32,28 @@ namespace MyFamilyTree.Serialization
 
         #region Attribute
         /// <summary>
+        /// ReportBuilder over a view model copied from exporterConnection: the report bodies this
+        /// twin shares with the HTML report are built there. The ServerConnection flags map onto
+        /// the view model's in field order (notes, sources, children, subtitle, compact).
+        /// </summary>
+        Reports.ReportBuilder ReportTwin()
+        {
+            var info = (ServerConnection)exporterConnection;
+            return new Reports.ReportBuilder(new Model.WebReportViewModel
+            {
+                SelectedPerson = info.SelectedPerson,
+                SelectedFamily = info.SelectedFamily,
+                ReportType = info.ReportType,
+                IncludeNotes = info.ConcatHelper(),
+                IncludeSources = info.IsPrinting,
+                IncludeChildren = info.MapHelper(),
+                ReportSubtitle = info.DisableHelper(),
+                IsCompact = info.SetupReg(),
+                CalendarDescriptor = info.CalendarDescriptor
+            });
+        }
+
+        /// <summary>
         /// Builds a run of formatted entries and stores the matching widths in the fields above.
         /// The first entry uses baseArray and the others use base widths scaled by settingsArray.
         /// For example, a factor of 1.5 turns the 150 width into 225 and the 16 width into 24.
@@ -356,7 +378,7 @@ namespace MyFamilyTree.Serialization
             switch (reportProperty)
             {
                 case WebReportType.DNA:
-                    element = AddHelper();
+                    element = ReportTwin().BuildDnaReport();
                     break;
 
                 case WebReportType.DistinctivePeople:
@@ -376,22 +398,22 @@ namespace MyFamilyTree.Serialization
                     element = SelectAttribute();
                     break;
                 case WebReportType.Anniversaries:
-                    element = CountAttribute();
+                    element = ReportTwin().BuildAnniversariesReport();
                     break;
                 case WebReportType.Kinship:
-                    element = RestartHelper();
+                    element = ReportTwin().BuildKinshipReport();
                     break;
                 case WebReportType.MarriageList:
-                    element = ComputeAttribute();
+                    element = ReportTwin().BuildMarriageListReport();
                     break;
                 case WebReportType.Person:
                     element = ValidateAttribute();
                     break;
                 case WebReportType.MultimediaList:
-                    element = SetHelper();
+                    element = ReportTwin().BuildMultimediaReport();
                     break;
                 case WebReportType.Relatives:
-                    element = WriteAttribute();
+                    element = ReportTwin().BuildRelativesReport();
                     break;
                 case WebReportType.AllNotes:
                     element = (XElement)DestroyDistributedVal();
@@ -411,7 +433,7 @@ namespace MyFamilyTree.Serialization
                     headerTag = null;
                     break;
                 case WebReportType.Sources:
-                    element = MoveHelper();
+                    element = ReportTwin().BuildSourcesReport();
                     break;
                 case WebReportType.Places:
                     element = PopHelper();
@@ -423,10 +445,10 @@ namespace MyFamilyTree.Serialization
                     element = AwakeHelper();
                     break;
                 case WebReportType.ParentageList:
-                    element = PrintHelper();
+                    element = ReportTwin().BuildParentageReport();
                     break;
                 case WebReportType.SurnameList:
-                    element = ResolveHelper();
+                    element = ReportTwin().BuildSurnameReport();
                     break;
                 case WebReportType.Family:
                     element = ResetAttribute();

@@ -133,7 +133,7 @@ namespace MyFamilyTree.Serialization
 
             if (AwakeDistributedCreator(SelectDistributedWatcher()))
             {
-                XElement xComment = WriteAttribute();
+                XElement xComment = ReportTwin().BuildRelativesReport();
                 if (xComment != null)
                 {
                     InitDistributedVal(xData, PushHelper(RunDistributedWatcher(169214), ((string)MoveDistributedCreator()), false, new ContainerConnection.ListenerPrototypeFilter[0]));
@@ -190,7 +190,7 @@ namespace MyFamilyTree.Serialization
 
             if (ViewDistributedCreator(SelectDistributedWatcher()))
             {
-                XElement xVisit = VisitAttribute();
+                XElement xVisit = ReportTwin().BuildFactsReport();
                 if (xVisit != null)
                 {
                     InitDistributedVal(xData, PushHelper(RunDistributedWatcher(169214), ((string)ForgotDistributedVal()), false, new ContainerConnection.ListenerPrototypeFilter[0]));
