@@ -175,7 +175,7 @@ namespace MyFamilyTree.Identifiers
                     return false;
             }
 
-            QueryProccesor((string)ComputeDistributedRepository(71532), (string)ComputeDistributedRepository(42824));
+            ChangeProccesor((string)ComputeDistributedRepository(71532), (string)ComputeDistributedRepository(42824));
             // This rule consumes two positions.
             exceptionProcess = exceptionProcess + 2;
             TestDistributedRepository();
