@@ -76,7 +76,7 @@ namespace MyFamilyTree.Serialization
 
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             internal static void OrderDistributedReader(object a, object b) {
-                ((ProccesorConnection)(a)).WritePrinter(Convert.ToString(b));
+                ((PoolBridgeID)(a)).LoginProccesor(Convert.ToString(b));
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             internal static void CancelDistributedReader(object a, object b) {
@@ -107,11 +107,11 @@ namespace MyFamilyTree.Serialization
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             internal static object ListDistributedReader(object a) {
-                return ((ProccesorConnection)(a)).CountPrinter();
+                return ((PoolBridgeID)(a)).ForgotProccesor();
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             internal static object DestroyDistributedReader(object a) {
-                return ((ProccesorConnection)(a)).OrderAttribute();
+                return ((PoolBridgeID)(a)).CloneProccesor();
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             internal static object PopDistributedReader(object a, object b, object c) {
