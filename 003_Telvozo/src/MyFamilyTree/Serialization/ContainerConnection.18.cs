@@ -113,15 +113,15 @@ namespace MyFamilyTree.Serialization
             internal RegistryBridgeID<AttrParamWorker<Family, Person>, Person> DestroyDescriptor(AttrParamWorker<Family, Person> reference) => new RegistryBridgeID<AttrParamWorker<Family, Person>, Person>(reference, reference.family.Husband);
 
             [MethodImpl(MethodImplOptions.NoInlining)]
-            internal IssuerPublisherStub<RegistryBridgeID<AttrParamWorker<Family, Person>, Person>, SpouseRelationship> ViewDescriptor(RegistryBridgeID<AttrParamWorker<Family, Person>, Person> setup) => new IssuerPublisherStub<RegistryBridgeID<AttrParamWorker<Family, Person>, Person>, SpouseRelationship>(setup, setup.PrintInitializer().family.SpouseRelationship);
+            internal IssuerPublisherStub<RegistryBridgeID<AttrParamWorker<Family, Person>, Person>, SpouseLink> ViewDescriptor(RegistryBridgeID<AttrParamWorker<Family, Person>, Person> setup) => new IssuerPublisherStub<RegistryBridgeID<AttrParamWorker<Family, Person>, Person>, SpouseLink>(setup, setup.PrintInitializer().family.SpouseRelationship);
 
             [MethodImpl(MethodImplOptions.NoInlining)]
-            internal FactorySystem<IssuerPublisherStub<RegistryBridgeID<AttrParamWorker<Family, Person>, Person>, SpouseRelationship>, Fact> AssetDescriptor(
-                IssuerPublisherStub<RegistryBridgeID<AttrParamWorker<Family, Person>, Person>, SpouseRelationship> config)
+            internal FactorySystem<IssuerPublisherStub<RegistryBridgeID<AttrParamWorker<Family, Person>, Person>, SpouseLink>, Fact> AssetDescriptor(
+                IssuerPublisherStub<RegistryBridgeID<AttrParamWorker<Family, Person>, Person>, SpouseLink> config)
             {
                 // The null-conditional lets a family without a SpouseRelationship yield a null
                 // marriage fact instead of throwing. SelectDescriptor then rejects it.
-                return new FactorySystem<IssuerPublisherStub<RegistryBridgeID<AttrParamWorker<Family, Person>, Person>, SpouseRelationship>, Fact>(config, config.PublishInitializer()?.PrimaryMarriage);
+                return new FactorySystem<IssuerPublisherStub<RegistryBridgeID<AttrParamWorker<Family, Person>, Person>, SpouseLink>, Fact>(config, config.PublishInitializer()?.PrimaryMarriage);
 
             }
 
@@ -133,7 +133,7 @@ namespace MyFamilyTree.Serialization
             /// NullReferenceException.
             /// </summary>
             [MethodImpl(MethodImplOptions.NoInlining)]
-            internal bool SelectDescriptor(FactorySystem<IssuerPublisherStub<RegistryBridgeID<AttrParamWorker<Family, Person>, Person>, SpouseRelationship>, Fact> res) => (res.SearchInitializer().PublishInitializer() != null) && ((bool)SerializerPredicateLicense.StartConnection(res.SearchInitializer().PublishInitializer())) && (res.SearchInitializer().PublishInitializer().SpouseModifier == SpouseModifier.After) && ((bool)SerializerPredicateLicense.ValidateConnection(res.SearchInitializer().DefineInitializer().PrintInitializer().RestartInitializer())) && res.SearchInitializer().DefineInitializer().PrintInitializer().RestartInitializer().IsLiving && ((bool)SerializerPredicateLicense.ValidateConnection(res.SearchInitializer().DefineInitializer().MoveInitializer())) && res.SearchInitializer().DefineInitializer().MoveInitializer().IsLiving && (res.ManageInitializer() != null) && ((bool)SerializerPredicateLicense.ChangeConnection(res.SearchInitializer().DefineInitializer().MoveInitializer(), res.ManageInitializer()));
+            internal bool SelectDescriptor(FactorySystem<IssuerPublisherStub<RegistryBridgeID<AttrParamWorker<Family, Person>, Person>, SpouseLink>, Fact> res) => (res.SearchInitializer().PublishInitializer() != null) && ((bool)SerializerPredicateLicense.StartConnection(res.SearchInitializer().PublishInitializer())) && (res.SearchInitializer().PublishInitializer().SpouseModifier == SpouseModifier.After) && ((bool)SerializerPredicateLicense.ValidateConnection(res.SearchInitializer().DefineInitializer().PrintInitializer().RestartInitializer())) && res.SearchInitializer().DefineInitializer().PrintInitializer().RestartInitializer().IsLiving && ((bool)SerializerPredicateLicense.ValidateConnection(res.SearchInitializer().DefineInitializer().MoveInitializer())) && res.SearchInitializer().DefineInitializer().MoveInitializer().IsLiving && (res.ManageInitializer() != null) && ((bool)SerializerPredicateLicense.ChangeConnection(res.SearchInitializer().DefineInitializer().MoveInitializer(), res.ManageInitializer()));
 
 
             /// <summary>
@@ -141,11 +141,11 @@ namespace MyFamilyTree.Serialization
             /// marriage fact without a null check.
             /// </summary>
             [MethodImpl(MethodImplOptions.NoInlining)]
-            internal CandidateStubService<FactorySystem<IssuerPublisherStub<RegistryBridgeID<AttrParamWorker<Family, Person>, Person>, SpouseRelationship>, Fact>, CustomDate> StopDescriptor(
-                FactorySystem<IssuerPublisherStub<RegistryBridgeID<AttrParamWorker<Family, Person>, Person>, SpouseRelationship>, Fact> v) => new CandidateStubService<FactorySystem<IssuerPublisherStub<RegistryBridgeID<AttrParamWorker<Family, Person>, Person>, SpouseRelationship>, Fact>, CustomDate>(v, v.ManageInitializer().FactDate.DisplayDate);
+            internal CandidateStubService<FactorySystem<IssuerPublisherStub<RegistryBridgeID<AttrParamWorker<Family, Person>, Person>, SpouseLink>, Fact>, CustomDate> StopDescriptor(
+                FactorySystem<IssuerPublisherStub<RegistryBridgeID<AttrParamWorker<Family, Person>, Person>, SpouseLink>, Fact> v) => new CandidateStubService<FactorySystem<IssuerPublisherStub<RegistryBridgeID<AttrParamWorker<Family, Person>, Person>, SpouseLink>, Fact>, CustomDate>(v, v.ManageInitializer().FactDate.DisplayDate);
 
             [MethodImpl(MethodImplOptions.NoInlining)]
-            internal CalendarItem ResetDescriptor(CandidateStubService<FactorySystem<IssuerPublisherStub<RegistryBridgeID<AttrParamWorker<Family, Person>, Person>, SpouseRelationship>, Fact>, CustomDate> reference)
+            internal CalendarItem ResetDescriptor(CandidateStubService<FactorySystem<IssuerPublisherStub<RegistryBridgeID<AttrParamWorker<Family, Person>, Person>, SpouseLink>, Fact>, CustomDate> reference)
             {
                 // A marriage entry puts the husband in Person and the wife in Spouse. The tag
                 // value differs from the birth and death tags, so the entry kinds stay distinct.

@@ -595,7 +595,7 @@ namespace MyFamilyTree.Serialization
 
 
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            internal bool UpdateTask(Telvozo.Services.CandidateStubService<Telvozo.Shared.FactorySystem<Telvozo.Stubs.IssuerPublisherStub<MyFamilyTree.Identifiers.RegistryBridgeID<MyFamilyTree.Workers.AttrParamWorker<Telvozo.MyFamilyTree.Family, Telvozo.MyFamilyTree.Person>, Telvozo.MyFamilyTree.Person>, Telvozo.MyFamilyTree.SpouseRelationship>, Telvozo.MyFamilyTree.Fact>, Telvozo.MyFamilyTree.CustomDate> entry)
+            internal bool UpdateTask(Telvozo.Services.CandidateStubService<Telvozo.Shared.FactorySystem<Telvozo.Stubs.IssuerPublisherStub<MyFamilyTree.Identifiers.RegistryBridgeID<MyFamilyTree.Workers.AttrParamWorker<Telvozo.MyFamilyTree.Family, Telvozo.MyFamilyTree.Person>, Telvozo.MyFamilyTree.Person>, Telvozo.MyFamilyTree.SpouseLink>, Telvozo.MyFamilyTree.Fact>, Telvozo.MyFamilyTree.CustomDate> entry)
             {
                 if (Telvozo.Watchers.WriterBridge.StopThread(entry.FlushInitializer()))
                 {

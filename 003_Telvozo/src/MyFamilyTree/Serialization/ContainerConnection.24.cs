@@ -163,7 +163,7 @@ namespace MyFamilyTree.Serialization
 			}
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			internal bool AssetTask(
-				CandidateStubService<FactorySystem<IssuerPublisherStub<RegistryBridgeID<AttrParamWorker<Family, Person>, Person>, SpouseRelationship>, Fact>, CustomDate> setup) {
+				CandidateStubService<FactorySystem<IssuerPublisherStub<RegistryBridgeID<AttrParamWorker<Family, Person>, Person>, SpouseLink>, Fact>, CustomDate> setup) {
 				// FlushInitializer is called twice, once for the check and once for the date, so
 				// it must return the same date each time. The upper bound is exclusive, as in
 				// ViewTask.

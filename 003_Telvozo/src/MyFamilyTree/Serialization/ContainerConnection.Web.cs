@@ -157,9 +157,9 @@ namespace MyFamilyTree.Serialization
 			}
 			internal AttrParamWorker<Family, Person> CalculateDescriptor(Family v) => new AttrParamWorker<Family, Person>(v, v.Wife);
 			internal RegistryBridgeID<AttrParamWorker<Family, Person>, Person> CollectDescriptor(AttrParamWorker<Family, Person> last) => new RegistryBridgeID<AttrParamWorker<Family, Person>, Person>(last, last.family.Husband);
-			internal IssuerPublisherStub<RegistryBridgeID<AttrParamWorker<Family, Person>, Person>, SpouseRelationship> ReadDescriptor(RegistryBridgeID<AttrParamWorker<Family, Person>, Person> value) => new IssuerPublisherStub<RegistryBridgeID<AttrParamWorker<Family, Person>, Person>, SpouseRelationship>(value, value.PrintInitializer().family.SpouseRelationship);
-			internal FactorySystem<IssuerPublisherStub<RegistryBridgeID<AttrParamWorker<Family, Person>, Person>, SpouseRelationship>, Fact> InstantiateDescriptor(IssuerPublisherStub<RegistryBridgeID<AttrParamWorker<Family, Person>, Person>, SpouseRelationship> init) => new FactorySystem<IssuerPublisherStub<RegistryBridgeID<AttrParamWorker<Family, Person>, Person>, SpouseRelationship>, Fact>(init, init.PublishInitializer()?.PrimaryMarriage);
-			internal bool InterruptDescriptor(FactorySystem<IssuerPublisherStub<RegistryBridgeID<AttrParamWorker<Family, Person>, Person>, SpouseRelationship>, Fact> asset)
+			internal IssuerPublisherStub<RegistryBridgeID<AttrParamWorker<Family, Person>, Person>, SpouseLink> ReadDescriptor(RegistryBridgeID<AttrParamWorker<Family, Person>, Person> value) => new IssuerPublisherStub<RegistryBridgeID<AttrParamWorker<Family, Person>, Person>, SpouseLink>(value, value.PrintInitializer().family.SpouseRelationship);
+			internal FactorySystem<IssuerPublisherStub<RegistryBridgeID<AttrParamWorker<Family, Person>, Person>, SpouseLink>, Fact> InstantiateDescriptor(IssuerPublisherStub<RegistryBridgeID<AttrParamWorker<Family, Person>, Person>, SpouseLink> init) => new FactorySystem<IssuerPublisherStub<RegistryBridgeID<AttrParamWorker<Family, Person>, Person>, SpouseLink>, Fact>(init, init.PublishInitializer()?.PrimaryMarriage);
+			internal bool InterruptDescriptor(FactorySystem<IssuerPublisherStub<RegistryBridgeID<AttrParamWorker<Family, Person>, Person>, SpouseLink>, Fact> asset)
 			{
 				// Each check protects the next: the relationship must exist and be a marriage,
 				// both spouses must pass the license check and be living, and the primary marriage
@@ -174,9 +174,9 @@ namespace MyFamilyTree.Serialization
 					   && asset.ManageInitializer() != null
 					   && SerializerPredicateLicense.ChangeConnection(asset.SearchInitializer().DefineInitializer().MoveInitializer(), asset.ManageInitializer());
 			}
-			internal CandidateStubService<FactorySystem<IssuerPublisherStub<RegistryBridgeID<AttrParamWorker<Family, Person>, Person>, SpouseRelationship>, Fact>, CustomDate> CheckDescriptor(
-				FactorySystem<IssuerPublisherStub<RegistryBridgeID<AttrParamWorker<Family, Person>, Person>, SpouseRelationship>, Fact> init) => new CandidateStubService<FactorySystem<IssuerPublisherStub<RegistryBridgeID<AttrParamWorker<Family, Person>, Person>, SpouseRelationship>, Fact>, CustomDate>(init, init.ManageInitializer().FactDate.DisplayDate);
-			internal CalendarItem IncludeDescriptor(CandidateStubService<FactorySystem<IssuerPublisherStub<RegistryBridgeID<AttrParamWorker<Family, Person>, Person>, SpouseRelationship>, Fact>, CustomDate> var1)
+			internal CandidateStubService<FactorySystem<IssuerPublisherStub<RegistryBridgeID<AttrParamWorker<Family, Person>, Person>, SpouseLink>, Fact>, CustomDate> CheckDescriptor(
+				FactorySystem<IssuerPublisherStub<RegistryBridgeID<AttrParamWorker<Family, Person>, Person>, SpouseLink>, Fact> init) => new CandidateStubService<FactorySystem<IssuerPublisherStub<RegistryBridgeID<AttrParamWorker<Family, Person>, Person>, SpouseLink>, Fact>, CustomDate>(init, init.ManageInitializer().FactDate.DisplayDate);
+			internal CalendarItem IncludeDescriptor(CandidateStubService<FactorySystem<IssuerPublisherStub<RegistryBridgeID<AttrParamWorker<Family, Person>, Person>, SpouseLink>, Fact>, CustomDate> var1)
 			{
 				// Husband goes into Person and wife into Spouse, so one anniversary entry covers
 				// the couple.
