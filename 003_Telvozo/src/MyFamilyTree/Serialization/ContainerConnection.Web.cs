@@ -151,7 +151,7 @@ namespace MyFamilyTree.Serialization
 			}
 			internal CalendarItem CancelDescriptor(AdapterSystem<Person, CustomDate> task)
 			{
-				var x= new CalendarItem{ Person = task.person, Tag =  MyFamilyTree.Resources.Calendar_Birthday };
+				var x= new CalendarItem{ Person = task.person, Tag = (string)CustomerCustomer.DeleteGenericInitializer(45636) };
 				x.CompareResolver(task.bd.FirstDate.Value);
 				return x;
 			}
@@ -180,7 +180,7 @@ namespace MyFamilyTree.Serialization
 			{
 				// Husband goes into Person and wife into Spouse, so one anniversary entry covers
 				// the couple.
-				var x = new CalendarItem{ Person = var1.CustomizeInitializer().SearchInitializer().DefineInitializer().PrintInitializer().family.Husband, Spouse = var1.CustomizeInitializer().SearchInitializer().DefineInitializer().PrintInitializer().family.Wife, Tag = MyFamilyTree.Resources.Calendar_Anniversary };
+				var x = new CalendarItem{ Person = var1.CustomizeInitializer().SearchInitializer().DefineInitializer().PrintInitializer().family.Husband, Spouse = var1.CustomizeInitializer().SearchInitializer().DefineInitializer().PrintInitializer().family.Wife, Tag = (string)CustomerCustomer.DeleteGenericInitializer(52838) };
 				x.CompareResolver(var1.FlushInitializer().FirstDate.Value);
 				return x;
 			}
@@ -188,7 +188,7 @@ namespace MyFamilyTree.Serialization
 			internal bool CallDescriptor(GetterPublisherStub<EventBridgeID<DecoratorSystem<CalendarItem, double>, Date>, Date> res)
 				=> (res.ListInitializer().InsertInitializer().Day == res.id.Day) && (res.ListInitializer().InsertInitializer().Month == res.id.Month);
 			internal XElement PushDescriptor(string res) => new XElement((string)RunDistributedWatcher(161772), res);
-			internal XElement InsertDescriptor(IEnumerable<XElement> asset) => new XElement(MyFamilyTree.Resources.XmlRoot_TreeData, asset);
+			internal XElement InsertDescriptor(IEnumerable<XElement> asset) => new XElement((string)RunDistributedWatcher(169268), asset);
 			internal bool TestDescriptor(Person setup)
 			{
 				// Keeps deceased, non-private people who pass the license check, which is the
