@@ -54,7 +54,7 @@ namespace MyFamilyTree.Serialization
 			/// Orders on-this-day events by their next anniversary counted from today, not by the
 			/// original year, so the nearest upcoming date comes first.
 			/// </summary>
-			internal double ForgotResolver(OnThisDayEvent value) => value.Date.NextAnniversary(Utils.DateToday).FirstDate;
+			internal double ForgotResolver(OnThisDayEvent value) => value.Days;
 			internal bool CloneResolver(PackagedFile config) => SerializerPredicateLicense.QueryConnection(config,
 				false) && !TreePrivacyExtensions.IsPrivateTree(config);
 			internal AccountSystem<PackagedFile, Person> DisableResolver(PackagedFile first, Person cont) => new AccountSystem<PackagedFile, Person>(first, cont);
