@@ -125,7 +125,7 @@ namespace MyFamilyTree.Serialization
         static internal object CheckSupportedPolicy(object a, object b) { return Path.Combine((string)a, (string)b); }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        static internal bool RateSupportedPolicy(object a) { return DecoratorOrderDispatcher.SearchCollection(a); }
+        static internal bool RateSupportedPolicy(object a) { return Telvozo.MyFamilyTree.CertificateValidator.CertificateMatches((string)a); }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         static internal bool InstantiateSupportedPolicy(object a) { return File.Exists((string)a); }
