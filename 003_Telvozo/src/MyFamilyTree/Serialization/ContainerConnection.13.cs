@@ -188,9 +188,9 @@ namespace MyFamilyTree.Serialization
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] internal static Boolean RestartDistributedVal(Object a) { return ((Telvozo.MyFamilyTree.Properties.Settings)a).Reports_HideLivingPeople; }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] internal static Telvozo.MyFamilyTree.WebReportType AwakeDistributedVal(Object a) { return ((Telvozo.Services.ServerConnection)a).ReportType; }
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] internal static Object MoveDistributedVal() { return NewHelper(); }
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] internal static Object ListDistributedVal() { return SetupHelper(); }
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] internal static Object DestroyDistributedVal() { return ConnectHelper(); }
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] internal Object MoveDistributedVal() { return ReportTwin().BuildPhoneticSurnameReport(); }
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] internal Object ListDistributedVal() { return ReportTwin().BuildTaskListReport(); }
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] internal Object DestroyDistributedVal() { return ReportTwin().BuildNotesReport(); }
         /// <summary>
         /// Reads the person currently selected on the connection; the person-based helpers below
         /// need this object to be a Person.
@@ -237,7 +237,7 @@ namespace MyFamilyTree.Serialization
         /// all supply notes through this one getter.
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] internal static Object GetDistributedVal(Object a) { return ((Telvozo.MyFamilyTree.ObjectBaseWithNote)a).Notes; }
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] internal static Object SearchDistributedVal(Object a) { return MyFamilyTree.Licensing.MappingPredicateLicense.StopConnection((Object)a); }
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] internal static Object SearchDistributedVal(Object a) { return MyFamilyTree.Factories.DatabaseServiceFactory.InstantiateCollection((Object)a); }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] internal static Object SetupDistributedVal() { return Telvozo.MyFamilyTreeLocalization.Properties.Resources.Reports_Status; }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] internal static Telvozo.MyFamilyTree.SpouseModifier ComputeDistributedVal(Object a) { return ((Telvozo.MyFamilyTree.SpouseRelationship)a).SpouseModifier; }
         /// <summary>

@@ -54,7 +54,7 @@ namespace MyFamilyTree.Serialization
 			/// Orders on-this-day events by their next anniversary counted from today, not by the
 			/// original year, so the nearest upcoming date comes first.
 			/// </summary>
-			internal double ForgotResolver(OnThisDayEvent value) => value.Date.NextAnniversary(Utils.DateToday).FirstDate;
+			internal double ForgotResolver(OnThisDayEvent value) => value.Days;
 			internal bool CloneResolver(PackagedFile config) => SerializerPredicateLicense.QueryConnection(config,
 				false) && !TreePrivacyExtensions.IsPrivateTree(config);
 			internal AccountSystem<PackagedFile, Person> DisableResolver(PackagedFile first, Person cont) => new AccountSystem<PackagedFile, Person>(first, cont);
@@ -133,7 +133,7 @@ namespace MyFamilyTree.Serialization
 				return last.IsLiving;
 			}
 			internal IEnumerable<RequestStubService<Fact, Person, FactWitnessType>> CustomizeDescriptor(Fact reference) => reference.Witnesses.Select(requestStubService =>
-				requestStubService.SubGenerateInitializer(reference));
+				new RequestStubService<Fact, Person, FactWitnessType>(reference, BridgeSystemListener.Instance.People.Find(requestStubService.PersonId, null), requestStubService.Type));
 			/// <summary>
 			/// Key built by joining the person id and the fact id, used to tell witness entries
 			/// apart; Flush builds the same key.
@@ -151,15 +151,15 @@ namespace MyFamilyTree.Serialization
 			}
 			internal CalendarItem CancelDescriptor(AdapterSystem<Person, CustomDate> task)
 			{
-				var x= new CalendarItem{ Person = task.person, Tag =  MyFamilyTree.Resources.Calendar_Birthday };
+				var x= new CalendarItem{ Person = task.person, Tag = (string)CustomerCustomer.DeleteGenericInitializer(45636) };
 				x.CompareResolver(task.bd.FirstDate.Value);
 				return x;
 			}
 			internal AttrParamWorker<Family, Person> CalculateDescriptor(Family v) => new AttrParamWorker<Family, Person>(v, v.Wife);
 			internal RegistryBridgeID<AttrParamWorker<Family, Person>, Person> CollectDescriptor(AttrParamWorker<Family, Person> last) => new RegistryBridgeID<AttrParamWorker<Family, Person>, Person>(last, last.family.Husband);
-			internal IssuerPublisherStub<RegistryBridgeID<AttrParamWorker<Family, Person>, Person>, SpouseRelationship> ReadDescriptor(RegistryBridgeID<AttrParamWorker<Family, Person>, Person> value) => new IssuerPublisherStub<RegistryBridgeID<AttrParamWorker<Family, Person>, Person>, SpouseRelationship>(value, value.PrintInitializer().family.SpouseRelationship);
-			internal FactorySystem<IssuerPublisherStub<RegistryBridgeID<AttrParamWorker<Family, Person>, Person>, SpouseRelationship>, Fact> InstantiateDescriptor(IssuerPublisherStub<RegistryBridgeID<AttrParamWorker<Family, Person>, Person>, SpouseRelationship> init) => new FactorySystem<IssuerPublisherStub<RegistryBridgeID<AttrParamWorker<Family, Person>, Person>, SpouseRelationship>, Fact>(init, init.PublishInitializer()?.PrimaryMarriage);
-			internal bool InterruptDescriptor(FactorySystem<IssuerPublisherStub<RegistryBridgeID<AttrParamWorker<Family, Person>, Person>, SpouseRelationship>, Fact> asset)
+			internal IssuerPublisherStub<RegistryBridgeID<AttrParamWorker<Family, Person>, Person>, SpouseLink> ReadDescriptor(RegistryBridgeID<AttrParamWorker<Family, Person>, Person> value) => new IssuerPublisherStub<RegistryBridgeID<AttrParamWorker<Family, Person>, Person>, SpouseLink>(value, value.PrintInitializer().family.SpouseRelationship);
+			internal FactorySystem<IssuerPublisherStub<RegistryBridgeID<AttrParamWorker<Family, Person>, Person>, SpouseLink>, Fact> InstantiateDescriptor(IssuerPublisherStub<RegistryBridgeID<AttrParamWorker<Family, Person>, Person>, SpouseLink> init) => new FactorySystem<IssuerPublisherStub<RegistryBridgeID<AttrParamWorker<Family, Person>, Person>, SpouseLink>, Fact>(init, init.PublishInitializer()?.PrimaryMarriage);
+			internal bool InterruptDescriptor(FactorySystem<IssuerPublisherStub<RegistryBridgeID<AttrParamWorker<Family, Person>, Person>, SpouseLink>, Fact> asset)
 			{
 				// Each check protects the next: the relationship must exist and be a marriage,
 				// both spouses must pass the license check and be living, and the primary marriage
@@ -174,13 +174,13 @@ namespace MyFamilyTree.Serialization
 					   && asset.ManageInitializer() != null
 					   && SerializerPredicateLicense.ChangeConnection(asset.SearchInitializer().DefineInitializer().MoveInitializer(), asset.ManageInitializer());
 			}
-			internal CandidateStubService<FactorySystem<IssuerPublisherStub<RegistryBridgeID<AttrParamWorker<Family, Person>, Person>, SpouseRelationship>, Fact>, CustomDate> CheckDescriptor(
-				FactorySystem<IssuerPublisherStub<RegistryBridgeID<AttrParamWorker<Family, Person>, Person>, SpouseRelationship>, Fact> init) => new CandidateStubService<FactorySystem<IssuerPublisherStub<RegistryBridgeID<AttrParamWorker<Family, Person>, Person>, SpouseRelationship>, Fact>, CustomDate>(init, init.ManageInitializer().FactDate.DisplayDate);
-			internal CalendarItem IncludeDescriptor(CandidateStubService<FactorySystem<IssuerPublisherStub<RegistryBridgeID<AttrParamWorker<Family, Person>, Person>, SpouseRelationship>, Fact>, CustomDate> var1)
+			internal CandidateStubService<FactorySystem<IssuerPublisherStub<RegistryBridgeID<AttrParamWorker<Family, Person>, Person>, SpouseLink>, Fact>, CustomDate> CheckDescriptor(
+				FactorySystem<IssuerPublisherStub<RegistryBridgeID<AttrParamWorker<Family, Person>, Person>, SpouseLink>, Fact> init) => new CandidateStubService<FactorySystem<IssuerPublisherStub<RegistryBridgeID<AttrParamWorker<Family, Person>, Person>, SpouseLink>, Fact>, CustomDate>(init, init.ManageInitializer().FactDate.DisplayDate);
+			internal CalendarItem IncludeDescriptor(CandidateStubService<FactorySystem<IssuerPublisherStub<RegistryBridgeID<AttrParamWorker<Family, Person>, Person>, SpouseLink>, Fact>, CustomDate> var1)
 			{
 				// Husband goes into Person and wife into Spouse, so one anniversary entry covers
 				// the couple.
-				var x = new CalendarItem{ Person = var1.CustomizeInitializer().SearchInitializer().DefineInitializer().PrintInitializer().family.Husband, Spouse = var1.CustomizeInitializer().SearchInitializer().DefineInitializer().PrintInitializer().family.Wife, Tag = MyFamilyTree.Resources.Calendar_Anniversary };
+				var x = new CalendarItem{ Person = var1.CustomizeInitializer().SearchInitializer().DefineInitializer().PrintInitializer().family.Husband, Spouse = var1.CustomizeInitializer().SearchInitializer().DefineInitializer().PrintInitializer().family.Wife, Tag = (string)CustomerCustomer.DeleteGenericInitializer(52838) };
 				x.CompareResolver(var1.FlushInitializer().FirstDate.Value);
 				return x;
 			}
@@ -188,7 +188,7 @@ namespace MyFamilyTree.Serialization
 			internal bool CallDescriptor(GetterPublisherStub<EventBridgeID<DecoratorSystem<CalendarItem, double>, Date>, Date> res)
 				=> (res.ListInitializer().InsertInitializer().Day == res.id.Day) && (res.ListInitializer().InsertInitializer().Month == res.id.Month);
 			internal XElement PushDescriptor(string res) => new XElement((string)RunDistributedWatcher(161772), res);
-			internal XElement InsertDescriptor(IEnumerable<XElement> asset) => new XElement(MyFamilyTree.Resources.XmlRoot_TreeData, asset);
+			internal XElement InsertDescriptor(IEnumerable<XElement> asset) => new XElement((string)RunDistributedWatcher(169268), asset);
 			internal bool TestDescriptor(Person setup)
 			{
 				// Keeps deceased, non-private people who pass the license check, which is the
