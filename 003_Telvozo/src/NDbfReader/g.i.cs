@@ -99,6 +99,11 @@ namespace Telvozo.MyFamilyTree
 		internal const string Restriction = "RESN";
 		// The exporter's alias of the endowment tag (GedcomExport TAG_ENDOWMENT_ALIAS).
 		internal const string AlternateEndowment = "_ENDL";
+		// Hidden strings, by the numbers the other GEDCOM fact readers use: the witness reference
+		// (GedcomExport.5 writes it), and the two privacy tags read beside RESN.
+		internal static readonly string FactReference = btFy13pd5uf4WC4h18.kgbOBx7BanbFa22Hp9.appo(150200);
+		internal static readonly string Private = btFy13pd5uf4WC4h18.kgbOBx7BanbFa22Hp9.appo(152434);
+		internal static readonly string Privacy = btFy13pd5uf4WC4h18.kgbOBx7BanbFa22Hp9.appo(153042);
 	}
 
 	internal static class ChartDataKeys

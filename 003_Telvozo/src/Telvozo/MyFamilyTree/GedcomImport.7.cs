@@ -112,8 +112,8 @@ namespace Telvozo.MyFamilyTree
                         case TagConstants.Multimedia:
                             ParseMultimediaObjects(data, citation);
                             break;
-                        case TagConstants.CustomCitationTag:
-                        case TagConstants.CustomCitationTagAlternative:
+                        case var t when t == TagConstants.CustomCitationTag:
+                        case var t2 when t2 == TagConstants.CustomCitationTagAlternative:
                             // The level text is kept so the tag can be written back at the same
                             // depth.
                             citation.CustomTags.Add(new CustomTag { Tag = aesc.Tag, Data = aesc.Data, Level = aesc.Level.GetValueOrDefault() });

@@ -95,8 +95,8 @@ namespace Telvozo.MyFamilyTree {
 					case "SORC":
 						factResult.Citations.Citations.Add(importCitation((DataCollection)result));
 						break;
-					case GedcomTags.FactReference:
-						AddFactReference(result, factResult as Fact);
+					case var t when t == GedcomTags.FactReference:
+						ImportFactWitnessAssociation(factResult as Fact);
 						break;
 					case GedcomTags.Family:
 						// Only child sealings link to a family; any other FAMC is skipped.
@@ -107,8 +107,8 @@ namespace Telvozo.MyFamilyTree {
 						}
 						break;
 					case GedcomTags.Restriction:
-					case GedcomTags.Private:
-					case GedcomTags.Privacy:
+					case var t2 when t2 == GedcomTags.Private:
+					case var t3 when t3 == GedcomTags.Privacy:
 						factResult.Privacy = GedcomTypeHelper.ParseGedcomRestrictionNotice(aesc.Data);
 						break;
 					case GedcomTags.Ignored:

@@ -12,5 +12,8 @@ namespace Telvozo.MyFamilyTree
         internal const string Multimedia = "OBJE";
         internal const string Text = "TEXT";
         internal const string Time = "TIME";
+        // The two custom citation tags the GEDCOM writer carries over (GedcomExport.3 looks them up by number).
+        internal static readonly string CustomCitationTag = btFy13pd5uf4WC4h18.kgbOBx7BanbFa22Hp9.appo(149212);
+        internal static readonly string CustomCitationTagAlternative = btFy13pd5uf4WC4h18.kgbOBx7BanbFa22Hp9.appo(149924);
     }
 }
