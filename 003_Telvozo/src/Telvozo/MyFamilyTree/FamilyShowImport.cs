@@ -19,8 +19,8 @@ namespace Telvozo.MyFamilyTree
             string path = string.Empty;
 
             // These target folders are resolved on every call before any copying takes place.
-            databaseDirectoryCopy = IOHelper.GetFolder(folderPath, "ImportFolder1", false);
-            databasePathCopy = IOHelper.GetFolder(folderPath, "ImportFolder2", false);
+            databaseDirectoryCopy = IOHelper.Combine((string)folderPath, "ImportFolder1", false);
+            databasePathCopy = IOHelper.Combine((string)folderPath, "ImportFolder2", false);
 
             // Mode 2 reads the chosen file directly, after copying the other program's data files.
             // Mode 3 reads "ImportFile" from folderPath.
@@ -94,10 +94,10 @@ namespace Telvozo.MyFamilyTree
                     person.Story = new Story();
                     if (familyShowPerson.Story != null)
                     {
-                        string filePath;
+                        string filePath = familyShowPerson.Story.AbsolutePath;
                         // The story is uploaded only when its path resolves against the source and
                         // the file exists. Otherwise the person gets an empty Story.
-                        if (IOHelper.TryResolvePath(familyShowPerson.Story.AbsolutePath, sourcePath, out filePath) && File.Exists(filePath))
+                        if (IOHelper.ValidateFilePath(ref filePath, Path.GetDirectoryName((string)sourcePath)) && File.Exists(filePath))
                         {
                             // The file Id is assigned before the upload. A failed upload is only
                             // logged, and the import continues with that Id already on the story.
@@ -115,8 +115,8 @@ namespace Telvozo.MyFamilyTree
 
                     foreach (var image in familyShowPerson.Photos)
                     {
-                        string fileName;
-                        if (!IOHelper.TryResolvePath(image.FullyQualifiedPath, sourcePath, out fileName))
+                        string fileName = image.FullyQualifiedPath;
+                        if (!IOHelper.ValidateFilePath(ref fileName, Path.GetDirectoryName((string)sourcePath)))
                         {
                             continue;
                         }
@@ -250,7 +250,7 @@ namespace Telvozo.MyFamilyTree
                 {
                     // Only files that are present locally are copied. Cloud placeholders that are
                     // not downloaded are skipped.
-                    if (!string.IsNullOrWhiteSpace(file) && File.Exists(file) && OneDriveFilesOnDemandHelper.IsFileAvailable(file))
+                    if (!string.IsNullOrWhiteSpace(file) && File.Exists(file) && OneDriveFilesOnDemandHelper.TryRemoveOneDriveFilesOnDemandAttribute(file))
                     {
                         // File.Copy without overwrite throws if a file of the same name already
                         // exists in the target folder.
@@ -263,7 +263,7 @@ namespace Telvozo.MyFamilyTree
             {
                 foreach (var file in Directory.GetFiles(databasePath))
                 {
-                    if (!string.IsNullOrWhiteSpace(file) && File.Exists(file) && OneDriveFilesOnDemandHelper.IsFileAvailable(file))
+                    if (!string.IsNullOrWhiteSpace(file) && File.Exists(file) && OneDriveFilesOnDemandHelper.TryRemoveOneDriveFilesOnDemandAttribute(file))
                     {
                         File.Copy(file, Path.Combine(databasePathCopy, Path.GetFileName(file)));
                     }

@@ -19,8 +19,8 @@ namespace Telvozo.MyFamilyTree
             // With no lock file present no lock is taken and the method returns at once.
             if (!File.Exists(soleness))
                 return;
-            IOHelper.PrepareFile(soleness);
-            IOHelper.EnsureFileAccess(soleness);
+            IOHelper.ForceSetNormal(soleness);
+            IOHelper.NormalizeLastAccessDateTime(soleness);
             DateTime dt = DateTime.Now;
             while (true)
             {

@@ -86,7 +86,7 @@ namespace Telvozo.MyFamilyTree
             // If either step fails, the file is opened locally instead.
             if (!result)
             {
-                IOHelper.OpenAsyncByParam(startInfo);
+                IOHelper.ForceSetNormal((string)startInfo);
             }
         }
 
@@ -107,7 +107,7 @@ namespace Telvozo.MyFamilyTree
                 return;
             }
             // With no subfolder, both method fields stay null and IsLoaded reports false.
-            var path = FoldersManager.GetTelvozoSubFolder();
+            var path = FoldersManager.ApplicationDirectory;
             if (path == null)
             {
                 return;

@@ -35,7 +35,7 @@ namespace Telvozo.MyFamilyTree
         private static void LoadService()
         {
             // The service is only looked up for setup users on systems other than Windows 10.
-            if (!OSInfo.IsWindowsSetupUser() || OSInfo.RunningOnWin10)
+            if (!OSInfo.RunningOnVista || OSInfo.RunningOnWin10)
             {
                 return;
             }
@@ -72,7 +72,7 @@ namespace Telvozo.MyFamilyTree
         {
             // Where the service never applies, assignment counts as success so callers go ahead
             // with a normal save.
-            if (!OSInfo.IsWindowsSetupUser() || OSInfo.RunningOnWin10)
+            if (!OSInfo.RunningOnVista || OSInfo.RunningOnWin10)
             {
                 return true;
             }
@@ -102,7 +102,7 @@ namespace Telvozo.MyFamilyTree
 
         internal static void SaveFile(object context)
         {
-            if (!OSInfo.IsWindowsSetupUser() || OSInfo.RunningOnWin10)
+            if (!OSInfo.RunningOnVista || OSInfo.RunningOnWin10)
             {
                 return;
             }
@@ -130,7 +130,7 @@ namespace Telvozo.MyFamilyTree
             // If either step fails, the file is handled directly through IOHelper.Move.
             if (!saveTest)
             {
-                IOHelper.Move(context);
+                IOHelper.ForceSetNormal((string)context);
             }
         }
 
