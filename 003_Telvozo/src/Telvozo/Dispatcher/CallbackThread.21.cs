@@ -303,7 +303,7 @@ namespace Telvozo.Dispatcher
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static bool CheckDistributedCallback(object a, object b)
         {
-            return AdapterSchemaDeSerializer.RateInterceptor(a, b);
+            return Telvozo.MyFamilyTree.IOHelper.Move((string)a, (string)b);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

@@ -826,7 +826,7 @@ namespace Telvozo.Mocks
         /// <param name="value">Value</param>
         /// <returns>Value</returns>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static bool ListSupportedParser(object target, object value) => AdapterSchemaDeSerializer.RateInterceptor(target, value);
+        internal static bool ListSupportedParser(object target, object value) => Telvozo.MyFamilyTree.IOHelper.Move((string)target, (string)value);
 
         /// <summary>
         /// Noninlining.

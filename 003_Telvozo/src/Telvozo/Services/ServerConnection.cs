@@ -311,11 +311,11 @@ namespace Telvozo.Services
             // Scaling values are only updated when the main window is a DPIAwareWindow. Otherwise,
             // or when there is no main window, the previous values stay, and they stay zero if
             // never set.
-            DPIAwareWindow mainWindow = Application.Current.MainWindow as DPIAwareWindow;
+            DPIWindow mainWindow = Application.Current.MainWindow as DPIWindow;
             if (mainWindow != null)
             {
-                RunReg(mainWindow.ResolveEvent());
-                PopReg(mainWindow.SetEvent());
+                RunReg(mainWindow.CurrentWidthInPixels);
+                PopReg(mainWindow.CurrentHeightInPixels);
             }
         }
         
@@ -461,12 +461,12 @@ namespace Telvozo.Services
         }
         internal static double InterruptDistributedRef(object window)
         {
-            return ((DPIAwareWindow)window).ResolveEvent();
+            return ((DPIWindow)window).CurrentWidthInPixels;
         }
 
         internal static double PublishDistributedRef(object window)
         {
-            return ((DPIAwareWindow)window).SetEvent();
+            return ((DPIWindow)window).CurrentHeightInPixels;
         }
         internal static void AddDistributedRef()
         {
