@@ -12,10 +12,10 @@ namespace Telvozo.MyFamilyTree
         public override Object? Convert(Object? value, Type? targetType, Object? parameter, System.Globalization.CultureInfo? culture) => value switch
         {
             null => Binding.DoNothing,
-            Gender.Male => "NodeControl/Male".Image(32),
-            Gender.Female => "NodeControl/Female".Image(32),
-            Gender.Other or Gender.Unknown or Gender.NotYetKnown => "NodeControl/Other".Image(32),
-            _ => String.Empty.Image(32),
+            Gender.Male => Imaging.ImageHelper.LoadImage("NodeControl/Male", 32),
+            Gender.Female => Imaging.ImageHelper.LoadImage("NodeControl/Female", 32),
+            Gender.Other or Gender.Unknown or Gender.NotYetKnown => Imaging.ImageHelper.LoadImage("NodeControl/Other", 32),
+            _ => Imaging.ImageHelper.LoadImage(String.Empty, 32),
         };
     }
 }
