@@ -48,6 +48,12 @@ namespace Telvozo.MyFamilyTreeLocalization.Properties {
             }
         }
 
+        public static string AssociationIsPartOf {
+            get {
+                return GetString("AssociationIsPartOf");
+            }
+        }
+
         public static string Authors_LanguagePreference {
             get {
                 return GetString("Authors_LanguagePreference");

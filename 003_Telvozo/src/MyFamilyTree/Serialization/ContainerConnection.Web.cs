@@ -56,7 +56,7 @@ namespace MyFamilyTree.Serialization
 			/// </summary>
 			internal double ForgotResolver(OnThisDayEvent value) => value.Days;
 			internal bool CloneResolver(PackagedFile config) => SerializerPredicateLicense.QueryConnection(config,
-				false) && !TreePrivacyExtensions.IsPrivateTree(config);
+				false) && PackagedFile.IsImageFile(config);
 			internal AccountSystem<PackagedFile, Person> DisableResolver(PackagedFile first, Person cont) => new AccountSystem<PackagedFile, Person>(first, cont);
 			internal bool CountResolver(AccountSystem<PackagedFile, Person> reference) => SerializerPredicateLicense.ValidateConnection(reference.person) && reference.person.Multimedia.Contains(reference.file.Id);
 			internal PackagedFile ComputeResolver(AccountSystem<PackagedFile, Person> first) => first.file;

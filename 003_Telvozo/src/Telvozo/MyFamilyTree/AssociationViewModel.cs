@@ -1,5 +1,6 @@
 using Enums;
 using PrivacyControl;
+using Strings = Telvozo.MyFamilyTreeLocalization.Properties.Resources;
 
 namespace Telvozo.MyFamilyTree
 {

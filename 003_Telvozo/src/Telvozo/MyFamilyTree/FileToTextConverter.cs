@@ -13,7 +13,7 @@ namespace Telvozo.MyFamilyTree
             // File.Exists returns false for null, so a value that is not a string gives empty text
             // before EndsWith is ever reached.
             if (!File.Exists(filePath) || string.IsNullOrWhiteSpace(filePath)) return string.Empty;
-            if (filePath.EndsWith(Settings.ProjectFileExtension))
+            if (filePath.EndsWith(Constants.FileExtension))
             {
                 // Slightly special-cased limit to prevent out-of-memory problems.
                 const int lines_limit = 15000;
@@ -35,7 +35,7 @@ namespace Telvozo.MyFamilyTree
                 }
                 return sb.ToString();
             }
-            if (filePath.EndsWith(Settings.GedcomFileExtension) && File.Exists(filePath))
+            if (filePath.EndsWith(Constants.FileExtensionGedcom) && File.Exists(filePath))
             {
                 // Any failure here, including encoding detection, falls through to the empty
                 // result at the end.
