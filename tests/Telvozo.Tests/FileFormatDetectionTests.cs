@@ -34,6 +34,18 @@ namespace Telvozo.Tests
 			Assert.Equal(DatabaseFileType.GedcomIncomplete, FileFormatDetector.DetectFormat(cut));
 		}
 
+		// A GEDCOM file of this program's own export is told by the source its header names; an
+		// unfinished one stays incomplete.
+		[Theory]
+		[InlineData("MyFamilyTree", "0 TRLR\r\n", DatabaseFileType.GedcomMyFamilyTree)]
+		[InlineData("MyFamilyTree", "", DatabaseFileType.GedcomIncomplete)]
+		[InlineData("Other", "0 TRLR\r\n", DatabaseFileType.Gedcom70)]
+		public void TellsGedcomOfThisProgramBySource(string source, string trailer, DatabaseFileType expected)
+		{
+			string text = "0 HEAD\r\n1 SOUR " + source + "\r\n2 VERS 1.0.0.0\r\n1 GEDC\r\n2 VERS 7.0.10\r\n0 @I1@ INDI\r\n" + trailer;
+			Assert.Equal(expected, FileFormatDetector.DetectFormat(Write("own.ged", Encoding.UTF8.GetBytes(text))));
+		}
+
 		[Fact]
 		public void MapsHeaderVersionsToTheirReaders()
 		{

@@ -80,26 +80,77 @@ namespace FileFormatDetection
                 return DatabaseFileType.Paf2;
             }
 
-            string extension = (Path.GetExtension(fileName) ?? string.Empty).ToLowerInvariant();
-            switch (extension)
+            // FileWorkflow.OpenFileByPath opens a Zedcom file by these two extensions only.
+            if (HasExtension(fileName, StringTable.GetString(67014)) || HasExtension(fileName, StringTable.GetString(67000)))
             {
-                case ".paf":
-                    return DatabaseFileType.Paf5;
-                case ".aq":
-                    return DatabaseFileType.Aq3to11;
-                case ".family":
-                    return DatabaseFileType.FamilyShow1to2;
-                case ".ged":
-                    // Named as GEDCOM but without a GEDCOM header.
-                    return DatabaseFileType.GedcomInvalid;
+                return DatabaseFileType.Zedcom;
+            }
+
+            // The RootsMagic reader takes its older tables for this extension (CheckAccessWindow).
+            if (HasExtension(fileName, StringTable.cwao(67062)))
+            {
+                return DatabaseFileType.RootsMagic4to7;
+            }
+
+            // The TMG reader (Accessors2.LoadDatabase) reads format 1.2 for the first extension,
+            // 2 or 3 for the second.
+            if (HasExtension(fileName, StringTable.cwao(67152)))
+            {
+                return DatabaseFileType.TMG1to4;
+            }
+            if (HasExtension(fileName, StringTable.cwao(67140)))
+            {
+                return DatabaseFileType.TMG5to9;
+            }
+
+            foreach (var filter in DialogFilters)
+            {
+                if (MatchesFilter(fileName, StringTable.cwao(filter.Patterns)))
+                {
+                    return filter.Type;
+                }
             }
 
             return DatabaseFileType.Unknown;
         }
 
         /// <summary>
-        /// A GEDZIP archive holds gedcom.ged; a Family.Show 3 package holds the data file its
-        /// importer extracts; any other package is a family file of this program.
+        /// The patterns of the open dialog's entry for a format (FileDialogHelper.PopulateFilters)
+        /// and the type whose reader opens it. Left out: 305766, shared by PAF 2 and Ancestral
+        /// Quest 1-2; TMG, told above; and the entries whose type ReadFile has no reader for.
+        /// PAF 3-5 is one entry, so its files go to the PAF 5 reader; Ancestral Quest 3 and later
+        /// is one entry and one reader, which reads no version.
+        /// </summary>
+        private static readonly (int Patterns, DatabaseFileType Type)[] DialogFilters =
+        {
+            (305780, DatabaseFileType.Aq3to11),
+            (305806, DatabaseFileType.Aft9),
+            (305834, DatabaseFileType.FamilyShow1to2),
+            (305890, DatabaseFileType.FamilyOrigins4to7),
+            (305904, DatabaseFileType.FamilyTreeBuilder8),
+            // Named as GEDCOM but without a GEDCOM header.
+            (305990, DatabaseFileType.GedcomInvalid),
+            (306018, DatabaseFileType.Legacy),
+            (306046, DatabaseFileType.Paf5),
+            (306060, DatabaseFileType.RootsMagic8)
+        };
+
+        /// <summary>
+        /// Whether the extension is one of the patterns, split as CompositeName splits them and
+        /// compared as FileDialogHelper.OnSaveFileOk compares them (the wildcard, then the
+        /// extension with its dot).
+        /// </summary>
+        private static bool MatchesFilter(string fileName, string patterns)
+        {
+            string pattern = StringTable.cwao(39066) + Path.GetExtension(fileName);
+            return patterns.Split(new[] { StringTable.cwao(20702) }, StringSplitOptions.RemoveEmptyEntries)
+                .Any(p => string.Equals(p.Trim(), pattern, StringComparison.OrdinalIgnoreCase));
+        }
+
+        /// <summary>
+        /// A GEDZIP archive holds the entry the GEDCOM reader unpacks; a Family.Show 3 package
+        /// holds the data file its importer extracts; any other package is a family file of this
+        /// program.
         /// </summary>
         private static DatabaseFileType DetectZip(string fileName)
         {
@@ -107,7 +158,7 @@ namespace FileFormatDetection
             {
                 using (ZipArchive archive = ZipFile.OpenRead(fileName))
                 {
-                    if (archive.Entries.Any(e => string.Equals(e.FullName, "gedcom.ged", StringComparison.OrdinalIgnoreCase)))
+                    if (archive.Entries.Any(e => string.Equals(e.FullName, StringTable.cwao(51792), StringComparison.OrdinalIgnoreCase)))
                     {
                         return DatabaseFileType.GedZip;
                     }
@@ -220,6 +271,12 @@ namespace FileFormatDetection
             if (lastLine != "0 TRLR")
             {
                 return fromFtw ? DatabaseFileType.FTWTextIncomplete : DatabaseFileType.GedcomIncomplete;
+            }
+
+            // The source this program's GEDCOM export writes (GedcomExport.WriteHeader).
+            if (source == "MyFamilyTree")
+            {
+                return DatabaseFileType.GedcomMyFamilyTree;
             }
 
             DatabaseFileType type = MapGedcomVersion(version);
