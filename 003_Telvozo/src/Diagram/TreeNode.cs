@@ -9,7 +9,7 @@ namespace Diagram
     /// A chart box whose edge and centre points are measured from Location using DesiredSize, so
     /// they are only meaningful once the node has been measured.
     /// </summary>
-    class TreeNode : Node
+    class TreeNode : GroupNode
     {
         NodeType nodeType;
         Point location;

@@ -15,6 +15,11 @@ namespace Telvozo.MyFamilyTree
     {
         private readonly List<FamilyTreeNode> spouseNodes = new List<FamilyTreeNode>();
 
+        public AncestorsNode()
+        {
+            InitializeNode();
+        }
+
         public AncestorsNode(NodeType type, string personId, int index, int generation, string sideId, string childId, bool canAdd)
         {
             NodeType = type;
