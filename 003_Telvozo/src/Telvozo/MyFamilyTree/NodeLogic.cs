@@ -83,6 +83,14 @@ namespace Telvozo.MyFamilyTree
             OnPropertyChanged(nameof(IsFiltered));
         }
 
+        /// <summary>
+        /// Lets go of the nodes listening to its changes when the chart is cleared.
+        /// </summary>
+        internal void Clear()
+        {
+            PropertyChanged = null;
+        }
+
         private void OnPropertyChanged(string name)
         {
             PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(name));
