@@ -16,10 +16,10 @@ namespace Diagram
 
         internal Point Location
         {
-            get { return location;}
+            get { return base.Location;}
             set
             {
-                location = value;
+                base.Location = value;
             }
         }
 
