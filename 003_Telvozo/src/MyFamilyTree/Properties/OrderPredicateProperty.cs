@@ -405,7 +405,7 @@ namespace MyFamilyTree.Properties
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static Object CallDistributedAdvisor()
         {
-            return InvocationConnection.VisitComparator();
+            return FoldersManager.ApplicationDirectory;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -145,7 +145,7 @@ namespace Telvozo.Dispatcher {
         internal static object RunDistributedHelper(int info_Y) { return CustomerCustomer.DeleteGenericInitializer(info_Y); }
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object FillDistributedHelper() { return InvocationConnection.VisitComparator(); }
+        internal static object FillDistributedHelper() { return FoldersManager.ApplicationDirectory; }
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
         internal static object PrintDistributedHelper(object a, object b) { return Path.Combine((string)a, (string)b); }

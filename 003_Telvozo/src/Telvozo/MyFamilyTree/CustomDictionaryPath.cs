@@ -42,7 +42,7 @@ namespace Telvozo.MyFamilyTree
 		private static void OnUseCustomDictionaryPropertyChanged(DependencyObject obj, DependencyPropertyChangedEventArgs args)
 		{
             // With this highlighting mode on both checks, custom dictionaries are left untouched.
-            if (DotNetInfo.ExtendedHighLighting32BitModeIsUsed && OSInfo.ExtendedHighLighting32BitModeIsUsed)
+            if (DotNetInfo.IsNet461OrLater && OSInfo.RunningOnWin81())
                 return;
 
         	// Resolved once and cached for all text boxes, even those that bail out below.

@@ -43,7 +43,7 @@ namespace Telvozo.MyFamilyTree
 
                 // For a current dictionary named "de-DE", this gives
                 // <SpellChecking>\de-DE\de-DE.lex.bin.
-                return Path.Combine(FoldersManager.SpellChecking(), language, language + ".lex.bin");
+                return Path.Combine(FoldersManager.ApplicationDirectory, language, language + ".lex.bin");
             }
         }
 
@@ -69,14 +69,14 @@ namespace Telvozo.MyFamilyTree
             {
                 CultureInfo dictLang = Properties.Settings.Default.CurrentDictionary;
 
-                if (OSInfo.RunningOnWin81() == true && DotNetInfo.IsDidotFrameworkLoadable == true)
+                if (OSInfo.RunningOnWin81() == true && DotNetInfo.IsNet461OrLater == true)
                 {
                     var supportedLanguages = new List<string>();
                     // The first call with a zero count and a null buffer only returns how many
                     // languages there are. The second call fills an array of that size.
-                    int languageCount = NativeMethods.GetHyphenationLanguages(0, null);
+                    int languageCount = Telvozo.States.StubCodeState.DestroyDic(0, null);
                     var languages = new IntPtr[languageCount];
-                    NativeMethods.GetHyphenationLanguages(languageCount, languages);
+                    Telvozo.States.StubCodeState.DestroyDic(languageCount, languages);
 
                     foreach (var language in languages)
                     {
@@ -107,13 +107,13 @@ namespace Telvozo.MyFamilyTree
         private static ReadOnlyCollection<CultureInfoViewModel> InitializeSpellCheckLanguages()
         {
             var languageInformation = new List<CultureInfoViewModel>();
-            if (OSInfo.RunningOnWin81() && DotNetInfo.IsDidotFrameworkLoadable)
+            if (OSInfo.RunningOnWin81() && DotNetInfo.IsNet461OrLater)
             {
                 var supportedLanguages = new List<string>();
-                int languageCount = NativeMethods.GetHyphenationLanguages(0, null);
+                int languageCount = Telvozo.States.StubCodeState.DestroyDic(0, null);
                 var languages = new IntPtr[languageCount];
 
-                NativeMethods.GetHyphenationLanguages(languageCount, languages);
+                Telvozo.States.StubCodeState.DestroyDic(languageCount, languages);
 
                 foreach (var language in languages)
                 {
@@ -155,7 +155,7 @@ namespace Telvozo.MyFamilyTree
             if (textBox == null)
                 return;
 
-            if (DotNetInfo.IsDidotFrameworkLoadable == true && OSInfo.RunningOnWin81() == true)
+            if (DotNetInfo.IsNet461OrLater == true && OSInfo.RunningOnWin81() == true)
             {
                 System.Windows.Controls.SpellCheck spellChecker = ((TextBoxBase)textBox).SpellCheck;
 
@@ -246,7 +246,7 @@ namespace Telvozo.MyFamilyTree
                 // half-written file.
                 using (var mutexLock = new MutexLock(@"81b80bcb4e39449abf7a638a49d5ffb8\0001", Timeout.Infinite))
                 {
-                    if (DotNetInfo.IsDidotFrameworkLoadable && OSInfo.RunningOnWin81())
+                    if (DotNetInfo.IsNet461OrLater && OSInfo.RunningOnWin81())
                     {
                         // The main file is overwritten with the whole list each time, in UTF-8
                         // with one word per line.
@@ -281,7 +281,7 @@ namespace Telvozo.MyFamilyTree
 
         internal static void ListAddCustomDictionary()
         {
-            if (DotNetInfo.IsDidotFrameworkLoadable && OSInfo.RunningOnWin81())
+            if (DotNetInfo.IsNet461OrLater && OSInfo.RunningOnWin81())
             {
                 try
                 {

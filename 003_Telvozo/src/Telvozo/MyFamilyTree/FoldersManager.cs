@@ -197,6 +197,15 @@ namespace Telvozo.MyFamilyTree
             return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments), (string)relativePath);
         }
 
+        /// <summary>
+        /// A path below the process's current directory; the relative path may start with a
+        /// separator, as in "/Custom.Dictionaries/Custom.lex".
+        /// </summary>
+        internal static string GetPathUsingCurrentDirectory(object relativePath)
+        {
+            return Path.GetFullPath(Path.Combine(Directory.GetCurrentDirectory(), ((string)relativePath).TrimStart('/', '\\')));
+        }
+
         internal static string GetExtractTarget(object fileName)
         {
             // A freshly generated id is placed between the name and the extension. Two copies of

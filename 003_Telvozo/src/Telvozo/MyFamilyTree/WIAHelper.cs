@@ -184,7 +184,7 @@ namespace Telvozo.MyFamilyTree
 				return;
 			}
 
-			string verb = FileExtensions.UsesPrintVerb(fileToOpen) ? StringTable.Get(140642) : StringTable.Get(140656);
+			string verb = FileExtensions.FileExtensionFilter.IsPrimaryExtension(fileToOpen) ? StringTable.Get(140642) : StringTable.Get(140656);
 			var printDialog = new PrintDialog();
 
 			// Only this verb needs a printer choice; cancelling the dialog ends the print.
