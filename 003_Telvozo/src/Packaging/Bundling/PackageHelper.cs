@@ -28,7 +28,7 @@ namespace Packaging.Bundling
         /// <summary>
         /// Defines the file extensions that are never packed or extracted.
         /// </summary>
-        private static readonly HashSet<string> ExcludedExtensions;
+        internal static readonly HashSet<string> ExcludedExtensions;
 
         /// <summary>
         /// Packs a directory and its subdirectories into a package that replaces the target file.

@@ -37,7 +37,7 @@ namespace Telvozo.MyFamilyTree
                 {
                     return false;
                 }
-                if (FileExtensions.IsFileExtensionMatchesCollection(packageFileName, Consts.ExtMyCe + Consts.ExtMyFx))
+                if (FileExtensions.FileExtensionFilter.MatchesExtension(packageFileName, Localization3.StringTable.cwao(66714)))
                 {
                     // Encryption writes to a second temp file; the plain temp is then deleted and
                     // the name reassigned so the finally block cleans up whichever file is still
@@ -50,7 +50,7 @@ namespace Telvozo.MyFamilyTree
                 // the current time.
                 var dateTime = File.Exists(packageFileName) ? File.GetCreationTime(packageFileName) : DateTime.Now;
                 IOHelper.ForceSetCreationDateTime(packageTempFileName, dateTime);
-                IOHelper.SetFileReadOnly(packageTempFileName);
+                IOHelper.NormalizeCreationDateTime(packageTempFileName);
                 // File.Move cannot overwrite, so the existing target is deleted first. A failure
                 // between Delete and Move leaves no package at the target path and returns false.
                 if (File.Exists(packageFileName))
@@ -129,8 +129,8 @@ namespace Telvozo.MyFamilyTree
         {
             invalidPackage = false;
             wrongKey = false;
-            IOHelper.CreateDirectoryIfMissing(destinationDirectoryName, string.Empty, false);
-            var isFamilyx = FileExtensions.IsFileExtensionMatchesCollection(packageFileName, Consts.ExtMyCe + Consts.ExtMyFx);
+            IOHelper.Combine(destinationDirectoryName, string.Empty, false);
+            var isFamilyx = FileExtensions.FileExtensionFilter.MatchesExtension(packageFileName, Localization3.StringTable.cwao(66714));
             if (isFamilyx)
             {
                 var tempFileName = Path.Combine(FoldersManager.TempDirectory, GuidEncoder.Encode(Guid.NewGuid()) + Consts.ExtTemp);
