@@ -13,9 +13,9 @@ namespace FindReplace
         #region > Process <
 
         /// <summary>
-        /// Spouse relationships are searched for notes, citations, last-saved notes,
-        /// relationship-category facts and associations, in that order. That order decides the
-        /// order of the added items.
+        /// Spouse relationships are searched for notes, citations, last-saved notes, the facts
+        /// neither hidden for the couple's status nor locked (WalkState) and associations, in that
+        /// order. That order decides the order of the added items.
         /// </summary>
         private static void Process(SpouseLink relationship, ref CustomObservableCollection<FindReplaceItem> items)
         {
@@ -32,7 +32,7 @@ namespace FindReplace
             Process(relationship as ILastSaved, ref items, relationship);
 
             //Process the facts
-            foreach (Fact fact in relationship.Facts.Where(f => f.FactTypeCategory == "SpouseFamily.relationship")) Process(fact, ref items, relationship);
+            foreach (Fact fact in relationship.Facts.Where(new WalkState { Spouse = relationship }.IsNotSpouseFact)) Process(fact, ref items, relationship);
 
             //Process the associations
             foreach (Association association in relationship.Associations) Process(association, ref items, relationship);
