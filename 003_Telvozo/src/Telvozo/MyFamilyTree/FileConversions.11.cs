@@ -260,47 +260,47 @@ namespace Telvozo.MyFamilyTree
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static void  ApplyConversion04(object  data, double  version, object  argument)
 		{
-			ConvertLegacyPackagedFiles(data, version, argument);
+			SetDataVersion((DataCollection)data, version, (string)argument);
 		}
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static void  ApplyConversion05(object  data, double  version)
 		{
-			ChangeFrom5To5_1(data, version);
+			TowardV2_4(data, version);
 		}
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static void  ApplyConversion06(object  data, double  version, object  argument)
 		{
-			bhhj(data, version, argument);
+			TowardV2_5(data, version, argument);
 		}
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static void  ApplyConversion07(object  data, double  version, object  argument)
 		{
-			bhhi(data, version, argument);
+			ConvertLegacyPackagedFiles(data, version, argument);
 		}
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static void  ApplyConversion08(object  data, double  version)
 		{
-			bhhh(data, version);
+			ChangeFrom5To5_1(data, version);
 		}
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static void  ApplyConversion09(object  data, object  argument, double  version)
 		{
-			bhhg(data, argument, version);
+			ChangeFrom5_1To6(data, argument, version);
 		}
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static void  ApplyConversion10(object  data, object  argument, double  version)
 		{
-			bhhf(data, argument, version);
+			ConvertDateAccuracy((DataCollection)data, version, argument);
 		}
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static void  ApplyConversion11(object  data, object  argument, double  version)
 		{
-			bhhe(data, argument, version);
+			ConvertUncertainDate((DataCollection)data, version, argument);
 		}
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static void  ApplyConversion12(object  data, double  version)
 		{
-			bhhc(data, version);
+			ConvertFactLDSType((DataCollection)data, version);
 		}
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static void  ApplyConversion13(object  data, double  version, object  first, object  second)

@@ -45,27 +45,27 @@ namespace Telvozo.MyFamilyTree
 				return;
 
 			// Facts
-			foreach (CustomDate smartDate in ((TreeDatabase) database).AllFacts().Select (fact => fact.Date))
+			foreach (CustomDate smartDate in ((IMyConverter) database).GetAllFactsEnumerable().Select (fact => fact.Date))
 			{
-				// Each date registers itself with its own smart date, then the search fields are
-				// rebuilt so they include the newly linked facts.
-				smartDate.SmartDate.Facts.Add (smartDate);
-				smartDate.SmartDate.UpdateSearchFields();
+				// Each date gets the new Icelandic month numbers, then its BC flags become eras
+				// (as the exporter's 8.1 step does).
+				ConvertIcelandicDate (smartDate);
+				ConvertBCFlags (smartDate);
 			}
 
 			// Citations
-			foreach (CustomDate smartDate in ((TreeDatabase) database).AllCitations().Select (citation => citation.CustomDate))
+			foreach (CustomDate smartDate in ((IMyConverter) database).GetAllSourcesEnumerable().Select (citation => citation.Date))
 			{
-				smartDate.SmartDate.Facts.Add (smartDate);
-				smartDate.SmartDate.UpdateSearchFields();
+				ConvertIcelandicDate (smartDate);
+				ConvertBCFlags (smartDate);
 			}
 
-			// Source facts and citations
+			// Source events
 			foreach (CustomDate smartDate in ((DataCollection) dataCollection).SourceCollection.SelectMany (source =>
-				source.Facts.Select (fact => fact.Date).Concat (source.Citations.Select (citation => citation.CustomDate))))
+				source.DataEvents.Select (dataEvent => dataEvent.DatePeriod)))
 			{
-				smartDate.SmartDate.Facts.Add (smartDate);
-				smartDate.SmartDate.UpdateSearchFields();
+				ConvertIcelandicDate (smartDate);
+				ConvertBCFlags (smartDate);
 			}
 		}
 

@@ -95,29 +95,28 @@ namespace Telvozo.MyFamilyTree
 					if (String.IsNullOrEmpty(relativePath))
 						oldStoryPath = null;
 					else
-						oldStoryPath = Path.Combine(LocalizationUtilities.StoriesDirectory, c.Story?.ObsoleteRelativePath);
+						oldStoryPath = Path.Combine(FileCaching.AppStorage.PrimaryStorageSubPath, c.Story?.ObsoleteRelativePath);
 					if (filesInStoriesPath == null)
 						continue;
 					if (String.IsNullOrEmpty(oldStoryPath))
 						continue;
-					// The candidate must be longer than oldId, or Substring throws; the first file
-					// passing the test is taken, not one matched to this person.
-					string destName = filesInStoriesPath.FirstOrDefault(o => !StringLogic.IsPlusNumeralsIn(o.Substring(oldId.Length), true));
+					// The story file is the one named after the person's old id.
+					string destName = filesInStoriesPath.FirstOrDefault(o => string.Equals(Path.GetFileNameWithoutExtension(o), oldId, StringComparison.OrdinalIgnoreCase));
 					if (!File.Exists(destName))
 						continue;
-					string newRelativePath = MakeValidFileName(c.Id + StoryFileExtension);
+					string newRelativePath = RemoveMatchedSeparators(c.Id + GetResourceString(197866));
 					string destPath = Path.Combine(storiesPath, newRelativePath);
 					// The story path is updated before the null check below, so a person whose
 					// file is not copied still points at the new name.
 					c.Story.ObsoleteRelativePath = Path.Combine(StoriesFolderName, newRelativePath);
 					if (destName == null)
 						continue;
-					// When merging fails the old file is copied over any existing destination and
-					// queued as obsolete.
-					if (!MergeFiles(destName, destPath))
+					// Unless it already sits there, the old file is copied over any existing
+					// destination and then deleted.
+					if (!FileIo.FileHelpers.IsSamePath(destName, destPath))
 					{
 						File.Copy(destName, destPath, true);
-						ObsoleteFiles.Instance.Add(destName);
+						FileIo.FileHelpers.DeleteFileIfNotBlank(destName);
 					}
 				}
 				dataCollection.PeopleCollection.Reindex();
@@ -127,10 +126,13 @@ namespace Telvozo.MyFamilyTree
 					c.Id = MapId(c.Id, idMap);
 				dataCollection.TaskCollection.Reindex();
 
-				// Applied last, after every record has been remapped into idMap.
-				ApplyIdMap(idMap);
+				// The map is only needed during this pass and is cleared when it ends.
+				idMap.Clear();
 			}
 		}
+
+		/// <summary>The name of the stories folder of a tree (a hidden string).</summary>
+		private static string StoriesFolderName => GetResourceString(273250);
 
 		/// <summary>
 		/// The new id of an old one through the pass's map: the same old id always gives the same

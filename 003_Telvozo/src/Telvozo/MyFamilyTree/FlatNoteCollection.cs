@@ -49,6 +49,26 @@ namespace Telvozo.MyFamilyTree
         internal void AddAllFrom(FlatNoteCollection fromOtherCollection) => CollectionUtilities.CollectionExtensions.AddRange(FlatNotes, fromOtherCollection.FlatNotes);
         internal void ReplaceAllFrom(FlatNoteCollection fromOtherCollection) => CollectionUtilities.CollectionExtensions.ReplaceAll(FlatNotes, fromOtherCollection.FlatNotes);
 
+        /// <summary>
+        /// The notes' text for a summary, as NoteHelper.GetNotesText gives it for notes: a lone
+        /// note's text, several notes each numbered from 1 and joined in order; empty for none.
+        /// </summary>
+        internal static string GenerateSummaryStatic(FlatNoteCollection collection)
+        {
+            if (collection?.FlatNotes == null)
+                return string.Empty;
+            if (collection.FlatNotes.Count == 1)
+                return collection.FlatNotes[0].Text;
+            string result = string.Empty;
+            int index = 1;
+            foreach (FlatNote note in collection.FlatNotes)
+            {
+                result = string.Concat(result, string.Format((string)btFy13pd5uf4WC4h18.kgbOBx7BanbFa22Hp9.appo(44024), index, note.Text));
+                index++;
+            }
+            return result;
+        }
+
 
         public FlatNoteCollection()
         {

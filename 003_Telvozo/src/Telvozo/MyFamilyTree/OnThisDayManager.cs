@@ -59,8 +59,8 @@ namespace Telvozo.MyFamilyTree
                 languageName = "en-US";
 
             // The file lives under a per-language folder, e.g.
-            // SettingsFolder\de-DE\inthisday-de-DE.xml.
-            string filename = Path.Combine(FoldersManager.SettingsFolder, languageName);
+            // ApplicationDirectory\de-DE\inthisday-de-DE.xml (the program folder, as OnThisDayCache).
+            string filename = Path.Combine(FoldersManager.ApplicationDirectory, languageName);
             filename = Path.Combine(filename, "inthisday-" + languageName + ".xml");
 
             try

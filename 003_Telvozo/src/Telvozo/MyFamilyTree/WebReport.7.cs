@@ -20,15 +20,15 @@ namespace Telvozo.MyFamilyTree
 			if (!Settings.Default.Reports_DiscrepanciesEventsAfterDeath) return;
 			XElement table;
 			// Only people with an exact death date are checked. Facts must be individual, and
-			// either not events or events of the plain Event type. A fact is flagged only when its
+			// facts that may stand for a living person (not end-of-life facts). A fact is flagged only when its
 			// exact date is strictly later than the death, and fuzzy dates are skipped. Results
 			// are grouped so each person gets one row.
 			var discrepancies = Data.Instance.People
 				.Select(o => new { Person = o, DeathDate = o.Death != null ? o.Death.FactDate.FuzzyDate.ExactValue : null })
 				.Where(o => o.DeathDate.HasValue)
 				.SelectMany(o => o.Person.Facts, (o, p) => new { Entry = o, Fact = p })
-				.Where(o => o.Fact.Type == FactType.Individual
-					&& (!(o.Fact is Event) || ((Event)o.Fact).Type == EventType.Event))
+				.Where(o => o.Fact.FactType == FactType.Individual
+					&& o.Fact.IsLivingFact)
 				.Select(o => new { Entry = o, FactDate = o.Fact.FactDate.FuzzyDate.ExactValue })
 				.Where(o => o.FactDate.HasValue && o.Entry.Entry.DeathDate.Value < o.FactDate.Value)
 				.GroupBy(o => o.Entry.Entry.Person, o => o.Entry.Fact)
@@ -67,12 +67,13 @@ namespace Telvozo.MyFamilyTree
 		private void reportDiscrepanciesDeathEventsBeforeDeath(XElement parentXElement)
 		{
 			if (!Settings.Default.Reports_DiscrepanciesDeathEventsBeforeDeath) return;
-			// Knowledge events only imply death. They are flagged when their exact date falls
+			// End-of-life facts other than the death (burial, cremation, probate) imply death.
+			// They are flagged when their exact date falls
 			// strictly before an exact death date, and a same-day date is not flagged.
 			var discrepancies = Data.Instance.People
 				.Select(o => new { Person = o, DeathDate = o.Death != null ? o.Death.FactDate.FuzzyDate.ExactValue : null })
 				.SelectMany(o => o.Person.Facts, (o, p) => new { Entry = o, Fact = p })
-				.Where(o => o.Fact is Event && ((Event)o.Fact).Type == EventType.Knowledge)
+				.Where(o => !o.Fact.IsLivingFact && o.Fact.Tag != Person.DeathTag)
 				.Select(o => new { Entry = o, FactDate = o.Fact.FactDate.FuzzyDate.ExactValue })
 				.Where(o => o.Entry.Entry.DeathDate.HasValue && o.FactDate.HasValue && o.Entry.Entry.DeathDate.Value > o.FactDate.Value)
 				.GroupBy(o => o.Entry.Entry.Person, o => o.Entry.Fact)
