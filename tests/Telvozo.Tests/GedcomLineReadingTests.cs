@@ -1,7 +1,9 @@
+using System;
 using System.IO;
 using System.Text;
 using Telvozo.MyFamilyTree;
 using Xunit;
+using LineImporter = Core.GedcomImporter<Core.Contexts.SpacedTextParser>;
 
 namespace Telvozo.Tests
 {
@@ -36,6 +38,34 @@ namespace Telvozo.Tests
 			Assert.Equal("0 HEAD", Encoding.Unicode.GetString(reader.ReadLineBytes()));
 			Assert.Equal("1 CHAR UNICODE", Encoding.Unicode.GetString(reader.ReadLineBytes()));
 			Assert.True(reader.EndOfStream);
+		}
+
+		// The importers' shared reader: each record's level, cross-reference id, tag and value or
+		// pointer, also for a value longer than the line buffer it starts with.
+		[Fact]
+		public void ImporterReadsEachRecordIntoItsParts()
+		{
+			string note = new string('x', 300);
+			string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".ged");
+			File.WriteAllText(file, "0 HEAD\n0 @I1@ INDI\n1 NAME John /Smith/\n0 @F1@ FAM\n1 HUSB @I1@\n1 NOTE " + note + "\n0 TRLR\n");
+			try
+			{
+				LineImporter.ResetImportState();
+				Assert.True(LineImporter.ImportFile(file, null, string.Empty, DatabaseFileType.GedcomUnknown));
+				var records = new System.Collections.Generic.List<string>();
+				while (LineImporter.HasMoreLines())
+				{
+					LineImporter.ReadNextRecord();
+					var line = LineImporter.GetCurrentRecord();
+					records.Add(line.Level + "|" + line.GetNotes() + "|" + line.Tag + "|" + line.Data + "|" + line.GetUrl());
+				}
+				Assert.Equal(new[] { "0||HEAD||", "0|@I1@|INDI||", "1||NAME|John /Smith/|", "0|@F1@|FAM||", "1||HUSB||@I1@", "1||NOTE|" + note + "|", "0||TRLR||" }, records);
+			}
+			finally
+			{
+				LineImporter.ResetImportState();
+				File.Delete(file);
+			}
 		}
 
 		private static byte[] Concat(byte[] a, byte[] b)

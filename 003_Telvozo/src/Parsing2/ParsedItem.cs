@@ -18,7 +18,7 @@ namespace Parsing2
         private string description;
         private bool isEnabled;
         private bool isVisible;
-        private static int revision;
+        private static int revision = 256;
 
         /// <summary>
         /// Implementations fill the fields from the target string and return whether parsing
