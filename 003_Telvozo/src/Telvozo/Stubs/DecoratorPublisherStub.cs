@@ -149,10 +149,10 @@ namespace Telvozo.Stubs
                 .OrderByDescending(PolicySchemaDeSerializer.instanceValue.LoginObject).FirstOrDefault();
             // With no match, the heading has no number. Otherwise the count of spouses fills the
             // format placeholder.
-            var peopleLabel1 = (person == null) ? (Localization.Authenticator.T["MostPopularHusband"] as string) : string.Format(Localization.Authenticator.T["MostPopularHusbandMarriages"] as string, person.Spouses);
+            var peopleLabel1 = (person == null) ? (MyFamilyTreeLocalization.LocalizationManager.GetStringWithFallBack("MostPopularHusband")) : string.Format(MyFamilyTreeLocalization.LocalizationManager.GetStringWithFallBack("MostPopularHusbandMarriages"), person.Spouses);
             // The name and relationship labels stay null when no person matched, so the screen
             // shows only the heading.
-            var peopleLabel2 = (person == null) ? (null as string) : person.PrimaryName;
+            var peopleLabel2 = (person == null) ? (null as string) : person.PrimaryName.NamesSurname;
             var nameCount = new PersonCount();
             nameCount.Label1 = peopleLabel1;
             nameCount.Label2 = peopleLabel2;
@@ -170,8 +170,8 @@ namespace Telvozo.Stubs
                 .Where(PolicySchemaDeSerializer.instanceValue.VisitObject)
                 .Where(PolicySchemaDeSerializer.instanceValue.ValidateObject)
                 .OrderByDescending(PolicySchemaDeSerializer.instanceValue.ChangeObject).FirstOrDefault();
-            var peopleLabel1 = (person == null) ? (Localization.Authenticator.T["MostPopularHusband"] as string) : string.Format(Localization.Authenticator.T["MostPopularHusbandMarriages"] as string, person.Spouses);
-            var peopleLabel2 = (person == null) ? (null as string) : person.PrimaryName;
+            var peopleLabel1 = (person == null) ? (MyFamilyTreeLocalization.LocalizationManager.GetStringWithFallBack("MostPopularHusband")) : string.Format(MyFamilyTreeLocalization.LocalizationManager.GetStringWithFallBack("MostPopularHusbandMarriages"), person.Spouses);
+            var peopleLabel2 = (person == null) ? (null as string) : person.PrimaryName.NamesSurname;
             var nameCount = new PersonCount();
             nameCount.Label1 = peopleLabel1;
             nameCount.Label2 = peopleLabel2;
