@@ -17,6 +17,14 @@ using Telvozo.Maps;
 namespace MyFamilyTree.Licensing
 { internal  sealed partial class ManagerItem : Telvozo.Authentication.MapperItem
 {
+/// <summary>
+/// Version 6 files are only read: hash, header, salt and IV come from the file.
+/// </summary>
+[MethodImpl(MethodImplOptions.NoInlining)]
+internal ManagerItem(byte[] password, object context, string path)
+    : base(password, (string)context, path)
+{
+}
 
 [MethodImpl(MethodImplOptions.NoInlining)]
 protected override void Initialize (byte [ ] descriptorItem )

@@ -12,7 +12,7 @@ namespace MyFamilyTree.Workers
   {
     static readonly object m_RequestStub = new byte[] { 85, 112, 100, 97, 116, 101, 32, 87, 111, 114, 107, 101, 114, 46, 32, 32, 67, 111, 112, 121, 114, 105, 103, 104, 116, 32, 40, 99, 41, 32, 49, 57, 57, 53 };
     static readonly object wrapperStub = new byte[] { 76, 97, 115, 116, 32, 117, 112, 100, 97, 116, 101, 32, 53, 47, 50, 50, 47, 49, 57, 57, 53, 32, 32, 32, 32, 32, 87, 32, 69, 120, 97, 109, 112, 108, 101, 0 };
-    static readonly object candidateStub = new byte[] { 69, 110, 116, 101, 114, 112, 114, 105, 115, 101, 32, 90, 101, 115, 116, 111, 114, 103, 97, 110, 115, 97, 116, 105, 111, 110, 32, 71, 101, 110, 101, 114, 97, 116, 111, 114 };
+    internal static readonly object candidateStub = new byte[] { 69, 110, 116, 101, 114, 112, 114, 105, 115, 101, 32, 90, 101, 115, 116, 111, 114, 103, 97, 110, 115, 97, 116, 105, 111, 110, 32, 71, 101, 110, 101, 114, 97, 116, 111, 114 };
     static readonly object _ComposerStub = new object[] { "Jane Example", "http://genealogy.example/", "100 Sample Rd.", "Sampletown", "New Jersey", "00000" };
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

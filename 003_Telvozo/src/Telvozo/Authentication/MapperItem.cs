@@ -28,6 +28,79 @@ internal abstract class MapperItem : IDisposable
     private HMAC? _FacadeItem;
     private SymmetricAlgorithm? m_ProductItem;
 
+    /// <summary>
+    /// Encrypting constructor: the layout sizes, the given header, a fresh random salt, then the
+    /// keys from the password and the cipher with a fresh IV and the HMAC. Its twin
+    /// Encryption.Base.PayloadCipherBase takes the same steps with the same sizes.
+    /// </summary>
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    protected MapperItem(byte[] header, byte[] password, string context)
+    {
+        SetSizes();
+        Header = header;
+        // The salt must exist before the keys are derived, because it is an input to that
+        // derivation.
+        InsertPage((byte[])ManageFailureGetter(RatePage()));
+        Context = context;
+        Initialize(password);
+        AwakeGenericAnnotation();
+    }
+
+    /// <summary>
+    /// Decrypting constructor: reads the stored hash, header, salt and IV from the start of the
+    /// file, then derives the same keys from the password. A file shorter than that prefix gets
+    /// no cipher and no HMAC; the callers check its length before they use them.
+    /// </summary>
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    protected MapperItem(byte[] password, string context, string path)
+    {
+        SetSizes();
+        ComparePage(new byte[ComputePage()]);
+        Header = new byte[ClonePage()];
+        InsertPage(new byte[RatePage()]);
+        IV = new byte[VisitPage()];
+        Context = context;
+        try
+        {
+            using (FileStream stream = new FileStream(path, FileMode.Open, FileAccess.ReadWrite, FileShare.Read))
+            {
+                if (RemoveFailureGetter(stream) < CalcAttr())
+                {
+                    return;
+                }
+                // Read order follows the written layout: hash, header, salt, IV.
+                VerifyFailureGetter(stream, FindPage()!, 0, ComputePage());
+                VerifyFailureGetter(stream, Header, 0, ClonePage());
+                VerifyFailureGetter(stream, PushPage()!, 0, RatePage());
+                VerifyFailureGetter(stream, IV, 0, VisitPage());
+            }
+        }
+        catch
+        {
+        }
+        Initialize(password);
+        RunGenericAnnotation();
+    }
+
+    /// <summary>
+    /// The layout of its twin PayloadCipherBase: block 128 and key 256 bits, IV 16, master key
+    /// 32, salt 32, header 32 and hash 64 bytes (a 144-byte prefix), 10000 PBKDF2 rounds, and
+    /// the hash name its twin looks up.
+    /// </summary>
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    private void SetSizes()
+    {
+        LoginPage(128);
+        ValidatePage(16);
+        QueryPage(256);
+        WritePage(32);
+        MapPage(32);
+        DisablePage(32);
+        RevertPage(64);
+        SetAttr(10000);
+        RunAttr(Localization3.StringTable.cwao(324542));
+    }
+
     protected abstract void Initialize(byte[] asset);
     protected abstract byte[] SetupGenericAnnotation(byte[] last, string pred);
     protected abstract byte[] SetGenericAnnotation(byte[] i, string second);

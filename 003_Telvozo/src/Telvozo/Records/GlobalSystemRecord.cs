@@ -1324,7 +1324,7 @@ namespace Telvozo.Records
             [MethodImpl(MethodImplOptions.NoInlining)]
             internal static bool DefineFailureProducer()
             {
-                return MessageInitializer.ValidateAnnotation();
+                return MessageInitializer.DisplaySpouseAncestors;
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]

@@ -14,6 +14,23 @@ using System.Runtime.CompilerServices;
 namespace Telvozo.Records
 { internal  sealed partial class WatcherItem : Telvozo.Authentication.MapperItem
 {
+/// <summary>
+/// Encrypting: the header is the version-7 signature that IdentifierParamWorker looks for at
+/// byte 64 when it tells the file versions apart.
+/// </summary>
+[MethodImpl(MethodImplOptions.NoInlining)]
+internal WatcherItem(byte[] password, object context)
+    : base((byte[])((byte[])global::MyFamilyTree.Workers.IdentifierParamWorker.candidateStub).Clone(), password, (string)context)
+{
+}
+/// <summary>
+/// Decrypting: hash, header, salt and IV are read from the file.
+/// </summary>
+[MethodImpl(MethodImplOptions.NoInlining)]
+internal WatcherItem(byte[] password, object context, string path)
+    : base(password, (string)context, path)
+{
+}
 
 [MethodImpl(MethodImplOptions.NoInlining)]
 protected override void Initialize (byte [ ] registerValue )
