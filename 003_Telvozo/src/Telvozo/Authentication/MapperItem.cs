@@ -69,9 +69,9 @@ internal abstract class MapperItem : IDisposable
                     return;
                 }
                 // Read order follows the written layout: hash, header, salt, IV.
-                VerifyFailureGetter(stream, FindPage()!, 0, ComputePage());
+                VerifyFailureGetter(stream, FindPage(), 0, ComputePage());
                 VerifyFailureGetter(stream, Header, 0, ClonePage());
-                VerifyFailureGetter(stream, PushPage()!, 0, RatePage());
+                VerifyFailureGetter(stream, PushPage(), 0, RatePage());
                 VerifyFailureGetter(stream, IV, 0, VisitPage());
             }
         }
