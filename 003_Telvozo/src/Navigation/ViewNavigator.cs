@@ -75,6 +75,7 @@ namespace Navigation
 
         private static readonly List<ViewName> _VIEWS_TO_ENABLE_MAIN_MENU = new List<ViewName>
         {
+            ViewName.Chart,
             ViewName.PersonPhotosAndStoryView,
             ViewName.FamilyData,
             ViewName.Reports,

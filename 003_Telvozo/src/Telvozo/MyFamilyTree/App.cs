@@ -3,7 +3,9 @@ using System.IO;
 using System.Windows;
 using System.Windows.Threading;
 using Caching2;
+using EditorInputBindings;
 using FileCommands;
+using Navigation;
 
 namespace Telvozo.MyFamilyTree
 {
@@ -75,6 +77,7 @@ namespace Telvozo.MyFamilyTree
 			}
 
 			ThemeManager.Initialize();
+			InputBindingRegistrar.RegisterEditorBindings();
 			MainWindow = new MainWindow();
 			MainWindow.Show();
 			// The hooks need the window's handle, so they follow Show.
@@ -91,7 +94,7 @@ namespace Telvozo.MyFamilyTree
 			}
 			else
 			{
-				ApplicationViewManager.Instance.CurrentView = ApplicationViewManager.ApplicationView.Welcome;
+				ViewNavigator.Instance.CurrentView = ViewNavigator.ViewName.Welcome;
 			}
 		}
 

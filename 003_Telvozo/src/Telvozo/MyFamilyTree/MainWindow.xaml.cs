@@ -1,26 +1,29 @@
 using System.ComponentModel;
 using System.Windows;
 using System.Windows.Input;
+using EditorInputBindings;
 using FileCommands;
+using Navigation;
 
 namespace Telvozo.MyFamilyTree
 {
 	/// <summary>
 	/// The main window: the File menu runs the file workflow, key presses go to the shortcut keys
-	/// and the shown view follows <see cref="ApplicationViewManager"/>.
+	/// and the shown view follows <see cref="ViewNavigator"/>, which the file workflow moves.
 	/// </summary>
 	public partial class MainWindow : Window
 	{
 		public MainWindow()
 		{
 			InitializeComponent();
-			DataContext = ApplicationViewManager.Instance;
+			DataContext = ViewNavigator.Instance;
 
 			NewMenuItem.Click += (sender, e) => FileWorkflow.ConfirmDiscardChanges();
 			OpenMenuItem.Click += (sender, e) => FileWorkflow.Open();
 			SaveMenuItem.Click += (sender, e) => FileWorkflow.SaveCurrentFile();
 			SaveAsMenuItem.Click += (sender, e) => FileWorkflow.SaveFamily();
 			SaveACopyMenuItem.Click += (sender, e) => FileWorkflow.ShowSaveCopyDialog();
+			BackupMenuItem.Click += (sender, e) => FileWorkflow.ShowBackupDialog();
 			ProtectMenuItem.Click += (sender, e) => FileWorkflow.Protect();
 			ImportMenuItem.Click += (sender, e) => FileWorkflow.ConfirmSaveBeforeClose();
 			ExportMenuItem.Click += (sender, e) => FileWorkflow.ShowExportGedcomDialog();
@@ -33,7 +36,7 @@ namespace Telvozo.MyFamilyTree
 
 		private void OnPreviewKeyDown(object sender, KeyEventArgs e)
 		{
-			ShortcutKeyManager.HandleKeyDown(e);
+			InputBindingRegistrar.HandlePreviewKeyDown(e);
 		}
 
 		/// <summary>
