@@ -361,6 +361,27 @@ namespace Contacts {
 		}
 
 		/// <summary>
+		/// Reads the lines below the current one, up to the next line at or above its level:
+		/// each line whose tag the table knows at that level goes to <paramref name="read"/>,
+		/// the others are passed over.
+		/// </summary>
+		private static void ReadSubLines<TTag>(byte? level, Dictionary<string, TagSchema.TagEntry<TTag>> entries, System.Action<TTag> read)
+		{
+			while (IsImporting() && !IsEndOfFile())
+			{
+				StopImport();
+				if (IsLevelAtOrBelow(level))
+					break;
+
+				TagSchema.TagEntry<TTag> entry;
+				if (HasMatchingLevel(entries, level, out entry))
+					read(entry.GetEntryValue());
+				else
+					FlushImport();
+			}
+		}
+
+		/// <summary>
 		/// Reads a note line. A pointer line gives a note that only names the shared note; an
 		/// inline note takes its text and the source citations below it.
 		/// </summary>
@@ -375,24 +396,13 @@ namespace Contacts {
 			}
 
 			SetNoteRecordText(note, GetImportState());
-			while (IsImporting() && !IsEndOfFile())
+			ReadSubLines(level, TagSchema.GetEventSourceEntries(), tag =>
 			{
-				StopImport();
-				if (IsLevelAtOrBelow(level))
-					break;
-
-				TagSchema.TagEntry<TagSchema.EventSourceTag> entry;
-				if (!HasMatchingLevel(TagSchema.GetEventSourceEntries(), level, out entry))
-				{
-					FlushImport();
-					continue;
-				}
-
-				if (entry.GetEntryValue() == TagSchema.EventSourceTag.Source)
+				if (tag == TagSchema.EventSourceTag.Source)
 					note.Citations.Add(ReadCitation());
 				else
 					FlushImport();
-			}
+			});
 
 			return note;
 		}
@@ -412,20 +422,9 @@ namespace Contacts {
 			if (!IsBlank(value))
 				SetEventValue(result, value);
 
-			while (IsImporting() && !IsEndOfFile())
+			ReadSubLines(level, TagSchema.GetEventEntries(), tag =>
 			{
-				StopImport();
-				if (IsLevelAtOrBelow(level))
-					break;
-
-				TagSchema.TagEntry<TagSchema.EventTag> entry;
-				if (!HasMatchingLevel(TagSchema.GetEventEntries(), level, out entry))
-				{
-					FlushImport();
-					continue;
-				}
-
-				switch (entry.GetEntryValue())
+				switch (tag)
 				{
 					case TagSchema.EventTag.Type:
 						SetEventType(result, GetImportErrors());
@@ -471,7 +470,7 @@ namespace Contacts {
 						FlushImport();
 						break;
 				}
-			}
+			});
 
 			return result;
 		}
@@ -498,22 +497,11 @@ namespace Contacts {
 				source.Title = (string)GetImportState();
 			}
 
-			while (IsImporting() && !IsEndOfFile())
+			if (isPointer)
 			{
-				StopImport();
-				if (IsLevelAtOrBelow(level))
-					break;
-
-				if (isPointer)
+				ReadSubLines(level, TagSchema.GetCitationEntries(), tag =>
 				{
-					TagSchema.TagEntry<TagSchema.CitationTag> entry;
-					if (!HasMatchingLevel(TagSchema.GetCitationEntries(), level, out entry))
-					{
-						FlushImport();
-						continue;
-					}
-
-					switch (entry.GetEntryValue())
+					switch (tag)
 					{
 						case TagSchema.CitationTag.Page:
 							citation.Page = (string)GetImportErrors();
@@ -528,17 +516,13 @@ namespace Contacts {
 							FlushImport();
 							break;
 					}
-				}
-				else
+				});
+			}
+			else
+			{
+				ReadSubLines(level, TagSchema.GetCitationDataEntries(), tag =>
 				{
-					TagSchema.TagEntry<TagSchema.CitationDataTag> entry;
-					if (!HasMatchingLevel(TagSchema.GetCitationDataEntries(), level, out entry))
-					{
-						FlushImport();
-						continue;
-					}
-
-					switch (entry.GetEntryValue())
+					switch (tag)
 					{
 						case TagSchema.CitationDataTag.Text:
 							((GedcomTree.CitationData)GetMediaData(citation)).GetNotes().Add(new GedcomTree.Note() { Text = (string)GetImportState() });
@@ -556,7 +540,7 @@ namespace Contacts {
 							FlushImport();
 							break;
 					}
-				}
+				});
 			}
 
 			// The inline source is stored once all its lines are read.
@@ -576,24 +560,13 @@ namespace Contacts {
 			SetCitationId(link, GetImportErrors());
 			SetCitationKind(link, kind);
 			link.Type = (string)kind;
-			while (IsImporting() && !IsEndOfFile())
+			ReadSubLines(level, TagSchema.GetTypeEntries(), tag =>
 			{
-				StopImport();
-				if (IsLevelAtOrBelow(level))
-					break;
-
-				TagSchema.TagEntry<TagSchema.TypeTag> entry;
-				if (!HasMatchingLevel(TagSchema.GetTypeEntries(), level, out entry))
-				{
-					FlushImport();
-					continue;
-				}
-
-				if (entry.GetEntryValue() == TagSchema.TypeTag.Type)
+				if (tag == TagSchema.TypeTag.Type)
 					link.Type = (string)GetImportErrors();
 				else
 					FlushImport();
-			}
+			});
 
 			return link;
 		}
@@ -619,24 +592,13 @@ namespace Contacts {
 			byte? level = GetCurrentRecord().Level;
 			GedcomTree.Phone phone = new GedcomTree.Phone();
 			SetPhoneNumber(phone, GetImportErrors());
-			while (IsImporting() && !IsEndOfFile())
+			ReadSubLines(level, TagSchema.GetTypeEntries(), tag =>
 			{
-				StopImport();
-				if (IsLevelAtOrBelow(level))
-					break;
-
-				TagSchema.TagEntry<TagSchema.TypeTag> entry;
-				if (!HasMatchingLevel(TagSchema.GetTypeEntries(), level, out entry))
-				{
-					FlushImport();
-					continue;
-				}
-
-				if (entry.GetEntryValue() == TagSchema.TypeTag.Type)
+				if (tag == TagSchema.TypeTag.Type)
 					SetPhoneType(phone, GetImportErrors());
 				else
 					FlushImport();
-			}
+			});
 
 			return phone;
 		}

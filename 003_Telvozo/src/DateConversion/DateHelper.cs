@@ -269,30 +269,6 @@ namespace DateConversion
 			return ToFixedDate(calendar, year, month, day, era, isLeapMonth, isLeapDay);
 		}
 
-		/// <summary>
-		/// A single day: a point date with a first day, or a span or range whose two ends are the
-		/// same day.
-		/// </summary>
-		private static bool IsSingleDay(CustomDate date)
-		{
-			switch (date.DateDescriptor)
-			{
-				case DateDescriptor.Exact:
-				case DateDescriptor.About:
-				case DateDescriptor.Estimated:
-				case DateDescriptor.Calculated:
-				case DateDescriptor.Interpreted:
-					return date.FirstDate.HasValue;
-				case DateDescriptor.Span:
-				case DateDescriptor.Range:
-					double? first = date.FirstDate;
-					double? second = date.SecondDate;
-					return first.HasValue && second.HasValue && first.Value == second.Value;
-				default:
-					return false;
-			}
-		}
-
 		/// <summary>A span or range whose end is not before its start.</summary>
 		private static bool IsValidRange(CustomDate date)
 		{
@@ -303,14 +279,10 @@ namespace DateConversion
 			return first.HasValue && second.HasValue && second.Value >= first.Value;
 		}
 
-		/// <summary>Fixed day of a single day or of the start of a valid range.</summary>
+		/// <summary>Fixed day of a valid date: a point date's day or the start of a valid range.</summary>
 		internal static double? GetFirstFixedDate(CustomDate date)
 		{
-			if (date == null)
-				return null;
-			if (IsSingleDay(date) || IsValidRange(date))
-				return date.FirstDate;
-			return null;
+			return IsValidDate(date) ? date.FirstDate : null;
 		}
 
 		/// <summary>Earliest fixed day the date allows; null when it is open at the start.</summary>

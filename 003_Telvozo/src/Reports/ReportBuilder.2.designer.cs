@@ -1,4 +1,5 @@
 using System;
+using FamilyLinks;
 
 namespace Reports {
     internal partial class ReportBuilder {

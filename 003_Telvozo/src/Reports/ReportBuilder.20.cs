@@ -1,4 +1,5 @@
 using System;
+using FamilyLinks;
 using System.Collections.Generic;
 using System.Linq;
 using Telvozo.MyFamilyTree;

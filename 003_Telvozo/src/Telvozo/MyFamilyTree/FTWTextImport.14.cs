@@ -347,23 +347,32 @@ namespace Telvozo.MyFamilyTree
         }
 
         /// <summary>
+        /// Reads the lines below the current one, up to the next at or above its level: each line
+        /// one level down goes to <paramref name="read"/> with its tag, deeper ones are logged.
+        /// </summary>
+        static void ReadChildLines(int? level, Action<string> read)
+        {
+            while (HasMoreLines() && !kma)
+            {
+                ReadFile();
+                if (LevelAtMost(level))
+                    break;
+                if (((GedcomLine)klr).Level == level + 1)
+                    read(((GedcomLine)klr).Tag);
+                else
+                    kof("", null);
+            }
+        }
+
+        /// <summary>
         /// Reads the data block of a source: its recorded events, agency and notes.
         /// </summary>
         static void kmu(object data, object source)
         {
             int? level = ((GedcomLine)klr).Level;
             Source holder = new Source();
-            while (HasMoreLines() && !kma)
+            ReadChildLines(level, tag =>
             {
-                ReadFile();
-                if (LevelAtMost(level))
-                    break;
-                if (((GedcomLine)klr).Level != level + 1)
-                {
-                    kof("", null);
-                    continue;
-                }
-                string tag = ((GedcomLine)klr).Tag;
                 if (kop(tag, koo(48360)))
                     ParseGedcomEventDetails(((Source)source).DataEvents);
                 else if (kop(tag, koo(51434)))
@@ -372,7 +381,7 @@ namespace Telvozo.MyFamilyTree
                     ParseGedcomNotes(data, holder);
                 else
                     kof("", null);
-            }
+            });
             CollectionExtensions.Add(((Source)source).DataNotes.Notes, holder.Notes.Notes);
         }
 
@@ -388,24 +397,15 @@ namespace Telvozo.MyFamilyTree
             if (!kli.ContainsKey(pointer))
                 kli.Add(pointer, new Repository().Id);
             citation.Repository = kli[pointer];
-            while (HasMoreLines() && !kma)
+            ReadChildLines(level, tag =>
             {
-                ReadFile();
-                if (LevelAtMost(level))
-                    break;
-                if (((GedcomLine)klr).Level != level + 1)
-                {
-                    kof("", null);
-                    continue;
-                }
-                string tag = ((GedcomLine)klr).Tag;
                 if (kop(tag, koo(48728)))
                     ParseGedcomNotes(data, citation);
                 else if (kop(tag, koo(50838)))
                     citation.CallNumbers.Add(new CallNumber { Number = ((GedcomLine)klr).Data });
                 else
                     kof("", null);
-            }
+            });
             ((Source)source).Repositories.Add(citation);
         }
 
@@ -441,17 +441,8 @@ namespace Telvozo.MyFamilyTree
             LDSSpouseSealingFact fact = new LDSSpouseSealingFact(((GedcomLine)klr).Tag);
             fact.FactType = person == null ? FactType.FamilyLDS : FactType.LDS;
             int? level = ((GedcomLine)klr).Level;
-            while (HasMoreLines() && !kma)
+            ReadChildLines(level, tag =>
             {
-                ReadFile();
-                if (LevelAtMost(level))
-                    break;
-                if (((GedcomLine)klr).Level != level + 1)
-                {
-                    kof("", null);
-                    continue;
-                }
-                string tag = ((GedcomLine)klr).Tag;
                 if (kop(tag, koo(47220)))
                     fact.FactDate = GedcomTypeHelper.ParseGedcomDate(((GedcomLine)klr).Data);
                 else if (kop(tag, koo(48898)))
@@ -466,7 +457,7 @@ namespace Telvozo.MyFamilyTree
                     ParseGedcomNotes(data, fact);
                 else
                     kof("", null);
-            }
+            });
             return fact;
         }
 
