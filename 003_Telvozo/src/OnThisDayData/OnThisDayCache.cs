@@ -72,6 +72,12 @@ namespace OnThisDayData
         }
         #endregion
         #region INIT
+        OnThisDayCache()
+        {
+            Refresh();
+            LoadEvents();
+            SubscribeLanguageChanged(new EventHandler(OnLanguageChanged));
+        }
         internal static void Refresh() => Bootstrapper.cwdq();
         internal static void SubscribeLanguageChanged(object a) => LocalizationManager.LanguageChanged += (EventHandler)a;
         internal static object GetCurrentCulture() => CultureInfo.CurrentCulture;

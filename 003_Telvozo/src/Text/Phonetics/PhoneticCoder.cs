@@ -35,12 +35,12 @@ namespace Text.Phonetics
 			{
 				return string.Empty;
 			}
+			name = name.ToUpper(System.Globalization.CultureInfo.InvariantCulture);
 			name = nonAlphaCharactersRegEx.Replace(name, string.Empty);
 			if (string.IsNullOrEmpty(name))
 			{
 				return string.Empty;
 			}
-			name = name.ToUpper(System.Globalization.CultureInfo.InvariantCulture);
 			var sb = new StringBuilder();
 			int previous = 0;
 			int lastAppended = 0;
