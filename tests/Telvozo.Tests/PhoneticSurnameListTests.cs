@@ -19,6 +19,7 @@ namespace Telvozo.Tests
 			people.Add(new Person("Tom", "Smith "));
 			people.Add(new Person("Mary", "Jones"));
 			people.Add(new Person("Anna", "Schmidt"));
+			people.Add(new Person("Carl", "van Dyke"));
 			people.Add(new Person("Eve", ""));
 
 			var table = new ReportBuilder().BuildPhoneticSurnameReport();
@@ -29,7 +30,9 @@ namespace Telvozo.Tests
 			Assert.Equal(new[] { "Jones", "1", "J520", "JNS" }, rows[0]);
 			Assert.Equal(new[] { "Schmidt", "1", "S530", "SKMTT" }, rows[1]);
 			Assert.Equal(new[] { "Smith", "2", "S530", "SM0" }, rows[2]);
-			Assert.Equal(3, rows.Count);
+			// A name of two words stays one text in its cell.
+			Assert.Equal(new[] { "van Dyke", "1", "V532", "FNTK" }, rows[3]);
+			Assert.Equal(4, rows.Count);
 		}
 	}
 }

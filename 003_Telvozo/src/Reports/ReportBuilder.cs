@@ -47,7 +47,7 @@ internal partial class ReportBuilder
 
 	private static readonly object SlotKey19;
 
-	private static readonly object SlotKey20;
+	private static readonly object SlotKey20 = new string[] { Environment.NewLine };
 
 	private static readonly object TimestampStyle;
 
