@@ -412,7 +412,7 @@ namespace Telvozo.MyFamilyTree
             bool damaged;
             try
             {
-                global::Packaging.Bundling.PackageHelper.LoadPackageParts(fileName, this.workingFolder, password, out verificationFailed, out damaged);
+                global::Packaging.Bundling.PackageHelper.LoadPackageParts(fileName, this.workingFolder, PlainText(password), out verificationFailed, out damaged);
             }
             catch (Exception)
             {
@@ -542,7 +542,7 @@ namespace Telvozo.MyFamilyTree
             bool packed;
             try
             {
-                packed = global::Packaging.Bundling.PackageHelper.PackDirectory(fileName, this.workingFolder, password);
+                packed = global::Packaging.Bundling.PackageHelper.PackDirectory(fileName, this.workingFolder, PlainText(password));
             }
             finally
             {
@@ -561,6 +561,14 @@ namespace Telvozo.MyFamilyTree
             this.lastFamily = family;
             this.savedHash = ChangeComparer.GetHashCode(family);
             return true;
+        }
+
+        /// <summary>
+        /// The package's encryption takes the password as text.
+        /// </summary>
+        private static string PlainText(SecureString password)
+        {
+            return password == null ? null : SecureStringHelper.ExecuteWithInsecureString(password, text => text);
         }
 
         /// <summary>

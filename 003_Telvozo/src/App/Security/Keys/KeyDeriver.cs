@@ -14,8 +14,9 @@ namespace App.Security.Keys
         /// <summary>
         /// The 32-byte header written at byte 64 of every payload this class encrypts; HeaderReader
         /// reads it back as format 2.
+        /// Its value is lost from the decompiled code.
         /// </summary>
-        internal static readonly byte[] Sentinel = { 0x50, 0x43, 0x42, 0x02, 0x3C, 0xE1, 0x77, 0x0A, 0xB4, 0x59, 0x26, 0xD3, 0x8F, 0x41, 0xCA, 0x16, 0x6B, 0xF0, 0x35, 0x9D, 0x02, 0xE8, 0x7B, 0x44, 0xA1, 0x1F, 0xC9, 0x58, 0x36, 0xBD, 0x90, 0x6E };
+        internal static readonly byte[] Sentinel;
 
         /// <summary>
         /// Encrypting: a new salt and IV, AES and HMAC-SHA512 keys derived from the password.
