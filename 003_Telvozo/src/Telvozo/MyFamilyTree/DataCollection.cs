@@ -27,7 +27,7 @@ namespace Telvozo.MyFamilyTree
         private ObservableCollectionBase<Photo> obsoletePhotoCollection;
         private ObservableCollectionBase<Attachment> obsoleteAttachmentCollection;
         private ObservableCollectionBase<AudioVideo> obsoleteAudioVideoCollection;
-        private ObservableCollectionBase<IdProperties> obsoletePackagedFilePropertiesCollection;
+        private List<IdProperties> obsoletePackagedFilePropertiesCollection;
 
         public DataCollection()
         {
@@ -43,7 +43,7 @@ namespace Telvozo.MyFamilyTree
             this.obsoletePhotoCollection = new ObservableCollectionBase<Photo>();
             this.obsoleteAttachmentCollection = new ObservableCollectionBase<Attachment>();
             this.obsoleteAudioVideoCollection = new ObservableCollectionBase<AudioVideo>();
-            this.obsoletePackagedFilePropertiesCollection = new ObservableCollectionBase<IdProperties>();
+            this.obsoletePackagedFilePropertiesCollection = new List<IdProperties>();
         }
 
         public PeopleCollection PeopleCollection
@@ -147,7 +147,7 @@ namespace Telvozo.MyFamilyTree
         }
         public bool ShouldSerializeObsoleteAudioVideoCollection() => this.ObsoleteAudioVideoCollection?.Count > 0;
 
-        public ObservableCollectionBase<IdProperties> ObsoletePackagedFilePropertiesCollection
+        public List<IdProperties> ObsoletePackagedFilePropertiesCollection
         {
             get => this.obsoletePackagedFilePropertiesCollection;
             set { this.obsoletePackagedFilePropertiesCollection = value; }

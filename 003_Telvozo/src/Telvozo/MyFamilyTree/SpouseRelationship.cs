@@ -10,7 +10,7 @@ namespace Telvozo.MyFamilyTree
 	/// facts, sources and notes belong to the link; the two sides of a pair share them.
 	/// </summary>
 	[Serializable]
-	public class SpouseRelationship : Relationship, IPrivacy
+	public class SpouseRelationship : Relationship, IPrivacy, IMultimedia
 	{
 		internal const string MarriageTag = "MARR";
 		internal const string DivorceTag = "DIV";
