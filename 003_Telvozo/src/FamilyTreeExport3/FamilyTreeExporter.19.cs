@@ -141,7 +141,7 @@ namespace FamilyTreeExport3
             }
 
             // If no legacy qualifier matches, the descriptor keeps its current value.
-            string descriptor = (string)GetCustomDateDescriptor(date);
+            string descriptor = GetCustomDateDescriptor(date).ToString();
             if (descriptor == (string)GetLocalizedText(274336))
                 SetCustomDateDescriptor(date, Telvozo.MyFamilyTree.DateDescriptor.FromOnly);
             else if (descriptor == (string)GetLocalizedText(274376))

@@ -408,7 +408,7 @@ namespace FamilyTreeExport3
         }
         internal static void SetNoteFormat(object note, object format)
         {
-            ((global::Telvozo.MyFamilyTree.FlatNote)note).Format = (string)format;
+            ((global::Telvozo.MyFamilyTree.IFormattedText)note).Format = (string)format;
         }
         internal static void AddNote(object notes, object note)
         {
@@ -424,7 +424,7 @@ namespace FamilyTreeExport3
         }
         internal static void SetNoteText(object note, object text)
         {
-            ((global::Telvozo.MyFamilyTree.FlatNote)note).Text = (string)text;
+            ((global::Telvozo.MyFamilyTree.IFormattedText)note).Text = (string)text;
         }
         internal static object GetFamilyProperties(object collection)
         {

@@ -808,7 +808,7 @@ namespace FamilyTreeExport3
 
         internal static void SetSourceMediaType(object source, object mediaType)
         {
-            ((Source)source).ObsoleteMediaType = (SourceMediaType)mediaType;
+            ((Source)source).ObsoleteMediaType = (SourceMediaType)(mediaType ?? SourceMediaType.Blank);
         }
 
         internal static void SetSourceRepository(object source, object repository)
