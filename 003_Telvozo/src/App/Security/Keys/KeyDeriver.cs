@@ -14,9 +14,9 @@ namespace App.Security.Keys
         /// <summary>
         /// The 32-byte header written at byte 64 of every payload this class encrypts; HeaderReader
         /// reads it back as format 2.
-        /// Its value is lost from the decompiled code.
+        /// Its value is lost from the decompiled code: a zeroed placeholder of its size stands in.
         /// </summary>
-        internal static readonly byte[] Sentinel;
+        internal static readonly byte[] Sentinel = new byte[32];
 
         /// <summary>
         /// Encrypting: a new salt and IV, AES and HMAC-SHA512 keys derived from the password.

@@ -8,9 +8,9 @@ namespace Telvozo.MyFamilyTree.Crypto
 	{
 		/// <summary>
 		/// The 32-byte format header written at byte 64 of every file this version writes.
-		/// Its value is lost from the decompiled code.
+		/// Its value is lost from the decompiled code: a zeroed placeholder of its size stands in.
 		/// </summary>
-		internal static readonly Byte[] FileHeader;
+		internal static readonly Byte[] FileHeader = new Byte[32];
 
 		/// <summary>
 		/// Encrypting: new salt and IV, keys from the user's password.
