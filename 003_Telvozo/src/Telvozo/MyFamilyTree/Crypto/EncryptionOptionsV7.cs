@@ -8,8 +8,9 @@ namespace Telvozo.MyFamilyTree.Crypto
 	{
 		/// <summary>
 		/// The 32-byte format header written at byte 64 of every file this version writes.
+		/// Its value is lost from the decompiled code: a zeroed placeholder of its size stands in.
 		/// </summary>
-		internal static readonly Byte[] FileHeader = { 0x41, 0x53, 0x45, 0x07, 0x9E, 0x3B, 0x51, 0xC2, 0x6D, 0x18, 0xF4, 0x87, 0x2A, 0xB0, 0x65, 0xDC, 0x13, 0x7F, 0xA9, 0x4E, 0xC6, 0x0B, 0x92, 0x38, 0xE5, 0x71, 0x5A, 0xAF, 0x24, 0xD8, 0x8C, 0x07 };
+		internal static readonly Byte[] FileHeader = new Byte[32];
 
 		/// <summary>
 		/// Encrypting: new salt and IV, keys from the user's password.
