@@ -7,7 +7,7 @@ namespace Telvozo.MyFamilyTree
 	/// godparent, witness, friend...; Type is GEDCOM's free RELA text.
 	/// </summary>
 	[Serializable]
-	public class Association : ObjectBaseWithNote, INote
+	public class Association : ObjectBaseWithNote, INote, ICitation
 	{
 		public string PersonId { get; set; }
 		/// <summary>The name of the associated person, when no record of them is in the tree.</summary>

@@ -13,7 +13,7 @@ namespace Telvozo.MyFamilyTree
 	[XmlInclude(typeof(LDSEndowmentFact))]
 	[XmlInclude(typeof(LDSChildSealingFact))]
 	[XmlInclude(typeof(LDSSpouseSealingFact))]
-	public partial class Fact : ObjectWithMultimediaItemBase, IPrivacy, IAssociation, INote, IMultimedia
+	public partial class Fact : ObjectWithMultimediaItemBase, IPrivacy, IAssociation, INote, IMultimedia, ICitation
 	{
 		private string tag;
 		private CustomDate factDate = new CustomDate();

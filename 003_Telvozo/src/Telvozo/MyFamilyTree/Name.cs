@@ -10,7 +10,7 @@ namespace Telvozo.MyFamilyTree
 	/// spaces; Surname and SurnamePrefix make the family name.
 	/// </summary>
 	[Serializable]
-	public class Name : ObjectBaseWithNote, IPrivacy, INote
+	public class Name : ObjectBaseWithNote, IPrivacy, INote, ICitation
 	{
 		private string names, surname, surnamePrefix, prefix, suffix, nickname;
 		private bool isPrimary;

@@ -11,7 +11,7 @@ namespace Telvozo.MyFamilyTree
 	/// it joins, each side pointing at the other through RelationTo.
 	/// </summary>
 	[Serializable]
-	public partial class Person : ObjectWithMultimediaItemBase, IPrivacy, IAssociation, INote, IMultimedia, ILastSaved
+	public partial class Person : ObjectWithMultimediaItemBase, IPrivacy, IAssociation, INote, IMultimedia, ILastSaved, ICitation
 	{
 		internal const string BirthTag = "BIRT";
 		internal const string DeathTag = "DEAT";
@@ -243,7 +243,7 @@ namespace Telvozo.MyFamilyTree
 		[XmlIgnore]
 		public IEnumerable<Fact> EventFacts => FactList.Where(f => !f.IsAttribute);
 		[XmlIgnore]
-		public IEnumerable<Fact> EventsFactsList => EventFacts;
+		public IEnumerable<Fact> EventsFactsList => FactList;
 		[XmlIgnore]
 		public IEnumerable<Fact> Events => EventFacts;
 

@@ -8,7 +8,7 @@ namespace Telvozo.MyFamilyTree
 	/// and notes.
 	/// </summary>
 	[Serializable]
-	public class SpouseLink : RelationshipLink, IPrivacy, IAssociation, IMultimedia, ILastSaved
+	public class SpouseLink : RelationshipLink, IPrivacy, IAssociation, IMultimedia, ILastSaved, ICitation
 	{
 		public SpouseRelationshipStatus SpouseRelationshipStatus { get; set; } = SpouseRelationshipStatus.Current;
 		public FactCollection Facts { get; set; } = new FactCollection();
