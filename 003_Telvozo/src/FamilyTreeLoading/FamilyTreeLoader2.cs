@@ -60,10 +60,10 @@ namespace FamilyTreeLoading
             CollectionExtensions.ReplaceAll(subject.SpouseLinks, EnumerateSpouseLinks(subject));
             CollectionExtensions.ReplaceAll(subject.ChildLinks, EnumerateChildLinks(subject));
             CollectionExtensions.ReplaceAll(subject.ParentLinks, EnumerateParentLinks(subject));
-            // ReplaceAll on the same collection twice means only the parent links from the second
-            // call remain, not the union of cxlg and cxlh.
+            // The person's parent-child links are its child links and its parent links, as
+            // RebuildRelationships lists them.
             CollectionExtensions.ReplaceAll(subject.ParentChildRelationships, subject.ChildLinks);
-            CollectionExtensions.ReplaceAll(subject.ParentChildRelationships, subject.ParentLinks);
+            CollectionExtensions.AddRange(subject.ParentChildRelationships, subject.ParentLinks);
             LinkPersonFamilyLinks(subject);
         }
 

@@ -117,7 +117,7 @@ namespace Telvozo.MyFamilyTree
 		[XmlIgnore]
 		public ObservableCollectionBase<Person> Associates { get; set; } = new ObservableCollectionBase<Person>();
 
-		public Address ContactAddress { get; set; }
+		public Address ContactAddress { get; set; } = new Address();
 		public string PrimaryImageId { get; set; }
 		public string FamilyCrestId { get; set; }
 		public bool HasFace { get; set; }
