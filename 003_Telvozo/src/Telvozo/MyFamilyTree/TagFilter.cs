@@ -5,7 +5,7 @@ namespace Telvozo.MyFamilyTree
 {
 	public class TagFilter : Filter
 	{
-		private readonly List<string> excludedIds;
+		private readonly List<string> excludedIds = new List<string>();
 
 		internal List<string> ExcludedIds => this.excludedIds;
 
