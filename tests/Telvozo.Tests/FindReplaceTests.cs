@@ -1,0 +1,40 @@
+using System.Linq;
+using System.Text.RegularExpressions;
+using FamilyTree.Persistence;
+using FindReplace;
+using Telvozo.MyFamilyTree;
+using Xunit;
+
+namespace Telvozo.Tests
+{
+	// Find and replace over the open tree: the scan lists each field that holds the search text,
+	// and the replace writes the new text into the records that were found.
+	public class FindReplaceTests
+	{
+		[Fact]
+		public void FindsNamesFactsAndNotesAndReplacesTheFoundText()
+		{
+			var people = FamilyTreeContext.Instance.People;
+			people.Clear();
+			Person person = Person.NewPersonWithEmptyName();
+			person.PrimaryName.Names = "John";
+			person.PrimaryName.Surname = "Smith";
+			Name alias = new Name { Names = "Johnny", Surname = "Smyth" };
+			person.Names.Names.Add(alias);
+			Fact occupation = new Fact { TagType = "Smyth and farrier" };
+			person.Facts.Add(occupation);
+			person.Notes.Notes.Add(new Note { Format = "TEXT", Text = "Known as Smyth" });
+			people.Add(person);
+			var options = new FindReplaceOptions { IncludeNames = true, IncludeFacts = true, IncludeNotes = true };
+
+			var found = new CustomObservableCollection<FindReplaceItem>();
+			FindReplaceScanner.FindAndReplace(ref found, "smyth", RegexOptions.IgnoreCase, options);
+			FindReplaceScanner.ReplaceItems(found.ToList(), "Smith");
+
+			Assert.Equal(new ObjectBase[] { occupation, alias, person.Notes.Notes[0] }, found.Select(i => i.OriginalItem).ToArray());
+			Assert.Equal("Smith", alias.Surname);
+			Assert.Equal("Smith and farrier", occupation.TagType);
+			people.Clear();
+		}
+	}
+}

@@ -1,0 +1,47 @@
+using System.Collections.Generic;
+using System.Linq;
+using Telvozo.MyFamilyTree;
+using Xunit;
+
+namespace Telvozo.Tests
+{
+	// Merging another tree into the open one: incoming people are paired with the existing people
+	// they match, and a merged pair takes over what the incoming person adds.
+	public class MergeTests
+	{
+		static Person Dated(string names, string surname, string born, string died)
+		{
+			Person person = Person.NewPersonWithEmptyName();
+			person.PrimaryName.Names = names;
+			person.PrimaryName.Surname = surname;
+			person.Birth.FactDate = GedcomDateHelper.GedcomToDate(born);
+			person.Death.FactDate = GedcomDateHelper.GedcomToDate(died);
+			return person;
+		}
+
+		[Fact]
+		public void PairsTheSamePersonAndMergesTheIncomingNotesIntoTheExistingOne()
+		{
+			var open = new DataCollection();
+			var incoming = new DataCollection();
+			Person existing = Dated("John", "Smith", "5 MAY 1900", "1970");
+			open.PeopleCollection.Add(existing);
+			Person same = Dated("John", "Smith", "5 MAY 1900", "1970");
+			same.Notes.Notes.Add(new Note { Format = "TEXT", Text = "Served in the navy" });
+			Person stranger = Dated("Ann", "Brown", "1910", "1990");
+			incoming.PeopleCollection.Add(same);
+			incoming.PeopleCollection.Add(stranger);
+
+			List<IGrouping<ObjectBase, MergeMatch>> groups = Mergers.GetMergeMatchGroups(open, incoming);
+			MergeMatch strangerMatch = groups.Single(g => g.Key == stranger).Single();
+			var pair = new MatchViewModel(groups.Single(g => g.Key == same)) { Option = MergeOption.MergeWithExisting };
+			Mergers.MergeUpdate(pair, new Dictionary<string, string>());
+
+			Assert.Null(strangerMatch.ExistingItem);
+			Assert.Equal(MatchConfidence.None, strangerMatch.Rank);
+			Assert.Same(existing, pair.SelectedObject.ExistingItem);
+			Assert.Equal(1, pair.SelectedObject.Rank);
+			Assert.Equal("Served in the navy", existing.Notes.Notes.Single().Text);
+		}
+	}
+}

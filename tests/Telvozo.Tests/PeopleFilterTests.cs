@@ -1,0 +1,30 @@
+using FamilyTreeSearch;
+using Telvozo.MyFamilyTree;
+using Xunit;
+
+namespace Telvozo.Tests
+{
+	// The filters of the people and tag lists: a typed text keeps the people whose names hold it
+	// or sound like it; excluded people stay hidden.
+	public class PeopleFilterTests
+	{
+		[Fact]
+		public void NameAndTagFiltersKeepMatchingPeopleAndHideExcludedOnes()
+		{
+			Person john = new Person("John", "Smith");
+			Person mary = new Person("Mary", "Jones");
+			var names = new NameFilter();
+			var tags = new TagFilter();
+
+			names.Parse("Smyth");
+			tags.Parse("smith");
+
+			Assert.True(names.FilterCallback(john));
+			Assert.False(names.FilterCallback(mary));
+			Assert.True(tags.FilterCallback(new TagViewModel { Person = john }));
+			Assert.False(tags.FilterCallback(new TagViewModel { Person = mary }));
+			names.ExcludedIds.Add(john.Id);
+			Assert.False(names.FilterCallback(john));
+		}
+	}
+}
