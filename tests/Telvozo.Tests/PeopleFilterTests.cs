@@ -26,5 +26,17 @@ namespace Telvozo.Tests
 			names.ExcludedIds.Add(john.Id);
 			Assert.False(names.FilterCallback(john));
 		}
+
+		[Fact]
+		public void PeopleFilterFindsPeopleByTheYearOfTheirBirth()
+		{
+			Person john = Person.NewPersonWithEmptyName();
+			john.Birth.FactDate = GedcomDateHelper.GedcomToDate("5 MAY 1900");
+			var people = new PeopleFilter { BirthDate = true };
+
+			people.Parse("1900");
+
+			Assert.True(people.FilterCallback(john));
+		}
 	}
 }

@@ -21,7 +21,7 @@ namespace Telvozo.MyFamilyTree
             Status
         }
 
-        private const double JulianDayOfOleBase = 2415018.5;
+        private const double FixedDayOfOleBase = 693594;
 
         private QueryKind queryKind;
         private string queryValue;
@@ -192,7 +192,7 @@ namespace Telvozo.MyFamilyTree
         }
 
         /// <summary>
-        /// The date (a Julian day number) falls on the queried date, or in the queried year.
+        /// The date (a fixed day number, as CustomDate.FirstDate holds) falls on the queried date, or in the queried year.
         /// </summary>
         public bool MatchesDate(double? julianDay)
         {
@@ -261,7 +261,7 @@ namespace Telvozo.MyFamilyTree
         }
 
         /// <summary>
-        /// Turns a Julian day number into the Gregorian date it falls on; null when there is none
+        /// Turns a fixed day number (day 1 is 1 January of year 1) into the Gregorian date it falls on; null when there is none
         /// or it lies outside the dates DateTime holds.
         /// </summary>
         private static DateTime? ToDateTime(double? julianDay)
@@ -270,7 +270,7 @@ namespace Telvozo.MyFamilyTree
             {
                 return null;
             }
-            double oleDate = julianDay.Value - JulianDayOfOleBase;
+            double oleDate = julianDay.Value - FixedDayOfOleBase;
             if (oleDate < -657434 || oleDate > 2958465)
             {
                 return null;
