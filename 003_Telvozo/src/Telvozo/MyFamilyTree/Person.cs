@@ -243,7 +243,7 @@ namespace Telvozo.MyFamilyTree
 		[XmlIgnore]
 		public IEnumerable<Fact> EventFacts => FactList.Where(f => !f.IsAttribute);
 		[XmlIgnore]
-		public IEnumerable<Fact> EventsFactsList => FactList;
+		public IEnumerable<Fact> EventsFactsList => AllIndividualFacts;
 		[XmlIgnore]
 		public IEnumerable<Fact> Events => EventFacts;
 
