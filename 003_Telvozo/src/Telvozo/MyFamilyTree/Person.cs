@@ -11,7 +11,7 @@ namespace Telvozo.MyFamilyTree
 	/// it joins, each side pointing at the other through RelationTo.
 	/// </summary>
 	[Serializable]
-	public partial class Person : ObjectWithMultimediaItemBase, IPrivacy, IAssociation, INote, IMultimedia, ILastSaved
+	public partial class Person : ObjectWithMultimediaItemBase, IPrivacy, IAssociation, INote, IMultimedia, ILastSaved, ICitation
 	{
 		internal const string BirthTag = "BIRT";
 		internal const string DeathTag = "DEAT";
@@ -117,7 +117,7 @@ namespace Telvozo.MyFamilyTree
 		[XmlIgnore]
 		public ObservableCollectionBase<Person> Associates { get; set; } = new ObservableCollectionBase<Person>();
 
-		public Address ContactAddress { get; set; }
+		public Address ContactAddress { get; set; } = new Address();
 		public string PrimaryImageId { get; set; }
 		public string FamilyCrestId { get; set; }
 		public bool HasFace { get; set; }
@@ -243,7 +243,7 @@ namespace Telvozo.MyFamilyTree
 		[XmlIgnore]
 		public IEnumerable<Fact> EventFacts => FactList.Where(f => !f.IsAttribute);
 		[XmlIgnore]
-		public IEnumerable<Fact> EventsFactsList => EventFacts;
+		public IEnumerable<Fact> EventsFactsList => AllIndividualFacts;
 		[XmlIgnore]
 		public IEnumerable<Fact> Events => EventFacts;
 
