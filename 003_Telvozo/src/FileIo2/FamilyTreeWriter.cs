@@ -80,6 +80,8 @@ namespace FileIo2
 		/// <summary>Links a child to one parent.</summary>
 		internal static ParentChildLink atre(object dataCollection, Person parent, Person child, ParentChildModifier modifier, string customModifier, DateTime? created, DateTime? lastSaved)
 		{
+			if (parent == null || child == null)
+				return null;
 			ParentChildLink link = new ParentChildLink(parent, child, modifier, customModifier);
 			if (created.HasValue)
 				link.Created = created.Value;
