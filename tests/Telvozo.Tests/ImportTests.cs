@@ -31,13 +31,29 @@ namespace Telvozo.Tests
 			AssertImported(file, DatabaseFileType.FTWText, Encoding.UTF8, Tag(38822));
 		}
 
-		[Fact]
-		public void FamilyShowPersonReachesTheFamily()
+		// Family.Show 3 files are packages holding the data file (its name a hidden string); the
+		// older files are the data file itself. Both are read by the same JSON reader.
+		[Theory]
+		[InlineData(DatabaseFileType.FamilyShow1to2)]
+		[InlineData(DatabaseFileType.FamilyShow3)]
+		public void FamilyShowPersonReachesTheFamily(DatabaseFileType type)
 		{
 			string file = Path.Combine(NewFolder(), "tree.familyx");
-			File.WriteAllText(file, "{\"PeopleCollection\":[{\"Id\":\"1\",\"FirstName\":\"John\",\"LastName\":\"Doe\",\"Gender\":\"Male\",\"BirthDate\":\"\\/Date(-2198275200000)\\/\"}]}");
+			byte[] data = Encoding.UTF8.GetBytes("{\"PeopleCollection\":[{\"Id\":\"1\",\"FirstName\":\"John\",\"LastName\":\"Doe\",\"Gender\":\"Male\",\"BirthDate\":\"\\/Date(-2198275200000)\\/\"}]}");
+			if (type == DatabaseFileType.FamilyShow1to2)
+			{
+				File.WriteAllBytes(file, data);
+			}
+			else
+			{
+				using (var zip = new ICSharpCode.SharpZipLib.Zip.ZipOutputStream(File.Create(file)))
+				{
+					zip.PutNextEntry(new ICSharpCode.SharpZipLib.Zip.ZipEntry(Localization3.StringTable.GetString(35150)));
+					zip.Write(data, 0, data.Length);
+				}
+			}
 
-			AssertImported(file, DatabaseFileType.FamilyShow1to2, null, null);
+			AssertImported(file, type, null, null);
 		}
 
 		private static void AssertImported(string file, DatabaseFileType type, Encoding encoding, string birthTag)
