@@ -409,10 +409,11 @@ namespace Telvozo.MyFamilyTree
 		{
 		}
 
-		/// <summary>A person with one primary birth name made of the given names and the surname.</summary>
+		/// <summary>A person with one primary birth name made of the given names and the surname, and the default facts.</summary>
 		public Person(string names, string surname)
 		{
 			this.names.Add(new Name(names, surname, true) { NameType = NameType.Birth });
+			this.facts.AddDefaultFacts();
 		}
 
 		/// <summary>A new person with one blank primary birth name and the default facts.</summary>
