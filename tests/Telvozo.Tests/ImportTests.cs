@@ -32,14 +32,18 @@ namespace Telvozo.Tests
 		}
 
 		// Family.Show 3 files are packages holding the data file (its name a hidden string); the
-		// older files are the data file itself. Both are read by the same JSON reader.
+		// older files are the data file itself. Both are read by the same JSON reader, and the
+		// couple named on one partner becomes one spouse link.
 		[Theory]
 		[InlineData(DatabaseFileType.FamilyShow1to2)]
 		[InlineData(DatabaseFileType.FamilyShow3)]
 		public void FamilyShowPersonReachesTheFamily(DatabaseFileType type)
 		{
 			string file = Path.Combine(NewFolder(), "tree.familyx");
-			byte[] data = Encoding.UTF8.GetBytes("{\"PeopleCollection\":[{\"Id\":\"1\",\"FirstName\":\"John\",\"LastName\":\"Doe\",\"Gender\":\"Male\",\"BirthDate\":\"\\/Date(-2198275200000)\\/\"}]}");
+			byte[] data = Encoding.UTF8.GetBytes("{\"PeopleCollection\":["
+				+ "{\"Id\":\"1\",\"FirstName\":\"John\",\"LastName\":\"Doe\",\"Gender\":\"Male\",\"BirthDate\":\"\\/Date(-2198275200000)\\/\","
+				+ "\"Relationships\":[{\"__type\":\"SpouseRelationship:#FamilyShowLib.Model\",\"PersonId\":\"2\"}]},"
+				+ "{\"Id\":\"2\",\"FirstName\":\"Jane\",\"LastName\":\"Roe\",\"Gender\":\"Female\"}]}");
 			if (type == DatabaseFileType.FamilyShow1to2)
 			{
 				File.WriteAllBytes(file, data);
@@ -53,22 +57,24 @@ namespace Telvozo.Tests
 				}
 			}
 
-			AssertImported(file, type, null, null);
+			DataCollection family = AssertImported(file, type, null, null);
+			SpouseLink couple = Assert.Single(family.RelationshipCollection.OfType<SpouseLink>());
+			Assert.Equal(new[] { "Jane", "John" }, new[] { couple.Person1, couple.Person2 }.Select(p => p.PrimaryName.Names).OrderBy(n => n));
 		}
 
-		private static void AssertImported(string file, DatabaseFileType type, Encoding encoding, string birthTag)
+		private static DataCollection AssertImported(string file, DatabaseFileType type, Encoding encoding, string birthTag)
 		{
 			var family = new DataCollection();
 			var loader = new FileLoader(Path.Combine(Path.GetDirectoryName(file), "work"));
 			loader.Import(family, file, type, encoding);
 
 			Assert.True(loader.IsLoaded());
-			Person person = Assert.Single(family.PeopleCollection);
-			Assert.Equal("John", person.PrimaryName.Names);
+			Person person = Assert.Single(family.PeopleCollection, p => p.PrimaryName.Names == "John");
 			Assert.Equal("Doe", person.PrimaryName.Surname);
 			Fact birth = birthTag == null ? person.Birth : person.Facts.Single(f => f.Tag == birthTag);
 			Assert.Equal(new int?[] { 1900, 5, 5 }, new int?[] { birth.FactDate.StartYear, birth.FactDate.StartMonth, birth.FactDate.StartDay });
 			loader.Dispose();
+			return family;
 		}
 
 		private static string Tag(int n)
