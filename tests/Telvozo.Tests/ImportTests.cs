@@ -1,0 +1,92 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Text;
+using Telvozo.MyFamilyTree;
+using Xunit;
+
+namespace Telvozo.Tests
+{
+	// Importing other programs' files: FileLoader hands each file type to its reader, and the
+	// people read reach the family. The FTW text tags are hidden strings, so the file is written
+	// with the same lookups the reader compares against.
+	public class ImportTests
+	{
+		[Fact]
+		public void FtwTextPersonReachesTheFamily()
+		{
+			// The program's start sets the parallel options the reader's last step runs with.
+			ParallelOptionsHelper.Initialize();
+			string file = Path.Combine(NewFolder(), "tree.txt");
+			File.WriteAllLines(file, new[]
+			{
+				"0 HEAD",
+				"0 @I1@ " + Tag(63914),
+				"1 " + Tag(47166) + " John /Doe/",
+				"1 " + Tag(48984),
+				"2 " + Tag(47220) + " 5 MAY 1900",
+				"0 TRLR",
+			});
+
+			AssertImported(file, DatabaseFileType.FTWText, Encoding.UTF8, Tag(38822));
+		}
+
+		// Family.Show 3 files are packages holding the data file (its name a hidden string); the
+		// older files are the data file itself. Both are read by the same JSON reader, and the
+		// couple named on one partner becomes one spouse link.
+		[Theory]
+		[InlineData(DatabaseFileType.FamilyShow1to2)]
+		[InlineData(DatabaseFileType.FamilyShow3)]
+		public void FamilyShowPersonReachesTheFamily(DatabaseFileType type)
+		{
+			string file = Path.Combine(NewFolder(), "tree.familyx");
+			byte[] data = Encoding.UTF8.GetBytes("{\"PeopleCollection\":["
+				+ "{\"Id\":\"1\",\"FirstName\":\"John\",\"LastName\":\"Doe\",\"Gender\":\"Male\",\"BirthDate\":\"\\/Date(-2198275200000)\\/\","
+				+ "\"Relationships\":[{\"__type\":\"SpouseRelationship:#FamilyShowLib.Model\",\"PersonId\":\"2\"}]},"
+				+ "{\"Id\":\"2\",\"FirstName\":\"Jane\",\"LastName\":\"Roe\",\"Gender\":\"Female\"}]}");
+			if (type == DatabaseFileType.FamilyShow1to2)
+			{
+				File.WriteAllBytes(file, data);
+			}
+			else
+			{
+				using (var zip = new ICSharpCode.SharpZipLib.Zip.ZipOutputStream(File.Create(file)))
+				{
+					zip.PutNextEntry(new ICSharpCode.SharpZipLib.Zip.ZipEntry(Localization3.StringTable.GetString(35150)));
+					zip.Write(data, 0, data.Length);
+				}
+			}
+
+			DataCollection family = AssertImported(file, type, null, null);
+			SpouseLink couple = Assert.Single(family.RelationshipCollection.OfType<SpouseLink>());
+			Assert.Equal(new[] { "Jane", "John" }, new[] { couple.Person1, couple.Person2 }.Select(p => p.PrimaryName.Names).OrderBy(n => n));
+		}
+
+		private static DataCollection AssertImported(string file, DatabaseFileType type, Encoding encoding, string birthTag)
+		{
+			var family = new DataCollection();
+			var loader = new FileLoader(Path.Combine(Path.GetDirectoryName(file), "work"));
+			loader.Import(family, file, type, encoding);
+
+			Assert.True(loader.IsLoaded());
+			Person person = Assert.Single(family.PeopleCollection, p => p.PrimaryName.Names == "John");
+			Assert.Equal("Doe", person.PrimaryName.Surname);
+			Fact birth = birthTag == null ? person.Birth : person.Facts.Single(f => f.Tag == birthTag);
+			Assert.Equal(new int?[] { 1900, 5, 5 }, new int?[] { birth.FactDate.StartYear, birth.FactDate.StartMonth, birth.FactDate.StartDay });
+			loader.Dispose();
+			return family;
+		}
+
+		private static string Tag(int n)
+		{
+			return Localization3.StringTable.cwao(n);
+		}
+
+		private static string NewFolder()
+		{
+			string folder = Path.Combine(Path.GetTempPath(), "ImportTests", Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(folder);
+			return folder;
+		}
+	}
+}
