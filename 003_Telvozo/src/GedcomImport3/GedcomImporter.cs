@@ -1040,9 +1040,9 @@ namespace GedcomImport3
 			{
 				dayValue = day;
 			}
-			// Converts the month to a zero-based index clamped to 0..12. Month 0 or a missing
-			// month gives 0, the same as month 1, and month 15 gives 12.
-			int monthIndex = MathHelpers.Clamp(month - 1, 0, 12);
+			// The month stays one-based, as CustomDate holds it, clamped to 0..12: month 0 or a
+			// missing month gives 0 (no month), and month 15 gives 12.
+			int monthIndex = MathHelpers.Clamp(month, 0, 12);
 			int? yearValue = null;
 			if (year != 0)
 			{

@@ -290,7 +290,19 @@ namespace Telvozo.MyFamilyTree
         /// <summary>
         /// Imports a GEDCOM file, writing its import log under the given name.
         /// </summary>
-        internal void CalculateIssuer(DataCollection family, string fileName, Encoding encoding, string logName) { this.ImportWith(family, fileName, DatabaseFileType.GedcomUnknown, encoding, logName); }
+        internal void CalculateIssuer(DataCollection family, string fileName, Encoding encoding, string logName) { this.ImportWith(family, fileName, ImportTextType(fileName), encoding, logName); }
+
+        /// <summary>
+        /// The reader for a GEDCOM or FTW text file the import dialog took: the detected type, an
+        /// incomplete FTW text file still to the FTW text reader and any other GEDCOM the
+        /// dialog accepts to the general GEDCOM reader.
+        /// </summary>
+        private static DatabaseFileType ImportTextType(string fileName)
+        {
+            DatabaseFileType type = global::FileFormatDetection.FileFormatDetector.DetectFormat(fileName);
+            if (type == DatabaseFileType.FTWTextIncomplete) return DatabaseFileType.FTWText;
+            return type == DatabaseFileType.GedcomIncomplete || type == DatabaseFileType.GedcomUnsupportedVersion || type == DatabaseFileType.GedcomInvalid ? DatabaseFileType.GedcomUnknown : type;
+        }
 
         internal void CustomizeIssuer(DataCollection family, string fileName, Encoding encoding) { this.Import(family, fileName, DatabaseFileType.Fhs, encoding); }
 
