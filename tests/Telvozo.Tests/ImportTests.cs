@@ -33,7 +33,7 @@ namespace Telvozo.Tests
 
 		// Family.Show 3 files are packages holding the data file (its name a hidden string); the
 		// older files are the data file itself. Both are read by the same JSON reader, and the
-		// couple named on one partner becomes one spouse link.
+		// couple named on both partners becomes one spouse link.
 		[Theory]
 		[InlineData(DatabaseFileType.FamilyShow1to2)]
 		[InlineData(DatabaseFileType.FamilyShow3)]
@@ -43,7 +43,8 @@ namespace Telvozo.Tests
 			byte[] data = Encoding.UTF8.GetBytes("{\"PeopleCollection\":["
 				+ "{\"Id\":\"1\",\"FirstName\":\"John\",\"LastName\":\"Doe\",\"Gender\":\"Male\",\"BirthDate\":\"\\/Date(-2198275200000)\\/\","
 				+ "\"Relationships\":[{\"__type\":\"SpouseRelationship:#FamilyShowLib.Model\",\"PersonId\":\"2\"}]},"
-				+ "{\"Id\":\"2\",\"FirstName\":\"Jane\",\"LastName\":\"Roe\",\"Gender\":\"Female\"}]}");
+				+ "{\"Id\":\"2\",\"FirstName\":\"Jane\",\"LastName\":\"Roe\",\"Gender\":\"Female\","
+				+ "\"Relationships\":[{\"__type\":\"SpouseRelationship:#FamilyShowLib.Model\",\"PersonId\":\"1\"}]}]}");
 			if (type == DatabaseFileType.FamilyShow1to2)
 			{
 				File.WriteAllBytes(file, data);

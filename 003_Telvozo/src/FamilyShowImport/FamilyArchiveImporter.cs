@@ -144,7 +144,7 @@ namespace FamilyShowImport
             FamilyShow.Family family = (FamilyShow.Family)familyData;
 
             // Each spouse link can appear on both partners, so pairs are keyed by the two ids
-            // sorted; for A-B and B-A the key is the same, and only the first one is kept.
+            // sorted and joined; for A-B and B-A the key is the same, and only the first one is kept.
             List<SpousePairing<IOrderedEnumerable<string>, Person, Person, FamilyShow.SpouseRelationship>> spouses =
                 SequenceExtensions.DistinctBy(
                     from person in family.PeopleCollection
@@ -156,7 +156,7 @@ namespace FamilyShowImport
                         ((DataCollection)dataset).PeopleCollection.Find(lookup[person.Id], null),
                         ((DataCollection)dataset).PeopleCollection.Find(lookup[relationship.PersonId], null),
                         relationship),
-                    pairing => pairing.Key).ToList();
+                    pairing => string.Join("|", pairing.Key)).ToList();
 
             List<ParentPairing<Person, Person, FamilyShow.ParentRelationship>> parentChildPairs =
                 (from person in family.PeopleCollection
