@@ -462,7 +462,7 @@ namespace Packaging.Bundling
                         }
                         catch (InvalidDataException)
                         {
-                            return false;
+                            return true;
                         }
                     }
                 }
