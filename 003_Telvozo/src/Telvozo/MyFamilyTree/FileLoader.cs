@@ -362,6 +362,8 @@ namespace Telvozo.MyFamilyTree
                 if (result != null)
                 {
                     CopyInto(result, family);
+                    // The people's links to each other are rebuilt from the tree's relationships.
+                    global::FamilyTreeLoading.FamilyTreeLoader2.LoadFamilyTree(family);
                     this.lastFamily = family;
                     this.savedHash = keepsFile ? ChangeComparer.GetHashCode(family) : 0;
                     this.loaded = true;

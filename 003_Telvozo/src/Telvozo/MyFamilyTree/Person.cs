@@ -291,13 +291,25 @@ namespace Telvozo.MyFamilyTree
 			return this.relationships == null ? Enumerable.Empty<T>() : this.relationships.OfType<T>().Where(r => r.RelationTo != null);
 		}
 
+		/// <summary>
+		/// The parents with the modifier of each link: from the tree's parent-child links (those
+		/// the tree file keeps, listed on the person when the tree is loaded) and from the
+		/// person's own relationships (those some importers and the merge write).
+		/// </summary>
+		private IEnumerable<KeyValuePair<Person, ParentChildModifier>> ParentsWithModifier => ParentLinks.Where(l => l.Parent != null).Select(l => new KeyValuePair<Person, ParentChildModifier>(l.Parent, l.ParentChildModifier))
+			.Concat(ParentRelationships.Select(r => new KeyValuePair<Person, ParentChildModifier>(r.RelationTo, r.ParentChildModifier)));
+
+		/// <summary>The children with the modifier of each link, from both as the parents are.</summary>
+		private IEnumerable<KeyValuePair<Person, ParentChildModifier>> ChildrenWithModifier => ChildLinks.Where(l => l.Child != null).Select(l => new KeyValuePair<Person, ParentChildModifier>(l.Child, l.ParentChildModifier))
+			.Concat(ChildRelationships.Select(r => new KeyValuePair<Person, ParentChildModifier>(r.RelationTo, r.ParentChildModifier)));
+
 		/// <summary>All parents, natural or not.</summary>
 		[XmlIgnore]
-		public List<Person> Parents => ParentRelationships.Select(r => r.RelationTo).Distinct().ToList();
+		public List<Person> Parents => ParentsWithModifier.Select(p => p.Key).Distinct().ToList();
 
 		/// <summary>The parents whose link is natural.</summary>
 		[XmlIgnore]
-		public List<Person> NaturalParents => ParentRelationships.Where(r => r.ParentChildModifier == ParentChildModifier.Natural).Select(r => r.RelationTo).Distinct().ToList();
+		public List<Person> NaturalParents => ParentsWithModifier.Where(p => p.Value == ParentChildModifier.Natural).Select(p => p.Key).Distinct().ToList();
 
 		public IEnumerable<Person> GetNaturalParents() => NaturalParents;
 
@@ -311,12 +323,13 @@ namespace Telvozo.MyFamilyTree
 		public Person Mother => NaturalParents.FirstOrDefault(p => p.Sex == Sex.Female);
 
 		[XmlIgnore]
-		public List<Person> Children => ChildRelationships.Select(r => r.RelationTo).Distinct().ToList();
+		public List<Person> Children => ChildrenWithModifier.Select(c => c.Key).Distinct().ToList();
 		[XmlIgnore]
-		public List<Person> NaturalChildren => ChildRelationships.Where(r => r.ParentChildModifier == ParentChildModifier.Natural).Select(r => r.RelationTo).Distinct().ToList();
+		public List<Person> NaturalChildren => ChildrenWithModifier.Where(c => c.Value == ParentChildModifier.Natural).Select(c => c.Key).Distinct().ToList();
 
+		/// <summary>The partners of the person's couples (SpouseLinks) and spouse relationships.</summary>
 		[XmlIgnore]
-		public List<Person> Spouses => SpouseRelationships.Select(r => r.RelationTo).Distinct().ToList();
+		public List<Person> Spouses => SpouseLinks.Select(l => l.GetOtherPerson(this)).Where(p => p != null).Concat(SpouseRelationships.Select(r => r.RelationTo)).Distinct().ToList();
 		[XmlIgnore]
 		public List<Person> NonPrivateSpouses => SpouseRelationships.Where(r => r.Privacy == null || !r.Privacy.IsPrivate).Select(r => r.RelationTo).Where(p => !p.IsPrivate).Distinct().ToList();
 
@@ -384,9 +397,9 @@ namespace Telvozo.MyFamilyTree
 		public bool HasTwin => IsTwin;
 		public bool HasMoreThanTwoSpouses => Spouses.Count() > 2;
 
-		public bool HasSpouse => SpouseRelationships.Any();
-		public bool HasChildren => ChildRelationships.Any();
-		public bool HasParents => ParentRelationships.Any();
+		public bool HasSpouse => Spouses.Any();
+		public bool HasChildren => Children.Any();
+		public bool HasParents => Parents.Any();
 		public bool HasSiblings => Siblings.Any();
 
 		public SpouseRelationship GetSpouseRelationship(Person spouse) => SpouseRelationships.FirstOrDefault(r => r.RelationTo == spouse);

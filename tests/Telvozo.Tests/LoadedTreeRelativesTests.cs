@@ -1,0 +1,38 @@
+using System.Linq;
+using FamilyTreeLoading;
+using Telvozo.MyFamilyTree;
+using Xunit;
+
+namespace Telvozo.Tests
+{
+	// A tree as its file keeps it: the people and, once each, the links between them. Loading it
+	// lists each link on its people, and the relatives and the relationship calculator read them.
+	public class LoadedTreeRelativesTests
+	{
+		[Fact]
+		public void LoadedTreeGivesNaturalParentsAndTheRelationshipBetweenGenerations()
+		{
+			var family = new DataCollection();
+			Person grandfather = new Person("John", "Smith");
+			Person father = new Person("Tom", "Smith");
+			Person son = new Person("Bill", "Smith");
+			Person mother = new Person("Ann", "Brown");
+			foreach (Person person in new[] { grandfather, father, son, mother })
+				family.PeopleCollection.Add(person);
+			family.RelationshipCollection.Add(new ParentChildLink(grandfather, father, ParentChildModifier.Natural, null));
+			family.RelationshipCollection.Add(new ParentChildLink(father, son, ParentChildModifier.Natural, null));
+			family.RelationshipCollection.Add(new ParentChildLink(mother, son, ParentChildModifier.Adopted, null));
+			family.RelationshipCollection.Add(new SpouseLink(father, mother, SpouseRelationshipStatus.Current));
+
+			FamilyTreeLoader2.LoadFamilyTree(family);
+
+			Assert.Equal(new[] { father }, son.NaturalParents.ToArray());
+			Assert.Equal(new[] { father, mother }, son.Parents.ToArray());
+			Assert.Equal(new[] { mother }, father.Spouses.ToArray());
+			CRResult result = RelationshipCalculationHelper.GetCRResult(son, grandfather, RelationshipCalculationMode.Consanguinity);
+			Assert.True(result.IsRelated);
+			Assert.Equal(0, result.C);
+			Assert.Equal(2, result.R);
+		}
+	}
+}
