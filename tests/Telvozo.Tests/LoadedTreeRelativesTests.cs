@@ -28,7 +28,7 @@ namespace Telvozo.Tests
 
 			Assert.Equal(new[] { father }, son.NaturalParents.ToArray());
 			Assert.Equal(new[] { father, mother }, son.Parents.ToArray());
-			Assert.Equal(new[] { mother }, father.Spouses.ToArray());
+			Assert.Equal(new[] { mother }, father.CurrentSpouses.ToArray());
 			CRResult result = RelationshipCalculationHelper.GetCRResult(son, grandfather, RelationshipCalculationMode.Consanguinity);
 			Assert.True(result.IsRelated);
 			Assert.Equal(0, result.C);

@@ -232,7 +232,7 @@ namespace Telvozo.MyFamilyTree
 
 		/// <summary>The person's own facts and those of each couple the person is part of.</summary>
 		[XmlIgnore]
-		public IEnumerable<Fact> AllFacts => AllIndividualFacts.Concat(SpouseRelationships.SelectMany(r => (r.Facts ?? Enumerable.Empty<Fact>()).Concat(r.LDSFacts ?? Enumerable.Empty<Fact>()))).Distinct();
+		public IEnumerable<Fact> AllFacts => AllIndividualFacts.Concat(Couples.SelectMany(r => (r.Facts ?? Enumerable.Empty<Fact>()).Concat(r.LDSFacts ?? Enumerable.Empty<Fact>()))).Distinct();
 
 		/// <summary>Own facts that are not private.</summary>
 		[XmlIgnore]
@@ -292,6 +292,13 @@ namespace Telvozo.MyFamilyTree
 		}
 
 		/// <summary>
+		/// The person's couples: the spouse relationships the person holds and, seen from this
+		/// person's side, the couple links (SpouseLinks) the person is a partner in.
+		/// </summary>
+		private IEnumerable<SpouseRelationship> Couples => SpouseRelationships.Concat(SpouseLinks.Where(l => l.GetOtherPerson(this) != null)
+			.Select(l => new SpouseRelationship(l.GetOtherPerson(this), l.SpouseModifier) { Privacy = l.Privacy, Facts = l.Facts, SpouseOrder = l.GetOrder(this) }));
+
+		/// <summary>
 		/// The parents with the modifier of each link: from the tree's parent-child links (those
 		/// the tree file keeps, listed on the person when the tree is loaded) and from the
 		/// person's own relationships (those some importers and the merge write).
@@ -327,15 +334,14 @@ namespace Telvozo.MyFamilyTree
 		[XmlIgnore]
 		public List<Person> NaturalChildren => ChildrenWithModifier.Where(c => c.Value == ParentChildModifier.Natural).Select(c => c.Key).Distinct().ToList();
 
-		/// <summary>The partners of the person's couples (SpouseLinks) and spouse relationships.</summary>
 		[XmlIgnore]
-		public List<Person> Spouses => SpouseLinks.Select(l => l.GetOtherPerson(this)).Where(p => p != null).Concat(SpouseRelationships.Select(r => r.RelationTo)).Distinct().ToList();
+		public List<Person> Spouses => Couples.Select(r => r.RelationTo).Distinct().ToList();
 		[XmlIgnore]
-		public List<Person> NonPrivateSpouses => SpouseRelationships.Where(r => r.Privacy == null || !r.Privacy.IsPrivate).Select(r => r.RelationTo).Where(p => !p.IsPrivate).Distinct().ToList();
+		public List<Person> NonPrivateSpouses => Couples.Where(r => r.Privacy == null || !r.Privacy.IsPrivate).Select(r => r.RelationTo).Where(p => !p.IsPrivate).Distinct().ToList();
 
 		/// <summary>Spouses ordered by their spouse order, then by the marriage date.</summary>
 		[XmlIgnore]
-		public List<Person> SpousesSorted => SpouseRelationships.OrderBy(r => r.SpouseOrder < 0 ? int.MaxValue : r.SpouseOrder).ThenBy(r => r.PrimaryMarriage?.FactDate?.DisplayDate?.FirstDate ?? double.MaxValue).Select(r => r.RelationTo).Distinct().ToList();
+		public List<Person> SpousesSorted => Couples.OrderBy(r => r.SpouseOrder < 0 ? int.MaxValue : r.SpouseOrder).ThenBy(r => r.PrimaryMarriage?.FactDate?.DisplayDate?.FirstDate ?? double.MaxValue).Select(r => r.RelationTo).Distinct().ToList();
 
 		[XmlIgnore]
 		public List<Person> CurrentSpouses => SpousesWith(SpouseModifier.Current);
@@ -344,11 +350,11 @@ namespace Telvozo.MyFamilyTree
 		[XmlIgnore]
 		public List<Person> UnmarriedSpouses => SpousesWith(SpouseModifier.Unmarried, SpouseModifier.NotMarried);
 		[XmlIgnore]
-		public List<Person> PreviousSpouses => SpouseRelationships.Where(r => !r.IsCurrent).Select(r => r.RelationTo).Distinct().ToList();
+		public List<Person> PreviousSpouses => Couples.Where(r => !r.IsCurrent).Select(r => r.RelationTo).Distinct().ToList();
 
 		private List<Person> SpousesWith(params SpouseModifier[] modifiers)
 		{
-			return SpouseRelationships.Where(r => modifiers.Contains(r.SpouseModifier)).Select(r => r.RelationTo).Distinct().ToList();
+			return Couples.Where(r => modifiers.Contains(r.SpouseModifier)).Select(r => r.RelationTo).Distinct().ToList();
 		}
 
 		/// <summary>Everyone sharing at least one parent with this person.</summary>
@@ -397,7 +403,7 @@ namespace Telvozo.MyFamilyTree
 		public bool HasTwin => IsTwin;
 		public bool HasMoreThanTwoSpouses => Spouses.Count() > 2;
 
-		public bool HasSpouse => Spouses.Any();
+		public bool HasSpouse => Couples.Any();
 		public bool HasChildren => Children.Any();
 		public bool HasParents => Parents.Any();
 		public bool HasSiblings => Siblings.Any();
