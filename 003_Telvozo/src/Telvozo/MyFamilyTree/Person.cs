@@ -232,7 +232,7 @@ namespace Telvozo.MyFamilyTree
 
 		/// <summary>The person's own facts and those of each couple the person is part of.</summary>
 		[XmlIgnore]
-		public IEnumerable<Fact> AllFacts => AllIndividualFacts.Concat(SpouseRelationships.SelectMany(r => (r.Facts ?? Enumerable.Empty<Fact>()).Concat(r.LDSFacts ?? Enumerable.Empty<Fact>()))).Distinct();
+		public IEnumerable<Fact> AllFacts => AllIndividualFacts.Concat(Couples.SelectMany(r => (r.Facts ?? Enumerable.Empty<Fact>()).Concat(r.LDSFacts ?? Enumerable.Empty<Fact>()))).Distinct();
 
 		/// <summary>Own facts that are not private.</summary>
 		[XmlIgnore]
@@ -291,13 +291,32 @@ namespace Telvozo.MyFamilyTree
 			return this.relationships == null ? Enumerable.Empty<T>() : this.relationships.OfType<T>().Where(r => r.RelationTo != null);
 		}
 
+		/// <summary>
+		/// The person's couples: the spouse relationships the person holds and, seen from this
+		/// person's side, the couple links (SpouseLinks) the person is a partner in.
+		/// </summary>
+		private IEnumerable<SpouseRelationship> Couples => SpouseRelationships.Concat(SpouseLinks.Where(l => l.GetOtherPerson(this) != null)
+			.Select(l => new SpouseRelationship(l.GetOtherPerson(this), l.SpouseModifier) { Privacy = l.Privacy, Facts = l.Facts, SpouseOrder = l.GetOrder(this) }));
+
+		/// <summary>
+		/// The parents with the modifier of each link: from the tree's parent-child links (those
+		/// the tree file keeps, listed on the person when the tree is loaded) and from the
+		/// person's own relationships (those some importers and the merge write).
+		/// </summary>
+		private IEnumerable<KeyValuePair<Person, ParentChildModifier>> ParentsWithModifier => ParentLinks.Where(l => l.Parent != null).Select(l => new KeyValuePair<Person, ParentChildModifier>(l.Parent, l.ParentChildModifier))
+			.Concat(ParentRelationships.Select(r => new KeyValuePair<Person, ParentChildModifier>(r.RelationTo, r.ParentChildModifier)));
+
+		/// <summary>The children with the modifier of each link, from both as the parents are.</summary>
+		private IEnumerable<KeyValuePair<Person, ParentChildModifier>> ChildrenWithModifier => ChildLinks.Where(l => l.Child != null).Select(l => new KeyValuePair<Person, ParentChildModifier>(l.Child, l.ParentChildModifier))
+			.Concat(ChildRelationships.Select(r => new KeyValuePair<Person, ParentChildModifier>(r.RelationTo, r.ParentChildModifier)));
+
 		/// <summary>All parents, natural or not.</summary>
 		[XmlIgnore]
-		public List<Person> Parents => ParentRelationships.Select(r => r.RelationTo).Distinct().ToList();
+		public List<Person> Parents => ParentsWithModifier.Select(p => p.Key).Distinct().ToList();
 
 		/// <summary>The parents whose link is natural.</summary>
 		[XmlIgnore]
-		public List<Person> NaturalParents => ParentRelationships.Where(r => r.ParentChildModifier == ParentChildModifier.Natural).Select(r => r.RelationTo).Distinct().ToList();
+		public List<Person> NaturalParents => ParentsWithModifier.Where(p => p.Value == ParentChildModifier.Natural).Select(p => p.Key).Distinct().ToList();
 
 		public IEnumerable<Person> GetNaturalParents() => NaturalParents;
 
@@ -311,18 +330,18 @@ namespace Telvozo.MyFamilyTree
 		public Person Mother => NaturalParents.FirstOrDefault(p => p.Sex == Sex.Female);
 
 		[XmlIgnore]
-		public List<Person> Children => ChildRelationships.Select(r => r.RelationTo).Distinct().ToList();
+		public List<Person> Children => ChildrenWithModifier.Select(c => c.Key).Distinct().ToList();
 		[XmlIgnore]
-		public List<Person> NaturalChildren => ChildRelationships.Where(r => r.ParentChildModifier == ParentChildModifier.Natural).Select(r => r.RelationTo).Distinct().ToList();
+		public List<Person> NaturalChildren => ChildrenWithModifier.Where(c => c.Value == ParentChildModifier.Natural).Select(c => c.Key).Distinct().ToList();
 
 		[XmlIgnore]
-		public List<Person> Spouses => SpouseRelationships.Select(r => r.RelationTo).Distinct().ToList();
+		public List<Person> Spouses => Couples.Select(r => r.RelationTo).Distinct().ToList();
 		[XmlIgnore]
-		public List<Person> NonPrivateSpouses => SpouseRelationships.Where(r => r.Privacy == null || !r.Privacy.IsPrivate).Select(r => r.RelationTo).Where(p => !p.IsPrivate).Distinct().ToList();
+		public List<Person> NonPrivateSpouses => Couples.Where(r => r.Privacy == null || !r.Privacy.IsPrivate).Select(r => r.RelationTo).Where(p => !p.IsPrivate).Distinct().ToList();
 
 		/// <summary>Spouses ordered by their spouse order, then by the marriage date.</summary>
 		[XmlIgnore]
-		public List<Person> SpousesSorted => SpouseRelationships.OrderBy(r => r.SpouseOrder < 0 ? int.MaxValue : r.SpouseOrder).ThenBy(r => r.PrimaryMarriage?.FactDate?.DisplayDate?.FirstDate ?? double.MaxValue).Select(r => r.RelationTo).Distinct().ToList();
+		public List<Person> SpousesSorted => Couples.OrderBy(r => r.SpouseOrder < 0 ? int.MaxValue : r.SpouseOrder).ThenBy(r => r.PrimaryMarriage?.FactDate?.DisplayDate?.FirstDate ?? double.MaxValue).Select(r => r.RelationTo).Distinct().ToList();
 
 		[XmlIgnore]
 		public List<Person> CurrentSpouses => SpousesWith(SpouseModifier.Current);
@@ -331,11 +350,11 @@ namespace Telvozo.MyFamilyTree
 		[XmlIgnore]
 		public List<Person> UnmarriedSpouses => SpousesWith(SpouseModifier.Unmarried, SpouseModifier.NotMarried);
 		[XmlIgnore]
-		public List<Person> PreviousSpouses => SpouseRelationships.Where(r => !r.IsCurrent).Select(r => r.RelationTo).Distinct().ToList();
+		public List<Person> PreviousSpouses => Couples.Where(r => !r.IsCurrent).Select(r => r.RelationTo).Distinct().ToList();
 
 		private List<Person> SpousesWith(params SpouseModifier[] modifiers)
 		{
-			return SpouseRelationships.Where(r => modifiers.Contains(r.SpouseModifier)).Select(r => r.RelationTo).Distinct().ToList();
+			return Couples.Where(r => modifiers.Contains(r.SpouseModifier)).Select(r => r.RelationTo).Distinct().ToList();
 		}
 
 		/// <summary>Everyone sharing at least one parent with this person.</summary>
@@ -384,9 +403,9 @@ namespace Telvozo.MyFamilyTree
 		public bool HasTwin => IsTwin;
 		public bool HasMoreThanTwoSpouses => Spouses.Count() > 2;
 
-		public bool HasSpouse => SpouseRelationships.Any();
-		public bool HasChildren => ChildRelationships.Any();
-		public bool HasParents => ParentRelationships.Any();
+		public bool HasSpouse => Couples.Any();
+		public bool HasChildren => Children.Any();
+		public bool HasParents => Parents.Any();
 		public bool HasSiblings => Siblings.Any();
 
 		public SpouseRelationship GetSpouseRelationship(Person spouse) => SpouseRelationships.FirstOrDefault(r => r.RelationTo == spouse);
