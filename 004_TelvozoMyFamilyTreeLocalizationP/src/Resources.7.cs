@@ -546,6 +546,12 @@ namespace Telvozo.MyFamilyTreeLocalization.Properties {
             }
         }
 
+        public static string MainWindow_SaveAnEncryptedCopy {
+            get {
+                return GetString("MainWindow_SaveAnEncryptedCopy");
+            }
+        }
+
         public static string Menu_Edit_Done {
             get {
                 return GetString("Menu_Edit_Done");

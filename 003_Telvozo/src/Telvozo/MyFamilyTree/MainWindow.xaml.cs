@@ -1,15 +1,25 @@
+using System;
 using System.ComponentModel;
+using System.Linq;
 using System.Windows;
+using System.Windows.Controls;
 using System.Windows.Input;
 using EditorInputBindings;
+using FamilyTree.Persistence;
 using FileCommands;
+using FileDialogs;
+using Model;
 using Navigation;
+using Reports;
+using Reports.Places;
+using LocalizedResources = Telvozo.MyFamilyTreeLocalization.Properties.Resources;
 
 namespace Telvozo.MyFamilyTree
 {
 	/// <summary>
-	/// The main window: the File menu runs the file workflow, key presses go to the shortcut keys
-	/// and the shown view follows <see cref="ViewNavigator"/>, which the file workflow moves.
+	/// The main window: the File menu runs the file workflow, the Reports menu saves a report of the
+	/// open tree to a file, key presses go to the shortcut keys and the shown view follows
+	/// <see cref="ViewNavigator"/>, which the file workflow moves.
 	/// </summary>
 	public partial class MainWindow : Window
 	{
@@ -23,15 +33,64 @@ namespace Telvozo.MyFamilyTree
 			SaveMenuItem.Click += (sender, e) => FileWorkflow.SaveCurrentFile();
 			SaveAsMenuItem.Click += (sender, e) => FileWorkflow.SaveFamily();
 			SaveACopyMenuItem.Click += (sender, e) => FileWorkflow.ShowSaveCopyDialog();
+			SaveEncryptedCopyMenuItem.Click += (sender, e) => FileWorkflow.ShowEncryptedCopyDialog();
 			BackupMenuItem.Click += (sender, e) => FileWorkflow.ShowBackupDialog();
 			ProtectMenuItem.Click += (sender, e) => FileWorkflow.Protect();
 			ImportMenuItem.Click += (sender, e) => FileWorkflow.ConfirmSaveBeforeClose();
 			ExportMenuItem.Click += (sender, e) => FileWorkflow.ShowExportGedcomDialog();
+			ExportTreeMenuItem.Click += (sender, e) => FileWorkflow.ShowExportGedcomDialogForTree();
 			PrintMenuItem.Click += (sender, e) => AppEventManager.Instance.Print();
 			CloseMenuItem.Click += (sender, e) => FileWorkflow.CloseToWelcome();
 
+			// One item a report type, in the enum's order, before the places report; the report
+			// builder writes no body for None, Witnesses and MedicalHistory.
+			int index = 0;
+			foreach (WebReportType reportType in Enum.GetValues(typeof(WebReportType)))
+			{
+				if (reportType == WebReportType.None || reportType == WebReportType.Witnesses || reportType == WebReportType.MedicalHistory)
+				{
+					continue;
+				}
+				MenuItem item = new MenuItem { Header = reportType.LocalizedValue(), Tag = reportType };
+				item.Click += OnWebReportClick;
+				ReportsMenu.Items.Insert(index++, item);
+			}
+
 			PreviewKeyDown += OnPreviewKeyDown;
 			Closing += OnClosing;
+		}
+
+		/// <summary>
+		/// Saves the chosen HTML report of the open tree: a person's report is of the current
+		/// person, a family's of the current person's first family.
+		/// </summary>
+		private void OnWebReportClick(object sender, RoutedEventArgs e)
+		{
+			string[] files = FileDialogHelper.ShowFileDialog(FileDialogHelper.DialogMode.Save, FileDialogHelper.FileType.Html, LocalizedResources.Reports_Export, string.Empty, null, true);
+			if (files == null || string.IsNullOrEmpty(files[0]))
+			{
+				return;
+			}
+			Person person = FamilyTreeContext.Instance.People.Current;
+			WebReportViewModel viewModel = new WebReportViewModel();
+			viewModel.ResetSelection();
+			viewModel.ReportType = (WebReportType)((MenuItem)sender).Tag;
+			viewModel.SelectedPerson = person;
+			viewModel.SelectedFamily = FamilyTreeContext.Instance.Family.AllFamilies.FirstOrDefault(f => f.Husband == person || f.Wife == person);
+			new ReportBuilder().ExportHtml(viewModel, files[0]);
+		}
+
+		/// <summary>
+		/// Saves the places of everyone in the open tree as a KML (or zipped KMZ) map file.
+		/// </summary>
+		private void OnPlacesReportClick(object sender, RoutedEventArgs e)
+		{
+			string[] files = FileDialogHelper.ShowFileDialog(FileDialogHelper.DialogMode.Save, FileDialogHelper.FileType.Kml, LocalizedResources.Places_Export, string.Empty, null, true);
+			if (files == null || string.IsNullOrEmpty(files[0]))
+			{
+				return;
+			}
+			PlacesReportBuilder.TryWriteReport(FamilyTreeContext.Instance.People, files[0], (PlacesReportType)((MenuItem)sender).Tag);
 		}
 
 		private void OnPreviewKeyDown(object sender, KeyEventArgs e)
