@@ -58,14 +58,16 @@ namespace Navigation
             None,
             Protection = 4,
             Password = 11,
-            Print = 12,
+            // The chart's print sets Print and the privacy rules read Printing: one action, given
+            // the value ApplicationViewManager's Printing has.
+            Print = 9,
             ExportImage = 13,
             ExportPdf = 14,
             Csv = 15,
             Pdf = 16,
             Reports = 17,
             Image = 18,
-            Printing = 19,
+            Printing = Print,
             Loading = 20,
             ExportingGedcom = 21,
             Saving = 22,

@@ -38,7 +38,6 @@ namespace Telvozo.MyFamilyTree
         private static readonly List<ApplicationView> views_deciding = new List<ApplicationView>() { ApplicationView.Chart, ApplicationView.PersonPhotosAndStoryView, ApplicationView.FamilyData, ApplicationView.Relationships, ApplicationView.Welcome, ApplicationView.Reports, ApplicationView.DateCalculator, ApplicationView.Sources, ApplicationView.Multimedia, ApplicationView.StoryView, ApplicationView.Statistics, ApplicationView.Facts, ApplicationView.Citations, ApplicationView.Statistics, ApplicationView.About, ApplicationView.Tasks, ApplicationView.Options, ApplicationView.FindReplace, ApplicationView.FileProperties, ApplicationView.SoundexCalculator, ApplicationView.Timeline, ApplicationView.Facts, ApplicationView.RelationshipCalculator, ApplicationView.Places, ApplicationView.OnThisDay, ApplicationView.Relationships, ApplicationView.Authors, ApplicationView.SpellCheck };
         private static object instance = null;
         private readonly Stack<ApplicationView> views = new Stack<ApplicationView>(new[] { ApplicationView.None });
-        private ApplicationAction applicationAction = ApplicationAction.None;
 
         public enum ApplicationView
         {
@@ -74,20 +73,22 @@ namespace Telvozo.MyFamilyTree
             Citations,
             Multimedia
         }
-        public enum ApplicationAction { None, Printing = 9, Password = 10, SavingImages = 11, CSVExport = 12, ReportExport = 13, ImageExportThumbnail = 14, ImageExportSecureCopy = 15, PrintingProfile = 16, GuestAction = 17 }
+        // The view and action are kept by ViewNavigator (the view enums match value for value); an
+        // action shares the value of its ViewNavigator twin, and one it lacks takes a value of its own.
+        public enum ApplicationAction { None, Printing = 9, Password = 10, SavingImages = 13, CSVExport = 15, ReportExport = 17, ImageExportThumbnail = 18, ImageExportSecureCopy = 25, PrintingProfile = 26, GuestAction = 27 }
         #endregion
 
         #region Properties
 
         public ApplicationView CurrentView
         {
-            get { return this.views.Peek(); }
+            get { return (ApplicationView)Navigation.ViewNavigator.Instance.CurrentView; }
             set
             {
                 // Setting the same view again is ignored. Any other value is pushed rather than
                 // replaced, so the stack grows with every switch and keeps the history that the
                 // SwitchTo methods walk back through.
-                if (value == this.views.Peek())
+                if (value == this.CurrentView)
                     return;
 
                 FocusManager.SelectAllText();
@@ -102,6 +103,7 @@ namespace Telvozo.MyFamilyTree
                 }
 
                 this.views.Push(value);
+                Navigation.ViewNavigator.Instance.CurrentView = (Navigation.ViewNavigator.ViewName)value;
                 this.OnPropertyChanged(nameof(this.CurrentView));
                 this.OnPropertyChanged(nameof(this.CanAddNewPerson));
             }
@@ -109,13 +111,13 @@ namespace Telvozo.MyFamilyTree
 
         public ApplicationAction CurrentAction
         {
-            get { return this.applicationAction; }
+            get { return (ApplicationAction)Navigation.ViewNavigator.Instance.CurrentAction; }
             set
             {
-                if (value == this.applicationAction)
+                if (value == this.CurrentAction)
                     return;
 
-                this.applicationAction = value;
+                Navigation.ViewNavigator.Instance.CurrentAction = (Navigation.ViewNavigator.ActionKind)value;
                 this.OnPropertyChanged(nameof(ApplicationAction));
                 this.OnPropertyChanged(nameof(this.CanAddNewPerson));
             }
