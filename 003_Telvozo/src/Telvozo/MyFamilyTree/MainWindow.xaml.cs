@@ -77,7 +77,10 @@ namespace Telvozo.MyFamilyTree
 			viewModel.ReportType = (WebReportType)((MenuItem)sender).Tag;
 			viewModel.SelectedPerson = person;
 			viewModel.SelectedFamily = FamilyTreeContext.Instance.Family.AllFamilies.FirstOrDefault(f => f.Husband == person || f.Wife == person);
+			// The report's privacy rules follow the Reports action while it is written.
+			ViewNavigator.Instance.CurrentAction = ViewNavigator.ActionKind.Reports;
 			new ReportBuilder().ExportHtml(viewModel, files[0]);
+			ViewNavigator.Instance.CurrentAction = ViewNavigator.ActionKind.None;
 		}
 
 		/// <summary>
@@ -90,7 +93,9 @@ namespace Telvozo.MyFamilyTree
 			{
 				return;
 			}
+			ViewNavigator.Instance.CurrentAction = ViewNavigator.ActionKind.Reports;
 			PlacesReportBuilder.TryWriteReport(FamilyTreeContext.Instance.People, files[0], (PlacesReportType)((MenuItem)sender).Tag);
+			ViewNavigator.Instance.CurrentAction = ViewNavigator.ActionKind.None;
 		}
 
 		private void OnPreviewKeyDown(object sender, KeyEventArgs e)
