@@ -342,6 +342,12 @@ namespace Telvozo.MyFamilyTreeLocalization.Properties {
             }
         }
 
+        public static string FindReplace_IncludeStories {
+            get {
+                return GetString("FindReplace_IncludeStories");
+            }
+        }
+
         public static string FormerHusband {
             get {
                 return GetString("FormerHusband");

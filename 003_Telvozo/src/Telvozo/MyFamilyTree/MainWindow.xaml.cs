@@ -18,7 +18,8 @@ namespace Telvozo.MyFamilyTree
 {
 	/// <summary>
 	/// The main window: the File menu runs the file workflow, the Reports menu saves a report of the
-	/// open tree to a file, key presses go to the shortcut keys and the shown view follows
+	/// open tree to a file, the Tools menu opens the statistics, on-this-day and find-and-replace
+	/// dialogs, key presses go to the shortcut keys and the shown view follows
 	/// <see cref="ViewNavigator"/>, which the file workflow moves.
 	/// </summary>
 	public partial class MainWindow : Window
@@ -41,6 +42,9 @@ namespace Telvozo.MyFamilyTree
 			ExportTreeMenuItem.Click += (sender, e) => FileWorkflow.ShowExportGedcomDialogForTree();
 			PrintMenuItem.Click += (sender, e) => AppEventManager.Instance.Print();
 			CloseMenuItem.Click += (sender, e) => FileWorkflow.CloseToWelcome();
+			StatisticsMenuItem.Click += (sender, e) => ShowToolDialog(new StatisticsDialog());
+			OnThisDayMenuItem.Click += (sender, e) => ShowToolDialog(new OnThisDayDialog());
+			FindReplaceMenuItem.Click += (sender, e) => ShowToolDialog(new FindReplaceDialog());
 
 			// One item a report type, in the enum's order, before the places report; the report
 			// builder writes no body for None, Witnesses and MedicalHistory.
@@ -91,6 +95,13 @@ namespace Telvozo.MyFamilyTree
 				return;
 			}
 			PlacesReportBuilder.TryWriteReport(FamilyTreeContext.Instance.People, files[0], (PlacesReportType)((MenuItem)sender).Tag);
+		}
+
+		private void ShowToolDialog(DPIWindow dialog)
+		{
+			dialog.Owner = this;
+			dialog.ShowDialog();
+			dialog.Dispose();
 		}
 
 		private void OnPreviewKeyDown(object sender, KeyEventArgs e)
