@@ -56,6 +56,19 @@ namespace Telvozo.Tests
 			Assert.Equal(DatabaseFileType.GedcomUnknown, FileFormatDetector.MapGedcomVersion(null));
 		}
 
+		// A GEDZIP archive is told by the extension the GEDCOM reader unpacks by, not by the entry
+		// it reads: a package of another name holding that entry is no GEDZIP.
+		[Fact]
+		public void TellsGedzipByTheReadersExtension()
+		{
+			string path = Path.Combine(folder, "tree.zip");
+			using (var package = System.IO.Packaging.Package.Open(path, FileMode.Create))
+			{
+				package.CreatePart(new Uri("/" + Localization3.StringTable.cwao(51792), UriKind.Relative), "text/plain");
+			}
+			Assert.Equal(DatabaseFileType.Familyx, FileFormatDetector.DetectFormat(path));
+		}
+
 		private string Write(string name, byte[] content)
 		{
 			string path = Path.Combine(folder, name);

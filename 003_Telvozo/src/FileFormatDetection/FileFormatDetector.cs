@@ -148,20 +148,20 @@ namespace FileFormatDetection
         }
 
         /// <summary>
-        /// A GEDZIP archive holds the entry the GEDCOM reader unpacks; a Family.Show 3 package
-        /// holds the data file its importer extracts; any other package is a family file of this
-        /// program.
+        /// A GEDZIP archive is told by the extension the GEDCOM reader unpacks it by; a Family.Show
+        /// 3 package holds the data file its importer extracts; any other package is a family file
+        /// of this program.
         /// </summary>
         private static DatabaseFileType DetectZip(string fileName)
         {
+            if (HasExtension(fileName, StringTable.GetString(51780)))
+            {
+                return DatabaseFileType.GedZip;
+            }
             try
             {
                 using (ZipArchive archive = ZipFile.OpenRead(fileName))
                 {
-                    if (archive.Entries.Any(e => string.Equals(e.FullName, StringTable.cwao(51792), StringComparison.OrdinalIgnoreCase)))
-                    {
-                        return DatabaseFileType.GedZip;
-                    }
                     if (archive.Entries.Any(e => e.FullName.Equals(StringTable.GetString(35150), StringComparison.Ordinal)))
                     {
                         return DatabaseFileType.FamilyShow3;
