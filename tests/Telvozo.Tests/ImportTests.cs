@@ -12,8 +12,11 @@ namespace Telvozo.Tests
 	// with the same lookups the reader compares against.
 	public class ImportTests
 	{
-		[Fact]
-		public void FtwTextPersonReachesTheFamily()
+		// FileWorkflow opens a detected FTW text file with no encoding: the reader's is detected.
+		[Theory]
+		[InlineData("utf-8")]
+		[InlineData(null)]
+		public void FtwTextPersonReachesTheFamily(string encoding)
 		{
 			// The program's start sets the parallel options the reader's last step runs with.
 			ParallelOptionsHelper.Initialize();
@@ -28,7 +31,7 @@ namespace Telvozo.Tests
 				"0 TRLR",
 			});
 
-			AssertImported(file, DatabaseFileType.FTWText, Encoding.UTF8, Tag(38822));
+			AssertImported(file, DatabaseFileType.FTWText, encoding == null ? null : Encoding.GetEncoding(encoding), Tag(38822));
 		}
 
 		// Family.Show 3 files are packages holding the data file (its name a hidden string); the

@@ -30,7 +30,8 @@ namespace Telvozo.MyFamilyTree
                     read = global::FamilyTreeExport.RecordReader.ImportGedcom(fileName, encoding, family, logName);
                     break;
                 case DatabaseFileType.FTWText:
-                    read = FTWTextImport.Import(fileName, encoding, family, logName);
+                    // The reader needs an encoding; without one it is detected as for a GEDCOM header.
+                    read = FTWTextImport.Import(fileName, encoding ?? GedcomEncodingHelper.DetectEncoding(fileName).DetectedEncoding, family, logName);
                     break;
                 case DatabaseFileType.Gedcom70:
                 case DatabaseFileType.GedZip:
