@@ -31,6 +31,33 @@ namespace Telvozo.Tests
 			AssertImported(file, DatabaseFileType.FTWText, Encoding.UTF8, Tag(38822));
 		}
 
+		// The FTW text reader writes each partner's own spouse relationship; the import makes the
+		// couple one spouse link of the tree, the model the tree file keeps.
+		[Fact]
+		public void FtwTextCoupleBecomesASpouseLink()
+		{
+			ParallelOptionsHelper.Initialize();
+			string file = Path.Combine(NewFolder(), "tree.txt");
+			File.WriteAllLines(file, new[]
+			{
+				"0 HEAD",
+				"0 @I1@ " + Tag(63914),
+				"1 " + Tag(47166) + " John /Doe/",
+				"1 " + Tag(48984),
+				"2 " + Tag(47220) + " 5 MAY 1900",
+				"0 @I2@ " + Tag(63914),
+				"1 " + Tag(47166) + " Jane /Roe/",
+				"0 @F1@ " + Tag(48712),
+				"1 " + Tag(50914) + " @I1@",
+				"1 " + Tag(46880) + " @I2@",
+				"0 TRLR",
+			});
+
+			DataCollection family = AssertImported(file, DatabaseFileType.FTWText, Encoding.UTF8, Tag(38822));
+			SpouseLink couple = Assert.Single(family.RelationshipCollection.OfType<SpouseLink>());
+			Assert.Equal(new[] { "Jane", "John" }, new[] { couple.Person1, couple.Person2 }.Select(p => p.PrimaryName.Names).OrderBy(n => n));
+		}
+
 		// Family.Show 3 files are packages holding the data file (its name a hidden string); the
 		// older files are the data file itself. Both are read by the same JSON reader, and the
 		// couple named on both partners becomes one spouse link.

@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Security;
 using System.Text;
 using LiteDB;
@@ -531,6 +532,12 @@ namespace Telvozo.MyFamilyTree
             var family = new DataCollection();
             bool read = false;
             this.ReadFile(fileName, fileType, encoding, logName, family, ref read);
+            // A reader that writes each person's own relationships, as a file older than 11.3
+            // holds them, has them made into the tree's links by that upgrade's step.
+            if (read && family.PeopleCollection.Any(p => p.Relationships.Count > 0))
+            {
+                global::FamilyTreeExport3.FamilyTreeExporter.BlendPairByRatio(family, new global::FamilyTreeExport3.FamilyTreeExporter.FactSource(family, 0), 0);
+            }
             return read ? family : null;
         }
 

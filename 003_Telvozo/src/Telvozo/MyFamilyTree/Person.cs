@@ -146,7 +146,9 @@ namespace Telvozo.MyFamilyTree
 		public Address ObsoleteContactAddress { get; set; }
 		public string ObsoleteAncestralFileNumber { get; set; }
 		public string ObsoleteRecordFileNumber { get; set; }
-		public ObservableCollectionBase<Relationship> ObsoleteRelationships { get; set; } = new ObservableCollectionBase<Relationship>();
+		/// <summary>The person's own relationships, as an older file (and an older reader) holds them; the upgrade makes them the tree's links.</summary>
+		[XmlIgnore]
+		public ObservableCollectionBase<Relationship> ObsoleteRelationships { get => Relationships; set => Relationships = value; }
 		public ObservableCollectionBase<Fact> ObsoleteLDSFacts { get; set; } = new ObservableCollectionBase<Fact>();
 		public ObservableCollectionBase<Photo> ObsoletePhotos { get; set; } = new ObservableCollectionBase<Photo>();
 		public ObservableCollectionBase<Attachment> ObsoleteAttachments { get; set; } = new ObservableCollectionBase<Attachment>();
