@@ -32,9 +32,10 @@ namespace Telvozo.Tests
 		}
 
 		// The FTW text reader writes each partner's own spouse relationship; the import makes the
-		// couple one spouse link of the tree, the model the tree file keeps.
+		// couple one spouse link of the tree, which the tree's data file keeps (see TreeFileTests
+		// for the save that writes it before the packing step).
 		[Fact]
-		public void FtwTextCoupleBecomesASpouseLink()
+		public void FtwTextCoupleBecomesASpouseLinkTheTreeKeeps()
 		{
 			ParallelOptionsHelper.Initialize();
 			string file = Path.Combine(NewFolder(), "tree.txt");
@@ -56,6 +57,13 @@ namespace Telvozo.Tests
 			DataCollection family = AssertImported(file, DatabaseFileType.FTWText, Encoding.UTF8, Tag(38822));
 			SpouseLink couple = Assert.Single(family.RelationshipCollection.OfType<SpouseLink>());
 			Assert.Equal(new[] { "Jane", "John" }, new[] { couple.Person1, couple.Person2 }.Select(p => p.PrimaryName.Names).OrderBy(n => n));
+
+			string work = Path.Combine(Path.GetDirectoryName(file), "saved");
+			var loader = new FileLoader(work);
+			loader.Save(family, Path.Combine(Path.GetDirectoryName(file), "tree.familyx"));
+			SpouseLink kept = Assert.Single(loader.SortIssuer(work).RelationshipCollection.OfType<SpouseLink>());
+			Assert.Equal(new[] { couple.Person1.Id, couple.Person2.Id }, new[] { kept.Person1Id, kept.Person2Id });
+			loader.Dispose();
 		}
 
 		// Family.Show 3 files are packages holding the data file (its name a hidden string); the

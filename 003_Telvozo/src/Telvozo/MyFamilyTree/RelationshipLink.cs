@@ -8,6 +8,8 @@ namespace Telvozo.MyFamilyTree
 	/// the Relationships of both. The ids let the people be found again after loading.
 	/// </summary>
 	[Serializable]
+	[XmlInclude(typeof(SpouseLink))]
+	[XmlInclude(typeof(ParentChildLink))]
 	public abstract class RelationshipLink : ObjectWithMultimediaItemBase, INote
 	{
 		private Person person1, person2;
