@@ -88,7 +88,7 @@ namespace Telvozo.Dispatcher {
                 cultureName = (string)EventOrderDispatcher.RunDistributedHelper(148604);
             }
 
-            // The path is the folder from VisitComparator, then the culture name as a subfolder,
+            // The path is the program folder, then the culture name as a subfolder,
             // then a file name built from a prefix, the culture name and a suffix.
             string filePath = (string)EventOrderDispatcher.PrintDistributedHelper(EventOrderDispatcher.FillDistributedHelper(), cultureName);
             filePath = (string)EventOrderDispatcher.PrintDistributedHelper(filePath, EventOrderDispatcher.SelectDistributedHelper(EventOrderDispatcher.RunDistributedHelper(148730), cultureName, EventOrderDispatcher.RunDistributedHelper(148754)));

@@ -41,7 +41,7 @@ namespace Telvozo.MyFamilyTree
 
 		private static void OnUseCustomDictionaryPropertyChanged(DependencyObject obj, DependencyPropertyChangedEventArgs args)
 		{
-            // With this highlighting mode on both checks, custom dictionaries are left untouched.
+            // On .NET 4.6.1 or later and Windows 8.1 or later, custom dictionaries are left untouched.
             if (DotNetInfo.IsNet461OrLater && OSInfo.RunningOnWin81())
                 return;
 

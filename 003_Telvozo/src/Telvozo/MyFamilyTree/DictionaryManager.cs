@@ -42,7 +42,7 @@ namespace Telvozo.MyFamilyTree
                 string language = Properties.Settings.Default.CurrentDictionary.Name;
 
                 // For a current dictionary named "de-DE", this gives
-                // <SpellChecking>\de-DE\de-DE.lex.bin.
+                // <ApplicationDirectory>\de-DE\de-DE.lex.bin.
                 return Path.Combine(FoldersManager.ApplicationDirectory, language, language + ".lex.bin");
             }
         }
