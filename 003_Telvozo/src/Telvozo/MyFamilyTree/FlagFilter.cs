@@ -194,9 +194,9 @@ namespace Telvozo.MyFamilyTree
         /// <summary>
         /// The date (a fixed day number, as CustomDate.FirstDate holds) falls on the queried date, or in the queried year.
         /// </summary>
-        public bool MatchesDate(double? julianDay)
+        public bool MatchesDate(double? fixedDay)
         {
-            DateTime? date = ToDateTime(julianDay);
+            DateTime? date = ToDateTime(fixedDay);
             if (!date.HasValue || !IsDateQuery())
             {
                 return false;
@@ -264,13 +264,13 @@ namespace Telvozo.MyFamilyTree
         /// Turns a fixed day number (day 1 is 1 January of year 1) into the Gregorian date it falls on; null when there is none
         /// or it lies outside the dates DateTime holds.
         /// </summary>
-        private static DateTime? ToDateTime(double? julianDay)
+        private static DateTime? ToDateTime(double? fixedDay)
         {
-            if (!julianDay.HasValue)
+            if (!fixedDay.HasValue)
             {
                 return null;
             }
-            double oleDate = julianDay.Value - FixedDayOfOleBase;
+            double oleDate = fixedDay.Value - FixedDayOfOleBase;
             if (oleDate < -657434 || oleDate > 2958465)
             {
                 return null;
