@@ -375,7 +375,7 @@ internal class TreeStatistics : PropertyChangedBase {
 				namesCount += IsKnownName(name) ? 1 : 0;
 				citationsCount += name.Citations.ValidCitationCount;
 			}
-			relationshipCount += person.Relationships.Count;
+			relationshipCount += person.RelationshipLinks.Count;
 			malesCount += (person.Biology.Sex == Sex.Male) ? 1 : 0;
 			femalesCount += (person.Biology.Sex == Sex.Female) ? 1 : 0;
 			unknownSexCount += (person.Biology.Sex == Sex.Unknown) ? 1 : 0;
