@@ -149,7 +149,7 @@ namespace MyFamilyTree.Configurations
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static int PatchDistributedReg(object a)
 		{
-			return ((Collection<Relationship>)a).Count;
+			return ((Collection<RelationshipLink>)a).Count;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -848,7 +848,7 @@ namespace MyFamilyTree.Configurations
 					// Each relationship is listed by both people it joins, so each side adds half.
 					// For example, a couple whose one relationship appears on both people gives
 					// 0.5 + 0.5 = 1.
-					_PoolProxy += PatchDistributedReg(person.Relationships) * 0.5;
+					_PoolProxy += PatchDistributedReg(person.RelationshipLinks) * 0.5;
 					// Each person lands in exactly one of male, female or unknown only if Gender
 					// holds one of those three values. Any other value is counted in none of them.
 					decoratorProxy += (ConcatDistributedReg(StopDistributedReg(person)) == Gender.Male) ? 1 : 0;

@@ -81,7 +81,7 @@ namespace MyFamilyTree.Filter
             // This holds only when the incoming person has no relationships at all and both birth
             // and death dates of both people have a FirstDate. In that case dates alone have to
             // stand in for relatives in the rank 1 and rank 5 tests.
-            bool unrelatedWithDates = MoveSupportedStatus(key.Relationships) == 0
+            bool unrelatedWithDates = MoveSupportedStatus(key.RelationshipLinks) == 0
                 && ((CustomDate)ListSupportedStatus(EnableSupportedStatus(CloneSupportedStatus(key)))).FirstDate.HasValue
                 && ((CustomDate)ListSupportedStatus(EnableSupportedStatus(CloneSupportedStatus(pred)))).FirstDate.HasValue
                 && ((CustomDate)ListSupportedStatus(EnableSupportedStatus(AwakeSupportedStatus(key)))).FirstDate.HasValue
@@ -223,60 +223,48 @@ namespace MyFamilyTree.Filter
 
         private static IEnumerable<Name> InitIssuer(object spec)
         {
-            ObservableCollectionBase<Relationship> relationships = ((Person)spec).Relationships;
+            List<Person> relationships = ((Person)spec).Spouses;
             if (relationships == null)
             {
                 return null;
             }
             // Relationships with no RelationTo are skipped, so a dangling link never adds a null
             // name.
-            return relationships
-                .Where(relation => relation.RelationshipType == RelationshipType.Spouse && relation.RelationTo != null)
-                .Select(relation => relation.RelationTo.PrimaryName);
+            return relationships.Select(relation => relation.PrimaryName);
         }
 
         private static IEnumerable<Name> AwakeIssuer(object spec)
         {
-            ObservableCollectionBase<Relationship> relationships = ((Person)spec).Relationships;
+            List<Person> relationships = ((Person)spec).Children;
             if (relationships == null)
             {
                 return null;
             }
-            return relationships
-                .Where(relation => relation.RelationshipType == RelationshipType.Child && relation.RelationTo != null)
-                .Select(relation => relation.RelationTo.PrimaryName);
+            return relationships.Select(relation => relation.PrimaryName);
         }
 
         private static IEnumerable<Name> RunIssuer(object item)
         {
-            ObservableCollectionBase<Relationship> relationships = ((Person)item).Relationships;
+            List<Person> relationships = ((Person)item).Parents;
             if (relationships == null)
             {
                 return null;
             }
-            return relationships
-                .Where(relation => relation.RelationshipType == RelationshipType.Parent && relation.RelationTo != null)
-                .Select(relation => relation.RelationTo.PrimaryName);
+            return relationships.Select(relation => relation.PrimaryName);
         }
 
         private static IEnumerable<Name> ReflectIssuer(object def)
         {
             Person person = (Person)def;
-            ObservableCollectionBase<Relationship> relationships = person.Relationships;
+            List<Person> relationships = person.Parents;
             IEnumerable<Person> parents = relationships == null
                 ? null
-                : relationships
-                    .Where(relation => relation.RelationshipType == RelationshipType.Parent && relation.RelationTo != null)
-                    .Select(relation => relation.RelationTo);
+                : relationships;
 
             // Siblings are the children of each parent, excluding this person by reference. A
             // sibling shared through two parents is yielded twice.
             return from parent in parents
-                   from child in (parent.Relationships == null
-                       ? null
-                       : parent.Relationships
-                           .Where(relation => relation.RelationshipType == RelationshipType.Child && relation.RelationTo != null)
-                           .Select(relation => relation.RelationTo))
+                   from child in parent.Children
                    where !ReferenceEquals(child, person)
                    select child.PrimaryName;
         }
@@ -312,7 +300,7 @@ namespace MyFamilyTree.Filter
 
         internal static int MoveSupportedStatus(object a)
         {
-            return ((Collection<Relationship>)a).Count;
+            return ((Collection<RelationshipLink>)a).Count;
         }
 
         internal static object ListSupportedStatus(object a)

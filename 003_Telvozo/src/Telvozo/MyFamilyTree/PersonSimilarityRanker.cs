@@ -45,7 +45,7 @@ namespace Telvozo.MyFamilyTree
 
             // A person with no relationships counts as a strong match only when both people have
             // first dates for both birth and death. Only a's relationships are counted here.
-            bool unrelatedWithAllDates = a.Relationships.Count == 0
+            bool unrelatedWithAllDates = a.RelationshipLinks.Count == 0
                 && a.Birth.FactDate.DisplayDate.FirstDate.HasValue
                 && b.Birth.FactDate.DisplayDate.FirstDate.HasValue
                 && a.Death.FactDate.DisplayDate.FirstDate.HasValue
@@ -189,11 +189,11 @@ namespace Telvozo.MyFamilyTree
         }
 
         ///<summary>Returns the names of all spouses for whom a <see cref="Person"/> has been specified.</summary>
-        private static IEnumerable<Name> GetSpouseNames(object a) => ((Person)a).Relationships?.Where(r => r.RelationshipType == RelationshipType.Spouse && r.RelationTo != null).Select(rel => rel.RelationTo.PrimaryName);
+        private static IEnumerable<Name> GetSpouseNames(object a) => ((Person)a).Spouses.Select(rel => rel.PrimaryName);
         ///<summary>Returns the names of all children for whom a <see cref="Person"/> has been specified.</summary>
-        private static IEnumerable<Name> GetChildNames(object a) => ((Person)a).Relationships?.Where(r => r.RelationshipType == RelationshipType.Child && r.RelationTo != null).Select(rel => rel.RelationTo.PrimaryName);
+        private static IEnumerable<Name> GetChildNames(object a) => ((Person)a).Children.Select(rel => rel.PrimaryName);
         ///<summary>Returns the names of all parents for whom a <see cref="Person"/> has been specified.</summary>
-        private static IEnumerable<Name> GetParentNames(object a) => ((Person)a).Relationships?.Where(r => r.RelationshipType == RelationshipType.Parent && r.RelationTo != null).Select(rel => rel.RelationTo.PrimaryName);
+        private static IEnumerable<Name> GetParentNames(object a) => ((Person)a).Parents.Select(rel => rel.PrimaryName);
 
         ///<summary>Returns the names of the other children of the parents for whom a <see cref="Person"/> has been specified.</summary>
         private static IEnumerable<Name> GetSiblingNames(object a)
@@ -201,10 +201,10 @@ namespace Telvozo.MyFamilyTree
             // Siblings are the other children of each parent. A child shared by two listed parents
             // appears once per parent.
             Person person = (Person)a;
-            IEnumerable<Person> parents = person.Relationships?.Where(r => r.RelationshipType == RelationshipType.Parent && r.RelationTo != null).Select(rel => rel.RelationTo);
+            IEnumerable<Person> parents = person.Parents;
             // The person is left out by reference, so a separate record with the same name is
             // still listed as a sibling.
-            return parents.SelectMany(p => p.Relationships?.Where(r => r.RelationshipType == RelationshipType.Child && r.RelationTo != null).Select(rel => rel.RelationTo), (p, c) => new { p, c }).Where(pair => pair.c != person).Select(pair => pair.c.PrimaryName);
+            return parents.SelectMany(p => p.Children, (p, c) => new { p, c }).Where(pair => pair.c != person).Select(pair => pair.c.PrimaryName);
         }
 
         /// <summary>Initializes the similarity ranker with its name, date, year, relationship, string and person comparers.</summary>

@@ -162,7 +162,7 @@ namespace Telvozo.MyFamilyTree
                 }
 
                 // Relationships
-                _relationshipsCount += person.Relationships.Count * 0.5;
+                _relationshipsCount += person.RelationshipLinks.Count * 0.5;
 
                 // Gender
                 _malesCount += person.Biology.Gender == Gender.Male ? 1 : 0;
