@@ -43,5 +43,28 @@ namespace Telvozo.Tests
 			Assert.Equal(1, pair.SelectedObject.Rank);
 			Assert.Equal("Served in the navy", existing.Notes.Notes.Single().Text);
 		}
+
+		[Fact]
+		public void PairsUndatedPeopleOfLoadedTreesByTheirSpouse()
+		{
+			var open = new DataCollection();
+			var incoming = new DataCollection();
+			Person existing = new Person("John", "Smith");
+			Person same = new Person("John", "Smith");
+			same.Notes.Notes.Add(new Note { Format = "TEXT", Text = "Served in the navy" });
+			foreach (var (family, husband) in new[] { (open, existing), (incoming, same) })
+			{
+				Person wife = new Person("Mary", "Jones");
+				family.PeopleCollection.Add(husband);
+				family.PeopleCollection.Add(wife);
+				family.RelationshipCollection.Add(new SpouseLink(husband, wife, SpouseRelationshipStatus.Current));
+				FamilyTreeLoading.FamilyTreeLoader2.LoadFamilyTree(family);
+			}
+
+			MergeMatch match = Mergers.GetMergeMatchGroups(open, incoming).Single(g => g.Key == same).Single();
+
+			Assert.Same(existing, match.ExistingItem);
+			Assert.Equal(1, match.Rank);
+		}
 	}
 }
