@@ -28,5 +28,31 @@ namespace Telvozo.Tests
 			Assert.Equal(2, family.PeopleCollection.Count);
 			Assert.Single(father.Relationships);
 		}
+
+		// The tree file keeps couples as links: a private couple leaves the export, and a kept
+		// couple loses its private facts.
+		[Fact]
+		public void ExportLeavesOutPrivateCouplesAndPrivateCoupleFacts()
+		{
+			var family = new DataCollection();
+			Person john = new Person("John", "Smith");
+			Person mary = new Person("Mary", "Jones");
+			Person ann = new Person("Ann", "Brown");
+			foreach (Person person in new[] { john, mary, ann })
+				family.PeopleCollection.Add(person);
+			var secret = new SpouseLink(john, ann, SpouseRelationshipStatus.Current) { Privacy = new Privacy { IsPrivate = true } };
+			var couple = new SpouseLink(john, mary, SpouseRelationshipStatus.Current);
+			couple.Facts.Add(new Fact { Privacy = new Privacy { IsPrivate = true } });
+			couple.Facts.Add(new Fact());
+			family.RelationshipCollection.Add(secret);
+			family.RelationshipCollection.Add(couple);
+
+			ExportPeopleHelper.Initialize(family);
+			ExportPeopleHelper.RemovePrivateInformation();
+
+			SpouseLink exported = Assert.Single(ExportPeopleHelper.Family.RelationshipCollection.OfType<SpouseLink>());
+			Assert.Equal(mary.Id, exported.Person2Id);
+			Assert.False(Assert.Single(exported.Facts).Privacy.IsPrivate);
+		}
 	}
 }

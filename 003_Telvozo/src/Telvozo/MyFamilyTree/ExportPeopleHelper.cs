@@ -63,6 +63,20 @@ namespace Telvozo.MyFamilyTree
 					}
 				}
 			}
+			// The couples the tree file keeps as links: a private couple goes, and so do the private
+			// facts of the others.
+			foreach (SpouseLink link in Family.RelationshipCollection.OfType<SpouseLink>().ToList())
+			{
+				if (link.Privacy != null && link.Privacy.IsPrivate)
+				{
+					Family.RelationshipCollection.Remove(link);
+					continue;
+				}
+				foreach (Fact fact in link.Facts.Where(f => f.Privacy != null && f.Privacy.IsPrivate).ToList())
+				{
+					link.Facts.Remove(fact);
+				}
+			}
 		}
 
 		/// <summary>
