@@ -20,7 +20,8 @@ namespace Telvozo.MyFamilyTree
 	/// The main window: the File menu runs the file workflow, the Reports menu saves a report of the
 	/// open tree to a file, the Tools menu opens the statistics, on-this-day and find-and-replace
 	/// dialogs, key presses go to the shortcut keys and the shown view follows
-	/// <see cref="ViewNavigator"/>, which the file workflow moves.
+	/// <see cref="ViewNavigator"/>, which the file workflow moves (its Password and Protection views
+	/// open as a dialog).
 	/// </summary>
 	public partial class MainWindow : Window
 	{
@@ -62,6 +63,26 @@ namespace Telvozo.MyFamilyTree
 
 			PreviewKeyDown += OnPreviewKeyDown;
 			Closing += OnClosing;
+			ViewNavigator.Instance.PropertyChanged += OnViewChanged;
+		}
+
+		/// <summary>
+		/// The Password and Protection views open as a dialog once the workflow has moved there.
+		/// </summary>
+		private void OnViewChanged(object sender, PropertyChangedEventArgs e)
+		{
+			ViewNavigator.ViewName view = ViewNavigator.Instance.CurrentView;
+			if (e.PropertyName != nameof(ViewNavigator.CurrentView) || (view != ViewNavigator.ViewName.Password && view != ViewNavigator.ViewName.Protection))
+			{
+				return;
+			}
+			Dispatcher.BeginInvoke(new Action(() =>
+			{
+				if (ViewNavigator.Instance.CurrentView == view)
+				{
+					ShowToolDialog(new PasswordDialog(view));
+				}
+			}));
 		}
 
 		/// <summary>
