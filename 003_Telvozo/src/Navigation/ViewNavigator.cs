@@ -125,6 +125,7 @@ namespace Navigation
 
         private static readonly List<ViewName> _VIEWS_TO_ENABLE_PERSON_DETAILS_FRAME = new List<ViewName>
         {
+            ViewName.Chart,
             ViewName.StoryView,
             ViewName.Sources,
             ViewName.Timeline,
