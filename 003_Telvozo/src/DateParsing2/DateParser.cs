@@ -11,11 +11,13 @@ namespace DateParsing2
 	{
 		/// <summary>
 		/// The date the text holds; text that no calendar's form accepts comes back as a
-		/// text-only date, and <paramref name="parsed"/> is then false.
+		/// text-only date, and <paramref name="parsed"/> is then false. A missing or blank text
+		/// (a record with no change stamp, an event with no date) is an empty date, as the GEDCOM 7
+		/// reader's DateParsing.DateParser takes it.
 		/// </summary>
 		internal static CustomDate ParseDateText(string text, out bool parsed)
 		{
-			CustomDate date = GedcomDateHelper.GedcomToDate(text);
+			CustomDate date = string.IsNullOrWhiteSpace(text) ? new CustomDate() : GedcomDateHelper.GedcomToDate(text);
 			parsed = date != null && date.DateDescriptor != DateDescriptor.TextOnly;
 			return date;
 		}

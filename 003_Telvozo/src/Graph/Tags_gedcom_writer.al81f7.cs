@@ -1044,6 +1044,86 @@ namespace Graph
             get { return recordKind2Tags; }
         }
         /// <summary>
+        /// Fills the tables the GEDCOM reader looks tags up in, keyed by the string-table lookups the
+        /// program uses for the same tags. Record tags sit on level 0 itself, so they take 0 for both
+        /// counts; every other entry keeps the default of one level below its parent.
+        /// </summary>
+        static TagTables()
+        {
+            recordKindTags = new Dictionary<string, TagDefinition<RecordKind>>();
+            recordKindTags.Add(Localization3.StringTable.cwao(45868), new TagDefinition<RecordKind> { Kind = RecordKind.Header, Tag = Localization3.StringTable.cwao(45868), MinCount = 0, MaxCount = 0 });
+            recordKindTags.Add(Localization3.StringTable.cwao(45880), new TagDefinition<RecordKind> { Kind = RecordKind.Individual, Tag = Localization3.StringTable.cwao(45880), MinCount = 0, MaxCount = 0 });
+            recordKindTags.Add(Localization3.StringTable.cwao(45916), new TagDefinition<RecordKind> { Kind = RecordKind.Family, Tag = Localization3.StringTable.cwao(45916), MinCount = 0, MaxCount = 0 });
+            recordKindTags.Add(Localization3.StringTable.cwao(45938), new TagDefinition<RecordKind> { Kind = RecordKind.Trailer, Tag = Localization3.StringTable.cwao(45938), MinCount = 0, MaxCount = 0 });
+            individualTags = new Dictionary<string, TagDefinition<IndividualTag>>();
+            individualTags.Add(Localization3.StringTable.cwao(46008), new TagDefinition<IndividualTag> { Kind = IndividualTag.Name, Tag = Localization3.StringTable.cwao(46008) });
+            individualTags.Add(Localization3.StringTable.cwao(45998), new TagDefinition<IndividualTag> { Kind = IndividualTag.Sex, Tag = Localization3.StringTable.cwao(45998) });
+            individualTags.Add(Localization3.StringTable.cwao(38822), new TagDefinition<IndividualTag> { Kind = IndividualTag.Event, Tag = Localization3.StringTable.cwao(38822) });
+            individualTags.Add(Localization3.StringTable.cwao(38834), new TagDefinition<IndividualTag> { Kind = IndividualTag.Death, Tag = Localization3.StringTable.cwao(38834) });
+            recordTags = new Dictionary<string, TagDefinition<RecordTag>>();
+            recordTags.Add(Localization3.StringTable.cwao(43658), new TagDefinition<RecordTag> { Kind = RecordTag.Husband, Tag = Localization3.StringTable.cwao(43658) });
+            recordTags.Add(Localization3.StringTable.cwao(43646), new TagDefinition<RecordTag> { Kind = RecordTag.Wife, Tag = Localization3.StringTable.cwao(43646) });
+            recordTags.Add(Localization3.StringTable.cwao(44630), new TagDefinition<RecordTag> { Kind = RecordTag.Child, Tag = Localization3.StringTable.cwao(44630) });
+            sourceTags = new Dictionary<string, TagDefinition<SourceTag>>();
+            familyTags = new Dictionary<string, TagDefinition<FamilyTag>>();
+            contactFieldTags = new Dictionary<string, TagDefinition<ContactField>>();
+            entityFieldTags = new Dictionary<string, TagDefinition<EntityField>>();
+            noteFieldTags = new Dictionary<string, TagDefinition<NoteField>>();
+            incidentFieldTags = new Dictionary<string, TagDefinition<IncidentField>>();
+            contactField2Tags = new Dictionary<string, TagDefinition<ContactField2>>();
+            headerTags = new Dictionary<string, TagDefinition<HeaderTag>>();
+            referenceFieldTags = new Dictionary<string, TagDefinition<ReferenceField>>();
+            labelKindTags = new Dictionary<string, TagDefinition<LabelKind>>();
+            mediaKindTags = new Dictionary<string, TagDefinition<MediaKind>>();
+            noteTypeTags = new Dictionary<string, TagDefinition<NoteType>>();
+            citationTypeTags = new Dictionary<string, TagDefinition<CitationType>>();
+            detailKindTags = new Dictionary<string, TagDefinition<DetailKind>>();
+            addressPartTags = new Dictionary<string, TagDefinition<AddressPart>>();
+            fieldKindTags = new Dictionary<string, TagDefinition<FieldKind>>();
+            tagKindTags = new Dictionary<string, TagDefinition<TagKind>>();
+            contactKindTags = new Dictionary<string, TagDefinition<ContactKind>>();
+            characterEncodingTags = new Dictionary<string, TagDefinition<CharacterEncoding>>();
+            itemCodeTags = new Dictionary<string, TagDefinition<ItemCode>>();
+            entryKindTags = new Dictionary<string, TagDefinition<EntryKind>>();
+            eventKindTags = new Dictionary<string, TagDefinition<EventKind>>();
+            recordTag2Tags = new Dictionary<string, TagDefinition<RecordTag2>>();
+            eventTags = new Dictionary<string, TagDefinition<EventTag>>();
+            eventTags.Add(Localization3.StringTable.cwao(46232), new TagDefinition<EventTag> { Kind = EventTag.Date, Tag = Localization3.StringTable.cwao(46232) });
+            eventTags.Add(Localization3.StringTable.cwao(46430), new TagDefinition<EventTag> { Kind = EventTag.Place, Tag = Localization3.StringTable.cwao(46430) });
+            recordFieldTags = new Dictionary<string, TagDefinition<RecordField>>();
+            edgeTags = new Dictionary<string, TagDefinition<Edge>>();
+            tagKind2Tags = new Dictionary<string, TagDefinition<TagKind2>>();
+            entryKind2Tags = new Dictionary<string, TagDefinition<EntryKind2>>();
+            citationKindTags = new Dictionary<string, TagDefinition<CitationKind>>();
+            placeKindTags = new Dictionary<string, TagDefinition<PlaceKind>>();
+            placeTypeTags = new Dictionary<string, TagDefinition<PlaceType>>();
+            nameValueTypeTags = new Dictionary<string, TagDefinition<NameValueType>>();
+            nameKindTags = new Dictionary<string, TagDefinition<NameKind>>();
+            citationKind2Tags = new Dictionary<string, TagDefinition<CitationKind2>>();
+            detailKind2Tags = new Dictionary<string, TagDefinition<DetailKind2>>();
+            noteKindTags = new Dictionary<string, TagDefinition<NoteKind>>();
+            attributeFieldTags = new Dictionary<string, TagDefinition<AttributeField>>();
+            roleKindTags = new Dictionary<string, TagDefinition<RoleKind>>();
+            contentKindTags = new Dictionary<string, TagDefinition<ContentKind>>();
+            eventDetailTags = new Dictionary<string, TagDefinition<EventDetail>>();
+            noteKind2Tags = new Dictionary<string, TagDefinition<NoteKind2>>();
+            noteCategoryTags = new Dictionary<string, TagDefinition<NoteCategory>>();
+            factTypeTags = new Dictionary<string, TagDefinition<FactType>>();
+            associationKindTags = new Dictionary<string, TagDefinition<AssociationKind>>();
+            dateKindTags = new Dictionary<string, TagDefinition<DateKind>>();
+            sourceKindTags = new Dictionary<string, TagDefinition<SourceKind>>();
+            nameTags = new Dictionary<string, TagDefinition<NameTag>>();
+            haplogroupFieldTags = new Dictionary<string, TagDefinition<HaplogroupField>>();
+            strFieldTags = new Dictionary<string, TagDefinition<StrField>>();
+            snpFieldTags = new Dictionary<string, TagDefinition<SnpField>>();
+            featureFieldTags = new Dictionary<string, TagDefinition<FeatureField>>();
+            snpBlockFieldTags = new Dictionary<string, TagDefinition<SnpBlockField>>();
+            featureBlockFieldTags = new Dictionary<string, TagDefinition<FeatureBlockField>>();
+            strBlockFieldTags = new Dictionary<string, TagDefinition<StrBlockField>>();
+            snpField2Tags = new Dictionary<string, TagDefinition<SnpField2>>();
+            recordKind2Tags = new Dictionary<string, TagDefinition<RecordKind2>>();
+        }
+        /// <summary>
         /// An instance holds no state of its own; all the tables are static and are shared by every
         /// instance.
         /// </summary>
