@@ -1064,6 +1064,7 @@ namespace Graph
             recordTags.Add(Localization3.StringTable.cwao(43658), new TagDefinition<RecordTag> { Kind = RecordTag.Husband, Tag = Localization3.StringTable.cwao(43658) });
             recordTags.Add(Localization3.StringTable.cwao(43646), new TagDefinition<RecordTag> { Kind = RecordTag.Wife, Tag = Localization3.StringTable.cwao(43646) });
             recordTags.Add(Localization3.StringTable.cwao(44630), new TagDefinition<RecordTag> { Kind = RecordTag.Child, Tag = Localization3.StringTable.cwao(44630) });
+            recordTags.Add(Localization3.StringTable.cwao(39118), new TagDefinition<RecordTag> { Kind = RecordTag.Event, Tag = Localization3.StringTable.cwao(39118) });
             sourceTags = new Dictionary<string, TagDefinition<SourceTag>>();
             familyTags = new Dictionary<string, TagDefinition<FamilyTag>>();
             contactFieldTags = new Dictionary<string, TagDefinition<ContactField>>();
