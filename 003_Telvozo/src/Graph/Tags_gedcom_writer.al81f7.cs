@@ -1060,6 +1060,7 @@ namespace Graph
             individualTags.Add(Localization3.StringTable.cwao(45998), new TagDefinition<IndividualTag> { Kind = IndividualTag.Sex, Tag = Localization3.StringTable.cwao(45998) });
             individualTags.Add(Localization3.StringTable.cwao(38822), new TagDefinition<IndividualTag> { Kind = IndividualTag.Event, Tag = Localization3.StringTable.cwao(38822) });
             individualTags.Add(Localization3.StringTable.cwao(38834), new TagDefinition<IndividualTag> { Kind = IndividualTag.Death, Tag = Localization3.StringTable.cwao(38834) });
+            individualTags.Add(Localization3.StringTable.cwao(46020), new TagDefinition<IndividualTag> { Kind = IndividualTag.ChildFamily, Tag = Localization3.StringTable.cwao(46020) });
             recordTags = new Dictionary<string, TagDefinition<RecordTag>>();
             recordTags.Add(Localization3.StringTable.cwao(43658), new TagDefinition<RecordTag> { Kind = RecordTag.Husband, Tag = Localization3.StringTable.cwao(43658) });
             recordTags.Add(Localization3.StringTable.cwao(43646), new TagDefinition<RecordTag> { Kind = RecordTag.Wife, Tag = Localization3.StringTable.cwao(43646) });
@@ -1091,6 +1092,7 @@ namespace Graph
             eventTags = new Dictionary<string, TagDefinition<EventTag>>();
             eventTags.Add(Localization3.StringTable.cwao(46232), new TagDefinition<EventTag> { Kind = EventTag.Date, Tag = Localization3.StringTable.cwao(46232) });
             eventTags.Add(Localization3.StringTable.cwao(46430), new TagDefinition<EventTag> { Kind = EventTag.Place, Tag = Localization3.StringTable.cwao(46430) });
+            eventTags.Add(Localization3.StringTable.cwao(46938), new TagDefinition<EventTag> { Kind = EventTag.Type, Tag = Localization3.StringTable.cwao(46938) });
             recordFieldTags = new Dictionary<string, TagDefinition<RecordField>>();
             edgeTags = new Dictionary<string, TagDefinition<Edge>>();
             tagKind2Tags = new Dictionary<string, TagDefinition<TagKind2>>();
@@ -1108,6 +1110,8 @@ namespace Graph
             contentKindTags = new Dictionary<string, TagDefinition<ContentKind>>();
             eventDetailTags = new Dictionary<string, TagDefinition<EventDetail>>();
             noteKind2Tags = new Dictionary<string, TagDefinition<NoteKind2>>();
+            noteKind2Tags.Add(Localization3.StringTable.cwao(47162), new TagDefinition<NoteKind2> { Kind = NoteKind2.Relation, Tag = Localization3.StringTable.cwao(47162) });
+            noteKind2Tags.Add(Localization3.StringTable.cwao(46624), new TagDefinition<NoteKind2> { Kind = NoteKind2.Status, Tag = Localization3.StringTable.cwao(46624) });
             noteCategoryTags = new Dictionary<string, TagDefinition<NoteCategory>>();
             factTypeTags = new Dictionary<string, TagDefinition<FactType>>();
             associationKindTags = new Dictionary<string, TagDefinition<AssociationKind>>();
