@@ -34,5 +34,28 @@ namespace Telvozo.Tests
 			Assert.Equal(0, result.C);
 			Assert.Equal(2, result.R);
 		}
+
+		// The living rule: a parent whose child married long ago is deceased, the marriage being
+		// a couple link of the loaded tree; the child's other couple has no marriage fact.
+		[Fact]
+		public void LoadedTreeParentOfAChildMarriedLongAgoIsDeceased()
+		{
+			var family = new DataCollection();
+			Person father = new Person("Tom", "Smith");
+			Person son = new Person("Bill", "Smith");
+			Person wife = new Person("Ann", "Brown");
+			Person partner = new Person("Kate", "Jones");
+			foreach (Person person in new[] { father, son, wife, partner })
+				family.PeopleCollection.Add(person);
+			family.RelationshipCollection.Add(new ParentChildLink(father, son, ParentChildModifier.Natural, null));
+			family.RelationshipCollection.Add(new SpouseLink(son, partner, SpouseRelationshipStatus.Former));
+			SpouseLink marriage = new SpouseLink(son, wife, SpouseRelationshipStatus.Current);
+			marriage.Facts.Add(new Fact(SpouseRelationship.MarriageTag, FactType.Family) { FactDate = GedcomDateHelper.GedcomToDate("5 MAY 1850") });
+			family.RelationshipCollection.Add(marriage);
+
+			FamilyTreeLoader2.LoadFamilyTree(family);
+
+			Assert.True(new IsDeceasedCalculator(110).IsDeceased(father));
+		}
 	}
 }

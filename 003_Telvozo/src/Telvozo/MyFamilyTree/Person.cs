@@ -282,7 +282,7 @@ namespace Telvozo.MyFamilyTree
 		#region Relationships
 
 		[XmlIgnore]
-		public IEnumerable<SpouseRelationship> SpouseRelationships => RelationshipsOf<SpouseRelationship>();
+		public IEnumerable<SpouseRelationship> SpouseRelationships => Couples;
 		[XmlIgnore]
 		public IEnumerable<ParentRelationship> ParentRelationships => RelationshipsOf<ParentRelationship>();
 		[XmlIgnore]
@@ -297,8 +297,9 @@ namespace Telvozo.MyFamilyTree
 		/// The person's couples: the spouse relationships the person holds and, seen from this
 		/// person's side, the couple links (SpouseLinks) the person is a partner in.
 		/// </summary>
-		private IEnumerable<SpouseRelationship> Couples => SpouseRelationships.Concat(SpouseLinks.Where(l => l.GetOtherPerson(this) != null)
-			.Select(l => new SpouseRelationship(l.GetOtherPerson(this), l.SpouseModifier) { Privacy = l.Privacy, Facts = l.Facts, SpouseOrder = l.GetOrder(this) }));
+		private IEnumerable<SpouseRelationship> Couples => RelationshipsOf<SpouseRelationship>().Concat(SpouseLinks.Where(l => l.GetOtherPerson(this) != null)
+			.Select(l => new SpouseRelationship(l.GetOtherPerson(this), l.SpouseModifier) { Id = l.Id, Privacy = l.Privacy, Facts = l.Facts, Citations = l.Citations, Authors = l.Authors, Notes = l.Notes, Multimedia = l.Multimedia,
+				SpouseRelationshipStatus = l.SpouseRelationshipStatus, NumberOfChildren = l.NumberOfChildren, LastSaved = l.LastSaved, SpouseOrder = l.GetOrder(this) }));
 
 		/// <summary>
 		/// The parents with the modifier of each link: from the tree's parent-child links (those
