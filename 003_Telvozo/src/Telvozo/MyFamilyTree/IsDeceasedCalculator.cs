@@ -78,7 +78,7 @@ namespace Telvozo.MyFamilyTree
         {
             // Each marriage of each natural child is tested against its own day. A child with no
             // spouse relationships adds nothing.
-            if (person.NaturalChildren.SelectMany(child => child.SpouseRelationships, (child, srel) => new { child, srel }).Select(entry => new { entry, day = DateHelpers.ToFirstDate(entry.srel.PrimaryMarriage?.FactDate.DisplayDate) }).Where(entry => entry.day < childMarriageCutoffDay).Select(entry => entry.entry.srel).Any())
+            if (person.NaturalChildren.SelectMany(child => child.SpouseRelationships, (child, srel) => new { child, srel }).Select(entry => new { entry, day = DateHelpers.ToFirstDate(entry.srel.PrimaryMarriage.FactDate.DisplayDate) }).Where(entry => entry.day < childMarriageCutoffDay).Select(entry => entry.entry.srel).Any())
             {
                 return true;
             }
@@ -89,7 +89,7 @@ namespace Telvozo.MyFamilyTree
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         bool HasOldParentMarriage(Person person)
         {
-            if (person.NaturalParents.SelectMany(parent => parent.SpouseRelationships, (parent, srel) => new { parent, srel }).Select(entry => new { entry, day = DateHelpers.ToFirstDate(entry.srel.PrimaryMarriage?.FactDate.DisplayDate) }).Where(entry => entry.day < parentMarriageCutoffDay).Select(entry => entry.entry.srel).Any())
+            if (person.NaturalParents.SelectMany(parent => parent.SpouseRelationships, (parent, srel) => new { parent, srel }).Select(entry => new { entry, day = DateHelpers.ToFirstDate(entry.srel.PrimaryMarriage.FactDate.DisplayDate) }).Where(entry => entry.day < parentMarriageCutoffDay).Select(entry => entry.entry.srel).Any())
             {
                 return true;
             }

@@ -58,7 +58,7 @@ namespace Telvozo.MyFamilyTree
 			}
 		}
 
-		public Fact PrimaryMarriage => PrimaryFact(MarriageTag);
+		public Fact PrimaryMarriage => PrimaryFact(MarriageTag) ?? new Fact(MarriageTag, FactType.Family);
 		public Fact PrimaryDivorce => PrimaryFact(DivorceTag);
 
 		private Fact PrimaryFact(string tag)
