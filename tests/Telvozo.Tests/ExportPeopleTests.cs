@@ -51,7 +51,7 @@ namespace Telvozo.Tests
 			ExportPeopleHelper.RemovePrivateInformation();
 
 			SpouseLink exported = Assert.Single(ExportPeopleHelper.Family.RelationshipCollection.OfType<SpouseLink>());
-			Assert.Equal(mary.Id, exported.Person2Id);
+			Assert.Same(ExportPeopleHelper.Family.PeopleCollection.Find(mary.Id, null), exported.Person2);
 			Assert.False(Assert.Single(exported.Facts).Privacy.IsPrivate);
 		}
 	}

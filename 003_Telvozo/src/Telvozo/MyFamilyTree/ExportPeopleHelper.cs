@@ -28,6 +28,8 @@ namespace Telvozo.MyFamilyTree
 			Directory.CreateDirectory(folder);
 			CollectionStorage.SaveCollection(family, folder);
 			Family = CollectionStorage.LoadCollection(folder);
+			// The writers read the links' people, which the loader ties to the links by their ids.
+			FamilyTreeLoading.FamilyTreeLoader2.RebuildRelationships(Family);
 			Person current = family.PeopleCollection.Current;
 			Family.PeopleCollection.Current = current != null ? Family.PeopleCollection.Find(current.Id, null) : null;
 		}
