@@ -284,9 +284,9 @@ namespace Telvozo.MyFamilyTree
 		[XmlIgnore]
 		public IEnumerable<SpouseRelationship> SpouseRelationships => Couples;
 		[XmlIgnore]
-		public IEnumerable<ParentRelationship> ParentRelationships => RelationshipsOf<ParentRelationship>();
+		public IEnumerable<ParentRelationship> ParentRelationships => RelationshipsOf<ParentRelationship>().Concat(ParentLinks.Where(l => l.Parent != null).Select(l => new ParentRelationship(l.Parent, l.ParentChildModifier) { Id = l.Id, Notes = l.Notes, LinkNotes = l.Notes, Multimedia = l.Multimedia, LastSaved = l.LastSaved }));
 		[XmlIgnore]
-		public IEnumerable<ChildRelationship> ChildRelationships => RelationshipsOf<ChildRelationship>();
+		public IEnumerable<ChildRelationship> ChildRelationships => RelationshipsOf<ChildRelationship>().Concat(ChildLinks.Where(l => l.Child != null).Select(l => new ChildRelationship(l.Child, l.ParentChildModifier) { Id = l.Id, Notes = l.Notes, LinkNotes = l.Notes, Multimedia = l.Multimedia, LastSaved = l.LastSaved }));
 
 		private IEnumerable<T> RelationshipsOf<T>() where T : Relationship
 		{
@@ -306,12 +306,10 @@ namespace Telvozo.MyFamilyTree
 		/// the tree file keeps, listed on the person when the tree is loaded) and from the
 		/// person's own relationships (those some importers and the merge write).
 		/// </summary>
-		private IEnumerable<KeyValuePair<Person, ParentChildModifier>> ParentsWithModifier => ParentLinks.Where(l => l.Parent != null).Select(l => new KeyValuePair<Person, ParentChildModifier>(l.Parent, l.ParentChildModifier))
-			.Concat(ParentRelationships.Select(r => new KeyValuePair<Person, ParentChildModifier>(r.RelationTo, r.ParentChildModifier)));
+		private IEnumerable<KeyValuePair<Person, ParentChildModifier>> ParentsWithModifier => ParentRelationships.Select(r => new KeyValuePair<Person, ParentChildModifier>(r.RelationTo, r.ParentChildModifier));
 
 		/// <summary>The children with the modifier of each link, from both as the parents are.</summary>
-		private IEnumerable<KeyValuePair<Person, ParentChildModifier>> ChildrenWithModifier => ChildLinks.Where(l => l.Child != null).Select(l => new KeyValuePair<Person, ParentChildModifier>(l.Child, l.ParentChildModifier))
-			.Concat(ChildRelationships.Select(r => new KeyValuePair<Person, ParentChildModifier>(r.RelationTo, r.ParentChildModifier)));
+		private IEnumerable<KeyValuePair<Person, ParentChildModifier>> ChildrenWithModifier => ChildRelationships.Select(r => new KeyValuePair<Person, ParentChildModifier>(r.RelationTo, r.ParentChildModifier));
 
 		/// <summary>All parents, natural or not.</summary>
 		[XmlIgnore]
