@@ -57,5 +57,31 @@ namespace Telvozo.Tests
 
 			Assert.True(new IsDeceasedCalculator(110).IsDeceased(father));
 		}
+
+		// A family page of the web report: the couple's natural children and, apart, the child
+		// adopted by both, read from the parent-child links of the loaded tree.
+		[Fact]
+		public void LoadedTreeFamilyListsNaturalAndAdoptedChildren()
+		{
+			var family = new DataCollection();
+			Person father = new Person("Tom", "Smith");
+			Person mother = new Person("Ann", "Brown");
+			Person son = new Person("Bill", "Smith");
+			Person daughter = new Person("Kate", "Smith");
+			foreach (Person person in new[] { father, mother, son, daughter })
+				family.PeopleCollection.Add(person);
+			family.RelationshipCollection.Add(new SpouseLink(father, mother, SpouseRelationshipStatus.Current));
+			foreach (Person parent in new[] { father, mother })
+			{
+				family.RelationshipCollection.Add(new ParentChildLink(parent, son, ParentChildModifier.Natural, null));
+				family.RelationshipCollection.Add(new ParentChildLink(parent, daughter, ParentChildModifier.Adopted, null));
+			}
+
+			FamilyTreeLoader2.LoadFamilyTree(family);
+
+			var couple = new Family(father, mother);
+			Assert.Equal(new[] { son }, couple.NaturalChildren.ToArray());
+			Assert.Equal(new[] { daughter }, couple.NonBiologicalChildren.ToArray());
+		}
 	}
 }
