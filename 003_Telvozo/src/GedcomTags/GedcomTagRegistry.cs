@@ -182,6 +182,87 @@ namespace GedcomTags
         internal static Dictionary<string, GedcomTagRegistry.GeneticSampleTag> GetGeneticSampleTags() => geneticSampleTags;
 
         /// <summary>
+        /// Fills the tables the GEDCOM 7 reader looks tags up in, keyed by the string-table lookups the
+        /// GEDCOM writers use for the same tags: records, a person's name, sex, birth, death and family
+        /// links, a family's spouses, children and marriage, an event's date and place; the other
+        /// tables empty. A person's child- and spouse-family links go to the members whose handlers
+        /// keep them where the import reads them back (ResearchTask, Annotation).
+        /// </summary>
+        static GedcomTagRegistry()
+        {
+          recordKinds = new Dictionary<string, GedcomTagRegistry.RecordKind>();
+          recordKinds.Add(Localization3.StringTable.cwao(45868), GedcomTagRegistry.RecordKind.Header);
+          recordKinds.Add(Localization3.StringTable.cwao(45880), GedcomTagRegistry.RecordKind.Individual);
+          recordKinds.Add(Localization3.StringTable.cwao(45916), GedcomTagRegistry.RecordKind.Family);
+          recordKinds.Add(Localization3.StringTable.cwao(45938), GedcomTagRegistry.RecordKind.Trailer);
+          individualTags = new Dictionary<string, GedcomTagRegistry.IndividualTag>();
+          individualTags.Add(Localization3.StringTable.cwao(46008), GedcomTagRegistry.IndividualTag.Name);
+          individualTags.Add(Localization3.StringTable.cwao(45998), GedcomTagRegistry.IndividualTag.Sex);
+          individualTags.Add(Localization3.StringTable.cwao(38822), GedcomTagRegistry.IndividualTag.Event);
+          individualTags.Add(Localization3.StringTable.cwao(38834), GedcomTagRegistry.IndividualTag.Death);
+          individualTags.Add(Localization3.StringTable.cwao(46020), GedcomTagRegistry.IndividualTag.ResearchTask);
+          individualTags.Add(Localization3.StringTable.cwao(46032), GedcomTagRegistry.IndividualTag.Annotation);
+          familyTags = new Dictionary<string, GedcomTagRegistry.FamilyTag>();
+          familyTags.Add(Localization3.StringTable.cwao(43658), GedcomTagRegistry.FamilyTag.Husband);
+          familyTags.Add(Localization3.StringTable.cwao(43646), GedcomTagRegistry.FamilyTag.Wife);
+          familyTags.Add(Localization3.StringTable.cwao(44630), GedcomTagRegistry.FamilyTag.Child);
+          familyTags.Add(Localization3.StringTable.cwao(39118), GedcomTagRegistry.FamilyTag.Event);
+          sourceTags = new Dictionary<string, GedcomTagRegistry.SourceTag>();
+          repositoryTags = new Dictionary<string, GedcomTagRegistry.RepositoryTag>();
+          submitterTags = new Dictionary<string, GedcomTagRegistry.SubmitterTag>();
+          headerTags = new Dictionary<string, GedcomTagRegistry.HeaderTag>();
+          noteTags = new Dictionary<string, GedcomTagRegistry.NoteTag>();
+          languageTags = new Dictionary<string, GedcomTagRegistry.LanguageTag>();
+          taskTags = new Dictionary<string, GedcomTagRegistry.TaskTag>();
+          ageTags = new Dictionary<string, GedcomTagRegistry.AgeTag>();
+          dateTags = new Dictionary<string, GedcomTagRegistry.DateTag>();
+          referenceTags = new Dictionary<string, GedcomTagRegistry.ReferenceTag>();
+          nameTags = new Dictionary<string, GedcomTagRegistry.NameTag>();
+          dateCopyrightTags = new Dictionary<string, GedcomTagRegistry.DateCopyrightTag>();
+          contactTags = new Dictionary<string, GedcomTagRegistry.ContactTag>();
+          genericTags = new Dictionary<string, GedcomTagRegistry.GenericTag>();
+          extensionTags = new Dictionary<string, GedcomTagRegistry.TagTag>();
+          extraTags = new Dictionary<string, GedcomTagRegistry.ExtraTag>();
+          datePlaceTags = new Dictionary<string, GedcomTagRegistry.DatePlaceTag>();
+          sourceLanguageTags = new Dictionary<string, GedcomTagRegistry.SourceLanguageTag>();
+          languageOnlyTags = new Dictionary<string, GedcomTagRegistry.LanguageOnlyTag>();
+          eventDetailTags = new Dictionary<string, GedcomTagRegistry.EventDetailTag>();
+          eventDetailTags.Add(Localization3.StringTable.cwao(46232), GedcomTagRegistry.EventDetailTag.Date);
+          eventDetailTags.Add(Localization3.StringTable.cwao(46430), GedcomTagRegistry.EventDetailTag.Place);
+          dateNoteTags = new Dictionary<string, GedcomTagRegistry.DateNoteTag>();
+          typeTags = new Dictionary<string, GedcomTagRegistry.TypeTag>();
+          eventAgencyTags = new Dictionary<string, GedcomTagRegistry.EventAgencyTag>();
+          callNumberTags = new Dictionary<string, GedcomTagRegistry.CallNumberTag>();
+          nameDetailTags = new Dictionary<string, GedcomTagRegistry.NameDetailTag>();
+          namePartTags = new Dictionary<string, GedcomTagRegistry.NamePartTag>();
+          typeOnlyTags = new Dictionary<string, GedcomTagRegistry.TypeOnlyTag>();
+          pageTags = new Dictionary<string, GedcomTagRegistry.PageTag>();
+          roleTags = new Dictionary<string, GedcomTagRegistry.RoleTag>();
+          textDateTags = new Dictionary<string, GedcomTagRegistry.TextDateTag>();
+          roleNoteTags = new Dictionary<string, GedcomTagRegistry.RoleNoteTag>();
+          timeTags = new Dictionary<string, GedcomTagRegistry.TimeTag>();
+          dateOnlyTags = new Dictionary<string, GedcomTagRegistry.DateOnlyTag>();
+          timeOnlyTags = new Dictionary<string, GedcomTagRegistry.TimeOnlyTag>();
+          statusTags = new Dictionary<string, GedcomTagRegistry.StatusTag>();
+          noteOnlyTags = new Dictionary<string, GedcomTagRegistry.NoteOnlyTag>();
+          spatialTags = new Dictionary<string, GedcomTagRegistry.SpatialTag>();
+          clockTags = new Dictionary<string, GedcomTagRegistry.ClockTag>();
+          coordinateTags = new Dictionary<string, GedcomTagRegistry.CoordinateTag>();
+          mapTags = new Dictionary<string, GedcomTagRegistry.MapTag>();
+          translationTags = new Dictionary<string, GedcomTagRegistry.TranslationTag>();
+          templateTags = new Dictionary<string, GedcomTagRegistry.TemplateTag>();
+          eventTags = new Dictionary<string, GedcomTagRegistry.EventTag>();
+          titleOnlyTags = new Dictionary<string, GedcomTagRegistry.TitleOnlyTag>();
+          boundsTags = new Dictionary<string, GedcomTagRegistry.BoundsTag>();
+          mediaTags = new Dictionary<string, GedcomTagRegistry.MediaTag>();
+          externalTags = new Dictionary<string, GedcomTagRegistry.ExternalTag>();
+          formatTags = new Dictionary<string, GedcomTagRegistry.FormatTag>();
+          importTags = new Dictionary<string, GedcomTagRegistry.ImportTag>();
+          geneticMarkerTags = new Dictionary<string, GedcomTagRegistry.GeneticMarkerTag>();
+          geneticSampleTags = new Dictionary<string, GedcomTagRegistry.GeneticSampleTag>();
+        }
+
+        /// <summary>
         /// Every construction runs the shared startup step again, not just the first one.
         /// </summary>
         public GedcomTagRegistry()
