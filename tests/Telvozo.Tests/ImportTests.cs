@@ -12,34 +12,16 @@ namespace Telvozo.Tests
 	// with the same lookups the reader compares against.
 	public class ImportTests
 	{
-		// FileWorkflow opens a detected FTW text file with no encoding: the reader's is detected.
+		// The FTW text reader writes each partner's own spouse relationship; the import makes the
+		// couple one spouse link of the tree, which the tree's data file keeps (see TreeFileTests
+		// for the save that writes it before the packing step). FileWorkflow opens a detected FTW
+		// text file with no encoding: the reader's is detected.
 		[Theory]
 		[InlineData("utf-8")]
 		[InlineData(null)]
-		public void FtwTextPersonReachesTheFamily(string encoding)
+		public void FtwTextCoupleBecomesASpouseLinkTheTreeKeeps(string encoding)
 		{
 			// The program's start sets the parallel options the reader's last step runs with.
-			ParallelOptionsHelper.Initialize();
-			string file = Path.Combine(NewFolder(), "tree.txt");
-			File.WriteAllLines(file, new[]
-			{
-				"0 HEAD",
-				"0 @I1@ " + Tag(63914),
-				"1 " + Tag(47166) + " John /Doe/",
-				"1 " + Tag(48984),
-				"2 " + Tag(47220) + " 5 MAY 1900",
-				"0 TRLR",
-			});
-
-			AssertImported(file, DatabaseFileType.FTWText, encoding == null ? null : Encoding.GetEncoding(encoding), Tag(38822));
-		}
-
-		// The FTW text reader writes each partner's own spouse relationship; the import makes the
-		// couple one spouse link of the tree, which the tree's data file keeps (see TreeFileTests
-		// for the save that writes it before the packing step).
-		[Fact]
-		public void FtwTextCoupleBecomesASpouseLinkTheTreeKeeps()
-		{
 			ParallelOptionsHelper.Initialize();
 			string file = Path.Combine(NewFolder(), "tree.txt");
 			File.WriteAllLines(file, new[]
@@ -57,7 +39,7 @@ namespace Telvozo.Tests
 				"0 TRLR",
 			});
 
-			DataCollection family = AssertImported(file, DatabaseFileType.FTWText, Encoding.UTF8, Tag(38822));
+			DataCollection family = AssertImported(file, DatabaseFileType.FTWText, encoding == null ? null : Encoding.GetEncoding(encoding), Tag(38822));
 			SpouseLink couple = Assert.Single(family.RelationshipCollection.OfType<SpouseLink>());
 			Assert.Equal(new[] { "Jane", "John" }, new[] { couple.Person1, couple.Person2 }.Select(p => p.PrimaryName.Names).OrderBy(n => n));
 
