@@ -29,8 +29,8 @@ namespace Telvozo.Tests
 			Assert.Single(father.Relationships);
 		}
 
-		// The tree file keeps couples as links: a private couple leaves the export, and a kept
-		// couple loses its private facts.
+		// The tree file keeps couples as links: a private couple leaves the export and its people's
+		// lists, and a kept couple loses its private facts.
 		[Fact]
 		public void ExportLeavesOutPrivateCouplesAndPrivateCoupleFacts()
 		{
@@ -52,6 +52,7 @@ namespace Telvozo.Tests
 
 			SpouseLink exported = Assert.Single(ExportPeopleHelper.Family.RelationshipCollection.OfType<SpouseLink>());
 			Assert.Same(ExportPeopleHelper.Family.PeopleCollection.Find(mary.Id, null), exported.Person2);
+			Assert.Equal(new[] { exported.Person2 }, exported.Person1.Spouses);
 			Assert.False(Assert.Single(exported.Facts).Privacy.IsPrivate);
 		}
 	}

@@ -79,6 +79,7 @@ namespace Telvozo.MyFamilyTree
 					link.Facts.Remove(fact);
 				}
 			}
+			FamilyTreeLoading.FamilyTreeLoader2.RebuildRelationships(Family);
 		}
 
 		/// <summary>
@@ -154,6 +155,8 @@ namespace Telvozo.MyFamilyTree
 				}
 				Family.PeopleCollection.Remove(person);
 			}
+			// The people kept list only the links left, as the writers read them.
+			FamilyTreeLoading.FamilyTreeLoader2.RebuildRelationships(Family);
 			if (Family.PeopleCollection.Current != null && removed.Contains(Family.PeopleCollection.Current))
 			{
 				Family.PeopleCollection.Current = Family.PeopleCollection.FirstOrDefault();
