@@ -228,8 +228,6 @@ namespace MyFamilyTree.Filter
             {
                 return null;
             }
-            // Relationships with no RelationTo are skipped, so a dangling link never adds a null
-            // name.
             return relationships.Select(relation => relation.PrimaryName);
         }
 
