@@ -108,9 +108,10 @@ namespace Telvozo.MyFamilyTree
 			}
 			while (pending.Count > 0)
 			{
-				foreach (Relationship relationship in pending.Dequeue().Relationships)
+				Person next = pending.Dequeue();
+				foreach (string id in next.Relationships.Select(r => r.PersonId).Concat(Family.RelationshipCollection.Where(l => Involves(l, next)).Select(l => l.Person1Id == next.Id ? l.Person2Id : l.Person1Id)))
 				{
-					Person other = Family.PeopleCollection.Find(relationship.PersonId, null);
+					Person other = Family.PeopleCollection.Find(id, null);
 					if (other != null && kept.Add(other.Id))
 					{
 						pending.Enqueue(other);
