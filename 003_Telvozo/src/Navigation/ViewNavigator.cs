@@ -174,6 +174,11 @@ namespace Navigation
 
         public bool CanEnableMainMenu => _VIEWS_TO_ENABLE_MAIN_MENU.Contains(CurrentView) && CurrentAction == ActionKind.None;
 
+        /// <summary>
+        /// True on the views that show the person details beside them.
+        /// </summary>
+        public bool IsPersonDetailsFrameEnabled => _VIEWS_TO_ENABLE_PERSON_DETAILS_FRAME.Contains(CurrentView);
+
         public static ViewNavigator Instance
         {
             get

@@ -4,6 +4,8 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
+using ChartViews;
+using DetailsNavigation;
 using EditorInputBindings;
 using FamilyTree.Persistence;
 using FileCommands;
@@ -17,9 +19,9 @@ using LocalizedResources = Telvozo.MyFamilyTreeLocalization.Properties.Resources
 namespace Telvozo.MyFamilyTree
 {
 	/// <summary>
-	/// The main window: the File menu runs the file workflow, the Reports menu saves a report of the
-	/// open tree to a file, the Tools menu opens the statistics, on-this-day and find-and-replace
-	/// dialogs, key presses go to the shortcut keys and the shown view follows
+	/// The main window: the File menu runs the file workflow, the Person, View, Tools and Help menus
+	/// move <see cref="ViewNavigator"/> to their screens, the Reports menu saves a report of the
+	/// open tree to a file, key presses go to the shortcut keys and the shown screen follows
 	/// <see cref="ViewNavigator"/>, which the file workflow moves (its Password and Protection views
 	/// open as a dialog).
 	/// </summary>
@@ -43,6 +45,34 @@ namespace Telvozo.MyFamilyTree
 			ExportTreeMenuItem.Click += (sender, e) => FileWorkflow.ShowExportGedcomDialogForTree();
 			PrintMenuItem.Click += (sender, e) => AppEventManager.Instance.Print();
 			CloseMenuItem.Click += (sender, e) => FileWorkflow.CloseToWelcome();
+			MergeMenuItem.Click += (sender, e) => ShowView(ViewNavigator.ViewName.Merge);
+			ExitMenuItem.Click += (sender, e) => Close();
+			DetailsMenuItem.Click += (sender, e) => ShowDetails(PersonDetailsState.DetailsView.DetailsNormal);
+			NamesMenuItem.Click += (sender, e) => ShowDetails(PersonDetailsState.DetailsView.DetailsNames);
+			FactsMenuItem.Click += (sender, e) => ShowDetails(PersonDetailsState.DetailsView.DetailsEditFacts);
+			GeneticsMenuItem.Click += (sender, e) => ShowDetails(PersonDetailsState.DetailsView.DetailsEditGenetics);
+			RelationshipsMenuItem.Click += (sender, e) => ShowDetails(PersonDetailsState.DetailsView.DetailsEditRelationships);
+			PhotosAndStoriesMenuItem.Click += (sender, e) => ShowView(ViewNavigator.ViewName.PersonPhotosAndStoryView);
+			FamilyChartMenuItem.Click += (sender, e) => ShowChart(ChartViewModel.ChartMode.FamilyChart);
+			AncestorsChartMenuItem.Click += (sender, e) => ShowChart(ChartViewModel.ChartMode.AncestorsChart);
+			FanChartMenuItem.Click += (sender, e) => ShowChart(ChartViewModel.ChartMode.FanChart);
+			FamilyDataMenuItem.Click += (sender, e) => ShowView(ViewNavigator.ViewName.FamilyData);
+			SourcesMenuItem.Click += (sender, e) => ShowView(ViewNavigator.ViewName.Sources);
+			CitationsMenuItem.Click += (sender, e) => ShowView(ViewNavigator.ViewName.Citations);
+			MultimediaMenuItem.Click += (sender, e) => ShowView(ViewNavigator.ViewName.Multimedia);
+			PlacesMenuItem.Click += (sender, e) => ShowView(ViewNavigator.ViewName.Places);
+			TasksMenuItem.Click += (sender, e) => ShowView(ViewNavigator.ViewName.Tasks);
+			AuthorsMenuItem.Click += (sender, e) => ShowView(ViewNavigator.ViewName.Authors);
+			TimelineMenuItem.Click += (sender, e) => ShowView(ViewNavigator.ViewName.Timeline);
+			StoriesMenuItem.Click += (sender, e) => ShowView(ViewNavigator.ViewName.StoryView);
+			PropertiesMenuItem.Click += (sender, e) => ShowView(ViewNavigator.ViewName.FileProperties);
+			DateCalculatorMenuItem.Click += (sender, e) => ShowView(ViewNavigator.ViewName.DateCalculator);
+			PhoneticsCalculatorMenuItem.Click += (sender, e) => ShowView(ViewNavigator.ViewName.SoundexCalculator);
+			RelationshipCalculatorMenuItem.Click += (sender, e) => ShowView(ViewNavigator.ViewName.RelationshipCalculator);
+			SpellCheckMenuItem.Click += (sender, e) => ShowView(ViewNavigator.ViewName.SpellCheck);
+			OptionsMenuItem.Click += (sender, e) => ShowView(ViewNavigator.ViewName.Options);
+			AboutMenuItem.Click += (sender, e) => ShowView(ViewNavigator.ViewName.About);
+			CheckForUpdatesMenuItem.Click += (sender, e) => UpdateManager.CheckForUpdates();
 			StatisticsMenuItem.Click += (sender, e) => ShowToolDialog(new StatisticsDialog());
 			OnThisDayMenuItem.Click += (sender, e) => ShowToolDialog(new OnThisDayDialog());
 			FindReplaceMenuItem.Click += (sender, e) => ShowToolDialog(new FindReplaceDialog());
@@ -64,16 +94,25 @@ namespace Telvozo.MyFamilyTree
 			PreviewKeyDown += OnPreviewKeyDown;
 			Closing += OnClosing;
 			ViewNavigator.Instance.PropertyChanged += OnViewChanged;
+			UpdateMenus();
 		}
 
 		/// <summary>
-		/// The Password and Protection views open as a dialog once the workflow has moved there.
+		/// The shown screen follows the current view; the Password and Protection views open as a
+		/// dialog once the workflow has moved there. The menus other than File and Help follow
+		/// <see cref="ViewNavigator.CanEnableMainMenu"/>.
 		/// </summary>
 		private void OnViewChanged(object sender, PropertyChangedEventArgs e)
 		{
+			UpdateMenus();
 			ViewNavigator.ViewName view = ViewNavigator.Instance.CurrentView;
-			if (e.PropertyName != nameof(ViewNavigator.CurrentView) || (view != ViewNavigator.ViewName.Password && view != ViewNavigator.ViewName.Protection))
+			if (e.PropertyName != nameof(ViewNavigator.CurrentView))
 			{
+				return;
+			}
+			if (view != ViewNavigator.ViewName.Password && view != ViewNavigator.ViewName.Protection)
+			{
+				ViewHost.Content = CreateScreen(view);
 				return;
 			}
 			Dispatcher.BeginInvoke(new Action(() =>
@@ -83,6 +122,136 @@ namespace Telvozo.MyFamilyTree
 					ShowToolDialog(new PasswordDialog(view));
 				}
 			}));
+		}
+
+		/// <summary>
+		/// The screen of a view; a view with no screen of its own shows its name.
+		/// </summary>
+		private static object CreateScreen(ViewNavigator.ViewName view)
+		{
+			switch (view)
+			{
+				case ViewNavigator.ViewName.Chart:
+					return view;
+
+				case ViewNavigator.ViewName.Welcome:
+					return view;
+
+				case ViewNavigator.ViewName.NewFamily:
+					return view;
+
+				case ViewNavigator.ViewName.LoadingScreen:
+					return view;
+
+				case ViewNavigator.ViewName.About:
+					return view;
+
+				case ViewNavigator.ViewName.Options:
+					return view;
+
+				case ViewNavigator.ViewName.FileProperties:
+					return view;
+
+				case ViewNavigator.ViewName.Statistics:
+					return view;
+
+				case ViewNavigator.ViewName.OnThisDay:
+					return view;
+
+				case ViewNavigator.ViewName.FindReplace:
+					return view;
+
+				case ViewNavigator.ViewName.FamilyData:
+					return view;
+
+				case ViewNavigator.ViewName.Relationships:
+					return view;
+
+				case ViewNavigator.ViewName.Facts:
+					return view;
+
+				case ViewNavigator.ViewName.Timeline:
+					return view;
+
+				case ViewNavigator.ViewName.Tasks:
+					return view;
+
+				case ViewNavigator.ViewName.Authors:
+					return view;
+
+				case ViewNavigator.ViewName.PersonPhotosAndStoryView:
+					return view;
+
+				case ViewNavigator.ViewName.StoryView:
+					return view;
+
+				case ViewNavigator.ViewName.Sources:
+					return view;
+
+				case ViewNavigator.ViewName.Citations:
+					return view;
+
+				case ViewNavigator.ViewName.Places:
+					return view;
+
+				case ViewNavigator.ViewName.Multimedia:
+					return view;
+
+				case ViewNavigator.ViewName.Merge:
+					return view;
+
+				case ViewNavigator.ViewName.Reports:
+					return view;
+
+				case ViewNavigator.ViewName.DateCalculator:
+					return view;
+
+				case ViewNavigator.ViewName.RelationshipCalculator:
+					return view;
+
+				case ViewNavigator.ViewName.SoundexCalculator:
+					return view;
+
+				case ViewNavigator.ViewName.SpellCheck:
+					return view;
+
+				default:
+					return view;
+			}
+		}
+
+		private void UpdateMenus()
+		{
+			bool enabled = ViewNavigator.Instance.CanEnableMainMenu;
+			PersonMenu.IsEnabled = ViewMenu.IsEnabled = ReportsMenu.IsEnabled = ToolsMenu.IsEnabled = enabled;
+			MergeMenuItem.IsEnabled = enabled;
+			DetailsHost.Visibility = ViewNavigator.Instance.IsPersonDetailsFrameEnabled ? Visibility.Visible : Visibility.Collapsed;
+		}
+
+		private static void ShowView(ViewNavigator.ViewName view)
+		{
+			ViewNavigator.Instance.CurrentView = view;
+		}
+
+		/// <summary>
+		/// A card of the person details, beside the chart when the shown view has no details.
+		/// </summary>
+		private static void ShowDetails(PersonDetailsState.DetailsView view)
+		{
+			PersonDetailsState.Instance.CurrentView = view;
+			if (!ViewNavigator.Instance.IsPersonDetailsFrameEnabled)
+			{
+				ShowView(ViewNavigator.ViewName.Chart);
+			}
+		}
+
+		private static void ShowChart(ChartViewModel.ChartMode mode)
+		{
+			ChartViewModel.Instance.CurrentView = mode;
+			if (ViewNavigator.Instance.CurrentView != ViewNavigator.ViewName.Chart)
+			{
+				ShowView(ViewNavigator.ViewName.Chart);
+			}
 		}
 
 		/// <summary>
