@@ -6,6 +6,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using Telvozo.MyFamilyTreeLocalization.Properties;
+using FamilyTree.Persistence;
 using MessageBox;
 
 namespace Telvozo.MyFamilyTree
@@ -27,6 +28,16 @@ namespace Telvozo.MyFamilyTree
         private CallNumber callNumber;
 
         #endregion data
+
+        /// <summary>
+        /// Follows the shown view and the part of the source screen: leaving the Sources view
+        /// clears the selection, and the edit part selects the current source's first data event.
+        /// </summary>
+        public EditSourceViewModel()
+        {
+            ApplicationViewManager.Instance.PropertyChanged += OnApplicationViewManager_PropertyChanged;
+            SourceViewManager.Instance.PropertyChanged += OnSourceViewManager_PropertyChanged;
+        }
 
         #region accessor methods
         /// <summary>
@@ -145,7 +156,7 @@ namespace Telvozo.MyFamilyTree
             {
                 switch (SourceViewManager.Instance.CurrentView)
                 {
-                    case SourceViewManager.SourceView.Edit:
+                    case SourceViewManager.SourceView.SourceEdit:
                         CurrentSourceChanged();
                         break;
                 }
@@ -168,7 +179,7 @@ namespace Telvozo.MyFamilyTree
         /// </summary>
         private void CurrentSourceChanged()
         {
-            if (SourceViewManager.Instance.CurrentView == SourceViewManager.SourceView.Edit)
+            if (SourceViewManager.Instance.CurrentView == SourceViewManager.SourceView.SourceEdit)
             {
                 if (source != null)
                 {
@@ -272,6 +283,48 @@ namespace Telvozo.MyFamilyTree
                 CurrentCallNumber = sourceRepositoryCitation.CallNumbers.LastOrDefault();
                 OnPropertyChanged(nameof(CurrentSourceRepositoryCitation));
             }
+        }
+
+        /// <summary>
+        /// The new source joins the tree and becomes the current source.
+        /// </summary>
+        internal void NewSource()
+        {
+            Source s = new Source();
+            Data.Instance.Sources.Add(s);
+            Current = s;
+        }
+
+        /// <summary>
+        /// Every citation of the current source cites the replacement instead; the replaced source
+        /// leaves the tree and the replacement becomes the current source.
+        /// </summary>
+        internal void ReplaceSource(Source replacement)
+        {
+            Source replaced = source;
+            foreach (Citation c in FamilyTreeContext.Instance.GetFamilyView().AllCitations().Where(c => c.Source == replaced.Id))
+            {
+                c.Source = replacement.Id;
+            }
+            Data.Instance.Sources.Remove(replaced);
+            Current = replacement;
+            AppEventManager.Instance.OnSourceReplaced(replaced, replacement);
+        }
+
+        /// <summary>
+        /// Every source kept in the current repository is kept in the replacement instead; the
+        /// replaced repository leaves the tree and the replacement becomes the current one.
+        /// </summary>
+        internal void ReplaceRepository(Repository replacement)
+        {
+            Repository replaced = repository;
+            foreach (SourceRepositoryCitation sr in Data.Instance.Sources.SelectMany(s => s.Repositories).Where(sr => sr.Repository == replaced.Id))
+            {
+                sr.Repository = replacement.Id;
+            }
+            Data.Instance.Repositories.Remove(replaced);
+            CurrentRepository = replacement;
+            AppEventManager.Instance.OnRepositoryReplaced(replaced, replacement);
         }
 
         /// <summary>

@@ -38,6 +38,12 @@ namespace Telvozo.MyFamilyTree
 
         public LinkElement TypeB { get; set; }
 
+        /// <summary>
+        /// The citations of the item the link names: its association, name or fact, else its file,
+        /// person or couple.
+        /// </summary>
+        internal CitationCollection Citations => Association?.Citations ?? Name?.Citations ?? Fact?.Citations ?? PackagedFile?.Citations ?? Person?.Citations ?? Relationship?.Citations;
+
         /// <summary>The kind of the first record as text, which link lists sort by.</summary>
         public string TypeAString => TypeA.ToString();
 

@@ -186,13 +186,13 @@ namespace Telvozo.MyFamilyTree
 					return view;
 
 				case ViewNavigator.ViewName.Sources:
-					return view;
+					return new SourcesScreen();
 
 				case ViewNavigator.ViewName.Citations:
-					return view;
+					return new CitationsScreen();
 
 				case ViewNavigator.ViewName.Places:
-					return view;
+					return new PlacesScreen();
 
 				case ViewNavigator.ViewName.Multimedia:
 					return view;

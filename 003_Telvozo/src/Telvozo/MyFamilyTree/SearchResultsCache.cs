@@ -71,6 +71,22 @@ namespace Telvozo.MyFamilyTree
 			this.Save();
 		}
 
+		/// <summary>
+		/// The places found for the text: the cached ones, else the search provider's, which are
+		/// then cached.
+		/// </summary>
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal SearchResult[] Find(string text)
+		{
+			SearchResult[] results;
+			if (!this.Results.TryGetValue(text, out results))
+			{
+				results = this.searchProvider.Search(text);
+				this.Add(text, results);
+			}
+			return results;
+		}
+
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal void Clear()
 		{

@@ -148,9 +148,9 @@ namespace Telvozo.MyFamilyTree
             {
                 if (instance == null)
                 {
+                    // Its view and action are ViewNavigator's: setting them here would move the
+                    // shown view to None whenever the first reader comes while a view is shown.
                     instance = new ApplicationViewManager();
-                    ((ApplicationViewManager)instance).CurrentView = ApplicationView.None;
-                    ((ApplicationViewManager)instance).CurrentAction = ApplicationAction.None;
                 }
 
                 return (ApplicationViewManager)instance;
