@@ -302,7 +302,7 @@ namespace Telvozo.MyFamilyTree
         internal void ReplaceSource(Source replacement)
         {
             Source replaced = source;
-            foreach (Citation c in FamilyTreeContext.Instance.GetFamilyView().AllCitations().Where(c => c.Source == replaced.Id))
+            foreach (Citation c in FamilyTreeContext.Instance.GetFamilyView().AllCitations().Where(cited => cited.Source == replaced.Id))
             {
                 c.Source = replacement.Id;
             }
@@ -318,7 +318,7 @@ namespace Telvozo.MyFamilyTree
         internal void ReplaceRepository(Repository replacement)
         {
             Repository replaced = repository;
-            foreach (SourceRepositoryCitation sr in Data.Instance.Sources.SelectMany(s => s.Repositories).Where(sr => sr.Repository == replaced.Id))
+            foreach (SourceRepositoryCitation sr in Data.Instance.Sources.SelectMany(s => s.Repositories).Where(kept => kept.Repository == replaced.Id))
             {
                 sr.Repository = replacement.Id;
             }
