@@ -76,6 +76,7 @@ namespace Telvozo.MyFamilyTree
 			StatisticsMenuItem.Click += (sender, e) => ShowToolDialog(new StatisticsDialog());
 			OnThisDayMenuItem.Click += (sender, e) => ShowToolDialog(new OnThisDayDialog());
 			FindReplaceMenuItem.Click += (sender, e) => ShowToolDialog(new FindReplaceDialog());
+			ResolveAllFilesMenuItem.Click += (sender, e) => { using (MultimediaViewModel media = new MultimediaViewModel()) media.ResolveMissingFiles(); };
 
 			// One item a report type, in the enum's order, before the places report; the report
 			// builder writes no body for None, Witnesses and MedicalHistory.
@@ -180,7 +181,7 @@ namespace Telvozo.MyFamilyTree
 					return view;
 
 				case ViewNavigator.ViewName.PersonPhotosAndStoryView:
-					return view;
+					return new PersonPhotosAndStoryView();
 
 				case ViewNavigator.ViewName.StoryView:
 					return view;
@@ -195,7 +196,7 @@ namespace Telvozo.MyFamilyTree
 					return view;
 
 				case ViewNavigator.ViewName.Multimedia:
-					return view;
+					return new MultimediaPage();
 
 				case ViewNavigator.ViewName.Merge:
 					return view;

@@ -75,7 +75,7 @@ namespace Telvozo.MyFamilyTree
         /// The entry shown and edited; setting it moves the change handlers from the old entry
         /// to the new one.
         /// </summary>
-        internal MultimediaItemViewModel CurrentItem
+        public MultimediaItemViewModel CurrentItem
         {
             get => this.currentItem;
             set
@@ -97,16 +97,16 @@ namespace Telvozo.MyFamilyTree
         }
 
         /// <summary>The person whose files mode 10 shows.</summary>
-        internal Person CurrentPerson
+        public Person CurrentPerson
         {
             get => this.currentPerson;
             set { if (this.currentPerson == value) { return; } this.currentPerson = value; OnPropertyChanged(nameof(CurrentPerson)); }
         }
 
         /// <summary>The current entry is a picture the page can edit.</summary>
-        internal bool IsImage => PackagedFile.IsImageFile(this.currentItem?.PackagedFile);
+        public bool IsImage => PackagedFile.IsImageFile(this.currentItem?.PackagedFile);
 
-        internal bool EnableCrop
+        public bool EnableCrop
         {
             get => this.enableCrop;
             set { if (this.enableCrop == value) { return; } this.enableCrop = value; OnPropertyChanged(nameof(EnableCrop)); }
@@ -124,8 +124,15 @@ namespace Telvozo.MyFamilyTree
             set { if (this.showRedEye == value) { return; } this.showRedEye = value; OnPropertyChanged(nameof(ShowRedEye)); }
         }
 
+        /// <summary>The view mode (see <see cref="editFlags"/>), set by the page that shows it.</summary>
+        internal int ViewMode
+        {
+            get => this.editFlags;
+            set => this.editFlags = value;
+        }
+
         /// <summary>The entries of the page.</summary>
-        internal IList<MultimediaItemViewModel> ItemsList => this.itemSource.Items;
+        public IList<MultimediaItemViewModel> ItemsList => this.itemSource.Items;
 
         /// <summary>The control of the page that shows documents (set by the page).</summary>
         internal DocumentViewer DocumentViewer { get; set; }
@@ -147,7 +154,8 @@ namespace Telvozo.MyFamilyTree
 
         private static ViewNavigator.ViewName GetCurrentPage(ViewNavigator navigator) => navigator.CurrentView;
 
-        private static ViewNavigator.ViewName GetPage() => ViewNavigator.ViewName.Multimedia;
+        /// <summary>The page of the view mode: mode 10 is the person's photos page.</summary>
+        private ViewNavigator.ViewName GetPage() => this.editFlags == 10 ? ViewNavigator.ViewName.PersonPhotosAndStoryView : ViewNavigator.ViewName.Multimedia;
 
         private static void ClearSorting(MultimediaItemSource source) => source.ClearSorting();
 
@@ -198,6 +206,25 @@ namespace Telvozo.MyFamilyTree
         #endregion
 
         #region Edits of the current picture
+
+        /// <summary>
+        /// Writes the brightness and contrast set on the current picture into a new file, as the
+        /// other edits do, and points the picture at it.
+        /// </summary>
+        internal void SaveAdjustments()
+        {
+            if (!this.IsImage || !(this.currentItem.PackagedFile is Photo photo))
+                return;
+
+            var filename = photo.GetTemporaryFilename();
+            var tempFile = photo.GetTemporaryFilename();
+            FileHelpers.Copy(photo.FullyQualifiedPath, tempFile, false);
+            PhotoEffects.PhotoEditor.Contrast(tempFile, filename, this.currentItem.Brightness, this.currentItem.Contrast);
+            this.currentItem.Brightness = 0f;
+            ResetItemAdjustments();
+            ResetFlags();
+            SavePhoto(photo, filename, false);
+        }
 
         private static void DetachItemHandler(MultimediaItemViewModel item, PropertyChangedEventHandler handler) => item.PropertyChanged -= handler;
 

@@ -19,7 +19,7 @@ namespace Telvozo.MyFamilyTree
         /// <summary>
         /// Reloads the multimedia items shown for the current view mode.
         /// </summary>
-        private void RefreshMultimedia()
+        internal void RefreshMultimedia()
         {
             var loader = new MultimediaLoader();
             loader.Owner = this;
