@@ -1012,9 +1012,10 @@ namespace Telvozo.MyFamilyTree
             {
                 this.Anchor = "(@#DGREGORIAN@)?";
                 this.MonthRegex = "\\b(SEPTEMBER|DECEMBER|FEBRUARY|NOVEMBER|JANUARY|OCTOBER|AUGUST|APRIL|MARCH|JULY|JUNE|SEPT|APR|AUG|DEC|FEB|JAN|JUL|JUN|MAR|MAY|NOV|OCT|SEP)\\b";
-                this.YearRegex = "\\d{1,4}(/\\d{2})?(?!\\s*" + this.MonthRegex + ")";
-                // A number followed by a month name is a day, not a year. The year is the last
-                // part of a date once the keywords are stripped out.
+                this.YearRegex = "\\d{1,4}(?!\\d)(/\\d{2})?(?!\\s*" + this.MonthRegex + ")";
+                // A number followed by a month name is a day, not a year, and its digits are
+                // taken whole (the "1" of "12 MAY" is no year). The year is the last part of a
+                // date once the keywords are stripped out.
                 this.DualYearRegex = "\\d{1,4}(/\\d{2})?$";
                 this.CalendarType = CalendarDescriptor.GregorianCalendar;
                 this.Calendar = CalendarHelper.Get(CalendarDescriptor.GregorianCalendar);
@@ -1184,7 +1185,7 @@ namespace Telvozo.MyFamilyTree
             {
                 this.Anchor = "@#DJULIAN@";
                 this.MonthRegex = "\\b(SEPTEMBER|DECEMBER|FEBRUARY|NOVEMBER|JANUARY|OCTOBER|AUGUST|APRIL|MARCH|JULY|JUNE|SEPT|APR|AUG|DEC|FEB|JAN|JUL|JUN|MAR|MAY|NOV|OCT|SEP)\\b";
-                this.YearRegex = "\\d{1,4}(?!\\s*" + this.MonthRegex + ")";
+                this.YearRegex = "\\d{1,4}(?!\\d)(?!\\s*" + this.MonthRegex + ")";
                 // A number followed by a month name is a day, not a year. The year is the last
                 // part of a date once the keywords are stripped out.
                 this.DualYearRegex = "\\d{1,4}$";
@@ -1257,7 +1258,7 @@ namespace Telvozo.MyFamilyTree
             {
                 this.Anchor = "@#DHEBREW@";
                 this.MonthRegex = "\\b(CSHVN|TSHRN|AAVT|ADRA|ADRB|ELLL|IYAR|KSLV|NSAN|SHVT|SVAN|TMZN|TVTH|AAV|ADR|ADS|CSH|ELL|IYR|KSL|NSN|SHV|SVN|TMZ|TSH|TVT)\\b";
-                this.YearRegex = "\\d{1,4}(?!\\s*" + this.MonthRegex + ")";
+                this.YearRegex = "\\d{1,4}(?!\\d)(?!\\s*" + this.MonthRegex + ")";
                 // A number followed by a month name is a day, not a year. The year is the last
                 // part of a date once the keywords are stripped out.
                 this.DualYearRegex = "\\d{1,4}$";
@@ -1332,7 +1333,7 @@ namespace Telvozo.MyFamilyTree
             {
                 this.Anchor = "@#DFRENCH R@";
                 this.MonthRegex = "\\b(VINDEMIAIRE|FRUCTIDOR|THERMIDOR|BRUMAIRE|FRIMAIRE|GERMINAL|MESSIDOR|PLUVIOSE|PRAIRIAL|VENTOSE|FLORAL|NIVOSE|JOUR|BRM|FLR|FRC|FRI|GRM|MSS|NIV|PLV|PRR|THR|VND|VNT|JR)\\b";
-                this.YearRegex = "\\d{1,4}(?!\\s*" + this.MonthRegex + ")";
+                this.YearRegex = "\\d{1,4}(?!\\d)(?!\\s*" + this.MonthRegex + ")";
                 // A number followed by a month name is a day, not a year. The year is the last
                 // part of a date once the keywords are stripped out.
                 this.DualYearRegex = "\\d{1,4}$";
