@@ -9,6 +9,15 @@ namespace Telvozo.MyFamilyTree
 	public sealed class FamilyCrestViewModel : PropertyChangedBase
 	{
 		Person person;
+
+		public FamilyCrestViewModel()
+		{
+			// The crest follows the current person: a change of the tree's current person (a change
+			// notice of its people) runs Instance_Changed, which takes the present one now.
+			((INotifyPropertyChanged)FamilyTreeContext.Instance.People).PropertyChanged += this.Instance_Changed;
+			this.Instance_Changed(this, EventArgs.Empty);
+		}
+
 		public string FamilyCrest
 		{
 			get

@@ -73,9 +73,9 @@ namespace Telvozo.MyFamilyTree
 			OptionsMenuItem.Click += (sender, e) => ShowView(ViewNavigator.ViewName.Options);
 			AboutMenuItem.Click += (sender, e) => ShowView(ViewNavigator.ViewName.About);
 			CheckForUpdatesMenuItem.Click += (sender, e) => UpdateManager.CheckForUpdates();
-			StatisticsMenuItem.Click += (sender, e) => ShowToolDialog(new StatisticsDialog());
-			OnThisDayMenuItem.Click += (sender, e) => ShowToolDialog(new OnThisDayDialog());
-			FindReplaceMenuItem.Click += (sender, e) => ShowToolDialog(new FindReplaceDialog());
+			StatisticsMenuItem.Click += (sender, e) => ShowView(ViewNavigator.ViewName.Statistics);
+			OnThisDayMenuItem.Click += (sender, e) => ShowView(ViewNavigator.ViewName.OnThisDay);
+			FindReplaceMenuItem.Click += (sender, e) => ShowView(ViewNavigator.ViewName.FindReplace);
 
 			// One item a report type, in the enum's order, before the places report; the report
 			// builder writes no body for None, Witnesses and MedicalHistory.
@@ -135,31 +135,31 @@ namespace Telvozo.MyFamilyTree
 					return view;
 
 				case ViewNavigator.ViewName.Welcome:
-					return view;
+					return new Recents.WelcomeScreen();
 
 				case ViewNavigator.ViewName.NewFamily:
-					return view;
+					return new NewFamilyScreen();
 
 				case ViewNavigator.ViewName.LoadingScreen:
-					return view;
+					return new LoadingScreen();
 
 				case ViewNavigator.ViewName.About:
-					return view;
+					return new AboutScreen();
 
 				case ViewNavigator.ViewName.Options:
-					return view;
+					return new Properties.OptionsScreen();
 
 				case ViewNavigator.ViewName.FileProperties:
-					return view;
+					return new FilePropertiesScreen();
 
 				case ViewNavigator.ViewName.Statistics:
-					return view;
+					return new FamilyTreeStatistics2.StatisticsScreen();
 
 				case ViewNavigator.ViewName.OnThisDay:
-					return view;
+					return new OnThisDayScreen();
 
 				case ViewNavigator.ViewName.FindReplace:
-					return view;
+					return new FindReplace.FindReplaceScreen();
 
 				case ViewNavigator.ViewName.FamilyData:
 					return view;
