@@ -33,13 +33,13 @@ namespace Model
         private string taskSourceId;
         private string taskRepositoryId;
 
-        internal Person SelectedPerson
+        public Person SelectedPerson
         {
             get { return selectedPerson; }
             set { selectedPerson = value; }
         }
 
-        internal Family SelectedFamily
+        public Family SelectedFamily
         {
             get { return selectedFamily; }
             set { selectedFamily = value; }
@@ -234,19 +234,19 @@ namespace Model
             set { reportType = value; }
         }
 
-        internal bool IncludeNotes
+        public bool IncludeNotes
         {
             get { return includeNotes; }
             set { includeNotes = value; }
         }
 
-        internal bool IncludeSources
+        public bool IncludeSources
         {
             get { return includeSources; }
             set { includeSources = value; }
         }
 
-        internal bool IncludeChildren
+        public bool IncludeChildren
         {
             get { return includeChildren; }
             set { includeChildren = value; }
@@ -266,7 +266,7 @@ namespace Model
                 return true;
         }
 
-        internal bool IsCompact
+        public bool IsCompact
         {
             get { return isCompact; }
             set { isCompact = value; }

@@ -19,11 +19,10 @@ using LocalizedResources = Telvozo.MyFamilyTreeLocalization.Properties.Resources
 namespace Telvozo.MyFamilyTree
 {
 	/// <summary>
-	/// The main window: the File menu runs the file workflow, the Person, View, Tools and Help menus
-	/// move <see cref="ViewNavigator"/> to their screens, the Reports menu saves a report of the
-	/// open tree to a file, key presses go to the shortcut keys and the shown screen follows
-	/// <see cref="ViewNavigator"/>, which the file workflow moves (its Password and Protection views
-	/// open as a dialog).
+	/// The main window: the File menu runs the file workflow, the Person, View, Reports, Tools and
+	/// Help menus move <see cref="ViewNavigator"/> to their screens, key presses go to the
+	/// shortcut keys and the shown screen follows <see cref="ViewNavigator"/>, which the file
+	/// workflow moves (its Password and Protection views open as a dialog).
 	/// </summary>
 	public partial class MainWindow : Window
 	{
@@ -46,6 +45,7 @@ namespace Telvozo.MyFamilyTree
 			PrintMenuItem.Click += (sender, e) => AppEventManager.Instance.Print();
 			CloseMenuItem.Click += (sender, e) => FileWorkflow.CloseToWelcome();
 			MergeMenuItem.Click += (sender, e) => ShowView(ViewNavigator.ViewName.Merge);
+			ReportsMenu.Click += (sender, e) => ShowView(ViewNavigator.ViewName.Reports);
 			ExitMenuItem.Click += (sender, e) => Close();
 			DetailsMenuItem.Click += (sender, e) => ShowDetails(PersonDetailsState.DetailsView.DetailsNormal);
 			NamesMenuItem.Click += (sender, e) => ShowDetails(PersonDetailsState.DetailsView.DetailsNames);
@@ -76,20 +76,6 @@ namespace Telvozo.MyFamilyTree
 			StatisticsMenuItem.Click += (sender, e) => ShowToolDialog(new StatisticsDialog());
 			OnThisDayMenuItem.Click += (sender, e) => ShowToolDialog(new OnThisDayDialog());
 			FindReplaceMenuItem.Click += (sender, e) => ShowToolDialog(new FindReplaceDialog());
-
-			// One item a report type, in the enum's order, before the places report; the report
-			// builder writes no body for None, Witnesses and MedicalHistory.
-			int index = 0;
-			foreach (WebReportType reportType in Enum.GetValues(typeof(WebReportType)))
-			{
-				if (reportType == WebReportType.None || reportType == WebReportType.Witnesses || reportType == WebReportType.MedicalHistory)
-				{
-					continue;
-				}
-				MenuItem item = new MenuItem { Header = reportType.LocalizedValue(), Tag = reportType };
-				item.Click += OnWebReportClick;
-				ReportsMenu.Items.Insert(index++, item);
-			}
 
 			PreviewKeyDown += OnPreviewKeyDown;
 			Closing += OnClosing;
@@ -198,19 +184,19 @@ namespace Telvozo.MyFamilyTree
 					return view;
 
 				case ViewNavigator.ViewName.Merge:
-					return view;
+					return new MergeScreen();
 
 				case ViewNavigator.ViewName.Reports:
-					return view;
+					return new ReportsScreen();
 
 				case ViewNavigator.ViewName.DateCalculator:
-					return view;
+					return new DateCalculatorScreen();
 
 				case ViewNavigator.ViewName.RelationshipCalculator:
-					return view;
+					return new RelationshipCalculatorScreen();
 
 				case ViewNavigator.ViewName.SoundexCalculator:
-					return view;
+					return new PhoneticCalculatorScreen();
 
 				case ViewNavigator.ViewName.SpellCheck:
 					return view;
@@ -252,44 +238,6 @@ namespace Telvozo.MyFamilyTree
 			{
 				ShowView(ViewNavigator.ViewName.Chart);
 			}
-		}
-
-		/// <summary>
-		/// Saves the chosen HTML report of the open tree: a person's report is of the current
-		/// person, a family's of the current person's first family.
-		/// </summary>
-		private void OnWebReportClick(object sender, RoutedEventArgs e)
-		{
-			string[] files = FileDialogHelper.ShowFileDialog(FileDialogHelper.DialogMode.Save, FileDialogHelper.FileType.Html, LocalizedResources.Reports_Export, string.Empty, null, true);
-			if (files == null || string.IsNullOrEmpty(files[0]))
-			{
-				return;
-			}
-			Person person = FamilyTreeContext.Instance.People.Current;
-			WebReportViewModel viewModel = new WebReportViewModel();
-			viewModel.ResetSelection();
-			viewModel.ReportType = (WebReportType)((MenuItem)sender).Tag;
-			viewModel.SelectedPerson = person;
-			viewModel.SelectedFamily = FamilyTreeContext.Instance.Family.AllFamilies.FirstOrDefault(f => f.Husband == person || f.Wife == person);
-			// The report's privacy rules follow the Reports action while it is written.
-			ViewNavigator.Instance.CurrentAction = ViewNavigator.ActionKind.Reports;
-			new ReportBuilder().ExportHtml(viewModel, files[0]);
-			ViewNavigator.Instance.CurrentAction = ViewNavigator.ActionKind.None;
-		}
-
-		/// <summary>
-		/// Saves the places of everyone in the open tree as a KML (or zipped KMZ) map file.
-		/// </summary>
-		private void OnPlacesReportClick(object sender, RoutedEventArgs e)
-		{
-			string[] files = FileDialogHelper.ShowFileDialog(FileDialogHelper.DialogMode.Save, FileDialogHelper.FileType.Kml, LocalizedResources.Places_Export, string.Empty, null, true);
-			if (files == null || string.IsNullOrEmpty(files[0]))
-			{
-				return;
-			}
-			ViewNavigator.Instance.CurrentAction = ViewNavigator.ActionKind.Reports;
-			PlacesReportBuilder.TryWriteReport(FamilyTreeContext.Instance.People, files[0], (PlacesReportType)((MenuItem)sender).Tag);
-			ViewNavigator.Instance.CurrentAction = ViewNavigator.ActionKind.None;
 		}
 
 		private void ShowToolDialog(DPIWindow dialog)

@@ -182,6 +182,52 @@ namespace Telvozo.MyFamilyTree
 		}
 
 		/// <summary>
+		/// Merges the reviewed records of the incoming tree into the open one. A record with no
+		/// match joins the open tree as it is; a matched one goes through MergeUpdate with its
+		/// option, its id standing for the id of the record it is paired with. Then each link of
+		/// the incoming tree joins the open tree between the people it now joins, unless one end
+		/// was kept out (Keep) or the open tree has that link already, and the people's links are
+		/// listed again.
+		/// </summary>
+		internal static void MergeTrees(IList<MatchViewModel> matches, DataCollection current, DataCollection incoming)
+		{
+			List<MatchViewModel> paired = matches.Where(m => m.SelectedObject.ExistingItem != null).ToList();
+			Dictionary<string, string> updatedIds = paired.ToDictionary(m => m.SelectedObject.NewItem.Id, m => m.SelectedObject.ExistingItem.Id);
+			HashSet<string> kept = new HashSet<string>(paired.Where(m => m.Option == MergeOption.Keep).Select(m => m.SelectedObject.NewItem.Id));
+			foreach (MatchViewModel match in matches.Except(paired))
+			{
+				switch (match.Match.Key)
+				{
+					case Person person: current.PeopleCollection.Add(person); break;
+					case Repository repository: current.RepositoryCollection.Add(repository); break;
+					case PackagedFile file: current.PackagedFileCollection.Add(file); break;
+					case Author author: current.AuthorCollection.Add(author); break;
+					case Source source: current.SourceCollection.Add(source); break;
+					case Task task: current.TaskCollection.Add(task); break;
+				}
+			}
+			foreach (MatchViewModel match in paired)
+			{
+				MergeUpdate(match, updatedIds);
+			}
+			foreach (RelationshipLink link in incoming.RelationshipCollection.ToList())
+			{
+				string id1, id2;
+				Person person1 = current.PeopleCollection.Find(updatedIds.TryGetValue(link.Person1Id, out id1) ? id1 : link.Person1Id, null);
+				Person person2 = current.PeopleCollection.Find(updatedIds.TryGetValue(link.Person2Id, out id2) ? id2 : link.Person2Id, null);
+				if (person1 == null || person2 == null || kept.Contains(link.Person1Id) || kept.Contains(link.Person2Id)
+					|| current.RelationshipCollection.Any(l => l.GetType() == link.GetType() && l.InvolvesPerson(person1) && l.InvolvesPerson(person2)))
+				{
+					continue;
+				}
+				link.Person1 = person1;
+				link.Person2 = person2;
+				current.RelationshipCollection.Add(link);
+			}
+			global::FamilyTreeLoading.FamilyTreeLoader2.LoadFamilyTree(current);
+		}
+
+		/// <summary>
 		/// Keep and MergeWithExisting favour the existing value, while Replace and
 		/// MergeWithDuplicate take the incoming one. No null or empty check happens here, unlike in
 		/// the nullable and string overloads.

@@ -26,7 +26,7 @@ namespace Telvozo.MyFamilyTree
                 if (value != ReportView_)
                 {
                     ReportView_ = value;
-                    OnPropertyChanged(nameof(ReportView));
+                    OnPropertyChanged(nameof(CurrentView));
                 }
             }
         }

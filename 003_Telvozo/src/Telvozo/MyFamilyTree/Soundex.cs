@@ -36,7 +36,7 @@ namespace Telvozo.MyFamilyTree
 
 		static Soundex()
 		{
-			invalidCharacters = new Regex("[^a-z ]");
+			invalidCharacters = new Regex("[^a-zA-Z ]");
 		}
 
 		internal static string Encode(object value)
