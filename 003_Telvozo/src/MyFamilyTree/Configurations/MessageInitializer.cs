@@ -285,6 +285,20 @@ namespace MyFamilyTree.Configurations {
         }
         static int maxSpouses;
 
+        // The options GlobalSystemRecord reads by these names: the gender filter of the family
+        // chart (whose readable twin ChartViewModel.GetDisplaySexes redraws the chart when a sex
+        // changes), the two options the child-line renderer reads (bloodlines and simple tree
+        // lines) and the two of the spouse line (marriage dates, and the date filter it fades by).
+        internal static bool LoginAnnotation() => DisplayGenders;
+
+        internal static bool SelectAnnotation() => DisplayBloodlines;
+
+        internal static bool SetOrder() => DisplaySimpleTreeLines;
+
+        internal static bool ConnectOrder() => DisplayMarriageDates;
+
+        internal static bool PrintOrder() => DisplayFiltered;
+
         // ------------------------------------------------------  Chart resources
         internal static FontFamily ApplicationFont { 
             get { return applicationFont; }

@@ -6,5 +6,13 @@ namespace Telvozo.MyFamilyTree
     public class FamilyGroup : Group
     {
         public double Row { get; set; }
+
+        /// <summary>
+        /// Whether the person's spouse follows in the row, so the group was turned to face it
+        /// (FamilyChartBuilder's IsSpouseFollowing).
+        /// </summary>
+        public bool IsSpouseFollowing { get; private set; }
+
+        internal void LoginContext(bool value) { IsSpouseFollowing = value; }
     }
 }

@@ -18,6 +18,14 @@ namespace Telvozo.MyFamilyTree
             get { return isFirstSpouse; }
         }
 
+        public bool DisplayMarriageDates { get; private set; }
+
+        public bool DisplayFiltered { get; private set; }
+
+        internal void PopCreator(bool value) { DisplayMarriageDates = value; }
+
+        internal void ConnectCreator(bool value) { DisplayFiltered = value; }
+
         public SpouseRelationship Relationship
         {
             get { return StartContainer.Node.Person.GetSpouseRelationship(EndContainer.Node.Person); }

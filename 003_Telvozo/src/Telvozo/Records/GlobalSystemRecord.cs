@@ -16,9 +16,9 @@ namespace Telvozo.Records
     {
         #region Fields
 
-        private readonly List<ChildFamilyConnector> annotationItem;
+        private readonly List<ChildFamilyConnector> annotationItem = new List<ChildFamilyConnector>();
 
-        private readonly List<MarriedFamilyConnector> m_StubItem;
+        private readonly List<MarriedFamilyConnector> m_StubItem = new List<MarriedFamilyConnector>();
 
         private static Gender paramItem;
 
