@@ -31,7 +31,7 @@ namespace ChartViews
                 _view = value;
                 // _singleton is still null while the constructor runs, so restoring the saved mode
                 // raises no change notification.
-                if (_singleton != null) OnPropertyChanged("CurrentViewObject");
+                if (_singleton != null) OnPropertyChanged("CurrentView");
             }
         }
         #endregion

@@ -107,7 +107,7 @@ namespace FanChart
                     if (flag2)
                     {
                         string item = tuple.Item6;
-                        List<Person> list2 = Enumerable.ToList<Person>(RelationExtensions.GetPeopleByRelationKind15(person));
+                        List<Person> list2 = Enumerable.ToList<Person>(RelationExtensions.GetPeopleByRelationKind9(person));
                         int count = Math.Max(list2.Count, 1);
                         foreach (Person person2 in list2)
                         {

@@ -132,7 +132,7 @@ namespace Telvozo.MyFamilyTree
 			switch (view)
 			{
 				case ViewNavigator.ViewName.Chart:
-					return view;
+					return new ChartScreen();
 
 				case ViewNavigator.ViewName.Welcome:
 					return view;
