@@ -119,7 +119,7 @@ namespace Telvozo.MyFamilyTree
 			switch (view)
 			{
 				case ViewNavigator.ViewName.Chart:
-					return view;
+					return new ChartScreen();
 
 				case ViewNavigator.ViewName.Welcome:
 					return new Recents.WelcomeScreen();
