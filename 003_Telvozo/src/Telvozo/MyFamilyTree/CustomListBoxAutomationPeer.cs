@@ -8,6 +8,9 @@ namespace Telvozo.MyFamilyTree
     {
         internal partial class CustomListBoxItemAutomationPeer(object item, SelectorAutomationPeer selectorAutomationPeer) : ListBoxItemAutomationPeer(item, selectorAutomationPeer)
         {
+            // The localized type name; its value is lost, so none is announced.
+            private static string tmh;
+
             /// <summary>
             /// Items report as Custom so the localized type name below is what screen readers
             /// announce.
