@@ -40,7 +40,7 @@ namespace DetailsNavigation {
 					return;
 				DefaultFocus.FocusMainWindowOnDispatcher();
 				this.views.Push(value);
-				this.OnPropertyChanged("View");
+				this.OnPropertyChanged("CurrentView");
 			}
 		}
 

@@ -5,6 +5,10 @@ namespace Telvozo.MyFamilyTree
 	/// </summary>
 	public enum AddRelationshipOption
 	{
-		Father
+		Father,
+		Mother,
+		Spouse,
+		Child,
+		Sibling
 	}
 }

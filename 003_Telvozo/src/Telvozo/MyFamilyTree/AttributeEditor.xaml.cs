@@ -86,7 +86,7 @@ namespace Telvozo.MyFamilyTree
 					// Raising the change notifications can refresh bindings and move the caret, so
 					// its position is saved first and restored afterwards.
 					int caretIndex = textBox.CaretIndex;
-					Person.Facts.Add(new Fact { Tag = "Professions.Occupation", IsPrimary = true, Details = textBox.Text });
+					Person.Facts.Add(new Fact { Tag = Person.OccupationTag, IsPrimary = true, Details = textBox.Text });
 					Person.OnPropertyChanged("ValueChanged");
 					Person.OnPropertyChanged("HasOccupation");
 					textBox.CaretIndex = caretIndex;

@@ -1,7 +1,15 @@
+using System;
+using System.Collections.Generic;
 using System.ComponentModel;
+using System.Linq;
+using DateConversion;
 using DetailsNavigation;
+using FamilyTree.Persistence;
+using FamilyTreeLoading;
+using FileIo2;
 using Localization3;
 using Navigation;
+using Telvozo.FamilyTreeQueries;
 
 namespace Telvozo.MyFamilyTree
 {
@@ -29,6 +37,133 @@ namespace Telvozo.MyFamilyTree
 				this.CurrentPerson.OnPropertyChanged("Facts");
 				this.CurrentPerson.OnPropertyChanged(StringTable.cwao(49668));
 			}
+		}
+
+		/// <summary>
+		/// Gives the fact the day the date editor shows, as an exact Gregorian date. A day equal
+		/// to the first day of the fact's date leaves the date as it is, so an about or a range
+		/// date stays until another day is picked.
+		/// </summary>
+		internal static void SetFactDate(Fact fact, DateTime? day)
+		{
+			if (fact != null && day.HasValue && day != fact.FactDate?.DateTime)
+				fact.FactDate = DateHelper.ToEarliestCustomDate(new[] { day.Value });
+		}
+
+		/// <summary>The link a new relative takes: a father or a mother is a parent.</summary>
+		internal static ExistingRelationshipOption AsExisting(AddRelationshipOption option)
+		{
+			switch (option)
+			{
+				case AddRelationshipOption.Spouse:
+					return ExistingRelationshipOption.SpousePartner;
+				case AddRelationshipOption.Child:
+					return ExistingRelationshipOption.Child;
+				case AddRelationshipOption.Sibling:
+					return ExistingRelationshipOption.Sibling;
+				default:
+					return ExistingRelationshipOption.Parent;
+			}
+		}
+
+		/// <summary>
+		/// Puts the new person in the tree as the current person's father, mother, spouse, child
+		/// or sibling; a new father is male and a new mother female.
+		/// </summary>
+		internal void AddRelative(AddRelationshipOption option, Person relative)
+		{
+			if (option == AddRelationshipOption.Father)
+				relative.Sex = Sex.Male;
+			else if (option == AddRelationshipOption.Mother)
+				relative.Sex = Sex.Female;
+			FamilyTreeContext.Instance.People.Add(relative);
+			ConnectExisting(relative, AsExisting(option));
+		}
+
+		/// <summary>
+		/// Links a person of the tree to the current person through the tree writer: as a parent,
+		/// a spouse, a child, or a sibling (a child of each of the current person's parents).
+		/// The tree's links are then listed again on each person they join.
+		/// </summary>
+		internal void ConnectExisting(Person relative, ExistingRelationshipOption option)
+		{
+			Person person = this.CurrentPerson;
+			DataCollection family = FamilyTreeContext.Instance.Family;
+			List<Person> linked = new List<Person> { person, relative };
+			switch (option)
+			{
+				case ExistingRelationshipOption.Parent:
+					FamilyTreeWriter.AddParentChildLink(family, relative, person, ParentChildModifier.Natural, null, null, null);
+					break;
+				case ExistingRelationshipOption.SpousePartner:
+					FamilyTreeWriter.AddSpouseRelationship(family, person, relative, SpouseRelationshipStatus.Current, null, null, null, null, null, null, null, null, null, null, null, null, null, null);
+					break;
+				case ExistingRelationshipOption.Child:
+					FamilyTreeWriter.AddChild(family, person, relative, ParentChildModifier.Natural, null, null, null);
+					break;
+				case ExistingRelationshipOption.Sibling:
+					linked.AddRange(person.Parents);
+					foreach (Person parent in person.Parents)
+						FamilyTreeWriter.AddChild(family, parent, relative, ParentChildModifier.Natural, null, null, null);
+					break;
+			}
+			foreach (Person each in linked)
+				FamilyTreeLoader2.LinkPersonRelationships(each, family);
+		}
+
+		/// <summary>
+		/// Moves a child of the current person one place up (-1) or down (1) among the children,
+		/// in their order, and numbers every child's birth order in the new order.
+		/// </summary>
+		internal void MoveChild(Person child, int by)
+		{
+			List<Person> children = RelationshipQueries.GetParentChildLinksOrdered(this.CurrentPerson).Select(l => l.Child).Distinct().ToList();
+			int place = children.IndexOf(child) + by;
+			if (child == null || place < 0 || place >= children.Count)
+				return;
+			children.Remove(child);
+			children.Insert(place, child);
+			for (int i = 0; i < children.Count; i++)
+				children[i].BirthOrder = i;
+		}
+
+		/// <summary>
+		/// Moves a spouse of the current person one place up (-1) or down (1) among the couples,
+		/// and numbers the current person's side of every couple in the new order.
+		/// </summary>
+		internal void MoveSpouse(Person spouse, int by)
+		{
+			Person person = this.CurrentPerson;
+			List<SpouseLink> couples = RelationshipQueries.GetSpouseRelationships(person).ToList();
+			SpouseLink couple = couples.FirstOrDefault(l => l.GetOtherPerson(person) == spouse);
+			int place = couples.IndexOf(couple) + by;
+			if (couple == null || place < 0 || place >= couples.Count)
+				return;
+			couples.Remove(couple);
+			couples.Insert(place, couple);
+			for (int i = 0; i < couples.Count; i++)
+				SetOrder(couples[i], person, i);
+		}
+
+		internal void ResetBirthOrder()
+		{
+			foreach (Person child in this.CurrentPerson.Children)
+				child.BirthOrder = -1;
+		}
+
+		internal void ResetSpouseOrder()
+		{
+			foreach (SpouseLink couple in this.CurrentPerson.SpouseLinks)
+				SetOrder(couple, this.CurrentPerson, -1);
+		}
+
+		/// <summary>The order is SpouseOrder on Person1's side of the couple and PersonOrder on Person2's.</summary>
+		private static void SetOrder(SpouseLink couple, Person person, int order)
+		{
+			if (couple.Person1 == person)
+				couple.SpouseOrder = order;
+			else
+				couple.PersonOrder = order;
 		}
 	}
 }

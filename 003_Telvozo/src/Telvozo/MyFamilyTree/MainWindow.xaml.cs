@@ -31,6 +31,7 @@ namespace Telvozo.MyFamilyTree
 		{
 			InitializeComponent();
 			DataContext = ViewNavigator.Instance;
+			DetailsHost.Content = new PersonDetailsView();
 
 			NewMenuItem.Click += (sender, e) => FileWorkflow.ConfirmDiscardChanges();
 			OpenMenuItem.Click += (sender, e) => FileWorkflow.Open();
