@@ -188,14 +188,14 @@ public partial class PersonDetailsView : UserControl
 
 	/// <summary>
 	/// People of the tree named like the new relative who can take the relationship are offered
-	/// in its place first; with none, the new relative is added.
+	/// in its place first; with none (or no name typed), the new relative is added.
 	/// </summary>
 	private void OnCreateRelative(object sender, RoutedEventArgs e)
 	{
 		PersonDetailsState state = PersonDetailsState.Instance;
 		FamilyTreeFilters2.PersonFilter filter = new FamilyTreeFilters2.PersonFilter { CurrentPerson = FamilyTreeContext.Instance.People.Current, FilterText = state.CurrentAddPerson.DisplayName };
 		filter.SetRelationshipOption(DetailsEditViewModel.AsExisting(state.CurrentAddAction));
-		DuplicatesList.ItemsSource = FamilyTreeContext.Instance.People.Select(p => new ReplacementPersonViewModel(p)).Where(filter.FilterCallback).ToList();
+		DuplicatesList.ItemsSource = FamilyTreeContext.Instance.People.Select(p => new ReplacementPersonViewModel(p)).Where(p => !filter.IsEmpty && filter.FilterCallback(p)).ToList();
 		if (DuplicatesList.Items.Count > 0)
 		{
 			ShowCard(PersonDetailsState.DetailsView.DetailsReplacePerson);
