@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Telvozo.Tests
 {
-	// The most common surnames of the open tree, as the statistics view shows them.
+	// The most common surnames and the facts-and-names count of the open tree, as the statistics view shows them.
 	public class TreeStatisticsTests
 	{
 		[Fact]
@@ -30,6 +30,24 @@ namespace Telvozo.Tests
 			Assert.All(top, n => Assert.Equal(2.5, n.Average));
 			Assert.All(top, n => Assert.Equal(2, n.Min));
 			Assert.All(top, n => Assert.Equal(3, n.Max));
+		}
+
+		[Fact]
+		public void EachKnownNameCountsOnceAmongFactsAndNames()
+		{
+			var people = FamilyTreeContext.Instance.People;
+			people.Clear();
+			FamilyTreeContext.Instance.Relationships.Clear();
+			foreach (var (given, surname) in new[] { ("John", "Smith"), ("Mary", "Brown") })
+			{
+				var person = new Person();
+				person.Names.Add(new Name(given, surname, true));
+				people.Add(person);
+			}
+
+			FamilyTreeStatistics2.TreeStatistics.RecalculateStatistics();
+
+			Assert.Equal("2", FamilyTreeStatistics2.TreeStatistics.Instance.FactAndNameCount);
 		}
 	}
 }

@@ -369,7 +369,6 @@ internal class TreeStatistics : PropertyChangedBase {
 			factsCount += person.ExtraFacts.Count();
 			livingCount += person.IsLiving ? 1 : 0;
 			deceasedCount += person.IsLiving ? 0 : 1;
-			namesCount += person.Names.Names.Count(n => IsKnownName(n));
 			foreach (Name name in person.Names.Names)
 			{
 				namesCount += IsKnownName(name) ? 1 : 0;
