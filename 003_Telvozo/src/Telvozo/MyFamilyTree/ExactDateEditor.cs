@@ -369,6 +369,13 @@ namespace Telvozo.MyFamilyTree
             Value = ViewModel.Date;
         }
         /// <summary>
+        /// The default template (Themes/Generic.xaml) is looked up by this type as its style key.
+        /// </summary>
+        static ExactDateEditor()
+        {
+            DefaultStyleKeyProperty.OverrideMetadata(typeof(ExactDateEditor), new FrameworkPropertyMetadata(typeof(ExactDateEditor)));
+        }
+        /// <summary>
         /// 自動化ピア
         /// </summary>
         protected override AutomationPeer OnCreateAutomationPeer()

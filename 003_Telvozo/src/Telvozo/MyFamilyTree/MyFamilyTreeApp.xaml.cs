@@ -4,12 +4,13 @@ using Telvozo.MyFamilyTreeLocalization.Properties;
 namespace Telvozo.MyFamilyTree
 {
     /// <summary>
-    /// Entry application type; all behaviour comes from App.
+    /// Entry application type; all behaviour comes from App, its resources from MyFamilyTreeApp.xaml.
     /// </summary>
-    public class MyFamilyTreeApp : App
+    public partial class MyFamilyTreeApp : App
     {
         public MyFamilyTreeApp()
         {
+            InitializeComponent();
         }
     }
 }

@@ -136,9 +136,8 @@ namespace Telvozo.MyFamilyTree{
 		}
 
 		public static void Initialize(){
-			// Replacing the dictionary first gives ApplyTheme an empty resource set to clear and
-			// fill, instead of one loaded from application markup.
-			Application.Current.Resources = new ResourceDictionary();
+			// The application's own resources (MyFamilyTreeApp.xaml) stay: ApplyTheme clears and
+			// fills only the merged theme dictionaries.
 			CurrentTheme = Properties.Settings.Default.AppTheme;
 			CurrentFilter = Properties.Settings.Default.ColorFilter;
 			CurrentFont = Properties.Settings.Default.Font;
@@ -244,7 +243,13 @@ namespace Telvozo.MyFamilyTree{
 				// Dictionaries are merged in list order, and later ones take precedence over
 				// earlier ones for keys they share, so the shared dictionaries at the end of each
 				// list win.
-				Application.Current.Resources.MergedDictionaries.Add(Application.LoadComponent(new Uri(string.Format(ThemeDictionaryUriFormat, name), UriKind.Relative)) as ResourceDictionary);
+				// A theme dictionary that cannot be loaded (their markup is lost) is skipped, so the
+				// start goes on with the application's own resources.
+				try{
+					Application.Current.Resources.MergedDictionaries.Add(Application.LoadComponent(new Uri(string.Format(ThemeDictionaryUriFormat, name), UriKind.Relative)) as ResourceDictionary);
+				}
+				catch{
+				}
 			}
 		}
 
