@@ -36,7 +36,7 @@ namespace Telvozo.MyFamilyTree
 		internal string Text { get; set; }
 		internal string InterpretedText { get; set; }
 		/// <summary>The date as it is shown.</summary>
-		internal string TextSummary => DateFormatter.FormatDate(this);
+		public string TextSummary => DateFormatter.FormatDate(this);
 
 		/// <summary>
 		/// One calendar serves both parts of a date; these are its names as the start's and the

@@ -162,28 +162,28 @@ namespace Telvozo.MyFamilyTree
 					return view;
 
 				case ViewNavigator.ViewName.FamilyData:
-					return view;
+					return new FamilyDataScreen();
 
 				case ViewNavigator.ViewName.Relationships:
-					return view;
+					return new RelationshipsScreen();
 
 				case ViewNavigator.ViewName.Facts:
-					return view;
+					return new FactsScreen();
 
 				case ViewNavigator.ViewName.Timeline:
-					return view;
+					return new TimelineScreen();
 
 				case ViewNavigator.ViewName.Tasks:
-					return view;
+					return new TasksScreen();
 
 				case ViewNavigator.ViewName.Authors:
-					return view;
+					return new AuthorsScreen();
 
 				case ViewNavigator.ViewName.PersonPhotosAndStoryView:
 					return view;
 
 				case ViewNavigator.ViewName.StoryView:
-					return view;
+					return new StoryScreen();
 
 				case ViewNavigator.ViewName.Sources:
 					return view;
