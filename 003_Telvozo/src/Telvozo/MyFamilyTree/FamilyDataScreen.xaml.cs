@@ -27,6 +27,7 @@ namespace Telvozo.MyFamilyTree
 		{
 			InitializeComponent();
 			PeopleGrid.ItemsSource = FamilyTreeContext.Instance.People;
+			PeopleGrid.SelectedItem = FamilyTreeContext.Instance.People.Current;
 			people = new FilterSortCollectionViewSource(FamilyTreeContext.Instance.People, new PeopleFilter
 			{
 				Id = true, Name = true, Nickname = true, Surname = true, Suffix = true, Prefix = true, NamesSurname = true, FullNamesFullSurname = true,
