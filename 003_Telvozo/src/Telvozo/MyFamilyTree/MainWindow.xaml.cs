@@ -150,28 +150,28 @@ namespace Telvozo.MyFamilyTree
 					return new FindReplace.FindReplaceScreen();
 
 				case ViewNavigator.ViewName.FamilyData:
-					return view;
+					return new FamilyDataScreen();
 
 				case ViewNavigator.ViewName.Relationships:
-					return view;
+					return new RelationshipsScreen();
 
 				case ViewNavigator.ViewName.Facts:
-					return view;
+					return new FactsScreen();
 
 				case ViewNavigator.ViewName.Timeline:
-					return view;
+					return new TimelineScreen();
 
 				case ViewNavigator.ViewName.Tasks:
-					return view;
+					return new TasksScreen();
 
 				case ViewNavigator.ViewName.Authors:
-					return view;
+					return new AuthorsScreen();
 
 				case ViewNavigator.ViewName.PersonPhotosAndStoryView:
 					return new PersonPhotosAndStoryView();
 
 				case ViewNavigator.ViewName.StoryView:
-					return view;
+					return new StoryScreen();
 
 				case ViewNavigator.ViewName.Sources:
 					return new SourcesScreen();
