@@ -15,7 +15,7 @@ namespace Telvozo.MyFamilyTree
 	/// <summary>
 	/// The photos and story of the current person: the person's files (<see cref="MultimediaViewModel"/>
 	/// in its mode 10), which follow the current person, their portrait, face and crest, and the
-	/// slideshow (F5); the story goes in <see cref="StoryHost"/>.
+	/// slideshow (F5); the current person's story in <see cref="PersonStoryPanel"/>.
 	/// </summary>
 	public partial class PersonPhotosAndStoryView : UserControl
 	{
