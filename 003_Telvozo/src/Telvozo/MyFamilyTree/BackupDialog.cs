@@ -1,3 +1,4 @@
+using System.ComponentModel;
 using System.IO;
 using System.Windows;
 using System.Windows.Controls;
@@ -10,7 +11,8 @@ namespace Telvozo.MyFamilyTree
 	/// <summary>
 	/// Saves a backup of the open tree into a folder the user chooses: the tree file, a GEDCOM
 	/// file, the multimedia files and the stories, each as chosen, without living people or
-	/// private information if asked.
+	/// private information if asked. The folder is chosen on the first page, what to save on the
+	/// second (the pages of <see cref="BackupViewManager"/>).
 	/// </summary>
 	internal class BackupDialog : DPIWindow
 	{
@@ -21,6 +23,8 @@ namespace Telvozo.MyFamilyTree
 		private readonly CheckBox hideLivingPeople;
 		private readonly CheckBox hidePrivateInformation;
 		private readonly TextBox folder;
+		private readonly StackPanel locationPage;
+		private readonly StackPanel optionsPage;
 
 		public BackupDialog()
 		{
@@ -36,20 +40,50 @@ namespace Telvozo.MyFamilyTree
 			Button browse = new Button { Content = LocalizedResources.Backup_FolderOnThisDevice, HorizontalAlignment = HorizontalAlignment.Left, Margin = new Thickness(0, 5, 0, 0) };
 			browse.Click += OnBrowseClick;
 
-			StackPanel panel = new StackPanel { Margin = new Thickness(10) };
-			panel.Children.Add(new TextBlock { Text = LocalizedResources.Backup_ChooseWhatToSave });
-			panel.Children.Add(familyFile);
-			panel.Children.Add(gedcomFile);
-			panel.Children.Add(multimediaFiles);
-			panel.Children.Add(stories);
-			panel.Children.Add(new TextBlock { Text = LocalizedResources.Backup_Options, Margin = new Thickness(0, 10, 0, 0) });
-			panel.Children.Add(hideLivingPeople);
-			panel.Children.Add(hidePrivateInformation);
-			panel.Children.Add(new TextBlock { Text = LocalizedResources.Backup_ChooseSaveLocation, Margin = new Thickness(0, 10, 0, 0) });
-			panel.Children.Add(folder);
-			panel.Children.Add(browse);
-			panel.Children.Add(CreateButtonRow(LocalizedResources.Backup_Save, OnSaveClick, LocalizedResources.Dialogs_Cancel));
-			Content = panel;
+			locationPage = new StackPanel { Margin = new Thickness(10) };
+			locationPage.Children.Add(new TextBlock { Text = LocalizedResources.Backup_ChooseSaveLocation });
+			locationPage.Children.Add(folder);
+			locationPage.Children.Add(browse);
+			locationPage.Children.Add(CreateButtonRow(LocalizedResources.Backup_Next, OnNextClick, LocalizedResources.Dialogs_Cancel));
+
+			optionsPage = new StackPanel { Margin = new Thickness(10) };
+			optionsPage.Children.Add(new TextBlock { Text = LocalizedResources.Backup_ChooseWhatToSave });
+			optionsPage.Children.Add(familyFile);
+			optionsPage.Children.Add(gedcomFile);
+			optionsPage.Children.Add(multimediaFiles);
+			optionsPage.Children.Add(stories);
+			optionsPage.Children.Add(new TextBlock { Text = LocalizedResources.Backup_Options, Margin = new Thickness(0, 10, 0, 0) });
+			optionsPage.Children.Add(hideLivingPeople);
+			optionsPage.Children.Add(hidePrivateInformation);
+			optionsPage.Children.Add(CreateButtonRow(LocalizedResources.Backup_Save, OnSaveClick, LocalizedResources.Dialogs_Cancel));
+
+			Grid pages = new Grid();
+			pages.Children.Add(locationPage);
+			pages.Children.Add(optionsPage);
+			Content = pages;
+
+			BackupViewManager.Instance.CurrentView = BackupViewManager.BackupView.BackupLocation;
+			BackupViewManager.Instance.PropertyChanged += OnBackupViewChanged;
+			Closed += (sender, e) => BackupViewManager.Instance.PropertyChanged -= OnBackupViewChanged;
+			OnBackupViewChanged(this, null);
+		}
+
+		/// <summary>
+		/// The page of <see cref="BackupViewManager"/>: where the backup goes, then what it holds.
+		/// </summary>
+		private void OnBackupViewChanged(object sender, PropertyChangedEventArgs e)
+		{
+			bool location = BackupViewManager.Instance.CurrentView == BackupViewManager.BackupView.BackupLocation;
+			locationPage.Visibility = location ? Visibility.Visible : Visibility.Collapsed;
+			optionsPage.Visibility = location ? Visibility.Collapsed : Visibility.Visible;
+		}
+
+		private void OnNextClick(object sender, RoutedEventArgs e)
+		{
+			if (Directory.Exists(folder.Text))
+			{
+				BackupViewManager.Instance.CurrentView = BackupViewManager.BackupView.BackupOptions;
+			}
 		}
 
 		private void OnBrowseClick(object sender, RoutedEventArgs e)

@@ -1,8 +1,11 @@
+using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Text;
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Controls.Primitives;
+using System.Windows.Data;
 using Encodings;
 using FileCommands;
 using LocalizedResources = Telvozo.MyFamilyTreeLocalization.Properties.Resources;
@@ -49,6 +52,34 @@ namespace Telvozo.MyFamilyTree
 
 			panel.Children.Add(CreateButtonRow(LocalizedResources.Dialogs_Import, OnImportClick, LocalizedResources.Dialogs_Cancel));
 			Content = panel;
+		}
+
+		/// <summary>
+		/// The form of an import whose view model reads the file (FTW, Zedcom): the encodings it
+		/// offers, the file's text read with the chosen one as a preview, and its Import; closing
+		/// the dialog without importing closes the view model.
+		/// </summary>
+		protected ImportFileDialog(string fileName, ViewModelBase viewModel, Action import, Action close)
+		{
+			SetDialogFrame(LocalizedResources.Dialogs_Import, 460);
+			DataContext = viewModel;
+
+			encodingNames = new ComboBox { Margin = new Thickness(0, 5, 0, 0) };
+			encodingNames.SetBinding(ItemsControl.ItemsSourceProperty, "Encodings");
+			encodingNames.SetBinding(Selector.SelectedItemProperty, "SelectedEncodingName");
+			TextBox preview = new TextBox { IsReadOnly = true, Height = 200, Margin = new Thickness(0, 5, 0, 0), HorizontalScrollBarVisibility = ScrollBarVisibility.Auto, VerticalScrollBarVisibility = ScrollBarVisibility.Auto };
+			preview.SetBinding(TextBox.TextProperty, new Binding("PreviewText") { Mode = BindingMode.OneWay });
+			preview.SetBinding(VisibilityProperty, new Binding("ShowPreview") { Converter = new BooleanToVisibilityConverter() });
+
+			panel = new StackPanel { Margin = new Thickness(10) };
+			panel.Children.Add(new TextBlock { Text = Path.GetFileName(fileName), TextWrapping = TextWrapping.Wrap });
+			panel.Children.Add(new TextBlock { Text = LocalizedResources.Gedcom_ChooseEncoding, Margin = new Thickness(0, 10, 0, 0) });
+			panel.Children.Add(encodingNames);
+			panel.Children.Add(new TextBlock { Text = LocalizedResources.Dialogs_TextPreview, Margin = new Thickness(0, 10, 0, 0) });
+			panel.Children.Add(preview);
+			panel.Children.Add(CreateButtonRow(LocalizedResources.Dialogs_Import, (sender, e) => { DialogResult = true; import(); }, LocalizedResources.Dialogs_Cancel));
+			Content = panel;
+			Closed += (sender, e) => { if (DialogResult != true) close(); };
 		}
 
 		/// <summary>

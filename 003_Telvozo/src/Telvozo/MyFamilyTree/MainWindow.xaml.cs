@@ -10,6 +10,7 @@ using EditorInputBindings;
 using FamilyTree.Persistence;
 using FileCommands;
 using FileDialogs;
+using Genealogy.Shell;
 using Model;
 using Navigation;
 using Reports;
@@ -70,6 +71,8 @@ namespace Telvozo.MyFamilyTree
 			PhoneticsCalculatorMenuItem.Click += (sender, e) => ShowView(ViewNavigator.ViewName.SoundexCalculator);
 			RelationshipCalculatorMenuItem.Click += (sender, e) => ShowView(ViewNavigator.ViewName.RelationshipCalculator);
 			SpellCheckMenuItem.Click += (sender, e) => ShowView(ViewNavigator.ViewName.SpellCheck);
+			ApplicationHub.Instance.AddOpened((sender, e) => ShowView(ViewNavigator.ViewName.SpellCheck));
+			AppEventManager.Instance.SpellCheckRequested += (sender, e) => ShowView(ViewNavigator.ViewName.SpellCheck);
 			OptionsMenuItem.Click += (sender, e) => ShowView(ViewNavigator.ViewName.Options);
 			AboutMenuItem.Click += (sender, e) => ShowView(ViewNavigator.ViewName.About);
 			CheckForUpdatesMenuItem.Click += (sender, e) => UpdateManager.CheckForUpdates();
@@ -200,7 +203,7 @@ namespace Telvozo.MyFamilyTree
 					return new PhoneticCalculatorScreen();
 
 				case ViewNavigator.ViewName.SpellCheck:
-					return view;
+					return new SpellCheckScreen();
 
 				default:
 					return view;
