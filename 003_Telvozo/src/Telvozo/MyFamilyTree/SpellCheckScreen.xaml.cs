@@ -57,7 +57,7 @@ namespace Telvozo.MyFamilyTree
 		private void OnStartClick(object sender, RoutedEventArgs e)
 		{
 			SpellCheckViewManager.Instance.CurrentView = SpellCheckViewManager.SpellCheckView.SpellCheckProgress;
-			UIDispatcherHelper.DoEvents();
+			SpellCheckHelper.DoEvents();
 			CheckText.Language = XmlLanguage.GetLanguage(Properties.Settings.Default.CurrentDictionary.Name);
 			DictionaryManager.AddCustomDictionary(CheckText);
 			string lexicon = DictionaryManager.Instance.Dictionary;
