@@ -90,6 +90,8 @@ namespace Telvozo.Tests
 			loader.Import(family, file, type, encoding);
 
 			Assert.True(loader.IsLoaded());
+			// The imported tree opens on a person of its own, the one the chart draws.
+			Assert.Contains(family.PeopleCollection.Current, family.PeopleCollection);
 			Person person = Assert.Single(family.PeopleCollection, p => p.PrimaryName.Names == "John");
 			Assert.Equal("Doe", person.PrimaryName.Surname);
 			Fact birth = birthTag == null ? person.Birth : person.Facts.Single(f => f.Tag == birthTag);

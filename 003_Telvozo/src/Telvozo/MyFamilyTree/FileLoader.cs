@@ -377,6 +377,9 @@ namespace Telvozo.MyFamilyTree
                     CopyInto(result, family);
                     // The people's links to each other are rebuilt from the tree's relationships.
                     global::FamilyTreeLoading.FamilyTreeLoader2.LoadFamilyTree(family);
+                    // The tree opens on the person it was saved on (the readers give their home
+                    // person), else on its first person.
+                    family.PeopleCollection.Current = family.PeopleCollection.Find(family.FamilyProperties.CurrentPersonId, family.PeopleCollection.FirstOrDefault());
                     this.lastFamily = family;
                     this.savedHash = keepsFile ? ChangeComparer.GetHashCode(family) : 0;
                     this.loaded = true;
@@ -553,6 +556,7 @@ namespace Telvozo.MyFamilyTree
                 family.FileProperties.CreatedDate = now;
             }
             family.FileProperties.LastSavedDate = now;
+            family.FamilyProperties.CurrentPersonId = family.PeopleCollection.Current?.Id;
 
             Directory.CreateDirectory(this.workingFolder);
             global::Persistence.CollectionStorage.SaveCollection(family, this.workingFolder);
