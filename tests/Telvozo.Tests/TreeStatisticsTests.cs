@@ -33,7 +33,7 @@ namespace Telvozo.Tests
 		}
 
 		[Fact]
-		public void EachKnownNameCountsOnceAmongFactsAndNames()
+		public void EachKnownNameAndFactCountsOnceAmongFactsAndNames()
 		{
 			var people = FamilyTreeContext.Instance.People;
 			people.Clear();
@@ -46,8 +46,12 @@ namespace Telvozo.Tests
 			}
 
 			FamilyTreeStatistics2.TreeStatistics.RecalculateStatistics();
-
 			Assert.Equal("2", FamilyTreeStatistics2.TreeStatistics.Instance.FactAndNameCount);
+
+			// A fact beyond birth and death counts once too.
+			people[0].Facts.Add(new Fact());
+			FamilyTreeStatistics2.TreeStatistics.RecalculateStatistics();
+			Assert.Equal("3", FamilyTreeStatistics2.TreeStatistics.Instance.FactAndNameCount);
 		}
 	}
 }

@@ -249,9 +249,9 @@ namespace Telvozo.MyFamilyTree
 		[XmlIgnore]
 		public IEnumerable<Fact> Events => EventFacts;
 
-		/// <summary>Facts beyond the primary birth and death.</summary>
+		/// <summary>The person's facts kept apart from <see cref="Facts"/>: its LDS ordinances.</summary>
 		[XmlIgnore]
-		public IEnumerable<Fact> ExtraFacts => FactList.Where(f => f != Birth && f != Death);
+		public IEnumerable<Fact> ExtraFacts => this.ldsFacts ?? Enumerable.Empty<Fact>();
 
 		private Fact GetPrimaryFact(string tag)
 		{
