@@ -18,6 +18,18 @@ namespace Telvozo.MyFamilyTree
 			this.Instance_Changed(this, EventArgs.Empty);
 		}
 
+		/// <summary>
+		/// Stops following the current person, once the screen that shows the crest is gone.
+		/// </summary>
+		internal void Detach()
+		{
+			((INotifyPropertyChanged)FamilyTreeContext.Instance.People).PropertyChanged -= this.Instance_Changed;
+			if (this.person != null)
+			{
+				this.person.PropertyChanged -= this.Person_PropertyChanged;
+			}
+		}
+
 		public string FamilyCrest
 		{
 			get

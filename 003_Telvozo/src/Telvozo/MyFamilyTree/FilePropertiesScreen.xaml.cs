@@ -16,7 +16,9 @@ namespace Telvozo.MyFamilyTree
 			InitializeComponent();
 			DataContext = FamilyTreeContext.Instance.Family;
 			FileFacts.DataContext = FamilyTreeContext.Instance.FileLoader;
-			CrestImage.DataContext = new FamilyCrestViewModel();
+			FamilyCrestViewModel crest = new FamilyCrestViewModel();
+			CrestImage.DataContext = crest;
+			Unloaded += (sender, e) => crest.Detach();
 		}
 	}
 }
