@@ -1,21 +1,13 @@
 using System;
 using System.ComponentModel;
-using System.Linq;
 using System.Windows;
-using System.Windows.Controls;
 using System.Windows.Input;
 using ChartViews;
 using DetailsNavigation;
 using EditorInputBindings;
-using FamilyTree.Persistence;
 using FileCommands;
-using FileDialogs;
 using Genealogy.Shell;
-using Model;
 using Navigation;
-using Reports;
-using Reports.Places;
-using LocalizedResources = Telvozo.MyFamilyTreeLocalization.Properties.Resources;
 
 namespace Telvozo.MyFamilyTree
 {
