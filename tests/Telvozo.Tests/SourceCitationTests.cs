@@ -43,5 +43,29 @@ namespace Telvozo.Tests
 			tree.Sources.Clear();
 			tree.Repositories.Clear();
 		}
+
+		// The Citations screen's Unlink on a couple's citation takes it from the couple.
+		[Fact]
+		public void CoupleCitationIsUnlinkedFromTheCouple()
+		{
+			var tree = FamilyTreeContext.Instance;
+			tree.People.Clear();
+			tree.Relationships.Clear();
+			Person karl = new Person("Karl", "Berg");
+			Person anna = new Person("Anna", "Lind");
+			tree.People.Add(karl);
+			tree.People.Add(anna);
+			SpouseLink couple = new SpouseLink(karl, anna, SpouseRelationshipStatus.Current);
+			Citation citation = new Citation();
+			couple.Citations.Add(citation);
+			tree.Relationships.Add(couple);
+
+			LinkViewModel link = tree.GetFamilyView().BuildLinks().Single(l => l.Citation == citation);
+			link.Citations.Remove(link.Citation);
+
+			Assert.Empty(couple.Citations.Citations);
+			tree.People.Clear();
+			tree.Relationships.Clear();
+		}
 	}
 }

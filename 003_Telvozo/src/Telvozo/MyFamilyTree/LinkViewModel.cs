@@ -40,9 +40,9 @@ namespace Telvozo.MyFamilyTree
 
         /// <summary>
         /// The citations of the item the link names: its association, name or fact, else its file,
-        /// person or couple.
+        /// couple or person (a couple's link names its first partner too).
         /// </summary>
-        internal CitationCollection Citations => Association?.Citations ?? Name?.Citations ?? Fact?.Citations ?? PackagedFile?.Citations ?? Person?.Citations ?? Relationship?.Citations;
+        internal CitationCollection Citations => Association?.Citations ?? Name?.Citations ?? Fact?.Citations ?? PackagedFile?.Citations ?? Relationship?.Citations ?? Person?.Citations;
 
         /// <summary>The kind of the first record as text, which link lists sort by.</summary>
         public string TypeAString => TypeA.ToString();
