@@ -165,7 +165,8 @@ namespace Telvozo.MyFamilyTree
 
 		private void OnApplyCropClick(object sender, RoutedEventArgs e)
 		{
-			viewModel.CropPhoto(PictureCrop.CropRegion);
+			Rect region = PictureCrop.CropRegion;
+			viewModel.CropPhoto(new Rect(region.X / Picture.ActualWidth, region.Y / Picture.ActualHeight, region.Width / Picture.ActualWidth, region.Height / Picture.ActualHeight));
 			PictureCrop.IsFrozen = true;
 		}
 
@@ -183,14 +184,14 @@ namespace Telvozo.MyFamilyTree
 		}
 
 		/// <summary>
-		/// While cropping, the region dragged over the picture, in fractions of it, is the crop's.
+		/// While cropping, the region dragged over the picture is the crop's, in the picture's
+		/// units as the crop draws it; the crop's overlay takes the presses while it is shown.
 		/// </summary>
 		private void OnPictureMouseUp(object sender, MouseButtonEventArgs e)
 		{
 			if (viewModel.EnableCrop)
 			{
-				Point released = e.GetPosition(Picture);
-				PictureCrop.CropRegion = new Rect(new Point(pressed.X / Picture.ActualWidth, pressed.Y / Picture.ActualHeight), new Point(released.X / Picture.ActualWidth, released.Y / Picture.ActualHeight));
+				PictureCrop.CropRegion = new Rect(pressed, e.GetPosition(Picture));
 			}
 		}
 	}
