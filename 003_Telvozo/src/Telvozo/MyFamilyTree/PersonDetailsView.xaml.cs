@@ -144,6 +144,8 @@ public partial class PersonDetailsView : UserControl
 	{
 		_viewModel.AddFact();
 		ShowCard(PersonDetailsState.DetailsView.DetailsAddFact);
+		// A second fact added on this card changes no view: the list is read again here.
+		Refresh();
 	}
 
 	private void OnFactSelected(object sender, SelectionChangedEventArgs e)
