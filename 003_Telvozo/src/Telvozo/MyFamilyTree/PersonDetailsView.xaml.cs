@@ -161,7 +161,6 @@ public partial class PersonDetailsView : UserControl
 
 	private void OnAddWitness(object sender, RoutedEventArgs e)
 	{
-		WitnessViewManager.Instance.CurrentView = WitnessViewManager.WitnessView.WitnessAdd;
 		WitnessPicker.ItemsSource = FamilyTreeContext.Instance.People.ToList();
 		WitnessPicker.Visibility = Visibility.Visible;
 	}
@@ -171,7 +170,6 @@ public partial class PersonDetailsView : UserControl
 		if (WitnessPicker.SelectedItem is Person witness && FactsList.SelectedItem is FactViewModel fact)
 		{
 			fact.CurrentFact.Witnesses.Add(new FactWitness { PersonId = witness.Id, PersonName = witness.DisplayName });
-			WitnessViewManager.Instance.CurrentView = WitnessViewManager.WitnessView.WitnessView;
 			WitnessPicker.Visibility = Visibility.Collapsed;
 		}
 	}
