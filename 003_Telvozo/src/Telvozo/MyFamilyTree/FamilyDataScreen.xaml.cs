@@ -167,7 +167,12 @@ namespace Telvozo.MyFamilyTree
 
 		private void OnFactDoneClick(object sender, RoutedEventArgs e)
 		{
-			((Fact)FactPart.DataContext).FactDate = DateParser.ParseDateText(DateBox.Text, out _);
+			Fact fact = (Fact)FactPart.DataContext;
+			// The shown text need not read back as the same date: an untouched text leaves the date.
+			if (DateBox.Text != (fact.FactDate?.TextSummary ?? string.Empty))
+			{
+				fact.FactDate = DateParser.ParseDateText(DateBox.Text, out _);
+			}
 			OnDoneClick(sender, e);
 		}
 
