@@ -193,6 +193,20 @@ public partial class RichTextEditor : UserControl
 		set => SetValue(HyperlinkBrushProperty, value);
 	}
 
+	public RichTextEditor()
+	{
+		// The maxima are the lengths of the palettes above, so an opening drops only the one
+		// colour appended past them.
+		_maxRecentColors = 30;
+		_maxRecentHighlights = 18;
+		InitializeComponent();
+		RichTextBox.TextChanged += RichTextBox_TextChanged;
+		RichTextBox.SelectionChanged += RichTextBox_SelectionChanged;
+		DataObject.AddPastingHandler(RichTextBox, RichTextBox_Paste);
+		ThemeManager.FontChanged += ResetSelection;
+		ThemeManager.ThemeChanged += Theme_Changed;
+	}
+
 	private void RichTextBox_Paste(object sender, DataObjectPastingEventArgs e)
 	{
 		// HTML must be handled first. It is converted to RTF and replaces the DataObject, so the
