@@ -6,9 +6,9 @@ using FamilyTree.Persistence;
 namespace Telvozo.MyFamilyTree
 {
 	/// <summary>
-	/// The facts of everyone in the tree and of its couples
-	/// (<see cref="FamilyLinks.FamilyDataQueries.AllFacts"/>), one <see cref="FactViewModel"/>
-	/// each, searched through <see cref="FactFilter"/> and sorted by column.
+	/// The facts of the current person and of its couples (<see cref="Person.AllFacts"/>), whom
+	/// <see cref="FactFilter"/> judges them by, one <see cref="FactViewModel"/> each, searched
+	/// through <see cref="FactFilter"/> and sorted by column.
 	/// </summary>
 	public partial class FactsScreen : UserControl
 	{
@@ -17,7 +17,7 @@ namespace Telvozo.MyFamilyTree
 		public FactsScreen()
 		{
 			InitializeComponent();
-			var list = FamilyTreeContext.Instance.GetFamilyView().AllFacts().Select(f => new FactViewModel(f)).ToList();
+			var list = (FamilyTreeContext.Instance.People.Current?.AllFacts ?? Enumerable.Empty<Fact>()).Select(f => new FactViewModel(f)).ToList();
 			FactGrid.ItemsSource = list;
 			facts = new FilterSortCollectionViewSource(list, new FactFilter
 			{
