@@ -4,6 +4,7 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using FamilyTree.Persistence;
+using Navigation;
 
 namespace Telvozo.MyFamilyTree
 {
@@ -49,6 +50,14 @@ namespace Telvozo.MyFamilyTree
 				FamilyTreeContext.Instance.Tasks.Remove(item.Task);
 				list.Remove(item);
 			}
+		}
+
+		/// <summary>
+		/// The main menu is off while the tasks show: Back is the way out.
+		/// </summary>
+		private void OnBackClick(object sender, RoutedEventArgs e)
+		{
+			ViewNavigator.GoBack();
 		}
 	}
 }
