@@ -10,9 +10,20 @@ namespace Telvozo.MyFamilyTree
     [Serializable]
     public class Author : ObjectWithMultimediaItemBase, INote, IMultimedia, ILastSaved
     {
-        public string Name { get; set; }
+        private string name;
+        private string languagePreference;
+
+        public string Name
+        {
+            get => this.name;
+            set { this.name = value; OnPropertyChanged(nameof(Name)); }
+        }
         public bool IsPrimary { get; set; }
-        public string LanguagePreference { get; set; }
+        public string LanguagePreference
+        {
+            get => this.languagePreference;
+            set { this.languagePreference = value; OnPropertyChanged(nameof(LanguagePreference)); }
+        }
         public ObservableCollection<string> Languages { get; set; }
         public string RecordFileNumber { get; set; }
         public Address FullAddress { get; set; }

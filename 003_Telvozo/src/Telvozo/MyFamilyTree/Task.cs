@@ -10,19 +10,65 @@ namespace Telvozo.MyFamilyTree
 	[Serializable]
 	public class Task : ObjectBaseWithNote, INote, ILastSaved
 	{
-		public string Title { get; set; }
-		public string Description { get; set; }
-		public TaskStatus Status { get; set; }
-		public TaskPriority Priority { get; set; } = TaskPriority.Normal;
+		private string title;
+		private string description;
+		private TaskStatus status;
+		private TaskPriority priority = TaskPriority.Normal;
+		private string type;
+		private string category;
+		private string location;
+		private string comments;
+		private string results;
+
+		public string Title
+		{
+			get => this.title;
+			set { this.title = value; OnPropertyChanged(nameof(Title)); }
+		}
+		public string Description
+		{
+			get => this.description;
+			set { this.description = value; OnPropertyChanged(nameof(Description)); }
+		}
+		public TaskStatus Status
+		{
+			get => this.status;
+			set { this.status = value; OnPropertyChanged(nameof(Status)); }
+		}
+		public TaskPriority Priority
+		{
+			get => this.priority;
+			set { this.priority = value; OnPropertyChanged(nameof(Priority)); }
+		}
 		/// <summary>The label of a task whose Status is Custom.</summary>
 		public string CustomStatus { get; set; }
 		/// <summary>The label of a task whose Priority is Custom.</summary>
 		public string CustomPriority { get; set; }
-		public string Type { get; set; }
-		public string Category { get; set; }
-		public string Location { get; set; }
-		public string Comments { get; set; }
-		public string Results { get; set; }
+		public string Type
+		{
+			get => this.type;
+			set { this.type = value; OnPropertyChanged(nameof(Type)); }
+		}
+		public string Category
+		{
+			get => this.category;
+			set { this.category = value; OnPropertyChanged(nameof(Category)); }
+		}
+		public string Location
+		{
+			get => this.location;
+			set { this.location = value; OnPropertyChanged(nameof(Location)); }
+		}
+		public string Comments
+		{
+			get => this.comments;
+			set { this.comments = value; OnPropertyChanged(nameof(Comments)); }
+		}
+		public string Results
+		{
+			get => this.results;
+			set { this.results = value; OnPropertyChanged(nameof(Results)); }
+		}
 		public CustomDate OpenDate { get; set; } = new CustomDate();
 		public CustomDate ReviewDate { get; set; } = new CustomDate();
 		public CustomDate ClosedDate { get; set; } = new CustomDate();
