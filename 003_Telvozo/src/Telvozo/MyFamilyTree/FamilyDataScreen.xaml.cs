@@ -4,6 +4,7 @@ using System.Windows;
 using System.Windows.Controls;
 using DateParsing2;
 using FamilyTree.Persistence;
+using FamilyTreeLoading;
 using FileDialogs;
 using FileIo2;
 using Navigation;
@@ -185,7 +186,8 @@ namespace Telvozo.MyFamilyTree
 		}
 
 		/// <summary>
-		/// The chosen person becomes a natural child of the couple, or of the single parent.
+		/// The chosen person becomes a natural child of the couple, or of the single parent, and is
+		/// listed among their children.
 		/// </summary>
 		private void OnConnectDoneClick(object sender, RoutedEventArgs e)
 		{
@@ -200,6 +202,11 @@ namespace Telvozo.MyFamilyTree
 				else
 				{
 					FamilyTreeWriter.AddChild(data, family.Husband ?? family.Wife, child, ParentChildModifier.Natural, null, null, null);
+				}
+				// The links are listed again on each person they join, as the person details do.
+				foreach (Person each in new[] { family.Husband, family.Wife, child }.Where(p => p != null))
+				{
+					FamilyTreeLoader2.LinkPersonRelationships(each, data);
 				}
 				OnFamilySelected(sender, null);
 			}
