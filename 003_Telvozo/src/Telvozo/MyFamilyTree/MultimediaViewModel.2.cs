@@ -73,10 +73,11 @@ namespace Telvozo.MyFamilyTree
 
 			RaiseAllPropertiesChanged();
 
-			// The source is copied to a temporary file and the effect writes to a second temporary
-			// file, so the file the photo currently points to is never overwritten. That file
-			// stays available for RevertToOriginal.
-			var filename = photo.GetTemporaryFilename();
+			// The source is copied to a temporary file and the effect writes a new file in the
+			// tree's multimedia folder, where SavePhoto points the photo, so the file the photo
+			// currently points to is never overwritten. That file stays available for
+			// RevertToOriginal.
+			var filename = photo.GetNewFilePath();
 
 			var tempFile = photo.GetTemporaryFilename();
 
@@ -147,7 +148,7 @@ namespace Telvozo.MyFamilyTree
 
 			// Rotation changes the image geometry, so stored face boxes no longer line up.
 			// SavePhoto is therefore called with resetFaces set to true.
-			var filename = photo.GetTemporaryFilename();
+			var filename = photo.GetNewFilePath();
 
 			var tempFile = photo.GetTemporaryFilename();
 
@@ -181,7 +182,7 @@ namespace Telvozo.MyFamilyTree
 
 			RaiseAllPropertiesChanged();
 
-			var filename = photo.GetTemporaryFilename();
+			var filename = photo.GetNewFilePath();
 
 			var tempFile = photo.GetTemporaryFilename();
 
@@ -215,7 +216,7 @@ namespace Telvozo.MyFamilyTree
 
 			RaiseAllPropertiesChanged();
 
-			var filename = photo.GetTemporaryFilename();
+			var filename = photo.GetNewFilePath();
 
 			var tempFile = photo.GetTemporaryFilename();
 

@@ -216,7 +216,7 @@ namespace Telvozo.MyFamilyTree
             if (!this.IsImage || !(this.currentItem.PackagedFile is Photo photo))
                 return;
 
-            var filename = photo.GetTemporaryFilename();
+            var filename = photo.GetNewFilePath();
             var tempFile = photo.GetTemporaryFilename();
             FileHelpers.Copy(photo.FullyQualifiedPath, tempFile, false);
             PhotoEffects.PhotoEditor.Contrast(tempFile, filename, this.currentItem.Brightness, this.currentItem.Contrast);

@@ -33,10 +33,12 @@ namespace Telvozo.MyFamilyTree
             return Path.Combine(FoldersManager.TempDirectory, Guid.NewGuid() + Path.GetExtension(FullyQualifiedPath));
         }
 
-        /// <summary>A new file name beside the photo, with its extension.</summary>
+        /// <summary>A new file name in the tree's multimedia folder, where Copy keeps files, with the photo's extension.</summary>
         public string GetNewFilePath()
         {
-            return Path.Combine(Path.GetDirectoryName(FullyQualifiedPath), Guid.NewGuid() + Path.GetExtension(FullyQualifiedPath));
+            string folder = Path.Combine(RootDirectory, Localization3.StringTable.Get(137486));
+            Directory.CreateDirectory(folder);
+            return Path.Combine(folder, Guid.NewGuid() + Path.GetExtension(FullyQualifiedPath));
         }
 
 
