@@ -137,7 +137,7 @@ namespace Reports.Places {
     private static void AddPlacesWithTimesFolder(IEnumerable<Person> people, object parentElement) {
       var allFacts = from person in FamilyTreeContext.Instance.People
                      from fact in person.FactList
-                     where PlacesReportBuilder.IsFactValid(person, fact)
+                     where PlacesReportBuilder.IsFactValid(person, fact) && fact.HasDate
                      select (person, fact);
       // Facts are grouped by their localized tag, so each event type becomes one folder and each
       // fact one placemark in it; the people argument is not read here, the facts come from every

@@ -102,8 +102,10 @@ namespace Telvozo.MyFamilyTree
 				return;
 			}
 			ViewNavigator.Instance.CurrentAction = ViewNavigator.ActionKind.Reports;
-			PlacesReportBuilder.TryWriteReport(FamilyTreeContext.Instance.People, files[0], (PlacesReportType)((ComboBoxItem)ReportType.SelectedItem).Tag);
+			bool written = PlacesReportBuilder.TryWriteReport(FamilyTreeContext.Instance.People, files[0], (PlacesReportType)((ComboBoxItem)ReportType.SelectedItem).Tag);
 			ViewNavigator.Instance.CurrentAction = ViewNavigator.ActionKind.None;
+			if (!written)
+				global::MessageBox.WPFMessageBox.Show(string.Format(CultureInfo.CurrentCulture, LocalizedResources.Dialogs_CannotCreateFile, files[0]), LocalizedResources.Dialogs_Error, MessageBoxButton.OK, MessageBoxImage.Exclamation);
 		}
 	}
 }
