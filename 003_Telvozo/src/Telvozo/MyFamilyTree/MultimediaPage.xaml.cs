@@ -1,9 +1,11 @@
 using System;
+using System.Collections.Specialized;
 using System.ComponentModel;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
+using FamilyTree.Persistence;
 using FileDialogs;
 using Genealogy.Shell;
 using LocalizedResources = Telvozo.MyFamilyTreeLocalization.Properties.Resources;
@@ -34,6 +36,7 @@ namespace Telvozo.MyFamilyTree
 			AppEventManager.Instance.SlideshowRequested += OnSlideshow;
 			MultimediaViewManager.Instance.PropertyChanged += OnPartChanged;
 			RenameViewManager.Instance.PropertyChanged += OnPartChanged;
+			FamilyTreeContext.Instance.Multimedia.CollectionChanged += OnMultimediaChanged;
 			OnPartChanged(null, null);
 			viewModel.RefreshMultimedia();
 		}
@@ -44,8 +47,18 @@ namespace Telvozo.MyFamilyTree
 			AppEventManager.Instance.SlideshowRequested -= OnSlideshow;
 			MultimediaViewManager.Instance.PropertyChanged -= OnPartChanged;
 			RenameViewManager.Instance.PropertyChanged -= OnPartChanged;
+			FamilyTreeContext.Instance.Multimedia.CollectionChanged -= OnMultimediaChanged;
 			Webcam.Dispose();
 			viewModel.Dispose();
+		}
+
+		/// <summary>
+		/// The tree's files changed, here or elsewhere (a webcam save, Tools > Resolve all files):
+		/// the page lists them again.
+		/// </summary>
+		private void OnMultimediaChanged(object sender, NotifyCollectionChangedEventArgs e)
+		{
+			viewModel.RefreshMultimedia();
 		}
 
 		private void OnSlideshow(object sender, EventArgs e)

@@ -162,14 +162,15 @@ namespace Telvozo.MyFamilyTree
             CleanUpDialog(dialog);
          }
 
-         // The view is rebuilt only if the dialog changed the number of remote files. If the count
-         // is unchanged, the selection is kept.
+         // The tree's files tell of a change, so the multimedia page lists them again, only if the
+         // dialog changed the number of remote files. If the count is unchanged, the selection is
+         // kept.
          if (missingCount == FamilyTreeContext.Instance.Multimedia.Count<PackagedFile>(PackagedFileUtil.IsRemoteFile))
             return;
 
          ForgetItem(itemSource, CurrentItem);
          CurrentItem = null;
-         RefreshMultimedia();
+         FamilyTreeContext.Instance.Multimedia.Refresh();
       }
 
       /// <summary>
