@@ -52,6 +52,16 @@ namespace Telvozo.MyFamilyTree
 			}
 		}
 
+		/// <summary>
+		/// A box's edit is written when it loses focus, the source's when it is picked; the citation
+		/// lists are told, as the citation tells no change itself.
+		/// </summary>
+		private void OnEdited(object sender, RoutedEventArgs e)
+		{
+			Current?.OnPropertyChanged(nameof(Citation.DisplayTitle));
+			Current?.OnPropertyChanged(nameof(Citation.Page));
+		}
+
 		private void OnFilterChanged(object sender, TextChangedEventArgs e)
 		{
 			filter.Parse(((TextBox)sender).Text);

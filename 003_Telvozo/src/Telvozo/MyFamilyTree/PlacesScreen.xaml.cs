@@ -44,6 +44,15 @@ namespace Telvozo.MyFamilyTree
 			ShowPart(PlaceEditorViewManager.PlaceEditorView.PlaceEditorEdit);
 		}
 
+		/// <summary>
+		/// A box's edit is written when it loses focus; the place list is told, as the place tells
+		/// no change itself.
+		/// </summary>
+		private void OnPlaceEdited(object sender, RoutedEventArgs e)
+		{
+			(PlaceList.SelectedItem as PlaceViewModel)?.OnPropertyChanged(string.Empty);
+		}
+
 		private void OnCountrySelected(object sender, SelectionChangedEventArgs e)
 		{
 			CountrySettings.SetSelectedCountry(CountryBox.SelectedItem);

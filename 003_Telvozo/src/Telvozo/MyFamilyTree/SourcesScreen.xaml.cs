@@ -92,6 +92,17 @@ namespace Telvozo.MyFamilyTree
 
 		private void OnDeleteRepositoryClick(object sender, RoutedEventArgs e) => Model.DeleteRepository();
 
+		/// <summary>
+		/// A box's edit is written when it loses focus; the source, data-event and repository lists
+		/// are told, as their records tell no change themselves.
+		/// </summary>
+		private void OnEdited(object sender, RoutedEventArgs e)
+		{
+			(SourceList.SelectedItem as SourceViewModel)?.OnPropertyChanged(nameof(SourceViewModel.DisplayTitle));
+			Model.CurrentSourceDataEvent?.OnPropertyChanged(nameof(SourceDataEvent.Place));
+			Model.CurrentRepository?.OnPropertyChanged(nameof(Repository.Title));
+		}
+
 		private void OnSourceFilterChanged(object sender, TextChangedEventArgs e)
 		{
 			sourceFilter.Parse(((TextBox)sender).Text);
