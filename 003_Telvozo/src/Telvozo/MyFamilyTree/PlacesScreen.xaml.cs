@@ -44,6 +44,15 @@ namespace Telvozo.MyFamilyTree
 			ShowPart(PlaceEditorViewManager.PlaceEditorView.PlaceEditorEdit);
 		}
 
+		/// <summary>
+		/// A box's edit is written when it loses focus; the place list is told, as the place tells
+		/// no change itself.
+		/// </summary>
+		private void OnPlaceEdited(object sender, RoutedEventArgs e)
+		{
+			(PlaceList.SelectedItem as PlaceViewModel)?.OnPropertyChanged(string.Empty);
+		}
+
 		private void OnCountrySelected(object sender, SelectionChangedEventArgs e)
 		{
 			CountrySettings.SetSelectedCountry(CountryBox.SelectedItem);
@@ -102,8 +111,10 @@ namespace Telvozo.MyFamilyTree
 				return;
 			}
 			ViewNavigator.Instance.CurrentAction = ViewNavigator.ActionKind.Reports;
-			PlacesReportBuilder.TryWriteReport(FamilyTreeContext.Instance.People, files[0], (PlacesReportType)((ComboBoxItem)ReportType.SelectedItem).Tag);
+			bool written = PlacesReportBuilder.TryWriteReport(FamilyTreeContext.Instance.People, files[0], (PlacesReportType)((ComboBoxItem)ReportType.SelectedItem).Tag);
 			ViewNavigator.Instance.CurrentAction = ViewNavigator.ActionKind.None;
+			if (!written)
+				global::MessageBox.WPFMessageBox.Show(string.Format(CultureInfo.CurrentCulture, LocalizedResources.Dialogs_CannotCreateFile, files[0]), LocalizedResources.Dialogs_Error, MessageBoxButton.OK, MessageBoxImage.Exclamation);
 		}
 	}
 }
