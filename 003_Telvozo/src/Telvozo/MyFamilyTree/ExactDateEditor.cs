@@ -276,7 +276,8 @@ namespace Telvozo.MyFamilyTree
         /// ビューモデル
         /// </summary>
         public static readonly DependencyProperty ViewModelProperty = DependencyProperty.Register(
-            "ViewModel", typeof(ExactDateEditorViewModel), typeof(ExactDateEditor));
+            "ViewModel", typeof(ExactDateEditorViewModel), typeof(ExactDateEditor),
+            new PropertyMetadata(OnViewModelChanged));
         /// <summary>
         /// 日付
         /// </summary>
@@ -323,6 +324,26 @@ namespace Telvozo.MyFamilyTree
             set
             {
                 SetValue(ValueProperty, value);
+            }
+        }
+        /// <summary>
+        /// ビューモデルが変更された: the editor follows the fields of its view model from the start,
+        /// not only once a Value has been set.
+        /// </summary>
+        private static void OnViewModelChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
+        {
+            var me = d as ExactDateEditor;
+            if (me == null)
+            {
+                return;
+            }
+            if (e.OldValue is ExactDateEditorViewModel old)
+            {
+                old.PropertyChanged -= me.OnViewModelPropertyChanged;
+            }
+            if (e.NewValue is ExactDateEditorViewModel viewModel)
+            {
+                viewModel.PropertyChanged += me.OnViewModelPropertyChanged;
             }
         }
         /// <summary>
