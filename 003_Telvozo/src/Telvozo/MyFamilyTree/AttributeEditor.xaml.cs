@@ -88,6 +88,8 @@ namespace Telvozo.MyFamilyTree
 					int caretIndex = textBox.CaretIndex;
 					Person.Facts.Add(new Fact { Tag = Person.OccupationTag, IsPrimary = true, Details = textBox.Text });
 					Person.OnPropertyChanged("ValueChanged");
+					// Announcing Occupation makes the new fact the editor's Value, so the rest of the typing goes into it.
+					Person.OnPropertyChanged("Occupation");
 					Person.OnPropertyChanged("HasOccupation");
 					textBox.CaretIndex = caretIndex;
 				}
