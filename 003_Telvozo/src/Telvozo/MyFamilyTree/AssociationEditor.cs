@@ -102,7 +102,7 @@ namespace Telvozo.MyFamilyTree
 		public ObservableCollection<AssociationViewModel> Associations { get; } = new ObservableCollection<AssociationViewModel>();
 
 		public ListCollectionView AssociationList => (ListCollectionView)AssociationListCvs.Data;
-		public CustomCollectionViewSource<Person> AssociationListCvs { get; }
+		public CustomCollectionViewSource<Person> AssociationListCvs { get; private set; }
 
 		#endregion
 
@@ -308,6 +308,15 @@ namespace Telvozo.MyFamilyTree
 
 		private void ReloadAssociations()
 		{
+			// A tree opened or imported brings its own list of people (FileLoader), so the picker
+			// is built again over the list the tree now has.
+			if (AssociationList.SourceCollection != FamilyTreeContext.Instance.People)
+			{
+				AssociationListCvs.Dispose();
+				AssociationListCvs = new CustomCollectionViewSource<Person>((ObservableCollection<Person>)FamilyTreeContext.Instance.People, _allConceptsFilter, true, 40d);
+				(GetTemplateChild(PART_AssociationsListBox) as ListBox)?.GetBindingExpression(ItemsControl.ItemsSourceProperty)?.UpdateTarget();
+			}
+
 			// Exclusions are rebuilt from scratch on every reload, so people from a previous Value
 			// never stay hidden.
 			_allConceptsFilter.ExcludedIds.Clear();
