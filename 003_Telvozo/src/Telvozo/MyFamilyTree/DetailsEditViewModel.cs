@@ -112,6 +112,17 @@ namespace Telvozo.MyFamilyTree
 		}
 
 		/// <summary>
+		/// Makes the name the current person's primary name: it is ticked and the others are
+		/// not, and the person's one primary name is then fixed on it.
+		/// </summary>
+		internal void SetPrimaryName(Name name)
+		{
+			foreach (Name other in this.CurrentPerson.Names.Names)
+				other.IsPrimary = other == name;
+			this.CurrentPerson.FixPrimaryName();
+		}
+
+		/// <summary>
 		/// Moves a child of the current person one place up (-1) or down (1) among the children,
 		/// in their order, and numbers every child's birth order in the new order.
 		/// </summary>

@@ -140,6 +140,15 @@ public partial class PersonDetailsView : UserControl
 		FamilyTreeContext.Instance.People.Current.Names.Add(new Name());
 	}
 
+	/// <summary>A name ticked as primary becomes the person's primary name.</summary>
+	private void OnPrimaryNameClick(object sender, RoutedEventArgs e)
+	{
+		if (((CheckBox)sender).IsChecked == true)
+		{
+			_viewModel.SetPrimaryName((Name)((FrameworkElement)sender).DataContext);
+		}
+	}
+
 	private void OnAddFact(object sender, RoutedEventArgs e)
 	{
 		_viewModel.AddFact();
