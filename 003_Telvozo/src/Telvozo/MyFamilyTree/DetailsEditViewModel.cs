@@ -102,13 +102,32 @@ namespace Telvozo.MyFamilyTree
 					FamilyTreeWriter.AddChild(family, person, relative, ParentChildModifier.Natural, null, null, null);
 					break;
 				case ExistingRelationshipOption.Sibling:
+					// Siblings are children of the same parents: a person with none takes the
+					// sibling's, else an unnamed father and mother, as the upgrade of older trees
+					// gives siblings without parents (FamilyTreeExporter.AddFamilyMembers).
+					if (!person.HasParents)
+						foreach (Person parent in relative.HasParents ? relative.Parents : NewParents(family))
+							FamilyTreeWriter.AddChild(family, parent, person, ParentChildModifier.Natural, null, null, null);
 					linked.AddRange(person.Parents);
-					foreach (Person parent in person.Parents)
+					foreach (Person parent in person.Parents.Except(relative.Parents))
 						FamilyTreeWriter.AddChild(family, parent, relative, ParentChildModifier.Natural, null, null, null);
 					break;
 			}
 			foreach (Person each in linked)
 				FamilyTreeLoader2.LinkPersonRelationships(each, family);
+		}
+
+		/// <summary>A married father and mother with empty names, new in the tree.</summary>
+		private static List<Person> NewParents(DataCollection family)
+		{
+			Person father = Person.NewPersonWithEmptyName();
+			father.Sex = Sex.Male;
+			Person mother = Person.NewPersonWithEmptyName();
+			mother.Sex = Sex.Female;
+			family.PeopleCollection.Add(father);
+			family.PeopleCollection.Add(mother);
+			FamilyTreeWriter.AddSpouseRelationship(family, father, mother, SpouseRelationshipStatus.Current, null, null, null, null, null, null, null, null, null, null, null, null, null, null);
+			return new List<Person> { father, mother };
 		}
 
 		/// <summary>
