@@ -285,11 +285,13 @@ namespace MyFamilyTree.Configurations {
         }
         static int maxSpouses;
 
-        // The options GlobalSystemRecord reads by these names: the gender filter of the family
-        // chart (whose readable twin ChartViewModel.GetDisplaySexes redraws the chart when a sex
-        // changes), the two options the child-line renderer reads (bloodlines and simple tree
-        // lines) and the two of the spouse line (marriage dates, and the date filter it fades by).
-        internal static bool LoginAnnotation() => DisplayGenders;
+        // The options GlobalSystemRecord reads by these names: the same-sex filter of the family
+        // chart, the two options the child-line renderer reads (bloodlines and simple tree lines)
+        // and the two of the spouse line (marriage dates, and the date filter it fades by). No
+        // setting's use shows it is the same-sex filter (DisplayGenders stands with the box
+        // contents, DisplaySexes's one use, a redraw on a change of sex, fits the box colours as
+        // well, and the readable twin FamilyChartBuilder never sets its own), so it stays off.
+        internal static bool LoginAnnotation() => false;
 
         internal static bool SelectAnnotation() => DisplayBloodlines;
 
