@@ -50,6 +50,7 @@ namespace Telvozo.MyFamilyTree
 			AppEventManager.Instance.PrintRequested += OnPrint;
 			ApplicationHub.Instance.AddClosing(OnPrint);
 			ApplicationHub.Instance.AddSorted(OnRedraw);
+			ApplicationHub.Instance.AddMerged(OnRedraw);
 			((INotifyPropertyChanged)FamilyTreeContext.Instance.People).PropertyChanged += OnPeopleChanged;
 			ChartModes.Instance.PropertyChanged += OnModeChanged;
 			ChartOptions.Instance.PropertyChanged += OnOptionsChanged;
@@ -62,6 +63,7 @@ namespace Telvozo.MyFamilyTree
 			AppEventManager.Instance.PrintRequested -= OnPrint;
 			ApplicationHub.Instance.RemoveClosing(OnPrint);
 			ApplicationHub.Instance.RemoveSorted(OnRedraw);
+			ApplicationHub.Instance.RemoveMerged(OnRedraw);
 			((INotifyPropertyChanged)FamilyTreeContext.Instance.People).PropertyChanged -= OnPeopleChanged;
 			ChartModes.Instance.PropertyChanged -= OnModeChanged;
 			ChartOptions.Instance.PropertyChanged -= OnOptionsChanged;

@@ -209,6 +209,7 @@ public partial class PersonDetailsView : UserControl
 	private void OnNoneOfThese(object sender, RoutedEventArgs e)
 	{
 		_viewModel.AddRelative(PersonDetailsState.Instance.CurrentAddAction, PersonDetailsState.Instance.CurrentAddPerson);
+		Genealogy.Shell.ApplicationHub.Instance.RaiseMerged();
 		PersonDetailsState.ResetViewStack();
 	}
 
@@ -217,6 +218,7 @@ public partial class PersonDetailsView : UserControl
 		if (DuplicatesList.SelectedItem is ReplacementPersonViewModel replacement)
 		{
 			_viewModel.ConnectExisting(replacement.Person, DetailsEditViewModel.AsExisting(PersonDetailsState.Instance.CurrentAddAction));
+			Genealogy.Shell.ApplicationHub.Instance.RaiseMerged();
 			PersonDetailsState.ResetViewStack();
 		}
 	}
@@ -226,6 +228,7 @@ public partial class PersonDetailsView : UserControl
 		if (ExistingList.SelectedItem is Person relative)
 		{
 			_viewModel.ConnectExisting(relative, DetailsEditViewModel.AsExisting(PersonDetailsState.Instance.CurrentAddAction));
+			Genealogy.Shell.ApplicationHub.Instance.RaiseMerged();
 			PersonDetailsState.ResetViewStack();
 		}
 	}
