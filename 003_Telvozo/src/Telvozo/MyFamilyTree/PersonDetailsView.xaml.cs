@@ -135,6 +135,15 @@ public partial class PersonDetailsView : UserControl
 		}
 	}
 
+	/// <summary>
+	/// A sex picked in the box raises the hub's Merged, as PersonChangeTracker does for a change
+	/// of sex (nothing creates one for the people of the tree), so the chart draws it.
+	/// </summary>
+	private void OnSexChanged(object sender, System.Windows.Data.DataTransferEventArgs e)
+	{
+		Genealogy.Shell.ApplicationHub.Instance.RaiseMerged();
+	}
+
 	private void OnAddName(object sender, RoutedEventArgs e)
 	{
 		FamilyTreeContext.Instance.People.Current.Names.Add(new Name());
