@@ -172,8 +172,8 @@ namespace FamilyTree.Charts
                     if (mainWindow == null || mainWindow.WindowState != WindowState.Maximized || !mainWindow.IsLoaded)
                         return;
                     // When the reflected internal property reads true, the window is left as it
-                    // is.
-                    if ((bool)_WindowInternalProperty.GetValue(mainWindow, null))
+                    // is; a property not found counts as false.
+                    if (_WindowInternalProperty != null && (bool)_WindowInternalProperty.GetValue(mainWindow, null))
                         return;
 
                     // The window is hidden while its style, resize mode and state change, then
