@@ -42,6 +42,10 @@ namespace ChartExport
 
             try
             {
+                // The open chart is drawn again under the Print action, so the privacy rules for
+                // printing apply to the copy printed.
+                Genealogy.Shell.ApplicationHub.Instance.RaiseSorted();
+
                 // DesiredSize includes the on-screen zoom, so dividing by Zoom gives the unzoomed
                 // size. Zoom 2 with a 1000x600 desired size gives 500x300. A zero Zoom yields an
                 // infinite size.
@@ -93,6 +97,7 @@ namespace ChartExport
             finally
             {
                 ViewNavigator.Instance.CurrentAction = ViewNavigator.ActionKind.None;
+                Genealogy.Shell.ApplicationHub.Instance.RaiseSorted();
             }
         }
 

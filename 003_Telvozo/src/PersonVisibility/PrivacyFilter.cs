@@ -39,8 +39,8 @@ namespace PersonVisibility {
             reportsHidePrivate = value;
         }
 /// <summary>
-/// The settings are cached. They are read when the type is first used and again only when the
-/// language changes, so a setting saved in between is not seen until then.
+/// The settings are cached. They are read when the type is first used and again when the
+/// language changes or the print privacy dialog closes.
 /// </summary>
 static PrivacyFilter() {
         Genealogy.Shell.ApplicationHub.Instance.AddLanguageChanged(new EventHandler(OnLanguageChanged));
@@ -323,7 +323,10 @@ return person.AllIndividualFacts.Where(f => tags.Contains(f.Tag) && (DateHelper.
                 using(var d = new PrintPrivacyDialogWindow() {
                     Owner = System.Windows.Application.Current.MainWindow
                 }) {
-                    return d.ShowDialog();
+                    bool? result = d.ShowDialog();
+                    // The choices the dialog has just stored are read, so the print follows them.
+                    RefreshSettings();
+                    return result;
                 }
             }
             return true;
