@@ -135,6 +135,15 @@ public partial class PersonDetailsView : UserControl
 		}
 	}
 
+	/// <summary>
+	/// A sex picked in the box raises the hub's Merged, as PersonChangeTracker does for a change
+	/// of sex (nothing creates one for the people of the tree), so the chart draws it.
+	/// </summary>
+	private void OnSexChanged(object sender, System.Windows.Data.DataTransferEventArgs e)
+	{
+		Genealogy.Shell.ApplicationHub.Instance.RaiseMerged();
+	}
+
 	private void OnAddName(object sender, RoutedEventArgs e)
 	{
 		FamilyTreeContext.Instance.People.Current.Names.Add(new Name());
@@ -218,6 +227,7 @@ public partial class PersonDetailsView : UserControl
 	private void OnNoneOfThese(object sender, RoutedEventArgs e)
 	{
 		_viewModel.AddRelative(PersonDetailsState.Instance.CurrentAddAction, PersonDetailsState.Instance.CurrentAddPerson);
+		Genealogy.Shell.ApplicationHub.Instance.RaiseMerged();
 		PersonDetailsState.ResetViewStack();
 	}
 
@@ -226,6 +236,7 @@ public partial class PersonDetailsView : UserControl
 		if (DuplicatesList.SelectedItem is ReplacementPersonViewModel replacement)
 		{
 			_viewModel.ConnectExisting(replacement.Person, DetailsEditViewModel.AsExisting(PersonDetailsState.Instance.CurrentAddAction));
+			Genealogy.Shell.ApplicationHub.Instance.RaiseMerged();
 			PersonDetailsState.ResetViewStack();
 		}
 	}
@@ -235,6 +246,7 @@ public partial class PersonDetailsView : UserControl
 		if (ExistingList.SelectedItem is Person relative)
 		{
 			_viewModel.ConnectExisting(relative, DetailsEditViewModel.AsExisting(PersonDetailsState.Instance.CurrentAddAction));
+			Genealogy.Shell.ApplicationHub.Instance.RaiseMerged();
 			PersonDetailsState.ResetViewStack();
 		}
 	}
