@@ -22,10 +22,11 @@ namespace Telvozo.MyFamilyTree {
             this.InitializeComponent();
             // The person picked here is the one the saved photo is tagged to.
             FilterTextBox1.FilterTextBox.ItemsSource = Data.Instance.Family.PeopleCollection;
+            FilterTextBox1.FilterTextBox.DisplayMemberPath = nameof(Person.DisplayName);
         }
         
         private void CloseButton_Click(object sender, System.Windows.RoutedEventArgs e) {
-            ApplicationViewManager.SwitchToPreviousView();
+            MultimediaViewManager.Instance.CurrentView = MultimediaViewManager.MultimediaView.MultimediaView;
             SetViewMode();
         }
         
