@@ -58,6 +58,11 @@ namespace Telvozo.MyFamilyTree
 			if (SourceList.SelectedItem is SourceViewModel selected)
 			{
 				Model.Current = selected.Source;
+				// The replacement lists leave out the source and repository now current.
+				sourceFilter.Id = Model.Current.Id;
+				repositoryFilter.Id = Model.CurrentRepository?.Id;
+				CollectionViewSource.GetDefaultView(ReplacementSources.ItemsSource).Refresh();
+				CollectionViewSource.GetDefaultView(ReplacementRepositories.ItemsSource).Refresh();
 			}
 		}
 
