@@ -345,9 +345,8 @@ namespace Telvozo.MyFamilyTree
             }
             else  
             { 
-                // Looks the repository up by the source's own repository id, not by the selected
-                // citation.
-                Repository r = Data.Instance.Repositories.Find(source.Repository, null);
+                // The repository selected, the one the selected citation names.
+                Repository r = repository;
                 if (r == null)
                 {
                     return;
