@@ -179,8 +179,8 @@ namespace Telvozo.MyFamilyTree {
 				path = Path.Combine(path, "TelvozoSoftware");
 
 				using (new MutexLock(nameof(SettingsManager), -1)) {
-					// Throws if the LocalApplicationData folder for the company does not exist;
-					// nothing here catches that.
+					// The company's folder (Telvozo.csproj's Company) holds the saved settings; it
+					// is missing only before the first save, and nothing here catches that.
 					string[] directories = Directory.GetDirectories(path, "MyFamilyTree.exe_*");
 					foreach (string each in directories) {
 						string[] directories2 = Directory.GetDirectories(each, "MyFamilyTree.exe_*");
