@@ -957,7 +957,7 @@ namespace FileCommands
             ShowActionScreen(ScreenKind.Saving);
             // The cached file and its watcher are released before the loader writes to the file.
             FileCache.CloseCachedFile();
-            FileCache.ReleaseWatcher();
+            LockHandler.SchmidtClose();
             FamilyTreeContext.Instance.FileLoader.SaveCompleted += OnFileSaved;
             FamilyTreeContext.Instance.FileLoader.Save(FamilyTreeContext.Instance.Family, fileName);
         }
@@ -972,7 +972,7 @@ namespace FileCommands
             exportState.SetPendingAction(FileAction.Save);
             ShowActionScreen(ScreenKind.Saving);
             FileCache.CloseCachedFile();
-            FileCache.ReleaseWatcher();
+            LockHandler.SchmidtClose();
             FamilyTreeContext.Instance.FileLoader.SaveCompleted += OnFileSaved;
             FamilyTreeContext.Instance.FileLoader.SaveWithPassword(FamilyTreeContext.Instance.Family, fileName, password);
         }
@@ -995,7 +995,7 @@ namespace FileCommands
                     // On retry the cache is restored for the current file, then the user is asked
                     // for a new name.
                     FileCache.OpenCachedFile(FamilyTreeContext.Instance.FileLoader.FullyQualifiedFileName);
-                    FileCache.TryRegister(FamilyTreeContext.Instance.FileLoader.FullyQualifiedFileName);
+                    LockHandler.SingleInstanceLock(FamilyTreeContext.Instance.FileLoader.FullyQualifiedFileName);
                     SaveFamily();
                     return;
                 }
@@ -1019,7 +1019,7 @@ namespace FileCommands
                 case FileAction.Open:
                 case FileAction.Close:
                     FileCache.OpenCachedFile(FamilyTreeContext.Instance.FileLoader.FullyQualifiedFileName);
-                    FileCache.TryRegister(FamilyTreeContext.Instance.FileLoader.FullyQualifiedFileName);
+                    LockHandler.SingleInstanceLock(FamilyTreeContext.Instance.FileLoader.FullyQualifiedFileName);
                     break;
                 case FileAction.NewFamily:
                 case FileAction.CloseToWelcome:
@@ -1566,7 +1566,7 @@ namespace FileCommands
 
             // If the file cannot be registered in the cache, the load is discarded and the session
             // is closed again.
-            if (!FileCache.TryRegister(fileName))
+            if (!LockHandler.SingleInstanceLock(fileName))
             {
                 ShowScreen(ScreenKind.Closed);
                 ResetCurrentSession();
@@ -1674,7 +1674,7 @@ namespace FileCommands
             FamilyTreeContext.Instance.FileLoader.Close();
             FamilyTreeContext.Instance.Family.Reset();
             FileCache.CloseCachedFile();
-            FileCache.ReleaseWatcher();
+            LockHandler.SchmidtClose();
             // Cleanup runs last, after the loader, family and cache have all been released.
             AppStorage.RunCleanupPass();
         }

@@ -68,9 +68,9 @@ namespace Telvozo.MyFamilyTree
 
 			// A tree that another process holds open is handed to that process, which comes to
 			// the front; this one ends. The file workflow registers an opened tree with the same
-			// guard (FileCache.TryRegister).
+			// guard (LockHandler.SingleInstanceLock).
 			string fileName = CommandLine.GetFileName(e.Args);
-			if (fileName != null && FileCache.IsUnregistered(fileName))
+			if (fileName != null && LockHandler.LongJohnSilver(fileName))
 			{
 				Shutdown();
 				return;
@@ -101,7 +101,7 @@ namespace Telvozo.MyFamilyTree
 		protected override void OnExit(ExitEventArgs e)
 		{
 			SettingsManager.SaveSettings();
-			FileCache.ReleaseWatcher();
+			LockHandler.SchmidtClose();
 			FileCache.CloseCachedFile();
 			base.OnExit(e);
 		}

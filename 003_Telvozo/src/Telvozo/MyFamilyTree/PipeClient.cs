@@ -6,7 +6,7 @@ namespace Telvozo.MyFamilyTree
 
     internal class PipeClient<T>
     {
-        private readonly XmlSerializer _serializer;
+        private readonly XmlSerializer _serializer = new XmlSerializer(typeof(T));
 
         /// <summary>
         /// Failures, including a connect timeout after nTimeout milliseconds, are swallowed, so a

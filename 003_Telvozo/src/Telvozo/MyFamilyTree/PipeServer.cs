@@ -9,7 +9,7 @@ namespace Telvozo.MyFamilyTree
 
         private NamedPipeServerStream _pipe;
 
-        private readonly object _threadLock;
+        private readonly object _threadLock = new object();
 
         public event EventHandler<PipeServerMessageReceivedEventArgs<T>> MessageReceived;
 
