@@ -145,7 +145,11 @@ namespace Telvozo.MyFamilyTree
                 return;
             }
 
-            Uri address = new Uri(StringTable.Get(178692));
+            // An address that cannot be made into a Uri runs no check, as a failed check does.
+            if (!Uri.TryCreate(StringTable.Get(178692), UriKind.Absolute, out Uri address))
+            {
+                return;
+            }
             TimeoutWebClient client = new TimeoutWebClient();
             client.Encoding = Encoding.UTF8;
             client.DownloadStringCompleted += OnUpdateInfoDownloaded;
