@@ -1768,6 +1768,10 @@ namespace FileCommands
                     ErrorDialogWindow errorDialog = new ErrorDialogWindow(null, null, error, true, screenshot);
                     errorDialog.ShowDialog();
                     errorDialog.Dispose();
+                    // The windows stay hidden, so the program ends through its normal exit (settings
+                    // saved, guard and lock released), without the question to save.
+                    Telvozo.MyFamilyTree.App.SetClosing(true);
+                    Application.Current.Shutdown();
                 });
             }
             catch
