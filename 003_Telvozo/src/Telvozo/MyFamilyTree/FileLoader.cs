@@ -172,11 +172,12 @@ namespace Telvozo.MyFamilyTree
         public string GetBackupFileName() { return this.backupFileName; }
 
         /// <summary>
-        /// True when the family differs from what was last loaded or saved.
+        /// True when the family differs from what was last loaded or saved, or when it never was
+        /// (a new tree), as for an imported one.
         /// </summary>
         public bool HasChanges()
         {
-            return this.lastFamily != null && ChangeComparer.GetHashCode(this.lastFamily) != this.savedHash;
+            return this.lastFamily == null || ChangeComparer.GetHashCode(this.lastFamily) != this.savedHash;
         }
 
         /// <summary>
