@@ -44,7 +44,7 @@ namespace Storage
 
     /// <summary>
     /// Does nothing when there is no database, story or stored file. Otherwise it writes the bytes
-    /// into the existing file entry.
+    /// into the existing file entry and sets the story's hash.
     /// </summary>
     internal static void WriteStoryFile(Story story, byte[] rtfBytes)
     {
@@ -57,6 +57,8 @@ namespace Storage
       using (stream)
       using (var memoryStream = new MemoryStream(rtfBytes))
         memoryStream.CopyTo(stream);
+      // The tree's change check reads the story's hash, so it is taken of what was written.
+      story.StoryHash = FileHashing.PathResolver.ComputeFileHash(new MemoryStream(rtfBytes));
     }
 
     internal static (string plainText, byte[] rtfBytes) ReadStory(Story story)

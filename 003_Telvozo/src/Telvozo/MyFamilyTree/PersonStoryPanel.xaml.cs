@@ -131,6 +131,7 @@ namespace Telvozo.MyFamilyTree
 			{
 				FileConversions.UploadStream(FileConversions.GetFileStorage(database), story.FileId, story.FileId, stream);
 			}
+			story.StoryHash = FileHashing.PathResolver.ComputeFileHash(new MemoryStream(rtf));
 		}
 	}
 }
