@@ -1564,8 +1564,8 @@ namespace FileCommands
 
             string fileName = FamilyTreeContext.Instance.FileLoader.FullyQualifiedFileName;
 
-            // If the file cannot be registered in the cache, the load is discarded and the session
-            // is closed again.
+            // If the file cannot be registered (another process has it open and is handed it), the
+            // load is discarded and the session is closed again.
             if (!LockHandler.SingleInstanceLock(fileName))
             {
                 ShowScreen(ScreenKind.Closed);
