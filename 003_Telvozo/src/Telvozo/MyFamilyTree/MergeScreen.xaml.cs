@@ -69,7 +69,8 @@ namespace Telvozo.MyFamilyTree
 			Mergers.MergeTrees(matches, FamilyTreeContext.Instance.Family, incoming);
 			int added = matches.Count(match => match.SelectedObject.ExistingItem == null);
 			AddedCount.Text = added.ToString(CultureInfo.CurrentCulture);
-			MergedCount.Text = (matches.Count - added).ToString(CultureInfo.CurrentCulture);
+			// A pair left at Keep keeps the fields of the open tree's record: it is not counted as merged.
+			MergedCount.Text = matches.Count(match => match.SelectedObject.ExistingItem != null && match.Option != MergeOption.Keep).ToString(CultureInfo.CurrentCulture);
 			MergeViewManager.Instance.CurrentView = MergeViewManager.MergeView.MergeComplete;
 		}
 

@@ -185,15 +185,13 @@ namespace Telvozo.MyFamilyTree
 		/// Merges the reviewed records of the incoming tree into the open one. A record with no
 		/// match joins the open tree as it is; a matched one goes through MergeUpdate with its
 		/// option, its id standing for the id of the record it is paired with. Then each link of
-		/// the incoming tree joins the open tree between the people it now joins, unless one end
-		/// was kept out (Keep) or the open tree has that link already, and the people's links are
-		/// listed again.
+		/// the incoming tree joins the open tree between the people it now joins, unless the open
+		/// tree has that link already, and the people's links are listed again.
 		/// </summary>
 		internal static void MergeTrees(IList<MatchViewModel> matches, DataCollection current, DataCollection incoming)
 		{
 			List<MatchViewModel> paired = matches.Where(m => m.SelectedObject.ExistingItem != null).ToList();
 			Dictionary<string, string> updatedIds = paired.ToDictionary(m => m.SelectedObject.NewItem.Id, m => m.SelectedObject.ExistingItem.Id);
-			HashSet<string> kept = new HashSet<string>(paired.Where(m => m.Option == MergeOption.Keep).Select(m => m.SelectedObject.NewItem.Id));
 			foreach (MatchViewModel match in matches.Except(paired))
 			{
 				switch (match.Match.Key)
@@ -215,7 +213,7 @@ namespace Telvozo.MyFamilyTree
 				string id1, id2;
 				Person person1 = current.PeopleCollection.Find(updatedIds.TryGetValue(link.Person1Id, out id1) ? id1 : link.Person1Id, null);
 				Person person2 = current.PeopleCollection.Find(updatedIds.TryGetValue(link.Person2Id, out id2) ? id2 : link.Person2Id, null);
-				if (person1 == null || person2 == null || kept.Contains(link.Person1Id) || kept.Contains(link.Person2Id)
+				if (person1 == null || person2 == null
 					|| current.RelationshipCollection.Any(l => l.GetType() == link.GetType() && l.InvolvesPerson(person1) && l.InvolvesPerson(person2)))
 				{
 					continue;
