@@ -183,10 +183,11 @@ namespace Telvozo.MyFamilyTree
 
 		/// <summary>
 		/// Merges the reviewed records of the incoming tree into the open one. A record with no
-		/// match joins the open tree as it is; a matched one goes through MergeUpdate with its
-		/// option, its id standing for the id of the record it is paired with. Then each link of
-		/// the incoming tree joins the open tree between the people it now joins, unless the open
-		/// tree has that link already, and the people's links are listed again.
+		/// match joins the open tree as it is, its references put through the ids of the pairing;
+		/// a matched one goes through MergeUpdate with its option, its id standing for the id of
+		/// the record it is paired with. Then each link of the incoming tree joins the open tree
+		/// between the people it now joins, unless the open tree has that link already, and the
+		/// people's links are listed again.
 		/// </summary>
 		internal static void MergeTrees(IList<MatchViewModel> matches, DataCollection current, DataCollection incoming)
 		{
@@ -203,6 +204,7 @@ namespace Telvozo.MyFamilyTree
 					case Source source: current.SourceCollection.Add(source); break;
 					case Task task: current.TaskCollection.Add(task); break;
 				}
+				RemapReferences(match.Match.Key, updatedIds);
 			}
 			foreach (MatchViewModel match in paired)
 			{
@@ -220,9 +222,70 @@ namespace Telvozo.MyFamilyTree
 				}
 				link.Person1 = person1;
 				link.Person2 = person2;
+				RemapReferences(link, updatedIds);
 				current.RelationshipCollection.Add(link);
 			}
 			global::FamilyTreeLoading.FamilyTreeLoader2.LoadFamilyTree(current);
+		}
+
+		/// <summary>
+		/// The ids a record added by a merge holds (its citations' sources, its media and authors,
+		/// its witnesses, a source's repositories) are put through the ids of the pairing, as
+		/// MergeUpdate does for the paired records.
+		/// </summary>
+		private static void RemapReferences(ObjectBase record, Dictionary<string, string> updatedIds)
+		{
+			string Remapped(string id) => id != null && updatedIds.TryGetValue(id, out string mapped) ? mapped : id;
+			void RemapIds(ICollection<string> ids) => CollectionExtensions.Refresh(ids, ids.Select(Remapped).ToList());
+			void RemapCitations(CitationCollection citations)
+			{
+				foreach (Citation citation in citations.Citations)
+				{
+					citation.Source = Remapped(citation.Source);
+					RemapIds(citation.Multimedia);
+				}
+			}
+
+			IEnumerable<Fact> facts = Enumerable.Empty<Fact>();
+			IEnumerable<Association> associations = Enumerable.Empty<Association>();
+			if (record is ObjectWithMultimediaItemBase withMultimedia)
+			{
+				RemapIds(withMultimedia.Multimedia);
+			}
+			switch (record)
+			{
+				case Person person:
+					RemapIds(person.Authors);
+					RemapCitations(person.Citations);
+					foreach (Name name in person.Names.Names) RemapCitations(name.Citations);
+					facts = person.AllIndividualFacts;
+					associations = person.Associations;
+					break;
+				case SpouseLink spouseLink:
+					RemapIds(spouseLink.Authors);
+					RemapCitations(spouseLink.Citations);
+					facts = spouseLink.Facts;
+					associations = spouseLink.Associations;
+					break;
+				case PackagedFile file:
+					RemapCitations(file.Citations);
+					break;
+				case Source source:
+					foreach (SourceRepositoryCitation repository in source.Repositories) repository.Repository = Remapped(repository.Repository);
+					break;
+			}
+			foreach (Fact fact in facts)
+			{
+				RemapIds(fact.Multimedia);
+				RemapCitations(fact.Citations);
+				foreach (FactWitness witness in fact.Witnesses)
+				{
+					witness.PersonId = Remapped(witness.PersonId);
+					RemapCitations(witness.Citations);
+				}
+				associations = associations.Concat(fact.Associations);
+			}
+			foreach (Association association in associations) RemapCitations(association.Citations);
 		}
 
 		/// <summary>
