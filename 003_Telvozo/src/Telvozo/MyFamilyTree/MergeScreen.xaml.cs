@@ -19,13 +19,18 @@ namespace Telvozo.MyFamilyTree
 	public partial class MergeScreen : UserControl
 	{
 		private DataCollection incoming;
+		private FileLoader loader;
 		private List<MatchViewModel> matches;
 
 		public MergeScreen()
 		{
 			InitializeComponent();
 			MergeViewManager.Instance.PropertyChanged += OnMergeViewChanged;
-			Unloaded += (sender, e) => MergeViewManager.Instance.PropertyChanged -= OnMergeViewChanged;
+			Unloaded += (sender, e) =>
+			{
+				MergeViewManager.Instance.PropertyChanged -= OnMergeViewChanged;
+				loader?.Close();
+			};
 			MergeViewManager.Instance.CurrentView = MergeViewManager.MergeView.MergeSelectFile;
 			OnMergeViewChanged(this, null);
 		}
@@ -40,7 +45,8 @@ namespace Telvozo.MyFamilyTree
 
 		/// <summary>
 		/// The chosen file is opened by the tree file loader as a tree of its own; each of its
-		/// records is listed with the records of the open tree it may match.
+		/// records is listed with the records of the open tree it may match. Its working files,
+		/// which hold its stories, stay until the merge is done or left.
 		/// </summary>
 		private void OnSelectFileClick(object sender, RoutedEventArgs e)
 		{
@@ -50,13 +56,11 @@ namespace Telvozo.MyFamilyTree
 				return;
 			}
 			incoming = new DataCollection();
-			FileLoader loader = new FileLoader(string.Empty);
+			loader = new FileLoader(string.Empty);
 			loader.Load(incoming, files[0], null);
-			bool loaded = loader.IsLoaded();
-			// Its working files go once the tree is read.
-			loader.Close();
-			if (!loaded)
+			if (!loader.IsLoaded())
 			{
+				loader.Close();
 				return;
 			}
 			matches = Mergers.GetMergeMatchGroups(FamilyTreeContext.Instance.Family, incoming).Select(group => new MatchViewModel(group)).ToList();
@@ -66,7 +70,8 @@ namespace Telvozo.MyFamilyTree
 
 		private void OnMergeClick(object sender, RoutedEventArgs e)
 		{
-			Mergers.MergeTrees(matches, FamilyTreeContext.Instance.Family, incoming);
+			Mergers.MergeTrees(matches, FamilyTreeContext.Instance.Family, incoming, FamilyTreeContext.Instance.GetDatabase(), loader.GetDatabase());
+			loader.Close();
 			int added = matches.Count(match => match.SelectedObject.ExistingItem == null);
 			AddedCount.Text = added.ToString(CultureInfo.CurrentCulture);
 			// A pair left at Keep keeps the fields of the open tree's record: it is not counted as merged.
@@ -76,6 +81,7 @@ namespace Telvozo.MyFamilyTree
 
 		private void OnCancelClick(object sender, RoutedEventArgs e)
 		{
+			loader.Close();
 			MergeViewManager.Instance.CurrentView = MergeViewManager.MergeView.MergeSelectFile;
 		}
 

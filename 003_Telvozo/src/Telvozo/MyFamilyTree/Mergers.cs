@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Comparers.Person;
+using LiteDB;
 
 namespace Telvozo.MyFamilyTree
 {
@@ -186,10 +187,11 @@ namespace Telvozo.MyFamilyTree
 		/// match joins the open tree as it is, its references put through the ids of the pairing;
 		/// a matched one goes through MergeUpdate with its option, its id standing for the id of
 		/// the record it is paired with. Then each link of the incoming tree joins the open tree
-		/// between the people it now joins, unless the open tree has that link already, and the
+		/// between the people it now joins, unless the open tree has that link already, the story
+		/// files the open tree now names and lacks come from the incoming tree's database, and the
 		/// people's links are listed again.
 		/// </summary>
-		internal static void MergeTrees(IList<MatchViewModel> matches, DataCollection current, DataCollection incoming)
+		internal static void MergeTrees(IList<MatchViewModel> matches, DataCollection current, DataCollection incoming, LiteDatabase currentDatabase, LiteDatabase incomingDatabase)
 		{
 			List<MatchViewModel> paired = matches.Where(m => m.SelectedObject.ExistingItem != null).ToList();
 			Dictionary<string, string> updatedIds = paired.ToDictionary(m => m.SelectedObject.NewItem.Id, m => m.SelectedObject.ExistingItem.Id);
@@ -224,6 +226,18 @@ namespace Telvozo.MyFamilyTree
 				link.Person2 = person2;
 				RemapReferences(link, updatedIds);
 				current.RelationshipCollection.Add(link);
+			}
+			foreach (string fileId in current.PeopleCollection.SelectMany(p => new[] { p.Story.FileId, p.Story.AnnotationsFileId })
+				.Where(id => !string.IsNullOrEmpty(id) && currentDatabase.FileStorage.FindById(id) == null).Distinct().ToList())
+			{
+				LiteFileInfo file = incomingDatabase.FileStorage.FindById(fileId);
+				if (file != null)
+				{
+					using (LiteFileStream stream = file.OpenRead())
+					{
+						currentDatabase.FileStorage.Upload(fileId, file.Filename, stream);
+					}
+				}
 			}
 			global::FamilyTreeLoading.FamilyTreeLoader2.LoadFamilyTree(current);
 		}
