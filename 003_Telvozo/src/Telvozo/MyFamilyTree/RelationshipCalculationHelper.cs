@@ -606,9 +606,10 @@ namespace Telvozo.MyFamilyTree
             // appears in the further person's ancestor map, which is a direct-line case. Only the
             // further side's map is searched.
             is_related = a_is_further ? ancestors_a.Any(t => t.Key == _p2.Id) : ancestors_b.Any(t => t.Key == _p1.Id);
-            // Equal generations (siblings, cousins, or both 0) are treated as related without any
-            // further test.
-            is_related = is_related || a_count == b_count;
+            // Equal generations (siblings, cousins) are treated as related without any further
+            // test. Both counts 0 means nothing is shared, or only the person or a spouse at the
+            // root: no relationship to measure, so the pair is not related.
+            is_related = (is_related || a_count == b_count) && (a_count != 0 || b_count != 0);
 
             cr_result = default;
 
