@@ -10,6 +10,7 @@ namespace Telvozo.Tests
 		public void EncodesNamesAsTheDocumentedFourCharacterKey()
 		{
 			Assert.Equal("A261", Soundex.Encode("ashcraft"));
+			Assert.Equal("S530", Soundex.Encode("Schmidt"));
 			Assert.Equal("L000", Soundex.Encode("lee"));
 			Assert.Equal(string.Empty, Soundex.Encode(""));
 		}

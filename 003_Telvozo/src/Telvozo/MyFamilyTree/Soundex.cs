@@ -96,11 +96,11 @@ namespace Telvozo.MyFamilyTree
 			{
 				return false;
 			}
-			// A letter right after H or W is never appended. Because of this, the C in "ashcraft"
-			// is dropped.
+			// A letter right after H or W is skipped only when its code equals the last one, as the
+			// C after the S in "ashcraft" is.
 			if (previous == -2)
 			{
-				return false;
+				return code != last;
 			}
 			// After a vowel, a repeated digit is appended again.
 			if (previous == -1)
