@@ -246,6 +246,8 @@ namespace Telvozo.MyFamilyTree
                 // half-written file.
                 using (var mutexLock = new MutexLock(@"81b80bcb4e39449abf7a638a49d5ffb8\0001", Timeout.Infinite))
                 {
+                    // Documents\MyFamilyTree is made here; nothing else creates it.
+                    Directory.CreateDirectory(Path.GetDirectoryName(_customDictionaryPath));
                     if (DotNetInfo.IsNet461OrLater && OSInfo.RunningOnWin81())
                     {
                         // The main file is overwritten with the whole list each time, in UTF-8
