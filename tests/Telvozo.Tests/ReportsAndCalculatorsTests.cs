@@ -1,3 +1,7 @@
+using System;
+using System.Collections.ObjectModel;
+using System.IO;
+using System.Text;
 using Telvozo.MyFamilyTree;
 using Telvozo.MyFamilyTreeLocalization.Properties;
 using Xunit;
@@ -20,6 +24,20 @@ namespace Telvozo.Tests
 				RelationshipCalculationHelper.GetCRResult(first, second, RelationshipCalculationMode.Lineage),
 				first, second);
 			Assert.Equal(Resources.RelationshipCalculator_NotRelated, text);
+		}
+
+		// On this day: the file OnThisDayManager reads, <program folder>/en-US/inthisday-en-US.xml,
+		// read as it reads it (its folder lookup, FoldersManager, does not start under Mono), and
+		// a day's events picked by day and month as the screen picks today's.
+		[Fact]
+		public void OnThisDayEventsOfADayAreReadFromTheShippedFile()
+		{
+			string file = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "en-US", "inthisday-en-US.xml");
+			ObservableCollection<OnThisDayEvent> events;
+			using (TextReader tr = new StreamReader(file, Encoding.UTF8))
+				events = SerializerHelper.DeserializeFromReader<ObservableCollection<OnThisDayEvent>>(tr);
+			OnThisDayEvent moonLanding = Assert.Single(events, e => DateHelpers.ToDateTime(e.Days).Month == 7 && DateHelpers.ToDateTime(e.Days).Day == 20);
+			Assert.Equal("Apollo 11 lands on the Moon.", moonLanding.Description);
 		}
 	}
 }
