@@ -17,8 +17,9 @@ namespace Telvozo.MyFamilyTree
 {
 	/// <summary>
 	/// The Reports screen: the report types with their search, the report's subject and
-	/// options, a preview of the report and saving it as an HTML file. The report builder writes
-	/// both; the preview is written to a temporary file, while ReportsViewManager shows Loading.
+	/// options, a preview of the report and saving it as an HTML file. WebReport writes both (the
+	/// report builder the types it has no body for); the preview is written to a temporary file,
+	/// while ReportsViewManager shows Loading.
 	/// </summary>
 	public partial class ReportsScreen : UserControl
 	{
@@ -88,7 +89,11 @@ namespace Telvozo.MyFamilyTree
 
 		/// <summary>
 		/// Writes the chosen report type; its privacy rules follow the Reports action while it is
-		/// written. False when the report has no subject or could not be written.
+		/// written. False when the report has no subject or could not be written. The options
+		/// are the view model's fields that ReportBuilder reads where WebReport reads these:
+		/// IncludeSources where it copies no icons (IsTextOnly), IncludeChildren for the script's
+		/// sizes and menu (HasJavaScript), the DPI scales as the zooms; ResetSelection sets
+		/// IncludeNotes and IsCompact as ResetField sets DisableEmbed and ShowMaps.
 		/// </summary>
 		private bool Export(string path)
 		{
@@ -98,7 +103,25 @@ namespace Telvozo.MyFamilyTree
 				report.ReportType = type.ReportType;
 			}
 			ViewNavigator.Instance.CurrentAction = ViewNavigator.ActionKind.Reports;
-			bool exported = new ReportBuilder().ExportHtml(report, path);
+			bool exported;
+			switch (report.ReportType)
+			{
+				// WebReport has no body for these.
+				case WebReportType.Progeny:
+				case WebReportType.Associations:
+				case WebReportType.TreeList:
+				case WebReportType.ContactAddressList:
+					exported = new ReportBuilder().ExportHtml(report, path);
+					break;
+				default:
+					exported = report.HasReportSubject() && new WebReport().WriteHtmlFile(new WebReportOptions
+					{
+						ReportType = report.ReportType, SelectedPerson = report.SelectedPerson, SelectedFamily = report.SelectedFamily,
+						IsTextOnly = report.IncludeSources, HasJavaScript = report.IncludeChildren, SizeZoom = report.DpiScaleX, FontSizeZoom = report.DpiScaleY,
+						DisableEmbed = report.IncludeNotes, ShowMaps = report.IsCompact
+					}, path);
+					break;
+			}
 			ViewNavigator.Instance.CurrentAction = ViewNavigator.ActionKind.None;
 			return exported;
 		}

@@ -15,8 +15,8 @@ namespace Telvozo.MyFamilyTree
 
         private void DiscrepanciesMothersWhoBoreChildrenTooYoung(XElement output)
         {
-            // For each person, take the earliest dated child, using DateOfConception when present
-            // and BirthDate otherwise. The mother's age at that date is computed with 365.25-day
+            // For each person, take the earliest dated child by BirthDate (the model holds no
+            // conception date). The mother's age at that date is computed with 365.25-day
             // years and truncated by the int cast. For example, 7,300 days gives 19.98, which
             // becomes 19. If no child has a date, FirstOrDefault returns null, and people without
             // a birth date also get null. Both cases are dropped by the age != null filter.
@@ -27,7 +27,7 @@ namespace Telvozo.MyFamilyTree
                         mother,
                         age = mother.BirthDate != null
                         ? mother.Children.Select(
-                            firstBornChild => firstBornChild.DateOfConception != null ? firstBornChild.DateOfConception.Date.DateTime.Value : firstBornChild.BirthDate != null ? firstBornChild.BirthDate.Date.DateTime.Value : (DateTime?)null)
+                            firstBornChild => firstBornChild.BirthDate != null ? firstBornChild.BirthDate.Date.DateTime.Value : (DateTime?)null)
                             .Where(dateOfConception => dateOfConception != null)
                             .OrderBy(dateOfConception => dateOfConception)
                             .Select(dateOfConception => (int?)((dateOfConception.Value - mother.BirthDate.Date.DateTime.Value).TotalDays / 365.25))
@@ -84,7 +84,7 @@ namespace Telvozo.MyFamilyTree
         }
         private void DiscrepanciesMothersWhoDiedBeforeHavingChildren(XElement output)
         {
-            // Each child is dated by conception if known, otherwise by birth. When neither is
+            // Each child is dated by birth (the model holds no conception date). When it is not
             // known, the lifted arithmetic yields null and null > 0 is false, so that child is
             // skipped. The pregnancy range is added to the death date, so only dates past that
             // window count.
@@ -99,7 +99,7 @@ namespace Telvozo.MyFamilyTree
                 .Select(arg => new
                 {
                     arg,
-                    afterDeath = (arg.child.DateOfConception != null ? arg.child.DateOfConception.FirstDate.Value : arg.child.BirthDate != null ? arg.child.BirthDate.FirstDate.Value : (double?)null)
+                    afterDeath = (arg.child.BirthDate != null ? arg.child.BirthDate.FirstDate.Value : (double?)null)
                         - (arg.arg.mothersDeathDate + Settings.Default.Reports_PregnancyRangeDays),
                 })
                 .Where(result => result.afterDeath > 0)
