@@ -158,11 +158,13 @@ namespace Telvozo.MyFamilyTree
         }
 
         /// <summary>
-        /// The folder of the open tree file.
+        /// The folder of the open tree file; while the tree has no file (new, or imported and not
+        /// saved), this instance's folder, where the report builder keeps its report folders too.
         /// </summary>
         internal static string GetCurrentTreeFolder()
         {
-            return Path.GetDirectoryName(Data.Instance.FileLoader.FullyQualifiedFileName);
+            string fileName = Data.Instance.FileLoader.FullyQualifiedFileName;
+            return string.IsNullOrEmpty(fileName) ? InstanceDirectory : Path.GetDirectoryName(fileName);
         }
 
         internal static string GetCopyTarget(object fileName)
