@@ -179,9 +179,7 @@ namespace Telvozo.MyFamilyTree {
 				path = Path.Combine(path, "TelvozoSoftware");
 
 				using (new MutexLock(nameof(SettingsManager), -1)) {
-					// The company's folder (Telvozo.csproj's Company) holds the saved settings; it
-					// is missing only before the first save, and nothing here catches that.
-					string[] directories = Directory.GetDirectories(path, "MyFamilyTree.exe_*");
+					string[] directories = Directory.Exists(path) ? Directory.GetDirectories(path, "MyFamilyTree.exe_*") : new string[0];
 					foreach (string each in directories) {
 						string[] directories2 = Directory.GetDirectories(each, "MyFamilyTree.exe_*");
 						// Only subfolders whose names contain the version-8 prefix are removed, so
@@ -212,7 +210,7 @@ namespace Telvozo.MyFamilyTree {
 			string versionString = string.Format(LocalizationManager.CurrentUICulture, "MyFamilyTree.exe_8.{0}.{1}.{2}", version.Major, version.Minor, version.Build, version.Revision);
 
 			using (new MutexLock(nameof(SettingsManager), -1)) {
-				string[] directories = Directory.GetDirectories(path, "MyFamilyTree.exe_*");
+				string[] directories = Directory.Exists(path) ? Directory.GetDirectories(path, "MyFamilyTree.exe_*") : new string[0];
 				foreach (string each in directories) {
 					string[] directories2 = Directory.GetDirectories(each, "MyFamilyTree.exe_*");
 					foreach (string each2 in directories2.Where((string settingsFolder) => !settingsFolder.Contains(versionString)).Where((string settingsFolder) => settingsFolder.Contains("MyFamilyTree.exe_8"))) {
@@ -220,7 +218,7 @@ namespace Telvozo.MyFamilyTree {
 					}
 
 					// Try deleting empty directories
-					string[] directories3 = Directory.GetDirectories(each, "MyFamilyTree.exe_*");
+					string[] directories3 = Directory.GetFileSystemEntries(each);
 					if (!directories3.Any()) {
 						IOHelper.DeleteFolder(each, true);
 					}
