@@ -246,13 +246,13 @@ namespace Navigation
 
         internal static void GoBack()
         {
-            // Pops until a view that shows the person details frame is on top. Unlike
-            // ResetToWelcome, no None stopper exists here, so an empty stack makes Peek throw.
-            while (!_VIEWS_TO_ENABLE_PERSON_DETAILS_FRAME.Contains(Instance._prevViews.Peek()))
+            // Pops until a view that shows the person details frame is on top. With none in the
+            // history it stops at the seeded None and ends at Welcome, as ResetToWelcome does.
+            while (Instance._prevViews.Count > 1 && !_VIEWS_TO_ENABLE_PERSON_DETAILS_FRAME.Contains(Instance._prevViews.Peek()))
             {
                 Instance._prevViews.Pop();
             }
-            NavigateTo(Instance._prevViews.Peek());
+            NavigateTo(Instance._prevViews.Count > 1 ? Instance._prevViews.Peek() : ViewName.Welcome);
         }
 
         internal static void NavigateTo(ViewName view)
