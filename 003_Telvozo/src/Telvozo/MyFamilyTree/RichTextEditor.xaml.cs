@@ -200,6 +200,9 @@ public partial class RichTextEditor : UserControl
 		_maxRecentColors = 30;
 		_maxRecentHighlights = 18;
 		InitializeComponent();
+		// FontFamily and int items, as UpdateRichTextToolbar selects them.
+		FontFamilyComboBox.ItemsSource = FontHelper.GetSystemFontFamilies();
+		FontSizeComboBox.ItemsSource = new int[] { 8, 9, 10, 11, 12, 14, 16, 18, 20, 22, 24, 26, 28, 36, 48, 72 };
 		RichTextBox.TextChanged += RichTextBox_TextChanged;
 		RichTextBox.SelectionChanged += RichTextBox_SelectionChanged;
 		DataObject.AddPastingHandler(RichTextBox, RichTextBox_Paste);
