@@ -93,7 +93,8 @@ namespace Telvozo.MyFamilyTree
 		/// are the view model's fields that ReportBuilder reads where WebReport reads these:
 		/// IncludeSources where it copies no icons (IsTextOnly), IncludeChildren for the script's
 		/// sizes and menu (HasJavaScript), the DPI scales as the zooms; ResetSelection sets
-		/// IncludeNotes and IsCompact as ResetField sets DisableEmbed and ShowMaps.
+		/// IncludeNotes and IsCompact as ResetField sets DisableEmbed and ShowMaps. The to-do list
+		/// takes the Source and Repository pickers' ids, as ReportBuilder's task filter does.
 		/// </summary>
 		private bool Export(string path)
 		{
@@ -118,7 +119,7 @@ namespace Telvozo.MyFamilyTree
 					{
 						ReportType = report.ReportType, SelectedPerson = report.SelectedPerson, SelectedFamily = report.SelectedFamily,
 						IsTextOnly = report.IncludeSources, HasJavaScript = report.IncludeChildren, SizeZoom = report.DpiScaleX, FontSizeZoom = report.DpiScaleY,
-						DisableEmbed = report.IncludeNotes, ShowMaps = report.IsCompact
+						DisableEmbed = report.IncludeNotes, ShowMaps = report.IsCompact, TaskSourceId = report.TaskSourceId, TaskRepositoryId = report.TaskRepositoryId
 					}, path);
 					break;
 			}

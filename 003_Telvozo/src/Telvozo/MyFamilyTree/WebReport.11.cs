@@ -331,12 +331,14 @@ namespace Telvozo.MyFamilyTree
         }
 
         /// <summary>
-        /// The research tasks, open ones only unless completed tasks are to be shown.
+        /// The research tasks of the chosen source and repository (any where blank), open ones only
+        /// unless completed tasks are to be shown.
         /// </summary>
         private XElement GetToDoList()
         {
             var rows = Data.Instance.Tasks
                 .Where(t => Settings.Default.Reports_ToDoListShowCompletedTasks || t.Status != TaskStatus.Completed)
+                .Where(t => (string.IsNullOrWhiteSpace(_options.TaskSourceId) || t.SourceId == _options.TaskSourceId) && (string.IsNullOrWhiteSpace(_options.TaskRepositoryId) || t.RepositoryId == _options.TaskRepositoryId))
                 .Select(t => new object[]
                 {
                     t.Title ?? string.Empty,

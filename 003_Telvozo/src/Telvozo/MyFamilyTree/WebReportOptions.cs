@@ -271,6 +271,21 @@ namespace Telvozo.MyFamilyTree
         } = 1;
 
         /// <summary>
+        /// The source and repository whose tasks the to-do list shows; blank for any
+        /// </summary>
+        internal string TaskSourceId
+        {
+            get;
+            set;
+        }
+
+        internal string TaskRepositoryId
+        {
+            get;
+            set;
+        }
+
+        /// <summary>
         /// Texts put before and after the relationship word of a person link; no link is written
         /// while either is empty
         /// </summary>
