@@ -186,7 +186,8 @@ namespace Telvozo.MyFamilyTree
 		/// Merges the reviewed records of the incoming tree into the open one. A record with no
 		/// match joins the open tree as it is, its references put through the ids of the pairing;
 		/// a matched one goes through MergeUpdate with its option, its id standing for the id of
-		/// the record it is paired with. Then each link of the incoming tree joins the open tree
+		/// the record it is paired with, and unless kept, the references it then holds go through
+		/// the ids of the pairing too. Then each link of the incoming tree joins the open tree
 		/// between the people it now joins, unless the open tree has that link already, the story
 		/// files the open tree now names and lacks come from the incoming tree's database, and the
 		/// people's links are listed again.
@@ -211,6 +212,7 @@ namespace Telvozo.MyFamilyTree
 			foreach (MatchViewModel match in paired)
 			{
 				MergeUpdate(match, updatedIds);
+				if (match.Option != MergeOption.Keep) RemapReferences(match.SelectedObject.ExistingItem, updatedIds);
 			}
 			foreach (RelationshipLink link in incoming.RelationshipCollection.ToList())
 			{
@@ -244,8 +246,9 @@ namespace Telvozo.MyFamilyTree
 
 		/// <summary>
 		/// The ids a record added by a merge holds (its citations' sources, its media and authors,
-		/// its witnesses, a source's repositories) are put through the ids of the pairing, as
-		/// MergeUpdate does for the paired records.
+		/// its primary photo, its witnesses and associated people, its couples', a source's
+		/// repositories, a task's source and repository) are put through the ids of the pairing;
+		/// so are those of a paired record after MergeUpdate, unless it is kept.
 		/// </summary>
 		private static void RemapReferences(ObjectBase record, Dictionary<string, string> updatedIds)
 		{
@@ -269,10 +272,17 @@ namespace Telvozo.MyFamilyTree
 			switch (record)
 			{
 				case Person person:
+					person.PrimaryImageId = Remapped(person.PrimaryImageId);
 					RemapIds(person.Authors);
 					RemapCitations(person.Citations);
 					foreach (Name name in person.Names.Names) RemapCitations(name.Citations);
-					facts = person.AllIndividualFacts;
+					foreach (SpouseRelationship couple in person.SpouseRelationships)
+					{
+						RemapIds(couple.Multimedia);
+						RemapIds(couple.Authors);
+						RemapCitations(couple.Citations);
+					}
+					facts = person.AllFacts;
 					associations = person.Associations;
 					break;
 				case SpouseLink spouseLink:
@@ -287,6 +297,10 @@ namespace Telvozo.MyFamilyTree
 				case Source source:
 					foreach (SourceRepositoryCitation repository in source.Repositories) repository.Repository = Remapped(repository.Repository);
 					break;
+				case Task task:
+					task.SourceId = Remapped(task.SourceId);
+					task.RepositoryId = Remapped(task.RepositoryId);
+					break;
 			}
 			foreach (Fact fact in facts)
 			{
@@ -299,7 +313,11 @@ namespace Telvozo.MyFamilyTree
 				}
 				associations = associations.Concat(fact.Associations);
 			}
-			foreach (Association association in associations) RemapCitations(association.Citations);
+			foreach (Association association in associations)
+			{
+				association.PersonId = Remapped(association.PersonId);
+				RemapCitations(association.Citations);
+			}
 		}
 
 		/// <summary>

@@ -1,0 +1,77 @@
+using System.IO;
+using System.Linq;
+using LiteDB;
+using Telvozo.MyFamilyTree;
+using Xunit;
+
+namespace Telvozo.Tests
+{
+	// Merging another tree as the Merge screen does: the references a merged or added record holds
+	// name the open tree's records their incoming records were paired with.
+	public class MergeReferencesTests
+	{
+		static Person John()
+		{
+			Person person = Person.NewPersonWithEmptyName();
+			person.PrimaryName.Names = "John";
+			person.PrimaryName.Surname = "Smith";
+			person.Birth.FactDate = GedcomDateHelper.GedcomToDate("5 MAY 1900");
+			return person;
+		}
+
+		static void Merge(DataCollection open, DataCollection incoming, MergeOption personOption)
+		{
+			var matches = Mergers.GetMergeMatchGroups(open, incoming).Select(group => new MatchViewModel(group)).ToList();
+			foreach (MatchViewModel match in matches.Where(m => m.Type == MatchType.Person))
+			{
+				match.Option = personOption;
+			}
+			using (var openDatabase = new LiteDatabase(new MemoryStream()))
+			using (var incomingDatabase = new LiteDatabase(new MemoryStream()))
+			{
+				Mergers.MergeTrees(matches, open, incoming, openDatabase, incomingDatabase);
+			}
+		}
+
+		[Fact]
+		public void PersonMergedWithExistingCitesTheOpenTreesSource()
+		{
+			var open = new DataCollection();
+			var incoming = new DataCollection();
+			Person john = John();
+			Source register = new Source { Title = "Parish register" };
+			open.PeopleCollection.Add(john);
+			open.SourceCollection.Add(register);
+			Person incomingJohn = John();
+			Source incomingRegister = new Source { Title = "Parish register" };
+			incomingJohn.Citations.Add(new Citation { Source = incomingRegister.Id });
+			incoming.PeopleCollection.Add(incomingJohn);
+			incoming.SourceCollection.Add(incomingRegister);
+
+			Merge(open, incoming, MergeOption.MergeWithExisting);
+
+			Assert.Equal(new[] { john }, open.PeopleCollection.ToArray());
+			Assert.Equal(new[] { register }, open.SourceCollection.ToArray());
+			Assert.Equal(register.Id, john.Citations.Citations.Single().Source);
+		}
+
+		[Fact]
+		public void AddedPersonsPrimaryPhotoNamesThePairedFile()
+		{
+			var open = new DataCollection();
+			var incoming = new DataCollection();
+			Photo portrait = new Photo { FileName = "portrait.jpg" };
+			open.PackagedFileCollection.Add(portrait);
+			Photo incomingPortrait = new Photo { FileName = "portrait.jpg" };
+			Person bill = new Person("Bill", "Brown") { PrimaryImageId = incomingPortrait.Id };
+			incoming.PackagedFileCollection.Add(incomingPortrait);
+			incoming.PeopleCollection.Add(bill);
+
+			Merge(open, incoming, MergeOption.Keep);
+
+			Assert.Equal(new[] { bill }, open.PeopleCollection.ToArray());
+			Assert.Equal(new PackagedFile[] { portrait }, open.PackagedFileCollection.ToArray());
+			Assert.Equal(portrait.Id, bill.PrimaryImageId);
+		}
+	}
+}
