@@ -73,5 +73,27 @@ namespace Telvozo.Tests
 			Assert.Equal(new PackagedFile[] { portrait }, open.PackagedFileCollection.ToArray());
 			Assert.Equal(portrait.Id, bill.PrimaryImageId);
 		}
+
+		[Fact]
+		public void PersonMergedWithExistingNamesTheirPairedAuthorOnce()
+		{
+			var open = new DataCollection();
+			var incoming = new DataCollection();
+			Person john = John();
+			Author ann = new Author { Name = "Ann Archer" };
+			john.Authors.Add(ann.Id);
+			open.PeopleCollection.Add(john);
+			open.AuthorCollection.Add(ann);
+			Person incomingJohn = John();
+			Author incomingAnn = new Author { Name = "Ann Archer" };
+			incomingJohn.Authors.Add(incomingAnn.Id);
+			incoming.PeopleCollection.Add(incomingJohn);
+			incoming.AuthorCollection.Add(incomingAnn);
+
+			Merge(open, incoming, MergeOption.MergeWithExisting);
+
+			Assert.Equal(new[] { ann }, open.AuthorCollection.ToArray());
+			Assert.Equal(new[] { ann.Id }, john.Authors.ToArray());
+		}
 	}
 }

@@ -186,8 +186,8 @@ namespace Telvozo.MyFamilyTree
 		/// Merges the reviewed records of the incoming tree into the open one. A record with no
 		/// match joins the open tree as it is, its references put through the ids of the pairing;
 		/// a matched one goes through MergeUpdate with its option, its id standing for the id of
-		/// the record it is paired with, and unless kept, the references it then holds go through
-		/// the ids of the pairing too. Then each link of the incoming tree joins the open tree
+		/// the record it is paired with, and the references it hands on go through the ids of
+		/// the pairing first. Then each link of the incoming tree joins the open tree
 		/// between the people it now joins, unless the open tree has that link already, the story
 		/// files the open tree now names and lacks come from the incoming tree's database, and the
 		/// people's links are listed again.
@@ -211,8 +211,8 @@ namespace Telvozo.MyFamilyTree
 			}
 			foreach (MatchViewModel match in paired)
 			{
+				RemapReferences(match.SelectedObject.NewItem, updatedIds);
 				MergeUpdate(match, updatedIds);
-				if (match.Option != MergeOption.Keep) RemapReferences(match.SelectedObject.ExistingItem, updatedIds);
 			}
 			foreach (RelationshipLink link in incoming.RelationshipCollection.ToList())
 			{
@@ -248,7 +248,8 @@ namespace Telvozo.MyFamilyTree
 		/// The ids a record added by a merge holds (its citations' sources, its media and authors,
 		/// its primary photo, its witnesses and associated people, its couples', a source's
 		/// repositories, a task's source and repository) are put through the ids of the pairing;
-		/// so are those of a paired record after MergeUpdate, unless it is kept.
+		/// so are those of a paired incoming record before MergeUpdate, which leaves the open
+		/// tree's own ids as they are and unites a paired id with its open-tree one only once.
 		/// </summary>
 		private static void RemapReferences(ObjectBase record, Dictionary<string, string> updatedIds)
 		{
