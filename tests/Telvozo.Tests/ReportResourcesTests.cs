@@ -1,6 +1,8 @@
+using System;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
+using Telvozo.MyFamilyTree;
 using Telvozo.MyFamilyTreeLocalization.Properties;
 using Xunit;
 
@@ -29,6 +31,24 @@ namespace Telvozo.Tests
 				{
 					copy.Save(png, ImageFormat.Png);
 					Assert.True(png.Length > 0);
+				}
+			}
+		}
+
+		// The Anniversaries calendar's icons: CreateCalendarCell joins GetImageLocation's two parts,
+		// the program's folder, with Images/Icons/Birthday.png or Wedding.png, which InsertImage
+		// reads whole with embedding on. Those parts name FoldersManager.ApplicationDirectory, whose
+		// start reads the Windows user's id, which Mono lacks: the test's folder, where the build
+		// ships the program's files, stands in. A text-only report has neither part, so no icon.
+		[Fact]
+		public void TheCalendarIconsShipInTheProgramFolderAndATextOnlyReportNamesNone()
+		{
+			Assert.Equal((string.Empty, string.Empty), new WebReportOptions { IsTextOnly = true }.GetImageLocation());
+			foreach (string icon in new[] { "Images/Icons/Birthday.png", "Images/Icons/Wedding.png" })
+			{
+				using (Bitmap bitmap = new Bitmap(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, icon)))
+				{
+					Assert.Equal(16, bitmap.Width);
 				}
 			}
 		}

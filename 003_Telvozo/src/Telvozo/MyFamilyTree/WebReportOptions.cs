@@ -307,8 +307,9 @@ namespace Telvozo.MyFamilyTree
         }
 
         /// <summary>
-        /// Where the report's pictures lie: the folder of the report (with a closing separator)
-        /// and the picture folder's name (with a closing slash), both empty without a folder
+        /// Where the calendar's icons (Images/Icons/) lie: the folder above the program's folder
+        /// (with a closing separator) and the program folder's name (with a closing slash), both
+        /// empty for a text-only report, which has no icon folder
         /// </summary>
         internal (string Root, string Folder) GetImageLocation()
         {
@@ -316,8 +317,8 @@ namespace Telvozo.MyFamilyTree
             {
                 return (String.Empty, String.Empty);
             }
-            return (System.IO.Path.GetDirectoryName(SafeFolder) + System.IO.Path.DirectorySeparatorChar,
-                System.IO.Path.GetFileName(SafeFolder) + "/");
+            var program = new System.IO.DirectoryInfo(FoldersManager.ApplicationDirectory);
+            return (program.Parent.FullName + System.IO.Path.DirectorySeparatorChar, program.Name + "/");
         }
 
         /// <summary>
