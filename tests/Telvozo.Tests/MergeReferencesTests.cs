@@ -95,5 +95,52 @@ namespace Telvozo.Tests
 			Assert.Equal(new[] { ann }, open.AuthorCollection.ToArray());
 			Assert.Equal(new[] { ann.Id }, john.Authors.ToArray());
 		}
+
+		[Fact]
+		public void AddedTaskNamesThePairedPerson()
+		{
+			var open = new DataCollection();
+			var incoming = new DataCollection();
+			Person john = John();
+			open.PeopleCollection.Add(john);
+			Person incomingJohn = John();
+			Task task = new Task { Title = "Find the baptism" };
+			task.People.Add(incomingJohn.Id);
+			incoming.PeopleCollection.Add(incomingJohn);
+			incoming.TaskCollection.Add(task);
+
+			Merge(open, incoming, MergeOption.MergeWithExisting);
+
+			Assert.Equal(new[] { task }, open.TaskCollection.ToArray());
+			Assert.Equal(new[] { john.Id }, task.People.ToArray());
+		}
+
+		[Fact]
+		public void AddedChildsSealingAndNoteNameThePairedParentAndSource()
+		{
+			var open = new DataCollection();
+			var incoming = new DataCollection();
+			Person john = John();
+			Source register = new Source { Title = "Parish register" };
+			open.PeopleCollection.Add(john);
+			open.SourceCollection.Add(register);
+			Person incomingJohn = John();
+			Source incomingRegister = new Source { Title = "Parish register" };
+			Person bill = new Person("Bill", "Brown");
+			Fact sealing = new Fact("SLGC", FactType.LDS) { ParentId = incomingJohn.Id };
+			bill.LDSFacts.Add(sealing);
+			Note note = new Note { Text = "Baptised in the parish" };
+			note.Citations.Add(new Citation { Source = incomingRegister.Id });
+			bill.Notes.Add(note);
+			incoming.PeopleCollection.Add(incomingJohn);
+			incoming.PeopleCollection.Add(bill);
+			incoming.SourceCollection.Add(incomingRegister);
+
+			Merge(open, incoming, MergeOption.MergeWithExisting);
+
+			Assert.Equal(new[] { john, bill }, open.PeopleCollection.ToArray());
+			Assert.Equal(john.Id, sealing.ParentId);
+			Assert.Equal(register.Id, note.Citations.Citations.Single().Source);
+		}
 	}
 }

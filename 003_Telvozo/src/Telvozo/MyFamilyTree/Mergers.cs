@@ -246,8 +246,10 @@ namespace Telvozo.MyFamilyTree
 
 		/// <summary>
 		/// The ids a record added by a merge holds (its citations' sources, its media and authors,
-		/// its primary photo, its witnesses and associated people, its couples', a source's
-		/// repositories, a task's source and repository) are put through the ids of the pairing;
+		/// its primary photo and family crest, its ancestral and descendant interests, its facts'
+		/// parents, its witnesses and associated people, its couples', a source's repositories, a
+		/// task's source, repository and people, a photo's parent, and the citations of its notes
+		/// and of its parts' notes) are put through the ids of the pairing;
 		/// so are those of a paired incoming record before MergeUpdate, which leaves the open
 		/// tree's own ids as they are and unites a paired id with its open-tree one only once.
 		/// </summary>
@@ -261,11 +263,20 @@ namespace Telvozo.MyFamilyTree
 				{
 					citation.Source = Remapped(citation.Source);
 					RemapIds(citation.Multimedia);
+					RemapNotes(citation);
 				}
+			}
+			void RemapNotes(ObjectBaseWithNote withNote)
+			{
+				foreach (Note note in withNote.Notes.Notes) RemapCitations(note.Citations);
 			}
 
 			IEnumerable<Fact> facts = Enumerable.Empty<Fact>();
 			IEnumerable<Association> associations = Enumerable.Empty<Association>();
+			if (record is ObjectBaseWithNote noted)
+			{
+				RemapNotes(noted);
+			}
 			if (record is ObjectWithMultimediaItemBase withMultimedia)
 			{
 				RemapIds(withMultimedia.Multimedia);
@@ -274,14 +285,22 @@ namespace Telvozo.MyFamilyTree
 			{
 				case Person person:
 					person.PrimaryImageId = Remapped(person.PrimaryImageId);
+					person.FamilyCrestId = Remapped(person.FamilyCrestId);
 					RemapIds(person.Authors);
+					RemapIds(person.AncestralInterests);
+					RemapIds(person.DescendantInterests);
 					RemapCitations(person.Citations);
-					foreach (Name name in person.Names.Names) RemapCitations(name.Citations);
+					foreach (Name name in person.Names.Names)
+					{
+						RemapCitations(name.Citations);
+						RemapNotes(name);
+					}
 					foreach (SpouseRelationship couple in person.SpouseRelationships)
 					{
 						RemapIds(couple.Multimedia);
 						RemapIds(couple.Authors);
 						RemapCitations(couple.Citations);
+						RemapNotes(couple);
 					}
 					facts = person.AllFacts;
 					associations = person.Associations;
@@ -294,23 +313,33 @@ namespace Telvozo.MyFamilyTree
 					break;
 				case PackagedFile file:
 					RemapCitations(file.Citations);
+					if (file is Photo photo) photo.ParentId = Remapped(photo.ParentId);
 					break;
 				case Source source:
-					foreach (SourceRepositoryCitation repository in source.Repositories) repository.Repository = Remapped(repository.Repository);
+					foreach (SourceRepositoryCitation repository in source.Repositories)
+					{
+						repository.Repository = Remapped(repository.Repository);
+						RemapNotes(repository);
+					}
 					break;
 				case Task task:
 					task.SourceId = Remapped(task.SourceId);
 					task.RepositoryId = Remapped(task.RepositoryId);
+					RemapIds(task.People);
 					break;
 			}
 			foreach (Fact fact in facts)
 			{
+				fact.ParentId = Remapped(fact.ParentId);
+				fact.OtherParentId = Remapped(fact.OtherParentId);
 				RemapIds(fact.Multimedia);
 				RemapCitations(fact.Citations);
+				RemapNotes(fact);
 				foreach (FactWitness witness in fact.Witnesses)
 				{
 					witness.PersonId = Remapped(witness.PersonId);
 					RemapCitations(witness.Citations);
+					RemapNotes(witness);
 				}
 				associations = associations.Concat(fact.Associations);
 			}
@@ -318,6 +347,7 @@ namespace Telvozo.MyFamilyTree
 			{
 				association.PersonId = Remapped(association.PersonId);
 				RemapCitations(association.Citations);
+				RemapNotes(association);
 			}
 		}
 
