@@ -11,15 +11,19 @@ namespace Telvozo.Tests
 		// The package's part content type is a hidden string, so with its placeholder the packing
 		// step fails and the save reports IsSaved false, as the workflow then shows. What the save
 		// wrote before that, the tree's data file in the working folder, opens again through the
-		// loader as the same tree.
+		// loader as the same tree, with its dates.
 		[Fact]
 		public void SavedTreeOpensAgainAsTheSameTree()
 		{
 			string folder = NewFolder();
 			string work = Path.Combine(folder, "work");
 			var family = new DataCollection();
-			family.PeopleCollection.Add(new Person("Anna Maria", "Berg"));
-			family.PeopleCollection.Add(new Person("Karl", "Berg"));
+			var anna = new Person("Anna Maria", "Berg");
+			anna.Birth.FactDate = GedcomDateHelper.GedcomToDate("12 MAY 1901");
+			var karl = new Person("Karl", "Berg");
+			karl.Birth.FactDate = GedcomDateHelper.GedcomToDate("BET 1895 AND 1897");
+			family.PeopleCollection.Add(anna);
+			family.PeopleCollection.Add(karl);
 
 			// A loader other than the open tree's saves at once, as the export does.
 			var loader = new FileLoader(work);
@@ -30,6 +34,10 @@ namespace Telvozo.Tests
 			var comparer = new DataCollectionComparer();
 			Assert.Equal(2, opened.PeopleCollection.Count);
 			Assert.Equal(comparer.GetHashCode(family), comparer.GetHashCode(opened));
+			CustomDate born = opened.PeopleCollection[0].Birth.FactDate;
+			Assert.Equal<(int?, int, int?)>((1901, 5, 12), (born.StartYear, born.StartMonth, born.StartDay));
+			CustomDate range = opened.PeopleCollection[1].Birth.FactDate;
+			Assert.Equal<(DateDescriptor, int?, int?)>((DateDescriptor.Range, 1895, 1897), (range.DateDescriptor, range.StartYear, range.EndYear));
 			loader.Dispose();
 		}
 

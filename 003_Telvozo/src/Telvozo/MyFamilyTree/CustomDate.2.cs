@@ -9,32 +9,32 @@ namespace Telvozo.MyFamilyTree
 	[Serializable]
 	public class CustomDate : ObjectBase
 	{
-		internal DateDescriptor DateDescriptor { get; set; }
-		internal CalendarDescriptor CalendarType { get; set; }
+		public DateDescriptor DateDescriptor { get; set; }
+		public CalendarDescriptor CalendarType { get; set; }
 
-		internal int StartEra { get; set; } = 1;
-		internal int? StartYear { get; set; }
-		internal int StartMonth { get; set; }
-		internal int? StartDay { get; set; }
-		internal bool IsStartMonthLeap { get; set; }
-		internal bool IsStartDayLeap { get; set; }
-		internal DateTime? StartTime { get; set; }
+		public int StartEra { get; set; } = 1;
+		public int? StartYear { get; set; }
+		public int StartMonth { get; set; }
+		public int? StartDay { get; set; }
+		public bool IsStartMonthLeap { get; set; }
+		public bool IsStartDayLeap { get; set; }
+		public DateTime? StartTime { get; set; }
 
-		internal int EndEra { get; set; } = 1;
-		internal int? EndYear { get; set; }
-		internal int EndMonth { get; set; }
-		internal int? EndDay { get; set; }
-		internal bool IsEndMonthLeap { get; set; }
-		internal bool IsEndDayLeap { get; set; }
-		internal DateTime? EndTime { get; set; }
+		public int EndEra { get; set; } = 1;
+		public int? EndYear { get; set; }
+		public int EndMonth { get; set; }
+		public int? EndDay { get; set; }
+		public bool IsEndMonthLeap { get; set; }
+		public bool IsEndDayLeap { get; set; }
+		public DateTime? EndTime { get; set; }
 
-		internal int NewYear { get; set; }
+		public int NewYear { get; set; }
 
 		/// <summary>The start or end year is written as a dual year, such as 1700/01.</summary>
-		internal bool IsStartYearDual { get; set; }
-		internal bool IsEndYearDual { get; set; }
-		internal string Text { get; set; }
-		internal string InterpretedText { get; set; }
+		public bool IsStartYearDual { get; set; }
+		public bool IsEndYearDual { get; set; }
+		public string Text { get; set; }
+		public string InterpretedText { get; set; }
 		/// <summary>The date as it is shown.</summary>
 		public string TextSummary => DateFormatter.FormatDate(this);
 
@@ -153,15 +153,15 @@ namespace Telvozo.MyFamilyTree
 		/// The fields of the older file format, read once and turned into the fields above by
 		/// the file conversion.
 		/// </summary>
-		internal DateTime? ObsoleteStartDate { get; set; }
-		internal DateTime? ObsoleteEndDate { get; set; }
-		internal bool ObsoleteIsTextDate { get; set; }
-		internal bool ObsoleteIsDateRange { get; set; }
-		internal bool ObsoleteIsStartBC { get; set; }
-		internal bool ObsoleteIsEndBC { get; set; }
-		internal CalendarDescriptor ObsoleteCalendarType { get; set; }
-		internal StartDateDescriptor ObsoleteStartDateDescriptor { get; set; }
-		internal SingleDateDescriptor ObsoleteDescriptor { get; set; }
+		public DateTime? ObsoleteStartDate { get; set; }
+		public DateTime? ObsoleteEndDate { get; set; }
+		public bool ObsoleteIsTextDate { get; set; }
+		public bool ObsoleteIsDateRange { get; set; }
+		public bool ObsoleteIsStartBC { get; set; }
+		public bool ObsoleteIsEndBC { get; set; }
+		public CalendarDescriptor ObsoleteCalendarType { get; set; }
+		public StartDateDescriptor ObsoleteStartDateDescriptor { get; set; }
+		public SingleDateDescriptor ObsoleteDescriptor { get; set; }
 
 		/// <summary>
 		/// Overwrites the date parts of target with those of source; the callers pass a date that
