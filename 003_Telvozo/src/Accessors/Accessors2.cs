@@ -139,15 +139,15 @@ namespace Accessors
 
             // Version 3.5 is inferred from field widths, not from the file name: a date field
             // whose longest value is exactly 30 characters, or a call number with exactly 29
-            // parts, marks the later layout. Max throws on an empty sequence, so the person, event
-            // and source tables must each hold at least one row once the version is 3 or higher.
+            // parts, marks the later layout. Max throws on an empty sequence, so an empty person,
+            // event or source table is skipped and does not mark the later layout.
             if (formatVersion >= 3d)
             {
-                if (people.Values.Max(CachedDelegates.Instance.GetBirthDateLength) == 30
-                    || people.Values.Max(CachedDelegates.Instance.GetDeathDateLength) == 30
-                    || events.Values.Max(CachedDelegates.Instance.GetEventDateLength) == 30)
+                if (people.Count > 0 && people.Values.Max(CachedDelegates.Instance.GetBirthDateLength) == 30
+                    || people.Count > 0 && people.Values.Max(CachedDelegates.Instance.GetDeathDateLength) == 30
+                    || events.Count > 0 && events.Values.Max(CachedDelegates.Instance.GetEventDateLength) == 30)
                     formatVersion = 3.5;
-                if (sources.Values.Max(CachedDelegates.Instance.GetCallNumberPartCount) == 29)
+                if (sources.Count > 0 && sources.Values.Max(CachedDelegates.Instance.GetCallNumberPartCount) == 29)
                     formatVersion = 3.5;
             }
 
