@@ -38,13 +38,13 @@ namespace App.Binary
                 int low = (data[position + 3] << 24) + (data[position + 2] << 16) + (data[position + 1] << 8) + data[position];
                 int high = (data[position + 7] << 24) + (data[position + 6] << 16) + (data[position + 5] << 8) + data[position + 4];
                 // Going through uint stops the low half from sign-extending into the high half.
-                // The result is this 64-bit integer converted numerically to a double.
-                return (long)(uint)low | (long)high << 32;
+                // The result is this 64-bit pattern reinterpreted as a double.
+                return BitConverter.Int64BitsToDouble((long)(uint)low | (long)high << 32);
             }
 
             int bigHigh = (data[position] << 24) + (data[position + 1] << 16) + (data[position + 2] << 8) + data[position + 3];
             int bigLow = (data[position + 4] << 24) + (data[position + 5] << 16) + (data[position + 6] << 8) + data[position + 7];
-            return (long)(uint)bigLow | (long)bigHigh << 32;
+            return BitConverter.Int64BitsToDouble((long)(uint)bigLow | (long)bigHigh << 32);
         }
 
         internal static short ReadInt16(byte[] data, int offset, int index, int size = 1)
