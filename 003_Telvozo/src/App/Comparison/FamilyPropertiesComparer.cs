@@ -5,7 +5,7 @@ using Comparers2;
 namespace App.Comparison
 {
     /// <summary>
-    /// Equality compares five fields; the hash takes in six.
+    /// Equality compares six fields; the hash takes in the same six.
     /// </summary>
     internal class FamilyPropertiesComparer : System.Collections.Generic.IEqualityComparer<FamilyProperties>
     {
@@ -22,6 +22,7 @@ namespace App.Comparison
                     && StringComparers.xww().Equals(a.Title, b.Title)
                     && StringComparers.xww().Equals(a.Language, b.Language)
                     && ComparerRegistry.GetDateComparer().Equals(a.Comment, b.Comment)
+                    && StringComparers.xww().Equals(a.PlaceFormat, b.PlaceFormat)
                     && StringComparers.xww().Equals(a.HomePersonId, b.HomePersonId);
         }
 
