@@ -85,9 +85,9 @@ namespace App.Genealogy2
 				SetMediaMultimediaType(message, ByteOrderReader.ReadUtf8String((byte[])data, 28, 1, n, 64));
 				message.LinkType = ByteOrderReader.ReadByte((byte[])data, 29, n, 64);
 				byte b = ByteOrderReader.ReadByte((byte[])data, 30, n, 64);
-				// The top three bits of the flag byte hold a rank from 0 to 7; bits 3, 4 and 7 are
-				// separate flags, so the rank mask must not overlap them.
-				message.SetRank((b & 0xe0) >> 5);
+				// Bits 5 and 6 of the flag byte hold the rotation step from 0 to 3; bits 3, 4 and 7
+				// are separate flags, so the rank mask must not overlap them.
+				message.SetRank((b & 0x60) >> 5);
 				SetMediaFlagA(message, IsBitSet(b, 3));
 				SetMediaFlagB(message, IsBitSet(b, 4));
 				SetMediaIsPrimary(message, IsBitSet(b, 7));
