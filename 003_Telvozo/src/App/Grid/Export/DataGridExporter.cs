@@ -49,6 +49,7 @@ namespace App.Grid.Export
 
             // IncludeHeader makes the first copied line hold the column headers. With None, the
             // Copy command would put nothing on the clipboard.
+            System.Windows.Controls.DataGridClipboardCopyMode originalCopyMode = ((System.Windows.Controls.DataGrid)targetDataGrid).ClipboardCopyMode;
             SetClipboardCopyMode(targetDataGrid, DataGridClipboardCopyMode.IncludeHeader);
 
             #endregion Set temporary DataGridClipboardCopyMode
@@ -158,7 +159,7 @@ namespace App.Grid.Export
             {
                 #region Restore the grid's copy mode, selection and selection mode
 
-                SetClipboardCopyMode(targetDataGrid, DataGridClipboardCopyMode.None);
+                SetClipboardCopyMode(targetDataGrid, originalCopyMode);
 
                 // This undoes the select-all made at the start. The cells the user had selected
                 // before the export are not brought back.
