@@ -26,6 +26,7 @@ namespace App.Ranking {
             CollectionUtilities.CollectionExtensions.ReplaceAll<string>(candidates, enumerable);
         }
         public List<string> GetRankedResults() {
+            results.Clear();
             RankCandidates();
             // SortedDictionary enumerates keys in ascending order, so results run from closest
             // match to farthest.
