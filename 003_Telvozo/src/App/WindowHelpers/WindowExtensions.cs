@@ -27,7 +27,7 @@ namespace App.WindowHelpers
 			IntPtr intPtr = new WindowInteropHelper((Window)a).Handle;
 			Rect rect2 = WindowExtensions.GetRectForHandle(intPtr);
 			// If the saved rectangle misses the nearest monitor, or a reset is forced, the window
-			// is inset from the monitor edges. For a 1920x1080 monitor: left 288, top 108, width
+			// is inset from the monitor edges. For a 1920x1080 monitor at the origin: left 288, top 108, width
 			// 1344, height 864.
 			if (!rect2.IntersectsWith(rect) || c)
 			{
@@ -35,7 +35,7 @@ namespace App.WindowHelpers
 				int num2 = (int)((double)rect2.Height * 0.1);
 				int num3 = (int)((double)rect2.Height - (double)num2 - (double)num2);
 				int num4 = (int)((double)rect2.Width - (double)num - (double)num);
-				placement.NormalPosition = new NativeMethods.RectangleInt(num, num2, num4, num3);
+				placement.NormalPosition = new NativeMethods.RectangleInt((int)rect2.Left + num, (int)rect2.Top + num2, num4, num3);
 			}
 			// SetWindowPlacement requires the length field to hold the structure's size, so it is
 			// set before the call.
@@ -85,8 +85,8 @@ namespace App.WindowHelpers
 				IntPtr intPtr = WindowExtensions.GetWindowHandle(new WindowInteropHelper((Window)a));
 				DpiScale dpiScale = WindowExtensions.GetDpiScale(window);
 				Rect rect = WindowExtensions.GetMonitorRect(intPtr);
-				WindowExtensions.SetLeft(a, 0.5 * rect.Width / dpiScale.PixelsPerDip - 0.5 * WindowExtensions.GetWidth(a));
-				WindowExtensions.SetTop(a, 0.5 * rect.Height / dpiScale.PixelsPerDip - 0.5 * WindowExtensions.GetHeight(a));
+				WindowExtensions.SetLeft(a, (rect.Left + 0.5 * rect.Width) / dpiScale.PixelsPerDip - 0.5 * WindowExtensions.GetWidth(a));
+				WindowExtensions.SetTop(a, (rect.Top + 0.5 * rect.Height) / dpiScale.PixelsPerDip - 0.5 * WindowExtensions.GetHeight(a));
 				return;
 			}
 			// This relies on explicit Width and Height; with automatic sizing these are NaN and so
