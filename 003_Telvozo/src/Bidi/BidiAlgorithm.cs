@@ -85,6 +85,7 @@ namespace Bidi
 			byte[] levels = new byte[((string)text).Length];
 			CharInfo[] infos = new CharInfo[((string)text).Length];
 			ClassifyText(text, ref classes, ref infos);
+			byte[] originalClasses = (byte[])classes.Clone();
 			int[] matchingPdi, matchingInitiator;
 			FindIsolatePairs(classes, out matchingPdi, out matchingInitiator);
 			byte? requested = paragraphLevel;
@@ -112,7 +113,7 @@ namespace Bidi
 			}
 
 			int[] breaks = lineBreaks ?? new int[] { classes.Length };
-			int[] order = GetVisualOrder(baseLevel, classes, levels, breaks);
+			int[] order = GetVisualOrder(baseLevel, originalClasses, levels, breaks);
 			BidiClass mirrorClass = BidiClass.R;
 			// At base level 1 the whole order is reversed and L instead of R becomes the class
 			// whose characters get mirrored.
@@ -211,7 +212,7 @@ namespace Bidi
 					case BidiClass.RLI:
 					case BidiClass.FSI:
 						{
-							bool isIsolate = type == BidiClass.RLI || type == BidiClass.LRI;
+							bool isIsolate = type == BidiClass.RLI || type == BidiClass.LRI || type == BidiClass.FSI;
 							if (isIsolate)
 							{
 								// An isolate initiator takes the level outside the isolate it
@@ -499,7 +500,7 @@ namespace Bidi
 						if (opener.PairChar == code)
 						{
 							pairs.Add(new IndexRange(opener.Position, i));
-							while (j-- > 0)
+							while (j-- >= 0)
 							{
 								openers.RemoveAt(0);
 							}
@@ -888,10 +889,11 @@ namespace Bidi
 			BidiClass lastType = (BidiClass)run.Types[run.Length - 1];
 			int last = indexes[run.Length - 1];
 			byte lastLevel = ((byte[])levels)[last];
-			// After the last character, or after a trailing PDI, the paragraph level stands in for
-			// the next level.
+			// After the last character, or after a trailing isolate initiator, the paragraph level
+			// stands in for the next level.
 			byte nextLevel = indexes[run.Length - 1] + 1 < ((Array)classes).Length
-			&& lastType != BidiClass.PDI ? ((byte[])levels)[last + 1] : paragraphLevel;
+			&& lastType != BidiClass.LRI && lastType != BidiClass.RLI
+			&& lastType != BidiClass.FSI ? ((byte[])levels)[last + 1] : paragraphLevel;
 			run.Eos = DirectionOfLevel(Math.Max(lastLevel, nextLevel));
 		}
 
@@ -984,17 +986,17 @@ namespace Bidi
 				if (type == BidiClass.S || type == BidiClass.B)
 				{
 					levels[i] = paragraphLevel;
-				}
 
-				for (int j = i - 1; j >= 0; j--)
-				{
-					BidiClass before = (BidiClass)types[j];
-					if (before != BidiClass.LRI && before != BidiClass.RLI && before != BidiClass.FSI)
+					for (int j = i - 1; j >= 0; j--)
 					{
-						break;
-					}
+						BidiClass before = (BidiClass)types[j];
+						if (before != BidiClass.LRI && before != BidiClass.RLI && before != BidiClass.FSI)
+						{
+							break;
+						}
 
-					levels[j] = paragraphLevel;
+						levels[j] = paragraphLevel;
+					}
 				}
 			}
 
