@@ -12,7 +12,9 @@ namespace BiologyEquality
     {
         public bool Equals(Biology x, Biology y)
         {
-            // Either side null gives false, even when both are null.
+            // Two nulls are equal; a single null side gives false.
+            if (ReferenceEquals(x, y))
+                return true;
             if (x == null || y == null)
                 return false;
 
