@@ -141,7 +141,7 @@ namespace Calculations
                                                    select date).ToList();
                 if (estimatedDates.Any())
                 {
-                    return estimatedDates.OrderBy(cd => DateHelper.IsValidDate(cd.DisplayDate)).First();
+                    return estimatedDates.OrderBy(cd => DateHelper.GetFirstFixedDate(cd.DisplayDate)).First();
                 }
             }
             if (datedBirthFacts.Any())
