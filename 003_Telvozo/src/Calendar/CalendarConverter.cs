@@ -436,7 +436,7 @@ namespace Calendar
 			// The leap flag is kept only if the target year has the same leap month, so a date in
 			// a leap month maps to the ordinary month in years without one.
 			var isLeapMonth = probe.IsLeapMonth && source.IsLeapMonth && probe.Month == source.Month;
-			var daysInMonth = GetDaysInMonth2(year, source.Month, isLeapMonth);
+			var daysInMonth = GetDaysInMonth2(year, GetMonthIndex(year, new Telvozo.MyFamilyTree.CalendarDate(year, source.Month, 1, source.Era, isLeapMonth, false)), isLeapMonth);
 			// The day is clamped to the target month's length, so day 30 becomes 29 in a 29-day
 			// month.
 			var day = source.Day <= daysInMonth ? source.Day : daysInMonth;
