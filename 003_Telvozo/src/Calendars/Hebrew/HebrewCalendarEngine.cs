@@ -526,7 +526,7 @@ namespace Calendars.Hebrew
             int lastMonth = this.GetMonthsInYear(b);
             // A day in the last month of its year stays in the last month of the target year,
             // whether that is month 12 or 13.
-            if (date.Month == lastMonth)
+            if (date.Month == this.GetMonthsInYear(date.Year))
             {
                 return this.ToJulianDay(new CalendarDate(b, lastMonth, date.Day, null, null, null));
             }
