@@ -77,7 +77,7 @@ namespace Calendars.LegacyRules
             {
                 num2 = 0;
             }
-            else if (base.GetDaysInYear(num))
+            else if (this.GetDaysInYear(num))
             {
                 num2 = 1;
             }
