@@ -223,8 +223,8 @@ namespace Calendars
         day += 28d;
         if (current.Month != month || current.IsLeapMonth != leapMonth)
         {
-          month = a.Month;
-          leapMonth = a.IsLeapMonth;
+          month = current.Month;
+          leapMonth = current.IsLeapMonth;
           count++;
         }
       }
@@ -263,7 +263,7 @@ namespace Calendars
       bool d = IsLeapMonth(b, c.Month) && c.IsLeapMonth;
       bool k = IsDayPresent(b, c.Month, c.Day, d);
       double e = ToJulianDay(new CalendarDate(b, c.Month, c.Day, default(int?), new bool?(d), default(bool?)));
-      if (k)
+      if (!k)
       {
         return e - 1d;
       }
