@@ -111,7 +111,7 @@ namespace ChartExport
         internal static void ExportChartToPdf(object chartViewer)
         {
             // Unlike PrintChart, this method has no null check on chartViewer; a null viewer
-            // throws inside the try and is swallowed.
+            // throws inside the try and is reported to the user.
             string fileName;
 
             using (ExportPdfDialog pdfExportFile = new ExportPdfDialog() { Owner = Application.Current.MainWindow })
@@ -155,6 +155,8 @@ namespace ChartExport
             }
             catch
             {
+                MessageBox.WPFMessageBox.Show(string.Format(CultureInfo.CurrentCulture, Resources.Dialogs_CannotCreateFile,
+                    fileName), Resources.Dialogs_Error, MessageBoxButton.OK, MessageBoxImage.Warning);
             }
             finally
             {
