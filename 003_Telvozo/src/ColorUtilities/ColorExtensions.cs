@@ -371,7 +371,7 @@ namespace ColorUtilities
         /// before Convert.ToByte, which rounds and would throw above 255.
         /// </summary>
         internal static Color FromHsv (double a, double b, double c) {
-            var i = DoubleToInt (Floor (a / 60)) % 6;
+            var i = ((DoubleToInt (Floor (a / 60)) % 6) + 6) % 6;
             var e = a / 60 - System.Math.Floor (a / 60);
 
             b = MathHelpers.Clamp (b, 0d, 1d);
