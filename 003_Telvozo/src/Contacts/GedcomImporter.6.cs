@@ -304,7 +304,7 @@ namespace Contacts
 				CopyPlace(gedcomEvent.Place, fact.PlaceDetails);
 				CopyNotes(gedcomEvent.Notes, fact.Notes);
 				CopyCitations(gedcomEvent.Citations, fact.Citations);
-				CopyAddress(gedcomEvent.Address, gedcomEvent.GetPhones(), gedcomEvent.GetWebsites(), gedcomEvent.GetEmails(), gedcomEvent.GetFaxes(), fact.Address);
+				CopyAddress(gedcomEvent.Address, gedcomEvent.GetPhones(), gedcomEvent.GetFaxes(), gedcomEvent.GetEmails(), gedcomEvent.GetWebsites(), fact.Address);
 				CopyMultimediaFromIdentifiers(gedcomEvent.GetAssociations(), fact.Multimedia);
 				// Validation runs before ApplyNoteDetails, so details taken from a private note
 				// replace the event value after validation.
