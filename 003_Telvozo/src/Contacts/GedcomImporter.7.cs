@@ -199,11 +199,11 @@ namespace Contacts
                         break;
                     case TagSchema.AddressTag.Fax:
                         string fax = (string)GetImportErrors();
-                        ((GedcomTree.HeaderSource)GetHeaderSource(contactSource)).GetWebsites().Add(fax);
+                        ((GedcomTree.HeaderSource)GetHeaderSource(contactSource)).GetFaxes().Add(fax);
                         break;
                     case TagSchema.AddressTag.Website:
                         string website = (string)GetImportErrors();
-                        ((GedcomTree.HeaderSource)GetHeaderSource(contactSource)).GetFaxes().Add(website);
+                        ((GedcomTree.HeaderSource)GetHeaderSource(contactSource)).GetWebsites().Add(website);
                         break;
                     case TagSchema.AddressTag.Email:
                         string email = (string)GetImportErrors();
