@@ -261,6 +261,9 @@ namespace Contacts {
 			// The line must split on single spaces into at least five parts, in the order role,
 			// note, reference, format and language. An optional sixth part is the date.
 			string[] parts = (string[])SplitLine(GetImportState(), new char[] { ' ' });
+			if (parts.Length < 5) {
+				return;
+			}
 
 			GedcomTree.Link2 link = new GedcomTree.Link2();
 			SetFactValue(link, GetFileId(record));
