@@ -260,7 +260,7 @@ namespace Core.Contexts
             {
                 // For this tag the value is split and the pieces are appended to any existing
                 // Data, not substituted for it.
-                foreach( var e in GroupSplitter.Split( GetGroup() ) )
+                foreach( var e in GroupSplitter.Split( GetGroup() ?? string.Empty ) )
                 {
                     Data = Data + ReplaceMarkers( e );
                 }
