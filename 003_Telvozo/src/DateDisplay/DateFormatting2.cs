@@ -879,7 +879,7 @@ namespace DateDisplay
                 return string.Empty;
             }
 
-            CustomDate date = DateHelper.CreateCustomDate(GetCurrentCalendarDescriptor(), a.Year, a.Month, a.Day, 1, false, false);
+            CustomDate date = DateHelper.CreateCustomDate(CalendarDescriptor.GregorianCalendar, a.Year, a.Month, a.Day, 1, false, false);
             string time = a.ToString(GetTimePattern(TimeFormat, b ? TimeFormatPart.Alternate : TimeFormatPart.Long), CultureInfo.CurrentCulture);
 
             // UTC times get an extra suffix so they are not read as local time.
