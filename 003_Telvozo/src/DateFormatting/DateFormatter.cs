@@ -339,10 +339,9 @@ namespace DateFormatting
             }
             CalendarConversion2.CalendarConverter converter = (CalendarConversion2.CalendarConverter)ToCalendarType(calendar);
             // Other calendars take their names from the registered calendar converter. The upper
-            // clamp bound comes from GetCalendarIndex, which returns the converter's era count,
-            // not a month count. ToCalendarType is called twice here, and the first result is used
-            // only for that bound.
-            return ((CalendarConversion2.CalendarConverter)ToCalendarType(calendar)).GetNameArray(Localization3.StringTable.cwao(57304), default(DateDisplay.DateFormatting2.LeapMode))[App.MathUtilities.MathHelpers.Clamp<int>(month - 1, 0, GetCalendarIndex(converter))];
+            // clamp bound is the last index of the converter's name array.
+            var names = converter.GetNameArray(Localization3.StringTable.cwao(57304), default(DateDisplay.DateFormatting2.LeapMode));
+            return names[App.MathUtilities.MathHelpers.Clamp<int>(month - 1, 0, names.Length - 1)];
         }
 
         /// <summary>
@@ -481,8 +480,7 @@ namespace DateFormatting
         }
 
         /// <summary>
-        /// Returns the converter's era count, which GetMonthName uses as the highest month index
-        /// allowed.
+        /// Returns the converter's era count.
         /// </summary>
         internal static int GetCalendarIndex(object a)
         {
