@@ -213,7 +213,7 @@ namespace DateParsing3
                     date.EndYear = ParseNullableInt(((string)a).Substring(36, 4));
                     SetEndDayLeap(date, CharAt(a, 40) == '1');
                     SetEndMonthLeap(date, ((string)a)[41] == '1');
-                    SetEndYearDual(date, CharAt(a, 43) == '1');
+                    SetEndYearDual(date, CharAt(a, 42) == '1');
                     date.EndTime = BuildTime(SliceText(a, 44, 2), SliceText(a, 46, 2), "", "", SliceText(a, 48, 1));
                     // The length test here is "> 48" while the text starts at 49. A 49-character
                     // record therefore passes the test and yields an empty string.
