@@ -306,8 +306,8 @@ namespace Encodings2
         /// </summary>
         public override int GetChars(byte[] bytes, int byteIndex, int byteCount, char[] chars, int charIndex)
         {
-            // The whole output array is zeroed, not just the range from charIndex onward.
-            for (var clearIndex = 0; clearIndex < chars.Length; clearIndex++)
+            // The output array is zeroed from charIndex onward.
+            for (var clearIndex = charIndex; clearIndex < chars.Length; clearIndex++)
             {
                 chars[clearIndex] = '\0';
             }
@@ -341,10 +341,14 @@ namespace Encodings2
                 // held for a later character.
                 while (this._preservations.Count > 0)
                 {
-                    if (CanCarryDiacritic(c))
+                    if (CanCarryDiacritic(bytes[readByteIndex]))
                     {
-                        chars[charCount + charIndex] = this._preservations.Pop();
-                        charCount++;
+                        foreach (var mark in this._preservations.Reverse())
+                        {
+                            chars[charCount + charIndex] = mark;
+                            charCount++;
+                        }
+                        this._preservations.Clear();
                     }
                     else if (c >= '0')
                     {
