@@ -24,8 +24,8 @@ internal abstract class FileProtector
         FileAvailabilityChecker.RecordFileUsage((string) destination);
         using (var deriver = new KeyDeriver((byte[]) BufferPool.cvpg(key), StringTable.cwao(324950)))
         {
-            using (var output = new FileStream((string) destination, FileMode.Create))
             using (var input = new FileStream((string) source, FileMode.Open))
+            using (var output = new FileStream((string) destination, FileMode.Create))
             {
                 // The signature is left zeroed here and overwritten once the whole file exists,
                 // because the MAC covers bytes that are only complete after encryption ends.
@@ -96,7 +96,7 @@ internal abstract class FileProtector
         {
             try
             {
-                using (var fileStream = new FileStream((string) source, FileMode.Open, FileAccess.ReadWrite, FileShare.Read))
+                using (var fileStream = new FileStream((string) source, FileMode.Open, FileAccess.Read, FileShare.Read))
                 {
                     // A file shorter than signature, header, salt and IV together cannot hold a
                     // valid payload.
@@ -163,7 +163,7 @@ internal abstract class FileProtector
 
         try
         {
-            using (var fileStream = new FileStream((string) fileToSecure, FileMode.Open, FileAccess.ReadWrite, FileShare.Read))
+            using (var fileStream = new FileStream((string) fileToSecure, FileMode.Open, FileAccess.Read, FileShare.Read))
             {
                 // A file too short to hold the fixed prefix fails here instead of throwing.
                 if (fileStream.Length < cipher.GetTotalSize())
