@@ -140,12 +140,12 @@ namespace Ephemeris
             else if (year >= 1900 && year < 1987)
             {
                 double days = GregorianCalendar.GetDayDifference(new CalendarDate(1900, 1, 1, null, null, null), new CalendarDate(year, 7, 1, null, null, null));
-                correction = MathHelper.Septic(SecondToDayFraction * days, -2E-05, 0.000297, 0.025184, -0.181133, 0.55304, -0.861938, 0.677066, -0.212591);
+                correction = MathHelper.Septic(days / 36525d, -2E-05, 0.000297, 0.025184, -0.181133, 0.55304, -0.861938, 0.677066, -0.212591);
             }
             else if (year >= 1800 && year < 1900)
             {
                 double days = GregorianCalendar.GetDayDifference(new CalendarDate(1900, 1, 1, null, null, null), new CalendarDate(year, 7, 1, null, null, null));
-                correction = MathHelper.Decic(SecondToDayFraction * days, -9E-06, 0.003844, 0.083563, 0.865736, 4.867575, 15.845535, 31.332267, 38.291999, 28.316289, 11.636204, 2.043794);
+                correction = MathHelper.Decic(days / 36525d, -9E-06, 0.003844, 0.083563, 0.865736, 4.867575, 15.845535, 31.332267, 38.291999, 28.316289, 11.636204, 2.043794);
             }
             else if (year >= 1700 && year < 1800)
             {
@@ -632,7 +632,7 @@ namespace Ephemeris
                 approximation = time - offset + 0.5;
             }
             // Bisects a half-day window around the estimate for the first time the observed lunar
-            // altitude rises above 0, stopping when the window is narrower than one minute
+            // altitude falls below 0, stopping when the window is narrower than one minute
             // (0.000694 days).
             double rise = MathHelper.Min(approximation - 0.25, approximation + 0.25, x => ObservedLunarAltitude(x, location) < 0d, (lower, upper) => upper - lower < 0.0006944444444444445);
             // Only a rise within a day of the given moment counts; otherwise NaN means there is
@@ -657,7 +657,7 @@ namespace Ephemeris
             }
             // One temporal hour is a twelfth of the span between the two events. Either event
             // missing gives NaN.
-            return 0.08333333333333333 * (sunset - sunrise);
+            return 0.08333333333333333 * (sunrise - sunset);
         }
 
         private static double DaytimeTemporalHour(double date, object location)
@@ -677,11 +677,11 @@ namespace Ephemeris
             double date = TruncateValue(moment);
             double hour = 24d * FractionalPart(moment);
             double temporalHour;
-            if (hour >= 0.25 && hour <= 0.75)
+            if (hour >= 6d && hour <= 18d)
             {
                 temporalHour = DaytimeTemporalHour(date, location);
             }
-            else if (hour < 0.25)
+            else if (hour < 6d)
             {
                 temporalHour = NighttimeTemporalHour(date - 1d, location);
             }
@@ -693,15 +693,15 @@ namespace Ephemeris
             {
                 return double.NaN;
             }
-            if (hour >= 0.25 && hour <= 0.75)
+            if (hour >= 6d && hour <= 18d)
             {
-                return EstimateSunrise(date, location) + (hour - 0.25) * temporalHour;
+                return EstimateSunrise(date, location) + (hour - 6d) * temporalHour;
             }
-            if (hour < 0.25)
+            if (hour < 6d)
             {
-                return EstimateSunset(date - 1d, location) + (hour + 0.25) * temporalHour;
+                return EstimateSunset(date - 1d, location) + (hour + 6d) * temporalHour;
             }
-            return EstimateSunset(date, location) + (hour - 0.75) * temporalHour;
+            return EstimateSunset(date, location) + (hour - 18d) * temporalHour;
         }
     }
 }
