@@ -179,9 +179,9 @@ namespace FamilyChartNodes
                 {
                     Point templateOffset = templateBig.TranslatePoint(new Point(1.0, 0.0), this);
                     retVal.X += templateOffset.X;
-                    // The vertical center is half of the part's unscaled ActualHeight, added to
-                    // Location.Y.
-                    retVal.Y += templateBig.ActualHeight * 0.5;
+                    // The vertical center is the part's offset plus half of its scaled height,
+                    // added to Location.Y.
+                    retVal.Y += templateOffset.Y + templateBig.ActualHeight * Scale * 0.5;
                 }
 
                 return retVal;
