@@ -154,7 +154,7 @@ namespace FamilyTree.Import2
                         byte[] data = (byte[])ReadBytesFrom(reader, 50);
                         byte type = data[0];
                         // Each record kind has two tag values that share one decoding (3/51, 4/52,
-                        // 5/70, 7/55, 8/56, 9/57, 10/65), while 6 and 12 have one. A tag with no
+                        // 7/55, 8/56, 9/57, 10/65), 5 has three (5/53/70), while 6 and 12 have one. A tag with no
                         // case, including a blank record with tag 0, is skipped without error.
                         switch (type)
                         {
@@ -192,6 +192,7 @@ namespace FamilyTree.Import2
                                     break;
                                 }
                             case 5:
+                            case 53:
                             case 70:
                                 {
                                     LinkRecord link = new LinkRecord();
