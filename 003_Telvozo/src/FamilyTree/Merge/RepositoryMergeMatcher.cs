@@ -28,16 +28,16 @@ namespace FamilyTree.Merge
             bool notesMatch = App.Comparers.ComparerRegistry.GetNoteComparer().Equals(newItem.Notes.Notes, existingItem.Notes.Notes);
             bool addressMatch = Comparers2.ComparerRegistry.GetNoteComparer().Equals(newItem.Address, existingItem.Address);
 
-            // Each later check overwrites the rank, so the last condition that holds decides it.
-            // For example, a title and address match sets 1, then 2, then ends at 3.
+            // The checks run from strongest to weakest, so the first condition that holds decides it.
+            // For example, a title and address match sets 1 and stops there.
             int rank = 10; //'similar'
             if (titleMatch && addressMatch || notesMatch && addressMatch)
                 rank = 1; //'possible'
             // && binds tighter than ||, so this reads as title, or articles with address, or
             // articles with notes.
-            if (titleMatch || articlesMatch && addressMatch || articlesMatch && notesMatch)
+            else if (titleMatch || articlesMatch && addressMatch || articlesMatch && notesMatch)
                 rank = 2;
-            if (articlesMatch || addressMatch)
+            else if (articlesMatch || addressMatch)
                 rank = 3;
 
             MergeMatch result = new MergeMatch();
