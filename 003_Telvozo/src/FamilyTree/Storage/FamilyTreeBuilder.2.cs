@@ -200,7 +200,7 @@ namespace FamilyTree.Storage
                 {
                     // Only the first fact matching the tag filter receives the spouse type tag.
                     SetFactTag(relationshipFact, MapSpouseType(relationshipType));
-                    if (relationshipType == SpouseRelationshipType.OtherRelationship && IsBlankString(typeDescription))
+                    if (relationshipType == SpouseRelationshipType.OtherRelationship && !IsBlankString(typeDescription))
                     {
                         SetFactTagType(relationshipFact, typeDescription);
                     }
