@@ -102,9 +102,9 @@ namespace FamilyTree.Storage
                 // returned as stored.
                 firstName = NameFormatter.Format(firstName);
                 middleName = NameFormatter.Format(middleName);
-                // The full-name span runs from offset 0 to suffixEnd*2 and excludes the suffix's
-                // final character. A suffixEnd of 0 yields an empty read.
-                return ReadString(data, 0, suffixEnd * 2);
+                // The full-name span runs from offset 0 through the suffix's final character,
+                // since the end is inclusive. A suffixEnd of 0 reads one character.
+                return ReadString(data, 0, (suffixEnd + 1) * 2);
             }
         }
 
