@@ -78,10 +78,10 @@ namespace FamilyTree.Storage
             };
 
             // The key 2 is treated as "no date": both dates fall back to empty values instead of
-            // being deserialized. Note that the second date is also gated on dateKey1, so dateKey2
-            // is read only when the first key is not 2.
+            // being deserialized. Each date is gated on its own key, so dateKey2 is read only when
+            // the second key is not 2.
             FamilyTree2.Date1 date1 = dateKey1 != 2u ? (FamilyTree2.Date1)Deserialize<FamilyTree2.Date1>(dateKey1) : new FamilyTree2.Date1();
-            FamilyTree2.Date2 date2 = dateKey1 != 2u ? (FamilyTree2.Date2)Deserialize<FamilyTree2.Date2>(dateKey2) : new FamilyTree2.Date2();
+            FamilyTree2.Date2 date2 = dateKey2 != 2u ? (FamilyTree2.Date2)Deserialize<FamilyTree2.Date2>(dateKey2) : new FamilyTree2.Date2();
             fact.FactDate = ParseDate(date1, date2);
             fact.PlaceDetails.Description = (string)Deserialize<string>(placeKey);
 
