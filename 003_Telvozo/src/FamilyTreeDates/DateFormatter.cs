@@ -88,6 +88,9 @@ namespace FamilyTreeDates
 
             switch (item.DateDescriptor)
             {
+                case DateDescriptor.Exact when hasStart:
+                    prefixDescriptor = startIncomplete;
+                    return string.Format(CultureInfo.InvariantCulture, StringTable.cwao(56196), strStart);
                 case DateDescriptor.About when hasStart:
                     prefixDescriptor = startIncomplete;
                     return string.Format(CultureInfo.InvariantCulture, StringTable.cwao(195112), strStart);
@@ -126,8 +129,7 @@ namespace FamilyTreeDates
             bool endEmpty = item.EndDay.GetValueOrDefault() < 1 && item.EndMonth == 0 && item.EndYear.GetValueOrDefault() < 1;
 
             // Interpreted and TextOnly are not listed here, so they keep prefixDescriptor false.
-            // Exact reaches this pass whenever its compact form was blank, because the second
-            // switch has no Exact case.
+            // Exact reaches this pass only when both its compact and full forms were blank.
             switch (item.DateDescriptor)
             {
                 case DateDescriptor.Span:
