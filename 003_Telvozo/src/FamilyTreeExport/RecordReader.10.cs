@@ -56,7 +56,7 @@ namespace FamilyTreeExport
 				// The file name comes from the record's value text. When that is missing, it falls
 				// back to the same string used as the cache folder name.
 				string j = ( string ) ( GetFactValueText ( i ) ?? CreateFromIndex ( 43682 ) ) ;
-				string k = string.Concat ( FileCaching.AppStorage.ResolveCacheEntryPath ( CreateFromIndex ( 43682 ) , true ) , Localization3.StringTable.GetString ( 9712 ) , j ) ;
+				string k = string.Concat ( FileCaching.AppStorage.ResolveCacheEntryPath ( CreateFromIndex ( 43682 ) , true ) , Localization3.StringTable.GetString ( 9712 ) , System.IO.Path.GetFileName ( j ) ) ;
 				// If decoding fails, the length is logged and the start is skipped. No file entry
 				// is added and its flag stays set.
 				if ( !FileTools.FileConverter.ConvertFileEncoding ( n , k , Config.FormatOptions.BlobDecodeMode ) )
@@ -173,9 +173,9 @@ namespace FamilyTreeExport
 							{
 								m . GetMediaNames ( ) . Add ( photo . Id ) ;
 							}
-							// This branch returns after the first photo, so any later files of the
-							// same record are not converted.
-							return b ;
+							// This photo is done here, and the loop moves on to any later files of
+							// the same record.
+							continue ;
 						}
 					}
 					// GetMediaNames records every created id so that later references can find the
