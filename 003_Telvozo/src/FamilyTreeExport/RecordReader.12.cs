@@ -449,7 +449,7 @@ namespace FamilyTreeExport
 			((ObjectBase)target).CustomTags.Add(new CustomTag { Tag = (string)CreateFromIndex(44042), Data = place.GetTranslation() });
 		}
 
-		static void ConvertDnaTests(List<OpenGedcom.DnaTest> yDNAs, List<OpenGedcom.DnaTest> mtDNAs, List<OpenGedcom.DnaTest> atDNAs, object target)
+		static void ConvertDnaTests(List<OpenGedcom.DnaTest> yDNAs, List<OpenGedcom.DnaTest> atDNAs, List<OpenGedcom.DnaTest> mtDNAs, object target)
 		{
 			foreach (var from in yDNAs)
 			{
@@ -482,7 +482,7 @@ namespace FamilyTreeExport
 				((Biology)target).YDNA.Add(to);
 			}
 
-			foreach (var from in atDNAs)
+			foreach (var from in mtDNAs)
 			{
 				var to = new MtDNA();
 				to.Description = from.Description;
@@ -505,7 +505,7 @@ namespace FamilyTreeExport
 				((Biology)target).MtDNA.Add(to);
 			}
 
-			foreach (var from in yDNAs)
+			foreach (var from in atDNAs)
 			{
 				var to = new AtDNA();
 				to.Description = from.Description;
@@ -516,10 +516,10 @@ namespace FamilyTreeExport
 				foreach (var snp in from.SNPs)
 				{
 					var x_snp = new AtDNASNP();
-					x_snp.RSID = x_snp.RSID;
-					x_snp.Chromosome = x_snp.Chromosome;
-					x_snp.Position = x_snp.Position;
-					x_snp.Genotype = x_snp.Genotype;
+					x_snp.RSID = snp.RSID;
+					x_snp.Chromosome = snp.Chromosome;
+					x_snp.Position = snp.Position;
+					x_snp.Genotype = snp.Genotype;
 
 					to.SNPs.Add(x_snp);
 				}
@@ -527,8 +527,8 @@ namespace FamilyTreeExport
 				foreach (var str in from.STRs)
 				{
 					var x_str = new AtDNASTR();
-					x_str.Marker = x_str.Marker;
-					x_str.Repeats = x_str.Repeats;
+					x_str.Marker = str.Marker;
+					x_str.Repeats = str.Repeats;
 
 					to.STRs.Add(x_str);
 				}
