@@ -138,7 +138,7 @@ namespace FamilyTreeExport2 {
 					// With one parent, a female parent goes in the secondary slot and anyone else
 					// goes in the primary slot. The other slot is null, and first must not be null
 					// here.
-					return (first.Biology.Sex != Sex.Female ? null : first, first.Biology.Sex == Sex.Female ? null : first);
+					return (first.Biology.Sex == Sex.Female ? null : first, first.Biology.Sex == Sex.Female ? first : null);
 				}
 				var ordered = new List<Person>{ first, second }.OrderBy(GetSexOrder).ToList();
 				return (ordered[0], ordered[1]);
