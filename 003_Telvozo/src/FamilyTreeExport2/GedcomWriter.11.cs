@@ -285,10 +285,9 @@ namespace FamilyTreeExport2
                 if (Fact.IsFamily)
                 {
                     AgeAtEvent personAge = Fact.Ages.FirstOrDefault(new Func<AgeAtEvent, bool>(IsPersonEvent));
-                    // A missing age entry for this person counts as data, the same as an entry
-                    // whose Kind is not the default. So a family fact with no age rows still
-                    // reports hasAge as true.
-                    if (personAge == null || personAge.Kind != default(AgeAtEventKind))
+                    // Only an age entry for this person whose Kind is not the default counts as
+                    // data. So a family fact with no age rows reports hasAge as false.
+                    if (personAge != null && personAge.Kind != default(AgeAtEventKind))
                     {
                         hasAge = true;
                     }
@@ -296,7 +295,7 @@ namespace FamilyTreeExport2
                     // The spouse age is tested separately, and either side alone is enough to set
                     // hasAge. If SpousePerson is null, this matches only entries whose PersonId is
                     // null.
-                    if (spouseAge == null || spouseAge.Kind != default(AgeAtEventKind))
+                    if (spouseAge != null && spouseAge.Kind != default(AgeAtEventKind))
                     {
                         hasAge = true;
                     }
