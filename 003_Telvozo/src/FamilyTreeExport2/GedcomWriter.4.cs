@@ -186,7 +186,6 @@ namespace FamilyTreeExport2 {
                         if (suffixes != null)
                             suffixes.Dispose();
                     }
-                    name.Translations.Add(translation);
                 }
             }
             finally  {
