@@ -141,9 +141,9 @@ namespace FamilyTreeExport2
                 this.WriteRecord(depth, xref, name, data);
                 return;
             }
-            // Splitting on both '\r' and '\n' means a "\r\n" pair yields an empty piece between
-            // them, which is written as its own continuation line.
-            string[] lines = data.Split(new char[] { '\n', '\r' });
+            // A "\r\n" pair is folded into one '\n' before splitting on both '\r' and '\n', so
+            // each line break yields exactly one continuation line.
+            string[] lines = data.Replace("\r\n", "\n").Split(new char[] { '\n', '\r' });
             for (int index = 0; index < lines.Length; index++)
             {
                 if (index == 0)
