@@ -21,9 +21,9 @@ namespace FamilyTreeExport2
             {
                 WriteField(StringTable.GetString(45892), (string)LookupKey(this.repository, source.Id));
 
-                // The level 1 data header is written only when there is at least one event, so a
-                // source with no events gets no empty header.
-                if (source.DataEvents.Any())
+                // The level 1 data header is written only when there is at least one event, an
+                // agency or data notes, so a source with none of these gets no empty header.
+                if (source.DataEvents.Any() || !IsBlank(GetResponsibleAgency(source)) || ((NoteCollection)GetDataNotes(source)).Notes.Any())
                 {
                     WriteIndentedLine(1, (string)LookupText(46186));
 
@@ -33,12 +33,12 @@ namespace FamilyTreeExport2
                         WriteCustomDate(3, (CustomDate)GetDatePeriod(d), null);
                         WritePlace(3, (Place)GetPlaceDetails(d));
                     }
-                }
 
-                // These level 2 lines follow the events block and sit under the same level 1 data
-                // header.
-                WriteNamedValue(2, (string)LookupText(46972), (string)GetResponsibleAgency(source), false, null);
-                WriteNoteCollection(2, (NoteCollection)GetDataNotes(source));
+                    // These level 2 lines follow the events block and sit under the same level 1 data
+                    // header.
+                    WriteNamedValue(2, (string)LookupText(46972), (string)GetResponsibleAgency(source), false, null);
+                    WriteNoteCollection(2, (NoteCollection)GetDataNotes(source));
+                }
                 WriteOptionalValue(1, (string)LookupText(46126), (string)GetSourceAuthor(source), false);
                 WriteOptionalValue(1, (string)LookupText(39646), (string)GetSourceTitle(source), false);
                 WriteOptionalValue(1, StringTable.GetString(46138), (string)GetAbbreviation(source), false);
@@ -195,9 +195,6 @@ namespace FamilyTreeExport2
                     }
                 }
 
-                // Custom identifiers are written a second time here with the task's own Id, in
-                // addition to the earlier call at the top of the record.
-                WriteCustomIds(1, task.Id, task.CustomIds, true, true, true);
                 WriteDateIfPresent(1, GetCreated(task));
                 WriteDateWithNotes(1, GetLastSaved(task), (NoteCollection)GetTaskLastSavedNotes(task));
             }
