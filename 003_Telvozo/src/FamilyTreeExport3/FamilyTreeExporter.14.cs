@@ -163,6 +163,8 @@ namespace FamilyTreeExport3
 
                 if (properties == null)
                     DisposeResource(packagedFile);
+                else
+                    packagedFile.Properties = properties;
 
                 // Every new entry starts with no tags. The person loop below then fills them with
                 // the ids of the people who referenced the file.
