@@ -113,12 +113,6 @@ namespace FamilyTreeExport3
 			{
 				return;
 			}
-			// Only data saved by exactly version 12.0 reaches the loop. Anything at 12.1 or later
-			// returned above, and anything below 12.0 returns here.
-			if ((version != 12.0))
-			{
-				return;
-			}
 			foreach (SpouseLink spouseLink in ((DataCollection)(data)).RelationshipCollection.OfType<SpouseLink>())
 			{
 				foreach (Fact fact in ((Collection<Fact>)(GetSpouseLinkFacts(spouseLink))))
