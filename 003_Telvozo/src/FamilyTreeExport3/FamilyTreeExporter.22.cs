@@ -31,6 +31,7 @@ namespace FamilyTreeExport3 {
 		/// </summary>
 		internal class SpousePair: IEquatable<FamilyTreeExporter.SpousePair> {
 			private readonly int hashCode;
+			private readonly List<string> ids;
 			private Person husband;
 			private Person wife;
 			private SpouseRelationship husbandRelationship;
@@ -72,7 +73,7 @@ namespace FamilyTreeExport3 {
 				Husband = husband;
 				Wife = wife;
 				// A missing person contributes a null id to the list rather than throwing.
-				List<string> ids = new List<string>() { Husband?.Id, Wife?.Id };
+				ids = new List<string>() { Husband?.Id, Wife?.Id };
 				hashCode = ComparerRegistry.GetStringValueComparer().GetHashCode(ids);
 			}
 			public bool Equals(SpousePair other) {
@@ -82,8 +83,8 @@ namespace FamilyTreeExport3 {
 				if(other == null) {
 					return false;
 				}
-				// Two distinct pairs are equal exactly when their stored hashes match.
-				return hashCode == other.hashCode;
+				// Two distinct pairs are equal exactly when their stored hashes and ids match.
+				return hashCode == other.hashCode && ComparerRegistry.GetStringValueComparer().Equals(ids, other.ids);
 			}
 			public override bool Equals(object other) {
 				return Equals(other as FamilyTreeExporter.SpousePair);
@@ -97,6 +98,7 @@ namespace FamilyTreeExport3 {
 		/// </summary>
 		internal class ChildPair: IEquatable<FamilyTreeExporter.ChildPair> {
 			private readonly int hashCode;
+			private readonly List<string> ids;
 			private Person parent;
 			private Person child;
 			private ParentRelationship parentRelationship;
@@ -136,7 +138,7 @@ namespace FamilyTreeExport3 {
 			public ChildPair(Person parent, Person child) {
 				Parent = parent;
 				Child = child;
-				List<string> ids = new List<string>() { Parent?.Id, Child?.Id };
+				ids = new List<string>() { Parent?.Id, Child?.Id };
 				hashCode = ComparerRegistry.GetStringValueComparer().GetHashCode(ids);
 			}
 			public bool Equals(ChildPair other) {
@@ -146,7 +148,7 @@ namespace FamilyTreeExport3 {
 				if(other == null) {
 					return false;
 				}
-				return hashCode == other.hashCode;
+				return hashCode == other.hashCode && ComparerRegistry.GetStringValueComparer().Equals(ids, other.ids);
 			}
 			public override bool Equals(object other) {
 				return Equals(other as FamilyTreeExporter.ChildPair);
