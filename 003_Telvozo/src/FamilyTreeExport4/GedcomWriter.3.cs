@@ -16,9 +16,9 @@ namespace FamilyTreeExport4
 			{
 				AppendLine(0, (string)Translate(nameTemplate, GetObjectId(source)), (string)GetResource(45892));
 				WriteCustomIds(0, source.CustomIds, (string)GetObjectId(source), true);
-				// The event header is written only when at least one event exists, so a source
-				// without events gets no empty header.
-				if (source.DataEvents.Any())
+				// The data header is written only when events, an agency or data notes exist, so a
+				// source without any of them gets no empty header.
+				if (source.DataEvents.Any() || !IsBlankText(GetSourceResponsibleAgency(source)) || source.DataNotes.Notes.Any())
 				{
 					WriteEntry(1, (string)GetResource(46186));
 					using (IEnumerator<CP.SourceDataEvent> dataEvents = source.DataEvents.GetEnumerator())
@@ -30,9 +30,9 @@ namespace FamilyTreeExport4
 							WriteCustomDatePeriod(3, (CP.CustomDate)GetSourceDataEventDatePeriod(dataEvent), false);
 							WriteWrappedBlock(3, (string)GetResource(46430), (string)GetPlaceDescription(GetSourceDataEventPlaceDetails(dataEvent)), 120, false);
 						}
+					WriteWrappedBlock(2, (string)GetResource(46972), (string)GetSourceResponsibleAgency(source), 120, false);
+					WriteNoteCollection(2, source.DataNotes);
 				}
-				WriteWrappedBlock(2, (string)GetResource(46972), (string)GetSourceResponsibleAgency(source), 120, false);
-				WriteNoteCollection(2, source.DataNotes);
 				WriteWrapped(1, (string)GetResource(46126), (string)GetSourceAuthor(source), 32767, false);
 				WriteWrapped(1, (string)GetResource(39646), (string)GetSourceTitle(source), 32767, false);
 				WriteWrappedBlock(1, (string)GetResource(46138), (string)GetSourceAbbreviation(source), 60, false);
