@@ -152,14 +152,14 @@ namespace FamilyTreeExport4
       {
          foreach (Telvozo.MyFamilyTree.Citation d in b.Citations)
          {
-            // A citation with a null or empty source ends the whole loop, so no later citation in
-            // the collection is written either.
+            // A citation with a null or empty source is skipped; later citations in the collection
+            // are still written.
             if (IsEmptyText(d?.Source))
-               return;
-            // A citation whose source is not in the source collection also ends the loop rather
-            // than skipping to the next citation.
+               continue;
+            // A citation whose source is not in the source collection is also skipped, and the loop
+            // moves on to the next citation.
             if (((Telvozo.MyFamilyTree.DataCollection)dataCollection).SourceCollection.Find((string)GetCitationSource(d), null) == null)
-               return;
+               continue;
             WriteFormatted(a, (string)GetResource(45892), ((KeyedStringCache)nameTemplate).GetOrFormat((string)GetCitationSource(d)));
             WriteWrappedBlock(a + 1, (string)GetResource(47126), (string)GetCitationPage(d), 255, false);
             WriteWrappedBlock(a + 1, StringTable.GetString(38572), FormatEnumName(d.Event, "", null, null, true, false), 255, false);
