@@ -106,7 +106,7 @@ namespace FamilyTreeExport4
             private (Person, Person) OrderParents(Person a, Person b)
             {
                 if (b == null) {
-                    return (a.Biology.Sex == Sex.Female ? a : null, a.Biology.Sex == Sex.Female ? null : a);
+                    return (a.Biology.Sex == Sex.Female ? null : a, a.Biology.Sex == Sex.Female ? a : null);
                 }
                 List<Person> l = new List<Person> { a, b }.OrderBy(GetSexOrder).ToList();
                 return (l[0], l[1]);
