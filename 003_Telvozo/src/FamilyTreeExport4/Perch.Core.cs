@@ -26,9 +26,9 @@ namespace FamilyTreeExport4
             if (GetFactDidNotHappen(context.Fact))
                 return;
 
-            // Returns when IsValidEntry is true, so every later step runs only for facts where it
-            // reports false.
-            if (IsValidEntry(context.Fact))
+            // Returns when IsValidEntry is false, so every later step runs only for facts where it
+            // reports true.
+            if (!IsValidEntry(context.Fact))
                 return;
 
             // A fact not flagged as a living fact is withheld when its person is living; living
