@@ -170,7 +170,7 @@ namespace FamilyTreeImport
 
             // ToDictionary throws on duplicate keys, so a table with repeated ids stops the load.
             addresses = Import<Legacy.Address>(StringTable.cwao(55508)).ToDictionary(a => a.AddressId, a => a);
-            children = Import<Legacy.Child>(StringTable.cwao(55514)).ToDictionary(c => c.ChildId, c => c);
+            children = Import<Legacy.Child>(StringTable.cwao(55514)).Select((c, i) => new { c, i }).ToDictionary(x => (decimal)x.i, x => x.c);
             events = Import<Legacy.Event>(StringTable.cwao(85582)).ToDictionary(e => e.EventId, e => e);
             eventTypes = Import<Legacy.EventType>(StringTable.cwao(75766)).ToDictionary(e => e.TagId, e => e);
             families = Import<Legacy.Family>(StringTable.cwao(37218)).ToDictionary(f => f.FamilyId, f => f);
@@ -206,11 +206,14 @@ namespace FamilyTreeImport
 
         private static void ImportPackagedFiles() {
             foreach (Legacy.Multimedia multimediaFile in multimediaFiles) {
+                if (fileIdTranslator.ContainsKey(multimediaFile.FileName)) {
+                    continue;
+                }
                 PackagedFile packagedFile = ImportMultimedia(multimediaFile);
                 if (packagedFile != null) {
                     dataCollection.PackagedFileCollection.Add(packagedFile);
                     // Only files that were actually packaged are recorded, so AddMedia skips media
-                    // whose file could not be created. A repeated file name makes Add throw.
+                    // whose file could not be created. A repeated file name is packaged only once.
                     fileIdTranslator.Add(multimediaFile.FileName, packagedFile.Id);
                 }
             }
