@@ -96,17 +96,16 @@ namespace FamilyTreeImport2
 			var people = ((Telvozo.MyFamilyTree.DataCollection)dataCollection).PeopleCollection;
 
 			// Spouse links can be stored on both partners, so pairs are keyed by the two ids
-			// sorted, which makes A-B and B-A one key. This only merges them if DistinctBy
-			// compares keys by value; a plain sequence key is compared by reference, and then each
-			// spouse link would be written twice.
+			// sorted, in a tuple that DistinctBy compares by value, which makes A-B and B-A one
+			// key.
 			var spousePairs = Core.Linq.SequenceExtensions.DistinctBy(
 				((IEnumerable<GaiaLib.Model.Person>)tree.PeopleCollection).SelectMany(
 					p => ((System.Collections.IEnumerable)p.Relationships).OfType<GaiaLib.Model.SpouseRelationship>(),
 					(p, r) => new
 					{
-						Key = new string[] { p.Id, r.PersonId }.OrderBy(k => k),
+						Key = string.CompareOrdinal(p.Id, r.PersonId) <= 0 ? Tuple.Create(p.Id, r.PersonId) : Tuple.Create(r.PersonId, p.Id),
 						Person1 = people.Find(personIds[p.Id], null),
-						Person2 = people.Find(personIds[r.PersonId], null),
+						Person2 = personIds.ContainsKey(r.PersonId) ? people.Find(personIds[r.PersonId], null) : null,
 						Relationship = r
 					}),
 				k => k.Key);
@@ -116,7 +115,7 @@ namespace FamilyTreeImport2
 				(p, r) => new
 				{
 					Parent = people.Find(personIds[p.Id], null),
-					Child = people.Find(personIds[r.PersonId], null),
+					Child = personIds.ContainsKey(r.PersonId) ? people.Find(personIds[r.PersonId], null) : null,
 					Relationship = r
 				});
 
