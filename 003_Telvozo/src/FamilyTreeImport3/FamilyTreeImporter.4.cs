@@ -370,8 +370,7 @@ namespace FamilyTreeImport3
             }
 
             // Scores add from 0 to 3.9, so the rounded score is always 0 to 4; for example "PDO"
-            // gives 3.9, which rounds to 4 and falls through to Blank, while "SIX" gives 3, which
-            // maps to Excellent.
+            // gives 3.9, which rounds to 4, and "SIX" gives 3, and both map to Excellent.
             switch ((int)RoundDouble(score, 0))
             {
                 case 0:
@@ -381,6 +380,7 @@ namespace FamilyTreeImport3
                 case 2:
                     return Quality.Good;
                 case 3:
+                case 4:
                     return Quality.Excellent;
                 default:
                     return Quality.Blank;
