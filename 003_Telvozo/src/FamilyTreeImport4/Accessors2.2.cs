@@ -77,7 +77,7 @@ namespace FamilyTreeImport4
                 record.Address2 = ByteOrderReader.ReadUtf8String(data, 135, 41, index, 299);
                 record.SetEmail(ByteOrderReader.ReadAsciiString(data, 177, 41, index, 299));
                 record.SetFax(ByteOrderReader.ReadUtf8String(data, 219, 41, index, 299));
-                record.Phone = ByteOrderReader.ReadAsciiString(data, 261, 1, 19, 299);
+                record.Phone = ByteOrderReader.ReadAsciiString(data, 261, 25, index, 299);
                 record.Id = ByteOrderReader.ReadInt32(data, 287, index, 299);
                 contacts.Add(record);
                 index++;
