@@ -151,23 +151,23 @@ namespace FamilyTreeImport4
 			{
 				// This block runs after both the normal path and the catch's return false, so
 				// every list, table and the stream are released either way.
-				sourceIds.Clear();
-				repositoryIds.Clear();
-				notesByCode.Clear();
-				labelsByCode.Clear();
+				sourceIds?.Clear();
+				repositoryIds?.Clear();
+				notesByCode?.Clear();
+				labelsByCode?.Clear();
 				countsByKey.Clear();
-				personRecords.Clear();
-				families.Clear();
-				nameParts.Clear();
-				eventRecords.Clear();
-				citationRecords.Clear();
-				media.Clear();
-				contacts.Clear();
-				documents.Clear();
-				abbreviations.Clear();
-				addresses.Clear();
-				addressParts.Clear();
-				files.Clear();
+				personRecords?.Clear();
+				families?.Clear();
+				nameParts?.Clear();
+				eventRecords?.Clear();
+				citationRecords?.Clear();
+				media?.Clear();
+				contacts?.Clear();
+				documents?.Clear();
+				abbreviations?.Clear();
+				addresses?.Clear();
+				addressParts?.Clear();
+				files?.Clear();
 				indexEntries.Clear();
 				dataCollection = null;
 				filePath = null;
@@ -198,7 +198,7 @@ namespace FamilyTreeImport4
 			int key = 0;
 			for (int section_i = 0; section_i < count; ++section_i)
 			{
-				int pos_table_pos = 4096 + section_i * 8192;
+				long pos_table_pos = 4096 + (long)section_i * 64 * 1048576;
 				// Stops early on files too short to hold this section's table, so no seek goes
 				// past the end.
 				if (pos_table_pos >= fileLength)
