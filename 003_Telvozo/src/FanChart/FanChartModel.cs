@@ -121,7 +121,7 @@ namespace FanChart
                         if (flag3)
                         {
                             string text2 = AppEnvironment.GuidEncoder.NewGuidString();
-                            list.Add(Tuple.Create<int, int, int, string, string, string, string>(generation, 0, count, string.Empty, current.Id, text2, item));
+                            list.Add(Tuple.Create<int, int, int, string, string, string, string>(generation, 0, count, string.Empty, person.Id, text2, item));
                         }
                     }
                 }
