@@ -551,6 +551,17 @@ namespace FileCommands
         {
             // This worker is done, and RunBackground creates a new one for each run.
             worker.Dispose();
+
+            if (e.Error != null)
+            {
+                copyFileName = null;
+                copyPassword = null;
+                ReportingService.SubmitLog(e.Error, true, null, null, null, null);
+                ReportingService.ShowErrorDialog(Resources.Dialogs_TheFileCouldNotBeSaved, null);
+                ShowActionScreen(ScreenKind.Finished);
+                return;
+            }
+
             // The handler is subscribed before the save starts so that completion is never missed.
             ExportLoader.SaveCompleted += OnCopySaved;
             ExportLoader.SaveWithPassword(ExportPeopleHelper.Family, copyFileName, copyPassword);
@@ -759,6 +770,7 @@ namespace FileCommands
             ViewNavigator.BeginAction(ActionKind.ExportingGedcom);
             gedcomFileName = (string)fileName;
             gedcomVersion = version;
+            gedcomExported = false;
             RunBackground(OnGedcomExportWork, OnGedcomExportCompleted);
         }
 
@@ -801,7 +813,7 @@ namespace FileCommands
             worker.Dispose();
             gedcomFileName = null;
 
-            if (!gedcomExported)
+            if (e.Error != null || !gedcomExported)
             {
                 string details = ReportingService.DescribeException(Resources.Dialogs_GedcomExportFailedMessage);
                 MessageBox.WPFMessageBox.Show(string.Format(CultureInfo.CurrentCulture, StringTable.GetString(83472), Resources.Dialogs_GedcomExportFailedMessage, details), Resources.Dialogs_Error, MessageBoxButton.OK, MessageBoxImage.Exclamation);
