@@ -25,9 +25,8 @@ namespace FileComparers
 
         public override int GetHashCode(Telvozo.MyFamilyTree.PackagedFile a)
         {
-            int hash = GetIdHashCode(a);
-            // The hash mixes in both the identifier and the file name.
-            Fnv1aHasher.Combine(ref hash, Telvozo.MyFamilyTree.StringComparers.FileNameComparer.GetHashCode(a.FileName));
+            // Equal files may share only an identifier or only a file name, so every file gets the same hash.
+            int hash = 0;
             return hash;
         }
     }
