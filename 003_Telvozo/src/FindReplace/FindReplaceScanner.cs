@@ -231,8 +231,7 @@ namespace FindReplace
         }
 
         /// <summary>
-        /// A repository's notes are passed on as citations, so each citation inside them is
-        /// searched.
+        /// A repository's notes are each searched as notes.
         /// </summary>
         private static void Process(Repository r, ref CustomObservableCollection<FindReplaceItem> items)
         {
@@ -242,8 +241,8 @@ namespace FindReplace
             //Check for Name
             Match(r.Title, ref items, "Repository_Title", Properties.Resources.Sources_Title, r);
 
-            //Citations
-            foreach (Note note in r.Notes.Notes) Process(note as ICitation, ref items, r);
+            //Repository notes
+            foreach (Note note in r.Notes.Notes) Process(note, note, ref items, r);
 
             //Process the addresses
             Process(r.Address, ref items, r);
