@@ -122,7 +122,7 @@ namespace Genealogy10 {
             d = new RecordTypes.PositionMatcher();
             d.Genotype = c;
             // HasPendingChange decides whether the position to match is a or b. AddMultimedia
-            // always uses a and AddAssociations always uses b, whichever one was chosen here.
+            // uses the fact's own id and AddAssociations always uses b, whichever one was chosen here.
             d.Position = (RecordTypes.HasPendingChange ? a : b);
             e = Enumerable.ToList<RecordTypes.CodeRecord>(Enumerable.Where<RecordTypes.CodeRecord>(RecordTypes.CodeRecords.Values, new System.Func<RecordTypes.CodeRecord, bool>(d.MatchesPosition)));
             f = new List<Fact>();
@@ -157,7 +157,7 @@ namespace Genealogy10 {
                 i.FactDate = RecordTypes.ParseCustomDate(h.Date, 0);
                 i.PlaceDetails = RecordTypes.BuildPlace(h.Place);
                 i.Address = RecordTypes.LoadAddress(h.Address);
-                RecordTypes.AddMultimedia(i, a, 30);
+                RecordTypes.AddMultimedia(i, h.Id, 30);
                 RecordTypes.AddNotes(i, h.Note);
                 RecordTypes.AddAssociations(i, d.Genotype, h.Id, b);
                 f.Add(i);
