@@ -224,8 +224,8 @@ namespace Genealogy11
                 {
                     IsPrimary = true
                 };
-                // IsFamily is set unconditionally, so parameter b has no effect on the result.
-                i.IsFamily = true;
+                // IsFamily is taken from parameter b.
+                i.IsFamily = b;
                 i.Tag = g.Subtitle;
                 i.TagType = GetTextValue(g.Title);
                 DistanceCalculators.FactValidator.Validate(i, true);
