@@ -553,9 +553,8 @@ namespace Importer
             FactValidator.aorm(facts, StringTable.cwao(13512));
             CollectionUtilities.CollectionExtensions.ReplaceAll<Fact>((ICollection<Fact>)person.Facts, facts);
             person.ResetState();
-            // Multimedia is looked up by the individual id, while citations and notes are looked
-            // up by TokenOnItemId.
-            AddMultimedia(individual.Id, person);
+            // Multimedia, citations and notes are all looked up by TokenOnItemId.
+            AddMultimedia(individual.TokenOnItemId, person);
             AddCitations(individual.TokenOnItemId, person.Citations);
             AddNotes(individual.TokenOnItemId, person.Notes);
 
@@ -656,7 +655,7 @@ namespace Importer
             fact.Tag = record.Token;
             fact.TagType = record.FactType;
             fact.FactDate = ParseDate(record.Date);
-            fact.IsFamily = false;
+            fact.IsFamily = true;
             fact.Privacy.IsPrivate = record.PrivacyLevel > 0;
             // A fact is marked primary only when the fact type allows it and the record is
             // current.
