@@ -76,7 +76,7 @@ namespace Layouts
                 rect.Y = 25.0;
                 Size desired = node.DesiredSize;
                 rect.Width = desired.Width;
-                rect.Height = desired.Height + 25.0;
+                rect.Height = desired.Height;
                 if (arrange)
                 {
                     node.Arrange(rect);
