@@ -30,7 +30,7 @@ namespace Localization
         if ( Tag.EndsWith( Language, StringComparison.Ordinal ) )
         {
           // remove the language token from the tag
-          Tag = Tag.Replace( Language, string.Empty );
+          Tag = Tag.Substring( 0, Tag.Length - Language.Length );
         }
         // A parsed line reports success whether or not the language suffix was present.
         return true;
