@@ -556,11 +556,11 @@ namespace Localization2
             var match = GetReverse()
                 .Keys
                 .FirstOrDefault(predicate: k => k.StartsWith(value: value, comparisonType: StringComparison.OrdinalIgnoreCase));
-            // The matched standard name is used as an alias key, so this branch succeeds only when
-            // that standard name is also listed as an alias. Otherwise the method returns null.
+            // The matched standard name is mapped back to its forward key through the reverse map.
+            // With no match the method returns null.
             // The empty-string fallback avoids passing null to TryGetValue, which would throw
             // ArgumentNullException when no prefix matched.
-            if (GetAliases().TryGetValue(key: match ?? string.Empty, value: out var resultPart))
+            if (GetReverse().TryGetValue(key: match ?? string.Empty, value: out var resultPart))
             {
                 // Only this path upper-cases, using invariant culture so the result does not
                 // change with the user's locale.
