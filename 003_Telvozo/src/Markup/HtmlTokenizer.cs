@@ -382,6 +382,10 @@ namespace Markup
 					Advance();
 					continue;
 				}
+				if (IsEof)
+				{
+					return;
+				}
 				Advance();
 				if (previous == '-' && current == '-' && next == '>')
 				{
