@@ -44,7 +44,8 @@ namespace Markup2
 
             // The number right after each marker is read with a fixed width taken from a lookup
             // string's length; a short or non-numeric field returns the fallback string.
-            if (!int.TryParse(text.Substring(start + startMarker.Length, width), out start))
+            if (text.Length - (start + startMarker.Length) < width
+                || !int.TryParse(text.Substring(start + startMarker.Length, width), out start))
                 return LookupString(27556);
 
             if (start < 0 || start > text.Length)
@@ -54,7 +55,8 @@ namespace Markup2
             if (end < 0)
                 return LookupString(27556);
 
-            if (!int.TryParse(text.Substring(end + endMarker.Length, width), out end))
+            if (text.Length - (end + endMarker.Length) < width
+                || !int.TryParse(text.Substring(end + endMarker.Length, width), out end))
                 return LookupString(27556);
 
             // An end position past the text is clamped to its length, so the substring reaches to
