@@ -746,9 +746,8 @@ namespace Merging2
     }
 
     /// <summary>
-    /// MergeWithDuplicate swaps the arguments, so the current person's links are merged into the
-    /// imported person. MergeWithExisting merges the imported links into current. Keep leaves links
-    /// untouched.
+    /// MergeWithDuplicate and MergeWithExisting both merge the imported links into current, and the
+    /// option decides which side's details win. Keep leaves links untouched.
     /// </summary>
     private static void MergeRelationships( object current, object other, Dictionary<string, string> mergeIds, MergeOption option )
     {
@@ -761,7 +760,7 @@ namespace Merging2
 
         case MergeOption.MergeWithDuplicate:
 
-          MergeRelationshipLinks( other, current, option, mergeIds );
+          MergeRelationshipLinks( current, other, option, mergeIds );
           break;
 
         case MergeOption.MergeWithExisting:
