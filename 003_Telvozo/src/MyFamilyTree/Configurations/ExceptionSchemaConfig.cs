@@ -92,9 +92,8 @@ namespace MyFamilyTree.Configurations
                 return false;
             }
 
-            // Returns false unless both sides have a family crest, so two sets that both lack a
-            // crest never compare equal, even when every other field matches.
-            if (!ResolveSupportedServer(instance) || !ResolveSupportedServer(counter))
+            // Returns false when only one side has a family crest.
+            if (ResolveSupportedServer(instance) != ResolveSupportedServer(counter))
             {
                 return false;
             }
@@ -105,7 +104,8 @@ namespace MyFamilyTree.Configurations
                 return false;
             }
 
-            return ((ObjectBaseComparer<PackagedFile>)this.m_ItemPrototype).Equals((PackagedFile)ReadSupportedServer(instance), (PackagedFile)ReadSupportedServer(counter));
+            // Without a crest on either side there is no crest image to compare.
+            return !ResolveSupportedServer(instance) || ((ObjectBaseComparer<PackagedFile>)this.m_ItemPrototype).Equals((PackagedFile)ReadSupportedServer(instance), (PackagedFile)ReadSupportedServer(counter));
         }
 
         /// <summary>
