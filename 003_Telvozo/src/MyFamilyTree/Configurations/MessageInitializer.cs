@@ -27,7 +27,7 @@ namespace MyFamilyTree.Configurations {
             get { return generationDisplayOption; }
             set {
                 generationDisplayOption = value;
-                OnPropertyChanged("ChartGenerations");
+                OnPropertyChanged("GenerationDisplayOption");
                 MappingAnnotation.Instance.WriteError();
             }
         }
