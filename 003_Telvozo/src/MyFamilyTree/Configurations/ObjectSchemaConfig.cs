@@ -827,8 +827,6 @@ namespace MyFamilyTree.Configurations
 					// A person counts toward stories only when a Story object exists and reports
 					// HasStory; a null Story counts as none.
 					_FactoryProxy += (story != null && ((Story)story).HasStory) ? 1 : 0;
-					m_AlgoProxy += person.AllNonHiddenIndividualFacts.Count();
-					m_AlgoProxy += InstantiateDistributedBase(RateDistributedBase(person));
 					// Living and deceased are complements, so their two counts always add up to
 					// the number of people.
 					dispatcherProxy += ForgotDistributedBase(person) ? 1 : 0;
@@ -908,7 +906,7 @@ namespace MyFamilyTree.Configurations
 								{
 									Fact fact = spouseLdsFacts.Current;
 									m_AlgoProxy += 0.5;
-									clientProxy += CreateDistributedReg(CallDistributedReg(CompareDistributedReg(fact))) ? 0.5 : 0.0;
+									clientProxy += CreateDistributedReg(CallDistributedReg(CompareDistributedReg(fact))) ? 0.0 : 0.5;
 									eventProxy += CreateDistributedReg(PublishDistributedReg(InterruptDistributedReg(fact))) ? 0.0 : 0.5;
 									proccesorProxy += ChangeDistributedReg(AddDistributedReg(fact)) * 0.5;
 								}
@@ -916,7 +914,7 @@ namespace MyFamilyTree.Configurations
 							proccesorProxy += ChangeDistributedReg(CancelDistributedReg(spouseRelationship)) * 0.5;
 						}
 					}
-					proccesorProxy += ChangeDistributedReg(CloneDistributedReg(person)) * 0.5;
+					proccesorProxy += ChangeDistributedReg(CloneDistributedReg(person));
 				}
 			}
 
@@ -940,7 +938,7 @@ namespace MyFamilyTree.Configurations
 				{
 					Repository repository = repositories.Current;
 					templateProxy++;
-					clientProxy += CreateDistributedReg(CallDistributedReg(AwakeDistributedReg(repository))) ? 1 : 0;
+					clientProxy += CreateDistributedReg(CallDistributedReg(AwakeDistributedReg(repository))) ? 0 : 1;
 				}
 			}
 
@@ -949,7 +947,7 @@ namespace MyFamilyTree.Configurations
 				while (DefineDistributedReg(authors))
 				{
 					Author author = authors.Current;
-					clientProxy += CreateDistributedReg(CallDistributedReg(DestroyDistributedReg(author))) ? 1 : 0;
+					clientProxy += CreateDistributedReg(CallDistributedReg(DestroyDistributedReg(author))) ? 0 : 1;
 				}
 			}
 
