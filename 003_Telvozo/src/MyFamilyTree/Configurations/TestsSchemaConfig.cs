@@ -513,7 +513,7 @@ namespace MyFamilyTree.Configurations
 			var qty = CollectBroadcaster(ord);
 			// When the source date is in the last month of its year, the result is put in the last
 			// month of the target year, which differs between leap and common years.
-			if (assetDate.Month == qty)
+			if (assetDate.Month == CollectBroadcaster(assetDate.Year))
 				return InsertSupportedField(this, new Date(ord, qty, assetDate.Day));
 			return base.CompareGenericPublisher(var1, ord);
 		}
