@@ -489,6 +489,8 @@ namespace MyFamilyTree.Exceptions
             GetterProcessException.CallSupportedParameter(bool_Constant, GetterProcessException.PostSupportedParameter(GetterProcessException.m_InfoCode));
             GetterProcessException.InterruptSupportedParameter(bool_Constant, GetterProcessException.CreateSupportedParameter(GetterProcessException.m_InfoCode));
             GetterProcessException.AddSupportedParameter(bool_Constant, GetterProcessException.PublishSupportedParameter(GetterProcessException.m_InfoCode));
+            GetterProcessException.CustomizeSupportedParameter(bool_Constant, GetterProcessException.StopSupportedParameter(GetterProcessException.m_InfoCode));
+            GetterProcessException.ViewSupportedParameter(bool_Constant, GetterProcessException.PatchSupportedParameter(GetterProcessException.m_InfoCode));
             // Only these two pairs are passed through LocalizationManager.GetStringWithFallBack.
             // The other lists are copied from m_InfoCode as they are.
             GetterProcessException.CalcSupportedParameter(bool_Constant, new string[]{((string)GetterProcessException.InsertSupportedParameter(GetterProcessException.ChangeSupportedParameter(28436))), ((string)GetterProcessException.InsertSupportedParameter(GetterProcessException.ChangeSupportedParameter(28444)))});
