@@ -18,6 +18,7 @@ namespace MyFamilyTree.Exceptions
                 && !ReferenceEquals(null, item2)
                 && IsIdEqual(item1, item2)
                 && string.Equals(item1.Id, item2.Id)
+                && object.Equals(item1.PersonId, item2.PersonId)
                 && item1.Type == item2.Type;
         }
 
