@@ -42,7 +42,7 @@ namespace MyFamilyTree.Exceptions
             try {
                 Stream s;
                 if (applytag == false) {
-                    s = new FileStream((string)instance, FileMode.Open);
+                    s = new FileStream((string)instance, FileMode.Open, FileAccess.Read);
                 } else {
                     var ri = FindDistributedList(new System.Uri((string)instance));
                     // A missing resource leaves the stream null. using accepts null, and EndInit
