@@ -9,7 +9,7 @@ namespace MyFamilyTree.Factories
     /// </summary>
     class AlgoPublisher<T> : DispatcherPublisherStub<T>
     {
-        readonly private Object m_DispatcherPublisher;
+        readonly private Object m_DispatcherPublisher = new Object();
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         override internal T[] SortGenericPublisher(int instance_min)
