@@ -226,6 +226,10 @@ namespace MyFamilyTree.Factories
 				return true;
 			}
 
+			if (this.DeathPlace && this.Matches(answer.Death.PlaceDetails.Description)) {
+				return true;
+			}
+
 			// The death date is tried twice: as its summary text here and as a parsed first date
 			// further down. The birth date only gets the parsed check.
 			if (this.DeathDate && this.Matches(answer.DeathDate == null ? null : answer.DeathDate.DisplayDate.TextSummary)) {
