@@ -270,9 +270,9 @@ namespace MyFamilyTree.Identifiers
                 return;
             }
 
-            // Dates are written as month, day, year and twelve-hour time in upper case, for
+            // Dates are written as month, day, year and twenty-four-hour time in upper case, for
             // example "MAR 5 2021 03:07:09".
-            var text = date.Value.ToString("MMM d yyyy hh:mm:ss", (IFormatProvider)m_PrinterThread).ToUpperInvariant();
+            var text = date.Value.ToString("MMM d yyyy HH:mm:ss", (IFormatProvider)m_PrinterThread).ToUpperInvariant();
             VisitRules(level, Strings.Date, text, 255, false);
         }
 
