@@ -310,7 +310,7 @@ namespace MyFamilyTree.Identifiers
 
             // When the value is not usable, a fixed text is shown in its place, so the status line
             // is always written.
-            if (PatchDistributedRecord(ExcludeDistributedRecord(DestroyDistributedRecord(customerThread))))
+            if (!PatchDistributedRecord(ExcludeDistributedRecord(DestroyDistributedRecord(customerThread))))
                 VisitRules(1, (string)CallDistributedRecord(54686), (string)ExcludeDistributedRecord(DestroyDistributedRecord(customerThread)), 20, false);
             else
                 VisitRules(1, (string)CallDistributedRecord(54686), (string)CallDistributedRecord(42418), 20, false);
