@@ -206,10 +206,8 @@ namespace MyFamilyTree.Identifiers
 
         private static bool IsVersion(int major, int minor)
         {
-            // Version(major, minor) has build and revision undefined (-1), and Version equality
-            // compares every component, so a real OS version with a build of 0 or more is never
-            // equal to it. This returns true only for a version object with the same shape.
-            return Environment.OSVersion.Platform == PlatformID.Win32NT && Environment.OSVersion.Version == new Version(major, minor);
+            // Only the major and minor components are compared; build and revision are ignored.
+            return Environment.OSVersion.Platform == PlatformID.Win32NT && Environment.OSVersion.Version.Major == major && Environment.OSVersion.Version.Minor == minor;
         }
 
         public static bool QueryPrinter()
