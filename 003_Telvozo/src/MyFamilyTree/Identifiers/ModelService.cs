@@ -568,8 +568,7 @@ namespace MyFamilyTree.Identifiers
 			}
 			
 			// A positive span turns the date into a year range written as text. Example: start
-			// year 1850 with span 5 gives an end year of 1855. Because 3-byte dates carry the
-			// modifier as their span, those values also land here.
+			// year 1850 with span 5 gives an end year of 1855.
 			if (StopSupportedConnection(setup) <= 0)
 			{
 				return date;
@@ -837,14 +836,14 @@ namespace MyFamilyTree.Identifiers
 			// the year and day bits out of it.
 			date.Month = ((bytes[offset + 1] & 15) << 1) + ((bytes[offset + 2] & 128) >> 7);
 			date.Day = (bytes[offset + 2] & 124) >> 2;
-			// The low two bits are stored twice. InvokeSerializer keeps them for the date
-			// descriptor, and MapSerializer keeps them for the year span read in InsertParameter.
+			// The low two bits are the date descriptor, kept by InvokeSerializer. The year span
+			// read in InsertParameter starts at zero.
 			int modifier = bytes[offset + 2] & 3;
-			date.MapSerializer(modifier);
+			date.MapSerializer(0);
 			date.WriteSerializer(modifier);
 			
 			// For 4-byte fields the fourth byte replaces the span set just above. For 3-byte
-			// fields the span stays equal to the modifier.
+			// fields the span stays zero.
 			if (size == 4)
 			{
 				date.MapSerializer(bytes[offset + 3]);
