@@ -59,8 +59,8 @@ namespace MyFamilyTree.Messages
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public List<string> CheckTokenizer()
         {
-            // Rebuilds the ranking. m_Results is never cleared, so each call appends another full
-            // list to the one already returned.
+            // Rebuilds the ranking and starts a fresh result list on each call.
+            m_Results = new List<string>();
             IncludeTokenizer();
 
             // SortedDictionary enumerates in ascending key order, so the closest matches come
