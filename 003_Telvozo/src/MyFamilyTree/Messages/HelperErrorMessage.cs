@@ -97,9 +97,9 @@ namespace MyFamilyTree.Messages
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override bool MovePrevious()
         {
-            // Stepping back is refused at index 0 or before any read, so the position never goes
-            // below 0.
-            if (_BaseCode <= 0)
+            // Stepping back is refused before any read, so the position never goes
+            // below -1.
+            if (_BaseCode < 0)
             {
                 return false;
             }
