@@ -234,7 +234,7 @@ namespace MyFamilyTree.Messages {
                     if (InvokeList(((String)key)[next]) && 
                         InvokeList(((String)key)[next - 1])) {
                         nextLimit = Encoding.UTF8.GetByteCount(
-                            ((String)key).Substring(idx, next - 1 - idx));
+                            ((String)key).Substring(idx, next - idx));
                         break;
                     }
                 }
