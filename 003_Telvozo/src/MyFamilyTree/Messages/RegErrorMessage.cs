@@ -44,8 +44,8 @@ namespace MyFamilyTree.Messages {
             int cnt = 1;
             Date current = LogoutSupportedSchema(this, 
                     SelectSupportedSchema(this, key_length));
-            bool wasLeap = false;
-            int month = 0;
+            bool wasLeap = current.IsLeapMonth;
+            int month = (int)current.Month;
             double idx;
             while (true) {
                 idx = PrintSupportedSchema(this, current) + 28;
@@ -367,7 +367,7 @@ namespace MyFamilyTree.Messages {
         internal virtual double CompareGenericPublisher(double i, double connection) {
             Date ident; int Days = 0;
             ident = LogoutSupportedSchema(this, i);
-            Days = ReadSupportedSchema(this, (int)ident.Year, (int)ident.Month, (bool)ident.IsLeapMonth);
+            Days = ReadSupportedSchema(this, (int)connection, (int)ident.Month, (bool)ident.IsLeapMonth);
 
             // Keep the day within the length of the month
             double v;
