@@ -368,9 +368,9 @@ namespace MyFamilyTree.Properties
                         {
                             if (pol.Status != GlobalRes.CustomerCustomer.Customers)
                             {
-                                // The indexer throws KeyNotFoundException when the child record
-                                // was never imported. Find is reached only for mapped numbers.
-                                Person child = ((DataCollection)m_RulesService).PeopleCollection.Find(_DicService[pol.Child]);
+                                // A child record that was never imported resolves to null and is
+                                // skipped. Find is reached only for mapped numbers.
+                                Person child = _DicService.ContainsKey(pol.Child) ? ((DataCollection)m_RulesService).PeopleCollection.Find(_DicService[pol.Child]) : null;
                                 if (child != null)
                                 {
                                     // Status codes not listed fall back to Natural. Three of the
