@@ -203,9 +203,9 @@ namespace MyFamilyTree.Properties
 					if (LogoutSupportedTest(config) == 0d)
 						return span;
 					CustomDate end = (CustomDate)SelectSupportedTest(LogoutSupportedTest(config), SetSupportedTest(config));
-					span.EndDay = end.EndDay;
-					LoginSupportedTest(span, VerifySupportedTest(end));
-					span.EndYear = end.EndYear;
+					span.EndDay = end.StartDay;
+					LoginSupportedTest(span, MapSupportedTest(end));
+					span.EndYear = end.StartYear;
 					WriteSupportedTest(span, StartSupportedTest(end));
 					return span;
 				}
