@@ -244,7 +244,7 @@ namespace MyFamilyTree.Properties
             OrderSupportedIterator(_HelperService);
             // Reading stops at the limit position or when the source reports no more data,
             // whichever comes first.
-            while (CalcSupportedModel(_ComparatorService) <= m_AttributeService && OrderSupportedModel(_PrinterService) != 0)
+            while (CalcSupportedModel(_ComparatorService) <= m_AttributeService && OrderSupportedModel(_PrinterService) > 0)
             {
                 InsertSupportedModel(_HelperService, AddSupportedModel(_PrinterService));
             }
