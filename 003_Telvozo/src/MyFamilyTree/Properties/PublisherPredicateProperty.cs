@@ -151,7 +151,7 @@ namespace MyFamilyTree.Properties
                 || (code >= 'A' && code <= 'Z')
                 || (code >= 177 && code <= 182)
                 || (code >= 'a' && code <= 'z')
-                || (code >= 186 && code <= 188)
+                || (code >= 186 && code <= 189)
                 || code == 172
                 || code == 173
                 || code == 184;
@@ -208,6 +208,11 @@ namespace MyFamilyTree.Properties
                     written++;
                 }
             }
+            while (SetDistributedWrapper(pendingBases) > 0)
+            {
+                bytes[written + byteIndex] = pendingBases.Pop();
+                written++;
+            }
             return written;
         }
 
@@ -227,8 +232,8 @@ namespace MyFamilyTree.Properties
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override Int32 GetChars(Byte[] bytes, Int32 byteIndex, Int32 byteCount, Char[] chars, Int32 charIndex)
         {
-            // The whole output array is zeroed, not just the region from charIndex.
-            for (Int32 position = 0; position < chars.Length; position++)
+            // The output array is zeroed from charIndex onward.
+            for (Int32 position = charIndex; position < chars.Length; position++)
             {
                 chars[position] = '\0';
             }
@@ -242,7 +247,7 @@ namespace MyFamilyTree.Properties
                 if (chars.Length == 1)
                 {
                     ResolveDistributedWrapper(pendingMarks);
-                    chars[position] = character;
+                    chars[charIndex] = character;
                     return 1;
                 }
 
@@ -261,9 +266,9 @@ namespace MyFamilyTree.Properties
                 // order they were read.
                 while (NewDistributedWrapper(pendingMarks) > 0)
                 {
-                    // IsBaseLetter is given the decoded character here, so the special letters
-                    // above 127 no longer fall in its ANSEL ranges.
-                    if (IsBaseLetter(character))
+                    // IsBaseLetter is given the ANSEL byte here, so the special letters
+                    // above 127 fall in its ANSEL ranges.
+                    if (IsBaseLetter(bytes[position]))
                     {
                         chars[written + charIndex] = pendingMarks.Pop();
                         written++;
