@@ -156,7 +156,7 @@ namespace MyFamilyTree.Serialization
             {
                 // The label triple is the note text, the owner's full name and a kind label. Each
                 // owner kind passes its own resource string as the third value.
-                return new RegSystem<string, string, string>(reference.n.Text, reference.p.PrimaryName.FullNamesFullSurname, Resources.Type_Place);
+                return new RegSystem<string, string, string>(reference.n.Text, reference.p.PrimaryName.FullNamesFullSurname, Resources.Type_Person);
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
