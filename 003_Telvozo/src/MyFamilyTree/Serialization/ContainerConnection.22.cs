@@ -265,7 +265,7 @@ namespace MyFamilyTree.Serialization {
                         double?> DefineTask(Properties.ResolverPrototypeProperty<Telvozo.Mocks.TokenSystem<Person, double?>, Person> setup) {
                 return new Telvozo.States.InitializerCodeState<
                             Properties.ResolverPrototypeProperty<Telvozo.Mocks.TokenSystem<Person, double?>, Person>, 
-                            double?>(setup, Telvozo.Watchers.WriterBridge.VisitThread(setup.ChangeField().p.BirthDate?.DisplayDate));
+                            double?>(setup, Telvozo.Watchers.WriterBridge.VisitThread(setup.Attribute.BirthDate?.DisplayDate));
             }
             
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
