@@ -28,7 +28,7 @@ namespace MyFamilyTree.Serialization
         double interpreterConnection;
         double infoConnection;
         double identifierConnection;
-        object exporterConnection;
+        ServerConnection exporterConnection;
 
         #region Attribute
         /// <summary>
