@@ -252,7 +252,7 @@ namespace MyFamilyTree.Serialization
             {
                 // With no birth date, the window starts the configured number of years before the
                 // death date; 365.2524 days per year converts years to the day-based date value.
-                redSet.dispatcherPool = redSet.dispatcherPool - ValidateDistributedCreator(SelectDistributedWatcher()) * 365.2524;
+                redSet.algoPool = redSet.dispatcherPool - ValidateDistributedCreator(SelectDistributedWatcher()) * 365.2524;
             }
 
             XElement xEvents = PushHelper(RunDistributedWatcher(169168), "", false, new ContainerConnection.ListenerPrototypeFilter[0]);
