@@ -50,11 +50,12 @@ namespace MyFamilyTree.Serialization
             // The mutex name is the hash of the source URI, so captures of the same video (or of
             // URIs whose hashes collide) run one at a time across threads and processes.
             Mutex mutex = new(false, reference.GetHashCode().ToString(CultureInfo.InvariantCulture));
+            Boolean acquired = false;
 
             try
             {
                 // Blocks with no timeout until any other capture of this source has finished.
-                mutex.WaitOne();
+                acquired = mutex.WaitOne();
                 // Muted and with scrubbing enabled so that setting Position while paused renders
                 // the frame at that position without playing sound.
                 MediaPlayer mediaElement = new()
@@ -119,13 +120,17 @@ namespace MyFamilyTree.Serialization
                     }
                 }
 
-                // Reached only when no exception occurred; after a failure the mutex is disposed
-                // by the finally block without being released.
+                // Reached only when no exception occurred; the finally block releases the mutex
+                // in every case once it has been acquired.
                 mediaElement.Close();
-                mutex.ReleaseMutex();
             }
             finally
             {
+                if (acquired)
+                {
+                    mutex.ReleaseMutex();
+                }
+
                 mutex?.Dispose();
             }
         }
