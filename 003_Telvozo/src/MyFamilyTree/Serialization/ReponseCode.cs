@@ -41,12 +41,12 @@ namespace MyFamilyTree.Serialization
       else if (task.Year >= 1318 && task.Year < 1423)
         {
         // Islamic calendar
-        if (task.Month >= 0)
+        if (task.Month >= 1)
           {
           if (task.Month <= umAlQuraCalendar.GetMonthsInYear((int)task.Year))
             {
             days = umAlQuraCalendar.GetDaysInMonth((int)task.Year, (int)task.Month);
-            if (task.Day >= 0)
+            if (task.Day >= 1)
               {
               if (task.Day <= days)
                 {
