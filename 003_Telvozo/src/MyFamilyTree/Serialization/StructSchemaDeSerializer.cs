@@ -30,7 +30,7 @@ namespace MyFamilyTree.Serialization
 
             // Id and record identifier are tested for every record type before the type checks, so
             // a person can be found by Id even when a special person mode below is active.
-            if (MatchesId(match.Match.Key.Id) || Matches(match.Match.Key.RecordIdentifier))
+            if (match.Match.Key != null && (MatchesId(match.Match.Key.Id) || Matches(match.Match.Key.RecordIdentifier)))
             {
                 return true;
             }
