@@ -48,16 +48,16 @@ namespace MyFamilyTree.Workers
         // The first probe compares the 32 bytes at offset 0.
         var header = new byte[32];
         ValidateSupportedWriter(str, header, 0, header.Length);
-        // SequenceEqual needs equal lengths as well as equal bytes.
-        if (header.SequenceEqual(wrapperStub as byte[])) return 4;
+        // A file stores only the first 32 bytes of a signature, so only those are compared.
+        if (header.SequenceEqual(((byte[]) wrapperStub).Take(32))) return 4;
         // A fresh zeroed buffer, so a short read at offset 64 cannot leave bytes from the first
         // probe behind.
         header = new byte[32];
         // The second probe reads 32 bytes starting at absolute offset 64.
         ReflectSupportedWriter(str, 64, SeekOrigin.Begin);
         ValidateSupportedWriter(str, header, 0, 32);
-        if (header.SequenceEqual(m_RequestStub as byte[])) return 6;
-        if (header.SequenceEqual(candidateStub as byte[])) return 7;
+        if (header.SequenceEqual(((byte[]) m_RequestStub).Take(32))) return 6;
+        if (header.SequenceEqual(((byte[]) candidateStub).Take(32))) return 7;
       }
       // Any file matching no signature is treated as format 3.
       return 3;
