@@ -78,7 +78,7 @@ namespace MyFamilyTree.Workers
             // are dropped when Author, Publisher or Page is blank, so no stray comma or colon
             // remains.
             var definition = string.Format(LocalizationManager.CurrentUICulture,
-                "{0}{3}{1}{4}{3}{2}{6}{3}{5}", source.Author,
+                "{0}{1}{2}{3}{4}{5}{6}{7}", source.Author,
                 string.IsNullOrWhiteSpace(source.Author) ? string.Empty : "\n",
                 source.Title,
                 string.IsNullOrWhiteSpace(source.Publisher) ? string.Empty : ", ",
