@@ -56,6 +56,8 @@ namespace PdfConversion
 		{
 			internal void RunConversion()
 			{
+				try
+				{
 				StorageFile storageFile = StorageFile.GetFileFromPathAsync(Path.GetFullPath(this.SourcePath)).GetAwaiter().GetResult();
 				using (IRandomAccessStreamWithContentType stream = storageFile.OpenReadAsync().GetAwaiter().GetResult())
 				{
@@ -106,6 +108,8 @@ namespace PdfConversion
 												using (MemoryStream memoryStream = new MemoryStream())
 												{
 													stream_fk.CopyTo(memoryStream);
+													
+													memoryStream.Position = 0;
 													
 													BitmapImage bimage_BitmapImage = new BitmapImage();
 													
@@ -168,6 +172,10 @@ namespace PdfConversion
 					catch
 					{
 					}
+				}
+				}
+				catch
+				{
 				}
 			}
 			
