@@ -255,9 +255,9 @@ namespace PhotoEffects
 
         internal static void SoftenFile(object filePath, object tempFilePath)
         {
-            // Here 4 goes through the blur-to-sigma mapping and becomes sigma 0.24, unlike
-            // SoftenBitmap, which passes 4 straight in as the sigma.
-            ApplyGaussianBlurFile(filePath, tempFilePath, 4f);
+            // The blur value is chosen so that the blur-to-sigma mapping gives sigma 4, the same
+            // sigma that SoftenBitmap passes straight in.
+            ApplyGaussianBlurFile(filePath, tempFilePath, 4f * 100f / 6f);
         }
 
         internal static void SoftenBitmap(object bitmap)
