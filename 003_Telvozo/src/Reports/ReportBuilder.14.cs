@@ -56,10 +56,10 @@ internal partial class ReportBuilder {
 				list.Add(Tuple.Create(person, item2, item.Key));
 			}
 		}
-		// Each sorted tuple re-queries and regroups its person's links with a different
-		// description selector, so every tuple emits all of that person's groups as rows.
+		// Each sorted tuple re-queries its person's links, keeps only those in the tuple's own
+		// description group and regroups them with a different description selector for the rows.
 		foreach (Tuple<Person, string, string> item4 in list.OrderBy(sortKey)) {
-			foreach (IGrouping<string, ParentChildLink> item5 in RelationshipQueries.GetParentLinksOrdered(item4.Item1, true).GroupBy(DelegateCache.SortKeySelectors.GetParentChildDescriptionAlt))
+			foreach (IGrouping<string, ParentChildLink> item5 in RelationshipQueries.GetParentLinksOrdered(item4.Item1, true).Where(link => DelegateCache.SortKeySelectors.GetParentChildDescription(link) == item4.Item3).GroupBy(DelegateCache.SortKeySelectors.GetParentChildDescriptionAlt))
 			{
 				XElement xElement3 = CreateElement(GetReportText(18218), "", false, Array.Empty<ReportAttribute>());
 				foreach (ParentChildLink item6 in item5) {
