@@ -491,10 +491,10 @@ namespace Reports
 
             internal BirthDayPair<BirthPersonRelation<PersonBirthDay<Person, double?>, Person>, double?> WrapWithBirthDayOfParent(BirthPersonRelation<PersonBirthDay<Person, double?>, Person> a)
             {
-                // The birth day is read from the wrapped person, not from the related person c.
-                // The comparison that follows therefore tests that person's own birth against
-                // their own stored day.
-                return new BirthDayPair<BirthPersonRelation<PersonBirthDay<Person, double?>, Person>, double?>(a, DateHelper.GetPrimaryFixedDate(a.GetPersonDay().p.BirthDate?.DisplayDate));
+                // The birth day is read from the related person c. The comparison that follows
+                // therefore tests that person's birth against the wrapped person's stored death
+                // day.
+                return new BirthDayPair<BirthPersonRelation<PersonBirthDay<Person, double?>, Person>, double?>(a, DateHelper.GetPrimaryFixedDate(a.c.BirthDate?.DisplayDate));
             }
 
             internal bool IsBirthOnOrAfterDay(BirthDayPair<BirthPersonRelation<PersonBirthDay<Person, double?>, Person>, double?> a)
