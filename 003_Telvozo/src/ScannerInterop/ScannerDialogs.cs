@@ -218,11 +218,19 @@ namespace ScannerInterop
 				return;
 			}
 			string verb = FileExtensions.FileExtensionFilter.IsPrimaryExtension(path) ? Localization3.StringTable.cwao(268384) : Localization3.StringTable.cwao(268398);
-			PrintDialog printDialog = new PrintDialog();
-			// The print dialog is shown, but its chosen queue name is used only for the second
-			// verb; cancelling leaves the arguments empty and still prints.
-			if (verb == Localization3.StringTable.cwao(268398) && printDialog.ShowDialog() == true)
+			if (!processStartInfo.Verbs.Contains(verb, StringComparer.OrdinalIgnoreCase))
 			{
+				verb = verb == Localization3.StringTable.cwao(268384) ? Localization3.StringTable.cwao(268398) : Localization3.StringTable.cwao(268384);
+			}
+			PrintDialog printDialog = new PrintDialog();
+			// The print dialog is shown, and its chosen queue name is used, only for the second
+			// verb; cancelling it aborts the print.
+			if (verb == Localization3.StringTable.cwao(268398))
+			{
+				if (printDialog.ShowDialog() != true)
+				{
+					return;
+				}
 				processStartInfo.Arguments = string.Concat(new string[]
 				{
 					Localization3.StringTable.cwao(22276),
