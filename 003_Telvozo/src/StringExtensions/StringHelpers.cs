@@ -121,7 +121,29 @@ namespace StringExtensions
 
         public static string ReplaceWith(this string a, string b, string c, StringComparison d)
         {
-            return a.Replace(b, c);
+            if (string.IsNullOrEmpty(b))
+            {
+                return a.Replace(b, c);
+            }
+
+            int index = a.IndexOf(b, d);
+
+            if (index < 0)
+            {
+                return a;
+            }
+
+            StringBuilder sb = new StringBuilder(a.Length);
+            int last = 0;
+
+            while (index >= 0)
+            {
+                sb.Append(a, last, index - last).Append(c);
+                last = index + b.Length;
+                index = last < a.Length ? a.IndexOf(b, last, d) : -1;
+            }
+
+            return sb.Append(a, last, a.Length - last).ToString();
         }
 
 
