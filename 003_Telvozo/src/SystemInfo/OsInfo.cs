@@ -68,7 +68,7 @@ namespace SystemInfo
                 var subKey = baseKey.OpenSubKey("SOFTWARE\\Microsoft\\Windows NT\\CurrentVersion");
                 if (subKey is not null)
                 {
-                    releaseId = (int)subKey.GetValue("CurrentBuildNumber");
+                    releaseId = Convert.ToInt32(subKey.GetValue("CurrentBuildNumber"), CultureInfo.InvariantCulture);
                     csdVersion = (string)subKey.GetValue("CSDVersion");
                     currentVersion = (string)subKey.GetValue("DisplayVersion");
                     family = (string)subKey.GetValue("ProductName");
@@ -176,10 +176,10 @@ namespace SystemInfo
         /// <returns>Indicator that <i>CURRENT OS VERSION</i> equals the given version</returns>
         internal static bool IsWindowsVersion(int major, int minor)
         {
-            // The OS version must equal a version built only from major and minor, so build and
-            // revision take part in the comparison too.
+            // The OS version must match the given major and minor parts; build and revision
+            // are ignored.
             return Environment.OSVersion.Platform == PlatformID.Win32NT &&
-                   Environment.OSVersion.Version.CompareTo(new Version(major, minor)) == 0;
+                   Environment.OSVersion.Version.Major == major && Environment.OSVersion.Version.Minor == minor;
         }
 
         private static bool IsOSVersion(int major, int minor = 0, int build = 0, int rev = 0)
