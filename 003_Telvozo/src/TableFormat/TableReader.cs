@@ -389,7 +389,7 @@ namespace TableFormat
             }
 
             bool isSinglePage = (header & 1073741824) == 1073741824;
-            bool isMultiPage = (header & 4026531840L) == 4026531840L;
+            bool isMultiPage = (header & 3221225472L) == 0L;
             int pointer = BitConverter.ToInt32(values, offset + 4);
 
             if (isSinglePage)
