@@ -188,12 +188,12 @@ namespace Telvozo.Dispatcher
         /// Day offsets before each month in a common solar year; index is month - 1, so March
         /// (index 2) starts 59 days in.
         /// </summary>
-        private static readonly object _IteratorCode = new int[] { 0b000, 0b011, 0b101, 0b110, 0b1000, 0b1011, 0b1101, 0b1110, 0b1_0000, 0b1_0011, 0b1_0101, 0b1_0110 };
+        private static readonly object _IteratorCode = new int[] { 0, 31, 59, 90, 120, 151, 181, 212, 243, 273, 304, 334 };
         /// <summary>
         /// Day offsets before each month in a leap solar year; index 2 is 60 because February has
         /// 29 days.
         /// </summary>
-        private static readonly object _ExpressionCode = new int[] { 0b000, 0b011, 0b101, 0b111, 0b1001, 0b1100, 0b1110, 0b1111, 0b1_0001, 0b1_0100, 0b1_0110, 0b1_0111 };
+        private static readonly object _ExpressionCode = new int[] { 0, 31, 60, 91, 121, 152, 182, 213, 244, 274, 305, 335 };
 
         /// <summary>
         /// Converts a lunar date to a day number by counting days from the lunar new year, placing
@@ -389,7 +389,7 @@ namespace Telvozo.Dispatcher
         /// </summary>
         internal override int CheckGenericPublisher(Date setup)
         {
-            return setup.IsLeapMonth || setup.Month > ExcludeSupportedConfig(this, (int)setup.Year, 0) ? (int)setup.Month + 1 : (int)setup.Month;
+            return setup.IsLeapMonth || (ExcludeSupportedConfig(this, (int)setup.Year, 0) > 0 && setup.Month > ExcludeSupportedConfig(this, (int)setup.Year, 0)) ? (int)setup.Month + 1 : (int)setup.Month;
         }
 
         internal override string ListGenericPublisher(Date first, string cust, RegInitializerAuth.ListOrderDispatcher res)
