@@ -196,7 +196,7 @@ namespace Telvozo.Dispatcher
             {
                 return;
             }
-            for (index = 4; index < parts.Length; index++)
+            for (index = 3; index < parts.Length; index++)
             {
                 // Each extra part is appended to the field after the separator from
                 // VerifyDistributedParser(35294).
