@@ -108,7 +108,7 @@ namespace Telvozo.Listeners
             int placeCode = ReadSupportedInterceptor(ResolveSupportedInterceptor(SelectSupportedInterceptor(last))) ? 0 : ResolveSupportedInterceptor(SelectSupportedInterceptor(last)).GetHashCode();
             int titleCode = ReadSupportedInterceptor(NewSupportedInterceptor(SelectSupportedInterceptor(last))) ? 0 : NewSupportedInterceptor(SelectSupportedInterceptor(last)).GetHashCode();
             int fileNameCode = ReadSupportedInterceptor(SearchSupportedInterceptor(last)) ? 0 : SearchSupportedInterceptor(last).GetHashCode();
-            int pathCode = ReadSupportedInterceptor(FillSupportedInterceptor(last)) ? 0 : SearchSupportedInterceptor(last).GetHashCode();
+            int pathCode = ReadSupportedInterceptor(FillSupportedInterceptor(last)) ? 0 : FillSupportedInterceptor(last).GetHashCode();
 
             // Start from the shared Offset seed, then fold in the id and every field that Equals
             // compares. Any field added to Equals must also be mixed in here, or equal files could
