@@ -77,7 +77,10 @@ namespace Telvozo.Maps
                 return;
             }
 
-            HookVisibilityChanges(element);
+            if (!IsHooked(element))
+            {
+                HookVisibilityChanges(element);
+            }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
