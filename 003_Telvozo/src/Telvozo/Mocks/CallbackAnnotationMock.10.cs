@@ -17,8 +17,8 @@ namespace Telvozo.Mocks
             // also null, and the check at 109 passes only when the current entry's level is null
             // too.
             int? level = ((GlobalCode)_WorkerSchema).Level;
-            // Filled only by the 53714 branch. The 56104 branch adds whatever it holds at that
-            // moment, so the result depends on which entries came earlier in this same loop.
+            // Filled only by the 53714 branch. The 56104 branch adds it only when it is set and not
+            // yet among the fact's ages, so the result depends on which entries came earlier in this same loop.
             AgeAtEvent pending = null;
 
             RestartSupportedDescriptor(fact, DeleteSupportedRecord(_WorkerSchema));
@@ -209,10 +209,11 @@ namespace Telvozo.Mocks
                         || ConcatSupportedRecord(key, StopSupportedRecord(53478))
                         || ConcatSupportedRecord(key, StopSupportedRecord(53536)))
                     {
-                        // Adds the age kept by an earlier 53714 entry, or null if no such entry
-                        // has come yet.
+                        // Adds the age kept by an earlier 53714 entry, if there is one and it is
+                        // not already in the list.
                         DisableSupportedDescriptor(fact, result);
-                        fact.Ages.Add(pending);
+                        if (pending != null && !fact.Ages.Contains(pending))
+                            fact.Ages.Add(pending);
                         _SpecificationSchema = true;
                     }
                     else
