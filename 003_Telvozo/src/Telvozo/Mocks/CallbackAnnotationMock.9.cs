@@ -269,7 +269,7 @@ namespace Telvozo.Mocks
             if (!NewSupportedRecord(content))
             {
                 var notes = ((Telvozo.MyFamilyTree.NoteCollection)InitSupportedProcess(second)).Notes;
-                var newNote = new Telvozo.MyFamilyTree.Note();
+                var newNote = note;
                 AddSupportedProcess(newNote, content);
                 notes.Add(newNote);
             }
