@@ -132,12 +132,11 @@ namespace FamilyTree.Import
                 item.SetSort(ByteOrderReader.ReadInt32(data, 24, offset, 64));
                 item.MultimediaType = (string)ByteOrderReader.ReadUtf8String(data, 28, 1, offset, 64);
                 SetMediaFileLinkType(item, ByteOrderReader.ReadByte(data, 29, offset, 64));
-                // Byte 30 packs several values: bits 5 to 7 as a number, bits 3 and 4 as flags,
-                // and bit 7 as the primary marker, so bit 7 feeds both the number and IsPrimary.
+                // Byte 30 packs several values: bits 5 and 6 as the rotation step, bits 3 and 4 as
+                // flags, and bit 7 as the primary marker.
                 byte flags = ByteOrderReader.ReadByte(data, 30, offset, 64);
-                // Mask 224 keeps the top three bits; shifting by 5 gives 0 to 7, e.g. 0xA0 gives
-                // 5.
-                SetMediaFileField4(item, (flags & 224) >> 5);
+                // Mask 96 keeps bits 5 and 6; shifting by 5 gives 0 to 3, e.g. 0xA0 gives 1.
+                SetMediaFileField4(item, (flags & 96) >> 5);
                 SetMediaFileFlag1(item, IsBitSet(flags, 3));
                 SetMediaFileFlag2(item, IsBitSet(flags, 4));
                 item.IsPrimary = IsBitSet(flags, 7);
