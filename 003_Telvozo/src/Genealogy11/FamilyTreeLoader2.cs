@@ -299,11 +299,10 @@ namespace Genealogy11
             SetMediaRef(record, ByteOrderReader.ReadInt32(data, 24, index, 62));
             record.MultimediaType = (string)MakeDate(data, 28, 1, index, 62);
             record.LinkType = ByteOrderReader.ReadByte(data, 29, index, 62);
-            // The flags byte packs several fields. Bits 5 to 7 form a 3-bit value from 0 to 7; for
-            // example, 0xA0 gives 5. Bits 3, 4 and 7 are also read as single flags, so bit 7
-            // counts twice.
+            // The flags byte packs several fields. Bits 5 and 6 form the rotation step from 0 to
+            // 3; for example, 0xA0 gives 1. Bits 3, 4 and 7 are read as single flags.
             byte flags = ByteOrderReader.ReadByte(data, 30, index, 62);
-            record.Version = (flags & 224) >> 5;
+            record.Version = (flags & 96) >> 5;
             record.Hidden = IsBitSet(flags, 3);
             SetMediaPrimary(record, IsBitSet(flags, 4));
             record.IsPrimary = IsBitSet(flags, 7);
