@@ -45,5 +45,22 @@ namespace Telvozo.Tests
 			AssertDate(1900, 3, 13, Convert(CalendarDescriptor.JulianCalendar, new CalendarDate(1900, 2, 29), CalendarDescriptor.GregorianCalendar));
 			AssertDate(1900, 3, 1, Convert(CalendarDescriptor.GregorianCalendar, new CalendarDate(1900, 3, 14), CalendarDescriptor.JulianCalendar));
 		}
+
+		// Sweden dropped the leap day of 1700, so from March 1700 its dates run one day ahead of
+		// the Julian calendar: 11 April 1700 (Gregorian) was 1 April there.
+		[Fact]
+		public void ReadsSwedishDatesAfterTheDroppedLeapDay()
+		{
+			AssertDate(1700, 4, 1, Convert(CalendarDescriptor.GregorianCalendar, new CalendarDate(1700, 4, 11), CalendarDescriptor.SwedishCalendar));
+		}
+
+		// A day of Adar II (month 13) of a leap year falls in Adar (month 12) of a common year.
+		[Fact]
+		public void KeepsAHebrewDayOfTheLastMonthInTheLastMonthOfAnotherYear()
+		{
+			var hebrew = CalendarRegistry.GetCalendarSystem(CalendarDescriptor.HebrewCalendar);
+			double day = hebrew.ToJulianDayInMonth(hebrew.ToJulianDay(new CalendarDate(5760, 13, 15)), 5761);
+			AssertDate(5761, 12, 15, hebrew.FromJulianDay(day));
+		}
 	}
 }
