@@ -15,6 +15,7 @@ namespace Telvozo.MyFamilyTree
 			var selectionMode = dataGrid.SelectionMode;
 			dataGrid.SelectionMode = DataGridSelectionMode.Extended;
 			dataGrid.SelectAll();
+			var copyMode = dataGrid.ClipboardCopyMode;
 			dataGrid.ClipboardCopyMode = DataGridClipboardCopyMode.IncludeHeader;
 
 			try
@@ -53,7 +54,7 @@ namespace Telvozo.MyFamilyTree
 			}
 			finally
 			{
-				dataGrid.ClipboardCopyMode = DataGridClipboardCopyMode.None;
+				dataGrid.ClipboardCopyMode = copyMode;
 				dataGrid.UnselectAllCells();
 				dataGrid.SelectionMode = selectionMode;
 			}
