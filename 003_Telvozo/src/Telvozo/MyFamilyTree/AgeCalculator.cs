@@ -195,10 +195,9 @@ namespace Telvozo.MyFamilyTree
 
                 if (calculatedDates.Any())
                 {
-                    // Ordering by a bool puts false first, so a derived date outside the
-                    // survivability range is preferred over one inside it when both exist.
+                    // Of several derived candidates, the earliest is used.
                     return calculatedDates.OrderBy(
-                        cd => DateHelpers.IsInSurvivabilityRange(cd.DisplayDate)
+                        cd => DateHelpers.ToFirstDate(cd.DisplayDate)
                     ).First();
                 }
             }
