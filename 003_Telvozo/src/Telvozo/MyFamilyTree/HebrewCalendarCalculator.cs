@@ -459,7 +459,7 @@ namespace Telvozo.MyFamilyTree
             double lastMonth = GetMonthsInYear(year);
             // Only a date in the last month of the year is placed into the given year with the
             // same day; other dates go to the base handling.
-            if (date.Month != lastMonth)
+            if (date.Month != GetMonthsInYear(date.Year))
             {
                 return base.GetJulianDayNumberInYear(fixedDate, year);
             }
