@@ -70,7 +70,7 @@ namespace Telvozo.MyFamilyTree
 			if (a < GetJulianDayNumberFrom(new Date(year, 3.0, 1.0, (int?)null, (bool?)null, (bool?)null))) {
 				correction = 0;
 			}
-			else if (base.IsLeapYear(year)) {
+			else if (IsLeapYear(year)) {
 				correction = 1;
 			}
 			else {
