@@ -235,8 +235,8 @@ namespace Encryption.Base
             Context = context;
             try
             {
-                // The file is opened for read and write, while other processes may still read it.
-                using (FileStream stream = new FileStream(path, FileMode.Open, FileAccess.ReadWrite, FileShare.Read))
+                // The file is opened for reading, while other processes may still read it.
+                using (FileStream stream = new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.Read))
                 {
                     // If the file is shorter than the prefix, the constructor returns early. No
                     // cipher or MAC is created, so GetCipher and GetMac return null.
