@@ -194,6 +194,7 @@ namespace FamilyTree.Import2
                             fields = new[] { 6, 22, 28, 22 };
                             break;
                         case 5:
+                        case 53:
                         case 70:
                             fields = new[] { 12, 38 };
                             break;
