@@ -22,5 +22,16 @@ namespace Telvozo.Tests
 			CustomDate text = GedcomDateHelper.GedcomToDate("sometime in spring");
 			Assert.Equal(DateDescriptor.TextOnly, text.DateDescriptor);
 		}
+
+		// A date stored as a version 4 record: the end's dual-year flag follows its leap-day and
+		// leap-month flags at 42, as the start's follows them at 21.
+		[Fact]
+		public void StoredVersion4DateKeepsTheEndsDualYear()
+		{
+			CustomDate date = DateParsing3.DateParser.ParseDate("D04000000010101170000000000L00010201170100100000L");
+			Assert.Equal(new int?[] { 1700, 1701 }, new int?[] { date.StartYear, date.EndYear });
+			Assert.False(date.IsStartYearDual);
+			Assert.True(date.IsEndYearDual);
+		}
 	}
 }
