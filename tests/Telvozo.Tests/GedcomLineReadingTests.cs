@@ -68,6 +68,18 @@ namespace Telvozo.Tests
 			}
 		}
 
+		// The legacy character set writes a letter's marks before the letter: read, they follow it
+		// in their order, also on a letter outside ASCII, and the text goes from the index given.
+		[Fact]
+		public void DecodesMarksWrittenBeforeALetterAfterIt()
+		{
+			var encoding = new Encodings2.DiacriticEncoding();
+			byte[] bytes = { 0xE2, 0xE3, (byte)'e', 0xE2, 0xA1 };
+			char[] chars = { 'x', 'x', 'x', 'x', 'x', 'x', 'x' };
+			int count = encoding.GetChars(bytes, 0, bytes.Length, chars, 1);
+			Assert.Equal("xe\u0301\u0302\u0141\u0301", new string(chars, 0, count + 1));
+		}
+
 		private static byte[] Concat(byte[] a, byte[] b)
 		{
 			byte[] all = new byte[a.Length + b.Length];
