@@ -60,6 +60,19 @@ namespace Telvozo.Tests
 			loader.Dispose();
 		}
 
+		// Writing a protected copy of a file that is not there fails before the copy's path is
+		// opened, so the protected file already there is kept.
+		[Fact]
+		public void ProtectingAMissingFileKeepsTheProtectedFileThere()
+		{
+			string folder = NewFolder();
+			string protectedFile = Path.Combine(folder, "tree.familyx");
+			File.WriteAllBytes(protectedFile, new byte[] { 1, 2, 3 });
+
+			Assert.Throws<FileNotFoundException>(() => EncryptedFiles.FileProtector.WriteProtectedFile(Path.Combine(folder, "missing.familyx"), protectedFile, "key"));
+			Assert.Equal(new byte[] { 1, 2, 3 }, File.ReadAllBytes(protectedFile));
+		}
+
 		private static string NewFolder()
 		{
 			string folder = Path.Combine(Path.GetTempPath(), "TreeFileTests", Guid.NewGuid().ToString("N"));
