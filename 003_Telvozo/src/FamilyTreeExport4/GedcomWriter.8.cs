@@ -72,9 +72,10 @@ namespace FamilyTreeExport4
                 WriteField(level, xref, tag, value);
                 return;
             }
-            // Each CR and each LF starts a new paragraph. Every paragraph after the first begins
-            // with a label line, and every wrapped piece after that begins with a numbered item.
-            string[] paragraphs = value.Split(new char[] { '\n', '\r' });
+            // Each line break (CR, LF or a CRLF pair) starts a new paragraph. Every paragraph after
+            // the first begins with a label line, and every wrapped piece after that begins with a
+            // numbered item.
+            string[] paragraphs = value.Replace("\r\n", "\n").Split(new char[] { '\n', '\r' });
             for (int paragraph = 0; paragraph < paragraphs.Length; ++paragraph)
             {
                 List<string> lines = WrapTextElements(paragraphs[paragraph], paragraph == 0 ? firstWidth : nextWidth, nextWidth).ToList();
