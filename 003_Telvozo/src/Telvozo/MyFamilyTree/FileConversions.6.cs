@@ -151,10 +151,14 @@ namespace Telvozo.MyFamilyTree
         IdProperties obsolete = data.ObsoletePackagedFilePropertiesCollection
           .FirstOrDefault(p => (string)GetIdPropertiesId(p) == file.Id);
         // A file is given default properties only when no old record matches it or that record has
-        // no properties. Otherwise its existing properties are kept.
+        // no properties. Otherwise it takes the old record's properties.
         if (obsolete == null || obsolete.Properties == null)
         {
           AssignDefaultProperties(file);
+        }
+        else
+        {
+          file.Properties = obsolete.Properties;
         }
         NormalizeTags(((PackagedFileProperties)GetPackagedFileProperties(file)).Tags);
       }
