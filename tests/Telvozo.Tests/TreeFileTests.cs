@@ -73,6 +73,26 @@ namespace Telvozo.Tests
 			Assert.Equal(new byte[] { 1, 2, 3 }, File.ReadAllBytes(protectedFile));
 		}
 
+		// A tree saved before version 12.1 kept a couple's facts unmarked; opening it marks them as
+		// family facts, for a tree older than 12.0 too.
+		[Fact]
+		public void UpgradeMarksACouplesFactsAsFamilyFacts()
+		{
+			var family = new DataCollection();
+			var john = new Person("John", "Smith");
+			var mary = new Person("Mary", "Jones");
+			family.PeopleCollection.Add(john);
+			family.PeopleCollection.Add(mary);
+			var couple = new SpouseLink(john, mary, SpouseRelationshipStatus.Current);
+			var marriage = new Fact { FactDate = GedcomDateHelper.GedcomToDate("1920") };
+			couple.Facts.Add(marriage);
+			family.RelationshipCollection.Add(couple);
+
+			FamilyTreeExport3.FamilyTreeExporter.ExportTree(family, null, 11.9, NewFolder());
+
+			Assert.True(marriage.IsFamily);
+		}
+
 		private static string NewFolder()
 		{
 			string folder = Path.Combine(Path.GetTempPath(), "TreeFileTests", Guid.NewGuid().ToString("N"));
