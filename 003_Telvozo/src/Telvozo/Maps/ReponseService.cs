@@ -89,7 +89,7 @@ namespace Telvozo.Maps
                 SetSupportedTokenizer(exp, CalcParameter(res, 135, 41, vlength, i));
                 StartSupportedTokenizer(exp, CalcParameter(res, 177, 41, vlength, i));
                 ResolveSupportedTokenizer(exp, CalcParameter(res, 219, 41, vlength, i));
-                NewSupportedTokenizer(exp, CalcParameter(res, 261, 1, vlength, 19));
+                NewSupportedTokenizer(exp, CalcParameter(res, 261, 25, vlength, i));
                 ReadSupportedTokenizer(exp, PopParameter(res, 287, vlength, i));
                 attrService.Add(exp);
             }
