@@ -36,5 +36,23 @@ namespace Telvozo.Tests
 			Assert.Equal("Smith and farrier", occupation.TagType);
 			people.Clear();
 		}
+
+		// A repository's notes are searched as notes, as those of people and sources are.
+		[Fact]
+		public void FindsTheNoteOfARepository()
+		{
+			var repositories = FamilyTreeContext.Instance.Repositories;
+			Repository archive = new Repository { Title = "County archive" };
+			Note note = new Note { Format = "TEXT", Text = "Parish books of Smyth" };
+			archive.Notes.Notes.Add(note);
+			repositories.Add(archive);
+			var options = new FindReplaceOptions { IncludeRepositories = true, IncludeNotes = true };
+
+			var found = new CustomObservableCollection<FindReplaceItem>();
+			FindReplaceScanner.FindAndReplace(ref found, "smyth", RegexOptions.IgnoreCase, options);
+			repositories.Remove(archive);
+
+			Assert.Equal(new ObjectBase[] { note }, found.Select(i => i.OriginalItem).ToArray());
+		}
 	}
 }
