@@ -40,5 +40,14 @@ namespace Telvozo.Tests
 				File.Delete(path);
 			}
 		}
+
+		// HTML pasted into a story is turned into the editor's XAML; a comment the paste cut off
+		// ends the text instead of stopping the conversion.
+		[Fact]
+		public void PastedHtmlWithAnUnclosedCommentKeepsItsText()
+		{
+			string xaml = StoryText.XamlFromHtmlConverter.ConvertHtmlToXaml("<p>Anna was born in 1850.</p><!-- copied", false);
+			Assert.Contains("Anna was born in 1850.", xaml);
+		}
 	}
 }
