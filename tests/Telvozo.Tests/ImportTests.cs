@@ -83,6 +83,14 @@ namespace Telvozo.Tests
 			Assert.Equal(new[] { "Jane", "John" }, new[] { couple.Person1, couple.Person2 }.Select(p => p.PrimaryName.Names).OrderBy(n => n));
 		}
 
+		// A RootsMagic citation's quality is three letters, each position's first choice the best
+		// (P, D, O); the best code is imported as the best quality.
+		[Fact]
+		public void RootsMagicBestQualityCodeIsExcellent()
+		{
+			Assert.Equal(Quality.Excellent, FamilyTreeImport3.FamilyTreeImporter.ParseQuality("PDO"));
+		}
+
 		private static DataCollection AssertImported(string file, DatabaseFileType type, Encoding encoding, string birthTag)
 		{
 			var family = new DataCollection();
