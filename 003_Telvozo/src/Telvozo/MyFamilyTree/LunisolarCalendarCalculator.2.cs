@@ -330,7 +330,7 @@ namespace Telvozo.MyFamilyTree
 
 		internal override int GetMonthFromDate( Date a )
 		{
-			if ( a.IsLeapMonth || a.Month > GetYearInfo( ( int )a.Year, 0 ) )
+			if ( a.IsLeapMonth || ( GetYearInfo( ( int )a.Year, 0 ) > 0 && a.Month > GetYearInfo( ( int )a.Year, 0 ) ) )
 				return ( int )a.Month + 1;
 
 			return ( int )a.Month;
