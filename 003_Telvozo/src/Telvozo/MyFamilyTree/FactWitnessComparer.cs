@@ -1,7 +1,7 @@
 namespace Telvozo.MyFamilyTree
 {
 	/// <summary>
-	/// Records match on the base id, Type and Id.
+	/// Records match on the base id, Type, Id and PersonId.
 	/// </summary>
 	class FactWitnessComparer : ObjectBaseComparer<FactWitness>
 	{
@@ -12,7 +12,8 @@ namespace Telvozo.MyFamilyTree
 				&& b != null
 				&& IsIdEqual(a, b)
 				&& a.Type == b.Type
-				&& a.Id == b.Id;
+				&& a.Id == b.Id
+				&& a.PersonId == b.PersonId;
 		}
 		
 		public override int GetHashCode(FactWitness a)
