@@ -27,7 +27,7 @@ namespace Telvozo.MyFamilyTree
         return false;
       if (IsEmpty)
         return true;
-      if (MatchesId(match.Match.Key.Id) || Matches(match.Match.Key.RecordIdentifier))
+      if (match.Match.Key != null && (MatchesId(match.Match.Key.Id) || Matches(match.Match.Key.RecordIdentifier)))
         return true;
       item = match.Match.Key;
       if (item == null)
