@@ -34,9 +34,9 @@ namespace Telvozo.MyFamilyTree {
             // Islamic calendar instead of throwing from the DateTime constructor.
             if (1318d <= date.Year) {
                 int monthsInYear = GetMonthsInYear(umAlQuraCalendar, (int)date.Year);
-                if (0d <= date.Month && date.Month <= monthsInYear) {
+                if (1d <= date.Month && date.Month <= monthsInYear) {
                     int daysInMonth = GetDaysInMonth(umAlQuraCalendar, (int)date.Year, (int)date.Month);
-                    if (0d <= date.Day && date.Day <= daysInMonth) {
+                    if (1d <= date.Day && date.Day <= daysInMonth) {
                         DateTime converted = new DateTime((int)date.Year, (int)date.Month, (int)date.Day, umAlQuraCalendar);
                         int day = GetDayOfMonth(gregorianCalendar, converted);
                         int month = GetMonth(gregorianCalendar, converted);
