@@ -171,7 +171,7 @@ namespace Telvozo.MyFamilyTree
 			lzb(auxiliaryResource1);
 			// Stops at the first zero byte or when the stream position passes fileLength, whichever comes
 			// first, so an unterminated string cannot read beyond that bound.
-			while (lzn(stream) <= fileLength && lzo(reader) != 0) {
+			while (lzn(stream) <= fileLength && lzo(reader) > 0) {
 				lzm(auxiliaryResource1, lzl(reader));
 			}
 			return ((string[])lzp(auxiliaryResource1.ToString(), new[] { '\0' }))[0];
