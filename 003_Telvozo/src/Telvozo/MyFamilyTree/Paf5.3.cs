@@ -131,7 +131,7 @@ namespace Telvozo.MyFamilyTree
 						continue;
 					}
 
-					var record = ((DataCollection)dataCollection).PeopleCollection.Find(stringLookup3[child.Child], null);
+					var record = stringLookup3.ContainsKey(child.Child) ? ((DataCollection)dataCollection).PeopleCollection.Find(stringLookup3[child.Child], null) : null;
 					if (record == null)
 					{
 						continue;
