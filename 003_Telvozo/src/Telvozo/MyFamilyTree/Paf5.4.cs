@@ -295,9 +295,9 @@ namespace Telvozo.MyFamilyTree {
                     return span;
                 }
                 CustomDate end = DateFromDayNumber(date.EndDate, date.EndMonth);
-                span.EndDay = end.EndDay;
-                span.EndMonth = end.EndMonth;
-                span.EndYear = end.EndYear;
+                span.EndDay = end.StartDay;
+                span.EndMonth = end.StartMonth;
+                span.EndYear = end.StartYear;
                 span.EndEra = end.StartEra;
                 return span;
             }
