@@ -771,10 +771,9 @@ namespace Telvozo.MyFamilyTree
                 Day = (bytes[offset + 2] & 124) >> 2
             };
             int descriptor;
-            // YearFrom starts as the two descriptor bits. Three-byte dates keep it that way, so a
-            // nonzero descriptor also reaches the range branch in GetCustomDate unless a fourth
-            // byte overrides it.
-            result.YearFrom = descriptor = bytes[offset + 2] & 3;
+            // The two low bits are the descriptor only; YearFrom stays 0 unless a fourth byte
+            // sets it.
+            descriptor = bytes[offset + 2] & 3;
             result.Descriptor = descriptor;
             // Only four-byte dates carry a separate range byte. Ordinance dates are read with
             // length 3 and never get one.
