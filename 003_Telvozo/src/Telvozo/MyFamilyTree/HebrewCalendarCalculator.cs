@@ -457,8 +457,8 @@ namespace Telvozo.MyFamilyTree
         {
             Date date = GetDateFromJulianDayNumber(fixedDate);
             double lastMonth = GetMonthsInYear(year);
-            // Only a date in the last month of the year is placed into the given year with the
-            // same day; other dates go to the base handling.
+            // Only a date in the last month of its own year is placed into the last month of the
+            // given year with the same day; other dates go to the base handling.
             if (date.Month != GetMonthsInYear(date.Year))
             {
                 return base.GetJulianDayNumberInYear(fixedDate, year);
