@@ -556,7 +556,7 @@ namespace Telvozo.MyFamilyTree
             // Keeps the month, leap flag and day of jdn and rebuilds the day in the given year,
             // counting from the first of that month.
             var date = this.GetDateFromJulianDayNumber(jdn);
-            var daysInMonth = this.GetDaysInMonth((int)date.Year, (int)date.Month, date.IsLeapMonth);
+            var daysInMonth = this.GetDaysInMonth((int)year, (int)date.Month, date.IsLeapMonth);
             double day = (date.Day > daysInMonth) ? daysInMonth : date.Day;
             var firstDayOfMonth = this.GetJulianDayNumberFrom(new Date(year, date.Month, 1, date.Era, date.IsLeapMonth, date.IsLeapDay));
             return firstDayOfMonth + day - 1;
