@@ -21,12 +21,13 @@ namespace Telvozo.MyFamilyTree
         private static void CaptureWorkerPrimary(Uri source, Dictionary<TimeSpan, object> timeSpans, CaptureWorkerDelegate finalWorkerPrimary)
         {
             System.Threading.Mutex mutex = null;
+            bool acquired = false;
             try
             {
                 // A named mutex keyed on the source's hash code serializes captures of the same
                 // source, including across processes, so two players never open it at once.
                 mutex = new Mutex(false, source.GetHashCode().ToString(CultureInfo.InvariantCulture));
-                mutex.WaitOne();
+                acquired = mutex.WaitOne();
                 MediaPlayer player = new MediaPlayer() { Volume = 0, ScrubbingEnabled = true };
                 player.Open(source);
                 player.Pause();
@@ -68,11 +69,12 @@ namespace Telvozo.MyFamilyTree
                     }
                 }
                 player.Close();
-                // The mutex is released only on the success path; an exception leaves it to
-                // Dispose in the finally block.
-                mutex.ReleaseMutex();
             }
             finally {
+                // Released in every case once acquired, so a failed capture leaves no abandoned
+                // mutex behind.
+                if (acquired)
+                    mutex.ReleaseMutex();
                 if (mutex != null)
                     mutex.Dispose();
             }
