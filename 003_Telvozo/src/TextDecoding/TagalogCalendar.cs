@@ -67,9 +67,9 @@ namespace TextDecodingBuffers
         }
 
         public override bool MovePrevious() {
-            // Stepping back stops at the first char; index 0 is never undone, so only chars after
-            // it can be re-read.
-            if(this.index <= 0)
+            // Stepping back is refused only before any read, so the first char can be re-read
+            // too.
+            if(this.index < 0)
             {
                 return false;
             }
