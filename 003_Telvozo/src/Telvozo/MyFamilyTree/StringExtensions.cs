@@ -168,7 +168,7 @@ namespace Telvozo.MyFamilyTree
                 for (var j = i + 1; j < a.Length; j++)
                     if (IsSurrogate(a[j]) && IsSurrogate(a[j - 1]))
                     {
-                        nextAtomPartLengthUtf = Encoding.UTF8.GetByteCount(a.Substring(i, j - 1 - i));
+                        nextAtomPartLengthUtf = Encoding.UTF8.GetByteCount(a.Substring(i, j - i));
                         break;
                     }
 
