@@ -39,6 +39,7 @@ namespace Telvozo.MyFamilyTree
 
         public List<string> GetRankedResultList()
         {
+            _rankedResultList.Clear();
             RankResultList();
 
             foreach(KeyValuePair<int, List<string>> item in _resultDictionary)
