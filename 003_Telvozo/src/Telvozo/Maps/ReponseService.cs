@@ -265,7 +265,7 @@ namespace Telvozo.Maps
             _StatusService.Clear();
             // Reading stops once the stream position passes tokenService or the value source
             // returns 0, whichever comes first.
-            while (ComputeSupportedWatcher(watcherService) <= tokenService && PushSupportedWatcher(_ValService) != 0)
+            while (ComputeSupportedWatcher(watcherService) <= tokenService && PushSupportedWatcher(_ValService) > 0)
             {
                 SetupSupportedWatcher(_StatusService, SearchSupportedWatcher(_ValService));
             }
