@@ -76,15 +76,11 @@ namespace Telvozo.MyFamilyTree
             {
                 return false;
             }
-            if (a.HasFamilyCrest == false)
+            if (a.HasFamilyCrest != b.HasFamilyCrest)
             {
                 return false;
             }
-            if (b.HasFamilyCrest == false)
-            {
-                return false;
-            }
-            if (_packagedFileComparer.Equals(a.FamilyCrest, b.FamilyCrest) == false)
+            if (a.HasFamilyCrest && _packagedFileComparer.Equals(a.FamilyCrest, b.FamilyCrest) == false)
             {
                 return false;
             }
