@@ -69,6 +69,21 @@ namespace Telvozo.Tests
 			Assert.Equal(DatabaseFileType.Familyx, FileFormatDetector.DetectFormat(path));
 		}
 
+		// An encrypted tree of this program is told by the 32 header bytes stored after the
+		// 64-byte hash, ahead of the salt and IV.
+		[Fact]
+		public void TellsEncryptedTreeByItsStoredHeader()
+		{
+			byte[] file = new byte[64 + 32 + 48];
+			Array.Copy((byte[])global::MyFamilyTree.Workers.IdentifierParamWorker.candidateStub, 0, file, 64, 32);
+			for (int i = 96; i < file.Length; i++)
+			{
+				file[i] = 0x5A;
+			}
+
+			Assert.Equal(7, global::MyFamilyTree.Workers.IdentifierParamWorker.FindSupportedWriter(Write("tree.ftx", file)));
+		}
+
 		private string Write(string name, byte[] content)
 		{
 			string path = Path.Combine(folder, name);
