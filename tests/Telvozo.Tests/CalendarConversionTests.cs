@@ -37,6 +37,17 @@ namespace Telvozo.Tests
 			AssertDate(1999, 9, 11, Convert(CalendarDescriptor.HebrewCalendar, new CalendarDate(5760, 7, 1), CalendarDescriptor.GregorianCalendar));
 		}
 
+		// An Umm al-Qura date of the table years whose day is unknown (0) is reckoned by the
+		// arithmetic Hijri calendar instead of failing in the table lookup.
+		[Fact]
+		public void UmmAlQuraDateWithUnknownDayFallsBackToTheArithmeticHijri()
+		{
+			var date = new Date(1400, 5, 0, null, null, null);
+			double expected = new global::MyFamilyTree.Configurations.ClassParam().CollectGenericPublisher(date);
+
+			Assert.Equal(expected, new global::MyFamilyTree.Serialization.ReponseCode().CollectGenericPublisher(date));
+		}
+
 		// The Julian calendar has a leap day every fourth year, century years included; the
 		// Gregorian calendar skips it in 1900.
 		[Fact]
