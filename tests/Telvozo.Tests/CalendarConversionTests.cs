@@ -48,6 +48,13 @@ namespace Telvozo.Tests
 			Assert.Equal(expected, new global::MyFamilyTree.Serialization.ReponseCode().CollectGenericPublisher(date));
 		}
 
+		// A Hindu solar year has twelve months, the month it opens with counted once.
+		[Fact]
+		public void HinduSolarYearHasTwelveMonths()
+		{
+			Assert.Equal(12, new global::MyFamilyTree.Classes.HelperInvocationClass().CalculateGenericPublisher(1921));
+		}
+
 		// The Julian calendar has a leap day every fourth year, century years included; the
 		// Gregorian calendar skips it in 1900.
 		[Fact]
