@@ -214,9 +214,9 @@ namespace FamilyTreeImport4
                 SetFileRecordLinkType(record, ByteOrderReader.ReadByte(data, 29, index, 64));
                 // One byte packs several flags.
                 byte flags = ByteOrderReader.ReadByte(data, 30, index, 64);
-                // The kind is the top three bits of the flags byte, so it ranges from 0 to 7. For
-                // example, 0xA8 gives kind 5 with bit 3 set.
-                SetFileRecordMarginLeft(record, (flags & 224) >> 5);
+                // The rotation step is bits 5 and 6 of the flags byte, so it ranges from 0 to 3;
+                // bit 7 is the primary marker. For example, 0xA8 gives step 1 with bit 3 set.
+                SetFileRecordMarginLeft(record, (flags & 96) >> 5);
                 record.SetIsLocked(ByteHelpers.TestBit(flags, 3));
                 SetFileRecordIsVisible(record, TestByteFlag(flags, 4));
                 SetFileRecordIsPrimary(record, TestByteFlag(flags, 7));
