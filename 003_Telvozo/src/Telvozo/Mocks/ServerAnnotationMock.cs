@@ -290,7 +290,8 @@ namespace Telvozo.Mocks
             string tag = this.Tag;
             if (PrepareDistributedAccount(tag, CountDistributedMapping(54042)))
             {
-                string[] parts = (string[])ChangeDistributedAccount(splitPattern, this.NewSchema());
+                object value = this.NewSchema();
+                string[] parts = value == null ? new string[0] : (string[])ChangeDistributedAccount(splitPattern, value);
                 for (int index = 0; index < parts.Length; index++)
                 {
                     string part = parts[index];
