@@ -98,13 +98,13 @@ public class AncestralSpouseChildConnector
             // Only the ancestor is real: draw a stub straight down from it to the child row,
             // overshooting by half the pen width so the stub and the child line meet without a
             // gap.
-            dc.DrawLine(pen, GroupNodeContainerAncestor.BottomCenter, new Point(GroupNodeContainerAncestor.BottomCenter.X, GroupNodeContainerChild.RightCenter.Y + pen.Thickness * 0.5));
+            dc.DrawLine(pen, GroupNodeContainerAncestor.BottomCenter, new Point(GroupNodeContainerAncestor.BottomCenter.X, GroupNodeContainerChild.RightCenter.Y + (pen?.Thickness ?? 0) * 0.5));
         }
         else if (!descendantIsAdd)
         {
             // Only the descendant is real: draw a stub straight up from it to the child row, again
             // extended by half the pen width.
-            dc.DrawLine(pen, GroupNodeContainerDescendant.TopCenter, new Point(GroupNodeContainerDescendant.TopCenter.X, GroupNodeContainerChild.RightCenter.Y - pen.Thickness * 0.5));
+            dc.DrawLine(pen, GroupNodeContainerDescendant.TopCenter, new Point(GroupNodeContainerDescendant.TopCenter.X, GroupNodeContainerChild.RightCenter.Y - (pen?.Thickness ?? 0) * 0.5));
         }
         else
         {
@@ -125,7 +125,7 @@ public class AncestralSpouseChildConnector
         // The child line runs to whichever vertical line was drawn; when only the ancestor is
         // real, that is the ancestor's stub.
         double lineX = descendantIsAdd ? GroupNodeContainerAncestor.BottomCenter.X : GroupNodeContainerDescendant.TopCenter.X;
-        dc.DrawLine(childPen, GroupNodeContainerChild.RightCenter, new Point(lineX - childPen.Thickness * 0.5, GroupNodeContainerChild.RightCenter.Y));
+        dc.DrawLine(childPen, GroupNodeContainerChild.RightCenter, new Point(lineX - (childPen?.Thickness ?? 0) * 0.5, GroupNodeContainerChild.RightCenter.Y));
     }
 
     static bool IsOrAddType(object node)
