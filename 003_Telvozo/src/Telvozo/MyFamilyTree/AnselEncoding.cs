@@ -220,7 +220,7 @@ namespace Telvozo.MyFamilyTree
         /// <returns>The maximum number of bytes produced by encoding the specified number of characters.</returns>
         public override int GetMaxByteCount(int charCount)
         {
-            // Upper bound of three bytes per char, matched by GetByteCount; GetBytes never writes
+            // Upper bound of three bytes per char; GetBytes never writes
             // more than one byte per char.
             return charCount * 3;
         }
@@ -233,9 +233,31 @@ namespace Telvozo.MyFamilyTree
         /// <returns>The number of bytes produced by encoding the specified characters.</returns>
         public override int GetByteCount(char[] chars, int index, int count)
         {
-            // Returns the same bound instead of the exact count, so buffers sized from it may be
-            // larger than the bytes written.
-            return count * 3;
+            // Counts the bytes GetBytes writes for the same chars.
+            int byteCount = 0;
+            bool baseHeld = pendingBases.Count > 0;
+            for (int charOffset = index; charOffset < count + index; charOffset++)
+            {
+                byte nextByte = EncodeChar(chars[charOffset]);
+                if (nextByte >= 224)
+                {
+                    if (baseHeld)
+                        byteCount++;
+                    continue;
+                }
+                if (baseHeld)
+                {
+                    byteCount++;
+                    baseHeld = false;
+                }
+                if (IsBaseCharacter(nextByte))
+                    baseHeld = true;
+                else
+                    byteCount++;
+            }
+            if (baseHeld)
+                byteCount++;
+            return byteCount;
         }
         /// <summary>
         /// Encodes a set of characters from the specified character array into the specified byte array.
@@ -286,8 +308,12 @@ namespace Telvozo.MyFamilyTree
                     byteOffset++;
                 }
             }
-            // A base letter still held when the loop ends stays in pendingBases and is written by
-            // the next call on this instance.
+            // A base letter still held when the loop ends is written after its marks.
+            while (pendingBases.Count > 0)
+            {
+                bytes[byteOffset + byteIndex] = pendingBases.Pop();
+                byteOffset++;
+            }
             return byteOffset;
         }
         /// <summary>
@@ -297,7 +323,7 @@ namespace Telvozo.MyFamilyTree
         /// <returns>The maximum number of characters produced by decoding the specified number of bytes.</returns>
         public override int GetMaxCharCount(int byteCount)
         {
-            // Upper bound of three chars per byte, matched by GetCharCount.
+            // Upper bound of three chars per byte.
             return byteCount * 3;
         }
         /// <summary>
@@ -311,7 +337,28 @@ namespace Telvozo.MyFamilyTree
         /// </returns>
         public override int GetCharCount(byte[] bytes, int index, int count)
         {
-            return count * 3;
+            int charCount = 0;
+            int heldMarks = pendingMarks.Count;
+            for (int byteOffset = index; byteOffset < count + index; byteOffset++)
+            {
+                if (bytes[byteOffset] >= 224)
+                {
+                    heldMarks++;
+                    continue;
+                }
+                charCount++;
+                char nextChar = DecodeByte(bytes[byteOffset]);
+                if (IsBaseCharacter(nextChar))
+                {
+                    charCount += heldMarks;
+                    heldMarks = 0;
+                }
+                else if (nextChar >= '0')
+                {
+                    heldMarks = 0;
+                }
+            }
+            return charCount;
         }
         /// <summary>
         /// Decodes a sequence of bytes from the specified byte array into the specified character array.
@@ -326,8 +373,8 @@ namespace Telvozo.MyFamilyTree
         /// </returns>
         public override int GetChars(byte[] bytes, int byteIndex, int byteCount, char[] chars, int charIndex)
         {
-            // Clears the whole array, including any part before charIndex.
-            for (int i = 0; i < chars.Length; i++)
+            // Clears the array from charIndex onward.
+            for (int i = charIndex; i < chars.Length; i++)
                 chars[i] = '\0';
 
             int charOffset = 0;
