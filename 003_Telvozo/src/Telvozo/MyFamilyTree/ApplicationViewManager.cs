@@ -93,7 +93,7 @@ namespace Telvozo.MyFamilyTree
             // The "CurrentCulture" resource is read in the language being described, so each entry
             // carries its own lowercased caption after "* ". A blank or missing resource leaves
             // the suffix empty and the result ends in "Name - ".
-            string mCulture = (string)(Telvozo.MyFamilyTreeLocalization.LocalizationManager.ResourceManager.GetString("CurrentCulture", System.Globalization.CultureInfo.CreateSpecificCulture(mCultureAsString)));
+            string mCulture = (string)(Telvozo.MyFamilyTreeLocalization.LocalizationManager.ResourceManager.GetString("CurrentCulture", System.Globalization.CultureInfo.CreateSpecificCulture(((mCultureAsString == "FILES") || (mCultureAsString == "DESKTOP")) ? "en-US" : mCultureAsString)));
 
             if (!(string.IsNullOrWhiteSpace(mCulture)))
                 mCulture = string.Format("* {0}", mCulture.ToLowerInvariant());
