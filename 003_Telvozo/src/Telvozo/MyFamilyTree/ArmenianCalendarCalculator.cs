@@ -112,7 +112,7 @@ namespace Telvozo.MyFamilyTree
 			char c7 = Digits[(int) dec[6] * 10];
 			char c8 = Digits[(int) dec[7]];
 
-			return string.Format("{0}, {1}", c1, c2, c3, c4, c5, c6, c7, c8).Replace(" ", string.Empty).Replace(",", string.Empty);
+			return string.Format("{0}, {1}, {2}, {3}, {4}, {5}, {6}, {7}", c1, c2, c3, c4, c5, c6, c7, c8).Replace(" ", string.Empty).Replace(",", string.Empty);
 		}
 	}
 }
