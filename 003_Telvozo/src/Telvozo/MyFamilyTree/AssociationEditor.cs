@@ -71,6 +71,8 @@ namespace Telvozo.MyFamilyTree
 			ReloadAssociations();
 
 			ViewStateManager.Instance.CurrentView = ViewStateManager.AssociationView.AssociationView;
+
+			RaiseEvent(new RoutedPropertyChangedEventArgs<object>(oldValue, newValue, ValueChangedEvent));
 		}
 
 		public string AddFilterText
