@@ -104,7 +104,7 @@ namespace Telvozo.MyFamilyTree
         {
             // The display name comes from the linked Associate first, then the stored PersonName.
             // The role shows the localized Role, or CustomRole when there is no Association.
-            return string.Format(System.Globalization.CultureInfo.CurrentCulture, Strings.AssociationIsPartOf, Associate?.PrimaryName?.FullNamesFullSurname ?? (object)Association.PersonName, Association?.Role.LocalizedValue() ?? Association?.CustomRole);
+            return string.Format(System.Globalization.CultureInfo.CurrentCulture, Strings.AssociationIsPartOf, Associate?.PrimaryName?.FullNamesFullSurname ?? (object)Association?.PersonName, Association?.Role.LocalizedValue() ?? Association?.CustomRole);
         }
         #endregion
     }
