@@ -51,9 +51,9 @@ namespace Telvozo.MyFamilyTree
 		}
 		static AttributeEditor()
 		{
-			// The property is registered under the name "IsRequired", so bindings and styles that
-			// refer to it by name must use that name, not "IsReadOnly".
-			IsReadOnlyProperty = DependencyProperty.Register("IsRequired", typeof(bool), typeof(AttributeEditor), new FrameworkPropertyMetadata(false));
+			// The property is registered under the name "IsReadOnly", matching its wrapper, so
+			// bindings and styles can refer to it by that name.
+			IsReadOnlyProperty = DependencyProperty.Register("IsReadOnly", typeof(bool), typeof(AttributeEditor), new FrameworkPropertyMetadata(false));
 			ValueProperty = DependencyProperty.Register("Value", typeof(Fact), typeof(AttributeEditor), new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault));
 			PersonProperty = DependencyProperty.Register("Person", typeof(Person), typeof(AttributeEditor), new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault));
 			DefaultStyleKeyProperty.OverrideMetadata(typeof(AttributeEditor), new FrameworkPropertyMetadata(typeof(AttributeEditor)));
