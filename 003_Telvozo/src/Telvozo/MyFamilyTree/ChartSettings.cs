@@ -83,7 +83,7 @@ namespace Telvozo.MyFamilyTree
 
                 // When the reflected property on the main window reads true, the style change is
                 // skipped. The cast assumes that property is a bool.
-                if ((bool)m_sSPIsFullScreen.GetValue(mainWindow, null))
+                if (m_sSPIsFullScreen != null && (bool)m_sSPIsFullScreen.GetValue(mainWindow, null))
                     return;
 
                 // The window is hidden while its style and resize mode change, and shown again
@@ -265,7 +265,7 @@ namespace Telvozo.MyFamilyTree
             m_MaxDescendantGenerations = 5;
             // The property is looked up once, by its exact name and as a non-public instance
             // member of Window. If the lookup finds nothing, m_sSPIsFullScreen stays null and the
-            // IsFullScreen setter fails when it reaches its GetValue call.
+            // IsFullScreen setter skips the check that reads it.
             m_sSPIsFullScreen = typeof(Window).GetProperty("sSPIsFullScreen", BindingFlags.Instance | BindingFlags.NonPublic);
 
             // ReloadSettings runs before LoadResources, and both run before the handlers below are
