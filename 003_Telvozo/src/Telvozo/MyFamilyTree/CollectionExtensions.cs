@@ -14,13 +14,14 @@ namespace Telvozo.MyFamilyTree
 				return;
 			}
 
+			var snapshot = items?.ToList();
 			collection.Clear();
-			if (items == null)
+			if (snapshot == null)
 			{
 				return;
 			}
 
-			foreach (var item in items.ToList())
+			foreach (var item in snapshot)
 			{
 				collection.Add(item);
 			}
