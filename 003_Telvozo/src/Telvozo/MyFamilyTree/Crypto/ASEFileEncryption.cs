@@ -123,7 +123,7 @@ namespace Telvozo.MyFamilyTree.Crypto
 
             try
             {
-                using (FileStream src = new FileStream((string)filename, FileMode.Open, FileAccess.ReadWrite, FileShare.Read))
+                using (FileStream src = new FileStream((string)filename, FileMode.Open, FileAccess.Read, FileShare.Read))
                 {
                     // A file shorter than the header cannot hold data; the output path is passed
                     // to afxr before returning false.
@@ -195,9 +195,8 @@ namespace Telvozo.MyFamilyTree.Crypto
 
             try
             {
-                // Opens with ReadWrite access, so a read-only file fails to open and returns
-                // false.
-                using (FileStream src = new FileStream((string)filename, FileMode.Open, FileAccess.ReadWrite, FileShare.Read))
+                // Opens with Read access only, so a read-only file can still be checked.
+                using (FileStream src = new FileStream((string)filename, FileMode.Open, FileAccess.Read, FileShare.Read))
                 {
                     if (src.Length < options.EncryptionHeaderSize)
                     {
