@@ -139,7 +139,7 @@ namespace Telvozo.MyFamilyTree {
                         // Any other single descriptor turns a partial date into a whole period.
                         // For example, year 1850 with month 0 becomes 1 Jan 1850 through the last
                         // day of the last month of 1850.
-                        customDate.StartMonth = startMonth == 0 ? 1 : startMonth;
+                        customDate.StartMonth = startMonth <= 0 ? 1 : startMonth;
                         customDate.StartDay = hasDay && startMonth != 0 ? startDay : 1;
                         // The end takes the start's year and era, so both ends stay in the same
                         // year.
