@@ -48,8 +48,8 @@ namespace Telvozo.MyFamilyTree
 			s_cssClass = String.Empty;
 
 			// Right-to-left UI reverses the field order so the text reads correctly. For example,
-			// class "net472", version "4.7.03062" and release 460798 give "net472 (4.7.03062)
-			// 460798" in left-to-right layout and "460798 (4.7.03062) net472" in right-to-left
+			// class "net47", version "4.7.03062" and release 460798 give "net47 (4.7.03062)
+			// 460798" in left-to-right layout and "460798 (4.7.03062) net47" in right-to-left
 			// layout.
 			if( LocalizationManager.CurrentUIFlowDirection == FlowDirection.RightToLeft )
 			{
@@ -77,16 +77,16 @@ namespace Telvozo.MyFamilyTree
 					case 393295:
 					case 393297: netClass = "net46"; break;
 					case 394254:
-					case 394271: netClass = "net462"; break;
+					case 394271: netClass = "net461"; break;
 					case 394802:
-					case 394806: netClass = "net47"; break;
+					case 394806: netClass = "net462"; break;
 
 					case 460798:
-					case 460805: netClass = "net472"; break;
+					case 460805: netClass = "net47"; break;
 					case 461308:
-					case 461310: netClass = "net48"; break;
+					case 461310: netClass = "net471"; break;
 					case 461808:
-					case 461814: netClass = "net481"; break;
+					case 461814: netClass = "net472"; break;
 
 					// Any unlisted Release above 461808 is shown as net48. An unlisted value at or
 					// below it leaves netClass empty, so the fallback below applies.
