@@ -351,21 +351,20 @@ namespace Telvozo.MyFamilyTree
                 {
                     return;
                 }
-                // Clears the selection first, which also blanks the id in the selected citation,
-                // so a repository referenced only by that citation no longer counts as in use
-                // below.
-                CurrentRepository = null;
+                // The selected citation is skipped, so a repository referenced only by that
+                // citation does not count as in use below.
                 // Ordinal, case-sensitive match of repository ids across every citation of every
                 // source.
-                bool inUse = Data.Instance.Sources.Any((Source s) => s.Repositories.Any((SourceRepositoryCitation sr) => String.Equals(sr.Repository, r.Id, StringComparison.Ordinal)));
+                bool inUse = Data.Instance.Sources.Any((Source s) => s.Repositories.Any((SourceRepositoryCitation sr) => sr != sourceRepositoryCitation && String.Equals(sr.Repository, r.Id, StringComparison.Ordinal)));
                 if (inUse == false)
                 {
                     // Deletion happens only when no source uses the repository and the user
-                    // answers Yes; otherwise the repository stays, though it is no longer
-                    // selected.
+                    // answers Yes; clearing the selection then also blanks the id in the selected
+                    // citation. Otherwise the repository stays selected.
                     if (MessageBox.WPFMessageBox.Show(Resources.Sources_ConfirmDeleteRepository,Resources.Sources_Repository,
                         MessageBoxButton.YesNo, MessageBoxImage.Warning) == MessageBoxResult.Yes)
                     {
+                        CurrentRepository = null;
                         Data.Instance.Repositories.Remove(r);
                     }
                 }
