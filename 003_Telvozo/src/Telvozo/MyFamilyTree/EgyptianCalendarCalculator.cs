@@ -143,7 +143,7 @@ namespace Telvozo.MyFamilyTree
 				Epoch = -272787,
 				FirstMonthOfYear = 1,
 				FirstDayOfWeek = 1,
-				DaysInCalendarWeek = 7,
+				DaysInCalendarWeek = 10,
 				MonthsInCalendarYear = 13,
 				MonthsInCalendarLeapYear = 13,
 				NamedMonthsInYear = 13
