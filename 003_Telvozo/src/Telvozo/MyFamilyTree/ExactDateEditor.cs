@@ -385,8 +385,12 @@ namespace Telvozo.MyFamilyTree
         /// </summary>
         private void OnViewModelPropertyChanged(object sender, PropertyChangedEventArgs e)
         {
-            // Every view-model property change, whatever its name, pushes the whole Date back into
-            // Value, so Value is never null once an edit has been made.
+            // Each change of the view-model Date pushes the whole Date back into Value, so Value
+            // is never null once an edit has been made.
+            if (e.PropertyName != "Date")
+            {
+                return;
+            }
             Value = ViewModel.Date;
         }
         /// <summary>
