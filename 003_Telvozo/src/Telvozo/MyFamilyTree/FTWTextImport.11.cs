@@ -107,7 +107,7 @@ namespace Telvozo.MyFamilyTree
                 {
                     // Each family tag is copied under a key built from the relationship id, so
                     // media tagged for the family can also be linked to the new relationship.
-                    string relationshipTagKey = relationship.Id + "X" + objectTagEntry.Value;
+                    string relationshipTagKey = relationship.Id + "|" + objectTagEntry.Value;
                     if (!klj.ContainsKey(relationshipTagKey))
                     {
                         klj.Add(relationshipTagKey, objectTagEntry.Value);
