@@ -93,15 +93,15 @@ namespace Telvozo.MyFamilyTree
 
                             #region // case SOUR
                             case "SOUR":
-							    ParseGedcomNotes(main, nameobj);
+							    nameobj.Citations.Citations.Add(ReadSourceCitation(main));
 							    break;
 						    #endregion
 
 						    #region // case NOTE
 						    case "NOTE":
-							    // A note under a name is read through the source citation reader
-							    // and stored as one of the name's citations.
-							    nameobj.Citations.Citations.Add(ReadSourceCitation(main));
+							    // A note under a name is read through the note reader and stored
+							    // on the name itself.
+							    ParseGedcomNotes(main, nameobj);
 							    break;
 						    #endregion
 
