@@ -52,9 +52,9 @@ namespace Telvozo.MyFamilyTree
 			else if ( kop( tag, koo( 49708 ) ) )
 				fact.Tag = ( string )koo( 52058 );
 
-			// This test uses the raw tag from the file, not the mapped fact.Tag, so it still works
+			// This test uses the mapped fact.Tag, not the raw tag from the file, so it still works
 			// after the mapping above has renamed the tag.
-			if ( kop( ( ( GedcomLine )klr ).Tag, koo( 52180 ) ) || kop( ( ( GedcomLine )klr ).Tag, koo( 52190 ) ) )
+			if ( kop( fact.Tag, koo( 52180 ) ) || kop( fact.Tag, koo( 52190 ) ) )
 			{
 				int number;
 				// Only unsigned digits in the range 0 to 999 are taken as NumberDetails; a sign,
