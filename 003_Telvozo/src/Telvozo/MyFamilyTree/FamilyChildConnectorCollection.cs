@@ -212,8 +212,12 @@ namespace Telvozo.MyFamilyTree
 
             // The branch lies halfway between the family bottom and the first child's top, raised
             // by Offset. For example, bottom 100 and child top 160 give distance 60 and branchY
-            // 130 - Offset. First throws if Children is empty, so elbow drawing needs at least one
-            // child.
+            // 130 - Offset. With no children there is nothing to draw.
+            if (Children.Count == 0)
+            {
+                return;
+            }
+
             double distance = Math.Floor(Children.First().TopCenter.Y - StartContainer.BottomCenter.Y);
             double branchY = Children.First().TopCenter.Y - distance * 0.5 - Offset;
 
