@@ -101,13 +101,14 @@ namespace Telvozo.MyFamilyTree
 								  select new
 								  {
 									  Relationship1 = relationship,
-									  Relationship2 = relationship.RelationTo.Relationships.OfType<SpouseRelationship>().First(iter => iter.RelationTo == person)
+									  Relationship2 = relationship.RelationTo.Relationships.OfType<SpouseRelationship>().First(iter => iter.RelationTo == person),
+									  OwnFacts = relationship.Facts.ToList()
 								  }).ToList();
 				foreach (var factOwner in factOwners)
 				{
-					// Each pair is visited from both sides and AddRange doesn't skip duplicates,
-					// so a fact can end up on both relationships more than once.
-					factOwner.Relationship2.Facts.AddRange(factOwner.Relationship1.Facts);
+					// Each pair is visited from both sides, so only each side's own facts,
+					// taken before any copying, are added to the other side.
+					factOwner.Relationship2.Facts.AddRange(factOwner.OwnFacts);
 				}
 
 				//citations of the same item get their dates reconciled with the first citation
