@@ -41,12 +41,12 @@ namespace Telvozo.MyFamilyTree
 				{
 					foreach (Fact fact in sr.Facts)
 					{
-						if (fact.FactType == FactType.Family)
+						if (fact.FactType == FactType.Family && !fact.Ages.Any(a => a.PersonId == person.Id))
 						{
 							fact.Ages.Add(new AgeAtEvent { PersonId = person.Id });
 							// Each spouse's relationship lists the family fact, so the same fact
-							// can be reached from both partners and may gain ages for both each
-							// time.
+							// can be reached from both partners; ages are added only on the first
+							// visit.
 							fact.Ages.Add(new AgeAtEvent { PersonId = sr.RelationTo.Id });
 						}
 					}
