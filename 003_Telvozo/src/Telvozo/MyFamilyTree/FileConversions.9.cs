@@ -136,7 +136,7 @@ public abstract partial class FileConversions
             data.ObsoleteAuthor.ObsoleteAddress = null;
         }
 
-        foreach (Source source in data.SourceCollection.Where(x => x.Pages != string.Empty))
+        foreach (Source source in data.SourceCollection.Where(x => !string.IsNullOrEmpty(x.ObsoleteRepository) && !data.RepositoryCollection.Any(r => r.Id == x.ObsoleteRepository)))
             source.ObsoleteRepository = string.Empty;
     }
 }
