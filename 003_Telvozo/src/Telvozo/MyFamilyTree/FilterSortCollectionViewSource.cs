@@ -259,6 +259,7 @@ namespace Telvozo.MyFamilyTree
         {
             if (disposing)
             {
+                Properties.Settings.Default.PropertyChanged -= Settings_PropertyChanged;
                 this.refresh5?.Dispose();
             }
         }
