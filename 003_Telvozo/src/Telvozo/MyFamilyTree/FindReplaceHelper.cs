@@ -94,17 +94,17 @@ namespace Telvozo.MyFamilyTree
 			foreach (AtDNA atDNA in person.Biology.AtDNA)
 			{
 				FindReplaceHelper.SearchAtDNA(atDNA, ref usages, person);
-				foreach (Note note in person.Biology.Notes.Notes) { FindReplaceHelper.SearchNote(note, ref usages, person); }
+				foreach (Note note in atDNA.Notes.Notes) { FindReplaceHelper.SearchNote(note, ref usages, person); }
 			}
 			foreach (MtDNA mtDNA in person.Biology.MtDNA)
 			{
 				FindReplaceHelper.SearchMtDNA(mtDNA, ref usages, person);
-				foreach (Note note in person.Biology.Notes.Notes) { FindReplaceHelper.SearchNote(note, ref usages, person); }
+				foreach (Note note in mtDNA.Notes.Notes) { FindReplaceHelper.SearchNote(note, ref usages, person); }
 			}
 			foreach (YDNA yDNA in person.Biology.YDNA)
 			{
 				FindReplaceHelper.SearchYDNA(yDNA, ref usages, person);
-				foreach (Note note in person.Biology.Notes.Notes) { FindReplaceHelper.SearchNote(note, ref usages, person); }
+				foreach (Note note in yDNA.Notes.Notes) { FindReplaceHelper.SearchNote(note, ref usages, person); }
 			}
 			foreach (SpouseRelationship spouse in person.SpouseRelationships)
 			{
@@ -660,15 +660,21 @@ namespace Telvozo.MyFamilyTree
 		}
 
 		/// <summary>
-		/// Applies the replacement to every given row in order.
+		/// Applies the replacement to every given row, later matches within a field first.
 		/// </summary>
 		internal static void FindReplaceList(IEnumerable<FindReplaceItem> list, object replaceWith)
 		{
 			// A null replaceWith casts to null. Later reads turn it into an empty string.
 			_replaceText = (string)replaceWith;
-			foreach (FindReplaceItem row in list)
+			List<FindReplaceItem> rows = list.ToList();
+			foreach (FindReplaceItem row in rows.OrderByDescending(r => r.Index).ToList())
 			{
 				FindReplaceRow(row);
+				if (row.OriginalItem is Story) { continue; }
+				foreach (FindReplaceItem other in rows)
+				{
+					if (other != row && other.OriginalItem == row.OriginalItem && other.Type == row.Type) { other.OriginalText = row.OriginalText; }
+				}
 			}
 		}
 	}
