@@ -154,7 +154,7 @@ namespace Telvozo.MyFamilyTree
         {
             if (sender is FormattedFlatNoteEditor editor)
             {
-                e.CanExecute = !editor.IsReadOnly;
+                e.CanExecute = !editor.IsReadOnly && editor.Value is object;
             }
             else
             {
@@ -225,7 +225,7 @@ namespace Telvozo.MyFamilyTree
                 if (editor.Value.Count == 1)
                 {
                     editor.Value.Current.Text = string.Empty;
-                    editor.Value.Current.Format = "ClearedNoteFormat";
+                    editor.Value.Current.Format = FormattedTextHExtensionMethods.FormatString;
                 }
                 else
                 {
