@@ -328,8 +328,8 @@ namespace Telvozo.MyFamilyTree
         #region Instance implementation
 
         /// <summary>
-        /// Adding a note is allowed whenever the editor is editable, even when Value is null. In
-        /// that case OnAddNoting would dereference a null Value.
+        /// Adding a note is allowed whenever the editor is editable and Value is not null.
+        /// OnAddNoting relies on this, since it dereferences Value.
         /// </summary>
         private static void OnCanAddNoting(object sender, CanExecuteRoutedEventArgs e)
         {
@@ -342,7 +342,7 @@ namespace Telvozo.MyFamilyTree
                 return;
             }
 
-            e.CanExecute = editor.IsReadOnly == false;
+            e.CanExecute = editor.IsReadOnly == false && editor.Value != null;
         }
 
         private static void OnCanToggleChartNote(object sender, CanExecuteRoutedEventArgs e)
