@@ -88,6 +88,7 @@ namespace Telvozo.MyFamilyTree
 
 		public static bool WriteToFile(object text, object path)
 		{
+			bool created = false;
 			try
 			{
 				StringBuilder gedcomText = new StringBuilder((string)text);
@@ -104,6 +105,7 @@ namespace Telvozo.MyFamilyTree
 
 				using (FileStream targetFile = new FileStream((string)path, FileMode.CreateNew))
 				{
+					created = true;
 					for (int i = 0; i < length; i += 4)
 					{
 						// A character outside the alphabet throws KeyNotFoundException, which ends
@@ -126,16 +128,16 @@ namespace Telvozo.MyFamilyTree
 							targetFile.WriteByte((byte)lowestByte);
 							continue;
 						}
-						if (highByte == 255 && middleByte == 255 && lowestByte == 255)
+						if (d == -1)
 							break;
-						if (middleByte == 255 && lowestByte == 255)
+						if (f == -1)
 						{
 							targetFile.WriteByte((byte)highByte);
 							break;
 						}
 						targetFile.WriteByte((byte)highByte);
 						targetFile.WriteByte((byte)middleByte);
-						if (lowestByte != 255)
+						if (g != -1)
 							targetFile.WriteByte((byte)lowestByte);
 					}
 				}
@@ -144,7 +146,8 @@ namespace Telvozo.MyFamilyTree
 			{
 				// Runs for any failure, including bad input, so no partial file is left on a false
 				// result.
-				IOHelper.DeleteFile((string)path);
+				if (created)
+					IOHelper.DeleteFile((string)path);
 				return false;
 			}
 			return true;
