@@ -185,6 +185,10 @@ namespace Telvozo.MyFamilyTree
                 {
                     result = string.Format(GetString(65050), new object[] { prefix, calendar, start, date.InterpretedText }).Trim();
                 }
+                else
+                {
+                    result = string.Format(GetString(43794), calendar, string.Empty, start).Trim();
+                }
             }
             else if (startEmpty)
             {
@@ -224,7 +228,7 @@ namespace Telvozo.MyFamilyTree
                 // Julian dates share the Gregorian month names. Only the calendar marker tells
                 // them apart.
                 case CalendarDescriptor.JulianCalendar:
-                    return GregorianMonths[month - 1];
+                    return month > GregorianMonths.Length ? string.Empty : GregorianMonths[month - 1];
                 case CalendarDescriptor.HebrewCalendar:
                     return HebrewMonths[month - 1];
                 default:
