@@ -140,8 +140,8 @@ namespace Telvozo.MyFamilyTree
 						Child = person,
 						Pedigree = motherKind,
 						AdoptedBy = "AdoptedMother",
-						Notes = fatherNote,
-						Status = fatherKey,
+						Notes = motherNote,
+						Status = motherKey,
 					};
 					Process(father, mother, famc);
 					return;
