@@ -239,8 +239,8 @@ namespace Telvozo.MyFamilyTree
 							// that holds sets the modifiers for both parents.
 							bool r1s1 = aery.ContainsKey(iid + "ADOP" + fid) || c2.IsAdopted || r3 == "ADOPT";
 							bool r1s2 = aery.ContainsKey(iid + "BIRT" + fid) || r3 == "BIRTH";
-							bool r1s3 = aery.ContainsKey(iid + "FOST" + fid) || r3 == "Guardian";
-							bool r1s4 = r3 == "Foster";
+							bool r1s3 = r3 == "Guardian";
+							bool r1s4 = aery.ContainsKey(iid + "FOST" + fid) || r3 == "Foster";
 							ParentChildModifier r1s, r1w;
 							if (r1s1)
 							{
