@@ -271,11 +271,12 @@ namespace Telvozo.MyFamilyTree
                 state.intCurrentCharIndex++;
             }
 
-            // Only one character is taken as the level, and the cursor moves past the separator
-            // after it. For "0 @I1@ INDI" this gives LevelString "0" and leaves the cursor on the
+            // The level runs up to the first space, and the cursor stops on that space.
+            // For "0 @I1@ INDI" this gives LevelString "0" and leaves the cursor on the
             // space at index 1.
-            state.intCurrentCharIndex++;
-            LevelString = new string(state.chars, start, 1);
+            while(state.intCurrentCharIndex < state.intMaxIndex && state.chars[state.intCurrentCharIndex] != ' ')
+                state.intCurrentCharIndex++;
+            LevelString = new string(state.chars, start, state.intCurrentCharIndex - start);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -362,7 +363,7 @@ namespace Telvozo.MyFamilyTree
             // The rest of the line counts as a pointer only when its significant part starts and
             // ends with '@', has no '@' between them, and is longer than "@@". Anything else
             // becomes data, so a line has either a pointer or data, never both.
-            if(end - start <= 2
+            if(end - start < 2
                 || state.chars[start] != '@'
                 || state.chars[end] != '@'
                 || StringExtensions.IndexOfWithEscape(state.chars, start + 1, end - 1, '@') != 0)
