@@ -59,6 +59,11 @@ namespace Telvozo.MyFamilyTree
         {
             // Parser is a struct passed by ref, so each step advances the same index instead of a
             // copy.
+            if (chars == null)
+            {
+                chars = new char[4096];
+            }
+
             Parser parser = default(Parser);
             try
             {
@@ -114,11 +119,12 @@ namespace Telvozo.MyFamilyTree
         #region Private Methods
 
         /// <summary>
-        /// Shared by every instance and every call, so concurrent Parse calls on any instances
-        /// overwrite each other's characters; input longer than 4096 kept characters makes Sanitize
-        /// throw, which Parse turns into a false result.
+        /// One buffer per thread, shared by every instance and every call on that thread; input
+        /// longer than 4096 kept characters makes Sanitize throw, which Parse turns into a false
+        /// result.
         /// </summary>
-        private static readonly char[] chars = new char[4096];
+        [ThreadStatic]
+        private static char[] chars;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private static int Sanitize(object text)
