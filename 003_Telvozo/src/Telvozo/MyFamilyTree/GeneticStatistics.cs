@@ -79,12 +79,12 @@ public class GeneticStatistics : PropertyChangedBase {
     #endregion
 
     internal void UpdateMe() {
-        OnPropertyChanged("genderDistribution");
-        OnPropertyChanged("eyeColorDistribution");
-        OnPropertyChanged("hairColorDistribution");
-        OnPropertyChanged("haplogroupYDistribution");
-        OnPropertyChanged("haplogroupMDistribution");
-        OnPropertyChanged("bloodGroupDistribution");
+        OnPropertyChanged("GenderDistribution");
+        OnPropertyChanged("EyeColorDistribution");
+        OnPropertyChanged("HairColorDistribution");
+        OnPropertyChanged("HaplogroupYDistribution");
+        OnPropertyChanged("HaplogroupMDistribution");
+        OnPropertyChanged("BloodGroupDistribution");
     }
 
     /// <summary>
