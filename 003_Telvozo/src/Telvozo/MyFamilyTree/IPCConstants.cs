@@ -18,7 +18,7 @@ namespace Telvozo.MyFamilyTree
             {
                 // Null when the token has no user SID; then the identifier is null rather than
                 // empty.
-                return WindowsIdentity.GetCurrent().User?.AccountDomainSid.Value;
+                return WindowsIdentity.GetCurrent().User?.AccountDomainSid?.Value;
             }
             catch (SecurityException)
             { }
