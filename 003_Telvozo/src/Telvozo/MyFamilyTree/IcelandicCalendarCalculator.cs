@@ -255,9 +255,11 @@ namespace Telvozo.MyFamilyTree
             __CalendarLocalizationData.ShortDayOfWeekNames = _CalendarLocalizationData.ShortDayOfWeekNames;
             __CalendarLocalizationData.MMMMonthNames = _CalendarLocalizationData.MMMMonthNames;
             __CalendarLocalizationData.MMMMMonthNames = _CalendarLocalizationData.MMMMMonthNames;
+            __CalendarLocalizationData.MMonthNames = _CalendarLocalizationData.MMonthNames;
+            __CalendarLocalizationData.MMMonthNames = _CalendarLocalizationData.MMMonthNames;
 
-            // MMonthNames and MMMonthNames are not set here, so after this call the "M" format and
-            // the three-character option read those tables from this object.
+            // MMonthNames and MMMonthNames are shared with the static defaults as well, so after
+            // this call the "M" format and the three-character option read those tables from this object.
             _CurrentCalendarLocalizationData = __CalendarLocalizationData;
         }
         #endregion Methods
