@@ -36,7 +36,7 @@ namespace Telvozo.MyFamilyTree
         {
             string language = LocalizationManager.CurrentUICulture.TwoLetterISOLanguageName;
 
-            if (language == "en")
+            if (language == "pt")
             {
                 if (number == 1)
                 {
@@ -49,7 +49,7 @@ namespace Telvozo.MyFamilyTree
                 }
             }
 
-            return number.ToString(LocalizationManager.CurrentUICulture) + "th";
+            return number.ToOrdinal();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
