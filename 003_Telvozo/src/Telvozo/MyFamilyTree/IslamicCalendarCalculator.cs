@@ -190,8 +190,8 @@ namespace Telvozo.MyFamilyTree
 
             invariantLocalData = new CalendarLocalizationData()
             {
-                DayOfWeekNames = new string[7] { "Monday", "Tuesday", "Wednesday", "Thursday", "Friday", "Saturday", "Sunday" },
-                ShortDayOfWeekNames = new string[7] { "Monday", "Tuesday", "Wednesday", "Thursday", "Friday", "Saturday", "Sunday" },
+                DayOfWeekNames = new string[7] { "Sunday", "Monday", "Tuesday", "Wednesday", "Thursday", "Friday", "Saturday" },
+                ShortDayOfWeekNames = new string[7] { "Sunday", "Monday", "Tuesday", "Wednesday", "Thursday", "Friday", "Saturday" },
 
                 MMMMMonthNames = new string[13] { 
                     string.Empty, // this is a 1-based index
