@@ -45,13 +45,13 @@ namespace Telvozo.MyFamilyTree {
         #region Conversion from Gregorian
         /// <summary>
         /// Each key is the day number where an era begins, paired with the year offset for that
-        /// era. The keys ascend, and double.MinValue catches days before the first era, reusing
-        /// that era's offset. Adding an era means a new row here and in EraIndices, plus a name in
-        /// EraNames.
+        /// era. The keys ascend, and double.MinValue catches days before the first era, whose
+        /// years count back from 1868. Adding an era means a new row here and in EraIndices, plus
+        /// a name in EraNames.
         /// </summary>
         private static readonly Dictionary<double, int> EraYearOffsets = new Dictionary<double, int> {
             { double.MinValue, -1868 },
-            { 682274d, -1868 }, // Meiji
+            { 682274d, -1867 }, // Meiji
             { 698189d, -1911 }, // Taisho
             { 703450d, -1925 }, // Showa
             { 726110d, -1988 }, // Heisei
