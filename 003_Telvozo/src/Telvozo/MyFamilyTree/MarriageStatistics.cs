@@ -122,7 +122,7 @@ namespace Telvozo.MyFamilyTree
             var pc = new PersonCount();
             // When nobody qualifies, the first label shows a question mark and the name and
             // relationship labels stay null.
-            pc.Label1 = most_married_male != null ? String.Format(LocalizationManager.CurrentUICulture, Telvozo.MyFamilyTreeLocalization.Properties.Resources.Statistics_MarriedXTimes, most_married_male.Spouses.Count) : Telvozo.MyFamilyTreeLocalization.Properties.Resources.QuestionMark;
+            pc.Label1 = most_married_male != null ? String.Format(LocalizationManager.CurrentUICulture, Telvozo.MyFamilyTreeLocalization.Properties.Resources.Statistics_MarriedXTimes, most_married_male.NonPrivateSpouses.Count) : Telvozo.MyFamilyTreeLocalization.Properties.Resources.QuestionMark;
             pc.Label2 = most_married_male != null ? most_married_male.PrimaryName.NamesSurname : null;
             pc.Label3 = most_married_male != null ? most_married_male.SpousesRelationshipText : null;
             _MostMarriedMale = pc;
@@ -131,7 +131,7 @@ namespace Telvozo.MyFamilyTree
         {
             var most_married_female = Data.Instance.People.Where(p => PrivacyHelper.IsPersonVisible(p)).Where(p => p.Biology.Gender == Gender.Female).Where(p => p.NonPrivateSpouses.Count > 0).OrderByDescending(p => p.NonPrivateSpouses.Count).FirstOrDefault();
             var pc = new PersonCount();
-            pc.Label1 = most_married_female != null ? String.Format(LocalizationManager.CurrentUICulture, Telvozo.MyFamilyTreeLocalization.Properties.Resources.Statistics_MarriedXTimes, most_married_female.Spouses.Count) : Telvozo.MyFamilyTreeLocalization.Properties.Resources.QuestionMark;
+            pc.Label1 = most_married_female != null ? String.Format(LocalizationManager.CurrentUICulture, Telvozo.MyFamilyTreeLocalization.Properties.Resources.Statistics_MarriedXTimes, most_married_female.NonPrivateSpouses.Count) : Telvozo.MyFamilyTreeLocalization.Properties.Resources.QuestionMark;
             pc.Label2 = most_married_female != null ? most_married_female.PrimaryName.NamesSurname : null;
             pc.Label3 = most_married_female != null ? most_married_female.SpousesRelationshipText : null;
             _MostMarriedFemale = pc;
