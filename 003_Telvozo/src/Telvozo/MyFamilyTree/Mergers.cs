@@ -766,9 +766,9 @@ namespace Telvozo.MyFamilyTree
 		}
 
 		/// <summary>
-		/// MergeWithDuplicate swaps the arguments, so the existing person's links are replayed onto
-		/// the incoming person's id. MergeWithExisting replays the incoming links onto the existing
-		/// person. Keep leaves every link untouched.
+		/// MergeWithDuplicate and MergeWithExisting both replay the incoming links onto the existing
+		/// person, and the option decides which side's link details are preferred. Keep leaves
+		/// every link untouched.
 		/// </summary>
 		private static void MergeRelationships(object a, object b, Dictionary<string, string> idMap, MergeOption userDecision)
 		{
@@ -778,7 +778,7 @@ namespace Telvozo.MyFamilyTree
 					ReplaceRelationships(a, b, idMap);
 					return;
 				case MergeOption.MergeWithDuplicate:
-					MergeRelationshipsWhere(b, a, userDecision, idMap);
+					MergeRelationshipsWhere(a, b, userDecision, idMap);
 					return;
 				case MergeOption.MergeWithExisting:
 					MergeRelationshipsWhere(a, b, userDecision, idMap);
@@ -904,6 +904,10 @@ namespace Telvozo.MyFamilyTree
 			{
 				string mappedId;
 				Person spouse = Data.Instance.People.Find(idMap.TryGetValue(rel.PersonId, out mappedId) ? mappedId : rel.PersonId, null);
+				if (spouse == null)
+				{
+					continue;
+				}
 				if (rel is ChildRelationship childLink)
 				{
 					person.Relationships.Add(new ChildRelationship(spouse, childLink));
