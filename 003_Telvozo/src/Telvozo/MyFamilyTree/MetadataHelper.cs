@@ -77,6 +77,11 @@ namespace Telvozo.MyFamilyTree
                 {
                     Image imgRemovedExif = (Bitmap)imgToCopyOriginal.Clone();
 
+                    foreach( int propId in imgRemovedExif.PropertyIdList )
+                    {
+                        imgRemovedExif.RemovePropertyItem( propId );
+                    }
+
                     try
                     {
                         imgRemovedExif.Save( tempFilePath, imgFormat );
