@@ -51,13 +51,30 @@ namespace Telvozo.MyFamilyTree
                 var dateTime = File.Exists(packageFileName) ? File.GetCreationTime(packageFileName) : DateTime.Now;
                 IOHelper.ForceSetCreationDateTime(packageTempFileName, dateTime);
                 IOHelper.NormalizeCreationDateTime(packageTempFileName);
-                // File.Move cannot overwrite, so the existing target is deleted first. A failure
-                // between Delete and Move leaves no package at the target path and returns false.
+                // File.Move cannot overwrite, so the existing target is moved aside first. If the
+                // final Move fails, the previous package is moved back and false is returned.
+                string backupFileName = null;
                 if (File.Exists(packageFileName))
                 {
-                    File.Delete(packageFileName);
+                    backupFileName = packageFileName + GuidEncoder.Encode(Guid.NewGuid());
+                    File.Move(packageFileName, backupFileName);
                 }
-                File.Move(packageTempFileName, packageFileName);
+                try
+                {
+                    File.Move(packageTempFileName, packageFileName);
+                }
+                catch
+                {
+                    if (backupFileName != null)
+                    {
+                        File.Move(backupFileName, packageFileName);
+                    }
+                    throw;
+                }
+                if (backupFileName != null)
+                {
+                    File.Delete(backupFileName);
+                }
             }
             catch
             {
