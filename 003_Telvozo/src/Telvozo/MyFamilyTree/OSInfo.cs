@@ -323,11 +323,10 @@ namespace Telvozo.MyFamilyTree
         [MethodImpl(MethodImplOptions.NoInlining)]
         private static Boolean CompareOSVersion(Int32 pMajorVersion, Int32 pMinorVersion)
         {
-            // Version(major, minor) leaves build and revision undefined, so equality fails
-            // whenever the running version reports a build; compare with care when relying on
-            // this.
+            // Only the major and minor parts are compared; build and revision are ignored.
             return Environment.OSVersion.Platform == PlatformID.Win32NT
-                && Environment.OSVersion.Version.CompareTo(new Version(pMajorVersion, pMinorVersion)) == 0;
+                && Environment.OSVersion.Version.Major == pMajorVersion
+                && Environment.OSVersion.Version.Minor == pMinorVersion;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
