@@ -43,8 +43,10 @@ namespace Telvozo.MyFamilyTree
 			if (date.Era == 0)
 			{
 				// Reverses the backward count in _toDate: year 0 becomes 1.
+				year += _fromEraToAbsolute(date);
 				year--;
 				year *= -1;
+				year -= _fromEraToAbsolute(date);
 			}
 			var uiDate = new UIDate(year, date.Month, date.Day, date.Era, date.IsLeapMonth, date.IsLeapDay);
 			uiDate.Year += (int)_fromEraToAbsolute(date);
