@@ -21,6 +21,8 @@ namespace Telvozo.MyFamilyTree
             try
             {
                 _sRole = sRole;
+                _pipe?.Dispose();
+                _pipe = null;
                 StartPipeServer();
             }
             catch (Exception)
@@ -31,9 +33,9 @@ namespace Telvozo.MyFamilyTree
         // Called when a client has connected to the pipe.
         private void OnPipeConnected(IAsyncResult result)
         {
-            // Null after Dispose or after an earlier callback closed the pipe; nothing to
-            // complete.
-            if (_pipe == null)
+            // Null after Dispose or after an earlier callback closed the pipe, or replaced by a
+            // later ChangeRole; nothing to complete.
+            if (_pipe == null || !ReferenceEquals(result.AsyncState, _pipe))
             {
                 return;
             }
