@@ -57,9 +57,9 @@ namespace Telvozo.MyFamilyTree
             }
 
             // For someone not living, this test comes before the Birth test, so when both work
-            // lists are non-empty the result depends on the Death fact only.
+            // lists are non-empty the result depends on the Birth fact only.
             if (datedWorkFacts.Any() && agedWorkFacts.Any())
-                return IsFactVisible(person, ((Person)person).Death);
+                return IsFactVisible(person, ((Person)person).Birth);
 
             if (datedHomeFacts.Any())
                 return IsFactVisible(person, ((Person)person).Birth);
