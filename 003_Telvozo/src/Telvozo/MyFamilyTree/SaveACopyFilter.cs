@@ -97,6 +97,9 @@ namespace Telvozo.MyFamilyTree
       if (BirthPlace)
         if (Matches(p.Birth.PlaceDetails.Description))
           return true;
+      if (DeathPlace)
+        if (Matches(p.Death.PlaceDetails.Description))
+          return true;
       if (DeathDate)
         if (Matches(p.DeathDate?.DisplayDate.TextSummary))
           return true;
