@@ -207,7 +207,7 @@ namespace Telvozo.MyFamilyTree {
 
 			// Only Major, Minor and Build fill the placeholders; Revision is passed but unused, so
 			// folders differing only in revision are kept.
-			string versionString = string.Format(LocalizationManager.CurrentUICulture, "MyFamilyTree.exe_8.{0}.{1}.{2}", version.Major, version.Minor, version.Build, version.Revision);
+			string versionString = string.Format(LocalizationManager.CurrentUICulture, "MyFamilyTree.exe_{0}.{1}.{2}", version.Major, version.Minor, version.Build, version.Revision);
 
 			using (new MutexLock(nameof(SettingsManager), -1)) {
 				string[] directories = Directory.Exists(path) ? Directory.GetDirectories(path, "MyFamilyTree.exe_*") : new string[0];
