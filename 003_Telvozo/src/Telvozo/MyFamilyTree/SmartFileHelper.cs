@@ -88,9 +88,9 @@ namespace Telvozo.MyFamilyTree
             }
 
             object[] parameters = new object[] { fileName };
-            // Only the save method is called here, as a test of whether the service can take the
+            // Only the assign method is called here, as a test of whether the service can take the
             // file; a failure is shown to the user.
-            bool saveTest = (bool)saveFileWithServiceMethod.Invoke(null, parameters);
+            bool saveTest = (bool)assignServiceMethod.Invoke(null, parameters);
 
             if (!saveTest)
             {
