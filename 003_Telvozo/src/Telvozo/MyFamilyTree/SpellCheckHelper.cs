@@ -435,13 +435,13 @@ namespace Telvozo.MyFamilyTree
 			SpellCheckItem correctedItem = correctedItems[selectedIndex];
 			List<SpellCheckItem> itemsToUpdate = new List<SpellCheckItem>();
 			// Citations, facts and notes can produce several items for one object, so every item
-			// whose owner has the same Id (compared ordinally) is given the corrected text. All
+			// whose owner has the same Id (compared ordinally) and whose Type matches is given the corrected text. All
 			// other owners update only the selected item, plus the spouse-relationship matches
 			// below.
 			if ((correctedItem.Owner is Citation) || (correctedItem.Owner is Fact) || (correctedItem.Owner is Note))
 			{
 				// every item of the same object
-				itemsToUpdate.AddRange(correctedItems.Where(i => string.Equals(i.Owner.Id, correctedItem.Owner.Id, StringComparison.Ordinal)).ToList());
+				itemsToUpdate.AddRange(correctedItems.Where(i => string.Equals(i.Owner.Id, correctedItem.Owner.Id, StringComparison.Ordinal) && string.Equals(i.Type, correctedItem.Type, StringComparison.Ordinal)).ToList());
 			}
 			else
 			{
@@ -473,8 +473,7 @@ namespace Telvozo.MyFamilyTree
 
 				// Owner types are tested one after another in this order and the first match wins.
 				// Within each type, only the listed Type labels are written back; any other label
-				// is ignored without error. For example, a "Religious Affiliation" item on a Fact
-				// is collected but not written back, and "Citation Page" is handled here but never
+				// is ignored without error. For example, "Citation Page" is handled here but never
 				// collected.
 				Note n;
 				if ((n = o as Note) != null)
@@ -725,6 +724,10 @@ namespace Telvozo.MyFamilyTree
 
 																case "Responsible Agency":
 																	f.ResponsibleAgency = item.CorrectedText;
+																	break;
+
+																case "Religious Affiliation":
+																	f.ReligiousAffiliation = item.CorrectedText;
 																	break;
 															}
 														}
