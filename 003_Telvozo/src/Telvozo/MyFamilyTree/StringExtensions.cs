@@ -189,7 +189,7 @@ namespace Telvozo.MyFamilyTree
                 // and maximum UTF length reached
                 // or it's not a surrogate-encoded atom
                 // but it does reach the maximum UTF length
-                if ((addingSurrogatePair && (currentLineNumber + nextAtomPartLengthUtf >= maxLengthUtf)) || (!addingSurrogatePair && currentLineNumber == maxLengthUtf))
+                if ((addingSurrogatePair && (currentLineNumber + nextAtomPartLengthUtf >= maxLengthUtf)) || (!addingSurrogatePair && currentLineNumber + Encoding.UTF8.GetByteCount(new[] { a[i] }) > maxLengthUtf))
                 {
                     result.Add(currentLineUtf.ToString());
                     currentLineNumber = 0;
