@@ -90,6 +90,10 @@ namespace Telvozo.MyFamilyTree
             OnPropertyChanged("PhotosCount");
             OnPropertyChanged("NotesCount");
             OnPropertyChanged("FactsCount");
+            OnPropertyChanged("NamesCount");
+            OnPropertyChanged("MaleLivingCount");
+            OnPropertyChanged("MaleDeceasedCount");
+            OnPropertyChanged("UnknownGenderCount");
             OnPropertyChanged("MultimediaCount");
             OnPropertyChanged("CitationsCount");
             OnPropertyChanged("SourcesCount");
@@ -147,11 +151,8 @@ namespace Telvozo.MyFamilyTree
                 _peopleCount++;
                 // A person with no Story object counts as having no note.
                 _notesCount += (person.Story?.HasStory ?? false) ? 1 : 0;
-                _factsCount += person.AllNonHiddenIndividualFacts.Count();
-                _factsCount += person.LDSFacts.Count;
-                _maleLivingCount += person.IsLiving ? 1 : 0;
-                _maleDeceasedCount += person.IsLiving ? 0 : 1;
-                _namesCount += person.Names.Names.Count(n => n.Names != MyFamilyTreeLocalization.Properties.Resources.Unknown && (!string.IsNullOrEmpty(n.Names) || !string.IsNullOrEmpty(n.Surname)));
+                _maleLivingCount += person.Biology.Gender == Gender.Male && person.IsLiving ? 1 : 0;
+                _maleDeceasedCount += person.Biology.Gender == Gender.Male && !person.IsLiving ? 1 : 0;
                 foreach (Name name in person.Names.Names)
                 {
                     // Only citations that ValidCitationCount accepts are added. Name citations are
@@ -214,7 +215,7 @@ namespace Telvozo.MyFamilyTree
                     _citationsCount += relationship.Citations.ValidCitationCount * 0.5;
                 }
 
-                _citationsCount += person.Citations.ValidCitationCount * 0.5;
+                _citationsCount += person.Citations.ValidCitationCount;
             }
 
             // Multimedia
