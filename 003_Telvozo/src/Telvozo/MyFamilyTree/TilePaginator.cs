@@ -130,9 +130,9 @@ namespace Telvozo.MyFamilyTree {
         private static FrameworkElement formatPage(Border hl, PrintElementWrapper w, Size pageSize, PageImageableArea imageableArea, int row, int column) {
 
             var g = new Grid();
-            g.Margin = new Thickness(imageableArea.OriginWidth, imageableArea.OriginHeight, 0, 0);
-            g.Height = imageableArea.ExtentHeight;
-            g.Width = imageableArea.ExtentWidth;
+            g.Margin = imageableArea == null ? new Thickness(0) : new Thickness(imageableArea.OriginWidth, imageableArea.OriginHeight, 0, 0);
+            g.Height = imageableArea?.ExtentHeight ?? pageSize.Height + (2 * PagePadding) + 2;
+            g.Width = imageableArea?.ExtentWidth ?? pageSize.Width + (2 * PagePadding) + 2;
 
             hl.BorderBrush = Brushes.LightGray;
             hl.BorderThickness = new Thickness(1);
@@ -291,15 +291,16 @@ namespace Telvozo.MyFamilyTree {
                 queue.CurrentJobSettings.Description = pp.Description;
 
                 var pages = new List<PageContent>();
+                var docs = new List<XpsDocument>();
 
                 try {
                     foreach (var file in pp.XpsData) {
-                        using (var doc = new XpsDocument(file, FileAccess.Read)) {
-                            // Pages from every tile file are gathered in list order, so the
-                            // printed order follows the file order.
-                            var sqc = (FixedDocumentSequence)doc.GetFixedDocumentSequence();
-                            pages.AddRange(collectPages(sqc));
-                        }
+                        var doc = new XpsDocument(file, FileAccess.Read);
+                        docs.Add(doc);
+                        // Pages from every tile file are gathered in list order, so the
+                        // printed order follows the file order.
+                        var sqc = (FixedDocumentSequence)doc.GetFixedDocumentSequence();
+                        pages.AddRange(collectPages(sqc));
                     }
                     var cntrl = buildSequence(pages);
                     using (var stream = new FileStream(pp.ExchangeData, FileMode.Open)) {
@@ -312,6 +313,7 @@ namespace Telvozo.MyFamilyTree {
                     throw;
                 } finally {
                     pages.Clear();
+                    foreach (var d in docs) d.Close();
                     queue.Dispose();
                     qc.Dispose();
                     pp.XpsData.Clear();
