@@ -191,9 +191,9 @@ namespace Telvozo.MyFamilyTree
 
 			internal db<string, string, string> PersonNoteEntry(ai<Person, Note> a)
 			{
-				// This entry is labelled with the place category, though the note belongs to the
+				// This entry is labelled with the person category, because the note belongs to the
 				// person itself.
-				return new db<string, string, string>(a.n.Text, a.p.PrimaryName.FullNamesFullSurname, Telvozo.MyFamilyTreeLocalization.Properties.Resources.Type_Place);
+				return new db<string, string, string>(a.n.Text, a.p.PrimaryName.FullNamesFullSurname, Telvozo.MyFamilyTreeLocalization.Properties.Resources.Type_Person);
 			}
 
 			internal bool IsFactNotePersonVisible(Person p)
