@@ -303,7 +303,7 @@ namespace Telvozo.MyFamilyTree
                     }
                     break;
             }
-            temp = linkPrefix + linkSuffix + temp;
+            temp = linkPrefix + temp + linkSuffix;
             output.Add(HTML_PersonLink(temp, "relationship", string.Empty, person.Id));
             return output;
         }
