@@ -287,6 +287,9 @@ namespace Telvozo.MyFamilyTree
                     num++;
                 }
             }
+            Date last = GetDateFromJulianDayNumber(target);
+            if (last.Month != month || last.IsLeapMonth != isLeapMonth)
+                num++;
             return num;
         }
 
