@@ -20,7 +20,7 @@ namespace Telvozo.Records
         
         private NamedPipeServerStream _CandidateInitializer;
         
-        private readonly object _MethodInitializer;
+        private readonly object _MethodInitializer = new object();
 
         private EventHandler<QueueInitializer<T>> utilsInitializer;
 
