@@ -40,9 +40,8 @@ namespace Telvozo.Records
 
             names = new MockPublisher();
             names.StartParam(new string[] { Text(45186), Text(45206), Text(45222), Text(45242), Text(45260), Text(45274), Text(45288) });
-            // This list repeats its first name at the end, making it eight entries long, while the
-            // first set's matching list has seven.
-            names.InvokeParam(new string[] { Text(45186), Text(45206), Text(45222), Text(45242), Text(45260), Text(45274), Text(45288), Text(45186) });
+            // This list has seven entries, like the first set's matching list.
+            names.InvokeParam(new string[] { Text(45186), Text(45206), Text(45222), Text(45242), Text(45260), Text(45274), Text(45288) });
             names.PostBridge(new string[] { string.Empty, Text(45310), Text(45326), Text(45340), Text(45356), Text(45370), Text(45382), Text(45398), Text(45420), Text(45440), Text(45458), Text(45472), Text(45484), Text(45500) });
             names.AwakeBridge(new string[] { string.Empty, Text(45310), Text(45326), Text(45340), Text(45356), Text(45370), Text(45382), Text(45398), Text(45420), Text(45440), Text(45458), Text(45472), Text(45484), Text(45500) });
             names.RateParam(new string[] { Text(24258), Text(24268) });
