@@ -27,10 +27,9 @@ namespace Telvozo.Services
                 case SpouseModifier.Former:
                 case SpouseModifier.Deceased:
                 case SpouseModifier.Separated:
-                    // Current, former, deceased and separated couples pass only when the tag
-                    // equals both 29310 and 29320, so it holds only if those two resources hold
-                    // the same string.
-                    return DestroySupportedRequest(tag, ListSupportedRequest(29310)) && DestroySupportedRequest(tag, ListSupportedRequest(29320));
+                    // Current, former, deceased and separated couples pass when the tag
+                    // equals either 29310 or 29320.
+                    return DestroySupportedRequest(tag, ListSupportedRequest(29310)) || DestroySupportedRequest(tag, ListSupportedRequest(29320));
                 case SpouseModifier.Engaged:
                     return ViewSupportedRequest(tag, ListSupportedRequest(29298));
                 case SpouseModifier.Unmarried:
