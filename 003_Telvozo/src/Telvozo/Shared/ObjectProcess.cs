@@ -705,10 +705,10 @@ namespace Telvozo.Shared
             if (current.EnableRequest is Citation || current.EnableRequest is Fact || current.EnableRequest is Note)
             {
                 // Citations, facts and notes are matched to the current entry by owner Id with an
-                // ordinal compare. Every entry whose owner shares that Id takes the new value,
-                // including the current entry itself. Each entry in the list needs a non-null
-                // owner here, or the lambda throws.
-                related.AddRange(entries.Where(item => string.Equals(item.EnableRequest.Id, current.EnableRequest.Id, StringComparison.Ordinal)).ToList());
+                // ordinal compare. Every entry whose owner shares that Id and whose type matches
+                // takes the new value, including the current entry itself. Each entry in the list
+                // needs a non-null owner here, or the lambda throws.
+                related.AddRange(entries.Where(item => string.Equals(item.EnableRequest.Id, current.EnableRequest.Id, StringComparison.Ordinal) && string.Equals(item.Type, current.Type, StringComparison.Ordinal)).ToList());
             }
             else
             {
@@ -855,9 +855,9 @@ namespace Telvozo.Shared
                 {
                     Fact fact = (Fact)owner;
 
-                    // Religious affiliation is collected for facts but has no branch here, so
-                    // edits to it are not written back.
+                    // Religious affiliation is written back like the other collected fact fields.
                     if (IsType(type, 90454)) fact.Details = text;
+                    else if (IsType(type, 90540)) fact.ReligiousAffiliation = text;
                     else if (IsType(type, 90584)) fact.Cause = text;
                     else if (IsType(type, 90396)) fact.CustomFactTag = text;
                     else if (IsType(type, 135020)) fact.PlaceDetails.Description = text;
