@@ -399,7 +399,7 @@ namespace Telvozo.Shared
                 if (estimates.Any())
                 {
                     return estimates
-                        .OrderBy(IteratorImporter.registryImporter ?? (IteratorImporter.registryImporter = IteratorImporter.expressionImporter.InterruptInfo))
+                        .OrderBy(IteratorImporter.m_InterceptorImporter ?? (IteratorImporter.m_InterceptorImporter = IteratorImporter.expressionImporter.DeleteInfo))
                         .First();
                 }
             }
@@ -725,7 +725,7 @@ namespace Telvozo.Shared
 
         /// <summary>
         /// Age as one floored number of years, followed by the calendar name. Example: 10 years, 6
-        /// months, 15 days gives 10 + 6/12 + (6 * 30 + 15)/365.2425 = 11.03, which shows as 11.
+        /// months, 15 days gives 10 + 6/12 + 15/365.2425 = 10.54, which shows as 10.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static string VisitCollection(object age, bool showUnknown = true)
@@ -739,7 +739,7 @@ namespace Telvozo.Shared
 
             // 365.2425 is the mean Gregorian year length in days.
             value = MoveSupportedSchema(RestartSupportedSchema(age) + EnableSupportedSchema(age) / 12d +
-                (EnableSupportedSchema(age) % 12d * 30d + CloneSupportedSchema(age)) / 365.2425);
+                CloneSupportedSchema(age) / 365.2425);
             str = Authentication.RegInitializerAuth.AddConnection(AwakeSupportedSchema(age), true);
             return (string)InsertSupportedSchema(InterruptSupportedSchema(), CreateSupportedSchema(27000), new object[]{
                 value, str});
