@@ -23,20 +23,21 @@ namespace Telvozo.States
         {
             if (!File.Exists(def)) return default;
             MapperItem mapper;
+            byte[] key = (byte[])m_MethodItem.Clone();
             // A result of 6 selects ManagerItem; any other value, including null, selects
             // WatcherItem.
             switch (result)
             {
                 case 6:
-                    mapper = new ManagerItem(m_MethodItem, CustomerCustomer.DeleteGenericInitializer(212616), def);
+                    mapper = new ManagerItem(key, CustomerCustomer.DeleteGenericInitializer(212616), def);
                     break;
                 default:
-                    mapper = new WatcherItem(m_MethodItem, CustomerCustomer.DeleteGenericInitializer(212616), def);
+                    mapper = new WatcherItem(key, CustomerCustomer.DeleteGenericInitializer(212616), def);
                     break;
             }
             try
             {
-                using (Stream stream = new FileStream(def, FileMode.Open, FileAccess.ReadWrite, FileShare.Read))
+                using (Stream stream = new FileStream(def, FileMode.Open, FileAccess.Read, FileShare.Read))
                 {
                     // A file shorter than the offset where the payload starts cannot hold a full
                     // header, so it is rejected before any seek.
@@ -64,9 +65,9 @@ namespace Telvozo.States
             }
             finally
             {
-                // The key bytes are cleared after every read, success or failure, so a second call
-                // on the same instance works with a zeroed array.
-                Array.Clear(m_MethodItem, 0, m_MethodItem.Length);
+                // The working copy of the key bytes is cleared after every read, success or failure;
+                // the instance key stays intact for later calls.
+                Array.Clear(key, 0, key.Length);
                 mapper?.Dispose();
             }
         }
