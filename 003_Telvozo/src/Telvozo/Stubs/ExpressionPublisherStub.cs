@@ -261,8 +261,8 @@ namespace Telvozo.Stubs {
 				Date computedMove = ReadGenericPublisher(point);
 				point += 28.0;
 				if (computedMove.Month != beginOfPeriod || computedMove.IsLeapMonth != isLeapMonth) {
-					beginOfPeriod = (int)param.Month;
-					isLeapMonth = param.IsLeapMonth;
+					beginOfPeriod = (int)computedMove.Month;
+					isLeapMonth = computedMove.IsLeapMonth;
 					count++;
 				}
 			}
