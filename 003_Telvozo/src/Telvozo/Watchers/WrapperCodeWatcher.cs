@@ -216,6 +216,8 @@ namespace Telvozo.Watchers
 				var names = new MockPublisher();
 				names.AwakeBridge(m_DefaultNames.InitBridge());
 				names.PostBridge(m_DefaultNames.ReflectBridge());
+				names.SetupBridge(m_DefaultNames.OrderBridge());
+				names.ComputeParam(m_DefaultNames.CountParam());
 				names.InvokeParam(m_DefaultNames.ConcatParam());
 				names.StartParam(m_DefaultNames.ChangeParam());
 				names.RateParam(m_DefaultNames.EnableParam());
@@ -226,6 +228,8 @@ namespace Telvozo.Watchers
 			var localized = new MockPublisher();
 			localized.AwakeBridge(m_DefaultNames.InitBridge());
 			localized.PostBridge(m_DefaultNames.ReflectBridge());
+			localized.SetupBridge(m_DefaultNames.OrderBridge());
+			localized.ComputeParam(m_DefaultNames.CountParam());
 			localized.InvokeParam(new string[DefineBroadcaster()]);
 			localized.StartParam(new string[DefineBroadcaster()]);
 			localized.RateParam(m_DefaultNames.EnableParam());
@@ -282,7 +286,7 @@ namespace Telvozo.Watchers
 
 			// A date that falls in the last week of its year is placed in the last week of the
 			// target year, whether that year has 52 or 53 weeks.
-			if (orgDate.Month == map1)
+			if (orgDate.Month == CalculateGenericPublisher((int)orgDate.Year))
 				return CollectGenericPublisher(new(map, map1, orgDate.Day));
 
 			return base.CompareGenericPublisher(def, map);
