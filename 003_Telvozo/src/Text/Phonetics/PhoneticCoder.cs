@@ -16,13 +16,13 @@ namespace Text.Phonetics
 		private static readonly List<KeyValuePair<string, int>> keywords = new List<KeyValuePair<string, int>>()
 		{
 			new KeyValuePair<string, int>("BFPV", 1),
-			new KeyValuePair<string, int>("CGJKQSXYZ", 2),
+			new KeyValuePair<string, int>("CGJKQSXZ", 2),
 			new KeyValuePair<string, int>("DT", 3),
 			new KeyValuePair<string, int>("L", 4),
 			new KeyValuePair<string, int>("MN", 5),
 			new KeyValuePair<string, int>("R", 6),
-			new KeyValuePair<string, int>("AEIOUWHY", -1), // vowels and "H, W, Y" are not encoded but have positional significance
-			new KeyValuePair<string, int>("H", -2), // H not encoded but has positional significance when it separates two letters belonging to the same group
+			new KeyValuePair<string, int>("AEIOUY", -1), // vowels and "Y" are not encoded but have positional significance
+			new KeyValuePair<string, int>("HW", -2), // H and W not encoded but have positional significance when they separate two letters belonging to the same group
 			new KeyValuePair<string, int>(" ", -3), // space not encoded but has positional significance when it imparts English phonetics
 		};
 
@@ -94,7 +94,7 @@ namespace Text.Phonetics
 			}
 			else if (previousCode == -2)
 			{
-				return false;
+				return code != lastAppendedCode;
 			}
 			else if (previousCode == -1)
 			{
