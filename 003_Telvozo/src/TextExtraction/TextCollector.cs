@@ -203,7 +203,7 @@ namespace TextExtraction
         private static void Process(ParentChildLink r, ref List<TextItem> items)
         {
             if (r.ParentChildModifier == ParentChildModifier.Custom)
-                Process((string)r.CustomParentChildModifier, StringTable.cwao(140494), r, ref items, false, false);
+                Process((string)r.CustomParentChildModifier, StringTable.cwao(140536), r, ref items, false, false);
         }
         private static void Process(Citation c, ref List<TextItem> items)
         {
@@ -445,6 +445,8 @@ namespace TextExtraction
                     fact.PlaceDetails.Description = item.Text;
                 else if (type == StringTable.cwao(213066))
                     fact.ResponsibleAgency = item.Text;
+                else if (type == StringTable.cwao(213104))
+                    fact.ReligiousAffiliation = item.Text;
                 return;
             }
             if (owner is Address address)
