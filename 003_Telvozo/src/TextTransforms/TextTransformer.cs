@@ -98,7 +98,7 @@ namespace TextTransforms
                     if (previous.Code == 6
                         || !IsHeadChar(current)
                         || !IsTailChar(previous.Symbol)
-                        || (previous.Symbol == 3 && !IsMiddleChar(previous.Symbol)))
+                        || (previous.Code == 3 && !IsMiddleChar(previous.Symbol)))
                     {
                         tokens.Add(new TextToken(current, 0));
                     }
