@@ -22,7 +22,7 @@ internal sealed class SecureXmlCache<T> : IDisposable
 {
     private const string Context = "xml";
     private readonly XmlSerializer serializer;
-    private readonly byte[] keyBytes;
+    private byte[] keyBytes;
 
     /// <summary>
     /// The key is the text's UTF-16 bytes, as FileProtector takes it.
@@ -95,11 +95,7 @@ internal sealed class SecureXmlCache<T> : IDisposable
         }
         finally
         {
-            // keyBytes goes back to the pool after every load, including failed ones.
-            if (keyBytes != null)
-            {
-                BufferPool.cvpl(keyBytes);
-            }
+            // keyBytes stays with this instance and goes back to the pool on Dispose.
 
             // The cipher is disposed whether the load succeeds or fails.
             cipher?.Dispose();
@@ -165,11 +161,7 @@ internal sealed class SecureXmlCache<T> : IDisposable
                     secureStream.Dispose();
                 }
 
-                // keyBytes is returned to the pool after each save, as in Load.
-                if (keyBytes != null)
-                {
-                    BufferPool.cvpl(keyBytes);
-                }
+                // keyBytes is returned to the pool on Dispose, as in Load.
             }
 
             // Open the file again prior to the hash computation so that all buffers
@@ -221,5 +213,6 @@ internal sealed class SecureXmlCache<T> : IDisposable
         }
 
         BufferPool.cvpl(keyBytes);
+        keyBytes = null!;
     }
 }
