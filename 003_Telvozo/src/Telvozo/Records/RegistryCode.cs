@@ -116,10 +116,10 @@ namespace Telvozo.Records
             m_ClientCode = publisher;
 
             // Year offset per breakpoint key. double.MinValue is the floor, so any date below
-            // 682274 uses the first offset. The floor and 682274 both give -1868, and each later
-            // key gives a larger negative offset: -1911, -1925, -1988, -2018. The keys are
+            // 682274 uses the first offset. The floor gives -1868 and 682274 gives -1867, and each
+            // later key gives a larger negative offset: -1911, -1925, -1988, -2018. The keys are
             // ascending and must stay the same as in m_PoolCode.
-            _CreatorCode = new Dictionary<double, int> { { double.MinValue, -1868 }, { 682274d, -1868 }, { 698189d, -1911 }, { 703450d, -1925 }, { 726110d, -1988 }, { 737180d, -2018 } };
+            _CreatorCode = new Dictionary<double, int> { { double.MinValue, -1868 }, { 682274d, -1867 }, { 698189d, -1911 }, { 703450d, -1925 }, { 726110d, -1988 }, { 737180d, -2018 } };
             // Era number per breakpoint, from 0 to 5. The entry at 682274 starts era 1, so dates
             // before it are era 0. These values are also used as the index into the era-name array
             // in PatchGenericPublisher.
