@@ -258,9 +258,9 @@ namespace Telvozo.Watchers {
             // Keys are day numbers where an era starts, and values are added to a Gregorian year
             // to get the year within the era. For example, a date in the era starting at 726110
             // with Gregorian year 1990 gives 1990 - 1988 = 2. double.MinValue catches every date
-            // before the first listed start, and it shares -1868 with the first era.
+            // before the first listed start, and its -1868 counts back from the first era.
             _YearOffsets = new Dictionary<double, int>{
-                        { double.MinValue, -1868}, { 682274, -1868}, 
+                        { double.MinValue, -1868}, { 682274, -1867}, 
                                             { 698189, -1911}, { 703450, -1925},
                                             { 726110, -1988}, { 737180, -2018}};
             // The era index for each start day uses the same keys as _YearOffsets, so both tables
