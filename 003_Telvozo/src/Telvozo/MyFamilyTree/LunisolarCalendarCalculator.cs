@@ -491,7 +491,7 @@ namespace Telvozo.MyFamilyTree
             __lastTrueDateLookupTable = new Dictionary<double, int>
             {
                 { double.MinValue, -1868 },
-                { 682274.0, -1868 },
+                { 682274.0, -1867 },
                 { 698189.0, -1911 },
                 { 703450.0, -1925 },
                 { 726110.0, -1988 },
