@@ -73,8 +73,10 @@ namespace MyFamilyTree.Exceptions
             // Reverses the era 0 mapping: stored -4 becomes 5 and stored 0 becomes 1.
             if (era == 0)
             {
+                v += StartSupportedFilter(this, res);
                 v -= 1;
                 v *= -1;
+                v -= StartSupportedFilter(this, res);
             }
             date = new Telvozo.MyFamilyTree.UIDate(v, res.Month, res.Day, res.Era, res.IsLeapMonth, res.IsLeapDay);
             eraBase = StartSupportedFilter(this, res);
