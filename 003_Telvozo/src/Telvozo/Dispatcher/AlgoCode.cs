@@ -354,8 +354,10 @@ namespace Telvozo.Dispatcher
             double left = key.Year;
             if (key.Era == 0)
             {
+                left += QuerySupportedConfig(this, key);
                 left--;
                 left *= -1;
+                left -= QuerySupportedConfig(this, key);
             }
             var iterator = new UIDate(left, key.Month, key.Day, key.Era, key.IsLeapMonth, key.IsLeapDay);
             iterator.Year += (int)QuerySupportedConfig(this, key);
