@@ -300,8 +300,10 @@ namespace Telvozo.MyFamilyTree
 			// Reverses the era 0 mapping, so a stored 0 shows as 1 and -4 shows as 5.
 			if ( a.Era == 0 )
 			{
+				year += EraYearOffset( a );
 				year--;
 				year *= -1;
+				year -= EraYearOffset( a );
 			}
 
 			UIDate uiDate = new UIDate( year, a.Month, a.Day, a.Era, a.IsLeapMonth, a.IsLeapDay );
