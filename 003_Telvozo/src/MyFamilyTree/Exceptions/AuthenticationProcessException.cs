@@ -242,6 +242,9 @@ namespace MyFamilyTree.Exceptions
                     iteration++;
                 }
             }
+            Date last = ReadGenericPublisher(target);
+            if ((last.Month != month) || (last.IsLeapMonth != leapFix))
+                iteration++;
             return iteration;
         }
 
