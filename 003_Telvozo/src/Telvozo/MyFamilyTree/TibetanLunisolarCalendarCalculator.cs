@@ -201,6 +201,9 @@ namespace Telvozo.MyFamilyTree
                     months++;
                 }
             }
+            Date last = GetDateFromJulianDayNumber(end);
+            if (last.Month != lastMonth || last.IsLeapMonth != leap)
+                months++;
             return months;
         }
 
