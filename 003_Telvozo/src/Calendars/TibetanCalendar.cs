@@ -228,6 +228,9 @@ namespace Calendars
           count++;
         }
       }
+      CalendarDate last = FromJulianDay(target);
+      if (last.Month != month || last.IsLeapMonth != leapMonth)
+        count++;
       return count;
     }
 
