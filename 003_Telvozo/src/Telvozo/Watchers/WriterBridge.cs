@@ -151,7 +151,7 @@ namespace Telvozo.Watchers
                     // Any other single date gets an end copied from its start year and era. Its
                     // end month and day come from the same lookups the "before" case uses.
                     default:
-                        CreateSupportedDefinition(v_res, v_month == 0 ? 1 : v_month);
+                        CreateSupportedDefinition(v_res, v_month <= 0 ? 1 : v_month);
                         v_res.StartDay = v_day.HasValue && v_day != 0 && v_month != 0 ? v_day : 1;
                         v_res.EndYear = v_year;
                         ListSupportedDefinition(v_res, CancelSupportedDefinition(v_res));
