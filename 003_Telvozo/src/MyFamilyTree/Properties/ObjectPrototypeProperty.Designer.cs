@@ -114,6 +114,8 @@ namespace MyFamilyTree.Properties {
                     result = string.Format((string)CustomerCustomer.DeleteGenericInitializer(50816), date.InterpretedText);
                 else if (!startEmpty && !noInterpretation)
                     result = string.Format((string)CustomerCustomer.DeleteGenericInitializer(71748), prefix, calendarText, startText, date.InterpretedText).Trim();
+                else if (!startEmpty)
+                    result = string.Format((string)CustomerCustomer.DeleteGenericInitializer(50608), calendarText, string.Empty, startText).Trim();
             }
             else if (!startEmpty)
             {
@@ -140,7 +142,7 @@ namespace MyFamilyTree.Properties {
                     return ((string[])m_PredicateService)[month - 1];
                 case CalendarDescriptor.GregorianCalendar:
                 case CalendarDescriptor.JulianCalendar:
-                    return ((string[])_InvocationService)[month - 1];
+                    return month > ((string[])_InvocationService).Length ? string.Empty : ((string[])_InvocationService)[month - 1];
                 case CalendarDescriptor.HebrewCalendar:
                     return ((string[])_ProcessService)[month - 1];
                 default:
