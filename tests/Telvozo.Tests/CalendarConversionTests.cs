@@ -80,5 +80,22 @@ namespace Telvozo.Tests
 			double day = hebrew.ToJulianDayInMonth(hebrew.ToJulianDay(new CalendarDate(5760, 13, 15)), 5761);
 			AssertDate(5761, 12, 15, hebrew.FromJulianDay(day));
 		}
+
+		// The month ordinal of a Hindu lunisolar date counts the date's own month even on its
+		// first day, which the 28-day steps through the year pass over.
+		[Fact]
+		public void HinduLunisolarFirstDayOfTheSecondMonthIsMonthTwo()
+		{
+			var hindu = new HinduLunisolarCalendarCalculator();
+			double day = hindu.GetJulianDayNumberFrom(1900d);
+			Date date;
+			do
+			{
+				date = hindu.GetDateFromJulianDayNumber(++day);
+			}
+			while (date.Month == 1);
+
+			Assert.Equal(2, hindu.GetMonthFromDate(date));
+		}
 	}
 }
