@@ -97,5 +97,19 @@ namespace Telvozo.Tests
 
 			Assert.Equal(2, hindu.GetMonthFromDate(date));
 		}
+
+		// Localizing the Icelandic calendar keeps the month tables of the "M" format and of the
+		// three-character option, so a month name is still found after it.
+		[Fact]
+		public void IcelandicMonthNamesSurviveLocalization()
+		{
+			var icelandic = new IcelandicCalendarCalculator();
+			Date date = icelandic.GetDateFromJulianDayNumber(730120);
+			string before = icelandic.GetMonthOfYearString(date, "M", DateFormatter.TextOption.Long);
+
+			icelandic.LoadLocalization(System.Globalization.CultureInfo.InvariantCulture);
+
+			Assert.Equal(before, icelandic.GetMonthOfYearString(date, "M", DateFormatter.TextOption.Long));
+		}
 	}
 }
