@@ -111,5 +111,19 @@ namespace Telvozo.Tests
 
 			Assert.Equal(before, icelandic.GetMonthOfYearString(date, "M", DateFormatter.TextOption.Long));
 		}
+
+		// Meiji years count from 1868, so 1869 is Meiji 2; 1868, before the era's first day here,
+		// is the first year of era 0, which counts back from it.
+		[Fact]
+		public void JapaneseYearsAroundTheStartOfMeiji()
+		{
+			var japanese = new JapaneseCalendarCalculator();
+			var gregorian = new GregorianCalendarCalculator();
+			UIDate meiji = japanese.GetUIDateFromDate(japanese.GetDateFromJulianDayNumber(gregorian.GetJulianDayNumberFrom(new Date(1869, 6, 1))));
+			UIDate before = japanese.GetUIDateFromDate(japanese.GetDateFromJulianDayNumber(gregorian.GetJulianDayNumberFrom(new Date(1868, 6, 1))));
+
+			Assert.Equal(new[] { 1, 2 }, new[] { meiji.Era, meiji.Year });
+			Assert.Equal(new[] { 0, 1 }, new[] { before.Era, before.Year });
+		}
 	}
 }
