@@ -33,5 +33,17 @@ namespace Telvozo.Tests
 			Assert.False(date.IsStartYearDual);
 			Assert.True(date.IsEndYearDual);
 		}
+
+		// An interpreted date whose interpretation text is empty is still written, as the plain
+		// date, rather than dropped from the export.
+		[Fact]
+		public void WritesAnInterpretedDateWithoutTextAsThePlainDate()
+		{
+			var interpreted = new CustomDate { DateDescriptor = DateDescriptor.Interpreted, CalendarType = CalendarDescriptor.GregorianCalendar, StartYear = 1900, StartMonth = 5, StartDay = 5 };
+			var exact = new CustomDate { DateDescriptor = DateDescriptor.Exact, CalendarType = CalendarDescriptor.GregorianCalendar, StartYear = 1900, StartMonth = 5, StartDay = 5 };
+
+			Assert.NotEqual(string.Empty, GedcomDateWriter.Write(interpreted));
+			Assert.Equal(GedcomDateWriter.Write(exact), GedcomDateWriter.Write(interpreted));
+		}
 	}
 }
