@@ -106,9 +106,12 @@ namespace Telvozo.MyFamilyTree
           Photo oldPhoto = legacyFile as Photo;
           if (oldPhoto != null && oldPhoto.OriginalFileName != null)
           {
-            // This lookup has no fallback. If the original file name does not point at a copied
-            // file, the indexer throws KeyNotFoundException and the whole conversion stops.
-            SetOriginalFileName(photo, copiedFiles[(string)CombinePath(folder, GetOriginalFileName(oldPhoto))]);
+            // The original file name is set only when it points at a copied file.
+            string originalPath;
+            if (copiedFiles.TryGetValue((string)CombinePath(folder, GetOriginalFileName(oldPhoto)), out originalPath))
+            {
+              SetOriginalFileName(photo, originalPath);
+            }
           }
           data.PackagedFileCollection.Add(photo);
         }
