@@ -205,9 +205,9 @@ namespace Telvozo.MyFamilyTree
             int first = FindFirstNonSpace(ref cursor);
             int last = FindLastNonSpace(ref cursor);
 
-            // A value counts as a reference only if it is '@', at least two inner chars, '@', with
+            // A value counts as a reference only if it is '@', at least one inner char, '@', with
             // no other '@' inside; "@I1@" qualifies, "@@" does not.
-            if (last - first > 2
+            if (last - first > 1
                 && cursor.chars[first] == '@'
                 && cursor.chars[last] == '@'
                 && StringExtensions.IndexOfWithEscape(cursor.chars, first + 1, last - 1, '@') == 0)
