@@ -192,7 +192,7 @@ namespace MyFamilyTree.Serialization
 
             int num = CheckFilter(ref setup);
             int length = IncludeFilter(ref setup);
-            if (length - num > 2
+            if (length - num > 1
                 && setup.poolGetter[num] == '@'
                 && setup.poolGetter[length] == '@'
                 && RevertSupportedMessage(setup.poolGetter, num + 1, length - 1, '@') == 0)
