@@ -164,7 +164,7 @@ namespace Telvozo.Mocks
             }
             int first = FindValueStart(ref info);
             int last = FindValueEnd(ref info);
-            if (last - first > 2
+            if (last - first > 1
                 && info.Buffer[first] == '@'
                 && info.Buffer[last] == '@'
                 && RegisterDistributedMapping(info.Buffer, first + 1, last - 1, '@') == 0)
