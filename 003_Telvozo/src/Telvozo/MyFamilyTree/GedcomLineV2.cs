@@ -326,9 +326,9 @@ namespace Telvozo.MyFamilyTree
 
             int xrefstart = TrimL(ref parser);
             int xrefend = TrimT(ref parser);
-            // Needs more than two positions between the ends, so "@@" or "@A@" with one inner
-            // character never counts as a pointer; any inner @ makes the rest data.
-            if (xrefend - xrefstart > 2
+            // Needs more than one position between the ends, so "@@" never counts as a pointer
+            // while "@A@" with one inner character does; any inner @ makes the rest data.
+            if (xrefend - xrefstart > 1
                 && parser.chars[xrefstart] == '@'
                 && parser.chars[xrefend] == '@'
                 && StringExtensions.IndexOfWithEscape(parser.chars, xrefstart + 1, xrefend - 1, '@') == 0)
