@@ -143,11 +143,12 @@ namespace TagParsing
                 current_char = cursor.Chars[cursor.Position];
                 cursor.Position++;
             }
-            cursor.Position++;
-
-            // Only a single character is taken as the level, so a level of 10 or higher keeps just
-            // its first digit.
-            SetTitle(new string(cursor.Chars, start, 1));
+            // The level runs up to the first space, so a level of 10 or higher keeps all its digits.
+            while (cursor.Position < cursor.Length && cursor.Chars[cursor.Position] != ' ')
+            {
+                cursor.Position++;
+            }
+            SetTitle(new string(cursor.Chars, start, cursor.Position - start));
         }
 
         private void ParsePointer(ref Cursor2 cursor)
