@@ -114,8 +114,11 @@ namespace Telvozo.Watchers
 				c = reference.exporterGetter[reference.contextGetter];
 				reference.contextGetter++;
 			}
-			reference.contextGetter++;
-			ReflectSchema(new string(reference.exporterGetter, num, 1));
+			while (reference.contextGetter < reference.m_ContainerGetter && reference.exporterGetter[reference.contextGetter] != ' ')
+			{
+				reference.contextGetter++;
+			}
+			ReflectSchema(new string(reference.exporterGetter, num, reference.contextGetter - num));
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -190,10 +193,10 @@ namespace Telvozo.Watchers
 			}
 			int num = ConnectItem(ref param);
 			int num2 = RestartItem(ref param);
-			// The value is treated as a pointer only when it is '@', at least two characters, then
+			// The value is treated as a pointer only when it is '@', at least one character, then
 			// '@', ignoring trailing spaces, '*' and '?', and no further '@' occurs between the
 			// delimiters. For "@I1@ *" the start is 0 and the end is 3.
-			if (num2 - num > 2 && param.exporterGetter[num] == '@' && param.exporterGetter[num2] == '@' && SearchSupportedAccount(param.exporterGetter, num + 1, num2 - 1, '@') == 0)
+			if (num2 - num > 1 && param.exporterGetter[num] == '@' && param.exporterGetter[num2] == '@' && SearchSupportedAccount(param.exporterGetter, num + 1, num2 - 1, '@') == 0)
 			{
 				FillSchema(new string(param.exporterGetter, param.contextGetter, param.m_ContainerGetter - param.contextGetter));
 				// Scans only the suffix after the closing '@', from the end backwards, so each '*'
