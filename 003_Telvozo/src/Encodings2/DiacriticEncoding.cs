@@ -241,8 +241,8 @@ namespace Encodings2
 
         /// <summary>
         /// Combining marks are written before the letter they modify: a letter that can carry a
-        /// mark is held on the stack and written only when the next non-mark character arrives. For
-        /// example, "e" followed by U+0301 becomes bytes E2 65.
+        /// mark is held on the stack and written when the next non-mark character arrives or the
+        /// text ends. For example, "e" followed by U+0301 becomes bytes E2 65.
         /// </summary>
         public override int GetBytes(char[] chars, int charIndex, int charCount, byte[] bytes, int byteIndex)
         {
@@ -255,8 +255,6 @@ namespace Encodings2
                 // mark with no held letter is dropped.
                 if (v >= 0xe0)
                 {
-                    // The held letter stays on the stack across calls, because this stack is an
-                    // instance field.
                     if (this._preservationsAsCodes.Any())
                     {
                         bytes[byteCount + byteIndex] = v;
@@ -281,6 +279,12 @@ namespace Encodings2
                 }
 
                 bytes[byteCount + byteIndex] = v;
+                byteCount++;
+            }
+            // A letter still held at the end is written after its marks.
+            while (this._preservationsAsCodes.Count > 0)
+            {
+                bytes[byteCount + byteIndex] = this._preservationsAsCodes.Pop();
                 byteCount++;
             }
             return byteCount;
