@@ -83,6 +83,28 @@ namespace Telvozo.Tests
 			Assert.Equal(new[] { "Jane", "John" }, new[] { couple.Person1, couple.Person2 }.Select(p => p.PrimaryName.Names).OrderBy(n => n));
 		}
 
+		// A note nested under a person's name is kept as a note of that name.
+		[Fact]
+		public void FtwTextNoteUnderANameStaysTheNamesNote()
+		{
+			ParallelOptionsHelper.Initialize();
+			string file = Path.Combine(NewFolder(), "tree.txt");
+			File.WriteAllLines(file, new[]
+			{
+				"0 HEAD",
+				"0 @I1@ " + Tag(63914),
+				"1 " + Tag(47166) + " John /Doe/",
+				"2 NOTE Called Jack",
+				"1 " + Tag(48984),
+				"2 " + Tag(47220) + " 5 MAY 1900",
+				"0 TRLR",
+			});
+
+			DataCollection family = AssertImported(file, DatabaseFileType.FTWText, Encoding.UTF8, Tag(38822));
+			Name name = family.PeopleCollection.Single().PrimaryName;
+			Assert.Equal("Called Jack", Assert.Single(name.Notes.Notes).Text);
+		}
+
 		// A RootsMagic citation's quality is three letters, each position's first choice the best
 		// (P, D, O); the best code is imported as the best quality.
 		[Fact]
