@@ -105,6 +105,16 @@ namespace Telvozo.Tests
 			Assert.Equal("Called Jack", Assert.Single(name.Notes.Notes).Text);
 		}
 
+		// A GEDCOM BLOB's text becomes the file's own bytes: the padding that fills the last group
+		// adds none.
+		[Fact]
+		public void GedcomBlobWritesOnlyTheEncodedBytes()
+		{
+			string file = Path.Combine(NewFolder(), "blob.gif");
+			Assert.True(GedcomBlob.WriteToFile("FoZ4C.", file));
+			Assert.Equal(new byte[] { 71, 73, 70, 56 }, File.ReadAllBytes(file));
+		}
+
 		// A RootsMagic citation's quality is three letters, each position's first choice the best
 		// (P, D, O); the best code is imported as the best quality.
 		[Fact]
