@@ -115,6 +115,16 @@ namespace Telvozo.Tests
 			Assert.Equal(new byte[] { 71, 73, 70, 56 }, File.ReadAllBytes(file));
 		}
 
+		// A BLOB that cannot be written because a file already stands at its path leaves that file.
+		[Fact]
+		public void GedcomBlobKeepsAFileAlreadyAtItsPath()
+		{
+			string file = Path.Combine(NewFolder(), "blob.gif");
+			File.WriteAllText(file, "kept");
+			Assert.False(GedcomBlob.WriteToFile("FoZ4C.", file));
+			Assert.Equal("kept", File.ReadAllText(file));
+		}
+
 		// A RootsMagic citation's quality is three letters, each position's first choice the best
 		// (P, D, O); the best code is imported as the best quality.
 		[Fact]
