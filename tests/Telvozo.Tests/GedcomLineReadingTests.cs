@@ -80,6 +80,17 @@ namespace Telvozo.Tests
 			Assert.Equal("xe\u0301\u0302\u0141\u0301", new string(chars, 0, count + 1));
 		}
 
+		// ANSEL text, whole: a letter's mark is written before it, the last letter is written too,
+		// and the bytes read back give the text with nothing added.
+		[Fact]
+		public void AnselTextRoundTripsWithItsLastLetterAndNothingAdded()
+		{
+			var encoding = new AnselEncoding();
+			byte[] bytes = encoding.GetBytes("Jose\u0301");
+			Assert.Equal(new byte[] { (byte)'J', (byte)'o', (byte)'s', 0xE2, (byte)'e' }, bytes);
+			Assert.Equal("Jose\u0301", encoding.GetString(bytes));
+		}
+
 		private static byte[] Concat(byte[] a, byte[] b)
 		{
 			byte[] all = new byte[a.Length + b.Length];
