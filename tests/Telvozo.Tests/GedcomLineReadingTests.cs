@@ -68,6 +68,17 @@ namespace Telvozo.Tests
 			}
 		}
 
+		// The GEDCOM and FTW text readers' line: a pointer to a record whose id has one character
+		// is a pointer, not data.
+		[Fact]
+		public void LineReadsAOneCharacterPointer()
+		{
+			var line = new GedcomLine();
+			Assert.True(line.Parse("1 HUSB @1@"));
+			Assert.Equal(new[] { "HUSB", "@1@", "" }, new[] { line.Tag, line.XRefPointer, line.Data });
+			Assert.True(line.IsPointer);
+		}
+
 		// The legacy character set writes a letter's marks before the letter: read, they follow it
 		// in their order, also on a letter outside ASCII, and the text goes from the index given.
 		[Fact]
