@@ -33,7 +33,7 @@ namespace Telvozo.MyFamilyTree
             bool isToday = DateHelpers.NowAsDouble() == totalDaysOfData;
 
             List<Fact> deathFactsWithAge = GetFacts(person, deathFactTags, true).Where(
-                f => (f.AgeAtEvent.Type == AgeAtEventType.Custom)
+                f => ((f.AgeAtEvent.Type == AgeAtEventType.Custom) && (f.AgeAtEvent.Prefix == AgeAtEventPrefix.Blank))
             ).ToList();
 
             CustomDate personBirth = GetPersonBirthDate(person)?.DisplayDate;
@@ -709,10 +709,10 @@ namespace Telvozo.MyFamilyTree
 
             Age age = a as Age;
 
-            // Months are counted twice: once as twelfths of a year and again at thirty days each
-            // over 365.2425. The result is then floored to whole years, so the Format_BriefAge
-            // text can show a year more than the stored Years.
-            double totalYears = age.Years + age.Months / 12d + ((age.Months % 12d) * 30d + age.Days) / 365.2425d;
+            // Whole twelve-month blocks add a year each, and the other months are counted at thirty
+            // days each over 365.2425. The result is then floored to whole years for the
+            // Format_BriefAge text.
+            double totalYears = age.Years + Math.Floor(age.Months / 12d) + ((age.Months % 12d) * 30d + age.Days) / 365.2425d;
             totalYears = Math.Floor(totalYears);
             string calendarDescriptor = "";
 
