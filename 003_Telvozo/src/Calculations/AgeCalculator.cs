@@ -27,7 +27,7 @@ namespace Calculations
                 return null;
             }
             bool isToday = DateHelper.GetTodayFixedDate() == day;
-            List<Fact> customAgeFacts = GetTaggedFacts(person, DeathTags, true).Where(f => f.AgeAtEvent.Kind == AgeAtEventKind.Custom).ToList();
+            List<Fact> customAgeFacts = GetTaggedFacts(person, DeathTags, true).Where(f => f.AgeAtEvent.Kind == AgeAtEventKind.Custom && f.AgeAtEvent.Prefix == AgeAtEventPrefix.Blank).ToList();
             CustomDate birthDate = GetBirthDate(person)?.DisplayDate;
             CustomDate deathDate = GetDeathDate(person)?.DisplayDate;
             bool isLiving = ((Person)person).IsLiving;
