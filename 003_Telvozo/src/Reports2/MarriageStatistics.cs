@@ -205,9 +205,8 @@ namespace Reports2
                var mostMarriedMale = FamilyTreeContext.Instance.People.Where(p1 => PrivacyFilter.IsPrivatePerson(p1)).Where(p1 => p1.Biology.Sex == Sex.Male).Select(p1 => new { p1, n = p1.SpouseLinks.Count(r => SpouseRelationships2.IsStatusSet(r) && PrivacyFilter.IsPrivateSpouse(r)) }).Where(a => a.n > 0).OrderByDescending(a => a.n).Select(a => a.p1).FirstOrDefault();
                if (mostMarriedMale != null)
                {
-                  // The "married X times" figure comes from a separate relation lookup, not from n
-                  // above, so the two numbers can differ.
-                  p.Label1 = String.Format(CultureInfo.CurrentCulture, Resources.Statistics_MarriedXTimes, RelationExtensions.GetPeopleByRelationKind1(mostMarriedMale).Count());
+                  // The "married X times" figure counts the same links as n above.
+                  p.Label1 = String.Format(CultureInfo.CurrentCulture, Resources.Statistics_MarriedXTimes, mostMarriedMale.SpouseLinks.Count(r => SpouseRelationships2.IsStatusSet(r) && PrivacyFilter.IsPrivateSpouse(r)));
                   p.Label2 = PrivacyFilter.ShouldHideName(mostMarriedMale) ? mostMarriedMale.PrimaryName.NamesSurname : Resources.PrivateRecord;
                   p.Label3 = mostMarriedMale.MarriedRelationshipText;
                }
@@ -232,7 +231,7 @@ namespace Reports2
                var mostMarriedFemale = FamilyTreeContext.Instance.People.Where(p1 => PrivacyFilter.IsPrivatePerson(p1)).Where(p1 => p1.Biology.Sex == Sex.Female).Select(p1 => new { p1, n = p1.SpouseLinks.Count(r => SpouseRelationships2.IsStatusSet(r) && PrivacyFilter.IsPrivateSpouse(r)) }).Where(a => a.n > 0).OrderByDescending(a => a.n).Select(a => a.p1).FirstOrDefault();
                if (mostMarriedFemale != null)
                {
-                  p.Label1 = String.Format(CultureInfo.CurrentCulture, Resources.Statistics_MarriedXTimes, RelationExtensions.GetPeopleByRelationKind1(mostMarriedFemale).Count());
+                  p.Label1 = String.Format(CultureInfo.CurrentCulture, Resources.Statistics_MarriedXTimes, mostMarriedFemale.SpouseLinks.Count(r => SpouseRelationships2.IsStatusSet(r) && PrivacyFilter.IsPrivateSpouse(r)));
                   p.Label2 = PrivacyFilter.ShouldHideName(mostMarriedFemale) ? mostMarriedFemale.PrimaryName.NamesSurname : Resources.PrivateRecord;
                   p.Label3 = mostMarriedFemale.MarriedRelationshipText;
                }
