@@ -82,9 +82,9 @@ return person.AllIndividualFacts.Where(f => tags.Contains(f.Tag) && (DateHelper.
             var customSecondary = secondaryFacts.Where(f => f.AgeAtEvent.Kind == AgeAtEventKind.Custom && f.AgeAtEvent.Prefix == AgeAtEventPrefix.Blank).ToList();
             var datedSecondary = secondaryFacts.Where(f => DateHelper.IsFixedDate(f.FactDate.DisplayDate)).ToList();
             // For a deceased person with dated custom-age secondary facts, the answer follows the
-            // death event's visibility, not the birth event's.
+            // birth event's visibility.
             if(!person.IsLiving && datedSecondary.Any() && customSecondary.Any()) {
-                return HasVisibleEvent(a, person.Death);
+                return HasVisibleEvent(a, person.Birth);
             }
             if(datedPrimary.Any()) {
                 return HasVisibleEvent(a, person.Birth);
