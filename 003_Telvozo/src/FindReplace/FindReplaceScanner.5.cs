@@ -21,11 +21,17 @@ namespace FindReplace
         internal static void ReplaceItems(IEnumerable<FindReplaceItem> findresults, object findreplaceitem)
         {
             CachedStateTwo = findreplaceitem;
-            // Items are handled in the order the sequence gives them, one call per item; an empty
-            // sequence only updates CachedStateTwo.
-            foreach (FindReplaceItem item in findresults)
+            // Later matches are handled first, one call per item, and each rewritten field text is
+            // handed to the other items of that field; an empty sequence only updates CachedStateTwo.
+            List<FindReplaceItem> items = findresults.ToList();
+            foreach (FindReplaceItem item in items.OrderByDescending(i => i.Index).ToList())
             {
                 MapRecordFields(item);
+                if (GetFindReplaceOriginalItem(item) is Story) { continue; }
+                foreach (FindReplaceItem other in items)
+                {
+                    if (other != item && other.OriginalItem == item.OriginalItem && other.Type == item.Type) { other.OriginalText = item.OriginalText; }
+                }
             }
         }
 
