@@ -37,6 +37,27 @@ namespace Telvozo.Tests
 			people.Clear();
 		}
 
+		// A field holding the text twice has both places replaced, not only the last one found.
+		[Fact]
+		public void ReplacesEveryFoundTextOfOneField()
+		{
+			var people = FamilyTreeContext.Instance.People;
+			people.Clear();
+			Person person = Person.NewPersonWithEmptyName();
+			Fact occupation = new Fact { TagType = "Smyth and Smyth farriers" };
+			person.Facts.Add(occupation);
+			people.Add(person);
+			var options = new FindReplaceOptions { IncludeFacts = true };
+
+			var found = new CustomObservableCollection<FindReplaceItem>();
+			FindReplaceScanner.FindAndReplace(ref found, "smyth", RegexOptions.IgnoreCase, options);
+			FindReplaceScanner.ReplaceItems(found.ToList(), "Smith");
+			people.Clear();
+
+			Assert.Equal(2, found.Count);
+			Assert.Equal("Smith and Smith farriers", occupation.TagType);
+		}
+
 		// A repository's notes are searched as notes, as those of people and sources are.
 		[Fact]
 		public void FindsTheNoteOfARepository()
