@@ -17,10 +17,11 @@ namespace CollectionUtilities
 			if (thisList == null)
 				return;
 			// A null source still leaves the collection emptied.
+			List<T> copy = copyFrom?.ToList();
 			thisList.Clear();
-			if (copyFrom == null)
+			if (copy == null)
 				return;
-			foreach (T item in copyFrom.ToList())
+			foreach (T item in copy)
 				thisList.Add(item);
 		}
 
