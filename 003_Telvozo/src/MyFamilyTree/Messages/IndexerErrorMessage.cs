@@ -248,12 +248,10 @@ namespace MyFamilyTree.Messages {
                     maximumBytes = Math.Min(last4_X, bytesUsed);
                 }
                 // At a break point, the part is closed early if the text up to the next break
-                // would not fit. Otherwise a part closes only when exactly full. A character wider
-                // than one byte can step past maximumBytes without matching, so the equality test
-                // then stays false.
+                // would not fit. Otherwise a part closes before a character that would overfill it.
                 if ((anyNewline && (retValue + nextLimit >= 
                     maximumBytes)) || (!anyNewline && 
-                    retValue == maximumBytes)) {
+                    retValue + Encoding.UTF8.GetByteCount(new[] { ((String)key)[idx] }) > maximumBytes)) {
                     local.Add(printer.ToString());
                     retValue = 0;
                     printer.Clear();
