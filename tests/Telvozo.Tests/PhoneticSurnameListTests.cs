@@ -34,5 +34,14 @@ namespace Telvozo.Tests
 			Assert.Equal(new[] { "van Dyke", "1", "V532", "FNTK" }, rows[3]);
 			Assert.Equal(4, rows.Count);
 		}
+
+		// The list's Soundex skips Y like a vowel, and a letter after H or W that repeats the last
+		// code is not written again.
+		[Fact]
+		public void SoundexOfTheListTreatsYHAndWAsDocumented()
+		{
+			Assert.Equal("A261", Text.Phonetics.PhoneticCoder.Encode("Ashcraft"));
+			Assert.Equal("T522", Text.Phonetics.PhoneticCoder.Encode("Tymczak"));
+		}
 	}
 }
