@@ -78,7 +78,7 @@ namespace MyFamilyTree.Configurations {
                 // already in its own full-screen state. In every other case only the flag and its
                 // notification change.
                 if (window != null && window.WindowState == WindowState.Maximized && window.IsLoaded
-                    && !(bool)fullScreenProperty.GetValue(window, null)) {
+                    && !(fullScreenProperty != null && (bool)fullScreenProperty.GetValue(window, null))) {
                     // The window is hidden while its style and resize mode change, so the
                     // intermediate frame is not drawn. WindowState is then set to Maximized again
                     // so the maximized bounds are worked out for the new frame before the window
