@@ -38,5 +38,17 @@ namespace Telvozo.Tests
 
 			Assert.True(people.FilterCallback(john));
 		}
+
+		[Fact]
+		public void SaveACopyFilterFindsPeopleByTheirPlaceOfDeath()
+		{
+			Person john = new Person("John", "Smith");
+			john.Death.PlaceDetails.Description = "Brno";
+			var people = new SaveACopyFilter { DeathPlace = true };
+
+			people.Parse("Brno");
+
+			Assert.True(people.FilterCallback(new ExportPersonViewModel(john)));
+		}
 	}
 }
