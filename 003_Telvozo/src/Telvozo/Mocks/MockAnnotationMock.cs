@@ -102,7 +102,7 @@ namespace Telvozo.Mocks
 			bool result;
 			try
 			{
-				using (FileStream fileStream = new FileStream((string)sourcePath, FileMode.Open, FileAccess.ReadWrite, FileShare.Read))
+				using (FileStream fileStream = new FileStream((string)sourcePath, FileMode.Open, FileAccess.Read, FileShare.Read))
 				{
 					// A file shorter than the full header cannot be valid and is rejected before
 					// any hashing.
@@ -165,7 +165,7 @@ namespace Telvozo.Mocks
 			bool result;
 			try
 			{
-				using (FileStream fileStream = new FileStream((string)path, FileMode.Open, FileAccess.ReadWrite, FileShare.Read))
+				using (FileStream fileStream = new FileStream((string)path, FileMode.Open, FileAccess.Read, FileShare.Read))
 				{
 					if (fileStream.Length < mapperItem.CalcAttr())
 					{
