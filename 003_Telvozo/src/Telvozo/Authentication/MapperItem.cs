@@ -62,7 +62,7 @@ internal abstract class MapperItem : IDisposable
         Context = context;
         try
         {
-            using (FileStream stream = new FileStream(path, FileMode.Open, FileAccess.ReadWrite, FileShare.Read))
+            using (FileStream stream = new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.Read))
             {
                 if (RemoveFailureGetter(stream) < CalcAttr())
                 {
