@@ -61,7 +61,7 @@ namespace Telvozo.MyFamilyTree.Crypto
 
             try
             {
-                using (FileStream src = new FileStream(filename, FileMode.Open, FileAccess.ReadWrite, FileShare.Read))
+                using (FileStream src = new FileStream(filename, FileMode.Open, FileAccess.Read, FileShare.Read))
                 {
                     // A file too short to hold the header returns default(T), the same result as a
                     // missing file or a failed check.
