@@ -51,7 +51,7 @@ internal sealed class SecureXmlCache<T> : IDisposable
             : new KeyDeriver(keyBytes, StringTable.cwao(324962), fileToUnSecureDelegate);
         try
         {
-            using (var fileStream = new FileStream(fileToUnSecureDelegate, FileMode.Open, FileAccess.ReadWrite, FileShare.Read))
+            using (var fileStream = new FileStream(fileToUnSecureDelegate, FileMode.Open, FileAccess.Read, FileShare.Read))
             {
                 // If the file is shorter than the signature, header, salt and IV together,
                 // then the manifest is definitely corrupt.
