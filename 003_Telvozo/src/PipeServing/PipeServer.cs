@@ -36,6 +36,8 @@ namespace PipeServing
             try
             {
                 pipeName = name;
+                pipeServer?.Dispose();
+                pipeServer = null;
                 BeginWaitForClient();
             }
             catch (Exception)
@@ -49,8 +51,9 @@ namespace PipeServing
         /// </summary>
         private void OnClientConnected(IAsyncResult result)
         {
-            // A null stream means Dispose has already run, so no further wait is started.
-            if (pipeServer == null)
+            // A null stream means Dispose has already run, so no further wait is started; a
+            // stream replaced by a later StartListening is left to its successor.
+            if (pipeServer == null || !ReferenceEquals(result.AsyncState, pipeServer))
                 return;
 
             var lockTaken = false;
