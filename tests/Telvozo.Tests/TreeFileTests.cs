@@ -73,6 +73,29 @@ namespace Telvozo.Tests
 			Assert.Equal(new byte[] { 1, 2, 3 }, File.ReadAllBytes(protectedFile));
 		}
 
+		// An encrypted tree that another program has open for reading still verifies and decrypts:
+		// both only read it, as they must for a read-only file.
+		[Fact]
+		public void EncryptedTreeOpenForReadingElsewhereDecrypts()
+		{
+			string folder = NewFolder();
+			string plain = Path.Combine(folder, "tree.xml");
+			string encrypted = Path.Combine(folder, "tree.familyx");
+			string decrypted = Path.Combine(folder, "opened.xml");
+			File.WriteAllText(plain, "<Family><Person>Anna Maria Berg</Person></Family>");
+			var key = new System.Security.SecureString();
+			foreach (char c in "key")
+				key.AppendChar(c);
+			Telvozo.MyFamilyTree.Crypto.ASEFileEncryption.EncryptFile(plain, encrypted, key);
+
+			using (new FileStream(encrypted, FileMode.Open, FileAccess.Read, FileShare.Read))
+			{
+				Assert.True(Telvozo.MyFamilyTree.Crypto.ASEFileEncryption.VerifyFile(encrypted, key));
+				Assert.True(Telvozo.MyFamilyTree.Crypto.ASEFileEncryption.DecryptFile(encrypted, decrypted, key));
+			}
+			Assert.Equal(File.ReadAllText(plain), File.ReadAllText(decrypted));
+		}
+
 		// A tree saved before version 12.1 kept a couple's facts unmarked; opening it marks them as
 		// family facts, for a tree older than 12.0 too.
 		[Fact]
