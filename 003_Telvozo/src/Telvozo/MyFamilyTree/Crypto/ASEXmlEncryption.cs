@@ -91,9 +91,7 @@ namespace Telvozo.MyFamilyTree.Crypto
             }
             finally
             {
-                // The password is cleared after every Read, whether it succeeded or not, so a
-                // second Read or a later Write on the same instance uses a zeroed key.
-                Array.Clear(this.XmlEncryptionPassword, 0, this.XmlEncryptionPassword.Length);
+                // The password stays with this instance and is cleared on Dispose.
                 options?.Dispose();
             }
         }
