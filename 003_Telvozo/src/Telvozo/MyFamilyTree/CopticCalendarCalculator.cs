@@ -176,7 +176,6 @@ namespace Telvozo.MyFamilyTree
 				(string)GetString(38460),
 				(string)GetString(38474)
 			};
-			// This list has eight entries; the eighth repeats the first.
 			value.ShortDayOfWeekNames = new string[]
 			{
 				(string)GetString(38372),
@@ -185,8 +184,7 @@ namespace Telvozo.MyFamilyTree
 				(string)GetString(38428),
 				(string)GetString(38446),
 				(string)GetString(38460),
-				(string)GetString(38474),
-				(string)GetString(38372)
+				(string)GetString(38474)
 			};
 			value.MMMMMonthNames = new string[]
 			{
