@@ -125,6 +125,8 @@ namespace Telvozo.MyFamilyTree
 			{
 				IsoCalendarCalculator.localization = new CalendarLocalizationData
 				{
+					MMonthNames = IsoCalendarCalculator.defaultLocalization.MMonthNames,
+					MMMonthNames = IsoCalendarCalculator.defaultLocalization.MMMonthNames,
 					MMMMonthNames = IsoCalendarCalculator.defaultLocalization.MMMMonthNames,
 					MMMMMonthNames = IsoCalendarCalculator.defaultLocalization.MMMMMonthNames,
 					ShortDayOfWeekNames = IsoCalendarCalculator.defaultLocalization.ShortDayOfWeekNames,
@@ -135,6 +137,8 @@ namespace Telvozo.MyFamilyTree
 			}
 			IsoCalendarCalculator.localization = new CalendarLocalizationData
 			{
+				MMonthNames = IsoCalendarCalculator.defaultLocalization.MMonthNames,
+				MMMonthNames = IsoCalendarCalculator.defaultLocalization.MMMonthNames,
 				MMMMonthNames = IsoCalendarCalculator.defaultLocalization.MMMMonthNames,
 				MMMMMonthNames = IsoCalendarCalculator.defaultLocalization.MMMMMonthNames,
 				ShortDayOfWeekNames = new string[this.DaysInCalendarWeek],
@@ -178,9 +182,9 @@ namespace Telvozo.MyFamilyTree
 		{
 			Date date = this.GetDateFromJulianDayNumber(a);
 			int day = this.GetMonthsInYear((int)b);
-			// The ISO date keeps its week only when the target year has the same week count.
+			// A date in the last week of its year goes to the last week of the target year.
 			// Otherwise the decision is handed to the base class.
-			if (date.Month != day)
+			if (date.Month != this.GetMonthsInYear((int)date.Year))
 			{
 				return base.GetJulianDayNumberInYear(a, b);
 			}
