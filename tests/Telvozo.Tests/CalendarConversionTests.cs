@@ -125,5 +125,14 @@ namespace Telvozo.Tests
 			Assert.Equal(new[] { 1, 2 }, new[] { meiji.Era, meiji.Year });
 			Assert.Equal(new[] { 0, 1 }, new[] { before.Era, before.Year });
 		}
+
+		// In the ISO week calendar a day of week 53 of 2020 falls in the last week (52) of 2021.
+		[Fact]
+		public void KeepsADayOfTheLastWeekInTheLastWeekOfAShorterYear()
+		{
+			var weeks = new IsoCalendarCalculator();
+			Date moved = weeks.GetDateFromJulianDayNumber(weeks.GetJulianDayNumberInYear(weeks.GetJulianDayNumberFrom(new Date(2020, 53, 3, null, null, null)), 2021));
+			Assert.Equal(new[] { 2021d, 52d, 3d }, new[] { moved.Year, moved.Month, moved.Day });
+		}
 	}
 }
