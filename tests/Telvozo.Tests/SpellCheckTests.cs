@@ -42,5 +42,25 @@ namespace Telvozo.Tests
 			Assert.Equal("Novak", person.PrimaryName.Surname);
 			FamilyTreeContext.Instance.Family.Reset();
 		}
+
+		// A corrected religious affiliation of a fact is written back like the fact's details.
+		[Fact]
+		public void ChangedReligiousAffiliationIsWrittenBackIntoTheFact()
+		{
+			FamilyTreeContext.Instance.Family.Reset();
+			Person person = Person.NewPersonWithEmptyName();
+			Fact baptism = new Fact { ReligiousAffiliation = "Cathlic" };
+			person.Facts.Add(baptism);
+			FamilyTreeContext.Instance.People.Add(person);
+
+			var items = new List<TextCollector.TextItem>();
+			TextCollector.CollectDatabaseItems(ref items);
+			int index = items.FindIndex(item => item.Text == "Cathlic");
+			items[index].Text = "Catholic";
+			TextCollector.ApplyTextItem(ref items, index);
+
+			Assert.Equal("Catholic", baptism.ReligiousAffiliation);
+			FamilyTreeContext.Instance.Family.Reset();
+		}
 	}
 }
