@@ -168,6 +168,9 @@ namespace LunisolarCalendars
 					count++;
 				}
 			}
+			CalendarDate last = FromJulianDay(target);
+			if (last.Month != current || last.IsLeapMonth != isLeapMonth)
+				count++;
 			return count;
 		}
 
