@@ -266,6 +266,9 @@ namespace Telvozo.Stubs {
 					count++;
 				}
 			}
+			Date last = ReadGenericPublisher(target);
+			if (last.Month != beginOfPeriod || last.IsLeapMonth != isLeapMonth)
+				count++;
 			return count;
 		}
 		#endregion
