@@ -68,6 +68,8 @@ namespace Telvozo.Records
             try
             {
                 _RequestInitializer = pipeName;
+                _CandidateInitializer?.Dispose();
+                _CandidateInitializer = null;
                 PublishAnnotation();
             }
             catch (Exception)
@@ -76,12 +78,13 @@ namespace Telvozo.Records
         }
         
         /// <summary>
-        /// Connection callback. A null stream means Dispose has already run, so nothing is done.
+        /// Connection callback. A null stream means Dispose has already run, so nothing is done; a
+        /// stream replaced by a later DefineAnnotation is left to its successor.
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void RegisterAnnotation(IAsyncResult result)
         {
-            if (_CandidateInitializer == null)
+            if (_CandidateInitializer == null || !ReferenceEquals(result.AsyncState, _CandidateInitializer))
             {
                 return;
             }
