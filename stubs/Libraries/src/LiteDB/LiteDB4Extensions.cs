@@ -1,7 +1,7 @@
 // Stand-in for the LiteDB 4 members the program calls that LiteDB 5 (the served package) lacks:
 // each is handed on to what 5.x offers. The names LiteStorage, LiteFileInfo and LiteFileStream
 // map to LiteDB 5's ILiteStorage<string>, LiteFileInfo<string> and LiteFileStream<string> through
-// the aliases in 003_Telvozo/Telvozo.csproj.
+// the aliases in Telvozo/Telvozo.csproj.
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,5 +1,5 @@
 // Stand-in for mshtml's IHTMLEventObj (Microsoft.mshtml, the browser control's COM interface for an
-// event), which 003_Telvozo/src/mshtml/mshtml.cs names in its event handlers. The handlers read
+// event), which Telvozo/src/mshtml/mshtml.cs names in its event handlers. The handlers read
 // none of its members, so it declares none.
 using System.Runtime.InteropServices;
 
