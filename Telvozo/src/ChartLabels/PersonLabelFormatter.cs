@@ -215,7 +215,7 @@ namespace ChartLabels
         internal static void GetEmailAddress(object person, out string value)
         {
             value = String.Empty;
-            if (!PrivacyFilter.IsPrivatePerson(person)) return;
+            if (!PrivacyFilter.IsPersonVisible(person)) return;
 
             var p = (Person)person;
             if (!p.HasAddress) return;
@@ -240,7 +240,7 @@ namespace ChartLabels
         {
             // Unknown is the result whenever the checks below return early.
             value = Resources.Unknown;
-            if (!PrivacyFilter.IsPrivatePerson(person)) return;
+            if (!PrivacyFilter.IsPersonVisible(person)) return;
 
             var primaryName = ((Person)person)?.PrimaryName;
             if (primaryName == null) return;
@@ -259,7 +259,7 @@ namespace ChartLabels
         internal static void GetChartNote(object person, out string value)
         {
             value = String.Empty;
-            if (!PrivacyFilter.IsPrivatePerson(person)) return;
+            if (!PrivacyFilter.IsPersonVisible(person)) return;
 
             // Only the first note marked as a chart note is used.
             var personNote = ((Person)person).Notes.Notes.FirstOrDefault(n => n.IsChartNote);

@@ -682,10 +682,10 @@ internal partial class FamilyDataQueries {
     }
 
     /// <summary>
-    /// This returns the result of IsPrivatePerson unchanged, without negating it.
+    /// This returns the result of IsPersonVisible unchanged, without negating it.
     /// </summary>
     internal bool PersonPassesCheck (Person p) {
-      return PersonVisibility.PrivacyFilter.IsPrivatePerson (p);
+      return PersonVisibility.PrivacyFilter.IsPersonVisible (p);
     }
 
     internal IEnumerable<Fact> PersonFactsC (Person p) {

@@ -40,7 +40,7 @@ namespace FamilyLinks
 
             internal bool IsIncludedPersonForFacts(Person person)
             {
-                return PersonVisibility.PrivacyFilter.IsPrivatePerson(person);
+                return PersonVisibility.PrivacyFilter.IsPersonVisible(person);
             }
 
             internal IEnumerable<Fact> GetPersonFacts(Person person)
@@ -90,7 +90,7 @@ namespace FamilyLinks
 
             internal bool IsIncludedPersonForAssociations(Person person)
             {
-                return PersonVisibility.PrivacyFilter.IsPrivatePerson(person);
+                return PersonVisibility.PrivacyFilter.IsPersonVisible(person);
             }
 
             internal IEnumerable<Fact> GetPersonSecondaryFacts(Person person)
@@ -130,7 +130,7 @@ namespace FamilyLinks
 
             internal bool IsIncludedPersonForPlaces(Person person)
             {
-                return PersonVisibility.PrivacyFilter.IsPrivatePerson(person);
+                return PersonVisibility.PrivacyFilter.IsPersonVisible(person);
             }
 
             internal IEnumerable<Note> GetPersonBiologyNotes(Person person)
@@ -160,7 +160,7 @@ namespace FamilyLinks
 
             internal bool IsIncludedPersonForBiology(Person person)
             {
-                return PersonVisibility.PrivacyFilter.IsPrivatePerson(person);
+                return PersonVisibility.PrivacyFilter.IsPersonVisible(person);
             }
 
             internal IEnumerable<Name> GetPersonNames(Person person)
@@ -422,7 +422,7 @@ namespace FamilyLinks
 
             internal bool IsIncludedPersonForDirectAssociations(Person person)
             {
-                return PersonVisibility.PrivacyFilter.IsPrivatePerson(person);
+                return PersonVisibility.PrivacyFilter.IsPersonVisible(person);
             }
 
             internal IEnumerable<Association> GetPersonDirectAssociations(Person person)
@@ -598,7 +598,7 @@ namespace FamilyLinks
 
             internal bool IsPersonEligible(Person person)
             {
-                return PersonVisibility.PrivacyFilter.IsPrivatePerson(person);
+                return PersonVisibility.PrivacyFilter.IsPersonVisible(person);
             }
 
             internal IEnumerable<FamilySpouseLink> GetPersonSpouseLinks(Person person)
@@ -650,7 +650,7 @@ namespace FamilyLinks
 
             internal bool IsPersonEligibleChild(Person person)
             {
-                return PersonVisibility.PrivacyFilter.IsPrivatePerson(person);
+                return PersonVisibility.PrivacyFilter.IsPersonVisible(person);
             }
 
             internal IEnumerable<FamilyChildLink> GetPersonChildLinks(Person person)
@@ -914,7 +914,7 @@ namespace FamilyLinks
                     return false;
                 if (!person.ParentChildLinks.Any())
                     return false;
-                return PersonVisibility.PrivacyFilter.IsPrivatePerson(person);
+                return PersonVisibility.PrivacyFilter.IsPersonVisible(person);
             }
 
             internal Family CreateFamilyWithParentage(Person person)

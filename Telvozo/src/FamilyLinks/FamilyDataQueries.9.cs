@@ -41,7 +41,7 @@ namespace FamilyLinks
 			{
 				if (!SkipFiltering)
 				{
-					DeferredSequence<Association> result = new DeferredSequence<Association> { Item = association, IsReadOnly = person.Privacy.IsReadOnly, IsPrivate = PersonVisibility.PrivacyFilter.IsPrivatePerson(person) };
+					DeferredSequence<Association> result = new DeferredSequence<Association> { Item = association, IsReadOnly = person.Privacy.IsReadOnly, IsPrivate = PersonVisibility.PrivacyFilter.IsPersonVisible(person) };
 					result.WriteHidden(false);
 					return result;
 				}
@@ -76,7 +76,7 @@ namespace FamilyLinks
 			{
 				if (!SkipFiltering)
 				{
-					DeferredSequence<Citation> result = new DeferredSequence<Citation> { Item = citation, IsReadOnly = pair.p.Privacy.IsReadOnly, IsPrivate = PersonVisibility.PrivacyFilter.IsPrivatePerson(pair.p) };
+					DeferredSequence<Citation> result = new DeferredSequence<Citation> { Item = citation, IsReadOnly = pair.p.Privacy.IsReadOnly, IsPrivate = PersonVisibility.PrivacyFilter.IsPersonVisible(pair.p) };
 					result.WriteHidden(false);
 					return result;
 				}
@@ -112,7 +112,7 @@ namespace FamilyLinks
 			{
 				if (!SkipFiltering)
 				{
-					DeferredSequence<Citation> result = new DeferredSequence<Citation> { Item = citation, IsReadOnly = pair.p.Privacy.IsReadOnly, IsPrivate = PersonVisibility.PrivacyFilter.IsPrivatePerson(pair.p) };
+					DeferredSequence<Citation> result = new DeferredSequence<Citation> { Item = citation, IsReadOnly = pair.p.Privacy.IsReadOnly, IsPrivate = PersonVisibility.PrivacyFilter.IsPersonVisible(pair.p) };
 					result.WriteHidden(false);
 					return result;
 				}
@@ -136,7 +136,7 @@ namespace FamilyLinks
 			{
 				if (!SkipFiltering)
 				{
-					DeferredSequence<Citation> result = new DeferredSequence<Citation> { Item = citation, IsReadOnly = person.Privacy.IsReadOnly, IsPrivate = PersonVisibility.PrivacyFilter.IsPrivatePerson(person) };
+					DeferredSequence<Citation> result = new DeferredSequence<Citation> { Item = citation, IsReadOnly = person.Privacy.IsReadOnly, IsPrivate = PersonVisibility.PrivacyFilter.IsPersonVisible(person) };
 					result.WriteHidden(false);
 					return result;
 				}

@@ -19,7 +19,7 @@ namespace FamilyLinks
             internal static Func<SourceDataEvent, CustomDate> SourceDataDateSelector;
         }
 
-        internal static bool IsEligibleObject(object a) { return PersonVisibility.PrivacyFilter.IsPrivatePerson(a); }
+        internal static bool IsEligibleObject(object a) { return PersonVisibility.PrivacyFilter.IsPersonVisible(a); }
         internal static bool IsSpouseLinkObject(object a) { return PersonVisibility.PrivacyFilter.IsPrivateSpouse(a); }
     }
 }

@@ -78,7 +78,7 @@ namespace FamilyStatistics
             // details drop out, and the sort on Item2 puts the first match at the head of the
             // list.
             var youngestParent = FamilyTreeContext.Instance.People
-                .Where(p => PrivacyFilter.IsPrivatePerson(p) && p.Biology.Sex == Sex.Male)
+                .Where(p => PrivacyFilter.IsPersonVisible(p) && p.Biology.Sex == Sex.Male)
                 .Select(p => new { p, child = AgeCalculator.GetFirstChildDetails(p) })
                 .Where(a => a.child != null)
                 .OrderBy(a => a.child.Item2)
@@ -98,7 +98,7 @@ namespace FamilyStatistics
         private static void YoungestFemaleParentWork()
         {
             var youngestParent = FamilyTreeContext.Instance.People
-                .Where(p => PrivacyFilter.IsPrivatePerson(p) && p.Biology.Sex == Sex.Female)
+                .Where(p => PrivacyFilter.IsPersonVisible(p) && p.Biology.Sex == Sex.Female)
                 .Select(p => new { p, child = AgeCalculator.GetFirstChildDetails(p) })
                 .Where(a => a.child != null)
                 .OrderBy(a => a.child.Item2)
@@ -118,7 +118,7 @@ namespace FamilyStatistics
             // GetLastChildDetails is used here, sorted in descending order, so the first entry is
             // the one with the highest sort key.
             var oldestParent = FamilyTreeContext.Instance.People
-                .Where(p => PrivacyFilter.IsPrivatePerson(p) && p.Biology.Sex == Sex.Male)
+                .Where(p => PrivacyFilter.IsPersonVisible(p) && p.Biology.Sex == Sex.Male)
                 .Select(p => new { p, child = AgeCalculator.GetLastChildDetails(p) })
                 .Where(a => a.child != null)
                 .OrderByDescending(a => a.child.Item2)
@@ -136,7 +136,7 @@ namespace FamilyStatistics
         private static void OldestFemaleParentWork()
         {
             var oldestParent = FamilyTreeContext.Instance.People
-                .Where(p => PrivacyFilter.IsPrivatePerson(p) && p.Biology.Sex == Sex.Female)
+                .Where(p => PrivacyFilter.IsPersonVisible(p) && p.Biology.Sex == Sex.Female)
                 .Select(p => new { p, child = AgeCalculator.GetLastChildDetails(p) })
                 .Where(a => a.child != null)
                 .OrderByDescending(a => a.child.Item2)
@@ -154,7 +154,7 @@ namespace FamilyStatistics
         static void MotherWithMostChildrenWork()
         {
             Person motherOfMostPeople = FamilyTreeContext.Instance.People
-                .Where(p => PrivacyFilter.IsPrivatePerson(p))
+                .Where(p => PrivacyFilter.IsPersonVisible(p))
                 .Where(p => p.Biology.Sex == Sex.Female)
                 .Where(p => RelationExtensions.GetPeopleByRelationKind16(p).Any())
                 .OrderByDescending(p => RelationExtensions.GetPeopleByRelationKind16(p).Count())
@@ -175,7 +175,7 @@ namespace FamilyStatistics
         static void FatherWithMostChildrenWork()
         {
             Person fatherOfMostPeople = FamilyTreeContext.Instance.People
-                .Where(p => PrivacyFilter.IsPrivatePerson(p))
+                .Where(p => PrivacyFilter.IsPersonVisible(p))
                 .Where(p => p.Biology.Sex == Sex.Male)
                 .Where(p => RelationExtensions.GetPeopleByRelationKind16(p).Any())
                 .OrderByDescending(p => RelationExtensions.GetPeopleByRelationKind16(p).Count())

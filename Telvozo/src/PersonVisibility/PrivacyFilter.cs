@@ -72,7 +72,7 @@ private static IEnumerable<Fact> GetTaggedFacts(Person person, IEnumerable<strin
 return person.AllIndividualFacts.Where(f => tags.Contains(f.Tag) && (DateHelper.IsFixedDate(f.FactDate.DisplayDate) || (includeCustomAge && f.AgeAtEvent.Kind == AgeAtEventKind.Custom && f.AgeAtEvent.Prefix == 0)) && f.IsPrimary);
 }
         internal static bool HasBirthDateText(object a, bool includeText = false) {
-            if(!IsPrivatePerson(a)) {
+            if(!IsPersonVisible(a)) {
                 return false;
             }
             var person = (Person)a;
@@ -100,7 +100,7 @@ return person.AllIndividualFacts.Where(f => tags.Contains(f.Tag) && (DateHelper.
         }
     
         internal static bool HasDeathDateText(object a, bool includeText = false) {
-            if(!IsPrivatePerson(a)) {
+            if(!IsPersonVisible(a)) {
                 return false;
             }
             var person = (Person)a;
@@ -133,7 +133,7 @@ return person.AllIndividualFacts.Where(f => tags.Contains(f.Tag) && (DateHelper.
         /// checks must pass.
         /// </summary>
         internal static bool ShouldHideVitalDates(object a) {
-            if(!IsPrivatePerson(a)) {
+            if(!IsPersonVisible(a)) {
                 return false;
             }
             if(((Person)a).IsLiving) {
@@ -148,7 +148,7 @@ return person.AllIndividualFacts.Where(f => tags.Contains(f.Tag) && (DateHelper.
         /// <summary>
         /// A null argument yields false, so callers cannot tell "no person" from "hidden person".
         /// </summary>
-        internal static bool IsPrivatePerson(object a) {
+        internal static bool IsPersonVisible(object a) {
             if(a == null) {
                 return false;
             }
@@ -169,7 +169,7 @@ return person.AllIndividualFacts.Where(f => tags.Contains(f.Tag) && (DateHelper.
         /// private data is hidden. A missing primary name counts as not private.
         /// </summary>
         internal static bool ShouldHideName(object a) {
-            if(!IsPrivatePerson(a)) {
+            if(!IsPersonVisible(a)) {
                 return false;
             }
             var name = ((Person)a).PrimaryName;
@@ -188,7 +188,7 @@ return person.AllIndividualFacts.Where(f => tags.Contains(f.Tag) && (DateHelper.
             if(b == null) {
                 return false;
             }
-            if(!IsPrivatePerson(a)) {
+            if(!IsPersonVisible(a)) {
                 return false;
             }
             if(((Fact)b).Privacy.IsPrivate && IsPhotoViewVisible()) {
@@ -219,10 +219,10 @@ return person.AllIndividualFacts.Where(f => tags.Contains(f.Tag) && (DateHelper.
                 return false;
             }
             // If either partner is hidden, the whole link is hidden.
-            if(!IsPrivatePerson(((SpouseLink)a).Person)) {
+            if(!IsPersonVisible(((SpouseLink)a).Person)) {
                 return false;
             }
-            if(!IsPrivatePerson(((SpouseLink)a).Spouse)) {
+            if(!IsPersonVisible(((SpouseLink)a).Spouse)) {
                 return false;
             }
             if(((SpouseLink)a).Privacy.IsPrivate && IsPhotoViewVisible()) {

@@ -310,8 +310,8 @@ namespace Reports {
                     Telvozo.MyFamilyTree.SpouseRelationshipStatus status = a.dkf().dkw().relationship.SpouseRelationshipStatus;
                     if (status == Telvozo.MyFamilyTree.SpouseRelationshipStatus.Current || status == Telvozo.MyFamilyTree.SpouseRelationshipStatus.Deceased) {
                         if (this.IsWithinRange(a.dkf().wife.DeathDate) || this.IsWithinRange(a.dkf().dkw().husband.DeathDate)) {
-                            if (PersonVisibility.PrivacyFilter.IsPrivatePerson(a.dkf().wife)
-                                && PersonVisibility.PrivacyFilter.IsPrivatePerson(a.dkf().dkw().husband)
+                            if (PersonVisibility.PrivacyFilter.IsPersonVisible(a.dkf().wife)
+                                && PersonVisibility.PrivacyFilter.IsPersonVisible(a.dkf().dkw().husband)
                                 && a.marriage != null
                                 && PersonVisibility.PrivacyFilter.IsVisibleSpouseLink(a.dkf().dkw().relationship, a.marriage)) {
                                 return (this.IsBeforeRange(a.marriage.FactDate));

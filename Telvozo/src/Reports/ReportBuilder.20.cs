@@ -37,7 +37,7 @@ namespace Reports
             }
             internal bool IsPersonMediaLinked(FilePersonPair<PackagedFile, Person> a)
             {
-                return PersonVisibility.PrivacyFilter.IsPrivatePerson(a.person) && a.person.Multimedia.Contains(a.file.Id);
+                return PersonVisibility.PrivacyFilter.IsPersonVisible(a.person) && a.person.Multimedia.Contains(a.file.Id);
             }
             internal PackagedFile SelectPairFile(FilePersonPair<PackagedFile, Person> a)
             {
@@ -56,7 +56,7 @@ namespace Reports
             }
             internal bool IsPersonIncluded(Person p)
             {
-                return PersonVisibility.PrivacyFilter.IsPrivatePerson(p);
+                return PersonVisibility.PrivacyFilter.IsPersonVisible(p);
             }
             internal IEnumerable<Fact> SelectPersonFacts(Person p)
             {
@@ -184,7 +184,7 @@ namespace Reports
             }
             internal bool IsPersonIncludedForFacts(Person p)
             {
-                return PersonVisibility.PrivacyFilter.IsPrivatePerson(p);
+                return PersonVisibility.PrivacyFilter.IsPersonVisible(p);
             }
             internal IEnumerable<Fact> SelectPersonFactsForCitations(Person p)
             {

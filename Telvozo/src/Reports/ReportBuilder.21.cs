@@ -345,7 +345,7 @@ namespace Reports
             }
 
             internal static bool CanAddChild(object a) {
-                return PersonVisibility.PrivacyFilter.IsPrivatePerson(a);
+                return PersonVisibility.PrivacyFilter.IsPersonVisible(a);
             }
 
             /// <summary>

@@ -38,9 +38,9 @@ namespace Reports {
                 => null != a.dkf().dkw().relationship
                 && PrivacyFilter.IsPrivateSpouse(a.dkf().dkw().relationship)
                 && SpouseRelationshipStatus.Current == a.dkf().dkw().relationship.SpouseRelationshipStatus
-                && PrivacyFilter.IsPrivatePerson(a.dkf().wife)
+                && PrivacyFilter.IsPersonVisible(a.dkf().wife)
                 && a.dkf().wife.IsLiving
-                && PrivacyFilter.IsPrivatePerson(a.dkf().dkw().husband)
+                && PrivacyFilter.IsPersonVisible(a.dkf().dkw().husband)
                 && a.dkf().dkw().husband.IsLiving
                 && null != a.marriage
                 && PrivacyFilter.IsVisibleSpouseLink(a.dkf().dkw().relationship, a.marriage)
@@ -57,8 +57,8 @@ namespace Reports {
                 && (SpouseRelationshipStatus.Current == a.dkf().djz().relationship.SpouseRelationshipStatus
                     || SpouseRelationshipStatus.Deceased == a.dkf().djz().relationship.SpouseRelationshipStatus)
                 && (IsWithinSpan(a.dkf().djz().wife.DeathDate) || IsWithinSpan(a.dkf().husband.DeathDate))
-                && PrivacyFilter.IsPrivatePerson(a.dkf().djz().wife)
-                && PrivacyFilter.IsPrivatePerson(a.dkf().husband)
+                && PrivacyFilter.IsPersonVisible(a.dkf().djz().wife)
+                && PrivacyFilter.IsPersonVisible(a.dkf().husband)
                 && null != a.marriage
                 && PrivacyFilter.IsVisibleSpouseLink(a.dkf().djz().relationship, a.marriage)
                 && IsDisplayDateOrdered(a.marriage.FactDate);

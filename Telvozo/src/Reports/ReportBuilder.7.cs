@@ -25,7 +25,7 @@ namespace Reports {
 
             // The packaged primary image is used only when both checks pass and its file exists on
             // disk; in every other case the sex-based avatar is used.
-            if (PersonHasPrimaryImage(context.person) && PersonVisibility.PrivacyFilter.IsPrivatePerson(context.person)) {
+            if (PersonHasPrimaryImage(context.person) && PersonVisibility.PrivacyFilter.IsPersonVisible(context.person)) {
                 var file = ((IEnumerable<PackagedFile>)((FamilyTreeContext)GetDataInstance()).Multimedia)
                     .FirstOrDefault(context.HasSamePrimaryImage);
                 if (file != null && PersonVisibility.PrivacyFilter.IsPackagedFileHidden(file, false)) {

@@ -170,7 +170,7 @@ namespace Reports
             {
                 // Marriage facts are added only when all three conditions on the selected family
                 // hold. If any one fails, the family table has no rows and null is returned.
-                if (PrivacyFilter.IsPrivatePerson(GetFamilyWife(GetSelectedFamily(reportContext)))
+                if (PrivacyFilter.IsPersonVisible(GetFamilyWife(GetSelectedFamily(reportContext)))
                     && IsNotEmpty(GetFamilyHusband(GetSelectedFamily(reportContext)))
                     && IsEligible(GetFamilySpouseRelationship(GetSelectedFamily(reportContext))))
                 {

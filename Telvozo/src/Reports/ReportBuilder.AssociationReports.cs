@@ -22,7 +22,7 @@ namespace Reports
 		{
 			WebReportViewModel viewModel = (WebReportViewModel)reportContext;
 
-			if (!PrivacyFilter.IsPrivatePerson(viewModel.SelectedPerson))
+			if (!PrivacyFilter.IsPersonVisible(viewModel.SelectedPerson))
 			{
 				return CreateElement(StringTable.GetString(18108), Resources.Reports_NoData, false, Array.Empty<ReportAttribute>());
 			}
@@ -86,7 +86,7 @@ namespace Reports
 		{
 			WebReportViewModel viewModel = (WebReportViewModel)reportContext;
 
-			if (!PrivacyFilter.IsPrivatePerson(viewModel.SelectedPerson))
+			if (!PrivacyFilter.IsPersonVisible(viewModel.SelectedPerson))
 			{
 				return CreateElement(StringTable.GetString(18108), Resources.Reports_NoData, false, Array.Empty<ReportAttribute>());
 			}
@@ -187,7 +187,7 @@ namespace Reports
 		{
 			WebReportViewModel viewModel = (WebReportViewModel)reportContext;
 
-			if (!PrivacyFilter.IsPrivatePerson(viewModel.SelectedPerson))
+			if (!PrivacyFilter.IsPersonVisible(viewModel.SelectedPerson))
 			{
 				return CreateElement(StringTable.GetString(18108), Resources.Reports_NoData, false, Array.Empty<ReportAttribute>());
 			}

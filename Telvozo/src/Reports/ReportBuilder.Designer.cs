@@ -206,7 +206,7 @@ namespace Reports {
         }
         
         private System.Xml.Linq.XElement BuildAssociationsReport() {
-            if ((PersonVisibility.PrivacyFilter.IsPrivatePerson(((Model.WebReportViewModel)(reportContext)).SelectedPerson) != true)) {
+            if ((PersonVisibility.PrivacyFilter.IsPersonVisible(((Model.WebReportViewModel)(reportContext)).SelectedPerson) != true)) {
                 return CreateElement(GetReportText(18108), Telvozo.MyFamilyTreeLocalization.Properties.Resources.Reports_NoData, false, System.Array.Empty<ReportAttribute>());
             }
             var associations = ((Model.WebReportViewModel)(reportContext)).SelectedPerson.Associations.Select(DelegateCache.SortKeySelectors.CreateNamedPersonRow).ToList();

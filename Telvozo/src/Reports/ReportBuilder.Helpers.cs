@@ -50,8 +50,8 @@ namespace Reports
                 return relationship.SpouseRelationshipStatus == Telvozo.MyFamilyTree.SpouseRelationshipStatus.Current
                        && PersonVisibility.PrivacyFilter.IsPrivateSpouse(relationship)
                        && a.dkf().djz().wife.IsLiving && a.dkf().husband.IsLiving
-                       && PersonVisibility.PrivacyFilter.IsPrivatePerson(a.dkf().djz().wife)
-                       && PersonVisibility.PrivacyFilter.IsPrivatePerson(a.dkf().husband)
+                       && PersonVisibility.PrivacyFilter.IsPersonVisible(a.dkf().djz().wife)
+                       && PersonVisibility.PrivacyFilter.IsPersonVisible(a.dkf().husband)
                        && a.marriage != null
                        && PersonVisibility.PrivacyFilter.IsVisibleSpouseLink(relationship, a.marriage);
             }

@@ -23,7 +23,7 @@ namespace Reports
 		private XElement BuildOnThisDayElement()
 		{
 			Person person = (Person)GetSelectedPerson(reportContext);
-			if (!IsNotEmpty(person) || !PrivacyFilter.IsPrivatePerson(person))
+			if (!IsNotEmpty(person) || !PrivacyFilter.IsPersonVisible(person))
 			{
 				return null;
 			}
@@ -721,7 +721,7 @@ namespace Reports
 		internal XElement BuildDnaReport()
 		{
 			Person person = (Person)GetSelectedPerson(reportContext);
-			if (!IsNotEmpty(person) || !PrivacyFilter.IsPrivatePerson(person))
+			if (!IsNotEmpty(person) || !PrivacyFilter.IsPersonVisible(person))
 			{
 				return null;
 			}
@@ -879,7 +879,7 @@ namespace Reports
 				return null;
 			}
 			List<Tuple<Person, string>> rows = ((FamilyTreeContext)GetDataInstance()).People
-				.Where(PrivacyFilter.IsPrivatePerson)
+				.Where(PrivacyFilter.IsPersonVisible)
 				.Where(person => person.Id != selected.Id)
 				.Select(person => Tuple.Create(person, GetRelationshipText(person, selected)))
 				.Where(row => !string.IsNullOrWhiteSpace(row.Item2) && !StringEquals(row.Item2, GetNotRelatedText()))

@@ -202,7 +202,7 @@ namespace Reports2
                // are counted. The n > 0 filter removes people who never married. OrderByDescending
                // is stable, so if several people share the top count, the one earliest in People
                // wins.
-               var mostMarriedMale = FamilyTreeContext.Instance.People.Where(p1 => PrivacyFilter.IsPrivatePerson(p1)).Where(p1 => p1.Biology.Sex == Sex.Male).Select(p1 => new { p1, n = p1.SpouseLinks.Count(r => SpouseRelationships2.IsStatusSet(r) && PrivacyFilter.IsPrivateSpouse(r)) }).Where(a => a.n > 0).OrderByDescending(a => a.n).Select(a => a.p1).FirstOrDefault();
+               var mostMarriedMale = FamilyTreeContext.Instance.People.Where(p1 => PrivacyFilter.IsPersonVisible(p1)).Where(p1 => p1.Biology.Sex == Sex.Male).Select(p1 => new { p1, n = p1.SpouseLinks.Count(r => SpouseRelationships2.IsStatusSet(r) && PrivacyFilter.IsPrivateSpouse(r)) }).Where(a => a.n > 0).OrderByDescending(a => a.n).Select(a => a.p1).FirstOrDefault();
                if (mostMarriedMale != null)
                {
                   // The "married X times" figure counts the same links as n above.
@@ -228,7 +228,7 @@ namespace Reports2
             var p = new PersonCount();
 
             {
-               var mostMarriedFemale = FamilyTreeContext.Instance.People.Where(p1 => PrivacyFilter.IsPrivatePerson(p1)).Where(p1 => p1.Biology.Sex == Sex.Female).Select(p1 => new { p1, n = p1.SpouseLinks.Count(r => SpouseRelationships2.IsStatusSet(r) && PrivacyFilter.IsPrivateSpouse(r)) }).Where(a => a.n > 0).OrderByDescending(a => a.n).Select(a => a.p1).FirstOrDefault();
+               var mostMarriedFemale = FamilyTreeContext.Instance.People.Where(p1 => PrivacyFilter.IsPersonVisible(p1)).Where(p1 => p1.Biology.Sex == Sex.Female).Select(p1 => new { p1, n = p1.SpouseLinks.Count(r => SpouseRelationships2.IsStatusSet(r) && PrivacyFilter.IsPrivateSpouse(r)) }).Where(a => a.n > 0).OrderByDescending(a => a.n).Select(a => a.p1).FirstOrDefault();
                if (mostMarriedFemale != null)
                {
                   p.Label1 = String.Format(CultureInfo.CurrentCulture, Resources.Statistics_MarriedXTimes, mostMarriedFemale.SpouseLinks.Count(r => SpouseRelationships2.IsStatusSet(r) && PrivacyFilter.IsPrivateSpouse(r)));
@@ -388,7 +388,7 @@ namespace Reports2
             {
                // Rows are ranked by Item2, but the age shown comes from Item3. A stable sort means
                // the earliest person in People wins a tie.
-               var a = FamilyTreeContext.Instance.People.Where(p1 => PrivacyFilter.IsPrivatePerson(p1) && p1.Biology.Sex == Sex.Male).Select(p1 => new { p1, marriage = AgeCalculator.GetFirstSpouseDetails(p1) }).Where(a1 => a1.marriage != null).OrderBy(a1 => a1.marriage.Item2).Select(a1 => new { Person = a1.p1, Spouse = a1.marriage.Item1, Age = a1.marriage.Item3 }).FirstOrDefault();
+               var a = FamilyTreeContext.Instance.People.Where(p1 => PrivacyFilter.IsPersonVisible(p1) && p1.Biology.Sex == Sex.Male).Select(p1 => new { p1, marriage = AgeCalculator.GetFirstSpouseDetails(p1) }).Where(a1 => a1.marriage != null).OrderBy(a1 => a1.marriage.Item2).Select(a1 => new { Person = a1.p1, Spouse = a1.marriage.Item1, Age = a1.marriage.Item3 }).FirstOrDefault();
                if (a != null)
                {
                   p.Label1 = String.Format(CultureInfo.CurrentCulture, Resources.Statistics_MarriedAtXYears, a.Age);
@@ -396,7 +396,7 @@ namespace Reports2
                   var spouse = a.Spouse;
                   // The spouse may be null. The null-conditional operators then fall back to
                   // Sex.Unknown and a null name instead of throwing.
-                  p.Label3 = PrivacyFilter.IsPrivatePerson(spouse)
+                  p.Label3 = PrivacyFilter.IsPersonVisible(spouse)
                      ? string.Format(CultureInfo.CurrentCulture, StringTable.GetString(13630), RelationshipPhrases.GetToPhrase(spouse?.Biology?.Sex ?? Sex.Unknown), PrivacyFilter.ShouldHideName(spouse) ? spouse?.PrimaryName.NamesSurname : Resources.PrivateRecord)
                      : string.Format(CultureInfo.CurrentCulture, StringTable.GetString(13630), RelationshipPhrases.GetToPhrase(Sex.Unknown), Resources.PrivateRecord);
                }
@@ -417,13 +417,13 @@ namespace Reports2
             var p = new PersonCount();
 
             {
-               var a = FamilyTreeContext.Instance.People.Where(p1 => PrivacyFilter.IsPrivatePerson(p1) && p1.Biology.Sex == Sex.Female).Select(p1 => new { p1, marriage = AgeCalculator.GetFirstSpouseDetails(p1) }).Where(a1 => a1.marriage != null).OrderBy(a1 => a1.marriage.Item2).Select(a1 => new { Person = a1.p1, Spouse = a1.marriage.Item1, Age = a1.marriage.Item3 }).FirstOrDefault();
+               var a = FamilyTreeContext.Instance.People.Where(p1 => PrivacyFilter.IsPersonVisible(p1) && p1.Biology.Sex == Sex.Female).Select(p1 => new { p1, marriage = AgeCalculator.GetFirstSpouseDetails(p1) }).Where(a1 => a1.marriage != null).OrderBy(a1 => a1.marriage.Item2).Select(a1 => new { Person = a1.p1, Spouse = a1.marriage.Item1, Age = a1.marriage.Item3 }).FirstOrDefault();
                if (a != null)
                {
                   p.Label1 = String.Format(CultureInfo.CurrentCulture, Resources.Statistics_MarriedAtXYears, a.Age);
                   p.Label2 = PrivacyFilter.ShouldHideName(a.Person) ? a.Person?.PrimaryName.NamesSurname : Resources.PrivateRecord;
                   var spouse = a.Spouse;
-                  p.Label3 = PrivacyFilter.IsPrivatePerson(spouse)
+                  p.Label3 = PrivacyFilter.IsPersonVisible(spouse)
                      ? string.Format(CultureInfo.CurrentCulture, StringTable.GetString(13630), RelationshipPhrases.GetToPhrase(spouse?.Biology?.Sex ?? Sex.Unknown), PrivacyFilter.ShouldHideName(spouse) ? spouse?.PrimaryName.NamesSurname : Resources.PrivateRecord)
                      : string.Format(CultureInfo.CurrentCulture, StringTable.GetString(13630), RelationshipPhrases.GetToPhrase(Sex.Unknown), Resources.PrivateRecord);
                }
@@ -444,13 +444,13 @@ namespace Reports2
             {
                // Same query as for the youngest, but sorted in descending order, so the highest
                // Item2 comes first.
-               var a = FamilyTreeContext.Instance.People.Where(p1 => PrivacyFilter.IsPrivatePerson(p1) && p1.Biology.Sex == Sex.Male).Select(p1 => new { p1, marriage = AgeCalculator.GetFirstSpouseDetails(p1) }).Where(a1 => a1.marriage != null).OrderByDescending(a1 => a1.marriage.Item2).Select(a1 => new { Person = a1.p1, Spouse = a1.marriage.Item1, Age = a1.marriage.Item3 }).FirstOrDefault();
+               var a = FamilyTreeContext.Instance.People.Where(p1 => PrivacyFilter.IsPersonVisible(p1) && p1.Biology.Sex == Sex.Male).Select(p1 => new { p1, marriage = AgeCalculator.GetFirstSpouseDetails(p1) }).Where(a1 => a1.marriage != null).OrderByDescending(a1 => a1.marriage.Item2).Select(a1 => new { Person = a1.p1, Spouse = a1.marriage.Item1, Age = a1.marriage.Item3 }).FirstOrDefault();
                if (a != null)
                {
                   p.Label1 = String.Format(CultureInfo.CurrentCulture, Resources.Statistics_MarriedAtXYears, a.Age);
                   p.Label2 = PrivacyFilter.ShouldHideName(a.Person) ? a.Person?.PrimaryName.NamesSurname : Resources.PrivateRecord;
                   var spouse = a.Spouse;
-                  p.Label3 = PrivacyFilter.IsPrivatePerson(spouse)
+                  p.Label3 = PrivacyFilter.IsPersonVisible(spouse)
                      ? string.Format(CultureInfo.CurrentCulture, StringTable.GetString(13630), RelationshipPhrases.GetToPhrase(spouse?.Biology?.Sex ?? Sex.Unknown), PrivacyFilter.ShouldHideName(spouse) ? spouse?.PrimaryName.NamesSurname : Resources.PrivateRecord)
                      : string.Format(CultureInfo.CurrentCulture, StringTable.GetString(13630), RelationshipPhrases.GetToPhrase(Sex.Unknown), Resources.PrivateRecord);
                }
@@ -469,13 +469,13 @@ namespace Reports2
             var p = new PersonCount();
 
             {
-               var a = FamilyTreeContext.Instance.People.Where(p1 => PrivacyFilter.IsPrivatePerson(p1) && p1.Biology.Sex == Sex.Female).Select(p1 => new { p1, marriage = AgeCalculator.GetFirstSpouseDetails(p1) }).Where(a1 => a1.marriage != null).OrderByDescending(a1 => a1.marriage.Item2).Select(a1 => new { Person = a1.p1, Spouse = a1.marriage.Item1, Age = a1.marriage.Item3 }).FirstOrDefault();
+               var a = FamilyTreeContext.Instance.People.Where(p1 => PrivacyFilter.IsPersonVisible(p1) && p1.Biology.Sex == Sex.Female).Select(p1 => new { p1, marriage = AgeCalculator.GetFirstSpouseDetails(p1) }).Where(a1 => a1.marriage != null).OrderByDescending(a1 => a1.marriage.Item2).Select(a1 => new { Person = a1.p1, Spouse = a1.marriage.Item1, Age = a1.marriage.Item3 }).FirstOrDefault();
                if (a != null)
                {
                   p.Label1 = String.Format(CultureInfo.CurrentCulture, Resources.Statistics_MarriedAtXYears, a.Age);
                   p.Label2 = PrivacyFilter.ShouldHideName(a.Person) ? a.Person?.PrimaryName.NamesSurname : Resources.PrivateRecord;
                   var spouse = a.Spouse;
-                  p.Label3 = PrivacyFilter.IsPrivatePerson(spouse)
+                  p.Label3 = PrivacyFilter.IsPersonVisible(spouse)
                      ? string.Format(CultureInfo.CurrentCulture, StringTable.GetString(13630), RelationshipPhrases.GetToPhrase(spouse?.Biology?.Sex ?? Sex.Unknown), PrivacyFilter.ShouldHideName(spouse) ? spouse?.PrimaryName.NamesSurname : Resources.PrivateRecord)
                      : string.Format(CultureInfo.CurrentCulture, StringTable.GetString(13630), RelationshipPhrases.GetToPhrase(Sex.Unknown), Resources.PrivateRecord);
                }

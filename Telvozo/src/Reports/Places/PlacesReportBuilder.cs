@@ -96,7 +96,7 @@ namespace Reports.Places {
       foreach (Person person in people) {
         // A person is skipped when the filter returns false; only people it accepts get a journey
         // line.
-        if (!PrivacyFilter.IsPrivatePerson(person))
+        if (!PrivacyFilter.IsPersonVisible(person))
           continue;
         XElement xmlPlacemarks = CreateMovementPlacemarks(person);
         if (xmlPlacemarks != null)
@@ -109,7 +109,7 @@ namespace Reports.Places {
     private static void AddLifetimesFolder(IEnumerable<Person> people, object parentElement) {
       XElement xmlPersonFolder = CreatePlaceFolder(UI.Resources.PlacesReport_People, false);
       foreach (Person person in people) {
-        if (!PrivacyFilter.IsPrivatePerson(person))
+        if (!PrivacyFilter.IsPersonVisible(person))
           continue;
         Place firstPlace = new Place();
         var firstDate = string.Empty;
