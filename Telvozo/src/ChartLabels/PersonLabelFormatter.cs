@@ -35,7 +35,7 @@ namespace ChartLabels
             // than the day passed in.
             var living = p.IsLiving || (p.DeathDate != null && p.DeathDate.DisplayDate?.FirstDate > date);
             var showAsLiving = living && PrivacyFilter.IsStoryViewVisible();
-            var unknown = !PrivacyFilter.ShouldHideName(person);
+            var unknown = !PrivacyFilter.IsNameVisible(person);
 
             var displayName = unknown ? Resources.PrivateRecord : NameFormatter.FormattedName(p.PrimaryName, NameTypeOption.Chart, showAsLiving, false, Resources.Unknown);
             // The ordinal is built from the twin count plus one; for example, two entries in Twins
@@ -245,7 +245,7 @@ namespace ChartLabels
             var primaryName = ((Person)person)?.PrimaryName;
             if (primaryName == null) return;
 
-            if (!PrivacyFilter.ShouldHideName(person))
+            if (!PrivacyFilter.IsNameVisible(person))
             {
                 value = Resources.PrivateRecord;
                 return;

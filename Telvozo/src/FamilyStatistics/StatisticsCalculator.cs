@@ -88,7 +88,7 @@ namespace FamilyStatistics
             // of an age.
             string label1 = youngestParent != null ? string.Format((IFormatProvider)CultureInfo.CurrentCulture, (string)Resources.Statistics_AFatherAtXYears, (object)youngestParent.Age) : Resources.QuestionMark;
             Person parent = youngestParent?.Person;
-            string label2 = PrivacyFilter.ShouldHideName(parent) ? parent?.PrimaryName.NamesSurname : Resources.PrivateRecord;
+            string label2 = PrivacyFilter.IsNameVisible(parent) ? parent?.PrimaryName.NamesSurname : Resources.PrivateRecord;
             PersonCount personCount = new PersonCount();
             personCount.Label1 = label1;
             personCount.Label2 = label2;
@@ -106,7 +106,7 @@ namespace FamilyStatistics
                 .FirstOrDefault();
             string label1 = youngestParent != null ? string.Format((IFormatProvider)CultureInfo.CurrentCulture, (string)Resources.Statistics_AMotherAtXYears, (object)youngestParent.Age) : Resources.QuestionMark;
             Person parent = youngestParent?.Person;
-            string label2 = PrivacyFilter.ShouldHideName(parent) ? parent?.PrimaryName.NamesSurname : Resources.PrivateRecord;
+            string label2 = PrivacyFilter.IsNameVisible(parent) ? parent?.PrimaryName.NamesSurname : Resources.PrivateRecord;
             PersonCount personCount = new PersonCount();
             personCount.Label1 = label1;
             personCount.Label2 = label2;
@@ -126,7 +126,7 @@ namespace FamilyStatistics
                 .FirstOrDefault();
             string label1 = oldestParent != null ? string.Format((IFormatProvider)CultureInfo.CurrentCulture, (string)Resources.Statistics_AFatherAtXYears, (object)oldestParent.Age) : Resources.QuestionMark;
             Person parent = oldestParent?.Person;
-            string label2 = PrivacyFilter.ShouldHideName(parent) ? parent?.PrimaryName.NamesSurname : Resources.PrivateRecord;
+            string label2 = PrivacyFilter.IsNameVisible(parent) ? parent?.PrimaryName.NamesSurname : Resources.PrivateRecord;
             PersonCount personCount = new PersonCount();
             personCount.Label1 = label1;
             personCount.Label2 = label2;
@@ -144,7 +144,7 @@ namespace FamilyStatistics
                 .FirstOrDefault();
             string label1 = oldestParent != null ? string.Format((IFormatProvider)CultureInfo.CurrentCulture, (string)Resources.Statistics_AMotherAtXYears, (object)oldestParent.Age) : Resources.QuestionMark;
             Person parent = oldestParent?.Person;
-            string label2 = PrivacyFilter.ShouldHideName(parent) ? parent?.PrimaryName.NamesSurname : Resources.PrivateRecord;
+            string label2 = PrivacyFilter.IsNameVisible(parent) ? parent?.PrimaryName.NamesSurname : Resources.PrivateRecord;
             PersonCount personCount = new PersonCount();
             personCount.Label1 = label1;
             personCount.Label2 = label2;

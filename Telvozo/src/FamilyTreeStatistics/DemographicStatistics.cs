@@ -206,9 +206,9 @@ namespace FamilyTreeStatistics
 			{
 				label1 = string.Format(CultureInfo.CurrentCulture, Resources.Person4, RelationshipPhrases.GetPersonSexPhrase(earliestMale, false, false), DateFormatting2.FormatDateValue(earliestMale?.BirthDate?.DisplayDate, false));
 			}
-			// When no person is found, null goes to ShouldHideName and the label can end up null.
+			// When no person is found, null goes to IsNameVisible and the label can end up null.
 			// Label1 already shows the question mark for that case.
-			label2 = !PersonVisibility.PrivacyFilter.ShouldHideName(earliestMale) ? Resources.PrivateRecord : earliestMale?.PrimaryName.NamesSurname;
+			label2 = !PersonVisibility.PrivacyFilter.IsNameVisible(earliestMale) ? Resources.PrivateRecord : earliestMale?.PrimaryName.NamesSurname;
 			count.Label1 = label1;
 			count.Label2 = label2;
 			earliestMaleBirth = count;
@@ -232,7 +232,7 @@ namespace FamilyTreeStatistics
 			{
 				label1 = string.Format(CultureInfo.CurrentCulture, Resources.Person4, RelationshipPhrases.GetPersonSexPhrase(earliestFemale, false, false), DateFormatting2.FormatDateValue(earliestFemale?.BirthDate?.DisplayDate, false));
 			}
-			label2 = !PersonVisibility.PrivacyFilter.ShouldHideName(earliestFemale) ? Resources.PrivateRecord : earliestFemale?.PrimaryName.NamesSurname;
+			label2 = !PersonVisibility.PrivacyFilter.IsNameVisible(earliestFemale) ? Resources.PrivateRecord : earliestFemale?.PrimaryName.NamesSurname;
 			count.Label1 = label1;
 			count.Label2 = label2;
 			earliestFemaleBirth = count;
@@ -256,7 +256,7 @@ namespace FamilyTreeStatistics
 			{
 				label1 = string.Format(CultureInfo.CurrentCulture, Resources.Person4, RelationshipPhrases.GetPersonSexPhrase(mostRecentMale, false, false), DateFormatting2.FormatDateValue(mostRecentMale?.BirthDate?.DisplayDate, false));
 			}
-			label2 = !PersonVisibility.PrivacyFilter.ShouldHideName(mostRecentMale) ? Resources.PrivateRecord : mostRecentMale?.PrimaryName.NamesSurname;
+			label2 = !PersonVisibility.PrivacyFilter.IsNameVisible(mostRecentMale) ? Resources.PrivateRecord : mostRecentMale?.PrimaryName.NamesSurname;
 			count.Label1 = label1;
 			count.Label2 = label2;
 			mostRecentMaleBirth = count;
@@ -280,7 +280,7 @@ namespace FamilyTreeStatistics
 			{
 				label1 = string.Format(CultureInfo.CurrentCulture, Resources.Person4, RelationshipPhrases.GetPersonSexPhrase(mostRecentFemale, false, false), DateFormatting2.FormatDateValue(mostRecentFemale?.BirthDate?.DisplayDate, false));
 			}
-			label2 = !PersonVisibility.PrivacyFilter.ShouldHideName(mostRecentFemale) ? Resources.PrivateRecord : mostRecentFemale?.PrimaryName.NamesSurname;
+			label2 = !PersonVisibility.PrivacyFilter.IsNameVisible(mostRecentFemale) ? Resources.PrivateRecord : mostRecentFemale?.PrimaryName.NamesSurname;
 			count.Label1 = label1;
 			count.Label2 = label2;
 			mostRecentFemaleBirth = count;

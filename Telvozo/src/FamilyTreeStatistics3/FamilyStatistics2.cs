@@ -410,10 +410,10 @@ namespace FamilyTreeStatistics3
 							DateFormatting2.FormatDateValue(person.DeathDate?.DisplayDate, false)
 						);
 
-			// A person is named only when ShouldHideName returns true for them. Otherwise,
+			// A person is named only when IsNameVisible returns true for them. Otherwise,
 			// including when no person was found, the private-record text is shown.
 			string name =
-				!PrivacyFilter.ShouldHideName(person)
+				!PrivacyFilter.IsNameVisible(person)
 					? Resources.PrivateRecord
 					: person?.PrimaryName.NamesSurname;
 
@@ -447,7 +447,7 @@ namespace FamilyTreeStatistics3
 						);
 
 			string name =
-				!PrivacyFilter.ShouldHideName(person)
+				!PrivacyFilter.IsNameVisible(person)
 					? Resources.PrivateRecord
 					: person?.PrimaryName.NamesSurname;
 
@@ -481,7 +481,7 @@ namespace FamilyTreeStatistics3
 						);
 
 			string name =
-				!PrivacyFilter.ShouldHideName(person)
+				!PrivacyFilter.IsNameVisible(person)
 					? Resources.PrivateRecord
 					: person?.PrimaryName.NamesSurname;
 
@@ -515,7 +515,7 @@ namespace FamilyTreeStatistics3
 						);
 
 			string name =
-				!PrivacyFilter.ShouldHideName(person)
+				!PrivacyFilter.IsNameVisible(person)
 					? Resources.PrivateRecord
 					: person?.PrimaryName.NamesSurname;
 

@@ -48,17 +48,17 @@ namespace FamilyTreeStatistics4
                 // Ties in count keep the order in which each name first appears, since
                 // OrderByDescending is stable. Fewer than ten distinct names yield a shorter list,
                 // and an empty tree yields an empty one.
-                female = FamilyTreeContext.Instance.People.Where(p => PrivacyFilter.ShouldHideName(p)).Where(p => p.Biology.Sex == Sex.Female && !string.IsNullOrWhiteSpace(p.PrimaryName.FirstName) && p.PrimaryName.FirstName != Resources.Unknown).GroupBy(p => p.PrimaryName.FirstName).OrderByDescending(g => g.Count()).Select(g => new NameCount() { Name = g.Key, Count = g.Count() }).Take(10);
+                female = FamilyTreeContext.Instance.People.Where(p => PrivacyFilter.IsNameVisible(p)).Where(p => p.Biology.Sex == Sex.Female && !string.IsNullOrWhiteSpace(p.PrimaryName.FirstName) && p.PrimaryName.FirstName != Resources.Unknown).GroupBy(p => p.PrimaryName.FirstName).OrderByDescending(g => g.Count()).Select(g => new NameCount() { Name = g.Key, Count = g.Count() }).Take(10);
             },
             () =>
             {
-                male = ((FamilyTreeContext)FamilyTreeContext.Instance).People.Where(p => PrivacyFilter.ShouldHideName(p)).Where(p => p.Biology.Sex == Sex.Male && !string.IsNullOrWhiteSpace(p.PrimaryName.FirstName) && p.PrimaryName.FirstName != Resources.Unknown).GroupBy(p => p.PrimaryName.FirstName).OrderByDescending(g => g.Count()).Select(g => new NameCount() { Name = g.Key, Count = g.Count() }).Take(10);
+                male = ((FamilyTreeContext)FamilyTreeContext.Instance).People.Where(p => PrivacyFilter.IsNameVisible(p)).Where(p => p.Biology.Sex == Sex.Male && !string.IsNullOrWhiteSpace(p.PrimaryName.FirstName) && p.PrimaryName.FirstName != Resources.Unknown).GroupBy(p => p.PrimaryName.FirstName).OrderByDescending(g => g.Count()).Select(g => new NameCount() { Name = g.Key, Count = g.Count() }).Take(10);
             },
             () =>
             {
                 // Surnames are trimmed before grouping, so " Smith" and "Smith" count together.
                 // First names are grouped untrimmed.
-                surname = ((FamilyTreeContext)FamilyTreeContext.Instance).People.Where(p => PrivacyFilter.ShouldHideName(p)).Where(p => !string.IsNullOrWhiteSpace(p.PrimaryName.Surname))
+                surname = ((FamilyTreeContext)FamilyTreeContext.Instance).People.Where(p => PrivacyFilter.IsNameVisible(p)).Where(p => !string.IsNullOrWhiteSpace(p.PrimaryName.Surname))
                 .GroupBy(p => p.PrimaryName.Surname.Trim()).OrderByDescending(g => g.Count()).Select(g => new NameCount() { Name = g.Key, Count = g.Count() }).Take(10);
             }
             );

@@ -318,7 +318,7 @@ namespace Model
 
                 // This check runs first, so a name hidden here is formatted directly and skips the
                 // private and living checks below.
-                if (PrivacyFilter.ShouldHideName(person))
+                if (PrivacyFilter.IsNameVisible(person))
                     return NameFormatter.FormattedName(((Person)person).PrimaryName, options, false, false, "");
 
                 // A private person, or a private primary name, becomes the placeholder only when

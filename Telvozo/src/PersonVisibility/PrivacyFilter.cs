@@ -168,7 +168,7 @@ return person.AllIndividualFacts.Where(f => tags.Contains(f.Tag) && (DateHelper.
         /// The name is shown unless the person is hidden, or the primary name is private while
         /// private data is hidden. A missing primary name counts as not private.
         /// </summary>
-        internal static bool ShouldHideName(object a) {
+        internal static bool IsNameVisible(object a) {
             if(!IsPersonVisible(a)) {
                 return false;
             }

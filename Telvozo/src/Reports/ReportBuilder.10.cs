@@ -287,7 +287,7 @@ namespace Reports
         /// </summary>
         private static string GetFormattedName(object person, NameTypeOption option)
         {
-            if (PersonVisibility.PrivacyFilter.ShouldHideName(person))
+            if (PersonVisibility.PrivacyFilter.IsNameVisible(person))
             {
                 return NameFormatter.FormattedName((Name)GetPersonPrimaryName(person), option, false, false, "");
             }

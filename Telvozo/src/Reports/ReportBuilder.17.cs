@@ -184,7 +184,7 @@ namespace Reports
         /// True means the privacy filter wants the name hidden. Callers then show the
         /// private-record label in its place.
         /// </summary>
-        internal static System.Boolean IsRestricted(System.Object a) { return PersonVisibility.PrivacyFilter.ShouldHideName(a); }
+        internal static System.Boolean IsRestricted(System.Object a) { return PersonVisibility.PrivacyFilter.IsNameVisible(a); }
         internal static System.Object GetNamePrivacy(System.Object a) { return ((Telvozo.MyFamilyTree.Name)a).Privacy; }
         /// <summary>
         /// A name's privacy is separate from the person's privacy, so a public person can still

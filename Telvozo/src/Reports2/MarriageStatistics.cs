@@ -207,14 +207,14 @@ namespace Reports2
                {
                   // The "married X times" figure counts the same links as n above.
                   p.Label1 = String.Format(CultureInfo.CurrentCulture, Resources.Statistics_MarriedXTimes, mostMarriedMale.SpouseLinks.Count(r => SpouseRelationships2.IsStatusSet(r) && PrivacyFilter.IsPrivateSpouse(r)));
-                  p.Label2 = PrivacyFilter.ShouldHideName(mostMarriedMale) ? mostMarriedMale.PrimaryName.NamesSurname : Resources.PrivateRecord;
+                  p.Label2 = PrivacyFilter.IsNameVisible(mostMarriedMale) ? mostMarriedMale.PrimaryName.NamesSurname : Resources.PrivateRecord;
                   p.Label3 = mostMarriedMale.MarriedRelationshipText;
                }
                else
                {
                   // With no match, the label shows a question mark and the third label is cleared.
                   p.Label1 = Resources.QuestionMark;
-                  p.Label2 = PrivacyFilter.ShouldHideName(mostMarriedMale) ? null : Resources.PrivateRecord;
+                  p.Label2 = PrivacyFilter.IsNameVisible(mostMarriedMale) ? null : Resources.PrivateRecord;
                   p.Label3 = null;
                }
             }
@@ -232,13 +232,13 @@ namespace Reports2
                if (mostMarriedFemale != null)
                {
                   p.Label1 = String.Format(CultureInfo.CurrentCulture, Resources.Statistics_MarriedXTimes, mostMarriedFemale.SpouseLinks.Count(r => SpouseRelationships2.IsStatusSet(r) && PrivacyFilter.IsPrivateSpouse(r)));
-                  p.Label2 = PrivacyFilter.ShouldHideName(mostMarriedFemale) ? mostMarriedFemale.PrimaryName.NamesSurname : Resources.PrivateRecord;
+                  p.Label2 = PrivacyFilter.IsNameVisible(mostMarriedFemale) ? mostMarriedFemale.PrimaryName.NamesSurname : Resources.PrivateRecord;
                   p.Label3 = mostMarriedFemale.MarriedRelationshipText;
                }
                else
                {
                   p.Label1 = Resources.QuestionMark;
-                  p.Label2 = PrivacyFilter.ShouldHideName(mostMarriedFemale) ? null : Resources.PrivateRecord;
+                  p.Label2 = PrivacyFilter.IsNameVisible(mostMarriedFemale) ? null : Resources.PrivateRecord;
                   p.Label3 = null;
                }
             }
@@ -392,12 +392,12 @@ namespace Reports2
                if (a != null)
                {
                   p.Label1 = String.Format(CultureInfo.CurrentCulture, Resources.Statistics_MarriedAtXYears, a.Age);
-                  p.Label2 = PrivacyFilter.ShouldHideName(a.Person) ? a.Person?.PrimaryName.NamesSurname : Resources.PrivateRecord;
+                  p.Label2 = PrivacyFilter.IsNameVisible(a.Person) ? a.Person?.PrimaryName.NamesSurname : Resources.PrivateRecord;
                   var spouse = a.Spouse;
                   // The spouse may be null. The null-conditional operators then fall back to
                   // Sex.Unknown and a null name instead of throwing.
                   p.Label3 = PrivacyFilter.IsPersonVisible(spouse)
-                     ? string.Format(CultureInfo.CurrentCulture, StringTable.GetString(13630), RelationshipPhrases.GetToPhrase(spouse?.Biology?.Sex ?? Sex.Unknown), PrivacyFilter.ShouldHideName(spouse) ? spouse?.PrimaryName.NamesSurname : Resources.PrivateRecord)
+                     ? string.Format(CultureInfo.CurrentCulture, StringTable.GetString(13630), RelationshipPhrases.GetToPhrase(spouse?.Biology?.Sex ?? Sex.Unknown), PrivacyFilter.IsNameVisible(spouse) ? spouse?.PrimaryName.NamesSurname : Resources.PrivateRecord)
                      : string.Format(CultureInfo.CurrentCulture, StringTable.GetString(13630), RelationshipPhrases.GetToPhrase(Sex.Unknown), Resources.PrivateRecord);
                }
                else
@@ -421,10 +421,10 @@ namespace Reports2
                if (a != null)
                {
                   p.Label1 = String.Format(CultureInfo.CurrentCulture, Resources.Statistics_MarriedAtXYears, a.Age);
-                  p.Label2 = PrivacyFilter.ShouldHideName(a.Person) ? a.Person?.PrimaryName.NamesSurname : Resources.PrivateRecord;
+                  p.Label2 = PrivacyFilter.IsNameVisible(a.Person) ? a.Person?.PrimaryName.NamesSurname : Resources.PrivateRecord;
                   var spouse = a.Spouse;
                   p.Label3 = PrivacyFilter.IsPersonVisible(spouse)
-                     ? string.Format(CultureInfo.CurrentCulture, StringTable.GetString(13630), RelationshipPhrases.GetToPhrase(spouse?.Biology?.Sex ?? Sex.Unknown), PrivacyFilter.ShouldHideName(spouse) ? spouse?.PrimaryName.NamesSurname : Resources.PrivateRecord)
+                     ? string.Format(CultureInfo.CurrentCulture, StringTable.GetString(13630), RelationshipPhrases.GetToPhrase(spouse?.Biology?.Sex ?? Sex.Unknown), PrivacyFilter.IsNameVisible(spouse) ? spouse?.PrimaryName.NamesSurname : Resources.PrivateRecord)
                      : string.Format(CultureInfo.CurrentCulture, StringTable.GetString(13630), RelationshipPhrases.GetToPhrase(Sex.Unknown), Resources.PrivateRecord);
                }
                else
@@ -448,10 +448,10 @@ namespace Reports2
                if (a != null)
                {
                   p.Label1 = String.Format(CultureInfo.CurrentCulture, Resources.Statistics_MarriedAtXYears, a.Age);
-                  p.Label2 = PrivacyFilter.ShouldHideName(a.Person) ? a.Person?.PrimaryName.NamesSurname : Resources.PrivateRecord;
+                  p.Label2 = PrivacyFilter.IsNameVisible(a.Person) ? a.Person?.PrimaryName.NamesSurname : Resources.PrivateRecord;
                   var spouse = a.Spouse;
                   p.Label3 = PrivacyFilter.IsPersonVisible(spouse)
-                     ? string.Format(CultureInfo.CurrentCulture, StringTable.GetString(13630), RelationshipPhrases.GetToPhrase(spouse?.Biology?.Sex ?? Sex.Unknown), PrivacyFilter.ShouldHideName(spouse) ? spouse?.PrimaryName.NamesSurname : Resources.PrivateRecord)
+                     ? string.Format(CultureInfo.CurrentCulture, StringTable.GetString(13630), RelationshipPhrases.GetToPhrase(spouse?.Biology?.Sex ?? Sex.Unknown), PrivacyFilter.IsNameVisible(spouse) ? spouse?.PrimaryName.NamesSurname : Resources.PrivateRecord)
                      : string.Format(CultureInfo.CurrentCulture, StringTable.GetString(13630), RelationshipPhrases.GetToPhrase(Sex.Unknown), Resources.PrivateRecord);
                }
                else
@@ -473,10 +473,10 @@ namespace Reports2
                if (a != null)
                {
                   p.Label1 = String.Format(CultureInfo.CurrentCulture, Resources.Statistics_MarriedAtXYears, a.Age);
-                  p.Label2 = PrivacyFilter.ShouldHideName(a.Person) ? a.Person?.PrimaryName.NamesSurname : Resources.PrivateRecord;
+                  p.Label2 = PrivacyFilter.IsNameVisible(a.Person) ? a.Person?.PrimaryName.NamesSurname : Resources.PrivateRecord;
                   var spouse = a.Spouse;
                   p.Label3 = PrivacyFilter.IsPersonVisible(spouse)
-                     ? string.Format(CultureInfo.CurrentCulture, StringTable.GetString(13630), RelationshipPhrases.GetToPhrase(spouse?.Biology?.Sex ?? Sex.Unknown), PrivacyFilter.ShouldHideName(spouse) ? spouse?.PrimaryName.NamesSurname : Resources.PrivateRecord)
+                     ? string.Format(CultureInfo.CurrentCulture, StringTable.GetString(13630), RelationshipPhrases.GetToPhrase(spouse?.Biology?.Sex ?? Sex.Unknown), PrivacyFilter.IsNameVisible(spouse) ? spouse?.PrimaryName.NamesSurname : Resources.PrivateRecord)
                      : string.Format(CultureInfo.CurrentCulture, StringTable.GetString(13630), RelationshipPhrases.GetToPhrase(Sex.Unknown), Resources.PrivateRecord);
                }
                else

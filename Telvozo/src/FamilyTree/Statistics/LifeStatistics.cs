@@ -105,7 +105,7 @@ namespace FamilyTree.Statistics
             // When nobody qualifies, the age shows a question mark and the other labels come from
             // null values.
             var oldestEverMaleAge = oldestEverMalePerson == null ? Resources.QuestionMark : String.Format(CultureInfo.CurrentCulture, Resources.Statistics_AgedXYears, oldestEverMalePerson.Age);
-            var oldestEverMaleName = PrivacyFilter.ShouldHideName(oldestEverMalePerson) ? (oldestEverMalePerson == null ? null : oldestEverMalePerson.PrimaryName.NamesSurname) : Resources.PrivateRecord;
+            var oldestEverMaleName = PrivacyFilter.IsNameVisible(oldestEverMalePerson) ? (oldestEverMalePerson == null ? null : oldestEverMalePerson.PrimaryName.NamesSurname) : Resources.PrivateRecord;
             var oldestEverMaleLife = oldestEverMalePerson == null ? null : oldestEverMalePerson.BirthYearAndPlace;
             var oldestEverMaleDeath = oldestEverMalePerson == null ? null : oldestEverMalePerson.DeathYearAndPlace;
             var oldestEverMale = new PersonCount
@@ -122,7 +122,7 @@ namespace FamilyTree.Statistics
             // This is the same selection as for males, with Sex.Female.
             var oldestEverFemalePerson = FamilyTreeContext.Instance.People.Where(p => p.Biology.Sex == Sex.Female && PrivacyFilter.IsPersonVisible(p)).Select(p => new {p, age = AgeCalculator.GetDaysLived(p)}).Where(a => a.age.HasValue && PrivacyFilter.ShouldHideVitalDates(a.p)).OrderByDescending(a => a.age).Select(a => a.p).FirstOrDefault();
             var oldestEverFemaleAge = oldestEverFemalePerson == null ? Resources.QuestionMark : String.Format(CultureInfo.CurrentCulture, Resources.Statistics_AgedXYears, oldestEverFemalePerson.Age);
-            var oldestEverFemaleName = PrivacyFilter.ShouldHideName(oldestEverFemalePerson) ? (oldestEverFemalePerson == null ? null : oldestEverFemalePerson.PrimaryName.NamesSurname) : Resources.PrivateRecord;
+            var oldestEverFemaleName = PrivacyFilter.IsNameVisible(oldestEverFemalePerson) ? (oldestEverFemalePerson == null ? null : oldestEverFemalePerson.PrimaryName.NamesSurname) : Resources.PrivateRecord;
             var oldestEverFemaleLife = oldestEverFemalePerson == null ? null : oldestEverFemalePerson.BirthYearAndPlace;
             var oldestEverFemaleDeath = oldestEverFemalePerson == null ? null : oldestEverFemalePerson.DeathYearAndPlace;
             var oldestEverFemale = new PersonCount
@@ -140,7 +140,7 @@ namespace FamilyTree.Statistics
             // holds just the birth year and place, because there is no death to show.
             var oldestLivingMalePerson = FamilyTreeContext.Instance.People.Where(p => p.Biology.Sex == Sex.Male && PrivacyFilter.IsPersonVisible(p) && p.IsLiving).Select(p => new {p, age = AgeCalculator.GetDaysLived(p)}).Where(a => a.age.HasValue && PrivacyFilter.ShouldHideVitalDates(a.p)).OrderByDescending(a => a.age).Select(a => a.p).FirstOrDefault();
             var oldestLivingMaleAge = oldestLivingMalePerson == null ? Resources.QuestionMark : String.Format(CultureInfo.CurrentCulture, Resources.Statistics_AgedXYears, oldestLivingMalePerson.Age);
-            var oldestLivingMaleName = PrivacyFilter.ShouldHideName(oldestLivingMalePerson) ? (oldestLivingMalePerson == null ? null : oldestLivingMalePerson.PrimaryName.NamesSurname) : Resources.PrivateRecord;
+            var oldestLivingMaleName = PrivacyFilter.IsNameVisible(oldestLivingMalePerson) ? (oldestLivingMalePerson == null ? null : oldestLivingMalePerson.PrimaryName.NamesSurname) : Resources.PrivateRecord;
             var oldestLivingMaleLife = oldestLivingMalePerson == null ? null : oldestLivingMalePerson.BirthYearAndPlace;
             var oldestLivingMale = new PersonCount
             {
@@ -155,7 +155,7 @@ namespace FamilyTree.Statistics
         {
             var oldestLivingFemalePerson = FamilyTreeContext.Instance.People.Where(p => p.Biology.Sex == Sex.Female && PrivacyFilter.IsPersonVisible(p) && p.IsLiving).Select(p => new {p, age = AgeCalculator.GetDaysLived(p)}).Where(a => a.age.HasValue && PrivacyFilter.ShouldHideVitalDates(a.p)).OrderByDescending(a => a.age).Select(a => a.p).FirstOrDefault();
             var oldestLivingFemaleAge = oldestLivingFemalePerson == null ? Resources.QuestionMark : String.Format(CultureInfo.CurrentCulture, Resources.Statistics_AgedXYears, oldestLivingFemalePerson.Age);
-            var oldestLivingFemaleName = PrivacyFilter.ShouldHideName(oldestLivingFemalePerson) ? (oldestLivingFemalePerson == null ? null : oldestLivingFemalePerson.PrimaryName.NamesSurname) : Resources.PrivateRecord;
+            var oldestLivingFemaleName = PrivacyFilter.IsNameVisible(oldestLivingFemalePerson) ? (oldestLivingFemalePerson == null ? null : oldestLivingFemalePerson.PrimaryName.NamesSurname) : Resources.PrivateRecord;
             var oldestLivingFemaleLife = oldestLivingFemalePerson == null ? null : oldestLivingFemalePerson.BirthYearAndPlace;
             var oldestLivingFemale = new PersonCount
             {
@@ -172,7 +172,7 @@ namespace FamilyTree.Statistics
             // days lived comes first. Ties keep People order.
             var youngestLivingMalePerson = FamilyTreeContext.Instance.People.Where(p => p.Biology.Sex == Sex.Male && PrivacyFilter.IsPersonVisible(p) && p.IsLiving).Select(p => new {p, age = AgeCalculator.GetDaysLived(p)}).Where(a => a.age.HasValue && PrivacyFilter.ShouldHideVitalDates(a.p)).OrderBy(a => a.age).Select(a => a.p).FirstOrDefault();
             var youngestLivingMaleAge = youngestLivingMalePerson == null ? Resources.QuestionMark : String.Format(CultureInfo.CurrentCulture, Resources.Statistics_AgedXYears, youngestLivingMalePerson.Age);
-            var youngestLivingMaleName = PrivacyFilter.ShouldHideName(youngestLivingMalePerson) ? (youngestLivingMalePerson == null ? null : youngestLivingMalePerson.PrimaryName.NamesSurname) : Resources.PrivateRecord;
+            var youngestLivingMaleName = PrivacyFilter.IsNameVisible(youngestLivingMalePerson) ? (youngestLivingMalePerson == null ? null : youngestLivingMalePerson.PrimaryName.NamesSurname) : Resources.PrivateRecord;
             var youngestLivingMaleLife = youngestLivingMalePerson == null ? null : youngestLivingMalePerson.BirthYearAndPlace;
             var youngestLivingMale = new PersonCount
             {
@@ -189,7 +189,7 @@ namespace FamilyTree.Statistics
             // days lived.
             var youngestLivingFemalePerson = FamilyTreeContext.Instance.People.Where(p => p.Biology.Sex == Sex.Female && PrivacyFilter.IsPersonVisible(p) && p.IsLiving).Select(p => new {p, age = AgeCalculator.GetDaysLived(p)}).Where(a => a.age.HasValue && PrivacyFilter.ShouldHideVitalDates(a.p)).OrderBy(a => a.age).Select(a => a.p).FirstOrDefault();
             var youngestLivingFemaleAge = youngestLivingFemalePerson == null ? Resources.QuestionMark : String.Format(CultureInfo.CurrentCulture, Resources.Statistics_AgedXYears, youngestLivingFemalePerson.Age);
-            var youngestLivingFemaleName = PrivacyFilter.ShouldHideName(youngestLivingFemalePerson) ? (youngestLivingFemalePerson == null ? null : youngestLivingFemalePerson.PrimaryName.NamesSurname) : Resources.PrivateRecord;
+            var youngestLivingFemaleName = PrivacyFilter.IsNameVisible(youngestLivingFemalePerson) ? (youngestLivingFemalePerson == null ? null : youngestLivingFemalePerson.PrimaryName.NamesSurname) : Resources.PrivateRecord;
             var youngestLivingFemaleLife = youngestLivingFemalePerson == null ? null : youngestLivingFemalePerson.BirthYearAndPlace;
             var youngestLivingFemale = new PersonCount
             {

@@ -114,7 +114,7 @@ namespace Reports.Places {
         Place firstPlace = new Place();
         var firstDate = string.Empty;
         var lastDate = string.Empty;
-        var personName = PrivacyFilter.ShouldHideName(person) ? person.PrimaryName.NamesSurname : UI.Resources.PrivateRecord;
+        var personName = PrivacyFilter.IsNameVisible(person) ? person.PrimaryName.NamesSurname : UI.Resources.PrivateRecord;
         // The birth place is preferred and the death place is the fallback; a person with neither
         // visible place is left off the map.
         if (PrivacyFilter.HasVisibleEvent(person, person.Birth) && !string.IsNullOrWhiteSpace(person.Birth.PlaceDetails.Description)) {
@@ -145,7 +145,7 @@ namespace Reports.Places {
       foreach (var tagGrouping in allFacts.GroupBy(i => i.Item2.LocalizedTag)) {
         XElement xmlTagFolder = CreatePlaceFolder(tagGrouping.Key);
         foreach ((var person, Fact currentFact) in tagGrouping) {
-          var personName = PrivacyFilter.ShouldHideName(person) ? person.PrimaryName.NamesSurname : UI.Resources.PrivateRecord;
+          var personName = PrivacyFilter.IsNameVisible(person) ? person.PrimaryName.NamesSurname : UI.Resources.PrivateRecord;
           // Only the Gregorian year of the first display date is used; it is written both into the
           // placemark name and as the extra data that becomes the description prefix and a
           // TimeSpan data element.
@@ -165,7 +165,7 @@ namespace Reports.Places {
       foreach (var tagGrouping in allFacts.GroupBy(i => i.fact.LocalizedTag)) {
         XElement xmlTagFolder = CreatePlaceFolder(tagGrouping.Key);
         foreach ((var person, Fact currentFact) in tagGrouping) {
-          var personName = PrivacyFilter.ShouldHideName(person) ? person.PrimaryName.NamesSurname : UI.Resources.PrivateRecord;
+          var personName = PrivacyFilter.IsNameVisible(person) ? person.PrimaryName.NamesSurname : UI.Resources.PrivateRecord;
           XElement xmlPlacemark = CreatePlacemark(string.Format(CultureInfo.CurrentCulture, "{0} - {1}", personName, currentFact.LocalizedTag), currentFact.PlaceDetails, person.Biology.Sex);
           xmlTagFolder.Add(xmlPlacemark);
         }
