@@ -68,7 +68,7 @@ namespace ChartLabels
 
             // Age
             var ageLabel = RelationshipPhrases.Age(person, showAbbreviations, showSymbols);
-            var age = showAges && PrivacyFilter.ShouldHideVitalDates(person) ? global::Calculations.AgeCalculator.FormatAgeOnDate(person, date, true) : String.Empty;
+            var age = showAges && PrivacyFilter.IsLifespanVisible(person) ? global::Calculations.AgeCalculator.FormatAgeOnDate(person, date, true) : String.Empty;
             var showAge = !String.IsNullOrEmpty(age);
 
             // Ages only: the chart line holds the labelled age, or stays empty when there is no

@@ -132,7 +132,7 @@ return person.AllIndividualFacts.Where(f => tags.Contains(f.Tag) && (DateHelper.
         /// For a living person only the birth date matters. Otherwise both the birth and the death
         /// checks must pass.
         /// </summary>
-        internal static bool ShouldHideVitalDates(object a) {
+        internal static bool IsLifespanVisible(object a) {
             if(!IsPersonVisible(a)) {
                 return false;
             }

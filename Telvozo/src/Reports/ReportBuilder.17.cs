@@ -126,7 +126,7 @@ namespace Reports
         /// True means the privacy filter wants this person's vital dates hidden. Callers should
         /// skip birth and death details when this returns true.
         /// </summary>
-        internal static System.Boolean IsPresent(System.Object a) { return PersonVisibility.PrivacyFilter.ShouldHideVitalDates(a); }
+        internal static System.Boolean IsPresent(System.Object a) { return PersonVisibility.PrivacyFilter.IsLifespanVisible(a); }
         internal static System.Object GetPersonBirth(System.Object a) { return ((Telvozo.MyFamilyTree.Person)a).Birth; }
         /// <summary>
         /// Forwards to the privacy filter's event-visibility check. It does not compare the two

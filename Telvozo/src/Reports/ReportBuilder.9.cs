@@ -53,7 +53,7 @@ namespace Reports
                 {
                     BuildPersonAvatar(person, StringTable.cwao(148704)),
                     BuildPersonDetails(person, false, false),
-                    (PrivacyFilter.ShouldHideVitalDates(person) ? person.Age.ToString() : string.Empty),
+                    (PrivacyFilter.IsLifespanVisible(person) ? person.Age.ToString() : string.Empty),
                     (PrivacyFilter.HasBirthDateText(person, true) ? person.BirthDate?.TextSummary ?? string.Empty : string.Empty),
                     (PrivacyFilter.HasVisibleEvent(person, person.Birth) ? person.Birth.PlaceDetails.Description ?? string.Empty : string.Empty),
                     (PrivacyFilter.HasDeathDateText(person, true) ? person.DeathDate?.TextSummary ?? string.Empty : string.Empty),

@@ -101,7 +101,7 @@ namespace FamilyTree.Statistics
             // People are ranked by days lived, but the label below shows Age. The highest day
             // count wins, and OrderByDescending is stable, so ties go to the first in People
             // order. People with no day count are dropped before sorting.
-            var oldestEverMalePerson = FamilyTreeContext.Instance.People.Where(p => p.Biology.Sex == Sex.Male && PrivacyFilter.IsPersonVisible(p)).Select(p => new {p, age = AgeCalculator.GetDaysLived(p)}).Where(a => a.age.HasValue && PrivacyFilter.ShouldHideVitalDates(a.p)).OrderByDescending(a => a.age).Select(a => a.p).FirstOrDefault();
+            var oldestEverMalePerson = FamilyTreeContext.Instance.People.Where(p => p.Biology.Sex == Sex.Male && PrivacyFilter.IsPersonVisible(p)).Select(p => new {p, age = AgeCalculator.GetDaysLived(p)}).Where(a => a.age.HasValue && PrivacyFilter.IsLifespanVisible(a.p)).OrderByDescending(a => a.age).Select(a => a.p).FirstOrDefault();
             // When nobody qualifies, the age shows a question mark and the other labels come from
             // null values.
             var oldestEverMaleAge = oldestEverMalePerson == null ? Resources.QuestionMark : String.Format(CultureInfo.CurrentCulture, Resources.Statistics_AgedXYears, oldestEverMalePerson.Age);
@@ -120,7 +120,7 @@ namespace FamilyTree.Statistics
         private static void InitializeOldestEverFemale()
         {
             // This is the same selection as for males, with Sex.Female.
-            var oldestEverFemalePerson = FamilyTreeContext.Instance.People.Where(p => p.Biology.Sex == Sex.Female && PrivacyFilter.IsPersonVisible(p)).Select(p => new {p, age = AgeCalculator.GetDaysLived(p)}).Where(a => a.age.HasValue && PrivacyFilter.ShouldHideVitalDates(a.p)).OrderByDescending(a => a.age).Select(a => a.p).FirstOrDefault();
+            var oldestEverFemalePerson = FamilyTreeContext.Instance.People.Where(p => p.Biology.Sex == Sex.Female && PrivacyFilter.IsPersonVisible(p)).Select(p => new {p, age = AgeCalculator.GetDaysLived(p)}).Where(a => a.age.HasValue && PrivacyFilter.IsLifespanVisible(a.p)).OrderByDescending(a => a.age).Select(a => a.p).FirstOrDefault();
             var oldestEverFemaleAge = oldestEverFemalePerson == null ? Resources.QuestionMark : String.Format(CultureInfo.CurrentCulture, Resources.Statistics_AgedXYears, oldestEverFemalePerson.Age);
             var oldestEverFemaleName = PrivacyFilter.IsNameVisible(oldestEverFemalePerson) ? (oldestEverFemalePerson == null ? null : oldestEverFemalePerson.PrimaryName.NamesSurname) : Resources.PrivateRecord;
             var oldestEverFemaleLife = oldestEverFemalePerson == null ? null : oldestEverFemalePerson.BirthYearAndPlace;
@@ -138,7 +138,7 @@ namespace FamilyTree.Statistics
         {
             // This differs from the oldest-ever query only by the IsLiving filter. Label3 below
             // holds just the birth year and place, because there is no death to show.
-            var oldestLivingMalePerson = FamilyTreeContext.Instance.People.Where(p => p.Biology.Sex == Sex.Male && PrivacyFilter.IsPersonVisible(p) && p.IsLiving).Select(p => new {p, age = AgeCalculator.GetDaysLived(p)}).Where(a => a.age.HasValue && PrivacyFilter.ShouldHideVitalDates(a.p)).OrderByDescending(a => a.age).Select(a => a.p).FirstOrDefault();
+            var oldestLivingMalePerson = FamilyTreeContext.Instance.People.Where(p => p.Biology.Sex == Sex.Male && PrivacyFilter.IsPersonVisible(p) && p.IsLiving).Select(p => new {p, age = AgeCalculator.GetDaysLived(p)}).Where(a => a.age.HasValue && PrivacyFilter.IsLifespanVisible(a.p)).OrderByDescending(a => a.age).Select(a => a.p).FirstOrDefault();
             var oldestLivingMaleAge = oldestLivingMalePerson == null ? Resources.QuestionMark : String.Format(CultureInfo.CurrentCulture, Resources.Statistics_AgedXYears, oldestLivingMalePerson.Age);
             var oldestLivingMaleName = PrivacyFilter.IsNameVisible(oldestLivingMalePerson) ? (oldestLivingMalePerson == null ? null : oldestLivingMalePerson.PrimaryName.NamesSurname) : Resources.PrivateRecord;
             var oldestLivingMaleLife = oldestLivingMalePerson == null ? null : oldestLivingMalePerson.BirthYearAndPlace;
@@ -153,7 +153,7 @@ namespace FamilyTree.Statistics
 
         private static void InitializeOldestLivingFemale()
         {
-            var oldestLivingFemalePerson = FamilyTreeContext.Instance.People.Where(p => p.Biology.Sex == Sex.Female && PrivacyFilter.IsPersonVisible(p) && p.IsLiving).Select(p => new {p, age = AgeCalculator.GetDaysLived(p)}).Where(a => a.age.HasValue && PrivacyFilter.ShouldHideVitalDates(a.p)).OrderByDescending(a => a.age).Select(a => a.p).FirstOrDefault();
+            var oldestLivingFemalePerson = FamilyTreeContext.Instance.People.Where(p => p.Biology.Sex == Sex.Female && PrivacyFilter.IsPersonVisible(p) && p.IsLiving).Select(p => new {p, age = AgeCalculator.GetDaysLived(p)}).Where(a => a.age.HasValue && PrivacyFilter.IsLifespanVisible(a.p)).OrderByDescending(a => a.age).Select(a => a.p).FirstOrDefault();
             var oldestLivingFemaleAge = oldestLivingFemalePerson == null ? Resources.QuestionMark : String.Format(CultureInfo.CurrentCulture, Resources.Statistics_AgedXYears, oldestLivingFemalePerson.Age);
             var oldestLivingFemaleName = PrivacyFilter.IsNameVisible(oldestLivingFemalePerson) ? (oldestLivingFemalePerson == null ? null : oldestLivingFemalePerson.PrimaryName.NamesSurname) : Resources.PrivateRecord;
             var oldestLivingFemaleLife = oldestLivingFemalePerson == null ? null : oldestLivingFemalePerson.BirthYearAndPlace;
@@ -170,7 +170,7 @@ namespace FamilyTree.Statistics
         {
             // This is the same filter as the oldest living male, ordered ascending, so the fewest
             // days lived comes first. Ties keep People order.
-            var youngestLivingMalePerson = FamilyTreeContext.Instance.People.Where(p => p.Biology.Sex == Sex.Male && PrivacyFilter.IsPersonVisible(p) && p.IsLiving).Select(p => new {p, age = AgeCalculator.GetDaysLived(p)}).Where(a => a.age.HasValue && PrivacyFilter.ShouldHideVitalDates(a.p)).OrderBy(a => a.age).Select(a => a.p).FirstOrDefault();
+            var youngestLivingMalePerson = FamilyTreeContext.Instance.People.Where(p => p.Biology.Sex == Sex.Male && PrivacyFilter.IsPersonVisible(p) && p.IsLiving).Select(p => new {p, age = AgeCalculator.GetDaysLived(p)}).Where(a => a.age.HasValue && PrivacyFilter.IsLifespanVisible(a.p)).OrderBy(a => a.age).Select(a => a.p).FirstOrDefault();
             var youngestLivingMaleAge = youngestLivingMalePerson == null ? Resources.QuestionMark : String.Format(CultureInfo.CurrentCulture, Resources.Statistics_AgedXYears, youngestLivingMalePerson.Age);
             var youngestLivingMaleName = PrivacyFilter.IsNameVisible(youngestLivingMalePerson) ? (youngestLivingMalePerson == null ? null : youngestLivingMalePerson.PrimaryName.NamesSurname) : Resources.PrivateRecord;
             var youngestLivingMaleLife = youngestLivingMalePerson == null ? null : youngestLivingMalePerson.BirthYearAndPlace;
@@ -187,7 +187,7 @@ namespace FamilyTree.Statistics
         {
             // This is the female counterpart of the youngest living male, ordered ascending by
             // days lived.
-            var youngestLivingFemalePerson = FamilyTreeContext.Instance.People.Where(p => p.Biology.Sex == Sex.Female && PrivacyFilter.IsPersonVisible(p) && p.IsLiving).Select(p => new {p, age = AgeCalculator.GetDaysLived(p)}).Where(a => a.age.HasValue && PrivacyFilter.ShouldHideVitalDates(a.p)).OrderBy(a => a.age).Select(a => a.p).FirstOrDefault();
+            var youngestLivingFemalePerson = FamilyTreeContext.Instance.People.Where(p => p.Biology.Sex == Sex.Female && PrivacyFilter.IsPersonVisible(p) && p.IsLiving).Select(p => new {p, age = AgeCalculator.GetDaysLived(p)}).Where(a => a.age.HasValue && PrivacyFilter.IsLifespanVisible(a.p)).OrderBy(a => a.age).Select(a => a.p).FirstOrDefault();
             var youngestLivingFemaleAge = youngestLivingFemalePerson == null ? Resources.QuestionMark : String.Format(CultureInfo.CurrentCulture, Resources.Statistics_AgedXYears, youngestLivingFemalePerson.Age);
             var youngestLivingFemaleName = PrivacyFilter.IsNameVisible(youngestLivingFemalePerson) ? (youngestLivingFemalePerson == null ? null : youngestLivingFemalePerson.PrimaryName.NamesSurname) : Resources.PrivateRecord;
             var youngestLivingFemaleLife = youngestLivingFemalePerson == null ? null : youngestLivingFemalePerson.BirthYearAndPlace;
