@@ -505,7 +505,7 @@ namespace FileIo
             return (string)path;
         }
 
-        internal static bool IsRelativePath(object path)
+        internal static bool IsPathFullyQualified(object path)
         {
             bool result;
             try

@@ -129,9 +129,9 @@ namespace PackagedFileHelpers
                 result = new Attachment(path, fileCopyName, isExternal);
             }
 
-            // Only resolved files taken from a non-relative input get a name built from the
+            // Only resolved files taken from a relative input (one not fully qualified) get a name built from the
             // input's folders and file name.
-            if (result.IsResolved && !FileHelpers.IsRelativePath(input))
+            if (result.IsResolved && !FileHelpers.IsPathFullyQualified(input))
             {
                 result.FileName = ResolveFileName(result.FileName, input, dataCollection);
             }
