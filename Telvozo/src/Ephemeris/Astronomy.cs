@@ -605,7 +605,7 @@ namespace Ephemeris
             return TopocentricLunarAltitude(moment, location) + Refraction(moment, location) + SolarRadius;
         }
 
-        internal static double SolarTransitTime(double moment, object place)
+        internal static double Moonset(double moment, object place)
         {
             Location location = (Location)place;
             // The given moment is in standard time; the lunar computations work on universal

@@ -112,7 +112,7 @@ namespace HybridCalendar
         private static double GetLagAfterSunset(double date, object location)
         {
             double sunset = Astronomy.EstimateSunset(date, location);
-            double transit = Astronomy.SolarTransitTime(date, location);
+            double transit = Astronomy.Moonset(date, location);
             if (MathHelper.IsNaNValue(sunset))
             {
                 return double.NaN;

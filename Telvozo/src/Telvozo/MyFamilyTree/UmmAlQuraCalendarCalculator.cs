@@ -108,7 +108,7 @@ namespace Telvozo.MyFamilyTree {
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
  private double GetLag(double fixedDate, Location location) {
             double start = Ephemeris.Astronomy.EstimateSunset(fixedDate, location);
-            double end = Ephemeris.Astronomy.SolarTransitTime(fixedDate, location);
+            double end = Ephemeris.Astronomy.Moonset(fixedDate, location);
             // A NaN start passes through as NaN, which makes the lag test in IsCrescentVisible
             // false.
             if (IsNaN(start)) {

@@ -53,7 +53,7 @@ namespace Telvozo.Watchers
 
         /// <summary>The second time of the crescent-lag test, as its twin UmmAlQuraCalendarCalculator takes it.</summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static double SortParam(double date, object location) => Ephemeris.Astronomy.SolarTransitTime(date, ToLocation(location));
+        internal static double SortParam(double date, object location) => Ephemeris.Astronomy.Moonset(date, ToLocation(location));
 
         private static Location ToLocation(object location)
         {
