@@ -634,13 +634,13 @@ namespace Ephemeris
             // Bisects a half-day window around the estimate for the first time the observed lunar
             // altitude falls below 0, stopping when the window is narrower than one minute
             // (0.000694 days).
-            double rise = MathHelper.Min(approximation - 0.25, approximation + 0.25, x => ObservedLunarAltitude(x, location) < 0d, (lower, upper) => upper - lower < 0.0006944444444444445);
-            // Only a rise within a day of the given moment counts; otherwise NaN means there is
+            double moonset = MathHelper.Min(approximation - 0.25, approximation + 0.25, x => ObservedLunarAltitude(x, location) < 0d, (lower, upper) => upper - lower < 0.0006944444444444445);
+            // Only a moonset within a day of the given moment counts; otherwise NaN means there is
             // none in that span.
-            if (rise < time + 1d)
+            if (moonset < time + 1d)
             {
                 // The result is never earlier than the requested moment.
-                return MathHelper.Max(AddLocationOffset(rise, location), moment);
+                return MathHelper.Max(AddLocationOffset(moonset, location), moment);
             }
             return double.NaN;
         }

@@ -112,17 +112,17 @@ namespace HybridCalendar
         private static double GetLagAfterSunset(double date, object location)
         {
             double sunset = Astronomy.EstimateSunset(date, location);
-            double transit = Astronomy.Moonset(date, location);
+            double moonset = Astronomy.Moonset(date, location);
             if (MathHelper.IsNaNValue(sunset))
             {
                 return double.NaN;
             }
-            if (MathHelper.IsNaNValue(transit))
+            if (MathHelper.IsNaNValue(moonset))
             {
-                // A missing transit counts as a positive lag, so the crescent check passes.
+                // A missing moonset counts as a positive lag, so the crescent check passes.
                 return 1d;
             }
-            return transit - sunset;
+            return moonset - sunset;
         }
 
         internal override int GetLeapMonthOffset(int year) => 30;
