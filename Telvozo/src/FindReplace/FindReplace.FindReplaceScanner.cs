@@ -801,7 +801,7 @@ namespace FindReplace
 
             /// <summary>
             /// Returns false whenever CanAccessSpouseRecord accepts Spouse with this fact. Only
-            /// when it refuses is CanViewRelatedFact consulted, and the result is then true only if
+            /// when it refuses is IsSpouseFactReadOnly consulted, and the result is then true only if
             /// that check also refuses. The order matters because the second check is skipped once
             /// the first passes.
             /// </summary>
@@ -811,7 +811,7 @@ namespace FindReplace
                 {
                     return false;
                 }
-                return !PrivacyControl.PrivacyRules.CanViewRelatedFact((object)Spouse, (object)rf);
+                return !PrivacyControl.PrivacyRules.IsSpouseFactReadOnly((object)Spouse, (object)rf);
             }
 
             internal static void InitializeSettings()

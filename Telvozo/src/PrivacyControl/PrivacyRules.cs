@@ -24,7 +24,7 @@ internal abstract class PrivacyRules
 	/// A couple's fact is locked if either partner, the relationship itself or the fact's own
 	/// privacy is locked. Both partners are checked because a couple has two owners.
 	/// </summary>
-	internal static bool CanViewRelatedFact(object rel, object fact) =>
+	internal static bool IsSpouseFactReadOnly(object rel, object fact) =>
 		fact is null ||
 			PrivacyRules.CanViewPerson(PrivacyRules.GetSpouseLinkPerson(rel)) ||
 			PrivacyRules.CanViewPerson(PrivacyRules.GetSpouseLinkSpouse(rel)) ||

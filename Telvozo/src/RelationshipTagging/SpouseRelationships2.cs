@@ -22,7 +22,7 @@ namespace RelationshipTagging
                 var entry = new App.Collections.ItemContainer<Telvozo.MyFamilyTree.Fact>
                 {
                     Item = fact,
-                    IsReadOnly = PrivacyControl.PrivacyRules.CanViewRelatedFact(link, fact),
+                    IsReadOnly = PrivacyControl.PrivacyRules.IsSpouseFactReadOnly(link, fact),
                     IsPrivate = !PersonVisibility.PrivacyFilter.IsVisibleSpouseLink(link, fact)
                 };
                 // Visibility is set through SetVisible after the initializer rather than as an

@@ -82,7 +82,7 @@ namespace Telvozo.MyFamilyTree
                     if (Parent is Person parentPerson && PrivacyRules.IsFactReadOnly(parentPerson, Fact))
                         return true;
 
-                    if (Parent is SpouseLink spouseLink && PrivacyRules.CanViewRelatedFact(spouseLink, Fact))
+                    if (Parent is SpouseLink spouseLink && PrivacyRules.IsSpouseFactReadOnly(spouseLink, Fact))
                         return true;
                 }
 
