@@ -280,7 +280,7 @@ internal partial class FamilyDataQueries {
 
     /// <summary>
     /// The facts of a person come from cxle, and the facts of a spouse link come from
-    /// GetDivorcesByDate. The link-building code reaches both through these accessors.
+    /// GetCoupleFacts. The link-building code reaches both through these accessors.
     /// </summary>
     internal IEnumerable<Fact> PersonFacts (Person p) {
       return p.AllIndividualFacts;
@@ -338,11 +338,11 @@ internal partial class FamilyDataQueries {
     }
 
     /// <summary>
-    /// Spouse facts come from GetDivorcesByDate(r) and not from a fact list on the link. The order
+    /// Spouse facts come from GetCoupleFacts(r) and not from a fact list on the link. The order
     /// of these facts is the order that call returns.
     /// </summary>
     internal IEnumerable<Fact> SpouseLinkFacts (SpouseLink r) {
-      return RelationshipTagging.SpouseRelationships2.GetDivorcesByDate (r);
+      return RelationshipTagging.SpouseRelationships2.GetCoupleFacts (r);
     }
 
     internal SpouseFactPair<SpouseLink, Fact> PairSpouseLinkFact (SpouseLink r, Fact f) {
@@ -368,7 +368,7 @@ internal partial class FamilyDataQueries {
     }
 
     internal IEnumerable<Fact> SpouseLinkFactList (SpouseLink r) {
-      return RelationshipTagging.SpouseRelationships2.GetDivorcesByDate (r);
+      return RelationshipTagging.SpouseRelationships2.GetCoupleFacts (r);
     }
 
     internal SpouseFactPair<SpouseLink, Fact> PairSpouseLinkFactAlt (SpouseLink r, Fact f) {
@@ -557,7 +557,7 @@ internal partial class FamilyDataQueries {
     }
 
     internal IEnumerable<Fact> SpouseLinkFactsB (SpouseLink r) {
-      return RelationshipTagging.SpouseRelationships2.GetDivorcesByDate (r);
+      return RelationshipTagging.SpouseRelationships2.GetCoupleFacts (r);
     }
 
     /// <summary>
@@ -573,7 +573,7 @@ internal partial class FamilyDataQueries {
     }
 
     internal IEnumerable<Fact> SpouseLinkFactsC (SpouseLink r) {
-      return RelationshipTagging.SpouseRelationships2.GetDivorcesByDate (r);
+      return RelationshipTagging.SpouseRelationships2.GetCoupleFacts (r);
     }
 
     internal SpouseFactPair<SpouseLink, Fact> PairSpouseFactC (SpouseLink r, Fact f) {

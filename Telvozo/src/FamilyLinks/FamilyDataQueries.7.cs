@@ -72,11 +72,11 @@ namespace FamilyLinks
                                                  .Where(a => !string.IsNullOrWhiteSpace(a.n.Text))
                                                  .Select(a => new NoteReportViewModel { Note = a.n, Name = string.Join("-", new List<string> { a.a.r.Person.PrimaryName.FullNamesFullSurname, a.a.r.Spouse.PrimaryName.FullNamesFullSurname }.OrderBy(i => i)), Type = Resources.Type_Association });
 
-                // Only the facts returned by GetDivorcesByDate are included here. Their notes
+                // Only the facts returned by GetCoupleFacts are included here. Their notes
                 // appear under the couple's label with the Fact type, like facts on a single
                 // person.
                 IEnumerable<NoteReportViewModel> SpouseLink_fact = ((DataCollection)dataCollection).RelationshipCollection.OfType<SpouseLink>().Where(r => IsSpouseLinkObject(r))
-                                                 .SelectMany(r => SpouseRelationships2.GetDivorcesByDate(r), (r, f) => new { r, f })
+                                                 .SelectMany(r => SpouseRelationships2.GetCoupleFacts(r), (r, f) => new { r, f })
                                                  .SelectMany(a => a.f.Notes.Notes, (a, n) => new { a, n })
                                                  .Where(a => !string.IsNullOrWhiteSpace(a.n.Text))
                                                  .Select(a => new NoteReportViewModel { Note = a.n, Name = string.Join("-", new List<string> { a.a.r.Person.PrimaryName.FullNamesFullSurname, a.a.r.Spouse.PrimaryName.FullNamesFullSurname }.OrderBy(i => i)), Type = Resources.Type_Fact });
@@ -84,7 +84,7 @@ namespace FamilyLinks
                 // This walks the same facts as the query above, but one level deeper, to the
                 // associations on each fact. The results use the Association type.
                 IEnumerable<NoteReportViewModel> SpouseLink_fact_association = ((DataCollection)dataCollection).RelationshipCollection.OfType<SpouseLink>().Where(r => IsSpouseLinkObject(r))
-                                                 .SelectMany(r => SpouseRelationships2.GetDivorcesByDate(r), (r, f) => new { r, f })
+                                                 .SelectMany(r => SpouseRelationships2.GetCoupleFacts(r), (r, f) => new { r, f })
                                                  .SelectMany(a => a.f.Associations, (a, w) => new { a, w })
                                                  .SelectMany(a => a.w.Notes.Notes, (a, n) => new { a, n })
                                                  .Where(a => !string.IsNullOrWhiteSpace(a.n.Text))

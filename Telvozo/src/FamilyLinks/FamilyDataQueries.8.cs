@@ -956,7 +956,7 @@ namespace FamilyLinks
             {
                 // The spouse facts considered for places come from the divorce lookup on the
                 // relationship, ordered by date.
-                return RelationshipTagging.SpouseRelationships2.GetDivorcesByDate(relationship);
+                return RelationshipTagging.SpouseRelationships2.GetCoupleFacts(relationship);
             }
 
             internal SpouseFactPair2<SpouseLink, Fact> CreateSpouseFactPair(SpouseLink relationship, Fact fact)

@@ -323,7 +323,7 @@ namespace RelationshipTagging
         /// <summary>
         /// Same ordering as GetMarriagesByDate, but private entries are kept.
         /// </summary>
-        internal static List<Telvozo.MyFamilyTree.Fact> GetDivorcesByDate(object spouseLink)
+        internal static List<Telvozo.MyFamilyTree.Fact> GetCoupleFacts(object spouseLink)
         {
             Telvozo.MyFamilyTree.SpouseLink link = (Telvozo.MyFamilyTree.SpouseLink)spouseLink;
             return GetFactEntries(link)

@@ -39,7 +39,7 @@ namespace SpouseComparers
                 b != null &&
                 IsIdEqual(a, b) &&
                 this.CitationComparer.Equals(a.Citations.Citations, b.Citations.Citations) &&
-                this.FactComparer.Equals(SpouseRelationships2.GetDivorcesByDate(a), SpouseRelationships2.GetDivorcesByDate(b)) &&
+                this.FactComparer.Equals(SpouseRelationships2.GetCoupleFacts(a), SpouseRelationships2.GetCoupleFacts(b)) &&
                 Comparers2.ComparerRegistry.GetChildRefComparer().Equals(a.Privacy, b.Privacy) &&
                 this.NoteComparer.Equals(a.Notes.Notes, b.Notes.Notes) &&
                 this.AssociationComparer.Equals(a.Associations, b.Associations) &&
@@ -65,7 +65,7 @@ namespace SpouseComparers
             Fnv1aHasher.Combine(ref hashCode, ComparerRegistry.GetStringValueComparer().GetHashCode(a.Multimedia));
             Fnv1aHasher.Combine(ref hashCode, ComparerRegistry.GetStringValueComparer().GetHashCode(a.Authors));
             Fnv1aHasher.Combine(ref hashCode, this.CitationComparer.GetHashCode(a.Citations.Citations));
-            Fnv1aHasher.Combine(ref hashCode, this.FactComparer.GetHashCode(SpouseRelationships2.GetDivorcesByDate(a)));
+            Fnv1aHasher.Combine(ref hashCode, this.FactComparer.GetHashCode(SpouseRelationships2.GetCoupleFacts(a)));
             Fnv1aHasher.Combine(ref hashCode, Comparers2.ComparerRegistry.GetChildRefComparer().GetHashCode(a.Privacy));
             Fnv1aHasher.Combine(ref hashCode, this.NoteComparer.GetHashCode(a.Notes.Notes));
             // Kept on the plain note comparer to match Equals; switching only one side would let
