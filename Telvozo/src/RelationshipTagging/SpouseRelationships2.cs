@@ -308,7 +308,7 @@ namespace RelationshipTagging
         /// helpers share the same three keys and differ only in this filter. OrderBy and ThenBy are
         /// stable, so facts that tie on every key keep the order of link.Facts.
         /// </summary>
-        internal static List<Telvozo.MyFamilyTree.Fact> GetMarriagesByDate(object spouseLink)
+        internal static List<Telvozo.MyFamilyTree.Fact> GetNonPrivateCoupleFacts(object spouseLink)
         {
             Telvozo.MyFamilyTree.SpouseLink link = (Telvozo.MyFamilyTree.SpouseLink)spouseLink;
             return GetFactEntries(link)
@@ -321,7 +321,7 @@ namespace RelationshipTagging
         }
 
         /// <summary>
-        /// Same ordering as GetMarriagesByDate, but private entries are kept.
+        /// Same ordering as GetNonPrivateCoupleFacts, but private entries are kept.
         /// </summary>
         internal static List<Telvozo.MyFamilyTree.Fact> GetCoupleFacts(object spouseLink)
         {

@@ -174,8 +174,8 @@ namespace Reports
                     && IsNotEmpty(GetFamilyHusband(GetSelectedFamily(reportContext)))
                     && IsEligible(GetFamilySpouseRelationship(GetSelectedFamily(reportContext))))
                 {
-                    List<Fact> familyFacts = SpouseRelationships2.GetMarriagesByDate(GetFamilySpouseRelationship(((WebReportViewModel)reportContext).SelectedFamily));
-                    // A null or empty result from GetMarriagesByDate adds nothing, and does not
+                    List<Fact> familyFacts = SpouseRelationships2.GetNonPrivateCoupleFacts(GetFamilySpouseRelationship(((WebReportViewModel)reportContext).SelectedFamily));
+                    // A null or empty result from GetNonPrivateCoupleFacts adds nothing, and does not
                     // throw.
                     if (familyFacts != null && familyFacts.Any()) factsList.AddRange(familyFacts);
                 }
