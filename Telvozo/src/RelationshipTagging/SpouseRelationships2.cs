@@ -338,7 +338,7 @@ namespace RelationshipTagging
         /// <summary>
         /// Same ordering, but read-only entries are dropped instead of private ones.
         /// </summary>
-        internal static List<Telvozo.MyFamilyTree.Fact> GetDivorcesByProximity(object spouseLink)
+        internal static List<Telvozo.MyFamilyTree.Fact> GetEditableCoupleFacts(object spouseLink)
         {
             Telvozo.MyFamilyTree.SpouseLink link = (Telvozo.MyFamilyTree.SpouseLink)spouseLink;
             return GetFactEntries(link)
