@@ -353,7 +353,7 @@ namespace RelationshipTagging
         /// <summary>
         /// No filter is applied, so every fact of the link is returned in the shared order.
         /// </summary>
-        internal static List<Telvozo.MyFamilyTree.Fact> GetFactsByProximity(object spouseLink)
+        internal static List<Telvozo.MyFamilyTree.Fact> GetAllCoupleFacts(object spouseLink)
         {
             Telvozo.MyFamilyTree.SpouseLink link = (Telvozo.MyFamilyTree.SpouseLink)spouseLink;
             return GetFactEntries(link)
