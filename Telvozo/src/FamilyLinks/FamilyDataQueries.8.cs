@@ -954,8 +954,8 @@ namespace FamilyLinks
 
             internal IEnumerable<Fact> GetSpouseRelationFacts(SpouseLink relationship)
             {
-                // The spouse facts considered for places come from the divorce lookup on the
-                // relationship, ordered by date.
+                // The spouse facts considered for places are the couple facts of the
+                // relationship, in GetCoupleFacts order.
                 return RelationshipTagging.SpouseRelationships2.GetCoupleFacts(relationship);
             }
 
