@@ -47,7 +47,7 @@ namespace FamilyTree.Import2
                 // Death details are copied only when the death date matches the death place's
                 // description; otherwise the person keeps the default death fact and living
                 // status.
-                if (MatchesAnyPlace(record.DeathDate, new string[] { (string)GetPlaceDescription(deathPlace) }))
+                if (HasDateOrText(record.DeathDate, new string[] { (string)GetPlaceDescription(deathPlace) }))
                 {
                     ((Fact)GetDeath(p)).FactDate = (CustomDate)GetDateValue(record.DeathDate);
                     ((CustomDate)GetFactDate(GetDeath(p))).StartTime = GetDateTime(record.GetDeathLocation());

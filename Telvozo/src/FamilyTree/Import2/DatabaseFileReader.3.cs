@@ -55,7 +55,7 @@ namespace FamilyTree.Import2
                 // The marriage fact is added only if it has a date part, a place or a note.
                 // Otherwise the family has no marriage event, but it can still get a divorce fact
                 // and residences.
-                if (MatchesAnyPlace(GetMarriageDate(matchRowData), ((Place)GetFactPlace(marrageFact)).Description, matchRowData.GetMarriageNote()))
+                if (HasDateOrText(GetMarriageDate(matchRowData), ((Place)GetFactPlace(marrageFact)).Description, matchRowData.GetMarriageNote()))
                 {
                     // The family key is trimmed and upper-cased before the comparisons, so case
                     // and surrounding spaces in the source do not affect the match.
@@ -87,7 +87,7 @@ namespace FamilyTree.Import2
                 SetPlaceDetails(divorceFact, GetPlace(new int?(GetFamilyPlace(matchRowData)), 1));
 
                 // The divorce fact uses the same date, place or note test as the marriage fact.
-                if (MatchesAnyPlace(GetDivorceDate(matchRowData), (string)GetPlaceDescription(GetFactPlace(divorceFact)), matchRowData.GetPlaceText()))
+                if (HasDateOrText(GetDivorceDate(matchRowData), (string)GetPlaceDescription(GetFactPlace(divorceFact)), matchRowData.GetPlaceText()))
                 {
                     key = (string)ToUpperInvariantText(TrimText(GetFamilyDetails(matchRowData)));
 
@@ -183,7 +183,7 @@ namespace FamilyTree.Import2
         /// blank does the date decide, and then any nonzero month, year or day counts. A fact is
         /// therefore kept when it has a place, a note or any date part.
         /// </summary>
-        private static bool MatchesAnyPlace(object date, params string[] places)
+        private static bool HasDateOrText(object date, params string[] places)
         {
             foreach (string place in places)
             {
