@@ -44,8 +44,8 @@ namespace FamilyTree.Import2
                 SetPlaceDetails(GetBirth(p), GetPlace(record.Place, 0));
 
                 Place deathPlace = GetPlace(GetPlaceId(record), 1);
-                // Death details are copied only when the death date matches the death place's
-                // description; otherwise the person keeps the default death fact and living
+                // Death details are copied only when the death date has a part or the death place
+                // has a description; otherwise the person keeps the default death fact and living
                 // status.
                 if (HasDateOrText(record.DeathDate, new string[] { (string)GetPlaceDescription(deathPlace) }))
                 {
