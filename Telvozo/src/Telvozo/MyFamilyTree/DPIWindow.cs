@@ -14,7 +14,7 @@ namespace Telvozo.MyFamilyTree
 		/// The screen's pixels per inch on this window's monitor (96 at 100% scaling, 144 at
 		/// 150%), by which monitor pixels are turned into device-independent units.
 		/// </summary>
-		internal double PixelsPerDip => System.Windows.Media.VisualTreeHelper.GetDpi(this).PixelsPerInchX;
+		internal double PixelsPerInch => System.Windows.Media.VisualTreeHelper.GetDpi(this).PixelsPerInchX;
 
 		/// <summary>The window's present width in monitor pixels.</summary>
 		internal double CurrentWidthInPixels => ActualWidth * System.Windows.Media.VisualTreeHelper.GetDpi(this).DpiScaleX;

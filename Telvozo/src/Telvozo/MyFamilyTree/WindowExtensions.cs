@@ -116,11 +116,11 @@ namespace Telvozo.MyFamilyTree
                 if (dpiAwareParentWindow == null)
                     return;
 
-                // Monitor pixels are converted to device-independent units; at 1.5 pixels per dip
+                // Monitor pixels are converted to device-independent units; at 144 pixels per inch
                 // a 1920-wide screen gives a center at 640.
                 monitorRectangle = GetMonitorRectangle(handle);
-                ((Window)thisWindow).Left = 0.5 * monitorRectangle.Width * 96d / dpiAwareParentWindow.PixelsPerDip - 0.5 * ((Window)thisWindow).Width;
-                ((Window)thisWindow).Top = 0.5 * monitorRectangle.Height * 96d / dpiAwareParentWindow.PixelsPerDip - 0.5 * ((Window)thisWindow).Height;
+                ((Window)thisWindow).Left = 0.5 * monitorRectangle.Width * 96d / dpiAwareParentWindow.PixelsPerInch - 0.5 * ((Window)thisWindow).Width;
+                ((Window)thisWindow).Top = 0.5 * monitorRectangle.Height * 96d / dpiAwareParentWindow.PixelsPerInch - 0.5 * ((Window)thisWindow).Height;
             }
             else
             {
