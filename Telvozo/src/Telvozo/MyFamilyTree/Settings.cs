@@ -139,7 +139,7 @@ namespace Telvozo.MyFamilyTree
 
         public bool IsNotPrinting
         {
-            get { return !(this.CurrentAction == (ApplicationAction)4); }
+            get { return !(this.CurrentAction == (ApplicationAction)Navigation.ViewNavigator.ActionKind.Protection); }
         }
 
         public static ApplicationViewManager Instance
