@@ -137,7 +137,7 @@ namespace Telvozo.MyFamilyTree
             get { return views_mainMenu.Contains(this.CurrentView) && this.CurrentAction == ApplicationAction.None; }
         }
 
-        public bool IsNotPrinting
+        public bool IsNotInProtectionAction
         {
             get { return !(this.CurrentAction == (ApplicationAction)Navigation.ViewNavigator.ActionKind.Protection); }
         }
