@@ -49,7 +49,7 @@ namespace Telvozo.MyFamilyTree {
 				// notification.
 				if (_viewStack.Count > 0 && value == _viewStack.Peek()) return;
 
-				FocusManager.SelectAllText();
+				FocusManager.CommitFocusedTextBox();
 
 				_viewStack.Push(value);
 				OnPropertyChanged("CurrentView");

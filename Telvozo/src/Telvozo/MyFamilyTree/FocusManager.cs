@@ -15,7 +15,7 @@ namespace Telvozo.MyFamilyTree
     internal static class FocusManager
     {
 
-        internal static void SelectAllText()
+        internal static void CommitFocusedTextBox()
         {
             TextBox TheTextBox = Keyboard.FocusedElement as TextBox;
             if (TheTextBox != null)

@@ -91,7 +91,7 @@ namespace Telvozo.MyFamilyTree
                 if (value == this.CurrentView)
                     return;
 
-                FocusManager.SelectAllText();
+                FocusManager.CommitFocusedTextBox();
                 // Listeners are told about the change only when no story view is open. If the file
                 // is still marked as changed after they have run, the switch is abandoned and the
                 // stack is left as it was.

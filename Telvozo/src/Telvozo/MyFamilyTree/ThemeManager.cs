@@ -201,7 +201,7 @@ namespace Telvozo.MyFamilyTree{
 				return;
 			}
 			isApplyingTheme = true;
-			FocusManager.SelectAllText();
+			FocusManager.CommitFocusedTextBox();
 			EventHandler<EventArgs> handler = ThemeChanging;
 			if (handler != null){
 				handler(null, null);
