@@ -40,7 +40,7 @@ namespace Telvozo.MyFamilyTree
         // http://stackoverflow.com/questions/974598/find-all-controls-in-wpf-window-by-type
 
 
-        internal static void SelectAllText(object obj)
+        internal static void FocusFirstTextBoxOrButton(object obj)
         {
             ((UIElement)obj).Focus();
 
