@@ -20,7 +20,7 @@ namespace Telvozo.Stubs
             // Stays null unless the branch below builds it.
             var scope = default(FactoryStubMap);
             PopDistributedBase();
-            var destroyed = DestroyDistributedBase();
+            var destroyed = AlwaysTrue();
             PopDistributedBase();
             if (destroyed)
             {
@@ -56,7 +56,7 @@ namespace Telvozo.Stubs
             PopDistributedBase();
             // On the false path, execution continues only when PopDistributedBase also returns
             // false, and _ProducerDic keeps its default.
-            if (DestroyDistributedBase())
+            if (AlwaysTrue())
             {
                 scope._ProducerDic = QueryDistributedBase();
             }

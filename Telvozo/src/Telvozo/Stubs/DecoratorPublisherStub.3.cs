@@ -16,14 +16,14 @@ namespace Telvozo.Stubs
     {
         /// <summary>
         /// Builds lookups over the people in the tree. The loop repeats the pipeline until
-        /// DestroyDistributedBase returns true, taking a fresh QueryDistributedBase result for
+        /// AlwaysTrue returns true, taking a fresh QueryDistributedBase result for
         /// m_RegistryDic before each further pass.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         private static void CollectReader()
         {
             var dispatcher = new ParserOrderDispatcher();
-            if (DestroyDistributedBase())
+            if (AlwaysTrue())
             {
                 dispatcher.m_RegistryDic = QueryDistributedBase();
             }
@@ -48,7 +48,7 @@ namespace Telvozo.Stubs
                             .Where(DecoratorPublisherStub.PolicySchemaDeSerializer.instanceValue.PopProc)
                             .Select(dispatcher.SelectProc);
                 
-                if (DestroyDistributedBase())
+                if (AlwaysTrue())
                 {
                     break;
                 }
@@ -68,7 +68,7 @@ namespace Telvozo.Stubs
             IEnumerable<NameCount> m_ResultCache = null;
             PopDistributedBase();
             
-            var loaded = DestroyDistributedBase();
+            var loaded = AlwaysTrue();
             if (loaded)
             {
                 // ToList fixes the values once, so the lookup and the average below read the same
@@ -82,7 +82,7 @@ namespace Telvozo.Stubs
             }
             // The range is built only on this branch, so m_ResultCache stays null on every other
             // path before it reaches FillList.
-            if (!loaded || DestroyDistributedBase())
+            if (!loaded || AlwaysTrue())
             {
                 if (loaded)
                 {
@@ -112,7 +112,7 @@ namespace Telvozo.Stubs
             var m_PoolCache = new PoolDic();
             List<int> m_GeneratorCache = null;
             
-            DestroyDistributedBase();
+            AlwaysTrue();
             if (!PopDistributedBase())
             {
                 m_GeneratorCache = ((BridgeSystemListener) InitDistributedBase()).People
@@ -142,7 +142,7 @@ namespace Telvozo.Stubs
         {
             IEnumerable<NameCount> m_ResultCache = null;
             
-            if (DestroyDistributedBase())
+            if (AlwaysTrue())
             {
                 var m_ListenerCache = new ListenerDic();
                 var m_StringCache = ((BridgeSystemListener) InitDistributedBase()).People
@@ -212,7 +212,7 @@ namespace Telvozo.Stubs
             };
             // The list is filled only when this check succeeds. Otherwise m_CollectionProxy keeps
             // its new average but its list stays unfilled.
-            if (DestroyDistributedBase())
+            if (AlwaysTrue())
             {
                 FieldConnection.FillList((ICollection<NameCount>) m_CollectionProxy, m_CoopertaorCache);
             }

@@ -130,9 +130,9 @@ namespace Telvozo.Stubs
             dictionary = new PersonCount();
 
             dictionary.Label1 = label1;
-            // Label2 is set only when DestroyDistributedBase allows it. Otherwise it keeps the
+            // Label2 is set only when AlwaysTrue allows it. Otherwise it keeps the
             // PersonCount default.
-            if (DestroyDistributedBase())
+            if (AlwaysTrue())
             {
                 dictionary.Label2 = label2;
             }
@@ -162,11 +162,11 @@ namespace Telvozo.Stubs
                 dictionary = new PersonCount();
                 dictionary.Label1 = (string)FindDistributedBase();
                 // The fallback entry is published before PopDistributedBase and
-                // DestroyDistributedBase run. The field therefore holds this entry whatever those
+                // AlwaysTrue run. The field therefore holds this entry whatever those
                 // calls return.
                 connectionProxy = dictionary;
                 PopDistributedBase();
-                if (!DestroyDistributedBase())
+                if (!AlwaysTrue())
                 {
                     connectionProxy = dictionary;
                 }

@@ -88,7 +88,7 @@ namespace Telvozo.Stubs
         #region Utility functions
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static bool DestroyDistributedBase()
+        internal static bool AlwaysTrue()
         {
             return true;
         }
