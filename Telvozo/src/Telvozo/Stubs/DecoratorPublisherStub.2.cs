@@ -19,9 +19,9 @@ namespace Telvozo.Stubs
         {
             // Stays null unless the branch below builds it.
             var scope = default(FactoryStubMap);
-            PopDistributedBase();
+            AlwaysFalse();
             var destroyed = AlwaysTrue();
-            PopDistributedBase();
+            AlwaysFalse();
             if (destroyed)
             {
                 scope = new FactoryStubMap();
@@ -53,14 +53,14 @@ namespace Telvozo.Stubs
         static void CalculateReader()
         {
             var scope = new ConsumerParamWorker();
-            PopDistributedBase();
-            // On the false path, execution continues only when PopDistributedBase also returns
+            AlwaysFalse();
+            // On the false path, execution continues only when AlwaysFalse also returns
             // false, and _ProducerDic keeps its default.
             if (AlwaysTrue())
             {
                 scope._ProducerDic = QueryDistributedBase();
             }
-            else if (PopDistributedBase())
+            else if (AlwaysFalse())
             {
                 return;
             }

@@ -66,7 +66,7 @@ namespace Telvozo.Stubs
             var m_SchemaCache = new ClassPredicateLicense();
             List<int> m_GeneratorCache = null;
             IEnumerable<NameCount> m_ResultCache = null;
-            PopDistributedBase();
+            AlwaysFalse();
             
             var loaded = AlwaysTrue();
             if (loaded)
@@ -100,7 +100,7 @@ namespace Telvozo.Stubs
                 Average = m_GeneratorCache.Any() ? m_GeneratorCache.Average() : 0d
             };
             FieldConnection.FillList((ICollection<NameCount>) m_WriterProxy, m_ResultCache);
-            PopDistributedBase();
+            AlwaysFalse();
         }
         /// <summary>
         /// Same shape as ReadReader, but it writes to structProxy and takes its range bound from
@@ -113,7 +113,7 @@ namespace Telvozo.Stubs
             List<int> m_GeneratorCache = null;
             
             AlwaysTrue();
-            if (!PopDistributedBase())
+            if (!AlwaysFalse())
             {
                 m_GeneratorCache = ((BridgeSystemListener) InitDistributedBase()).People
                     .Where(DecoratorPublisherStub.PolicySchemaDeSerializer.instanceValue.AddProc)
@@ -174,10 +174,10 @@ namespace Telvozo.Stubs
             InitializerAnnotationWatcher m_AnnotationCache = null;
             List<int?> m_DictionaryCache = null;
             IEnumerable<NameCount> m_CoopertaorCache;
-            var m_InstallCache = !PopDistributedBase();
+            var m_InstallCache = !AlwaysFalse();
             if (m_InstallCache)
             {
-                PopDistributedBase();
+                AlwaysFalse();
             }
             
             while (true)
@@ -199,7 +199,7 @@ namespace Telvozo.Stubs
                 // m_InstallCache was true on some pass.
                 m_CoopertaorCache = Telvozo.Maps.PublisherConnection.IncludeList(0, m_AnnotationCache._SetterDic, 10).Select(m_AnnotationCache.ChangeProc);
                 
-                if (!PopDistributedBase())
+                if (!AlwaysFalse())
                 {
                     break;
                 }

@@ -63,9 +63,9 @@ namespace Telvozo.Stubs
                 // Fallback entry for an empty match: only Label1 gets the fallback text.
                 dictionary = new PersonCount();
                 dictionary.Label1 = (string)FindDistributedBase();
-                // When PopDistributedBase is false, the fallback entry is published as it is.
+                // When AlwaysFalse is false, the fallback entry is published as it is.
                 // Otherwise execution continues to the shared assignments below.
-                if (!PopDistributedBase())
+                if (!AlwaysFalse())
                 {
                     m_BroadcasterProxy = dictionary;
                     return;
@@ -161,11 +161,11 @@ namespace Telvozo.Stubs
             {
                 dictionary = new PersonCount();
                 dictionary.Label1 = (string)FindDistributedBase();
-                // The fallback entry is published before PopDistributedBase and
+                // The fallback entry is published before AlwaysFalse and
                 // AlwaysTrue run. The field therefore holds this entry whatever those
                 // calls return.
                 connectionProxy = dictionary;
-                PopDistributedBase();
+                AlwaysFalse();
                 if (!AlwaysTrue())
                 {
                     connectionProxy = dictionary;

@@ -94,7 +94,7 @@ namespace Telvozo.Stubs
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static bool PopDistributedBase()
+        internal static bool AlwaysFalse()
         {
             return false;
         }
