@@ -329,7 +329,7 @@ namespace Telvozo.Watchers
         /// Always true.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static bool FlushSupportedExporter()
+        internal static bool AlwaysTrue()
         {
             return true;
         }

@@ -35,7 +35,7 @@ namespace Telvozo.Watchers
 
             // The inverted result decides whether the first pass enters the branch that reads the
             // header value.
-            var find = !FlushSupportedExporter();
+            var find = !AlwaysTrue();
 
             while (true)
             {
@@ -152,7 +152,7 @@ namespace Telvozo.Watchers
                                     // This loop repeats while the tag still matches and no
                                     // terminating value has been read. handled turns true either
                                     // when the value differs from the tag at 70880 or when
-                                    // FlushSupportedExporter returns true.
+                                    // AlwaysTrue returns true.
                                     while (!handled && ManageSupportedExporter(instr, MapSupportedExporter(58440)))
                                     {
                                         NewSupportedExporter();
@@ -161,7 +161,7 @@ namespace Telvozo.Watchers
                                         if (!handled)
                                         {
                                             m_SystemService = false;
-                                            handled = FlushSupportedExporter();
+                                            handled = AlwaysTrue();
                                         }
                                     }
 
@@ -275,7 +275,7 @@ namespace Telvozo.Watchers
 
             while (ResolveSupportedExporter())
             {
-                if (FlushSupportedExporter())
+                if (AlwaysTrue())
                 {
                     if (codeService)
                         return timestamp;
@@ -287,10 +287,10 @@ namespace Telvozo.Watchers
                     if (GetFilter(instr2))
                         return timestamp;
 
-                    FlushSupportedExporter();
+                    AlwaysTrue();
                     instr6 = ((GlobalCode)m_ObjectSchema).Level;
 
-                    if (!FlushSupportedExporter())
+                    if (!AlwaysTrue())
                         continue;
 
                     // Only level-2 entries supply a tag. Any other level is passed to VerifyFilter
@@ -348,20 +348,20 @@ namespace Telvozo.Watchers
             int? dd;
             int? nn;
 
-            FlushSupportedExporter();
+            AlwaysTrue();
             var wm = new Address();
             // nn is the level of the address record itself. GetFilter(nn - 1) at 317 detects when
             // reading has climbed above it.
             nn = ((GlobalCode)m_ObjectSchema).Level;
             ConnectSupportedPool(wm, CreateSupportedPool(m_ObjectSchema));
-            FlushSupportedExporter();
+            AlwaysTrue();
 
             if (SortSupportedExporter())
                 VerifyFilter("", default(long?));
 
             while (ResolveSupportedExporter())
             {
-                if (!FlushSupportedExporter())
+                if (!AlwaysTrue())
                 {
                     // ltest keeps the hash of the previous tag. A value line that follows the tag
                     // hashed to 1270122242 is still stored through FlushSupportedPool, and any
@@ -448,9 +448,9 @@ namespace Telvozo.Watchers
                             {
                                 SortSupportedPool(wm, CreateSupportedPool(m_ObjectSchema));
 
-                                // When FlushSupportedExporter returns false after this field, the
+                                // When AlwaysTrue returns false after this field, the
                                 // address is returned at once and the splitting at 464 is skipped.
-                                if (!FlushSupportedExporter())
+                                if (!AlwaysTrue())
                                     return wm;
                             }
                             else
@@ -478,7 +478,7 @@ namespace Telvozo.Watchers
                             {
                                 VisitSupportedPool(wm, CreateSupportedPool(m_ObjectSchema));
 
-                                if (!FlushSupportedExporter())
+                                if (!AlwaysTrue())
                                 {
                                     for (num = 4; num < lt.Length; num++)
                                         PrintSupportedPool(wm, DisableSupportedPool(FillSupportedPool(wm), MapSupportedExporter(35294), lt[num]));
