@@ -338,7 +338,7 @@ namespace Telvozo.Watchers
         /// Always false.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static bool SortSupportedExporter()
+        internal static bool AlwaysFalse()
         {
             return false;
         }

@@ -31,7 +31,7 @@ namespace Telvozo.Watchers
             // This records the starting nesting level. The loop keeps reading child entries only
             // while the current level is deeper than this one.
             instr2 = ((GlobalCode)m_ObjectSchema).Level;
-            SortSupportedExporter();
+            AlwaysFalse();
 
             // The inverted result decides whether the first pass enters the branch that reads the
             // header value.
@@ -47,13 +47,13 @@ namespace Telvozo.Watchers
                     FindSupportedPool(f, RevertSupportedExporter(m_ObjectSchema));
                     NewSupportedExporter();
 
-                    // A matching value clears m_SystemService. If SortSupportedExporter then
+                    // A matching value clears m_SystemService. If AlwaysFalse then
                     // reports true, the method returns without adding f to repositorySchema.
                     if (DefineSupportedPool(ReadSupportedExporter(m_ObjectSchema), MapSupportedExporter(70868)))
                     {
                         m_SystemService = false;
 
-                        if (SortSupportedExporter())
+                        if (AlwaysFalse())
                             return;
                     }
                 }
@@ -103,7 +103,7 @@ namespace Telvozo.Watchers
                                         continue;
                                     }
 
-                                    SortSupportedExporter();
+                                    AlwaysFalse();
                                     break;
 
                                 case 763882085u:
@@ -127,10 +127,10 @@ namespace Telvozo.Watchers
                                     {
                                         NewSupportedExporter();
 
-                                        // If SortSupportedExporter reports true, f is stored at
+                                        // If AlwaysFalse reports true, f is stored at
                                         // once and the primary-fact marking at 191 is skipped for
                                         // this record.
-                                        if (SortSupportedExporter())
+                                        if (AlwaysFalse())
                                         {
                                             repositorySchema.Add(f);
                                             return;
@@ -166,12 +166,12 @@ namespace Telvozo.Watchers
                                     }
 
                                     // If the loop never ran, or ended without handling,
-                                    // SortSupportedExporter is called and the entry goes to
+                                    // AlwaysFalse is called and the entry goes to
                                     // VerifyFilter like an unknown tag.
                                     if (handled)
                                         continue;
 
-                                    SortSupportedExporter();
+                                    AlwaysFalse();
                                     break;
 
                                 case 2520800352u:
@@ -234,9 +234,9 @@ namespace Telvozo.Watchers
                 PopFilter((IEnumerable<Fact>)ReflectSupportedPool(f), MapSupportedExporter(29310));
                 PopFilter((IEnumerable<Fact>)ReflectSupportedPool(f), MapSupportedExporter(29320));
 
-                // If SortSupportedExporter returns true here, reading starts again without storing
+                // If AlwaysFalse returns true here, reading starts again without storing
                 // f. The last PopFilter and the store happen only when it returns false.
-                if (SortSupportedExporter())
+                if (AlwaysFalse())
                     continue;
 
                 PopFilter((IEnumerable<Fact>)ReflectSupportedPool(f), MapSupportedExporter(29298));
@@ -321,10 +321,10 @@ namespace Telvozo.Watchers
                 {
                     VerifyFilter("", default(long?));
 
-                    // When SortSupportedExporter reports true, the author is reset and the level
+                    // When AlwaysFalse reports true, the author is reset and the level
                     // baseline is read again. The following entries are then measured from the new
                     // position.
-                    if (SortSupportedExporter())
+                    if (AlwaysFalse())
                     {
                         ResetSupportedPool(timestamp, true);
                         instr2 = ((GlobalCode)m_ObjectSchema).Level;
@@ -356,7 +356,7 @@ namespace Telvozo.Watchers
             ConnectSupportedPool(wm, CreateSupportedPool(m_ObjectSchema));
             AlwaysTrue();
 
-            if (SortSupportedExporter())
+            if (AlwaysFalse())
                 VerifyFilter("", default(long?));
 
             while (ResolveSupportedExporter())
@@ -394,7 +394,7 @@ namespace Telvozo.Watchers
                     // finish.
                     if (dd == nn)
                     {
-                        if (SortSupportedExporter())
+                        if (AlwaysFalse())
                         {
                             verify = true;
                             break;
@@ -404,7 +404,7 @@ namespace Telvozo.Watchers
                         {
                             code = (string)ReadSupportedExporter(m_ObjectSchema);
                         }
-                        else if (!SortSupportedExporter())
+                        else if (!AlwaysFalse())
                         {
                             if (DefineSupportedPool(ReadSupportedExporter(m_ObjectSchema), MapSupportedExporter(70916)))
                             {
@@ -427,7 +427,7 @@ namespace Telvozo.Watchers
                     // switch and either continue or go to VerifyFilter.
                     if (ltest < 529366836u && ltest != 275418139u)
                     {
-                        if (SortSupportedExporter())
+                        if (AlwaysFalse())
                             continue;
 
                         verify = true;
@@ -511,8 +511,8 @@ namespace Telvozo.Watchers
                             {
                                 ConnectSupportedPool(wm, CreateSupportedPool(m_ObjectSchema));
                                 // After this field, VerifyFilter runs only when
-                                // SortSupportedExporter reports true.
-                                verify = SortSupportedExporter();
+                                // AlwaysFalse reports true.
+                                verify = AlwaysFalse();
                             }
                             else
                             {
