@@ -18,7 +18,7 @@ namespace Telvozo.MyFamilyTree
             if (a != null && b != null) {
                 // Null Notes on either record throws here, since Notes.Notes is read without a
                 // check.
-                return !(!IsIdEqual(a, b) || !StringExtensions.EqualsIgnoreCase(a.Name, b.Name, false) || !StringExtensions.EqualsIgnoreCase(a.Description, b.Description, false) || !this._STRComparer.Equals(a.STRs, b.STRs) || !this._SNPComparer.Equals(a.SNPs, b.SNPs) || !this._NotesComparer.Equals(a.Notes.Notes, b.Notes.Notes));
+                return !(!IsIdEqual(a, b) || !StringExtensions.EqualsOrBothEmpty(a.Name, b.Name, false) || !StringExtensions.EqualsOrBothEmpty(a.Description, b.Description, false) || !this._STRComparer.Equals(a.STRs, b.STRs) || !this._SNPComparer.Equals(a.SNPs, b.SNPs) || !this._NotesComparer.Equals(a.Notes.Notes, b.Notes.Notes));
             } else {
                 // A null on either side, even both null, counts as unequal.
                 return false;

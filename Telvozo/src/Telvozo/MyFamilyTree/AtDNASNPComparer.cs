@@ -7,7 +7,7 @@ namespace Telvozo.MyFamilyTree
         public override bool Equals(AtDNASNP a, AtDNASNP b)
         {
             // Any null argument makes the result false, so two nulls are never equal.
-            return !(a == null || b == null || (!IsIdEqual(a, b) || !StringExtensions.EqualsIgnoreCase(a.RSID, b.RSID, false) || !StringExtensions.EqualsIgnoreCase(a.Chromosome, b.Chromosome, false) || !StringExtensions.EqualsIgnoreCase(a.Genotype, b.Genotype, false) || !StringExtensions.EqualsIgnoreCase(a.Position, b.Position, false)));
+            return !(a == null || b == null || (!IsIdEqual(a, b) || !StringExtensions.EqualsOrBothEmpty(a.RSID, b.RSID, false) || !StringExtensions.EqualsOrBothEmpty(a.Chromosome, b.Chromosome, false) || !StringExtensions.EqualsOrBothEmpty(a.Genotype, b.Genotype, false) || !StringExtensions.EqualsOrBothEmpty(a.Position, b.Position, false)));
         }
 
         public override int GetHashCode(AtDNASNP a)

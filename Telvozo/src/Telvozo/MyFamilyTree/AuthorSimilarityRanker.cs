@@ -28,10 +28,10 @@ namespace Telvozo.MyFamilyTree
                 return result;
             }
 
-            bool nameMatchExact = a.Name.EqualsIgnoreCase(b.Name, false);
+            bool nameMatchExact = a.Name.EqualsOrBothEmpty(b.Name, false);
             // Exact and fuzzy results are kept apart so an exact match outranks a fuzzy one paired
             // with the same address.
-            bool nameMatchFuzzy = a.Name.EqualsIgnoreCase(b.Name, true);
+            bool nameMatchFuzzy = a.Name.EqualsOrBothEmpty(b.Name, true);
             bool addressMatch = addressComparer.Equals(a.FullAddress, b.FullAddress);
             int rank = 10;
             // Order matters: an exact match also passes the fuzzy test, so rank 1 must be tried

@@ -11,7 +11,7 @@ namespace Telvozo.MyFamilyTree {
         [MethodImpl(MethodImplOptions.NoInlining)]
         public bool Equals(T a, T b)
         {
-            return StringExtensions.EqualsIgnoreCase(a.Id, b.Id, false) && StringExtensions.EqualsIgnoreCase(a.Type, b.Type, false);
+            return StringExtensions.EqualsOrBothEmpty(a.Id, b.Id, false) && StringExtensions.EqualsOrBothEmpty(a.Type, b.Type, false);
         }
         
         [MethodImpl(MethodImplOptions.NoInlining)]

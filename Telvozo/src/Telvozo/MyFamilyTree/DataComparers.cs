@@ -35,7 +35,7 @@ namespace Telvozo.MyFamilyTree
                 return false;
             if (!_customDateComparer.Equals(x.DatePeriod, y.DatePeriod))
                 return false;
-            if (!x.Place.EqualsIgnoreCase(y.Place, false))
+            if (!x.Place.EqualsOrBothEmpty(y.Place, false))
                 return false;
             if (x.Descriptor != y.Descriptor)
                 return false;
@@ -89,15 +89,15 @@ namespace Telvozo.MyFamilyTree
                 return false;
             if (y == null)
                 return false;
-            if (!x.Description.EqualsIgnoreCase(y.Description, false))
+            if (!x.Description.EqualsOrBothEmpty(y.Description, false))
                 return false;
             // Notes is dereferenced without a check, so a place whose Notes is null throws here
             // and in GetHashCode.
             if (!_noteCollectionComparer.Equals(x.Notes.Notes, y.Notes.Notes))
                 return false;
-            if (!x.Latitude.EqualsIgnoreCase(y.Latitude, false))
+            if (!x.Latitude.EqualsOrBothEmpty(y.Latitude, false))
                 return false;
-            if (!x.Longitude.EqualsIgnoreCase(y.Longitude, false))
+            if (!x.Longitude.EqualsOrBothEmpty(y.Longitude, false))
                 return false;
 
             return true;

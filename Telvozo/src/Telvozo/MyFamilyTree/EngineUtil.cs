@@ -42,12 +42,12 @@ namespace Telvozo.MyFamilyTree
             if (a.FactType != b.FactType) return false;
             if (!IsIdEqual(a, b)) return false;
             if (!LinqExtensions.AreSequencesEqual<string>(a.Multimedia, b.Multimedia)) return false;
-            if (!StringExtensions.EqualsIgnoreCase(a.Details, b.Details, false)) return false;
-            if (!StringExtensions.EqualsIgnoreCase(a.Cause, b.Cause, false)) return false;
-            if (!StringExtensions.EqualsIgnoreCase(a.Tag, b.Tag, false)) return false;
-            if (!StringExtensions.EqualsIgnoreCase(a.CustomFactTag, b.CustomFactTag, false)) return false;
-            if (!StringExtensions.EqualsIgnoreCase(a.ResponsibleAgency, b.ResponsibleAgency, false)) return false;
-            if (!StringExtensions.EqualsIgnoreCase(a.ReligiousAffiliation, b.ReligiousAffiliation, false)) return false;
+            if (!StringExtensions.EqualsOrBothEmpty(a.Details, b.Details, false)) return false;
+            if (!StringExtensions.EqualsOrBothEmpty(a.Cause, b.Cause, false)) return false;
+            if (!StringExtensions.EqualsOrBothEmpty(a.Tag, b.Tag, false)) return false;
+            if (!StringExtensions.EqualsOrBothEmpty(a.CustomFactTag, b.CustomFactTag, false)) return false;
+            if (!StringExtensions.EqualsOrBothEmpty(a.ResponsibleAgency, b.ResponsibleAgency, false)) return false;
+            if (!StringExtensions.EqualsOrBothEmpty(a.ReligiousAffiliation, b.ReligiousAffiliation, false)) return false;
             if (!_factDateComparer.Equals(a.FactDate, b.FactDate)) return false;
             // Notes and Citations are dereferenced without a null check, so both facts must carry
             // these wrapper objects.
@@ -229,11 +229,11 @@ namespace Telvozo.MyFamilyTree
             if (a == null || b == null) return false;
             if (!IsIdEqual(a, b)) return false;
             if (!LinqExtensions.AreSequencesEqual<string>(a.Multimedia, b.Multimedia)) return false;
-            if (!StringExtensions.EqualsIgnoreCase(a.Source, b.Source, false)) return false;
-            if (!StringExtensions.EqualsIgnoreCase(a.Page, b.Page, false)) return false;
-            if (!StringExtensions.EqualsIgnoreCase(a.Text, b.Text, false)) return false;
+            if (!StringExtensions.EqualsOrBothEmpty(a.Source, b.Source, false)) return false;
+            if (!StringExtensions.EqualsOrBothEmpty(a.Page, b.Page, false)) return false;
+            if (!StringExtensions.EqualsOrBothEmpty(a.Text, b.Text, false)) return false;
             if (!_comparer.Equals(a.Date, b.Date)) return false;
-            if (!StringExtensions.EqualsIgnoreCase(a.CustomRole, b.CustomRole, false)) return false;
+            if (!StringExtensions.EqualsOrBothEmpty(a.CustomRole, b.CustomRole, false)) return false;
             if (a.RoleInEvent != b.RoleInEvent) return false;
             if (a.Quality != b.Quality) return false;
             // Event is compared with != and hashed below with a direct GetHashCode call, so it

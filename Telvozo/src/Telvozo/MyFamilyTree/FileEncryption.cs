@@ -174,7 +174,7 @@ namespace Telvozo.MyFamilyTree
             {
                 return SecureStringHelper.ExecuteWithInsecureString<bool>(secureString2, delegate (string unsecuredPassword2)
                 {
-                    return StringExtensions.EqualsIgnoreCase(unsecuredPassword2, unsecuredPassword1, false);
+                    return StringExtensions.EqualsOrBothEmpty(unsecuredPassword2, unsecuredPassword1, false);
                 });
             });
         }

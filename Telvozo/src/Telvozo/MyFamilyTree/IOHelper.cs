@@ -652,7 +652,7 @@ namespace Telvozo.MyFamilyTree
           // A file counts as already present only when its bytes equal the existing file's
           // original; then the existing name and original are reused and nothing is copied.
           bool newFileRelative = oldFileByName != null && FileEquals(newOriginalFile, new FileInfo(oldFileByName.OriginalFullyQualifiedPath));
-          bool oldIsOriginal = oldFileByName != null && StringExtensions.EqualsIgnoreCase(oldFileByName.FullyQualifiedPath, oldFileByName.OriginalFullyQualifiedPath, false);
+          bool oldIsOriginal = oldFileByName != null && StringExtensions.EqualsOrBothEmpty(oldFileByName.FullyQualifiedPath, oldFileByName.OriginalFullyQualifiedPath, false);
 
           if (newFileRelative == false)
           {

@@ -16,7 +16,7 @@ namespace Telvozo.MyFamilyTree
         public bool Equals(T a, T b)
         {
             // Two ids match only when both objects exist, so null never equals null here either.
-            return a != null && b != null && a.Id.EqualsIgnoreCase(b.Id);
+            return a != null && b != null && a.Id.EqualsOrBothEmpty(b.Id);
         }
 
         /// <summary>Gets the hash code from the object id</summary>

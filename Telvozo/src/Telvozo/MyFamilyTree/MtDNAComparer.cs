@@ -16,7 +16,7 @@ namespace Telvozo.MyFamilyTree
         {
             if (a != null && b != null) {
                 // Notes must be non-null on both records, or reading Notes.Notes throws.
-                return !(!IsIdEqual(a, b) || !StringExtensions.EqualsIgnoreCase(a.Name, b.Name, false) || !StringExtensions.EqualsIgnoreCase(a.Description, b.Description, false) || !StringExtensions.EqualsIgnoreCase(a.Haplogroup, b.Haplogroup, false) || !StringExtensions.EqualsIgnoreCase(a.ReferenceSample, b.ReferenceSample, false) || !this._SNPComparer.Equals(a.SNPs, b.SNPs) || !this._NotesComparer.Equals(a.Notes.Notes, b.Notes.Notes));
+                return !(!IsIdEqual(a, b) || !StringExtensions.EqualsOrBothEmpty(a.Name, b.Name, false) || !StringExtensions.EqualsOrBothEmpty(a.Description, b.Description, false) || !StringExtensions.EqualsOrBothEmpty(a.Haplogroup, b.Haplogroup, false) || !StringExtensions.EqualsOrBothEmpty(a.ReferenceSample, b.ReferenceSample, false) || !this._SNPComparer.Equals(a.SNPs, b.SNPs) || !this._NotesComparer.Equals(a.Notes.Notes, b.Notes.Notes));
             } else {
                 // Null on either side, including both, yields false.
                 return false;

@@ -7,7 +7,7 @@ namespace Telvozo.MyFamilyTree
         public override bool Equals(MtDNASNP a, MtDNASNP b)
         {
             // Only Id and Difference decide equality; a null on either side gives false.
-            return !(a == null || b == null || (!IsIdEqual(a, b) || !StringExtensions.EqualsIgnoreCase(a.Difference, b.Difference, false)));
+            return !(a == null || b == null || (!IsIdEqual(a, b) || !StringExtensions.EqualsOrBothEmpty(a.Difference, b.Difference, false)));
         }
 
         public override int GetHashCode(MtDNASNP a)

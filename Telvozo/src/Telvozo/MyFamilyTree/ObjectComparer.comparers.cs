@@ -33,11 +33,11 @@ namespace Telvozo.MyFamilyTree
 			// never equals anything.
 			if (a != null && b != null &&
 				IsIdEqual(a, b) &&
-				StringExtensions.EqualsIgnoreCase(a.Title, b.Title, false) &&
-				StringExtensions.EqualsIgnoreCase(a.Author, b.Author, false) &&
-				StringExtensions.EqualsIgnoreCase(a.Abbreviation, b.Abbreviation, false) &&
-				StringExtensions.EqualsIgnoreCase(a.Publisher, b.Publisher, false) &&
-				StringExtensions.EqualsIgnoreCase(a.Text, b.Text, false) &&
+				StringExtensions.EqualsOrBothEmpty(a.Title, b.Title, false) &&
+				StringExtensions.EqualsOrBothEmpty(a.Author, b.Author, false) &&
+				StringExtensions.EqualsOrBothEmpty(a.Abbreviation, b.Abbreviation, false) &&
+				StringExtensions.EqualsOrBothEmpty(a.Publisher, b.Publisher, false) &&
+				StringExtensions.EqualsOrBothEmpty(a.Text, b.Text, false) &&
 				_repositories.Equals(a.Repositories, b.Repositories) &&
 				_dataEvents.Equals(a.DataEvents, b.DataEvents) &&
 				_notes.Equals(a.Notes.Notes, b.Notes.Notes) &&

@@ -93,7 +93,7 @@ namespace Telvozo.MyFamilyTree
             {
                 // Identifier and type are both compared with IcEquals. Two records match only when
                 // both parts agree.
-                return x.Id.EqualsIgnoreCase(y.Id) && x.Type.EqualsIgnoreCase(y.Type);
+                return x.Id.EqualsOrBothEmpty(y.Id) && x.Type.EqualsOrBothEmpty(y.Type);
             }
 
             return false;
@@ -130,7 +130,7 @@ namespace Telvozo.MyFamilyTree
             if (x != null && y != null && IsIdEqual(x, y))
             {
                 // A chart note and an ordinary note with the same text never match.
-                if (x.IsChartNote == y.IsChartNote && x.Text.EqualsIgnoreCase(y.Text))
+                if (x.IsChartNote == y.IsChartNote && x.Text.EqualsOrBothEmpty(y.Text))
                 {
                     return true;
                 }
@@ -205,7 +205,7 @@ namespace Telvozo.MyFamilyTree
             return (x != null
                     && y != null
                     && IsIdEqual(x, y)
-                    && x.Number.EqualsIgnoreCase(y.Number)
+                    && x.Number.EqualsOrBothEmpty(y.Number)
                     && x.MediaType == y.MediaType
                    );
         }
@@ -246,7 +246,7 @@ namespace Telvozo.MyFamilyTree
                     && IsIdEqual(x, y)
                     && callNumberCompr.Equals(x.CallNumbers, y.CallNumbers)
                     && this.evcompr.Equals(x.Notes.Notes, y.Notes.Notes)
-                    && x.Repository.EqualsIgnoreCase(y.Repository)
+                    && x.Repository.EqualsOrBothEmpty(y.Repository)
                    );
         }
 

@@ -8,7 +8,7 @@ namespace Telvozo.MyFamilyTree
         public MergeMatch GetMatchRank(PackagedFile a, PackagedFile b)
         {
             MergeMatch result = default(MergeMatch);
-            if (a.FileName.EqualsIgnoreCase(b.FileName, false))
+            if (a.FileName.EqualsOrBothEmpty(b.FileName, false))
                 result.Rank = 0;
             else
                 result.Rank = 10;

@@ -26,8 +26,8 @@ namespace Telvozo.MyFamilyTree
                 return result;
             }
 
-            bool titleMatch = a.Title.EqualsIgnoreCase(b.Title, false);
-            bool titleFuzzyMatch = a.Title.EqualsIgnoreCase(b.Title, true);
+            bool titleMatch = a.Title.EqualsOrBothEmpty(b.Title, false);
+            bool titleFuzzyMatch = a.Title.EqualsOrBothEmpty(b.Title, true);
             // Notes are compared as collections through NoteComparer, so notes must be non-null on
             // both sides.
             bool notesMatch = notesComparer.Equals(a.Notes.Notes, b.Notes.Notes);

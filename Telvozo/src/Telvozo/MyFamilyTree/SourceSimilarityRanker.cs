@@ -25,10 +25,10 @@ namespace Telvozo.MyFamilyTree
 
             // Title is the anchor: no rank below 10 is given unless the title matches exactly or
             // fuzzily.
-            bool titleExactMatch = a.Title.EqualsIgnoreCase(b.Title, false);
-            bool titleFuzzyMatch = a.Title.EqualsIgnoreCase(b.Title, true);
-            bool publisherMatch = a.Publisher.EqualsIgnoreCase(b.Publisher, false);
-            bool authorMatch = a.Author.EqualsIgnoreCase(b.Author, false);
+            bool titleExactMatch = a.Title.EqualsOrBothEmpty(b.Title, false);
+            bool titleFuzzyMatch = a.Title.EqualsOrBothEmpty(b.Title, true);
+            bool publisherMatch = a.Publisher.EqualsOrBothEmpty(b.Publisher, false);
+            bool authorMatch = a.Author.EqualsOrBothEmpty(b.Author, false);
             int rank = 10;
 
             // Example: exact title and author but a different publisher gives 2; a fuzzy title

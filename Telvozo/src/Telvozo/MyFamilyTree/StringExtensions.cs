@@ -26,7 +26,7 @@ namespace Telvozo.MyFamilyTree
         /// symbols. Without it, the comparison is ordinal, so case matters. Null and empty count as
         /// equal.
         /// </summary>
-        internal static bool EqualsIgnoreCase(this string a, string b, bool ignoreAccents = false)
+        internal static bool EqualsOrBothEmpty(this string a, string b, bool ignoreAccents = false)
         {
             if (ignoreAccents)
                 return string.IsNullOrEmpty(a) ? string.IsNullOrEmpty(b) : string.Compare(a, b, CultureInfo.InvariantCulture, CompareOptions.IgnoreCase | CompareOptions.IgnoreNonSpace | CompareOptions.IgnoreSymbols) == 0;
@@ -43,19 +43,19 @@ namespace Telvozo.MyFamilyTree
         }
 
         // The same comparison under the names the comparers call it by.
-        internal static bool StringIsMatched(this string a, string b) => EqualsIgnoreCase(a, b);
+        internal static bool StringIsMatched(this string a, string b) => EqualsOrBothEmpty(a, b);
 
-        internal static bool IsEmptyIgnoreCaseEquals(this string a, string b, bool ignoreAccents) => EqualsIgnoreCase(a, b, ignoreAccents);
+        internal static bool IsEmptyIgnoreCaseEquals(this string a, string b, bool ignoreAccents) => EqualsOrBothEmpty(a, b, ignoreAccents);
 
-        internal static bool IsEqual(this string a, string b, bool ignoreAccents) => EqualsIgnoreCase(a, b, ignoreAccents);
+        internal static bool IsEqual(this string a, string b, bool ignoreAccents) => EqualsOrBothEmpty(a, b, ignoreAccents);
 
-        internal static bool IsNotSameAs(string a, string b) => !EqualsIgnoreCase(a, b);
+        internal static bool IsNotSameAs(string a, string b) => !EqualsOrBothEmpty(a, b);
 
-        internal static bool AreEqual(this string a, string b, bool ignoreAccents = false) => EqualsIgnoreCase(a, b, ignoreAccents);
+        internal static bool AreEqual(this string a, string b, bool ignoreAccents = false) => EqualsOrBothEmpty(a, b, ignoreAccents);
 
-        internal static bool IcEquals(this string a, string b) => EqualsIgnoreCase(a, b);
+        internal static bool IcEquals(this string a, string b) => EqualsOrBothEmpty(a, b);
 
-        internal static bool vkh(string a, string b, bool ignoreAccents) => EqualsIgnoreCase(a, b, ignoreAccents);
+        internal static bool vkh(string a, string b, bool ignoreAccents) => EqualsOrBothEmpty(a, b, ignoreAccents);
 
         internal static SecureString ToSecureString(this string a)
         {

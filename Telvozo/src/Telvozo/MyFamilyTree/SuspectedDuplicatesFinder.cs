@@ -24,11 +24,11 @@ namespace Telvozo.MyFamilyTree
 		public bool Equals(Name a, Name b) {
 			// A null on either side, even both, is never equal.
 			if (a == null || b == null) return false;
-			if (StringExtensions.EqualsIgnoreCase(a.Names, b.Names, false))
-			if (StringExtensions.EqualsIgnoreCase(a.Prefix, b.Prefix, false))
-			if (StringExtensions.EqualsIgnoreCase(a.Suffix, b.Suffix, false))
-			if (StringExtensions.EqualsIgnoreCase(a.Surname, b.Surname, false))
-			if (StringExtensions.EqualsIgnoreCase(a.SurnamePrefix, b.SurnamePrefix, false)) return true;
+			if (StringExtensions.EqualsOrBothEmpty(a.Names, b.Names, false))
+			if (StringExtensions.EqualsOrBothEmpty(a.Prefix, b.Prefix, false))
+			if (StringExtensions.EqualsOrBothEmpty(a.Suffix, b.Suffix, false))
+			if (StringExtensions.EqualsOrBothEmpty(a.Surname, b.Surname, false))
+			if (StringExtensions.EqualsOrBothEmpty(a.SurnamePrefix, b.SurnamePrefix, false)) return true;
 			return false;
 		}
 

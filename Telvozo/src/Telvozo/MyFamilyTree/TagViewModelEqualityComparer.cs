@@ -26,7 +26,7 @@ TagViewModel b
             }
 
 
-            return a.Id.EqualsIgnoreCase
+            return a.Id.EqualsOrBothEmpty
 
 (
                 b.Id,

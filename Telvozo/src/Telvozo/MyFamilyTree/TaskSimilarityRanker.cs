@@ -28,8 +28,8 @@ namespace Telvozo.MyFamilyTree
 
             // The false flag requests the exact form of afuf, as opposed to the true form the
             // other rankers use for fuzzy matches.
-            bool coreFactsMatch = a.TaskDescription.EqualsIgnoreCase(b.TaskDescription, false);
-            bool taskSummaryMatch = a.TaskSummary.EqualsIgnoreCase(b.TaskSummary, false);
+            bool coreFactsMatch = a.TaskDescription.EqualsOrBothEmpty(b.TaskDescription, false);
+            bool taskSummaryMatch = a.TaskSummary.EqualsOrBothEmpty(b.TaskSummary, false);
             bool dateMatch = a.StartDate == b.StartDate;
             int rank = 10;
             // Conditions are tried strongest first, so a pair matching all three gets 1 before the

@@ -540,7 +540,7 @@ namespace Telvozo.MyFamilyTree
             Person person = _options.SelectedPerson;
             var rows = VisiblePeople().Where(p => p != person)
                 .SelectMany(p => p.AllIndividualFacts.Where(f => PrivacyHelper.IsFactVisible(p, f)), (p, f) => new { Person = p, Fact = f })
-                .SelectMany(a => a.Fact.Witnesses.Where(w => StringExtensions.EqualsIgnoreCase(w.PersonId, person.Id, false)), (a, w) => new object[] { GetPersonText(a.Person, false, false), w.Type.LocalizedValue(), a.Fact.LocalizedTag, DateText(a.Fact.FactDate) })
+                .SelectMany(a => a.Fact.Witnesses.Where(w => StringExtensions.EqualsOrBothEmpty(w.PersonId, person.Id, false)), (a, w) => new object[] { GetPersonText(a.Person, false, false), w.Type.LocalizedValue(), a.Fact.LocalizedTag, DateText(a.Fact.FactDate) })
                 .ToList();
             if (!rows.Any())
             {

@@ -369,7 +369,7 @@ namespace Telvozo.MyFamilyTree
 		}
 
 		private bool IsSelectedPersonIdProtagonist(FactWitness witness)
-		{	return StringExtensions.EqualsIgnoreCase(witness.PersonId, ((WebReportOptions)_options).SelectedPerson.Id, false);
+		{	return StringExtensions.EqualsOrBothEmpty(witness.PersonId, ((WebReportOptions)_options).SelectedPerson.Id, false);
 		}
 
 		private dn<au<Person, Person>, Age> CreateNewPersonPairWithAge(au<Person, Person> pair)

@@ -23,7 +23,7 @@ namespace Telvozo.MyFamilyTree
                 return false;
             }
 
-            return a.Id.EqualsIgnoreCase
+            return a.Id.EqualsOrBothEmpty
 
 (
                 b.Id,

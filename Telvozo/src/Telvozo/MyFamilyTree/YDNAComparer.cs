@@ -17,7 +17,7 @@ namespace Telvozo.MyFamilyTree
         {
             // Any null argument, both included, returns false; a null Notes on either record
             // throws.
-            return !(a == null || b == null || (!IsIdEqual(a, b) || !StringExtensions.EqualsIgnoreCase(a.Name, b.Name, false) || !StringExtensions.EqualsIgnoreCase(a.Description, b.Description, false) || !StringExtensions.EqualsIgnoreCase(a.Haplogroup, b.Haplogroup, false) || !this._STRComparer.Equals(a.STRs, b.STRs) || !this._SNPComparer.Equals(a.SNPs, b.SNPs) || !this._NotesComparer.Equals(a.Notes.Notes, b.Notes.Notes)));
+            return !(a == null || b == null || (!IsIdEqual(a, b) || !StringExtensions.EqualsOrBothEmpty(a.Name, b.Name, false) || !StringExtensions.EqualsOrBothEmpty(a.Description, b.Description, false) || !StringExtensions.EqualsOrBothEmpty(a.Haplogroup, b.Haplogroup, false) || !this._STRComparer.Equals(a.STRs, b.STRs) || !this._SNPComparer.Equals(a.SNPs, b.SNPs) || !this._NotesComparer.Equals(a.Notes.Notes, b.Notes.Notes)));
         }
 
         public override int GetHashCode(YDNA a)
