@@ -22,13 +22,13 @@ namespace Telvozo.MyFamilyTree
         private static readonly ThreadLocal<StringBuilder> ThreadStringBuilder = new ThreadLocal<StringBuilder>(() => new StringBuilder(256));
 
         /// <summary>
-        /// With ignoreAccents, the comparison is culture-invariant and ignores case, diacritics and
+        /// With ignoreCaseAndAccents, the comparison is culture-invariant and ignores case, diacritics and
         /// symbols. Without it, the comparison is ordinal, so case matters. Null and empty count as
         /// equal.
         /// </summary>
-        internal static bool EqualsOrBothEmpty(this string a, string b, bool ignoreAccents = false)
+        internal static bool EqualsOrBothEmpty(this string a, string b, bool ignoreCaseAndAccents = false)
         {
-            if (ignoreAccents)
+            if (ignoreCaseAndAccents)
                 return string.IsNullOrEmpty(a) ? string.IsNullOrEmpty(b) : string.Compare(a, b, CultureInfo.InvariantCulture, CompareOptions.IgnoreCase | CompareOptions.IgnoreNonSpace | CompareOptions.IgnoreSymbols) == 0;
 
             return string.IsNullOrEmpty(a) ? string.IsNullOrEmpty(b) : a.Equals(b, StringComparison.Ordinal);
