@@ -46,8 +46,8 @@ namespace Contacts
                     case TagSchema.RepositoryTag.Note: record.Notes.Add(ReadNote()); break;
                     case TagSchema.RepositoryTag.Address: ReadRepository(GetRepositoryAddress(record)); break;
                     case TagSchema.RepositoryTag.Phone: record.GetPhones().Add((GedcomTree.Phone)NewRepository()); break;
-                    case TagSchema.RepositoryTag.Fax: record.GetWebsites().Add((string)GetImportErrors()); break;
-                    case TagSchema.RepositoryTag.Website: record.GetFaxes().Add((string)GetImportErrors()); break;
+                    case TagSchema.RepositoryTag.Fax: record.GetFaxes().Add((string)GetImportErrors()); break;
+                    case TagSchema.RepositoryTag.Website: record.GetWebsites().Add((string)GetImportErrors()); break;
                     case TagSchema.RepositoryTag.Email: record.GetEmails().Add((string)GetImportErrors()); break;
                     case TagSchema.RepositoryTag.Change: ImportHeader(GetRepositoryNotes(record)); break;
                     case TagSchema.RepositoryTag.Associate: record.GetAssociations().Add((GedcomTree.Association2)ReadFamily(ConvertToObject(43326))); break;
@@ -187,8 +187,8 @@ namespace Contacts
                     case TagSchema.SubmitterTag.Name: SetPlaceName(record, ReadValue()); break;
                     case TagSchema.SubmitterTag.Address: ReadRepository(GetPlaceAddress(record)); break;
                     case TagSchema.SubmitterTag.Phone: record.GetPhones().Add((GedcomTree.Phone)NewRepository()); break;
-                    case TagSchema.SubmitterTag.Fax: record.GetWebsites().Add((string)GetImportErrors()); break;
-                    case TagSchema.SubmitterTag.Website: record.GetFaxes().Add(ReadValue()); break;
+                    case TagSchema.SubmitterTag.Fax: record.GetFaxes().Add((string)GetImportErrors()); break;
+                    case TagSchema.SubmitterTag.Website: record.GetWebsites().Add(ReadValue()); break;
                     case TagSchema.SubmitterTag.Email: record.GetEmails().Add(ReadValue()); break;
                     case TagSchema.SubmitterTag.Associate: {
                         GedcomTree.Association2 association = (GedcomTree.Association2)ReadFamily(StringTable.GetString(38608));

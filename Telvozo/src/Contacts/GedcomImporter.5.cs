@@ -191,7 +191,7 @@ namespace Contacts
 			var ret = new Author();
 			ret.Id = LookupIdOrDefault(GetPlaceId(record), AliasNames);
 			SetAuthorName(ret, GetPlaceName(record));
-			CopyAddress(((GedcomTree.Submitter) record).Address, ((GedcomTree.Submitter) record).GetPhones(), ((GedcomTree.Submitter) record).GetWebsites(), ((GedcomTree.Submitter) record).GetEmails(), ((GedcomTree.Submitter) record).GetFaxes(), GetAuthorAddress(ret));
+			CopyAddress(((GedcomTree.Submitter) record).Address, ((GedcomTree.Submitter) record).GetPhones(), ((GedcomTree.Submitter) record).GetFaxes(), ((GedcomTree.Submitter) record).GetEmails(), ((GedcomTree.Submitter) record).GetWebsites(), GetAuthorAddress(ret));
 			CopyCustomIds(((GedcomTree.Submitter) record).GetAssociations(), ret.CustomIds);
 			// The submitter is marked primary only when its id equals the contact source's
 			// character set value.

@@ -55,7 +55,7 @@ namespace Contacts
 			repository.Id = LookupIdOrDefault(GetRepositoryId(record), HintNames);
 			SetRepositoryTitle(repository, GetRepositoryName(record));
 			// Phones, websites, emails and faxes are joined into the address.
-			CopyAddress(GetRepositoryAddress(record), ((Gedcom3.GedcomTree.Repository2)(record)).GetPhones(), ((Gedcom3.GedcomTree.Repository2)(record)).GetWebsites(), ((Gedcom3.GedcomTree.Repository2)(record)).GetEmails(), ((Gedcom3.GedcomTree.Repository2)(record)).GetFaxes(), GetRepositoryRecordAddress(repository));
+			CopyAddress(GetRepositoryAddress(record), ((Gedcom3.GedcomTree.Repository2)(record)).GetPhones(), ((Gedcom3.GedcomTree.Repository2)(record)).GetFaxes(), ((Gedcom3.GedcomTree.Repository2)(record)).GetEmails(), ((Gedcom3.GedcomTree.Repository2)(record)).GetWebsites(), GetRepositoryRecordAddress(repository));
 			CopyNotes(((Gedcom3.GedcomTree.Repository2)(record)).Notes, GetRepositoryRecordNotes(repository));
 			CopyCustomIds(((Gedcom3.GedcomTree.Repository2)(record)).GetAssociations(), repository.CustomIds);
 			SetDateProperty(GetRepositoryNotes(record), repository, (Telvozo.MyFamilyTree.NoteCollection)GetRepositoryLastSavedNotes(repository));
