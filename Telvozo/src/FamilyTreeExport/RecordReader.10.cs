@@ -196,7 +196,7 @@ namespace FamilyTreeExport
 			SetObjectBaseId ( b , ResolveIdOrDefault ( GetAgentId ( a ) , authorLabels ) ) ;
 			ApplyAuthorName ( b , GetAgentName ( a ) ) ;
 			CollectionUtilities.CollectionExtensions.AddRange ( b . Languages , s.Languages ) ;
-			ConvertAddress ( GetAgentAddress ( a ) , s.GetPhones ( ) , s.GetWebsites ( ) , s.GetEmails ( ) , s.GetFaxes ( ) , GetAuthorAddress ( b ) ) ;
+			ConvertAddress ( GetAgentAddress ( a ) , s.GetPhones ( ) , s.GetFaxes ( ) , s.GetEmails ( ) , s.GetWebsites ( ) , GetAuthorAddress ( b ) ) ;
 			ConvertMultimediaLinks ( s.Multimedia , b . Multimedia ) ;
 			ConvertNotes ( s.Notes , GetAuthorNotes ( b ) ) ;
 			ConvertUniqueIds ( s.GetObjectLinks ( ) , b . CustomIds ) ;

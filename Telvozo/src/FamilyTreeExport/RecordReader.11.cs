@@ -271,7 +271,7 @@ namespace FamilyTreeExport
             var repository = new Telvozo.MyFamilyTree.Repository();
             SetObjectBaseId( repository, ResolveIdOrDefault( GetContactId( n ), dateTags ) );
             repository.Title = gedcomRepository.Name;
-            ConvertAddress( GetContactAddress( n ), gedcomRepository.GetPhones(), gedcomRepository.GetWebsites(), gedcomRepository.GetEmails(), gedcomRepository.GetFaxes(), repository.Address );
+            ConvertAddress( GetContactAddress( n ), gedcomRepository.GetPhones(), gedcomRepository.GetFaxes(), gedcomRepository.GetEmails(), gedcomRepository.GetWebsites(), repository.Address );
             ConvertNotes( gedcomRepository.Notes, repository.Notes );
             ConvertUniqueIds( gedcomRepository.GetObjectLinks(), repository.CustomIds );
             ApplyRecordDate( GetContactSummary( n ), repository, repository.LastSavedNotes );

@@ -129,13 +129,13 @@ namespace FamilyTreeExport
 					case TagTables.ContactKind.Fax:
 						{
 							string fax = (string)ReadNextValue();
-							((Gedcom5.SendingSystem)GetSourceReference(currentContext)).GetWebsites().Add(fax);
+							((Gedcom5.SendingSystem)GetSourceReference(currentContext)).GetFaxes().Add(fax);
 							break;
 						}
 					case TagTables.ContactKind.Website:
 						{
 							string website = (string)ReadNextValue();
-							((Gedcom5.SendingSystem)GetSourceReference(currentContext)).GetFaxes().Add(website);
+							((Gedcom5.SendingSystem)GetSourceReference(currentContext)).GetWebsites().Add(website);
 							break;
 						}
 					case TagTables.ContactKind.Email:

@@ -209,10 +209,10 @@ namespace FamilyTreeExport
                         repository.GetPhones().Add((string)ReadNextValue());
                         break;
                     case TagTables.ContactField.Fax:
-                        repository.GetWebsites().Add((string)ReadNextValue());
+                        repository.GetFaxes().Add((string)ReadNextValue());
                         break;
                     case TagTables.ContactField.Website:
-                        repository.GetFaxes().Add(ReadValue());
+                        repository.GetWebsites().Add(ReadValue());
                         break;
                     case TagTables.ContactField.Email:
                         repository.GetEmails().Add((string)ReadNextValue());
@@ -291,10 +291,10 @@ namespace FamilyTreeExport
                         submitter.GetPhones().Add((string)ReadNextValue());
                         break;
                     case TagTables.EntityField.Fax:
-                        submitter.GetWebsites().Add(ReadValue());
+                        submitter.GetFaxes().Add(ReadValue());
                         break;
                     case TagTables.EntityField.Website:
-                        submitter.GetFaxes().Add((string)ReadNextValue());
+                        submitter.GetWebsites().Add((string)ReadNextValue());
                         break;
                     case TagTables.EntityField.Email:
                         submitter.GetEmails().Add((string)ReadNextValue());
