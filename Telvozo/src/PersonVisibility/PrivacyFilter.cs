@@ -155,7 +155,7 @@ return person.AllIndividualFacts.Where(f => tags.Contains(f.Tag) && (DateHelper.
             // Returns false when the person is private and hiding private data applies to the
             // current view or output, or when the person is living and hiding living people
             // applies; true means the person may appear.
-            if(((Person)a).Privacy.IsPrivate && IsPhotoViewVisible()) {
+            if(((Person)a).Privacy.IsPrivate && HidePrivateInformation()) {
                 return false;
             }
             if(((Person)a).IsLiving && IsStoryViewVisible()) {
@@ -174,7 +174,7 @@ return person.AllIndividualFacts.Where(f => tags.Contains(f.Tag) && (DateHelper.
             }
             var name = ((Person)a).PrimaryName;
             var isPrivate = name != null ? name.Privacy.IsPrivate : false;
-            if(isPrivate && IsPhotoViewVisible()) {
+            if(isPrivate && HidePrivateInformation()) {
                 return false;
             }
             return true;
@@ -191,7 +191,7 @@ return person.AllIndividualFacts.Where(f => tags.Contains(f.Tag) && (DateHelper.
             if(!IsPersonVisible(a)) {
                 return false;
             }
-            if(((Fact)b).Privacy.IsPrivate && IsPhotoViewVisible()) {
+            if(((Fact)b).Privacy.IsPrivate && HidePrivateInformation()) {
                 return false;
             }
             return true;
@@ -208,7 +208,7 @@ return person.AllIndividualFacts.Where(f => tags.Contains(f.Tag) && (DateHelper.
             if(!IsPrivateSpouse(a)) {
                 return false;
             }
-            if(((Fact)b).Privacy.IsPrivate && IsPhotoViewVisible()) {
+            if(((Fact)b).Privacy.IsPrivate && HidePrivateInformation()) {
                 return false;
             }
             return true;
@@ -225,7 +225,7 @@ return person.AllIndividualFacts.Where(f => tags.Contains(f.Tag) && (DateHelper.
             if(!IsPersonVisible(((SpouseLink)a).Spouse)) {
                 return false;
             }
-            if(((SpouseLink)a).Privacy.IsPrivate && IsPhotoViewVisible()) {
+            if(((SpouseLink)a).Privacy.IsPrivate && HidePrivateInformation()) {
                 return false;
             }
             return true;
@@ -242,7 +242,7 @@ return person.AllIndividualFacts.Where(f => tags.Contains(f.Tag) && (DateHelper.
             }
             // Without that flag, a private file is excluded only under the current view's
             // hide-private rule. Non-private files always return true.
-            if(((PackagedFile)a).Privacy.IsPrivate && IsPhotoViewVisible()) {
+            if(((PackagedFile)a).Privacy.IsPrivate && HidePrivateInformation()) {
                 return false;
             }
             return true;
@@ -253,7 +253,7 @@ return person.AllIndividualFacts.Where(f => tags.Contains(f.Tag) && (DateHelper.
         /// action, so a listed view decides even while a CSV, PDF or image action is running.
         /// Anything unlisted returns false, so nothing is hidden.
         /// </summary>
-        internal static bool IsPhotoViewVisible() {
+        internal static bool HidePrivateInformation() {
             // The photo and story views follow the printing setting, not a setting of their own.
             switch (ViewNavigator.Instance.CurrentView) {
                 case ViewNavigator.ViewName.PersonPhotosAndStoryView:
@@ -281,7 +281,7 @@ return person.AllIndividualFacts.Where(f => tags.Contains(f.Tag) && (DateHelper.
         }
     
         /// <summary>
-        /// Mirrors IsPhotoViewVisible but for living people. Multimedia is listed only here, so it
+        /// Mirrors HidePrivateInformation but for living people. Multimedia is listed only here, so it
         /// follows the printing hide-living setting while private data there falls through to the
         /// action.
         /// </summary>
