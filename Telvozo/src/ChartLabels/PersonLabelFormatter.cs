@@ -34,7 +34,7 @@ namespace ChartLabels
             // for an earlier day shows the person as alive then; for example, a death date later
             // than the day passed in.
             var living = p.IsLiving || (p.DeathDate != null && p.DeathDate.DisplayDate?.FirstDate > date);
-            var showAsLiving = living && PrivacyFilter.IsStoryViewVisible();
+            var showAsLiving = living && PrivacyFilter.HideLivingPeople();
             var unknown = !PrivacyFilter.IsNameVisible(person);
 
             var displayName = unknown ? Resources.PrivateRecord : NameFormatter.FormattedName(p.PrimaryName, NameTypeOption.Chart, showAsLiving, false, Resources.Unknown);

@@ -158,7 +158,7 @@ return person.AllIndividualFacts.Where(f => tags.Contains(f.Tag) && (DateHelper.
             if(((Person)a).Privacy.IsPrivate && HidePrivateInformation()) {
                 return false;
             }
-            if(((Person)a).IsLiving && IsStoryViewVisible()) {
+            if(((Person)a).IsLiving && HideLivingPeople()) {
                 return false;
             }
             return true;
@@ -285,7 +285,7 @@ return person.AllIndividualFacts.Where(f => tags.Contains(f.Tag) && (DateHelper.
         /// follows the printing hide-living setting while private data there falls through to the
         /// action.
         /// </summary>
-        internal static bool IsStoryViewVisible() {
+        internal static bool HideLivingPeople() {
             switch (ViewNavigator.Instance.CurrentView) {
                 case ViewNavigator.ViewName.PersonPhotosAndStoryView:
                 case ViewNavigator.ViewName.StoryView:
