@@ -139,7 +139,7 @@ namespace FamilyLinks
 
                 // Only multimedia links for which the privacy check returns true are included, and
                 // their notes are labelled with the link's Title.
-                IEnumerable<NoteReportViewModel> MultimediaRecord_Note = ((DataCollection)dataCollection).PackagedFileCollection.Where(m => PersonVisibility.PrivacyFilter.IsPackagedFileHidden(m, false))
+                IEnumerable<NoteReportViewModel> MultimediaRecord_Note = ((DataCollection)dataCollection).PackagedFileCollection.Where(m => PersonVisibility.PrivacyFilter.IsPackagedFileVisible(m, false))
                 .SelectMany(m => m.Notes.Notes, (m, n) => new { m, n })
                 .Where(a => !string.IsNullOrWhiteSpace(a.n.Text))
                 .Select(a => new NoteReportViewModel { Note = a.n, Name = a.m.DisplayName, Type = Resources.Type_Multimedia });

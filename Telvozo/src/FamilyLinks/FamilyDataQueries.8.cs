@@ -562,7 +562,7 @@ namespace FamilyLinks
 
             internal bool IsPackagedFileExportable(PackagedFile file)
             {
-                return PersonVisibility.PrivacyFilter.IsPackagedFileHidden(file);
+                return PersonVisibility.PrivacyFilter.IsPackagedFileVisible(file);
             }
 
             internal IEnumerable<Note> GetPackagedFileNotes(PackagedFile file)

@@ -160,9 +160,9 @@ namespace FamilyLinks
 			{
 				if (!SkipFiltering)
 				{
-					// False is passed as the second argument of IsPackagedFileHidden, and the
+					// False is passed as the second argument of IsPackagedFileVisible, and the
 					// result is used as the private flag, not as hidden.
-					DeferredSequence<Citation> result = new DeferredSequence<Citation> { Item = citation, IsReadOnly = file.Privacy.IsReadOnly, IsPrivate = PersonVisibility.PrivacyFilter.IsPackagedFileHidden(file, false) };
+					DeferredSequence<Citation> result = new DeferredSequence<Citation> { Item = citation, IsReadOnly = file.Privacy.IsReadOnly, IsPrivate = PersonVisibility.PrivacyFilter.IsPackagedFileVisible(file, false) };
 					result.WriteHidden(false);
 					return result;
 				}

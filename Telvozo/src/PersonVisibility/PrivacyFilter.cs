@@ -231,7 +231,7 @@ return person.AllIndividualFacts.Where(f => tags.Contains(f.Tag) && (DateHelper.
             return true;
         }
     
-        internal static bool IsPackagedFileHidden(object a, bool checkPrinting = false) {
+        internal static bool IsPackagedFileVisible(object a, bool checkPrinting = false) {
             if(a == null) {
                 return false;
             }

@@ -27,7 +27,7 @@ namespace Reports
                 // True only when the file is resolved, the privacy filter returns true for it, and
                 // its packaged file name passes IsValid. Any other case gives false, without
                 // computing the name.
-                return file.IsResolved && PersonVisibility.PrivacyFilter.IsPackagedFileHidden(file, false)
+                return file.IsResolved && PersonVisibility.PrivacyFilter.IsPackagedFileVisible(file, false)
                     ? IsValid(GetPackagedFileName(file))
                     : false;
             }
@@ -309,7 +309,7 @@ namespace Reports
             }
             internal bool IsFileNeedingCitations(PackagedFile m)
             {
-                return PersonVisibility.PrivacyFilter.IsPackagedFileHidden(m, false);
+                return PersonVisibility.PrivacyFilter.IsPackagedFileVisible(m, false);
             }
             internal IEnumerable<Citation> SelectFileCitations(PackagedFile m)
             {

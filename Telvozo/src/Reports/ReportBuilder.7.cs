@@ -28,7 +28,7 @@ namespace Reports {
             if (PersonHasPrimaryImage(context.person) && PersonVisibility.PrivacyFilter.IsPersonVisible(context.person)) {
                 var file = ((IEnumerable<PackagedFile>)((FamilyTreeContext)GetDataInstance()).Multimedia)
                     .FirstOrDefault(context.HasSamePrimaryImage);
-                if (file != null && PersonVisibility.PrivacyFilter.IsPackagedFileHidden(file, false)) {
+                if (file != null && PersonVisibility.PrivacyFilter.IsPackagedFileVisible(file, false)) {
                     if (FileExists(GetFullPath(file))) {
                         return BuildFileElement((string)GetFullPath(file), style, "", "");
                     }
@@ -79,7 +79,7 @@ namespace Reports {
             var file = ((IEnumerable<PackagedFile>)FamilyTreeContext.Instance.Multimedia)
                 .FirstOrDefault(filter.MatchesFileName);
             if (file != null) {
-                if (!PersonVisibility.PrivacyFilter.IsPackagedFileHidden(file, false)) {
+                if (!PersonVisibility.PrivacyFilter.IsPackagedFileVisible(file, false)) {
                     return null;
                 }
 

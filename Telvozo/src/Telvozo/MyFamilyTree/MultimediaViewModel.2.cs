@@ -333,9 +333,9 @@ namespace Telvozo.MyFamilyTree
 			if (PersonVisibility.PrivacyFilter.ConfirmPrintPrivacy() != true)
 				return;
 
-			// The file is opened only when IsPackagedFileHidden returns true. Any other result
+			// The file is opened only when IsPackagedFileVisible returns true. Any other result
 			// shows the warning and stops.
-			if (!PersonVisibility.PrivacyFilter.IsPackagedFileHidden(this.CurrentItem.PackagedFile, true))
+			if (!PersonVisibility.PrivacyFilter.IsPackagedFileVisible(this.CurrentItem.PackagedFile, true))
 			{
 				MessageBox.WPFMessageBox.Show(Resources.Dialogs_OrphanedCitation, Resources.Dialogs_Orphaned, MessageBoxButton.OK, MessageBoxImage.Exclamation);
 				return;
