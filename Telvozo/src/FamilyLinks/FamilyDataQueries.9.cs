@@ -181,7 +181,7 @@ namespace FamilyLinks
 			{
 				// Private is the inverse of visibility for this link; read-only and hidden take
 				// each rule's result as it stands.
-				DeferredSequence<Fact> result = new DeferredSequence<Fact> { Item = fact, IsReadOnly = PrivacyControl.PrivacyRules.IsSpouseFactReadOnly(SourceLink, fact), IsPrivate = !PersonVisibility.PrivacyFilter.IsVisibleSpouseLink(SourceLink, fact) };
+				DeferredSequence<Fact> result = new DeferredSequence<Fact> { Item = fact, IsReadOnly = PrivacyControl.PrivacyRules.IsSpouseFactReadOnly(SourceLink, fact), IsPrivate = !PersonVisibility.PrivacyFilter.IsSpouseFactVisible(SourceLink, fact) };
 				result.WriteHidden(AccessControl.RecordPermissions.CanAccessSpouseRecord(SourceLink, fact));
 				return result;
 			}

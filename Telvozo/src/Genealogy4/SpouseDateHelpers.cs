@@ -381,7 +381,7 @@ namespace Genealogy4
 
         internal static bool AreEquivalent(object link, object fact)
         {
-            return PrivacyFilter.IsVisibleSpouseLink(link, fact);
+            return PrivacyFilter.IsSpouseFactVisible(link, fact);
         }
 
         internal static object GetDisplayDate(object date)

@@ -201,7 +201,7 @@ return person.AllIndividualFacts.Where(f => tags.Contains(f.Tag) && (DateHelper.
         /// Both partners and the link itself must pass IsPrivateSpouse before the fact's own
         /// privacy is considered.
         /// </summary>
-        internal static bool IsVisibleSpouseLink(object a, object b) {
+        internal static bool IsSpouseFactVisible(object a, object b) {
             if(b == null) {
                 return false;
             }

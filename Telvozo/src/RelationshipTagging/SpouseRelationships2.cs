@@ -23,7 +23,7 @@ namespace RelationshipTagging
                 {
                     Item = fact,
                     IsReadOnly = PrivacyControl.PrivacyRules.IsSpouseFactReadOnly(link, fact),
-                    IsPrivate = !PersonVisibility.PrivacyFilter.IsVisibleSpouseLink(link, fact)
+                    IsPrivate = !PersonVisibility.PrivacyFilter.IsSpouseFactVisible(link, fact)
                 };
                 // Visibility is set through SetVisible after the initializer rather than as an
                 // initializer property. The filters below read it back through GetVisible.

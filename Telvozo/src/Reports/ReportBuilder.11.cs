@@ -60,9 +60,9 @@ namespace Reports
                         AreEqualByKey(person, person.Birth) ? ((string)GetPlaceDescription(GetFactPlaceDetails(GetPersonBirth(person))) ?? string.Empty) : string.Empty,
                         PersonVisibility.PrivacyFilter.HasDeathDateText(person, true) ? (((CustomDate)GetDeathDate(person))?.FirstDate ?? double.MaxValue) : double.MaxValue,
                         AreEqualByKey(person, GetPersonDeath(person)) ? ((string)GetPlaceDescription(GetFactPlaceDetails(GetPersonDeath(person))) ?? string.Empty) : string.Empty,
-                        PersonVisibility.PrivacyFilter.IsPrivateSpouse(spouse) && PersonVisibility.PrivacyFilter.IsVisibleSpouseLink(spouse, spouse?.PrimaryMarriage)
+                        PersonVisibility.PrivacyFilter.IsPrivateSpouse(spouse) && PersonVisibility.PrivacyFilter.IsSpouseFactVisible(spouse, spouse?.PrimaryMarriage)
                             ? (spouse?.PrimaryMarriage?.FactDate.FirstDate ?? double.MaxValue) : double.MaxValue,
-                        PersonVisibility.PrivacyFilter.IsPrivateSpouse(spouse) && PersonVisibility.PrivacyFilter.IsVisibleSpouseLink(spouse, spouse?.PrimaryMarriage)
+                        PersonVisibility.PrivacyFilter.IsPrivateSpouse(spouse) && PersonVisibility.PrivacyFilter.IsSpouseFactVisible(spouse, spouse?.PrimaryMarriage)
                             ? ((spouse?.PrimaryMarriage == null ? null : (string)GetPlaceDescription(spouse.PrimaryMarriage.PlaceDetails)) ?? string.Empty) : string.Empty);
                 people.Add(tuple);
             }
@@ -118,7 +118,7 @@ namespace Reports
                     PersonVisibility.PrivacyFilter.HasVisibleEvent(t, t.Birth) ? (GetPlaceDescription(((Fact)GetPersonBirth(t)).PlaceDetails) ?? string.Empty) : string.Empty,
                     PersonVisibility.PrivacyFilter.HasDeathDateText(t, true) ? (((CustomDate)GetDeathDate(t))?.TextSummary ?? string.Empty) : string.Empty,
                     AreEqualByKey(t, t.Death) ? (GetPlaceDescription(t.Death.PlaceDetails) ?? string.Empty) : string.Empty,
-                    IsEligible(spouse) && PersonVisibility.PrivacyFilter.IsVisibleSpouseLink(spouse, spouse?.PrimaryMarriage)
+                    IsEligible(spouse) && PersonVisibility.PrivacyFilter.IsSpouseFactVisible(spouse, spouse?.PrimaryMarriage)
                         ? ((spouse?.PrimaryMarriage == null ? null : GetCustomDateSummary(spouse.PrimaryMarriage.FactDate)) ?? string.Empty) : string.Empty,
                     IsEligible(spouse) && IsSameValue(spouse, spouse?.PrimaryMarriage)
                         ? ((spouse?.PrimaryMarriage == null ? null : GetPlaceDescription(spouse.PrimaryMarriage.PlaceDetails)) ?? string.Empty) : string.Empty

@@ -313,7 +313,7 @@ namespace Reports {
                             if (PersonVisibility.PrivacyFilter.IsPersonVisible(a.dkf().wife)
                                 && PersonVisibility.PrivacyFilter.IsPersonVisible(a.dkf().dkw().husband)
                                 && a.marriage != null
-                                && PersonVisibility.PrivacyFilter.IsVisibleSpouseLink(a.dkf().dkw().relationship, a.marriage)) {
+                                && PersonVisibility.PrivacyFilter.IsSpouseFactVisible(a.dkf().dkw().relationship, a.marriage)) {
                                 return (this.IsBeforeRange(a.marriage.FactDate));
                             }
                         }

@@ -43,7 +43,7 @@ namespace Reports {
                 && PrivacyFilter.IsPersonVisible(a.dkf().dkw().husband)
                 && a.dkf().dkw().husband.IsLiving
                 && null != a.marriage
-                && PrivacyFilter.IsVisibleSpouseLink(a.dkf().dkw().relationship, a.marriage)
+                && PrivacyFilter.IsSpouseFactVisible(a.dkf().dkw().relationship, a.marriage)
                 && IsDisplayDateOrdered(a.marriage.FactDate);
 
             /// <summary>
@@ -60,7 +60,7 @@ namespace Reports {
                 && PrivacyFilter.IsPersonVisible(a.dkf().djz().wife)
                 && PrivacyFilter.IsPersonVisible(a.dkf().husband)
                 && null != a.marriage
-                && PrivacyFilter.IsVisibleSpouseLink(a.dkf().djz().relationship, a.marriage)
+                && PrivacyFilter.IsSpouseFactVisible(a.dkf().djz().relationship, a.marriage)
                 && IsDisplayDateOrdered(a.marriage.FactDate);
 
             /// <summary>

@@ -53,7 +53,7 @@ namespace Reports
                        && PersonVisibility.PrivacyFilter.IsPersonVisible(a.dkf().djz().wife)
                        && PersonVisibility.PrivacyFilter.IsPersonVisible(a.dkf().husband)
                        && a.marriage != null
-                       && PersonVisibility.PrivacyFilter.IsVisibleSpouseLink(relationship, a.marriage);
+                       && PersonVisibility.PrivacyFilter.IsSpouseFactVisible(relationship, a.marriage);
             }
             internal PersonFactDatePair<MarriageFactSelection<SpouseLinkWithSpouse<SpouseLinkPairing<Telvozo.MyFamilyTree.SpouseLink, Telvozo.MyFamilyTree.Person>, Telvozo.MyFamilyTree.Person>, Telvozo.MyFamilyTree.Fact>, Telvozo.MyFamilyTree.CustomDate> CreateMarriageDateSelection(MarriageFactSelection<SpouseLinkWithSpouse<SpouseLinkPairing<Telvozo.MyFamilyTree.SpouseLink, Telvozo.MyFamilyTree.Person>, Telvozo.MyFamilyTree.Person>, Telvozo.MyFamilyTree.Fact> a) { return new PersonFactDatePair<MarriageFactSelection<SpouseLinkWithSpouse<SpouseLinkPairing<Telvozo.MyFamilyTree.SpouseLink, Telvozo.MyFamilyTree.Person>, Telvozo.MyFamilyTree.Person>, Telvozo.MyFamilyTree.Fact>, Telvozo.MyFamilyTree.CustomDate>(a, a.marriage?.FactDate?.DisplayDate); }
             internal CalendarEntry BuildHusbandWifeEvent(PersonFactDatePair<MarriageFactSelection<SpouseLinkWithSpouse<SpouseLinkPairing<Telvozo.MyFamilyTree.SpouseLink, Telvozo.MyFamilyTree.Person>, Telvozo.MyFamilyTree.Person>, Telvozo.MyFamilyTree.Fact>, Telvozo.MyFamilyTree.CustomDate> a)

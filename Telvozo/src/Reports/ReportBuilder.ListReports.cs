@@ -353,8 +353,8 @@ namespace Reports
 				{
 					BuildPersonDetails(first, false, false),
 					BuildPersonDetails(second, false, false),
-					marriage != null && PrivacyFilter.IsVisibleSpouseLink(row.Item1, marriage) ? ((CustomDate)marriage.FactDate).TextSummary ?? string.Empty : string.Empty,
-					marriage != null && PrivacyFilter.IsVisibleSpouseLink(row.Item1, marriage) ? row.Item4 ?? string.Empty : string.Empty,
+					marriage != null && PrivacyFilter.IsSpouseFactVisible(row.Item1, marriage) ? ((CustomDate)marriage.FactDate).TextSummary ?? string.Empty : string.Empty,
+					marriage != null && PrivacyFilter.IsSpouseFactVisible(row.Item1, marriage) ? row.Item4 ?? string.Empty : string.Empty,
 					DelegateCache.SortKeySelectors.SelectPrimaryMarriageType(row) ?? string.Empty,
 					DelegateCache.SortKeySelectors.SelectSpouseRelationshipStatus(row) ?? string.Empty,
 					children
