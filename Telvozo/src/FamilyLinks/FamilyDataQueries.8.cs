@@ -212,7 +212,7 @@ namespace FamilyLinks
 
             internal bool IsIncludedSpouseLink(SpouseLink relationship)
             {
-                return PersonVisibility.PrivacyFilter.IsPrivateSpouse(relationship);
+                return PersonVisibility.PrivacyFilter.IsSpouseLinkVisible(relationship);
             }
 
             internal IEnumerable<Note> GetSpouseLinkNotes(SpouseLink relationship)
@@ -242,7 +242,7 @@ namespace FamilyLinks
 
             internal bool IsIncludedSpouseAssociation(SpouseLink relationship)
             {
-                return PersonVisibility.PrivacyFilter.IsPrivateSpouse(relationship);
+                return PersonVisibility.PrivacyFilter.IsSpouseLinkVisible(relationship);
             }
 
             internal IEnumerable<Association> GetSpouseLinkAssociations(SpouseLink relationship)
@@ -282,7 +282,7 @@ namespace FamilyLinks
 
             internal bool IsIncludedSpouseFact(SpouseLink relationship)
             {
-                return PersonVisibility.PrivacyFilter.IsPrivateSpouse(relationship);
+                return PersonVisibility.PrivacyFilter.IsSpouseLinkVisible(relationship);
             }
 
             internal IEnumerable<Fact> GetSpouseFacts(SpouseLink relationship)
@@ -322,7 +322,7 @@ namespace FamilyLinks
 
             internal bool IsIncludedSpouseFactAssociation(SpouseLink relationship)
             {
-                return PersonVisibility.PrivacyFilter.IsPrivateSpouse(relationship);
+                return PersonVisibility.PrivacyFilter.IsSpouseLinkVisible(relationship);
             }
 
             internal IEnumerable<Fact> GetSpouseFactsForAssociations(SpouseLink relationship)
@@ -895,7 +895,7 @@ namespace FamilyLinks
 
             internal bool IsSpouseLinkEligible(SpouseLink relationship)
             {
-                return PersonVisibility.PrivacyFilter.IsPrivateSpouse(relationship);
+                return PersonVisibility.PrivacyFilter.IsSpouseLinkVisible(relationship);
             }
 
             internal Family CreateFamilyFromSpouseLinkWithRelationship(SpouseLink relationship)
@@ -1161,7 +1161,7 @@ namespace FamilyLinks
                 {
                     Item = relationship,
                     IsReadOnly = PrivacyControl.PrivacyRules.IsRelationshipReadOnly(relationship),
-                    IsPrivate = !PersonVisibility.PrivacyFilter.IsPrivateSpouse(relationship)
+                    IsPrivate = !PersonVisibility.PrivacyFilter.IsSpouseLinkVisible(relationship)
                 };
                 // The new wrapper always starts with its hidden flag cleared, whatever the
                 // relationship's privacy. Read-only and private are computed here, but hidden is

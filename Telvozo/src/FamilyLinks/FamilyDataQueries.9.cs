@@ -56,7 +56,7 @@ namespace FamilyLinks
 					// A spouse link is read-only when either partner or the link itself is
 					// read-only.
 					result.IsReadOnly = spouseLink.Person.Privacy.IsReadOnly || spouseLink.Spouse.Privacy.IsReadOnly || spouseLink.Privacy.IsReadOnly;
-					result.IsPrivate = PersonVisibility.PrivacyFilter.IsPrivateSpouse(spouseLink);
+					result.IsPrivate = PersonVisibility.PrivacyFilter.IsSpouseLinkVisible(spouseLink);
 					result.WriteHidden(false);
 					return result;
 				}
@@ -125,7 +125,7 @@ namespace FamilyLinks
 				{
 					DeferredSequence<Citation> result = new DeferredSequence<Citation> { Item = citation };
 					result.IsReadOnly = pair.r.Person.Privacy.IsReadOnly || pair.r.Spouse.Privacy.IsReadOnly || pair.r.Privacy.IsReadOnly;
-					result.IsPrivate = PersonVisibility.PrivacyFilter.IsPrivateSpouse(pair.r);
+					result.IsPrivate = PersonVisibility.PrivacyFilter.IsSpouseLinkVisible(pair.r);
 					result.WriteHidden(false);
 					return result;
 				}
@@ -149,7 +149,7 @@ namespace FamilyLinks
 				{
 					DeferredSequence<Citation> result = new DeferredSequence<Citation> { Item = citation };
 					result.IsReadOnly = spouseLink.Person.Privacy.IsReadOnly || spouseLink.Spouse.Privacy.IsReadOnly || spouseLink.Privacy.IsReadOnly;
-					result.IsPrivate = PersonVisibility.PrivacyFilter.IsPrivateSpouse(spouseLink);
+					result.IsPrivate = PersonVisibility.PrivacyFilter.IsSpouseLinkVisible(spouseLink);
 					result.WriteHidden(false);
 					return result;
 				}

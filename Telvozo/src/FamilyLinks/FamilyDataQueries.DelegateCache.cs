@@ -20,6 +20,6 @@ namespace FamilyLinks
         }
 
         internal static bool IsEligibleObject(object a) { return PersonVisibility.PrivacyFilter.IsPersonVisible(a); }
-        internal static bool IsSpouseLinkObject(object a) { return PersonVisibility.PrivacyFilter.IsPrivateSpouse(a); }
+        internal static bool IsSpouseLinkObject(object a) { return PersonVisibility.PrivacyFilter.IsSpouseLinkVisible(a); }
     }
 }

@@ -198,14 +198,14 @@ return person.AllIndividualFacts.Where(f => tags.Contains(f.Tag) && (DateHelper.
         }
     
         /// <summary>
-        /// Both partners and the link itself must pass IsPrivateSpouse before the fact's own
+        /// Both partners and the link itself must pass IsSpouseLinkVisible before the fact's own
         /// privacy is considered.
         /// </summary>
         internal static bool IsSpouseFactVisible(object a, object b) {
             if(b == null) {
                 return false;
             }
-            if(!IsPrivateSpouse(a)) {
+            if(!IsSpouseLinkVisible(a)) {
                 return false;
             }
             if(((Fact)b).Privacy.IsPrivate && HidePrivateInformation()) {
@@ -214,7 +214,7 @@ return person.AllIndividualFacts.Where(f => tags.Contains(f.Tag) && (DateHelper.
             return true;
         }
     
-        internal static bool IsPrivateSpouse(object a) {
+        internal static bool IsSpouseLinkVisible(object a) {
             if(a == null) {
                 return false;
             }

@@ -60,9 +60,9 @@ namespace Reports
                         AreEqualByKey(person, person.Birth) ? ((string)GetPlaceDescription(GetFactPlaceDetails(GetPersonBirth(person))) ?? string.Empty) : string.Empty,
                         PersonVisibility.PrivacyFilter.HasDeathDateText(person, true) ? (((CustomDate)GetDeathDate(person))?.FirstDate ?? double.MaxValue) : double.MaxValue,
                         AreEqualByKey(person, GetPersonDeath(person)) ? ((string)GetPlaceDescription(GetFactPlaceDetails(GetPersonDeath(person))) ?? string.Empty) : string.Empty,
-                        PersonVisibility.PrivacyFilter.IsPrivateSpouse(spouse) && PersonVisibility.PrivacyFilter.IsSpouseFactVisible(spouse, spouse?.PrimaryMarriage)
+                        PersonVisibility.PrivacyFilter.IsSpouseLinkVisible(spouse) && PersonVisibility.PrivacyFilter.IsSpouseFactVisible(spouse, spouse?.PrimaryMarriage)
                             ? (spouse?.PrimaryMarriage?.FactDate.FirstDate ?? double.MaxValue) : double.MaxValue,
-                        PersonVisibility.PrivacyFilter.IsPrivateSpouse(spouse) && PersonVisibility.PrivacyFilter.IsSpouseFactVisible(spouse, spouse?.PrimaryMarriage)
+                        PersonVisibility.PrivacyFilter.IsSpouseLinkVisible(spouse) && PersonVisibility.PrivacyFilter.IsSpouseFactVisible(spouse, spouse?.PrimaryMarriage)
                             ? ((spouse?.PrimaryMarriage == null ? null : (string)GetPlaceDescription(spouse.PrimaryMarriage.PlaceDetails)) ?? string.Empty) : string.Empty);
                 people.Add(tuple);
             }

@@ -306,7 +306,7 @@ namespace Reports {
 
             internal bool IsEndedMarriageInRange(
                 MarriageFactSelection<PersonSpouseLinkWithSpouse<SpouseLinkWithPerson<Telvozo.MyFamilyTree.SpouseLink, Telvozo.MyFamilyTree.Person>, Telvozo.MyFamilyTree.Person>, Telvozo.MyFamilyTree.Fact> a) {
-                if (a.dkf().dkw().relationship != null && PersonVisibility.PrivacyFilter.IsPrivateSpouse(a.dkf().dkw().relationship)) {
+                if (a.dkf().dkw().relationship != null && PersonVisibility.PrivacyFilter.IsSpouseLinkVisible(a.dkf().dkw().relationship)) {
                     Telvozo.MyFamilyTree.SpouseRelationshipStatus status = a.dkf().dkw().relationship.SpouseRelationshipStatus;
                     if (status == Telvozo.MyFamilyTree.SpouseRelationshipStatus.Current || status == Telvozo.MyFamilyTree.SpouseRelationshipStatus.Deceased) {
                         if (this.IsWithinRange(a.dkf().wife.DeathDate) || this.IsWithinRange(a.dkf().dkw().husband.DeathDate)) {

@@ -357,7 +357,7 @@ namespace Reports
             }
 
             internal static bool CheckState(object a) {
-                return PersonVisibility.PrivacyFilter.IsPrivateSpouse(a);
+                return PersonVisibility.PrivacyFilter.IsSpouseLinkVisible(a);
             }
 
             internal static void SetItem(object a, object b) {

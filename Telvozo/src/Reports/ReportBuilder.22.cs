@@ -36,7 +36,7 @@ namespace Reports {
             /// </summary>
             internal bool IsCurrentLivingMarriage(MarriageFactSelection<PersonSpouseLinkWithSpouse<SpouseLinkWithPerson<SpouseLink, Person>, Person>, Fact> a)
                 => null != a.dkf().dkw().relationship
-                && PrivacyFilter.IsPrivateSpouse(a.dkf().dkw().relationship)
+                && PrivacyFilter.IsSpouseLinkVisible(a.dkf().dkw().relationship)
                 && SpouseRelationshipStatus.Current == a.dkf().dkw().relationship.SpouseRelationshipStatus
                 && PrivacyFilter.IsPersonVisible(a.dkf().wife)
                 && a.dkf().wife.IsLiving
@@ -53,7 +53,7 @@ namespace Reports {
             /// </summary>
             internal bool IsMarriageEndedByDeath(MarriageFactSelection<SpouseLinkWithSpouse<SpouseLinkPairing<SpouseLink, Person>, Person>, Fact> a)
                 => null != a.dkf().djz().relationship
-                && PrivacyFilter.IsPrivateSpouse(a.dkf().djz().relationship)
+                && PrivacyFilter.IsSpouseLinkVisible(a.dkf().djz().relationship)
                 && (SpouseRelationshipStatus.Current == a.dkf().djz().relationship.SpouseRelationshipStatus
                     || SpouseRelationshipStatus.Deceased == a.dkf().djz().relationship.SpouseRelationshipStatus)
                 && (IsWithinSpan(a.dkf().djz().wife.DeathDate) || IsWithinSpan(a.dkf().husband.DeathDate))

@@ -48,7 +48,7 @@ namespace Reports
             {
                 Telvozo.MyFamilyTree.SpouseLink relationship = a.dkf().djz().relationship;
                 return relationship.SpouseRelationshipStatus == Telvozo.MyFamilyTree.SpouseRelationshipStatus.Current
-                       && PersonVisibility.PrivacyFilter.IsPrivateSpouse(relationship)
+                       && PersonVisibility.PrivacyFilter.IsSpouseLinkVisible(relationship)
                        && a.dkf().djz().wife.IsLiving && a.dkf().husband.IsLiving
                        && PersonVisibility.PrivacyFilter.IsPersonVisible(a.dkf().djz().wife)
                        && PersonVisibility.PrivacyFilter.IsPersonVisible(a.dkf().husband)

@@ -80,7 +80,7 @@ namespace Reports
 		{
 			Family family = (Family)GetSelectedFamily(reportContext);
 			SpouseLink marriage = family?.SpouseRelationship;
-			if (marriage == null || !PrivacyFilter.IsPrivateSpouse(marriage))
+			if (marriage == null || !PrivacyFilter.IsSpouseLinkVisible(marriage))
 			{
 				return null;
 			}
@@ -309,7 +309,7 @@ namespace Reports
 		{
 			List<Tuple<SpouseLink, IEnumerable<Person>, double, string>> rows = ((FamilyTreeContext)GetDataInstance()).Relationships
 				.OfType<SpouseLink>()
-				.Where(PrivacyFilter.IsPrivateSpouse)
+				.Where(PrivacyFilter.IsSpouseLinkVisible)
 				.Select(CreateMarriageRow)
 				.ToList();
 			if (!rows.Any())

@@ -202,11 +202,11 @@ namespace Reports2
                // are counted. The n > 0 filter removes people who never married. OrderByDescending
                // is stable, so if several people share the top count, the one earliest in People
                // wins.
-               var mostMarriedMale = FamilyTreeContext.Instance.People.Where(p1 => PrivacyFilter.IsPersonVisible(p1)).Where(p1 => p1.Biology.Sex == Sex.Male).Select(p1 => new { p1, n = p1.SpouseLinks.Count(r => SpouseRelationships2.IsStatusSet(r) && PrivacyFilter.IsPrivateSpouse(r)) }).Where(a => a.n > 0).OrderByDescending(a => a.n).Select(a => a.p1).FirstOrDefault();
+               var mostMarriedMale = FamilyTreeContext.Instance.People.Where(p1 => PrivacyFilter.IsPersonVisible(p1)).Where(p1 => p1.Biology.Sex == Sex.Male).Select(p1 => new { p1, n = p1.SpouseLinks.Count(r => SpouseRelationships2.IsStatusSet(r) && PrivacyFilter.IsSpouseLinkVisible(r)) }).Where(a => a.n > 0).OrderByDescending(a => a.n).Select(a => a.p1).FirstOrDefault();
                if (mostMarriedMale != null)
                {
                   // The "married X times" figure counts the same links as n above.
-                  p.Label1 = String.Format(CultureInfo.CurrentCulture, Resources.Statistics_MarriedXTimes, mostMarriedMale.SpouseLinks.Count(r => SpouseRelationships2.IsStatusSet(r) && PrivacyFilter.IsPrivateSpouse(r)));
+                  p.Label1 = String.Format(CultureInfo.CurrentCulture, Resources.Statistics_MarriedXTimes, mostMarriedMale.SpouseLinks.Count(r => SpouseRelationships2.IsStatusSet(r) && PrivacyFilter.IsSpouseLinkVisible(r)));
                   p.Label2 = PrivacyFilter.IsNameVisible(mostMarriedMale) ? mostMarriedMale.PrimaryName.NamesSurname : Resources.PrivateRecord;
                   p.Label3 = mostMarriedMale.MarriedRelationshipText;
                }
@@ -228,10 +228,10 @@ namespace Reports2
             var p = new PersonCount();
 
             {
-               var mostMarriedFemale = FamilyTreeContext.Instance.People.Where(p1 => PrivacyFilter.IsPersonVisible(p1)).Where(p1 => p1.Biology.Sex == Sex.Female).Select(p1 => new { p1, n = p1.SpouseLinks.Count(r => SpouseRelationships2.IsStatusSet(r) && PrivacyFilter.IsPrivateSpouse(r)) }).Where(a => a.n > 0).OrderByDescending(a => a.n).Select(a => a.p1).FirstOrDefault();
+               var mostMarriedFemale = FamilyTreeContext.Instance.People.Where(p1 => PrivacyFilter.IsPersonVisible(p1)).Where(p1 => p1.Biology.Sex == Sex.Female).Select(p1 => new { p1, n = p1.SpouseLinks.Count(r => SpouseRelationships2.IsStatusSet(r) && PrivacyFilter.IsSpouseLinkVisible(r)) }).Where(a => a.n > 0).OrderByDescending(a => a.n).Select(a => a.p1).FirstOrDefault();
                if (mostMarriedFemale != null)
                {
-                  p.Label1 = String.Format(CultureInfo.CurrentCulture, Resources.Statistics_MarriedXTimes, mostMarriedFemale.SpouseLinks.Count(r => SpouseRelationships2.IsStatusSet(r) && PrivacyFilter.IsPrivateSpouse(r)));
+                  p.Label1 = String.Format(CultureInfo.CurrentCulture, Resources.Statistics_MarriedXTimes, mostMarriedFemale.SpouseLinks.Count(r => SpouseRelationships2.IsStatusSet(r) && PrivacyFilter.IsSpouseLinkVisible(r)));
                   p.Label2 = PrivacyFilter.IsNameVisible(mostMarriedFemale) ? mostMarriedFemale.PrimaryName.NamesSurname : Resources.PrivateRecord;
                   p.Label3 = mostMarriedFemale.MarriedRelationshipText;
                }
@@ -320,7 +320,7 @@ namespace Reports2
       private static void UpdateMarriageCount_Male()
       {
          {
-            var list = FamilyTreeContext.Instance.People.Where(p => p.Biology.Sex == Sex.Male).Select(p => p.SpouseLinks.Count(r => SpouseRelationships2.IsStatusSet(r) && PrivacyFilter.IsPrivateSpouse(r))).ToList();
+            var list = FamilyTreeContext.Instance.People.Where(p => p.Biology.Sex == Sex.Male).Select(p => p.SpouseLinks.Count(r => SpouseRelationships2.IsStatusSet(r) && PrivacyFilter.IsSpouseLinkVisible(r))).ToList();
             // Each marriage count goes to the last ceiling that is less than or equal to it, which
             // is the largest such ceiling only if the ceilings are in ascending order. A count
             // below every ceiling makes Last throw InvalidOperationException.
@@ -340,7 +340,7 @@ namespace Reports2
       private static void UpdateMarriageCount_Female()
       {
          {
-            var list = FamilyTreeContext.Instance.People.Where(p => p.Biology.Sex == Sex.Female).Select(p => p.SpouseLinks.Count(r => SpouseRelationships2.IsStatusSet(r) && PrivacyFilter.IsPrivateSpouse(r))).ToList();
+            var list = FamilyTreeContext.Instance.People.Where(p => p.Biology.Sex == Sex.Female).Select(p => p.SpouseLinks.Count(r => SpouseRelationships2.IsStatusSet(r) && PrivacyFilter.IsSpouseLinkVisible(r))).ToList();
             var lookup = list.ToLookup(nMarriages => MarriageCountCeilings_.Last(ceiling => nMarriages >= ceiling));
             int max = MarriageCountCeilings_.Max();
             var l = Enumerable.Range(1, max).Select(n => new NameCount { Name = n.ToString(CultureInfo.CurrentCulture) + (n == max ? StringTable.GetString(42620) : string.Empty), Count = lookup[n].Count() });

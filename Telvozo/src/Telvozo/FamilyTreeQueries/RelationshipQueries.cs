@@ -293,7 +293,7 @@ namespace Telvozo.FamilyTreeQueries
                     return GetSpousePersons(person, null, true);
 
                 case RelationKind.MarriedSpouses:
-                    return GetSpousePersons(person, (p, rel) => PersonVisibility.PrivacyFilter.IsPrivateSpouse(rel), true);
+                    return GetSpousePersons(person, (p, rel) => PersonVisibility.PrivacyFilter.IsSpouseLinkVisible(rel), true);
 
                 case RelationKind.CurrentSpouses:
                     return GetSpousePersons(person, (p, rel) => SpouseRelationships2.HasRelationshipStatus(rel), true);
