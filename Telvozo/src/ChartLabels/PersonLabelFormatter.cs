@@ -95,7 +95,7 @@ namespace ChartLabels
 
             // Full date text is checked unless the mode is year-only and the date is not a
             // before/after bound, since a bound keeps its descriptor even in year-only mode.
-            var unknownBirth = String.IsNullOrWhiteSpace(birthDate) || !PrivacyFilter.HasBirthDateText(person, !yearOnly || birthDateIsBound);
+            var unknownBirth = String.IsNullOrWhiteSpace(birthDate) || !PrivacyFilter.IsBirthInformationVisible(person, !yearOnly || birthDateIsBound);
             // With no usable birth date, a living person gets the living marker and anyone else
             // gets an empty string.
             var birth = unknownBirth

@@ -693,7 +693,7 @@ namespace DateDisplay
             string death = FormatDateValue(person.DeathDate, true);
 
             string birthText;
-            if (PrivacyFilter.HasBirthDateText(a, true) && !string.IsNullOrWhiteSpace(birth))
+            if (PrivacyFilter.IsBirthInformationVisible(a, true) && !string.IsNullOrWhiteSpace(birth))
             {
                 birthText = string.Format(CultureInfo.CurrentCulture, GetLocalizedString(13630), RelationshipPhrases.GetPersonSexPhrase(a, false, false), birth);
             }

@@ -195,7 +195,7 @@ namespace FamilyTreeStatistics
 			string label2;
 			// Only people who pass IsPersonVisible and have birth date text are candidates. The
 			// extra IsValidDate filter lets GetFirstFixedDate rely on BirthDate being non-null.
-			var earliestMale = FamilyTreeContext.Instance.People.Where(p => p.Biology.Sex == Sex.Male && PersonVisibility.PrivacyFilter.IsPersonVisible(p) && PersonVisibility.PrivacyFilter.HasBirthDateText(p, false))
+			var earliestMale = FamilyTreeContext.Instance.People.Where(p => p.Biology.Sex == Sex.Male && PersonVisibility.PrivacyFilter.IsPersonVisible(p) && PersonVisibility.PrivacyFilter.IsBirthInformationVisible(p, false))
 			                                    .Where(p => DateHelper.IsValidDate(p.BirthDate?.DisplayDate))
 			                                    .OrderBy(p => DateHelper.GetFirstFixedDate(p.BirthDate.DisplayDate)).FirstOrDefault();
 			if(earliestMale is null)
@@ -219,7 +219,7 @@ namespace FamilyTreeStatistics
 		UpdateEarliestFemaleBirth()
 		{
 			var count = new PersonCount();
-			var earliestFemale = FamilyTreeContext.Instance.People.Where(p => p.Biology.Sex == Sex.Female && PersonVisibility.PrivacyFilter.IsPersonVisible(p) && PersonVisibility.PrivacyFilter.HasBirthDateText(p, false))
+			var earliestFemale = FamilyTreeContext.Instance.People.Where(p => p.Biology.Sex == Sex.Female && PersonVisibility.PrivacyFilter.IsPersonVisible(p) && PersonVisibility.PrivacyFilter.IsBirthInformationVisible(p, false))
 			                                      .Where(p => DateHelper.IsValidDate(p.BirthDate?.DisplayDate))
 			                                      .OrderBy(p => DateHelper.GetFirstFixedDate(p.BirthDate.DisplayDate)).FirstOrDefault();
 			string label1;
@@ -245,7 +245,7 @@ namespace FamilyTreeStatistics
 			var count = new PersonCount();
 			string label1;
 			string label2;
-			var mostRecentMale = FamilyTreeContext.Instance.People.Where(p => p.Biology.Sex == Sex.Male && PersonVisibility.PrivacyFilter.IsPersonVisible(p) && PersonVisibility.PrivacyFilter.HasBirthDateText(p, false))
+			var mostRecentMale = FamilyTreeContext.Instance.People.Where(p => p.Biology.Sex == Sex.Male && PersonVisibility.PrivacyFilter.IsPersonVisible(p) && PersonVisibility.PrivacyFilter.IsBirthInformationVisible(p, false))
 			                                      .Where(p => DateHelper.IsValidDate(p.BirthDate?.DisplayDate))
 			                                      .OrderByDescending(p => DateHelper.GetFirstFixedDate(p.BirthDate.DisplayDate)).FirstOrDefault();
 			if(mostRecentMale is null)
@@ -269,7 +269,7 @@ namespace FamilyTreeStatistics
 			var count = new PersonCount();
 			string label1;
 			string label2;
-			var mostRecentFemale = FamilyTreeContext.Instance.People.Where(p => p.Biology.Sex == Sex.Female && PersonVisibility.PrivacyFilter.IsPersonVisible(p) && PersonVisibility.PrivacyFilter.HasBirthDateText(p, false))
+			var mostRecentFemale = FamilyTreeContext.Instance.People.Where(p => p.Biology.Sex == Sex.Female && PersonVisibility.PrivacyFilter.IsPersonVisible(p) && PersonVisibility.PrivacyFilter.IsBirthInformationVisible(p, false))
 			                                        .Where(p => DateHelper.IsValidDate(p.BirthDate?.DisplayDate))
 			                                        .OrderByDescending(p => DateHelper.GetFirstFixedDate(p.BirthDate.DisplayDate)).FirstOrDefault();
 			if(mostRecentFemale is null)

@@ -71,7 +71,7 @@ reportsHidePrivate = Telvozo.MyFamilyTree.Properties.Settings.Default.Reports_Hi
 private static IEnumerable<Fact> GetTaggedFacts(Person person, IEnumerable<string> tags, bool includeCustomAge) {
 return person.AllIndividualFacts.Where(f => tags.Contains(f.Tag) && (DateHelper.IsFixedDate(f.FactDate.DisplayDate) || (includeCustomAge && f.AgeAtEvent.Kind == AgeAtEventKind.Custom && f.AgeAtEvent.Prefix == 0)) && f.IsPrimary);
 }
-        internal static bool HasBirthDateText(object a, bool includeText = false) {
+        internal static bool IsBirthInformationVisible(object a, bool includeText = false) {
             if(!IsPersonVisible(a)) {
                 return false;
             }
@@ -137,9 +137,9 @@ return person.AllIndividualFacts.Where(f => tags.Contains(f.Tag) && (DateHelper.
                 return false;
             }
             if(((Person)a).IsLiving) {
-                return HasBirthDateText(a, false);
+                return IsBirthInformationVisible(a, false);
             }
-            if(!HasBirthDateText(a, false)) {
+            if(!IsBirthInformationVisible(a, false)) {
                 return false;
             }
             return HasDeathDateText(a, false);

@@ -56,7 +56,7 @@ namespace Reports
                 // and unplaced people before placed ones.
                 var tuple = Tuple.Create(
                         person,
-                        PersonVisibility.PrivacyFilter.HasBirthDateText(person, true) ? (((CustomDate)GetBirthDate(person))?.FirstDate ?? double.MaxValue) : double.MaxValue,
+                        PersonVisibility.PrivacyFilter.IsBirthInformationVisible(person, true) ? (((CustomDate)GetBirthDate(person))?.FirstDate ?? double.MaxValue) : double.MaxValue,
                         AreEqualByKey(person, person.Birth) ? ((string)GetPlaceDescription(GetFactPlaceDetails(GetPersonBirth(person))) ?? string.Empty) : string.Empty,
                         PersonVisibility.PrivacyFilter.HasDeathDateText(person, true) ? (((CustomDate)GetDeathDate(person))?.FirstDate ?? double.MaxValue) : double.MaxValue,
                         AreEqualByKey(person, GetPersonDeath(person)) ? ((string)GetPlaceDescription(GetFactPlaceDetails(GetPersonDeath(person))) ?? string.Empty) : string.Empty,
@@ -114,7 +114,7 @@ namespace Reports
                 object[] row = new object[8]{
                     BuildPersonAvatar(t, (string)GetReportText(148704)),
                     BuildPersonDetails(t, false, false),
-                    PersonVisibility.PrivacyFilter.HasBirthDateText(t, true) ? (((CustomDate)GetBirthDate(t))?.TextSummary ?? string.Empty) : string.Empty,
+                    PersonVisibility.PrivacyFilter.IsBirthInformationVisible(t, true) ? (((CustomDate)GetBirthDate(t))?.TextSummary ?? string.Empty) : string.Empty,
                     PersonVisibility.PrivacyFilter.HasVisibleEvent(t, t.Birth) ? (GetPlaceDescription(((Fact)GetPersonBirth(t)).PlaceDetails) ?? string.Empty) : string.Empty,
                     PersonVisibility.PrivacyFilter.HasDeathDateText(t, true) ? (((CustomDate)GetDeathDate(t))?.TextSummary ?? string.Empty) : string.Empty,
                     AreEqualByKey(t, t.Death) ? (GetPlaceDescription(t.Death.PlaceDetails) ?? string.Empty) : string.Empty,

@@ -521,7 +521,7 @@ namespace Reports
             }
             internal bool IsPersonDeathInRange(Person person)
             {
-                return IsPersonLiving(person) && CanAddChild(person) && PersonVisibility.PrivacyFilter.HasBirthDateText(person, false);
+                return IsPersonLiving(person) && CanAddChild(person) && PersonVisibility.PrivacyFilter.IsBirthInformationVisible(person, false);
             }
             internal PersonBirthDate<Person, CustomDate> PairPersonWithBirthDate(Person person)
             {
@@ -541,7 +541,7 @@ namespace Reports
             }
             internal bool IsPersonBornInRange(Person person)
             {
-                return !IsPersonLiving(person) && CanAddChild(person) && PersonVisibility.PrivacyFilter.HasBirthDateText(person, false);
+                return !IsPersonLiving(person) && CanAddChild(person) && PersonVisibility.PrivacyFilter.IsBirthInformationVisible(person, false);
             }
             internal PersonBirthDate<Person, CustomDate> PairPersonWithBirthDateForRange(Person person)
             {

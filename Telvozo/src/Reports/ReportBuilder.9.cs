@@ -54,7 +54,7 @@ namespace Reports
                     BuildPersonAvatar(person, StringTable.cwao(148704)),
                     BuildPersonDetails(person, false, false),
                     (PrivacyFilter.IsLifespanVisible(person) ? person.Age.ToString() : string.Empty),
-                    (PrivacyFilter.HasBirthDateText(person, true) ? person.BirthDate?.TextSummary ?? string.Empty : string.Empty),
+                    (PrivacyFilter.IsBirthInformationVisible(person, true) ? person.BirthDate?.TextSummary ?? string.Empty : string.Empty),
                     (PrivacyFilter.HasVisibleEvent(person, person.Birth) ? person.Birth.PlaceDetails.Description ?? string.Empty : string.Empty),
                     (PrivacyFilter.HasDeathDateText(person, true) ? person.DeathDate?.TextSummary ?? string.Empty : string.Empty),
                     (PrivacyFilter.HasVisibleEvent(person, person.Death) ? person.Death.PlaceDetails.Description ?? string.Empty : string.Empty)
@@ -83,7 +83,7 @@ namespace Reports
             // The birth text appears only when the privacy filter allows it and AreEqualByKey
             // matches the person against its birth event. Otherwise the row is still written, with
             // an empty value.
-            string dates = PrivacyFilter.HasBirthDateText(person, true) && AreEqualByKey(person, GetPersonBirth(person))
+            string dates = PrivacyFilter.IsBirthInformationVisible(person, true) && AreEqualByKey(person, GetPersonBirth(person))
                 ? (string)GetBirthDateAndPlace(person) : string.Empty;
             // The death value follows the same rule as birth, but it is only shown when the death
             // row below is emitted.

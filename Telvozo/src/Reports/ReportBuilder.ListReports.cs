@@ -27,7 +27,7 @@ namespace Reports
 			{
 				return null;
 			}
-			if (!PrivacyFilter.HasBirthDateText(person, false) || !PrivacyFilter.HasDeathDateText(person, false))
+			if (!PrivacyFilter.IsBirthInformationVisible(person, false) || !PrivacyFilter.HasDeathDateText(person, false))
 			{
 				return null;
 			}
@@ -285,7 +285,7 @@ namespace Reports
 				{
 					BuildPersonDetails(person, false, false),
 					relative.Item2,
-					PrivacyFilter.HasBirthDateText(person, true) ? person.BirthDate?.TextSummary ?? string.Empty : string.Empty,
+					PrivacyFilter.IsBirthInformationVisible(person, true) ? person.BirthDate?.TextSummary ?? string.Empty : string.Empty,
 					PrivacyFilter.HasVisibleEvent(person, person.Birth) ? person.Birth.PlaceDetails.Description ?? string.Empty : string.Empty,
 					PrivacyFilter.HasDeathDateText(person, true) ? person.DeathDate?.TextSummary ?? string.Empty : string.Empty,
 					PrivacyFilter.HasVisibleEvent(person, person.Death) ? person.Death.PlaceDetails.Description ?? string.Empty : string.Empty

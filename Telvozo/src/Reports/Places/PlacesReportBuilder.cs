@@ -122,7 +122,7 @@ namespace Reports.Places {
         } else if (PrivacyFilter.HasVisibleEvent(person, person.Death) && !string.IsNullOrWhiteSpace(person.Death.PlaceDetails.Description)) {
           firstPlace = person.Death.PlaceDetails;
         }
-        if (PrivacyFilter.HasBirthDateText(person, false))
+        if (PrivacyFilter.IsBirthInformationVisible(person, false))
           firstDate = person.YearOfBirth;
         if (PrivacyFilter.HasDeathDateText(person, false))
           lastDate = person.YearOfDeath;
