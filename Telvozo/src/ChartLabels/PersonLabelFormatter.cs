@@ -113,7 +113,7 @@ namespace ChartLabels
                                     p.DeathDate?.DateDescriptor == DateDescriptor.After);
             // For a dead person with no usable death date, the deceased marker stands in; a living
             // person always gets an empty string.
-            var death = living || String.IsNullOrWhiteSpace(deathDate) || !PrivacyFilter.HasDeathDateText(person, !yearOnly || deathDateIsBound)
+            var death = living || String.IsNullOrWhiteSpace(deathDate) || !PrivacyFilter.IsDeathInformationVisible(person, !yearOnly || deathDateIsBound)
                 ? living ? String.Empty : deceasedLabel
                 : deathDate;
             var deathPlace = living || !showPlaces || !PrivacyFilter.HasVisibleEvent(person, p.Death) ? String.Empty : p.Death.PlaceDetails.Description;

@@ -709,7 +709,7 @@ namespace DateDisplay
             }
 
             string deathText;
-            if (PrivacyFilter.HasDeathDateText(a, true) && !string.IsNullOrWhiteSpace(death))
+            if (PrivacyFilter.IsDeathInformationVisible(a, true) && !string.IsNullOrWhiteSpace(death))
             {
                 deathText = string.Format(CultureInfo.CurrentCulture, GetLocalizedString(13630), RelationshipPhrases.GetPersonSexLabel(a, false, false), death);
             }

@@ -392,7 +392,7 @@ namespace FamilyTreeStatistics3
 		{
 			var person =
 				FamilyTreeContext.Instance.People
-					.Where(p => p.Biology.Sex == Sex.Male && PrivacyFilter.IsPersonVisible(p) && PrivacyFilter.HasDeathDateText(p, false))
+					.Where(p => p.Biology.Sex == Sex.Male && PrivacyFilter.IsPersonVisible(p) && PrivacyFilter.IsDeathInformationVisible(p, false))
 					.Where(p => DateHelper.IsValidDate(p.DeathDate?.DisplayDate))
 					.OrderByDescending(p => DateHelper.GetFirstFixedDate(p.DeathDate.DisplayDate))
 					.FirstOrDefault();
@@ -429,7 +429,7 @@ namespace FamilyTreeStatistics3
 		{
 			var person =
 				FamilyTreeContext.Instance.People
-					.Where(p => p.Biology.Sex == Sex.Female && PrivacyFilter.IsPersonVisible(p) && PrivacyFilter.HasDeathDateText(p, false))
+					.Where(p => p.Biology.Sex == Sex.Female && PrivacyFilter.IsPersonVisible(p) && PrivacyFilter.IsDeathInformationVisible(p, false))
 					.Where(p => DateHelper.IsValidDate(p.DeathDate?.DisplayDate))
 					.OrderByDescending(p => DateHelper.GetFirstFixedDate(p.DeathDate.DisplayDate))
 					.FirstOrDefault();
@@ -463,7 +463,7 @@ namespace FamilyTreeStatistics3
 		{
 			var person =
 				FamilyTreeContext.Instance.People
-					.Where(p => p.Biology.Sex == Sex.Female && PrivacyFilter.IsPersonVisible(p) && PrivacyFilter.HasDeathDateText(p, false))
+					.Where(p => p.Biology.Sex == Sex.Female && PrivacyFilter.IsPersonVisible(p) && PrivacyFilter.IsDeathInformationVisible(p, false))
 					.Where(p => DateHelper.IsValidDate(p.DeathDate?.DisplayDate))
 					.OrderBy(p => DateHelper.GetFirstFixedDate(p.DeathDate.DisplayDate))
 					.FirstOrDefault();
@@ -497,7 +497,7 @@ namespace FamilyTreeStatistics3
 		{
 			var person =
 				FamilyTreeContext.Instance.People
-					.Where(p => p.Biology.Sex == Sex.Male && PrivacyFilter.IsPersonVisible(p) && PrivacyFilter.HasDeathDateText(p, false))
+					.Where(p => p.Biology.Sex == Sex.Male && PrivacyFilter.IsPersonVisible(p) && PrivacyFilter.IsDeathInformationVisible(p, false))
 					.Where(p => DateHelper.IsValidDate(p.DeathDate?.DisplayDate))
 					.OrderBy(p => DateHelper.GetFirstFixedDate(p.DeathDate.DisplayDate))
 					.FirstOrDefault();

@@ -99,7 +99,7 @@ return person.AllIndividualFacts.Where(f => tags.Contains(f.Tag) && (DateHelper.
             return !string.IsNullOrWhiteSpace(birthAll);
         }
     
-        internal static bool HasDeathDateText(object a, bool includeText = false) {
+        internal static bool IsDeathInformationVisible(object a, bool includeText = false) {
             if(!IsPersonVisible(a)) {
                 return false;
             }
@@ -142,7 +142,7 @@ return person.AllIndividualFacts.Where(f => tags.Contains(f.Tag) && (DateHelper.
             if(!IsBirthInformationVisible(a, false)) {
                 return false;
             }
-            return HasDeathDateText(a, false);
+            return IsDeathInformationVisible(a, false);
         }
     
         /// <summary>

@@ -58,7 +58,7 @@ namespace Reports
                         person,
                         PersonVisibility.PrivacyFilter.IsBirthInformationVisible(person, true) ? (((CustomDate)GetBirthDate(person))?.FirstDate ?? double.MaxValue) : double.MaxValue,
                         AreEqualByKey(person, person.Birth) ? ((string)GetPlaceDescription(GetFactPlaceDetails(GetPersonBirth(person))) ?? string.Empty) : string.Empty,
-                        PersonVisibility.PrivacyFilter.HasDeathDateText(person, true) ? (((CustomDate)GetDeathDate(person))?.FirstDate ?? double.MaxValue) : double.MaxValue,
+                        PersonVisibility.PrivacyFilter.IsDeathInformationVisible(person, true) ? (((CustomDate)GetDeathDate(person))?.FirstDate ?? double.MaxValue) : double.MaxValue,
                         AreEqualByKey(person, GetPersonDeath(person)) ? ((string)GetPlaceDescription(GetFactPlaceDetails(GetPersonDeath(person))) ?? string.Empty) : string.Empty,
                         PersonVisibility.PrivacyFilter.IsSpouseLinkVisible(spouse) && PersonVisibility.PrivacyFilter.IsSpouseFactVisible(spouse, spouse?.PrimaryMarriage)
                             ? (spouse?.PrimaryMarriage?.FactDate.FirstDate ?? double.MaxValue) : double.MaxValue,
@@ -116,7 +116,7 @@ namespace Reports
                     BuildPersonDetails(t, false, false),
                     PersonVisibility.PrivacyFilter.IsBirthInformationVisible(t, true) ? (((CustomDate)GetBirthDate(t))?.TextSummary ?? string.Empty) : string.Empty,
                     PersonVisibility.PrivacyFilter.HasVisibleEvent(t, t.Birth) ? (GetPlaceDescription(((Fact)GetPersonBirth(t)).PlaceDetails) ?? string.Empty) : string.Empty,
-                    PersonVisibility.PrivacyFilter.HasDeathDateText(t, true) ? (((CustomDate)GetDeathDate(t))?.TextSummary ?? string.Empty) : string.Empty,
+                    PersonVisibility.PrivacyFilter.IsDeathInformationVisible(t, true) ? (((CustomDate)GetDeathDate(t))?.TextSummary ?? string.Empty) : string.Empty,
                     AreEqualByKey(t, t.Death) ? (GetPlaceDescription(t.Death.PlaceDetails) ?? string.Empty) : string.Empty,
                     IsEligible(spouse) && PersonVisibility.PrivacyFilter.IsSpouseFactVisible(spouse, spouse?.PrimaryMarriage)
                         ? ((spouse?.PrimaryMarriage == null ? null : GetCustomDateSummary(spouse.PrimaryMarriage.FactDate)) ?? string.Empty) : string.Empty,

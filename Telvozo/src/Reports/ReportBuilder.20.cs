@@ -498,7 +498,7 @@ namespace Reports
             }
             internal bool IsPersonDeceasedInRange(Person person)
             {
-                return !IsPersonLiving(person) && CanAddChild(person) && PersonVisibility.PrivacyFilter.HasDeathDateText(person, false);
+                return !IsPersonLiving(person) && CanAddChild(person) && PersonVisibility.PrivacyFilter.IsDeathInformationVisible(person, false);
             }
             internal PersonDeathDate<Person, CustomDate> PairPersonWithDeathDate(Person person)
             {

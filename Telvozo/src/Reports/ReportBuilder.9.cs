@@ -56,7 +56,7 @@ namespace Reports
                     (PrivacyFilter.IsLifespanVisible(person) ? person.Age.ToString() : string.Empty),
                     (PrivacyFilter.IsBirthInformationVisible(person, true) ? person.BirthDate?.TextSummary ?? string.Empty : string.Empty),
                     (PrivacyFilter.HasVisibleEvent(person, person.Birth) ? person.Birth.PlaceDetails.Description ?? string.Empty : string.Empty),
-                    (PrivacyFilter.HasDeathDateText(person, true) ? person.DeathDate?.TextSummary ?? string.Empty : string.Empty),
+                    (PrivacyFilter.IsDeathInformationVisible(person, true) ? person.DeathDate?.TextSummary ?? string.Empty : string.Empty),
                     (PrivacyFilter.HasVisibleEvent(person, person.Death) ? person.Death.PlaceDetails.Description ?? string.Empty : string.Empty)
                 };
                 people_xml.Add(BuildListElement(tableRow, showColumns, null, false));
@@ -87,7 +87,7 @@ namespace Reports
                 ? (string)GetBirthDateAndPlace(person) : string.Empty;
             // The death value follows the same rule as birth, but it is only shown when the death
             // row below is emitted.
-            string dates2 = PrivacyFilter.HasDeathDateText(person, true) && AreEqualByKey(person, person.Death)
+            string dates2 = PrivacyFilter.IsDeathInformationVisible(person, true) && AreEqualByKey(person, person.Death)
                 ? person.DeathDateAndPlace : string.Empty;
             // format the rows
 

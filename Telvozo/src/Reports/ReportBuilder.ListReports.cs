@@ -27,7 +27,7 @@ namespace Reports
 			{
 				return null;
 			}
-			if (!PrivacyFilter.IsBirthInformationVisible(person, false) || !PrivacyFilter.HasDeathDateText(person, false))
+			if (!PrivacyFilter.IsBirthInformationVisible(person, false) || !PrivacyFilter.IsDeathInformationVisible(person, false))
 			{
 				return null;
 			}
@@ -287,7 +287,7 @@ namespace Reports
 					relative.Item2,
 					PrivacyFilter.IsBirthInformationVisible(person, true) ? person.BirthDate?.TextSummary ?? string.Empty : string.Empty,
 					PrivacyFilter.HasVisibleEvent(person, person.Birth) ? person.Birth.PlaceDetails.Description ?? string.Empty : string.Empty,
-					PrivacyFilter.HasDeathDateText(person, true) ? person.DeathDate?.TextSummary ?? string.Empty : string.Empty,
+					PrivacyFilter.IsDeathInformationVisible(person, true) ? person.DeathDate?.TextSummary ?? string.Empty : string.Empty,
 					PrivacyFilter.HasVisibleEvent(person, person.Death) ? person.Death.PlaceDetails.Description ?? string.Empty : string.Empty
 				};
 				AddChildElement(table, BuildListElement(row, columns, null, false));

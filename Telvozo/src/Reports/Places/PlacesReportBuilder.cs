@@ -124,7 +124,7 @@ namespace Reports.Places {
         }
         if (PrivacyFilter.IsBirthInformationVisible(person, false))
           firstDate = person.YearOfBirth;
-        if (PrivacyFilter.HasDeathDateText(person, false))
+        if (PrivacyFilter.IsDeathInformationVisible(person, false))
           lastDate = person.YearOfDeath;
         // firstPlace starts as an empty Place, so this test is what drops people without a usable
         // place.
