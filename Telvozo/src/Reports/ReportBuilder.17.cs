@@ -123,10 +123,10 @@ namespace Reports
         internal static System.Object GetStatusResource() { return Telvozo.MyFamilyTreeLocalization.Properties.Resources.Reports_Status; }
         internal static Telvozo.MyFamilyTree.SpouseRelationshipStatus GetSpouseRelationshipStatus(System.Object a) { return ((Telvozo.MyFamilyTree.SpouseLink)a).SpouseRelationshipStatus; }
         /// <summary>
-        /// True means the privacy filter wants this person's vital dates hidden. Callers should
-        /// skip birth and death details when this returns true.
+        /// True means the privacy filter lets this person's vital dates be shown. Callers show
+        /// the age only when this returns true.
         /// </summary>
-        internal static System.Boolean IsPresent(System.Object a) { return PersonVisibility.PrivacyFilter.IsLifespanVisible(a); }
+        internal static System.Boolean IsLifespanVisible(System.Object a) { return PersonVisibility.PrivacyFilter.IsLifespanVisible(a); }
         internal static System.Object GetPersonBirth(System.Object a) { return ((Telvozo.MyFamilyTree.Person)a).Birth; }
         /// <summary>
         /// Forwards to the privacy filter's event-visibility check. It does not compare the two

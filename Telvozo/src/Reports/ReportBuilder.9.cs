@@ -78,7 +78,7 @@ namespace Reports
             XElement image = BuildPersonAvatar(person, (string)GetReportText(148690));
             XElement details = BuildPersonDetails(person, false, false);
 
-            string ageText = IsPresent(person) ? person.Age.ToString() : string.Empty;
+            string ageText = IsLifespanVisible(person) ? person.Age.ToString() : string.Empty;
 
             // The birth text appears only when the privacy filter allows it and AreEqualByKey
             // matches the person against its birth event. Otherwise the row is still written, with
