@@ -260,7 +260,7 @@ namespace Reports
                 return NameFormatter.FormattedName((Name)GetPersonPrimaryName(person), option, false, isPossessive, "");
             }
 
-            if (IsRestricted(person))
+            if (IsNameVisible(person))
             {
                 return NameFormatter.FormattedName((Name)GetPersonPrimaryName(person), option, false, isPossessive, "");
             }

@@ -181,10 +181,10 @@ namespace Reports
         internal static System.Object GetCalendarSpouse(System.Object a) { return ((ReportBuilder.CalendarEntry)a).Spouse; }
         internal static System.Object GetPersonPrimaryName(System.Object a) { return ((Telvozo.MyFamilyTree.Person)a).PrimaryName; }
         /// <summary>
-        /// True means the privacy filter wants the name hidden. Callers then show the
-        /// private-record label in its place.
+        /// True means the privacy filter lets the name be shown. Callers then format the name;
+        /// otherwise the private-record checks follow.
         /// </summary>
-        internal static System.Boolean IsRestricted(System.Object a) { return PersonVisibility.PrivacyFilter.IsNameVisible(a); }
+        internal static System.Boolean IsNameVisible(System.Object a) { return PersonVisibility.PrivacyFilter.IsNameVisible(a); }
         internal static System.Object GetNamePrivacy(System.Object a) { return ((Telvozo.MyFamilyTree.Name)a).Privacy; }
         /// <summary>
         /// A name's privacy is separate from the person's privacy, so a public person can still
