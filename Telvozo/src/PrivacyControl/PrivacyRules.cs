@@ -7,12 +7,12 @@ internal abstract class PrivacyRules
 	/// Returns true for a null person as well as for one whose privacy is read-only, so callers
 	/// treat a missing person as locked.
 	/// </summary>
-	internal static bool CanViewPerson(object person) =>
+	internal static bool IsPersonReadOnly(object person) =>
 		person is null ||
 			PrivacyRules.IsPrivacyReadOnly(PrivacyRules.GetPersonPrivacy(person));
 
 	/// <summary>
-	/// The fact is locked when it is missing, when its person passes CanViewPerson, or when the
+	/// The fact is locked when it is missing, when its person passes IsPersonReadOnly, or when the
 	/// fact's own privacy is read-only; the checks stop at the first true.
 	/// </summary>
 	internal static bool IsFactReadOnly(object person, object fact) =>
@@ -26,8 +26,8 @@ internal abstract class PrivacyRules
 	/// </summary>
 	internal static bool IsSpouseFactReadOnly(object rel, object fact) =>
 		fact is null ||
-			PrivacyRules.CanViewPerson(PrivacyRules.GetSpouseLinkPerson(rel)) ||
-			PrivacyRules.CanViewPerson(PrivacyRules.GetSpouseLinkSpouse(rel)) ||
+			PrivacyRules.IsPersonReadOnly(PrivacyRules.GetSpouseLinkPerson(rel)) ||
+			PrivacyRules.IsPersonReadOnly(PrivacyRules.GetSpouseLinkSpouse(rel)) ||
 			PrivacyRules.IsRelationshipReadOnly(rel) ||
 			PrivacyRules.IsPrivacyReadOnly(((Fact)fact).Privacy);
 
@@ -57,7 +57,7 @@ internal abstract class PrivacyRules
 		((Privacy)privacy).IsReadOnly;
 
 	internal static bool IsPersonAccessible(object person) =>
-		PrivacyRules.CanViewPerson(person);
+		PrivacyRules.IsPersonReadOnly(person);
 
 	internal static object GetFactPrivacy(object fact) =>
 		((Fact)fact).Privacy;
