@@ -17,7 +17,7 @@ internal abstract class PrivacyRules
 	/// </summary>
 	internal static bool IsFactReadOnly(object person, object fact) =>
 		fact is null ||
-			PrivacyRules.IsPersonAccessible(person) ||
+			PrivacyRules.IsPersonLocked(person) ||
 			PrivacyRules.IsPrivacyReadOnly(PrivacyRules.GetFactPrivacy(fact));
 
 	/// <summary>
@@ -56,7 +56,7 @@ internal abstract class PrivacyRules
 	internal static bool IsPrivacyReadOnly(object privacy) =>
 		((Privacy)privacy).IsReadOnly;
 
-	internal static bool IsPersonAccessible(object person) =>
+	internal static bool IsPersonLocked(object person) =>
 		PrivacyRules.IsPersonReadOnly(person);
 
 	internal static object GetFactPrivacy(object fact) =>
