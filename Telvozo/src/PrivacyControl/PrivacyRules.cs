@@ -44,7 +44,7 @@ internal abstract class PrivacyRules
 	/// <summary>
 	/// resetIsChecked does not change the result.
 	/// </summary>
-	internal static bool CanViewPackagedFile(
+	internal static bool IsPackagedFileReadOnly(
 		object profilePortrait, bool resetIsChecked = false) =>
 		profilePortrait is null ||
 			PrivacyRules.IsPrivacyReadOnly(
