@@ -18,9 +18,9 @@ namespace Telvozo.MyFamilyTree
         /// Calculates the age of the specified person on the specified day.
         /// </summary>
         /// <param name="person">The person.</param>
-        /// <param name="totalDaysOfData">The day to calculate the age on.</param>
+        /// <param name="day">The day to calculate the age on.</param>
         /// <returns>The age of the person on that day.</returns>
-        internal static Age CalculateAge(object person, double totalDaysOfData)
+        internal static Age CalculateAge(object person, double day)
         {
             if (person == null)
             {
@@ -30,7 +30,7 @@ namespace Telvozo.MyFamilyTree
             // An age is taken from the recorded age at death only when the requested day exactly
             // equals today's value. A day that differs by any amount measures from the dates
             // instead.
-            bool isToday = DateHelpers.NowAsDouble() == totalDaysOfData;
+            bool isToday = DateHelpers.NowAsDouble() == day;
 
             List<Fact> deathFactsWithAge = GetFacts(person, deathFactTags, true).Where(
                 f => ((f.AgeAtEvent.Type == AgeAtEventType.Custom) && (f.AgeAtEvent.Prefix == AgeAtEventPrefix.Blank))
@@ -66,7 +66,7 @@ namespace Telvozo.MyFamilyTree
             double? toDate;
             if (((Person)person).IsLiving)
             {
-                toDate = totalDaysOfData;
+                toDate = day;
             }
             else
             {
@@ -78,9 +78,9 @@ namespace Telvozo.MyFamilyTree
                 toDate = DateHelpers.ToFirstDate(personDeath);
                 // Asking for a day before the death measures the age on that day instead of at
                 // death.
-                if (totalDaysOfData < toDate)
+                if (day < toDate)
                 {
-                    toDate = totalDaysOfData;
+                    toDate = day;
                 }
             }
 
