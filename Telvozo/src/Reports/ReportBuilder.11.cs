@@ -120,7 +120,7 @@ namespace Reports
                     AreEqualByKey(t, t.Death) ? (GetPlaceDescription(t.Death.PlaceDetails) ?? string.Empty) : string.Empty,
                     IsEligible(spouse) && PersonVisibility.PrivacyFilter.IsSpouseFactVisible(spouse, spouse?.PrimaryMarriage)
                         ? ((spouse?.PrimaryMarriage == null ? null : GetCustomDateSummary(spouse.PrimaryMarriage.FactDate)) ?? string.Empty) : string.Empty,
-                    IsEligible(spouse) && IsSameValue(spouse, spouse?.PrimaryMarriage)
+                    IsEligible(spouse) && IsSpouseFactVisible(spouse, spouse?.PrimaryMarriage)
                         ? ((spouse?.PrimaryMarriage == null ? null : GetPlaceDescription(spouse.PrimaryMarriage.PlaceDetails)) ?? string.Empty) : string.Empty
                 };
                 XElement element = BuildListElement(row, bitArr, null, false);

@@ -115,7 +115,7 @@ namespace Reports
         /// Forwards to the privacy filter's spouse-link visibility check. The result depends on
         /// that filter, not on any equality between the two arguments.
         /// </summary>
-        internal static System.Boolean IsSameValue(System.Object a, System.Object b) { return PersonVisibility.PrivacyFilter.IsSpouseFactVisible(a, b); }
+        internal static System.Boolean IsSpouseFactVisible(System.Object a, System.Object b) { return PersonVisibility.PrivacyFilter.IsSpouseFactVisible(a, b); }
         internal static System.Object GetDateResource() { return Telvozo.MyFamilyTreeLocalization.Properties.Resources.Reports_Date; }
         internal static System.Object GetPlaceResource() { return Telvozo.MyFamilyTreeLocalization.Properties.Resources.Reports_Place; }
         internal static System.Object GetPlaceDescription(System.Object a) { return ((Telvozo.MyFamilyTree.Place)a).Description; }

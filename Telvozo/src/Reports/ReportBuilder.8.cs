@@ -193,7 +193,7 @@ namespace Reports
 		{
 			if (GetFamilySpouseRelationship(GetSelectedFamily(reportContext)) == null)
 				return null;
-			if (!IsSameValue(GetFamilySpouseRelationship(((WebReportViewModel)reportContext).SelectedFamily), GetSpouseLinkPrimaryMarriage(GetFamilySpouseRelationship(GetSelectedFamily(reportContext)))))
+			if (!IsSpouseFactVisible(GetFamilySpouseRelationship(((WebReportViewModel)reportContext).SelectedFamily), GetSpouseLinkPrimaryMarriage(GetFamilySpouseRelationship(GetSelectedFamily(reportContext)))))
 				return null;
 
 			XElement section = CreateElement(GetReportText(9844), "", false, new ReportAttribute[] { (ReportAttribute)SlotKey05 });

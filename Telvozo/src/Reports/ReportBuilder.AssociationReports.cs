@@ -138,7 +138,7 @@ namespace Reports
 				Fact primaryMarriage = row.Relationship.PrimaryMarriage;
 				// Date, place and type are filled only when this check passes; otherwise the three
 				// cells stay empty strings.
-				bool hasPrimaryMarriage = IsSameValue(row.Relationship, primaryMarriage);
+				bool hasPrimaryMarriage = IsSpouseFactVisible(row.Relationship, primaryMarriage);
 
 				object marriageDate = string.Empty;
 				if (hasPrimaryMarriage && primaryMarriage != null)
@@ -219,7 +219,7 @@ namespace Reports
 			foreach (SpouseRoleEntry<SpouseLink, Person, Role, string> row in SequenceExtensions.DistinctBy<SpouseRoleEntry<SpouseLink, Person, Role, string>, string>(rows, DelegateCache.SortKeySelectors.BuildSpouseRelationKey))
 			{
 				Fact primaryMarriage = row.Relationship.PrimaryMarriage;
-				bool hasPrimaryMarriage = primaryMarriage != null && IsSameValue(row.Relationship, primaryMarriage);
+				bool hasPrimaryMarriage = primaryMarriage != null && IsSpouseFactVisible(row.Relationship, primaryMarriage);
 				object[] cells =
 				{
 					BuildPersonDetails((Person)GetRelationshipPerson1(row.Relationship), false, false),
