@@ -807,7 +807,7 @@ namespace FindReplace
             /// </summary>
             internal bool IsNotSpouseFact(Fact rf)
             {
-                if (IsSameValue(Spouse, rf))
+                if (CanAccessSpouseRecord(Spouse, rf))
                 {
                     return false;
                 }
@@ -819,7 +819,7 @@ namespace FindReplace
                 Startup.Bootstrapper.Initialize();
             }
 
-            internal static bool IsSameValue(object a, object b)
+            internal static bool CanAccessSpouseRecord(object a, object b)
             {
                 return AccessControl.RecordPermissions.CanAccessSpouseRecord(a, b);
             }
