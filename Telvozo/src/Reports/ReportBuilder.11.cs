@@ -57,9 +57,9 @@ namespace Reports
                 var tuple = Tuple.Create(
                         person,
                         PersonVisibility.PrivacyFilter.IsBirthInformationVisible(person, true) ? (((CustomDate)GetBirthDate(person))?.FirstDate ?? double.MaxValue) : double.MaxValue,
-                        AreEqualByKey(person, person.Birth) ? ((string)GetPlaceDescription(GetFactPlaceDetails(GetPersonBirth(person))) ?? string.Empty) : string.Empty,
+                        HasVisibleEvent(person, person.Birth) ? ((string)GetPlaceDescription(GetFactPlaceDetails(GetPersonBirth(person))) ?? string.Empty) : string.Empty,
                         PersonVisibility.PrivacyFilter.IsDeathInformationVisible(person, true) ? (((CustomDate)GetDeathDate(person))?.FirstDate ?? double.MaxValue) : double.MaxValue,
-                        AreEqualByKey(person, GetPersonDeath(person)) ? ((string)GetPlaceDescription(GetFactPlaceDetails(GetPersonDeath(person))) ?? string.Empty) : string.Empty,
+                        HasVisibleEvent(person, GetPersonDeath(person)) ? ((string)GetPlaceDescription(GetFactPlaceDetails(GetPersonDeath(person))) ?? string.Empty) : string.Empty,
                         PersonVisibility.PrivacyFilter.IsSpouseLinkVisible(spouse) && PersonVisibility.PrivacyFilter.IsSpouseFactVisible(spouse, spouse?.PrimaryMarriage)
                             ? (spouse?.PrimaryMarriage?.FactDate.FirstDate ?? double.MaxValue) : double.MaxValue,
                         PersonVisibility.PrivacyFilter.IsSpouseLinkVisible(spouse) && PersonVisibility.PrivacyFilter.IsSpouseFactVisible(spouse, spouse?.PrimaryMarriage)
@@ -117,7 +117,7 @@ namespace Reports
                     PersonVisibility.PrivacyFilter.IsBirthInformationVisible(t, true) ? (((CustomDate)GetBirthDate(t))?.TextSummary ?? string.Empty) : string.Empty,
                     PersonVisibility.PrivacyFilter.HasVisibleEvent(t, t.Birth) ? (GetPlaceDescription(((Fact)GetPersonBirth(t)).PlaceDetails) ?? string.Empty) : string.Empty,
                     PersonVisibility.PrivacyFilter.IsDeathInformationVisible(t, true) ? (((CustomDate)GetDeathDate(t))?.TextSummary ?? string.Empty) : string.Empty,
-                    AreEqualByKey(t, t.Death) ? (GetPlaceDescription(t.Death.PlaceDetails) ?? string.Empty) : string.Empty,
+                    HasVisibleEvent(t, t.Death) ? (GetPlaceDescription(t.Death.PlaceDetails) ?? string.Empty) : string.Empty,
                     IsEligible(spouse) && PersonVisibility.PrivacyFilter.IsSpouseFactVisible(spouse, spouse?.PrimaryMarriage)
                         ? ((spouse?.PrimaryMarriage == null ? null : GetCustomDateSummary(spouse.PrimaryMarriage.FactDate)) ?? string.Empty) : string.Empty,
                     IsEligible(spouse) && IsSpouseFactVisible(spouse, spouse?.PrimaryMarriage)

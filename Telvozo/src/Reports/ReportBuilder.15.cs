@@ -109,7 +109,7 @@ namespace Reports
 					}
 				}
 
-				if (AreEqualByKey(person, GetPersonDeath(person)))
+				if (HasVisibleEvent(person, GetPersonDeath(person)))
 				{
 					string death = string.Format((IFormatProvider)GetCurrentCulture(), (string)GetReportText(13774), ConvertValue(RelationshipPhrases.GetPersonSexLabel(person, false, false)), (object)RelationshipPhrases.FormatCaption(GetYearOfDeath(person)), GetPlaceDescription(GetFactPlaceDetails(GetPersonDeath(person)))).Trim();
 					string deathText = (string)TrimChars(death, new char[] { ',', ' ' });

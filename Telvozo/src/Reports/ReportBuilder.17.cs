@@ -132,7 +132,7 @@ namespace Reports
         /// Forwards to the privacy filter's event-visibility check. It does not compare the two
         /// arguments by any key.
         /// </summary>
-        internal static System.Boolean AreEqualByKey(System.Object a, System.Object b) { return PersonVisibility.PrivacyFilter.HasVisibleEvent(a, b); }
+        internal static System.Boolean HasVisibleEvent(System.Object a, System.Object b) { return PersonVisibility.PrivacyFilter.HasVisibleEvent(a, b); }
         internal static System.Object GetBirthDateAndPlace(System.Object a) { return ((Telvozo.MyFamilyTree.Person)a).BirthDateAndPlace; }
         internal static System.Object GetNameResource() { return Telvozo.MyFamilyTreeLocalization.Properties.Resources.Reports_Name; }
         internal static System.Object GetParentsResource() { return Telvozo.MyFamilyTreeLocalization.Properties.Resources.Reports_Parents; }

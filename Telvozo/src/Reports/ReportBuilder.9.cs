@@ -80,14 +80,14 @@ namespace Reports
 
             string ageText = IsLifespanVisible(person) ? person.Age.ToString() : string.Empty;
 
-            // The birth text appears only when the privacy filter allows it and AreEqualByKey
+            // The birth text appears only when the privacy filter allows it and HasVisibleEvent
             // matches the person against its birth event. Otherwise the row is still written, with
             // an empty value.
-            string dates = PrivacyFilter.IsBirthInformationVisible(person, true) && AreEqualByKey(person, GetPersonBirth(person))
+            string dates = PrivacyFilter.IsBirthInformationVisible(person, true) && HasVisibleEvent(person, GetPersonBirth(person))
                 ? (string)GetBirthDateAndPlace(person) : string.Empty;
             // The death value follows the same rule as birth, but it is only shown when the death
             // row below is emitted.
-            string dates2 = PrivacyFilter.IsDeathInformationVisible(person, true) && AreEqualByKey(person, person.Death)
+            string dates2 = PrivacyFilter.IsDeathInformationVisible(person, true) && HasVisibleEvent(person, person.Death)
                 ? person.DeathDateAndPlace : string.Empty;
             // format the rows
 
