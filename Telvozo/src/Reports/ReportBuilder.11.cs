@@ -118,9 +118,9 @@ namespace Reports
                     PersonVisibility.PrivacyFilter.HasVisibleEvent(t, t.Birth) ? (GetPlaceDescription(((Fact)GetPersonBirth(t)).PlaceDetails) ?? string.Empty) : string.Empty,
                     PersonVisibility.PrivacyFilter.IsDeathInformationVisible(t, true) ? (((CustomDate)GetDeathDate(t))?.TextSummary ?? string.Empty) : string.Empty,
                     HasVisibleEvent(t, t.Death) ? (GetPlaceDescription(t.Death.PlaceDetails) ?? string.Empty) : string.Empty,
-                    IsEligible(spouse) && PersonVisibility.PrivacyFilter.IsSpouseFactVisible(spouse, spouse?.PrimaryMarriage)
+                    IsSpouseLinkVisible(spouse) && PersonVisibility.PrivacyFilter.IsSpouseFactVisible(spouse, spouse?.PrimaryMarriage)
                         ? ((spouse?.PrimaryMarriage == null ? null : GetCustomDateSummary(spouse.PrimaryMarriage.FactDate)) ?? string.Empty) : string.Empty,
-                    IsEligible(spouse) && IsSpouseFactVisible(spouse, spouse?.PrimaryMarriage)
+                    IsSpouseLinkVisible(spouse) && IsSpouseFactVisible(spouse, spouse?.PrimaryMarriage)
                         ? ((spouse?.PrimaryMarriage == null ? null : GetPlaceDescription(spouse.PrimaryMarriage.PlaceDetails)) ?? string.Empty) : string.Empty
                 };
                 XElement element = BuildListElement(row, bitArr, null, false);

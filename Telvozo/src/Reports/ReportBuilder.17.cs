@@ -140,7 +140,7 @@ namespace Reports
         /// <summary>
         /// Forwards to the privacy filter's private-spouse check.
         /// </summary>
-        internal static System.Boolean IsEligible(System.Object a) { return PersonVisibility.PrivacyFilter.IsSpouseLinkVisible(a); }
+        internal static System.Boolean IsSpouseLinkVisible(System.Object a) { return PersonVisibility.PrivacyFilter.IsSpouseLinkVisible(a); }
         internal static System.Object GetFactResource() { return Telvozo.MyFamilyTreeLocalization.Properties.Resources.Reports_Fact; }
         internal static System.Object GetDetailsResource() { return Telvozo.MyFamilyTreeLocalization.Properties.Resources.Reports_Details; }
         internal static System.Object GetAddressResource() { return Telvozo.MyFamilyTreeLocalization.Properties.Resources.Reports_Address; }

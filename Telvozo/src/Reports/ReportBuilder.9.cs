@@ -172,7 +172,7 @@ namespace Reports
                 // hold. If any one fails, the family table has no rows and null is returned.
                 if (PrivacyFilter.IsPersonVisible(GetFamilyWife(GetSelectedFamily(reportContext)))
                     && IsNotEmpty(GetFamilyHusband(GetSelectedFamily(reportContext)))
-                    && IsEligible(GetFamilySpouseRelationship(GetSelectedFamily(reportContext))))
+                    && IsSpouseLinkVisible(GetFamilySpouseRelationship(GetSelectedFamily(reportContext))))
                 {
                     List<Fact> familyFacts = SpouseRelationships2.GetNonPrivateCoupleFacts(GetFamilySpouseRelationship(((WebReportViewModel)reportContext).SelectedFamily));
                     // A null or empty result from GetNonPrivateCoupleFacts adds nothing, and does not
