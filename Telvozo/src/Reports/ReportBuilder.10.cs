@@ -274,7 +274,7 @@ namespace Reports
 
             // For living people with hiding on, the formatter is called with its third flag set;
             // in every other branch that flag is false.
-            if (IsPersonLiving(person) && IsHidden())
+            if (IsPersonLiving(person) && HideLivingInReports())
             {
                 return NameFormatter.FormattedName((Name)GetPersonPrimaryName(person), option, true, isPossessive, "");
             }
@@ -297,7 +297,7 @@ namespace Reports
                 return Resources.PrivateRecord;
             }
 
-            if (IsPersonLiving(person) && IsHidden())
+            if (IsPersonLiving(person) && HideLivingInReports())
             {
                 return NameFormatter.FormattedName((Name)GetPersonPrimaryName(person), option, true, false, "");
             }

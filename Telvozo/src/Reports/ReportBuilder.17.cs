@@ -28,7 +28,7 @@ namespace Reports
         /// </summary>
         internal static System.Boolean IsNullOrEmptyString(System.Object a) { return System.String.IsNullOrEmpty(((System.String)(a))); }
         /// <summary>
-        /// The living flag is read from the person as stored. Combine it with IsHidden before
+        /// The living flag is read from the person as stored. Combine it with HideLivingInReports before
         /// deciding to suppress details.
         /// </summary>
         internal static System.Boolean IsPersonLiving(System.Object a) { return ((Telvozo.MyFamilyTree.Person)a).IsLiving; }
@@ -201,7 +201,7 @@ namespace Reports
         /// Reads the global report setting for hiding living people. Like the private setting, it
         /// is combined with per-person flags by the caller.
         /// </summary>
-        internal static System.Boolean IsHidden() { return PersonVisibility.PrivacyFilter.GetHideLivingInReports(); }
+        internal static System.Boolean HideLivingInReports() { return PersonVisibility.PrivacyFilter.GetHideLivingInReports(); }
         /// <summary>
         /// This is the person's own private flag. It only matters when IsPrivacyEnabled is on.
         /// </summary>
