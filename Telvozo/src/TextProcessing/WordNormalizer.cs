@@ -232,9 +232,9 @@ namespace TextProcessing
             return StringHelpers.EndsWithChar((string)a, b);
         }
         /// <summary>
-        /// Despite the name, this calls StartsWithChar and tests only the first character.
+        /// Tests only the first character.
         /// </summary>
-        internal static bool ContainsChar(object a, char b)
+        internal static bool StartsWithChar(object a, char b)
         {
             return StringHelpers.StartsWithChar((string)a, b);
         }
