@@ -100,7 +100,7 @@ namespace Telvozo.MyFamilyTree
                     XDocument doc = new XDocument(root);
                     // Elements are built without a namespace, so the default KML namespace is set
                     // on the whole tree only after it is complete.
-                    doc.Root.RemoveNamespace(Settings.Default.PlacesReport_kmlNamespace);
+                    doc.Root.SetMissingNamespace(Settings.Default.PlacesReport_kmlNamespace);
                     doc.Save(writer);
                     writer.Flush();
                 }
