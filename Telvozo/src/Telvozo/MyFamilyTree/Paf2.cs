@@ -170,16 +170,15 @@ namespace Telvozo.MyFamilyTree
                     individualRecord.DeathCountyOrState, individualRecord.DeathCountry).Trim(',', ' ');
 
                 // Any death or burial date or place marks the person as not living.
-                // NullDateOrPlace returns true when data is present, despite its name.
-                if (NullDateOrPlace(individualRecord.DeathDate, individualRecord.DeathTownVillage, individualRecord.DeathTownVillage2,
+                if (HasDateOrPlace(individualRecord.DeathDate, individualRecord.DeathTownVillage, individualRecord.DeathTownVillage2,
                         individualRecord.DeathCountyOrState, individualRecord.DeathCountry) ||
-                    NullDateOrPlace(individualRecord.InterrmentDate, individualRecord.InterrmentTownVillage, individualRecord.InterrmentTownVillage2,
+                    HasDateOrPlace(individualRecord.InterrmentDate, individualRecord.InterrmentTownVillage, individualRecord.InterrmentTownVillage2,
                         individualRecord.InterrmentCountyOrState, individualRecord.InterrmentCountry))
                 {
                     person.IsLiving = false;
                 }
 
-                if (NullDateOrPlace(individualRecord.ChristenedDate, individualRecord.ChristenedTownVillage, individualRecord.ChristenedTownVillage2,
+                if (HasDateOrPlace(individualRecord.ChristenedDate, individualRecord.ChristenedTownVillage, individualRecord.ChristenedTownVillage2,
                     individualRecord.ChristenedCountyOrState, individualRecord.ChristenedCountry))
                 {
                     var chr = new Fact
@@ -194,7 +193,7 @@ namespace Telvozo.MyFamilyTree
                     person.Facts.Add(chr);
                 }
 
-                if (NullDateOrPlace(individualRecord.InterrmentDate, individualRecord.InterrmentTownVillage, individualRecord.InterrmentTownVillage2,
+                if (HasDateOrPlace(individualRecord.InterrmentDate, individualRecord.InterrmentTownVillage, individualRecord.InterrmentTownVillage2,
                     individualRecord.InterrmentCountyOrState, individualRecord.InterrmentCountry))
                 {
                     var buri = new Fact
@@ -211,7 +210,7 @@ namespace Telvozo.MyFamilyTree
 
                 // Ordinance facts are created only when a date part or temple text exists. The
                 // month field doubles as a status code for GetStatus.
-                if (NullDateOrPlace(individualRecord.EndowedDate, individualRecord.EndowedTemple))
+                if (HasDateOrPlace(individualRecord.EndowedDate, individualRecord.EndowedTemple))
                 {
                     var endowmentFact = new LDSEndowmentFact
                     {
@@ -225,7 +224,7 @@ namespace Telvozo.MyFamilyTree
                     person.LDSFacts.Add(endowmentFact);
                 }
 
-                if (NullDateOrPlace(individualRecord.BaptisedDate, individualRecord.BaptisedTemple))
+                if (HasDateOrPlace(individualRecord.BaptisedDate, individualRecord.BaptisedTemple))
                 {
                     var baptismFact = new LDSBaptismFact
                     {
@@ -239,7 +238,7 @@ namespace Telvozo.MyFamilyTree
                     person.LDSFacts.Add(baptismFact);
                 }
 
-                if (NullDateOrPlace(individualRecord.TempleChildSealedDate, individualRecord.TempleChildSealedTemple))
+                if (HasDateOrPlace(individualRecord.TempleChildSealedDate, individualRecord.TempleChildSealedTemple))
                 {
                     var childSealingFact = new LDSChildSealingFact
                     {
@@ -290,7 +289,7 @@ namespace Telvozo.MyFamilyTree
                     : null;
                 var commonFacts = new List<Fact>();
                 var commonLDSFacts = new List<LDSFact>();
-                if (NullDateOrPlace(marriageRecord.MarriageDate, marriageRecord.MarriageTownVillage, marriageRecord.MarriageTownVillage2,
+                if (HasDateOrPlace(marriageRecord.MarriageDate, marriageRecord.MarriageTownVillage, marriageRecord.MarriageTownVillage2,
                     marriageRecord.MarriageCountyOrState, marriageRecord.MarriageCountry))
                 {
                     var marriage = new Fact
@@ -306,7 +305,7 @@ namespace Telvozo.MyFamilyTree
                     commonFacts.Add(marriage);
                 }
 
-                if (NullDateOrPlace(marriageRecord.SealedDate, marriageRecord.SealedTemple))
+                if (HasDateOrPlace(marriageRecord.SealedDate, marriageRecord.SealedTemple))
                 {
                     var sealing = new LDSSpouseSealingFact
                     {
@@ -487,7 +486,7 @@ namespace Telvozo.MyFamilyTree
         /// True when any place string has text, or the date has a month or year. A day alone does
         /// not count as data.
         /// </summary>
-        private static bool NullDateOrPlace(DateRecord date, params string[] strings)
+        private static bool HasDateOrPlace(DateRecord date, params string[] strings)
         {
             if (strings.Any(str => !string.IsNullOrWhiteSpace(str)))
             {
