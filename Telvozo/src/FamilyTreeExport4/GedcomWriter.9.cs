@@ -353,9 +353,9 @@ namespace FamilyTreeExport4
         }
 
         /// <summary>
-        /// Despite the name, this deletes a whole directory tree.
+        /// Deletes a whole directory tree.
         /// </summary>
-        internal static void FlushResource(object a)
+        internal static void DeleteDirectoryTree(object a)
         {
             FileHelpers.DeleteDirectoryRecursive(a);
         }

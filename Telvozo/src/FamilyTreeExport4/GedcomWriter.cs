@@ -119,12 +119,12 @@ namespace FamilyTreeExport4
                     WriteTrailer();
                     CloseWriter(logWriter);
                 }
-                // Packaged media are flushed only after the main file has been written without
+                // The export folder is deleted only after the main file has been written without
                 // error; a failure anywhere before this skips it and runs the cleanup in the catch
                 // block instead.
                 if (multimediaOption == Telvozo.MyFamilyTree.ExportMultimediaOption.ExportInPackage)
                 {
-                    FlushResource(exportFolder);
+                    DeleteDirectoryTree(exportFolder);
                 }
                 succeeded = true;
             }
