@@ -23,7 +23,7 @@ namespace FamilyTreeExport2 {
 				.OrderBy(calculator.ComputeDistance).ThenBy(DelegateCache.Shared.IsPrimaryFact).ThenBy(DelegateCache.Shared.GetFirstDateOrMax)) {
 					WriteFactEntry(1, fact, calculator.person, null, false);
 					WriteEventDetails(1, fact);
-					WritePlaceDetails(1, fact);
+					WriteOrdinanceFact(1, fact);
 				}
 		}
 		private void WriteAssociations(Person person) {

@@ -24,7 +24,7 @@ namespace FamilyTreeExport2
             item.SpousePerson = spouse;
 
             // Facts that did not happen go through WriteEventDetails and ordinance facts through
-            // WritePlaceDetails, so both are dropped here to avoid writing them twice.
+            // WriteOrdinanceFact, so both are dropped here to avoid writing them twice.
             if (GetFactDidNotHappen(item.Fact) || GetFactIsLdsFact(item.Fact))
                 return;
             // For a living person only facts marked as living facts are written; every other fact
@@ -233,10 +233,10 @@ namespace FamilyTreeExport2
         }
 
         /// <summary>
-        /// Despite its name, this writes church ordinance facts. Non-ordinance facts are ignored,
+        /// Writes a church ordinance fact. Non-ordinance facts are ignored,
         /// and so are restricted ones, which are left out entirely rather than masked.
         /// </summary>
-        private void WritePlaceDetails(int level, Fact fact)
+        private void WriteOrdinanceFact(int level, Fact fact)
         {
             FactDataChecker checker = new FactDataChecker();
             checker.Fact = fact;

@@ -173,7 +173,7 @@ namespace FamilyTreeExport2
             {
                 WriteFactEntry(1, fact, husband, wife, false);
                 WriteEventDetails(1, fact);
-                WritePlaceDetails(1, fact);
+                WriteOrdinanceFact(1, fact);
             }
 
             foreach (string author in filter.Spouse.Authors)
