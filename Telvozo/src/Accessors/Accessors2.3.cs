@@ -115,8 +115,8 @@ namespace Accessors
 				if (places.TryGetValue(GetRepositoryKind(repository), out place))
 				{
 					var address = ReadAddress(place);
-					values[(string)LookupText(154382)] = (string)CompareStrings(GetAddressSummary(address), LookupText(20150), LookupText(39638), StringComparison.Ordinal);
-					values[(string)LookupText(154420)] = (string)CompareStrings(GetAddressSummary(address), LookupText(20150), LookupText(39638), StringComparison.Ordinal);
+					values[(string)LookupText(154382)] = (string)ReplaceWith(GetAddressSummary(address), LookupText(20150), LookupText(39638), StringComparison.Ordinal);
+					values[(string)LookupText(154420)] = (string)ReplaceWith(GetAddressSummary(address), LookupText(20150), LookupText(39638), StringComparison.Ordinal);
 				}
 				values[(string)LookupText(154464)] = (string)GetCallNumber(link);
 				values[(string)LookupText(154512)] = (string)JoinStrings(LookupText(39638), repositoryParts);

@@ -734,10 +734,10 @@ namespace Accessors
         }
 
         /// <summary>
-        /// Despite its name, this returns the string replacement from StringHelpers.ReplaceWith
-        /// using the given comparison. It does not return a comparison result.
+        /// Returns the string replacement from StringHelpers.ReplaceWith using the given
+        /// comparison.
         /// </summary>
-        internal static object CompareStrings(object a, object b, object c, StringComparison d)
+        internal static object ReplaceWith(object a, object b, object c, StringComparison d)
         {
             return StringHelpers.ReplaceWith((string)a, (string)b, (string)c, d);
         }

@@ -243,16 +243,16 @@ namespace Genealogy10
                 // null note text.
                 if (value != null)
                 {
-                    object step = CompareStrings(value, StringTable.GetString(105612), GetResourceString(37564), StringComparison.Ordinal);
+                    object step = ReplaceWith(value, StringTable.GetString(105612), GetResourceString(37564), StringComparison.Ordinal);
                     if (step != null)
                     {
-                        step = CompareStrings((string)step, GetResourceString(105620), GetResourceString(105628), StringComparison.Ordinal);
+                        step = ReplaceWith((string)step, GetResourceString(105620), GetResourceString(105628), StringComparison.Ordinal);
                     }
                     if (step != null)
                     {
                         // This step replaces its match with the empty string, which removes it.
                         // The final Trim drops any whitespace left at the ends.
-                        step = CompareStrings((string)step, GetResourceString(105636), string.Empty, StringComparison.Ordinal);
+                        step = ReplaceWith((string)step, GetResourceString(105636), string.Empty, StringComparison.Ordinal);
                     }
                     if (step != null)
                     {

@@ -28,11 +28,11 @@ namespace Genealogy10 {
 					// base folder, the user's Personal folder, then a configured folder if that
 					// setting exists. The comparisons are ordinal, so token case must match
 					// exactly.
-					path = (string)CompareStrings(path, GetResourceString(105674), GetDirectoryPath((string)BaseFolder), StringComparison.Ordinal);
-					path = (string)CompareStrings(path, GetResourceString(105718), GetSpecialFolderPath(Environment.SpecialFolder.Personal), StringComparison.Ordinal);
+					path = (string)ReplaceWith(path, GetResourceString(105674), GetDirectoryPath((string)BaseFolder), StringComparison.Ordinal);
+					path = (string)ReplaceWith(path, GetResourceString(105718), GetSpecialFolderPath(Environment.SpecialFolder.Personal), StringComparison.Ordinal);
 					ClassRecord folderSetting;
 					if (ClassRecordsByName.TryGetValue((string)GetResourceString(105750), out folderSetting)) {
-						path = (string)CompareStrings(path, Localization3.StringTable.cwao(105768), folderSetting.Setting, StringComparison.Ordinal);
+						path = (string)ReplaceWith(path, Localization3.StringTable.cwao(105768), folderSetting.Setting, StringComparison.Ordinal);
 					}
 					Telvozo.MyFamilyTree.PackagedFile packagedFile = PackagedFileHelpers.PackagedFileUtil.CreatePackagedFile(CombinePaths(path, entry.Item2), LockObject, SourcePaths, null, null);
 					// A file that cannot be packaged is skipped before anything is recorded for

@@ -272,9 +272,9 @@ namespace Genealogy10 {
                 if (content != null) {
                     string replaced = StringExtensions.StringHelpers.ReplaceWith(content, Localization3.StringTable.GetString(105612), GetResourceString(37564), System.StringComparison.Ordinal);
                     if (replaced != null) {
-                        var step = CompareStrings(replaced, Localization3.StringTable.GetString(105620), GetResourceString(105628), System.StringComparison.Ordinal);
+                        var step = ReplaceWith(replaced, Localization3.StringTable.GetString(105620), GetResourceString(105628), System.StringComparison.Ordinal);
                         if (step != null) {
-                            step = CompareStrings(step, GetResourceString(105636), string.Empty, System.StringComparison.Ordinal);
+                            step = ReplaceWith(step, GetResourceString(105636), string.Empty, System.StringComparison.Ordinal);
                             if (step != null)
                                 quote = TrimText(step);
                         }

@@ -608,7 +608,7 @@ namespace Genealogy10
         /// Replaces with the given comparison, so a case-insensitive comparison also matches text
         /// that differs only in case.
         /// </summary>
-        internal static string CompareStrings(string text, string oldValue, string newValue, StringComparison comparison)
+        internal static string ReplaceWith(string text, string oldValue, string newValue, StringComparison comparison)
         {
             return StringHelpers.ReplaceWith(text, oldValue, newValue, comparison);
         }
