@@ -118,11 +118,11 @@ namespace FamilyTreeImport4
 
                 // Birth and death dates, places and citations are always written, even when empty.
                 // Only the optional facts below are guarded by ShouldKeepFact.
-                SetFactDate(GetPersonBirth(person), GetBirthPlaceFromRecord(record.BirthDate));
+                SetFactDate(GetPersonBirth(person), ParseRecordDate(record.BirthDate));
                 ((Place)GetFactPlaceDetails(GetPersonBirth(person))).Description = birthPlace;
                 ((CitationCollection)GetFactCitations(GetPersonBirth(person))).AddRange(BuildCitations(GetPersonMarriageDay(record)));
 
-                SetFactDate(GetPersonDeath(person), GetBirthPlaceFromRecord(record.DeathDate));
+                SetFactDate(GetPersonDeath(person), ParseRecordDate(record.DeathDate));
                 ((Place)GetFactPlaceDetails(GetPersonDeath(person))).Description = deathPlace;
                 ((CitationCollection)GetFactCitations(person.Death)).AddRange(BuildCitations(GetPersonImmigrationDay(record)));
                 SetFactCause(GetPersonDeath(person), deathCause);
@@ -139,7 +139,7 @@ namespace FamilyTreeImport4
                     Fact eventFact = new Fact();
                     SetFactTag(eventFact, GetText(39526));
                     SetFactIsPrimary(eventFact, true);
-                    SetFactDate(eventFact, GetBirthPlaceFromRecord(GetPersonBaptismDate(record)));
+                    SetFactDate(eventFact, ParseRecordDate(GetPersonBaptismDate(record)));
                     SetPlaceDescription(GetFactPlaceDetails(eventFact), eventPlace);
                     ((CitationCollection)GetFactCitations(eventFact)).AddRange(BuildCitations(GetPersonResidenceMonth(record)));
                     ((Collection<Fact>)GetPersonFacts(person)).Add(eventFact);
@@ -150,7 +150,7 @@ namespace FamilyTreeImport4
                     Fact marriageFact = new Fact();
                     SetFactTag(marriageFact, StringTable.GetString(39608));
                     marriageFact.IsPrimary = true;
-                    SetFactDate(marriageFact, GetBirthPlaceFromRecord(record.GetMarriageDate()));
+                    SetFactDate(marriageFact, ParseRecordDate(record.GetMarriageDate()));
                     ((Place)GetFactPlaceDetails(marriageFact)).Description = marriagePlace;
                     ((CitationCollection)GetFactCitations(marriageFact)).AddRange(BuildCitations(GetPersonProbateMonth(record)));
                     ((Collection<Fact>)GetPersonFacts(person)).Add(marriageFact);
@@ -167,7 +167,7 @@ namespace FamilyTreeImport4
                     SetFactReligiousAffiliation(firstOrdinance, GetText(38654));
                     SetFactIsPrimary(firstOrdinance, true);
                     // This date goes through ParseDate, while every other fact here uses
-                    // GetBirthPlaceFromRecord.
+                    // ParseRecordDate.
                     SetFactDate(firstOrdinance, ParseDate(GetPersonEvents(record)));
                     SetFactTemple(firstOrdinance, GetPlaceByIndex(GetPersonGeneration(record)));
                     ((CitationCollection)GetFactCitations(firstOrdinance)).AddRange(BuildCitations(GetPersonBirthYear2(record)));
@@ -180,7 +180,7 @@ namespace FamilyTreeImport4
                     SetFactTag(secondOrdinance, GetText(57816));
                     secondOrdinance.ReligiousAffiliation = StringTable.GetString(38654);
                     SetFactIsPrimary(secondOrdinance, true);
-                    SetFactDate(secondOrdinance, GetBirthPlaceFromRecord(GetPersonProbateDate(record)));
+                    SetFactDate(secondOrdinance, ParseRecordDate(GetPersonProbateDate(record)));
                     SetPlaceDescription(GetFactPlaceDetails(secondOrdinance), secondOrdinancePlace);
                     SetFactTemple(secondOrdinance, GetPlaceByIndex(GetPersonProbateDay(record)));
                     ((CitationCollection)GetFactCitations(secondOrdinance)).AddRange(BuildCitations(GetPersonRecordNumber(record)));

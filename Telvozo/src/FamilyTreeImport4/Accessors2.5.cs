@@ -67,7 +67,7 @@ namespace FamilyTreeImport4
                     sealingFact.Tag = (string)GetText(57978);
                     sealingFact.ReligiousAffiliation = (string)GetText(38654);
                     sealingFact.IsPrimary = true;
-                    sealingFact.FactDate = (CustomDate)GetBirthPlaceFromRecord(GetFamilyLocation(family));
+                    sealingFact.FactDate = (CustomDate)ParseRecordDate(GetFamilyLocation(family));
                     SetFactTemple(sealingFact, LogL(GetFamilyEndMonth(family)));
                     sealingFact.Citations.AddRange(BuildCitations(family.GetChangeCount()));
                     familyFacts.Add(sealingFact);
@@ -131,7 +131,7 @@ namespace FamilyTreeImport4
                     Fact childSealingFact = new Fact();
                     childSealingFact.Tag = (string)GetText(43582);
                     childSealingFact.ReligiousAffiliation = (string)GetText(38654);
-                    childSealingFact.FactDate = (CustomDate)GetBirthPlaceFromRecord(link.GetParent());
+                    childSealingFact.FactDate = (CustomDate)ParseRecordDate(link.GetParent());
                     SetFactTemple(childSealingFact, GetPlaceByIndex(GetEventRelationCode(link)));
                     childSealingFact.Citations.AddRange(BuildCitations(GetEventSortIndex(link)));
 
@@ -235,7 +235,7 @@ namespace FamilyTreeImport4
             if (date2 == null)
                 return date;
 
-            CustomDate endDate = (CustomDate)GetBirthPlaceFromRecord(date2);
+            CustomDate endDate = (CustomDate)ParseRecordDate(date2);
 
             if (endDate.DateDescriptor != DateDescriptor.TextOnly && date.DateDescriptor != DateDescriptor.TextOnly)
             {

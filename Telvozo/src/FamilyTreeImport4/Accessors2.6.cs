@@ -627,9 +627,9 @@
          }
          
          /// <summary>
-         /// Despite the name, this returns ParseDate applied to the record, not a place.
+         /// Returns ParseDate applied to the record.
          /// </summary>
-         internal static object GetBirthPlaceFromRecord(object a) {
+         internal static object ParseRecordDate(object a) {
             return ParseDate(a);
          }
          
