@@ -212,7 +212,7 @@ namespace Calendar
 
 		private static bool IsReferenceLeapYear(Int32 year)
 		{
-			return ((CalendarConversion2.CalendarConverter)referenceCalendar).GetDaysInYear(year);
+			return ((CalendarConversion2.CalendarConverter)referenceCalendar).IsLeapYear(year);
 		}
 
 		private static Telvozo.MyFamilyTree.CalendarDate ReferenceFromJulianDay(Double julianDay)

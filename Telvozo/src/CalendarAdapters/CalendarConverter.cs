@@ -63,7 +63,7 @@ namespace CalendarAdapters
         /// A year divisible by 4 is leap unless it is a century not divisible by 400: 1900 is not
         /// leap, 2000 is.
         /// </summary>
-        internal override Boolean GetDaysInYear(Int32 year)
+        internal override Boolean IsLeapYear(Int32 year)
         {
             if (MathHelper.Modulo(year, 4d) != 0d)
                 return false;
@@ -141,7 +141,7 @@ namespace CalendarAdapters
 
             if (date.Month <= 2)
                 lpyr = 0;
-            else if (GetDaysInYear(date.Year))
+            else if (IsLeapYear(date.Year))
                 lpyr = -1;
             else
                 lpyr = -2;
@@ -191,7 +191,7 @@ namespace CalendarAdapters
             // assumption is offset by 1 in a leap year and 2 in a common year, as in ToJulianDay.
             if (d < ToJulianDay(new CalendarDate(year, 3, 1, null, null, null)))
                 priorDays = 0;
-            else if (GetDaysInYear(year))
+            else if (IsLeapYear(year))
                 priorDays = 1;
             else
                 priorDays = 2;

@@ -58,14 +58,14 @@ namespace CalendarConversion
             return monthNames;
         }
 
-        internal override bool GetDaysInYear(int year) {
+        internal override bool IsLeapYear(int year) {
             // A year is leap when its length is not 364 days; 52 ordinary weeks give 364, a leap
             // year adds the week of month 5.
             return (int)(this.Neujahr2(year + 1) - this.Neujahr2(year)) != 364;
         }
 
         internal override int CountMonthsInYear(int year) {
-            if(this.GetDaysInYear(year))
+            if(this.IsLeapYear(year))
             {
                 return GetDaysPerWeek();
             }
@@ -82,7 +82,7 @@ namespace CalendarConversion
             }
             if(month == 5)
             {
-                if(!this.GetDaysInYear(year))
+                if(!this.IsLeapYear(year))
                 {
                     return 0;
                 }
@@ -255,7 +255,7 @@ namespace CalendarConversion
         internal override double ToJulianDayInMonth(double day, int year) {
             CalendarDate calendarDate = this.FromJulianDay(day);
             // A day in month 5 of a year that has no leap week moves to month 6 day 1.
-            if(calendarDate.Month == 5 && !this.GetDaysInYear(year))
+            if(calendarDate.Month == 5 && !this.IsLeapYear(year))
             {
                 return this.ToJulianDay(new CalendarDate(year, 6, 1));
             }

@@ -45,7 +45,7 @@ namespace CalendarConversion2
         /// <summary>
         /// True when the year is a leap year.
         /// </summary>
-        internal virtual bool GetDaysInYear(int year)
+        internal virtual bool IsLeapYear(int year)
         {
             return false;
         }

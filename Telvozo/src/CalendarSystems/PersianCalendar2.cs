@@ -49,7 +49,7 @@ namespace CalendarSystems
             return MathHelper.Min(start, day => Astronomy.SunTrueLongitude(LocalTime(day)) >= 180d);
         }
 
-        internal override Boolean GetDaysInYear(Int32 CalendarId)
+        internal override Boolean IsLeapYear(Int32 CalendarId)
         {
             // A year is long when day 6 of month 13 is a valid date; otherwise month 13 has only 5
             // days.
@@ -85,7 +85,7 @@ namespace CalendarSystems
             }
             Int32 RetVal;
             {
-                if (GetDaysInYear(CalendarId)) { RetVal = 6; }
+                if (IsLeapYear(CalendarId)) { RetVal = 6; }
                 else { RetVal = 5; }
             }
             return RetVal;
@@ -97,7 +97,7 @@ namespace CalendarSystems
             {
                 if (Month == 13)
                 {
-                    if (GetDaysInYear(CalendarId)) { RetVal = 6; }
+                    if (IsLeapYear(CalendarId)) { RetVal = 6; }
                     else { RetVal = 5; }
                 }
                 else { RetVal = 30; }

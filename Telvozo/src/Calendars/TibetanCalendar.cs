@@ -62,7 +62,7 @@ namespace Calendars
       return d;
     }
 
-    internal override bool GetDaysInYear(int a)
+    internal override bool IsLeapYear(int a)
     {
       return CountMonthsInYear(a) == 13;
     }

@@ -101,7 +101,7 @@ internal class LunisolarCalendar : CalendarConverter
 		return EraNames;
 	}
 
-	internal override bool GetDaysInYear(
+	internal override bool IsLeapYear(
 	int year)
 	{
 		// True when year mod 4 is 3, e.g. years 3, 7, 11; the name aside, this flags the years
@@ -120,8 +120,8 @@ internal class LunisolarCalendar : CalendarConverter
 	{
 		if (month == 13)
 		{
-			// Six days in years flagged by GetDaysInYear, otherwise five.
-			return GetDaysInYear(year) ? 6 : 5;
+			// Six days in years flagged by IsLeapYear, otherwise five.
+			return IsLeapYear(year) ? 6 : 5;
 		}
 
 		return 30;

@@ -17,7 +17,7 @@ namespace Calendars3
 			Startup.Bootstrapper.cwdq();
 		}
 
-		internal override bool GetDaysInYear(int year)
+		internal override bool IsLeapYear(int year)
 		{
 			// True when the year is divisible by 4. This is the only leap rule, with no century
 			// exception.
@@ -104,7 +104,7 @@ namespace Calendars3
 
 		internal static bool TestLeapYear(object A_0, int A_1)
 		{
-			return ((global::CalendarConversion2.CalendarConverter)A_0).GetDaysInYear(A_1);
+			return ((global::CalendarConversion2.CalendarConverter)A_0).IsLeapYear(A_1);
 		}
 
 		internal static double Floor2(double a)

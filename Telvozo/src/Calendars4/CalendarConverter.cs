@@ -179,7 +179,7 @@ namespace Calendars4
 		/// Is the year a leap year (366 days)?
 		/// </summary>
 		/// <param name="Year">A year in the calendar</param>
-		internal override bool GetDaysInYear(int Year)
+		internal override bool IsLeapYear(int Year)
 		{
 			// A year is a leap year when the gap to the next computed new year is 366 days. Each
 			// call therefore runs two equinox searches.
@@ -257,7 +257,7 @@ namespace Calendars4
 		internal override int GetDaysInMonth2(int Year, int Month, bool IsLeapMonth)
 		{
 			if (Month == 0)
-				return GetDaysInYear(Year) ? 5 : 4;
+				return IsLeapYear(Year) ? 5 : 4;
 			return 19;
 		}
 

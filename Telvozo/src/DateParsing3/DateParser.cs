@@ -279,7 +279,7 @@ namespace DateParsing3
             if (GetEndCalendar(a) == Telvozo.MyFamilyTree.CalendarDescriptor.HebrewCalendar && date.EndYear > 0 && GetEndEra(a) > 0 && GetEndMonth(a) == 6)
             {
                 object calendar = GetCalendarHandle(Telvozo.MyFamilyTree.CalendarDescriptor.HebrewCalendar);
-                if (!((CalendarConversion2.CalendarConverter)calendar).GetDaysInYear(date.EndYear.Value))
+                if (!((CalendarConversion2.CalendarConverter)calendar).IsLeapYear(date.EndYear.Value))
                 {
                     SetEndMonth(a, 7);
                 }
@@ -766,7 +766,7 @@ namespace DateParsing3
         }
         internal static bool HasYear(object a, int b)
         {
-            return ((CalendarConversion2.CalendarConverter)a).GetDaysInYear(b);
+            return ((CalendarConversion2.CalendarConverter)a).IsLeapYear(b);
         }
         internal static Telvozo.MyFamilyTree.CalendarDescriptor GetEndCalendar(object a)
         {

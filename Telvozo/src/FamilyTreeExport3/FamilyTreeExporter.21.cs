@@ -142,7 +142,7 @@ namespace FamilyTreeExport3
 
         internal static bool CheckValueInRange(object converter, int value)
         {
-            return ((CalendarConverter)converter).GetDaysInYear(value);
+            return ((CalendarConverter)converter).IsLeapYear(value);
         }
 
         internal static CalendarDescriptor GetCustomDateCalendarType(object date)

@@ -166,7 +166,7 @@ namespace FamilyTreeExport3
                     // is positive and the converter's check on that year returns false. Dates
                     // failing any of these keep their month.
                     if(date.StartYear > 0 && GetCustomDateStartEra(date) > 0 && GetCustomDateStartMonth(date) == 6
-                        && !me.GetDaysInYear(date.StartYear.Value))
+                        && !me.IsLeapYear(date.StartYear.Value))
                     {
                         SetCustomDateStartMonth(date, 7);
                     }

@@ -19,11 +19,11 @@ namespace HybridCalendars
 
 		private static readonly CalendarAdapters.CalendarConverter Gregorian = new CalendarAdapters.CalendarConverter();
 
-		internal override bool GetDaysInYear(int year)
+		internal override bool IsLeapYear(int year)
 		{
 			if (year < ChangeYear)
-				return Julian.GetDaysInYear(year);
-			return Gregorian.GetDaysInYear(year);
+				return Julian.IsLeapYear(year);
+			return Gregorian.IsLeapYear(year);
 		}
 
 		/// <summary>

@@ -70,7 +70,7 @@ namespace LunisolarCalendars
 		}
 
 		/// <summary>A year with a leap month has 13 months.</summary>
-		internal override bool GetDaysInYear(int year)
+		internal override bool IsLeapYear(int year)
 		{
 			return CountMonthsInYear(year) == 13;
 		}

@@ -38,7 +38,7 @@ internal class PersianCalendarProvider : CalendarConverter
         return MathHelper.Min(MathHelper.FloorValue(Astronomy.NearestSolarTermTime(0, MiddayUniversalTime(day))) - 1, new Func<double, bool>(d => Astronomy.SunTrueLongitude(MiddayUniversalTime(d)) <= 2));
     }
 
-    internal override bool GetDaysInYear(int year)
+    internal override bool IsLeapYear(int year)
     {
         // A year is long when the gap between its first day and the next year's first day is 366
         // days.

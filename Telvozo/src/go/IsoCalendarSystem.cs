@@ -50,14 +50,14 @@ namespace go
 		/// <summary>
 		/// A year has 53 weeks when it is 371 days long.
 		/// </summary>
-		internal override bool GetDaysInYear(int year)
+		internal override bool IsLeapYear(int year)
 		{
 			return YearStart(year + 1) - YearStart(year) == 371d;
 		}
 
 		internal override int CountMonthsInYear(int year)
 		{
-			return GetDaysInYear(year) ? GetDaysPerWeek() : GetEraCount();
+			return IsLeapYear(year) ? GetDaysPerWeek() : GetEraCount();
 		}
 
 		internal override int GetDaysInMonth2(int year, int month, bool isLeapMonth)

@@ -27,10 +27,9 @@ namespace Calendars.Conversion
             return (CalendarText.CalendarNames)eraNames;
         }
 
-        internal override bool GetDaysInYear(int a)
+        internal override bool IsLeapYear(int a)
         {
-            // A year is a leap year exactly when the next year starts 366 days after this one;
-            // despite the name the result is a leap-year flag, not a count.
+            // A year is a leap year exactly when the next year starts 366 days after this one.
             return (int)(YearStartDay(this, a + 1) - YearStartDay(this, a)) == 366;
         }
 

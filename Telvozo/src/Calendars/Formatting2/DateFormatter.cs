@@ -36,7 +36,7 @@ namespace Calendars.Formatting2
     /// <summary>
     /// Returns false for every year; year length never varies.
     /// </summary>
-    internal override bool GetDaysInYear(int a) => false;
+    internal override bool IsLeapYear(int a) => false;
 
     internal override int CountMonthsInYear(int a) => this.GetEraCount();
 

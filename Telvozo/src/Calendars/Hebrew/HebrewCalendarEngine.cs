@@ -141,7 +141,7 @@ namespace Calendars.Hebrew
 
         internal int GetMonthsInYear(int a)
         {
-            if (!this.GetDaysInYear(a))
+            if (!this.IsLeapYear(a))
             {
                 return 12;
             }
@@ -209,7 +209,7 @@ namespace Calendars.Hebrew
             {
                 return 29;
             }
-            if (b == 12 && !this.GetDaysInYear(a))
+            if (b == 12 && !this.IsLeapYear(a))
             {
                 return 29;
             }
@@ -229,7 +229,7 @@ namespace Calendars.Hebrew
             return (int)(this.GetYearStartDay(a + 1) - this.GetYearStartDay(a));
         }
 
-        internal override bool GetDaysInYear(int a)
+        internal override bool IsLeapYear(int a)
         {
             // Leap-year test of the 19-year cycle. Year 5784 gives (7 × 5784 + 1) mod 19 = 40489
             // mod 19 = 0, which is below 7, so it is a leap year.
@@ -238,7 +238,7 @@ namespace Calendars.Hebrew
 
         internal override int CountMonthsInYear(int a)
         {
-            if (!this.GetDaysInYear(a))
+            if (!this.IsLeapYear(a))
             {
                 return this.GetEraCount();
             }
@@ -371,12 +371,12 @@ namespace Calendars.Hebrew
 
         internal override CalendarDate CreateDate(int a, int b)
         {
-            return new CalendarDate(a, (int)MathHelper.ReverseModulo((double)(b + this.GetYearsInCycle() - 1), (double)(this.GetDaysInYear(a) ? this.GetDaysPerWeek() : this.GetEraCount())), 1, null, null, null);
+            return new CalendarDate(a, (int)MathHelper.ReverseModulo((double)(b + this.GetYearsInCycle() - 1), (double)(this.IsLeapYear(a) ? this.GetDaysPerWeek() : this.GetEraCount())), 1, null, null, null);
         }
 
         internal override int __n104fe48ab9c29f409fadabff(CalendarDate a)
         {
-            return (int)MathHelper.ReverseModulo((double)(a.Month + this.GetYearsInCycle() - 1), (double)((a.Month < this.GetYearsInCycle() && this.GetDaysInYear(a.Year)) ? this.GetDaysPerWeek() : this.GetEraCount()));
+            return (int)MathHelper.ReverseModulo((double)(a.Month + this.GetYearsInCycle() - 1), (double)((a.Month < this.GetYearsInCycle() && this.IsLeapYear(a.Year)) ? this.GetDaysPerWeek() : this.GetEraCount()));
         }
 
         internal override CalendarDate __n130dec46f4e5b33100952153(int? a, int b, int? c, int d, bool e, bool f)
@@ -394,10 +394,10 @@ namespace Calendars.Hebrew
             switch (b)
             {
                 case 6:
-                    calendarDate.Month = (this.GetDaysInYear(calendarDate.Year) ? 12 : 0);
+                    calendarDate.Month = (this.IsLeapYear(calendarDate.Year) ? 12 : 0);
                     break;
                 case 7:
-                    calendarDate.Month = (this.GetDaysInYear(calendarDate.Year) ? 13 : 12);
+                    calendarDate.Month = (this.IsLeapYear(calendarDate.Year) ? 13 : 12);
                     break;
             }
             return calendarDate;
@@ -417,11 +417,11 @@ namespace Calendars.Hebrew
             // show as 6 and 7; in a common year, 12 shows as 7 and 13 shows as 0.
             if (a.Month == 12)
             {
-                month = (this.GetDaysInYear(a.Year) ? 6 : 7);
+                month = (this.IsLeapYear(a.Year) ? 6 : 7);
             }
             else if (a.Month == 13)
             {
-                month = (this.GetDaysInYear(a.Year) ? 7 : 0);
+                month = (this.IsLeapYear(a.Year) ? 7 : 0);
             }
             return new UIDate(year, month, a.Day, a.Era, a.IsLeapMonth, a.IsLeapDay);
         }
@@ -496,9 +496,9 @@ namespace Calendars.Hebrew
             {
                 if (c == (DateFormatting2.LeapMode)1)
                 {
-                    return this.GetDaysInYear(a.Year) ? StringTable.cwao(176978) : StringTable.cwao(176968);
+                    return this.IsLeapYear(a.Year) ? StringTable.cwao(176978) : StringTable.cwao(176968);
                 }
-                return this.GetDaysInYear(a.Year) ? StringTable.cwao(177006) : StringTable.cwao(176994);
+                return this.IsLeapYear(a.Year) ? StringTable.cwao(177006) : StringTable.cwao(176994);
             }
             this.OnCultureChanged(CultureInfo.CurrentCulture);
             CalendarNames names = (c == (DateFormatting2.LeapMode)1) ? this.GetMonthNames() : this.GetEraNames();

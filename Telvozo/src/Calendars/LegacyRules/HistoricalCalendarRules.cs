@@ -12,7 +12,7 @@ namespace Calendars.LegacyRules
             return (fw.CalendarSettings)settings;
         }
 
-        internal override bool GetDaysInYear(int a)
+        internal override bool IsLeapYear(int a)
         {
             // Years divisible by 4 are leap years, except 1700.
             return a != 1700 && HistoricalCalendarRules.Modulo2(a, 4d) == 0d;
@@ -34,7 +34,7 @@ namespace Calendars.LegacyRules
             }
             // After February, the base leap rule decides the correction: -1 in a leap year, -2
             // otherwise.
-            int num = (a.Month <= 2) ? 0 : (base.GetDaysInYear(a.Year) ? -1 : -2);
+            int num = (a.Month <= 2) ? 0 : (base.IsLeapYear(a.Year) ? -1 : -2);
             int num2 = a.Year - 1;
             // Day count: 365 days per elapsed year, plus one day per four years, plus a month
             // offset from floor((367*Month - 362)/12) and the day of the month.
@@ -77,7 +77,7 @@ namespace Calendars.LegacyRules
             {
                 num2 = 0;
             }
-            else if (this.GetDaysInYear(num))
+            else if (this.IsLeapYear(num))
             {
                 num2 = 1;
             }

@@ -28,7 +28,7 @@ namespace Calendars.Localization
     [SpecialName]
     internal override CalendarNames GetEraNames() => names;
 
-    internal override bool GetDaysInYear(int a) => false;
+    internal override bool IsLeapYear(int a) => false;
 
     internal override int CountMonthsInYear(int a) => this.GetEraCount();
 

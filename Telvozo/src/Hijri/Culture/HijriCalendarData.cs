@@ -225,7 +225,7 @@ namespace Hijri.Culture
         /// </summary>
         /// <param name="year">Year to check.</param>
         /// <returns>True for a leap year.</returns>
-        internal override bool GetDaysInYear(int year)
+        internal override bool IsLeapYear(int year)
         {
             // This is a 30-year cycle of leap years. Year 1 gives 25 mod 30 = 25, not a leap year,
             // and year 2 gives 36 mod 30 = 6, a leap year.
