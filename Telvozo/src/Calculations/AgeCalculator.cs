@@ -493,7 +493,7 @@ namespace Calculations
             }
         }
 
-        internal static double? GetDaysInYear(CalendarDescriptor calendar, double fixedDate, int year)
+        internal static double? GetAnniversaryDay(CalendarDescriptor calendar, double fixedDate, int year)
         {
             CalendarConverter converter = CalendarRegistry.GetCalendarSystem(calendar);
             if (CountsAgeFromOne(calendar))
@@ -566,7 +566,7 @@ namespace Calculations
             // For the lunisolar calendars this day is the start of the end year, so the count
             // rises at each new year. For other calendars it is worked out from the start day and
             // the end year.
-            double? anniversary = GetDaysInYear(calendar, startDay.Value, endDate.Year);
+            double? anniversary = GetAnniversaryDay(calendar, startDay.Value, endDate.Year);
             int years = endDate.Year - startDate.Year + yearOffset;
             if (endDay < anniversary)
             {
