@@ -104,7 +104,7 @@ internal class LunisolarCalendar : CalendarConverter
 	internal override bool IsLeapYear(
 	int year)
 	{
-		// True when year mod 4 is 3, e.g. years 3, 7, 11; the name aside, this flags the years
+		// True when year mod 4 is 3, e.g. years 3, 7, 11: the years
 		// whose thirteenth month has six days.
 		return (int)MathHelper.Modulo(year, 4.0) == 3;
 	}
