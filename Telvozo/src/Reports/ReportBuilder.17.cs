@@ -129,8 +129,7 @@ namespace Reports
         internal static System.Boolean IsLifespanVisible(System.Object a) { return PersonVisibility.PrivacyFilter.IsLifespanVisible(a); }
         internal static System.Object GetPersonBirth(System.Object a) { return ((Telvozo.MyFamilyTree.Person)a).Birth; }
         /// <summary>
-        /// Forwards to the privacy filter's event-visibility check. It does not compare the two
-        /// arguments by any key.
+        /// Forwards to the privacy filter's event-visibility check.
         /// </summary>
         internal static System.Boolean HasVisibleEvent(System.Object a, System.Object b) { return PersonVisibility.PrivacyFilter.HasVisibleEvent(a, b); }
         internal static System.Object GetBirthDateAndPlace(System.Object a) { return ((Telvozo.MyFamilyTree.Person)a).BirthDateAndPlace; }
