@@ -193,7 +193,7 @@ namespace FamilyTreeStatistics
 			var count = new PersonCount();
 			string label1;
 			string label2;
-			// Only people who pass IsPersonVisible and have birth date text are candidates. The
+			// Only people who pass IsPersonVisible and IsBirthInformationVisible are candidates. The
 			// extra IsValidDate filter lets GetFirstFixedDate rely on BirthDate being non-null.
 			var earliestMale = FamilyTreeContext.Instance.People.Where(p => p.Biology.Sex == Sex.Male && PersonVisibility.PrivacyFilter.IsPersonVisible(p) && PersonVisibility.PrivacyFilter.IsBirthInformationVisible(p, false))
 			                                    .Where(p => DateHelper.IsValidDate(p.BirthDate?.DisplayDate))
