@@ -91,7 +91,7 @@ namespace Telvozo.MyFamilyTree
         {
             if (x != null && y != null)
             {
-                // Identifier and type are both compared with IcEquals. Two records match only when
+                // Identifier and type are both compared with EqualsOrBothEmpty. Two records match only when
                 // both parts agree.
                 return x.Id.EqualsOrBothEmpty(y.Id) && x.Type.EqualsOrBothEmpty(y.Type);
             }
@@ -239,7 +239,7 @@ namespace Telvozo.MyFamilyTree
 
         public override bool Equals(SourceRepositoryCitation x, SourceRepositoryCitation y)
         {
-            // The repository name is compared last with IcEquals, after both collections have
+            // The repository name is compared last with EqualsOrBothEmpty, after both collections have
             // matched.
             return (x != null
                     && y != null
