@@ -140,7 +140,7 @@ namespace Telvozo.MyFamilyTree
 		/// held the same old value still match after conversion.
 		/// </summary>
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		private static void  ConvertCitationIds(object  citations, ref FileConversions.btx  idMap)
+		private static void  ConvertCitationIds(object  citations, ref FileConversions.IdMap  idMap)
 		{
 			IEnumerable<Citation> selected = ((IEnumerable<Citation>)((CitationCollection)citations).Citations).Where(new Func<Citation, bool>(FileConversions.btn.bhth.bhyi));
 			foreach (Citation citation in selected)
@@ -150,7 +150,7 @@ namespace Telvozo.MyFamilyTree
 			}
 		}
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		private static void  ConvertObjectId(object  item, ref FileConversions.btx  idMap)
+		private static void  ConvertObjectId(object  item, ref FileConversions.IdMap  idMap)
 		{
 			SetObjectId(item, ConvertId(((ObjectBase)item).Id, ref idMap));
 		}
@@ -159,7 +159,7 @@ namespace Telvozo.MyFamilyTree
 		/// same old id always gives the same new id within one conversion pass.
 		/// </summary>
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		private static string  ConvertId(object  id, ref FileConversions.btx  idMap)
+		private static string  ConvertId(object  id, ref FileConversions.IdMap  idMap)
 		{
 			// Null, empty and whitespace ids come back unchanged and are never added to the map.
 			if (IsNullOrWhiteSpace(id))
@@ -168,7 +168,7 @@ namespace Telvozo.MyFamilyTree
 			}
 			string existing;
 			// The lookup comes before Add, which keeps Add from throwing on a duplicate key.
-			if (idMap.bicg.TryGetValue((string)id, out existing))
+			if (idMap.NewIdsByOldId.TryGetValue((string)id, out existing))
 			{
 				return existing;
 			}
@@ -184,13 +184,13 @@ namespace Telvozo.MyFamilyTree
 			if (length == 36)
 			{
 				string converted = AppEnvironment.GuidEncoder.GuidToCompactString(new Guid((string)id));
-				idMap.bicg.Add((string)id, converted);
+				idMap.NewIdsByOldId.Add((string)id, converted);
 				return converted;
 			}
 			// Any other length gets a fresh id. It is recorded so that later references to the
 			// same old id get the same new one.
 			string created = (string)CreateId();
-			idMap.bicg.Add((string)id, created);
+			idMap.NewIdsByOldId.Add((string)id, created);
 			return created;
 		}
 		/// <summary>

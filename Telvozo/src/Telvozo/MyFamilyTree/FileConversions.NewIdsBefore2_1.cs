@@ -140,7 +140,7 @@ namespace Telvozo.MyFamilyTree
 		/// </summary>
 		private static string MapId(string id, Dictionary<string, string> idMap)
 		{
-			btx map = new btx { bicg = idMap };
+			IdMap map = new IdMap { NewIdsByOldId = idMap };
 			return ConvertId(id, ref map);
 		}
 

@@ -5,12 +5,12 @@ namespace Telvozo.MyFamilyTree
     public abstract partial class FileConversions
     {
         /// <summary>
-        /// The id map of one conversion pass, handed by ref to ConvertId: bicg maps each old id to
+        /// The id map of one conversion pass, handed by ref to ConvertId: NewIdsByOldId maps each old id to
         /// the new id it was given, so the same old id always gives the same new one.
         /// </summary>
-        private struct btx
+        private struct IdMap
         {
-            public Dictionary<string, string> bicg;
+            public Dictionary<string, string> NewIdsByOldId;
         }
     }
 }
