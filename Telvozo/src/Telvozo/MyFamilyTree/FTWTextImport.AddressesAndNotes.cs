@@ -15,11 +15,11 @@ namespace Telvozo.MyFamilyTree
             // Existing summary text means this address has already been filled once. The new data
             // is still parsed over it after the warning.
             if (!string.IsNullOrEmpty(((Address)address).TextSummary))
-                kof(Telvozo.MyFamilyTreeLocalization.Properties.Resources.Gedcom_MultipleAddresses, kls);
+                WriteLog(Telvozo.MyFamilyTreeLocalization.Properties.Resources.Gedcom_MultipleAddresses, kls);
             // The starting level marks the block; the first later line at or above this level ends
             // it.
             contactLevel = ((GedcomLine)klr).Level;
-            ((Address)address).Line1 = kng();
+            ((Address)address).Line1 = ReadText();
 
             while (HasMoreLines() && !kma)
             {
@@ -50,7 +50,7 @@ namespace Telvozo.MyFamilyTree
                             ((Address)address).WWW += ((string.IsNullOrEmpty(((Address)address).WWW)) ? string.Empty : ", ") + ((GedcomLine)klr).Data;
                         break;
                     default:
-                        kof("", null);
+                        WriteLog("", null);
                         break;
                 }
                 ReadFile();
@@ -62,9 +62,9 @@ namespace Telvozo.MyFamilyTree
             int? contactLevel = null;
             string tag = null;
             if (!string.IsNullOrEmpty(((Address)repository).TextSummary))
-                kof(Telvozo.MyFamilyTreeLocalization.Properties.Resources.Gedcom_MultipleAddresses, kls);
+                WriteLog(Telvozo.MyFamilyTreeLocalization.Properties.Resources.Gedcom_MultipleAddresses, kls);
             contactLevel = ((GedcomLine)klr).Level;
-            ((Address)repository).Line1 = kng();
+            ((Address)repository).Line1 = ReadText();
 
             while (HasMoreLines() && !kma)
             {
@@ -85,25 +85,25 @@ namespace Telvozo.MyFamilyTree
                         ((Address)repository).Line1 += ", " + ((GedcomLine)klr).Data;
                         break;
                     case "ADR1":
-                        ((Address)repository).Line1 = kng();
+                        ((Address)repository).Line1 = ReadText();
                         break;
                     case "ADR2":
-                        ((Address)repository).Line2 = kng();
+                        ((Address)repository).Line2 = ReadText();
                         break;
                     case "ADR3":
-                        ((Address)repository).Line3 = kng();
+                        ((Address)repository).Line3 = ReadText();
                         break;
                     case "CITY":
-                        ((Address)repository).City = kng();
+                        ((Address)repository).City = ReadText();
                         break;
                     case "STAE":
-                        ((Address)repository).State = kng();
+                        ((Address)repository).State = ReadText();
                         break;
                     case "POST":
-                        ((Address)repository).PostalCode = kng();
+                        ((Address)repository).PostalCode = ReadText();
                         break;
                     case "CTRY":
-                        ((Address)repository).Country = kng();
+                        ((Address)repository).Country = ReadText();
                         break;
                     case "PHON":
                         if (!string.IsNullOrEmpty(((GedcomLine)klr).Data))
@@ -122,7 +122,7 @@ namespace Telvozo.MyFamilyTree
                             ((Address)repository).WWW += ((string.IsNullOrEmpty(((Address)repository).WWW)) ? string.Empty : ", ") + ((GedcomLine)klr).Data;
                         break;
                     default:
-                        kof("", null);
+                        WriteLog("", null);
                         break;
                 }
             }
@@ -174,10 +174,10 @@ namespace Telvozo.MyFamilyTree
                         sourceDate.DateDescriptor = DateDescriptor.Span;
                         break;
                     case "PLAC":
-                        sourcePlace = kng();
+                        sourcePlace = ReadText();
                         break;
                     default:
-                        kof("", null);
+                        WriteLog("", null);
                         break;
                 }
             }
@@ -221,7 +221,7 @@ namespace Telvozo.MyFamilyTree
                         note.Citations.Citations.Add(ReadSourceCitation(citation));
                         break;
                     default:
-                        kof("", null);
+                        WriteLog("", null);
                         break;
                 }
             }

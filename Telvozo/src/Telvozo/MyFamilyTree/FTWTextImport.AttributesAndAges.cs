@@ -6,7 +6,7 @@ namespace Telvozo.MyFamilyTree
 	internal partial class FTWTextImport
 	{
 		[ MethodImpl( MethodImplOptions.NoInlining ) ]
-		private static Fact kni( object a, object b )
+		private static Fact ReadAttributeFact( object a, object b )
 		{
 			Fact fact = new Fact();
 			int? level = ( ( GedcomLine )klr ).Level;
@@ -58,14 +58,14 @@ namespace Telvozo.MyFamilyTree
 			{
 				int number;
 				// Only unsigned digits in the range 0 to 999 are taken as NumberDetails; a sign,
-				// blank data or 1000 and above goes to kof instead.
+				// blank data or 1000 and above goes to WriteLog instead.
 				if ( int.TryParse( ( ( GedcomLine )klr ).Data, NumberStyles.None, ( IFormatProvider )kpd(), out number ) && number >= 0 && number < 1000 )
 					fact.NumberDetails = new int?( number );
 				else
-					kof( "", null );
+					WriteLog( "", null );
 			}
 			else
-				fact.Details = kng();
+				fact.Details = ReadText();
 
 			while ( HasMoreLines() )
 			{
@@ -91,13 +91,13 @@ namespace Telvozo.MyFamilyTree
 				else if ( kop( tag, koo( 48740 ) ) )
 					ReadMultimedia( a, fact );
 				else if ( kop( tag, koo( 52136 ) ) )
-					fact.Cause = kng();
+					fact.Cause = ReadText();
 				else if ( kop( tag, koo( 52150 ) ) )
-					knj( fact.AgeAtEvent );
+					ParseAgeAtEvent( fact.AgeAtEvent );
 				else if ( kop( tag, koo( 48728 ) ) )
 					ParseGedcomNotes( a, fact );
 				else if ( kop( tag, koo( 49688 ) ) )
-					fact.ReligiousAffiliation = kng();
+					fact.ReligiousAffiliation = ReadText();
 				else if ( kop( tag, koo( 47178 ) ) )
 					fact.Citations.Citations.Add( ReadSourceCitation( a ) );
 				else if ( kop( tag, koo( 47220 ) ) )
@@ -113,15 +113,15 @@ namespace Telvozo.MyFamilyTree
 						fact.FactDate.DateDescriptor = DateDescriptor.ToOnly;
 				}
 				else if ( kop( tag, koo( 48898 ) ) )
-					kmx( a, fact.PlaceDetails );
+					ReadPlace( a, fact.PlaceDetails );
 				else if ( kop( tag, koo( 48948 ) ) )
 					fact.Privacy = GedcomTypeHelper.ParseGedcomRestrictionNotice( ( ( GedcomLine )klr ).Data );
 				else if ( kop( tag, koo( 51434 ) ) )
-					fact.ResponsibleAgency = kng();
+					fact.ResponsibleAgency = ReadText();
 				else if ( kop( tag, koo( 52160 ) ) )
-					kof( "", null );
+					WriteLog( "", null );
 				else
-					kof( "", null );
+					WriteLog( "", null );
 			}
 
 			// A second argument marks the fact as belonging to a family; null gives an individual
@@ -131,7 +131,7 @@ namespace Telvozo.MyFamilyTree
 		}
 
 		[ MethodImpl( MethodImplOptions.NoInlining ) ]
-		private static void knj( object a )
+		private static void ParseAgeAtEvent( object a )
 		{
 			AgeAtEvent age = ( AgeAtEvent )a;
 			string ageText = ( string )ToUpperInvariant( ( ( GedcomLine )klr ).Data );
@@ -158,7 +158,7 @@ namespace Telvozo.MyFamilyTree
 			age.Type = AgeAtEventType.Calculated;
 			if ( !kpr( kme, ( ( GedcomLine )klr ).Data ) )
 			{
-				kof( "", null );
+				WriteLog( "", null );
 				return;
 			}
 

@@ -6,7 +6,7 @@ namespace Telvozo.MyFamilyTree
 internal partial class FTWTextImport
 {
 [MethodImpl(MethodImplOptions.NoInlining)]
-private static Fact knh(object context, object family)
+private static Fact ReadEventFact(object context, object family)
 {
 Fact fact = new Fact();
 // The record's own level is captured once so that every sub-line can be tested against it. Only
@@ -14,7 +14,7 @@ Fact fact = new Fact();
 int? level = ((GedcomLine)klr).Level;
 fact.Tag = ((GedcomLine)klr).Tag;
 fact.FactType = family == null ? FactType.Family : FactType.Individual;
-string details = kng();
+string details = ReadText();
 string tag = fact.Tag;
 
 // The first matching tag wins, so order matters if two keys compare equal under kop. A tag that
@@ -75,10 +75,10 @@ if (LevelAtMost(level))
 {
 return fact;
 }
-// Lines nested two or more levels deeper are consumed by kof without being interpreted.
+// Lines nested two or more levels deeper are consumed by WriteLog without being interpreted.
 if (((GedcomLine)klr).Level != level + 1)
 {
-kof("", default(long?));
+WriteLog("", default(long?));
 continue;
 }
 tag = ((GedcomLine)klr).Tag;
@@ -98,7 +98,7 @@ ReadMultimedia(context, fact);
 }
 else if (kop(tag, koo(52136)))
 {
-fact.Cause = kng();
+fact.Cause = ReadText();
 }
 else if (kop(tag, koo(50558)))
 {
@@ -110,7 +110,7 @@ else if (kop(tag, koo(50914)))
 // skipped.
 if (family != null)
 {
-kof("", default(long?));
+WriteLog("", default(long?));
 }
 else
 {
@@ -118,7 +118,7 @@ ReadFile();
 if (kop(((GedcomLine)klr).Tag, koo(52150)))
 {
 AgeAtEvent age = new AgeAtEvent() { PersonId = (string)koo(46868) };
-knj(age);
+ParseAgeAtEvent(age);
 fact.Ages.Add(age);
 // klv records whether the line after the spouse marker was an age line.
 klv = true;
@@ -133,7 +133,7 @@ else if (kop(tag, koo(46880)))
 {
 if (family != null)
 {
-kof("", default(long?));
+WriteLog("", default(long?));
 }
 else
 {
@@ -141,7 +141,7 @@ ReadFile();
 if (kop(((GedcomLine)klr).Tag, koo(52150)))
 {
 AgeAtEvent age = new AgeAtEvent() { PersonId = (string)koo(46880) };
-knj(age);
+ParseAgeAtEvent(age);
 fact.Ages.Add(age);
 klv = true;
 }
@@ -153,7 +153,7 @@ klv = false;
 }
 else if (kop(tag, koo(52150)))
 {
-knj(fact.AgeAtEvent);
+ParseAgeAtEvent(fact.AgeAtEvent);
 }
 else if (kop(tag, koo(48728)))
 {
@@ -169,7 +169,7 @@ ReadFactFamC(fact, family);
 }
 else
 {
-kof("", default(long?));
+WriteLog("", default(long?));
 }
 }
 else if (kop(tag, koo(47178)))
@@ -200,15 +200,15 @@ fact.Privacy = GedcomTypeHelper.ParseGedcomRestrictionNotice(((GedcomLine)klr).D
 }
 else if (kop(tag, koo(51434)))
 {
-fact.ResponsibleAgency = kng();
+fact.ResponsibleAgency = ReadText();
 }
 else if (kop(tag, koo(48898)))
 {
-kmx(context, fact.PlaceDetails);
+ReadPlace(context, fact.PlaceDetails);
 }
 else
 {
-kof("", default(long?));
+WriteLog("", default(long?));
 }
 }
 return fact;

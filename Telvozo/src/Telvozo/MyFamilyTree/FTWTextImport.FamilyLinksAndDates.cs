@@ -22,7 +22,7 @@ namespace Telvozo.MyFamilyTree
             // and BLANK returned.
             if (code.Length <= 5)
             {
-                kof("", null);
+                WriteLog("", null);
                 return LDSTempleCode.BLANK;
             }
 
@@ -41,7 +41,7 @@ namespace Telvozo.MyFamilyTree
             if (string.IsNullOrEmpty(continuedTemple) == false)
                 return Telvozo.Dispatcher.PropertySchema.SetupFilter()[continuedTemple];
 
-            kof("", null);
+            WriteLog("", null);
             return LDSTempleCode.BLANK;
         }
 
@@ -62,7 +62,7 @@ namespace Telvozo.MyFamilyTree
             }
             else
             {
-                kof("empty", null);
+                WriteLog("empty", null);
                 return defaultValue;
             }
         }
@@ -92,13 +92,13 @@ namespace Telvozo.MyFamilyTree
 
                 tag = ((GedcomLine)klr).Tag;
                 if (tag == "TYPE")
-                    fromFuture.Type = kng();
+                    fromFuture.Type = ReadText();
                 else if (tag == "NOTE")
                     ParseGedcomNotes(fromParent, fromFuture);
                 else if (tag == "SOUR")
                     fromFuture.Citations.Citations.Add(ReadSourceCitation(fromParent));
                 else
-                    kof("", null);
+                    WriteLog("", null);
             }
 
             // Without a person the block is still read through so the reader ends past it, but the
@@ -117,7 +117,7 @@ namespace Telvozo.MyFamilyTree
 
             // A missing target is reported yet the block is still consumed, keeping the reader
             // aligned with the next record.
-            if (eventObjectBase == null) kof("", null);
+            if (eventObjectBase == null) WriteLog("", null);
 
             lastLevel = ((GedcomLine)klr).Level;
             customDate = new CustomDate();
@@ -134,7 +134,7 @@ namespace Telvozo.MyFamilyTree
                 else if (tag == GetTagText(48920))
                     customDate.StartTime = DateTime.TryParse(((GedcomLine)klr).Data, (IFormatProvider)kpd(), System.Globalization.DateTimeStyles.NoCurrentDateDefault, out DateTime time) ? time : customDate.StartTime;
                 else
-                    kof("", null);
+                    WriteLog("", null);
             }
 
             if (eventObjectBase == null) return;
@@ -181,7 +181,7 @@ namespace Telvozo.MyFamilyTree
                 else if (tag == "_STAT")
                     famChild.Status = ((GedcomLine)klr).Data.ToString().Trim();
                 else
-                    kof("", null);
+                    WriteLog("", null);
             }
 
             // The key is the child's Id followed by the family pointer, so the same
@@ -220,7 +220,7 @@ namespace Telvozo.MyFamilyTree
                 else if (tag == GetTagText(46480))
                     tempFamC.SetPreferred(true);
                 else
-                    kof("", null);
+                    WriteLog("", null);
             }
 
             // A family gets a child link only once per child pointer; a second link for the same
@@ -261,11 +261,11 @@ namespace Telvozo.MyFamilyTree
                     if (tag == GetTagText(46702))
                         famChild.SetSequence(((GedcomLine)klr).Data.ToString().Trim());
                     else
-                        kof("", null);
+                        WriteLog("", null);
                 }
                 else
                 {
-                    kof("", null);
+                    WriteLog("", null);
                 }
             }
 
@@ -299,7 +299,7 @@ namespace Telvozo.MyFamilyTree
                 if (tag == "NOTE")
                     ParseGedcomNotes(thisParent, famSpouse);
                 else
-                    kof("", null);
+                    WriteLog("", null);
             }
 
             // One spouse link is kept per person Id plus spouse pointer; a later duplicate and its

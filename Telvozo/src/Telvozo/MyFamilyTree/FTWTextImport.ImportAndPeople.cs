@@ -88,8 +88,8 @@ namespace Telvozo.MyFamilyTree
                 klc = kky;
 
                 ReadRecords(data);
-                knu(data);
-                knv(data);
+                ImportBlobs(data);
+                LinkFamilies(data);
                 LinkMultimedia(data);
                 ProcessNotesAndPeople(data);
                 return true;
@@ -128,9 +128,9 @@ namespace Telvozo.MyFamilyTree
                     else if (kop(tag, koo(47178)))
                         ImportSource(data);
                     else if (kop(tag, koo(48756)))
-                        kmq(data);
+                        ReadRepositoryRecord(data);
                     else if (kop(tag, koo(48780)))
-                        kmr(data);
+                        ReadAuthorRecord(data);
                     else if (kop(tag, koo(48728)))
                         ProcessNoteRecord(data);
                     else if (kop(tag, koo(48740)))
@@ -144,7 +144,7 @@ namespace Telvozo.MyFamilyTree
                 if (kls == lineBefore)
                 {
                     if (line.Level != 0)
-                        kof("", null);
+                        WriteLog("", null);
                     if (!HasMoreLines())
                         break;
                     ReadFile();
@@ -207,14 +207,14 @@ namespace Telvozo.MyFamilyTree
                     break;
                 if (level != 1)
                 {
-                    kof("", null);
+                    WriteLog("", null);
                     continue;
                 }
                 string tag = ((GedcomLine)klr).Tag;
                 if (eventTags.Any(id => kop(tag, koo(id))))
-                    person.Facts.Add(knh(data, person));
+                    person.Facts.Add(ReadEventFact(data, person));
                 else if (attributeTags.Any(id => kop(tag, koo(id))))
-                    person.Facts.Add(kni(data, null));
+                    person.Facts.Add(ReadAttributeFact(data, null));
                 else if (kop(tag, koo(47166)))
                     CollectionExtensions.Add(person.Names.Names, ReadNames(data));
                 else if (kop(tag, koo(48974)))
@@ -238,7 +238,7 @@ namespace Telvozo.MyFamilyTree
                 else if (kop(tag, koo(48948)))
                     person.Privacy = GedcomTypeHelper.ParseGedcomRestrictionNotice(((GedcomLine)klr).Data);
                 else if (kop(tag, koo(50162)) || kop(tag, koo(50140)))
-                    kmt(person, ((GedcomLine)klr).Data);
+                    AddUserReferenceNumber(person, ((GedcomLine)klr).Data);
                 else if (kop(tag, koo(50104)) || kop(tag, koo(50074)))
                     person.RecordIdentifier = ((GedcomLine)klr).Data;
                 else if (kop(tag, koo(50020)))
@@ -251,7 +251,7 @@ namespace Telvozo.MyFamilyTree
                     person.Authors.Add(kll[pointer]);
                 }
                 else
-                    kof("", null);
+                    WriteLog("", null);
             }
             // A death makes the person not living; the first birth and death are primary.
             if (person.Facts.Any(fact => kop(fact.Tag, koo(38834))))
@@ -268,7 +268,7 @@ namespace Telvozo.MyFamilyTree
         /// text, a concatenated one is joined directly. The first other line is left for the
         /// caller.
         /// </summary>
-        static string kng()
+        static string ReadText()
         {
             int? level = ((GedcomLine)klr).Level;
             StringBuilder text = new StringBuilder(((GedcomLine)klr).Data);
@@ -299,7 +299,7 @@ namespace Telvozo.MyFamilyTree
         /// Writes a message to the import log, or the current line as not understood when the
         /// message is empty. The log file is created with the first entry.
         /// </summary>
-        internal static void kof(string message, long? line)
+        internal static void WriteLog(string message, long? line)
         {
             if (string.IsNullOrEmpty(kmc))
                 return;
@@ -329,7 +329,7 @@ namespace Telvozo.MyFamilyTree
         /// <summary>
         /// Adds a user reference number to the object, with its type from the line below it.
         /// </summary>
-        static void kmt(object owner, object value)
+        static void AddUserReferenceNumber(object owner, object value)
         {
             CustomUniqueId id = new CustomUniqueId { Id = (string)value, Kind = IdKind.UserReferenceNumber };
             int? level = ((GedcomLine)klr).Level;
@@ -339,9 +339,9 @@ namespace Telvozo.MyFamilyTree
                 if (LevelAtMost(level))
                     break;
                 if (((GedcomLine)klr).Tag == "TYPE")
-                    id.Type = kng();
+                    id.Type = ReadText();
                 else
-                    kof("", null);
+                    WriteLog("", null);
             }
             ((ObjectBase)owner).CustomIds.Add(id);
         }
@@ -360,14 +360,14 @@ namespace Telvozo.MyFamilyTree
                 if (((GedcomLine)klr).Level == level + 1)
                     read(((GedcomLine)klr).Tag);
                 else
-                    kof("", null);
+                    WriteLog("", null);
             }
         }
 
         /// <summary>
         /// Reads the data block of a source: its recorded events, agency and notes.
         /// </summary>
-        static void kmu(object data, object source)
+        static void ReadSourceData(object data, object source)
         {
             int? level = ((GedcomLine)klr).Level;
             Source holder = new Source();
@@ -376,11 +376,11 @@ namespace Telvozo.MyFamilyTree
                 if (kop(tag, koo(48360)))
                     ParseGedcomEventDetails(((Source)source).DataEvents);
                 else if (kop(tag, koo(51434)))
-                    ((Source)source).ResponsibleAgency = kng();
+                    ((Source)source).ResponsibleAgency = ReadText();
                 else if (kop(tag, koo(48728)))
                     ParseGedcomNotes(data, holder);
                 else
-                    kof("", null);
+                    WriteLog("", null);
             });
             CollectionExtensions.Add(((Source)source).DataNotes.Notes, holder.Notes.Notes);
         }
@@ -389,7 +389,7 @@ namespace Telvozo.MyFamilyTree
         /// Reads a repository citation of a source. A repository not read yet gets its id now,
         /// and the repository record takes it when it comes.
         /// </summary>
-        static void kmv(object data, object source)
+        static void ReadRepositoryCitation(object data, object source)
         {
             int? level = ((GedcomLine)klr).Level;
             SourceRepositoryCitation citation = new SourceRepositoryCitation();
@@ -404,7 +404,7 @@ namespace Telvozo.MyFamilyTree
                 else if (kop(tag, koo(50838)))
                     citation.CallNumbers.Add(new CallNumber { Number = ((GedcomLine)klr).Data });
                 else
-                    kof("", null);
+                    WriteLog("", null);
             });
             ((Source)source).Repositories.Add(citation);
         }
@@ -412,10 +412,10 @@ namespace Telvozo.MyFamilyTree
         /// <summary>
         /// Reads a place: its name, coordinates and notes.
         /// </summary>
-        static void kmx(object data, object place)
+        static void ReadPlace(object data, object place)
         {
             int? level = ((GedcomLine)klr).Level;
-            ((Place)place).Description = kng();
+            ((Place)place).Description = ReadText();
             while (HasMoreLines() && !kma)
             {
                 ReadFile();
@@ -429,14 +429,14 @@ namespace Telvozo.MyFamilyTree
                 else if (kop(tag, koo(48728)))
                     ParseGedcomNotes(data, place);
                 else if (!kop(tag, koo(51492)))
-                    kof("", null);
+                    WriteLog("", null);
             }
         }
 
         /// <summary>
         /// Reads a couple's sealing: date, temple, place, status, sources and notes.
         /// </summary>
-        static object knk(object data, object person)
+        static object ReadSpouseSealing(object data, object person)
         {
             LDSSpouseSealingFact fact = new LDSSpouseSealingFact(((GedcomLine)klr).Tag);
             fact.FactType = person == null ? FactType.FamilyLDS : FactType.LDS;
@@ -446,7 +446,7 @@ namespace Telvozo.MyFamilyTree
                 if (kop(tag, koo(47220)))
                     fact.FactDate = GedcomTypeHelper.ParseGedcomDate(((GedcomLine)klr).Data);
                 else if (kop(tag, koo(48898)))
-                    kmx(data, fact.PlaceDetails);
+                    ReadPlace(data, fact.PlaceDetails);
                 else if (tag == "TEMP")
                     fact.TempleCode = ReadLDSTemple();
                 else if (tag == "STAT")
@@ -456,7 +456,7 @@ namespace Telvozo.MyFamilyTree
                 else if (kop(tag, koo(48728)))
                     ParseGedcomNotes(data, fact);
                 else
-                    kof("", null);
+                    WriteLog("", null);
             });
             return fact;
         }
@@ -465,7 +465,7 @@ namespace Telvozo.MyFamilyTree
         /// A family forms a couple, with a placeholder for a missing partner, when at least one
         /// partner is named.
         /// </summary>
-        static bool koi(object family)
+        static bool IsCouple(object family)
         {
             return !string.IsNullOrEmpty(((Fam)family).GetHusband()) || !string.IsNullOrEmpty(((Fam)family).GetWife());
         }

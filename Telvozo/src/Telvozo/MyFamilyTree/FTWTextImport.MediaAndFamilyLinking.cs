@@ -12,7 +12,7 @@ namespace Telvozo.MyFamilyTree
 		/// Builds a packaged file from one media record, copies its details, citations and notes,
 		/// and links it to the owner; media with no owner are queued in klk by file id.
 		/// </summary>
-		static void knt(object data, object owner, object source)
+		static void HandleMediaObject(object data, object owner, object source)
 		{
 			var collection = (DataCollection)data;
 			var media = (GedcomObje)source;
@@ -21,13 +21,13 @@ namespace Telvozo.MyFamilyTree
 
 			if (!FileExtensions.FileExtensionFilter.IsNotExcludedExtension(media.Path))
 			{
-				kof(string.Format(Telvozo.MyFamilyTreeLocalization.Properties.Resources.Gedcom_FileNotSupported, media.Path), null);
+				WriteLog(string.Format(Telvozo.MyFamilyTreeLocalization.Properties.Resources.Gedcom_FileNotSupported, media.Path), null);
 				return;
 			}
 			filePath = media.Path;
 			if (!IOHelper.ValidateFilePath(ref filePath, klw))
 			{
-				kof(string.Format(Telvozo.MyFamilyTreeLocalization.Properties.Resources.Gedcom_FileNotFound, media.Path), null);
+				WriteLog(string.Format(Telvozo.MyFamilyTreeLocalization.Properties.Resources.Gedcom_FileNotFound, media.Path), null);
 				return;
 			}
 
@@ -53,7 +53,7 @@ namespace Telvozo.MyFamilyTree
 			}
 			catch
 			{
-				kof(string.Format(Telvozo.MyFamilyTreeLocalization.Properties.Resources.Gedcom_FileNotFound, media.Path), null);
+				WriteLog(string.Format(Telvozo.MyFamilyTreeLocalization.Properties.Resources.Gedcom_FileNotFound, media.Path), null);
 			}
 
 			// The file is still null when the extension matched no media type or the constructor
@@ -111,7 +111,7 @@ namespace Telvozo.MyFamilyTree
 			}
 		}
 
-		static void knu(object data)
+		static void ImportBlobs(object data)
 		{
 			IEnumerable<GedcomObje> blobs = klh.Where(FTWTextImport.ll.kwq.kxx).Select(FTWTextImport.ll.kwq.kxy);
 			List<GedcomObje> continuations = klh.Where(FTWTextImport.ll.kwq.kxz).Select(FTWTextImport.ll.kwq.kya).ToList();
@@ -149,15 +149,15 @@ namespace Telvozo.MyFamilyTree
 				// produces no file.
 				if (!GedcomBlob.WriteToFile(target.Path, path))
 				{
-					kof(Telvozo.MyFamilyTreeLocalization.Properties.Resources.Gedcom_InvalidBLOBDetected, target.GetImportId());
+					WriteLog(Telvozo.MyFamilyTreeLocalization.Properties.Resources.Gedcom_InvalidBLOBDetected, target.GetImportId());
 					continue;
 				}
 				target.Path = path;
-				knt(data, null, target);
+				HandleMediaObject(data, null, target);
 			}
 		}
 
-		static void knv(object data)
+		static void LinkFamilies(object data)
 		{
 			var collection = (DataCollection)data;
 			foreach (FTWTextImport.Fam family in klq)
@@ -168,15 +168,15 @@ namespace Telvozo.MyFamilyTree
 				// exception; a missing or empty id leaves the partner null.
 				Person husband = !kle.ContainsKey(scope.f.GetHusband() ?? string.Empty) || string.IsNullOrEmpty(scope.f.GetHusband()) ? null : collection.PeopleCollection.Find(kle[scope.f.GetHusband()], null);
 				Person wife = !kle.ContainsKey(scope.f.GetWife() ?? string.Empty) || string.IsNullOrEmpty(scope.f.GetWife()) ? null : collection.PeopleCollection.Find(kle[scope.f.GetWife()], null);
-				// Placeholder partners with empty names are created only when koi accepts the
+				// Placeholder partners with empty names are created only when IsCouple accepts the
 				// family, so a one-partner family can still form a couple.
-				if (husband == null && koi(scope.f))
+				if (husband == null && IsCouple(scope.f))
 				{
 					husband = new Person(string.Empty, string.Empty);
 					husband.Biology.Gender = Gender.Male;
 					collection.PeopleCollection.Add(husband);
 				}
-				if (wife == null && koi(scope.f))
+				if (wife == null && IsCouple(scope.f))
 				{
 					wife = new Person(string.Empty, string.Empty);
 					wife.Biology.Gender = Gender.Female;
@@ -286,8 +286,8 @@ namespace Telvozo.MyFamilyTree
 					{
 						// With no family-wide relation, each parent's modifier is taken from the
 						// child link's own relation values.
-						secondModifier = knw(childLink.GetMotherRelationship());
-						firstModifier = knw(childLink.GetFatherRelationship());
+						secondModifier = ParseParentChildModifier(childLink.GetMotherRelationship());
+						firstModifier = ParseParentChildModifier(childLink.GetFatherRelationship());
 					}
 					ParentChildStatus childStatus = ParentChildStatus.Blank;
 					// The status is compared without lowering its case, unlike the relation text.
@@ -320,7 +320,7 @@ namespace Telvozo.MyFamilyTree
 		/// Maps relation text of any case to a modifier; null, empty or unknown text gives Natural,
 		/// and so does "sealed".
 		/// </summary>
-		static ParentChildModifier knw(object value)
+		static ParentChildModifier ParseParentChildModifier(object value)
 		{
 			string relation = value == null ? string.Empty : (value.ToString() ?? string.Empty).ToLower();
 			if (new[] { "adopted", "adopt" }.Contains(relation))

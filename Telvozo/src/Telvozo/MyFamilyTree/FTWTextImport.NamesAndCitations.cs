@@ -16,7 +16,7 @@ namespace Telvozo.MyFamilyTree
 			// a return to it.
 			int? currentLevel = ((GedcomLine)klr).Level;
 
-			GedcomTypeHelper.ParseGedcomName(kng(), nameobj);
+			GedcomTypeHelper.ParseGedcomName(ReadText(), nameobj);
 
 			while (HasMoreLines() && !kma)
 			{
@@ -26,7 +26,7 @@ namespace Telvozo.MyFamilyTree
                     break;
 
 				// Only lines at level 2 are interpreted. Lines at any other level are handed to
-				// kof.
+				// WriteLog.
 				switch (((GedcomLine)klr).Level)
 				{
                     case 2:
@@ -38,7 +38,7 @@ namespace Telvozo.MyFamilyTree
 								{
 									// Each nested name line becomes a separate alias of type Aka.
 									// Its apxf flag is set true right after it is built.
-									Name alias = new Name() { IsInitialized = false, Names = kng(), NameType = NameType.Aka };
+									Name alias = new Name() { IsInitialized = false, Names = ReadText(), NameType = NameType.Aka };
 									alias.IsInitialized = true;
 									nameList.Add(alias);
 								}
@@ -57,37 +57,37 @@ namespace Telvozo.MyFamilyTree
 
 						    #region // case NPFX
 						    case "NPFX":
-							    nameobj.Prefix = kng();
+							    nameobj.Prefix = ReadText();
 							    break;
 						    #endregion
 
 						    #region // case GIV
 						    case "GIV":
-							    nameobj.Names = kng();
+							    nameobj.Names = ReadText();
 							    break;
 						    #endregion
 
 						    #region // case NICK
 						    case "NICK":
-							    nameobj.Nickname = kng();
+							    nameobj.Nickname = ReadText();
 							    break;
 						    #endregion
 
 						    #region // case SURNPFX
 						    case "SURNPFX":
-							    nameobj.SurnamePrefix = kng();
+							    nameobj.SurnamePrefix = ReadText();
 							    break;
 						    #endregion
 
 						    #region // case SURN
 						    case "SURN":
-							    nameobj.Surname = kng();
+							    nameobj.Surname = ReadText();
 							    break;
 						    #endregion
 
 						    #region // case NSFX
 						    case "NSFX":
-							    nameobj.Suffix = kng();
+							    nameobj.Suffix = ReadText();
 							    break;
 						    #endregion
 
@@ -106,7 +106,7 @@ namespace Telvozo.MyFamilyTree
 						    #endregion
 
 							default:
-								kof("", null);
+								WriteLog("", null);
 								break;
 					    }
 				    }
@@ -114,7 +114,7 @@ namespace Telvozo.MyFamilyTree
 
 				    default:
 					    {
-						    kof("", null);
+						    WriteLog("", null);
 					    }
 					    break;
 				}
@@ -169,7 +169,7 @@ namespace Telvozo.MyFamilyTree
 			else
 			{
 				citation.Source = src.Id;
-				src.Title = kng();
+				src.Title = ReadText();
 			}
 
 			while (HasMoreLines() && !kma)
@@ -189,7 +189,7 @@ namespace Telvozo.MyFamilyTree
 				{
 					if (kop(tmp, koo(50890)))
 					{
-						src.Text = kng();
+						src.Text = ReadText();
 					}
 					else if (kop(tmp, koo(48728)))
 					{
@@ -197,7 +197,7 @@ namespace Telvozo.MyFamilyTree
 					}
 					else
 					{
-						kof("", null);
+						WriteLog("", null);
 					}
 				}
 				else if (kop(tmp, koo(48360)))
@@ -253,7 +253,7 @@ namespace Telvozo.MyFamilyTree
 				}
 				else if (kop(tmp, koo(51684)))
 				{
-					citation.Page = kng();
+					citation.Page = ReadText();
 				}
 				else if (kop(tmp, koo(48728)))
 				{
@@ -269,7 +269,7 @@ namespace Telvozo.MyFamilyTree
 				}
 				else
 				{
-					kof("", null);
+					WriteLog("", null);
 				}
 			}
 
@@ -301,7 +301,7 @@ namespace Telvozo.MyFamilyTree
 
                 if (kop(tmp, koo(50890)))
                 {
-                    ((Citation)citation).Text = kng();
+                    ((Citation)citation).Text = ReadText();
                 }
                 else
                     if (kop(tmp, koo(47220)))
@@ -310,7 +310,7 @@ namespace Telvozo.MyFamilyTree
                 }
                 else
                 {
-                    kof("", null);
+                    WriteLog("", null);
                 }
             }
         }
@@ -372,7 +372,7 @@ namespace Telvozo.MyFamilyTree
                             gedcomobjeList.Add(geobj);
                             geobj = new GedcomObje();
                         }
-                        geobj.Path = kng();
+                        geobj.Path = ReadText();
                     }
                     else if (kop(tag, koo(48932)) || kop(tag, koo(48348)))
                     {
@@ -380,7 +380,7 @@ namespace Telvozo.MyFamilyTree
                     }
                     else if (kop(tag, koo(49778)))
                     {
-                        strTemp = kng();
+                        strTemp = ReadText();
                         geobj.Title = strTemp;
                     }
                     else if (kop(tag, koo(48728)))
@@ -389,7 +389,7 @@ namespace Telvozo.MyFamilyTree
                     }
                     else
                     {
-                        kof("", null);
+                        WriteLog("", null);
                     }
                 }
                 else if (l == level + 2)
@@ -402,7 +402,7 @@ namespace Telvozo.MyFamilyTree
                     }
                     else if (kop(tag, koo(49778)))
                     {
-                        geobj.Title = kng();
+                        geobj.Title = ReadText();
                     }
                     else if (kop(tag, koo(51294)))
                     {
@@ -410,7 +410,7 @@ namespace Telvozo.MyFamilyTree
                     }
                     else
                     {
-                        kof("", null);
+                        WriteLog("", null);
                     }
                 }
                 else if (l == level + 3)
@@ -423,7 +423,7 @@ namespace Telvozo.MyFamilyTree
                     }
                     else
                     {
-                        kof("", null);
+                        WriteLog("", null);
                     }
                 }
             }
@@ -445,7 +445,7 @@ namespace Telvozo.MyFamilyTree
 				{
 					g.Title = strTemp;
 				}
-				knt(main, member, g);
+				HandleMediaObject(main, member, g);
 			}
         }
     }

@@ -46,7 +46,7 @@ namespace Telvozo.MyFamilyTree
                 // skipped.
                 if (childLevel != 1)
                 {
-                    kof("", null);
+                    WriteLog("", null);
                     continue;
                 }
 
@@ -57,7 +57,7 @@ namespace Telvozo.MyFamilyTree
                 }
                 else if (tag == GetText(50140) || tag == GetText(50162))
                 {
-                    kmt(note, ((GedcomLine)klr).Data);
+                    AddUserReferenceNumber(note, ((GedcomLine)klr).Data);
                 }
                 else if (tag == GetText(50074) || tag == GetText(50104))
                 {
@@ -120,11 +120,11 @@ namespace Telvozo.MyFamilyTree
                     }
                     else if (tag == GetText(49778))
                     {
-                        multimediaRecord.Title = kng();
+                        multimediaRecord.Title = ReadText();
                     }
                     else if (tag == GetText(51282))
                     {
-                        multimediaRecord.Path = kng();
+                        multimediaRecord.Path = ReadText();
                         hasEmbeddedData = true;
                     }
                     else if (tag == GetText(48348) || tag == GetText(48932))
@@ -137,7 +137,7 @@ namespace Telvozo.MyFamilyTree
                     }
                     else if (tag == GetText(50140) || tag == GetText(50162))
                     {
-                        kmt(multimediaRecord, ((GedcomLine)klr).Data);
+                        AddUserReferenceNumber(multimediaRecord, ((GedcomLine)klr).Data);
                     }
                     else if (tag == GetText(48886))
                     {
@@ -150,7 +150,7 @@ namespace Telvozo.MyFamilyTree
                             records.Add(multimediaRecord);
                             multimediaRecord = new GedcomObje();
                         }
-                        multimediaRecord.Path = kng();
+                        multimediaRecord.Path = ReadText();
                     }
                     else if (tag == GetText(47178))
                     {
@@ -166,7 +166,7 @@ namespace Telvozo.MyFamilyTree
                     }
                     else
                     {
-                        kof("", null);
+                        WriteLog("", null);
                     }
                 }
                 else if (currentLevel == 2)
@@ -177,7 +177,7 @@ namespace Telvozo.MyFamilyTree
                     }
                     else if (tag == GetText(49778))
                     {
-                        multimediaRecord.Title = kng();
+                        multimediaRecord.Title = ReadText();
                     }
                     else if (tag == GetText(51294))
                     {
@@ -186,7 +186,7 @@ namespace Telvozo.MyFamilyTree
                     }
                     else
                     {
-                        kof("", null);
+                        WriteLog("", null);
                     }
                 }
                 else if (currentLevel == 3)
@@ -199,12 +199,12 @@ namespace Telvozo.MyFamilyTree
                     }
                     else
                     {
-                        kof("", null);
+                        WriteLog("", null);
                     }
                 }
                 else
                 {
-                    kof("", null);
+                    WriteLog("", null);
                 }
             }
 
@@ -233,7 +233,7 @@ namespace Telvozo.MyFamilyTree
                 record.FileName = multimediaRecord.FileName;
                 record.Rating = multimediaRecord.Rating;
                 CollectionExtensions.Add(record.Notes.Notes, multimediaRecord.Notes.Notes);
-                knt(data, null, record);
+                HandleMediaObject(data, null, record);
             }
         }
     }

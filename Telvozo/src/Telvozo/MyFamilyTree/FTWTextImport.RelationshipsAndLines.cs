@@ -321,7 +321,7 @@ namespace Telvozo.MyFamilyTree
                     return;
                 }
 
-                kof
+                WriteLog
                 (
                     string.Empty,
                     null

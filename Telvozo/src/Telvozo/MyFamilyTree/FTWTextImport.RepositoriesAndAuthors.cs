@@ -12,7 +12,7 @@ namespace Telvozo.MyFamilyTree
         /// repository to the collection, even when reading stops early.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        static void kmq(object collection)
+        static void ReadRepositoryRecord(object collection)
         {
             Repository repository = new Repository();
             // Level of the record's own line; the loop ends at the first later line at this level
@@ -42,16 +42,16 @@ namespace Telvozo.MyFamilyTree
                     break;
 
                 // Only level-1 lines are handled here; deeper lines reaching this point are passed
-                // to kof so they are not treated as fields.
+                // to WriteLog so they are not treated as fields.
                 if (((GedcomLine)klr).Level != 1)
                 {
-                    kof("", default(Nullable<Int64>));
+                    WriteLog("", default(Nullable<Int64>));
                     continue;
                 }
 
                 string tag = ((GedcomLine)klr).Tag;
                 if (kop(tag, koo(47166)))
-                    repository.Title = kng();
+                    repository.Title = ReadText();
                 else if (kop(tag, koo(50558)))
                     ParseGedcomRepository(repository.FullAddress);
                 else if (kop(tag, koo(48728)))
@@ -59,14 +59,14 @@ namespace Telvozo.MyFamilyTree
                 else if (kop(tag, koo(50020)))
                     ReadEventDate(repository);
                 else if (kop(tag, koo(50140)) || kop(tag, koo(50162)))
-                    kmt(repository, ((GedcomLine)klr).Data);
+                    AddUserReferenceNumber(repository, ((GedcomLine)klr).Data);
                 else if (kop(tag, koo(50104)) || kop(tag, koo(50074)))
                     repository.RecordIdentifier = ((GedcomLine)klr).Data;
                 else if (kop(tag, koo(50502)) || kop(tag, koo(48496)) || kop(tag, koo(50548))
                     || kop(tag, koo(50538)) || kop(tag, koo(50474)) || kop(tag, koo(50516)))
                     ParseGedcomAddress(repository.FullAddress);
                 else
-                    kof("", default(Nullable<Int64>));
+                    WriteLog("", default(Nullable<Int64>));
             }
             ((DataCollection)collection).RepositoryCollection.Add(repository);
         }
@@ -76,7 +76,7 @@ namespace Telvozo.MyFamilyTree
         /// as the repository reader.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        static void kmr(object collection)
+        static void ReadAuthorRecord(object collection)
         {
             Author author = new Author();
             Nullable<Int32> recordLevel = ((GedcomLine)klr).Level;
@@ -106,7 +106,7 @@ namespace Telvozo.MyFamilyTree
 
                 if (((GedcomLine)klr).Level != 1)
                 {
-                    kof("", default(Nullable<Int64>));
+                    WriteLog("", default(Nullable<Int64>));
                     continue;
                 }
 
@@ -121,7 +121,7 @@ namespace Telvozo.MyFamilyTree
                         author.LanguagePreference = (string)kpe(koo(31510), new String[] { author.LanguagePreference, ((GedcomLine)klr).Data });
                 }
                 else if (kop(tag, koo(47166)))
-                    author.Name = kng();
+                    author.Name = ReadText();
                 else if (kop(tag, koo(50558)))
                     ParseGedcomRepository(author.FullAddress);
                 else if (kop(tag, koo(48740)))
@@ -138,7 +138,7 @@ namespace Telvozo.MyFamilyTree
                     || kop(tag, koo(50538)) || kop(tag, koo(50474)) || kop(tag, koo(50516)))
                     ParseGedcomAddress(author.FullAddress);
                 else
-                    kof("", default(Nullable<Int64>));
+                    WriteLog("", default(Nullable<Int64>));
             }
             ((DataCollection)collection).AuthorCollection.Add(author);
         }

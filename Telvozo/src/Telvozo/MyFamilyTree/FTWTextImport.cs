@@ -36,7 +36,7 @@ namespace Telvozo.MyFamilyTree
                 // reported as unknown and skipped.
                 if (level != 1)
                 {
-                    kof("", default(long?));
+                    WriteLog("", default(long?));
                     continue;
                 }
                 string line = ((GedcomLine)klr).Tag;
@@ -55,15 +55,15 @@ namespace Telvozo.MyFamilyTree
                 }
                 else if (kop(line, koo(47166)) || kop(line, koo(49778)))
                 {
-                    source.Title = kng();
+                    source.Title = ReadText();
                 }
                 else if (kop(line, koo(50890)))
                 {
-                    source.Text = kng();
+                    source.Text = ReadText();
                 }
                 else if (kop(line, koo(48756)))
                 {
-                    kmv(data, source);
+                    ReadRepositoryCitation(data, source);
                 }
                 else if (kop(line, koo(48728)))
                 {
@@ -71,15 +71,15 @@ namespace Telvozo.MyFamilyTree
                 }
                 else if (kop(line, koo(50864)))
                 {
-                    source.Publisher = kng();
+                    source.Publisher = ReadText();
                 }
                 else if (kop(line, koo(50162)) || kop(line, koo(50140)))
                 {
-                    kmt(source, ((GedcomLine)klr).Data);
+                    AddUserReferenceNumber(source, ((GedcomLine)klr).Data);
                 }
                 else if (kop(line, koo(50902)))
                 {
-                    kmu(data, source);
+                    ReadSourceData(data, source);
                 }
                 else if (kop(line, koo(50104)) || kop(line, koo(50074)))
                 {
@@ -87,11 +87,11 @@ namespace Telvozo.MyFamilyTree
                 }
                 else if (kop(line, koo(50794)))
                 {
-                    source.Author = kng();
+                    source.Author = ReadText();
                 }
                 else if (kop(line, koo(50810)))
                 {
-                    source.Abbreviation = kng();
+                    source.Abbreviation = ReadText();
                 }
                 else if (kop(line, koo(50020)))
                 {
@@ -99,7 +99,7 @@ namespace Telvozo.MyFamilyTree
                 }
                 else
                 {
-                    kof("", default(long?));
+                    WriteLog("", default(long?));
                 }
             }
             ((DataCollection)data).SourceCollection.Add(source);
@@ -126,7 +126,7 @@ namespace Telvozo.MyFamilyTree
                     break;
                 if (level != 1)
                 {
-                    kof("", default(long?));
+                    WriteLog("", default(long?));
                     continue;
                 }
                 string line = ((GedcomLine)klr).Tag;
@@ -135,11 +135,11 @@ namespace Telvozo.MyFamilyTree
                     kop(line, koo(51100)) || kop(line, koo(51016)) || kop(line, koo(49708)) ||
                     kop(line, koo(50946)) || kop(line, koo(50968)) || kop(line, koo(50998)))
                 {
-                    family.Facts.Add(knh(data, null));
+                    family.Facts.Add(ReadEventFact(data, null));
                 }
                 else if (kop(line, koo(51162)))
                 {
-                    family.GetEvents().Add((Fact)knk(data, null));
+                    family.GetEvents().Add((Fact)ReadSpouseSealing(data, null));
                 }
                 else if (kop(line, koo(48740)))
                 {
@@ -153,7 +153,7 @@ namespace Telvozo.MyFamilyTree
                     if (int.TryParse(((GedcomLine)klr).Data, NumberStyles.None, (IFormatProvider)kpd(), out childCount))
                         family.NumberOfChildren = childCount;
                     else
-                        kof("", default(long?));
+                        WriteLog("", default(long?));
                 }
                 else if (kop(line, koo(50914)))
                 {
@@ -169,7 +169,7 @@ namespace Telvozo.MyFamilyTree
                 }
                 else if (kop(line, koo(50162)) || kop(line, koo(50140)))
                 {
-                    kmt(family, ((GedcomLine)klr).Data);
+                    AddUserReferenceNumber(family, ((GedcomLine)klr).Data);
                 }
                 else if (kop(line, koo(47178)))
                 {
@@ -202,7 +202,7 @@ namespace Telvozo.MyFamilyTree
                 }
                 else
                 {
-                    kof("", default(long?));
+                    WriteLog("", default(long?));
                 }
             }
             // This runs after every fact is collected. For each tag, only the first matching fact
