@@ -582,83 +582,83 @@ namespace Telvozo.MyFamilyTree
             return ((string)text).Replace((string)oldValue, (string)newValue);
         }
 
-        sealed class lj
+        sealed class FileNameMatch
         {
             public string newFileName;
 
             [MethodImpl(MethodImplOptions.NoInlining)]
-            internal bool kwd(PackagedFile file)
+            internal bool HasSameName(PackagedFile file)
             {
                 return kop(file.FileName, newFileName);
             }
         }
 
-        sealed class lk
+        sealed class ContinuationMatch
         {
             public string nextId;
 
             [MethodImpl(MethodImplOptions.NoInlining)]
-            internal bool kwj(GedcomObje record)
+            internal bool IsNextContinuation(GedcomObje record)
             {
                 return kop(record.GetLinkedObject(), nextId);
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
-            internal bool kwk(GedcomObje record)
+            internal bool HasNextContinuation(GedcomObje record)
             {
                 return kop(record.GetLinkedObject(), nextId);
             }
         }
 
-        sealed class ll
+        sealed class BlobFilters
         {
-            public static readonly ll kwq = new ll();
+            public static readonly BlobFilters Instance = new BlobFilters();
 
             // An object record without a link ends a chain; one with a link continues another.
             [MethodImpl(MethodImplOptions.NoInlining)]
-            internal bool kxx(KeyValuePair<string, GedcomObje> entry)
+            internal bool IsChainStart(KeyValuePair<string, GedcomObje> entry)
             {
                 return string.IsNullOrEmpty(entry.Value.GetLinkedObject());
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
-            internal GedcomObje kxy(KeyValuePair<string, GedcomObje> entry)
+            internal GedcomObje ChainStartRecord(KeyValuePair<string, GedcomObje> entry)
             {
                 return entry.Value;
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
-            internal bool kxz(KeyValuePair<string, GedcomObje> entry)
+            internal bool IsContinuation(KeyValuePair<string, GedcomObje> entry)
             {
                 return !string.IsNullOrEmpty(entry.Value.GetLinkedObject());
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
-            internal GedcomObje kya(KeyValuePair<string, GedcomObje> entry)
+            internal GedcomObje ContinuationRecord(KeyValuePair<string, GedcomObje> entry)
             {
                 return entry.Value;
             }
         }
 
-        sealed class lm
+        sealed class FamilyScope
         {
             public Fam f;
 
             // The child links made under a fact that point at this family.
             [MethodImpl(MethodImplOptions.NoInlining)]
-            internal bool kzk(KeyValuePair<string, Famc> entry)
+            internal bool IsFactLinkToFamily(KeyValuePair<string, Famc> entry)
             {
                 return kop(entry.Value.GetFamily(), f.GetReference());
             }
         }
 
-        sealed class ln
+        sealed class FactLinkMatch
         {
             public KeyValuePair<string, Famc> k;
 
             // The fact the child link was read under.
             [MethodImpl(MethodImplOptions.NoInlining)]
-            internal bool kzp(Fact fact)
+            internal bool IsLinkedFact(Fact fact)
             {
                 return kop(fact.Id, k.Value.GetSourceKey());
             }

@@ -65,7 +65,7 @@ namespace Telvozo.MyFamilyTree
 
 			if (!string.IsNullOrEmpty(media.FileName))
 			{
-				var rename = new FTWTextImport.lj();
+				var rename = new FTWTextImport.FileNameMatch();
 				rename.newFileName = media.FileName;
 				string extension = Path.GetExtension(media.FileName);
 				string baseName = Path.GetFileNameWithoutExtension(rename.newFileName);
@@ -73,7 +73,7 @@ namespace Telvozo.MyFamilyTree
 				// While the name is taken, a numbered variant is built from the base name, the
 				// counter and the extension; the counter starts at 1 and rises until the name is
 				// free.
-				while (collection.PackagedFileCollection.Any(rename.kwd))
+				while (collection.PackagedFileCollection.Any(rename.HasSameName))
 				{
 					rename.newFileName = string.Format(CultureInfo.CurrentCulture, koo(52880), baseName, counter, extension);
 					counter++;
@@ -113,12 +113,12 @@ namespace Telvozo.MyFamilyTree
 
 		static void ImportBlobs(object data)
 		{
-			IEnumerable<GedcomObje> blobs = klh.Where(FTWTextImport.ll.kwq.kxx).Select(FTWTextImport.ll.kwq.kxy);
-			List<GedcomObje> continuations = klh.Where(FTWTextImport.ll.kwq.kxz).Select(FTWTextImport.ll.kwq.kya).ToList();
+			IEnumerable<GedcomObje> blobs = klh.Where(FTWTextImport.BlobFilters.Instance.IsChainStart).Select(FTWTextImport.BlobFilters.Instance.ChainStartRecord);
+			List<GedcomObje> continuations = klh.Where(FTWTextImport.BlobFilters.Instance.IsContinuation).Select(FTWTextImport.BlobFilters.Instance.ContinuationRecord).ToList();
 
 			foreach (GedcomObje blob in blobs)
 			{
-				var link = new FTWTextImport.lk();
+				var link = new FTWTextImport.ContinuationMatch();
 				link.nextId = blob.Id;
 				GedcomObje next;
 				// Walks the continuation chain: each record whose link points at the current id
@@ -126,14 +126,14 @@ namespace Telvozo.MyFamilyTree
 				// that record's id until no continuation points at it.
 				do
 				{
-					next = continuations.FirstOrDefault(link.kwj);
+					next = continuations.FirstOrDefault(link.IsNextContinuation);
 					if (next != null)
 					{
 						blob.Path = string.Concat(next.Path, blob.Path);
 						link.nextId = next.Id;
 					}
 				}
-				while (continuations.Any(link.kwk));
+				while (continuations.Any(link.HasNextContinuation));
 
 				GedcomObje target = blob;
 				// If the final lookup found a record, that record takes the assembled content and
@@ -162,7 +162,7 @@ namespace Telvozo.MyFamilyTree
 			var collection = (DataCollection)data;
 			foreach (FTWTextImport.Fam family in klq)
 			{
-				FTWTextImport.lm scope = new FTWTextImport.lm();
+				FTWTextImport.FamilyScope scope = new FTWTextImport.FamilyScope();
 				scope.f = family;
 				// The ?? keeps ContainsKey from receiving null, which a dictionary rejects with an
 				// exception; a missing or empty id leaves the partner null.
@@ -219,11 +219,11 @@ namespace Telvozo.MyFamilyTree
 						continue;
 					}
 
-					foreach (KeyValuePair<string, FTWTextImport.Famc> entry in klo.Where(scope.kzk))
+					foreach (KeyValuePair<string, FTWTextImport.Famc> entry in klo.Where(scope.IsFactLinkToFamily))
 					{
-						FTWTextImport.ln match = new FTWTextImport.ln();
+						FTWTextImport.FactLinkMatch match = new FTWTextImport.FactLinkMatch();
 						match.k = entry;
-						Fact fact = child.AllIndividualFacts.FirstOrDefault(match.kzp);
+						Fact fact = child.AllIndividualFacts.FirstOrDefault(match.IsLinkedFact);
 						if (fact == null)
 						{
 							continue;
