@@ -145,12 +145,12 @@ namespace Telvozo.MyFamilyTree
 		// marks the first matching fact as primary
 		static void SetPrimaryFact(IEnumerable<Fact> facts, object tag)
 		{
-			xd match = new xd();
+			FactTagMatch match = new FactTagMatch();
 			match.tag = (string)tag;
 
 			// Facts are checked in collection order, so the earliest added match wins; with no
 			// match nothing changes.
-			Fact fact = facts.FirstOrDefault(new Func<Fact, bool>(match.afbs));
+			Fact fact = facts.FirstOrDefault(new Func<Fact, bool>(match.Matches));
 
 			if (fact != null)
 				fact.IsPrimary = true;

@@ -13,21 +13,21 @@ namespace Telvozo.MyFamilyTree
         /// </summary>
         private static LDSTempleCode ReadTempleCode()
         {
-            var lookup = new xf();
+            var lookup = new TempleCodeMatch();
             lookup.code = (string)Trim((((GedcomLine)aesc).Data));
             // An exact key match in lbh() returns at once, skipping the fuzzy matching below.
             if (Telvozo.Dispatcher.PropertySchema.SetupFilter().ContainsKey(lookup.code))
                 return Telvozo.Dispatcher.PropertySchema.SetupFilter()[lookup.code];
 
-            // A value longer than 5 characters is tried first with afcs against the keys of lbg(),
-            // then with afct against the keys of lbh().
+            // A value longer than 5 characters is tried first with KeyStartsWithCode against the keys of lbg(),
+            // then with CodeStartsWithKey against the keys of lbh().
             if (GetStringLength(lookup.code) > 5)
             {
-                string name = Telvozo.Dispatcher.PropertySchema.RevertAdapter().Keys.FirstOrDefault(new Func<string, bool>(lookup.afcs));
+                string name = Telvozo.Dispatcher.PropertySchema.RevertAdapter().Keys.FirstOrDefault(new Func<string, bool>(lookup.KeyStartsWithCode));
                 if (!IsNullOrEmpty(name))
                     return Telvozo.Dispatcher.PropertySchema.RevertAdapter()[name];
 
-                string code = Telvozo.Dispatcher.PropertySchema.SetupFilter().Keys.FirstOrDefault(new Func<string, bool>(lookup.afct));
+                string code = Telvozo.Dispatcher.PropertySchema.SetupFilter().Keys.FirstOrDefault(new Func<string, bool>(lookup.CodeStartsWithKey));
                 if (!IsNullOrEmpty(code))
                     return Telvozo.Dispatcher.PropertySchema.SetupFilter()[code];
             }
@@ -176,7 +176,7 @@ namespace Telvozo.MyFamilyTree
         /// </summary>
         private static void ImportFamilyChild(object family)
         {
-            var child = new xg();
+            var child = new NewChildLinkMatch();
             child.famc = new Famc();
             child.famc.Child = ((GedcomLine)aesc).XRefPointer;
 
@@ -204,8 +204,8 @@ namespace Telvozo.MyFamilyTree
             }
 
             // All returns true for an empty list, so the first child is always added. Later ones
-            // are added only if afda accepts every existing entry.
-            if (((Fam)family).Children.All(new Func<Famc, bool>(child.afda)))
+            // are added only if IsOtherChild accepts every existing entry.
+            if (((Fam)family).Children.All(new Func<Famc, bool>(child.IsOtherChild)))
                 ((Fam)family).Children.Add(child.famc);
         }
 

@@ -190,11 +190,11 @@ namespace Telvozo.MyFamilyTree
         /// <summary>
         /// Matches a fact by its tag.
         /// </summary>
-        private sealed class xd
+        private sealed class FactTagMatch
         {
             public string tag;
 
-            internal bool afbs(Fact fact)
+            internal bool Matches(Fact fact)
             {
                 return fact.Tag == tag;
             }
@@ -203,18 +203,18 @@ namespace Telvozo.MyFamilyTree
         /// <summary>
         /// Matches a temple code against the keys of the temple tables.
         /// </summary>
-        private sealed class xf
+        private sealed class TempleCodeMatch
         {
             public string code;
 
             // The key starts with the code, case ignored.
-            internal bool afcs(string key)
+            internal bool KeyStartsWithCode(string key)
             {
                 return key.StartsWith(code, StringComparison.OrdinalIgnoreCase);
             }
 
             // The code starts with a key of five characters or more, case ignored.
-            internal bool afct(string key)
+            internal bool CodeStartsWithKey(string key)
             {
                 return key.Length >= 5 && code.StartsWith(key, StringComparison.OrdinalIgnoreCase);
             }
@@ -224,11 +224,11 @@ namespace Telvozo.MyFamilyTree
         /// Holds a child link of a family being read; a link is new while no other link of the
         /// family names the same child.
         /// </summary>
-        private sealed class xg
+        private sealed class NewChildLinkMatch
         {
             public Famc famc;
 
-            internal bool afda(Famc other)
+            internal bool IsOtherChild(Famc other)
             {
                 return other.Child != famc.Child;
             }
