@@ -480,9 +480,9 @@ namespace Telvozo.MyFamilyTree {
         /// <summary>
         /// The tests on facts used when a couple's status is decided.
         /// </summary>
-        private sealed class mf
+        private sealed class CoupleFactTests
         {
-            internal static readonly mf msi = new mf();
+            internal static readonly CoupleFactTests Instance = new CoupleFactTests();
 
             internal string mtp(KeyValuePair<string, string> pair) => pair.Key;
 
@@ -499,7 +499,7 @@ namespace Telvozo.MyFamilyTree {
         /// The state of one couple while its facts and children are gathered: the shared facts
         /// and the couple's number.
         /// </summary>
-        private sealed class mj
+        private sealed class CoupleState
         {
             public List<Fact> facts;
             public int i;

@@ -14,7 +14,7 @@ namespace Telvozo.MyFamilyTree
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private static void ProcessRelationships(List<Fact> sharedFacts)
 		{
-			mj familyState = new mj();
+			CoupleState familyState = new CoupleState();
 			familyState.facts = sharedFacts;
 			familyState.i = 0;
 			foreach (MarriageRecord marriage in marriages)
@@ -66,7 +66,7 @@ namespace Telvozo.MyFamilyTree
 					ldsFacts.Add(sealingFact);
 				}
 
-				List<string> sourceKeys = stringMap.Where(familyState.mvb).Select(mf.msi.mtp).ToList();
+				List<string> sourceKeys = stringMap.Where(familyState.mvb).Select(CoupleFactTests.Instance.mtp).ToList();
 				facts.AddRange(sourceKeys.SelectMany(familyState.mvc));
 
 				var citations = lyc(marriage.Citation);
@@ -97,17 +97,17 @@ namespace Telvozo.MyFamilyTree
 				{
 					modifier = SpouseModifier.Unmarried;
 				}
-				else if (facts.Any(mf.msi.mtq) || marriage.mia() == btFy13pd5uf4WC4h18.kgbOBx7BanbFa22Hp9.appo(44380))
+				else if (facts.Any(CoupleFactTests.Instance.mtq) || marriage.mia() == btFy13pd5uf4WC4h18.kgbOBx7BanbFa22Hp9.appo(44380))
 				{
 					modifier = SpouseModifier.Divorced;
 				}
-				else if (facts.Any(mf.msi.mtr))
+				else if (facts.Any(CoupleFactTests.Instance.mtr))
 				{
 					modifier = SpouseModifier.Annulled;
 				}
 				else if (facts.Any())
 				{
-					if (facts.All(mf.msi.mts))
+					if (facts.All(CoupleFactTests.Instance.mts))
 					{
 						modifier = SpouseModifier.Engaged;
 					}
@@ -184,7 +184,7 @@ namespace Telvozo.MyFamilyTree
 			// An age entry still tagged with typeTag is re-pointed to person1's id. Otherwise a
 			// new entry is added. Because the facts are shared between both calls, this runs once
 			// per spouse on the same objects.
-			foreach (var fact in facts_ary.Where(mf.msi.mtt))
+			foreach (var fact in facts_ary.Where(CoupleFactTests.Instance.mtt))
 			{
 				AgeAtEvent age = fact.Ages.FirstOrDefault(item => item.PersonId == paf_spouse_id);
 				if (age != null && age.PersonId == paf_spouse_id)

@@ -183,7 +183,7 @@ namespace Telvozo.MyFamilyTree
         /// </summary>
         private XElement GetSurnameList()
         {
-            var closures = new yy();
+            var closures = new QuerySelectors();
             var rows = VisiblePeople().Where(closures.HasSurname).GroupBy(closures.SurnameKey)
                 .OrderBy(g => g.Key)
                 .Select(g => new object[] { g.Key, closures.SurnameGroupCount(g).ToString(LocalizationManager.CurrentUICulture) })
@@ -201,7 +201,7 @@ namespace Telvozo.MyFamilyTree
         /// </summary>
         private XElement GetPhoneticSurnameList()
         {
-            var closures = new yy();
+            var closures = new QuerySelectors();
             var rows = VisiblePeople().Where(closures.HasSurname).Select(closures.SurnameKey).Distinct()
                 .Select(s => new { Surname = s, Code = Soundex.Encode(s) })
                 .OrderBy(s => s.Code).ThenBy(s => s.Surname)
@@ -306,7 +306,7 @@ namespace Telvozo.MyFamilyTree
         /// </summary>
         private XElement GetAllNotes()
         {
-            var c = new yy();
+            var c = new QuerySelectors();
             IEnumerable<Person> people = Data.Instance.People;
             var entries = new List<db<string, string, string>>();
             entries.AddRange(people.Where(c.IsPersonVisible).SelectMany(c.PersonNotes, c.PairPersonNote).Where(c.PersonNoteHasText).Select(c.PersonNoteEntry));

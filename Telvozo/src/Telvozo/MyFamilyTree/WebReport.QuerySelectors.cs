@@ -10,7 +10,7 @@ namespace Telvozo.MyFamilyTree
 {
 	internal partial class WebReport
 	{
-		private sealed partial class yy
+		private sealed partial class QuerySelectors
 		{
 			/// <summary>
 			/// Selectors and projections used by the report's queries: fact and name rows for
