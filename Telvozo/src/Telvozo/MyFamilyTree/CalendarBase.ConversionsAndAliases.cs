@@ -27,21 +27,21 @@ namespace Telvozo.MyFamilyTree
 		}
 
 		/// <summary>Year of a day number.</summary>
-		internal virtual double __n34e312d8f59688827e32c792(double jdn)
+		internal virtual double GetYearFromJulianDayNumber(double jdn)
 		{
 			return GetDateFromJulianDayNumber(jdn).Year;
 		}
 
 		/// <summary>Day number of the last day of a year: the day before the next year begins.</summary>
-		internal virtual double __n5879f2b89c511b39cb53d3fb(double year)
+		internal virtual double GetLastDayOfYear(double year)
 		{
 			return GetJulianDayNumberFrom(year + 1) - 1;
 		}
 
 		/// <summary>Day numbers of the first and last day of a year.</summary>
-		internal virtual Tuple<double, double> __nc4d4c2038e718060e42c1996(double year)
+		internal virtual Tuple<double, double> GetYearBounds(double year)
 		{
-			return new Tuple<double, double>(GetJulianDayNumberFrom(year), __n5879f2b89c511b39cb53d3fb(year));
+			return new Tuple<double, double>(GetJulianDayNumberFrom(year), GetLastDayOfYear(year));
 		}
 
 		/// <summary>Day number of the first day of a year.</summary>
@@ -89,17 +89,17 @@ namespace Telvozo.MyFamilyTree
 			get { return 1; }
 		}
 
-		internal virtual CalendarData __n917e01dc3a9014bbfdc6725f()
+		internal virtual CalendarData GetData()
 		{
 			return _Dta;
 		}
 
-		internal virtual CalendarLocalizationData __n83af0399163eb50827ae5159()
+		internal virtual CalendarLocalizationData GetLocalizationData()
 		{
 			return _LocDta;
 		}
 
-		internal virtual CalendarLocalizationData __n30de448ea4fd81f00516026b()
+		internal virtual CalendarLocalizationData GetAlternateLocalizationData()
 		{
 			return _LocDtaBad;
 		}
@@ -149,7 +149,7 @@ namespace Telvozo.MyFamilyTree
 
 		internal double Year(double fixedDate)
 		{
-			return __n34e312d8f59688827e32c792(fixedDate);
+			return GetYearFromJulianDayNumber(fixedDate);
 		}
 
 		internal int MonthsInYear(int year)

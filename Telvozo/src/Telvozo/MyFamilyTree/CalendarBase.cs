@@ -15,9 +15,9 @@ namespace Telvozo.MyFamilyTree
 
         #region base properties
 
-        internal virtual CalendarData Data { get { return __n917e01dc3a9014bbfdc6725f(); } }
-        internal virtual CalendarLocalizationData LocalizationData { get { return __n83af0399163eb50827ae5159(); } }
-        internal virtual CalendarLocalizationData AlternateLocalizationData { get { return __n30de448ea4fd81f00516026b(); } }
+        internal virtual CalendarData Data { get { return GetData(); } }
+        internal virtual CalendarLocalizationData LocalizationData { get { return GetLocalizationData(); } }
+        internal virtual CalendarLocalizationData AlternateLocalizationData { get { return GetAlternateLocalizationData(); } }
 
         internal string Abbreviation { get { return Data.Abbreviation; } }
         internal int Epoch { get { return Data.Epoch; } }

@@ -212,7 +212,7 @@ namespace Telvozo.MyFamilyTree
 
         // Properties (getters)
 
-        internal override CalendarData __n917e01dc3a9014bbfdc6725f()
+        internal override CalendarData GetData()
         {
             return (CalendarData)iData;
         }
@@ -220,47 +220,47 @@ namespace Telvozo.MyFamilyTree
         /// <summary>
         /// Both localization getters return the same shared object.
         /// </summary>
-        internal override CalendarLocalizationData __n83af0399163eb50827ae5159()
+        internal override CalendarLocalizationData GetLocalizationData()
         {
             return (CalendarLocalizationData)iLocalizationData;
         }
         
-        internal override CalendarLocalizationData __n30de448ea4fd81f00516026b()
+        internal override CalendarLocalizationData GetAlternateLocalizationData()
         {
             return (CalendarLocalizationData)iLocalizationData;
         }
         
-        internal override Dictionary<double, int> __nade07a5b2743d0300ce26edf()
+        internal override Dictionary<double, int> GetEraYearOffsets()
         {
             return iEraYearOffset;
         }
 
-        internal override Dictionary<double, int> __n7c0255df39edfdd50aec6cd5()
+        internal override Dictionary<double, int> GetEraNumbers()
         {
             return iEraMonthOffset;
         }
         
-        internal override string[] __nf1595c1f7ef09efeb7c9bab2()
+        internal override string[] GetCelestialStems()
         {
             return (string[])iDayOfWeekMonth;
         }
         
-        internal override string[] __n650853e92fe2c8fb5d3c410d()
+        internal override string[] GetEarthlyBranches()
         {
             return (string[])iYearDay;
         }
         
-        internal override string __n799f98823a3b5f0a3c82fafd()
+        internal override string GetLeapMonthPattern()
         {
             return Dictionary.Calendar_Chinese;
         }
         
-        internal override int __n9849c08a52c67dbbc5081beb()
+        internal override int GetMinYear()
         {
             return iMinYear;
         }
         
-        internal override int __n0c85e7ed4782565be823c0f2()
+        internal override int GetMaxYear()
         {
             return iMaxYear;
         }
@@ -269,11 +269,11 @@ namespace Telvozo.MyFamilyTree
         {
             // iMinYear and iMaxYear are never assigned here, so both read as zero and the offset
             // equals the year itself.
-            int num2 = a - __n9849c08a52c67dbbc5081beb();
+            int num2 = a - GetMinYear();
             // An offset below zero or past the range is sent back to the first year's row instead
             // of throwing. The upper bound allows one row past max minus min, so the table must
             // hold that extra row or the read can run past its end.
-            if ((num2 < 0) || (num2 > __n0c85e7ed4782565be823c0f2() - __n9849c08a52c67dbbc5081beb() + 1))
+            if ((num2 < 0) || (num2 > GetMaxYear() - GetMinYear() + 1))
             {
                 num2 = 0;
             }
@@ -310,19 +310,19 @@ namespace Telvozo.MyFamilyTree
             {
                 // Every month-name array has 13 entries with an empty string at 0. A month index
                 // above 12, such as a thirteenth month in a leap year, throws.
-                return this.__n83af0399163eb50827ae5159().MMonthNames[(int)monthdate.Month];
+                return this.GetLocalizationData().MMonthNames[(int)monthdate.Month];
             }
             if (customFormat == "m")
             {
-                return this.__n83af0399163eb50827ae5159().MMMonthNames[(int)monthdate.Month];
+                return this.GetLocalizationData().MMMonthNames[(int)monthdate.Month];
             }
             if (customFormat == "M")
             {
-                return this.__n83af0399163eb50827ae5159().MMMMonthNames[(int)monthdate.Month];
+                return this.GetLocalizationData().MMMMonthNames[(int)monthdate.Month];
             }
             if (customFormat == "Z")
             {
-                return this.__n83af0399163eb50827ae5159().MMMMMonthNames[(int)monthdate.Month];
+                return this.GetLocalizationData().MMMMMonthNames[(int)monthdate.Month];
             }
             return string.Empty;
         }

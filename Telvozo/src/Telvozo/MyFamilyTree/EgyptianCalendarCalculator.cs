@@ -12,19 +12,19 @@ namespace Telvozo.MyFamilyTree
 		private static readonly object localizationData;
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)][System.Runtime.CompilerServices.SpecialName]
-		internal override CalendarData __n917e01dc3a9014bbfdc6725f()
+		internal override CalendarData GetData()
 		{
 			return (CalendarData)calendarData;
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)][System.Runtime.CompilerServices.SpecialName]
-		internal override CalendarLocalizationData __n83af0399163eb50827ae5159()
+		internal override CalendarLocalizationData GetLocalizationData()
 		{
 			return (CalendarLocalizationData)localizationData;
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)][System.Runtime.CompilerServices.SpecialName]
-		internal override CalendarLocalizationData __n30de448ea4fd81f00516026b()
+		internal override CalendarLocalizationData GetAlternateLocalizationData()
 		{
 			return (CalendarLocalizationData)localizationData;
 		}
@@ -101,19 +101,19 @@ namespace Telvozo.MyFamilyTree
 			{
 				// Name arrays start with an empty entry so the 1-based month indexes them
 				// directly.
-				return __n83af0399163eb50827ae5159().MMonthNames[(int)uiDate.Month];
+				return GetLocalizationData().MMonthNames[(int)uiDate.Month];
 			}
 			if (StringEquals(format, GetString(18688)))
 			{
-				return __n83af0399163eb50827ae5159().MMMonthNames[(int)uiDate.Month];
+				return GetLocalizationData().MMMonthNames[(int)uiDate.Month];
 			}
 			if (StringEquals(format, GetString(18696)))
 			{
-				return __n83af0399163eb50827ae5159().MMMMonthNames[(int)uiDate.Month];
+				return GetLocalizationData().MMMMonthNames[(int)uiDate.Month];
 			}
 			if (StringEquals(format, GetString(18706)))
 			{
-				return __n83af0399163eb50827ae5159().MMMMMonthNames[(int)uiDate.Month];
+				return GetLocalizationData().MMMMMonthNames[(int)uiDate.Month];
 			}
 			return string.Empty;
 		}

@@ -12,19 +12,19 @@ namespace Telvozo.MyFamilyTree
 		private static readonly object alternateLocalizationData;
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)][System.Runtime.CompilerServices.SpecialName]
-		internal override CalendarData __n917e01dc3a9014bbfdc6725f()
+		internal override CalendarData GetData()
 		{
 			return (CalendarData)calendarData;
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)][System.Runtime.CompilerServices.SpecialName]
-		internal override CalendarLocalizationData __n83af0399163eb50827ae5159()
+		internal override CalendarLocalizationData GetLocalizationData()
 		{
 			return (CalendarLocalizationData)localizationData;
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)][System.Runtime.CompilerServices.SpecialName]
-		internal override CalendarLocalizationData __n30de448ea4fd81f00516026b()
+		internal override CalendarLocalizationData GetAlternateLocalizationData()
 		{
 			return (CalendarLocalizationData)alternateLocalizationData;
 		}

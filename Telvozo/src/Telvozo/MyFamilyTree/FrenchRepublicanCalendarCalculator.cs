@@ -10,17 +10,17 @@ namespace Telvozo.MyFamilyTree
 		private static readonly String[] intercalaryDayNames;
 		private static readonly Location paris;
 
-		internal override CalendarData __n917e01dc3a9014bbfdc6725f()
+		internal override CalendarData GetData()
 		{
 			return calendarData;
 		}
 
-		internal override CalendarLocalizationData __n83af0399163eb50827ae5159()
+		internal override CalendarLocalizationData GetLocalizationData()
 		{
 			return localizationData;
 		}
 
-		internal override CalendarLocalizationData __n30de448ea4fd81f00516026b()
+		internal override CalendarLocalizationData GetAlternateLocalizationData()
 		{
 			return localizationData;
 		}
@@ -104,7 +104,7 @@ namespace Telvozo.MyFamilyTree
 		{
 			// Month 13 days take their own names rather than weekday names.
 			if (a.Month == 13) return intercalaryDayNames[b];
-			return __n83af0399163eb50827ae5159().DayOfWeekNames[b];
+			return GetLocalizationData().DayOfWeekNames[b];
 		}
 
 		static FrenchRepublicanCalendarCalculator()

@@ -24,17 +24,17 @@ namespace Telvozo.MyFamilyTree
         // Days of a common year before each month, by month number (0 for no month).
         private static readonly int[] daysBeforeMonth = { 0, 0, 31, 59, 90, 120, 151, 181, 212, 243, 273, 304, 334 };
 
-        internal override CalendarData __n917e01dc3a9014bbfdc6725f()
+        internal override CalendarData GetData()
         {
             return calendarData;
         }
 
-        internal override CalendarLocalizationData __n83af0399163eb50827ae5159()
+        internal override CalendarLocalizationData GetLocalizationData()
         {
             return localizationData;
         }
 
-        internal override CalendarLocalizationData __n30de448ea4fd81f00516026b()
+        internal override CalendarLocalizationData GetAlternateLocalizationData()
         {
             return localizationData;
         }
@@ -89,17 +89,17 @@ namespace Telvozo.MyFamilyTree
             return GetJulianDayNumberFrom(new Date(a, 1.0, 1.0, null, null,null));
         }
 
-        internal override double __n5879f2b89c511b39cb53d3fb(double a)
+        internal override double GetLastDayOfYear(double a)
         {
             return GetJulianDayNumberFrom(new Date(a, 12.0, 0x1f, null, null,null));
         }
 
-        internal override Tuple<double, double> __nc4d4c2038e718060e42c1996(double a)
+        internal override Tuple<double, double> GetYearBounds(double a)
         {
-            return new Tuple<double, double>(GetJulianDayNumberFrom(a), __n5879f2b89c511b39cb53d3fb(a));
+            return new Tuple<double, double>(GetJulianDayNumberFrom(a), GetLastDayOfYear(a));
         }
 
-        internal override double __n34e312d8f59688827e32c792(double a)
+        internal override double GetYearFromJulianDayNumber(double a)
         {
             double days = a - Epoch;
             // 146097, 36524 and 1461 are the day counts of 400-, 100- and 4-year Gregorian cycles,
@@ -120,7 +120,7 @@ namespace Telvozo.MyFamilyTree
 
         internal override Date GetDateFromJulianDayNumber(double a)
         {
-            double year = __n34e312d8f59688827e32c792(a);
+            double year = GetYearFromJulianDayNumber(a);
             double priorDays = a - GetJulianDayNumberFrom(year);
             int correction = 2;
             if (a < GetJulianDayNumberFrom(new Date(year, 3.0, 1.0, null, null, null)))

@@ -135,17 +135,17 @@ namespace Telvozo.MyFamilyTree
             return (string)btFy13pd5uf4WC4h18.kgbOBx7BanbFa22Hp9.appo(id);
         }
 
-        internal override CalendarData __n917e01dc3a9014bbfdc6725f()
+        internal override CalendarData GetData()
         {
             return calendarData;
         }
 
-        internal override CalendarLocalizationData __n83af0399163eb50827ae5159()
+        internal override CalendarLocalizationData GetLocalizationData()
         {
             return currentLocalization;
         }
 
-        internal override CalendarLocalizationData __n30de448ea4fd81f00516026b()
+        internal override CalendarLocalizationData GetAlternateLocalizationData()
         {
             return nativeLocalization;
         }
@@ -423,7 +423,7 @@ namespace Telvozo.MyFamilyTree
         {
             UIDate uIDate = GetUIDateFromDate(date);
             var key = uIDate.Era;
-            return __n83af0399163eb50827ae5159().EraNames[key];
+            return GetLocalizationData().EraNames[key];
         }
 
         internal override string GetMonthOfYearString(Date date, string format, DateFormatter.TextOption option)
@@ -438,7 +438,7 @@ namespace Telvozo.MyFamilyTree
             LoadLocalization(LocalizationManager.CurrentUICulture);
             // These three formats select the abbreviated month names.
             bool abbreviated = format == GetText(18682) || format == GetText(18688) || format == GetText(18696);
-            CalendarLocalizationData names = option == DateFormatter.TextOption.Localized ? __n83af0399163eb50827ae5159() : __n30de448ea4fd81f00516026b();
+            CalendarLocalizationData names = option == DateFormatter.TextOption.Localized ? GetLocalizationData() : GetAlternateLocalizationData();
             return abbreviated ? names.MMMMonthNames[(int)uIDate.Month] : names.MMMMMonthNames[(int)uIDate.Month];
         }
 

@@ -39,17 +39,17 @@ namespace Telvozo.MyFamilyTree
 
 		private static readonly CalendarLocalizationData alternateLocalizationData;
 
-		internal override CalendarData __n917e01dc3a9014bbfdc6725f()
+		internal override CalendarData GetData()
 		{
 			return calendarData;
 		}
 
-		internal override CalendarLocalizationData __n83af0399163eb50827ae5159()
+		internal override CalendarLocalizationData GetLocalizationData()
 		{
 			return calendarLocalizationData;
 		}
 
-		internal override CalendarLocalizationData __n30de448ea4fd81f00516026b()
+		internal override CalendarLocalizationData GetAlternateLocalizationData()
 		{
 			return alternateLocalizationData;
 		}

@@ -22,7 +22,7 @@ namespace Telvozo.MyFamilyTree
             MonthsInCalendarLeapYear = 14,
             NamedMonthsInYear = 14
         };
-        internal override CalendarData __n917e01dc3a9014bbfdc6725f()
+        internal override CalendarData GetData()
         {
             return _CalendarData;
         }
@@ -33,12 +33,12 @@ namespace Telvozo.MyFamilyTree
         static CalendarBase _JulianCalendar;
         static CalendarBase _GregorianCalendar;
 
-        internal override CalendarLocalizationData __n83af0399163eb50827ae5159()
+        internal override CalendarLocalizationData GetLocalizationData()
         {
             return _CurrentCalendarLocalizationData;
         }
 
-        internal override CalendarLocalizationData __n30de448ea4fd81f00516026b()
+        internal override CalendarLocalizationData GetAlternateLocalizationData()
         {
             return _CurrentCalendarLocalizationData;
         }
@@ -115,9 +115,9 @@ namespace Telvozo.MyFamilyTree
 
             #region Year and Month
             if (a < 620548)
-                gregorianYear = _JulianCalendar.__n34e312d8f59688827e32c792(a);
+                gregorianYear = _JulianCalendar.GetYearFromJulianDayNumber(a);
             else
-                gregorianYear = _GregorianCalendar.__n34e312d8f59688827e32c792(a);
+                gregorianYear = _GregorianCalendar.GetYearFromJulianDayNumber(a);
 
             // A day before this year's first day of summer still belongs to the previous Icelandic
             // year.
@@ -213,16 +213,16 @@ namespace Telvozo.MyFamilyTree
 
             // This text is compared as a format code and selects the MMonthNames table.
             if (b == "Expand the Month-Names on All Dates to 3 characters")
-                return __n83af0399163eb50827ae5159().MMonthNames[(int)a1.Month];
+                return GetLocalizationData().MMonthNames[(int)a1.Month];
 
             if (b == "M")
-                return __n83af0399163eb50827ae5159().MMMonthNames[(int)a1.Month];
+                return GetLocalizationData().MMMonthNames[(int)a1.Month];
 
             else if (b == "MM")
-                return __n83af0399163eb50827ae5159().MMMMonthNames[(int)a1.Month];
+                return GetLocalizationData().MMMMonthNames[(int)a1.Month];
 
             else if (b == "MMM")
-                return __n83af0399163eb50827ae5159().MMMMMonthNames[(int)a1.Month];
+                return GetLocalizationData().MMMMMonthNames[(int)a1.Month];
 
             return string.Empty;
         }

@@ -14,17 +14,17 @@ namespace Telvozo.MyFamilyTree
 		private static readonly CalendarLocalizationData defaultLocalData;
 		private static CalendarLocalizationData localData;
 
-		internal override CalendarData __n917e01dc3a9014bbfdc6725f()
+		internal override CalendarData GetData()
 		{
 			return data;
 		}
 		
-		internal override CalendarLocalizationData __n83af0399163eb50827ae5159()
+		internal override CalendarLocalizationData GetLocalizationData()
 		{
 			return localData;
 		}
 		
-		internal override CalendarLocalizationData __n30de448ea4fd81f00516026b()
+		internal override CalendarLocalizationData GetAlternateLocalizationData()
 		{
 			return defaultLocalData;
 		}

@@ -7,17 +7,17 @@ namespace Telvozo.MyFamilyTree
 {
 	class IsoCalendarCalculator : CalendarBase
 	{
-		internal override CalendarData __n917e01dc3a9014bbfdc6725f()
+		internal override CalendarData GetData()
 		{
 			return IsoCalendarCalculator.calendarData;
 		}
 
-		internal override CalendarLocalizationData __n83af0399163eb50827ae5159()
+		internal override CalendarLocalizationData GetLocalizationData()
 		{
 			return IsoCalendarCalculator.localization;
 		}
 
-		internal override CalendarLocalizationData __n30de448ea4fd81f00516026b()
+		internal override CalendarLocalizationData GetAlternateLocalizationData()
 		{
 			return IsoCalendarCalculator.localization;
 		}
@@ -53,7 +53,7 @@ namespace Telvozo.MyFamilyTree
 			// A year has 53 ISO weeks exactly when 1 January or 31 December of it falls on weekday
 			// 4. Both ends are tested because a leap year can meet the rule with either one.
 			double b = this.ModuloDaysInWeek(IsoCalendarCalculator.gregorian.GetJulianDayNumberFrom(a));
-			double num = this.ModuloDaysInWeek(IsoCalendarCalculator.gregorian.__n5879f2b89c511b39cb53d3fb(a));
+			double num = this.ModuloDaysInWeek(IsoCalendarCalculator.gregorian.GetLastDayOfYear(a));
 			return b == 4.0 || num == 4.0;
 		}
 
@@ -92,7 +92,7 @@ namespace Telvozo.MyFamilyTree
 
 		internal override int GetDaysInMonth(int a, int b, bool c)
 		{
-			return this.__n917e01dc3a9014bbfdc6725f().DaysInCalendarWeek;
+			return this.GetData().DaysInCalendarWeek;
 		}
 
 		internal override Date Add(int years, int months, int days, Date date)
@@ -161,19 +161,19 @@ namespace Telvozo.MyFamilyTree
 			// string.
 			if (format == IsoCalendarCalculator.GetString(18682))
 			{
-				return this.__n83af0399163eb50827ae5159().MMonthNames[(int)uidate.Month];
+				return this.GetLocalizationData().MMonthNames[(int)uidate.Month];
 			}
 			if (format == IsoCalendarCalculator.GetString(18688))
 			{
-				return this.__n83af0399163eb50827ae5159().MMMonthNames[(int)uidate.Month];
+				return this.GetLocalizationData().MMMonthNames[(int)uidate.Month];
 			}
 			if (format == IsoCalendarCalculator.GetString(18696))
 			{
-				return this.__n83af0399163eb50827ae5159().MMMMonthNames[(int)uidate.Month];
+				return this.GetLocalizationData().MMMMonthNames[(int)uidate.Month];
 			}
 			if (format == IsoCalendarCalculator.GetString(18706))
 			{
-				return this.__n83af0399163eb50827ae5159().MMMMMonthNames[(int)uidate.Month];
+				return this.GetLocalizationData().MMMMMonthNames[(int)uidate.Month];
 			}
 			return string.Empty;
 		}

@@ -34,12 +34,12 @@ namespace Telvozo.MyFamilyTree {
                 MMMMonthNames = new[] { "", "일", "이", "삼", "사", "오", "육", "칠", "팔", "구", "시", "시일", "시이" },
                 MMMMMonthNames = new[] { "", "일", "이", "삼", "사", "오", "육", "칠", "팔", "구", "시", "시일", "시이" }
             };
-        internal override CalendarData __n917e01dc3a9014bbfdc6725f() => CalendarData;
+        internal override CalendarData GetData() => CalendarData;
 
         #region Localization
-        internal override CalendarLocalizationData __n83af0399163eb50827ae5159() => ko;
+        internal override CalendarLocalizationData GetLocalizationData() => ko;
 
-        internal override CalendarLocalizationData __n30de448ea4fd81f00516026b() => ko;
+        internal override CalendarLocalizationData GetAlternateLocalizationData() => ko;
         #endregion
 
         #region Conversion from Gregorian
@@ -67,10 +67,10 @@ namespace Telvozo.MyFamilyTree {
                 };
 
         internal override
-            Dictionary<double, int> __nade07a5b2743d0300ce26edf() => EraYearOffsets;
+            Dictionary<double, int> GetEraYearOffsets() => EraYearOffsets;
 
         internal override
-            Dictionary<double, int> __n7c0255df39edfdd50aec6cd5() => EraIndices;
+            Dictionary<double, int> GetEraNumbers() => EraIndices;
         #endregion
 
         #region Overrides from OffsetGregorianCalendarCalculator
@@ -91,7 +91,7 @@ namespace Telvozo.MyFamilyTree {
         /// </summary>
         internal override string GetEraNameFromDate(Date date, DateFormatter.TextOption b) {
             var uiDate = GetUIDateFromDate(date);
-            return __n83af0399163eb50827ae5159().EraNames[uiDate.Era];
+            return GetLocalizationData().EraNames[uiDate.Era];
         }
         #endregion
     }

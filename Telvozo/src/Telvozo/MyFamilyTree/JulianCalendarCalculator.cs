@@ -10,7 +10,7 @@ namespace Telvozo.MyFamilyTree
     {
         static readonly CalendarData                calendarData;
 
-        internal override CalendarData __n917e01dc3a9014bbfdc6725f()
+        internal override CalendarData GetData()
         {
             return calendarData;
         }
@@ -42,7 +42,7 @@ namespace Telvozo.MyFamilyTree
             return Epoch - 1 + 365.0 * (year - 1.0) + Math.Floor((year - 1.0) / 4.0) + Math.Floor(0.083333333333333329 * (367.0 * date.Month - 362.0)) + correction + date.Day;
         }
 
-        internal override double __n34e312d8f59688827e32c792(double julianDay)
+        internal override double GetYearFromJulianDayNumber(double julianDay)
         {
             // The factor is 1/1461, the days in four Julian years.
             return Math.Floor(0.00068446269678302532 * (4.0 * (julianDay - Epoch) + 1464.0));

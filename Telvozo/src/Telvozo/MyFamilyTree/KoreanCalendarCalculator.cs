@@ -34,12 +34,12 @@ namespace Telvozo.MyFamilyTree {
                 MMMMonthNames = new[] { "", "일", "이", "삼", "사", "오", "육", "칠", "팔", "구", "시", "시일", "시이" },
                 MMMMMonthNames = new[] { "", "일", "이", "삼", "사", "오", "육", "칠", "팔", "구", "시", "시일", "시이" }
             };
-        internal override CalendarData __n917e01dc3a9014bbfdc6725f() => CalendarData;
+        internal override CalendarData GetData() => CalendarData;
 
         #region Localization
-        internal override CalendarLocalizationData __n83af0399163eb50827ae5159() => ko;
+        internal override CalendarLocalizationData GetLocalizationData() => ko;
 
-        internal override CalendarLocalizationData __n30de448ea4fd81f00516026b() => ko;
+        internal override CalendarLocalizationData GetAlternateLocalizationData() => ko;
         #endregion
 
         #region Conversion from Gregorian
@@ -62,10 +62,10 @@ namespace Telvozo.MyFamilyTree {
         /// Both tables must keep the same key set, so a day resolves to an offset and an era index
         /// together.
         /// </summary>
-        internal override Dictionary<double, int> __nade07a5b2743d0300ce26edf() => EraYearOffsets;
+        internal override Dictionary<double, int> GetEraYearOffsets() => EraYearOffsets;
 
         internal override
-            Dictionary<double, int> __n7c0255df39edfdd50aec6cd5() => EraIndices;
+            Dictionary<double, int> GetEraNumbers() => EraIndices;
         #endregion
     }
 }

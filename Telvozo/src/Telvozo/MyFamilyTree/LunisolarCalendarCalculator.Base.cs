@@ -10,35 +10,35 @@ namespace Telvozo.MyFamilyTree
 		private static readonly int[] monthStartDays;
 		private static readonly int[] leapYearMonthStartDays;
 
-		internal int MinYear { get { return __n9849c08a52c67dbbc5081beb(); } }
+		internal int MinYear { get { return GetMinYear(); } }
 
-		abstract internal int __n9849c08a52c67dbbc5081beb();
+		abstract internal int GetMinYear();
 
-		internal int MaxYear { get { return __n0c85e7ed4782565be823c0f2(); } }
+		internal int MaxYear { get { return GetMaxYear(); } }
 
-		abstract internal int __n0c85e7ed4782565be823c0f2();
+		abstract internal int GetMaxYear();
 
-		internal string LeapMonthPattern { get { return __n799f98823a3b5f0a3c82fafd(); } }
+		internal string LeapMonthPattern { get { return GetLeapMonthPattern(); } }
 
-		abstract internal string __n799f98823a3b5f0a3c82fafd();
+		abstract internal string GetLeapMonthPattern();
 
 		abstract internal int GetYearInfo( int year, int field );
 
-		virtual internal Dictionary<double, int> EraYearOffsets { get { return __nade07a5b2743d0300ce26edf(); } }
+		virtual internal Dictionary<double, int> EraYearOffsets { get { return GetEraYearOffsets(); } }
 
-		virtual internal Dictionary<double, int> __nade07a5b2743d0300ce26edf() { return null; }
+		virtual internal Dictionary<double, int> GetEraYearOffsets() { return null; }
 
-		virtual internal Dictionary<double, int> EraNumbers { get { return __n7c0255df39edfdd50aec6cd5(); } }
+		virtual internal Dictionary<double, int> EraNumbers { get { return GetEraNumbers(); } }
 
-		virtual internal Dictionary<double, int> __n7c0255df39edfdd50aec6cd5() { return null; }
+		virtual internal Dictionary<double, int> GetEraNumbers() { return null; }
 
-		virtual internal string[] CelestialStems { get { return __nf1595c1f7ef09efeb7c9bab2(); } }
+		virtual internal string[] CelestialStems { get { return GetCelestialStems(); } }
 
-		virtual internal string[] __nf1595c1f7ef09efeb7c9bab2() { return null; }
+		virtual internal string[] GetCelestialStems() { return null; }
 
-		virtual internal string[] EarthlyBranches { get { return __n650853e92fe2c8fb5d3c410d(); } }
+		virtual internal string[] EarthlyBranches { get { return GetEarthlyBranches(); } }
 
-		virtual internal string[] __n650853e92fe2c8fb5d3c410d() { return null; }
+		virtual internal string[] GetEarthlyBranches() { return null; }
 
 		internal override bool SupportsLeapMonths()
 		{

@@ -180,46 +180,46 @@ namespace Telvozo.MyFamilyTree
         #region core implementation
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal override CalendarData __n917e01dc3a9014bbfdc6725f() { return __koreanCalendarDataInstance; }
+        internal override CalendarData GetData() { return __koreanCalendarDataInstance; }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal override CalendarLocalizationData __n83af0399163eb50827ae5159()
+        internal override CalendarLocalizationData GetLocalizationData()
         {
             return __koreanLocalizationDataInstance;
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal override CalendarLocalizationData __n30de448ea4fd81f00516026b()
+        internal override CalendarLocalizationData GetAlternateLocalizationData()
         {
             return __koreanLocalizationDataInstance;
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal override Dictionary<double, int> __nade07a5b2743d0300ce26edf() { return __lastTrueDateLookupTable; }
+        internal override Dictionary<double, int> GetEraYearOffsets() { return __lastTrueDateLookupTable; }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal override Dictionary<double, int> __n7c0255df39edfdd50aec6cd5() { return __koreanBaseYearLookupTable; }
+        internal override Dictionary<double, int> GetEraNumbers() { return __koreanBaseYearLookupTable; }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal override string[] __nf1595c1f7ef09efeb7c9bab2() { return __flipMonthNames; }
+        internal override string[] GetCelestialStems() { return __flipMonthNames; }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal override string[] __n650853e92fe2c8fb5d3c410d() { return __francedDays; }
+        internal override string[] GetEarthlyBranches() { return __francedDays; }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal override string __n799f98823a3b5f0a3c82fafd()
+        internal override string GetLeapMonthPattern()
         {
             return GetString(18284);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal override int __n9849c08a52c67dbbc5081beb()
+        internal override int GetMinYear()
         {
             return __yearInfoBase;
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal override int __n0c85e7ed4782565be823c0f2()
+        internal override int GetMaxYear()
         {
             return __maximumSupportedUIYear;
         }
@@ -229,12 +229,12 @@ namespace Telvozo.MyFamilyTree
         {
             // The UI year is made relative to the table base; any year below the base, or more
             // than one past the supported maximum, falls back to row 0 rather than throwing.
-            uiYear = uiYear - __n9849c08a52c67dbbc5081beb();
+            uiYear = uiYear - GetMinYear();
             if (uiYear < 0)
             {
                 uiYear = 0;
             }
-            else if (uiYear > __n0c85e7ed4782565be823c0f2() - __n9849c08a52c67dbbc5081beb() + 1)
+            else if (uiYear > GetMaxYear() - GetMinYear() + 1)
             {
                 uiYear = 0;
             }
@@ -250,7 +250,7 @@ namespace Telvozo.MyFamilyTree
             UIDate ui = GetUIDateFromDate(date);
             // ui.Era indexes EraNames directly, so the base-year table must never produce a value
             // past the last era name.
-            return __n83af0399163eb50827ae5159().EraNames[ui.Era];
+            return GetLocalizationData().EraNames[ui.Era];
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -514,61 +514,61 @@ namespace Telvozo.MyFamilyTree
         #region core implementation
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal override CalendarData __n917e01dc3a9014bbfdc6725f()
+        internal override CalendarData GetData()
         {
             return __japaneseCalendarDataInstance;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal override CalendarLocalizationData __n83af0399163eb50827ae5159()
+        internal override CalendarLocalizationData GetLocalizationData()
         {
             return __japaneseLocalizationDataInstance;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal override CalendarLocalizationData __n30de448ea4fd81f00516026b()
+        internal override CalendarLocalizationData GetAlternateLocalizationData()
         {
             return __japaneseLocalizationDataInstance;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal override Dictionary<double, int> __nade07a5b2743d0300ce26edf()
+        internal override Dictionary<double, int> GetEraYearOffsets()
         {
             return __lastTrueDateLookupTable;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal override Dictionary<double, int> __n7c0255df39edfdd50aec6cd5()
+        internal override Dictionary<double, int> GetEraNumbers()
         {
             return __japaneseBaseYearLookupTable;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal override string[] __nf1595c1f7ef09efeb7c9bab2()
+        internal override string[] GetCelestialStems()
         {
             return __flipMonthNames;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal override string[] __n650853e92fe2c8fb5d3c410d()
+        internal override string[] GetEarthlyBranches()
         {
             return __francedDays;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal override string __n799f98823a3b5f0a3c82fafd()
+        internal override string GetLeapMonthPattern()
         {
             return GetString(18670);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal override int __n9849c08a52c67dbbc5081beb()
+        internal override int GetMinYear()
         {
             return __yearInfoBase;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal override int __n0c85e7ed4782565be823c0f2()
+        internal override int GetMaxYear()
         {
             return __maximumSupportedUIYear;
         }
@@ -578,12 +578,12 @@ namespace Telvozo.MyFamilyTree
         {
             // Years below the base, or more than one past the supported maximum, are redirected to
             // row 0 rather than rejected.
-            uiYear = uiYear - __n9849c08a52c67dbbc5081beb();
+            uiYear = uiYear - GetMinYear();
             if (uiYear < 0)
             {
                 uiYear = 0;
             }
-            else if (uiYear > __n0c85e7ed4782565be823c0f2() - __n9849c08a52c67dbbc5081beb() + 1)
+            else if (uiYear > GetMaxYear() - GetMinYear() + 1)
             {
                 uiYear = 0;
             }
@@ -596,7 +596,7 @@ namespace Telvozo.MyFamilyTree
         internal override string GetEraNameFromDate(Date date, DateFormatter.TextOption tintType)
         {
             UIDate ui = GetUIDateFromDate(date);
-            return __n83af0399163eb50827ae5159().EraNames[ui.Era];
+            return GetLocalizationData().EraNames[ui.Era];
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -614,19 +614,19 @@ namespace Telvozo.MyFamilyTree
             UIDate ui = GetUIDateFromDate(date);
             if (language == GetString(18682))
             {
-                return __n83af0399163eb50827ae5159().MMonthNames[(int)ui.Month];
+                return GetLocalizationData().MMonthNames[(int)ui.Month];
             }
             if (language == GetString(18688))
             {
-                return __n83af0399163eb50827ae5159().MMMonthNames[(int)ui.Month];
+                return GetLocalizationData().MMMonthNames[(int)ui.Month];
             }
             if (language == GetString(18696))
             {
-                return __n83af0399163eb50827ae5159().MMMMonthNames[(int)ui.Month];
+                return GetLocalizationData().MMMMonthNames[(int)ui.Month];
             }
             if (language == GetString(18706))
             {
-                return __n83af0399163eb50827ae5159().MMMMMonthNames[(int)ui.Month];
+                return GetLocalizationData().MMMMMonthNames[(int)ui.Month];
             }
             return string.Empty;
         }

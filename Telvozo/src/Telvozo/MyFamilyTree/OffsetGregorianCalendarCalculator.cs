@@ -5,10 +5,10 @@ namespace Telvozo.MyFamilyTree
 {
 	abstract class OffsetGregorianCalendarCalculator : GregorianCalendarCalculator
 	{
-		internal virtual Dictionary<double, int> _eraYearOffsets { get { return __nade07a5b2743d0300ce26edf(); } }
-		internal virtual Dictionary<double, int> __nade07a5b2743d0300ce26edf() { return null; }
-		internal virtual Dictionary<double, int> _eraStarts { get { return __n7c0255df39edfdd50aec6cd5(); } }
-		internal virtual Dictionary<double, int> __n7c0255df39edfdd50aec6cd5() { return null; }
+		internal virtual Dictionary<double, int> _eraYearOffsets { get { return GetEraYearOffsets(); } }
+		internal virtual Dictionary<double, int> GetEraYearOffsets() { return null; }
+		internal virtual Dictionary<double, int> _eraStarts { get { return GetEraNumbers(); } }
+		internal virtual Dictionary<double, int> GetEraNumbers() { return null; }
 		internal virtual int _eraFromAbsolute(double date)
 		{
 			// LastOrDefault relies on the dictionary's enumeration order following insertion

@@ -5,7 +5,7 @@ namespace Telvozo.MyFamilyTree
 	{
 		private static readonly CalendarData calendarData;
 
-		internal override CalendarData __n917e01dc3a9014bbfdc6725f()
+		internal override CalendarData GetData()
 		{
 			return calendarData;
 		}
@@ -49,7 +49,7 @@ namespace Telvozo.MyFamilyTree
 			return fixedDate;
 		}
 
-		internal override double __n34e312d8f59688827e32c792(double a)
+		internal override double GetYearFromJulianDayNumber(double a)
 		{
 			return GetDateFromJulianDayNumber(a).Year;
 		}

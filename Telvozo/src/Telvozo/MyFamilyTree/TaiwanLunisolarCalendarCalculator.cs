@@ -59,12 +59,12 @@ namespace Telvozo.MyFamilyTree
     {
       int	i;
 
-      year = year - this.__n9849c08a52c67dbbc5081beb();
+      year = year - this.GetMinYear();
 
       if (year<0)
         year = 0;
 
-      if (year > this.__n0c85e7ed4782565be823c0f2()-this.__n9849c08a52c67dbbc5081beb()+1)
+      if (year > this.GetMaxYear()-this.GetMinYear()+1)
         year = 0;
 
       i = 4*year;
@@ -74,60 +74,60 @@ namespace Telvozo.MyFamilyTree
     #region	Localized data
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    internal override CalendarData	__n917e01dc3a9014bbfdc6725f() // CalendarData
+    internal override CalendarData	GetData() // CalendarData
     {
       return FormatData;
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    internal override CalendarLocalizationData	__n83af0399163eb50827ae5159() // CalendarLocalizationData
+    internal override CalendarLocalizationData	GetLocalizationData() // CalendarLocalizationData
     {
       return LocalizationDataTc;
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    internal override CalendarLocalizationData	__n30de448ea4fd81f00516026b() // CalendarLocalizationData
+    internal override CalendarLocalizationData	GetAlternateLocalizationData() // CalendarLocalizationData
     {
       return LocalizationDataTc;
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    internal override Dictionary<double, int>	__nade07a5b2743d0300ce26edf()
+    internal override Dictionary<double, int>	GetEraYearOffsets()
     {
       return ToDayOverrideDataTc;
     }
     [MethodImpl(MethodImplOptions.NoInlining)]
-    internal override Dictionary<double, int>	__n7c0255df39edfdd50aec6cd5()
+    internal override Dictionary<double, int>	GetEraNumbers()
     {
       return ToYearOverrideDataTc;
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    internal override string[]	__nf1595c1f7ef09efeb7c9bab2() // DayOfWeekNames
+    internal override string[]	GetCelestialStems() // DayOfWeekNames
     {
       return DayOfWeekNameList;
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    internal override string[]	__n650853e92fe2c8fb5d3c410d() // MonthNames
+    internal override string[]	GetEarthlyBranches() // MonthNames
     {
       return MonthNameList;
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    internal override string	__n799f98823a3b5f0a3c82fafd() // DateFormatString
+    internal override string	GetLeapMonthPattern() // DateFormatString
     {
       return "yyyy'年'M'月'divMd'日''期'";
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    internal override int	__n9849c08a52c67dbbc5081beb() // MinYear
+    internal override int	GetMinYear() // MinYear
     {
       return MinYear;
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    internal override int	__n0c85e7ed4782565be823c0f2() // MaxYear
+    internal override int	GetMaxYear() // MaxYear
     {
       return MaxYear;
     }
@@ -140,7 +140,7 @@ namespace Telvozo.MyFamilyTree
     internal override String	GetEraNameFromDate(Date date, DateFormatter.TextOption option) // GetEraName
     {
       UIDate	uiDate	= this.GetUIDateFromDate(date);
-      return this.__n83af0399163eb50827ae5159().EraNames[uiDate.Era];
+      return this.GetLocalizationData().EraNames[uiDate.Era];
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
@@ -156,19 +156,19 @@ namespace Telvozo.MyFamilyTree
 
       if (formatToken == ResourceText(18682))
       {
-        return this.__n83af0399163eb50827ae5159().MMonthNames[(int)uiDate.Month];
+        return this.GetLocalizationData().MMonthNames[(int)uiDate.Month];
       }
       else if (formatToken == ResourceText(18688))
       {
-        return this.__n83af0399163eb50827ae5159().MMMonthNames[(int)uiDate.Month];
+        return this.GetLocalizationData().MMMonthNames[(int)uiDate.Month];
       }
       else if (formatToken == ResourceText(18696))
       {
-        return this.__n83af0399163eb50827ae5159().MMMMonthNames[(int)uiDate.Month];
+        return this.GetLocalizationData().MMMMonthNames[(int)uiDate.Month];
       }
       else if (formatToken == ResourceText(18706))
       {
-        return this.__n83af0399163eb50827ae5159().MMMMMonthNames[(int)uiDate.Month];
+        return this.GetLocalizationData().MMMMMonthNames[(int)uiDate.Month];
       }
 
       return string.Empty;
@@ -238,12 +238,12 @@ namespace Telvozo.MyFamilyTree
     {
       int	i;
 
-      year = year - this.__n9849c08a52c67dbbc5081beb();
+      year = year - this.GetMinYear();
 
       if (year<0)
         year = 0;
 
-      if (year > this.__n0c85e7ed4782565be823c0f2()-this.__n9849c08a52c67dbbc5081beb()+1)
+      if (year > this.GetMaxYear()-this.GetMinYear()+1)
         year = 0;
 
       i = 4*year;
@@ -253,60 +253,60 @@ namespace Telvozo.MyFamilyTree
     #region	Localized data
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    internal override CalendarData	__n917e01dc3a9014bbfdc6725f() // CalendarData
+    internal override CalendarData	GetData() // CalendarData
     {
       return FormatData;
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    internal override CalendarLocalizationData	__n83af0399163eb50827ae5159() // CalendarLocalizationData
+    internal override CalendarLocalizationData	GetLocalizationData() // CalendarLocalizationData
     {
       return LocalizationDataVietnamese;
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    internal override CalendarLocalizationData	__n30de448ea4fd81f00516026b() // CalendarLocalizationData
+    internal override CalendarLocalizationData	GetAlternateLocalizationData() // CalendarLocalizationData
     {
       return LocalizationDataVietnamese;
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    internal override Dictionary<double, int>	__nade07a5b2743d0300ce26edf()
+    internal override Dictionary<double, int>	GetEraYearOffsets()
     {
       return ToDayOverrideDataVietnamese;
     }
     [MethodImpl(MethodImplOptions.NoInlining)]
-    internal override Dictionary<double, int>	__n7c0255df39edfdd50aec6cd5()
+    internal override Dictionary<double, int>	GetEraNumbers()
     {
       return ToYearOverrideDataVietnamese;
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    internal override string[]	__nf1595c1f7ef09efeb7c9bab2() // DayOfWeekNames
+    internal override string[]	GetCelestialStems() // DayOfWeekNames
     {
       return DayOfWeekNameList;
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    internal override string[]	__n650853e92fe2c8fb5d3c410d() // MonthNames
+    internal override string[]	GetEarthlyBranches() // MonthNames
     {
       return MonthNameList;
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    internal override string	__n799f98823a3b5f0a3c82fafd() // DateFormatString
+    internal override string	GetLeapMonthPattern() // DateFormatString
     {
       return "ngày d-dd-divMd-dd, 'tháng' M, 'năm' yyyy";
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    internal override int	__n9849c08a52c67dbbc5081beb() // MinYear
+    internal override int	GetMinYear() // MinYear
     {
       return MinYear;
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    internal override int	__n0c85e7ed4782565be823c0f2() // MaxYear
+    internal override int	GetMaxYear() // MaxYear
     {
       return MaxYear;
     }

@@ -34,12 +34,12 @@ namespace Telvozo.MyFamilyTree {
                 MMMMonthNames = new[] { "", "ม.ค. (자누와리)", "ก.พ. (패프루와리)", "มี.ค (마치)", "เม.ย. (에이프립)", "พ.ค. (메이)", "มิ.ย. (주니)", "ก.ค. (주라이)", "ส.ค. (어거스트)", "ก.ย. (셉름버)", "ต.ค. (악토버)", "พ.ย. (douい넘버)", "ธ.ค. (디셈버)" },
                 MMMMMonthNames = new[] { "", "มกราคม (자누와리)", "กุมภาพันธ์ (패프루와리)", "มีนาคม (마치)", "เมษายน (에이프 릴)", "พ.ค. (메이)", "มิ.ย. (주니)", "ก.ค. (주라이)", "ส.ค. (어거스트)", "ก.ย. (셉름버)", "ต.ค. (악토버)", "พ.ย. (douい넘버)", "ธ.ค. (디셈버)" }
             };
-        internal override CalendarData __n917e01dc3a9014bbfdc6725f() => CalendarData;
+        internal override CalendarData GetData() => CalendarData;
 
         #region Localization
-        internal override CalendarLocalizationData __n83af0399163eb50827ae5159() => ko;
+        internal override CalendarLocalizationData GetLocalizationData() => ko;
 
-        internal override CalendarLocalizationData __n30de448ea4fd81f00516026b() => ko;
+        internal override CalendarLocalizationData GetAlternateLocalizationData() => ko;
         #endregion
 
         #region Conversion from Gregorian
@@ -58,10 +58,10 @@ namespace Telvozo.MyFamilyTree {
                 { -198326d, 1 },
             };
 
-        internal override Dictionary<double, int> __nade07a5b2743d0300ce26edf() => EraYearOffsets;
+        internal override Dictionary<double, int> GetEraYearOffsets() => EraYearOffsets;
 
         internal override
-            Dictionary<double, int> __n7c0255df39edfdd50aec6cd5() => EraIndices;
+            Dictionary<double, int> GetEraNumbers() => EraIndices;
         #endregion
     }
 }

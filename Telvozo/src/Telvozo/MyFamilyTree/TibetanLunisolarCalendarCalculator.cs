@@ -18,13 +18,13 @@ namespace Telvozo.MyFamilyTree
 
         #endregion Save calendar settings
 
-        internal override CalendarData __n917e01dc3a9014bbfdc6725f()
+        internal override CalendarData GetData()
         {
             return Data;
         }
 
-        internal override CalendarLocalizationData __n83af0399163eb50827ae5159() { return StandardLocalization; }
-        internal override CalendarLocalizationData __n30de448ea4fd81f00516026b() { return StandardLocalization; }
+        internal override CalendarLocalizationData GetLocalizationData() { return StandardLocalization; }
+        internal override CalendarLocalizationData GetAlternateLocalizationData() { return StandardLocalization; }
 
         internal override bool UsesLocalization() { return true; }
 

@@ -11,7 +11,7 @@ namespace Telvozo.MyFamilyTree {
 
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
  [System.Runtime.CompilerServices.SpecialNameAttribute]
- internal override CalendarData __n917e01dc3a9014bbfdc6725f() {
+ internal override CalendarData GetData() {
             return calendarData;
         }
 
