@@ -191,7 +191,7 @@ namespace Telvozo.MyFamilyTree
                 foreach (Person person in people)
                 {
                     resultList.Add(PersonListItemHTML(person, includingParents: false, nameIsLastFirstMiddle: nameIsLastFirstMiddle));
-                    resultList.Add(ahfz());
+                    resultList.Add(GetNewLine());
                 }
                 output.Add(resultList);
             }

@@ -30,7 +30,7 @@ namespace Telvozo.MyFamilyTree
 		#region Image and media methods
 		/// <summary>
 		/// Returns the person's primary picture when the person and the picture both pass the
-		/// privacy checks and the file passes ahfq; otherwise falls back to a stock picture chosen
+		/// privacy checks and the file passes FileExists; otherwise falls back to a stock picture chosen
 		/// by gender. Returns null for a null person or when the stock folder cannot be resolved.
 		/// </summary>
 		private XElement InsertImage(Person person, string className = "avatar")
@@ -44,15 +44,15 @@ namespace Telvozo.MyFamilyTree
 				PackagedFile imageFile = Data.Instance.Multimedia.FirstOrDefault(mf => mf.Id == person.PrimaryImageId);
 				if (imageFile != null
 				 && PrivacyHelper.IsFileVisible(imageFile, false)
-				 && ahfq(imageFile.FullyQualifiedPath))
+				 && FileExists(imageFile.FullyQualifiedPath))
 					return InsertImage(imageFile.FullyQualifiedPath, className, "", "");
 			}
 			WebReportOptions options = (WebReportOptions)_options;
-			string baseFolder = (string)aheq(options.SafeFolder);
-			string folderName = (string)aher(options.SafeFolder);
+			string baseFolder = (string)GetDirectoryName(options.SafeFolder);
+			string folderName = (string)GetFileNameWithoutExtension(options.SafeFolder);
 			// Without both a base folder and a folder name no stock path can be built, so no image
 			// element is produced.
-			if (ahej(baseFolder) || ahej(folderName))
+			if (IsNullOrEmpty(baseFolder) || IsNullOrEmpty(folderName))
 				return null;
 			string source = string.Empty;
 			// A gender value not listed here leaves source empty, and the string overload is then
@@ -60,15 +60,15 @@ namespace Telvozo.MyFamilyTree
 			switch (person.Biology.Gender)
 			{
 				case Gender.Female:
-					source = (string)CombinePaths(CombinePaths(baseFolder, folderName), aheo(GetString(130470)));
+					source = (string)CombinePaths(CombinePaths(baseFolder, folderName), GetFileName(GetString(130470)));
 					break;
 				case Gender.Male:
-					source = (string)CombinePaths(CombinePaths(baseFolder, folderName), aheo(GetString(130436)));
+					source = (string)CombinePaths(CombinePaths(baseFolder, folderName), GetFileName(GetString(130436)));
 					break;
 				case Gender.Other:
 				case Gender.Unknown:
 				case Gender.NotYetKnown:
-					source = (string)CombinePaths(CombinePaths(baseFolder, folderName), aheo(GetString(130508)));
+					source = (string)CombinePaths(CombinePaths(baseFolder, folderName), GetFileName(GetString(130508)));
 					break;
 			}
 			return InsertImage(source, className, "", "");
@@ -82,13 +82,13 @@ namespace Telvozo.MyFamilyTree
 		private XElement InsertImage(string source, string className = "", string href = "", string id = "")
 		{
 			WebReportOptions options = (WebReportOptions)_options;
-			string imageFileName = (string)aheo(source);
+			string imageFileName = (string)GetFileName(source);
 			string imageSource = string.Empty;
 			HTMLAttribute attribWidth = null;
 
 			// Matching is by file name only, so two multimedia files with the same name in
 			// different folders resolve to the first one.
-			PackagedFile imageFile = Data.Instance.Multimedia.FirstOrDefault(mf => ahem(aheo(mf.FullyQualifiedPath), imageFileName));
+			PackagedFile imageFile = Data.Instance.Multimedia.FirstOrDefault(mf => StringEquals(GetFileName(mf.FullyQualifiedPath), imageFileName));
 			if (imageFile != null && !PrivacyHelper.IsFileVisible(imageFile, false))
 				return null;
 
@@ -99,14 +99,14 @@ namespace Telvozo.MyFamilyTree
 				FileStream stream = new FileStream(source, FileMode.Open, FileAccess.Read);
 				try
 				{
-					byte[] imgBytes = new byte[ahfu(stream)];
-					ahfv(stream, imgBytes, 0, (int)ahfu(stream));
-					imageSource = (string)ahfk(GetString(163068), ahfw(imgBytes));
+					byte[] imgBytes = new byte[GetStreamLength(stream)];
+					ReadStream(stream, imgBytes, 0, (int)GetStreamLength(stream));
+					imageSource = (string)ConcatPair(GetString(163068), ToBase64String(imgBytes));
 				}
 				finally
 				{
 					if (stream != null)
-						ahef(stream);
+						DisposeObject(stream);
 				}
 			}
 			else
@@ -114,15 +114,15 @@ namespace Telvozo.MyFamilyTree
 				// Copying happens before the file name check; CopyImageToMultimediaFolder returns
 				// on its own when the name is empty.
 				CopyImageToMultimediaFolder(source);
-				if (ahej(imageFileName))
+				if (IsNullOrEmpty(imageFileName))
 					return null;
 				DirectoryInfo dirInfo = new DirectoryInfo(options.SafeFolder);
-				// The folder part of the link depends on option ainz, choosing between ahfs and
-				// ahfr of the output directory.
-				object folder = options.HasJavaScript ? ahfs(dirInfo) : ahfr(dirInfo);
+				// The folder part of the link depends on option ainz, choosing between GetDirectoryInfoName and
+				// GetDirectoryFullName of the output directory.
+				object folder = options.HasJavaScript ? GetDirectoryInfoName(dirInfo) : GetDirectoryFullName(dirInfo);
 				// The combined path has one separator string replaced by another before it is used
 				// as the source.
-				imageSource = (string)ahft(CombinePaths(folder, imageFileName), GetString(46892), GetString(64840));
+				imageSource = (string)ReplaceText(CombinePaths(folder, imageFileName), GetString(46892), GetString(64840));
 			}
 
 			if (options.HasJavaScript)
@@ -130,26 +130,26 @@ namespace Telvozo.MyFamilyTree
 				// The invariant culture keeps width numbers free of culture-specific formatting in
 				// the HTML.
 				IFormatProvider formatProvider = (IFormatProvider)GetInvariantCulture();
-				if (ahem(className, GetString(162312)))
+				if (StringEquals(className, GetString(162312)))
 					attribWidth = new HTMLAttribute((string)GetString(160562), _b150.ToString(formatProvider));
-				else if (ahem(className, GetString(162296)))
+				else if (StringEquals(className, GetString(162296)))
 					attribWidth = new HTMLAttribute((string)GetString(160562), _b40.ToString(formatProvider));
-				else if (ahem(className, GetString(163116)))
+				else if (StringEquals(className, GetString(163116)))
 					attribWidth = new HTMLAttribute((string)GetString(160562), _b60.ToString(formatProvider));
-				else if (ahem(className, GetString(163142)))
+				else if (StringEquals(className, GetString(163142)))
 					attribWidth = new HTMLAttribute((string)GetString(160562), _b40B.ToString(formatProvider));
-				else if (ahem(className, GetString(162700)))
+				else if (StringEquals(className, GetString(162700)))
 					attribWidth = new HTMLAttribute((string)GetString(160562), _b16.ToString(formatProvider));
-				else if (ahem(className, GetString(162562)))
+				else if (StringEquals(className, GetString(162562)))
 					attribWidth = new HTMLAttribute((string)GetString(160562), _b58.ToString(formatProvider));
 			}
 
 			HTMLAttribute attribSrc = new HTMLAttribute((string)GetString(163156), imageSource);
-			// With no explicit href the link falls back to aher of the source path.
-			HTMLAttribute imageLinkAttribHref = new HTMLAttribute((string)GetString(163166), (string)(ahej(href) ? aher(source) : href));
+			// With no explicit href the link falls back to GetFileNameWithoutExtension of the source path.
+			HTMLAttribute imageLinkAttribHref = new HTMLAttribute((string)GetString(163166), (string)(IsNullOrEmpty(href) ? GetFileNameWithoutExtension(source) : href));
 			// An empty class name falls back to the same class string that the last width branch
 			// checks for.
-			HTMLAttribute attribCss = new HTMLAttribute((string)GetString(162210), (string)(ahej(className) ? GetString(163142) : className));
+			HTMLAttribute attribCss = new HTMLAttribute((string)GetString(162210), (string)(IsNullOrEmpty(className) ? GetString(163142) : className));
 			HTMLAttribute attribId = new HTMLAttribute((string)GetString(160456), id);
 
 			return HTMLOutput(GetString(163176), null, true, imageLinkAttribHref, attribCss, attribSrc, attribWidth, attribId);
@@ -160,11 +160,11 @@ namespace Telvozo.MyFamilyTree
 			WebReportOptions options = (WebReportOptions)_options;
 			if (options.IsTextOnly || options.CanEmbed)
 				return;
-			string fileName = (string)aheo(source);
-			if (ahej(fileName))
+			string fileName = (string)GetFileName(source);
+			if (IsNullOrEmpty(fileName))
 				return;
 			foreach (int imageId in c_builtInImageIds)
-				if (ahem(fileName, GetString(imageId)))
+				if (StringEquals(fileName, GetString(imageId)))
 					return;
 			string destination = (string)CombinePaths(options.SafeFolder, fileName);
 			IOHelper.Copy(source, destination, false);
@@ -182,26 +182,26 @@ namespace Telvozo.MyFamilyTree
 		{
 			if (innerElements)
 				innerText = null;
-			else if (ahej(innerText))
+			else if (IsNullOrEmpty(innerText))
 				innerText = string.Empty;
-			var element = new XElement((XName)ahep(tagName), (object)innerText);
+			var element = new XElement((XName)ToXName(tagName), (object)innerText);
 			if (innerText != null)
 			{
 				// The text passed to the constructor is cleared here so the split lines are not
 				// added twice.
-				ahfx(element, string.Empty);
+				SetElementValue(element, string.Empty);
 				// This one tag keeps its text whole, without line-break elements.
-				if (ahem(tagName, GetString(162536)))
-					aheg(element, ahfy(innerText, NormalizationForm.FormC));
+				if (StringEquals(tagName, GetString(162536)))
+					AddContent(element, NormalizeText(innerText, NormalizationForm.FormC));
 				else
 				{
-					string[] lines = (string[])ahgb(innerText, ahga(ahfz()));
+					string[] lines = (string[])SplitText(innerText, ToSeparatorArray(GetNewLine()));
 					int next = 1;
 					foreach (string line in lines)
 					{
-						aheg(element, ahfy(line, NormalizationForm.FormC));
+						AddContent(element, NormalizeText(line, NormalizationForm.FormC));
 						if (next < lines.Length)
-							aheg(element, HTMLLineBreak());
+							AddContent(element, HTMLLineBreak());
 						next++;
 					}
 				}
@@ -209,8 +209,8 @@ namespace Telvozo.MyFamilyTree
 			foreach (HTMLAttribute att in attributes)
 			{
 				string attName = att == null ? null : att.Name;
-				if (!ahej(attName))
-					ahfo(element, ahep(att.Name), att.Value);
+				if (!IsNullOrEmpty(attName))
+					SetAttributeValue(element, ToXName(att.Name), att.Value);
 			}
 			return element;
 		}
@@ -223,9 +223,9 @@ namespace Telvozo.MyFamilyTree
 			HTMLAttribute header = new HTMLAttribute((string)GetString(162224), (string)GetString(163212));
 			HTMLAttribute noscript = new HTMLAttribute((string)GetString(163264), (string)GetString(163288));
 			XElement htmlNoScript = HTMLOutput(GetString(163316), null, true, header, noscript);
-			string subversion = (string)ahgc(string.Empty, new string[] { (string)GetString(163328), (string)(options.HasJavaScript ? GetString(167290) : string.Empty), ahaj() });
+			string subversion = (string)JoinStrings(string.Empty, new string[] { (string)GetString(163328), (string)(options.HasJavaScript ? GetString(167290) : string.Empty), GetProgramVersion() });
 			XElement pageDownload = HTMLOutput(GetString(160442), subversion, false);
-			ahdw(printSetup, new object[] { htmlNoScript, pageHeader, pageDownload });
+			AddContents(printSetup, new object[] { htmlNoScript, pageHeader, pageDownload });
 			return printSetup;
 		}
 
@@ -393,61 +393,61 @@ namespace Telvozo.MyFamilyTree
 
 		internal static object CombinePaths(object first, object second) => Path.Combine((string)first, (string)second);
 
-		internal static bool ahem(object first, object second) => (string)first == (string)second;
+		internal static bool StringEquals(object first, object second) => (string)first == (string)second;
 
-		internal static bool ahej(object value) => string.IsNullOrEmpty((string)value);
+		internal static bool IsNullOrEmpty(object value) => string.IsNullOrEmpty((string)value);
 
 		/// <summary>Stands for the call to the base object constructor.</summary>
 		private static void ahgd()
 		{
 		}
 
-		internal static bool ahfq(object path) => File.Exists((string)path);
+		internal static bool FileExists(object path) => File.Exists((string)path);
 
-		internal static long ahfu(object stream) => ((Stream)stream).Length;
+		internal static long GetStreamLength(object stream) => ((Stream)stream).Length;
 
-		internal static int ahfv(object stream, byte[] buffer, int offset, int count) => ((Stream)stream).Read(buffer, offset, count);
+		internal static int ReadStream(object stream, byte[] buffer, int offset, int count) => ((Stream)stream).Read(buffer, offset, count);
 
-		internal static object ahfk(object first, object second) => string.Concat((string)first, (string)second);
+		internal static object ConcatPair(object first, object second) => string.Concat((string)first, (string)second);
 
-		internal static object ahfw(byte[] bytes) => Convert.ToBase64String(bytes);
+		internal static object ToBase64String(byte[] bytes) => Convert.ToBase64String(bytes);
 
-		internal static void ahef(object disposable) => ((IDisposable)disposable).Dispose();
+		internal static void DisposeObject(object disposable) => ((IDisposable)disposable).Dispose();
 
-		internal static object aheq(object path) => Path.GetDirectoryName((string)path);
+		internal static object GetDirectoryName(object path) => Path.GetDirectoryName((string)path);
 
-		internal static object aher(object path) => Path.GetFileNameWithoutExtension((string)path);
+		internal static object GetFileNameWithoutExtension(object path) => Path.GetFileNameWithoutExtension((string)path);
 
-		internal static object aheo(object path) => Path.GetFileName((string)path);
+		internal static object GetFileName(object path) => Path.GetFileName((string)path);
 
-		internal static object ahfs(DirectoryInfo directory) => directory.Name;
+		internal static object GetDirectoryInfoName(DirectoryInfo directory) => directory.Name;
 
-		internal static object ahfr(DirectoryInfo directory) => directory.FullName;
+		internal static object GetDirectoryFullName(DirectoryInfo directory) => directory.FullName;
 
-		internal static object ahft(object text, object oldValue, object newValue) => ((string)text).Replace((string)oldValue, (string)newValue);
+		internal static object ReplaceText(object text, object oldValue, object newValue) => ((string)text).Replace((string)oldValue, (string)newValue);
 
-		internal static XName ahep(object name) => (string)name;
+		internal static XName ToXName(object name) => (string)name;
 
-		internal static void ahfx(XElement element, string value) => element.Value = value;
+		internal static void SetElementValue(XElement element, string value) => element.Value = value;
 
-		internal static void aheg(XElement element, object content) => element.Add(content);
+		internal static void AddContent(XElement element, object content) => element.Add(content);
 
-		internal static string ahfy(string text, NormalizationForm form) => text.Normalize(form);
+		internal static string NormalizeText(string text, NormalizationForm form) => text.Normalize(form);
 
-		internal static object ahfz() => Environment.NewLine;
+		internal static object GetNewLine() => Environment.NewLine;
 
-		internal static object ahga(object separator) => new string[] { (string)separator };
+		internal static object ToSeparatorArray(object separator) => new string[] { (string)separator };
 
-		internal static object ahgb(string text, object separators) => text.Split((string[])separators, StringSplitOptions.None);
+		internal static object SplitText(string text, object separators) => text.Split((string[])separators, StringSplitOptions.None);
 
-		internal static void ahfo(XElement element, XName name, string value) => element.SetAttributeValue(name, value);
+		internal static void SetAttributeValue(XElement element, XName name, string value) => element.SetAttributeValue(name, value);
 
-		internal static object ahgc(string separator, string[] values) => string.Join(separator, values);
+		internal static object JoinStrings(string separator, string[] values) => string.Join(separator, values);
 
-		internal static void ahdw(XElement element, object[] content) => element.Add(content);
+		internal static void AddContents(XElement element, object[] content) => element.Add(content);
 
 		/// <summary>The program's version, written in the page header.</summary>
-		internal static string ahaj() => System.Reflection.Assembly.GetExecutingAssembly().GetName().Version.ToString();
+		internal static string GetProgramVersion() => System.Reflection.Assembly.GetExecutingAssembly().GetName().Version.ToString();
 		#endregion
 		#endregion
 	}
