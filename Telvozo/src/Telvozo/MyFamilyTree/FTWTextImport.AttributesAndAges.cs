@@ -59,7 +59,7 @@ namespace Telvozo.MyFamilyTree
 				int number;
 				// Only unsigned digits in the range 0 to 999 are taken as NumberDetails; a sign,
 				// blank data or 1000 and above goes to WriteLog instead.
-				if ( int.TryParse( ( ( GedcomLine )klr ).Data, NumberStyles.None, ( IFormatProvider )kpd(), out number ) && number >= 0 && number < 1000 )
+				if ( int.TryParse( ( ( GedcomLine )klr ).Data, NumberStyles.None, ( IFormatProvider )GetInvariantCulture(), out number ) && number >= 0 && number < 1000 )
 					fact.NumberDetails = new int?( number );
 				else
 					WriteLog( "", null );
@@ -156,16 +156,16 @@ namespace Telvozo.MyFamilyTree
 			// Calculated is left in place only if the pattern check on the raw data fails; a match
 			// changes it to Custom.
 			age.Type = AgeAtEventType.Calculated;
-			if ( !kpr( kme, ( ( GedcomLine )klr ).Data ) )
+			if ( !RegexIsMatch( kme, ( ( GedcomLine )klr ).Data ) )
 			{
 				WriteLog( "", null );
 				return;
 			}
 
 			age.Type = AgeAtEventType.Custom;
-			if ( kpm( ( ( GedcomLine )klr ).Data, koo( 46960 ) ) )
+			if ( TrimmedStartsWith( ( ( GedcomLine )klr ).Data, koo( 46960 ) ) )
 				age.Prefix = AgeAtEventPrefix.LessThan;
-			else if ( kpm( ( ( GedcomLine )klr ).Data, koo( 46966 ) ) )
+			else if ( TrimmedStartsWith( ( ( GedcomLine )klr ).Data, koo( 46966 ) ) )
 				age.Prefix = AgeAtEventPrefix.GreaterThan;
 			else
 				age.Prefix = AgeAtEventPrefix.Blank;
@@ -173,9 +173,9 @@ namespace Telvozo.MyFamilyTree
 			int years, months, days;
 			// TryParse leaves 0 when a part is missing, so an age with only years ends up with 0
 			// months and 0 days.
-			int.TryParse( ( string )kpu( kpt( kps( ( ( GedcomLine )klr ).Data, koo( 52350 ) ) ), koo( 38846 ), string.Empty ), NumberStyles.None, ( IFormatProvider )kpd(), out years );
-			int.TryParse( ( string )kpu( kpt( kps( ( ( GedcomLine )klr ).Data, koo( 52374 ) ) ), koo( 52398 ), string.Empty ), NumberStyles.None, ( IFormatProvider )kpd(), out months );
-			int.TryParse( ( string )kpu( kpt( kps( ( ( GedcomLine )klr ).Data, koo( 52404 ) ) ), koo( 38922 ), string.Empty ), NumberStyles.None, ( IFormatProvider )kpd(), out days );
+			int.TryParse( ( string )ReplaceText( GetMatchValue( MatchIgnoreCase( ( ( GedcomLine )klr ).Data, koo( 52350 ) ) ), koo( 38846 ), string.Empty ), NumberStyles.None, ( IFormatProvider )GetInvariantCulture(), out years );
+			int.TryParse( ( string )ReplaceText( GetMatchValue( MatchIgnoreCase( ( ( GedcomLine )klr ).Data, koo( 52374 ) ) ), koo( 52398 ), string.Empty ), NumberStyles.None, ( IFormatProvider )GetInvariantCulture(), out months );
+			int.TryParse( ( string )ReplaceText( GetMatchValue( MatchIgnoreCase( ( ( GedcomLine )klr ).Data, koo( 52404 ) ) ), koo( 38922 ), string.Empty ), NumberStyles.None, ( IFormatProvider )GetInvariantCulture(), out days );
 			age.Years = years;
 			age.Months = months;
 			age.Days = days;

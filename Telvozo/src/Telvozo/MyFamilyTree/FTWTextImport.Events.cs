@@ -53,9 +53,9 @@ else if (kop(tag, koo(49274))) { fact.Tag = (string)koo(51998); }
 else if (kop(tag, koo(46500))) { fact.Tag = (string)koo(38834); }
 else if (kop(tag, koo(49346))) { fact.Tag = (string)koo(49346); }
 
-// Details are stored only when they are non-empty and kpf(details) passes both kpl checks.
+// Details are stored only when they are non-empty and ToUpperInvariant(details) passes both StringDiffers checks.
 // Otherwise Details keeps its default.
-if (!kpc(details) && kpl(ToUpperInvariant(details), koo(44380)) && kpl(ToUpperInvariant(details), koo(52130)))
+if (!IsNullOrEmpty(details) && StringDiffers(ToUpperInvariant(details), koo(44380)) && StringDiffers(ToUpperInvariant(details), koo(52130)))
 {
 fact.Details = details;
 }

@@ -132,7 +132,7 @@ namespace Telvozo.MyFamilyTree
                 if (tag == "DATE")
                     customDate = GedcomTypeHelper.ParseGedcomDate(((GedcomLine)klr).Data);
                 else if (tag == GetTagText(48920))
-                    customDate.StartTime = DateTime.TryParse(((GedcomLine)klr).Data, (IFormatProvider)kpd(), System.Globalization.DateTimeStyles.NoCurrentDateDefault, out DateTime time) ? time : customDate.StartTime;
+                    customDate.StartTime = DateTime.TryParse(((GedcomLine)klr).Data, (IFormatProvider)GetInvariantCulture(), System.Globalization.DateTimeStyles.NoCurrentDateDefault, out DateTime time) ? time : customDate.StartTime;
                 else
                     WriteLog("", null);
             }

@@ -507,77 +507,77 @@ namespace Telvozo.MyFamilyTree
             return GetUtcNow();
         }
 
-        internal static object koz(object first, object second, object third)
+        internal static object ConcatThree(object first, object second, object third)
         {
             return string.Concat((string)first, (string)second, (string)third);
         }
 
-        internal static bool kpc(object text)
+        internal static bool IsNullOrEmpty(object text)
         {
             return string.IsNullOrEmpty((string)text);
         }
 
-        internal static object kpd()
+        internal static object GetInvariantCulture()
         {
             return CultureInfo.InvariantCulture;
         }
 
-        internal static object kpe(object format, object args)
+        internal static object FormatWithArgs(object format, object args)
         {
             return string.Format((string)format, (object[])args);
         }
 
-        internal static int kpg(object text)
+        internal static int GetLength(object text)
         {
             return ((string)text).Length;
         }
 
-        internal static bool kph(object text, object prefix)
+        internal static bool StartsWithOrdinal(object text, object prefix)
         {
             return ((string)text).StartsWith((string)prefix, StringComparison.Ordinal);
         }
 
-        internal static bool kpi(object text, object suffix)
+        internal static bool EndsWithOrdinal(object text, object suffix)
         {
             return ((string)text).EndsWith((string)suffix, StringComparison.Ordinal);
         }
 
-        internal static int kpj(object text)
+        internal static int GetTextLength(object text)
         {
             return ((string)text).Length;
         }
 
-        internal static object kpk(object text, int start, int length)
+        internal static object SubstringOf(object text, int start, int length)
         {
             return ((string)text).Substring(start, length);
         }
 
-        internal static bool kpl(object first, object second)
+        internal static bool StringDiffers(object first, object second)
         {
             return (string)first != (string)second;
         }
 
-        internal static bool kpm(object text, object prefix)
+        internal static bool TrimmedStartsWith(object text, object prefix)
         {
             return ((string)text).TrimStart().StartsWith((string)prefix, StringComparison.Ordinal);
         }
 
-        internal static bool kpr(object regex, object text)
+        internal static bool RegexIsMatch(object regex, object text)
         {
             return ((Regex)regex).IsMatch((string)text);
         }
 
-        internal static object kps(object text, object pattern)
+        internal static object MatchIgnoreCase(object text, object pattern)
         {
             return Regex.Match((string)text, (string)pattern, RegexOptions.IgnoreCase);
         }
 
-        internal static object kpt(object match)
+        internal static object GetMatchValue(object match)
         {
             return ((Match)match).Value;
         }
 
-        internal static object kpu(object text, object oldValue, object newValue)
+        internal static object ReplaceText(object text, object oldValue, object newValue)
         {
             return ((string)text).Replace((string)oldValue, (string)newValue);
         }

@@ -232,18 +232,18 @@ namespace Telvozo.MyFamilyTree
 					{
 						citation.RoleInEvent = CitationRole.CitationRoleFATH;
 					}
-					else if (tmp != null && kpg(tmp) == 0)
+					else if (tmp != null && GetLength(tmp) == 0)
 					{
 						citation.RoleInEvent = CitationRole.Blank;
 					}
 					else
 					{
 						citation.RoleInEvent = CitationRole.Custom;
-						if (kph(((GedcomLine)klr).Data, koo(51778)) && kpi(((GedcomLine)klr).Data, koo(51784)))
+						if (StartsWithOrdinal(((GedcomLine)klr).Data, koo(51778)) && EndsWithOrdinal(((GedcomLine)klr).Data, koo(51784)))
 						{
 							// This strips the first and last character of the data. For example,
 							// data of length 8 gives the substring starting at 1 with length 6.
-							citation.CustomRole = (string)kpk(((GedcomLine)klr).Data, 1, kpj(((GedcomLine)klr).Data) - 2);
+							citation.CustomRole = (string)SubstringOf(((GedcomLine)klr).Data, 1, GetTextLength(((GedcomLine)klr).Data) - 2);
 						}
 						else
 						{
@@ -336,7 +336,7 @@ namespace Telvozo.MyFamilyTree
 
             if (member != null && kop(((GedcomLine)klr).Tag, koo(48740)) && ((GedcomLine)klr).IsPointer)
             {
-                string key = (string)koz(((ObjectBase)member).Id, koo(33910), ((GedcomLine)klr).XRefPointer);
+                string key = (string)ConcatThree(((ObjectBase)member).Id, koo(33910), ((GedcomLine)klr).XRefPointer);
                 if (klj.ContainsKey(key) == false)
                     klj.Add(key, ((GedcomLine)klr).XRefPointer);
                 isReference = true;
@@ -441,7 +441,7 @@ namespace Telvozo.MyFamilyTree
 			{
 				// strTemp holds the last title read at the first nested level. When it is set, it
 				// overwrites every object's own title.
-				if (!kpc(strTemp))
+				if (!IsNullOrEmpty(strTemp))
 				{
 					g.Title = strTemp;
 				}

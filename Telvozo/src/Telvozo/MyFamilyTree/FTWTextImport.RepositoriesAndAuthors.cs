@@ -115,10 +115,10 @@ namespace Telvozo.MyFamilyTree
                 {
                     // A second language line does not replace the first; both values are combined
                     // through the format from koo(31510).
-                    if (kpc(author.LanguagePreference))
+                    if (IsNullOrEmpty(author.LanguagePreference))
                         author.LanguagePreference = ((GedcomLine)klr).Data;
                     else
-                        author.LanguagePreference = (string)kpe(koo(31510), new String[] { author.LanguagePreference, ((GedcomLine)klr).Data });
+                        author.LanguagePreference = (string)FormatWithArgs(koo(31510), new String[] { author.LanguagePreference, ((GedcomLine)klr).Data });
                 }
                 else if (kop(tag, koo(47166)))
                     author.Name = ReadText();

@@ -150,7 +150,7 @@ namespace Telvozo.MyFamilyTree
                     int childCount;
                     // NumberStyles.None rejects signs, whitespace and separators, and out-of-range
                     // values fail too. "3" parses, but " 3", "-1" or "1,000" is reported instead.
-                    if (int.TryParse(((GedcomLine)klr).Data, NumberStyles.None, (IFormatProvider)kpd(), out childCount))
+                    if (int.TryParse(((GedcomLine)klr).Data, NumberStyles.None, (IFormatProvider)GetInvariantCulture(), out childCount))
                         family.NumberOfChildren = childCount;
                     else
                         WriteLog("", default(long?));
