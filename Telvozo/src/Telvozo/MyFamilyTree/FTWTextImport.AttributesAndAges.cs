@@ -13,48 +13,48 @@ namespace Telvozo.MyFamilyTree
 			fact.Tag = ( ( GedcomLine )klr ).Tag;
 			string tag = fact.Tag;
 
-			if ( kop( tag, koo( 49590 ) ) )
+			if ( StringEquals( tag, koo( 49590 ) ) )
 				fact.Tag = ( string )koo( 52226 );
-			else if ( kop( tag, koo( 49778 ) ) )
+			else if ( StringEquals( tag, koo( 49778 ) ) )
 				fact.Tag = ( string )koo( 52284 );
-			else if ( kop( tag, koo( 49830 ) ) )
+			else if ( StringEquals( tag, koo( 49830 ) ) )
 			{
 				fact.Tag = ( string )koo( 46116 );
 				fact.CustomFactTag = ( string )koo( 52296 );
 			}
-			else if ( kop( tag, koo( 49668 ) ) )
+			else if ( StringEquals( tag, koo( 49668 ) ) )
 				fact.Tag = ( string )koo( 52250 );
-			else if ( kop( tag, koo( 49618 ) ) )
+			else if ( StringEquals( tag, koo( 49618 ) ) )
 				fact.Tag = ( string )koo( 52238 );
-			else if ( kop( tag, koo( 46116 ) ) )
+			else if ( StringEquals( tag, koo( 46116 ) ) )
 				fact.Tag = ( string )koo( 46116 );
-			else if ( kop( tag, koo( 49644 ) ) )
+			else if ( StringEquals( tag, koo( 49644 ) ) )
 				fact.Tag = ( string )koo( 46274 );
-			else if ( kop( tag, koo( 49464 ) ) )
+			else if ( StringEquals( tag, koo( 49464 ) ) )
 				fact.Tag = ( string )koo( 52180 );
-			else if ( kop( tag, koo( 49730 ) ) )
+			else if ( StringEquals( tag, koo( 49730 ) ) )
 				fact.Tag = ( string )koo( 52274 );
-			else if ( kop( tag, koo( 49496 ) ) )
+			else if ( StringEquals( tag, koo( 49496 ) ) )
 				fact.Tag = ( string )koo( 52190 );
-			else if ( kop( tag, koo( 49542 ) ) )
+			else if ( StringEquals( tag, koo( 49542 ) ) )
 				fact.Tag = ( string )koo( 52214 );
-			else if ( kop( tag, koo( 49528 ) ) )
+			else if ( StringEquals( tag, koo( 49528 ) ) )
 				fact.Tag = ( string )koo( 52202 );
-			else if ( kop( tag, koo( 49792 ) ) )
+			else if ( StringEquals( tag, koo( 49792 ) ) )
 			{
 				fact.Tag = ( string )koo( 46116 );
 				fact.CustomFactTag = ( string )koo( 46286 );
 			}
-			else if ( kop( tag, koo( 49568 ) ) )
+			else if ( StringEquals( tag, koo( 49568 ) ) )
 				fact.Tag = ( string )koo( 46128 );
-			else if ( kop( tag, koo( 49688 ) ) )
+			else if ( StringEquals( tag, koo( 49688 ) ) )
 				fact.Tag = ( string )koo( 52262 );
-			else if ( kop( tag, koo( 49708 ) ) )
+			else if ( StringEquals( tag, koo( 49708 ) ) )
 				fact.Tag = ( string )koo( 52058 );
 
 			// This test uses the mapped fact.Tag, not the raw tag from the file, so it still works
 			// after the mapping above has renamed the tag.
-			if ( kop( fact.Tag, koo( 52180 ) ) || kop( fact.Tag, koo( 52190 ) ) )
+			if ( StringEquals( fact.Tag, koo( 52180 ) ) || StringEquals( fact.Tag, koo( 52190 ) ) )
 			{
 				int number;
 				// Only unsigned digits in the range 0 to 999 are taken as NumberDetails; a sign,
@@ -82,25 +82,25 @@ namespace Telvozo.MyFamilyTree
 					continue;
 
 				tag = ( ( GedcomLine )klr ).Tag;
-				if ( kop( tag, koo( 50502 ) ) || kop( tag, koo( 48496 ) ) || kop( tag, koo( 50548 ) ) || kop( tag, koo( 50538 ) ) || kop( tag, koo( 50474 ) ) || kop( tag, koo( 50516 ) ) )
+				if ( StringEquals( tag, koo( 50502 ) ) || StringEquals( tag, koo( 48496 ) ) || StringEquals( tag, koo( 50548 ) ) || StringEquals( tag, koo( 50538 ) ) || StringEquals( tag, koo( 50474 ) ) || StringEquals( tag, koo( 50516 ) ) )
 					ParseGedcomAddress( fact.FullAddress );
-				else if ( kop( tag, koo( 50558 ) ) )
+				else if ( StringEquals( tag, koo( 50558 ) ) )
 					ParseGedcomRepository( fact.FullAddress );
-				else if ( kop( tag, koo( 51308 ) ) )
-					fact.CustomFactTag = kop( fact.Tag, ( ( GedcomLine )klr ).Data ) ? string.Empty : ( ( GedcomLine )klr ).Data;
-				else if ( kop( tag, koo( 48740 ) ) )
+				else if ( StringEquals( tag, koo( 51308 ) ) )
+					fact.CustomFactTag = StringEquals( fact.Tag, ( ( GedcomLine )klr ).Data ) ? string.Empty : ( ( GedcomLine )klr ).Data;
+				else if ( StringEquals( tag, koo( 48740 ) ) )
 					ReadMultimedia( a, fact );
-				else if ( kop( tag, koo( 52136 ) ) )
+				else if ( StringEquals( tag, koo( 52136 ) ) )
 					fact.Cause = ReadText();
-				else if ( kop( tag, koo( 52150 ) ) )
+				else if ( StringEquals( tag, koo( 52150 ) ) )
 					ParseAgeAtEvent( fact.AgeAtEvent );
-				else if ( kop( tag, koo( 48728 ) ) )
+				else if ( StringEquals( tag, koo( 48728 ) ) )
 					ParseGedcomNotes( a, fact );
-				else if ( kop( tag, koo( 49688 ) ) )
+				else if ( StringEquals( tag, koo( 49688 ) ) )
 					fact.ReligiousAffiliation = ReadText();
-				else if ( kop( tag, koo( 47178 ) ) )
+				else if ( StringEquals( tag, koo( 47178 ) ) )
 					fact.Citations.Citations.Add( ReadSourceCitation( a ) );
-				else if ( kop( tag, koo( 47220 ) ) )
+				else if ( StringEquals( tag, koo( 47220 ) ) )
 				{
 					fact.FactDate = GedcomTypeHelper.ParseGedcomDate( ( ( GedcomLine )klr ).Data );
 					// Double dates become spans, After becomes FromOnly and Before becomes ToOnly,
@@ -112,13 +112,13 @@ namespace Telvozo.MyFamilyTree
 					if ( fact.FactDate.DateDescriptor == DateDescriptor.Before )
 						fact.FactDate.DateDescriptor = DateDescriptor.ToOnly;
 				}
-				else if ( kop( tag, koo( 48898 ) ) )
+				else if ( StringEquals( tag, koo( 48898 ) ) )
 					ReadPlace( a, fact.PlaceDetails );
-				else if ( kop( tag, koo( 48948 ) ) )
+				else if ( StringEquals( tag, koo( 48948 ) ) )
 					fact.Privacy = GedcomTypeHelper.ParseGedcomRestrictionNotice( ( ( GedcomLine )klr ).Data );
-				else if ( kop( tag, koo( 51434 ) ) )
+				else if ( StringEquals( tag, koo( 51434 ) ) )
 					fact.ResponsibleAgency = ReadText();
-				else if ( kop( tag, koo( 52160 ) ) )
+				else if ( StringEquals( tag, koo( 52160 ) ) )
 					WriteLog( "", null );
 				else
 					WriteLog( "", null );
@@ -137,17 +137,17 @@ namespace Telvozo.MyFamilyTree
 			string ageText = ( string )ToUpperInvariant( ( ( GedcomLine )klr ).Data );
 
 			// The special age words return at once and never get a prefix or numbers.
-			if ( kop( ageText, koo( 52312 ) ) )
+			if ( StringEquals( ageText, koo( 52312 ) ) )
 			{
 				age.Type = AgeAtEventType.Stillborn;
 				return;
 			}
-			if ( kop( ageText, koo( 50932 ) ) )
+			if ( StringEquals( ageText, koo( 50932 ) ) )
 			{
 				age.Type = AgeAtEventType.Child;
 				return;
 			}
-			if ( kop( ageText, koo( 52334 ) ) )
+			if ( StringEquals( ageText, koo( 52334 ) ) )
 			{
 				age.Type = AgeAtEventType.Infant;
 				return;

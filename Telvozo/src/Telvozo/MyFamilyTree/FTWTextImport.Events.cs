@@ -17,41 +17,41 @@ fact.FactType = family == null ? FactType.Family : FactType.Individual;
 string details = ReadText();
 string tag = fact.Tag;
 
-// The first matching tag wins, so order matters if two keys compare equal under kop. A tag that
+// The first matching tag wins, so order matters if two keys compare equal under StringEquals. A tag that
 // matches no entry keeps the value read from the line.
-if (kop(tag, koo(51128))) { fact.Tag = (string)koo(52118); }
-else if (kop(tag, koo(49118))) { fact.Tag = (string)koo(51950); }
-else if (kop(tag, koo(49072))) { fact.Tag = (string)koo(51938); }
-else if (kop(tag, koo(48360))) { fact.Tag = (string)koo(22416); }
-else if (kop(tag, koo(50946))) { fact.Tag = (string)koo(22450); }
-else if (kop(tag, koo(46408))) { fact.Tag = (string)koo(46654); }
-else if (kop(tag, koo(48984))) { fact.Tag = (string)koo(38822); }
-else if (kop(tag, koo(50968))) { fact.Tag = (string)koo(52070); }
-else if (kop(tag, koo(49092))) { fact.Tag = (string)koo(46644); }
-else if (kop(tag, koo(49020))) { fact.Tag = (string)koo(46690); }
-else if (kop(tag, koo(49324))) { fact.Tag = (string)koo(52022); }
-else if (kop(tag, koo(51040))) { fact.Tag = (string)koo(52082); }
-else if (kop(tag, koo(51070))) { fact.Tag = (string)koo(52094); }
-else if (kop(tag, koo(46530))) { fact.Tag = (string)koo(46726); }
-else if (kop(tag, koo(46564))) { fact.Tag = (string)koo(46004); }
-else if (kop(tag, koo(49382))) { fact.Tag = (string)koo(52046); }
-else if (kop(tag, koo(49184))) { fact.Tag = (string)koo(51962); }
-else if (kop(tag, koo(49298))) { fact.Tag = (string)koo(52010); }
-else if (kop(tag, koo(46514))) { fact.Tag = (string)koo(46714); }
-else if (kop(tag, koo(49218))) { fact.Tag = (string)koo(51974); }
-else if (kop(tag, koo(46480))) { fact.Tag = (string)koo(46702); }
-else if (kop(tag, koo(51100))) { fact.Tag = (string)koo(52106); }
-else if (kop(tag, koo(49358))) { fact.Tag = (string)koo(52034); }
-else if (kop(tag, koo(50998))) { fact.Tag = (string)koo(22440); }
-else if (kop(tag, koo(51016))) { fact.Tag = (string)koo(22428); }
-else if (kop(tag, koo(48998))) { fact.Tag = (string)koo(51926); }
-else if (kop(tag, koo(49156))) { fact.Tag = (string)koo(46666); }
-else if (kop(tag, koo(49046))) { fact.Tag = (string)koo(46678); }
-else if (kop(tag, koo(49242))) { fact.Tag = (string)koo(51986); }
-else if (kop(tag, koo(49708))) { fact.Tag = (string)koo(52058); }
-else if (kop(tag, koo(49274))) { fact.Tag = (string)koo(51998); }
-else if (kop(tag, koo(46500))) { fact.Tag = (string)koo(38834); }
-else if (kop(tag, koo(49346))) { fact.Tag = (string)koo(49346); }
+if (StringEquals(tag, koo(51128))) { fact.Tag = (string)koo(52118); }
+else if (StringEquals(tag, koo(49118))) { fact.Tag = (string)koo(51950); }
+else if (StringEquals(tag, koo(49072))) { fact.Tag = (string)koo(51938); }
+else if (StringEquals(tag, koo(48360))) { fact.Tag = (string)koo(22416); }
+else if (StringEquals(tag, koo(50946))) { fact.Tag = (string)koo(22450); }
+else if (StringEquals(tag, koo(46408))) { fact.Tag = (string)koo(46654); }
+else if (StringEquals(tag, koo(48984))) { fact.Tag = (string)koo(38822); }
+else if (StringEquals(tag, koo(50968))) { fact.Tag = (string)koo(52070); }
+else if (StringEquals(tag, koo(49092))) { fact.Tag = (string)koo(46644); }
+else if (StringEquals(tag, koo(49020))) { fact.Tag = (string)koo(46690); }
+else if (StringEquals(tag, koo(49324))) { fact.Tag = (string)koo(52022); }
+else if (StringEquals(tag, koo(51040))) { fact.Tag = (string)koo(52082); }
+else if (StringEquals(tag, koo(51070))) { fact.Tag = (string)koo(52094); }
+else if (StringEquals(tag, koo(46530))) { fact.Tag = (string)koo(46726); }
+else if (StringEquals(tag, koo(46564))) { fact.Tag = (string)koo(46004); }
+else if (StringEquals(tag, koo(49382))) { fact.Tag = (string)koo(52046); }
+else if (StringEquals(tag, koo(49184))) { fact.Tag = (string)koo(51962); }
+else if (StringEquals(tag, koo(49298))) { fact.Tag = (string)koo(52010); }
+else if (StringEquals(tag, koo(46514))) { fact.Tag = (string)koo(46714); }
+else if (StringEquals(tag, koo(49218))) { fact.Tag = (string)koo(51974); }
+else if (StringEquals(tag, koo(46480))) { fact.Tag = (string)koo(46702); }
+else if (StringEquals(tag, koo(51100))) { fact.Tag = (string)koo(52106); }
+else if (StringEquals(tag, koo(49358))) { fact.Tag = (string)koo(52034); }
+else if (StringEquals(tag, koo(50998))) { fact.Tag = (string)koo(22440); }
+else if (StringEquals(tag, koo(51016))) { fact.Tag = (string)koo(22428); }
+else if (StringEquals(tag, koo(48998))) { fact.Tag = (string)koo(51926); }
+else if (StringEquals(tag, koo(49156))) { fact.Tag = (string)koo(46666); }
+else if (StringEquals(tag, koo(49046))) { fact.Tag = (string)koo(46678); }
+else if (StringEquals(tag, koo(49242))) { fact.Tag = (string)koo(51986); }
+else if (StringEquals(tag, koo(49708))) { fact.Tag = (string)koo(52058); }
+else if (StringEquals(tag, koo(49274))) { fact.Tag = (string)koo(51998); }
+else if (StringEquals(tag, koo(46500))) { fact.Tag = (string)koo(38834); }
+else if (StringEquals(tag, koo(49346))) { fact.Tag = (string)koo(49346); }
 
 // Details are stored only when they are non-empty and ToUpperInvariant(details) passes both StringDiffers checks.
 // Otherwise Details keeps its default.
@@ -83,28 +83,28 @@ continue;
 }
 tag = ((GedcomLine)klr).Tag;
 
-if (kop(tag, koo(50502)) || kop(tag, koo(48496)) || kop(tag, koo(50548)) || kop(tag, koo(50538)) || kop(tag, koo(50474)) || kop(tag, koo(50516)))
+if (StringEquals(tag, koo(50502)) || StringEquals(tag, koo(48496)) || StringEquals(tag, koo(50548)) || StringEquals(tag, koo(50538)) || StringEquals(tag, koo(50474)) || StringEquals(tag, koo(50516)))
 {
 ParseGedcomAddress(fact.FullAddress);
 }
-else if (kop(tag, koo(51308)))
+else if (StringEquals(tag, koo(51308)))
 {
 // A custom tag equal to the fact's own tag is stored as empty rather than repeated.
-fact.CustomFactTag = kop(fact.Tag, ((GedcomLine)klr).Data) ? string.Empty : ((GedcomLine)klr).Data;
+fact.CustomFactTag = StringEquals(fact.Tag, ((GedcomLine)klr).Data) ? string.Empty : ((GedcomLine)klr).Data;
 }
-else if (kop(tag, koo(48740)))
+else if (StringEquals(tag, koo(48740)))
 {
 ReadMultimedia(context, fact);
 }
-else if (kop(tag, koo(52136)))
+else if (StringEquals(tag, koo(52136)))
 {
 fact.Cause = ReadText();
 }
-else if (kop(tag, koo(50558)))
+else if (StringEquals(tag, koo(50558)))
 {
 ParseGedcomRepository(fact.FullAddress);
 }
-else if (kop(tag, koo(50914)))
+else if (StringEquals(tag, koo(50914)))
 {
 // Spouse ages are read only when no family is given. For family facts the whole sub-block is
 // skipped.
@@ -115,7 +115,7 @@ WriteLog("", default(long?));
 else
 {
 ReadFile();
-if (kop(((GedcomLine)klr).Tag, koo(52150)))
+if (StringEquals(((GedcomLine)klr).Tag, koo(52150)))
 {
 AgeAtEvent age = new AgeAtEvent() { PersonId = (string)koo(46868) };
 ParseAgeAtEvent(age);
@@ -129,7 +129,7 @@ klv = false;
 }
 }
 }
-else if (kop(tag, koo(46880)))
+else if (StringEquals(tag, koo(46880)))
 {
 if (family != null)
 {
@@ -138,7 +138,7 @@ WriteLog("", default(long?));
 else
 {
 ReadFile();
-if (kop(((GedcomLine)klr).Tag, koo(52150)))
+if (StringEquals(((GedcomLine)klr).Tag, koo(52150)))
 {
 AgeAtEvent age = new AgeAtEvent() { PersonId = (string)koo(46880) };
 ParseAgeAtEvent(age);
@@ -151,19 +151,19 @@ klv = false;
 }
 }
 }
-else if (kop(tag, koo(52150)))
+else if (StringEquals(tag, koo(52150)))
 {
 ParseAgeAtEvent(fact.AgeAtEvent);
 }
-else if (kop(tag, koo(48728)))
+else if (StringEquals(tag, koo(48728)))
 {
 ParseGedcomNotes(context, fact);
 }
-else if (kop(tag, koo(49406)))
+else if (StringEquals(tag, koo(49406)))
 {
 // This sub-record applies only to the three normalised tags listed. On any other fact it is
 // skipped.
-if (kop(fact.Tag, koo(38822)) || kop(fact.Tag, koo(46644)) || kop(fact.Tag, koo(46702)))
+if (StringEquals(fact.Tag, koo(38822)) || StringEquals(fact.Tag, koo(46644)) || StringEquals(fact.Tag, koo(46702)))
 {
 ReadFactFamC(fact, family);
 }
@@ -172,11 +172,11 @@ else
 WriteLog("", default(long?));
 }
 }
-else if (kop(tag, koo(47178)))
+else if (StringEquals(tag, koo(47178)))
 {
 fact.Citations.Citations.Add(ReadSourceCitation(context));
 }
-else if (kop(tag, koo(47220)))
+else if (StringEquals(tag, koo(47220)))
 {
 fact.FactDate = GedcomTypeHelper.ParseGedcomDate(((GedcomLine)klr).Data);
 // A double date is always treated as a range. Open-ended From/To descriptors are then recast as
@@ -194,15 +194,15 @@ if (fact.FactDate.DateDescriptor == DateDescriptor.ToOnly)
 fact.FactDate.DateDescriptor = DateDescriptor.Before;
 }
 }
-else if (kop(tag, koo(48948)))
+else if (StringEquals(tag, koo(48948)))
 {
 fact.Privacy = GedcomTypeHelper.ParseGedcomRestrictionNotice(((GedcomLine)klr).Data);
 }
-else if (kop(tag, koo(51434)))
+else if (StringEquals(tag, koo(51434)))
 {
 fact.ResponsibleAgency = ReadText();
 }
-else if (kop(tag, koo(48898)))
+else if (StringEquals(tag, koo(48898)))
 {
 ReadPlace(context, fact.PlaceDetails);
 }

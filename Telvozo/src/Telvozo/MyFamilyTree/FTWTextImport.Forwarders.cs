@@ -834,7 +834,7 @@ namespace Telvozo.MyFamilyTree
             {
                 // Compares the candidate's family with the family of the link held in famc. famc
                 // must be assigned first; a null candidate or a null famc throws.
-                return kop(other.GetFamily(), famc.GetFamily());
+                return StringEquals(other.GetFamily(), famc.GetFamily());
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]

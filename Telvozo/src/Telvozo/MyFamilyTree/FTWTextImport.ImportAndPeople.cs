@@ -121,19 +121,19 @@ namespace Telvozo.MyFamilyTree
                 if (line.Level == 0)
                 {
                     string tag = line.Tag;
-                    if (kop(tag, koo(63914)))
+                    if (StringEquals(tag, koo(63914)))
                         ImportPerson(data);
-                    else if (kop(tag, koo(48712)))
+                    else if (StringEquals(tag, koo(48712)))
                         ImportFamily(data);
-                    else if (kop(tag, koo(47178)))
+                    else if (StringEquals(tag, koo(47178)))
                         ImportSource(data);
-                    else if (kop(tag, koo(48756)))
+                    else if (StringEquals(tag, koo(48756)))
                         ReadRepositoryRecord(data);
-                    else if (kop(tag, koo(48780)))
+                    else if (StringEquals(tag, koo(48780)))
                         ReadAuthorRecord(data);
-                    else if (kop(tag, koo(48728)))
+                    else if (StringEquals(tag, koo(48728)))
                         ProcessNoteRecord(data);
-                    else if (kop(tag, koo(48740)))
+                    else if (StringEquals(tag, koo(48740)))
                         ProcessMultimediaRecord(data);
                     else
                         ReadHeader();
@@ -168,7 +168,7 @@ namespace Telvozo.MyFamilyTree
                 ReadFile();
                 if (((GedcomLine)klr).Level <= recordLevel)
                     break;
-                if (((GedcomLine)klr).Level == 1 && kop(((GedcomLine)klr).Tag, koo(48780)) && ((GedcomLine)klr).IsPointer)
+                if (((GedcomLine)klr).Level == 1 && StringEquals(((GedcomLine)klr).Tag, koo(48780)) && ((GedcomLine)klr).IsPointer)
                 {
                     string pointer = ((GedcomLine)klr).XRefPointer;
                     if (!kll.ContainsKey(pointer))
@@ -193,7 +193,7 @@ namespace Telvozo.MyFamilyTree
             {
                 if (kma)
                     break;
-                if (kop(((GedcomLine)klr).Tag, koo(63914)) && ((GedcomLine)klr).Level == 0)
+                if (StringEquals(((GedcomLine)klr).Tag, koo(63914)) && ((GedcomLine)klr).Level == 0)
                 {
                     string xrefId = ((GedcomLine)klr).XRefId;
                     if (kle.ContainsKey(xrefId))
@@ -211,39 +211,39 @@ namespace Telvozo.MyFamilyTree
                     continue;
                 }
                 string tag = ((GedcomLine)klr).Tag;
-                if (eventTags.Any(id => kop(tag, koo(id))))
+                if (eventTags.Any(id => StringEquals(tag, koo(id))))
                     person.Facts.Add(ReadEventFact(data, person));
-                else if (attributeTags.Any(id => kop(tag, koo(id))))
+                else if (attributeTags.Any(id => StringEquals(tag, koo(id))))
                     person.Facts.Add(ReadAttributeFact(data, null));
-                else if (kop(tag, koo(47166)))
+                else if (StringEquals(tag, koo(47166)))
                     CollectionExtensions.Add(person.Names.Names, ReadNames(data));
-                else if (kop(tag, koo(48974)))
+                else if (StringEquals(tag, koo(48974)))
                     person.Biology.Gender = GedcomTypeHelper.ParseGedcomGender(((GedcomLine)klr).Data);
-                else if (kop(tag, koo(49406)))
+                else if (StringEquals(tag, koo(49406)))
                     ReadFamC(data, person);
-                else if (kop(tag, koo(64006)))
+                else if (StringEquals(tag, koo(64006)))
                     ReadFams(data, person);
-                else if (kop(tag, koo(149092)))
+                else if (StringEquals(tag, koo(149092)))
                     ReadEventAssociation(data, person);
-                else if (kop(tag, koo(47178)))
+                else if (StringEquals(tag, koo(47178)))
                     person.Citations.Citations.Add(ReadSourceCitation(data));
-                else if (kop(tag, koo(48728)))
+                else if (StringEquals(tag, koo(48728)))
                     ParseGedcomNotes(data, person);
-                else if (kop(tag, koo(48740)))
+                else if (StringEquals(tag, koo(48740)))
                     ReadMultimedia(data, person);
-                else if (kop(tag, koo(50558)))
+                else if (StringEquals(tag, koo(50558)))
                     ParseGedcomRepository(person.ContactAddress ?? (person.ContactAddress = new Address()));
-                else if (kop(tag, koo(50502)) || kop(tag, koo(48496)) || kop(tag, koo(50548)) || kop(tag, koo(50538)) || kop(tag, koo(50474)) || kop(tag, koo(50516)))
+                else if (StringEquals(tag, koo(50502)) || StringEquals(tag, koo(48496)) || StringEquals(tag, koo(50548)) || StringEquals(tag, koo(50538)) || StringEquals(tag, koo(50474)) || StringEquals(tag, koo(50516)))
                     ParseGedcomAddress(person.ContactAddress ?? (person.ContactAddress = new Address()));
-                else if (kop(tag, koo(48948)))
+                else if (StringEquals(tag, koo(48948)))
                     person.Privacy = GedcomTypeHelper.ParseGedcomRestrictionNotice(((GedcomLine)klr).Data);
-                else if (kop(tag, koo(50162)) || kop(tag, koo(50140)))
+                else if (StringEquals(tag, koo(50162)) || StringEquals(tag, koo(50140)))
                     AddUserReferenceNumber(person, ((GedcomLine)klr).Data);
-                else if (kop(tag, koo(50104)) || kop(tag, koo(50074)))
+                else if (StringEquals(tag, koo(50104)) || StringEquals(tag, koo(50074)))
                     person.RecordIdentifier = ((GedcomLine)klr).Data;
-                else if (kop(tag, koo(50020)))
+                else if (StringEquals(tag, koo(50020)))
                     ReadEventDate(person);
-                else if (kop(tag, koo(48780)))
+                else if (StringEquals(tag, koo(48780)))
                 {
                     string pointer = ((GedcomLine)klr).XRefPointer;
                     if (!kll.ContainsKey(pointer))
@@ -254,7 +254,7 @@ namespace Telvozo.MyFamilyTree
                     WriteLog("", null);
             }
             // A death makes the person not living; the first birth and death are primary.
-            if (person.Facts.Any(fact => kop(fact.Tag, koo(38834))))
+            if (person.Facts.Any(fact => StringEquals(fact.Tag, koo(38834))))
                 person.IsLiving = false;
             MarkPrimaryFact(person.Facts, koo(38822));
             MarkPrimaryFact(person.Facts, koo(38834));
@@ -373,11 +373,11 @@ namespace Telvozo.MyFamilyTree
             Source holder = new Source();
             ReadChildLines(level, tag =>
             {
-                if (kop(tag, koo(48360)))
+                if (StringEquals(tag, koo(48360)))
                     ParseGedcomEventDetails(((Source)source).DataEvents);
-                else if (kop(tag, koo(51434)))
+                else if (StringEquals(tag, koo(51434)))
                     ((Source)source).ResponsibleAgency = ReadText();
-                else if (kop(tag, koo(48728)))
+                else if (StringEquals(tag, koo(48728)))
                     ParseGedcomNotes(data, holder);
                 else
                     WriteLog("", null);
@@ -399,9 +399,9 @@ namespace Telvozo.MyFamilyTree
             citation.Repository = kli[pointer];
             ReadChildLines(level, tag =>
             {
-                if (kop(tag, koo(48728)))
+                if (StringEquals(tag, koo(48728)))
                     ParseGedcomNotes(data, citation);
-                else if (kop(tag, koo(50838)))
+                else if (StringEquals(tag, koo(50838)))
                     citation.CallNumbers.Add(new CallNumber { Number = ((GedcomLine)klr).Data });
                 else
                     WriteLog("", null);
@@ -422,13 +422,13 @@ namespace Telvozo.MyFamilyTree
                 if (LevelAtMost(level))
                     break;
                 string tag = ((GedcomLine)klr).Tag;
-                if (kop(tag, koo(150266)))
+                if (StringEquals(tag, koo(150266)))
                     ((Place)place).Latitude = ((GedcomLine)klr).Data;
-                else if (kop(tag, koo(99606)))
+                else if (StringEquals(tag, koo(99606)))
                     ((Place)place).Longitude = ((GedcomLine)klr).Data;
-                else if (kop(tag, koo(48728)))
+                else if (StringEquals(tag, koo(48728)))
                     ParseGedcomNotes(data, place);
-                else if (!kop(tag, koo(51492)))
+                else if (!StringEquals(tag, koo(51492)))
                     WriteLog("", null);
             }
         }
@@ -443,17 +443,17 @@ namespace Telvozo.MyFamilyTree
             int? level = ((GedcomLine)klr).Level;
             ReadChildLines(level, tag =>
             {
-                if (kop(tag, koo(47220)))
+                if (StringEquals(tag, koo(47220)))
                     fact.FactDate = GedcomTypeHelper.ParseGedcomDate(((GedcomLine)klr).Data);
-                else if (kop(tag, koo(48898)))
+                else if (StringEquals(tag, koo(48898)))
                     ReadPlace(data, fact.PlaceDetails);
                 else if (tag == "TEMP")
                     fact.TempleCode = ReadLDSTemple();
                 else if (tag == "STAT")
                     fact.Status = ReadSelection(((GedcomLine)klr).Data, LDSSpouseSealingDateStatus.Blank);
-                else if (kop(tag, koo(47178)))
+                else if (StringEquals(tag, koo(47178)))
                     fact.Citations.Citations.Add(ReadSourceCitation(data));
-                else if (kop(tag, koo(48728)))
+                else if (StringEquals(tag, koo(48728)))
                     ParseGedcomNotes(data, fact);
                 else
                     WriteLog("", null);
@@ -589,7 +589,7 @@ namespace Telvozo.MyFamilyTree
             [MethodImpl(MethodImplOptions.NoInlining)]
             internal bool HasSameName(PackagedFile file)
             {
-                return kop(file.FileName, newFileName);
+                return StringEquals(file.FileName, newFileName);
             }
         }
 
@@ -600,13 +600,13 @@ namespace Telvozo.MyFamilyTree
             [MethodImpl(MethodImplOptions.NoInlining)]
             internal bool IsNextContinuation(GedcomObje record)
             {
-                return kop(record.GetLinkedObject(), nextId);
+                return StringEquals(record.GetLinkedObject(), nextId);
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
             internal bool HasNextContinuation(GedcomObje record)
             {
-                return kop(record.GetLinkedObject(), nextId);
+                return StringEquals(record.GetLinkedObject(), nextId);
             }
         }
 
@@ -648,7 +648,7 @@ namespace Telvozo.MyFamilyTree
             [MethodImpl(MethodImplOptions.NoInlining)]
             internal bool IsFactLinkToFamily(KeyValuePair<string, Famc> entry)
             {
-                return kop(entry.Value.GetFamily(), f.GetReference());
+                return StringEquals(entry.Value.GetFamily(), f.GetReference());
             }
         }
 
@@ -660,7 +660,7 @@ namespace Telvozo.MyFamilyTree
             [MethodImpl(MethodImplOptions.NoInlining)]
             internal bool IsLinkedFact(Fact fact)
             {
-                return kop(fact.Id, k.Value.GetSourceKey());
+                return StringEquals(fact.Id, k.Value.GetSourceKey());
             }
         }
     }

@@ -342,7 +342,7 @@ namespace Telvozo.MyFamilyTree
 			return ParentChildModifier.Natural;
 		}
 
-		internal static bool kop(object first, object second)
+		internal static bool StringEquals(object first, object second)
 		{
 			return (string)first == (string)second;
 		}

@@ -148,7 +148,7 @@ namespace Telvozo.MyFamilyTree
 			isReference = false;
 
 			//pointer
-			if (kop(((GedcomLine)klr).Tag, koo(47178)) && ((GedcomLine)klr).IsPointer)
+			if (StringEquals(((GedcomLine)klr).Tag, koo(47178)) && ((GedcomLine)klr).IsPointer)
 			{
 				if (klf.ContainsKey(((GedcomLine)klr).XRefPointer) == false)
 				{
@@ -187,11 +187,11 @@ namespace Telvozo.MyFamilyTree
 				// page, role and quality are read only when the source is a pointer.
 				if (!isReference)
 				{
-					if (kop(tmp, koo(50890)))
+					if (StringEquals(tmp, koo(50890)))
 					{
 						src.Text = ReadText();
 					}
-					else if (kop(tmp, koo(48728)))
+					else if (StringEquals(tmp, koo(48728)))
 					{
 						ParseGedcomNotes(main, src);
 					}
@@ -200,35 +200,35 @@ namespace Telvozo.MyFamilyTree
 						WriteLog("", null);
 					}
 				}
-				else if (kop(tmp, koo(48360)))
+				else if (StringEquals(tmp, koo(48360)))
 				{
 					citation.Event = ReadSelection<EventType>(((GedcomLine)klr).Data, EventType.EVEN);
 				}
-				else if (kop(tmp, koo(48740)))
+				else if (StringEquals(tmp, koo(48740)))
 				{
 					ReadMultimedia(main, citation);
 				}
-				else if (kop(tmp, koo(51730)))
+				else if (StringEquals(tmp, koo(51730)))
 				{
 					tmp = (string)ToUpperInvariant(((GedcomLine)klr).Data);
 
-					if (kop(tmp, koo(51742)))
+					if (StringEquals(tmp, koo(51742)))
 					{
 						citation.RoleInEvent = CitationRole.CitationRoleCHIL;
 					}
-					else if (kop(tmp, koo(46868)))
+					else if (StringEquals(tmp, koo(46868)))
 					{
 						citation.RoleInEvent = CitationRole.CitationRoleHUSB;
 					}
-					else if (kop(tmp, koo(46880)))
+					else if (StringEquals(tmp, koo(46880)))
 					{
 						citation.RoleInEvent = CitationRole.CitationRoleWIFE;
 					}
-					else if (kop(tmp, koo(51754)))
+					else if (StringEquals(tmp, koo(51754)))
 					{
 						citation.RoleInEvent = CitationRole.CitationRoleMOTH;
 					}
-					else if (kop(tmp, koo(51766)))
+					else if (StringEquals(tmp, koo(51766)))
 					{
 						citation.RoleInEvent = CitationRole.CitationRoleFATH;
 					}
@@ -251,19 +251,19 @@ namespace Telvozo.MyFamilyTree
 						}
 					}
 				}
-				else if (kop(tmp, koo(51684)))
+				else if (StringEquals(tmp, koo(51684)))
 				{
 					citation.Page = ReadText();
 				}
-				else if (kop(tmp, koo(48728)))
+				else if (StringEquals(tmp, koo(48728)))
 				{
 					ParseGedcomNotes(main, citation);
 				}
-				else if (kop(tmp, koo(50902)))
+				else if (StringEquals(tmp, koo(50902)))
 				{
 					ReadSourceCitationData(citation);
 				}
-				else if (kop(tmp, koo(51696)))
+				else if (StringEquals(tmp, koo(51696)))
 				{
 					citation.Quality = GedcomTypeHelper.ParseGedcomQualityAssessment(((GedcomLine)klr).Data);
 				}
@@ -299,12 +299,12 @@ namespace Telvozo.MyFamilyTree
 
                 tmp = ((GedcomLine)klr).Tag;
 
-                if (kop(tmp, koo(50890)))
+                if (StringEquals(tmp, koo(50890)))
                 {
                     ((Citation)citation).Text = ReadText();
                 }
                 else
-                    if (kop(tmp, koo(47220)))
+                    if (StringEquals(tmp, koo(47220)))
                 {
                     ((Citation)citation).Date = GedcomTypeHelper.ParseGedcomDate(((GedcomLine)klr).Data);
                 }
@@ -334,7 +334,7 @@ namespace Telvozo.MyFamilyTree
             isReference = false;
             gedcomobjeList = new List<GedcomObje>();
 
-            if (member != null && kop(((GedcomLine)klr).Tag, koo(48740)) && ((GedcomLine)klr).IsPointer)
+            if (member != null && StringEquals(((GedcomLine)klr).Tag, koo(48740)) && ((GedcomLine)klr).IsPointer)
             {
                 string key = (string)ConcatThree(((ObjectBase)member).Id, koo(33910), ((GedcomLine)klr).XRefPointer);
                 if (klj.ContainsKey(key) == false)
@@ -361,7 +361,7 @@ namespace Telvozo.MyFamilyTree
                 {
                     tag = ((GedcomLine)klr).Tag;
 
-                    if (kop(tag, koo(48886)))
+                    if (StringEquals(tag, koo(48886)))
                     {
                         objCount++;
                         // Each further file line closes the current object and starts a new one.
@@ -374,16 +374,16 @@ namespace Telvozo.MyFamilyTree
                         }
                         geobj.Path = ReadText();
                     }
-                    else if (kop(tag, koo(48932)) || kop(tag, koo(48348)))
+                    else if (StringEquals(tag, koo(48932)) || StringEquals(tag, koo(48348)))
                     {
                         geobj.SourceType = ((GedcomLine)klr).Data;
                     }
-                    else if (kop(tag, koo(49778)))
+                    else if (StringEquals(tag, koo(49778)))
                     {
                         strTemp = ReadText();
                         geobj.Title = strTemp;
                     }
-                    else if (kop(tag, koo(48728)))
+                    else if (StringEquals(tag, koo(48728)))
                     {
                         ParseGedcomNotes(main, geobj);
                     }
@@ -396,15 +396,15 @@ namespace Telvozo.MyFamilyTree
                 {
                     tag = ((GedcomLine)klr).Tag;
 
-                    if (kop(tag, koo(48932)) || kop(tag, koo(48348)))
+                    if (StringEquals(tag, koo(48932)) || StringEquals(tag, koo(48348)))
                     {
                         geobj.SourceType = ((GedcomLine)klr).Data;
                     }
-                    else if (kop(tag, koo(49778)))
+                    else if (StringEquals(tag, koo(49778)))
                     {
                         geobj.Title = ReadText();
                     }
-                    else if (kop(tag, koo(51294)))
+                    else if (StringEquals(tag, koo(51294)))
                     {
                         geobj.MediaType = ReadSelection<SourceMediaType>(((GedcomLine)klr).Data, SourceMediaType.Blank);
                     }
@@ -417,7 +417,7 @@ namespace Telvozo.MyFamilyTree
                 {
                     tag = ((GedcomLine)klr).Tag;
 
-                    if (kop(tag, koo(51294)))
+                    if (StringEquals(tag, koo(51294)))
                     {
                         geobj.MediaType = ReadSelection<SourceMediaType>(((GedcomLine)klr).Data, SourceMediaType.Blank);
                     }

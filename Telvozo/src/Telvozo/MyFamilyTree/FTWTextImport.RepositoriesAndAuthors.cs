@@ -25,7 +25,7 @@ namespace Telvozo.MyFamilyTree
 
                 // Repeated xrefs reuse the id stored first, so every line that points to this xref
                 // resolves to one repository object.
-                if (kop(((GedcomLine)klr).Tag, koo(48756)) && ((GedcomLine)klr).Level == 0)
+                if (StringEquals(((GedcomLine)klr).Tag, koo(48756)) && ((GedcomLine)klr).Level == 0)
                 {
                     string xref = ((GedcomLine)klr).XRefId;
                     if (kli.ContainsKey(xref))
@@ -50,20 +50,20 @@ namespace Telvozo.MyFamilyTree
                 }
 
                 string tag = ((GedcomLine)klr).Tag;
-                if (kop(tag, koo(47166)))
+                if (StringEquals(tag, koo(47166)))
                     repository.Title = ReadText();
-                else if (kop(tag, koo(50558)))
+                else if (StringEquals(tag, koo(50558)))
                     ParseGedcomRepository(repository.FullAddress);
-                else if (kop(tag, koo(48728)))
+                else if (StringEquals(tag, koo(48728)))
                     ParseGedcomNotes(collection, repository);
-                else if (kop(tag, koo(50020)))
+                else if (StringEquals(tag, koo(50020)))
                     ReadEventDate(repository);
-                else if (kop(tag, koo(50140)) || kop(tag, koo(50162)))
+                else if (StringEquals(tag, koo(50140)) || StringEquals(tag, koo(50162)))
                     AddUserReferenceNumber(repository, ((GedcomLine)klr).Data);
-                else if (kop(tag, koo(50104)) || kop(tag, koo(50074)))
+                else if (StringEquals(tag, koo(50104)) || StringEquals(tag, koo(50074)))
                     repository.RecordIdentifier = ((GedcomLine)klr).Data;
-                else if (kop(tag, koo(50502)) || kop(tag, koo(48496)) || kop(tag, koo(50548))
-                    || kop(tag, koo(50538)) || kop(tag, koo(50474)) || kop(tag, koo(50516)))
+                else if (StringEquals(tag, koo(50502)) || StringEquals(tag, koo(48496)) || StringEquals(tag, koo(50548))
+                    || StringEquals(tag, koo(50538)) || StringEquals(tag, koo(50474)) || StringEquals(tag, koo(50516)))
                     ParseGedcomAddress(repository.FullAddress);
                 else
                     WriteLog("", default(Nullable<Int64>));
@@ -85,7 +85,7 @@ namespace Telvozo.MyFamilyTree
                 if (kma)
                     break;
 
-                if (kop(((GedcomLine)klr).Tag, koo(48780)) && ((GedcomLine)klr).Level == 0)
+                if (StringEquals(((GedcomLine)klr).Tag, koo(48780)) && ((GedcomLine)klr).Level == 0)
                 {
                     string xref = ((GedcomLine)klr).XRefId;
                     if (kll.ContainsKey(xref))
@@ -95,7 +95,7 @@ namespace Telvozo.MyFamilyTree
 
                     // The primary flag is set only while the header line is handled, after the id
                     // has been resolved from the xref map.
-                    if (kop(author.Id, klp))
+                    if (StringEquals(author.Id, klp))
                         author.IsPrimary = true;
                 }
 
@@ -111,7 +111,7 @@ namespace Telvozo.MyFamilyTree
                 }
 
                 string tag = ((GedcomLine)klr).Tag;
-                if (kop(tag, koo(48866)))
+                if (StringEquals(tag, koo(48866)))
                 {
                     // A second language line does not replace the first; both values are combined
                     // through the format from koo(31510).
@@ -120,22 +120,22 @@ namespace Telvozo.MyFamilyTree
                     else
                         author.LanguagePreference = (string)FormatWithArgs(koo(31510), new String[] { author.LanguagePreference, ((GedcomLine)klr).Data });
                 }
-                else if (kop(tag, koo(47166)))
+                else if (StringEquals(tag, koo(47166)))
                     author.Name = ReadText();
-                else if (kop(tag, koo(50558)))
+                else if (StringEquals(tag, koo(50558)))
                     ParseGedcomRepository(author.FullAddress);
-                else if (kop(tag, koo(48740)))
+                else if (StringEquals(tag, koo(48740)))
                     ReadMultimedia(collection, author);
-                else if (kop(tag, koo(48728)) || kop(tag, koo(51320)))
+                else if (StringEquals(tag, koo(48728)) || StringEquals(tag, koo(51320)))
                     ParseGedcomNotes(collection, author);
-                else if (kop(tag, koo(50020)))
+                else if (StringEquals(tag, koo(50020)))
                     ReadEventDate(author);
-                else if (kop(tag, koo(50378)) || kop(tag, koo(50344)))
+                else if (StringEquals(tag, koo(50378)) || StringEquals(tag, koo(50344)))
                     author.RecordFileNumber = ((GedcomLine)klr).Data;
-                else if (kop(tag, koo(50104)) || kop(tag, koo(50074)))
+                else if (StringEquals(tag, koo(50104)) || StringEquals(tag, koo(50074)))
                     author.RecordIdentifier = ((GedcomLine)klr).Data;
-                else if (kop(tag, koo(50502)) || kop(tag, koo(48496)) || kop(tag, koo(50548))
-                    || kop(tag, koo(50538)) || kop(tag, koo(50474)) || kop(tag, koo(50516)))
+                else if (StringEquals(tag, koo(50502)) || StringEquals(tag, koo(48496)) || StringEquals(tag, koo(50548))
+                    || StringEquals(tag, koo(50538)) || StringEquals(tag, koo(50474)) || StringEquals(tag, koo(50516)))
                     ParseGedcomAddress(author.FullAddress);
                 else
                     WriteLog("", default(Nullable<Int64>));

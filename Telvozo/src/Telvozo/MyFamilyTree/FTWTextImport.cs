@@ -18,7 +18,7 @@ namespace Telvozo.MyFamilyTree
                 // This runs only on the level-0 header line. If the xref id is already in the map,
                 // that id is reused so links made before this record resolve to it. Otherwise this
                 // source's id is registered under the xref.
-                if (kop(((GedcomLine)klr).Tag, koo(47178)) && ((GedcomLine)klr).Level == 0)
+                if (StringEquals(((GedcomLine)klr).Tag, koo(47178)) && ((GedcomLine)klr).Level == 0)
                 {
                     string xrefId = ((GedcomLine)klr).XRefId;
                     if (klf.ContainsKey(xrefId))
@@ -40,7 +40,7 @@ namespace Telvozo.MyFamilyTree
                     continue;
                 }
                 string line = ((GedcomLine)klr).Tag;
-                if (kop(line, koo(50838)))
+                if (StringEquals(line, koo(50838)))
                 {
                     // The call number goes to the first repository citation only. If no repository
                     // tag came earlier in the record, the value is dropped, so the result depends
@@ -49,51 +49,51 @@ namespace Telvozo.MyFamilyTree
                     if (repository != null)
                         repository.CallNumbers.Add(new CallNumber { Number = ((GedcomLine)klr).Data });
                 }
-                else if (kop(line, koo(48740)))
+                else if (StringEquals(line, koo(48740)))
                 {
                     ReadMultimedia(data, source);
                 }
-                else if (kop(line, koo(47166)) || kop(line, koo(49778)))
+                else if (StringEquals(line, koo(47166)) || StringEquals(line, koo(49778)))
                 {
                     source.Title = ReadText();
                 }
-                else if (kop(line, koo(50890)))
+                else if (StringEquals(line, koo(50890)))
                 {
                     source.Text = ReadText();
                 }
-                else if (kop(line, koo(48756)))
+                else if (StringEquals(line, koo(48756)))
                 {
                     ReadRepositoryCitation(data, source);
                 }
-                else if (kop(line, koo(48728)))
+                else if (StringEquals(line, koo(48728)))
                 {
                     ParseGedcomNotes(data, source);
                 }
-                else if (kop(line, koo(50864)))
+                else if (StringEquals(line, koo(50864)))
                 {
                     source.Publisher = ReadText();
                 }
-                else if (kop(line, koo(50162)) || kop(line, koo(50140)))
+                else if (StringEquals(line, koo(50162)) || StringEquals(line, koo(50140)))
                 {
                     AddUserReferenceNumber(source, ((GedcomLine)klr).Data);
                 }
-                else if (kop(line, koo(50902)))
+                else if (StringEquals(line, koo(50902)))
                 {
                     ReadSourceData(data, source);
                 }
-                else if (kop(line, koo(50104)) || kop(line, koo(50074)))
+                else if (StringEquals(line, koo(50104)) || StringEquals(line, koo(50074)))
                 {
                     source.RecordIdentifier = ((GedcomLine)klr).Data;
                 }
-                else if (kop(line, koo(50794)))
+                else if (StringEquals(line, koo(50794)))
                 {
                     source.Author = ReadText();
                 }
-                else if (kop(line, koo(50810)))
+                else if (StringEquals(line, koo(50810)))
                 {
                     source.Abbreviation = ReadText();
                 }
-                else if (kop(line, koo(50020)))
+                else if (StringEquals(line, koo(50020)))
                 {
                     ReadEventDate(source);
                 }
@@ -118,7 +118,7 @@ namespace Telvozo.MyFamilyTree
             {
                 if (kma)
                     break;
-                if (kop(((GedcomLine)klr).Tag, koo(48712)) && ((GedcomLine)klr).Level == 0)
+                if (StringEquals(((GedcomLine)klr).Tag, koo(48712)) && ((GedcomLine)klr).Level == 0)
                     family.SetReference(((GedcomLine)klr).XRefId);
                 ReadFile();
                 int? level = ((GedcomLine)klr).Level;
@@ -130,22 +130,22 @@ namespace Telvozo.MyFamilyTree
                     continue;
                 }
                 string line = ((GedcomLine)klr).Tag;
-                if (kop(line, koo(51128)) || kop(line, koo(48360)) || kop(line, koo(51040)) ||
-                    kop(line, koo(51070)) || kop(line, koo(46564)) || kop(line, koo(46514)) ||
-                    kop(line, koo(51100)) || kop(line, koo(51016)) || kop(line, koo(49708)) ||
-                    kop(line, koo(50946)) || kop(line, koo(50968)) || kop(line, koo(50998)))
+                if (StringEquals(line, koo(51128)) || StringEquals(line, koo(48360)) || StringEquals(line, koo(51040)) ||
+                    StringEquals(line, koo(51070)) || StringEquals(line, koo(46564)) || StringEquals(line, koo(46514)) ||
+                    StringEquals(line, koo(51100)) || StringEquals(line, koo(51016)) || StringEquals(line, koo(49708)) ||
+                    StringEquals(line, koo(50946)) || StringEquals(line, koo(50968)) || StringEquals(line, koo(50998)))
                 {
                     family.Facts.Add(ReadEventFact(data, null));
                 }
-                else if (kop(line, koo(51162)))
+                else if (StringEquals(line, koo(51162)))
                 {
                     family.GetEvents().Add((Fact)ReadSpouseSealing(data, null));
                 }
-                else if (kop(line, koo(48740)))
+                else if (StringEquals(line, koo(48740)))
                 {
                     ReadMultimedia(data, family);
                 }
-                else if (kop(line, koo(49496)))
+                else if (StringEquals(line, koo(49496)))
                 {
                     int childCount;
                     // NumberStyles.None rejects signs, whitespace and separators, and out-of-range
@@ -155,43 +155,43 @@ namespace Telvozo.MyFamilyTree
                     else
                         WriteLog("", default(long?));
                 }
-                else if (kop(line, koo(50914)))
+                else if (StringEquals(line, koo(50914)))
                 {
                     family.SetHusband(((GedcomLine)klr).XRefPointer);
                 }
-                else if (kop(line, koo(50932)))
+                else if (StringEquals(line, koo(50932)))
                 {
                     ReadInFam(family);
                 }
-                else if (kop(line, koo(48728)))
+                else if (StringEquals(line, koo(48728)))
                 {
                     ParseGedcomNotes(data, family);
                 }
-                else if (kop(line, koo(50162)) || kop(line, koo(50140)))
+                else if (StringEquals(line, koo(50162)) || StringEquals(line, koo(50140)))
                 {
                     AddUserReferenceNumber(family, ((GedcomLine)klr).Data);
                 }
-                else if (kop(line, koo(47178)))
+                else if (StringEquals(line, koo(47178)))
                 {
                     family.Citations.Citations.Add(ReadSourceCitation(data));
                 }
-                else if (kop(line, koo(48948)))
+                else if (StringEquals(line, koo(48948)))
                 {
                     family.Privacy = GedcomTypeHelper.ParseGedcomRestrictionNotice(((GedcomLine)klr).Data);
                 }
-                else if (kop(line, koo(46880)))
+                else if (StringEquals(line, koo(46880)))
                 {
                     family.SetWife(((GedcomLine)klr).XRefPointer);
                 }
-                else if (kop(line, koo(50104)) || kop(line, koo(50074)))
+                else if (StringEquals(line, koo(50104)) || StringEquals(line, koo(50074)))
                 {
                     family.RecordIdentifier = ((GedcomLine)klr).Data;
                 }
-                else if (kop(line, koo(50020)))
+                else if (StringEquals(line, koo(50020)))
                 {
                     ReadEventDate(family);
                 }
-                else if (kop(line, koo(48780)))
+                else if (StringEquals(line, koo(48780)))
                 {
                     // An author pointer gets a new generated id the first time it is seen. Later
                     // families with the same pointer share that id.
