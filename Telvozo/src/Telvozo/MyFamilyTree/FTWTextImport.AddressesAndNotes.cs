@@ -15,13 +15,13 @@ namespace Telvozo.MyFamilyTree
             // Existing summary text means this address has already been filled once. The new data
             // is still parsed over it after the warning.
             if (!string.IsNullOrEmpty(((Address)address).TextSummary))
-                WriteLog(Telvozo.MyFamilyTreeLocalization.Properties.Resources.Gedcom_MultipleAddresses, kls);
+                WriteLog(Telvozo.MyFamilyTreeLocalization.Properties.Resources.Gedcom_MultipleAddresses, lineNumber);
             // The starting level marks the block; the first later line at or above this level ends
             // it.
             contactLevel = ((GedcomLine)klr).Level;
             ((Address)address).Line1 = ReadText();
 
-            while (HasMoreLines() && !kma)
+            while (HasMoreLines() && !levelZeroReached)
             {
                 // Contact tags are exempt from the level check, so sibling PHON, FAX, WWW and
                 // EMAIL lines are still gathered into this address.
@@ -62,11 +62,11 @@ namespace Telvozo.MyFamilyTree
             int? contactLevel = null;
             string tag = null;
             if (!string.IsNullOrEmpty(((Address)repository).TextSummary))
-                WriteLog(Telvozo.MyFamilyTreeLocalization.Properties.Resources.Gedcom_MultipleAddresses, kls);
+                WriteLog(Telvozo.MyFamilyTreeLocalization.Properties.Resources.Gedcom_MultipleAddresses, lineNumber);
             contactLevel = ((GedcomLine)klr).Level;
             ((Address)repository).Line1 = ReadText();
 
-            while (HasMoreLines() && !kma)
+            while (HasMoreLines() && !levelZeroReached)
             {
                 // In this loop the line is read first and then tested against the level.
                 // ParseGedcomAddress reads its next line only at the end of each pass, so changing
@@ -133,7 +133,7 @@ namespace Telvozo.MyFamilyTree
             // added to Line3.
             if (((Address)repository).Line1.Contains(", "))
             {
-                string[] parts = ((Address)repository).Line1.Split((char[])kmd, StringSplitOptions.RemoveEmptyEntries);
+                string[] parts = ((Address)repository).Line1.Split((char[])addressSeparators, StringSplitOptions.RemoveEmptyEntries);
                 if (string.IsNullOrEmpty(((Address)repository).Line2) && string.IsNullOrEmpty(((Address)repository).Line3))
                 {
                     ((Address)repository).Line1 = parts.Length > 0 ? parts[0] : string.Empty;
@@ -160,7 +160,7 @@ namespace Telvozo.MyFamilyTree
             CustomDate sourceDate = new CustomDate();
             string sourcePlace = string.Empty;
 
-            while (HasMoreLines() && !kma)
+            while (HasMoreLines() && !levelZeroReached)
             {
                 ReadFile();
                 if (LevelAtMost(contactLevel)) break;
@@ -202,7 +202,7 @@ namespace Telvozo.MyFamilyTree
             StringBuilder citationText = new StringBuilder(((GedcomLine)klr).Data);
             Note note = new Note();
             string xRef1 = ((GedcomLine)klr).XRefPointer, xRef2, tag = null;
-            while (HasMoreLines() && !kma)
+            while (HasMoreLines() && !levelZeroReached)
             {
                 ReadFile();
                 if (LevelAtMost(contactLevel)) break;

@@ -69,7 +69,7 @@ namespace Telvozo.MyFamilyTree
 
 			while ( HasMoreLines() )
 			{
-				if ( kma )
+				if ( levelZeroReached )
 					break;
 				ReadFile();
 				// kod ends the fact once the current line is no longer nested below the fact's own
@@ -156,7 +156,7 @@ namespace Telvozo.MyFamilyTree
 			// Calculated is left in place only if the pattern check on the raw data fails; a match
 			// changes it to Custom.
 			age.Type = AgeAtEventType.Calculated;
-			if ( !RegexIsMatch( kme, ( ( GedcomLine )klr ).Data ) )
+			if ( !RegexIsMatch( ageRegex, ( ( GedcomLine )klr ).Data ) )
 			{
 				WriteLog( "", null );
 				return;

@@ -62,9 +62,9 @@ fact.Details = details;
 
 while (HasMoreLines())
 {
-// When kma is set, reading stops at once and the fact is returned with only the sub-lines read so
+// When levelZeroReached is set, reading stops at once and the fact is returned with only the sub-lines read so
 // far.
-if (kma)
+if (levelZeroReached)
 {
 return fact;
 }
@@ -120,12 +120,12 @@ if (StringEquals(((GedcomLine)klr).Tag, koo(52150)))
 AgeAtEvent age = new AgeAtEvent() { PersonId = (string)koo(46868) };
 ParseAgeAtEvent(age);
 fact.Ages.Add(age);
-// klv records whether the line after the spouse marker was an age line.
-klv = true;
+// readNextLine records whether the line after the spouse marker was an age line.
+readNextLine = true;
 }
 else
 {
-klv = false;
+readNextLine = false;
 }
 }
 }
@@ -143,11 +143,11 @@ if (StringEquals(((GedcomLine)klr).Tag, koo(52150)))
 AgeAtEvent age = new AgeAtEvent() { PersonId = (string)koo(46880) };
 ParseAgeAtEvent(age);
 fact.Ages.Add(age);
-klv = true;
+readNextLine = true;
 }
 else
 {
-klv = false;
+readNextLine = false;
 }
 }
 }

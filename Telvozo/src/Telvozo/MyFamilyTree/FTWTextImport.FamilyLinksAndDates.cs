@@ -76,17 +76,17 @@ namespace Telvozo.MyFamilyTree
 
             // The same pointer always maps to the same encoded Guid, so every association to that
             // person shares one PersonId.
-            if (kle.ContainsKey(((GedcomLine)klr).XRefPointer) == false)
+            if (personIds.ContainsKey(((GedcomLine)klr).XRefPointer) == false)
             {
-                kle.Add(((GedcomLine)klr).XRefPointer, GuidEncoder.Encode(Guid.NewGuid()));
+                personIds.Add(((GedcomLine)klr).XRefPointer, GuidEncoder.Encode(Guid.NewGuid()));
             }
             fromFuture = new Association();
-            fromFuture.PersonId = kle[((GedcomLine)klr).XRefPointer];
+            fromFuture.PersonId = personIds[((GedcomLine)klr).XRefPointer];
             lastLevel = ((GedcomLine)klr).Level;
 
             while (HasMoreLines())
             {
-                if (kma) break;
+                if (levelZeroReached) break;
                 ReadFile();
                 if (LevelAtMost(lastLevel)) break;
 
@@ -124,7 +124,7 @@ namespace Telvozo.MyFamilyTree
 
             while (HasMoreLines())
             {
-                if (kma) break;
+                if (levelZeroReached) break;
                 ReadFile();
                 if (LevelAtMost(lastLevel)) break;
 
@@ -169,7 +169,7 @@ namespace Telvozo.MyFamilyTree
 
             while (HasMoreLines())
             {
-                if (kma) break;
+                if (levelZeroReached) break;
                 ReadFile();
                 if (LevelAtMost(lastLevel)) break;
 
@@ -187,9 +187,9 @@ namespace Telvozo.MyFamilyTree
             // The key is the child's Id followed by the family pointer, so the same
             // child-to-family link read twice keeps only the first one and its pedigree, note and
             // status.
-            if (kln.ContainsKey(famChild.GetChild() + famChild.GetFamily()) == true) return;
+            if (childLinks.ContainsKey(famChild.GetChild() + famChild.GetFamily()) == true) return;
 
-            kln.Add(famChild.GetChild() + famChild.GetFamily(), famChild);
+            childLinks.Add(famChild.GetChild() + famChild.GetFamily(), famChild);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -205,7 +205,7 @@ namespace Telvozo.MyFamilyTree
 
             while (HasMoreLines())
             {
-                if (kma) break;
+                if (levelZeroReached) break;
                 ReadFile();
                 if (LevelAtMost(parentLevel)) break;
                 // Only direct children of the family-link line are read; deeper lines are skipped
@@ -247,7 +247,7 @@ namespace Telvozo.MyFamilyTree
 
             while (HasMoreLines())
             {
-                if (kma) break;
+                if (levelZeroReached) break;
                 ReadFile();
                 if (LevelAtMost(parentLevel)) break;
                 if (((GedcomLine)klr).Level != parentLevel + 1) continue;
@@ -273,9 +273,9 @@ namespace Telvozo.MyFamilyTree
             // hold links to the same family from different facts, but a repeat under the same fact
             // tag is dropped.
             key = ((ObjectBase)childPerson).Id + ((Fact)fromFact).Tag + famChild.GetFamily();
-            if (klo.ContainsKey(key) == true) return;
+            if (factChildLinks.ContainsKey(key) == true) return;
 
-            klo.Add(key, famChild);
+            factChildLinks.Add(key, famChild);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -291,7 +291,7 @@ namespace Telvozo.MyFamilyTree
 
             while (HasMoreLines())
             {
-                if (kma) break;
+                if (levelZeroReached) break;
                 ReadFile();
                 if (LevelAtMost(lastLevel)) break;
 
@@ -304,9 +304,9 @@ namespace Telvozo.MyFamilyTree
 
             // One spouse link is kept per person Id plus spouse pointer; a later duplicate and its
             // notes are discarded.
-            if (klm.ContainsKey(((ObjectBase)partnerPerson).Id + famSpouse.Spouse) == true) return;
+            if (spouseLinks.ContainsKey(((ObjectBase)partnerPerson).Id + famSpouse.Spouse) == true) return;
 
-            klm.Add(((ObjectBase)partnerPerson).Id + famSpouse.Spouse, famSpouse);
+            spouseLinks.Add(((ObjectBase)partnerPerson).Id + famSpouse.Spouse, famSpouse);
         }
     }
 }

@@ -15,56 +15,56 @@ namespace Telvozo.MyFamilyTree
     /// </summary>
     internal partial class FTWTextImport
     {
-        // The open file: kkz is the file stream, kkx and kky the reader over it (kla reads lines,
-        // klc gives the byte position), kmf the log writer.
-        private static object kkx;
-        private static object kky;
-        private static object kkz;
-        private static object kla;
-        private static object klc;
-        private static object kmf;
+        // The open file: fileStream is the file stream, textReader and streamReader the reader over it (lineReader reads lines,
+        // positionReader gives the byte position), logWriter the log writer.
+        private static object textReader;
+        private static object streamReader;
+        private static object fileStream;
+        private static object lineReader;
+        private static object positionReader;
+        private static object logWriter;
         // The current line.
         private static object klr = new GedcomLine();
         // Person, source, repository and author ids by xref.
-        private static readonly Dictionary<string, string> kle = new Dictionary<string, string>();
-        private static readonly Dictionary<string, string> klf = new Dictionary<string, string>();
-        private static readonly Dictionary<string, string> kli = new Dictionary<string, string>();
-        private static readonly Dictionary<string, string> kll = new Dictionary<string, string>();
+        private static readonly Dictionary<string, string> personIds = new Dictionary<string, string>();
+        private static readonly Dictionary<string, string> sourceIds = new Dictionary<string, string>();
+        private static readonly Dictionary<string, string> repositoryIds = new Dictionary<string, string>();
+        private static readonly Dictionary<string, string> authorIds = new Dictionary<string, string>();
         // Note records by xref, and object records with embedded data by xref.
-        private static readonly Dictionary<string, Note> klg = new Dictionary<string, Note>();
-        private static readonly Dictionary<string, GedcomObje> klh = new Dictionary<string, GedcomObje>();
+        private static readonly Dictionary<string, Note> noteRecords = new Dictionary<string, Note>();
+        private static readonly Dictionary<string, GedcomObje> objectRecords = new Dictionary<string, GedcomObje>();
         // Object pointers by owner key ("owner id|pointer"), and owner tags by packaged file id.
-        private static readonly Dictionary<string, string> klj = new Dictionary<string, string>();
-        private static readonly Dictionary<string, string> klk = new Dictionary<string, string>();
+        private static readonly Dictionary<string, string> objectPointers = new Dictionary<string, string>();
+        private static readonly Dictionary<string, string> fileOwners = new Dictionary<string, string>();
         // Spouse links, child links and child links made under a fact.
-        private static readonly Dictionary<string, Fams> klm = new Dictionary<string, Fams>();
-        private static readonly Dictionary<string, Famc> kln = new Dictionary<string, Famc>();
-        private static readonly Dictionary<string, Famc> klo = new Dictionary<string, Famc>();
+        private static readonly Dictionary<string, Fams> spouseLinks = new Dictionary<string, Fams>();
+        private static readonly Dictionary<string, Famc> childLinks = new Dictionary<string, Famc>();
+        private static readonly Dictionary<string, Famc> factChildLinks = new Dictionary<string, Famc>();
         // The family records, linked after all lines are read.
-        private static readonly List<Fam> klq = new List<Fam>();
+        private static readonly List<Fam> familyRecords = new List<Fam>();
         // The id of the author named in the header.
-        private static string klp = string.Empty;
+        private static string headerAuthorId = string.Empty;
         // The number of the current line, the bytes read so far and the bytes of the last line.
-        private static long kls;
-        private static long klu;
-        private static long klt;
+        private static long lineNumber;
+        private static long bytesRead;
+        private static long lastLineBytes;
         // False while a line that ended a nested block waits to be read again.
-        private static bool klv = true;
+        private static bool readNextLine = true;
         // The folder of the imported file, its path, its encoding and the log path.
-        private static string klw = string.Empty;
-        private static string klx = string.Empty;
-        private static object klz;
-        private static string kmc = string.Empty;
+        private static string fileFolder = string.Empty;
+        private static string importPath = string.Empty;
+        private static object fileEncoding;
+        private static string logPath = string.Empty;
         // Whether the log has been opened.
-        private static bool kmg;
+        private static bool logOpened;
         // Set when a nested reader reaches a level 0 line, so every reader stops at it.
-        private static bool kma;
+        private static bool levelZeroReached;
         // Separators of the parts of a one-line address.
-        private static readonly object kmd = new char[] { ',' };
+        private static readonly object addressSeparators = new char[] { ',' };
         // An age such as "< 12y 3m 4d".
-        private static readonly object kme = new Regex(@"^\s*[<>]?\s*(\d+\s*y)?\s*(\d+\s*m)?\s*(\d+\s*d)?\s*$", RegexOptions.IgnoreCase);
+        private static readonly object ageRegex = new Regex(@"^\s*[<>]?\s*(\d+\s*y)?\s*(\d+\s*m)?\s*(\d+\s*d)?\s*$", RegexOptions.IgnoreCase);
         // The family tree being filled, for the work done in parallel at the end.
-        private static DataCollection kmh;
+        private static DataCollection importedData;
 
         /// <summary>
         /// Reads a Family Tree Maker text file into the family; false if it could not be read.
@@ -75,17 +75,17 @@ namespace Telvozo.MyFamilyTree
             try
             {
                 ResetVariables();
-                kma = false;
-                kmh = data;
-                klx = fileName;
-                klz = encoding;
-                kmc = logName;
-                klw = Path.GetDirectoryName(fileName);
-                kkz = new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.Read);
-                kky = new StreamReader((Stream)kkz, encoding, true);
-                kkx = kky;
-                kla = kky;
-                klc = kky;
+                levelZeroReached = false;
+                importedData = data;
+                importPath = fileName;
+                fileEncoding = encoding;
+                logPath = logName;
+                fileFolder = Path.GetDirectoryName(fileName);
+                fileStream = new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.Read);
+                streamReader = new StreamReader((Stream)fileStream, encoding, true);
+                textReader = streamReader;
+                lineReader = streamReader;
+                positionReader = streamReader;
 
                 ReadRecords(data);
                 ImportBlobs(data);
@@ -102,7 +102,7 @@ namespace Telvozo.MyFamilyTree
             finally
             {
                 ResetVariables();
-                kmh = null;
+                importedData = null;
             }
         }
 
@@ -115,8 +115,8 @@ namespace Telvozo.MyFamilyTree
             ReadFile();
             while (true)
             {
-                kma = false;
-                long lineBefore = kls;
+                levelZeroReached = false;
+                long lineBefore = lineNumber;
                 GedcomLine line = (GedcomLine)klr;
                 if (line.Level == 0)
                 {
@@ -141,7 +141,7 @@ namespace Telvozo.MyFamilyTree
                 // A reader that read nothing more, or a line that is no record, moves on by one
                 // line. A reader that stopped at the end of the file on a line it handled ends
                 // the walk.
-                if (kls == lineBefore)
+                if (lineNumber == lineBefore)
                 {
                     if (line.Level != 0)
                         WriteLog("", null);
@@ -171,9 +171,9 @@ namespace Telvozo.MyFamilyTree
                 if (((GedcomLine)klr).Level == 1 && StringEquals(((GedcomLine)klr).Tag, koo(48780)) && ((GedcomLine)klr).IsPointer)
                 {
                     string pointer = ((GedcomLine)klr).XRefPointer;
-                    if (!kll.ContainsKey(pointer))
-                        kll.Add(pointer, GuidEncoder.Encode(Guid.NewGuid()));
-                    klp = kll[pointer];
+                    if (!authorIds.ContainsKey(pointer))
+                        authorIds.Add(pointer, GuidEncoder.Encode(Guid.NewGuid()));
+                    headerAuthorId = authorIds[pointer];
                 }
             }
         }
@@ -191,15 +191,15 @@ namespace Telvozo.MyFamilyTree
             int? recordLevel = ((GedcomLine)klr).Level;
             while (HasMoreLines())
             {
-                if (kma)
+                if (levelZeroReached)
                     break;
                 if (StringEquals(((GedcomLine)klr).Tag, koo(63914)) && ((GedcomLine)klr).Level == 0)
                 {
                     string xrefId = ((GedcomLine)klr).XRefId;
-                    if (kle.ContainsKey(xrefId))
-                        person.Id = kle[xrefId];
+                    if (personIds.ContainsKey(xrefId))
+                        person.Id = personIds[xrefId];
                     else
-                        kle.Add(xrefId, person.Id);
+                        personIds.Add(xrefId, person.Id);
                 }
                 ReadFile();
                 int? level = ((GedcomLine)klr).Level;
@@ -246,9 +246,9 @@ namespace Telvozo.MyFamilyTree
                 else if (StringEquals(tag, koo(48780)))
                 {
                     string pointer = ((GedcomLine)klr).XRefPointer;
-                    if (!kll.ContainsKey(pointer))
-                        kll.Add(pointer, GuidEncoder.Encode(Guid.NewGuid()));
-                    person.Authors.Add(kll[pointer]);
+                    if (!authorIds.ContainsKey(pointer))
+                        authorIds.Add(pointer, GuidEncoder.Encode(Guid.NewGuid()));
+                    person.Authors.Add(authorIds[pointer]);
                 }
                 else
                     WriteLog("", null);
@@ -272,7 +272,7 @@ namespace Telvozo.MyFamilyTree
         {
             int? level = ((GedcomLine)klr).Level;
             StringBuilder text = new StringBuilder(((GedcomLine)klr).Data);
-            while (HasMoreLines() && !kma)
+            while (HasMoreLines() && !levelZeroReached)
             {
                 ReadFile();
                 if (LevelAtMost(level))
@@ -288,7 +288,7 @@ namespace Telvozo.MyFamilyTree
                 }
                 else
                 {
-                    klv = false;
+                    readNextLine = false;
                     break;
                 }
             }
@@ -301,20 +301,20 @@ namespace Telvozo.MyFamilyTree
         /// </summary>
         internal static void WriteLog(string message, long? line)
         {
-            if (string.IsNullOrEmpty(kmc))
+            if (string.IsNullOrEmpty(logPath))
                 return;
-            if (!kmg)
+            if (!logOpened)
             {
-                kmg = true;
-                kmf = new StreamWriter(kmc, false, (Encoding)GetUtf8Encoding());
-                WriteTextLine(kmf, klx);
-                WriteTextLine(kmf, GetEncodingName(klz));
-                WriteEmptyLine(kmf);
+                logOpened = true;
+                logWriter = new StreamWriter(logPath, false, (Encoding)GetUtf8Encoding());
+                WriteTextLine(logWriter, importPath);
+                WriteTextLine(logWriter, GetEncodingName(fileEncoding));
+                WriteEmptyLine(logWriter);
             }
             if (string.IsNullOrEmpty(message))
-                WriteFormattedLine(kmf, "{0}\t{1} {2}", line ?? kls, ((GedcomLine)klr).Level, ((GedcomLine)klr).Tag + " " + ((GedcomLine)klr).Data);
+                WriteFormattedLine(logWriter, "{0}\t{1} {2}", line ?? lineNumber, ((GedcomLine)klr).Level, ((GedcomLine)klr).Tag + " " + ((GedcomLine)klr).Data);
             else
-                WriteFormattedLine(kmf, "{0}\t{1}", line ?? kls, message);
+                WriteFormattedLine(logWriter, "{0}\t{1}", line ?? lineNumber, message);
         }
 
         /// <summary>
@@ -322,8 +322,8 @@ namespace Telvozo.MyFamilyTree
         /// </summary>
         static void ParallelProcessAndClearQueues()
         {
-            if (kmf != null)
-                ((TextWriter)kmf).Flush();
+            if (logWriter != null)
+                ((TextWriter)logWriter).Flush();
         }
 
         /// <summary>
@@ -333,7 +333,7 @@ namespace Telvozo.MyFamilyTree
         {
             CustomUniqueId id = new CustomUniqueId { Id = (string)value, Kind = IdKind.UserReferenceNumber };
             int? level = ((GedcomLine)klr).Level;
-            while (HasMoreLines() && !kma)
+            while (HasMoreLines() && !levelZeroReached)
             {
                 ReadFile();
                 if (LevelAtMost(level))
@@ -352,7 +352,7 @@ namespace Telvozo.MyFamilyTree
         /// </summary>
         static void ReadChildLines(int? level, Action<string> read)
         {
-            while (HasMoreLines() && !kma)
+            while (HasMoreLines() && !levelZeroReached)
             {
                 ReadFile();
                 if (LevelAtMost(level))
@@ -394,9 +394,9 @@ namespace Telvozo.MyFamilyTree
             int? level = ((GedcomLine)klr).Level;
             SourceRepositoryCitation citation = new SourceRepositoryCitation();
             string pointer = ((GedcomLine)klr).XRefPointer;
-            if (!kli.ContainsKey(pointer))
-                kli.Add(pointer, new Repository().Id);
-            citation.Repository = kli[pointer];
+            if (!repositoryIds.ContainsKey(pointer))
+                repositoryIds.Add(pointer, new Repository().Id);
+            citation.Repository = repositoryIds[pointer];
             ReadChildLines(level, tag =>
             {
                 if (StringEquals(tag, koo(48728)))
@@ -416,7 +416,7 @@ namespace Telvozo.MyFamilyTree
         {
             int? level = ((GedcomLine)klr).Level;
             ((Place)place).Description = ReadText();
-            while (HasMoreLines() && !kma)
+            while (HasMoreLines() && !levelZeroReached)
             {
                 ReadFile();
                 if (LevelAtMost(level))
@@ -479,7 +479,7 @@ namespace Telvozo.MyFamilyTree
             foreach (Note note in notes)
             {
                 Note record;
-                if (note.Text == null || !klg.TryGetValue(note.Text, out record) || record == note)
+                if (note.Text == null || !noteRecords.TryGetValue(note.Text, out record) || record == note)
                     continue;
                 note.Text = record.Text;
                 CollectionExtensions.Add(note.Citations.Citations, record.Citations.Citations);
@@ -496,7 +496,7 @@ namespace Telvozo.MyFamilyTree
                 PersonPhotoFilter filter = new PersonPhotoFilter();
                 filter.person = person;
                 PhotoLookup lookup = new PhotoLookup();
-                lookup.photos = kmh.PackagedFileCollection.Where(filter.IsPersonPhoto).ToList();
+                lookup.photos = importedData.PackagedFileCollection.Where(filter.IsPersonPhoto).ToList();
                 if (lookup.photos.Count > 0 && !lookup.ContainsPhoto(person.PrimaryImageId))
                     person.PrimaryImageId = lookup.photos[0].Id;
             }

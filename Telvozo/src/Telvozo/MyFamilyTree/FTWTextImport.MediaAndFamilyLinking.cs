@@ -10,7 +10,7 @@ namespace Telvozo.MyFamilyTree
 	{
 		/// <summary>
 		/// Builds a packaged file from one media record, copies its details, citations and notes,
-		/// and links it to the owner; media with no owner are queued in klk by file id.
+		/// and links it to the owner; media with no owner are queued in fileOwners by file id.
 		/// </summary>
 		static void HandleMediaObject(object data, object owner, object source)
 		{
@@ -25,7 +25,7 @@ namespace Telvozo.MyFamilyTree
 				return;
 			}
 			filePath = media.Path;
-			if (!IOHelper.ValidateFilePath(ref filePath, klw))
+			if (!IOHelper.ValidateFilePath(ref filePath, fileFolder))
 			{
 				WriteLog(string.Format(Telvozo.MyFamilyTreeLocalization.Properties.Resources.Gedcom_FileNotFound, media.Path), null);
 				return;
@@ -97,7 +97,7 @@ namespace Telvozo.MyFamilyTree
 				file.Notes.Add(note);
 			}
 
-			// Media with an owner are tagged and linked right away and are never queued in klk.
+			// Media with an owner are tagged and linked right away and are never queued in fileOwners.
 			if (owner != null)
 			{
 				file.Properties.Tags.Add(((ObjectBase)owner).Id);
@@ -105,16 +105,16 @@ namespace Telvozo.MyFamilyTree
 				return;
 			}
 			// The guard keeps a second call for the same file id from throwing on a duplicate key.
-			if (!klk.ContainsKey(file.Id))
+			if (!fileOwners.ContainsKey(file.Id))
 			{
-				klk.Add(file.Id, ((ObjectBase)source).Id);
+				fileOwners.Add(file.Id, ((ObjectBase)source).Id);
 			}
 		}
 
 		static void ImportBlobs(object data)
 		{
-			IEnumerable<GedcomObje> blobs = klh.Where(FTWTextImport.BlobFilters.Instance.IsChainStart).Select(FTWTextImport.BlobFilters.Instance.ChainStartRecord);
-			List<GedcomObje> continuations = klh.Where(FTWTextImport.BlobFilters.Instance.IsContinuation).Select(FTWTextImport.BlobFilters.Instance.ContinuationRecord).ToList();
+			IEnumerable<GedcomObje> blobs = objectRecords.Where(FTWTextImport.BlobFilters.Instance.IsChainStart).Select(FTWTextImport.BlobFilters.Instance.ChainStartRecord);
+			List<GedcomObje> continuations = objectRecords.Where(FTWTextImport.BlobFilters.Instance.IsContinuation).Select(FTWTextImport.BlobFilters.Instance.ContinuationRecord).ToList();
 
 			foreach (GedcomObje blob in blobs)
 			{
@@ -160,14 +160,14 @@ namespace Telvozo.MyFamilyTree
 		static void LinkFamilies(object data)
 		{
 			var collection = (DataCollection)data;
-			foreach (FTWTextImport.Fam family in klq)
+			foreach (FTWTextImport.Fam family in familyRecords)
 			{
 				FTWTextImport.FamilyScope scope = new FTWTextImport.FamilyScope();
 				scope.f = family;
 				// The ?? keeps ContainsKey from receiving null, which a dictionary rejects with an
 				// exception; a missing or empty id leaves the partner null.
-				Person husband = !kle.ContainsKey(scope.f.GetHusband() ?? string.Empty) || string.IsNullOrEmpty(scope.f.GetHusband()) ? null : collection.PeopleCollection.Find(kle[scope.f.GetHusband()], null);
-				Person wife = !kle.ContainsKey(scope.f.GetWife() ?? string.Empty) || string.IsNullOrEmpty(scope.f.GetWife()) ? null : collection.PeopleCollection.Find(kle[scope.f.GetWife()], null);
+				Person husband = !personIds.ContainsKey(scope.f.GetHusband() ?? string.Empty) || string.IsNullOrEmpty(scope.f.GetHusband()) ? null : collection.PeopleCollection.Find(personIds[scope.f.GetHusband()], null);
+				Person wife = !personIds.ContainsKey(scope.f.GetWife() ?? string.Empty) || string.IsNullOrEmpty(scope.f.GetWife()) ? null : collection.PeopleCollection.Find(personIds[scope.f.GetWife()], null);
 				// Placeholder partners with empty names are created only when IsCouple accepts the
 				// family, so a one-partner family can still form a couple.
 				if (husband == null && IsCouple(scope.f))
@@ -209,17 +209,17 @@ namespace Telvozo.MyFamilyTree
 				}
 				foreach (FTWTextImport.Famc childLink in scope.f.Children)
 				{
-					if (!kle.ContainsKey(childLink.GetChild()))
+					if (!personIds.ContainsKey(childLink.GetChild()))
 					{
 						continue;
 					}
-					Person child = collection.PeopleCollection.Find(kle[childLink.GetChild()], null);
+					Person child = collection.PeopleCollection.Find(personIds[childLink.GetChild()], null);
 					if (child == null)
 					{
 						continue;
 					}
 
-					foreach (KeyValuePair<string, FTWTextImport.Famc> entry in klo.Where(scope.IsFactLinkToFamily))
+					foreach (KeyValuePair<string, FTWTextImport.Famc> entry in factChildLinks.Where(scope.IsFactLinkToFamily))
 					{
 						FTWTextImport.FactLinkMatch match = new FTWTextImport.FactLinkMatch();
 						match.k = entry;
@@ -234,15 +234,15 @@ namespace Telvozo.MyFamilyTree
 
 					var familyId = scope.f.GetReference();
 					var childId = child.Id;
-					FTWTextImport.Famc parentLink = kln.ContainsKey($"{childId}{familyId}") ? kln[$"{childId}{familyId}"] : null;
+					FTWTextImport.Famc parentLink = childLinks.ContainsKey($"{childId}{familyId}") ? childLinks[$"{childId}{familyId}"] : null;
 					NoteCollection notes = parentLink != null ? parentLink.Notes : new NoteCollection();
 					string status = parentLink != null ? parentLink.Status : string.Empty;
 					string relation = parentLink != null ? parentLink.GetPedigree() ?? string.Empty : string.Empty;
-					// Adoption can come from a keyed entry in klo, from the child link's own flag,
+					// Adoption can come from a keyed entry in factChildLinks, from the child link's own flag,
 					// or from the relation text.
-					bool isAdopted = klo.ContainsKey($"{childId}adopted{familyId}") || childLink.IsPreferred() || new[] { "adopted", "adopt" }.Contains(relation.ToLower());
-					bool isSealed = klo.ContainsKey($"{childId}sealed{familyId}") || new[] { "sealed", "seal" }.Contains(relation.ToLower());
-					bool isGuardian = klo.ContainsKey($"{childId}guard{familyId}") || new[] { "guard", "guardian" }.Contains(relation.ToLower());
+					bool isAdopted = factChildLinks.ContainsKey($"{childId}adopted{familyId}") || childLink.IsPreferred() || new[] { "adopted", "adopt" }.Contains(relation.ToLower());
+					bool isSealed = factChildLinks.ContainsKey($"{childId}sealed{familyId}") || new[] { "sealed", "seal" }.Contains(relation.ToLower());
+					bool isGuardian = factChildLinks.ContainsKey($"{childId}guard{familyId}") || new[] { "guard", "guardian" }.Contains(relation.ToLower());
 					bool isFostered = new[] { "fostered", "foster" }.Contains(relation.ToLower());
 					ParentChildModifier firstModifier = ParentChildModifier.Natural;
 					ParentChildModifier secondModifier = ParentChildModifier.Natural;
@@ -250,7 +250,7 @@ namespace Telvozo.MyFamilyTree
 					{
 						// With no keyed entry the value "Blank" matches neither parent, so both
 						// parents are marked as adopting.
-						string adoptedBy = klo.ContainsKey($"{childId}adopted{familyId}") ? klo[$"{childId}adopted{familyId}"].GetSequence() : "Blank";
+						string adoptedBy = factChildLinks.ContainsKey($"{childId}adopted{familyId}") ? factChildLinks[$"{childId}adopted{familyId}"].GetSequence() : "Blank";
 						if (new[] { "wife", "mother" }.Contains(adoptedBy.ToLower()))
 						{
 							secondModifier = ParentChildModifier.Adopted;

@@ -18,7 +18,7 @@ namespace Telvozo.MyFamilyTree
 
 			GedcomTypeHelper.ParseGedcomName(ReadText(), nameobj);
 
-			while (HasMoreLines() && !kma)
+			while (HasMoreLines() && !levelZeroReached)
 			{
 				ReadFile();
 
@@ -150,16 +150,16 @@ namespace Telvozo.MyFamilyTree
 			//pointer
 			if (StringEquals(((GedcomLine)klr).Tag, koo(47178)) && ((GedcomLine)klr).IsPointer)
 			{
-				if (klf.ContainsKey(((GedcomLine)klr).XRefPointer) == false)
+				if (sourceIds.ContainsKey(((GedcomLine)klr).XRefPointer) == false)
 				{
 					// The first pointer to a given xref records this new source's Id under it.
 					// Later pointers to the same xref reuse that Id, so all their citations point
 					// at one source.
-					klf.Add(((GedcomLine)klr).XRefPointer, src.Id);
+					sourceIds.Add(((GedcomLine)klr).XRefPointer, src.Id);
 				}
 				else
 				{
-					src.Id = klf[((GedcomLine)klr).XRefPointer];
+					src.Id = sourceIds[((GedcomLine)klr).XRefPointer];
 				}
 				citation.Source = src.Id;
 				// A referenced source is never added to the source collection here. Only its Id is
@@ -172,7 +172,7 @@ namespace Telvozo.MyFamilyTree
 				src.Title = ReadText();
 			}
 
-			while (HasMoreLines() && !kma)
+			while (HasMoreLines() && !levelZeroReached)
 			{
 				ReadFile();
 
@@ -290,7 +290,7 @@ namespace Telvozo.MyFamilyTree
 
             lDataLevel = ((GedcomLine)klr).Level;
 
-            while (HasMoreLines() && !kma)
+            while (HasMoreLines() && !levelZeroReached)
             {
                 ReadFile();
 
@@ -337,15 +337,15 @@ namespace Telvozo.MyFamilyTree
             if (member != null && StringEquals(((GedcomLine)klr).Tag, koo(48740)) && ((GedcomLine)klr).IsPointer)
             {
                 string key = (string)ConcatThree(((ObjectBase)member).Id, koo(33910), ((GedcomLine)klr).XRefPointer);
-                if (klj.ContainsKey(key) == false)
-                    klj.Add(key, ((GedcomLine)klr).XRefPointer);
+                if (objectPointers.ContainsKey(key) == false)
+                    objectPointers.Add(key, ((GedcomLine)klr).XRefPointer);
                 isReference = true;
             }
 
             objCount = 0;
             strTemp = string.Empty;
 
-            while (HasMoreLines() && !kma)
+            while (HasMoreLines() && !levelZeroReached)
             {
                 ReadFile();
 
@@ -433,7 +433,7 @@ namespace Telvozo.MyFamilyTree
             gedcomobjeList.Add(geobj);
 
             // For a pointer the objects are collected but not attached. The link was already
-            // recorded in klj under the member's key.
+            // recorded in objectPointers under the member's key.
             if (isReference)
                 return;
 

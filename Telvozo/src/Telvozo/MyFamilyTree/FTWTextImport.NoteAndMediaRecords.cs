@@ -24,7 +24,7 @@ namespace Telvozo.MyFamilyTree
 
             int? currentLevel = lineLevel;
 
-            while (HasMoreLines() && !kma)
+            while (HasMoreLines() && !levelZeroReached)
             {
                 if (((GedcomLine)klr).Tag == GetText(48728) && currentLevel == 0)
                 {
@@ -81,9 +81,9 @@ namespace Telvozo.MyFamilyTree
 
             // The first note stored under an id is kept; a later note with the same id is not
             // stored.
-            if (!klg.ContainsKey(noteId))
+            if (!noteRecords.ContainsKey(noteId))
             {
-                klg.Add(noteId, note);
+                noteRecords.Add(noteId, note);
             }
         }
 
@@ -95,14 +95,14 @@ namespace Telvozo.MyFamilyTree
         {
             GedcomObje multimediaRecord = new GedcomObje();
             multimediaRecord.Id = ((GedcomLine)klr).XRefId;
-            multimediaRecord.SetImportId(kls);
+            multimediaRecord.SetImportId(lineNumber);
 
             int? lineLevel = ((GedcomLine)klr).Level;
             List<GedcomObje> records = new List<GedcomObje>();
             bool hasEmbeddedData = false;
             int fileCount = 0;
 
-            while (HasMoreLines() && !kma)
+            while (HasMoreLines() && !levelZeroReached)
             {
                 ReadFile();
                 int? currentLevel = ((GedcomLine)klr).Level;
@@ -216,7 +216,7 @@ namespace Telvozo.MyFamilyTree
             // per-file copying below is skipped.
             if (hasEmbeddedData)
             {
-                klh.Add(multimediaRecord.Id, multimediaRecord);
+                objectRecords.Add(multimediaRecord.Id, multimediaRecord);
                 return;
             }
 

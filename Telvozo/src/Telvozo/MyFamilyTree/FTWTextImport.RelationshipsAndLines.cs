@@ -20,9 +20,9 @@ namespace Telvozo.MyFamilyTree
             // Link notes are looked up under the person id joined to the family key; with no entry
             // the relationship gets an empty note list.
             NoteCollection linkNotes;
-            if (klm.ContainsKey(person.Id + family.GetReference()))
+            if (spouseLinks.ContainsKey(person.Id + family.GetReference()))
             {
-                linkNotes = klm[person.Id + family.GetReference()].Notes;
+                linkNotes = spouseLinks[person.Id + family.GetReference()].Notes;
             }
             else
             {
@@ -97,9 +97,9 @@ namespace Telvozo.MyFamilyTree
             relationship.NumberOfChildren = family.NumberOfChildren;
             CollectionExtensions.Add(relationship.LinkNotes.Notes, linkNotes.Notes);
 
-            // The loop reads a snapshot taken with ToList because new entries are added to klj
-            // inside it; enumerating klj directly while adding would throw.
-            foreach (KeyValuePair<string, string> objectTagEntry in klj.ToList())
+            // The loop reads a snapshot taken with ToList because new entries are added to objectPointers
+            // inside it; enumerating objectPointers directly while adding would throw.
+            foreach (KeyValuePair<string, string> objectTagEntry in objectPointers.ToList())
             {
                 // Keys are matched on the part before the first '|'; a key with no '|' is compared
                 // whole.
@@ -108,9 +108,9 @@ namespace Telvozo.MyFamilyTree
                     // Each family tag is copied under a key built from the relationship id, so
                     // media tagged for the family can also be linked to the new relationship.
                     string relationshipTagKey = relationship.Id + "|" + objectTagEntry.Value;
-                    if (!klj.ContainsKey(relationshipTagKey))
+                    if (!objectPointers.ContainsKey(relationshipTagKey))
                     {
-                        klj.Add(relationshipTagKey, objectTagEntry.Value);
+                        objectPointers.Add(relationshipTagKey, objectTagEntry.Value);
                     }
                 }
             }
@@ -202,11 +202,11 @@ namespace Telvozo.MyFamilyTree
             // the objects they belong to; the second pass needs these tags to be complete.
             foreach (PackagedFile packagedFile in data.PackagedFileCollection)
             {
-                if (klk.ContainsKey(packagedFile.Id))
+                if (fileOwners.ContainsKey(packagedFile.Id))
                 {
-                    string objectTag = klk[packagedFile.Id];
+                    string objectTag = fileOwners[packagedFile.Id];
 
-                    foreach (KeyValuePair<string, string> objectTagDictionaryEntry in klj)
+                    foreach (KeyValuePair<string, string> objectTagDictionaryEntry in objectPointers)
                     {
                         if (objectTagDictionaryEntry.Value == objectTag)
                         {
@@ -244,50 +244,50 @@ namespace Telvozo.MyFamilyTree
         [MethodImpl(MethodImplOptions.NoInlining)]
         private static void ResetVariables()
         {
-            kle.Clear();
-            klf.Clear();
-            klg.Clear();
-            klh.Clear();
-            kli.Clear();
-            klj.Clear();
-            klk.Clear();
-            kll.Clear();
-            kln.Clear();
-            klm.Clear();
-            klo.Clear();
-            klq.Clear();
-            klp = string.Empty;
-            kls = 0L;
-            klu = 0L;
-            klt = 0L;
-            // klv starts true so the first ReadFile call reads a line.
-            klv = true;
-            klw = string.Empty;
-            klx = string.Empty;
-            klz = null;
-            kmc = string.Empty;
-            kmg = false;
+            personIds.Clear();
+            sourceIds.Clear();
+            noteRecords.Clear();
+            objectRecords.Clear();
+            repositoryIds.Clear();
+            objectPointers.Clear();
+            fileOwners.Clear();
+            authorIds.Clear();
+            childLinks.Clear();
+            spouseLinks.Clear();
+            factChildLinks.Clear();
+            familyRecords.Clear();
+            headerAuthorId = string.Empty;
+            lineNumber = 0L;
+            bytesRead = 0L;
+            lastLineBytes = 0L;
+            // readNextLine starts true so the first ReadFile call reads a line.
+            readNextLine = true;
+            fileFolder = string.Empty;
+            importPath = string.Empty;
+            fileEncoding = null;
+            logPath = string.Empty;
+            logOpened = false;
 
             // The readers are only disposed, not set to null, so they must be replaced before the
             // next import reads again.
-            if (kmf != null)
+            if (logWriter != null)
             {
-                ((IDisposable)kmf).Dispose();
+                ((IDisposable)logWriter).Dispose();
             }
 
-            if (kkx != null)
+            if (textReader != null)
             {
-                ((IDisposable)kkx).Dispose();
+                ((IDisposable)textReader).Dispose();
             }
 
-            if (kky != null)
+            if (streamReader != null)
             {
-                ((IDisposable)kky).Dispose();
+                ((IDisposable)streamReader).Dispose();
             }
 
-            if (kkz != null)
+            if (fileStream != null)
             {
-                ((IDisposable)kkz).Dispose();
+                ((IDisposable)fileStream).Dispose();
             }
         }
 
@@ -296,22 +296,22 @@ namespace Telvozo.MyFamilyTree
         {
             // When LevelAtMost has left a non-zero-level line unconsumed, the next call returns
             // without reading, so that line is handled again by the caller.
-            if (!klv)
+            if (!readNextLine)
             {
-                klv = true;
+                readNextLine = true;
                 return;
             }
 
             do
             {
-                string line = (string)ReadLine(kla);
+                string line = (string)ReadLine(lineReader);
                 ((GedcomLine)klr).Parse(line);
-                kls++;
-                // klt is the number of bytes taken since the last line, measured on the base
+                lineNumber++;
+                // lastLineBytes is the number of bytes taken since the last line, measured on the base
                 // stream; the value may cover a whole buffered block rather than one line. For
                 // example, positions 4096 then 4096 give 0.
-                klt = ((StreamReader)klc).BaseStream.Position - klu;
-                klu += klt;
+                lastLineBytes = ((StreamReader)positionReader).BaseStream.Position - bytesRead;
+                bytesRead += lastLineBytes;
                 ParallelProcessAndClearQueues();
 
                 // Lines that are empty or parse with no tag are skipped, and progress is still
@@ -338,13 +338,13 @@ namespace Telvozo.MyFamilyTree
             {
                 if (((GedcomLine)klr).Level == 0)
                 {
-                    // Reaching a level 0 line sets kma; any other accepted level clears klv so
+                    // Reaching a level 0 line sets levelZeroReached; any other accepted level clears readNextLine so
                     // ReadFile will not advance past it.
-                    kma = true;
+                    levelZeroReached = true;
                 }
                 if (((GedcomLine)klr).Level != 0)
                 {
-                    klv = false;
+                    readNextLine = false;
                 }
                 return true;
             }
@@ -354,7 +354,7 @@ namespace Telvozo.MyFamilyTree
         [MethodImpl(MethodImplOptions.NoInlining)]
         private static bool HasMoreLines()
         {
-            return ((TextReader)kla).Peek() >= 0;
+            return ((TextReader)lineReader).Peek() >= 0;
         }
     }
 }

@@ -20,7 +20,7 @@ namespace Telvozo.MyFamilyTree
             Nullable<Int32> recordLevel = ((GedcomLine)klr).Level;
             while (HasMoreLines())
             {
-                if (kma)
+                if (levelZeroReached)
                     break;
 
                 // Repeated xrefs reuse the id stored first, so every line that points to this xref
@@ -28,10 +28,10 @@ namespace Telvozo.MyFamilyTree
                 if (StringEquals(((GedcomLine)klr).Tag, koo(48756)) && ((GedcomLine)klr).Level == 0)
                 {
                     string xref = ((GedcomLine)klr).XRefId;
-                    if (kli.ContainsKey(xref))
-                        repository.Id = kli[xref];
+                    if (repositoryIds.ContainsKey(xref))
+                        repository.Id = repositoryIds[xref];
                     else
-                        kli.Add(xref, repository.Id);
+                        repositoryIds.Add(xref, repository.Id);
                 }
 
                 // The header line is checked before advancing, so the level test below applies to
@@ -82,20 +82,20 @@ namespace Telvozo.MyFamilyTree
             Nullable<Int32> recordLevel = ((GedcomLine)klr).Level;
             while (HasMoreLines())
             {
-                if (kma)
+                if (levelZeroReached)
                     break;
 
                 if (StringEquals(((GedcomLine)klr).Tag, koo(48780)) && ((GedcomLine)klr).Level == 0)
                 {
                     string xref = ((GedcomLine)klr).XRefId;
-                    if (kll.ContainsKey(xref))
-                        author.Id = kll[xref];
+                    if (authorIds.ContainsKey(xref))
+                        author.Id = authorIds[xref];
                     else
-                        kll.Add(xref, author.Id);
+                        authorIds.Add(xref, author.Id);
 
                     // The primary flag is set only while the header line is handled, after the id
                     // has been resolved from the xref map.
-                    if (StringEquals(author.Id, klp))
+                    if (StringEquals(author.Id, headerAuthorId))
                         author.IsPrimary = true;
                 }
 

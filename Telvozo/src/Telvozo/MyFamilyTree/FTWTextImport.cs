@@ -13,7 +13,7 @@ namespace Telvozo.MyFamilyTree
             int? recordLevel = ((GedcomLine)klr).Level;
             while (HasMoreLines())
             {
-                if (kma)
+                if (levelZeroReached)
                     break;
                 // This runs only on the level-0 header line. If the xref id is already in the map,
                 // that id is reused so links made before this record resolve to it. Otherwise this
@@ -21,10 +21,10 @@ namespace Telvozo.MyFamilyTree
                 if (StringEquals(((GedcomLine)klr).Tag, koo(47178)) && ((GedcomLine)klr).Level == 0)
                 {
                     string xrefId = ((GedcomLine)klr).XRefId;
-                    if (klf.ContainsKey(xrefId))
-                        source.Id = klf[xrefId];
+                    if (sourceIds.ContainsKey(xrefId))
+                        source.Id = sourceIds[xrefId];
                     else
-                        klf.Add(xrefId, source.Id);
+                        sourceIds.Add(xrefId, source.Id);
                 }
                 // The line is advanced before the level test. A line at or above the record's
                 // level ends the record.
@@ -116,7 +116,7 @@ namespace Telvozo.MyFamilyTree
             int? recordLevel = ((GedcomLine)klr).Level;
             while (HasMoreLines())
             {
-                if (kma)
+                if (levelZeroReached)
                     break;
                 if (StringEquals(((GedcomLine)klr).Tag, koo(48712)) && ((GedcomLine)klr).Level == 0)
                     family.SetReference(((GedcomLine)klr).XRefId);
@@ -196,9 +196,9 @@ namespace Telvozo.MyFamilyTree
                     // An author pointer gets a new generated id the first time it is seen. Later
                     // families with the same pointer share that id.
                     string pointer = ((GedcomLine)klr).XRefPointer;
-                    if (!kll.ContainsKey(pointer))
-                        kll.Add(pointer, GuidEncoder.Encode(Guid.NewGuid()));
-                    family.Authors.Add(kll[pointer]);
+                    if (!authorIds.ContainsKey(pointer))
+                        authorIds.Add(pointer, GuidEncoder.Encode(Guid.NewGuid()));
+                    family.Authors.Add(authorIds[pointer]);
                 }
                 else
                 {
@@ -212,7 +212,7 @@ namespace Telvozo.MyFamilyTree
             MarkPrimaryFact(family.Facts, koo(22450));
             MarkPrimaryFact(family.Facts, koo(22428));
             // The family is added however the loop ended.
-            klq.Add(family);
+            familyRecords.Add(family);
         }
 
         /// <summary>
