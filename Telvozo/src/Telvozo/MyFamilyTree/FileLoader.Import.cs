@@ -45,7 +45,7 @@ namespace Telvozo.MyFamilyTree
                     read = global::FamilyTreeImport4.Accessors2.LoadDatabase(fileName, family);
                     break;
                 case DatabaseFileType.Paf5:
-                    read = Paf5.lwq(fileName, family);
+                    read = Paf5.ReadFile(fileName, family);
                     break;
                 case DatabaseFileType.Aq2:
                 case DatabaseFileType.Aq3to11:

@@ -39,7 +39,7 @@ namespace Telvozo.MyFamilyTree
 		static readonly object lockObject2 = new object();
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		public static bool lwq(object fileName, object target)
+		public static bool ReadFile(object fileName, object target)
 		{
 			byte[] buffer;
 			int pageType;
@@ -57,7 +57,7 @@ namespace Telvozo.MyFamilyTree
 				fileLength = lyh(stream);
 				reader = new BinaryReader((Stream)stream, (Encoding)encoding);
 				ReadPageMap();
-				lxe();
+				LoadHeader();
 				individuals = new List<IndividualRecord>(pageTypes.Count(e => e.Value == 2) * 8192 / 221);
 				marriages = new List<MarriageRecord>(pageTypes.Count(e => e.Value == 3) * 8192 / 106);
 				notes = new List<NoteRecord>(pageTypes.Count(e => e.Value == 4) * 8192 / 256);
@@ -74,7 +74,7 @@ namespace Telvozo.MyFamilyTree
 				foreach (var kvp in pageTypes)
 				{
 					buffer = (byte[])lyi(bufferPool, 8192);
-					lxf(kvp.Key, buffer);
+					LoadBlock(kvp.Key, buffer);
 					pageType = kvp.Value;
 
 					switch (pageType)
@@ -96,32 +96,32 @@ namespace Telvozo.MyFamilyTree
 							break;
 
 						case 6:
-							lwx(buffer);
+							ReadCitations(buffer);
 							break;
 						case 7:
-							lwy(buffer);
+							ReadSources(buffer);
 							break;
 						case 8:
-							lwz(buffer);
+							ReadRepositories(buffer);
 							break;
 						case 12:
-							lxa(buffer);
+							ReadOtherEvents(buffer);
 							break;
 						case 13:
-							lxb(buffer);
+							ReadFacts(buffer);
 							break;
 						case 17:
-							lxc(buffer);
+							ReadContacts(buffer);
 							break;
 						case 20:
-							lxd(buffer);
+							ReadMultimedia(buffer);
 							break;
 					}
 
 					lyj(bufferPool, buffer);
 				}
 
-				lxl();
+				ConvertData();
 			}
 			catch (Exception ex)
 			{
@@ -198,34 +198,34 @@ namespace Telvozo.MyFamilyTree
 			for (int index = 0; index < page.Length / 221; index++)
 			{
 				var record = new IndividualRecord();
-				record.mft(lxh(page, 4, index, 221));
-				record.mfv(lxh(page, 8, index, 221));
-				record.Note = lxh(page, 12, index, 221);
-				record.Citation = lxh(page, 16, index, 221);
-				record.mgh(record.mgg().AddSeconds(lxh(page, 20, index, 221)));
-				record.Multimedia = lxh(page, 32, index, 221);
-				record.mgd(lxh(page, 36, index, 221));
-				record.mfx(lxi(page, 48, index, 221));
-				record.BirthDate = lxk(page, 64, index, 221);
-				record.BirthPlace = lxg(page, 76, index, 221);
-				record.BirthPlaceId = lxh(page, 84, index, 221);
-				record.ChristeningDate = lxk(page, 88, index, 221);
-				record.ChristeningPlace = lxg(page, 100, index, 221);
-				record.ChristeningPlaceId = lxh(page, 108, index, 221);
-				record.DeathDate = lxk(page, 112, index, 221);
-				record.DeathPlace = lxg(page, 124, index, 221);
-				record.DeathPlaceId = lxh(page, 132, index, 221);
-				record.BurialDate = lxk(page, 136, index, 221);
-				record.BurialPlace = lxg(page, 148, index, 221);
-				record.BurialPlaceId = lxh(page, 156, index, 221);
-				record.BaptismDate = lxk(page, 160, index, 221);
-				record.BaptismPlace = lxg(page, 172, index, 221);
-				record.BaptismPlaceId = lxh(page, 176, index, 221);
+				record.mft(GetIntFromArray(page, 4, index, 221));
+				record.mfv(GetIntFromArray(page, 8, index, 221));
+				record.Note = GetIntFromArray(page, 12, index, 221);
+				record.Citation = GetIntFromArray(page, 16, index, 221);
+				record.mgh(record.mgg().AddSeconds(GetIntFromArray(page, 20, index, 221)));
+				record.Multimedia = GetIntFromArray(page, 32, index, 221);
+				record.mgd(GetIntFromArray(page, 36, index, 221));
+				record.mfx(GetGuidFromArray(page, 48, index, 221));
+				record.BirthDate = GetDateFromArray(page, 64, index, 221);
+				record.BirthPlace = GetStringFromArray(page, 76, index, 221);
+				record.BirthPlaceId = GetIntFromArray(page, 84, index, 221);
+				record.ChristeningDate = GetDateFromArray(page, 88, index, 221);
+				record.ChristeningPlace = GetStringFromArray(page, 100, index, 221);
+				record.ChristeningPlaceId = GetIntFromArray(page, 108, index, 221);
+				record.DeathDate = GetDateFromArray(page, 112, index, 221);
+				record.DeathPlace = GetStringFromArray(page, 124, index, 221);
+				record.DeathPlaceId = GetIntFromArray(page, 132, index, 221);
+				record.BurialDate = GetDateFromArray(page, 136, index, 221);
+				record.BurialPlace = GetStringFromArray(page, 148, index, 221);
+				record.BurialPlaceId = GetIntFromArray(page, 156, index, 221);
+				record.BaptismDate = GetDateFromArray(page, 160, index, 221);
+				record.BaptismPlace = GetStringFromArray(page, 172, index, 221);
+				record.BaptismPlaceId = GetIntFromArray(page, 176, index, 221);
 				record.IsPrivate = page[index * 221 + 180] == 1;
-				record.OtherDate = lxk(page, 181, index, 221);
-				record.OtherPlace = lxg(page, 193, index, 221);
-				record.mfr(lxh(page, 197, index, 221));
-				record.Name = lxj(page, 202, 1, index, 221);
+				record.OtherDate = GetDateFromArray(page, 181, index, 221);
+				record.OtherPlace = GetStringFromArray(page, 193, index, 221);
+				record.mfr(GetIntFromArray(page, 197, index, 221));
+				record.Name = GetStringFromArray(page, 202, 1, index, 221);
 				individuals.Add(record);
 			}
 		}
@@ -236,20 +236,20 @@ namespace Telvozo.MyFamilyTree
 			for (int index = 0; index < page.Length / 106; index++)
 			{
 				var record = new MarriageRecord();
-				record.mhb(record.mha().AddSeconds(lxh(page, 0, index, 106)));
-				record.Husband = lxh(page, 4, index, 106);
-				record.Wife = lxh(page, 8, index, 106);
-				record.mhh(lxh(page, 12, index, 106));
-				record.Note = lxh(page, 28, index, 106);
-				record.Citation = lxh(page, 32, index, 106);
-				record.mhj(lxi(page, 36, index, 106));
-				record.mhl(lxk(page, 52, index, 106));
-				record.mhn(lxg(page, 64, index, 106));
-				record.mhp(lxh(page, 72, index, 106));
-				record.mhr(lxg(page, 76, index, 106));
-				record.mht(lxk(page, 88, index, 106));
-				record.mhv(lxh(page, 92, index, 106));
-				record.mib(lxj(page, 97, 1, index, 106));
+				record.mhb(record.mha().AddSeconds(GetIntFromArray(page, 0, index, 106)));
+				record.Husband = GetIntFromArray(page, 4, index, 106);
+				record.Wife = GetIntFromArray(page, 8, index, 106);
+				record.mhh(GetIntFromArray(page, 12, index, 106));
+				record.Note = GetIntFromArray(page, 28, index, 106);
+				record.Citation = GetIntFromArray(page, 32, index, 106);
+				record.mhj(GetGuidFromArray(page, 36, index, 106));
+				record.mhl(GetDateFromArray(page, 52, index, 106));
+				record.mhn(GetStringFromArray(page, 64, index, 106));
+				record.mhp(GetIntFromArray(page, 72, index, 106));
+				record.mhr(GetStringFromArray(page, 76, index, 106));
+				record.mht(GetDateFromArray(page, 88, index, 106));
+				record.mhv(GetIntFromArray(page, 92, index, 106));
+				record.mib(GetStringFromArray(page, 97, 1, index, 106));
 				marriages.Add(record);
 			}
 		}
@@ -260,11 +260,11 @@ namespace Telvozo.MyFamilyTree
 			for (int index = 0; index < page.Length / 256; index++)
 			{
 				var record = new NoteRecord();
-				record.mim(lxh(page, 0, index, 256));
-				record.mio(lxh(page, 4, index, 256));
-				record.Link = lxh(page, 8, index, 256);
-				record.LinkType = lxj(page, 12, 1, index, 256);
-				record.mis(lxj(page, 13, 243, index, 256));
+				record.mim(GetIntFromArray(page, 0, index, 256));
+				record.mio(GetIntFromArray(page, 4, index, 256));
+				record.Link = GetIntFromArray(page, 8, index, 256);
+				record.LinkType = GetStringFromArray(page, 12, 1, index, 256);
+				record.mis(GetStringFromArray(page, 13, 243, index, 256));
 
 				notes.Add(record);
 			}
@@ -275,7 +275,7 @@ namespace Telvozo.MyFamilyTree
 		{
 			for (int index = 0; index < page.Length / 16; index++)
 			{
-				int position = lxh(page, 12, index, 16);
+				int position = GetIntFromArray(page, 12, index, 16);
 
 				while (position >= 1)
 				{
@@ -283,16 +283,16 @@ namespace Telvozo.MyFamilyTree
 
 					var entry = new byte[15];
 					lzg(stream, entry, 0, 15);
-					position = lxh(entry, 0, 0, 0);
+					position = GetIntFromArray(entry, 0, 0, 0);
 
 					var length = entry[13];
 					var text = new byte[length];
 					lzg(stream, text, 0, length);
 
 					var record = new NameRecord();
-					record.Person = lxh(entry, 8, 0, 0);
+					record.Person = GetIntFromArray(entry, 8, 0, 0);
 					record.Type = entry[12];
-					record.Name = lxj(text, 0, length, 0, 0);
+					record.Name = GetStringFromArray(text, 0, length, 0, 0);
 
 					names.Add(Tuple.Create(record.Person, record.Type), record);
 				}
@@ -305,12 +305,12 @@ namespace Telvozo.MyFamilyTree
 			for (int index = 0; index < page.Length / 46; index++)
 			{
 				var record = new ChildFamilyLink();
-				record.mju(lxh(page, 0, index, 46));
-				record.Child = lxh(page, 12, index, 46);
-				record.mka(lxk(page, 16, index, 46));
-				record.mkc(lxg(page, 28, index, 46));
-				record.mke(lxh(page, 32, index, 46));
-				record.Status = lxj(page, 37, 1, index, 46);
+				record.mju(GetIntFromArray(page, 0, index, 46));
+				record.Child = GetIntFromArray(page, 12, index, 46);
+				record.mka(GetDateFromArray(page, 16, index, 46));
+				record.mkc(GetStringFromArray(page, 28, index, 46));
+				record.mke(GetIntFromArray(page, 32, index, 46));
+				record.Status = GetStringFromArray(page, 37, 1, index, 46);
 				record.mkg(lzi(record.Status, lzh(64834)));
 
 				childLinks.Add(record);
