@@ -157,7 +157,7 @@ namespace Telvozo.MyFamilyTree
                 }
                 else if (aevn(subTag, DecodeString(64846)))
                 {
-                    aetl(record, fact.PlaceDetails);
+                    ReadPlace(record, fact.PlaceDetails);
                 }
                 else if (aevn(subTag, DecodeString(47220)))
                 {

@@ -8,7 +8,7 @@ namespace Telvozo.MyFamilyTree
 		/// Reads a fact record and its subordinate lines, starting at the current line.
 		/// </summary>
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		private static Fact aetv(object context, object person)
+		private static Fact ReadEventFact(object context, object person)
 		{
 			Fact fact = new Fact();
 			// The level of the fact line is kept so that only lines exactly one level deeper are
@@ -174,7 +174,7 @@ namespace Telvozo.MyFamilyTree
 				}
 				else if (aevn(tag, aevm(64846)))
 				{
-					aetl(context, fact.PlaceDetails);
+					ReadPlace(context, fact.PlaceDetails);
 				}
 				else if (aevn(tag, aevm(150174)))
 				{

@@ -58,11 +58,11 @@ namespace Telvozo.MyFamilyTree
 					|| aevn(tag, aevm(46004))
 					|| aevn(tag, aevm(22416)))
 				{
-					family.Facts.Add(aetv(passed, null));
+					family.Facts.Add(ReadEventFact(passed, null));
 				}
 				else if (aevn(tag, aevm(64112)))
 				{
-					aeth(family, ((GedcomLine)aesc).Data);
+					AddUserReferenceNumber(family, ((GedcomLine)aesc).Data);
 				}
 				else if (aevn(tag, aevm(64134)))
 				{
@@ -198,7 +198,7 @@ namespace Telvozo.MyFamilyTree
 				else if (aevn(tag, aevm(149246)))
 					note.RecordIdentifier = ((GedcomLine)aesc).Data;
 				else if (aevn(tag, aevm(64112)))
-					aeth(note, ((GedcomLine)aesc).Data);
+					AddUserReferenceNumber(note, ((GedcomLine)aesc).Data);
 				else if (aevn(tag, aevm(47906)))
 					note.Citations.Citations.Add(importCitation((DataCollection)passed));
 			}

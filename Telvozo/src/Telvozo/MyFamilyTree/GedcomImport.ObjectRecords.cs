@@ -41,7 +41,7 @@ namespace Telvozo.MyFamilyTree
                 if (currentLevel == 1)
                 {
                     if (aevn(tag, aevm(64112)))
-                        aeth(iff, line.Data);
+                        AddUserReferenceNumber(iff, line.Data);
                     else if (aevn(tag, aevm(47906)))
                         iff.Citations.AddCitation(importCitation((DataCollection)reader));
                     else if (aevn(tag, aevm(152820)))
@@ -69,7 +69,7 @@ namespace Telvozo.MyFamilyTree
                     else if (aevn(tag, aevm(48728)))
                         ReadNote(reader, iff);
                     else if (aevn(tag, aevm(149376)))
-                        aetg(iff, line.Data);
+                        TakeUniqueId(iff, line.Data);
                     else if (aevn(tag, aevm(48886)))
                     {
                         subObjeLevel++;

@@ -5,7 +5,7 @@ namespace Telvozo.MyFamilyTree
     internal partial class GedcomImport
     {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private static void aetb(object a)
+        private static void ReadRepositoryRecord(object a)
         {
             // Reads one repository record from its header line until the next line at the same or
             // a shallower level, then adds it to the repository collection.
@@ -44,14 +44,14 @@ namespace Telvozo.MyFamilyTree
                 if (aevn(tag, aevm(48460)))
                     ProcessAddress(r.FullAddress);
                 else if (aevn(tag, aevm(64112)))
-                    aeth(r, ((GedcomLine)(aesc)).Data);
+                    AddUserReferenceNumber(r, ((GedcomLine)(aesc)).Data);
                 else if (aevn(tag, aevm(47166)))
                     r.Title = ReadText();
                 else if (aevn(tag, aevm(48728)))
                     ReadNote(a, r);
                 else if (aevn(tag, aevm(149376)))
                 {
-                    aetg(r, ((GedcomLine)(aesc)).Data);
+                    TakeUniqueId(r, ((GedcomLine)(aesc)).Data);
                     // The id handler may replace the record id, so the cross-reference map is
                     // refreshed to keep earlier and later links pointing at the final id.
                     aers[xrefdata] = r.Id;
@@ -72,7 +72,7 @@ namespace Telvozo.MyFamilyTree
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private static void aetc(object a)
+        private static void ReadAuthorRecord(object a)
         {
             // Reads one author record the same way as the repository reader, adding primary-author
             // marking, file number, language and extra sub-records.
@@ -112,7 +112,7 @@ namespace Telvozo.MyFamilyTree
                     a0.RecordFileNumber = ((GedcomLine)(aesc)).Data;
                 else if (aevn(tag, aevm(149376)))
                 {
-                    aetg(a0, ((GedcomLine)(aesc)).Data);
+                    TakeUniqueId(a0, ((GedcomLine)(aesc)).Data);
                     aerv[xrefdata] = a0.Id;
                 }
                 else if (aevn(tag, aevm(150442)))

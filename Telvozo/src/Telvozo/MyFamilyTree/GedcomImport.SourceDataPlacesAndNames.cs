@@ -6,7 +6,7 @@ namespace Telvozo.MyFamilyTree
 	{
 		#region Private Functions
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		private static void aeti(object context, object source)
+		private static void ReadSourceData(object context, object source)
 		{
 			int? level = ((GedcomLine)aesc).Level;
 			Source data = new Source();
@@ -33,7 +33,7 @@ namespace Telvozo.MyFamilyTree
 			}
 		}
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		private static void aetj(object context, object source)
+		private static void ReadRepositoryCitation(object context, object source)
 		{
 			int? level = ((GedcomLine)aesc).Level;
 			SourceRepositoryCitation citation = new SourceRepositoryCitation();
@@ -90,7 +90,7 @@ namespace Telvozo.MyFamilyTree
 			((Source)source).Repositories.Add(citation);
 		}
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		private static void aetk()
+		private static void SkipSubLines()
 		{
 			int? level = ((GedcomLine)aesc).Level;
 			while (aevc() && !aesl)
@@ -101,7 +101,7 @@ namespace Telvozo.MyFamilyTree
 			}
 		}
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		private static void aetl(object context, object place)
+		private static void ReadPlace(object context, object place)
 		{
 			int? level = ((GedcomLine)aesc).Level;
 			((Place)place).Description = ReadText();
@@ -127,7 +127,7 @@ namespace Telvozo.MyFamilyTree
 			}
 		}
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		private static System.Collections.Generic.IEnumerable<Name> aetm(object context)
+		private static System.Collections.Generic.IEnumerable<Name> ReadNames(object context)
 		{
 			System.Collections.Generic.List<Name> names = new System.Collections.Generic.List<Name>();
 			Name name = new Name { IsInitialized = false };

@@ -49,7 +49,7 @@ namespace Telvozo.MyFamilyTree
                 string tag = line.Tag;
                 if (tag == aevm(64112))
                 {
-                    aeth(source, line.Data);
+                    AddUserReferenceNumber(source, line.Data);
                 }
                 else if (tag == aevm(149176))
                 {
@@ -76,8 +76,8 @@ namespace Telvozo.MyFamilyTree
                 }
                 else if (tag == aevm(149376))
                 {
-                    aetg(source, line.Data);
-                    // aetg can change source.Id, so the map entry is rewritten to keep the xref
+                    TakeUniqueId(source, line.Data);
+                    // TakeUniqueId can change source.Id, so the map entry is rewritten to keep the xref
                     // pointing at the current Id.
                     aerp[xrefId] = source.Id;
                 }
@@ -108,7 +108,7 @@ namespace Telvozo.MyFamilyTree
                 }
                 else if (tag == aevm(149040))
                 {
-                    aetj(target, source);
+                    ReadRepositoryCitation(target, source);
                 }
                 else if (tag == aevm(149188))
                 {
@@ -125,7 +125,7 @@ namespace Telvozo.MyFamilyTree
                 }
                 else if (tag == aevm(50902))
                 {
-                    aeti(target, source);
+                    ReadSourceData(target, source);
                 }
                 else
                 {

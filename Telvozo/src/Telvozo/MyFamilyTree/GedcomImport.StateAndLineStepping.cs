@@ -159,7 +159,7 @@ namespace Telvozo.MyFamilyTree
         /// <summary>
         /// Adds a user reference number to the object, with its type from the line below it.
         /// </summary>
-        private static void aeth(object owner, object value)
+        private static void AddUserReferenceNumber(object owner, object value)
         {
             CustomUniqueId id = new CustomUniqueId { Id = (string)value, Kind = IdKind.UserReferenceNumber };
             int? level = aesc.Level;
@@ -180,7 +180,7 @@ namespace Telvozo.MyFamilyTree
         /// Takes the unique id of a record: a valid normalized guid becomes the object's id, so
         /// a record exported by the program keeps its id.
         /// </summary>
-        private static void aetg(object owner, object value)
+        private static void TakeUniqueId(object owner, object value)
         {
             string id = GuidEncoder.GetBase64StringFromNormalizedGuidString(value);
             if (!string.IsNullOrEmpty(id))

@@ -7,7 +7,7 @@ namespace Telvozo.MyFamilyTree
     internal partial class GedcomImport
     {
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private static void aesv(object data)
+        private static void ImportPerson(object data)
         {
             int[] eventTagIds = { 46702, 46714, 46678, 46690, 51938, 49346, 46644, 83012, 52022, 22416, 51986, 46666, 52046, 51950, 51962, 51998, 152470, 46654, 52010, 52034, 152458 };
             int[] attributeTagIds = { 46116, 152496, 152484, 52202, 152564, 52262, 52180, 52226, 52238, 52190, 152576, 52250, 152510, 52274, 152536, 66420, 152550, 46274, 52284, 46128, 152524, 52058, 152594 };
@@ -65,7 +65,7 @@ namespace Telvozo.MyFamilyTree
 
                 if (tagIsAnyOf(eventTagIds))
                 {
-                    person.Facts.Add(aetv(data, person));
+                    person.Facts.Add(ReadEventFact(data, person));
                 }
                 else if (tagIsAnyOf(attributeTagIds))
                 {
@@ -93,7 +93,7 @@ namespace Telvozo.MyFamilyTree
                 }
                 else if (aevn(tag, aevm(152662)) || aevn(tag, aevm(64112)))
                 {
-                    aeth(person, ((GedcomLine)aesc).Data);
+                    AddUserReferenceNumber(person, ((GedcomLine)aesc).Data);
                 }
                 else if (aevn(tag, aevm(48728)) || aevn(tag, aevm(152608)))
                 {
@@ -108,11 +108,11 @@ namespace Telvozo.MyFamilyTree
                     // These two tags imply the person is no longer alive, so IsLiving is cleared
                     // before the fact is read.
                     person.IsLiving = false;
-                    person.Facts.Add(aetv(data, person));
+                    person.Facts.Add(ReadEventFact(data, person));
                 }
                 else if (aevn(tag, aevm(38822)))
                 {
-                    Fact birth = aetv(data, person);
+                    Fact birth = ReadEventFact(data, person);
                     if (hasBirth)
                     {
                         person.Facts.Add(birth);
@@ -131,7 +131,7 @@ namespace Telvozo.MyFamilyTree
                 {
                     // Any death line, primary or extra, marks the person as not living.
                     person.IsLiving = false;
-                    Fact death = aetv(data, person);
+                    Fact death = ReadEventFact(data, person);
                     if (hasDeath)
                     {
                         person.Facts.Add(death);
@@ -203,7 +203,7 @@ namespace Telvozo.MyFamilyTree
                 }
                 else if (aevn(tag, aevm(47166)))
                 {
-                    CollectionExtensions.Add<Name>(person.Names.Names, aetm(data));
+                    CollectionExtensions.Add<Name>(person.Names.Names, ReadNames(data));
                 }
                 else if (aevn(tag, aevm(152650)))
                 {
@@ -215,7 +215,7 @@ namespace Telvozo.MyFamilyTree
                     }
                     else
                     {
-                        foreach (Name alias in aetm(data))
+                        foreach (Name alias in ReadNames(data))
                         {
                             // aevq on the full name and surname of an alias makes aevd log the
                             // line, and the loop stops, so the remaining names from this line are
@@ -281,8 +281,8 @@ namespace Telvozo.MyFamilyTree
                 }
                 else if (aevn(tag, aevm(149376)))
                 {
-                    aetg(person, ((GedcomLine)aesc).Data);
-                    // The xref map is written again after aetg because that call may change
+                    TakeUniqueId(person, ((GedcomLine)aesc).Data);
+                    // The xref map is written again after TakeUniqueId because that call may change
                     // person.Id; without this, later links to this record would point at the old
                     // Id.
                     aero[xRefId] = person.Id;
