@@ -247,7 +247,7 @@ namespace Telvozo.MyFamilyTree {
         /// text, 18 a single date with a qualifier, 34 free text, 83 a range written as text, 84 a
         /// span. Any other type gives an empty CustomDate. The type is reset to 0 once read.
         /// </summary>
-        static CustomDate lya(object a)
+        static CustomDate MapFactDate(object a)
         {
             CustomDate result = new CustomDate();
             DateRecord date = (DateRecord)a;
@@ -401,7 +401,7 @@ namespace Telvozo.MyFamilyTree {
         /// <summary>
         /// True when the place has text or the date holds a day number.
         /// </summary>
-        static bool lyf(object date, object place, int citation)
+        static bool HasEventData(object date, object place, int citation)
         {
             if (!lzv(place))
             {
@@ -418,22 +418,22 @@ namespace Telvozo.MyFamilyTree {
         /// Builds the chain of citations starting at the 1-based id; each record holds the id of
         /// the next one.
         /// </summary>
-        static IEnumerable<Citation> lyc(int id)
+        static IEnumerable<Citation> MapCitations(int id)
         {
             List<Citation> list = new List<Citation>();
             while (id >= 1 && id <= citations.Count)
             {
                 CitationRecord record = citations[id - 1];
                 Citation citation = new Citation();
-                citation.Text = lye(record.Id).Text;
+                citation.Text = MapNote(record.Id).Text;
                 citation.Page = record.Details;
                 if (stringLookup1.ContainsKey(record.Source))
                 {
                     citation.Source = stringLookup1[record.Source];
                 }
-                lyd(record.Multimedia, citation);
-                citation.Notes.Add(lye(record.Quality));
-                citation.Date = lya(record.Date);
+                MapMultimedia(record.Multimedia, citation);
+                citation.Notes.Add(MapNote(record.Quality));
+                citation.Date = MapFactDate(record.Date);
                 list.Add(citation);
                 id = record.Owner;
             }
@@ -444,7 +444,7 @@ namespace Telvozo.MyFamilyTree {
         /// Links each media file of the chain starting at the 1-based id to the target and tags
         /// the file with the target's id. Media without a file are skipped but still followed.
         /// </summary>
-        static void lyd(int id, object target)
+        static void MapMultimedia(int id, object target)
         {
             while (id >= 1 && id <= multimedia.Count)
             {
@@ -463,7 +463,7 @@ namespace Telvozo.MyFamilyTree {
         /// <summary>
         /// Joins the text of the chain of note records starting at the 1-based id into one note.
         /// </summary>
-        static Note lye(int id)
+        static Note MapNote(int id)
         {
             lzb(auxiliaryResource2);
             while (id >= 1 && id <= notes.Count)

@@ -61,9 +61,9 @@ namespace Telvozo.MyFamilyTree
                     newSource.Repositories.Add(newSourceRepositoryCitation);
                 }
 
-                lyd(tempSourceRecord.Multimedia, newSource);
-                newSource.Notes.AddNote(lye(tempSourceRecord.Note));
-                newSource.Text = lye(tempSourceRecord.Id).Text;
+                MapMultimedia(tempSourceRecord.Multimedia, newSource);
+                newSource.Notes.AddNote(MapNote(tempSourceRecord.Note));
+                newSource.Text = MapNote(tempSourceRecord.Id).Text;
                 ((DataCollection)dataCollection).SourceCollection.Add(newSource);
             }
         }
@@ -195,7 +195,7 @@ namespace Telvozo.MyFamilyTree
                             FactType = FactType.LDS,
                             IsPrimary = true,
                             TempleCode = GetLDSTemple(otherEventRecord.Place),
-                            FactDate = lya(otherEventRecord.Date),
+                            FactDate = MapFactDate(otherEventRecord.Date),
                             Privacy =
                             {
                                 IsPrivate =
@@ -206,11 +206,11 @@ namespace Telvozo.MyFamilyTree
                     // converted to a known temple code.
                     if (newLDSBaptismFact.TempleCode != LDSTempleCode.BLANK)
                         newLDSBaptismFact.PlaceDetails.Description = otherEventRecord.Place;
-                    newLDSBaptismFact.Citations.AddRange(lyc(otherEventRecord.Citation));
+                    newLDSBaptismFact.Citations.AddRange(MapCitations(otherEventRecord.Citation));
                     newLDSBaptismFact.Details = otherEventRecord.Description;
                     // Events with no date, no place and no citation are built but then dropped.
                     // They are neither stored in stringMap nor returned.
-                    if (lyf(otherEventRecord.Date, otherEventRecord.Place,
+                    if (HasEventData(otherEventRecord.Date, otherEventRecord.Place,
                                       otherEventRecord.Citation))
                     {
                         // The value is a plain string join, so a Type of "X" and an Id of 12 give
@@ -246,12 +246,12 @@ namespace Telvozo.MyFamilyTree
                         newFact.Tag = lzh(29286);
                     }
 
-                    newFact.FactDate = lya(otherEventRecord.Date);
+                    newFact.FactDate = MapFactDate(otherEventRecord.Date);
                     newFact.PlaceDetails.Description = otherEventRecord.Place;
                     newFact.Privacy.IsPrivate = otherEventRecord.Note == "P";
-                    newFact.Citations.AddRange(lyc(otherEventRecord.Citation));
+                    newFact.Citations.AddRange(MapCitations(otherEventRecord.Citation));
                     newFact.Details = otherEventRecord.Description;
-                    if (lyf(otherEventRecord.Date, otherEventRecord.Place,
+                    if (HasEventData(otherEventRecord.Date, otherEventRecord.Place,
                                       otherEventRecord.Citation))
                     {
                         stringMap.Add(newFact.Id, otherEventRecord.Type + otherEventRecord.Id);
@@ -351,52 +351,52 @@ namespace Telvozo.MyFamilyTree
                     newPerson.Facts.Add(attributeFact);
                 }
 
-                newPerson.Birth.FactDate = lya(individualRecord.BirthDate);
+                newPerson.Birth.FactDate = MapFactDate(individualRecord.BirthDate);
                 newPerson.Birth.PlaceDetails.Description = individualRecord.BirthPlace;
-                newPerson.Birth.Citations.AddRange(lyc(individualRecord.BirthPlaceId));
-                newPerson.Death.FactDate = lya(individualRecord.DeathDate);
+                newPerson.Birth.Citations.AddRange(MapCitations(individualRecord.BirthPlaceId));
+                newPerson.Death.FactDate = MapFactDate(individualRecord.DeathDate);
                 newPerson.Death.PlaceDetails.Description = individualRecord.DeathPlace;
-                newPerson.Death.Citations.AddRange(lyc(individualRecord.DeathPlaceId));
+                newPerson.Death.Citations.AddRange(MapCitations(individualRecord.DeathPlaceId));
                 newPerson.Death.Cause = getNameRecordKeyValueLine(individualID, 9);
 
                 // A death or a burial with any date, place or citation marks the person as not
                 // living. Otherwise IsLiving is left untouched.
-                if (lyf(individualRecord.DeathDate, individualRecord.DeathPlace, individualRecord.DeathPlaceId) ||
-                    lyf(individualRecord.BurialDate, individualRecord.BurialPlace, individualRecord.BurialPlaceId))
+                if (HasEventData(individualRecord.DeathDate, individualRecord.DeathPlace, individualRecord.DeathPlaceId) ||
+                    HasEventData(individualRecord.BurialDate, individualRecord.BurialPlace, individualRecord.BurialPlaceId))
                     newPerson.IsLiving = false;
 
-                if (lyf(individualRecord.ChristeningDate, individualRecord.ChristeningPlace, individualRecord.ChristeningPlaceId))
+                if (HasEventData(individualRecord.ChristeningDate, individualRecord.ChristeningPlace, individualRecord.ChristeningPlaceId))
                 {
                     var christeningFact = new Fact { FactType = FactType.Individual, Tag = "", IsPrimary = true };
-                    christeningFact.FactDate = lya(individualRecord.ChristeningDate);
+                    christeningFact.FactDate = MapFactDate(individualRecord.ChristeningDate);
                     christeningFact.PlaceDetails.Description = individualRecord.ChristeningPlace;
-                    christeningFact.Citations.AddRange(lyc(individualRecord.ChristeningPlaceId));
+                    christeningFact.Citations.AddRange(MapCitations(individualRecord.ChristeningPlaceId));
                     newPerson.Facts.Add(christeningFact);
                 }
 
-                if (lyf(individualRecord.BurialDate, individualRecord.BurialPlace, individualRecord.BurialPlaceId))
+                if (HasEventData(individualRecord.BurialDate, individualRecord.BurialPlace, individualRecord.BurialPlaceId))
                 {
                     var burialFact = new Fact { FactType = FactType.Individual, Tag = "", IsPrimary = true };
-                    burialFact.FactDate = lya(individualRecord.BurialDate);
+                    burialFact.FactDate = MapFactDate(individualRecord.BurialDate);
                     burialFact.PlaceDetails.Description = individualRecord.BurialPlace;
-                    burialFact.Citations.AddRange(lyc(individualRecord.BurialPlaceId));
+                    burialFact.Citations.AddRange(MapCitations(individualRecord.BurialPlaceId));
                     newPerson.Facts.Add(burialFact);
                 }
 
-                if (lyf(individualRecord.OtherDate, individualRecord.OtherPlace, individualRecord.mfq()))
+                if (HasEventData(individualRecord.OtherDate, individualRecord.OtherPlace, individualRecord.mfq()))
                 {
                     var endowmentFact = new LDSEndowmentFact { FactType = FactType.LDS, Tag = "", IsPrimary = true };
-                    endowmentFact.FactDate = lya(individualRecord.OtherDate);
+                    endowmentFact.FactDate = MapFactDate(individualRecord.OtherDate);
                     endowmentFact.TempleCode = GetLDSTemple(individualRecord.OtherPlace);
                     endowmentFact.EndowmentDateStatus = (LDSEndowmentDateStatus) ParseDateStatus(individualRecord.OtherDate.Qualifier, LDSEndowmentDateStatus.Blank);
-                    endowmentFact.Citations.AddRange(lyc(individualRecord.mfq()));
+                    endowmentFact.Citations.AddRange(MapCitations(individualRecord.mfq()));
                     newPerson.LDSFacts.Add(endowmentFact);
                 }
 
-                if (lyf(individualRecord.BaptismDate, individualRecord.BaptismPlace, individualRecord.BaptismPlaceId))
+                if (HasEventData(individualRecord.BaptismDate, individualRecord.BaptismPlace, individualRecord.BaptismPlaceId))
                 {
                     var baptismFact = new LDSBaptismFact { FactType = FactType.LDS, Tag = "", IsPrimary = true };
-                    baptismFact.FactDate = lya(individualRecord.BaptismDate);
+                    baptismFact.FactDate = MapFactDate(individualRecord.BaptismDate);
                     baptismFact.TempleCode = GetLDSTemple(individualRecord.BaptismPlace);
                     // The raw temple text goes into the place description only when
                     // HasBaptismTemple is false. In that case the status is forced to Completed
@@ -405,7 +405,7 @@ namespace Telvozo.MyFamilyTree
                     baptismFact.BaptismDateStatus = individualRecord.IsPrivate
                         ? (LDSBaptismDateStatus) ParseDateStatus(individualRecord.BaptismDate.Qualifier, LDSBaptismDateStatus.Blank)
                         : LDSBaptismDateStatus.Completed;
-                    baptismFact.Citations.AddRange(lyc(individualRecord.BaptismPlaceId));
+                    baptismFact.Citations.AddRange(MapCitations(individualRecord.BaptismPlaceId));
                     newPerson.LDSFacts.Add(baptismFact);
                 }
 
@@ -421,10 +421,10 @@ namespace Telvozo.MyFamilyTree
                 newPerson.LDSFacts.AddRange(factIds.SelectMany(factId => facts.Where(fact => fact.Id == factId && fact.FactType == FactType.LDS)));
 
                 newPerson.Story = new Story();
-                newPerson.Story.ImportText = lye(individualRecord.Note).Text;
-                lyd(individualRecord.Multimedia, newPerson);
+                newPerson.Story.ImportText = MapNote(individualRecord.Note).Text;
+                MapMultimedia(individualRecord.Multimedia, newPerson);
                 newPerson.ContactAddress = ConvertAddress(individualRecord.mgc());
-                newPerson.Citations.AddRange(lyc(individualRecord.Citation));
+                newPerson.Citations.AddRange(MapCitations(individualRecord.Citation));
                 // The person is mapped only after every skip, so people dropped by the gender
                 // check are never in stringLookup3.
                 stringLookup3.Add(individualID, newPerson.Id);

@@ -36,32 +36,32 @@ namespace Telvozo.MyFamilyTree
 				List<Fact> facts = new List<Fact>();
 				List<LDSFact> ldsFacts = new List<LDSFact>();
 
-				if (lyf(marriage.mhk(), marriage.mhm(), marriage.mho()))
+				if (HasEventData(marriage.mhk(), marriage.mhm(), marriage.mho()))
 				{
 					var marriageFact = new Fact
 					{
 						FactType = FactType.Family,
 						Tag = btFy13pd5uf4WC4h18.kgbOBx7BanbFa22Hp9.appo(46004),
 						IsPrimary = true,
-						FactDate = lya(marriage.mhk()),
+						FactDate = MapFactDate(marriage.mhk()),
 					};
 					marriageFact.PlaceDetails.Description = marriage.mhm();
-					marriageFact.Citations.AddRange(lyc(marriage.mho()));
+					marriageFact.Citations.AddRange(MapCitations(marriage.mho()));
 
 					facts.Add(marriageFact);
 				}
 
-				if (lyf(marriage.mhs(), marriage.mhq(), marriage.mhu()))
+				if (HasEventData(marriage.mhs(), marriage.mhq(), marriage.mhu()))
 				{
 					LDSSpouseSealingFact sealingFact = new LDSSpouseSealingFact
 					{
 						FactType = FactType.FamilyLDS,
 						Tag = btFy13pd5uf4WC4h18.kgbOBx7BanbFa22Hp9.appo(22404),
-						FactDate = lya(marriage.mhs()),
+						FactDate = MapFactDate(marriage.mhs()),
 						TempleCode = GetLDSTemple(marriage.mhq()),
 						SpouseSealingDateStatus = (LDSSpouseSealingDateStatus)ParseDateStatus(marriage.mhs().Qualifier, LDSSpouseSealingDateStatus.Blank),
 					};
-					sealingFact.Citations.AddRange(lyc(marriage.mhu()));
+					sealingFact.Citations.AddRange(MapCitations(marriage.mhu()));
 
 					ldsFacts.Add(sealingFact);
 				}
@@ -69,8 +69,8 @@ namespace Telvozo.MyFamilyTree
 				List<string> sourceKeys = stringMap.Where(familyState.mvb).Select(CoupleFactTests.Instance.mtp).ToList();
 				facts.AddRange(sourceKeys.SelectMany(familyState.mvc));
 
-				var citations = lyc(marriage.Citation);
-				var notes = lye(marriage.Note);
+				var citations = MapCitations(marriage.Citation);
+				var notes = MapNote(marriage.Note);
 
 				// A blank partner is created so that every relationship below has two people. The
 				// gender is set so the placeholder takes the husband's side.
@@ -156,18 +156,18 @@ namespace Telvozo.MyFamilyTree
 					AddChild(husband, record, relationType);
 					AddChild(wife, record, relationType);
 
-					if (lyf(child.mjz(), child.mkb(), child.mkd()))
+					if (HasEventData(child.mjz(), child.mkb(), child.mkd()))
 					{
 						var sealingFact = new LDSChildSealingFact
 						{
 							FactType = FactType.LDS,
 							Tag = btFy13pd5uf4WC4h18.kgbOBx7BanbFa22Hp9.appo(52498),
 							IsPrimary = true,
-							FactDate = lya(child.mjz()),
+							FactDate = MapFactDate(child.mjz()),
 							TempleCode = GetLDSTemple(child.mkb()),
 							ChildSealingDateStatus = (LDSChildSealingDateStatus)ParseDateStatus(child.mjz().Qualifier, LDSChildSealingDateStatus.Blank),
 						};
-						sealingFact.Citations.AddRange(lyc(child.mkd()));
+						sealingFact.Citations.AddRange(MapCitations(child.mkd()));
 
 						record.LDSFacts.Add(sealingFact);
 					}
