@@ -171,7 +171,7 @@ namespace Telvozo.MyFamilyTree
                     ldsFact.Details = eventRecord.Description;
                     // A fact is stored and indexed only when this returns true. Otherwise it is
                     // built and then discarded.
-                    if (IsIncomplete(eventRecord.Date, eventRecord.Place, eventRecord.Citation))
+                    if (HasEventData(eventRecord.Date, eventRecord.Place, eventRecord.Citation))
                     {
                         mpiPfe.Add(ldsFact.Id, eventRecord.Type + eventRecord.Id);
                         facts.Add(ldsFact);
@@ -215,7 +215,7 @@ namespace Telvozo.MyFamilyTree
                     fact.Privacy.IsPrivate = eventRecord.DateModifier == "Private";
                     fact.Citations.Citations.Add(MapCitation(eventRecord.Citation));
                     fact.Details = eventRecord.Description;
-                    if (IsIncomplete(eventRecord.Date, eventRecord.Place, eventRecord.Citation, eventRecord.Description))
+                    if (HasEventData(eventRecord.Date, eventRecord.Place, eventRecord.Citation, eventRecord.Description))
                     {
                         mpiPfe.Add(fact.Id, eventRecord.Type + eventRecord.Id);
                         facts.Add(fact);
@@ -328,9 +328,9 @@ namespace Telvozo.MyFamilyTree
                 person.Death.Cause = dataRecord.CauseOfDeath;
                 // Any death or burial data marks the person as not living. Otherwise IsLiving is
                 // left as Person sets it.
-                if (IsIncomplete(individualRecord.DeathDate, individualRecord.DeathPlace, individualRecord.DeathCitation) || IsIncomplete(individualRecord.BurialDate, individualRecord.BurialPlace, individualRecord.BurialCitation))
+                if (HasEventData(individualRecord.DeathDate, individualRecord.DeathPlace, individualRecord.DeathCitation) || HasEventData(individualRecord.BurialDate, individualRecord.BurialPlace, individualRecord.BurialCitation))
                     person.IsLiving = false;
-                if (IsIncomplete(individualRecord.ChristenedDate, individualRecord.ChristenedPlace, individualRecord.ChristenedCitation))
+                if (HasEventData(individualRecord.ChristenedDate, individualRecord.ChristenedPlace, individualRecord.ChristenedCitation))
                 {
                     var fact1 = new Fact
                     {
@@ -344,7 +344,7 @@ namespace Telvozo.MyFamilyTree
                     person.Facts.Add(fact1);
                 }
 
-                if (IsIncomplete(individualRecord.BurialDate, individualRecord.BurialPlace, individualRecord.BurialCitation))
+                if (HasEventData(individualRecord.BurialDate, individualRecord.BurialPlace, individualRecord.BurialCitation))
                 {
                     Fact fact2 = new Fact
                     {
@@ -358,7 +358,7 @@ namespace Telvozo.MyFamilyTree
                     person.Facts.Add(fact2);
                 }
 
-                if (IsIncomplete(individualRecord.LDSEndowmentDate, individualRecord.LDSEndowmentTemple, individualRecord.LDSEndowmentCitation))
+                if (HasEventData(individualRecord.LDSEndowmentDate, individualRecord.LDSEndowmentTemple, individualRecord.LDSEndowmentCitation))
                 {
                     var endowmentFact = new LDSEndowmentFact
                     {
@@ -376,7 +376,7 @@ namespace Telvozo.MyFamilyTree
                     person.LDSFacts.Add(endowmentFact);
                 }
 
-                if (IsIncomplete(individualRecord.LDSBaptismDate, individualRecord.LDSBaptismTemple, individualRecord.LDSBaptismCitation))
+                if (HasEventData(individualRecord.LDSBaptismDate, individualRecord.LDSBaptismTemple, individualRecord.LDSBaptismCitation))
                 {
                     var baptismFact = new LDSBaptismFact
                     {
@@ -435,7 +435,7 @@ namespace Telvozo.MyFamilyTree
                 Person person2 = !mpiPfx.ContainsKey(marriageRecord.Spouse2Number) || marriageRecord.Spouse2Number == 0 ? null : ((DataCollection)mpiData).PeopleCollection.Find(mpiPfx[marriageRecord.Spouse2Number]);
                 var facts1 = new List<Fact>();
                 var list = new List<LDSFact>();
-                if (IsIncomplete(marriageRecord.MarriageDate, marriageRecord.MarriagePlace, marriageRecord.MarriageCitation))
+                if (HasEventData(marriageRecord.MarriageDate, marriageRecord.MarriagePlace, marriageRecord.MarriageCitation))
                 {
                     Fact fact = new Fact
                     {
@@ -449,7 +449,7 @@ namespace Telvozo.MyFamilyTree
                     facts1.Add(fact);
                 }
 
-                if (IsIncomplete(marriageRecord.LDSSealingDate, marriageRecord.LDSSealingTemple, marriageRecord.LDSSealingCitation))
+                if (HasEventData(marriageRecord.LDSSealingDate, marriageRecord.LDSSealingTemple, marriageRecord.LDSSealingCitation))
                 {
                     LDSSpouseSealingFact sealingFact = new LDSSpouseSealingFact
                     {
@@ -537,7 +537,7 @@ namespace Telvozo.MyFamilyTree
                     SetParentPersonRelation(person2, relation, modifier);
                     // The sealing fact goes on the child, not on the parents' relationship. No
                     // citation is copied for it.
-                    if (IsIncomplete(familyLink.SealedToParentsDate, familyLink.SealedToParentsTemple, familyLink.SealedToParentsCitation))
+                    if (HasEventData(familyLink.SealedToParentsDate, familyLink.SealedToParentsTemple, familyLink.SealedToParentsCitation))
                     {
                         var childSealingFact = new LDSChildSealingFact
                         {
@@ -650,7 +650,7 @@ namespace Telvozo.MyFamilyTree
 
         // True when the event carries anything worth keeping: a dated year or a text date, a
         // citation, or a place or description that is not blank.
-        private static bool IsIncomplete(DateRecord date, string place, int citation, string description = null)
+        private static bool HasEventData(DateRecord date, string place, int citation, string description = null)
         {
             if (date != null && (date.Year > 0 || (date.IsText && !string.IsNullOrWhiteSpace(date.Text))))
                 return true;
