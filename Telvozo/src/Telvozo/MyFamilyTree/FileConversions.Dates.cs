@@ -5,26 +5,26 @@ namespace Telvozo.MyFamilyTree
     public abstract partial class FileConversions
     {
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private static void bhsd(object date, bool value)
+        private static void SetObsoleteIsStartBC(object date, bool value)
         {
             ((CustomDate)date).ObsoleteIsStartBC = value;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private static void bhse(object date, bool value)
+        private static void SetObsoleteIsEndBC(object date, bool value)
         {
             ((CustomDate)date).ObsoleteIsEndBC = value;
         }
 
         /// <summary>The characters a file name may not hold.</summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private static object bhru()
+        private static object InvalidFileNameChars()
         {
             return System.IO.Path.GetInvalidFileNameChars();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private static int bhrx(object text, char[] separators)
+        private static int IndexOfAnySeparator(object text, char[] separators)
         {
             return ((string)text).IndexOfAny(separators);
         }
@@ -37,16 +37,16 @@ namespace Telvozo.MyFamilyTree
         }
 
         /// <summary>The citation filters of the conversions: a null entry is skipped.</summary>
-        private sealed class btn
+        private sealed class CitationFilters
         {
-            internal static readonly btn bhth = new btn();
+            internal static readonly CitationFilters Instance = new CitationFilters();
 
-            internal bool bhyi(Citation citation)
+            internal bool IsCitationToConvert(Citation citation)
             {
                 return citation != null;
             }
 
-            internal bool bhym(Citation citation)
+            internal bool IsCitationToRenumber(Citation citation)
             {
                 return citation != null;
             }

@@ -106,7 +106,7 @@ namespace Telvozo.MyFamilyTree
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static string  RemoveSeparators(object  text)
 		{
-			char[] separators = (char[])bhru();
+			char[] separators = (char[])InvalidFileNameChars();
 			int index;
 			// Each removal shifts the later characters, so the search starts over from the
 			// beginning until none is left.
@@ -120,15 +120,15 @@ namespace Telvozo.MyFamilyTree
 			return (string)text;
 		}
 		/// <summary>
-		/// Same removal loop as RemoveSeparators, but the position to delete comes from bhrx
+		/// Same removal loop as RemoveSeparators, but the position to delete comes from IndexOfAnySeparator
 		/// instead of IndexOfAny.
 		/// </summary>
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static string  RemoveMatchedSeparators(object  text)
 		{
-			char[] separators = (char[])bhru();
+			char[] separators = (char[])InvalidFileNameChars();
 			int index;
-			while ((index = bhrx(text, separators)) != -1)
+			while ((index = IndexOfAnySeparator(text, separators)) != -1)
 			{
 				text = ((string)text).Remove(index, 1);
 			}
@@ -142,7 +142,7 @@ namespace Telvozo.MyFamilyTree
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private static void  ConvertCitationIds(object  citations, ref FileConversions.IdMap  idMap)
 		{
-			IEnumerable<Citation> selected = ((IEnumerable<Citation>)((CitationCollection)citations).Citations).Where(new Func<Citation, bool>(FileConversions.btn.bhth.bhyi));
+			IEnumerable<Citation> selected = ((IEnumerable<Citation>)((CitationCollection)citations).Citations).Where(new Func<Citation, bool>(FileConversions.CitationFilters.Instance.IsCitationToConvert));
 			foreach (Citation citation in selected)
 			{
 				citation.Id = ConvertId(GetObjectId(citation), ref idMap);
@@ -202,7 +202,7 @@ namespace Telvozo.MyFamilyTree
 		{
 			// ToList is needed. Without it, the lazy Where would enumerate the collection after it
 			// is cleared on the next line and nothing would be re-added.
-			List<Citation> kept = ((IEnumerable<Citation>)((CitationCollection)citations).Citations).Where(new Func<Citation, bool>(FileConversions.btn.bhth.bhym)).ToList();
+			List<Citation> kept = ((IEnumerable<Citation>)((CitationCollection)citations).Citations).Where(new Func<Citation, bool>(FileConversions.CitationFilters.Instance.IsCitationToRenumber)).ToList();
 			((CitationCollection)citations).Citations.Clear();
 			// bhsb runs after clearing and before re-adding, so the citations added back start
 			// again from 0.
@@ -239,8 +239,8 @@ namespace Telvozo.MyFamilyTree
 			// Times are cleared because a text-only date has no date parts for them to belong to.
 			customDate.StartTime = null;
 			customDate.EndTime = null;
-			bhsd(date, false);
-			bhse(date, false);
+			SetObsoleteIsStartBC(date, false);
+			SetObsoleteIsEndBC(date, false);
 		}
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static void  ApplyConversion01(object  data, object  argument, double  version)
@@ -325,7 +325,7 @@ namespace Telvozo.MyFamilyTree
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static void  ApplyConversion17(object  data, double  version)
 		{
-			bhgs(data, version);
+			DropParentAssociations(data, version);
 		}
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static void  ApplyConversion18(object  data, object  argument, double  version)

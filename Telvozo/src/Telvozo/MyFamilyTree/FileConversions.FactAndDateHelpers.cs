@@ -72,15 +72,15 @@ namespace Telvozo.MyFamilyTree
             fact.CustomFactTag = customTag;
             fact.ReligiousAffiliation = (string)bhjy(30854);
 
-            // A nonzero value from bhqy picks an entry from the akna list for the place; zero
+            // A nonzero value from GetTempleCodeNumber picks an entry from the akna list for the place; zero
             // means the place details are copied from the old fact instead.
-            if ((int)bhqy(source) != 0)
-                bhrb(fact.PlaceDetails, (LDSTempleCode)bhqy(source));
+            if ((int)GetTempleCodeNumber(source) != 0)
+                SetTemplePlace(fact.PlaceDetails, (LDSTempleCode)GetTempleCodeNumber(source));
             else
-                bhra(oldFact.PlaceDetails, fact.PlaceDetails);
+                CopyPlace(oldFact.PlaceDetails, fact.PlaceDetails);
 
             CustomDate.CopyDate(fact.FactDate, oldFact.FactDate);
-            bhrd(bhnv(fact), bhnv(source));
+            AddNotes(GetNoteCollection(fact), GetNoteCollection(source));
             fact.Citations.AddRange(oldFact.Citations);
 
             // Only one of the four status checks applies to a given source; a Blank status keeps

@@ -11,13 +11,13 @@ namespace Telvozo.MyFamilyTree
         /// return unchanged.
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private static void bhgs(object a, double b) { if (b >= 9.2)
+        private static void DropParentAssociations(object a, double b) { if (b >= 9.2)
             return; foreach (var person in ((DataCollection)a).PeopleCollection)
             { var associationsImpacted = person.Associations.Where(association => association.Role is Role.Father or Role.Mother or Role.Parent).ToList(); person.Associations.RemoveRange(associationsImpacted); }
             foreach (var packagedFile in ((DataCollection)a).PackagedFileCollection)
                 packagedFile.IsResolved = true; }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private static void bhgt(object a, double b) { if (b >= 9.1)
+        private static void MovePhotoDatesAndDropTasks(object a, double b) { if (b >= 9.1)
             return; foreach (var packagedFile in ((DataCollection)a).PackagedFileCollection)
             {
                 // The old photo date is converted and stored in the newer field before the
