@@ -14,43 +14,43 @@ namespace Telvozo.MyFamilyTree
 			string tag = fact.Tag;
 
 			if ( StringEquals( tag, koo( 49590 ) ) )
-				fact.Tag = ( string )koo( 52226 );
+				fact.Tag = koo( 52226 );
 			else if ( StringEquals( tag, koo( 49778 ) ) )
-				fact.Tag = ( string )koo( 52284 );
+				fact.Tag = koo( 52284 );
 			else if ( StringEquals( tag, koo( 49830 ) ) )
 			{
-				fact.Tag = ( string )koo( 46116 );
-				fact.CustomFactTag = ( string )koo( 52296 );
+				fact.Tag = koo( 46116 );
+				fact.CustomFactTag = koo( 52296 );
 			}
 			else if ( StringEquals( tag, koo( 49668 ) ) )
-				fact.Tag = ( string )koo( 52250 );
+				fact.Tag = koo( 52250 );
 			else if ( StringEquals( tag, koo( 49618 ) ) )
-				fact.Tag = ( string )koo( 52238 );
+				fact.Tag = koo( 52238 );
 			else if ( StringEquals( tag, koo( 46116 ) ) )
-				fact.Tag = ( string )koo( 46116 );
+				fact.Tag = koo( 46116 );
 			else if ( StringEquals( tag, koo( 49644 ) ) )
-				fact.Tag = ( string )koo( 46274 );
+				fact.Tag = koo( 46274 );
 			else if ( StringEquals( tag, koo( 49464 ) ) )
-				fact.Tag = ( string )koo( 52180 );
+				fact.Tag = koo( 52180 );
 			else if ( StringEquals( tag, koo( 49730 ) ) )
-				fact.Tag = ( string )koo( 52274 );
+				fact.Tag = koo( 52274 );
 			else if ( StringEquals( tag, koo( 49496 ) ) )
-				fact.Tag = ( string )koo( 52190 );
+				fact.Tag = koo( 52190 );
 			else if ( StringEquals( tag, koo( 49542 ) ) )
-				fact.Tag = ( string )koo( 52214 );
+				fact.Tag = koo( 52214 );
 			else if ( StringEquals( tag, koo( 49528 ) ) )
-				fact.Tag = ( string )koo( 52202 );
+				fact.Tag = koo( 52202 );
 			else if ( StringEquals( tag, koo( 49792 ) ) )
 			{
-				fact.Tag = ( string )koo( 46116 );
-				fact.CustomFactTag = ( string )koo( 46286 );
+				fact.Tag = koo( 46116 );
+				fact.CustomFactTag = koo( 46286 );
 			}
 			else if ( StringEquals( tag, koo( 49568 ) ) )
-				fact.Tag = ( string )koo( 46128 );
+				fact.Tag = koo( 46128 );
 			else if ( StringEquals( tag, koo( 49688 ) ) )
-				fact.Tag = ( string )koo( 52262 );
+				fact.Tag = koo( 52262 );
 			else if ( StringEquals( tag, koo( 49708 ) ) )
-				fact.Tag = ( string )koo( 52058 );
+				fact.Tag = koo( 52058 );
 
 			// This test uses the mapped fact.Tag, not the raw tag from the file, so it still works
 			// after the mapping above has renamed the tag.

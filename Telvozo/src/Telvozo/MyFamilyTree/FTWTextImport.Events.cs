@@ -19,39 +19,39 @@ string tag = fact.Tag;
 
 // The first matching tag wins, so order matters if two keys compare equal under StringEquals. A tag that
 // matches no entry keeps the value read from the line.
-if (StringEquals(tag, koo(51128))) { fact.Tag = (string)koo(52118); }
-else if (StringEquals(tag, koo(49118))) { fact.Tag = (string)koo(51950); }
-else if (StringEquals(tag, koo(49072))) { fact.Tag = (string)koo(51938); }
-else if (StringEquals(tag, koo(48360))) { fact.Tag = (string)koo(22416); }
-else if (StringEquals(tag, koo(50946))) { fact.Tag = (string)koo(22450); }
-else if (StringEquals(tag, koo(46408))) { fact.Tag = (string)koo(46654); }
-else if (StringEquals(tag, koo(48984))) { fact.Tag = (string)koo(38822); }
-else if (StringEquals(tag, koo(50968))) { fact.Tag = (string)koo(52070); }
-else if (StringEquals(tag, koo(49092))) { fact.Tag = (string)koo(46644); }
-else if (StringEquals(tag, koo(49020))) { fact.Tag = (string)koo(46690); }
-else if (StringEquals(tag, koo(49324))) { fact.Tag = (string)koo(52022); }
-else if (StringEquals(tag, koo(51040))) { fact.Tag = (string)koo(52082); }
-else if (StringEquals(tag, koo(51070))) { fact.Tag = (string)koo(52094); }
-else if (StringEquals(tag, koo(46530))) { fact.Tag = (string)koo(46726); }
-else if (StringEquals(tag, koo(46564))) { fact.Tag = (string)koo(46004); }
-else if (StringEquals(tag, koo(49382))) { fact.Tag = (string)koo(52046); }
-else if (StringEquals(tag, koo(49184))) { fact.Tag = (string)koo(51962); }
-else if (StringEquals(tag, koo(49298))) { fact.Tag = (string)koo(52010); }
-else if (StringEquals(tag, koo(46514))) { fact.Tag = (string)koo(46714); }
-else if (StringEquals(tag, koo(49218))) { fact.Tag = (string)koo(51974); }
-else if (StringEquals(tag, koo(46480))) { fact.Tag = (string)koo(46702); }
-else if (StringEquals(tag, koo(51100))) { fact.Tag = (string)koo(52106); }
-else if (StringEquals(tag, koo(49358))) { fact.Tag = (string)koo(52034); }
-else if (StringEquals(tag, koo(50998))) { fact.Tag = (string)koo(22440); }
-else if (StringEquals(tag, koo(51016))) { fact.Tag = (string)koo(22428); }
-else if (StringEquals(tag, koo(48998))) { fact.Tag = (string)koo(51926); }
-else if (StringEquals(tag, koo(49156))) { fact.Tag = (string)koo(46666); }
-else if (StringEquals(tag, koo(49046))) { fact.Tag = (string)koo(46678); }
-else if (StringEquals(tag, koo(49242))) { fact.Tag = (string)koo(51986); }
-else if (StringEquals(tag, koo(49708))) { fact.Tag = (string)koo(52058); }
-else if (StringEquals(tag, koo(49274))) { fact.Tag = (string)koo(51998); }
-else if (StringEquals(tag, koo(46500))) { fact.Tag = (string)koo(38834); }
-else if (StringEquals(tag, koo(49346))) { fact.Tag = (string)koo(49346); }
+if (StringEquals(tag, koo(51128))) { fact.Tag = koo(52118); }
+else if (StringEquals(tag, koo(49118))) { fact.Tag = koo(51950); }
+else if (StringEquals(tag, koo(49072))) { fact.Tag = koo(51938); }
+else if (StringEquals(tag, koo(48360))) { fact.Tag = koo(22416); }
+else if (StringEquals(tag, koo(50946))) { fact.Tag = koo(22450); }
+else if (StringEquals(tag, koo(46408))) { fact.Tag = koo(46654); }
+else if (StringEquals(tag, koo(48984))) { fact.Tag = koo(38822); }
+else if (StringEquals(tag, koo(50968))) { fact.Tag = koo(52070); }
+else if (StringEquals(tag, koo(49092))) { fact.Tag = koo(46644); }
+else if (StringEquals(tag, koo(49020))) { fact.Tag = koo(46690); }
+else if (StringEquals(tag, koo(49324))) { fact.Tag = koo(52022); }
+else if (StringEquals(tag, koo(51040))) { fact.Tag = koo(52082); }
+else if (StringEquals(tag, koo(51070))) { fact.Tag = koo(52094); }
+else if (StringEquals(tag, koo(46530))) { fact.Tag = koo(46726); }
+else if (StringEquals(tag, koo(46564))) { fact.Tag = koo(46004); }
+else if (StringEquals(tag, koo(49382))) { fact.Tag = koo(52046); }
+else if (StringEquals(tag, koo(49184))) { fact.Tag = koo(51962); }
+else if (StringEquals(tag, koo(49298))) { fact.Tag = koo(52010); }
+else if (StringEquals(tag, koo(46514))) { fact.Tag = koo(46714); }
+else if (StringEquals(tag, koo(49218))) { fact.Tag = koo(51974); }
+else if (StringEquals(tag, koo(46480))) { fact.Tag = koo(46702); }
+else if (StringEquals(tag, koo(51100))) { fact.Tag = koo(52106); }
+else if (StringEquals(tag, koo(49358))) { fact.Tag = koo(52034); }
+else if (StringEquals(tag, koo(50998))) { fact.Tag = koo(22440); }
+else if (StringEquals(tag, koo(51016))) { fact.Tag = koo(22428); }
+else if (StringEquals(tag, koo(48998))) { fact.Tag = koo(51926); }
+else if (StringEquals(tag, koo(49156))) { fact.Tag = koo(46666); }
+else if (StringEquals(tag, koo(49046))) { fact.Tag = koo(46678); }
+else if (StringEquals(tag, koo(49242))) { fact.Tag = koo(51986); }
+else if (StringEquals(tag, koo(49708))) { fact.Tag = koo(52058); }
+else if (StringEquals(tag, koo(49274))) { fact.Tag = koo(51998); }
+else if (StringEquals(tag, koo(46500))) { fact.Tag = koo(38834); }
+else if (StringEquals(tag, koo(49346))) { fact.Tag = koo(49346); }
 
 // Details are stored only when they are non-empty and ToUpperInvariant(details) passes both StringDiffers checks.
 // Otherwise Details keeps its default.
@@ -117,7 +117,7 @@ else
 ReadFile();
 if (StringEquals(((GedcomLine)klr).Tag, koo(52150)))
 {
-AgeAtEvent age = new AgeAtEvent() { PersonId = (string)koo(46868) };
+AgeAtEvent age = new AgeAtEvent() { PersonId = koo(46868) };
 ParseAgeAtEvent(age);
 fact.Ages.Add(age);
 // readNextLine records whether the line after the spouse marker was an age line.
@@ -140,7 +140,7 @@ else
 ReadFile();
 if (StringEquals(((GedcomLine)klr).Tag, koo(52150)))
 {
-AgeAtEvent age = new AgeAtEvent() { PersonId = (string)koo(46880) };
+AgeAtEvent age = new AgeAtEvent() { PersonId = koo(46880) };
 ParseAgeAtEvent(age);
 fact.Ages.Add(age);
 readNextLine = true;
