@@ -101,7 +101,7 @@ namespace Telvozo.MyFamilyTree
 
 		internal virtual CalendarLocalizationData GetAlternateLocalizationData()
 		{
-			return _LocDtaBad;
+			return _AltLocDta;
 		}
 
 		// The names the date helpers, the GEDCOM date reader, the date formatter and the date

@@ -10,8 +10,8 @@ namespace Telvozo.MyFamilyTree
     internal abstract partial class CalendarBase
     {
         readonly CalendarData _Dta;
-        readonly CalendarLocalizationData _LocDta, _LocDtaBad;
-        CultureInfo _LadCrap;
+        readonly CalendarLocalizationData _LocDta, _AltLocDta;
+        CultureInfo _Culture;
 
         #region base properties
 
@@ -29,7 +29,7 @@ namespace Telvozo.MyFamilyTree
         internal int NamedMonthsInYear { get { return Data.NamedMonthsInYear; } }
         internal virtual int FirstYearValue { get { return 1; } }
 
-        internal CultureInfo CurrentCulture { get { return this._LadCrap; } set { _LadCrap = value; } }
+        internal CultureInfo CurrentCulture { get { return this._Culture; } set { _Culture = value; } }
 
         #endregion
 
@@ -40,7 +40,7 @@ namespace Telvozo.MyFamilyTree
         {
             _Dta = new CalendarData();
             _LocDta = new CalendarLocalizationData();
-            _LocDtaBad = new CalendarLocalizationData();
+            _AltLocDta = new CalendarLocalizationData();
             // Runs after the data objects exist, so the init hook can fill them in.
             OnInit(this);
         }
