@@ -58,7 +58,7 @@ namespace Telvozo.MyFamilyTree
 			string imageType;
 			// Maps the extension to another format name through the lookup table unless the GedcomExport_UseFileExtensionsForMultimediaFormat
 			// flag is set. Extensions not in the table keep their uppercased form.
-			if (!GedcomExport_UseFileExtensionsForMultimediaFormat && aefp.TryGetValue(res.ImageType, out imageType))
+			if (!GedcomExport_UseFileExtensionsForMultimediaFormat && mediaFormatsByImageType.TryGetValue(res.ImageType, out imageType))
 			{
 				res.ImageType = imageType;
 			}

@@ -331,7 +331,7 @@ namespace Telvozo.MyFamilyTree
                 GetString(152298),
                 GetString(152322),
             };
-            aefc = new StringCollectionComparer();
+            collectionComparer = new StringCollectionComparer();
             GedcomExport_UseDepreciatedFeatures = true;
             GedcomExport_UseAncestralFileFeatures = true;
             GedcomExport_UseLDSOrdinances = true;
@@ -344,7 +344,7 @@ namespace Telvozo.MyFamilyTree
             GedcomExport_UseStructuredOnlyAddresses = true;
             // Maps keys to the value to write. Two keys point at another key's value, so both
             // spellings come out as one form.
-            aefp = new Dictionary<string, string>
+            mediaFormatsByImageType = new Dictionary<string, string>
             {
                 { GetString(152340), GetString(152340) },
                 { GetString(152350), GetString(152350) },
@@ -370,7 +370,7 @@ namespace Telvozo.MyFamilyTree
             InitializeRuntime();
             // useUserOverride is false, so the user's regional settings on the machine cannot
             // change how this culture formats values.
-            aefb = new CultureInfo(GetString(141572), false);
+            fileDateCulture = new CultureInfo(GetString(141572), false);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

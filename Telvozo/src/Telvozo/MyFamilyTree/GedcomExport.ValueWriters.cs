@@ -243,7 +243,7 @@ namespace Telvozo.MyFamilyTree
             if (!timeout.HasValue) {
                 return;
             }
-            var date = timeout.Value.ToString (DateTypeExtension.FORMAT_FILE_DATE, (IFormatProvider)aefb).ToUpperInvariant ();
+            var date = timeout.Value.ToString (DateTypeExtension.FORMAT_FILE_DATE, (IFormatProvider)fileDateCulture).ToUpperInvariant ();
             WriteText (level, TAG_DATE, date, COLUMN_WIDTH, false);
         }
 

@@ -29,9 +29,9 @@ namespace Telvozo.MyFamilyTree
         private readonly List<String> _ArcPaxCodes;
         private static readonly Object LockObject = new Object();
         private Object _ExportState;
-        private static readonly CultureInfo aefb;
-        private readonly StringCollectionComparer aefc;
-        private readonly Dictionary<string, string> aefp;
+        private static readonly CultureInfo fileDateCulture;
+        private readonly StringCollectionComparer collectionComparer;
+        private readonly Dictionary<string, string> mediaFormatsByImageType;
 
         // user preferences
         private string filepath;
