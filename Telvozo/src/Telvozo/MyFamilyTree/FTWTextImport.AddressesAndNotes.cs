@@ -53,7 +53,7 @@ namespace Telvozo.MyFamilyTree
                         WriteLog("", null);
                         break;
                 }
-                ReadFile();
+                MoveToNextLine();
             }
         }
 
@@ -71,7 +71,7 @@ namespace Telvozo.MyFamilyTree
                 // In this loop the line is read first and then tested against the level.
                 // ParseGedcomAddress reads its next line only at the end of each pass, so changing
                 // the order here changes which line the first pass sees.
-                ReadFile();
+                MoveToNextLine();
                 // PHON, FAX, WWW and EMAIL lines never end the block, even at or above the
                 // starting level. This lets contact lines that are siblings of the address still
                 // be collected into it.
@@ -162,7 +162,7 @@ namespace Telvozo.MyFamilyTree
 
             while (HasMoreLines() && !levelZeroReached)
             {
-                ReadFile();
+                MoveToNextLine();
                 if (LevelAtMost(contactLevel)) break;
 
                 switch (((GedcomLine)klr).Tag)
@@ -204,7 +204,7 @@ namespace Telvozo.MyFamilyTree
             string xRef1 = ((GedcomLine)klr).XRefPointer, xRef2, tag = null;
             while (HasMoreLines() && !levelZeroReached)
             {
-                ReadFile();
+                MoveToNextLine();
                 if (LevelAtMost(contactLevel)) break;
 
                 tag = ((GedcomLine)klr).Tag;

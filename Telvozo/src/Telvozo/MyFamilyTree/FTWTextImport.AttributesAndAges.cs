@@ -71,7 +71,7 @@ namespace Telvozo.MyFamilyTree
 			{
 				if ( levelZeroReached )
 					break;
-				ReadFile();
+				MoveToNextLine();
 				// kod ends the fact once the current line is no longer nested below the fact's own
 				// level.
 				if ( LevelAtMost( level ) )

@@ -68,7 +68,7 @@ if (levelZeroReached)
 {
 return fact;
 }
-ReadFile();
+MoveToNextLine();
 // kod(level) ends the record when the current line no longer belongs under it, so the next
 // record's line is left for the caller.
 if (LevelAtMost(level))
@@ -114,7 +114,7 @@ WriteLog("", default(long?));
 }
 else
 {
-ReadFile();
+MoveToNextLine();
 if (StringEquals(((GedcomLine)klr).Tag, koo(52150)))
 {
 AgeAtEvent age = new AgeAtEvent() { PersonId = koo(46868) };
@@ -137,7 +137,7 @@ WriteLog("", default(long?));
 }
 else
 {
-ReadFile();
+MoveToNextLine();
 if (StringEquals(((GedcomLine)klr).Tag, koo(52150)))
 {
 AgeAtEvent age = new AgeAtEvent() { PersonId = koo(46880) };

@@ -87,7 +87,7 @@ namespace Telvozo.MyFamilyTree
             while (HasMoreLines())
             {
                 if (levelZeroReached) break;
-                ReadFile();
+                MoveToNextLine();
                 if (LevelAtMost(lastLevel)) break;
 
                 tag = ((GedcomLine)klr).Tag;
@@ -125,7 +125,7 @@ namespace Telvozo.MyFamilyTree
             while (HasMoreLines())
             {
                 if (levelZeroReached) break;
-                ReadFile();
+                MoveToNextLine();
                 if (LevelAtMost(lastLevel)) break;
 
                 tag = ((GedcomLine)klr).Tag;
@@ -170,7 +170,7 @@ namespace Telvozo.MyFamilyTree
             while (HasMoreLines())
             {
                 if (levelZeroReached) break;
-                ReadFile();
+                MoveToNextLine();
                 if (LevelAtMost(lastLevel)) break;
 
                 tag = ((GedcomLine)klr).Tag;
@@ -206,7 +206,7 @@ namespace Telvozo.MyFamilyTree
             while (HasMoreLines())
             {
                 if (levelZeroReached) break;
-                ReadFile();
+                MoveToNextLine();
                 if (LevelAtMost(parentLevel)) break;
                 // Only direct children of the family-link line are read; deeper lines are skipped
                 // without being reported.
@@ -248,7 +248,7 @@ namespace Telvozo.MyFamilyTree
             while (HasMoreLines())
             {
                 if (levelZeroReached) break;
-                ReadFile();
+                MoveToNextLine();
                 if (LevelAtMost(parentLevel)) break;
                 if (((GedcomLine)klr).Level != parentLevel + 1) continue;
 
@@ -292,7 +292,7 @@ namespace Telvozo.MyFamilyTree
             while (HasMoreLines())
             {
                 if (levelZeroReached) break;
-                ReadFile();
+                MoveToNextLine();
                 if (LevelAtMost(lastLevel)) break;
 
                 tag = ((GedcomLine)klr).Tag;

@@ -112,7 +112,7 @@ namespace Telvozo.MyFamilyTree
         /// </summary>
         static void ReadRecords(object data)
         {
-            ReadFile();
+            MoveToNextLine();
             while (true)
             {
                 levelZeroReached = false;
@@ -147,7 +147,7 @@ namespace Telvozo.MyFamilyTree
                         WriteLog("", null);
                     if (!HasMoreLines())
                         break;
-                    ReadFile();
+                    MoveToNextLine();
                 }
                 else if (!HasMoreLines() && ((GedcomLine)klr).Level != 0)
                 {
@@ -165,7 +165,7 @@ namespace Telvozo.MyFamilyTree
             int? recordLevel = ((GedcomLine)klr).Level;
             while (HasMoreLines())
             {
-                ReadFile();
+                MoveToNextLine();
                 if (((GedcomLine)klr).Level <= recordLevel)
                     break;
                 if (((GedcomLine)klr).Level == 1 && StringEquals(((GedcomLine)klr).Tag, koo(48780)) && ((GedcomLine)klr).IsPointer)
@@ -201,7 +201,7 @@ namespace Telvozo.MyFamilyTree
                     else
                         personIds.Add(xrefId, person.Id);
                 }
-                ReadFile();
+                MoveToNextLine();
                 int? level = ((GedcomLine)klr).Level;
                 if (level <= recordLevel)
                     break;
@@ -274,7 +274,7 @@ namespace Telvozo.MyFamilyTree
             StringBuilder text = new StringBuilder(((GedcomLine)klr).Data);
             while (HasMoreLines() && !levelZeroReached)
             {
-                ReadFile();
+                MoveToNextLine();
                 if (LevelAtMost(level))
                     break;
                 if (((GedcomLine)klr).Tag == "CONT")
@@ -335,7 +335,7 @@ namespace Telvozo.MyFamilyTree
             int? level = ((GedcomLine)klr).Level;
             while (HasMoreLines() && !levelZeroReached)
             {
-                ReadFile();
+                MoveToNextLine();
                 if (LevelAtMost(level))
                     break;
                 if (((GedcomLine)klr).Tag == "TYPE")
@@ -354,7 +354,7 @@ namespace Telvozo.MyFamilyTree
         {
             while (HasMoreLines() && !levelZeroReached)
             {
-                ReadFile();
+                MoveToNextLine();
                 if (LevelAtMost(level))
                     break;
                 if (((GedcomLine)klr).Level == level + 1)
@@ -418,7 +418,7 @@ namespace Telvozo.MyFamilyTree
             ((Place)place).Description = ReadText();
             while (HasMoreLines() && !levelZeroReached)
             {
-                ReadFile();
+                MoveToNextLine();
                 if (LevelAtMost(level))
                     break;
                 string tag = ((GedcomLine)klr).Tag;

@@ -20,7 +20,7 @@ namespace Telvozo.MyFamilyTree
 
 			while (HasMoreLines() && !levelZeroReached)
 			{
-				ReadFile();
+				MoveToNextLine();
 
 				if (LevelAtMost(currentLevel))
                     break;
@@ -174,7 +174,7 @@ namespace Telvozo.MyFamilyTree
 
 			while (HasMoreLines() && !levelZeroReached)
 			{
-				ReadFile();
+				MoveToNextLine();
 
 				// The loop stops at the first line at or above the starting level. That line is
 				// left for the caller to read.
@@ -292,7 +292,7 @@ namespace Telvozo.MyFamilyTree
 
             while (HasMoreLines() && !levelZeroReached)
             {
-                ReadFile();
+                MoveToNextLine();
 
                 if (LevelAtMost(lDataLevel))
                     break;
@@ -347,7 +347,7 @@ namespace Telvozo.MyFamilyTree
 
             while (HasMoreLines() && !levelZeroReached)
             {
-                ReadFile();
+                MoveToNextLine();
 
                 if (LevelAtMost(level))
                     break;

@@ -32,7 +32,7 @@ namespace Telvozo.MyFamilyTree
                     note.Text += ((GedcomLine)klr).Data;
                 }
 
-                ReadFile();
+                MoveToNextLine();
                 currentLevel = ((GedcomLine)klr).Level;
                 // A line at or above the record's level belongs to the next record, so the loop
                 // stops and leaves that line current for the caller.
@@ -104,7 +104,7 @@ namespace Telvozo.MyFamilyTree
 
             while (HasMoreLines() && !levelZeroReached)
             {
-                ReadFile();
+                MoveToNextLine();
                 int? currentLevel = ((GedcomLine)klr).Level;
                 if (currentLevel <= lineLevel)
                 {

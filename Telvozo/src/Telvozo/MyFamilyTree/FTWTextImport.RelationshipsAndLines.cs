@@ -260,7 +260,7 @@ namespace Telvozo.MyFamilyTree
             lineNumber = 0L;
             bytesRead = 0L;
             lastLineBytes = 0L;
-            // readNextLine starts true so the first ReadFile call reads a line.
+            // readNextLine starts true so the first MoveToNextLine call reads a line.
             readNextLine = true;
             fileFolder = string.Empty;
             importPath = string.Empty;
@@ -292,7 +292,7 @@ namespace Telvozo.MyFamilyTree
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private static void ReadFile()
+        private static void MoveToNextLine()
         {
             // When LevelAtMost has left a non-zero-level line unconsumed, the next call returns
             // without reading, so that line is handled again by the caller.
@@ -339,7 +339,7 @@ namespace Telvozo.MyFamilyTree
                 if (((GedcomLine)klr).Level == 0)
                 {
                     // Reaching a level 0 line sets levelZeroReached; any other accepted level clears readNextLine so
-                    // ReadFile will not advance past it.
+                    // MoveToNextLine will not advance past it.
                     levelZeroReached = true;
                 }
                 if (((GedcomLine)klr).Level != 0)

@@ -36,7 +36,7 @@ namespace Telvozo.MyFamilyTree
 
                 // The header line is checked before advancing, so the level test below applies to
                 // the line after the record header.
-                ReadFile();
+                MoveToNextLine();
                 Nullable<Int32> level = ((GedcomLine)klr).Level;
                 if (level <= recordLevel)
                     break;
@@ -99,7 +99,7 @@ namespace Telvozo.MyFamilyTree
                         author.IsPrimary = true;
                 }
 
-                ReadFile();
+                MoveToNextLine();
                 Nullable<Int32> level = ((GedcomLine)klr).Level;
                 if (level <= recordLevel)
                     break;

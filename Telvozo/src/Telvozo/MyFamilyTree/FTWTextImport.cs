@@ -28,7 +28,7 @@ namespace Telvozo.MyFamilyTree
                 }
                 // The line is advanced before the level test. A line at or above the record's
                 // level ends the record.
-                ReadFile();
+                MoveToNextLine();
                 int? level = ((GedcomLine)klr).Level;
                 if (level <= recordLevel)
                     break;
@@ -120,7 +120,7 @@ namespace Telvozo.MyFamilyTree
                     break;
                 if (StringEquals(((GedcomLine)klr).Tag, koo(48712)) && ((GedcomLine)klr).Level == 0)
                     family.SetReference(((GedcomLine)klr).XRefId);
-                ReadFile();
+                MoveToNextLine();
                 int? level = ((GedcomLine)klr).Level;
                 if (level <= recordLevel)
                     break;
