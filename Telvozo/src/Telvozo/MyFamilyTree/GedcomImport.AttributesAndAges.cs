@@ -76,14 +76,14 @@ namespace Telvozo.MyFamilyTree
 
             // The loop ends on whichever comes first: end of input, the aesl flag, or a line that
             // closes this record's level.
-            while (aevc() && !aesl)
+            while (HasMoreLines() && !aesl)
             {
                 if (aesl)
                 {
                     break;
                 }
-                aeva();
-                if (aevb(level))
+                MoveToNextLine();
+                if (LevelAtMost(level))
                 {
                     break;
                 }

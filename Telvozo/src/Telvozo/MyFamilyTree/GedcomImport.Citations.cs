@@ -47,7 +47,7 @@ namespace Telvozo.MyFamilyTree
                 UpdateProgress();
 
                 //If the line no longer belongs to this citation, we've moved on to the next record
-                if (aevb(level))
+                if (LevelAtMost(level))
                     break;
 
                 tag = aesc.Tag;
@@ -169,7 +169,7 @@ namespace Telvozo.MyFamilyTree
                 UpdateProgress();
 
                 //If the line no longer belongs to this data record, we've moved on to the next record
-                if (aevb(level))
+                if (LevelAtMost(level))
                     break;
 
                 tag = aesc.Tag;

@@ -36,17 +36,17 @@ namespace Telvozo.MyFamilyTree
 				fact.Details = details;
 			}
 
-			while (aevc())
+			while (HasMoreLines())
 			{
 				if (aesl)
 				{
 					break;
 				}
 
-				aeva();
+				MoveToNextLine();
 				// Leaving here without consuming the line lets the caller read it as its own
 				// record.
-				if (aevb(level))
+				if (LevelAtMost(level))
 				{
 					break;
 				}
@@ -102,7 +102,7 @@ namespace Telvozo.MyFamilyTree
 					}
 					else
 					{
-						aeva();
+						MoveToNextLine();
 						if (aevn(((GedcomLine)aesc).Tag, aevm(52150)))
 						{
 							AgeAtEvent age = new AgeAtEvent()
@@ -129,7 +129,7 @@ namespace Telvozo.MyFamilyTree
 					}
 					else
 					{
-						aeva();
+						MoveToNextLine();
 						if (aevn(((GedcomLine)aesc).Tag, aevm(52150)))
 						{
 							AgeAtEvent age = new AgeAtEvent()

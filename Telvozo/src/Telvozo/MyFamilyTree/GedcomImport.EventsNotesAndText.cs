@@ -16,13 +16,13 @@ namespace Telvozo.MyFamilyTree
             CustomDate customDate = new CustomDate();
             string place = string.Empty;
 
-            while (aevc() && !aesl)
+            while (HasMoreLines() && !aesl)
             {
-                aeva();
+                MoveToNextLine();
 
                 // The loop stops at the first line not nested below this record's level, so
                 // sibling records are left for the caller.
-                if (aevb(level)) { break; }
+                if (LevelAtMost(level)) { break; }
 
                 switch (aesc.Tag)
                 {
@@ -61,11 +61,11 @@ namespace Telvozo.MyFamilyTree
             string str = aesc.XRefPointer;
             StringBuilder stringBuilder = new StringBuilder(ReadText());
 
-            while (aevc() && !aesl)
+            while (HasMoreLines() && !aesl)
             {
-                aeva();
+                MoveToNextLine();
 
-                if (aevb(level)) { break; }
+                if (LevelAtMost(level)) { break; }
 
                 switch (aesc.Tag)
                 {
@@ -108,11 +108,11 @@ namespace Telvozo.MyFamilyTree
             string text = aesc.Data;
             bool isMultiLine = false;
 
-            while (aevc() && !aesl)
+            while (HasMoreLines() && !aesl)
             {
-                aeva();
+                MoveToNextLine();
 
-                if (aevb(level)) { break; }
+                if (LevelAtMost(level)) { break; }
 
                 switch (aesc.Tag)
                 {

@@ -24,13 +24,13 @@ namespace Telvozo.MyFamilyTree
             {
                 if (!CheckTag)
                 {
-                    if (!aevc()) break;
+                    if (!HasMoreLines()) break;
                     if (aesl) break;
 
-                    aeva();
+                    MoveToNextLine();
                     if (AlwaysTrue())
                     {
-                        if (aevb(ParentDepth)) break;
+                        if (LevelAtMost(ParentDepth)) break;
 
                         int? LineDepth = ((GedcomLine)aesc).Level;
                         // Only lines at level 3 are read as the witness's own sub-records; other

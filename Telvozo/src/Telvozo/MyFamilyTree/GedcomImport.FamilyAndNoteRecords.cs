@@ -21,12 +21,12 @@ namespace Telvozo.MyFamilyTree
 			family.Privacy = new Privacy();
 			levelZero = ((GedcomLine)aesc).Level;
 
-			while (aevc() && !aesl)
+			while (HasMoreLines() && !aesl)
 			{
 				if (aevn(((GedcomLine)aesc).Tag, aevm(63938)) && ((GedcomLine)aesc).Level == 0)
 					family.Reference = ((GedcomLine)aesc).XRefId;
 
-				aeva();
+				MoveToNextLine();
 
 				// The loop reads the next line before this check, so a line at the starting level
 				// or shallower ends the record and is left for the caller to process.
@@ -168,7 +168,7 @@ namespace Telvozo.MyFamilyTree
 			levelZero = ((GedcomLine)aesc).Level;
 			xref = string.Empty;
 
-			while (aevc() && !aesl)
+			while (HasMoreLines() && !aesl)
 			{
 				if (aevn(((GedcomLine)aesc).Tag, aevm(48728)) && ((GedcomLine)aesc).Level == 0)
 				{
@@ -176,7 +176,7 @@ namespace Telvozo.MyFamilyTree
 					note.Text = (string)Concat(note.Text, ((GedcomLine)aesc).Data);
 				}
 
-				aeva();
+				MoveToNextLine();
 
 				if (((GedcomLine)aesc).Level <= levelZero)
 					break;

@@ -66,10 +66,10 @@ namespace Telvozo.MyFamilyTree
             association.PersonId = aero[((GedcomLine)aesc).XRefPointer];
 
             int? level = ((GedcomLine)aesc).Level;
-            while (aevc() && !aesl)
+            while (HasMoreLines() && !aesl)
             {
-                aeva();
-                if (aevb(level))
+                MoveToNextLine();
+                if (LevelAtMost(level))
                     break;
 
                 string tag = ((GedcomLine)aesc).Tag;
@@ -102,10 +102,10 @@ namespace Telvozo.MyFamilyTree
             int? level = ((GedcomLine)aesc).Level;
             var customDate = new CustomDate();
 
-            while (aevc() && !aesl)
+            while (HasMoreLines() && !aesl)
             {
-                aeva();
-                if (aevb(level))
+                MoveToNextLine();
+                if (LevelAtMost(level))
                     break;
 
                 string tag = ((GedcomLine)aesc).Tag;
@@ -147,10 +147,10 @@ namespace Telvozo.MyFamilyTree
             famc.Child = ((ObjectBase)person).Id;
 
             int? level = ((GedcomLine)aesc).Level;
-            while (aevc() && !aesl)
+            while (HasMoreLines() && !aesl)
             {
-                aeva();
-                if (aevb(level))
+                MoveToNextLine();
+                if (LevelAtMost(level))
                     break;
 
                 string tag = ((GedcomLine)aesc).Tag;
@@ -181,10 +181,10 @@ namespace Telvozo.MyFamilyTree
             child.famc.Child = ((GedcomLine)aesc).XRefPointer;
 
             int? level = ((GedcomLine)aesc).Level;
-            while (aevc() && !aesl)
+            while (HasMoreLines() && !aesl)
             {
-                aeva();
-                if (aevb(level))
+                MoveToNextLine();
+                if (LevelAtMost(level))
                     break;
 
                 // Only lines exactly one level below the start line are handled. Deeper lines are
@@ -220,10 +220,10 @@ namespace Telvozo.MyFamilyTree
             famc.FactId = ((ObjectBase)fact).Id;
 
             int? level = ((GedcomLine)aesc).Level;
-            while (aevc() && !aesl)
+            while (HasMoreLines() && !aesl)
             {
-                aeva();
-                if (aevb(level))
+                MoveToNextLine();
+                if (LevelAtMost(level))
                     break;
 
                 // Lines deeper than one level below are skipped silently, as in ImportFamilyChild.
@@ -257,10 +257,10 @@ namespace Telvozo.MyFamilyTree
             var fams = new Fams();
             fams.Spouse = ((GedcomLine)aesc).XRefPointer;
 
-            while (aevc() && !aesl)
+            while (HasMoreLines() && !aesl)
             {
-                aeva();
-                if (aevb(level))
+                MoveToNextLine();
+                if (LevelAtMost(level))
                     break;
 
                 string tag = ((GedcomLine)aesc).Tag;

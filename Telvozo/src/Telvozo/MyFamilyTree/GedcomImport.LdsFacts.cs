@@ -37,9 +37,9 @@ namespace Telvozo.MyFamilyTree {
 					break;
 			}
 			int? factLevel = aesc.Level;
-			while (aevc() && !aesl) {
-				aeva();
-				if (aevb(factLevel)) {
+			while (HasMoreLines() && !aesl) {
+				MoveToNextLine();
+				if (LevelAtMost(factLevel)) {
 					break;
 				}
 				// Only direct children of the event line are handled; deeper lines reached here
@@ -69,7 +69,7 @@ namespace Telvozo.MyFamilyTree {
 						}
 						// A STAT line may carry its own DATE one level deeper; it is read and
 						// discarded here so it is not taken as the fact's date.
-						aeva();
+						MoveToNextLine();
 						if (aesc.Tag == "DATE" && aesc.Level == factLevel + 2) {
 							aevd("", null);
 						} else {

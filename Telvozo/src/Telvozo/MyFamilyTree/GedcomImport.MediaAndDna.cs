@@ -122,11 +122,11 @@ namespace Telvozo.MyFamilyTree
 
 			// Each nested handler reads its own lines, so after one returns the current line is
 			// already past that substructure.
-			while (aevc() && !aesl)
+			while (HasMoreLines() && !aesl)
 			{
-				aeva();
+				MoveToNextLine();
 
-				if (aevb(firstLevel))
+				if (LevelAtMost(firstLevel))
 				{
 					break;
 				}
@@ -178,11 +178,11 @@ namespace Telvozo.MyFamilyTree
 			int? firstLevel = aesc.Level;
 			AtDNASTR str = new AtDNASTR();
 
-			while (aevc() && !aesl)
+			while (HasMoreLines() && !aesl)
 			{
-				aeva();
+				MoveToNextLine();
 
-				if (aevb(firstLevel))
+				if (LevelAtMost(firstLevel))
 				{
 					break;
 				}
@@ -219,11 +219,11 @@ namespace Telvozo.MyFamilyTree
 			int? firstLevel = aesc.Level;
 			AtDNASNP SNP = new AtDNASNP();
 
-			while (aevc() && !aesl)
+			while (HasMoreLines() && !aesl)
 			{
-				aeva();
+				MoveToNextLine();
 
-				if (aevb(firstLevel))
+				if (LevelAtMost(firstLevel))
 				{
 					break;
 				}
@@ -269,11 +269,11 @@ namespace Telvozo.MyFamilyTree
 			int? firstLevel = aesc.Level;
 			MtDNA MitochondrialDNA = new MtDNA();
 
-			while (aevc() && !aesl)
+			while (HasMoreLines() && !aesl)
 			{
-				aeva();
+				MoveToNextLine();
 
-				if (aevb(firstLevel))
+				if (LevelAtMost(firstLevel))
 				{
 					break;
 				}
@@ -325,11 +325,11 @@ namespace Telvozo.MyFamilyTree
 			int? firstLevel = aesc.Level;
 			MtDNASNP mtdnaSNP = new MtDNASNP();
 
-			while (aevc() && !aesl)
+			while (HasMoreLines() && !aesl)
 			{
-				aeva();
+				MoveToNextLine();
 
-				if (aevb(firstLevel))
+				if (LevelAtMost(firstLevel))
 				{
 					break;
 				}

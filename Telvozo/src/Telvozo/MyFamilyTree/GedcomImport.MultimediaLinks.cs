@@ -13,7 +13,7 @@ namespace Telvozo.MyFamilyTree
         {
             GedcomObje current = new GedcomObje();
             // Level is nullable. If it is null, none of the level comparisons below match, so
-            // every line is skipped until aevb ends the loop.
+            // every line is skipped until LevelAtMost ends the loop.
             int? recordLevel = ((GedcomLine)aesc).Level;
             bool isReference = false;
             List<GedcomObje> objects = new List<GedcomObje>();
@@ -31,10 +31,10 @@ namespace Telvozo.MyFamilyTree
             int entryCount = 0;
             string sharedValue = string.Empty;
 
-            while (aevc() && !aesl)
+            while (HasMoreLines() && !aesl)
             {
-                aeva();
-                if (aevb(recordLevel))
+                MoveToNextLine();
+                if (LevelAtMost(recordLevel))
                     break;
 
                 GedcomLine line = (GedcomLine)aesc;

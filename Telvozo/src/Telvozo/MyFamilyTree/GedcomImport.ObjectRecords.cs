@@ -26,10 +26,10 @@ namespace Telvozo.MyFamilyTree
             int subObjeLevel = 0;
 
             // Reading stops at the first line whose level is not deeper than the record's own
-            // line, or when aevc fails or aesl is set.
-            while (aevc() && !aesl)
+            // line, or when HasMoreLines fails or aesl is set.
+            while (HasMoreLines() && !aesl)
             {
-                aeva();
+                MoveToNextLine();
                 GedcomLine line = (GedcomLine)aesc;
                 int? currentLevel = line.Level;
                 if (currentLevel <= firstObjeLevel)

@@ -12,7 +12,7 @@ namespace Telvozo.MyFamilyTree
             Repository r = new Repository();
             Nullable<int> levelmax = ((GedcomLine)(aesc)).Level;
             string xrefdata = string.Empty;
-            while (aevc() && !aesl)
+            while (HasMoreLines() && !aesl)
             {
                 // Only the level-0 header line carries the cross-reference. Later lines in the
                 // loop are all deeper, so this runs at most once per record.
@@ -26,7 +26,7 @@ namespace Telvozo.MyFamilyTree
                     else
                         aers.Add(xrefdata, r.Id);
                 }
-                aeva();
+                MoveToNextLine();
                 Nullable<int> level = ((GedcomLine)(aesc)).Level;
                 // A line at or above the header's level starts the next record. The loop stops
                 // without consuming it, so the caller sees it as current. A null level compares
@@ -79,7 +79,7 @@ namespace Telvozo.MyFamilyTree
             Author a0 = new Author();
             Nullable<int> levelmax = ((GedcomLine)(aesc)).Level;
             string xrefdata = string.Empty;
-            while (aevc() && !aesl)
+            while (HasMoreLines() && !aesl)
             {
                 if (aevn(((GedcomLine)(aesc)).Tag, aevm(63994)) && ((GedcomLine)(aesc)).Level == 0)
                 {
@@ -92,7 +92,7 @@ namespace Telvozo.MyFamilyTree
                     if (aevn(a0.Id, aesa))
                         a0.IsPrimary = true;
                 }
-                aeva();
+                MoveToNextLine();
                 Nullable<int> level = ((GedcomLine)(aesc)).Level;
                 if (level <= levelmax)
                     break;

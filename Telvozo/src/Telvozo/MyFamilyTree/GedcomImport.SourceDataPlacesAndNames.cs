@@ -10,11 +10,11 @@ namespace Telvozo.MyFamilyTree
 		{
 			int? level = ((GedcomLine)aesc).Level;
 			Source data = new Source();
-			while (aevc() && !aesl)
+			while (HasMoreLines() && !aesl)
 			{
-				aeva();
+				MoveToNextLine();
 
-				if (aevb(level)) { break; }
+				if (LevelAtMost(level)) { break; }
 
 				int? lineLevel = ((GedcomLine)aesc).Level;
 				if (lineLevel == 2)
@@ -48,11 +48,11 @@ namespace Telvozo.MyFamilyTree
 				citation.Repository = aers[((GedcomLine)aesc).XRefPointer];
 			}
 
-			while (aevc() && !aesl)
+			while (HasMoreLines() && !aesl)
 			{
-				aeva();
+				MoveToNextLine();
 
-				if (aevb(level)) { break; }
+				if (LevelAtMost(level)) { break; }
 
 				int? lineLevel = ((GedcomLine)aesc).Level;
 				if (lineLevel != 2)
@@ -70,7 +70,7 @@ namespace Telvozo.MyFamilyTree
 				{
 					var number = ReadText();
 					var mediaType = SourceMediaType.Blank;
-					aeva();
+					MoveToNextLine();
 					if (aevn(((GedcomLine)aesc).Tag, aevm(149200)))
 					{
 						mediaType = ParseEnum<SourceMediaType>(ReadText(), SourceMediaType.Blank);
@@ -93,11 +93,11 @@ namespace Telvozo.MyFamilyTree
 		private static void SkipSubLines()
 		{
 			int? level = ((GedcomLine)aesc).Level;
-			while (aevc() && !aesl)
+			while (HasMoreLines() && !aesl)
 			{
-				aeva();
+				MoveToNextLine();
 
-				if (aevb(level)) { break; }
+				if (LevelAtMost(level)) { break; }
 			}
 		}
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -105,11 +105,11 @@ namespace Telvozo.MyFamilyTree
 		{
 			int? level = ((GedcomLine)aesc).Level;
 			((Place)place).Description = ReadText();
-			while (aevc() && !aesl)
+			while (HasMoreLines() && !aesl)
 			{
-				aeva();
+				MoveToNextLine();
 
-				if (aevb(level)) { break; }
+				if (LevelAtMost(level)) { break; }
 
 				int? lineLevel = ((GedcomLine)aesc).Level;
 				if (lineLevel == 2 || lineLevel == 3 || lineLevel == 4)
@@ -133,11 +133,11 @@ namespace Telvozo.MyFamilyTree
 			Name name = new Name { IsInitialized = false };
 			int? level = ((GedcomLine)aesc).Level;
 			GedcomTypeHelper.ParseGedcomName(ReadText(), name);
-			while (aevc() && !aesl)
+			while (HasMoreLines() && !aesl)
 			{
-				aeva();
+				MoveToNextLine();
 
-				if (aevb(level)) { break; }
+				if (LevelAtMost(level)) { break; }
 
 				int? lineLevel = ((GedcomLine)aesc).Level;
 				if (lineLevel != 2)

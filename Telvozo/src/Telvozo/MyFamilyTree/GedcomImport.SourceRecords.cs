@@ -13,7 +13,7 @@ namespace Telvozo.MyFamilyTree
             // line whose level is at or above it.
             int? recordLevel = ((GedcomLine)aesc).Level;
             string xrefId = string.Empty;
-            while (aevc() && !aesl)
+            while (HasMoreLines() && !aesl)
             {
                 // The identifier map is only touched on the level-0 header line, so a record's
                 // xref is registered once.
@@ -32,7 +32,7 @@ namespace Telvozo.MyFamilyTree
                         aerp.Add(xrefId, source.Id);
                     }
                 }
-                aeva();
+                MoveToNextLine();
                 GedcomLine line = (GedcomLine)aesc;
                 // The break happens after advancing, so the line that ends the record is left
                 // current rather than consumed here.

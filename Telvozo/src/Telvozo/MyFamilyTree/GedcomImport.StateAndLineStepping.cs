@@ -65,7 +65,7 @@ namespace Telvozo.MyFamilyTree
         /// <summary>
         /// Whether the text reader has more lines.
         /// </summary>
-        private static bool aevc()
+        private static bool HasMoreLines()
         {
             return Peek(aerk) >= 0;
         }
@@ -74,7 +74,7 @@ namespace Telvozo.MyFamilyTree
         /// Reads the next line with a tag into aesc, unless the last line waits to be read again.
         /// Lines that are empty or have no tag are logged and skipped.
         /// </summary>
-        private static void aeva()
+        private static void MoveToNextLine()
         {
             if (!aesg)
             {
@@ -90,7 +90,7 @@ namespace Telvozo.MyFamilyTree
                     return;
                 aevd(string.Empty, null);
             }
-            while (aevc());
+            while (HasMoreLines());
         }
 
         /// <summary>
@@ -98,7 +98,7 @@ namespace Telvozo.MyFamilyTree
         /// read; the line is then left to be read again by the caller, and a level 0 line stops
         /// every reader.
         /// </summary>
-        private static bool aevb(int? level)
+        private static bool LevelAtMost(int? level)
         {
             if (aesc.Level <= level)
             {
@@ -141,9 +141,9 @@ namespace Telvozo.MyFamilyTree
         /// </summary>
         private static bool GetNextLine()
         {
-            if (!aevc())
+            if (!HasMoreLines())
                 return false;
-            aeva();
+            MoveToNextLine();
             return true;
         }
 
@@ -163,10 +163,10 @@ namespace Telvozo.MyFamilyTree
         {
             CustomUniqueId id = new CustomUniqueId { Id = (string)value, Kind = IdKind.UserReferenceNumber };
             int? level = aesc.Level;
-            while (aevc() && !aesl)
+            while (HasMoreLines() && !aesl)
             {
-                aeva();
-                if (aevb(level))
+                MoveToNextLine();
+                if (LevelAtMost(level))
                     break;
                 if (aesc.Tag == GedcomTags.Type)
                     id.Type = ReadText();

@@ -19,14 +19,14 @@ namespace Telvozo.MyFamilyTree
 			int inLevel = 2;
 
 			// DNA
-			while (aevc())
+			while (HasMoreLines())
 			{
 				// The YDNA entry is added even when no subtags were read.
 				if (aesl)
 					break;
 
-				aeva();
-				if (aevb(depth))
+				MoveToNextLine();
+				if (LevelAtMost(depth))
 					break;
 
 				// Lines not at the expected child level are passed to aevd and no tag is read from
@@ -57,13 +57,13 @@ namespace Telvozo.MyFamilyTree
 			YDNASTR s = new YDNASTR();
 			int inLevel = 3;
 
-			while (aevc())
+			while (HasMoreLines())
 			{
 				if (aesl)
 					break;
 
-				aeva();
-				if (aevb(depth))
+				MoveToNextLine();
+				if (LevelAtMost(depth))
 					break;
 
 				if (((GedcomLine)aesc).Level != inLevel)
@@ -88,13 +88,13 @@ namespace Telvozo.MyFamilyTree
 			YDNASNP s = new YDNASNP();
 			int inLevel = 3;
 
-			while (aevc())
+			while (HasMoreLines())
 			{
 				if (aesl)
 					break;
 
-				aeva();
-				if (aevb(depth))
+				MoveToNextLine();
+				if (LevelAtMost(depth))
 					break;
 
 				if (((GedcomLine)aesc).Level != inLevel)

@@ -31,7 +31,7 @@ namespace Telvozo.MyFamilyTree
             // set just before the dispatch below.
             Func<int[], bool> tagIsAnyOf = ids => ids.Any(id => aevn(tag, aevm(id)));
 
-            while (aevc() && !aesl)
+            while (HasMoreLines() && !aesl)
             {
                 // The record header sits at level 0 and carries the xref that other records use to
                 // point at this person.
@@ -46,7 +46,7 @@ namespace Telvozo.MyFamilyTree
                         aero.Add(xRefId, person.Id);
                 }
 
-                aeva();
+                MoveToNextLine();
 
                 // A line at or above the record's own level ends the record; the loop stops here
                 // and leaves that line for the caller.
