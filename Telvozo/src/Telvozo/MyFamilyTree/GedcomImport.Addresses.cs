@@ -21,7 +21,7 @@ namespace Telvozo.MyFamilyTree
             // merged into it, so the user is warned rather than the earlier address being lost
             // silently.
             if (!string.IsNullOrEmpty(address.TextSummary))
-                aevd(Telvozo.MyFamilyTreeLocalization.Properties.Resources.Gedcom_MultipleAddresses, null);
+                WriteLog(Telvozo.MyFamilyTreeLocalization.Properties.Resources.Gedcom_MultipleAddresses, null);
 
             // The level is captured before any further line is read. Lines deeper than this level
             // are children of the address, and the loop uses it to tell them apart from the next
@@ -95,7 +95,7 @@ namespace Telvozo.MyFamilyTree
                     default:
                         // Child lines this method does not know are reported but otherwise
                         // ignored.
-                        aevd("", null);
+                        WriteLog("", null);
 
                         break;
                 }
@@ -116,7 +116,7 @@ namespace Telvozo.MyFamilyTree
             Int32? level;
 
             if (!string.IsNullOrEmpty(address.TextSummary))
-                aevd(Telvozo.MyFamilyTreeLocalization.Properties.Resources.Gedcom_MultipleAddresses, null);
+                WriteLog(Telvozo.MyFamilyTreeLocalization.Properties.Resources.Gedcom_MultipleAddresses, null);
 
             level = aesc.Level;
 
@@ -230,7 +230,7 @@ namespace Telvozo.MyFamilyTree
 
                         break;
                     default:
-                        aevd("", null);
+                        WriteLog("", null);
 
                         break;
                 }

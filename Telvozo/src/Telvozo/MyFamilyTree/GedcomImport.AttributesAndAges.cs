@@ -66,7 +66,7 @@ namespace Telvozo.MyFamilyTree
                 }
                 else
                 {
-                    aevd("", null);
+                    WriteLog("", null);
                 }
             }
             else
@@ -194,7 +194,7 @@ namespace Telvozo.MyFamilyTree
                 }
                 else
                 {
-                    aevd("", null);
+                    WriteLog("", null);
                 }
             }
 
@@ -237,7 +237,7 @@ namespace Telvozo.MyFamilyTree
 
             if (!IsMatch(aesp, line.Data))
             {
-                aevd("", null);
+                WriteLog("", null);
                 return;
             }
 

@@ -119,7 +119,7 @@ namespace Telvozo.MyFamilyTree
                             citation.CustomTags.Add(new CustomTag { Tag = aesc.Tag, Data = aesc.Data, Level = aesc.Level.GetValueOrDefault() });
                             break;
                         default:
-                            aevd("", null);
+                            WriteLog("", null);
                             break;
                     }
                 }
@@ -137,7 +137,7 @@ namespace Telvozo.MyFamilyTree
                             citation.Page = ReadText();
                             break;
                         default:
-                            aevd("", null);
+                            WriteLog("", null);
                             break;
                     }
                 }
@@ -188,7 +188,7 @@ namespace Telvozo.MyFamilyTree
                         GedcomTypeHelper.ParseGedcomMinTime(aesc.Data, citation.Date);
                         break;
                     default:
-                        aevd("", null);
+                        WriteLog("", null);
                         break;
                 }
             }

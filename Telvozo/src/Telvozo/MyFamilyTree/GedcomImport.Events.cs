@@ -54,7 +54,7 @@ namespace Telvozo.MyFamilyTree
 				// Lines at any other level are skipped, together with whatever lies beneath them.
 				if (((GedcomLine)aesc).Level != level + 1)
 				{
-					aevd("", default(long?));
+					WriteLog("", default(long?));
 					continue;
 				}
 
@@ -98,7 +98,7 @@ namespace Telvozo.MyFamilyTree
 					// are skipped.
 					if (person != null)
 					{
-						aevd("", default(long?));
+						WriteLog("", default(long?));
 					}
 					else
 					{
@@ -125,7 +125,7 @@ namespace Telvozo.MyFamilyTree
 				{
 					if (person != null)
 					{
-						aevd("", default(long?));
+						WriteLog("", default(long?));
 					}
 					else
 					{
@@ -157,7 +157,7 @@ namespace Telvozo.MyFamilyTree
 					}
 					else
 					{
-						aevd("", default(long?));
+						WriteLog("", default(long?));
 					}
 				}
 				else if (aevn(tag, aevm(52150)))
@@ -208,7 +208,7 @@ namespace Telvozo.MyFamilyTree
 				}
 				else
 				{
-					aevd("", default(long?));
+					WriteLog("", default(long?));
 				}
 			}
 

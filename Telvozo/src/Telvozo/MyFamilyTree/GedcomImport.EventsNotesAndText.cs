@@ -36,7 +36,7 @@ namespace Telvozo.MyFamilyTree
                         place = ReadText();
                         break;
                     default:
-                        aevd("", null);
+                        WriteLog("", null);
                         break;
                 }
             }
@@ -87,7 +87,7 @@ namespace Telvozo.MyFamilyTree
                         note.IsChartNote = string.Equals(aesc.Data, GedcomTags.NoteChart + " Chart", StringComparison.InvariantCultureIgnoreCase);
                         break;
                     default:
-                        aevd("", null);
+                        WriteLog("", null);
                         break;
                 }
             }

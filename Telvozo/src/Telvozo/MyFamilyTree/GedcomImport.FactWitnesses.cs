@@ -34,11 +34,11 @@ namespace Telvozo.MyFamilyTree
 
                         int? LineDepth = ((GedcomLine)aesc).Level;
                         // Only lines at level 3 are read as the witness's own sub-records; other
-                        // levels are passed to aevd and the loop goes on.
+                        // levels are passed to WriteLog and the loop goes on.
                         int DepthTarget = 3;
                         if (LineDepth != DepthTarget)
                         {
-                            aevd("", null);
+                            WriteLog("", null);
                             continue;
                         }
                         ParentTag = ((GedcomLine)aesc).Tag;
@@ -52,7 +52,7 @@ namespace Telvozo.MyFamilyTree
                 if (aevn(ParentTag, aevm(150214)))
                     ThisWitness.Type = ParseEnum<FactWitnessType>(((GedcomLine)aesc).Data, FactWitnessType.Witness);
                 else
-                    aevd("", null);
+                    WriteLog("", null);
             }
 
             ((Fact)FactWitnessObject).Witnesses.Add(ThisWitness);

@@ -34,10 +34,10 @@ namespace Telvozo.MyFamilyTree
 					break;
 
 				// Only level-1 lines are handled here; deeper lines not consumed by a handler are
-				// passed to aevd and skipped.
+				// passed to WriteLog and skipped.
 				if (((GedcomLine)aesc).Level != 1)
 				{
-					aevd("", null);
+					WriteLog("", null);
 					continue;
 				}
 
@@ -104,11 +104,11 @@ namespace Telvozo.MyFamilyTree
 				else if (aevn(tag, aevm(52190)))
 				{
 					// NumberStyles.None rejects signs, spaces and separators, so only plain digits
-					// such as "3" are accepted; anything else is passed to aevd.
+					// such as "3" are accepted; anything else is passed to WriteLog.
 					if (int.TryParse(((GedcomLine)aesc).Data, NumberStyles.None, (IFormatProvider)GetInvariantCulture(), out numberOfChildren))
 						family.NumberOfChildren = numberOfChildren;
 					else
-						aevd("", null);
+						WriteLog("", null);
 				}
 				else if (aevn(tag, aevm(48728)))
 				{
@@ -128,7 +128,7 @@ namespace Telvozo.MyFamilyTree
 				}
 				else
 				{
-					aevd("", null);
+					WriteLog("", null);
 				}
 			}
 
@@ -183,7 +183,7 @@ namespace Telvozo.MyFamilyTree
 
 				if (((GedcomLine)aesc).Level != 1)
 				{
-					aevd("", null);
+					WriteLog("", null);
 					continue;
 				}
 

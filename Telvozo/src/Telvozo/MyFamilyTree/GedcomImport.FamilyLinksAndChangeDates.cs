@@ -33,7 +33,7 @@ namespace Telvozo.MyFamilyTree
             }
 
             // When nothing matches, the value is reported and BLANK is returned rather than null.
-            aevd("", null);
+            WriteLog("", null);
             return LDSTempleCode.BLANK;
         }
 
@@ -48,7 +48,7 @@ namespace Telvozo.MyFamilyTree
             if (Enum.TryParse<T>((string)value, true, out result))
                 return result;
 
-            aevd("", null);
+            WriteLog("", null);
             return defaultValue;
         }
 
@@ -80,7 +80,7 @@ namespace Telvozo.MyFamilyTree
                 else if (aevn(tag, aevm(47906)))
                     association.Citations.Citations.Add(importCitation((DataCollection)context));
                 else
-                    aevd("", null);
+                    WriteLog("", null);
             }
 
             // Without a person, the association's lines are still consumed, but the result is
@@ -97,7 +97,7 @@ namespace Telvozo.MyFamilyTree
             // A null target is still reported, but the loop below runs anyway so its subordinate
             // lines are consumed.
             if (objectBase == null)
-                aevd("", null);
+                WriteLog("", null);
 
             int? level = ((GedcomLine)aesc).Level;
             var customDate = new CustomDate();
@@ -114,7 +114,7 @@ namespace Telvozo.MyFamilyTree
                 else if (aevn(tag, aevm(48920)))
                     GedcomTypeHelper.ParseGedcomMinTime(((GedcomLine)aesc).Data, customDate);
                 else
-                    aevd("", null);
+                    WriteLog("", null);
             }
 
             // LastSaved is written only when a target object was given and ilr accepts the parsed
@@ -161,7 +161,7 @@ namespace Telvozo.MyFamilyTree
                 else if (aevn(tag, aevm(149886)))
                     famc.Status = (string)Trim((((GedcomLine)aesc).Data));
                 else
-                    aevd("", null);
+                    WriteLog("", null);
             }
 
             // Links are keyed by the two values from aeyr() and aeyt(). Only the first link with a
@@ -200,7 +200,7 @@ namespace Telvozo.MyFamilyTree
                 else if (aevn(tag, aevm(46702)))
                     child.famc.IsAdopted = true;
                 else
-                    aevd("", null);
+                    WriteLog("", null);
             }
 
             // All returns true for an empty list, so the first child is always added. Later ones
@@ -234,11 +234,11 @@ namespace Telvozo.MyFamilyTree
                 // A sub-line is stored only if its tag matches and the fact carries the same tag.
                 // Any other sub-line is reported.
                 if (!aevn(tag, aevm(46702)))
-                    aevd("", null);
+                    WriteLog("", null);
                 else if (aevn(((Fact)fact).Tag, aevm(46702)))
                     famc.AdoptedBy = (string)Trim((((GedcomLine)aesc).Data));
                 else
-                    aevd("", null);
+                    WriteLog("", null);
             }
 
             // The key is owner id, fact tag and aeyt(). A repeated link for the same fact tag on
@@ -267,7 +267,7 @@ namespace Telvozo.MyFamilyTree
                 if (aevn(tag, aevm(48728)))
                     ReadNote(context, fams);
                 else
-                    aevd("", null);
+                    WriteLog("", null);
             }
 
             // The key is person id plus the spouse pointer. If the same spouse link appears again

@@ -45,7 +45,7 @@ namespace Telvozo.MyFamilyTree {
 				// Only direct children of the event line are handled; deeper lines reached here
 				// are skipped as unsupported.
 				if (aesc.Level != factLevel + 1) {
-					aevd("", null);
+					WriteLog("", null);
 					continue;
 				}
 				switch (aesc.Tag) {
@@ -71,7 +71,7 @@ namespace Telvozo.MyFamilyTree {
 						// discarded here so it is not taken as the fact's date.
 						MoveToNextLine();
 						if (aesc.Tag == "DATE" && aesc.Level == factLevel + 2) {
-							aevd("", null);
+							WriteLog("", null);
 						} else {
 							// The line just read is not part of the status, so marking it
 							// unprocessed lets the loop handle it on the next pass.
@@ -103,7 +103,7 @@ namespace Telvozo.MyFamilyTree {
 						if (factTag == "SLGC") {
 							ImportFactFamilyLink(factResult as Fact, sourceObject);
 						} else {
-							aevd("", null);
+							WriteLog("", null);
 						}
 						break;
 					case GedcomTags.Restriction:
@@ -113,7 +113,7 @@ namespace Telvozo.MyFamilyTree {
 						break;
 					case GedcomTags.Ignored:
 					default:
-						aevd("", null);
+						WriteLog("", null);
 						break;
 				}
 			}

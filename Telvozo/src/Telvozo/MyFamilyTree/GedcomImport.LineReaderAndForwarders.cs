@@ -188,7 +188,7 @@ namespace Telvozo.MyFamilyTree {
             // The message is only shown when at least one byte was found; an empty file produces
             // no message.
             if (invalidBytes.Any())
-               aevd((String)Format(Telvozo.MyFamilyTreeLocalization.Properties.Resources.Gedcom_InvalidBytes, ByteExtensions.ToFormattedString((Byte[])ToByteArray(invalidBytes))), aesd);
+               WriteLog((String)Format(Telvozo.MyFamilyTreeLocalization.Properties.Resources.Gedcom_InvalidBytes, ByteExtensions.ToFormattedString((Byte[])ToByteArray(invalidBytes))), aesd);
 
             // Returns here so the decoding pass below does not run on a reader already at the end.
             return;
@@ -225,7 +225,7 @@ namespace Telvozo.MyFamilyTree {
 
          // Distinct lists each unknown byte value only once, whatever its number of occurrences.
          if (unknownBytes.Any())
-            aevd((String)Format(Telvozo.MyFamilyTreeLocalization.Properties.Resources.Gedcom_InvalidBytes, ByteExtensions.ToFormattedString(unknownBytes.Distinct().ToArray())), aesd);
+            WriteLog((String)Format(Telvozo.MyFamilyTreeLocalization.Properties.Resources.Gedcom_InvalidBytes, ByteExtensions.ToFormattedString(unknownBytes.Distinct().ToArray())), aesd);
       }
 
       internal static Object GetBodyName(Object p) {

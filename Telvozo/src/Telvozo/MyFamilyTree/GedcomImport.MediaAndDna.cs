@@ -16,7 +16,7 @@ namespace Telvozo.MyFamilyTree
 			// is reported without searching the disk for it.
 			if (!FileExtensions.FileExtensionFilter.IsNotExcludedExtension(gedcomObject.FileName))
 			{
-				aevd(string.Format(Resources.Gedcom_FileNotSupported, gedcomObject.FileName), gedcomObject.GetImportId());
+				WriteLog(string.Format(Resources.Gedcom_FileNotSupported, gedcomObject.FileName), gedcomObject.GetImportId());
 				return;
 			}
 
@@ -26,7 +26,7 @@ namespace Telvozo.MyFamilyTree
 			if (!IOHelper.ValidateFilePath(ref filePath, aesh))
 			{
 				//There's no file at all
-				aevd(string.Format(Resources.Gedcom_FileNotFound, gedcomObject.FileName), gedcomObject.GetImportId());
+				WriteLog(string.Format(Resources.Gedcom_FileNotFound, gedcomObject.FileName), gedcomObject.GetImportId());
 				return;
 			}
 
@@ -49,7 +49,7 @@ namespace Telvozo.MyFamilyTree
 			}
 			catch
 			{
-				aevd(string.Format(Resources.Gedcom_FileNotFound, gedcomObject.FileName), gedcomObject.GetImportId());
+				WriteLog(string.Format(Resources.Gedcom_FileNotFound, gedcomObject.FileName), gedcomObject.GetImportId());
 			}
 
 			// Also reached when the resolved path matches none of the three type checks.
@@ -133,7 +133,7 @@ namespace Telvozo.MyFamilyTree
 
 				if (aesc.Level != 2)
 				{
-					aevd("", null);
+					WriteLog("", null);
 					continue;
 				}
 
@@ -160,7 +160,7 @@ namespace Telvozo.MyFamilyTree
 				}
 				else
 				{
-					aevd("", null);
+					WriteLog("", null);
 				}
 			}
 
@@ -189,7 +189,7 @@ namespace Telvozo.MyFamilyTree
 
 				if (aesc.Level != 3)
 				{
-					aevd("", null);
+					WriteLog("", null);
 					continue;
 				}
 
@@ -204,7 +204,7 @@ namespace Telvozo.MyFamilyTree
 				}
 				else
 				{
-					aevd("", null);
+					WriteLog("", null);
 				}
 			}
 
@@ -230,7 +230,7 @@ namespace Telvozo.MyFamilyTree
 
 				if (aesc.Level != 3)
 				{
-					aevd("", null);
+					WriteLog("", null);
 					continue;
 				}
 
@@ -253,7 +253,7 @@ namespace Telvozo.MyFamilyTree
 				}
 				else
 				{
-					aevd("", null);
+					WriteLog("", null);
 				}
 			}
 
@@ -280,7 +280,7 @@ namespace Telvozo.MyFamilyTree
 
 				if (aesc.Level != 2)
 				{
-					aevd("", null);
+					WriteLog("", null);
 					continue;
 				}
 
@@ -308,7 +308,7 @@ namespace Telvozo.MyFamilyTree
 						ReadNote(dataCollection, MitochondrialDNA);
 						break;
 					default:
-						aevd("", null);
+						WriteLog("", null);
 						break;
 				}
 			}
@@ -336,7 +336,7 @@ namespace Telvozo.MyFamilyTree
 
 				if (aesc.Level != 3)
 				{
-					aevd("", null);
+					WriteLog("", null);
 					continue;
 				}
 
@@ -346,7 +346,7 @@ namespace Telvozo.MyFamilyTree
 				}
 				else
 				{
-					aevd("", null);
+					WriteLog("", null);
 				}
 			}
 

@@ -65,7 +65,7 @@ namespace Telvozo.MyFamilyTree
                         if (double.TryParse(line.Data, NumberStyles.AllowDecimalPoint, (IFormatProvider)GetInvariantCulture(), out rating) && rating >= 0d && rating <= 5d)
                             current.Rating = rating / 5d;
                         else
-                            aevd("", null);
+                            WriteLog("", null);
                     }
                     else if (aevn(tag, aevm(152848)))
                     {
@@ -75,7 +75,7 @@ namespace Telvozo.MyFamilyTree
                         if (double.TryParse(line.Data, NumberStyles.AllowDecimalPoint, (IFormatProvider)GetInvariantCulture(), out rating) && rating >= 0d && rating <= 1d)
                             current.Rating = rating;
                         else
-                            aevd("", null);
+                            WriteLog("", null);
                     }
                     else if (aevn(tag, aevm(48348)))
                     {
@@ -107,7 +107,7 @@ namespace Telvozo.MyFamilyTree
                     }
                     else
                     {
-                        aevd("", null);
+                        WriteLog("", null);
                     }
                 }
                 else if (line.Level == recordLevel + 2)
@@ -131,7 +131,7 @@ namespace Telvozo.MyFamilyTree
                         if (double.TryParse(line.Data, NumberStyles.AllowDecimalPoint, (IFormatProvider)GetInvariantCulture(), out rating) && rating >= 0d && rating <= 5d)
                             current.Rating = rating / 5d;
                         else
-                            aevd("", null);
+                            WriteLog("", null);
                     }
                     else if (aevn(tag, aevm(152848)))
                     {
@@ -139,7 +139,7 @@ namespace Telvozo.MyFamilyTree
                         if (double.TryParse(line.Data, NumberStyles.AllowDecimalPoint, (IFormatProvider)GetInvariantCulture(), out rating) && rating >= 0d && rating <= 1d)
                             current.Rating = rating;
                         else
-                            aevd("", null);
+                            WriteLog("", null);
                     }
                     else if (aevn(tag, aevm(48348)))
                     {
@@ -151,7 +151,7 @@ namespace Telvozo.MyFamilyTree
                     }
                     else
                     {
-                        aevd("", null);
+                        WriteLog("", null);
                     }
                 }
                 else if (line.Level == recordLevel + 3)
@@ -161,7 +161,7 @@ namespace Telvozo.MyFamilyTree
                     if (aevn(line.Tag, aevm(149200)))
                         current.MediaType = ParseEnum<SourceMediaType>(line.Data, SourceMediaType.Blank);
                     else
-                        aevd("", null);
+                        WriteLog("", null);
                 }
             }
 

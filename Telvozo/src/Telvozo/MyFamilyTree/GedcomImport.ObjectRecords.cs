@@ -37,7 +37,7 @@ namespace Telvozo.MyFamilyTree
 
                 string tag = line.Tag;
                 // Level 1 lines are attributes of the record or file links. Level 2 and 3 lines
-                // refine the most recent object, and tags not handled here go to aevd.
+                // refine the most recent object, and tags not handled here go to WriteLog.
                 if (currentLevel == 1)
                 {
                     if (aevn(tag, aevm(64112)))
@@ -58,11 +58,11 @@ namespace Telvozo.MyFamilyTree
                     else if (aevn(tag, aevm(149952)))
                     {
                         // A rating on a 0–5 scale is normalised to 0–1, so 4 becomes 0.8. Values
-                        // outside the range, or values that fail to parse, go to aevd.
+                        // outside the range, or values that fail to parse, go to WriteLog.
                         if (double.TryParse(line.Data, NumberStyles.AllowDecimalPoint, (IFormatProvider)GetInvariantCulture(), out var result) && result >= 0.0 && result <= 5.0)
                             iff.Rating = result / 5.0;
                         else
-                            aevd("", null);
+                            WriteLog("", null);
                     }
                     else if (aevn(tag, aevm(48348)))
                         iff.SourceType = line.Data;
@@ -96,7 +96,7 @@ namespace Telvozo.MyFamilyTree
                         if (double.TryParse(line.Data, NumberStyles.AllowDecimalPoint, (IFormatProvider)GetInvariantCulture(), out var result1) && result1 >= 0.0 && result1 <= 1.0)
                             iff.Rating = result1;
                         else
-                            aevd("", null);
+                            WriteLog("", null);
                     }
                     else if (aevn(tag, aevm(149246)))
                         iff.RecordIdentifier = line.Data;
@@ -105,7 +105,7 @@ namespace Telvozo.MyFamilyTree
                     else if (aevn(tag, aevm(149938)))
                         iff.Date = GedcomTypeHelper.ParseGedcomJDate(line.Data);
                     else
-                        aevd("", null);
+                        WriteLog("", null);
                 }
                 else if (currentLevel == 2)
                 {
@@ -124,7 +124,7 @@ namespace Telvozo.MyFamilyTree
                         if (double.TryParse(line.Data, NumberStyles.AllowDecimalPoint, (IFormatProvider)GetInvariantCulture(), out var result2) && result2 >= 0.0 && result2 <= 5.0)
                             iff.Rating = result2 / 5.0;
                         else
-                            aevd("", null);
+                            WriteLog("", null);
                     }
                     else if (aevn(tag, aevm(48348)))
                         iff.SourceType = line.Data;
@@ -135,24 +135,24 @@ namespace Telvozo.MyFamilyTree
                         if (double.TryParse(line.Data, NumberStyles.AllowDecimalPoint, (IFormatProvider)GetInvariantCulture(), out var result3) && result3 >= 0.0 && result3 <= 1.0)
                             iff.Rating = result3;
                         else
-                            aevd("", null);
+                            WriteLog("", null);
                     }
                     else if (aevn(tag, aevm(149938)))
                         iff.Date = GedcomTypeHelper.ParseGedcomJDate(line.Data);
                     else
-                        aevd("", null);
+                        WriteLog("", null);
                 }
                 else if (currentLevel == 3)
                 {
-                    // Level 3 accepts a single tag; anything else is reported through aevd.
+                    // Level 3 accepts a single tag; anything else is reported through WriteLog.
                     if (aevn(tag, aevm(51308)))
                         iff.MediaType = ParseEnum<SourceMediaType>(line.Data, SourceMediaType.Blank);
                     else
-                        aevd("", null);
+                        WriteLog("", null);
                 }
                 else
                 {
-                    aevd("", null);
+                    WriteLog("", null);
                 }
             }
 

@@ -37,7 +37,7 @@ namespace Telvozo.MyFamilyTree
                 // reported as unknown and skipped.
                 if (level != 1)
                 {
-                    aevd("", default(Nullable<long>));
+                    WriteLog("", default(Nullable<long>));
                     continue;
                 }
                 string tag = ((GedcomLine)(aesc)).Tag;
@@ -66,7 +66,7 @@ namespace Telvozo.MyFamilyTree
                     || aevn(tag, aevm(152730)) || aevn(tag, aevm(152746)))
                     ProcessAddressContinuation(r.FullAddress);
                 else
-                    aevd("", default(Nullable<long>));
+                    WriteLog("", default(Nullable<long>));
             }
             ((DataCollection)(a)).RepositoryCollection.Add(r);
         }
@@ -98,7 +98,7 @@ namespace Telvozo.MyFamilyTree
                     break;
                 if (level != 1)
                 {
-                    aevd("", default(Nullable<long>));
+                    WriteLog("", default(Nullable<long>));
                     continue;
                 }
                 string tag = ((GedcomLine)(aesc)).Tag;
@@ -136,7 +136,7 @@ namespace Telvozo.MyFamilyTree
                     || aevn(tag, aevm(152730)) || aevn(tag, aevm(152746)))
                     ProcessAddressContinuation(a0.FullAddress);
                 else
-                    aevd("", default(Nullable<long>));
+                    WriteLog("", default(Nullable<long>));
             }
             ((DataCollection)(a)).AuthorCollection.Add(a0);
         }

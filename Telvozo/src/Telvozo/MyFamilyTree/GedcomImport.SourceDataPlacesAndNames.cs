@@ -23,11 +23,11 @@ namespace Telvozo.MyFamilyTree
 					if (aevn(tag, aevm(22416))) { ReadEvent(((Source)source).DataEvents); }
 					else if (aevn(tag, aevm(149140))) { ((Source)source).ResponsibleAgency = ReadText(); }
 					else if (aevn(tag, aevm(48728))) { ReadNote(context, data); }
-					else { aevd("", default(long?)); }
+					else { WriteLog("", default(long?)); }
 				}
 				else
 				{
-					aevd("", default(long?));
+					WriteLog("", default(long?));
 				}
 				CollectionExtensions.Add<Note>(((Source)source).DataNotes.Notes, data.Notes.Notes);
 			}
@@ -57,7 +57,7 @@ namespace Telvozo.MyFamilyTree
 				int? lineLevel = ((GedcomLine)aesc).Level;
 				if (lineLevel != 2)
 				{
-					aevd("", default(long?));
+					WriteLog("", default(long?));
 					continue;
 				}
 
@@ -83,7 +83,7 @@ namespace Telvozo.MyFamilyTree
 				}
 				else
 				{
-					aevd("", default(long?));
+					WriteLog("", default(long?));
 				}
 			}
 
@@ -118,11 +118,11 @@ namespace Telvozo.MyFamilyTree
 					if (aevn(tag, aevm(150266))) { ((Place)place).Latitude = ((GedcomLine)aesc).Data; }
 					else if (aevn(tag, aevm(99606))) { ((Place)place).Longitude = ((GedcomLine)aesc).Data; }
 					else if (aevn(tag, aevm(48728))) { ReadNote(context, (ObjectBaseWithNote)place); }
-					else if (!aevn(tag, aevm(51492))) { aevd("", default(long?)); }
+					else if (!aevn(tag, aevm(51492))) { WriteLog("", default(long?)); }
 				}
 				else
 				{
-					aevd("", default(long?));
+					WriteLog("", default(long?));
 				}
 			}
 		}
@@ -142,7 +142,7 @@ namespace Telvozo.MyFamilyTree
 				int? lineLevel = ((GedcomLine)aesc).Level;
 				if (lineLevel != 2)
 				{
-					aevd("", default(long?));
+					WriteLog("", default(long?));
 					continue;
 				}
 
@@ -179,7 +179,7 @@ namespace Telvozo.MyFamilyTree
 				}
 				else
 				{
-					aevd("", default(long?));
+					WriteLog("", default(long?));
 				}
 			}
 			name.IsInitialized = true;

@@ -40,10 +40,10 @@ namespace Telvozo.MyFamilyTree
                 {
                     break;
                 }
-                // Only level-1 lines are dispatched; deeper lines reaching this point go to aevd.
+                // Only level-1 lines are dispatched; deeper lines reaching this point go to WriteLog.
                 if (line.Level != 1)
                 {
-                    aevd("", null);
+                    WriteLog("", null);
                     continue;
                 }
                 string tag = line.Tag;
@@ -129,7 +129,7 @@ namespace Telvozo.MyFamilyTree
                 }
                 else
                 {
-                    aevd("", null);
+                    WriteLog("", null);
                 }
             }
             ((DataCollection)target).SourceCollection.Add(source);

@@ -88,7 +88,7 @@ namespace Telvozo.MyFamilyTree
                 aesd++;
                 if (!string.IsNullOrEmpty(line) && !string.IsNullOrEmpty(aesc.Tag))
                     return;
-                aevd(string.Empty, null);
+                WriteLog(string.Empty, null);
             }
             while (HasMoreLines());
         }
@@ -115,7 +115,7 @@ namespace Telvozo.MyFamilyTree
         /// Writes a message to the import log, or the current line as not understood when the
         /// message is empty. The log file is created with the first entry.
         /// </summary>
-        private static void aevd(string message, long? line)
+        private static void WriteLog(string message, long? line)
         {
             if (string.IsNullOrEmpty(logPath))
                 return;
@@ -171,7 +171,7 @@ namespace Telvozo.MyFamilyTree
                 if (aesc.Tag == GedcomTags.Type)
                     id.Type = ReadText();
                 else
-                    aevd("", null);
+                    WriteLog("", null);
             }
             ((ObjectBase)owner).CustomIds.Add(id);
         }

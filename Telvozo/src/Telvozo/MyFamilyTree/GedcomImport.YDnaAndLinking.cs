@@ -29,11 +29,11 @@ namespace Telvozo.MyFamilyTree
 				if (LevelAtMost(depth))
 					break;
 
-				// Lines not at the expected child level are passed to aevd and no tag is read from
+				// Lines not at the expected child level are passed to WriteLog and no tag is read from
 				// them.
 				if (((GedcomLine)aesc).Level != inLevel)
 				{
-					aevd("", null);
+					WriteLog("", null);
 					continue;
 				}
 
@@ -45,7 +45,7 @@ namespace Telvozo.MyFamilyTree
 				else if (tag == "YSTR") ReadYDnaStr(y);
 				else if (tag == "YSNP") ReadYDnaSnp(y);
 				else if (tag == aevm(48728)) ReadNote(q, y);
-				else aevd("", null);
+				else WriteLog("", null);
 			}
 
 			((Biology)d).YDNA.Add(y);
@@ -68,7 +68,7 @@ namespace Telvozo.MyFamilyTree
 
 				if (((GedcomLine)aesc).Level != inLevel)
 				{
-					aevd("", null);
+					WriteLog("", null);
 					continue;
 				}
 
@@ -76,7 +76,7 @@ namespace Telvozo.MyFamilyTree
 
 				if (tag == "MARKER") s.Marker = ((GedcomLine)aesc).Data;
 				else if (tag == "REPEATS") s.Repeats = ((GedcomLine)aesc).Data;
-				else aevd("", null);
+				else WriteLog("", null);
 			}
 
 			((YDNA)d).STRs.Add(s);
@@ -99,7 +99,7 @@ namespace Telvozo.MyFamilyTree
 
 				if (((GedcomLine)aesc).Level != inLevel)
 				{
-					aevd("", null);
+					WriteLog("", null);
 					continue;
 				}
 
@@ -108,7 +108,7 @@ namespace Telvozo.MyFamilyTree
 				if (tag == "RSID") s.RSID = ((GedcomLine)aesc).Data;
 				else if (tag == "POSITION") s.Position = ((GedcomLine)aesc).Data;
 				else if (tag == "GENOTYPE") s.Genotype = ((GedcomLine)aesc).Data;
-				else aevd("", null);
+				else WriteLog("", null);
 			}
 
 			((YDNA)d).SNPs.Add(s);
@@ -155,7 +155,7 @@ namespace Telvozo.MyFamilyTree
 				// If the BLOB check fails, the object is reported and not linked.
 				if (!GedcomBlob.WriteToFile(target.Path, fn))
 				{
-					aevd(Resources.Gedcom_InvalidBLOBDetected, target.GetImportId());
+					WriteLog(Resources.Gedcom_InvalidBLOBDetected, target.GetImportId());
 					continue;
 				}
 

@@ -54,10 +54,10 @@ namespace Telvozo.MyFamilyTree
                     break;
 
                 // Only level-1 lines are dispatched; deeper lines under an unhandled level-1 tag
-                // are logged through aevd and skipped.
+                // are logged through WriteLog and skipped.
                 if (((GedcomLine)aesc).Level != 1)
                 {
-                    aevd("", default(long?));
+                    WriteLog("", default(long?));
                     continue;
                 }
 
@@ -207,22 +207,22 @@ namespace Telvozo.MyFamilyTree
                 }
                 else if (aevn(tag, aevm(152650)))
                 {
-                    // A pointer form is logged through aevd with the alias resource text and aesd;
+                    // A pointer form is logged through WriteLog with the alias resource text and aesd;
                     // only inline alias names are added, each marked as Aka.
                     if (((GedcomLine)aesc).IsPointer)
                     {
-                        aevd(Telvozo.MyFamilyTreeLocalization.Properties.Resources.Gedcom_Alias, new long?(aesd));
+                        WriteLog(Telvozo.MyFamilyTreeLocalization.Properties.Resources.Gedcom_Alias, new long?(aesd));
                     }
                     else
                     {
                         foreach (Name alias in ReadNames(data))
                         {
-                            // aevq on the full name and surname of an alias makes aevd log the
+                            // aevq on the full name and surname of an alias makes WriteLog log the
                             // line, and the loop stops, so the remaining names from this line are
                             // not added.
                             if (IsNullOrEmpty(alias.FullNamesFullSurname))
                             {
-                                aevd("", default(long?));
+                                WriteLog("", default(long?));
                                 break;
                             }
                             alias.NameType = NameType.Aka;
@@ -243,7 +243,7 @@ namespace Telvozo.MyFamilyTree
                     }
                     else
                     {
-                        aevd("", default(long?));
+                        WriteLog("", default(long?));
                     }
                 }
                 else if (aevn(tag, aevm(149128)))
@@ -256,7 +256,7 @@ namespace Telvozo.MyFamilyTree
                     }
                     else
                     {
-                        aevd("", default(long?));
+                        WriteLog("", default(long?));
                     }
                 }
                 else if (aevn(tag, aevm(63994)))
@@ -269,7 +269,7 @@ namespace Telvozo.MyFamilyTree
                     }
                     else
                     {
-                        aevd("", default(long?));
+                        WriteLog("", default(long?));
                     }
                 }
                 else if (aevn(tag, aevm(149092)))
@@ -277,7 +277,7 @@ namespace Telvozo.MyFamilyTree
                     if (((GedcomLine)aesc).IsPointer)
                         ImportAssociation(data, person);
                     else
-                        aevd("", default(long?));
+                        WriteLog("", default(long?));
                 }
                 else if (aevn(tag, aevm(149376)))
                 {
@@ -301,9 +301,9 @@ namespace Telvozo.MyFamilyTree
                 }
                 else
                 {
-                    // A level-1 tag that matches none of the cases above is logged through aevd
+                    // A level-1 tag that matches none of the cases above is logged through WriteLog
                     // and otherwise ignored.
-                    aevd("", default(long?));
+                    WriteLog("", default(long?));
                 }
             }
 
