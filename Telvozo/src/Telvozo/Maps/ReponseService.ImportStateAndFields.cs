@@ -10,8 +10,8 @@ namespace Telvozo.Maps
     {
         // The import state: the open file, its record tables (one list per record type, in file
         // order) and the maps from a record's 1-based row number to the id of the object made
-        // from it. The readers in ReponseService.cs fill the lists; the passes in .2 and .3 read
-        // them.
+        // from it. The readers in ReponseService.cs fill the lists; the passes in .ImportPasses and
+        // .PeopleAndRelationships read them.
         private static object m_ParserService;
         private static object m_ProductService;
         private static string facadeService;
