@@ -61,11 +61,11 @@ namespace MyFamilyTree.Serialization
             bool ownsMutex = this.ownsMutex;
             if (ownsMutex)
             {
-                this.argumentServer = new TokenSystemRecord<T>();
+                this.argumentServer = new PipeServer<T>();
                 // Subscribe before the server starts listening, so data from a copy launched right
                 // away is not raised with no handler attached.
-                this.argumentServer.ExcludeAnnotation(new EventHandler<QueueInitializer<T>>(this.OnArgumentsReceived));
-                this.argumentServer.DefineAnnotation(name);
+                this.argumentServer.AddMessageReceived(new EventHandler<QueueInitializer<T>>(this.OnArgumentsReceived));
+                this.argumentServer.ChangeRole(name);
                 // Keeps the mutex reachable until here; the field holds it afterwards, and
                 // releasing it would let a new launch become first copy.
                 GC.KeepAlive(this.instanceMutex);
@@ -110,7 +110,7 @@ namespace MyFamilyTree.Serialization
             if (hasServer)
             {
                 // Detach from the server before disposing it so no late event reaches this object.
-                this.argumentServer.SearchAnnotation(new EventHandler<QueueInitializer<T>>(this.OnArgumentsReceived));
+                this.argumentServer.RemoveMessageReceived(new EventHandler<QueueInitializer<T>>(this.OnArgumentsReceived));
                 this.argumentServer.Dispose();
                 this.argumentServer = null;
             }
@@ -157,7 +157,7 @@ namespace MyFamilyTree.Serialization
 
         private bool ownsMutex;
 
-        private TokenSystemRecord<T> argumentServer;
+        private PipeServer<T> argumentServer;
 
         private EventHandler<QueueInitializer<T>> argumentsReceived;
     }

@@ -14,30 +14,30 @@ namespace Telvozo.Records
     /// Receives messages of type T on a named pipe, one client at a time, and raises an event for
     /// each. A new server instance is created after each connection ends.
     /// </summary>
-    internal class TokenSystemRecord<T> : IDisposable
+    internal class PipeServer<T> : IDisposable
     {
-        private string _RequestInitializer;
+        private string _pipeName;
         
-        private NamedPipeServerStream _CandidateInitializer;
+        private NamedPipeServerStream _pipe;
         
-        private readonly object _MethodInitializer = new object();
+        private readonly object _threadLock = new object();
 
-        private EventHandler<QueueInitializer<T>> utilsInitializer;
+        private EventHandler<QueueInitializer<T>> messageReceived;
 
         /// <summary>
         /// Lock-free subscribe: the compare-and-swap loop retries until no other thread has changed
         /// the list in the meantime, so no handler is lost.
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public void ExcludeAnnotation(EventHandler<QueueInitializer<T>> handler)
+        public void AddMessageReceived(EventHandler<QueueInitializer<T>> handler)
         {
-            EventHandler<QueueInitializer<T>> current = utilsInitializer;
+            EventHandler<QueueInitializer<T>> current = messageReceived;
             EventHandler<QueueInitializer<T>> previous;
             do
             {
                 previous = current;
                 var combined = (EventHandler<QueueInitializer<T>>) Delegate.Combine(previous, handler);
-                current = Interlocked.CompareExchange(ref utilsInitializer, combined, previous);
+                current = Interlocked.CompareExchange(ref messageReceived, combined, previous);
             } while (current != previous);
         }
 
@@ -46,15 +46,15 @@ namespace Telvozo.Records
         /// subscribed leaves the list unchanged.
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public void SearchAnnotation(EventHandler<QueueInitializer<T>> handler)
+        public void RemoveMessageReceived(EventHandler<QueueInitializer<T>> handler)
         {
-            EventHandler<QueueInitializer<T>> current = utilsInitializer;
+            EventHandler<QueueInitializer<T>> current = messageReceived;
             EventHandler<QueueInitializer<T>> previous;
             do
             {
                 previous = current;
                 var reduced = (EventHandler<QueueInitializer<T>>) Delegate.Remove(previous, handler);
-                current = Interlocked.CompareExchange(ref utilsInitializer, reduced, previous);
+                current = Interlocked.CompareExchange(ref messageReceived, reduced, previous);
             } while (current != previous);
         }
 
@@ -63,14 +63,14 @@ namespace Telvozo.Records
         /// another server, is swallowed, and nothing is listened to.
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public void DefineAnnotation(string pipeName)
+        public void ChangeRole(string pipeName)
         {
             try
             {
-                _RequestInitializer = pipeName;
-                _CandidateInitializer?.Dispose();
-                _CandidateInitializer = null;
-                PublishAnnotation();
+                _pipeName = pipeName;
+                _pipe?.Dispose();
+                _pipe = null;
+                StartPipeServer();
             }
             catch (Exception)
             {
@@ -79,26 +79,26 @@ namespace Telvozo.Records
         
         /// <summary>
         /// Connection callback. A null stream means Dispose has already run, so nothing is done; a
-        /// stream replaced by a later DefineAnnotation is left to its successor.
+        /// stream replaced by a later ChangeRole is left to its successor.
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private void RegisterAnnotation(IAsyncResult result)
+        private void OnPipeConnected(IAsyncResult result)
         {
-            if (_CandidateInitializer == null || !ReferenceEquals(result.AsyncState, _CandidateInitializer))
+            if (_pipe == null || !ReferenceEquals(result.AsyncState, _pipe))
             {
                 return;
             }
             try
             {
-                _CandidateInitializer.EndWaitForConnection(result);
+                _pipe.EndWaitForConnection(result);
                 // The lock makes reading and event handling run one at a time even if callbacks
                 // overlap.
-                lock (_MethodInitializer)
+                lock (_threadLock)
                 {
-                    T message = ConfigurationStubService.CalculateEvent<T>(_CandidateInitializer);
+                    T message = ConfigurationStubService.CalculateEvent<T>(_pipe);
                     // The delegate is copied to a local so that an unsubscribe during the call
                     // cannot null it between the check and the call.
-                    EventHandler<QueueInitializer<T>> handler = utilsInitializer;
+                    EventHandler<QueueInitializer<T>> handler = messageReceived;
                     if (handler != null)
                         handler(this, new QueueInitializer<T>(message));
                 }
@@ -111,23 +111,23 @@ namespace Telvozo.Records
             {
                 // Each server instance serves a single client and is then closed. The finally
                 // block also runs on the early return.
-                _CandidateInitializer?.Close();
-                _CandidateInitializer = null;
+                _pipe?.Close();
+                _pipe = null;
             }
             // Re-arms for the next client. If creating the pipe throws here, the exception is not
             // caught in this method.
-            PublishAnnotation();
+            StartPipeServer();
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private void PublishAnnotation()
+        private void StartPipeServer()
         {
             // -1 allows the maximum number of server instances. Buffer sizes of 0 leave sizing to
             // the system.
-            _CandidateInitializer = new NamedPipeServerStream(_RequestInitializer, PipeDirection.In, -1,
+            _pipe = new NamedPipeServerStream(_pipeName, PipeDirection.In, -1,
                 PipeTransmissionMode.Byte,
                 PipeOptions.Asynchronous, 0, 0, CreatePipeSecurity());
-            _CandidateInitializer.BeginWaitForConnection(RegisterAnnotation, _CandidateInitializer);
+            _pipe.BeginWaitForConnection(OnPipeConnected, _pipe);
             
         }
 
@@ -155,10 +155,10 @@ namespace Telvozo.Records
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         protected virtual void Dispose(bool disposing)
         {
-            if (disposing && _CandidateInitializer != null)
+            if (disposing && _pipe != null)
             {
-                _CandidateInitializer.Dispose();
-                _CandidateInitializer = null;
+                _pipe.Dispose();
+                _pipe = null;
             }
         }
 
