@@ -107,7 +107,7 @@ namespace MyFamilyTree.Properties
             // The handler is attached before verification so that the new connection already
             // notifies the main window once it becomes current.
             AccountSchemaDeSerializer<String> entities = new();
-            entities.FillAnnotation(new EventHandler<QueueInitializer<String>>(FlushPrinter));
+            entities.FillAnnotation(new EventHandler<PipeMessageEventArgs<String>>(FlushPrinter));
 
             // The hashed password and the raw string are both passed to VerifyAnnotation; on
             // failure the new connection is disposed and the current connection is kept unchanged.
@@ -121,7 +121,7 @@ namespace MyFamilyTree.Properties
             // a failed login never leaves the program without a connection.
             if (_DispatcherConnection is not null)
             {
-                _DispatcherConnection.RemoveAnnotation(new EventHandler<QueueInitializer<String>>(FlushPrinter));
+                _DispatcherConnection.RemoveAnnotation(new EventHandler<PipeMessageEventArgs<String>>(FlushPrinter));
                 ForgotDistributedTest(_DispatcherConnection);
                 _DispatcherConnection = null;
             }
@@ -173,7 +173,7 @@ namespace MyFamilyTree.Properties
         /// Notifies the main window on the dispatcher thread.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private static void FlushPrinter(Object? init, QueueInitializer<String>? cont)
+        private static void FlushPrinter(Object? init, PipeMessageEventArgs<String>? cont)
         {
             // Change events may arrive on a worker thread, so the refresh is marshalled to the UI
             // thread and runs synchronously there. The delegate is created once and cached.
@@ -194,7 +194,7 @@ namespace MyFamilyTree.Properties
 
             // The handler is detached before disposal so that a closing connection raises no
             // further refreshes.
-            _DispatcherConnection.RemoveAnnotation(new EventHandler<QueueInitializer<String>>(FlushPrinter));
+            _DispatcherConnection.RemoveAnnotation(new EventHandler<PipeMessageEventArgs<String>>(FlushPrinter));
             ForgotDistributedTest(_DispatcherConnection);
             _DispatcherConnection = null;
         }

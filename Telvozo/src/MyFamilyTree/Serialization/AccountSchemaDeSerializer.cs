@@ -12,32 +12,32 @@ namespace MyFamilyTree.Serialization
     internal class AccountSchemaDeSerializer<T> : IDisposable
     {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal void FillAnnotation(EventHandler<QueueInitializer<T>> handler)
+        internal void FillAnnotation(EventHandler<PipeMessageEventArgs<T>> handler)
         {
-            EventHandler<QueueInitializer<T>> eventHandler = this.argumentsReceived;
-            EventHandler<QueueInitializer<T>> previous;
+            EventHandler<PipeMessageEventArgs<T>> eventHandler = this.argumentsReceived;
+            EventHandler<PipeMessageEventArgs<T>> previous;
             do
             {
                 previous = eventHandler;
-                EventHandler<QueueInitializer<T>> value = (EventHandler<QueueInitializer<T>>)Delegate.Combine(previous, handler);
+                EventHandler<PipeMessageEventArgs<T>> value = (EventHandler<PipeMessageEventArgs<T>>)Delegate.Combine(previous, handler);
                 // Lock-free subscribe: retry until no other thread swapped the delegate list
                 // between our read and our write.
-                eventHandler = Interlocked.CompareExchange<EventHandler<QueueInitializer<T>>>(ref this.argumentsReceived, value, previous);
+                eventHandler = Interlocked.CompareExchange<EventHandler<PipeMessageEventArgs<T>>>(ref this.argumentsReceived, value, previous);
             } while ((object)eventHandler != (object)previous);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal void RemoveAnnotation(EventHandler<QueueInitializer<T>> handler)
+        internal void RemoveAnnotation(EventHandler<PipeMessageEventArgs<T>> handler)
         {
-            EventHandler<QueueInitializer<T>> eventHandler = this.argumentsReceived;
-            EventHandler<QueueInitializer<T>> previous;
+            EventHandler<PipeMessageEventArgs<T>> eventHandler = this.argumentsReceived;
+            EventHandler<PipeMessageEventArgs<T>> previous;
             do
             {
                 previous = eventHandler;
-                EventHandler<QueueInitializer<T>> value = (EventHandler<QueueInitializer<T>>)Delegate.Remove(previous, handler);
+                EventHandler<PipeMessageEventArgs<T>> value = (EventHandler<PipeMessageEventArgs<T>>)Delegate.Remove(previous, handler);
                 // Same compare-and-swap retry as subscribing, so concurrent add and remove calls
                 // never lose a handler.
-                eventHandler = Interlocked.CompareExchange<EventHandler<QueueInitializer<T>>>(ref this.argumentsReceived, value, previous);
+                eventHandler = Interlocked.CompareExchange<EventHandler<PipeMessageEventArgs<T>>>(ref this.argumentsReceived, value, previous);
             } while ((object)eventHandler != (object)previous);
         }
 
@@ -64,7 +64,7 @@ namespace MyFamilyTree.Serialization
                 this.argumentServer = new PipeServer<T>();
                 // Subscribe before the server starts listening, so data from a copy launched right
                 // away is not raised with no handler attached.
-                this.argumentServer.AddMessageReceived(new EventHandler<QueueInitializer<T>>(this.OnArgumentsReceived));
+                this.argumentServer.AddMessageReceived(new EventHandler<PipeMessageEventArgs<T>>(this.OnArgumentsReceived));
                 this.argumentServer.ChangeRole(name);
                 // Keeps the mutex reachable until here; the field holds it afterwards, and
                 // releasing it would let a new launch become first copy.
@@ -91,11 +91,11 @@ namespace MyFamilyTree.Serialization
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private void OnArgumentsReceived(object sender, QueueInitializer<T> e)
+        private void OnArgumentsReceived(object sender, PipeMessageEventArgs<T> e)
         {
             // Copy the delegate first so an unsubscribe on another thread cannot null it between
             // the check and the call.
-            EventHandler<QueueInitializer<T>> argumentsReceived = this.argumentsReceived;
+            EventHandler<PipeMessageEventArgs<T>> argumentsReceived = this.argumentsReceived;
             bool hasHandlers = argumentsReceived != null;
             if (hasHandlers)
             {
@@ -110,7 +110,7 @@ namespace MyFamilyTree.Serialization
             if (hasServer)
             {
                 // Detach from the server before disposing it so no late event reaches this object.
-                this.argumentServer.RemoveMessageReceived(new EventHandler<QueueInitializer<T>>(this.OnArgumentsReceived));
+                this.argumentServer.RemoveMessageReceived(new EventHandler<PipeMessageEventArgs<T>>(this.OnArgumentsReceived));
                 this.argumentServer.Dispose();
                 this.argumentServer = null;
             }
@@ -159,6 +159,6 @@ namespace MyFamilyTree.Serialization
 
         private PipeServer<T> argumentServer;
 
-        private EventHandler<QueueInitializer<T>> argumentsReceived;
+        private EventHandler<PipeMessageEventArgs<T>> argumentsReceived;
     }
 }

@@ -22,21 +22,21 @@ namespace Telvozo.Records
         
         private readonly object _threadLock = new object();
 
-        private EventHandler<QueueInitializer<T>> messageReceived;
+        private EventHandler<PipeMessageEventArgs<T>> messageReceived;
 
         /// <summary>
         /// Lock-free subscribe: the compare-and-swap loop retries until no other thread has changed
         /// the list in the meantime, so no handler is lost.
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public void AddMessageReceived(EventHandler<QueueInitializer<T>> handler)
+        public void AddMessageReceived(EventHandler<PipeMessageEventArgs<T>> handler)
         {
-            EventHandler<QueueInitializer<T>> current = messageReceived;
-            EventHandler<QueueInitializer<T>> previous;
+            EventHandler<PipeMessageEventArgs<T>> current = messageReceived;
+            EventHandler<PipeMessageEventArgs<T>> previous;
             do
             {
                 previous = current;
-                var combined = (EventHandler<QueueInitializer<T>>) Delegate.Combine(previous, handler);
+                var combined = (EventHandler<PipeMessageEventArgs<T>>) Delegate.Combine(previous, handler);
                 current = Interlocked.CompareExchange(ref messageReceived, combined, previous);
             } while (current != previous);
         }
@@ -46,14 +46,14 @@ namespace Telvozo.Records
         /// subscribed leaves the list unchanged.
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public void RemoveMessageReceived(EventHandler<QueueInitializer<T>> handler)
+        public void RemoveMessageReceived(EventHandler<PipeMessageEventArgs<T>> handler)
         {
-            EventHandler<QueueInitializer<T>> current = messageReceived;
-            EventHandler<QueueInitializer<T>> previous;
+            EventHandler<PipeMessageEventArgs<T>> current = messageReceived;
+            EventHandler<PipeMessageEventArgs<T>> previous;
             do
             {
                 previous = current;
-                var reduced = (EventHandler<QueueInitializer<T>>) Delegate.Remove(previous, handler);
+                var reduced = (EventHandler<PipeMessageEventArgs<T>>) Delegate.Remove(previous, handler);
                 current = Interlocked.CompareExchange(ref messageReceived, reduced, previous);
             } while (current != previous);
         }
@@ -98,9 +98,9 @@ namespace Telvozo.Records
                     T message = ConfigurationStubService.CalculateEvent<T>(_pipe);
                     // The delegate is copied to a local so that an unsubscribe during the call
                     // cannot null it between the check and the call.
-                    EventHandler<QueueInitializer<T>> handler = messageReceived;
+                    EventHandler<PipeMessageEventArgs<T>> handler = messageReceived;
                     if (handler != null)
-                        handler(this, new QueueInitializer<T>(message));
+                        handler(this, new PipeMessageEventArgs<T>(message));
                 }
             }
             catch(ObjectDisposedException) { return; }

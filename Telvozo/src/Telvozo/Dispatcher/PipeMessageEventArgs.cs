@@ -5,28 +5,28 @@ namespace Telvozo.Dispatcher
     /// <summary>
     /// Event data carrying one received message of type T.
     /// </summary>
-    internal class QueueInitializer<T> : EventArgs
+    internal class PipeMessageEventArgs<T> : EventArgs
     {
-        private T stateInitializer;
+        private T message;
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public QueueInitializer(T value)
+        public PipeMessageEventArgs(T value)
         {
             // The shared check runs before the value is stored.
             Stubs.ContextPublisherStub.VerifyFailureUtils();
-            GetAnnotation(value);
+            SetMessage(value);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public T ManageAnnotation()
+        public T GetMessage()
         {
-            return stateInitializer;
+            return message;
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public void GetAnnotation(T value)
+        public void SetMessage(T value)
         {
-            stateInitializer = value;
+            message = value;
         }
 
     }
