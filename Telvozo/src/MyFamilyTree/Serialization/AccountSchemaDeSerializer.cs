@@ -81,10 +81,10 @@ namespace MyFamilyTree.Serialization
                     this.instanceMutex.Dispose();
                     this.instanceMutex = null;
                 }
-                InstanceCodeWatcher<T> instanceCodeWatcher = new InstanceCodeWatcher<T>();
+                PipeClient<T> pipeClient = new PipeClient<T>();
                 // Forwards this launch's arguments to the running copy; 3000 is passed as the
                 // limit for that hand-off.
-                instanceCodeWatcher.PrepareAnnotation(arguments, name, 3000);
+                pipeClient.PushMessage(arguments, name, 3000);
                 result = false;
             }
             return result;

@@ -11,16 +11,16 @@ namespace Telvozo.Watchers
     /// <summary>
     /// Sends one XML-serialized value of type T to another running copy through a named pipe.
     /// </summary>
-    internal class InstanceCodeWatcher<T>
+    internal class PipeClient<T>
     {
-        private readonly XmlSerializer wrapperInitializer;
+        private readonly XmlSerializer _serializer;
 
         /// <summary>
         /// Best effort: a connect timeout (3000 ms by default), a missing server or a serialization
         /// error is swallowed, and the caller gets no sign of failure.
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public void PrepareAnnotation(T value, string pipeName, int timeout = 3000)
+        public void PushMessage(T value, string pipeName, int timeout = 3000)
         {
             try
             {
@@ -29,7 +29,7 @@ namespace Telvozo.Watchers
                     namedpipeclientstream.Connect(timeout);
                     // The whole message is written before Flush. The receiver reads until the
                     // client closes, which happens when the using block ends.
-                    wrapperInitializer.Serialize(namedpipeclientstream, value);
+                    _serializer.Serialize(namedpipeclientstream, value);
                     namedpipeclientstream.Flush();
                 }
             }
