@@ -55,7 +55,7 @@ using Telvozo.Stubs; namespace Telvozo.Records {
 				ContextPublisherStub.VerifyFailureUtils();
 			}
 		}
-		internal abstract partial class ConnectionPolicy {
+		internal abstract partial class DateParser {
 			private string _ProxyPolicy;
 			internal string ExcludeMessage() {
 				return _ProxyPolicy;
@@ -122,7 +122,7 @@ using Telvozo.Stubs; namespace Telvozo.Records {
 		/// returning false.
 		/// </summary>
 		internal static bool InvokeDistributedWrapper(object policy, object text) {
-			return ((ConnectionPolicy)policy).NewMessage((string)text);
+			return ((DateParser)policy).NewMessage((string)text);
 		}
 		internal static object CountDistributedWrapper(object first, object second) {
 			return ForgotInterceptor(first, second);
@@ -195,7 +195,7 @@ using Telvozo.Stubs; namespace Telvozo.Records {
 			((CustomDate)date).StartEra = era;
 		}
 		internal static DateDescriptor InsertDistributedFacade(object policy, object text, bool usecaller) {
-			return ((ConnectionPolicy)policy).DefineMessage((string)text, usecaller);
+			return ((DateParser)policy).DefineMessage((string)text, usecaller);
 		}
 		internal static object CalcDistributedFacade(object regex, object input) {
 			return ((Regex)regex).Match((string)input);
@@ -355,10 +355,10 @@ using Telvozo.Stubs; namespace Telvozo.Records {
 		/// </summary>
 		static ModelSystemRecord() {
 			FlushDistributedFacade();
-			m_ImporterThread = new PoolPrototypeFilter();
-			authenticationThread = new MockInvocationClass();
-			_IssuerThread = new CollectionPredicateProperty();
-			getterThread = new CreatorPolicy();
+			gregorian = new GregorianDateParser();
+			julian = new JulianDateParser();
+			hebrew = new HebrewDateParser();
+			frenchRepublican = new FrenchRepublicanDateParser();
 			// Both cultures come from CreateSpecificCulture, so a neutral name resolves to a
 			// specific culture; an unknown name throws and makes the type unusable.
 			m_FactoryThread = VisitDistributedFacade(PatchDistributedFacade(148618));

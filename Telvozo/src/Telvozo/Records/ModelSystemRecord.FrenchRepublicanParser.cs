@@ -5,10 +5,10 @@ using Telvozo.Stubs;
 
 namespace Telvozo.Records {
     internal partial class ModelSystemRecord {
-        internal class CreatorPolicy : ConnectionPolicy {
+        internal class FrenchRepublicanDateParser : DateParser {
 
             [MethodImpl(MethodImplOptions.NoInlining)]
-            internal override int PopGenericAnnotation(string setup) {
+            internal override int ParseMonth(string setup) {
                 // Null, empty or all-whitespace text gives 0 before any cast or trim can run on
                 // it.
                 if (NewFailureParams(setup)) {

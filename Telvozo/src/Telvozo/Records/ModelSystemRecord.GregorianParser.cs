@@ -6,7 +6,7 @@ namespace Telvozo.Records
 {
     internal partial class ModelSystemRecord
     {
-        internal abstract partial class ConnectionPolicy
+        internal abstract partial class DateParser
         {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             internal static object PostFailureParams(object value) {
@@ -44,7 +44,7 @@ namespace Telvozo.Records
             [System.Serializable]
             private sealed class TagOrderDispatcher
             {
-                public static readonly ModelSystemRecord.ConnectionPolicy.TagOrderDispatcher observerCustomer;
+                public static readonly ModelSystemRecord.DateParser.TagOrderDispatcher observerCustomer;
                 public static Func<string, bool> m_DefinitionCustomer;
                 public static Func<string, bool> m_DecoratorCustomer;
                 [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -52,7 +52,7 @@ namespace Telvozo.Records
                     GetFailureEvent();
                     // The shared instance is created once, after the static setup call, so that
                     // call always runs before any instance exists.
-                    observerCustomer = new ModelSystemRecord.ConnectionPolicy.TagOrderDispatcher();
+                    observerCustomer = new ModelSystemRecord.DateParser.TagOrderDispatcher();
                 }
                 [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
                 public TagOrderDispatcher() {
@@ -90,166 +90,166 @@ namespace Telvozo.Records
             }
         }
 
-        internal class PoolPrototypeFilter : ConnectionPolicy
+        internal class GregorianDateParser : DateParser
         {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            internal override int PopGenericAnnotation(string monthName) {
+            internal override int ParseMonth(string monthName) {
                 // Blank or whitespace-only input returns 0 before Trim, so null never reaches the
                 // string calls below.
-                if (PoolPrototypeFilter.EnableFailureParams(monthName))
+                if (GregorianDateParser.EnableFailureParams(monthName))
                 {
                     return 0;
                 }
                 // The name is trimmed and upper-cased with the invariant culture before hashing,
                 // so lookup ignores case and surrounding space but not inner spaces or dots.
-                monthName = (string)PoolPrototypeFilter.AwakeFailureParams(PoolPrototypeFilter.RestartFailureParams(monthName));
+                monthName = (string)GregorianDateParser.AwakeFailureParams(GregorianDateParser.RestartFailureParams(monthName));
                 // The hash only picks a candidate; the exact string comparison in each case
                 // decides. A hash hit with different text falls through to 0.
-                switch (PoolPrototypeFilter.MoveFailureParams(monthName))
+                switch (GregorianDateParser.MoveFailureParams(monthName))
                 {
                     // Several months appear more than once (9, 12, 7, 6 and others), so different
                     // spellings or abbreviations map to the same number. Adding a spelling needs
                     // both its hash case and its comparison.
                     case 100191296u:
-                        if (PoolPrototypeFilter.ListFailureParams(monthName, PoolPrototypeFilter.CloneFailureParams(215670)))
+                        if (GregorianDateParser.ListFailureParams(monthName, GregorianDateParser.CloneFailureParams(215670)))
                         {
                             return 9;
                         }
                         break;
                     case 458854630u:
-                        if (PoolPrototypeFilter.ListFailureParams(monthName, PoolPrototypeFilter.CloneFailureParams(72368)))
+                        if (GregorianDateParser.ListFailureParams(monthName, GregorianDateParser.CloneFailureParams(72368)))
                         {
                             return 5;
                         }
                         break;
                     case 576297963u:
-                        if (PoolPrototypeFilter.ListFailureParams(monthName, PoolPrototypeFilter.CloneFailureParams(72358)))
+                        if (GregorianDateParser.ListFailureParams(monthName, GregorianDateParser.CloneFailureParams(72358)))
                         {
                             return 3;
                         }
                         break;
                     case 611404412u:
-                        if (PoolPrototypeFilter.ListFailureParams(monthName, PoolPrototypeFilter.CloneFailureParams(72388)))
+                        if (GregorianDateParser.ListFailureParams(monthName, GregorianDateParser.CloneFailureParams(72388)))
                         {
                             return 7;
                         }
                         break;
                     case 644959650u:
-                        if (PoolPrototypeFilter.ListFailureParams(monthName, PoolPrototypeFilter.CloneFailureParams(72378)))
+                        if (GregorianDateParser.ListFailureParams(monthName, GregorianDateParser.CloneFailureParams(72378)))
                         {
                             return 6;
                         }
                         break;
                     case 648211054u:
-                        if (PoolPrototypeFilter.ListFailureParams(monthName, PoolPrototypeFilter.CloneFailureParams(72338)))
+                        if (GregorianDateParser.ListFailureParams(monthName, GregorianDateParser.CloneFailureParams(72338)))
                         {
                             return 1;
                         }
                         break;
                     case 1192164083u:
-                        if (PoolPrototypeFilter.ListFailureParams(monthName, PoolPrototypeFilter.CloneFailureParams(72438)))
+                        if (GregorianDateParser.ListFailureParams(monthName, GregorianDateParser.CloneFailureParams(72438)))
                         {
                             return 12;
                         }
                         break;
                     case 1205678018u:
-                        if (PoolPrototypeFilter.ListFailureParams(monthName, PoolPrototypeFilter.CloneFailureParams(72348)))
+                        if (GregorianDateParser.ListFailureParams(monthName, GregorianDateParser.CloneFailureParams(72348)))
                         {
                             return 2;
                         }
                         break;
                     case 1291946287u:
-                        if (PoolPrototypeFilter.ListFailureParams(monthName, PoolPrototypeFilter.CloneFailureParams(72408)))
+                        if (GregorianDateParser.ListFailureParams(monthName, GregorianDateParser.CloneFailureParams(72408)))
                         {
                             return 9;
                         }
                         break;
                     case 1330134855u:
-                        if (PoolPrototypeFilter.ListFailureParams(monthName, PoolPrototypeFilter.CloneFailureParams(215704)))
+                        if (GregorianDateParser.ListFailureParams(monthName, GregorianDateParser.CloneFailureParams(215704)))
                         {
                             return 10;
                         }
                         break;
                     case 1671875762u:
-                        if (PoolPrototypeFilter.ListFailureParams(monthName, PoolPrototypeFilter.CloneFailureParams(51974)))
+                        if (GregorianDateParser.ListFailureParams(monthName, GregorianDateParser.CloneFailureParams(51974)))
                         {
                             return 4;
                         }
                         break;
                     case 1801298597u:
-                        if (PoolPrototypeFilter.ListFailureParams(monthName, PoolPrototypeFilter.CloneFailureParams(130424)))
+                        if (GregorianDateParser.ListFailureParams(monthName, GregorianDateParser.CloneFailureParams(130424)))
                         {
                             return 6;
                         }
                         break;
                     case 1836076798u:
-                        if (PoolPrototypeFilter.ListFailureParams(monthName, PoolPrototypeFilter.CloneFailureParams(215742)))
+                        if (GregorianDateParser.ListFailureParams(monthName, GregorianDateParser.CloneFailureParams(215742)))
                         {
                             return 12;
                         }
                         break;
                     case 2157882260u:
-                        if (PoolPrototypeFilter.ListFailureParams(monthName, PoolPrototypeFilter.CloneFailureParams(72398)))
+                        if (GregorianDateParser.ListFailureParams(monthName, GregorianDateParser.CloneFailureParams(72398)))
                         {
                             return 8;
                         }
                         break;
                     case 2203564095u:
-                        if (PoolPrototypeFilter.ListFailureParams(monthName, PoolPrototypeFilter.CloneFailureParams(130364)))
+                        if (GregorianDateParser.ListFailureParams(monthName, GregorianDateParser.CloneFailureParams(130364)))
                         {
                             return 7;
                         }
                         break;
                     case 2232428695u:
-                        if (PoolPrototypeFilter.ListFailureParams(monthName, PoolPrototypeFilter.CloneFailureParams(215640)))
+                        if (GregorianDateParser.ListFailureParams(monthName, GregorianDateParser.CloneFailureParams(215640)))
                         {
                             return 4;
                         }
                         break;
                     case 2594384147u:
-                        if (PoolPrototypeFilter.ListFailureParams(monthName, PoolPrototypeFilter.CloneFailureParams(115792)))
+                        if (GregorianDateParser.ListFailureParams(monthName, GregorianDateParser.CloneFailureParams(115792)))
                         {
                             return 2;
                         }
                         break;
                     case 2850964612u:
-                        if (PoolPrototypeFilter.ListFailureParams(monthName, PoolPrototypeFilter.CloneFailureParams(72428)))
+                        if (GregorianDateParser.ListFailureParams(monthName, GregorianDateParser.CloneFailureParams(72428)))
                         {
                             return 11;
                         }
                         break;
                     case 2856220304u:
-                        if (PoolPrototypeFilter.ListFailureParams(monthName, PoolPrototypeFilter.CloneFailureParams(99278)))
+                        if (GregorianDateParser.ListFailureParams(monthName, GregorianDateParser.CloneFailureParams(99278)))
                         {
                             return 3;
                         }
                         break;
                     case 2938968252u:
-                        if (PoolPrototypeFilter.ListFailureParams(monthName, PoolPrototypeFilter.CloneFailureParams(215654)))
+                        if (GregorianDateParser.ListFailureParams(monthName, GregorianDateParser.CloneFailureParams(215654)))
                         {
                             return 8;
                         }
                         break;
                     case 3013250143u:
-                        if (PoolPrototypeFilter.ListFailureParams(monthName, PoolPrototypeFilter.CloneFailureParams(215722)))
+                        if (GregorianDateParser.ListFailureParams(monthName, GregorianDateParser.CloneFailureParams(215722)))
                         {
                             return 11;
                         }
                         break;
                     case 3026939041u:
-                        if (PoolPrototypeFilter.ListFailureParams(monthName, PoolPrototypeFilter.CloneFailureParams(215692)))
+                        if (GregorianDateParser.ListFailureParams(monthName, GregorianDateParser.CloneFailureParams(215692)))
                         {
                             return 9;
                         }
                         break;
                     case 3331647421u:
-                        if (PoolPrototypeFilter.ListFailureParams(monthName, PoolPrototypeFilter.CloneFailureParams(133124)))
+                        if (GregorianDateParser.ListFailureParams(monthName, GregorianDateParser.CloneFailureParams(133124)))
                         {
                             return 1;
                         }
                         break;
                     case 4062278505u:
-                        if (PoolPrototypeFilter.ListFailureParams(monthName, PoolPrototypeFilter.CloneFailureParams(72418)))
+                        if (GregorianDateParser.ListFailureParams(monthName, GregorianDateParser.CloneFailureParams(72418)))
                         {
                             return 10;
                         }
@@ -263,29 +263,29 @@ namespace Telvozo.Records
                 // The text is normalised before the day, month and year patterns run, so all three
                 // see the same input.
                 text = PublishMessage(text);
-                object dayText = PoolPrototypeFilter.PopFailureParams(PoolPrototypeFilter.DestroyFailureParams(ForgotMessage(), text));
+                object dayText = GregorianDateParser.PopFailureParams(GregorianDateParser.DestroyFailureParams(ForgotMessage(), text));
                 // A day that cannot be parsed leaves day at 0, which counts as "before the 25th"
                 // in the March test.
-                int.TryParse(dayText != null ? (string)PoolPrototypeFilter.ExcludeFailureParams(dayText) : null, out day);
+                int.TryParse(dayText != null ? (string)GregorianDateParser.ExcludeFailureParams(dayText) : null, out day);
                 // Month is found from the same text through the name lookup, so an unrecognised
                 // name gives 0 and is treated like an unknown early month.
-                month = PoolPrototypeFilter.CustomizeFailureParams(this, PoolPrototypeFilter.PopFailureParams(PoolPrototypeFilter.DestroyFailureParams(Months, text)));
-                string yearText = (string)PoolPrototypeFilter.PopFailureParams(PoolPrototypeFilter.DestroyFailureParams(CountMessage(), text));
+                month = GregorianDateParser.CustomizeFailureParams(this, GregorianDateParser.PopFailureParams(GregorianDateParser.DestroyFailureParams(Months, text)));
+                string yearText = (string)GregorianDateParser.PopFailureParams(GregorianDateParser.DestroyFailureParams(CountMessage(), text));
                 // With no slash, this is an ordinary year. The method returns true even when
                 // parsing fails, and the year is then 0.
-                if (PoolPrototypeFilter.ViewFailureParams(yearText, '/') < 0)
+                if (GregorianDateParser.ViewFailureParams(yearText, '/') < 0)
                 {
-                    int.TryParse(yearText, NumberStyles.None, (IFormatProvider)PoolPrototypeFilter.FindFailureParams(), out year);
+                    int.TryParse(yearText, NumberStyles.None, (IFormatProvider)GregorianDateParser.FindFailureParams(), out year);
                     return true;
                 }
                 // The text contains a slash here, so Split yields at least two parts and parts[1]
                 // exists. Parts beyond the second are ignored.
-                string[] parts = (string[])PoolPrototypeFilter.InitFailureParams(yearText, new char[] { '/' });
+                string[] parts = (string[])GregorianDateParser.InitFailureParams(yearText, new char[] { '/' });
                 int alternateYear;
                 // NumberStyles.None rejects signs, spaces and separators, so a padded or signed
                 // part leaves its value at 0. With year 0, the range check below fails.
-                int.TryParse(parts[0], NumberStyles.None, (IFormatProvider)PoolPrototypeFilter.FindFailureParams(), out year);
-                int.TryParse(parts[1], NumberStyles.None, (IFormatProvider)PoolPrototypeFilter.FindFailureParams(), out alternateYear);
+                int.TryParse(parts[0], NumberStyles.None, (IFormatProvider)GregorianDateParser.FindFailureParams(), out year);
+                int.TryParse(parts[1], NumberStyles.None, (IFormatProvider)GregorianDateParser.FindFailureParams(), out alternateYear);
                 // Only the last two digits take part in the match. The century of the second year
                 // is never written, so "1799/00" is checked against 0.
                 int yearOfCentury = year % 100;
@@ -298,7 +298,7 @@ namespace Telvozo.Records
                 // The second year must be the first year's two-digit remainder plus one, as a
                 // plain number. "1699/00" gives 99 → 0 and matches. "1700/1" and "1700/01" both
                 // give 1. "1700/02" fails.
-                if (PoolPrototypeFilter.UpdateFailureParams(yearOfCentury) != alternateYear)
+                if (GregorianDateParser.UpdateFailureParams(yearOfCentury) != alternateYear)
                 {
                     return false;
                 }
@@ -326,19 +326,19 @@ namespace Telvozo.Records
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             internal override bool ResolveGenericAnnotation(string def, string token, bool hascontrol, out int year) {
-                MatchCollection monthMatches = (MatchCollection)PoolPrototypeFilter.ValidateFailureParams(Months, def);
-                object dayMatch = PoolPrototypeFilter.DestroyFailureParams(Days, def);
+                MatchCollection monthMatches = (MatchCollection)GregorianDateParser.ValidateFailureParams(Months, def);
+                object dayMatch = GregorianDateParser.DestroyFailureParams(Days, def);
                 // Only the first month match is used. With no match, month 0 is treated as unknown
                 // and still passes the month rule below.
-                int month = PoolPrototypeFilter.ReflectFailureParams(monthMatches) > 0 ? PoolPrototypeFilter.CustomizeFailureParams(this, PoolPrototypeFilter.PopFailureParams(PoolPrototypeFilter.ResetFailureParams(monthMatches, 0))) : 0;
+                int month = GregorianDateParser.ReflectFailureParams(monthMatches) > 0 ? GregorianDateParser.CustomizeFailureParams(this, GregorianDateParser.PopFailureParams(GregorianDateParser.ResetFailureParams(monthMatches, 0))) : 0;
                 int day;
                 // Unlike the other method, the day is not trimmed before parsing. With
                 // NumberStyles.None, surrounding spaces make the parse fail and leave day at 0.
-                int.TryParse((string)PoolPrototypeFilter.PopFailureParams(dayMatch), NumberStyles.None, (IFormatProvider)PoolPrototypeFilter.FindFailureParams(), out day);
-                string[] parts = (string[])PoolPrototypeFilter.InitFailureParams(token, new char[] { '/' });
+                int.TryParse((string)GregorianDateParser.PopFailureParams(dayMatch), NumberStyles.None, (IFormatProvider)GregorianDateParser.FindFailureParams(), out day);
+                string[] parts = (string[])GregorianDateParser.InitFailureParams(token, new char[] { '/' });
                 int alternateYear;
-                int.TryParse(parts[0], NumberStyles.None, (IFormatProvider)PoolPrototypeFilter.FindFailureParams(), out year);
-                int.TryParse(parts[1], NumberStyles.None, (IFormatProvider)PoolPrototypeFilter.FindFailureParams(), out alternateYear);
+                int.TryParse(parts[0], NumberStyles.None, (IFormatProvider)GregorianDateParser.FindFailureParams(), out year);
+                int.TryParse(parts[1], NumberStyles.None, (IFormatProvider)GregorianDateParser.FindFailureParams(), out alternateYear);
                 int yearOfCentury = year % 100;
                 // When hascontrol is set, no dual-date conversion takes place. The year already
                 // parsed is left in the out value.
@@ -348,7 +348,7 @@ namespace Telvozo.Records
                 }
                 // Uses the same second-year rule as CalcGenericAnnotation. "1750/51" passes,
                 // "1750/52" does not.
-                if (PoolPrototypeFilter.UpdateFailureParams(yearOfCentury) != alternateYear)
+                if (GregorianDateParser.UpdateFailureParams(yearOfCentury) != alternateYear)
                 {
                     return false;
                 }
@@ -428,7 +428,7 @@ namespace Telvozo.Records
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             internal static int CustomizeFailureParams(object policy, object monthName) {
-                return ((ModelSystemRecord.ConnectionPolicy)policy).PopGenericAnnotation((string)monthName);
+                return ((ModelSystemRecord.DateParser)policy).ParseMonth((string)monthName);
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             internal static int ViewFailureParams(object text, char value) {

@@ -7,10 +7,10 @@ namespace Telvozo.Records
         /// <summary>
         /// Maps one key set to codes 1 through 12. Every other input returns 0.
         /// </summary>
-        internal class MockInvocationClass : ConnectionPolicy
+        internal class JulianDateParser : DateParser
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            internal override int PopGenericAnnotation(string ident)
+            internal override int ParseMonth(string ident)
             {
                 // Null, empty and whitespace-only input returns 0 here, before Trim. Trim would
                 // throw on null.
@@ -163,10 +163,10 @@ namespace Telvozo.Records
         /// <summary>
         /// The second key set. It maps to codes 1 through 13, so a 13 can only come from here.
         /// </summary>
-        internal class CollectionPredicateProperty : ConnectionPolicy
+        internal class HebrewDateParser : DateParser
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            internal override int PopGenericAnnotation(string def)
+            internal override int ParseMonth(string def)
             {
                 // Same blank rule as the first set: null or whitespace returns 0 before any trim
                 // or hash.

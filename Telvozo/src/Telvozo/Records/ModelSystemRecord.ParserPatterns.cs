@@ -9,7 +9,7 @@ namespace Telvozo.Records
 {
     internal partial class ModelSystemRecord
     {
-        internal abstract partial class ConnectionPolicy
+        internal abstract partial class DateParser
         {
             /// <summary>
             /// Calendar is the object handed to the leap-year check and the final day-exists check
@@ -163,7 +163,7 @@ namespace Telvozo.Records
             /// The constructor runs these two setup calls before any pattern property is read.
             /// Without them, the key lookups in the accessors have no entry to resolve against.
             /// </summary>
-            protected ConnectionPolicy()
+            protected DateParser()
             {
                 ManageFailureObject();
                 RemoveFailureObject(this);
@@ -363,7 +363,7 @@ namespace Telvozo.Records
                 var annotationsAfter = global::MyFamilyTree.Messages.IndexerErrorMessage.StartList(annotation, new[]
                 {
                     InvokeFailureObject(match) + CountFailureObject(match)
-                }).Where(ModelSystemRecord.ConnectionPolicy.TagOrderDispatcher.m_DefinitionCustomer ?? (ModelSystemRecord.ConnectionPolicy.TagOrderDispatcher.m_DefinitionCustomer = new Func<string, bool>(ModelSystemRecord.ConnectionPolicy.TagOrderDispatcher.observerCustomer.GetGenericInitializer)));
+                }).Where(ModelSystemRecord.DateParser.TagOrderDispatcher.m_DefinitionCustomer ?? (ModelSystemRecord.DateParser.TagOrderDispatcher.m_DefinitionCustomer = new Func<string, bool>(ModelSystemRecord.DateParser.TagOrderDispatcher.observerCustomer.GetGenericInitializer)));
                 // The loop returns on its first piece, so only the first filtered piece is ever
                 // checked.
                 foreach (var annotationAfter in annotationsAfter)
@@ -424,7 +424,7 @@ namespace Telvozo.Records
             /// <summary>
             /// Always returns 0 in this class. Subclasses may override it.
             /// </summary>
-            internal virtual int PopGenericAnnotation(string date)
+            internal virtual int ParseMonth(string date)
             {
                 return 0;
             }
@@ -449,7 +449,7 @@ namespace Telvozo.Records
                 // A null split result gives an empty list, not null.
                 if (strArray == null)
                     return schemaServiceConfigList;
-                foreach (string input in Enumerable.Where<string>(strArray, ModelSystemRecord.ConnectionPolicy.TagOrderDispatcher.m_DecoratorCustomer ?? (ModelSystemRecord.ConnectionPolicy.TagOrderDispatcher.m_DecoratorCustomer = new Func<string, bool>(ModelSystemRecord.ConnectionPolicy.TagOrderDispatcher.observerCustomer.CustomizeGenericInitializer))))
+                foreach (string input in Enumerable.Where<string>(strArray, ModelSystemRecord.DateParser.TagOrderDispatcher.m_DecoratorCustomer ?? (ModelSystemRecord.DateParser.TagOrderDispatcher.m_DecoratorCustomer = new Func<string, bool>(ModelSystemRecord.DateParser.TagOrderDispatcher.observerCustomer.CustomizeGenericInitializer))))
                 {
                     // altCalendar is 0 when the text matches the issuerPolicy pattern and 1
                     // otherwise. The same flag goes to both CalcGenericAnnotation and AddDate.

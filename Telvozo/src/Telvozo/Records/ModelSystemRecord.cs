@@ -5,10 +5,10 @@ namespace Telvozo.Records
 {
     internal partial class ModelSystemRecord
     {
-        private static object m_ImporterThread;
-        private static object authenticationThread;
-        private static object _IssuerThread;
-        private static object getterThread;
+        private static object gregorian;
+        private static object julian;
+        private static object hebrew;
+        private static object frenchRepublican;
         private static readonly object m_FactoryThread;
         private static readonly object m_AlgoThread;
         private static object _DispatcherThread;
@@ -27,28 +27,28 @@ namespace Telvozo.Records
             // Calendar parsers are tried in a fixed order and the first match wins, so text that
             // more than one parser accepts ends up in the earliest calendar tried; each flag lets
             // a caller skip one parser.
-            if (appendcounter && InvokeDistributedWrapper(m_ImporterThread, param))
+            if (appendcounter && InvokeDistributedWrapper(gregorian, param))
             {
-                appearance = (MyFamilyTree.CustomDate)CountDistributedWrapper(param, m_ImporterThread);
+                appearance = (MyFamilyTree.CustomDate)CountDistributedWrapper(param, gregorian);
                 return appearance;
             }
-            if (ignoretemp && InvokeDistributedWrapper(authenticationThread, param))
+            if (ignoretemp && InvokeDistributedWrapper(julian, param))
             {
-                appearance = (MyFamilyTree.CustomDate)CountDistributedWrapper(param, authenticationThread);
+                appearance = (MyFamilyTree.CustomDate)CountDistributedWrapper(param, julian);
                 // The result from this parser is tagged with the Julian calendar; the first
                 // parser's result is returned without setting a calendar here.
                 RegisterDistributedWrapper(appearance, MyFamilyTree.CalendarDescriptor.JulianCalendar);
                 return appearance;
             }
-            if (outputmap2 && InvokeDistributedWrapper(getterThread, param))
+            if (outputmap2 && InvokeDistributedWrapper(frenchRepublican, param))
             {
-                appearance = (MyFamilyTree.CustomDate)CountDistributedWrapper(param, getterThread);
+                appearance = (MyFamilyTree.CustomDate)CountDistributedWrapper(param, frenchRepublican);
                 RegisterDistributedWrapper(appearance, MyFamilyTree.CalendarDescriptor.FrenchRepublicanCalendar);
                 return appearance;
             }
-            if (item3reguired && InvokeDistributedWrapper(_IssuerThread, param))
+            if (item3reguired && InvokeDistributedWrapper(hebrew, param))
             {
-                appearance = (MyFamilyTree.CustomDate)CountDistributedWrapper(param, _IssuerThread);
+                appearance = (MyFamilyTree.CustomDate)CountDistributedWrapper(param, hebrew);
                 RegisterDistributedWrapper(appearance, MyFamilyTree.CalendarDescriptor.HebrewCalendar);
                 return appearance;
             }
@@ -66,9 +66,9 @@ namespace Telvozo.Records
             }
             // The retry uses only the first parser, and only when the reworked text is not empty,
             // so a failed rework cannot yield a date.
-            if (asset4_start > 0 && !PrepareDistributedFacade(input) && InvokeDistributedWrapper(m_ImporterThread, input))
+            if (asset4_start > 0 && !PrepareDistributedFacade(input) && InvokeDistributedWrapper(gregorian, input))
             {
-                appearance = (MyFamilyTree.CustomDate)CountDistributedWrapper(input, m_ImporterThread);
+                appearance = (MyFamilyTree.CustomDate)CountDistributedWrapper(input, gregorian);
                 return appearance;
             }
             // When nothing parses, the input is still kept as a text-only date, so the caller
@@ -98,7 +98,7 @@ namespace Telvozo.Records
                 ChangeDistributedFacade(result, MyFamilyTree.DateDescriptor.TextOnly);
                 return result;
             }
-            SchemaServiceConfig[] server = ((ConnectionPolicy)counter).PrepareMessage((string)instance).ToArray();
+            SchemaServiceConfig[] server = ((DateParser)counter).PrepareMessage((string)instance).ToArray();
             // One parsed part is a single date; two parts are a range. Any other count returns the
             // blank result.
             if (server.Length == 1)

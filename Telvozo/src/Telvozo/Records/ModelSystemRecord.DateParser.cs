@@ -14,7 +14,7 @@ namespace Telvozo.Records
 {
 	internal partial class ModelSystemRecord
 	{
-		internal abstract partial class ConnectionPolicy
+		internal abstract partial class DateParser
 		{
 			/// <summary>
 			/// Determines the date descriptor for the specified qualifier text.
@@ -185,7 +185,7 @@ namespace Telvozo.Records
 				// or " 3" also give 0.
 				int.TryParse((string)(cust == null ? null : CreateFailureParams(cust)), NumberStyles.None,
 					(IFormatProvider)AssetFailureParams(), out instance2);
-				// The month number comes from PopGenericAnnotation applied to the Months match
+				// The month number comes from ParseMonth applied to the Months match
 				// value, not from numeric parsing.
 				key3 = ChangeFailureParams(this, RegisterFailureObject(CalculateFailureObject(Months, task)));
 
@@ -258,10 +258,10 @@ namespace Telvozo.Records
 			}
 
 			/// <summary>
-			/// Initializes the <see cref="ConnectionPolicy"/> class.
+			/// Initializes the <see cref="DateParser"/> class.
 			/// </summary>
 			[MethodImpl(MethodImplOptions.NoInlining)]
-			static ConnectionPolicy()
+			static DateParser()
 			{
 				// This runs before any string lookup below, because every VerifyFailureObject call
 				// in this constructor depends on it.
@@ -422,7 +422,7 @@ namespace Telvozo.Records
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			internal static bool RateFailureObject(object a, object b)
 			{
-				return ((ConnectionPolicy)a).PostGenericAnnotation((string)b);
+				return ((DateParser)a).PostGenericAnnotation((string)b);
 			}
 
 			/// <summary>
@@ -539,7 +539,7 @@ namespace Telvozo.Records
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			internal static int ChangeFailureParams(object a, object b)
 			{
-				return ((ConnectionPolicy)a).PopGenericAnnotation((string)b);
+				return ((DateParser)a).ParseMonth((string)b);
 			}
 
 			/// <summary>
