@@ -5,7 +5,7 @@ using System.Text.RegularExpressions;
 using System.Globalization;
 using Telvozo.MyFamilyTree;
 using Telvozo.Stubs; namespace Telvozo.Records {
-	internal partial class ModelSystemRecord {
+	internal partial class GedcomDateParser {
 		internal partial class SchemaServiceConfig {
 			private int _StructPolicy;
 			private int? tokenizerPolicy;
@@ -339,7 +339,7 @@ using Telvozo.Stubs; namespace Telvozo.Records {
 			return (string)CollectDistributedFacade(PatchDistributedFacade(154114), AwakeDistributedFacade(parts[0]), AwakeDistributedFacade(parts[1]));
 		}
 
-		public ModelSystemRecord() {
+		public GedcomDateParser() {
 			FlushDistributedFacade();
 			SortDistributedFacade(this);
 		}
@@ -353,7 +353,7 @@ using Telvozo.Stubs; namespace Telvozo.Records {
 		/// regexes are built before any static member that uses them can run. m_ProccesorThread
 		/// must exist before OrderRules is called.
 		/// </summary>
-		static ModelSystemRecord() {
+		static GedcomDateParser() {
 			FlushDistributedFacade();
 			gregorian = new GregorianDateParser();
 			julian = new JulianDateParser();

@@ -93,7 +93,7 @@ namespace MyFamilyTree.Messages
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static Telvozo.MyFamilyTree.CustomDate ComputeSetter(object task)
         {
-            return Telvozo.Records.ModelSystemRecord.MapInterceptor(task, true, true, true, true, 1);
+            return Telvozo.Records.GedcomDateParser.GedcomToDate(task, true, true, true, true, 1);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -197,10 +197,10 @@ namespace Telvozo.Watchers
             return v_res;
         }
         /// <summary>
-        /// Maps the object through MapInterceptor first, then fills it as CalculateThread does.
+        /// Maps the object through GedcomToDate first, then fills it as CalculateThread does.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)] internal static CustomDate CollectThread(object info)
-            => (CustomDate) TestSupportedDefinition(ModelSystemRecord.MapInterceptor(info, false, false, false, false, 2));
+            => (CustomDate) TestSupportedDefinition(GedcomDateParser.GedcomToDate(info, false, false, false, false, 2));
 
         /// <summary>
         /// Adds years, months and days in the given calendar, starting from a day number.

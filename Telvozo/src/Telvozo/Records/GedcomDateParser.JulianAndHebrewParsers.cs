@@ -2,7 +2,7 @@ using System.Runtime.CompilerServices;
 
 namespace Telvozo.Records
 {
-    internal partial class ModelSystemRecord
+    internal partial class GedcomDateParser
     {
         /// <summary>
         /// Maps one key set to codes 1 through 12. Every other input returns 0.

@@ -4,7 +4,7 @@ using MyFamilyTree.Workers;
 using Telvozo.Stubs;
 
 namespace Telvozo.Records {
-    internal partial class ModelSystemRecord {
+    internal partial class GedcomDateParser {
         internal class FrenchRepublicanDateParser : DateParser {
 
             [MethodImpl(MethodImplOptions.NoInlining)]

@@ -3,7 +3,7 @@ using System.Globalization;
 using System.Linq;
 namespace Telvozo.Records
 {
-    internal partial class ModelSystemRecord
+    internal partial class GedcomDateParser
     {
         private static object gregorian;
         private static object julian;
@@ -21,18 +21,18 @@ namespace Telvozo.Records
         private static readonly object m_DefinitionThread;
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static MyFamilyTree.CustomDate MapInterceptor(object param, bool appendcounter = true, bool ignoretemp = true, bool outputmap2 = true, bool item3reguired = true, int asset4_start = 0)
+        internal static MyFamilyTree.CustomDate GedcomToDate(object param, bool allowGregorian = true, bool allowJulian = true, bool allowFrenchRepublican = true, bool allowHebrew = true, int reworkMode = 0)
         {
             MyFamilyTree.CustomDate appearance;
             // Calendar parsers are tried in a fixed order and the first match wins, so text that
             // more than one parser accepts ends up in the earliest calendar tried; each flag lets
             // a caller skip one parser.
-            if (appendcounter && InvokeDistributedWrapper(gregorian, param))
+            if (allowGregorian && InvokeDistributedWrapper(gregorian, param))
             {
                 appearance = (MyFamilyTree.CustomDate)CountDistributedWrapper(param, gregorian);
                 return appearance;
             }
-            if (ignoretemp && InvokeDistributedWrapper(julian, param))
+            if (allowJulian && InvokeDistributedWrapper(julian, param))
             {
                 appearance = (MyFamilyTree.CustomDate)CountDistributedWrapper(param, julian);
                 // The result from this parser is tagged with the Julian calendar; the first
@@ -40,33 +40,33 @@ namespace Telvozo.Records
                 RegisterDistributedWrapper(appearance, MyFamilyTree.CalendarDescriptor.JulianCalendar);
                 return appearance;
             }
-            if (outputmap2 && InvokeDistributedWrapper(frenchRepublican, param))
+            if (allowFrenchRepublican && InvokeDistributedWrapper(frenchRepublican, param))
             {
                 appearance = (MyFamilyTree.CustomDate)CountDistributedWrapper(param, frenchRepublican);
                 RegisterDistributedWrapper(appearance, MyFamilyTree.CalendarDescriptor.FrenchRepublicanCalendar);
                 return appearance;
             }
-            if (item3reguired && InvokeDistributedWrapper(hebrew, param))
+            if (allowHebrew && InvokeDistributedWrapper(hebrew, param))
             {
                 appearance = (MyFamilyTree.CustomDate)CountDistributedWrapper(param, hebrew);
                 RegisterDistributedWrapper(appearance, MyFamilyTree.CalendarDescriptor.HebrewCalendar);
                 return appearance;
             }
-            // asset4_start picks a second attempt on reworked text: 1 goes through
+            // reworkMode picks a second attempt on reworked text: 1 goes through
             // RevertDistributedWrapper and 2 through AssetDistributedFacade. Any other value
             // leaves input empty, and the retry below is skipped.
             string input = string.Empty;
-            if (asset4_start == 1)
+            if (reworkMode == 1)
             {
                 input = (string)RevertDistributedWrapper(param);
             }
-            else if (asset4_start == 2)
+            else if (reworkMode == 2)
             {
                 input = (string)AssetDistributedFacade(param);
             }
             // The retry uses only the first parser, and only when the reworked text is not empty,
             // so a failed rework cannot yield a date.
-            if (asset4_start > 0 && !PrepareDistributedFacade(input) && InvokeDistributedWrapper(gregorian, input))
+            if (reworkMode > 0 && !PrepareDistributedFacade(input) && InvokeDistributedWrapper(gregorian, input))
             {
                 appearance = (MyFamilyTree.CustomDate)CountDistributedWrapper(input, gregorian);
                 return appearance;

@@ -12,7 +12,7 @@ using MyFamilyTree.Workers;
 
 namespace Telvozo.Records
 {
-	internal partial class ModelSystemRecord
+	internal partial class GedcomDateParser
 	{
 		internal abstract partial class DateParser
 		{
@@ -137,10 +137,10 @@ namespace Telvozo.Records
 			/// <param name="month">The month.</param>
 			/// <param name="era">The era.</param>
 			/// <param name="original">The original.</param>
-			private static void AddDate(ICollection<ModelSystemRecord.SchemaServiceConfig> results, Int32 year,
+			private static void AddDate(ICollection<GedcomDateParser.SchemaServiceConfig> results, Int32 year,
 				Int32 day, Int32 month, Int32 era, Object original)
 			{
-				var date = new ModelSystemRecord.SchemaServiceConfig();
+				var date = new GedcomDateParser.SchemaServiceConfig();
 				// An all-zero date means nothing numeric was parsed, so the entry keeps only the
 				// source text. Era, day, month and year are left unset on that path.
 				if (day == 0 && month == 0 && year == 0)

@@ -7,7 +7,7 @@ using System.Text.RegularExpressions;
 
 namespace Telvozo.Records
 {
-    internal partial class ModelSystemRecord
+    internal partial class GedcomDateParser
     {
         internal abstract partial class DateParser
         {
@@ -363,7 +363,7 @@ namespace Telvozo.Records
                 var annotationsAfter = global::MyFamilyTree.Messages.IndexerErrorMessage.StartList(annotation, new[]
                 {
                     InvokeFailureObject(match) + CountFailureObject(match)
-                }).Where(ModelSystemRecord.DateParser.TagOrderDispatcher.m_DefinitionCustomer ?? (ModelSystemRecord.DateParser.TagOrderDispatcher.m_DefinitionCustomer = new Func<string, bool>(ModelSystemRecord.DateParser.TagOrderDispatcher.observerCustomer.GetGenericInitializer)));
+                }).Where(GedcomDateParser.DateParser.TagOrderDispatcher.m_DefinitionCustomer ?? (GedcomDateParser.DateParser.TagOrderDispatcher.m_DefinitionCustomer = new Func<string, bool>(GedcomDateParser.DateParser.TagOrderDispatcher.observerCustomer.GetGenericInitializer)));
                 // The loop returns on its first piece, so only the first filtered piece is ever
                 // checked.
                 foreach (var annotationAfter in annotationsAfter)
@@ -449,7 +449,7 @@ namespace Telvozo.Records
                 // A null split result gives an empty list, not null.
                 if (strArray == null)
                     return schemaServiceConfigList;
-                foreach (string input in Enumerable.Where<string>(strArray, ModelSystemRecord.DateParser.TagOrderDispatcher.m_DecoratorCustomer ?? (ModelSystemRecord.DateParser.TagOrderDispatcher.m_DecoratorCustomer = new Func<string, bool>(ModelSystemRecord.DateParser.TagOrderDispatcher.observerCustomer.CustomizeGenericInitializer))))
+                foreach (string input in Enumerable.Where<string>(strArray, GedcomDateParser.DateParser.TagOrderDispatcher.m_DecoratorCustomer ?? (GedcomDateParser.DateParser.TagOrderDispatcher.m_DecoratorCustomer = new Func<string, bool>(GedcomDateParser.DateParser.TagOrderDispatcher.observerCustomer.CustomizeGenericInitializer))))
                 {
                     // altCalendar is 0 when the text matches the issuerPolicy pattern and 1
                     // otherwise. The same flag goes to both CalcGenericAnnotation and AddDate.

@@ -4,7 +4,7 @@ using System.Text.RegularExpressions;
 
 namespace Telvozo.Records
 {
-    internal partial class ModelSystemRecord
+    internal partial class GedcomDateParser
     {
         internal abstract partial class DateParser
         {
@@ -44,7 +44,7 @@ namespace Telvozo.Records
             [System.Serializable]
             private sealed class TagOrderDispatcher
             {
-                public static readonly ModelSystemRecord.DateParser.TagOrderDispatcher observerCustomer;
+                public static readonly GedcomDateParser.DateParser.TagOrderDispatcher observerCustomer;
                 public static Func<string, bool> m_DefinitionCustomer;
                 public static Func<string, bool> m_DecoratorCustomer;
                 [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -52,7 +52,7 @@ namespace Telvozo.Records
                     GetFailureEvent();
                     // The shared instance is created once, after the static setup call, so that
                     // call always runs before any instance exists.
-                    observerCustomer = new ModelSystemRecord.DateParser.TagOrderDispatcher();
+                    observerCustomer = new GedcomDateParser.DateParser.TagOrderDispatcher();
                 }
                 [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
                 public TagOrderDispatcher() {
@@ -428,7 +428,7 @@ namespace Telvozo.Records
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             internal static int CustomizeFailureParams(object policy, object monthName) {
-                return ((ModelSystemRecord.DateParser)policy).ParseMonth((string)monthName);
+                return ((GedcomDateParser.DateParser)policy).ParseMonth((string)monthName);
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             internal static int ViewFailureParams(object text, char value) {
