@@ -11,7 +11,7 @@ using MyFamilyTree.Exceptions;
 
 namespace Telvozo.Stubs
 {
-  partial class DecoratorPublisherStub : Telvozo.MyFamilyTree.PropertyChangedBase
+  partial class MarriageStatistics : Telvozo.MyFamilyTree.PropertyChangedBase
   {
     sealed partial class PolicySchemaDeSerializer {
       /// <summary>

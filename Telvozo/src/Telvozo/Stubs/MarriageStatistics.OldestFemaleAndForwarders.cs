@@ -19,16 +19,16 @@ using Telvozo.Authentication;
 
 namespace Telvozo.Stubs
 {
-    partial class DecoratorPublisherStub : PropertyChangedBase
+    partial class MarriageStatistics : PropertyChangedBase
     {
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public DecoratorPublisherStub()
+        public MarriageStatistics()
         {
             SetupDistributedBase();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        static void PushReader()
+        static void CalculateOldestFemaleWhenMarried()
         {
             // The pipeline keeps only the first element after a descending sort on the
             // _TemplateDic key, so the shown record is the single highest-ranked candidate; ties
@@ -47,9 +47,9 @@ namespace Telvozo.Stubs
             if (person == null)
             {
                 count.Label1 = MyFamilyTreeLocalization.Properties.Resources.QuestionMark;
-                // The record is written to _ProxyProxy only once per path, after it is fully
+                // The record is written to oldestFemaleWhenMarried only once per path, after it is fully
                 // built, so the shared field never holds a half-filled record.
-                _ProxyProxy = count;
+                oldestFemaleWhenMarried = count;
                 return;
             }
 
@@ -80,7 +80,7 @@ namespace Telvozo.Stubs
             count.Label1 = ageText;
             count.Label2 = nameText;
             count.Label3 = spouseText;
-            _ProxyProxy = count;
+            oldestFemaleWhenMarried = count;
         }
 
         #region Stubs
@@ -189,7 +189,7 @@ namespace Telvozo.Stubs
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void DisableDistributedBase()
         {
-            CancelReader();
+            CalculateMarriagesByCentury();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -18,7 +18,7 @@ using MyFamilyTree.Workers;
 
 namespace Telvozo.Stubs
 {
-    internal partial class DecoratorPublisherStub : PropertyChangedBase
+    internal partial class MarriageStatistics : PropertyChangedBase
     {
         private sealed partial class PolicySchemaDeSerializer
         {

@@ -10,12 +10,12 @@ using System.Linq;
 
 namespace Telvozo.Stubs
 {
-    partial class DecoratorPublisherStub : PropertyChangedBase
+    partial class MarriageStatistics : PropertyChangedBase
     {
         #region Methods
 
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        static void CancelReader()
+        static void CalculateMarriagesByCentury()
         {
             // Stays null unless the branch below builds it.
             var scope = default(FactoryStubMap);
@@ -45,12 +45,12 @@ namespace Telvozo.Stubs
             if (ConnectDistributedBase(scope.m_DecoratorDic) == 0)
                 return;
             // The first and last group keys bound the range handed to InvokeThread. Select is
-            // deferred, so LogoutProc runs only when m_InvocationProxy is enumerated.
-            m_InvocationProxy = WriterBridge.InvokeThread(scope._DefinitionDic, scope.m_DecoratorDic.First().Key, scope.m_DecoratorDic.Last().Key)
+            // deferred, so LogoutProc runs only when marriagesByCentury is enumerated.
+            marriagesByCentury = WriterBridge.InvokeThread(scope._DefinitionDic, scope.m_DecoratorDic.First().Key, scope.m_DecoratorDic.Last().Key)
                 .Select(scope.LogoutProc);
         }
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        static void CalculateReader()
+        static void CalculateMarriagesByDecade()
         {
             var scope = new ConsumerParamWorker();
             AlwaysFalse();
@@ -64,7 +64,7 @@ namespace Telvozo.Stubs
             {
                 return;
             }
-            // Same shape as the pipeline in CancelReader, but with different selectors.
+            // Same shape as the pipeline in CalculateMarriagesByCentury, but with different selectors.
             scope._PolicyDic = ((BridgeSystemListener)InitDistributedBase()).People
                             .SelectMany(PolicySchemaDeSerializer.instanceValue.ForgotObject, PolicySchemaDeSerializer.instanceValue.CloneObject)
                             .Select(PolicySchemaDeSerializer.instanceValue.DisableObject)
@@ -77,11 +77,11 @@ namespace Telvozo.Stubs
             // Zero means nothing to chart, and First() would throw on an empty lookup.
             if (TestDistributedBase(scope._PolicyDic) == 0)
                 return;
-            m_ProcessProxy = WriterBridge.WriteThread(scope._ProducerDic, scope._PolicyDic.First().Key, scope._PolicyDic.Last().Key)
+            marriagesByDecade = WriterBridge.WriteThread(scope._ProducerDic, scope._PolicyDic.First().Key, scope._PolicyDic.Last().Key)
                 .Select(scope.DestroyProc);
             // Count() enumerates the deferred query, which runs DestroyProc for every item. More
             // than 25 results triggers DisableDistributedBase.
-            if (m_ProcessProxy.Count() > 25)
+            if (marriagesByDecade.Count() > 25)
                 DisableDistributedBase();
         }
         #endregion

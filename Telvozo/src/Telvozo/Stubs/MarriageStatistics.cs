@@ -7,7 +7,7 @@ using Telvozo.Shared;
 
 namespace Telvozo.Stubs
 {
-    partial class DecoratorPublisherStub : PropertyChangedBase
+    partial class MarriageStatistics : PropertyChangedBase
     {
         /// <summary>
         /// All figures are held in static fields, so every instance, including Instance, reads the
@@ -15,28 +15,28 @@ namespace Telvozo.Stubs
         /// </summary>
         private static readonly object m_ServiceProxy;
         private static readonly object errorProxy;
-        private static PersonCount _PrototypeProxy;
-        private static PersonCount m_PredicateProxy;
-        private static IEnumerable<NameCount> m_InvocationProxy;
-        private static IEnumerable<NameCount> m_ProcessProxy;
-        private static IEnumerable<NameCount> accountProxy;
-        private static ClassBridge m_WriterProxy;
-        private static ClassBridge structProxy;
-        private static ClassBridge m_TokenizerProxy;
-        private static ClassBridge m_CollectionProxy;
-        private static PersonCount m_BroadcasterProxy;
-        private static PersonCount m_ThreadProxy;
-        private static PersonCount connectionProxy;
-        private static PersonCount _ProxyProxy;
-        private static DecoratorPublisherStub _AdapterProxy;
+        private static PersonCount mostMarriedMale;
+        private static PersonCount mostMarriedFemale;
+        private static IEnumerable<NameCount> marriagesByCentury;
+        private static IEnumerable<NameCount> marriagesByDecade;
+        private static IEnumerable<NameCount> marriagesByMonth;
+        private static ClassBridge marriageCountMale;
+        private static ClassBridge marriageCountFemale;
+        private static ClassBridge ageAtFirstMarriageMale;
+        private static ClassBridge ageAtFirstMarriageFemale;
+        private static PersonCount youngestMaleWhenMarried;
+        private static PersonCount youngestFemaleWhenMarried;
+        private static PersonCount oldestMaleWhenMarried;
+        private static PersonCount oldestFemaleWhenMarried;
+        private static MarriageStatistics instance;
 
         public PersonCount MostMarriedMale
         {
-            get { return _PrototypeProxy; }
+            get { return mostMarriedMale; }
         }
         public PersonCount MostMarriedFemale
         {
-            get { return m_PredicateProxy; }
+            get { return mostMarriedFemale; }
         }
 
         public IEnumerable<NameCount> MarriagesByDecade
@@ -46,38 +46,38 @@ namespace Telvozo.Stubs
                 // The decade list is used only when it exists and has fewer than 25 entries;
                 // otherwise the other list is shown. Count() enumerates the sequence on every
                 // read.
-                return (m_ProcessProxy != null && m_ProcessProxy.Count() < 25) ? m_ProcessProxy : m_InvocationProxy;
+                return (marriagesByDecade != null && marriagesByDecade.Count() < 25) ? marriagesByDecade : marriagesByCentury;
             }
         }
 
         public IEnumerable<NameCount> MarriagesByMonth
         {
-            get { return accountProxy; }
+            get { return marriagesByMonth; }
         }
 
         public PersonCount YoungestMaleWhenMarried
         {
-            get { return m_BroadcasterProxy; }
+            get { return youngestMaleWhenMarried; }
         }
         public PersonCount YoungestFemaleWhenMarried
         {
-            get { return m_ThreadProxy; }
+            get { return youngestFemaleWhenMarried; }
         }
         public PersonCount OldestMaleWhenMarried
         {
-            get { return connectionProxy; }
+            get { return oldestMaleWhenMarried; }
         }
         public PersonCount OldestFemaleWhenMarried
         {
-            get { return _ProxyProxy; }
+            get { return oldestFemaleWhenMarried; }
         }
         public IEnumerable<IEnumerable<NameCount>> AgeAtFirstMarriageCount
         {
             get
             {
-                // A new two-item list is built on every read, with m_TokenizerProxy always first,
+                // A new two-item list is built on every read, with ageAtFirstMarriageMale always first,
                 // so consumers can rely on that position.
-                return new List<ClassBridge>() { m_TokenizerProxy, m_CollectionProxy };
+                return new List<ClassBridge>() { ageAtFirstMarriageMale, ageAtFirstMarriageFemale };
             }
         }
         public IEnumerable<IEnumerable<NameCount>> MarriageCount
@@ -85,19 +85,19 @@ namespace Telvozo.Stubs
             get
             {
                 // Like AgeAtFirstMarriageCount, this builds a fresh list each time, with
-                // m_WriterProxy first and structProxy second.
-                return new List<ClassBridge>() { m_WriterProxy, structProxy };
+                // marriageCountMale first and marriageCountFemale second.
+                return new List<ClassBridge>() { marriageCountMale, marriageCountFemale };
             }
         }
 
-        public static DecoratorPublisherStub Instance
+        public static MarriageStatistics Instance
         {
             // Created on first access and reused afterwards. There is no locking around the
             // creation.
-            get { return _AdapterProxy ?? (_AdapterProxy = new DecoratorPublisherStub()); }
+            get { return instance ?? (instance = new MarriageStatistics()); }
         }
 
-        internal void VerifyReader()
+        internal void FlagDateChanged()
         {
             CustomizeDistributedBase(this, ExcludeDistributedBase(175978));
             CustomizeDistributedBase(this, ExcludeDistributedBase(176014));
@@ -110,34 +110,34 @@ namespace Telvozo.Stubs
             CustomizeDistributedBase(this, ExcludeDistributedBase(176324));
             CustomizeDistributedBase(this, ExcludeDistributedBase(176374));
         }
-        internal static void FlushReader()
+        internal static void Invalidate()
         {
             // Each figure is replaced with a new empty object before the builders run. The getters
             // then never return null, and a builder that finds nothing leaves an empty figure
             // instead of last run's value.
-            connectionProxy = new PersonCount();
-            m_BroadcasterProxy = new PersonCount();
-            _PrototypeProxy = new PersonCount();
-            m_TokenizerProxy = new ClassBridge();
-            m_InvocationProxy = new List<NameCount>();
-            _ProxyProxy = new PersonCount();
-            m_PredicateProxy = new PersonCount();
-            m_ThreadProxy = new PersonCount();
-            m_CollectionProxy = new ClassBridge();
-            m_ProcessProxy = new List<NameCount>();
-            structProxy = new ClassBridge();
-            accountProxy = new List<NameCount>();
-            m_WriterProxy = new ClassBridge();
+            oldestMaleWhenMarried = new PersonCount();
+            youngestMaleWhenMarried = new PersonCount();
+            mostMarriedMale = new PersonCount();
+            ageAtFirstMarriageMale = new ClassBridge();
+            marriagesByCentury = new List<NameCount>();
+            oldestFemaleWhenMarried = new PersonCount();
+            mostMarriedFemale = new PersonCount();
+            youngestFemaleWhenMarried = new PersonCount();
+            ageAtFirstMarriageFemale = new ClassBridge();
+            marriagesByDecade = new List<NameCount>();
+            marriageCountFemale = new ClassBridge();
+            marriagesByMonth = new List<NameCount>();
+            marriageCountMale = new ClassBridge();
             // The builders are passed in this fixed order. Each one assigns its own static field,
             // so none depends on another's result.
             ViewDistributedBase(new Action[]
             {
-                IncludeReader, UpdateReader, CallReader, PushReader, FillReader, RemoveReader,
-                CollectReader, CalculateReader, ReadReader, InstantiateReader, InterruptReader, CheckReader
+                CalculateYoungestMaleWhenMarried, CalculateYoungestFemaleWhenMarried, CalculateOldestMaleWhenMarried, CalculateOldestFemaleWhenMarried, CalculateMostMarriedMale, CalculateMostMarriedFemale,
+                CalculateMarriagesByMonth, CalculateMarriagesByDecade, CalculateMarriageCountMale, CalculateMarriageCountFemale, CalculateAgeAtFirstMarriageMale, CalculateAgeAtFirstMarriageFemale
             });
         }
 
-        static void FillReader()
+        static void CalculateMostMarriedMale()
         {
             // The three filters run first, then the people are sorted by count, highest first.
             // OrderByDescending is stable, so on a tie the person earliest in People wins. If
@@ -158,12 +158,12 @@ namespace Telvozo.Stubs
             nameCount.Label2 = peopleLabel2;
             nameCount.Label3 = (person == null) ? (null as string) : person.SpousesRelationshipText;
             // Assigned last, so the property only ever sees a fully filled PersonCount.
-            _PrototypeProxy = nameCount;
+            mostMarriedMale = nameCount;
         }
 
-        static void RemoveReader()
+        static void CalculateMostMarriedFemale()
         {
-            // Same pattern as FillReader, with a different set of filters and sort key. On a tie,
+            // Same pattern as CalculateMostMarriedMale, with a different set of filters and sort key. On a tie,
             // the first match in People is kept.
             var person = BridgeSystemListener.Instance.People
                 .Where(PolicySchemaDeSerializer.instanceValue.PatchObject)
@@ -176,9 +176,9 @@ namespace Telvozo.Stubs
             nameCount.Label1 = peopleLabel1;
             nameCount.Label2 = peopleLabel2;
             nameCount.Label3 = (person == null) ? (null as string) : person.SpousesRelationshipText;
-            // Replaces the empty object that FlushReader placed here, and is only assigned once
+            // Replaces the empty object that Invalidate placed here, and is only assigned once
             // all labels are set.
-            m_PredicateProxy = nameCount;
+            mostMarriedFemale = nameCount;
         }
     }
 }

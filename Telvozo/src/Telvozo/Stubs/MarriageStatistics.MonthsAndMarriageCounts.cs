@@ -12,7 +12,7 @@ using MyFamilyTree;
 
 namespace Telvozo.Stubs
 {
-    internal partial class DecoratorPublisherStub : PropertyChangedBase
+    internal partial class MarriageStatistics : PropertyChangedBase
     {
         /// <summary>
         /// Builds lookups over the people in the tree. The loop repeats the pipeline until
@@ -20,7 +20,7 @@ namespace Telvozo.Stubs
         /// m_RegistryDic before each further pass.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private static void CollectReader()
+        private static void CalculateMarriagesByMonth()
         {
             var dispatcher = new ParserOrderDispatcher();
             if (AlwaysTrue())
@@ -35,17 +35,17 @@ namespace Telvozo.Stubs
                 // The lookup is keyed by PostProc over the flattened results. Duplicate keys are
                 // grouped rather than rejected, so repeated names add to one group.
                 dispatcher.eventDic = ((BridgeSystemListener) InitDistributedBase()).People
-                            .SelectMany(DecoratorPublisherStub.PolicySchemaDeSerializer.instanceValue.SetProc, DecoratorPublisherStub.PolicySchemaDeSerializer.instanceValue.InitProc)
-                            .Select(DecoratorPublisherStub.PolicySchemaDeSerializer.instanceValue.AwakeProc)
+                            .SelectMany(MarriageStatistics.PolicySchemaDeSerializer.instanceValue.SetProc, MarriageStatistics.PolicySchemaDeSerializer.instanceValue.InitProc)
+                            .Select(MarriageStatistics.PolicySchemaDeSerializer.instanceValue.AwakeProc)
                             .Where(dispatcher.ViewProc)
                             .Select(dispatcher.AssetProc)
-                            .Where(DecoratorPublisherStub.PolicySchemaDeSerializer.instanceValue.RunProc)
-                            .Select(DecoratorPublisherStub.PolicySchemaDeSerializer.instanceValue.ReflectProc)
-                            .ToLookup(DecoratorPublisherStub.PolicySchemaDeSerializer.instanceValue.PostProc);
-                // This query is deferred. accountProxy holds the query, not the filtered names, so
+                            .Where(MarriageStatistics.PolicySchemaDeSerializer.instanceValue.RunProc)
+                            .Select(MarriageStatistics.PolicySchemaDeSerializer.instanceValue.ReflectProc)
+                            .ToLookup(MarriageStatistics.PolicySchemaDeSerializer.instanceValue.PostProc);
+                // This query is deferred. marriagesByMonth holds the query, not the filtered names, so
                 // it is evaluated whenever it is enumerated.
-                accountProxy = ((IEnumerable<string>) m_NameCache)
-                            .Where(DecoratorPublisherStub.PolicySchemaDeSerializer.instanceValue.PopProc)
+                marriagesByMonth = ((IEnumerable<string>) m_NameCache)
+                            .Where(MarriageStatistics.PolicySchemaDeSerializer.instanceValue.PopProc)
                             .Select(dispatcher.SelectProc);
                 
                 if (AlwaysTrue())
@@ -57,11 +57,11 @@ namespace Telvozo.Stubs
             }
         }
         /// <summary>
-        /// Fills m_WriterProxy with name counts for the values 1 through the highest value in
+        /// Fills marriageCountMale with name counts for the values 1 through the highest value in
         /// errorProxy, and stores the average of the collected values alongside the list.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private static void ReadReader()
+        private static void CalculateMarriageCountMale()
         {
             var m_SchemaCache = new ClassPredicateLicense();
             List<int> m_GeneratorCache = null;
@@ -74,11 +74,11 @@ namespace Telvozo.Stubs
                 // ToList fixes the values once, so the lookup and the average below read the same
                 // set.
                 m_GeneratorCache = ((BridgeSystemListener) InitDistributedBase()).People
-                            .Where(DecoratorPublisherStub.PolicySchemaDeSerializer.instanceValue.CalcProc)
-                            .Select(DecoratorPublisherStub.PolicySchemaDeSerializer.instanceValue.ResolveProc)
-                            .Select(DecoratorPublisherStub.PolicySchemaDeSerializer.instanceValue.ConnectProc)
+                            .Where(MarriageStatistics.PolicySchemaDeSerializer.instanceValue.CalcProc)
+                            .Select(MarriageStatistics.PolicySchemaDeSerializer.instanceValue.ResolveProc)
+                            .Select(MarriageStatistics.PolicySchemaDeSerializer.instanceValue.ConnectProc)
                             .ToList();
-                m_SchemaCache._CreatorDic = m_GeneratorCache.ToLookup(DecoratorPublisherStub.PolicySchemaDeSerializer.instanceValue.RestartProc);
+                m_SchemaCache._CreatorDic = m_GeneratorCache.ToLookup(MarriageStatistics.PolicySchemaDeSerializer.instanceValue.RestartProc);
             }
             // The range is built only on this branch, so m_ResultCache stays null on every other
             // path before it reaches FillList.
@@ -95,19 +95,19 @@ namespace Telvozo.Stubs
                 m_ResultCache = Enumerable.Range(1, m_SchemaCache._ClientDic).Select(m_SchemaCache.StopProc);
             }
             
-            m_WriterProxy = new ClassBridge()
+            marriageCountMale = new ClassBridge()
             {
                 Average = m_GeneratorCache.Any() ? m_GeneratorCache.Average() : 0d
             };
-            FieldConnection.FillList((ICollection<NameCount>) m_WriterProxy, m_ResultCache);
+            FieldConnection.FillList((ICollection<NameCount>) marriageCountMale, m_ResultCache);
             AlwaysFalse();
         }
         /// <summary>
-        /// Same shape as ReadReader, but it writes to structProxy and takes its range bound from
+        /// Same shape as CalculateMarriageCountMale, but it writes to marriageCountFemale and takes its range bound from
         /// errorProxy.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private static void InstantiateReader()
+        private static void CalculateMarriageCountFemale()
         {
             var m_PoolCache = new PoolDic();
             List<int> m_GeneratorCache = null;
@@ -116,29 +116,29 @@ namespace Telvozo.Stubs
             if (!AlwaysFalse())
             {
                 m_GeneratorCache = ((BridgeSystemListener) InitDistributedBase()).People
-                    .Where(DecoratorPublisherStub.PolicySchemaDeSerializer.instanceValue.AddProc)
-                    .Select(DecoratorPublisherStub.PolicySchemaDeSerializer.instanceValue.PrintProc)
-                    .Select(DecoratorPublisherStub.PolicySchemaDeSerializer.instanceValue.NewProc)
+                    .Where(MarriageStatistics.PolicySchemaDeSerializer.instanceValue.AddProc)
+                    .Select(MarriageStatistics.PolicySchemaDeSerializer.instanceValue.PrintProc)
+                    .Select(MarriageStatistics.PolicySchemaDeSerializer.instanceValue.NewProc)
                     .ToList();
             }
             
-            m_PoolCache.dicDic = m_GeneratorCache.ToLookup(DecoratorPublisherStub.PolicySchemaDeSerializer.instanceValue.MoveProc);
+            m_PoolCache.dicDic = m_GeneratorCache.ToLookup(MarriageStatistics.PolicySchemaDeSerializer.instanceValue.MoveProc);
             m_PoolCache.m_ValueDic = ((IEnumerable<int>) errorProxy).Max();
             // Each value from 1 through the maximum is mapped by LoginProc, so values above the
             // maximum never appear in the chart.
             var m_ClassDic = Enumerable.Range(1, m_PoolCache.m_ValueDic).Select(m_PoolCache.LoginProc);
-            structProxy = new ClassBridge()
+            marriageCountFemale = new ClassBridge()
             {
                 Average = m_GeneratorCache.Any() ? m_GeneratorCache.Average() : 0d
             };
-            FieldConnection.FillList((ICollection<NameCount>) structProxy, m_ClassDic);
+            FieldConnection.FillList((ICollection<NameCount>) marriageCountFemale, m_ClassDic);
         }
         /// <summary>
         /// Groups the values in buckets of 10 from 0 up to the highest value in m_ServiceProxy, and
-        /// records their average in m_TokenizerProxy.
+        /// records their average in ageAtFirstMarriageMale.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private static void InterruptReader()
+        private static void CalculateAgeAtFirstMarriageMale()
         {
             IEnumerable<NameCount> m_ResultCache = null;
             
@@ -146,30 +146,30 @@ namespace Telvozo.Stubs
             {
                 var m_ListenerCache = new ListenerDic();
                 var m_StringCache = ((BridgeSystemListener) InitDistributedBase()).People
-                            .Where(DecoratorPublisherStub.PolicySchemaDeSerializer.instanceValue.PrepareProc)
-                            .Select(DecoratorPublisherStub.PolicySchemaDeSerializer.instanceValue.DefineProc)
-                            .Where(DecoratorPublisherStub.PolicySchemaDeSerializer.instanceValue.RegisterProc)
-                            .Select(DecoratorPublisherStub.PolicySchemaDeSerializer.instanceValue.PublishProc)
+                            .Where(MarriageStatistics.PolicySchemaDeSerializer.instanceValue.PrepareProc)
+                            .Select(MarriageStatistics.PolicySchemaDeSerializer.instanceValue.DefineProc)
+                            .Where(MarriageStatistics.PolicySchemaDeSerializer.instanceValue.RegisterProc)
+                            .Select(MarriageStatistics.PolicySchemaDeSerializer.instanceValue.PublishProc)
                             .ToList();
-                m_ListenerCache.m_InterceptorDic = m_StringCache.ToLookup(DecoratorPublisherStub.PolicySchemaDeSerializer.instanceValue.ExcludeProc);
+                m_ListenerCache.m_InterceptorDic = m_StringCache.ToLookup(MarriageStatistics.PolicySchemaDeSerializer.instanceValue.ExcludeProc);
                 // Max on an empty m_ServiceProxy throws, so that sequence must not be empty.
                 m_ListenerCache.m_CustomerDic = ((IEnumerable<int>) m_ServiceProxy).Max();
                 m_ResultCache = Telvozo.Maps.PublisherConnection.IncludeList(0, m_ListenerCache.m_CustomerDic, 10).Select(m_ListenerCache.VisitProc);
-                m_TokenizerProxy = new ClassBridge()
+                ageAtFirstMarriageMale = new ClassBridge()
                 {
                     Average = m_StringCache.Any() ? m_StringCache.Average() : (double?)0
                 };
             }
             
-            FieldConnection.FillList((ICollection<NameCount>) m_TokenizerProxy, m_ResultCache);
+            FieldConnection.FillList((ICollection<NameCount>) ageAtFirstMarriageMale, m_ResultCache);
         }
         /// <summary>
-        /// Like InterruptReader, it buckets by 10 up to the highest value in m_ServiceProxy. Here
+        /// Like CalculateAgeAtFirstMarriageMale, it buckets by 10 up to the highest value in m_ServiceProxy. Here
         /// the lookup is rebuilt on each pass where m_InstallCache is set, and the last pass's
         /// buckets are kept.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private static void CheckReader()
+        private static void CalculateAgeAtFirstMarriageFemale()
         {
             InitializerAnnotationWatcher m_AnnotationCache = null;
             List<int?> m_DictionaryCache = null;
@@ -186,12 +186,12 @@ namespace Telvozo.Stubs
                 {
                     m_AnnotationCache = new InitializerAnnotationWatcher();
                     m_DictionaryCache = ((BridgeSystemListener) InitDistributedBase()).People
-                                .Where(DecoratorPublisherStub.PolicySchemaDeSerializer.instanceValue.SearchProc)
-                                .Select(DecoratorPublisherStub.PolicySchemaDeSerializer.instanceValue.SortProc)
-                                .Where(DecoratorPublisherStub.PolicySchemaDeSerializer.instanceValue.ManageProc)
-                                .Select(DecoratorPublisherStub.PolicySchemaDeSerializer.instanceValue.GetProc)
+                                .Where(MarriageStatistics.PolicySchemaDeSerializer.instanceValue.SearchProc)
+                                .Select(MarriageStatistics.PolicySchemaDeSerializer.instanceValue.SortProc)
+                                .Where(MarriageStatistics.PolicySchemaDeSerializer.instanceValue.ManageProc)
+                                .Select(MarriageStatistics.PolicySchemaDeSerializer.instanceValue.GetProc)
                                 .ToList();
-                    m_AnnotationCache._ComparatorDic = m_DictionaryCache.ToLookup(DecoratorPublisherStub.PolicySchemaDeSerializer.instanceValue.CustomizeProc);
+                    m_AnnotationCache._ComparatorDic = m_DictionaryCache.ToLookup(MarriageStatistics.PolicySchemaDeSerializer.instanceValue.CustomizeProc);
                     m_AnnotationCache._SetterDic = ((IEnumerable<int>) m_ServiceProxy).Max();
                 }
                 
@@ -206,15 +206,15 @@ namespace Telvozo.Stubs
                 m_InstallCache = true;
             }
             
-            m_CollectionProxy = new ClassBridge()
+            ageAtFirstMarriageFemale = new ClassBridge()
             {
                 Average = m_DictionaryCache.Any() ? m_DictionaryCache.Average() : new double?(0d)
             };
-            // The list is filled only when this check succeeds. Otherwise m_CollectionProxy keeps
+            // The list is filled only when this check succeeds. Otherwise ageAtFirstMarriageFemale keeps
             // its new average but its list stays unfilled.
             if (AlwaysTrue())
             {
-                FieldConnection.FillList((ICollection<NameCount>) m_CollectionProxy, m_CoopertaorCache);
+                FieldConnection.FillList((ICollection<NameCount>) ageAtFirstMarriageFemale, m_CoopertaorCache);
             }
         }
     }

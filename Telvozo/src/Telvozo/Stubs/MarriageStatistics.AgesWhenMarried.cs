@@ -5,10 +5,10 @@ using System.Runtime.CompilerServices;
 
 namespace Telvozo.Stubs
 {
-    internal partial class DecoratorPublisherStub : PropertyChangedBase
+    internal partial class MarriageStatistics : PropertyChangedBase
     {
         [MethodImpl(MethodImplOptions.NoInlining)]
-        static void IncludeReader()
+        static void CalculateYoungestMaleWhenMarried()
         {
             // Filter, project, filter again, rank, project, then take the first. The second filter
             // sees the projected items, not the raw people. OrderBy is stable, so entries with
@@ -67,7 +67,7 @@ namespace Telvozo.Stubs
                 // Otherwise execution continues to the shared assignments below.
                 if (!AlwaysFalse())
                 {
-                    m_BroadcasterProxy = dictionary;
+                    youngestMaleWhenMarried = dictionary;
                     return;
                 }
             }
@@ -78,11 +78,11 @@ namespace Telvozo.Stubs
             dictionary.Label2 = label2;
             dictionary.Label3 = label3;
 
-            m_BroadcasterProxy = dictionary;
+            youngestMaleWhenMarried = dictionary;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        static void UpdateReader()
+        static void CalculateYoungestFemaleWhenMarried()
         {
             var year = ((BridgeSystemListener)InitDistributedBase()).People
                              .Where(PolicySchemaDeSerializer.instanceValue.CalculateProc)
@@ -101,7 +101,7 @@ namespace Telvozo.Stubs
             {
                 dictionary = new PersonCount();
                 dictionary.Label1 = (string)FindDistributedBase();
-                m_ThreadProxy = dictionary;
+                youngestFemaleWhenMarried = dictionary;
                 return;
             }
 
@@ -138,11 +138,11 @@ namespace Telvozo.Stubs
             }
             dictionary.Label3 = label3;
 
-            m_ThreadProxy = dictionary;
+            youngestFemaleWhenMarried = dictionary;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        static void CallReader()
+        static void CalculateOldestMaleWhenMarried()
         {
             // Unlike the other two readers, this one sorts descending, so the entry with the
             // largest ranking key is taken rather than the smallest.
@@ -164,11 +164,11 @@ namespace Telvozo.Stubs
                 // The fallback entry is published before AlwaysFalse and
                 // AlwaysTrue run. The field therefore holds this entry whatever those
                 // calls return.
-                connectionProxy = dictionary;
+                oldestMaleWhenMarried = dictionary;
                 AlwaysFalse();
                 if (!AlwaysTrue())
                 {
-                    connectionProxy = dictionary;
+                    oldestMaleWhenMarried = dictionary;
                 }
                 return;
             }
@@ -201,9 +201,9 @@ namespace Telvozo.Stubs
             dictionary.Label2 = label2;
             dictionary.Label3 = label3;
 
-            // Publishing last means readers of connectionProxy never see a half-filled entry from
+            // Publishing last means readers of oldestMaleWhenMarried never see a half-filled entry from
             // this path.
-            connectionProxy = dictionary;
+            oldestMaleWhenMarried = dictionary;
         }
     }
 }
