@@ -254,7 +254,7 @@ namespace MyFamilyTree.Configurations
         }
       }
 
-      Telvozo.Listeners.RoleFilter.SearchContext();
+      Telvozo.Listeners.TaskBarManager.RefreshRecentFiles();
     }
   }
 }

@@ -334,7 +334,7 @@ namespace Telvozo.Listeners
 
         /// <summary>
         /// Leaves any task: resets the DicOrderDispatcher view if an action was running, re-enables
-        /// the main window, shows the view, clears the action, then runs RoleFilter.RemoveContext.
+        /// the main window, shows the view, clears the action, then runs TaskBarManager.ResetTaskbarProgress.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void LogoutParser(Cmp view)
@@ -576,13 +576,13 @@ namespace Telvozo.Listeners
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void FillDistributedInitializer()
         {
-            RoleFilter.RemoveContext();
+            TaskBarManager.ResetTaskbarProgress();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void PrintDistributedInitializer()
         {
-            RoleFilter.CustomizeContext();
+            TaskBarManager.SetIndeterminateState();
         }
 
 

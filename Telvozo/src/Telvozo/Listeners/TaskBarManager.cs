@@ -16,7 +16,7 @@ namespace Telvozo.Listeners{
     /// Owns one shared jump list and the main window's taskbar entry; every member is static and is
     /// expected to be called from the UI side of the application.
     /// </summary>
-    internal static class RoleFilter { 
+    internal static class TaskBarManager { 
         static JumpList _jumpList = null;
         private static EventHandler<EventArgs> _firstHandler;
         private static EventHandler<EventArgs> _secondHandler;
@@ -86,7 +86,7 @@ namespace Telvozo.Listeners{
         /// Builds the list once and then rebuilds it whenever the language changes, so captions
         /// follow the current language. Calling this twice subscribes the handler twice.
         /// </summary>
-        public static void PrepareContext()
+        public static void BuildJumpList()
         {
             RebuildJumpList();
             SubscribeLanguageChanged(new EventHandler(OnLanguageChanged)); 
@@ -95,7 +95,7 @@ namespace Telvozo.Listeners{
         /// A fresh list replaces the stored one each time; order is fixed tasks first, then recent
         /// files, then apply.
         /// </summary>
-        private static void BuildJumpList()
+        private static void SetupJumpList()
         {
             StoreJumpList(new JumpList());
             ((JumpList)CurrentJumpList()).JumpItemsRemovedByUser += new EventHandler<JumpItemsRemovedEventArgs>(OnJumpItemsRemovedByUser);
@@ -148,7 +148,7 @@ namespace Telvozo.Listeners{
             SetTaskIconIndex(taskbarItem, iconIndex);
             ((JumpList)jumpList).JumpItems.Add(taskbarItem);
         }
-        public static void SearchContext() 
+        public static void RefreshRecentFiles() 
         {
             // The list is applied before the recent items are replaced as well as after, so the
             // shell sees the current state on both sides of the rebuild.
@@ -192,7 +192,7 @@ namespace Telvozo.Listeners{
             { }
         }
 
-        public static void ManageContext(object spec)
+        public static void SetDescription(object spec)
         {
             SetTaskbarDescription(CurrentTaskbarItemInfo(), spec);
         }
@@ -200,25 +200,25 @@ namespace Telvozo.Listeners{
         /// Setting the state to Normal first makes the value visible; WPF expects the value between
         /// 0 and 1.
         /// </summary>
-        public static void GetContext(double task)
+        public static void SetProgressValue(double task)
         {
             SetTaskbarProgressState(CurrentTaskbarItemInfo(), TaskbarItemProgressState.Normal);
             SetTaskbarProgressValue(CurrentTaskbarItemInfo(), task);
         }
-        public static void CustomizeContext()
+        public static void SetIndeterminateState()
         {
             SetTaskbarProgressState(CurrentTaskbarItemInfo(), TaskbarItemProgressState.Indeterminate);
         }
-        public static void VerifyContext()
+        public static void SetErrorState()
         {
             SetTaskbarProgressState(CurrentTaskbarItemInfo(), TaskbarItemProgressState.Error);
         }
-        public static void FlushContext()
+        public static void SetEmptyOverlayIcon()
         {
             // The overlay image is loaded again on every call.
             SetTaskbarOverlay(CurrentTaskbarItemInfo(), LoadImage(GetString(193844), 0, true));
         }
-        public static void FillContext()
+        public static void ResetOverlayIcon()
         {
             // A null overlay removes the badge from the taskbar button.
             SetTaskbarOverlay(CurrentTaskbarItemInfo(), null);
@@ -226,7 +226,7 @@ namespace Telvozo.Listeners{
         /// <summary>
         /// None hides the progress bar; the stored progress value is left as it was.
         /// </summary>
-        public static void RemoveContext()
+        public static void ResetTaskbarProgress()
         {
             SetTaskbarProgressState(CurrentTaskbarItemInfo(), TaskbarItemProgressState.None);
         }
@@ -251,7 +251,7 @@ namespace Telvozo.Listeners{
 
             internal static void RebuildJumpList ()
             {
-                BuildJumpList();
+                SetupJumpList();
             }
 
             internal static void SubscribeLanguageChanged (object handler)
@@ -301,7 +301,7 @@ namespace Telvozo.Listeners{
 
             internal static void UpdateRecentFiles ()
             {
-                SearchContext();
+                RefreshRecentFiles();
             }
 
             internal static void ApplyJumpList ()
