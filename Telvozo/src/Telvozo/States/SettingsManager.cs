@@ -20,20 +20,20 @@ namespace Telvozo.States
     /// Startup handling of the per-user settings files: validate them, reset them while Ctrl is
     /// held, upgrade them after an update, and show the permissions dialog once.
     /// </summary>
-    internal static class ParamCodeState
+    internal static class SettingsManager
     {
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void ConcatDic()
+        internal static void LoadSettings()
         {
             // The settings are validated first, so a reset or upgrade never runs against a file
             // that cannot be read.
-            RateDic();
+            TryLoadUserSettingsWithoutResetting();
 
             // Any modifier state that includes Control triggers the reset, so Ctrl+Shift counts as
             // well.
             if ((Keyboard.Modifiers & ModifierKeys.Control) > 0)
             {
-                WriteDic();
+                ResetAllSettings();
                 // A reset already clears UpdateSettings and saves, so the upgrade path is skipped.
                 return;
             }
@@ -43,10 +43,10 @@ namespace Telvozo.States
             if (!AppSettings.Default.UpdateSettings)
                 return;
 
-            // MapDic copies values from the previous version's file, which would bring back the
+            // UpgradeSettings copies values from the previous version's file, which would bring back the
             // old permission answers, so those answers are overwritten after it.
-            MapDic();
-            // Forcing the first-run flag makes InvokeDic ask the permission questions again after
+            UpgradeSettings();
+            // Forcing the first-run flag makes ShowPermissionsDialog ask the permission questions again after
             // every upgrade.
             AppSettings.Default.PermissionsFirstRun = true;
             AppSettings.Default.Permissions_EnableAutoUpdateCheck = false;
@@ -58,7 +58,7 @@ namespace Telvozo.States
         /// Application.Current.MainWindow to exist so the dialog can be owned by it.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void InvokeDic()
+        internal static void ShowPermissionsDialog()
         {
             if (!AppSettings.Default.PermissionsFirstRun)
                 return;
@@ -85,11 +85,11 @@ namespace Telvozo.States
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void WriteDic()
+        internal static void ResetAllSettings()
         {
             // The folders are deleted before Reset, so Reset writes into an empty store and does
             // not read a damaged file.
-            ForgotDic();
+            TryResetCorruptUserSettings();
 
             try
             {
@@ -104,7 +104,7 @@ namespace Telvozo.States
                 if (!string.IsNullOrWhiteSpace(tErrorHandlingException.Filename))
                 {
                     MessageStubService.CountList(tErrorHandlingException.Filename);
-                    ForgotDic();
+                    TryResetCorruptUserSettings();
                 }
             }
 
@@ -113,7 +113,7 @@ namespace Telvozo.States
             AppSettings.Default.UpdateSettings = false;
             AppSettings.Default.SettingsId = Guid.NewGuid().ToString();
             // Reset and the changes made here are persisted at once.
-            EnableDic();
+            SaveSettings();
         }
 
         /// <summary>
@@ -121,7 +121,7 @@ namespace Telvozo.States
         /// settings folders, so the next start begins from defaults.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void EnableDic()
+        internal static void SaveSettings()
         {
             try
             {
@@ -136,7 +136,7 @@ namespace Telvozo.States
                 if (!string.IsNullOrWhiteSpace(tErrorHandlingException.Filename))
                 {
                     MessageStubService.CountList(tErrorHandlingException.Filename);
-                    ForgotDic();
+                    TryResetCorruptUserSettings();
                 }
             }
         }
@@ -146,7 +146,7 @@ namespace Telvozo.States
         /// the settings can start again from defaults.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private static void RateDic()
+        private static void TryLoadUserSettingsWithoutResetting()
         {
             System.Configuration.Configuration tConfiguration = null;
             try
@@ -163,7 +163,7 @@ namespace Telvozo.States
                 if (!string.IsNullOrWhiteSpace(tErrorHandlingException.Filename))
                 {
                     MessageStubService.CountList(tErrorHandlingException.Filename);
-                    ForgotDic();
+                    TryResetCorruptUserSettings();
                 }
             }
 
@@ -175,7 +175,7 @@ namespace Telvozo.States
             }
             catch
             {
-                ForgotDic();
+                TryResetCorruptUserSettings();
             }
         }
 
@@ -184,7 +184,7 @@ namespace Telvozo.States
         /// removes folders left by other versions.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private static void MapDic()
+        private static void UpgradeSettings()
         {
             try
             {
@@ -199,17 +199,17 @@ namespace Telvozo.States
                 if (!string.IsNullOrWhiteSpace(tErrorHandlingException.Filename))
                 {
                     MessageStubService.CountList(tErrorHandlingException.Filename);
-                    ForgotDic();
+                    TryResetCorruptUserSettings();
                 }
             }
 
             // This is set after Upgrade, because Upgrade copies the old version's UpdateSettings
             // value, which is false.
             AppSettings.Default.UpdateSettings = false;
-            EnableDic();
+            SaveSettings();
             // Old folders are removed only after the save, so the current version's file already
             // exists before the others are deleted.
-            CloneDic();
+            TryDeleteOldVersionSettings();
             Telvozo.MyFamilyTree.Logger.Upload();
         }
 
@@ -218,7 +218,7 @@ namespace Telvozo.States
         /// including the one for the current version. Throws if the base folder does not exist.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private static void ForgotDic()
+        private static void TryResetCorruptUserSettings()
         {
             string tBasePath = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData);
             tBasePath = Path.Combine(tBasePath, (string)RegisterDistributedPrinter(149186));
@@ -240,10 +240,10 @@ namespace Telvozo.States
         }
 
         /// <summary>
-        /// Like ForgotDic, but it keeps folders whose path contains the current version string.
+        /// Like TryResetCorruptUserSettings, but it keeps folders whose path contains the current version string.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private static void CloneDic()
+        private static void TryDeleteOldVersionSettings()
         {
             string tBasePath = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData);
             tBasePath = Path.Combine(tBasePath, (string)RegisterDistributedPrinter(149186));
@@ -271,17 +271,17 @@ namespace Telvozo.States
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void LogoutDistributedPrinter()
-        {RateDic();
+        {TryLoadUserSettingsWithoutResetting();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static ModifierKeys SetDistributedPrinter()
+        internal static ModifierKeys GetModifierKeysState()
         {return Keyboard.Modifiers;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void StartDistributedPrinter()
-        {WriteDic();
+        {ResetAllSettings();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -294,7 +294,7 @@ namespace Telvozo.States
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void ReadDistributedPrinter()
-        {MapDic();
+        {UpgradeSettings();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -361,7 +361,7 @@ namespace Telvozo.States
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void CountDistributedPrinter()
-        {ForgotDic();
+        {TryResetCorruptUserSettings();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -404,7 +404,7 @@ namespace Telvozo.States
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void StopDistributedField()
-        {EnableDic();
+        {SaveSettings();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -423,7 +423,7 @@ namespace Telvozo.States
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void CallDistributedField()
-        {CloneDic();
+        {TryDeleteOldVersionSettings();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
