@@ -9,13 +9,13 @@ using MyFamilyTree.Configurations;
 
 namespace Telvozo.Watchers //KeyWatcher.cs
 {
-	internal sealed partial class RequestCodeWatcher
+	internal sealed partial class ShortcutKeyManager
 	{
 
 		/// <summary>
 		/// Receives a boxed KeyEventArgs and marks it handled only when a shortcut applies.
 		/// </summary>
-		static internal void InstantiateError(object task)
+		static internal void HandleKeyDown(object task)
 		{
 			KeyEventArgs args = (KeyEventArgs)task;
 			Key key;
@@ -135,7 +135,7 @@ namespace Telvozo.Watchers //KeyWatcher.cs
 			}
 		}
 
-		public RequestCodeWatcher()
+		public ShortcutKeyManager()
 		{
 			ContextPublisherStub.VerifyFailureUtils();
 			NewSupportedTests(this);
