@@ -63,17 +63,17 @@ namespace MyFamilyTree.Exceptions
         /// <summary>
         ///     The age count of the living.
         /// </summary>
-        private static ClassBridge _livingAgeCount;
+        private static NameCountSeries _livingAgeCount;
 
         /// <summary>
         ///     The age count of the deceased males.
         /// </summary>
-        private static ClassBridge _deceasedMaleAgeCount;
+        private static NameCountSeries _deceasedMaleAgeCount;
 
         /// <summary>
         ///     The age count of the deceased females.
         /// </summary>
-        private static ClassBridge _deceasedFemaleAgeCount;
+        private static NameCountSeries _deceasedFemaleAgeCount;
 
         /// <summary>
         ///     The instance.
@@ -144,7 +144,7 @@ namespace MyFamilyTree.Exceptions
         ///     Gets the age count of the living.
         /// </summary>
         /// <value>The age count living.</value>
-        public ClassBridge LivingAgeCount
+        public NameCountSeries LivingAgeCount
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
             get { return _livingAgeCount; }
@@ -161,7 +161,7 @@ namespace MyFamilyTree.Exceptions
             {
                 // A new list is built on every get. A binding therefore receives a fresh object
                 // holding the current male and female counts, males first.
-                return new List<ClassBridge>
+                return new List<NameCountSeries>
                            {
                                _deceasedMaleAgeCount,
                                _deceasedFemaleAgeCount
@@ -224,9 +224,9 @@ namespace MyFamilyTree.Exceptions
             _oldestLivingFemale = new PersonCount();
             _youngestLivingMale = new PersonCount();
             _youngestLivingFemale = new PersonCount();
-            _livingAgeCount = new ClassBridge();
-            _deceasedMaleAgeCount = new ClassBridge();
-            _deceasedFemaleAgeCount = new ClassBridge();
+            _livingAgeCount = new NameCountSeries();
+            _deceasedMaleAgeCount = new NameCountSeries();
+            _deceasedFemaleAgeCount = new NameCountSeries();
 
             // Parallel.Invoke returns only once every calculation has finished. Each calculation
             // writes only its own field, so the tasks share no writes. If one throws, the others
@@ -496,7 +496,7 @@ namespace MyFamilyTree.Exceptions
 
             // The ages were already filtered to HasValue, so Average sees no nulls. An empty list
             // gives an average of 0 instead of a null result.
-            _livingAgeCount = new ClassBridge { Average = ages.Any() ? ages.Average() : 0d };
+            _livingAgeCount = new NameCountSeries { Average = ages.Any() ? ages.Average() : 0d };
             FieldConnection.FillList<NameCount>(_livingAgeCount, counts);
         }
 
@@ -533,7 +533,7 @@ namespace MyFamilyTree.Exceptions
                                      });
 
             // An empty list gives 0 rather than an average.
-            _deceasedMaleAgeCount = new ClassBridge { Average = ages.Any() ? ages.Average() : 0d };
+            _deceasedMaleAgeCount = new NameCountSeries { Average = ages.Any() ? ages.Average() : 0d };
             FieldConnection.FillList<NameCount>(_deceasedMaleAgeCount, counts);
         }
 
@@ -568,7 +568,7 @@ namespace MyFamilyTree.Exceptions
                                      });
 
             // An empty list gives 0 rather than an average.
-            _deceasedFemaleAgeCount = new ClassBridge { Average = ages.Any() ? ages.Average() : 0d };
+            _deceasedFemaleAgeCount = new NameCountSeries { Average = ages.Any() ? ages.Average() : 0d };
             FieldConnection.FillList<NameCount>(_deceasedFemaleAgeCount, counts);
         }
     }

@@ -27,9 +27,9 @@ namespace MyFamilyTree.Factories
         private static PersonCount _PublisherProxy;
         private static PersonCount _CodeProxy;
         private static PersonCount annotationProxy;
-        private static ClassBridge _StubProxy;
-        private static ClassBridge paramProxy;
-        private static ClassBridge m_BridgeProxy;
+        private static NameCountSeries _StubProxy;
+        private static NameCountSeries paramProxy;
+        private static NameCountSeries m_BridgeProxy;
         private static ConfigServiceFactory _SchemaProxy;
 
         /// <summary>
@@ -86,7 +86,7 @@ namespace MyFamilyTree.Factories
         /// <summary>
         /// Distribution of the number of natural children per parent
         /// </summary>
-        public ClassBridge ChildrenPerPersonCount
+        public NameCountSeries ChildrenPerPersonCount
         {
             get { return _StubProxy; }
         }
@@ -99,7 +99,7 @@ namespace MyFamilyTree.Factories
             {
                 // Returns a new list on every call, with fathers first and mothers second.
                 // Bindings depend on that order.
-                return new List<ClassBridge>()
+                return new List<NameCountSeries>()
                 {                    
                     paramProxy,
                     m_BridgeProxy
@@ -330,7 +330,7 @@ namespace MyFamilyTree.Factories
             var dataCounted = Enumerable.Range(1, f._ProductValue).Select(f.CompareObject);                     
 
             // Average throws on an empty sequence, so a tree with no parents reports 0.0 instead.
-            _StubProxy = new ClassBridge()
+            _StubProxy = new NameCountSeries()
             {
                 Average = countLookup.Any() == false
                ? 0.0
@@ -358,7 +358,7 @@ namespace MyFamilyTree.Factories
             valctx.tokenValue = _ObjectConnection.Max();
             var dataCounted = PublisherConnection.IncludeList(10, valctx.tokenValue, 10).Select(valctx.CreateObject);                        
 
-            paramProxy = new ClassBridge()
+            paramProxy = new NameCountSeries()
             {
                 Average = fatherAges.Any() == false
                     ? 0.0
@@ -382,7 +382,7 @@ namespace MyFamilyTree.Factories
 
             var dataCounted = PublisherConnection.IncludeList(10, valctx.m_SerializerValue, 10).Select(valctx.ViewObject);
             
-            m_BridgeProxy = new ClassBridge()
+            m_BridgeProxy = new NameCountSeries()
             {
                 Average = motherAges.Any() == false
                     ? 0.0

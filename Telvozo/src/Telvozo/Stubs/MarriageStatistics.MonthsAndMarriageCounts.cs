@@ -95,7 +95,7 @@ namespace Telvozo.Stubs
                 m_ResultCache = Enumerable.Range(1, m_SchemaCache._ClientDic).Select(m_SchemaCache.StopProc);
             }
             
-            marriageCountMale = new ClassBridge()
+            marriageCountMale = new NameCountSeries()
             {
                 Average = m_GeneratorCache.Any() ? m_GeneratorCache.Average() : 0d
             };
@@ -127,7 +127,7 @@ namespace Telvozo.Stubs
             // Each value from 1 through the maximum is mapped by LoginProc, so values above the
             // maximum never appear in the chart.
             var m_ClassDic = Enumerable.Range(1, m_PoolCache.m_ValueDic).Select(m_PoolCache.LoginProc);
-            marriageCountFemale = new ClassBridge()
+            marriageCountFemale = new NameCountSeries()
             {
                 Average = m_GeneratorCache.Any() ? m_GeneratorCache.Average() : 0d
             };
@@ -155,7 +155,7 @@ namespace Telvozo.Stubs
                 // Max on an empty m_ServiceProxy throws, so that sequence must not be empty.
                 m_ListenerCache.m_CustomerDic = ((IEnumerable<int>) m_ServiceProxy).Max();
                 m_ResultCache = Telvozo.Maps.PublisherConnection.IncludeList(0, m_ListenerCache.m_CustomerDic, 10).Select(m_ListenerCache.VisitProc);
-                ageAtFirstMarriageMale = new ClassBridge()
+                ageAtFirstMarriageMale = new NameCountSeries()
                 {
                     Average = m_StringCache.Any() ? m_StringCache.Average() : (double?)0
                 };
@@ -206,7 +206,7 @@ namespace Telvozo.Stubs
                 m_InstallCache = true;
             }
             
-            ageAtFirstMarriageFemale = new ClassBridge()
+            ageAtFirstMarriageFemale = new NameCountSeries()
             {
                 Average = m_DictionaryCache.Any() ? m_DictionaryCache.Average() : new double?(0d)
             };

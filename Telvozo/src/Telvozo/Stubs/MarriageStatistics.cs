@@ -20,10 +20,10 @@ namespace Telvozo.Stubs
         private static IEnumerable<NameCount> marriagesByCentury;
         private static IEnumerable<NameCount> marriagesByDecade;
         private static IEnumerable<NameCount> marriagesByMonth;
-        private static ClassBridge marriageCountMale;
-        private static ClassBridge marriageCountFemale;
-        private static ClassBridge ageAtFirstMarriageMale;
-        private static ClassBridge ageAtFirstMarriageFemale;
+        private static NameCountSeries marriageCountMale;
+        private static NameCountSeries marriageCountFemale;
+        private static NameCountSeries ageAtFirstMarriageMale;
+        private static NameCountSeries ageAtFirstMarriageFemale;
         private static PersonCount youngestMaleWhenMarried;
         private static PersonCount youngestFemaleWhenMarried;
         private static PersonCount oldestMaleWhenMarried;
@@ -77,7 +77,7 @@ namespace Telvozo.Stubs
             {
                 // A new two-item list is built on every read, with ageAtFirstMarriageMale always first,
                 // so consumers can rely on that position.
-                return new List<ClassBridge>() { ageAtFirstMarriageMale, ageAtFirstMarriageFemale };
+                return new List<NameCountSeries>() { ageAtFirstMarriageMale, ageAtFirstMarriageFemale };
             }
         }
         public IEnumerable<IEnumerable<NameCount>> MarriageCount
@@ -86,7 +86,7 @@ namespace Telvozo.Stubs
             {
                 // Like AgeAtFirstMarriageCount, this builds a fresh list each time, with
                 // marriageCountMale first and marriageCountFemale second.
-                return new List<ClassBridge>() { marriageCountMale, marriageCountFemale };
+                return new List<NameCountSeries>() { marriageCountMale, marriageCountFemale };
             }
         }
 
@@ -118,16 +118,16 @@ namespace Telvozo.Stubs
             oldestMaleWhenMarried = new PersonCount();
             youngestMaleWhenMarried = new PersonCount();
             mostMarriedMale = new PersonCount();
-            ageAtFirstMarriageMale = new ClassBridge();
+            ageAtFirstMarriageMale = new NameCountSeries();
             marriagesByCentury = new List<NameCount>();
             oldestFemaleWhenMarried = new PersonCount();
             mostMarriedFemale = new PersonCount();
             youngestFemaleWhenMarried = new PersonCount();
-            ageAtFirstMarriageFemale = new ClassBridge();
+            ageAtFirstMarriageFemale = new NameCountSeries();
             marriagesByDecade = new List<NameCount>();
-            marriageCountFemale = new ClassBridge();
+            marriageCountFemale = new NameCountSeries();
             marriagesByMonth = new List<NameCount>();
-            marriageCountMale = new ClassBridge();
+            marriageCountMale = new NameCountSeries();
             // The builders are passed in this fixed order. Each one assigns its own static field,
             // so none depends on another's result.
             ViewDistributedBase(new Action[]

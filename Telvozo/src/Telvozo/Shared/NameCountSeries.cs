@@ -2,7 +2,7 @@ using System.Collections.ObjectModel;
 
 namespace Telvozo.Shared
 {
-    internal partial class ClassBridge : ObservableCollection<Telvozo.MyFamilyTree.NameCount>
+    internal partial class NameCountSeries : ObservableCollection<Telvozo.MyFamilyTree.NameCount>
     {
         /// <summary>
         /// Holds the average of the name counts in this collection; null when no average has been
@@ -10,7 +10,7 @@ namespace Telvozo.Shared
         /// </summary>
         public double? Average { get; set; }
 
-        public ClassBridge()
+        public NameCountSeries()
         {
             CallSupportedInstance();
             CreateSupportedInstance(this);
