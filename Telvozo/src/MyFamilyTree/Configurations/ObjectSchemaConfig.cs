@@ -381,9 +381,9 @@ namespace MyFamilyTree.Configurations
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			internal bool RegisterGenericField(ImporterProcessException<Person, Fact> value)
 			{
-				// A fact with no FactDate passes null to LoginThread through the ?. operator
+				// A fact with no FactDate passes null to IsExactOrValidRange through the ?. operator
 				// instead of throwing.
-				return WriterBridge.LoginThread(value.ViewCode().FactDate?.DisplayDate);
+				return WriterBridge.IsExactOrValidRange(value.ViewCode().FactDate?.DisplayDate);
 			}
 			public static Func<ImporterProcessException<Person, Fact>, bool> m_SerializerDic;
 
@@ -405,8 +405,8 @@ namespace MyFamilyTree.Configurations
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			internal double? SearchGenericField(Fact asset)
 			{
-				// A missing FactDate passes null to PatchThread.
-				return WriterBridge.PatchThread(asset.FactDate?.DisplayDate);
+				// A missing FactDate passes null to GetFirstFixedDate.
+				return WriterBridge.GetFirstFixedDate(asset.FactDate?.DisplayDate);
 			}
 			public static Func<Fact, double?> modelDic;
 
@@ -979,7 +979,7 @@ namespace MyFamilyTree.Configurations
 		private static void DisableReader()
 		{
 			// Collects the facts of every person, tagged with their owner. It keeps only those
-			// whose display date LoginThread accepts, and passes them to ReadList keyed by each
+			// whose display date IsExactOrValidRange accepts, and passes them to ReadList keyed by each
 			// fact's Id. Each fact's display date is then turned into a year value that may be
 			// null.
 			List<double?> list = SystemConnection.ReadList<Fact, string>(

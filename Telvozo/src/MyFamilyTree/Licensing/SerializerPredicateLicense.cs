@@ -545,7 +545,7 @@ namespace MyFamilyTree.Licensing
 
             /// <summary>
             /// The fact must carry a listed tag and be primary. Its display date must pass
-            /// LoginThread. If it does not, the fact is accepted only when a custom age is allowed,
+            /// IsExactOrValidRange. If it does not, the fact is accepted only when a custom age is allowed,
             /// its age type is Custom and its prefix is Blank.
             /// </summary>
             [MethodImpl(MethodImplOptions.NoInlining)]
@@ -612,7 +612,7 @@ namespace MyFamilyTree.Licensing
             [MethodImpl(MethodImplOptions.NoInlining)]
             internal static bool ComputeFailureDecorator(object a)
             {
-                return WriterBridge.LoginThread(a);
+                return WriterBridge.IsExactOrValidRange(a);
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
@@ -740,7 +740,7 @@ namespace MyFamilyTree.Licensing
             [MethodImpl(MethodImplOptions.NoInlining)]
             internal static bool ReadFailureDecorator(object a)
             {
-                return WriterBridge.LoginThread(a);
+                return WriterBridge.IsExactOrValidRange(a);
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]

@@ -141,7 +141,7 @@ namespace MyFamilyTree.Serialization
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static double UpdateDistributedCreator(){
-        return WriterBridge.SearchThread();
+        return WriterBridge.Today();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -294,7 +294,7 @@ namespace MyFamilyTree.Serialization
             /// depends on that filtering, because it reads FirstDate.Value.
             /// </summary>
             [MethodImpl(MethodImplOptions.NoInlining)]
-            internal bool InitRole(BroadcasterPrototypeFilter<Person, Fact> setup) => !WriterBridge.AssetThread(RegInitializerAuth.CurrentCalendarDescriptor, setup.f.FactDate.DisplayDate);
+            internal bool InitRole(BroadcasterPrototypeFilter<Person, Fact> setup) => !WriterBridge.HasNoSingleDecade(RegInitializerAuth.CurrentCalendarDescriptor, setup.f.FactDate.DisplayDate);
 
             [MethodImpl(MethodImplOptions.NoInlining)]
             internal MessageSchemaConfig<BroadcasterPrototypeFilter<Person, Fact>, CustomDate> AwakeRole(BroadcasterPrototypeFilter<Person, Fact> res)

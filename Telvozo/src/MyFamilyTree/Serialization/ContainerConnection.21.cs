@@ -397,12 +397,12 @@ namespace MyFamilyTree.Serialization
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             internal Telvozo.Mocks.TokenSystem<Person, double?> PublishException(Person param)
             {
-                // The birth date is read with VisitThread, and the fact dates compared against it
-                // are read with ValidateThread in GetException. A missing birth date gives a null
+                // The birth date is read with GetMinFixedDate, and the fact dates compared against it
+                // are read with GetMaxFixedDate in GetException. A missing birth date gives a null
                 // value, which ExcludeException then filters out.
                 return
                     new Telvozo.Mocks.TokenSystem<Person, double?>(
-                        param, Telvozo.Watchers.WriterBridge.VisitThread(param.BirthDate?.DisplayDate));
+                        param, Telvozo.Watchers.WriterBridge.GetMinFixedDate(param.BirthDate?.DisplayDate));
             }
 
             /// <summary>
@@ -494,7 +494,7 @@ namespace MyFamilyTree.Serialization
                     new Telvozo.Services.MethodStubService
                         <Telvozo.Dispatcher.ProccesorOrderDispatcher<Telvozo.Mocks.TokenSystem<Person, double?>, Fact>, 
                             double?>(
-                        init, Telvozo.Watchers.WriterBridge.ValidateThread(init.SearchPublisher()?.FactDate?.DisplayDate));
+                        init, Telvozo.Watchers.WriterBridge.GetMaxFixedDate(init.SearchPublisher()?.FactDate?.DisplayDate));
             }
 
             /// <summary>
@@ -594,12 +594,12 @@ namespace MyFamilyTree.Serialization
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             internal Telvozo.Mocks.TokenSystem<Person, double?> RemoveException(Person spec)
             {
-                // The death date here uses ValidateThread, while CallException reads it with
-                // VisitThread. The two date checks therefore read the death date through different
+                // The death date here uses GetMaxFixedDate, while CallException reads it with
+                // GetMinFixedDate. The two date checks therefore read the death date through different
                 // calls.
                 return
                     new Telvozo.Mocks.TokenSystem<Person, double?>(
-                        spec, Telvozo.Watchers.WriterBridge.ValidateThread(spec.DeathDate?.DisplayDate));
+                        spec, Telvozo.Watchers.WriterBridge.GetMaxFixedDate(spec.DeathDate?.DisplayDate));
             }
 
             /// <summary>
@@ -692,7 +692,7 @@ namespace MyFamilyTree.Serialization
                         <Telvozo.Dispatcher.ProccesorOrderDispatcher<Telvozo.Mocks.TokenSystem<Person, double?>, Fact>, 
                             double?>(
                         instance, 
-                        Telvozo.Watchers.WriterBridge.VisitThread(instance.SearchPublisher()?.FactDate?.DisplayDate));
+                        Telvozo.Watchers.WriterBridge.GetMinFixedDate(instance.SearchPublisher()?.FactDate?.DisplayDate));
             }
 
             /// <summary>
@@ -788,11 +788,11 @@ namespace MyFamilyTree.Serialization
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             internal Telvozo.Mocks.TokenSystem<Person, double?> CallException(Person asset)
             {
-                // This uses VisitThread on the death date, pairing with the ValidateThread reading
+                // This uses GetMinFixedDate on the death date, pairing with the GetMaxFixedDate reading
                 // of the fact date in ListException.
                 return
                     new Telvozo.Mocks.TokenSystem<Person, double?>(
-                        asset, Telvozo.Watchers.WriterBridge.VisitThread(asset.DeathDate?.DisplayDate));
+                        asset, Telvozo.Watchers.WriterBridge.GetMinFixedDate(asset.DeathDate?.DisplayDate));
             }
 
             /// <summary>
@@ -867,7 +867,7 @@ namespace MyFamilyTree.Serialization
                     new Telvozo.Services.MethodStubService
                         <Telvozo.Dispatcher.ProccesorOrderDispatcher<Telvozo.Mocks.TokenSystem<Person, double?>, Fact>, 
                             double?>(
-                        spec, Telvozo.Watchers.WriterBridge.ValidateThread(spec.SearchPublisher()?.FactDate?.DisplayDate));
+                        spec, Telvozo.Watchers.WriterBridge.GetMaxFixedDate(spec.SearchPublisher()?.FactDate?.DisplayDate));
             }
 
             /// <summary>
@@ -892,8 +892,8 @@ namespace MyFamilyTree.Serialization
                     a = v.CustomizePublisher();
                     double? b = v.ManagePublisher().PublishPublisher().DefinePublisher();
                     // This uses the same less-than rule as CustomizeException, and both values
-                    // must be present. The fact's value goes through ValidateThread, while the
-                    // person's value was built from the death date by VisitThread in
+                    // must be present. The fact's value goes through GetMaxFixedDate, while the
+                    // person's value was built from the death date by GetMinFixedDate in
                     // CallException. Swapping either call changes which side of each date is
                     // compared.
                     return (((a.GetValueOrDefault() < b.GetValueOrDefault()) && (a.HasValue && b.HasValue)));

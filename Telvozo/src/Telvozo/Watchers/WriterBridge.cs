@@ -16,22 +16,22 @@ namespace Telvozo.Watchers
     /// </summary>
     internal static class WriterBridge
     {
-        [MethodImpl(MethodImplOptions.NoInlining)] internal static double SearchThread()
+        [MethodImpl(MethodImplOptions.NoInlining)] internal static double Today()
             => PatchSupportedDefinition(DeleteSupportedDefinition(CalendarDescriptor.GregorianCalendar)); 
         /// <summary>
         /// Builds a date from year, month, day, era and leap flags, and returns its day number. It
         /// returns null when year or day is missing or the month is not positive.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)] internal static double? SortThread(CalendarDescriptor item, int? cust, int offsetutil, int? t2, int indexOfv3, bool uset4, bool containsv5)
+        [MethodImpl(MethodImplOptions.NoInlining)] internal static double? GetFixedDate(CalendarDescriptor item, int? cust, int offsetutil, int? t2, int indexOfv3, bool uset4, bool containsv5)
         {
             if (!(cust is int) || !(t2 is int) || offsetutil <= 0)
                 return new double?();
 
-            Date v_xpr = CustomizeThread(item, cust, offsetutil, t2, indexOfv3, uset4, containsv5);
-            return ManageThread(item, v_xpr);  
+            Date v_xpr = ToDate(item, cust, offsetutil, t2, indexOfv3, uset4, containsv5);
+            return GetFixedDate(item, v_xpr);  
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static double? ManageThread(CalendarDescriptor spec, Date connection)
+        internal static double? GetFixedDate(CalendarDescriptor spec, Date connection)
         {
             // PublishGenericCode screens the date first. Any date it refuses gives null rather
             // than a day number.
@@ -41,7 +41,7 @@ namespace Telvozo.Watchers
 
             return index.CollectGenericPublisher(connection);
         }
-        [MethodImpl(MethodImplOptions.NoInlining)] internal static double? GetThread(CalendarDescriptor calendar, double first, double consumer)
+        [MethodImpl(MethodImplOptions.NoInlining)] internal static double? HinduDate(CalendarDescriptor calendar, double first, double consumer)
         {
             var index = global::MyFamilyTree.Licensing.ValPredicateLicense.CalcService(calendar);
 
@@ -49,27 +49,27 @@ namespace Telvozo.Watchers
             return result;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)] internal static Date CustomizeThread(CalendarDescriptor key, int? token, int sum_res, int? def2, int idxinfo3, bool istask4, bool t5reguired)
+        [MethodImpl(MethodImplOptions.NoInlining)] internal static Date ToDate(CalendarDescriptor key, int? token, int sum_res, int? def2, int idxinfo3, bool istask4, bool t5reguired)
         {
             var index = global::MyFamilyTree.Licensing.ValPredicateLicense.CalcService(key);
 
             Date result = index.IncludeGenericPublisher(token.HasValue ? (double?) token : null, sum_res, def2.HasValue ? (double?) def2 : null, idxinfo3, istask4, t5reguired);
             return result;
         }
-        [MethodImpl(MethodImplOptions.NoInlining)] internal static Date VerifyThread(CalendarDescriptor config, double second)
+        [MethodImpl(MethodImplOptions.NoInlining)] internal static Date GetDate(CalendarDescriptor config, double second)
             => StopSupportedDefinition(DeleteSupportedDefinition(config), second);
-        [MethodImpl(MethodImplOptions.NoInlining)] internal static UIDate FlushThread(CalendarDescriptor value, double selection)
+        [MethodImpl(MethodImplOptions.NoInlining)] internal static UIDate GetUIDate(CalendarDescriptor value, double selection)
         {
             Date v_xpr = ConcatSupportedDefinition(value, selection);
             return PostSupportedDefinition(value, v_xpr);
         }
-        [MethodImpl(MethodImplOptions.NoInlining)] internal static UIDate FillThread(CalendarDescriptor init, Date caller)
+        [MethodImpl(MethodImplOptions.NoInlining)] internal static UIDate GetUIDate(CalendarDescriptor init, Date caller)
             => CompareSupportedDefinition(DeleteSupportedDefinition(init), caller);
         /// <summary>
         /// Turns a calendar date into a single CustomDate start. A NaN year becomes a null
         /// StartYear rather than being cast to an int.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)] internal static CustomDate RemoveThread(CalendarDescriptor calendar, Date connection)
+        [MethodImpl(MethodImplOptions.NoInlining)] internal static CustomDate GetCustomDate(CalendarDescriptor calendar, Date connection)
         {
             UIDate v_resd = CompareSupportedDefinition(DeleteSupportedDefinition(calendar), connection);
             CustomDate v_res = new CustomDate
@@ -85,7 +85,7 @@ namespace Telvozo.Watchers
 
             return v_res;
         }
-        [MethodImpl(MethodImplOptions.NoInlining)] internal static CustomDate CancelThread(CalendarDescriptor init, double counter)
+        [MethodImpl(MethodImplOptions.NoInlining)] internal static CustomDate GetCustomDate(CalendarDescriptor init, double counter)
         {
             Date v_xpr = ConcatSupportedDefinition(init, counter);
             return (Telvozo.MyFamilyTree.CustomDate) CalcSupportedDefinition(init, v_xpr);
@@ -94,7 +94,7 @@ namespace Telvozo.Watchers
         /// Copies a CustomDate field by field, then fills in missing months and days. A partial
         /// date then has concrete start and end points.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)] internal static CustomDate CalculateThread(object source)
+        [MethodImpl(MethodImplOptions.NoInlining)] internal static CustomDate ToCustomDate(object source)
         {
             var v_res = new CustomDate();
 
@@ -197,9 +197,9 @@ namespace Telvozo.Watchers
             return v_res;
         }
         /// <summary>
-        /// Maps the object through GedcomToDate first, then fills it as CalculateThread does.
+        /// Maps the object through GedcomToDate first, then fills it as ToCustomDate does.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)] internal static CustomDate CollectThread(object info)
+        [MethodImpl(MethodImplOptions.NoInlining)] internal static CustomDate ParseDateInfo(object info)
             => (CustomDate) TestSupportedDefinition(GedcomDateParser.GedcomToDate(info, false, false, false, false, 2));
 
         /// <summary>
@@ -218,78 +218,78 @@ namespace Telvozo.Watchers
             => SortSupportedDefinition(DeleteSupportedDefinition(first), second);
         [MethodImpl(MethodImplOptions.NoInlining)] internal static double CheckThread(CalendarDescriptor param, Date ord) 
             => VisitSupportedDefinition(DeleteSupportedDefinition(param), ord);     
-        [MethodImpl(MethodImplOptions.NoInlining)] internal static Date IncludeThread(CalendarDescriptor first, Date col)
+        [MethodImpl(MethodImplOptions.NoInlining)] internal static Date FirstDayOfMonth(CalendarDescriptor first, Date col)
             => GetSupportedDefinition(DeleteSupportedDefinition(first), col);
-        [MethodImpl(MethodImplOptions.NoInlining)] internal static int UpdateThread(CalendarDescriptor reference)
+        [MethodImpl(MethodImplOptions.NoInlining)] internal static int MonthCount(CalendarDescriptor reference)
             => SearchSupportedDefinition(DeleteSupportedDefinition(reference));
-        [MethodImpl(MethodImplOptions.NoInlining)] internal static int CallThread(CalendarDescriptor config, int connection, int length_control)
+        [MethodImpl(MethodImplOptions.NoInlining)] internal static int DaysInMonth(CalendarDescriptor config, int connection, int length_control)
             => SetupSupportedDefinition(DeleteSupportedDefinition(config), length_control, connection);
-        [MethodImpl(MethodImplOptions.NoInlining)] internal static int PushThread(CalendarDescriptor param, double caller) 
+        [MethodImpl(MethodImplOptions.NoInlining)] internal static int YearOfFixedDate(CalendarDescriptor param, double caller) 
             => (int) ComputeSupportedDefinition(DeleteSupportedDefinition(param), caller);     
         /// <summary>
         /// Builds the first day of a year and month, then asks the calendar for the count value it
         /// gives for that year, month and leap flag.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)] internal static int InsertThread(CalendarDescriptor info, int attrcount, int field, int index_task2, bool ismap3) 
+        [MethodImpl(MethodImplOptions.NoInlining)] internal static int MaxDayCount(CalendarDescriptor info, int attrcount, int field, int index_task2, bool ismap3) 
         {
-            var date = CustomizeThread(info, attrcount, field, 1, index_task2, ismap3, false);
+            var date = ToDate(info, attrcount, field, 1, index_task2, ismap3, false);
             return PushSupportedDefinition(info, (int) date.Year, (int) date.Month, date.IsLeapMonth);
         }
-        [MethodImpl(MethodImplOptions.NoInlining)] internal static int TestThread(CalendarDescriptor res, int caller_min, int util_start, bool acceptreg2)
+        [MethodImpl(MethodImplOptions.NoInlining)] internal static int DaysInMonth(CalendarDescriptor res, int caller_min, int util_start, bool acceptreg2)
             => RunSupportedDefinition(DeleteSupportedDefinition(res), caller_min, util_start, acceptreg2);
         /// <summary>
         /// Builds the first day of a year in the given era, then passes the calendar's year number
         /// to CalculateGenericPublisher.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)] internal static int ListThread(CalendarDescriptor last, int cont_length, int statehigh)
+        [MethodImpl(MethodImplOptions.NoInlining)] internal static int LastMonthOfYear(CalendarDescriptor last, int cont_length, int statehigh)
         {
-            var v = CustomizeThread(last, cont_length, 1, 1, statehigh, false, false);
+            var v = ToDate(last, cont_length, 1, 1, statehigh, false, false);
             return FillSupportedDefinition(last, (int) v.Year);
         }
-        [MethodImpl(MethodImplOptions.NoInlining)] internal static int DeleteThread(CalendarDescriptor info, int resultHigh)
+        [MethodImpl(MethodImplOptions.NoInlining)] internal static int MonthsInYear(CalendarDescriptor info, int resultHigh)
             => PrintSupportedDefinition(DeleteSupportedDefinition(info), resultHigh);
-        [MethodImpl(MethodImplOptions.NoInlining)] internal static double FindThread(double task)
+        [MethodImpl(MethodImplOptions.NoInlining)] internal static double YearAD(double task)
             => SelectSupportedDefinition(CalendarDescriptor.GregorianCalendar, task);
-        [MethodImpl(MethodImplOptions.NoInlining)] internal static double CompareThread(CalendarDescriptor setup, double map)
+        [MethodImpl(MethodImplOptions.NoInlining)] internal static double YearAD(CalendarDescriptor setup, double map)
             => ConcatSupportedDefinition(setup, map).Year;
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static int? Month(CalendarDescriptor descriptor, object date) 
         {
-            if (DestroyThread(descriptor, date) || !((CustomDate) date).FirstDate.HasValue)
+            if (HasNoSingleMonth(descriptor, date) || !((CustomDate) date).FirstDate.HasValue)
                 return new int?();
 
-            return (int) VerifyThread(descriptor, ((CustomDate) date).FirstDate.Value).Month;
+            return (int) GetDate(descriptor, ((CustomDate) date).FirstDate.Value).Month;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static Tuple<int, int?, int> Decade(CalendarDescriptor descriptor, object date) 
         {
-            if (AssetThread(descriptor, date) || !((CustomDate) date).FirstDate.HasValue)
+            if (HasNoSingleDecade(descriptor, date) || !((CustomDate) date).FirstDate.HasValue)
                 return null;
 
-            UIDate v_date = FlushThread(descriptor, ((CustomDate) date).FirstDate.Value);
-            int v_yearAD = ChangeThread(v_date.Era, (int) v_date.Year);
+            UIDate v_date = GetUIDate(descriptor, ((CustomDate) date).FirstDate.Value);
+            int v_yearAD = DecadeNumber(v_date.Era, (int) v_date.Year);
             return new Tuple<int, int?, int>(v_date.Era, v_yearAD, v_date.Era == 0 ? v_yearAD * -1 : v_yearAD);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static Tuple<int, int?, int> LogoutThread(CalendarDescriptor calendar, object token) 
+        internal static Tuple<int, int?, int> Century(CalendarDescriptor calendar, object token) 
         {
-            if (SelectThread(calendar, token) || !((CustomDate) token).FirstDate.HasValue)
+            if (HasNoSingleCentury(calendar, token) || !((CustomDate) token).FirstDate.HasValue)
                 return null;
 
-            UIDate v_date = FlushThread(calendar, ((CustomDate) token).FirstDate.Value);
-            int v_yearAD = StartThread(v_date.Era, (int) v_date.Year);
+            UIDate v_date = GetUIDate(calendar, ((CustomDate) token).FirstDate.Value);
+            int v_yearAD = CenturyNumber(v_date.Era, (int) v_date.Year);
             return new Tuple<int, int?, int>(v_date.Era, v_yearAD, v_date.Era == 0 ? v_yearAD * -1 : v_yearAD);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static int? Year(CalendarDescriptor descriptor, object date) 
         {
-            if (CreateThread(descriptor, date) || !((CustomDate) date).FirstDate.HasValue)
+            if (HasNoSingleYear(descriptor, date) || !((CustomDate) date).FirstDate.HasValue)
                 return new int?();
 
-            return (int) VerifyThread(descriptor, ((CustomDate) date).FirstDate.Value).Year;
+            return (int) GetDate(descriptor, ((CustomDate) date).FirstDate.Value).Year;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static bool CreateThread(CalendarDescriptor ident, object visitor)
+        internal static bool HasNoSingleYear(CalendarDescriptor ident, object visitor)
         {
             double? v = ((CustomDate) visitor).FirstDate;
             if (!v.HasValue || !LogoutSupportedDefinition(visitor))
@@ -310,7 +310,7 @@ namespace Telvozo.Watchers
             return false;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static bool DestroyThread(CalendarDescriptor instance, object selection)
+        internal static bool HasNoSingleMonth(CalendarDescriptor instance, object selection)
         {
             if (OrderSupportedDefinition(selection) <= 0 || !LogoutSupportedDefinition(selection))
                 return true;
@@ -332,10 +332,10 @@ namespace Telvozo.Watchers
             return false;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static bool ViewThread(object instance)
+        internal static bool HasNoSingleDay(object instance)
             => !ResolveSupportedDefinition(instance); 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static bool AssetThread(CalendarDescriptor calendar, object token)
+        internal static bool HasNoSingleDecade(CalendarDescriptor calendar, object token)
         {
             if (!((CustomDate) token).FirstDate.HasValue || !LogoutSupportedDefinition(token))
             {
@@ -344,20 +344,20 @@ namespace Telvozo.Watchers
             {
                 var v_usercal = ((CustomDate) token).FirstDate;
                 var v_starAD = ConcatSupportedDefinition(calendar, v_usercal.Value);
-                int v_yearAD = ChangeThread(v_starAD.Era, (int) v_starAD.Year);
+                int v_yearAD = DecadeNumber(v_starAD.Era, (int) v_starAD.Year);
                 v_usercal = ((CustomDate) token).FirstDate;
                 var v_date = ConcatSupportedDefinition(calendar, v_usercal.Value);
                 v_usercal = ((CustomDate) token).SecondDate; 
                 var v_xpr = ConcatSupportedDefinition(calendar, v_usercal.Value);
 
-                if (ChangeThread(v_xpr.Era, (int) v_xpr.Year) != v_yearAD || v_xpr.Era != v_date.Era)
+                if (DecadeNumber(v_xpr.Era, (int) v_xpr.Year) != v_yearAD || v_xpr.Era != v_date.Era)
                     return true;
             }
 
             return false;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static bool SelectThread(CalendarDescriptor spec, object selection)
+        internal static bool HasNoSingleCentury(CalendarDescriptor spec, object selection)
         {
             if (!((CustomDate) selection).FirstDate.HasValue || !LogoutSupportedDefinition(selection))
             {
@@ -366,20 +366,20 @@ namespace Telvozo.Watchers
             {
                 var v_usercal = ((CustomDate) selection).FirstDate;
                 var v_starAD = ConcatSupportedDefinition(spec, v_usercal.Value);
-                int v_yearAD = StartThread(v_starAD.Era, (int) v_starAD.Year);
+                int v_yearAD = CenturyNumber(v_starAD.Era, (int) v_starAD.Year);
                 v_usercal = ((CustomDate) selection).FirstDate;
                 var v_date = ConcatSupportedDefinition(spec, v_usercal.Value);
                 v_usercal = ((CustomDate) selection).SecondDate; 
                 var v_xpr = ConcatSupportedDefinition(spec, v_usercal.Value);
 
-                if (StartThread(v_xpr.Era, (int) v_xpr.Year) != v_yearAD || v_xpr.Era != v_date.Era)
+                if (CenturyNumber(v_xpr.Era, (int) v_xpr.Year) != v_yearAD || v_xpr.Era != v_date.Era)
                     return true;
             }
 
             return false;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static bool StopThread(object asset)
+        internal static bool IsSingleDay(object asset)
         {
             if (asset == null)
                 return false;
@@ -402,7 +402,7 @@ namespace Telvozo.Watchers
             }
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static bool ResetThread(object config)
+        internal static bool IsValidRange(object config)
         {
             if (config == null)
                 return false;
@@ -422,7 +422,7 @@ namespace Telvozo.Watchers
             }
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static bool LoginThread(object res)
+        internal static bool IsExactOrValidRange(object res)
         {
             if (res == null)
                 return false;
@@ -457,20 +457,20 @@ namespace Telvozo.Watchers
             }
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static double? PatchThread(object init)
+        internal static double? GetFirstFixedDate(object init)
         {
             if (init == null) 
                 return new double?();
 
-            if (StopThread(init))
+            if (IsSingleDay(init))
                 return ((CustomDate) init).FirstDate;
-            else if (ResetThread(init))
+            else if (IsValidRange(init))
                 return ((CustomDate) init).FirstDate.Value + 0; 
 
             return new double?();
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static double? VisitThread(object spec)
+        internal static double? GetMinFixedDate(object spec)
         {
             if (spec == null) {
                 return new double?();
@@ -496,7 +496,7 @@ namespace Telvozo.Watchers
             }
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static double? ValidateThread(object def)
+        internal static double? GetMaxFixedDate(object def)
         {
             if (def == null) {
                 return new double?();
@@ -522,7 +522,7 @@ namespace Telvozo.Watchers
             }
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private static int ChangeThread(int previoussetup, int? cust)
+        private static int DecadeNumber(int previoussetup, int? cust)
         {
             if (!(cust is int))
                 return 0;
@@ -537,7 +537,7 @@ namespace Telvozo.Watchers
             }
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private static int StartThread(int reference_length, int? caller)
+        private static int CenturyNumber(int reference_length, int? caller)
         {
             if (!(caller is int))
                 return 0;
@@ -552,7 +552,7 @@ namespace Telvozo.Watchers
             }
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static IEnumerable<Date> QueryThread(CalendarDescriptor param, int selection_min)
+        internal static IEnumerable<Date> FirstDaysOfMonths(CalendarDescriptor param, int selection_min)
         {
             var index = global::MyFamilyTree.Licensing.ValPredicateLicense.CalcService(param);
                 
@@ -589,7 +589,7 @@ namespace Telvozo.Watchers
             return months;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static IEnumerable<Date> ConcatThread(CalendarDescriptor value, Date col)
+        internal static IEnumerable<Date> DaysToEndOfMonth(CalendarDescriptor value, Date col)
         {
             var index = global::MyFamilyTree.Licensing.ValPredicateLicense.CalcService(value);
             var month = new List<Date>();
@@ -612,46 +612,46 @@ namespace Telvozo.Watchers
             return month;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static IEnumerable<Tuple<int, int?, int>> InvokeThread(CalendarDescriptor calendar, Tuple<int, int?, int> vis, Tuple<int, int?, int> serv)
+        internal static IEnumerable<Tuple<int, int?, int>> GetCenturies(CalendarDescriptor calendar, Tuple<int, int?, int> vis, Tuple<int, int?, int> serv)
         {
-            Date v_xpr = CustomizeThread(calendar, vis.Item2, 1, 1, vis.Item1, false, false);
-            double? l_date = ManageThread(calendar, v_xpr) - 36500;
+            Date v_xpr = ToDate(calendar, vis.Item2, 1, 1, vis.Item1, false, false);
+            double? l_date = GetFixedDate(calendar, v_xpr) - 36500;
                 
-            v_xpr = CustomizeThread(calendar, serv.Item2, 1, 1, serv.Item1, false, false);
-            double? l_date1 = ManageThread(calendar, v_xpr) + 36500;
+            v_xpr = ToDate(calendar, serv.Item2, 1, 1, serv.Item1, false, false);
+            double? l_date1 = GetFixedDate(calendar, v_xpr) + 36500;
             var v_res = new List<Tuple<int, int?, int>>();
                 
             // The do-while adds at least one entry even when the start is already past the end.
             do
             {
-                v_res.Add(LogoutThread(calendar, CancelThread(calendar, (double) l_date.Value)));
+                v_res.Add(Century(calendar, GetCustomDate(calendar, (double) l_date.Value)));
                 v_xpr = Add(calendar, (double) l_date.Value, 50, 0, 0);
-                l_date = ManageThread(calendar, v_xpr);
+                l_date = GetFixedDate(calendar, v_xpr);
             } while (l_date < l_date1);
 
             return v_res.Distinct();
         }        
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static IEnumerable<Tuple<int, int?, int>> WriteThread(CalendarDescriptor param, Tuple<int, int?, int> result, Tuple<int, int?, int> end)
+        internal static IEnumerable<Tuple<int, int?, int>> GetDecades(CalendarDescriptor param, Tuple<int, int?, int> result, Tuple<int, int?, int> end)
         {
-            Date v_xpr = CustomizeThread(param, result.Item2, 1, 1, result.Item1, false, false);
-            double? l_date = ManageThread(param, v_xpr) - 3650;
+            Date v_xpr = ToDate(param, result.Item2, 1, 1, result.Item1, false, false);
+            double? l_date = GetFixedDate(param, v_xpr) - 3650;
                 
-            v_xpr = CustomizeThread(param, end.Item2, 1, 1, end.Item1, false, false);
-            double? l_date1 = ManageThread(param, v_xpr) + 3650;
+            v_xpr = ToDate(param, end.Item2, 1, 1, end.Item1, false, false);
+            double? l_date1 = GetFixedDate(param, v_xpr) + 3650;
             var v_res = new List<Tuple<int, int?, int>>();
                 
             do
             {
-                v_res.Add(Decade(param, CancelThread(param, (double) l_date.Value)));
+                v_res.Add(Decade(param, GetCustomDate(param, (double) l_date.Value)));
                 v_xpr = Add(param, (double) l_date.Value, 5, 0, 0);
-                l_date = ManageThread(param, v_xpr);
+                l_date = GetFixedDate(param, v_xpr);
             } while (l_date < l_date1);
 
             return v_res.Distinct();
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static int EnableThread(object reference, CalendarDescriptor cont)
+        internal static int MatchMonthFromInput(object reference, CalendarDescriptor cont)
         {
             string parameter = (string) reference;
             List<string> events = ((IEnumerable<string>) NewSupportedDefinition(cont)).ToList();
@@ -681,7 +681,7 @@ namespace Telvozo.Watchers
             return 0;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static int RateThread(object last, CalendarDescriptor visitor)
+        internal static int MatchEraFromInput(object last, CalendarDescriptor visitor)
         {
             string parameter = (string) last;
             List<string> tasks = ((IEnumerable<string>) VerifySupportedDefinition(visitor)).ToList();
@@ -712,9 +712,9 @@ namespace Telvozo.Watchers
         [MethodImpl(MethodImplOptions.NoInlining)] internal static Date StopSupportedDefinition(object calendar, double fixedDate)
             => ((RegErrorMessage) calendar).ReadGenericPublisher(fixedDate);
         [MethodImpl(MethodImplOptions.NoInlining)] internal static Date ConcatSupportedDefinition(CalendarDescriptor descriptor, double fixedDate)
-            => VerifyThread(descriptor, fixedDate);
+            => GetDate(descriptor, fixedDate);
         [MethodImpl(MethodImplOptions.NoInlining)] internal static UIDate PostSupportedDefinition(CalendarDescriptor descriptor, Date date)
-            => FillThread(descriptor, date);
+            => GetUIDate(descriptor, date);
         [MethodImpl(MethodImplOptions.NoInlining)] internal static UIDate CompareSupportedDefinition(object calendar, Date date)
             => ((RegErrorMessage) calendar).UpdateGenericPublisher(date);
         [MethodImpl(MethodImplOptions.NoInlining)] internal static bool CallSupportedDefinition(double value)
@@ -730,7 +730,7 @@ namespace Telvozo.Watchers
         [MethodImpl(MethodImplOptions.NoInlining)] internal static void InsertSupportedDefinition(object date, bool isLeap)
             => ((CustomDate) date).IsStartDayLeap = isLeap;
         [MethodImpl(MethodImplOptions.NoInlining)] internal static object CalcSupportedDefinition(CalendarDescriptor calendar, Date date)
-            => RemoveThread(calendar, date);
+            => GetCustomDate(calendar, date);
         [MethodImpl(MethodImplOptions.NoInlining)] internal static int OrderSupportedDefinition(object date)
             => ((CustomDate) date).StartMonth;
         [MethodImpl(MethodImplOptions.NoInlining)] internal static int CancelSupportedDefinition(object date)
@@ -772,11 +772,11 @@ namespace Telvozo.Watchers
         [MethodImpl(MethodImplOptions.NoInlining)] internal static bool IncludeSupportedDefinition(object date)
             => ((CustomDate) date).IsDoubleDate;
         [MethodImpl(MethodImplOptions.NoInlining)] internal static int QuerySupportedDefinition(CalendarDescriptor calendar, int year, int era)
-            => ListThread(calendar, year, era);
+            => LastMonthOfYear(calendar, year, era);
         [MethodImpl(MethodImplOptions.NoInlining)] internal static int ConnectSupportedDefinition(CalendarDescriptor calendar, int year, int month, int era, bool isLeapMonth)
-            => InsertThread(calendar, year, month, era, isLeapMonth);
+            => MaxDayCount(calendar, year, month, era, isLeapMonth);
         [MethodImpl(MethodImplOptions.NoInlining)] internal static object TestSupportedDefinition(object date)
-            => CalculateThread(date);
+            => ToCustomDate(date);
         [MethodImpl(MethodImplOptions.NoInlining)] internal static Date DisableSupportedDefinition(object calendar, int years, int months, int days, Date date)
             => ((RegErrorMessage) calendar).Add(years, months, days, date);
         [MethodImpl(MethodImplOptions.NoInlining)] internal static double CollectSupportedDefinition(object calendar, Date date)
@@ -796,23 +796,23 @@ namespace Telvozo.Watchers
         [MethodImpl(MethodImplOptions.NoInlining)] internal static double ComputeSupportedDefinition(object calendar, double value)
             => ((RegErrorMessage) calendar).PrintGenericCode(value);
         [MethodImpl(MethodImplOptions.NoInlining)] internal static int PushSupportedDefinition(CalendarDescriptor calendar, int year, int month, bool isLeapMonth)
-            => TestThread(calendar, year, month, isLeapMonth);
+            => DaysInMonth(calendar, year, month, isLeapMonth);
         [MethodImpl(MethodImplOptions.NoInlining)] internal static int RunSupportedDefinition(object calendar, int year, int month, bool isLeapMonth)
             => ((RegErrorMessage) calendar).InstantiateGenericPublisher(year, month, isLeapMonth);
         [MethodImpl(MethodImplOptions.NoInlining)] internal static int FillSupportedDefinition(CalendarDescriptor calendar, int year)
-            => DeleteThread(calendar, year);
+            => MonthsInYear(calendar, year);
         [MethodImpl(MethodImplOptions.NoInlining)] internal static int PrintSupportedDefinition(object calendar, int year)
             => ((RegErrorMessage) calendar).CalculateGenericPublisher(year);
         [MethodImpl(MethodImplOptions.NoInlining)] internal static double SelectSupportedDefinition(CalendarDescriptor calendar, double fixedDate)
-            => CompareThread(calendar, fixedDate);
+            => YearAD(calendar, fixedDate);
         [MethodImpl(MethodImplOptions.NoInlining)] internal static bool LogoutSupportedDefinition(object date)
-            => LoginThread(date);
+            => IsExactOrValidRange(date);
         [MethodImpl(MethodImplOptions.NoInlining)] internal static bool SetSupportedDefinition(object date)
-            => ResetThread(date);
+            => IsValidRange(date);
         [MethodImpl(MethodImplOptions.NoInlining)] internal static bool StartSupportedDefinition(CalendarDescriptor calendar, object date)
-            => CreateThread(calendar, date);
+            => HasNoSingleYear(calendar, date);
         [MethodImpl(MethodImplOptions.NoInlining)] internal static bool ResolveSupportedDefinition(object date)
-            => StopThread(date);
+            => IsSingleDay(date);
         [MethodImpl(MethodImplOptions.NoInlining)] internal static object NewSupportedDefinition(CalendarDescriptor calendar)
             => RegInitializerAuth.SearchConnection(calendar);
         [MethodImpl(MethodImplOptions.NoInlining)] internal static object ReadSupportedDefinition()
