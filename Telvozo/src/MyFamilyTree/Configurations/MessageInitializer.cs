@@ -285,7 +285,7 @@ namespace MyFamilyTree.Configurations {
         }
         static int maxSpouses;
 
-        // The options GlobalSystemRecord reads by these names: the same-sex filter of the family
+        // The options FamilyChartBuilder reads by these names: the same-sex filter of the family
         // chart, the two options the child-line renderer reads (bloodlines and simple tree lines)
         // and the two of the spouse line (marriage dates, and the date filter it fades by). No
         // setting's use shows it is the same-sex filter (DisplayGenders stands with the box

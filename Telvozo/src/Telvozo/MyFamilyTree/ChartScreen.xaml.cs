@@ -22,7 +22,7 @@ namespace Telvozo.MyFamilyTree
 	/// <summary>
 	/// The Chart screen: the chart of the current person in the mode of
 	/// <see cref="ChartModes.CurrentView"/>, laid out by the program's layout classes
-	/// (GlobalSystemRecord: the family chart; AncestorsLogic: the ancestors chart; FanChartModel:
+	/// (FamilyChartBuilder: the family chart; AncestorsLogic: the ancestors chart; FanChartModel:
 	/// the fan chart) and drawn onto the <see cref="Chart"/> as boxes, lines and wedges, coloured by
 	/// TreeRenderer and labelled by PersonLabelFormatter. Clicking a person makes it current.
 	/// Print and export go through ChartExporter; File > Print and Ctrl+P print while it is shown.
@@ -167,7 +167,7 @@ namespace Telvozo.MyFamilyTree
 		/// </summary>
 		private Size DrawFamilyChart(Person person)
 		{
-			GlobalSystemRecord layout = new GlobalSystemRecord();
+			FamilyChartBuilder layout = new FamilyChartBuilder();
 			FamilyRow primary = layout.CountContext(person, 1.0, 0.8);
 			List<FamilyRow> rows = new List<FamilyRow> { primary };
 			FamilyRow row = primary;

@@ -12,7 +12,7 @@ using MyFamilyTree.Identifiers;
 
 namespace Telvozo.Records
 {
-    partial class GlobalSystemRecord : ReaderStruct
+    partial class FamilyChartBuilder : ReaderStruct
     {
         #region Fields
 
@@ -40,7 +40,7 @@ namespace Telvozo.Records
         #endregion
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        static GlobalSystemRecord()
+        static FamilyChartBuilder()
         {
             PublishFailureQueue();
             schemaItem = ClassParamWorker.serviceCustomer.SetGenericInitializer;
@@ -110,10 +110,10 @@ namespace Telvozo.Records
             // when that option is on. They are then filtered by gender and de-duplicated. The
             // delegate is built on first use and cached in a static field, so later calls reuse
             // it.
-            return row.Groups.SelectMany(GlobalSystemRecord.ClassParamWorker.m_ErrorCustomer
-                ?? (GlobalSystemRecord.ClassParamWorker.m_ErrorCustomer = GlobalSystemRecord.ClassParamWorker.serviceCustomer.ForgotGenericSystem))
-                .Where(schemaItem).Select(GlobalSystemRecord.ClassParamWorker._PrototypeCustomer
-                    ?? (GlobalSystemRecord.ClassParamWorker._PrototypeCustomer = GlobalSystemRecord.ClassParamWorker.serviceCustomer.CloneGenericSystem))
+            return row.Groups.SelectMany(FamilyChartBuilder.ClassParamWorker.m_ErrorCustomer
+                ?? (FamilyChartBuilder.ClassParamWorker.m_ErrorCustomer = FamilyChartBuilder.ClassParamWorker.serviceCustomer.ForgotGenericSystem))
+                .Where(schemaItem).Select(FamilyChartBuilder.ClassParamWorker._PrototypeCustomer
+                    ?? (FamilyChartBuilder.ClassParamWorker._PrototypeCustomer = FamilyChartBuilder.ClassParamWorker.serviceCustomer.CloneGenericSystem))
                         .SelectMany(_PrototypeItem).Where(_ErrorItem).Distinct().ToList();
         }
 
@@ -121,10 +121,10 @@ namespace Telvozo.Records
         internal List<Person> WriteContext(FamilyRow instance)
         {
             // This is the same as InvokeContext, but it uses natural parents only.
-            return instance.Groups.SelectMany(GlobalSystemRecord.ClassParamWorker.m_PredicateCustomer
-                ?? (GlobalSystemRecord.ClassParamWorker.m_PredicateCustomer = GlobalSystemRecord.ClassParamWorker.serviceCustomer.DisableGenericSystem))
-                .Where(schemaItem).Select(GlobalSystemRecord.ClassParamWorker.invocationCustomer
-                    ?? (GlobalSystemRecord.ClassParamWorker.invocationCustomer = GlobalSystemRecord.ClassParamWorker.serviceCustomer.CountGenericSystem))
+            return instance.Groups.SelectMany(FamilyChartBuilder.ClassParamWorker.m_PredicateCustomer
+                ?? (FamilyChartBuilder.ClassParamWorker.m_PredicateCustomer = FamilyChartBuilder.ClassParamWorker.serviceCustomer.DisableGenericSystem))
+                .Where(schemaItem).Select(FamilyChartBuilder.ClassParamWorker.invocationCustomer
+                    ?? (FamilyChartBuilder.ClassParamWorker.invocationCustomer = FamilyChartBuilder.ClassParamWorker.serviceCustomer.CountGenericSystem))
                         .SelectMany(_PredicateItem).Where(_ErrorItem).Distinct().ToList();
         }
 
@@ -133,10 +133,10 @@ namespace Telvozo.Records
         {
             // Children are collected only from Related and Primary nodes, never from spouses. The
             // result is capped at a configured count.
-            return asset.Groups.SelectMany(GlobalSystemRecord.ClassParamWorker._ProcessCustomer
-                ?? (GlobalSystemRecord.ClassParamWorker._ProcessCustomer = GlobalSystemRecord.ClassParamWorker.serviceCustomer.ComputeGenericSystem))
-                .Where(_ServiceItem).Select(GlobalSystemRecord.ClassParamWorker.m_AccountCustomer
-                    ?? (GlobalSystemRecord.ClassParamWorker.m_AccountCustomer = GlobalSystemRecord.ClassParamWorker.serviceCustomer.RevertGenericSystem))
+            return asset.Groups.SelectMany(FamilyChartBuilder.ClassParamWorker._ProcessCustomer
+                ?? (FamilyChartBuilder.ClassParamWorker._ProcessCustomer = FamilyChartBuilder.ClassParamWorker.serviceCustomer.ComputeGenericSystem))
+                .Where(_ServiceItem).Select(FamilyChartBuilder.ClassParamWorker.m_AccountCustomer
+                    ?? (FamilyChartBuilder.ClassParamWorker.m_AccountCustomer = FamilyChartBuilder.ClassParamWorker.serviceCustomer.RevertGenericSystem))
                         .SelectMany(m_InvocationItem).Where(_ErrorItem).Distinct().Take(MessageInitializer.MaxChildren).ToList();
         }
 
@@ -144,18 +144,18 @@ namespace Telvozo.Records
         internal List<Person> RateContext(FamilyRow res)
         {
             // This is the same as EnableContext, but it uses natural children only.
-            return res.Groups.SelectMany(GlobalSystemRecord.ClassParamWorker._WriterCustomer
-                ?? (GlobalSystemRecord.ClassParamWorker._WriterCustomer =
-                GlobalSystemRecord.ClassParamWorker.serviceCustomer.OrderGenericInitializer))
-                .Where(_ServiceItem).Select(GlobalSystemRecord.ClassParamWorker.structCustomer
-                    ?? (GlobalSystemRecord.ClassParamWorker.structCustomer = GlobalSystemRecord.ClassParamWorker.serviceCustomer.SetupGenericInitializer))
+            return res.Groups.SelectMany(FamilyChartBuilder.ClassParamWorker._WriterCustomer
+                ?? (FamilyChartBuilder.ClassParamWorker._WriterCustomer =
+                FamilyChartBuilder.ClassParamWorker.serviceCustomer.OrderGenericInitializer))
+                .Where(_ServiceItem).Select(FamilyChartBuilder.ClassParamWorker.structCustomer
+                    ?? (FamilyChartBuilder.ClassParamWorker.structCustomer = FamilyChartBuilder.ClassParamWorker.serviceCustomer.SetupGenericInitializer))
                         .SelectMany(_ProcessItem).Where(_ErrorItem).Distinct().Take(MessageInitializer.MaxChildren).ToList();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal List<Person> MapContext(Person asset)
         {
-            GlobalSystemRecord.PublisherAnnotationWatcher _publisherAnnotationWatcher = new GlobalSystemRecord.PublisherAnnotationWatcher();
+            FamilyChartBuilder.PublisherAnnotationWatcher _publisherAnnotationWatcher = new FamilyChartBuilder.PublisherAnnotationWatcher();
             _publisherAnnotationWatcher.person = asset;
             if (_publisherAnnotationWatcher.person == null)
             {
@@ -170,7 +170,7 @@ namespace Telvozo.Records
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal List<Person> ForgotContext(Person last)
         {
-            GlobalSystemRecord.MappingErrorMessage _mappingErrorMessage = new GlobalSystemRecord.MappingErrorMessage();
+            FamilyChartBuilder.MappingErrorMessage _mappingErrorMessage = new FamilyChartBuilder.MappingErrorMessage();
             _mappingErrorMessage.person = last;
             Person person = _mappingErrorMessage.person;
             if (person == null)
@@ -503,7 +503,7 @@ namespace Telvozo.Records
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void AwakeContainer(Person res)
         {
-            GlobalSystemRecord.TokenizerCustomer _TokenizerCustomer = new GlobalSystemRecord.TokenizerCustomer();
+            FamilyChartBuilder.TokenizerCustomer _TokenizerCustomer = new FamilyChartBuilder.TokenizerCustomer();
             _TokenizerCustomer.collectionCustomer = this;
             _TokenizerCustomer._BroadcasterCustomer = res;
             using (IEnumerator<Person> enumerator = _TokenizerCustomer._BroadcasterCustomer.Parents.Where(_TokenizerCustomer.threadCustomer ?? (_TokenizerCustomer.threadCustomer = _TokenizerCustomer.ConnectGenericInitializer)).GetEnumerator())
@@ -519,7 +519,7 @@ namespace Telvozo.Records
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void RunContainer(Person person)
         {
-            GlobalSystemRecord.ConnectionCustomer _ConnectionCustomer = new GlobalSystemRecord.ConnectionCustomer();
+            FamilyChartBuilder.ConnectionCustomer _ConnectionCustomer = new FamilyChartBuilder.ConnectionCustomer();
             _ConnectionCustomer.proxyCustomer = this;
             _ConnectionCustomer.adapterCustomer = person;
             using (IEnumerator<Person> enumerator = _ConnectionCustomer.adapterCustomer.Children.Where(_ConnectionCustomer.m_FilterCustomer ?? (_ConnectionCustomer.m_FilterCustomer = _ConnectionCustomer.RestartGenericInitializer)).GetEnumerator())
@@ -535,7 +535,7 @@ namespace Telvozo.Records
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void ReflectContainer(Person task, Person attr, ChildRelationship temp, bool rejectpred2)
         {
-            GlobalSystemRecord.SerializerErrorMessage _SerializerErrorMessage = new GlobalSystemRecord.SerializerErrorMessage();
+            FamilyChartBuilder.SerializerErrorMessage _SerializerErrorMessage = new FamilyChartBuilder.SerializerErrorMessage();
             _SerializerErrorMessage.itemCustomer = attr;
             if (task == null || _SerializerErrorMessage.itemCustomer == null || temp == null)
             {
@@ -1139,7 +1139,7 @@ namespace Telvozo.Records
         private sealed partial class ClassParamWorker
         {
             #region Fields
-            public static readonly GlobalSystemRecord.ClassParamWorker serviceCustomer;
+            public static readonly FamilyChartBuilder.ClassParamWorker serviceCustomer;
 
             public static Func<Group, IEnumerable<Node>> m_ErrorCustomer;
 
@@ -1162,7 +1162,7 @@ namespace Telvozo.Records
             static ClassParamWorker()
             {
                 RevertFailureInstance();
-                serviceCustomer = new GlobalSystemRecord.ClassParamWorker();
+                serviceCustomer = new FamilyChartBuilder.ClassParamWorker();
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
@@ -1256,12 +1256,12 @@ namespace Telvozo.Records
             {
                 // With the filter off, every person passes. With it on, a person passes if they
                 // match the primary person's gender or have an indeterminate gender.
-                if (!GlobalSystemRecord.m_BridgeItem)
+                if (!FamilyChartBuilder.m_BridgeItem)
                 {
                     return true;
                 }
                 Gender gender = PatchFailureProducer(DeleteFailureProducer(def));
-                return gender == GlobalSystemRecord.paramItem
+                return gender == FamilyChartBuilder.paramItem
                     || gender == Gender.Other
                     || gender == Gender.Unknown
                     || gender == Gender.NotYetKnown;
@@ -1451,7 +1451,7 @@ namespace Telvozo.Records
 
         private sealed partial class TokenizerCustomer
         {
-            public GlobalSystemRecord collectionCustomer;
+            public FamilyChartBuilder collectionCustomer;
 
             public Person _BroadcasterCustomer;
 
@@ -1500,7 +1500,7 @@ namespace Telvozo.Records
         private sealed partial class ConnectionCustomer
         {
             #region Fields
-            public GlobalSystemRecord proxyCustomer;
+            public FamilyChartBuilder proxyCustomer;
 
             public Person adapterCustomer;
 
