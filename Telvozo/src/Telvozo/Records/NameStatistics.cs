@@ -3,24 +3,24 @@ using System.Linq;
 
 namespace Telvozo.Records
 {
-    partial class IndexerProxy : MyFamilyTree.PropertyChangedBase
+    partial class NameStatistics : MyFamilyTree.PropertyChangedBase
     {
         #region Fields
 
         /// <summary>
-        /// Top-ten female first names; null until DeleteMerchant has run, and shared by every
+        /// Top-ten female first names; null until RefreshData has run, and shared by every
         /// instance because it is static.
         /// </summary>
-        static System.Collections.Generic.IEnumerable<MyFamilyTree.NameCount> reponseProxy;
+        static System.Collections.Generic.IEnumerable<MyFamilyTree.NameCount> femaleNamesCount;
         /// <summary>
-        /// Top-ten male first names, filled by CompareMerchant.
+        /// Top-ten male first names, filled by RefreshMaleNamesCount.
         /// </summary>
-        static System.Collections.Generic.IEnumerable<MyFamilyTree.NameCount> _ParserProxy;
+        static System.Collections.Generic.IEnumerable<MyFamilyTree.NameCount> maleNamesCount;
         /// <summary>
-        /// Top-ten surnames, filled by LogoutMerchant.
+        /// Top-ten surnames, filled by RefreshSurnamesCount.
         /// </summary>
-        static System.Collections.Generic.IEnumerable<MyFamilyTree.NameCount> _MapperProxy;
-        static object m_TagProxy;
+        static System.Collections.Generic.IEnumerable<MyFamilyTree.NameCount> surnamesCount;
+        static object instance;
 
         #endregion
 
@@ -28,28 +28,28 @@ namespace Telvozo.Records
 
         public System.Collections.Generic.IEnumerable<MyFamilyTree.NameCount> FemaleNamesCount
         {
-            get { return IndexerProxy.reponseProxy; }
+            get { return NameStatistics.femaleNamesCount; }
         }
 
         public System.Collections.Generic.IEnumerable<MyFamilyTree.NameCount> MaleNamesCount
         {
-            get { return IndexerProxy._ParserProxy; }
+            get { return NameStatistics.maleNamesCount; }
         }
 
         public System.Collections.Generic.IEnumerable<MyFamilyTree.NameCount> SurnamesCount
         {
-            get { return IndexerProxy._MapperProxy; }
+            get { return NameStatistics.surnamesCount; }
         }
 
         #endregion
 
         #region Singleton
 
-        public static IndexerProxy Instance
+        public static NameStatistics Instance
         {
             // Lazily creates the shared instance; not locked, so two threads reading it first at
             // the same moment could each build one, and the last write wins.
-            get { return (IndexerProxy)(IndexerProxy.m_TagProxy ?? (IndexerProxy.m_TagProxy = new IndexerProxy())); }
+            get { return (NameStatistics)(NameStatistics.instance ?? (NameStatistics.instance = new NameStatistics())); }
         }
 
         #endregion
@@ -59,27 +59,27 @@ namespace Telvozo.Records
         #region - Compute
 
         /// <summary>
-        /// Raises a change notice for each of the three lists, so call it after DeleteMerchant has
+        /// Raises a change notice for each of the three lists, so call it after RefreshData has
         /// finished or bindings reread stale or null values.
         /// </summary>
-        internal void ListMerchant()
+        internal void UpdateStatistics()
         {
             // The number is passed to DeleteGenericInitializer, whose result is used as the
             // property name in the notice.
-            IndexerProxy.PrintDistributedReg(this, IndexerProxy.FillDistributedReg(177450));
-            IndexerProxy.PrintDistributedReg(this, IndexerProxy.FillDistributedReg(177482));
-            IndexerProxy.PrintDistributedReg(this, IndexerProxy.FillDistributedReg(176894));
+            NameStatistics.PrintDistributedReg(this, NameStatistics.FillDistributedReg(177450));
+            NameStatistics.PrintDistributedReg(this, NameStatistics.FillDistributedReg(177482));
+            NameStatistics.PrintDistributedReg(this, NameStatistics.FillDistributedReg(176894));
         }
 
         /// <summary>
         /// Runs the three counts at the same time and returns only when all three are done; each
         /// writes its own field, so they never share a result.
         /// </summary>
-        internal static void DeleteMerchant()
+        internal static void RefreshData()
         {
             // If any count throws, Parallel.Invoke raises an AggregateException after the others
             // finish, and fields already written keep their new values.
-            IndexerProxy.SelectDistributedReg(new Action[] { IndexerProxy.FindMerchant, IndexerProxy.CompareMerchant, IndexerProxy.LogoutMerchant});
+            NameStatistics.SelectDistributedReg(new Action[] { NameStatistics.RefreshFemaleNamesCount, NameStatistics.RefreshMaleNamesCount, NameStatistics.RefreshSurnamesCount});
         }
 
         /// <summary>
@@ -87,23 +87,23 @@ namespace Telvozo.Records
         /// is not blank and not the localized "Unknown", groups them by exact first name, and keeps
         /// the ten largest groups.
         /// </summary>
-        static void FindMerchant()
+        static void RefreshFemaleNamesCount()
         {
             RulesPrototypeFilter filter = RulesPrototypeFilter.threadListener;
             // Take(10) is deferred: the grouping runs again each time the list is enumerated,
             // against People as it is at that moment.
-            IndexerProxy.reponseProxy = (from v in ((Telvozo.Listeners.BridgeSystemListener)IndexerProxy.LogoutDistributedReg()).People where filter.RateGenericField(v) && filter.MapGenericField(v) group v by filter.ForgotGenericField(v) into res orderby filter.CloneGenericField(res) descending
+            NameStatistics.femaleNamesCount = (from v in ((Telvozo.Listeners.BridgeSystemListener)NameStatistics.LogoutDistributedReg()).People where filter.RateGenericField(v) && filter.MapGenericField(v) group v by filter.ForgotGenericField(v) into res orderby filter.CloneGenericField(res) descending
                                                                 select filter.DisableGenericField(res)).Take(10);
         }
 
         /// <summary>
-        /// Same as FindMerchant but for males; "Anna" and "anna" fall into separate groups because
+        /// Same as RefreshFemaleNamesCount but for males; "Anna" and "anna" fall into separate groups because
         /// the key is not normalized.
         /// </summary>
-        static void CompareMerchant()
+        static void RefreshMaleNamesCount()
         {
             RulesPrototypeFilter filter = RulesPrototypeFilter.threadListener;
-            IndexerProxy._ParserProxy = (from v in ((Telvozo.Listeners.BridgeSystemListener)IndexerProxy.LogoutDistributedReg()).People
+            NameStatistics.maleNamesCount = (from v in ((Telvozo.Listeners.BridgeSystemListener)NameStatistics.LogoutDistributedReg()).People
                                                    where filter.CountGenericField(v) && filter.ComputeGenericField(v)
                                                    group v by filter.RevertGenericField(v) into i orderby filter.OrderGenericSystem(i) descending select filter.SetupGenericSystem(i)).Take(10);
         }
@@ -112,10 +112,10 @@ namespace Telvozo.Records
         /// Surname grouping uses the trimmed surname, so "Smith " and "Smith" count together;
         /// unlike the first-name counts, gender is not checked and "Unknown" is not excluded.
         /// </summary>
-        static void LogoutMerchant()
+        static void RefreshSurnamesCount()
         {
             RulesPrototypeFilter filter = RulesPrototypeFilter.threadListener;
-            IndexerProxy._MapperProxy = (from v in ((Telvozo.Listeners.BridgeSystemListener)IndexerProxy.LogoutDistributedReg()).People where filter.SetGenericSystem(v) && filter.InitGenericSystem(v) group v by filter.AwakeGenericSystem(v) into task orderby
+            NameStatistics.surnamesCount = (from v in ((Telvozo.Listeners.BridgeSystemListener)NameStatistics.LogoutDistributedReg()).People where filter.SetGenericSystem(v) && filter.InitGenericSystem(v) group v by filter.AwakeGenericSystem(v) into task orderby
                                                  filter.RunGenericSystem(task) descending
                                                select filter.ReflectGenericSystem(task)).Take(10);
         }
@@ -126,9 +126,9 @@ namespace Telvozo.Records
 
         #region Constructor
 
-        public IndexerProxy()
+        public NameStatistics()
         {
-            IndexerProxy.SetDistributedReg();
+            NameStatistics.SetDistributedReg();
         }
 
         #endregion
