@@ -46,7 +46,7 @@ namespace MyFamilyTree.Serialization
         {
             // The lock name is also passed to the argument server and to the watcher, so the first
             // copy and later copies must build it the same way or they will not find each other.
-            string name = (string)CustomerCustomer.DeleteGenericInitializer(16408) + FieldSystemListener._ComposerInitializer + identifier;
+            string name = (string)CustomerCustomer.DeleteGenericInitializer(16408) + IPCConstants.pipeUid + identifier;
             bool result;
             try
             {

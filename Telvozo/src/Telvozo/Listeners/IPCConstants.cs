@@ -7,16 +7,16 @@ namespace Telvozo.Listeners
     /// Reads the current Windows user's account domain identifier once, when the type is first
     /// used.
     /// </summary>
-    internal static class FieldSystemListener
+    internal static class IPCConstants
     {
-        internal static readonly object _ComposerInitializer;
+        internal static readonly object pipeUid;
 
         /// <summary>
         /// Returns null if there is no identity, no user SID or no domain SID (for example, a local
         /// well-known account). Returns an empty string only when an exception is thrown.
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private static string MoveAnnotation()
+        private static string GetPipeUniqueIdentifier()
         {
             try
             {
@@ -51,10 +51,10 @@ namespace Telvozo.Listeners
         /// life of the process.
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        static FieldSystemListener()
+        static IPCConstants()
         {
             MoveSupportedPredicate();
-            _ComposerInitializer = ListSupportedPredicate();
+            pipeUid = ListSupportedPredicate();
         }
         
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -102,7 +102,7 @@ namespace Telvozo.Listeners
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static object ListSupportedPredicate()
         {
-            return MoveAnnotation();
+            return GetPipeUniqueIdentifier();
         }
     }
 }
