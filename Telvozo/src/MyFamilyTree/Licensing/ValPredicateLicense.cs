@@ -64,31 +64,31 @@ namespace MyFamilyTree.Licensing
             // matter.
             gregorianCalendar = new SingletonInvocationClass();
             julianCalendar = new RepositoryPrototypeProperty();
-            swedishCalendar = new ContextAnnotationMock();
+            swedishCalendar = new SwedishCalendarRules();
             hebrewCalendar = new TestsSchemaConfig();
-            astronomicalSolarHijriCalendar = new ExceptionParam();
+            astronomicalSolarHijriCalendar = new AstronomicalSolarHijriCalendarRules();
             frenchRepublicanCalendar = new WrapperParam();
             lunarHijriCalendar = new ClassParam();
-            ethiopicCalendar = new MapperParam();
-            copticCalendar = new WorkerSystemRecord();
+            ethiopicCalendar = new EthiopicCalendarRules();
+            copticCalendar = new CopticCalendarRules();
             armenianCalendar = new RegParam();
-            egyptianCalendar = new HelperInitializerAuth();
+            egyptianCalendar = new EgyptianCalendarRules();
             icelandicCalendar = new GetterProcessException();
-            isoCalendar = new WrapperCodeWatcher();
+            isoCalendar = new IsoCalendarRules();
             ummAlQuraCalendar = new ReponseCode();
             taiwanCalendar = new InterceptorCode();
             koreanCalendar = new CallbackParamWorker();
             thaiBuddhistCalendar = new MapSchemaConfig();
-            japaneseCalendar = new RegistryCode();
-            chineseLunisolarCalendar = new ComposerCodeWatcher();
-            japaneseLunisolarCalendar = new ExceptionPublisher();
-            vietnameseLunisolarCalendar = new GlobalCodeWatcher();
-            koreanLunisolarCalendar = new StatusSystemRecord();
-            taiwanLunisolarCalendar = new ContainerAnnotationMock();
-            bahaiCalendar = new IteratorPublisherStub();
+            japaneseCalendar = new JapaneseCalendarRules();
+            chineseLunisolarCalendar = new ChineseLunisolarCalendarRules();
+            japaneseLunisolarCalendar = new JapaneseLunisolarCalendarRules();
+            vietnameseLunisolarCalendar = new VietnameseLunisolarCalendarRules();
+            koreanLunisolarCalendar = new KoreanLunisolarCalendarRules();
+            taiwanLunisolarCalendar = new TaiwanLunisolarCalendarRules();
+            bahaiCalendar = new BahaiCalendarRules();
             hinduLunisolarCalendar = new AuthenticationProcessException();
             hinduSolarCalendar = new HelperInvocationClass();
-            tibetanLunisolarCalendar = new ExpressionPublisherStub();
+            tibetanLunisolarCalendar = new TibetanLunisolarCalendarRules();
         }
 
         /// <summary>

@@ -665,7 +665,7 @@ namespace Telvozo.Authentication
 
         /// <summary>
         /// A year name exists only for the five lunisolar calendars listed. CalcService must return
-        /// an AlgoCode for them, or the cast throws. Every other calendar gets an empty string.
+        /// an LunisolarCalendarRules for them, or the cast throws. Every other calendar gets an empty string.
         /// </summary>
         internal static string CalcConnection(CalendarDescriptor calendar, int? year, int era)
         {
@@ -679,7 +679,7 @@ namespace Telvozo.Authentication
                 case CalendarDescriptor.TaiwanLunisolarCalendar:
                 case CalendarDescriptor.ChineseLunisolarCalendar:
                 case CalendarDescriptor.VietnameseLunisolarCalendar:
-                    return ((AlgoCode)(object)global::MyFamilyTree.Licensing.ValPredicateLicense.CalcService(calendar)).ValidateGenericPublisher(year.Value, era);
+                    return ((LunisolarCalendarRules)(object)global::MyFamilyTree.Licensing.ValPredicateLicense.CalcService(calendar)).ValidateGenericPublisher(year.Value, era);
                 default:
                     return string.Empty;
             }
@@ -700,7 +700,7 @@ namespace Telvozo.Authentication
                 case CalendarDescriptor.TaiwanLunisolarCalendar:
                 case CalendarDescriptor.ChineseLunisolarCalendar:
                 case CalendarDescriptor.VietnameseLunisolarCalendar:
-                    return ((AlgoCode)(object)global::MyFamilyTree.Licensing.ValPredicateLicense.CalcService(calendar)).ListBridge(year.Value, era);
+                    return ((LunisolarCalendarRules)(object)global::MyFamilyTree.Licensing.ValPredicateLicense.CalcService(calendar)).ListBridge(year.Value, era);
                 default:
                     return string.Empty;
             }

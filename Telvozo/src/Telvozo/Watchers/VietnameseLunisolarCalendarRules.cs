@@ -8,7 +8,7 @@ namespace Telvozo.Watchers
     /// One calendar: its abbreviation and number settings, day and month names, era names, and a
     /// per-year Int16 table loaded once from a bundled resource and shared by every instance.
     /// </summary>
-    class GlobalCodeWatcher : AlgoCode
+    class VietnameseLunisolarCalendarRules : LunisolarCalendarRules
     {
         #region
 
@@ -146,7 +146,7 @@ namespace Telvozo.Watchers
         #region
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        static GlobalCodeWatcher()
+        static VietnameseLunisolarCalendarRules()
         {
             // Runs before any name lookup below, since every field in this constructor is filled
             // from GetSupportedError or from the resource.
@@ -230,16 +230,16 @@ namespace Telvozo.Watchers
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static Int32 SearchSupportedError(Object target)
         {
-            // Reads the first year of the table from whatever AlgoCode is passed in, so an
+            // Reads the first year of the table from whatever LunisolarCalendarRules is passed in, so an
             // override changes the row arithmetic in LoginGenericPublisher as well.
-            return ((AlgoCode)target).StopGenericPublisher();
+            return ((LunisolarCalendarRules)target).StopGenericPublisher();
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static Int32 SetupSupportedError(Object target)
         {
             // Reads the upper year bound used in the range check in LoginGenericPublisher.
-            return ((AlgoCode)target).ResetGenericPublisher();
+            return ((LunisolarCalendarRules)target).ResetGenericPublisher();
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

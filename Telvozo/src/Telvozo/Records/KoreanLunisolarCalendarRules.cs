@@ -12,7 +12,7 @@ using System.Runtime.CompilerServices;
 
 namespace Telvozo.Records
 {
-    class StatusSystemRecord : AlgoCode
+    class KoreanLunisolarCalendarRules : LunisolarCalendarRules
     {
         #region Supported Protocols and Message Descriptors
 
@@ -157,7 +157,7 @@ namespace Telvozo.Records
         /// those casts at run time.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        static StatusSystemRecord()
+        static KoreanLunisolarCalendarRules()
         {
             MockPublisher publisher;
 

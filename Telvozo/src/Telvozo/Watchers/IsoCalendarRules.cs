@@ -13,7 +13,7 @@ namespace Telvozo.Watchers
 	/// <summary>
 	/// Calendar that expresses dates as year, week of year and day of week.
 	/// </summary>
-	class WrapperCodeWatcher : RegErrorMessage
+	class IsoCalendarRules : RegErrorMessage
 	{
 		static readonly AttributeErrorMessage s_Definition;
 
@@ -22,7 +22,7 @@ namespace Telvozo.Watchers
 		static MockPublisher _CurrentNames;
 		static readonly RegErrorMessage _Gregorian;
 
-		static WrapperCodeWatcher()
+		static IsoCalendarRules()
 		{
 			Telvozo.Stubs.ContextPublisherStub.VerifyFailureUtils();
 
@@ -54,7 +54,7 @@ namespace Telvozo.Watchers
 		/// <summary>
 		/// Initializes a new instance of the calendar.
 		/// </summary>
-		public WrapperCodeWatcher()
+		public IsoCalendarRules()
 		{
 			Telvozo.Stubs.ContextPublisherStub.VerifyFailureUtils();
 		}

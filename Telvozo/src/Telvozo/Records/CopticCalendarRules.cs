@@ -6,13 +6,13 @@ namespace Telvozo.Records
     using global::MyFamilyTree.Messages;
     using global::MyFamilyTree.Workers;
 
-    class WorkerSystemRecord : RegErrorMessage
+    class CopticCalendarRules : RegErrorMessage
     {
         static readonly AttributeErrorMessage calendarInfo;
 		static readonly MockPublisher nameSet;
         static readonly MockPublisher alternateNameSet;
 
-        static WorkerSystemRecord()
+        static CopticCalendarRules()
         {
             ContextPublisherStub.VerifyFailureUtils();
 
@@ -48,7 +48,7 @@ namespace Telvozo.Records
             alternateNameSet = names;
         }
 
-        public WorkerSystemRecord()
+        public CopticCalendarRules()
         {
             ContextPublisherStub.VerifyFailureUtils();
         }

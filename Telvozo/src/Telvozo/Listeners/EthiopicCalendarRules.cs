@@ -8,7 +8,7 @@ using Telvozo.MyFamilyTree;
 using Telvozo.Stubs;
 
 namespace Telvozo.Listeners {
-    internal class MapperParam : global::MyFamilyTree.Messages.RegErrorMessage {
+    internal class EthiopicCalendarRules : global::MyFamilyTree.Messages.RegErrorMessage {
 
         /// <summary>
         /// These are stored as object and cast back to their types on every read. A value of
@@ -81,7 +81,7 @@ namespace Telvozo.Listeners {
             return new Date(year, month, day);
         }
 
-        public MapperParam() {
+        public EthiopicCalendarRules() {
 
             ManageSupportedSystem();
 
@@ -92,7 +92,7 @@ namespace Telvozo.Listeners {
         /// constructor calls it. The shared info and name tables are built once, here, and every
         /// instance returns them.
         /// </summary>
-        static MapperParam() {
+        static EthiopicCalendarRules() {
 
             ManageSupportedSystem();
 

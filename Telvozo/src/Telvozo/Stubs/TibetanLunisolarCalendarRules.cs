@@ -15,10 +15,10 @@ namespace Telvozo.Stubs {
 	/// <summary>
 	/// Calendar computations for dates with leap months and leap days.
 	/// </summary>
-	internal class ExpressionPublisherStub : RegErrorMessage {
+	internal class TibetanLunisolarCalendarRules : RegErrorMessage {
 		#region Constructor
 
-		static ExpressionPublisherStub() {
+		static TibetanLunisolarCalendarRules() {
 			// This runs before any field setup; both static publishers are stored only after they
 			// are fully configured.
 			CloneSupportedImporter();
@@ -369,7 +369,7 @@ namespace Telvozo.Stubs {
 			/// <summary>
 			/// Gets or sets the generic authenticationParameter.
 			/// </summary>
-			public ExpressionPublisherStub _AuthenticationParameter;
+			public TibetanLunisolarCalendarRules _AuthenticationParameter;
 
 			/// <summary>
 			/// Gets or sets the generic issuerParameter.

@@ -15,7 +15,7 @@ namespace Telvozo.Shared
     /// start worked out for a fixed location, and month and day names come from the user's culture
     /// when it offers PersianCalendar, otherwise from the built-in default name sets.
     /// </summary>
-    class ExceptionParam : RegErrorMessage
+    class AstronomicalSolarHijriCalendarRules : RegErrorMessage
     {
         static readonly object taskParam;
 
@@ -216,12 +216,12 @@ namespace Telvozo.Shared
             }
         }
 
-        public ExceptionParam()
+        public AstronomicalSolarHijriCalendarRules()
         {
             GetSupportedList();
         }
 
-        static ExceptionParam()
+        static AstronomicalSolarHijriCalendarRules()
         {
             GetSupportedList();
 
@@ -605,7 +605,7 @@ namespace Telvozo.Shared
             static TokenParamWorker()
             {
                 TokenParamWorker.LoginFailureBridge();
-                _MethodImporter = new ExceptionParam.TokenParamWorker();
+                _MethodImporter = new AstronomicalSolarHijriCalendarRules.TokenParamWorker();
             }
 
             public TokenParamWorker()
@@ -620,7 +620,7 @@ namespace Telvozo.Shared
                 return TokenParamWorker.RateFailureBridge(TokenParamWorker.CheckFailureBridge(value)) <= 2;
             }
 
-            public static readonly ExceptionParam.TokenParamWorker _MethodImporter;
+            public static readonly AstronomicalSolarHijriCalendarRules.TokenParamWorker _MethodImporter;
             public static Func<double, bool> utilsImporter;
 
             internal bool PrepareIdentifier(System.Globalization.Calendar last)
@@ -661,7 +661,7 @@ namespace Telvozo.Shared
 
             internal static double CheckFailureBridge(double v)
             {
-                return ExceptionParam.UpdateBroadcaster(v);
+                return AstronomicalSolarHijriCalendarRules.UpdateBroadcaster(v);
             }
 
             internal static double RateFailureBridge(double i)

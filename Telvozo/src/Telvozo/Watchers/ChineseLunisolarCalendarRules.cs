@@ -9,7 +9,7 @@ namespace Telvozo.Watchers
     /// four styles and reads per-year values from an embedded table; all state is static and built
     /// once per application domain.
     /// </summary>
-    class ComposerCodeWatcher : Telvozo.Dispatcher.AlgoCode
+    class ChineseLunisolarCalendarRules : Telvozo.Dispatcher.LunisolarCalendarRules
     {
 
         private static readonly object m_AdapterCode;
@@ -214,7 +214,7 @@ namespace Telvozo.Watchers
 
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        static ComposerCodeWatcher()
+        static ChineseLunisolarCalendarRules()
         {
 
             // Runs before any field is built, so its effect precedes every name lookup made below.
@@ -387,7 +387,7 @@ namespace Telvozo.Watchers
             };
             // Loaded last so that a failing resource read surfaces as a type initializer error
             // after all name tables are built.
-            m_IssuerCode = ComposerCodeWatcher.PushBridge();
+            m_IssuerCode = ChineseLunisolarCalendarRules.PushBridge();
 
         }
 

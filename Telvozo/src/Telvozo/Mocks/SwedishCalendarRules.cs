@@ -13,7 +13,7 @@ namespace Telvozo.Mocks
 	/// Calendar for the Swedish period of 1700 to 1712. Day numbers inside that span are one lower
 	/// than the plain formula gives, and two fixed dates are mapped directly in both directions.
 	/// </summary>
-	internal class ContextAnnotationMock : RepositoryPrototypeProperty
+	internal class SwedishCalendarRules : RepositoryPrototypeProperty
 	{
 		private static readonly object m_ConfigurationPublisher;
 
@@ -117,13 +117,13 @@ namespace Telvozo.Mocks
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public ContextAnnotationMock()
+		public SwedishCalendarRules()
 		{
 			CloneSupportedAuthentication();
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		static ContextAnnotationMock()
+		static SwedishCalendarRules()
 		{
 			CloneSupportedAuthentication();
 			// Builds the shared settings once. The static field is assigned only after every value

@@ -7,7 +7,7 @@ using MyFamilyTree.Workers;
 
 namespace Telvozo.Authentication
 {
-  class HelperInitializerAuth : RegErrorMessage
+  class EgyptianCalendarRules : RegErrorMessage
   {
     private static readonly object reponseParam;
     private static readonly object m_ParserParam;
@@ -121,13 +121,13 @@ namespace Telvozo.Authentication
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    public HelperInitializerAuth()
+    public EgyptianCalendarRules()
     {
       DisableSupportedSystem();
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    static HelperInitializerAuth()
+    static EgyptianCalendarRules()
     {
       DisableSupportedSystem();
       AttributeErrorMessage attributeErrorMessage = new AttributeErrorMessage();

@@ -6,7 +6,7 @@ using MyFamilyTree.Messages;
 using MyFamilyTree.Workers;
 
 namespace Telvozo.Watchers {
-    class ExceptionPublisher : Telvozo.Dispatcher.AlgoCode {
+    class JapaneseLunisolarCalendarRules : Telvozo.Dispatcher.LunisolarCalendarRules {
         private static readonly object _CalendarInfo;
         private static readonly object _NameTable;
         private static readonly object _Labels;
@@ -122,7 +122,7 @@ namespace Telvozo.Watchers {
         /// The setup order matters. The name table and label arrays must exist before any instance
         /// method reads them, and the year table is read last from the embedded resource.
         /// </summary>
-        static ExceptionPublisher() {
+        static JapaneseLunisolarCalendarRules() {
             // This runs before any other field is filled, so anything it relies on is ready before
             // the calendar info and name tables are built.
             ForgotSupportedAuthentication();
@@ -137,7 +137,7 @@ namespace Telvozo.Watchers {
             RevertSupportedAuthentication(calendarInfo, 12);
             AssetSupportedError(calendarInfo, 13);
             PrepareSupportedError(calendarInfo, 12);
-            ExceptionPublisher._CalendarInfo = calendarInfo;
+            JapaneseLunisolarCalendarRules._CalendarInfo = calendarInfo;
             var nameTable = new MockPublisher();
             // The two seven-entry arrays are indexed from zero with no blank slot, unlike the
             // month arrays that follow.
@@ -225,14 +225,14 @@ namespace Telvozo.Watchers {
                               (string)ResolveSupportedAuthentication(25824),
                               (string)ResolveSupportedAuthentication(25832),
                               (string)ResolveSupportedAuthentication(25840)});
-            ExceptionPublisher._NameTable = nameTable;
+            JapaneseLunisolarCalendarRules._NameTable = nameTable;
             // Slot 0 is empty, so these labels are read with indexes starting at 1.
-            ExceptionPublisher._Labels = new string[]{string.Empty, (string)ResolveSupportedAuthentication(25848), (string)ResolveSupportedAuthentication(25854),
+            JapaneseLunisolarCalendarRules._Labels = new string[]{string.Empty, (string)ResolveSupportedAuthentication(25848), (string)ResolveSupportedAuthentication(25854),
                                     (string)ResolveSupportedAuthentication(25860), (string)ResolveSupportedAuthentication(25866),
                                     (string)ResolveSupportedAuthentication(25872), (string)ResolveSupportedAuthentication(25878),
                                     (string)ResolveSupportedAuthentication(25884), (string)ResolveSupportedAuthentication(25890),
                                     (string)ResolveSupportedAuthentication(25896), (string)ResolveSupportedAuthentication(25902)};
-            ExceptionPublisher._ExtendedLabels = new string[]{string.Empty, (string)ResolveSupportedAuthentication(25908), (string)ResolveSupportedAuthentication(25914),
+            JapaneseLunisolarCalendarRules._ExtendedLabels = new string[]{string.Empty, (string)ResolveSupportedAuthentication(25908), (string)ResolveSupportedAuthentication(25914),
                                     (string)ResolveSupportedAuthentication(25920), (string)ResolveSupportedAuthentication(25926),
                                     (string)ResolveSupportedAuthentication(25932), (string)ResolveSupportedAuthentication(25938),
                                     (string)ResolveSupportedAuthentication(25944), (string)ResolveSupportedAuthentication(25950),
@@ -285,10 +285,10 @@ namespace Telvozo.Watchers {
             return CustomerCustomer.DeleteGenericInitializer(id);
         }
         internal static int NewSupportedAuthentication(object calendar) {
-            return ((Telvozo.Dispatcher.AlgoCode)calendar).StopGenericPublisher();
+            return ((Telvozo.Dispatcher.LunisolarCalendarRules)calendar).StopGenericPublisher();
         }
         internal static int ReadSupportedAuthentication(object calendar) {
-            return ((Telvozo.Dispatcher.AlgoCode)calendar).ResetGenericPublisher();
+            return ((Telvozo.Dispatcher.LunisolarCalendarRules)calendar).ResetGenericPublisher();
         }
         internal static Telvozo.MyFamilyTree.UIDate MapSupportedAuthentication(object calendar, Telvozo.MyFamilyTree.Date reference) {
             return ((RegErrorMessage)calendar).UpdateGenericPublisher(reference);

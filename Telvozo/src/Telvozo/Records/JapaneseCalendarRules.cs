@@ -14,7 +14,7 @@ namespace Telvozo.Records
     /// Calendar with six eras, whose names, offsets and breakpoints are shared by all instances
     /// through static fields.
     /// </summary>
-    class RegistryCode : IssuerProcessException
+    class JapaneseCalendarRules : IssuerProcessException
     {
         private static readonly AttributeErrorMessage eventCode;
         private static readonly object m_ClientCode;
@@ -80,13 +80,13 @@ namespace Telvozo.Records
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public RegistryCode()
+        public JapaneseCalendarRules()
         {
             CheckSupportedConfig();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        static RegistryCode()
+        static JapaneseCalendarRules()
         {
             // Called before the static fields are built, and again in every instance constructor.
             CheckSupportedConfig();

@@ -7,14 +7,14 @@ using System.Collections.Generic;
 
 namespace Telvozo.Mocks
 {
-    class ContainerAnnotationMock : AlgoCode
+    class TaiwanLunisolarCalendarRules : LunisolarCalendarRules
     {
         static readonly object m_StubCode, paramCode, bridgeCode, schemaCode, m_ServiceCode;
         static readonly Dictionary<double, int> _ErrorCode;
         static readonly Dictionary<double, int> _PrototypeCode;
         static readonly object predicateCode;
         readonly int m_InvocationCode, processCode;
-        static ContainerAnnotationMock()
+        static TaiwanLunisolarCalendarRules()
         {
             // This call runs before any Text lookup in the constructor.
             ContextPublisherStub.VerifyFailureUtils();

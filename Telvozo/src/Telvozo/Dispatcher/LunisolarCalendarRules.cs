@@ -10,7 +10,7 @@ using Telvozo.Watchers;
 
 namespace Telvozo.Dispatcher
 {
-    internal abstract class AlgoCode : RegErrorMessage
+    internal abstract class LunisolarCalendarRules : RegErrorMessage
     {
         private static object dispatcherCode = new global::MyFamilyTree.Classes.SingletonInvocationClass();
 
@@ -418,7 +418,7 @@ namespace Telvozo.Dispatcher
             return TestSupportedConfig(this, caller);
         }
 
-        protected AlgoCode()
+        protected LunisolarCalendarRules()
         {
             DisableSupportedConfig();
         }
@@ -456,7 +456,7 @@ namespace Telvozo.Dispatcher
 
         internal static int EnableSupportedConfig(object a, double last)
         {
-            return ((AlgoCode)a).StartGenericPublisher(last);
+            return ((LunisolarCalendarRules)a).StartGenericPublisher(last);
         }
 
         internal static object RestartSupportedConfig(int info_Y)
@@ -466,12 +466,12 @@ namespace Telvozo.Dispatcher
 
         internal static object AwakeSupportedConfig(object a)
         {
-            return ((AlgoCode)a).ViewGenericPublisher();
+            return ((LunisolarCalendarRules)a).ViewGenericPublisher();
         }
 
         internal static object MoveSupportedConfig(object a)
         {
-            return ((AlgoCode)a).AssetGenericPublisher();
+            return ((LunisolarCalendarRules)a).AssetGenericPublisher();
         }
 
         internal static object ListSupportedConfig(object a, object b, object c)
@@ -491,7 +491,7 @@ namespace Telvozo.Dispatcher
 
         internal static int ExcludeSupportedConfig(object a, int paramPosition, int col_low)
         {
-            return ((AlgoCode)a).LoginGenericPublisher(paramPosition, col_low);
+            return ((LunisolarCalendarRules)a).LoginGenericPublisher(paramPosition, col_low);
         }
 
         internal static bool CustomizeSupportedConfig(object a, double asset)
@@ -531,22 +531,22 @@ namespace Telvozo.Dispatcher
 
         internal static int ResetSupportedConfig(object a)
         {
-            return ((AlgoCode)a).ResetGenericPublisher();
+            return ((LunisolarCalendarRules)a).ResetGenericPublisher();
         }
 
         internal static int IncludeSupportedConfig(object a, double res)
         {
-            return ((AlgoCode)a).ChangeGenericPublisher(res);
+            return ((LunisolarCalendarRules)a).ChangeGenericPublisher(res);
         }
 
         internal static double QuerySupportedConfig(object a, Date key)
         {
-            return ((AlgoCode)a).ConcatGenericPublisher(key);
+            return ((LunisolarCalendarRules)a).ConcatGenericPublisher(key);
         }
 
         internal static object ConnectSupportedConfig(object a)
         {
-            return ((AlgoCode)a).SelectGenericPublisher();
+            return ((LunisolarCalendarRules)a).SelectGenericPublisher();
         }
 
         internal static double TestSupportedConfig(object a, double v)

@@ -7,7 +7,7 @@ using MyFamilyTree.Messages;
 
 namespace Telvozo.Stubs
 {
-    internal class IteratorPublisherStub : RegErrorMessage 
+    internal class BahaiCalendarRules : RegErrorMessage 
     {
         private static readonly object pagePublisher;
         private static readonly object attrPublisher;
@@ -148,9 +148,9 @@ namespace Telvozo.Stubs
             return (setup.Month == 0.0) ? 18.5 : setup.Month;
         }
 
-        public IteratorPublisherStub() { AddSupportedRepository(); }
+        public BahaiCalendarRules() { AddSupportedRepository(); }
 
-        static IteratorPublisherStub()
+        static BahaiCalendarRules()
         {
             AddSupportedRepository();
 
@@ -362,7 +362,7 @@ namespace Telvozo.Stubs
 
             internal static bool SortFailureError() { return false; }
 
-            internal static double SearchFailureError(double first) { return IteratorPublisherStub.InterruptParam(first); }
+            internal static double SearchFailureError(double first) { return BahaiCalendarRules.InterruptParam(first); }
 
             internal static double SetupFailureError(double i) { return Watchers.ModelCodeWatcher.VisitStub(i); }
             #endregion backend parameters
