@@ -1,7 +1,7 @@
 using System;
 using Telvozo.MyFamilyTree;
 using Telvozo.Listeners;
-using static Telvozo.Shared.GlobalProxy;
+using static Telvozo.Shared.PasswordNavigation;
 
 using MyFamilyTree.Workers;
 using MyFamilyTree.Identifiers;
@@ -172,7 +172,7 @@ namespace MyFamilyTree.Filter
 			switch (asset)
 			{
 				case InvocationCodeState.FileLogin:
-					TestSupportedProperty(ConnectSupportedProperty(), ModelAnnotationMock.PasswordCreate);
+					TestSupportedProperty(ConnectSupportedProperty(), PasswordView.PasswordCreate);
 					DisableSupportedProperty(LogoutSupportedWriter(), MerchantAdapter.Cmp.Password);
 					break;
 				case InvocationCodeState.SaveCancel:

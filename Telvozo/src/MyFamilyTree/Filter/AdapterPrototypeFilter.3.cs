@@ -272,7 +272,7 @@ namespace MyFamilyTree.Filter
             switch (i)
             {
                 case InvocationCodeState.PasswordRequired:
-                    TestSupportedProperty(ConnectSupportedProperty(), GlobalProxy.ModelAnnotationMock.PasswordInput);
+                    TestSupportedProperty(ConnectSupportedProperty(), PasswordNavigation.PasswordView.PasswordInput);
                     DisableSupportedProperty(LogoutSupportedWriter(), MerchantAdapter.Cmp.Password);
                     return;
                 case InvocationCodeState.Loaded:

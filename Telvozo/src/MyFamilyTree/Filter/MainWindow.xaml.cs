@@ -365,12 +365,12 @@ namespace MyFamilyTree.Filter
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static object ConnectSupportedProperty()
         {
-            return Telvozo.Shared.GlobalProxy.Instance;
+            return Telvozo.Shared.PasswordNavigation.Instance;
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static void TestSupportedProperty(object proxy, Telvozo.Shared.GlobalProxy.ModelAnnotationMock view)
+        internal static void TestSupportedProperty(object proxy, Telvozo.Shared.PasswordNavigation.PasswordView view)
         {
-            ((Telvozo.Shared.GlobalProxy)proxy).CurrentView = view;
+            ((Telvozo.Shared.PasswordNavigation)proxy).CurrentView = view;
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void DisableSupportedProperty(object adapter, Telvozo.Listeners.MerchantAdapter.Cmp view)
@@ -380,12 +380,12 @@ namespace MyFamilyTree.Filter
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static object CollectSupportedProperty()
         {
-            return Telvozo.Listeners.ParamSystemListener.Instance;
+            return Telvozo.Listeners.StoryNavigation.Instance;
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static Telvozo.Listeners.ParamSystemListener.StoryView FlushSupportedProperty(object listener)
+        internal static Telvozo.Listeners.StoryNavigation.StoryView FlushSupportedProperty(object listener)
         {
-            return ((Telvozo.Listeners.ParamSystemListener)listener).CurrentView;
+            return ((Telvozo.Listeners.StoryNavigation)listener).CurrentView;
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static object SortSupportedProperty()

@@ -38,7 +38,7 @@ namespace MyFamilyTree.Workers
                 {
                     this.baseProxy = value;
                     // The notice name comes from DeleteGenericInitializer with the number also
-                    // used by IdentifierProxy.
+                    // used by BackupNavigation.
                     BaseParamWorker.CompareDistributedCollection(this, BaseParamWorker.PostDistributedCollection(29590));
                 }
             }

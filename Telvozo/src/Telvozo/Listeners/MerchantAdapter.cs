@@ -228,7 +228,7 @@ namespace Telvozo.Listeners
 
                     // When the checks here hold, the setter returns without pushing, so the view
                     // stays as it was and no change is raised.
-                    if (ValidateDistributedInitializer(UpdateDistributedInitializer()) == default(ParamSystemListener.StoryView))
+                    if (ValidateDistributedInitializer(UpdateDistributedInitializer()) == default(StoryNavigation.StoryView))
                     {
                         ResetDistributedInitializer(ReflectDistributedInitializer());
 
@@ -462,13 +462,13 @@ namespace Telvozo.Listeners
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object UpdateDistributedInitializer()
         {
-            return ParamSystemListener.Instance;
+            return StoryNavigation.Instance;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static ParamSystemListener.StoryView ValidateDistributedInitializer(object listener)
+        internal static StoryNavigation.StoryView ValidateDistributedInitializer(object listener)
         {
-            return ((ParamSystemListener)listener).CurrentView;
+            return ((StoryNavigation)listener).CurrentView;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -1,14 +1,14 @@
 namespace Telvozo.Authentication
 {
-    class IdentifierProxy : MyFamilyTree.ObjectBase
+    class BackupNavigation : MyFamilyTree.ObjectBase
     {
-        #region ConfigInitializerAuth
+        #region BackupView
 
         /// <summary>
         /// Which backup page is shown; the default value is BackupLocation, since it is the first
         /// member.
         /// </summary>
-        public enum ConfigInitializerAuth
+        public enum BackupView
         {
             BackupLocation,
             BackupOptions
@@ -18,30 +18,30 @@ namespace Telvozo.Authentication
 
         #region Single instance
 
-        static object m_ServerProxy;
+        static object instance;
 
-        public static IdentifierProxy Instance
+        public static BackupNavigation Instance
         {
             // Lazily created shared instance, with no lock.
-            get { return (IdentifierProxy)(IdentifierProxy.m_ServerProxy ?? (IdentifierProxy.m_ServerProxy = new IdentifierProxy())); }
+            get { return (BackupNavigation)(BackupNavigation.instance ?? (BackupNavigation.instance = new BackupNavigation())); }
         }
 
         #endregion
 
-        ConfigInitializerAuth _DatabaseProxy;
-        public ConfigInitializerAuth CurrentView
+        BackupView currentView;
+        public BackupView CurrentView
         {
-            get { return this._DatabaseProxy; }
+            get { return this.currentView; }
             set
             {
                 // Setting the same view again raises no change notice, so bindings refresh only on
                 // a real change.
-                if (value == this._DatabaseProxy)
+                if (value == this.currentView)
                     return;
-                this._DatabaseProxy = value;
+                this.currentView = value;
                 // The property name for the notice comes from DeleteGenericInitializer with the
                 // same number used by BaseParamWorker.
-                IdentifierProxy.ReadDistributedAnnotation(this, IdentifierProxy.NewDistributedAnnotation(29590));
+                BackupNavigation.ReadDistributedAnnotation(this, BackupNavigation.NewDistributedAnnotation(29590));
             }
         }
 

@@ -2,11 +2,11 @@ using Telvozo.MyFamilyTree;
 
 namespace Telvozo.Listeners
 {
-    class StubSystemListener : ObjectBase
+    class SourceNavigation : ObjectBase
     {
 
         #region Models
-        public enum TimeNodeValues
+        public enum SourceView
         {            
             SourceEdit,
             SourceReplace,
@@ -17,13 +17,13 @@ namespace Telvozo.Listeners
         #endregion Models
 
         private static object instance;
-        public static StubSystemListener Instance
+        public static SourceNavigation Instance
         {
             get
             {
                 // One shared instance, created on first access; all source editing screens read
                 // and write this same state.
-                return (StubSystemListener)(instance ?? (instance = new StubSystemListener()));
+                return (SourceNavigation)(instance ?? (instance = new SourceNavigation()));
             }
         }
 
@@ -31,8 +31,8 @@ namespace Telvozo.Listeners
         /// Holds SourceEdit at start, the zero value of the enum, so an initial SourceEdit
         /// assignment raises nothing.
         /// </summary>
-        private TimeNodeValues currentView;
-        public TimeNodeValues CurrentView
+        private SourceView currentView;
+        public SourceView CurrentView
         {
             get
             {

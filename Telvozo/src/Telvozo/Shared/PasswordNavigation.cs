@@ -6,30 +6,30 @@ namespace Telvozo.Shared
     /// Shared state for which password screen is shown; views bind to Instance and react to change
     /// notifications on CurrentView.
     /// </summary>
-    class GlobalProxy : Telvozo.MyFamilyTree.ObjectBase
+    class PasswordNavigation : Telvozo.MyFamilyTree.ObjectBase
     {
         private static object _Instance;
-        private GlobalProxy.ModelAnnotationMock currentView;
-        public static GlobalProxy Instance
+        private PasswordNavigation.PasswordView currentView;
+        public static PasswordNavigation Instance
         {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get
             {
                // Lazily creates the single instance on first read; the check and assignment are
                // not locked, so first access is expected from one thread.
-               return (GlobalProxy)(GlobalProxy._Instance ?? (GlobalProxy._Instance = new GlobalProxy()));
+               return (PasswordNavigation)(PasswordNavigation._Instance ?? (PasswordNavigation._Instance = new PasswordNavigation()));
             }
         
         }
 
-        public enum ModelAnnotationMock
+        public enum PasswordView
         {
             PasswordCreate,
             PasswordInput,
             PasswordChange
         }
 
-        public GlobalProxy.ModelAnnotationMock CurrentView
+        public PasswordNavigation.PasswordView CurrentView
         {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get

@@ -6,26 +6,26 @@ namespace Telvozo.Stubs {
     /// Holds which spell-check panel is shown and raises a change notice when it moves to another
     /// panel.
     /// </summary>
-    internal class ProducerPublisherStub : ObjectBase {
-        private static object _DatabaseFilter;
-        private DataSourceID m_AdvisorFilter;
+    internal class SpellCheckNavigation : ObjectBase {
+        private static object instance;
+        private SpellCheckView currentView;
         
         /// <summary>
         /// Created lazily on first read. There is no locking, so two threads reading it for the
         /// first time at once could each build an instance.
         /// </summary>
-        public static ProducerPublisherStub Instance { [MethodImpl(MethodImplOptions.NoInlining)] get =>
-            (ProducerPublisherStub)(_DatabaseFilter ?? (_DatabaseFilter = new ProducerPublisherStub())); }
+        public static SpellCheckNavigation Instance { [MethodImpl(MethodImplOptions.NoInlining)] get =>
+            (SpellCheckNavigation)(instance ?? (instance = new SpellCheckNavigation())); }
         
-        public DataSourceID CurrentView {
-            [MethodImpl(MethodImplOptions.NoInlining)] get => m_AdvisorFilter;
+        public SpellCheckView CurrentView {
+            [MethodImpl(MethodImplOptions.NoInlining)] get => currentView;
             
             [MethodImpl(MethodImplOptions.NoInlining)]
             set {
                 // Setting the panel that is already shown does nothing, so bound views get no
                 // repeated notice.
-                if (value != m_AdvisorFilter) {
-                    m_AdvisorFilter = value;
+                if (value != currentView) {
+                    currentView = value;
                     // The notice is raised only after the field is written, so handlers that read
                     // CurrentView see the new value. The property name comes from a table lookup
                     // by id.
@@ -58,7 +58,7 @@ namespace Telvozo.Stubs {
         /// The order of the members fixes their numeric values, 0 for SpellCheckOptions through 4
         /// for SpellCheckProgress, so any stored or compared numbers depend on it.
         /// </summary>
-        public enum DataSourceID {
+        public enum SpellCheckView {
             SpellCheckOptions,
             SpellCheckCorrections,
             SpellCheckEditDictionary,

@@ -2,12 +2,12 @@ using Telvozo.MyFamilyTree;
 
 namespace Telvozo.Authentication
 {
-    class ReaderInitializerAuth : ObjectBase
+    class CitationNavigation : ObjectBase
     {
 
         #region Models
         
-        public enum RemoteStreamOptions
+        public enum CitationView
         {            
             CitationEdit,
             CitationLink,
@@ -17,13 +17,13 @@ namespace Telvozo.Authentication
         #endregion Models
 
         private static object instance;
-        public static ReaderInitializerAuth Instance
+        public static CitationNavigation Instance
         {
             get
             {
                 // Lazily builds the one shared instance on first access; the field is typed
                 // object, so the cast is needed on every read.
-                return (ReaderInitializerAuth)(instance ?? (instance = new ReaderInitializerAuth()));
+                return (CitationNavigation)(instance ?? (instance = new CitationNavigation()));
             }
         }
 
@@ -31,8 +31,8 @@ namespace Telvozo.Authentication
         /// Defaults to CitationEdit, the zero value, so setting CitationEdit before any other view
         /// never notifies listeners.
         /// </summary>
-        private RemoteStreamOptions currentView;
-        public RemoteStreamOptions CurrentView
+        private CitationView currentView;
+        public CitationView CurrentView
         {
             get
             {

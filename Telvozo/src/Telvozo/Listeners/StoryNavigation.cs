@@ -3,7 +3,7 @@ namespace Telvozo.Listeners {
     /// Process-wide holder of the current story view that raises a property-changed notification
     /// when the view changes.
     /// </summary>
-    class ParamSystemListener : Telvozo.MyFamilyTree.ObjectBase {
+    class StoryNavigation : Telvozo.MyFamilyTree.ObjectBase {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static bool CallDistributedResolver() {
             return true;
@@ -25,18 +25,18 @@ namespace Telvozo.Listeners {
             Telvozo.Stubs.ContextPublisherStub.VerifyFailureUtils();
         }
         public enum StoryView { StoryEditor, StoryReader };
-        static private ParamSystemListener m_Instance;
+        static private StoryNavigation m_Instance;
         private StoryView m_CurrentView;
 
         /// <summary>
         /// Created lazily on first access, with no locking, so concurrent first calls could each
         /// create an instance.
         /// </summary>
-        public static ParamSystemListener Instance {
+        public static StoryNavigation Instance {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get {
                 if (m_Instance == null)
-                    m_Instance = new ParamSystemListener();
+                    m_Instance = new StoryNavigation();
                 return m_Instance;
             }
         }
