@@ -6,9 +6,9 @@ namespace Telvozo.Mocks
 	/// <summary>
 	/// Attached property that recolours the squiggle to suit the current theme
 	/// </summary>
-	internal class InterpreterAnnotationMock
+	internal class SpellCheckSquiggleEffect
 	{
-		public static readonly DependencyProperty UseCustomSquiggleProperty = DependencyProperty.RegisterAttached("UseCustomSquiggle", typeof(bool?), typeof(InterpreterAnnotationMock),
+		public static readonly DependencyProperty UseCustomSquiggleProperty = DependencyProperty.RegisterAttached("UseCustomSquiggle", typeof(bool?), typeof(SpellCheckSquiggleEffect),
 			new FrameworkPropertyMetadata(null, OnUseCustomSquiggleChanged));
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
