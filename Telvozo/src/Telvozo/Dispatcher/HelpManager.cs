@@ -11,11 +11,11 @@ namespace Telvozo.Dispatcher
 	/// Shows an online help page for the element under the mouse, or for the open root popup, when
 	/// the Help command runs in a DPIAwareWindow.
 	/// </summary>
-	static class TemplateOrderDispatcher
+	static class HelpManager
 	{
-        public static readonly DependencyProperty HelpStringProperty = DependencyProperty.RegisterAttached("HelpString", typeof(string), typeof(TemplateOrderDispatcher));
+        public static readonly DependencyProperty HelpStringProperty = DependencyProperty.RegisterAttached("HelpString", typeof(string), typeof(HelpManager));
 
-        static TemplateOrderDispatcher()
+        static HelpManager()
         {
             CommandBinding _HelpCommandBinding = new CommandBinding(ApplicationCommands.Help, ExecuteHelp, CanExecuteHelp);
             // Registered once per class, so every DPIAwareWindow handles Help without its own
