@@ -7,7 +7,7 @@ namespace Telvozo.Maps
 	/// <summary>
 	/// Selects the display template for items presented inside a combo box.
 	/// </summary>
-	internal sealed class InvocationStubMap : DataTemplateSelector
+	internal sealed class ComboBoxItemTemplateSelector : DataTemplateSelector
 	{
 		private DataTemplate _displayTemplate;
 
