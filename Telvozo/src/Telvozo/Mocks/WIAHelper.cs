@@ -23,14 +23,14 @@ namespace Telvozo.Mocks
     /// Static helpers for scanning and photo printing through WIA COM objects; each helper creates
     /// its own COM objects rather than sharing them.
     /// </summary>
-    internal static class IdentifierAnnotationMock
+    internal static class WIAHelper
     {
         /// <summary>
         /// Reports whether all WIA classes can be created; any failure to create or cast one
         /// returns false instead of throwing.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static bool FlushValue()
+        internal static bool IsTwainOrWiaAvailable()
         {
             try
             {
@@ -69,11 +69,11 @@ namespace Telvozo.Mocks
         /// Connect yields false without trying later scanners.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static bool FillValue()
+        internal static bool IsScannerAvailable()
         {
             // Without the WIA classes the DeviceManager below could not be created, so this check
             // runs first.
-            if (!FlushValue())
+            if (!IsTwainOrWiaAvailable())
             {
                 return false;
             }
@@ -110,9 +110,9 @@ namespace Telvozo.Mocks
         /// user cancels, or saving fails.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static string RemoveValue()
+        internal static string GetScannerOutputFile()
         {
-            if (!FillValue())
+            if (!IsScannerAvailable())
             {
                 // The message box appears only in the no-scanner case; cancel and save errors stay
                 // silent.
@@ -155,9 +155,9 @@ namespace Telvozo.Mocks
         /// missing or the sequence is empty.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void CancelValue(IEnumerable<string> value)
+        internal static void ShowPhotoPrintingWizard(IEnumerable<string> value)
         {
-            if (!FlushValue())
+            if (!IsTwainOrWiaAvailable())
             {
                 return;
             }
@@ -198,11 +198,11 @@ namespace Telvozo.Mocks
         /// Prints the input file.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void CalculateValue(object init)
+        internal static void ShowPrintDialog(object init)
         {
             // Files accepted by ResolveInterceptor go through the WIA wizard when WIA is
             // available; everything else uses the shell print verbs below.
-            if (FlushValue() && PackagedFile.ResolveInterceptor(init))
+            if (IsTwainOrWiaAvailable() && PackagedFile.ResolveInterceptor(init))
             {
                 var commonDialog =
                     (CommonDialog)
