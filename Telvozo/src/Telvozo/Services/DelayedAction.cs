@@ -8,7 +8,7 @@ namespace Telvozo.Services
 	/// Creates a throttled delayed call.
 	/// E.g. to be used in mouse move throttled trigger call.
 	/// </summary>
-	internal partial class MapStubService : IDisposable
+	internal partial class DelayedAction : IDisposable
 	{
 		/// <summary>
 		/// Held as object and cast to System.Threading.Timer on each use; null once Dispose has
@@ -22,9 +22,9 @@ namespace Telvozo.Services
 		// Keep it to avoid it beeing deleted by the GC.
 		// It must be alive to make the lambda persist.
 
-		private MapStubService(Action init)
+		private DelayedAction(Action init)
 		{
-			// Only this constructor creates the timer; callers go through ConnectReponse.
+			// Only this constructor creates the timer; callers go through Create.
 			VerifyContext();
 			ValueListener listener = new ValueListener();
 			// The listener holds both the action and this owner, so the timer callback can clear
@@ -32,7 +32,7 @@ namespace Telvozo.Services
 			listener.m_Action = init;
 			ListDistributedMerchant(this);
 			listener.m_Owner = this;
-			// Created with no due time, so it does not fire until ResolveReponse schedules it.
+			// Created with no due time, so it does not fire until Restart schedules it.
 			m_Timer = new Timer(listener.OnTimerElapsed);
 		}
 
@@ -40,7 +40,7 @@ namespace Telvozo.Services
 		{
 		}
 		
-		public void ResolveReponse(TimeSpan last)
+		public void Restart(TimeSpan last)
 		{
 			// Pending is set before the null check, so after Dispose it stays true because no
 			// callback will clear it.
@@ -54,14 +54,14 @@ namespace Telvozo.Services
 			ChangeTimer(timer, last, TimeSpan.FromMilliseconds(-1d));
 		}
 
-		public bool RestartReponse() => m_IsPending;
+		public bool IsPending() => m_IsPending;
 
-		public static MapStubService ConnectReponse(object task)
+		public static DelayedAction Create(object task)
 		{
 			if (task == null)
 				throw new ArgumentNullException((string)GetString(186498));
 			// The cast throws InvalidCastException if the argument is not an Action.
-			return new MapStubService((Action)task);
+			return new DelayedAction((Action)task);
 		}
 
 		public void Dispose()
@@ -93,7 +93,7 @@ namespace Telvozo.Services
 		private sealed partial class ValueListener
 		{
 			public Action m_Action;
-			public MapStubService m_Owner;
+			public DelayedAction m_Owner;
 
 			/// <summary>
 			/// Initializes a new instance of the <see cref="ValueListener"/> class.
