@@ -5,7 +5,7 @@ using System.Windows.Input;
 
 namespace Telvozo.Watchers
 {
-    internal static class AttributeConnection
+    internal static class CSVReport
     {        
         #region Private Methods
 
@@ -15,7 +15,7 @@ namespace Telvozo.Watchers
         /// always restored.
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static bool ConnectAttribute(object asset, object second)
+        internal static bool Export(object asset, object second)
         {
             // The original mode is saved before it is changed, so the finally block can put it
             // back.
