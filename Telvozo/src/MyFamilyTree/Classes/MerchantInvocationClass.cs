@@ -62,7 +62,7 @@ namespace MyFamilyTree.Classes
 			CountSupportedRole();
 			// Each collection comparer gets its own element comparer; swapping one changes both
 			// equality and hashing of that collection.
-			_ConfigParam = new ObjectCollectionComparer<YDNASTR> { Comparer = new Telvozo.Mocks.PageAnnotationMock() };
+			_ConfigParam = new ObjectCollectionComparer<YDNASTR> { Comparer = new Telvozo.Mocks.YDNASTREqualityComparer() };
 			m_BaseParam = new ObjectCollectionComparer<YDNASNP> { Comparer = new MyFamilyTree.Exceptions.DispatcherProcessException() };
 			_RefParam = new ObjectCollectionComparer<Note> { Comparer = new Telvozo.Listeners.ServicePrototype() };
 			// Registration happens after the three collection comparers are set, so a registered

@@ -21,7 +21,7 @@ namespace MyFamilyTree.Configurations
         public ExceptionSchemaConfig()
         {
             RemoveSupportedServer();
-            this.m_ItemPrototype = new PublisherSystemListener();
+            this.m_ItemPrototype = new PackagedFileEqualityComparer();
             this.m_ParameterPrototype = new ObjectCollectionComparer<Note>() { Comparer = new ServicePrototype() };
             VerifySupportedServer(this);
         }

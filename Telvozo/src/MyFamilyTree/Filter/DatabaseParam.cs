@@ -20,7 +20,7 @@ namespace MyFamilyTree.Filter
 
         /// <summary>
         /// Equal tests need matching ids, names, descriptions, haplogroups and reference samples.
-        /// Their marker lists must also match under ProducerOrderDispatcher, and their notes under
+        /// Their marker lists must also match under MtDNASNPEqualityComparer, and their notes under
         /// ServicePrototype.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -123,7 +123,7 @@ namespace MyFamilyTree.Filter
             // Equals and GetHashCode use them directly.
             _snpComparer = new ObjectCollectionComparer<MtDNASNP>()
             {
-                Comparer = new ProducerOrderDispatcher()
+                Comparer = new MtDNASNPEqualityComparer()
             };
             _noteComparer = new ObjectCollectionComparer<Note>()
             {

@@ -89,7 +89,7 @@ namespace Telvozo.Dispatcher
 			// The comparers are shared by every instance and built once here. The true arguments
 			// and the CheckId flags below switch on checking of ids for each record kind.
 			PolicyOrderDispatcher.m_PersonComparer = new OrderSystemListener(true);
-			PolicyOrderDispatcher.m_SourceComparer = new ProducerInvocation(true);
+			PolicyOrderDispatcher.m_SourceComparer = new SourceEqualityComparer(true);
 			TaskSchemaConfig taskSchemaConfig = new TaskSchemaConfig();
 			PrepareSupportedInterceptor(taskSchemaConfig, true);
 			PolicyOrderDispatcher.m_RepositoryComparer = taskSchemaConfig;
@@ -99,7 +99,7 @@ namespace Telvozo.Dispatcher
 			SystemPredicateProperty systemPredicateProperty = new SystemPredicateProperty();
 			DefineSupportedInterceptor(systemPredicateProperty, true);
 			PolicyOrderDispatcher.m_AuthorComparer = systemPredicateProperty;
-			PublisherSystemListener publisherSystemListener = new PublisherSystemListener();
+			PackagedFileEqualityComparer publisherSystemListener = new PackagedFileEqualityComparer();
 			DeleteSupportedInterceptor(publisherSystemListener, true);
 			PolicyOrderDispatcher.m_PackagedFileComparer = publisherSystemListener;
 			// This is the only comparer field not marked readonly.

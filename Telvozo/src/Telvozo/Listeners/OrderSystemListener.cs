@@ -22,8 +22,8 @@ namespace Telvozo.Listeners
 		public OrderSystemListener(bool comparei = false)
 		{
 			FindSupportedPrototype();
-			m_AuthenticationInvocation = new SpecificationSystemRecord() { };
-			_IssuerInvocation = new AttrAnnotationMock() { };
+			m_AuthenticationInvocation = new BiologyEqualityComparer() { };
+			_IssuerInvocation = new StoryEqualityComparer() { };
 			m_GetterInvocation = new AdvisorServiceFactory() { };
 			_FactoryInvocation = new ThreadInvocation() { };
 			algoInvocation = new StringCollectionComparer() { };
@@ -32,12 +32,12 @@ namespace Telvozo.Listeners
 			// created. Their CheckId values come from comparei directly, not from this comparer's
 			// CheckId.
 			ValidateSupportedPrototype(this, comparei);
-			m_AdapterInvocation = new ObjectCollectionComparer<Fact>() { Comparer = new AnnotationSystemListener() { CheckId = comparei } };
+			m_AdapterInvocation = new ObjectCollectionComparer<Fact>() { Comparer = new FactEqualityComparer() { CheckId = comparei } };
 			_ProxyInvocation = new ObjectCollectionComparer<Citation>() { Comparer = new RuleInvocationClass() { CheckId = comparei } };
 			m_ItemInvocation = new ObjectCollectionComparer<ParentRelationship>() { Comparer = new ThreadSchemaDeSerializer() { CheckId = comparei } };
-			parameterInvocation = new ObjectCollectionComparer<ChildRelationship>() { Comparer = new SchemaPrototype() { CheckId = comparei } };
+			parameterInvocation = new ObjectCollectionComparer<ChildRelationship>() { Comparer = new ChildRelationshipEqualityComparer() { CheckId = comparei } };
 			_ImporterInvocation = new ObjectCollectionComparer<Association>() { Comparer = new ReaderErrorMessage() { CheckId = comparei } };
-			filterInvocation = new ObjectCollectionComparer<SpouseRelationship>() { Comparer = new InitializerSystemListener() { CheckId = comparei } };
+			filterInvocation = new ObjectCollectionComparer<SpouseRelationship>() { Comparer = new SpouseRelationshipEqualityComparer() { CheckId = comparei } };
 			strategyInvocation = new ObjectCollectionComparer<Note>() { Comparer = new ServicePrototype() { CheckId = comparei } };
 			_ConnectionInvocation = new ObjectCollectionComparer<Name>() { Comparer = new ProccesorInvocation() { CheckId = comparei } };
 		}
@@ -231,7 +231,7 @@ namespace Telvozo.Listeners
 		private ObjectCollectionComparer<ChildRelationship> parameterInvocation;
 		internal static Boolean ComputeSupportedPrototype(Object comparer, Object first, Object second)
 		{
-			return ((SpecificationSystemRecord)comparer).Equals((Biology)first, (Biology)second);
+			return ((BiologyEqualityComparer)comparer).Equals((Biology)first, (Biology)second);
 		}
 		internal static Object PushSupportedPrototype(Object person)
 		{
@@ -243,7 +243,7 @@ namespace Telvozo.Listeners
 		}
 		internal static Boolean FillSupportedPrototype(Object comparer, Object first, Object second)
 		{
-			return ((AttrAnnotationMock)comparer).Equals((Story)first, (Story)second);
+			return ((StoryEqualityComparer)comparer).Equals((Story)first, (Story)second);
 		}
 		private Object _IssuerInvocation;
 		internal static Boolean PrintSupportedPrototype(Object person)
@@ -287,7 +287,7 @@ namespace Telvozo.Listeners
 		private Object m_GetterInvocation;
 		internal static Int32 ReadSupportedPrototype(Object comparer, Object value)
 		{
-			return ((AttrAnnotationMock)comparer).GetHashCode((Story)value);
+			return ((StoryEqualityComparer)comparer).GetHashCode((Story)value);
 		}
 		internal static Int32 MapSupportedPrototype(Object comparer, Object value)
 		{
@@ -295,7 +295,7 @@ namespace Telvozo.Listeners
 		}
 		internal static Int32 ManageSupportedPrototype(Object comparer, Object value)
 		{
-			return ((SpecificationSystemRecord)comparer).GetHashCode((Biology)value);
+			return ((BiologyEqualityComparer)comparer).GetHashCode((Biology)value);
 		}
 	}
 }

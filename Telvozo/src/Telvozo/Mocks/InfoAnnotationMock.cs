@@ -55,7 +55,7 @@ namespace Telvozo.Mocks
             CreateSupportedProccesor();
             // The comparer is created before InterruptSupportedProccesor receives this instance,
             // because VerifyGenericCode relies on it being set.
-            m_MockPrototype = new ProducerInvocation(false);
+            m_MockPrototype = new SourceEqualityComparer(false);
 
             InterruptSupportedProccesor(this);
         }

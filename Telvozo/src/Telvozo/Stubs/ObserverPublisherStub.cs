@@ -67,22 +67,22 @@ namespace Telvozo.Stubs
         static ObserverPublisherStub()
         {
             personComparer = new OrderSystemListener(false);
-            sourceComparer = new ProducerInvocation(false);
+            sourceComparer = new SourceEqualityComparer(false);
             repositoryComparer = new global::MyFamilyTree.Configurations.TaskSchemaConfig();
             taskComparer = new global::MyFamilyTree.Identifiers.ObserverInvocation();
             authorComparer = new global::MyFamilyTree.Properties.SystemPredicateProperty();
             idComparer = new global::MyFamilyTree.Workers.AdvisorParamWorker<ObjectBase>();
-            multimediaComparer = new PublisherSystemListener();
+            multimediaComparer = new PackagedFileEqualityComparer();
             multimediaIdComparer = new global::MyFamilyTree.Filter.ParameterPrototypeFilter();
-            dataEventComparer = new CodeSystemListener();
-            repositoryCitationComparer = new PrototypePrototype();
+            dataEventComparer = new SourceDataEventEqualityComparer();
+            repositoryCitationComparer = new SourceRepositoryCitationEqualityComparer();
             mtDnaComparer = new global::MyFamilyTree.Filter.DatabaseParam();
-            atDnaComparer = new InterpreterParam();
+            atDnaComparer = new AtDNAEqualityComparer();
             yDnaComparer = new global::MyFamilyTree.Classes.MerchantInvocationClass();
             nameComparer = new global::MyFamilyTree.Licensing.ProccesorInvocation();
             citationComparer = new global::MyFamilyTree.Classes.RuleInvocationClass();
             noteComparer = new ServicePrototype();
-            factComparer = new AnnotationSystemListener();
+            factComparer = new FactEqualityComparer();
             associationComparer = new global::MyFamilyTree.Messages.ReaderErrorMessage();
             customIdComparer = new global::MyFamilyTree.Licensing.InstancePredicateLicense();
             customTagComparer = new global::MyFamilyTree.Configurations.FacadeParam();

@@ -10,7 +10,7 @@ using System.Runtime.CompilerServices;
 
 namespace Telvozo.Records
 {
-    internal partial class SpecificationSystemRecord : IEqualityComparer<Biology>
+    internal partial class BiologyEqualityComparer : IEqualityComparer<Biology>
     {
         private ObjectCollectionComparer<Note> publisherPredicate;
 
@@ -91,7 +91,7 @@ namespace Telvozo.Records
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public SpecificationSystemRecord()
+        public BiologyEqualityComparer()
         {
             RateSupportedStatus();
             // Each collection comparer is built with its element comparer once and reused; all
@@ -106,7 +106,7 @@ namespace Telvozo.Records
             };
             _AnnotationPredicate = new ObjectCollectionComparer<AtDNA>
             {
-                Comparer = new InterpreterParam()
+                Comparer = new AtDNAEqualityComparer()
             };
             m_StubPredicate = new ObjectCollectionComparer<MtDNA>
             {

@@ -7,16 +7,16 @@ namespace Telvozo.Maps
     using global::MyFamilyTree.Messages;
     using global::MyFamilyTree.Serialization;
     
-    partial class InterpreterParam : ObjectBaseComparer<AtDNA>
+    partial class AtDNAEqualityComparer : ObjectBaseComparer<AtDNA>
     {
         ObjectCollectionComparer<AtDNASNP> snpComparer;
         ObjectCollectionComparer<AtDNASTR> strComparer;
         ObjectCollectionComparer<Note> noteComparer;
 
-        public InterpreterParam()
+        public AtDNAEqualityComparer()
         {
             ContextPublisherStub.VerifyFailureUtils();
-            snpComparer = new ObjectCollectionComparer<AtDNASNP>() { Comparer = new PredicateStubMap() };
+            snpComparer = new ObjectCollectionComparer<AtDNASNP>() { Comparer = new AtDNASNPEqualityComparer() };
             strComparer = new ObjectCollectionComparer<AtDNASTR>() { Comparer = new CollectionSchemaDeSerializer() };
             noteComparer = new ObjectCollectionComparer<Note>() { Comparer = new ServicePrototype() };
             // The comparers are assigned before this call, so they already exist by the time this

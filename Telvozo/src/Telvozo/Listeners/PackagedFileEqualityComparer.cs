@@ -9,7 +9,7 @@ namespace Telvozo.Listeners
     using System;
     using System.Runtime.CompilerServices;
 
-    internal partial class PublisherSystemListener : ObjectBaseComparer<PackagedFile>
+    internal partial class PackagedFileEqualityComparer : ObjectBaseComparer<PackagedFile>
     {
         private object m_PrinterPrototype;
         private ObjectCollectionComparer<Citation> attributePrototype;
@@ -138,7 +138,7 @@ namespace Telvozo.Listeners
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public PublisherSystemListener()
+        public PackagedFileEqualityComparer()
         {
             // The comparers must exist before Equals or GetHashCode runs, because both dereference
             // these fields without a null check.

@@ -6,7 +6,7 @@ using System.Runtime.CompilerServices;
 
 namespace Telvozo.Maps
 {
-    partial class PredicateStubMap : ObjectBaseComparer<AtDNASNP>
+    partial class AtDNASNPEqualityComparer : ObjectBaseComparer<AtDNASNP>
     {
         /// <summary>
         /// Two markers are equal only if both are non-null, their ids match, and rsid, chromosome,
@@ -91,7 +91,7 @@ namespace Telvozo.Maps
 
         [MethodImpl(MethodImplOptions.NoInlining)]
 
-        public PredicateStubMap()
+        public AtDNASNPEqualityComparer()
         {
             // Runs before the instance is registered through GetSupportedRole.
             VerifyEnvironment();

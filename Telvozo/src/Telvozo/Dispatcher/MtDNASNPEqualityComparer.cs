@@ -6,7 +6,7 @@ using System.Runtime.CompilerServices;
 
 namespace Telvozo.Dispatcher
 {
-    partial class ProducerOrderDispatcher : ObjectBaseComparer<MtDNASNP>
+    partial class MtDNASNPEqualityComparer : ObjectBaseComparer<MtDNASNP>
     {
         /// <summary>
         /// Mitochondrial markers are compared only by id and Difference.
@@ -57,7 +57,7 @@ namespace Telvozo.Dispatcher
 
         [MethodImpl(MethodImplOptions.NoInlining)]
 
-        public ProducerOrderDispatcher()
+        public MtDNASNPEqualityComparer()
         {
             // Runs before PrintSupportedRole receives this instance.
             VerifyEnvironment();

@@ -7,7 +7,7 @@ namespace Telvozo.States
     /// <summary>
     /// Compares two <see cref="MyFamilyTree.AgeAtEvent"/>s.
     /// </summary>
-    internal partial class AnnotationCodeState : Telvozo.MyFamilyTree.ObjectBaseComparer<Telvozo.MyFamilyTree.AgeAtEvent>
+    internal partial class AgeAtEventEqualityComparer : Telvozo.MyFamilyTree.ObjectBaseComparer<Telvozo.MyFamilyTree.AgeAtEvent>
     {
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override bool Equals(Telvozo.MyFamilyTree.AgeAtEvent x, Telvozo.MyFamilyTree.AgeAtEvent y)
@@ -64,7 +64,7 @@ namespace Telvozo.States
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public AnnotationCodeState()
+        public AgeAtEventEqualityComparer()
         {
             ContextPublisherStub.VerifyFailureUtils();
             ExcludeSupportedTag(this);

@@ -3,9 +3,9 @@ using Telvozo.MyFamilyTree;
 
 namespace Telvozo.Authentication
 {
-    internal partial class InvocationParam : IEqualityComparer<WitnessViewModel>
+    internal partial class WitnessEqualityComparer : IEqualityComparer<WitnessViewModel>
     {
-        public InvocationParam()
+        public WitnessEqualityComparer()
         {
             MoveSupportedDic();
             ListSupportedDic(this);

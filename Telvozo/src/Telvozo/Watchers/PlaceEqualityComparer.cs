@@ -8,7 +8,7 @@ using System.Runtime.CompilerServices;
 
 namespace Telvozo.Watchers
 {
-    internal partial class SystemPredicate : IEqualityComparer<Place>
+    internal partial class PlaceEqualityComparer : IEqualityComparer<Place>
     {
         private ObjectCollectionComparer<Note> m_InitializerPredicate;
 
@@ -58,7 +58,7 @@ namespace Telvozo.Watchers
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public SystemPredicate()
+        public PlaceEqualityComparer()
         {
             PushSupportedStatus();
             // The note comparer is built once per instance and reused for every call to Equals and

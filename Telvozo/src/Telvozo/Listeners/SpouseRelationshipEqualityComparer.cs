@@ -8,7 +8,7 @@ namespace Telvozo.Listeners
     using System;
     using System.Runtime.CompilerServices;
 
-    internal partial class InitializerSystemListener : ObjectBaseComparer<SpouseRelationship>
+    internal partial class SpouseRelationshipEqualityComparer : ObjectBaseComparer<SpouseRelationship>
     {
         /// <summary>
         /// Compares fact lists through the fact comparer, whose CheckId follows the constructor
@@ -26,7 +26,7 @@ namespace Telvozo.Listeners
         /// notes.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public InitializerSystemListener(bool initreguired = false)
+        public SpouseRelationshipEqualityComparer(bool initreguired = false)
         {
             InterruptSupportedServer();
             m_WriterPrototype = new StringCollectionComparer();
@@ -35,7 +35,7 @@ namespace Telvozo.Listeners
             // what it does runs before the flag is in effect.
             PublishSupportedServer(this);
             AddSupportedServer(this, initreguired);
-            AnnotationSystemListener factComparer = new AnnotationSystemListener();
+            FactEqualityComparer factComparer = new FactEqualityComparer();
             InsertSupportedServer(factComparer, initreguired);
             this.m_ProcessPrototype = new ObjectCollectionComparer<Telvozo.MyFamilyTree.Fact>() { Comparer = factComparer };
             RuleInvocationClass citationComparer = new RuleInvocationClass();

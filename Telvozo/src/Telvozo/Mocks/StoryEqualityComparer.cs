@@ -8,7 +8,7 @@ namespace Telvozo.Mocks
     /// Two stories count as the same record only when import text, both content hashes and both
     /// save times all match.
     /// </summary>
-    internal class AttrAnnotationMock : IEqualityComparer<Story>
+    internal class StoryEqualityComparer : IEqualityComparer<Story>
     {
         public bool Equals(Story key, Story pred) {
             // Returns false if either story is null, so a null story never equals another story or

@@ -10,10 +10,10 @@ namespace Telvozo.Records
     /// <remarks>
     /// This will check if two <see cref="MyFamilyTree.ChildRelationship"/>s are identical.
     /// </remarks>
-    internal partial class SchemaPrototype : Telvozo.MyFamilyTree.ObjectBaseComparer<Telvozo.MyFamilyTree.ChildRelationship>
+    internal partial class ChildRelationshipEqualityComparer : Telvozo.MyFamilyTree.ObjectBaseComparer<Telvozo.MyFamilyTree.ChildRelationship>
     {
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public SchemaPrototype(bool checkId = false)
+        public ChildRelationshipEqualityComparer(bool checkId = false)
         {
             ContextPublisherStub.VerifyFailureUtils();
             TestSupportedTag(this);

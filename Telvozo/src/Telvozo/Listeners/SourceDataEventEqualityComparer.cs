@@ -7,7 +7,7 @@ using System.Runtime.CompilerServices;
 
 namespace Telvozo.Listeners
 {
-    internal partial class CodeSystemListener : ObjectBaseComparer<SourceDataEvent>
+    internal partial class SourceDataEventEqualityComparer : ObjectBaseComparer<SourceDataEvent>
     {
         /// <summary>
         /// Held as object and cast back to a CustomDate comparer at each use; Equals and
@@ -60,7 +60,7 @@ namespace Telvozo.Listeners
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public CodeSystemListener()
+        public SourceDataEventEqualityComparer()
         {
             TestSupportedStatus();
             // The date comparer must exist before the instance is used, since both Equals and

@@ -8,7 +8,7 @@ namespace Telvozo.Listeners
     /// Both collection comparers are built in the constructor, so Equals and GetHashCode rely on it
     /// having run.
     /// </summary>
-    internal class PrototypePrototype : ObjectBaseComparer<SourceRepositoryCitation>
+    internal class SourceRepositoryCitationEqualityComparer : ObjectBaseComparer<SourceRepositoryCitation>
     {
         private ObjectCollectionComparer<CallNumber> m_PredicatePrototype;
         private ObjectCollectionComparer<Note> _InvocationPrototype;
@@ -40,7 +40,7 @@ namespace Telvozo.Listeners
             return ret;
         }
 
-        public PrototypePrototype()
+        public SourceRepositoryCitationEqualityComparer()
         {
             // The inner comparers are created without setting CheckId, so they keep their default
             // identifier rule regardless of this comparer's setting.

@@ -6,7 +6,7 @@ using System.Runtime.CompilerServices;
 
 namespace Telvozo.Listeners
 {
-    internal partial class AnnotationSystemListener : ObjectBaseComparer<Fact>
+    internal partial class FactEqualityComparer : ObjectBaseComparer<Fact>
     {
         private ObjectCollectionComparer<Citation> m_ParamPredicate;
         private ObjectCollectionComparer<FactWitness> m_BridgePredicate;
@@ -165,7 +165,7 @@ namespace Telvozo.Listeners
                     }
 
                 // An individual fact compares a single age, while a family fact compares a
-                // collection of ages. Both use an AnnotationCodeState comparer, set up in the
+                // collection of ages. Both use an AgeAtEventEqualityComparer comparer, set up in the
                 // constructor.
                 case FactType.Individual:
                     return ((ObjectBaseComparer<AgeAtEvent>)processPredicate).Equals((AgeAtEvent)RestartSupportedInfo(value), (AgeAtEvent)RestartSupportedInfo(pol));
@@ -293,25 +293,25 @@ namespace Telvozo.Listeners
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public AnnotationSystemListener()
+        public FactEqualityComparer()
         {
             // This runs before any comparer is built. ExcludeSupportedInfo runs last, only after
             // every field has been assigned.
             PopSupportedInfo();
             this._ServicePredicate = new Telvozo.MyFamilyTree.StringCollectionComparer();
             this._ErrorPredicate = new Telvozo.States.ThreadInvocation();
-            this.prototypePredicate = new Telvozo.Watchers.SystemPredicate();
+            this.prototypePredicate = new Telvozo.Watchers.PlaceEqualityComparer();
             // Notes are compared as a collection with ServicePrototype as the comparer for each
             // element.
             this.predicatePredicate = new Telvozo.MyFamilyTree.ObjectCollectionComparer<Telvozo.MyFamilyTree.Note>(){Comparer = new ServicePrototype()};
             this._InvocationPredicate = new global::MyFamilyTree.Factories.AdvisorServiceFactory();
-            // processPredicate and _SchemaPredicate both use AnnotationCodeState. That keeps age
+            // processPredicate and _SchemaPredicate both use AgeAtEventEqualityComparer. That keeps age
             // matching the same for a single individual age and for a family's list of ages.
-            this.processPredicate = new Telvozo.States.AnnotationCodeState();
+            this.processPredicate = new Telvozo.States.AgeAtEventEqualityComparer();
             this.accountPredicate = new global::MyFamilyTree.Licensing.SpecificationPredicateLicense();
             this.m_ParamPredicate = new Telvozo.MyFamilyTree.ObjectCollectionComparer<Telvozo.MyFamilyTree.Citation>(){Comparer = new global::MyFamilyTree.Classes.RuleInvocationClass()};
             this.m_BridgePredicate = new Telvozo.MyFamilyTree.ObjectCollectionComparer<Telvozo.MyFamilyTree.FactWitness>(){Comparer = new global::MyFamilyTree.Exceptions.IteratorProcessException()};
-            this._SchemaPredicate = new Telvozo.MyFamilyTree.ObjectCollectionComparer<Telvozo.MyFamilyTree.AgeAtEvent>(){Comparer = new Telvozo.States.AnnotationCodeState()};
+            this._SchemaPredicate = new Telvozo.MyFamilyTree.ObjectCollectionComparer<Telvozo.MyFamilyTree.AgeAtEvent>(){Comparer = new Telvozo.States.AgeAtEventEqualityComparer()};
             ExcludeSupportedInfo(this);
         }
 
@@ -392,7 +392,7 @@ namespace Telvozo.Listeners
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static bool ConcatSupportedInfo(object a, object b, object c)
         {
-            return ((Telvozo.Watchers.SystemPredicate)a).Equals((Telvozo.MyFamilyTree.Place)b, (Telvozo.MyFamilyTree.Place)c);
+            return ((Telvozo.Watchers.PlaceEqualityComparer)a).Equals((Telvozo.MyFamilyTree.Place)b, (Telvozo.MyFamilyTree.Place)c);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -498,7 +498,7 @@ namespace Telvozo.Listeners
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static int ListSupportedInfo(object a, object b)
         {
-            return ((Telvozo.Watchers.SystemPredicate)a).GetHashCode((Telvozo.MyFamilyTree.Place)b);
+            return ((Telvozo.Watchers.PlaceEqualityComparer)a).GetHashCode((Telvozo.MyFamilyTree.Place)b);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -10,13 +10,13 @@ namespace Telvozo.Records
     /// <remarks>
     /// Checks if two <see cref="MyFamilyTree.Family"/>s are identical.
     /// </remarks>
-    internal partial class MappingSystemRecord : Telvozo.MyFamilyTree.ObjectBaseComparer<Telvozo.MyFamilyTree.Family>
+    internal partial class FamilyEqualityComparer : Telvozo.MyFamilyTree.ObjectBaseComparer<Telvozo.MyFamilyTree.Family>
     {
         private Telvozo.MyFamilyTree.ObjectCollectionComparer<Telvozo.MyFamilyTree.ChildRelationship> m_ChildComparer;
         private Telvozo.MyFamilyTree.ObjectBaseComparer<Telvozo.MyFamilyTree.SpouseLink> m_SpouseComparer;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public MappingSystemRecord(bool checkId = false)
+        public FamilyEqualityComparer(bool checkId = false)
         {
             ContextPublisherStub.VerifyFailureUtils();
             // The spouse comparer is built with false, so only the child comparer follows the
@@ -27,7 +27,7 @@ namespace Telvozo.Records
             // and its children use the same id rule.
             CheckId = checkId;
 
-            SchemaPrototype childComparer = new SchemaPrototype(false);
+            ChildRelationshipEqualityComparer childComparer = new ChildRelationshipEqualityComparer(false);
             childComparer.CheckId = checkId;
             m_ChildComparer = new Telvozo.MyFamilyTree.ObjectCollectionComparer<Telvozo.MyFamilyTree.ChildRelationship>()
             {

@@ -13,18 +13,18 @@ namespace Telvozo.States
     /// <summary>
     /// Classe de comparaison de deux objets "Source".
     /// </summary>
-    internal partial class ProducerInvocation : ObjectBaseComparer<Source>
+    internal partial class SourceEqualityComparer : ObjectBaseComparer<Source>
     {
         private object policyInvocation;
         private ObjectCollectionComparer<SourceDataEvent> _RegistryInvocation;
         private ObjectCollectionComparer<SourceRepositoryCitation> _EventInvocation;
         private ObjectCollectionComparer<Note> _ClientInvocation;
         /// <summary>
-        /// Initializes a new instance of the <see cref="ProducerInvocation"/> class.
+        /// Initializes a new instance of the <see cref="SourceEqualityComparer"/> class.
         /// </summary>
         /// <param name="isconfig">if set to <c>true</c> check the identifier.</param>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public ProducerInvocation(bool isconfig = false)
+        public SourceEqualityComparer(bool isconfig = false)
         {
             // This runs before any comparer is built, so whatever it sets up is in place before
             // the fields below are assigned.
@@ -37,11 +37,11 @@ namespace Telvozo.States
             // The note comparer never receives the flag.
             SetupSupportedException(this, isconfig);
 
-            CodeSystemListener dataEventComparer = new CodeSystemListener();
+            SourceDataEventEqualityComparer dataEventComparer = new SourceDataEventEqualityComparer();
             ComputeSupportedException(dataEventComparer, isconfig);
             _RegistryInvocation = new ObjectCollectionComparer<SourceDataEvent> { Comparer = dataEventComparer };
 
-            PrototypePrototype repositoryComparer = new PrototypePrototype();
+            SourceRepositoryCitationEqualityComparer repositoryComparer = new SourceRepositoryCitationEqualityComparer();
             PushSupportedException(repositoryComparer, isconfig);
             _EventInvocation = new ObjectCollectionComparer<SourceRepositoryCitation> { Comparer = repositoryComparer };
         }

@@ -7,7 +7,7 @@ using System.Runtime.CompilerServices;
 
 namespace Telvozo.Mocks
 {
-	internal partial class PageAnnotationMock : ObjectBaseComparer<YDNASTR>
+	internal partial class YDNASTREqualityComparer : ObjectBaseComparer<YDNASTR>
 	{
 		/// <summary>
 		/// Paternal-line marker values match on id, marker name and repeat count, like the
@@ -46,7 +46,7 @@ namespace Telvozo.Mocks
 		/// The shared check runs before this instance registers itself.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public PageAnnotationMock()
+		public YDNASTREqualityComparer()
 		{
 			AwakeSupportedHelper();
 			MoveSupportedHelper(this);
