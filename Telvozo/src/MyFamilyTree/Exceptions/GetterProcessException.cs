@@ -180,7 +180,7 @@ namespace MyFamilyTree.Exceptions
             // m_ServerCode and _DatabaseCode are the two helper calendars used by CloneBridge and
             // ReadGenericPublisher.
             m_ServerCode = new RepositoryPrototypeProperty();
-            _DatabaseCode = new SingletonInvocationClass();
+            _DatabaseCode = new GregorianCalendarConverter();
         }
 
         /// <summary>

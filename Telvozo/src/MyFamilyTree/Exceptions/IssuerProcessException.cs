@@ -3,7 +3,7 @@ using System.Linq;
 
 namespace MyFamilyTree.Exceptions
 {
-    abstract class IssuerProcessException : Classes.SingletonInvocationClass
+    abstract class IssuerProcessException : Classes.GregorianCalendarConverter
     {
         private Dictionary<double, int> helperCode;
         internal virtual Dictionary<double, int> CreateGenericPublisher()

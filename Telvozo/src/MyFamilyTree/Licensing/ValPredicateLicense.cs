@@ -62,7 +62,7 @@ namespace MyFamilyTree.Licensing
             // The taiwanLunisolar and koreanLunisolar fields are set in a different order from
             // their declarations; each field still gets its own object, so the order does not
             // matter.
-            gregorianCalendar = new SingletonInvocationClass();
+            gregorianCalendar = new GregorianCalendarConverter();
             julianCalendar = new RepositoryPrototypeProperty();
             swedishCalendar = new SwedishCalendarRules();
             hebrewCalendar = new TestsSchemaConfig();

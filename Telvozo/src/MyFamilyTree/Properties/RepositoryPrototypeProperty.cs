@@ -10,7 +10,7 @@ namespace MyFamilyTree.Properties
 	/// no century exception, and its own epoch (day -1, 1 January 1 Julian). The Swedish
 	/// calendar builds on it.
 	/// </summary>
-	internal class RepositoryPrototypeProperty : SingletonInvocationClass
+	internal class RepositoryPrototypeProperty : GregorianCalendarConverter
 	{
 		private static readonly object julianAttributes;
 

@@ -20,7 +20,7 @@ namespace MyFamilyTree.Serialization
     static UmAlQuraCalendar umAlQuraCalendar;
     static GregorianCalendar gregorianCalendar;
     static readonly ReaderCode observer;
-    static SingletonInvocationClass gregorianParam;
+    static GregorianCalendarConverter gregorianParam;
     internal override AttributeErrorMessage FlushGenericPublisher()
       {
       return calendarInfo;
@@ -153,7 +153,7 @@ namespace MyFamilyTree.Serialization
 
       umAlQuraCalendar = new UmAlQuraCalendar();
       gregorianCalendar = new GregorianCalendar();
-      gregorianParam = new SingletonInvocationClass();
+      gregorianParam = new GregorianCalendarConverter();
       // The observer is placed at Mecca, with 21°25'24" and 39°49'24" given as degrees, minutes
       // and seconds.
       ReaderCode location = new ReaderCode { Latitude = ModelCodeWatcher.CancelStub(21d, 25d, 24d), Longitude = ModelCodeWatcher.CancelStub(39d, 49d, 24d) };

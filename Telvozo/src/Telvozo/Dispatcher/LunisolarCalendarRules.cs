@@ -12,7 +12,7 @@ namespace Telvozo.Dispatcher
 {
     internal abstract class LunisolarCalendarRules : RegErrorMessage
     {
-        private static object dispatcherCode = new global::MyFamilyTree.Classes.SingletonInvocationClass();
+        private static object dispatcherCode = new global::MyFamilyTree.Classes.GregorianCalendarConverter();
 
         private Dictionary<double, int> _ProccesorCode;
         private Dictionary<double, int> _RecordCode;

@@ -48,7 +48,7 @@ namespace Telvozo.Watchers
 			m_DefaultNames = names;
 
 			_CurrentNames = m_DefaultNames;
-			_Gregorian = new SingletonInvocationClass();
+			_Gregorian = new GregorianCalendarConverter();
 		}
 
 		/// <summary>

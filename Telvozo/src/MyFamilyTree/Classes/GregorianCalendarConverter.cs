@@ -12,9 +12,9 @@ using MyFamilyTree.Messages;
 using System.Globalization;
 namespace MyFamilyTree.Classes
 {
-    class SingletonInvocationClass : RegErrorMessage
+    class GregorianCalendarConverter : RegErrorMessage
     {
-        public SingletonInvocationClass()
+        public GregorianCalendarConverter()
         {
             Initialize();
         }
