@@ -179,7 +179,7 @@ namespace MyFamilyTree.Exceptions
             _IdentifierCode = m_InfoCode;
             // m_ServerCode and _DatabaseCode are the two helper calendars used by CloneBridge and
             // ReadGenericPublisher.
-            m_ServerCode = new RepositoryPrototypeProperty();
+            m_ServerCode = new JulianCalendarConverter();
             _DatabaseCode = new GregorianCalendarConverter();
         }
 

@@ -63,7 +63,7 @@ namespace MyFamilyTree.Licensing
             // their declarations; each field still gets its own object, so the order does not
             // matter.
             gregorianCalendar = new GregorianCalendarConverter();
-            julianCalendar = new RepositoryPrototypeProperty();
+            julianCalendar = new JulianCalendarConverter();
             swedishCalendar = new SwedishCalendarRules();
             hebrewCalendar = new TestsSchemaConfig();
             astronomicalSolarHijriCalendar = new AstronomicalSolarHijriCalendarRules();

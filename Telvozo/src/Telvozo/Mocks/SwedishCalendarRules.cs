@@ -13,7 +13,7 @@ namespace Telvozo.Mocks
 	/// Calendar for the Swedish period of 1700 to 1712. Day numbers inside that span are one lower
 	/// than the plain formula gives, and two fixed dates are mapped directly in both directions.
 	/// </summary>
-	internal class SwedishCalendarRules : RepositoryPrototypeProperty
+	internal class SwedishCalendarRules : JulianCalendarConverter
 	{
 		private static readonly object m_ConfigurationPublisher;
 

@@ -10,7 +10,7 @@ namespace MyFamilyTree.Properties
 	/// no century exception, and its own epoch (day -1, 1 January 1 Julian). The Swedish
 	/// calendar builds on it.
 	/// </summary>
-	internal class RepositoryPrototypeProperty : GregorianCalendarConverter
+	internal class JulianCalendarConverter : GregorianCalendarConverter
 	{
 		private static readonly object julianAttributes;
 
@@ -74,7 +74,7 @@ namespace MyFamilyTree.Properties
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public RepositoryPrototypeProperty()
+		public JulianCalendarConverter()
 		{
 			Initialize();
 		}
@@ -83,7 +83,7 @@ namespace MyFamilyTree.Properties
 		/// The settings of the Swedish calendar beside it, which reckons from the same epoch.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		static RepositoryPrototypeProperty()
+		static JulianCalendarConverter()
 		{
 			Initialize();
 			AttributeErrorMessage attributes = new AttributeErrorMessage();
