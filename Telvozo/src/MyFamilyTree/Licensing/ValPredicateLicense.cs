@@ -65,7 +65,7 @@ namespace MyFamilyTree.Licensing
             gregorianCalendar = new GregorianCalendarConverter();
             julianCalendar = new JulianCalendarConverter();
             swedishCalendar = new SwedishCalendarRules();
-            hebrewCalendar = new TestsSchemaConfig();
+            hebrewCalendar = new HebrewCalendarConverter();
             astronomicalSolarHijriCalendar = new AstronomicalSolarHijriCalendarRules();
             frenchRepublicanCalendar = new WrapperParam();
             lunarHijriCalendar = new ClassParam();

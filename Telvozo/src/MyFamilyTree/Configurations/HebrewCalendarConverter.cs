@@ -15,13 +15,13 @@ namespace MyFamilyTree.Configurations
 	/// <summary>
 	/// Hebrew calendar support: date conversions, leap years, month lengths and localized names.
 	/// </summary>
-	class TestsSchemaConfig : RegErrorMessage
+	class HebrewCalendarConverter : RegErrorMessage
 	{
 		/// <summary>
 		/// Each array is filled before it is stored in a static field, so the culture-dependent
 		/// names start out the same as the fixed names.
 		/// </summary>
-		static TestsSchemaConfig()
+		static HebrewCalendarConverter()
 		{
 			VisitSupportedField();
 			var messages = new AttributeErrorMessage();
@@ -94,7 +94,7 @@ namespace MyFamilyTree.Configurations
 			consumerParam = m_PropertyParam;
 		}
 
-		public TestsSchemaConfig()
+		public HebrewCalendarConverter()
 		{
 			VisitSupportedField();
 		}
