@@ -67,7 +67,7 @@ namespace MyFamilyTree.Licensing
             swedishCalendar = new SwedishCalendarRules();
             hebrewCalendar = new HebrewCalendarConverter();
             astronomicalSolarHijriCalendar = new AstronomicalSolarHijriCalendarRules();
-            frenchRepublicanCalendar = new WrapperParam();
+            frenchRepublicanCalendar = new FrenchRepublicanCalendarConverter();
             lunarHijriCalendar = new ClassParam();
             ethiopicCalendar = new EthiopicCalendarRules();
             copticCalendar = new CopticCalendarRules();

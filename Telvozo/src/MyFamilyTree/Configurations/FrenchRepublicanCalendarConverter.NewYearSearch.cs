@@ -14,7 +14,7 @@ using MyFamilyTree.Workers;
 
 namespace MyFamilyTree.Configurations
 {
-    internal partial class WrapperParam : RegErrorMessage
+    internal partial class FrenchRepublicanCalendarConverter : RegErrorMessage
     {
         [Serializable]
         private sealed partial class SetterOrderDispatcher

@@ -14,7 +14,7 @@ using MyFamilyTree.Workers;
 
 namespace MyFamilyTree.Configurations
 {
-    internal partial class WrapperParam : RegErrorMessage
+    internal partial class FrenchRepublicanCalendarConverter : RegErrorMessage
     {
         static readonly object _RequestParam;
         static readonly object _CandidateParam;
@@ -147,7 +147,7 @@ namespace MyFamilyTree.Configurations
             return (String)((Object[])EnableSupportedPrinter(CloneSupportedPrinter(this)))[index];
         }
 
-        public WrapperParam()
+        public FrenchRepublicanCalendarConverter()
         {
             RestartSupportedPrinter();
         }
@@ -156,7 +156,7 @@ namespace MyFamilyTree.Configurations
         /// Era, month names and complementary-day names are built once and shared by every
         /// instance; the getters hand out these shared objects.
         /// </summary>
-        static WrapperParam()
+        static FrenchRepublicanCalendarConverter()
         {
             RestartSupportedPrinter();
 
