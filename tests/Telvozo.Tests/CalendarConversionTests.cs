@@ -43,7 +43,7 @@ namespace Telvozo.Tests
 		public void UmmAlQuraDateWithUnknownDayFallsBackToTheArithmeticHijri()
 		{
 			var date = new Date(1400, 5, 0, null, null, null);
-			double expected = new global::MyFamilyTree.Configurations.ClassParam().CollectGenericPublisher(date);
+			double expected = new global::MyFamilyTree.Configurations.LunarHijriCalendarConverter().CollectGenericPublisher(date);
 
 			Assert.Equal(expected, new global::MyFamilyTree.Serialization.ReponseCode().CollectGenericPublisher(date));
 		}

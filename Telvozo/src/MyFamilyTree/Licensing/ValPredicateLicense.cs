@@ -68,7 +68,7 @@ namespace MyFamilyTree.Licensing
             hebrewCalendar = new HebrewCalendarConverter();
             astronomicalSolarHijriCalendar = new AstronomicalSolarHijriCalendarRules();
             frenchRepublicanCalendar = new FrenchRepublicanCalendarConverter();
-            lunarHijriCalendar = new ClassParam();
+            lunarHijriCalendar = new LunarHijriCalendarConverter();
             ethiopicCalendar = new EthiopicCalendarRules();
             copticCalendar = new CopticCalendarRules();
             armenianCalendar = new RegParam();

@@ -14,7 +14,7 @@ namespace MyFamilyTree.Serialization
   /// <summary>
   /// Islamic calendar
   /// </summary>
-  internal class ReponseCode : ClassParam
+  internal class ReponseCode : LunarHijriCalendarConverter
     {
     static readonly AttributeErrorMessage calendarInfo;
     static UmAlQuraCalendar umAlQuraCalendar;

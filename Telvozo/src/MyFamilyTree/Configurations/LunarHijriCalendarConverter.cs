@@ -8,7 +8,7 @@ using Telvozo.MyFamilyTree;
 
 namespace MyFamilyTree.Configurations
 {
-    class ClassParam : Messages.RegErrorMessage
+    class LunarHijriCalendarConverter : Messages.RegErrorMessage
     {
         static readonly object _ResolverParam;
 
@@ -18,12 +18,12 @@ namespace MyFamilyTree.Configurations
         
         static private object _TestsParam;
 
-        public ClassParam()
+        public LunarHijriCalendarConverter()
         {
             DeleteSupportedList();
         }
 
-        static ClassParam()
+        static LunarHijriCalendarConverter()
         {
             DeleteSupportedList();
 
@@ -109,7 +109,7 @@ namespace MyFamilyTree.Configurations
             // Leap-year test on the 30-year cycle: the value 14 + 11 * year is taken against 30,
             // and a result below 11 marks a leap year. Year 2 gives 36, which leaves 6, so it is a
             // leap year.
-            return ClassParam.SetSupportedField(14.0 + 11.0 * first, 30.0) < 11.0;
+            return LunarHijriCalendarConverter.SetSupportedField(14.0 + 11.0 * first, 30.0) < 11.0;
         }
 
         internal override int CalculateGenericPublisher(int indexOfvar1)
@@ -131,7 +131,7 @@ namespace MyFamilyTree.Configurations
             m_fMonth = m_sMonth + 1;
 
             // After the last month of the year, the next month is month 1 of the following year.
-            if (m_sMonth >= ClassParam.StartSupportedField(this, m_sYear))
+            if (m_sMonth >= LunarHijriCalendarConverter.StartSupportedField(this, m_sYear))
             {
                 m_fMonth = 1;
                 m_fYear += 1;
@@ -151,9 +151,9 @@ namespace MyFamilyTree.Configurations
             // because year 2 is a leap year.
             return RestartBroadcaster() - 1 +
                 (double)(instance.Year - 1) * 354.0 +
-                ClassParam.ResolveSupportedField((3.0 + 11.0 * instance.Year) / 30.0) +
+                LunarHijriCalendarConverter.ResolveSupportedField((3.0 + 11.0 * instance.Year) / 30.0) +
                 (double)((double)29.0 * (instance.Month - 1)) +
-                ClassParam.ResolveSupportedField(instance.Month / 2.0) +
+                LunarHijriCalendarConverter.ResolveSupportedField(instance.Month / 2.0) +
                 (double)instance.Day;
         }
 
@@ -165,16 +165,16 @@ namespace MyFamilyTree.Configurations
 
             // Estimates the year from the 10631 days of a 30-year cycle. The offset 10646 keeps
             // the floor from falling one year short near a year boundary.
-            year = ClassParam.ResolveSupportedField((30.0 * (key - RestartBroadcaster()) + 10646.0) / 10631.0);
+            year = LunarHijriCalendarConverter.ResolveSupportedField((30.0 * (key - RestartBroadcaster()) + 10646.0) / 10631.0);
 
             // Day offset within the year, counting from 0 on the first of month 1.
-            month = (double)key - ClassParam.NewSupportedField(this, new Date(year, 1d, 1d, null, null, null));
+            month = (double)key - LunarHijriCalendarConverter.NewSupportedField(this, new Date(year, 1d, 1d, null, null, null));
             // Turns the day offset into a month on the alternating 30/29 pattern. Offset 0 gives
             // month 1, offset 29 gives 1 (649/325), and offset 30 gives 2 (660/325).
-            month = ClassParam.ResolveSupportedField((11.0 * month + 330.0) / 325.0);
+            month = LunarHijriCalendarConverter.ResolveSupportedField((11.0 * month + 330.0) / 325.0);
 
             // The day is 1-based, so the first of the month gives 1 and not 0.
-            day = 1.0 + (double)key - ClassParam.NewSupportedField(this, new Date(year, month, 1d, null, null, null));
+            day = 1.0 + (double)key - LunarHijriCalendarConverter.NewSupportedField(this, new Date(year, month, 1d, null, null, null));
             return new Date(year, month, day, null, null, null);
 
         }
@@ -190,7 +190,7 @@ namespace MyFamilyTree.Configurations
             CultureInfo current = CustomizeBroadcaster();
             // Cultures are compared by name, so asking again for the culture already in use does
             // nothing.
-            if (ClassParam.MapSupportedField(ClassParam.ReadSupportedField(param), current == null ? null : ClassParam.ReadSupportedField(current)))
+            if (LunarHijriCalendarConverter.MapSupportedField(LunarHijriCalendarConverter.ReadSupportedField(param), current == null ? null : LunarHijriCalendarConverter.ReadSupportedField(current)))
             {
                 return;
             }
@@ -199,53 +199,53 @@ namespace MyFamilyTree.Configurations
 
             // Names are taken from the culture only when it lists HijriCalendar among its optional
             // calendars. Otherwise the default names are copied into a new set.
-            if (((IEnumerable<System.Globalization.Calendar>)ClassParam.ManageSupportedField(param)).FirstOrDefault<System.Globalization.Calendar>(
+            if (((IEnumerable<System.Globalization.Calendar>)LunarHijriCalendarConverter.ManageSupportedField(param)).FirstOrDefault<System.Globalization.Calendar>(
                 (item) => item is HijriCalendar) != null)
             {
                 MockPublisher idType = new MockPublisher();
                 // Month arrays get one extra slot so that month numbers stay 1-based, matching
                 // LoadMonthStrings.
-                ClassParam.RemoveSupportedField(idType, new string[ManageBroadcaster() + 1]);
-                ClassParam.VerifySupportedField(idType, new string[ManageBroadcaster() + 1]);
-                ClassParam.LoginSupportedField(idType, new string[DefineBroadcaster()]);
-                ClassParam.WriteSupportedField(idType, new string[DefineBroadcaster()]);
+                LunarHijriCalendarConverter.RemoveSupportedField(idType, new string[ManageBroadcaster() + 1]);
+                LunarHijriCalendarConverter.VerifySupportedField(idType, new string[ManageBroadcaster() + 1]);
+                LunarHijriCalendarConverter.LoginSupportedField(idType, new string[DefineBroadcaster()]);
+                LunarHijriCalendarConverter.WriteSupportedField(idType, new string[DefineBroadcaster()]);
                 // This value always comes from the default set, even when the other names come
                 // from the culture.
-                ClassParam.RateSupportedField(idType, ClassParam.CheckSupportedField(m_DescriptorParam));
+                LunarHijriCalendarConverter.RateSupportedField(idType, LunarHijriCalendarConverter.CheckSupportedField(m_DescriptorParam));
                 _TestsParam = idType;
 
                 // The culture is rebuilt from its name because a culture passed in may be
                 // read-only. Setting the Calendar on a read-only DateTimeFormatInfo throws.
-                CultureInfo culture = new CultureInfo((string)ClassParam.ReadSupportedField(param));
-                object format = ClassParam.InstantiateSupportedField(culture);
-                ClassParam.ForgotSupportedField(format, new HijriCalendar());
+                CultureInfo culture = new CultureInfo((string)LunarHijriCalendarConverter.ReadSupportedField(param));
+                object format = LunarHijriCalendarConverter.InstantiateSupportedField(culture);
+                LunarHijriCalendarConverter.ForgotSupportedField(format, new HijriCalendar());
 
                 // The month name lists of DateTimeFormatInfo end in an empty entry, so blank
                 // entries are filtered out. The rest are copied from index 0 into slot 1 onward,
                 // and ManageBroadcaster() entries are copied. If the culture yields fewer names
                 // than that, CopyTo throws.
-                ClassParam.CountSupportedField(
-                    ((IEnumerable<string>)ClassParam.CalculateSupportedField(format)).Where((name) => !string.IsNullOrWhiteSpace(name)).ToList(),
-                    0, ClassParam.InvokeSupportedField(_TestsParam), 1, ManageBroadcaster());
-                ClassParam.CountSupportedField(
-                    ((IEnumerable<string>)ClassParam.RegisterSupportedField(format)).Where((name) => !string.IsNullOrWhiteSpace(name)).ToList(),
-                    0, ClassParam.RevertSupportedField(_TestsParam), 1, ManageBroadcaster());
+                LunarHijriCalendarConverter.CountSupportedField(
+                    ((IEnumerable<string>)LunarHijriCalendarConverter.CalculateSupportedField(format)).Where((name) => !string.IsNullOrWhiteSpace(name)).ToList(),
+                    0, LunarHijriCalendarConverter.InvokeSupportedField(_TestsParam), 1, ManageBroadcaster());
+                LunarHijriCalendarConverter.CountSupportedField(
+                    ((IEnumerable<string>)LunarHijriCalendarConverter.RegisterSupportedField(format)).Where((name) => !string.IsNullOrWhiteSpace(name)).ToList(),
+                    0, LunarHijriCalendarConverter.RevertSupportedField(_TestsParam), 1, ManageBroadcaster());
                 // Day names are taken without an offset, so index 0 is the first day of the week
                 // as the culture orders it.
-                ClassParam.LoginSupportedField(_TestsParam,
-                    ((IEnumerable<string>)ClassParam.AssetSupportedList(format)).Where((name) => !string.IsNullOrWhiteSpace(name)).ToArray());
-                ClassParam.WriteSupportedField(_TestsParam,
-                    ((IEnumerable<string>)ClassParam.PrepareSupportedList(format)).Where((name) => !string.IsNullOrWhiteSpace(name)).ToArray());
+                LunarHijriCalendarConverter.LoginSupportedField(_TestsParam,
+                    ((IEnumerable<string>)LunarHijriCalendarConverter.AssetSupportedList(format)).Where((name) => !string.IsNullOrWhiteSpace(name)).ToArray());
+                LunarHijriCalendarConverter.WriteSupportedField(_TestsParam,
+                    ((IEnumerable<string>)LunarHijriCalendarConverter.PrepareSupportedList(format)).Where((name) => !string.IsNullOrWhiteSpace(name)).ToArray());
             }
             else
             {
                 // Fallback: the default name arrays are handed to a new set and are not copied.
                 MockPublisher idType = new MockPublisher();
-                ClassParam.RemoveSupportedField(idType, ClassParam.InvokeSupportedField(m_DescriptorParam));
-                ClassParam.VerifySupportedField(idType, ClassParam.RevertSupportedField(m_DescriptorParam));
-                ClassParam.LoginSupportedField(idType, ClassParam.ChangeSupportedList(m_DescriptorParam));
-                ClassParam.WriteSupportedField(idType, ClassParam.DefineSupportedList(m_DescriptorParam));
-                ClassParam.RateSupportedField(idType, ClassParam.CheckSupportedField(m_DescriptorParam));
+                LunarHijriCalendarConverter.RemoveSupportedField(idType, LunarHijriCalendarConverter.InvokeSupportedField(m_DescriptorParam));
+                LunarHijriCalendarConverter.VerifySupportedField(idType, LunarHijriCalendarConverter.RevertSupportedField(m_DescriptorParam));
+                LunarHijriCalendarConverter.LoginSupportedField(idType, LunarHijriCalendarConverter.ChangeSupportedList(m_DescriptorParam));
+                LunarHijriCalendarConverter.WriteSupportedField(idType, LunarHijriCalendarConverter.DefineSupportedList(m_DescriptorParam));
+                LunarHijriCalendarConverter.RateSupportedField(idType, LunarHijriCalendarConverter.CheckSupportedField(m_DescriptorParam));
                 _TestsParam = idType;
             }
         }
