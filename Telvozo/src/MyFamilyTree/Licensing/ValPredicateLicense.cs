@@ -71,7 +71,7 @@ namespace MyFamilyTree.Licensing
             lunarHijriCalendar = new LunarHijriCalendarConverter();
             ethiopicCalendar = new EthiopicCalendarRules();
             copticCalendar = new CopticCalendarRules();
-            armenianCalendar = new RegParam();
+            armenianCalendar = new ArmenianCalendarConverter();
             egyptianCalendar = new EgyptianCalendarRules();
             icelandicCalendar = new GetterProcessException();
             isoCalendar = new IsoCalendarRules();

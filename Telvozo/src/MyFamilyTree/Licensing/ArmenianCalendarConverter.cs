@@ -9,7 +9,7 @@ using Telvozo.MyFamilyTree;
 
 namespace MyFamilyTree.Licensing
 {
-    internal class RegParam : MyFamilyTree.Messages.RegErrorMessage
+    internal class ArmenianCalendarConverter : MyFamilyTree.Messages.RegErrorMessage
     {
         private static readonly object _ReaderParam;
 
@@ -24,19 +24,19 @@ namespace MyFamilyTree.Licensing
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal override AttributeErrorMessage FlushGenericPublisher()
         {
-            return (AttributeErrorMessage)RegParam._ReaderParam;
+            return (AttributeErrorMessage)ArmenianCalendarConverter._ReaderParam;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal override MockPublisher FillGenericPublisher()
         {
-            return (MockPublisher)RegParam.m_MerchantParam;
+            return (MockPublisher)ArmenianCalendarConverter.m_MerchantParam;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal override MockPublisher RemoveGenericPublisher()
         {
-            return (MockPublisher)RegParam.m_SingletonParam;
+            return (MockPublisher)ArmenianCalendarConverter.m_SingletonParam;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -86,7 +86,7 @@ namespace MyFamilyTree.Licensing
             // Month comes from the remainder within the year: (days mod 365) / 30, floored, plus
             // one. The constant 0.0333… is 1/30. With 364 days into a year the index is
             // floor(364/30) = 12, so month 13, the five-day month.
-            double month = System.Math.Floor(0.03333333333333333 * RegParam.PatchSupportedSystem(days, 365.0)) + 1.0;
+            double month = System.Math.Floor(0.03333333333333333 * ArmenianCalendarConverter.PatchSupportedSystem(days, 365.0)) + 1.0;
             // Day is whatever is left after whole years and whole 30-day months, plus one. With
             // days = 364: 364 - 0 - 360 + 1 = 5, the last day of month 13.
             double day = days - 365.0 * (year - 1.0) - 30.0 * (month - 1.0) + 1.0;
@@ -96,7 +96,7 @@ namespace MyFamilyTree.Licensing
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal override string VisitGenericPublisher(Telvozo.MyFamilyTree.Date param, int indexOfattr, string rule)
         {
-            UIDate uIDate = RegParam.StopSupportedSystem(this, param);
+            UIDate uIDate = ArmenianCalendarConverter.StopSupportedSystem(this, param);
             // The numeral style covers only eight digit places, so larger years go to the standard
             // formatting.
             if (uIDate.Year > 10000000.0)
@@ -107,25 +107,25 @@ namespace MyFamilyTree.Licensing
             // The year is scaled by 10,000,000 so the eight places come back as separate digits,
             // most significant first. The first four form the upper group and the last four the
             // lower group.
-            double[] digits = (double[])RegParam.ConcatSupportedSystem(uIDate.Year / 10000000.0, RegParam.m_RuleParam, false);
+            double[] digits = (double[])ArmenianCalendarConverter.ConcatSupportedSystem(uIDate.Year / 10000000.0, ArmenianCalendarConverter.m_RuleParam, false);
 
             // Each digit is multiplied by its place value, 1000, 100, 10 or 1, before the lookup.
             // That means indexerParam holds one key per digit and place, and a zero digit needs a
             // key 0 entry. The upper group gets an extra mark appended to each symbol.
-            string upperThousands = (string)RegParam.CompareSupportedSystem(RegParam.indexerParam[(int)digits[0] * 1000].ToString(), RegParam.PostSupportedSystem(43132));
-            string upperHundreds = (string)RegParam.CompareSupportedSystem(RegParam.indexerParam[(int)digits[1] * 100].ToString(), RegParam.PostSupportedSystem(43132));
-            string upperTens = (string)RegParam.CompareSupportedSystem(RegParam.indexerParam[(int)digits[2] * 10].ToString(), RegParam.PostSupportedSystem(43132));
-            string upperUnits = (string)RegParam.CompareSupportedSystem(RegParam.indexerParam[(int)digits[3]].ToString(), RegParam.PostSupportedSystem(43132));
+            string upperThousands = (string)ArmenianCalendarConverter.CompareSupportedSystem(ArmenianCalendarConverter.indexerParam[(int)digits[0] * 1000].ToString(), ArmenianCalendarConverter.PostSupportedSystem(43132));
+            string upperHundreds = (string)ArmenianCalendarConverter.CompareSupportedSystem(ArmenianCalendarConverter.indexerParam[(int)digits[1] * 100].ToString(), ArmenianCalendarConverter.PostSupportedSystem(43132));
+            string upperTens = (string)ArmenianCalendarConverter.CompareSupportedSystem(ArmenianCalendarConverter.indexerParam[(int)digits[2] * 10].ToString(), ArmenianCalendarConverter.PostSupportedSystem(43132));
+            string upperUnits = (string)ArmenianCalendarConverter.CompareSupportedSystem(ArmenianCalendarConverter.indexerParam[(int)digits[3]].ToString(), ArmenianCalendarConverter.PostSupportedSystem(43132));
             // The lower four places use the plain symbol with no added mark.
-            char thousands = RegParam.indexerParam[(int)digits[4] * 1000];
-            char hundreds = RegParam.indexerParam[(int)digits[5] * 100];
-            char tens = RegParam.indexerParam[(int)digits[6] * 10];
-            char units = RegParam.indexerParam[(int)digits[7]];
+            char thousands = ArmenianCalendarConverter.indexerParam[(int)digits[4] * 1000];
+            char hundreds = ArmenianCalendarConverter.indexerParam[(int)digits[5] * 100];
+            char tens = ArmenianCalendarConverter.indexerParam[(int)digits[6] * 10];
+            char units = ArmenianCalendarConverter.indexerParam[(int)digits[7]];
 
             // The eight symbols fill a format template in order, upper thousands first. Two
             // substrings are then removed, so placeholders for zero digits can disappear from the
             // final numeral.
-            return (string)RegParam.CreateSupportedSystem(RegParam.CreateSupportedSystem(RegParam.CallSupportedSystem(RegParam.PostSupportedSystem(43138), new object[]
+            return (string)ArmenianCalendarConverter.CreateSupportedSystem(ArmenianCalendarConverter.CreateSupportedSystem(ArmenianCalendarConverter.CallSupportedSystem(ArmenianCalendarConverter.PostSupportedSystem(43138), new object[]
             {
                 upperThousands,
                 upperHundreds,
@@ -135,14 +135,14 @@ namespace MyFamilyTree.Licensing
                 hundreds,
                 tens,
                 units
-            }), RegParam.PostSupportedSystem(43190), string.Empty), RegParam.PostSupportedSystem(43198), string.Empty);
+            }), ArmenianCalendarConverter.PostSupportedSystem(43190), string.Empty), ArmenianCalendarConverter.PostSupportedSystem(43198), string.Empty);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public RegParam()
+        public ArmenianCalendarConverter()
         {
             // Runs on every construction, before the instance is used.
-            RegParam.InterruptSupportedSystem();
+            ArmenianCalendarConverter.InterruptSupportedSystem();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
