@@ -73,7 +73,7 @@ namespace MyFamilyTree.Licensing
             copticCalendar = new CopticCalendarRules();
             armenianCalendar = new ArmenianCalendarConverter();
             egyptianCalendar = new EgyptianCalendarRules();
-            icelandicCalendar = new GetterProcessException();
+            icelandicCalendar = new IcelandicCalendarConverter();
             isoCalendar = new IsoCalendarRules();
             ummAlQuraCalendar = new ReponseCode();
             taiwanCalendar = new InterceptorCode();

@@ -13,9 +13,9 @@ namespace MyFamilyTree.Exceptions
     using System;
 
     /// <summary>
-    /// Defines the <see cref="GetterProcessException" />
+    /// Defines the <see cref="IcelandicCalendarConverter" />
     /// </summary>
-    internal class GetterProcessException : RegErrorMessage
+    internal class IcelandicCalendarConverter : RegErrorMessage
     {
         /// <summary>
         /// Defines the m_InterpreterCode
@@ -43,135 +43,135 @@ namespace MyFamilyTree.Exceptions
         private static RegErrorMessage _DatabaseCode;
 
         /// <summary>
-        /// Initializes static members of the <see cref="GetterProcessException"/> class.
+        /// Initializes static members of the <see cref="IcelandicCalendarConverter"/> class.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        static GetterProcessException()
+        static IcelandicCalendarConverter()
         {
             // This runs before any static field is set. The instance constructor makes the same
             // call.
-            GetterProcessException.CloneSupportedParameter();
+            IcelandicCalendarConverter.CloneSupportedParameter();
 
             // Settings for m_InterpreterCode are applied in order before the object is stored in
             // the static field.
             AttributeErrorMessage interpreter = new AttributeErrorMessage();
-            GetterProcessException.EnableSupportedParameter(interpreter, GetterProcessException.ChangeSupportedParameter(28452));
-            GetterProcessException.RestartSupportedParameter(interpreter, 109);
-            GetterProcessException.AwakeSupportedParameter(interpreter, 1);
-            GetterProcessException.MoveSupportedParameter(interpreter, 1);
-            GetterProcessException.ListSupportedParameter(interpreter, 7);
-            GetterProcessException.DestroySupportedParameter(interpreter, 13);
-            GetterProcessException.PopSupportedParameter(interpreter, 14);
-            GetterProcessException.ExcludeSupportedParameter(interpreter, 14);
+            IcelandicCalendarConverter.EnableSupportedParameter(interpreter, IcelandicCalendarConverter.ChangeSupportedParameter(28452));
+            IcelandicCalendarConverter.RestartSupportedParameter(interpreter, 109);
+            IcelandicCalendarConverter.AwakeSupportedParameter(interpreter, 1);
+            IcelandicCalendarConverter.MoveSupportedParameter(interpreter, 1);
+            IcelandicCalendarConverter.ListSupportedParameter(interpreter, 7);
+            IcelandicCalendarConverter.DestroySupportedParameter(interpreter, 13);
+            IcelandicCalendarConverter.PopSupportedParameter(interpreter, 14);
+            IcelandicCalendarConverter.ExcludeSupportedParameter(interpreter, 14);
             m_InterpreterCode = interpreter;
 
             MockPublisher publisher = new MockPublisher();
             // The first two lists hold 7 entries each.
-            GetterProcessException.AddSupportedParameter(publisher, new string[]
+            IcelandicCalendarConverter.AddSupportedParameter(publisher, new string[]
             {
-                (string)GetterProcessException.ChangeSupportedParameter(28460),
-                (string)GetterProcessException.ChangeSupportedParameter(28484),
-                (string)GetterProcessException.ChangeSupportedParameter(28506),
-                (string)GetterProcessException.ChangeSupportedParameter(28532),
-                (string)GetterProcessException.ChangeSupportedParameter(28560),
-                (string)GetterProcessException.ChangeSupportedParameter(28586),
-                (string)GetterProcessException.ChangeSupportedParameter(28610)
+                (string)IcelandicCalendarConverter.ChangeSupportedParameter(28460),
+                (string)IcelandicCalendarConverter.ChangeSupportedParameter(28484),
+                (string)IcelandicCalendarConverter.ChangeSupportedParameter(28506),
+                (string)IcelandicCalendarConverter.ChangeSupportedParameter(28532),
+                (string)IcelandicCalendarConverter.ChangeSupportedParameter(28560),
+                (string)IcelandicCalendarConverter.ChangeSupportedParameter(28586),
+                (string)IcelandicCalendarConverter.ChangeSupportedParameter(28610)
             });
-            GetterProcessException.InterruptSupportedParameter(publisher, new string[]
+            IcelandicCalendarConverter.InterruptSupportedParameter(publisher, new string[]
             {
-                (string)GetterProcessException.ChangeSupportedParameter(28636),
-                (string)GetterProcessException.ChangeSupportedParameter(28648),
-                (string)GetterProcessException.ChangeSupportedParameter(28660),
-                (string)GetterProcessException.ChangeSupportedParameter(28672),
-                (string)GetterProcessException.ChangeSupportedParameter(28684),
-                (string)GetterProcessException.ChangeSupportedParameter(28696),
-                (string)GetterProcessException.ChangeSupportedParameter(28708)
+                (string)IcelandicCalendarConverter.ChangeSupportedParameter(28636),
+                (string)IcelandicCalendarConverter.ChangeSupportedParameter(28648),
+                (string)IcelandicCalendarConverter.ChangeSupportedParameter(28660),
+                (string)IcelandicCalendarConverter.ChangeSupportedParameter(28672),
+                (string)IcelandicCalendarConverter.ChangeSupportedParameter(28684),
+                (string)IcelandicCalendarConverter.ChangeSupportedParameter(28696),
+                (string)IcelandicCalendarConverter.ChangeSupportedParameter(28708)
             });
             // The month lists hold 15 entries with an empty slot 0, so the month number 1 to 14
             // can index them without subtracting one. This list and the next one are built from
             // the same keys.
-            GetterProcessException.CallSupportedParameter(publisher, new string[]
+            IcelandicCalendarConverter.CallSupportedParameter(publisher, new string[]
             {
                 string.Empty,
-                (string)GetterProcessException.ChangeSupportedParameter(28720),
-                (string)GetterProcessException.ChangeSupportedParameter(28734),
-                (string)GetterProcessException.ChangeSupportedParameter(28752),
-                (string)GetterProcessException.ChangeSupportedParameter(28776),
-                (string)GetterProcessException.ChangeSupportedParameter(28798),
-                (string)GetterProcessException.ChangeSupportedParameter(28820),
-                (string)GetterProcessException.ChangeSupportedParameter(28840),
-                (string)GetterProcessException.ChangeSupportedParameter(28864),
-                (string)GetterProcessException.ChangeSupportedParameter(28892),
-                (string)GetterProcessException.ChangeSupportedParameter(28916),
-                (string)GetterProcessException.ChangeSupportedParameter(28928),
-                (string)GetterProcessException.ChangeSupportedParameter(28948),
-                (string)GetterProcessException.ChangeSupportedParameter(28962),
-                (string)GetterProcessException.ChangeSupportedParameter(28972)
+                (string)IcelandicCalendarConverter.ChangeSupportedParameter(28720),
+                (string)IcelandicCalendarConverter.ChangeSupportedParameter(28734),
+                (string)IcelandicCalendarConverter.ChangeSupportedParameter(28752),
+                (string)IcelandicCalendarConverter.ChangeSupportedParameter(28776),
+                (string)IcelandicCalendarConverter.ChangeSupportedParameter(28798),
+                (string)IcelandicCalendarConverter.ChangeSupportedParameter(28820),
+                (string)IcelandicCalendarConverter.ChangeSupportedParameter(28840),
+                (string)IcelandicCalendarConverter.ChangeSupportedParameter(28864),
+                (string)IcelandicCalendarConverter.ChangeSupportedParameter(28892),
+                (string)IcelandicCalendarConverter.ChangeSupportedParameter(28916),
+                (string)IcelandicCalendarConverter.ChangeSupportedParameter(28928),
+                (string)IcelandicCalendarConverter.ChangeSupportedParameter(28948),
+                (string)IcelandicCalendarConverter.ChangeSupportedParameter(28962),
+                (string)IcelandicCalendarConverter.ChangeSupportedParameter(28972)
             });
-            GetterProcessException.CompareSupportedParameter(publisher, new string[]
+            IcelandicCalendarConverter.CompareSupportedParameter(publisher, new string[]
             {
                 string.Empty,
-                (string)GetterProcessException.ChangeSupportedParameter(28720),
-                (string)GetterProcessException.ChangeSupportedParameter(28734),
-                (string)GetterProcessException.ChangeSupportedParameter(28752),
-                (string)GetterProcessException.ChangeSupportedParameter(28776),
-                (string)GetterProcessException.ChangeSupportedParameter(28798),
-                (string)GetterProcessException.ChangeSupportedParameter(28820),
-                (string)GetterProcessException.ChangeSupportedParameter(28840),
-                (string)GetterProcessException.ChangeSupportedParameter(28864),
-                (string)GetterProcessException.ChangeSupportedParameter(28892),
-                (string)GetterProcessException.ChangeSupportedParameter(28916),
-                (string)GetterProcessException.ChangeSupportedParameter(28928),
-                (string)GetterProcessException.ChangeSupportedParameter(28948),
-                (string)GetterProcessException.ChangeSupportedParameter(28962),
-                (string)GetterProcessException.ChangeSupportedParameter(28972)
+                (string)IcelandicCalendarConverter.ChangeSupportedParameter(28720),
+                (string)IcelandicCalendarConverter.ChangeSupportedParameter(28734),
+                (string)IcelandicCalendarConverter.ChangeSupportedParameter(28752),
+                (string)IcelandicCalendarConverter.ChangeSupportedParameter(28776),
+                (string)IcelandicCalendarConverter.ChangeSupportedParameter(28798),
+                (string)IcelandicCalendarConverter.ChangeSupportedParameter(28820),
+                (string)IcelandicCalendarConverter.ChangeSupportedParameter(28840),
+                (string)IcelandicCalendarConverter.ChangeSupportedParameter(28864),
+                (string)IcelandicCalendarConverter.ChangeSupportedParameter(28892),
+                (string)IcelandicCalendarConverter.ChangeSupportedParameter(28916),
+                (string)IcelandicCalendarConverter.ChangeSupportedParameter(28928),
+                (string)IcelandicCalendarConverter.ChangeSupportedParameter(28948),
+                (string)IcelandicCalendarConverter.ChangeSupportedParameter(28962),
+                (string)IcelandicCalendarConverter.ChangeSupportedParameter(28972)
             });
-            GetterProcessException.CustomizeSupportedParameter(publisher, new string[]
+            IcelandicCalendarConverter.CustomizeSupportedParameter(publisher, new string[]
             {
                 string.Empty,
-                (string)GetterProcessException.ChangeSupportedParameter(28996),
-                (string)GetterProcessException.ChangeSupportedParameter(29004),
-                (string)GetterProcessException.ChangeSupportedParameter(29012),
-                (string)GetterProcessException.ChangeSupportedParameter(28776),
-                (string)GetterProcessException.ChangeSupportedParameter(28798),
-                (string)GetterProcessException.ChangeSupportedParameter(29020),
-                (string)GetterProcessException.ChangeSupportedParameter(29028),
-                (string)GetterProcessException.ChangeSupportedParameter(29036),
-                (string)GetterProcessException.ChangeSupportedParameter(29044),
-                (string)GetterProcessException.ChangeSupportedParameter(29052),
-                (string)GetterProcessException.ChangeSupportedParameter(29060),
-                (string)GetterProcessException.ChangeSupportedParameter(29068),
-                (string)GetterProcessException.ChangeSupportedParameter(29076),
-                (string)GetterProcessException.ChangeSupportedParameter(29084)
+                (string)IcelandicCalendarConverter.ChangeSupportedParameter(28996),
+                (string)IcelandicCalendarConverter.ChangeSupportedParameter(29004),
+                (string)IcelandicCalendarConverter.ChangeSupportedParameter(29012),
+                (string)IcelandicCalendarConverter.ChangeSupportedParameter(28776),
+                (string)IcelandicCalendarConverter.ChangeSupportedParameter(28798),
+                (string)IcelandicCalendarConverter.ChangeSupportedParameter(29020),
+                (string)IcelandicCalendarConverter.ChangeSupportedParameter(29028),
+                (string)IcelandicCalendarConverter.ChangeSupportedParameter(29036),
+                (string)IcelandicCalendarConverter.ChangeSupportedParameter(29044),
+                (string)IcelandicCalendarConverter.ChangeSupportedParameter(29052),
+                (string)IcelandicCalendarConverter.ChangeSupportedParameter(29060),
+                (string)IcelandicCalendarConverter.ChangeSupportedParameter(29068),
+                (string)IcelandicCalendarConverter.ChangeSupportedParameter(29076),
+                (string)IcelandicCalendarConverter.ChangeSupportedParameter(29084)
             });
-            GetterProcessException.ViewSupportedParameter(publisher, new string[]
+            IcelandicCalendarConverter.ViewSupportedParameter(publisher, new string[]
             {
                 string.Empty,
-                (string)GetterProcessException.ChangeSupportedParameter(29092),
-                (string)GetterProcessException.ChangeSupportedParameter(29098),
-                (string)GetterProcessException.ChangeSupportedParameter(29104),
-                (string)GetterProcessException.ChangeSupportedParameter(28776),
-                (string)GetterProcessException.ChangeSupportedParameter(28798),
-                (string)GetterProcessException.ChangeSupportedParameter(29110),
-                (string)GetterProcessException.ChangeSupportedParameter(29116),
-                (string)GetterProcessException.ChangeSupportedParameter(29122),
-                (string)GetterProcessException.ChangeSupportedParameter(29128),
-                (string)GetterProcessException.ChangeSupportedParameter(29134),
-                (string)GetterProcessException.ChangeSupportedParameter(29140),
-                (string)GetterProcessException.ChangeSupportedParameter(29068),
-                (string)GetterProcessException.ChangeSupportedParameter(29076),
-                (string)GetterProcessException.ChangeSupportedParameter(29084)
+                (string)IcelandicCalendarConverter.ChangeSupportedParameter(29092),
+                (string)IcelandicCalendarConverter.ChangeSupportedParameter(29098),
+                (string)IcelandicCalendarConverter.ChangeSupportedParameter(29104),
+                (string)IcelandicCalendarConverter.ChangeSupportedParameter(28776),
+                (string)IcelandicCalendarConverter.ChangeSupportedParameter(28798),
+                (string)IcelandicCalendarConverter.ChangeSupportedParameter(29110),
+                (string)IcelandicCalendarConverter.ChangeSupportedParameter(29116),
+                (string)IcelandicCalendarConverter.ChangeSupportedParameter(29122),
+                (string)IcelandicCalendarConverter.ChangeSupportedParameter(29128),
+                (string)IcelandicCalendarConverter.ChangeSupportedParameter(29134),
+                (string)IcelandicCalendarConverter.ChangeSupportedParameter(29140),
+                (string)IcelandicCalendarConverter.ChangeSupportedParameter(29068),
+                (string)IcelandicCalendarConverter.ChangeSupportedParameter(29076),
+                (string)IcelandicCalendarConverter.ChangeSupportedParameter(29084)
             });
             // These two pairs are the same keys that EnableGenericPublisher later localizes.
-            GetterProcessException.CalcSupportedParameter(publisher, new string[]
+            IcelandicCalendarConverter.CalcSupportedParameter(publisher, new string[]
             {
-                (string)GetterProcessException.ChangeSupportedParameter(28436),
-                (string)GetterProcessException.ChangeSupportedParameter(28444)
+                (string)IcelandicCalendarConverter.ChangeSupportedParameter(28436),
+                (string)IcelandicCalendarConverter.ChangeSupportedParameter(28444)
             });
-            GetterProcessException.OrderSupportedParameter(publisher, new string[]
+            IcelandicCalendarConverter.OrderSupportedParameter(publisher, new string[]
             {
-                (string)GetterProcessException.ChangeSupportedParameter(24258),
-                (string)GetterProcessException.ChangeSupportedParameter(24268)
+                (string)IcelandicCalendarConverter.ChangeSupportedParameter(24258),
+                (string)IcelandicCalendarConverter.ChangeSupportedParameter(24268)
             });
             m_InfoCode = publisher;
             // At first, the active set is the same object as the base set. It only diverges after
@@ -184,12 +184,12 @@ namespace MyFamilyTree.Exceptions
         }
 
         /// <summary>
-        /// Initializes a new instance of the <see cref="GetterProcessException"/> class.
+        /// Initializes a new instance of the <see cref="IcelandicCalendarConverter"/> class.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public GetterProcessException()
+        public IcelandicCalendarConverter()
         {
-            GetterProcessException.CloneSupportedParameter();
+            IcelandicCalendarConverter.CloneSupportedParameter();
         }
 
         /// <summary>
@@ -246,7 +246,7 @@ namespace MyFamilyTree.Exceptions
         {
             // The two returned counts are chosen by the leap-year test alone. The year argument is
             // passed through unchanged.
-            if (!GetterProcessException.InvokeSupportedAttribute(this, spec_count))
+            if (!IcelandicCalendarConverter.InvokeSupportedAttribute(this, spec_count))
             {
                 return this.PublishBroadcaster();
             }
@@ -277,7 +277,7 @@ namespace MyFamilyTree.Exceptions
             }
 
             // Month 5 is the leap week. It has 7 days in a leap year and 0 days otherwise.
-            if (GetterProcessException.InvokeSupportedAttribute(this, task_max))
+            if (IcelandicCalendarConverter.InvokeSupportedAttribute(this, task_max))
             {
                 return 7;
             }
@@ -345,11 +345,11 @@ namespace MyFamilyTree.Exceptions
             // The estimate is then checked against this calendar's own year start.
             if (first < 620548.0)
             {
-                year = GetterProcessException.CountSupportedAttribute(GetterProcessException.m_ServerCode, first);
+                year = IcelandicCalendarConverter.CountSupportedAttribute(IcelandicCalendarConverter.m_ServerCode, first);
             }
             else
             {
-                year = GetterProcessException.CountSupportedAttribute(GetterProcessException._DatabaseCode, first);
+                year = IcelandicCalendarConverter.CountSupportedAttribute(IcelandicCalendarConverter._DatabaseCode, first);
             }
 
             // The estimate may be one too high for days that fall before this calendar's year
@@ -372,15 +372,15 @@ namespace MyFamilyTree.Exceptions
                 // Dividing by 30 and flooring gives the 0-based index within months 6 to 14. For
                 // example, first = secondHalfStart + 65 gives floor(65 / 30) + 1 + 5 = month 8,
                 // and 65 mod 30 + 1 = day 6.
-                month = GetterProcessException.RegisterSupportedAttribute((first - secondHalfStart) / 30.0) + 1.0 + 5.0;
-                day = GetterProcessException.RevertSupportedAttribute(first - secondHalfStart, 30.0) + 1.0;
+                month = IcelandicCalendarConverter.RegisterSupportedAttribute((first - secondHalfStart) / 30.0) + 1.0 + 5.0;
+                day = IcelandicCalendarConverter.RevertSupportedAttribute(first - secondHalfStart, 30.0) + 1.0;
             }
             else if (first < shortMonthStart)
             {
                 // For days before month 4, the month is floor((first - yearStart) / 30) + 1. For
                 // example, offset 45 gives month 2, day 16.
-                month = GetterProcessException.RegisterSupportedAttribute((first - yearStart) / 30.0) + 1.0;
-                day = GetterProcessException.RevertSupportedAttribute(first - yearStart, 30.0) + 1.0;
+                month = IcelandicCalendarConverter.RegisterSupportedAttribute((first - yearStart) / 30.0) + 1.0;
+                day = IcelandicCalendarConverter.RevertSupportedAttribute(first - yearStart, 30.0) + 1.0;
             }
             else if (first < shortMonthStart + 4.0)
             {
@@ -414,11 +414,11 @@ namespace MyFamilyTree.Exceptions
             // cases the result is passed through RunBroadcaster with 4.
             if (asset < 1700.0)
             {
-                double julian = GetterProcessException.AssetSupportedParameter(GetterProcessException.m_ServerCode, new Telvozo.MyFamilyTree.Date(asset, 4.0, 9.0, default(int?), default(bool?), default(bool?)));
+                double julian = IcelandicCalendarConverter.AssetSupportedParameter(IcelandicCalendarConverter.m_ServerCode, new Telvozo.MyFamilyTree.Date(asset, 4.0, 9.0, default(int?), default(bool?), default(bool?)));
                 return this.RunBroadcaster(4, julian);
             }
 
-            double gregorian = GetterProcessException.AssetSupportedParameter(GetterProcessException._DatabaseCode, new Telvozo.MyFamilyTree.Date(asset, 4.0, 19.0, default(int?), default(bool?), default(bool?)));
+            double gregorian = IcelandicCalendarConverter.AssetSupportedParameter(IcelandicCalendarConverter._DatabaseCode, new Telvozo.MyFamilyTree.Date(asset, 4.0, 19.0, default(int?), default(bool?), default(bool?)));
             return this.RunBroadcaster(4, gregorian);
         }
 
@@ -447,28 +447,28 @@ namespace MyFamilyTree.Exceptions
         {
             // The month number of the converted date is used directly as an index. The month-name
             // arrays keep slot 0 empty, so months 1 to 14 map to slots 1 to 14.
-            UIDate uiDate = GetterProcessException.PrepareSupportedParameter(this, init);
+            UIDate uiDate = IcelandicCalendarConverter.PrepareSupportedParameter(this, init);
 
             // The four selection keys are compared as whole strings, so case and spacing must
             // match exactly.
-            if (GetterProcessException.DefineSupportedParameter(selection, GetterProcessException.ChangeSupportedParameter(25446)))
+            if (IcelandicCalendarConverter.DefineSupportedParameter(selection, IcelandicCalendarConverter.ChangeSupportedParameter(25446)))
             {
-                return (string)((object[])GetterProcessException.PatchSupportedParameter(GetterProcessException.DeleteSupportedParameter(this)))[(int)uiDate.Month];
+                return (string)((object[])IcelandicCalendarConverter.PatchSupportedParameter(IcelandicCalendarConverter.DeleteSupportedParameter(this)))[(int)uiDate.Month];
             }
 
-            if (GetterProcessException.DefineSupportedParameter(selection, GetterProcessException.ChangeSupportedParameter(25452)))
+            if (IcelandicCalendarConverter.DefineSupportedParameter(selection, IcelandicCalendarConverter.ChangeSupportedParameter(25452)))
             {
-                return (string)((object[])GetterProcessException.StopSupportedParameter(GetterProcessException.DeleteSupportedParameter(this)))[(int)uiDate.Month];
+                return (string)((object[])IcelandicCalendarConverter.StopSupportedParameter(IcelandicCalendarConverter.DeleteSupportedParameter(this)))[(int)uiDate.Month];
             }
 
-            if (GetterProcessException.DefineSupportedParameter(selection, GetterProcessException.ChangeSupportedParameter(25460)))
+            if (IcelandicCalendarConverter.DefineSupportedParameter(selection, IcelandicCalendarConverter.ChangeSupportedParameter(25460)))
             {
-                return (string)((object[])GetterProcessException.ConcatSupportedParameter(GetterProcessException.DeleteSupportedParameter(this)))[(int)uiDate.Month];
+                return (string)((object[])IcelandicCalendarConverter.ConcatSupportedParameter(IcelandicCalendarConverter.DeleteSupportedParameter(this)))[(int)uiDate.Month];
             }
 
-            if (GetterProcessException.DefineSupportedParameter(selection, GetterProcessException.ChangeSupportedParameter(25470)))
+            if (IcelandicCalendarConverter.DefineSupportedParameter(selection, IcelandicCalendarConverter.ChangeSupportedParameter(25470)))
             {
-                return (string)((object[])GetterProcessException.PostSupportedParameter(GetterProcessException.DeleteSupportedParameter(this)))[(int)uiDate.Month];
+                return (string)((object[])IcelandicCalendarConverter.PostSupportedParameter(IcelandicCalendarConverter.DeleteSupportedParameter(this)))[(int)uiDate.Month];
             }
 
             // An unrecognised or null selection returns an empty string rather than throwing.
@@ -485,19 +485,19 @@ namespace MyFamilyTree.Exceptions
             // A fresh set is built from the unlocalised m_InfoCode every time, so repeated calls
             // never localize already-localized text. m_InfoCode itself is never changed here.
             var bool_Constant = new Telvozo.Authentication.MockPublisher();
-            GetterProcessException.CompareSupportedParameter(bool_Constant, GetterProcessException.ConcatSupportedParameter(GetterProcessException.m_InfoCode));
-            GetterProcessException.CallSupportedParameter(bool_Constant, GetterProcessException.PostSupportedParameter(GetterProcessException.m_InfoCode));
-            GetterProcessException.InterruptSupportedParameter(bool_Constant, GetterProcessException.CreateSupportedParameter(GetterProcessException.m_InfoCode));
-            GetterProcessException.AddSupportedParameter(bool_Constant, GetterProcessException.PublishSupportedParameter(GetterProcessException.m_InfoCode));
-            GetterProcessException.CustomizeSupportedParameter(bool_Constant, GetterProcessException.StopSupportedParameter(GetterProcessException.m_InfoCode));
-            GetterProcessException.ViewSupportedParameter(bool_Constant, GetterProcessException.PatchSupportedParameter(GetterProcessException.m_InfoCode));
+            IcelandicCalendarConverter.CompareSupportedParameter(bool_Constant, IcelandicCalendarConverter.ConcatSupportedParameter(IcelandicCalendarConverter.m_InfoCode));
+            IcelandicCalendarConverter.CallSupportedParameter(bool_Constant, IcelandicCalendarConverter.PostSupportedParameter(IcelandicCalendarConverter.m_InfoCode));
+            IcelandicCalendarConverter.InterruptSupportedParameter(bool_Constant, IcelandicCalendarConverter.CreateSupportedParameter(IcelandicCalendarConverter.m_InfoCode));
+            IcelandicCalendarConverter.AddSupportedParameter(bool_Constant, IcelandicCalendarConverter.PublishSupportedParameter(IcelandicCalendarConverter.m_InfoCode));
+            IcelandicCalendarConverter.CustomizeSupportedParameter(bool_Constant, IcelandicCalendarConverter.StopSupportedParameter(IcelandicCalendarConverter.m_InfoCode));
+            IcelandicCalendarConverter.ViewSupportedParameter(bool_Constant, IcelandicCalendarConverter.PatchSupportedParameter(IcelandicCalendarConverter.m_InfoCode));
             // Only these two pairs are passed through LocalizationManager.GetStringWithFallBack.
             // The other lists are copied from m_InfoCode as they are.
-            GetterProcessException.CalcSupportedParameter(bool_Constant, new string[]{((string)GetterProcessException.InsertSupportedParameter(GetterProcessException.ChangeSupportedParameter(28436))), ((string)GetterProcessException.InsertSupportedParameter(GetterProcessException.ChangeSupportedParameter(28444)))});
-            GetterProcessException.OrderSupportedParameter(bool_Constant, new string[]{((string)GetterProcessException.InsertSupportedParameter(GetterProcessException.ChangeSupportedParameter(24258))), ((string)GetterProcessException.InsertSupportedParameter(GetterProcessException.ChangeSupportedParameter(24268)))});
+            IcelandicCalendarConverter.CalcSupportedParameter(bool_Constant, new string[]{((string)IcelandicCalendarConverter.InsertSupportedParameter(IcelandicCalendarConverter.ChangeSupportedParameter(28436))), ((string)IcelandicCalendarConverter.InsertSupportedParameter(IcelandicCalendarConverter.ChangeSupportedParameter(28444)))});
+            IcelandicCalendarConverter.OrderSupportedParameter(bool_Constant, new string[]{((string)IcelandicCalendarConverter.InsertSupportedParameter(IcelandicCalendarConverter.ChangeSupportedParameter(24258))), ((string)IcelandicCalendarConverter.InsertSupportedParameter(IcelandicCalendarConverter.ChangeSupportedParameter(24268)))});
             // Replacing _IdentifierCode changes what FillGenericPublisher and
             // RemoveGenericPublisher return from now on, for every instance.
-            GetterProcessException._IdentifierCode = bool_Constant;
+            IcelandicCalendarConverter._IdentifierCode = bool_Constant;
         }
 
         /// <summary>
@@ -512,13 +512,13 @@ namespace MyFamilyTree.Exceptions
             // When first falls in the leap week and the target year has no leap week, the date
             // cannot exist in that year. In that case it moves to month 6, day 1 of the target
             // year. All other cases use the base behaviour.
-            var cyfrovoj_info = GetterProcessException.CancelSupportedParameter(this, first);
-            if (cyfrovoj_info.Month != 5.0 || GetterProcessException.InvokeSupportedAttribute(this, token))
+            var cyfrovoj_info = IcelandicCalendarConverter.CancelSupportedParameter(this, first);
+            if (cyfrovoj_info.Month != 5.0 || IcelandicCalendarConverter.InvokeSupportedAttribute(this, token))
             {
                 return base.CompareGenericPublisher(first, token);
             }
 
-            return GetterProcessException.AssetSupportedParameter(this, new Telvozo.MyFamilyTree.Date(token, 6.0, 1.0, default(int?), default(bool?), default(bool?)));
+            return IcelandicCalendarConverter.AssetSupportedParameter(this, new Telvozo.MyFamilyTree.Date(token, 6.0, 1.0, default(int?), default(bool?), default(bool?)));
         }
 
         /// <summary>
