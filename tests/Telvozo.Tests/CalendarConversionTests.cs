@@ -45,7 +45,7 @@ namespace Telvozo.Tests
 			var date = new Date(1400, 5, 0, null, null, null);
 			double expected = new global::MyFamilyTree.Configurations.LunarHijriCalendarConverter().CollectGenericPublisher(date);
 
-			Assert.Equal(expected, new global::MyFamilyTree.Serialization.ReponseCode().CollectGenericPublisher(date));
+			Assert.Equal(expected, new global::MyFamilyTree.Serialization.UmmAlQuraCalendarConverter().CollectGenericPublisher(date));
 		}
 
 		// A Hindu solar year has twelve months, the month it opens with counted once.

@@ -75,7 +75,7 @@ namespace MyFamilyTree.Licensing
             egyptianCalendar = new EgyptianCalendarRules();
             icelandicCalendar = new IcelandicCalendarConverter();
             isoCalendar = new IsoCalendarRules();
-            ummAlQuraCalendar = new ReponseCode();
+            ummAlQuraCalendar = new UmmAlQuraCalendarConverter();
             taiwanCalendar = new InterceptorCode();
             koreanCalendar = new CallbackParamWorker();
             thaiBuddhistCalendar = new MapSchemaConfig();

@@ -14,7 +14,7 @@ namespace MyFamilyTree.Serialization
   /// <summary>
   /// Islamic calendar
   /// </summary>
-  internal class ReponseCode : LunarHijriCalendarConverter
+  internal class UmmAlQuraCalendarConverter : LunarHijriCalendarConverter
     {
     static readonly AttributeErrorMessage calendarInfo;
     static UmAlQuraCalendar umAlQuraCalendar;
@@ -130,13 +130,13 @@ namespace MyFamilyTree.Serialization
       return fd1 - fd;
       }
 
-    public ReponseCode()
+    public UmmAlQuraCalendarConverter()
       {
       ContextPublisherStub.VerifyFailureUtils();
       }
 
     // specify calendar classes
-    static ReponseCode()
+    static UmmAlQuraCalendarConverter()
       {
       ContextPublisherStub.VerifyFailureUtils();
       AttributeErrorMessage defaultTranslateErrorMessage = new AttributeErrorMessage();
