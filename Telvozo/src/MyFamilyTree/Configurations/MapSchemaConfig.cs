@@ -6,7 +6,7 @@ using MyFamilyTree.Messages;
 using MyFamilyTree.Workers;
 
 namespace MyFamilyTree.Configurations {
-  internal class MapSchemaConfig : IssuerProcessException {
+  internal class MapSchemaConfig : OffsetGregorianCalendarConverter {
     private static readonly object _ValueCode;
     private static readonly object dicCode;
     private static readonly Dictionary<double, int> _ListenerCode;

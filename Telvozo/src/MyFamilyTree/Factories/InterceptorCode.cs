@@ -11,7 +11,7 @@ using System.Runtime.CompilerServices;
 
 namespace MyFamilyTree.Factories
 {
-    internal class InterceptorCode : IssuerProcessException
+    internal class InterceptorCode : OffsetGregorianCalendarConverter
   {
     private static readonly object m_RulesCode;
     private static readonly object _SetterCode;

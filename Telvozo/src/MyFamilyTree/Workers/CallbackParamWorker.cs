@@ -11,7 +11,7 @@ namespace MyFamilyTree.Workers
     /// Calendar with one breakpoint and two eras. Its definition, names and tables are built once
     /// in the static constructor, and every override returns those shared objects.
     /// </summary>
-    class CallbackParamWorker : IssuerProcessException
+    class CallbackParamWorker : OffsetGregorianCalendarConverter
     {
         private static readonly AttributeErrorMessage _DefinitionCode;
         private static readonly MockPublisher decoratorCode;

@@ -14,7 +14,7 @@ namespace Telvozo.Records
     /// Calendar with six eras, whose names, offsets and breakpoints are shared by all instances
     /// through static fields.
     /// </summary>
-    class JapaneseCalendarRules : IssuerProcessException
+    class JapaneseCalendarRules : OffsetGregorianCalendarConverter
     {
         private static readonly AttributeErrorMessage eventCode;
         private static readonly object m_ClientCode;

@@ -3,7 +3,7 @@ using System.Linq;
 
 namespace MyFamilyTree.Exceptions
 {
-    abstract class IssuerProcessException : Classes.GregorianCalendarConverter
+    abstract class OffsetGregorianCalendarConverter : Classes.GregorianCalendarConverter
     {
         private Dictionary<double, int> helperCode;
         internal virtual Dictionary<double, int> CreateGenericPublisher()
@@ -95,12 +95,12 @@ namespace MyFamilyTree.Exceptions
         /// </summary>
         internal override int WriteGenericPublisher() => DestroyGenericPublisher()[CreateGenericPublisher().LastOrDefault(res => Telvozo.Watchers.WriterBridge.Today() >= res.Key).Key];
 
-        protected IssuerProcessException() : base() => NewSupportedFilter();
+        protected OffsetGregorianCalendarConverter() : base() => NewSupportedFilter();
 
         internal static bool LogoutSupportedFilter() => true;
         internal static bool SetSupportedFilter() => false;
-        internal static double StartSupportedFilter(object instance, Telvozo.MyFamilyTree.Date param) => ((IssuerProcessException)instance).ConcatGenericPublisher(param);
-        internal static int ResolveSupportedFilter(object instance, double value) => ((IssuerProcessException)instance).ChangeGenericPublisher(value);
+        internal static double StartSupportedFilter(object instance, Telvozo.MyFamilyTree.Date param) => ((OffsetGregorianCalendarConverter)instance).ConcatGenericPublisher(param);
+        internal static int ResolveSupportedFilter(object instance, double value) => ((OffsetGregorianCalendarConverter)instance).ChangeGenericPublisher(value);
         internal static void NewSupportedFilter() => Telvozo.Stubs.ContextPublisherStub.VerifyFailureUtils();
     }
 }
