@@ -76,7 +76,7 @@ namespace MyFamilyTree.Licensing
             icelandicCalendar = new IcelandicCalendarConverter();
             isoCalendar = new IsoCalendarRules();
             ummAlQuraCalendar = new UmmAlQuraCalendarConverter();
-            taiwanCalendar = new InterceptorCode();
+            taiwanCalendar = new TaiwanCalendarConverter();
             koreanCalendar = new CallbackParamWorker();
             thaiBuddhistCalendar = new MapSchemaConfig();
             japaneseCalendar = new JapaneseCalendarRules();

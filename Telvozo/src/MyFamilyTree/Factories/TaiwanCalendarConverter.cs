@@ -11,7 +11,7 @@ using System.Runtime.CompilerServices;
 
 namespace MyFamilyTree.Factories
 {
-    internal class InterceptorCode : OffsetGregorianCalendarConverter
+    internal class TaiwanCalendarConverter : OffsetGregorianCalendarConverter
   {
     private static readonly object m_RulesCode;
     private static readonly object _SetterCode;
@@ -27,7 +27,7 @@ namespace MyFamilyTree.Factories
     [MethodImpl(MethodImplOptions.NoInlining)] [SpecialName]
     internal override AttributeErrorMessage FlushGenericPublisher()
     {
-      return (AttributeErrorMessage) InterceptorCode.m_RulesCode;
+      return (AttributeErrorMessage) TaiwanCalendarConverter.m_RulesCode;
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)] [SpecialName]
@@ -130,13 +130,13 @@ namespace MyFamilyTree.Factories
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    public InterceptorCode()
+    public TaiwanCalendarConverter()
     {
       VisitSupportedFilter();
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    static InterceptorCode()
+    static TaiwanCalendarConverter()
     {
       VisitSupportedFilter();
 
