@@ -77,7 +77,7 @@ namespace MyFamilyTree.Licensing
             isoCalendar = new IsoCalendarRules();
             ummAlQuraCalendar = new UmmAlQuraCalendarConverter();
             taiwanCalendar = new TaiwanCalendarConverter();
-            koreanCalendar = new CallbackParamWorker();
+            koreanCalendar = new KoreanCalendarConverter();
             thaiBuddhistCalendar = new MapSchemaConfig();
             japaneseCalendar = new JapaneseCalendarRules();
             chineseLunisolarCalendar = new ChineseLunisolarCalendarRules();

@@ -11,7 +11,7 @@ namespace MyFamilyTree.Workers
     /// Calendar with one breakpoint and two eras. Its definition, names and tables are built once
     /// in the static constructor, and every override returns those shared objects.
     /// </summary>
-    class CallbackParamWorker : OffsetGregorianCalendarConverter
+    class KoreanCalendarConverter : OffsetGregorianCalendarConverter
     {
         private static readonly AttributeErrorMessage _DefinitionCode;
         private static readonly MockPublisher decoratorCode;
@@ -51,13 +51,13 @@ namespace MyFamilyTree.Workers
             return policyCode;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public CallbackParamWorker()
+        public KoreanCalendarConverter()
         {
             VisitSupportedConfig();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        static CallbackParamWorker()
+        static KoreanCalendarConverter()
         {
             // Runs before any static field is assigned. The instance constructor makes the same
             // call, so it happens on both paths.
