@@ -78,7 +78,7 @@ namespace MyFamilyTree.Licensing
             ummAlQuraCalendar = new UmmAlQuraCalendarConverter();
             taiwanCalendar = new TaiwanCalendarConverter();
             koreanCalendar = new KoreanCalendarConverter();
-            thaiBuddhistCalendar = new MapSchemaConfig();
+            thaiBuddhistCalendar = new ThaiBuddhistCalendarConverter();
             japaneseCalendar = new JapaneseCalendarRules();
             chineseLunisolarCalendar = new ChineseLunisolarCalendarRules();
             japaneseLunisolarCalendar = new JapaneseLunisolarCalendarRules();

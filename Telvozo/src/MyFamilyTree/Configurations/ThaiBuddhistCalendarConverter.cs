@@ -6,7 +6,7 @@ using MyFamilyTree.Messages;
 using MyFamilyTree.Workers;
 
 namespace MyFamilyTree.Configurations {
-  internal class MapSchemaConfig : OffsetGregorianCalendarConverter {
+  internal class ThaiBuddhistCalendarConverter : OffsetGregorianCalendarConverter {
     private static readonly object _ValueCode;
     private static readonly object dicCode;
     private static readonly Dictionary<double, int> _ListenerCode;
@@ -38,7 +38,7 @@ namespace MyFamilyTree.Configurations {
     /// Every new instance repeats the ContextPublisherStub check that the static constructor has
     /// already run once.
     /// </summary>
-    public MapSchemaConfig() {
+    public ThaiBuddhistCalendarConverter() {
       ConcatSupportedFilter();
     }
     /// <summary>
@@ -46,7 +46,7 @@ namespace MyFamilyTree.Configurations {
     /// publisher is built, and dicCode is assigned only after all five label lists are filled, so
     /// readers of dicCode never see a half-filled publisher.
     /// </summary>
-    static MapSchemaConfig() {
+    static ThaiBuddhistCalendarConverter() {
       MockPublisher publisher = default;
       // PatchSupportedFilter always returns true, so this block always runs and creates the
       // publisher that the calls below fill in.
