@@ -86,7 +86,7 @@ namespace MyFamilyTree.Licensing
             koreanLunisolarCalendar = new KoreanLunisolarCalendarRules();
             taiwanLunisolarCalendar = new TaiwanLunisolarCalendarRules();
             bahaiCalendar = new BahaiCalendarRules();
-            hinduLunisolarCalendar = new AuthenticationProcessException();
+            hinduLunisolarCalendar = new HinduLunisolarCalendarConverter();
             hinduSolarCalendar = new HelperInvocationClass();
             tibetanLunisolarCalendar = new TibetanLunisolarCalendarRules();
         }

@@ -9,7 +9,7 @@ using Telvozo.MyFamilyTree;
 
 namespace MyFamilyTree.Exceptions
 {
-    partial class AuthenticationProcessException : RegErrorMessage
+    partial class HinduLunisolarCalendarConverter : RegErrorMessage
     {
         private static readonly AttributeErrorMessage _CandidatePublisher;
         private static readonly MockPublisher _MethodPublisher;
@@ -261,12 +261,12 @@ namespace MyFamilyTree.Exceptions
             return DeleteGenericPublisher(reg);
         }
 
-        public AuthenticationProcessException()
+        public HinduLunisolarCalendarConverter()
         {
             Telvozo.Stubs.ContextPublisherStub.VerifyFailureUtils();
         }
 
-        static AuthenticationProcessException()
+        static HinduLunisolarCalendarConverter()
         {
             Telvozo.Stubs.ContextPublisherStub.VerifyFailureUtils();
             // These setters configure the shared descriptor once per process; they run before the
