@@ -87,7 +87,7 @@ namespace MyFamilyTree.Licensing
             taiwanLunisolarCalendar = new TaiwanLunisolarCalendarRules();
             bahaiCalendar = new BahaiCalendarRules();
             hinduLunisolarCalendar = new HinduLunisolarCalendarConverter();
-            hinduSolarCalendar = new HelperInvocationClass();
+            hinduSolarCalendar = new HinduSolarCalendarConverter();
             tibetanLunisolarCalendar = new TibetanLunisolarCalendarRules();
         }
 

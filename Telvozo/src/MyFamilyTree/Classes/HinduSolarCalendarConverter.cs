@@ -13,7 +13,7 @@ using System.Windows.Controls;
 
 namespace MyFamilyTree.Classes
 {
-    internal partial class HelperInvocationClass : RegErrorMessage
+    internal partial class HinduSolarCalendarConverter : RegErrorMessage
     {
         private static readonly MockPublisher statePublisher;
         private static readonly MockPublisher paramsPublisher;
@@ -158,12 +158,12 @@ namespace MyFamilyTree.Classes
             return new Date(year, _InsertParameter.m_IteratorParameter, day);
         }
 
-        public HelperInvocationClass()
+        public HinduSolarCalendarConverter()
         {
             RegisterSupportedImporter();
         }
 
-        static HelperInvocationClass()
+        static HinduSolarCalendarConverter()
         {
             RegisterSupportedImporter();
             // Builds the shared calendar rules object once per process and hands it out unchanged
