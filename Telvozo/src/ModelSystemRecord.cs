@@ -96,7 +96,7 @@ using Telvozo.Stubs; namespace Telvozo.Records {
 				get { return _StrategyPolicy; }
 				set { _StrategyPolicy = value; }
 			}
-			private global::MyFamilyTree.Messages.RegErrorMessage importerPolicy;
+			private global::MyFamilyTree.Messages.CalendarConverterBase importerPolicy;
 			private static object m_AuthenticationPolicy;
 			private static object issuerPolicy;
 			private static Dictionary<string, Regex> getterPolicy;

@@ -12,7 +12,7 @@ using MyFamilyTree.Messages;
 using System.Globalization;
 namespace MyFamilyTree.Classes
 {
-    class GregorianCalendarConverter : RegErrorMessage
+    class GregorianCalendarConverter : CalendarConverterBase
     {
         public GregorianCalendarConverter()
         {
@@ -258,12 +258,12 @@ namespace MyFamilyTree.Classes
 
         internal static int GetMonthCount(object calendar, int year)
         {
-            return ((RegErrorMessage)calendar).CalculateGenericPublisher(year);
+            return ((CalendarConverterBase)calendar).CalculateGenericPublisher(year);
         }
 
         internal static bool IsLeapYear(object calendar, double year)
         {
-            return ((RegErrorMessage)calendar).CancelGenericPublisher(year);
+            return ((CalendarConverterBase)calendar).CancelGenericPublisher(year);
         }
 
         internal static double Floor(double value)
@@ -273,17 +273,17 @@ namespace MyFamilyTree.Classes
 
         internal static double ToDayNumber(object calendar, Date date)
         {
-            return ((RegErrorMessage)calendar).CollectGenericPublisher(date);
+            return ((CalendarConverterBase)calendar).CollectGenericPublisher(date);
         }
 
         internal static double GetYearOfDayNumber(object calendar, double dayNumber)
         {
-            return ((RegErrorMessage)calendar).LogoutGenericPublisher(dayNumber);
+            return ((CalendarConverterBase)calendar).LogoutGenericPublisher(dayNumber);
         }
 
         internal static double GetFirstDayOfYear(object calendar, double year)
         {
-            return ((RegErrorMessage)calendar).DeleteGenericPublisher(year);
+            return ((CalendarConverterBase)calendar).DeleteGenericPublisher(year);
         }
 
         internal static object GetCultureName(object culture)
@@ -398,7 +398,7 @@ namespace MyFamilyTree.Classes
 
         internal static UIDate ToUIDate(object calendar, Date reference)
         {
-            return ((RegErrorMessage)calendar).UpdateGenericPublisher(reference);
+            return ((CalendarConverterBase)calendar).UpdateGenericPublisher(reference);
         }
 
         internal static object FormatString(object format, object first, object second)

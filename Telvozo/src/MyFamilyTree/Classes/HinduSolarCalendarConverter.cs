@@ -13,7 +13,7 @@ using System.Windows.Controls;
 
 namespace MyFamilyTree.Classes
 {
-    internal partial class HinduSolarCalendarConverter : RegErrorMessage
+    internal partial class HinduSolarCalendarConverter : CalendarConverterBase
     {
         private static readonly MockPublisher statePublisher;
         private static readonly MockPublisher paramsPublisher;
@@ -208,11 +208,11 @@ namespace MyFamilyTree.Classes
         }
 
         /// <summary>
-        /// Throws InvalidCastException if a is not a RegErrorMessage.
+        /// Throws InvalidCastException if a is not a CalendarConverterBase.
         /// </summary>
         internal static double CheckSupportedImporter(object a, double v)
         {
-            return ((RegErrorMessage)a).DeleteGenericPublisher(v);
+            return ((CalendarConverterBase)a).DeleteGenericPublisher(v);
         }
         internal static bool LoginSupportedImporter()
         {

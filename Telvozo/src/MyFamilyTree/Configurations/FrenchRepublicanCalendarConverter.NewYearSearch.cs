@@ -14,7 +14,7 @@ using MyFamilyTree.Workers;
 
 namespace MyFamilyTree.Configurations
 {
-    internal partial class FrenchRepublicanCalendarConverter : RegErrorMessage
+    internal partial class FrenchRepublicanCalendarConverter : CalendarConverterBase
     {
         [Serializable]
         private sealed partial class SetterOrderDispatcher

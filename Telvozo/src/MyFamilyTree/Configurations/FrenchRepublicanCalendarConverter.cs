@@ -14,7 +14,7 @@ using MyFamilyTree.Workers;
 
 namespace MyFamilyTree.Configurations
 {
-    internal partial class FrenchRepublicanCalendarConverter : RegErrorMessage
+    internal partial class FrenchRepublicanCalendarConverter : CalendarConverterBase
     {
         static readonly object _RequestParam;
         static readonly object _CandidateParam;
@@ -201,12 +201,12 @@ namespace MyFamilyTree.Configurations
         internal static Double CreateSupportedPrinter(Double value) { return FillBroadcaster((Double)value); }
         internal static Double InterruptSupportedPrinter(Double left, Double right) { return ModelCodeWatcher.EnableStub((Double)left, (Double)right); }
         internal static Double PublishSupportedPrinter(Double value) { return Math.Floor((Double)value); }
-        internal static Boolean AddSupportedPrinter(Object calendar, Date date) { return ((RegErrorMessage)calendar).PublishGenericCode((Date)date); }
+        internal static Boolean AddSupportedPrinter(Object calendar, Date date) { return ((CalendarConverterBase)calendar).PublishGenericCode((Date)date); }
         internal static Double InsertSupportedPrinter(Double value) { return RemoveBroadcaster((Double)value); }
         internal static Double CalcSupportedPrinter(Double value, Double divisor) { return ParamBridge.SelectBroadcaster((Double)value, (Double)divisor); }
-        internal static Boolean OrderSupportedPrinter(Object calendar, Double year) { return ((RegErrorMessage)calendar).CancelGenericPublisher((Double)year); }
-        internal static Date CancelSupportedPrinter(Object calendar, Double dayNumber) { return ((RegErrorMessage)calendar).ReadGenericPublisher((Double)dayNumber); }
-        internal static Object CloneSupportedPrinter(Object calendar) { return ((RegErrorMessage)calendar).FillGenericPublisher(); }
+        internal static Boolean OrderSupportedPrinter(Object calendar, Double year) { return ((CalendarConverterBase)calendar).CancelGenericPublisher((Double)year); }
+        internal static Date CancelSupportedPrinter(Object calendar, Double dayNumber) { return ((CalendarConverterBase)calendar).ReadGenericPublisher((Double)dayNumber); }
+        internal static Object CloneSupportedPrinter(Object calendar) { return ((CalendarConverterBase)calendar).FillGenericPublisher(); }
         internal static Object EnableSupportedPrinter(Object names) { return ((MockPublisher)names).ChangeParam(); }
         internal static void RestartSupportedPrinter() { ContextPublisherStub.VerifyFailureUtils(); }
         internal static Object AwakeSupportedPrinter(Int32 id) { return CustomerCustomer.DeleteGenericInitializer((Int32)id); }

@@ -15,7 +15,7 @@ namespace MyFamilyTree.Configurations
 	/// <summary>
 	/// Hebrew calendar support: date conversions, leap years, month lengths and localized names.
 	/// </summary>
-	class HebrewCalendarConverter : RegErrorMessage
+	class HebrewCalendarConverter : CalendarConverterBase
 	{
 		/// <summary>
 		/// Each array is filled before it is stored in a static field, so the culture-dependent
@@ -518,7 +518,7 @@ namespace MyFamilyTree.Configurations
 			return base.CompareGenericPublisher(var1, ord);
 		}
 
-		internal static bool CallSupportedField(RegErrorMessage calendar, double year)
+		internal static bool CallSupportedField(CalendarConverterBase calendar, double year)
 		{
 			return calendar.CancelGenericPublisher(year);
 		}
@@ -533,17 +533,17 @@ namespace MyFamilyTree.Configurations
 			return MyFamilyTree.Workers.ParamBridge.SelectBroadcaster(value, divisor);
 		}
 
-		internal static double PublishSupportedField(RegErrorMessage calendar, double year)
+		internal static double PublishSupportedField(CalendarConverterBase calendar, double year)
 		{
 			return calendar.DeleteGenericPublisher(year);
 		}
 
-		internal static int AddSupportedField(RegErrorMessage calendar, int year)
+		internal static int AddSupportedField(CalendarConverterBase calendar, int year)
 		{
 			return calendar.CalculateGenericPublisher(year);
 		}
 
-		internal static double InsertSupportedField(RegErrorMessage calendar, Date date)
+		internal static double InsertSupportedField(CalendarConverterBase calendar, Date date)
 		{
 			return calendar.CollectGenericPublisher(date);
 		}
@@ -653,12 +653,12 @@ namespace MyFamilyTree.Configurations
 			return ((MockPublisher)publisher).ChangeParam();
 		}
 
-		internal static UIDate QuerySupportedField(RegErrorMessage calendar, Date date)
+		internal static UIDate QuerySupportedField(CalendarConverterBase calendar, Date date)
 		{
 			return calendar.UpdateGenericPublisher(date);
 		}
 
-		internal static object ConnectSupportedField(RegErrorMessage calendar)
+		internal static object ConnectSupportedField(CalendarConverterBase calendar)
 		{
 			return calendar.FillGenericPublisher();
 		}
@@ -673,17 +673,17 @@ namespace MyFamilyTree.Configurations
 			return LocalizationManager.CurrentUICulture;
 		}
 
-		internal static void CollectSupportedField(RegErrorMessage calendar, object culture)
+		internal static void CollectSupportedField(CalendarConverterBase calendar, object culture)
 		{
 			calendar.EnableGenericPublisher((CultureInfo)culture);
 		}
 
-		internal static object FlushSupportedField(RegErrorMessage calendar)
+		internal static object FlushSupportedField(CalendarConverterBase calendar)
 		{
 			return calendar.RemoveGenericPublisher();
 		}
 
-		internal static Date SortSupportedField(RegErrorMessage calendar, double days)
+		internal static Date SortSupportedField(CalendarConverterBase calendar, double days)
 		{
 			return calendar.ReadGenericPublisher(days);
 		}

@@ -8,7 +8,7 @@ using Telvozo.MyFamilyTree;
 
 namespace MyFamilyTree.Configurations
 {
-    class LunarHijriCalendarConverter : Messages.RegErrorMessage
+    class LunarHijriCalendarConverter : Messages.CalendarConverterBase
     {
         static readonly object _ResolverParam;
 
@@ -270,7 +270,7 @@ namespace MyFamilyTree.Configurations
         /// </summary>
         internal static int StartSupportedField(object a, int key_length)
         {
-            return ((Messages.RegErrorMessage) a).CalculateGenericPublisher(key_length);
+            return ((Messages.CalendarConverterBase) a).CalculateGenericPublisher(key_length);
         }
 
         internal static double ResolveSupportedField(double a)
@@ -282,7 +282,7 @@ namespace MyFamilyTree.Configurations
 
         internal static double NewSupportedField(object a, Date first)
         {
-            return ((Messages.RegErrorMessage) a).CollectGenericPublisher(first);
+            return ((Messages.CalendarConverterBase) a).CollectGenericPublisher(first);
         }
 
         internal static object ReadSupportedField(object a)

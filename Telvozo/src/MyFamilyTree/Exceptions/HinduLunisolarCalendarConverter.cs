@@ -9,7 +9,7 @@ using Telvozo.MyFamilyTree;
 
 namespace MyFamilyTree.Exceptions
 {
-    partial class HinduLunisolarCalendarConverter : RegErrorMessage
+    partial class HinduLunisolarCalendarConverter : CalendarConverterBase
     {
         private static readonly AttributeErrorMessage _CandidatePublisher;
         private static readonly MockPublisher _MethodPublisher;

@@ -15,7 +15,7 @@ namespace MyFamilyTree.Exceptions
     /// <summary>
     /// Defines the <see cref="IcelandicCalendarConverter" />
     /// </summary>
-    internal class IcelandicCalendarConverter : RegErrorMessage
+    internal class IcelandicCalendarConverter : CalendarConverterBase
     {
         /// <summary>
         /// Defines the m_InterpreterCode
@@ -35,12 +35,12 @@ namespace MyFamilyTree.Exceptions
         /// <summary>
         /// Defines the m_ServerCode
         /// </summary>
-        private static RegErrorMessage m_ServerCode;
+        private static CalendarConverterBase m_ServerCode;
 
         /// <summary>
         /// Defines the _DatabaseCode
         /// </summary>
-        private static RegErrorMessage _DatabaseCode;
+        private static CalendarConverterBase _DatabaseCode;
 
         /// <summary>
         /// Initializes static members of the <see cref="IcelandicCalendarConverter"/> class.
@@ -530,7 +530,7 @@ namespace MyFamilyTree.Exceptions
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static bool InvokeSupportedAttribute(object a, double asset)
         {
-            return ((RegErrorMessage)a).CancelGenericPublisher(asset);
+            return ((CalendarConverterBase)a).CancelGenericPublisher(asset);
         }
 
         /// <summary>
@@ -542,7 +542,7 @@ namespace MyFamilyTree.Exceptions
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static double CountSupportedAttribute(object a, double item)
         {
-            return ((RegErrorMessage)a).LogoutGenericPublisher(item);
+            return ((CalendarConverterBase)a).LogoutGenericPublisher(item);
         }
 
         /// <summary>
@@ -579,7 +579,7 @@ namespace MyFamilyTree.Exceptions
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static double AssetSupportedParameter(object a, Telvozo.MyFamilyTree.Date first)
         {
-            return ((RegErrorMessage)a).CollectGenericPublisher(first);
+            return ((CalendarConverterBase)a).CollectGenericPublisher(first);
         }
 
         /// <summary>
@@ -591,7 +591,7 @@ namespace MyFamilyTree.Exceptions
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static UIDate PrepareSupportedParameter(object a, Telvozo.MyFamilyTree.Date reference)
         {
-            return ((RegErrorMessage)a).UpdateGenericPublisher(reference);
+            return ((CalendarConverterBase)a).UpdateGenericPublisher(reference);
         }
 
         /// <summary>
@@ -627,7 +627,7 @@ namespace MyFamilyTree.Exceptions
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object DeleteSupportedParameter(object a)
         {
-            return ((RegErrorMessage)a).FillGenericPublisher();
+            return ((CalendarConverterBase)a).FillGenericPublisher();
         }
 
         /// <summary>
@@ -783,7 +783,7 @@ namespace MyFamilyTree.Exceptions
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static Telvozo.MyFamilyTree.Date CancelSupportedParameter(object a, double ident)
         {
-            return ((RegErrorMessage)a).ReadGenericPublisher(ident);
+            return ((CalendarConverterBase)a).ReadGenericPublisher(ident);
         }
 
         /// <summary>

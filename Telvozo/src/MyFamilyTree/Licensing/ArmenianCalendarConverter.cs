@@ -9,7 +9,7 @@ using Telvozo.MyFamilyTree;
 
 namespace MyFamilyTree.Licensing
 {
-    internal class ArmenianCalendarConverter : MyFamilyTree.Messages.RegErrorMessage
+    internal class ArmenianCalendarConverter : MyFamilyTree.Messages.CalendarConverterBase
     {
         private static readonly object _ReaderParam;
 
@@ -174,7 +174,7 @@ namespace MyFamilyTree.Licensing
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static UIDate StopSupportedSystem(object a, Telvozo.MyFamilyTree.Date reference)
         {
-            return ((MyFamilyTree.Messages.RegErrorMessage)a).UpdateGenericPublisher(reference);
+            return ((MyFamilyTree.Messages.CalendarConverterBase)a).UpdateGenericPublisher(reference);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

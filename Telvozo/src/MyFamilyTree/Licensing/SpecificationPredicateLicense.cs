@@ -19,7 +19,7 @@ namespace MyFamilyTree.Licensing
             // The calendar settings come from param's CalendarType alone, before the calendar
             // check; if the calendars differ, the final CalendarType comparison still returns
             // false, so using param's settings for both sides does not let a mismatch through.
-            RegErrorMessage res = (RegErrorMessage)WriteSupportedPublisher(LoginSupportedPublisher(param));
+            CalendarConverterBase res = (CalendarConverterBase)WriteSupportedPublisher(LoginSupportedPublisher(param));
             if (!sameDescriptor)
                 return false;
             Telvozo.MyFamilyTree.DateDescriptor dvt = VerifySupportedPublisher(param);
@@ -101,7 +101,7 @@ namespace MyFamilyTree.Licensing
             // Built from the same CalendarType as in Equals, so a leap flag is hashed exactly when
             // Equals compares it; a flag that Equals ignores hashes as 0 and cannot split equal
             // dates.
-            RegErrorMessage vals = (RegErrorMessage)WriteSupportedPublisher(LoginSupportedPublisher(res));
+            CalendarConverterBase vals = (CalendarConverterBase)WriteSupportedPublisher(LoginSupportedPublisher(res));
             int hc = DeleteSupportedTag();
             // The id and descriptor are folded in first, matching the IsIdEqual and descriptor
             // checks that come first in Equals.
@@ -218,7 +218,7 @@ namespace MyFamilyTree.Licensing
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static object WriteSupportedPublisher(Telvozo.MyFamilyTree.CalendarDescriptor task)
         {
-            // Turns a CalendarType into the RegErrorMessage settings whose flags decide if leap
+            // Turns a CalendarType into the CalendarConverterBase settings whose flags decide if leap
             // flags count in Equals and GetHashCode.
             return ValPredicateLicense.CalcService(task);
         }
@@ -233,7 +233,7 @@ namespace MyFamilyTree.Licensing
         internal static bool RateSupportedPublisher(object a)
         {
             // True when the start-day and end-day leap flags take part in equality and hashing.
-            return ((RegErrorMessage)a).InsertGenericPublisher();
+            return ((CalendarConverterBase)a).InsertGenericPublisher();
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -253,7 +253,7 @@ namespace MyFamilyTree.Licensing
         {
             // True when the start-month and end-month leap flags take part in equality and
             // hashing.
-            return ((RegErrorMessage)a).PushGenericPublisher();
+            return ((CalendarConverterBase)a).PushGenericPublisher();
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

@@ -93,72 +93,72 @@ namespace MyFamilyTree.Licensing
 
         /// <summary>
         /// Every call for the same descriptor returns the same instance, so callers share any state
-        /// it holds. Each stored object must derive from RegErrorMessage, or the cast throws
+        /// it holds. Each stored object must derive from CalendarConverterBase, or the cast throws
         /// InvalidCastException on first lookup, not at startup. Any descriptor without a case,
         /// including a newly added enum member, gets null, so callers must check for null or add a
         /// field, a constructor line and a case here.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static RegErrorMessage CalcService(CalendarDescriptor task)
+        internal static CalendarConverterBase CalcService(CalendarDescriptor task)
         {
             // The order of the cases differs from the field order but has no effect, since each
             // case names exactly one descriptor.
             switch (task)
             {
                 case CalendarDescriptor.GregorianCalendar:
-                    return (RegErrorMessage)gregorianCalendar;
+                    return (CalendarConverterBase)gregorianCalendar;
                 case CalendarDescriptor.FrenchRepublicanCalendar:
-                    return (RegErrorMessage)frenchRepublicanCalendar;
+                    return (CalendarConverterBase)frenchRepublicanCalendar;
                 case CalendarDescriptor.JulianCalendar:
-                    return (RegErrorMessage)julianCalendar;
+                    return (CalendarConverterBase)julianCalendar;
                 case CalendarDescriptor.SwedishCalendar:
-                    return (RegErrorMessage)swedishCalendar;
+                    return (CalendarConverterBase)swedishCalendar;
                 case CalendarDescriptor.HebrewCalendar:
-                    return (RegErrorMessage)hebrewCalendar;
+                    return (CalendarConverterBase)hebrewCalendar;
                 case CalendarDescriptor.LunarHijriCalendar:
-                    return (RegErrorMessage)lunarHijriCalendar;
+                    return (CalendarConverterBase)lunarHijriCalendar;
                 case CalendarDescriptor.AstronomicalSolarHijriCalendar:
-                    return (RegErrorMessage)astronomicalSolarHijriCalendar;
+                    return (CalendarConverterBase)astronomicalSolarHijriCalendar;
                 case CalendarDescriptor.CopticCalendar:
-                    return (RegErrorMessage)copticCalendar;
+                    return (CalendarConverterBase)copticCalendar;
                 case CalendarDescriptor.EthiopicCalendar:
-                    return (RegErrorMessage)ethiopicCalendar;
+                    return (CalendarConverterBase)ethiopicCalendar;
                 case CalendarDescriptor.EgyptianCalendar:
-                    return (RegErrorMessage)egyptianCalendar;
+                    return (CalendarConverterBase)egyptianCalendar;
                 case CalendarDescriptor.ArmenianCalendar:
-                    return (RegErrorMessage)armenianCalendar;
+                    return (CalendarConverterBase)armenianCalendar;
                 case CalendarDescriptor.IcelandicCalendar:
-                    return (RegErrorMessage)icelandicCalendar;
+                    return (CalendarConverterBase)icelandicCalendar;
                 case CalendarDescriptor.IsoCalendar:
-                    return (RegErrorMessage)isoCalendar;
+                    return (CalendarConverterBase)isoCalendar;
                 case CalendarDescriptor.UmmAlQuraCalendar:
-                    return (RegErrorMessage)ummAlQuraCalendar;
+                    return (CalendarConverterBase)ummAlQuraCalendar;
                 case CalendarDescriptor.TaiwanCalendar:
-                    return (RegErrorMessage)taiwanCalendar;
+                    return (CalendarConverterBase)taiwanCalendar;
                 case CalendarDescriptor.KoreanCalendar:
-                    return (RegErrorMessage)koreanCalendar;
+                    return (CalendarConverterBase)koreanCalendar;
                 case CalendarDescriptor.ThaiBuddhistCalendar:
-                    return (RegErrorMessage)thaiBuddhistCalendar;
+                    return (CalendarConverterBase)thaiBuddhistCalendar;
                 case CalendarDescriptor.JapaneseCalendar:
-                    return (RegErrorMessage)japaneseCalendar;
+                    return (CalendarConverterBase)japaneseCalendar;
                 case CalendarDescriptor.ChineseLunisolarCalendar:
-                    return (RegErrorMessage)chineseLunisolarCalendar;
+                    return (CalendarConverterBase)chineseLunisolarCalendar;
                 case CalendarDescriptor.JapaneseLunisolarCalendar:
-                    return (RegErrorMessage)japaneseLunisolarCalendar;
+                    return (CalendarConverterBase)japaneseLunisolarCalendar;
                 case CalendarDescriptor.VietnameseLunisolarCalendar:
-                    return (RegErrorMessage)vietnameseLunisolarCalendar;
+                    return (CalendarConverterBase)vietnameseLunisolarCalendar;
                 case CalendarDescriptor.TaiwanLunisolarCalendar:
-                    return (RegErrorMessage)taiwanLunisolarCalendar;
+                    return (CalendarConverterBase)taiwanLunisolarCalendar;
                 case CalendarDescriptor.KoreanLunisolarCalendar:
-                    return (RegErrorMessage)koreanLunisolarCalendar;
+                    return (CalendarConverterBase)koreanLunisolarCalendar;
                 case CalendarDescriptor.BahaiCalendar:
-                    return (RegErrorMessage)bahaiCalendar;
+                    return (CalendarConverterBase)bahaiCalendar;
                 case CalendarDescriptor.HinduLunisolarCalendar:
-                    return (RegErrorMessage)hinduLunisolarCalendar;
+                    return (CalendarConverterBase)hinduLunisolarCalendar;
                 case CalendarDescriptor.HinduSolarCalendar:
-                    return (RegErrorMessage)hinduSolarCalendar;
+                    return (CalendarConverterBase)hinduSolarCalendar;
                 case CalendarDescriptor.TibetanLunisolarCalendar:
-                    return (RegErrorMessage)tibetanLunisolarCalendar;
+                    return (CalendarConverterBase)tibetanLunisolarCalendar;
                 default:
                     return null;
             }

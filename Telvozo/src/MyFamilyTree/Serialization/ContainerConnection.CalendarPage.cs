@@ -25,7 +25,7 @@ namespace MyFamilyTree.Serialization
 			// When this flag is set, no person or family events are gathered, so pages hold only
 			// bare days.
 			bool skipItems = RestartDistributedVal(SelectDistributedWatcher());
-			var message = (RegErrorMessage)PrepareDistributedIdentifier(
+			var message = (CalendarConverterBase)PrepareDistributedIdentifier(
 				IncludeDistributedCreator(exporterConnection));
 			// Start of the chosen year: month 1, day 1, used to list that year's days.
 			Date start = message.IncludeGenericPublisher(

@@ -389,7 +389,7 @@ namespace MyFamilyTree.Serialization
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static int DefineDistributedIdentifier(object target){
-        return ((RegErrorMessage)target).WriteGenericPublisher();
+        return ((CalendarConverterBase)target).WriteGenericPublisher();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -7,7 +7,7 @@ using MyFamilyTree.Workers;
 
 namespace Telvozo.Authentication
 {
-  class EgyptianCalendarRules : RegErrorMessage
+  class EgyptianCalendarRules : CalendarConverterBase
   {
     private static readonly object reponseParam;
     private static readonly object m_ParserParam;
@@ -268,8 +268,8 @@ namespace Telvozo.Authentication
     [MethodImpl(MethodImplOptions.NoInlining)]
     internal static UIDate FindSupportedSystem(object a, Date reference)
     {
-      // The argument must be a RegErrorMessage, or the cast throws.
-      return ((RegErrorMessage) a).UpdateGenericPublisher(reference);
+      // The argument must be a CalendarConverterBase, or the cast throws.
+      return ((CalendarConverterBase) a).UpdateGenericPublisher(reference);
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
@@ -289,7 +289,7 @@ namespace Telvozo.Authentication
     [MethodImpl(MethodImplOptions.NoInlining)]
     internal static object ReflectSupportedSystem(object a)
     {
-      return ((RegErrorMessage) a).FillGenericPublisher();
+      return ((CalendarConverterBase) a).FillGenericPublisher();
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
@@ -319,7 +319,7 @@ namespace Telvozo.Authentication
     [MethodImpl(MethodImplOptions.NoInlining)]
     internal static Date TestSupportedSystem(object a, double ident)
     {
-      return ((RegErrorMessage) a).ReadGenericPublisher(ident);
+      return ((CalendarConverterBase) a).ReadGenericPublisher(ident);
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]

@@ -657,7 +657,7 @@ namespace Telvozo.Authentication
             if (!year.HasValue)
                 return string.Empty;
 
-            global::MyFamilyTree.Messages.RegErrorMessage calendarInfo = global::MyFamilyTree.Licensing.ValPredicateLicense.CalcService(calendar);
+            global::MyFamilyTree.Messages.CalendarConverterBase calendarInfo = global::MyFamilyTree.Licensing.ValPredicateLicense.CalcService(calendar);
 
             Date date = WriterBridge.ToDate(calendar, year, 1, 1, era, false, false);
             return calendarInfo.VisitGenericPublisher(date, newYear ?? 1, PrepareConnection(calendar, PiePoints.Year));
@@ -1279,12 +1279,12 @@ namespace Telvozo.Authentication
 
         internal static object ReflectSupportedValue(object calendarInfo, Date date, object format, ListOrderDispatcher style)
         {
-            return ((global::MyFamilyTree.Messages.RegErrorMessage)calendarInfo).ListGenericPublisher(date, (string)format, style);
+            return ((global::MyFamilyTree.Messages.CalendarConverterBase)calendarInfo).ListGenericPublisher(date, (string)format, style);
         }
 
         internal static object ResetSupportedValue(object calendarInfo, Date date, int year, object format, ListOrderDispatcher style)
         {
-            return ((global::MyFamilyTree.Messages.RegErrorMessage)calendarInfo).ExcludeGenericCode(date, year, (string)format, style);
+            return ((global::MyFamilyTree.Messages.CalendarConverterBase)calendarInfo).ExcludeGenericCode(date, year, (string)format, style);
         }
 
         internal static bool IncludeSupportedValue()
@@ -1299,7 +1299,7 @@ namespace Telvozo.Authentication
 
         internal static object ConnectSupportedValue(object calendarInfo, Date date, ListOrderDispatcher style)
         {
-            return ((global::MyFamilyTree.Messages.RegErrorMessage)calendarInfo).PatchGenericPublisher(date, style);
+            return ((global::MyFamilyTree.Messages.CalendarConverterBase)calendarInfo).PatchGenericPublisher(date, style);
         }
 
         internal static object TestSupportedValue(object first, object second)
@@ -1554,12 +1554,12 @@ namespace Telvozo.Authentication
 
         internal static object AddSupportedListener(object calendarInfo, object format, ListOrderDispatcher style)
         {
-            return ((global::MyFamilyTree.Messages.RegErrorMessage)calendarInfo).SearchGenericCode((string)format, style);
+            return ((global::MyFamilyTree.Messages.CalendarConverterBase)calendarInfo).SearchGenericCode((string)format, style);
         }
 
         internal static object InsertSupportedListener(object calendarInfo, ListOrderDispatcher style)
         {
-            return ((global::MyFamilyTree.Messages.RegErrorMessage)calendarInfo).SortGenericCode(style);
+            return ((global::MyFamilyTree.Messages.CalendarConverterBase)calendarInfo).SortGenericCode(style);
         }
 
         internal static object CalcSupportedListener(object regex, object input, object replacement)
@@ -1584,7 +1584,7 @@ namespace Telvozo.Authentication
 
         internal static object EnableSupportedListener(object calendarInfo)
         {
-            return ((global::MyFamilyTree.Messages.RegErrorMessage)calendarInfo).Abbreviation;
+            return ((global::MyFamilyTree.Messages.CalendarConverterBase)calendarInfo).Abbreviation;
         }
 
         internal static object RestartSupportedListener(object format, object value)

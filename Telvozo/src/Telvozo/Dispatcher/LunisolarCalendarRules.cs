@@ -10,7 +10,7 @@ using Telvozo.Watchers;
 
 namespace Telvozo.Dispatcher
 {
-    internal abstract class LunisolarCalendarRules : RegErrorMessage
+    internal abstract class LunisolarCalendarRules : CalendarConverterBase
     {
         private static object dispatcherCode = new global::MyFamilyTree.Classes.GregorianCalendarConverter();
 
@@ -496,22 +496,22 @@ namespace Telvozo.Dispatcher
 
         internal static bool CustomizeSupportedConfig(object a, double asset)
         {
-            return ((RegErrorMessage)a).CancelGenericPublisher(asset);
+            return ((CalendarConverterBase)a).CancelGenericPublisher(asset);
         }
 
         internal static Date ViewSupportedConfig(object a, double ident)
         {
-            return ((RegErrorMessage)a).ReadGenericPublisher(ident);
+            return ((CalendarConverterBase)a).ReadGenericPublisher(ident);
         }
 
         internal static double InitSupportedConfig(object a, Date first)
         {
-            return ((RegErrorMessage)a).CollectGenericPublisher(first);
+            return ((CalendarConverterBase)a).CollectGenericPublisher(first);
         }
 
         internal static int FindSupportedConfig(object a, int ID_first, int mintoken, bool removestate)
         {
-            return ((RegErrorMessage)a).InstantiateGenericPublisher(ID_first, mintoken, removestate);
+            return ((CalendarConverterBase)a).InstantiateGenericPublisher(ID_first, mintoken, removestate);
         }
 
         internal static bool UpdateSupportedConfig(int init_end)
@@ -551,7 +551,7 @@ namespace Telvozo.Dispatcher
 
         internal static double TestSupportedConfig(object a, double v)
         {
-            return ((RegErrorMessage)a).DeleteGenericPublisher(v);
+            return ((CalendarConverterBase)a).DeleteGenericPublisher(v);
         }
 
         internal static void DisableSupportedConfig()

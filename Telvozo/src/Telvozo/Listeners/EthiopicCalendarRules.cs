@@ -8,7 +8,7 @@ using Telvozo.MyFamilyTree;
 using Telvozo.Stubs;
 
 namespace Telvozo.Listeners {
-    internal class EthiopicCalendarRules : global::MyFamilyTree.Messages.RegErrorMessage {
+    internal class EthiopicCalendarRules : global::MyFamilyTree.Messages.CalendarConverterBase {
 
         /// <summary>
         /// These are stored as object and cast back to their types on every read. A value of
@@ -144,7 +144,7 @@ namespace Telvozo.Listeners {
         /// The calendar is reached through the base type, so an override of CancelGenericPublisher
         /// decides the month 13 length.
         /// </summary>
-        internal static bool NewSupportedSystem(object calendar,double year) => ((global::MyFamilyTree.Messages.RegErrorMessage)calendar).CancelGenericPublisher(year);
+        internal static bool NewSupportedSystem(object calendar,double year) => ((global::MyFamilyTree.Messages.CalendarConverterBase)calendar).CancelGenericPublisher(year);
 
         /// <summary>
         /// Floors the value instead of truncating it, so a negative value is rounded down.
@@ -155,7 +155,7 @@ namespace Telvozo.Listeners {
         /// This call is virtual in the same way. ReadGenericPublisher builds on whatever
         /// CollectGenericPublisher the instance has.
         /// </summary>
-        internal static double MapSupportedSystem(object calendar,Date date) => ((global::MyFamilyTree.Messages.RegErrorMessage)calendar).CollectGenericPublisher(date);
+        internal static double MapSupportedSystem(object calendar,Date date) => ((global::MyFamilyTree.Messages.CalendarConverterBase)calendar).CollectGenericPublisher(date);
 
         internal static void ManageSupportedSystem() => ContextPublisherStub.VerifyFailureUtils();
 

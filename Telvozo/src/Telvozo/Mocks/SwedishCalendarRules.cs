@@ -168,13 +168,13 @@ namespace Telvozo.Mocks
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static Date OrderSupportedAuthentication(object calendar, double ident)
 		{
-			return ((RegErrorMessage)calendar).ReadGenericPublisher(ident);
+			return ((CalendarConverterBase)calendar).ReadGenericPublisher(ident);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static double CancelSupportedAuthentication(object calendar, Date first)
 		{
-			return ((RegErrorMessage)calendar).CollectGenericPublisher(first);
+			return ((CalendarConverterBase)calendar).CollectGenericPublisher(first);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]

@@ -6,7 +6,7 @@ namespace Telvozo.Records
     using global::MyFamilyTree.Messages;
     using global::MyFamilyTree.Workers;
 
-    class CopticCalendarRules : RegErrorMessage
+    class CopticCalendarRules : CalendarConverterBase
     {
         static readonly AttributeErrorMessage calendarInfo;
 		static readonly MockPublisher nameSet;

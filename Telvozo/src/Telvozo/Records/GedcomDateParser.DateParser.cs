@@ -551,7 +551,7 @@ namespace Telvozo.Records
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			internal static bool DefineFailureParams(object a, Double asset)
 			{
-				return ((RegErrorMessage)a).CancelGenericPublisher(asset);
+				return ((CalendarConverterBase)a).CancelGenericPublisher(asset);
 			}
 
 			/// <summary>
@@ -563,7 +563,7 @@ namespace Telvozo.Records
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			internal static bool DeleteFailureParams(object a, Date key)
 			{
-				return ((RegErrorMessage)a).PublishGenericCode(key);
+				return ((CalendarConverterBase)a).PublishGenericCode(key);
 			}
 
 			/// <summary>

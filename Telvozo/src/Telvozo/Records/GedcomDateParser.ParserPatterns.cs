@@ -15,7 +15,7 @@ namespace Telvozo.Records
             /// Calendar is the object handed to the leap-year check and the final day-exists check
             /// in PostGenericAnnotation.
             /// </summary>
-            internal global::MyFamilyTree.Messages.RegErrorMessage Calendar
+            internal global::MyFamilyTree.Messages.CalendarConverterBase Calendar
             {
                 get { return importerPolicy; }
                 set { importerPolicy = value; }

@@ -129,8 +129,8 @@ namespace Telvozo.Records
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static UIDate ManageSupportedConfig(object target, Date reference)
         {
-            // The cast means that only instances that are RegErrorMessage can be passed here.
-            return ((RegErrorMessage) target).UpdateGenericPublisher(reference);
+            // The cast means that only instances that are CalendarConverterBase can be passed here.
+            return ((CalendarConverterBase) target).UpdateGenericPublisher(reference);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -160,7 +160,7 @@ namespace Telvozo.Records
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object LoginSupportedConfig(object target)
         {
-            return ((RegErrorMessage) target).FillGenericPublisher();
+            return ((CalendarConverterBase) target).FillGenericPublisher();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

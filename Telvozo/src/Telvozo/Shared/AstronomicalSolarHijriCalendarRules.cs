@@ -15,7 +15,7 @@ namespace Telvozo.Shared
     /// start worked out for a fixed location, and month and day names come from the user's culture
     /// when it offers PersianCalendar, otherwise from the built-in default name sets.
     /// </summary>
-    class AstronomicalSolarHijriCalendarRules : RegErrorMessage
+    class AstronomicalSolarHijriCalendarRules : CalendarConverterBase
     {
         static readonly object taskParam;
 
@@ -411,7 +411,7 @@ namespace Telvozo.Shared
 
         internal static int RestartSupportedList(object calendar, int key_length)
         {
-            return ((RegErrorMessage)calendar).CalculateGenericPublisher(key_length);
+            return ((CalendarConverterBase)calendar).CalculateGenericPublisher(key_length);
         }
 
         internal static double AwakeSupportedList(double res)
@@ -421,7 +421,7 @@ namespace Telvozo.Shared
 
         internal static double MoveSupportedList(object calendar, Date first)
         {
-            return ((RegErrorMessage)calendar).CollectGenericPublisher(first);
+            return ((CalendarConverterBase)calendar).CollectGenericPublisher(first);
         }
 
         internal static double ListSupportedList(double value)

@@ -7,7 +7,7 @@ using MyFamilyTree.Messages;
 
 namespace Telvozo.Stubs
 {
-    internal class BahaiCalendarRules : RegErrorMessage 
+    internal class BahaiCalendarRules : CalendarConverterBase 
     {
         private static readonly object pagePublisher;
         private static readonly object attrPublisher;
@@ -245,15 +245,15 @@ namespace Telvozo.Stubs
 
         internal static double PostSupportedRepository(double value) { return Math.Floor(value); }
 
-        internal static double CompareSupportedRepository(object target, double v) { return ((RegErrorMessage)target).DeleteGenericPublisher(v); }
+        internal static double CompareSupportedRepository(object target, double v) { return ((CalendarConverterBase)target).DeleteGenericPublisher(v); }
 
         internal static double CallSupportedRepository(double start) { return CheckParam(start); }
 
         internal static double CreateSupportedRepository(double x) { return global::MyFamilyTree.Workers.ParamBridge.Round(x); }
 
-        internal static double InterruptSupportedRepository(object target, Date first) { return ((RegErrorMessage)target).CollectGenericPublisher(first); }
+        internal static double InterruptSupportedRepository(object target, Date first) { return ((CalendarConverterBase)target).CollectGenericPublisher(first); }
 
-        internal static bool PublishSupportedRepository(object target, double asset) { return ((RegErrorMessage)target).CancelGenericPublisher(asset); ; }
+        internal static bool PublishSupportedRepository(object target, double asset) { return ((CalendarConverterBase)target).CancelGenericPublisher(asset); ; }
 
 
         internal static void AddSupportedRepository()

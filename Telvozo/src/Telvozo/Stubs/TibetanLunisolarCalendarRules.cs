@@ -15,7 +15,7 @@ namespace Telvozo.Stubs {
 	/// <summary>
 	/// Calendar computations for dates with leap months and leap days.
 	/// </summary>
-	internal class TibetanLunisolarCalendarRules : RegErrorMessage {
+	internal class TibetanLunisolarCalendarRules : CalendarConverterBase {
 		#region Constructor
 
 		static TibetanLunisolarCalendarRules() {
@@ -313,7 +313,7 @@ namespace Telvozo.Stubs {
 
 		internal static bool ConcatSupportedImporter() => false;
 
-		internal static int CallSupportedImporter(object a, int key_length) => ((RegErrorMessage)a).CalculateGenericPublisher(key_length);
+		internal static int CallSupportedImporter(object a, int key_length) => ((CalendarConverterBase)a).CalculateGenericPublisher(key_length);
 
 		internal static bool CreateSupportedImporter(double info) => ParamBridge.OrderThread(info);
 		#endregion
@@ -338,10 +338,10 @@ namespace Telvozo.Stubs {
 		internal static double InterruptSupportedImporter(double ident, double connection) => ParamBridge.SelectBroadcaster(ident, connection);
 		internal static double PublishSupportedImporter(double a) => Ceiling(a);
 		internal static double AddSupportedImporter(double a) => Floor(a);
-		internal static double InsertSupportedImporter(object a, Date first) => ((RegErrorMessage)a).CollectGenericPublisher(first);
+		internal static double InsertSupportedImporter(object a, Date first) => ((CalendarConverterBase)a).CollectGenericPublisher(first);
 		internal static double CalcSupportedImporter(double reference, double cfg) => ParamBridge.StopBroadcaster(reference, cfg);
-		internal static Date OrderSupportedImporter(object a, double ident) => ((RegErrorMessage)a).ReadGenericPublisher(ident);
-		internal static double CancelSupportedImporter(object a, double v) => ((RegErrorMessage)a).DeleteGenericPublisher(v);
+		internal static Date OrderSupportedImporter(object a, double ident) => ((CalendarConverterBase)a).ReadGenericPublisher(ident);
+		internal static double CancelSupportedImporter(object a, double v) => ((CalendarConverterBase)a).DeleteGenericPublisher(v);
 		internal static void CloneSupportedImporter() => ContextPublisherStub.VerifyFailureUtils();
 		internal static void EnableSupportedImporter(object a, object b) => ((AttributeErrorMessage)a).Abbreviation = (string)b;
 		internal static void RestartSupportedImporter(object a, int max_ident) => ((AttributeErrorMessage)a).RestartBridge(max_ident);
@@ -428,7 +428,7 @@ namespace Telvozo.Stubs {
 
 			internal static bool LoginFailureError() => false;
 
-			internal static double RateFailureError(object a, Date first) => ((RegErrorMessage)a).CollectGenericPublisher(first);
+			internal static double RateFailureError(object a, Date first) => ((CalendarConverterBase)a).CollectGenericPublisher(first);
 		}
 		#endregion
 	}

@@ -171,7 +171,7 @@ namespace Telvozo.Watchers
 
             // The date is converted into this calendar first, so the month index below counts in
             // this calendar and not in the caller's.
-            Telvozo.MyFamilyTree.UIDate date_italian = ((global::MyFamilyTree.Messages.RegErrorMessage)this).UpdateGenericPublisher(spec);
+            Telvozo.MyFamilyTree.UIDate date_italian = ((global::MyFamilyTree.Messages.CalendarConverterBase)this).UpdateGenericPublisher(spec);
             Telvozo.Authentication.MockPublisher names = FillGenericPublisher();
 
             // The four styles are tested in a fixed order and compared by ordinal string equality;

@@ -13,14 +13,14 @@ namespace Telvozo.Watchers
 	/// <summary>
 	/// Calendar that expresses dates as year, week of year and day of week.
 	/// </summary>
-	class IsoCalendarRules : RegErrorMessage
+	class IsoCalendarRules : CalendarConverterBase
 	{
 		static readonly AttributeErrorMessage s_Definition;
 
 		static readonly MockPublisher m_DefaultNames;
 
 		static MockPublisher _CurrentNames;
-		static readonly RegErrorMessage _Gregorian;
+		static readonly CalendarConverterBase _Gregorian;
 
 		static IsoCalendarRules()
 		{

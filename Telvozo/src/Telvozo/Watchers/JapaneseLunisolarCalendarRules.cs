@@ -291,10 +291,10 @@ namespace Telvozo.Watchers {
             return ((Telvozo.Dispatcher.LunisolarCalendarRules)calendar).ResetGenericPublisher();
         }
         internal static Telvozo.MyFamilyTree.UIDate MapSupportedAuthentication(object calendar, Telvozo.MyFamilyTree.Date reference) {
-            return ((RegErrorMessage)calendar).UpdateGenericPublisher(reference);
+            return ((CalendarConverterBase)calendar).UpdateGenericPublisher(reference);
         }
         internal static object ManageSupportedAuthentication(object calendar) {
-            return ((RegErrorMessage)calendar).FillGenericPublisher();
+            return ((CalendarConverterBase)calendar).FillGenericPublisher();
         }
         internal static object RemoveSupportedAuthentication(object names) {
             return ((MockPublisher)names).EnableParam();

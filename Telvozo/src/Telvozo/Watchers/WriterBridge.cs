@@ -12,7 +12,7 @@ namespace Telvozo.Watchers
 {
     /// <summary>
     /// Bridges callers to the per-calendar objects that CalcService returns. Calendar work goes
-    /// through RegErrorMessage casts, and CustomDate fields go through small accessor methods.
+    /// through CalendarConverterBase casts, and CustomDate fields go through small accessor methods.
     /// </summary>
     internal static class WriterBridge
     {
@@ -708,15 +708,15 @@ namespace Telvozo.Watchers
         [MethodImpl(MethodImplOptions.NoInlining)] internal static object DeleteSupportedDefinition(CalendarDescriptor calendar)
             => global::MyFamilyTree.Licensing.ValPredicateLicense.CalcService(calendar);
         [MethodImpl(MethodImplOptions.NoInlining)] internal static double PatchSupportedDefinition(object calendar)
-            => ((RegErrorMessage) calendar).InitBroadcaster();
+            => ((CalendarConverterBase) calendar).InitBroadcaster();
         [MethodImpl(MethodImplOptions.NoInlining)] internal static Date StopSupportedDefinition(object calendar, double fixedDate)
-            => ((RegErrorMessage) calendar).ReadGenericPublisher(fixedDate);
+            => ((CalendarConverterBase) calendar).ReadGenericPublisher(fixedDate);
         [MethodImpl(MethodImplOptions.NoInlining)] internal static Date ConcatSupportedDefinition(CalendarDescriptor descriptor, double fixedDate)
             => GetDate(descriptor, fixedDate);
         [MethodImpl(MethodImplOptions.NoInlining)] internal static UIDate PostSupportedDefinition(CalendarDescriptor descriptor, Date date)
             => GetUIDate(descriptor, date);
         [MethodImpl(MethodImplOptions.NoInlining)] internal static UIDate CompareSupportedDefinition(object calendar, Date date)
-            => ((RegErrorMessage) calendar).UpdateGenericPublisher(date);
+            => ((CalendarConverterBase) calendar).UpdateGenericPublisher(date);
         [MethodImpl(MethodImplOptions.NoInlining)] internal static bool CallSupportedDefinition(double value)
             => double.IsNaN(value);
         [MethodImpl(MethodImplOptions.NoInlining)] internal static void CreateSupportedDefinition(object date, int month)
@@ -778,31 +778,31 @@ namespace Telvozo.Watchers
         [MethodImpl(MethodImplOptions.NoInlining)] internal static object TestSupportedDefinition(object date)
             => ToCustomDate(date);
         [MethodImpl(MethodImplOptions.NoInlining)] internal static Date DisableSupportedDefinition(object calendar, int years, int months, int days, Date date)
-            => ((RegErrorMessage) calendar).Add(years, months, days, date);
+            => ((CalendarConverterBase) calendar).Add(years, months, days, date);
         [MethodImpl(MethodImplOptions.NoInlining)] internal static double CollectSupportedDefinition(object calendar, Date date)
-            => ((RegErrorMessage) calendar).FindGenericPublisher(date);
+            => ((CalendarConverterBase) calendar).FindGenericPublisher(date);
         [MethodImpl(MethodImplOptions.NoInlining)] internal static double FlushSupportedDefinition(object calendar, Date date)
-            => ((RegErrorMessage) calendar).CallGenericPublisher(date);
+            => ((CalendarConverterBase) calendar).CallGenericPublisher(date);
         [MethodImpl(MethodImplOptions.NoInlining)] internal static int SortSupportedDefinition(object calendar, Date date)
-            => ((RegErrorMessage) calendar).RegisterGenericCode(date);
+            => ((CalendarConverterBase) calendar).RegisterGenericCode(date);
         [MethodImpl(MethodImplOptions.NoInlining)] internal static int VisitSupportedDefinition(object calendar, Date date)
-            => ((RegErrorMessage) calendar).CheckGenericPublisher(date);
+            => ((CalendarConverterBase) calendar).CheckGenericPublisher(date);
         [MethodImpl(MethodImplOptions.NoInlining)] internal static Date GetSupportedDefinition(object calendar, Date date)
-            => ((RegErrorMessage) calendar).DefineGenericCode(date);
+            => ((CalendarConverterBase) calendar).DefineGenericCode(date);
         [MethodImpl(MethodImplOptions.NoInlining)] internal static int SearchSupportedDefinition(object calendar)
-            => ((RegErrorMessage) calendar).MoveBroadcaster();
+            => ((CalendarConverterBase) calendar).MoveBroadcaster();
         [MethodImpl(MethodImplOptions.NoInlining)] internal static int SetupSupportedDefinition(object calendar, double value, int position)
-            => ((RegErrorMessage) calendar).AddGenericCode(value, position);
+            => ((CalendarConverterBase) calendar).AddGenericCode(value, position);
         [MethodImpl(MethodImplOptions.NoInlining)] internal static double ComputeSupportedDefinition(object calendar, double value)
-            => ((RegErrorMessage) calendar).PrintGenericCode(value);
+            => ((CalendarConverterBase) calendar).PrintGenericCode(value);
         [MethodImpl(MethodImplOptions.NoInlining)] internal static int PushSupportedDefinition(CalendarDescriptor calendar, int year, int month, bool isLeapMonth)
             => DaysInMonth(calendar, year, month, isLeapMonth);
         [MethodImpl(MethodImplOptions.NoInlining)] internal static int RunSupportedDefinition(object calendar, int year, int month, bool isLeapMonth)
-            => ((RegErrorMessage) calendar).InstantiateGenericPublisher(year, month, isLeapMonth);
+            => ((CalendarConverterBase) calendar).InstantiateGenericPublisher(year, month, isLeapMonth);
         [MethodImpl(MethodImplOptions.NoInlining)] internal static int FillSupportedDefinition(CalendarDescriptor calendar, int year)
             => MonthsInYear(calendar, year);
         [MethodImpl(MethodImplOptions.NoInlining)] internal static int PrintSupportedDefinition(object calendar, int year)
-            => ((RegErrorMessage) calendar).CalculateGenericPublisher(year);
+            => ((CalendarConverterBase) calendar).CalculateGenericPublisher(year);
         [MethodImpl(MethodImplOptions.NoInlining)] internal static double SelectSupportedDefinition(CalendarDescriptor calendar, double fixedDate)
             => YearAD(calendar, fixedDate);
         [MethodImpl(MethodImplOptions.NoInlining)] internal static bool LogoutSupportedDefinition(object date)

@@ -3,7 +3,7 @@ using Telvozo.MyFamilyTree;
 
 namespace MyFamilyTree.Messages
 {
-    internal abstract partial class RegErrorMessage
+    internal abstract partial class CalendarConverterBase
     {
         /// <summary>Day number of a date; each calendar supplies it.</summary>
         internal abstract double CollectGenericPublisher(Date date);

@@ -10,7 +10,7 @@ using MyFamilyTree.Workers;
 using ListOrderDispatcher = Telvozo.Authentication.RegInitializerAuth.ListOrderDispatcher;
 
 namespace MyFamilyTree.Messages {
-    internal abstract partial class RegErrorMessage {
+    internal abstract partial class CalendarConverterBase {
         readonly AttributeErrorMessage _InstanceParam;
         virtual internal AttributeErrorMessage FlushGenericPublisher() { return this._InstanceParam; }
         readonly MockPublisher m_ModelParam;
@@ -381,7 +381,7 @@ namespace MyFamilyTree.Messages {
         /// The support call must run before the tables are built, and StopSupportedPrinter runs
         /// only after all three fields are set.
         /// </summary>
-        protected RegErrorMessage() {
+        protected CalendarConverterBase() {
             PatchSupportedPrinter();
             _InstanceParam = new AttributeErrorMessage();
             m_ModelParam = new MockPublisher();
@@ -394,7 +394,7 @@ namespace MyFamilyTree.Messages {
         }
 
         private sealed partial class InvocationSystemListener {
-            public RegErrorMessage _AttrImporter;
+            public CalendarConverterBase _AttrImporter;
             public int _CallbackImporter;
             public bool _InterpreterImporter;
             public InvocationSystemListener() {
@@ -416,7 +416,7 @@ namespace MyFamilyTree.Messages {
             internal static void ExcludeFailureBridge() { ContextPublisherStub.VerifyFailureUtils(); }
             internal static bool DestroyFailureBridge() { return true; }
             internal static bool PopFailureBridge() { return false; }
-            internal static Date ViewFailureBridge(object a, double ident) { return ((RegErrorMessage)a).ReadGenericPublisher(ident); }
+            internal static Date ViewFailureBridge(object a, double ident) { return ((CalendarConverterBase)a).ReadGenericPublisher(ident); }
         }
 
     }

@@ -7,13 +7,13 @@ using MyFamilyTree.Messages;
 using MyFamilyTree.Workers;
 
 namespace MyFamilyTree.Messages {
-    internal abstract partial class RegErrorMessage {
+    internal abstract partial class CalendarConverterBase {
         /// <summary>
         /// Each helper below only casts its argument and forwards the call. NoInlining keeps every
         /// one a separate call frame.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object SortSupportedSchema(object a) { return ((RegErrorMessage)a).FlushGenericPublisher(); }
+        internal static object SortSupportedSchema(object a) { return ((CalendarConverterBase)a).FlushGenericPublisher(); }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object VisitSupportedSchema(object a) { return ((AttributeErrorMessage)a).Abbreviation; }
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -39,33 +39,33 @@ namespace MyFamilyTree.Messages {
         /// Date to day number. Subclasses supply CollectGenericPublisher.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static double PrintSupportedSchema(object a, Date first) { return ((RegErrorMessage)a).CollectGenericPublisher(first); }
+        internal static double PrintSupportedSchema(object a, Date first) { return ((CalendarConverterBase)a).CollectGenericPublisher(first); }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static double SelectSupportedSchema(object a, double v) { return ((RegErrorMessage)a).DeleteGenericPublisher(v); }
+        internal static double SelectSupportedSchema(object a, double v) { return ((CalendarConverterBase)a).DeleteGenericPublisher(v); }
         /// <summary>
         /// Day number to Date, the reverse of PrintSupportedSchema.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static Date LogoutSupportedSchema(object a, double ident) { return ((RegErrorMessage)a).ReadGenericPublisher(ident); }
+        internal static Date LogoutSupportedSchema(object a, double ident) { return ((CalendarConverterBase)a).ReadGenericPublisher(ident); }
         /// <summary>
         /// Day number of the first day of the given year, month and leap flag.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static double SetSupportedSchema(object a, double i, double cust, bool isdir) { return ((RegErrorMessage)a).NewGenericCode(i, cust, isdir); }
+        internal static double SetSupportedSchema(object a, double i, double cust, bool isdir) { return ((CalendarConverterBase)a).NewGenericCode(i, cust, isdir); }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static int StartSupportedSchema(object a, Date info) { return ((RegErrorMessage)a).CheckGenericPublisher(info); }
+        internal static int StartSupportedSchema(object a, Date info) { return ((CalendarConverterBase)a).CheckGenericPublisher(info); }
         /// <summary>
         /// Month count of a year, by probing in 28-day steps.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static int ResolveSupportedSchema(object a, int key_length) { return ((RegErrorMessage)a).CalculateGenericPublisher(key_length); }
+        internal static int ResolveSupportedSchema(object a, int key_length) { return ((CalendarConverterBase)a).CalculateGenericPublisher(key_length); }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static Date NewSupportedSchema(object a, int ID_asset, int cust_size) { return ((RegErrorMessage)a).InterruptGenericPublisher(ID_asset, cust_size); }
+        internal static Date NewSupportedSchema(object a, int ID_asset, int cust_size) { return ((CalendarConverterBase)a).InterruptGenericPublisher(ID_asset, cust_size); }
         /// <summary>
         /// Length in days of a given month.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static int ReadSupportedSchema(object a, int ID_first, int mintoken, bool removestate) { return ((RegErrorMessage)a).InstantiateGenericPublisher(ID_first, mintoken, removestate); }
+        internal static int ReadSupportedSchema(object a, int ID_first, int mintoken, bool removestate) { return ((CalendarConverterBase)a).InstantiateGenericPublisher(ID_first, mintoken, removestate); }
         /// <summary>
         /// Remainder through ParamBridge. InitBroadcaster uses it for the leap-year test and
         /// AwakeBroadcaster for the weekday step.
@@ -83,17 +83,17 @@ namespace MyFamilyTree.Messages {
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static double RemoveSupportedSchema(double a) { return System.Math.Floor(a); }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static double VerifySupportedSchema(object a, double param) { return ((RegErrorMessage)a).PrintGenericCode(param); }
+        internal static double VerifySupportedSchema(object a, double param) { return ((CalendarConverterBase)a).PrintGenericCode(param); }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static UIDate LoginSupportedSchema(object a, Date reference) { return ((RegErrorMessage)a).UpdateGenericPublisher(reference); }
+        internal static UIDate LoginSupportedSchema(object a, Date reference) { return ((CalendarConverterBase)a).UpdateGenericPublisher(reference); }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object WriteSupportedSchema(object a) { return ((RegErrorMessage)a).FillGenericPublisher(); }
+        internal static object WriteSupportedSchema(object a) { return ((CalendarConverterBase)a).FillGenericPublisher(); }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object CheckSupportedSchema(object a) { return ((MockPublisher)a).EnableParam(); }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object RateSupportedSchema(object a) { return ((MockPublisher)a).ForgotParam(); }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object InstantiateSupportedSchema(object a) { return ((RegErrorMessage)a).RemoveGenericPublisher(); }
+        internal static object InstantiateSupportedSchema(object a) { return ((CalendarConverterBase)a).RemoveGenericPublisher(); }
         /// <summary>
         /// Fetches a stored string by its key. The keys are used only as labels to compare against
         /// or as format patterns.
@@ -118,7 +118,7 @@ namespace MyFamilyTree.Messages {
         internal static object CountSupportedSchema() { return LocalizationManager.CurrentUICulture; }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void RegisterSupportedSchema(object a, object b) { ((RegErrorMessage)a).EnableGenericPublisher((System.Globalization.CultureInfo)b); }
+        internal static void RegisterSupportedSchema(object a, object b) { ((CalendarConverterBase)a).EnableGenericPublisher((System.Globalization.CultureInfo)b); }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object RevertSupportedSchema(object a) { return ((MockPublisher)a).InitBridge(); }
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -128,9 +128,9 @@ namespace MyFamilyTree.Messages {
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object ChangeSupportedPrinter(object a) { return ((MockPublisher)a).ChangeParam(); }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static double DefineSupportedPrinter(object a, Date def) { return ((RegErrorMessage)a).CallGenericPublisher(def); }
+        internal static double DefineSupportedPrinter(object a, Date def) { return ((CalendarConverterBase)a).CallGenericPublisher(def); }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static double DeleteSupportedPrinter(object a, Date v) { return ((RegErrorMessage)a).FindGenericPublisher(v); }
+        internal static double DeleteSupportedPrinter(object a, Date v) { return ((CalendarConverterBase)a).FindGenericPublisher(v); }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void PatchSupportedPrinter() { ContextPublisherStub.VerifyFailureUtils(); }
     }
