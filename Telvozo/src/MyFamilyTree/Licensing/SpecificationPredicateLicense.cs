@@ -220,7 +220,7 @@ namespace MyFamilyTree.Licensing
         {
             // Turns a CalendarType into the CalendarConverterBase settings whose flags decide if leap
             // flags count in Equals and GetHashCode.
-            return ValPredicateLicense.CalcService(task);
+            return CalendarConverters.GetConverter(task);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

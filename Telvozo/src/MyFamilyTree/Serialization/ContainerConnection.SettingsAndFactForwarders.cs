@@ -377,7 +377,7 @@ namespace MyFamilyTree.Serialization
         internal static object PrepareDistributedIdentifier(CalendarDescriptor task){
         // The descriptor is passed through as is, so a null descriptor reaches the callee
         // unchanged.
-        return Licensing.ValPredicateLicense.CalcService(task);
+        return Licensing.CalendarConverters.GetConverter(task);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -48,7 +48,7 @@ namespace MyFamilyTree.Serialization
                 // When only recent decades are wanted, the lower bound is recomputed from the
                 // maximum date, not kept from the minimum. Both are expressed in the user's
                 // current calendar.
-                var m_LocatorPool = ValPredicateLicense.CalcService(RegInitializerAuth.CurrentCalendarDescriptor);
+                var m_LocatorPool = CalendarConverters.GetConverter(RegInitializerAuth.CurrentCalendarDescriptor);
                 var m_RescuerClient = Telvozo.MyFamilyTree.Properties.Settings.Default.Reports_TimeLineNumberOfDecades;
                 var m_UpdaterClient = WriterBridge.GetDate(RegInitializerAuth.CurrentCalendarDescriptor, m_VisitorPool.printerPool);
                 // subtract the number of decades

@@ -657,14 +657,14 @@ namespace Telvozo.Authentication
             if (!year.HasValue)
                 return string.Empty;
 
-            global::MyFamilyTree.Messages.CalendarConverterBase calendarInfo = global::MyFamilyTree.Licensing.ValPredicateLicense.CalcService(calendar);
+            global::MyFamilyTree.Messages.CalendarConverterBase calendarInfo = global::MyFamilyTree.Licensing.CalendarConverters.GetConverter(calendar);
 
             Date date = WriterBridge.ToDate(calendar, year, 1, 1, era, false, false);
             return calendarInfo.VisitGenericPublisher(date, newYear ?? 1, PrepareConnection(calendar, PiePoints.Year));
         }
 
         /// <summary>
-        /// A year name exists only for the five lunisolar calendars listed. CalcService must return
+        /// A year name exists only for the five lunisolar calendars listed. GetConverter must return
         /// an LunisolarCalendarRules for them, or the cast throws. Every other calendar gets an empty string.
         /// </summary>
         internal static string CalcConnection(CalendarDescriptor calendar, int? year, int era)
@@ -679,7 +679,7 @@ namespace Telvozo.Authentication
                 case CalendarDescriptor.TaiwanLunisolarCalendar:
                 case CalendarDescriptor.ChineseLunisolarCalendar:
                 case CalendarDescriptor.VietnameseLunisolarCalendar:
-                    return ((LunisolarCalendarRules)(object)global::MyFamilyTree.Licensing.ValPredicateLicense.CalcService(calendar)).ValidateGenericPublisher(year.Value, era);
+                    return ((LunisolarCalendarRules)(object)global::MyFamilyTree.Licensing.CalendarConverters.GetConverter(calendar)).ValidateGenericPublisher(year.Value, era);
                 default:
                     return string.Empty;
             }
@@ -700,7 +700,7 @@ namespace Telvozo.Authentication
                 case CalendarDescriptor.TaiwanLunisolarCalendar:
                 case CalendarDescriptor.ChineseLunisolarCalendar:
                 case CalendarDescriptor.VietnameseLunisolarCalendar:
-                    return ((LunisolarCalendarRules)(object)global::MyFamilyTree.Licensing.ValPredicateLicense.CalcService(calendar)).ListBridge(year.Value, era);
+                    return ((LunisolarCalendarRules)(object)global::MyFamilyTree.Licensing.CalendarConverters.GetConverter(calendar)).ListBridge(year.Value, era);
                 default:
                     return string.Empty;
             }
@@ -735,7 +735,7 @@ namespace Telvozo.Authentication
                 return string.Empty;
 
             Date date = new Date(0d, 0d, day.Value, null, null, isLeapDay);
-            return global::MyFamilyTree.Licensing.ValPredicateLicense.CalcService(calendar).TestGenericPublisher(date, PrepareConnection(calendar, pattern));
+            return global::MyFamilyTree.Licensing.CalendarConverters.GetConverter(calendar).TestGenericPublisher(date, PrepareConnection(calendar, pattern));
         }
 
         // returns the name of the calendar if it has to be shown next to the date
@@ -1274,7 +1274,7 @@ namespace Telvozo.Authentication
 
         internal static object ValidateSupportedValue(CalendarDescriptor calendar)
         {
-            return global::MyFamilyTree.Licensing.ValPredicateLicense.CalcService(calendar);
+            return global::MyFamilyTree.Licensing.CalendarConverters.GetConverter(calendar);
         }
 
         internal static object ReflectSupportedValue(object calendarInfo, Date date, object format, ListOrderDispatcher style)

@@ -11,7 +11,7 @@ using System.Globalization;
 namespace Telvozo.Watchers
 {
     /// <summary>
-    /// Bridges callers to the per-calendar objects that CalcService returns. Calendar work goes
+    /// Bridges callers to the per-calendar objects that GetConverter returns. Calendar work goes
     /// through CalendarConverterBase casts, and CustomDate fields go through small accessor methods.
     /// </summary>
     internal static class WriterBridge
@@ -35,7 +35,7 @@ namespace Telvozo.Watchers
         {
             // PublishGenericCode screens the date first. Any date it refuses gives null rather
             // than a day number.
-            var index = global::MyFamilyTree.Licensing.ValPredicateLicense.CalcService(spec);
+            var index = global::MyFamilyTree.Licensing.CalendarConverters.GetConverter(spec);
             if (!index.PublishGenericCode(connection))
                 return new double?();
 
@@ -43,7 +43,7 @@ namespace Telvozo.Watchers
         }
         [MethodImpl(MethodImplOptions.NoInlining)] internal static double? HinduDate(CalendarDescriptor calendar, double first, double consumer)
         {
-            var index = global::MyFamilyTree.Licensing.ValPredicateLicense.CalcService(calendar);
+            var index = global::MyFamilyTree.Licensing.CalendarConverters.GetConverter(calendar);
 
             double result = index.CompareGenericPublisher(first, consumer);
             return result;
@@ -51,7 +51,7 @@ namespace Telvozo.Watchers
 
         [MethodImpl(MethodImplOptions.NoInlining)] internal static Date ToDate(CalendarDescriptor key, int? token, int sum_res, int? def2, int idxinfo3, bool istask4, bool t5reguired)
         {
-            var index = global::MyFamilyTree.Licensing.ValPredicateLicense.CalcService(key);
+            var index = global::MyFamilyTree.Licensing.CalendarConverters.GetConverter(key);
 
             Date result = index.IncludeGenericPublisher(token.HasValue ? (double?) token : null, sum_res, def2.HasValue ? (double?) def2 : null, idxinfo3, istask4, t5reguired);
             return result;
@@ -554,7 +554,7 @@ namespace Telvozo.Watchers
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static IEnumerable<Date> FirstDaysOfMonths(CalendarDescriptor param, int selection_min)
         {
-            var index = global::MyFamilyTree.Licensing.ValPredicateLicense.CalcService(param);
+            var index = global::MyFamilyTree.Licensing.CalendarConverters.GetConverter(param);
                 
             var number = index.DeleteGenericPublisher(selection_min);
             index.ReadGenericPublisher(number);
@@ -591,7 +591,7 @@ namespace Telvozo.Watchers
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static IEnumerable<Date> DaysToEndOfMonth(CalendarDescriptor value, Date col)
         {
-            var index = global::MyFamilyTree.Licensing.ValPredicateLicense.CalcService(value);
+            var index = global::MyFamilyTree.Licensing.CalendarConverters.GetConverter(value);
             var month = new List<Date>();
             var number = index.CollectGenericPublisher(col);
 
@@ -706,7 +706,7 @@ namespace Telvozo.Watchers
             return 1;
         }
         [MethodImpl(MethodImplOptions.NoInlining)] internal static object DeleteSupportedDefinition(CalendarDescriptor calendar)
-            => global::MyFamilyTree.Licensing.ValPredicateLicense.CalcService(calendar);
+            => global::MyFamilyTree.Licensing.CalendarConverters.GetConverter(calendar);
         [MethodImpl(MethodImplOptions.NoInlining)] internal static double PatchSupportedDefinition(object calendar)
             => ((CalendarConverterBase) calendar).InitBroadcaster();
         [MethodImpl(MethodImplOptions.NoInlining)] internal static Date StopSupportedDefinition(object calendar, double fixedDate)

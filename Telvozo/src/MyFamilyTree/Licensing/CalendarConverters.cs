@@ -21,7 +21,7 @@ namespace MyFamilyTree.Licensing
     /// Maps each CalendarDescriptor value to one shared object, built once when the type is first
     /// used.
     /// </summary>
-    internal static class ValPredicateLicense
+    internal static class CalendarConverters
     {
         private static readonly object gregorianCalendar;
         private static readonly object julianCalendar;
@@ -56,7 +56,7 @@ namespace MyFamilyTree.Licensing
         /// is already in place for their constructors.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        static ValPredicateLicense()
+        static CalendarConverters()
         {
             EnableSupportedRequest();
             // The taiwanLunisolar and koreanLunisolar fields are set in a different order from
@@ -99,7 +99,7 @@ namespace MyFamilyTree.Licensing
         /// field, a constructor line and a case here.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static CalendarConverterBase CalcService(CalendarDescriptor task)
+        internal static CalendarConverterBase GetConverter(CalendarDescriptor task)
         {
             // The order of the cases differs from the field order but has no effect, since each
             // case names exactly one descriptor.
