@@ -57,7 +57,7 @@ namespace MyFamilyTree.Workers
             // Both comparers must be set before PatchSupportedProccesor receives this instance,
             // since VerifyGenericCode casts them without a null check.
             m_DatabasePrototype = new ThreadInvocation();
-            advisorPrototype = new SystemPredicateProperty();
+            advisorPrototype = new AuthorEqualityComparer();
             PatchSupportedProccesor(this);
         }
 

@@ -96,7 +96,7 @@ namespace Telvozo.Dispatcher
 			ObserverInvocation observerInvocation = new ObserverInvocation();
 			ChangeSupportedInterceptor(observerInvocation, true);
 			PolicyOrderDispatcher.m_TaskComparer = observerInvocation;
-			SystemPredicateProperty systemPredicateProperty = new SystemPredicateProperty();
+			AuthorEqualityComparer systemPredicateProperty = new AuthorEqualityComparer();
 			DefineSupportedInterceptor(systemPredicateProperty, true);
 			PolicyOrderDispatcher.m_AuthorComparer = systemPredicateProperty;
 			PackagedFileEqualityComparer publisherSystemListener = new PackagedFileEqualityComparer();

@@ -70,7 +70,7 @@ namespace Telvozo.Stubs
             sourceComparer = new SourceEqualityComparer(false);
             repositoryComparer = new global::MyFamilyTree.Configurations.TaskSchemaConfig();
             taskComparer = new global::MyFamilyTree.Identifiers.ObserverInvocation();
-            authorComparer = new global::MyFamilyTree.Properties.SystemPredicateProperty();
+            authorComparer = new global::MyFamilyTree.Properties.AuthorEqualityComparer();
             idComparer = new global::MyFamilyTree.Workers.AdvisorParamWorker<ObjectBase>();
             multimediaComparer = new PackagedFileEqualityComparer();
             multimediaIdComparer = new global::MyFamilyTree.Filter.ParameterPrototypeFilter();

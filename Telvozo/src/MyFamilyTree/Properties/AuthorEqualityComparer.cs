@@ -13,7 +13,7 @@ namespace MyFamilyTree.Properties
     /// <summary>
     /// Used for comparing records.
     /// </summary>
-    internal partial class SystemPredicateProperty : ObjectBaseComparer<Author>
+    internal partial class AuthorEqualityComparer : ObjectBaseComparer<Author>
     {
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override bool Equals(Author init, Author token)
@@ -24,17 +24,17 @@ namespace MyFamilyTree.Properties
             if (!IsIdEqual(init, token)) return false;
             // Name is compared but not hashed. This is allowed, because equal authors still hash
             // alike.
-            if (!IndexerErrorMessage.StopList(SystemPredicateProperty.LoginSupportedPrototype(init), SystemPredicateProperty.LoginSupportedPrototype(token), false)) return false;
-            if (!IndexerErrorMessage.StopList(SystemPredicateProperty.WriteSupportedPrototype(init), SystemPredicateProperty.WriteSupportedPrototype(token), false)) return false;
-            if (!IndexerErrorMessage.StopList(SystemPredicateProperty.CheckSupportedPrototype(init), SystemPredicateProperty.CheckSupportedPrototype(token), false)) return false;
-            if (SystemPredicateProperty.RateSupportedPrototype(init) != SystemPredicateProperty.RateSupportedPrototype(token)) return false;
+            if (!IndexerErrorMessage.StopList(AuthorEqualityComparer.LoginSupportedPrototype(init), AuthorEqualityComparer.LoginSupportedPrototype(token), false)) return false;
+            if (!IndexerErrorMessage.StopList(AuthorEqualityComparer.WriteSupportedPrototype(init), AuthorEqualityComparer.WriteSupportedPrototype(token), false)) return false;
+            if (!IndexerErrorMessage.StopList(AuthorEqualityComparer.CheckSupportedPrototype(init), AuthorEqualityComparer.CheckSupportedPrototype(token), false)) return false;
+            if (AuthorEqualityComparer.RateSupportedPrototype(init) != AuthorEqualityComparer.RateSupportedPrototype(token)) return false;
             // Multimedia is compared last among the simple fields, so cheaper checks can reject a
             // mismatch first.
             if (!SystemConnection.InterruptList<string>(init.Multimedia, token.Multimedia)) return false;
             // Notes come from the ObjectBaseWithNote base and are compared item by item with
             // ServicePrototype.
-            if (!this._ExpressionInvocation.Equals(((NoteCollection)SystemPredicateProperty.InstantiateSupportedPrototype(init)).Notes, ((NoteCollection)SystemPredicateProperty.InstantiateSupportedPrototype(token)).Notes)) return false;
-            if (!((ObjectBaseComparer<Address>)this._DispatcherInvocation).Equals((Address)SystemPredicateProperty.ForgotSupportedPrototype(init), (Address)SystemPredicateProperty.ForgotSupportedPrototype(token))) return false;
+            if (!this._ExpressionInvocation.Equals(((NoteCollection)AuthorEqualityComparer.InstantiateSupportedPrototype(init)).Notes, ((NoteCollection)AuthorEqualityComparer.InstantiateSupportedPrototype(token)).Notes)) return false;
+            if (!((ObjectBaseComparer<Address>)this._DispatcherInvocation).Equals((Address)AuthorEqualityComparer.ForgotSupportedPrototype(init), (Address)AuthorEqualityComparer.ForgotSupportedPrototype(token))) return false;
             return true;
         }
 
@@ -45,32 +45,32 @@ namespace MyFamilyTree.Properties
 
             // Null and empty LanguagePreference both hash to 0, so an author with "" and one with
             // null share this part of the hash.
-            if (SystemPredicateProperty.CalculateSupportedPrototype(SystemPredicateProperty.WriteSupportedPrototype(key))) { a = 0; } else { a = SystemPredicateProperty.WriteSupportedPrototype(key).GetHashCode(); }
+            if (AuthorEqualityComparer.CalculateSupportedPrototype(AuthorEqualityComparer.WriteSupportedPrototype(key))) { a = 0; } else { a = AuthorEqualityComparer.WriteSupportedPrototype(key).GetHashCode(); }
             // Same rule for RecordFileNumber: null or empty gives 0 rather than calling
             // GetHashCode on a null reference.
-            b = SystemPredicateProperty.CalculateSupportedPrototype(SystemPredicateProperty.CheckSupportedPrototype(key)) ? 0 : SystemPredicateProperty.CheckSupportedPrototype(key).GetHashCode();
-            c = ((ObjectBaseComparer<Address>)this._DispatcherInvocation).GetHashCode((Address)SystemPredicateProperty.ForgotSupportedPrototype(key));
+            b = AuthorEqualityComparer.CalculateSupportedPrototype(AuthorEqualityComparer.CheckSupportedPrototype(key)) ? 0 : AuthorEqualityComparer.CheckSupportedPrototype(key).GetHashCode();
+            c = ((ObjectBaseComparer<Address>)this._DispatcherInvocation).GetHashCode((Address)AuthorEqualityComparer.ForgotSupportedPrototype(key));
             // The seed comes from ExporterAnnotationMock.Offset. Both hash methods start from it,
             // so changing it changes every stored author and name hash.
-            d = SystemPredicateProperty.InvokeSupportedPrototype();
+            d = AuthorEqualityComparer.InvokeSupportedPrototype();
             // The id is folded in first, then each field in a fixed order. Keep this order so
             // equal authors still give the same number.
             GetIdHashCode(key, ref d);
             Telvozo.Mocks.ExporterAnnotationMock.PopCollection(ref d, a);
             Telvozo.Mocks.ExporterAnnotationMock.PopCollection(ref d, b);
             Telvozo.Mocks.ExporterAnnotationMock.PopCollection(ref d, c);
-            Telvozo.Mocks.ExporterAnnotationMock.PopCollection(ref d, SystemPredicateProperty.RateSupportedPrototype(key).GetHashCode());
+            Telvozo.Mocks.ExporterAnnotationMock.PopCollection(ref d, AuthorEqualityComparer.RateSupportedPrototype(key).GetHashCode());
             // Notes and Multimedia are hashed with the same collection comparers Equals relies on,
             // so authors that compare equal keep equal hashes.
-            Telvozo.Mocks.ExporterAnnotationMock.PopCollection(ref d, this._ExpressionInvocation.GetHashCode(((NoteCollection)SystemPredicateProperty.InstantiateSupportedPrototype(key)).Notes));
+            Telvozo.Mocks.ExporterAnnotationMock.PopCollection(ref d, this._ExpressionInvocation.GetHashCode(((NoteCollection)AuthorEqualityComparer.InstantiateSupportedPrototype(key)).Notes));
             Telvozo.Mocks.ExporterAnnotationMock.PopCollection(ref d, ((StringCollectionComparer)this._IteratorInvocation).GetHashCode(key.Multimedia));
             return d;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public SystemPredicateProperty()
+        public AuthorEqualityComparer()
         {
-            SystemPredicateProperty.CountSupportedPrototype();
+            AuthorEqualityComparer.CountSupportedPrototype();
             // The comparers are created before RegisterSupportedPrototype runs, so anything
             // reached through this during registration sees assigned fields.
             _DispatcherInvocation = new Telvozo.States.ThreadInvocation();
