@@ -45,7 +45,7 @@ namespace Telvozo.Listeners
             // The inner comparers are created without setting CheckId, so they keep their default
             // identifier rule regardless of this comparer's setting.
             m_PredicatePrototype = new ObjectCollectionComparer<CallNumber>
-                                     { Comparer = new global::MyFamilyTree.Filter.ItemPrototypeFilter() };
+                                     { Comparer = new global::MyFamilyTree.Filter.CallNumberEqualityComparer() };
             _InvocationPrototype = new ObjectCollectionComparer<Note>
                                      { Comparer = new ServicePrototype() };
         }

@@ -5,7 +5,7 @@ namespace MyFamilyTree.Filter
     /// <summary>
     /// Compares archive call numbers by identifier check, number text and media type.
     /// </summary>
-    internal class ItemPrototypeFilter : ObjectBaseComparer<CallNumber>
+    internal class CallNumberEqualityComparer : ObjectBaseComparer<CallNumber>
     {
         public override bool Equals(CallNumber first, CallNumber ord)
         {
