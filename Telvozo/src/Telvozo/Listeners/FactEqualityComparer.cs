@@ -310,7 +310,7 @@ namespace Telvozo.Listeners
             this.processPredicate = new Telvozo.States.AgeAtEventEqualityComparer();
             this.accountPredicate = new global::MyFamilyTree.Licensing.SpecificationPredicateLicense();
             this.m_ParamPredicate = new Telvozo.MyFamilyTree.ObjectCollectionComparer<Telvozo.MyFamilyTree.Citation>(){Comparer = new global::MyFamilyTree.Classes.RuleInvocationClass()};
-            this.m_BridgePredicate = new Telvozo.MyFamilyTree.ObjectCollectionComparer<Telvozo.MyFamilyTree.FactWitness>(){Comparer = new global::MyFamilyTree.Exceptions.IteratorProcessException()};
+            this.m_BridgePredicate = new Telvozo.MyFamilyTree.ObjectCollectionComparer<Telvozo.MyFamilyTree.FactWitness>(){Comparer = new global::MyFamilyTree.Exceptions.FactWitnessEqualityComparer()};
             this._SchemaPredicate = new Telvozo.MyFamilyTree.ObjectCollectionComparer<Telvozo.MyFamilyTree.AgeAtEvent>(){Comparer = new Telvozo.States.AgeAtEventEqualityComparer()};
             ExcludeSupportedInfo(this);
         }

@@ -7,7 +7,7 @@ namespace MyFamilyTree.Exceptions
     /// <summary>
     /// Compares fact witnesses on top of the base id check.
     /// </summary>
-    internal class IteratorProcessException : ObjectBaseComparer<FactWitness>
+    internal class FactWitnessEqualityComparer : ObjectBaseComparer<FactWitness>
     {
         /// <summary>
         /// If Id is the same, then the record is the same
