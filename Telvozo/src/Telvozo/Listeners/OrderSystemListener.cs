@@ -34,7 +34,7 @@ namespace Telvozo.Listeners
 			ValidateSupportedPrototype(this, comparei);
 			m_AdapterInvocation = new ObjectCollectionComparer<Fact>() { Comparer = new FactEqualityComparer() { CheckId = comparei } };
 			_ProxyInvocation = new ObjectCollectionComparer<Citation>() { Comparer = new RuleInvocationClass() { CheckId = comparei } };
-			m_ItemInvocation = new ObjectCollectionComparer<ParentRelationship>() { Comparer = new ThreadSchemaDeSerializer() { CheckId = comparei } };
+			m_ItemInvocation = new ObjectCollectionComparer<ParentRelationship>() { Comparer = new ParentRelationshipEqualityComparer() { CheckId = comparei } };
 			parameterInvocation = new ObjectCollectionComparer<ChildRelationship>() { Comparer = new ChildRelationshipEqualityComparer() { CheckId = comparei } };
 			_ImporterInvocation = new ObjectCollectionComparer<Association>() { Comparer = new ReaderErrorMessage() { CheckId = comparei } };
 			filterInvocation = new ObjectCollectionComparer<SpouseRelationship>() { Comparer = new SpouseRelationshipEqualityComparer() { CheckId = comparei } };

@@ -6,11 +6,11 @@ namespace MyFamilyTree.Serialization
     /// <summary>
     /// Compares parent–child links, including their notes through a collection comparer.
     /// </summary>
-    internal class ThreadSchemaDeSerializer : ObjectBaseComparer<ParentRelationship>
+    internal class ParentRelationshipEqualityComparer : ObjectBaseComparer<ParentRelationship>
     {
         private ObjectCollectionComparer<Note> _ErrorPrototype;
 
-        public ThreadSchemaDeSerializer(bool loadsetup = false)
+        public ParentRelationshipEqualityComparer(bool loadsetup = false)
         {
             // The same flag is passed to the inner note comparer so notes follow the same
             // identifier rule as the link itself.
