@@ -17,7 +17,7 @@ namespace Telvozo.Maps
         {
             ContextPublisherStub.VerifyFailureUtils();
             snpComparer = new ObjectCollectionComparer<AtDNASNP>() { Comparer = new AtDNASNPEqualityComparer() };
-            strComparer = new ObjectCollectionComparer<AtDNASTR>() { Comparer = new CollectionSchemaDeSerializer() };
+            strComparer = new ObjectCollectionComparer<AtDNASTR>() { Comparer = new AtDNASTREqualityComparer() };
             noteComparer = new ObjectCollectionComparer<Note>() { Comparer = new ServicePrototype() };
             // The comparers are assigned before this call, so they already exist by the time this
             // instance is registered.

@@ -3,7 +3,7 @@ using System.Runtime.CompilerServices;
 
 namespace MyFamilyTree.Serialization
 {
-	internal partial class CollectionSchemaDeSerializer : ObjectBaseComparer<AtDNASTR>
+	internal partial class AtDNASTREqualityComparer : ObjectBaseComparer<AtDNASTR>
 	{
 		/// <summary>
 		/// Shared-ancestry marker readings match on id, marker name and repeat count.
@@ -38,7 +38,7 @@ namespace MyFamilyTree.Serialization
 		}
 		
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public CollectionSchemaDeSerializer()
+		public AtDNASTREqualityComparer()
 		{
 			AddSupportedHelper();
 			InsertSupportedHelper(this);
