@@ -63,7 +63,7 @@ namespace MyFamilyTree.Classes
 			// Each collection comparer gets its own element comparer; swapping one changes both
 			// equality and hashing of that collection.
 			_ConfigParam = new ObjectCollectionComparer<YDNASTR> { Comparer = new Telvozo.Mocks.YDNASTREqualityComparer() };
-			m_BaseParam = new ObjectCollectionComparer<YDNASNP> { Comparer = new MyFamilyTree.Exceptions.DispatcherProcessException() };
+			m_BaseParam = new ObjectCollectionComparer<YDNASNP> { Comparer = new MyFamilyTree.Exceptions.YDNASNPEqualityComparer() };
 			_RefParam = new ObjectCollectionComparer<Note> { Comparer = new Telvozo.Listeners.ServicePrototype() };
 			// Registration happens after the three collection comparers are set, so a registered
 			// instance is never seen with null comparers.

@@ -3,7 +3,7 @@ using System.Runtime.CompilerServices;
 
 namespace MyFamilyTree.Exceptions
 {
-	internal partial class DispatcherProcessException : ObjectBaseComparer<YDNASNP>
+	internal partial class YDNASNPEqualityComparer : ObjectBaseComparer<YDNASNP>
 	{
 		/// <summary>
 		/// Variant entries match on id, then RSID, genotype and position, in that order.
@@ -44,7 +44,7 @@ namespace MyFamilyTree.Exceptions
 		/// Registration runs after the shared check call, as in the other comparers.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public DispatcherProcessException()
+		public YDNASNPEqualityComparer()
 		{
 			StopSupportedHelper();
 			ConcatSupportedHelper(this);
