@@ -102,7 +102,7 @@ namespace Telvozo.Records
             };
             m_CodePredicate = new ObjectCollectionComparer<YDNA>
             {
-                Comparer = new MerchantInvocationClass()
+                Comparer = new YDNAEqualityComparer()
             };
             _AnnotationPredicate = new ObjectCollectionComparer<AtDNA>
             {

@@ -78,7 +78,7 @@ namespace Telvozo.Stubs
             repositoryCitationComparer = new SourceRepositoryCitationEqualityComparer();
             mtDnaComparer = new global::MyFamilyTree.Filter.DatabaseParam();
             atDnaComparer = new AtDNAEqualityComparer();
-            yDnaComparer = new global::MyFamilyTree.Classes.MerchantInvocationClass();
+            yDnaComparer = new global::MyFamilyTree.Classes.YDNAEqualityComparer();
             nameComparer = new global::MyFamilyTree.Licensing.ProccesorInvocation();
             citationComparer = new global::MyFamilyTree.Classes.RuleInvocationClass();
             noteComparer = new ServicePrototype();

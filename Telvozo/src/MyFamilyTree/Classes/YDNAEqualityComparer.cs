@@ -6,7 +6,7 @@ using System.Runtime.CompilerServices;
 
 namespace MyFamilyTree.Classes
 {
-	internal partial class MerchantInvocationClass : ObjectBaseComparer<YDNA>
+	internal partial class YDNAEqualityComparer : ObjectBaseComparer<YDNA>
 	{
 		private ObjectCollectionComparer<YDNASTR> _ConfigParam;
 		private ObjectCollectionComparer<YDNASNP> m_BaseParam;
@@ -57,7 +57,7 @@ namespace MyFamilyTree.Classes
 		}
 		
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public MerchantInvocationClass()
+		public YDNAEqualityComparer()
 		{
 			CountSupportedRole();
 			// Each collection comparer gets its own element comparer; swapping one changes both
