@@ -90,7 +90,7 @@ namespace MyFamilyTree.Properties
             InstantiateSupportedDatabase();
             // The comparer used for the rank-0 exact match, held as object and cast at the point
             // of use.
-            this.serverPrototype = new ObserverInvocation();
+            this.serverPrototype = new TaskEqualityComparer();
             ForgotSupportedDatabase(this);
         }
 

@@ -93,7 +93,7 @@ namespace Telvozo.Dispatcher
 			TaskSchemaConfig taskSchemaConfig = new TaskSchemaConfig();
 			PrepareSupportedInterceptor(taskSchemaConfig, true);
 			PolicyOrderDispatcher.m_RepositoryComparer = taskSchemaConfig;
-			ObserverInvocation observerInvocation = new ObserverInvocation();
+			TaskEqualityComparer observerInvocation = new TaskEqualityComparer();
 			ChangeSupportedInterceptor(observerInvocation, true);
 			PolicyOrderDispatcher.m_TaskComparer = observerInvocation;
 			AuthorEqualityComparer systemPredicateProperty = new AuthorEqualityComparer();

@@ -69,7 +69,7 @@ namespace Telvozo.Stubs
             personComparer = new OrderSystemListener(false);
             sourceComparer = new SourceEqualityComparer(false);
             repositoryComparer = new global::MyFamilyTree.Configurations.TaskSchemaConfig();
-            taskComparer = new global::MyFamilyTree.Identifiers.ObserverInvocation();
+            taskComparer = new global::MyFamilyTree.Identifiers.TaskEqualityComparer();
             authorComparer = new global::MyFamilyTree.Properties.AuthorEqualityComparer();
             idComparer = new global::MyFamilyTree.Workers.AdvisorParamWorker<ObjectBase>();
             multimediaComparer = new PackagedFileEqualityComparer();

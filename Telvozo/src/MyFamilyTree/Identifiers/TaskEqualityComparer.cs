@@ -6,7 +6,7 @@ using System.Runtime.CompilerServices;
 
 namespace MyFamilyTree.Identifiers
 {
-    internal partial class ObserverInvocation : ObjectBaseComparer<Task>
+    internal partial class TaskEqualityComparer : ObjectBaseComparer<Task>
     {
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override bool Equals(Task ident, Task pol)
@@ -73,7 +73,7 @@ namespace MyFamilyTree.Identifiers
         }
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public ObserverInvocation()
+		public TaskEqualityComparer()
 		{
 			UpdateSupportedException();
 			ValidateSupportedException(this);
