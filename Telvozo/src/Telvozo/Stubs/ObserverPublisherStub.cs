@@ -73,7 +73,7 @@ namespace Telvozo.Stubs
             authorComparer = new global::MyFamilyTree.Properties.AuthorEqualityComparer();
             idComparer = new global::MyFamilyTree.Workers.AdvisorParamWorker<ObjectBase>();
             multimediaComparer = new PackagedFileEqualityComparer();
-            multimediaIdComparer = new global::MyFamilyTree.Filter.ParameterPrototypeFilter();
+            multimediaIdComparer = new global::MyFamilyTree.Filter.PackagedFileEqualityComparer();
             dataEventComparer = new SourceDataEventEqualityComparer();
             repositoryCitationComparer = new SourceRepositoryCitationEqualityComparer();
             mtDnaComparer = new global::MyFamilyTree.Filter.DatabaseParam();

@@ -6,7 +6,7 @@ namespace MyFamilyTree.Filter
     using global::MyFamilyTree.Messages;
     using System.Runtime.CompilerServices;
 
-    internal partial class ParameterPrototypeFilter : ObjectBaseComparer<PackagedFile>
+    internal partial class PackagedFileEqualityComparer : ObjectBaseComparer<PackagedFile>
     {
         /// <summary>
         /// Two files count as equal only when both are non-null, their ids match and their file
@@ -46,7 +46,7 @@ namespace MyFamilyTree.Filter
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public ParameterPrototypeFilter()
+        public PackagedFileEqualityComparer()
         {
             FlushSupportedInterceptor();
             SortSupportedInterceptor(this);
