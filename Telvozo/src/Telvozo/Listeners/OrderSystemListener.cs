@@ -39,7 +39,7 @@ namespace Telvozo.Listeners
 			_ImporterInvocation = new ObjectCollectionComparer<Association>() { Comparer = new ReaderErrorMessage() { CheckId = comparei } };
 			filterInvocation = new ObjectCollectionComparer<SpouseRelationship>() { Comparer = new SpouseRelationshipEqualityComparer() { CheckId = comparei } };
 			strategyInvocation = new ObjectCollectionComparer<Note>() { Comparer = new ServicePrototype() { CheckId = comparei } };
-			_ConnectionInvocation = new ObjectCollectionComparer<Name>() { Comparer = new ProccesorInvocation() { CheckId = comparei } };
+			_ConnectionInvocation = new ObjectCollectionComparer<Name>() { Comparer = new NameFieldComparer() { CheckId = comparei } };
 		}
 		/// <summary>
 		/// Two null persons, or one null person, compare as unequal. Only a non-null pair can

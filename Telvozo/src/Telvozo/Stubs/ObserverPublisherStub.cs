@@ -79,7 +79,7 @@ namespace Telvozo.Stubs
             mtDnaComparer = new global::MyFamilyTree.Filter.DatabaseParam();
             atDnaComparer = new AtDNAEqualityComparer();
             yDnaComparer = new global::MyFamilyTree.Classes.YDNAEqualityComparer();
-            nameComparer = new global::MyFamilyTree.Licensing.ProccesorInvocation();
+            nameComparer = new global::MyFamilyTree.Licensing.NameFieldComparer();
             citationComparer = new global::MyFamilyTree.Classes.RuleInvocationClass();
             noteComparer = new ServicePrototype();
             factComparer = new FactEqualityComparer();

@@ -9,7 +9,7 @@ using Telvozo.Stubs;
 
 namespace MyFamilyTree.Licensing
 {
-    internal partial class ProccesorInvocation : ObjectBaseComparer<Name>
+    internal partial class NameFieldComparer : ObjectBaseComparer<Name>
     {
         private ObjectCollectionComparer<Telvozo.MyFamilyTree.Citation> m_RecordInvocation;
         private ObjectCollectionComparer<Telvozo.MyFamilyTree.Note> m_TemplateInvocation;
@@ -19,19 +19,19 @@ namespace MyFamilyTree.Licensing
         {
             // The seed is ExporterAnnotationMock.Offset, the same starting value the author
             // comparer uses.
-            int c = ProccesorInvocation.OrderSupportedException();
+            int c = NameFieldComparer.OrderSupportedException();
             // Every string name part maps null and empty alike to 0, so "" and null never change
             // the hash differently.
-            int b = ProccesorInvocation.CalcSupportedException(ProccesorInvocation.PrepareSupportedException(setup)) ? 0 : ProccesorInvocation.PrepareSupportedException(setup).GetHashCode();
-            int a = ProccesorInvocation.CalcSupportedException(ProccesorInvocation.DefineSupportedException(setup)) ? 0 : ProccesorInvocation.DefineSupportedException(setup).GetHashCode();
-            int d = ProccesorInvocation.CalcSupportedException(ProccesorInvocation.PatchSupportedException(setup)) ? 0 : ProccesorInvocation.PatchSupportedException(setup).GetHashCode();
-            int e = ProccesorInvocation.CalcSupportedException(ProccesorInvocation.ConcatSupportedException(setup)) ? 0 : ProccesorInvocation.ConcatSupportedException(setup).GetHashCode();
-            int f = ProccesorInvocation.CalcSupportedException(ProccesorInvocation.PostSupportedException(setup)) ? 0 : ProccesorInvocation.PostSupportedException(setup).GetHashCode();
-            int g = ProccesorInvocation.CalcSupportedException(ProccesorInvocation.CallSupportedException(setup)) ? 0 : ProccesorInvocation.CallSupportedException(setup).GetHashCode();
-            int i = ProccesorInvocation.CalcSupportedException(ProccesorInvocation.CompareSupportedException(setup)) ? 0 : ProccesorInvocation.CompareSupportedException(setup).GetHashCode();
-            int m = ProccesorInvocation.CalcSupportedException(ProccesorInvocation.CreateSupportedException(setup)) ? 0 : ProccesorInvocation.CreateSupportedException(setup).GetHashCode();
-            int n = ProccesorInvocation.CalcSupportedException(ProccesorInvocation.InterruptSupportedException(setup)) ? 0 : ProccesorInvocation.InterruptSupportedException(setup).GetHashCode();
-            int o = ProccesorInvocation.CalcSupportedException(ProccesorInvocation.StopSupportedException(setup)) ? 0 : ProccesorInvocation.StopSupportedException(setup).GetHashCode();
+            int b = NameFieldComparer.CalcSupportedException(NameFieldComparer.PrepareSupportedException(setup)) ? 0 : NameFieldComparer.PrepareSupportedException(setup).GetHashCode();
+            int a = NameFieldComparer.CalcSupportedException(NameFieldComparer.DefineSupportedException(setup)) ? 0 : NameFieldComparer.DefineSupportedException(setup).GetHashCode();
+            int d = NameFieldComparer.CalcSupportedException(NameFieldComparer.PatchSupportedException(setup)) ? 0 : NameFieldComparer.PatchSupportedException(setup).GetHashCode();
+            int e = NameFieldComparer.CalcSupportedException(NameFieldComparer.ConcatSupportedException(setup)) ? 0 : NameFieldComparer.ConcatSupportedException(setup).GetHashCode();
+            int f = NameFieldComparer.CalcSupportedException(NameFieldComparer.PostSupportedException(setup)) ? 0 : NameFieldComparer.PostSupportedException(setup).GetHashCode();
+            int g = NameFieldComparer.CalcSupportedException(NameFieldComparer.CallSupportedException(setup)) ? 0 : NameFieldComparer.CallSupportedException(setup).GetHashCode();
+            int i = NameFieldComparer.CalcSupportedException(NameFieldComparer.CompareSupportedException(setup)) ? 0 : NameFieldComparer.CompareSupportedException(setup).GetHashCode();
+            int m = NameFieldComparer.CalcSupportedException(NameFieldComparer.CreateSupportedException(setup)) ? 0 : NameFieldComparer.CreateSupportedException(setup).GetHashCode();
+            int n = NameFieldComparer.CalcSupportedException(NameFieldComparer.InterruptSupportedException(setup)) ? 0 : NameFieldComparer.InterruptSupportedException(setup).GetHashCode();
+            int o = NameFieldComparer.CalcSupportedException(NameFieldComparer.StopSupportedException(setup)) ? 0 : NameFieldComparer.StopSupportedException(setup).GetHashCode();
             // The id goes in before any field. Each PopCollection then folds one part into c, and
             // reordering these calls can change the resulting numbers.
             GetIdHashCode(setup, ref c);
@@ -49,13 +49,13 @@ namespace MyFamilyTree.Licensing
             Telvozo.Mocks.ExporterAnnotationMock.PopCollection(ref c, n);
             // IsPrimary, NameType and PartOption are value fields hashed directly. They have no
             // null check because they cannot be null.
-            Telvozo.Mocks.ExporterAnnotationMock.PopCollection(ref c, ProccesorInvocation.ChangeSupportedException(setup).GetHashCode());
+            Telvozo.Mocks.ExporterAnnotationMock.PopCollection(ref c, NameFieldComparer.ChangeSupportedException(setup).GetHashCode());
             Telvozo.Mocks.ExporterAnnotationMock.PopCollection(ref c, DeleteSupportedException(setup).GetHashCode());
-            Telvozo.Mocks.ExporterAnnotationMock.PopCollection(ref c, ProccesorInvocation.PublishSupportedException(setup).GetHashCode());
+            Telvozo.Mocks.ExporterAnnotationMock.PopCollection(ref c, NameFieldComparer.PublishSupportedException(setup).GetHashCode());
             // Notes and Citations use the same collection comparers as Equals, which keeps hashes
             // consistent with equality.
-            Telvozo.Mocks.ExporterAnnotationMock.PopCollection(ref c, m_TemplateInvocation.GetHashCode(((NoteCollection)ProccesorInvocation.AddSupportedException(setup)).Notes));
-            Telvozo.Mocks.ExporterAnnotationMock.PopCollection(ref c, m_RecordInvocation.GetHashCode(((CitationCollection)ProccesorInvocation.InsertSupportedException(setup)).Citations));
+            Telvozo.Mocks.ExporterAnnotationMock.PopCollection(ref c, m_TemplateInvocation.GetHashCode(((NoteCollection)NameFieldComparer.AddSupportedException(setup)).Notes));
+            Telvozo.Mocks.ExporterAnnotationMock.PopCollection(ref c, m_RecordInvocation.GetHashCode(((CitationCollection)NameFieldComparer.InsertSupportedException(setup)).Citations));
             return c;
         }
 
@@ -69,43 +69,43 @@ namespace MyFamilyTree.Licensing
             // Ids are checked first, so names with different ids are rejected before any string
             // comparison.
             if (!IsIdEqual(reference, vis)) return false;
-            if (!IndexerErrorMessage.StopList(ProccesorInvocation.PrepareSupportedException(reference), ProccesorInvocation.PrepareSupportedException(vis), false)) return false;
+            if (!IndexerErrorMessage.StopList(NameFieldComparer.PrepareSupportedException(reference), NameFieldComparer.PrepareSupportedException(vis), false)) return false;
             // Cheap value checks such as IsPrimary and NameType sit between string checks and exit
             // early on a mismatch.
-            if (ProccesorInvocation.ChangeSupportedException(reference) != ProccesorInvocation.ChangeSupportedException(vis)) return false;
+            if (NameFieldComparer.ChangeSupportedException(reference) != NameFieldComparer.ChangeSupportedException(vis)) return false;
 
-            if (!IndexerErrorMessage.StopList(ProccesorInvocation.DefineSupportedException(reference), ProccesorInvocation.DefineSupportedException(vis), false)) return false;
-            if (ProccesorInvocation.DeleteSupportedException(reference) != ProccesorInvocation.DeleteSupportedException(vis)) return false;
-            if (!IndexerErrorMessage.StopList(ProccesorInvocation.PatchSupportedException(reference), ProccesorInvocation.PatchSupportedException(vis), false)) return false;
-            if (!IndexerErrorMessage.StopList(ProccesorInvocation.StopSupportedException(reference), ProccesorInvocation.StopSupportedException(vis), false)) return false;
-            if (!IndexerErrorMessage.StopList(ProccesorInvocation.ConcatSupportedException(reference), ProccesorInvocation.ConcatSupportedException(vis), false)) return false;
-            if (!IndexerErrorMessage.StopList(ProccesorInvocation.PostSupportedException(reference), ProccesorInvocation.PostSupportedException(vis), false)) return false;
-            if (!IndexerErrorMessage.StopList(ProccesorInvocation.CompareSupportedException(reference), ProccesorInvocation.CompareSupportedException(vis), false)) return false;
-            if (!IndexerErrorMessage.StopList(ProccesorInvocation.CallSupportedException(reference), ProccesorInvocation.CallSupportedException(vis), false)) return false;
-            if (!IndexerErrorMessage.StopList(ProccesorInvocation.CreateSupportedException(reference), ProccesorInvocation.CreateSupportedException(vis), false)) return false;
-            if (!IndexerErrorMessage.StopList(ProccesorInvocation.InterruptSupportedException(reference), ProccesorInvocation.InterruptSupportedException(vis), false)) return false;
-            if (ProccesorInvocation.PublishSupportedException(reference) != ProccesorInvocation.PublishSupportedException(vis)) return false;
+            if (!IndexerErrorMessage.StopList(NameFieldComparer.DefineSupportedException(reference), NameFieldComparer.DefineSupportedException(vis), false)) return false;
+            if (NameFieldComparer.DeleteSupportedException(reference) != NameFieldComparer.DeleteSupportedException(vis)) return false;
+            if (!IndexerErrorMessage.StopList(NameFieldComparer.PatchSupportedException(reference), NameFieldComparer.PatchSupportedException(vis), false)) return false;
+            if (!IndexerErrorMessage.StopList(NameFieldComparer.StopSupportedException(reference), NameFieldComparer.StopSupportedException(vis), false)) return false;
+            if (!IndexerErrorMessage.StopList(NameFieldComparer.ConcatSupportedException(reference), NameFieldComparer.ConcatSupportedException(vis), false)) return false;
+            if (!IndexerErrorMessage.StopList(NameFieldComparer.PostSupportedException(reference), NameFieldComparer.PostSupportedException(vis), false)) return false;
+            if (!IndexerErrorMessage.StopList(NameFieldComparer.CompareSupportedException(reference), NameFieldComparer.CompareSupportedException(vis), false)) return false;
+            if (!IndexerErrorMessage.StopList(NameFieldComparer.CallSupportedException(reference), NameFieldComparer.CallSupportedException(vis), false)) return false;
+            if (!IndexerErrorMessage.StopList(NameFieldComparer.CreateSupportedException(reference), NameFieldComparer.CreateSupportedException(vis), false)) return false;
+            if (!IndexerErrorMessage.StopList(NameFieldComparer.InterruptSupportedException(reference), NameFieldComparer.InterruptSupportedException(vis), false)) return false;
+            if (NameFieldComparer.PublishSupportedException(reference) != NameFieldComparer.PublishSupportedException(vis)) return false;
             // Notes are compared item by item through ServicePrototype, and Citations through
             // RuleInvocationClass.
-            if (!this.m_TemplateInvocation.Equals(((NoteCollection)ProccesorInvocation.AddSupportedException(reference)).Notes, ((NoteCollection)ProccesorInvocation.AddSupportedException(vis)).Notes)) return false;
+            if (!this.m_TemplateInvocation.Equals(((NoteCollection)NameFieldComparer.AddSupportedException(reference)).Notes, ((NoteCollection)NameFieldComparer.AddSupportedException(vis)).Notes)) return false;
             // Citations are checked last, so collection work only happens when every scalar part
             // already matches.
-            if (!this.m_RecordInvocation.Equals(((CitationCollection)ProccesorInvocation.InsertSupportedException(reference)).Citations, ((CitationCollection)ProccesorInvocation.InsertSupportedException(vis)).Citations)) return false;
+            if (!this.m_RecordInvocation.Equals(((CitationCollection)NameFieldComparer.InsertSupportedException(reference)).Citations, ((CitationCollection)NameFieldComparer.InsertSupportedException(vis)).Citations)) return false;
 
             return true;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public ProccesorInvocation()
+        public NameFieldComparer()
         {
             // CancelSupportedException runs before any comparer field is assigned.
-            ProccesorInvocation.CancelSupportedException();
+            NameFieldComparer.CancelSupportedException();
             // Each element type gets its own element comparer. Swapping them would compare
             // citations with note rules.
             m_RecordInvocation = new ObjectCollectionComparer<Telvozo.MyFamilyTree.Citation> { Comparer = new MyFamilyTree.Classes.RuleInvocationClass() };
             m_TemplateInvocation = new ObjectCollectionComparer<Telvozo.MyFamilyTree.Note> { Comparer = new Telvozo.Listeners.ServicePrototype() };
             // The instance is handed on only after both collection comparers exist, so they are
             // never null when reached through it.
-            ProccesorInvocation.CloneSupportedException(this);
+            NameFieldComparer.CloneSupportedException(this);
         }
 
         internal static void CloneSupportedException(object instance)
