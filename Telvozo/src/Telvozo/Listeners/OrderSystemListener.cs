@@ -36,7 +36,7 @@ namespace Telvozo.Listeners
 			_ProxyInvocation = new ObjectCollectionComparer<Citation>() { Comparer = new RuleInvocationClass() { CheckId = comparei } };
 			m_ItemInvocation = new ObjectCollectionComparer<ParentRelationship>() { Comparer = new ParentRelationshipEqualityComparer() { CheckId = comparei } };
 			parameterInvocation = new ObjectCollectionComparer<ChildRelationship>() { Comparer = new ChildRelationshipEqualityComparer() { CheckId = comparei } };
-			_ImporterInvocation = new ObjectCollectionComparer<Association>() { Comparer = new ReaderErrorMessage() { CheckId = comparei } };
+			_ImporterInvocation = new ObjectCollectionComparer<Association>() { Comparer = new AssociationEqualityComparer() { CheckId = comparei } };
 			filterInvocation = new ObjectCollectionComparer<SpouseRelationship>() { Comparer = new SpouseRelationshipEqualityComparer() { CheckId = comparei } };
 			strategyInvocation = new ObjectCollectionComparer<Note>() { Comparer = new ServicePrototype() { CheckId = comparei } };
 			_ConnectionInvocation = new ObjectCollectionComparer<Name>() { Comparer = new NameFieldComparer() { CheckId = comparei } };

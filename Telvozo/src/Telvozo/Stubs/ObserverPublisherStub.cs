@@ -83,7 +83,7 @@ namespace Telvozo.Stubs
             citationComparer = new global::MyFamilyTree.Classes.RuleInvocationClass();
             noteComparer = new ServicePrototype();
             factComparer = new FactEqualityComparer();
-            associationComparer = new global::MyFamilyTree.Messages.ReaderErrorMessage();
+            associationComparer = new global::MyFamilyTree.Messages.AssociationEqualityComparer();
             customIdComparer = new global::MyFamilyTree.Licensing.InstancePredicateLicense();
             customTagComparer = new global::MyFamilyTree.Configurations.FacadeParam();
             personMatcher = new global::MyFamilyTree.Filter.RolePrototype();

@@ -7,7 +7,7 @@ namespace MyFamilyTree.Messages
     /// <summary>
     /// Compares two <see cref="Telvozo.MyFamilyTree.Association"/>s.
     /// </summary>
-    internal partial class ReaderErrorMessage : Telvozo.MyFamilyTree.ObjectBaseComparer<Telvozo.MyFamilyTree.Association>
+    internal partial class AssociationEqualityComparer : Telvozo.MyFamilyTree.ObjectBaseComparer<Telvozo.MyFamilyTree.Association>
     {
         private Telvozo.MyFamilyTree.ObjectCollectionComparer<Telvozo.MyFamilyTree.Citation> _citationComparer;
         private Telvozo.MyFamilyTree.ObjectCollectionComparer<Telvozo.MyFamilyTree.Note> _noteComparer;
@@ -63,7 +63,7 @@ namespace MyFamilyTree.Messages
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public ReaderErrorMessage()
+        public AssociationEqualityComparer()
         {
             ContextPublisherStub.VerifyFailureUtils();
             // The element comparers must be set before Equals or GetHashCode runs, because both
