@@ -59,7 +59,7 @@ namespace MyFamilyTree.Licensing
         public ModelPredicateLicense()
         {
             CancelSupportedProccesor();
-            m_ConfigPrototype = new TaskSchemaConfig();
+            m_ConfigPrototype = new RepositoryEqualityComparer();
             _BasePrototype = new ThreadInvocation();
 
             // The element comparer is supplied here; without it the note comparison in

@@ -90,7 +90,7 @@ namespace Telvozo.Dispatcher
 			// and the CheckId flags below switch on checking of ids for each record kind.
 			PolicyOrderDispatcher.m_PersonComparer = new OrderSystemListener(true);
 			PolicyOrderDispatcher.m_SourceComparer = new SourceEqualityComparer(true);
-			TaskSchemaConfig taskSchemaConfig = new TaskSchemaConfig();
+			RepositoryEqualityComparer taskSchemaConfig = new RepositoryEqualityComparer();
 			PrepareSupportedInterceptor(taskSchemaConfig, true);
 			PolicyOrderDispatcher.m_RepositoryComparer = taskSchemaConfig;
 			TaskEqualityComparer observerInvocation = new TaskEqualityComparer();

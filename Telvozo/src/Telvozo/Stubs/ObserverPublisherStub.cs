@@ -68,7 +68,7 @@ namespace Telvozo.Stubs
         {
             personComparer = new OrderSystemListener(false);
             sourceComparer = new SourceEqualityComparer(false);
-            repositoryComparer = new global::MyFamilyTree.Configurations.TaskSchemaConfig();
+            repositoryComparer = new global::MyFamilyTree.Configurations.RepositoryEqualityComparer();
             taskComparer = new global::MyFamilyTree.Identifiers.TaskEqualityComparer();
             authorComparer = new global::MyFamilyTree.Properties.AuthorEqualityComparer();
             idComparer = new global::MyFamilyTree.Workers.AdvisorParamWorker<ObjectBase>();

@@ -10,7 +10,7 @@ using System.Runtime.CompilerServices;
 
 namespace MyFamilyTree.Configurations
 {
-    internal partial class TaskSchemaConfig : ObjectBaseComparer<Repository>
+    internal partial class RepositoryEqualityComparer : ObjectBaseComparer<Repository>
     {
         /// <summary>
         /// Compares note lists item by item with the comparer set in the constructor.
@@ -65,7 +65,7 @@ namespace MyFamilyTree.Configurations
         }
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public TaskSchemaConfig()
+		public RepositoryEqualityComparer()
 		{
 			CollectSupportedException();
 			// Both comparers must be built before Equals or GetHashCode runs, or those calls fail
