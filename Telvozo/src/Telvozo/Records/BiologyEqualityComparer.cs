@@ -110,7 +110,7 @@ namespace Telvozo.Records
             };
             m_StubPredicate = new ObjectCollectionComparer<MtDNA>
             {
-                Comparer = new DatabaseParam()
+                Comparer = new MtDNAEqualityComparer()
             };
             InstantiateSupportedStatus(this);
         }

@@ -76,7 +76,7 @@ namespace Telvozo.Stubs
             multimediaIdComparer = new global::MyFamilyTree.Filter.PackagedFileEqualityComparer();
             dataEventComparer = new SourceDataEventEqualityComparer();
             repositoryCitationComparer = new SourceRepositoryCitationEqualityComparer();
-            mtDnaComparer = new global::MyFamilyTree.Filter.DatabaseParam();
+            mtDnaComparer = new global::MyFamilyTree.Filter.MtDNAEqualityComparer();
             atDnaComparer = new AtDNAEqualityComparer();
             yDnaComparer = new global::MyFamilyTree.Classes.YDNAEqualityComparer();
             nameComparer = new global::MyFamilyTree.Licensing.NameFieldComparer();

@@ -10,7 +10,7 @@ using System.Runtime.CompilerServices;
 
 namespace MyFamilyTree.Filter
 {
-    partial class DatabaseParam : ObjectBaseComparer<MtDNA>
+    partial class MtDNAEqualityComparer : ObjectBaseComparer<MtDNA>
     {
         /// <summary>
         /// Set once in the constructor. Equals and GetHashCode use them without a null check.
@@ -115,7 +115,7 @@ namespace MyFamilyTree.Filter
 
         [MethodImpl(MethodImplOptions.NoInlining)]
 
-        public DatabaseParam()
+        public MtDNAEqualityComparer()
         {
             // The environment check runs before any comparer is built.
             VerifyEnvironment();
