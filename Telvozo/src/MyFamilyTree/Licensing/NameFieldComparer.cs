@@ -86,7 +86,7 @@ namespace MyFamilyTree.Licensing
             if (!IndexerErrorMessage.StopList(NameFieldComparer.InterruptSupportedException(reference), NameFieldComparer.InterruptSupportedException(vis), false)) return false;
             if (NameFieldComparer.PublishSupportedException(reference) != NameFieldComparer.PublishSupportedException(vis)) return false;
             // Notes are compared item by item through ServicePrototype, and Citations through
-            // RuleInvocationClass.
+            // CitationEqualityComparer.
             if (!this.m_TemplateInvocation.Equals(((NoteCollection)NameFieldComparer.AddSupportedException(reference)).Notes, ((NoteCollection)NameFieldComparer.AddSupportedException(vis)).Notes)) return false;
             // Citations are checked last, so collection work only happens when every scalar part
             // already matches.
@@ -101,7 +101,7 @@ namespace MyFamilyTree.Licensing
             NameFieldComparer.CancelSupportedException();
             // Each element type gets its own element comparer. Swapping them would compare
             // citations with note rules.
-            m_RecordInvocation = new ObjectCollectionComparer<Telvozo.MyFamilyTree.Citation> { Comparer = new MyFamilyTree.Classes.RuleInvocationClass() };
+            m_RecordInvocation = new ObjectCollectionComparer<Telvozo.MyFamilyTree.Citation> { Comparer = new MyFamilyTree.Classes.CitationEqualityComparer() };
             m_TemplateInvocation = new ObjectCollectionComparer<Telvozo.MyFamilyTree.Note> { Comparer = new Telvozo.Listeners.ServicePrototype() };
             // The instance is handed on only after both collection comparers exist, so they are
             // never null when reached through it.

@@ -70,7 +70,7 @@ namespace MyFamilyTree.Messages
             // use these collection comparers directly.
             _citationComparer = new Telvozo.MyFamilyTree.ObjectCollectionComparer<Telvozo.MyFamilyTree.Citation>()
             {
-                Comparer = new MyFamilyTree.Classes.RuleInvocationClass()
+                Comparer = new MyFamilyTree.Classes.CitationEqualityComparer()
             };
             _noteComparer = new Telvozo.MyFamilyTree.ObjectCollectionComparer<Telvozo.MyFamilyTree.Note>()
             {

@@ -309,7 +309,7 @@ namespace Telvozo.Listeners
             // matching the same for a single individual age and for a family's list of ages.
             this.processPredicate = new Telvozo.States.AgeAtEventEqualityComparer();
             this.accountPredicate = new global::MyFamilyTree.Licensing.SpecificationPredicateLicense();
-            this.m_ParamPredicate = new Telvozo.MyFamilyTree.ObjectCollectionComparer<Telvozo.MyFamilyTree.Citation>(){Comparer = new global::MyFamilyTree.Classes.RuleInvocationClass()};
+            this.m_ParamPredicate = new Telvozo.MyFamilyTree.ObjectCollectionComparer<Telvozo.MyFamilyTree.Citation>(){Comparer = new global::MyFamilyTree.Classes.CitationEqualityComparer()};
             this.m_BridgePredicate = new Telvozo.MyFamilyTree.ObjectCollectionComparer<Telvozo.MyFamilyTree.FactWitness>(){Comparer = new global::MyFamilyTree.Exceptions.FactWitnessEqualityComparer()};
             this._SchemaPredicate = new Telvozo.MyFamilyTree.ObjectCollectionComparer<Telvozo.MyFamilyTree.AgeAtEvent>(){Comparer = new Telvozo.States.AgeAtEventEqualityComparer()};
             ExcludeSupportedInfo(this);

@@ -33,7 +33,7 @@ namespace Telvozo.Listeners
 			// CheckId.
 			ValidateSupportedPrototype(this, comparei);
 			m_AdapterInvocation = new ObjectCollectionComparer<Fact>() { Comparer = new FactEqualityComparer() { CheckId = comparei } };
-			_ProxyInvocation = new ObjectCollectionComparer<Citation>() { Comparer = new RuleInvocationClass() { CheckId = comparei } };
+			_ProxyInvocation = new ObjectCollectionComparer<Citation>() { Comparer = new CitationEqualityComparer() { CheckId = comparei } };
 			m_ItemInvocation = new ObjectCollectionComparer<ParentRelationship>() { Comparer = new ParentRelationshipEqualityComparer() { CheckId = comparei } };
 			parameterInvocation = new ObjectCollectionComparer<ChildRelationship>() { Comparer = new ChildRelationshipEqualityComparer() { CheckId = comparei } };
 			_ImporterInvocation = new ObjectCollectionComparer<Association>() { Comparer = new AssociationEqualityComparer() { CheckId = comparei } };

@@ -144,9 +144,9 @@ namespace Telvozo.Listeners
             // these fields without a null check.
             RemoveSupportedInterceptor();
             this.m_PrinterPrototype = new AdvisorServiceFactory();
-            // Citations are compared with RuleInvocationClass and notes with ServicePrototype, one
+            // Citations are compared with CitationEqualityComparer and notes with ServicePrototype, one
             // per element type.
-            this.attributePrototype = new ObjectCollectionComparer<Citation> { Comparer = new RuleInvocationClass() };
+            this.attributePrototype = new ObjectCollectionComparer<Citation> { Comparer = new CitationEqualityComparer() };
             this._HelperPrototype = new ObjectCollectionComparer<Note> { Comparer = new ServicePrototype() };
             VerifySupportedInterceptor(this);
         }

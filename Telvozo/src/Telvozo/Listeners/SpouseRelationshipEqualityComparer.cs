@@ -38,7 +38,7 @@ namespace Telvozo.Listeners
             FactEqualityComparer factComparer = new FactEqualityComparer();
             InsertSupportedServer(factComparer, initreguired);
             this.m_ProcessPrototype = new ObjectCollectionComparer<Telvozo.MyFamilyTree.Fact>() { Comparer = factComparer };
-            RuleInvocationClass citationComparer = new RuleInvocationClass();
+            CitationEqualityComparer citationComparer = new CitationEqualityComparer();
             CalcSupportedServer(citationComparer, initreguired);
             this._AccountPrototype = new ObjectCollectionComparer<Citation>() { Comparer = citationComparer };
             ServicePrototype noteComparer = new ServicePrototype();

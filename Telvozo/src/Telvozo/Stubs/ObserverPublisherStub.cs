@@ -80,7 +80,7 @@ namespace Telvozo.Stubs
             atDnaComparer = new AtDNAEqualityComparer();
             yDnaComparer = new global::MyFamilyTree.Classes.YDNAEqualityComparer();
             nameComparer = new global::MyFamilyTree.Licensing.NameFieldComparer();
-            citationComparer = new global::MyFamilyTree.Classes.RuleInvocationClass();
+            citationComparer = new global::MyFamilyTree.Classes.CitationEqualityComparer();
             noteComparer = new ServicePrototype();
             factComparer = new FactEqualityComparer();
             associationComparer = new global::MyFamilyTree.Messages.AssociationEqualityComparer();

@@ -8,7 +8,7 @@ using System.Runtime.CompilerServices;
 
 namespace MyFamilyTree.Classes
 {
-	partial class RuleInvocationClass : ObjectBaseComparer<Citation>
+	partial class CitationEqualityComparer : ObjectBaseComparer<Citation>
 	{
 		private StringCollectionComparer m_MultimediaComparer;
 		private Telvozo.MyFamilyTree.ObjectCollectionComparer<Note> m_NoteComparer;
@@ -74,7 +74,7 @@ namespace MyFamilyTree.Classes
 
 		#region ctor
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public RuleInvocationClass()
+		public CitationEqualityComparer()
 		{
 			// The comparers are built between these two calls; the notes comparer delegates each
 			// note to its own element comparer.
