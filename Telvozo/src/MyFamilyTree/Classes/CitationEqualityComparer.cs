@@ -81,7 +81,7 @@ namespace MyFamilyTree.Classes
 			CollectSupportedInfo();
 			m_MultimediaComparer = new StringCollectionComparer();
 			m_NoteComparer = new ObjectCollectionComparer<Note>() { Comparer = new ServicePrototype() };
-			m_DateComparer = new SpecificationPredicateLicense();
+			m_DateComparer = new CustomDateEqualityComparer();
 			FlushSupportedInfo(this);
 		}
 

@@ -308,7 +308,7 @@ namespace Telvozo.Listeners
             // processPredicate and _SchemaPredicate both use AgeAtEventEqualityComparer. That keeps age
             // matching the same for a single individual age and for a family's list of ages.
             this.processPredicate = new Telvozo.States.AgeAtEventEqualityComparer();
-            this.accountPredicate = new global::MyFamilyTree.Licensing.SpecificationPredicateLicense();
+            this.accountPredicate = new global::MyFamilyTree.Licensing.CustomDateEqualityComparer();
             this.m_ParamPredicate = new Telvozo.MyFamilyTree.ObjectCollectionComparer<Telvozo.MyFamilyTree.Citation>(){Comparer = new global::MyFamilyTree.Classes.CitationEqualityComparer()};
             this.m_BridgePredicate = new Telvozo.MyFamilyTree.ObjectCollectionComparer<Telvozo.MyFamilyTree.FactWitness>(){Comparer = new global::MyFamilyTree.Exceptions.FactWitnessEqualityComparer()};
             this._SchemaPredicate = new Telvozo.MyFamilyTree.ObjectCollectionComparer<Telvozo.MyFamilyTree.AgeAtEvent>(){Comparer = new Telvozo.States.AgeAtEventEqualityComparer()};

@@ -65,7 +65,7 @@ namespace Telvozo.Listeners
             TestSupportedStatus();
             // The date comparer must exist before the instance is used, since both Equals and
             // GetHashCode cast and call it.
-            fieldPredicate = new SpecificationPredicateLicense();
+            fieldPredicate = new CustomDateEqualityComparer();
             DisableSupportedStatus(this);
         }
 

@@ -3,7 +3,7 @@ using MyFamilyTree.Messages;
 
 namespace MyFamilyTree.Licensing
 {
-    partial class SpecificationPredicateLicense : Telvozo.MyFamilyTree.ObjectBaseComparer<Telvozo.MyFamilyTree.CustomDate>
+    partial class CustomDateEqualityComparer : Telvozo.MyFamilyTree.ObjectBaseComparer<Telvozo.MyFamilyTree.CustomDate>
     {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public override bool Equals(Telvozo.MyFamilyTree.CustomDate param, Telvozo.MyFamilyTree.CustomDate pred)
@@ -188,7 +188,7 @@ namespace MyFamilyTree.Licensing
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public SpecificationPredicateLicense()
+        public CustomDateEqualityComparer()
         {
             // The stub call runs before this instance is passed to ConcatSupportedTag.
             StopSupportedTag();
