@@ -304,7 +304,7 @@ namespace Telvozo.Listeners
             // Notes are compared as a collection with ServicePrototype as the comparer for each
             // element.
             this.predicatePredicate = new Telvozo.MyFamilyTree.ObjectCollectionComparer<Telvozo.MyFamilyTree.Note>(){Comparer = new ServicePrototype()};
-            this._InvocationPredicate = new global::MyFamilyTree.Factories.AdvisorServiceFactory();
+            this._InvocationPredicate = new global::MyFamilyTree.Factories.PrivacyEqualityComparer();
             // processPredicate and _SchemaPredicate both use AgeAtEventEqualityComparer. That keeps age
             // matching the same for a single individual age and for a family's list of ages.
             this.processPredicate = new Telvozo.States.AgeAtEventEqualityComparer();
@@ -410,7 +410,7 @@ namespace Telvozo.Listeners
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static bool CallSupportedInfo(object a, object b, object c)
         {
-            return ((global::MyFamilyTree.Factories.AdvisorServiceFactory)a).Equals((Telvozo.MyFamilyTree.Privacy)b, (Telvozo.MyFamilyTree.Privacy)c);
+            return ((global::MyFamilyTree.Factories.PrivacyEqualityComparer)a).Equals((Telvozo.MyFamilyTree.Privacy)b, (Telvozo.MyFamilyTree.Privacy)c);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -504,7 +504,7 @@ namespace Telvozo.Listeners
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static int DestroySupportedInfo(object a, object b)
         {
-            return ((global::MyFamilyTree.Factories.AdvisorServiceFactory)a).GetHashCode((Telvozo.MyFamilyTree.Privacy)b);
+            return ((global::MyFamilyTree.Factories.PrivacyEqualityComparer)a).GetHashCode((Telvozo.MyFamilyTree.Privacy)b);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

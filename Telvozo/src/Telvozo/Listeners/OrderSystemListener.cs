@@ -24,7 +24,7 @@ namespace Telvozo.Listeners
 			FindSupportedPrototype();
 			m_AuthenticationInvocation = new BiologyEqualityComparer() { };
 			_IssuerInvocation = new StoryEqualityComparer() { };
-			m_GetterInvocation = new AdvisorServiceFactory() { };
+			m_GetterInvocation = new PrivacyEqualityComparer() { };
 			_FactoryInvocation = new ThreadInvocation() { };
 			algoInvocation = new StringCollectionComparer() { };
 			UpdateSupportedPrototype(this);
@@ -221,7 +221,7 @@ namespace Telvozo.Listeners
 		}
 		internal static Boolean SearchSupportedPrototype(Object comparer, Object first, Object second)
 		{
-			return ((AdvisorServiceFactory)comparer).Equals((Privacy)first, (Privacy)second);
+			return ((PrivacyEqualityComparer)comparer).Equals((Privacy)first, (Privacy)second);
 		}
 		private ObjectCollectionComparer<ParentRelationship> m_ItemInvocation;
 		internal static Object SetupSupportedPrototype(Object person)
@@ -291,7 +291,7 @@ namespace Telvozo.Listeners
 		}
 		internal static Int32 MapSupportedPrototype(Object comparer, Object value)
 		{
-			return ((AdvisorServiceFactory)comparer).GetHashCode((Privacy)value);
+			return ((PrivacyEqualityComparer)comparer).GetHashCode((Privacy)value);
 		}
 		internal static Int32 ManageSupportedPrototype(Object comparer, Object value)
 		{

@@ -143,7 +143,7 @@ namespace Telvozo.Listeners
             // The comparers must exist before Equals or GetHashCode runs, because both dereference
             // these fields without a null check.
             RemoveSupportedInterceptor();
-            this.m_PrinterPrototype = new AdvisorServiceFactory();
+            this.m_PrinterPrototype = new PrivacyEqualityComparer();
             // Citations are compared with CitationEqualityComparer and notes with ServicePrototype, one
             // per element type.
             this.attributePrototype = new ObjectCollectionComparer<Citation> { Comparer = new CitationEqualityComparer() };
@@ -170,7 +170,7 @@ namespace Telvozo.Listeners
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static bool ComputeSupportedInterceptor(object a, object b, object c)
         {
-            return ((AdvisorServiceFactory) a).Equals((Privacy) b, (Privacy) c);
+            return ((PrivacyEqualityComparer) a).Equals((Privacy) b, (Privacy) c);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -252,7 +252,7 @@ namespace Telvozo.Listeners
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static int ManageSupportedInterceptor(object a, object b)
         {
-            return ((AdvisorServiceFactory) a).GetHashCode((Privacy) b);
+            return ((PrivacyEqualityComparer) a).GetHashCode((Privacy) b);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

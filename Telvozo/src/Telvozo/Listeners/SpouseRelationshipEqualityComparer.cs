@@ -30,7 +30,7 @@ namespace Telvozo.Listeners
         {
             InterruptSupportedServer();
             m_WriterPrototype = new StringCollectionComparer();
-            m_StructPrototype = new AdvisorServiceFactory();
+            m_StructPrototype = new PrivacyEqualityComparer();
             // Only PublishSupportedServer (unshown) sees the comparer before CheckId is set, so
             // what it does runs before the flag is in effect.
             PublishSupportedServer(this);
@@ -218,7 +218,7 @@ namespace Telvozo.Listeners
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static bool EnableSupportedServer(object factory, object firstPrivacy, object secondPrivacy)
         {
-            return ((AdvisorServiceFactory)factory).Equals((Privacy)firstPrivacy, (Privacy)secondPrivacy);
+            return ((PrivacyEqualityComparer)factory).Equals((Privacy)firstPrivacy, (Privacy)secondPrivacy);
         }
 
         /// <summary>
@@ -252,7 +252,7 @@ namespace Telvozo.Listeners
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static int DestroySupportedServer(object factory, object privacy)
         {
-            return ((AdvisorServiceFactory)factory).GetHashCode((Privacy)privacy);
+            return ((PrivacyEqualityComparer)factory).GetHashCode((Privacy)privacy);
         }
     }
 }

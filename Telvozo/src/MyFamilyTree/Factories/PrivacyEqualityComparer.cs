@@ -6,7 +6,7 @@ using System.Runtime.CompilerServices;
 
 namespace MyFamilyTree.Factories
 {
-    internal partial class AdvisorServiceFactory : IEqualityComparer<Privacy>
+    internal partial class PrivacyEqualityComparer : IEqualityComparer<Privacy>
     {
         [MethodImpl(MethodImplOptions.NoInlining)]
         public bool Equals(Privacy setup, Privacy cust)
@@ -37,7 +37,7 @@ namespace MyFamilyTree.Factories
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public AdvisorServiceFactory()
+        public PrivacyEqualityComparer()
         {
             StartSupportedStatus();
             ResolveSupportedStatus(this);
