@@ -103,7 +103,7 @@ namespace Telvozo.Dispatcher
 			DeleteSupportedInterceptor(publisherSystemListener, true);
 			PolicyOrderDispatcher.m_PackagedFileComparer = publisherSystemListener;
 			// This is the only comparer field not marked readonly.
-			PolicyOrderDispatcher.m_FamilyPropertiesComparer = new ExceptionSchemaConfig();
+			PolicyOrderDispatcher.m_FamilyPropertiesComparer = new FamilyPropertiesEqualityComparer();
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -140,9 +140,9 @@ namespace Telvozo.Dispatcher
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static int RegisterSupportedServer(object a, object b)
 		{
-			// The first argument must be the ExceptionSchemaConfig and the second
+			// The first argument must be the FamilyPropertiesEqualityComparer and the second
 			// FamilyProperties, otherwise the casts throw.
-			return ((ExceptionSchemaConfig)a).GetHashCode((FamilyProperties)b);
+			return ((FamilyPropertiesEqualityComparer)a).GetHashCode((FamilyProperties)b);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]

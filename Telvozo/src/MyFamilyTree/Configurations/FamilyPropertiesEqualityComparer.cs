@@ -8,7 +8,7 @@ namespace MyFamilyTree.Configurations
     using System.Collections.Generic;
     using System.Runtime.CompilerServices;
 
-    internal partial class ExceptionSchemaConfig : IEqualityComparer<FamilyProperties>
+    internal partial class FamilyPropertiesEqualityComparer : IEqualityComparer<FamilyProperties>
     {
         /// <summary>
         /// Holds the comparer for the crest image, cast to ObjectBaseComparer&lt;PackagedFile&gt;
@@ -18,7 +18,7 @@ namespace MyFamilyTree.Configurations
         private ObjectCollectionComparer<Note> m_ParameterPrototype;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public ExceptionSchemaConfig()
+        public FamilyPropertiesEqualityComparer()
         {
             RemoveSupportedServer();
             this.m_ItemPrototype = new PackagedFileEqualityComparer();
