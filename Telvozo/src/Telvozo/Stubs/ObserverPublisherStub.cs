@@ -84,7 +84,7 @@ namespace Telvozo.Stubs
             noteComparer = new ServicePrototype();
             factComparer = new FactEqualityComparer();
             associationComparer = new global::MyFamilyTree.Messages.AssociationEqualityComparer();
-            customIdComparer = new global::MyFamilyTree.Licensing.InstancePredicateLicense();
+            customIdComparer = new global::MyFamilyTree.Licensing.CustomUniqueIdEqualityComparer();
             customTagComparer = new global::MyFamilyTree.Configurations.FacadeParam();
             personMatcher = new global::MyFamilyTree.Filter.RolePrototype();
             repositoryMatcher = new global::MyFamilyTree.Licensing.ModelPredicateLicense();

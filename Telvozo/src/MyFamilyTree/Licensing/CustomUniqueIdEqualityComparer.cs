@@ -7,7 +7,7 @@ namespace MyFamilyTree.Licensing
     /// Compares unique identifiers by Id and Type. Two nulls are not equal, and null passed to
     /// GetHashCode is not guarded.
     /// </summary>
-    internal class InstancePredicateLicense : IEqualityComparer<CustomUniqueId>
+    internal class CustomUniqueIdEqualityComparer : IEqualityComparer<CustomUniqueId>
     {
         public bool Equals(CustomUniqueId ident, CustomUniqueId col)
         {
