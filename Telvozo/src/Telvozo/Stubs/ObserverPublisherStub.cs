@@ -85,7 +85,7 @@ namespace Telvozo.Stubs
             factComparer = new FactEqualityComparer();
             associationComparer = new global::MyFamilyTree.Messages.AssociationEqualityComparer();
             customIdComparer = new global::MyFamilyTree.Licensing.CustomUniqueIdEqualityComparer();
-            customTagComparer = new global::MyFamilyTree.Configurations.FacadeParam();
+            customTagComparer = new global::MyFamilyTree.Configurations.CustomTagEqualityComparer();
             personMatcher = new global::MyFamilyTree.Filter.RolePrototype();
             repositoryMatcher = new global::MyFamilyTree.Licensing.ModelPredicateLicense();
             sourceMatcher = new InfoAnnotationMock();

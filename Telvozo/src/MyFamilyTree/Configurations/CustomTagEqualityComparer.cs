@@ -7,7 +7,7 @@ namespace MyFamilyTree.Configurations
     /// <summary>
     /// Treats two custom tags as the same record when their level, data and tag text all match.
     /// </summary>
-    internal class FacadeParam : IEqualityComparer<Telvozo.MyFamilyTree.CustomTag>
+    internal class CustomTagEqualityComparer : IEqualityComparer<Telvozo.MyFamilyTree.CustomTag>
     {
         public bool Equals(Telvozo.MyFamilyTree.CustomTag first, Telvozo.MyFamilyTree.CustomTag pred)
         {
