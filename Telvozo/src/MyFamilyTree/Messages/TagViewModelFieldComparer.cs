@@ -3,9 +3,9 @@ using Telvozo.MyFamilyTree;
 
 namespace MyFamilyTree.Messages
 {
-    internal partial class ProcessParam : IEqualityComparer<TagViewModel>
+    internal partial class TagViewModelFieldComparer : IEqualityComparer<TagViewModel>
     {
-        public ProcessParam()
+        public TagViewModelFieldComparer()
         {
             CustomizeSupportedDic();
             ViewSupportedDic(this);
