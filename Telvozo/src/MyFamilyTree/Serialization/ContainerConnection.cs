@@ -341,7 +341,7 @@ namespace MyFamilyTree.Serialization
 
         /// <summary>
         /// Collects every tree list from all people. HashSet&lt;List&lt;Person&gt;&gt; compares
-        /// lists by reference, so it keeps every list. The RepositorySchemaConfig comparer in
+        /// lists by reference, so it keeps every list. The PersonListEqualityComparer comparer in
         /// Distinct does the real de-duplication.
         /// </summary>
         static IEnumerable<IEnumerable<Person>> CreateAttribute()
@@ -355,7 +355,7 @@ namespace MyFamilyTree.Serialization
                 }
             }
 
-            return v.Distinct(new RepositorySchemaConfig());
+            return v.Distinct(new PersonListEqualityComparer());
         }
 
         /// <summary>

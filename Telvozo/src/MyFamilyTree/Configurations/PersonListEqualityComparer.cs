@@ -7,7 +7,7 @@ using Telvozo.MyFamilyTree;
 
 namespace MyFamilyTree.Configurations
 {
-    partial class RepositorySchemaConfig : IEqualityComparer<List<Person>>
+    partial class PersonListEqualityComparer : IEqualityComparer<List<Person>>
     {
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -44,7 +44,7 @@ namespace MyFamilyTree.Configurations
 
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public RepositorySchemaConfig()
+        public PersonListEqualityComparer()
         {
             ResetDistributedWatcher();
             IncludeDistributedWatcher(this);
