@@ -6,7 +6,7 @@ namespace MyFamilyTree.Serialization
     using System.Collections.Generic;
     using System.Runtime.CompilerServices;
 
-    internal partial class ConsumerPrototype : IEqualityComparer<Citation>
+    internal partial class CitationEditEqualityComparer : IEqualityComparer<Citation>
     {
         private object m_ClassPrototype;
         private ObjectCollectionComparer<Note> _ResolverPrototype;
@@ -66,7 +66,7 @@ namespace MyFamilyTree.Serialization
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public ConsumerPrototype()
+        public CitationEditEqualityComparer()
         {
             Telvozo.Stubs.ContextPublisherStub.VerifyFailureUtils();
             // Stored as object and cast back in GetHashCode; it must remain a
