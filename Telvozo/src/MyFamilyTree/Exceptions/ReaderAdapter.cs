@@ -89,7 +89,7 @@ namespace MyFamilyTree.Exceptions
             {
                 if (MessageBox.WPFMessageBox.Show(string.Format(Telvozo.MyFamilyTreeLocalization.Properties.Resources.Dialogs_CannotCreateFile, fileName), Telvozo.MyFamilyTreeLocalization.Properties.Resources.Dialogs_Error, MessageBoxButton.OKCancel, MessageBoxImage.Exclamation) == MessageBoxResult.Cancel)
                     return;
-                String[] splitFiles = MyFamilyTree.Identifiers.CustomerBridgeID.MoveContext(MyFamilyTree.Identifiers.CustomerBridgeID.RefInvocationClass.Save, MyFamilyTree.Identifiers.CustomerBridgeID.FileType.ExportImages, Telvozo.MyFamilyTreeLocalization.Properties.Resources.Dialogs_Export, string.Empty, null);
+                String[] splitFiles = MyFamilyTree.Identifiers.FileChooser.ShowDialog(MyFamilyTree.Identifiers.FileChooser.FileChooserMode.Save, MyFamilyTree.Identifiers.FileChooser.FileType.ExportImages, Telvozo.MyFamilyTreeLocalization.Properties.Resources.Dialogs_Export, string.Empty, null);
                 // A null array or an empty first entry both end the loop without saving.
                 fileName = splitFiles != null ? splitFiles[0] : null;
                 if (string.IsNullOrEmpty(fileName))

@@ -29,8 +29,8 @@ namespace MyFamilyTree.Filter
 			// the extension test for this type.
 			if (StartSupportedWriter(init) || TestSupportedResolver(init, AssetSupportedResolver(38690)))
 			{
-				var fileTypes = CustomerBridgeID.FileType.AllFamilyx;
-				string[] fileNames = CustomerBridgeID.MoveContext(CustomerBridgeID.RefInvocationClass.OpenProtected, fileTypes, CancelSupportedProperty(), String.Empty, null);
+				var fileTypes = FileChooser.FileType.AllFamilyx;
+				string[] fileNames = FileChooser.ShowDialog(FileChooser.FileChooserMode.OpenProtected, fileTypes, CancelSupportedProperty(), String.Empty, null);
 				// The dialog returns null when the user cancels; only the first selected name is
 				// used.
 				init = fileNames != null ? fileNames[0] : null;
@@ -296,8 +296,8 @@ namespace MyFamilyTree.Filter
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private static void OrderTokenizer()
 		{
-			var fileTypes = CustomerBridgeID.FileType.AllMyFamilyTreeFiles;
-			string[] fileNames = CustomerBridgeID.MoveContext(CustomerBridgeID.RefInvocationClass.Open, fileTypes, NewSupportedProperty(), String.Empty, null);
+			var fileTypes = FileChooser.FileType.AllMyFamilyTreeFiles;
+			string[] fileNames = FileChooser.ShowDialog(FileChooser.FileChooserMode.Open, fileTypes, NewSupportedProperty(), String.Empty, null);
 			string fileName = fileNames != null ? fileNames[0] : null;
 
 			// A cancelled dialog or a rejected name resets to idle rather than opening.

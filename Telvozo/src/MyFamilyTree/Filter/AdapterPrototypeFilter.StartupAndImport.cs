@@ -155,7 +155,7 @@ namespace MyFamilyTree.Filter
         private static void AssetStruct()
         {
             // The GEDCOM file is chosen here and opened as any other file is.
-            var fileNames=MyFamilyTree.Identifiers.CustomerBridgeID.MoveContext(MyFamilyTree.Identifiers.CustomerBridgeID.RefInvocationClass.Open, MyFamilyTree.Identifiers.CustomerBridgeID.FileType.Gedcom, WriteSupportedProperty(), String.Empty, null);
+            var fileNames=MyFamilyTree.Identifiers.FileChooser.ShowDialog(MyFamilyTree.Identifiers.FileChooser.FileChooserMode.Open, MyFamilyTree.Identifiers.FileChooser.FileType.Gedcom, WriteSupportedProperty(), String.Empty, null);
             StartSupportedProperty(fileNames != null ? fileNames[0] : null);
         }
 

@@ -233,9 +233,9 @@ namespace MyFamilyTree.Filter
         {
             if (ReflectSupportedResolver(last))
             {
-                string[] svToshaDir = CustomerBridgeID.MoveContext(
-                    CustomerBridgeID.RefInvocationClass.Provider,
-                    CustomerBridgeID.FileType.AllFamilyx, ResetSupportedResolver(), string.Empty, null);
+                string[] svToshaDir = FileChooser.ShowDialog(
+                    FileChooser.FileChooserMode.Provider,
+                    FileChooser.FileType.AllFamilyx, ResetSupportedResolver(), string.Empty, null);
                 // The dialog returns an array of paths, and only the first one is used.
                 string svTosha = svToshaDir == null ? null : svToshaDir[0];
                 last = svTosha;
@@ -263,13 +263,13 @@ namespace MyFamilyTree.Filter
         /// </summary>
         internal static void FindStruct()
         {
-            CustomerBridgeID.FileType fileType = CustomerBridgeID.FileType.AllFamilyx;
+            FileChooser.FileType fileType = FileChooser.FileType.AllFamilyx;
             string extension = (string)AddSupportedResolver(ConnectSupportedResolver(UpdateSupportedResolver()));
             if (CollectSupportedResolver(extension, AssetSupportedResolver(29352))
                 || CollectSupportedResolver(extension, AssetSupportedResolver(38542)))
-                fileType = CustomerBridgeID.FileType.Familyxs;
-            string[] arrFileNames = CustomerBridgeID.MoveContext(
-                CustomerBridgeID.RefInvocationClass.Provider,
+                fileType = FileChooser.FileType.Familyxs;
+            string[] arrFileNames = FileChooser.ShowDialog(
+                FileChooser.FileChooserMode.Provider,
                 fileType, ResetSupportedResolver(), string.Empty, null);
             string svTosha = arrFileNames == null ? null : arrFileNames[0];
             // A cancelled dialog yields a null path; then the Table state is set and nothing is

@@ -1,12 +1,12 @@
 namespace MyFamilyTree.Identifiers
 {
-    internal static partial class CustomerBridgeID
+    internal static partial class FileChooser
     {
         /// <summary>
-        /// The kind of file dialog MoveContext shows: OpenFile and SaveFile pick one file,
+        /// The kind of file dialog ShowDialog shows: OpenFile and SaveFile pick one file,
         /// OpenImages several; the other modes show nothing there.
         /// </summary>
-        internal enum RefInvocationClass
+        internal enum FileChooserMode
         {
             OpenFile,
             SaveFile,

@@ -9,7 +9,7 @@ using System.ComponentModel;
 
 namespace MyFamilyTree.Identifiers
 {
-    internal static partial class CustomerBridgeID
+    internal static partial class FileChooser
     {
         /// <summary>
         /// Shows an open or save dialog for one kind of file and returns the chosen paths. Open and
@@ -17,7 +17,7 @@ namespace MyFamilyTree.Identifiers
         /// mode returns null. state becomes the dialog title, instance2 the starting folder, and
         /// cont3 the owner window.
         /// </summary>
-        internal static string[] MoveContext(CustomerBridgeID.RefInvocationClass last, FileType token, object state, object instance2, Window cont3 = null)
+        internal static string[] ShowDialog(FileChooser.FileChooserMode last, FileType token, object state, object instance2, Window cont3 = null)
         {
             FacadeInvocationClass a = default;
             FileDialog b = default;
@@ -42,13 +42,13 @@ namespace MyFamilyTree.Identifiers
             // returns null without showing anything.
             switch (last)
             {
-                case RefInvocationClass.OpenFile:
+                case FileChooserMode.OpenFile:
                     b = new OpenFileDialog();
                     break;
-                case RefInvocationClass.SaveFile:
+                case FileChooserMode.SaveFile:
                     b = new SaveFileDialog();
                     break;
-                case RefInvocationClass.OpenImages:
+                case FileChooserMode.OpenImages:
                     b = new OpenFileDialog();
                     // Multiselect has to be turned on before ShowDialog. OpenFile keeps the
                     // default single selection.
@@ -84,7 +84,7 @@ namespace MyFamilyTree.Identifiers
                 // the join in FindDistributedProc they alternate name, pattern, name, pattern, as
                 // FileDialog.Filter expects. Each pattern is first rewritten by StopGenericSystem,
                 // which puts a fixed prefix in front of it.
-                c.Add((string)ViewDistributedProc(RevertDistributedGlobal(161804), ((IEnumerable<string>)f.CallValue()).Select(CustomerBridgeID.InvocationServiceConfig.roleListener ?? (CustomerBridgeID.InvocationServiceConfig.roleListener = new Func<string, string>(CustomerBridgeID.InvocationServiceConfig._DescriptorListener.StopGenericSystem))).ToArray()));
+                c.Add((string)ViewDistributedProc(RevertDistributedGlobal(161804), ((IEnumerable<string>)f.CallValue()).Select(FileChooser.InvocationServiceConfig.roleListener ?? (FileChooser.InvocationServiceConfig.roleListener = new Func<string, string>(FileChooser.InvocationServiceConfig._DescriptorListener.StopGenericSystem))).ToArray()));
                 e++;
             }
 
@@ -100,18 +100,18 @@ namespace MyFamilyTree.Identifiers
             // extension gets a fixed prefix. Otherwise it is cleared to an empty string, so the
             // dialog adds nothing to the name.
             ResetDistributedProc(b, !ValidateDistributedProc(UpdateDistributedProc(a._MessageListener)) ? ReflectDistributedProc(RevertDistributedGlobal(16402), UpdateDistributedProc(a._MessageListener)) : string.Empty);
-            if (last == RefInvocationClass.SaveFile)
+            if (last == FileChooserMode.SaveFile)
             {
                 // The save handler is an instance method on this call's state object. It therefore
                 // checks against this call's filter list and uses this call's title.
                 IncludeDistributedProc(b, new System.ComponentModel.CancelEventHandler(a.AssetGenericSystem));
             }
 
-            if (last == RefInvocationClass.OpenFile)
+            if (last == FileChooserMode.OpenFile)
             {
                 // The open handler uses no per-call state. It is created once and cached in a
                 // static field, and every OpenFile dialog shares it.
-                IncludeDistributedProc(b, CustomerBridgeID.InvocationServiceConfig.m_InitializerCustomer ?? (CustomerBridgeID.InvocationServiceConfig.m_InitializerCustomer = new System.ComponentModel.CancelEventHandler(CustomerBridgeID.InvocationServiceConfig._DescriptorListener.PatchGenericSystem)));
+                IncludeDistributedProc(b, FileChooser.InvocationServiceConfig.m_InitializerCustomer ?? (FileChooser.InvocationServiceConfig.m_InitializerCustomer = new System.ComponentModel.CancelEventHandler(FileChooser.InvocationServiceConfig._DescriptorListener.PatchGenericSystem)));
             }
 
             // The shared view state is marked as showing a file dialog only while the modal call
@@ -120,7 +120,7 @@ namespace MyFamilyTree.Identifiers
             g = b.ShowDialog(cont3);
             ConnectDistributedProc(QueryDistributedProc(), MyFamilyTree.Configurations.MessageStub.ResourcePropertyKind.None);
 
-            if (last == RefInvocationClass.OpenFile || last == RefInvocationClass.SaveFile)
+            if (last == FileChooserMode.OpenFile || last == FileChooserMode.SaveFile)
             {
                 // g.Value is read directly, so a true result means the user confirmed a file.
                 // False or a cancel returns null rather than an empty array.
@@ -132,7 +132,7 @@ namespace MyFamilyTree.Identifiers
                 return null;
             }
 
-            if (last == RefInvocationClass.OpenImages && g.Value)
+            if (last == FileChooserMode.OpenImages && g.Value)
             {
                 // Only OpenImages enables Multiselect, so it is the only branch that returns every
                 // selected path from FileNames.
@@ -141,7 +141,7 @@ namespace MyFamilyTree.Identifiers
             return null;
         }
 
-        static readonly Dictionary<FileType, CustomerBridgeID.RequestServiceFactory> m_DescriptorFilter;
+        static readonly Dictionary<FileType, FileChooser.RequestServiceFactory> m_DescriptorFilter;
 
         /// <summary>
         /// Registers one filter list per supported file type. Several types share resources: Png
@@ -149,20 +149,20 @@ namespace MyFamilyTree.Identifiers
         /// and AllMultimedia share a pattern. Assigning to a key again would replace the earlier
         /// entry.
         /// </summary>
-        static CustomerBridgeID()
+        static FileChooser()
         {
-            CustomerBridgeID.RequestServiceFactory a = default;
+            FileChooser.RequestServiceFactory a = default;
 
             // This hook runs before the dictionary is filled, so it also runs before any dialog
             // can read the table.
             CountDistributedGlobal();
-            m_DescriptorFilter = new Dictionary<CustomerBridgeID.FileType, CustomerBridgeID.RequestServiceFactory>();
+            m_DescriptorFilter = new Dictionary<FileChooser.FileType, FileChooser.RequestServiceFactory>();
 
-            a = new CustomerBridgeID.RequestServiceFactory();
+            a = new FileChooser.RequestServiceFactory();
             AssetDistributedProc(a, new VisitorStubService[] { new VisitorStubService((string)RegisterDistributedGlobal(), (string)RevertDistributedGlobal(193218), true) });
             m_DescriptorFilter[FileType.AllFiles] = a;
 
-            a = new CustomerBridgeID.RequestServiceFactory();
+            a = new FileChooser.RequestServiceFactory();
             // The combined tree-file entry comes first, so the dialog opens on it. The separate
             // format entries follow it.
             AssetDistributedProc(a, new VisitorStubService[] { new VisitorStubService((string)PrepareDistributedProc(), (string)RevertDistributedGlobal(193228), true),
@@ -171,7 +171,7 @@ namespace MyFamilyTree.Identifiers
                                   new VisitorStubService((string)DeleteDistributedProc(), (string)RevertDistributedGlobal(193410), true) });
             m_DescriptorFilter[FileType.AllMyFamilyTreeFiles] = a;
 
-            a = new CustomerBridgeID.RequestServiceFactory();
+            a = new FileChooser.RequestServiceFactory();
             // Types given a default extension through PatchDistributedProc get DefaultExt when
             // saving. Types without one, such as the combined groups and Images, leave the
             // extension up to the user.
@@ -179,39 +179,39 @@ namespace MyFamilyTree.Identifiers
             AssetDistributedProc(a, new VisitorStubService[] { new VisitorStubService((string)PrepareDistributedProc(), (string)RevertDistributedGlobal(193424), true) });
             m_DescriptorFilter[FileType.Merge] = a;
 
-            a = new CustomerBridgeID.RequestServiceFactory();
+            a = new FileChooser.RequestServiceFactory();
             AssetDistributedProc(a, new VisitorStubService[] { new VisitorStubService((string)ChangeDistributedProc(), (string)RevertDistributedGlobal(193466), true),
                                   new VisitorStubService((string)StopDistributedProc(), (string)RevertDistributedGlobal(193488), true) });
             m_DescriptorFilter[FileType.AllFamilyx] = a;
 
-            a = new CustomerBridgeID.RequestServiceFactory();
+            a = new FileChooser.RequestServiceFactory();
             AssetDistributedProc(a, new VisitorStubService[] { new VisitorStubService((string)ChangeDistributedProc(), (string)RevertDistributedGlobal(193466), true) });
             m_DescriptorFilter[FileType.Familyx] = a;
 
-            a = new CustomerBridgeID.RequestServiceFactory();
+            a = new FileChooser.RequestServiceFactory();
             AssetDistributedProc(a, new VisitorStubService[] { new VisitorStubService((string)StopDistributedProc(), (string)RevertDistributedGlobal(193488), true) });
             m_DescriptorFilter[FileType.Familyxs] = a;
 
-            a = new CustomerBridgeID.RequestServiceFactory();
+            a = new FileChooser.RequestServiceFactory();
             PatchDistributedProc(a, RevertDistributedGlobal(38708));
             AssetDistributedProc(a, new VisitorStubService[] { new VisitorStubService((string)ConcatDistributedProc(), (string)RevertDistributedGlobal(193512), true) });
             m_DescriptorFilter[FileType.Gedcom] = a;
 
-            a = new CustomerBridgeID.RequestServiceFactory();
+            a = new FileChooser.RequestServiceFactory();
             PatchDistributedProc(a, RevertDistributedGlobal(38768));
             AssetDistributedProc(a, new VisitorStubService[] { new VisitorStubService((string)DefineDistributedProc(), (string)RevertDistributedGlobal(193382), true) });
             m_DescriptorFilter[FileType.Paf] = a;
 
-            a = new CustomerBridgeID.RequestServiceFactory();
+            a = new FileChooser.RequestServiceFactory();
             PatchDistributedProc(a, RevertDistributedGlobal(38720));
             AssetDistributedProc(a, new VisitorStubService[] { new VisitorStubService((string)DeleteDistributedProc(), (string)RevertDistributedGlobal(193410), true) });
             m_DescriptorFilter[FileType.Fhs] = a;
 
-            a = new CustomerBridgeID.RequestServiceFactory();
+            a = new FileChooser.RequestServiceFactory();
             AssetDistributedProc(a, new VisitorStubService[] { new VisitorStubService((string)PostDistributedProc(), (string)RevertDistributedGlobal(193526), true) });
             m_DescriptorFilter[FileType.Images] = a;
 
-            a = new CustomerBridgeID.RequestServiceFactory();
+            a = new FileChooser.RequestServiceFactory();
             PatchDistributedProc(a, RevertDistributedGlobal(9638));
             AssetDistributedProc(a, new VisitorStubService[] { new VisitorStubService((string)CompareDistributedProc(), (string)RevertDistributedGlobal(193642), true),
                                   new VisitorStubService((string)CallDistributedProc(), (string)RevertDistributedGlobal(193656), true),
@@ -220,11 +220,11 @@ namespace MyFamilyTree.Identifiers
                                   new VisitorStubService((string)PublishDistributedProc(), (string)RevertDistributedGlobal(193714), true) });
             m_DescriptorFilter[FileType.ExportImages] = a;
 
-            a = new CustomerBridgeID.RequestServiceFactory();
+            a = new FileChooser.RequestServiceFactory();
             AssetDistributedProc(a, new VisitorStubService[] { new VisitorStubService((string)AddDistributedProc(), (string)RevertDistributedGlobal(193218), true) });
             m_DescriptorFilter[FileType.AllMultimedia] = a;
 
-            a = new CustomerBridgeID.RequestServiceFactory();
+            a = new FileChooser.RequestServiceFactory();
             PatchDistributedProc(a, RevertDistributedGlobal(137452));
             AssetDistributedProc(a, new VisitorStubService[] { new VisitorStubService((string)InsertDistributedProc(), (string)RevertDistributedGlobal(193744), true) });
             m_DescriptorFilter[FileType.Html] = a;
@@ -234,35 +234,35 @@ namespace MyFamilyTree.Identifiers
             // that one pattern.
             if (!CalcDistributedProc())
             {
-                a = new CustomerBridgeID.RequestServiceFactory();
+                a = new FileChooser.RequestServiceFactory();
                 PatchDistributedProc(a, RevertDistributedGlobal(166884));
                 AssetDistributedProc(a, new VisitorStubService[] { new VisitorStubService((string)OrderDistributedProc(), (string)RevertDistributedGlobal(193760), true) });
             }
             else
             {
-                a = new CustomerBridgeID.RequestServiceFactory();
+                a = new FileChooser.RequestServiceFactory();
                 PatchDistributedProc(a, RevertDistributedGlobal(166884));
                 AssetDistributedProc(a, new VisitorStubService[] { new VisitorStubService((string)OrderDistributedProc(), (string)RevertDistributedGlobal(193760), true),
                                       new VisitorStubService((string)CancelDistributedProc(), (string)RevertDistributedGlobal(193774), true) });
             }
             m_DescriptorFilter[FileType.Kml] = a;
 
-            a = new CustomerBridgeID.RequestServiceFactory();
+            a = new FileChooser.RequestServiceFactory();
             PatchDistributedProc(a, RevertDistributedGlobal(75068));
             AssetDistributedProc(a, new VisitorStubService[] { new VisitorStubService((string)CloneDistributedProc(), (string)RevertDistributedGlobal(193788), true) });
             m_DescriptorFilter[FileType.Xps] = a;
 
-            a = new CustomerBridgeID.RequestServiceFactory();
+            a = new FileChooser.RequestServiceFactory();
             PatchDistributedProc(a, RevertDistributedGlobal(42064));
             AssetDistributedProc(a, new VisitorStubService[] { new VisitorStubService((string)EnableDistributedProc(), (string)RevertDistributedGlobal(193802), true) });
             m_DescriptorFilter[FileType.Txt] = a;
 
-            a = new CustomerBridgeID.RequestServiceFactory();
+            a = new FileChooser.RequestServiceFactory();
             PatchDistributedProc(a, RevertDistributedGlobal(75104));
             AssetDistributedProc(a, new VisitorStubService[] { new VisitorStubService((string)RestartDistributedProc(), (string)RevertDistributedGlobal(193816), true) });
             m_DescriptorFilter[FileType.Csv] = a;
 
-            a = new CustomerBridgeID.RequestServiceFactory();
+            a = new FileChooser.RequestServiceFactory();
             PatchDistributedProc(a, RevertDistributedGlobal(9638));
             AssetDistributedProc(a, new VisitorStubService[] { new VisitorStubService((string)CompareDistributedProc(), (string)RevertDistributedGlobal(193642), true) });
             m_DescriptorFilter[FileType.Png] = a;
@@ -289,7 +289,7 @@ namespace MyFamilyTree.Identifiers
         /// </summary>
         internal static void AssetDistributedProc(object a, object b)
         {
-            ((CustomerBridgeID.RequestServiceFactory)a).DestroyGenericSystem((Telvozo.Services.VisitorStubService[])b);
+            ((FileChooser.RequestServiceFactory)a).DestroyGenericSystem((Telvozo.Services.VisitorStubService[])b);
         }
 
         internal static object PrepareDistributedProc()
@@ -314,7 +314,7 @@ namespace MyFamilyTree.Identifiers
 
         internal static void PatchDistributedProc(object a, object b)
         {
-            ((CustomerBridgeID.RequestServiceFactory)a).CompareGenericSystem((string)b);
+            ((FileChooser.RequestServiceFactory)a).CompareGenericSystem((string)b);
         }
 
         internal static object StopDistributedProc()
@@ -434,7 +434,7 @@ namespace MyFamilyTree.Identifiers
 
         internal static object ExcludeDistributedProc(object a)
         {
-            return ((CustomerBridgeID.RequestServiceFactory)a).CreateGenericSystem();
+            return ((FileChooser.RequestServiceFactory)a).CreateGenericSystem();
         }
 
         internal static object CustomizeDistributedProc(object a)
@@ -461,7 +461,7 @@ namespace MyFamilyTree.Identifiers
 
         internal static object UpdateDistributedProc(object a)
         {
-            return ((CustomerBridgeID.RequestServiceFactory)a).FindGenericSystem();
+            return ((FileChooser.RequestServiceFactory)a).FindGenericSystem();
         }
 
         internal static bool ValidateDistributedProc(object a)
@@ -527,7 +527,7 @@ namespace MyFamilyTree.Identifiers
 
             /// <summary>
             /// The filter entries in display order. This stays null until DestroyGenericSystem is
-            /// called, and MoveContext would then fail on d.Length.
+            /// called, and ShowDialog would then fail on d.Length.
             /// </summary>
             VisitorStubService[] propertyListener;
 
@@ -604,7 +604,7 @@ namespace MyFamilyTree.Identifiers
                 // returns true for a mismatch, so All being true means nothing matched. The
                 // comparison is ordinal and case-sensitive. An empty pattern list makes All true,
                 // so every save is refused.
-                if (System.Linq.Enumerable.All<string>(System.Linq.Enumerable.SelectMany<VisitorStubService, string>((System.Collections.Generic.IEnumerable<VisitorStubService>)CallFailureInstance(_MessageListener), CustomerBridgeID.InvocationServiceConfig._SystemCustomer ?? (CustomerBridgeID.InvocationServiceConfig._SystemCustomer = new System.Func<VisitorStubService, System.Collections.Generic.IEnumerable<string>>(CustomerBridgeID.InvocationServiceConfig._DescriptorListener.ResetGenericSystem))), new System.Func<string, bool>(a.SelectGenericSystem)))
+                if (System.Linq.Enumerable.All<string>(System.Linq.Enumerable.SelectMany<VisitorStubService, string>((System.Collections.Generic.IEnumerable<VisitorStubService>)CallFailureInstance(_MessageListener), FileChooser.InvocationServiceConfig._SystemCustomer ?? (FileChooser.InvocationServiceConfig._SystemCustomer = new System.Func<VisitorStubService, System.Collections.Generic.IEnumerable<string>>(FileChooser.InvocationServiceConfig._DescriptorListener.ResetGenericSystem))), new System.Func<string, bool>(a.SelectGenericSystem)))
                 {
                     // The message box reuses the dialog title as its caption and puts the rejected
                     // extension into the localized format string. Cancelling FileOk keeps the
@@ -648,7 +648,7 @@ namespace MyFamilyTree.Identifiers
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             internal static object CallFailureInstance(object a)
             {
-                return ((CustomerBridgeID.RequestServiceFactory)a).CreateGenericSystem();
+                return ((FileChooser.RequestServiceFactory)a).CreateGenericSystem();
             }
 
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -740,7 +740,7 @@ namespace MyFamilyTree.Identifiers
         [System.Serializable]
         sealed partial class InvocationServiceConfig
         {
-            public static readonly CustomerBridgeID.InvocationServiceConfig _DescriptorListener;
+            public static readonly FileChooser.InvocationServiceConfig _DescriptorListener;
 
             public static System.Func<string, string> roleListener;
             public static System.Func<System.Collections.Generic.IEnumerable<string>, System.Collections.Generic.IEnumerable<string>> _FieldCustomer;
@@ -753,7 +753,7 @@ namespace MyFamilyTree.Identifiers
                 ListFailureInstance();
                 // The single shared instance is created in the static constructor, so the cached
                 // delegates can bind to it before any dialog runs.
-                _DescriptorListener = new CustomerBridgeID.InvocationServiceConfig();
+                _DescriptorListener = new FileChooser.InvocationServiceConfig();
             }
 
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -901,7 +901,7 @@ namespace MyFamilyTree.Identifiers
 
         /// <summary>
         /// The numeric values are fixed and may be stored or passed elsewhere, so do not renumber
-        /// them. Only the types registered in the static constructor can be passed to MoveContext.
+        /// them. Only the types registered in the static constructor can be passed to ShowDialog.
         /// </summary>
         internal enum FileType
         {
