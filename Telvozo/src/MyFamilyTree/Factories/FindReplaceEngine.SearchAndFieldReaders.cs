@@ -10,7 +10,7 @@ using Telvozo.MyFamilyTreeLocalization.Properties;
 
 namespace MyFamilyTree.Factories
 {
-    internal static partial class IssuerFilter
+    internal static partial class FindReplaceEngine
     {
         /// <summary>
         /// Stores reg in a static field first, so AwakeTag sees it for every item. With an empty
@@ -588,7 +588,7 @@ namespace MyFamilyTree.Factories
         /// ResetDistributedException and the RichTextBox are in place before any search. The
         /// RichTextBox is created on whatever thread first touches the class.
         /// </summary>
-        static IssuerFilter()
+        static FindReplaceEngine()
         {
             ResetDistributedException();
             m_IteratorFilter = new RichTextBox();

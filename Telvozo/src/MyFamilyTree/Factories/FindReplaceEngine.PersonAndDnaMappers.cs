@@ -2,7 +2,7 @@ using Telvozo.MyFamilyTree;
 
 namespace MyFamilyTree.Factories
 {
-    internal static partial class IssuerFilter
+    internal static partial class FindReplaceEngine
     {
         static System.Text.RegularExpressions.RegexOptions _GetterFilter;
         static object _FactoryFilter;

@@ -2,7 +2,7 @@ using System;
 using System.Runtime.CompilerServices;
 
 namespace MyFamilyTree.Factories {
-    internal static partial class IssuerFilter {
+    internal static partial class FindReplaceEngine {
         /// <summary>
         /// Each setter takes the target and value as object and casts both, so a wrong record type
         /// throws InvalidCastException, while a null value passes through and clears the property.
@@ -287,7 +287,7 @@ namespace MyFamilyTree.Factories {
             /// </summary>
             [MethodImpl(MethodImplOptions.NoInlining)]
             internal string CancelGenericSystem(System.Text.RegularExpressions.Match match) =>
-                (string)DeleteFailureAdapter(match, IssuerFilter._AlgoFilter ?? string.Empty,
+                (string)DeleteFailureAdapter(match, FindReplaceEngine._AlgoFilter ?? string.Empty,
                     DefineFailureAdapter(m_ConfigListener));
             
             [MethodImpl(MethodImplOptions.NoInlining)]
@@ -308,12 +308,12 @@ namespace MyFamilyTree.Factories {
             
             [MethodImpl(MethodImplOptions.NoInlining)]
             internal static object DeleteFailureAdapter(object match, object replacement, int index) => 
-                IssuerFilter.InitTag(match, replacement, index);
+                FindReplaceEngine.InitTag(match, replacement, index);
         }
         
         [Serializable]
         private sealed partial class ConnectionPredicateProperty {
-            public static readonly IssuerFilter.ConnectionPredicateProperty baseListener;
+            public static readonly FindReplaceEngine.ConnectionPredicateProperty baseListener;
             
             public static Func<Telvozo.MyFamilyTree.Person, bool> m_RefListener;
             
@@ -323,7 +323,7 @@ namespace MyFamilyTree.Factories {
             static ConnectionPredicateProperty() {
                 // The check runs before the shared instance is built. Building that instance calls
                 // the instance constructor, so the check runs a second time.
-                ConcatFailureAdapter(); baseListener = new IssuerFilter.ConnectionPredicateProperty();
+                ConcatFailureAdapter(); baseListener = new FindReplaceEngine.ConnectionPredicateProperty();
             }
             
             [MethodImpl(MethodImplOptions.NoInlining)]

@@ -7,7 +7,7 @@ using Telvozo.MyFamilyTree;
 
 namespace MyFamilyTree.Factories
 {
-    internal static partial class IssuerFilter
+    internal static partial class FindReplaceEngine
     {
         /// <summary>
         /// Adds a row for each match of the search pattern in one field. Every row keeps the whole

@@ -3,7 +3,7 @@ using Telvozo.MyFamilyTree;
 
 namespace MyFamilyTree.Factories;
 
-internal static partial class IssuerFilter
+internal static partial class FindReplaceEngine
 {
     /// <summary>
     /// Dispatches one property-change record to at most one update handler. The handler is chosen

@@ -1,7 +1,7 @@
 using Telvozo.MyFamilyTree;
 
 namespace MyFamilyTree.Factories {
-	internal static partial class IssuerFilter {
+	internal static partial class FindReplaceEngine {
 		/// <summary>
 		/// Searches three text fields of the object passed as owner, then its notes. Fields are
 		/// matched with owner and rule as context, and notes are passed on with owner as their
@@ -23,7 +23,7 @@ namespace MyFamilyTree.Factories {
 		private static void EnableMapper(object setup, ref Telvozo.MyFamilyTree.ObservableCollectionBase<Telvozo.MyFamilyTree.FindReplaceItem> caller, object tag) {
 			// Address fields are searched only when the user has enabled addresses; when the
 			// option is off, none of the twelve fields below are checked.
-			if (!IssuerFilter.m_DispatcherFilter.IncludeAddresses) {
+			if (!FindReplaceEngine.m_DispatcherFilter.IncludeAddresses) {
 				return;
 			}
 			Match(ResolveDistributedRules(setup), ref caller, StopDistributedRules(134762), NewDistributedRules(), setup, (ObjectBase)tag);
@@ -45,7 +45,7 @@ namespace MyFamilyTree.Factories {
 			// Notes are searched only when the user has enabled notes. Callers loop over their
 			// notes without checking this option themselves, so this is the one place the option
 			// is applied.
-			if (!IssuerFilter.m_DispatcherFilter.IncludeNotes) {
+			if (!FindReplaceEngine.m_DispatcherFilter.IncludeNotes) {
 				return;
 			}
 			Match(StopDistributedStrategy(config), ref result, StopDistributedRules(22538), ConcatDistributedStrategy(), config, (ObjectBase)temp);
@@ -55,7 +55,7 @@ namespace MyFamilyTree.Factories {
 		private static void MapMapper(object init, ref Telvozo.MyFamilyTree.ObservableCollectionBase<Telvozo.MyFamilyTree.FindReplaceItem> visitor) {
 			// Tasks are searched only when the user has enabled tasks. The matches here pass no
 			// parent item.
-			if (!IssuerFilter.m_DispatcherFilter.IncludeTasks) {
+			if (!FindReplaceEngine.m_DispatcherFilter.IncludeTasks) {
 				return;
 			}
 			Match(PostDistributedStrategy(init), ref visitor, StopDistributedRules(37186), CompareDistributedStrategy(), init, null);
@@ -66,7 +66,7 @@ namespace MyFamilyTree.Factories {
 		private static void ForgotMapper(object ident, ref Telvozo.MyFamilyTree.ObservableCollectionBase<Telvozo.MyFamilyTree.FindReplaceItem> pol) {
 			// Repositories are searched only when enabled. When they are, the repository's notes
 			// and its address are searched too, subject to their own options.
-			if (!IssuerFilter.m_DispatcherFilter.IncludeRepositories) {
+			if (!FindReplaceEngine.m_DispatcherFilter.IncludeRepositories) {
 				return;
 			}
 			Match(InterruptDistributedStrategy(ident), ref pol, StopDistributedRules(37172), PublishDistributedStrategy(), ident, null);
@@ -81,7 +81,7 @@ namespace MyFamilyTree.Factories {
 		private static void CloneMapper(object task, ref Telvozo.MyFamilyTree.ObservableCollectionBase<Telvozo.MyFamilyTree.FindReplaceItem> counter) {
 			// Sources are searched only when enabled. This gate does not cover the citation
 			// search, so citations elsewhere are still found with sources turned off.
-			if (!IssuerFilter.m_DispatcherFilter.IncludeSources) {
+			if (!FindReplaceEngine.m_DispatcherFilter.IncludeSources) {
 				return;
 			}
 			Match(InsertDistributedStrategy(task), ref counter, StopDistributedRules(134874), CalcDistributedStrategy(), task, null);
@@ -119,7 +119,7 @@ namespace MyFamilyTree.Factories {
 		private static void DisableMapper(object config, ref Telvozo.MyFamilyTree.ObservableCollectionBase<Telvozo.MyFamilyTree.FindReplaceItem> vis) {
 			// Names are searched only when enabled. A name's notes and citations are then searched
 			// under their own options.
-			if (!IssuerFilter.m_DispatcherFilter.IncludeNames) {
+			if (!FindReplaceEngine.m_DispatcherFilter.IncludeNames) {
 				return;
 			}
 			Match(ViewDistributedStrategy(config), ref vis, StopDistributedRules(134938), InitDistributedStrategy(), config, null);
@@ -140,7 +140,7 @@ namespace MyFamilyTree.Factories {
 		private static void CountMapper(object instance, ref Telvozo.MyFamilyTree.ObservableCollectionBase<Telvozo.MyFamilyTree.FindReplaceItem> connection, object template) {
 			// Facts are searched only when enabled; when disabled, the fact's notes, address and
 			// citations are skipped as well.
-			if (!IssuerFilter.m_DispatcherFilter.IncludeFacts) {
+			if (!FindReplaceEngine.m_DispatcherFilter.IncludeFacts) {
 				return;
 			}
 			foreach (Note note in ((NoteCollection)PrepareDistributedRules(instance)).Notes) {
@@ -172,7 +172,7 @@ namespace MyFamilyTree.Factories {
 		/// </summary>
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private static void ComputeMapper(object citation, ref Telvozo.MyFamilyTree.ObservableCollectionBase<Telvozo.MyFamilyTree.FindReplaceItem> pred, object temp) {
-			if (!IssuerFilter.m_DispatcherFilter.IncludeCitations) {
+			if (!FindReplaceEngine.m_DispatcherFilter.IncludeCitations) {
 				return;
 			}
 			foreach (Note note in ((NoteCollection)PrepareDistributedRules(citation)).Notes) {
@@ -190,7 +190,7 @@ namespace MyFamilyTree.Factories {
 		private static void RevertMapper(object item, ref Telvozo.MyFamilyTree.ObservableCollectionBase<Telvozo.MyFamilyTree.FindReplaceItem> second) {
 			// Multimedia is searched only when enabled. Three fields are read from the object this
 			// returns, but each match is reported against the media item itself.
-			if (!IssuerFilter.m_DispatcherFilter.IncludeMultimedia) {
+			if (!FindReplaceEngine.m_DispatcherFilter.IncludeMultimedia) {
 				return;
 			}
 			Match(LoginDistributedStrategy(VerifyDistributedStrategy(item)), ref second, StopDistributedRules(37172), VisitDistributedRules(), item, null);

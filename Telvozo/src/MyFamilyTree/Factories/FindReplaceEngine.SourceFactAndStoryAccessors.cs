@@ -11,7 +11,7 @@ using LiteDB;
 
 namespace MyFamilyTree.Factories
 {
-    internal static partial class IssuerFilter
+    internal static partial class FindReplaceEngine
     {
         /// <summary>
         /// Each member of this class does one cast and one member access, read or call. Passing the
