@@ -35,7 +35,7 @@ namespace MyFamilyTree.Messages
             candidates = new List<string>();
             m_Results = new List<string>();
             m_Ranking = new SortedDictionary<int, List<string>>();
-            encoder = new PoolBridgeID();
+            encoder = new Metaphone3Encoder();
             StopSupportedInterpreter(this);
             // Encoder options are set once here and apply to every later encoding.
             ConcatSupportedInterpreter(encoder, true);
@@ -81,19 +81,19 @@ namespace MyFamilyTree.Messages
             // The ranking is rebuilt from scratch on every call.
             m_Ranking.Clear();
 
-            ((PoolBridgeID)encoder).LoginProccesor((string)_Target);
-            ((PoolBridgeID)encoder).RunRecord();
+            ((Metaphone3Encoder)encoder).SetWord((string)_Target);
+            ((Metaphone3Encoder)encoder).Encode();
 
             // Encodes the target first, because the shared encoder is overwritten by each
             // candidate.
-            string paTXStringA = ((PoolBridgeID)encoder).ForgotProccesor();
+            string paTXStringA = ((Metaphone3Encoder)encoder).GetMetaphone();
 
             foreach (string strB in candidates)
             {
-                ((PoolBridgeID)encoder).LoginProccesor(strB);
-                ((PoolBridgeID)encoder).RunRecord();
+                ((Metaphone3Encoder)encoder).SetWord(strB);
+                ((Metaphone3Encoder)encoder).Encode();
 
-                string paTXStringB = ((PoolBridgeID)encoder).ForgotProccesor();
+                string paTXStringB = ((Metaphone3Encoder)encoder).GetMetaphone();
 
                 int i = UpdateTokenizer(paTXStringA, paTXStringB);
                 int j = UpdateTokenizer(_Target, strB);
@@ -187,13 +187,13 @@ namespace MyFamilyTree.Messages
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void ConcatSupportedInterpreter(object parser, bool explicitreference)
         {
-            ((PoolBridgeID)parser).RateProccesor(explicitreference);
+            ((Metaphone3Encoder)parser).SetEncodeExact(explicitreference);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void PostSupportedInterpreter(object parser, bool isspec)
         {
-            ((PoolBridgeID)parser).WriteProccesor(isspec);
+            ((Metaphone3Encoder)parser).SetEncodeVowels(isspec);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

@@ -76,24 +76,24 @@ namespace MyFamilyTree.Serialization
 
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             internal static void OrderDistributedReader(object a, object b) {
-                ((PoolBridgeID)(a)).LoginProccesor(Convert.ToString(b));
+                ((Metaphone3Encoder)(a)).SetWord(Convert.ToString(b));
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             internal static void CancelDistributedReader(object a, object b) {
-                ((PoolBridgeID)(a)).LoginProccesor(Convert.ToString(b));
+                ((Metaphone3Encoder)(a)).SetWord(Convert.ToString(b));
             }
 
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             internal static bool CloneDistributedReader(object a, int end_reference) {
-                return ((PoolBridgeID)(a)).PatchProccesor(end_reference);
+                return ((Metaphone3Encoder)(a)).SetKeyLength(end_reference);
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             internal static void EnableDistributedReader(object a, bool isspec) {
-                ((PoolBridgeID)(a)).WriteProccesor(isspec);
+                ((Metaphone3Encoder)(a)).SetEncodeVowels(isspec);
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             internal static void RestartDistributedReader(object a) {
-                ((PoolBridgeID)(a)).RunRecord();
+                ((Metaphone3Encoder)(a)).Encode();
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             internal static object AwakeDistributedReader(object a) {
@@ -107,11 +107,11 @@ namespace MyFamilyTree.Serialization
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             internal static object ListDistributedReader(object a) {
-                return ((PoolBridgeID)(a)).ForgotProccesor();
+                return ((Metaphone3Encoder)(a)).GetMetaphone();
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             internal static object DestroyDistributedReader(object a) {
-                return ((PoolBridgeID)(a)).CloneProccesor();
+                return ((Metaphone3Encoder)(a)).GetAlternateMetaphone();
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             internal static object PopDistributedReader(object a, object b, object c) {
@@ -125,11 +125,11 @@ namespace MyFamilyTree.Serialization
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             internal static object CustomizeDistributedReader(object a) {
-                return ((PoolBridgeID)(a)).ForgotProccesor();
+                return ((Metaphone3Encoder)(a)).GetMetaphone();
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             internal static object ViewDistributedReader(object a) {
-                return ((PoolBridgeID)(a)).CloneProccesor();
+                return ((Metaphone3Encoder)(a)).GetAlternateMetaphone();
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             internal static int InitDistributedReader(object a) {

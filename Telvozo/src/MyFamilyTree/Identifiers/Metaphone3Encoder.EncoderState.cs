@@ -7,7 +7,7 @@ namespace MyFamilyTree.Identifiers
     /// The encoder's state and the primitives its letter rules share: the word, the position and
     /// the two codes being built (primary and alternative).
     /// </summary>
-    internal partial class PoolBridgeID
+    internal partial class Metaphone3Encoder
     {
         // The upper-cased word, its length and the index of its last character.
         string descriptorProcess;
@@ -29,7 +29,7 @@ namespace MyFamilyTree.Identifiers
         // Set by a rule for the current vowel; cleared by each general pass of PostRecord.
         bool _RepositoryProcess;
 
-        public PoolBridgeID()
+        public Metaphone3Encoder()
         {
             _RoleProcess = new StringBuilder();
             m_TestsProcess = new StringBuilder();
@@ -39,24 +39,24 @@ namespace MyFamilyTree.Identifiers
         /// <summary>
         /// Takes the word to encode, upper-cased.
         /// </summary>
-        public void LoginProccesor(string word)
+        public void SetWord(string word)
         {
             descriptorProcess = (string)FlushDistributedRepository(word);
             messageProcess = SortDistributedRepository(descriptorProcess);
         }
 
         /// <summary>
-        /// The primary code of the last RunRecord.
+        /// The primary code of the last Encode.
         /// </summary>
-        public string ForgotProccesor()
+        public string GetMetaphone()
         {
             return _RoleProcess.ToString();
         }
 
         /// <summary>
-        /// The alternative code of the last RunRecord.
+        /// The alternative code of the last Encode.
         /// </summary>
-        public string CloneProccesor()
+        public string GetAlternateMetaphone()
         {
             return m_TestsProcess.ToString();
         }
@@ -65,7 +65,7 @@ namespace MyFamilyTree.Identifiers
         /// Sets the length both codes are cut back to, at least 1. A length over 32 sets 32 and
         /// returns false.
         /// </summary>
-        public bool PatchProccesor(int length)
+        public bool SetKeyLength(int length)
         {
             if (length < 1)
                 length = 1;
@@ -81,7 +81,7 @@ namespace MyFamilyTree.Identifiers
         /// <summary>
         /// Exact codes rather than approximate ones, for the rules that have both.
         /// </summary>
-        public void RateProccesor(bool exact)
+        public void SetEncodeExact(bool exact)
         {
             exactProcess = exact;
         }
@@ -89,7 +89,7 @@ namespace MyFamilyTree.Identifiers
         /// <summary>
         /// Vowels after the first letter are encoded too.
         /// </summary>
-        public void WriteProccesor(bool encodeVowels)
+        public void SetEncodeVowels(bool encodeVowels)
         {
             classProcess = encodeVowels;
         }

@@ -4,7 +4,7 @@ using System.Text;
 
 namespace MyFamilyTree.Identifiers
 {
-    internal partial class PoolBridgeID
+    internal partial class Metaphone3Encoder
     {
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static bool TestDistributedRepository()

@@ -2,7 +2,7 @@ using System.Runtime.CompilerServices;
 
 namespace MyFamilyTree.Identifiers
 {
-    internal partial class PoolBridgeID
+    internal partial class Metaphone3Encoder
     {
         [MethodImpl(MethodImplOptions.NoInlining)]
         private bool ForgotTemplate()

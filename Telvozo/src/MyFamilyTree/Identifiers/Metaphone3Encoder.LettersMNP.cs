@@ -1,7 +1,7 @@
 using System.Runtime.CompilerServices;
 namespace MyFamilyTree.Identifiers
 {
-    internal partial class PoolBridgeID
+    internal partial class Metaphone3Encoder
     {
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void CallTemplate()

@@ -1,7 +1,7 @@
 using System.Runtime.CompilerServices;
 namespace MyFamilyTree.Identifiers
 {
-    internal partial class PoolBridgeID
+    internal partial class Metaphone3Encoder
     {
         /// <summary>
         /// The method is a state machine: c selects the next step at the switch under label a, and

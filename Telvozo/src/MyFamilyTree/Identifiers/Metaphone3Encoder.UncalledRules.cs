@@ -1,6 +1,6 @@
 namespace MyFamilyTree.Identifiers
 {
-    partial class PoolBridgeID
+    partial class Metaphone3Encoder
     {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private bool RemoveTemplate()

@@ -9,7 +9,7 @@ using System.Windows.Media.Animation;
 
 namespace MyFamilyTree.Identifiers;
 
-internal partial class PoolBridgeID
+internal partial class Metaphone3Encoder
 {
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	private bool PrintObserver()

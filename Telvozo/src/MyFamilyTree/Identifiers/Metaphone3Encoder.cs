@@ -1,6 +1,6 @@
 namespace MyFamilyTree.Identifiers
 {
-    partial class PoolBridgeID
+    partial class Metaphone3Encoder
     {
         bool AwakeRecord(int previousi, int remove_REGAt, params string[] compareStrings)
         {
@@ -25,7 +25,7 @@ namespace MyFamilyTree.Identifiers
             return false;
         }
 
-        public void RunRecord()
+        public void Encode()
         {
             // Per-run state is reset so the same instance can encode another name.
             _RepositoryProcess = false;
