@@ -250,7 +250,7 @@ namespace MyFamilyTree.Filter
         {
             // Runs on the background worker thread. Only the result flag is stored, and the
             // completion handler reads it back on the UI thread.
-            configurationStub = new MyFamilyTree.Identifiers.DicBridgeID().SetupRules((DataCollection)DefineSupportedResolver(), (string)paramsStub, NewSupportedResolver(FillSupportedResolver(UpdateSupportedResolver())), null);
+            configurationStub = new MyFamilyTree.Identifiers.GedcomFileWriter().Export((DataCollection)DefineSupportedResolver(), (string)paramsStub, NewSupportedResolver(FillSupportedResolver(UpdateSupportedResolver())), null);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -200,10 +200,10 @@ namespace MyFamilyTree.Filter
                 {
                     string syncTablePath = (string)ChangeSupportedResolver(init, AssetSupportedResolver(38650));
                     ConcatSupportedResolver(syncTablePath);
-                    DicBridgeID bridge = new DicBridgeID();
-                    // A false result from SetupRules counts as one error instead of stopping the
+                    GedcomFileWriter bridge = new GedcomFileWriter();
+                    // A false result from Export counts as one error instead of stopping the
                     // export, so the remaining steps have already run.
-                    errors += bridge.SetupRules((DataCollection)DefineSupportedResolver(),
+                    errors += bridge.Export((DataCollection)DefineSupportedResolver(),
                         (string)ChangeSupportedResolver(syncTablePath, AssetSupportedResolver(38666)), true,
                         (string)InitSupportedResolver()) ? 0 : 1;
                 }

@@ -1,7 +1,7 @@
 namespace MyFamilyTree.Identifiers
 {
     /// <summary>
-    /// The GEDCOM tags and values the GEDCOM writer (DicBridgeID) puts on its lines, as its
+    /// The GEDCOM tags and values the GEDCOM writer (GedcomFileWriter) puts on its lines, as its
     /// plain-named twin Telvozo.MyFamilyTree.GedcomExport writes them.
     /// </summary>
     internal static class Strings

@@ -12,7 +12,7 @@ namespace MyFamilyTree.Identifiers
     /// <summary>
     /// Класс для назначения идентификаторов импортируемым объектам
     /// </summary>
-    internal partial class DicBridgeID : IDisposable
+    internal partial class GedcomFileWriter : IDisposable
     {
         private readonly object decoratorThread;
         private readonly object _ProducerThread;
@@ -58,7 +58,7 @@ namespace MyFamilyTree.Identifiers
         /// </summary>
         /// <param name="pol">Путь к файлу журнала</param>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal bool SetupRules(DataCollection param, string pol, bool skiprule, string vis2 = null)
+        internal bool Export(DataCollection param, string pol, bool skiprule, string vis2 = null)
         {
             _HelperThread = ComputeDistributedFacade(SetupDistributedFacade());
             regThread = PushDistributedFacade(SetupDistributedFacade());
@@ -300,7 +300,7 @@ namespace MyFamilyTree.Identifiers
             VisitRules(3, (string)CallDistributedRecord(55228), string.Empty, 255, false);
 
             // The settings lines are written only when DefineDistributedRecord is false for the
-            // value computed at the start of SetupRules.
+            // value computed at the start of Export.
             if (!DefineDistributedRecord(setterThread))
             {
                 VisitRules(2, (string)CallDistributedRecord(57600), (string)EnableDistributedRecord(setterThread), 90, false);
@@ -327,7 +327,7 @@ namespace MyFamilyTree.Identifiers
                 dr = CallDistributedRecord(73068);
             LoginRules(1, (string)CallDistributedRecord(70692), (string)dr);
 
-            // This extra line appears only when the first check made in SetupRules was true.
+            // This extra line appears only when the first check made in Export was true.
             if (_HelperThread)
                 LoginRules(1, (string)CallDistributedRecord(155958), (string)CallDistributedRecord(58828));
 

@@ -9,7 +9,7 @@ using System.Text;
 
 namespace MyFamilyTree.Identifiers
 {
-  internal partial class DicBridgeID : IDisposable
+  internal partial class GedcomFileWriter : IDisposable
   {
     /// <summary>
     /// Each accessor here casts its argument. A value of the wrong type throws
@@ -177,7 +177,7 @@ namespace MyFamilyTree.Identifiers
     [MethodImpl(MethodImplOptions.NoInlining)]
     internal static void CancelDistributedParser(object target, bool setreference)
     {
-      ((DicBridgeID) target).Dispose(setreference);
+      ((GedcomFileWriter) target).Dispose(setreference);
     }
     /// <summary>
     /// Stops the finalizer from running after the object has been disposed, so cleanup is not done

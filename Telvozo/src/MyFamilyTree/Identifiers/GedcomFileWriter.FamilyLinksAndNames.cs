@@ -3,10 +3,10 @@
 namespace MyFamilyTree.Identifiers {
     using System.Collections.Generic;
     using System.Linq;
-    using Litterers = Telvozo.Maps.ServiceStubMap<DicBridgeID.InterceptorPolicy, DicBridgeID.AuthenticationStubMap, Telvozo.MyFamilyTree.Fact>;
-    using Visitors = Telvozo.Mocks.Visitor<DicBridgeID.InterceptorPolicy, DicBridgeID.AuthenticationStubMap>;
+    using Litterers = Telvozo.Maps.ServiceStubMap<GedcomFileWriter.InterceptorPolicy, GedcomFileWriter.AuthenticationStubMap, Telvozo.MyFamilyTree.Fact>;
+    using Visitors = Telvozo.Mocks.Visitor<GedcomFileWriter.InterceptorPolicy, GedcomFileWriter.AuthenticationStubMap>;
 
-    partial class DicBridgeID : System.IDisposable
+    partial class GedcomFileWriter : System.IDisposable
     {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void IncludeRules(InterceptorPolicy asset)

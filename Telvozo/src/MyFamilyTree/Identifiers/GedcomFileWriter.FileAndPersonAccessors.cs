@@ -16,7 +16,7 @@ namespace MyFamilyTree.Identifiers
     using MyFamilyTree.Factories;
     using MyFamilyTree.Workers;
 
-    internal partial class DicBridgeID : IDisposable
+    internal partial class GedcomFileWriter : IDisposable
     {
         /// <summary>
         /// Takes a FileLoader boxed as object and returns its FullyQualifiedFileName; any other

@@ -9,7 +9,7 @@ using Telvozo.MyFamilyTree;
 
 namespace MyFamilyTree.Identifiers
 {
-    internal partial class DicBridgeID : IDisposable
+    internal partial class GedcomFileWriter : IDisposable
     {
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void TestRules(AgeAtEvent asset, int level)

@@ -8,7 +8,7 @@ using System.Linq;
 
 namespace MyFamilyTree.Identifiers
 {
-    internal partial class DicBridgeID : IDisposable
+    internal partial class GedcomFileWriter : IDisposable
     {
         private sealed partial class CodeParamService
         {
@@ -268,7 +268,7 @@ namespace MyFamilyTree.Identifiers
 
             public IEnumerable<Visitor<InterceptorPolicy, AuthenticationStubMap>> advisorPolicy;
 
-            public DicBridgeID m_MockPolicy;
+            public GedcomFileWriter m_MockPolicy;
 
             public Func<KeyValuePair<string, AuthenticationStubMap>, bool> m_ConfigPolicy;
 
@@ -444,7 +444,7 @@ namespace MyFamilyTree.Identifiers
         {
             public Fact productPolicy;
 
-            public DicBridgeID managerPolicy;
+            public GedcomFileWriter managerPolicy;
 
             public Person person;
 

@@ -18,7 +18,7 @@ using MyFamilyTree;
 
 namespace MyFamilyTree.Identifiers
 {
-    internal partial class DicBridgeID : IDisposable
+    internal partial class GedcomFileWriter : IDisposable
     {
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void FlushRules(Person def)

@@ -12,7 +12,7 @@ using Telvozo.Stubs;
 
 namespace MyFamilyTree.Identifiers
 {
-    internal partial class DicBridgeID : IDisposable
+    internal partial class GedcomFileWriter : IDisposable
     {
         private partial class ReaderPolicy : Dictionary<string, InterceptorPolicy> {
 

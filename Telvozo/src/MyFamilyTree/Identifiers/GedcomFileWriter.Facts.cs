@@ -6,12 +6,12 @@ using Telvozo.MyFamilyTree;
 
 namespace MyFamilyTree.Identifiers
 {
-	internal partial class DicBridgeID : IDisposable
+	internal partial class GedcomFileWriter : IDisposable
 	{
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void InsertRules(Fact config, int attr_start, Person third, bool ispol2 = false)
 		{
-			DicBridgeID.ServiceServiceConfig onClick;
+			GedcomFileWriter.ServiceServiceConfig onClick;
 			string text;
 			string a;
 			bool flag4;
@@ -23,7 +23,7 @@ namespace MyFamilyTree.Identifiers
 			AgeAtEvent ageAtEvent2;
 			IEnumerator<FactWitness> enumerator;
 
-			onClick = new DicBridgeID.ServiceServiceConfig();
+			onClick = new GedcomFileWriter.ServiceServiceConfig();
 			onClick.productPolicy = config;
 			onClick.managerPolicy = this;
 			onClick.person = third;

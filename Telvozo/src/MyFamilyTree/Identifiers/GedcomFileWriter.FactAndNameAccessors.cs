@@ -2,7 +2,7 @@ using System;
 
 namespace MyFamilyTree.Identifiers
 {
-	internal partial class DicBridgeID : IDisposable
+	internal partial class GedcomFileWriter : IDisposable
 	{
 		/// <summary>
 		/// Every accessor in this class is marked NoInlining so the JIT keeps each one as a

@@ -13,7 +13,7 @@ using System.Runtime.CompilerServices;
 
 namespace MyFamilyTree.Identifiers
 {
-    internal partial class DicBridgeID : IDisposable
+    internal partial class GedcomFileWriter : IDisposable
     {
         #region Authors
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -315,7 +315,7 @@ namespace MyFamilyTree.Identifiers
         {
             // Facts are filtered, then ordered by a numeric key. OrderBy is stable, so facts with
             // equal keys keep their original order.
-            foreach (Fact f in Enumerable.OrderBy(Enumerable.Where((IEnumerable<Fact>)TestDistributedProcess(i), DicBridgeID.CodeParamService._ReponsePolicy ?? (DicBridgeID.CodeParamService._ReponsePolicy = new Func<Fact, bool>(DicBridgeID.CodeParamService._IndexerPolicy.CallConsumer))), DicBridgeID.CodeParamService.parserPolicy ?? (DicBridgeID.CodeParamService.parserPolicy = new Func<Fact, double>(DicBridgeID.CodeParamService._IndexerPolicy.PushConsumer))))
+            foreach (Fact f in Enumerable.OrderBy(Enumerable.Where((IEnumerable<Fact>)TestDistributedProcess(i), GedcomFileWriter.CodeParamService._ReponsePolicy ?? (GedcomFileWriter.CodeParamService._ReponsePolicy = new Func<Fact, bool>(GedcomFileWriter.CodeParamService._IndexerPolicy.CallConsumer))), GedcomFileWriter.CodeParamService.parserPolicy ?? (GedcomFileWriter.CodeParamService.parserPolicy = new Func<Fact, double>(GedcomFileWriter.CodeParamService._IndexerPolicy.PushConsumer))))
             {
                 SearchDistributedFacade();
                 if (GetDistributedFacade())
@@ -330,7 +330,7 @@ namespace MyFamilyTree.Identifiers
         {
             // All facts are written here with no filter, ordered by a different key from
             // CustomizeRules.
-            foreach (Fact f in Enumerable.OrderBy((IEnumerable<Fact>)DisableDistributedProcess(config), DicBridgeID.CodeParamService.mapperPolicy ?? (DicBridgeID.CodeParamService.mapperPolicy = new Func<Fact, double>(DicBridgeID.CodeParamService._IndexerPolicy.InsertConsumer))))
+            foreach (Fact f in Enumerable.OrderBy((IEnumerable<Fact>)DisableDistributedProcess(config), GedcomFileWriter.CodeParamService.mapperPolicy ?? (GedcomFileWriter.CodeParamService.mapperPolicy = new Func<Fact, double>(GedcomFileWriter.CodeParamService._IndexerPolicy.InsertConsumer))))
             {
                 if (GetDistributedFacade())
                 {

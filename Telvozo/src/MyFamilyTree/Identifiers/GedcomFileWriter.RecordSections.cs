@@ -6,7 +6,7 @@ using Telvozo.MyFamilyTree;
 
 namespace MyFamilyTree.Identifiers
 {
-    internal partial class DicBridgeID : IDisposable
+    internal partial class GedcomFileWriter : IDisposable
     {
         /// <summary>
         /// Appends the general rules.

@@ -13,7 +13,7 @@ namespace MyFamilyTree.Identifiers
 
 #pragma warning disable 1591
 
-    internal partial class DicBridgeID : IDisposable
+    internal partial class GedcomFileWriter : IDisposable
     {
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void AssetRules(string task, int selection)
@@ -245,7 +245,7 @@ namespace MyFamilyTree.Identifiers
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public DicBridgeID()
+        public GedcomFileWriter()
         {
             EnableDistributedParser();
             decoratorThread = new CreatorOrderDispatcher((string)CallDistributedRecord(44202));
@@ -295,7 +295,7 @@ namespace MyFamilyTree.Identifiers
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        static DicBridgeID()
+        static GedcomFileWriter()
         {
             EnableDistributedParser();
             // A shared culture created with user overrides disabled gives the same formatting on
