@@ -1,4 +1,4 @@
-// The hidden strings the PAF 5 reader (MyFamilyTree.Properties.ProcPrototypeProperty) compares
+// The hidden strings the PAF 5 reader (MyFamilyTree.Properties.Paf5Reader) compares
 // record codes with and writes as tags. Each is a lookup by number: the numbers are those its
 // twins use for the same value (Telvozo.MyFamilyTree.Paf5 for the family records,
 // Genealogy11.FamilyTreeLoader2 for the individual records). Nothing is decoded here: every

@@ -7,7 +7,7 @@ using Telvozo.MyFamilyTree;
 
 namespace MyFamilyTree.Properties
 {
-    internal partial class ProcPrototypeProperty
+    internal partial class Paf5Reader
     {
         private sealed partial class RulesPublisherStub
         {

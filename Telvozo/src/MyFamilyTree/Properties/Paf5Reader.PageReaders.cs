@@ -8,7 +8,7 @@ namespace MyFamilyTree.Properties
     /// The page map and the readers of the individual, family and note pages, as its twin
     /// Telvozo.MyFamilyTree.Paf5 reads them.
     /// </summary>
-    partial class ProcPrototypeProperty
+    partial class Paf5Reader
     {
         /// <summary>
         /// Reads the page map: one type byte a page, 8192 a map page, the first at 12288 and one

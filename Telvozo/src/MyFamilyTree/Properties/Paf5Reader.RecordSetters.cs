@@ -5,7 +5,7 @@ using System.Text;
 
 namespace MyFamilyTree.Properties
 {
-    internal partial class ProcPrototypeProperty
+    internal partial class Paf5Reader
     {
         /// <summary>
         /// Each helper below casts its untyped target to one concrete record type and forwards a

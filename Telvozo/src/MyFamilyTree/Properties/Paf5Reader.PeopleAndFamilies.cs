@@ -10,7 +10,7 @@ using Telvozo.Mocks;
 
 namespace MyFamilyTree.Properties
 {
-    internal partial class ProcPrototypeProperty
+    internal partial class Paf5Reader
     {
         /// <summary>
         /// Create individual entries that will be used to build the record from

@@ -6,7 +6,7 @@ using Telvozo.MyFamilyTree;
 
 namespace MyFamilyTree.Properties
 {
-	internal partial class ProcPrototypeProperty
+	internal partial class Paf5Reader
 	{
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		static Enum ResetItem(int next_v, object reg)
@@ -80,7 +80,7 @@ namespace MyFamilyTree.Properties
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		static LDSTempleCode PatchItem(object reference)
 		{
-			ProcPrototypeProperty.ProcFactory lookup = new ProcPrototypeProperty.ProcFactory();
+			Paf5Reader.ProcFactory lookup = new Paf5Reader.ProcFactory();
 			lookup.fieldAlgo = (string)PopSupportedTest(DestroySupportedTest(reference));
 			if (Telvozo.Dispatcher.PropertySchema.SetupFilter().ContainsKey(lookup.fieldAlgo))
 				return Telvozo.Dispatcher.PropertySchema.SetupFilter()[lookup.fieldAlgo];
@@ -105,7 +105,7 @@ namespace MyFamilyTree.Properties
 			if (spec_Low < 1)
 				return address;
 
-			ProcPrototypeProperty.FactorySchemaDeSerializer record = m_EventService[spec_Low - 1];
+			Paf5Reader.FactorySchemaDeSerializer record = m_EventService[spec_Low - 1];
 			ViewSupportedTest(address, CustomizeSupportedTest(record));
 			VisitSupportedModel(address, InitSupportedTest(record));
 			SearchSupportedModel(address, FindSupportedTest(record));
@@ -183,7 +183,7 @@ namespace MyFamilyTree.Properties
 
 					// Empty parts are filtered out before joining, so a missing day or status
 					// leaves no doubled separator in the text.
-					PushSupportedTest(first, string.Join((string)InterruptSupportedComposer(35294), new[] { dayText, statusText, yearText }.Where(ProcPrototypeProperty.WriterSystemListener._ProductFactory.RunVal)));
+					PushSupportedTest(first, string.Join((string)InterruptSupportedComposer(35294), new[] { dayText, statusText, yearText }.Where(Paf5Reader.WriterSystemListener._ProductFactory.RunVal)));
 					// The text now holds the whole description, so day and year are cleared and
 					// the date is marked text only. This keeps the structured fields from being
 					// shown alongside the text.
@@ -313,7 +313,7 @@ namespace MyFamilyTree.Properties
 			// next link is below 1. A link that loops back would never end.
 			while (positionv >= 1)
 			{
-				ProcPrototypeProperty.RegistryProcessException record = m_DefinitionService[positionv - 1];
+				Paf5Reader.RegistryProcessException record = m_DefinitionService[positionv - 1];
 				Citation citation = new Citation();
 				citation.Text = ConcatItem(record.RateProduct()).Text;
 				citation.Page = record.CloneProduct();
@@ -342,7 +342,7 @@ namespace MyFamilyTree.Properties
 				var item = clientService[ID_asset - 1];
 				if (_ListenerService.ContainsKey(ID_asset))
 				{
-					var match = new ProcPrototypeProperty.SystemAlgo();
+					var match = new Paf5Reader.SystemAlgo();
 					match._InitializerAlgo = _ListenerService[ID_asset];
 					((ObjectWithMultimediaItemBase)pol).Multimedia.Add(match._InitializerAlgo);
 					((PackagedFileProperties)EnableSupportedTest(((DataCollection)m_RulesService).PackagedFileCollection.First(match.PrepareVal))).Tags.Add((string)MapSupportedModel(pol));
@@ -359,7 +359,7 @@ namespace MyFamilyTree.Properties
 			OrderSupportedIterator(_RegService);
 			while (setup_start >= 1)
 			{
-				ProcPrototypeProperty.PrototypeFactory record = recordService[setup_start - 1];
+				Paf5Reader.PrototypeFactory record = recordService[setup_start - 1];
 				setup_start = InstantiateSupportedTest(record);
 				CalculateSupportedTest(_RegService, ForgotSupportedTest(record));
 			}
@@ -385,7 +385,7 @@ namespace MyFamilyTree.Properties
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public ProcPrototypeProperty()
+		public Paf5Reader()
 		{
 			CountSupportedTest();
 			RegisterSupportedTest(this);

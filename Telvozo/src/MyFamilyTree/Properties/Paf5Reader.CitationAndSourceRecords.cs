@@ -1,6 +1,6 @@
 namespace MyFamilyTree.Properties
 {
-    internal partial class ProcPrototypeProperty
+    internal partial class Paf5Reader
     {
         private partial class PolicyProcessException
         {
@@ -34,7 +34,7 @@ namespace MyFamilyTree.Properties
         {
             private int m_RateProduct;
             private string m_CloneProduct;
-            private ProcPrototypeProperty.ContextInitializerAuth m_Date;
+            private Paf5Reader.ContextInitializerAuth m_Date;
             private int m_OrderManager;
             private int m_Multimedia;
             private int m_Source;
@@ -66,7 +66,7 @@ namespace MyFamilyTree.Properties
             /// The setter stores whatever it is given, null included. The non-null value from the
             /// constructor holds only until a caller replaces it.
             /// </summary>
-            public ProcPrototypeProperty.ContextInitializerAuth Date
+            public Paf5Reader.ContextInitializerAuth Date
             {
                 get { return m_Date; }
                 set { m_Date = value; }
@@ -138,7 +138,7 @@ namespace MyFamilyTree.Properties
                 PushFailureToken();
                 // Date is created before the instance is handed to RunFailureToken, so that call
                 // and any caller afterwards see a non-null Date rather than the default null.
-                m_Date = new ProcPrototypeProperty.ContextInitializerAuth();
+                m_Date = new Paf5Reader.ContextInitializerAuth();
                 // This passes the instance out before the constructor has returned. Fields other
                 // than Date still hold their defaults here: 0 for the ints, null for CloneProduct
                 // and false for AddManager.
@@ -417,7 +417,7 @@ namespace MyFamilyTree.Properties
             private string m_Type;
             private string m_Description;
             private int m_ConcatManager;
-            private ProcPrototypeProperty.ContextInitializerAuth m_Date;
+            private Paf5Reader.ContextInitializerAuth m_Date;
             private string m_Place;
             private int m_Citation;
             private string m_CountManager;
@@ -457,7 +457,7 @@ namespace MyFamilyTree.Properties
             /// As in the citation type, this setter accepts null and overwrites the instance the
             /// constructor created.
             /// </summary>
-            public ProcPrototypeProperty.ContextInitializerAuth Date
+            public Paf5Reader.ContextInitializerAuth Date
             {
                 get { return m_Date; }
                 set { m_Date = value; }
@@ -494,7 +494,7 @@ namespace MyFamilyTree.Properties
                 ManageFailureToken();
                 // Date is created before RemoveFailureToken gets the instance, so that call finds
                 // a non-null Date. Every other field is still at its default: 0, null or false.
-                m_Date = new ProcPrototypeProperty.ContextInitializerAuth();
+                m_Date = new Paf5Reader.ContextInitializerAuth();
                 // The instance leaves the constructor here, while Id and Citation are still 0 and
                 // the string fields are still null.
                 RemoveFailureToken(this);

@@ -3,7 +3,7 @@ using System.Runtime.CompilerServices;
 
 namespace MyFamilyTree.Properties
 {
-    internal partial class ProcPrototypeProperty
+    internal partial class Paf5Reader
     {
         private partial class WorkerGetter
         {
@@ -121,12 +121,12 @@ namespace MyFamilyTree.Properties
                 // This runs before the six entries and the date are assigned.
                 ViewFailureToken();
                 // All six entries are created eagerly, so each starts non-null even if never used.
-                m_SerializerGetter = new ProcPrototypeProperty.ContextInitializerAuth();
-                modelGetter = new ProcPrototypeProperty.ContextInitializerAuth();
-                _WrapperGetter = new ProcPrototypeProperty.ContextInitializerAuth();
-                _MethodGetter = new ProcPrototypeProperty.ContextInitializerAuth();
-                stateGetter = new ProcPrototypeProperty.ContextInitializerAuth();
-                m_PropertyGetter = new ProcPrototypeProperty.ContextInitializerAuth();
+                m_SerializerGetter = new Paf5Reader.ContextInitializerAuth();
+                modelGetter = new Paf5Reader.ContextInitializerAuth();
+                _WrapperGetter = new Paf5Reader.ContextInitializerAuth();
+                _MethodGetter = new Paf5Reader.ContextInitializerAuth();
+                stateGetter = new Paf5Reader.ContextInitializerAuth();
+                m_PropertyGetter = new Paf5Reader.ContextInitializerAuth();
                 // ConcatFacade returns 1 January 1970 until InvokeFacade replaces it. Code
                 // comparing against default(DateTime) will not see an unset value here.
                 _RepositoryGetter = new DateTime(1970, 1, 1);
@@ -183,7 +183,7 @@ namespace MyFamilyTree.Properties
             /// <summary>
             /// Set in the constructor. RunProduct may replace it with any instance, including null.
             /// </summary>
-            private ProcPrototypeProperty.ContextInitializerAuth _firstEntry;
+            private Paf5Reader.ContextInitializerAuth _firstEntry;
 
             private string _secondText;
 
@@ -195,7 +195,7 @@ namespace MyFamilyTree.Properties
             /// Set in the constructor. PrepareProduct may replace it with any instance, including
             /// null.
             /// </summary>
-            private ProcPrototypeProperty.ContextInitializerAuth _secondEntry;
+            private Paf5Reader.ContextInitializerAuth _secondEntry;
 
             private int _thirdNumber;
 
@@ -276,13 +276,13 @@ namespace MyFamilyTree.Properties
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
-            public ProcPrototypeProperty.ContextInitializerAuth AwakeProduct()
+            public Paf5Reader.ContextInitializerAuth AwakeProduct()
             {
                 return _firstEntry;
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
-            public void RunProduct(ProcPrototypeProperty.ContextInitializerAuth value)
+            public void RunProduct(Paf5Reader.ContextInitializerAuth value)
             {
                 _firstEntry = value;
             }
@@ -324,13 +324,13 @@ namespace MyFamilyTree.Properties
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
-            public ProcPrototypeProperty.ContextInitializerAuth MoveProduct()
+            public Paf5Reader.ContextInitializerAuth MoveProduct()
             {
                 return _secondEntry;
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
-            public void PrepareProduct(ProcPrototypeProperty.ContextInitializerAuth value)
+            public void PrepareProduct(Paf5Reader.ContextInitializerAuth value)
             {
                 _secondEntry = value;
             }
@@ -400,8 +400,8 @@ namespace MyFamilyTree.Properties
                 _date = new DateTime(1970, 1, 1);
                 // Both entries are created here, so AwakeProduct and MoveProduct return a non-null
                 // value unless a null is passed to RunProduct or PrepareProduct.
-                _firstEntry = new ProcPrototypeProperty.ContextInitializerAuth();
-                _secondEntry = new ProcPrototypeProperty.ContextInitializerAuth();
+                _firstEntry = new Paf5Reader.ContextInitializerAuth();
+                _secondEntry = new Paf5Reader.ContextInitializerAuth();
                 // Runs last, after the date and both entries have been assigned.
                 ReflectFailureToken(this);
             }
@@ -651,7 +651,7 @@ namespace MyFamilyTree.Properties
 
             private string _status;
 
-            private ProcPrototypeProperty.ContextInitializerAuth _entry;
+            private Paf5Reader.ContextInitializerAuth _entry;
 
             private string _text;
 
@@ -708,7 +708,7 @@ namespace MyFamilyTree.Properties
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
-            public ProcPrototypeProperty.ContextInitializerAuth ResetProduct()
+            public Paf5Reader.ContextInitializerAuth ResetProduct()
             {
                 // May return null when the constructor branch above did not run and LoginProduct
                 // was never called.
@@ -716,7 +716,7 @@ namespace MyFamilyTree.Properties
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
-            public void LoginProduct(ProcPrototypeProperty.ContextInitializerAuth value)
+            public void LoginProduct(Paf5Reader.ContextInitializerAuth value)
             {
                 _entry = value;
             }
@@ -770,7 +770,7 @@ namespace MyFamilyTree.Properties
                 if (!VisitFailureToken() && SortFailureToken())
                 {
                     GetFailureToken();
-                    _entry = new ProcPrototypeProperty.ContextInitializerAuth();
+                    _entry = new Paf5Reader.ContextInitializerAuth();
                 }
                 // Runs on every construction path, whether or not the branch above created _entry.
                 SearchFailureToken(this);

@@ -9,7 +9,7 @@ namespace MyFamilyTree.Properties
 	/// maps from record numbers to the ids given to the new objects, and the target collection.
 	/// The static constructor fills the lists and maps.
 	/// </summary>
-	partial class ProcPrototypeProperty
+	partial class Paf5Reader
 	{
 		// The open file stream, the reader over it and the stream position the text reads stop at.
 		static object _ComparatorService;

@@ -12,7 +12,7 @@ namespace MyFamilyTree.Properties
 {
     #pragma warning disable 1591   // Ignore "Missing XML comment for publicly visible type or member" warnings
 
-    internal partial class ProcPrototypeProperty
+    internal partial class Paf5Reader
     {
         [MethodImpl(MethodImplOptions.NoInlining)]
         private static Int32 CheckItem(object buffer, int start, int stride, int index)
@@ -47,10 +47,10 @@ namespace MyFamilyTree.Properties
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private static ProcPrototypeProperty.ContextInitializerAuth CallItem(object buffer, int start, int stride, int index)
+        private static Paf5Reader.ContextInitializerAuth CallItem(object buffer, int start, int stride, int index)
         {
             int offset = start + index * stride;
-            ProcPrototypeProperty.ContextInitializerAuth record = new ProcPrototypeProperty.ContextInitializerAuth();
+            Paf5Reader.ContextInitializerAuth record = new Paf5Reader.ContextInitializerAuth();
 
             AwakeSupportedModel(record, ((byte[])buffer)[offset]);
             MoveSupportedModel(record, ((byte[])buffer)[offset + 1]);
@@ -124,7 +124,7 @@ namespace MyFamilyTree.Properties
             // positions.
             poolService = new System.Collections.Generic.Dictionary<int, string>(NewSupportedModel(decoratorService) * 4);
 
-            foreach (ProcPrototypeProperty.ExpressionFactory entry in decoratorService)
+            foreach (Paf5Reader.ExpressionFactory entry in decoratorService)
             {
                 Telvozo.MyFamilyTree.Source source = new Telvozo.MyFamilyTree.Source();
                 i++;
@@ -167,7 +167,7 @@ namespace MyFamilyTree.Properties
             // link sources to repositories.
             m_ValueService = new System.Collections.Generic.Dictionary<int, string>(PatchSupportedTest(m_ProducerService) * 4);
 
-            foreach (ProcPrototypeProperty.GetterSchemaDeSerializer schema in m_ProducerService)
+            foreach (Paf5Reader.GetterSchemaDeSerializer schema in m_ProducerService)
             {
                 Telvozo.MyFamilyTree.Repository repository = new Telvozo.MyFamilyTree.Repository();
                 i++;
@@ -194,7 +194,7 @@ namespace MyFamilyTree.Properties
             // failed file leaves a gap in the keys.
             _ListenerService = new System.Collections.Generic.Dictionary<int, string>(InsertSupportedTest(clientService) * 4);
 
-            foreach (ProcPrototypeProperty.InfoFactory info in clientService)
+            foreach (Paf5Reader.InfoFactory info in clientService)
             {
                 i++;
                 string path;

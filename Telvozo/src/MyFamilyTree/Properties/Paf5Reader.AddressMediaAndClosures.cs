@@ -14,7 +14,7 @@ namespace MyFamilyTree.Properties {
     using System.Management;
     
     
-    internal partial class ProcPrototypeProperty {
+    internal partial class Paf5Reader {
         
         private partial class ExceptionStubService {
             
@@ -377,7 +377,7 @@ namespace MyFamilyTree.Properties {
         [Serializable()]
         private sealed partial class WriterSystemListener {
 
-            public static readonly ProcPrototypeProperty.WriterSystemListener _ProductFactory;
+            public static readonly Paf5Reader.WriterSystemListener _ProductFactory;
             
             public static Func<KeyValuePair<int, int>, bool> managerFactory;
             
@@ -423,7 +423,7 @@ namespace MyFamilyTree.Properties {
                 // The shared instance is created once, when the type is first used, and after the
                 // static setup call. _ProductFactory is readonly, so it cannot be replaced
                 // afterwards.
-                _ProductFactory = new ProcPrototypeProperty.WriterSystemListener();
+                _ProductFactory = new Paf5Reader.WriterSystemListener();
             }
 			
             [MethodImpl(MethodImplOptions.NoInlining)]

@@ -1,9 +1,9 @@
 namespace MyFamilyTree.Properties
 {
-	partial class ProcPrototypeProperty
+	partial class Paf5Reader
 	{
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		static ProcPrototypeProperty()
+		static Paf5Reader()
 		{
 			CountSupportedTest();
 			// This and the next four lines are set on every start-up. Unlike the fields inside the

@@ -5,7 +5,7 @@ using Telvozo.MyFamilyTree;
 
 namespace MyFamilyTree.Properties
 {
-    internal partial class ProcPrototypeProperty
+    internal partial class Paf5Reader
     {
         /// <summary>
         /// Every method here is marked NoInlining, so each one stays its own frame in stack traces.

@@ -4,7 +4,7 @@ using System.Runtime.CompilerServices;
 
 namespace MyFamilyTree.Properties
 {
-    partial class ProcPrototypeProperty
+    partial class Paf5Reader
     {
         [MethodImpl(MethodImplOptions.NoInlining)]
         static void ManageItem(object def)

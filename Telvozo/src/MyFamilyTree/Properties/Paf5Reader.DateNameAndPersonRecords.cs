@@ -4,7 +4,7 @@ namespace MyFamilyTree.Properties
     using System;
     using System.Runtime.CompilerServices;
 
-    internal partial class ProcPrototypeProperty
+    internal partial class Paf5Reader
     {
         /// <summary>
         /// NoInlining keeps this as its own call frame, so the call to VerifyFailureUtils happens
@@ -391,23 +391,23 @@ namespace MyFamilyTree.Properties
             /// reference: assigning the same date object to two people shares it, and changing one
             /// shows in both.
             /// </summary>
-            private ProcPrototypeProperty.ContextInitializerAuth m_SerializerGetter;
+            private Paf5Reader.ContextInitializerAuth m_SerializerGetter;
             private string _SpecificationGetter;
             private int instanceGetter;
-            private ProcPrototypeProperty.ContextInitializerAuth modelGetter;
+            private Paf5Reader.ContextInitializerAuth modelGetter;
             private string _GlobalGetter;
             private int composerGetter;
-            private ProcPrototypeProperty.ContextInitializerAuth _WrapperGetter;
+            private Paf5Reader.ContextInitializerAuth _WrapperGetter;
             private string _RequestGetter;
             private int candidateGetter;
-            private ProcPrototypeProperty.ContextInitializerAuth _MethodGetter;
+            private Paf5Reader.ContextInitializerAuth _MethodGetter;
             private string utilsGetter;
             private int queueGetter;
-            private ProcPrototypeProperty.ContextInitializerAuth stateGetter;
+            private Paf5Reader.ContextInitializerAuth stateGetter;
             private string m_ParamsGetter;
             private int m_ConfigurationGetter;
             private bool _VisitorGetter;
-            private ProcPrototypeProperty.ContextInitializerAuth m_PropertyGetter;
+            private Paf5Reader.ContextInitializerAuth m_PropertyGetter;
             private string m_MessageGetter;
             private int m_ConsumerGetter;
             private int classGetter;
@@ -438,7 +438,7 @@ namespace MyFamilyTree.Properties
             /// Null until assigned; callers must check for null before reading StartDate or EndDate
             /// through it.
             /// </summary>
-            public ProcPrototypeProperty.ContextInitializerAuth BirthDate
+            public Paf5Reader.ContextInitializerAuth BirthDate
             {
                 [MethodImpl(MethodImplOptions.NoInlining)]
                 get => 
@@ -475,12 +475,12 @@ namespace MyFamilyTree.Properties
 
             [MethodImpl(MethodImplOptions.NoInlining)]
             [SpecialName]
-            public ProcPrototypeProperty.ContextInitializerAuth RevertRef() => 
+            public Paf5Reader.ContextInitializerAuth RevertRef() => 
                 this.modelGetter;
 
             [MethodImpl(MethodImplOptions.NoInlining)]
             [SpecialName]
-            public void OrderFacade(ProcPrototypeProperty.ContextInitializerAuth info)
+            public void OrderFacade(Paf5Reader.ContextInitializerAuth info)
             {
                 this.modelGetter = info;
             }
@@ -513,7 +513,7 @@ namespace MyFamilyTree.Properties
             /// Same rules as BirthDate: null until set and stored by reference. The setter does not
             /// compare it with BirthDate, so a death date before the birth date is accepted.
             /// </summary>
-            public ProcPrototypeProperty.ContextInitializerAuth DeathDate
+            public Paf5Reader.ContextInitializerAuth DeathDate
             {
                 [MethodImpl(MethodImplOptions.NoInlining)]
                 get => 
@@ -550,12 +550,12 @@ namespace MyFamilyTree.Properties
 
             [MethodImpl(MethodImplOptions.NoInlining)]
             [SpecialName]
-            public ProcPrototypeProperty.ContextInitializerAuth NewFacade() => 
+            public Paf5Reader.ContextInitializerAuth NewFacade() => 
                 this._MethodGetter;
 
             [MethodImpl(MethodImplOptions.NoInlining)]
             [SpecialName]
-            public void MoveFacade(ProcPrototypeProperty.ContextInitializerAuth first)
+            public void MoveFacade(Paf5Reader.ContextInitializerAuth first)
             {
                 this._MethodGetter = first;
             }
@@ -586,12 +586,12 @@ namespace MyFamilyTree.Properties
 
             [MethodImpl(MethodImplOptions.NoInlining)]
             [SpecialName]
-            public ProcPrototypeProperty.ContextInitializerAuth ManageFacade() => 
+            public Paf5Reader.ContextInitializerAuth ManageFacade() => 
                 this.stateGetter;
 
             [MethodImpl(MethodImplOptions.NoInlining)]
             [SpecialName]
-            public void GetFacade(ProcPrototypeProperty.ContextInitializerAuth v)
+            public void GetFacade(Paf5Reader.ContextInitializerAuth v)
             {
                 this.stateGetter = v;
             }
@@ -634,12 +634,12 @@ namespace MyFamilyTree.Properties
 
             [MethodImpl(MethodImplOptions.NoInlining)]
             [SpecialName]
-            public ProcPrototypeProperty.ContextInitializerAuth InterruptFacade() => 
+            public Paf5Reader.ContextInitializerAuth InterruptFacade() => 
                 this.m_PropertyGetter;
 
             [MethodImpl(MethodImplOptions.NoInlining)]
             [SpecialName]
-            public void CheckFacade(ProcPrototypeProperty.ContextInitializerAuth date)
+            public void CheckFacade(Paf5Reader.ContextInitializerAuth date)
             {
                 this.m_PropertyGetter = date;
             }
