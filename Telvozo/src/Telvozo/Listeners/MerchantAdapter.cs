@@ -486,13 +486,13 @@ namespace Telvozo.Listeners
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object IncludeDistributedInitializer()
         {
-            return AdapterPrototypeFilter.ExcludeTokenizer();
+            return FileCommandWorkflow.ExcludeTokenizer();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static bool QueryDistributedInitializer(object watcher)
         {
-            return ((AdapterPrototypeFilter.ClassCodeWatcher)watcher).RateInterpreter();
+            return ((FileCommandWorkflow.ClassCodeWatcher)watcher).RateInterpreter();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -66,7 +66,7 @@ namespace Telvozo.Watchers //KeyWatcher.cs
 				// Keys that write the file are still consumed when it is protected, but do
 				// nothing.
 				if (!BridgeSystemListener.Instance.FileLoader.IsProtected) {
-					AdapterPrototypeFilter.ConcatStruct();
+					FileCommandWorkflow.ConcatStruct();
 				}
 				return;
 			}
@@ -77,7 +77,7 @@ namespace Telvozo.Watchers //KeyWatcher.cs
 					case Key.E:
 						args.Handled = true;
 						if (!BridgeSystemListener.Instance.FileLoader.IsProtected) {
-							AdapterPrototypeFilter.LoginStruct();
+							FileCommandWorkflow.LoginStruct();
 						}
 						break;
 					case Key.F:
@@ -86,7 +86,7 @@ namespace Telvozo.Watchers //KeyWatcher.cs
 						break;
 					case Key.I:
 						args.Handled = true;
-						AdapterPrototypeFilter.SelectStruct();
+						FileCommandWorkflow.SelectStruct();
 						break;
 					case Key.P:
 						args.Handled = true;
@@ -94,17 +94,17 @@ namespace Telvozo.Watchers //KeyWatcher.cs
 						break;
 					case Key.O:
 						args.Handled = true;
-						AdapterPrototypeFilter.ComputeStruct();
+						FileCommandWorkflow.ComputeStruct();
 						break;
 					case Key.S:
 						args.Handled = true;
 						if (!BridgeSystemListener.Instance.FileLoader.IsProtected) {
-							AdapterPrototypeFilter.QueryStruct();
+							FileCommandWorkflow.QueryStruct();
 						}
 						break;
 					case Key.N:
 						args.Handled = true;
-						AdapterPrototypeFilter.CalcTokenizer();
+						FileCommandWorkflow.CalcTokenizer();
 						break;
 				}
 				// Any other Control combination is left unhandled and does not fall through to the

@@ -9,7 +9,7 @@ using Telvozo.Services;
 
 namespace MyFamilyTree.Filter
 {
-    internal static partial class AdapterPrototypeFilter
+    internal static partial class FileCommandWorkflow
     {
         [MethodImpl(MethodImplOptions.NoInlining)]
         private static void CreateStruct()

@@ -13,7 +13,7 @@ using MyFamilyTree.Identifiers;
 
 namespace MyFamilyTree.Filter
 {
-    internal static partial class AdapterPrototypeFilter
+    internal static partial class FileCommandWorkflow
     {
         private static FileLoader NewTokenizer() => _UtilsStub;
         private static void MoveTokenizer(object def) => _UtilsStub = (FileLoader)def;
@@ -36,7 +36,7 @@ namespace MyFamilyTree.Filter
             // is.
             if (StartSupportedWriter(def))
                 return;
-            ResolveSupportedWriter(AdapterPrototypeFilter.InvocationCodeState.LoadingScreen);
+            ResolveSupportedWriter(FileCommandWorkflow.InvocationCodeState.LoadingScreen);
             MapSupportedWriter(ReadSupportedWriter(NewSupportedWriter()));
             RemoveSupportedWriter(ManageSupportedWriter(NewSupportedWriter()));
             FileLoader loader = (FileLoader)ReadSupportedWriter(NewSupportedWriter());
@@ -57,11 +57,11 @@ namespace MyFamilyTree.Filter
             // followed by a message box.
             if (WriteSupportedWriter(ReadSupportedWriter(NewSupportedWriter())))
             {
-                ResolveSupportedWriter(AdapterPrototypeFilter.InvocationCodeState.Ready);
+                ResolveSupportedWriter(FileCommandWorkflow.InvocationCodeState.Ready);
             }
             else
             {
-                ResolveSupportedWriter(AdapterPrototypeFilter.InvocationCodeState.Error);
+                ResolveSupportedWriter(FileCommandWorkflow.InvocationCodeState.Error);
                 InstantiateSupportedWriter(CheckSupportedWriter(), RateSupportedWriter(), MessageBoxButton.OK, MessageBoxImage.Hand);
             }
             // Runs after both outcomes, so the cleanup happens whether the load worked or not.
@@ -76,7 +76,7 @@ namespace MyFamilyTree.Filter
             SetSupportedWriter(LogoutSupportedWriter(), TestPublisherStub.Loading);
             if (StartSupportedWriter(reference))
                 return;
-            ResolveSupportedWriter(AdapterPrototypeFilter.InvocationCodeState.LoadingScreen);
+            ResolveSupportedWriter(FileCommandWorkflow.InvocationCodeState.LoadingScreen);
             MapSupportedWriter(ReadSupportedWriter(NewSupportedWriter()));
             RemoveSupportedWriter(ManageSupportedWriter(NewSupportedWriter()));
             FileLoader loader = (FileLoader)ReadSupportedWriter(NewSupportedWriter());
@@ -93,11 +93,11 @@ namespace MyFamilyTree.Filter
                 new EventHandler<EventArgs>(TestStruct)));
             if (WriteSupportedWriter(ReadSupportedWriter(NewSupportedWriter())))
             {
-                ResolveSupportedWriter(AdapterPrototypeFilter.InvocationCodeState.Ready);
+                ResolveSupportedWriter(FileCommandWorkflow.InvocationCodeState.Ready);
             }
             else
             {
-                ResolveSupportedWriter(AdapterPrototypeFilter.InvocationCodeState.Error);
+                ResolveSupportedWriter(FileCommandWorkflow.InvocationCodeState.Error);
                 // Shows the same kind of error as PushStruct, but the message comes from
                 // InvokeSupportedWriter.
                 InstantiateSupportedWriter(InvokeSupportedWriter(), RateSupportedWriter(), MessageBoxButton.OK, MessageBoxImage.Hand);
@@ -136,7 +136,7 @@ namespace MyFamilyTree.Filter
                     string workDir = (string)ChangeSupportedResolver(init, StopSupportedResolver());
                     ConcatSupportedResolver(workDir);
                     List<string> packagesList = packagedFiles.Select<PackagedFile, string>(
-                        AdapterPrototypeFilter.ProcessCodeState.procStrategy.DisableInterpreter).ToList();
+                        FileCommandWorkflow.ProcessCodeState.procStrategy.DisableInterpreter).ToList();
                     foreach (PackagedFile file in packagedFiles)
                     {
                         // A failed copy of a packaged file returns false at once; the finally
@@ -179,9 +179,9 @@ namespace MyFamilyTree.Filter
                     // false result.
                     Dictionary<string, Person> dic =
                         ((DataCollection)DefineSupportedResolver()).PeopleCollection
-                            .Where<Person>(AdapterPrototypeFilter.ProcessCodeState.procStrategy.CountInterpreter)
-                            .ToDictionary<Person, string, Person>(AdapterPrototypeFilter.ProcessCodeState.procStrategy.ComputeInterpreter,
-                                AdapterPrototypeFilter.ProcessCodeState.procStrategy.RevertInterpreter);
+                            .Where<Person>(FileCommandWorkflow.ProcessCodeState.procStrategy.CountInterpreter)
+                            .ToDictionary<Person, string, Person>(FileCommandWorkflow.ProcessCodeState.procStrategy.ComputeInterpreter,
+                                FileCommandWorkflow.ProcessCodeState.procStrategy.RevertInterpreter);
                     string loadPath = (string)ChangeSupportedResolver(init, RestartSupportedResolver());
                     ConcatSupportedResolver(loadPath);
                     foreach (LiteFileInfo entry in ((LiteStorage)MoveSupportedResolver(AwakeSupportedResolver(RegisterSupportedWriter()))).FindAll())
@@ -241,7 +241,7 @@ namespace MyFamilyTree.Filter
                 last = svTosha;
                 if (StartSupportedWriter(last))
                 {
-                    IncludeSupportedResolver(AdapterPrototypeFilter.InvocationCodeState.Table);
+                    IncludeSupportedResolver(FileCommandWorkflow.InvocationCodeState.Table);
                     return;
                 }
             }
@@ -250,11 +250,11 @@ namespace MyFamilyTree.Filter
             // state instead of being opened through CompareStruct.
             if (TestSupportedResolver(ConnectSupportedResolver(UpdateSupportedResolver()), AssetSupportedResolver(29352)))
             {
-                DisableSupportedResolver(UpdateSupportedResolver(), AdapterPrototypeFilter.MSGFLT.Skipped);
-                IncludeSupportedResolver(AdapterPrototypeFilter.InvocationCodeState.Invocation);
+                DisableSupportedResolver(UpdateSupportedResolver(), FileCommandWorkflow.MSGFLT.Skipped);
+                IncludeSupportedResolver(FileCommandWorkflow.InvocationCodeState.Invocation);
                 return;
             }
-            DisableSupportedResolver(UpdateSupportedResolver(), AdapterPrototypeFilter.MSGFLT.Opening);
+            DisableSupportedResolver(UpdateSupportedResolver(), FileCommandWorkflow.MSGFLT.Opening);
             CompareStruct(last, null);
         }
         /// <summary>
@@ -276,11 +276,11 @@ namespace MyFamilyTree.Filter
             // saved.
             if (StartSupportedWriter(svTosha))
             {
-                IncludeSupportedResolver(AdapterPrototypeFilter.InvocationCodeState.Table);
+                IncludeSupportedResolver(FileCommandWorkflow.InvocationCodeState.Table);
                 return;
             }
             QuerySupportedResolver(UpdateSupportedResolver(), svTosha);
-            DisableSupportedResolver(UpdateSupportedResolver(), AdapterPrototypeFilter.MSGFLT.Opening);
+            DisableSupportedResolver(UpdateSupportedResolver(), FileCommandWorkflow.MSGFLT.Opening);
             FlushSupportedResolver(svTosha);
         }
         /// <summary>
@@ -289,7 +289,7 @@ namespace MyFamilyTree.Filter
         /// </summary>
         private static void CompareStruct(object def, SecureString second = null)
         {
-            IncludeSupportedResolver(AdapterPrototypeFilter.InvocationCodeState.Change);
+            IncludeSupportedResolver(FileCommandWorkflow.InvocationCodeState.Change);
             CountSupportedWriter();
             FileLoader loader = (FileLoader)RegisterSupportedWriter();
             loader.RemoveGetter((EventHandler<EventArgs>)VerifySupportedWriter(loader.FillGetter(),
@@ -303,7 +303,7 @@ namespace MyFamilyTree.Filter
         /// </summary>
         private static void LogoutStruct(object res)
         {
-            IncludeSupportedResolver(AdapterPrototypeFilter.InvocationCodeState.Change);
+            IncludeSupportedResolver(FileCommandWorkflow.InvocationCodeState.Change);
             FileLoader loader = (FileLoader)RegisterSupportedWriter();
             loader.RemoveGetter((EventHandler<EventArgs>)VerifySupportedWriter(loader.FillGetter(),
                 new EventHandler<EventArgs>(ViewStruct)));

@@ -9,7 +9,7 @@ using ExportPeopleOptions=Telvozo.MyFamilyTree.ExportPeopleOptions;
 
 namespace MyFamilyTree.Filter
 {
-    internal static partial class AdapterPrototypeFilter
+    internal static partial class FileCommandWorkflow
     {
         /// <summary>
         /// Each wrapper takes and returns object and casts inside, so a wrong argument type fails
@@ -183,8 +183,8 @@ namespace MyFamilyTree.Filter
             /// exceptionStrategy and _TaskStrategy are read and written through Start/Query and
             /// Invoke/Write respectively.
             /// </summary>
-            private AdapterPrototypeFilter.MSGFLT exceptionStrategy;
-            private AdapterPrototypeFilter.MSGFLT _TaskStrategy;
+            private FileCommandWorkflow.MSGFLT exceptionStrategy;
+            private FileCommandWorkflow.MSGFLT _TaskStrategy;
             /// <summary>
             /// Defaults to false; only MapInterpreter changes it.
             /// </summary>
@@ -256,8 +256,8 @@ namespace MyFamilyTree.Filter
             /// </summary>
             [MethodImpl(MethodImplOptions.NoInlining)]
             internal void ViewInterpreter() {
-                QueryInterpreter(AdapterPrototypeFilter.MSGFLT.None);
-                WriteInterpreter(AdapterPrototypeFilter.MSGFLT.None);
+                QueryInterpreter(FileCommandWorkflow.MSGFLT.None);
+                WriteInterpreter(FileCommandWorkflow.MSGFLT.None);
                 // Strings go to empty rather than null, so callers may read them without a null
                 // check after a reset.
                 LoginInterpreter(string.Empty);
@@ -271,8 +271,8 @@ namespace MyFamilyTree.Filter
             public ClassCodeWatcher() {
                 // The static check runs before this instance is passed on, so a failure there
                 // stops construction early.
-                AdapterPrototypeFilter.ClassCodeWatcher.ConcatFailureRequest();
-                AdapterPrototypeFilter.ClassCodeWatcher.PostFailureRequest(this);
+                FileCommandWorkflow.ClassCodeWatcher.ConcatFailureRequest();
+                FileCommandWorkflow.ClassCodeWatcher.PostFailureRequest(this);
             }
 
             internal static void PostFailureRequest(object instance)
@@ -304,8 +304,8 @@ namespace MyFamilyTree.Filter
 
             [MethodImpl(MethodImplOptions.NoInlining)]
             public ServicePredicateProperty() {
-                AdapterPrototypeFilter.ServicePredicateProperty.CreateFailureRequest();
-                AdapterPrototypeFilter.ServicePredicateProperty.InterruptFailureRequest(this);
+                FileCommandWorkflow.ServicePredicateProperty.CreateFailureRequest();
+                FileCommandWorkflow.ServicePredicateProperty.InterruptFailureRequest(this);
             }
 
             internal static void InterruptFailureRequest(object instance)
@@ -315,7 +315,7 @@ namespace MyFamilyTree.Filter
             [MethodImpl(MethodImplOptions.NoInlining)]
             internal bool CloneInterpreter(string last) {
                 // True when last equals the stored value under ordinal string equality.
-                return AdapterPrototypeFilter.ServicePredicateProperty.PublishFailureRequest(last, _ObjectStrategy);
+                return FileCommandWorkflow.ServicePredicateProperty.PublishFailureRequest(last, _ObjectStrategy);
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
@@ -361,14 +361,14 @@ namespace MyFamilyTree.Filter
             static ProcessCodeState() {
                 // The check runs before the shared instance is created, so a failure leaves the
                 // type unusable through TypeInitializationException.
-                AdapterPrototypeFilter.ProcessCodeState.CalcFailureRequest();
+                FileCommandWorkflow.ProcessCodeState.CalcFailureRequest();
                 procStrategy=new ProcessCodeState();
             }
         
             [MethodImpl(MethodImplOptions.NoInlining)]
             public ProcessCodeState() {
-                AdapterPrototypeFilter.ProcessCodeState.CalcFailureRequest();
-                AdapterPrototypeFilter.ProcessCodeState.OrderFailureRequest(this);
+                FileCommandWorkflow.ProcessCodeState.CalcFailureRequest();
+                FileCommandWorkflow.ProcessCodeState.OrderFailureRequest(this);
             }
 
             internal static void OrderFailureRequest(object instance)
@@ -377,19 +377,19 @@ namespace MyFamilyTree.Filter
        
             [MethodImpl(MethodImplOptions.NoInlining)]
             internal string DisableInterpreter(PackagedFile i) {
-                return (string)AdapterPrototypeFilter.ProcessCodeState.CancelFailureRequest(i);
+                return (string)FileCommandWorkflow.ProcessCodeState.CancelFailureRequest(i);
             }
         
             [MethodImpl(MethodImplOptions.NoInlining)]
             internal bool CountInterpreter(Person ident) {
                 // Throws NullReferenceException when the person has no Story, unlike
                 // ComputeInterpreter, which checks for it.
-                return AdapterPrototypeFilter.ProcessCodeState.EnableFailureRequest(AdapterPrototypeFilter.ProcessCodeState.CloneFailureRequest(ident));
+                return FileCommandWorkflow.ProcessCodeState.EnableFailureRequest(FileCommandWorkflow.ProcessCodeState.CloneFailureRequest(ident));
             }
         
             [MethodImpl(MethodImplOptions.NoInlining)]
             internal string ComputeInterpreter(Person instance) {
-                object story=AdapterPrototypeFilter.ProcessCodeState.CloneFailureRequest(instance);
+                object story=FileCommandWorkflow.ProcessCodeState.CloneFailureRequest(instance);
                 // A person without a Story yields null instead of throwing.
                 if(story==null) {
                     return null;

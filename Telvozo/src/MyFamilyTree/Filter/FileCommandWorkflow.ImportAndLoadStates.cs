@@ -7,7 +7,7 @@ using Telvozo.Shared;
 
 namespace MyFamilyTree.Filter
 {
-    static partial class AdapterPrototypeFilter
+    static partial class FileCommandWorkflow
     {
         [MethodImpl(MethodImplOptions.NoInlining)]
         static void SetupTokenizer(object i)

@@ -11,7 +11,7 @@ using MyFamilyTree.Workers;
 
 namespace MyFamilyTree.Filter
 {
-    internal static partial class AdapterPrototypeFilter
+    internal static partial class FileCommandWorkflow
     {
         /// <summary>
         /// Every member here is a one-line forwarder that takes its receiver as object and casts it

@@ -9,7 +9,7 @@ using System.Windows;
 
 namespace MyFamilyTree.Filter
 {
-	internal static partial class AdapterPrototypeFilter
+	internal static partial class FileCommandWorkflow
 	{
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private static void WriteStruct(string init = "")

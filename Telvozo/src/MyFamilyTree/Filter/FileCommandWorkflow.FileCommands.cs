@@ -16,10 +16,10 @@ using MyFamilyTree.Workers;
 
 namespace MyFamilyTree.Filter
 {
-    static partial class AdapterPrototypeFilter
+    static partial class FileCommandWorkflow
     {
 
-        static AdapterPrototypeFilter()
+        static FileCommandWorkflow()
         {
             // This runs before the fields below are assigned, so it must not rely on stateStub or
             // _VisitorStub.
