@@ -344,7 +344,7 @@ internal partial class ReportBuilder
 
 	/// <summary>
 	/// A builder over a given view model, for callers that build single report bodies without
-	/// ExportHtml (the export twin, ContainerConnection).
+	/// ExportHtml (the export twin, WebReportExporter).
 	/// </summary>
 	internal ReportBuilder(WebReportViewModel viewModel) : this()
 	{

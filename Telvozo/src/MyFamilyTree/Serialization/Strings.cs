@@ -2,7 +2,7 @@ namespace MyFamilyTree.Serialization
 {
     /// <summary>
     /// The HTML tags, class names and text formats of the time-line and grouped-events sections
-    /// that ContainerConnection writes, as its plain-named twin Telvozo.MyFamilyTree.WebReport
+    /// that WebReportExporter writes, as its plain-named twin Telvozo.MyFamilyTree.WebReport
     /// (CreateTimeLine, CreatePlacesReport) writes them.
     /// </summary>
     internal static class Strings

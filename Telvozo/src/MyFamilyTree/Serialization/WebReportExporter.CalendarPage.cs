@@ -13,7 +13,7 @@ using MyFamilyTree.Workers;
 
 namespace MyFamilyTree.Serialization
 {
-	internal partial class ContainerConnection
+	internal partial class WebReportExporter
 	{
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		XElement ForgotAttribute()

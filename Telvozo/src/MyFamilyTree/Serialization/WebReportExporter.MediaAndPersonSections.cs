@@ -8,7 +8,7 @@ namespace MyFamilyTree.Serialization
 	using Telvozo.Listeners;
 	using Telvozo.MyFamilyTree;
 
-	internal partial class ContainerConnection
+	internal partial class WebReportExporter
 	{
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private XElement StartAttribute(IEnumerable<Person> first)

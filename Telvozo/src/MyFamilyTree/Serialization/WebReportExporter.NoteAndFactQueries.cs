@@ -14,7 +14,7 @@ using System.Runtime.CompilerServices;
 
 namespace MyFamilyTree.Serialization
 {
-    internal partial class ContainerConnection
+    internal partial class WebReportExporter
     {
         private sealed partial class PageEvent
         {

@@ -9,7 +9,7 @@ namespace MyFamilyTree.Serialization
     using System.Runtime.CompilerServices;
     using System.Xml.Linq;
 
-    internal partial class ContainerConnection
+    internal partial class WebReportExporter
     {
         /// <summary>
         /// NoInlining keeps this routine as its own stack frame, so it is never merged into its

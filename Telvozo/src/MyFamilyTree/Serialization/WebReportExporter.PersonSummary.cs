@@ -9,7 +9,7 @@ using System.Xml.Linq;
 
 namespace MyFamilyTree.Serialization
 {
-    internal partial class ContainerConnection
+    internal partial class WebReportExporter
     {
         [MethodImpl(MethodImplOptions.NoInlining)]
         private XElement PatchAttribute(Person spec)
@@ -48,49 +48,49 @@ namespace MyFamilyTree.Serialization
             else
                 strComment = "";
 
-            var strLinkVero = new ContainerConnection.ListenerPrototypeFilter((string)RunDistributedWatcher(169136), (string)RunDistributedWatcher(169252));
-            XElement xAttr = PushHelper(RunDistributedWatcher(169200), null, false, new ContainerConnection.ListenerPrototypeFilter[] { strLinkVero });
+            var strLinkVero = new WebReportExporter.ListenerPrototypeFilter((string)RunDistributedWatcher(169136), (string)RunDistributedWatcher(169252));
+            XElement xAttr = PushHelper(RunDistributedWatcher(169200), null, false, new WebReportExporter.ListenerPrototypeFilter[] { strLinkVero });
 
             // The first row nests the person element and then the sort element holding the name,
             // so that order sets the output order.
-            XElement xBirth = PushHelper(RunDistributedWatcher(169268), "", false, new ContainerConnection.ListenerPrototypeFilter[0]);
-            InitDistributedVal(xBirth, PushHelper(RunDistributedWatcher(161772), ((string)AssetDistributedCreator()), false, new ContainerConnection.ListenerPrototypeFilter[0]));
-            XElement xSelf = PushHelper(RunDistributedWatcher(169276), "", false, new ContainerConnection.ListenerPrototypeFilter[0]);
+            XElement xBirth = PushHelper(RunDistributedWatcher(169268), "", false, new WebReportExporter.ListenerPrototypeFilter[0]);
+            InitDistributedVal(xBirth, PushHelper(RunDistributedWatcher(161772), ((string)AssetDistributedCreator()), false, new WebReportExporter.ListenerPrototypeFilter[0]));
+            XElement xSelf = PushHelper(RunDistributedWatcher(169276), "", false, new WebReportExporter.ListenerPrototypeFilter[0]);
             InitDistributedVal(xSelf, xSpec);
             InitDistributedVal(xBirth, xSelf);
 
             // The sort value picks one of two constants depending on EnableDistributedVal, the
             // same test that hides the comment row below.
             string strSort = (string)(EnableDistributedVal(spec) ? RunDistributedWatcher(29110) : RunDistributedWatcher(29116));
-            var strLinkBirth = new ContainerConnection.ListenerPrototypeFilter((string)RunDistributedWatcher(169284), strSort);
-            XElement xSort = PushHelper(RunDistributedWatcher(169276), null, false, new ContainerConnection.ListenerPrototypeFilter[] { strLinkBirth });
+            var strLinkBirth = new WebReportExporter.ListenerPrototypeFilter((string)RunDistributedWatcher(169284), strSort);
+            XElement xSort = PushHelper(RunDistributedWatcher(169276), null, false, new WebReportExporter.ListenerPrototypeFilter[] { strLinkBirth });
             InitDistributedVal(xSort, xName);
             InitDistributedVal(xBirth, xSort);
             InitDistributedVal(xAttr, xBirth);
 
-            XElement xAge = PushHelper(RunDistributedWatcher(169268), "", false, new ContainerConnection.ListenerPrototypeFilter[0]);
-            InitDistributedVal(xAge, PushHelper(RunDistributedWatcher(161772), ((string)PrepareDistributedCreator()), false, new ContainerConnection.ListenerPrototypeFilter[0]));
-            InitDistributedVal(xAge, PushHelper(RunDistributedWatcher(169276), strAgeVero, false, new ContainerConnection.ListenerPrototypeFilter[0]));
+            XElement xAge = PushHelper(RunDistributedWatcher(169268), "", false, new WebReportExporter.ListenerPrototypeFilter[0]);
+            InitDistributedVal(xAge, PushHelper(RunDistributedWatcher(161772), ((string)PrepareDistributedCreator()), false, new WebReportExporter.ListenerPrototypeFilter[0]));
+            InitDistributedVal(xAge, PushHelper(RunDistributedWatcher(169276), strAgeVero, false, new WebReportExporter.ListenerPrototypeFilter[0]));
             InitDistributedVal(xAttr, xAge);
 
-            XElement xDeath = PushHelper(RunDistributedWatcher(169268), "", false, new ContainerConnection.ListenerPrototypeFilter[0]);
-            InitDistributedVal(xDeath, PushHelper(RunDistributedWatcher(161772), ((string)ChangeDistributedCreator()), false, new ContainerConnection.ListenerPrototypeFilter[0]));
-            InitDistributedVal(xDeath, PushHelper(RunDistributedWatcher(169276), strDeathVero, false, new ContainerConnection.ListenerPrototypeFilter[0]));
+            XElement xDeath = PushHelper(RunDistributedWatcher(169268), "", false, new WebReportExporter.ListenerPrototypeFilter[0]);
+            InitDistributedVal(xDeath, PushHelper(RunDistributedWatcher(161772), ((string)ChangeDistributedCreator()), false, new WebReportExporter.ListenerPrototypeFilter[0]));
+            InitDistributedVal(xDeath, PushHelper(RunDistributedWatcher(169276), strDeathVero, false, new WebReportExporter.ListenerPrototypeFilter[0]));
             InitDistributedVal(xAttr, xDeath);
 
             // The comment row appears only when EnableDistributedVal is false, while the age and
             // death rows are always present.
             if (!EnableDistributedVal(spec))
             {
-                XElement xComment = PushHelper(RunDistributedWatcher(169268), "", false, new ContainerConnection.ListenerPrototypeFilter[0]);
-                InitDistributedVal(xComment, PushHelper(RunDistributedWatcher(161772), ((string)DefineDistributedCreator()), false, new ContainerConnection.ListenerPrototypeFilter[0]));
-                InitDistributedVal(xComment, PushHelper(RunDistributedWatcher(169276), strComment, false, new ContainerConnection.ListenerPrototypeFilter[0]));
+                XElement xComment = PushHelper(RunDistributedWatcher(169268), "", false, new WebReportExporter.ListenerPrototypeFilter[0]);
+                InitDistributedVal(xComment, PushHelper(RunDistributedWatcher(161772), ((string)DefineDistributedCreator()), false, new WebReportExporter.ListenerPrototypeFilter[0]));
+                InitDistributedVal(xComment, PushHelper(RunDistributedWatcher(169276), strComment, false, new WebReportExporter.ListenerPrototypeFilter[0]));
                 InitDistributedVal(xAttr, xComment);
             }
 
-            XElement xLink = PushHelper(RunDistributedWatcher(169268), "", false, new ContainerConnection.ListenerPrototypeFilter[0]);
-            InitDistributedVal(xLink, PushHelper(RunDistributedWatcher(161772), ((string)DeleteDistributedCreator()), false, new ContainerConnection.ListenerPrototypeFilter[0]));
-            XElement xParents = PushHelper(RunDistributedWatcher(169276), "", false, new ContainerConnection.ListenerPrototypeFilter[0]);
+            XElement xLink = PushHelper(RunDistributedWatcher(169268), "", false, new WebReportExporter.ListenerPrototypeFilter[0]);
+            InitDistributedVal(xLink, PushHelper(RunDistributedWatcher(161772), ((string)DeleteDistributedCreator()), false, new WebReportExporter.ListenerPrototypeFilter[0]));
+            XElement xParents = PushHelper(RunDistributedWatcher(169276), "", false, new WebReportExporter.ListenerPrototypeFilter[0]);
             // Each natural parent is followed by a separator element; with no parents the parents
             // element stays empty but is still added.
             List<Person>.Enumerator enPerson = spec.NaturalParents.GetEnumerator();
@@ -115,7 +115,7 @@ namespace MyFamilyTree.Serialization
         [MethodImpl(MethodImplOptions.NoInlining)]
         private XElement ValidateAttribute()
         {
-            XElement xData = PushHelper(RunDistributedWatcher(169168), "", false, new ContainerConnection.ListenerPrototypeFilter[0]);
+            XElement xData = PushHelper(RunDistributedWatcher(169168), "", false, new WebReportExporter.ListenerPrototypeFilter[0]);
 
             // Each section is added only when its switch is on and its builder returns non-null; a
             // null result leaves out the heading as well as the body.
@@ -125,7 +125,7 @@ namespace MyFamilyTree.Serialization
                 XElement xContent = PatchAttribute((Person)PopDistributedVal(exporterConnection));
                 if (xContent != null)
                 {
-                    InitDistributedVal(xData, PushHelper(RunDistributedWatcher(169214), ((string)ConcatDistributedCreator()), false, new ContainerConnection.ListenerPrototypeFilter[0]));
+                    InitDistributedVal(xData, PushHelper(RunDistributedWatcher(169214), ((string)ConcatDistributedCreator()), false, new WebReportExporter.ListenerPrototypeFilter[0]));
                     InitDistributedVal(xData, xContent);
                     InitDistributedVal(xData, LogoutDistributedVal());
                 }
@@ -136,7 +136,7 @@ namespace MyFamilyTree.Serialization
                 XElement xComment = ReportTwin().BuildRelativesReport();
                 if (xComment != null)
                 {
-                    InitDistributedVal(xData, PushHelper(RunDistributedWatcher(169214), ((string)MoveDistributedCreator()), false, new ContainerConnection.ListenerPrototypeFilter[0]));
+                    InitDistributedVal(xData, PushHelper(RunDistributedWatcher(169214), ((string)MoveDistributedCreator()), false, new WebReportExporter.ListenerPrototypeFilter[0]));
                     InitDistributedVal(xData, xComment);
                     InitDistributedVal(xData, LogoutDistributedVal());
                 }
@@ -160,7 +160,7 @@ namespace MyFamilyTree.Serialization
                 XElement xValidata = StartAttribute(new List<Person>() { (Person)PopDistributedVal(exporterConnection) });
                 if (xValidata != null)
                 {
-                    InitDistributedVal(xData, PushHelper(RunDistributedWatcher(169214), ((string)WriteDistributedVal()), false, new ContainerConnection.ListenerPrototypeFilter[0]));
+                    InitDistributedVal(xData, PushHelper(RunDistributedWatcher(169214), ((string)WriteDistributedVal()), false, new WebReportExporter.ListenerPrototypeFilter[0]));
                     InitDistributedVal(xData, xValidata);
                     InitDistributedVal(xData, LogoutDistributedVal());
                 }
@@ -171,7 +171,7 @@ namespace MyFamilyTree.Serialization
                 XElement xEvents = ChangeAttribute();
                 if (xEvents != null)
                 {
-                    InitDistributedVal(xData, PushHelper(RunDistributedWatcher(169214), ((string)ExcludeDistributedCreator()), false, new ContainerConnection.ListenerPrototypeFilter[0]));
+                    InitDistributedVal(xData, PushHelper(RunDistributedWatcher(169214), ((string)ExcludeDistributedCreator()), false, new WebReportExporter.ListenerPrototypeFilter[0]));
                     InitDistributedVal(xData, xEvents);
                     InitDistributedVal(xData, LogoutDistributedVal());
                 }
@@ -182,7 +182,7 @@ namespace MyFamilyTree.Serialization
                 XElement xImage = InvokeAttribute();
                 if (xImage != null)
                 {
-                    InitDistributedVal(xData, PushHelper(RunDistributedWatcher(169214), ((string)RateDistributedVal()), false, new ContainerConnection.ListenerPrototypeFilter[0]));
+                    InitDistributedVal(xData, PushHelper(RunDistributedWatcher(169214), ((string)RateDistributedVal()), false, new WebReportExporter.ListenerPrototypeFilter[0]));
                     InitDistributedVal(xData, xImage);
                     InitDistributedVal(xData, LogoutDistributedVal());
                 }
@@ -193,7 +193,7 @@ namespace MyFamilyTree.Serialization
                 XElement xVisit = ReportTwin().BuildFactsReport();
                 if (xVisit != null)
                 {
-                    InitDistributedVal(xData, PushHelper(RunDistributedWatcher(169214), ((string)ForgotDistributedVal()), false, new ContainerConnection.ListenerPrototypeFilter[0]));
+                    InitDistributedVal(xData, PushHelper(RunDistributedWatcher(169214), ((string)ForgotDistributedVal()), false, new WebReportExporter.ListenerPrototypeFilter[0]));
                     InitDistributedVal(xData, xVisit);
                     InitDistributedVal(xData, LogoutDistributedVal());
                 }
@@ -255,15 +255,15 @@ namespace MyFamilyTree.Serialization
                 redSet.algoPool = redSet.dispatcherPool - ValidateDistributedCreator(SelectDistributedWatcher()) * 365.2524;
             }
 
-            XElement xEvents = PushHelper(RunDistributedWatcher(169168), "", false, new ContainerConnection.ListenerPrototypeFilter[0]);
+            XElement xEvents = PushHelper(RunDistributedWatcher(169168), "", false, new WebReportExporter.ListenerPrototypeFilter[0]);
             // The ten events are picked by the Guid ordering, then re-sorted by the double key, so
             // the ten chosen depend only on the first sort and the second only orders them for
             // display. Keep Take(10) between the two OrderBy calls or the selection changes.
             var recordList = ((EventOrderDispatcher)ReflectDistributedCreator()).PrepareDic()
                 .Where(redSet.CollectTask)
-                .OrderBy<OnThisDayEvent, Guid>(ContainerConnection.PageEvent.m_AttrEvent.MapResolver)
+                .OrderBy<OnThisDayEvent, Guid>(WebReportExporter.PageEvent.m_AttrEvent.MapResolver)
                 .Take(10)
-                .OrderBy<OnThisDayEvent, double>(ContainerConnection.PageEvent.m_AttrEvent.ForgotResolver);
+                .OrderBy<OnThisDayEvent, double>(WebReportExporter.PageEvent.m_AttrEvent.ForgotResolver);
             IEnumerator<OnThisDayEvent> ienum = recordList.GetEnumerator();
             try
             {
@@ -272,9 +272,9 @@ namespace MyFamilyTree.Serialization
                 while (EnableDistributedCreator(ienum))
                 {
                     OnThisDayEvent oneEvent = ienum.Current;
-                    XElement xContent = PushHelper(RunDistributedWatcher(169178), "", false, new ContainerConnection.ListenerPrototypeFilter[0]);
-                    var eventFilter = new ContainerConnection.ListenerPrototypeFilter((string)RunDistributedWatcher(169136), (string)RunDistributedWatcher(169302));
-                    XElement xIcon = PushHelper(RunDistributedWatcher(169314), (string)RunDistributedWatcher(169326), false, new ContainerConnection.ListenerPrototypeFilter[] { eventFilter });
+                    XElement xContent = PushHelper(RunDistributedWatcher(169178), "", false, new WebReportExporter.ListenerPrototypeFilter[0]);
+                    var eventFilter = new WebReportExporter.ListenerPrototypeFilter((string)RunDistributedWatcher(169136), (string)RunDistributedWatcher(169302));
+                    XElement xIcon = PushHelper(RunDistributedWatcher(169314), (string)RunDistributedWatcher(169326), false, new WebReportExporter.ListenerPrototypeFilter[] { eventFilter });
                     InitDistributedVal(xContent, xIcon);
                     // Each entry holds, in order: the icon, the date text, a separator, then the
                     // description.
@@ -292,8 +292,8 @@ namespace MyFamilyTree.Serialization
 
             // The footer is appended even when no event matched, so a non-null result always has
             // at least this element.
-            var footerFilter = new ContainerConnection.ListenerPrototypeFilter((string)RunDistributedWatcher(169136), (string)RunDistributedWatcher(169332));
-            XElement xFooter = PushHelper(RunDistributedWatcher(169178), null, false, new ContainerConnection.ListenerPrototypeFilter[] { footerFilter });
+            var footerFilter = new WebReportExporter.ListenerPrototypeFilter((string)RunDistributedWatcher(169136), (string)RunDistributedWatcher(169332));
+            XElement xFooter = PushHelper(RunDistributedWatcher(169178), null, false, new WebReportExporter.ListenerPrototypeFilter[] { footerFilter });
             InitDistributedVal(xFooter, RunDistributedWatcher(169348));
             InitDistributedVal(xEvents, xFooter);
             return xEvents;

@@ -16,7 +16,7 @@ using Resources = Telvozo.MyFamilyTreeLocalization.Properties.Resources;
 
 namespace MyFamilyTree.Serialization
 {
-    internal partial class ContainerConnection
+    internal partial class WebReportExporter
     {
         /// <summary>
         /// Every accessor in this class is marked NoInlining, so each call stays a real call and

@@ -11,7 +11,7 @@ namespace MyFamilyTree.Serialization
     using System.Runtime.CompilerServices;
     using System.Xml.Linq;
 
-    internal partial class ContainerConnection
+    internal partial class WebReportExporter
     {
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void ManageHelper(XElement def)

@@ -4,7 +4,7 @@ namespace MyFamilyTree.Serialization {
     using Telvozo.MyFamilyTree;
     
     
-    internal partial class ContainerConnection {
+    internal partial class WebReportExporter {
         
         private sealed partial class PageEvent {
             

@@ -9,7 +9,7 @@ using System.Xml.Linq;
 
 namespace MyFamilyTree.Serialization
 {
-	internal partial class ContainerConnection
+	internal partial class WebReportExporter
 	{
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private XElement CalcHelper()
@@ -47,50 +47,50 @@ namespace MyFamilyTree.Serialization
 						{
 							// Each sort-key delegate is created on first use and cached in a
 							// static field, so later reports reuse the same instance.
-							sortKey = ContainerConnection.PageEvent._ValueClient ?? (ContainerConnection.PageEvent._ValueClient = ContainerConnection.PageEvent.m_AttrEvent.RegisterRole);
+							sortKey = WebReportExporter.PageEvent._ValueClient ?? (WebReportExporter.PageEvent._ValueClient = WebReportExporter.PageEvent.m_AttrEvent.RegisterRole);
 							break;
 						}
 					case PeopleListColumnSort.LastName:
 						{
-							sortKey = ContainerConnection.PageEvent.m_DicClient ?? (ContainerConnection.PageEvent.m_DicClient = ContainerConnection.PageEvent.m_AttrEvent.PublishRole);
+							sortKey = WebReportExporter.PageEvent.m_DicClient ?? (WebReportExporter.PageEvent.m_DicClient = WebReportExporter.PageEvent.m_AttrEvent.PublishRole);
 							break;
 						}
 					case PeopleListColumnSort.DisplayName:
 						{
-							sortKey = ContainerConnection.PageEvent._ListenerClient;
+							sortKey = WebReportExporter.PageEvent._ListenerClient;
 							if (sortKey == null)
 							{
 								// This is the one sort case that calls VisitDistributedWatcher
 								// before the key is first built. Its result is ignored, so only
 								// its side effect matters here.
 								VisitDistributedWatcher();
-								sortKey = ContainerConnection.PageEvent._ListenerClient = ContainerConnection.PageEvent.m_AttrEvent.ExcludeRole;
+								sortKey = WebReportExporter.PageEvent._ListenerClient = WebReportExporter.PageEvent.m_AttrEvent.ExcludeRole;
 							}
 							break;
 						}
 					case PeopleListColumnSort.BirthDate:
 						{
-							sortKey = ContainerConnection.PageEvent._CustomerClient ?? (ContainerConnection.PageEvent._CustomerClient = ContainerConnection.PageEvent.m_AttrEvent.SearchRole);
+							sortKey = WebReportExporter.PageEvent._CustomerClient ?? (WebReportExporter.PageEvent._CustomerClient = WebReportExporter.PageEvent.m_AttrEvent.SearchRole);
 							break;
 						}
 					case PeopleListColumnSort.BirthPlace:
 						{
-							sortKey = ContainerConnection.PageEvent._RulesClient ?? (ContainerConnection.PageEvent._RulesClient = ContainerConnection.PageEvent.m_AttrEvent.ManageRole);
+							sortKey = WebReportExporter.PageEvent._RulesClient ?? (WebReportExporter.PageEvent._RulesClient = WebReportExporter.PageEvent.m_AttrEvent.ManageRole);
 							break;
 						}
 					case PeopleListColumnSort.DeathDate:
 						{
-							sortKey = ContainerConnection.PageEvent._InterceptorClient ?? (ContainerConnection.PageEvent._InterceptorClient = ContainerConnection.PageEvent.m_AttrEvent.SortRole);
+							sortKey = WebReportExporter.PageEvent._InterceptorClient ?? (WebReportExporter.PageEvent._InterceptorClient = WebReportExporter.PageEvent.m_AttrEvent.SortRole);
 							break;
 						}
 					case PeopleListColumnSort.DeathPlace:
 						{
-							sortKey = ContainerConnection.PageEvent.m_SetterClient ?? (ContainerConnection.PageEvent.m_SetterClient = ContainerConnection.PageEvent.m_AttrEvent.GetRole);
+							sortKey = WebReportExporter.PageEvent.m_SetterClient ?? (WebReportExporter.PageEvent.m_SetterClient = WebReportExporter.PageEvent.m_AttrEvent.GetRole);
 							break;
 						}
 					default:
 						{
-							sortKey = ContainerConnection.PageEvent._ComparatorClient ?? (ContainerConnection.PageEvent._ComparatorClient = ContainerConnection.PageEvent.m_AttrEvent.CustomizeRole);
+							sortKey = WebReportExporter.PageEvent._ComparatorClient ?? (WebReportExporter.PageEvent._ComparatorClient = WebReportExporter.PageEvent.m_AttrEvent.CustomizeRole);
 							break;
 						}
 				}
@@ -99,7 +99,7 @@ namespace MyFamilyTree.Serialization
 			{
 				// When the outer test fails, the cached birth-date key is overwritten every time
 				// instead of being reused.
-				sortKey = ContainerConnection.PageEvent._CustomerClient = ContainerConnection.PageEvent.m_AttrEvent.SearchRole;
+				sortKey = WebReportExporter.PageEvent._CustomerClient = WebReportExporter.PageEvent.m_AttrEvent.SearchRole;
 			}
 			IEnumerable<Person> people;
 			// The same key serves both directions. Only the ascending or descending choice depends
@@ -124,7 +124,7 @@ namespace MyFamilyTree.Serialization
 						// The first spouse relationship in the cached ordering is used. A person
 						// with none gives null, and both marriage cells become empty strings.
 						spouseRelationship = person.SpouseRelationships
-							.OrderBy(ContainerConnection.PageEvent._PrinterClient ?? (ContainerConnection.PageEvent._PrinterClient = ContainerConnection.PageEvent.m_AttrEvent.VerifyRole))
+							.OrderBy(WebReportExporter.PageEvent._PrinterClient ?? (WebReportExporter.PageEvent._PrinterClient = WebReportExporter.PageEvent.m_AttrEvent.VerifyRole))
 							.FirstOrDefault();
 					}
 					// Each cell is gated by its own permission check and gives an empty string
@@ -162,14 +162,14 @@ namespace MyFamilyTree.Serialization
 		{
 			// This projects each person, keeps the matches and projects again. It runs lazily, so
 			// the person list is read only when CheckHelper enumerates the items.
-			var items = ((BridgeSystemListener)CloneDistributedCreator()).People.Select(ContainerConnection.PageEvent._RegCreator ?? (ContainerConnection.PageEvent._RegCreator = ContainerConnection.PageEvent.m_AttrEvent.PopException)).Where(ContainerConnection.PageEvent._ReaderCreator ?? (ContainerConnection.PageEvent._ReaderCreator = ContainerConnection.PageEvent.m_AttrEvent.CalcException)).Select(ContainerConnection.PageEvent.m_MerchantCreator ?? (ContainerConnection.PageEvent.m_MerchantCreator = ContainerConnection.PageEvent.m_AttrEvent.ResolveException));
+			var items = ((BridgeSystemListener)CloneDistributedCreator()).People.Select(WebReportExporter.PageEvent._RegCreator ?? (WebReportExporter.PageEvent._RegCreator = WebReportExporter.PageEvent.m_AttrEvent.PopException)).Where(WebReportExporter.PageEvent._ReaderCreator ?? (WebReportExporter.PageEvent._ReaderCreator = WebReportExporter.PageEvent.m_AttrEvent.CalcException)).Select(WebReportExporter.PageEvent.m_MerchantCreator ?? (WebReportExporter.PageEvent.m_MerchantCreator = WebReportExporter.PageEvent.m_AttrEvent.ResolveException));
 			CheckHelper(ManageDistributedReader(SelectDistributedWatcher()), first, items, (string)RemoveDistributedReader(), true);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void DefineHelper(XElement value)
 		{
-			var items = ((BridgeSystemListener)CloneDistributedCreator()).People.Select(ContainerConnection.PageEvent._SingletonCreator ?? (ContainerConnection.PageEvent._SingletonCreator = ContainerConnection.PageEvent.m_AttrEvent.ConnectException)).Where(ContainerConnection.PageEvent.ruleCreator ?? (ContainerConnection.PageEvent.ruleCreator = ContainerConnection.PageEvent.m_AttrEvent.RestartException)).Select(ContainerConnection.PageEvent.m_IndexerCreator ?? (ContainerConnection.PageEvent.m_IndexerCreator = ContainerConnection.PageEvent.m_AttrEvent.AddException));
+			var items = ((BridgeSystemListener)CloneDistributedCreator()).People.Select(WebReportExporter.PageEvent._SingletonCreator ?? (WebReportExporter.PageEvent._SingletonCreator = WebReportExporter.PageEvent.m_AttrEvent.ConnectException)).Where(WebReportExporter.PageEvent.ruleCreator ?? (WebReportExporter.PageEvent.ruleCreator = WebReportExporter.PageEvent.m_AttrEvent.RestartException)).Select(WebReportExporter.PageEvent.m_IndexerCreator ?? (WebReportExporter.PageEvent.m_IndexerCreator = WebReportExporter.PageEvent.m_AttrEvent.AddException));
 			CheckHelper(VerifyDistributedReader(SelectDistributedWatcher()), value, items, (string)LoginDistributedReader(), true);
 		}
 
@@ -179,7 +179,7 @@ namespace MyFamilyTree.Serialization
 			// This flattens each person's related items, maps them through DestroyHelper, filters
 			// and projects. Distinct removes relatives reached through more than one person, so
 			// each appears once in the section.
-			var items = ((BridgeSystemListener)CloneDistributedCreator()).People.SelectMany(ContainerConnection.PageEvent.m_ReponseCreator ?? (ContainerConnection.PageEvent.m_ReponseCreator = ContainerConnection.PageEvent.m_AttrEvent.PrintException), ContainerConnection.PageEvent.m_ParserCreator ?? (ContainerConnection.PageEvent.m_ParserCreator = ContainerConnection.PageEvent.m_AttrEvent.NewException)).Select(DestroyHelper).Where(ContainerConnection.PageEvent.mapperCreator ?? (ContainerConnection.PageEvent.mapperCreator = ContainerConnection.PageEvent.m_AttrEvent.MoveException)).Select(ContainerConnection.PageEvent.tagCreator ?? (ContainerConnection.PageEvent.tagCreator = ContainerConnection.PageEvent.m_AttrEvent.PrepareException)).Distinct();
+			var items = ((BridgeSystemListener)CloneDistributedCreator()).People.SelectMany(WebReportExporter.PageEvent.m_ReponseCreator ?? (WebReportExporter.PageEvent.m_ReponseCreator = WebReportExporter.PageEvent.m_AttrEvent.PrintException), WebReportExporter.PageEvent.m_ParserCreator ?? (WebReportExporter.PageEvent.m_ParserCreator = WebReportExporter.PageEvent.m_AttrEvent.NewException)).Select(DestroyHelper).Where(WebReportExporter.PageEvent.mapperCreator ?? (WebReportExporter.PageEvent.mapperCreator = WebReportExporter.PageEvent.m_AttrEvent.MoveException)).Select(WebReportExporter.PageEvent.tagCreator ?? (WebReportExporter.PageEvent.tagCreator = WebReportExporter.PageEvent.m_AttrEvent.PrepareException)).Distinct();
 			CheckHelper(WriteDistributedReader(SelectDistributedWatcher()), spec, items, (string)CheckDistributedReader(), true);
 		}
 
@@ -189,7 +189,7 @@ namespace MyFamilyTree.Serialization
 			// Only people passing the cached predicate are listed. An empty result is still passed
 			// on to CheckHelper.
 			var items = ((BridgeSystemListener)CloneDistributedCreator()).People
-						.Where(ContainerConnection.PageEvent.contextCreator ?? (ContainerConnection.PageEvent.contextCreator = ContainerConnection.PageEvent.m_AttrEvent.DefineException));
+						.Where(WebReportExporter.PageEvent.contextCreator ?? (WebReportExporter.PageEvent.contextCreator = WebReportExporter.PageEvent.m_AttrEvent.DefineException));
 			CheckHelper(RateDistributedReader(SelectDistributedWatcher()), spec, items, (string)InstantiateDistributedReader(), true);
 		}
 
@@ -197,7 +197,7 @@ namespace MyFamilyTree.Serialization
 		private void ExcludeHelper(XElement last)
 		{
 			var items = ((BridgeSystemListener)CloneDistributedCreator()).People
-						.Where(ContainerConnection.PageEvent._ContainerCreator ?? (ContainerConnection.PageEvent._ContainerCreator = ContainerConnection.PageEvent.m_AttrEvent.RegisterException));
+						.Where(WebReportExporter.PageEvent._ContainerCreator ?? (WebReportExporter.PageEvent._ContainerCreator = WebReportExporter.PageEvent.m_AttrEvent.RegisterException));
 			CheckHelper(ForgotDistributedReader(SelectDistributedWatcher()), last, items, (string)CalculateDistributedReader(), true);
 		}
 	}

@@ -19,7 +19,7 @@ using MyFamilyTree.Workers;
 
 namespace MyFamilyTree.Serialization
 {
-    internal partial class ContainerConnection
+    internal partial class WebReportExporter
     {
         private sealed partial class PageEvent
         {

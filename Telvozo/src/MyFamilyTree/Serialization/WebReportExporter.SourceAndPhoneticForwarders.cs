@@ -13,7 +13,7 @@ using System.Xml.Linq;
 
 namespace MyFamilyTree.Serialization
 {
-        internal partial class ContainerConnection
+        internal partial class WebReportExporter
         {
             /// <summary>
             /// Every helper in this class is marked NoInlining, so each stays a separate call frame

@@ -1,6 +1,6 @@
 namespace MyFamilyTree.Serialization
 {
-    internal partial class ContainerConnection
+    internal partial class WebReportExporter
     {
         private sealed partial class PageEvent
         {
@@ -46,21 +46,21 @@ namespace MyFamilyTree.Serialization
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             internal static int PublishFailureField(object target)
             {
-                return ((ContainerConnection.CalendarItem)target).Month;
+                return ((WebReportExporter.CalendarItem)target).Month;
             }
 
 
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             internal static int AddFailureField(object target)
             {
-                return ((ContainerConnection.CalendarItem)target).Day;
+                return ((WebReportExporter.CalendarItem)target).Day;
             }
 
 
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             internal static int InsertFailureField(object target)
             {
-                return ((ContainerConnection.CalendarItem)target).Year;
+                return ((WebReportExporter.CalendarItem)target).Year;
             }
 
 
@@ -113,7 +113,7 @@ namespace MyFamilyTree.Serialization
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             internal static object AwakeFailureField(object target)
             {
-                return ((ContainerConnection.ContextEvent)target).Content;
+                return ((WebReportExporter.ContextEvent)target).Content;
             }
 
 
@@ -459,7 +459,7 @@ namespace MyFamilyTree.Serialization
         private sealed class ReponsePublisherStub
         {
             public Telvozo.MyFamilyTree.Person _ProccesorPool;
-            public ContainerConnection m_RecordPool;
+            public WebReportExporter m_RecordPool;
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             public ReponsePublisherStub()
             {
@@ -480,7 +480,7 @@ namespace MyFamilyTree.Serialization
             {
                 // A fresh scope is created per fact, so deferred results for different facts never
                 // share the captured fact.
-                ContainerConnection.ErrorServiceConfig scope = new ContainerConnection.ErrorServiceConfig();
+                WebReportExporter.ErrorServiceConfig scope = new WebReportExporter.ErrorServiceConfig();
                 scope.observerPool = this;
                 scope.m_TemplatePool = fact;
                 // The query is deferred. fact.Witnesses is read, and CreateHelper runs, only when
@@ -515,7 +515,7 @@ namespace MyFamilyTree.Serialization
         private sealed class ErrorServiceConfig
         {
             public Telvozo.MyFamilyTree.Fact m_TemplatePool;
-            public ContainerConnection.ReponsePublisherStub observerPool;
+            public WebReportExporter.ReponsePublisherStub observerPool;
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             public ErrorServiceConfig()
             {
@@ -562,8 +562,8 @@ namespace MyFamilyTree.Serialization
         private sealed class DefinitionPool
         {
             public System.Nullable<double> m_DecoratorPool;
-            public ContainerConnection producerPool;
-            public System.Collections.Generic.List<ContainerConnection.CalendarItem> m_PolicyPool;
+            public WebReportExporter producerPool;
+            public System.Collections.Generic.List<WebReportExporter.CalendarItem> m_PolicyPool;
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             public DefinitionPool()
             {
@@ -644,8 +644,8 @@ namespace MyFamilyTree.Serialization
         private sealed partial class ValErrorMessage
         {
             public Telvozo.MyFamilyTree.CalendarDescriptor _RegistryPool;
-            public System.Collections.Generic.IEnumerable<ContainerConnection.CalendarItem> m_EventPool;
-            public ContainerConnection m_ClientPool;
+            public System.Collections.Generic.IEnumerable<WebReportExporter.CalendarItem> m_EventPool;
+            public WebReportExporter m_ClientPool;
             public int creatorPool;
             public int poolPool;
             public Telvozo.MyFamilyTree.Date valuePool;
@@ -677,7 +677,7 @@ namespace MyFamilyTree.Serialization
                 // The scope object holds the date and the owner for the lambdas below. It must be
                 // filled in before the query is built, because the lambdas read it when the query
                 // is enumerated, not when they are created.
-                ContainerConnection.TokenErrorMessage scope = new ContainerConnection.TokenErrorMessage();
+                WebReportExporter.TokenErrorMessage scope = new WebReportExporter.TokenErrorMessage();
                 CountFailureField();
                 // listenerPool is set only when RegisterFailureField returns false. Otherwise the
                 // scope keeps no link back to this instance.
@@ -698,14 +698,14 @@ namespace MyFamilyTree.Serialization
                 // These Select and Where stages are lazy. Nothing runs until the XElement
                 // constructor below enumerates content[2], which reads m_EventPool once at that
                 // point.
-                var decorated = System.Linq.Enumerable.Select<ContainerConnection.CalendarItem, MyFamilyTree.Configurations.DecoratorSystem<ContainerConnection.CalendarItem, double>>(m_EventPool, new System.Func<ContainerConnection.CalendarItem, MyFamilyTree.Configurations.DecoratorSystem<ContainerConnection.CalendarItem, double>>(scope.CreateTask));
-                var identified = System.Linq.Enumerable.Select<MyFamilyTree.Configurations.DecoratorSystem<ContainerConnection.CalendarItem, double>, MyFamilyTree.Identifiers.EventBridgeID<MyFamilyTree.Configurations.DecoratorSystem<ContainerConnection.CalendarItem, double>, Telvozo.MyFamilyTree.Date>>(decorated, new System.Func<MyFamilyTree.Configurations.DecoratorSystem<ContainerConnection.CalendarItem, double>, MyFamilyTree.Identifiers.EventBridgeID<MyFamilyTree.Configurations.DecoratorSystem<ContainerConnection.CalendarItem, double>, Telvozo.MyFamilyTree.Date>>(TestTask));
-                var wrapped = System.Linq.Enumerable.Select<MyFamilyTree.Identifiers.EventBridgeID<MyFamilyTree.Configurations.DecoratorSystem<ContainerConnection.CalendarItem, double>, Telvozo.MyFamilyTree.Date>, Telvozo.Stubs.GetterPublisherStub<MyFamilyTree.Identifiers.EventBridgeID<MyFamilyTree.Configurations.DecoratorSystem<ContainerConnection.CalendarItem, double>, Telvozo.MyFamilyTree.Date>, Telvozo.MyFamilyTree.Date>>(identified, new System.Func<MyFamilyTree.Identifiers.EventBridgeID<MyFamilyTree.Configurations.DecoratorSystem<ContainerConnection.CalendarItem, double>, Telvozo.MyFamilyTree.Date>, Telvozo.Stubs.GetterPublisherStub<MyFamilyTree.Identifiers.EventBridgeID<MyFamilyTree.Configurations.DecoratorSystem<ContainerConnection.CalendarItem, double>, Telvozo.MyFamilyTree.Date>, Telvozo.MyFamilyTree.Date>>(ListTask));
+                var decorated = System.Linq.Enumerable.Select<WebReportExporter.CalendarItem, MyFamilyTree.Configurations.DecoratorSystem<WebReportExporter.CalendarItem, double>>(m_EventPool, new System.Func<WebReportExporter.CalendarItem, MyFamilyTree.Configurations.DecoratorSystem<WebReportExporter.CalendarItem, double>>(scope.CreateTask));
+                var identified = System.Linq.Enumerable.Select<MyFamilyTree.Configurations.DecoratorSystem<WebReportExporter.CalendarItem, double>, MyFamilyTree.Identifiers.EventBridgeID<MyFamilyTree.Configurations.DecoratorSystem<WebReportExporter.CalendarItem, double>, Telvozo.MyFamilyTree.Date>>(decorated, new System.Func<MyFamilyTree.Configurations.DecoratorSystem<WebReportExporter.CalendarItem, double>, MyFamilyTree.Identifiers.EventBridgeID<MyFamilyTree.Configurations.DecoratorSystem<WebReportExporter.CalendarItem, double>, Telvozo.MyFamilyTree.Date>>(TestTask));
+                var wrapped = System.Linq.Enumerable.Select<MyFamilyTree.Identifiers.EventBridgeID<MyFamilyTree.Configurations.DecoratorSystem<WebReportExporter.CalendarItem, double>, Telvozo.MyFamilyTree.Date>, Telvozo.Stubs.GetterPublisherStub<MyFamilyTree.Identifiers.EventBridgeID<MyFamilyTree.Configurations.DecoratorSystem<WebReportExporter.CalendarItem, double>, Telvozo.MyFamilyTree.Date>, Telvozo.MyFamilyTree.Date>>(identified, new System.Func<MyFamilyTree.Identifiers.EventBridgeID<MyFamilyTree.Configurations.DecoratorSystem<WebReportExporter.CalendarItem, double>, Telvozo.MyFamilyTree.Date>, Telvozo.Stubs.GetterPublisherStub<MyFamilyTree.Identifiers.EventBridgeID<MyFamilyTree.Configurations.DecoratorSystem<WebReportExporter.CalendarItem, double>, Telvozo.MyFamilyTree.Date>, Telvozo.MyFamilyTree.Date>>(ListTask));
                 // The filter delegate is created on first use and cached in a static field, so
                 // later calls reuse the same instance. Replacing m_ObjectEvent changes the filter
                 // for every caller.
-                var filtered = System.Linq.Enumerable.Where<Telvozo.Stubs.GetterPublisherStub<MyFamilyTree.Identifiers.EventBridgeID<MyFamilyTree.Configurations.DecoratorSystem<ContainerConnection.CalendarItem, double>, Telvozo.MyFamilyTree.Date>, Telvozo.MyFamilyTree.Date>>(wrapped, ContainerConnection.PageEvent.m_ObjectEvent ?? (ContainerConnection.PageEvent.m_ObjectEvent = new System.Func<Telvozo.Stubs.GetterPublisherStub<MyFamilyTree.Identifiers.EventBridgeID<MyFamilyTree.Configurations.DecoratorSystem<ContainerConnection.CalendarItem, double>, Telvozo.MyFamilyTree.Date>, Telvozo.MyFamilyTree.Date>, bool>(ContainerConnection.PageEvent.m_AttrEvent.CallDescriptor)));
-                content[2] = System.Linq.Enumerable.Select<Telvozo.Stubs.GetterPublisherStub<MyFamilyTree.Identifiers.EventBridgeID<MyFamilyTree.Configurations.DecoratorSystem<ContainerConnection.CalendarItem, double>, Telvozo.MyFamilyTree.Date>, Telvozo.MyFamilyTree.Date>, object[]>(filtered, new System.Func<Telvozo.Stubs.GetterPublisherStub<MyFamilyTree.Identifiers.EventBridgeID<MyFamilyTree.Configurations.DecoratorSystem<ContainerConnection.CalendarItem, double>, Telvozo.MyFamilyTree.Date>, Telvozo.MyFamilyTree.Date>, object[]>(DeleteTask));
+                var filtered = System.Linq.Enumerable.Where<Telvozo.Stubs.GetterPublisherStub<MyFamilyTree.Identifiers.EventBridgeID<MyFamilyTree.Configurations.DecoratorSystem<WebReportExporter.CalendarItem, double>, Telvozo.MyFamilyTree.Date>, Telvozo.MyFamilyTree.Date>>(wrapped, WebReportExporter.PageEvent.m_ObjectEvent ?? (WebReportExporter.PageEvent.m_ObjectEvent = new System.Func<Telvozo.Stubs.GetterPublisherStub<MyFamilyTree.Identifiers.EventBridgeID<MyFamilyTree.Configurations.DecoratorSystem<WebReportExporter.CalendarItem, double>, Telvozo.MyFamilyTree.Date>, Telvozo.MyFamilyTree.Date>, bool>(WebReportExporter.PageEvent.m_AttrEvent.CallDescriptor)));
+                content[2] = System.Linq.Enumerable.Select<Telvozo.Stubs.GetterPublisherStub<MyFamilyTree.Identifiers.EventBridgeID<MyFamilyTree.Configurations.DecoratorSystem<WebReportExporter.CalendarItem, double>, Telvozo.MyFamilyTree.Date>, Telvozo.MyFamilyTree.Date>, object[]>(filtered, new System.Func<Telvozo.Stubs.GetterPublisherStub<MyFamilyTree.Identifiers.EventBridgeID<MyFamilyTree.Configurations.DecoratorSystem<WebReportExporter.CalendarItem, double>, Telvozo.MyFamilyTree.Date>, Telvozo.MyFamilyTree.Date>, object[]>(DeleteTask));
 
                 // The content goes in this order: day heading, the result of DefineFailureList,
                 // then the events. Consumers that read the children by position depend on that
@@ -715,11 +715,11 @@ namespace MyFamilyTree.Serialization
 
 
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            internal MyFamilyTree.Identifiers.EventBridgeID<MyFamilyTree.Configurations.DecoratorSystem<ContainerConnection.CalendarItem, double>, Telvozo.MyFamilyTree.Date> TestTask(MyFamilyTree.Configurations.DecoratorSystem<ContainerConnection.CalendarItem, double> entry)
+            internal MyFamilyTree.Identifiers.EventBridgeID<MyFamilyTree.Configurations.DecoratorSystem<WebReportExporter.CalendarItem, double>, Telvozo.MyFamilyTree.Date> TestTask(MyFamilyTree.Configurations.DecoratorSystem<WebReportExporter.CalendarItem, double> entry)
             {
                 // Pairs each decorated item with the date resolved from the registry descriptor,
                 // for use by the later filter and projection stages.
-                return new MyFamilyTree.Identifiers.EventBridgeID<MyFamilyTree.Configurations.DecoratorSystem<ContainerConnection.CalendarItem, double>, Telvozo.MyFamilyTree.Date>(entry, Telvozo.Watchers.WriterBridge.GetDate(_RegistryPool, entry.InterruptInitializer().FindResolver()));
+                return new MyFamilyTree.Identifiers.EventBridgeID<MyFamilyTree.Configurations.DecoratorSystem<WebReportExporter.CalendarItem, double>, Telvozo.MyFamilyTree.Date>(entry, Telvozo.Watchers.WriterBridge.GetDate(_RegistryPool, entry.InterruptInitializer().FindResolver()));
             }
         }
     }

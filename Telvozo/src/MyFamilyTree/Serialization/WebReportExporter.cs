@@ -16,7 +16,7 @@ using Resources = Telvozo.MyFamilyTreeLocalization.Properties.Resources;
 
 namespace MyFamilyTree.Serialization
 {
-    partial class ContainerConnection
+    partial class WebReportExporter
     {
         /// <summary>
         /// These six widths stay 0 unless MarkLinker() is true and SceneRunner() is false.

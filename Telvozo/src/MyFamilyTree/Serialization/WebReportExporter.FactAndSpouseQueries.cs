@@ -6,9 +6,9 @@ namespace MyFamilyTree.Serialization
     using Telvozo.MyFamilyTree;
 
     /// <summary>
-    ///     ContainerConnection class.
+    ///     WebReportExporter class.
     /// </summary>
-    internal partial class ContainerConnection
+    internal partial class WebReportExporter
     {
         /// <summary>
         ///     Page related event

@@ -12,7 +12,7 @@ using MyFamilyTree.Messages;
 
 namespace MyFamilyTree.Serialization
 {
-  internal partial class ContainerConnection
+  internal partial class WebReportExporter
   {
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     private void ReadHelper(XElement key)
@@ -41,7 +41,7 @@ namespace MyFamilyTree.Serialization
     {
       // The lookup delegates are created on first use and kept in static fields, so later calls
       // reuse them instead of allocating new ones.
-      IEnumerable<Person> people = ((BridgeSystemListener)CloneDistributedCreator()).People.Where(ContainerConnection.PageEvent.m_ImporterPool ?? (ContainerConnection.PageEvent.m_ImporterPool = new Func<Person, bool>(ContainerConnection.PageEvent.m_AttrEvent.FlushTask))).Select(ContainerConnection.PageEvent._AuthenticationPool ?? (ContainerConnection.PageEvent._AuthenticationPool = new Func<Person, VisitorSystem<Person, Nullable<double>>>(ContainerConnection.PageEvent.m_AttrEvent.FillTask))).Select(ContainerConnection.PageEvent.issuerPool ?? (ContainerConnection.PageEvent.issuerPool = new Func<VisitorSystem<Person, Nullable<double>>, ProductPredicateLicense<VisitorSystem<Person, Nullable<double>>, Nullable<double>>>(ContainerConnection.PageEvent.m_AttrEvent.RemoveTask))).Where(ContainerConnection.PageEvent.m_GetterPool ?? (ContainerConnection.PageEvent.m_GetterPool = new Func<ProductPredicateLicense<VisitorSystem<Person, Nullable<double>>, Nullable<double>>, bool>(ContainerConnection.PageEvent.m_AttrEvent.CancelTask))).Select(ContainerConnection.PageEvent.m_FactoryPool ?? (ContainerConnection.PageEvent.m_FactoryPool = new Func<ProductPredicateLicense<VisitorSystem<Person, Nullable<double>>, Nullable<double>>, Person>(ContainerConnection.PageEvent.m_AttrEvent.CalculateTask)));
+      IEnumerable<Person> people = ((BridgeSystemListener)CloneDistributedCreator()).People.Where(WebReportExporter.PageEvent.m_ImporterPool ?? (WebReportExporter.PageEvent.m_ImporterPool = new Func<Person, bool>(WebReportExporter.PageEvent.m_AttrEvent.FlushTask))).Select(WebReportExporter.PageEvent._AuthenticationPool ?? (WebReportExporter.PageEvent._AuthenticationPool = new Func<Person, VisitorSystem<Person, Nullable<double>>>(WebReportExporter.PageEvent.m_AttrEvent.FillTask))).Select(WebReportExporter.PageEvent.issuerPool ?? (WebReportExporter.PageEvent.issuerPool = new Func<VisitorSystem<Person, Nullable<double>>, ProductPredicateLicense<VisitorSystem<Person, Nullable<double>>, Nullable<double>>>(WebReportExporter.PageEvent.m_AttrEvent.RemoveTask))).Where(WebReportExporter.PageEvent.m_GetterPool ?? (WebReportExporter.PageEvent.m_GetterPool = new Func<ProductPredicateLicense<VisitorSystem<Person, Nullable<double>>, Nullable<double>>, bool>(WebReportExporter.PageEvent.m_AttrEvent.CancelTask))).Select(WebReportExporter.PageEvent.m_FactoryPool ?? (WebReportExporter.PageEvent.m_FactoryPool = new Func<ProductPredicateLicense<VisitorSystem<Person, Nullable<double>>, Nullable<double>>, Person>(WebReportExporter.PageEvent.m_AttrEvent.CalculateTask)));
 
       CheckHelper(QueryDistributedCandidate(SelectDistributedWatcher()), last, people, (string)ConnectDistributedCandidate(), true);
     }

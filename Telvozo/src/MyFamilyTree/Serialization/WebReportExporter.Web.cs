@@ -19,9 +19,9 @@ using MyFamilyTree.Licensing;
 namespace MyFamilyTree.Serialization
 {
 	//=====================
-	// ContainerConnection
+	// WebReportExporter
 	//=====================
-	partial class ContainerConnection
+	partial class WebReportExporter
 	{
 		//==============
 		// PageEvent

@@ -5,7 +5,7 @@ using Microsoft.CSharp.RuntimeBinder;
 
 namespace MyFamilyTree.Serialization
 {
-  internal partial class ContainerConnection
+  internal partial class WebReportExporter
   {
     /// <summary>
     /// Every helper here is marked NoInlining so each one stays a separate call in the stack trace.
@@ -92,7 +92,7 @@ namespace MyFamilyTree.Serialization
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     internal static void ReadDistributedIdentifier(object a, object b)
     {
-      ((ContainerConnection.ContextEvent)a).Property = (string)b;
+      ((WebReportExporter.ContextEvent)a).Property = (string)b;
     }
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -104,7 +104,7 @@ namespace MyFamilyTree.Serialization
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     internal static void ManageDistributedIdentifier(object a, object b)
     {
-      ((ContainerConnection.ContextEvent)a).Content = (string)b;
+      ((WebReportExporter.ContextEvent)a).Content = (string)b;
     }
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -182,14 +182,14 @@ namespace MyFamilyTree.Serialization
     {
       // This reads back the value written by ReadDistributedIdentifier. It stays null until that
       // has been set.
-      return ((ContainerConnection.ContextEvent)a).Property;
+      return ((WebReportExporter.ContextEvent)a).Property;
     }
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     internal static object RevertDistributedIdentifier(object a)
     {
       // This reads back the value written by ManageDistributedIdentifier.
-      return ((ContainerConnection.ContextEvent)a).Content;
+      return ((WebReportExporter.ContextEvent)a).Content;
     }
     
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

@@ -19,7 +19,7 @@ using MyFamilyTree.Workers;
 
 namespace MyFamilyTree.Serialization
 {
-	internal partial class ContainerConnection
+	internal partial class WebReportExporter
 	{
 		private sealed partial class ValErrorMessage
 		{
@@ -37,7 +37,7 @@ namespace MyFamilyTree.Serialization
 			internal object[] DeleteTask(GetterPublisherStub<EventBridgeID<DecoratorSystem<CalendarItem, double>, Date>, Date> stub) {
 				// Always returns a two-element array. The first element is the result of
 				// FindHelper, and the second is derived from the stub's inner initializer pair.
-				return new object[] { ContainerConnection.FindHelper(),
+				return new object[] { WebReportExporter.FindHelper(),
 					m_ClientPool.DisableAttribute(stub.ListInitializer().CallInitializer().InterruptInitializer(),
 						stub.ListInitializer().CallInitializer().IncludeInitializer()) };
 			}
@@ -89,7 +89,7 @@ namespace MyFamilyTree.Serialization
 			}
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			internal static object DefineFailureList() {
-				return ContainerConnection.FindHelper();
+				return WebReportExporter.FindHelper();
 			}
 		}
 		/// <summary>
@@ -98,7 +98,7 @@ namespace MyFamilyTree.Serialization
 		private sealed class TokenErrorMessage
 		{
 			public Date _DicPool;
-			public ContainerConnection.ValErrorMessage listenerPool;
+			public WebReportExporter.ValErrorMessage listenerPool;
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			public TokenErrorMessage() {
 				StopFailureList();
@@ -109,11 +109,11 @@ namespace MyFamilyTree.Serialization
 			{
 			}
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-			internal DecoratorSystem<ContainerConnection.CalendarItem, double> CreateTask(
-				ContainerConnection.CalendarItem res) {
+			internal DecoratorSystem<WebReportExporter.CalendarItem, double> CreateTask(
+				WebReportExporter.CalendarItem res) {
 				// listenerPool and _DicPool must both be set before CreateTask is called. The
 				// result of GetFixedDate must have a value, or reading .Value throws.
-				return new DecoratorSystem<ContainerConnection.CalendarItem, double>(res,
+				return new DecoratorSystem<WebReportExporter.CalendarItem, double>(res,
 					(double)WriterBridge.GetFixedDate(listenerPool._RegistryPool, _DicPool).Value);
 			}
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

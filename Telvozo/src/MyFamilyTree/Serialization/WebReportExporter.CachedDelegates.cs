@@ -22,7 +22,7 @@ using Telvozo.Watchers;
 
 namespace MyFamilyTree.Serialization
 {
-    internal partial class ContainerConnection
+    internal partial class WebReportExporter
     {
         private sealed partial class PageEvent
         {
@@ -77,7 +77,7 @@ namespace MyFamilyTree.Serialization
             public static Func<BroadcasterPrototypeFilter<Person, Fact>, MessageSchemaConfig<BroadcasterPrototypeFilter<Person, Fact>, CustomDate>> m_IteratorClient;
             public static Func<MethodStubService<ProccesorOrderDispatcher<TokenSystem<Person, Nullable<double>>, Fact>, Nullable<double>>, bool> m_ManagerCreator;
             public static Func<MyFamilyTree.Properties.TokenizerSystem<Person, int?>, Person> m_MerchantCreator;
-            public static Func<Telvozo.Stubs.GetterPublisherStub<MyFamilyTree.Identifiers.EventBridgeID<MyFamilyTree.Configurations.DecoratorSystem<ContainerConnection.CalendarItem, double>, Telvozo.MyFamilyTree.Date>, Telvozo.MyFamilyTree.Date>, bool> m_ObjectEvent;
+            public static Func<Telvozo.Stubs.GetterPublisherStub<MyFamilyTree.Identifiers.EventBridgeID<MyFamilyTree.Configurations.DecoratorSystem<WebReportExporter.CalendarItem, double>, Telvozo.MyFamilyTree.Date>, Telvozo.MyFamilyTree.Date>, bool> m_ObjectEvent;
             public static Func<TokenSystem<Person, Nullable<double>>, bool> m_PageCreator;
             public static Func<Person, Person, Telvozo.Stubs.AuthenticationPublisherStub<Person, Person>> m_ParserCreator;
             public static Func<ProccesorOrderDispatcher<TokenSystem<Person, Nullable<double>>, Fact>, MethodStubService<ProccesorOrderDispatcher<TokenSystem<Person, Nullable<double>>, Fact>, Nullable<double>>> m_ProductCreator;

@@ -16,7 +16,7 @@ using Telvozo.Watchers;
 
 namespace MyFamilyTree.Serialization
 {
-    partial class ContainerConnection
+    partial class WebReportExporter
     {
         /// <summary>
         /// Builds the time line grouped by date

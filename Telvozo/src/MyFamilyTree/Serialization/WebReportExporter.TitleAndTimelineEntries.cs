@@ -8,10 +8,10 @@ using Telvozo.MyFamilyTree;
 
 namespace MyFamilyTree.Serialization
 {
-	internal partial class ContainerConnection
+	internal partial class WebReportExporter
 	{
 		#region Control
-		private XElement DisableAttribute( ContainerConnection.CalendarItem instance, double cust )
+		private XElement DisableAttribute( WebReportExporter.CalendarItem instance, double cust )
 		{
 			string cancel = string.Empty, beat = string.Empty, comment = string.Empty;
 			string kind = (string)InterruptDistributedIdentifier( instance );
@@ -59,26 +59,26 @@ namespace MyFamilyTree.Serialization
 			// Names over the limit are cut down before going into the header.
 			if( !StartDistributedCreator( name ) && ConnectDistributedIdentifier( name ) > 500 )
 				name = (string)TestDistributedIdentifier( name, 501 );
-			var filter = new ContainerConnection.ListenerPrototypeFilter( (string)RunDistributedWatcher( 169136 ), (string)RunDistributedWatcher( 169472 ) );
-			XElement data = PushHelper( RunDistributedWatcher( 169168 ), null, false, new ContainerConnection.ListenerPrototypeFilter[] { filter } );
+			var filter = new WebReportExporter.ListenerPrototypeFilter( (string)RunDistributedWatcher( 169136 ), (string)RunDistributedWatcher( 169472 ) );
+			XElement data = PushHelper( RunDistributedWatcher( 169168 ), null, false, new WebReportExporter.ListenerPrototypeFilter[] { filter } );
 
 			if( PostDistributedIdentifier( ConcatDistributedIdentifier( StopDistributedIdentifier( CloneDistributedCreator() ) ) )
 				&& CompareDistributedIdentifier( SelectDistributedWatcher() ) )
 				InitDistributedVal( data, CallHelper( (string)CreateDistributedIdentifier( CallDistributedIdentifier( ConcatDistributedIdentifier( StopDistributedIdentifier( CloneDistributedCreator() ) ) ) ),
 														(string)RunDistributedWatcher( 169488 ), (string)RunDistributedWatcher( 169514 ), "" ) );
 
-			XElement name_O = PushHelper( RunDistributedWatcher( 169542 ), name, false, new ContainerConnection.ListenerPrototypeFilter[] {} );
-			XElement family = PushHelper( RunDistributedWatcher( 169642 ), (string)DisableDistributedIdentifier( exporterConnection ), false, new ContainerConnection.ListenerPrototypeFilter[] {} );
+			XElement name_O = PushHelper( RunDistributedWatcher( 169542 ), name, false, new WebReportExporter.ListenerPrototypeFilter[] {} );
+			XElement family = PushHelper( RunDistributedWatcher( 169642 ), (string)DisableDistributedIdentifier( exporterConnection ), false, new WebReportExporter.ListenerPrototypeFilter[] {} );
 			InitDistributedVal( data, name_O );
 
 			// The timestamp line is added only when the setting allows it. It goes after the name
 			// and before the family line.
 			if( CollectDistributedIdentifier( SelectDistributedWatcher() ) ) {
-				var filter_D = new ContainerConnection.ListenerPrototypeFilter( (string)RunDistributedWatcher( 169136 ), (string)RunDistributedWatcher( 169650 ) );
+				var filter_D = new WebReportExporter.ListenerPrototypeFilter( (string)RunDistributedWatcher( 169136 ), (string)RunDistributedWatcher( 169650 ) );
 				double time = UpdateDistributedCreator();
 				XElement time_O = PushHelper( RunDistributedWatcher( 169178 ),
 											Telvozo.Authentication.RegInitializerAuth.SetupConnection( time, IncludeDistributedCreator( exporterConnection ), false, false, 1 ),
-											false, new ContainerConnection.ListenerPrototypeFilter[] { filter_D } );
+											false, new WebReportExporter.ListenerPrototypeFilter[] { filter_D } );
 				InitDistributedVal( data, time_O );
 			}
 
@@ -90,8 +90,8 @@ namespace MyFamilyTree.Serialization
 		
 		private static XElement OrderHelper()
 		{
-			var filter = new ContainerConnection.ListenerPrototypeFilter( (string)RunDistributedWatcher( 169136 ), (string)RunDistributedWatcher( 169332 ) );
-			XElement data = PushHelper( RunDistributedWatcher( 169178 ), null, false, new ContainerConnection.ListenerPrototypeFilter[] { filter } );
+			var filter = new WebReportExporter.ListenerPrototypeFilter( (string)RunDistributedWatcher( 169136 ), (string)RunDistributedWatcher( 169332 ) );
+			XElement data = PushHelper( RunDistributedWatcher( 169178 ), null, false, new WebReportExporter.ListenerPrototypeFilter[] { filter } );
 			InitDistributedVal( data, LogoutDistributedVal() );
 			InitDistributedVal( data, FlushDistributedIdentifier() );
 			InitDistributedVal( data, LogoutDistributedVal() );
@@ -115,16 +115,16 @@ namespace MyFamilyTree.Serialization
 			bool[] bool_C = new bool[] { true, PrepareDistributedConnection( SelectDistributedWatcher() ), true };
 			string[] bool_D = new string[] { (string)RunDistributedWatcher( 169682 ), (string)RunDistributedWatcher( 169710 ), string.Empty };
 			var newDictionary = new Dictionary<string, int>();
-			XElement data = PushHelper( RunDistributedWatcher( 169168 ), "", false, new ContainerConnection.ListenerPrototypeFilter[] {} );
-			var filter = new ContainerConnection.ListenerPrototypeFilter( (string)RunDistributedWatcher( 169136 ), (string)RunDistributedWatcher( 169736 ) );
+			XElement data = PushHelper( RunDistributedWatcher( 169168 ), "", false, new WebReportExporter.ListenerPrototypeFilter[] {} );
+			var filter = new WebReportExporter.ListenerPrototypeFilter( (string)RunDistributedWatcher( 169136 ), (string)RunDistributedWatcher( 169736 ) );
 
 			/* - Loop for each generation - */
 			for( int ctr6 = 0; ctr6 < PostDistributedConnection( SelectDistributedWatcher() ); ctr6++ )
 			{
 				InitDistributedVal( data, PushHelper( RunDistributedWatcher( 169214 ),
 													(string)DefineDistributedConnection( ChangeDistributedConnection(), RunDistributedWatcher( 35294 ), ctr5 ),
-													false, new ContainerConnection.ListenerPrototypeFilter[] {} ) );
-				XElement generation = PushHelper( RunDistributedWatcher( 169200 ), null, false, new ContainerConnection.ListenerPrototypeFilter[] { filter } );
+													false, new WebReportExporter.ListenerPrototypeFilter[] {} ) );
+				XElement generation = PushHelper( RunDistributedWatcher( 169200 ), null, false, new WebReportExporter.ListenerPrototypeFilter[] { filter } );
 
 				// Each slot is numbered by ctr1, which runs on across generations. A person at
 				// number n has their parents at 2n and 2n+1 (1 has 2 and 3, 2 has 4 and 5), so
@@ -153,8 +153,8 @@ namespace MyFamilyTree.Serialization
 						// The two parents are added in a fixed order, first CountDescriptor and
 						// then ComputeDescriptor, and that order fixes which of 2n and 2n+1 each
 						// gets. FirstOrDefault gives null when a parent is missing.
-						instancelist_C.Add( v.NaturalParents.FirstOrDefault( ContainerConnection.PageEvent.m_AttrEvent.CountDescriptor ) );
-						instancelist_C.Add( v.NaturalParents.FirstOrDefault( ContainerConnection.PageEvent.m_AttrEvent.ComputeDescriptor ) );
+						instancelist_C.Add( v.NaturalParents.FirstOrDefault( WebReportExporter.PageEvent.m_AttrEvent.CountDescriptor ) );
+						instancelist_C.Add( v.NaturalParents.FirstOrDefault( WebReportExporter.PageEvent.m_AttrEvent.ComputeDescriptor ) );
 					}
 					// The position column is cleared here when the same setting that drives the
 					// second flag in bool_C is off, even if it was computed above.

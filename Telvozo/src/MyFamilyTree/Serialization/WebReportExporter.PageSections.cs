@@ -10,7 +10,7 @@ using MyFamilyTree.Licensing;
 using MyFamilyTree.Workers;
 
 namespace MyFamilyTree.Serialization {
-	internal partial class ContainerConnection {
+	internal partial class WebReportExporter {
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private XElement ViewAttribute() {
 			// Each helper adds its own content to this element in the order shown, so changing the

@@ -14,12 +14,12 @@ using MyFamilyTree.Messages;
 using MyFamilyTree.Workers;
 namespace MyFamilyTree.Serialization
 {
-    internal partial class ContainerConnection
+    internal partial class WebReportExporter
     {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private XElement CallHelper(string ident, string ivk = "", string filter = "", string res2 = "")
         {
-            var pool = new ContainerConnection.PagePool();
+            var pool = new WebReportExporter.PagePool();
             string content = string.Empty;
             pool.m_AttrPool = (string)CloneDistributedIdentifier(ident);
             PackagedFile file = ((BridgeSystemListener)CloneDistributedCreator()).Multimedia.FirstOrDefault<PackagedFile>(pool.StartTask);
@@ -78,47 +78,47 @@ namespace MyFamilyTree.Serialization
             }
             // This stays null when the flag is off or no type matches. PushHelper skips null
             // attributes, so the element then simply lacks a value attribute.
-            ContainerConnection.ListenerPrototypeFilter valueAttribute = null;
+            WebReportExporter.ListenerPrototypeFilter valueAttribute = null;
             if (GetDistributedWatcher(exporterConnection))
             {
                 if (PublishDistributedIdentifier(ivk, RunDistributedWatcher(169238)))
                 {
-                    valueAttribute = new ContainerConnection.ListenerPrototypeFilter((string)RunDistributedWatcher(167488), pageConnection.ToString((IFormatProvider)PushDistributedWatcher()));
+                    valueAttribute = new WebReportExporter.ListenerPrototypeFilter((string)RunDistributedWatcher(167488), pageConnection.ToString((IFormatProvider)PushDistributedWatcher()));
                 }
                 else if (PublishDistributedIdentifier(ivk, RunDistributedWatcher(169222)))
                 {
-                    valueAttribute = new ContainerConnection.ListenerPrototypeFilter((string)RunDistributedWatcher(167488), _AttrConnection.ToString((IFormatProvider)PushDistributedWatcher()));
+                    valueAttribute = new WebReportExporter.ListenerPrototypeFilter((string)RunDistributedWatcher(167488), _AttrConnection.ToString((IFormatProvider)PushDistributedWatcher()));
                 }
                 else if (PublishDistributedIdentifier(ivk, RunDistributedWatcher(170062)))
                 {
-                    valueAttribute = new ContainerConnection.ListenerPrototypeFilter((string)RunDistributedWatcher(167488), _CallbackConnection.ToString((IFormatProvider)PushDistributedWatcher()));
+                    valueAttribute = new WebReportExporter.ListenerPrototypeFilter((string)RunDistributedWatcher(167488), _CallbackConnection.ToString((IFormatProvider)PushDistributedWatcher()));
                 }
                 else if (PublishDistributedIdentifier(ivk, RunDistributedWatcher(170088)))
                 {
-                    valueAttribute = new ContainerConnection.ListenerPrototypeFilter((string)RunDistributedWatcher(167488), interpreterConnection.ToString((IFormatProvider)PushDistributedWatcher()));
+                    valueAttribute = new WebReportExporter.ListenerPrototypeFilter((string)RunDistributedWatcher(167488), interpreterConnection.ToString((IFormatProvider)PushDistributedWatcher()));
                 }
                 else if (PublishDistributedIdentifier(ivk, RunDistributedWatcher(169626)))
                 {
-                    valueAttribute = new ContainerConnection.ListenerPrototypeFilter((string)RunDistributedWatcher(167488), infoConnection.ToString((IFormatProvider)PushDistributedWatcher()));
+                    valueAttribute = new WebReportExporter.ListenerPrototypeFilter((string)RunDistributedWatcher(167488), infoConnection.ToString((IFormatProvider)PushDistributedWatcher()));
                 }
                 else if (PublishDistributedIdentifier(ivk, RunDistributedWatcher(169488)))
                 {
-                    valueAttribute = new ContainerConnection.ListenerPrototypeFilter((string)RunDistributedWatcher(167488), identifierConnection.ToString((IFormatProvider)PushDistributedWatcher()));
+                    valueAttribute = new WebReportExporter.ListenerPrototypeFilter((string)RunDistributedWatcher(167488), identifierConnection.ToString((IFormatProvider)PushDistributedWatcher()));
                 }
             }
-            var contentAttribute = new ContainerConnection.ListenerPrototypeFilter((string)RunDistributedWatcher(170102), content);
+            var contentAttribute = new WebReportExporter.ListenerPrototypeFilter((string)RunDistributedWatcher(170102), content);
             // An empty filter falls back to a value derived from the identifier itself.
-            var filterAttribute = new ContainerConnection.ListenerPrototypeFilter((string)RunDistributedWatcher(170112), (string)(StartDistributedCreator(filter) ? MoveDistributedIdentifier(ident) : filter));
+            var filterAttribute = new WebReportExporter.ListenerPrototypeFilter((string)RunDistributedWatcher(170112), (string)(StartDistributedCreator(filter) ? MoveDistributedIdentifier(ident) : filter));
             // An empty type falls back to the same default that the fourth type comparison above
             // tests for.
-            var typeAttribute = new ContainerConnection.ListenerPrototypeFilter((string)RunDistributedWatcher(169136), (string)(StartDistributedCreator(ivk) ? RunDistributedWatcher(170088) : ivk));
-            var extraAttribute = new ContainerConnection.ListenerPrototypeFilter((string)RunDistributedWatcher(167382), res2);
+            var typeAttribute = new WebReportExporter.ListenerPrototypeFilter((string)RunDistributedWatcher(169136), (string)(StartDistributedCreator(ivk) ? RunDistributedWatcher(170088) : ivk));
+            var extraAttribute = new WebReportExporter.ListenerPrototypeFilter((string)RunDistributedWatcher(167382), res2);
             // The order of this array is the order the attributes appear on the element. The
             // element gets no text, because iscomp is true.
-            return PushHelper(RunDistributedWatcher(170122), null, true, new ContainerConnection.ListenerPrototypeFilter[] { filterAttribute, typeAttribute, contentAttribute, valueAttribute, extraAttribute });
+            return PushHelper(RunDistributedWatcher(170122), null, true, new WebReportExporter.ListenerPrototypeFilter[] { filterAttribute, typeAttribute, contentAttribute, valueAttribute, extraAttribute });
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private static XElement PushHelper(object setup, string col = "", bool iscomp = false, params ContainerConnection.ListenerPrototypeFilter[] attributes)
+        private static XElement PushHelper(object setup, string col = "", bool iscomp = false, params WebReportExporter.ListenerPrototypeFilter[] attributes)
         {
             // With iscomp set, the element is built with no text node at all, whatever col holds.
             if (iscomp)
@@ -160,7 +160,7 @@ namespace MyFamilyTree.Serialization
                     }
                 }
             }
-            foreach (ContainerConnection.ListenerPrototypeFilter attribute in attributes)
+            foreach (WebReportExporter.ListenerPrototypeFilter attribute in attributes)
             {
                 string name = attribute == null ? null : attribute.Name;
                 // Null attributes and attributes without a name are dropped, which lets callers
@@ -178,9 +178,9 @@ namespace MyFamilyTree.Serialization
         {
             XElement root = PushHelper(RunDistributedWatcher(170132));
             XElement header = PushHelper(RunDistributedWatcher(170144), (string)QueryDistributedIdentifier(exporterConnection));
-            var kindAttribute = new ContainerConnection.ListenerPrototypeFilter((string)RunDistributedWatcher(169150), (string)RunDistributedWatcher(170158));
-            var formatAttribute = new ContainerConnection.ListenerPrototypeFilter((string)RunDistributedWatcher(170210), (string)RunDistributedWatcher(170234));
-            XElement settings = PushHelper(RunDistributedWatcher(170262), null, true, new ContainerConnection.ListenerPrototypeFilter[] { kindAttribute, formatAttribute });
+            var kindAttribute = new WebReportExporter.ListenerPrototypeFilter((string)RunDistributedWatcher(169150), (string)RunDistributedWatcher(170158));
+            var formatAttribute = new WebReportExporter.ListenerPrototypeFilter((string)RunDistributedWatcher(170210), (string)RunDistributedWatcher(170234));
+            XElement settings = PushHelper(RunDistributedWatcher(170262), null, true, new WebReportExporter.ListenerPrototypeFilter[] { kindAttribute, formatAttribute });
             string text = (string)ResolveDistributedCandidate(string.Empty, new string[] { (string)RunDistributedWatcher(170274), (string)(GetDistributedWatcher(exporterConnection) ? RunDistributedWatcher(174236) : string.Empty), FindAttribute() });
             XElement body = PushHelper(RunDistributedWatcher(167368), text);
             ChangeDistributedVal(root, new object[] { settings, header, body });
@@ -211,7 +211,7 @@ namespace MyFamilyTree.Serialization
                             {
                                 // The rule array is indexed the same way as the selection, so it
                                 // must cover every selected position.
-                                ContainerConnection.ListenerPrototypeFilter ruleAttribute = rule == null ? null : new ContainerConnection.ListenerPrototypeFilter((string)CustomerCustomer.DeleteGenericInitializer(169136), rule[index]);
+                                WebReportExporter.ListenerPrototypeFilter ruleAttribute = rule == null ? null : new WebReportExporter.ListenerPrototypeFilter((string)CustomerCustomer.DeleteGenericInitializer(169136), rule[index]);
                                 list.Add(PushHelper(CustomerCustomer.DeleteGenericInitializer(169276), text, false, ruleAttribute));
                             }
                             else
@@ -221,7 +221,7 @@ namespace MyFamilyTree.Serialization
                                 }
                                 else
                                 {
-                                    ContainerConnection.ListenerPrototypeFilter ruleAttribute = rule == null ? null : new ContainerConnection.ListenerPrototypeFilter((string)CustomerCustomer.DeleteGenericInitializer(169136), rule[index]);
+                                    WebReportExporter.ListenerPrototypeFilter ruleAttribute = rule == null ? null : new WebReportExporter.ListenerPrototypeFilter((string)CustomerCustomer.DeleteGenericInitializer(169136), rule[index]);
                                     XElement wrapper = PushHelper(CustomerCustomer.DeleteGenericInitializer(169276), null, false, ruleAttribute);
                                     wrapper.Add(item);
                                     list.Add(wrapper);
@@ -234,7 +234,7 @@ namespace MyFamilyTree.Serialization
                             // item is wrapped.
                             if (text != null)
                             {
-                                ContainerConnection.ListenerPrototypeFilter ruleAttribute = rule == null ? null : new ContainerConnection.ListenerPrototypeFilter((string)CustomerCustomer.DeleteGenericInitializer(169136), rule[index]);
+                                WebReportExporter.ListenerPrototypeFilter ruleAttribute = rule == null ? null : new WebReportExporter.ListenerPrototypeFilter((string)CustomerCustomer.DeleteGenericInitializer(169136), rule[index]);
                                 list.Add(PushHelper(CustomerCustomer.DeleteGenericInitializer(161772), text, false, ruleAttribute));
                             }
                             else
@@ -274,7 +274,7 @@ namespace MyFamilyTree.Serialization
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private static XElement DeleteHelper()
         {
-            ContainerConnection.ListenerPrototypeFilter typeAttribute = new ContainerConnection.ListenerPrototypeFilter((string)RunDistributedWatcher(169136), (string)RunDistributedWatcher(174662));
+            WebReportExporter.ListenerPrototypeFilter typeAttribute = new WebReportExporter.ListenerPrototypeFilter((string)RunDistributedWatcher(169136), (string)RunDistributedWatcher(174662));
             return PushHelper(RunDistributedWatcher(169168), null, false, typeAttribute);
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -322,7 +322,7 @@ namespace MyFamilyTree.Serialization
             MessageStubService.ConnectComparator(param, target, false);
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public ContainerConnection()
+        public WebReportExporter()
         {
             ReadDistributedCandidate();
             MapDistributedCandidate(this);
@@ -334,7 +334,7 @@ namespace MyFamilyTree.Serialization
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private IEnumerable<RequestStubService<Fact, Person, FactWitnessType>> LogoutHelper(Person last)
         {
-            var publisherStub = new ContainerConnection.ReponsePublisherStub();
+            var publisherStub = new WebReportExporter.ReponsePublisherStub();
             publisherStub.m_RecordPool = this;
             publisherStub._ProccesorPool = last;
             // Each fact of the person is expanded into zero or more triples by the stub's

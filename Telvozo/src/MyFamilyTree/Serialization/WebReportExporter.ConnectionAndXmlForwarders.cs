@@ -15,7 +15,7 @@ using System.Globalization;
 
 namespace MyFamilyTree.Serialization
 {
-    internal partial class ContainerConnection
+    internal partial class WebReportExporter
     {
         /// <summary>
         /// Every member of this class takes and returns Object and casts on entry, so passing the

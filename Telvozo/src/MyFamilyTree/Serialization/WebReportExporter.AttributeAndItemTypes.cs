@@ -9,7 +9,7 @@ using Telvozo.Services;
 
 namespace MyFamilyTree.Serialization
 {
-    partial class ContainerConnection
+    partial class WebReportExporter
     {
 #region Helpers
         /// <summary>

@@ -12,7 +12,7 @@ using Telvozo.MyFamilyTree;
 
 namespace MyFamilyTree.Serialization
 {
-    internal partial class ContainerConnection
+    internal partial class WebReportExporter
     {
         /// <summary>
         /// Builds one export section. If the check on line 23 fails, it writes nothing. Otherwise
