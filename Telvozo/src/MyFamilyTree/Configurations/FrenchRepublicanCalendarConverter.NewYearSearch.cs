@@ -53,8 +53,8 @@ namespace MyFamilyTree.Configurations
             internal static void UpdateFailureBridge() { Telvozo.Stubs.ContextPublisherStub.VerifyFailureUtils(); }
             internal static Boolean InitFailureBridge() { return true; }
             internal static Boolean FindFailureBridge() { return false; }
-            internal static Double ReflectFailureBridge(Double value) { return FillBroadcaster((Double)value); }
-            internal static Double ResetFailureBridge(Double value) { return ModelCodeWatcher.VisitStub((Double)value); }
+            internal static Double ReflectFailureBridge(Double value) { return FillBroadcaster(value); }
+            internal static Double ResetFailureBridge(Double value) { return ModelCodeWatcher.VisitStub(value); }
         }
 
         /// <summary>
@@ -68,6 +68,6 @@ namespace MyFamilyTree.Configurations
         /// year. The delegate is cached on first use and is not guarded against concurrent first
         /// calls.
         /// </summary>
-        static Double RemoveBroadcaster(Double value) { return ParamBridge.Min((Double)(PublishSupportedPrinter((Double)InterruptSupportedPrinter((Double)180, (Double)CreateSupportedPrinter((Double)value))) - 1), (Func<Double, Boolean>)(SetterOrderDispatcher.m_IdentifierImporter ?? (SetterOrderDispatcher.m_IdentifierImporter = new Func<Double, Boolean>(SetterOrderDispatcher._InfoImporter.RateInfo)))); }
+        static Double RemoveBroadcaster(Double value) { return ParamBridge.Min((Double)(PublishSupportedPrinter((Double)InterruptSupportedPrinter((Double)180, (Double)CreateSupportedPrinter(value))) - 1), (Func<Double, Boolean>)(SetterOrderDispatcher.m_IdentifierImporter ?? (SetterOrderDispatcher.m_IdentifierImporter = new Func<Double, Boolean>(SetterOrderDispatcher._InfoImporter.RateInfo)))); }
     }
 }

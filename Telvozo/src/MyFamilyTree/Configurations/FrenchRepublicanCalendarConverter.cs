@@ -194,37 +194,37 @@ namespace MyFamilyTree.Configurations
             utilsParam = location;
         }
 
-        internal static Double CompareSupportedPrinter(Double value, Object location) { return ModelCodeWatcher.AssetStub((Double)value, (Object)location); }
-        internal static Double CallSupportedPrinter(Double value, Object location) { return ModelCodeWatcher.CallStub((Double)value, (Object)location); }
+        internal static Double CompareSupportedPrinter(Double value, Object location) { return ModelCodeWatcher.AssetStub(value, location); }
+        internal static Double CallSupportedPrinter(Double value, Object location) { return ModelCodeWatcher.CallStub(value, location); }
         internal static Boolean ConcatSupportedPrinter() { return true; }
         internal static Boolean PostSupportedPrinter() { return false; }
-        internal static Double CreateSupportedPrinter(Double value) { return FillBroadcaster((Double)value); }
-        internal static Double InterruptSupportedPrinter(Double left, Double right) { return ModelCodeWatcher.EnableStub((Double)left, (Double)right); }
-        internal static Double PublishSupportedPrinter(Double value) { return Math.Floor((Double)value); }
-        internal static Boolean AddSupportedPrinter(Object calendar, Date date) { return ((CalendarConverterBase)calendar).PublishGenericCode((Date)date); }
-        internal static Double InsertSupportedPrinter(Double value) { return RemoveBroadcaster((Double)value); }
-        internal static Double CalcSupportedPrinter(Double value, Double divisor) { return ParamBridge.SelectBroadcaster((Double)value, (Double)divisor); }
-        internal static Boolean OrderSupportedPrinter(Object calendar, Double year) { return ((CalendarConverterBase)calendar).CancelGenericPublisher((Double)year); }
-        internal static Date CancelSupportedPrinter(Object calendar, Double dayNumber) { return ((CalendarConverterBase)calendar).ReadGenericPublisher((Double)dayNumber); }
+        internal static Double CreateSupportedPrinter(Double value) { return FillBroadcaster(value); }
+        internal static Double InterruptSupportedPrinter(Double left, Double right) { return ModelCodeWatcher.EnableStub(left, right); }
+        internal static Double PublishSupportedPrinter(Double value) { return Math.Floor(value); }
+        internal static Boolean AddSupportedPrinter(Object calendar, Date date) { return ((CalendarConverterBase)calendar).PublishGenericCode(date); }
+        internal static Double InsertSupportedPrinter(Double value) { return RemoveBroadcaster(value); }
+        internal static Double CalcSupportedPrinter(Double value, Double divisor) { return ParamBridge.SelectBroadcaster(value, divisor); }
+        internal static Boolean OrderSupportedPrinter(Object calendar, Double year) { return ((CalendarConverterBase)calendar).CancelGenericPublisher(year); }
+        internal static Date CancelSupportedPrinter(Object calendar, Double dayNumber) { return ((CalendarConverterBase)calendar).ReadGenericPublisher(dayNumber); }
         internal static Object CloneSupportedPrinter(Object calendar) { return ((CalendarConverterBase)calendar).FillGenericPublisher(); }
         internal static Object EnableSupportedPrinter(Object names) { return ((MockPublisher)names).ChangeParam(); }
         internal static void RestartSupportedPrinter() { ContextPublisherStub.VerifyFailureUtils(); }
-        internal static Object AwakeSupportedPrinter(Int32 id) { return CustomerCustomer.DeleteGenericInitializer((Int32)id); }
+        internal static Object AwakeSupportedPrinter(Int32 id) { return CustomerCustomer.DeleteGenericInitializer(id); }
         internal static void MoveSupportedPrinter(Object era, Object text) { ((AttributeErrorMessage)era).Abbreviation = (String)text; }
-        internal static void ListSupportedPrinter(Object era, Int32 value) { ((AttributeErrorMessage)era).RestartBridge((Int32)value); }
-        internal static void DestroySupportedPrinter(Object era, Int32 value) { ((AttributeErrorMessage)era).NewBridge((Int32)value); }
-        internal static void PopSupportedPrinter(Object era, Int32 value) { ((AttributeErrorMessage)era).DefineBridge((Int32)value); }
-        internal static void ExcludeSupportedPrinter(Object era, Int32 value) { ((AttributeErrorMessage)era).ExcludeBridge((Int32)value); }
-        internal static void CustomizeSupportedPrinter(Object era, Int32 value) { ((AttributeErrorMessage)era).ManageBridge((Int32)value); }
-        internal static void ViewSupportedPrinter(Object era, Int32 value) { ((AttributeErrorMessage)era).VerifyBridge((Int32)value); }
-        internal static void InitSupportedPrinter(Object era, Int32 value) { ((AttributeErrorMessage)era).RemoveBridge((Int32)value); }
+        internal static void ListSupportedPrinter(Object era, Int32 value) { ((AttributeErrorMessage)era).RestartBridge(value); }
+        internal static void DestroySupportedPrinter(Object era, Int32 value) { ((AttributeErrorMessage)era).NewBridge(value); }
+        internal static void PopSupportedPrinter(Object era, Int32 value) { ((AttributeErrorMessage)era).DefineBridge(value); }
+        internal static void ExcludeSupportedPrinter(Object era, Int32 value) { ((AttributeErrorMessage)era).ExcludeBridge(value); }
+        internal static void CustomizeSupportedPrinter(Object era, Int32 value) { ((AttributeErrorMessage)era).ManageBridge(value); }
+        internal static void ViewSupportedPrinter(Object era, Int32 value) { ((AttributeErrorMessage)era).VerifyBridge(value); }
+        internal static void InitSupportedPrinter(Object era, Int32 value) { ((AttributeErrorMessage)era).RemoveBridge(value); }
         internal static void FindSupportedPrinter(Object names, Object values) { ((MockPublisher)names).StartParam((String[])values); }
         internal static void UpdateSupportedPrinter(Object names, Object values) { ((MockPublisher)names).PostBridge((String[])values); }
         internal static void ValidateSupportedPrinter(Object names, Object values) { ((MockPublisher)names).AwakeBridge((String[])values); }
         internal static void ReflectSupportedPrinter(Object names, Object values) { ((MockPublisher)names).RateParam((String[])values); }
-        internal static void ResetSupportedPrinter(Object location, Double value) { ((ReaderCode)location).Latitude = (Double)value; }
-        internal static void IncludeSupportedPrinter(Object location, Double value) { ((ReaderCode)location).Longitude = (Double)value; }
-        internal static void QuerySupportedPrinter(Object location, Double value) { ((ReaderCode)location).ChangeBridge((Double)value); }
-        internal static void ConnectSupportedPrinter(Object location, Double value) { ((ReaderCode)location).ConcatBridge((Double)value); }
+        internal static void ResetSupportedPrinter(Object location, Double value) { ((ReaderCode)location).Latitude = value; }
+        internal static void IncludeSupportedPrinter(Object location, Double value) { ((ReaderCode)location).Longitude = value; }
+        internal static void QuerySupportedPrinter(Object location, Double value) { ((ReaderCode)location).ChangeBridge(value); }
+        internal static void ConnectSupportedPrinter(Object location, Double value) { ((ReaderCode)location).ConcatBridge(value); }
     }
 }

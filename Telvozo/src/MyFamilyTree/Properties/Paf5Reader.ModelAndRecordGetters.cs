@@ -13,14 +13,14 @@ namespace MyFamilyTree.Properties
         /// InvalidCastException, and passing null to a member call throws NullReferenceException.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void ViewSupportedModel(object a, int key_High) { ((ContextInitializerAuth)a).VerifyRef((int)key_High); }
+        internal static void ViewSupportedModel(object a, int key_High) { ((ContextInitializerAuth)a).VerifyRef(key_High); }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void InitSupportedModel(object a, int min_def) { ((ContextInitializerAuth)a).ManageRef((int)min_def); }
+        internal static void InitSupportedModel(object a, int min_def) { ((ContextInitializerAuth)a).ManageRef(min_def); }
         /// <summary>
         /// The value is stored as given. No range or order check against StartDate is made here.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void FindSupportedModel(object a, double setup) { ((ContextInitializerAuth)a).EndDate = (double)setup; }
+        internal static void FindSupportedModel(object a, double setup) { ((ContextInitializerAuth)a).EndDate = setup; }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static int UpdateSupportedModel(object a) { return ((ContextInitializerAuth)a).Type; }
         /// <summary>
@@ -47,7 +47,7 @@ namespace MyFamilyTree.Properties
         /// null here.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void TestSupportedModel(object a, bool allowvar1) { ((Author)a).IsPrimary = (bool)allowvar1; }
+        internal static void TestSupportedModel(object a, bool allowvar1) { ((Author)a).IsPrimary = allowvar1; }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object DisableSupportedModel(object a) { return ((TokenizerCodeState)a).Name; }
         /// <summary>
@@ -127,7 +127,7 @@ namespace MyFamilyTree.Properties
         /// this class.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void CountSupportedModel(int ID_asset, object a) { QueryItem((int)ID_asset, a); }
+        internal static void CountSupportedModel(int ID_asset, object a) { QueryItem(ID_asset, a); }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object RegisterSupportedModel(object a) { return ((ObjectBaseWithNote)a).Notes; }
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -136,7 +136,7 @@ namespace MyFamilyTree.Properties
         /// The int is passed through unchanged. Any range rule belongs to ConcatItem.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object AssetSupportedTest(int setup_start) { return ConcatItem((int)setup_start); }
+        internal static object AssetSupportedTest(int setup_start) { return ConcatItem(setup_start); }
         /// <summary>
         /// The argument must be a Note, or the cast throws before CloneConnection runs.
         /// </summary>
@@ -258,7 +258,7 @@ namespace MyFamilyTree.Properties
         /// splitting "a,,b" on ',' gives two parts instead of three.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object VisitSupportedTest(object a, object b, StringSplitOptions c) { return ((string)a).Split((char[])b, (StringSplitOptions)c); }
+        internal static object VisitSupportedTest(object a, object b, StringSplitOptions c) { return ((string)a).Split((char[])b, c); }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object GetSupportedTest(object a) { return ((Address)a).Line3; }
         /// <summary>
@@ -287,7 +287,7 @@ namespace MyFamilyTree.Properties
         /// The double and int are forwarded unchanged to ChangeItem.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object SelectSupportedTest(double param, int result_start) { return ChangeItem((double)param, (int)result_start); }
+        internal static object SelectSupportedTest(double param, int result_start) { return ChangeItem(param, result_start); }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static double LogoutSupportedTest(object a) { return ((ContextInitializerAuth)a).EndDate; }
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -318,13 +318,13 @@ namespace MyFamilyTree.Properties
         /// The month is stored as given. This wrapper does not enforce a range such as 1 to 12.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void ManageSupportedTest(object a, int v_start) { ((CustomDate)a).StartMonth = (int)v_start; }
+        internal static void ManageSupportedTest(object a, int v_start) { ((CustomDate)a).StartMonth = v_start; }
         /// <summary>
         /// The era is stored without validation. StartEra and EndEra are set independently, so
         /// keeping them consistent is the caller's job.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void RemoveSupportedTest(object a, int versionconfig) { ((CustomDate)a).StartEra = (int)versionconfig; }
+        internal static void RemoveSupportedTest(object a, int versionconfig) { ((CustomDate)a).StartEra = versionconfig; }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static int VerifySupportedTest(object a) { return ((CustomDate)a).EndMonth; }
         /// <summary>
@@ -332,9 +332,9 @@ namespace MyFamilyTree.Properties
         /// rejected at this point.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void LoginSupportedTest(object a, int flags_i) { ((CustomDate)a).EndMonth = (int)flags_i; }
+        internal static void LoginSupportedTest(object a, int flags_i) { ((CustomDate)a).EndMonth = flags_i; }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void WriteSupportedTest(object a, int item_low) { ((CustomDate)a).EndEra = (int)item_low; }
+        internal static void WriteSupportedTest(object a, int item_low) { ((CustomDate)a).EndEra = item_low; }
         /// <summary>
         /// The calendar and the numeric date are passed straight to CancelThread. The object
         /// returned depends on that method.
