@@ -8,21 +8,21 @@ namespace MyFamilyTree.Exceptions
 	/// <summary>
 	/// Attached property that applies a color filter effect to an element
 	/// </summary>
-	internal class ConfigurationService
+	internal class ColorFilterBehavior
 	{
-		public static readonly DependencyProperty ColorFilterProperty = DependencyProperty.RegisterAttached("ColorFilter", typeof(global::Telvozo.MyFamilyTree.ColorFilters), typeof(ConfigurationService),
+		public static readonly DependencyProperty ColorFilterProperty = DependencyProperty.RegisterAttached("ColorFilter", typeof(global::Telvozo.MyFamilyTree.ColorFilters), typeof(ColorFilterBehavior),
 					new FrameworkPropertyMetadata(global::Telvozo.MyFamilyTree.ColorFilters.None, OnColorFilterChanged));
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static global::Telvozo.MyFamilyTree.ColorFilters GetColorFilter(object obj)
 		{
-			return (global::Telvozo.MyFamilyTree.ColorFilters)((DependencyObject)obj).GetValue(ConfigurationService.ColorFilterProperty);
+			return (global::Telvozo.MyFamilyTree.ColorFilters)((DependencyObject)obj).GetValue(ColorFilterBehavior.ColorFilterProperty);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static void SetColorFilter(object obj, global::Telvozo.MyFamilyTree.ColorFilters value)
 		{
-			((DependencyObject)obj).SetValue(ConfigurationService.ColorFilterProperty, value);
+			((DependencyObject)obj).SetValue(ColorFilterBehavior.ColorFilterProperty, value);
 		}
 		/// <summary>
 		/// Handles user preference changes to the color filter
