@@ -45,7 +45,7 @@ namespace MyFamilyTree.Exceptions
 				case global::Telvozo.MyFamilyTree.ColorFilters.None:
 					break;
 				case global::Telvozo.MyFamilyTree.ColorFilters.Invert:
-					usage = new global::MyFamilyTree.Serialization.ProcessSchemaDeSerializer();
+					usage = new global::MyFamilyTree.Serialization.InvertColorsEffect();
 					break;
 				case global::Telvozo.MyFamilyTree.ColorFilters.Greyscale:
 					usage = new global::Telvozo.Listeners.ProcListener();

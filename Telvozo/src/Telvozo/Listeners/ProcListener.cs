@@ -7,7 +7,7 @@ namespace Telvozo.Listeners
 {
     /// <summary>
     /// Tint effect with FilterColor in register c0 and Input in s0. It loads the same shader
-    /// resource as ProcessSchemaDeSerializer, which declares no constant, so c0 only matters if
+    /// resource as InvertColorsEffect, which declares no constant, so c0 only matters if
     /// that shader reads it.
     /// </summary>
     internal sealed class ProcListener : ShaderEffect

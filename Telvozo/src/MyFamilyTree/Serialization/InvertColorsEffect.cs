@@ -9,9 +9,9 @@ namespace MyFamilyTree.Serialization
     /// Pixel shader effect with no parameters except the input image, which is bound to sampler
     /// register s0.
     /// </summary>
-    internal sealed class ProcessSchemaDeSerializer : ShaderEffect
+    internal sealed class InvertColorsEffect : ShaderEffect
     {
-        public static readonly object workerInitializer = ShaderEffect.RegisterPixelShaderSamplerProperty("Input", typeof(global::MyFamilyTree.Serialization.ProcessSchemaDeSerializer), 0);
+        public static readonly object workerInitializer = ShaderEffect.RegisterPixelShaderSamplerProperty("Input", typeof(global::MyFamilyTree.Serialization.InvertColorsEffect), 0);
 
         /// <summary>
         /// The shader is loaded once and shared by every instance, but this field is not readonly,
@@ -22,7 +22,7 @@ namespace MyFamilyTree.Serialization
             UriSource = (global::System.Uri)global::MyFamilyTree.Classes.AttributeInvocationClass.RevertCode("/MyFamilyTree;component/Drawings/WatcherInitializer.RgcBwRwS9_1.ps")
         };
 
-        public ProcessSchemaDeSerializer()
+        public InvertColorsEffect()
         {
             PixelShader = ((System.Windows.Media.Effects.PixelShader)(_pixelShader));
             // Pushes the sampler once at construction so the shader has its input before any
