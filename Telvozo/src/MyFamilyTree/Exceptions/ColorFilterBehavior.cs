@@ -54,19 +54,19 @@ namespace MyFamilyTree.Exceptions
 					usage = new global::MyFamilyTree.Configurations.WatcherInitializer();
 					break;
 				case global::Telvozo.MyFamilyTree.ColorFilters.Protanopia:
-					usage = new MyFamilyTree.Factories.IdentifierServiceFactory() { ColorDeficiency = global::Telvozo.Effects.ColorDeficiency.Protanopia };
+					usage = new MyFamilyTree.Factories.ColorDeficiencyShaderEffect() { ColorDeficiency = global::Telvozo.Effects.ColorDeficiency.Protanopia };
 					break;
 				case global::Telvozo.MyFamilyTree.ColorFilters.Deuteranopia:
-					usage = new MyFamilyTree.Factories.IdentifierServiceFactory() { ColorDeficiency = global::Telvozo.Effects.ColorDeficiency.Deuteranopia };
+					usage = new MyFamilyTree.Factories.ColorDeficiencyShaderEffect() { ColorDeficiency = global::Telvozo.Effects.ColorDeficiency.Deuteranopia };
 					break;
 				case global::Telvozo.MyFamilyTree.ColorFilters.Tritanopia:
-					usage = new MyFamilyTree.Factories.IdentifierServiceFactory() { ColorDeficiency = global::Telvozo.Effects.ColorDeficiency.Tritanopia };
+					usage = new MyFamilyTree.Factories.ColorDeficiencyShaderEffect() { ColorDeficiency = global::Telvozo.Effects.ColorDeficiency.Tritanopia };
 					break;
 				case global::Telvozo.MyFamilyTree.ColorFilters.BlueConeMonochromacy:
-					usage = new MyFamilyTree.Factories.IdentifierServiceFactory() { ColorDeficiency = global::Telvozo.Effects.ColorDeficiency.BlueConeMonochromacy };
+					usage = new MyFamilyTree.Factories.ColorDeficiencyShaderEffect() { ColorDeficiency = global::Telvozo.Effects.ColorDeficiency.BlueConeMonochromacy };
 					break;
 				case global::Telvozo.MyFamilyTree.ColorFilters.Achromatopsia:
-					usage = new MyFamilyTree.Factories.IdentifierServiceFactory() { ColorDeficiency = global::Telvozo.Effects.ColorDeficiency.Achromatopsia };
+					usage = new MyFamilyTree.Factories.ColorDeficiencyShaderEffect() { ColorDeficiency = global::Telvozo.Effects.ColorDeficiency.Achromatopsia };
 					break;
 				// The tone colour is read from saved settings once, when the filter changes; later
 				// settings edits do not update it until the property changes again.

@@ -10,7 +10,7 @@ using Telvozo.Maps;
 using Telvozo.Stubs;
 
 namespace MyFamilyTree.Factories {
-    internal sealed partial class IdentifierServiceFactory : ShaderEffect {
+    internal sealed partial class ColorDeficiencyShaderEffect : ShaderEffect {
         public Telvozo.Effects.ColorDeficiency ColorDeficiency {
             [MethodImpl(MethodImplOptions.NoInlining)]
             get { return (Telvozo.Effects.ColorDeficiency)GetValue(ColorDeficiencyProperty); }
@@ -37,20 +37,20 @@ namespace MyFamilyTree.Factories {
         /// it, is bound to constant register 0.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        static IdentifierServiceFactory() {
+        static ColorDeficiencyShaderEffect() {
             ContextPublisherStub.VerifyFailureUtils();
-            InputProperty = ShaderEffect.RegisterPixelShaderSamplerProperty((string)CustomerCustomer.DeleteGenericInitializer(8856), typeof(IdentifierServiceFactory), 0);
+            InputProperty = ShaderEffect.RegisterPixelShaderSamplerProperty((string)CustomerCustomer.DeleteGenericInitializer(8856), typeof(ColorDeficiencyShaderEffect), 0);
             // Default Normal; changes go through OnColorDeficiencyChanged instead of a shader
             // constant callback.
-            ColorDeficiencyProperty = DependencyProperty.Register((string)CustomerCustomer.DeleteGenericInitializer(9148), typeof(Telvozo.Effects.ColorDeficiency), typeof(IdentifierServiceFactory), new UIPropertyMetadata(Telvozo.Effects.ColorDeficiency.Normal, OnColorDeficiencyChanged));
+            ColorDeficiencyProperty = DependencyProperty.Register((string)CustomerCustomer.DeleteGenericInitializer(9148), typeof(Telvozo.Effects.ColorDeficiency), typeof(ColorDeficiencyShaderEffect), new UIPropertyMetadata(Telvozo.Effects.ColorDeficiency.Normal, OnColorDeficiencyChanged));
             // Default 0f lines up with the default Normal only if Normal's integer value is 0.
-            DeficiencyIndexProperty = DependencyProperty.Register((string)CustomerCustomer.DeleteGenericInitializer(9182), typeof(float), typeof(IdentifierServiceFactory), new UIPropertyMetadata(0f, PixelShaderConstantCallback(0)));
+            DeficiencyIndexProperty = DependencyProperty.Register((string)CustomerCustomer.DeleteGenericInitializer(9182), typeof(float), typeof(ColorDeficiencyShaderEffect), new UIPropertyMetadata(0f, PixelShaderConstantCallback(0)));
             Shader = new PixelShader();
             Shader.UriSource = AttributeInvocationClass.RevertCode(CustomerCustomer.DeleteGenericInitializer(9216));
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public IdentifierServiceFactory() {
+        public ColorDeficiencyShaderEffect() {
             ContextPublisherStub.VerifyFailureUtils();
             CreateSupportedSerializer(this);
             // Assign the shared shader first, then push the sampler and index so the default
