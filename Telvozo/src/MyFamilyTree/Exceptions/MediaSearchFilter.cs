@@ -9,7 +9,7 @@ namespace MyFamilyTree.Exceptions
 	/// Media filter: passes everything when the search text is empty, else matches on file name,
 	/// date taken, or the linked person, citation, source or event.
 	/// </summary>
-	internal sealed class AlgoProcessException : Telvozo.MyFamilyTree.Filter
+	internal sealed class MediaSearchFilter : Telvozo.MyFamilyTree.Filter
 	{
 		public override bool FilterCallback(object setup)
 		{
