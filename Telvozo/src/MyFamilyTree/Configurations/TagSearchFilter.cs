@@ -11,7 +11,7 @@ namespace MyFamilyTree.Configurations
     /// empty; otherwise an entry matches on any person name, tag name, relation name, display text
     /// or localized tag type.
     /// </summary>
-    internal sealed class DescriptorSchemaConfig : Telvozo.MyFamilyTree.Filter
+    internal sealed class TagSearchFilter : Telvozo.MyFamilyTree.Filter
     {
 		private readonly List<string> ItemParam = new List<string>();
 
