@@ -10,7 +10,7 @@ namespace Telvozo.Tests
 		[Fact]
 		public void ReportTypeIsListedWhenItsNameOrItsGroupMatches()
 		{
-			var search = new ServiceOrder();
+			var search = new ReportTypeFilter();
 			var personTimeline = new ReportsViewModel.ReportTypeViewModel { ReportType = WebReportType.PersonTimeline, ReportGroup = WebReportGroupType.ReportsPerson };
 			var datesAges = new ReportsViewModel.ReportTypeViewModel { ReportType = WebReportType.DatesAges, ReportGroup = WebReportGroupType.ReportsDiagnostic };
 

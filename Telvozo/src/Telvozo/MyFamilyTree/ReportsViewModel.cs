@@ -8,7 +8,7 @@ namespace Telvozo.MyFamilyTree
 {
 	/// <summary>
 	/// The reports screen. Its list of report types is filtered by the search text through
-	/// MyFamilyTree.Serialization.ServiceOrder.
+	/// MyFamilyTree.Serialization.ReportTypeFilter.
 	/// </summary>
 	public class ReportsViewModel : ObjectBase
 	{
@@ -22,7 +22,7 @@ namespace Telvozo.MyFamilyTree
 			public WebReportGroupType ReportGroup { get; set; }
 		}
 
-		private readonly ServiceOrder search = new ServiceOrder();
+		private readonly ReportTypeFilter search = new ReportTypeFilter();
 		private string searchText;
 
 		/// <summary>

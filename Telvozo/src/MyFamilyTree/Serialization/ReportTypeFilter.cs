@@ -4,10 +4,10 @@ using MyFamilyTree.Workers;
 
 namespace MyFamilyTree.Serialization
 {
-    internal sealed class ServiceOrder : Telvozo.MyFamilyTree.Filter
+    internal sealed class ReportTypeFilter : Telvozo.MyFamilyTree.Filter
     {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public ServiceOrder()
+        public ReportTypeFilter()
         {
             ContextPublisherStub.VerifyFailureUtils();
         }
