@@ -8,7 +8,7 @@ namespace MyFamilyTree.Configurations
     /// The filter accepts a person or family when any surname of that person, or of the husband or
     /// wife, matches.
     /// </summary>
-    internal sealed class ValueStruct : Filter
+    internal sealed class SurnameFilter : Filter
     {
         public override bool FilterCallback(object item)
         {
@@ -97,7 +97,7 @@ namespace MyFamilyTree.Configurations
             return false;
         }
 
-        public ValueStruct()
+        public SurnameFilter()
         {
             Telvozo.Stubs.ContextPublisherStub.VerifyFailureUtils();
         }
