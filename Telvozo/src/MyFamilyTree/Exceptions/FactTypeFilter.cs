@@ -4,7 +4,7 @@ using Telvozo.MyFamilyTree;
 
 namespace MyFamilyTree.Exceptions
 {
-    sealed class ExpressionProcessException : Telvozo.MyFamilyTree.Filter
+    sealed class FactTypeFilter : Telvozo.MyFamilyTree.Filter
     {
         internal bool HideIndividualFacts { get; set; }
 
@@ -54,7 +54,7 @@ namespace MyFamilyTree.Exceptions
         }
 
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
-        public ExpressionProcessException()
+        public FactTypeFilter()
         {
             VerifyFailures();
         }
