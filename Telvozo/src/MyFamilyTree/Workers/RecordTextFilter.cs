@@ -21,7 +21,7 @@ namespace MyFamilyTree.Workers
     /// raw model objects or their view models, unwraps each view model to its model, then tests the
     /// fields of each kind in turn.
     /// </summary>
-    sealed class MockParamWorker : Telvozo.MyFamilyTree.Filter
+    sealed class RecordTextFilter : Telvozo.MyFamilyTree.Filter
     {
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override bool FilterCallback(object setup)
@@ -166,7 +166,7 @@ namespace MyFamilyTree.Workers
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public MockParamWorker() 
+        public RecordTextFilter() 
         {
             ManageDistributedPolicy();
         }
