@@ -17,7 +17,7 @@ namespace MyFamilyTree.Exceptions
     /// Filter for source view models that leaves out the source whose id equals Id, so the source
     /// being edited never appears among its own candidates.
     /// </summary>
-    sealed class ProccesorProcessException : Telvozo.MyFamilyTree.Filter
+    sealed class SourceCandidateFilter : Telvozo.MyFamilyTree.Filter
     {
         /// <summary>
         /// Backing field for Id, which holds the id of the source being edited.
@@ -79,7 +79,7 @@ namespace MyFamilyTree.Exceptions
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public ProccesorProcessException() 
+        public SourceCandidateFilter() 
         {
             CustomizeDistributedMethod();
         }
