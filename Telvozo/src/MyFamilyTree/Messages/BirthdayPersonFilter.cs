@@ -4,7 +4,7 @@ using Telvozo.Watchers;
 
 namespace MyFamilyTree.Messages
 {
-    sealed class TokenizerStruct : Telvozo.MyFamilyTree.Filter
+    sealed class BirthdayPersonFilter : Telvozo.MyFamilyTree.Filter
     {
         public override bool FilterCallback(object last)
         {
