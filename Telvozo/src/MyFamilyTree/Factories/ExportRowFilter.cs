@@ -10,7 +10,7 @@ namespace MyFamilyTree.Factories
 	/// Filter for one export-list row: a set mode decides the result alone; otherwise any
 	/// switched-on field that matches makes the row pass.
 	/// </summary>
-	internal sealed class IdentifierOrder : FlagFilter
+	internal sealed class ExportRowFilter : FlagFilter
 	{
 		#region Fields
 
