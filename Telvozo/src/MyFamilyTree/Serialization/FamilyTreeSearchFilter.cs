@@ -10,7 +10,7 @@ namespace MyFamilyTree.Serialization
     /// Otherwise only the fields of its own record type are tested. Record types not handled here
     /// never match.
     /// </summary>
-    internal sealed class StructSchemaDeSerializer : Telvozo.MyFamilyTree.FlagFilter
+    internal sealed class FamilyTreeSearchFilter : Telvozo.MyFamilyTree.FlagFilter
     {
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override Boolean FilterCallback(Object last)
@@ -238,7 +238,7 @@ namespace MyFamilyTree.Serialization
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public StructSchemaDeSerializer()
+        public FamilyTreeSearchFilter()
         {
             Telvozo.Stubs.ContextPublisherStub.VerifyFailureUtils();
         }
