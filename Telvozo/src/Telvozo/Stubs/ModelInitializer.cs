@@ -94,7 +94,7 @@ namespace Telvozo.Stubs
             // table entry for this name (code page 231).
             if (CreateSupportedPredicate(name, CallSupportedPredicate(9670)))
             {
-                return new PublisherPredicateProperty();
+                return new AnselTextEncoding();
             }
             // A prefix match, so any name starting with this text gives the system default
             // encoding, whatever follows the prefix.

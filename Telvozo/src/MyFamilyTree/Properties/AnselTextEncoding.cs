@@ -10,7 +10,7 @@ namespace MyFamilyTree.Properties
     /// Encoding that reads and writes ANSEL bytes. Below 128 both directions pass values through
     /// unchanged. A character with no entry in the tables becomes a question mark.
     /// </summary>
-    internal class PublisherPredicateProperty : System.Text.Encoding
+    internal class AnselTextEncoding : System.Text.Encoding
     {
         /// <summary>
         /// Keys are ANSEL byte values and values are Unicode code points. Codes 224 and above are
@@ -289,7 +289,7 @@ namespace MyFamilyTree.Properties
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        static PublisherPredicateProperty()
+        static AnselTextEncoding()
         {
             FillDistributedWrapper();
             // The AnselToUnicode values must stay distinct, because line 332 inverts this table.
