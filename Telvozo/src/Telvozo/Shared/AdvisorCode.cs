@@ -45,7 +45,7 @@ namespace Telvozo.Shared
         {
             // Each call gets a new buffer, so the decode position and remaining count of one
             // decoder are never shared with another.
-            return new global::MyFamilyTree.Messages.HelperErrorMessage((Encoding)_MockCode);
+            return new global::MyFamilyTree.Messages.SecondaryDecoderFallbackBuffer((Encoding)_MockCode);
         }
 
         /// <summary>

@@ -8,7 +8,7 @@ namespace MyFamilyTree.Messages
     /// <summary>
     /// Fallback buffer that supplies the characters decoded by the secondary encoding.
     /// </summary>
-    internal partial class HelperErrorMessage : DecoderFallbackBuffer
+    internal partial class SecondaryDecoderFallbackBuffer : DecoderFallbackBuffer
     {
         private readonly object configCode;
         private int _BaseCode;
@@ -16,7 +16,7 @@ namespace MyFamilyTree.Messages
         private int facadeCode;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal HelperErrorMessage(Encoding first)
+        internal SecondaryDecoderFallbackBuffer(Encoding first)
         {
             if (ReflectSupportedParameter())
             {
