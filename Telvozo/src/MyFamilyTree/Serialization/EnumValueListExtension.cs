@@ -12,7 +12,7 @@ namespace MyFamilyTree.Serialization
     /// <summary>
     /// Enum to binding list
     ///</summary>
-    sealed partial class ConnectionSchemaDeSerializer : MarkupExtension
+    sealed partial class EnumValueListExtension : MarkupExtension
     {
         private readonly Type _enumType;
         private List<EnumValuePair> enumValues;
@@ -21,7 +21,7 @@ namespace MyFamilyTree.Serialization
         /// The enum type is stored after the value list is made; ProvideValue needs both.
         /// </summary>
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
-        public ConnectionSchemaDeSerializer(Type init)
+        public EnumValueListExtension(Type init)
         {
             VerifyFailures();
             enumValues = new System.Collections.Generic.List<EnumValuePair>();
