@@ -7,17 +7,17 @@ namespace MyFamilyTree.Licensing
 	/// Holds the single shared print-preview state and raises a property-changed notification
 	/// whenever the current view changes.
 	/// </summary>
-	internal class TokenPredicateLicense : ObjectBase
+	internal class PrintPreviewState : ObjectBase
 	{
 
-		private static TokenPredicateLicense _Instance;
-		public static TokenPredicateLicense Instance {
+		private static PrintPreviewState _Instance;
+		public static PrintPreviewState Instance {
 			get
 			{
 				// Lazily created on first access with no locking, so it assumes single-threaded
 				// use.
 				if (_Instance == null) {
-					_Instance = new TokenPredicateLicense();
+					_Instance = new PrintPreviewState();
 				}
 				return _Instance;
 			}
