@@ -186,11 +186,11 @@ namespace MyFamilyTree.Configurations
 
             // Paris observatory position used for the equinox calculation: latitude 48°50'11",
             // longitude 2°20'15", elevation 27, and 1/24 (one hour) as a time offset.
-            ReaderCode location = new MyFamilyTree.Classes.ReaderCode();
-            ResetSupportedPrinter((ReaderCode)location, (Double)ModelCodeWatcher.CancelStub((Double)48, (Double)50, (Double)11));
-            IncludeSupportedPrinter((ReaderCode)location, (Double)ModelCodeWatcher.CancelStub((Double)2, (Double)20, (Double)15));
-            QuerySupportedPrinter((ReaderCode)location, (Double)27);
-            ConnectSupportedPrinter((ReaderCode)location, (Double)0.041666666666666664);
+            GeoLocation location = new MyFamilyTree.Classes.GeoLocation();
+            ResetSupportedPrinter((GeoLocation)location, (Double)ModelCodeWatcher.CancelStub((Double)48, (Double)50, (Double)11));
+            IncludeSupportedPrinter((GeoLocation)location, (Double)ModelCodeWatcher.CancelStub((Double)2, (Double)20, (Double)15));
+            QuerySupportedPrinter((GeoLocation)location, (Double)27);
+            ConnectSupportedPrinter((GeoLocation)location, (Double)0.041666666666666664);
             utilsParam = location;
         }
 
@@ -222,9 +222,9 @@ namespace MyFamilyTree.Configurations
         internal static void UpdateSupportedPrinter(Object names, Object values) { ((MockPublisher)names).PostBridge((String[])values); }
         internal static void ValidateSupportedPrinter(Object names, Object values) { ((MockPublisher)names).AwakeBridge((String[])values); }
         internal static void ReflectSupportedPrinter(Object names, Object values) { ((MockPublisher)names).RateParam((String[])values); }
-        internal static void ResetSupportedPrinter(Object location, Double value) { ((ReaderCode)location).Latitude = value; }
-        internal static void IncludeSupportedPrinter(Object location, Double value) { ((ReaderCode)location).Longitude = value; }
-        internal static void QuerySupportedPrinter(Object location, Double value) { ((ReaderCode)location).ChangeBridge(value); }
-        internal static void ConnectSupportedPrinter(Object location, Double value) { ((ReaderCode)location).ConcatBridge(value); }
+        internal static void ResetSupportedPrinter(Object location, Double value) { ((GeoLocation)location).Latitude = value; }
+        internal static void IncludeSupportedPrinter(Object location, Double value) { ((GeoLocation)location).Longitude = value; }
+        internal static void QuerySupportedPrinter(Object location, Double value) { ((GeoLocation)location).SetElevation(value); }
+        internal static void ConnectSupportedPrinter(Object location, Double value) { ((GeoLocation)location).SetTimeZone(value); }
     }
 }

@@ -19,7 +19,7 @@ namespace MyFamilyTree.Serialization
     static readonly AttributeErrorMessage calendarInfo;
     static UmAlQuraCalendar umAlQuraCalendar;
     static GregorianCalendar gregorianCalendar;
-    static readonly ReaderCode observer;
+    static readonly GeoLocation observer;
     static GregorianCalendarConverter gregorianParam;
     internal override AttributeErrorMessage FlushGenericPublisher()
       {
@@ -115,7 +115,7 @@ namespace MyFamilyTree.Serialization
       return false;
       }
 
-    double GetSettingLag(double v, ReaderCode cont)
+    double GetSettingLag(double v, GeoLocation cont)
       {
       double fd, fd1;
       fd = ModelCodeWatcher.DefineParam(v, cont);
@@ -156,9 +156,9 @@ namespace MyFamilyTree.Serialization
       gregorianParam = new GregorianCalendarConverter();
       // The observer is placed at Mecca, with 21°25'24" and 39°49'24" given as degrees, minutes
       // and seconds.
-      ReaderCode location = new ReaderCode { Latitude = ModelCodeWatcher.CancelStub(21d, 25d, 24d), Longitude = ModelCodeWatcher.CancelStub(39d, 49d, 24d) };
-      location.ChangeBridge(298d);
-      location.ConcatBridge(0.125);
+      GeoLocation location = new GeoLocation { Latitude = ModelCodeWatcher.CancelStub(21d, 25d, 24d), Longitude = ModelCodeWatcher.CancelStub(39d, 49d, 24d) };
+      location.SetElevation(298d);
+      location.SetTimeZone(0.125);
       observer = location;
       }
     }

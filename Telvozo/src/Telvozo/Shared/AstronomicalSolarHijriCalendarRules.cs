@@ -374,7 +374,7 @@ namespace Telvozo.Shared
 
             // Latitude 35.68 and longitude 51.42 give the observer location for year-start
             // calculation. 0.14583... is 3.5/24 of a day.
-            var location = new ReaderCode();
+            var location = new GeoLocation();
             SetSupportedList(location, 35.68);
             StartSupportedList(location, 51.42);
             ResolveSupportedList(location, 1100);
@@ -581,22 +581,22 @@ namespace Telvozo.Shared
 
         internal static void SetSupportedList(object location, double item)
         {
-            ((ReaderCode)location).Latitude = item;
+            ((GeoLocation)location).Latitude = item;
         }
 
         internal static void StartSupportedList(object location, double item)
         {
-            ((ReaderCode)location).Longitude = item;
+            ((GeoLocation)location).Longitude = item;
         }
 
         internal static void ResolveSupportedList(object location, double reference)
         {
-            ((ReaderCode)location).ChangeBridge(reference);
+            ((GeoLocation)location).SetElevation(reference);
         }
 
         internal static void NewSupportedList(object location, double param)
         {
-            ((ReaderCode)location).ConcatBridge(param);
+            ((GeoLocation)location).SetTimeZone(param);
         }
 
         [Serializable]

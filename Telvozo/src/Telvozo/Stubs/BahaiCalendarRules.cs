@@ -220,12 +220,12 @@ namespace Telvozo.Stubs
                  new Func<KeyValuePair<int, int>, int>(ClassStubService.connectionParameter.MapAttr),
                  new Func<KeyValuePair<int, int>, int>(ClassStubService.connectionParameter.ForgotAttr));
 
-            global::MyFamilyTree.Classes.ReaderCode aX = new global::MyFamilyTree.Classes.ReaderCode();
+            global::MyFamilyTree.Classes.GeoLocation aX = new global::MyFamilyTree.Classes.GeoLocation();
             // The location is Tehran, whose coordinates the equinox and new-year search depend on.
             aX.Latitude = 35.696111;
             aX.Longitude = 51.423056;
-            aX.ChangeBridge(0.0);
-            aX.ConcatBridge(0.14583333333333334);
+            aX.SetElevation(0.0);
+            aX.SetTimeZone(0.14583333333333334);
             m_IdentifierPublisher = aX;
         }        
         #region supports
@@ -308,10 +308,10 @@ namespace Telvozo.Stubs
         }
         internal static void ExcludeSupportedRepository(object target, object value) { ((Authentication.MockPublisher)target).AwakeBridge((string[])value); }
         internal static void CustomizeSupportedRepository(object target, object value) { ((Authentication.MockPublisher)target).RateParam((string[])value); }
-        internal static void ViewSupportedRepository(object target, double item) { ((global::MyFamilyTree.Classes.ReaderCode)target).Latitude = item; }
-        internal static void InitSupportedRepository(object target, double i) { ((global::MyFamilyTree.Classes.ReaderCode)target).Longitude = i; }
-        internal static void FindSupportedRepository(object target, double reference) { ((global::MyFamilyTree.Classes.ReaderCode)target).ChangeBridge(reference); }
-        internal static void UpdateSupportedRepository(object target, double param) { ((global::MyFamilyTree.Classes.ReaderCode)target).ConcatBridge(param); }
+        internal static void ViewSupportedRepository(object target, double item) { ((global::MyFamilyTree.Classes.GeoLocation)target).Latitude = item; }
+        internal static void InitSupportedRepository(object target, double i) { ((global::MyFamilyTree.Classes.GeoLocation)target).Longitude = i; }
+        internal static void FindSupportedRepository(object target, double reference) { ((global::MyFamilyTree.Classes.GeoLocation)target).SetElevation(reference); }
+        internal static void UpdateSupportedRepository(object target, double param) { ((global::MyFamilyTree.Classes.GeoLocation)target).SetTimeZone(param); }
 
         [Serializable]
         private sealed class ClassStubService

@@ -7,7 +7,7 @@ namespace Telvozo.Watchers
     /// <summary>
     /// The astronomy the observational calendars ask for (Islamic at Mecca, French Republican at
     /// Paris, Persian at Tehran), handed on to AstronomicalCalendarCalculator and
-    /// Ephemeris.Astronomy. A place may come as a Location or as its twin ReaderCode.
+    /// Ephemeris.Astronomy. A place may come as a Location or as its twin GeoLocation.
     /// </summary>
     internal static class ModelCodeWatcher
     {
@@ -57,12 +57,12 @@ namespace Telvozo.Watchers
 
         private static Location ToLocation(object location)
         {
-            ReaderCode place = location as ReaderCode;
+            GeoLocation place = location as GeoLocation;
             if (place == null)
             {
                 return (Location)location;
             }
-            return new Location { Latitude = place.Latitude, Longitude = place.Longitude, Elevation = place.ValidateBridge(), Timezone = place.QueryBridge() };
+            return new Location { Latitude = place.Latitude, Longitude = place.Longitude, Elevation = place.GetElevation(), Timezone = place.GetTimeZone() };
         }
     }
 }

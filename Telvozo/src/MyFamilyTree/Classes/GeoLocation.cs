@@ -1,11 +1,11 @@
 namespace MyFamilyTree.Classes
 {
-	internal partial class ReaderCode
+	internal partial class GeoLocation
 	{
 		/// <summary>
 		/// The stub check runs before this instance is passed to RemoveSupportedFilter.
 		/// </summary>
-		public ReaderCode() : base()
+		public GeoLocation() : base()
 		{
             ManageSupportedFilter();
             RemoveSupportedFilter(this);
@@ -31,12 +31,12 @@ namespace MyFamilyTree.Classes
 		}
 
 		private double m_RuleCode;
-		internal double ValidateBridge()
+		internal double GetElevation()
 		{
 			return m_RuleCode;
 		}
 
-		internal void ChangeBridge(double reference)
+		internal void SetElevation(double reference)
 		{
 			m_RuleCode = reference;
 		}
@@ -44,12 +44,12 @@ namespace MyFamilyTree.Classes
 		
 
 		private double m_IndexerCode;
-		internal double QueryBridge()
+		internal double GetTimeZone()
 		{
 			return m_IndexerCode;
 		}
 
-		internal void ConcatBridge(double param)
+		internal void SetTimeZone(double param)
 		{
 			m_IndexerCode = param;
 		}
