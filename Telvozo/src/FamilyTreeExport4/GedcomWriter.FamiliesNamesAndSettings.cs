@@ -85,9 +85,9 @@ namespace FamilyTreeExport4
             return string.Empty;
         }
 
-        private void WriteStringSet(GedcomWriter.FamilyLink a)
+        private void WriteChildLinks(GedcomWriter.FamilyLink a)
         {
-            foreach (var id in a.GetSeenIds())
+            foreach (var id in a.GetChildIds())
             {
                 WriteFormatted(1, (string)GetResource(44630), (string)Translate(PrimaryTranslations, id));
             }
@@ -415,7 +415,7 @@ namespace FamilyTreeExport4
             return (object)((PackagedFile)a).FileName;
         }
 
-        internal static void WriteDataCollection(object a, object b)
+        internal static void BuildIndex(object a, object b)
         {
             ((FamilyIndex)a).Build((DataCollection)b);
         }

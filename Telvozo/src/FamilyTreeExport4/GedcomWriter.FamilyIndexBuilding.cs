@@ -144,9 +144,9 @@ namespace FamilyTreeExport4
                 FamilyLink label = GetOrCreateFamily(a, b);
                 if (c != null)
                 {
-                    if (!label.GetSeenIds().Contains(c.Child))
+                    if (!label.GetChildIds().Contains(c.Child))
                     {
-                        label.GetSeenIds().Add(c.Child);
+                        label.GetChildIds().Add(c.Child);
                         label.GetSavedDates().AddRange(d);
                         c.Family = label.Id;
                         AddToMultiMap(c.Child, c, GetChildrenByFamily());

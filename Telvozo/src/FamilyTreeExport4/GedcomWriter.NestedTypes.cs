@@ -199,7 +199,7 @@ namespace FamilyTreeExport4
 			/// <summary>
 			/// Fixed at construction and returned by reference, so callers fill the set directly.
 			/// </summary>
-			private readonly HashSet<string> seenIds = new HashSet<string>();
+			private readonly HashSet<string> childIds = new HashSet<string>();
 			private readonly List<DateTime> savedDates = new List<DateTime>();
 			public string Id
 			{
@@ -237,9 +237,9 @@ namespace FamilyTreeExport4
 					relationship = value;
 				}
 			}
-			public HashSet<string> GetSeenIds()
+			public HashSet<string> GetChildIds()
 			{
-				return seenIds;
+				return childIds;
 			}
 			public DateTime LastSaved
 			{

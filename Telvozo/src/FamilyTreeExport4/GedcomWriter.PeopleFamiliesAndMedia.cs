@@ -12,7 +12,7 @@ namespace FamilyTreeExport4
     {
         #region Methods
 
-        private void WritePersons()
+        private void WritePeople()
         {
             // People are written in the order of their person index, so the output order does not
             // depend on collection order.
@@ -132,13 +132,13 @@ namespace FamilyTreeExport4
             }
         }
 
-        private void WriteRepositories2()
+        private void WriteFamilies()
         {
             foreach (FamilyLink link in ((Dictionary<string, FamilyLink>)this.exportContext).Values)
             {
                 this.AppendLine(0, (string)GetFamilyLinkId(link), (string)GetResource(45916));
                 this.WriteSpouseRecord(link);
-                this.WriteStringSet(link);
+                this.WriteChildLinks(link);
 
                 // A change date is written only when the link has a relationship, because its
                 // notes come from that relationship.
@@ -152,7 +152,7 @@ namespace FamilyTreeExport4
             }
         }
 
-        private void WriteSources2()
+        private void WriteMediaRecords()
         {
             foreach (ExportSection item in this.mediaById.Values)
             {

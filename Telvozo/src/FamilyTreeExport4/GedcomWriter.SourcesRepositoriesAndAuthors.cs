@@ -10,7 +10,7 @@ namespace FamilyTreeExport4
 {
 	internal partial class GedcomWriter : IDisposable
 	{
-		private void WriteSources3()
+		private void WriteSources()
 		{
 			foreach (CP.Source source in ((CP.DataCollection)dataCollection).SourceCollection)
 			{
@@ -91,7 +91,7 @@ namespace FamilyTreeExport4
 			}
 		}
 
-		private void WriteRepositories3()
+		private void WriteRepositories()
 		{
 			foreach (CP.Repository repository in ((CP.DataCollection)dataCollection).RepositoryCollection)
 			{
@@ -109,7 +109,7 @@ namespace FamilyTreeExport4
 			}
 		}
 
-		private void WriteAuthors2()
+		private void WriteAuthors()
 		{
 			// With no authors at all, one placeholder record with an unknown name is written
 			// instead, and nothing else.

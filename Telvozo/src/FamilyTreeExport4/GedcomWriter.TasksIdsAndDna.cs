@@ -13,7 +13,7 @@ namespace FamilyTreeExport4
         /// Writes every research task as its own level-0 record. Detail lines sit at level 1, so a
         /// task's lines stay grouped under its header.
         /// </summary>
-        private void WriteTasks2()
+        private void WriteTasks()
         {
             // Tasks are written only when this flag is set. Otherwise the file gets no task
             // records at all.

@@ -99,23 +99,23 @@ namespace FamilyTreeExport4
                     // Each record type is translated to its cross-reference key before anything is
                     // written, so the later passes can refer to people, families, sources,
                     // repositories, authors, tasks and media that have not been written yet.
+                    TranslatePersonIds();
+                    BuildFamilyIndex();
+                    QueueMediaFiles();
+                    TranslateSourceIds();
+                    TranslateRepositoryIds();
+                    TranslateAuthorIds();
+                    TranslateTaskIds();
+                    // The header must follow the translation passes because it looks up the
+                    // primary author's key in SecondaryTranslations, which TranslateAuthorIds fills.
+                    WriteHeader();
+                    WriteAuthors();
                     WritePeople();
-                    WriteFamily();
-                    WriteMediaFiles();
+                    WriteFamilies();
+                    WriteMediaRecords();
                     WriteSources();
                     WriteRepositories();
-                    WriteAuthors();
                     WriteTasks();
-                    // The header must follow the translation passes because it looks up the
-                    // primary author's key in SecondaryTranslations, which WriteAuthors fills.
-                    WriteHeader();
-                    WriteAuthors2();
-                    WritePersons();
-                    WriteRepositories2();
-                    WriteSources2();
-                    WriteSources3();
-                    WriteRepositories3();
-                    WriteTasks2();
                     WriteTrailer();
                     CloseWriter(logWriter);
                 }
@@ -141,25 +141,25 @@ namespace FamilyTreeExport4
             return succeeded;
         }
 
-        private void WriteRepositories()
+        private void TranslateRepositoryIds()
         {
             foreach (Repository repository in dataCollection.RepositoryCollection)
                 Translate(linkTemplate, GetObjectId(repository));
         }
 
-        private void WriteAuthors()
+        private void TranslateAuthorIds()
         {
             foreach (Author author in dataCollection.AuthorCollection)
                 ((KeyedStringCache)SecondaryTranslations).GetOrFormat((string)GetObjectId(author));
         }
 
-        private void WriteSources()
+        private void TranslateSourceIds()
         {
             foreach (Source source in dataCollection.SourceCollection)
                 Translate(nameTemplate, GetObjectId(source));
         }
 
-        private void WriteMediaFiles()
+        private void QueueMediaFiles()
         {
             // With media export turned off no packaged files are queued, and the media records
             // have no entries to refer to.
@@ -179,21 +179,21 @@ namespace FamilyTreeExport4
             return ((PackagedFile)file).ResolveInfo;
         }
 
-        private void WriteTasks()
+        private void TranslateTaskIds()
         {
             foreach (Task task in dataCollection.TaskCollection)
                 Translate(prefixTemplate, GetObjectId(task));
         }
 
-        private void WritePeople()
+        private void TranslatePersonIds()
         {
             foreach (Person person in dataCollection.PeopleCollection)
                 Translate(PrimaryTranslations, person.Id);
         }
 
-        private void WriteFamily()
+        private void BuildFamilyIndex()
         {
-            WriteDataCollection(exportContext, dataCollection);
+            BuildIndex(exportContext, dataCollection);
         }
 
         private void WriteHeader()
