@@ -162,7 +162,7 @@ namespace FamilyTreeExport2 {
 
             foreach (PackagedFile file in dataCollection.PackagedFileCollection) {
                 if (!IsTranslationFile(file)) {
-                    ImportPackagedFile(file);
+                    AddPackagedFile(file);
                 }
             }
         }

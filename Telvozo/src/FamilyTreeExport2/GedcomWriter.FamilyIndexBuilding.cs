@@ -157,8 +157,8 @@ namespace FamilyTreeExport2 {
 			/// </summary>
 			private void RecordChildInFamily(Person first, Person second, ChildRecord record, IEnumerable<DateTime> savedDates, IEnumerable<DateTime> createdDates) {
 				var family = GetOrCreateFamily(first, second);
-				if (record != null && !family.GetSourceNames().Contains(record.Child)) {
-					family.GetSourceNames().Add(record.Child);
+				if (record != null && !family.GetChildIds().Contains(record.Child)) {
+					family.GetChildIds().Add(record.Child);
 					family.GetSavedDates().AddRange(savedDates);
 					family.GetCreatedDates().AddRange(createdDates);
 					record.Family = family.Id;

@@ -23,7 +23,7 @@ namespace FamilyTreeExport2
         /// This builds a media entry from a packaged file and caches it by file name. The alias
         /// from path resolution is also the key for the file name lookup.
         /// </summary>
-        private void ImportPackagedFile(PackagedFile packagedFile)
+        private void AddPackagedFile(PackagedFile packagedFile)
         {
             (string multimediaTypeLabel, string customTypeLabel) = GetMediaTypeLabel(packagedFile.Properties.MultimediaType, packagedFile.Properties.CustomMultimediaType);
             (bool resolved, string alias) = ResolveMediaPath(packagedFile);
@@ -83,14 +83,14 @@ namespace FamilyTreeExport2
         }
 
         /// <summary>
-        /// Each source name is written as its own level-1 line through the id formatter, in the
+        /// Each child id is written as its own level-1 line through the id formatter, in the
         /// order the link returns them.
         /// </summary>
-        private void ReportAliases(FamilyLink link)
+        private void WriteChildLinks(FamilyLink link)
         {
-            foreach (string sourceName in link.GetSourceNames())
+            foreach (string childId in link.GetChildIds())
             {
-                WriteEntry(1, (string)LookupText(44630), ((KeyedStringCache)idFormat).GetOrFormat(sourceName));
+                WriteEntry(1, (string)LookupText(44630), ((KeyedStringCache)idFormat).GetOrFormat(childId));
             }
         }
 
@@ -98,7 +98,7 @@ namespace FamilyTreeExport2
         /// This writes the partner link for a family. The husband goes first and the wife second
         /// whenever each is present.
         /// </summary>
-        private void ImportSpouseRelationship(FamilyLink link)
+        private void WriteSpouseRecord(FamilyLink link)
         {
             SpouseFilter filter = new SpouseFilter();
             Person wife = (Person)GetFamilyRelationWife(link);
@@ -193,7 +193,7 @@ namespace FamilyTreeExport2
         /// Task status is written at the given level. Only the custom case adds a child line at
         /// level plus one.
         /// </summary>
-        private void LogTaskStatus(int level, TaskStatus status, string customStatus)
+        private void WriteTaskStatus(int level, TaskStatus status, string customStatus)
         {
             switch (status)
             {
@@ -229,7 +229,7 @@ namespace FamilyTreeExport2
         /// Priority is written the same way as status. Only an unlisted priority adds the custom
         /// text line below.
         /// </summary>
-        private void LogTaskPriority(int level, TaskPriority priority, string customPriority)
+        private void WriteTaskPriority(int level, TaskPriority priority, string customPriority)
         {
             switch (priority)
             {

@@ -157,7 +157,7 @@ namespace FamilyTreeExport2
             private readonly Person husband;
             private readonly Person wife;
             private SpouseLink relationship;
-            private readonly HashSet<string> sourceNames;
+            private readonly HashSet<string> childIds;
             private readonly List<DateTime> savedDates;
             private readonly List<DateTime> createdDates;
             public string Id
@@ -197,12 +197,12 @@ namespace FamilyTreeExport2
                 }
             }
             /// <summary>
-            /// Returns the live set, so names added by callers land directly in this link, and a
-            /// repeated name is kept only once.
+            /// Returns the live set, so ids added by callers land directly in this link, and a
+            /// repeated id is kept only once.
             /// </summary>
-            public HashSet<string> GetSourceNames()
+            public HashSet<string> GetChildIds()
             {
-                return this.sourceNames;
+                return this.childIds;
             }
             public DateTime LastSaved
             {
@@ -242,7 +242,7 @@ namespace FamilyTreeExport2
             /// </summary>
             public FamilyLink(Person husband, Person wife)
             {
-                this.sourceNames = new HashSet<string>();
+                this.childIds = new HashSet<string>();
                 this.savedDates = new List<DateTime>();
                 this.createdDates = new List<DateTime>();
                 this.husband = husband;

@@ -168,8 +168,8 @@ namespace FamilyTreeExport2
                 WriteCustomDate(1, (CustomDate)GetTaskOpenDate(task), (string)LookupText(53778));
                 WriteCustomDate(1, task.ReviewDate, (string)LookupText(53814));
                 WriteCustomDate(1, (CustomDate)GetTaskClosedDate(task), StringTable.GetString(53852));
-                LogTaskStatus(1, GetTaskStatus(task), task.CustomStatus);
-                LogTaskPriority(1, GetTaskPriority(task), (string)GetTaskCustomPriority(task));
+                WriteTaskStatus(1, GetTaskStatus(task), task.CustomStatus);
+                WriteTaskPriority(1, GetTaskPriority(task), (string)GetTaskCustomPriority(task));
                 WriteNamedValue(1, (string)LookupText(53890), (string)GetTaskCategory(task), false, null);
                 WriteNamedValue(1, StringTable.GetString(53922), task.Type, false, null);
 

@@ -177,8 +177,8 @@ namespace FamilyTreeExport2
 				{
 					WriteCustomIds(1, ((ObjectBase)GetRelationship(familyLink)).Id, ((ObjectBase)GetRelationship(familyLink)).CustomIds, true, true, true);
 				}
-				ImportSpouseRelationship(familyLink);
-				ReportAliases(familyLink);
+				WriteSpouseRecord(familyLink);
+				WriteChildLinks(familyLink);
 				if (GetRelationship(familyLink) != null)
 				{
 					// This cast assumes that any non-null relationship is a SpouseLink; any other
