@@ -11,7 +11,7 @@ namespace FamilyTreeExport
 {
     internal partial class RecordReader : GedcomImporter<SpacedTextParser>
     {
-        private static void LoadIndividuals()
+        private static void ReadFamilyRecord()
         {
             // A null level makes the lifted comparison below false, so such a record never ends
             // the loop by level alone.
@@ -146,7 +146,7 @@ namespace FamilyTreeExport
             familyRecords2[value.Id] = value;
         }
 
-        private static void LoadFamilies()
+        private static void ReadNoteRecord()
         {
             byte? startLevel = GetCurrentRecord().Level;
             SharedNote value = new SharedNote();

@@ -49,7 +49,7 @@ namespace FamilyTreeExport
 			}
 		}
 
-		internal static void ProcessFieldEntries()
+		internal static void ReadHeaderSource()
 		{
 			byte? level = GedcomImporter<SpacedTextParser>.GetCurrentRecord().Level;
 			SetSourceInfoSource(GetSourceReference(currentContext), ReadValue3());

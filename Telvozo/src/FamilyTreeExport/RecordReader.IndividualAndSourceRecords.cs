@@ -16,7 +16,7 @@ namespace FamilyTreeExport
 		/// the next line at the same or a shallower level belongs to it. The finished record is
 		/// stored even when no tags were read.
 		/// </summary>
-		private static void ReadIndividuals()
+		private static void ReadIndividualRecord()
 		{
 			byte? level = GetCurrentRecord().Level;
 			var individual = new Gedcom5.Individual();
@@ -249,10 +249,10 @@ namespace FamilyTreeExport
 		}
 
 		/// <summary>
-		/// Reads one source record with the same level rules as ReadIndividuals. Its key is taken
+		/// Reads one source record with the same level rules as ReadIndividualRecord. Its key is taken
 		/// before the loop, and the record is stored in sourcesById after the loop.
 		/// </summary>
-		private static void ReadSources()
+		private static void ReadSourceRecord()
 		{
 			byte? level = GetCurrentRecord().Level;
 			var source = new Gedcom5.Source2();

@@ -9,7 +9,7 @@ namespace FamilyTreeExport
 {
     internal partial class RecordReader : GedcomImporter<SpacedTextParser>
     {
-        private static void BuildReferences()
+        private static void ReadMultimediaRecord()
         {
             byte? level = GetCurrentRecord().Level;
             // This file object is not yet in record.Files. A Type or Format line that comes before
@@ -166,7 +166,7 @@ namespace FamilyTreeExport
             familyCrestLookup[(string)GetFactId(record)] = record;
         }
 
-        private static void BuildContacts()
+        private static void ReadRepositoryRecord()
         {
             byte? level = GetCurrentRecord().Level;
             Gedcom5.Repository2 repository = new Gedcom5.Repository2();
@@ -251,7 +251,7 @@ namespace FamilyTreeExport
             noteRecords[(string)GetContactId(repository)] = repository;
         }
 
-        private static void BuildEntities()
+        private static void ReadSubmitterRecord()
         {
             byte? level = GetCurrentRecord().Level;
             Gedcom5.Submitter submitter = new Gedcom5.Submitter();

@@ -57,7 +57,7 @@ namespace FamilyTreeExport
             }
         }
 
-        private static void ReadIncidents()
+        private static void ReadTaskRecord()
         {
             // The loop reads a task's child lines and ends at the first line whose level is at or
             // above the level of its opening line.
@@ -173,7 +173,7 @@ namespace FamilyTreeExport
             taskRecords[task.Id] = task;
         }
 
-        private static void ReadDates()
+        private static void SkipSubmissionRecord()
         {
             // Date blocks are read only to step past their child lines. No value is kept.
             byte? startLevel = GetCurrentRecord().Level;

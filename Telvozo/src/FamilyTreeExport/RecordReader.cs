@@ -120,31 +120,31 @@ namespace FamilyTreeExport
 				case TagTables.RecordKind.Trailer:
 					return;
 				case TagTables.RecordKind.Individual:
-					ReadIndividuals();
+					ReadIndividualRecord();
 					break;
 				case TagTables.RecordKind.Source:
-					ReadSources();
+					ReadSourceRecord();
 					break;
 				case TagTables.RecordKind.Repository:
-					BuildContacts();
+					ReadRepositoryRecord();
 					break;
 				case TagTables.RecordKind.Note:
-					LoadFamilies();
+					ReadNoteRecord();
 					break;
 				case TagTables.RecordKind.Multimedia:
-					BuildReferences();
+					ReadMultimediaRecord();
 					break;
 				case TagTables.RecordKind.Submitter:
-					BuildEntities();
+					ReadSubmitterRecord();
 					break;
 				case TagTables.RecordKind.Submission:
-					ReadDates();
+					SkipSubmissionRecord();
 					break;
 				case TagTables.RecordKind.Family:
-					LoadIndividuals();
+					ReadFamilyRecord();
 					break;
 				case TagTables.RecordKind.Task:
-					ReadIncidents();
+					ReadTaskRecord();
 					break;
 				case TagTables.RecordKind.SharedNote:
 					ReadNotes();
@@ -185,7 +185,7 @@ namespace FamilyTreeExport
 				switch (definition.Kind)
 				{
 				case TagTables.HeaderTag.Source:
-					ProcessFieldEntries();
+					ReadHeaderSource();
 					break;
 				case TagTables.HeaderTag.Destination:
 					SetDestination(currentContext, ReadNextValue());
