@@ -15,8 +15,8 @@ namespace FamilyTreeExport
     private sealed partial class CachedDelegates
     {
       public static readonly CachedDelegates Instance = new CachedDelegates();
-      public static Func<KeyValuePair<string, Gedcom5.Individual>, string> FaceKeySelector;
-      public static Func<KeyValuePair<string, Gedcom5.Individual>, List<Gedcom5.ObjectLink>> FaceChildrenSelector;
+      public static Func<KeyValuePair<string, Gedcom5.Individual>, string> IndividualKeySelector;
+      public static Func<KeyValuePair<string, Gedcom5.Individual>, List<Gedcom5.ObjectLink>> IndividualChildrenSelector;
       public static Func<KeyValuePair<string, Gedcom5.Source2>, string> SourceKeySelector;
       public static Func<KeyValuePair<string, Gedcom5.Source2>, List<Gedcom5.ObjectLink>> SourceChildrenSelector;
       public static Func<KeyValuePair<string, Gedcom5.Family2>, string> FamilyKeySelector;
@@ -25,15 +25,15 @@ namespace FamilyTreeExport
       public static Func<KeyValuePair<string, Gedcom5.Repository2>, List<Gedcom5.ObjectLink>> RepositoryChildrenSelector;
       public static Func<KeyValuePair<string, Gedcom5.Submitter>, string> SubmitterKeySelector;
       public static Func<KeyValuePair<string, Gedcom5.Submitter>, List<Gedcom5.ObjectLink>> SubmitterChildrenSelector;
-      public static Func<KeyValuePair<string, Gedcom5.ResearchTask>, string> MultimediaKeySelector;
-      public static Func<KeyValuePair<string, Gedcom5.ResearchTask>, List<Gedcom5.ObjectLink>> MultimediaChildrenSelector;
+      public static Func<KeyValuePair<string, Gedcom5.ResearchTask>, string> TaskKeySelector;
+      public static Func<KeyValuePair<string, Gedcom5.ResearchTask>, List<Gedcom5.ObjectLink>> TaskChildrenSelector;
       public static Func<Gedcom5.MultimediaRecord, bool> IsNamedKey;
       public static Func<Gedcom5.MultimediaRecord, bool> IsNamedKeyAlternate;
       public static Func<Gedcom5.MultimediaRecord, bool> IsNamedKeyPresent;
       public static Func<Gedcom5.Note, string> NoteTextSelector;
 
-      internal string GetFaceKey(KeyValuePair<string, Gedcom5.Individual> x) { return x.Key; }
-      internal List<Gedcom5.ObjectLink> GetFaceChildren(KeyValuePair<string, Gedcom5.Individual> x) { return x.Value.GetObjectLinks(); }
+      internal string GetIndividualKey(KeyValuePair<string, Gedcom5.Individual> x) { return x.Key; }
+      internal List<Gedcom5.ObjectLink> GetIndividualChildren(KeyValuePair<string, Gedcom5.Individual> x) { return x.Value.GetObjectLinks(); }
       internal string GetSourceKey(KeyValuePair<string, Gedcom5.Source2> x) { return x.Key; }
       internal List<Gedcom5.ObjectLink> GetSourceChildren(KeyValuePair<string, Gedcom5.Source2> x) { return x.Value.GetObjectLinks(); }
       internal string GetFamilyKey(KeyValuePair<string, Gedcom5.Family2> x) { return x.Key; }
@@ -42,8 +42,8 @@ namespace FamilyTreeExport
       internal List<Gedcom5.ObjectLink> GetRepositoryChildren(KeyValuePair<string, Gedcom5.Repository2> x) { return x.Value.GetObjectLinks(); }
       internal string GetSubmitterKey(KeyValuePair<string, Gedcom5.Submitter> x) { return x.Key; }
       internal List<Gedcom5.ObjectLink> GetSubmitterChildren(KeyValuePair<string, Gedcom5.Submitter> x) { return x.Value.GetObjectLinks(); }
-      internal string GetMultimediaKey(KeyValuePair<string, Gedcom5.ResearchTask> x) { return x.Key; }
-      internal List<Gedcom5.ObjectLink> GetMultimediaChildren(KeyValuePair<string, Gedcom5.ResearchTask> x) { return x.Value.GetObjectLinks(); }
+      internal string GetTaskKey(KeyValuePair<string, Gedcom5.ResearchTask> x) { return x.Key; }
+      internal List<Gedcom5.ObjectLink> GetTaskChildren(KeyValuePair<string, Gedcom5.ResearchTask> x) { return x.Value.GetObjectLinks(); }
       internal string GetNoteText(Gedcom5.Note n) { return n.Text; }
 
       // A Quality value lies in 0 to 1 and a Rating value in 0 to 5, both ends included.

@@ -43,9 +43,9 @@ namespace FamilyTreeExport
 			ConvertUniqueIds(((Gedcom2.Gedcom5.RecordLink)archive).GetObjectLinks(), ((DataCollection)dataCollection).FamilyProperties.CustomIds);
 			ApplyRecordDate(GetRecordReferenceText(archive), GetFamilyProperties(dataCollection), null);
 
-			// The home person id is resolved against customIdNames, so it depends on state built
+			// The home person id is resolved against personIdMap, so it depends on state built
 			// before this method runs; an id that does not resolve is stored as null.
-			string homePersonId = ResolveIdOrNull(GetSourceSummary(currentContext), customIdNames);
+			string homePersonId = ResolveIdOrNull(GetSourceSummary(currentContext), personIdMap);
 			SetHomePersonId((DataCollection)dataCollection, homePersonId);
 		}
 
@@ -56,7 +56,7 @@ namespace FamilyTreeExport
 		{
 			// Records are added in the enumeration order of the dictionary's Values, which the
 			// code does not sort.
-			foreach (Gedcom2.Gedcom5.ResearchTask record in taskRecords.Values)
+			foreach (Gedcom2.Gedcom5.ResearchTask record in tasksById.Values)
 			{
 				Telvozo.MyFamilyTree.Task task = (Telvozo.MyFamilyTree.Task)GetAuthorList(record);
 				((DataCollection)dataCollection).TaskCollection.Add(task);
@@ -68,7 +68,7 @@ namespace FamilyTreeExport
 		/// </summary>
 		static void ReadAuthors()
 		{
-			foreach (Gedcom2.Gedcom5.Submitter record in authorRecords.Values)
+			foreach (Gedcom2.Gedcom5.Submitter record in submittersById.Values)
 			{
 				Author author = (Author)GetRepositoryList(record);
 				((Collection<Author>)GetAuthorCollection(dataCollection)).Add(author);
@@ -82,7 +82,7 @@ namespace FamilyTreeExport
 		{
 			// A multimedia record may yield several packaged files, or none; each one is added
 			// separately.
-			foreach (Gedcom2.Gedcom5.MultimediaRecord record in familyCrestLookup.Values)
+			foreach (Gedcom2.Gedcom5.MultimediaRecord record in multimediaById.Values)
 			{
 				foreach (PackagedFile packagedFile in ConvertToPackagedFiles(record))
 				{
@@ -96,7 +96,7 @@ namespace FamilyTreeExport
 		/// </summary>
 		static void ReadRepositories()
 		{
-			foreach (Gedcom2.Gedcom5.Repository2 record in noteRecords.Values)
+			foreach (Gedcom2.Gedcom5.Repository2 record in repositoriesById.Values)
 			{
 				Repository repository = (Repository)GetTaskList(record);
 				((DataCollection)dataCollection).RepositoryCollection.Add(repository);

@@ -75,7 +75,7 @@ namespace FamilyTreeExport
 				// When the note's id matches a shared note record, text, change date, ids and
 				// citations come from that shared record; otherwise the inline text and citations
 				// are used.
-				if (!string.IsNullOrWhiteSpace(note.Id) && childRecords.TryGetValue(note.Id, out xref))
+				if (!string.IsNullOrWhiteSpace(note.Id) && sharedNotesById.TryGetValue(note.Id, out xref))
 				{
 					added.Text = xref.Text;
 					added.IsChartNote = note.IsChartNote;
@@ -127,7 +127,7 @@ namespace FamilyTreeExport
 
 			{ // add notes
 				OpenGedcom.SharedNote xref;
-				if (!IsBlankText(((OpenGedcom.Note)item).Id) && childRecords.TryGetValue(((OpenGedcom.Note)item).Id, out xref))
+				if (!IsBlankText(((OpenGedcom.Note)item).Id) && sharedNotesById.TryGetValue(((OpenGedcom.Note)item).Id, out xref))
 				{
 					note.Text = (string)GetNoteText(xref);
 					ApplyRecordDate(GetNoteFormatted(xref), note, null);
@@ -183,7 +183,7 @@ namespace FamilyTreeExport
 			foreach (var mm in mms)
 			{
 				OpenGedcom.MultimediaRecord map;
-				if (familyCrestLookup.TryGetValue(mm, out map) && ((IEnumerable<string>)map.GetMediaNames()).Any())
+				if (multimediaById.TryGetValue(mm, out map) && ((IEnumerable<string>)map.GetMediaNames()).Any())
 				{
                     CollectionUtilities.CollectionExtensions.AddRange<string>(target, map.GetMediaNames());
 				}
@@ -199,7 +199,7 @@ namespace FamilyTreeExport
 			foreach (var cit in cits)
 			{
 				var item = new Citation();
-				item.Source          = ResolveIdOrNull(cit.Id, familyTagNames);
+				item.Source          = ResolveIdOrNull(cit.Id, sourceIdMap);
 				item.Page            = cit.Page;
 				(var role, var Role) = MapRole(cit.Role);
 				item.Role            = role;
@@ -354,7 +354,7 @@ namespace FamilyTreeExport
 				// A linked person id takes priority over a free-text name, so at most one of the
 				// two is set.
 				if (!string.IsNullOrWhiteSpace(item.Person))
-					xrf.PersonId = ResolveIdOrNull(item.Person, customIdNames);
+					xrf.PersonId = ResolveIdOrNull(item.Person, personIdMap);
 				else if (!string.IsNullOrWhiteSpace(item.Name))
 					xrf.PersonName = item.Name;
 				(var role, var Role) = MapRole(item.Role);
@@ -733,7 +733,7 @@ namespace FamilyTreeExport
 		private static Person FindPerson(object xref)
 		{
 			string id;
-			if (!IsBlankText(xref) && customIdNames.TryGetValue((string)xref, out id))
+			if (!IsBlankText(xref) && personIdMap.TryGetValue((string)xref, out id))
 				return ((DataCollection)dataCollection).PeopleCollection.Find(id, null);
 
 			return null;

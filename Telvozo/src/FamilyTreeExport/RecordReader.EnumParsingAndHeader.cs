@@ -190,21 +190,21 @@ namespace FamilyTreeExport
         /// </summary>
         private static void ResetCaches()
         {
-            ClearStringMap(customIdNames);
-            ClearStringMap(familyTagNames);
-            ClearStringMap(dateTags);
-            ClearStringMap(authorLabels);
+            ClearStringMap(personIdMap);
+            ClearStringMap(sourceIdMap);
+            ClearStringMap(repositoryIdMap);
+            ClearStringMap(authorIdMap);
             ClearStringMap(familyIdMap);
-            categoryNames.Clear();
+            taskIdMap.Clear();
 
-            familyRecords.Clear();
+            individualsById.Clear();
             ClearSourceMap(sourcesById);
-            ClearCitationMap(childRecords);
-            ClearNameMap(familyCrestLookup);
-            ClearRepositoryMap(noteRecords);
-            authorRecords.Clear();
-            ClearFamilyMap(familyRecords2);
-            ClearMultimediaMap(taskRecords);
+            ClearCitationMap(sharedNotesById);
+            ClearNameMap(multimediaById);
+            ClearRepositoryMap(repositoriesById);
+            submittersById.Clear();
+            ClearFamilyMap(familiesById);
+            ClearMultimediaMap(tasksById);
 
             currentContext = new Gedcom5.Header2();
             archive = new Gedcom5.RecordLink();

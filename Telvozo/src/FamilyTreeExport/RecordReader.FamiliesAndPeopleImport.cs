@@ -18,7 +18,7 @@ namespace FamilyTreeExport
         /// </summary>
         private static void ImportRecords()
         {
-            foreach (Gedcom5.Family2 family in familyRecords2.Values)
+            foreach (Gedcom5.Family2 family in familiesById.Values)
             {
                 // One filter is made per family so that the alias, event and family-link matches
                 // below are limited to this family.
@@ -51,7 +51,7 @@ namespace FamilyTreeExport
                     SpouseLink spouseLink = new SpouseLink() { Id = familyId };
 
                     NoteCollection husbandNotes = new NoteCollection();
-                    if (!IsEmptyText(family.Husband) && familyRecords.TryGetValue((string)GetFamilyHusband(family), out Gedcom5.Individual husbandRecord))
+                    if (!IsEmptyText(family.Husband) && individualsById.TryGetValue((string)GetFamilyHusband(family), out Gedcom5.Individual husbandRecord))
                     {
                         // Notes come only from the first alias that matches this family. When
                         // there is no such alias, the note collection stays empty.
@@ -60,7 +60,7 @@ namespace FamilyTreeExport
                     }
 
                     NoteCollection wifeNotes = new NoteCollection();
-                    if (!IsEmptyText(GetFamilyWife(family)) && familyRecords.TryGetValue((string)GetFamilyWife(family), out Gedcom5.Individual wifeRecord))
+                    if (!IsEmptyText(GetFamilyWife(family)) && individualsById.TryGetValue((string)GetFamilyWife(family), out Gedcom5.Individual wifeRecord))
                     {
                         Gedcom5.Alias wifeAlias = wifeRecord.GetAliases().FirstOrDefault(filter.MatchesSourceChangeFamily);
                         ConvertNotes(wifeAlias?.Notes, wifeNotes);
@@ -68,7 +68,7 @@ namespace FamilyTreeExport
 
                     spouseLink.Privacy = ConvertPrivacy(family.GetRestriction(), GetFamilyIsPrivate(family), GetFamilyIsReadOnly(family));
                     ConvertUniqueIds(family.GetObjectLinks(), spouseLink.CustomIds);
-                    AddMappedIdsToCollection(family.GetEventNames(), spouseLink.Authors, authorLabels);
+                    AddMappedIdsToCollection(family.GetEventNames(), spouseLink.Authors, authorIdMap);
                     ConvertCitations(family.Citations, GetSpouseCitations(spouseLink));
                     ConvertNotes(family.Notes, GetRelationshipNotes(spouseLink));
                     ConvertMultimediaLinks(family.Multimedia, spouseLink.Multimedia);
@@ -118,7 +118,7 @@ namespace FamilyTreeExport
                 {
                     // A child is skipped silently when its reference has no mapped id or no person
                     // was created for it. Its link to this family is then lost.
-                    if (!customIdNames.TryGetValue((string)GetChildLink(childLink), out string personId))
+                    if (!personIdMap.TryGetValue((string)GetChildLink(childLink), out string personId))
                     {
                         continue;
                     }
@@ -133,7 +133,7 @@ namespace FamilyTreeExport
                     // helpers.
                     List<Gedcom5.Event> childEvents = null;
                     Gedcom5.FamilyLink familyLink = null;
-                    if (familyRecords.TryGetValue((string)GetChildLink(childLink), out Gedcom5.Individual childRecord))
+                    if (individualsById.TryGetValue((string)GetChildLink(childLink), out Gedcom5.Individual childRecord))
                     {
                         childEvents = childRecord.Facts.Where(filter.MatchesEventFamily).ToList();
                         familyLink = childRecord.GetFamilyLinks().FirstOrDefault(filter.MatchesStatusFamily);
@@ -229,7 +229,7 @@ namespace FamilyTreeExport
         /// </summary>
         private static void ImportPeople()
         {
-            foreach (Gedcom5.Individual individual in familyRecords.Values)
+            foreach (Gedcom5.Individual individual in individualsById.Values)
             {
                 Person person = (Person)GetRelationIndex(individual);
                 ((DataCollection)dataCollection).PeopleCollection.Add(person);

@@ -17,7 +17,7 @@ namespace FamilyTreeExport
             // the loop by level alone.
             byte? startLevel = GetCurrentRecord().Level;
             Family2 value = new Family2();
-            value.Id = GetUniqueKeyOrDefault<Family2>(familyRecords2);
+            value.Id = GetUniqueKeyOrDefault<Family2>(familiesById);
             // The loop also stops when a context becomes active. The record built so far is still
             // stored at the end.
             while (HasPendingItems() && !HasActiveContext())
@@ -143,7 +143,7 @@ namespace FamilyTreeExport
             }
             // Indexer assignment replaces any family already stored under the same key instead of
             // throwing on a duplicate.
-            familyRecords2[value.Id] = value;
+            familiesById[value.Id] = value;
         }
 
         private static void ReadNoteRecord()
@@ -151,7 +151,7 @@ namespace FamilyTreeExport
             byte? startLevel = GetCurrentRecord().Level;
             SharedNote value = new SharedNote();
             // The key comes before the text so that the note is keyed even when it has no text.
-            SetNoteId(value, GetUniqueKeyOrDefault<SharedNote>(childRecords));
+            SetNoteId(value, GetUniqueKeyOrDefault<SharedNote>(sharedNotesById));
             // The text on the opening line is the start of the note. Later continuation and
             // concatenation lines add to it in file order.
             SetNoteText(value, GetCurrentRecord().Data);
@@ -205,7 +205,7 @@ namespace FamilyTreeExport
                 }
             }
             // A later note with the same key overwrites the earlier one.
-            childRecords[(string)GetNoteId(value)] = value;
+            sharedNotesById[(string)GetNoteId(value)] = value;
         }
     }
 }

@@ -21,8 +21,8 @@ namespace FamilyTreeExport
 			byte? level = GetCurrentRecord().Level;
 			var individual = new Gedcom5.Individual();
 			// The key is taken before any tags are read, so a record with no lines still ends up
-			// in familyRecords under its own key.
-			individual.Id = GetUniqueKeyOrDefault<Gedcom5.Individual>(familyRecords);
+			// in individualsById under its own key.
+			individual.Id = GetUniqueKeyOrDefault<Gedcom5.Individual>(individualsById);
 
 			// The loop ends at the end of input, at a top-level line, or at a line no deeper than
 			// the record header, so a malformed nesting cannot pull the next record's lines into
@@ -243,9 +243,9 @@ namespace FamilyTreeExport
 				}
 			}
 
-			// A later record with the same key overwrites the earlier one in familyRecords rather
+			// A later record with the same key overwrites the earlier one in individualsById rather
 			// than raising an error.
-			familyRecords[(string)GetPersonId(individual)] = individual;
+			individualsById[(string)GetPersonId(individual)] = individual;
 		}
 
 		/// <summary>

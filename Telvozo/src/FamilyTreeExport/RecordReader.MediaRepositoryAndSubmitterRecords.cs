@@ -18,9 +18,9 @@ namespace FamilyTreeExport
             Gedcom5.MediaFile file = new Gedcom5.MediaFile();
             Gedcom5.MultimediaRecord record = new Gedcom5.MultimediaRecord();
             SetFactOrdinal(record, GetStoreCounter());
-            // The identifier is drawn against familyCrestLookup, the same table the record is
+            // The identifier is drawn against multimediaById, the same table the record is
             // stored in at the end.
-            SetFactId(record, GetUniqueKeyOrDefault<Gedcom5.MultimediaRecord>(familyCrestLookup));
+            SetFactId(record, GetUniqueKeyOrDefault<Gedcom5.MultimediaRecord>(multimediaById));
 
             // Only lines nested deeper than the opening line belong to this record. The loop also
             // stops once input runs out or a context becomes active, and the record is still
@@ -163,16 +163,16 @@ namespace FamilyTreeExport
 
             // The record is stored under its identifier by indexer assignment, so an existing
             // entry with the same key is replaced, not duplicated.
-            familyCrestLookup[(string)GetFactId(record)] = record;
+            multimediaById[(string)GetFactId(record)] = record;
         }
 
         private static void ReadRepositoryRecord()
         {
             byte? level = GetCurrentRecord().Level;
             Gedcom5.Repository2 repository = new Gedcom5.Repository2();
-            // The key is chosen against noteRecords, which is also where the repository is stored
+            // The key is chosen against repositoriesById, which is also where the repository is stored
             // when its lines end.
-            SetContactId(repository, GetUniqueKeyOrDefault<Gedcom5.Repository2>(noteRecords));
+            SetContactId(repository, GetUniqueKeyOrDefault<Gedcom5.Repository2>(repositoriesById));
 
             while (HasPendingItems() && !HasActiveContext())
             {
@@ -248,15 +248,15 @@ namespace FamilyTreeExport
 
             // The repository is stored even if the loop ended early, and replaces any earlier
             // entry with the same identifier.
-            noteRecords[(string)GetContactId(repository)] = repository;
+            repositoriesById[(string)GetContactId(repository)] = repository;
         }
 
         private static void ReadSubmitterRecord()
         {
             byte? level = GetCurrentRecord().Level;
             Gedcom5.Submitter submitter = new Gedcom5.Submitter();
-            // The submitter key is drawn against authorRecords, the table it is finally stored in.
-            SetAgentId(submitter, GetUniqueKeyOrDefault<Gedcom5.Submitter>(authorRecords));
+            // The submitter key is drawn against submittersById, the table it is finally stored in.
+            SetAgentId(submitter, GetUniqueKeyOrDefault<Gedcom5.Submitter>(submittersById));
 
             while (HasPendingItems() && !HasActiveContext())
             {
@@ -344,7 +344,7 @@ namespace FamilyTreeExport
             }
 
             // Storing by key overwrites any submitter already held under the same identifier.
-            authorRecords[(string)GetAgentId(submitter)] = submitter;
+            submittersById[(string)GetAgentId(submitter)] = submitter;
         }
     }
 }

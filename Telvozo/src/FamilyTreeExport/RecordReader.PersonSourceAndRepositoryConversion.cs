@@ -27,7 +27,7 @@ namespace FamilyTreeExport
             // everything below adds to this same collection.
             ClearFactCollection( facts );
             // When the record's id has no entry in the mapping, a default id is used instead.
-            SetObjectBaseId( person, ResolveIdOrDefault( GetPersonId( n ), customIdNames ) );
+            SetObjectBaseId( person, ResolveIdOrDefault( GetPersonId( n ), personIdMap ) );
             SetBiologySex( GetPersonBiology( person ), GetSexValue( GetPersonSex( n ) ) );
             person.Privacy = (Privacy)CreatePersonRecord( GetPersonSummaryText( n ), IsPersonPrivate( n ), IsPersonReadOnly( n ) );
             CopyNames( individual.Names, person );
@@ -38,10 +38,10 @@ namespace FamilyTreeExport
             ApplyRecordDate( GetPersonLabel( n ), person, person.LastSavedNotes );
             // Each list is mapped through its own lookup table. The titles use the author labels,
             // while the others share the custom id names.
-            AddMappedIdsToCollection( individual.GetReservations(), person.AncestralInterests, customIdNames );
-            AddMappedIdsToCollection( individual.GetFamilyNames(), person.DescendantInterests, customIdNames );
-            AddMappedIdsToCollection( individual.GetNicknames(), person.Aliases, customIdNames );
-            AddMappedIdsToCollection( individual.GetTitles(), person.Authors, authorLabels );
+            AddMappedIdsToCollection( individual.GetReservations(), person.AncestralInterests, personIdMap );
+            AddMappedIdsToCollection( individual.GetFamilyNames(), person.DescendantInterests, personIdMap );
+            AddMappedIdsToCollection( individual.GetNicknames(), person.Aliases, personIdMap );
+            AddMappedIdsToCollection( individual.GetTitles(), person.Authors, authorIdMap );
             ConvertAssociations( individual.Associations, person.Associations );
             ApplyPersonFlag1( person, individual.Flag1 );
             ApplyPersonFlag2( person, GetPersonFlag2( n ) );
@@ -56,10 +56,10 @@ namespace FamilyTreeExport
 
             // A missing crest reference becomes an empty key, so the lookup simply fails instead
             // of being given null. When several media names are listed, only the first is used.
-            if ( familyCrestLookup.TryGetValue( individual.FamilyCrest ?? String.Empty, out var familyCrest ) )
+            if ( multimediaById.TryGetValue( individual.FamilyCrest ?? String.Empty, out var familyCrest ) )
                 ApplyPersonFamilyCrestId( person, ((IEnumerable<string>)familyCrest.GetMediaNames()).FirstOrDefault() );
 
-            if ( familyCrestLookup.TryGetValue( individual.GetCrestSource() ?? String.Empty, out var crestSource ) ) {
+            if ( multimediaById.TryGetValue( individual.GetCrestSource() ?? String.Empty, out var crestSource ) ) {
                 ApplyPersonPrimaryImageId( person, ((IEnumerable<string>)crestSource.GetMediaNames()).FirstOrDefault() );
                 // Face data is only copied when a primary image exists, because the face box has
                 // no meaning without an image.
@@ -208,7 +208,7 @@ namespace FamilyTreeExport
         private static Source MapSource( object n ) {
             var gedcomSource = (Gedcom2.Gedcom5.Source2)n;
             var source = new Source();
-            SetObjectBaseId( source, ResolveIdOrDefault( GetCitationId( n ), familyTagNames ) );
+            SetObjectBaseId( source, ResolveIdOrDefault( GetCitationId( n ), sourceIdMap ) );
             source.Abbreviation = gedcomSource.Abbreviation;
             source.Title = gedcomSource.Title;
             source.Author = gedcomSource.Author;
@@ -238,7 +238,7 @@ namespace FamilyTreeExport
                     var repositoryCitationInstance = new SourceRepositoryCitation();
                     // When the repository id cannot be resolved, the Repository is left null
                     // rather than given a default.
-                    repositoryCitationInstance.Repository = ResolveIdOrNull( repositoryCitation.Id, dateTags );
+                    repositoryCitationInstance.Repository = ResolveIdOrNull( repositoryCitation.Id, repositoryIdMap );
                     repositoryCitationInstance.CallNumber = callNumber.CallNumber;
                     // The mapped call-number type supplies two values, a multimedia type and a
                     // location, and each is stored separately.
@@ -269,7 +269,7 @@ namespace FamilyTreeExport
         private static Telvozo.MyFamilyTree.Repository MapRepository( object n ) {
             var gedcomRepository = (Gedcom2.Gedcom5.Repository2)n;
             var repository = new Telvozo.MyFamilyTree.Repository();
-            SetObjectBaseId( repository, ResolveIdOrDefault( GetContactId( n ), dateTags ) );
+            SetObjectBaseId( repository, ResolveIdOrDefault( GetContactId( n ), repositoryIdMap ) );
             repository.Title = gedcomRepository.Name;
             ConvertAddress( GetContactAddress( n ), gedcomRepository.GetPhones(), gedcomRepository.GetFaxes(), gedcomRepository.GetEmails(), gedcomRepository.GetWebsites(), repository.Address );
             ConvertNotes( gedcomRepository.Notes, repository.Notes );

@@ -65,7 +65,7 @@ namespace FamilyTreeExport
             Gedcom5.ResearchTask task = new Gedcom5.ResearchTask();
             // The task gets an id before its children are read, because it is stored under that id
             // once the loop ends.
-            SetTaskId(task, GetUniqueKeyOrDefault<Gedcom5.ResearchTask>(taskRecords));
+            SetTaskId(task, GetUniqueKeyOrDefault<Gedcom5.ResearchTask>(tasksById));
             while (HasPendingItems() && !HasActiveContext())
             {
                 FlushItem();
@@ -170,7 +170,7 @@ namespace FamilyTreeExport
 
             // The task is stored even when no child line was read. An existing task with the same
             // id is replaced, not added a second time.
-            taskRecords[task.Id] = task;
+            tasksById[task.Id] = task;
         }
 
         private static void SkipSubmissionRecord()
@@ -333,7 +333,7 @@ namespace FamilyTreeExport
 
             // Dictionary.Add throws when a record with the same id is already in the lookup,
             // unlike the indexer used for research tasks.
-            familyCrestLookup.Add(record.Id, record);
+            multimediaById.Add(record.Id, record);
             // The caller receives the id under which the record was added to the lookup.
             return (string)GetFactId(record);
         }

@@ -7,12 +7,12 @@ namespace FamilyTreeExport
 			// Each call flattens one record kind into key → object links and fills the matching id
 			// map. ToDictionary throws on a duplicate key, so one repeated key aborts the whole
 			// load.
-			AssignIdentifiers ( System.Linq.Enumerable.ToDictionary ( familyRecords , RecordReader.CachedDelegates.FaceKeySelector ?? ( RecordReader.CachedDelegates.FaceKeySelector = new System.Func< System.Collections.Generic.KeyValuePair< string , Gedcom2.Gedcom5.Individual > , string > ( RecordReader.CachedDelegates.Instance.GetFaceKey ) ) , RecordReader.CachedDelegates.FaceChildrenSelector ?? ( RecordReader.CachedDelegates.FaceChildrenSelector = new System.Func< System.Collections.Generic.KeyValuePair< string , Gedcom2.Gedcom5.Individual > , System.Collections.Generic.List< Gedcom2.Gedcom5.ObjectLink > > ( RecordReader.CachedDelegates.Instance.GetFaceChildren ) ) ) , customIdNames ) ;
-			AssignIdentifiers ( System.Linq.Enumerable.ToDictionary ( sourcesById , RecordReader.CachedDelegates.SourceKeySelector ?? ( RecordReader.CachedDelegates.SourceKeySelector = new System.Func< System.Collections.Generic.KeyValuePair< string , Gedcom2.Gedcom5.Source2 > , string > ( RecordReader.CachedDelegates.Instance.GetSourceKey ) ) , RecordReader.CachedDelegates.SourceChildrenSelector ?? ( RecordReader.CachedDelegates.SourceChildrenSelector = new System.Func< System.Collections.Generic.KeyValuePair< string , Gedcom2.Gedcom5.Source2 > , System.Collections.Generic.List< Gedcom2.Gedcom5.ObjectLink > > ( RecordReader.CachedDelegates.Instance.GetSourceChildren ) ) ) , familyTagNames ) ;
-			AssignIdentifiers ( System.Linq.Enumerable.ToDictionary ( familyRecords2 , RecordReader.CachedDelegates.FamilyKeySelector ?? ( RecordReader.CachedDelegates.FamilyKeySelector = new System.Func< System.Collections.Generic.KeyValuePair< string , Gedcom2.Gedcom5.Family2 > , string > ( RecordReader.CachedDelegates.Instance.GetFamilyKey ) ) , RecordReader.CachedDelegates.FamilyChildrenSelector ?? ( RecordReader.CachedDelegates.FamilyChildrenSelector = new System.Func< System.Collections.Generic.KeyValuePair< string , Gedcom2.Gedcom5.Family2 > , System.Collections.Generic.List< Gedcom2.Gedcom5.ObjectLink > > ( RecordReader.CachedDelegates.Instance.GetFamilyChildren ) ) ) , familyIdMap ) ;
-			AssignIdentifiers ( System.Linq.Enumerable.ToDictionary ( noteRecords , RecordReader.CachedDelegates.RepositoryKeySelector ?? ( RecordReader.CachedDelegates.RepositoryKeySelector = new System.Func< System.Collections.Generic.KeyValuePair< string , Gedcom2.Gedcom5.Repository2 > , string > ( RecordReader.CachedDelegates.Instance.GetRepositoryKey ) ) , RecordReader.CachedDelegates.RepositoryChildrenSelector ?? ( RecordReader.CachedDelegates.RepositoryChildrenSelector = new System.Func< System.Collections.Generic.KeyValuePair< string , Gedcom2.Gedcom5.Repository2 > , System.Collections.Generic.List< Gedcom2.Gedcom5.ObjectLink > > ( RecordReader.CachedDelegates.Instance.GetRepositoryChildren ) ) ) , dateTags ) ;
-			AssignIdentifiers ( System.Linq.Enumerable.ToDictionary ( authorRecords , RecordReader.CachedDelegates.SubmitterKeySelector ?? ( RecordReader.CachedDelegates.SubmitterKeySelector = new System.Func< System.Collections.Generic.KeyValuePair< string , Gedcom2.Gedcom5.Submitter > , string > ( RecordReader.CachedDelegates.Instance.GetSubmitterKey ) ) , RecordReader.CachedDelegates.SubmitterChildrenSelector ?? ( RecordReader.CachedDelegates.SubmitterChildrenSelector = new System.Func< System.Collections.Generic.KeyValuePair< string , Gedcom2.Gedcom5.Submitter > , System.Collections.Generic.List< Gedcom2.Gedcom5.ObjectLink > > ( RecordReader.CachedDelegates.Instance.GetSubmitterChildren ) ) ) , authorLabels ) ;
-			AssignIdentifiers ( System.Linq.Enumerable.ToDictionary ( taskRecords , RecordReader.CachedDelegates.MultimediaKeySelector ?? ( RecordReader.CachedDelegates.MultimediaKeySelector = new System.Func< System.Collections.Generic.KeyValuePair< string , Gedcom2.Gedcom5.ResearchTask > , string > ( RecordReader.CachedDelegates.Instance.GetMultimediaKey ) ) , RecordReader.CachedDelegates.MultimediaChildrenSelector ?? ( RecordReader.CachedDelegates.MultimediaChildrenSelector = new System.Func< System.Collections.Generic.KeyValuePair< string , Gedcom2.Gedcom5.ResearchTask > , System.Collections.Generic.List< Gedcom2.Gedcom5.ObjectLink > > ( RecordReader.CachedDelegates.Instance.GetMultimediaChildren ) ) ) , categoryNames ) ;
+			AssignIdentifiers ( System.Linq.Enumerable.ToDictionary ( individualsById , RecordReader.CachedDelegates.IndividualKeySelector ?? ( RecordReader.CachedDelegates.IndividualKeySelector = new System.Func< System.Collections.Generic.KeyValuePair< string , Gedcom2.Gedcom5.Individual > , string > ( RecordReader.CachedDelegates.Instance.GetIndividualKey ) ) , RecordReader.CachedDelegates.IndividualChildrenSelector ?? ( RecordReader.CachedDelegates.IndividualChildrenSelector = new System.Func< System.Collections.Generic.KeyValuePair< string , Gedcom2.Gedcom5.Individual > , System.Collections.Generic.List< Gedcom2.Gedcom5.ObjectLink > > ( RecordReader.CachedDelegates.Instance.GetIndividualChildren ) ) ) , personIdMap ) ;
+			AssignIdentifiers ( System.Linq.Enumerable.ToDictionary ( sourcesById , RecordReader.CachedDelegates.SourceKeySelector ?? ( RecordReader.CachedDelegates.SourceKeySelector = new System.Func< System.Collections.Generic.KeyValuePair< string , Gedcom2.Gedcom5.Source2 > , string > ( RecordReader.CachedDelegates.Instance.GetSourceKey ) ) , RecordReader.CachedDelegates.SourceChildrenSelector ?? ( RecordReader.CachedDelegates.SourceChildrenSelector = new System.Func< System.Collections.Generic.KeyValuePair< string , Gedcom2.Gedcom5.Source2 > , System.Collections.Generic.List< Gedcom2.Gedcom5.ObjectLink > > ( RecordReader.CachedDelegates.Instance.GetSourceChildren ) ) ) , sourceIdMap ) ;
+			AssignIdentifiers ( System.Linq.Enumerable.ToDictionary ( familiesById , RecordReader.CachedDelegates.FamilyKeySelector ?? ( RecordReader.CachedDelegates.FamilyKeySelector = new System.Func< System.Collections.Generic.KeyValuePair< string , Gedcom2.Gedcom5.Family2 > , string > ( RecordReader.CachedDelegates.Instance.GetFamilyKey ) ) , RecordReader.CachedDelegates.FamilyChildrenSelector ?? ( RecordReader.CachedDelegates.FamilyChildrenSelector = new System.Func< System.Collections.Generic.KeyValuePair< string , Gedcom2.Gedcom5.Family2 > , System.Collections.Generic.List< Gedcom2.Gedcom5.ObjectLink > > ( RecordReader.CachedDelegates.Instance.GetFamilyChildren ) ) ) , familyIdMap ) ;
+			AssignIdentifiers ( System.Linq.Enumerable.ToDictionary ( repositoriesById , RecordReader.CachedDelegates.RepositoryKeySelector ?? ( RecordReader.CachedDelegates.RepositoryKeySelector = new System.Func< System.Collections.Generic.KeyValuePair< string , Gedcom2.Gedcom5.Repository2 > , string > ( RecordReader.CachedDelegates.Instance.GetRepositoryKey ) ) , RecordReader.CachedDelegates.RepositoryChildrenSelector ?? ( RecordReader.CachedDelegates.RepositoryChildrenSelector = new System.Func< System.Collections.Generic.KeyValuePair< string , Gedcom2.Gedcom5.Repository2 > , System.Collections.Generic.List< Gedcom2.Gedcom5.ObjectLink > > ( RecordReader.CachedDelegates.Instance.GetRepositoryChildren ) ) ) , repositoryIdMap ) ;
+			AssignIdentifiers ( System.Linq.Enumerable.ToDictionary ( submittersById , RecordReader.CachedDelegates.SubmitterKeySelector ?? ( RecordReader.CachedDelegates.SubmitterKeySelector = new System.Func< System.Collections.Generic.KeyValuePair< string , Gedcom2.Gedcom5.Submitter > , string > ( RecordReader.CachedDelegates.Instance.GetSubmitterKey ) ) , RecordReader.CachedDelegates.SubmitterChildrenSelector ?? ( RecordReader.CachedDelegates.SubmitterChildrenSelector = new System.Func< System.Collections.Generic.KeyValuePair< string , Gedcom2.Gedcom5.Submitter > , System.Collections.Generic.List< Gedcom2.Gedcom5.ObjectLink > > ( RecordReader.CachedDelegates.Instance.GetSubmitterChildren ) ) ) , authorIdMap ) ;
+			AssignIdentifiers ( System.Linq.Enumerable.ToDictionary ( tasksById , RecordReader.CachedDelegates.TaskKeySelector ?? ( RecordReader.CachedDelegates.TaskKeySelector = new System.Func< System.Collections.Generic.KeyValuePair< string , Gedcom2.Gedcom5.ResearchTask > , string > ( RecordReader.CachedDelegates.Instance.GetTaskKey ) ) , RecordReader.CachedDelegates.TaskChildrenSelector ?? ( RecordReader.CachedDelegates.TaskChildrenSelector = new System.Func< System.Collections.Generic.KeyValuePair< string , Gedcom2.Gedcom5.ResearchTask > , System.Collections.Generic.List< Gedcom2.Gedcom5.ObjectLink > > ( RecordReader.CachedDelegates.Instance.GetTaskChildren ) ) ) , taskIdMap ) ;
 		}
 		/// <summary>
 		/// Joins media records stored as linked fragments into one blob, writes it to a cache file
@@ -22,7 +22,7 @@ namespace FamilyTreeExport
 		{
 			// @as holds every candidate. a holds the chain starts (HasBlankKey) and b holds the
 			// continuation records (IsNotBlankValue).
-			var @as = System.Linq.Enumerable.ToList ( System.Linq.Enumerable.Where ( familyCrestLookup.Values , RecordReader.CachedDelegates.IsNamedKey ?? ( RecordReader.CachedDelegates.IsNamedKey = new System.Func< Gedcom2.Gedcom5.MultimediaRecord , bool > ( RecordReader.CachedDelegates.Instance.IsNotBlankKey ) ) ) ) ;
+			var @as = System.Linq.Enumerable.ToList ( System.Linq.Enumerable.Where ( multimediaById.Values , RecordReader.CachedDelegates.IsNamedKey ?? ( RecordReader.CachedDelegates.IsNamedKey = new System.Func< Gedcom2.Gedcom5.MultimediaRecord , bool > ( RecordReader.CachedDelegates.Instance.IsNotBlankKey ) ) ) ) ;
 			var a = System.Linq.Enumerable.ToList ( System.Linq.Enumerable.Where ( @as , RecordReader.CachedDelegates.IsNamedKeyAlternate ?? ( RecordReader.CachedDelegates.IsNamedKeyAlternate = new System.Func< Gedcom2.Gedcom5.MultimediaRecord , bool > ( RecordReader.CachedDelegates.Instance.HasBlankKey ) ) ) ) ;
 			var b = System.Linq.Enumerable.ToList ( System.Linq.Enumerable.Where ( @as , RecordReader.CachedDelegates.IsNamedKeyPresent ?? ( RecordReader.CachedDelegates.IsNamedKeyPresent = new System.Func< Gedcom2.Gedcom5.MultimediaRecord , bool > ( RecordReader.CachedDelegates.Instance.IsNotBlankValue ) ) ) ) ;
 			// Every candidate is flagged first. The flag is cleared only on records whose blob
@@ -79,7 +79,7 @@ namespace FamilyTreeExport
 		private static Telvozo.MyFamilyTree.Task ConvertToTask ( object a )
 		{
 			var b = new Telvozo.MyFamilyTree.Task ( ) ;
-			SetObjectBaseId ( b , ResolveIdOrDefault ( GetTaskId ( a ) , categoryNames ) ) ;
+			SetObjectBaseId ( b , ResolveIdOrDefault ( GetTaskId ( a ) , taskIdMap ) ) ;
 			ApplyTaskDescription ( b , ( ( Gedcom2.Gedcom5.ResearchTask ) a ).Description ) ;
 			ApplyTaskComments ( b , GetTaskComments ( a ) ) ;
 			b.Location = ( ( Gedcom2.Gedcom5.ResearchTask ) a ).Location ;
@@ -89,8 +89,8 @@ namespace FamilyTreeExport
 			ApplyTaskType ( b , GetTaskType ( a ) ) ;
 			// The repository and source ids may end up null when a reference is not in its table.
 			// The task's own id falls back to a default instead.
-			ApplyTaskRepositoryId ( b , ResolveIdOrNull ( GetTaskRepository ( a ) , dateTags ) ) ;
-			ApplyTaskSourceId ( b , ResolveIdOrNull ( GetTaskSource ( a ) , familyTagNames ) ) ;
+			ApplyTaskRepositoryId ( b , ResolveIdOrNull ( GetTaskRepository ( a ) , repositoryIdMap ) ) ;
+			ApplyTaskSourceId ( b , ResolveIdOrNull ( GetTaskSource ( a ) , sourceIdMap ) ) ;
 			ApplyTaskOpenDate ( b , ConvertToCustomDate ( GetTaskOpenDate ( a ) ) ) ;
 			b.ClosedDate = ( Telvozo.MyFamilyTree.CustomDate ) ConvertToCustomDate ( GetTaskClosedDate ( a ) ) ;
 			ApplyTaskReviewDate ( b , ConvertToCustomDate ( GetTaskReviewDate ( a ) ) ) ;
@@ -106,7 +106,7 @@ namespace FamilyTreeExport
 			b.Status = e ;
 			b.CustomStatus = f ;
 			ApplyRecordDate ( GetTaskSummary ( a ) , b , null ) ;
-			AddMappedIdsToCollection ( ( ( Gedcom2.Gedcom5.ResearchTask ) a ).People , b.People , customIdNames ) ;
+			AddMappedIdsToCollection ( ( ( Gedcom2.Gedcom5.ResearchTask ) a ).People , b.People , personIdMap ) ;
 			return b ;
 		}
 		/// <summary>
@@ -187,13 +187,13 @@ namespace FamilyTreeExport
 			return b ;
 		}
 		/// <summary>
-		/// Builds an author from a Submitter record. Its id is mapped through authorLabels.
+		/// Builds an author from a Submitter record. Its id is mapped through authorIdMap.
 		/// </summary>
 		private static Telvozo.MyFamilyTree.Author ConvertToAuthor ( object a )
 		{
 			var s = ( Gedcom2.Gedcom5.Submitter ) a ;
 			var b = new Telvozo.MyFamilyTree.Author ( ) ;
-			SetObjectBaseId ( b , ResolveIdOrDefault ( GetAgentId ( a ) , authorLabels ) ) ;
+			SetObjectBaseId ( b , ResolveIdOrDefault ( GetAgentId ( a ) , authorIdMap ) ) ;
 			ApplyAuthorName ( b , GetAgentName ( a ) ) ;
 			CollectionUtilities.CollectionExtensions.AddRange ( b . Languages , s.Languages ) ;
 			ConvertAddress ( GetAgentAddress ( a ) , s.GetPhones ( ) , s.GetFaxes ( ) , s.GetEmails ( ) , s.GetWebsites ( ) , GetAuthorAddress ( b ) ) ;

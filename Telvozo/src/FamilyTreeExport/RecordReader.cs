@@ -16,37 +16,37 @@ namespace FamilyTreeExport
 
 		private static object dataCollection;
 
-		private static readonly Dictionary<string, string> customIdNames = new Dictionary<string, string>();
+		private static readonly Dictionary<string, string> personIdMap = new Dictionary<string, string>();
 
-		private static readonly Dictionary<string, string> familyTagNames = new Dictionary<string, string>();
+		private static readonly Dictionary<string, string> sourceIdMap = new Dictionary<string, string>();
 
-		private static readonly Dictionary<string, string> dateTags = new Dictionary<string, string>();
+		private static readonly Dictionary<string, string> repositoryIdMap = new Dictionary<string, string>();
 
-		private static readonly Dictionary<string, string> authorLabels = new Dictionary<string, string>();
+		private static readonly Dictionary<string, string> authorIdMap = new Dictionary<string, string>();
 
 		private static readonly Dictionary<string, string> familyIdMap = new Dictionary<string, string>();
 
-		private static readonly Dictionary<string, string> categoryNames = new Dictionary<string, string>();
+		private static readonly Dictionary<string, string> taskIdMap = new Dictionary<string, string>();
 
 		private static object currentContext;
 
 		private static object archive;
 
-		private static readonly Dictionary<string, Gedcom5.Individual> familyRecords = new Dictionary<string, Gedcom5.Individual>();
+		private static readonly Dictionary<string, Gedcom5.Individual> individualsById = new Dictionary<string, Gedcom5.Individual>();
 
 		private static readonly Dictionary<string, Gedcom5.Source2> sourcesById = new Dictionary<string, Gedcom5.Source2>();
 
-		private static readonly Dictionary<string, Gedcom5.Repository2> noteRecords = new Dictionary<string, Gedcom5.Repository2>();
+		private static readonly Dictionary<string, Gedcom5.Repository2> repositoriesById = new Dictionary<string, Gedcom5.Repository2>();
 
-		private static readonly Dictionary<string, Gedcom5.Submitter> authorRecords = new Dictionary<string, Gedcom5.Submitter>();
+		private static readonly Dictionary<string, Gedcom5.Submitter> submittersById = new Dictionary<string, Gedcom5.Submitter>();
 
-		private static readonly Dictionary<string, Gedcom5.MultimediaRecord> familyCrestLookup = new Dictionary<string, Gedcom5.MultimediaRecord>();
+		private static readonly Dictionary<string, Gedcom5.MultimediaRecord> multimediaById = new Dictionary<string, Gedcom5.MultimediaRecord>();
 
-		private static readonly Dictionary<string, Gedcom5.Family2> familyRecords2 = new Dictionary<string, Gedcom5.Family2>();
+		private static readonly Dictionary<string, Gedcom5.Family2> familiesById = new Dictionary<string, Gedcom5.Family2>();
 
-		private static readonly Dictionary<string, Gedcom5.SharedNote> childRecords = new Dictionary<string, Gedcom5.SharedNote>();
+		private static readonly Dictionary<string, Gedcom5.SharedNote> sharedNotesById = new Dictionary<string, Gedcom5.SharedNote>();
 
-		private static readonly Dictionary<string, Gedcom5.ResearchTask> taskRecords = new Dictionary<string, Gedcom5.ResearchTask>();
+		private static readonly Dictionary<string, Gedcom5.ResearchTask> tasksById = new Dictionary<string, Gedcom5.ResearchTask>();
 
 		/// <summary>
 		/// Gedcom Import
