@@ -935,44 +935,44 @@ internal partial class RecordReader : Core.GedcomImporter<Core.Contexts.SpacedTe
 		((Gedcom2.Gedcom5.TypedValue)item).SetText((string)value);
 	}
 
-	internal static void ReloadFamilyIndex()
+	internal static void FillIdMaps()
 	{
-		// Each Reload and Reset helper below runs one import step. The step that runs is the one
+		// Each helper below runs one import step. The step that runs is the one
 		// named in its body, so check the callee before reordering calls.
 		LoadLookupTables();
 	}
 
-	internal static void ReloadPersonIndex()
+	internal static void JoinMediaFragments()
 	{
 		ConvertMediaItems();
 	}
 
-	internal static void ReloadSourceIndex()
+	internal static void AddRepositories()
 	{
 		ReadRepositories();
 	}
 
-	internal static void ReloadRepositoryIndex()
+	internal static void AddSources()
 	{
-		ReadSources2();
+		ReadSources();
 	}
 
-	internal static void ReloadTaskIndex()
+	internal static void AddPeople()
 	{
 		ImportPeople();
 	}
 
-	internal static void ReloadNoteIndex()
+	internal static void AddFamilies()
 	{
-		ImportRecords();
+		ImportFamilies();
 	}
 
-	internal static void ResetDataState()
+	internal static void AddTasks()
 	{
 		ReadTasks();
 	}
 
-	internal static void ResetViewState()
+	internal static void SetFamilyProperties()
 	{
 		ReadFamilyProperties();
 	}

@@ -111,7 +111,7 @@ namespace FamilyTreeExport
     }
 
     /// <summary>
-    /// Limits the alias, event and family-link lookups of ImportRecords to one family.
+    /// Limits the alias, event and family-link lookups of ImportFamilies to one family.
     /// </summary>
     private sealed class EventFilterClosure
     {

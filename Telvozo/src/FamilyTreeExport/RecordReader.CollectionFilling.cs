@@ -106,7 +106,7 @@ namespace FamilyTreeExport
 		/// <summary>
 		/// Reads the sources and adds them as <see cref="Source"/> instances to the data collection.
 		/// </summary>
-		static void ReadSources2()
+		static void ReadSources()
 		{
 			foreach (Gedcom2.Gedcom5.Source2 record in sourcesById.Values)
 			{

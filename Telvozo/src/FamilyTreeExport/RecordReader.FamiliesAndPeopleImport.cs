@@ -16,7 +16,7 @@ namespace FamilyTreeExport
         /// <summary>
         /// Read spouses, custom IDs, multimedia, facts, notes and children.
         /// </summary>
-        private static void ImportRecords()
+        private static void ImportFamilies()
         {
             foreach (Gedcom5.Family2 family in familiesById.Values)
             {

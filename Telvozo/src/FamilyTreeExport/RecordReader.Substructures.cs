@@ -410,21 +410,21 @@ namespace FamilyTreeExport
 		}
 
 		/// <summary>
-		/// The indexes are reloaded first and the state reset after, so that marking non-living
-		/// people runs on the finished collection.
+		/// Every record kind is added first, so that marking non-living people runs on the
+		/// finished collection.
 		/// </summary>
-		private static void ExportTree()
+		private static void FillDataCollection()
 		{
-			ReloadFamilyIndex();
-			ReloadPersonIndex();
+			FillIdMaps();
+			JoinMediaFragments();
 			ReadPackagedFiles();
-			ReloadSourceIndex();
-			ReloadRepositoryIndex();
-			ReloadTaskIndex();
-			ReloadNoteIndex();
+			AddRepositories();
+			AddSources();
+			AddPeople();
+			AddFamilies();
 			ReadAuthors();
-			ResetDataState();
-			ResetViewState();
+			AddTasks();
+			SetFamilyProperties();
 			LivingStatusUpdater.MarkNonLiving(((Telvozo.MyFamilyTree.DataCollection)dataCollection).PeopleCollection);
 		}
 

@@ -71,7 +71,7 @@ namespace FamilyTreeExport
 				SearchPaths = PackagedFileUtil.GetDirectoryCandidates(a, false);
 				dataCollection = c;
 				ProcessRecords();
-				ExportTree();
+				FillDataCollection();
 				WriteLog();
 				return true;
 			}
