@@ -5,7 +5,7 @@ namespace FamilyTreeExport3
     internal abstract partial class FamilyTreeExporter
     {
         /// <summary>
-        /// The person whose multimedia list CollectMediaFiles rebuilds, with the test that a
+        /// The person whose multimedia list ConvertFactLDSType rebuilds, with the test that a
         /// packaged file was tagged with the person's id.
         /// </summary>
         private sealed class PersonContext
@@ -73,7 +73,7 @@ namespace FamilyTreeExport3
         }
 
         /// <summary>
-        /// The tree UpgradeLegacyData works on, with the test for a source whose old repository
+        /// The tree ConvertAuthorAndRepositoryAddresses works on, with the test for a source whose old repository
         /// id names no repository of the tree.
         /// </summary>
         private sealed class UpgradeState

@@ -11,7 +11,7 @@ namespace FamilyTreeExport3
         /// Upgrades data saved by file versions below 1.2: moves old address text into structured
         /// addresses and clears the outdated fields. Data at 1.2 or later is left untouched.
         /// </summary>
-        private static void UpgradeLegacyData                         (             object data,
+        private static void ConvertAuthorAndRepositoryAddresses                         (             object data,
                                                                       object       factSource, double version)
         {
             var state = new UpgradeState();

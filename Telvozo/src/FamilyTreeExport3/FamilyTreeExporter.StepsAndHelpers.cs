@@ -240,7 +240,7 @@ namespace FamilyTreeExport3
         }
         internal static void AdjustPairByRatio(object source, object target, double value)
         {
-            UpgradeLegacyData(source, target, value);
+            ConvertAuthorAndRepositoryAddresses(source, target, value);
         }
         internal static void AdjustPairByInverseRatio(object source, object target, double value)
         {
@@ -268,31 +268,31 @@ namespace FamilyTreeExport3
         }
         internal static void ShiftByOffset(object source, double value, object target)
         {
-            ExportPackage(source, value, target);
+            ConvertLegacyPackagedFiles(source, value, target);
         }
         internal static void ShiftPairByOffset(object source, object target, double value)
         {
-            CollectNotes(source, target, value);
+            ChangeFrom5_1To6(source, target, value);
         }
         internal static void ShiftPairByDelta(object source, object target, double value)
         {
-            CollectCustomDateSummaries(source, target, value);
+            ConvertDateAccuracy(source, target, value);
         }
         internal static void ShiftPairByStep(object source, object target, double value)
         {
-            CollectCustomDates2(source, target, value);
+            ConvertUncertainDate(source, target, value);
         }
         internal static void ScaleByFactor(object source, double value)
         {
-            ApplyFileProperties(source, value);
+            ConvertPhotoPaths(source, value);
         }
         internal static void ScaleByRatio(object source, double value)
         {
-            CollectMediaFiles(source, value);
+            ConvertFactLDSType(source, value);
         }
         internal static void ScaleByCoefficient(object source, double value)
         {
-            ImportDnaRecords(source, value);
+            ConvertDnaFormat(source, value);
         }
         internal static void ScaleWithTarget(object source, double value, object target)
         {
@@ -300,7 +300,7 @@ namespace FamilyTreeExport3
         }
         internal static void ScalePairByFactor(object source, object target, double value)
         {
-            CollectCustomDates(source, target, value);
+            UpConvertAddFactsAndCitationsToSmartDates(source, target, value);
         }
         internal static void ScalePairByRatio(object source, object target, double value)
         {

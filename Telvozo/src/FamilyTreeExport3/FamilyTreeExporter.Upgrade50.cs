@@ -10,7 +10,7 @@ namespace FamilyTreeExport3
 {
     internal abstract partial class FamilyTreeExporter
     {
-        private static void ExportPackage(object sender, double version, object folder)
+        private static void ConvertLegacyPackagedFiles(object sender, double version, object folder)
         {
             // Only files older than version 5 are upgraded. Newer data returns here unchanged, so
             // it is never copied twice.

@@ -11,7 +11,7 @@ namespace FamilyTreeExport3
         /// running twice, so calling this again on the same data would add duplicate age,
         /// identifier, citation and note entries.
         /// </summary>
-        private static void CollectNotes(object collection, object factSource, double version)
+        private static void ChangeFrom5_1To6(object collection, object factSource, double version)
         {
             if (version >= 6)
             {

@@ -6,7 +6,7 @@ namespace FamilyTreeExport3
 		/// Upgrade step for files saved before version 7.3; later files already hold haplogroups as
 		/// DNA records. For example, a 7.2 file is migrated and a 7.3 file returns at once.
 		/// </summary>
-		private static void ImportDnaRecords(object data, double version)
+		private static void ConvertDnaFormat(object data, double version)
 		{
 			if (version >= 7.3)
 			{
@@ -58,7 +58,7 @@ namespace FamilyTreeExport3
 		/// Upgrade step for files before version 7.2. It relabels LDS facts on spouse relationships
 		/// and rebuilds each person's media list.
 		/// </summary>
-		private static void CollectMediaFiles(object data, double version)
+		private static void ConvertFactLDSType(object data, double version)
 		{
 			if (version >= 7.2)
 			{
@@ -133,7 +133,7 @@ namespace FamilyTreeExport3
 		/// Upgrade step for files before version 7.0. Tree state is reset on every person, then the
 		/// creation date is checked.
 		/// </summary>
-		private static void ApplyFileProperties(object data, double version)
+		private static void ConvertPhotoPaths(object data, double version)
 		{
 			if (version >= 7d)
 			{
@@ -166,7 +166,7 @@ namespace FamilyTreeExport3
 		/// Runs only for versions from 6.0 up to, but not including, 6.3. For example, 6.2 is
 		/// processed, while 5.9 and 6.3 are skipped.
 		/// </summary>
-		private static void CollectCustomDates2(object data, object source, double version)
+		private static void ConvertUncertainDate(object data, object source, double version)
 		{
 			if (version >= 6.3 || version < 6d)
 			{
@@ -248,9 +248,9 @@ namespace FamilyTreeExport3
 		
 		/// <summary>
 		/// Runs only for versions from 6.0 up to, but not including, 6.2, so 6.2 files skip this
-		/// step even though they still go through CollectCustomDates2.
+		/// step even though they still go through ConvertUncertainDate.
 		/// </summary>
-		private static void CollectCustomDateSummaries(object data, object source, double version)
+		private static void ConvertDateAccuracy(object data, object source, double version)
 		{
 			if (version >= 6.2 || version < 6d)
 			{
@@ -298,7 +298,7 @@ namespace FamilyTreeExport3
 				}
 			}
 			// Source event dates come from a different selector than the event periods used in
-			// CollectCustomDates2.
+			// ConvertUncertainDate.
 			dates = System.Linq.Enumerable.SelectMany<Telvozo.MyFamilyTree.Source, Telvozo.MyFamilyTree.CustomDate>((System.Collections.Generic.IEnumerable<Telvozo.MyFamilyTree.Source>)((Telvozo.MyFamilyTree.DataCollection)data).SourceCollection, FamilyTreeExporter.DelegateCache.SourceCustomDatesLast ?? (FamilyTreeExporter.DelegateCache.SourceCustomDatesLast = new System.Func<Telvozo.MyFamilyTree.Source, System.Collections.Generic.IEnumerable<Telvozo.MyFamilyTree.CustomDate>>(FamilyTreeExporter.DelegateCache.Selectors.GetSourceEventDatesAlt))).GetEnumerator();
 			try
 			{

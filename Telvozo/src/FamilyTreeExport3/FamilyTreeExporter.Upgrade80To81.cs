@@ -9,7 +9,7 @@ namespace FamilyTreeExport3
 		/// <summary>
 		/// Applies only to files saved before version 8.1; newer files are returned unchanged.
 		/// </summary>
-		private static void CollectCustomDates(object dataCollection, object factSource, double version)
+		private static void UpConvertAddFactsAndCitationsToSmartDates(object dataCollection, object factSource, double version)
 		{
 			if (version >= 8.1)
 				return;
