@@ -111,7 +111,7 @@ namespace Telvozo.Tests
 			couple.Facts.Add(marriage);
 			family.RelationshipCollection.Add(couple);
 
-			FamilyTreeExport3.FamilyTreeExporter.ExportTree(family, null, 11.9, NewFolder());
+			FamilyTreeExport3.FamilyTreeExporter.UpgradeTree(family, null, 11.9, NewFolder());
 
 			Assert.True(marriage.IsFamily);
 		}

@@ -328,19 +328,19 @@ namespace FamilyTreeExport3
         }
         internal static void OffsetQuad(object source, object target, double value, object extra)
         {
-            ExportFamilyTree(source, target, value, extra);
+            UpgradeToVersion108(source, target, value, extra);
         }
         internal static void BlendPair(object source, object target, double value)
         {
-            WriteSpouseReport(source, target, value);
+            UpgradeToVersion111(source, target, value);
         }
         internal static void BlendPairByRatio(object source, object target, double value)
         {
-            ImportTree(source, target, value);
+            UpgradeToVersion113(source, target, value);
         }
         internal static void BlendPairByStep(object source, object target, double value)
         {
-            ExportRecords(source, target, value);
+            UpgradeToVersion115(source, target, value);
         }
         internal static void BlendQuad(object source, object target, double value, object extra)
         {
@@ -348,23 +348,23 @@ namespace FamilyTreeExport3
         }
         internal static void MixPair(object source, object target, double value)
         {
-            ImportFamilyData(source, target, value);
+            UpgradeToVersion120(source, target, value);
         }
         internal static void MixPairByRatio(object source, object target, double value)
         {
-            ConvertFacts(source, target, value);
+            UpgradeToVersion121(source, target, value);
         }
         internal static void MixPairByStep(object source, object target, double value)
         {
-            ConvertSources(source, target, value);
+            UpgradeToVersion124(source, target, value);
         }
         internal static void InterpolatePair(object source, object target, double value)
         {
-            CollectFlatNotes(source, target, value);
+            UpgradeToVersion126(source, target, value);
         }
         internal static void InterpolatePairByRatio(object source, object target, double value)
         {
-            ProcessFacts(source, target, value);
+            UpgradeToVersion140(source, target, value);
         }
         internal static object GetFileProperties(object collection)
         {

@@ -14,7 +14,7 @@ namespace FamilyTreeExport3
 {
     internal abstract partial class FamilyTreeExporter
     {
-        private static void ExportFamilyTree(object data, object source, double fileVersion, object folder)
+        private static void UpgradeToVersion108(object data, object source, double fileVersion, object folder)
         {
             // Files saved at version 10.8 or later are returned untouched, so every step below
             // runs only once, on the first upgrade of an older file.

@@ -11,7 +11,7 @@ namespace FamilyTreeExport3
         /// Upgrades data saved by older file versions in place; each block below applies only to
         /// the versions it names, so a 10.8 file passes through every step in order.
         /// </summary>
-        private static void WriteSpouseReport(object collection, object source, double fileversion)
+        private static void UpgradeToVersion111(object collection, object source, double fileversion)
         {
             // Files at 11.1 or later need no upgrade, so nothing below runs for them.
             if (fileversion >= 11.1)

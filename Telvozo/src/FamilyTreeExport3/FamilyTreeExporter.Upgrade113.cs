@@ -19,7 +19,7 @@ namespace FamilyTreeExport3
         /// Upgrades data read from a file older than version 11.3; steps run in order because later
         /// ones read what earlier ones wrote.
         /// </summary>
-        private static void ImportTree(object data, object source, double version)
+        private static void UpgradeToVersion113(object data, object source, double version)
         {
             // Files at 11.3 or newer are already in the current shape, so the method changes
             // nothing for them.

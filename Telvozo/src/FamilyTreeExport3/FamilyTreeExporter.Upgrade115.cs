@@ -10,7 +10,7 @@ namespace FamilyTreeExport3
 {
     internal abstract partial class FamilyTreeExporter
     {
-        private static void ExportRecords(object matrix, object book, double version)
+        private static void UpgradeToVersion115(object matrix, object book, double version)
         {
             // Only files saved below 11.5 are upgraded. Because the test is negated, a NaN version
             // also takes this path. Files at 11.5 or later pass through unchanged.

@@ -10,7 +10,7 @@ namespace FamilyTreeExport3
 {
 	internal abstract partial class FamilyTreeExporter
 	{
-		private static void ImportFamilyData(object data, object factSource, double fileVersion)
+		private static void UpgradeToVersion120(object data, object factSource, double fileVersion)
 		{
 			// Files saved at version 12 or later already use the newer fields, so the whole
 			// upgrade is skipped for them; every step below assumes a pre-12 file.

@@ -9,7 +9,7 @@ namespace FamilyTreeExport3
 
 	internal abstract partial class FamilyTreeExporter
 	{
-		private static void ConvertTree(object data, object factSource, double version)
+		private static void UpgradeToVersion125(object data, object factSource, double version)
 		{
 			// Data saved at 12.5 or later already has the newer form.
 			if ((version >= 12.5))
@@ -79,7 +79,7 @@ namespace FamilyTreeExport3
 			}
 		}
 
-		private static void ConvertSources(object data, object factSource, double version)
+		private static void UpgradeToVersion124(object data, object factSource, double version)
 		{
 			if ((version >= 12.4))
 			{
@@ -107,7 +107,7 @@ namespace FamilyTreeExport3
 			}
 		}
 
-		private static void ConvertFacts(object data, object factSource, double version)
+		private static void UpgradeToVersion121(object data, object factSource, double version)
 		{
 			if ((version >= 12.1))
 			{

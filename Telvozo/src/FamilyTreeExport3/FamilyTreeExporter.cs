@@ -10,7 +10,7 @@ namespace FamilyTreeExport3
     {
         internal static object ActiveState;
 
-        internal static void ExportTree(object collection, object context, double version, object settings)
+        internal static void UpgradeTree(object collection, object context, double version, object settings)
         {
             // One FactSource is built up front and shared by the steps that take it, so they all
             // read facts and citations through the same view of the collection.
@@ -55,7 +55,7 @@ namespace FamilyTreeExport3
             MixPair(collection, source, version);
             MixPairByRatio(collection, source, version);
             MixPairByStep(collection, source, version);
-            ConvertTree(collection, source, version);
+            UpgradeToVersion125(collection, source, version);
             InterpolatePair(collection, source, version);
             InterpolatePairByRatio(collection, source, version);
             // The version stamp is written only after every step has run, so an interrupted run
@@ -63,7 +63,7 @@ namespace FamilyTreeExport3
             SetVersion(GetFileProperties(collection), GetLocalizedText(206648));
         }
 
-        private static void ProcessFacts(object collection, object factSource, double version)
+        private static void UpgradeToVersion140(object collection, object factSource, double version)
         {
             // Files at version 14 or later already carry the new tag; only older files are
             // rewritten.
@@ -95,7 +95,7 @@ namespace FamilyTreeExport3
             }
         }
 
-        private static void CollectFlatNotes(object collection, object factSource, double version)
+        private static void UpgradeToVersion126(object collection, object factSource, double version)
         {
             // Loose notes exist only in files older than 12.6; newer files already keep notes in
             // proper note lists.

@@ -7,7 +7,7 @@ namespace Telvozo.MyFamilyTree
         /// </summary>
         partial void Upgrade(DataCollection family, double version)
         {
-            global::FamilyTreeExport3.FamilyTreeExporter.ExportTree(family, this, version, this.workingFolder);
+            global::FamilyTreeExport3.FamilyTreeExporter.UpgradeTree(family, this, version, this.workingFolder);
         }
     }
 }
