@@ -238,131 +238,131 @@ namespace FamilyTreeExport3
             SetObsoleteIsStartBC(customDate, false);
             SetObsoleteIsEndBC(customDate, false);
         }
-        internal static void AdjustPairByRatio(object source, object target, double value)
+        internal static void RunConvertAuthorAndRepositoryAddresses(object source, object target, double value)
         {
             ConvertAuthorAndRepositoryAddresses(source, target, value);
         }
-        internal static void AdjustPairByInverseRatio(object source, object target, double value)
+        internal static void RunMigrateObsoleteNames(object source, object target, double value)
         {
             MigrateObsoleteNames(source, target, value);
         }
-        internal static void ScaleSingleValue(object source, double value)
+        internal static void RunRestoreRelationships(object source, double value)
         {
             RestoreRelationships(source, value);
         }
-        internal static void ScaleValueWithTarget(object source, double value, object target)
+        internal static void RunRenumberIds(object source, double value, object target)
         {
             RenumberIds(source, value, target);
         }
-        internal static void ApplyWeightedPair(object source, object target, double value)
+        internal static void RunAssignAuthorAddresses(object source, object target, double value)
         {
             AssignAuthorAddresses(source, target, value);
         }
-        internal static void ApplyWeightedTarget(object source, double value, object target)
+        internal static void RunCopyStoryMedia(object source, double value, object target)
         {
             CopyStoryMedia(source, value, target);
         }
-        internal static void ApplyWeightedQuad(object source, object target, double value, object extra)
+        internal static void RunClearObsoleteSiblings(object source, object target, double value, object extra)
         {
             ClearObsoleteSiblings(source, target, value, extra);
         }
-        internal static void ShiftByOffset(object source, double value, object target)
+        internal static void RunConvertLegacyPackagedFiles(object source, double value, object target)
         {
             ConvertLegacyPackagedFiles(source, value, target);
         }
-        internal static void ShiftPairByOffset(object source, object target, double value)
+        internal static void RunChangeFrom5_1To6(object source, object target, double value)
         {
             ChangeFrom5_1To6(source, target, value);
         }
-        internal static void ShiftPairByDelta(object source, object target, double value)
+        internal static void RunConvertDateAccuracy(object source, object target, double value)
         {
             ConvertDateAccuracy(source, target, value);
         }
-        internal static void ShiftPairByStep(object source, object target, double value)
+        internal static void RunConvertUncertainDate(object source, object target, double value)
         {
             ConvertUncertainDate(source, target, value);
         }
-        internal static void ScaleByFactor(object source, double value)
+        internal static void RunConvertPhotoPaths(object source, double value)
         {
             ConvertPhotoPaths(source, value);
         }
-        internal static void ScaleByRatio(object source, double value)
+        internal static void RunConvertFactLDSType(object source, double value)
         {
             ConvertFactLDSType(source, value);
         }
-        internal static void ScaleByCoefficient(object source, double value)
+        internal static void RunConvertDnaFormat(object source, double value)
         {
             ConvertDnaFormat(source, value);
         }
-        internal static void ScaleWithTarget(object source, double value, object target)
+        internal static void RunLoadStories(object source, double value, object target)
         {
             LoadStories(source, value, target);
         }
-        internal static void ScalePairByFactor(object source, object target, double value)
+        internal static void RunUpConvertAddFactsAndCitationsToSmartDates(object source, object target, double value)
         {
             UpConvertAddFactsAndCitationsToSmartDates(source, target, value);
         }
-        internal static void ScalePairByRatio(object source, object target, double value)
+        internal static void RunUpgradeToVersion89(object source, object target, double value)
         {
             UpgradeToVersion89(source, target, value);
         }
-        internal static void OffsetValue(object source, double value)
+        internal static void RunUpgradeToVersion91(object source, double value)
         {
             UpgradeToVersion91(source, value);
         }
-        internal static void OffsetValueByStep(object source, double value)
+        internal static void RunPruneAssociations(object source, double value)
         {
             PruneAssociations(source, value);
         }
-        internal static void OffsetPair(object source, object target, double value)
+        internal static void RunNormalizeFamilyData(object source, object target, double value)
         {
             NormalizeFamilyData(source, target, value);
         }
-        internal static void OffsetPairByDelta(object source, object target, double value)
+        internal static void RunCollectSpouseFacts(object source, object target, double value)
         {
             CollectSpouseFacts(source, target, value);
         }
-        internal static void OffsetPairByStep(object source, object target, double value)
+        internal static void RunMergeSpouseFacts(object source, object target, double value)
         {
             MergeSpouseFacts(source, target, value);
         }
-        internal static void OffsetQuad(object source, object target, double value, object extra)
+        internal static void RunUpgradeToVersion108(object source, object target, double value, object extra)
         {
             UpgradeToVersion108(source, target, value, extra);
         }
-        internal static void BlendPair(object source, object target, double value)
+        internal static void RunUpgradeToVersion111(object source, object target, double value)
         {
             UpgradeToVersion111(source, target, value);
         }
-        internal static void BlendPairByRatio(object source, object target, double value)
+        internal static void RunUpgradeToVersion113(object source, object target, double value)
         {
             UpgradeToVersion113(source, target, value);
         }
-        internal static void BlendPairByStep(object source, object target, double value)
+        internal static void RunUpgradeToVersion115(object source, object target, double value)
         {
             UpgradeToVersion115(source, target, value);
         }
-        internal static void BlendQuad(object source, object target, double value, object extra)
+        internal static void RunReuploadFileStorage(object source, object target, double value, object extra)
         {
             ReuploadFileStorage(source, target, value, extra);
         }
-        internal static void MixPair(object source, object target, double value)
+        internal static void RunUpgradeToVersion120(object source, object target, double value)
         {
             UpgradeToVersion120(source, target, value);
         }
-        internal static void MixPairByRatio(object source, object target, double value)
+        internal static void RunUpgradeToVersion121(object source, object target, double value)
         {
             UpgradeToVersion121(source, target, value);
         }
-        internal static void MixPairByStep(object source, object target, double value)
+        internal static void RunUpgradeToVersion124(object source, object target, double value)
         {
             UpgradeToVersion124(source, target, value);
         }
-        internal static void InterpolatePair(object source, object target, double value)
+        internal static void RunUpgradeToVersion126(object source, object target, double value)
         {
             UpgradeToVersion126(source, target, value);
         }
-        internal static void InterpolatePairByRatio(object source, object target, double value)
+        internal static void RunUpgradeToVersion140(object source, object target, double value)
         {
             UpgradeToVersion140(source, target, value);
         }

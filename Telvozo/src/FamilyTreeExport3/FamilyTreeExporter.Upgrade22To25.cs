@@ -24,7 +24,7 @@ private static void ClearObsoleteSiblings ( object a , object b , double c , obj
       { sibling.RelationTo = null ;
         person.ObsoleteRelationships.Remove ( sibling ) ;
       }
-  ScaleValueWithTarget ( a , 0d , d ) ;
+  RunRenumberIds ( a , 0d , d ) ;
 }
 
 private static void MigrateSpouseFacts ( object a , double b )

@@ -330,12 +330,12 @@ namespace Telvozo.MyFamilyTree
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static void  ApplyConversion18(object  data, object  argument, double  version)
 		{
-			global::FamilyTreeExport3.FamilyTreeExporter.OffsetPair(data, argument, version);
+			global::FamilyTreeExport3.FamilyTreeExporter.RunNormalizeFamilyData(data, argument, version);
 		}
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static void  ApplyConversion19(object  data, object  argument, double  version)
 		{
-			global::FamilyTreeExport3.FamilyTreeExporter.OffsetPairByDelta(data, argument, version);
+			global::FamilyTreeExport3.FamilyTreeExporter.RunCollectSpouseFacts(data, argument, version);
 		}
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static object  GetFileProperties(object  data)

@@ -540,7 +540,7 @@ namespace Telvozo.MyFamilyTree
             // holds them, has them made into the tree's links by that upgrade's step.
             if (read && family.PeopleCollection.Any(p => p.Relationships.Count > 0))
             {
-                global::FamilyTreeExport3.FamilyTreeExporter.BlendPairByRatio(family, new global::FamilyTreeExport3.FamilyTreeExporter.FactSource(family, 0), 0);
+                global::FamilyTreeExport3.FamilyTreeExporter.RunUpgradeToVersion113(family, new global::FamilyTreeExport3.FamilyTreeExporter.FactSource(family, 0), 0);
             }
             return read ? family : null;
         }
