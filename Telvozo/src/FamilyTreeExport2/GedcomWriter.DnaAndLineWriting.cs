@@ -309,12 +309,12 @@ namespace FamilyTreeExport2
         public GedcomWriter()
         {
             Bootstrapper.cwdq();
-            this.idFormat = new KeyedStringCache(StringTable.cwao(55496));
-            this.repository = new KeyedStringCache((string)LookupText(55502));
-            this.atDnaLabel = new KeyedStringCache((string)LookupText(55508));
-            this.eventLines = new KeyedStringCache((string)LookupText(37218));
-            this.authorLines = new KeyedStringCache((string)LookupText(37230));
-            this.notesLabel = new KeyedStringCache(StringTable.cwao(55514));
+            this.personXrefs = new KeyedStringCache(StringTable.cwao(55496));
+            this.sourceXrefs = new KeyedStringCache((string)LookupText(55502));
+            this.repositoryXrefs = new KeyedStringCache((string)LookupText(55508));
+            this.mediaXrefs = new KeyedStringCache((string)LookupText(37218));
+            this.authorXrefs = new KeyedStringCache((string)LookupText(37230));
+            this.taskXrefs = new KeyedStringCache(StringTable.cwao(55514));
             this.familyLinks = new GedcomWriter.ExportSettings();
             this.formatterCache = new Dictionary<string, GedcomWriter.MediaEntry>();
         }

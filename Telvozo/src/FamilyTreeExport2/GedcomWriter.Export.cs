@@ -17,12 +17,12 @@ using Localization3;
 
 namespace FamilyTreeExport2 {
     internal partial class GedcomWriter : IDisposable {
-        private readonly object idFormat;
-        private readonly object repository;
-        private readonly object atDnaLabel;
-        private readonly object eventLines;
-        private readonly object authorLines;
-        private readonly KeyedStringCache notesLabel;
+        private readonly object personXrefs;
+        private readonly object sourceXrefs;
+        private readonly object repositoryXrefs;
+        private readonly object mediaXrefs;
+        private readonly object authorXrefs;
+        private readonly KeyedStringCache taskXrefs;
         private readonly ExportSettings familyLinks;
         private readonly Dictionary<string, MediaEntry> formatterCache;
         private TextWriter outputWriter;
@@ -130,25 +130,25 @@ namespace FamilyTreeExport2 {
 
         private void ExportRepositories() {
             foreach (Repository item in dataCollection.RepositoryCollection) {
-                LookupKey(atDnaLabel, GetObjectId(item));
+                LookupKey(repositoryXrefs, GetObjectId(item));
             }
         }
 
         private void ExportAuthors() {
             foreach (Author author in (Collection<Author>)GetAuthorCollection(dataCollection)) {
-                LookupKey(authorLines, GetObjectId(author));
+                LookupKey(authorXrefs, GetObjectId(author));
             }
         }
 
         private void ExportTasks() {
             foreach (Task task in dataCollection.TaskCollection) {
-                notesLabel.GetOrFormat(task.Id);
+                taskXrefs.GetOrFormat(task.Id);
             }
         }
 
         private void ExportSources() {
             foreach (Source source in dataCollection.SourceCollection) {
-                LookupKey(repository, GetObjectId(source));
+                LookupKey(sourceXrefs, GetObjectId(source));
             }
         }
 
@@ -263,7 +263,7 @@ namespace FamilyTreeExport2 {
 
         private void ExportPeople() {
             foreach (Person person in dataCollection.PeopleCollection) {
-                LookupKey(idFormat, GetObjectId(person));
+                LookupKey(personXrefs, GetObjectId(person));
             }
         }
 

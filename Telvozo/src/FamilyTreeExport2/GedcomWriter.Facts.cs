@@ -179,7 +179,7 @@ namespace FamilyTreeExport2
                 }
                 else
                 {
-                    WriteEntry(level + 1, (string)LookupText(53372), (string)LookupKey(idFormat, GetAssociationPersonId(association)));
+                    WriteEntry(level + 1, (string)LookupText(53372), (string)LookupKey(personXrefs, GetAssociationPersonId(association)));
                 }
                 WriteRole(level + 2, GetAssociationRole(association), (string)GetCustomRole(association));
                 WriteCitations(level + 2, (CitationCollection)GetAssociationCitations(association));

@@ -37,7 +37,7 @@ namespace FamilyTreeExport2
             MediaEntry entry = new MediaEntry();
             SetPackagedFileId(entry, packagedFile.Id);
             SetPackagedFileAlias(entry, alias);
-            SetPackagedFileName(entry, LookupKey(eventLines, alias));
+            SetPackagedFileName(entry, LookupKey(mediaXrefs, alias));
             SetPackagedFileFormat(entry, LookupText(51830));
             object title = GetPackagedFilePropertiesTitle(packagedFile.Properties);
             // A blank or whitespace-only title is stored as null, so an empty title field is never
@@ -90,7 +90,7 @@ namespace FamilyTreeExport2
         {
             foreach (string childId in link.GetChildIds())
             {
-                WriteEntry(1, (string)LookupText(44630), ((KeyedStringCache)idFormat).GetOrFormat(childId));
+                WriteEntry(1, (string)LookupText(44630), ((KeyedStringCache)personXrefs).GetOrFormat(childId));
             }
         }
 
@@ -107,11 +107,11 @@ namespace FamilyTreeExport2
 
             if (husband != null)
             {
-                WriteEntry(1, (string)LookupText(43658), (string)LookupKey(idFormat, GetObjectId(husband)));
+                WriteEntry(1, (string)LookupText(43658), (string)LookupKey(personXrefs, GetObjectId(husband)));
             }
             if (wife != null)
             {
-                WriteEntry(1, (string)LookupText(43646), (string)LookupKey(idFormat, wife.Id));
+                WriteEntry(1, (string)LookupText(43646), (string)LookupKey(personXrefs, wife.Id));
             }
             // The partner ids are written before this check, so a link with just one partner still
             // exports that partner's id and then stops.
@@ -178,7 +178,7 @@ namespace FamilyTreeExport2
 
             foreach (string author in filter.Spouse.Authors)
             {
-                WriteEntry(1, (string)LookupText(45974), (string)LookupKey(authorLines, author));
+                WriteEntry(1, (string)LookupText(45974), (string)LookupKey(authorXrefs, author));
             }
 
             // Privacy, notes, citations and media come after the facts and authors, matching the

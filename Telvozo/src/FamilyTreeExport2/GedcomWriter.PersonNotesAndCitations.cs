@@ -180,7 +180,7 @@ namespace FamilyTreeExport2 {
 				if(string.IsNullOrEmpty(source) || ((DataCollection)dataCollection).SourceCollection.Find((string)GetCitationSource(citation), null) == null) {
 					continue;
 				}
-				WriteEntry(level, (string)LookupText(45892), (string)LookupKey(repository, GetCitationSource(citation)));
+				WriteEntry(level, (string)LookupText(45892), (string)LookupKey(sourceXrefs, GetCitationSource(citation)));
 				WriteNamedValue(level + 1, (string)LookupText(47126), (string)GetCitationPage(citation), false, null);
 				WriteNamedValue(level + 1, StringTable.cwao(38572), GetCitationEvent(citation).ToString(), false, null);
 				WriteRole(level + 2, GetCitationRole(citation), (string)GetCitationCustomRole(citation));

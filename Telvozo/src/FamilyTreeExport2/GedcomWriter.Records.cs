@@ -19,7 +19,7 @@ namespace FamilyTreeExport2
         {
             foreach (Source source in ((DataCollection)this.dataCollection).SourceCollection)
             {
-                WriteField(StringTable.GetString(45892), (string)LookupKey(this.repository, source.Id));
+                WriteField(StringTable.GetString(45892), (string)LookupKey(this.sourceXrefs, source.Id));
 
                 // The level 1 data header is written only when there is at least one event, an
                 // agency or data notes, so a source with none of these gets no empty header.
@@ -57,7 +57,7 @@ namespace FamilyTreeExport2
                         continue;
                     }
 
-                    WriteEntry(1, (string)LookupText(45904), (string)LookupKey(this.atDnaLabel, repositoryGroup.Key));
+                    WriteEntry(1, (string)LookupText(45904), (string)LookupKey(this.repositoryXrefs, repositoryGroup.Key));
 
                     // Notes from every citation in the group are gathered first and written once
                     // after the loop, so they follow all call numbers for that repository.
@@ -103,7 +103,7 @@ namespace FamilyTreeExport2
         {
             foreach (Repository repository in ((DataCollection)this.dataCollection).RepositoryCollection)
             {
-                WriteField((string)LookupText(45904), (string)LookupKey(this.atDnaLabel, GetObjectId(repository)));
+                WriteField((string)LookupText(45904), (string)LookupKey(this.repositoryXrefs, GetObjectId(repository)));
                 WriteNamedValue(1, (string)LookupText(46008), (string)GetRepositoryTitle(repository), false, Telvozo.MyFamilyTreeLocalization.Properties.Resources.Repositories_NoTitle);
                 WriteContactInfo(1, (Address)GetRepositoryAddress(repository));
                 WriteNoteCollection(1, (NoteCollection)GetRepositoryNotes2(repository));
@@ -117,7 +117,7 @@ namespace FamilyTreeExport2
         {
             foreach (Author author in (Collection<Author>)GetAuthorCollection(this.dataCollection))
             {
-                WriteField((string)LookupText(45974), ((KeyedStringCache)this.authorLines).GetOrFormat((string)GetObjectId(author)));
+                WriteField((string)LookupText(45974), ((KeyedStringCache)this.authorXrefs).GetOrFormat((string)GetObjectId(author)));
 
                 // A blank author name is replaced by a resource string, so every author record
                 // always carries a name line.
@@ -158,7 +158,7 @@ namespace FamilyTreeExport2
 
             foreach (Task task in ((DataCollection)this.dataCollection).TaskCollection)
             {
-                WriteField((string)LookupText(53610), ((KeyedStringCache)this.notesLabel).GetOrFormat((string)GetObjectId(task)));
+                WriteField((string)LookupText(53610), ((KeyedStringCache)this.taskXrefs).GetOrFormat((string)GetObjectId(task)));
                 WriteCustomIds(1, (string)GetObjectId(task), task.CustomIds, true, true, true);
                 WriteNamedValue(1, StringTable.GetString(53624), (string)GetTaskDescription(task), false, null);
                 WriteNamedValue(1, (string)LookupText(53662), (string)GetTaskTitle(task), false, null);
@@ -177,12 +177,12 @@ namespace FamilyTreeExport2
                 // identifier, so no entry with an empty key is produced.
                 if (!IsNullOrEmptyString(GetTaskSourceId(task)))
                 {
-                    WriteEntry(1, (string)LookupText(45892), (string)LookupKey(this.repository, GetTaskSourceId(task)));
+                    WriteEntry(1, (string)LookupText(45892), (string)LookupKey(this.sourceXrefs, GetTaskSourceId(task)));
                 }
 
                 if (!string.IsNullOrEmpty((string)GetTaskRepositoryId(task)))
                 {
-                    WriteEntry(1, (string)LookupText(45904), ((KeyedStringCache)this.atDnaLabel).GetOrFormat((string)GetTaskRepositoryId(task)));
+                    WriteEntry(1, (string)LookupText(45904), ((KeyedStringCache)this.repositoryXrefs).GetOrFormat((string)GetTaskRepositoryId(task)));
                 }
 
                 // The Any check only guards the loop; an empty People list writes no person
@@ -191,7 +191,7 @@ namespace FamilyTreeExport2
                 {
                     foreach (string person in task.People)
                     {
-                        WriteEntry(1, (string)LookupText(45880), (string)LookupKey(this.idFormat, person));
+                        WriteEntry(1, (string)LookupText(45880), (string)LookupKey(this.personXrefs, person));
                     }
                 }
 

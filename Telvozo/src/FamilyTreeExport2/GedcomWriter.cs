@@ -79,7 +79,7 @@ namespace FamilyTreeExport2
 			IEnumerable<Person> people = (IEnumerable<Person>)((DataCollection)dataCollection).PeopleCollection;
 			foreach (Person person in people.OrderBy<Person, int>(DelegateCache.Shared.GetTreeNumber))
 			{
-				WriteField(StringTable.cwao(45880), (string)LookupKey(idFormat, GetObjectId(person)));
+				WriteField(StringTable.cwao(45880), (string)LookupKey(personXrefs, GetObjectId(person)));
 				WritePrivacy(1, person.Privacy, null);
 				WriteName((Name)GetPrimaryName(person), 1);
 				foreach (Name name in person.Names.Names)
@@ -98,7 +98,7 @@ namespace FamilyTreeExport2
 				WriteAttributes(person);
 				foreach (string author in person.Authors)
 				{
-					WriteEntry(1, StringTable.cwao(45974), ((KeyedStringCache)authorLines).GetOrFormat(author));
+					WriteEntry(1, StringTable.cwao(45974), ((KeyedStringCache)authorXrefs).GetOrFormat(author));
 				}
 				foreach (Association association in person.Associations)
 				{
@@ -112,7 +112,7 @@ namespace FamilyTreeExport2
 					}
 					else
 					{
-						WriteEntry(1, StringTable.cwao(53372), (string)LookupKey(idFormat, GetAssociationPersonId(association)));
+						WriteEntry(1, StringTable.cwao(53372), (string)LookupKey(personXrefs, GetAssociationPersonId(association)));
 					}
 					WriteRole(2, GetAssociationRole(association), (string)GetCustomRole(association));
 					WriteNoteCollection(2, (NoteCollection)GetAssociationNotes(association));
@@ -120,15 +120,15 @@ namespace FamilyTreeExport2
 				}
 				foreach (string alias in person.Aliases)
 				{
-					WriteEntry(1, StringTable.cwao(53400), (string)LookupKey(idFormat, alias));
+					WriteEntry(1, StringTable.cwao(53400), (string)LookupKey(personXrefs, alias));
 				}
 				foreach (string interest in person.AncestralInterests)
 				{
-					WriteEntry(1, (string)LookupText(53412), (string)LookupKey(authorLines, interest));
+					WriteEntry(1, (string)LookupText(53412), (string)LookupKey(authorXrefs, interest));
 				}
 				foreach (string interest in person.DescendantInterests)
 				{
-					WriteEntry(1, (string)LookupText(53424), (string)LookupKey(authorLines, interest));
+					WriteEntry(1, (string)LookupText(53424), (string)LookupKey(authorXrefs, interest));
 				}
 				WriteCustomIds(1, (string)GetObjectId(person), person.CustomIds, true, true, true);
 				WriteDateWithNotes(1, GetLastSaved(person), (NoteCollection)GetLastSavedNotes(person));

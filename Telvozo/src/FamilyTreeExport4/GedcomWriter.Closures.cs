@@ -99,7 +99,7 @@ namespace FamilyTreeExport4 {
 			internal bool MatchesFamily(ChildEntry aFam) {
 				FamilyMatcher matcher = new FamilyMatcher();
 				matcher.Family3 = aFam;
-				return ((Dictionary<string, FamilyLink>)Owner.exportContext).Values.Any(matcher.IsRelatedToFamily);
+				return ((Dictionary<string, FamilyLink>)Owner.familyIndex).Values.Any(matcher.IsRelatedToFamily);
 			}
 		}
 
@@ -164,7 +164,7 @@ namespace FamilyTreeExport4 {
 					// Only the two tags looked up here qualify, and only when the fact's family is
 					// among the exported family links.
 					hasFamily = (tag == (string)StringTable.GetString(37236) || tag == (string)StringTable.GetString(39526))
-						&& ((Dictionary<string, FamilyLink>)Owner.exportContext).Values.Any(HasMatchingRelationship);
+						&& ((Dictionary<string, FamilyLink>)Owner.familyIndex).Values.Any(HasMatchingRelationship);
 				}
 
 				bool hasAge = false;
@@ -258,7 +258,7 @@ namespace FamilyTreeExport4 {
 
 				// Only the one tag looked up here is tied to an exported family.
 				bool hasFamily = Fact.Tag == (string)StringTable.GetString(43582)
-					&& ((Dictionary<string, FamilyLink>)Owner.exportContext).Values.Any(HasMatchingRelationship);
+					&& ((Dictionary<string, FamilyLink>)Owner.familyIndex).Values.Any(HasMatchingRelationship);
 
 				// Every check runs before the results are combined.
 				return hasFamily | hasDate | hasPlace | hasTag | hasTemple | hasStatus | hasNotes | hasSources;

@@ -54,7 +54,7 @@ namespace FamilyTreeExport4 {
             if ((string) GetFactTag(evaluator.Fact) == (string) GetResource(43582)) {
                 // The export context is expected to be a dictionary of family links; the first
                 // family the evaluator accepts supplies the reference.
-                FamilyLink family = Enumerable.FirstOrDefault((IEnumerable<FamilyLink>) ((Dictionary<string, FamilyLink>) exportContext).Values, new Func<FamilyLink, bool>(evaluator.IsFamilyMatch));
+                FamilyLink family = Enumerable.FirstOrDefault((IEnumerable<FamilyLink>) ((Dictionary<string, FamilyLink>) familyIndex).Values, new Func<FamilyLink, bool>(evaluator.IsFamilyMatch));
                 WriteFormatted(level + 1, (string) GetResource(46020), family?.Id);
             }
             WriteNoteCollection(level + 1, (NoteCollection) GetFactNotes(evaluator.Fact));

@@ -187,7 +187,7 @@ namespace FamilyTreeExport4
             // a reference line; nothing is written when there is no link or its id is blank.
             if (tag == Localization3.StringTable.cwao(37236) || AreStringsEqual(tag, GetResource(39526)))
             {
-                FamilyLink link = ((Dictionary<string, FamilyLink>)exportContext).Values.FirstOrDefault(context.IsFamilyRelationship);
+                FamilyLink link = ((Dictionary<string, FamilyLink>)familyIndex).Values.FirstOrDefault(context.IsFamilyRelationship);
                 string linkId = link == null ? null : link.Id;
                 if (!IsBlankText(linkId))
                     WriteFormatted(level + 1, (string)GetResource(46020), (string)GetFamilyLinkId(link));
@@ -227,11 +227,11 @@ namespace FamilyTreeExport4
                 foreach (Association association in context.Fact.Associations)
                 {
                     // An association with no person id falls back to the stored name; otherwise
-                    // the id is translated through PrimaryTranslations.
+                    // the id is translated through personXrefs.
                     if (string.IsNullOrWhiteSpace((string)GetPersonId(association)))
                         WriteWrappedBlock(level + 1, (string)GetResource(102398), (string)GetAssociationPersonName(association), 255, false);
                     else
-                        WriteFormatted(level + 1, (string)GetResource(102398), (string)Translate(PrimaryTranslations, GetPersonId(association)));
+                        WriteFormatted(level + 1, (string)GetResource(102398), (string)Translate(personXrefs, GetPersonId(association)));
 
                     string role = GetRoleName((Role)GetAssociationRole(association), association.CustomRole, false);
                     WriteWrappedBlock(level + 2, (string)GetResource(103284), role, 255, false);

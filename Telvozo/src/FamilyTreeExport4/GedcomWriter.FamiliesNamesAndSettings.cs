@@ -89,7 +89,7 @@ namespace FamilyTreeExport4
         {
             foreach (var id in a.GetChildIds())
             {
-                WriteFormatted(1, (string)GetResource(44630), (string)Translate(PrimaryTranslations, id));
+                WriteFormatted(1, (string)GetResource(44630), (string)Translate(personXrefs, id));
             }
         }
 
@@ -107,11 +107,11 @@ namespace FamilyTreeExport4
             // Husband is written before wife, so the pointer lines always appear in that order.
             if (husband != null)
             {
-                WriteFormatted(1, (string)GetResource(43658), (string)Translate(PrimaryTranslations, GetObjectId(husband)));
+                WriteFormatted(1, (string)GetResource(43658), (string)Translate(personXrefs, GetObjectId(husband)));
             }
             if (wife != null)
             {
-                WriteFormatted(1, (string)GetResource(43646), (string)Translate(PrimaryTranslations, GetObjectId(wife)));
+                WriteFormatted(1, (string)GetResource(43646), (string)Translate(personXrefs, GetObjectId(wife)));
             }
             // Facts, status and the rest need both partners; a one-sided family stops after its
             // single pointer.
@@ -186,7 +186,7 @@ namespace FamilyTreeExport4
             // collection's own order.
             foreach (string author in filter.Spouse.Authors)
             {
-                WriteFormatted(1, (string)GetResource(45974), (string)Translate(SecondaryTranslations, author));
+                WriteFormatted(1, (string)GetResource(45974), (string)Translate(authorXrefs, author));
             }
 
             // Privacy, notes, citations and media follow the facts and status in this fixed order.

@@ -294,13 +294,13 @@ namespace FamilyTreeExport4
 
         public GedcomWriter()
         {
-            PrimaryTranslations = new KeyedStringCache((string)GetResource(55496));
-            nameTemplate = new KeyedStringCache((string)GetResource(55502));
-            linkTemplate = new KeyedStringCache((string)GetResource(55508));
-            mediaPathTemplate = new KeyedStringCache((string)GetResource(37218));
-            SecondaryTranslations = new KeyedStringCache((string)GetResource(37230));
-            prefixTemplate = new KeyedStringCache(StringTable.cwao(55514));
-            exportContext = new FamilyIndex();
+            personXrefs = new KeyedStringCache((string)GetResource(55496));
+            sourceXrefs = new KeyedStringCache((string)GetResource(55502));
+            repositoryXrefs = new KeyedStringCache((string)GetResource(55508));
+            mediaXrefs = new KeyedStringCache((string)GetResource(37218));
+            authorXrefs = new KeyedStringCache((string)GetResource(37230));
+            taskXrefs = new KeyedStringCache(StringTable.cwao(55514));
+            familyIndex = new FamilyIndex();
 
             mediaById = new Dictionary<string, ExportSection>();
 
@@ -450,7 +450,7 @@ namespace FamilyTreeExport4
                 FileHelpers.CopyFileWithDirectories(GetPackagedFileFullyQualifiedPath(file), target, false);
                 child.Reference = target;
             }
-            SetMultimediaFilePath(child, Translate(mediaPathTemplate, GetMultimediaReference(child)));
+            SetMultimediaFilePath(child, Translate(mediaXrefs, GetMultimediaReference(child)));
             // Records are keyed by bare file name, so two files with the same name in different
             // folders keep only the first record.
             string str = Path.GetFileName((string)GetMultimediaReference(child));

@@ -23,7 +23,7 @@ namespace FamilyTreeExport4
             {
                 // Each person starts a level-zero record; the lines that follow are written at
                 // deeper levels until the next level-zero record.
-                this.AppendLine(0, ((KeyedStringCache)this.PrimaryTranslations).GetOrFormat(person.Id), (string)GetResource(45880));
+                this.AppendLine(0, ((KeyedStringCache)this.personXrefs).GetOrFormat(person.Id), (string)GetResource(45880));
                 this.WriteCustomIds(0, person.CustomIds, null, true);
                 this.WritePrivacy(1, (Privacy)GetPrivacy(person));
                 this.WriteName(1, (Name)GetPrimaryName(person));
@@ -61,7 +61,7 @@ namespace FamilyTreeExport4
                         continue;
                     }
 
-                    this.WriteFormatted(1, StringTable.cwao(53372), (string)Translate(this.PrimaryTranslations, GetPersonId(association)));
+                    this.WriteFormatted(1, StringTable.cwao(53372), (string)Translate(this.personXrefs, GetPersonId(association)));
                     this.WriteWrappedBlock(2, StringTable.cwao(103312), (string)GetCustomRole(association), 25, false);
                     this.WriteNoteCollection(2, (NoteCollection)GetAssociationNotes(association));
                     this.WriteCitations(2, association.Citations);
@@ -69,22 +69,22 @@ namespace FamilyTreeExport4
 
                 foreach (string alias in person.Aliases)
                 {
-                    this.WriteFormatted(1, (string)GetResource(53400), ((KeyedStringCache)this.PrimaryTranslations).GetOrFormat(alias));
+                    this.WriteFormatted(1, (string)GetResource(53400), ((KeyedStringCache)this.personXrefs).GetOrFormat(alias));
                 }
 
                 foreach (string ancestralInterest in person.AncestralInterests)
                 {
-                    this.WriteFormatted(1, StringTable.cwao(53412), (string)Translate(this.SecondaryTranslations, ancestralInterest));
+                    this.WriteFormatted(1, StringTable.cwao(53412), (string)Translate(this.authorXrefs, ancestralInterest));
                 }
 
                 foreach (string descendantInterest in person.DescendantInterests)
                 {
-                    this.WriteFormatted(1, (string)GetResource(53424), ((KeyedStringCache)this.SecondaryTranslations).GetOrFormat(descendantInterest));
+                    this.WriteFormatted(1, (string)GetResource(53424), ((KeyedStringCache)this.authorXrefs).GetOrFormat(descendantInterest));
                 }
 
                 foreach (string author in person.Authors)
                 {
-                    this.WriteFormatted(1, StringTable.cwao(45974), (string)Translate(this.SecondaryTranslations, author));
+                    this.WriteFormatted(1, StringTable.cwao(45974), (string)Translate(this.authorXrefs, author));
                 }
 
                 // The stored story is compared with a resource value first, and the result is used
@@ -134,7 +134,7 @@ namespace FamilyTreeExport4
 
         private void WriteFamilies()
         {
-            foreach (FamilyLink link in ((Dictionary<string, FamilyLink>)this.exportContext).Values)
+            foreach (FamilyLink link in ((Dictionary<string, FamilyLink>)this.familyIndex).Values)
             {
                 this.AppendLine(0, (string)GetFamilyLinkId(link), (string)GetResource(45916));
                 this.WriteSpouseRecord(link);

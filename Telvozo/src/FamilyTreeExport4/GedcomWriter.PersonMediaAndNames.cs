@@ -72,7 +72,7 @@ namespace FamilyTreeExport4
 
             // Family memberships come from the context index keyed by this person's id. A person
             // with no entry starts with an empty list.
-            if (((FamilyIndex)exportContext).GetChildrenByFamily().TryGetValue((string)GetObjectId(person), out children))
+            if (((FamilyIndex)familyIndex).GetChildrenByFamily().TryGetValue((string)GetObjectId(person), out children))
             {
                 group.Entries.AddRange(children.Where(DelegateCache.DelegateHost.HasChildLabel));
             }

@@ -37,7 +37,7 @@ namespace FamilyTreeExport4
       /// </summary>
       private void WriteAssociations(Telvozo.MyFamilyTree.Person a)
       {
-         if (((GedcomWriter.FamilyIndex)exportContext).GetChildrenByFamily().TryGetValue((string)GetObjectId(a), out System.Collections.Generic.List<GedcomWriter.ChildEntry> c))
+         if (((GedcomWriter.FamilyIndex)familyIndex).GetChildrenByFamily().TryGetValue((string)GetObjectId(a), out System.Collections.Generic.List<GedcomWriter.ChildEntry> c))
          {
             foreach (GedcomWriter.ChildEntry item in c)
             {
@@ -57,7 +57,7 @@ namespace FamilyTreeExport4
       /// </summary>
       private void WriteLinkedNotes(Telvozo.MyFamilyTree.Person a)
       {
-         if (((GedcomWriter.FamilyIndex)exportContext).GetSpousesByFamily().TryGetValue((string)GetObjectId(a), out System.Collections.Generic.List<GedcomWriter.EventEntry> g))
+         if (((GedcomWriter.FamilyIndex)familyIndex).GetSpousesByFamily().TryGetValue((string)GetObjectId(a), out System.Collections.Generic.List<GedcomWriter.EventEntry> g))
          {
             foreach (GedcomWriter.EventEntry j in g)
             {
@@ -160,7 +160,7 @@ namespace FamilyTreeExport4
             // moves on to the next citation.
             if (((Telvozo.MyFamilyTree.DataCollection)dataCollection).SourceCollection.Find((string)GetCitationSource(d), null) == null)
                continue;
-            WriteFormatted(a, (string)GetResource(45892), ((KeyedStringCache)nameTemplate).GetOrFormat((string)GetCitationSource(d)));
+            WriteFormatted(a, (string)GetResource(45892), ((KeyedStringCache)sourceXrefs).GetOrFormat((string)GetCitationSource(d)));
             WriteWrappedBlock(a + 1, (string)GetResource(47126), (string)GetCitationPage(d), 255, false);
             WriteWrappedBlock(a + 1, StringTable.GetString(38572), FormatEnumName(d.Event, "", null, null, true, false), 255, false);
             string f = GetRoleName(GetCitationRole(d), GetCitationCustomRole(d), true);

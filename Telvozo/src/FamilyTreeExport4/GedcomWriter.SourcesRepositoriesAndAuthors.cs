@@ -14,7 +14,7 @@ namespace FamilyTreeExport4
 		{
 			foreach (CP.Source source in ((CP.DataCollection)dataCollection).SourceCollection)
 			{
-				AppendLine(0, (string)Translate(nameTemplate, GetObjectId(source)), (string)GetResource(45892));
+				AppendLine(0, (string)Translate(sourceXrefs, GetObjectId(source)), (string)GetResource(45892));
 				WriteCustomIds(0, source.CustomIds, (string)GetObjectId(source), true);
 				// The data header is written only when events, an agency or data notes exist, so a
 				// source without any of them gets no empty header.
@@ -48,7 +48,7 @@ namespace FamilyTreeExport4
 					// link points to a record that is never written.
 					if (((CP.DataCollection)dataCollection).RepositoryCollection.Find(citations.Key, null) == null)
 						continue;
-					WriteFormatted(1, (string)GetResource(45904), (string)Translate(linkTemplate, citations.Key));
+					WriteFormatted(1, (string)GetResource(45904), (string)Translate(repositoryXrefs, citations.Key));
 					List<CP.Note> notes = new List<CP.Note>();
 					using (IEnumerator<CP.SourceRepositoryCitation> citationEnumerator = citations.GetEnumerator())
 						while (MoveNextItem(citationEnumerator))
@@ -95,7 +95,7 @@ namespace FamilyTreeExport4
 		{
 			foreach (CP.Repository repository in ((CP.DataCollection)dataCollection).RepositoryCollection)
 			{
-				AppendLine(0, (string)Translate(linkTemplate, GetObjectId(repository)), (string)GetResource(45904));
+				AppendLine(0, (string)Translate(repositoryXrefs, GetObjectId(repository)), (string)GetResource(45904));
 				WriteCustomIds(0, repository.CustomIds, (string)GetObjectId(repository), true);
 				// A repository with a blank title still gets a title line, using the localized
 				// placeholder.
@@ -124,7 +124,7 @@ namespace FamilyTreeExport4
 				// A blank author name falls back to the unknown placeholder, so every author
 				// record carries a name.
 				string name = IsBlankText(GetAuthorName(author)) ? (string)GetUnknownResource() : (string)GetAuthorName(author);
-				AppendLine(0, (string)Translate(SecondaryTranslations, GetObjectId(author)), (string)GetResource(45974));
+				AppendLine(0, (string)Translate(authorXrefs, GetObjectId(author)), (string)GetResource(45974));
 				WriteCustomIds(0, author.CustomIds, author.Id, true);
 				WriteWrappedBlock(1, (string)GetResource(46008), name, 60, false);
 				WriteAddress(1, (CP.Address)GetAuthorAddress(author));

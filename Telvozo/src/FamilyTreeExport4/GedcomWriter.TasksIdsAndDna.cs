@@ -33,7 +33,7 @@ namespace FamilyTreeExport4
             {
                 // The header comes first so the custom identifiers and detail lines below attach
                 // to this record.
-                AppendLine(0, (string)Translate(prefixTemplate, GetObjectId(task)), (string)GetResource(53610));
+                AppendLine(0, (string)Translate(taskXrefs, GetObjectId(task)), (string)GetResource(53610));
                 // The identifiers are passed level 0, and WriteCustomIds adds one. Their lines
                 // therefore land at level 1, the same as the task details.
                 WriteCustomIds(0, task.CustomIds, (string)GetObjectId(task), true);
@@ -58,12 +58,12 @@ namespace FamilyTreeExport4
                 // string.IsNullOrEmpty. An empty value writes no line.
                 if (!IsEmptyText(GetTaskSourceId(task)))
                 {
-                    WriteFormatted(1, Localization3.StringTable.cwao(45892), ((KeyedStringCache)nameTemplate).GetOrFormat((string)GetTaskSourceId(task)));
+                    WriteFormatted(1, Localization3.StringTable.cwao(45892), ((KeyedStringCache)sourceXrefs).GetOrFormat((string)GetTaskSourceId(task)));
                 }
 
                 if (!string.IsNullOrEmpty((string)GetTaskRepositoryId(task)))
                 {
-                    WriteFormatted(1, (string)GetResource(45904), ((KeyedStringCache)linkTemplate).GetOrFormat(task.RepositoryId));
+                    WriteFormatted(1, (string)GetResource(45904), ((KeyedStringCache)repositoryXrefs).GetOrFormat(task.RepositoryId));
                 }
 
                 // Each linked person gets one line. An empty list writes nothing.
@@ -71,7 +71,7 @@ namespace FamilyTreeExport4
                 {
                     foreach (string person in task.People)
                     {
-                        WriteFormatted(1, (string)GetResource(45880), ((KeyedStringCache)PrimaryTranslations).GetOrFormat(person));
+                        WriteFormatted(1, (string)GetResource(45880), ((KeyedStringCache)personXrefs).GetOrFormat(person));
                     }
                 }
 

@@ -14,19 +14,19 @@ namespace FamilyTreeExport4
 {
     internal partial class GedcomWriter : IDisposable
     {
-        private readonly object PrimaryTranslations;
+        private readonly object personXrefs;
 
-        private readonly object nameTemplate;
+        private readonly object sourceXrefs;
 
-        private readonly object linkTemplate;
+        private readonly object repositoryXrefs;
 
-        private readonly object mediaPathTemplate;
+        private readonly object mediaXrefs;
 
-        private readonly object SecondaryTranslations;
+        private readonly object authorXrefs;
 
-        private readonly object prefixTemplate;
+        private readonly object taskXrefs;
 
-        private readonly object exportContext;
+        private readonly object familyIndex;
 
         private readonly Dictionary<string, ExportSection> mediaById;
 
@@ -107,7 +107,7 @@ namespace FamilyTreeExport4
                     TranslateAuthorIds();
                     TranslateTaskIds();
                     // The header must follow the translation passes because it looks up the
-                    // primary author's key in SecondaryTranslations, which TranslateAuthorIds fills.
+                    // primary author's key in authorXrefs, which TranslateAuthorIds fills.
                     WriteHeader();
                     WriteAuthors();
                     WritePeople();
@@ -144,19 +144,19 @@ namespace FamilyTreeExport4
         private void TranslateRepositoryIds()
         {
             foreach (Repository repository in dataCollection.RepositoryCollection)
-                Translate(linkTemplate, GetObjectId(repository));
+                Translate(repositoryXrefs, GetObjectId(repository));
         }
 
         private void TranslateAuthorIds()
         {
             foreach (Author author in dataCollection.AuthorCollection)
-                ((KeyedStringCache)SecondaryTranslations).GetOrFormat((string)GetObjectId(author));
+                ((KeyedStringCache)authorXrefs).GetOrFormat((string)GetObjectId(author));
         }
 
         private void TranslateSourceIds()
         {
             foreach (Source source in dataCollection.SourceCollection)
-                Translate(nameTemplate, GetObjectId(source));
+                Translate(sourceXrefs, GetObjectId(source));
         }
 
         private void QueueMediaFiles()
@@ -182,18 +182,18 @@ namespace FamilyTreeExport4
         private void TranslateTaskIds()
         {
             foreach (Task task in dataCollection.TaskCollection)
-                Translate(prefixTemplate, GetObjectId(task));
+                Translate(taskXrefs, GetObjectId(task));
         }
 
         private void TranslatePersonIds()
         {
             foreach (Person person in dataCollection.PeopleCollection)
-                Translate(PrimaryTranslations, person.Id);
+                Translate(personXrefs, person.Id);
         }
 
         private void BuildFamilyIndex()
         {
-            BuildIndex(exportContext, dataCollection);
+            BuildIndex(familyIndex, dataCollection);
         }
 
         private void WriteHeader()
@@ -220,7 +220,7 @@ namespace FamilyTreeExport4
             // With no authors a fixed fallback name is used, so the header always has an author
             // entry.
             if (((IEnumerable<Author>)GetAuthorCollection(dataCollection)).Any())
-                authorName = (string)((KeyedStringCache)SecondaryTranslations).GetOrFormat((string)GetObjectId(GetPrimaryAuthor(GetAuthorCollection(dataCollection))));
+                authorName = (string)((KeyedStringCache)authorXrefs).GetOrFormat((string)GetObjectId(GetPrimaryAuthor(GetAuthorCollection(dataCollection))));
             else
                 authorName = (string)GetResource(37230);
             WriteFormatted(1, (string)GetResource(45974), authorName);
