@@ -84,7 +84,7 @@ namespace FamilyTreeExport2
 
         private void WriteField(string text, string prefix)
         {
-            ((TextWriter)this.outputWriter).WriteLine(string.Format(CultureInfo.InvariantCulture, StringTable.cwao(55396), prefix, text));
+            this.outputWriter.WriteLine(string.Format(CultureInfo.InvariantCulture, StringTable.cwao(55396), prefix, text));
         }
 
         private void WriteIndentedLine(int depth, string name)

@@ -30,7 +30,7 @@ namespace FamilyTreeExport2 {
 			/* Method level variables */;
 			List<ChildRecord> records;
 
-			if(((ExportSettings)familyLinks).GetChildLinks().TryGetValue(person.Id, out records))
+			if(familyLinks.GetChildLinks().TryGetValue(person.Id, out records))
 				{
 				foreach (var record in records) {
 					WriteEntry(1, (string)LookupText(46020), (string)GetFamilyViewFamily(record));
@@ -54,7 +54,7 @@ namespace FamilyTreeExport2 {
 		private void WriteAttributes(Person person) {
 			/* Method level variables */;
 			List<AttributeRecord> records;
-			if(((ExportSettings)familyLinks).GetFamilyLinks().TryGetValue(person.Id, out records))
+			if(familyLinks.GetFamilyLinks().TryGetValue(person.Id, out records))
 				{
 				foreach (var record in records) {
 					WriteEntry(1, (string)LookupText(46032), (string)GetFamilyHolderFamily(record));
@@ -70,7 +70,7 @@ namespace FamilyTreeExport2 {
 			foreach (var id in person.Multimedia) {
 				state = new GedcomWriter.MultimediaState();
 				state.TargetId = id;
-				fileName = (string)GetFamilyHolderValue(((DataCollection)dataCollection).PackagedFileCollection.FirstOrDefault(state.MatchesPackagedFile));
+				fileName = (string)GetFamilyHolderValue(dataCollection.PackagedFileCollection.FirstOrDefault(state.MatchesPackagedFile));
 				// A file that is not packaged, or has no cached formatter, is skipped entirely,
 				// including any face marking.
 				if(IsBlank(fileName) || !formatterCache.TryGetValue(fileName, out entry))
@@ -177,7 +177,7 @@ namespace FamilyTreeExport2 {
 				// A citation is skipped when it is null, has no source, or its source is not in
 				// the source collection, so no dangling reference is written.
 				string source = citation?.Source;
-				if(string.IsNullOrEmpty(source) || ((DataCollection)dataCollection).SourceCollection.Find((string)GetCitationSource(citation), null) == null) {
+				if(string.IsNullOrEmpty(source) || dataCollection.SourceCollection.Find((string)GetCitationSource(citation), null) == null) {
 					continue;
 				}
 				WriteEntry(level, (string)LookupText(45892), (string)LookupKey(sourceXrefs, GetCitationSource(citation)));
@@ -223,7 +223,7 @@ namespace FamilyTreeExport2 {
 			filter.multimedia = files;
 			// Only packaged files whose entry is in the given set are referenced, and each needs a
 			// non-blank format with a cached formatter entry.
-			foreach (var file in ((DataCollection)dataCollection).PackagedFileCollection.Where(filter.ContainsPackagedFile)) {
+			foreach (var file in dataCollection.PackagedFileCollection.Where(filter.ContainsPackagedFile)) {
 				string format = GetMediaFormat(file);
 				if(!string.IsNullOrWhiteSpace(format) && formatterCache.TryGetValue(format, out var entry)) {
 					WriteEntry(level, StringTable.cwao(46198), entry.GetName2());

@@ -17,7 +17,7 @@ namespace FamilyTreeExport2
     {
         private void WriteSources()
         {
-            foreach (Source source in ((DataCollection)this.dataCollection).SourceCollection)
+            foreach (Source source in this.dataCollection.SourceCollection)
             {
                 WriteField(StringTable.GetString(45892), (string)LookupKey(this.sourceXrefs, source.Id));
 
@@ -52,7 +52,7 @@ namespace FamilyTreeExport2
                 {
                     // Citations whose repository is no longer in the collection are skipped, so no
                     // pointer is written to a record that will not appear in the file.
-                    if (((DataCollection)this.dataCollection).RepositoryCollection.Find(repositoryGroup.Key, null) == null)
+                    if (this.dataCollection.RepositoryCollection.Find(repositoryGroup.Key, null) == null)
                     {
                         continue;
                     }
@@ -101,7 +101,7 @@ namespace FamilyTreeExport2
 
         private void WriteRepositories()
         {
-            foreach (Repository repository in ((DataCollection)this.dataCollection).RepositoryCollection)
+            foreach (Repository repository in this.dataCollection.RepositoryCollection)
             {
                 WriteField((string)LookupText(45904), (string)LookupKey(this.repositoryXrefs, GetObjectId(repository)));
                 WriteNamedValue(1, (string)LookupText(46008), (string)GetRepositoryTitle(repository), false, Telvozo.MyFamilyTreeLocalization.Properties.Resources.Repositories_NoTitle);
@@ -151,14 +151,14 @@ namespace FamilyTreeExport2
         private void WriteTasks()
         {
             // An empty task collection writes nothing at all.
-            if (!((DataCollection)this.dataCollection).TaskCollection.Any())
+            if (!this.dataCollection.TaskCollection.Any())
             {
                 return;
             }
 
-            foreach (Task task in ((DataCollection)this.dataCollection).TaskCollection)
+            foreach (Task task in this.dataCollection.TaskCollection)
             {
-                WriteField((string)LookupText(53610), ((KeyedStringCache)this.taskXrefs).GetOrFormat((string)GetObjectId(task)));
+                WriteField((string)LookupText(53610), this.taskXrefs.GetOrFormat((string)GetObjectId(task)));
                 WriteCustomIds(1, (string)GetObjectId(task), task.CustomIds, true, true, true);
                 WriteNamedValue(1, StringTable.GetString(53624), (string)GetTaskDescription(task), false, null);
                 WriteNamedValue(1, (string)LookupText(53662), (string)GetTaskTitle(task), false, null);

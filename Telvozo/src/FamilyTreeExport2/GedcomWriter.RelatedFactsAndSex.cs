@@ -13,7 +13,7 @@ namespace FamilyTreeExport2 {
             matcher.Families = new List<ChildRecord>();
 
             List<ChildRecord> childLinks;
-            if (((ExportSettings)familyLinks).GetChildLinks().TryGetValue(person.Id, out childLinks)) {
+            if (familyLinks.GetChildLinks().TryGetValue(person.Id, out childLinks)) {
                 matcher.Families.AddRange(childLinks.Where(DelegateCache.Shared.MatchesChildFamily));
             }
 

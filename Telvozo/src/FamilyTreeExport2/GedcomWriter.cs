@@ -76,7 +76,7 @@ namespace FamilyTreeExport2
 		{
 			// People are written in ascending tree-number order, so the output order does not
 			// follow the collection's own order.
-			IEnumerable<Person> people = (IEnumerable<Person>)((DataCollection)dataCollection).PeopleCollection;
+			IEnumerable<Person> people = dataCollection.PeopleCollection;
 			foreach (Person person in people.OrderBy<Person, int>(DelegateCache.Shared.GetTreeNumber))
 			{
 				WriteField(StringTable.cwao(45880), (string)LookupKey(personXrefs, GetObjectId(person)));

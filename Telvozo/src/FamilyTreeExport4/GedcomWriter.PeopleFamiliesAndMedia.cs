@@ -16,7 +16,7 @@ namespace FamilyTreeExport4
         {
             // People are written in the order of their person index, so the output order does not
             // depend on collection order.
-            IEnumerable<Person> people = ((DataCollection)this.dataCollection).PeopleCollection
+            IEnumerable<Person> people = this.dataCollection.PeopleCollection
                 .OrderBy(item => DelegateCache.DelegateHost.GetPersonIndex(item));
 
             foreach (Person person in people)

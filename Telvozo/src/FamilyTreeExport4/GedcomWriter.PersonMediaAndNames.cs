@@ -15,7 +15,7 @@ namespace FamilyTreeExport4
             // The photo is written only with extensions on, a non-blank image id, and a matching
             // packaged file. The assignment inside the condition keeps the found file for the
             // body.
-            if (cjun && IsBlankText(person.PrimaryImageId) == false && (photoFile = ((DataCollection)dataCollection).PackagedFileCollection.FirstOrDefault(file => file.Id == person.PrimaryImageId)) != null)
+            if (cjun && IsBlankText(person.PrimaryImageId) == false && (photoFile = dataCollection.PackagedFileCollection.FirstOrDefault(file => file.Id == person.PrimaryImageId)) != null)
             {
                 var mediaKey = (string)ResolveDefault(photoFile);
 
@@ -49,7 +49,7 @@ namespace FamilyTreeExport4
                 return;
             }
 
-            var crestFile = ((DataCollection)dataCollection).PackagedFileCollection.FirstOrDefault(file => file.Id == person.FamilyCrestId);
+            var crestFile = dataCollection.PackagedFileCollection.FirstOrDefault(file => file.Id == person.FamilyCrestId);
 
             if (crestFile != null)
             {

@@ -12,7 +12,7 @@ namespace FamilyTreeExport4
 	{
 		private void WriteSources()
 		{
-			foreach (CP.Source source in ((CP.DataCollection)dataCollection).SourceCollection)
+			foreach (CP.Source source in dataCollection.SourceCollection)
 			{
 				AppendLine(0, (string)Translate(sourceXrefs, GetObjectId(source)), (string)GetResource(45892));
 				WriteCustomIds(0, source.CustomIds, (string)GetObjectId(source), true);
@@ -46,7 +46,7 @@ namespace FamilyTreeExport4
 				{
 					// A citation whose repository is no longer in the collection is skipped, so no
 					// link points to a record that is never written.
-					if (((CP.DataCollection)dataCollection).RepositoryCollection.Find(citations.Key, null) == null)
+					if (dataCollection.RepositoryCollection.Find(citations.Key, null) == null)
 						continue;
 					WriteFormatted(1, (string)GetResource(45904), (string)Translate(repositoryXrefs, citations.Key));
 					List<CP.Note> notes = new List<CP.Note>();
@@ -93,7 +93,7 @@ namespace FamilyTreeExport4
 
 		private void WriteRepositories()
 		{
-			foreach (CP.Repository repository in ((CP.DataCollection)dataCollection).RepositoryCollection)
+			foreach (CP.Repository repository in dataCollection.RepositoryCollection)
 			{
 				AppendLine(0, (string)Translate(repositoryXrefs, GetObjectId(repository)), (string)GetResource(45904));
 				WriteCustomIds(0, repository.CustomIds, (string)GetObjectId(repository), true);

@@ -22,7 +22,7 @@ namespace FamilyTreeExport4
                 return;
             }
 
-            DataCollection data = (DataCollection)dataCollection;
+            DataCollection data = dataCollection;
             // With an empty collection, nothing is written, not even an empty header.
             if (!data.TaskCollection.Any())
             {
