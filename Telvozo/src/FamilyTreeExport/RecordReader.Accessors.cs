@@ -17,7 +17,7 @@ internal partial class RecordReader : Core.GedcomImporter<Core.Contexts.SpacedTe
 
 	internal static void DisposeRecord(object item)
 	{
-		WriteNotes(item);
+		ReadChangeRecord(item);
 	}
 
 	internal static object CreateNewRecord()
@@ -127,7 +127,7 @@ internal partial class RecordReader : Core.GedcomImporter<Core.Contexts.SpacedTe
 
 	internal static void RefreshCitations(object item)
 	{
-		WriteEntries(item);
+		ReadSourceData(item);
 	}
 
 	internal static object GetCitationSummary(object item)
@@ -562,9 +562,9 @@ internal partial class RecordReader : Core.GedcomImporter<Core.Contexts.SpacedTe
 		return ((Gedcom2.Gedcom5.MultimediaRecord)item).GetOrientationType();
 	}
 
-	internal static void ResetFactState(object item)
+	internal static void RunReadCrop(object item)
 	{
-		WriteBoundaryEdges(item);
+		ReadCrop(item);
 	}
 
 	internal static object AppendLineBreak(object item)
@@ -610,7 +610,7 @@ internal partial class RecordReader : Core.GedcomImporter<Core.Contexts.SpacedTe
 
 	internal static void ClearMediaItemCache(object item)
 	{
-		WriteDateNote(item);
+		ReadEventDetail(item);
 	}
 
 	internal static object GetMediaItemQuality(object item)
@@ -700,7 +700,7 @@ internal partial class RecordReader : Core.GedcomImporter<Core.Contexts.SpacedTe
 
 	internal static void ResetEventState(object item)
 	{
-		WritePlace(item);
+		ReadPlace(item);
 	}
 
 	internal static void SetEventAgency(object item, object value)
@@ -735,9 +735,9 @@ internal partial class RecordReader : Core.GedcomImporter<Core.Contexts.SpacedTe
 		return ((Gedcom2.Gedcom5.Event)item).GetEndAge();
 	}
 
-	internal static void ClearEventCache(object item)
+	internal static void RunReadSpouseAge(object item)
 	{
-		WriteNoteRecords(item);
+		ReadSpouseAge(item);
 	}
 
 	internal static object GetEventSummary(object item)
@@ -773,9 +773,9 @@ internal partial class RecordReader : Core.GedcomImporter<Core.Contexts.SpacedTe
 		((Gedcom2.Gedcom5.Event)item).Family = (string)value;
 	}
 
-	internal static void ResetEventHistory(object item)
+	internal static void RunReadAdoptionFamily(object item)
 	{
-		WriteEventRecord(item);
+		ReadAdoptionFamily(item);
 	}
 
 	internal static void SetEventIsReadOnly(object item, bool value)
@@ -805,7 +805,7 @@ internal partial class RecordReader : Core.GedcomImporter<Core.Contexts.SpacedTe
 
 	internal static void ResetOrdinanceState(object item)
 	{
-		WriteDate(item);
+		ReadDate(item);
 	}
 
 	internal static void SetDateTime(object item, object value)
@@ -823,9 +823,9 @@ internal partial class RecordReader : Core.GedcomImporter<Core.Contexts.SpacedTe
 		((Gedcom2.Gedcom5.Ordinance)item).Temple = (string)value;
 	}
 
-	internal static void ClearOrdinanceCache(object item)
+	internal static void RunReadOrdinanceStatus(object item)
 	{
-		WriteCitationRecords(item);
+		ReadOrdinanceStatus(item);
 	}
 
 	internal static object GetOrdinanceSummary(object item)

@@ -45,7 +45,7 @@ namespace FamilyTreeExport
                         SetDnaName(test, ReadValue3());
                         break;
                     case TagTables.HaplogroupField.Header:
-                        WriteSnps(test);
+                        ReadSnp(test);
                         break;
                     case TagTables.HaplogroupField.Strs:
                         ReadStrMarkers(test);

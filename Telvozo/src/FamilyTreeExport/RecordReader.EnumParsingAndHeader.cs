@@ -277,10 +277,10 @@ namespace FamilyTreeExport
         #region Encoding
 
         /// <summary>
-        /// Walks the children of the encoding record with the same level-bounded loop as the
+        /// Walks the children of the GEDCOM version record with the same level-bounded loop as the
         /// header.
         /// </summary>
-        internal static void ParseCharacterEncoding()
+        internal static void ReadGedcomVersion()
         {
             byte? level = GetCurrentRecord().Level;
 

@@ -70,7 +70,7 @@ namespace FamilyTreeExport
           break;
         }
         case TagTables.EventTag.Date: {
-          WriteDate(result.Date);
+          ReadDate(result.Date);
           break;
         }
         case TagTables.EventTag.Place: {
@@ -105,7 +105,7 @@ namespace FamilyTreeExport
           break;
         }
         case TagTables.EventTag.Address: {
-          WriteAddress(result.Address);
+          ReadAddress(result.Address);
           break;
         }
         case TagTables.EventTag.Phone: {
@@ -144,14 +144,14 @@ namespace FamilyTreeExport
         // Husband and wife details apply only to family events. Elsewhere their lines are skipped.
         case TagTables.EventTag.Husband: {
           if(isFamily)
-            WriteNoteRecords(GetEventDisplayText(result));
+            ReadSpouseAge(GetEventDisplayText(result));
           else
             ReadRecords();
           break;
         }
         case TagTables.EventTag.Wife: {
           if(isFamily)
-            ClearEventCache(GetEventSortKey(result));
+            RunReadSpouseAge(GetEventSortKey(result));
           else
             ReadRecords();
           break;
@@ -164,7 +164,7 @@ namespace FamilyTreeExport
             if(eventTag == (string) CreateFromIndex(37236) || eventTag == (string) CreateFromIndex(39526))
               SetEventFamily(result, ReadTitle());
             else if((string) GetEventTag(result) == (string) CreateFromIndex(39584))
-              ResetEventHistory(result);
+              RunReadAdoptionFamily(result);
             else
               ReadRecords();
           }
@@ -290,7 +290,7 @@ namespace FamilyTreeExport
           break;
         }
         case TagTables.NameTag.Place: {
-          WritePlace(GetOrdinancePlace(result));
+          ReadPlace(GetOrdinancePlace(result));
           break;
         }
         case TagTables.NameTag.Note: {
@@ -308,7 +308,7 @@ namespace FamilyTreeExport
           break;
         }
         case TagTables.NameTag.DateStatus: {
-          ClearOrdinanceCache(result);
+          RunReadOrdinanceStatus(result);
           break;
         }
         case TagTables.NameTag.Child: {

@@ -119,7 +119,7 @@ namespace FamilyTreeExport
                         // The address is filled by WriteEnd before it is added, so the list never
                         // holds a half-read entry.
                         Address address = new Address();
-                        WriteAddress(address);
+                        ReadAddress(address);
                         value.GetAddresses().Add(address);
                         break;
                     }
@@ -183,7 +183,7 @@ namespace FamilyTreeExport
                         SetNoteText(value, JoinStrings(GetNoteText(value), GetDefaultStoreKey()));
                         break;
                     case TagTables.FamilyTag.Change:
-                        WriteNotes(GetNoteFormatted(value));
+                        ReadChangeRecord(GetNoteFormatted(value));
                         break;
                     case TagTables.FamilyTag.RecordNumber:
                         value.GetObjectLinks().Add((ObjectLink)ConvertToRecord(CreateFromIndex(43326)));

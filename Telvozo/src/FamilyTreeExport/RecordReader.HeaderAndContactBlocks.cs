@@ -14,7 +14,7 @@ namespace FamilyTreeExport
 		/// opened the block, stores that record's own value, then consumes child lines until a line
 		/// at or above the opening level appears. That line is left for the caller.
 		/// </summary>
-		internal static void ProcessCodeEntries()
+		internal static void ReadCharacterSet()
 		{
 			byte? level = GedcomImporter<SpacedTextParser>.GetCurrentRecord().Level;
 			SetHeaderEncoding(currentContext, ReadCurrentValue());
@@ -118,7 +118,7 @@ namespace FamilyTreeExport
 				switch (value.Kind)
 				{
 					case TagTables.ContactKind.Address:
-						WriteAddress(GetSourceInfoAddress(GetSourceReference(currentContext)));
+						ReadAddress(GetSourceInfoAddress(GetSourceReference(currentContext)));
 						break;
 					case TagTables.ContactKind.Phone:
 						{
@@ -174,7 +174,7 @@ namespace FamilyTreeExport
 				switch (value.Kind)
 				{
 					case TagTables.TagKind.Date:
-						WriteEventDetails(GetSourceInfoDate(GetSourceReference(currentContext)));
+						ReadTimeStamp(GetSourceInfoDate(GetSourceReference(currentContext)));
 						break;
 					case TagTables.TagKind.Copyright:
 						SetSourceInfoCopyright(GetSourceReference(currentContext), ReadValue3());
@@ -295,7 +295,7 @@ namespace FamilyTreeExport
 				switch (value.Kind)
 				{
 					case TagTables.DetailKind.Address:
-						WriteAddress(address);
+						ReadAddress(address);
 						break;
 					case TagTables.DetailKind.Phone:
 						{

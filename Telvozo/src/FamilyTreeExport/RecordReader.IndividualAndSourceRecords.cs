@@ -110,7 +110,7 @@ namespace FamilyTreeExport
 						break;
 					case IndividualTag.Address:
 						var address = new Gedcom5.Address();
-						WriteAddress(address);
+						ReadAddress(address);
 						individual.GetAddresses().Add(address);
 						break;
 					case IndividualTag.Phone:

@@ -54,7 +54,7 @@ namespace FamilyTreeExport
                         SetFactTitle(record, ReadNextValue());
                         break;
                     case TagTables.ReferenceField.Text:
-                        WriteNotes(GetFactValue(record));
+                        ReadChangeRecord(GetFactValue(record));
                         break;
                     case TagTables.ReferenceField.Note:
                         {
@@ -203,7 +203,7 @@ namespace FamilyTreeExport
                             break;
                         }
                     case TagTables.ContactField.Address:
-                        WriteAddress(GetContactAddress(repository));
+                        ReadAddress(GetContactAddress(repository));
                         break;
                     case TagTables.ContactField.Phone:
                         repository.GetPhones().Add((string)ReadNextValue());
@@ -218,7 +218,7 @@ namespace FamilyTreeExport
                         repository.GetEmails().Add((string)ReadNextValue());
                         break;
                     case TagTables.ContactField.Summary:
-                        WriteNotes(GetContactSummary(repository));
+                        ReadChangeRecord(GetContactSummary(repository));
                         break;
                     case TagTables.ContactField.TypedLink:
                         {
@@ -285,7 +285,7 @@ namespace FamilyTreeExport
                             break;
                         }
                     case TagTables.EntityField.Address:
-                        WriteAddress(GetAgentAddress(submitter));
+                        ReadAddress(GetAgentAddress(submitter));
                         break;
                     case TagTables.EntityField.Phone:
                         submitter.GetPhones().Add((string)ReadNextValue());

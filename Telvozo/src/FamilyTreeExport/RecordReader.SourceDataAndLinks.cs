@@ -11,7 +11,7 @@ namespace FamilyTreeExport
 {
 	internal partial class RecordReader : GedcomImporter<SpacedTextParser>
 	{
-		internal static void WriteSnps(object dnaTest)
+		internal static void ReadSnp(object dnaTest)
 		{
 			// The level of the opening line bounds this block; reading stops at the first line at
 			// or above it, so nested lines never leak into the caller.
@@ -49,7 +49,7 @@ namespace FamilyTreeExport
 			((DnaTest)dnaTest).SNPs.Add(snp);
 		}
 
-		internal static void WriteEntries(object sourceData)
+		internal static void ReadSourceData(object sourceData)
 		{
 			byte? level = GetCurrentRecord().Level;
 			while (HasMoreLines() && !HasActiveContext())
@@ -243,7 +243,7 @@ namespace FamilyTreeExport
 			return childLink;
 		}
 
-		internal static void WriteDateNote(object eventDetail)
+		internal static void ReadEventDetail(object eventDetail)
 		{
 			byte? level = GetCurrentRecord().Level;
 			while (HasPendingItems() && !HasActiveContext())

@@ -12,7 +12,7 @@ namespace FamilyTreeExport
 {
 	internal partial class RecordReader : GedcomImporter<SpacedTextParser>
 	{
-		private static void WriteBoundaryEdges(object record)
+		private static void ReadCrop(object record)
 		{
 			byte? level = GetCurrentRecord().Level;
 			while (HasMoreLines())
@@ -155,7 +155,7 @@ namespace FamilyTreeExport
 		/// The opening line's value is stored before any sub-lines are read, so an address with no
 		/// sub-lines still keeps its text.
 		/// </summary>
-		private static void WriteAddress(object address)
+		private static void ReadAddress(object address)
 		{
 			byte? level = GetCurrentRecord().Level;
 			SetAddressDetails(address, ReadCurrentValue());
@@ -216,7 +216,7 @@ namespace FamilyTreeExport
 		/// adds a note. Other listed tags are skipped, and unlisted tags are read past along with
 		/// their sub-lines.
 		/// </summary>
-		private static void WriteNotes(object record)
+		private static void ReadChangeRecord(object record)
 		{
 			byte? level = GetCurrentRecord().Level;
 			SetSourceDate(GetAddressSummary(record), ReadSimpleValue());
@@ -254,7 +254,7 @@ namespace FamilyTreeExport
 					}
 					else
 					{
-						WriteEventDetails(((ChangeRecord)record).GetChangeTime());
+						ReadTimeStamp(((ChangeRecord)record).GetChangeTime());
 					}
 				}
 				else
@@ -264,7 +264,7 @@ namespace FamilyTreeExport
 			}
 		}
 
-		private static void WriteEventDetails(object record)
+		private static void ReadTimeStamp(object record)
 		{
 			byte? level = GetCurrentRecord().Level;
 			((TimeStamp)record).SetOffset(GetStoreCounter());
@@ -304,7 +304,7 @@ namespace FamilyTreeExport
 			}
 		}
 
-		private static void WriteDate(object date)
+		private static void ReadDate(object date)
 		{
 			byte? level = GetCurrentRecord().Level;
 			// The current line number is stored as the date's ticks before the value is read, so
@@ -344,7 +344,7 @@ namespace FamilyTreeExport
 			}
 		}
 
-		private static void WritePlace(object place)
+		private static void ReadPlace(object place)
 		{
 			byte? level = GetCurrentRecord().Level;
 			SetPlaceDescription(place, ReadValue());
@@ -432,7 +432,7 @@ namespace FamilyTreeExport
 		/// Reads the husband or wife line of a family event; its age line goes into the given
 		/// age value.
 		/// </summary>
-		private static void WriteNoteRecords(object age)
+		private static void ReadSpouseAge(object age)
 		{
 			byte? level = GetCurrentRecord().Level;
 			while (HasPendingItems() && !HasActiveContext())
@@ -459,7 +459,7 @@ namespace FamilyTreeExport
 		/// Reads the family link of an adoption event: the family it points to and, from its type
 		/// line, which parents adopted.
 		/// </summary>
-		private static void WriteEventRecord(object item)
+		private static void ReadAdoptionFamily(object item)
 		{
 			byte? level = GetCurrentRecord().Level;
 			SetEventFamily(item, ReadTitle());
@@ -486,7 +486,7 @@ namespace FamilyTreeExport
 		/// <summary>
 		/// Reads the status of an ordinance and the date of that status.
 		/// </summary>
-		private static void WriteCitationRecords(object item)
+		private static void ReadOrdinanceStatus(object item)
 		{
 			var ordinance = (Gedcom2.Gedcom5.Ordinance)item;
 			byte? level = GetCurrentRecord().Level;
@@ -505,7 +505,7 @@ namespace FamilyTreeExport
 				}
 
 				if (tag.Kind == TagTables.CitationType.Date)
-					WriteEventDetails(ordinance.StatusDate);
+					ReadTimeStamp(ordinance.StatusDate);
 				else
 					AdvanceCursor();
 			}

@@ -307,7 +307,7 @@ namespace FamilyTreeExport
                         file.Format = (string)ReadValue3();
                         break;
                     case TagTables.RecordField.Clip:
-                        ResetFactState(record);
+                        RunReadCrop(record);
                         break;
                     case TagTables.RecordField.Primary:
                         WriteRecord(GetFactDisplayText(record));

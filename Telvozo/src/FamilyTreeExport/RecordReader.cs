@@ -191,7 +191,7 @@ namespace FamilyTreeExport
 					SetDestination(currentContext, ReadNextValue());
 					break;
 				case TagTables.HeaderTag.Date:
-					WriteEventDetails(GetHeaderDate(currentContext));
+					ReadTimeStamp(GetHeaderDate(currentContext));
 					break;
 				case TagTables.HeaderTag.Submitter:
 					SetHeaderFirstValue(currentContext, ReadTitle());
@@ -206,10 +206,10 @@ namespace FamilyTreeExport
 					SetCopyright(currentContext, ReadNextValue());
 					break;
 				case TagTables.HeaderTag.GedcomVersion:
-					ParseCharacterEncoding();
+					ReadGedcomVersion();
 					break;
 				case TagTables.HeaderTag.CharacterSet:
-					ProcessCodeEntries();
+					ReadCharacterSet();
 					break;
 				case TagTables.HeaderTag.Language:
 					SetLanguage(currentContext, ReadValue3());
