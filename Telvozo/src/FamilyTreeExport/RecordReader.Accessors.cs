@@ -1876,12 +1876,12 @@ internal partial class RecordReader : Core.GedcomImporter<Core.Contexts.SpacedTe
 		((System.Collections.IDictionary)map).Clear();
 	}
 
-	internal static void ClearCitationMap(object map)
+	internal static void ClearSharedNoteMap(object map)
 	{
 		((System.Collections.IDictionary)map).Clear();
 	}
 
-	internal static void ClearNameMap(object map)
+	internal static void ClearMultimediaMap(object map)
 	{
 		((System.Collections.IDictionary)map).Clear();
 	}
@@ -1896,7 +1896,7 @@ internal partial class RecordReader : Core.GedcomImporter<Core.Contexts.SpacedTe
 		((System.Collections.IDictionary)map).Clear();
 	}
 
-	internal static void ClearMultimediaMap(object map)
+	internal static void ClearTaskMap(object map)
 	{
 		((System.Collections.IDictionary)map).Clear();
 	}

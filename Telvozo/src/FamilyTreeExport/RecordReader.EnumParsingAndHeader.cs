@@ -199,12 +199,12 @@ namespace FamilyTreeExport
 
             individualsById.Clear();
             ClearSourceMap(sourcesById);
-            ClearCitationMap(sharedNotesById);
-            ClearNameMap(multimediaById);
+            ClearSharedNoteMap(sharedNotesById);
+            ClearMultimediaMap(multimediaById);
             ClearRepositoryMap(repositoriesById);
             submittersById.Clear();
             ClearFamilyMap(familiesById);
-            ClearMultimediaMap(tasksById);
+            ClearTaskMap(tasksById);
 
             currentContext = new Gedcom5.Header2();
             archive = new Gedcom5.RecordLink();
