@@ -23,11 +23,11 @@ namespace FamilyTreeExport3
         /// </summary>
         private sealed class IdPropertiesMatchContext
         {
-            public PackagedFile chzc;
+            public PackagedFile File;
 
-            internal bool chze(IdProperties properties)
+            internal bool HasFileId(IdProperties properties)
             {
-                return properties.Id == chzc.Id;
+                return properties.Id == File.Id;
             }
         }
 
@@ -36,11 +36,11 @@ namespace FamilyTreeExport3
         /// </summary>
         private sealed class PackagedFileMatchContext
         {
-            public string chzi;
+            public string NewId;
 
-            internal bool chzk(PackagedFile file)
+            internal bool HasNewId(PackagedFile file)
             {
-                return file.Id == chzi;
+                return file.Id == NewId;
             }
         }
 
@@ -49,11 +49,11 @@ namespace FamilyTreeExport3
         /// </summary>
         private sealed class StoryFilter
         {
-            public Person chzx;
+            public Person Person;
 
-            internal bool chzz(string file)
+            internal bool IsStoryFile(string file)
             {
-                string relativePath = chzx.Story?.ObsoleteRelativePath;
+                string relativePath = Person.Story?.ObsoleteRelativePath;
                 return !string.IsNullOrWhiteSpace(relativePath)
                     && string.Equals(System.IO.Path.GetFileName(file), System.IO.Path.GetFileName(relativePath), System.StringComparison.OrdinalIgnoreCase);
             }
@@ -78,12 +78,12 @@ namespace FamilyTreeExport3
         /// </summary>
         private sealed class UpgradeState
         {
-            public DataCollection ciat;
+            public DataCollection Data;
 
-            internal bool ciaw(Source source)
+            internal bool HasMissingRepository(Source source)
             {
                 return !string.IsNullOrEmpty(source.ObsoleteRepository)
-                    && !System.Linq.Enumerable.Any(ciat.RepositoryCollection, repository => repository.Id == source.ObsoleteRepository);
+                    && !System.Linq.Enumerable.Any(Data.RepositoryCollection, repository => repository.Id == source.ObsoleteRepository);
             }
         }
 

@@ -725,7 +725,7 @@ namespace FamilyTreeExport3
                 >
                 (holder
                 .
-                chyg
+                IsRelationToPerson
                 )
                 )
                 )
@@ -2894,7 +2894,7 @@ namespace FamilyTreeExport3
         {
             public PersonRelationPair<Person, SpouseRelationship> Pair;
             internal static PairHolder Singleton;
-            internal bool chyg(SpouseRelationship relationship)
+            internal bool IsRelationToPerson(SpouseRelationship relationship)
             {
                 return relationship.RelationTo == Pair.p;
             }

@@ -15,7 +15,7 @@ namespace FamilyTreeExport3
                                                                       object       factSource, double version)
         {
             var state = new UpgradeState();
-            state.ciat = (DataCollection)data;
+            state.Data = (DataCollection)data;
 
             // Files from 1.2 on already use structured addresses, so running the moves again is
             // skipped.
@@ -36,24 +36,24 @@ namespace FamilyTreeExport3
                 SetFactAddressText(fact, null);
             }
 
-            foreach (Repository repository in state.ciat.RepositoryCollection
+            foreach (Repository repository in state.Data.RepositoryCollection
                 .                           Where(DelegateCache.Selectors.HasRepositoryAddress))
             {
                 repository.Address.Details    = (string)GetRepositoryAddressText(repository);
                 repository.ObsoleteAddress    = null;
             }
 
-            Author author = (Author)GetDataCollectionAuthor(state.ciat);
+            Author author = (Author)GetDataCollectionAuthor(state.Data);
             // The author is optional. A missing author or empty old text leaves the author as it
             // is.
             if (!string.IsNullOrEmpty(author?.ObsoleteAddress))
             {
-                ((Address)GetAuthorAddress(state.ciat.ObsoleteAuthor)).Details = state.ciat.ObsoleteAuthor.ObsoleteAddress;
-                ((Author)GetDataCollectionAuthor(state.ciat)).ObsoleteAddress  = null;
+                ((Address)GetAuthorAddress(state.Data.ObsoleteAuthor)).Details = state.Data.ObsoleteAuthor.ObsoleteAddress;
+                ((Author)GetDataCollectionAuthor(state.Data)).ObsoleteAddress  = null;
             }
 
-            foreach (Source source in state.ciat.SourceCollection
-                .                           Where(state.ciaw))
+            foreach (Source source in state.Data.SourceCollection
+                .                           Where(state.HasMissingRepository))
             {
                 source.ObsoleteRepository     = string.Empty;
             }

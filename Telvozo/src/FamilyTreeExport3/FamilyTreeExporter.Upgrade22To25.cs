@@ -56,19 +56,19 @@ private static void CopyStoryMedia ( object a , double b , object c )
   var files = ( string[] ) GetFilesIn ( folder ) ;
   foreach ( var person in ( ( DataCollection ) a ).PeopleCollection )
     { var filter = new StoryFilter ( ) ;
-      filter.chzx = person ;
-      var story = GetPersonStory ( filter.chzx ) ;
+      filter.Person = person ;
+      var story = GetPersonStory ( filter.Person ) ;
       var relativePath = story == null ? null : ( ( Story ) story ).ObsoleteRelativePath ;
-      // Story lookups go through filter.chzx because the filter.chzz predicate used below reads
+      // Story lookups go through filter.Person because the filter.IsStoryFile predicate used below reads
       // the same filter instance.
-      object source = IsBlankString ( relativePath ) ? null : CombinePaths ( GetConfigurationProvider ( ) , ( ( Story ) GetPersonStory ( filter.chzx ) )?.ObsoleteRelativePath ) ;
+      object source = IsBlankString ( relativePath ) ? null : CombinePaths ( GetConfigurationProvider ( ) , ( ( Story ) GetPersonStory ( filter.Person ) )?.ObsoleteRelativePath ) ;
       if ( IsBlankString ( source ) ) continue ;
-      var file = files.FirstOrDefault ( filter.chzz ) ;
+      var file = files.FirstOrDefault ( filter.IsStoryFile ) ;
       if ( ! FileExists ( file ) ) continue ;
-      var name = string.Concat ( ( string ) TrimString ( string.Concat ( ( string ) GetNameNames ( GetPersonPrimaryName ( filter.chzx ) ) , ( string ) GetLocalizedText ( 19724 ) , ( string ) GetNameSurname ( GetPersonPrimaryName ( filter.chzx ) ) ) ) , ( string ) GetLocalizedText ( 258076 ) , ( string ) GetObjectId ( filter.chzx ) , ( string ) GetLocalizedText ( 274072 ) ) ;
+      var name = string.Concat ( ( string ) TrimString ( string.Concat ( ( string ) GetNameNames ( GetPersonPrimaryName ( filter.Person ) ) , ( string ) GetLocalizedText ( 19724 ) , ( string ) GetNameSurname ( GetPersonPrimaryName ( filter.Person ) ) ) ) , ( string ) GetLocalizedText ( 258076 ) , ( string ) GetObjectId ( filter.Person ) , ( string ) GetLocalizedText ( 274072 ) ) ;
       name = ( string ) GetCheckedValue ( name ) ;
       var target = ( string ) CombinePaths ( folder , name ) ;
-      ( ( Story ) GetPersonStory ( filter.chzx ) ).ObsoleteRelativePath = ( string ) CombinePaths ( GetLocalizedText ( 273250 ) , name ) ;
+      ( ( Story ) GetPersonStory ( filter.Person ) ).ObsoleteRelativePath = ( string ) CombinePaths ( GetLocalizedText ( 273250 ) , name ) ;
       // When the stored story file already sits at the target path, the copy is skipped, because
       // copying a file onto itself with overwrite would fail.
       if ( file == null || FileHelpers.IsSamePath ( file , target ) ) continue ;

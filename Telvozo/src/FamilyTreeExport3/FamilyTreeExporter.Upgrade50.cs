@@ -156,9 +156,9 @@ namespace FamilyTreeExport3
             foreach (var packagedFile in dataCollection.PackagedFileCollection)
             {
                 var matchContext = new IdPropertiesMatchContext();
-                matchContext.chzc = packagedFile;
+                matchContext.File = packagedFile;
 
-                var idProperties = dataCollection.ObsoletePackagedFilePropertiesCollection.FirstOrDefault(item => matchContext.chze(item));
+                var idProperties = dataCollection.ObsoletePackagedFilePropertiesCollection.FirstOrDefault(item => matchContext.HasFileId(item));
                 var properties = idProperties != null ? idProperties.Properties : null;
 
                 if (properties == null)
@@ -183,10 +183,10 @@ namespace FamilyTreeExport3
                     var fileContext = new PackagedFileMatchContext();
                     // Old files are looked up by their old relative path. Files that got no new id
                     // are skipped.
-                    if (!newIds.TryGetValue(obsoleteFile.RelativePath ?? string.Empty, out fileContext.chzi))
+                    if (!newIds.TryGetValue(obsoleteFile.RelativePath ?? string.Empty, out fileContext.NewId))
                         continue;
 
-                    var newFile = dataCollection.PackagedFileCollection.FirstOrDefault(item => fileContext.chzk(item));
+                    var newFile = dataCollection.PackagedFileCollection.FirstOrDefault(item => fileContext.HasNewId(item));
                     if (newFile == null)
                         continue;
 
