@@ -130,9 +130,9 @@ namespace FamilyTreeExport4
             }
             else if (AreStringsEqual(tag, GetResource(37314)) || AreStringsEqual(tag, Localization3.StringTable.cwao(38572)))
             {
-                // The first tag is governed by includeMedia3 and the second by cjul; when the flag
+                // The first tag is governed by useResiLineValue and the second by cjul; when the flag
                 // is off, the details go on a sub-line and only when cjun is set.
-                bool fullDetails = AreStringsEqual(tag, GetResource(37314)) ? includeMedia3 : cjul;
+                bool fullDetails = AreStringsEqual(tag, GetResource(37314)) ? useResiLineValue : cjul;
                 if (fullDetails)
                 {
                     WriteWrappedBlock(level, tag, (string)GetFactDetails(context.Fact), 90, true);

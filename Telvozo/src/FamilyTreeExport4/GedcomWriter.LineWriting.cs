@@ -396,11 +396,11 @@ namespace FamilyTreeExport4
 
             // All of these options are on by default. Callers turn off what they do not want
             // before exporting.
-            includeMedia = true;
-            includeCitations = true;
-            includeMedia2 = true;
+            useXSexValue = true;
+            useLongMultimediaLines = true;
+            useFileExtensionsForMultimedia = true;
             cjul = true;
-            includeMedia3 = true;
+            useResiLineValue = true;
             cjun = true;
         }
 
@@ -414,9 +414,9 @@ namespace FamilyTreeExport4
 
         private void AddPackagedFile(PackagedFile file)
         {
-            // When includeMedia2 is off, a file with no resolved format is skipped entirely.
-            string format = (string)ResolveFlagged(file, includeMedia2);
-            if (!includeMedia2 && IsBlankText(format))
+            // When useFileExtensionsForMultimedia is off, a file with no resolved format is skipped entirely.
+            string format = (string)ResolveFlagged(file, useFileExtensionsForMultimedia);
+            if (!useFileExtensionsForMultimedia && IsBlankText(format))
                 return;
             ExportSection child = new ExportSection
             {

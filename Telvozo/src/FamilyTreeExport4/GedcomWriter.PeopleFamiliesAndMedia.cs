@@ -157,9 +157,9 @@ namespace FamilyTreeExport4
             foreach (ExportSection item in this.mediaById.Values)
             {
                 this.AppendLine(0, (string)GetMultimediaFilePath(item), (string)GetResource(46198));
-                // The width limit for the reference depends on includeCitations, 259 when it is
+                // The width limit for the reference depends on useLongMultimediaLines, 259 when it is
                 // set and 30 otherwise.
-                this.WriteWrappedBlock(1, (string)GetResource(46670), item.Reference, this.includeCitations ? 259 : 30, false);
+                this.WriteWrappedBlock(1, (string)GetResource(46670), item.Reference, this.useLongMultimediaLines ? 259 : 30, false);
                 this.WriteWrappedBlock(2, (string)GetResource(46658), item.Format, 255, false);
                 this.WriteWrappedBlock(3, StringTable.cwao(46938), (string)GetMultimediaRecordMultimediaType(item), 255, false);
                 this.WriteWrappedRepeat(2, (string)GetResource(39646), (string)GetMultimediaRecordTitle(item), 255, false);

@@ -146,7 +146,7 @@ namespace FamilyTreeExport4
 
                     // Other is written only when both media and extensions are on. Otherwise the
                     // sex value stays empty.
-                    if (this.includeMedia && cjun)
+                    if (this.useXSexValue && cjun)
                     {
                         sexValue = (string)GetResource(54240);
                     }

@@ -46,15 +46,15 @@ namespace FamilyTreeExport4
 
         private static readonly object culture;
 
-        private bool includeMedia;
+        private bool useXSexValue;
 
-        private bool includeCitations;
+        private bool useLongMultimediaLines;
 
-        private bool includeMedia2;
+        private bool useFileExtensionsForMultimedia;
 
         private bool useEvenLineValue;
 
-        private bool includeMedia3;
+        private bool useResiLineValue;
 
         private bool writeTitle;
 
@@ -71,11 +71,11 @@ namespace FamilyTreeExport4
             bool succeeded = default;
             // The format settings are read again on every export, so a change made between exports
             // takes effect on the next one.
-            includeMedia = ShouldUseXSexValue(GetSettings());
-            includeCitations = ShouldUseLongMultimediaLines(GetSettings());
-            includeMedia2 = ShouldUseFileExtensionsForMultimedia(GetSettings());
+            useXSexValue = ShouldUseXSexValue(GetSettings());
+            useLongMultimediaLines = ShouldUseLongMultimediaLines(GetSettings());
+            useFileExtensionsForMultimedia = ShouldUseFileExtensionsForMultimedia(GetSettings());
             useEvenLineValue = ShouldUseEvenLineValue(GetSettings());
-            includeMedia3 = ShouldUseResiLineValue(GetSettings());
+            useResiLineValue = ShouldUseResiLineValue(GetSettings());
             // The title line at the end of the header is written only while this stays true.
             writeTitle = true;
             dataCollection = data;
