@@ -260,7 +260,7 @@ namespace FamilyTreeExport2
             {
                 return this.childLinksByFamily;
             }
-            internal Dictionary<string, List<AttributeRecord>> GetFamilyLinks()
+            internal Dictionary<string, List<AttributeRecord>> GetSpouseFamilyLinks()
             {
                 return this.familyLinksByParent;
             }
@@ -312,7 +312,7 @@ namespace FamilyTreeExport2
                 // were at this point. When no spouse link resolves, Notes stays null rather than
                 // empty, and readers must allow for that.
                 firstRecord.Notes = (firstSpouseLink == null) ? null : Enumerable.ToList<Note>(((FamilySpouseLink)firstSpouseLink).Notes.Notes);
-                AddToListMap<AttributeRecord>(firstParent.Id, firstRecord, this.GetFamilyLinks());
+                AddToListMap<AttributeRecord>(firstParent.Id, firstRecord, this.GetSpouseFamilyLinks());
 
                 AttributeRecord secondRecord = new AttributeRecord();
                 // The id is read through GetFamilyId here, while the first record reads family.Id
@@ -320,7 +320,7 @@ namespace FamilyTreeExport2
                 SetFamilyId(secondRecord, GetFamilyId(family));
                 object secondSpouseLink = ResolveSpouse(relationship, secondParent);
                 secondRecord.Notes = (secondSpouseLink == null) ? null : Enumerable.ToList<Note>(((FamilySpouseLink)secondSpouseLink).Notes.Notes);
-                AddToListMap<AttributeRecord>(secondParent.Id, secondRecord, this.GetFamilyLinks());
+                AddToListMap<AttributeRecord>(secondParent.Id, secondRecord, this.GetSpouseFamilyLinks());
             }
         }
     }

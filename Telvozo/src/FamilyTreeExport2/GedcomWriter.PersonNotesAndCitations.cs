@@ -26,7 +26,7 @@ namespace FamilyTreeExport2 {
 					WriteOrdinanceFact(1, fact);
 				}
 		}
-		private void WriteAssociations(Person person) {
+		private void WriteChildFamilies(Person person) {
 			/* Method level variables */;
 			List<ChildRecord> records;
 
@@ -51,10 +51,10 @@ namespace FamilyTreeExport2 {
 				}
 			}
 		}
-		private void WriteAttributes(Person person) {
+		private void WriteSpouseFamilies(Person person) {
 			/* Method level variables */;
 			List<AttributeRecord> records;
-			if(familyLinks.GetFamilyLinks().TryGetValue(person.Id, out records))
+			if(familyLinks.GetSpouseFamilyLinks().TryGetValue(person.Id, out records))
 				{
 				foreach (var record in records) {
 					WriteEntry(1, (string)LookupText(46032), (string)GetFamilyHolderFamily(record));

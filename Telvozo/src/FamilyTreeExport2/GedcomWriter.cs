@@ -94,8 +94,8 @@ namespace FamilyTreeExport2
 				WriteSexLabel(person);
 				WriteFacts(person);
 				CollectRelatedFacts(person);
-				WriteAssociations(person);
-				WriteAttributes(person);
+				WriteChildFamilies(person);
+				WriteSpouseFamilies(person);
 				foreach (string author in person.Authors)
 				{
 					WriteEntry(1, StringTable.cwao(45974), ((KeyedStringCache)authorXrefs).GetOrFormat(author));

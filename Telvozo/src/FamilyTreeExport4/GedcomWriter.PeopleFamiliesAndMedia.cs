@@ -42,8 +42,8 @@ namespace FamilyTreeExport4
                 this.WriteDnaData(person);
                 this.WriteFacts(person);
                 this.WriteFacts2(person);
-                this.WriteAssociations(person);
-                this.WriteLinkedNotes(person);
+                this.WriteChildFamilies(person);
+                this.WriteSpouseFamilies(person);
 
                 // The tree-end marker is written only when the cjun option is on, and only for
                 // people for whom IsTreeEnd holds.

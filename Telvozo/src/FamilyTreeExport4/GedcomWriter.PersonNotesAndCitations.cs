@@ -35,7 +35,7 @@ namespace FamilyTreeExport4
       /// <summary>
       /// Writes the families a person belongs to as a child.
       /// </summary>
-      private void WriteAssociations(Telvozo.MyFamilyTree.Person a)
+      private void WriteChildFamilies(Telvozo.MyFamilyTree.Person a)
       {
          if (((GedcomWriter.FamilyIndex)familyIndex).GetChildrenByFamily().TryGetValue((string)GetObjectId(a), out System.Collections.Generic.List<GedcomWriter.ChildEntry> c))
          {
@@ -55,7 +55,7 @@ namespace FamilyTreeExport4
       /// <summary>
       /// Writes the families a person belongs to as a spouse.
       /// </summary>
-      private void WriteLinkedNotes(Telvozo.MyFamilyTree.Person a)
+      private void WriteSpouseFamilies(Telvozo.MyFamilyTree.Person a)
       {
          if (((GedcomWriter.FamilyIndex)familyIndex).GetSpousesByFamily().TryGetValue((string)GetObjectId(a), out System.Collections.Generic.List<GedcomWriter.EventEntry> g))
          {
