@@ -15,14 +15,14 @@ internal partial class RecordReader : Core.GedcomImporter<Core.Contexts.SpacedTe
 		return ((Gedcom2.Gedcom5.Individual)item).GetChangeRecord();
 	}
 
-	internal static void DisposeRecord(object item)
+	internal static void RunReadChangeRecord(object item)
 	{
 		ReadChangeRecord(item);
 	}
 
-	internal static object CreateNewRecord()
+	internal static object RunReadCitation()
 	{
-		return ReadRecord();
+		return ReadCitation();
 	}
 
 	internal static bool HasHierarchyLink(object item)
@@ -38,9 +38,9 @@ internal partial class RecordReader : Core.GedcomImporter<Core.Contexts.SpacedTe
 		return ((Parsing2.ParsedItem)item).GetUrl();
 	}
 
-	internal static object ConvertToRecord(object item)
+	internal static object RunReadObjectLink(object item)
 	{
-		return ReadEvent(item);
+		return ReadObjectLink(item);
 	}
 
 	internal static object CreateFromIndex(int index)
@@ -58,12 +58,12 @@ internal partial class RecordReader : Core.GedcomImporter<Core.Contexts.SpacedTe
 		return ((Gedcom2.Gedcom5.Individual)item).GetEyeColor();
 	}
 
-	internal static void ResetRecordState(object item)
+	internal static void RunReadEntryList(object item)
 	{
 		ReadEntryList(item);
 	}
 
-	internal static void ValidateRecord(object item)
+	internal static void RunReadFeatures(object item)
 	{
 		ReadFeatures(item);
 	}
@@ -125,7 +125,7 @@ internal partial class RecordReader : Core.GedcomImporter<Core.Contexts.SpacedTe
 		return ((Gedcom2.Gedcom5.Source2)item).Text;
 	}
 
-	internal static void RefreshCitations(object item)
+	internal static void RunReadSourceData(object item)
 	{
 		ReadSourceData(item);
 	}
@@ -161,9 +161,9 @@ internal partial class RecordReader : Core.GedcomImporter<Core.Contexts.SpacedTe
 		return ((Gedcom2.Gedcom5.Source2)item).Id;
 	}
 
-	internal static object CreateDefaultCitation()
+	internal static object RunReadChildLink()
 	{
-		return ReadAssociation();
+		return ReadChildLink();
 	}
 
 	internal static object GetWrapperTag(object item)
@@ -176,9 +176,9 @@ internal partial class RecordReader : Core.GedcomImporter<Core.Contexts.SpacedTe
 		return ((Graph.TagTables.TagDefinition<Graph.TagTables.RecordTag>)item).Description;
 	}
 
-	internal static object CreateFlaggedItem(bool flag, object item)
+	internal static object RunReadOrdinance(bool flag, object item)
 	{
-		return ReadNameRecord(flag, item);
+		return ReadOrdinance(flag, item);
 	}
 
 	internal static object GetFamilyUnitKey(object item)
@@ -608,7 +608,7 @@ internal partial class RecordReader : Core.GedcomImporter<Core.Contexts.SpacedTe
 		return ((Gedcom2.Gedcom5.SourceCitation)item).Data;
 	}
 
-	internal static void ClearMediaItemCache(object item)
+	internal static void RunReadEventDetail(object item)
 	{
 		ReadEventDetail(item);
 	}
@@ -698,7 +698,7 @@ internal partial class RecordReader : Core.GedcomImporter<Core.Contexts.SpacedTe
 		return ((Gedcom2.Gedcom5.Event)item).Place;
 	}
 
-	internal static void ResetEventState(object item)
+	internal static void RunReadPlace(object item)
 	{
 		ReadPlace(item);
 	}
@@ -718,7 +718,7 @@ internal partial class RecordReader : Core.GedcomImporter<Core.Contexts.SpacedTe
 		((Gedcom2.Gedcom5.Event)item).Cause = (string)value;
 	}
 
-	internal static object CreateDefaultEvent()
+	internal static object RunBuildLabel()
 	{
 		return BuildLabel();
 	}
@@ -803,7 +803,7 @@ internal partial class RecordReader : Core.GedcomImporter<Core.Contexts.SpacedTe
 		return ((Gedcom2.Gedcom5.Ordinance)item).Date;
 	}
 
-	internal static void ResetOrdinanceState(object item)
+	internal static void RunReadDate(object item)
 	{
 		ReadDate(item);
 	}
@@ -1034,12 +1034,12 @@ internal partial class RecordReader : Core.GedcomImporter<Core.Contexts.SpacedTe
 		return ((Gedcom2.Gedcom5.Header2)item).GetPlaceForm();
 	}
 
-	internal static object GetAuthorList(object item)
+	internal static object RunConvertToTask(object item)
 	{
 		return ConvertToTask(item);
 	}
 
-	internal static object GetRepositoryList(object item)
+	internal static object RunConvertToAuthor(object item)
 	{
 		return ConvertToAuthor(item);
 	}
@@ -1049,7 +1049,7 @@ internal partial class RecordReader : Core.GedcomImporter<Core.Contexts.SpacedTe
 		return ((Telvozo.MyFamilyTree.DataCollection)item).AuthorCollection;
 	}
 
-	internal static object GetTaskList(object item)
+	internal static object RunMapRepository(object item)
 	{
 		return MapRepository(item);
 	}
@@ -1081,7 +1081,7 @@ internal partial class RecordReader : Core.GedcomImporter<Core.Contexts.SpacedTe
 		return ((Telvozo.MyFamilyTree.Person)item).Biology;
 	}
 
-	internal static bool IsPersonLinked(object item)
+	internal static bool RunHasRecordContent(object item)
 	{
 		return HasRecordContent(item);
 	}
@@ -1169,7 +1169,7 @@ internal partial class RecordReader : Core.GedcomImporter<Core.Contexts.SpacedTe
 		return ((Gedcom2.Gedcom5.ChildLink)item).GetRelationType();
 	}
 
-	internal static object GetRelationIndex(object item)
+	internal static object RunMapPerson(object item)
 	{
 		return MapPerson(item);
 	}
@@ -1396,7 +1396,7 @@ internal partial class RecordReader : Core.GedcomImporter<Core.Contexts.SpacedTe
 		return ((Gedcom2.Gedcom5.Individual)item).IsReadOnly;
 	}
 
-	internal static object CreatePersonRecord(object item, bool isPrivate, bool isReadOnly)
+	internal static object RunConvertPrivacy(object item, bool isPrivate, bool isReadOnly)
 	{
 		return ConvertPrivacy(item, isPrivate, isReadOnly);
 	}
@@ -1661,12 +1661,12 @@ internal partial class RecordReader : Core.GedcomImporter<Core.Contexts.SpacedTe
 		return Core.GedcomImporter<Core.Contexts.SpacedTextParser>.ReadCurrentName();
 	}
 
-	internal static object CreateRecord()
+	internal static object RunReadNote()
 	{
 		return ReadNote();
 	}
 
-	internal static object CreateNode(bool isFamily, object tag, object tagType)
+	internal static object RunReadEvent(bool isFamily, object tag, object tagType)
 	{
 		return ReadEvent(isFamily, tag, tagType);
 	}
@@ -1916,7 +1916,7 @@ internal partial class RecordReader : Core.GedcomImporter<Core.Contexts.SpacedTe
 		return ((Gedcom2.Gedcom5.Name)item).Type;
 	}
 
-	internal static bool CanContinue()
+	internal static bool RunReadPrivacyFlag()
 	{
 		return ReadPrivacyFlag();
 	}

@@ -58,7 +58,7 @@ namespace FamilyTreeExport
 			// code does not sort.
 			foreach (Gedcom2.Gedcom5.ResearchTask record in tasksById.Values)
 			{
-				Telvozo.MyFamilyTree.Task task = (Telvozo.MyFamilyTree.Task)GetAuthorList(record);
+				Telvozo.MyFamilyTree.Task task = (Telvozo.MyFamilyTree.Task)RunConvertToTask(record);
 				((DataCollection)dataCollection).TaskCollection.Add(task);
 			}
 		}
@@ -70,7 +70,7 @@ namespace FamilyTreeExport
 		{
 			foreach (Gedcom2.Gedcom5.Submitter record in submittersById.Values)
 			{
-				Author author = (Author)GetRepositoryList(record);
+				Author author = (Author)RunConvertToAuthor(record);
 				((Collection<Author>)GetAuthorCollection(dataCollection)).Add(author);
 			}
 		}
@@ -98,7 +98,7 @@ namespace FamilyTreeExport
 		{
 			foreach (Gedcom2.Gedcom5.Repository2 record in repositoriesById.Values)
 			{
-				Repository repository = (Repository)GetTaskList(record);
+				Repository repository = (Repository)RunMapRepository(record);
 				((DataCollection)dataCollection).RepositoryCollection.Add(repository);
 			}
 		}

@@ -51,9 +51,9 @@ namespace FamilyTreeExport
                         ReadStrMarkers(test);
                         break;
                     case TagTables.HaplogroupField.Note:
-                        // CreateRecord reads the whole note subtree, so the loop resumes on the
+                        // RunReadNote reads the whole note subtree, so the loop resumes on the
                         // line after the note.
-                        Gedcom5.Note note = (Gedcom5.Note)CreateRecord();
+                        Gedcom5.Note note = (Gedcom5.Note)RunReadNote();
                         test.Notes.Add(note);
                         break;
                     default:
@@ -189,7 +189,7 @@ namespace FamilyTreeExport
                         ReadSnpBlocks(test);
                         break;
                     case TagTables.FeatureField.Note:
-                        Gedcom5.Note note = (Gedcom5.Note)CreateRecord();
+                        Gedcom5.Note note = (Gedcom5.Note)RunReadNote();
                         test.Notes.Add(note);
                         break;
                     default:
@@ -273,7 +273,7 @@ namespace FamilyTreeExport
                         ReadStrBlocks(test);
                         break;
                     case TagTables.FeatureBlockField.Note:
-                        Gedcom5.Note note = (Gedcom5.Note)CreateRecord();
+                        Gedcom5.Note note = (Gedcom5.Note)RunReadNote();
                         test.Notes.Add(note);
                         break;
                     default:

@@ -74,7 +74,7 @@ namespace FamilyTreeExport
           break;
         }
         case TagTables.EventTag.Place: {
-          ResetEventState(GetEventPlace(result));
+          RunReadPlace(GetEventPlace(result));
           break;
         }
         case TagTables.EventTag.ResponsibleAgency: {
@@ -90,12 +90,12 @@ namespace FamilyTreeExport
           break;
         }
         case TagTables.EventTag.Note: {
-          Note note = (Note) CreateRecord();
+          Note note = (Note) RunReadNote();
           result.Notes.Add(note);
           break;
         }
         case TagTables.EventTag.Source: {
-          SourceCitation citation = (SourceCitation) CreateNewRecord();
+          SourceCitation citation = (SourceCitation) RunReadCitation();
           result.Citations.Add(citation);
           break;
         }
@@ -109,7 +109,7 @@ namespace FamilyTreeExport
           break;
         }
         case TagTables.EventTag.Phone: {
-          string phone = (string) CreateDefaultEvent();
+          string phone = (string) RunBuildLabel();
           result.GetPhrases().Add(phone);
           break;
         }
@@ -181,7 +181,7 @@ namespace FamilyTreeExport
           break;
         }
         case TagTables.EventTag.Locked: {
-          SetEventIsReadOnly(result, CanContinue());
+          SetEventIsReadOnly(result, RunReadPrivacyFlag());
           break;
         }
         case TagTables.EventTag.Custom: {
@@ -241,12 +241,12 @@ namespace FamilyTreeExport
           break;
         }
         case TagTables.EventTag.ObjectLink: {
-          ObjectLink link = (ObjectLink) ConvertToRecord(CreateFromIndex(43368));
+          ObjectLink link = (ObjectLink) RunReadObjectLink(CreateFromIndex(43368));
           result.GetObjectLinks().Add(link);
           break;
         }
         case TagTables.EventTag.MediaLink: {
-          ObjectLink link = (ObjectLink) ConvertToRecord(StringTable.GetString(38608));
+          ObjectLink link = (ObjectLink) RunReadObjectLink(StringTable.GetString(38608));
           SetLinkType(link, StringTable.GetString(43326));
           result.GetObjectLinks().Add(link);
           break;
@@ -264,7 +264,7 @@ namespace FamilyTreeExport
       return result;
     }
 
-    private static Ordinance ReadNameRecord(bool isFamily, object tag)
+    private static Ordinance ReadOrdinance(bool isFamily, object tag)
     {
       // Captured before the loop moves the cursor to child lines.
       byte? recordLevel = GetCurrentRecord().Level;
@@ -286,7 +286,7 @@ namespace FamilyTreeExport
         }
         switch(definition.Kind) {
         case TagTables.NameTag.Date: {
-          ResetOrdinanceState(GetOrdinanceDate(result));
+          RunReadDate(GetOrdinanceDate(result));
           break;
         }
         case TagTables.NameTag.Place: {
@@ -294,12 +294,12 @@ namespace FamilyTreeExport
           break;
         }
         case TagTables.NameTag.Note: {
-          Note note = (Note) CreateRecord();
+          Note note = (Note) RunReadNote();
           result.Notes.Add(note);
           break;
         }
         case TagTables.NameTag.Source: {
-          SourceCitation citation = ReadRecord();
+          SourceCitation citation = ReadCitation();
           result.Citations.Add(citation);
           break;
         }
@@ -324,7 +324,7 @@ namespace FamilyTreeExport
           break;
         }
         case TagTables.NameTag.Private: {
-          result.IsPrivate = CanContinue();
+          result.IsPrivate = RunReadPrivacyFlag();
           break;
         }
         case TagTables.NameTag.Time: {

@@ -38,7 +38,7 @@ namespace FamilyTreeExport
                     ((Biology)GetPersonBiology(husband)).Sex = Sex.Male;
                     ((DataCollection)dataCollection).PeopleCollection.AddWithoutUpdate(husband);
                 }
-                else if (husband != null && wife == null && IsPersonLinked(family))
+                else if (husband != null && wife == null && RunHasRecordContent(family))
                 {
                     wife = (Person)CreateEmptyPerson();
                     SetBiologySex(wife.Biology, Sex.Female);
@@ -231,7 +231,7 @@ namespace FamilyTreeExport
         {
             foreach (Gedcom5.Individual individual in individualsById.Values)
             {
-                Person person = (Person)GetRelationIndex(individual);
+                Person person = (Person)RunMapPerson(individual);
                 ((DataCollection)dataCollection).PeopleCollection.Add(person);
             }
         }

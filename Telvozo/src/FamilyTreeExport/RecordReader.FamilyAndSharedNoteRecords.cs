@@ -41,7 +41,7 @@ namespace FamilyTreeExport
                 switch (definition.Kind)
                 {
                     case TagTables.RecordTag.Reference:
-                        value.GetObjectLinks().Add((ObjectLink)ConvertToRecord(StringTable.GetString(43368)));
+                        value.GetObjectLinks().Add((ObjectLink)RunReadObjectLink(StringTable.GetString(43368)));
                         break;
                     case TagTables.RecordTag.Privacy:
                         // This case only writes a role from the family label and does not change
@@ -52,7 +52,7 @@ namespace FamilyTreeExport
                         SetFamilyIsPrivate(value, ReadPrivacyFlag());
                         break;
                     case TagTables.RecordTag.Locked:
-                        SetFamilyIsReadOnly(value, CanContinue());
+                        SetFamilyIsReadOnly(value, RunReadPrivacyFlag());
                         break;
                     case TagTables.RecordTag.Husband:
                         value.Husband = (string)ReadTitle();
@@ -61,31 +61,31 @@ namespace FamilyTreeExport
                         value.Wife = ReadCurrentName();
                         break;
                     case TagTables.RecordTag.Child:
-                        value.GetChildLinks().Add((ChildLink)CreateDefaultCitation());
+                        value.GetChildLinks().Add((ChildLink)RunReadChildLink());
                         break;
                     case TagTables.RecordTag.Event:
-                        value.Facts.Add((Event)CreateNode(true, GetWrapperTag(definition), GetWrapperValue(definition)));
+                        value.Facts.Add((Event)RunReadEvent(true, GetWrapperTag(definition), GetWrapperValue(definition)));
                         break;
                     case TagTables.RecordTag.Ordinance:
-                        value.GetOrdinances().Add((Ordinance)CreateFlaggedItem(true, GetWrapperTag(definition)));
+                        value.GetOrdinances().Add((Ordinance)RunReadOrdinance(true, GetWrapperTag(definition)));
                         break;
                     case TagTables.RecordTag.Submitter:
-                        DisposeRecord(GetFamilyUnitKey(value));
+                        RunReadChangeRecord(GetFamilyUnitKey(value));
                         break;
                     case TagTables.RecordTag.Source:
-                        value.Citations.Add(ReadRecord());
+                        value.Citations.Add(ReadCitation());
                         break;
                     case TagTables.RecordTag.Note:
-                        value.Notes.Add((Note)CreateRecord());
+                        value.Notes.Add((Note)RunReadNote());
                         break;
                     case TagTables.RecordTag.Multimedia:
                         value.Multimedia.Add((string)SerializeRecord());
                         break;
                     case TagTables.RecordTag.RecordNumber:
-                        value.GetObjectLinks().Add((ObjectLink)ConvertToRecord(StringTable.GetString(43326)));
+                        value.GetObjectLinks().Add((ObjectLink)RunReadObjectLink(StringTable.GetString(43326)));
                         break;
                     case TagTables.RecordTag.UniqueId:
-                        value.GetObjectLinks().Add(ReadEvent(CreateFromIndex(38608)));
+                        value.GetObjectLinks().Add(ReadObjectLink(CreateFromIndex(38608)));
                         break;
                     case TagTables.RecordTag.EventName:
                         value.GetEventNames().Add((string)GetHierarchyName(GetCurrentRecord()));
@@ -107,9 +107,9 @@ namespace FamilyTreeExport
                         SetFamilyNotMarried(value, true);
                         break;
                     case TagTables.RecordTag.Married:
-                        // The flag is stored negated, so a positive answer from CanContinue marks
+                        // The flag is stored negated, so a positive answer from RunReadPrivacyFlag marks
                         // the family as married.
-                        SetFamilyNotMarried(value, !CanContinue());
+                        SetFamilyNotMarried(value, !RunReadPrivacyFlag());
                         break;
                     case TagTables.RecordTag.Status:
                         SetFamilyStatus(value, ReadSimpleValue());
@@ -186,16 +186,16 @@ namespace FamilyTreeExport
                         ReadChangeRecord(GetNoteFormatted(value));
                         break;
                     case TagTables.FamilyTag.RecordNumber:
-                        value.GetObjectLinks().Add((ObjectLink)ConvertToRecord(CreateFromIndex(43326)));
+                        value.GetObjectLinks().Add((ObjectLink)RunReadObjectLink(CreateFromIndex(43326)));
                         break;
                     case TagTables.FamilyTag.UniqueId:
-                        value.GetObjectLinks().Add((ObjectLink)ConvertToRecord(CreateFromIndex(38608)));
+                        value.GetObjectLinks().Add((ObjectLink)RunReadObjectLink(CreateFromIndex(38608)));
                         break;
                     case TagTables.FamilyTag.Reference:
-                        value.GetObjectLinks().Add((ObjectLink)ConvertToRecord(CreateFromIndex(43368)));
+                        value.GetObjectLinks().Add((ObjectLink)RunReadObjectLink(CreateFromIndex(43368)));
                         break;
                     case TagTables.FamilyTag.Source:
-                        value.Citations.Add((SourceCitation)CreateNewRecord());
+                        value.Citations.Add((SourceCitation)RunReadCitation());
                         break;
                     default:
                         // Unlike the family loop, unhandled tags here go to ReadRecords rather

@@ -211,9 +211,9 @@ namespace FamilyTreeExport
 
 				if (value.Kind == TagTables.NoteCategory.Note)
 				{
-					// CreateRecord's result is cast to Note. Any other record type throws
+					// RunReadNote's result is cast to Note. Any other record type throws
 					// InvalidCastException.
-					Gedcom5.Note note = (Gedcom5.Note)CreateRecord();
+					Gedcom5.Note note = (Gedcom5.Note)RunReadNote();
 					alias.Notes.Add(note);
 				}
 				else
@@ -255,7 +255,7 @@ namespace FamilyTreeExport
 						break;
 					case TagTables.NoteKind2.Note:
 						{
-							Gedcom5.Note note = (Gedcom5.Note)CreateRecord();
+							Gedcom5.Note note = (Gedcom5.Note)RunReadNote();
 							familyLink.Notes.Add(note);
 							break;
 						}

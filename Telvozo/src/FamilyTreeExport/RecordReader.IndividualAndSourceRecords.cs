@@ -49,16 +49,16 @@ namespace FamilyTreeExport
 				switch (definition.Kind)
 				{
 					case IndividualTag.Image:
-						individual.GetObjectLinks().Add(ReadEvent(CreateFromIndex(43368)));
+						individual.GetObjectLinks().Add(ReadObjectLink(CreateFromIndex(43368)));
 						break;
 					case IndividualTag.Privacy:
 						WriteRecord(individual.GetRestriction());
 						break;
 					case IndividualTag.Private:
-						individual.IsPrivate = CanContinue();
+						individual.IsPrivate = RunReadPrivacyFlag();
 						break;
 					case IndividualTag.ReadOnly:
-						individual.IsReadOnly = CanContinue();
+						individual.IsReadOnly = RunReadPrivacyFlag();
 						break;
 					case IndividualTag.Name:
 						ReadPersonNames(individual, false);
@@ -68,18 +68,18 @@ namespace FamilyTreeExport
 						break;
 					case IndividualTag.Event:
 					case IndividualTag.Attribute:
-						individual.Facts.Add((Gedcom5.Event)CreateNode(false, definition.Tag, definition.Description));
+						individual.Facts.Add((Gedcom5.Event)RunReadEvent(false, definition.Tag, definition.Description));
 						break;
 					// A death line marks the person as not living, whatever an earlier Living or
 					// Alive line set. IsLiving is last-write-wins across Death, Living, Alive and
 					// Deceased.
 					case IndividualTag.Death:
 						individual.IsLiving = false;
-						individual.Facts.Add((Gedcom5.Event)CreateNode(false, definition.Tag, definition.Description));
+						individual.Facts.Add((Gedcom5.Event)RunReadEvent(false, definition.Tag, definition.Description));
 						break;
 					case IndividualTag.Baptism:
 					case IndividualTag.Endowment:
-						individual.GetOrdinances().Add(ReadNameRecord(false, definition.Tag));
+						individual.GetOrdinances().Add(ReadOrdinance(false, definition.Tag));
 						break;
 					case IndividualTag.ChildFamily:
 						individual.GetFamilyLinks().Add(BuildStatusNoteBundle());
@@ -103,10 +103,10 @@ namespace FamilyTreeExport
 						ParseDateParts(individual);
 						break;
 					case IndividualTag.Note:
-						individual.Notes.Add((Gedcom5.Note)CreateRecord());
+						individual.Notes.Add((Gedcom5.Note)RunReadNote());
 						break;
 					case IndividualTag.Source:
-						individual.Citations.Add((Gedcom5.SourceCitation)CreateNewRecord());
+						individual.Citations.Add((Gedcom5.SourceCitation)RunReadCitation());
 						break;
 					case IndividualTag.Address:
 						var address = new Gedcom5.Address();
@@ -129,7 +129,7 @@ namespace FamilyTreeExport
 						ApplyAddressDetails(individual);
 						break;
 					case IndividualTag.Label:
-						DisposeRecord(GetPersonLabel(individual));
+						RunReadChangeRecord(GetPersonLabel(individual));
 						break;
 					case IndividualTag.Ignored:
 						ReadRecords();
@@ -144,7 +144,7 @@ namespace FamilyTreeExport
 							ReadPersonNames(individual, true);
 						break;
 					case IndividualTag.Media:
-						individual.GetObjectLinks().Add((Gedcom5.ObjectLink)ConvertToRecord(Localization3.StringTable.GetString(43326)));
+						individual.GetObjectLinks().Add((Gedcom5.ObjectLink)RunReadObjectLink(Localization3.StringTable.GetString(43326)));
 						break;
 					case IndividualTag.FamilyName:
 						if (HasHierarchyLink(GetCurrentRecord()))
@@ -153,7 +153,7 @@ namespace FamilyTreeExport
 							ReadRecords();
 						break;
 					case IndividualTag.Document:
-						individual.GetObjectLinks().Add((Gedcom5.ObjectLink)ConvertToRecord(CreateFromIndex(38608)));
+						individual.GetObjectLinks().Add((Gedcom5.ObjectLink)RunReadObjectLink(CreateFromIndex(38608)));
 						break;
 					case IndividualTag.Reservation:
 						if (HasHierarchyLink(GetCurrentRecord()))
@@ -162,10 +162,10 @@ namespace FamilyTreeExport
 							ReadRecords();
 						break;
 					case IndividualTag.Video:
-						individual.GetObjectLinks().Add(ReadEvent(CreateFromIndex(39072)));
+						individual.GetObjectLinks().Add(ReadObjectLink(CreateFromIndex(39072)));
 						break;
 					case IndividualTag.Audio:
-						individual.GetObjectLinks().Add(ReadEvent(CreateFromIndex(43378)));
+						individual.GetObjectLinks().Add(ReadObjectLink(CreateFromIndex(43378)));
 						break;
 					case IndividualTag.Title:
 						if (HasHierarchyLink(GetCurrentRecord()))
@@ -189,25 +189,25 @@ namespace FamilyTreeExport
 						WriteRecord(GetPersonDetail(individual));
 						break;
 					case IndividualTag.RecordState:
-						ResetRecordState(individual);
+						RunReadEntryList(individual);
 						break;
 					case IndividualTag.Validation:
-						ValidateRecord(individual);
+						RunReadFeatures(individual);
 						break;
 					case IndividualTag.Entries:
 						ReadEntries(individual);
 						break;
 					case IndividualTag.EndOfTree:
-						SetIsEndOfTree(individual, CanContinue());
+						SetIsEndOfTree(individual, RunReadPrivacyFlag());
 						break;
 					case IndividualTag.FlagOne:
-						individual.Flag1 = CanContinue();
+						individual.Flag1 = RunReadPrivacyFlag();
 						break;
 					case IndividualTag.FlagTwo:
 						individual.Flag2 = ReadPrivacyFlag();
 						break;
 					case IndividualTag.FlagThree:
-						individual.Flag3 = CanContinue();
+						individual.Flag3 = RunReadPrivacyFlag();
 						break;
 					case IndividualTag.FlagFour:
 						individual.Flag4 = ReadPrivacyFlag();
@@ -216,19 +216,19 @@ namespace FamilyTreeExport
 						individual.Flag5 = ReadPrivacyFlag();
 						break;
 					case IndividualTag.FlagSix:
-						individual.Flag6 = CanContinue();
+						individual.Flag6 = RunReadPrivacyFlag();
 						break;
 					case IndividualTag.FlagSeven:
 						individual.Flag7 = ReadPrivacyFlag();
 						break;
 					case IndividualTag.FlagEight:
-						individual.Flag8 = CanContinue();
+						individual.Flag8 = RunReadPrivacyFlag();
 						break;
 					case IndividualTag.FlagNine:
-						individual.Flag9 = CanContinue();
+						individual.Flag9 = RunReadPrivacyFlag();
 						break;
 					case IndividualTag.Living:
-						individual.IsLiving = CanContinue();
+						individual.IsLiving = RunReadPrivacyFlag();
 						break;
 					case IndividualTag.Alive:
 						individual.IsLiving = true;
@@ -311,28 +311,28 @@ namespace FamilyTreeExport
 						((Gedcom5.Note)GetCitationText(source)).Text = (string)ReadCurrentValue();
 						break;
 					case SourceTag.Note:
-						source.Notes.Add((Gedcom5.Note)CreateRecord());
+						source.Notes.Add((Gedcom5.Note)RunReadNote());
 						break;
 					case SourceTag.Multimedia:
 						source.Multimedia.Add((string)SerializeRecord());
 						break;
 					case SourceTag.Data:
-						RefreshCitations(source.Data);
+						RunReadSourceData(source.Data);
 						break;
 					case SourceTag.Date:
 						SetCitationDate(source, ReadSimpleValue());
 						break;
 					case SourceTag.Summary:
-						DisposeRecord(GetCitationSummary(source));
+						RunReadChangeRecord(GetCitationSummary(source));
 						break;
 					case SourceTag.Media:
-						source.GetObjectLinks().Add(ReadEvent(Localization3.StringTable.GetString(43326)));
+						source.GetObjectLinks().Add(ReadObjectLink(Localization3.StringTable.GetString(43326)));
 						break;
 					case SourceTag.Image:
-						source.GetObjectLinks().Add((Gedcom5.ObjectLink)ConvertToRecord(CreateFromIndex(43368)));
+						source.GetObjectLinks().Add((Gedcom5.ObjectLink)RunReadObjectLink(CreateFromIndex(43368)));
 						break;
 					case SourceTag.Document:
-						source.GetObjectLinks().Add(ReadEvent(CreateFromIndex(38608)));
+						source.GetObjectLinks().Add(ReadObjectLink(CreateFromIndex(38608)));
 						break;
 					case SourceTag.Custom:
 						List<Gedcom5.Extension> extensions = source.GetExtensions();

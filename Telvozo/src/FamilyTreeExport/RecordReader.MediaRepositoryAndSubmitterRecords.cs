@@ -58,26 +58,26 @@ namespace FamilyTreeExport
                         break;
                     case TagTables.ReferenceField.Note:
                         {
-                            Gedcom5.Note note = (Gedcom5.Note)CreateRecord();
+                            Gedcom5.Note note = (Gedcom5.Note)RunReadNote();
                             record.Notes.Add(note);
                             break;
                         }
                     case TagTables.ReferenceField.Source:
                         {
-                            Gedcom5.SourceCitation citation = ReadRecord();
+                            Gedcom5.SourceCitation citation = ReadCitation();
                             record.Citations.Add(citation);
                             break;
                         }
                     case TagTables.ReferenceField.MediaLink:
                         {
-                            Gedcom5.ObjectLink link = (Gedcom5.ObjectLink)ConvertToRecord(CreateFromIndex(38608));
+                            Gedcom5.ObjectLink link = (Gedcom5.ObjectLink)RunReadObjectLink(CreateFromIndex(38608));
                             SetLinkType(link, CreateFromIndex(43326));
                             record.GetObjectLinks().Add(link);
                             break;
                         }
                     case TagTables.ReferenceField.ObjectLink:
                         {
-                            Gedcom5.ObjectLink link = (Gedcom5.ObjectLink)ConvertToRecord(StringTable.GetString(38608));
+                            Gedcom5.ObjectLink link = (Gedcom5.ObjectLink)RunReadObjectLink(StringTable.GetString(38608));
                             record.GetObjectLinks().Add(link);
                             break;
                         }
@@ -97,7 +97,7 @@ namespace FamilyTreeExport
                         break;
                     case TagTables.ReferenceField.SourceLink:
                         {
-                            Gedcom5.ObjectLink link = (Gedcom5.ObjectLink)ConvertToRecord(CreateFromIndex(43368));
+                            Gedcom5.ObjectLink link = (Gedcom5.ObjectLink)RunReadObjectLink(CreateFromIndex(43368));
                             record.GetObjectLinks().Add(link);
                             break;
                         }
@@ -146,10 +146,10 @@ namespace FamilyTreeExport
                         WriteRecord(GetFactStatus(record));
                         break;
                     case TagTables.ReferenceField.Private:
-                        SetFactIsPrivate(record, CanContinue());
+                        SetFactIsPrivate(record, RunReadPrivacyFlag());
                         break;
                     case TagTables.ReferenceField.ReadOnly:
-                        SetFactIsReadOnly(record, CanContinue());
+                        SetFactIsReadOnly(record, RunReadPrivacyFlag());
                         break;
                     case TagTables.ReferenceField.Ignored:
                         break;
@@ -198,7 +198,7 @@ namespace FamilyTreeExport
                         break;
                     case TagTables.ContactField.Note:
                         {
-                            Gedcom5.Note note = (Gedcom5.Note)CreateRecord();
+                            Gedcom5.Note note = (Gedcom5.Note)RunReadNote();
                             repository.Notes.Add(note);
                             break;
                         }
@@ -222,19 +222,19 @@ namespace FamilyTreeExport
                         break;
                     case TagTables.ContactField.TypedLink:
                         {
-                            Gedcom5.ObjectLink link = (Gedcom5.ObjectLink)ConvertToRecord(CreateFromIndex(43326));
+                            Gedcom5.ObjectLink link = (Gedcom5.ObjectLink)RunReadObjectLink(CreateFromIndex(43326));
                             repository.GetObjectLinks().Add(link);
                             break;
                         }
                     case TagTables.ContactField.MediaLink:
                         {
-                            Gedcom5.ObjectLink link = (Gedcom5.ObjectLink)ConvertToRecord(CreateFromIndex(38608));
+                            Gedcom5.ObjectLink link = (Gedcom5.ObjectLink)RunReadObjectLink(CreateFromIndex(38608));
                             repository.GetObjectLinks().Add(link);
                             break;
                         }
                     case TagTables.ContactField.SourceLink:
                         {
-                            Gedcom5.ObjectLink link = (Gedcom5.ObjectLink)ConvertToRecord(CreateFromIndex(43368));
+                            Gedcom5.ObjectLink link = (Gedcom5.ObjectLink)RunReadObjectLink(CreateFromIndex(43368));
                             repository.GetObjectLinks().Add(link);
                             break;
                         }
@@ -280,7 +280,7 @@ namespace FamilyTreeExport
                         break;
                     case TagTables.EntityField.Note:
                         {
-                            Gedcom5.Note note = (Gedcom5.Note)CreateRecord();
+                            Gedcom5.Note note = (Gedcom5.Note)RunReadNote();
                             submitter.Notes.Add(note);
                             break;
                         }
@@ -308,31 +308,31 @@ namespace FamilyTreeExport
                         submitter.Languages.Add((string)ReadValue3());
                         break;
                     case TagTables.EntityField.Summary:
-                        DisposeRecord(GetAgentSummary(submitter));
+                        RunReadChangeRecord(GetAgentSummary(submitter));
                         break;
                     case TagTables.EntityField.TypedLink:
                         {
-                            Gedcom5.ObjectLink link = (Gedcom5.ObjectLink)ConvertToRecord(CreateFromIndex(43326));
+                            Gedcom5.ObjectLink link = (Gedcom5.ObjectLink)RunReadObjectLink(CreateFromIndex(43326));
                             submitter.GetObjectLinks().Add(link);
                             break;
                         }
                     case TagTables.EntityField.EventLink:
                         {
                             // Event links are built through ReadEvent, while the other link kinds
-                            // go through ConvertToRecord.
-                            Gedcom5.ObjectLink link = ReadEvent(CreateFromIndex(43378));
+                            // go through RunReadObjectLink.
+                            Gedcom5.ObjectLink link = ReadObjectLink(CreateFromIndex(43378));
                             submitter.GetObjectLinks().Add(link);
                             break;
                         }
                     case TagTables.EntityField.ObjectLink:
                         {
-                            Gedcom5.ObjectLink link = (Gedcom5.ObjectLink)ConvertToRecord(StringTable.GetString(38608));
+                            Gedcom5.ObjectLink link = (Gedcom5.ObjectLink)RunReadObjectLink(StringTable.GetString(38608));
                             submitter.GetObjectLinks().Add(link);
                             break;
                         }
                     case TagTables.EntityField.SourceLink:
                         {
-                            Gedcom5.ObjectLink link = (Gedcom5.ObjectLink)ConvertToRecord(CreateFromIndex(43368));
+                            Gedcom5.ObjectLink link = (Gedcom5.ObjectLink)RunReadObjectLink(CreateFromIndex(43368));
                             submitter.GetObjectLinks().Add(link);
                             break;
                         }

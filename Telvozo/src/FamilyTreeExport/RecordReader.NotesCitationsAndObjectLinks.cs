@@ -51,11 +51,11 @@ namespace FamilyTreeExport
                         sb.Append(GetCurrentData());
                         break;
                     case TagTables.RecordTag2.Source:
-                        var citation = (Gedcom5.SourceCitation)CreateNewRecord();
+                        var citation = (Gedcom5.SourceCitation)RunReadCitation();
                         note.Citations.Add(citation);
                         break;
                     case TagTables.RecordTag2.ChartNote:
-                        SetNoteIsChartNote(note, CanContinue());
+                        SetNoteIsChartNote(note, RunReadPrivacyFlag());
                         break;
                     case TagTables.RecordTag2.Restriction:
                         SetNoteVisibility(note, ReadPrivacyFlag());
@@ -73,7 +73,7 @@ namespace FamilyTreeExport
             return note;
         }
 
-        static Gedcom5.SourceCitation ReadRecord()
+        static Gedcom5.SourceCitation ReadCitation()
         {
             var level = GetCurrentRecord().Level;
             // A citation with a hierarchy link points at an existing source; without one, the
@@ -120,7 +120,7 @@ namespace FamilyTreeExport
                             citation.Notes.Add(ReadNote());
                             break;
                         case TagTables.CitationKind2.Data:
-                            ClearMediaItemCache(GetMediaItemData(citation));
+                            RunReadEventDetail(GetMediaItemData(citation));
                             break;
                         case TagTables.CitationKind2.Quality:
                             WriteRecord(GetMediaItemQuality(citation));
@@ -138,7 +138,7 @@ namespace FamilyTreeExport
                             SetMediaItemReference(citation, ReadCurrentValue());
                             break;
                         case TagTables.CitationKind2.ObjectLink:
-                            citation.GetObjectLinks().Add((Gedcom5.ObjectLink)ConvertToRecord(CreateFromIndex(38608)));
+                            citation.GetObjectLinks().Add((Gedcom5.ObjectLink)RunReadObjectLink(CreateFromIndex(38608)));
                             break;
                         case TagTables.CitationKind2.Custom:
                             var extensions = citation.GetExtensions();
@@ -170,7 +170,7 @@ namespace FamilyTreeExport
                             ((Gedcom5.EventDetail)GetMediaItemData(citation)).GetNoteList().Add(textNote);
                             break;
                         case TagTables.DetailKind2.Note:
-                            citation.Notes.Add((Gedcom5.Note)CreateRecord());
+                            citation.Notes.Add((Gedcom5.Note)RunReadNote());
                             break;
                         case TagTables.DetailKind2.Multimedia:
                             citation.Multimedia.Add(SerializeRecord());
@@ -195,7 +195,7 @@ namespace FamilyTreeExport
             return citation;
         }
 
-        static Gedcom5.ObjectLink ReadEvent(object kind)
+        static Gedcom5.ObjectLink ReadObjectLink(object kind)
         {
             var level = GetCurrentRecord().Level;
             var link = new Gedcom5.ObjectLink();

@@ -38,7 +38,7 @@ namespace FamilyTreeExport
                 // link, and any other kind is read and dropped.
                 if (kind == default(TagTables.MediaKind))
                 {
-                    Gedcom5.SourceCitation citation = ReadRecord();
+                    Gedcom5.SourceCitation citation = ReadCitation();
                     ((Gedcom5.Individual)a).Citations.Add(citation);
                 }
                 else if (kind == TagTables.MediaKind.Multimedia)
@@ -165,11 +165,11 @@ namespace FamilyTreeExport
                         name.Suffix = ReadValue();
                         break;
                     case TagTables.NameKind.Note:
-                        Gedcom5.Note note = (Gedcom5.Note)CreateRecord();
+                        Gedcom5.Note note = (Gedcom5.Note)RunReadNote();
                         name.Notes.Add(note);
                         break;
                     case TagTables.NameKind.Source:
-                        Gedcom5.SourceCitation citation = (Gedcom5.SourceCitation)CreateNewRecord();
+                        Gedcom5.SourceCitation citation = (Gedcom5.SourceCitation)RunReadCitation();
                         name.Citations.Add(citation);
                         break;
                     case TagTables.NameKind.Multimedia:
@@ -283,12 +283,12 @@ namespace FamilyTreeExport
                         WriteRecord(name.GetRestriction());
                         break;
                     case TagTables.NameKind.Private:
-                        // Private and ReadOnly take their boolean from CanContinue. Their own line
+                        // Private and ReadOnly take their boolean from RunReadPrivacyFlag. Their own line
                         // value is not parsed here.
-                        name.IsPrivate = CanContinue();
+                        name.IsPrivate = RunReadPrivacyFlag();
                         break;
                     case TagTables.NameKind.ReadOnly:
-                        SetNameIsReadOnly(name, CanContinue());
+                        SetNameIsReadOnly(name, RunReadPrivacyFlag());
                         break;
                     default:
                         AdvanceCursor();
@@ -350,7 +350,7 @@ namespace FamilyTreeExport
                         name.Notes.Add(note);
                         break;
                     case TagTables.NameKind.Source:
-                        Gedcom5.SourceCitation citation = (Gedcom5.SourceCitation)CreateNewRecord();
+                        Gedcom5.SourceCitation citation = (Gedcom5.SourceCitation)RunReadCitation();
                         name.Citations.Add(citation);
                         break;
                     case TagTables.NameKind.Type:

@@ -29,7 +29,7 @@ namespace FamilyTreeExport
             // When the record's id has no entry in the mapping, a default id is used instead.
             SetObjectBaseId( person, ResolveIdOrDefault( GetPersonId( n ), personIdMap ) );
             SetBiologySex( GetPersonBiology( person ), GetSexValue( GetPersonSex( n ) ) );
-            person.Privacy = (Privacy)CreatePersonRecord( GetPersonSummaryText( n ), IsPersonPrivate( n ), IsPersonReadOnly( n ) );
+            person.Privacy = (Privacy)RunConvertPrivacy( GetPersonSummaryText( n ), IsPersonPrivate( n ), IsPersonReadOnly( n ) );
             CopyNames( individual.Names, person );
             ConvertMultimediaLinks( individual.Multimedia, person.Multimedia );
             ConvertNotes( individual.Notes, GetPersonNotes( person ) );

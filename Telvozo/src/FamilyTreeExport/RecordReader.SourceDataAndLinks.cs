@@ -70,7 +70,7 @@ namespace FamilyTreeExport
 				switch (tag.Kind)
 				{
 				case EntryKind2.Event:
-					SourceEvent sourceEvent = ReadEventRecord();
+					SourceEvent sourceEvent = ReadSourceEvent();
 					((SourceData)sourceData).Events.Add(sourceEvent);
 					break;
 				case EntryKind2.ResponsibleAgency:
@@ -87,7 +87,7 @@ namespace FamilyTreeExport
 			}
 		}
 
-		internal static SourceEvent ReadEventRecord()
+		internal static SourceEvent ReadSourceEvent()
 		{
 			byte? level = GetCurrentRecord().Level;
 			SourceEvent sourceEvent = new SourceEvent();
@@ -110,7 +110,7 @@ namespace FamilyTreeExport
 				switch (tag.Kind)
 				{
 				case EventKind.Date:
-					ResetOrdinanceState(sourceEvent.Date);
+					RunReadDate(sourceEvent.Date);
 					break;
 				case EventKind.Place:
 					// The place is taken from the current line's raw data rather than read as a
@@ -153,12 +153,12 @@ namespace FamilyTreeExport
 				{
 					// The call number is built from the current line by the default factory, which
 					// reads its own nested lines before the loop continues.
-					SourceCallNumber callNumber = ReadSourceCitation();
+					SourceCallNumber callNumber = ReadCallNumber();
 					result.GetCallNumbers().Add(callNumber);
 				}
 				else if (kind == CitationKind.Note)
 				{
-					Note note = (Note)CreateRecord();
+					Note note = (Note)RunReadNote();
 					result.Notes.Add(note);
 				}
 				else
@@ -169,7 +169,7 @@ namespace FamilyTreeExport
 			return result;
 		}
 
-		internal static SourceCallNumber ReadSourceCitation()
+		internal static SourceCallNumber ReadCallNumber()
 		{
 			byte? level = GetCurrentRecord().Level;
 			SourceCallNumber result = new SourceCallNumber();
@@ -200,7 +200,7 @@ namespace FamilyTreeExport
 			return result;
 		}
 
-		internal static ChildLink ReadAssociation()
+		internal static ChildLink ReadChildLink()
 		{
 			byte? level = GetCurrentRecord().Level;
 			ChildLink childLink = new ChildLink();
@@ -269,7 +269,7 @@ namespace FamilyTreeExport
 					((EventDetail)eventDetail).GetNoteList().Add(note);
 					break;
 				case NoteKind.Date:
-					ResetOrdinanceState(((EventDetail)eventDetail).Date);
+					RunReadDate(((EventDetail)eventDetail).Date);
 					break;
 				case NoteKind.Value:
 					SetDateValue(((EventDetail)eventDetail).Date, ReadValue3());

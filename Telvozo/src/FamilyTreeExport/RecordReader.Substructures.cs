@@ -111,7 +111,7 @@ namespace FamilyTreeExport
 					association.Notes.Add(ReadNote());
 					break;
 				case TagTables.RoleKind.Source:
-					association.Citations.Add(ReadRecord());
+					association.Citations.Add(ReadCitation());
 					break;
 				default:
 					ReadRecords();
@@ -244,7 +244,7 @@ namespace FamilyTreeExport
 					{
 						if (kind == TagTables.ContentKind.Note)
 						{
-							Gedcom2.Gedcom5.Note item = (Gedcom2.Gedcom5.Note)CreateRecord();
+							Gedcom2.Gedcom5.Note item = (Gedcom2.Gedcom5.Note)RunReadNote();
 							((ChangeRecord)record).Notes.Add(item);
 						}
 						else
@@ -387,7 +387,7 @@ namespace FamilyTreeExport
 					SetPlaceLongitude(place, ReadValue3());
 					break;
 				case TagTables.PlaceKind.Note:
-					((Gedcom2.Gedcom5.Place)place).Notes.Add((Gedcom2.Gedcom5.Note)CreateRecord());
+					((Gedcom2.Gedcom5.Place)place).Notes.Add((Gedcom2.Gedcom5.Note)RunReadNote());
 					break;
 				case TagTables.PlaceKind.Form:
 					SetPlaceName(place, ReadValue3());

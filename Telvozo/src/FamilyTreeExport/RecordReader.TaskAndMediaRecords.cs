@@ -41,10 +41,10 @@ namespace FamilyTreeExport
                         ((Gedcom5.RecordLink)archive).Notes.Add(ReadNote());
                         break;
                     case TagTables.NoteField.Reference:
-                        DisposeRecord(GetRecordReferenceText(archive));
+                        RunReadChangeRecord(GetRecordReferenceText(archive));
                         break;
                     case TagTables.NoteField.Object:
-                        ((Gedcom5.RecordLink)archive).GetObjectLinks().Add((Gedcom5.ObjectLink)ConvertToRecord(CreateFromIndex(43326)));
+                        ((Gedcom5.RecordLink)archive).GetObjectLinks().Add((Gedcom5.ObjectLink)RunReadObjectLink(CreateFromIndex(43326)));
                         break;
                     // Change lines are matched but their contents are not read.
                     case TagTables.NoteField.Change:
@@ -103,10 +103,10 @@ namespace FamilyTreeExport
                         WriteRole(GetTaskPriority(task));
                         break;
                     case TagTables.IncidentField.Summary:
-                        DisposeRecord(GetTaskSummary(task));
+                        RunReadChangeRecord(GetTaskSummary(task));
                         break;
                     case TagTables.IncidentField.Object:
-                        task.GetObjectLinks().Add(ReadEvent(CreateFromIndex(43368)));
+                        task.GetObjectLinks().Add(ReadObjectLink(CreateFromIndex(43368)));
                         break;
                     case TagTables.IncidentField.ReviewDate:
                         SetTaskReviewDate(task, ReadSimpleValue());
@@ -262,7 +262,7 @@ namespace FamilyTreeExport
                         break;
                     case TagTables.RecordField.Link:
                     {
-                        Gedcom5.ObjectLink link = (Gedcom5.ObjectLink)ConvertToRecord(CreateFromIndex(38608));
+                        Gedcom5.ObjectLink link = (Gedcom5.ObjectLink)RunReadObjectLink(CreateFromIndex(38608));
                         SetLinkType(link, CreateFromIndex(43326));
                         record.GetObjectLinks().Add(link);
                         break;
@@ -276,7 +276,7 @@ namespace FamilyTreeExport
                         record.Files.Add(file);
                         break;
                     case TagTables.RecordField.Object:
-                        record.GetObjectLinks().Add((Gedcom5.ObjectLink)ConvertToRecord(CreateFromIndex(43368)));
+                        record.GetObjectLinks().Add((Gedcom5.ObjectLink)RunReadObjectLink(CreateFromIndex(43368)));
                         break;
                     case TagTables.RecordField.Quality:
                         // A Quality value is checked against the range 0 to 1, while a Rating
