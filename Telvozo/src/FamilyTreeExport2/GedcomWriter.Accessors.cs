@@ -627,7 +627,7 @@ namespace FamilyTreeExport2
         {
             return string.Format((System.IFormatProvider)a, (string)b, c, d, e);
         }
-        internal static object GetVoyResult(object a)
+        internal static object RunTrimLeadingAt(object a)
         {
             return TrimLeadingAt(a);
         }

@@ -165,10 +165,10 @@ namespace FamilyTreeExport2
         {
             if (!IsBlank(xref))
             {
-                WriteLineText(this.outputWriter, FormatText(GetInvariantCulture(), LookupText(55452), new object[] { depth, xref, name, GetVoyResult(data) }));
+                WriteLineText(this.outputWriter, FormatText(GetInvariantCulture(), LookupText(55452), new object[] { depth, xref, name, RunTrimLeadingAt(data) }));
                 return;
             }
-            WriteLineText(this.outputWriter, FormatWithProviderFive(GetInvariantCulture(), LookupText(51198), depth, name, GetVoyResult(data)));
+            WriteLineText(this.outputWriter, FormatWithProviderFive(GetInvariantCulture(), LookupText(51198), depth, name, RunTrimLeadingAt(data)));
         }
 
         /// <summary>
@@ -176,7 +176,7 @@ namespace FamilyTreeExport2
         /// </summary>
         private void WriteNestedLine(int depth, string data)
         {
-            WriteLineText(this.outputWriter, FormatWithProviderFive(GetInvariantCulture(), LookupText(51198), depth + 1, LookupText(46534), GetVoyResult(data)));
+            WriteLineText(this.outputWriter, FormatWithProviderFive(GetInvariantCulture(), LookupText(51198), depth + 1, LookupText(46534), RunTrimLeadingAt(data)));
         }
 
         /// <summary>

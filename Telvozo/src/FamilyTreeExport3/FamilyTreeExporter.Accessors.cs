@@ -75,7 +75,7 @@ namespace FamilyTreeExport3
             return ((ObjectBase)item).Created;
         }
 
-        internal static void ResetObject(object item)
+        internal static void RunAddAutomatedRecordId(object item)
         {
             AddAutomatedRecordId(item);
         }
@@ -323,7 +323,7 @@ namespace FamilyTreeExport3
             ((FamilyProperties)properties).HomePersonId = (string)personId;
         }
 
-        internal static void InvokeWithFourArguments(object first, object second, object third, object fourth)
+        internal static void RunAddTaggedFact(object first, object second, object third, object fourth)
         {
             AddTaggedFact(first, second, third, fourth);
         }
@@ -527,7 +527,7 @@ namespace FamilyTreeExport3
             return ((Author)author).ObsoleteAncestralFileNumber;
         }
 
-        internal static void RunWithThreeArguments(object first, object second, object third)
+        internal static void RunAddUserReferenceId(object first, object second, object third)
         {
             AddUserReferenceId(first, second, third);
         }
@@ -562,7 +562,7 @@ namespace FamilyTreeExport3
             return ((Person)person).ObsoleteLDSFacts;
         }
 
-        internal static void ClearPersonLdsFacts(object item)
+        internal static void RunNormalizeAgeText(object item)
         {
             NormalizeAgeText(item);
         }
@@ -572,7 +572,7 @@ namespace FamilyTreeExport3
             return ((SpouseRelationship)relationship).ObsoleteLDSFacts;
         }
 
-        internal static object GetDelegatedValue(object item)
+        internal static object RunConvertToFact(object item)
         {
             return ConvertToFact(item);
         }
@@ -592,12 +592,12 @@ namespace FamilyTreeExport3
             ObjectMerger.MergeCustomDate(target, source);
         }
 
-        internal static void ResetRecordState(object item)
+        internal static void RunNormalizeStartAndEndParts(object item)
         {
             NormalizeStartAndEndParts(item);
         }
 
-        internal static void ResetCollectionState(object item)
+        internal static void RunToggleFlagPair(object item)
         {
             ToggleFlagPair(item);
         }
@@ -717,7 +717,7 @@ namespace FamilyTreeExport3
             ((Biology)biology).ObsoleteHaplogroupM = (string)haplogroup;
         }
 
-        internal static void ResetTreeState(object item)
+        internal static void RunRewriteFactTypes(object item)
         {
             RewriteFactTypes(item);
         }
@@ -741,17 +741,17 @@ namespace FamilyTreeExport3
             return first < second;
         }
 
-        internal static void ResetFileState(object item)
+        internal static void RunApplyTextOnlyDescriptor(object item)
         {
             ApplyTextOnlyDescriptor(item);
         }
 
-        internal static void ResetIndexState(object item)
+        internal static void RunApplySpanDescriptor(object item)
         {
             ApplySpanDescriptor(item);
         }
 
-        internal static void ResetNodeState(object item)
+        internal static void RunParseLegacyDateRange(object item)
         {
             ParseLegacyDateRange(item);
         }
@@ -992,7 +992,7 @@ namespace FamilyTreeExport3
             return ((string)text).Trim();
         }
 
-        internal static object GetCheckedValue(object text)
+        internal static object RunStripInvalidFileNameChars(object text)
         {
             return StripInvalidFileNameChars(text);
         }
@@ -1056,7 +1056,7 @@ namespace FamilyTreeExport3
             return ((Name)name).Citations;
         }
 
-        internal static object GetAnnotatedValue(object text)
+        internal static object RunStripUnsafeCharacters(object text)
         {
             return StripUnsafeCharacters(text);
         }
@@ -1087,12 +1087,12 @@ namespace FamilyTreeExport3
             ((Name)name).NameType = value;
         }
 
-        internal static void ResetDeferredState(object item)
+        internal static void RunPruneCitations(object item)
         {
             PruneCitations(item);
         }
 
-        internal static void ResetPendingState(object item)
+        internal static void RunClearCustomDateValues(object item)
         {
             ClearCustomDateValues(item);
         }
@@ -1276,7 +1276,7 @@ namespace FamilyTreeExport3
             return ((CustomDate)date).ObsoleteDescriptor;
         }
 
-        internal static void RunWithParentChildModifier(object first, object second, object third, ParentChildModifier modifier)
+        internal static void RunLinkParentAndChild(object first, object second, object third, ParentChildModifier modifier)
         {
             LinkParentAndChild(first, second, third, modifier);
         }

@@ -60,7 +60,7 @@ namespace FamilyTreeExport3
             {
                 foreach (global::Telvozo.MyFamilyTree.Person parent in global::System.Linq.Enumerable.ToList(FactSource.GetParentsFiltered(sibling)))
                 {
-                    RunWithParentChildModifier(collection, parent, person, global::Telvozo.MyFamilyTree.ParentChildModifier.Natural);
+                    RunLinkParentAndChild(collection, parent, person, global::Telvozo.MyFamilyTree.ParentChildModifier.Natural);
                 }
                 // The return stops the invented couple from being created when a sibling's parents
                 // were reused, even if that sibling had no parents left after filtering.
@@ -86,9 +86,9 @@ namespace FamilyTreeExport3
 			});
             // The spouses are added to the collection and married before either one is linked to
             // the child.
-            RunWithParentChildModifier(collection, father, person,
+            RunLinkParentAndChild(collection, father, person,
             global::Telvozo.MyFamilyTree.ParentChildModifier.Natural);
-            RunWithParentChildModifier(collection, mother, person,
+            RunLinkParentAndChild(collection, mother, person,
             global::Telvozo.MyFamilyTree.ParentChildModifier.Natural);
         }
         /// <summary>

@@ -126,23 +126,23 @@ namespace FamilyTreeExport3
                 switch (first.SpouseRelationshipStatus)
                 {
                     case SpouseRelationshipStatus.Engaged:
-                        InvokeWithFourArguments(pair, first, second, GetLocalizedText(39278));
+                        RunAddTaggedFact(pair, first, second, GetLocalizedText(39278));
                         break;
                     case SpouseRelationshipStatus.Current:
                     case SpouseRelationshipStatus.Deceased:
-                        InvokeWithFourArguments(pair, first, second, GetLocalizedText(39118));
+                        RunAddTaggedFact(pair, first, second, GetLocalizedText(39118));
                         break;
                     case SpouseRelationshipStatus.Separated:
-                        InvokeWithFourArguments(pair, first, second, GetLocalizedText(39118));
-                        InvokeWithFourArguments(pair, first, second, GetLocalizedText(86634));
+                        RunAddTaggedFact(pair, first, second, GetLocalizedText(39118));
+                        RunAddTaggedFact(pair, first, second, GetLocalizedText(86634));
                         break;
                     case SpouseRelationshipStatus.Divorced:
-                        InvokeWithFourArguments(pair, first, second, GetLocalizedText(39118));
+                        RunAddTaggedFact(pair, first, second, GetLocalizedText(39118));
                         AddTaggedFact(pair, first, second, GetLocalizedText(39130));
                         break;
                     case SpouseRelationshipStatus.Annulled:
-                        InvokeWithFourArguments(pair, first, second, GetLocalizedText(39118));
-                        InvokeWithFourArguments(pair, first, second, GetLocalizedText(39290));
+                        RunAddTaggedFact(pair, first, second, GetLocalizedText(39118));
+                        RunAddTaggedFact(pair, first, second, GetLocalizedText(39290));
                         break;
                 }
             }

@@ -50,7 +50,7 @@ namespace FamilyTreeExport3
                     switch (GetSpouseRelationshipStatus(GetCoupleFirst(pair)))
                     {
                         case SpouseRelationshipStatus.Engaged:
-                            InvokeWithFourArguments(pair, first, second, GetLocalizedText(39278));
+                            RunAddTaggedFact(pair, first, second, GetLocalizedText(39278));
                             break;
 
                         case SpouseRelationshipStatus.Current:
@@ -62,7 +62,7 @@ namespace FamilyTreeExport3
                             // Separated and divorced couples also receive the tag added for
                             // current couples, alongside the tag for their status.
                             AddTaggedFact(pair, first, second, Localization3.StringTable.cwao(39118));
-                            InvokeWithFourArguments(pair, first, second, GetLocalizedText(86634));
+                            RunAddTaggedFact(pair, first, second, GetLocalizedText(86634));
                             break;
 
                         case SpouseRelationshipStatus.Divorced:
@@ -71,8 +71,8 @@ namespace FamilyTreeExport3
                             break;
 
                         case SpouseRelationshipStatus.Annulled:
-                            InvokeWithFourArguments(pair, first, second, GetLocalizedText(39118));
-                            InvokeWithFourArguments(pair, first, second, GetLocalizedText(39290));
+                            RunAddTaggedFact(pair, first, second, GetLocalizedText(39118));
+                            RunAddTaggedFact(pair, first, second, GetLocalizedText(39290));
                             break;
                     }
                 }
@@ -129,7 +129,7 @@ namespace FamilyTreeExport3
                     // relationships.
                     if (GetFactTag(GetSpouseRelationshipPrimaryMarriage(first)) == null)
                     {
-                        InvokeWithFourArguments(pair, first, second, GetLocalizedText(39118));
+                        RunAddTaggedFact(pair, first, second, GetLocalizedText(39118));
                         ((Fact)GetSpouseRelationshipPrimaryMarriage(first)).Tag = (string)FormatSpouseRelationshipType(SpouseRelationshipType.NotMarried);
                         SetFactTag(GetSpouseRelationshipPrimaryMarriage(second), FormatSpouseRelationshipType(SpouseRelationshipType.NotMarried));
                     }

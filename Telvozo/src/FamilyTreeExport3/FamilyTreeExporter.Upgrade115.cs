@@ -122,7 +122,7 @@ namespace FamilyTreeExport3
                 }
                 foreach(Author item2 in data.AuthorCollection)
                 {
-                    ResetObject(item2);
+                    RunAddAutomatedRecordId(item2);
                 }
                 foreach(Source item3 in data.SourceCollection)
                 {
@@ -130,13 +130,13 @@ namespace FamilyTreeExport3
                 }
                 foreach(Repository t in data.RepositoryCollection)
                 {
-                    ResetObject(t);
+                    RunAddAutomatedRecordId(t);
                 }
                 foreach(PackagedFile item4 in data.PackagedFileCollection)
                 {
                     AddAutomatedRecordId(item4);
                 }
-                ResetObject(GetFamilyProperties(data));
+                RunAddAutomatedRecordId(GetFamilyProperties(data));
 
                 foreach(Address address in source.GetAddresses())
                 {

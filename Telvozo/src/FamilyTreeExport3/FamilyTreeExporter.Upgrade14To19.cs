@@ -85,13 +85,13 @@ namespace FamilyTreeExport3
 
             foreach (Fact fact in ((FactSource)factSource).GetFacts())
             {
-                ResetDeferredState(GetFactCitations(fact));
-                ResetPendingState(fact.FactDate);
+                RunPruneCitations(GetFactCitations(fact));
+                RunClearCustomDateValues(fact.FactDate);
                 // Fact dates and their citation dates get the pending reset, while name citation
                 // dates below have custom values cleared instead.
                 foreach (Citation citation in ((CitationCollection)GetFactCitations(fact)).Citations)
                 {
-                    ResetPendingState(GetCitationDate(citation));
+                    RunClearCustomDateValues(GetCitationDate(citation));
                 }
             }
 
@@ -99,7 +99,7 @@ namespace FamilyTreeExport3
             {
                 foreach (Name name in person.Names.Names)
                 {
-                    ResetDeferredState(GetNameCitations(name));
+                    RunPruneCitations(GetNameCitations(name));
                     foreach (Citation citation in name.Citations.Citations)
                     {
                         ClearCustomDateValues(GetCitationDate(citation));

@@ -119,7 +119,7 @@ namespace FamilyTreeExport3
                 // The new file name is derived from the id the person has now, which is the new
                 // one.
                 string fileName = (string)ConcatStrings(GetObjectId(person), StringTable.GetString(197866));
-                fileName = (string)GetAnnotatedValue(fileName);
+                fileName = (string)RunStripUnsafeCharacters(fileName);
                 string targetFile = (string)CombinePaths(storiesFolder, fileName);
                 ((Story)story).ObsoleteRelativePath = (string)CombinePaths(GetLocalizedText(273250), fileName);
 

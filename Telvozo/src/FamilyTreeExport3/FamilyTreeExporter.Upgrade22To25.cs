@@ -66,7 +66,7 @@ private static void CopyStoryMedia ( object a , double b , object c )
       var file = files.FirstOrDefault ( filter.IsStoryFile ) ;
       if ( ! FileExists ( file ) ) continue ;
       var name = string.Concat ( ( string ) TrimString ( string.Concat ( ( string ) GetNameNames ( GetPersonPrimaryName ( filter.Person ) ) , ( string ) GetLocalizedText ( 19724 ) , ( string ) GetNameSurname ( GetPersonPrimaryName ( filter.Person ) ) ) ) , ( string ) GetLocalizedText ( 258076 ) , ( string ) GetObjectId ( filter.Person ) , ( string ) GetLocalizedText ( 274072 ) ) ;
-      name = ( string ) GetCheckedValue ( name ) ;
+      name = ( string ) RunStripInvalidFileNameChars ( name ) ;
       var target = ( string ) CombinePaths ( folder , name ) ;
       ( ( Story ) GetPersonStory ( filter.Person ) ).ObsoleteRelativePath = ( string ) CombinePaths ( GetLocalizedText ( 273250 ) , name ) ;
       // When the stored story file already sits at the target path, the copy is skipped, because

@@ -21,7 +21,7 @@ namespace FamilyTreeExport3
             foreach (CustomDate date in ((FactSource)factSource).GetFacts().Select(g => g.Date)
                 .Concat(((FactSource)factSource).GetCitations().Select(g => g.Date))
                 .Concat(((DataCollection)collection).SourceCollection.SelectMany(g => g.Dates)))
-                ResetNodeState(date);
+                RunParseLegacyDateRange(date);
             foreach (Person person in ((DataCollection)collection).PeopleCollection)
             {
                 foreach (SpouseRelationship relationship in FactSource.GetSpouseRelationships(person))

@@ -144,7 +144,7 @@ namespace FamilyTreeExport3
 			{
 				while (MoveNextEnumerator(people))
 				{
-					ResetTreeState(people.Current);
+					RunRewriteFactTypes(people.Current);
 				}
 			}
 			finally
@@ -173,7 +173,7 @@ namespace FamilyTreeExport3
 				return;
 			}
 			// The custom dates of facts, then of citations, then of every source's event periods
-			// each get ResetFileState.
+			// each get RunApplyTextOnlyDescriptor.
 			System.Collections.Generic.IEnumerable<Telvozo.MyFamilyTree.Fact> facts = ((FamilyTreeExporter.FactSource)source).GetFacts();
 			System.Func<Telvozo.MyFamilyTree.Fact, Telvozo.MyFamilyTree.CustomDate> factSelector = FamilyTreeExporter.DelegateCache.FactCustomDateAlt;
 			if (factSelector == null)
@@ -186,7 +186,7 @@ namespace FamilyTreeExport3
 			{
 				while (MoveNextEnumerator(dates))
 				{
-					ResetFileState(dates.Current);
+					RunApplyTextOnlyDescriptor(dates.Current);
 				}
 			}
 			finally
@@ -210,7 +210,7 @@ namespace FamilyTreeExport3
 			{
 				while (dates.MoveNext())
 				{
-					ResetFileState(dates.Current);
+					RunApplyTextOnlyDescriptor(dates.Current);
 				}
 			}
 			finally
@@ -234,7 +234,7 @@ namespace FamilyTreeExport3
 			{
 				while (MoveNextEnumerator(dates))
 				{
-					ResetFileState(dates.Current);
+					RunApplyTextOnlyDescriptor(dates.Current);
 				}
 			}
 			finally
@@ -263,7 +263,7 @@ namespace FamilyTreeExport3
 			{
 				while (dates.MoveNext())
 				{
-					ResetIndexState(dates.Current);
+					RunApplySpanDescriptor(dates.Current);
 				}
 			}
 			finally
@@ -286,7 +286,7 @@ namespace FamilyTreeExport3
 				while (dates.MoveNext())
 				{
 					// Citation dates get ApplySpanDescriptor, while fact and source dates in this
-					// step get ResetIndexState.
+					// step get RunApplySpanDescriptor.
 					ApplySpanDescriptor(dates.Current);
 				}
 			}
@@ -304,7 +304,7 @@ namespace FamilyTreeExport3
 			{
 				while (dates.MoveNext())
 				{
-					ResetIndexState(dates.Current);
+					RunApplySpanDescriptor(dates.Current);
 				}
 			}
 			finally

@@ -18,20 +18,20 @@ namespace FamilyTreeExport3
 
 			foreach (CustomDate date in source.GetFacts().Select(fact => DelegateCache.Selectors.GetFactDate(fact)))
 			{
-				ResetRecordState(date);
-				ResetCollectionState(date);
+				RunNormalizeStartAndEndParts(date);
+				RunToggleFlagPair(date);
 			}
 
 			foreach (CustomDate date in source.GetCitations().Select(citation => DelegateCache.Selectors.GetCitationDate(citation)))
 			{
-				ResetRecordState(date);
-				ResetCollectionState(date);
+				RunNormalizeStartAndEndParts(date);
+				RunToggleFlagPair(date);
 			}
 
 			foreach (CustomDate date in ((DataCollection)dataCollection).SourceCollection.SelectMany(item => DelegateCache.Selectors.GetSourceEventDates(item)))
 			{
 				NormalizeStartAndEndParts(date);
-				ResetCollectionState(date);
+				RunToggleFlagPair(date);
 			}
 		}
 

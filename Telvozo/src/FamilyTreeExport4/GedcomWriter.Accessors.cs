@@ -126,7 +126,7 @@ namespace FamilyTreeExport4
     internal static object GetCustomUniqueIdId( object a ) { return ( (CustomUniqueId)a ).Id; }
     internal static object GetCustomUniqueIdType( object a ) { return ( (CustomUniqueId)a ).Type; }
     internal static object GetCitationNotes( object a ) { return ( (Citation)a ).Notes; }
-    internal static object ResolveDefault( object a ) { return ResolvePackagedFileName( a ); }
+    internal static object RunResolvePackagedFileName( object a ) { return ResolvePackagedFileName( a ); }
     internal static bool GetPersonHasFace( object a ) { return ( (Person)a ).HasFace; }
     internal static object GetPersonFace( object a ) { return ( (Person)a ).Face; }
     internal static int GetFaceBoxX( object a ) { return ( (FaceBox)a ).X; }
@@ -135,7 +135,7 @@ namespace FamilyTreeExport4
     internal static object GetFamilyContextFamily( object a ) { return ( (ChildEntry)a ).Family; }
     internal static object GetFamilyContextOwner( object a ) { return ( (ChildEntry)a ).GetGuardian(); }
     internal static Sex GetBiologySex( object a ) { return ( (Biology)a ).Sex; }
-    internal static object ResolveNameEntry( object a ) { return BuildFullName( a ); }
+    internal static object RunBuildFullName( object a ) { return BuildFullName( a ); }
     internal static NameType GetNameType( object a ) { return ( (Name)a ).NameType; }
     internal static object GetNameCustomNameType( object a ) { return ( (Name)a ).CustomNameType; }
     internal static object GetNameNames( object a ) { return ( (Name)a ).Names; }
@@ -256,7 +256,7 @@ namespace FamilyTreeExport4
     /// the first argument.
     /// </summary>
     internal static object FormatTextFourArgs( object a, object b, object c, object d ) { return string.Format( (IFormatProvider)a, (string)b, c, d ); }
-    internal static object ResolveFallback( object a ) { return SanitizeText( (string)a ); }
+    internal static object RunSanitizeText( object a ) { return SanitizeText( (string)a ); }
     internal static int ResolveLength( object a ) { return GetCodePointCount( (string)a ); }
     /// <summary>
     /// Without a count or options, Split keeps empty entries. For example, "a,,b" split on ','
@@ -356,9 +356,9 @@ namespace FamilyTreeExport4
     internal static object GetRelationshipLinkNotes( object a ) { return ( (RelationshipLink)a ).Notes; }
     internal static object GetSpouseLinkCitations( object a ) { return ( (SpouseLink)a ).Citations; }
     internal static object GetNamePrefix( object a ) { return ( (Name)a ).Prefix; }
-    internal static object ResolveFirst( object a ) { return ToNullableString( a ); }
-    internal static object ResolveSecond( object a ) { return SanitizeValue( a ); }
-    internal static object ResolveThird( object a ) { return JoinNonEmpty( a ); }
+    internal static object RunToNullableString( object a ) { return ToNullableString( a ); }
+    internal static object RunSanitizeValue( object a ) { return SanitizeValue( a ); }
+    internal static object RunJoinNonEmpty( object a ) { return JoinNonEmpty( a ); }
     /// <summary>
     /// string.Replace replaces every occurrence, not just the first, and returns a new string. An
     /// empty search string throws ArgumentException, and a null replacement removes the matches.

@@ -208,20 +208,20 @@ namespace FamilyTreeExport4
         internal static string BuildFullName(object name)
         {
             string prefix = ToNullableString(GetNamePrefix(name));
-            string givenNames = (string)ResolveFirst(((Name)name).Names);
-            string nickname = (string)ResolveSecond(GetNameNickname(name));
-            string callName = (string)ResolveSecond(((Name)name).CallName);
+            string givenNames = (string)RunToNullableString(((Name)name).Names);
+            string nickname = (string)RunSanitizeValue(GetNameNickname(name));
+            string callName = (string)RunSanitizeValue(((Name)name).CallName);
             string surnamePrefix = ToNullableString(((Name)name).SurnamePrefix);
-            string patronymic = (string)ResolveFirst(GetNamePatronymic(name));
-            string matronymic = (string)ResolveFirst(GetNameMatronymic(name));
-            string surname = (string)ResolveFirst(((Name)name).Surname);
-            string suffix = (string)ResolveFirst(GetNameSuffix(name));
+            string patronymic = (string)RunToNullableString(GetNamePatronymic(name));
+            string matronymic = (string)RunToNullableString(GetNameMatronymic(name));
+            string surname = (string)RunToNullableString(((Name)name).Surname);
+            string suffix = (string)RunToNullableString(GetNameSuffix(name));
 
             // Blank parts are dropped, so a missing nickname or call name leaves no double
             // separator.
             string forenames = JoinNonEmpty(new string[] { prefix, givenNames, nickname, callName });
             // Patronymic and matronymic come before the surname prefix and surname.
-            string surnames = (string)ResolveThird(new string[] { patronymic, matronymic, surnamePrefix, surname });
+            string surnames = (string)RunJoinNonEmpty(new string[] { patronymic, matronymic, surnamePrefix, surname });
             string suffixes = JoinNonEmpty(new string[] { suffix });
             return (string)FormatName(FormatTextFiveArgs(GetInvariantCulture(), GetResource(277604), forenames, surnames, suffixes));
         }

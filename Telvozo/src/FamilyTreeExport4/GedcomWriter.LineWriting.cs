@@ -49,7 +49,7 @@ namespace FamilyTreeExport4
                     WriteEntry(level, tag);
                 return;
             }
-            value = (string)ResolveFallback(value);
+            value = (string)RunSanitizeText(value);
             // Widths are in characters of the written line, "level space". A level of 10 or more
             // takes one extra digit.
             int levelWidth = level < 10 ? 2 : 3;
@@ -422,7 +422,7 @@ namespace FamilyTreeExport4
             {
                 Id = (string)GetObjectId(file)
             };
-            SetMultimediaReference(child, ResolveDefault(file));
+            SetMultimediaReference(child, RunResolvePackagedFileName(file));
             SetMultimediaFormat(child, format);
             object title = IsBlankText(GetPackagedFilePropertiesTitle(GetPackagedFileProperties(file))) ? null : GetPackagedFilePropertiesTitle(file.Properties);
             SetMultimediaTitle(child, title);

@@ -17,7 +17,7 @@ namespace FamilyTreeExport4
             // body.
             if (cjun && IsBlankText(person.PrimaryImageId) == false && (photoFile = dataCollection.PackagedFileCollection.FirstOrDefault(file => file.Id == person.PrimaryImageId)) != null)
             {
-                var mediaKey = (string)ResolveDefault(photoFile);
+                var mediaKey = (string)RunResolvePackagedFileName(photoFile);
 
                 ExportSection section;
 
@@ -53,7 +53,7 @@ namespace FamilyTreeExport4
 
             if (crestFile != null)
             {
-                mediaKey = (string)ResolveDefault(crestFile);
+                mediaKey = (string)RunResolvePackagedFileName(crestFile);
 
                 if (string.IsNullOrWhiteSpace(mediaKey) == false && mediaById.TryGetValue(mediaKey, out section))
                 {
@@ -167,7 +167,7 @@ namespace FamilyTreeExport4
                 return;
             }
 
-            var nameEntry = (string)ResolveNameEntry(name);
+            var nameEntry = (string)RunBuildFullName(name);
 
             var nameType = FormatEnumName((Enum)GetNameType(name), (string)GetNameCustomNameType(name), NameType.Custom, null, false, false);
 
