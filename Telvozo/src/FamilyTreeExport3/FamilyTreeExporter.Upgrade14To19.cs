@@ -76,7 +76,7 @@ namespace FamilyTreeExport3
         /// <summary>
         /// Only files older than 1.6 need their fact and name citation dates reset.
         /// </summary>
-        private static void CollectCitations(object data, object factSource, Double version)
+        private static void UpgradeToVersion16(object data, object factSource, Double version)
         {
             if (version >= 1.6)
             {
@@ -87,8 +87,8 @@ namespace FamilyTreeExport3
             {
                 RunPruneCitations(GetFactCitations(fact));
                 RunClearCustomDateValues(fact.FactDate);
-                // Fact dates and their citation dates get the pending reset, while name citation
-                // dates below have custom values cleared instead.
+                // Fact dates and their citation dates have their custom values cleared here, the
+                // name citation dates below through ClearCustomDateValues itself.
                 foreach (Citation citation in ((CitationCollection)GetFactCitations(fact)).Citations)
                 {
                     RunClearCustomDateValues(GetCitationDate(citation));

@@ -21,7 +21,7 @@ namespace FamilyTreeExport3
             // shaped by earlier ones.
             RunConvertAuthorAndRepositoryAddresses(collection, source, version);
             RunMigrateObsoleteNames(collection, source, version);
-            CollectCitations(collection, source, version);
+            UpgradeToVersion16(collection, source, version);
             RunRestoreRelationships(collection, version);
             RunRenumberIds(collection, version, settings);
             RunAssignAuthorAddresses(collection, source, version);
