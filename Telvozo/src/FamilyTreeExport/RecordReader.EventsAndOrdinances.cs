@@ -100,7 +100,7 @@ namespace FamilyTreeExport
           break;
         }
         case TagTables.EventTag.Multimedia: {
-          string media = (string) SerializeRecord();
+          string media = (string) ReadMultimediaLink();
           result.Multimedia.Add(media);
           break;
         }

@@ -129,7 +129,7 @@ namespace FamilyTreeExport
                             WriteRole(GetMediaItemRole(citation));
                             break;
                         case TagTables.CitationKind2.Multimedia:
-                            citation.Multimedia.Add((string)SerializeRecord());
+                            citation.Multimedia.Add((string)ReadMultimediaLink());
                             break;
                         case TagTables.CitationKind2.Event:
                             WriteRecord(GetMediaItemEvent(citation));
@@ -173,7 +173,7 @@ namespace FamilyTreeExport
                             citation.Notes.Add((Gedcom5.Note)RunReadNote());
                             break;
                         case TagTables.DetailKind2.Multimedia:
-                            citation.Multimedia.Add(SerializeRecord());
+                            citation.Multimedia.Add(ReadMultimediaLink());
                             break;
                         case TagTables.DetailKind2.Quality:
                             WriteRecord(GetMediaItemQuality(citation));

@@ -216,7 +216,7 @@ namespace FamilyTreeExport
             }
         }
 
-        private static string SerializeRecord()
+        private static string ReadMultimediaLink()
         {
             byte? startLevel = GetCurrentRecord().Level;
             // An enabled line is treated as a pointer to a media record and yields only its title,
