@@ -100,7 +100,7 @@ namespace FamilyTreeExport
           break;
         }
         case TagTables.EventTag.Multimedia: {
-          string media = (string) ReadMultimediaLink();
+          string media = ReadMultimediaLink();
           result.Multimedia.Add(media);
           break;
         }

@@ -79,7 +79,7 @@ namespace FamilyTreeExport
                         value.Notes.Add((Note)RunReadNote());
                         break;
                     case TagTables.RecordTag.Multimedia:
-                        value.Multimedia.Add((string)ReadMultimediaLink());
+                        value.Multimedia.Add(ReadMultimediaLink());
                         break;
                     case TagTables.RecordTag.RecordNumber:
                         value.GetObjectLinks().Add((ObjectLink)RunReadObjectLink(StringTable.GetString(43326)));

@@ -97,7 +97,7 @@ namespace FamilyTreeExport
 							ReadRecords();
 						break;
 					case IndividualTag.Multimedia:
-						individual.Multimedia.Add((string)ReadMultimediaLink());
+						individual.Multimedia.Add(ReadMultimediaLink());
 						break;
 					case IndividualTag.Change:
 						ParseDateParts(individual);
@@ -314,7 +314,7 @@ namespace FamilyTreeExport
 						source.Notes.Add((Gedcom5.Note)RunReadNote());
 						break;
 					case SourceTag.Multimedia:
-						source.Multimedia.Add((string)ReadMultimediaLink());
+						source.Multimedia.Add(ReadMultimediaLink());
 						break;
 					case SourceTag.Data:
 						RunReadSourceData(source.Data);

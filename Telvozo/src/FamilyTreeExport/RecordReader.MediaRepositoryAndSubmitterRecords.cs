@@ -302,7 +302,7 @@ namespace FamilyTreeExport
                     case TagTables.EntityField.Multimedia:
                         // Each multimedia line adds one entry, so repeated lines give repeated
                         // entries in order.
-                        submitter.Multimedia.Add((string)ReadMultimediaLink());
+                        submitter.Multimedia.Add(ReadMultimediaLink());
                         break;
                     case TagTables.EntityField.Language:
                         submitter.Languages.Add((string)ReadValue3());

@@ -129,7 +129,7 @@ namespace FamilyTreeExport
                             WriteRole(GetMediaItemRole(citation));
                             break;
                         case TagTables.CitationKind2.Multimedia:
-                            citation.Multimedia.Add((string)ReadMultimediaLink());
+                            citation.Multimedia.Add(ReadMultimediaLink());
                             break;
                         case TagTables.CitationKind2.Event:
                             WriteRecord(GetMediaItemEvent(citation));

@@ -43,7 +43,7 @@ namespace FamilyTreeExport
                 }
                 else if (kind == TagTables.MediaKind.Multimedia)
                 {
-                    string media = (string)ReadMultimediaLink();
+                    string media = ReadMultimediaLink();
                     ((Gedcom5.Individual)a).Multimedia.Add(media);
                 }
                 else
@@ -178,7 +178,7 @@ namespace FamilyTreeExport
                         // partly supported.
                         if (a != null)
                         {
-                            string media = (string)ReadMultimediaLink();
+                            string media = ReadMultimediaLink();
                             ((Gedcom5.Individual)a).Multimedia.Add(media);
                         }
                         else
