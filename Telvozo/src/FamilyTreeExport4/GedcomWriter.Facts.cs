@@ -233,7 +233,7 @@ namespace FamilyTreeExport4
                     else
                         WriteFormatted(level + 1, (string)GetResource(102398), (string)Translate(personXrefs, GetPersonId(association)));
 
-                    string role = GetRoleName((Role)GetAssociationRole(association), association.CustomRole, false);
+                    string role = GetRoleName(GetAssociationRole(association), association.CustomRole, false);
                     WriteWrappedBlock(level + 2, (string)GetResource(103284), role, 255, false);
                     WriteCitations(level + 2, (CitationCollection)GetAssociationCitations(association));
                     WriteNoteCollection(level + 2, (NoteCollection)GetAssociationNotes(association));
