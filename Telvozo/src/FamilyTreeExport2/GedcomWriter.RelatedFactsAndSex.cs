@@ -7,7 +7,7 @@ namespace FamilyTreeExport2 {
 
     internal partial class GedcomWriter : System.IDisposable {
 
-        private void CollectRelatedFacts(Person person) {
+        private void WriteFactsWithChildFamilies(Person person) {
             FactFamilyMatcher matcher = new FactFamilyMatcher();
             matcher.Context = this;
             matcher.Families = new List<ChildRecord>();

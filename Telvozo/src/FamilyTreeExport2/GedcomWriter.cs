@@ -93,7 +93,7 @@ namespace FamilyTreeExport2
 				}
 				WriteSexLabel(person);
 				WriteFacts(person);
-				CollectRelatedFacts(person);
+				WriteFactsWithChildFamilies(person);
 				WriteChildFamilies(person);
 				WriteSpouseFamilies(person);
 				foreach (string author in person.Authors)

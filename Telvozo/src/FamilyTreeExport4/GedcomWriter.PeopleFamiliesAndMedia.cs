@@ -41,7 +41,7 @@ namespace FamilyTreeExport4
                 this.WriteSex(person);
                 this.WriteDnaData(person);
                 this.WriteFacts(person);
-                this.WriteFacts2(person);
+                this.WriteFactsWithChildFamilies(person);
                 this.WriteChildFamilies(person);
                 this.WriteSpouseFamilies(person);
 

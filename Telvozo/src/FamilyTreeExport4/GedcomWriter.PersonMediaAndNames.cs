@@ -62,7 +62,7 @@ namespace FamilyTreeExport4
             }
         }
 
-        void WriteFacts2(Person person)
+        void WriteFactsWithChildFamilies(Person person)
         {
             var group = new FactGroup();
             group.Owner = this;
