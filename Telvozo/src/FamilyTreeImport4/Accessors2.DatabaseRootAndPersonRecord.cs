@@ -6,7 +6,7 @@ namespace FamilyTreeImport4
 	{
 		/// <summary>
 		/// Holds one person's contact details as plain fields. No setter checks or trims its value.
-		/// Strings stay null until set, and the three counts stay 0 until set.
+		/// Strings stay null until set, and the three numbers stay 0 until set.
 		/// </summary>
 		private class DatabaseRoot
 		{
@@ -18,17 +18,17 @@ namespace FamilyTreeImport4
 
 			private string address2;
 
-			private string middleName;
+			private string addressLine3;
 
-			private string nickName;
+			private string country;
 
 			private string phone;
 
-			private string faxNumber;
+			private string afn;
 
 			private string email;
 
-			private int householdSize;
+			private int homePersonNumber;
 
 			private int dependentCount;
 
@@ -80,24 +80,24 @@ namespace FamilyTreeImport4
 				}
 			}
 
-			public string GetMiddleName()
+			public string GetAddressLine3()
 			{
-				return this.middleName;
+				return this.addressLine3;
 			}
 
-			public void SetMiddleName(string a)
+			public void SetAddressLine3(string a)
 			{
-				this.middleName = a;
+				this.addressLine3 = a;
 			}
 
-			public string GetNickName()
+			public string GetCountry()
 			{
-				return this.nickName;
+				return this.country;
 			}
 
-			public void SetNickName(string a)
+			public void SetCountry(string a)
 			{
-				this.nickName = a;
+				this.country = a;
 			}
 
 			public string Phone
@@ -112,15 +112,15 @@ namespace FamilyTreeImport4
 				}
 			}
 
-			public string FaxNumber
+			public string AFN
 			{
 				get
 				{
-					return this.faxNumber;
+					return this.afn;
 				}
 				set
 				{
-					this.faxNumber = value;
+					this.afn = value;
 				}
 			}
 
@@ -137,17 +137,16 @@ namespace FamilyTreeImport4
 			}
 
 			/// <summary>
-			/// No setter checks its count. Negative or inconsistent values are kept as given, for
-			/// example a dependent count above the household size.
+			/// No setter checks its value; negative values are kept as given.
 			/// </summary>
-			public int GetHouseholdSize()
+			public int GetHomePersonNumber()
 			{
-				return this.householdSize;
+				return this.homePersonNumber;
 			}
 
-			public void SetHouseholdSize(int a)
+			public void SetHomePersonNumber(int a)
 			{
-				this.householdSize = a;
+				this.homePersonNumber = a;
 			}
 
 			public int GetDependentCount()

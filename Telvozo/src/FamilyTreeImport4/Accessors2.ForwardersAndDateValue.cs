@@ -149,7 +149,7 @@
          internal static void SetRootMarriageCount(object a, int b) {       ((Accessors2.DatabaseRoot)a).MarriageCount = b;
                    }
          
-         internal static void SetRootHouseholdSize(object a, int b) {       ((Accessors2.DatabaseRoot)a).SetHouseholdSize(b);
+         internal static void SetRootHomePersonNumber(object a, int b) {       ((Accessors2.DatabaseRoot)a).SetHomePersonNumber(b);
                    }
          
          internal static void SetRootFirstName(object a, object b) {       ((Accessors2.DatabaseRoot)a).SetFirstName(((string)(b)));
@@ -164,13 +164,13 @@
          internal static void SetRootAddress2(object a, object b) {       ((Accessors2.DatabaseRoot)a).Address2 = ((string)(b));
                    }
          
-         internal static void SetRootNickName(object a, object b) {       ((Accessors2.DatabaseRoot)a).SetNickName(((string)(b)));
+         internal static void SetRootCountry(object a, object b) {       ((Accessors2.DatabaseRoot)a).SetCountry(((string)(b)));
                    }
          
          internal static void SetRootPhone(object a, object b) {       ((Accessors2.DatabaseRoot)a).Phone = ((string)(b));
                    }
          
-         internal static void SetRootFaxNumber(object a, object b) {       ((Accessors2.DatabaseRoot)a).FaxNumber = ((string)(b));
+         internal static void SetRootAFN(object a, object b) {       ((Accessors2.DatabaseRoot)a).AFN = ((string)(b));
                    }
          
          internal static void SetRootEmail(object a, object b) {       ((Accessors2.DatabaseRoot)a).Email = ((string)(b));
@@ -255,16 +255,12 @@
             return ((Accessors2.DatabaseRoot)(a)).Address1;
          }
          
-         /// <summary>
-         /// Despite the name, this returns the household's middle name, and GetHouseholdAddressB
-         /// below returns its nickname. Callers rely on what is returned, not on these names.
-         /// </summary>
-         internal static object GetHouseholdAddressA(object a) {
-            return ((Accessors2.DatabaseRoot)(a)).GetMiddleName();
+         internal static object GetHouseholdAddressLine3(object a) {
+            return ((Accessors2.DatabaseRoot)(a)).GetAddressLine3();
          }
          
-         internal static object GetHouseholdAddressB(object a) {
-            return ((Accessors2.DatabaseRoot)(a)).GetNickName();
+         internal static object GetHouseholdCountry(object a) {
+            return ((Accessors2.DatabaseRoot)(a)).GetCountry();
          }
          
          internal static object GetHouseholdPhone(object a) {
@@ -289,7 +285,7 @@
          /// Returns the fax number field of the household root.
          /// </summary>
          internal static object GetHouseholdAfn(object a) {
-            return ((Accessors2.DatabaseRoot)(a)).FaxNumber;
+            return ((Accessors2.DatabaseRoot)(a)).AFN;
          }
          
          /// <summary>
@@ -739,8 +735,8 @@
          internal static void SetFactAddress(object a, object b) {       ((Telvozo.MyFamilyTree.Fact)(a)).Address = ((Telvozo.MyFamilyTree.Address)(b));
                    }
          
-         internal static int GetRootHouseholdSize(object a) {
-            return ((Accessors2.DatabaseRoot)(a)).GetHouseholdSize();
+         internal static int GetRootHomePersonNumber(object a) {
+            return ((Accessors2.DatabaseRoot)(a)).GetHomePersonNumber();
          }
          
          internal static object GetFamilyProperties(object a) {

@@ -219,7 +219,7 @@ namespace FamilyTreeImport4
             string homePersonId;
             // The home and last-saved person are set only when the current record's key was
             // imported. If that record was skipped, both family properties are left unchanged.
-            if (notesByCode.TryGetValue(GetRootHouseholdSize(currentRecord), out homePersonId))
+            if (notesByCode.TryGetValue(GetRootHomePersonNumber(currentRecord), out homePersonId))
             {
                 SetFamilyLastSavedPersonId(GetFamilyProperties(dataCollection), homePersonId);
                 SetFamilyHomePersonId(GetFamilyProperties(dataCollection), homePersonId);
