@@ -5,16 +5,16 @@ namespace FamilyTreeImport4
     internal partial class Accessors2
     {
         /// <summary>
-        /// Runs the startup steps in this fixed order, and the records import always runs last.
+        /// Runs the import steps in this fixed order, and the family import always runs last.
         /// </summary>
-        private static void ImportHeader()
+        private static void ImportAll()
         {
-            RunStartupA();
-            RunStartupB();
-            RunStartupC();
-            RunStartupD();
-            RunStartupE();
-            ReadPeople();
+            RunImportAuthors();
+            RunImportMedia();
+            RunImportRepositories();
+            RunImportSources();
+            RunImportPeople();
+            ImportFamilies();
         }
 
         private static void ImportAuthors()

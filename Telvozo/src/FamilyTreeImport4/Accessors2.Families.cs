@@ -11,7 +11,7 @@ namespace FamilyTreeImport4
 {
     internal partial class Accessors2
     {
-        static void ReadPeople()
+        static void ImportFamilies()
         {
             ImportContext context = new ImportContext();
             context.TargetMarriage = 0;

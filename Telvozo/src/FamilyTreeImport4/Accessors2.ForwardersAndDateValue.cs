@@ -214,23 +214,23 @@
                    }
          
          /// <summary>
-         /// The RunStartup wrappers each start one import step. Sources may refer to repositories
+         /// The RunImport wrappers each start one import step. Sources may refer to repositories
          /// and authors, so when they are chained the earlier steps should run before ImportSources
-         /// and the general Import.
+         /// and ImportPeople.
          /// </summary>
-         internal static void RunStartupA() {   ImportAuthors();
+         internal static void RunImportAuthors() {   ImportAuthors();
                }
          
-         internal static void RunStartupB() {   ImportMedia();
+         internal static void RunImportMedia() {   ImportMedia();
                }
          
-         internal static void RunStartupC() {   ImportRepositories();
+         internal static void RunImportRepositories() {   ImportRepositories();
                }
          
-         internal static void RunStartupD() {   ImportSources();
+         internal static void RunImportSources() {   ImportSources();
                }
          
-         internal static void RunStartupE() {   Import();
+         internal static void RunImportPeople() {   ImportPeople();
                }
          
          internal static void SetAuthorIsPrimary(object a, bool value) {       ((Telvozo.MyFamilyTree.Author)(a)).IsPrimary = value;

@@ -10,7 +10,7 @@ namespace FamilyTreeImport4
 {
     internal partial class Accessors2
     {
-        private static void Import()
+        private static void ImportPeople()
         {
             // Counts every record, including skipped ones, so it stays equal to the record's
             // 1-based position in personRecords.

@@ -135,7 +135,7 @@ namespace FamilyTreeImport4
 					}
 				}
 
-				ImportHeader();
+				ImportAll();
 			}
 			catch (Exception e)
 			{
