@@ -29,20 +29,20 @@ namespace FamilyTree.Import
       InvokeDataReset();
 
       AuthorSource = new GedcomFile.PersonContact();
-      labels = new List<GedcomFile.Individual>();
-      citationRecords = new List<GedcomFile.Family2>();
+      individuals = new List<GedcomFile.Individual>();
+      familyRecords = new List<GedcomFile.Family2>();
       linkRecords = new List<GedcomFile.LinkRecord>();
       blocksByOffset = new Dictionary<int, GedcomFile.TextLine>();
-      factRecords = new List<GedcomFile.FamilyEvent>();
-      citationRecords2 = new List<GedcomFile.CitationRecord>();
+      childLinks = new List<GedcomFile.FamilyEvent>();
+      citationRecords = new List<GedcomFile.CitationRecord>();
       Sources = new List<GedcomFile.SourceRecord>();
       Repositories = new List<GedcomFile.PlaceRecord>();
-      addresses = new List<GedcomFile.EventRecord>();
+      eventRecords = new List<GedcomFile.EventRecord>();
       eventTypes = new List<GedcomFile.HeaderRecord>();
       addressRecords = new List<GedcomFile.ContactRecord>();
       PackagedFiles = new List<GedcomFile.MediaFile>();
-      eventRecords = new List<GedcomFile.ChangeLog>();
-      Persons = new List<GedcomFile.AssociationRecord>();
+      dnaRecords = new List<GedcomFile.ChangeLog>();
+      Associations = new List<GedcomFile.AssociationRecord>();
       TaskRows = new List<GedcomFile.TaskRecord>();
       Categories = new List<GedcomFile.CategoryRecord>();
       guidIndex = new Dictionary<Tuple<int, char>, Guid>();
@@ -65,9 +65,9 @@ namespace FamilyTree.Import
       // Record ids are 1-based and each record stores the id of the next one, so the chain ends on
       // 0 or any id outside the loaded list. A chain that loops back on itself is not detected
       // here.
-      while (citationId >= 1 && citationId <= citationRecords2.Count)
+      while (citationId >= 1 && citationId <= citationRecords.Count)
       {
-        var citationBlock = citationRecords2[citationId - 1];
+        var citationBlock = citationRecords[citationId - 1];
 
         var citation = new Citation();
         citation.Page = GetNoteText(citationBlock.GetPage());
@@ -102,12 +102,12 @@ namespace FamilyTree.Import
     private static IEnumerable<Fact> BuildFacts(int eventId, bool isFamilyEvents)
     {
       var list = new List<Fact>();
-      var lastEvent = addresses.Count;
+      var lastEvent = eventRecords.Count;
       var eventTypeCount = eventTypes.Count;
 
       while (eventId >= 1 && eventId <= lastEvent)
       {
-        var myEvent = addresses[eventId - 1];
+        var myEvent = eventRecords[eventId - 1];
         // An event whose type id is out of range ends the whole chain, so any later events linked
         // from it are dropped too.
         if (myEvent.EventType < 1 || myEvent.EventType > eventTypeCount)
@@ -126,8 +126,8 @@ namespace FamilyTree.Import
 
         string factDetails = GetNoteText(myEvent.GetScore());
         string factDescription = GetNoteText(myEvent.GetCount());
-        string factPlace = FormatNameWithNote(myEvent.GetScale(), myEvent.GetOffset(), myEvent.GetBound(), myEvent.GetLimit());
-        string factPlace2 = FormatNameWithNote(myEvent.GetExtra(), myEvent.GetTally(), myEvent.GetTotal(), myEvent.GetWeight());
+        string factPlace = FormatPlaceWithNote(myEvent.GetScale(), myEvent.GetOffset(), myEvent.GetBound(), myEvent.GetLimit());
+        string factPlace2 = FormatPlaceWithNote(myEvent.GetExtra(), myEvent.GetTally(), myEvent.GetTotal(), myEvent.GetWeight());
 
         // The summary note is built from the description, the second date and the second place,
         // while the fact itself takes the first date and place.

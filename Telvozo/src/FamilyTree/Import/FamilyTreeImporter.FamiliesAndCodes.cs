@@ -17,7 +17,7 @@ namespace FamilyTree.Import
             ImportState state = new ImportState();
             state.TargetMarriage = 0;
 
-            foreach (GedcomFile.Family2 family in citationRecords)
+            foreach (GedcomFile.Family2 family in familyRecords)
             {
                 // The counter rises before the empty-family check, so skipped families still use a
                 // number and later families keep their position in the file.
@@ -49,7 +49,7 @@ namespace FamilyTree.Import
                 }
 
                 List<Fact> facts = new List<Fact>();
-                string marriagePlace = (string) CreateDateFromParts(GetFamilyField1(family), family.GetSeal(),
+                string marriagePlace = (string) FormatPlaceParts(GetFamilyField1(family), family.GetSeal(),
                     GetFamilyField2(family), GetFamilyField3(family));
                 string templeText = GetNoteText(GetFamilyField4(family));
 
@@ -121,7 +121,7 @@ namespace FamilyTree.Import
 
                 // The matches are copied to a list before iteration, so the loop works on a fixed
                 // set.
-                foreach (GedcomFile.FamilyEvent childLink in factRecords.Where(predicate).ToList())
+                foreach (GedcomFile.FamilyEvent childLink in childLinks.Where(predicate).ToList())
                 {
                     // Links with this flag set are not attached as children.
                     if (IsChildLinkFlagSet(childLink))

@@ -5,7 +5,7 @@ namespace FamilyTree.Import {
             cursor.PersonNumber = 0;
             // Each pass builds one person from one source record and registers it only at the end,
             // so a record skipped part way leaves nothing half-added in the people collection.
-            foreach (Genealogy7.GedcomFile.Individual individual in labels) {
+            foreach (Genealogy7.GedcomFile.Individual individual in individuals) {
                 Telvozo.MyFamilyTree.Person person = (Telvozo.MyFamilyTree.Person) CreatePersonWithNoName();
                 // The counter is advanced before the sex check, so person numbers stay aligned
                 // with the position of each record in the source list even when a record is
@@ -101,10 +101,10 @@ namespace FamilyTree.Import {
                     ((System.Collections.ObjectModel.Collection<Telvozo.MyFamilyTree.Fact>) GetPersonFacts(person)).Add(detailsFact);
                 }
 
-                string birthPlace = FormatNameWithNote(GetPersonRecordField6(individual), individual.GetSerial(), individual.GetRevision(), individual.GetAge());
-                string deathPlace = (string) CreateDateFromParts(GetPersonRecordField7(individual), GetPersonRecordField8(individual), individual.GetMark(), individual.GetLabel());
-                string eventPlace = (string) CreateDateFromParts(individual.GetOrdinal(), GetPersonRecordField9(individual), GetPersonRecordField10(individual), GetPersonRecordField11(individual));
-                string burialPlace = FormatNameWithNote(individual.GetFlags(), GetPersonRecordField12(individual), GetPersonRecordField13(individual), GetPersonRecordField14(individual));
+                string birthPlace = FormatPlaceWithNote(GetPersonRecordField6(individual), individual.GetSerial(), individual.GetRevision(), individual.GetAge());
+                string deathPlace = (string) FormatPlaceParts(GetPersonRecordField7(individual), GetPersonRecordField8(individual), individual.GetMark(), individual.GetLabel());
+                string eventPlace = (string) FormatPlaceParts(individual.GetOrdinal(), GetPersonRecordField9(individual), GetPersonRecordField10(individual), GetPersonRecordField11(individual));
+                string burialPlace = FormatPlaceWithNote(individual.GetFlags(), GetPersonRecordField12(individual), GetPersonRecordField13(individual), GetPersonRecordField14(individual));
                 string baptismTemple = (string) BoxIntValue(GetPersonRecordField15(individual));
                 string templeName = (string) BoxIntValue(GetPersonRecordField16(individual));
                 string deathCause = (string) BoxIntValue(individual.GetTotal());
@@ -217,7 +217,7 @@ namespace FamilyTree.Import {
                 // At most one DNA record is used per person: the first one the cursor's Matches
                 // accepts, which relies on the person number set above. When none matches, no DNA
                 // results are added.
-                Genealogy7.GedcomFile.ChangeLog dnaRecord = System.Linq.Enumerable.FirstOrDefault<Genealogy7.GedcomFile.ChangeLog>(eventRecords, cursor.Matches);
+                Genealogy7.GedcomFile.ChangeLog dnaRecord = System.Linq.Enumerable.FirstOrDefault<Genealogy7.GedcomFile.ChangeLog>(dnaRecords, cursor.Matches);
                 if (dnaRecord != null) {
                     Telvozo.MyFamilyTree.YDNA yDna = new Telvozo.MyFamilyTree.YDNA();
                     // A test date is appended to the test name only when the timestamp is after 1

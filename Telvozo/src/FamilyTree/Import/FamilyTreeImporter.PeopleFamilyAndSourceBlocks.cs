@@ -6,7 +6,7 @@ namespace FamilyTree.Import
 {
 	internal partial class FamilyTreeImporter
 	{
-		private static void ParsePrimaryRecords(byte[] data)
+		private static void ParseIndividualRecords(byte[] data)
 		{
 			int num = 0;
 			// Each person entry is 542 bytes. Integer division drops a partial trailing entry, so
@@ -80,12 +80,12 @@ namespace FamilyTree.Import
 				SetIndividualBit1(individual, IsBitSet(flags, 1));
 				SetIndividualValue523(individual, ByteOrderReader.ReadInt32(data, 523, num, 542));
 				individual.SetKind(ByteOrderReader.ReadInt32(data, 527, num, 542));
-				labels.Add(individual);
+				individuals.Add(individual);
 				num++;
 			}
 		}
 
-		private static void ParseIndexedRecords(byte[] data)
+		private static void ParseDnaRecords(byte[] data)
 		{
 			int num = 0;
 			// Each change-log entry is 860 bytes. Only whole entries are read.
@@ -124,16 +124,15 @@ namespace FamilyTree.Import
 					k++;
 				}
 				SetChangeLogValue846(changeLog, ByteOrderReader.ReadInt32(data, 846, num, 860));
-				eventRecords.Add(changeLog);
+				dnaRecords.Add(changeLog);
 				num++;
 			}
 		}
 
-		private static void ParseCitationRecords(byte[] data)
+		private static void ParseFamilyRecords(byte[] data)
 		{
 			int num = 0;
-			// Each entry is 166 bytes. These records go into citationRecords even though the
-			// method name says citation and the type is a family.
+			// Each entry is 166 bytes.
 			while (num < ((Array)data).Length / 166)
 			{
 				GedcomFile.Family2 family = new GedcomFile.Family2();
@@ -160,7 +159,7 @@ namespace FamilyTree.Import
 				SetFamilyValue130(family, ByteOrderReader.ReadInt32(data, 130, num, 166));
 				family.Citation = ByteOrderReader.ReadInt32(data, 134, num, 166);
 				SetFamilyTimestamp142(family, ByteOrderReader.ReadDateTime(data, 142, num, 166));
-				citationRecords.Add(family);
+				familyRecords.Add(family);
 				num++;
 			}
 		}
@@ -220,7 +219,7 @@ namespace FamilyTree.Import
 			}
 		}
 
-		private static void ParseReferenceRecords(byte[] data)
+		private static void ParseChildLinkRecords(byte[] data)
 		{
 			int num = 0;
 			// Each event entry is 60 bytes.
@@ -245,12 +244,12 @@ namespace FamilyTree.Import
 				// 40406.
 				bool flag = GetEventNumber(familyEvent) == 0 || TextEquals(GetEventText(familyEvent), GetConstantText(40406));
 				SetEventFlag(familyEvent, flag);
-				factRecords.Add(familyEvent);
+				childLinks.Add(familyEvent);
 				num++;
 			}
 		}
 
-		private static void ParseCommentRecords(byte[] data)
+		private static void ParseCitationRecords(byte[] data)
 		{
 			int num = 0;
 			// Each comment entry is 64 bytes.
@@ -269,12 +268,12 @@ namespace FamilyTree.Import
 				citation.Comments = ByteOrderReader.ReadInt32(data, 32, num, 64);
 				SetCitationValue36(citation, ByteOrderReader.ReadInt32(data, 36, num, 64));
 				SetCitationDate40(citation, ReadDate(data, 40, num, 64));
-				citationRecords2.Add(citation);
+				citationRecords.Add(citation);
 				num++;
 			}
 		}
 
-		private static void ParsePublicationRecords(byte[] data)
+		private static void ParseSourceRecords(byte[] data)
 		{
 			int num = 0;
 			// Each source entry is 128 bytes. The gaps between offsets, such as 4..7 and 40..55,

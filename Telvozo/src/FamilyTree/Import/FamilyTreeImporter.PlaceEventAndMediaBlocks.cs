@@ -10,7 +10,7 @@ namespace FamilyTree.Import
 {
     internal partial class FamilyTreeImporter
     {
-        static void LoadPersons(byte[] data)
+        static void LoadRepositories(byte[] data)
         {
             // Record size is 64 bytes; integer division drops any trailing partial record, so an
             // empty or short buffer loads nothing.
@@ -60,11 +60,11 @@ namespace FamilyTree.Import
                 // Bytes 168 and 169 are each read as one character.
                 item.Type = ByteOrderReader.ReadUtf8String(data, 168, 1, offset, 188);
                 item.Private = (string)ByteOrderReader.ReadUtf8String(data, 169, 1, offset, 188);
-                addresses.Add(item);
+                eventRecords.Add(item);
             }
         }
 
-        static void LoadSources(byte[] data)
+        static void LoadEventTypes(byte[] data)
         {
             // Each record is 54 bytes; a trailing partial record is ignored.
             for (int offset = 0; offset < ((Array)data).Length / 54; offset++)
@@ -96,7 +96,7 @@ namespace FamilyTree.Import
             }
         }
 
-        static void LoadFamilies(byte[] data)
+        static void LoadAddresses(byte[] data)
         {
             // Each record is 52 bytes of eleven consecutive 32-bit fields at offsets 0 to 40.
             for (int offset = 0; offset < ((Array)data).Length / 52; offset++)
@@ -151,11 +151,11 @@ namespace FamilyTree.Import
         }
 
         /// <summary>
-        /// Block n starts at 10240 + n * 8192 bytes, e.g. block 2 at 26624. Despite the name, this
+        /// Block n starts at 10240 + n * 8192 bytes, e.g. block 2 at 26624. It
         /// reads 8192 bytes into the buffer. The product is int arithmetic, so very large block
         /// numbers overflow.
         /// </summary>
-        static void WriteBlock(int block, object buffer)
+        static void ReadBlock(int block, object buffer)
         {
             SeekStream(dataStream, 10240 + block * 8192, SeekOrigin.Begin);
             ReadStream(dataStream, buffer, 0, 8192);
@@ -218,7 +218,7 @@ namespace FamilyTree.Import
         /// Blank parts are dropped before joining with separator text 39638, so missing parts add
         /// no extra separators.
         /// </summary>
-        static string FormatNameWithNote(int part1, int part2, int part3, int noteKey)
+        static string FormatPlaceWithNote(int part1, int part2, int part3, int noteKey)
         {
             return StringHelpers.JoinNonBlankValues(StringTable.GetText(39638), new string[] { (string)BoxIntValue(part1), (string)BoxIntValue(part2), (string)BoxIntValue(part3), GetNoteText(noteKey) });
         }

@@ -1086,13 +1086,9 @@ namespace FamilyTree.Import
             return ((Genealogy7.GedcomFile.Individual)record).GetCount();
         }
 
-        /// <summary>
-        /// Despite its name, this returns whatever FormatNameWithNote produces for the four parts,
-        /// in the same order.
-        /// </summary>
-        internal static object CreateDateFromParts(int first, int second, int third, int fourth)
+        internal static object FormatPlaceParts(int first, int second, int third, int fourth)
         {
-            return FormatNameWithNote(first, second, third, fourth);
+            return FormatPlaceWithNote(first, second, third, fourth);
         }
 
         internal static int GetPersonRecordField9(object record)

@@ -20,7 +20,7 @@ namespace FamilyTree.Import
             {
                 PersonFilter filter = new PersonFilter();
 
-                // Task ids are 1-based positions into Persons; zero or negative means the task has
+                // Task ids are 1-based positions into Associations; zero or negative means the task has
                 // no owning person and is skipped entirely.
                 if (GetTaskId(record) <= 0)
                 {
@@ -64,8 +64,8 @@ namespace FamilyTree.Import
                 // The filter keys on the owning person's marker, so every association record
                 // sharing that marker adds its linked person; persons not present in PersonIds are
                 // left out.
-                filter.TargetCode = Persons[GetTaskId(record) - 1].GetMarker();
-                foreach (GedcomFile.AssociationRecord person in Persons.Where(filter.Matches))
+                filter.TargetCode = Associations[GetTaskId(record) - 1].GetMarker();
+                foreach (GedcomFile.AssociationRecord person in Associations.Where(filter.Matches))
                 {
                     if (PersonIds.TryGetValue(GetPersonLinkId(person), out string personId))
                     {

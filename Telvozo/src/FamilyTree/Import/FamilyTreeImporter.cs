@@ -12,20 +12,20 @@ namespace FamilyTree.Import
     internal partial class FamilyTreeImporter
     {
         private static object AuthorSource;
-        private static List<GedcomFile.Individual> labels;
-        private static List<GedcomFile.Family2> citationRecords;
+        private static List<GedcomFile.Individual> individuals;
+        private static List<GedcomFile.Family2> familyRecords;
         private static List<GedcomFile.LinkRecord> linkRecords;
         private static readonly Dictionary<int, GedcomFile.TextLine> blocksByOffset;
-        private static List<GedcomFile.FamilyEvent> factRecords;
-        private static List<GedcomFile.CitationRecord> citationRecords2;
+        private static List<GedcomFile.FamilyEvent> childLinks;
+        private static List<GedcomFile.CitationRecord> citationRecords;
         private static List<GedcomFile.SourceRecord> Sources;
         private static List<GedcomFile.PlaceRecord> Repositories;
-        private static List<GedcomFile.EventRecord> addresses;
+        private static List<GedcomFile.EventRecord> eventRecords;
         private static List<GedcomFile.HeaderRecord> eventTypes;
         private static List<GedcomFile.ContactRecord> addressRecords;
         private static List<GedcomFile.MediaFile> PackagedFiles;
-        private static List<GedcomFile.ChangeLog> eventRecords;
-        private static List<GedcomFile.AssociationRecord> Persons;
+        private static List<GedcomFile.ChangeLog> dnaRecords;
+        private static List<GedcomFile.AssociationRecord> Associations;
         private static List<GedcomFile.TaskRecord> TaskRows;
         private static List<GedcomFile.CategoryRecord> Categories;
         private static Dictionary<Tuple<int, char>, Guid> guidIndex;
@@ -56,21 +56,21 @@ namespace FamilyTree.Import
                 // The first argument is the block type code from the index and the second is the
                 // fixed record size in bytes for that type. The result is used only to presize the
                 // list.
-                labels = new List<GedcomFile.Individual>(CountSourceRecords(2, 542));
-                citationRecords = new List<GedcomFile.Family2>(CountSourceRecords(3, 166));
+                individuals = new List<GedcomFile.Individual>(CountSourceRecords(2, 542));
+                familyRecords = new List<GedcomFile.Family2>(CountSourceRecords(3, 166));
                 linkRecords = new List<GedcomFile.LinkRecord>(CountSourceRecords(4, 255));
-                factRecords = new List<GedcomFile.FamilyEvent>(CountSourceRecords(5, 60));
-                citationRecords2 = new List<GedcomFile.CitationRecord>(CountSourceRecords(6, 64));
+                childLinks = new List<GedcomFile.FamilyEvent>(CountSourceRecords(5, 60));
+                citationRecords = new List<GedcomFile.CitationRecord>(CountSourceRecords(6, 64));
                 Sources = new List<GedcomFile.SourceRecord>(CountSourceRecords(7, 128));
                 Repositories = new List<GedcomFile.PlaceRecord>(CountSourceRecords(8, 64));
-                addresses = new List<GedcomFile.EventRecord>(CountSourceRecords(12, 188));
+                eventRecords = new List<GedcomFile.EventRecord>(CountSourceRecords(12, 188));
                 eventTypes = new List<GedcomFile.HeaderRecord>(CountSourceRecords(13, 54));
                 addressRecords = new List<GedcomFile.ContactRecord>(CountSourceRecords(15, 52));
                 PackagedFiles = new List<GedcomFile.MediaFile>(CountSourceRecords(17, 64));
-                Persons = new List<GedcomFile.AssociationRecord>(CountSourceRecords(27, 32));
+                Associations = new List<GedcomFile.AssociationRecord>(CountSourceRecords(27, 32));
                 Categories = new List<GedcomFile.CategoryRecord>(CountSourceRecords(28, 16));
                 TaskRows = new List<GedcomFile.TaskRecord>(CountSourceRecords(29, 92));
-                eventRecords = new List<GedcomFile.ChangeLog>(CountSourceRecords(31, 860));
+                dnaRecords = new List<GedcomFile.ChangeLog>(CountSourceRecords(31, 860));
                 guidIndex = new Dictionary<Tuple<int, char>, Guid>(CountSourceRecords(32, 32));
                 SourceIds = new Dictionary<int, string>(CountSourceRecords(7, 128));
                 RepositoryIds = new Dictionary<int, string>(CountSourceRecords(8, 64));
@@ -82,41 +82,41 @@ namespace FamilyTree.Import
                 // before the next ReadBlock.
                 foreach (KeyValuePair<int, int> entry in offsetIndex)
                 {
-                    WriteBlock(entry.Key, block);
+                    ReadBlock(entry.Key, block);
                     // Type codes without a case, such as zero, are skipped. Seven codes share the
                     // text parser, which also gets the block number so text can later be found by
                     // offset.
                     switch (entry.Value)
                     {
                         case 2:
-                            ParsePrimaryRecords(block);
+                            ParseIndividualRecords(block);
                             break;
                         case 3:
-                            ParseCitationRecords(block);
+                            ParseFamilyRecords(block);
                             break;
                         case 4:
                             ParseLinkRecords(block);
                             break;
                         case 5:
-                            ParseReferenceRecords(block);
+                            ParseChildLinkRecords(block);
                             break;
                         case 6:
-                            ParseCommentRecords(block);
+                            ParseCitationRecords(block);
                             break;
                         case 7:
-                            ParsePublicationRecords(block);
+                            ParseSourceRecords(block);
                             break;
                         case 8:
-                            LoadPersons(block);
+                            LoadRepositories(block);
                             break;
                         case 12:
                             LoadEvents(block);
                             break;
                         case 13:
-                            LoadSources(block);
+                            LoadEventTypes(block);
                             break;
                         case 15:
-                            LoadFamilies(block);
+                            LoadAddresses(block);
                             break;
                         case 17:
                             LoadMedia(block);
@@ -131,16 +131,16 @@ namespace FamilyTree.Import
                             ParseDataBlocks(block, entry.Key);
                             break;
                         case 27:
-                            ReadMarriages(block);
+                            ReadAssociations(block);
                             break;
                         case 28:
-                            ReadFacts(block);
+                            ReadCategories(block);
                             break;
                         case 29:
-                            ReadIndividuals(block);
+                            ReadTasks(block);
                             break;
                         case 31:
-                            ParseIndexedRecords(block);
+                            ParseDnaRecords(block);
                             break;
                         case 32:
                             ReadGuidIndex(block);
@@ -171,22 +171,22 @@ namespace FamilyTree.Import
                 PersonIds.Clear();
                 MediaIds.Clear();
                 offsetIndex.Clear();
-                ClearPersons(labels);
-                ClearFamilies(citationRecords);
+                ClearPersons(individuals);
+                ClearFamilies(familyRecords);
                 ClearNoteRecords(linkRecords);
-                factRecords.Clear();
-                citationRecords2.Clear();
+                childLinks.Clear();
+                citationRecords.Clear();
                 ClearSources(Sources);
                 Repositories.Clear();
-                addresses.Clear();
+                eventRecords.Clear();
                 ClearEventTypes(eventTypes);
                 ClearAddressRecords(addressRecords);
                 ClearPackagedFiles(PackagedFiles);
                 blocksByOffset.Clear();
-                ClearAssociations(Persons);
+                ClearAssociations(Associations);
                 Categories.Clear();
                 ClearTaskRows(TaskRows);
-                eventRecords.Clear();
+                dnaRecords.Clear();
                 ClearIdMap(guidIndex);
                 dataCollection = null;
                 filePath = null;
@@ -257,7 +257,7 @@ namespace FamilyTree.Import
             }
         }
 
-        private static void ReadIndividuals(byte[] data)
+        private static void ReadTasks(byte[] data)
         {
             // Records are 92 bytes each and any trailing remainder shorter than a full record is
             // ignored. The dates at offsets 20, 26 and 32 are read as dates, not integers.
@@ -286,7 +286,7 @@ namespace FamilyTree.Import
             }
         }
 
-        private static void ReadFacts(byte[] data)
+        private static void ReadCategories(byte[] data)
         {
             // Each 16-byte category record carries only the value at offset 8. The rest of the
             // record is not read.
@@ -298,7 +298,7 @@ namespace FamilyTree.Import
             }
         }
 
-        private static void ReadMarriages(byte[] data)
+        private static void ReadAssociations(byte[] data)
         {
             // Association records are 32 bytes; only the first 20 bytes are read.
             for (int index = 0; index < ((Array)data).Length / 32; index++)
@@ -309,7 +309,7 @@ namespace FamilyTree.Import
                 SetAssociationPersonId(association, ByteOrderReader.ReadInt32(data, 8, index, 32));
                 SetAssociationTimestamp(association, ByteOrderReader.ReadInt32(data, 12, index, 32));
                 SetAssociationHash(association, ByteOrderReader.ReadInt32(data, 16, index, 32));
-                Persons.Add(association);
+                Associations.Add(association);
             }
         }
 
