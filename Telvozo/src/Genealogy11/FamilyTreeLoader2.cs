@@ -319,7 +319,7 @@ namespace Genealogy11
       /// <summary>Liest einen Datenblock von 8 kByte aus der Datei.</summary>
       /// <param name="block">Blocknummer</param>
       /// <param name="buffer">Puffer für den Block</param>
-      private static void WriteBlock(int block, object buffer)
+      private static void ReadBlock(int block, object buffer)
       {
          // Block 0 starts 4096 bytes plus one 8192-byte block into the file, so block n sits at
          // 4096 + (n + 1) * 8192. For example, block 2 starts at byte 28672. The block readers use
