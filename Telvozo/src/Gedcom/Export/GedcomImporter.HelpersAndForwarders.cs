@@ -361,24 +361,24 @@ namespace Gedcom.Export
 			SetIsTopLevel(value);
 		}
 
-		internal static void ResetFilters()
+		internal static void ReadFamilyRecord()
 		{
-			LoadFamilies();
+			LoadFamilyRecord();
 		}
 
-		internal static void ResetSearch()
+		internal static void ReadHeaderRecord()
 		{
 			ReadHeader();
 		}
 
-		internal static void ResetSorting()
+		internal static void ReadNoteRecord()
 		{
-			ImportCitationRecord();
+			LoadNoteRecord();
 		}
 
-		internal static void ResetLayout()
+		internal static void ReadMultimediaRecord()
 		{
-			LoadIndividuals();
+			LoadMultimediaRecord();
 		}
 
 		internal static void ResetCounters()

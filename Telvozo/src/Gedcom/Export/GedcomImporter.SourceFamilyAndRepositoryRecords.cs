@@ -9,7 +9,7 @@ namespace Gedcom.Export
 		/// <summary>
 		/// Reads a source record with its sub-tags and stores it by its key.
 		/// </summary>
-		private static void LoadSources()
+		private static void LoadSourceRecord()
 		{
 			// Sub-tags sit at a deeper level than this record line; any line at this level or
 			// shallower ends the record.
@@ -121,7 +121,7 @@ namespace Gedcom.Export
 		/// <summary>
 		/// Reads a family record with its sub-tags and stores it by its key.
 		/// </summary>
-		private static void LoadFamilies()
+		private static void LoadFamilyRecord()
 		{
 			// The level is read before the loop, because the loop moves the current line past the
 			// record header.
@@ -245,7 +245,7 @@ namespace Gedcom.Export
 		/// <summary>
 		/// Reads a repository record with its sub-tags and stores it by its key.
 		/// </summary>
-		private static void LoadIndividuals()
+		private static void LoadMultimediaRecord()
 		{
 			// Same level rule as the other loaders: sub-tags are deeper, and a line at this level
 			// or shallower closes the record.

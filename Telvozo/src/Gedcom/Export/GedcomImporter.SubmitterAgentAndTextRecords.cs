@@ -9,7 +9,7 @@ namespace Gedcom.Export {
         /// Reads one top-level record and its nested lines, then stores it by ID. The header line
         /// must be current on entry, because its level bounds the whole record.
         /// </summary>
-        private static void ImportPrimaryRecord() {
+        private static void LoadRepositoryRecord() {
             // Captured before the loop moves on. Every later line is compared against the header's
             // level.
             byte? level = GetCurrentRecord().Level;
@@ -91,7 +91,7 @@ namespace Gedcom.Export {
         /// Follows the same loop and termination rules as the primary import, but matches lines
         /// against the submitter tag set.
         /// </summary>
-        private static void ImportSecondaryRecord() {
+        private static void LoadSubmitterRecord() {
             byte? level = GetCurrentRecord().Level;
             var record = new GedcomFile.AgentRecord();
             SetPlaceId(record, GetUniqueKeyOrDefault(sources));
@@ -167,7 +167,7 @@ namespace Gedcom.Export {
         /// Reads a text record whose own value sits on the header line, followed by its nested
         /// lines.
         /// </summary>
-        private static void ImportCitationRecord() {
+        private static void LoadNoteRecord() {
             byte? level = GetCurrentRecord().Level;
             var record = new GedcomFile.TextRecord();
             record.Id = GetUniqueKeyOrDefault(MultimediaById);

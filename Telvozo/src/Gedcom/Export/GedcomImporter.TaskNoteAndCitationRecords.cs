@@ -6,7 +6,7 @@ namespace Gedcom.Export
 {
    internal partial class GedcomImporter : Core.GedcomImporter<global::Core.Contexts.SpacedTextParser>
    {
-      private static void LoadRecords()
+      private static void LoadTaskRecord()
       {
          System.Nullable<byte> level = GetCurrentRecord().Level;
          GedcomFile.ResearchTask task = new GedcomFile.ResearchTask();

@@ -115,34 +115,34 @@ namespace Gedcom.Export
 				switch (kind)
 				{
 				case RecordKind.Header:
-					ResetSearch();
+					ReadHeaderRecord();
 					break;
 				// The trailer ends the loop even if lines remain after it.
 				case RecordKind.Trailer:
 					return;
 				case RecordKind.Individual:
-					ReadPerson();
+					LoadIndividualRecord();
 					break;
 				case RecordKind.Source:
-					LoadSources();
+					LoadSourceRecord();
 					break;
 				case RecordKind.Repository:
-					ImportPrimaryRecord();
+					LoadRepositoryRecord();
 					break;
 				case RecordKind.Multimedia:
-					ResetLayout();
+					ReadMultimediaRecord();
 					break;
 				case RecordKind.Submitter:
-					ImportSecondaryRecord();
+					LoadSubmitterRecord();
 					break;
 				case RecordKind.Family:
-					ResetFilters();
+					ReadFamilyRecord();
 					break;
 				case RecordKind.Note:
-					ResetSorting();
+					ReadNoteRecord();
 					break;
 				case RecordKind.Task:
-					LoadRecords();
+					LoadTaskRecord();
 					break;
 				default:
 					ReadRecords();
@@ -232,7 +232,7 @@ namespace Gedcom.Export
 		/// Reads one person record and its sub-lines, then stores it in the person map under its
 		/// id. A later record with the same id replaces the earlier one.
 		/// </summary>
-		private static void ReadPerson()
+		private static void LoadIndividualRecord()
 		{
 			byte? personLevel = GetCurrentRecord().Level;
 			GedcomFile.IndividualRecord person = new GedcomFile.IndividualRecord();
