@@ -45,7 +45,7 @@ namespace Gedcom.Export
 						association.Notes.Add(note);
 						break;
 					case GedcomTagRegistry.RoleNoteTag.NId:
-						WriteLinks(association.Attribution);
+						ReadLink(association.Attribution);
 						break;
 					case GedcomTagRegistry.RoleNoteTag.Source:
 						var citation = ReadCitation();
@@ -63,7 +63,7 @@ namespace Gedcom.Export
 		/// Fills an address from the current line's full value, then from the address-part child
 		/// lines until the level returns to the starting one.
 		/// </summary>
-		private static void WriteAddress(object address)
+		private static void ReadAddress(object address)
 		{
 			var level = GetCurrentRecord().Level;
 			SetAddressDetails(address, ReadFullValue());
@@ -145,7 +145,7 @@ namespace Gedcom.Export
 						((GedcomFile.LineageInfo)record).Notes.Add(note);
 						break;
 					case GedcomTagRegistry.TimeTag.OffsetToUTC:
-						WriteLinks(((GedcomFile.LineageInfo)record).Attribution);
+						ReadLink(((GedcomFile.LineageInfo)record).Attribution);
 						break;
 					default:
 						ResetCounters();
@@ -172,7 +172,7 @@ namespace Gedcom.Export
 				switch (tag)
 				{
 					case GedcomTagRegistry.DateOnlyTag.HighDate:
-						WriteDateText(GetSourceValue(item));
+						ReadChangeStamp(GetSourceValue(item));
 						break;
 					default:
 						ResetCounters();
@@ -185,7 +185,7 @@ namespace Gedcom.Export
 		/// The stamp's date comes from the current line before its children are read, so a child
 		/// date line can only add the time value after it.
 		/// </summary>
-		private static void WriteDateText(object stamp)
+		private static void ReadChangeStamp(object stamp)
 		{
 			var level = GetCurrentRecord().Level;
 			((GedcomFile.ChangeStamp)stamp).Date = (string)GetCurrentValue();
@@ -213,7 +213,7 @@ namespace Gedcom.Export
 			}
 		}
 
-		private static void WriteTimeText(object date)
+		private static void ReadGedcomDate(object date)
 		{
 			var level = GetCurrentRecord().Level;
 			// Saves the line number before reading children, so it always points at the date line
@@ -297,7 +297,7 @@ namespace Gedcom.Export
 		/// The link code is reset to a default first, so a link with no matching child keeps that
 		/// default rather than a value from an earlier link.
 		/// </summary>
-		private static void WriteLinkBody(object link)
+		private static void ReadLinkBody(object link)
 		{
 			var level = GetCurrentRecord().Level;
 			SetLinkCode(link, CreateDefault());
@@ -329,10 +329,10 @@ namespace Gedcom.Export
 		/// The link is added only after its body is fully read, so the list never holds a
 		/// half-filled link.
 		/// </summary>
-		private static void WriteLinks(List<GedcomFile.Link> links)
+		private static void ReadLink(List<GedcomFile.Link> links)
 		{
 			var link = new GedcomFile.Link();
-			WriteLinkBody(link);
+			ReadLinkBody(link);
 			links.Add(link);
 		}
 	}

@@ -94,7 +94,7 @@ namespace Gedcom.Export
                         ev.Notes.Add((GedcomFile.Note)GetPendingItem());
                         break;
                     case GedcomTagRegistry.EventDetailTag.MediaLink:
-                        WriteLinks(ev.Attribution);
+                        ReadLink(ev.Attribution);
                         break;
                     case GedcomTagRegistry.EventDetailTag.Source:
                         ev.Citations.Add((GedcomFile.Citation)CreateFamilyValue());
@@ -103,7 +103,7 @@ namespace Gedcom.Export
                         ev.Multimedia.Add((GedcomFile.MultimediaLink)CreateItem());
                         break;
                     case GedcomTagRegistry.EventDetailTag.Address:
-                        WriteAddress(GetEventAddress(ev));
+                        ReadAddress(GetEventAddress(ev));
                         break;
                     case GedcomTagRegistry.EventDetailTag.Website:
                         ev.PartialTags.Add(ReadValue());
@@ -234,7 +234,7 @@ namespace Gedcom.Export
                         record.Notes.Add((GedcomFile.Note)GetPendingItem());
                         break;
                     case GedcomTagRegistry.DateNoteTag.MediaLink:
-                        WriteLinks(record.Attribution);
+                        ReadLink(record.Attribution);
                         break;
                     case GedcomTagRegistry.DateNoteTag.Source:
                         record.Citations.Add((GedcomFile.Citation)CreateFamilyValue());
@@ -288,7 +288,7 @@ namespace Gedcom.Export
                         fact.Notes.Add(ReadNote());
                         break;
                     case GedcomTagRegistry.EventTag.MediaLink:
-                        WriteLinks(fact.Attribution);
+                        ReadLink(fact.Attribution);
                         break;
                     case GedcomTagRegistry.EventTag.Source:
                         fact.Citations.Add((GedcomFile.Citation)CreateFamilyValue());
@@ -298,7 +298,7 @@ namespace Gedcom.Export
                         // entry; for other ordinances the child line is skipped.
                         if (AreStringsEqual(fact.Tag, LookupByIndex(43582)))
                         {
-                            WriteLinkBody(GetPersonFamily(fact));
+                            ReadLinkBody(GetPersonFamily(fact));
                         }
                         else
                         {
@@ -367,7 +367,7 @@ namespace Gedcom.Export
                         ((GedcomFile.Place)place).Notes.Add((GedcomFile.Note)GetPendingItem());
                         break;
                     case GedcomTagRegistry.MapTag.MediaLink:
-                        WriteLinks(((GedcomFile.Place)place).Attribution);
+                        ReadLink(((GedcomFile.Place)place).Attribution);
                         break;
                     default:
                         ReadRecords();

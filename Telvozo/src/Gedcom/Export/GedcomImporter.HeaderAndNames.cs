@@ -197,7 +197,7 @@ namespace Gedcom.Export
 						record.Notes.Add((GedcomFile.Note)GetPendingItem());
 						break;
 					case GedcomTagRegistry.NameDetailTag.SharedNote:
-						WriteLinks(record.Attribution);
+						ReadLink(record.Attribution);
 						break;
 					case GedcomTagRegistry.NameDetailTag.Source:
 						record.Citations.Add((GedcomFile.Citation)CreateFamilyValue());

@@ -77,7 +77,7 @@ namespace Gedcom.Export
 				// is read and dropped.
 				if (TryGetCachedRecord(GedcomTagRegistry.GetDateTags(), level, out tag) && tag == GedcomTagRegistry.DateTag.Date)
 				{
-					WriteDateText(GetPersonStatusDate(ordinance));
+					ReadChangeStamp(GetPersonStatusDate(ordinance));
 				}
 				else
 				{
@@ -403,7 +403,7 @@ namespace Gedcom.Export
 
 		internal static void SaveRecord(object value)
 		{
-			WriteDateText(value);
+			ReadChangeStamp(value);
 		}
 
 		internal static void SetMessage(object header, object value)
@@ -643,7 +643,7 @@ namespace Gedcom.Export
 
 		internal static void SaveFamily(object value)
 		{
-			WriteLinkBody(value);
+			ReadLinkBody(value);
 		}
 
 		internal static object GetWife(object family)
@@ -688,7 +688,7 @@ namespace Gedcom.Export
 
 		internal static void SaveFamilyLink(object value)
 		{
-			WriteFileEntries(value);
+			ReadMediaFile(value);
 		}
 
 		internal static object GetSourceLinks(object repository)
@@ -713,7 +713,7 @@ namespace Gedcom.Export
 
 		internal static void SaveRepository(object value)
 		{
-			WriteAddress(value);
+			ReadAddress(value);
 		}
 
 		internal static object GetRepoNotes(object submitter)
@@ -758,7 +758,7 @@ namespace Gedcom.Export
 
 		internal static void SaveText(object value)
 		{
-			WriteRecordLine(value);
+			ReadNoteText(value);
 		}
 
 		internal static object GetTextLinks(object text)
@@ -818,7 +818,7 @@ namespace Gedcom.Export
 
 		internal static void SaveEvent(object value)
 		{
-			WriteTimeText(value);
+			ReadGedcomDate(value);
 		}
 
 		internal static object GetOpenDate(object task)

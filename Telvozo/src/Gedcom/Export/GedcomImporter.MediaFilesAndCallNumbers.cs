@@ -12,7 +12,7 @@ namespace Gedcom.Export
 		/// line value is the file reference, and the known children fill title, format, date,
 		/// rating and location.
 		/// </summary>
-		private static void WriteFileEntries(object repository)
+		private static void ReadMediaFile(object repository)
 		{
 			byte? level = GetCurrentRecord().Level;
 			GedcomFile.MediaFile file = new GedcomFile.MediaFile();
@@ -38,7 +38,7 @@ namespace Gedcom.Export
 						ClearMediaLinks(file);
 						break;
 					case GedcomTagRegistry.MediaTag.Date:
-						WriteTimeText(GetMediaDate(file));
+						ReadGedcomDate(GetMediaDate(file));
 						break;
 					case GedcomTagRegistry.MediaTag.Rating:
 						file.Rating = ParseGedcomNumber();
@@ -180,11 +180,11 @@ namespace Gedcom.Export
 				switch (tag)
 				{
 					case GedcomTagRegistry.TextDateTag.Date:
-						WriteTimeText(GetCitationDate(data));
+						ReadGedcomDate(GetCitationDate(data));
 						break;
 					case GedcomTagRegistry.TextDateTag.Text:
 						GedcomFile.TextBlock2 block = new GedcomFile.TextBlock2();
-						WriteRecordLine(block);
+						ReadNoteText(block);
 						((GedcomFile.DataRecord)data).Citations.Add(block);
 						break;
 					default:

@@ -107,7 +107,7 @@ namespace Gedcom.Export
                         break;
 
                     case GedcomTagRegistry.NoteOnlyTag.Multimedia:
-                        WriteLinks(annotation.Attribution);
+                        ReadLink(annotation.Attribution);
                         break;
 
                     default:
@@ -168,7 +168,7 @@ namespace Gedcom.Export
                         break;
 
                     case GedcomTagRegistry.StatusTag.Multimedia:
-                        WriteLinks(task.Attribution);
+                        ReadLink(task.Attribution);
                         break;
 
                     default:
@@ -384,7 +384,7 @@ namespace Gedcom.Export
                     case GedcomTagRegistry.EventAgencyTag.Multimedia:
                         // A record that is not SourceData makes these casts throw, so callers must
                         // pass SourceData.
-                        WriteLinks(((GedcomFile.SourceData)record).Attribution);
+                        ReadLink(((GedcomFile.SourceData)record).Attribution);
                         break;
 
                     default:
@@ -430,7 +430,7 @@ namespace Gedcom.Export
                     case GedcomTagRegistry.DatePlaceTag.Date:
                         // A second date tag overwrites the first one, because the date is written
                         // to the same event field each time.
-                        WriteTimeText(GetSourceEventDate(eventDetail));
+                        ReadGedcomDate(GetSourceEventDate(eventDetail));
                         break;
 
                     case GedcomTagRegistry.DatePlaceTag.Place:
@@ -493,7 +493,7 @@ namespace Gedcom.Export
                         break;
 
                     case GedcomTagRegistry.CallNumberTag.Multimedia:
-                        WriteLinks(repositoryCitation.Attribution);
+                        ReadLink(repositoryCitation.Attribution);
                         break;
 
                     default:

@@ -15,7 +15,7 @@ namespace Gedcom.Export
 {
 	internal partial class GedcomImporter : Core.GedcomImporter<global::Core.Contexts.SpacedTextParser>
 	{
-		private static void WriteRecordLine(object note)
+		private static void ReadNoteText(object note)
 		{
 			// The record's own level bounds the loop: any following line at this level or
 			// shallower belongs to a sibling or parent, so reading stops there.

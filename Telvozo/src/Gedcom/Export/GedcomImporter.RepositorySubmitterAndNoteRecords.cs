@@ -43,7 +43,7 @@ namespace Gedcom.Export {
                         record.Notes.Add((GedcomFile.Note)GetPendingItem());
                         break;
                     case GedcomTagRegistry.RepositoryTag.SharedNote:
-                        WriteLinks(record.Attribution);
+                        ReadLink(record.Attribution);
                         break;
                     case GedcomTagRegistry.RepositoryTag.Address:
                         SaveRepository(record.Address);
@@ -116,7 +116,7 @@ namespace Gedcom.Export {
                         record.Notes.Add((GedcomFile.Note)GetPendingItem());
                         break;
                     case GedcomTagRegistry.SubmitterTag.SharedNote:
-                        WriteLinks(record.Attribution);
+                        ReadLink(record.Attribution);
                         break;
                     case GedcomTagRegistry.SubmitterTag.Address:
                         SaveRepository(GetPlaceAddress(record));

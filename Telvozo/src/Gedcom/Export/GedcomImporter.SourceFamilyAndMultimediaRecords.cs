@@ -66,7 +66,7 @@ namespace Gedcom.Export
 						break;
 
 					case GedcomTagRegistry.SourceTag.Text:
-						WriteRecordLine(GetNoteText(source));
+						ReadNoteText(GetNoteText(source));
 						break;
 
 					case GedcomTagRegistry.SourceTag.Note:
@@ -74,7 +74,7 @@ namespace Gedcom.Export
 						break;
 
 					case GedcomTagRegistry.SourceTag.Reference:
-						WriteLinks(source.Attribution);
+						ReadLink(source.Attribution);
 						break;
 
 					case GedcomTagRegistry.SourceTag.Multimedia:
@@ -162,7 +162,7 @@ namespace Gedcom.Export
 						break;
 
 					case GedcomTagRegistry.FamilyTag.Child:
-						WriteLinks(family.ParentAssociations);
+						ReadLink(family.ParentAssociations);
 						break;
 
 					// Event and Fact lines share one handler and both land in the Facts list.
@@ -196,7 +196,7 @@ namespace Gedcom.Export
 						break;
 
 					case GedcomTagRegistry.FamilyTag.Reference:
-						WriteLinks(family.Attribution);
+						ReadLink(family.Attribution);
 						break;
 
 					case GedcomTagRegistry.FamilyTag.Multimedia:
@@ -294,7 +294,7 @@ namespace Gedcom.Export
 						break;
 
 					case GedcomTagRegistry.NoteTag.Reference:
-						WriteLinks(repository.Sources);
+						ReadLink(repository.Sources);
 						break;
 
 					case GedcomTagRegistry.NoteTag.Source:

@@ -47,7 +47,7 @@ namespace Gedcom.Export
                   SetEventResults(task, ReadValue());
                   break;
                case GedcomTagRegistry.TaskTag.StartDate:
-                  WriteTimeText(GetOpenDate(task));
+                  ReadGedcomDate(GetOpenDate(task));
                   break;
                case GedcomTagRegistry.TaskTag.ReviewDate:
                   SaveEvent(task.ReviewDate);
@@ -145,7 +145,7 @@ namespace Gedcom.Export
                   break;
                case GedcomTagRegistry.SourceLanguageTag.Text:
                   GedcomFile.TextBlock2 block = new GedcomFile.TextBlock2();
-                  WriteRecordLine(block);
+                  ReadNoteText(block);
                   note.Langtext.Add(block);
                   break;
                case GedcomTagRegistry.SourceLanguageTag.Reference:
@@ -194,7 +194,7 @@ namespace Gedcom.Export
                   citation.Notes.Add(note);
                   break;
                case GedcomTagRegistry.PageTag.Text:
-                  WriteLinks(citation.Attribution);
+                  ReadLink(citation.Attribution);
                   break;
                case GedcomTagRegistry.PageTag.Data:
                   ReadItemGroups(GetCitationData(citation));

@@ -214,7 +214,7 @@ namespace Gedcom.Export
 					break;
 				case HeaderTag.Submission:
 					header = (GedcomFile.FileHeader)CurrentRecord;
-					WriteLinks(header.Attribution);
+					ReadLink(header.Attribution);
 					break;
 				case HeaderTag.Title:
 					SetTitle(CurrentRecord, GetCurrentValue());
@@ -310,7 +310,7 @@ namespace Gedcom.Export
 					person.Notes.Add(note);
 					break;
 				case IndividualTag.Submitter:
-					WriteLinks(person.GroupMembership);
+					ReadLink(person.GroupMembership);
 					break;
 				case IndividualTag.Source:
 					person.Citations.Add(ReadCitation());
@@ -322,7 +322,7 @@ namespace Gedcom.Export
 					SaveCitation(GetCitationValue(person));
 					break;
 				case IndividualTag.AncestorInterest:
-					WriteLinks(person.UserReferences);
+					ReadLink(person.UserReferences);
 					break;
 				case IndividualTag.ChildFamily:
 					link = new GedcomFile.Link();
