@@ -18,7 +18,7 @@ namespace FamilyTreeImport4
         private static void ReadEntryRecords(byte[] data)
         {
             int index = 0;
-            while (index < ((Array)data).Length / 127)
+            while (index < data.Length / 127)
             {
                 CitationRecord record = new CitationRecord();
                 // A record is active when its first byte differs from the text stored under id
@@ -44,7 +44,7 @@ namespace FamilyTreeImport4
         private static void ReadSectionRecords(byte[] data)
         {
             int index = 0;
-            while (index < ((Array)data).Length / 479)
+            while (index < data.Length / 479)
             {
                 SourceRecord record = new SourceRecord();
                 // The same active-flag test is used as for citations, done here with a direct
@@ -68,7 +68,7 @@ namespace FamilyTreeImport4
         private static void ReadContactRecords(byte[] data)
         {
             int index = 0;
-            while (index < ((Array)data).Length / 299)
+            while (index < data.Length / 299)
             {
                 RepositoryRecord record = new RepositoryRecord();
                 record.SetIsPreferred(AreStringsDifferent(ByteOrderReader.ReadUtf8String(data, 0, 1, index, 299), GetText(38602)));
@@ -91,7 +91,7 @@ namespace FamilyTreeImport4
         private static void ReadEventRecords(byte[] data)
         {
             int index = 0;
-            while (index < ((Array)data).Length / 84)
+            while (index < data.Length / 84)
             {
                 DocumentRecord record = new DocumentRecord();
                 record.SetNumber(ByteOrderReader.ReadInt32(data, 0, index, 84));
@@ -119,7 +119,7 @@ namespace FamilyTreeImport4
         private static void ReadAbbreviationRecords(byte[] data)
         {
             int index = 0;
-            while (index < ((Array)data).Length / 60)
+            while (index < data.Length / 60)
             {
                 Abbreviation2 record = new Abbreviation2();
                 record.Title = ByteOrderReader.ReadInt32(data, 0, index, 60);
@@ -143,7 +143,7 @@ namespace FamilyTreeImport4
         private static void ReadMediaRecords(byte[] data, int page)
         {
             int index = 0;
-            while (index < ((Array)data).Length / 96)
+            while (index < data.Length / 96)
             {
                 EventRecord2 record = new EventRecord2();
                 SetEventRecordDate(record, CreateDateTime(data, 0, index, 96));
@@ -171,7 +171,7 @@ namespace FamilyTreeImport4
         private static void ReadGroupRecords(byte[] data)
         {
             int index = 0;
-            while (index < ((Array)data).Length / 52)
+            while (index < data.Length / 52)
             {
                 AddressRecord record = new AddressRecord();
                 SetAddressRecordGroupCode(record, ByteOrderReader.ReadInt32(data, 4, index, 52));
@@ -200,7 +200,7 @@ namespace FamilyTreeImport4
         private static void ReadFileRecords(byte[] data)
         {
             int index = 0;
-            while (index < ((Array)data).Length / 64)
+            while (index < data.Length / 64)
             {
                 FileRecord record = new FileRecord();
                 SetFileRecordAnchorX(record, ByteOrderReader.ReadInt32(data, 0, index, 64));
@@ -268,7 +268,7 @@ namespace FamilyTreeImport4
             // that page is keyed 20580.
             int pageOffset = 4096 + page * 8192;
             int position = 0;
-            while (position < ((Array)data).Length - 13)
+            while (position < data.Length - 13)
             {
                 int start = position;
                 position += 13;

@@ -227,7 +227,7 @@ namespace FamilyTreeImport4
 		static void ReadSources(byte[] a)
 		{
 			// One 8192-byte block holds 27 records of 298 bytes; the last 146 bytes are ignored.
-			for (int i = 0; i < ((Array)a).Length / 298; i++)
+			for (int i = 0; i < a.Length / 298; i++)
 			{
 				PersonRecord person = new PersonRecord();
 				person.Sex = ByteOrderReader.ReadUtf8String(a, 0, 1, i, 298);
@@ -282,7 +282,7 @@ namespace FamilyTreeImport4
 		{
 			// The division drops any tail shorter than one record: 8192 / 110 gives 74 families
 			// and leaves 50 bytes unread.
-			for (int i = 0; i < ((Array)a).Length / 110; i++)
+			for (int i = 0; i < a.Length / 110; i++)
 			{
 				FamilyRecord family = new FamilyRecord();
 				family.Divorced = ByteOrderReader.ReadAsciiString(a, 0, 1, i, 110);
@@ -308,7 +308,7 @@ namespace FamilyTreeImport4
 		static void ReadPersons(byte[] a)
 		{
 			// Records are 256 bytes, so an 8192-byte block holds exactly 32 name parts.
-			for (int i = 0; i < ((Array)a).Length / 256; i++)
+			for (int i = 0; i < a.Length / 256; i++)
 			{
 				NamePart namePart = new NamePart();
 				namePart.SetNameOrder(ByteOrderReader.ReadInt32(a, 0, i, 256));
@@ -322,7 +322,7 @@ namespace FamilyTreeImport4
 		static void ReadEvents(byte[] a)
 		{
 			// 8192 / 39 gives 210 records and leaves 2 bytes unread.
-			for (int i = 0; i < ((Array)a).Length / 39; i++)
+			for (int i = 0; i < a.Length / 39; i++)
 			{
 				EventRecord eventRecord = new EventRecord();
 				eventRecord.Child = ByteOrderReader.ReadInt32(a, 1, i, 39);

@@ -15,7 +15,7 @@ namespace Genealogy11
       {
          // Whole 256-byte records only are read. A trailing partial record is ignored, and so is
          // an empty block.
-         for (int index = 0; index < ((Array)data).Length / 256; index++)
+         for (int index = 0; index < data.Length / 256; index++)
          {
             ChangeRecord record = new ChangeRecord();
             SetLinkRank(record, ByteOrderReader.ReadInt32(data, 0, index, 256));
@@ -37,7 +37,7 @@ namespace Genealogy11
          int blockOffset = 4096 + (block + 1) * 8192;
          int position = 0;
          // An entry needs at least its 15-byte header. A shorter tail of the block is left unread.
-         while (position < ((Array)data).Length - 15)
+         while (position < data.Length - 15)
          {
             FactEntry entry = new FactEntry();
             SetPersonTextOrder(entry, ByteOrderReader.ReadInt32(data, position, 0, 1));
@@ -49,7 +49,7 @@ namespace Genealogy11
             // before use, so a negative or oversized count ends the scan of this block instead of
             // reading past the buffer.
             int textLength = (int)GetPersonTextValue(entry);
-            if (textLength < 0 || textLength > ((Array)data).Length - position - 15)
+            if (textLength < 0 || textLength > data.Length - position - 15)
             {
                break;
             }
@@ -125,7 +125,7 @@ namespace Genealogy11
       private static void ReadPlaces(byte[] data)
       {
          // A trailing partial 16-byte slot is ignored.
-         for (int index = 0; index < ((Array)data).Length / 16; index++)
+         for (int index = 0; index < data.Length / 16; index++)
          {
             // Only the 32-bit value at offset 12 is used. Zero or negative values mark empty
             // slots, so Places holds fewer records than the block has slots.
@@ -143,7 +143,7 @@ namespace Genealogy11
       /// <param name="data">Datenblock</param>
       private static void ReadIndividuals(byte[] data)
       {
-         for (int index = 0; index < ((Array)data).Length / 46; index++)
+         for (int index = 0; index < data.Length / 46; index++)
          {
             ChildRecord record = new ChildRecord();
             record.Marriage = ByteOrderReader.ReadInt32(data, 0, index, 46);
@@ -163,7 +163,7 @@ namespace Genealogy11
       /// <param name="data">Datenblock</param>
       private static void ReadFamilies(byte[] data)
       {
-         for (int index = 0; index < ((Array)data).Length / 145; index++)
+         for (int index = 0; index < data.Length / 145; index++)
          {
             CitationRecord record = new CitationRecord();
             SetSourceActualText(record, ByteOrderReader.ReadInt32(data, 0, index, 145));
@@ -184,7 +184,7 @@ namespace Genealogy11
       /// <param name="data">Datenblock</param>
       private static void ReadSources(byte[] data)
       {
-         for (int index = 0; index < ((Array)data).Length / 507; index++)
+         for (int index = 0; index < data.Length / 507; index++)
          {
             SourceRecord record = new SourceRecord();
             SetSourceAuthor(record, MakeDate(data, 0, 121, index, 507));
@@ -206,7 +206,7 @@ namespace Genealogy11
       /// <param name="data">Datenblock</param>
       private static void ReadRepositories(byte[] data)
       {
-         for (int index = 0; index < ((Array)data).Length / 497; index++)
+         for (int index = 0; index < data.Length / 497; index++)
          {
             RepositoryRecord record = new RepositoryRecord();
             SetRepositoryName(record, MakeDate(data, 0, 84, index, 497));
@@ -225,7 +225,7 @@ namespace Genealogy11
       /// <param name="data">Datenblock</param>
       private static void ReadCitations(byte[] data)
       {
-         for (int index = 0; index < ((Array)data).Length / 59; index++)
+         for (int index = 0; index < data.Length / 59; index++)
          {
             EventRecord3 record = new EventRecord3();
             SetEventCount(record, ByteOrderReader.ReadInt32(data, 0, index, 59));
@@ -246,7 +246,7 @@ namespace Genealogy11
       /// <param name="data">Datenblock</param>
       private static void ReadSubmitters(byte[] data)
       {
-         for (int index = 0; index < ((Array)data).Length / 143; index++)
+         for (int index = 0; index < data.Length / 143; index++)
          {
             AttributeRecord record = new AttributeRecord();
             SetTitleValue(record, ByteOrderReader.ReadInt32(data, 0, index, 143));
@@ -263,7 +263,7 @@ namespace Genealogy11
       /// <param name="data">Datenblock</param>
       private static void ReadContacts(byte[] data)
       {
-         for (int index = 0; index < ((Array)data).Length / 57; index++)
+         for (int index = 0; index < data.Length / 57; index++)
          {
             AddressRecord2 record = new AddressRecord2();
             SetEmailOrder(record, ByteOrderReader.ReadInt32(data, 4, index, 57));
@@ -287,7 +287,7 @@ namespace Genealogy11
       /// <param name="data">Datenblock</param>
       private static void ReadMultimedia(byte[] data)
       {
-         for (int index = 0; index < ((Array)data).Length / 62; index++)
+         for (int index = 0; index < data.Length / 62; index++)
          {
             MediaRecord record = new MediaRecord();
             SetMediaOrder(record, ByteOrderReader.ReadInt32(data, 0, index, 62));

@@ -11,7 +11,7 @@ namespace FamilyTree.Import
 			int num = 0;
 			// Each person entry is 542 bytes. Integer division drops a partial trailing entry, so
 			// 1100 bytes give 2 people and the last 16 bytes are ignored. Empty data adds nothing.
-			while (num < ((Array)data).Length / 542)
+			while (num < data.Length / 542)
 			{
 				GedcomFile.Individual individual = new GedcomFile.Individual();
 				// Every read takes a field offset inside the entry plus the entry index and entry
@@ -89,7 +89,7 @@ namespace FamilyTree.Import
 		{
 			int num = 0;
 			// Each change-log entry is 860 bytes. Only whole entries are read.
-			while (num < ((Array)data).Length / 860)
+			while (num < data.Length / 860)
 			{
 				GedcomFile.ChangeLog changeLog = new GedcomFile.ChangeLog();
 				SetChangeLogValue0(changeLog, ByteOrderReader.ReadInt32(data, 0, num, 860));
@@ -133,7 +133,7 @@ namespace FamilyTree.Import
 		{
 			int num = 0;
 			// Each entry is 166 bytes.
-			while (num < ((Array)data).Length / 166)
+			while (num < data.Length / 166)
 			{
 				GedcomFile.Family2 family = new GedcomFile.Family2();
 				SetFamilyText0(family, ByteOrderReader.ReadUtf8String(data, 0, 1, num, 166));
@@ -169,7 +169,7 @@ namespace FamilyTree.Import
 			int num = 0;
 			// Each link entry is 255 bytes. The last field fills offsets 17..254, so it occupies
 			// all the rest of the entry.
-			while (num < ((Array)data).Length / 255)
+			while (num < data.Length / 255)
 			{
 				GedcomFile.LinkRecord link = new GedcomFile.LinkRecord();
 				link.Tag = (string)ByteOrderReader.ReadUtf8String(data, 0, 4, num, 255);
@@ -223,7 +223,7 @@ namespace FamilyTree.Import
 		{
 			int num = 0;
 			// Each event entry is 60 bytes.
-			while (num < ((Array)data).Length / 60)
+			while (num < data.Length / 60)
 			{
 				GedcomFile.FamilyEvent familyEvent = new GedcomFile.FamilyEvent();
 				familyEvent.SetPlace((string)ByteOrderReader.ReadUtf8String(data, 0, 1, num, 60));
@@ -253,7 +253,7 @@ namespace FamilyTree.Import
 		{
 			int num = 0;
 			// Each comment entry is 64 bytes.
-			while (num < ((Array)data).Length / 64)
+			while (num < data.Length / 64)
 			{
 				GedcomFile.CitationRecord citation = new GedcomFile.CitationRecord();
 				// Offset 1 is read twice, once as text compared with constant 38602 and once as a
@@ -278,7 +278,7 @@ namespace FamilyTree.Import
 			int num = 0;
 			// Each source entry is 128 bytes. The gaps between offsets, such as 4..7 and 40..55,
 			// are skipped.
-			while (num < ((Array)data).Length / 128)
+			while (num < data.Length / 128)
 			{
 				GedcomFile.SourceRecord source = new GedcomFile.SourceRecord();
 				SetSourceShortTitle(source, ByteOrderReader.ReadInt32(data, 0, num, 128));

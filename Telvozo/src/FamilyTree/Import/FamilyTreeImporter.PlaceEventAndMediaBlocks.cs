@@ -14,7 +14,7 @@ namespace FamilyTree.Import
         {
             // Record size is 64 bytes; integer division drops any trailing partial record, so an
             // empty or short buffer loads nothing.
-            for (int offset = 0; offset < ((Array)data).Length / 64; offset++)
+            for (int offset = 0; offset < data.Length / 64; offset++)
             {
                 GedcomFile.PlaceRecord item = new GedcomFile.PlaceRecord();
                 item.Name = ByteOrderReader.ReadInt32(data, 0, offset, 64);
@@ -34,7 +34,7 @@ namespace FamilyTree.Import
         static void LoadEvents(byte[] data)
         {
             // Each record is 188 bytes; a trailing partial record is ignored.
-            for (int offset = 0; offset < ((Array)data).Length / 188; offset++)
+            for (int offset = 0; offset < data.Length / 188; offset++)
             {
                 GedcomFile.EventRecord item = new GedcomFile.EventRecord();
                 SetCitationField1(item, ByteOrderReader.ReadInt32(data, 0, offset, 188));
@@ -67,7 +67,7 @@ namespace FamilyTree.Import
         static void LoadEventTypes(byte[] data)
         {
             // Each record is 54 bytes; a trailing partial record is ignored.
-            for (int offset = 0; offset < ((Array)data).Length / 54; offset++)
+            for (int offset = 0; offset < data.Length / 54; offset++)
             {
                 GedcomFile.HeaderRecord item = new GedcomFile.HeaderRecord();
                 SetEventTitle(item, ByteOrderReader.ReadInt32(data, 0, offset, 54));
@@ -99,7 +99,7 @@ namespace FamilyTree.Import
         static void LoadAddresses(byte[] data)
         {
             // Each record is 52 bytes of eleven consecutive 32-bit fields at offsets 0 to 40.
-            for (int offset = 0; offset < ((Array)data).Length / 52; offset++)
+            for (int offset = 0; offset < data.Length / 52; offset++)
             {
                 GedcomFile.ContactRecord item = new GedcomFile.ContactRecord();
                 SetContactId(item, ByteOrderReader.ReadInt32(data, 0, offset, 52));
@@ -120,7 +120,7 @@ namespace FamilyTree.Import
         static void LoadMedia(byte[] data)
         {
             // Each record is 64 bytes; a trailing partial record is ignored.
-            for (int offset = 0; offset < ((Array)data).Length / 64; offset++)
+            for (int offset = 0; offset < data.Length / 64; offset++)
             {
                 GedcomFile.MediaFile item = new GedcomFile.MediaFile();
                 SetMediaFileField1(item, ByteOrderReader.ReadInt32(data, 0, offset, 64));

@@ -261,7 +261,7 @@ namespace FamilyTree.Import
         {
             // Records are 92 bytes each and any trailing remainder shorter than a full record is
             // ignored. The dates at offsets 20, 26 and 32 are read as dates, not integers.
-            for (int index = 0; index < ((Array)data).Length / 92; index++)
+            for (int index = 0; index < data.Length / 92; index++)
             {
                 var task = new GedcomFile.TaskRecord();
                 SetTaskCode(task, ByteOrderReader.ReadUtf8String(data, 0, 1, index, 92));
@@ -290,7 +290,7 @@ namespace FamilyTree.Import
         {
             // Each 16-byte category record carries only the value at offset 8. The rest of the
             // record is not read.
-            for (int index = 0; index < ((Array)data).Length / 16; index++)
+            for (int index = 0; index < data.Length / 16; index++)
             {
                 var category = new GedcomFile.CategoryRecord();
                 SetCategoryIndex(category, ByteOrderReader.ReadInt32(data, 8, index, 16));
@@ -301,7 +301,7 @@ namespace FamilyTree.Import
         private static void ReadAssociations(byte[] data)
         {
             // Association records are 32 bytes; only the first 20 bytes are read.
-            for (int index = 0; index < ((Array)data).Length / 32; index++)
+            for (int index = 0; index < data.Length / 32; index++)
             {
                 var association = new GedcomFile.AssociationRecord();
                 SetAssociationKind(association, ByteOrderReader.ReadUtf8String(data, 0, 1, index, 32));
@@ -315,7 +315,7 @@ namespace FamilyTree.Import
 
         private static void ReadGuidIndex(byte[] data)
         {
-            for (int index = 0; index < ((Array)data).Length / 32; index++)
+            for (int index = 0; index < data.Length / 32; index++)
             {
                 int recordId = ByteOrderReader.ReadInt32(data, 4, index, 32);
                 string kind = (string)ByteOrderReader.ReadUtf8String(data, 8, 1, index, 32);
