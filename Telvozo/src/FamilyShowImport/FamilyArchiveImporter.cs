@@ -250,7 +250,7 @@ namespace FamilyShowImport
                                     : ((parentChildModifier == StringTable.GetString(96920))
                                         ? ParentChildModifier.Foster
                                         : ParentChildModifier.Natural)),
-                            (string)null));
+                            null));
                 }
             }
             // Sibling groups are passed as they are; a group with no siblings is still handed to
@@ -273,7 +273,7 @@ namespace FamilyShowImport
                 return;
             }
             string filePath;
-            if (!PackagedFileUtil.TryFindFilePath(((FamilyShow.Story)((FamilyShow.Person)p).Story).AbsolutePath, out filePath, candidateDirectories, false))
+            if (!PackagedFileUtil.TryFindFilePath(((FamilyShow.Person)p).Story.AbsolutePath, out filePath, candidateDirectories, false))
             {
                 return;
             }
@@ -298,7 +298,7 @@ namespace FamilyShowImport
             {
                 // Photos are matched to existing packaged files by name, ignoring case, so a photo
                 // shared by several people is stored once and referenced by id.
-                PackagedFile packagedFile = ((IEnumerable<PackagedFile>)((DataCollection)dataset).PackagedFileCollection)
+                PackagedFile packagedFile = ((DataCollection)dataset).PackagedFileCollection
                     .FirstOrDefault(f => FileHelpers.EqualsIgnoreCase(f.FileName, photo.FullyQualifiedPath));
                 if (packagedFile != null)
                 {
@@ -355,7 +355,7 @@ namespace FamilyShowImport
                     ((FamilyShow.Person)p).LastName,
                     true));
             ((Person)person).ResetPersonData();
-            ((Person)person).PrimaryName.Nickname = (string)((FamilyShow.Person)p).NickName;
+            ((Person)person).PrimaryName.Nickname = ((FamilyShow.Person)p).NickName;
             ((Person)person).PrimaryName.Suffix = ((FamilyShow.Person)p).Suffix;
             if (!string.IsNullOrEmpty(((FamilyShow.Person)p).MiddleName))
             {

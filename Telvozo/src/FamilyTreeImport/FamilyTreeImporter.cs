@@ -142,7 +142,7 @@ namespace FamilyTreeImport
                     // The home person is looked up in the translated people ids, so this step must
                     // run after ImportPeople; if the id is unknown, the home and last-saved person
                     // are left unchanged.
-                    if (peopleIdTranslator.TryGetValue((decimal)homePersonId, out string personId)) {
+                    if (peopleIdTranslator.TryGetValue(homePersonId, out string personId)) {
                         dataCollection.FamilyProperties.LastSavedPersonId = personId;
                         dataCollection.FamilyProperties.HomePersonId = personId;
                     }

@@ -41,7 +41,7 @@ namespace FamilyTreeImport2
 				{
 					GaiaLib.Model.FamilyTreeProject project = pb.ConfigReader.ccep<GaiaLib.Model.FamilyTreeProject>(reader);
 
-					foreach (GaiaLib.Model.FamilyTree tree in (Collection<GaiaLib.Model.FamilyTree>)project.FamilyTrees)
+					foreach (GaiaLib.Model.FamilyTree tree in project.FamilyTrees)
 					{
 						// Media at tree level is packaged with no owner, so it is added to the
 						// file collection but linked to nobody.
@@ -51,7 +51,7 @@ namespace FamilyTreeImport2
 						// tree, so relationships can only join people from the same tree.
 						Dictionary<string, string> personIds = new Dictionary<string, string>();
 
-						foreach (GaiaLib.Model.Person source in (Collection<GaiaLib.Model.Person>)tree.PeopleCollection)
+						foreach (GaiaLib.Model.Person source in tree.PeopleCollection)
 						{
 							// When a source id appears twice in one tree, the first person is kept
 							// and later copies are skipped.
@@ -60,7 +60,7 @@ namespace FamilyTreeImport2
 								continue;
 							}
 
-							Telvozo.MyFamilyTree.Person person = (Telvozo.MyFamilyTree.Person)Telvozo.MyFamilyTree.Person.NewPersonWithNoName();
+							Telvozo.MyFamilyTree.Person person = Telvozo.MyFamilyTree.Person.NewPersonWithNoName();
 							personIds.Add(source.Id, person.Id);
 							ApplyName(source, person);
 							ApplyBiologicalSex(source, person);
@@ -99,8 +99,8 @@ namespace FamilyTreeImport2
 			// sorted, in a tuple that DistinctBy compares by value, which makes A-B and B-A one
 			// key.
 			var spousePairs = Core.Linq.SequenceExtensions.DistinctBy(
-				((IEnumerable<GaiaLib.Model.Person>)tree.PeopleCollection).SelectMany(
-					p => ((System.Collections.IEnumerable)p.Relationships).OfType<GaiaLib.Model.SpouseRelationship>(),
+				tree.PeopleCollection.SelectMany(
+					p => p.Relationships.OfType<GaiaLib.Model.SpouseRelationship>(),
 					(p, r) => new
 					{
 						Key = string.CompareOrdinal(p.Id, r.PersonId) <= 0 ? Tuple.Create(p.Id, r.PersonId) : Tuple.Create(r.PersonId, p.Id),
@@ -110,8 +110,8 @@ namespace FamilyTreeImport2
 					}),
 				k => k.Key);
 
-			var parentLinks = ((IEnumerable<GaiaLib.Model.Person>)tree.PeopleCollection).SelectMany(
-				p => ((System.Collections.IEnumerable)p.Relationships).OfType<GaiaLib.Model.ParentRelationship>(),
+			var parentLinks = tree.PeopleCollection.SelectMany(
+				p => p.Relationships.OfType<GaiaLib.Model.ParentRelationship>(),
 				(p, r) => new
 				{
 					Parent = people.Find(personIds[p.Id], null),
@@ -122,10 +122,10 @@ namespace FamilyTreeImport2
 			// ToList runs this once, before any relationship is written. The inner query stays
 			// lazy and finds a person's siblings by scanning every person again, so cost grows
 			// with the square of the tree size.
-			var siblingGroups = ((IEnumerable<GaiaLib.Model.Person>)tree.PeopleCollection).Select(p => new
+			var siblingGroups = tree.PeopleCollection.Select(p => new
 			{
 				Sibling = people.Find(personIds[p.Id], null),
-				Siblings = ((IEnumerable<GaiaLib.Model.Person>)tree.PeopleCollection)
+				Siblings = tree.PeopleCollection
 					.Where(s => ((System.Collections.IEnumerable)s.Relationships).OfType<GaiaLib.Model.SiblingRelationship>()
 						.Any(rel => rel.PersonId == p.Id && rel.RelationshipType == Localization3.StringTable.cwao(327500)))
 					.Select(i => people.Find(personIds[i.Id], null))
@@ -264,7 +264,7 @@ namespace FamilyTreeImport2
 			GaiaLib.Model.Person sourcePerson = (GaiaLib.Model.Person)source;
 			Telvozo.MyFamilyTree.Person targetPerson = (Telvozo.MyFamilyTree.Person)person;
 
-			string firstName = (string)Telvozo.MyFamilyTree.NameFormatter.Format(sourcePerson.FirstName);
+			string firstName = Telvozo.MyFamilyTree.NameFormatter.Format(sourcePerson.FirstName);
 
 			targetPerson.Names.Add(new Telvozo.MyFamilyTree.Name(firstName, sourcePerson.LastName, true));
 			// Called after the name is added and before PrimaryName is used, since the lines below
@@ -277,24 +277,24 @@ namespace FamilyTreeImport2
 			if (!string.IsNullOrEmpty(sourcePerson.MiddleName))
 			{
 				Telvozo.MyFamilyTree.Name primaryName = targetPerson.PrimaryName;
-				primaryName.Names = primaryName.Names + Localization3.StringTable.cwao(19724) + (string)Telvozo.MyFamilyTree.NameFormatter.Format(sourcePerson.MiddleName);
+				primaryName.Names = primaryName.Names + Localization3.StringTable.cwao(19724) + Telvozo.MyFamilyTree.NameFormatter.Format(sourcePerson.MiddleName);
 			}
 		}
 
 		private static void ApplyLifeDatesFor(object a, object b)
 		{
-			((Telvozo.MyFamilyTree.Fact)((Telvozo.MyFamilyTree.Person)b).Birth).FactDate.StartYear = ((GaiaLib.Model.Person)a).BirthYear;
-			((Telvozo.MyFamilyTree.Fact)((Telvozo.MyFamilyTree.Person)b).Birth).FactDate.StartMonth = ((GaiaLib.Model.Person)a).BirthMonth ?? 0;
-			((Telvozo.MyFamilyTree.Fact)((Telvozo.MyFamilyTree.Person)b).Birth).FactDate.StartDay = ((GaiaLib.Model.Person)a).BirthDay;
-			((Telvozo.MyFamilyTree.Place)((Telvozo.MyFamilyTree.Fact)((Telvozo.MyFamilyTree.Person)b).Birth).PlaceDetails).Description = ((GaiaLib.Model.Person)a).BirthPlace;
+			((Telvozo.MyFamilyTree.Person)b).Birth.FactDate.StartYear = ((GaiaLib.Model.Person)a).BirthYear;
+			((Telvozo.MyFamilyTree.Person)b).Birth.FactDate.StartMonth = ((GaiaLib.Model.Person)a).BirthMonth ?? 0;
+			((Telvozo.MyFamilyTree.Person)b).Birth.FactDate.StartDay = ((GaiaLib.Model.Person)a).BirthDay;
+			((Telvozo.MyFamilyTree.Person)b).Birth.PlaceDetails.Description = ((GaiaLib.Model.Person)a).BirthPlace;
 			// Death details are only copied when IsLiving is explicitly false. Null or true leaves
 			// them empty and keeps the target person living.
 			if (((GaiaLib.Model.Person)a).IsLiving == false)
 			{
-				((Telvozo.MyFamilyTree.Fact)((Telvozo.MyFamilyTree.Person)b).Death).FactDate.StartYear = ((GaiaLib.Model.Person)a).DeathYear;
-				((Telvozo.MyFamilyTree.Fact)((Telvozo.MyFamilyTree.Person)b).Death).FactDate.StartMonth = ((GaiaLib.Model.Person)a).DeathMonth ?? 0;
-				((Telvozo.MyFamilyTree.Fact)((Telvozo.MyFamilyTree.Person)b).Death).FactDate.StartDay = ((GaiaLib.Model.Person)a).DeathDay;
-				((Telvozo.MyFamilyTree.Place)((Telvozo.MyFamilyTree.Fact)((Telvozo.MyFamilyTree.Person)b).Death).PlaceDetails).Description = ((GaiaLib.Model.Person)a).DeathPlace;
+				((Telvozo.MyFamilyTree.Person)b).Death.FactDate.StartYear = ((GaiaLib.Model.Person)a).DeathYear;
+				((Telvozo.MyFamilyTree.Person)b).Death.FactDate.StartMonth = ((GaiaLib.Model.Person)a).DeathMonth ?? 0;
+				((Telvozo.MyFamilyTree.Person)b).Death.FactDate.StartDay = ((GaiaLib.Model.Person)a).DeathDay;
+				((Telvozo.MyFamilyTree.Person)b).Death.PlaceDetails.Description = ((GaiaLib.Model.Person)a).DeathPlace;
 				((Telvozo.MyFamilyTree.Person)b).IsLiving = false;
 			}
 		}

@@ -1078,7 +1078,7 @@ namespace FamilyTreeImport3
         {
             // Every long fits in decimal exactly, so this widening never overflows or rounds.
             // long.MaxValue stays 9223372036854775807.
-            return (decimal)a;
+            return a;
         }
 
         internal static object ResolveLabelFor(object a, decimal b)

@@ -25,7 +25,7 @@ namespace FamilyTreeImport4
                 // 38602.
                 record.SetIsActive(AreStringsDifferent(ByteOrderReader.ReadUtf8String(data, 0, 1, index, 127), GetText(38602)));
                 record.Text = ByteOrderReader.ReadInt32(data, 1, index, 127);
-                record.SetText((string)ByteOrderReader.ReadUtf8String(data, 5, 91, index, 127));
+                record.SetText(ByteOrderReader.ReadUtf8String(data, 5, 91, index, 127));
                 record.Date = (DateValue)FormatDateParts(data, 97, index, 127);
                 record.Comments = ByteOrderReader.ReadInt32(data, 103, index, 127);
                 record.Multimedia = ByteOrderReader.ReadInt32(data, 107, index, 127);
@@ -127,7 +127,7 @@ namespace FamilyTreeImport4
                 record.SetIssue(ByteOrderReader.ReadInt32(data, 8, index, 60));
                 record.Id = ByteOrderReader.ReadInt32(data, 20, index, 60);
                 record.ShortTitle = ByteOrderReader.ReadAsciiString(data, 24, 9, index, 60);
-                record.Abbreviation = (string)ByteOrderReader.ReadUtf8String(data, 34, 2, index, 60);
+                record.Abbreviation = ByteOrderReader.ReadUtf8String(data, 34, 2, index, 60);
                 record.SetPublisher(ByteOrderReader.ReadAsciiString(data, 37, 4, index, 60));
                 record.SetYear(ByteOrderReader.ReadByte(data, 44, index, 60));
                 SetTypedValueIndex(record, ByteOrderReader.ReadByte(data, 45, index, 60));
@@ -210,7 +210,7 @@ namespace FamilyTreeImport4
                 SetFileRecordCaption(record, ByteOrderReader.ReadInt32(data, 16, index, 64));
                 SetFileRecordDescription(record, ByteOrderReader.ReadInt32(data, 20, index, 64));
                 SetFileRecordOffsetY(record, ByteOrderReader.ReadInt32(data, 24, index, 64));
-                record.Type = (string)ByteOrderReader.ReadUtf8String(data, 28, 1, index, 64);
+                record.Type = ByteOrderReader.ReadUtf8String(data, 28, 1, index, 64);
                 SetFileRecordLinkType(record, ByteOrderReader.ReadByte(data, 29, index, 64));
                 // One byte packs several flags.
                 byte flags = ByteOrderReader.ReadByte(data, 30, index, 64);
@@ -248,7 +248,7 @@ namespace FamilyTreeImport4
             SetRootSurname(currentRecord, ByteOrderReader.ReadUtf8String(header, 477, 60, 0, 0));
             SetRootAddress1(currentRecord, ByteOrderReader.ReadAsciiString(header, 538, 60, 0, 0));
             SetRootAddress2(currentRecord, ByteOrderReader.ReadAsciiString(header, 599, 60, 0, 0));
-            ((DatabaseRoot)currentRecord).SetAddressLine3((string)ByteOrderReader.ReadUtf8String(header, 660, 60, 0, 0));
+            ((DatabaseRoot)currentRecord).SetAddressLine3(ByteOrderReader.ReadUtf8String(header, 660, 60, 0, 0));
             SetRootCountry(currentRecord, ByteOrderReader.ReadUtf8String(header, 782, 60, 0, 0));
             SetRootPhone(currentRecord, ByteOrderReader.ReadUtf8String(header, 843, 25, 0, 0));
             SetRootAFN(currentRecord, ByteOrderReader.ReadAsciiString(header, 869, 12, 0, 0));
@@ -274,7 +274,7 @@ namespace FamilyTreeImport4
                 position += 13;
                 // The text runs up to the next zero byte, so an entry's length comes from the data
                 // rather than from a stored count.
-                while (((byte[])data)[position] != 0)
+                while (data[position] != 0)
                 {
                     position++;
                 }
@@ -302,7 +302,7 @@ namespace FamilyTreeImport4
         /// </summary>
         private static void ReadBlock(int page, object buffer)
         {
-            ((Stream)fileStream).Seek((long)(4096 + page * 8192), SeekOrigin.Begin);
+            ((Stream)fileStream).Seek(4096 + page * 8192, SeekOrigin.Begin);
             ((Stream)fileStream).Read((byte[])buffer, 0, 8192);
         }
 
@@ -312,7 +312,7 @@ namespace FamilyTreeImport4
         private static DateValue ReadDateRecord(byte[] data, int offset, int size, int index)
         {
             int position = offset + index * size;
-            byte[] bytes = (byte[])data;
+            byte[] bytes = data;
             DateValue date = new DateValue();
             SetDateValueIsText(date, (bytes[position] & 1) == 1);
             // Only bit 2 of the third byte is tested here. When it is set, the date is textual and

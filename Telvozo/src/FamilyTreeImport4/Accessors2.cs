@@ -214,7 +214,7 @@ namespace FamilyTreeImport4
 					// Keys keep increasing across sections, so the second section's keys start at
 					// 8192. Add throws if a key is already present, so the dictionary must be
 					// empty before this runs.
-					countsByKey.Add(key, (int)encoding_version);
+					countsByKey.Add(key, encoding_version);
 					key++;
 				}
 			}

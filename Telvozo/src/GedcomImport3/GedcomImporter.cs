@@ -968,7 +968,7 @@ namespace GedcomImport3
 			// CustomDate.
 			string startDate = (string)ConvertToText(CreateDate(((FamilyRecords.Address)source).GetStartDate(), null, null));
 			string endDate = (string)ConvertToText(CreateDate(GetAddressEndDate(source), null, null));
-			string notes = string.Join((string)LookupString(20128), ((IEnumerable<string>)((FamilyRecords.Address)source).Notes).Select<string, string>(CleanNoteText));
+			string notes = string.Join((string)LookupString(20128), ((FamilyRecords.Address)source).Notes.Select<string, string>(CleanNoteText));
 			((Address)target).Details = StringHelpers.JoinNonBlankValues((string)LookupString(20150), new string[]
 			{
 				(string)GetAddressDetails(source),

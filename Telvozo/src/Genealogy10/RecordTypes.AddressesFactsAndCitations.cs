@@ -38,7 +38,7 @@ namespace Genealogy10 {
             // The phone is line 4 and the primary contact joined with the same separator, then
             // trimmed. If either one is empty, only a stray separator is left, and the trim may
             // remove it.
-            SetAddressPhone(address, TrimText2(string.Concat((string)line4, (string)separator, ApplyTextReplacements(text.Value))));
+            SetAddressPhone(address, TrimText2(string.Concat((string)line4, separator, ApplyTextReplacements(text.Value))));
             text = GetContactSecondary(record);
             SetAddressWebsite(address, (string)LoadTaskById(text.Value));
             return address;
@@ -77,7 +77,7 @@ namespace Genealogy10 {
             text = GetContactPrimary(record);
             // The same separator is used as for the address details, and the result is trimmed so
             // an empty part leaves no padding.
-            SetAddressPhone(address, ((string)ConcatThreeStrings((string)line4, separator, (string)LoadTaskById(text.Value))).Trim());
+            SetAddressPhone(address, ConcatThreeStrings((string)line4, separator, (string)LoadTaskById(text.Value)).Trim());
             text = GetContactSecondary(record);
             address.Website = ApplyTextReplacements(text.Value);
             return address;
@@ -96,7 +96,7 @@ namespace Genealogy10 {
                     continue;
                 var parts = new string[3];
                 parts[0] = GetEventDate(contact).Value;
-                parts[1] = (string)GetDateSummary(ParseCustomDate(GetEventPlace(contact), 0));
+                parts[1] = GetDateSummary(ParseCustomDate(GetEventPlace(contact), 0));
                 var place = LoadAuthorById(GetEventOrder(contact));
                 parts[2] = place != null ? ((Place)place).Description : null;
                 lines.Add(StringExtensions.StringHelpers.JoinNonBlankValues(GetResourceString(20150), parts));
@@ -182,7 +182,7 @@ namespace Genealogy10 {
                     // Any other link defaults to Witness.
                     if (AnimationsById.TryGetValue(record.IDRO, out animation)) {
                         SetAssociationRole(association, Role.Custom);
-                        association.CustomRole = (string)GetLinkRole(animation);
+                        association.CustomRole = GetLinkRole(animation);
                     } else {
                         SetAssociationRole(association, Role.Witness);
                     }

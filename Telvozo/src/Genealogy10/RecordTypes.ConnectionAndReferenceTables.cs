@@ -20,7 +20,7 @@ namespace Genealogy10
       {
         // path is inserted into the connection string with the invariant culture, so the same file
         // path gives the same string on every locale.
-        OleDbConnection connection = new OleDbConnection(string.Format((IFormatProvider) GetInvariantCulture(), StringTable.cwao(105116), path));
+        OleDbConnection connection = new OleDbConnection(string.Format(GetInvariantCulture(), StringTable.cwao(105116), path));
         try
         {
           OpenConnection(connection);
@@ -47,7 +47,7 @@ namespace Genealogy10
     {
       // Built from the same format as TryOpenConnection, so a path that passed that check opens
       // the same provider and file here.
-      string connectionString = (string) FormatWithProvider(GetInvariantCulture(), StringTable.cwao(105116), path);
+      string connectionString = FormatWithProvider(GetInvariantCulture(), StringTable.cwao(105116), path);
       // Both holders are structs passed by ref, so every LoadTableRows call shares the one open
       // connection and the same table-name list.
       ConnectionHolder connection = default(ConnectionHolder);
@@ -56,7 +56,7 @@ namespace Genealogy10
       try
       {
         OpenConnection(connection.Connection);
-        DataTable dataTable = (DataTable) GetOleDbSchema(connection.Connection, OleDbSchemaGuid.Tables, new object[4]
+        DataTable dataTable = GetOleDbSchema(connection.Connection, OleDbSchemaGuid.Tables, new object[4]
         {
           null,
           null,
@@ -65,7 +65,7 @@ namespace Genealogy10
         });
         // The schema query is filtered by the fourth restriction (table type), so tables holds
         // only names of that type; a null schema result leaves tables.amup null rather than empty.
-        tables.Lines = dataTable == null ? (List<string>) null : dataTable.Rows.OfType<DataRow>().Select<DataRow, string>(DelegateCache.FuncParsers.RowLabelOf).ToList<string>();
+        tables.Lines = dataTable == null ? null : dataTable.Rows.OfType<DataRow>().Select<DataRow, string>(DelegateCache.FuncParsers.RowLabelOf).ToList<string>();
         // Each table is keyed by one field of its record; ToDictionary throws ArgumentException on
         // a duplicate key, which aborts the whole load, leaving the lookups before it replaced and
         // the ones after it unchanged.

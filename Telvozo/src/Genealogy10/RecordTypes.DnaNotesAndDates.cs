@@ -17,7 +17,7 @@ namespace Genealogy10
 			}
 			// Tests are separated by '~', fields by '^', and each field is split into a key and a
 			// value. ToDictionary throws if a line repeats a key.
-			string[] lines = (string[])SplitValueText((string)b, new char[] { '~' });
+			string[] lines = SplitValueText((string)b, new char[] { '~' });
 			for (int index = 0; index < lines.Length; index++)
 			{
 				IEnumerable<string[]> pairs = lines[index].Split(new char[] { '^' }, StringSplitOptions.RemoveEmptyEntries).Select(DelegateCache.FuncParsers.SplitLineAt);
@@ -59,30 +59,30 @@ namespace Genealogy10
 						ydnaStrs = markers.Split(new char[] { '|' }).Select(DelegateCache.FuncParsers.SplitMarker).Select(builder.BuildYDnaStr);
 					}
 					CollectionUtilities.CollectionExtensions.AddRange(ydna.STRs, ydnaStrs);
-					((Biology)GetPersonBiology((Telvozo.MyFamilyTree.Person)a)).YDNA.Add(ydna);
+					GetPersonBiology((Telvozo.MyFamilyTree.Person)a).YDNA.Add(ydna);
 				}
 				if (test is MtDNA)
 				{
 					MtDNA mtdna = new MtDNA();
 					mtdna.Haplogroup = haplogroup;
-					mtdna.Name = (string)GetDnaTestName(test);
+					mtdna.Name = GetDnaTestName(test);
 					object mtdnaNotes = GetDnaNotes(mtdna);
 					Note mtdnaNote = new Note();
 					SetFlatNoteText(mtdnaNote, noteText);
 					AddNoteToCollection((Telvozo.MyFamilyTree.NoteCollection)mtdnaNotes, mtdnaNote);
-					mtdna.Description = (string)ConcatThreeStrings(test.Name, GetResourceString(19724), suffix);
+					mtdna.Description = ConcatThreeStrings(test.Name, GetResourceString(19724), suffix);
 					IEnumerable<MtDNASNP> mtdnaSnps = null;
 					if (markers != null)
 					{
-						mtdnaSnps = ((IEnumerable<string>)SplitIdentifierText(markers, new char[] { '|' })).SelectMany(DelegateCache.FuncParsers.SnpsFromMarker);
+						mtdnaSnps = SplitIdentifierText(markers, new char[] { '|' }).SelectMany(DelegateCache.FuncParsers.SnpsFromMarker);
 					}
 					CollectionUtilities.CollectionExtensions.AddRange(mtdna.SNPs, mtdnaSnps);
-					((Biology)GetPersonBiology((Telvozo.MyFamilyTree.Person)a)).MtDNA.Add(mtdna);
+					GetPersonBiology((Telvozo.MyFamilyTree.Person)a).MtDNA.Add(mtdna);
 				}
 				if (test is AtDNA)
 				{
 					AtDNA atdna = new AtDNA();
-					atdna.Name = (string)GetDnaTestName(test);
+					atdna.Name = GetDnaTestName(test);
 					NoteCollection atdnaNotes = atdna.Notes;
 					Note atdnaNote = new Note();
 					SetFlatNoteText(atdnaNote, noteText);
@@ -96,7 +96,7 @@ namespace Genealogy10
 						IEnumerable<AtDNASNP> atdnaSnps = null;
 						if (markers != null)
 						{
-							atdnaSnps = ((IEnumerable<string>)SplitIdentifierText(markers, new char[] { '|' })).Select(DelegateCache.FuncParsers.SplitMarkerPairs).Select(builder.BuildAtDnaSnp);
+							atdnaSnps = SplitIdentifierText(markers, new char[] { '|' }).Select(DelegateCache.FuncParsers.SplitMarkerPairs).Select(builder.BuildAtDnaSnp);
 						}
 						CollectionUtilities.CollectionExtensions.AddRange(atdna.SNPs, atdnaSnps);
 					}
@@ -105,11 +105,11 @@ namespace Genealogy10
 						IEnumerable<AtDNASTR> atdnaStrs = null;
 						if (markers != null)
 						{
-							atdnaStrs = ((IEnumerable<string>)SplitIdentifierText(markers, new char[] { '|' })).Select(DelegateCache.FuncParsers.SplitMarkerValues).Select(builder.BuildAtDnaStr);
+							atdnaStrs = SplitIdentifierText(markers, new char[] { '|' }).Select(DelegateCache.FuncParsers.SplitMarkerValues).Select(builder.BuildAtDnaStr);
 						}
 						CollectionUtilities.CollectionExtensions.AddRange(atdna.STRs, atdnaStrs);
 					}
-					((Biology)GetPersonBiology((Telvozo.MyFamilyTree.Person)a)).AtDNA.Add(atdna);
+					GetPersonBiology((Telvozo.MyFamilyTree.Person)a).AtDNA.Add(atdna);
 				}
 			}
 		}
@@ -198,8 +198,8 @@ namespace Genealogy10
 			SetPlaceDescription(l, (string)GetPlaceLocation(b));
 			// Coordinates are stored as integers scaled by 10000, so 515074 becomes "51.5074". The
 			// invariant culture keeps the decimal point whatever the user's locale.
-			l.Latitude = (GetLatitude(b) * 0.0001).ToString((IFormatProvider)GetInvariantCulture());
-			SetPlaceLongitude(l, (GetLongitude(b) * 0.0001).ToString((IFormatProvider)GetInvariantCulture()));
+			l.Latitude = (GetLatitude(b) * 0.0001).ToString(GetInvariantCulture());
+			SetPlaceLongitude(l, (GetLongitude(b) * 0.0001).ToString(GetInvariantCulture()));
 			NoteCollection o = l.Notes;
 			TextValue h = GetPlaceNoteText(b);
 			AddNoteToCollection(o, (Telvozo.MyFamilyTree.Note)LoadPlaceEntry(h.Value));
@@ -316,12 +316,12 @@ namespace Genealogy10
 			// resource sentinel means no start date, and its fields stay unset.
 			if (length >= 10)
 			{
-				string start = (string)GetSubstring((string)a, 2, 8);
+				string start = GetSubstring((string)a, 2, 8);
 				if (AreStringsDifferent(start, GetResourceString(106088)))
 				{
 					c.StartDay = ParseInt(start.Substring(0, 2), GetInvariantCulture());
 					SetStartMonth(c, ParseInt(GetSubstring(start, 2, 2), GetInvariantCulture()));
-					c.StartYear = int.Parse((string)GetSubstring(start, 4, 4), (IFormatProvider)GetInvariantCulture());
+					c.StartYear = int.Parse(GetSubstring(start, 4, 4), GetInvariantCulture());
 				}
 			}
 			// Strings shorter than 18 characters have no end block, so the date stays single.
@@ -329,7 +329,7 @@ namespace Genealogy10
 			{
 				return c;
 			}
-			string end = (string)GetSubstring((string)a, 10, 8);
+			string end = GetSubstring((string)a, 10, 8);
 			if (!AreStringsDifferent(end, GetResourceString(106088)))
 			{
 				return c;

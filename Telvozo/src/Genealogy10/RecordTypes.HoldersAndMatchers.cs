@@ -61,7 +61,7 @@ namespace Genealogy10
       /// </summary>
       internal string[] SplitMarkerPairs(string marker)
       {
-        return((string []) marker.Split(new char[] { '=' }));
+        return marker.Split(new char[] { '=' });
       }
 
       /// <summary>
@@ -70,7 +70,7 @@ namespace Genealogy10
       /// </summary>
       internal string[] SplitMarkerValues(string marker)
       {
-        return((string [])marker.Split(new char[] { '=' }));
+        return marker.Split(new char[] { '=' });
       }
 
       /// <summary>

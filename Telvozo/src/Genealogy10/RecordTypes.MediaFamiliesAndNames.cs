@@ -28,11 +28,11 @@ namespace Genealogy10 {
 					// base folder, the user's Personal folder, then a configured folder if that
 					// setting exists. The comparisons are ordinal, so token case must match
 					// exactly.
-					path = (string)ReplaceWith(path, GetResourceString(105674), GetDirectoryPath((string)BaseFolder), StringComparison.Ordinal);
-					path = (string)ReplaceWith(path, GetResourceString(105718), GetSpecialFolderPath(Environment.SpecialFolder.Personal), StringComparison.Ordinal);
+					path = ReplaceWith(path, GetResourceString(105674), GetDirectoryPath((string)BaseFolder), StringComparison.Ordinal);
+					path = ReplaceWith(path, GetResourceString(105718), GetSpecialFolderPath(Environment.SpecialFolder.Personal), StringComparison.Ordinal);
 					ClassRecord folderSetting;
 					if (ClassRecordsByName.TryGetValue((string)GetResourceString(105750), out folderSetting)) {
-						path = (string)ReplaceWith(path, Localization3.StringTable.cwao(105768), folderSetting.Setting, StringComparison.Ordinal);
+						path = ReplaceWith(path, Localization3.StringTable.cwao(105768), folderSetting.Setting, StringComparison.Ordinal);
 					}
 					Telvozo.MyFamilyTree.PackagedFile packagedFile = PackagedFileHelpers.PackagedFileUtil.CreatePackagedFile(CombinePaths(path, entry.Item2), LockObject, SourcePaths, null, null);
 					// A file that cannot be packaged is skipped before anything is recorded for
@@ -49,7 +49,7 @@ namespace Genealogy10 {
 					// A custom id is added only when the filing reference has non-whitespace text,
 					// though the id value itself is read from a different text field of the item.
 					if (!string.IsNullOrWhiteSpace(text.Value)) {
-						System.Collections.ObjectModel.ObservableCollection<Telvozo.MyFamilyTree.CustomUniqueId> customIds = ((Telvozo.MyFamilyTree.ObjectBase)GetPackageProperties(packagedFile)).CustomIds;
+						System.Collections.ObjectModel.ObservableCollection<Telvozo.MyFamilyTree.CustomUniqueId> customIds = GetPackageProperties(packagedFile).CustomIds;
 						Telvozo.MyFamilyTree.CustomUniqueId customId = new Telvozo.MyFamilyTree.CustomUniqueId();
 						text = GetPackageTextU(item);
 						customId.Id = (string)LoadTaskById(text.Value);
@@ -143,7 +143,7 @@ namespace Genealogy10 {
 				// Placeholder spouses are created only after fact building, so the checks above
 				// still see a missing spouse as null.
 				if (husband == null) {
-					husband = (Telvozo.MyFamilyTree.Person)CreatePersonWithBlankName();
+					husband = CreatePersonWithBlankName();
 					SetBiologySex(GetPersonBiology(husband), Telvozo.MyFamilyTree.Sex.Male);
 					((Telvozo.MyFamilyTree.DataCollection)LockObject).PeopleCollection.AddWithoutUpdate(husband);
 				}

@@ -38,7 +38,7 @@ namespace Genealogy10
 					// both must hold the same value for a record, or the lookup by rank throws
 					// KeyNotFoundException. Dictionary.Add also throws when two kept records share
 					// a key.
-					NameById.Add(GetPersonRank(record), (string)LoadPersonByGuid(guid));
+					NameById.Add(GetPersonRank(record), LoadPersonByGuid(guid));
 				}
 				else
 				{
@@ -58,7 +58,7 @@ namespace Genealogy10
 					continue;
 				}
 
-				Person person = (Person)CreateEmptyPerson();
+				Person person = CreateEmptyPerson();
 				// Only the codes 0, 1 and 2 are imported; any other sex code skips the person
 				// completely, after its identifier has already been reserved in the first pass.
 				switch (GetPersonSex(record))
@@ -67,7 +67,7 @@ namespace Genealogy10
 						SetBiologySex(GetPersonBiology(person), Sex.Male);
 						break;
 					case 1:
-						((Biology)GetPersonBiology(person)).Sex = Sex.Female;
+						GetPersonBiology(person).Sex = Sex.Female;
 						break;
 					case 2:
 						SetBiologySex(GetPersonBiology(person), Sex.Unknown);
@@ -184,7 +184,7 @@ namespace Genealogy10
 				DateTime lastSaved;
 				// The revision and collection values are formatted into one string and then parsed
 				// with a fixed format; when parsing fails, LastSaved is left unchanged.
-				if (DateTime.TryParseExact((string)FormatWithFourArguments(GetInvariantCulture(), GetResourceString(13630), record.Revision, GetPersonCollection(record)), StringTable.GetString(105642), (IFormatProvider)GetInvariantDateInfo(), DateTimeStyles.None, out lastSaved))
+				if (DateTime.TryParseExact(FormatWithFourArguments(GetInvariantCulture(), GetResourceString(13630), record.Revision, GetPersonCollection(record)), StringTable.GetString(105642), GetInvariantDateInfo(), DateTimeStyles.None, out lastSaved))
 				{
 					SetLastSaved(person, lastSaved);
 				}

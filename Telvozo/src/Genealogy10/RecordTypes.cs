@@ -168,7 +168,7 @@ namespace Genealogy10
 					// Only byte 20 of the first block matters. If the returned array has fewer
 					// than 21 elements, this index throws IndexOutOfRangeException and HeaderFlag
 					// stays as it was.
-					byte flag = ((byte[])ReadBytesFrom(reader, 4096))[20];
+					byte flag = ReadBytesFrom(reader, 4096)[20];
 					// Any value other than 1 leaves HeaderFlag unchanged. This method never sets
 					// it back to another value.
 					if (flag == 1)

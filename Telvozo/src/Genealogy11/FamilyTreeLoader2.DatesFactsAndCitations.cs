@@ -97,21 +97,21 @@ namespace Genealogy11
                 // otherwise "start–end" with each era suffix.
                 if (d.StartYear == e.StartYear)
                 {
-                    i = (string)FormatWithProvider(CultureInfo.InvariantCulture, GetCalendarItem(83472), (object)d.StartYear, f);
+                    i = (string)FormatWithProvider(CultureInfo.InvariantCulture, GetCalendarItem(83472), d.StartYear, f);
                 }
                 else
                 {
-                    i = string.Format((IFormatProvider)GetInvariantCulture(), Localization3.StringTable.GetString(195508), new object[] { (object)d.StartYear, f, (object)e.StartYear, g });
+                    i = string.Format((IFormatProvider)GetInvariantCulture(), Localization3.StringTable.GetString(195508), new object[] { d.StartYear, f, e.StartYear, g });
                 }
 
                 string j;
                 if (d.StartDay == e.StartDay)
                 {
-                    j = (string)FormatTextWithProvider(GetInvariantCulture(), GetCalendarItem(56196), (object)d.StartDay);
+                    j = (string)FormatTextWithProvider(GetInvariantCulture(), GetCalendarItem(56196), d.StartDay);
                 }
                 else
                 {
-                    j = (string)FormatWithProvider(CultureInfo.InvariantCulture, Localization3.StringTable.GetString(195538), (object)d.StartDay, (object)e.StartDay);
+                    j = (string)FormatWithProvider(CultureInfo.InvariantCulture, Localization3.StringTable.GetString(195538), d.StartDay, e.StartDay);
                 }
 
                 string k;
@@ -295,13 +295,13 @@ namespace Genealogy11
                     ((IMultimedia)b).Multimedia.Add(link.expectedId);
                     // First throws if no packaged file matches the id, so every id in MediaFiles
                     // must have a packaged file.
-                    PackagedFile file = System.Linq.Enumerable.First<PackagedFile>((IEnumerable<PackagedFile>)((DataCollection)dataCollection).PackagedFileCollection, new Func<PackagedFile, bool>(link.Matches));
+                    PackagedFile file = System.Linq.Enumerable.First<PackagedFile>(((DataCollection)dataCollection).PackagedFileCollection, new Func<PackagedFile, bool>(link.Matches));
                     // The primary image is set only when b is a Person and the file is a Photo. If
                     // several primary photos appear, the last one in the chain wins.
                     if (IsMediaPrimaryValue(media))
                     {
                         Person person = b as Person;
-                        if (person != null && (object)file is Photo)
+                        if (person != null && file is Photo)
                         {
                             SetPersonPrimaryImageId(person, link.expectedId);
                         }
@@ -366,7 +366,7 @@ namespace Genealogy11
             {
                 return true;
             }
-            return System.Linq.Enumerable.Any<string>((IEnumerable<string>)text, new Func<string, bool>(FamilyTreeLoader2.DateFilters.Selectors.IsNonBlank));
+            return System.Linq.Enumerable.Any<string>(text, new Func<string, bool>(FamilyTreeLoader2.DateFilters.Selectors.IsNonBlank));
         }
 
         public FamilyTreeLoader2()
@@ -382,7 +382,7 @@ namespace Genealogy11
         {
             FamilyTreeLoader2.PageKeyFilter c = new FamilyTreeLoader2.PageKeyFilter();
             c.expected = a;
-            return System.Linq.Enumerable.Count<KeyValuePair<int, int>>((IEnumerable<KeyValuePair<int, int>>)PageKeyMap, new Func<KeyValuePair<int, int>, bool>(c.MatchesValue)) * 8192 / b;
+            return System.Linq.Enumerable.Count<KeyValuePair<int, int>>(PageKeyMap, new Func<KeyValuePair<int, int>, bool>(c.MatchesValue)) * 8192 / b;
         }
 
         internal static void AddPersonName(object a, object b, NameType c, object d)

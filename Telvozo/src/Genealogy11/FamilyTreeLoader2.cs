@@ -48,7 +48,7 @@ namespace Genealogy11
             // The text length comes from the 16-bit count at header offset 13. It is checked
             // before use, so a negative or oversized count ends the scan of this block instead of
             // reading past the buffer.
-            int textLength = (int)GetPersonTextValue(entry);
+            int textLength = GetPersonTextValue(entry);
             if (textLength < 0 || textLength > data.Length - position - 15)
             {
                break;
@@ -97,7 +97,7 @@ namespace Genealogy11
       /// <param name="block">Blocknummer</param>
       private static void ReadEvents(byte[] data, int block)
       {
-         byte[] bytes = (byte[])data;
+         byte[] bytes = data;
          int blockOffset = 4096 + (block + 1) * 8192;
          int position = 0;
          // This uses the same 13-byte header and 0-terminated layout as the notes. The only
@@ -336,7 +336,7 @@ namespace Genealogy11
       /// <returns>Datumsangabe</returns>
       private static DateValue ReadEventDetail(byte[] data, int offset, int index, int recordSize)
       {
-         byte[] bytes = (byte[])data;
+         byte[] bytes = data;
          // This is the absolute byte position of the date inside the block. Offset and record size
          // work the same way as in the record readers.
          int position = offset + recordSize * index;

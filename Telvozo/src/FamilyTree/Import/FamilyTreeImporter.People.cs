@@ -224,7 +224,7 @@ namespace FamilyTree.Import {
                     // January 1970; earlier or unset dates add nothing, so the name is just the
                     // test name.
                     string yDnaTestDate = IsLaterThan(dnaRecord.GetTimestamp(), new System.DateTime(1970, 1, 1))
-                        ? GetDnaRecordDate(dnaRecord).ToString((string) GetConstantText(78976), (System.IFormatProvider) System.Globalization.CultureInfo.InvariantCulture)
+                        ? GetDnaRecordDate(dnaRecord).ToString((string) GetConstantText(78976), System.Globalization.CultureInfo.InvariantCulture)
                         : string.Empty;
                     SetYdnaHaplogroup(yDna, BoxIntValue(GetDnaRecordField1(dnaRecord)));
                     yDna.Name = string.Concat((string) BoxIntValue(GetDnaRecordField2(dnaRecord)), yDnaTestDate);

@@ -42,7 +42,7 @@ namespace FamilyTree.Import
 				SetIndividualValue178(individual, ByteOrderReader.ReadInt32(data, 178, num, 542));
 				SetIndividualValue182(individual, ByteOrderReader.ReadInt32(data, 182, num, 542));
 				SetIndividualValue190(individual, ByteOrderReader.ReadInt32(data, 190, num, 542));
-				individual.SetUpdateDate((GedcomFile.GedcomDate)ReadDate(data, 234, num, 542));
+				individual.SetUpdateDate(ReadDate(data, 234, num, 542));
 				SetIndividualValue240(individual, ByteOrderReader.ReadInt32(data, 240, num, 542));
 				SetIndividualValue244(individual, ByteOrderReader.ReadInt32(data, 244, num, 542));
 				SetIndividualValue248(individual, ByteOrderReader.ReadInt32(data, 248, num, 542));
@@ -51,7 +51,7 @@ namespace FamilyTree.Import
 				SetIndividualDate304(individual, ReadDate(data, 304, num, 542));
 				SetIndividualValue310(individual, ByteOrderReader.ReadInt32(data, 310, num, 542));
 				SetIndividualValue314(individual, ByteOrderReader.ReadInt32(data, 314, num, 542));
-				individual.SetLastSeen((GedcomFile.GedcomDate)ReadDate(data, 336, num, 542));
+				individual.SetLastSeen(ReadDate(data, 336, num, 542));
 				SetIndividualValue342(individual, ByteOrderReader.ReadInt32(data, 342, num, 542));
 				SetIndividualValue346(individual, ByteOrderReader.ReadInt32(data, 346, num, 542));
 				SetIndividualValue384(individual, ByteOrderReader.ReadInt32(data, 384, num, 542));
@@ -172,11 +172,11 @@ namespace FamilyTree.Import
 			while (num < data.Length / 255)
 			{
 				GedcomFile.LinkRecord link = new GedcomFile.LinkRecord();
-				link.Tag = (string)ByteOrderReader.ReadUtf8String(data, 0, 4, num, 255);
+				link.Tag = ByteOrderReader.ReadUtf8String(data, 0, 4, num, 255);
 				link.SetLinkId(ByteOrderReader.ReadInt32(data, 4, num, 255));
 				SetLinkValue8(link, ByteOrderReader.ReadInt32(data, 8, num, 255));
 				link.Link = ByteOrderReader.ReadInt32(data, 12, num, 255);
-				link.LinkType = (string)ByteOrderReader.ReadUtf8String(data, 16, 1, num, 255);
+				link.LinkType = ByteOrderReader.ReadUtf8String(data, 16, 1, num, 255);
 				SetLinkText17(link, ByteOrderReader.ReadUtf8String(data, 17, 238, num, 255));
 				linkRecords.Add(link);
 				num++;
@@ -226,7 +226,7 @@ namespace FamilyTree.Import
 			while (num < data.Length / 60)
 			{
 				GedcomFile.FamilyEvent familyEvent = new GedcomFile.FamilyEvent();
-				familyEvent.SetPlace((string)ByteOrderReader.ReadUtf8String(data, 0, 1, num, 60));
+				familyEvent.SetPlace(ByteOrderReader.ReadUtf8String(data, 0, 1, num, 60));
 				SetEventText1(familyEvent, ByteOrderReader.ReadUtf8String(data, 1, 1, num, 60));
 				SetEventText2(familyEvent, ByteOrderReader.ReadUtf8String(data, 2, 1, num, 60));
 				byte flags = ByteOrderReader.ReadByte(data, 3, num, 60);
@@ -236,7 +236,7 @@ namespace FamilyTree.Import
 				SetEventValue8(familyEvent, ByteOrderReader.ReadInt32(data, 8, num, 60));
 				SetEventValue12(familyEvent, ByteOrderReader.ReadInt32(data, 12, num, 60));
 				SetEventValue16(familyEvent, ByteOrderReader.ReadInt32(data, 16, num, 60));
-				familyEvent.SetEventDate((GedcomFile.GedcomDate)ReadDate(data, 20, num, 60));
+				familyEvent.SetEventDate(ReadDate(data, 20, num, 60));
 				SetEventValue26(familyEvent, ByteOrderReader.ReadInt32(data, 26, num, 60));
 				SetEventValue30(familyEvent, ByteOrderReader.ReadInt32(data, 30, num, 60));
 				// This must run after the setters above, because it reads values back from

@@ -26,7 +26,7 @@ namespace FamilyTree.Import
                 SetAddressNote(item, ByteOrderReader.ReadInt32(data, 24, offset, 64));
                 // The flag is set whenever the single character at byte 46 differs from constant
                 // text 38602.
-                SetAddressFlag(item, (string)ByteOrderReader.ReadUtf8String(data, 46, 1, offset, 64) != (string)GetConstantText(38602));
+                SetAddressFlag(item, ByteOrderReader.ReadUtf8String(data, 46, 1, offset, 64) != (string)GetConstantText(38602));
                 Repositories.Add(item);
             }
         }
@@ -52,14 +52,14 @@ namespace FamilyTree.Import
                 SetCitationField9(item, ByteOrderReader.ReadInt32(data, 46, offset, 188));
                 SetCitationText(item, ByteOrderReader.ReadInt32(data, 54, offset, 188));
                 // The second date at byte 98 is read the same way as the first.
-                item.Date2 = (GedcomFile.GedcomDate)ReadDate(data, 98, offset, 188);
+                item.Date2 = ReadDate(data, 98, offset, 188);
                 SetCitationField10(item, ByteOrderReader.ReadInt32(data, 104, offset, 188));
                 SetCitationField11(item, ByteOrderReader.ReadInt32(data, 108, offset, 188));
                 SetCitationField12(item, ByteOrderReader.ReadInt32(data, 112, offset, 188));
                 item.SetWeight(ByteOrderReader.ReadInt32(data, 116, offset, 188));
                 // Bytes 168 and 169 are each read as one character.
                 item.Type = ByteOrderReader.ReadUtf8String(data, 168, 1, offset, 188);
-                item.Private = (string)ByteOrderReader.ReadUtf8String(data, 169, 1, offset, 188);
+                item.Private = ByteOrderReader.ReadUtf8String(data, 169, 1, offset, 188);
                 eventRecords.Add(item);
             }
         }
@@ -130,7 +130,7 @@ namespace FamilyTree.Import
                 item.Caption = ByteOrderReader.ReadInt32(data, 16, offset, 64);
                 SetMediaFileDescription(item, ByteOrderReader.ReadInt32(data, 20, offset, 64));
                 item.SetSort(ByteOrderReader.ReadInt32(data, 24, offset, 64));
-                item.MultimediaType = (string)ByteOrderReader.ReadUtf8String(data, 28, 1, offset, 64);
+                item.MultimediaType = ByteOrderReader.ReadUtf8String(data, 28, 1, offset, 64);
                 SetMediaFileLinkType(item, ByteOrderReader.ReadByte(data, 29, offset, 64));
                 // Byte 30 packs several values: bits 5 and 6 as the rotation step, bits 3 and 4 as
                 // flags, and bit 7 as the primary marker.

@@ -251,7 +251,7 @@ namespace FamilyTree.Import
                     // Every byte of a page becomes an entry, including zero type codes, so block
                     // numbers run on across pages without gaps. Add throws on a duplicate key,
                     // which cannot happen here because blockNumber only grows.
-                    offsetIndex.Add(blockNumber, (int)blockType);
+                    offsetIndex.Add(blockNumber, blockType);
                     blockNumber++;
                 }
             }
@@ -276,7 +276,7 @@ namespace FamilyTree.Import
                 SetTaskId(task, ByteOrderReader.ReadInt32(data, 16, index, 92));
                 SetTaskDueDate(task, ReadDate(data, 20, index, 92));
                 SetTaskEndDate(task, ReadDate(data, 26, index, 92));
-                task.SetStartDate((GedcomFile.GedcomDate)ReadDate(data, 32, index, 92));
+                task.SetStartDate(ReadDate(data, 32, index, 92));
                 SetTaskText(task, ByteOrderReader.ReadInt32(data, 40, index, 92));
                 SetTaskNote(task, ByteOrderReader.ReadInt32(data, 44, index, 92));
                 SetTaskDateText(task, ByteOrderReader.ReadInt32(data, 48, index, 92));
@@ -318,7 +318,7 @@ namespace FamilyTree.Import
             for (int index = 0; index < data.Length / 32; index++)
             {
                 int recordId = ByteOrderReader.ReadInt32(data, 4, index, 32);
-                string kind = (string)ByteOrderReader.ReadUtf8String(data, 8, 1, index, 32);
+                string kind = ByteOrderReader.ReadUtf8String(data, 8, 1, index, 32);
                 Guid guid = ByteOrderReader.ReadGuid(data, 16, index, 32);
                 // Ids of zero or below are skipped. When the same id and kind pair appears more
                 // than once, the last guid read wins.

@@ -136,7 +136,7 @@ namespace FamilyTree.Import2
                     status, tagData, null,
                     new Note[] { familyNote },
                     null, null, null, null,
-                    (DateTime?)null, null, (DateTime?)null,
+                    null, null, null,
                     null, null, null, null);
             }
 
@@ -170,10 +170,10 @@ namespace FamilyTree.Import2
                     // one parent and natural to the other.
                     FamilyTreeWriter.atre(dataCollection, father, childPerson,
                         IsPersonFlagged(child) ? ParentChildModifier.Adopted : ParentChildModifier.Natural,
-                        null, (DateTime?)null, (DateTime?)null);
+                        null, null, null);
                     FamilyTreeWriter.atre(dataCollection, mother, childPerson,
                         IsPersonFlaggedAlt(child) ? ParentChildModifier.Adopted : ParentChildModifier.Natural,
-                        null, (DateTime?)null, (DateTime?)null);
+                        null, null, null);
                 }
             }
         }

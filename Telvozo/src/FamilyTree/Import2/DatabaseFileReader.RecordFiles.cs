@@ -17,7 +17,7 @@ namespace FamilyTree.Import2
             FileStream stream = new FileStream((string)path, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
             try
             {
-                BinaryReader reader = new BinaryReader((Stream)stream, (Encoding)TextEncoding);
+                BinaryReader reader = new BinaryReader(stream, (Encoding)TextEncoding);
                 try
                 {
                     byte[] header = reader.ReadBytes(2);
@@ -127,7 +127,7 @@ namespace FamilyTree.Import2
             FileStream stream = new FileStream((string)path, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
             try
             {
-                BinaryReader reader = new BinaryReader((Stream)stream, (Encoding)TextEncoding);
+                BinaryReader reader = new BinaryReader(stream, (Encoding)TextEncoding);
                 try
                 {
                     // The first 50 bytes, one record slot, are the header and are skipped. Reading

@@ -85,7 +85,7 @@ namespace FamilyTree.Persistence
 			Dispose(true);
 
 			// Dispose has already closed the loader, so the finalizer has no work left.
-			GC.SuppressFinalize((object)(this));
+			GC.SuppressFinalize(this);
 		}
 
 		/// <summary>
@@ -194,7 +194,7 @@ namespace FamilyTree.Persistence
 		{
 			// Hands out the loader's database as it stands; after Dispose it belongs to a closed
 			// loader.
-			return ((LiteDatabase)FileLoader.bsch());
+			return FileLoader.bsch();
 		}
 
 		/// <summary>

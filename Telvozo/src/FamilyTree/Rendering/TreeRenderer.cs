@@ -214,7 +214,7 @@ namespace FamilyTree.Rendering
                 // Moves past this spouse's children, one 35 unit step per child, because Count - 1
                 // equals the child count. Together with the 35 added at the top of the loop, the
                 // next spouse starts below the last branch.
-                origin.Offset(0d, (double)((points.Count - 1) * 35));
+                origin.Offset(0d, (points.Count - 1) * 35);
             }
         }
 

@@ -57,7 +57,7 @@ namespace FamilyTree.Storage
 
             // Media that fail to extract (null or whitespace path) are skipped, so Multimedia
             // holds only usable cache ids.
-            uint? attachments = data != null ? data.Attachments : (uint?)null;
+            uint? attachments = data != null ? data.Attachments : null;
             foreach (var media in ReadCitationsFromList(attachments))
             {
                 string path = (string)ExtractMediaPath(media);
@@ -440,10 +440,10 @@ namespace FamilyTree.Storage
                     ? StringExtensions.StringHelpers.ReplaceWith(StringExtensions.StringHelpers.TrimUpper((string)medium), Localization3.StringTable.GetString(19724), string.Empty, StringComparison.Ordinal)
                     : null,
                 out var mediaType)
-                ? (mediaType, (string)null)
+                ? (mediaType, null)
                 : !string.IsNullOrEmpty((string)medium)
                     ? (MultimediaType.Custom, (string)medium)
-                    : (MultimediaType.Blank, (string)null);
+                    : (MultimediaType.Blank, null);
 
         internal static void ResetFirstCache()
         {

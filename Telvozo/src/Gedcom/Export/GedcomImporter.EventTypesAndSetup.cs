@@ -90,7 +90,7 @@ namespace Gedcom.Export
                     {
                         // An unrecognised qualifier is reported but still treated as adoption by
                         // both parents, so the link is not lost.
-                        ReportInvalidEnumeration((long?)((GedcomFile.TypeCode)(record)).Sort, ((GedcomFile.TypeCode)record).Formal);
+                        ReportInvalidEnumeration(((GedcomFile.TypeCode)(record)).Sort, ((GedcomFile.TypeCode)record).Formal);
                         return (ParentChildModifier.Adopted, ParentChildModifier.Adopted, ((GedcomFile.TypeCode)(record)).Original, ((GedcomFile.TypeCode)(record)).Original);
                     }
                 }
@@ -113,7 +113,7 @@ namespace Gedcom.Export
                     return (entry.Type, typeCode.Original);
                 }
             }
-            ReportInvalidEnumeration((long?)typeCode.Sort, typeCode.Formal);
+            ReportInvalidEnumeration(typeCode.Sort, typeCode.Formal);
             return (EventType.EVEN, typeCode.Original);
         }
 

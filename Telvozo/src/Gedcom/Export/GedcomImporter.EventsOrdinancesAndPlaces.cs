@@ -55,14 +55,14 @@ namespace Gedcom.Export
                 SkipCurrent();
                 // Checked after advancing, so the first line at or above the event's own level
                 // ends the event and is left for the caller to read.
-                if (IsLevelAtOrBelow((int?)level))
+                if (IsLevelAtOrBelow(level))
                 {
                     return ev;
                 }
                 GedcomTagRegistry.EventDetailTag detail;
                 // Tags not listed for event details are skipped together with their sub-records,
                 // so unknown data never stops the import.
-                if (!TryGetCachedRecord(GedcomTagRegistry.GetEventDetailTags(), (int?)level, out detail))
+                if (!TryGetCachedRecord(GedcomTagRegistry.GetEventDetailTags(), level, out detail))
                 {
                     ResetCounters();
                     continue;
@@ -213,14 +213,14 @@ namespace Gedcom.Export
             while (HasMoreLines() && !GetIsTopLevel())
             {
                 ReadNextRecord();
-                if (IsLevelAtOrBelow((int?)level))
+                if (IsLevelAtOrBelow(level))
                 {
                     return record;
                 }
                 GedcomTagRegistry.DateNoteTag detail;
                 // Only date, note, media link and source sub-records are kept; anything else is
                 // skipped with its sub-records.
-                if (!TryGetCachedRecord(GedcomTagRegistry.GetDateNoteTags(), (int?)level, out detail))
+                if (!TryGetCachedRecord(GedcomTagRegistry.GetDateNoteTags(), level, out detail))
                 {
                     ReadRecords();
                     continue;
@@ -266,12 +266,12 @@ namespace Gedcom.Export
             while (CanAdvance() && !HasNextItem())
             {
                 SkipCurrent();
-                if (IsLevelAtOrBelow((int?)level))
+                if (IsLevelAtOrBelow(level))
                 {
                     return fact;
                 }
                 GedcomTagRegistry.EventTag detail;
-                if (!TryGetCachedRecord(GedcomTagRegistry.GetEventTags(), (int?)level, out detail))
+                if (!TryGetCachedRecord(GedcomTagRegistry.GetEventTags(), level, out detail))
                 {
                     ResetCounters();
                     continue;
@@ -334,13 +334,13 @@ namespace Gedcom.Export
             while (CanAdvance() && !GetIsTopLevel())
             {
                 SkipCurrent();
-                if (IsLevelAtOrBelow((int?)level))
+                if (IsLevelAtOrBelow(level))
                 {
                     return;
                 }
                 GedcomTagRegistry.MapTag detail;
                 // Sub-records not listed as place details are skipped with their own sub-records.
-                if (!TryGetCachedRecord(GedcomTagRegistry.GetMapTags(), (int?)level, out detail))
+                if (!TryGetCachedRecord(GedcomTagRegistry.GetMapTags(), level, out detail))
                 {
                     ResetCounters();
                     continue;

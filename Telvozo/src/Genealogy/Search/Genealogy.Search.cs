@@ -34,20 +34,20 @@ namespace Genealogy.Search
             // on a bare one.
             if (a is RepositoryViewModel rvm)
             {
-                e = (Repository)rvm.Repository;
+                e = rvm.Repository;
             }
             if (a is SourceViewModel svm)
             {
-                s = (Source)svm.Source;
+                s = svm.Source;
             }
             // A link item can carry a name, person, fact and association at once; each one set is
             // checked below, and any hit matches.
             if (a is LinkViewModel lvm)
             {
-                n = (Name)lvm.Name;
+                n = lvm.Name;
                 c = lvm.Person;
-                f = (Fact)lvm.Fact;
-                a0 = (Association)lvm.Association;
+                f = lvm.Fact;
+                a0 = lvm.Association;
             }
             if (a is CitationViewModel cvm)
             {
