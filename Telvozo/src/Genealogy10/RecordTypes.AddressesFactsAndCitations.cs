@@ -177,7 +177,7 @@ namespace Genealogy10 {
                 while (MoveNextEnumerator(enumerator)) {
                     var record = enumerator.Current;
                     var association = new Association();
-                    RecordTypes.AnimationRecord animation;
+                    RecordTypes.RoleRecord animation;
                     // A link with an animation record gets a custom role named from that record.
                     // Any other link defaults to Witness.
                     if (AnimationsById.TryGetValue(record.IDRO, out animation)) {
@@ -291,7 +291,7 @@ namespace Genealogy10 {
             var matcher = new RecordTypes.GenotypeMatcher();
             matcher.Position = b;
             matcher.Genotype = c;
-            List<RecordTypes.ItemRecord> items = Enumerable.ToList<RecordTypes.ItemRecord>(Enumerable.Where<RecordTypes.ItemRecord>(ItemsById.Values, new System.Func<RecordTypes.ItemRecord, bool>(matcher.MatchesGenotype)));
+            List<RecordTypes.PictureRelationRecord> items = Enumerable.ToList<RecordTypes.PictureRelationRecord>(Enumerable.Where<RecordTypes.PictureRelationRecord>(ItemsById.Values, new System.Func<RecordTypes.PictureRelationRecord, bool>(matcher.MatchesGenotype)));
             foreach (var item in items) {
                 string path;
                 // Each item can add two paths: the first is keyed by the item id with slot 1, the

@@ -70,7 +70,7 @@ namespace Genealogy10
 
         private static void ImportTasks()
         {
-            foreach (AbilityRecord record in AbilitiesById.Values)
+            foreach (ToDoRecord record in AbilitiesById.Values)
             {
                 Telvozo.MyFamilyTree.Task task = new Telvozo.MyFamilyTree.Task();
                 TextValue text = GetTaskNotesText(record);
@@ -139,7 +139,7 @@ namespace Genealogy10
                     SetTaskCategory(task, (string)LoadTaskById(text.Value));
                 }
 
-                BundleRecord bundle;
+                LocalityRecord bundle;
                 if (BundlesById.TryGetValue(GetTaskSortIndex(record), out bundle))
                 {
                     text = GetTaskLocationText(bundle);
@@ -170,8 +170,8 @@ namespace Genealogy10
         /// </summary>
         private static void ImportRepositories()
         {
-            IEnumerable<int> sourceIds = ScalesById.Values.Select<Grouping, int>(DelegateCache.FuncParsers.CompareBey);
-            IEnumerable<int> taskIds = AbilitiesById.Values.Select<AbilityRecord, int>(DelegateCache.FuncParsers.CompareBfa);
+            IEnumerable<int> sourceIds = ScalesById.Values.Select<SourceRecord, int>(DelegateCache.FuncParsers.CompareBey);
+            IEnumerable<int> taskIds = AbilitiesById.Values.Select<ToDoRecord, int>(DelegateCache.FuncParsers.CompareBfa);
             // Source and task ids can name the same repository. Distinct keeps each id once, so
             // LabelById.Add never meets a key twice within this pass.
             List<int> ids = sourceIds.Concat(taskIds).Distinct().ToList();
@@ -201,7 +201,7 @@ namespace Genealogy10
         /// </summary>
         private static void ImportSources()
         {
-            foreach (Grouping record in ScalesById.Values)
+            foreach (SourceRecord record in ScalesById.Values)
             {
                 Telvozo.MyFamilyTree.Source source = new Telvozo.MyFamilyTree.Source();
                 // The source's object id is recorded under its source index before any field is

@@ -5,7 +5,7 @@ namespace Genealogy10
 {
 	internal partial class RecordTypes
 	{
-		internal partial class ItemRecord
+		internal partial class PictureRelationRecord
 		{
 			/// <summary>
 			/// The column is "PicPref". The property is IsPrimary and the backing field is
@@ -273,10 +273,10 @@ namespace Genealogy10
 			private byte ldsp;
 		}
 		/// <summary>
-		/// Despite its name, this record only pairs a surname text with its IDNR key.
+		/// This record only pairs a surname text with its IDNR key.
 		/// NameRecord.IDNR refers to that key.
 		/// </summary>
-		internal class Baptism
+		internal class SurnameRecord
 		{
 			[DbField("IDNR")]
 			public int IDNR

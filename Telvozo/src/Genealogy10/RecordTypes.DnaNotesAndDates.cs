@@ -129,7 +129,7 @@ namespace Genealogy10
 		/// </summary>
 		private static (ParentChildModifier, string) GetParentChildModifier(int a)
 		{
-			HandleRecord b;
+			PersonCategoryRecord b;
 			if (!HandlesById.TryGetValue(a, out b) || string.IsNullOrWhiteSpace(b.Relation))
 			{
 				return new ValueTuple<ParentChildModifier, string>(ParentChildModifier.Natural, null);

@@ -364,14 +364,14 @@ namespace Genealogy10
 #endregion Properties
 		}
 
-		internal class GroupRecord	//GEDBImagePath
+		internal class ImagePathRecord	//GEDBImagePath
 		{
 			private int id;
 			private string path;
 
 #region Properties
 			/// <summary>
-			/// The key used by ItemRecord.PictureId, which binds to the IDBPPic column.
+			/// The key used by PictureRelationRecord.PictureId, which binds to the IDBPPic column.
 			/// </summary>
 			[DbField(new string[] { "IDBP" })]
 			public int Id {
@@ -398,7 +398,7 @@ namespace Genealogy10
 #endregion Properties
 		}
 
-		internal class HandleRecord	//GEDBCategoryPRelation
+		internal class PersonCategoryRecord	//GEDBCategoryPRelation
 		{
 			private int id;
 			private string relation;
@@ -425,7 +425,7 @@ namespace Genealogy10
 #endregion Properties
 		}
 
-		internal partial class ItemRecord		//GEDBPictureRelation
+		internal partial class PictureRelationRecord		//GEDBPictureRelation
 		{
 			/// <summary>
 			/// The isEnabled and extraText fields below have no DbField property in this part of
@@ -444,7 +444,7 @@ namespace Genealogy10
 			private bool isEnabled;
 			private App.Values.TextValue extraText;
 			/// <summary>
-			/// Static, so one value is shared by every ItemRecord instance rather than held per
+			/// Static, so one value is shared by every PictureRelationRecord instance rather than held per
 			/// row.
 			/// </summary>
 			internal static object current;
@@ -490,7 +490,7 @@ namespace Genealogy10
 				}
 			}
 			/// <summary>
-			/// Refers to a GroupRecord Id, the folder the file named by FileName is looked up in.
+			/// Refers to a ImagePathRecord Id, the folder the file named by FileName is looked up in.
 			/// </summary>
 			[DbField(new string[] { "IDBPPic" })]
 			public int PictureId {
@@ -541,7 +541,7 @@ namespace Genealogy10
 				}
 			}
 			/// <summary>
-			/// Refers to a GroupRecord Id as well, the folder for the file named by SoundName.
+			/// Refers to a ImagePathRecord Id as well, the folder for the file named by SoundName.
 			/// </summary>
 			[DbField(new string[] { "IDBPSound" })]
 			public int SoundId {

@@ -140,17 +140,17 @@ namespace Genealogy10
             dic.Clear();
         }
 
-        internal static void ClearGroupRecordMap(Dictionary<int, GroupRecord> dic)
+        internal static void ClearGroupRecordMap(Dictionary<int, ImagePathRecord> dic)
         {
             dic.Clear();
         }
 
-        internal static void ClearPackagedFileMap(Dictionary<int, ItemRecord> dic)
+        internal static void ClearPackagedFileMap(Dictionary<int, PictureRelationRecord> dic)
         {
             dic.Clear();
         }
 
-        internal static void ClearMediaRecordMap(Dictionary<int, HandleRecord> dic)
+        internal static void ClearMediaRecordMap(Dictionary<int, PersonCategoryRecord> dic)
         {
             dic.Clear();
         }
@@ -190,7 +190,7 @@ namespace Genealogy10
             dic.Clear();
         }
 
-        internal static void ClearSourceLinkMap(Dictionary<int, Baptism> dic)
+        internal static void ClearSourceLinkMap(Dictionary<int, SurnameRecord> dic)
         {
             dic.Clear();
         }
@@ -205,12 +205,12 @@ namespace Genealogy10
             dic.Clear();
         }
 
-        internal static void ClearMetaMap(Dictionary<int, AnimationRecord> dic)
+        internal static void ClearMetaMap(Dictionary<int, RoleRecord> dic)
         {
             dic.Clear();
         }
 
-        internal static void ClearSourceMap(Dictionary<int, Grouping> dic)
+        internal static void ClearSourceMap(Dictionary<int, SourceRecord> dic)
         {
             dic.Clear();
         }
@@ -220,12 +220,12 @@ namespace Genealogy10
             dic.Clear();
         }
 
-        internal static void ClearTaskMap(Dictionary<int, AbilityRecord> dic)
+        internal static void ClearTaskMap(Dictionary<int, ToDoRecord> dic)
         {
             dic.Clear();
         }
 
-        internal static void ClearLocationMap(Dictionary<int, BundleRecord> dic)
+        internal static void ClearLocationMap(Dictionary<int, LocalityRecord> dic)
         {
             dic.Clear();
         }
@@ -402,7 +402,7 @@ namespace Genealogy10
             fp.Title = property;
         }
 
-        internal static TextValue GetTaskNotesText(AbilityRecord tr)
+        internal static TextValue GetTaskNotesText(ToDoRecord tr)
         {
             return tr.ToDoName;
         }
@@ -422,7 +422,7 @@ namespace Genealogy10
             task.ReviewDate = cd;
         }
 
-        internal static object GetTaskClosedDate(AbilityRecord tr)
+        internal static object GetTaskClosedDate(ToDoRecord tr)
         {
             return tr.ClosedDate;
         }
@@ -432,12 +432,12 @@ namespace Genealogy10
             task.ClosedDate = cd;
         }
 
-        internal static TextValue GetTaskDescription(AbilityRecord tr)
+        internal static TextValue GetTaskDescription(ToDoRecord tr)
         {
             return tr.Description;
         }
 
-        internal static int GetTaskSortIndex(AbilityRecord tr)
+        internal static int GetTaskSortIndex(ToDoRecord tr)
         {
             return tr.TaskLinkId;
         }
@@ -452,7 +452,7 @@ namespace Genealogy10
             return place.Description;
         }
 
-        internal static TextValue GetTaskNoteText(AbilityRecord tr)
+        internal static TextValue GetTaskNoteText(ToDoRecord tr)
         {
             return tr.FilingRef;
         }
@@ -474,7 +474,7 @@ namespace Genealogy10
             cui.Type = prop;
         }
 
-        internal static byte GetTaskFlagByte(AbilityRecord tr)
+        internal static byte GetTaskFlagByte(ToDoRecord tr)
         {
             return tr.ToDoType;
         }
@@ -484,7 +484,7 @@ namespace Genealogy10
             task.Type = prop;
         }
 
-        internal static byte GetTaskStatus(AbilityRecord tr)
+        internal static byte GetTaskStatus(ToDoRecord tr)
         {
             return tr.Status;
         }
@@ -494,7 +494,7 @@ namespace Genealogy10
             task.Status = item;
         }
 
-        internal static byte GetTaskPriority(AbilityRecord tr)
+        internal static byte GetTaskPriority(ToDoRecord tr)
         {
             return tr.Priority;
         }
@@ -504,7 +504,7 @@ namespace Genealogy10
             task.Priority = tp;
         }
 
-        internal static int GetTaskOrder(AbilityRecord tr)
+        internal static int GetTaskOrder(ToDoRecord tr)
         {
             return tr.TaskCategoryId;
         }
@@ -519,7 +519,7 @@ namespace Genealogy10
             task.Category = prop;
         }
 
-        internal static TextValue GetTaskLocationText(BundleRecord br)
+        internal static TextValue GetTaskLocationText(LocalityRecord br)
         {
             return br.Locality;
         }
@@ -529,7 +529,7 @@ namespace Genealogy10
             task.Location = location;
         }
 
-        internal static int GetTaskRepoIndex(AbilityRecord tr)
+        internal static int GetTaskRepoIndex(ToDoRecord tr)
         {
             return tr.ArchiveRefId;
         }
@@ -549,22 +549,22 @@ namespace Genealogy10
             return ob.Id;
         }
 
-        internal static int GetSourceIndex(Grouping sr)
+        internal static int GetSourceIndex(SourceRecord sr)
         {
             return sr.SourceId;
         }
 
-        internal static TextValue GetSourceFirstText(Grouping sr)
+        internal static TextValue GetSourceFirstText(SourceRecord sr)
         {
             return sr.SrcAuthor;
         }
 
-        internal static TextValue GetSourceSecondText(Grouping sr)
+        internal static TextValue GetSourceSecondText(SourceRecord sr)
         {
             return sr.SrcName;
         }
 
-        internal static TextValue GetSourceThirdText(Grouping sr)
+        internal static TextValue GetSourceThirdText(SourceRecord sr)
         {
             return sr.SrcPublisher;
         }
@@ -574,7 +574,7 @@ namespace Genealogy10
             source.Publisher = prop;
         }
 
-        internal static TextValue GetSourceFourthText(Grouping sr)
+        internal static TextValue GetSourceFourthText(SourceRecord sr)
         {
             return sr.SrcText;
         }
@@ -589,17 +589,17 @@ namespace Genealogy10
             source.ActualText = fn;
         }
 
-        internal static TextValue GetSourceFifthText(Grouping sr)
+        internal static TextValue GetSourceFifthText(SourceRecord sr)
         {
             return sr.FilingRef;
         }
 
-        internal static TextValue GetSourceSixthText(Grouping sr)
+        internal static TextValue GetSourceSixthText(SourceRecord sr)
         {
             return sr.SrcNote;
         }
 
-        internal static TextValue GetSourceSeventhText(Grouping sr)
+        internal static TextValue GetSourceSeventhText(SourceRecord sr)
         {
             return sr.Contents;
         }
@@ -613,12 +613,12 @@ namespace Genealogy10
             return StringHelpers.ReplaceWith(text, oldValue, newValue, comparison);
         }
 
-        internal static int GetSourceCount(Grouping sr)
+        internal static int GetSourceCount(SourceRecord sr)
         {
             return sr.ArchiveId;
         }
 
-        internal static TextValue GetSourceEighthText(Grouping sr)
+        internal static TextValue GetSourceEighthText(SourceRecord sr)
         {
             return sr.SrcCallNumber;
         }
@@ -1187,7 +1187,7 @@ namespace Genealogy10
             return Path.Combine(strFile, str);
         }
 
-        internal static TextValue GetPackageCaption(ItemRecord pfr)
+        internal static TextValue GetPackageCaption(PictureRelationRecord pfr)
         {
             return pfr.Caption;
         }
@@ -1202,7 +1202,7 @@ namespace Genealogy10
             return file.Properties;
         }
 
-        internal static TextValue GetPackageDescription(ItemRecord pfr)
+        internal static TextValue GetPackageDescription(PictureRelationRecord pfr)
         {
             return pfr.Description;
         }
@@ -1212,12 +1212,12 @@ namespace Genealogy10
             pfp.Description = prop;
         }
 
-        internal static TextValue GetPackageTextU(ItemRecord pfr)
+        internal static TextValue GetPackageTextU(PictureRelationRecord pfr)
         {
             return pfr.FilingRef;
         }
 
-        internal static object GetPackageDate(ItemRecord pfr)
+        internal static object GetPackageDate(PictureRelationRecord pfr)
         {
             return pfr.Date;
         }
@@ -1227,7 +1227,7 @@ namespace Genealogy10
             pfp.Date = cd;
         }
 
-        internal static int GetPackageCount(ItemRecord pfr)
+        internal static int GetPackageCount(PictureRelationRecord pfr)
         {
             return pfr.Id;
         }
@@ -1239,22 +1239,22 @@ namespace Genealogy10
             return enumerator.MoveNext();
         }
 
-        internal static int GetMarriageCountA(Citation2 mr)
+        internal static int GetMarriageCountA(FamilyRecord mr)
         {
             return mr.HusbandRecordId;
         }
 
-        internal static int GetMarriageCountB(Citation2 mr)
+        internal static int GetMarriageCountB(FamilyRecord mr)
         {
             return mr.WifeRecordId;
         }
 
-        internal static int GetMarriageCountC(Citation2 mr)
+        internal static int GetMarriageCountC(FamilyRecord mr)
         {
             return mr.SourceId;
         }
 
-        internal static object GetMarriageItem(FactEntry fe)
+        internal static object GetMarriageItem(MaritalStatusRecord fe)
         {
             return fe.MarStatus;
         }
@@ -1266,12 +1266,12 @@ namespace Genealogy10
             return initialString == testValue;
         }
 
-        internal static int GetMarriageCountD(Citation2 mr)
+        internal static int GetMarriageCountD(FamilyRecord mr)
         {
             return mr.SealingTempleId;
         }
 
-        internal static object GetMarriageDate(Citation2 mr)
+        internal static object GetMarriageDate(FamilyRecord mr)
         {
             return mr.MarriageDate;
         }
@@ -1287,37 +1287,37 @@ namespace Genealogy10
             return SpouseRelationships2.GetRelationshipTypeLabel(srt);
         }
 
-        internal static int GetMarriageCountE(Citation2 mr)
+        internal static int GetMarriageCountE(FamilyRecord mr)
         {
             return mr.FamilyAncestralRecordId;
         }
 
-        internal static int GetMarriageCountF(Citation2 mr)
+        internal static int GetMarriageCountF(FamilyRecord mr)
         {
             return mr.MarriageRecordId;
         }
 
-        internal static TextValue GetMarriageNotes(Citation2 mr)
+        internal static TextValue GetMarriageNotes(FamilyRecord mr)
         {
             return mr.Notes;
         }
 
-        internal static object GetMarriageRecord(Citation2 mr)
+        internal static object GetMarriageRecord(FamilyRecord mr)
         {
             return mr.SealingDate;
         }
 
-        internal static byte GetMarriageByte(Citation2 mr)
+        internal static byte GetMarriageByte(FamilyRecord mr)
         {
             return mr.SealingStatus;
         }
 
-        internal static TextValue GetMarriageTextQ(Citation2 mr)
+        internal static TextValue GetMarriageTextQ(FamilyRecord mr)
         {
             return mr.SealingNotes;
         }
 
-        internal static int GetMarriageId(Citation2 mr)
+        internal static int GetMarriageId(FamilyRecord mr)
         {
             return mr.ID;
         }
@@ -1328,7 +1328,7 @@ namespace Genealogy10
             return Person.NewPersonWithEmptyName();
         }
 
-        internal static bool IsNotMarried(Citation2 mr)
+        internal static bool IsNotMarried(FamilyRecord mr)
         {
             return mr.NotMarried;
         }
@@ -1692,7 +1692,7 @@ namespace Genealogy10
             association.Role = role;
         }
 
-        internal static string GetLinkRole(AnimationRecord ar)
+        internal static string GetLinkRole(RoleRecord ar)
         {
             return ar.Role;
         }
@@ -1802,7 +1802,7 @@ namespace Genealogy10
             return cr.Content;
         }
 
-        internal static bool IsImagePrimary(ItemRecord ir)
+        internal static bool IsImagePrimary(PictureRelationRecord ir)
         {
             return ir.IsPrimary;
         }

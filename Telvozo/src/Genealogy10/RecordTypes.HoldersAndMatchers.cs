@@ -118,17 +118,17 @@ namespace Genealogy10
 
       internal static int ReadFamilyRecordBTl(object a)
       {
-        return ((GroupRecord)a).Id;
+        return ((ImagePathRecord)a).Id;
       }
 
       internal static int ReadFileRecordTo(object a)
       {
-        return ((ItemRecord)a).Id;
+        return ((PictureRelationRecord)a).Id;
       }
 
       internal static int ReadFamilyRecordCTm(object a)
       {
-        return ((HandleRecord)a).Id;
+        return ((PersonCategoryRecord)a).Id;
       }
 
       /// <summary>
@@ -182,12 +182,12 @@ namespace Genealogy10
 
       internal static int ReadTypeRecordBRj(object a)
       {
-        return ((Citation2)a).MarriageRecordId;
+        return ((FamilyRecord)a).MarriageRecordId;
       }
 
       internal static int ReadRecordCUi(object a)
       {
-        return ((Baptism)a).IDNR;
+        return ((SurnameRecord)a).IDNR;
       }
 
       internal static int ReadEntryRecordUl(object a)
@@ -197,7 +197,7 @@ namespace Genealogy10
 
       internal static int ReadRecordDRu(object a)
       {
-        return ((Grouping)a).SourceId;
+        return ((SourceRecord)a).SourceId;
       }
 
       internal static int ReadTypeCodeRecordSe(object a)
@@ -212,12 +212,12 @@ namespace Genealogy10
 
       internal static int ReadRecordFSj(object a)
       {
-        return ((AbilityRecord)a).ToDoId;
+        return ((ToDoRecord)a).ToDoId;
       }
 
       internal static int ReadRecordGSt(object a)
       {
-        return ((BundleRecord)a).LinkId;
+        return ((LocalityRecord)a).LinkId;
       }
 
       internal static int ReadRecordHSv(object a)
@@ -232,7 +232,7 @@ namespace Genealogy10
 
       internal static int ReadRecordJVi(object a)
       {
-        return ((FactEntry)a).IDMS;
+        return ((MaritalStatusRecord)a).IDMS;
       }
 
       internal static int ReadRecordKUj(object a)
@@ -242,7 +242,7 @@ namespace Genealogy10
 
       internal static int ReadRecordLRt(object a)
       {
-        return ((AnimationRecord)a).ParticipantId;
+        return ((RoleRecord)a).ParticipantId;
       }
 
       internal static int ReadKindRecordUw(object a)
@@ -251,16 +251,16 @@ namespace Genealogy10
       }
 
       /// <summary>
-      /// Grouping has two readers: this one returns ArchiveId, and ReadRecordDRu returns SourceId.
+      /// SourceRecord has two readers: this one returns ArchiveId, and ReadRecordDRu returns SourceId.
       /// </summary>
       internal static int ReadRecordDSa(object a)
       {
-        return ((Grouping)a).ArchiveId;
+        return ((SourceRecord)a).ArchiveId;
       }
 
       internal static int ReadRecordFSr(object a)
       {
-        return ((AbilityRecord)a).ArchiveRefId;
+        return ((ToDoRecord)a).ArchiveRefId;
       }
 
       /// <summary>
@@ -273,7 +273,7 @@ namespace Genealogy10
 
       internal static object ReadFileName(object a)
       {
-        return ((ItemRecord)a).FileName;
+        return ((PictureRelationRecord)a).FileName;
       }
 
       /// <summary>
@@ -287,7 +287,7 @@ namespace Genealogy10
 
       internal static object ReadFileRecordTs(object a)
       {
-        return ((ItemRecord)a).SoundName;
+        return ((PictureRelationRecord)a).SoundName;
       }
 
       internal static bool ReadIsFamily(object a)
@@ -355,7 +355,7 @@ namespace Genealogy10
 
     sealed class ImportState
     {
-      public Citation2 Citation;
+      public FamilyRecord Citation;
       internal static ImportState cachedInstance;
       public ImportState() {
         Bootstrapper.cwdq();
@@ -663,7 +663,7 @@ namespace Genealogy10
       public GenotypeMatcher() {
         EnsureGenotypeInitialized();
       }
-      internal bool MatchesGenotype(ItemRecord r)
+      internal bool MatchesGenotype(PictureRelationRecord r)
       {
         // This uses the same pairing as PositionMatcher: OwnerId against Position and TypeCode
         // against Genotype, so a Genotype outside 0 to 255 never matches.
@@ -687,12 +687,12 @@ namespace Genealogy10
 
       internal static int ReadFileRecordTp(object a)
       {
-        return ((ItemRecord)a).OwnerId;
+        return ((PictureRelationRecord)a).OwnerId;
       }
 
       internal static byte ReadFileRecordTq(object a)
       {
-        return ((ItemRecord)a).TypeCode;
+        return ((PictureRelationRecord)a).TypeCode;
       }
     }
   }

@@ -5,16 +5,16 @@ using System.Linq;
 namespace Genealogy10 {
 	internal partial class RecordTypes {
 		private static void ImportMediaFiles() {
-			List<Tuple<int, string, ItemRecord, int>> files = new List<Tuple<int, string, ItemRecord, int>>();
+			List<Tuple<int, string, PictureRelationRecord, int>> files = new List<Tuple<int, string, PictureRelationRecord, int>>();
 			files.AddRange(ItemsById.Values.Where(DelegateCache.FuncParsers.IsNotLinkedBfi).Select(DelegateCache.FuncParsers.TupleBfi));
 			files.AddRange(ItemsById.Values.Where(DelegateCache.FuncParsers.IsNotUnlinkedBfi).Select(DelegateCache.FuncParsers.TupleBfiAlt));
 			// Files come from two filters over the same items, so one file can appear twice;
 			// keeping only the first tuple per (folder id, file name) pair imports each file once.
-			using (IEnumerator<Tuple<int, string, ItemRecord, int>> enumerator = Core.Linq.SequenceExtensions.DistinctBy<Tuple<int, string, ItemRecord, int>, Tuple<int, string>>(files, DelegateCache.FuncParsers.TupleToPairItems).GetEnumerator()) {
+			using (IEnumerator<Tuple<int, string, PictureRelationRecord, int>> enumerator = Core.Linq.SequenceExtensions.DistinctBy<Tuple<int, string, PictureRelationRecord, int>, Tuple<int, string>>(files, DelegateCache.FuncParsers.TupleToPairItems).GetEnumerator()) {
 				while (MoveNextEnumerator(enumerator)) {
-					Tuple<int, string, ItemRecord, int> entry = enumerator.Current;
-					ItemRecord item = entry.Item3;
-					GroupRecord folder;
+					Tuple<int, string, PictureRelationRecord, int> entry = enumerator.Current;
+					PictureRelationRecord item = entry.Item3;
+					ImagePathRecord folder;
 					// Files whose folder id has no folder record are skipped; a folder record that
 					// exists but is null still goes on, with an empty path.
 					if (!FileRecords.TryGetValue(entry.Item1, out folder)) {
@@ -66,7 +66,7 @@ namespace Genealogy10 {
 			}
 		}
 		private static void ImportFamilies() {
-			foreach (Citation2 family in FamilyUnits.Values) {
+			foreach (FamilyRecord family in FamilyUnits.Values) {
 				ImportState state = new ImportState();
 				state.Citation = family;
 				// A family with neither spouse id set is skipped; no placeholder couple is made
@@ -89,7 +89,7 @@ namespace Genealogy10 {
 				// Marriage is the default; only the three recognised fact texts change it, and any
 				// other text keeps Marriage.
 				Telvozo.MyFamilyTree.SpouseRelationshipType relationship = Telvozo.MyFamilyTree.SpouseRelationshipType.Marriage;
-				FactEntry relationshipFact;
+				MaritalStatusRecord relationshipFact;
 				if (FactRecords.TryGetValue(GetMarriageCountC(family), out relationshipFact)) {
 					string relationshipText = (string)GetMarriageItem(relationshipFact);
 					if (AreStringsEqual(relationshipText, GetResourceString(105814))) {
@@ -156,7 +156,7 @@ namespace Genealogy10 {
 				// atrg derives a status from the facts; a recognised status fact text below
 				// overrides it, and any other text keeps the derived value.
 				FileIo2.FamilyTreeWriter.atrg(facts, IsNotMarried(family), false, null, out status);
-				FactEntry statusFact;
+				MaritalStatusRecord statusFact;
 				// The lookup key is the same one used for the relationship type above, so one fact
 				// record can set both type and status.
 				if (FactRecords.TryGetValue(GetMarriageCountC(family), out statusFact)) {

@@ -132,7 +132,7 @@ namespace Genealogy10
         /// Marital-status label row keyed by IDMS. MarStatus holds the status text as a plain
         /// string.
         /// </summary>
-        internal class FactEntry
+        internal class MaritalStatusRecord
         {
             [DbField("IDMS")]
             public int IDMS
@@ -162,17 +162,17 @@ namespace Genealogy10
 
             public static System.Func<RecordTypes.AddressRecord, RecordTypes.AddressRecord> BffSelf;
 
-            public static System.Func<RecordTypes.GroupRecord, int> BfgKey;
+            public static System.Func<RecordTypes.ImagePathRecord, int> BfgKey;
 
-            public static System.Func<RecordTypes.GroupRecord, RecordTypes.GroupRecord> BfgSelf;
+            public static System.Func<RecordTypes.ImagePathRecord, RecordTypes.ImagePathRecord> BfgSelf;
 
-            public static System.Func<RecordTypes.ItemRecord, int> BfiKey;
+            public static System.Func<RecordTypes.PictureRelationRecord, int> BfiKey;
 
-            public static System.Func<RecordTypes.ItemRecord, RecordTypes.ItemRecord> BfiSelf;
+            public static System.Func<RecordTypes.PictureRelationRecord, RecordTypes.PictureRelationRecord> BfiSelf;
 
-            public static System.Func<RecordTypes.HandleRecord, int> BfhKey;
+            public static System.Func<RecordTypes.PersonCategoryRecord, int> BfhKey;
 
-            public static System.Func<RecordTypes.HandleRecord, RecordTypes.HandleRecord> BfhSelf;
+            public static System.Func<RecordTypes.PersonCategoryRecord, RecordTypes.PersonCategoryRecord> BfhSelf;
 
             public static System.Func<RecordTypes.EventEntry, int> BflKey;
 
@@ -214,17 +214,17 @@ namespace Genealogy10
 
             public static System.Func<RecordTypes.PlaceRecord, RecordTypes.PlaceRecord> BewSelf;
 
-            public static System.Func<RecordTypes.Citation2, int> BevKey;
+            public static System.Func<RecordTypes.FamilyRecord, int> BevKey;
 
-            public static System.Func<RecordTypes.Citation2, RecordTypes.Citation2> BevSelf;
+            public static System.Func<RecordTypes.FamilyRecord, RecordTypes.FamilyRecord> BevSelf;
 
-            public static System.Func<RecordTypes.FactEntry, int> MarriageKey;
+            public static System.Func<RecordTypes.MaritalStatusRecord, int> MarriageKey;
 
-            public static System.Func<RecordTypes.FactEntry, RecordTypes.FactEntry> MarriageSelf;
+            public static System.Func<RecordTypes.MaritalStatusRecord, RecordTypes.MaritalStatusRecord> MarriageSelf;
 
-            public static System.Func<RecordTypes.Baptism, int> BfmKey;
+            public static System.Func<RecordTypes.SurnameRecord, int> BfmKey;
 
-            public static System.Func<RecordTypes.Baptism, RecordTypes.Baptism> BfmSelf;
+            public static System.Func<RecordTypes.SurnameRecord, RecordTypes.SurnameRecord> BfmSelf;
 
             public static System.Func<RecordTypes.NameRecord, int> BfoKey;
 
@@ -234,13 +234,13 @@ namespace Genealogy10
 
             public static System.Func<RecordTypes.GivenNameRecord, RecordTypes.GivenNameRecord> BfnSelf;
 
-            public static System.Func<RecordTypes.AnimationRecord, int> BexKey;
+            public static System.Func<RecordTypes.RoleRecord, int> BexKey;
 
-            public static System.Func<RecordTypes.AnimationRecord, RecordTypes.AnimationRecord> BexSelf;
+            public static System.Func<RecordTypes.RoleRecord, RecordTypes.RoleRecord> BexSelf;
 
-            public static System.Func<RecordTypes.Grouping, int> BeyKey;
+            public static System.Func<RecordTypes.SourceRecord, int> BeyKey;
 
-            public static System.Func<RecordTypes.Grouping, RecordTypes.Grouping> BeySelf;
+            public static System.Func<RecordTypes.SourceRecord, RecordTypes.SourceRecord> BeySelf;
 
             public static System.Func<RecordTypes.CitationRecord, int> BezKey;
 
@@ -250,13 +250,13 @@ namespace Genealogy10
 
             public static System.Func<RecordTypes.CategoryRecord, RecordTypes.CategoryRecord> BfpSelf;
 
-            public static System.Func<RecordTypes.AbilityRecord, int> BfaKey;
+            public static System.Func<RecordTypes.ToDoRecord, int> BfaKey;
 
-            public static System.Func<RecordTypes.AbilityRecord, RecordTypes.AbilityRecord> BfaSelf;
+            public static System.Func<RecordTypes.ToDoRecord, RecordTypes.ToDoRecord> BfaSelf;
 
-            public static System.Func<RecordTypes.BundleRecord, int> BfbKey;
+            public static System.Func<RecordTypes.LocalityRecord, int> BfbKey;
 
-            public static System.Func<RecordTypes.BundleRecord, RecordTypes.BundleRecord> BfbSelf;
+            public static System.Func<RecordTypes.LocalityRecord, RecordTypes.LocalityRecord> BfbSelf;
 
             public static System.Func<RecordTypes.Address3, int> BfcKey;
 
@@ -276,17 +276,17 @@ namespace Genealogy10
 
             public static System.Func<RecordTypes.AddressRecord, RecordTypes.AddressRecord> BffSelfAlt;
 
-            public static System.Func<RecordTypes.GroupRecord, int> BfgKeyAlt;
+            public static System.Func<RecordTypes.ImagePathRecord, int> BfgKeyAlt;
 
-            public static System.Func<RecordTypes.GroupRecord, RecordTypes.GroupRecord> BfgSelfAlt;
+            public static System.Func<RecordTypes.ImagePathRecord, RecordTypes.ImagePathRecord> BfgSelfAlt;
 
-            public static System.Func<RecordTypes.ItemRecord, int> BfiKeyAlt;
+            public static System.Func<RecordTypes.PictureRelationRecord, int> BfiKeyAlt;
 
-            public static System.Func<RecordTypes.ItemRecord, RecordTypes.ItemRecord> BfiSelfAlt;
+            public static System.Func<RecordTypes.PictureRelationRecord, RecordTypes.PictureRelationRecord> BfiSelfAlt;
 
-            public static System.Func<RecordTypes.HandleRecord, int> BfhKeyAlt;
+            public static System.Func<RecordTypes.PersonCategoryRecord, int> BfhKeyAlt;
 
-            public static System.Func<RecordTypes.HandleRecord, RecordTypes.HandleRecord> BfhSelfAlt;
+            public static System.Func<RecordTypes.PersonCategoryRecord, RecordTypes.PersonCategoryRecord> BfhSelfAlt;
 
             public static System.Func<RecordTypes.EventEntry, int> BflKeyAlt;
 
@@ -328,17 +328,17 @@ namespace Genealogy10
 
             public static System.Func<RecordTypes.PlaceRecord, RecordTypes.PlaceRecord> BewSelfAlt;
 
-            public static System.Func<RecordTypes.Citation2, int> BevKeyAlt;
+            public static System.Func<RecordTypes.FamilyRecord, int> BevKeyAlt;
 
-            public static System.Func<RecordTypes.Citation2, RecordTypes.Citation2> BevSelfAlt;
+            public static System.Func<RecordTypes.FamilyRecord, RecordTypes.FamilyRecord> BevSelfAlt;
 
-            public static System.Func<RecordTypes.FactEntry, int> MarriageKeyAlt;
+            public static System.Func<RecordTypes.MaritalStatusRecord, int> MarriageKeyAlt;
 
-            public static System.Func<RecordTypes.FactEntry, RecordTypes.FactEntry> MarriageSelfAlt;
+            public static System.Func<RecordTypes.MaritalStatusRecord, RecordTypes.MaritalStatusRecord> MarriageSelfAlt;
 
-            public static System.Func<RecordTypes.Baptism, int> BfmKeyAlt;
+            public static System.Func<RecordTypes.SurnameRecord, int> BfmKeyAlt;
 
-            public static System.Func<RecordTypes.Baptism, RecordTypes.Baptism> BfmSelfAlt;
+            public static System.Func<RecordTypes.SurnameRecord, RecordTypes.SurnameRecord> BfmSelfAlt;
 
             public static System.Func<RecordTypes.NameRecord, int> BfoKeyAlt;
 
@@ -348,13 +348,13 @@ namespace Genealogy10
 
             public static System.Func<RecordTypes.GivenNameRecord, RecordTypes.GivenNameRecord> BfnSelfAlt;
 
-            public static System.Func<RecordTypes.AnimationRecord, int> BexKeyAlt;
+            public static System.Func<RecordTypes.RoleRecord, int> BexKeyAlt;
 
-            public static System.Func<RecordTypes.AnimationRecord, RecordTypes.AnimationRecord> BexSelfAlt;
+            public static System.Func<RecordTypes.RoleRecord, RecordTypes.RoleRecord> BexSelfAlt;
 
-            public static System.Func<RecordTypes.Grouping, int> BeyKeyAlt;
+            public static System.Func<RecordTypes.SourceRecord, int> BeyKeyAlt;
 
-            public static System.Func<RecordTypes.Grouping, RecordTypes.Grouping> BeySelfAlt;
+            public static System.Func<RecordTypes.SourceRecord, RecordTypes.SourceRecord> BeySelfAlt;
 
             public static System.Func<RecordTypes.CitationRecord, int> BezKeyAlt;
 
@@ -364,13 +364,13 @@ namespace Genealogy10
 
             public static System.Func<RecordTypes.CategoryRecord, RecordTypes.CategoryRecord> BfpSelfAlt;
 
-            public static System.Func<RecordTypes.AbilityRecord, int> BfaKeyAlt;
+            public static System.Func<RecordTypes.ToDoRecord, int> BfaKeyAlt;
 
-            public static System.Func<RecordTypes.AbilityRecord, RecordTypes.AbilityRecord> BfaSelfAlt;
+            public static System.Func<RecordTypes.ToDoRecord, RecordTypes.ToDoRecord> BfaSelfAlt;
 
-            public static System.Func<RecordTypes.BundleRecord, int> BfbKeyAlt;
+            public static System.Func<RecordTypes.LocalityRecord, int> BfbKeyAlt;
 
-            public static System.Func<RecordTypes.BundleRecord, RecordTypes.BundleRecord> BfbSelfAlt;
+            public static System.Func<RecordTypes.LocalityRecord, RecordTypes.LocalityRecord> BfbSelfAlt;
 
             public static System.Func<RecordTypes.Address3, int> BfcKeyAlt;
 
@@ -384,9 +384,9 @@ namespace Genealogy10
 
             public static System.Func<RecordTypes.AreaRecord, RecordTypes.AreaRecord> BfrSelfAlt;
 
-            public static System.Func<RecordTypes.Grouping, int> BeyKeyShort;
+            public static System.Func<RecordTypes.SourceRecord, int> BeyKeyShort;
 
-            public static System.Func<RecordTypes.AbilityRecord, int> BfaKeyShort;
+            public static System.Func<RecordTypes.ToDoRecord, int> BfaKeyShort;
 
             public static System.Func<RecordTypes.NameRecord, short> BfoShort;
 
@@ -396,15 +396,15 @@ namespace Genealogy10
             /// </summary>
             public static System.Func<Telvozo.MyFamilyTree.Fact, bool> FactIsFamilyTest;
 
-            public static System.Func<RecordTypes.ItemRecord, bool> BfiHasFileTest;
+            public static System.Func<RecordTypes.PictureRelationRecord, bool> BfiHasFileTest;
 
-            public static System.Func<RecordTypes.ItemRecord, System.Tuple<int, string, RecordTypes.ItemRecord, int>> BfiFileTuple;
+            public static System.Func<RecordTypes.PictureRelationRecord, System.Tuple<int, string, RecordTypes.PictureRelationRecord, int>> BfiFileTuple;
 
-            public static System.Func<RecordTypes.ItemRecord, bool> BfiHasSoundTest;
+            public static System.Func<RecordTypes.PictureRelationRecord, bool> BfiHasSoundTest;
 
-            public static System.Func<RecordTypes.ItemRecord, System.Tuple<int, string, RecordTypes.ItemRecord, int>> BfiSoundTuple;
+            public static System.Func<RecordTypes.PictureRelationRecord, System.Tuple<int, string, RecordTypes.PictureRelationRecord, int>> BfiSoundTuple;
 
-            public static System.Func<System.Tuple<int, string, RecordTypes.ItemRecord, int>, System.Tuple<int, string>> TupleToPair;
+            public static System.Func<System.Tuple<int, string, RecordTypes.PictureRelationRecord, int>, System.Tuple<int, string>> TupleToPair;
 
             public static System.Func<Telvozo.MyFamilyTree.Fact, bool> FactIsFamilyTestAlt;
 
@@ -454,32 +454,32 @@ namespace Genealogy10
                 return r;
             }
 
-            internal int ReadBfgKey(RecordTypes.GroupRecord r)
+            internal int ReadBfgKey(RecordTypes.ImagePathRecord r)
             {
                 return ReadFamilyRecordBTl(r);
             }
 
-            internal RecordTypes.GroupRecord IdentityBfg(RecordTypes.GroupRecord r)
+            internal RecordTypes.ImagePathRecord IdentityBfg(RecordTypes.ImagePathRecord r)
             {
                 return r;
             }
 
-            internal int ReadBfiKey(RecordTypes.ItemRecord r)
+            internal int ReadBfiKey(RecordTypes.PictureRelationRecord r)
             {
                 return ReadFileRecordTo(r);
             }
 
-            internal RecordTypes.ItemRecord IdentityBfi(RecordTypes.ItemRecord r)
+            internal RecordTypes.PictureRelationRecord IdentityBfi(RecordTypes.PictureRelationRecord r)
             {
                 return r;
             }
 
-            internal int ReadBfhKey(RecordTypes.HandleRecord r)
+            internal int ReadBfhKey(RecordTypes.PersonCategoryRecord r)
             {
                 return ReadFamilyRecordCTm(r);
             }
 
-            internal RecordTypes.HandleRecord IdentityBfh(RecordTypes.HandleRecord r)
+            internal RecordTypes.PersonCategoryRecord IdentityBfh(RecordTypes.PersonCategoryRecord r)
             {
                 return r;
             }
@@ -592,12 +592,12 @@ namespace Genealogy10
                 return r;
             }
 
-            internal int ReadBevKey(RecordTypes.Citation2 r)
+            internal int ReadBevKey(RecordTypes.FamilyRecord r)
             {
                 return ReadTypeRecordBRj(r);
             }
 
-            internal RecordTypes.Citation2 IdentityBev(RecordTypes.Citation2 r)
+            internal RecordTypes.FamilyRecord IdentityBev(RecordTypes.FamilyRecord r)
             {
                 return r;
             }
@@ -606,22 +606,22 @@ namespace Genealogy10
             /// Marital-status rows are keyed by IDMS, so a ToDictionary over duplicate IDMS values
             /// throws ArgumentException.
             /// </summary>
-            internal int ReadMarriageKey(RecordTypes.FactEntry r)
+            internal int ReadMarriageKey(RecordTypes.MaritalStatusRecord r)
             {
                 return r.IDMS;
             }
 
-            internal RecordTypes.FactEntry IdentityMarriage(RecordTypes.FactEntry r)
+            internal RecordTypes.MaritalStatusRecord IdentityMarriage(RecordTypes.MaritalStatusRecord r)
             {
                 return r;
             }
 
-            internal int ReadBfmKey(RecordTypes.Baptism r)
+            internal int ReadBfmKey(RecordTypes.SurnameRecord r)
             {
                 return ReadRecordCUi(r);
             }
 
-            internal RecordTypes.Baptism IdentityBfm(RecordTypes.Baptism r)
+            internal RecordTypes.SurnameRecord IdentityBfm(RecordTypes.SurnameRecord r)
             {
                 return r;
             }
@@ -646,22 +646,22 @@ namespace Genealogy10
                 return r;
             }
 
-            internal int ReadBexKey(RecordTypes.AnimationRecord r)
+            internal int ReadBexKey(RecordTypes.RoleRecord r)
             {
                 return r.ParticipantId;
             }
 
-            internal RecordTypes.AnimationRecord IdentityBex(RecordTypes.AnimationRecord r)
+            internal RecordTypes.RoleRecord IdentityBex(RecordTypes.RoleRecord r)
             {
                 return r;
             }
 
-            internal int ReadBeyKey(RecordTypes.Grouping r)
+            internal int ReadBeyKey(RecordTypes.SourceRecord r)
             {
                 return ReadRecordDRu(r);
             }
 
-            internal RecordTypes.Grouping IdentityBey(RecordTypes.Grouping r)
+            internal RecordTypes.SourceRecord IdentityBey(RecordTypes.SourceRecord r)
             {
                 return r;
             }
@@ -686,22 +686,22 @@ namespace Genealogy10
                 return r;
             }
 
-            internal int ReadBfaKey(RecordTypes.AbilityRecord r)
+            internal int ReadBfaKey(RecordTypes.ToDoRecord r)
             {
                 return ReadRecordFSj(r);
             }
 
-            internal RecordTypes.AbilityRecord IdentityBfa(RecordTypes.AbilityRecord r)
+            internal RecordTypes.ToDoRecord IdentityBfa(RecordTypes.ToDoRecord r)
             {
                 return r;
             }
 
-            internal int ReadBfbKey(RecordTypes.BundleRecord r)
+            internal int ReadBfbKey(RecordTypes.LocalityRecord r)
             {
                 return ReadRecordGSt(r);
             }
 
-            internal RecordTypes.BundleRecord IdentityBfb(RecordTypes.BundleRecord r)
+            internal RecordTypes.LocalityRecord IdentityBfb(RecordTypes.LocalityRecord r)
             {
                 return r;
             }
@@ -756,32 +756,32 @@ namespace Genealogy10
                 return r;
             }
 
-            internal int ReadBfgKeyAlt(RecordTypes.GroupRecord r)
+            internal int ReadBfgKeyAlt(RecordTypes.ImagePathRecord r)
             {
                 return ReadFamilyRecordBTl(r);
             }
 
-            internal RecordTypes.GroupRecord IdentityBfgAlt(RecordTypes.GroupRecord r)
+            internal RecordTypes.ImagePathRecord IdentityBfgAlt(RecordTypes.ImagePathRecord r)
             {
                 return r;
             }
 
-            internal int ReadBfiKeyAlt(RecordTypes.ItemRecord r)
+            internal int ReadBfiKeyAlt(RecordTypes.PictureRelationRecord r)
             {
                 return ReadFileRecordTo(r);
             }
 
-            internal RecordTypes.ItemRecord IdentityBfiAlt(RecordTypes.ItemRecord r)
+            internal RecordTypes.PictureRelationRecord IdentityBfiAlt(RecordTypes.PictureRelationRecord r)
             {
                 return r;
             }
 
-            internal int ReadBfhKeyAlt(RecordTypes.HandleRecord r)
+            internal int ReadBfhKeyAlt(RecordTypes.PersonCategoryRecord r)
             {
                 return ReadFamilyRecordCTm(r);
             }
 
-            internal RecordTypes.HandleRecord IdentityBfhAlt(RecordTypes.HandleRecord r)
+            internal RecordTypes.PersonCategoryRecord IdentityBfhAlt(RecordTypes.PersonCategoryRecord r)
             {
                 return r;
             }
@@ -896,12 +896,12 @@ namespace Genealogy10
                 return r;
             }
 
-            internal int ReadBevKeyAlt(RecordTypes.Citation2 r)
+            internal int ReadBevKeyAlt(RecordTypes.FamilyRecord r)
             {
                 return ReadTypeRecordBRj(r);
             }
 
-            internal RecordTypes.Citation2 IdentityBevAlt(RecordTypes.Citation2 r)
+            internal RecordTypes.FamilyRecord IdentityBevAlt(RecordTypes.FamilyRecord r)
             {
                 return r;
             }
@@ -909,22 +909,22 @@ namespace Genealogy10
             /// <summary>
             /// Keys through ReadRecordJVi, while ReadMarriageKey reads IDMS directly.
             /// </summary>
-            internal int ReadMarriageKeyAlt(RecordTypes.FactEntry r)
+            internal int ReadMarriageKeyAlt(RecordTypes.MaritalStatusRecord r)
             {
                 return ReadRecordJVi(r);
             }
 
-            internal RecordTypes.FactEntry IdentityMarriageAlt(RecordTypes.FactEntry r)
+            internal RecordTypes.MaritalStatusRecord IdentityMarriageAlt(RecordTypes.MaritalStatusRecord r)
             {
                 return r;
             }
 
-            internal int ReadBfmKeyAlt(RecordTypes.Baptism r)
+            internal int ReadBfmKeyAlt(RecordTypes.SurnameRecord r)
             {
                 return ReadRecordCUi(r);
             }
 
-            internal RecordTypes.Baptism IdentityBfmAlt(RecordTypes.Baptism r)
+            internal RecordTypes.SurnameRecord IdentityBfmAlt(RecordTypes.SurnameRecord r)
             {
                 return r;
             }
@@ -958,22 +958,22 @@ namespace Genealogy10
             /// <summary>
             /// Keys through ReadRecordLRt, while ReadBexKey reads ParticipantId directly.
             /// </summary>
-            internal int ReadBexKeyAlt(RecordTypes.AnimationRecord r)
+            internal int ReadBexKeyAlt(RecordTypes.RoleRecord r)
             {
                 return ReadRecordLRt(r);
             }
 
-            internal RecordTypes.AnimationRecord IdentityBexAlt(RecordTypes.AnimationRecord r)
+            internal RecordTypes.RoleRecord IdentityBexAlt(RecordTypes.RoleRecord r)
             {
                 return r;
             }
 
-            internal int ReadBeyKeyAlt(RecordTypes.Grouping r)
+            internal int ReadBeyKeyAlt(RecordTypes.SourceRecord r)
             {
                 return ReadRecordDRu(r);
             }
 
-            internal RecordTypes.Grouping IdentityBeyAlt(RecordTypes.Grouping r)
+            internal RecordTypes.SourceRecord IdentityBeyAlt(RecordTypes.SourceRecord r)
             {
                 return r;
             }
@@ -998,12 +998,12 @@ namespace Genealogy10
                 return r;
             }
 
-            internal int ReadBfaKeyAlt(RecordTypes.AbilityRecord r)
+            internal int ReadBfaKeyAlt(RecordTypes.ToDoRecord r)
             {
                 return ReadRecordFSj(r);
             }
 
-            internal RecordTypes.AbilityRecord IdentityBfaAlt(RecordTypes.AbilityRecord r)
+            internal RecordTypes.ToDoRecord IdentityBfaAlt(RecordTypes.ToDoRecord r)
             {
                 return r;
             }
@@ -1011,12 +1011,12 @@ namespace Genealogy10
             /// <summary>
             /// Keys on LinkId directly, while ReadBfbKey uses ReadRecordGSt.
             /// </summary>
-            internal int ReadBfbKeyAlt(RecordTypes.BundleRecord r)
+            internal int ReadBfbKeyAlt(RecordTypes.LocalityRecord r)
             {
                 return r.LinkId;
             }
 
-            internal RecordTypes.BundleRecord IdentityBfbAlt(RecordTypes.BundleRecord r)
+            internal RecordTypes.LocalityRecord IdentityBfbAlt(RecordTypes.LocalityRecord r)
             {
                 return r;
             }
@@ -1061,7 +1061,7 @@ namespace Genealogy10
             /// Returns an int key from ReadRecordDSa, a different reader from the one ReadBeyKey
             /// uses. It backs BeyKeyShort.
             /// </summary>
-            internal int CompareBey(RecordTypes.Grouping s)
+            internal int CompareBey(RecordTypes.SourceRecord s)
             {
                 return ReadRecordDSa(s);
             }
@@ -1070,7 +1070,7 @@ namespace Genealogy10
             /// Returns an int key from ReadRecordFSr, a different reader from the one ReadBfaKey
             /// uses. It backs BfaKeyShort.
             /// </summary>
-            internal int CompareBfa(RecordTypes.AbilityRecord s)
+            internal int CompareBfa(RecordTypes.ToDoRecord s)
             {
                 return ReadRecordFSr(s);
             }
@@ -1095,7 +1095,7 @@ namespace Genealogy10
             /// True when the item has a non-blank file name, so only rows that carry a picture file
             /// are passed on to TupleBfi.
             /// </summary>
-            internal bool IsNotLinkedBfi(RecordTypes.ItemRecord i)
+            internal bool IsNotLinkedBfi(RecordTypes.PictureRelationRecord i)
             {
                 return !IsBlank(ReadFileName(i));
             }
@@ -1104,16 +1104,16 @@ namespace Genealogy10
             /// Tags picture entries with 1 in Item4. TupleBfiAlt tags sound entries with 2, so
             /// later stages can tell the two media kinds apart after they are merged into one list.
             /// </summary>
-            internal System.Tuple<int, string, RecordTypes.ItemRecord, int> TupleBfi(RecordTypes.ItemRecord t)
+            internal System.Tuple<int, string, RecordTypes.PictureRelationRecord, int> TupleBfi(RecordTypes.PictureRelationRecord t)
             {
-                return System.Tuple.Create<int, string, RecordTypes.ItemRecord, int>(t.PictureId, t.FileName, t, 1);
+                return System.Tuple.Create<int, string, RecordTypes.PictureRelationRecord, int>(t.PictureId, t.FileName, t, 1);
             }
 
             /// <summary>
             /// True when the item has a non-blank value from ReadFileRecordTs. This is the
             /// sound-side filter that pairs with TupleBfiAlt.
             /// </summary>
-            internal bool IsNotUnlinkedBfi(RecordTypes.ItemRecord i)
+            internal bool IsNotUnlinkedBfi(RecordTypes.PictureRelationRecord i)
             {
                 return !IsBlank(ReadFileRecordTs(i));
             }
@@ -1121,9 +1121,9 @@ namespace Genealogy10
             /// <summary>
             /// Builds the sound counterpart of TupleBfi from SoundId and SoundName, tagged with 2.
             /// </summary>
-            internal System.Tuple<int, string, RecordTypes.ItemRecord, int> TupleBfiAlt(RecordTypes.ItemRecord t)
+            internal System.Tuple<int, string, RecordTypes.PictureRelationRecord, int> TupleBfiAlt(RecordTypes.PictureRelationRecord t)
             {
-                return System.Tuple.Create<int, string, RecordTypes.ItemRecord, int>(t.SoundId, t.SoundName, t, 2);
+                return System.Tuple.Create<int, string, RecordTypes.PictureRelationRecord, int>(t.SoundId, t.SoundName, t, 2);
             }
 
             /// <summary>
@@ -1131,7 +1131,7 @@ namespace Genealogy10
             /// and sounds that share an id and a name therefore become indistinguishable at this
             /// point.
             /// </summary>
-            internal System.Tuple<int, string> TupleToPairItems(System.Tuple<int, string, RecordTypes.ItemRecord, int> t)
+            internal System.Tuple<int, string> TupleToPairItems(System.Tuple<int, string, RecordTypes.PictureRelationRecord, int> t)
             {
                 return System.Tuple.Create<int, string>(t.Item1, t.Item2);
             }

@@ -157,7 +157,7 @@ namespace Genealogy10
 						.ToList();
 					foreach (NameRecord nameRecord in nameRecords)
 					{
-						Baptism surnameRecord;
+						SurnameRecord surnameRecord;
 						GivenNameRecord givenRecord;
 						// Either lookup may miss; a missing surname or given-name record then
 						// passes null to LoadTaskById instead of failing.

@@ -246,7 +246,7 @@ namespace Genealogy10 {
         /// Family record holding the marriage and sealing data, with links to the husband, wife,
         /// place and source by numeric id.
         /// </summary>
-        internal class Citation2 {
+        internal class FamilyRecord {
             int id;
 
             [DbField(new String[] { "ID" })]
@@ -390,12 +390,12 @@ namespace Genealogy10 {
             /// Returns null when no family is set and throws InvalidCastException if the slot holds
             /// another type.
             /// </summary>
-            internal static Citation2 CurrentFamily() => (Citation2)currentFamily;
+            internal static FamilyRecord CurrentFamily() => (FamilyRecord)currentFamily;
 
             /// <summary>
             /// Runs the same start-up check as PersonRecord before the family's fields are filled.
             /// </summary>
-            public Citation2() {
+            public FamilyRecord() {
                 InitializeFamilies();
             }
 

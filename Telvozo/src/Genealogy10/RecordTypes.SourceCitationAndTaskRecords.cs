@@ -79,7 +79,7 @@ namespace Genealogy10
 		/// A participant's role row: the IDRO key and a free-text role stored as a plain string
 		/// rather than a TextValue.
 		/// </summary>
-		internal class AnimationRecord
+		internal class RoleRecord
 		{
 			private int participantId;
 			private string role;
@@ -115,7 +115,7 @@ namespace Genealogy10
 			/// Calls the startup hook directly rather than through a shared initializer like the
 			/// other record types do.
 			/// </summary>
-			public AnimationRecord()
+			public RoleRecord()
 			{
 				Startup.Bootstrapper.cwdq();
 			}
@@ -129,9 +129,9 @@ namespace Genealogy10
 			/// The unboxing cast returns null when IsParticipantCacheEmpty is true; callers should
 			/// check that first.
 			/// </summary>
-			internal static AnimationRecord GetParticipant()
+			internal static RoleRecord GetParticipant()
 			{
-				return (AnimationRecord)participantCache;
+				return (RoleRecord)participantCache;
 			}
 		}
 
@@ -139,7 +139,7 @@ namespace Genealogy10
 		/// A source row keyed by IDSR, holding name, author, publisher, text, note, archive link
 		/// and filing details.
 		/// </summary>
-		internal class Grouping
+		internal class SourceRecord
 		{
 			private int sourceId;
 			private TextValue srcName;
@@ -291,7 +291,7 @@ namespace Genealogy10
 				}
 			}
 
-			public Grouping()
+			public SourceRecord()
 			{
 				InitializeSourceShared();
 			}
@@ -303,11 +303,11 @@ namespace Genealogy10
 
 			/// <summary>
 			/// Returns null while the cache is empty and throws if it holds anything other than a
-			/// Grouping.
+			/// SourceRecord.
 			/// </summary>
-			internal static Grouping GetSource()
+			internal static SourceRecord GetSource()
 			{
-				return (Grouping)sharedCache;
+				return (SourceRecord)sharedCache;
 			}
 
 			internal static void InitializeSourceShared()
@@ -512,7 +512,7 @@ namespace Genealogy10
 		/// <summary>
 		/// A research to-do row with opened, reminder and closed dates, status and priority.
 		/// </summary>
-		internal class AbilityRecord
+		internal class ToDoRecord
 		{
 			private int toDoId;
 			private byte toDoType;
@@ -736,7 +736,7 @@ namespace Genealogy10
 				}
 			}
 
-			public AbilityRecord()
+			public ToDoRecord()
 			{
 				InitializeToDoShared();
 			}
@@ -746,9 +746,9 @@ namespace Genealogy10
 				return toDoCache == null;
 			}
 
-			internal static AbilityRecord GetToDo()
+			internal static ToDoRecord GetToDo()
 			{
-				return (AbilityRecord)toDoCache;
+				return (ToDoRecord)toDoCache;
 			}
 
 			internal static void InitializeToDoShared()
@@ -760,7 +760,7 @@ namespace Genealogy10
 		/// <summary>
 		/// A locality row keyed by IDTL, the same column a to-do task uses for its link.
 		/// </summary>
-		internal class BundleRecord
+		internal class LocalityRecord
 		{
 			private int linkId;
 			private TextValue locality;
@@ -796,7 +796,7 @@ namespace Genealogy10
 			/// Like the role record, runs the startup hook inline instead of via a shared
 			/// initializer.
 			/// </summary>
-			public BundleRecord()
+			public LocalityRecord()
 			{
 				Startup.Bootstrapper.cwdq();
 			}
@@ -810,9 +810,9 @@ namespace Genealogy10
 			/// Returns null until something fills localityCache; the cast throws on a mismatched
 			/// type.
 			/// </summary>
-			internal static BundleRecord GetLocality()
+			internal static LocalityRecord GetLocality()
 			{
-				return (BundleRecord)localityCache;
+				return (LocalityRecord)localityCache;
 			}
 		}
 

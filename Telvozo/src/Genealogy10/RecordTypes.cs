@@ -40,9 +40,9 @@ namespace Genealogy10
 		/// LoadTables replaces this table with a new dictionary instead of clearing it. Code
 		/// holding the old reference keeps seeing the old rows.
 		/// </summary>
-		private static Dictionary<int, ItemRecord> ItemsById;
+		private static Dictionary<int, PictureRelationRecord> ItemsById;
 
-		private static Dictionary<int, HandleRecord> HandlesById;
+		private static Dictionary<int, PersonCategoryRecord> HandlesById;
 
 		private static Dictionary<int, EventEntry> EventRecords;
 
@@ -58,7 +58,7 @@ namespace Genealogy10
 
 		private static Dictionary<int, AddressRecord> AddressRecords;
 
-		private static Dictionary<int, GroupRecord> FileRecords;
+		private static Dictionary<int, ImagePathRecord> FileRecords;
 
 		private static Dictionary<string, ClassRecord> ClassRecordsByName;
 
@@ -68,23 +68,23 @@ namespace Genealogy10
 
 		private static Dictionary<int, PlaceRecord> MapsById;
 
-		private static Dictionary<int, Citation2> FamilyUnits;
+		private static Dictionary<int, FamilyRecord> FamilyUnits;
 
-		private static Dictionary<int, FactEntry> FactRecords;
+		private static Dictionary<int, MaritalStatusRecord> FactRecords;
 
-		private static Dictionary<int, Baptism> MetricsById;
+		private static Dictionary<int, SurnameRecord> MetricsById;
 
 		private static Dictionary<int, NameRecord> NameRecords;
 
 		private static Dictionary<int, GivenNameRecord> MessagesById;
 
-		private static Dictionary<int, AnimationRecord> AnimationsById;
+		private static Dictionary<int, RoleRecord> AnimationsById;
 
-		private static Dictionary<int, Grouping> ScalesById;
+		private static Dictionary<int, SourceRecord> ScalesById;
 
-		private static Dictionary<int, AbilityRecord> AbilitiesById;
+		private static Dictionary<int, ToDoRecord> AbilitiesById;
 
-		private static Dictionary<int, BundleRecord> BundlesById;
+		private static Dictionary<int, LocalityRecord> BundlesById;
 
 		private static Dictionary<int, Address3> CodesById;
 
@@ -204,9 +204,9 @@ namespace Genealogy10
 				// duplicate id. One repeated key in a table therefore stops the whole load at that
 				// table.
 				AddressRecords = reader.GetRows<AddressRecord>((string)GetResourceString(104724), default(MappingMode)).ToDictionary(cache.ReadBffKey, cache.IdentityBff);
-				FileRecords = reader.GetRows<GroupRecord>((string)GetResourceString(104738), default(MappingMode)).ToDictionary(cache.ReadBfgKey, cache.IdentityBfg);
-				ItemsById = reader.GetRows<ItemRecord>(StringTable.GetString(104752), default(MappingMode)).ToDictionary(cache.ReadBfiKey, cache.IdentityBfi);
-				HandlesById = reader.GetRows<HandleRecord>((string)GetResourceString(104766), default(MappingMode)).ToDictionary(cache.ReadBfhKey, cache.IdentityBfh);
+				FileRecords = reader.GetRows<ImagePathRecord>((string)GetResourceString(104738), default(MappingMode)).ToDictionary(cache.ReadBfgKey, cache.IdentityBfg);
+				ItemsById = reader.GetRows<PictureRelationRecord>(StringTable.GetString(104752), default(MappingMode)).ToDictionary(cache.ReadBfiKey, cache.IdentityBfi);
+				HandlesById = reader.GetRows<PersonCategoryRecord>((string)GetResourceString(104766), default(MappingMode)).ToDictionary(cache.ReadBfhKey, cache.IdentityBfh);
 				EventRecords = reader.GetRows<EventEntry>((string)GetResourceString(104780), default(MappingMode)).ToDictionary(cache.ReadBflKey, cache.IdentityBfl);
 				KeysById = reader.GetRows<ChildRecord>((string)GetResourceString(104794), default(MappingMode)).ToDictionary(cache.ReadBfkKey, cache.IdentityBfk);
 				CodeRecords = reader.GetRows<CodeRecord>((string)GetResourceString(104808), default(MappingMode)).ToDictionary(cache.ReadBfdKey, cache.IdentityBfd);
@@ -220,17 +220,17 @@ namespace Genealogy10
 				PersonRecords = reader.GetRows<PersonRecord>((string)GetResourceString(104878), default(MappingMode)).ToDictionary(cache.ReadBeuKey, cache.IdentityBeu);
 				EventsById = reader.GetRows<EventRecord>((string)GetResourceString(104892), default(MappingMode)).ToDictionary(cache.ReadFactValueKey, cache.IdentityFactValue);
 				MapsById = reader.GetRows<PlaceRecord>((string)GetResourceString(104906), default(MappingMode)).ToDictionary(cache.ReadBewKey, cache.IdentityBew);
-				FamilyUnits = reader.GetRows<Citation2>((string)GetResourceString(104920), default(MappingMode)).ToDictionary(cache.ReadBevKey, cache.IdentityBev);
-				FactRecords = reader.GetRows<FactEntry>((string)GetResourceString(104934), default(MappingMode)).ToDictionary(cache.ReadMarriageKey, cache.IdentityMarriage);
-				MetricsById = reader.GetRows<Baptism>(StringTable.GetString(104948), default(MappingMode)).ToDictionary(cache.ReadBfmKey, cache.IdentityBfm);
+				FamilyUnits = reader.GetRows<FamilyRecord>((string)GetResourceString(104920), default(MappingMode)).ToDictionary(cache.ReadBevKey, cache.IdentityBev);
+				FactRecords = reader.GetRows<MaritalStatusRecord>((string)GetResourceString(104934), default(MappingMode)).ToDictionary(cache.ReadMarriageKey, cache.IdentityMarriage);
+				MetricsById = reader.GetRows<SurnameRecord>(StringTable.GetString(104948), default(MappingMode)).ToDictionary(cache.ReadBfmKey, cache.IdentityBfm);
 				NameRecords = reader.GetRows<NameRecord>((string)GetResourceString(104962), default(MappingMode)).ToDictionary(cache.ReadBfoKey, cache.IdentityBfo);
 				MessagesById = reader.GetRows<GivenNameRecord>((string)GetResourceString(104976), default(MappingMode)).ToDictionary(cache.ReadBfnKey, cache.IdentityBfn);
-				AnimationsById = reader.GetRows<AnimationRecord>(StringTable.GetString(104990), default(MappingMode)).ToDictionary(cache.ReadBexKey, cache.IdentityBex);
-				ScalesById = reader.GetRows<Grouping>((string)GetResourceString(105004), default(MappingMode)).ToDictionary(cache.ReadBeyKey, cache.IdentityBey);
+				AnimationsById = reader.GetRows<RoleRecord>(StringTable.GetString(104990), default(MappingMode)).ToDictionary(cache.ReadBexKey, cache.IdentityBex);
+				ScalesById = reader.GetRows<SourceRecord>((string)GetResourceString(105004), default(MappingMode)).ToDictionary(cache.ReadBeyKey, cache.IdentityBey);
 				CitationRecords = reader.GetRows<CitationRecord>((string)GetResourceString(105018), default(MappingMode)).ToDictionary(cache.ReadBezKey, cache.IdentityBez);
 				EncountersById = reader.GetRows<CategoryRecord>(StringTable.GetString(105032), default(MappingMode)).ToDictionary(cache.ReadBfpKey, cache.IdentityBfp);
-				AbilitiesById = reader.GetRows<AbilityRecord>((string)GetResourceString(105046), default(MappingMode)).ToDictionary(cache.ReadBfaKey, cache.IdentityBfa);
-				BundlesById = reader.GetRows<BundleRecord>((string)GetResourceString(105060), default(MappingMode)).ToDictionary(cache.ReadBfbKey, cache.IdentityBfb);
+				AbilitiesById = reader.GetRows<ToDoRecord>((string)GetResourceString(105046), default(MappingMode)).ToDictionary(cache.ReadBfaKey, cache.IdentityBfa);
+				BundlesById = reader.GetRows<LocalityRecord>((string)GetResourceString(105060), default(MappingMode)).ToDictionary(cache.ReadBfbKey, cache.IdentityBfb);
 				CodesById = reader.GetRows<Address3>(StringTable.GetString(105074), default(MappingMode)).ToDictionary(cache.ReadBfcKey, cache.IdentityBfc);
 				ItemTypesById = reader.GetRows<Contact>((string)GetResourceString(105088), default(MappingMode)).ToDictionary(cache.ReadBfqKey, cache.IdentityBfq);
 				AreasById = reader.GetRows<AreaRecord>(StringTable.GetString(105102), default(MappingMode)).ToDictionary(cache.ReadBfrKey, cache.IdentityBfr);
