@@ -7,7 +7,7 @@ namespace FamilyTree.Import2
         /// range check, so any value read from the file, including zero or a negative one, is kept
         /// as given.
         /// </summary>
-        private partial class AddressRecord2
+        private partial class LinkedRecord
         {
             private int code;
             private int address;
@@ -54,7 +54,7 @@ namespace FamilyTree.Import2
         /// Record for a change entry. Importance and Sequence stay 0 and the strings stay null
         /// until the setters run, so readers must treat 0 and null as "not read".
         /// </summary>
-        private class ChangeFlag : DatabaseFileReader.AddressRecord2
+        private class DatedEventRecord : DatabaseFileReader.LinkedRecord
         {
             private int importance;
             private DatabaseFileReader.DateValue date;
@@ -152,7 +152,7 @@ namespace FamilyTree.Import2
         /// Record with a start date, an end date and four text fields. The start and end dates are
         /// independent: neither is checked against the other, and either may be null.
         /// </summary>
-        private class ErrorBuffer : DatabaseFileReader.AddressRecord2
+        private class ErrorBuffer : DatabaseFileReader.LinkedRecord
         {
             private DatabaseFileReader.DateValue start;
             private DatabaseFileReader.DateValue end;
@@ -242,7 +242,7 @@ namespace FamilyTree.Import2
         /// Titled period record. It has the same start/end pair as the other records but only one
         /// text field.
         /// </summary>
-        private class PageRecord : DatabaseFileReader.AddressRecord2
+        private class TitleRecord : DatabaseFileReader.LinkedRecord
         {
             private DatabaseFileReader.DateValue start;
             private DatabaseFileReader.DateValue end;
@@ -292,7 +292,7 @@ namespace FamilyTree.Import2
         /// Period record with rank and status text. Its dates follow the same rules as the other
         /// records: unchecked, possibly null and held by reference.
         /// </summary>
-        private class Checksum : DatabaseFileReader.AddressRecord2
+        private class MilitaryRecord : DatabaseFileReader.LinkedRecord
         {
             private DatabaseFileReader.DateValue start;
             private DatabaseFileReader.DateValue end;
@@ -357,10 +357,10 @@ namespace FamilyTree.Import2
         }
 
         /// <summary>
-        /// Period record for a diagnosis and its status. It has the same shape as Checksum, so code
+        /// Period record for a diagnosis and its status. It has the same shape as MilitaryRecord, so code
         /// that handles one of these types can usually be mirrored for the other.
         /// </summary>
-        private class DiagnosisPeriod : DatabaseFileReader.AddressRecord2
+        private class DiagnosisPeriod : DatabaseFileReader.LinkedRecord
         {
             private DatabaseFileReader.DateValue start;
             private DatabaseFileReader.DateValue end;

@@ -194,7 +194,7 @@ namespace FamilyTree.Import2
             return GetMonth(date) > 0 || GetYear(date) > 0 || GetDay(date) > 0;
         }
 
-        private static void CollectLinkedRecords<T>(int? recordId, IDictionary<int?, T> list, ICollection<AddressRecord2> list1) where T : AddressRecord2
+        private static void CollectLinkedRecords<T>(int? recordId, IDictionary<int?, T> list, ICollection<LinkedRecord> list1) where T : LinkedRecord
         {
             // Follows a chain of records from recordId, adding each one found to list1. A null or
             // zero id ends the walk, and so does a link missing from the dictionary, because

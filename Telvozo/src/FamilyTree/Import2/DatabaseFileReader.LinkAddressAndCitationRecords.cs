@@ -660,7 +660,7 @@ namespace FamilyTree.Import2
             private string placeText;
         }
 
-        private partial class AddressRecord2
+        private partial class LinkedRecord
         {
             public int Id
             {

@@ -60,17 +60,17 @@ namespace FamilyTree.Import2
 
                 // Linked records of all five kinds go into one list in a fixed order, residences
                 // first and dated events last, which is the order their facts are added.
-                List<AddressRecord2> linkedRecords = new List<AddressRecord2>();
+                List<LinkedRecord> linkedRecords = new List<LinkedRecord>();
                 CollectLinkedRecords<ErrorBuffer>(record.GetSourceId(), ResidencesById, linkedRecords);
-                CollectLinkedRecords<PageRecord>(GetFamilyCode(record), TitlesById, linkedRecords);
-                CollectLinkedRecords<Checksum>(GetMilitary(record), MilitaryById, linkedRecords);
+                CollectLinkedRecords<TitleRecord>(GetFamilyCode(record), TitlesById, linkedRecords);
+                CollectLinkedRecords<MilitaryRecord>(GetMilitary(record), MilitaryById, linkedRecords);
                 CollectLinkedRecords<DiagnosisPeriod>(GetMedical(record), MedicalById, linkedRecords);
-                CollectLinkedRecords<ChangeFlag>(GetEvent(record), DatedEventsById, linkedRecords);
+                CollectLinkedRecords<DatedEventRecord>(GetEvent(record), DatedEventsById, linkedRecords);
 
                 // Military and medical records keep the generic fact made here and only change its
                 // tag type and date; the other kinds replace it with a fresh fact, so every branch
                 // still leaves exactly one note at index zero.
-                foreach (AddressRecord2 linked in linkedRecords)
+                foreach (LinkedRecord linked in linkedRecords)
                 {
                     Note note;
                     Fact fact = new Fact();
@@ -110,7 +110,7 @@ namespace FamilyTree.Import2
                             ? string.Empty
                             : FormatWith(GetInvariantCulture(), LookupText(182820), LookupText(182876), GetNoteTail(buffer)))));
                     }
-                    else if (linked is PageRecord page)
+                    else if (linked is TitleRecord page)
                     {
                         fact = new Fact();
                         SetTag(fact, LookupText(13512));
@@ -119,7 +119,7 @@ namespace FamilyTree.Import2
                         SetFactDate(fact, FormatDates(page.StartDate, GetTitleEnd(page)));
                         fact.Details = (string)GetTitle(page);
                     }
-                    else if (linked is Checksum military)
+                    else if (linked is MilitaryRecord military)
                     {
                         SetTagType(fact, LookupText(97126));
                         SetFactDate(fact, FormatDates(military.StartDate, GetMilitaryEnd(military)));
@@ -149,7 +149,7 @@ namespace FamilyTree.Import2
                             ? FormatWith(GetInvariantCulture(), LookupText(182820), LookupText(14496), medical.Status)
                             : string.Empty));
                     }
-                    else if (linked is ChangeFlag datedEvent)
+                    else if (linked is DatedEventRecord datedEvent)
                     {
                         fact = new Fact();
                         SetTag(fact, LookupText(38572));

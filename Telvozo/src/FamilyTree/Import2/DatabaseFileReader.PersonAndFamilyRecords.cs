@@ -598,22 +598,22 @@ namespace FamilyTree.Import2
 		/// </summary>
 		internal static void SetEnrollmentStart(object target, object value)
 		{
-			((DatabaseFileReader.Checksum)target).StartDate = (DatabaseFileReader.DateValue)value;
+			((DatabaseFileReader.MilitaryRecord)target).StartDate = (DatabaseFileReader.DateValue)value;
 		}
 
 		internal static void SetEnrollmentEnd(object target, object value)
 		{
-			((DatabaseFileReader.Checksum)target).EndDate = (DatabaseFileReader.DateValue)value;
+			((DatabaseFileReader.MilitaryRecord)target).EndDate = (DatabaseFileReader.DateValue)value;
 		}
 
 		internal static void SetEnrollmentRank(object target, object value)
 		{
-			((DatabaseFileReader.Checksum)target).Rank = (string)value;
+			((DatabaseFileReader.MilitaryRecord)target).Rank = (string)value;
 		}
 
 		internal static void SetEnrollmentStatus(object target, object value)
 		{
-			((DatabaseFileReader.Checksum)target).Status = (string)value;
+			((DatabaseFileReader.MilitaryRecord)target).Status = (string)value;
 		}
 
 		/// <summary>

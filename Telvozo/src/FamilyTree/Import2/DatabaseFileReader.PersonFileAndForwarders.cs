@@ -188,10 +188,10 @@ namespace FamilyTree.Import2
 			AddressRecords = new Dictionary<int?, AddressRecord>();
 			LinksById = new Dictionary<int?, CitationRecord>();
 			ReferencesById = new Dictionary<int?, EventRecord>();
-			DatedEventsById = new Dictionary<int?, ChangeFlag>();
+			DatedEventsById = new Dictionary<int?, DatedEventRecord>();
 			ResidencesById = new Dictionary<int?, ErrorBuffer>();
-			TitlesById = new Dictionary<int?, PageRecord>();
-			MilitaryById = new Dictionary<int?, Checksum>();
+			TitlesById = new Dictionary<int?, TitleRecord>();
+			MilitaryById = new Dictionary<int?, MilitaryRecord>();
 			MedicalById = new Dictionary<int?, DiagnosisPeriod>();
 			TextById = new Dictionary<int, string>();
 			// Resolves code page 437 at type initialization, before any file is opened.
@@ -269,15 +269,15 @@ namespace FamilyTree.Import2
 		}
 		internal static void ClearDatedEvents(object dictionary)
 		{
-			((Dictionary<Nullable<int>, ChangeFlag>)dictionary).Clear();
+			((Dictionary<Nullable<int>, DatedEventRecord>)dictionary).Clear();
 		}
 		internal static void ClearTitles(object dictionary)
 		{
-			((Dictionary<Nullable<int>, PageRecord>)dictionary).Clear();
+			((Dictionary<Nullable<int>, TitleRecord>)dictionary).Clear();
 		}
 		internal static void ClearMilitary(object dictionary)
 		{
-			((Dictionary<Nullable<int>, Checksum>)dictionary).Clear();
+			((Dictionary<Nullable<int>, MilitaryRecord>)dictionary).Clear();
 		}
 		internal static void ClearText(object dictionary)
 		{
@@ -507,11 +507,11 @@ namespace FamilyTree.Import2
 		}
 		internal static object GetTitleEnd(object record)
 		{
-			return ((PageRecord)record).EndDate;
+			return ((TitleRecord)record).EndDate;
 		}
 		internal static object GetTitle(object record)
 		{
-			return ((PageRecord)record).Title;
+			return ((TitleRecord)record).Title;
 		}
 		internal static void SetTagType(object fact, object value)
 		{
@@ -519,15 +519,15 @@ namespace FamilyTree.Import2
 		}
 		internal static object GetMilitaryEnd(object record)
 		{
-			return ((Checksum)record).EndDate;
+			return ((MilitaryRecord)record).EndDate;
 		}
 		internal static object GetRank(object record)
 		{
-			return ((Checksum)record).Rank;
+			return ((MilitaryRecord)record).Rank;
 		}
 		internal static object GetStatus(object record)
 		{
-			return ((Checksum)record).Status;
+			return ((MilitaryRecord)record).Status;
 		}
 		internal static object GetMedicalStart(object record)
 		{
@@ -543,7 +543,7 @@ namespace FamilyTree.Import2
 		}
 		internal static object GetDatedEventKey(object record)
 		{
-			return ((ChangeFlag)record).GetRemark();
+			return ((DatedEventRecord)record).GetRemark();
 		}
 		internal static object ToUpperInvariantText(object text)
 		{
@@ -559,11 +559,11 @@ namespace FamilyTree.Import2
 		}
 		internal static object GetDate(object record)
 		{
-			return ((ChangeFlag)record).Date;
+			return ((DatedEventRecord)record).Date;
 		}
 		internal static object GetDateStatus(object record)
 		{
-			return ((ChangeFlag)record).DateStatus;
+			return ((DatedEventRecord)record).DateStatus;
 		}
 		internal static object GetFactPlace(object fact)
 		{
@@ -571,15 +571,15 @@ namespace FamilyTree.Import2
 		}
 		internal static int GetDatedEventFlag(object record)
 		{
-			return ((ChangeFlag)record).GetSequence();
+			return ((DatedEventRecord)record).GetSequence();
 		}
 		internal static int GetAddressId(object record)
 		{
-			return ((AddressRecord2)record).Address;
+			return ((LinkedRecord)record).Address;
 		}
 		internal static int GetAddressComment(object record)
 		{
-			return ((AddressRecord2)record).Comment;
+			return ((LinkedRecord)record).Comment;
 		}
 		internal static object GetPersonNotes(object person)
 		{
@@ -913,47 +913,47 @@ namespace FamilyTree.Import2
 		}
 		internal static void SetAddressId(object record, int value)
 		{
-			((AddressRecord2)record).Id = value;
+			((LinkedRecord)record).Id = value;
 		}
 		internal static void SetAddressLink(object record, int value)
 		{
-			((AddressRecord2)record).Link = value;
+			((LinkedRecord)record).Link = value;
 		}
 		internal static void SetAddressAddress(object record, int value)
 		{
-			((AddressRecord2)record).Address = value;
+			((LinkedRecord)record).Address = value;
 		}
 		internal static void SetAddressComment(object record, int value)
 		{
-			((AddressRecord2)record).Comment = value;
+			((LinkedRecord)record).Comment = value;
 		}
 		internal static void SetDatedPacked(object record, int value)
 		{
-			((ChangeFlag)record).SetSequence(value);
+			((DatedEventRecord)record).SetSequence(value);
 		}
 		internal static void SetDatedDate(object record, object date)
 		{
-			((ChangeFlag)record).Date = (DateValue)date;
+			((DatedEventRecord)record).Date = (DateValue)date;
 		}
 		internal static void SetDatedStatus(object record, object value)
 		{
-			((ChangeFlag)record).DateStatus = (string)value;
+			((DatedEventRecord)record).DateStatus = (string)value;
 		}
 		internal static void SetDatedText(object record, object value)
 		{
-			((ChangeFlag)record).SetRemark((string)value);
+			((DatedEventRecord)record).SetRemark((string)value);
 		}
 		internal static void SetDatedPlace(object record, object value)
 		{
-			((ChangeFlag)record).Place = (string)value;
+			((DatedEventRecord)record).Place = (string)value;
 		}
 		internal static int GetAddressIdValue(object record)
 		{
-			return ((AddressRecord2)record).Id;
+			return ((LinkedRecord)record).Id;
 		}
 		internal static void SetAddressPacked(object record, int value)
 		{
-			((AddressRecord2)record).SetCode(value);
+			((LinkedRecord)record).SetCode(value);
 		}
 		internal static void SetResidenceStart(object record, object date)
 		{
@@ -973,11 +973,11 @@ namespace FamilyTree.Import2
 		}
 		internal static void SetTitleStart(object record, object date)
 		{
-			((PageRecord)record).StartDate = (DateValue)date;
+			((TitleRecord)record).StartDate = (DateValue)date;
 		}
 		internal static void SetTitleEnd(object record, object date)
 		{
-			((PageRecord)record).EndDate = (DateValue)date;
+			((TitleRecord)record).EndDate = (DateValue)date;
 		}
 	}
 }

@@ -144,10 +144,10 @@ namespace FamilyTree.Import2
                     AddressRecords = new Dictionary<int?, AddressRecord>(capacity);
                     LinksById = new Dictionary<int?, CitationRecord>(capacity);
                     ReferencesById = new Dictionary<int?, EventRecord>(capacity);
-                    DatedEventsById = new Dictionary<int?, ChangeFlag>(capacity);
+                    DatedEventsById = new Dictionary<int?, DatedEventRecord>(capacity);
                     ResidencesById = new Dictionary<int?, ErrorBuffer>(capacity);
-                    TitlesById = new Dictionary<int?, PageRecord>(capacity);
-                    MilitaryById = new Dictionary<int?, Checksum>(capacity);
+                    TitlesById = new Dictionary<int?, TitleRecord>(capacity);
+                    MilitaryById = new Dictionary<int?, MilitaryRecord>(capacity);
                     MedicalById = new Dictionary<int?, DiagnosisPeriod>(capacity);
                     while (GetStreamPosition(stream) < length)
                     {
@@ -208,7 +208,7 @@ namespace FamilyTree.Import2
                                 }
                             case 6:
                                 {
-                                    ChangeFlag dated = new ChangeFlag();
+                                    DatedEventRecord dated = new DatedEventRecord();
                                     SetAddressId(dated, ReadUInt16(data, 1));
                                     SetAddressLink(dated, ReadUInt16At(data, 4));
                                     dated.SetCode(ReadUInt16At(data, 6));
@@ -247,7 +247,7 @@ namespace FamilyTree.Import2
                             case 8:
                             case 56:
                                 {
-                                    PageRecord title = new PageRecord();
+                                    TitleRecord title = new TitleRecord();
                                     title.Id = ReadUInt16At(data, 1);
                                     SetAddressLink(title, ReadUInt16At(data, 4));
                                     SetAddressPacked(title, ReadUInt16At(data, 6));
@@ -265,7 +265,7 @@ namespace FamilyTree.Import2
                             case 9:
                             case 57:
                                 {
-                                    Checksum military = new Checksum();
+                                    MilitaryRecord military = new MilitaryRecord();
                                     SetAddressId(military, ReadUInt16(data, 1));
                                     SetAddressLink(military, ReadUInt16At(data, 4));
                                     SetAddressPacked(military, ReadUInt16At(data, 6));

@@ -22,13 +22,13 @@ namespace FamilyTree.Import2
 
         private static Dictionary<int?, EventRecord> ReferencesById;
 
-        private static Dictionary<int?, ChangeFlag> DatedEventsById;
+        private static Dictionary<int?, DatedEventRecord> DatedEventsById;
 
         private static Dictionary<int?, ErrorBuffer> ResidencesById;
 
-        private static Dictionary<int?, PageRecord> TitlesById;
+        private static Dictionary<int?, TitleRecord> TitlesById;
 
-        private static Dictionary<int?, Checksum> MilitaryById;
+        private static Dictionary<int?, MilitaryRecord> MilitaryById;
 
         private static Dictionary<int?, DiagnosisPeriod> MedicalById;
 
