@@ -22,14 +22,14 @@ namespace FamilyTreeImport4
             Telvozo.MyFamilyTree.Author author = new Telvozo.MyFamilyTree.Author();
             // The household record becomes the single primary submitter.
             SetAuthorIsPrimary(author, true);
-            SetAuthorName(author, TrimEndChars(string.Join((string)GetText(19724), new string[] { ((DatabaseRoot)currentRecord).GetFirstName(), (string)GetHouseholdSurname(currentRecord) }), Array.Empty<char>()));
-            author.Address.Details = StringExtensions.StringHelpers.JoinNonBlankValues(GetText(20150), new string[] { (string)GetHouseholdAddress1(currentRecord), ((DatabaseRoot)currentRecord).Address2, (string)GetHouseholdAddressLine3(currentRecord), (string)GetHouseholdCountry(currentRecord) });
+            SetAuthorName(author, TrimEndChars(string.Join((string)GetText(19724), new string[] { ((HeaderRecord)currentRecord).GetFirstName(), (string)GetHouseholdSurname(currentRecord) }), Array.Empty<char>()));
+            author.Address.Details = StringExtensions.StringHelpers.JoinNonBlankValues(GetText(20150), new string[] { (string)GetHouseholdAddress1(currentRecord), ((HeaderRecord)currentRecord).Address2, (string)GetHouseholdAddressLine3(currentRecord), (string)GetHouseholdCountry(currentRecord) });
             SetAddressPhone(author.Address, GetHouseholdPhone(currentRecord));
             SetAddressEmail(GetAuthorAddress(author), GetHouseholdEmail(currentRecord));
             // The ancestral file number id is attached only when the household value is not blank.
             if (!IsBlankText(GetHouseholdAfn(currentRecord)))
             {
-                Telvozo.MyFamilyTree.CustomUniqueId customId = new Telvozo.MyFamilyTree.CustomUniqueId() { Id = ((DatabaseRoot)currentRecord).AFN, Type = Localization3.StringTable.cwao(39072) };
+                Telvozo.MyFamilyTree.CustomUniqueId customId = new Telvozo.MyFamilyTree.CustomUniqueId() { Id = ((HeaderRecord)currentRecord).AFN, Type = Localization3.StringTable.cwao(39072) };
                 SetCustomUniqueIdKind(customId, Telvozo.MyFamilyTree.IdKind.AncestralFileNumber);
                 author.CustomIds.Add(customId);
             }

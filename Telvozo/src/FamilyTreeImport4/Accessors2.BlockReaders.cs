@@ -241,14 +241,14 @@ namespace FamilyTreeImport4
             byte[] header = new byte[4096];
             SeekStream(fileStream, 0L, SeekOrigin.Begin);
             ((Stream)fileStream).Read(header, 0, 4096);
-            ((DatabaseRoot)currentRecord).SetDependentCount(ByteOrderReader.ReadInt32(header, 14, 0, 1));
+            ((HeaderRecord)currentRecord).SetDependentCount(ByteOrderReader.ReadInt32(header, 14, 0, 1));
             SetRootMarriageCount(currentRecord, ByteOrderReader.ReadInt32(header, 30, 0, 1));
             SetRootHomePersonNumber(currentRecord, ByteOrderReader.ReadInt32(header, 268, 0, 1));
             SetRootFirstName(currentRecord, ByteOrderReader.ReadUtf8String(header, 416, 60, 0, 0));
             SetRootSurname(currentRecord, ByteOrderReader.ReadUtf8String(header, 477, 60, 0, 0));
             SetRootAddress1(currentRecord, ByteOrderReader.ReadAsciiString(header, 538, 60, 0, 0));
             SetRootAddress2(currentRecord, ByteOrderReader.ReadAsciiString(header, 599, 60, 0, 0));
-            ((DatabaseRoot)currentRecord).SetAddressLine3(ByteOrderReader.ReadUtf8String(header, 660, 60, 0, 0));
+            ((HeaderRecord)currentRecord).SetAddressLine3(ByteOrderReader.ReadUtf8String(header, 660, 60, 0, 0));
             SetRootCountry(currentRecord, ByteOrderReader.ReadUtf8String(header, 782, 60, 0, 0));
             SetRootPhone(currentRecord, ByteOrderReader.ReadUtf8String(header, 843, 25, 0, 0));
             SetRootAFN(currentRecord, ByteOrderReader.ReadAsciiString(header, 869, 12, 0, 0));

@@ -146,34 +146,34 @@
             return ((System.IO.Stream)(a)).Seek(b, c);
          }
          
-         internal static void SetRootMarriageCount(object a, int b) {       ((Accessors2.DatabaseRoot)a).MarriageCount = b;
+         internal static void SetRootMarriageCount(object a, int b) {       ((Accessors2.HeaderRecord)a).MarriageCount = b;
                    }
          
-         internal static void SetRootHomePersonNumber(object a, int b) {       ((Accessors2.DatabaseRoot)a).SetHomePersonNumber(b);
+         internal static void SetRootHomePersonNumber(object a, int b) {       ((Accessors2.HeaderRecord)a).SetHomePersonNumber(b);
                    }
          
-         internal static void SetRootFirstName(object a, object b) {       ((Accessors2.DatabaseRoot)a).SetFirstName(((string)(b)));
+         internal static void SetRootFirstName(object a, object b) {       ((Accessors2.HeaderRecord)a).SetFirstName(((string)(b)));
                    }
          
-         internal static void SetRootSurname(object a, object b) {       ((Accessors2.DatabaseRoot)a).Surname = ((string)(b));
+         internal static void SetRootSurname(object a, object b) {       ((Accessors2.HeaderRecord)a).Surname = ((string)(b));
                    }
          
-         internal static void SetRootAddress1(object a, object b) {       ((Accessors2.DatabaseRoot)a).Address1 = ((string)(b));
+         internal static void SetRootAddress1(object a, object b) {       ((Accessors2.HeaderRecord)a).Address1 = ((string)(b));
                    }
          
-         internal static void SetRootAddress2(object a, object b) {       ((Accessors2.DatabaseRoot)a).Address2 = ((string)(b));
+         internal static void SetRootAddress2(object a, object b) {       ((Accessors2.HeaderRecord)a).Address2 = ((string)(b));
                    }
          
-         internal static void SetRootCountry(object a, object b) {       ((Accessors2.DatabaseRoot)a).SetCountry(((string)(b)));
+         internal static void SetRootCountry(object a, object b) {       ((Accessors2.HeaderRecord)a).SetCountry(((string)(b)));
                    }
          
-         internal static void SetRootPhone(object a, object b) {       ((Accessors2.DatabaseRoot)a).Phone = ((string)(b));
+         internal static void SetRootPhone(object a, object b) {       ((Accessors2.HeaderRecord)a).Phone = ((string)(b));
                    }
          
-         internal static void SetRootAFN(object a, object b) {       ((Accessors2.DatabaseRoot)a).AFN = ((string)(b));
+         internal static void SetRootAFN(object a, object b) {       ((Accessors2.HeaderRecord)a).AFN = ((string)(b));
                    }
          
-         internal static void SetRootEmail(object a, object b) {       ((Accessors2.DatabaseRoot)a).Email = ((string)(b));
+         internal static void SetRootEmail(object a, object b) {       ((Accessors2.HeaderRecord)a).Email = ((string)(b));
                    }
          
          internal static void SetExtraRecordEnd(object a, int b) {       ((Accessors2.ExtraRecord)a).SetEnd(b);
@@ -237,7 +237,7 @@
                    }
          
          internal static object GetHouseholdSurname(object a) {
-            return ((Accessors2.DatabaseRoot)(a)).Surname;
+            return ((Accessors2.HeaderRecord)(a)).Surname;
          }
          
          /// <summary>
@@ -252,19 +252,19 @@
                    }
          
          internal static object GetHouseholdAddress1(object a) {
-            return ((Accessors2.DatabaseRoot)(a)).Address1;
+            return ((Accessors2.HeaderRecord)(a)).Address1;
          }
          
          internal static object GetHouseholdAddressLine3(object a) {
-            return ((Accessors2.DatabaseRoot)(a)).GetAddressLine3();
+            return ((Accessors2.HeaderRecord)(a)).GetAddressLine3();
          }
          
          internal static object GetHouseholdCountry(object a) {
-            return ((Accessors2.DatabaseRoot)(a)).GetCountry();
+            return ((Accessors2.HeaderRecord)(a)).GetCountry();
          }
          
          internal static object GetHouseholdPhone(object a) {
-            return ((Accessors2.DatabaseRoot)(a)).Phone;
+            return ((Accessors2.HeaderRecord)(a)).Phone;
          }
          
          internal static void SetAddressPhone(object a, object b) {       ((Telvozo.MyFamilyTree.Address)(a)).Phone = ((string)(b));
@@ -275,7 +275,7 @@
          }
          
          internal static object GetHouseholdEmail(object a) {
-            return ((Accessors2.DatabaseRoot)(a)).Email;
+            return ((Accessors2.HeaderRecord)(a)).Email;
          }
          
          internal static void SetAddressEmail(object a, object b) {       ((Telvozo.MyFamilyTree.Address)(a)).Email = ((string)(b));
@@ -285,7 +285,7 @@
          /// Returns the fax number field of the household root.
          /// </summary>
          internal static object GetHouseholdAfn(object a) {
-            return ((Accessors2.DatabaseRoot)(a)).AFN;
+            return ((Accessors2.HeaderRecord)(a)).AFN;
          }
          
          /// <summary>
@@ -736,7 +736,7 @@
                    }
          
          internal static int GetRootHomePersonNumber(object a) {
-            return ((Accessors2.DatabaseRoot)(a)).GetHomePersonNumber();
+            return ((Accessors2.HeaderRecord)(a)).GetHomePersonNumber();
          }
          
          internal static object GetFamilyProperties(object a) {

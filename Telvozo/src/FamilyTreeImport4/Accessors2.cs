@@ -171,9 +171,9 @@ namespace FamilyTreeImport4
 				indexEntries.Clear();
 				dataCollection = null;
 				filePath = null;
-				// After an import the root is replaced with a new empty DatabaseRoot instead of
+				// After an import the root is replaced with a new empty HeaderRecord instead of
 				// null.
-				currentRecord = new DatabaseRoot();
+				currentRecord = new HeaderRecord();
 				// The stream is null when the FileStream constructor threw, so it is disposed only
 				// if it was opened.
 				if (fileStream != null)
@@ -342,7 +342,7 @@ namespace FamilyTreeImport4
 		/// </summary>
 		static Accessors2()
 		{
-			currentRecord = new DatabaseRoot();
+			currentRecord = new HeaderRecord();
 			outputBuilder = new StringBuilder();
 		}
 

@@ -8,7 +8,7 @@ namespace FamilyTreeImport4
 		/// Holds one person's contact details as plain fields. No setter checks or trims its value.
 		/// Strings stay null until set, and the three numbers stay 0 until set.
 		/// </summary>
-		private class DatabaseRoot
+		private class HeaderRecord
 		{
 			private string firstName;
 
@@ -278,7 +278,7 @@ namespace FamilyTreeImport4
 			}
 
 			/// <summary>
-			/// Unlike DatabaseRoot.Surname, this Surname is an int. Code that copies between the
+			/// Unlike HeaderRecord.Surname, this Surname is an int. Code that copies between the
 			/// two holders cannot assign one to the other directly.
 			/// </summary>
 			public int Surname
