@@ -72,7 +72,7 @@ namespace FamilyTreeImport3
             ((Dictionary<long, string>)a).Clear();
         }
 
-        internal static void ClearBmxMap(object a)
+        internal static void ClearAddressLinkMap(object a)
         {
             ((Dictionary<long, Records.DataContext.AddressLink>)a).Clear();
         }
@@ -97,17 +97,17 @@ namespace FamilyTreeImport3
             ((Dictionary<long, Records.DataContext.CitationLink>)a).Clear();
         }
 
-        internal static void ClearBmyMap(object a)
+        internal static void ClearDataRecordMap(object a)
         {
             ((Dictionary<long, Records.DataContext.DataRecord>)a).Clear();
         }
 
-        internal static void ClearBmzMap(object a)
+        internal static void ClearExclusionMap(object a)
         {
             ((Dictionary<long, Records.DataContext.Exclusion>)a).Clear();
         }
 
-        internal static void ClearBnaMap(object a)
+        internal static void ClearFactTypeMap(object a)
         {
             ((Dictionary<long, Records.DataContext.FactType>)a).Clear();
         }
@@ -117,7 +117,7 @@ namespace FamilyTreeImport3
             ((Dictionary<long, Records.DataContext.Family>)a).Clear();
         }
 
-        internal static void ClearBnbMap(object a)
+        internal static void ClearGroupRangeMap(object a)
         {
             ((Dictionary<long, Records.DataContext.GroupRange>)a).Clear();
         }
@@ -127,12 +127,12 @@ namespace FamilyTreeImport3
             ((Dictionary<long, Records.DataContext.Tag>)a).Clear();
         }
 
-        internal static void ClearBneMap(object a)
+        internal static void ClearMediaLinkMap(object a)
         {
             ((Dictionary<long, Records.DataContext.MediaLink>)a).Clear();
         }
 
-        internal static void ClearBnfMap(object a)
+        internal static void ClearMediaMap(object a)
         {
             ((Dictionary<long, Records.DataContext.Media2>)a).Clear();
         }
@@ -172,17 +172,17 @@ namespace FamilyTreeImport3
             ((Dictionary<long, Records.DataContext.SourceTemplate>)a).Clear();
         }
 
-        internal static void ClearBniMap(object a)
+        internal static void ClearWitnessMap(object a)
         {
             ((Dictionary<long, Records.DataContext.Witness2>)a).Clear();
         }
 
-        internal static void ClearBngMap(object a)
+        internal static void ClearResearchLogMap(object a)
         {
             ((Dictionary<long, Records.DataContext.ResearchLog>)a).Clear();
         }
 
-        internal static void ClearBncMap(object a)
+        internal static void ClearExternalLinkMap(object a)
         {
             ((Dictionary<long, Records.DataContext.ExternalLink>)a).Clear();
         }
@@ -245,7 +245,7 @@ namespace FamilyTreeImport3
             return FileExtensions.FileExtensionFilter.MatchesExtension(a, b);
         }
 
-        internal static object GetBmyValue(object a)
+        internal static object GetDataRec(object a)
         {
             // Returns the DataRec field of the data record.
             return ((Records.DataContext.DataRecord)a).DataRec;
@@ -1017,7 +1017,7 @@ namespace FamilyTreeImport3
             ((Telvozo.MyFamilyTree.Fact)a).IsFamily = value;
         }
 
-        internal static long GetBnaValue(object a)
+        internal static long GetFactTypeUseValue(object a)
         {
             // Returns the fact type's UseValue.
             return ((Records.DataContext.FactType)a).UseValue;
@@ -1063,7 +1063,7 @@ namespace FamilyTreeImport3
             return ((Records.DataContext.Event)a).Note;
         }
 
-        internal static object GetBnaDetail(object a)
+        internal static object GetFactTypeGedcomTag(object a)
         {
             // Returns the fact type's GedcomTag.
             return ((Records.DataContext.FactType)a).GedcomTag;
@@ -1126,7 +1126,7 @@ namespace FamilyTreeImport3
             ((Telvozo.MyFamilyTree.PackagedFileProperties)a).Date = (Telvozo.MyFamilyTree.CustomDate)b;
         }
 
-        internal static App.Values.TextValue GetBnfDescription(object a)
+        internal static App.Values.TextValue GetMediaDescription(object a)
         {
             return ((Records.DataContext.Media2)a).Description;
         }
@@ -1136,7 +1136,7 @@ namespace FamilyTreeImport3
             ((Telvozo.MyFamilyTree.PackagedFileProperties)a).Title = (string)b;
         }
 
-        internal static double GetBnfValue(object a)
+        internal static double GetMediaUtcModDate(object a)
         {
             // Returns the media record's UtcModDate.
             return ((Records.DataContext.Media2)a).UtcModDate;
@@ -1236,7 +1236,7 @@ namespace FamilyTreeImport3
             ((Telvozo.MyFamilyTree.Task)a).Status = value;
         }
 
-        internal static long GetBmxValue(object a)
+        internal static long GetAddressLinkAddressId(object a)
         {
             // Returns the AddressId held by the address link record.
             return ((Records.DataContext.AddressLink)a).AddressId;

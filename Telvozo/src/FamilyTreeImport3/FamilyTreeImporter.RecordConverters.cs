@@ -135,7 +135,7 @@ namespace FamilyTreeImport3
             foreach (DataContext.AddressLink link in addressLinks.Values.Where(l => l.OwnerType == 3L && l.OwnerId == GetSourceId(row)))
             {
                 string repositoryId;
-                if (RepositoryKeys.TryGetValue(GetBmxValue(link), out repositoryId))
+                if (RepositoryKeys.TryGetValue(GetAddressLinkAddressId(link), out repositoryId))
                 {
                     SourceRepositoryCitation citation = new SourceRepositoryCitation();
                     citation.Repository = repositoryId;
@@ -161,9 +161,9 @@ namespace FamilyTreeImport3
                 return null;
             }
             SetPackagedFileTitle(GetPackagedFileProperties(file), row.Caption);
-            ((PackagedFileProperties)GetPackagedFileProperties(file)).Description = GetBnfDescription(row).Value;
+            ((PackagedFileProperties)GetPackagedFileProperties(file)).Description = GetMediaDescription(row).Value;
             SetPackagedFileDate(GetPackagedFileProperties(file), ParseCustomDate(row.Date));
-            SetLastSaved(file, ToDateTime(GetBnfValue(row)));
+            SetLastSaved(file, ToDateTime(GetMediaUtcModDate(row)));
             return file;
         }
 
@@ -254,7 +254,7 @@ namespace FamilyTreeImport3
             foreach (DataContext.AddressLink link in addressLinks.Values.Where(l => l.OwnerType == ownerType && l.OwnerId == ownerId).OrderBy(l => l.AddressNum))
             {
                 DataContext.Address address;
-                if (addresses.TryGetValue(GetBmxValue(link), out address))
+                if (addresses.TryGetValue(GetAddressLinkAddressId(link), out address))
                 {
                     found.Add((Address)ConvertAddress(address));
                 }
@@ -269,9 +269,9 @@ namespace FamilyTreeImport3
         internal static object ResolveLabel(object factType, decimal eventType)
         {
             DataContext.FactType type = (DataContext.FactType)factType;
-            if (IsDecimalLessOrEqual(eventType, 999m) && !IsNullOrWhiteSpace(GetBnaDetail(type)))
+            if (IsDecimalLessOrEqual(eventType, 999m) && !IsNullOrWhiteSpace(GetFactTypeGedcomTag(type)))
             {
-                return GetBnaDetail(type);
+                return GetFactTypeGedcomTag(type);
             }
             return type.Name;
         }
@@ -295,7 +295,7 @@ namespace FamilyTreeImport3
                 fact.TagType = factType.Name;
                 FactValidator.UpdateForeignCustomEventTagType(fact, true);
                 SetFactDate(fact, GetEventValue(GetEventDate(row)));
-                if (GetBnaValue(factType) != 0L)
+                if (GetFactTypeUseValue(factType) != 0L)
                 {
                     fact.Details = (string)GetEventDetails(row);
                 }
