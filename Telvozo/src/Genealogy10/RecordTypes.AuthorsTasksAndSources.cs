@@ -170,8 +170,8 @@ namespace Genealogy10
         /// </summary>
         private static void ImportRepositories()
         {
-            IEnumerable<int> sourceIds = ScalesById.Values.Select<SourceRecord, int>(DelegateCache.FuncParsers.CompareBey);
-            IEnumerable<int> taskIds = AbilitiesById.Values.Select<ToDoRecord, int>(DelegateCache.FuncParsers.CompareBfa);
+            IEnumerable<int> sourceIds = ScalesById.Values.Select<SourceRecord, int>(DelegateCache.FuncParsers.CompareSourceRecord);
+            IEnumerable<int> taskIds = AbilitiesById.Values.Select<ToDoRecord, int>(DelegateCache.FuncParsers.CompareToDoRecord);
             // Source and task ids can name the same repository. Distinct keeps each id once, so
             // LabelById.Add never meets a key twice within this pass.
             List<int> ids = sourceIds.Concat(taskIds).Distinct().ToList();

@@ -6,8 +6,8 @@ namespace Genealogy10 {
 	internal partial class RecordTypes {
 		private static void ImportMediaFiles() {
 			List<Tuple<int, string, PictureRelationRecord, int>> files = new List<Tuple<int, string, PictureRelationRecord, int>>();
-			files.AddRange(ItemsById.Values.Where(DelegateCache.FuncParsers.IsNotLinkedBfi).Select(DelegateCache.FuncParsers.TupleBfi));
-			files.AddRange(ItemsById.Values.Where(DelegateCache.FuncParsers.IsNotUnlinkedBfi).Select(DelegateCache.FuncParsers.TupleBfiAlt));
+			files.AddRange(ItemsById.Values.Where(DelegateCache.FuncParsers.IsNotLinkedPictureRelationRecord).Select(DelegateCache.FuncParsers.TuplePictureRelationRecord));
+			files.AddRange(ItemsById.Values.Where(DelegateCache.FuncParsers.IsNotUnlinkedPictureRelationRecord).Select(DelegateCache.FuncParsers.TuplePictureRelationRecordAlt));
 			// Files come from two filters over the same items, so one file can appear twice;
 			// keeping only the first tuple per (folder id, file name) pair imports each file once.
 			using (IEnumerator<Tuple<int, string, PictureRelationRecord, int>> enumerator = Core.Linq.SequenceExtensions.DistinctBy<Tuple<int, string, PictureRelationRecord, int>, Tuple<int, string>>(files, DelegateCache.FuncParsers.TupleToPairItems).GetEnumerator()) {
@@ -217,7 +217,7 @@ namespace Genealogy10 {
 			IEnumerable<NameRecord> records = NameRecords.Values.Where(matcher.MatchesEntryId);
 			// Names are added in order of a short key; a record whose name-part value is 0 becomes
 			// primary, so several records can be marked primary.
-			foreach (NameRecord record in records.OrderBy<NameRecord, short>(DelegateCache.FuncParsers.ShortBfoAlt).ToList()) {
+			foreach (NameRecord record in records.OrderBy<NameRecord, short>(DelegateCache.FuncParsers.ShortNameRecordAlt).ToList()) {
 				Telvozo.MyFamilyTree.Name name = new Telvozo.MyFamilyTree.Name() { IsInitialized = false, IsPrimary = (GetNamePartShort(record) == 0) };
 				App.Values.TextValue text = GetNamePrefixText(record);
 				name.Prefix = ApplyTextReplacements(text.Value);

@@ -158,37 +158,37 @@ namespace Genealogy10
             /// </summary>
             public static readonly RecordTypes.DelegateCache FuncParsers = new RecordTypes.DelegateCache();
 
-            public static System.Func<RecordTypes.AddressRecord, int> BffKey;
+            public static System.Func<RecordTypes.AddressRecord, int> AddressRecordKey;
 
-            public static System.Func<RecordTypes.AddressRecord, RecordTypes.AddressRecord> BffSelf;
+            public static System.Func<RecordTypes.AddressRecord, RecordTypes.AddressRecord> AddressRecordSelf;
 
-            public static System.Func<RecordTypes.ImagePathRecord, int> BfgKey;
+            public static System.Func<RecordTypes.ImagePathRecord, int> ImagePathRecordKey;
 
-            public static System.Func<RecordTypes.ImagePathRecord, RecordTypes.ImagePathRecord> BfgSelf;
+            public static System.Func<RecordTypes.ImagePathRecord, RecordTypes.ImagePathRecord> ImagePathRecordSelf;
 
-            public static System.Func<RecordTypes.PictureRelationRecord, int> BfiKey;
+            public static System.Func<RecordTypes.PictureRelationRecord, int> PictureRelationRecordKey;
 
-            public static System.Func<RecordTypes.PictureRelationRecord, RecordTypes.PictureRelationRecord> BfiSelf;
+            public static System.Func<RecordTypes.PictureRelationRecord, RecordTypes.PictureRelationRecord> PictureRelationRecordSelf;
 
-            public static System.Func<RecordTypes.PersonCategoryRecord, int> BfhKey;
+            public static System.Func<RecordTypes.PersonCategoryRecord, int> PersonCategoryRecordKey;
 
-            public static System.Func<RecordTypes.PersonCategoryRecord, RecordTypes.PersonCategoryRecord> BfhSelf;
+            public static System.Func<RecordTypes.PersonCategoryRecord, RecordTypes.PersonCategoryRecord> PersonCategoryRecordSelf;
 
-            public static System.Func<RecordTypes.EventEntry, int> BflKey;
+            public static System.Func<RecordTypes.EventEntry, int> EventEntryKey;
 
-            public static System.Func<RecordTypes.EventEntry, RecordTypes.EventEntry> BflSelf;
+            public static System.Func<RecordTypes.EventEntry, RecordTypes.EventEntry> EventEntrySelf;
 
-            public static System.Func<RecordTypes.ChildRecord, int> BfkKey;
+            public static System.Func<RecordTypes.ChildRecord, int> ChildRecordKey;
 
-            public static System.Func<RecordTypes.ChildRecord, RecordTypes.ChildRecord> BfkSelf;
+            public static System.Func<RecordTypes.ChildRecord, RecordTypes.ChildRecord> ChildRecordSelf;
 
-            public static System.Func<RecordTypes.CodeRecord, int> BfdKey;
+            public static System.Func<RecordTypes.CodeRecord, int> CodeRecordKey;
 
-            public static System.Func<RecordTypes.CodeRecord, RecordTypes.CodeRecord> BfdSelf;
+            public static System.Func<RecordTypes.CodeRecord, RecordTypes.CodeRecord> CodeRecordSelf;
 
-            public static System.Func<RecordTypes.EffectRecord, int> BfeKey;
+            public static System.Func<RecordTypes.EffectRecord, int> EffectRecordKey;
 
-            public static System.Func<RecordTypes.EffectRecord, RecordTypes.EffectRecord> BfeSelf;
+            public static System.Func<RecordTypes.EffectRecord, RecordTypes.EffectRecord> EffectRecordSelf;
 
             public static System.Func<RecordTypes.NameRecord2, int> PersonKey;
 
@@ -202,107 +202,107 @@ namespace Genealogy10
 
             public static System.Func<RecordTypes.ClassRecord, RecordTypes.ClassRecord> LabelSelf;
 
-            public static System.Func<RecordTypes.PersonRecord, int> BeuKey;
+            public static System.Func<RecordTypes.PersonRecord, int> PersonRecordKey;
 
-            public static System.Func<RecordTypes.PersonRecord, RecordTypes.PersonRecord> BeuSelf;
+            public static System.Func<RecordTypes.PersonRecord, RecordTypes.PersonRecord> PersonRecordSelf;
 
             public static System.Func<RecordTypes.EventRecord, int> FactValueKey;
 
             public static System.Func<RecordTypes.EventRecord, RecordTypes.EventRecord> FactValueSelf;
 
-            public static System.Func<RecordTypes.PlaceRecord, int> BewKey;
+            public static System.Func<RecordTypes.PlaceRecord, int> PlaceRecordKey;
 
-            public static System.Func<RecordTypes.PlaceRecord, RecordTypes.PlaceRecord> BewSelf;
+            public static System.Func<RecordTypes.PlaceRecord, RecordTypes.PlaceRecord> PlaceRecordSelf;
 
-            public static System.Func<RecordTypes.FamilyRecord, int> BevKey;
+            public static System.Func<RecordTypes.FamilyRecord, int> FamilyRecordKey;
 
-            public static System.Func<RecordTypes.FamilyRecord, RecordTypes.FamilyRecord> BevSelf;
+            public static System.Func<RecordTypes.FamilyRecord, RecordTypes.FamilyRecord> FamilyRecordSelf;
 
             public static System.Func<RecordTypes.MaritalStatusRecord, int> MarriageKey;
 
             public static System.Func<RecordTypes.MaritalStatusRecord, RecordTypes.MaritalStatusRecord> MarriageSelf;
 
-            public static System.Func<RecordTypes.SurnameRecord, int> BfmKey;
+            public static System.Func<RecordTypes.SurnameRecord, int> SurnameRecordKey;
 
-            public static System.Func<RecordTypes.SurnameRecord, RecordTypes.SurnameRecord> BfmSelf;
+            public static System.Func<RecordTypes.SurnameRecord, RecordTypes.SurnameRecord> SurnameRecordSelf;
 
-            public static System.Func<RecordTypes.NameRecord, int> BfoKey;
+            public static System.Func<RecordTypes.NameRecord, int> NameRecordKey;
 
-            public static System.Func<RecordTypes.NameRecord, RecordTypes.NameRecord> BfoSelf;
+            public static System.Func<RecordTypes.NameRecord, RecordTypes.NameRecord> NameRecordSelf;
 
-            public static System.Func<RecordTypes.GivenNameRecord, int> BfnKey;
+            public static System.Func<RecordTypes.GivenNameRecord, int> GivenNameRecordKey;
 
-            public static System.Func<RecordTypes.GivenNameRecord, RecordTypes.GivenNameRecord> BfnSelf;
+            public static System.Func<RecordTypes.GivenNameRecord, RecordTypes.GivenNameRecord> GivenNameRecordSelf;
 
-            public static System.Func<RecordTypes.RoleRecord, int> BexKey;
+            public static System.Func<RecordTypes.RoleRecord, int> RoleRecordKey;
 
-            public static System.Func<RecordTypes.RoleRecord, RecordTypes.RoleRecord> BexSelf;
+            public static System.Func<RecordTypes.RoleRecord, RecordTypes.RoleRecord> RoleRecordSelf;
 
-            public static System.Func<RecordTypes.SourceRecord, int> BeyKey;
+            public static System.Func<RecordTypes.SourceRecord, int> SourceRecordKey;
 
-            public static System.Func<RecordTypes.SourceRecord, RecordTypes.SourceRecord> BeySelf;
+            public static System.Func<RecordTypes.SourceRecord, RecordTypes.SourceRecord> SourceRecordSelf;
 
-            public static System.Func<RecordTypes.CitationRecord, int> BezKey;
+            public static System.Func<RecordTypes.CitationRecord, int> CitationRecordKey;
 
-            public static System.Func<RecordTypes.CitationRecord, RecordTypes.CitationRecord> BezSelf;
+            public static System.Func<RecordTypes.CitationRecord, RecordTypes.CitationRecord> CitationRecordSelf;
 
-            public static System.Func<RecordTypes.CategoryRecord, int> BfpKey;
+            public static System.Func<RecordTypes.CategoryRecord, int> CategoryRecordKey;
 
-            public static System.Func<RecordTypes.CategoryRecord, RecordTypes.CategoryRecord> BfpSelf;
+            public static System.Func<RecordTypes.CategoryRecord, RecordTypes.CategoryRecord> CategoryRecordSelf;
 
-            public static System.Func<RecordTypes.ToDoRecord, int> BfaKey;
+            public static System.Func<RecordTypes.ToDoRecord, int> ToDoRecordKey;
 
-            public static System.Func<RecordTypes.ToDoRecord, RecordTypes.ToDoRecord> BfaSelf;
+            public static System.Func<RecordTypes.ToDoRecord, RecordTypes.ToDoRecord> ToDoRecordSelf;
 
-            public static System.Func<RecordTypes.LocalityRecord, int> BfbKey;
+            public static System.Func<RecordTypes.LocalityRecord, int> LocalityRecordKey;
 
-            public static System.Func<RecordTypes.LocalityRecord, RecordTypes.LocalityRecord> BfbSelf;
+            public static System.Func<RecordTypes.LocalityRecord, RecordTypes.LocalityRecord> LocalityRecordSelf;
 
-            public static System.Func<RecordTypes.Address3, int> BfcKey;
+            public static System.Func<RecordTypes.Address3, int> Address3Key;
 
-            public static System.Func<RecordTypes.Address3, RecordTypes.Address3> BfcSelf;
+            public static System.Func<RecordTypes.Address3, RecordTypes.Address3> Address3Self;
 
-            public static System.Func<RecordTypes.Contact, int> BfqKey;
+            public static System.Func<RecordTypes.Contact, int> ContactKey;
 
-            public static System.Func<RecordTypes.Contact, RecordTypes.Contact> BfqSelf;
+            public static System.Func<RecordTypes.Contact, RecordTypes.Contact> ContactSelf;
 
-            public static System.Func<RecordTypes.AreaRecord, int> BfrKey;
+            public static System.Func<RecordTypes.AreaRecord, int> AreaRecordKey;
 
-            public static System.Func<RecordTypes.AreaRecord, RecordTypes.AreaRecord> BfrSelf;
+            public static System.Func<RecordTypes.AreaRecord, RecordTypes.AreaRecord> AreaRecordSelf;
 
             public static System.Func<System.Data.DataRow, string> RowLabel;
 
-            public static System.Func<RecordTypes.AddressRecord, int> BffKeyAlt;
+            public static System.Func<RecordTypes.AddressRecord, int> AddressRecordKeyAlt;
 
-            public static System.Func<RecordTypes.AddressRecord, RecordTypes.AddressRecord> BffSelfAlt;
+            public static System.Func<RecordTypes.AddressRecord, RecordTypes.AddressRecord> AddressRecordSelfAlt;
 
-            public static System.Func<RecordTypes.ImagePathRecord, int> BfgKeyAlt;
+            public static System.Func<RecordTypes.ImagePathRecord, int> ImagePathRecordKeyAlt;
 
-            public static System.Func<RecordTypes.ImagePathRecord, RecordTypes.ImagePathRecord> BfgSelfAlt;
+            public static System.Func<RecordTypes.ImagePathRecord, RecordTypes.ImagePathRecord> ImagePathRecordSelfAlt;
 
-            public static System.Func<RecordTypes.PictureRelationRecord, int> BfiKeyAlt;
+            public static System.Func<RecordTypes.PictureRelationRecord, int> PictureRelationRecordKeyAlt;
 
-            public static System.Func<RecordTypes.PictureRelationRecord, RecordTypes.PictureRelationRecord> BfiSelfAlt;
+            public static System.Func<RecordTypes.PictureRelationRecord, RecordTypes.PictureRelationRecord> PictureRelationRecordSelfAlt;
 
-            public static System.Func<RecordTypes.PersonCategoryRecord, int> BfhKeyAlt;
+            public static System.Func<RecordTypes.PersonCategoryRecord, int> PersonCategoryRecordKeyAlt;
 
-            public static System.Func<RecordTypes.PersonCategoryRecord, RecordTypes.PersonCategoryRecord> BfhSelfAlt;
+            public static System.Func<RecordTypes.PersonCategoryRecord, RecordTypes.PersonCategoryRecord> PersonCategoryRecordSelfAlt;
 
-            public static System.Func<RecordTypes.EventEntry, int> BflKeyAlt;
+            public static System.Func<RecordTypes.EventEntry, int> EventEntryKeyAlt;
 
-            public static System.Func<RecordTypes.EventEntry, RecordTypes.EventEntry> BflSelfAlt;
+            public static System.Func<RecordTypes.EventEntry, RecordTypes.EventEntry> EventEntrySelfAlt;
 
-            public static System.Func<RecordTypes.ChildRecord, int> BfkKeyAlt;
+            public static System.Func<RecordTypes.ChildRecord, int> ChildRecordKeyAlt;
 
-            public static System.Func<RecordTypes.ChildRecord, RecordTypes.ChildRecord> BfkSelfAlt;
+            public static System.Func<RecordTypes.ChildRecord, RecordTypes.ChildRecord> ChildRecordSelfAlt;
 
-            public static System.Func<RecordTypes.CodeRecord, int> BfdKeyAlt;
+            public static System.Func<RecordTypes.CodeRecord, int> CodeRecordKeyAlt;
 
-            public static System.Func<RecordTypes.CodeRecord, RecordTypes.CodeRecord> BfdSelfAlt;
+            public static System.Func<RecordTypes.CodeRecord, RecordTypes.CodeRecord> CodeRecordSelfAlt;
 
-            public static System.Func<RecordTypes.EffectRecord, int> BfeKeyAlt;
+            public static System.Func<RecordTypes.EffectRecord, int> EffectRecordKeyAlt;
 
-            public static System.Func<RecordTypes.EffectRecord, RecordTypes.EffectRecord> BfeSelfAlt;
+            public static System.Func<RecordTypes.EffectRecord, RecordTypes.EffectRecord> EffectRecordSelfAlt;
 
             public static System.Func<RecordTypes.NameRecord2, int> PersonKeyAlt;
 
@@ -316,79 +316,79 @@ namespace Genealogy10
 
             public static System.Func<RecordTypes.ClassRecord, RecordTypes.ClassRecord> LabelSelfAlt;
 
-            public static System.Func<RecordTypes.PersonRecord, int> BeuKeyAlt;
+            public static System.Func<RecordTypes.PersonRecord, int> PersonRecordKeyAlt;
 
-            public static System.Func<RecordTypes.PersonRecord, RecordTypes.PersonRecord> BeuSelfAlt;
+            public static System.Func<RecordTypes.PersonRecord, RecordTypes.PersonRecord> PersonRecordSelfAlt;
 
             public static System.Func<RecordTypes.EventRecord, int> FactValueKeyAlt;
 
             public static System.Func<RecordTypes.EventRecord, RecordTypes.EventRecord> FactValueSelfAlt;
 
-            public static System.Func<RecordTypes.PlaceRecord, int> BewKeyAlt;
+            public static System.Func<RecordTypes.PlaceRecord, int> PlaceRecordKeyAlt;
 
-            public static System.Func<RecordTypes.PlaceRecord, RecordTypes.PlaceRecord> BewSelfAlt;
+            public static System.Func<RecordTypes.PlaceRecord, RecordTypes.PlaceRecord> PlaceRecordSelfAlt;
 
-            public static System.Func<RecordTypes.FamilyRecord, int> BevKeyAlt;
+            public static System.Func<RecordTypes.FamilyRecord, int> FamilyRecordKeyAlt;
 
-            public static System.Func<RecordTypes.FamilyRecord, RecordTypes.FamilyRecord> BevSelfAlt;
+            public static System.Func<RecordTypes.FamilyRecord, RecordTypes.FamilyRecord> FamilyRecordSelfAlt;
 
             public static System.Func<RecordTypes.MaritalStatusRecord, int> MarriageKeyAlt;
 
             public static System.Func<RecordTypes.MaritalStatusRecord, RecordTypes.MaritalStatusRecord> MarriageSelfAlt;
 
-            public static System.Func<RecordTypes.SurnameRecord, int> BfmKeyAlt;
+            public static System.Func<RecordTypes.SurnameRecord, int> SurnameRecordKeyAlt;
 
-            public static System.Func<RecordTypes.SurnameRecord, RecordTypes.SurnameRecord> BfmSelfAlt;
+            public static System.Func<RecordTypes.SurnameRecord, RecordTypes.SurnameRecord> SurnameRecordSelfAlt;
 
-            public static System.Func<RecordTypes.NameRecord, int> BfoKeyAlt;
+            public static System.Func<RecordTypes.NameRecord, int> NameRecordKeyAlt;
 
-            public static System.Func<RecordTypes.NameRecord, RecordTypes.NameRecord> BfoSelfAlt;
+            public static System.Func<RecordTypes.NameRecord, RecordTypes.NameRecord> NameRecordSelfAlt;
 
-            public static System.Func<RecordTypes.GivenNameRecord, int> BfnKeyAlt;
+            public static System.Func<RecordTypes.GivenNameRecord, int> GivenNameRecordKeyAlt;
 
-            public static System.Func<RecordTypes.GivenNameRecord, RecordTypes.GivenNameRecord> BfnSelfAlt;
+            public static System.Func<RecordTypes.GivenNameRecord, RecordTypes.GivenNameRecord> GivenNameRecordSelfAlt;
 
-            public static System.Func<RecordTypes.RoleRecord, int> BexKeyAlt;
+            public static System.Func<RecordTypes.RoleRecord, int> RoleRecordKeyAlt;
 
-            public static System.Func<RecordTypes.RoleRecord, RecordTypes.RoleRecord> BexSelfAlt;
+            public static System.Func<RecordTypes.RoleRecord, RecordTypes.RoleRecord> RoleRecordSelfAlt;
 
-            public static System.Func<RecordTypes.SourceRecord, int> BeyKeyAlt;
+            public static System.Func<RecordTypes.SourceRecord, int> SourceRecordKeyAlt;
 
-            public static System.Func<RecordTypes.SourceRecord, RecordTypes.SourceRecord> BeySelfAlt;
+            public static System.Func<RecordTypes.SourceRecord, RecordTypes.SourceRecord> SourceRecordSelfAlt;
 
-            public static System.Func<RecordTypes.CitationRecord, int> BezKeyAlt;
+            public static System.Func<RecordTypes.CitationRecord, int> CitationRecordKeyAlt;
 
-            public static System.Func<RecordTypes.CitationRecord, RecordTypes.CitationRecord> BezSelfAlt;
+            public static System.Func<RecordTypes.CitationRecord, RecordTypes.CitationRecord> CitationRecordSelfAlt;
 
-            public static System.Func<RecordTypes.CategoryRecord, int> BfpKeyAlt;
+            public static System.Func<RecordTypes.CategoryRecord, int> CategoryRecordKeyAlt;
 
-            public static System.Func<RecordTypes.CategoryRecord, RecordTypes.CategoryRecord> BfpSelfAlt;
+            public static System.Func<RecordTypes.CategoryRecord, RecordTypes.CategoryRecord> CategoryRecordSelfAlt;
 
-            public static System.Func<RecordTypes.ToDoRecord, int> BfaKeyAlt;
+            public static System.Func<RecordTypes.ToDoRecord, int> ToDoRecordKeyAlt;
 
-            public static System.Func<RecordTypes.ToDoRecord, RecordTypes.ToDoRecord> BfaSelfAlt;
+            public static System.Func<RecordTypes.ToDoRecord, RecordTypes.ToDoRecord> ToDoRecordSelfAlt;
 
-            public static System.Func<RecordTypes.LocalityRecord, int> BfbKeyAlt;
+            public static System.Func<RecordTypes.LocalityRecord, int> LocalityRecordKeyAlt;
 
-            public static System.Func<RecordTypes.LocalityRecord, RecordTypes.LocalityRecord> BfbSelfAlt;
+            public static System.Func<RecordTypes.LocalityRecord, RecordTypes.LocalityRecord> LocalityRecordSelfAlt;
 
-            public static System.Func<RecordTypes.Address3, int> BfcKeyAlt;
+            public static System.Func<RecordTypes.Address3, int> Address3KeyAlt;
 
-            public static System.Func<RecordTypes.Address3, RecordTypes.Address3> BfcSelfAlt;
+            public static System.Func<RecordTypes.Address3, RecordTypes.Address3> Address3SelfAlt;
 
-            public static System.Func<RecordTypes.Contact, int> BfqKeyAlt;
+            public static System.Func<RecordTypes.Contact, int> ContactKeyAlt;
 
-            public static System.Func<RecordTypes.Contact, RecordTypes.Contact> BfqSelfAlt;
+            public static System.Func<RecordTypes.Contact, RecordTypes.Contact> ContactSelfAlt;
 
-            public static System.Func<RecordTypes.AreaRecord, int> BfrKeyAlt;
+            public static System.Func<RecordTypes.AreaRecord, int> AreaRecordKeyAlt;
 
-            public static System.Func<RecordTypes.AreaRecord, RecordTypes.AreaRecord> BfrSelfAlt;
+            public static System.Func<RecordTypes.AreaRecord, RecordTypes.AreaRecord> AreaRecordSelfAlt;
 
-            public static System.Func<RecordTypes.SourceRecord, int> BeyKeyShort;
+            public static System.Func<RecordTypes.SourceRecord, int> SourceRecordKeyShort;
 
-            public static System.Func<RecordTypes.ToDoRecord, int> BfaKeyShort;
+            public static System.Func<RecordTypes.ToDoRecord, int> ToDoRecordKeyShort;
 
-            public static System.Func<RecordTypes.NameRecord, short> BfoShort;
+            public static System.Func<RecordTypes.NameRecord, short> NameRecordShort;
 
             /// <summary>
             /// Filter delegates for Fact start out null. FactIsFamilyTest and FactIsFamilyTestAlt
@@ -396,19 +396,19 @@ namespace Genealogy10
             /// </summary>
             public static System.Func<Telvozo.MyFamilyTree.Fact, bool> FactIsFamilyTest;
 
-            public static System.Func<RecordTypes.PictureRelationRecord, bool> BfiHasFileTest;
+            public static System.Func<RecordTypes.PictureRelationRecord, bool> PictureRelationRecordHasFileTest;
 
-            public static System.Func<RecordTypes.PictureRelationRecord, System.Tuple<int, string, RecordTypes.PictureRelationRecord, int>> BfiFileTuple;
+            public static System.Func<RecordTypes.PictureRelationRecord, System.Tuple<int, string, RecordTypes.PictureRelationRecord, int>> PictureRelationRecordFileTuple;
 
-            public static System.Func<RecordTypes.PictureRelationRecord, bool> BfiHasSoundTest;
+            public static System.Func<RecordTypes.PictureRelationRecord, bool> PictureRelationRecordHasSoundTest;
 
-            public static System.Func<RecordTypes.PictureRelationRecord, System.Tuple<int, string, RecordTypes.PictureRelationRecord, int>> BfiSoundTuple;
+            public static System.Func<RecordTypes.PictureRelationRecord, System.Tuple<int, string, RecordTypes.PictureRelationRecord, int>> PictureRelationRecordSoundTuple;
 
             public static System.Func<System.Tuple<int, string, RecordTypes.PictureRelationRecord, int>, System.Tuple<int, string>> TupleToPair;
 
             public static System.Func<Telvozo.MyFamilyTree.Fact, bool> FactIsFamilyTestAlt;
 
-            public static System.Func<RecordTypes.NameRecord, short> BfoShortAlt;
+            public static System.Func<RecordTypes.NameRecord, short> NameRecordShortAlt;
 
             /// <summary>
             /// SplitLine caps the split at two parts, while SplitMarkerLine splits on every '='.
@@ -444,82 +444,82 @@ namespace Genealogy10
                 EnsureInitialized();
             }
 
-            internal int ReadBffKey(RecordTypes.AddressRecord r)
+            internal int ReadAddressRecordKey(RecordTypes.AddressRecord r)
             {
                 return ReadFamilyRecordATb(r);
             }
 
-            internal RecordTypes.AddressRecord IdentityBff(RecordTypes.AddressRecord r)
+            internal RecordTypes.AddressRecord IdentityAddressRecord(RecordTypes.AddressRecord r)
             {
                 return r;
             }
 
-            internal int ReadBfgKey(RecordTypes.ImagePathRecord r)
+            internal int ReadImagePathRecordKey(RecordTypes.ImagePathRecord r)
             {
                 return ReadFamilyRecordBTl(r);
             }
 
-            internal RecordTypes.ImagePathRecord IdentityBfg(RecordTypes.ImagePathRecord r)
+            internal RecordTypes.ImagePathRecord IdentityImagePathRecord(RecordTypes.ImagePathRecord r)
             {
                 return r;
             }
 
-            internal int ReadBfiKey(RecordTypes.PictureRelationRecord r)
+            internal int ReadPictureRelationRecordKey(RecordTypes.PictureRelationRecord r)
             {
                 return ReadFileRecordTo(r);
             }
 
-            internal RecordTypes.PictureRelationRecord IdentityBfi(RecordTypes.PictureRelationRecord r)
+            internal RecordTypes.PictureRelationRecord IdentityPictureRelationRecord(RecordTypes.PictureRelationRecord r)
             {
                 return r;
             }
 
-            internal int ReadBfhKey(RecordTypes.PersonCategoryRecord r)
+            internal int ReadPersonCategoryRecordKey(RecordTypes.PersonCategoryRecord r)
             {
                 return ReadFamilyRecordCTm(r);
             }
 
-            internal RecordTypes.PersonCategoryRecord IdentityBfh(RecordTypes.PersonCategoryRecord r)
+            internal RecordTypes.PersonCategoryRecord IdentityPersonCategoryRecord(RecordTypes.PersonCategoryRecord r)
             {
                 return r;
             }
 
-            internal int ReadBflKey(RecordTypes.EventEntry r)
+            internal int ReadEventEntryKey(RecordTypes.EventEntry r)
             {
                 return ReadTypeRecordTy(r);
             }
 
-            internal RecordTypes.EventEntry IdentityBfl(RecordTypes.EventEntry r)
+            internal RecordTypes.EventEntry IdentityEventEntry(RecordTypes.EventEntry r)
             {
                 return r;
             }
 
-            internal int ReadBfkKey(RecordTypes.ChildRecord r)
+            internal int ReadChildRecordKey(RecordTypes.ChildRecord r)
             {
                 return ReadFamilyRecordDTw(r);
             }
 
-            internal RecordTypes.ChildRecord IdentityBfk(RecordTypes.ChildRecord r)
+            internal RecordTypes.ChildRecord IdentityChildRecord(RecordTypes.ChildRecord r)
             {
                 return r;
             }
 
-            internal int ReadBfdKey(RecordTypes.CodeRecord r)
+            internal int ReadCodeRecordKey(RecordTypes.CodeRecord r)
             {
                 return ReadSnpRecordSw(r);
             }
 
-            internal RecordTypes.CodeRecord IdentityBfd(RecordTypes.CodeRecord r)
+            internal RecordTypes.CodeRecord IdentityCodeRecord(RecordTypes.CodeRecord r)
             {
                 return r;
             }
 
-            internal int ReadBfeKey(RecordTypes.EffectRecord r)
+            internal int ReadEffectRecordKey(RecordTypes.EffectRecord r)
             {
                 return ReadSnpRecordBTa(r);
             }
 
-            internal RecordTypes.EffectRecord IdentityBfe(RecordTypes.EffectRecord r)
+            internal RecordTypes.EffectRecord IdentityEffectRecord(RecordTypes.EffectRecord r)
             {
                 return r;
             }
@@ -562,12 +562,12 @@ namespace Genealogy10
                 return r;
             }
 
-            internal int ReadBeuKey(RecordTypes.PersonRecord r)
+            internal int ReadPersonRecordKey(RecordTypes.PersonRecord r)
             {
                 return ReadPageRecordPg(r);
             }
 
-            internal RecordTypes.PersonRecord IdentityBeu(RecordTypes.PersonRecord r)
+            internal RecordTypes.PersonRecord IdentityPersonRecord(RecordTypes.PersonRecord r)
             {
                 return r;
             }
@@ -582,22 +582,22 @@ namespace Genealogy10
                 return r;
             }
 
-            internal int ReadBewKey(RecordTypes.PlaceRecord r)
+            internal int ReadPlaceRecordKey(RecordTypes.PlaceRecord r)
             {
                 return ReadClassRecordRs(r);
             }
 
-            internal RecordTypes.PlaceRecord IdentityBew(RecordTypes.PlaceRecord r)
+            internal RecordTypes.PlaceRecord IdentityPlaceRecord(RecordTypes.PlaceRecord r)
             {
                 return r;
             }
 
-            internal int ReadBevKey(RecordTypes.FamilyRecord r)
+            internal int ReadFamilyRecordKey(RecordTypes.FamilyRecord r)
             {
                 return ReadTypeRecordBRj(r);
             }
 
-            internal RecordTypes.FamilyRecord IdentityBev(RecordTypes.FamilyRecord r)
+            internal RecordTypes.FamilyRecord IdentityFamilyRecord(RecordTypes.FamilyRecord r)
             {
                 return r;
             }
@@ -616,122 +616,122 @@ namespace Genealogy10
                 return r;
             }
 
-            internal int ReadBfmKey(RecordTypes.SurnameRecord r)
+            internal int ReadSurnameRecordKey(RecordTypes.SurnameRecord r)
             {
                 return ReadRecordCUi(r);
             }
 
-            internal RecordTypes.SurnameRecord IdentityBfm(RecordTypes.SurnameRecord r)
+            internal RecordTypes.SurnameRecord IdentitySurnameRecord(RecordTypes.SurnameRecord r)
             {
                 return r;
             }
 
-            internal int ReadBfoKey(RecordTypes.NameRecord r)
+            internal int ReadNameRecordKey(RecordTypes.NameRecord r)
             {
                 return ReadEntryRecordUl(r);
             }
 
-            internal RecordTypes.NameRecord IdentityBfo(RecordTypes.NameRecord r)
+            internal RecordTypes.NameRecord IdentityNameRecord(RecordTypes.NameRecord r)
             {
                 return r;
             }
 
-            internal int ReadBfnKey(RecordTypes.GivenNameRecord r)
+            internal int ReadGivenNameRecordKey(RecordTypes.GivenNameRecord r)
             {
                 return r.IDGR;
             }
 
-            internal RecordTypes.GivenNameRecord IdentityBfn(RecordTypes.GivenNameRecord r)
+            internal RecordTypes.GivenNameRecord IdentityGivenNameRecord(RecordTypes.GivenNameRecord r)
             {
                 return r;
             }
 
-            internal int ReadBexKey(RecordTypes.RoleRecord r)
+            internal int ReadRoleRecordKey(RecordTypes.RoleRecord r)
             {
                 return r.ParticipantId;
             }
 
-            internal RecordTypes.RoleRecord IdentityBex(RecordTypes.RoleRecord r)
+            internal RecordTypes.RoleRecord IdentityRoleRecord(RecordTypes.RoleRecord r)
             {
                 return r;
             }
 
-            internal int ReadBeyKey(RecordTypes.SourceRecord r)
+            internal int ReadSourceRecordKey(RecordTypes.SourceRecord r)
             {
                 return ReadRecordDRu(r);
             }
 
-            internal RecordTypes.SourceRecord IdentityBey(RecordTypes.SourceRecord r)
+            internal RecordTypes.SourceRecord IdentitySourceRecord(RecordTypes.SourceRecord r)
             {
                 return r;
             }
 
-            internal int ReadBezKey(RecordTypes.CitationRecord r)
+            internal int ReadCitationRecordKey(RecordTypes.CitationRecord r)
             {
                 return ReadTypeCodeRecordSe(r);
             }
 
-            internal RecordTypes.CitationRecord IdentityBez(RecordTypes.CitationRecord r)
+            internal RecordTypes.CitationRecord IdentityCitationRecord(RecordTypes.CitationRecord r)
             {
                 return r;
             }
 
-            internal int ReadBfpKey(RecordTypes.CategoryRecord r)
+            internal int ReadCategoryRecordKey(RecordTypes.CategoryRecord r)
             {
                 return ReadRecordERur(r);
             }
 
-            internal RecordTypes.CategoryRecord IdentityBfp(RecordTypes.CategoryRecord r)
+            internal RecordTypes.CategoryRecord IdentityCategoryRecord(RecordTypes.CategoryRecord r)
             {
                 return r;
             }
 
-            internal int ReadBfaKey(RecordTypes.ToDoRecord r)
+            internal int ReadToDoRecordKey(RecordTypes.ToDoRecord r)
             {
                 return ReadRecordFSj(r);
             }
 
-            internal RecordTypes.ToDoRecord IdentityBfa(RecordTypes.ToDoRecord r)
+            internal RecordTypes.ToDoRecord IdentityToDoRecord(RecordTypes.ToDoRecord r)
             {
                 return r;
             }
 
-            internal int ReadBfbKey(RecordTypes.LocalityRecord r)
+            internal int ReadLocalityRecordKey(RecordTypes.LocalityRecord r)
             {
                 return ReadRecordGSt(r);
             }
 
-            internal RecordTypes.LocalityRecord IdentityBfb(RecordTypes.LocalityRecord r)
+            internal RecordTypes.LocalityRecord IdentityLocalityRecord(RecordTypes.LocalityRecord r)
             {
                 return r;
             }
 
-            internal int ReadBfcKey(RecordTypes.Address3 r)
+            internal int ReadAddress3Key(RecordTypes.Address3 r)
             {
                 return ReadRecordHSv(r);
             }
 
-            internal RecordTypes.Address3 IdentityBfc(RecordTypes.Address3 r)
+            internal RecordTypes.Address3 IdentityAddress3(RecordTypes.Address3 r)
             {
                 return r;
             }
 
-            internal int ReadBfqKey(RecordTypes.Contact r)
+            internal int ReadContactKey(RecordTypes.Contact r)
             {
                 return ReadRecordIUs(r);
             }
 
-            internal RecordTypes.Contact IdentityBfq(RecordTypes.Contact r)
+            internal RecordTypes.Contact IdentityContact(RecordTypes.Contact r)
             {
                 return r;
             }
 
-            internal int ReadBfrKey(RecordTypes.AreaRecord r)
+            internal int ReadAreaRecordKey(RecordTypes.AreaRecord r)
             {
                 return r.IDWX;
             }
 
-            internal RecordTypes.AreaRecord IdentityBfr(RecordTypes.AreaRecord r)
+            internal RecordTypes.AreaRecord IdentityAreaRecord(RecordTypes.AreaRecord r)
             {
                 return r;
             }
@@ -746,86 +746,86 @@ namespace Genealogy10
                 return row.ItemArray[2].ToString();
             }
 
-            internal int ReadBffKeyAlt(RecordTypes.AddressRecord r)
+            internal int ReadAddressRecordKeyAlt(RecordTypes.AddressRecord r)
             {
                 return ReadFamilyRecordATb(r);
             }
 
-            internal RecordTypes.AddressRecord IdentityBffAlt(RecordTypes.AddressRecord r)
+            internal RecordTypes.AddressRecord IdentityAddressRecordAlt(RecordTypes.AddressRecord r)
             {
                 return r;
             }
 
-            internal int ReadBfgKeyAlt(RecordTypes.ImagePathRecord r)
+            internal int ReadImagePathRecordKeyAlt(RecordTypes.ImagePathRecord r)
             {
                 return ReadFamilyRecordBTl(r);
             }
 
-            internal RecordTypes.ImagePathRecord IdentityBfgAlt(RecordTypes.ImagePathRecord r)
+            internal RecordTypes.ImagePathRecord IdentityImagePathRecordAlt(RecordTypes.ImagePathRecord r)
             {
                 return r;
             }
 
-            internal int ReadBfiKeyAlt(RecordTypes.PictureRelationRecord r)
+            internal int ReadPictureRelationRecordKeyAlt(RecordTypes.PictureRelationRecord r)
             {
                 return ReadFileRecordTo(r);
             }
 
-            internal RecordTypes.PictureRelationRecord IdentityBfiAlt(RecordTypes.PictureRelationRecord r)
+            internal RecordTypes.PictureRelationRecord IdentityPictureRelationRecordAlt(RecordTypes.PictureRelationRecord r)
             {
                 return r;
             }
 
-            internal int ReadBfhKeyAlt(RecordTypes.PersonCategoryRecord r)
+            internal int ReadPersonCategoryRecordKeyAlt(RecordTypes.PersonCategoryRecord r)
             {
                 return ReadFamilyRecordCTm(r);
             }
 
-            internal RecordTypes.PersonCategoryRecord IdentityBfhAlt(RecordTypes.PersonCategoryRecord r)
+            internal RecordTypes.PersonCategoryRecord IdentityPersonCategoryRecordAlt(RecordTypes.PersonCategoryRecord r)
             {
                 return r;
             }
 
-            internal int ReadBflKeyAlt(RecordTypes.EventEntry r)
+            internal int ReadEventEntryKeyAlt(RecordTypes.EventEntry r)
             {
                 return ReadTypeRecordTy(r);
             }
 
-            internal RecordTypes.EventEntry IdentityBflAlt(RecordTypes.EventEntry r)
+            internal RecordTypes.EventEntry IdentityEventEntryAlt(RecordTypes.EventEntry r)
             {
                 return r;
             }
 
-            internal int ReadBfkKeyAlt(RecordTypes.ChildRecord r)
+            internal int ReadChildRecordKeyAlt(RecordTypes.ChildRecord r)
             {
                 return ReadFamilyRecordDTw(r);
             }
 
-            internal RecordTypes.ChildRecord IdentityBfkAlt(RecordTypes.ChildRecord r)
+            internal RecordTypes.ChildRecord IdentityChildRecordAlt(RecordTypes.ChildRecord r)
             {
                 return r;
             }
 
             /// <summary>
-            /// Reads Id directly, while ReadBfdKey goes through ReadSnpRecordSw. The two CodeRecord
+            /// Reads Id directly, while ReadCodeRecordKey goes through ReadSnpRecordSw. The two CodeRecord
             /// keys can therefore differ.
             /// </summary>
-            internal int ReadBfdKeyAlt(RecordTypes.CodeRecord r)
+            internal int ReadCodeRecordKeyAlt(RecordTypes.CodeRecord r)
             {
                 return r.Id;
             }
 
-            internal RecordTypes.CodeRecord IdentityBfdAlt(RecordTypes.CodeRecord r)
+            internal RecordTypes.CodeRecord IdentityCodeRecordAlt(RecordTypes.CodeRecord r)
             {
                 return r;
             }
 
-            internal int ReadBfeKeyAlt(RecordTypes.EffectRecord r)
+            internal int ReadEffectRecordKeyAlt(RecordTypes.EffectRecord r)
             {
                 return ReadSnpRecordBTa(r);
             }
 
-            internal RecordTypes.EffectRecord IdentityBfeAlt(RecordTypes.EffectRecord r)
+            internal RecordTypes.EffectRecord IdentityEffectRecordAlt(RecordTypes.EffectRecord r)
             {
                 return r;
             }
@@ -861,14 +861,14 @@ namespace Genealogy10
             }
 
             /// <summary>
-            /// Keys on IndividualRef directly, while ReadBeuKey uses ReadPageRecordPg.
+            /// Keys on IndividualRef directly, while ReadPersonRecordKey uses ReadPageRecordPg.
             /// </summary>
-            internal int ReadBeuKeyAlt(RecordTypes.PersonRecord r)
+            internal int ReadPersonRecordKeyAlt(RecordTypes.PersonRecord r)
             {
                 return r.IndividualRef;
             }
 
-            internal RecordTypes.PersonRecord IdentityBeuAlt(RecordTypes.PersonRecord r)
+            internal RecordTypes.PersonRecord IdentityPersonRecordAlt(RecordTypes.PersonRecord r)
             {
                 return r;
             }
@@ -884,24 +884,24 @@ namespace Genealogy10
             }
 
             /// <summary>
-            /// Keys on PlaceId directly, while ReadBewKey uses ReadClassRecordRs.
+            /// Keys on PlaceId directly, while ReadPlaceRecordKey uses ReadClassRecordRs.
             /// </summary>
-            internal int ReadBewKeyAlt(RecordTypes.PlaceRecord r)
+            internal int ReadPlaceRecordKeyAlt(RecordTypes.PlaceRecord r)
             {
                 return r.PlaceId;
             }
 
-            internal RecordTypes.PlaceRecord IdentityBewAlt(RecordTypes.PlaceRecord r)
+            internal RecordTypes.PlaceRecord IdentityPlaceRecordAlt(RecordTypes.PlaceRecord r)
             {
                 return r;
             }
 
-            internal int ReadBevKeyAlt(RecordTypes.FamilyRecord r)
+            internal int ReadFamilyRecordKeyAlt(RecordTypes.FamilyRecord r)
             {
                 return ReadTypeRecordBRj(r);
             }
 
-            internal RecordTypes.FamilyRecord IdentityBevAlt(RecordTypes.FamilyRecord r)
+            internal RecordTypes.FamilyRecord IdentityFamilyRecordAlt(RecordTypes.FamilyRecord r)
             {
                 return r;
             }
@@ -919,166 +919,166 @@ namespace Genealogy10
                 return r;
             }
 
-            internal int ReadBfmKeyAlt(RecordTypes.SurnameRecord r)
+            internal int ReadSurnameRecordKeyAlt(RecordTypes.SurnameRecord r)
             {
                 return ReadRecordCUi(r);
             }
 
-            internal RecordTypes.SurnameRecord IdentityBfmAlt(RecordTypes.SurnameRecord r)
+            internal RecordTypes.SurnameRecord IdentitySurnameRecordAlt(RecordTypes.SurnameRecord r)
             {
                 return r;
             }
 
             /// <summary>
-            /// Keys on IDNX directly, while ReadBfoKey uses ReadEntryRecordUl.
+            /// Keys on IDNX directly, while ReadNameRecordKey uses ReadEntryRecordUl.
             /// </summary>
-            internal int ReadBfoKeyAlt(RecordTypes.NameRecord r)
+            internal int ReadNameRecordKeyAlt(RecordTypes.NameRecord r)
             {
                 return r.IDNX;
             }
 
-            internal RecordTypes.NameRecord IdentityBfoAlt(RecordTypes.NameRecord r)
+            internal RecordTypes.NameRecord IdentityNameRecordAlt(RecordTypes.NameRecord r)
             {
                 return r;
             }
 
             /// <summary>
-            /// Keys through ReadRecordKUj, while ReadBfnKey reads IDGR directly.
+            /// Keys through ReadRecordKUj, while ReadGivenNameRecordKey reads IDGR directly.
             /// </summary>
-            internal int ReadBfnKeyAlt(RecordTypes.GivenNameRecord r)
+            internal int ReadGivenNameRecordKeyAlt(RecordTypes.GivenNameRecord r)
             {
                 return ReadRecordKUj(r);
             }
 
-            internal RecordTypes.GivenNameRecord IdentityBfnAlt(RecordTypes.GivenNameRecord r)
+            internal RecordTypes.GivenNameRecord IdentityGivenNameRecordAlt(RecordTypes.GivenNameRecord r)
             {
                 return r;
             }
 
             /// <summary>
-            /// Keys through ReadRecordLRt, while ReadBexKey reads ParticipantId directly.
+            /// Keys through ReadRecordLRt, while ReadRoleRecordKey reads ParticipantId directly.
             /// </summary>
-            internal int ReadBexKeyAlt(RecordTypes.RoleRecord r)
+            internal int ReadRoleRecordKeyAlt(RecordTypes.RoleRecord r)
             {
                 return ReadRecordLRt(r);
             }
 
-            internal RecordTypes.RoleRecord IdentityBexAlt(RecordTypes.RoleRecord r)
+            internal RecordTypes.RoleRecord IdentityRoleRecordAlt(RecordTypes.RoleRecord r)
             {
                 return r;
             }
 
-            internal int ReadBeyKeyAlt(RecordTypes.SourceRecord r)
+            internal int ReadSourceRecordKeyAlt(RecordTypes.SourceRecord r)
             {
                 return ReadRecordDRu(r);
             }
 
-            internal RecordTypes.SourceRecord IdentityBeyAlt(RecordTypes.SourceRecord r)
+            internal RecordTypes.SourceRecord IdentitySourceRecordAlt(RecordTypes.SourceRecord r)
             {
                 return r;
             }
 
-            internal int ReadBezKeyAlt(RecordTypes.CitationRecord r)
+            internal int ReadCitationRecordKeyAlt(RecordTypes.CitationRecord r)
             {
                 return ReadTypeCodeRecordSe(r);
             }
 
-            internal RecordTypes.CitationRecord IdentityBezAlt(RecordTypes.CitationRecord r)
+            internal RecordTypes.CitationRecord IdentityCitationRecordAlt(RecordTypes.CitationRecord r)
             {
                 return r;
             }
 
-            internal int ReadBfpKeyAlt(RecordTypes.CategoryRecord r)
+            internal int ReadCategoryRecordKeyAlt(RecordTypes.CategoryRecord r)
             {
                 return ReadRecordERur(r);
             }
 
-            internal RecordTypes.CategoryRecord IdentityBfpAlt(RecordTypes.CategoryRecord r)
+            internal RecordTypes.CategoryRecord IdentityCategoryRecordAlt(RecordTypes.CategoryRecord r)
             {
                 return r;
             }
 
-            internal int ReadBfaKeyAlt(RecordTypes.ToDoRecord r)
+            internal int ReadToDoRecordKeyAlt(RecordTypes.ToDoRecord r)
             {
                 return ReadRecordFSj(r);
             }
 
-            internal RecordTypes.ToDoRecord IdentityBfaAlt(RecordTypes.ToDoRecord r)
+            internal RecordTypes.ToDoRecord IdentityToDoRecordAlt(RecordTypes.ToDoRecord r)
             {
                 return r;
             }
 
             /// <summary>
-            /// Keys on LinkId directly, while ReadBfbKey uses ReadRecordGSt.
+            /// Keys on LinkId directly, while ReadLocalityRecordKey uses ReadRecordGSt.
             /// </summary>
-            internal int ReadBfbKeyAlt(RecordTypes.LocalityRecord r)
+            internal int ReadLocalityRecordKeyAlt(RecordTypes.LocalityRecord r)
             {
                 return r.LinkId;
             }
 
-            internal RecordTypes.LocalityRecord IdentityBfbAlt(RecordTypes.LocalityRecord r)
+            internal RecordTypes.LocalityRecord IdentityLocalityRecordAlt(RecordTypes.LocalityRecord r)
             {
                 return r;
             }
 
             /// <summary>
-            /// Keys on TempleId directly, while ReadBfcKey uses ReadRecordHSv.
+            /// Keys on TempleId directly, while ReadAddress3Key uses ReadRecordHSv.
             /// </summary>
-            internal int ReadBfcKeyAlt(RecordTypes.Address3 r)
+            internal int ReadAddress3KeyAlt(RecordTypes.Address3 r)
             {
                 return r.TempleId;
             }
 
-            internal RecordTypes.Address3 IdentityBfcAlt(RecordTypes.Address3 r)
+            internal RecordTypes.Address3 IdentityAddress3Alt(RecordTypes.Address3 r)
             {
                 return r;
             }
 
-            internal int ReadBfqKeyAlt(RecordTypes.Contact r)
+            internal int ReadContactKeyAlt(RecordTypes.Contact r)
             {
                 return ReadRecordIUs(r);
             }
 
-            internal RecordTypes.Contact IdentityBfqAlt(RecordTypes.Contact r)
+            internal RecordTypes.Contact IdentityContactAlt(RecordTypes.Contact r)
             {
                 return r;
             }
 
             /// <summary>
-            /// Keys through ReadKindRecordUw, while ReadBfrKey reads IDWX directly.
+            /// Keys through ReadKindRecordUw, while ReadAreaRecordKey reads IDWX directly.
             /// </summary>
-            internal int ReadBfrKeyAlt(RecordTypes.AreaRecord r)
+            internal int ReadAreaRecordKeyAlt(RecordTypes.AreaRecord r)
             {
                 return ReadKindRecordUw(r);
             }
 
-            internal RecordTypes.AreaRecord IdentityBfrAlt(RecordTypes.AreaRecord r)
+            internal RecordTypes.AreaRecord IdentityAreaRecordAlt(RecordTypes.AreaRecord r)
             {
                 return r;
             }
 
             /// <summary>
-            /// Returns an int key from ReadRecordDSa, a different reader from the one ReadBeyKey
-            /// uses. It backs BeyKeyShort.
+            /// Returns an int key from ReadRecordDSa, a different reader from the one ReadSourceRecordKey
+            /// uses. It backs SourceRecordKeyShort.
             /// </summary>
-            internal int CompareBey(RecordTypes.SourceRecord s)
+            internal int CompareSourceRecord(RecordTypes.SourceRecord s)
             {
                 return ReadRecordDSa(s);
             }
 
             /// <summary>
-            /// Returns an int key from ReadRecordFSr, a different reader from the one ReadBfaKey
-            /// uses. It backs BfaKeyShort.
+            /// Returns an int key from ReadRecordFSr, a different reader from the one ReadToDoRecordKey
+            /// uses. It backs ToDoRecordKeyShort.
             /// </summary>
-            internal int CompareBfa(RecordTypes.ToDoRecord s)
+            internal int CompareToDoRecord(RecordTypes.ToDoRecord s)
             {
                 return ReadRecordFSr(s);
             }
 
             /// <summary>
-            /// Returns a short key. ShortBfoAlt returns the same value through the same reader.
+            /// Returns a short key. ShortNameRecordAlt returns the same value through the same reader.
             /// </summary>
-            internal short ShortBfo(RecordTypes.NameRecord n)
+            internal short ShortNameRecord(RecordTypes.NameRecord n)
             {
                 return ReadEntryRecordUp(n);
             }
@@ -1093,35 +1093,35 @@ namespace Genealogy10
 
             /// <summary>
             /// True when the item has a non-blank file name, so only rows that carry a picture file
-            /// are passed on to TupleBfi.
+            /// are passed on to TuplePictureRelationRecord.
             /// </summary>
-            internal bool IsNotLinkedBfi(RecordTypes.PictureRelationRecord i)
+            internal bool IsNotLinkedPictureRelationRecord(RecordTypes.PictureRelationRecord i)
             {
                 return !IsBlank(ReadFileName(i));
             }
 
             /// <summary>
-            /// Tags picture entries with 1 in Item4. TupleBfiAlt tags sound entries with 2, so
+            /// Tags picture entries with 1 in Item4. TuplePictureRelationRecordAlt tags sound entries with 2, so
             /// later stages can tell the two media kinds apart after they are merged into one list.
             /// </summary>
-            internal System.Tuple<int, string, RecordTypes.PictureRelationRecord, int> TupleBfi(RecordTypes.PictureRelationRecord t)
+            internal System.Tuple<int, string, RecordTypes.PictureRelationRecord, int> TuplePictureRelationRecord(RecordTypes.PictureRelationRecord t)
             {
                 return System.Tuple.Create<int, string, RecordTypes.PictureRelationRecord, int>(t.PictureId, t.FileName, t, 1);
             }
 
             /// <summary>
             /// True when the item has a non-blank value from ReadFileRecordTs. This is the
-            /// sound-side filter that pairs with TupleBfiAlt.
+            /// sound-side filter that pairs with TuplePictureRelationRecordAlt.
             /// </summary>
-            internal bool IsNotUnlinkedBfi(RecordTypes.PictureRelationRecord i)
+            internal bool IsNotUnlinkedPictureRelationRecord(RecordTypes.PictureRelationRecord i)
             {
                 return !IsBlank(ReadFileRecordTs(i));
             }
 
             /// <summary>
-            /// Builds the sound counterpart of TupleBfi from SoundId and SoundName, tagged with 2.
+            /// Builds the sound counterpart of TuplePictureRelationRecord from SoundId and SoundName, tagged with 2.
             /// </summary>
-            internal System.Tuple<int, string, RecordTypes.PictureRelationRecord, int> TupleBfiAlt(RecordTypes.PictureRelationRecord t)
+            internal System.Tuple<int, string, RecordTypes.PictureRelationRecord, int> TuplePictureRelationRecordAlt(RecordTypes.PictureRelationRecord t)
             {
                 return System.Tuple.Create<int, string, RecordTypes.PictureRelationRecord, int>(t.SoundId, t.SoundName, t, 2);
             }
@@ -1145,7 +1145,7 @@ namespace Genealogy10
                 return ReadIsFamily(g);
             }
 
-            internal short ShortBfoAlt(RecordTypes.NameRecord n)
+            internal short ShortNameRecordAlt(RecordTypes.NameRecord n)
             {
                 return ReadEntryRecordUp(n);
             }

@@ -153,7 +153,7 @@ namespace Genealogy10
 					// are added in a stable order.
 					List<NameRecord> nameRecords = NameRecords.Values
 						.Where(entry.MatchesEntry)
-						.OrderBy<NameRecord, short>(DelegateCache.FuncParsers.ShortBfo)
+						.OrderBy<NameRecord, short>(DelegateCache.FuncParsers.ShortNameRecord)
 						.ToList();
 					foreach (NameRecord nameRecord in nameRecords)
 					{

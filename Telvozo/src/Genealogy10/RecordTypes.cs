@@ -203,37 +203,37 @@ namespace Genealogy10
 				// ToDictionary enumerates the rows right away and throws ArgumentException on a
 				// duplicate id. One repeated key in a table therefore stops the whole load at that
 				// table.
-				AddressRecords = reader.GetRows<AddressRecord>((string)GetResourceString(104724), default(MappingMode)).ToDictionary(cache.ReadBffKey, cache.IdentityBff);
-				FileRecords = reader.GetRows<ImagePathRecord>((string)GetResourceString(104738), default(MappingMode)).ToDictionary(cache.ReadBfgKey, cache.IdentityBfg);
-				ItemsById = reader.GetRows<PictureRelationRecord>(StringTable.GetString(104752), default(MappingMode)).ToDictionary(cache.ReadBfiKey, cache.IdentityBfi);
-				HandlesById = reader.GetRows<PersonCategoryRecord>((string)GetResourceString(104766), default(MappingMode)).ToDictionary(cache.ReadBfhKey, cache.IdentityBfh);
-				EventRecords = reader.GetRows<EventEntry>((string)GetResourceString(104780), default(MappingMode)).ToDictionary(cache.ReadBflKey, cache.IdentityBfl);
-				KeysById = reader.GetRows<ChildRecord>((string)GetResourceString(104794), default(MappingMode)).ToDictionary(cache.ReadBfkKey, cache.IdentityBfk);
-				CodeRecords = reader.GetRows<CodeRecord>((string)GetResourceString(104808), default(MappingMode)).ToDictionary(cache.ReadBfdKey, cache.IdentityBfd);
-				EffectsById = reader.GetRows<EffectRecord>((string)GetResourceString(104822), default(MappingMode)).ToDictionary(cache.ReadBfeKey, cache.IdentityBfe);
+				AddressRecords = reader.GetRows<AddressRecord>((string)GetResourceString(104724), default(MappingMode)).ToDictionary(cache.ReadAddressRecordKey, cache.IdentityAddressRecord);
+				FileRecords = reader.GetRows<ImagePathRecord>((string)GetResourceString(104738), default(MappingMode)).ToDictionary(cache.ReadImagePathRecordKey, cache.IdentityImagePathRecord);
+				ItemsById = reader.GetRows<PictureRelationRecord>(StringTable.GetString(104752), default(MappingMode)).ToDictionary(cache.ReadPictureRelationRecordKey, cache.IdentityPictureRelationRecord);
+				HandlesById = reader.GetRows<PersonCategoryRecord>((string)GetResourceString(104766), default(MappingMode)).ToDictionary(cache.ReadPersonCategoryRecordKey, cache.IdentityPersonCategoryRecord);
+				EventRecords = reader.GetRows<EventEntry>((string)GetResourceString(104780), default(MappingMode)).ToDictionary(cache.ReadEventEntryKey, cache.IdentityEventEntry);
+				KeysById = reader.GetRows<ChildRecord>((string)GetResourceString(104794), default(MappingMode)).ToDictionary(cache.ReadChildRecordKey, cache.IdentityChildRecord);
+				CodeRecords = reader.GetRows<CodeRecord>((string)GetResourceString(104808), default(MappingMode)).ToDictionary(cache.ReadCodeRecordKey, cache.IdentityCodeRecord);
+				EffectsById = reader.GetRows<EffectRecord>((string)GetResourceString(104822), default(MappingMode)).ToDictionary(cache.ReadEffectRecordKey, cache.IdentityEffectRecord);
 				AssociationRecords = reader.GetRows<NameRecord2>((string)GetResourceString(104836), default(MappingMode)).ToDictionary(cache.ReadPersonKey, cache.IdentityPerson);
 				FamilySearchLinks = reader.GetRows<FamilySearchLink>((string)GetResourceString(104850), default(MappingMode)).ToDictionary(cache.ReadLinkKey, cache.IdentityLink);
 				// This table is keyed by text rather than id. A null key throws
 				// ArgumentNullException, and names that differ only in case are separate keys
 				// under the default string comparer.
 				ClassRecordsByName = reader.GetRows<ClassRecord>(StringTable.GetString(104864), default(MappingMode)).ToDictionary(cache.ReadLabelText, cache.IdentityLabel);
-				PersonRecords = reader.GetRows<PersonRecord>((string)GetResourceString(104878), default(MappingMode)).ToDictionary(cache.ReadBeuKey, cache.IdentityBeu);
+				PersonRecords = reader.GetRows<PersonRecord>((string)GetResourceString(104878), default(MappingMode)).ToDictionary(cache.ReadPersonRecordKey, cache.IdentityPersonRecord);
 				EventsById = reader.GetRows<EventRecord>((string)GetResourceString(104892), default(MappingMode)).ToDictionary(cache.ReadFactValueKey, cache.IdentityFactValue);
-				MapsById = reader.GetRows<PlaceRecord>((string)GetResourceString(104906), default(MappingMode)).ToDictionary(cache.ReadBewKey, cache.IdentityBew);
-				FamilyUnits = reader.GetRows<FamilyRecord>((string)GetResourceString(104920), default(MappingMode)).ToDictionary(cache.ReadBevKey, cache.IdentityBev);
+				MapsById = reader.GetRows<PlaceRecord>((string)GetResourceString(104906), default(MappingMode)).ToDictionary(cache.ReadPlaceRecordKey, cache.IdentityPlaceRecord);
+				FamilyUnits = reader.GetRows<FamilyRecord>((string)GetResourceString(104920), default(MappingMode)).ToDictionary(cache.ReadFamilyRecordKey, cache.IdentityFamilyRecord);
 				FactRecords = reader.GetRows<MaritalStatusRecord>((string)GetResourceString(104934), default(MappingMode)).ToDictionary(cache.ReadMarriageKey, cache.IdentityMarriage);
-				MetricsById = reader.GetRows<SurnameRecord>(StringTable.GetString(104948), default(MappingMode)).ToDictionary(cache.ReadBfmKey, cache.IdentityBfm);
-				NameRecords = reader.GetRows<NameRecord>((string)GetResourceString(104962), default(MappingMode)).ToDictionary(cache.ReadBfoKey, cache.IdentityBfo);
-				MessagesById = reader.GetRows<GivenNameRecord>((string)GetResourceString(104976), default(MappingMode)).ToDictionary(cache.ReadBfnKey, cache.IdentityBfn);
-				AnimationsById = reader.GetRows<RoleRecord>(StringTable.GetString(104990), default(MappingMode)).ToDictionary(cache.ReadBexKey, cache.IdentityBex);
-				ScalesById = reader.GetRows<SourceRecord>((string)GetResourceString(105004), default(MappingMode)).ToDictionary(cache.ReadBeyKey, cache.IdentityBey);
-				CitationRecords = reader.GetRows<CitationRecord>((string)GetResourceString(105018), default(MappingMode)).ToDictionary(cache.ReadBezKey, cache.IdentityBez);
-				EncountersById = reader.GetRows<CategoryRecord>(StringTable.GetString(105032), default(MappingMode)).ToDictionary(cache.ReadBfpKey, cache.IdentityBfp);
-				AbilitiesById = reader.GetRows<ToDoRecord>((string)GetResourceString(105046), default(MappingMode)).ToDictionary(cache.ReadBfaKey, cache.IdentityBfa);
-				BundlesById = reader.GetRows<LocalityRecord>((string)GetResourceString(105060), default(MappingMode)).ToDictionary(cache.ReadBfbKey, cache.IdentityBfb);
-				CodesById = reader.GetRows<Address3>(StringTable.GetString(105074), default(MappingMode)).ToDictionary(cache.ReadBfcKey, cache.IdentityBfc);
-				ItemTypesById = reader.GetRows<Contact>((string)GetResourceString(105088), default(MappingMode)).ToDictionary(cache.ReadBfqKey, cache.IdentityBfq);
-				AreasById = reader.GetRows<AreaRecord>(StringTable.GetString(105102), default(MappingMode)).ToDictionary(cache.ReadBfrKey, cache.IdentityBfr);
+				MetricsById = reader.GetRows<SurnameRecord>(StringTable.GetString(104948), default(MappingMode)).ToDictionary(cache.ReadSurnameRecordKey, cache.IdentitySurnameRecord);
+				NameRecords = reader.GetRows<NameRecord>((string)GetResourceString(104962), default(MappingMode)).ToDictionary(cache.ReadNameRecordKey, cache.IdentityNameRecord);
+				MessagesById = reader.GetRows<GivenNameRecord>((string)GetResourceString(104976), default(MappingMode)).ToDictionary(cache.ReadGivenNameRecordKey, cache.IdentityGivenNameRecord);
+				AnimationsById = reader.GetRows<RoleRecord>(StringTable.GetString(104990), default(MappingMode)).ToDictionary(cache.ReadRoleRecordKey, cache.IdentityRoleRecord);
+				ScalesById = reader.GetRows<SourceRecord>((string)GetResourceString(105004), default(MappingMode)).ToDictionary(cache.ReadSourceRecordKey, cache.IdentitySourceRecord);
+				CitationRecords = reader.GetRows<CitationRecord>((string)GetResourceString(105018), default(MappingMode)).ToDictionary(cache.ReadCitationRecordKey, cache.IdentityCitationRecord);
+				EncountersById = reader.GetRows<CategoryRecord>(StringTable.GetString(105032), default(MappingMode)).ToDictionary(cache.ReadCategoryRecordKey, cache.IdentityCategoryRecord);
+				AbilitiesById = reader.GetRows<ToDoRecord>((string)GetResourceString(105046), default(MappingMode)).ToDictionary(cache.ReadToDoRecordKey, cache.IdentityToDoRecord);
+				BundlesById = reader.GetRows<LocalityRecord>((string)GetResourceString(105060), default(MappingMode)).ToDictionary(cache.ReadLocalityRecordKey, cache.IdentityLocalityRecord);
+				CodesById = reader.GetRows<Address3>(StringTable.GetString(105074), default(MappingMode)).ToDictionary(cache.ReadAddress3Key, cache.IdentityAddress3);
+				ItemTypesById = reader.GetRows<Contact>((string)GetResourceString(105088), default(MappingMode)).ToDictionary(cache.ReadContactKey, cache.IdentityContact);
+				AreasById = reader.GetRows<AreaRecord>(StringTable.GetString(105102), default(MappingMode)).ToDictionary(cache.ReadAreaRecordKey, cache.IdentityAreaRecord);
 			}
 			finally
 			{
