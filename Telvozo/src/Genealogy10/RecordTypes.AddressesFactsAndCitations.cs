@@ -180,7 +180,7 @@ namespace Genealogy10 {
                     RecordTypes.RoleRecord animation;
                     // A link with an animation record gets a custom role named from that record.
                     // Any other link defaults to Witness.
-                    if (AnimationsById.TryGetValue(record.IDRO, out animation)) {
+                    if (RolesById.TryGetValue(record.IDRO, out animation)) {
                         SetAssociationRole(association, Role.Custom);
                         association.CustomRole = GetLinkRole(animation);
                     } else {
@@ -291,7 +291,7 @@ namespace Genealogy10 {
             var matcher = new RecordTypes.GenotypeMatcher();
             matcher.Position = b;
             matcher.Genotype = c;
-            List<RecordTypes.PictureRelationRecord> items = Enumerable.ToList<RecordTypes.PictureRelationRecord>(Enumerable.Where<RecordTypes.PictureRelationRecord>(ItemsById.Values, new System.Func<RecordTypes.PictureRelationRecord, bool>(matcher.MatchesGenotype)));
+            List<RecordTypes.PictureRelationRecord> items = Enumerable.ToList<RecordTypes.PictureRelationRecord>(Enumerable.Where<RecordTypes.PictureRelationRecord>(PictureRelationsById.Values, new System.Func<RecordTypes.PictureRelationRecord, bool>(matcher.MatchesGenotype)));
             foreach (var item in items) {
                 string path;
                 // Each item can add two paths: the first is keyed by the item id with slot 1, the

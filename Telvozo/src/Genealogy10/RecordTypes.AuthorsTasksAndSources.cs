@@ -70,7 +70,7 @@ namespace Genealogy10
 
         private static void ImportTasks()
         {
-            foreach (ToDoRecord record in AbilitiesById.Values)
+            foreach (ToDoRecord record in ToDosById.Values)
             {
                 Telvozo.MyFamilyTree.Task task = new Telvozo.MyFamilyTree.Task();
                 TextValue text = GetTaskNotesText(record);
@@ -133,14 +133,14 @@ namespace Genealogy10
                 CategoryRecord category;
                 // Category, bundle location, repository and person are each set only when their
                 // lookup succeeds. Otherwise the field keeps its default.
-                if (EncountersById.TryGetValue(GetTaskOrder(record), out category))
+                if (CategoriesById.TryGetValue(GetTaskOrder(record), out category))
                 {
                     text = GetCategoryText(category);
                     SetTaskCategory(task, (string)LoadTaskById(text.Value));
                 }
 
                 LocalityRecord bundle;
-                if (BundlesById.TryGetValue(GetTaskSortIndex(record), out bundle))
+                if (LocalitiesById.TryGetValue(GetTaskSortIndex(record), out bundle))
                 {
                     text = GetTaskLocationText(bundle);
                     SetTaskLocation(task, (string)LoadTaskById(text.Value));
@@ -170,8 +170,8 @@ namespace Genealogy10
         /// </summary>
         private static void ImportRepositories()
         {
-            IEnumerable<int> sourceIds = ScalesById.Values.Select<SourceRecord, int>(DelegateCache.FuncParsers.CompareSourceRecord);
-            IEnumerable<int> taskIds = AbilitiesById.Values.Select<ToDoRecord, int>(DelegateCache.FuncParsers.CompareToDoRecord);
+            IEnumerable<int> sourceIds = SourcesById.Values.Select<SourceRecord, int>(DelegateCache.FuncParsers.CompareSourceRecord);
+            IEnumerable<int> taskIds = ToDosById.Values.Select<ToDoRecord, int>(DelegateCache.FuncParsers.CompareToDoRecord);
             // Source and task ids can name the same repository. Distinct keeps each id once, so
             // LabelById.Add never meets a key twice within this pass.
             List<int> ids = sourceIds.Concat(taskIds).Distinct().ToList();
@@ -196,12 +196,12 @@ namespace Genealogy10
         }
 
         /// <summary>
-        /// Builds one source per ScalesById record, together with its notes, multimedia, custom id,
+        /// Builds one source per SourcesById record, together with its notes, multimedia, custom id,
         /// cleaned note text and an optional repository citation.
         /// </summary>
         private static void ImportSources()
         {
-            foreach (SourceRecord record in ScalesById.Values)
+            foreach (SourceRecord record in SourcesById.Values)
             {
                 Telvozo.MyFamilyTree.Source source = new Telvozo.MyFamilyTree.Source();
                 // The source's object id is recorded under its source index before any field is

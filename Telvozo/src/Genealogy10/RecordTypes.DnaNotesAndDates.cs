@@ -117,7 +117,7 @@ namespace Genealogy10
 		{
 			ChildRecord b;
 			// Unknown ids give an empty string rather than null.
-			if (!KeysById.TryGetValue(a, out b))
+			if (!ChildrenById.TryGetValue(a, out b))
 			{
 				return string.Empty;
 			}
@@ -130,7 +130,7 @@ namespace Genealogy10
 		private static (ParentChildModifier, string) GetParentChildModifier(int a)
 		{
 			PersonCategoryRecord b;
-			if (!HandlesById.TryGetValue(a, out b) || string.IsNullOrWhiteSpace(b.Relation))
+			if (!PersonCategoriesById.TryGetValue(a, out b) || string.IsNullOrWhiteSpace(b.Relation))
 			{
 				return new ValueTuple<ParentChildModifier, string>(ParentChildModifier.Natural, null);
 			}
@@ -190,7 +190,7 @@ namespace Genealogy10
 		{
 			PlaceRecord b;
 			// An unknown id or a blank location still yields an empty place, never null.
-			if (!MapsById.TryGetValue(a, out b) || IsBlankString((string)GetPlaceLocation(b)))
+			if (!PlacesById.TryGetValue(a, out b) || IsBlankString((string)GetPlaceLocation(b)))
 			{
 				return new Place();
 			}

@@ -6,8 +6,8 @@ namespace Genealogy10 {
 	internal partial class RecordTypes {
 		private static void ImportMediaFiles() {
 			List<Tuple<int, string, PictureRelationRecord, int>> files = new List<Tuple<int, string, PictureRelationRecord, int>>();
-			files.AddRange(ItemsById.Values.Where(DelegateCache.FuncParsers.IsNotLinkedPictureRelationRecord).Select(DelegateCache.FuncParsers.TuplePictureRelationRecord));
-			files.AddRange(ItemsById.Values.Where(DelegateCache.FuncParsers.IsNotUnlinkedPictureRelationRecord).Select(DelegateCache.FuncParsers.TuplePictureRelationRecordAlt));
+			files.AddRange(PictureRelationsById.Values.Where(DelegateCache.FuncParsers.IsNotLinkedPictureRelationRecord).Select(DelegateCache.FuncParsers.TuplePictureRelationRecord));
+			files.AddRange(PictureRelationsById.Values.Where(DelegateCache.FuncParsers.IsNotUnlinkedPictureRelationRecord).Select(DelegateCache.FuncParsers.TuplePictureRelationRecordAlt));
 			// Files come from two filters over the same items, so one file can appear twice;
 			// keeping only the first tuple per (folder id, file name) pair imports each file once.
 			using (IEnumerator<Tuple<int, string, PictureRelationRecord, int>> enumerator = Core.Linq.SequenceExtensions.DistinctBy<Tuple<int, string, PictureRelationRecord, int>, Tuple<int, string>>(files, DelegateCache.FuncParsers.TupleToPairItems).GetEnumerator()) {
@@ -17,7 +17,7 @@ namespace Genealogy10 {
 					ImagePathRecord folder;
 					// Files whose folder id has no folder record are skipped; a folder record that
 					// exists but is null still goes on, with an empty path.
-					if (!FileRecords.TryGetValue(entry.Item1, out folder)) {
+					if (!ImagePathsById.TryGetValue(entry.Item1, out folder)) {
 						continue;
 					}
 					string path = folder == null ? null : folder.Path;
@@ -90,7 +90,7 @@ namespace Genealogy10 {
 				// other text keeps Marriage.
 				Telvozo.MyFamilyTree.SpouseRelationshipType relationship = Telvozo.MyFamilyTree.SpouseRelationshipType.Marriage;
 				MaritalStatusRecord relationshipFact;
-				if (FactRecords.TryGetValue(GetMarriageCountC(family), out relationshipFact)) {
+				if (MaritalStatusesById.TryGetValue(GetMarriageCountC(family), out relationshipFact)) {
 					string relationshipText = (string)GetMarriageItem(relationshipFact);
 					if (AreStringsEqual(relationshipText, GetResourceString(105814))) {
 						relationship = Telvozo.MyFamilyTree.SpouseRelationshipType.NotMarried;
@@ -159,7 +159,7 @@ namespace Genealogy10 {
 				MaritalStatusRecord statusFact;
 				// The lookup key is the same one used for the relationship type above, so one fact
 				// record can set both type and status.
-				if (FactRecords.TryGetValue(GetMarriageCountC(family), out statusFact)) {
+				if (MaritalStatusesById.TryGetValue(GetMarriageCountC(family), out statusFact)) {
 					string statusText = (string)GetMarriageItem(statusFact);
 					if (AreStringsEqual(statusText, GetResourceString(105860))) {
 						status = Telvozo.MyFamilyTree.SpouseRelationshipStatus.Annulled;

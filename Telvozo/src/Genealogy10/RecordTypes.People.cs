@@ -161,8 +161,8 @@ namespace Genealogy10
 						GivenNameRecord givenRecord;
 						// Either lookup may miss; a missing surname or given-name record then
 						// passes null to LoadTaskById instead of failing.
-						MetricsById.TryGetValue(GetNamePartCount(nameRecord), out surnameRecord);
-						MessagesById.TryGetValue(GetNamePartIndex(nameRecord), out givenRecord);
+						SurnamesById.TryGetValue(GetNamePartCount(nameRecord), out surnameRecord);
+						GivenNamesById.TryGetValue(GetNamePartIndex(nameRecord), out givenRecord);
 
 						Name name = new Name();
 						SetNameFlag(name, false);

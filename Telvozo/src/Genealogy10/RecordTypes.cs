@@ -40,13 +40,13 @@ namespace Genealogy10
 		/// LoadTables replaces this table with a new dictionary instead of clearing it. Code
 		/// holding the old reference keeps seeing the old rows.
 		/// </summary>
-		private static Dictionary<int, PictureRelationRecord> ItemsById;
+		private static Dictionary<int, PictureRelationRecord> PictureRelationsById;
 
-		private static Dictionary<int, PersonCategoryRecord> HandlesById;
+		private static Dictionary<int, PersonCategoryRecord> PersonCategoriesById;
 
 		private static Dictionary<int, EventEntry> EventRecords;
 
-		private static Dictionary<int, ChildRecord> KeysById;
+		private static Dictionary<int, ChildRecord> ChildrenById;
 
 		private static Dictionary<int, CodeRecord> CodeRecords;
 
@@ -58,7 +58,7 @@ namespace Genealogy10
 
 		private static Dictionary<int, AddressRecord> AddressRecords;
 
-		private static Dictionary<int, ImagePathRecord> FileRecords;
+		private static Dictionary<int, ImagePathRecord> ImagePathsById;
 
 		private static Dictionary<string, ClassRecord> ClassRecordsByName;
 
@@ -66,25 +66,25 @@ namespace Genealogy10
 
 		private static Dictionary<int, EventRecord> EventsById;
 
-		private static Dictionary<int, PlaceRecord> MapsById;
+		private static Dictionary<int, PlaceRecord> PlacesById;
 
 		private static Dictionary<int, FamilyRecord> FamilyUnits;
 
-		private static Dictionary<int, MaritalStatusRecord> FactRecords;
+		private static Dictionary<int, MaritalStatusRecord> MaritalStatusesById;
 
-		private static Dictionary<int, SurnameRecord> MetricsById;
+		private static Dictionary<int, SurnameRecord> SurnamesById;
 
 		private static Dictionary<int, NameRecord> NameRecords;
 
-		private static Dictionary<int, GivenNameRecord> MessagesById;
+		private static Dictionary<int, GivenNameRecord> GivenNamesById;
 
-		private static Dictionary<int, RoleRecord> AnimationsById;
+		private static Dictionary<int, RoleRecord> RolesById;
 
-		private static Dictionary<int, SourceRecord> ScalesById;
+		private static Dictionary<int, SourceRecord> SourcesById;
 
-		private static Dictionary<int, ToDoRecord> AbilitiesById;
+		private static Dictionary<int, ToDoRecord> ToDosById;
 
-		private static Dictionary<int, LocalityRecord> BundlesById;
+		private static Dictionary<int, LocalityRecord> LocalitiesById;
 
 		private static Dictionary<int, Address3> CodesById;
 
@@ -94,7 +94,7 @@ namespace Genealogy10
 
 		private static Dictionary<int, CitationRecord> CitationRecords;
 
-		private static Dictionary<int, CategoryRecord> EncountersById;
+		private static Dictionary<int, CategoryRecord> CategoriesById;
 
 		private static readonly Dictionary<string, string> LocalizedTexts;
 
@@ -204,11 +204,11 @@ namespace Genealogy10
 				// duplicate id. One repeated key in a table therefore stops the whole load at that
 				// table.
 				AddressRecords = reader.GetRows<AddressRecord>((string)GetResourceString(104724), default(MappingMode)).ToDictionary(cache.ReadAddressRecordKey, cache.IdentityAddressRecord);
-				FileRecords = reader.GetRows<ImagePathRecord>((string)GetResourceString(104738), default(MappingMode)).ToDictionary(cache.ReadImagePathRecordKey, cache.IdentityImagePathRecord);
-				ItemsById = reader.GetRows<PictureRelationRecord>(StringTable.GetString(104752), default(MappingMode)).ToDictionary(cache.ReadPictureRelationRecordKey, cache.IdentityPictureRelationRecord);
-				HandlesById = reader.GetRows<PersonCategoryRecord>((string)GetResourceString(104766), default(MappingMode)).ToDictionary(cache.ReadPersonCategoryRecordKey, cache.IdentityPersonCategoryRecord);
+				ImagePathsById = reader.GetRows<ImagePathRecord>((string)GetResourceString(104738), default(MappingMode)).ToDictionary(cache.ReadImagePathRecordKey, cache.IdentityImagePathRecord);
+				PictureRelationsById = reader.GetRows<PictureRelationRecord>(StringTable.GetString(104752), default(MappingMode)).ToDictionary(cache.ReadPictureRelationRecordKey, cache.IdentityPictureRelationRecord);
+				PersonCategoriesById = reader.GetRows<PersonCategoryRecord>((string)GetResourceString(104766), default(MappingMode)).ToDictionary(cache.ReadPersonCategoryRecordKey, cache.IdentityPersonCategoryRecord);
 				EventRecords = reader.GetRows<EventEntry>((string)GetResourceString(104780), default(MappingMode)).ToDictionary(cache.ReadEventEntryKey, cache.IdentityEventEntry);
-				KeysById = reader.GetRows<ChildRecord>((string)GetResourceString(104794), default(MappingMode)).ToDictionary(cache.ReadChildRecordKey, cache.IdentityChildRecord);
+				ChildrenById = reader.GetRows<ChildRecord>((string)GetResourceString(104794), default(MappingMode)).ToDictionary(cache.ReadChildRecordKey, cache.IdentityChildRecord);
 				CodeRecords = reader.GetRows<CodeRecord>((string)GetResourceString(104808), default(MappingMode)).ToDictionary(cache.ReadCodeRecordKey, cache.IdentityCodeRecord);
 				EffectsById = reader.GetRows<EffectRecord>((string)GetResourceString(104822), default(MappingMode)).ToDictionary(cache.ReadEffectRecordKey, cache.IdentityEffectRecord);
 				AssociationRecords = reader.GetRows<NameRecord2>((string)GetResourceString(104836), default(MappingMode)).ToDictionary(cache.ReadPersonKey, cache.IdentityPerson);
@@ -219,18 +219,18 @@ namespace Genealogy10
 				ClassRecordsByName = reader.GetRows<ClassRecord>(StringTable.GetString(104864), default(MappingMode)).ToDictionary(cache.ReadLabelText, cache.IdentityLabel);
 				PersonRecords = reader.GetRows<PersonRecord>((string)GetResourceString(104878), default(MappingMode)).ToDictionary(cache.ReadPersonRecordKey, cache.IdentityPersonRecord);
 				EventsById = reader.GetRows<EventRecord>((string)GetResourceString(104892), default(MappingMode)).ToDictionary(cache.ReadFactValueKey, cache.IdentityFactValue);
-				MapsById = reader.GetRows<PlaceRecord>((string)GetResourceString(104906), default(MappingMode)).ToDictionary(cache.ReadPlaceRecordKey, cache.IdentityPlaceRecord);
+				PlacesById = reader.GetRows<PlaceRecord>((string)GetResourceString(104906), default(MappingMode)).ToDictionary(cache.ReadPlaceRecordKey, cache.IdentityPlaceRecord);
 				FamilyUnits = reader.GetRows<FamilyRecord>((string)GetResourceString(104920), default(MappingMode)).ToDictionary(cache.ReadFamilyRecordKey, cache.IdentityFamilyRecord);
-				FactRecords = reader.GetRows<MaritalStatusRecord>((string)GetResourceString(104934), default(MappingMode)).ToDictionary(cache.ReadMarriageKey, cache.IdentityMarriage);
-				MetricsById = reader.GetRows<SurnameRecord>(StringTable.GetString(104948), default(MappingMode)).ToDictionary(cache.ReadSurnameRecordKey, cache.IdentitySurnameRecord);
+				MaritalStatusesById = reader.GetRows<MaritalStatusRecord>((string)GetResourceString(104934), default(MappingMode)).ToDictionary(cache.ReadMarriageKey, cache.IdentityMarriage);
+				SurnamesById = reader.GetRows<SurnameRecord>(StringTable.GetString(104948), default(MappingMode)).ToDictionary(cache.ReadSurnameRecordKey, cache.IdentitySurnameRecord);
 				NameRecords = reader.GetRows<NameRecord>((string)GetResourceString(104962), default(MappingMode)).ToDictionary(cache.ReadNameRecordKey, cache.IdentityNameRecord);
-				MessagesById = reader.GetRows<GivenNameRecord>((string)GetResourceString(104976), default(MappingMode)).ToDictionary(cache.ReadGivenNameRecordKey, cache.IdentityGivenNameRecord);
-				AnimationsById = reader.GetRows<RoleRecord>(StringTable.GetString(104990), default(MappingMode)).ToDictionary(cache.ReadRoleRecordKey, cache.IdentityRoleRecord);
-				ScalesById = reader.GetRows<SourceRecord>((string)GetResourceString(105004), default(MappingMode)).ToDictionary(cache.ReadSourceRecordKey, cache.IdentitySourceRecord);
+				GivenNamesById = reader.GetRows<GivenNameRecord>((string)GetResourceString(104976), default(MappingMode)).ToDictionary(cache.ReadGivenNameRecordKey, cache.IdentityGivenNameRecord);
+				RolesById = reader.GetRows<RoleRecord>(StringTable.GetString(104990), default(MappingMode)).ToDictionary(cache.ReadRoleRecordKey, cache.IdentityRoleRecord);
+				SourcesById = reader.GetRows<SourceRecord>((string)GetResourceString(105004), default(MappingMode)).ToDictionary(cache.ReadSourceRecordKey, cache.IdentitySourceRecord);
 				CitationRecords = reader.GetRows<CitationRecord>((string)GetResourceString(105018), default(MappingMode)).ToDictionary(cache.ReadCitationRecordKey, cache.IdentityCitationRecord);
-				EncountersById = reader.GetRows<CategoryRecord>(StringTable.GetString(105032), default(MappingMode)).ToDictionary(cache.ReadCategoryRecordKey, cache.IdentityCategoryRecord);
-				AbilitiesById = reader.GetRows<ToDoRecord>((string)GetResourceString(105046), default(MappingMode)).ToDictionary(cache.ReadToDoRecordKey, cache.IdentityToDoRecord);
-				BundlesById = reader.GetRows<LocalityRecord>((string)GetResourceString(105060), default(MappingMode)).ToDictionary(cache.ReadLocalityRecordKey, cache.IdentityLocalityRecord);
+				CategoriesById = reader.GetRows<CategoryRecord>(StringTable.GetString(105032), default(MappingMode)).ToDictionary(cache.ReadCategoryRecordKey, cache.IdentityCategoryRecord);
+				ToDosById = reader.GetRows<ToDoRecord>((string)GetResourceString(105046), default(MappingMode)).ToDictionary(cache.ReadToDoRecordKey, cache.IdentityToDoRecord);
+				LocalitiesById = reader.GetRows<LocalityRecord>((string)GetResourceString(105060), default(MappingMode)).ToDictionary(cache.ReadLocalityRecordKey, cache.IdentityLocalityRecord);
 				CodesById = reader.GetRows<Address3>(StringTable.GetString(105074), default(MappingMode)).ToDictionary(cache.ReadAddress3Key, cache.IdentityAddress3);
 				ItemTypesById = reader.GetRows<Contact>((string)GetResourceString(105088), default(MappingMode)).ToDictionary(cache.ReadContactKey, cache.IdentityContact);
 				AreasById = reader.GetRows<AreaRecord>(StringTable.GetString(105102), default(MappingMode)).ToDictionary(cache.ReadAreaRecordKey, cache.IdentityAreaRecord);
