@@ -140,17 +140,17 @@ namespace Genealogy10
             dic.Clear();
         }
 
-        internal static void ClearGroupRecordMap(Dictionary<int, ImagePathRecord> dic)
+        internal static void ClearImagePathMap(Dictionary<int, ImagePathRecord> dic)
         {
             dic.Clear();
         }
 
-        internal static void ClearPackagedFileMap(Dictionary<int, PictureRelationRecord> dic)
+        internal static void ClearPictureRelationMap(Dictionary<int, PictureRelationRecord> dic)
         {
             dic.Clear();
         }
 
-        internal static void ClearMediaRecordMap(Dictionary<int, PersonCategoryRecord> dic)
+        internal static void ClearPersonCategoryMap(Dictionary<int, PersonCategoryRecord> dic)
         {
             dic.Clear();
         }
@@ -175,7 +175,7 @@ namespace Genealogy10
             dic.Clear();
         }
 
-        internal static void ClearTagRecordMap(Dictionary<int, FamilySearchLink> dic)
+        internal static void ClearFamilySearchLinkMap(Dictionary<int, FamilySearchLink> dic)
         {
             dic.Clear();
         }
@@ -190,7 +190,7 @@ namespace Genealogy10
             dic.Clear();
         }
 
-        internal static void ClearSourceLinkMap(Dictionary<int, SurnameRecord> dic)
+        internal static void ClearSurnameMap(Dictionary<int, SurnameRecord> dic)
         {
             dic.Clear();
         }
@@ -200,12 +200,12 @@ namespace Genealogy10
             dic.Clear();
         }
 
-        internal static void ClearSubmitterMap(Dictionary<int, GivenNameRecord> dic)
+        internal static void ClearGivenNameMap(Dictionary<int, GivenNameRecord> dic)
         {
             dic.Clear();
         }
 
-        internal static void ClearMetaMap(Dictionary<int, RoleRecord> dic)
+        internal static void ClearRoleMap(Dictionary<int, RoleRecord> dic)
         {
             dic.Clear();
         }
@@ -240,7 +240,7 @@ namespace Genealogy10
             dic.Clear();
         }
 
-        internal static void ClearStyleMap(Dictionary<int, AreaRecord> dic)
+        internal static void ClearAreaMap(Dictionary<int, AreaRecord> dic)
         {
             dic.Clear();
         }
