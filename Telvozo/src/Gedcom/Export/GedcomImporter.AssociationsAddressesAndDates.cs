@@ -31,7 +31,7 @@ namespace Gedcom.Export
 				// than ending the record.
 				if (!TryGetCachedRecord(GedcomTagRegistry.GetRoleNoteTags(), level, out var tag))
 				{
-					ResetCounters();
+					LogUnsupportedLine();
 					continue;
 				}
 				switch (tag)
@@ -52,7 +52,7 @@ namespace Gedcom.Export
 						association.Citations.Add(citation);
 						break;
 					default:
-						ResetCounters();
+						LogUnsupportedLine();
 						break;
 				}
 			}
@@ -76,7 +76,7 @@ namespace Gedcom.Export
 				}
 				if (!TryGetCachedRecord(GedcomTagRegistry.GetReferenceTags(), level, out var tag))
 				{
-					ResetCounters();
+					LogUnsupportedLine();
 					continue;
 				}
 				switch (tag)
@@ -102,8 +102,8 @@ namespace Gedcom.Export
 					case GedcomTagRegistry.ReferenceTag.Postal:
 						AddAddressPostal(address, GetCurrentValue());
 						break;
-					// Unknown address tags go to ReadRecords instead of ResetCounters, unlike the
-					// other readers here.
+					// Unknown address tags go to ReadRecords directly, which LogUnsupportedLine also
+					// calls.
 					default:
 						ReadRecords();
 						break;
@@ -127,7 +127,7 @@ namespace Gedcom.Export
 				}
 				if (!TryGetCachedRecord(GedcomTagRegistry.GetTimeTags(), level, out var tag))
 				{
-					ResetCounters();
+					LogUnsupportedLine();
 					continue;
 				}
 				switch (tag)
@@ -138,7 +138,7 @@ namespace Gedcom.Export
 					// The time tag is recognised but its value is dropped, the same as an unknown
 					// tag.
 					case GedcomTagRegistry.TimeTag.Time:
-						ResetCounters();
+						LogUnsupportedLine();
 						break;
 					case GedcomTagRegistry.TimeTag.Note:
 						var note = (GedcomFile.Note)GetPendingItem();
@@ -148,7 +148,7 @@ namespace Gedcom.Export
 						ReadLink(((GedcomFile.LineageInfo)record).Attribution);
 						break;
 					default:
-						ResetCounters();
+						LogUnsupportedLine();
 						break;
 				}
 			}
@@ -166,7 +166,7 @@ namespace Gedcom.Export
 				}
 				if (!TryGetCachedRecord(GedcomTagRegistry.GetDateOnlyTags(), level, out var tag))
 				{
-					ResetCounters();
+					LogUnsupportedLine();
 					continue;
 				}
 				switch (tag)
@@ -175,7 +175,7 @@ namespace Gedcom.Export
 						ReadChangeStamp(GetSourceValue(item));
 						break;
 					default:
-						ResetCounters();
+						LogUnsupportedLine();
 						break;
 				}
 			}
@@ -229,7 +229,7 @@ namespace Gedcom.Export
 				}
 				if (!TryGetCachedRecord(GedcomTagRegistry.GetClockTags(), level, out var tag))
 				{
-					ResetCounters();
+					LogUnsupportedLine();
 					continue;
 				}
 				switch (tag)
@@ -244,7 +244,7 @@ namespace Gedcom.Export
 						((GedcomFile.GedcomDate)date).Timestamp = (string)GetCurrentValue();
 						break;
 					default:
-						ResetCounters();
+						LogUnsupportedLine();
 						break;
 				}
 			}

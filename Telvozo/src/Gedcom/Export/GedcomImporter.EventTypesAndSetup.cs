@@ -277,9 +277,9 @@ namespace Gedcom.Export
                 }
                 else
                 {
-                    // An unknown tag resets the counters and the loop carries on with the next
+                    // An unknown tag is logged as unsupported and the loop carries on with the next
                     // line.
-                    ResetCounters();
+                    LogUnsupportedLine();
                 }
             }
         }

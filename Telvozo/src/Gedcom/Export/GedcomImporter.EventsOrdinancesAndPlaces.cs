@@ -64,7 +64,7 @@ namespace Gedcom.Export
                 // so unknown data never stops the import.
                 if (!TryGetCachedRecord(GedcomTagRegistry.GetEventDetailTags(), level, out detail))
                 {
-                    ResetCounters();
+                    LogUnsupportedLine();
                     continue;
                 }
                 switch (detail)
@@ -122,7 +122,7 @@ namespace Gedcom.Export
                         // skipped.
                         if (isFamily)
                         {
-                            ResetCounters();
+                            LogUnsupportedLine();
                         }
                         else
                         {
@@ -138,7 +138,7 @@ namespace Gedcom.Export
                         }
                         else
                         {
-                            ResetCounters();
+                            LogUnsupportedLine();
                         }
                         break;
                     case GedcomTagRegistry.EventDetailTag.Wife:
@@ -148,7 +148,7 @@ namespace Gedcom.Export
                         }
                         else
                         {
-                            ResetCounters();
+                            LogUnsupportedLine();
                         }
                         break;
                     // A child line is skipped in family events; in individual events its handling
@@ -156,7 +156,7 @@ namespace Gedcom.Export
                     case GedcomTagRegistry.EventDetailTag.Child:
                         if (isFamily)
                         {
-                            ResetCounters();
+                            LogUnsupportedLine();
                         }
                         else
                         {
@@ -173,7 +173,7 @@ namespace Gedcom.Export
                             }
                             else
                             {
-                                ResetCounters();
+                                LogUnsupportedLine();
                             }
                         }
                         break;
@@ -187,7 +187,7 @@ namespace Gedcom.Export
                         ev.SourceReferences.Add((string)GetCurrentValue());
                         break;
                     default:
-                        ResetCounters();
+                        LogUnsupportedLine();
                         break;
                 }
             }
@@ -240,7 +240,7 @@ namespace Gedcom.Export
                         record.Citations.Add((GedcomFile.Citation)CreateFamilyValue());
                         break;
                     default:
-                        ResetCounters();
+                        LogUnsupportedLine();
                         break;
                 }
             }
@@ -273,7 +273,7 @@ namespace Gedcom.Export
                 GedcomTagRegistry.EventTag detail;
                 if (!TryGetCachedRecord(GedcomTagRegistry.GetEventTags(), level, out detail))
                 {
-                    ResetCounters();
+                    LogUnsupportedLine();
                     continue;
                 }
                 switch (detail)
@@ -302,7 +302,7 @@ namespace Gedcom.Export
                         }
                         else
                         {
-                            ResetCounters();
+                            LogUnsupportedLine();
                         }
                         break;
                     case GedcomTagRegistry.EventTag.Temple:
@@ -312,7 +312,7 @@ namespace Gedcom.Export
                         ClearPersonLinks(fact);
                         break;
                     default:
-                        ResetCounters();
+                        LogUnsupportedLine();
                         break;
                 }
             }
@@ -342,7 +342,7 @@ namespace Gedcom.Export
                 // Sub-records not listed as place details are skipped with their own sub-records.
                 if (!TryGetCachedRecord(GedcomTagRegistry.GetMapTags(), level, out detail))
                 {
-                    ResetCounters();
+                    LogUnsupportedLine();
                     continue;
                 }
                 switch (detail)

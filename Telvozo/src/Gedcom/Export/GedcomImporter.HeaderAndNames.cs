@@ -26,7 +26,7 @@ namespace Gedcom.Export
 				if (TryGetCachedRecord(GedcomTagRegistry.GetExtensionTags(), level, out tag) && tag == GedcomTagRegistry.TagTag.Contributor)
 					((GedcomFile.FileHeader)CurrentRecord).Contributors.Add((string)GetCurrentValue());
 				else
-					ResetCounters();
+					LogUnsupportedLine();
 			}
 		}
 
@@ -49,7 +49,7 @@ namespace Gedcom.Export
 				GedcomTagRegistry.NameTag tag;
 				if (!TryGetCachedRecord(GedcomTagRegistry.GetNameTags(), level, out tag))
 				{
-					ResetCounters();
+					LogUnsupportedLine();
 					continue;
 				}
 
@@ -135,13 +135,13 @@ namespace Gedcom.Export
 
 				GedcomTagRegistry.DateCopyrightTag tag;
 				if (!TryGetCachedRecord(GedcomTagRegistry.GetDateCopyrightTags(), level, out tag))
-					ResetCounters();
+					LogUnsupportedLine();
 				else if (tag == GedcomTagRegistry.DateCopyrightTag.Date)
 					SaveRecord(GetNoteDate(GetHeaderSource(CurrentRecord)));
 				else if (tag == GedcomTagRegistry.DateCopyrightTag.Copyright)
 					SetNoteCopyright(GetHeaderSource(CurrentRecord), GetCurrentValue());
 				else
-					ResetCounters();
+					LogUnsupportedLine();
 			}
 		}
 
@@ -164,7 +164,7 @@ namespace Gedcom.Export
 				else if (tag == GedcomTagRegistry.ExtraTag.Entry)
 					AddHeaderEntry(CurrentRecord, GetCurrentValue());
 				else
-					ResetCounters();
+					LogUnsupportedLine();
 			}
 		}
 
@@ -289,7 +289,7 @@ namespace Gedcom.Export
 						SetAgentLanguage(detail, GetCurrentValue());
 						break;
 					default:
-						ResetCounters();
+						LogUnsupportedLine();
 						break;
 				}
 			}

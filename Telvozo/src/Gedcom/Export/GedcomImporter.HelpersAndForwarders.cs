@@ -381,7 +381,7 @@ namespace Gedcom.Export
 			LoadMultimediaRecord();
 		}
 
-		internal static void ResetCounters()
+		internal static void LogUnsupportedLine()
 		{
 			ReadRecords();
 		}

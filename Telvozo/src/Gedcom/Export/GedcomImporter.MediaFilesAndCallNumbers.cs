@@ -47,7 +47,7 @@ namespace Gedcom.Export
 						SetMediaLocation(file, ReadValue());
 						break;
 					default:
-						ResetCounters();
+						LogUnsupportedLine();
 						break;
 				}
 			}
@@ -75,7 +75,7 @@ namespace Gedcom.Export
 				}
 				else
 				{
-					ResetCounters();
+					LogUnsupportedLine();
 				}
 			}
 		}
@@ -101,7 +101,7 @@ namespace Gedcom.Export
 				}
 				else
 				{
-					ResetCounters();
+					LogUnsupportedLine();
 				}
 			}
 		}
@@ -127,7 +127,7 @@ namespace Gedcom.Export
 				}
 				else
 				{
-					ResetCounters();
+					LogUnsupportedLine();
 				}
 			}
 			return callNumber;
@@ -154,7 +154,7 @@ namespace Gedcom.Export
 				}
 				else
 				{
-					ResetCounters();
+					LogUnsupportedLine();
 				}
 			}
 		}
@@ -174,7 +174,7 @@ namespace Gedcom.Export
 				}
 				if (!TryGetCachedRecord(GedcomTagRegistry.GetTextDateTags(), level, out GedcomTagRegistry.TextDateTag tag))
 				{
-					ResetCounters();
+					LogUnsupportedLine();
 					continue;
 				}
 				switch (tag)
@@ -188,7 +188,7 @@ namespace Gedcom.Export
 						((GedcomFile.DataRecord)data).Citations.Add(block);
 						break;
 					default:
-						ResetCounters();
+						LogUnsupportedLine();
 						break;
 				}
 			}
@@ -220,7 +220,7 @@ namespace Gedcom.Export
 				}
 				else
 				{
-					ResetCounters();
+					LogUnsupportedLine();
 				}
 			}
 		}
@@ -241,7 +241,7 @@ namespace Gedcom.Export
 				}
 				if (!TryGetCachedRecord(GedcomTagRegistry.GetBoundsTags(), level, out GedcomTagRegistry.BoundsTag tag))
 				{
-					ResetCounters();
+					LogUnsupportedLine();
 					continue;
 				}
 				switch (tag)
@@ -259,7 +259,7 @@ namespace Gedcom.Export
 						target.Height = ParseGedcomNumber();
 						break;
 					default:
-						ResetCounters();
+						LogUnsupportedLine();
 						break;
 				}
 			}

@@ -41,11 +41,11 @@ namespace Gedcom.Export
                     GedcomTagRegistry.GetTypeOnlyTags();
                 GedcomTagRegistry.TypeOnlyTag parsedEnum;
 
-                // A tag missing from the type-only table is passed to ResetCounters and the loop
+                // A tag missing from the type-only table is passed to LogUnsupportedLine and the loop
                 // moves on, so an unknown tag never stops the name part from being read.
                 if (!TryGetCachedRecord(fieldDict, level, out parsedEnum))
                 {
-                    ResetCounters();
+                    LogUnsupportedLine();
                     continue;
                 }
 
@@ -57,7 +57,7 @@ namespace Gedcom.Export
                 }
                 else
                 {
-                    ResetCounters();
+                    LogUnsupportedLine();
                 }
             }
 
@@ -89,11 +89,11 @@ namespace Gedcom.Export
                     GedcomTagRegistry.GetNoteOnlyTags();
                 GedcomTagRegistry.NoteOnlyTag parsedEnum;
 
-                // Unmatched tags go to ResetCounters and matched but unhandled tags go to
-                // ReadRecords, so the two kinds of tag are handled differently.
+                // Unmatched tags go to LogUnsupportedLine and matched but unhandled tags go to
+                // ReadRecords; both log the line as unsupported.
                 if (!TryGetCachedRecord(fieldDict, level, out parsedEnum))
                 {
-                    ResetCounters();
+                    LogUnsupportedLine();
                     continue;
                 }
 
@@ -148,7 +148,7 @@ namespace Gedcom.Export
 
                 if (!TryGetCachedRecord(fieldDict, level, out parsedEnum))
                 {
-                    ResetCounters();
+                    LogUnsupportedLine();
                     continue;
                 }
 
@@ -172,7 +172,7 @@ namespace Gedcom.Export
                         break;
 
                     default:
-                        ResetCounters();
+                        LogUnsupportedLine();
                         break;
                 }
             }
@@ -192,7 +192,7 @@ namespace Gedcom.Export
             while (HasMoreLines() && !GetIsTopLevel())
             {
                 // Here the loop advances with ReadNextRecord, not SkipCurrent, and unknown tags go
-                // to ReadRecords, not ResetCounters.
+                // to ReadRecords directly.
                 ReadNextRecord();
 
                 if (IsLevelAtOrBelow(level))
@@ -356,7 +356,7 @@ namespace Gedcom.Export
 
                 if (!TryGetCachedRecord(fieldDict, level, out parsedEnum))
                 {
-                    ResetCounters();
+                    LogUnsupportedLine();
                     continue;
                 }
 
@@ -388,7 +388,7 @@ namespace Gedcom.Export
                         break;
 
                     default:
-                        ResetCounters();
+                        LogUnsupportedLine();
                         break;
                 }
             }
@@ -421,7 +421,7 @@ namespace Gedcom.Export
 
                 if (!TryGetCachedRecord(fieldDict, level, out parsedEnum))
                 {
-                    ResetCounters();
+                    LogUnsupportedLine();
                     continue;
                 }
 
@@ -438,7 +438,7 @@ namespace Gedcom.Export
                         break;
 
                     default:
-                        ResetCounters();
+                        LogUnsupportedLine();
                         break;
                 }
             }
@@ -475,7 +475,7 @@ namespace Gedcom.Export
 
                 if (!TryGetCachedRecord(fieldDict, level, out parsedEnum))
                 {
-                    ResetCounters();
+                    LogUnsupportedLine();
                     continue;
                 }
 
@@ -497,7 +497,7 @@ namespace Gedcom.Export
                         break;
 
                     default:
-                        ResetCounters();
+                        LogUnsupportedLine();
                         break;
                 }
             }

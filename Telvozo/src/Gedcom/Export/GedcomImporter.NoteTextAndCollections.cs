@@ -51,7 +51,7 @@ namespace Gedcom.Export
 						SetNoteLanguage(note, ReadValue());
 						break;
 					default:
-						ResetCounters();
+						LogUnsupportedLine();
 						break;
 					}
 				}

@@ -32,7 +32,7 @@ namespace Gedcom.Export {
                 // Lines whose tag is not in the repository tag set are not treated as errors. The
                 // counters are reset and reading carries on with the next line.
                 if (!TryGetCachedRecord(GedcomTagRegistry.GetRepositoryTags(), level, out tag)) {
-                    ResetCounters();
+                    LogUnsupportedLine();
                     continue;
                 }
                 switch (tag) {
@@ -78,7 +78,7 @@ namespace Gedcom.Export {
                     // A tag found in the set but given no case here is handled the same way as an
                     // unrecognised tag.
                     default:
-                        ResetCounters();
+                        LogUnsupportedLine();
                         break;
                 }
             }
@@ -105,7 +105,7 @@ namespace Gedcom.Export {
                 }
                 GedcomTagRegistry.SubmitterTag tag;
                 if (!TryGetCachedRecord(GedcomTagRegistry.GetSubmitterTags(), level, out tag)) {
-                    ResetCounters();
+                    LogUnsupportedLine();
                     continue;
                 }
                 switch (tag) {
@@ -155,7 +155,7 @@ namespace Gedcom.Export {
                         record.BranchStatus.Add((GedcomFile.ReferenceRecord)GetNodeValue(LookupByIndex(57720)));
                         break;
                     default:
-                        ResetCounters();
+                        LogUnsupportedLine();
                         break;
                 }
             }
@@ -184,7 +184,7 @@ namespace Gedcom.Export {
                 GedcomTagRegistry.LanguageTag tag;
                 // Tags outside the language tag set reset the counters and are skipped.
                 if (!TryGetCachedRecord(GedcomTagRegistry.GetLanguageTags(), level, out tag)) {
-                    ResetCounters();
+                    LogUnsupportedLine();
                     continue;
                 }
                 switch (tag) {
@@ -222,7 +222,7 @@ namespace Gedcom.Export {
                         record.BranchStatus.Add((GedcomFile.ReferenceRecord)GetNodeValue(LookupByIndex(43368)));
                         break;
                     default:
-                        ResetCounters();
+                        LogUnsupportedLine();
                         break;
                 }
             }

@@ -33,7 +33,7 @@ namespace Gedcom.Export
 				// the whole record.
 				if (!TryGetCachedRecord<GedcomTagRegistry.SourceTag>(GedcomTagRegistry.GetSourceTags(), level, out tag))
 				{
-					ResetCounters();
+					LogUnsupportedLine();
 					continue;
 				}
 
@@ -58,7 +58,7 @@ namespace Gedcom.Export
 						break;
 
 					case GedcomTagRegistry.SourceTag.CallNumber:
-						ResetCounters();
+						LogUnsupportedLine();
 						break;
 
 					case GedcomTagRegistry.SourceTag.Publisher:
@@ -108,7 +108,7 @@ namespace Gedcom.Export
 						break;
 
 					default:
-						ResetCounters();
+						LogUnsupportedLine();
 						break;
 				}
 			}
@@ -139,8 +139,8 @@ namespace Gedcom.Export
 				}
 
 				GedcomTagRegistry.FamilyTag tag;
-				// Unknown family sub-tags are consumed by ReadRecords rather than ResetCounters as
-				// in the source loop.
+				// Unknown family sub-tags are logged by ReadRecords directly rather than through
+				// LogUnsupportedLine as in the source loop.
 				if (!TryGetCachedRecord<GedcomTagRegistry.FamilyTag>(GedcomTagRegistry.GetFamilyTags(), level, out tag))
 				{
 					ReadRecords();
@@ -232,7 +232,7 @@ namespace Gedcom.Export
 						break;
 
 					default:
-						ResetCounters();
+						LogUnsupportedLine();
 						break;
 				}
 			}
@@ -267,7 +267,7 @@ namespace Gedcom.Export
 				// the next line.
 				if (!TryGetCachedRecord<GedcomTagRegistry.NoteTag>(GedcomTagRegistry.GetNoteTags(), level, out tag))
 				{
-					ResetCounters();
+					LogUnsupportedLine();
 					continue;
 				}
 

@@ -28,7 +28,7 @@ namespace Gedcom.Export
             // to the next line.
             if (!TryGetCachedRecord<GedcomTagRegistry.TaskTag>(GedcomTagRegistry.GetTaskTags(), level, out tag))
             {
-               ResetCounters();
+               LogUnsupportedLine();
                continue;
             }
 
@@ -93,7 +93,7 @@ namespace Gedcom.Export
                // A tag that is in the set but has no case here is handled the same way as an
                // unknown tag.
                default:
-                  ResetCounters();
+                  LogUnsupportedLine();
                   break;
             }
          }
@@ -121,7 +121,7 @@ namespace Gedcom.Export
             GedcomTagRegistry.SourceLanguageTag tag;
             if (!TryGetCachedRecord<GedcomTagRegistry.SourceLanguageTag>(GedcomTagRegistry.GetSourceLanguageTags(), level, out tag))
             {
-               ResetCounters();
+               LogUnsupportedLine();
                continue;
             }
 
@@ -152,7 +152,7 @@ namespace Gedcom.Export
                   SaveTask(GetNoteRefs(note));
                   break;
                default:
-                  ResetCounters();
+                  LogUnsupportedLine();
                   break;
             }
          }
@@ -180,7 +180,7 @@ namespace Gedcom.Export
             GedcomTagRegistry.PageTag tag;
             if (!TryGetCachedRecord<GedcomTagRegistry.PageTag>(GedcomTagRegistry.GetPageTags(), level, out tag))
             {
-               ResetCounters();
+               LogUnsupportedLine();
                continue;
             }
 
@@ -240,7 +240,7 @@ namespace Gedcom.Export
             GedcomTagRegistry.TitleOnlyTag tag;
             if (!TryGetCachedRecord<GedcomTagRegistry.TitleOnlyTag>(GedcomTagRegistry.GetTitleOnlyTags(), level, out tag))
             {
-               ResetCounters();
+               LogUnsupportedLine();
                continue;
             }
 

@@ -108,7 +108,7 @@ namespace Gedcom.Export
 				// reset so the next record starts fresh.
 				if (!TryGetCachedRecord<RecordKind>(GedcomTagRegistry.GetRecordKinds(), -1, out kind))
 				{
-					ResetCounters();
+					LogUnsupportedLine();
 					SkipCurrent();
 					continue;
 				}
@@ -174,7 +174,7 @@ namespace Gedcom.Export
 				// header.
 				if (!TryGetCachedRecord<HeaderTag>(GedcomTagRegistry.GetHeaderTags(), headerLevel, out tag))
 				{
-					ResetCounters();
+					LogUnsupportedLine();
 					continue;
 				}
 				GedcomFile.FileHeader header;
@@ -357,7 +357,7 @@ namespace Gedcom.Export
 					}
 					else
 					{
-						ResetCounters();
+						LogUnsupportedLine();
 					}
 					break;
 				case IndividualTag.Creation:
@@ -402,7 +402,7 @@ namespace Gedcom.Export
 				// Family crest lines are skipped, the same as any tag not listed.
 				case IndividualTag.FamilyCrest:
 				default:
-					ResetCounters();
+					LogUnsupportedLine();
 					break;
 				}
 			}
