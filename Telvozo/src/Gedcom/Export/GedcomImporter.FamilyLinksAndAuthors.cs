@@ -12,7 +12,7 @@ namespace Gedcom.Export
 		/// Couples must be linked before children are attached, so a child can be added to both
 		/// parents of the couple under the family's spouse link id.
 		/// </summary>
-		private static void ImportRecords()
+		private static void LinkFamilies()
 		{
 			foreach (GedcomFile.FamilyRecord family in families.Values)
 			{

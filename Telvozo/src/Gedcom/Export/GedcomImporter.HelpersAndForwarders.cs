@@ -336,14 +336,14 @@ namespace Gedcom.Export
 			return ImportFile((string)path, (Encoding)encoding, (string)name, fileType);
 		}
 
-		internal static void ClearPending()
+		internal static void RunReadTopLevelRecords()
 		{
-			ReadRecords4();
+			ReadTopLevelRecords();
 		}
 
-		internal static void ClearQueue()
+		internal static void RunImportDocument()
 		{
-			ExportDocument();
+			ImportDocument();
 		}
 
 		internal static bool CanAdvance()

@@ -93,17 +93,17 @@ namespace Gedcom.Export
 			return AreStringsEqual(text2, LookupByIndex(38596));
 		}
 
-		private static void ExportDocument()
+		private static void ImportDocument()
 		{
-			ResetNames();
-			ResetDates();
+			RunBuildTagMaps();
+			RunImportFiles();
 			// Repositories and sources are added to the collections before individuals are added.
 			ImportRepositories();
 			ImportSources();
 			AddIndividuals();
-			ResetPlaces();
-			ResetSources();
-			ResetRepositories();
+			RunLinkFamilies();
+			RunImportAuthors();
+			RunImportTasks();
 			MapHeader();
 		}
 

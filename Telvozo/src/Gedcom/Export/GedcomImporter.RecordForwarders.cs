@@ -222,18 +222,18 @@ namespace Gedcom.Export {
         internal static object AppendText(object builder, object text) => ((StringBuilder)builder).Append((string)text);
 
         /// <summary>
-        /// The five Reset helpers below each forward to one import step and add no logic of their
+        /// The five Run helpers below each forward to one import step and add no logic of their
         /// own. Any order they depend on comes from their callers.
         /// </summary>
-        internal static void ResetNames() => BuildTagMaps();
+        internal static void RunBuildTagMaps() => BuildTagMaps();
 
-        internal static void ResetDates() => ImportFiles();
+        internal static void RunImportFiles() => ImportFiles();
 
-        internal static void ResetPlaces() => ImportRecords();
+        internal static void RunLinkFamilies() => LinkFamilies();
 
-        internal static void ResetSources() => ImportAuthors();
+        internal static void RunImportAuthors() => ImportAuthors();
 
-        internal static void ResetRepositories() => ImportTasks();
+        internal static void RunImportTasks() => ImportTasks();
 
         internal static object GetFamilyProperties(object item) => ((DataCollection)item).FamilyProperties;
 

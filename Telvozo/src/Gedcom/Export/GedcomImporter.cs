@@ -71,8 +71,8 @@ namespace Gedcom.Export
 				// must run after the path has been replaced.
 				PendingLines = PackagedFileUtil.GetDirectoryCandidates(filePath, SkipUnknown);
 				dataCollection = collection;
-				ClearPending();
-				ClearQueue();
+				RunReadTopLevelRecords();
+				RunImportDocument();
 				WriteLog();
 				return true;
 			}
@@ -94,7 +94,7 @@ namespace Gedcom.Export
 		/// Reads top-level records until the trailer or the end of the lines. Each record kind
 		/// hands off to its own reader, which consumes that record's sub-lines.
 		/// </summary>
-		private static void ReadRecords4()
+		private static void ReadTopLevelRecords()
 		{
 			if (CanAdvance())
 			{
