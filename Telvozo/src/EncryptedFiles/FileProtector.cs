@@ -22,7 +22,7 @@ internal abstract class FileProtector
     internal static void WriteProtectedFile(object source, object destination, object key)
     {
         FileAvailabilityChecker.RecordFileUsage((string) destination);
-        using (var deriver = new KeyDeriver((byte[]) BufferPool.cvpg(key), StringTable.cwao(324950)))
+        using (var deriver = new KeyDeriver((byte[]) BufferPool.ToUnicodeBytes(key), StringTable.cwao(324950)))
         {
             using (var input = new FileStream((string) source, FileMode.Open))
             using (var output = new FileStream((string) destination, FileMode.Create))
@@ -85,11 +85,11 @@ internal abstract class FileProtector
                 }
             }
 
-            cipher = new PayloadCipher((byte[]) BufferPool.cvpg(key), password, (string) source);
+            cipher = new PayloadCipher((byte[]) BufferPool.ToUnicodeBytes(key), password, (string) source);
         }
         else
         {
-            cipher = new KeyDeriver((byte[]) BufferPool.cvpg(key), StringTable.cwao(324950), (string) source);
+            cipher = new KeyDeriver((byte[]) BufferPool.ToUnicodeBytes(key), StringTable.cwao(324950), (string) source);
         }
 
         try
@@ -112,7 +112,7 @@ internal abstract class FileProtector
                     fileStream.Seek(cipher.GetSignatureSize(), SeekOrigin.Begin);
                     // The signature is checked before any decryption, so tampered data is never
                     // written to the destination.
-                    if (!BufferPool.cvpp(cipher.GetMac().ComputeHash(fileStream), cipher.GetSignature()))
+                    if (!BufferPool.ConstantTimeEquals(cipher.GetMac().ComputeHash(fileStream), cipher.GetSignature()))
                     {
                         FileHelpers.DeleteFileIfNotBlank(destination);
                         return false;
@@ -154,11 +154,11 @@ internal abstract class FileProtector
         int format = HeaderReader.ReadHeaderFromFile(fileToSecure);
         if (format == 1)
         {
-            cipher = new PayloadCipher((byte[]) BufferPool.cvpg(key), password ?? StringTable.cwao(324950), (string) fileToSecure);
+            cipher = new PayloadCipher((byte[]) BufferPool.ToUnicodeBytes(key), password ?? StringTable.cwao(324950), (string) fileToSecure);
         }
         else
         {
-            cipher = new KeyDeriver((byte[]) BufferPool.cvpg(key), StringTable.cwao(324950), (string) fileToSecure);
+            cipher = new KeyDeriver((byte[]) BufferPool.ToUnicodeBytes(key), StringTable.cwao(324950), (string) fileToSecure);
         }
 
         try
@@ -172,7 +172,7 @@ internal abstract class FileProtector
                 }
 
                 fileStream.Seek(cipher.GetSignatureSize(), SeekOrigin.Begin);
-                return BufferPool.cvpp(cipher.GetMac().ComputeHash(fileStream), cipher.GetSignature());
+                return BufferPool.ConstantTimeEquals(cipher.GetMac().ComputeHash(fileStream), cipher.GetSignature());
             }
         }
         catch

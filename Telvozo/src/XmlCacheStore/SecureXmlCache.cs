@@ -29,7 +29,7 @@ internal sealed class SecureXmlCache<T> : IDisposable
     /// </summary>
     internal SecureXmlCache(string key)
     {
-        keyBytes = (byte[])BufferPool.cvpg(key);
+        keyBytes = (byte[])BufferPool.ToUnicodeBytes(key);
         serializer = new XmlSerializer(typeof(T));
     }
 
@@ -65,7 +65,7 @@ internal sealed class SecureXmlCache<T> : IDisposable
                 // The hash is taken before the stream is repositioned for decryption. Both steps
                 // share one stream, so the order matters.
                 byte[] hash = cipher.GetMac().ComputeHash(fileStream);
-                if (!BufferPool.cvpp(hash, cipher.GetSignature()))
+                if (!BufferPool.ConstantTimeEquals(hash, cipher.GetSignature()))
                 {
                     return default;
                 }
@@ -212,7 +212,7 @@ internal sealed class SecureXmlCache<T> : IDisposable
             return;
         }
 
-        BufferPool.cvpl(keyBytes);
+        BufferPool.ZeroFill(keyBytes);
         keyBytes = null!;
     }
 }

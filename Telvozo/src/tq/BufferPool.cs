@@ -13,7 +13,7 @@ namespace tq
         /// <summary>
         /// The text as UTF-16 (little-endian) bytes, two bytes a character.
         /// </summary>
-        internal static object cvpg(object text)
+        internal static object ToUnicodeBytes(object text)
         {
             return Encoding.Unicode.GetBytes((string)text);
         }
@@ -21,7 +21,7 @@ namespace tq
         /// <summary>
         /// The text as UTF-8 bytes.
         /// </summary>
-        internal static object cvpi(object text)
+        internal static object ToUtf8Bytes(object text)
         {
             return Encoding.UTF8.GetBytes((string)text);
         }
@@ -29,7 +29,7 @@ namespace tq
         /// <summary>
         /// The text as UTF-8 bytes; null stays null.
         /// </summary>
-        internal static object cvpo(string text)
+        internal static object ToUtf8BytesOrNull(string text)
         {
             return text == null ? null : Encoding.UTF8.GetBytes(text);
         }
@@ -37,7 +37,7 @@ namespace tq
         /// <summary>
         /// An independent copy of the bytes; null stays null.
         /// </summary>
-        internal static byte[] cvpj(object bytes)
+        internal static byte[] CopyOrNull(object bytes)
         {
             return bytes == null ? null : (byte[])((byte[])bytes).Clone();
         }
@@ -46,7 +46,7 @@ namespace tq
         /// Overwrites the bytes with zeros so no key material stays in memory.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
-        internal static void cvpl(object bytes)
+        internal static void ZeroFill(object bytes)
         {
             if (bytes != null)
                 Array.Clear((byte[])bytes, 0, ((byte[])bytes).Length);
@@ -54,7 +54,7 @@ namespace tq
 
         internal static void Release(object buffer)
         {
-            cvpl(buffer);
+            ZeroFill(buffer);
         }
 
         /// <summary>
@@ -62,7 +62,7 @@ namespace tq
         /// whatever they hold, so the time taken tells nothing of where they differ.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
-        internal static bool cvpp(object leftBytes, object rightBytes)
+        internal static bool ConstantTimeEquals(object leftBytes, object rightBytes)
         {
             byte[] left = (byte[])leftBytes;
             byte[] right = (byte[])rightBytes;
@@ -79,7 +79,7 @@ namespace tq
         /// <summary>
         /// Writes the value into four bytes at offset, most significant byte first.
         /// </summary>
-        internal static void cvpr(uint value, byte[] buffer, int offset)
+        internal static void WriteUInt32BigEndian(uint value, byte[] buffer, int offset)
         {
             buffer[offset] = (byte)(value >> 24);
             buffer[offset + 1] = (byte)(value >> 16);

@@ -49,7 +49,7 @@ namespace App.Headers
             {
                 return 1;
             }
-            if (BufferPool.cvpp(header, App.Security.Keys.KeyDeriver.Sentinel))
+            if (BufferPool.ConstantTimeEquals(header, App.Security.Keys.KeyDeriver.Sentinel))
             {
                 return 2;
             }
@@ -79,7 +79,7 @@ namespace App.Headers
 
         internal static bool MatchesSignature(object header, object signature)
         {
-            return BufferPool.cvpp(header, signature);
+            return BufferPool.ConstantTimeEquals(header, signature);
         }
     }
 }

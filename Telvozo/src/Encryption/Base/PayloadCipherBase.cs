@@ -210,7 +210,7 @@ namespace Encryption.Base
             GetCipher().KeySize = GetKeySize();
             GetCipher().Key = encryptionKeyDeriver(masterKey, GetKeySize(), GetPurpose(), Context);
             GetCipher().GenerateIV();
-            IV = BufferPool.cvpj(GetCipher().IV);
+            IV = BufferPool.CopyOrNull(GetCipher().IV);
             SetMac(macFactory());
             // The MAC key comes from the same master key but uses its own deriver, so the
             // encryption and signing keys differ.
@@ -219,7 +219,7 @@ namespace Encryption.Base
             // derived from it.
             if (masterKey != null)
             {
-                BufferPool.cvpl(masterKey);
+                BufferPool.ZeroFill(masterKey);
             }
         }
 
@@ -266,7 +266,7 @@ namespace Encryption.Base
             GetMac().Key = authenticationKeyDeriver(masterKey, GetKeySize(), GetPurpose(), Context);
             if (masterKey != null)
             {
-                BufferPool.cvpl(masterKey);
+                BufferPool.ZeroFill(masterKey);
             }
         }
 
@@ -299,7 +299,7 @@ namespace Encryption.Base
             SetMac(macFactory());
             GetMac().Key = authenticationKeyDeriver(masterKey, GetKeySize(), GetPurpose(), Context);
             // Unlike the file constructor, there is no null check on masterKey here.
-            BufferPool.cvpl(masterKey);
+            BufferPool.ZeroFill(masterKey);
         }
 
         /// <summary>

@@ -10,10 +10,10 @@ namespace App.Security.Hmac
         {
             using (HMAC hmac = hmacFactory())
             {
-                hmac.Key = BufferPool.cvpj(key);
+                hmac.Key = BufferPool.CopyOrNull(key);
                 // Input layout is counter, label, a zero separator, context, then the output
                 // length in bits.
-                byte[] input = BuildInput((byte[])BufferPool.cvpo(label), (byte[])BufferPool.cvpo(context), bits);
+                byte[] input = BuildInput((byte[])BufferPool.ToUtf8BytesOrNull(label), (byte[])BufferPool.ToUtf8BytesOrNull(context), bits);
                 // The size is in bits and must be a multiple of 8; any remainder bits are dropped.
                 byte[] output = new byte[bits / 8];
                 Expand(hmac, input, bits, output);
@@ -44,7 +44,7 @@ namespace App.Security.Hmac
             {
                 // Writing the requested length into the input makes requests for different sizes
                 // produce unrelated outputs, not prefixes of one another.
-                BufferPool.cvpr((uint)bits, input, 4 + labelLength + 1 + contextLength);
+                BufferPool.WriteUInt32BigEndian((uint)bits, input, 4 + labelLength + 1 + contextLength);
             }
 
             return input;
@@ -63,7 +63,7 @@ namespace App.Security.Hmac
 
             while (remaining > 0)
             {
-                BufferPool.cvpr(counter, input, 0);
+                BufferPool.WriteUInt32BigEndian(counter, input, 0);
                 block = hmac.ComputeHash(input);
                 int count = Math.Min(remaining, block.Length);
                 Buffer.BlockCopy(block, 0, output, offset, count);
@@ -76,7 +76,7 @@ namespace App.Security.Hmac
             // block stays null.
             if (block != null)
             {
-                BufferPool.cvpl(block);
+                BufferPool.ZeroFill(block);
             }
         }
     }

@@ -22,7 +22,7 @@ namespace App.Security.Keys
         /// Encrypting: a new salt and IV, AES and HMAC-SHA512 keys derived from the password.
         /// </summary>
         internal KeyDeriver(byte[] password, string context)
-            : base(BufferPool.cvpj(Sentinel), password, context, () => new AesCryptoServiceProvider(), HmacProvider.HmacSha512Factory, deriveBytesPbkdf2, deriveKey, deriveKeyWithSuffix)
+            : base(BufferPool.CopyOrNull(Sentinel), password, context, () => new AesCryptoServiceProvider(), HmacProvider.HmacSha512Factory, deriveBytesPbkdf2, deriveKey, deriveKeyWithSuffix)
         {
         }
 

@@ -18,22 +18,22 @@ namespace App.Security.Passwords
 
         internal static string HashPassword(string password)
         {
-            return Hash((byte[])BufferPool.cvpg(password));
+            return Hash((byte[])BufferPool.ToUnicodeBytes(password));
         }
 
         internal static string HashPasswordRaw(object password)
         {
-            return Hash((byte[])BufferPool.cvpi(password));
+            return Hash((byte[])BufferPool.ToUtf8Bytes(password));
         }
 
         internal static bool VerifyPassword(string password, string storedHash)
         {
-            return Verify((byte[])BufferPool.cvpg(password), storedHash);
+            return Verify((byte[])BufferPool.ToUnicodeBytes(password), storedHash);
         }
 
         internal static bool VerifyPasswordRaw(object password, string storedHash)
         {
-            return Verify((byte[])BufferPool.cvpi(password), storedHash);
+            return Verify((byte[])BufferPool.ToUtf8Bytes(password), storedHash);
         }
 
         /* Result: Base64(salt) + Base64(PBKDF2-HMAC-SHA256 hash) */
@@ -66,7 +66,7 @@ namespace App.Security.Passwords
             {
                 // Salt, iteration count and hash size must match Hash exactly, or no stored hash
                 // will verify.
-                return BufferPool.cvpp(pbkdf2.GetBytes(HashSize), expected);
+                return BufferPool.ConstantTimeEquals(pbkdf2.GetBytes(HashSize), expected);
             }
         }
     }
