@@ -9,7 +9,7 @@ namespace Estimation {
         private readonly T m_Value1;
         private readonly TT m_Value2;
 
-        public T dlx() => m_Value1;
+        public T pair() => m_Value1;
 
         public TT day => m_Value2;
 

@@ -9,7 +9,7 @@ namespace Reports {
         private readonly T m_Value1;
         private readonly TT m_Value2;
 
-        public T dit() => m_Value1;
+        public T dayValue() => m_Value1;
 
         public DatedItem(T item1, TT item2) {
             m_Value1 = item1;

@@ -9,7 +9,7 @@ namespace Reports {
         private readonly T m_Value1;
         private readonly TT m_Value2;
 
-        public T dbs() => m_Value1;
+        public T personFact() => m_Value1;
 
         public TT w => m_Value2;
 

@@ -9,7 +9,7 @@ namespace Reports {
         private readonly T m_Value1;
         private readonly TT m_Value2;
 
-        public T dkf() => m_Value1;
+        public T couple() => m_Value1;
 
         public TT marriage => m_Value2;
 

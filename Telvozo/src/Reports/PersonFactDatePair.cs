@@ -9,7 +9,7 @@ namespace Reports {
         private readonly T m_Value1;
         private readonly TT m_Value2;
 
-        public T dje() => m_Value1;
+        public T item() => m_Value1;
 
         public TT startDate => m_Value2;
 

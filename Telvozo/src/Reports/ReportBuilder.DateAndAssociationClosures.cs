@@ -35,15 +35,15 @@ namespace Reports {
             /// check before FactDate. Both spouses must be living, and the status must be Current.
             /// </summary>
             internal bool IsCurrentLivingMarriage(MarriageFactSelection<PersonSpouseLinkWithSpouse<SpouseLinkWithPerson<SpouseLink, Person>, Person>, Fact> a)
-                => null != a.dkf().dkw().relationship
-                && PrivacyFilter.IsSpouseLinkVisible(a.dkf().dkw().relationship)
-                && SpouseRelationshipStatus.Current == a.dkf().dkw().relationship.SpouseRelationshipStatus
-                && PrivacyFilter.IsPersonVisible(a.dkf().wife)
-                && a.dkf().wife.IsLiving
-                && PrivacyFilter.IsPersonVisible(a.dkf().dkw().husband)
-                && a.dkf().dkw().husband.IsLiving
+                => null != a.couple().link().relationship
+                && PrivacyFilter.IsSpouseLinkVisible(a.couple().link().relationship)
+                && SpouseRelationshipStatus.Current == a.couple().link().relationship.SpouseRelationshipStatus
+                && PrivacyFilter.IsPersonVisible(a.couple().wife)
+                && a.couple().wife.IsLiving
+                && PrivacyFilter.IsPersonVisible(a.couple().link().husband)
+                && a.couple().link().husband.IsLiving
                 && null != a.marriage
-                && PrivacyFilter.IsSpouseFactVisible(a.dkf().dkw().relationship, a.marriage)
+                && PrivacyFilter.IsSpouseFactVisible(a.couple().link().relationship, a.marriage)
                 && IsDisplayDateOrdered(a.marriage.FactDate);
 
             /// <summary>
@@ -52,15 +52,15 @@ namespace Reports {
             /// the span.
             /// </summary>
             internal bool IsMarriageEndedByDeath(MarriageFactSelection<SpouseLinkWithSpouse<SpouseLinkPairing<SpouseLink, Person>, Person>, Fact> a)
-                => null != a.dkf().djz().relationship
-                && PrivacyFilter.IsSpouseLinkVisible(a.dkf().djz().relationship)
-                && (SpouseRelationshipStatus.Current == a.dkf().djz().relationship.SpouseRelationshipStatus
-                    || SpouseRelationshipStatus.Deceased == a.dkf().djz().relationship.SpouseRelationshipStatus)
-                && (IsWithinSpan(a.dkf().djz().wife.DeathDate) || IsWithinSpan(a.dkf().husband.DeathDate))
-                && PrivacyFilter.IsPersonVisible(a.dkf().djz().wife)
-                && PrivacyFilter.IsPersonVisible(a.dkf().husband)
+                => null != a.couple().link().relationship
+                && PrivacyFilter.IsSpouseLinkVisible(a.couple().link().relationship)
+                && (SpouseRelationshipStatus.Current == a.couple().link().relationship.SpouseRelationshipStatus
+                    || SpouseRelationshipStatus.Deceased == a.couple().link().relationship.SpouseRelationshipStatus)
+                && (IsWithinSpan(a.couple().link().wife.DeathDate) || IsWithinSpan(a.couple().husband.DeathDate))
+                && PrivacyFilter.IsPersonVisible(a.couple().link().wife)
+                && PrivacyFilter.IsPersonVisible(a.couple().husband)
                 && null != a.marriage
-                && PrivacyFilter.IsSpouseFactVisible(a.dkf().djz().relationship, a.marriage)
+                && PrivacyFilter.IsSpouseFactVisible(a.couple().link().relationship, a.marriage)
                 && IsDisplayDateOrdered(a.marriage.FactDate);
 
             /// <summary>

@@ -127,9 +127,9 @@ namespace Reports {
                 return new System.Xml.Linq.XElement(
                            ((System.Xml.Linq.XName)Localization3.StringTable.cwao(19924)),
                            new System.Object[] { DateDisplay.DateFormatting2.FormatDayName(this.calendar, ((System.Int32?)
-                                                                         filter.dayItem.dit()
+                                                                         filter.dayItem.dayValue()
                                                                          .d.
-                                                                         Day), filter.dayItem.dit().d.IsLeapDay, DateDisplay.DateFormatting2.FormatStyle.Short
+                                                                         Day), filter.dayItem.dayValue().d.IsLeapDay, DateDisplay.DateFormatting2.FormatStyle.Short
                                                                    ), ReportBuilder.BuildEmptyElement(),
                                                  System.Linq.Enumerable.Select<CalendarEntry, System.Object[]>(System.Linq.Enumerable.Where<CalendarEntry>(items, new System.Func<CalendarEntry, System.Boolean>(filter.IsIncluded)),
                                                          new System.Func<CalendarEntry, System.Object[]>(filter.BuildRow))
@@ -165,11 +165,11 @@ namespace Reports {
             public CalendarBuilder builder;
 
             internal bool IsIncluded(CalendarEntry i) {
-                return (MatchesDay(GetCalendar(i), i.FirstDate, this.dayItem.dit().day));
+                return (MatchesDay(GetCalendar(i), i.FirstDate, this.dayItem.dayValue().day));
             }
 
             internal System.Object[] BuildRow(CalendarEntry i) {
-                return new System.Object[] { GetDefaultLabel(), this.builder.owner.BuildTimelineEntry(i, this.dayItem.dit().day) };
+                return new System.Object[] { GetDefaultLabel(), this.builder.owner.BuildTimelineEntry(i, this.dayItem.dayValue().day) };
             }
 
             internal static Telvozo.MyFamilyTree.CalendarDescriptor GetCalendar(Object a) {
@@ -203,17 +203,17 @@ namespace Reports {
             internal Telvozo.MyFamilyTree.ReportDataItem BuildReportItem(PersonFactDatePair<PersonFactPair<Telvozo.MyFamilyTree.Person, Telvozo.MyFamilyTree.Fact>, Telvozo.MyFamilyTree.CustomDate> a) {
                 return (new Telvozo.MyFamilyTree.ReportDataItem() {
                     FixedDate = a.startDate.FirstDate.Value,
-                    Decade = Telvozo.MyFamilyTree.DateHelpers.Decade(DateDisplay.DateFormatting2.GetCurrentCalendarDescriptor(), a.dje().f.FactDate.DisplayDate),
-                    Date = a.dje().f.FactDate,
-                    Person = a.dje().p,
-                    Description = a.dje().f.LocalizedTag,
+                    Decade = Telvozo.MyFamilyTree.DateHelpers.Decade(DateDisplay.DateFormatting2.GetCurrentCalendarDescriptor(), a.item().f.FactDate.DisplayDate),
+                    Date = a.item().f.FactDate,
+                    Person = a.item().p,
+                    Description = a.item().f.LocalizedTag,
                     Details =
-                                          ((a.dje().f.IsAttribute) ? a.dje().f.Details : System.String.Empty),
-                    IsAttribute = a.dje().f.IsAttribute,
-                    Tag = a.dje().f.Tag,
-                    Place = a.dje().f.PlaceDetails.Description,
+                                          ((a.item().f.IsAttribute) ? a.item().f.Details : System.String.Empty),
+                    IsAttribute = a.item().f.IsAttribute,
+                    Tag = a.item().f.Tag,
+                    Place = a.item().f.PlaceDetails.Description,
                     Relationship =
-                                          ((a.dje().p.Id == this.rootPerson?.Id) ? null : ReportBuilder.GetRelationshipText(a.dje().p, this.rootPerson).Trim())
+                                          ((a.item().p.Id == this.rootPerson?.Id) ? null : ReportBuilder.GetRelationshipText(a.item().p, this.rootPerson).Trim())
                 });
             }
 
@@ -306,14 +306,14 @@ namespace Reports {
 
             internal bool IsEndedMarriageInRange(
                 MarriageFactSelection<PersonSpouseLinkWithSpouse<SpouseLinkWithPerson<Telvozo.MyFamilyTree.SpouseLink, Telvozo.MyFamilyTree.Person>, Telvozo.MyFamilyTree.Person>, Telvozo.MyFamilyTree.Fact> a) {
-                if (a.dkf().dkw().relationship != null && PersonVisibility.PrivacyFilter.IsSpouseLinkVisible(a.dkf().dkw().relationship)) {
-                    Telvozo.MyFamilyTree.SpouseRelationshipStatus status = a.dkf().dkw().relationship.SpouseRelationshipStatus;
+                if (a.couple().link().relationship != null && PersonVisibility.PrivacyFilter.IsSpouseLinkVisible(a.couple().link().relationship)) {
+                    Telvozo.MyFamilyTree.SpouseRelationshipStatus status = a.couple().link().relationship.SpouseRelationshipStatus;
                     if (status == Telvozo.MyFamilyTree.SpouseRelationshipStatus.Current || status == Telvozo.MyFamilyTree.SpouseRelationshipStatus.Deceased) {
-                        if (this.IsWithinRange(a.dkf().wife.DeathDate) || this.IsWithinRange(a.dkf().dkw().husband.DeathDate)) {
-                            if (PersonVisibility.PrivacyFilter.IsPersonVisible(a.dkf().wife)
-                                && PersonVisibility.PrivacyFilter.IsPersonVisible(a.dkf().dkw().husband)
+                        if (this.IsWithinRange(a.couple().wife.DeathDate) || this.IsWithinRange(a.couple().link().husband.DeathDate)) {
+                            if (PersonVisibility.PrivacyFilter.IsPersonVisible(a.couple().wife)
+                                && PersonVisibility.PrivacyFilter.IsPersonVisible(a.couple().link().husband)
                                 && a.marriage != null
-                                && PersonVisibility.PrivacyFilter.IsSpouseFactVisible(a.dkf().dkw().relationship, a.marriage)) {
+                                && PersonVisibility.PrivacyFilter.IsSpouseFactVisible(a.couple().link().relationship, a.marriage)) {
                                 return (this.IsBeforeRange(a.marriage.FactDate));
                             }
                         }

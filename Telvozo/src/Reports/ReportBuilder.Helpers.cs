@@ -43,15 +43,15 @@ namespace Reports
             // Birthday calendar, marriages of couples still together: the link with its two
             // people, then its primary marriage fact, then that fact's date.
             internal SpouseLinkWithSpouse<SpouseLinkPairing<Telvozo.MyFamilyTree.SpouseLink, Telvozo.MyFamilyTree.Person>, Telvozo.MyFamilyTree.Person> CreateSpouseLinkSelection(SpouseLinkPairing<Telvozo.MyFamilyTree.SpouseLink, Telvozo.MyFamilyTree.Person> a) { return new SpouseLinkWithSpouse<SpouseLinkPairing<Telvozo.MyFamilyTree.SpouseLink, Telvozo.MyFamilyTree.Person>, Telvozo.MyFamilyTree.Person>(a, a.relationship.Spouse); }
-            internal MarriageFactSelection<SpouseLinkWithSpouse<SpouseLinkPairing<Telvozo.MyFamilyTree.SpouseLink, Telvozo.MyFamilyTree.Person>, Telvozo.MyFamilyTree.Person>, Telvozo.MyFamilyTree.Fact> CreateMarriageSelection(SpouseLinkWithSpouse<SpouseLinkPairing<Telvozo.MyFamilyTree.SpouseLink, Telvozo.MyFamilyTree.Person>, Telvozo.MyFamilyTree.Person> a) { return new MarriageFactSelection<SpouseLinkWithSpouse<SpouseLinkPairing<Telvozo.MyFamilyTree.SpouseLink, Telvozo.MyFamilyTree.Person>, Telvozo.MyFamilyTree.Person>, Telvozo.MyFamilyTree.Fact>(a, a.djz().relationship.PrimaryMarriage); }
+            internal MarriageFactSelection<SpouseLinkWithSpouse<SpouseLinkPairing<Telvozo.MyFamilyTree.SpouseLink, Telvozo.MyFamilyTree.Person>, Telvozo.MyFamilyTree.Person>, Telvozo.MyFamilyTree.Fact> CreateMarriageSelection(SpouseLinkWithSpouse<SpouseLinkPairing<Telvozo.MyFamilyTree.SpouseLink, Telvozo.MyFamilyTree.Person>, Telvozo.MyFamilyTree.Person> a) { return new MarriageFactSelection<SpouseLinkWithSpouse<SpouseLinkPairing<Telvozo.MyFamilyTree.SpouseLink, Telvozo.MyFamilyTree.Person>, Telvozo.MyFamilyTree.Person>, Telvozo.MyFamilyTree.Fact>(a, a.link().relationship.PrimaryMarriage); }
             internal bool IsCurrentLivingCouple(MarriageFactSelection<SpouseLinkWithSpouse<SpouseLinkPairing<Telvozo.MyFamilyTree.SpouseLink, Telvozo.MyFamilyTree.Person>, Telvozo.MyFamilyTree.Person>, Telvozo.MyFamilyTree.Fact> a)
             {
-                Telvozo.MyFamilyTree.SpouseLink relationship = a.dkf().djz().relationship;
+                Telvozo.MyFamilyTree.SpouseLink relationship = a.couple().link().relationship;
                 return relationship.SpouseRelationshipStatus == Telvozo.MyFamilyTree.SpouseRelationshipStatus.Current
                        && PersonVisibility.PrivacyFilter.IsSpouseLinkVisible(relationship)
-                       && a.dkf().djz().wife.IsLiving && a.dkf().husband.IsLiving
-                       && PersonVisibility.PrivacyFilter.IsPersonVisible(a.dkf().djz().wife)
-                       && PersonVisibility.PrivacyFilter.IsPersonVisible(a.dkf().husband)
+                       && a.couple().link().wife.IsLiving && a.couple().husband.IsLiving
+                       && PersonVisibility.PrivacyFilter.IsPersonVisible(a.couple().link().wife)
+                       && PersonVisibility.PrivacyFilter.IsPersonVisible(a.couple().husband)
                        && a.marriage != null
                        && PersonVisibility.PrivacyFilter.IsSpouseFactVisible(relationship, a.marriage);
             }
@@ -60,9 +60,9 @@ namespace Reports
             {
                 CalendarEntry entry = new CalendarEntry
                 {
-                    Person = a.dje().dkf().djz().wife,
-                    Spouse = a.dje().dkf().husband,
-                    Tag = a.dje().marriage.Tag
+                    Person = a.item().couple().link().wife,
+                    Spouse = a.item().couple().husband,
+                    Tag = a.item().marriage.Tag
                 };
                 entry.Date = a.startDate;
                 return entry;
@@ -71,15 +71,15 @@ namespace Reports
             // Birthday calendar, marriages ended by a death: same steps, from the link's person.
             internal SpouseLinkWithPerson<Telvozo.MyFamilyTree.SpouseLink, Telvozo.MyFamilyTree.Person> CreateSpouseLinkPairing(Telvozo.MyFamilyTree.SpouseLink relationship) { return new SpouseLinkWithPerson<Telvozo.MyFamilyTree.SpouseLink, Telvozo.MyFamilyTree.Person>(relationship, relationship.Person); }
             internal PersonSpouseLinkWithSpouse<SpouseLinkWithPerson<Telvozo.MyFamilyTree.SpouseLink, Telvozo.MyFamilyTree.Person>, Telvozo.MyFamilyTree.Person> CreateSpouseLinkWithSpouse(SpouseLinkWithPerson<Telvozo.MyFamilyTree.SpouseLink, Telvozo.MyFamilyTree.Person> a) { return new PersonSpouseLinkWithSpouse<SpouseLinkWithPerson<Telvozo.MyFamilyTree.SpouseLink, Telvozo.MyFamilyTree.Person>, Telvozo.MyFamilyTree.Person>(a, a.relationship.Spouse); }
-            internal MarriageFactSelection<PersonSpouseLinkWithSpouse<SpouseLinkWithPerson<Telvozo.MyFamilyTree.SpouseLink, Telvozo.MyFamilyTree.Person>, Telvozo.MyFamilyTree.Person>, Telvozo.MyFamilyTree.Fact> CreatePersonMarriageSelection(PersonSpouseLinkWithSpouse<SpouseLinkWithPerson<Telvozo.MyFamilyTree.SpouseLink, Telvozo.MyFamilyTree.Person>, Telvozo.MyFamilyTree.Person> a) { return new MarriageFactSelection<PersonSpouseLinkWithSpouse<SpouseLinkWithPerson<Telvozo.MyFamilyTree.SpouseLink, Telvozo.MyFamilyTree.Person>, Telvozo.MyFamilyTree.Person>, Telvozo.MyFamilyTree.Fact>(a, a.dkw().relationship.PrimaryMarriage); }
+            internal MarriageFactSelection<PersonSpouseLinkWithSpouse<SpouseLinkWithPerson<Telvozo.MyFamilyTree.SpouseLink, Telvozo.MyFamilyTree.Person>, Telvozo.MyFamilyTree.Person>, Telvozo.MyFamilyTree.Fact> CreatePersonMarriageSelection(PersonSpouseLinkWithSpouse<SpouseLinkWithPerson<Telvozo.MyFamilyTree.SpouseLink, Telvozo.MyFamilyTree.Person>, Telvozo.MyFamilyTree.Person> a) { return new MarriageFactSelection<PersonSpouseLinkWithSpouse<SpouseLinkWithPerson<Telvozo.MyFamilyTree.SpouseLink, Telvozo.MyFamilyTree.Person>, Telvozo.MyFamilyTree.Person>, Telvozo.MyFamilyTree.Fact>(a, a.link().relationship.PrimaryMarriage); }
             internal PersonFactDatePair<MarriageFactSelection<PersonSpouseLinkWithSpouse<SpouseLinkWithPerson<Telvozo.MyFamilyTree.SpouseLink, Telvozo.MyFamilyTree.Person>, Telvozo.MyFamilyTree.Person>, Telvozo.MyFamilyTree.Fact>, Telvozo.MyFamilyTree.CustomDate> CreatePersonMarriageDateSelection(MarriageFactSelection<PersonSpouseLinkWithSpouse<SpouseLinkWithPerson<Telvozo.MyFamilyTree.SpouseLink, Telvozo.MyFamilyTree.Person>, Telvozo.MyFamilyTree.Person>, Telvozo.MyFamilyTree.Fact> a) { return new PersonFactDatePair<MarriageFactSelection<PersonSpouseLinkWithSpouse<SpouseLinkWithPerson<Telvozo.MyFamilyTree.SpouseLink, Telvozo.MyFamilyTree.Person>, Telvozo.MyFamilyTree.Person>, Telvozo.MyFamilyTree.Fact>, Telvozo.MyFamilyTree.CustomDate>(a, a.marriage?.FactDate?.DisplayDate); }
             internal CalendarEntry BuildPersonMarriageEvent(PersonFactDatePair<MarriageFactSelection<PersonSpouseLinkWithSpouse<SpouseLinkWithPerson<Telvozo.MyFamilyTree.SpouseLink, Telvozo.MyFamilyTree.Person>, Telvozo.MyFamilyTree.Person>, Telvozo.MyFamilyTree.Fact>, Telvozo.MyFamilyTree.CustomDate> a)
             {
                 CalendarEntry entry = new CalendarEntry
                 {
-                    Person = a.dje().dkf().dkw().husband,
-                    Spouse = a.dje().dkf().wife,
-                    Tag = a.dje().marriage.Tag
+                    Person = a.item().couple().link().husband,
+                    Spouse = a.item().couple().wife,
+                    Tag = a.item().marriage.Tag
                 };
                 entry.Date = a.startDate;
                 return entry;

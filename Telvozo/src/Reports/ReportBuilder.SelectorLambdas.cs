@@ -236,8 +236,8 @@ namespace Reports
                 // attached in that order before the type is set.
                 ReportRow row = new ReportRow() { Item = c };
                 row.BornAt = a.w;
-                row.DiedAt = a.dbs().f;
-                row.MarriedAt = a.dbs().p;
+                row.DiedAt = a.personFact().f;
+                row.MarriedAt = a.personFact().p;
                 row.Type = Resources.Type_Association;
                 return row;
             }

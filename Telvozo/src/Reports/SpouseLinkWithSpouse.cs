@@ -9,7 +9,7 @@ namespace Reports {
         private readonly T m_Value1;
         private readonly TT m_Value2;
 
-        public T djz() => m_Value1;
+        public T link() => m_Value1;
 
         public TT husband => m_Value2;
 
