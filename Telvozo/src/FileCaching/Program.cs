@@ -234,13 +234,13 @@ namespace FileCaching {
             foreach (string directory in FileHelpers.SafeEnumerateDirectories(PrimaryStoragePath, StringTable.cwao(39066), SearchOption.TopDirectoryOnly).ToList()) {
                 // A per-instance folder is deleted only when no running copy holds the lock named
                 // by the folder's name, so folders of live copies survive.
-                if (!ez.BusyScope.zoq(Path.GetFileName(directory))) {
+                if (!ez.BusyScope.IsInstanceHandleHeld(Path.GetFileName(directory))) {
                     FileHelpers.DeleteFilesRecursively(directory);
                 }
             }
 
             foreach (string directory in FileHelpers.SafeEnumerateDirectories(LocalAppDataSubfolder, StringTable.cwao(39066), SearchOption.TopDirectoryOnly).ToList()) {
-                if (!ez.BusyScope.zoq(Path.GetFileName(directory))) {
+                if (!ez.BusyScope.IsInstanceHandleHeld(Path.GetFileName(directory))) {
                     FileHelpers.DeleteFilesRecursively(directory);
                 }
             }
@@ -283,7 +283,7 @@ namespace FileCaching {
             bool createdNew;
             // The handle is held in a static field for the life of the process. Other copies probe
             // for it by InstanceId to decide whether this copy's folders may be removed.
-            instanceLock = ez.BusyScope.zop(InstanceId, out createdNew);
+            instanceLock = ez.BusyScope.CreateInstanceHandle(InstanceId, out createdNew);
             GC.KeepAlive(instanceLock);
         }
 

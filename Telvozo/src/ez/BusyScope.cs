@@ -66,7 +66,7 @@ namespace ez
         /// <summary>
         /// Creates (or opens) the named handle that marks this copy as running under the name.
         /// </summary>
-        internal static WaitHandle zop(string name, out bool createdNew)
+        internal static WaitHandle CreateInstanceHandle(string name, out bool createdNew)
         {
             return new Mutex(false, name, out createdNew);
         }
@@ -74,7 +74,7 @@ namespace ez
         /// <summary>
         /// True while some running copy holds the named handle.
         /// </summary>
-        internal static bool zoq(string name)
+        internal static bool IsInstanceHandleHeld(string name)
         {
             Mutex existing;
             if (!Mutex.TryOpenExisting(name, out existing))
