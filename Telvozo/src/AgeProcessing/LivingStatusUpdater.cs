@@ -18,7 +18,7 @@ namespace AgeProcessing
 			var ageModel = new DeceasedEstimator(Properties.Settings.Default.Ages_MaxLivingAge, 16, 30, 12, 51, 5, 40);
 			// ConcurrentBag because parallel batches add matches at once.
 			var results = new ConcurrentBag<Person>();
-			Parallel.ForEach(SequenceExtensions.Partition<Person>(a, AppOptions.cmub()), AppOptions.Options, job =>
+			Parallel.ForEach(SequenceExtensions.Partition<Person>(a, AppOptions.GetPartitionCount()), AppOptions.Options, job =>
 			{
 				foreach (var match in job.Where(person => ageModel.IsLikelyDeceased(person)).ToList())
 				{

@@ -322,7 +322,7 @@ namespace FamilyTreeExport2
 
         internal static void LinkItems(object source, object target)
         {
-            kg.ObjectCopier.bfnb(source, target);
+            kg.ObjectCopier.CreateArchiveFromFolder(source, target);
         }
 
         internal static void FinalizeItem(object path)

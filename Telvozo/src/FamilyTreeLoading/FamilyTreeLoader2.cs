@@ -39,7 +39,7 @@ namespace FamilyTreeLoading
         {
             // People are split into batches and each batch runs on its own worker, so ResetState must
             // not depend on the order people are processed in.
-            Parallel.ForEach(SequenceExtensions.Partition(((DataCollection)family).PeopleCollection, AppOptions.cmub()), AppOptions.Options, (IEnumerable<Person> job) =>
+            Parallel.ForEach(SequenceExtensions.Partition(((DataCollection)family).PeopleCollection, AppOptions.GetPartitionCount()), AppOptions.Options, (IEnumerable<Person> job) =>
             {
                 foreach (Person subject in job)
                 {

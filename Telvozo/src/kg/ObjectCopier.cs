@@ -14,7 +14,7 @@ namespace kg
         /// <summary>
         /// Packs everything in the folder into the archive, replacing an archive already there.
         /// </summary>
-        internal static void bfnb(object sourceFolder, object archivePath)
+        internal static void CreateArchiveFromFolder(object sourceFolder, object archivePath)
         {
             if (File.Exists((string)archivePath))
                 File.Delete((string)archivePath);
@@ -23,7 +23,7 @@ namespace kg
 
         internal static void CompressExportKmz(object sourceFolder, object archivePath)
         {
-            bfnb(sourceFolder, archivePath);
+            CreateArchiveFromFolder(sourceFolder, archivePath);
         }
 
         /// <summary>
@@ -54,7 +54,7 @@ namespace kg
         /// <summary>
         /// True when the file exists and opens as a zip archive.
         /// </summary>
-        internal static bool bfne(object path)
+        internal static bool IsZipArchive(object path)
         {
             if (!File.Exists((string)path))
                 return false;
@@ -73,7 +73,7 @@ namespace kg
             }
         }
 
-        internal static object bfnd(object path, object extension)
+        internal static object ChangeExtension(object path, object extension)
         {
             return Path.ChangeExtension((string)path, (string)extension);
         }

@@ -17,14 +17,14 @@ namespace ro
             return Environment.ProcessorCount;
         }
 
-        internal static int cmub()
+        internal static int GetPartitionCount()
         {
             return GetThreadCount() * 2;
         }
 
         internal static int GetPartitionSize()
         {
-            return cmub();
+            return GetPartitionCount();
         }
     }
 }

@@ -1125,10 +1125,10 @@ namespace Genealogy.Shell
         {
             // ToList fixes the batches before the parallel loop, so the people sequence is
             // enumerated once on this thread rather than by the workers.
-            var batches = SequenceExtensions.Partition(FamilyTreeContext.Instance.People, AppOptions.cmub()).ToList();
+            var batches = SequenceExtensions.Partition(FamilyTreeContext.Instance.People, AppOptions.GetPartitionCount()).ToList();
 
             // The degree of parallelism and scheduling come from AppOptions.Options, and the batch
-            // size from AppOptions.cmub(). Each person belongs to exactly one batch, so no person
+            // size from AppOptions.GetPartitionCount(). Each person belongs to exactly one batch, so no person
             // is processed by two workers.
             Parallel.ForEach(batches, AppOptions.Options, job =>
             {

@@ -308,7 +308,7 @@ namespace Packaging.Bundling
                     // batch opens its own Package in ExtractParts, because a single Package
                     // instance is not shared across threads.
                     Parallel.ForEach<IEnumerable<PackageRelationship>>(
-                        SequenceExtensions.Partition<PackageRelationship>((IEnumerable<PackageRelationship>)GetRelationships2(package), ro.AppOptions.cmub()),
+                        SequenceExtensions.Partition<PackageRelationship>((IEnumerable<PackageRelationship>)GetRelationships2(package), ro.AppOptions.GetPartitionCount()),
                         ro.AppOptions.Options,
                         new Action<IEnumerable<PackageRelationship>>(vars.ExtractParts));
                 }
@@ -1070,7 +1070,7 @@ namespace Packaging.Bundling
         /// <returns>The <see cref="bool"/>.</returns>
         internal static bool IsExcludedPath(object path)
         {
-            return kg.ObjectCopier.bfne(path);
+            return kg.ObjectCopier.IsZipArchive(path);
         }
 
         /// <summary>
@@ -1113,7 +1113,7 @@ namespace Packaging.Bundling
         /// <returns>The <see cref="int"/>.</returns>
         internal static int GetMaxDegreeOfParallelism()
         {
-            return ro.AppOptions.cmub();
+            return ro.AppOptions.GetPartitionCount();
         }
 
         /// <summary>

@@ -65,7 +65,7 @@ namespace Telvozo.MyFamilyTree
 
         private void SetAdxFileName()
         {
-            adxFile = (string)kg.ObjectCopier.bfnd(zedFile, LookupText(157128));
+            adxFile = (string)kg.ObjectCopier.ChangeExtension(zedFile, LookupText(157128));
             // Until the user picks an encoding, both the import and the preview use the code-page
             // encoding.
             encoding = ansiEncoding;
