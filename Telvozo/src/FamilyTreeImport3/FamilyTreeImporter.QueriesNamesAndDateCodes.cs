@@ -35,7 +35,7 @@ namespace FamilyTreeImport3
 
         private static string LookupAbbreviation(object text)
         {
-            return aw.TextHelper.hjp(text, settingValues);
+            return aw.TextHelper.ExpandAbbreviations(text, settingValues);
         }
 
         /// <summary>

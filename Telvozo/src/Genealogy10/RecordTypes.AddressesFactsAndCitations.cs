@@ -330,7 +330,7 @@ namespace Genealogy10 {
             return note;
         }
 
-        private static string ConvertToText(object a) => aw.TextHelper.hjp(a, RecordTypes.LocalizedTexts);
+        private static string ConvertToText(object a) => aw.TextHelper.ExpandAbbreviations(a, RecordTypes.LocalizedTexts);
 
         private static string ApplyTextReplacements(object a) {
             // Every localized text is removed from the input in the dictionary's order, so the

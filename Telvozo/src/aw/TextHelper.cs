@@ -41,7 +41,7 @@ namespace aw
         /// Replaces every abbreviation (key) in the text with what it stands for (value), in
         /// dictionary order.
         /// </summary>
-        internal static string hjp(object text, Dictionary<string, string> abbreviations)
+        internal static string ExpandAbbreviations(object text, Dictionary<string, string> abbreviations)
         {
             var builder = new StringBuilder((string)text);
             foreach (KeyValuePair<string, string> abbreviation in abbreviations)
