@@ -418,7 +418,7 @@ namespace FileDialogs
 
         internal static bool HasExtendedImageSupport(string extension)
         {
-            return ImageHelper.cgbj(extension);
+            return ImageHelper.IsDecoderInstalled(extension);
         }
 
         internal static string GetPngLabel()

@@ -189,7 +189,7 @@ namespace Imaging
         /// Whether a Windows Imaging Component decoder is installed for the extension (such as the
         /// optional HEIC codec).
         /// </summary>
-        internal static bool cgbj(object extension)
+        internal static bool IsDecoderInstalled(object extension)
         {
             try
             {
