@@ -7,7 +7,7 @@ namespace Dpi {
             private static bool Initialized { get; set; } = true;
             private static DpiScale QuerySystemDpi()
             {
-                var dpi = qc.NativeMethods.cfqe();
+                var dpi = qc.NativeMethods.GetScreenDpiX();
                 // Converts a dots-per-inch value to a scale factor, e.g. 144 / 96 = 1.5.
                 return new DpiScale(dpi / 96.0, dpi / 96.0);
             }

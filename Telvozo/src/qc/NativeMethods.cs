@@ -197,7 +197,7 @@ namespace qc
         internal static extern int GetACP();
 
         [DllImport("shell32.dll", CharSet = CharSet.Unicode, EntryPoint = "SHGetFileInfoW")]
-        internal static extern IntPtr cfqj(string path, OpenMode attributes, out VolumeInfoRecord info, uint size, uint flags);
+        internal static extern IntPtr SHGetFileInfo(string path, OpenMode attributes, out VolumeInfoRecord info, uint size, uint flags);
 
         [DllImport("advapi32.dll", SetLastError = true)]
         internal static extern bool OpenProcessToken(IntPtr processHandle, uint desiredAccess, out IntPtr tokenHandle);
@@ -220,7 +220,7 @@ namespace qc
         /// <summary>
         /// The screen's horizontal dots per inch (96 at 100 % scaling).
         /// </summary>
-        internal static int cfqe()
+        internal static int GetScreenDpiX()
         {
             const int LogPixelsX = 88;
             IntPtr screen = GetDC(IntPtr.Zero);

@@ -413,7 +413,7 @@ namespace Telvozo.MyFamilyTree
     {
       qc.NativeMethods.VolumeInfoRecord fileInfo;
       // Returns null when the shell call gives back a zero handle.
-      if (IntPtr.Zero != qc.NativeMethods.cfqj(filePath, qc.NativeMethods.OpenMode.Normal, out fileInfo, (uint)Marshal.SizeOf(typeof(qc.NativeMethods.VolumeInfoRecord)), 1040u))
+      if (IntPtr.Zero != qc.NativeMethods.SHGetFileInfo(filePath, qc.NativeMethods.OpenMode.Normal, out fileInfo, (uint)Marshal.SizeOf(typeof(qc.NativeMethods.VolumeInfoRecord)), 1040u))
       {
         return fileInfo.cfsz;
       }
