@@ -175,7 +175,7 @@ namespace Accessors
 
             // Validation runs after tag, date and place are all set, since it works on the
             // finished fact; notes are attached after it.
-            DistanceCalculators.FactValidator.aoqj(fact, true);
+            DistanceCalculators.FactValidator.PrepareImportedFact(fact, true);
             ImportNotes(GetEventNote(eventRecord), fact);
             return fact;
         }

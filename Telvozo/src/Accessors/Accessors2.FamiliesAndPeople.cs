@@ -214,9 +214,9 @@ namespace Accessors
 
             // The validators run on the whole list before it replaces the person's facts, so they
             // see every event fact together.
-            DistanceCalculators.FactValidator.aorl(mFacts, LookupText(37236), true);
-            DistanceCalculators.FactValidator.aorl(mFacts, LookupText(37248), true);
-            DistanceCalculators.FactValidator.aorm(mFacts, LookupText(13512));
+            DistanceCalculators.FactValidator.ChoosePrimaryFact(mFacts, LookupText(37236), true);
+            DistanceCalculators.FactValidator.ChoosePrimaryFact(mFacts, LookupText(37248), true);
+            DistanceCalculators.FactValidator.ChoosePrimaryFact(mFacts, LookupText(13512));
 
             CollectionUtilities.CollectionExtensions.ReplaceAll((ICollection<Fact>)GetPersonFacts(mPerson), mFacts);
 

@@ -264,7 +264,7 @@ namespace Conversion
 			// This branch applies only when the language matches and the validator accepts the
 			// fact's tag. Other tags in that language fall through to the generic format at the
 			// end.
-			if (language == StringTable.cwao(169056) && FactValidator.aoqu(personFact.Tag))
+			if (language == StringTable.cwao(169056) && FactValidator.IsRelationshipTag(personFact.Tag))
 			{
 				return String.Format(
 					CultureInfo.CurrentCulture,
@@ -332,7 +332,7 @@ namespace Conversion
 			Person factPerson = (Person)person;
 			string language = Resources.Culture.TwoLetterISOLanguageName;
 
-			if (language == StringTable.cwao(169056) && FactValidator.aoqu(personFact.Tag))
+			if (language == StringTable.cwao(169056) && FactValidator.IsRelationshipTag(personFact.Tag))
 			{
 				return String.Format(
 					CultureInfo.CurrentCulture,

@@ -23,7 +23,7 @@ namespace DistanceCalculators
 		/// the plain marriage. Each is written as the first four characters of the tag with a TYPE
 		/// line holding the tag's text.
 		/// </summary>
-		internal static Dictionary<string, string> aoqa
+		internal static Dictionary<string, string> FamilyCustomTags
 		{
 			get
 			{
@@ -42,7 +42,7 @@ namespace DistanceCalculators
 		/// The same for a person's own facts. No caller names a person's custom tag, so the table
 		/// holds none; it is kept so both tables are read alike.
 		/// </summary>
-		internal static Dictionary<string, string> aoqb
+		internal static Dictionary<string, string> IndividualCustomTags
 		{
 			get { return individualCustomTags ?? (individualCustomTags = new Dictionary<string, string>()); }
 		}
@@ -57,47 +57,47 @@ namespace DistanceCalculators
 		}
 
 		/// <summary>The GEDCOM type text of a custom tag, from the family or the person table.</summary>
-		internal static bool aoqh(object tag, bool isFamily, out string type)
+		internal static bool TryGetCustomTagType(object tag, bool isFamily, out string type)
 		{
 			type = null;
-			return tag != null && (isFamily ? aoqa : aoqb).TryGetValue((string)tag, out type);
+			return tag != null && (isFamily ? FamilyCustomTags : IndividualCustomTags).TryGetValue((string)tag, out type);
 		}
 
 		/// <summary>Whether a fact's tag needs a type line, so that a missing type falls back to a default.</summary>
-		internal static bool aorb(object tag)
+		internal static bool IsCustomTag(object tag)
 		{
 			string text = (string)tag;
-			return text != null && (aoqa.ContainsKey(text) || aoqb.ContainsKey(text));
+			return text != null && (FamilyCustomTags.ContainsKey(text) || IndividualCustomTags.ContainsKey(text));
 		}
 
 		/// <summary>Whether the tag names a couple's relationship kind.</summary>
-		internal static bool aoqu(string tag)
+		internal static bool IsRelationshipTag(string tag)
 		{
 			return tag != null && RelationshipTags().Contains(tag);
 		}
 
 		/// <summary>Whether the tag is an event that may be written bare, as having happened.</summary>
-		internal static bool aoqy(object tag)
+		internal static bool IsBareEventTag(object tag)
 		{
 			string text = (string)tag;
-			return text == Person.BirthTag || Fact.IsEndOfLifeTag(text) || text == SpouseRelationship.DivorceTag || aoqu(text);
+			return text == Person.BirthTag || Fact.IsEndOfLifeTag(text) || text == SpouseRelationship.DivorceTag || IsRelationshipTag(text);
 		}
 
 		/// <summary>Whether a marriage fact is of a kind other than the plain marriage, so its kind is shown.</summary>
-		internal static bool aoqs(object fact)
+		internal static bool IsOtherRelationshipKind(object fact)
 		{
 			Fact marriage = (Fact)fact;
-			return marriage != null && aoqu(marriage.Tag) && marriage.Tag != SpouseRelationships2.GetRelationshipTypeLabel(SpouseRelationshipType.Marriage);
+			return marriage != null && IsRelationshipTag(marriage.Tag) && marriage.Tag != SpouseRelationships2.GetRelationshipTypeLabel(SpouseRelationshipType.Marriage);
 		}
 
 		/// <summary>Whether the fact is an LDS ordinance (with a temple and an ordinance status).</summary>
-		internal static bool aorj(Fact fact)
+		internal static bool IsLdsOrdinance(Fact fact)
 		{
 			return fact != null && fact.IsLdsFact;
 		}
 
 		/// <summary>A fact of death or after it, that happened: its person is no longer living.</summary>
-		internal static bool aori(Fact fact)
+		internal static bool IsEndOfLifeFact(Fact fact)
 		{
 			return !fact.DidNotHappen && Fact.IsEndOfLifeTag(fact.Tag);
 		}
@@ -106,7 +106,7 @@ namespace DistanceCalculators
 		/// Whether a person's fact may name one of the families the person is a child of (its
 		/// FamilyId): a birth, or the sealing of a child to its parents.
 		/// </summary>
-		internal static bool aork(Fact fact)
+		internal static bool MayNameChildFamily(Fact fact)
 		{
 			return !fact.IsFamily && (fact is LDSChildSealingFact || fact.Tag == Person.BirthTag);
 		}
@@ -115,7 +115,7 @@ namespace DistanceCalculators
 		/// Sort value of a fact against a closing date (a death, a divorce): a dated fact sorts by
 		/// its first day; an undated one at the closing date, or last when that is undated too.
 		/// </summary>
-		internal static double aoqm(Fact fact, CustomDate closingDate)
+		internal static double GetSortValue(Fact fact, CustomDate closingDate)
 		{
 			return fact.FactDate?.DisplayDate?.FirstDate ?? closingDate?.DisplayDate?.FirstDate ?? double.MaxValue;
 		}
@@ -126,11 +126,11 @@ namespace DistanceCalculators
 		/// from it (an ordinance, a couple's fact, or a person's event unless it carries a value as
 		/// an attribute does).
 		/// </summary>
-		internal static void aoqj(Fact fact, bool convertForeign)
+		internal static void PrepareImportedFact(Fact fact, bool convertForeign)
 		{
 			if (convertForeign && !string.IsNullOrEmpty(fact.Tag) && !string.IsNullOrEmpty(fact.TagType))
 			{
-				foreach (KeyValuePair<string, string> entry in fact.IsFamily ? aoqa : aoqb)
+				foreach (KeyValuePair<string, string> entry in fact.IsFamily ? FamilyCustomTags : IndividualCustomTags)
 				{
 					if (entry.Key.Length >= 4 && string.Equals(entry.Key.Substring(0, 4), fact.Tag, StringComparison.OrdinalIgnoreCase)
 						&& string.Equals(entry.Value, fact.TagType, StringComparison.OrdinalIgnoreCase))
@@ -155,7 +155,7 @@ namespace DistanceCalculators
 		/// Leaves one primary fact among those with the tag: the first already primary (with
 		/// preferDated, the first primary one that is dated), else the first dated, else the first.
 		/// </summary>
-		internal static void aorl(IEnumerable<Fact> facts, object tag, bool preferDated)
+		internal static void ChoosePrimaryFact(IEnumerable<Fact> facts, object tag, bool preferDated)
 		{
 			List<Fact> tagged = facts.Where(f => f.Tag == (string)tag && f.CanSetAsPrimary).ToList();
 			if (tagged.Count == 0)
@@ -168,27 +168,27 @@ namespace DistanceCalculators
 				fact.IsPrimary = fact == primary;
 		}
 
-		/// <summary>As aorl, without preferring dated facts.</summary>
-		internal static void aorm(IEnumerable<Fact> facts, object tag)
+		/// <summary>As ChoosePrimaryFact, without preferring dated facts.</summary>
+		internal static void ChoosePrimaryFact(IEnumerable<Fact> facts, object tag)
 		{
-			aorl(facts, tag, false);
+			ChoosePrimaryFact(facts, tag, false);
 		}
 
 		// The same rules under the names the other versions call them by.
-		internal static void Validate(Fact fact, bool convertForeign) => aoqj(fact, convertForeign);
-		internal static void UpdateForeignCustomEventTagType(Fact fact, bool convertForeign) => aoqj(fact, convertForeign);
-		internal static void IndicateFactVisibility(Fact fact, bool convertForeign) => aoqj(fact, convertForeign);
-		internal static void MergeFacts(IEnumerable<Fact> facts, object tag, bool preferDated) => aorl(facts, tag, preferDated);
-		internal static void MergeFactsWithTag(IEnumerable<Fact> facts, object tag, bool preferDated) => aorl(facts, tag, preferDated);
-		internal static void ConsolidateFacts(IEnumerable<Fact> facts, object tag, bool preferDated) => aorl(facts, tag, preferDated);
-		internal static void ValidateFacts(IEnumerable<Fact> facts, object tag, bool preferDated) => aorl(facts, tag, preferDated);
-		internal static void RemoveFacts(IEnumerable<Fact> facts, object tag) => aorm(facts, tag);
-		internal static void RemoveFactsWithTag(IEnumerable<Fact> facts, object tag) => aorm(facts, tag);
-		internal static void ApplyDefaultText(IEnumerable<Fact> facts, object tag) => aorm(facts, tag);
-		internal static void ValidateTag(IEnumerable<Fact> facts, object tag) => aorm(facts, tag);
-		internal static bool TryGetFactType(object tag, bool isFamily, out string type) => aoqh(tag, isFamily, out type);
-		internal static bool IsFactTag(object tag) => aoqu((string)tag);
-		internal static bool IsValid(object fact) => aorj((Fact)fact);
-		internal static double CalculateAge(Fact fact, CustomDate closingDate) => aoqm(fact, closingDate);
+		internal static void Validate(Fact fact, bool convertForeign) => PrepareImportedFact(fact, convertForeign);
+		internal static void UpdateForeignCustomEventTagType(Fact fact, bool convertForeign) => PrepareImportedFact(fact, convertForeign);
+		internal static void IndicateFactVisibility(Fact fact, bool convertForeign) => PrepareImportedFact(fact, convertForeign);
+		internal static void MergeFacts(IEnumerable<Fact> facts, object tag, bool preferDated) => ChoosePrimaryFact(facts, tag, preferDated);
+		internal static void MergeFactsWithTag(IEnumerable<Fact> facts, object tag, bool preferDated) => ChoosePrimaryFact(facts, tag, preferDated);
+		internal static void ConsolidateFacts(IEnumerable<Fact> facts, object tag, bool preferDated) => ChoosePrimaryFact(facts, tag, preferDated);
+		internal static void ValidateFacts(IEnumerable<Fact> facts, object tag, bool preferDated) => ChoosePrimaryFact(facts, tag, preferDated);
+		internal static void RemoveFacts(IEnumerable<Fact> facts, object tag) => ChoosePrimaryFact(facts, tag);
+		internal static void RemoveFactsWithTag(IEnumerable<Fact> facts, object tag) => ChoosePrimaryFact(facts, tag);
+		internal static void ApplyDefaultText(IEnumerable<Fact> facts, object tag) => ChoosePrimaryFact(facts, tag);
+		internal static void ValidateTag(IEnumerable<Fact> facts, object tag) => ChoosePrimaryFact(facts, tag);
+		internal static bool TryGetFactType(object tag, bool isFamily, out string type) => TryGetCustomTagType(tag, isFamily, out type);
+		internal static bool IsFactTag(object tag) => IsRelationshipTag((string)tag);
+		internal static bool IsValid(object fact) => IsLdsOrdinance((Fact)fact);
+		internal static double CalculateAge(Fact fact, CustomDate closingDate) => GetSortValue(fact, closingDate);
 	}
 }

@@ -44,9 +44,9 @@ namespace FactEquality
             if (x.IsLdsFact && (!strings.Equals(x.Temple, y.Temple) || x.DateStatus != y.DateStatus))
                 return false;
 
-            // FamilyId counts only when FactValidator.aork accepts x; y's flags already match x at
+            // FamilyId counts only when FactValidator.MayNameChildFamily accepts x; y's flags already match x at
             // this point.
-            if (FactValidator.aork(x) && !strings.Equals(x.FamilyId, y.FamilyId))
+            if (FactValidator.MayNameChildFamily(x) && !strings.Equals(x.FamilyId, y.FamilyId))
                 return false;
 
             if (!App.Comparers.ComparerRegistry.GetStringValueComparer().Equals(x.Multimedia, y.Multimedia))
@@ -125,7 +125,7 @@ namespace FactEquality
                 return hash;
             }
 
-            if (FactValidator.aork(x))
+            if (FactValidator.MayNameChildFamily(x))
                 Fnv1aHasher.Combine(ref hash, strings.GetHashCode(x.FamilyId));
 
             Fnv1aHasher.Combine(ref hash, dates.GetHashCode(x.FactDate));

@@ -386,7 +386,7 @@ namespace FamilyTreeExport2
         }
         internal static bool IsAllowedValue(object a)
         {
-            return DistanceCalculators.FactValidator.aorb(a);
+            return DistanceCalculators.FactValidator.IsCustomTag(a);
         }
         internal static object GetFactDate(object a)
         {

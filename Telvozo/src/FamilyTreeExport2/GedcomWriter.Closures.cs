@@ -107,7 +107,7 @@ namespace FamilyTreeExport2
             /// </summary>
             internal double ComputeDistance(Fact f)
             {
-                return DistanceCalculators.FactValidator.aoqm(f, (CustomDate)GetDeathDate(person));
+                return DistanceCalculators.FactValidator.GetSortValue(f, (CustomDate)GetDeathDate(person));
             }
 
             internal static object GetDeathDate(object a)

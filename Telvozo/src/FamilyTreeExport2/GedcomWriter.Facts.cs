@@ -39,11 +39,11 @@ namespace FamilyTreeExport2
                 return;
 
             // A restricted fact keeps just its tag with a fixed text value, and only when
-            // FactValidator.aoqy accepts the tag. Date, place, notes and everything else are
+            // FactValidator.IsBareEventTag accepts the tag. Date, place, notes and everything else are
             // withheld.
             if (restricted)
             {
-                if (FactValidator.aoqy(GetFactTag(item.Fact)))
+                if (FactValidator.IsBareEventTag(GetFactTag(item.Fact)))
                     WriteNamedValue(level, (string)GetFactTag(item.Fact), (string)LookupText(38596), false, null);
                 return;
             }
@@ -69,7 +69,7 @@ namespace FamilyTreeExport2
             {
                 WriteIndentedLine(level, item.Fact.Tag);
             }
-            else if (FactValidator.aoqh(item.Fact.Tag, item.Fact.IsFamily, out customTag))
+            else if (FactValidator.TryGetCustomTagType(item.Fact.Tag, item.Fact.IsFamily, out customTag))
             {
                 WriteNamedValue(level, (string)SubstringText(GetFactTag(item.Fact), 0, 4), (string)GetFactDetails(item.Fact), true, null);
                 WriteNamedValue(level + 1, StringTable.cwao(46938), customTag, false, null);
@@ -213,7 +213,7 @@ namespace FamilyTreeExport2
                 WriteNamedValue(level + 1, (string)LookupText(53384), (string)GetFactTagType(fact), false, null);
                 writeType = false;
             }
-            else if (tag != null && FactValidator.aoqh(GetFactTag(fact), fact.IsFamily, out customTag))
+            else if (tag != null && FactValidator.TryGetCustomTagType(GetFactTag(fact), fact.IsFamily, out customTag))
             {
                 WriteNamedValue(level, (string)LookupText(54506), ((string)GetFactTag(fact)).Substring(0, 4), true, null);
                 WriteNamedValue(level + 1, StringTable.cwao(53384), customTag, false, null);

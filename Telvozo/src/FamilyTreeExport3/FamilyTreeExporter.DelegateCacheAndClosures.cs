@@ -2487,7 +2487,7 @@ namespace FamilyTreeExport3
                 .
                 FactValidator
                 .
-                aoqu
+                IsRelationshipTag
                 ((string)a
                 )
                 ;

@@ -112,7 +112,7 @@ namespace FamilyTreeExport3
                     continue;
                 }
 
-                FactValidator.aoqj(fact, false);
+                FactValidator.PrepareImportedFact(fact, false);
                 if (AreStringsEqual(GetFactTag(fact), GetLocalizedText(54406)))
                     SetFactTag(fact, GetLocalizedText(43484));
             }

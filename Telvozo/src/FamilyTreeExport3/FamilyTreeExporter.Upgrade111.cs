@@ -102,8 +102,8 @@ namespace FamilyTreeExport3
                 List<string> tags = new List<string>();
                 // Known tags are gathered from both validator tables so that a fact's tag can be
                 // rewritten with their exact letter case.
-                tags.AddRange(DistanceCalculators.FactValidator.aoqb.Select(x => x.Key));
-                tags.AddRange(DistanceCalculators.FactValidator.aoqa.Select(x => x.Key));
+                tags.AddRange(DistanceCalculators.FactValidator.IndividualCustomTags.Select(x => x.Key));
+                tags.AddRange(DistanceCalculators.FactValidator.FamilyCustomTags.Select(x => x.Key));
                 foreach (Fact fact in factSource.GetFacts().ToList())
                 {
                     foreach (string tag in tags)

@@ -48,7 +48,7 @@ namespace FamilyTreeExport3
 
                 foreach(Person p in data.PeopleCollection)
                 {
-                    FactValidator.aorm((IEnumerable<Fact>)GetPersonFacts(p), GetLocalizedText(13512));
+                    FactValidator.ChoosePrimaryFact((IEnumerable<Fact>)GetPersonFacts(p), GetLocalizedText(13512));
 
                     object contactAddress = GetContactAddress(p);
                     // An empty address produces no fact, which avoids adding a blank primary fact.

@@ -84,7 +84,7 @@ namespace FamilyTreeExport4
                 WriteWrappedBlock(level + 1, (string)GetResource(102454), (string)GetResource(37218), 255, false);
                 writeType = false;
             }
-            else if (tag != null && DistanceCalculators.FactValidator.aoqh(tag, GetFactIsFamily(context.Fact), out familyType))
+            else if (tag != null && DistanceCalculators.FactValidator.TryGetCustomTagType(tag, GetFactIsFamily(context.Fact), out familyType))
             {
                 if (cjul || GetFactIsAttribute(context.Fact))
                 {
@@ -172,7 +172,7 @@ namespace FamilyTreeExport4
             {
                 // For tags the validator accepts, a missing type falls back to a default resource
                 // value, so the type line is still written.
-                if (DistanceCalculators.FactValidator.aorb(tag))
+                if (DistanceCalculators.FactValidator.IsCustomTag(tag))
                     WriteWrappedBlock(level + 1, (string)GetResource(46938), (string)(GetFactTagType(context.Fact) ?? GetResource(39620)), 90, false);
                 else
                     WriteWrappedBlock(level + 1, (string)GetResource(46938), (string)GetFactTagType(context.Fact), 90, false);

@@ -354,12 +354,12 @@ namespace FamilyTreeImport
             AddFacts(data.PersonId, StringTable.cwao(55496), facts);
             // Any fact matching the validator's test marks the person as not living; otherwise the
             // default from the new person is kept.
-            if (facts.Any(FactValidator.aori)) {
+            if (facts.Any(FactValidator.IsEndOfLifeFact)) {
                 person.IsLiving = false;
             }
-            FactValidator.aorl(facts, StringTable.cwao(37236), true);
-            FactValidator.aorl(facts, StringTable.cwao(37248), true);
-            FactValidator.aorm(facts, StringTable.cwao(13512));
+            FactValidator.ChoosePrimaryFact(facts, StringTable.cwao(37236), true);
+            FactValidator.ChoosePrimaryFact(facts, StringTable.cwao(37248), true);
+            FactValidator.ChoosePrimaryFact(facts, StringTable.cwao(13512));
             CollectionUtilities.CollectionExtensions.ReplaceAll<Fact>(person.Facts, facts);
             person.ResetState();
 
@@ -595,7 +595,7 @@ namespace FamilyTreeImport
             else if (ownerType == StringTable.cwao(55496) && eventType.HasValue) {
                 fact.Details = data.Value;
             }
-            FactValidator.aoqj(fact, true);
+            FactValidator.PrepareImportedFact(fact, true);
             // Primary is set only when the legacy event was primary and the fact allows it.
             fact.IsPrimary = fact.CanSetAsPrimary && data.IsPrimary;
             if (!string.IsNullOrWhiteSpace(data.Note)) {

@@ -212,9 +212,9 @@ namespace FamilyTreeLoading
 
             foreach (Fact fact in subject.Facts)
             {
-                // A fact failing aork loses its family reference outright; one passing keeps it
+                // A fact failing MayNameChildFamily loses its family reference outright; one passing keeps it
                 // only if it names one of the parent families.
-                if (!FactValidator.aork(fact))
+                if (!FactValidator.MayNameChildFamily(fact))
                 {
                     fact.FamilyId = null;
                     continue;

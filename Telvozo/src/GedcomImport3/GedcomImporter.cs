@@ -700,9 +700,9 @@ namespace GedcomImport3
 			// Events are added before facts, and FactValidator runs over all of them together
 			// afterwards.
 			CollectionExtensions.AddRange((ICollection<Fact>)GetPersonFacts(person), facts);
-			FactValidator.aorm((IEnumerable<Fact>)GetPersonFacts(person), LookupString(37236));
-			FactValidator.aorm((IEnumerable<Fact>)GetPersonFacts(person), LookupString(37248));
-			FactValidator.aorm(person.Facts, LookupString(13512));
+			FactValidator.ChoosePrimaryFact((IEnumerable<Fact>)GetPersonFacts(person), LookupString(37236));
+			FactValidator.ChoosePrimaryFact((IEnumerable<Fact>)GetPersonFacts(person), LookupString(37248));
+			FactValidator.ChoosePrimaryFact(person.Facts, LookupString(13512));
 			AddNotes(individual.Notes, person.Notes);
 			// When the format flag is on, the first non-blank note is moved into the story import
 			// text and removed from the notes. Later notes stay where they are.
@@ -784,7 +784,7 @@ namespace GedcomImport3
 				// When the type text equals the tag, TagType is left empty, so a repeated tag is
 				// not shown twice.
 				fact.TagType = source.Tag == source.Type ? string.Empty : source.Type;
-				FactValidator.aoqj(fact, true);
+				FactValidator.PrepareImportedFact(fact, true);
 				facts.Add(fact);
 			}
 		}
@@ -890,7 +890,7 @@ namespace GedcomImport3
 				}
 			}
 			fact.TagType = familyEvent.Tag == familyEvent.Type ? string.Empty : familyEvent.Type;
-			FactValidator.aoqj(fact, true);
+			FactValidator.PrepareImportedFact(fact, true);
 			facts.Add(fact);
 		}
 

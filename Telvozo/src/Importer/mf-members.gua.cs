@@ -548,9 +548,9 @@ namespace Importer
             AddIndividualFacts(individual.Id, facts);
             // The collected facts are passed through the validator before they replace the
             // person's facts.
-            FactValidator.aorl(facts, StringTable.cwao(37236), true);
-            FactValidator.aorl(facts, StringTable.cwao(37248), true);
-            FactValidator.aorm(facts, StringTable.cwao(13512));
+            FactValidator.ChoosePrimaryFact(facts, StringTable.cwao(37236), true);
+            FactValidator.ChoosePrimaryFact(facts, StringTable.cwao(37248), true);
+            FactValidator.ChoosePrimaryFact(facts, StringTable.cwao(13512));
             CollectionUtilities.CollectionExtensions.ReplaceAll<Fact>((ICollection<Fact>)person.Facts, facts);
             person.ResetState();
             // Multimedia, citations and notes are all looked up by TokenOnItemId.
@@ -674,7 +674,7 @@ namespace Importer
             AddMultimedia(record.TokenOnItemId, fact);
             AddCitations(record.TokenOnItemId, fact.Citations);
             AddNotes(record.TokenOnItemId, fact.Notes);
-            FactValidator.aoqj(fact, true);
+            FactValidator.PrepareImportedFact(fact, true);
             return fact;
         }
 
@@ -993,7 +993,7 @@ namespace Importer
                 AddMultimedia(individualEvent.TokenOnItemId, fact);
                 AddCitations(individualEvent.TokenOnItemId, fact.Citations);
                 AddNotes(individualEvent.TokenOnItemId, fact.Notes);
-                FactValidator.aoqj(fact, true);
+                FactValidator.PrepareImportedFact(fact, true);
                 facts.Add(fact);
             }
 

@@ -314,7 +314,7 @@ namespace RelationshipTagging
             return GetFactEntries(link)
                 .Where(entry => !entry.GetVisible() && !entry.IsPrivate)
                 .Select(entry => entry.Item)
-                .OrderBy(fact => DistanceCalculators.FactValidator.aoqm(fact, link.PrimaryDivorce?.FactDate))
+                .OrderBy(fact => DistanceCalculators.FactValidator.GetSortValue(fact, link.PrimaryDivorce?.FactDate))
                 .ThenBy(fact => fact.IsPrimary)
                 .ThenBy(fact => fact.FactDate.DisplayDate.FirstDate ?? double.MaxValue)
                 .ToList();
@@ -329,7 +329,7 @@ namespace RelationshipTagging
             return GetFactEntries(link)
                 .Where(entry => !entry.GetVisible())
                 .Select(entry => entry.Item)
-                .OrderBy(fact => DistanceCalculators.FactValidator.aoqm(fact, link.PrimaryDivorce?.FactDate))
+                .OrderBy(fact => DistanceCalculators.FactValidator.GetSortValue(fact, link.PrimaryDivorce?.FactDate))
                 .ThenBy(fact => fact.IsPrimary)
                 .ThenBy(fact => fact.FactDate.DisplayDate.FirstDate ?? double.MaxValue)
                 .ToList();
@@ -344,7 +344,7 @@ namespace RelationshipTagging
             return GetFactEntries(link)
                 .Where(entry => !entry.GetVisible() && !entry.IsReadOnly)
                 .Select(entry => entry.Item)
-                .OrderBy(fact => DistanceCalculators.FactValidator.aoqm(fact, link.PrimaryDivorce?.FactDate))
+                .OrderBy(fact => DistanceCalculators.FactValidator.GetSortValue(fact, link.PrimaryDivorce?.FactDate))
                 .ThenBy(fact => fact.IsPrimary)
                 .ThenBy(fact => fact.FactDate.DisplayDate.FirstDate ?? double.MaxValue)
                 .ToList();
@@ -358,7 +358,7 @@ namespace RelationshipTagging
             Telvozo.MyFamilyTree.SpouseLink link = (Telvozo.MyFamilyTree.SpouseLink)spouseLink;
             return GetFactEntries(link)
                 .Select(entry => entry.Item)
-                .OrderBy(fact => DistanceCalculators.FactValidator.aoqm(fact, link.PrimaryDivorce?.FactDate))
+                .OrderBy(fact => DistanceCalculators.FactValidator.GetSortValue(fact, link.PrimaryDivorce?.FactDate))
                 .ThenBy(fact => fact.IsPrimary)
                 .ThenBy(fact => fact.FactDate.DisplayDate.FirstDate ?? double.MaxValue)
                 .ToList();
@@ -587,7 +587,7 @@ namespace RelationshipTagging
 
         internal static bool IsVisibleFact(object fact)
         {
-            return DistanceCalculators.FactValidator.aoqs(fact);
+            return DistanceCalculators.FactValidator.IsOtherRelationshipKind(fact);
         }
 
         /// <summary>

@@ -202,7 +202,7 @@ namespace Reports
                                 // The "to" wording is used only when the fact's tag passes this
                                 // check and the person is among the reference person's relatives
                                 // of this kind; otherwise the "of" wording is used.
-                                if (DistanceCalculators.FactValidator.aoqu(item.Tag) && referencePerson != null && RelationExtensions.GetPeopleByRelationKind1(referencePerson).Any(relative => relative.IsSameRecordAs(item.Person)))
+                                if (DistanceCalculators.FactValidator.IsRelationshipTag(item.Tag) && referencePerson != null && RelationExtensions.GetPeopleByRelationKind1(referencePerson).Any(relative => relative.IsSameRecordAs(item.Person)))
                                 {
                                     // One culture gets a fixed phrase instead of the sex-dependent
                                     // "to" phrase.

@@ -54,9 +54,9 @@ namespace App.FamilyImport
 			}
 			List<Fact> list = new List<Fact>();
 			CollectEventFacts(context.ayrm.PersonId, list);
-			FactValidator.aorl(list, LookupCodeName(37236), true);
-			FactValidator.aorl(list, StringTable.cwao(37248), true);
-			FactValidator.aorm(list, LookupCodeName(13512));
+			FactValidator.ChoosePrimaryFact(list, LookupCodeName(37236), true);
+			FactValidator.ChoosePrimaryFact(list, StringTable.cwao(37248), true);
+			FactValidator.ChoosePrimaryFact(list, LookupCodeName(13512));
 			CollectionUtilities.CollectionExtensions.ReplaceAll(person.Facts, list);
 			// The person is reinitialized after its facts are replaced and before its names are
 			// imported.

@@ -71,7 +71,7 @@ namespace FamilyTree.Filters
             if (MatchesPhonetic(fact.PlaceDetails.Description))
             { return true; }
 
-            if (DistanceCalculators.FactValidator.aorj(fact.CurrentFact))
+            if (DistanceCalculators.FactValidator.IsLdsOrdinance(fact.CurrentFact))
             {
                 if (MatchesSimple(fact.Temple))
                 { return true; }
