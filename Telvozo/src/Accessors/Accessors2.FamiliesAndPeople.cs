@@ -56,7 +56,7 @@ namespace Accessors
 
                 // The status comes from the event's own facts; the relationship type stays
                 // Marriage for every couple built here.
-                FileIo2.FamilyTreeWriter.atrg(mFacts, false, false, null, out SpouseRelationshipStatus mSpouseRelationshipStatus);
+                FileIo2.FamilyTreeWriter.DeriveSpouseStatus(mFacts, false, false, null, out SpouseRelationshipStatus mSpouseRelationshipStatus);
 
                 // Only the first fact that has a tag is retagged with the formatted relationship
                 // type; any later tagged facts keep their tags.
@@ -67,7 +67,7 @@ namespace Accessors
                     SetFactTag(mFactForCustomRelType, FormatSpouseRelationship(mSpouseRelationshipType));
                 }
 
-                FileIo2.FamilyTreeWriter.atrc(dataCollection, mFirstPartner, mSecondPartner, mSpouseRelationshipStatus, mFacts, null, null, null, null, null, null, null, null, null, null, null, null, null);
+                FileIo2.FamilyTreeWriter.BuildAndAddCouple(dataCollection, mFirstPartner, mSecondPartner, mSpouseRelationshipStatus, mFacts, null, null, null, null, null, null, null, null, null, null, null, null, null);
             }
 
             foreach (var mChildLink in children.Values)
@@ -149,7 +149,7 @@ namespace Accessors
 
                 // The person found through GetChildRank is passed first and the one found through
                 // GetChildOrder second, the reverse of the lookup order above.
-                FileIo2.FamilyTreeWriter.atre(dataCollection, mSecondPerson, mFirstPerson, mModifier, mDescription, null, null);
+                FileIo2.FamilyTreeWriter.LinkChildToParent(dataCollection, mSecondPerson, mFirstPerson, mModifier, mDescription, null, null);
             }
         }
 

@@ -284,12 +284,12 @@ namespace FamilyTreeImport
                 SpouseRelationshipType relationshipType = SpouseRelationshipType.Marriage;
                 // Called for its status output, which is derived from the family's facts before
                 // the marriage tag below is relabelled.
-                FamilyTreeWriter.atrg(facts, false, false, null, out SpouseRelationshipStatus status);
+                FamilyTreeWriter.DeriveSpouseStatus(facts, false, false, null, out SpouseRelationshipStatus status);
                 Fact marriage = facts.FirstOrDefault(x => x.Tag == StringTable.cwao(39118));
                 if (marriage != null) {
                     marriage.Tag = SpouseRelationships2.GetRelationshipTypeLabel(relationshipType);
                 }
-                FamilyTreeWriter.atrc(dataCollection, father, mother, status, facts, null, null, null, null, null, null, default(DateTime?), null, default(DateTime?), null, null, null, null);
+                FamilyTreeWriter.BuildAndAddCouple(dataCollection, father, mother, status, facts, null, null, null, null, null, null, default(DateTime?), null, default(DateTime?), null, null, null, null);
 
                 // Birth order is copied only when every child in the family has a non-zero sibling
                 // order; a single zero leaves all the children's existing birth order untouched,
@@ -322,8 +322,8 @@ namespace FamilyTreeImport
                             modifier = ParentChildModifier.Sealing;
                         }
                     }
-                    FamilyTreeWriter.atre(dataCollection, father, person, modifier, null, default(DateTime?), default(DateTime?));
-                    FamilyTreeWriter.atre(dataCollection, mother, person, modifier, null, default(DateTime?), default(DateTime?));
+                    FamilyTreeWriter.LinkChildToParent(dataCollection, father, person, modifier, null, default(DateTime?), default(DateTime?));
+                    FamilyTreeWriter.LinkChildToParent(dataCollection, mother, person, modifier, null, default(DateTime?), default(DateTime?));
                 }
             }
         }

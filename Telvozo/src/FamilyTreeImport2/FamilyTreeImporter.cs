@@ -200,7 +200,7 @@ namespace FamilyTreeImport2
 					}
 				}
 
-				FileIo2.FamilyTreeWriter.atrc(dataCollection, pair.Person1, pair.Person2, status, facts, null, null, null, null, null, null, null, null, null, null, null, null, null);
+				FileIo2.FamilyTreeWriter.BuildAndAddCouple(dataCollection, pair.Person1, pair.Person2, status, facts, null, null, null, null, null, null, null, null, null, null, null, null, null);
 			}
 
 			foreach (var link in parentLinks)
@@ -240,7 +240,7 @@ namespace FamilyTreeImport2
 
 			foreach (var x in siblingGroups)
 			{
-				FileIo2.FamilyTreeWriter.atrf(dataCollection, x.Sibling, x.Siblings);
+				FileIo2.FamilyTreeWriter.AddSiblings(dataCollection, x.Sibling, x.Siblings);
 			}
 		}
 

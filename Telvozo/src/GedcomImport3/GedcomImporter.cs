@@ -647,8 +647,8 @@ namespace GedcomImport3
 				SpouseRelationshipStatus status;
 				// Spouse status is derived from the converted facts before the relationship is
 				// written.
-				FamilyTreeWriter.atrg(facts, false, false, null, out status);
-				FamilyTreeWriter.atrc(dataCollection, husband, wife, status, facts, null, null, null, null, null, null, default(DateTime?), null, default(DateTime?), null, null, null, null);
+				FamilyTreeWriter.DeriveSpouseStatus(facts, false, false, null, out status);
+				FamilyTreeWriter.BuildAndAddCouple(dataCollection, husband, wife, status, facts, null, null, null, null, null, null, default(DateTime?), null, default(DateTime?), null, null, null, null);
 			}
 			foreach (FamilyRecords.Person2 individual in individuals.Values)
 			{
@@ -660,8 +660,8 @@ namespace GedcomImport3
 				// A primary parent link yields Adopted; otherwise the link is Natural.
 				ParentChildModifier motherModifier = IsParentPrimary(individual.GetMotherLink()) ? ParentChildModifier.Adopted : ParentChildModifier.Natural;
 				ParentChildModifier fatherModifier = ((FamilyRecords.ParentLink)GetParentLink(individual)).GetIsPrimary() ? ParentChildModifier.Adopted : ParentChildModifier.Natural;
-				FamilyTreeWriter.atre(dataCollection, mother, child, motherModifier, null, default(DateTime?), default(DateTime?));
-				FamilyTreeWriter.atre(dataCollection, father, child, fatherModifier, null, default(DateTime?), default(DateTime?));
+				FamilyTreeWriter.LinkChildToParent(dataCollection, mother, child, motherModifier, null, default(DateTime?), default(DateTime?));
+				FamilyTreeWriter.LinkChildToParent(dataCollection, father, child, fatherModifier, null, default(DateTime?), default(DateTime?));
 			}
 		}
 

@@ -153,9 +153,9 @@ namespace Genealogy10 {
 					((Telvozo.MyFamilyTree.DataCollection)LockObject).PeopleCollection.AddWithoutUpdate(wife);
 				}
 				Telvozo.MyFamilyTree.SpouseRelationshipStatus status;
-				// atrg derives a status from the facts; a recognised status fact text below
+				// DeriveSpouseStatus derives a status from the facts; a recognised status fact text below
 				// overrides it, and any other text keeps the derived value.
-				FileIo2.FamilyTreeWriter.atrg(facts, IsNotMarried(family), false, null, out status);
+				FileIo2.FamilyTreeWriter.DeriveSpouseStatus(facts, IsNotMarried(family), false, null, out status);
 				MaritalStatusRecord statusFact;
 				// The lookup key is the same one used for the relationship type above, so one fact
 				// record can set both type and status.
@@ -172,7 +172,7 @@ namespace Genealogy10 {
 					}
 				}
 				SetPrivacyIsPrivate(new Telvozo.MyFamilyTree.Privacy(), family.Private > 0);
-				FileIo2.FamilyTreeWriter.atrc(LockObject, husband, wife, status, facts, null, null, null, null, null, null, default(DateTime?), null, default(DateTime?), null, null, null, null);
+				FileIo2.FamilyTreeWriter.BuildAndAddCouple(LockObject, husband, wife, status, facts, null, null, null, null, null, null, default(DateTime?), null, default(DateTime?), null, null, null, null);
 				// ToList takes a snapshot of the matching child records before the loop starts.
 				foreach (EventEntry child in EventRecords.Values.Where(state.MatchesTypeRecord).ToList()) {
 					string childKey;
@@ -190,8 +190,8 @@ namespace Genealogy10 {
 					ValueTuple<Telvozo.MyFamilyTree.ParentChildModifier, string> motherLink = GetParentChildModifier(GetFamilyCountD(child));
 					// Each child is linked to both spouses, and a spouse may be a placeholder
 					// created above.
-					FileIo2.FamilyTreeWriter.atre(LockObject, husband, childPerson, fatherLink.Item1, fatherLink.Item2, default(DateTime?), default(DateTime?));
-					FileIo2.FamilyTreeWriter.atre(LockObject, wife, childPerson, motherLink.Item1, motherLink.Item2, default(DateTime?), default(DateTime?));
+					FileIo2.FamilyTreeWriter.LinkChildToParent(LockObject, husband, childPerson, fatherLink.Item1, fatherLink.Item2, default(DateTime?), default(DateTime?));
+					FileIo2.FamilyTreeWriter.LinkChildToParent(LockObject, wife, childPerson, motherLink.Item1, motherLink.Item2, default(DateTime?), default(DateTime?));
 					object childTemple = LoadAuthorById(GetFamilyCountE(child));
 					string childSealingDescription = GetDescription(GetFamilyCountE(child));
 					// Parent links are already written at this point, so a child without a valid

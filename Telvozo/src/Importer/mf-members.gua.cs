@@ -420,7 +420,7 @@ namespace Importer
                 // The status is worked out from the family facts and statusName before the link is
                 // written. The relationship fact is then looked up by tag so that it can be
                 // relabelled to the chosen type.
-                FamilyTreeWriter.atrg((IList<Fact>)link.Facts, false, false, statusName, out status);
+                FamilyTreeWriter.DeriveSpouseStatus((IList<Fact>)link.Facts, false, false, statusName, out status);
                 Fact relationshipFact = link.Facts.FirstOrDefault(x => x.Tag == StringTable.cwao(39118));
                 if (relationshipFact != null)
                 {
@@ -428,7 +428,7 @@ namespace Importer
                     relationshipFact.TagType = typeName;
                 }
 
-                FamilyTreeWriter.atrb(dataCollection, father, mother, status, link, null, null);
+                FamilyTreeWriter.AddCouple(dataCollection, father, mother, status, link, null, null);
 
                 // Children are linked in ChildOrderInFamily order. A child whose id is 0, unknown,
                 // or missing from the people collection is skipped without an error.
@@ -465,8 +465,8 @@ namespace Importer
                     DateTime created = FromUnixMilliseconds(child.CreateTimestamp);
                     // The same modifier and creation time are applied to both parent-child links,
                     // so the two parents always get matching links for each child.
-                    FamilyTreeWriter.atre(dataCollection, father, childPerson, modifier, null, null, created);
-                    FamilyTreeWriter.atre(dataCollection, mother, childPerson, modifier, null, null, created);
+                    FamilyTreeWriter.LinkChildToParent(dataCollection, father, childPerson, modifier, null, null, created);
+                    FamilyTreeWriter.LinkChildToParent(dataCollection, mother, childPerson, modifier, null, null, created);
                 }
             }
         }

@@ -131,7 +131,7 @@ namespace FamilyTree.Import2
                 // string.
                 SetNoteText(familyNote, BuildNoteText(new int?(GetFamilyComment(matchRowData))));
 
-                FamilyTreeWriter.atrc(dataCollection,
+                FamilyTreeWriter.BuildAndAddCouple(dataCollection,
                     husband_personData, wife_personData,
                     status, tagData, null,
                     new Note[] { familyNote },
@@ -148,7 +148,7 @@ namespace FamilyTree.Import2
                 Person father, mother;
 
                 // A zero or unknown parent id gives null, and that parent's link is still passed
-                // to atre as null.
+                // to LinkChildToParent as null.
                 if (rowData.Key.Father != 0 && TextById.TryGetValue(rowData.Key.Father, out fatId))
                     father = ((DataCollection)dataCollection).PeopleCollection.Find(fatId, null);
                 else
@@ -168,10 +168,10 @@ namespace FamilyTree.Import2
 
                     // Adoption is flagged separately for each parent, so a child can be adopted by
                     // one parent and natural to the other.
-                    FamilyTreeWriter.atre(dataCollection, father, childPerson,
+                    FamilyTreeWriter.LinkChildToParent(dataCollection, father, childPerson,
                         IsPersonFlagged(child) ? ParentChildModifier.Adopted : ParentChildModifier.Natural,
                         null, null, null);
-                    FamilyTreeWriter.atre(dataCollection, mother, childPerson,
+                    FamilyTreeWriter.LinkChildToParent(dataCollection, mother, childPerson,
                         IsPersonFlaggedAlt(child) ? ParentChildModifier.Adopted : ParentChildModifier.Natural,
                         null, null, null);
                 }
