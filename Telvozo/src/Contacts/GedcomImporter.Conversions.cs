@@ -16,11 +16,11 @@ namespace Contacts
 	{
 		private static void BuildLookups()
 		{
-			MapPrimaryKeys(headerRecords.ToDictionary(DelegateCache.Instance.GetAjaKey, DelegateCache.Instance.GetAjaChildren), FieldNames);
-			MapPrimaryKeys(familiesByKey.ToDictionary(DelegateCache.Instance.GetAjeKey, DelegateCache.Instance.GetAjeChildren), GroupNames);
-			MapPrimaryKeys(entryBuildersByKey.ToDictionary(DelegateCache.Instance.GetAjbKey, DelegateCache.Instance.GetAjbChildren), CaptionNames);
-			MapPrimaryKeys(contacts.ToDictionary(DelegateCache.Instance.GetAjdKey, DelegateCache.Instance.GetAjdChildren), HintNames);
-			MapPrimaryKeys(eventsByXref.ToDictionary(DelegateCache.Instance.GetAjgKey, DelegateCache.Instance.GetAjgChildren), TitleNames);
+			MapPrimaryKeys(headerRecords.ToDictionary(DelegateCache.Instance.GetIndividualKey, DelegateCache.Instance.GetIndividualAssociations), FieldNames);
+			MapPrimaryKeys(familiesByKey.ToDictionary(DelegateCache.Instance.GetSourceKey, DelegateCache.Instance.GetSourceAssociations), GroupNames);
+			MapPrimaryKeys(entryBuildersByKey.ToDictionary(DelegateCache.Instance.GetFamilyKey, DelegateCache.Instance.GetFamilyAssociations), CaptionNames);
+			MapPrimaryKeys(contacts.ToDictionary(DelegateCache.Instance.GetRepositoryKey, DelegateCache.Instance.GetRepositoryAssociations), HintNames);
+			MapPrimaryKeys(eventsByXref.ToDictionary(DelegateCache.Instance.GetTaskKey, DelegateCache.Instance.GetTaskAssociations), TitleNames);
 		}
 
 		private static void IndexLinks()

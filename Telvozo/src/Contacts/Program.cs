@@ -134,52 +134,52 @@ namespace Contacts
 				return (System.String)(GetObjectId(s));
 			}
 
-			internal System.String GetAjaKey(KeyValuePair<System.String, Gedcom3.GedcomTree.Individual> i)
+			internal System.String GetIndividualKey(KeyValuePair<System.String, Gedcom3.GedcomTree.Individual> i)
 			{
 				return i.Key;
 			}
 
-			internal List<Gedcom3.GedcomTree.Association2> GetAjaChildren(KeyValuePair<System.String, Gedcom3.GedcomTree.Individual> i)
+			internal List<Gedcom3.GedcomTree.Association2> GetIndividualAssociations(KeyValuePair<System.String, Gedcom3.GedcomTree.Individual> i)
 			{
 				return i.Value.GetAssociations();
 			}
 
-			internal System.String GetAjeKey(KeyValuePair<System.String, Gedcom3.GedcomTree.Source2> i)
+			internal System.String GetSourceKey(KeyValuePair<System.String, Gedcom3.GedcomTree.Source2> i)
 			{
 				return i.Key;
 			}
 
-			internal List<Gedcom3.GedcomTree.Association2> GetAjeChildren(KeyValuePair<System.String, Gedcom3.GedcomTree.Source2> i)
+			internal List<Gedcom3.GedcomTree.Association2> GetSourceAssociations(KeyValuePair<System.String, Gedcom3.GedcomTree.Source2> i)
 			{
 				return i.Value.GetAssociations();
 			}
 
-			internal System.String GetAjbKey(KeyValuePair<System.String, Gedcom3.GedcomTree.Family2> i)
+			internal System.String GetFamilyKey(KeyValuePair<System.String, Gedcom3.GedcomTree.Family2> i)
 			{
 				return i.Key;
 			}
 
-			internal List<Gedcom3.GedcomTree.Association2> GetAjbChildren(KeyValuePair<System.String, Gedcom3.GedcomTree.Family2> i)
+			internal List<Gedcom3.GedcomTree.Association2> GetFamilyAssociations(KeyValuePair<System.String, Gedcom3.GedcomTree.Family2> i)
 			{
 				return i.Value.GetAssociations();
 			}
 
-			internal System.String GetAjdKey(KeyValuePair<System.String, Gedcom3.GedcomTree.Repository2> i)
+			internal System.String GetRepositoryKey(KeyValuePair<System.String, Gedcom3.GedcomTree.Repository2> i)
 			{
 				return i.Key;
 			}
 
-			internal List<Gedcom3.GedcomTree.Association2> GetAjdChildren(KeyValuePair<System.String, Gedcom3.GedcomTree.Repository2> i)
+			internal List<Gedcom3.GedcomTree.Association2> GetRepositoryAssociations(KeyValuePair<System.String, Gedcom3.GedcomTree.Repository2> i)
 			{
 				return i.Value.GetAssociations();
 			}
 
-			internal System.String GetAjgKey(KeyValuePair<System.String, Gedcom3.GedcomTree.Task2> i)
+			internal System.String GetTaskKey(KeyValuePair<System.String, Gedcom3.GedcomTree.Task2> i)
 			{
 				return i.Key;
 			}
 
-			internal List<Gedcom3.GedcomTree.Association2> GetAjgChildren(KeyValuePair<System.String, Gedcom3.GedcomTree.Task2> i)
+			internal List<Gedcom3.GedcomTree.Association2> GetTaskAssociations(KeyValuePair<System.String, Gedcom3.GedcomTree.Task2> i)
 			{
 				return i.Value.GetAssociations();
 			}
