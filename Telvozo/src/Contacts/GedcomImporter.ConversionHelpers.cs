@@ -15,7 +15,7 @@ namespace Contacts
 			Telvozo.MyFamilyTree.Source source = new Telvozo.MyFamilyTree.Source();
 			// An unknown or missing pointer still gets a fresh id so the source always has one,
 			// but other records citing that pointer will not resolve to it.
-			source.Id = LookupIdOrDefault(GetSourceId(record), GroupNames);
+			source.Id = LookupIdOrDefault(GetSourceId(record), SourceIds);
 			SetSourceRecordAbbreviation(source, GetSourceAbbreviation(record));
 			source.Title = (string)GetSourceTitle(record);
 			SetSourceRecordAuthor(source, ((Gedcom3.GedcomTree.Source2)(record)).Author);
@@ -32,7 +32,7 @@ namespace Contacts
 					Telvozo.MyFamilyTree.SourceRepositoryCitation citation = new Telvozo.MyFamilyTree.SourceRepositoryCitation();
 					// Unlike the record id, an unresolved repository pointer stays null instead of
 					// getting a new id.
-					SetCitationRepository(citation, LookupIdOrNull(GetRepositoryCitationId(repositoryCitation), HintNames));
+					SetCitationRepository(citation, LookupIdOrNull(GetRepositoryCitationId(repositoryCitation), RepositoryIds));
 					SetCitationCallNumber(citation, callNumber);
 					source.Repositories.Add(citation);
 				}
@@ -52,7 +52,7 @@ namespace Contacts
 		private static Telvozo.MyFamilyTree.Repository BuildRepository(object record)
 		{
 			Telvozo.MyFamilyTree.Repository repository = new Telvozo.MyFamilyTree.Repository();
-			repository.Id = LookupIdOrDefault(GetRepositoryId(record), HintNames);
+			repository.Id = LookupIdOrDefault(GetRepositoryId(record), RepositoryIds);
 			SetRepositoryTitle(repository, GetRepositoryName(record));
 			// Phones, websites, emails and faxes are joined into the address.
 			CopyAddress(GetRepositoryAddress(record), ((Gedcom3.GedcomTree.Repository2)(record)).GetPhones(), ((Gedcom3.GedcomTree.Repository2)(record)).GetFaxes(), ((Gedcom3.GedcomTree.Repository2)(record)).GetEmails(), ((Gedcom3.GedcomTree.Repository2)(record)).GetWebsites(), GetRepositoryRecordAddress(repository));
@@ -116,7 +116,7 @@ namespace Contacts
 				// A note pointing to a shared annotation takes that annotation's text and
 				// citations, and its own inline text is ignored. Without a resolvable id, the
 				// inline text is used.
-				if (!string.IsNullOrWhiteSpace(note.Id) && memos.TryGetValue(note.Id, out annotation))
+				if (!string.IsNullOrWhiteSpace(note.Id) && noteRecords.TryGetValue(note.Id, out annotation))
 				{
 					// Private shared notes are left out completely, citations included.
 					if (annotation.GetIsPrivate())
@@ -152,7 +152,7 @@ namespace Contacts
 				Gedcom3.GedcomTree.Annotation annotation;
 				// Only private shared annotations become fact details, which is the opposite of
 				// CopyNotes. A private note ends up in Details rather than in Notes.
-				if (!string.IsNullOrWhiteSpace(note.Id) && memos.TryGetValue(note.Id, out annotation) && annotation.GetIsPrivate())
+				if (!string.IsNullOrWhiteSpace(note.Id) && noteRecords.TryGetValue(note.Id, out annotation) && annotation.GetIsPrivate())
 				{
 					((Telvozo.MyFamilyTree.Fact)(fact)).Details = HtmlText.HtmlToText.ToPlainText(annotation.Text);
 					// The first private annotation wins, and later ones are ignored.
@@ -172,7 +172,7 @@ namespace Contacts
 				Gedcom3.GedcomTree.Annotation annotation;
 				// Same resolution rules as CopyNotes, but citations are not carried over because
 				// flat notes have none.
-				if (!string.IsNullOrWhiteSpace(note.Id) && memos.TryGetValue(note.Id, out annotation))
+				if (!string.IsNullOrWhiteSpace(note.Id) && noteRecords.TryGetValue(note.Id, out annotation))
 				{
 					if (annotation.GetIsPrivate())
 						continue;
@@ -213,7 +213,7 @@ namespace Contacts
 				Telvozo.MyFamilyTree.Citation converted = new Telvozo.MyFamilyTree.Citation();
 				// An unresolved source pointer yields a citation with a null Source rather than a
 				// new id.
-				converted.Source = LookupIdOrNull(citation.Id, GroupNames);
+				converted.Source = LookupIdOrNull(citation.Id, SourceIds);
 				converted.Page = citation.Page;
 				converted.Quality = ConvertQuality(citation.Quality);
 				// Each text under the citation's data becomes one actual-text flat note.
@@ -660,21 +660,21 @@ namespace Contacts
 		{
 			// All lookups are static, so this must run before every import. Stale entries would
 			// otherwise resolve pointers from a previous file.
-			ClearXrefIndex(FieldNames);
-			ClearXrefIndex(GroupNames);
-			ClearXrefIndex(HintNames);
-			ClearXrefIndex(CaptionNames);
-			ClearXrefIndex(TitleNames);
+			ClearXrefIndex(IndividualIds);
+			ClearXrefIndex(SourceIds);
+			ClearXrefIndex(RepositoryIds);
+			ClearXrefIndex(FamilyIds);
+			ClearXrefIndex(TaskIds);
 			ClearStringListIndex(ValueListsByKey);
 			ClearXrefIndex(AliasNames);
-			ClearIndividualIndex(headerRecords);
-			ClearSourceIndex(familiesByKey);
-			ClearFileIndex(codeBuildersByKey);
-			ClearRepositoryIndex(contacts);
-			ClearFamilyIndex(entryBuildersByKey);
-			ClearNoteIndex(memos);
-			ClearTaskIndex(eventsByXref);
-			authorEntries.Clear();
+			ClearIndividualIndex(individualRecords);
+			ClearSourceIndex(sourceRecords);
+			ClearFileIndex(multimediaRecords);
+			ClearRepositoryIndex(repositoryRecords);
+			ClearFamilyIndex(familyRecords);
+			ClearNoteIndex(noteRecords);
+			ClearTaskIndex(taskRecords);
+			submitterRecords.Clear();
 			contactSource = new Gedcom3.GedcomTree.Header2();
 			ignoredTags = null;
 			cachedRoot = null;

@@ -16,16 +16,16 @@ namespace Contacts
 	{
 		private static void BuildLookups()
 		{
-			MapPrimaryKeys(headerRecords.ToDictionary(DelegateCache.Instance.GetIndividualKey, DelegateCache.Instance.GetIndividualAssociations), FieldNames);
-			MapPrimaryKeys(familiesByKey.ToDictionary(DelegateCache.Instance.GetSourceKey, DelegateCache.Instance.GetSourceAssociations), GroupNames);
-			MapPrimaryKeys(entryBuildersByKey.ToDictionary(DelegateCache.Instance.GetFamilyKey, DelegateCache.Instance.GetFamilyAssociations), CaptionNames);
-			MapPrimaryKeys(contacts.ToDictionary(DelegateCache.Instance.GetRepositoryKey, DelegateCache.Instance.GetRepositoryAssociations), HintNames);
-			MapPrimaryKeys(eventsByXref.ToDictionary(DelegateCache.Instance.GetTaskKey, DelegateCache.Instance.GetTaskAssociations), TitleNames);
+			MapPrimaryKeys(individualRecords.ToDictionary(DelegateCache.Instance.GetIndividualKey, DelegateCache.Instance.GetIndividualAssociations), IndividualIds);
+			MapPrimaryKeys(sourceRecords.ToDictionary(DelegateCache.Instance.GetSourceKey, DelegateCache.Instance.GetSourceAssociations), SourceIds);
+			MapPrimaryKeys(familyRecords.ToDictionary(DelegateCache.Instance.GetFamilyKey, DelegateCache.Instance.GetFamilyAssociations), FamilyIds);
+			MapPrimaryKeys(repositoryRecords.ToDictionary(DelegateCache.Instance.GetRepositoryKey, DelegateCache.Instance.GetRepositoryAssociations), RepositoryIds);
+			MapPrimaryKeys(taskRecords.ToDictionary(DelegateCache.Instance.GetTaskKey, DelegateCache.Instance.GetTaskAssociations), TaskIds);
 		}
 
 		private static void IndexLinks()
 		{
-			foreach (var multimedia in codeBuildersByKey.Values)
+			foreach (var multimedia in multimediaRecords.Values)
 			{
 				foreach (var link in multimedia.Links)
 				{
@@ -72,7 +72,7 @@ namespace Contacts
 		private static Task ConvertTask(object record)
 		{
 			var ret = new Task();
-			SetObjectId(ret, LookupIdOrDefault(GetTaskId(record), TitleNames));
+			SetObjectId(ret, LookupIdOrDefault(GetTaskId(record), TaskIds));
 			SetTaskRecordTitle(ret, GetTaskTitle(record));
 			SetTaskLocation(ret, GetTaskLocation(record));
 			SetTaskDescription(ret, GetTaskDescription(record));
@@ -96,7 +96,7 @@ namespace Contacts
 				SetTaskPriority(ret, TaskPriority.Low);
 			else if (AreEqual(priority, ConvertToObject(45358)))
 				ret.Priority = TaskPriority.Normal;
-			CopyMatchingValues(((GedcomTree.Task2) record).People, ret.People, FieldNames);
+			CopyMatchingValues(((GedcomTree.Task2) record).People, ret.People, IndividualIds);
 			CopyCustomIds(((GedcomTree.Task2) record).GetAssociations(), ret.CustomIds);
 			return ret;
 		}
@@ -109,7 +109,7 @@ namespace Contacts
 			// Facts are cleared first so a newly created person starts with none before the
 			// addresses and events are added.
 			ClearFacts(GetPersonFacts(ret));
-			SetObjectId(ret, LookupIdOrDefault(GetIndividualId(closure.Parent), FieldNames));
+			SetObjectId(ret, LookupIdOrDefault(GetIndividualId(closure.Parent), IndividualIds));
 			ret.Biology.Sex = GetSex(GetIndividualSex(closure.Parent));
 			SetPersonPrivacy(ret, ConvertPrivacy2(IsIndividualPrivate(closure.Parent)));
 			AddPersonNames(closure.Parent.Names, ret);
@@ -132,8 +132,8 @@ namespace Contacts
 			CopyMultimediaFromReference(GetIndividualId(closure.Parent), ret.Multimedia);
 			// Two lookups: the individual's xref finds a reference record, whose format value then
 			// finds the target whose links are searched for this individual.
-			if (codeBuildersByKey.TryGetValue((string) (GetIndividualXref(closure.Parent) ?? string.Empty), out var reference)
-				&& codeBuildersByKey.TryGetValue(reference.GetFormat() ?? string.Empty, out var target))
+			if (multimediaRecords.TryGetValue((string) (GetIndividualXref(closure.Parent) ?? string.Empty), out var reference)
+				&& multimediaRecords.TryGetValue(reference.GetFormat() ?? string.Empty, out var target))
 			{
 				var link = target.Links.FirstOrDefault(closure.IsParentMatch);
 				if (link != null && ValueListsByKey.TryGetValue((string) (GetFileEntries(reference) ?? string.Empty), out var fileIds))

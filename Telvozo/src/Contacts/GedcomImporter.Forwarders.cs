@@ -30,7 +30,7 @@ namespace Contacts
             string id;
             // The cast throws InvalidCastException if xref is not a string. Null and
             // whitespace-only references skip the lookup.
-            if (!string.IsNullOrWhiteSpace((string)xref) && FieldNames.TryGetValue((string)xref, out id))
+            if (!string.IsNullOrWhiteSpace((string)xref) && IndividualIds.TryGetValue((string)xref, out id))
                 return ((DataCollection)cachedRoot).PeopleCollection.Find(id, null);
 
             return null;
@@ -229,37 +229,37 @@ namespace Contacts
             SetIsTopLevel(isTopLevel);
         }
 
-        internal static void ProcessHeaders()
+        internal static void ProcessIndividual()
         {
             ImportIndividual();
         }
 
-        internal static void ProcessIndividuals()
+        internal static void ProcessSource()
         {
             ReadSourceRecord();
         }
 
-        internal static void ProcessFamilies()
+        internal static void ProcessHeader()
         {
             ImportHeader();
         }
 
-        internal static void ProcessSources()
+        internal static void ProcessRepository()
         {
-            LoadContacts();
+            ReadRepositoryRecord();
         }
 
-        internal static void ProcessRepositories()
+        internal static void ProcessTask()
         {
-            LoadTasks();
+            ReadTaskRecord();
         }
 
-        internal static void ProcessNotes()
+        internal static void ProcessSubmitter()
         {
-            LoadCompanies();
+            ReadSubmitterRecord();
         }
 
-        internal static void ProcessMultimedia()
+        internal static void ProcessSubmission()
         {
             SetLevelBounds();
         }

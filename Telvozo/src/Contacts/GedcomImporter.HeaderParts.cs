@@ -62,23 +62,23 @@ namespace Contacts
             // Every lookup table and record store starts empty here. The import methods add to
             // these shared static instances and never replace them, so their contents persist
             // across calls.
-            FieldNames = new Dictionary<string, string>();
-            GroupNames = new Dictionary<string, string>();
-            HintNames = new Dictionary<string, string>();
-            CaptionNames = new Dictionary<string, string>();
-            TitleNames = new Dictionary<string, string>();
+            IndividualIds = new Dictionary<string, string>();
+            SourceIds = new Dictionary<string, string>();
+            RepositoryIds = new Dictionary<string, string>();
+            FamilyIds = new Dictionary<string, string>();
+            TaskIds = new Dictionary<string, string>();
             ValueListsByKey = new Dictionary<string, List<string>>();
             AliasNames = new Dictionary<string, string>();
             ItemsByKey = new Dictionary<string, List<GedcomTree.Link2>>();
             contactSource = new GedcomTree.Header2();
-            headerRecords = new Dictionary<string, GedcomTree.Individual>();
-            familiesByKey = new Dictionary<string, GedcomTree.Source2>();
-            contacts = new Dictionary<string, GedcomTree.Repository2>();
-            codeBuildersByKey = new Dictionary<string, GedcomTree.MultimediaRecord>();
-            entryBuildersByKey = new Dictionary<string, GedcomTree.Family2>();
-            memos = new Dictionary<string, GedcomTree.Annotation>();
-            eventsByXref = new Dictionary<string, GedcomTree.Task2>();
-            authorEntries = new Dictionary<string, GedcomTree.Submitter>();
+            individualRecords = new Dictionary<string, GedcomTree.Individual>();
+            sourceRecords = new Dictionary<string, GedcomTree.Source2>();
+            repositoryRecords = new Dictionary<string, GedcomTree.Repository2>();
+            multimediaRecords = new Dictionary<string, GedcomTree.MultimediaRecord>();
+            familyRecords = new Dictionary<string, GedcomTree.Family2>();
+            noteRecords = new Dictionary<string, GedcomTree.Annotation>();
+            taskRecords = new Dictionary<string, GedcomTree.Task2>();
+            submitterRecords = new Dictionary<string, GedcomTree.Submitter>();
         }
 
         internal static void ApplyLevelFlags()

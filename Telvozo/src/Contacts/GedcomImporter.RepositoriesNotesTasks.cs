@@ -12,9 +12,9 @@ namespace Contacts
     internal partial class GedcomImporter : Core.GedcomImporter<LocalizedTagParser> {
 
         /// <summary>
-        /// Reads one repository record and its sub-tags, then stores it in contacts under its id.
+        /// Reads one repository record and its sub-tags, then stores it in repositoryRecords under its id.
         /// </summary>
-        private static void LoadContacts () {
+        private static void ReadRepositoryRecord () {
             // The record's own level is captured before reading on. A sub-tag line is anything
             // deeper; the first line at this level or above ends the record. If Level is null, the
             // lifted comparison below is always false, so only the loop conditions end the record.
@@ -23,7 +23,7 @@ namespace Contacts
             GedcomTree.Repository2 record = new GedcomTree.Repository2();
             // The id is assigned before any sub-tag is read, so every branch below works on a
             // keyed record.
-            SetRepositoryId(record, GetUniqueKeyOrDefault(contacts));
+            SetRepositoryId(record, GetUniqueKeyOrDefault(repositoryRecords));
 
             while (IsImporting() && !IsEndOfFile()) {
                 StopImport();
@@ -61,18 +61,18 @@ namespace Contacts
 
             // The indexer assignment replaces any earlier record stored under the same id, so a
             // duplicate id keeps only the last one read.
-            contacts[record.Id] = record;
+            repositoryRecords[record.Id] = record;
         }
 
         /// <summary>
         /// Reads one note record. The text on the record line itself becomes the initial note text,
         /// and the sub-tags extend or annotate it.
         /// </summary>
-        private static void LoadMemos () {
+        private static void ReadNoteRecord () {
             byte? level = GetCurrentRecord().Level;
 
             GedcomTree.Annotation record = new GedcomTree.Annotation();
-            SetNoteId(record, GetUniqueKeyOrDefault(memos));
+            SetNoteId(record, GetUniqueKeyOrDefault(noteRecords));
             // This must be read before the loop moves off the record line, or the head text would
             // be lost.
             record.Text = (string)GetNodeData(GetCurrentRecord());
@@ -109,18 +109,18 @@ namespace Contacts
 
             // Keyed by the note id read back from the record. A later note with the same id
             // replaces this one.
-            memos[(string)GetNoteId(record)] = record;
+            noteRecords[(string)GetNoteId(record)] = record;
         }
 
         /// <summary>
-        /// Reads one task record into eventsByXref. It uses the same level rule as the other
+        /// Reads one task record into taskRecords. It uses the same level rule as the other
         /// readers.
         /// </summary>
-        private static void LoadTasks () {
+        private static void ReadTaskRecord () {
             byte? level = GetCurrentRecord().Level;
 
             GedcomTree.Task2 record = new GedcomTree.Task2();
-            SetTaskId(record, GetUniqueKeyOrDefault(eventsByXref));
+            SetTaskId(record, GetUniqueKeyOrDefault(taskRecords));
 
             while (IsImporting() && !IsEndOfFile()) {
                 StopImport();
@@ -156,18 +156,18 @@ namespace Contacts
                 }
             }
 
-            eventsByXref[record.Id] = record;
+            taskRecords[record.Id] = record;
         }
 
         /// <summary>
-        /// Reads one submitter record into authorEntries. This loop advances with ReadNextRecord
+        /// Reads one submitter record into submitterRecords. This loop advances with ReadNextRecord
         /// and stops on GetIsTopLevel instead of the end-of-file check.
         /// </summary>
-        private static void LoadCompanies () {
+        private static void ReadSubmitterRecord () {
             byte? level = GetCurrentRecord().Level;
 
             GedcomTree.Submitter record = new GedcomTree.Submitter();
-            SetPlaceId(record, GetUniqueKeyOrDefault(authorEntries));
+            SetPlaceId(record, GetUniqueKeyOrDefault(submitterRecords));
 
             // The level break below still ends the record at the first line that is not nested
             // under it.
@@ -202,7 +202,7 @@ namespace Contacts
             }
 
             // As with the other readers, a repeated id overwrites the earlier submitter.
-            authorEntries[record.Id] = record;
+            submitterRecords[record.Id] = record;
         }
 
         /// <summary>

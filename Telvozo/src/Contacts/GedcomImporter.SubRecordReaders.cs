@@ -548,7 +548,7 @@ namespace Contacts {
 
 			// The inline source is stored once all its lines are read.
 			if (source != null)
-				familiesByKey.Add(source.Id, source);
+				sourceRecords.Add(source.Id, source);
 			return citation;
 		}
 

@@ -81,7 +81,7 @@ namespace Contacts
 
         private static void ImportAuthors()
         {
-            foreach (GedcomTree.Submitter submitter in authorEntries.Values) {
+            foreach (GedcomTree.Submitter submitter in submitterRecords.Values) {
                 var author = (Author)ReadHeaderSourceName(submitter);
                 ((Collection<Author>)GetAuthorCollection(cachedRoot)).Add(author);
             }
@@ -89,7 +89,7 @@ namespace Contacts
 
         private static void ImportPackagedFiles()
         {
-            foreach (GedcomTree.MultimediaRecord record in codeBuildersByKey.Values) {
+            foreach (GedcomTree.MultimediaRecord record in multimediaRecords.Values) {
                 // Records for which IsFileValid returns true are skipped here.
                 if (IsFileValid(record))
                     continue;
@@ -107,7 +107,7 @@ namespace Contacts
 
         private static void ImportRepositories()
         {
-            foreach (GedcomTree.Repository2 record in contacts.Values) {
+            foreach (GedcomTree.Repository2 record in repositoryRecords.Values) {
                 var repository = (Repository)GetNoteCollection(record);
                 ((DataCollection)cachedRoot).RepositoryCollection.Add(repository);
             }
@@ -115,7 +115,7 @@ namespace Contacts
 
         private static void ImportSources()
         {
-            foreach (GedcomTree.Source2 record in familiesByKey.Values) {
+            foreach (GedcomTree.Source2 record in sourceRecords.Values) {
                 Source source = BuildSource(record);
                 ((DataCollection)cachedRoot).SourceCollection.Add(source);
             }
@@ -124,12 +124,12 @@ namespace Contacts
         /// <summary>Add the families, their spouses and the links to their children.</summary>
         private static void ImportPeopleAndFamilies()
         {
-            foreach (GedcomTree.Family2 family in entryBuildersByKey.Values) {
+            foreach (GedcomTree.Family2 family in familyRecords.Values) {
                 var familyState = new FamilyRecordState();
                 familyState.ReferenceEntry = family;
                 // The spouse link id is looked up from the family id, and the same id is used when
                 // adding children to the couple.
-                string spouseLinkId = LookupIdOrDefault(family.Id, CaptionNames);
+                string spouseLinkId = LookupIdOrDefault(family.Id, FamilyIds);
                 var husband = (Person)GetPersonByXref(family.Husband);
                 var wife = (Person)GetPersonByXref(family.Wife);
 
@@ -183,9 +183,9 @@ namespace Contacts
                 // exist, otherwise to the one known parent, and a family with neither parent links
                 // no children.
                 foreach (GedcomTree.ChildLink childLink in family.GetChildLinks()) {
-                    // A child reference that has no entry in FieldNames, or whose id is not in the
+                    // A child reference that has no entry in IndividualIds, or whose id is not in the
                     // people collection, is skipped instead of failing the import.
-                    if (!FieldNames.TryGetValue((string)GetChildLink(childLink), out string childId))
+                    if (!IndividualIds.TryGetValue((string)GetChildLink(childLink), out string childId))
                         continue;
                     Person child = ((DataCollection)cachedRoot).PeopleCollection.Find(childId, null);
                     if (child == null)
@@ -193,7 +193,7 @@ namespace Contacts
                     // The parentage type comes from the child's first attribute that matches this
                     // family; with no match the pedigree is null and ParseParentChildModifier gets
                     // null.
-                    GedcomTree.Attribute2 childAttribute = headerRecords[childLink.Child].GetAttributes().FirstOrDefault(familyState.IsReferenceMatch);
+                    GedcomTree.Attribute2 childAttribute = individualRecords[childLink.Child].GetAttributes().FirstOrDefault(familyState.IsReferenceMatch);
                     var parentChildLink = new ParentChildLink();
                     GedcomTree.GedcomValue pedigree = childAttribute != null ? childAttribute.GetPriority() : null;
                     var (modifier, note) = ParseParentChildModifier(pedigree);
@@ -214,7 +214,7 @@ namespace Contacts
 
         private static void ImportPeople()
         {
-            foreach (GedcomTree.Individual individual in headerRecords.Values) {
+            foreach (GedcomTree.Individual individual in individualRecords.Values) {
                 var person = (Person)GetChildren(individual);
                 ((DataCollection)cachedRoot).PeopleCollection.Add(person);
             }
@@ -222,7 +222,7 @@ namespace Contacts
 
         private static void ImportTasks()
         {
-            foreach (GedcomTree.Task2 record in eventsByXref.Values) {
+            foreach (GedcomTree.Task2 record in taskRecords.Values) {
                 Task task = ConvertTask(record);
                 ((DataCollection)cachedRoot).TaskCollection.Add(task);
             }

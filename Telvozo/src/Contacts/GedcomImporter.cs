@@ -16,23 +16,23 @@ namespace Contacts
         private static readonly Dictionary<string, string> CodeToLabel;
         private static IEnumerable<string> ignoredTags;
         private static object cachedRoot;
-        private static readonly Dictionary<string, string> FieldNames;
-        private static readonly Dictionary<string, string> GroupNames;
-        private static readonly Dictionary<string, string> HintNames;
-        private static readonly Dictionary<string, string> CaptionNames;
-        private static readonly Dictionary<string, string> TitleNames;
+        private static readonly Dictionary<string, string> IndividualIds;
+        private static readonly Dictionary<string, string> SourceIds;
+        private static readonly Dictionary<string, string> RepositoryIds;
+        private static readonly Dictionary<string, string> FamilyIds;
+        private static readonly Dictionary<string, string> TaskIds;
         private static readonly Dictionary<string, List<string>> ValueListsByKey;
         private static readonly Dictionary<string, string> AliasNames;
         private static readonly Dictionary<string, List<GedcomTree.Link2>> ItemsByKey;
         private static object contactSource;
-        private static readonly Dictionary<string, GedcomTree.Individual> headerRecords;
-        private static readonly Dictionary<string, GedcomTree.Source2> familiesByKey;
-        private static readonly Dictionary<string, GedcomTree.Repository2> contacts;
-        private static readonly Dictionary<string, GedcomTree.MultimediaRecord> codeBuildersByKey;
-        private static readonly Dictionary<string, GedcomTree.Family2> entryBuildersByKey;
-        private static readonly Dictionary<string, GedcomTree.Annotation> memos;
-        private static readonly Dictionary<string, GedcomTree.Task2> eventsByXref;
-        private static readonly Dictionary<string, GedcomTree.Submitter> authorEntries;
+        private static readonly Dictionary<string, GedcomTree.Individual> individualRecords;
+        private static readonly Dictionary<string, GedcomTree.Source2> sourceRecords;
+        private static readonly Dictionary<string, GedcomTree.Repository2> repositoryRecords;
+        private static readonly Dictionary<string, GedcomTree.MultimediaRecord> multimediaRecords;
+        private static readonly Dictionary<string, GedcomTree.Family2> familyRecords;
+        private static readonly Dictionary<string, GedcomTree.Annotation> noteRecords;
+        private static readonly Dictionary<string, GedcomTree.Task2> taskRecords;
+        private static readonly Dictionary<string, GedcomTree.Submitter> submitterRecords;
         internal static object instance;
 
         public static bool ImportFile(object fileName, object mediaFolder, object target, object encoding, string parameter = "")
@@ -110,37 +110,37 @@ namespace Contacts
                 switch (entry.GetEntryValue())
                 {
                     case TagSchema.RecordKind.Header:
-                        ProcessFamilies();
+                        ProcessHeader();
                         break;
                     // The trailer ends the import at once, and any lines after it are not read.
                     case TagSchema.RecordKind.Trailer:
                         return;
                     case TagSchema.RecordKind.Individual:
-                        ProcessHeaders();
+                        ProcessIndividual();
                         break;
                     case TagSchema.RecordKind.Source:
-                        ProcessIndividuals();
+                        ProcessSource();
                         break;
                     case TagSchema.RecordKind.Repository:
-                        ProcessSources();
+                        ProcessRepository();
                         break;
                     case TagSchema.RecordKind.Multimedia:
-                        ReadFamilyRecord();
+                        ReadMultimediaRecord();
                         break;
                     case TagSchema.RecordKind.Family:
-                        ReadPersonRecord();
+                        ReadFamilyRecord();
                         break;
                     case TagSchema.RecordKind.Note:
-                        LoadMemos();
+                        ReadNoteRecord();
                         break;
                     case TagSchema.RecordKind.Submitter:
-                        ProcessNotes();
+                        ProcessSubmitter();
                         break;
                     case TagSchema.RecordKind.Task:
-                        ProcessRepositories();
+                        ProcessTask();
                         break;
                     case TagSchema.RecordKind.Submission:
-                        ProcessMultimedia();
+                        ProcessSubmission();
                         break;
                     // Record kinds with no handler are flushed and skipped rather than stopping
                     // the import.
@@ -252,9 +252,9 @@ namespace Contacts
 
             GedcomTree.Individual individual = new GedcomTree.Individual();
 
-            // The id is taken from headerRecords before any field is read, so even a record with
+            // The id is taken from individualRecords before any field is read, so even a record with
             // no recognised tags ends up stored under a key.
-            SetIndividualId(individual, GetUniqueKeyOrDefault<GedcomTree.Individual>(headerRecords));
+            SetIndividualId(individual, GetUniqueKeyOrDefault<GedcomTree.Individual>(individualRecords));
 
             while (IsImporting() && !IsEndOfFile())
             {
@@ -329,8 +329,8 @@ namespace Contacts
             }
 
             // The individual is stored under its id after the loop, so a later record with the
-            // same id replaces the earlier entry in headerRecords.
-            headerRecords[(string)GetIndividualId(individual)] = individual;
+            // same id replaces the earlier entry in individualRecords.
+            individualRecords[(string)GetIndividualId(individual)] = individual;
         }
     }
 }

@@ -15,7 +15,7 @@ namespace Contacts
             var src = new GedcomTree.Source2();
             // The key is checked against the same dictionary the finished record is written to at
             // the end of the method.
-            SetSourceId(src, GetUniqueKeyOrDefault<GedcomTree.Source2>(familiesByKey));
+            SetSourceId(src, GetUniqueKeyOrDefault<GedcomTree.Source2>(sourceRecords));
             while (IsImporting() && !IsEndOfFile())
             {
                 StopImport();
@@ -93,15 +93,15 @@ namespace Contacts
             }
             // The indexer assignment replaces any entry already stored under this key instead of
             // throwing, so a repeated key keeps the last record read.
-            familiesByKey[(string)GetSourceId(src)] = src;
+            sourceRecords[(string)GetSourceId(src)] = src;
         }
 
-        private static void ReadPersonRecord()
+        private static void ReadFamilyRecord()
         {
             var lev =
                 GetCurrentRecord().Level;
             var fam = new GedcomTree.Family2();
-            SetFamilyId(fam, GetUniqueKeyOrDefault<GedcomTree.Family2>(entryBuildersByKey));
+            SetFamilyId(fam, GetUniqueKeyOrDefault<GedcomTree.Family2>(familyRecords));
             while (IsImporting() && !IsEndOfFile())
             {
                 StopImport();
@@ -176,19 +176,19 @@ namespace Contacts
             }
             // Stored under fam.Id. A duplicate id overwrites the earlier family rather than
             // failing.
-            entryBuildersByKey[fam.Id] = fam;
+            familyRecords[fam.Id] = fam;
         }
 
-        private static void ReadFamilyRecord()
+        private static void ReadMultimediaRecord()
         {
             var lev =
                 GetCurrentRecord().Level;
             var obj = new GedcomTree.MultimediaRecord();
             // The file offset is taken before the key is assigned and before any sub-line is read.
             SetFileOffset(obj, GetFileSize());
-            // The key is checked against codeBuildersByKey, the dictionary this object is stored
+            // The key is checked against multimediaRecords, the dictionary this object is stored
             // in at the end.
-            SetFileId(obj, GetUniqueKeyOrDefault<GedcomTree.MultimediaRecord>(codeBuildersByKey));
+            SetFileId(obj, GetUniqueKeyOrDefault<GedcomTree.MultimediaRecord>(multimediaRecords));
             while (IsImporting() && !IsEndOfFile())
             {
                 StopImport();
@@ -272,7 +272,7 @@ namespace Contacts
             }
             // The key is cast to string for the dictionary. A repeated key replaces the earlier
             // object.
-            codeBuildersByKey[(string)GetFileId(obj)] = obj;
+            multimediaRecords[(string)GetFileId(obj)] = obj;
         }
     }
 }
