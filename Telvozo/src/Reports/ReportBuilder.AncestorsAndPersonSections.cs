@@ -164,7 +164,7 @@ internal partial class ReportBuilder
 		{
 			return null;
 		}
-		return (XElement)ForwardToArlo(story);
+		return (XElement)ToElement(story);
 	}
 
 	/// <summary>
@@ -208,7 +208,7 @@ internal partial class ReportBuilder
 			{
 				return null;
 			}
-			return (XElement)ForwardToArlo(text);
+			return (XElement)ToElement(text);
 		}
 		XElement xElement = CreateElement(StringTable.GetString(18218), "", false, Array.Empty<ReportAttribute>());
 		AddChildElement(xElement, GetFormattedText(a));

@@ -90,7 +90,7 @@ namespace Reports {
 
             // The file is saved next to the report only when the flag is absent; otherwise source
             // stays empty until the export step below.
-            if (!HasCmrtFlag(reportContext)) {
+            if (!CanExportNotes(reportContext)) {
                 SaveReportFile(path);
                 if (IsBlank(filter.ExpectedFileName)) {
                     return null;

@@ -58,7 +58,7 @@ namespace Reports
         /// Reads whether the web report model allows notes to be exported. The flag lives on the
         /// view model, not in settings.
         /// </summary>
-        internal static System.Boolean HasCmrtFlag(System.Object a) { return ((Model.WebReportViewModel)a).CanExportNotes(); }
+        internal static System.Boolean CanExportNotes(System.Object a) { return ((Model.WebReportViewModel)a).CanExportNotes(); }
         internal static System.Object GetFullName(System.Object a) { return ((System.IO.FileSystemInfo)a).FullName; }
         /// <summary>
         /// Replaces every occurrence, not just the first. For example, "a/b/c" with '/' to '\'
@@ -237,7 +237,7 @@ namespace Reports
         /// </summary>
         internal static Telvozo.MyFamilyTree.PeopleListColumnSort GetPeopleListColumnSort(System.Object a) { return ((Telvozo.MyFamilyTree.Properties.Settings)a).Reports_PeopleListColumnSortOrder; }
         internal static System.Boolean IsPeopleListSortDescending(System.Object a) { return ((Telvozo.MyFamilyTree.Properties.Settings)a).Reports_PeopleListSortDescending; }
-        internal static System.Object GetFamilyOfCub(System.Object a) { return ((FamilyTree.Persistence.FamilyTreeContext)a).Family; }
+        internal static System.Object GetContextFamily(System.Object a) { return ((FamilyTree.Persistence.FamilyTreeContext)a).Family; }
         /// <summary>
         /// Count is read through Collection&lt;Source&gt;. A list typed differently fails the cast
         /// even if it holds sources.
@@ -457,7 +457,7 @@ namespace Reports
         internal static System.Object GetPreviewResource() { return Telvozo.MyFamilyTreeLocalization.Properties.Resources.Reports_Preview; }
         internal static System.Object GetPropertiesResource() { return Telvozo.MyFamilyTreeLocalization.Properties.Resources.Reports_Properties; }
         internal static System.Object GetTagsResource() { return Telvozo.MyFamilyTreeLocalization.Properties.Resources.Reports_Tags; }
-        internal static System.Object GetCubName(System.Object a) { return ((FamilyTree.Persistence.FamilyTreeContext)a).GetFamilyView(); }
+        internal static System.Object GetFamilyView(System.Object a) { return ((FamilyTree.Persistence.FamilyTreeContext)a).GetFamilyView(); }
         internal static System.Object GetFileNameResource() { return Telvozo.MyFamilyTreeLocalization.Properties.Resources.Reports_FileName; }
         internal static System.Object GetPackagedFileProperties(System.Object a) { return ((Telvozo.MyFamilyTree.PackagedFile)a).Properties; }
         internal static System.Object GetPackagedPropertiesTitle(System.Object a) { return ((Telvozo.MyFamilyTree.PackagedFileProperties)a).Title; }

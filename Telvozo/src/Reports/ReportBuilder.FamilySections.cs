@@ -13,7 +13,7 @@ namespace Reports
 	{
 		private void SaveReportFile(string path)
 		{
-			if (IsReportEnabled(reportContext) || HasCmrtFlag(reportContext))
+			if (IsReportEnabled(reportContext) || CanExportNotes(reportContext))
 				return;
 
 			string fileName = Path.GetFileName(path);

@@ -89,7 +89,7 @@ namespace Reports
 			{
 				return null;
 			}
-			return (XElement)ForwardToArlo(story);
+			return (XElement)ToElement(story);
 		}
 
 		/// <summary>
@@ -178,7 +178,7 @@ namespace Reports
 		/// </summary>
 		internal XElement BuildNotesReport()
 		{
-			List<NoteReportViewModel> notes = ((FamilyLinks.FamilyDataQueries)GetCubName(GetDataInstance())).PersonNotesReport.ToList();
+			List<NoteReportViewModel> notes = ((FamilyLinks.FamilyDataQueries)GetFamilyView(GetDataInstance())).PersonNotesReport.ToList();
 			if (!notes.Any())
 			{
 				return null;

@@ -148,7 +148,7 @@ namespace Reports
 		/// <summary>
 		/// Passes the value on unchanged to ConvertToElement.
 		/// </summary>
-		internal static object ForwardToArlo(object value)
+		internal static object ToElement(object value)
 		{
 			return ConvertToElement(value);
 		}

@@ -121,22 +121,22 @@ namespace Reports {
                     object repositoryTitle;
                     // A repository id that finds nothing gives an empty title; the lookup runs a
                     // second time when it does find a match.
-                    if ((((Telvozo.MyFamilyTree.DataCollection)(GetFamilyOfCub(GetDataInstance()))).RepositoryCollection.Find(((string)(GetTaskRepositoryId(task))), null) == null)) {
+                    if ((((Telvozo.MyFamilyTree.DataCollection)(GetContextFamily(GetDataInstance()))).RepositoryCollection.Find(((string)(GetTaskRepositoryId(task))), null) == null)) {
                         repositoryTitle = string.Empty;
                     }
                     else {
-                        repositoryTitle = GetRepositoryTitle(((Telvozo.MyFamilyTree.DataCollection)(GetFamilyOfCub(GetDataInstance()))).RepositoryCollection.Find(((string)(GetTaskRepositoryId(task))), null));
+                        repositoryTitle = GetRepositoryTitle(((Telvozo.MyFamilyTree.DataCollection)(GetContextFamily(GetDataInstance()))).RepositoryCollection.Find(((string)(GetTaskRepositoryId(task))), null));
                     }
                     string repository = ((string)(repositoryTitle));
                     
                     object sourceTitle;
                     // Existence is tested against the context's family sources, but the title is
-                    // read from the collection reached through GetFamilyOfCub.
+                    // read from the collection reached through GetContextFamily.
                     if ((FamilyTree.Persistence.FamilyTreeContext.Instance.Family.SourceCollection.Find(((string)(GetTaskSourceId(task))), null) == null)) {
                         sourceTitle = string.Empty;
                     }
                     else {
-                        sourceTitle = GetSourceTitle(((Telvozo.MyFamilyTree.DataCollection)(GetFamilyOfCub(GetDataInstance()))).SourceCollection.Find(((string)(GetTaskSourceId(task))), null));
+                        sourceTitle = GetSourceTitle(((Telvozo.MyFamilyTree.DataCollection)(GetContextFamily(GetDataInstance()))).SourceCollection.Find(((string)(GetTaskSourceId(task))), null));
                     }
                     string source = ((string)(sourceTitle));
                     
