@@ -680,7 +680,7 @@ namespace FindReplace
             ((System.Collections.ObjectModel.Collection<FindReplaceItem>)a).Clear();
         }
 
-        internal static object GetCubInstance()
+        internal static object GetTreeContext()
         {
             return FamilyTreeContext.Instance;
         }

@@ -64,9 +64,9 @@ namespace FindReplace
             {
                 Process(file, ref findresults);
             }
-            // GetCubInstance() is cast to FamilyTreeContext and used in the same way as
+            // GetTreeContext() is cast to FamilyTreeContext and used in the same way as
             // FamilyTreeContext.Instance in the other loops.
-            foreach (Source source in ((FamilyTreeContext)GetCubInstance()).Sources)
+            foreach (Source source in ((FamilyTreeContext)GetTreeContext()).Sources)
             {
                 Process(source, ref findresults);
             }
@@ -74,13 +74,13 @@ namespace FindReplace
             {
                 Process(repository, ref findresults);
             }
-            foreach (Task task in ((FamilyTreeContext)GetCubInstance()).Tasks)
+            foreach (Task task in ((FamilyTreeContext)GetTreeContext()).Tasks)
             {
                 Process(task, ref findresults);
             }
             // The authors collection is reached through csjo and csjp on the context and cast to
             // Collection<Author>; the cast throws if those calls return some other type.
-            foreach (Author author in (Collection<Author>)GetAuthorCollection(GetFamily(GetCubInstance())))
+            foreach (Author author in (Collection<Author>)GetAuthorCollection(GetFamily(GetTreeContext())))
             {
                 Process(author, ref findresults);
             }
@@ -91,13 +91,13 @@ namespace FindReplace
             {
                 Process(relationship, ref findresults);
             }
-            foreach (SpouseLink relationship in ((FamilyTreeContext)GetCubInstance()).Relationships.OfType<SpouseLink>())
+            foreach (SpouseLink relationship in ((FamilyTreeContext)GetTreeContext()).Relationships.OfType<SpouseLink>())
             {
                 Process(relationship, ref findresults);
             }
             // The tree's own properties are a single object rather than a collection, so they get
             // one Process call, after every collection has been scanned.
-            Process((FamilyProperties)GetDataFamilyProperties(GetFamily(GetCubInstance())), ref findresults);
+            Process((FamilyProperties)GetDataFamilyProperties(GetFamily(GetTreeContext())), ref findresults);
         }
 
         /// <summary>
