@@ -1453,7 +1453,7 @@ namespace App.Archive {
             return ((System.Text.StringBuilder)(a)).Append(((string)(b)));
         }
         
-        internal static void InvokeCyyReset() {
+        internal static void ResetBootstrapper() {
             Startup.Bootstrapper.Reset();
         }
     }
