@@ -142,7 +142,7 @@ namespace App.Genealogy2
         /// <summary>
         /// Marks the name as set up; the import clears it while it fills the name's parts.
         /// </summary>
-        internal static void SetNameCxlb(object name, bool value)
+        internal static void SetNameIsInitialized(object name, bool value)
         {
             ((Name)name).IsInitialized = value;
         }

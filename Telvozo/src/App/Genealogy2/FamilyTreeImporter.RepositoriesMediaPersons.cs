@@ -151,14 +151,14 @@ namespace App.Genealogy2 {
                 Name name = new Name();
                 // The flag is cleared while the name parts are set and set again afterwards,
                 // bracketing the updates.
-                SetNameCxlb(name, false);
+                SetNameIsInitialized(name, false);
                 SetNameIsPrimary(name, true);
                 SetNameNames(name, GetName(GetPersonSlotX(individual), GetPersonSlotZ(individual), GetPersonSlotAb(individual)));
                 SetNameSuffix(name, LookupText(GetPersonSuffixCode(individual)));
                 name.Prefix = (string)LookupText(GetPersonPrefixCode(individual));
                 SetNameNickname(name, LookupText(GetPersonNicknameCode(individual)));
                 SetNameSurname(name, LookupText(GetPersonSurnameCode(individual)));
-                SetNameCxlb(name, true);
+                SetNameIsInitialized(name, true);
                 AddNameToCollection(GetPersonNames(person), name);
                 ApplyApsg(person, LookupText(GetPersonSlotD(individual)), NameType.Married, null);
                 ApplyApsg(person, LookupText(GetPersonSlotN(individual)), NameType.Aka, null);
