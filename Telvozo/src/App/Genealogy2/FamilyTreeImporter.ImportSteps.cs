@@ -106,12 +106,12 @@ namespace App.Genealogy2
             return BuildText(textId);
         }
 
-        internal static string CreateApsd(int textId)
+        internal static string BuildNoteText(int textId)
         {
             return BuildText(textId);
         }
 
-        internal static Note CreateApsb(int textId)
+        internal static Note BuildNote(int textId)
         {
             Note note = new Note();
             note.Text = BuildText(textId);
@@ -120,17 +120,17 @@ namespace App.Genealogy2
 
         internal static Note CreateNote(int textId)
         {
-            return CreateApsb(textId);
+            return BuildNote(textId);
         }
 
-        internal static FlatNote CreateApsc(int textId)
+        internal static FlatNote BuildFlatNote(int textId)
         {
             FlatNote note = new FlatNote();
             note.Text = BuildText(textId);
             return note;
         }
 
-        internal static string CreateApri(int part1, int part2, int part3, int part4)
+        internal static string BuildKey(int part1, int part2, int part3, int part4)
         {
             return FormatKey(part1, part2, part3, part4);
         }
@@ -138,7 +138,7 @@ namespace App.Genealogy2
         /// <summary>
         /// The temple of a temple code: its text passed through the translator.
         /// </summary>
-        internal static string CreateAprv(int code)
+        internal static string TranslateTemple(int code)
         {
             return (string)Localization2.TextMap.Translate(LookupText(code));
         }
@@ -160,7 +160,7 @@ namespace App.Genealogy2
             return text.Any(t => !string.IsNullOrWhiteSpace(t));
         }
 
-        internal static object CreateAprx(object date)
+        internal static object ConvertDateToObject(object date)
         {
             return ConvertDate(date);
         }
@@ -286,7 +286,7 @@ namespace App.Genealogy2
                 }
                 AttachMedia(record.Multimedia, citation);
                 citation.CustomReference = LookupText(record.Reference);
-                citation.Notes.Add(CreateApsb(record.Comments));
+                citation.Notes.Add(BuildNote(record.Comments));
                 citation.Date = ConvertDate(record.Date);
                 list.Add(citation);
                 citationId = record.GetSourceOrdinal();
@@ -318,7 +318,7 @@ namespace App.Genealogy2
                 if (fact.Tag == GetString(57828))
                 {
                     fact = new Fact { Tag = GetString(57828), ReligiousAffiliation = GetString(38654), IsPrimary = true };
-                    fact.Temple = CreateAprv(record.GetDateOrdinal());
+                    fact.Temple = TranslateTemple(record.GetDateOrdinal());
                 }
                 fact.FactDate = ConvertDate(record.Date);
                 fact.PlaceDetails.Description = place;
@@ -355,7 +355,7 @@ namespace App.Genealogy2
             }
         }
 
-        internal static void ApplyApsa(int mediaId, object target)
+        internal static void AttachMediaTo(int mediaId, object target)
         {
             AttachMedia(mediaId, target);
         }
@@ -363,7 +363,7 @@ namespace App.Genealogy2
         /// <summary>
         /// The address of a 1-based address record; any other number gives an empty address.
         /// </summary>
-        internal static Address CreateAprw(int index)
+        internal static Address BuildAddress(int index)
         {
             Address address = new Address();
             if (index > occupationRecords.Count || index < 1)
@@ -406,7 +406,7 @@ namespace App.Genealogy2
             ((Person)person).Names.Add(name);
         }
 
-        internal static void ApplyApsg(object person, object text, NameType nameType, object customName)
+        internal static void AddNameTo(object person, object text, NameType nameType, object customName)
         {
             AddName(person, text, nameType, customName);
         }
@@ -472,7 +472,7 @@ namespace App.Genealogy2
                     sealing.Tag = GetString(57978);
                     sealing.ReligiousAffiliation = GetString(38654);
                     sealing.FactDate = ConvertDate(family.GetMarriageAltDate());
-                    sealing.Temple = CreateAprv(family.GetMarriageNote());
+                    sealing.Temple = TranslateTemple(family.GetMarriageNote());
                     sealing.Citations.AddCitations(ConvertCitations(family.GetMarriageCitation()));
                     facts.Add(sealing);
                 }
@@ -523,7 +523,7 @@ namespace App.Genealogy2
                         childSealing.Tag = GetString(43582);
                         childSealing.ReligiousAffiliation = GetString(38654);
                         childSealing.FactDate = ConvertDate(childLink.GetLinkDate());
-                        childSealing.Temple = CreateAprv(childLink.GetLinkOrdinal());
+                        childSealing.Temple = TranslateTemple(childLink.GetLinkOrdinal());
                         childSealing.Citations.AddCitations(ConvertCitations(childLink.GetLinkFormat()));
                         facts.Add(childSealing);
                     }

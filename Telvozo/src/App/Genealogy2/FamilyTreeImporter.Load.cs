@@ -135,10 +135,10 @@ namespace App.Genealogy2
 				Telvozo.MyFamilyTree.Task message = new Telvozo.MyFamilyTree.Task();
 				SetTaskTitle(message, LookupText(GetTaskItem(rawTaskData)));
 				SetTaskOpenDate(message, ConvertDate(rawTaskData.Date));
-				message.ReviewDate = (Telvozo.MyFamilyTree.CustomDate)CreateAprx(rawTaskData.GetDueDate());
-				SetTaskClosedDate(message, CreateAprx(GetTaskDetails(rawTaskData)));
+				message.ReviewDate = (Telvozo.MyFamilyTree.CustomDate)ConvertDateToObject(rawTaskData.GetDueDate());
+				SetTaskClosedDate(message, ConvertDateToObject(GetTaskDetails(rawTaskData)));
 				SetTaskDescription(message, ConvertNote(GetTaskNote(rawTaskData)));
-				SetTaskResults(message, CreateApsd(GetTaskComment(rawTaskData)));
+				SetTaskResults(message, BuildNoteText(GetTaskComment(rawTaskData)));
 				SetTaskLocation(message, LookupText(rawTaskData.Location));
 
 				string uniqueId = (string)LookupText(GetTaskSlotI(rawTaskData));
@@ -222,7 +222,7 @@ namespace App.Genealogy2
 				SetSourceTitle(source, LookupText(GetSourceTitleCode(rawSourceData)));
 				SetSourcePublisher(source, LookupText(GetSourcePublisherCode(rawSourceData)));
 				source.Abbreviation = (string)LookupText(GetSourceShortTitle(rawSourceData));
-				SetSourceActualText(source, CreateApsc(GetSourceActualTextCode(rawSourceData)));
+				SetSourceActualText(source, BuildFlatNote(GetSourceActualTextCode(rawSourceData)));
 				((Telvozo.MyFamilyTree.NoteCollection)GetSourceNotes(source)).Add(CreateNote(GetSourceComments(rawSourceData)));
 
 				if (RepositoryIds.TryGetValue(GetSourceRepository(rawSourceData), out string repositoryReference))
@@ -233,7 +233,7 @@ namespace App.Genealogy2
 					source.Repositories.Add(repository);
 				}
 
-				ApplyApsa(GetSourceMultimedia(rawSourceData), source);
+				AttachMediaTo(GetSourceMultimedia(rawSourceData), source);
 				((Telvozo.MyFamilyTree.DataCollection)TreeData).SourceCollection.Add(source);
 			}
 		}

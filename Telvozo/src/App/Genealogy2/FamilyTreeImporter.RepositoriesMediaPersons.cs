@@ -37,7 +37,7 @@ namespace App.Genealogy2 {
                     LookupText(record.GetOrdinal()),
                     (string)LookupText(GetRepositorySlotK(record))});
                 SetAddressPhone(GetRepositoryAddress(repository), LookupText(record.Phone));
-                AddNoteToCollection(repository.Notes, CreateApsb(record.Note));
+                AddNoteToCollection(repository.Notes, BuildNote(record.Note));
                 ((DataCollection)TreeData).RepositoryCollection.Add(repository);
             }
         }
@@ -160,8 +160,8 @@ namespace App.Genealogy2 {
                 SetNameSurname(name, LookupText(GetPersonSurnameCode(individual)));
                 SetNameIsInitialized(name, true);
                 AddNameToCollection(GetPersonNames(person), name);
-                ApplyApsg(person, LookupText(GetPersonSlotD(individual)), NameType.Married, null);
-                ApplyApsg(person, LookupText(GetPersonSlotN(individual)), NameType.Aka, null);
+                AddNameTo(person, LookupText(GetPersonSlotD(individual)), NameType.Married, null);
+                AddNameTo(person, LookupText(GetPersonSlotN(individual)), NameType.Aka, null);
                 AddName(person, LookupText(GetPersonSlotR(individual)), NameType.Custom, GetString(45090));
                 // The last-saved value comes from the source record's modified date rather than
                 // the import time.
@@ -180,14 +180,14 @@ namespace App.Genealogy2 {
                 // Place strings are built up front because each is used twice: once to decide
                 // whether an event exists and once as the fact's place.
                 string birthPlace = FormatKey(GetPersonSlotEp(individual), GetPersonSlotEr(individual), GetPersonSlotEt(individual), GetPersonSlotEv(individual));
-                string deathPlace = (string)CreateApri(GetPersonSlotFj(individual), GetPersonSlotFl(individual), individual.GetDeathNote(), individual.GetDeathCitation());
+                string deathPlace = (string)BuildKey(GetPersonSlotFj(individual), GetPersonSlotFl(individual), individual.GetDeathNote(), individual.GetDeathCitation());
                 string eventPlace = FormatKey(individual.GetBirthCount(), individual.GetDeathOrdinal(), GetPersonSlotFd(individual), GetPersonSlotFf(individual));
-                string otherPlace = (string)CreateApri(GetPersonSlotFt(individual), GetPersonSlotFv(individual), GetPersonSlotFx(individual), individual.GetDeathIsTextAlt());
+                string otherPlace = (string)BuildKey(GetPersonSlotFt(individual), GetPersonSlotFv(individual), GetPersonSlotFx(individual), individual.GetDeathIsTextAlt());
                 string firstTemple = LookupText(GetPersonSlotHh(individual));
                 string secondTemple = (string)LookupText(individual.GetSurnameNote());
                 string cause = (string)LookupText(GetPersonSlotGf(individual));
 
-                ((Fact)GetPersonBirth(person)).FactDate = (CustomDate)CreateAprx(GetPersonBirthDate(individual));
+                ((Fact)GetPersonBirth(person)).FactDate = (CustomDate)ConvertDateToObject(GetPersonBirthDate(individual));
                 SetPlaceDescription(person.Birth.PlaceDetails, birthPlace);
                 ((CitationCollection)GetFactCitations(GetPersonBirth(person))).AddCitations(ConvertCitations(individual.GetSurnameFormat()));
                 // Birth and death are always filled in, even when empty, because they are the
@@ -233,7 +233,7 @@ namespace App.Genealogy2 {
                         // Validation runs only when the tag and type come from a title record.
                         DistanceCalculators.FactValidator.Validate(eventFact, true);
                     }
-                    eventFact.FactDate = (CustomDate)CreateAprx(GetPersonSlotEx(individual));
+                    eventFact.FactDate = (CustomDate)ConvertDateToObject(GetPersonSlotEx(individual));
                     SetPlaceDescription(eventFact.PlaceDetails, eventPlace);
                     ((CitationCollection)GetFactCitations(eventFact)).AddCitations(ConvertCitations(GetPersonSlotHt(individual)));
                     ((Collection<Fact>)GetPersonFacts(person)).Add(eventFact);
@@ -248,7 +248,7 @@ namespace App.Genealogy2 {
                     Fact otherFact = new Fact();
                     otherFact.Tag = (string)GetString(39608);
                     otherFact.IsPrimary = true;
-                    SetFactDate(otherFact, CreateAprx(GetPersonSlotFr(individual)));
+                    SetFactDate(otherFact, ConvertDateToObject(GetPersonSlotFr(individual)));
                     SetPlaceDescription(GetFactPlaceDetails(otherFact), otherPlace);
                     ((CitationCollection)GetFactCitations(otherFact)).AddCitations(ConvertCitations(GetPersonSlotHx(individual)));
                     person.Facts.Add(otherFact);
@@ -264,7 +264,7 @@ namespace App.Genealogy2 {
                     SetFactReligiousAffiliation(secondTempleFact, GetString(38654));
                     SetFactIsPrimary(secondTempleFact, true);
                     SetFactDate(secondTempleFact, ConvertDate(individual.GetSurnameAltDate()));
-                    SetFactTemple(secondTempleFact, CreateAprv(individual.GetSurnameNote()));
+                    SetFactTemple(secondTempleFact, TranslateTemple(individual.GetSurnameNote()));
                     ((CitationCollection)GetFactCitations(secondTempleFact)).AddCitations(ConvertCitations(GetPersonSlotIb(individual)));
                     ((Collection<Fact>)GetPersonFacts(person)).Add(secondTempleFact);
                 }
@@ -277,8 +277,8 @@ namespace App.Genealogy2 {
                     SetFactTag(firstTempleFact, GetString(57816));
                     SetFactReligiousAffiliation(firstTempleFact, Localization3.StringTable.GetString(38654));
                     firstTempleFact.IsPrimary = true;
-                    SetFactDate(firstTempleFact, CreateAprx(GetPersonSlotHf(individual)));
-                    firstTempleFact.Temple = (string)CreateAprv(GetPersonSlotHh(individual));
+                    SetFactDate(firstTempleFact, ConvertDateToObject(GetPersonSlotHf(individual)));
+                    firstTempleFact.Temple = (string)TranslateTemple(GetPersonSlotHh(individual));
                     ((CitationCollection)GetFactCitations(firstTempleFact)).AddCitations(ConvertCitations(individual.GetSurnameSource()));
                     ((Collection<Fact>)GetPersonFacts(person)).Add(firstTempleFact);
                 }
@@ -287,11 +287,11 @@ namespace App.Genealogy2 {
                 // above, so the fixed ones come first in the person's facts.
                 IEnumerable<Fact> events = ConvertEvents(GetPersonEvent(individual), false);
                 CollectionUtilities.CollectionExtensions.AddRange<Fact>((ICollection<Fact>)GetPersonFacts(person), events);
-                ((FlatNote)GetStoryImport(GetPersonStory(person))).Text = (string)GetFlatNoteText(CreateApsb(GetPersonNote(individual)));
+                ((FlatNote)GetStoryImport(GetPersonStory(person))).Text = (string)GetFlatNoteText(BuildNote(GetPersonNote(individual)));
                 SetFlatNoteFormat(((Story)GetPersonStory(person)).Import, GetString(14472));
                 AttachMedia(GetPersonMultimedia(individual), person);
 
-                Address address = (Address)CreateAprw(individual.GetEventOrdinal());
+                Address address = (Address)BuildAddress(individual.GetEventOrdinal());
                 // An address fact is added only when the converted address has content.
                 if (!IsAddressEmpty(address))
                 {
