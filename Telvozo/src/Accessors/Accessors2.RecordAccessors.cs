@@ -276,7 +276,7 @@ namespace Accessors
             ((Dictionary<int, FamilyTreeRoot.Name>) a).Clear();
         }
 
-        internal static void ClearBovList(object a)
+        internal static void ClearEventParticipantList(object a)
         {
             ((List<FamilyTreeRoot.EventParticipant>) a).Clear();
         }
@@ -301,12 +301,12 @@ namespace Accessors
             ((Dictionary<int, FamilyTreeRoot.Repository>) a).Clear();
         }
 
-        internal static void ClearBpaList(object a)
+        internal static void ClearRepositoryLinkList(object a)
         {
             ((List<FamilyTreeRoot.SourceRepositoryLink>) a).Clear();
         }
 
-        internal static void ClearBowList(object a)
+        internal static void ClearTableLockList(object a)
         {
             ((List<FamilyTreeRoot.TableLock>) a).Clear();
         }
@@ -316,7 +316,7 @@ namespace Accessors
             ((Dictionary<int, FamilyTreeRoot.Multimedia>) a).Clear();
         }
 
-        internal static void ClearBoxList(object a)
+        internal static void ClearResearchTaskList(object a)
         {
             ((List<FamilyTreeRoot.ResearchTask>) a).Clear();
         }
