@@ -115,8 +115,7 @@ namespace Calendar
 
 		internal virtual System.Int32 GetCycleYear(Telvozo.MyFamilyTree.CalendarDate date)
 		{
-			var cycleYear = (Int32)Numerics.MathHelper.ReverseModulo((Double)date.Year, 60);
-			return cycleYear;
+			return (Int32)Numerics.MathHelper.ReverseModulo(date.Year, 60);
 		}
 
 		internal static int ComputeStem(int value)
@@ -126,8 +125,7 @@ namespace Calendar
 
 		internal static int ComputeBranch(int value)
 		{
-			var branch = (Int32)Numerics.MathHelper.ReverseModulo(value, 12);
-			return branch;
+			return (Int32)Numerics.MathHelper.ReverseModulo(value, 12);
 		}
 
 		internal String FormatStemBranch(Double year, Int32 era)
@@ -167,8 +165,7 @@ namespace Calendar
 			var date = new Telvozo.MyFamilyTree.CalendarDate(labelYear, 1, 1);
 			var yearText = ((CalendarConversion2.CalendarConverter)referenceCalendar).FormatYear(date, Localization3.StringTable.cwao(83488), DateDisplay.DateFormatting2.LeapMode.Short);
 			var eraText = ((CalendarConversion2.CalendarConverter)referenceCalendar).FormatEra(date, DateDisplay.DateFormatting2.LeapMode.Long);
-			var label = String.Format(CultureInfo.CurrentCulture, Localization3.StringTable.cwao(83472), yearText, eraText);
-			return label;
+			return String.Format(CultureInfo.CurrentCulture, Localization3.StringTable.cwao(83472), yearText, eraText);
 		}
 
 		internal static ushort[] ConvertBytesToUshorts(Object data)

@@ -63,8 +63,7 @@ namespace Estimation {
         // True means birth year plus offset falls after the cutoff year, i.e. the person is still
         // within life expectancy. Example: with a life expectancy of 100 in 2024 the cutoff is
         // 1924, so someone born in 1930 gives true and someone born in 1920 gives false.
-        bool result = year + yearOffset > earliestYear;
-        return result;
+        return year + yearOffset > earliestYear;
       }
       // No recorded birth date yields null, not false, so callers can tell "unknown" apart from
       // "beyond".

@@ -166,8 +166,7 @@ namespace App.Genealogy2
 					}
 				}
 				FamilyTreeImporter.ImportAll();
-				bool result2 = true;
-				return result2;
+				return true;
 			}
 			catch (Exception e)
 			{
@@ -180,8 +179,7 @@ namespace App.Genealogy2
 					((Telvozo.MyFamilyTree.DataCollection)obj).Reset();
 				}
 				FamilyTreeImporter.TreeData = null;
-				bool result = false;
-				return result;
+				return false;
 			}
 			finally
 			{

@@ -365,8 +365,7 @@ namespace Calendars.Hebrew
             // given day.
             int month = (int)MathHelper.Min((double)firstMonth, (double m) => a <= this.ToJulianDay(new CalendarDate(year, (int)m, this.GetDaysInHebrewMonth(year, (int)m), null, null, null)));
             int day = (int)(a - this.ToJulianDay(new CalendarDate(year, month, 1, null, null, null)) + 1.0);
-            CalendarDate result = new CalendarDate(year, month, day, null, null, null);
-            return result;
+            return new CalendarDate(year, month, day, null, null, null);
         }
 
         internal override CalendarDate CreateDate(int a, int b)
