@@ -365,7 +365,7 @@ namespace FileIo
             qc.NativeMethods.VolumeInfoRecord info = default;
             if (IsNotNullPointer(qc.NativeMethods.SHGetFileInfo((string)path, qc.NativeMethods.OpenMode.Normal, out info, (uint)GetMarshalSize(ResolveTypeFromHandle(typeof(qc.NativeMethods.VolumeInfoRecord).TypeHandle)), 1040u), IntPtr.Zero))
             {
-                return info.cfsz;
+                return info.TypeName;
             }
             return null;
         }

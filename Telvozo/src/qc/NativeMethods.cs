@@ -158,7 +158,7 @@ namespace qc
         }
 
         /// <summary>
-        /// SHFILEINFO; cfsz is the file type name.
+        /// SHFILEINFO; TypeName is the file type name.
         /// </summary>
         [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Unicode)]
         internal struct VolumeInfoRecord
@@ -169,7 +169,7 @@ namespace qc
             [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 260)]
             public string DisplayName;
             [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 80)]
-            public string cfsz;
+            public string TypeName;
         }
 
         [DllImport("user32.dll", SetLastError = true)]

@@ -415,7 +415,7 @@ namespace Telvozo.MyFamilyTree
       // Returns null when the shell call gives back a zero handle.
       if (IntPtr.Zero != qc.NativeMethods.SHGetFileInfo(filePath, qc.NativeMethods.OpenMode.Normal, out fileInfo, (uint)Marshal.SizeOf(typeof(qc.NativeMethods.VolumeInfoRecord)), 1040u))
       {
-        return fileInfo.cfsz;
+        return fileInfo.TypeName;
       }
       return null;
     }
