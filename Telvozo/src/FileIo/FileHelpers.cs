@@ -362,8 +362,8 @@ namespace FileIo
 
         internal static string GetFileSystemName(object path)
         {
-            qc.NativeMethods.VolumeInfoRecord info = default;
-            if (IsNotNullPointer(qc.NativeMethods.SHGetFileInfo((string)path, qc.NativeMethods.OpenMode.Normal, out info, (uint)GetMarshalSize(ResolveTypeFromHandle(typeof(qc.NativeMethods.VolumeInfoRecord).TypeHandle)), 1040u), IntPtr.Zero))
+            qc.NativeMethods.SHFILEINFO info = default;
+            if (IsNotNullPointer(qc.NativeMethods.SHGetFileInfo((string)path, qc.NativeMethods.OpenMode.Normal, out info, (uint)GetMarshalSize(ResolveTypeFromHandle(typeof(qc.NativeMethods.SHFILEINFO).TypeHandle)), 1040u), IntPtr.Zero))
             {
                 return info.TypeName;
             }

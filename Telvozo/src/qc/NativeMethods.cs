@@ -144,7 +144,7 @@ namespace qc
         /// MONITORINFO.
         /// </summary>
         [StructLayout(LayoutKind.Sequential)]
-        internal struct WindowInfo
+        internal struct MONITORINFO
         {
             public int Size;
             public RectangleInt Monitor;
@@ -153,7 +153,7 @@ namespace qc
 
             internal void Initialize()
             {
-                Size = Marshal.SizeOf(typeof(WindowInfo));
+                Size = Marshal.SizeOf(typeof(MONITORINFO));
             }
         }
 
@@ -161,7 +161,7 @@ namespace qc
         /// SHFILEINFO; TypeName is the file type name.
         /// </summary>
         [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Unicode)]
-        internal struct VolumeInfoRecord
+        internal struct SHFILEINFO
         {
             public IntPtr Icon;
             public int IconIndex;
@@ -185,7 +185,7 @@ namespace qc
         internal static extern int SHGetKnownFolderPath([MarshalAs(UnmanagedType.LPStruct)] Guid rfid, uint dwFlags, IntPtr hToken, out IntPtr ppszPath);
 
         [DllImport("user32.dll", CharSet = CharSet.Auto)]
-        internal static extern bool GetMonitorInfo(HandleRef hMonitor, ref WindowInfo info);
+        internal static extern bool GetMonitorInfo(HandleRef hMonitor, ref MONITORINFO info);
 
         [DllImport("kernel32.dll", CharSet = CharSet.Unicode)]
         internal static extern int GetCurrentPackageFamilyName(ref int length, ref StringBuilder packageFamilyName);
@@ -197,7 +197,7 @@ namespace qc
         internal static extern int GetACP();
 
         [DllImport("shell32.dll", CharSet = CharSet.Unicode, EntryPoint = "SHGetFileInfoW")]
-        internal static extern IntPtr SHGetFileInfo(string path, OpenMode attributes, out VolumeInfoRecord info, uint size, uint flags);
+        internal static extern IntPtr SHGetFileInfo(string path, OpenMode attributes, out SHFILEINFO info, uint size, uint flags);
 
         [DllImport("advapi32.dll", SetLastError = true)]
         internal static extern bool OpenProcessToken(IntPtr processHandle, uint desiredAccess, out IntPtr tokenHandle);

@@ -62,7 +62,7 @@ namespace App.WindowHelpers
 			// Falls back to the nearest monitor, so a window lying off every screen still gets a
 			// rectangle.
 			IntPtr intPtr = NativeMethods.MonitorFromWindow(new HandleRef(IntPtr.Zero, a), NativeMethods.MonitorFlags.DefaultToNearest);
-			NativeMethods.WindowInfo info = default(NativeMethods.WindowInfo);
+			NativeMethods.MONITORINFO info = default(NativeMethods.MONITORINFO);
 			info.Initialize();
 			NativeMethods.GetMonitorInfo(new HandleRef(null, intPtr), ref info);
 			return new Rect((double)info.Monitor.Left, (double)info.Monitor.Top, (double)WindowExtensions.Larger(info.Monitor.Width, 50), (double)WindowExtensions.Larger(info.Monitor.Height, 50));

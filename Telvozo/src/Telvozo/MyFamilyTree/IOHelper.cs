@@ -411,9 +411,9 @@ namespace Telvozo.MyFamilyTree
     /// <returns>type description, or null if it could not be determined</returns>
     internal static string GetFileTypeName(string filePath)
     {
-      qc.NativeMethods.VolumeInfoRecord fileInfo;
+      qc.NativeMethods.SHFILEINFO fileInfo;
       // Returns null when the shell call gives back a zero handle.
-      if (IntPtr.Zero != qc.NativeMethods.SHGetFileInfo(filePath, qc.NativeMethods.OpenMode.Normal, out fileInfo, (uint)Marshal.SizeOf(typeof(qc.NativeMethods.VolumeInfoRecord)), 1040u))
+      if (IntPtr.Zero != qc.NativeMethods.SHGetFileInfo(filePath, qc.NativeMethods.OpenMode.Normal, out fileInfo, (uint)Marshal.SizeOf(typeof(qc.NativeMethods.SHFILEINFO)), 1040u))
       {
         return fileInfo.TypeName;
       }

@@ -75,7 +75,7 @@ namespace Telvozo.MyFamilyTree
         private static Rectangle GetMonitorRectangle(IntPtr handle)
         {
             IntPtr hmonitor;
-            qc.NativeMethods.WindowInfo monitorInfo;
+            qc.NativeMethods.MONITORINFO monitorInfo;
 
             // MONITOR_DEFAULTTONULL = 0x00000000
             // MONITOR_DEFAULTTOPRIMARY = 0x00000001
@@ -83,7 +83,7 @@ namespace Telvozo.MyFamilyTree
 
             hmonitor = qc.NativeMethods.MonitorFromWindow(new System.Runtime.InteropServices.HandleRef(null, handle), qc.NativeMethods.MonitorFlags.DefaultToNearest);
 
-            monitorInfo = new qc.NativeMethods.WindowInfo();
+            monitorInfo = new qc.NativeMethods.MONITORINFO();
             // Initialize is called before the native query, which reads the structure's size
             // field.
             monitorInfo.Initialize();
