@@ -19,7 +19,7 @@ internal class FactMerger
   /// </summary>
   internal static void AddSplitFacts(List<Fact> facts, Fact fact)
   {
-    Dictionary<string, string> details = ConfigReader.ccew(fact.Details, StringTable.cwao(41302));
+    Dictionary<string, string> details = ConfigReader.SplitKeyValueLines(fact.Details, StringTable.cwao(41302));
     if (details == null)
     {
       facts.Add(fact);

@@ -39,7 +39,7 @@ namespace FamilyTreeImport2
 
 				using (StreamReader reader = new StreamReader((string)path, Encoding.UTF8))
 				{
-					GaiaLib.Model.FamilyTreeProject project = pb.ConfigReader.ccep<GaiaLib.Model.FamilyTreeProject>(reader);
+					GaiaLib.Model.FamilyTreeProject project = pb.ConfigReader.DeserializeXml<GaiaLib.Model.FamilyTreeProject>(reader);
 
 					foreach (GaiaLib.Model.FamilyTree tree in project.FamilyTrees)
 					{

@@ -13,7 +13,7 @@ namespace FamilyTreeImport3
         /// </summary>
         static private void LoadAuthors()
         {
-            var values = pb.ConfigReader.ccew((string)GetDataRec(System.Linq.Enumerable.FirstOrDefault(dataRecords.Values, DelegateCache.Instance.HasFactFlagLoop)), Localization3.StringTable.cwao(152858));
+            var values = pb.ConfigReader.SplitKeyValueLines((string)GetDataRec(System.Linq.Enumerable.FirstOrDefault(dataRecords.Values, DelegateCache.Instance.HasFactFlagLoop)), Localization3.StringTable.cwao(152858));
             var personKey = GetValueOrEmpty(values, LookupString(152892));
             var authorName = GetValueOrEmpty(values, LookupString(152916));
             var addressPart1 = GetValueOrEmpty(values, LookupString(152944));

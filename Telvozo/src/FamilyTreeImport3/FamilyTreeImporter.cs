@@ -263,7 +263,7 @@ namespace FamilyTreeImport3
 
       // Reads its settings from the data record whose ejb matches DataContext.eyc.avcu, so
       // dataRecords must already be loaded when this runs.
-      Dictionary<string, string> settings = pb.ConfigReader.ccew(
+      Dictionary<string, string> settings = pb.ConfigReader.SplitKeyValueLines(
         dataRecords.Values.FirstOrDefault(x => x.RecId == (long)DataContext.eyc.avcu).DataRec,
         StringTable.cwao(152858));
 

@@ -60,7 +60,7 @@ namespace OnThisDayData
                 // A missing file is not an error; the list simply stays empty.
                 if (FileExists(filePath))
                     using (TextReader textReader = new StreamReader(filePath, (Encoding)GetUtf8Encoding()))
-                        CollectionExtensions.ReplaceAll<OnThisDayEvent>(Events, ConfigReader.ccep<ObservableCollection<OnThisDayEvent>>(textReader));
+                        CollectionExtensions.ReplaceAll<OnThisDayEvent>(Events, ConfigReader.DeserializeXml<ObservableCollection<OnThisDayEvent>>(textReader));
             }
             catch (Exception x)
             {

@@ -390,7 +390,7 @@ namespace PackagedFileHelpers
                 {
                     using (var reader = new StreamReader(propertiesPath, Encoding.UTF8))
                     {
-                        var loaded = pb.ConfigReader.ccep<PackagedFileProperties>(reader);
+                        var loaded = pb.ConfigReader.DeserializeXml<PackagedFileProperties>(reader);
                         if (loaded != null)
                         {
                             packagedFile.Properties = loaded;

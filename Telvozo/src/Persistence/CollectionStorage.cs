@@ -156,7 +156,7 @@ namespace Persistence
             // GetFileState has found it.
             using (var stream = new FileStream(Path.Combine(filePath, readingSerializationKey), FileMode.Open, FileAccess.Read))
             {
-                return ConfigReader.ccem<DataCollection>(stream, serializer);
+                return ConfigReader.DeserializeXml<DataCollection>(stream, serializer);
             }
         }
 

@@ -68,7 +68,7 @@ namespace PipeServing
                         // Holds the lock while the message is read and the handlers run, so no two
                         // messages are handled at the same time.
                         Monitor.Enter(syncRoot, ref lockTaken);
-                        var message = ConfigReader.ccel<T0>(pipeServer);
+                        var message = ConfigReader.DeserializeXml<T0>(pipeServer);
                         // Copies the delegate first, so a handler removed on another thread cannot
                         // leave a null delegate between the check and the call.
                         var handler = MessageReceived;

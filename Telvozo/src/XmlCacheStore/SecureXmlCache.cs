@@ -81,7 +81,7 @@ internal sealed class SecureXmlCache<T> : IDisposable
                     // encrypts.
                     using (var deflateStream = new DeflateStream(cryptoStream, CompressionMode.Decompress))
                     {
-                        return ConfigReader.ccem<T>(deflateStream, serializer);
+                        return ConfigReader.DeserializeXml<T>(deflateStream, serializer);
                     }
                 }
             }
@@ -141,7 +141,7 @@ internal sealed class SecureXmlCache<T> : IDisposable
                 // leaveOpen is false, so disposing the deflate stream also closes the crypto
                 // stream and the file stream beneath it.
                 deflateStream = new DeflateStream(cryptoStream, CompressionMode.Compress, false);
-                ConfigReader.cces<T>(deflateStream, unSecureStreamDelegate, serializer);
+                ConfigReader.SerializeXml<T>(deflateStream, unSecureStreamDelegate, serializer);
             }
             finally
             {

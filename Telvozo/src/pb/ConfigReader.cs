@@ -11,27 +11,27 @@ namespace pb
     /// </summary>
     internal static class ConfigReader
     {
-        internal static T ccep<T>(TextReader reader)
+        internal static T DeserializeXml<T>(TextReader reader)
         {
             return (T)new XmlSerializer(typeof(T)).Deserialize(reader);
         }
 
         internal static T Deserialize<T>(TextReader reader)
         {
-            return ccep<T>(reader);
+            return DeserializeXml<T>(reader);
         }
 
-        internal static T ccel<T>(Stream stream)
+        internal static T DeserializeXml<T>(Stream stream)
         {
-            return ccem<T>(stream, new XmlSerializer(typeof(T)));
+            return DeserializeXml<T>(stream, new XmlSerializer(typeof(T)));
         }
 
-        internal static T ccem<T>(Stream stream, XmlSerializer serializer)
+        internal static T DeserializeXml<T>(Stream stream, XmlSerializer serializer)
         {
             return (T)serializer.Deserialize(stream);
         }
 
-        internal static void cces<T>(Stream stream, T value, XmlSerializer serializer)
+        internal static void SerializeXml<T>(Stream stream, T value, XmlSerializer serializer)
         {
             serializer.Serialize(stream, value);
         }
@@ -55,7 +55,7 @@ namespace pb
         /// Lines without the separator are skipped; a later key replaces an earlier one. Gives
         /// null for null or empty text.
         /// </summary>
-        internal static Dictionary<string, string> ccew(string text, string separator)
+        internal static Dictionary<string, string> SplitKeyValueLines(string text, string separator)
         {
             if (string.IsNullOrEmpty(text))
                 return null;

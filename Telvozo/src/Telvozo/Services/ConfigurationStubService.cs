@@ -8,12 +8,12 @@ namespace Telvozo.Services
     /// </summary>
     internal static class ConfigurationStubService
     {
-        internal static T InterruptEvent<T>(TextReader reader) => pb.ConfigReader.ccep<T>(reader);
+        internal static T InterruptEvent<T>(TextReader reader) => pb.ConfigReader.DeserializeXml<T>(reader);
 
-        internal static T CalculateEvent<T>(Stream stream) => pb.ConfigReader.ccel<T>(stream);
+        internal static T CalculateEvent<T>(Stream stream) => pb.ConfigReader.DeserializeXml<T>(stream);
 
-        internal static T CollectEvent<T>(Stream stream, XmlSerializer serializer) => pb.ConfigReader.ccem<T>(stream, serializer);
+        internal static T CollectEvent<T>(Stream stream, XmlSerializer serializer) => pb.ConfigReader.DeserializeXml<T>(stream, serializer);
 
-        internal static void UpdateEvent<T>(Stream stream, T value, XmlSerializer serializer) => pb.ConfigReader.cces<T>(stream, value, serializer);
+        internal static void UpdateEvent<T>(Stream stream, T value, XmlSerializer serializer) => pb.ConfigReader.SerializeXml<T>(stream, value, serializer);
     }
 }
