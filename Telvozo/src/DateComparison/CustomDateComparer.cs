@@ -188,7 +188,7 @@ namespace DateComparison
 		/// </summary>
 		private static OrdinalStringComparer GetStringComparer()
 		{
-			return (OrdinalStringComparer)StringComparers.xww();
+			return (OrdinalStringComparer)StringComparers.GetOrdinal();
 		}
 	}
 }

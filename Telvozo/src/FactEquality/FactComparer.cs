@@ -25,7 +25,7 @@ namespace FactEquality
             if (!IsIdEqual(x, y))
                 return false;
 
-            var strings = StringComparers.xww();
+            var strings = StringComparers.GetOrdinal();
             if (!strings.Equals(x.Tag, y.Tag) || !strings.Equals(x.TagType, y.TagType))
                 return false;
 
@@ -94,7 +94,7 @@ namespace FactEquality
         /// </summary>
         public override int GetHashCode(Fact x)
         {
-            var strings = StringComparers.xww();
+            var strings = StringComparers.GetOrdinal();
             int hash = GetIdHashCode(x);
             // IsFamily and IsLdsFact are left out of the hash; they only choose which members are
             // added.

@@ -15,7 +15,7 @@ namespace NameComparison
          }
 
          // Each part is compared ordinally, so case and culture differences make names unequal.
-         OrdinalStringComparer comparer = StringComparers.xww();
+         OrdinalStringComparer comparer = StringComparers.GetOrdinal();
 
          return comparer.Equals(a.Names, b.Names)
             && comparer.Equals(a.Prefix, b.Prefix)
@@ -26,7 +26,7 @@ namespace NameComparison
 
       public int GetHashCode(Name a)
       {
-         OrdinalStringComparer comparer = StringComparers.xww();
+         OrdinalStringComparer comparer = StringComparers.GetOrdinal();
 
          // The hash uses the same five parts and the same comparer as Equals, so equal names
          // always hash alike.

@@ -18,7 +18,7 @@ namespace PlaceEquality
             if (x == null || y == null)
                 return false;
 
-            var strings = StringComparers.xww();
+            var strings = StringComparers.GetOrdinal();
             return strings.Equals(x.Description, y.Description)
                 && strings.Equals(x.Latitude, y.Latitude)
                 && strings.Equals(x.Longitude, y.Longitude)
@@ -35,7 +35,7 @@ namespace PlaceEquality
         /// </summary>
         public int GetHashCode(Place x)
         {
-            var strings = StringComparers.xww();
+            var strings = StringComparers.GetOrdinal();
             int hash = Fnv1aHasher.Offset;
             Fnv1aHasher.Combine(ref hash, strings.GetHashCode(x.Description));
             Fnv1aHasher.Combine(ref hash, strings.GetHashCode(x.Latitude));

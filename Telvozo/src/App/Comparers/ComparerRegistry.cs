@@ -420,11 +420,11 @@ namespace App.Comparers
 
         /// <summary>
         /// Returns object, so callers must cast the result. Each call makes a fresh call to
-        /// StringComparers.xww.
+        /// StringComparers.GetOrdinal.
         /// </summary>
         internal static object GetStringComparer()
         {
-            return StringComparers.xww();
+            return StringComparers.GetOrdinal();
         }
 
         /// <summary>

@@ -18,12 +18,12 @@ namespace App.Comparison
             else if (b == null)
                 return false;
             else
-                return StringComparers.xww().Equals(a.Copyright, b.Copyright)
-                    && StringComparers.xww().Equals(a.Title, b.Title)
-                    && StringComparers.xww().Equals(a.Language, b.Language)
+                return StringComparers.GetOrdinal().Equals(a.Copyright, b.Copyright)
+                    && StringComparers.GetOrdinal().Equals(a.Title, b.Title)
+                    && StringComparers.GetOrdinal().Equals(a.Language, b.Language)
                     && ComparerRegistry.GetDateComparer().Equals(a.Comment, b.Comment)
-                    && StringComparers.xww().Equals(a.PlaceFormat, b.PlaceFormat)
-                    && StringComparers.xww().Equals(a.HomePersonId, b.HomePersonId);
+                    && StringComparers.GetOrdinal().Equals(a.PlaceFormat, b.PlaceFormat)
+                    && StringComparers.GetOrdinal().Equals(a.HomePersonId, b.HomePersonId);
         }
 
         /// <summary>
@@ -35,12 +35,12 @@ namespace App.Comparison
             // Each field's hash is folded in turn onto the FNV-1a offset basis, so the result
             // depends on field order as well as value.
             Offset = Fnv1aHasher.Offset;
-            Fnv1aHasher.Combine(ref Offset, StringComparers.xww().GetHashCode(a.Copyright));
-            Fnv1aHasher.Combine(ref Offset, StringComparers.xww().GetHashCode(a.Title));
+            Fnv1aHasher.Combine(ref Offset, StringComparers.GetOrdinal().GetHashCode(a.Copyright));
+            Fnv1aHasher.Combine(ref Offset, StringComparers.GetOrdinal().GetHashCode(a.Title));
             Fnv1aHasher.Combine(ref Offset, ComparerRegistry.GetDateComparer().GetHashCode(a.Comment));
-            Fnv1aHasher.Combine(ref Offset, StringComparers.xww().GetHashCode(a.PlaceFormat));
-            Fnv1aHasher.Combine(ref Offset, StringComparers.xww().GetHashCode(a.Language));
-            Fnv1aHasher.Combine(ref Offset, StringComparers.xww().GetHashCode(a.HomePersonId));
+            Fnv1aHasher.Combine(ref Offset, StringComparers.GetOrdinal().GetHashCode(a.PlaceFormat));
+            Fnv1aHasher.Combine(ref Offset, StringComparers.GetOrdinal().GetHashCode(a.Language));
+            Fnv1aHasher.Combine(ref Offset, StringComparers.GetOrdinal().GetHashCode(a.HomePersonId));
             return Offset;
         }
     }

@@ -21,10 +21,10 @@ namespace Comparers.AtStr
       if (IsIdEqual(a, b) == false)
         return false;
 
-      if (StringComparers.xww().Equals(a.Marker, b.Marker) == false)
+      if (StringComparers.GetOrdinal().Equals(a.Marker, b.Marker) == false)
         return false;
 
-      if (StringComparers.xww().Equals(a.Repeats, b.Repeats) == false)
+      if (StringComparers.GetOrdinal().Equals(a.Repeats, b.Repeats) == false)
         return false;
 
       return true;
@@ -36,8 +36,8 @@ namespace Comparers.AtStr
 
       // The hash covers the same fields as Equals, so equal markers always hash alike.
       hash_code = GetIdHashCode(a);
-      Fnv1aHasher.Combine(ref hash_code, StringComparers.xww().GetHashCode(a.Marker));
-      Fnv1aHasher.Combine(ref hash_code, StringComparers.xww().GetHashCode(a.Repeats));
+      Fnv1aHasher.Combine(ref hash_code, StringComparers.GetOrdinal().GetHashCode(a.Marker));
+      Fnv1aHasher.Combine(ref hash_code, StringComparers.GetOrdinal().GetHashCode(a.Repeats));
 
       return hash_code;
     }

@@ -21,16 +21,16 @@ namespace Comparers.MtDna
       if (IsIdEqual(a, b) == false)
         return false;
 
-      if (StringComparers.xww().Equals(a.Name, b.Name) == false)
+      if (StringComparers.GetOrdinal().Equals(a.Name, b.Name) == false)
         return false;
 
-      if (StringComparers.xww().Equals(a.Description, b.Description) == false)
+      if (StringComparers.GetOrdinal().Equals(a.Description, b.Description) == false)
         return false;
 
-      if (StringComparers.xww().Equals(a.Haplogroup, b.Haplogroup) == false)
+      if (StringComparers.GetOrdinal().Equals(a.Haplogroup, b.Haplogroup) == false)
         return false;
 
-      if (StringComparers.xww().Equals(a.ReferenceSample, b.ReferenceSample) == false)
+      if (StringComparers.GetOrdinal().Equals(a.ReferenceSample, b.ReferenceSample) == false)
         return false;
 
       // The variant list is compared with the variant comparer, so each variant also needs a
@@ -51,10 +51,10 @@ namespace Comparers.MtDna
       // The hash mixes in every field Equals checks, including the variant list and notes, so
       // equal tests always hash alike.
       hash_code = GetIdHashCode(a);
-      Fnv1aHasher.Combine(ref hash_code, StringComparers.xww().GetHashCode(a.Name));
-      Fnv1aHasher.Combine(ref hash_code, StringComparers.xww().GetHashCode(a.Description));
-      Fnv1aHasher.Combine(ref hash_code, StringComparers.xww().GetHashCode(a.Haplogroup));
-      Fnv1aHasher.Combine(ref hash_code, StringComparers.xww().GetHashCode(a.ReferenceSample));
+      Fnv1aHasher.Combine(ref hash_code, StringComparers.GetOrdinal().GetHashCode(a.Name));
+      Fnv1aHasher.Combine(ref hash_code, StringComparers.GetOrdinal().GetHashCode(a.Description));
+      Fnv1aHasher.Combine(ref hash_code, StringComparers.GetOrdinal().GetHashCode(a.Haplogroup));
+      Fnv1aHasher.Combine(ref hash_code, StringComparers.GetOrdinal().GetHashCode(a.ReferenceSample));
 
       Fnv1aHasher.Combine(ref hash_code, ComparerRegistry.GetMtDnaSnpComparer().GetHashCode(a.SNPs));
       Fnv1aHasher.Combine(ref hash_code, ComparerRegistry.GetNoteComparer().GetHashCode(a.Notes.Notes));

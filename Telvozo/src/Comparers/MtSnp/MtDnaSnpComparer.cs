@@ -21,7 +21,7 @@ namespace Comparers.MtSnp
       if (IsIdEqual(a, b) == false)
         return false;
 
-      if (StringComparers.xww().Equals(a.Difference, b.Difference) == false)
+      if (StringComparers.GetOrdinal().Equals(a.Difference, b.Difference) == false)
         return false;
 
       return true;
@@ -33,7 +33,7 @@ namespace Comparers.MtSnp
 
       // The hash covers exactly the fields Equals compares, so equal variants always hash alike.
       hash_code = GetIdHashCode(a);
-      Fnv1aHasher.Combine(ref hash_code, StringComparers.xww().GetHashCode(a.Difference));
+      Fnv1aHasher.Combine(ref hash_code, StringComparers.GetOrdinal().GetHashCode(a.Difference));
 
       return hash_code;
     }

@@ -19,13 +19,13 @@ namespace Comparers.Tag
       if (a == null || b == null)
         return false;
 
-      if (StringComparers.xww().Equals(a.Level, b.Level) == false)
+      if (StringComparers.GetOrdinal().Equals(a.Level, b.Level) == false)
         return false;
 
-      if (StringComparers.xww().Equals(a.Tag, b.Tag) == false)
+      if (StringComparers.GetOrdinal().Equals(a.Tag, b.Tag) == false)
         return false;
 
-      if (StringComparers.xww().Equals(a.Data, b.Data) == false)
+      if (StringComparers.GetOrdinal().Equals(a.Data, b.Data) == false)
         return false;
 
       return true;
@@ -38,9 +38,9 @@ namespace Comparers.Tag
 
       // Data is mixed in before Tag, unlike the order in Equals. This is harmless because all
       // three fields are covered.
-      Fnv1aHasher.Combine(ref hash_code, StringComparers.xww().GetHashCode(a.Level));
-      Fnv1aHasher.Combine(ref hash_code, StringComparers.xww().GetHashCode(a.Data));
-      Fnv1aHasher.Combine(ref hash_code, StringComparers.xww().GetHashCode(a.Tag));
+      Fnv1aHasher.Combine(ref hash_code, StringComparers.GetOrdinal().GetHashCode(a.Level));
+      Fnv1aHasher.Combine(ref hash_code, StringComparers.GetOrdinal().GetHashCode(a.Data));
+      Fnv1aHasher.Combine(ref hash_code, StringComparers.GetOrdinal().GetHashCode(a.Tag));
 
       return hash_code;
     }

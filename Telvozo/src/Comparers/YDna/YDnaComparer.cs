@@ -22,13 +22,13 @@ namespace Comparers.YDna
       if (IsIdEqual(a, b) == false)
         return false;
 
-      if (StringComparers.xww().Equals(a.Name, b.Name) == false)
+      if (StringComparers.GetOrdinal().Equals(a.Name, b.Name) == false)
         return false;
 
-      if (StringComparers.xww().Equals(a.Description, b.Description) == false)
+      if (StringComparers.GetOrdinal().Equals(a.Description, b.Description) == false)
         return false;
 
-      if (StringComparers.xww().Equals(a.Haplogroup, b.Haplogroup) == false)
+      if (StringComparers.GetOrdinal().Equals(a.Haplogroup, b.Haplogroup) == false)
         return false;
 
       // Repeat markers and variants each go through their own comparer, so every element also
@@ -51,9 +51,9 @@ namespace Comparers.YDna
 
       // The hash mixes in every field Equals checks, so equal tests always hash alike.
       hash_code = GetIdHashCode(a);
-      Fnv1aHasher.Combine(ref hash_code, StringComparers.xww().GetHashCode(a.Name));
-      Fnv1aHasher.Combine(ref hash_code, StringComparers.xww().GetHashCode(a.Description));
-      Fnv1aHasher.Combine(ref hash_code, StringComparers.xww().GetHashCode(a.Haplogroup));
+      Fnv1aHasher.Combine(ref hash_code, StringComparers.GetOrdinal().GetHashCode(a.Name));
+      Fnv1aHasher.Combine(ref hash_code, StringComparers.GetOrdinal().GetHashCode(a.Description));
+      Fnv1aHasher.Combine(ref hash_code, StringComparers.GetOrdinal().GetHashCode(a.Haplogroup));
       Fnv1aHasher.Combine(ref hash_code, ComparerRegistry.GetYdnaStrComparer().GetHashCode(a.STRs));
       Fnv1aHasher.Combine(ref hash_code, ComparerRegistry.GetYdnaSnpComparer().GetHashCode(a.SNPs));
       Fnv1aHasher.Combine(ref hash_code, ComparerRegistry.GetNoteComparer().GetHashCode(a.Notes.Notes));

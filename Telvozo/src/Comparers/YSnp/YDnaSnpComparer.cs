@@ -21,13 +21,13 @@ namespace Comparers.YSnp
       if (IsIdEqual(a, b) == false)
         return false;
 
-      if (StringComparers.xww().Equals(a.RSID, b.RSID) == false)
+      if (StringComparers.GetOrdinal().Equals(a.RSID, b.RSID) == false)
         return false;
 
-      if (StringComparers.xww().Equals(a.Position, b.Position) == false)
+      if (StringComparers.GetOrdinal().Equals(a.Position, b.Position) == false)
         return false;
 
-      if (StringComparers.xww().Equals(a.Genotype, b.Genotype) == false)
+      if (StringComparers.GetOrdinal().Equals(a.Genotype, b.Genotype) == false)
         return false;
 
       return true;
@@ -40,9 +40,9 @@ namespace Comparers.YSnp
       // Fields are mixed in a different order than Equals checks them. Equal values still give
       // equal hashes, but reordering changes the hash value.
       hash_code = GetIdHashCode(a);
-      Fnv1aHasher.Combine(ref hash_code, StringComparers.xww().GetHashCode(a.RSID));
-      Fnv1aHasher.Combine(ref hash_code, StringComparers.xww().GetHashCode(a.Genotype));
-      Fnv1aHasher.Combine(ref hash_code, StringComparers.xww().GetHashCode(a.Position));
+      Fnv1aHasher.Combine(ref hash_code, StringComparers.GetOrdinal().GetHashCode(a.RSID));
+      Fnv1aHasher.Combine(ref hash_code, StringComparers.GetOrdinal().GetHashCode(a.Genotype));
+      Fnv1aHasher.Combine(ref hash_code, StringComparers.GetOrdinal().GetHashCode(a.Position));
 
       return hash_code;
     }
