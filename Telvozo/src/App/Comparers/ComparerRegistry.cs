@@ -462,7 +462,7 @@ namespace App.Comparers
         /// </summary>
         internal static object CreateNameSimilarityComparer()
         {
-            return SimilarityComparers.xwh();
+            return SimilarityComparers.GetNameSimilarity();
         }
 
         internal static bool HasCachedInstance()

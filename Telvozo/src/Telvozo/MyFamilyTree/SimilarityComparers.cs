@@ -47,7 +47,7 @@ namespace Telvozo.MyFamilyTree
         /// <summary>
         /// Names alike in every part but the nickname, ignoring case.
         /// </summary>
-        internal static IEqualityComparer<Name> xwh()
+        internal static IEqualityComparer<Name> GetNameSimilarity()
         {
             return new RelationshipNameSimilarityComparer();
         }
