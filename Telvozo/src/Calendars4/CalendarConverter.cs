@@ -139,8 +139,8 @@ namespace Calendars4
 				Latitude = 35.696111,
 				Longitude = 51.423056
 			};
-			location.agjj(0d);
-			location.agjl(0.14583333333333334);
+			location.SetElevation(0d);
+			location.SetZone(0.14583333333333334);
 			epochLocation = location;
 		}
 

@@ -211,9 +211,9 @@ internal class PersianCalendarProvider : CalendarConverter
         Location tehran = new Location();
         tehran.Latitude = 35.68;
         tehran.Longitude = 51.42;
-        tehran.agjj(1100);
+        tehran.SetElevation(1100);
         // 0.14583… of a day is 3.5 hours.
-        tehran.agjl(0.14583333333333334);
+        tehran.SetZone(0.14583333333333334);
         TehranLocation = tehran;
     }
 }
