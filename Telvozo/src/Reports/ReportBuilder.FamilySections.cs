@@ -184,7 +184,7 @@ namespace Reports
 			return section;
 		}
 
-		private XElement BuildPeopleSection2()
+		private XElement BuildFamilyTimeline()
 		{
 			return BuildTimeLine(GetReportsIncludeNonBiologicalChildren(GetSettings()) ? ((WebReportViewModel)reportContext).SelectedFamily.AllPeopleAndNonBiological : ((Family)GetSelectedFamily(reportContext)).AllPeople, null);
 		}

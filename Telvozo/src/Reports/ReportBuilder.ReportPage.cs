@@ -84,7 +84,7 @@ namespace Reports
                     }
                     break;
                 case WebReportType.DistinctivePeople:
-                    content = BuildPeopleReport3();
+                    content = BuildDistinctivePeopleReport();
                     break;
                 case WebReportType.Story:
                     if (GetSelectedPerson(reportContext) != null)
@@ -107,7 +107,7 @@ namespace Reports
                 case WebReportType.FamilyTimeline:
                     if (GetSelectedFamily(reportContext) != null)
                     {
-                        content = BuildPeopleSection2();
+                        content = BuildFamilyTimeline();
                     }
                     break;
                 case WebReportType.SurnameList:

@@ -15,7 +15,7 @@ namespace Reports
 {
     internal partial class ReportBuilder
     {
-        private XElement BuildPeopleReport3()
+        private XElement BuildDistinctivePeopleReport()
         {
             // These queries are deferred; the people collection is only enumerated when
             // AddPersonList walks each list, so changes made before that point are reflected.
