@@ -21,7 +21,7 @@ internal partial class ReportBuilder
 	/// father and doubles plus one for the mother, so with the selected person as 1, the parents
 	/// are 2 and 3 and the paternal grandparents are 4 and 5.
 	/// </summary>
-	private XElement BuildRelationshipsReport()
+	private XElement BuildAhnentafelReport()
 	{
 		bool showPhotos = GetShowAhnentafelPhotos(GetSettings());
 		Dictionary<string, int> numbers = new Dictionary<string, int>();
@@ -298,7 +298,7 @@ internal partial class ReportBuilder
 		return result;
 	}
 
-	private XElement BuildFamilyTreeElement()
+	private XElement BuildPersonTimeline()
 	{
 		return BuildTimeLine(((WebReportViewModel)reportContext).GetRelatedPeople(), ((WebReportViewModel)reportContext).SelectedPerson);
 	}

@@ -14,7 +14,7 @@ namespace Reports
         /// <summary>
         /// The default report is a timeline of everyone in the tree, with no extra filter passed.
         /// </summary>
-        private XElement BuildDefaultReport() => BuildTimeLine(((FamilyTreeContext)GetDataInstance()).People, null);
+        private XElement BuildTreeTimeline() => BuildTimeLine(((FamilyTreeContext)GetDataInstance()).People, null);
         private XElement BuildPeopleReport() {
             // With no people there is no report at all, so callers receive null rather than an
             // empty table.

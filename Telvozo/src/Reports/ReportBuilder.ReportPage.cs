@@ -48,7 +48,7 @@ namespace Reports
                     }
                     break;
                 case WebReportType.TreeTimeline:
-                    content = BuildDefaultReport();
+                    content = BuildTreeTimeline();
                     break;
                 case WebReportType.Sources:
                     content = BuildSourcesReport();
@@ -74,7 +74,7 @@ namespace Reports
                 case WebReportType.Ahnentafel:
                     if (((WebReportViewModel)reportContext).SelectedPerson != null)
                     {
-                        content = BuildRelationshipsReport();
+                        content = BuildAhnentafelReport();
                     }
                     break;
                 case WebReportType.Relatives:
@@ -99,7 +99,7 @@ namespace Reports
                     }
                     break;
                 case WebReportType.PersonTimeline:
-                    content = BuildFamilyTreeElement();
+                    content = BuildPersonTimeline();
                     break;
                 case WebReportType.PhoneticSurnameList:
                     content = BuildPhoneticSurnameReport();
