@@ -366,11 +366,11 @@ namespace App.Genealogy2
         internal static Address BuildAddress(int index)
         {
             Address address = new Address();
-            if (index > occupationRecords.Count || index < 1)
+            if (index > submitterRecords.Count || index < 1)
             {
                 return address;
             }
-            Registry2.SubmitterRecord record = occupationRecords[index - 1];
+            Registry2.SubmitterRecord record = submitterRecords[index - 1];
             address.Details = StringExtensions.StringHelpers.JoinNonBlankValues(GetString(20150), new string[]
             {
                 LookupText(record.GetOrdinal()),

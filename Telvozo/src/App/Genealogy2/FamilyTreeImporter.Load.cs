@@ -16,7 +16,7 @@ namespace App.Genealogy2
 
 		#region Load
 
-		private static void ReadChildren(object data)
+		private static void ReadTitleRecords(object data)
 		{
 			// Each title record is 60 bytes; trailing bytes that do not fill a whole record are
 			// ignored.
@@ -46,7 +46,7 @@ namespace App.Genealogy2
 			}
 		}
 
-		private static void ReadPersons2(object data)
+		private static void ReadSubmitterRecords(object data)
 		{
 			// Submitter records are 52 bytes; the fields from offset 8 on are text or contact
 			// indexes, resolved later.
@@ -64,7 +64,7 @@ namespace App.Genealogy2
 				SetContactPhone(message, ByteOrderReader.ReadInt32((byte[])data, 32, n, 52));
 				message.Email = ByteOrderReader.ReadInt32((byte[])data, 36, n, 52);
 				SetContactSlotE(message, ByteOrderReader.ReadInt32((byte[])data, 40, n, 52));
-				occupationRecords.Add(message);
+				submitterRecords.Add(message);
 			}
 		}
 

@@ -34,7 +34,7 @@ namespace App.Genealogy2
 
 		private static List<Registry2.TitleRecord> titles;
 
-		private static List<Registry2.SubmitterRecord> occupationRecords;
+		private static List<Registry2.SubmitterRecord> submitterRecords;
 
 		private static List<Registry2.MediaFile> mediaFiles;
 
@@ -89,7 +89,7 @@ namespace App.Genealogy2
 				FamilyTreeImporter.repositories = new List<Registry2.RepositoryRecord>(64);
 				FamilyTreeImporter.events = new List<Registry2.EventRecord>(90);
 				FamilyTreeImporter.titles = new List<Registry2.TitleRecord>(60);
-				FamilyTreeImporter.occupationRecords = new List<Registry2.SubmitterRecord>(52);
+				FamilyTreeImporter.submitterRecords = new List<Registry2.SubmitterRecord>(52);
 				FamilyTreeImporter.mediaFiles = new List<Registry2.MediaFile>(64);
 				FamilyTreeImporter.associations = new List<Registry2.Association2>(32);
 				FamilyTreeImporter.categoryRecords = new List<Registry2.Classification>(16);
@@ -132,10 +132,10 @@ namespace App.Genealogy2
 						FamilyTreeImporter.ReadFacts(tempdata);
 						break;
 					case 13:
-						FamilyTreeImporter.ReadChildren(tempdata);
+						FamilyTreeImporter.ReadTitleRecords(tempdata);
 						break;
 					case 15:
-						FamilyTreeImporter.ReadPersons2(tempdata);
+						FamilyTreeImporter.ReadSubmitterRecords(tempdata);
 						break;
 					case 16:
 						FamilyTreeImporter.ReadLinkRecords(tempdata);
@@ -201,7 +201,7 @@ namespace App.Genealogy2
 				FamilyTreeImporter.repositories.Clear();
 				FamilyTreeImporter.events.Clear();
 				FamilyTreeImporter.titles.Clear();
-				FamilyTreeImporter.occupationRecords.Clear();
+				FamilyTreeImporter.submitterRecords.Clear();
 				FamilyTreeImporter.mediaFiles.Clear();
 				FamilyTreeImporter.textFragments.Clear();
 				FamilyTreeImporter.associations.Clear();
