@@ -196,7 +196,7 @@ namespace Contacts
 
         internal static void RunCleanup()
         {
-            ImportRecords2();
+            ImportIntoTree();
         }
 
         internal static void ResetImport()

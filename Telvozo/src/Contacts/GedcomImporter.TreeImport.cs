@@ -50,18 +50,18 @@ namespace Contacts
         }
 
         /// <summary>Import all records read from the file.</summary>
-        private static void ImportRecords2()
+        private static void ImportIntoTree()
         {
-            ImportEvents();
+            BuildLookups();
             IndexLinks();
-            ImportCitations();
+            ImportPackagedFiles();
             ImportRepositories();
             ImportSources();
-            ImportFacts();
-            ImportPlaces();
-            ImportSourcesList();
+            ImportPeople();
+            ImportPeopleAndFamilies();
+            ImportFileMetadata();
             ImportTasks();
-            ImportAddresses();
+            ImportAuthors();
             // Living status is set last, after all people and their records have been added.
             LivingStatusUpdater.MarkNonLiving(((DataCollection)cachedRoot).PeopleCollection);
         }

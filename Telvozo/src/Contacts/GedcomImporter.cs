@@ -65,8 +65,8 @@ namespace Contacts
                 ignoredTags = PackagedFileUtil.GetDirectoryCandidates(mediaFolder, false);
                 cachedRoot = target;
 
-                InitializeDatabase();
-                RunCleanup();
+                ImportRecords();
+                ImportIntoTree();
                 ResetImport();
 
                 return true;
