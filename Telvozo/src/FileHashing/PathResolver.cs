@@ -6,14 +6,14 @@ namespace FileHashing
 {
 	internal abstract class PathResolver
 	{
-		internal static string ComputeFileHash(Stream zok)
+		internal static string ComputeFileHash(Stream stream)
 		{
 			string result;
-			using (Fnv1aHashing.Fnv1aHash particleSpecialHash = new Fnv1aHashing.Fnv1aHash())
+			using (Fnv1aHashing.Fnv1aHash hasher = new Fnv1aHashing.Fnv1aHash())
 			{
 				// Reads from the stream's current position to its end; BitConverter gives
 				// uppercase hex.
-				result = StringHelpers.ReplaceWith(BitConverter.ToString(particleSpecialHash.ComputeHash(zok)), Localization3.StringTable.cwao(22528), string.Empty, StringComparison.Ordinal);
+				result = StringHelpers.ReplaceWith(BitConverter.ToString(hasher.ComputeHash(stream)), Localization3.StringTable.cwao(22528), string.Empty, StringComparison.Ordinal);
 			}
 			return result;
 		}

@@ -71,20 +71,20 @@ namespace Calendars.Conversion
         static SolarCalendar()
         {
             SolarCalendar.EnsureInitialized();
-            fw.CalendarSettings awx = new fw.CalendarSettings();
-            SolarCalendar.SetAbbreviation(awx, SolarCalendar.LookupText(81478));
-            SolarCalendar.SetOffset(awx, -1132959);
-            SolarCalendar.SetCycle(awx, 1);
-            awx.afma(0);
-            SolarCalendar.SetDayCount(awx, 7);
-            SolarCalendar.SetMonthLength(awx, 12);
-            SolarCalendar.SetYearMonths(awx, 12);
-            awx.afmi(12);
-            SolarCalendar.settings = awx;
-            CalendarText.CalendarNames aww = new CalendarText.CalendarNames();
+            fw.CalendarSettings calendarSettings = new fw.CalendarSettings();
+            SolarCalendar.SetAbbreviation(calendarSettings, SolarCalendar.LookupText(81478));
+            SolarCalendar.SetOffset(calendarSettings, -1132959);
+            SolarCalendar.SetCycle(calendarSettings, 1);
+            calendarSettings.afma(0);
+            SolarCalendar.SetDayCount(calendarSettings, 7);
+            SolarCalendar.SetMonthLength(calendarSettings, 12);
+            SolarCalendar.SetYearMonths(calendarSettings, 12);
+            calendarSettings.afmi(12);
+            SolarCalendar.settings = calendarSettings;
+            CalendarText.CalendarNames calendarNames = new CalendarText.CalendarNames();
             // The same seven entries go into both lists, and the twelve month lists below share
             // one set of texts, so changing one list means changing its twin.
-            SolarCalendar.SetOrdinalNames(aww, new string[]
+            SolarCalendar.SetOrdinalNames(calendarNames, new string[]
 			{
 				(string)SolarCalendar.LookupText(80686),
 				(string)SolarCalendar.LookupText(80702),
@@ -94,7 +94,7 @@ namespace Calendars.Conversion
 				(string)SolarCalendar.LookupText(80770),
 				(string)SolarCalendar.LookupText(80790)
 			});
-            aww.SetMonthNamesGenitive(new string[]
+            calendarNames.SetMonthNamesGenitive(new string[]
 			{
 				(string)SolarCalendar.LookupText(80686),
 				(string)SolarCalendar.LookupText(80702),
@@ -105,7 +105,7 @@ namespace Calendars.Conversion
 				(string)SolarCalendar.LookupText(80790)
 			});
             // Index 0 is empty so that month numbers 1 to 12 index the array directly.
-            SolarCalendar.SetMonthNamesFull(aww, new string[]
+            SolarCalendar.SetMonthNamesFull(calendarNames, new string[]
 			{
 				string.Empty,
 				(string)SolarCalendar.LookupText(80898),
@@ -121,7 +121,7 @@ namespace Calendars.Conversion
 				(string)SolarCalendar.LookupText(81056),
 				(string)SolarCalendar.LookupText(80884)
 			});
-            SolarCalendar.SetMonthNamesShort(aww, new string[]
+            SolarCalendar.SetMonthNamesShort(calendarNames, new string[]
 			{
 				string.Empty,
 				(string)SolarCalendar.LookupText(80898),
@@ -138,12 +138,12 @@ namespace Calendars.Conversion
 				(string)SolarCalendar.LookupText(80884)
 			});
             // Two entries, stored through the short day-name setter.
-            aww.SetDayNamesShort(new string[]
+            calendarNames.SetDayNamesShort(new string[]
 			{
 				(string)SolarCalendar.LookupText(81486),
 				(string)SolarCalendar.LookupText(81498)
 			});
-            SolarCalendar.monthNames = aww;
+            SolarCalendar.monthNames = calendarNames;
             CalendarText.CalendarNames aww2 = new CalendarText.CalendarNames();
             aww2.SetMonthNames(new string[]
 			{
