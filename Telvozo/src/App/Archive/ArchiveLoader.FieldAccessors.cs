@@ -1320,7 +1320,7 @@ namespace App.Archive {
             return ((Genealogy6.GedcomFile.LifeEvent)(a)).GetPlaceOrder();
         }
         
-        internal static object GetFromObjectBridge(object a) {
+        internal static object TranslateText(object a) {
             return Localization2.TextMap.Translate(a);
         }
         
