@@ -207,7 +207,7 @@ namespace Reports
 		{
 			List<Person> people = ((FamilyTreeContext)GetDataInstance()).People
 				.Where(DelegateCache.SortKeySelectors.HasNonEmptyAddress)
-				.OrderBy(p => (string)GetFormattedName(p, NameTypeOption.Sort))
+				.OrderBy(p => GetFormattedName(p, NameTypeOption.Sort))
 				.ToList();
 			if (!people.Any())
 			{
@@ -883,7 +883,7 @@ namespace Reports
 				.Where(person => person.Id != selected.Id)
 				.Select(person => Tuple.Create(person, GetRelationshipText(person, selected)))
 				.Where(row => !string.IsNullOrWhiteSpace(row.Item2) && !StringEquals(row.Item2, GetNotRelatedText()))
-				.OrderBy(row => (string)GetFormattedName(row.Item1, NameTypeOption.Sort))
+				.OrderBy(row => GetFormattedName(row.Item1, NameTypeOption.Sort))
 				.ToList();
 			if (GetKinshipSortDescending(GetSettings()))
 			{

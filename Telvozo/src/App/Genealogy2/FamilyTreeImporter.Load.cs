@@ -141,7 +141,7 @@ namespace App.Genealogy2
 				SetTaskResults(message, BuildNoteText(GetTaskComment(rawTaskData)));
 				SetTaskLocation(message, LookupText(rawTaskData.Location));
 
-				string uniqueId = (string)LookupText(GetTaskSlotI(rawTaskData));
+				string uniqueId = LookupText(GetTaskSlotI(rawTaskData));
 				// A custom id is added only when the resolved text is not blank.
 				if (!string.IsNullOrWhiteSpace(uniqueId))
 				{
@@ -221,7 +221,7 @@ namespace App.Genealogy2
 				SetSourceAuthor(source, LookupText(rawSourceData.Author));
 				SetSourceTitle(source, LookupText(GetSourceTitleCode(rawSourceData)));
 				SetSourcePublisher(source, LookupText(GetSourcePublisherCode(rawSourceData)));
-				source.Abbreviation = (string)LookupText(GetSourceShortTitle(rawSourceData));
+				source.Abbreviation = LookupText(GetSourceShortTitle(rawSourceData));
 				SetSourceActualText(source, BuildFlatNote(GetSourceActualTextCode(rawSourceData)));
 				((Telvozo.MyFamilyTree.NoteCollection)GetSourceNotes(source)).Add(CreateNote(GetSourceComments(rawSourceData)));
 
@@ -229,7 +229,7 @@ namespace App.Genealogy2
 				{
 					Telvozo.MyFamilyTree.SourceRepositoryCitation repository = new Telvozo.MyFamilyTree.SourceRepositoryCitation();
 					SetCitationRepository(repository, repositoryReference);
-					repository.CallNumber = (string)LookupText(GetSourceCallNumber(rawSourceData));
+					repository.CallNumber = LookupText(GetSourceCallNumber(rawSourceData));
 					source.Repositories.Add(repository);
 				}
 

@@ -29,13 +29,13 @@ namespace App.Genealogy2 {
                 // The mapping is stored before any field is filled, so the id is the one the new
                 // repository object already has.
                 RepositoryIds.Add(index, (string)GetObjectBaseId(repository));
-                repository.Title = (string)LookupText(GetRepositoryNameCode(record));
+                repository.Title = LookupText(GetRepositoryNameCode(record));
                 ((Address)GetRepositoryAddress(repository)).Details = global::StringExtensions.StringHelpers.JoinNonBlankValues(GetString(20150),
                 new string[] {
-                    (string)LookupText(record.Address1),
-                    (string)LookupText(record.Address2),
+                    LookupText(record.Address1),
+                    LookupText(record.Address2),
                     LookupText(record.GetOrdinal()),
-                    (string)LookupText(GetRepositorySlotK(record))});
+                    LookupText(GetRepositorySlotK(record))});
                 SetAddressPhone(GetRepositoryAddress(repository), LookupText(record.Phone));
                 AddNoteToCollection(repository.Notes, BuildNote(record.Note));
                 ((DataCollection)TreeData).RepositoryCollection.Add(repository);
@@ -61,7 +61,7 @@ namespace App.Genealogy2 {
                 if (file != null)
                 {
                     SetPackagedFileTitle(GetPackagedFileProperties(file), LookupText(GetMediaCaption(media)));
-                    ((PackagedFileProperties)GetPackagedFileProperties(file)).Description = (string)LookupText(GetMediaDescription(media));
+                    ((PackagedFileProperties)GetPackagedFileProperties(file)).Description = LookupText(GetMediaDescription(media));
                     MediaIds.Add(index, (string)GetObjectBaseId(file));
                     ((DataCollection)TreeData).PackagedFileCollection.Add(file);
                 }
@@ -109,7 +109,7 @@ namespace App.Genealogy2 {
                     continue;
                 }
 
-                string referenceNumber = (string)LookupText(GetPersonSlotP(individual));
+                string referenceNumber = LookupText(GetPersonSlotP(individual));
                 // Blank reference numbers are not stored, so a person never gets an empty custom
                 // id.
                 if (!IsBlank(referenceNumber))
@@ -120,7 +120,7 @@ namespace App.Genealogy2 {
                     person.CustomIds.Add(referenceId);
                 }
 
-                string externalReference = (string)LookupText(GetPersonSlotL(individual));
+                string externalReference = LookupText(GetPersonSlotL(individual));
                 if (!IsBlank(externalReference))
                 {
                     CustomUniqueId externalId = new CustomUniqueId();
@@ -155,7 +155,7 @@ namespace App.Genealogy2 {
                 SetNameIsPrimary(name, true);
                 SetNameNames(name, GetName(GetPersonSlotX(individual), GetPersonSlotZ(individual), GetPersonSlotAb(individual)));
                 SetNameSuffix(name, LookupText(GetPersonSuffixCode(individual)));
-                name.Prefix = (string)LookupText(GetPersonPrefixCode(individual));
+                name.Prefix = LookupText(GetPersonPrefixCode(individual));
                 SetNameNickname(name, LookupText(GetPersonNicknameCode(individual)));
                 SetNameSurname(name, LookupText(GetPersonSurnameCode(individual)));
                 SetNameIsInitialized(name, true);
@@ -180,12 +180,12 @@ namespace App.Genealogy2 {
                 // Place strings are built up front because each is used twice: once to decide
                 // whether an event exists and once as the fact's place.
                 string birthPlace = FormatKey(GetPersonSlotEp(individual), GetPersonSlotEr(individual), GetPersonSlotEt(individual), GetPersonSlotEv(individual));
-                string deathPlace = (string)BuildKey(GetPersonSlotFj(individual), GetPersonSlotFl(individual), individual.GetDeathNote(), individual.GetDeathCitation());
+                string deathPlace = BuildKey(GetPersonSlotFj(individual), GetPersonSlotFl(individual), individual.GetDeathNote(), individual.GetDeathCitation());
                 string eventPlace = FormatKey(individual.GetBirthCount(), individual.GetDeathOrdinal(), GetPersonSlotFd(individual), GetPersonSlotFf(individual));
-                string otherPlace = (string)BuildKey(GetPersonSlotFt(individual), GetPersonSlotFv(individual), GetPersonSlotFx(individual), individual.GetDeathIsTextAlt());
+                string otherPlace = BuildKey(GetPersonSlotFt(individual), GetPersonSlotFv(individual), GetPersonSlotFx(individual), individual.GetDeathIsTextAlt());
                 string firstTemple = LookupText(GetPersonSlotHh(individual));
-                string secondTemple = (string)LookupText(individual.GetSurnameNote());
-                string cause = (string)LookupText(GetPersonSlotGf(individual));
+                string secondTemple = LookupText(individual.GetSurnameNote());
+                string cause = LookupText(GetPersonSlotGf(individual));
 
                 ((Fact)GetPersonBirth(person)).FactDate = (CustomDate)ConvertDateToObject(GetPersonBirthDate(individual));
                 SetPlaceDescription(person.Birth.PlaceDetails, birthPlace);
@@ -229,7 +229,7 @@ namespace App.Genealogy2 {
                     else
                     {
                         SetFactTag(eventFact, GetCitationSlotWs(title));
-                        eventFact.TagType = (string)LookupText(title.Title);
+                        eventFact.TagType = LookupText(title.Title);
                         // Validation runs only when the tag and type come from a title record.
                         DistanceCalculators.FactValidator.Validate(eventFact, true);
                     }
@@ -278,7 +278,7 @@ namespace App.Genealogy2 {
                     SetFactReligiousAffiliation(firstTempleFact, Localization3.StringTable.GetString(38654));
                     firstTempleFact.IsPrimary = true;
                     SetFactDate(firstTempleFact, ConvertDateToObject(GetPersonSlotHf(individual)));
-                    firstTempleFact.Temple = (string)TranslateTemple(GetPersonSlotHh(individual));
+                    firstTempleFact.Temple = TranslateTemple(GetPersonSlotHh(individual));
                     ((CitationCollection)GetFactCitations(firstTempleFact)).AddCitations(ConvertCitations(individual.GetSurnameSource()));
                     ((Collection<Fact>)GetPersonFacts(person)).Add(firstTempleFact);
                 }
