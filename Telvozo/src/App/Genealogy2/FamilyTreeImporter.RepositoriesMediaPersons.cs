@@ -291,7 +291,7 @@ namespace App.Genealogy2 {
                 SetFlatNoteFormat(((Story)GetPersonStory(person)).Import, GetString(14472));
                 AttachMedia(GetPersonMultimedia(individual), person);
 
-                Address address = (Address)BuildAddress(individual.GetEventOrdinal());
+                Address address = BuildAddress(individual.GetEventOrdinal());
                 // An address fact is added only when the converted address has content.
                 if (!IsAddressEmpty(address))
                 {
