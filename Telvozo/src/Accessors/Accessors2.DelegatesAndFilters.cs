@@ -596,7 +596,7 @@ namespace Accessors
 				Startup.Bootstrapper.cwdq();
 			}
 
-			internal bool Matches2(
+			internal bool Matches(
 				Data2.FamilyTreeRoot.Event e)
 			{
 				// Only events with both a first and a second person set pass, so single-person
@@ -636,7 +636,7 @@ namespace Accessors
 			}
 
 			internal
-				bool Matches3(
+				bool Matches(
 					Data2.FamilyTreeRoot.Event e)
 			{
 				// Matches an event with the same person pair in the same order, or with the pair
@@ -695,7 +695,7 @@ namespace Accessors
 			}
 
 			internal
-				bool Matches4(
+				bool Matches(
 					KeyValuePair<int, Data2.FamilyTreeRoot.Name> n)
 			{
 				// Matches a name entry to PersonRef by person id; PersonRef must be set before
@@ -720,7 +720,7 @@ namespace Accessors
 				Initialize();
 			}
 
-			internal bool Matches5(
+			internal bool Matches(
 				Data2.FamilyTreeRoot.SourceRepositoryLink k)
 			{
 				// A link passes only when it belongs to SourceRef and is the primary one; a source
@@ -838,7 +838,7 @@ namespace Accessors
 				Initialize();
 			}
 
-			internal bool Matches6(
+			internal bool Matches(
 				Data2.FamilyTreeRoot.EventParticipant e)
 			{
 				// Keeps only secondary participants of EventRef: rows of this event that are not
@@ -918,7 +918,7 @@ namespace Accessors
 			}
 
 			internal
-				bool Matches7(
+				bool Matches(
 					Data2.FamilyTreeRoot.Citation m)
 			{
 				// ObjectId and Owner must both be set before the filter runs; the match itself is
@@ -962,7 +962,7 @@ namespace Accessors
 			}
 
 			internal
-				bool Matches8(
+				bool Matches(
 					KeyValuePair<int, Data2.FamilyTreeRoot.Multimedia> m)
 			{
 				// Media are matched to their owner through MatchesRepositoryLink with the same
@@ -985,7 +985,7 @@ namespace Accessors
 			}
 
 			internal
-				bool Matches9(
+				bool Matches(
 					Telvozo.MyFamilyTree.PackagedFile f)
 			{
 				// Ordinal string equality on the file id; a null FileId matches only files whose
@@ -1011,7 +1011,7 @@ namespace Accessors
 			}
 
 			internal
-				bool Matches10(
+				bool Matches(
 					Data2.FamilyTreeRoot.SourceRepositoryLink k)
 			{
 				// Unlike the primary-link filter, this keeps every link of the source, primary or

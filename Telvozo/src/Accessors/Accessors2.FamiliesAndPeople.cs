@@ -20,13 +20,13 @@ namespace Accessors
 
             // Each couple event that passes the type filter gets its own child filter, so the
             // facts gathered are those tied to that event only.
-            foreach (var mCoupleEvent in events.Values.Where(mEventFilter.Matches2))
+            foreach (var mCoupleEvent in events.Values.Where(mEventFilter.Matches))
             {
                 var mChildFilter = new ChildFilter();
 
                 mChildFilter.Reference = mCoupleEvent;
 
-                var mFacts = events.Values.Where(mChildFilter.Matches3).Select(CachedDelegates.Instance.ToEventFact).ToList();
+                var mFacts = events.Values.Where(mChildFilter.Matches).Select(CachedDelegates.Instance.ToEventFact).ToList();
 
                 Person mFirstPartner = null;
 
@@ -223,7 +223,7 @@ namespace Accessors
             // The refresh follows the fact replacement so that it sees the imported facts.
             RefreshPerson(mPerson);
 
-            var mNames = names.Where(mNameMatcher.Matches4).ToList();
+            var mNames = names.Where(mNameMatcher.Matches).ToList();
 
             var mPrimaryFound = false;
 

@@ -83,7 +83,7 @@ namespace Accessors {
             var filter = new PersonEventFilter();
             filter.EventRef = (Data2.FamilyTreeRoot.Event)eventRecord;
 
-            foreach(Data2.FamilyTreeRoot.EventParticipant participant in EventRoles.Where(filter.Matches6).ToList()) {
+            foreach(Data2.FamilyTreeRoot.EventParticipant participant in EventRoles.Where(filter.Matches).ToList()) {
                 Association association = new Association();
                 string role = (string)LookupText(153236);
 
@@ -145,7 +145,7 @@ namespace Accessors {
 
             // ToList takes a snapshot before the loop, so changes made by CreateCitation or
             // AddCitation do not disturb the enumeration.
-            foreach(Data2.FamilyTreeRoot.Citation record in citations.Where(filter.Matches7).ToList()) {
+            foreach(Data2.FamilyTreeRoot.Citation record in citations.Where(filter.Matches).ToList()) {
                 Citation citation = CreateCitation(record);
                 AddCitation(target, citation);
             }
@@ -156,7 +156,7 @@ namespace Accessors {
             filter.ObjectId = objectId;
             filter.Owner = (ObjectBase)owner;
 
-            foreach(KeyValuePair<int, Data2.FamilyTreeRoot.Multimedia> entry in MediaById.Where(filter.Matches8).ToList()) {
+            foreach(KeyValuePair<int, Data2.FamilyTreeRoot.Multimedia> entry in MediaById.Where(filter.Matches).ToList()) {
                 MediaLink link = new MediaLink();
 
                 // Media whose file was not imported are skipped entirely, so the target never
@@ -169,7 +169,7 @@ namespace Accessors {
 
                 // First throws if no packaged file matches, so every id in MediaIds has to exist in
                 // the collection.
-                PackagedFile file = ((DataCollection)dataCollection).PackagedFileCollection.First(link.Matches9);
+                PackagedFile file = ((DataCollection)dataCollection).PackagedFileCollection.First(link.Matches);
 
                 if(IsMultimediaPrimary(entry.Value)) {
                     Person person = target as Person;
@@ -187,7 +187,7 @@ namespace Accessors {
             var filter = new RepositoryFilter();
             filter.ExpectedSourceId = sourceId;
 
-            foreach(Data2.FamilyTreeRoot.SourceRepositoryLink link in RepositoryLinks.Where(filter.Matches10).ToList()) {
+            foreach(Data2.FamilyTreeRoot.SourceRepositoryLink link in RepositoryLinks.Where(filter.Matches).ToList()) {
                 string repositoryId;
 
                 // Links to repositories that were not imported are dropped.

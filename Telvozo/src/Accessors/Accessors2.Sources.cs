@@ -96,7 +96,7 @@ namespace Accessors
 			Data2.FamilyTreeRoot.Repository repository;
 			Data2.FamilyTreeRoot.Place place;
 			// ToList takes a snapshot of the matching links before the loop body runs.
-			foreach (var link in RepositoryLinks.Where(context.Matches5).ToList())
+			foreach (var link in RepositoryLinks.Where(context.Matches).ToList())
 			{
 				// A link whose repository id is not in repositories is skipped, leaving that link's
 				// placeholders untouched.
