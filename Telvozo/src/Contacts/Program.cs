@@ -83,25 +83,25 @@ namespace Contacts
 
 			public static System.Func<Telvozo.MyFamilyTree.PackagedFile, System.String> PackagedFileIdSelector;
 
-			public static System.Func<KeyValuePair<System.String, Gedcom3.GedcomTree.Individual>, System.String> AjaKeySelector;
+			public static System.Func<KeyValuePair<System.String, Gedcom3.GedcomTree.Individual>, System.String> IndividualKeySelector;
 
-			public static System.Func<KeyValuePair<System.String, Gedcom3.GedcomTree.Individual>, List<Gedcom3.GedcomTree.Association2>> AjaChildrenSelector;
+			public static System.Func<KeyValuePair<System.String, Gedcom3.GedcomTree.Individual>, List<Gedcom3.GedcomTree.Association2>> IndividualAssociationsSelector;
 
-			public static System.Func<KeyValuePair<System.String, Gedcom3.GedcomTree.Source2>, System.String> AjeKeySelector;
+			public static System.Func<KeyValuePair<System.String, Gedcom3.GedcomTree.Source2>, System.String> SourceKeySelector;
 
-			public static System.Func<KeyValuePair<System.String, Gedcom3.GedcomTree.Source2>, List<Gedcom3.GedcomTree.Association2>> AjeChildrenSelector;
+			public static System.Func<KeyValuePair<System.String, Gedcom3.GedcomTree.Source2>, List<Gedcom3.GedcomTree.Association2>> SourceAssociationsSelector;
 
-			public static System.Func<KeyValuePair<System.String, Gedcom3.GedcomTree.Family2>, System.String> AjbKeySelector;
+			public static System.Func<KeyValuePair<System.String, Gedcom3.GedcomTree.Family2>, System.String> FamilyKeySelector;
 
-			public static System.Func<KeyValuePair<System.String, Gedcom3.GedcomTree.Family2>, List<Gedcom3.GedcomTree.Association2>> AjbChildrenSelector;
+			public static System.Func<KeyValuePair<System.String, Gedcom3.GedcomTree.Family2>, List<Gedcom3.GedcomTree.Association2>> FamilyAssociationsSelector;
 
-			public static System.Func<KeyValuePair<System.String, Gedcom3.GedcomTree.Repository2>, System.String> AjdKeySelector;
+			public static System.Func<KeyValuePair<System.String, Gedcom3.GedcomTree.Repository2>, System.String> RepositoryKeySelector;
 
-			public static System.Func<KeyValuePair<System.String, Gedcom3.GedcomTree.Repository2>, List<Gedcom3.GedcomTree.Association2>> AjdChildrenSelector;
+			public static System.Func<KeyValuePair<System.String, Gedcom3.GedcomTree.Repository2>, List<Gedcom3.GedcomTree.Association2>> RepositoryAssociationsSelector;
 
-			public static System.Func<KeyValuePair<System.String, Gedcom3.GedcomTree.Task2>, System.String> AjgKeySelector;
+			public static System.Func<KeyValuePair<System.String, Gedcom3.GedcomTree.Task2>, System.String> TaskKeySelector;
 
-			public static System.Func<KeyValuePair<System.String, Gedcom3.GedcomTree.Task2>, List<Gedcom3.GedcomTree.Association2>> AjgChildrenSelector;
+			public static System.Func<KeyValuePair<System.String, Gedcom3.GedcomTree.Task2>, List<Gedcom3.GedcomTree.Association2>> TaskAssociationsSelector;
 
 			public static System.Func<Gedcom3.GedcomTree.Association2, System.Boolean> KindMatchPredicate;
 
