@@ -144,8 +144,8 @@ namespace Calendars.Conversion
 				(string)SolarCalendar.LookupText(81498)
 			});
             SolarCalendar.monthNames = calendarNames;
-            CalendarText.CalendarNames aww2 = new CalendarText.CalendarNames();
-            aww2.SetMonthNames(new string[]
+            CalendarText.CalendarNames calendarEraNames = new CalendarText.CalendarNames();
+            calendarEraNames.SetMonthNames(new string[]
 			{
 				(string)SolarCalendar.LookupText(81094),
 				(string)SolarCalendar.LookupText(81114),
@@ -155,7 +155,7 @@ namespace Calendars.Conversion
 				(string)SolarCalendar.LookupText(81202),
 				(string)SolarCalendar.LookupText(81224)
 			});
-            SolarCalendar.SetDayNamesFull(aww2, new string[]
+            SolarCalendar.SetDayNamesFull(calendarEraNames, new string[]
 			{
 				(string)SolarCalendar.LookupText(81094),
 				(string)SolarCalendar.LookupText(81114),
@@ -165,7 +165,7 @@ namespace Calendars.Conversion
 				(string)SolarCalendar.LookupText(81202),
 				(string)SolarCalendar.LookupText(81224)
 			});
-            aww2.SetShortMonthNamesList(new string[]
+            calendarEraNames.SetShortMonthNamesList(new string[]
 			{
 				string.Empty,
 				(string)SolarCalendar.LookupText(81262),
@@ -181,7 +181,7 @@ namespace Calendars.Conversion
 				(string)SolarCalendar.LookupText(81446),
 				(string)SolarCalendar.LookupText(81244)
 			});
-            aww2.SetLongMonthNamesList(new string[]
+            calendarEraNames.SetLongMonthNamesList(new string[]
 			{
 				string.Empty,
 				(string)SolarCalendar.LookupText(81262),
@@ -199,12 +199,12 @@ namespace Calendars.Conversion
 			});
             // SetEraNames stores through SetDayNamesShort, so the era texts land in the short
             // day-name slot.
-            SolarCalendar.SetEraNames(aww2, new string[]
+            SolarCalendar.SetEraNames(calendarEraNames, new string[]
 			{
 				(string)SolarCalendar.LookupText(81486),
 				(string)SolarCalendar.LookupText(81498)
 			});
-            SolarCalendar.eraNames = aww2;
+            SolarCalendar.eraNames = calendarEraNames;
         }
 
         /// <summary>
