@@ -18,36 +18,36 @@ namespace Telvozo.MyFamilyTree
                 WriteLog(Telvozo.MyFamilyTreeLocalization.Properties.Resources.Gedcom_MultipleAddresses, lineNumber);
             // The starting level marks the block; the first later line at or above this level ends
             // it.
-            contactLevel = ((GedcomLine)klr).Level;
+            contactLevel = ((GedcomLine)currentLine).Level;
             ((Address)address).Line1 = ReadText();
 
             while (HasMoreLines() && !levelZeroReached)
             {
                 // Contact tags are exempt from the level check, so sibling PHON, FAX, WWW and
                 // EMAIL lines are still gathered into this address.
-                if (((GedcomLine)klr).Tag != "PHON" && ((GedcomLine)klr).Tag != "FAX" && ((GedcomLine)klr).Tag != "WWW" && ((GedcomLine)klr).Tag != "EMAIL"
+                if (((GedcomLine)currentLine).Tag != "PHON" && ((GedcomLine)currentLine).Tag != "FAX" && ((GedcomLine)currentLine).Tag != "WWW" && ((GedcomLine)currentLine).Tag != "EMAIL"
                     && LevelAtMost(contactLevel)) break;
 
-                tag = ((GedcomLine)klr).Tag;
+                tag = ((GedcomLine)currentLine).Tag;
                 switch (tag)
                 {
                     case "PHON":
                         // Repeated contact tags are joined with ", ". Empty values are skipped so
                         // that no stray separators appear.
-                        if (!string.IsNullOrEmpty(((GedcomLine)klr).Data))
-                            ((Address)address).Phone += ((string.IsNullOrEmpty(((Address)address).Phone)) ? string.Empty : ", ") + ((GedcomLine)klr).Data;
+                        if (!string.IsNullOrEmpty(((GedcomLine)currentLine).Data))
+                            ((Address)address).Phone += ((string.IsNullOrEmpty(((Address)address).Phone)) ? string.Empty : ", ") + ((GedcomLine)currentLine).Data;
                         break;
                     case "FAX":
-                        if (!string.IsNullOrEmpty(((GedcomLine)klr).Data))
-                            ((Address)address).Fax += ((string.IsNullOrEmpty(((Address)address).Fax)) ? string.Empty : ", ") + ((GedcomLine)klr).Data;
+                        if (!string.IsNullOrEmpty(((GedcomLine)currentLine).Data))
+                            ((Address)address).Fax += ((string.IsNullOrEmpty(((Address)address).Fax)) ? string.Empty : ", ") + ((GedcomLine)currentLine).Data;
                         break;
                     case "EMAIL":
-                        if (!string.IsNullOrEmpty(((GedcomLine)klr).Data))
-                            ((Address)address).Email += ((string.IsNullOrEmpty(((Address)address).Email)) ? string.Empty : ", ") + ((GedcomLine)klr).Data;
+                        if (!string.IsNullOrEmpty(((GedcomLine)currentLine).Data))
+                            ((Address)address).Email += ((string.IsNullOrEmpty(((Address)address).Email)) ? string.Empty : ", ") + ((GedcomLine)currentLine).Data;
                         break;
                     case "WWW":
-                        if (!string.IsNullOrEmpty(((GedcomLine)klr).Data))
-                            ((Address)address).WWW += ((string.IsNullOrEmpty(((Address)address).WWW)) ? string.Empty : ", ") + ((GedcomLine)klr).Data;
+                        if (!string.IsNullOrEmpty(((GedcomLine)currentLine).Data))
+                            ((Address)address).WWW += ((string.IsNullOrEmpty(((Address)address).WWW)) ? string.Empty : ", ") + ((GedcomLine)currentLine).Data;
                         break;
                     default:
                         WriteLog("", null);
@@ -63,7 +63,7 @@ namespace Telvozo.MyFamilyTree
             string tag = null;
             if (!string.IsNullOrEmpty(((Address)repository).TextSummary))
                 WriteLog(Telvozo.MyFamilyTreeLocalization.Properties.Resources.Gedcom_MultipleAddresses, lineNumber);
-            contactLevel = ((GedcomLine)klr).Level;
+            contactLevel = ((GedcomLine)currentLine).Level;
             ((Address)repository).Line1 = ReadText();
 
             while (HasMoreLines() && !levelZeroReached)
@@ -75,14 +75,14 @@ namespace Telvozo.MyFamilyTree
                 // PHON, FAX, WWW and EMAIL lines never end the block, even at or above the
                 // starting level. This lets contact lines that are siblings of the address still
                 // be collected into it.
-                if (((GedcomLine)klr).Tag != "PHON" && ((GedcomLine)klr).Tag != "FAX" && ((GedcomLine)klr).Tag != "WWW" && ((GedcomLine)klr).Tag != "EMAIL"
+                if (((GedcomLine)currentLine).Tag != "PHON" && ((GedcomLine)currentLine).Tag != "FAX" && ((GedcomLine)currentLine).Tag != "WWW" && ((GedcomLine)currentLine).Tag != "EMAIL"
                     && LevelAtMost(contactLevel)) break;
 
-                tag = ((GedcomLine)klr).Tag;
+                tag = ((GedcomLine)currentLine).Tag;
                 switch (tag)
                 {
                     case "CONT":
-                        ((Address)repository).Line1 += ", " + ((GedcomLine)klr).Data;
+                        ((Address)repository).Line1 += ", " + ((GedcomLine)currentLine).Data;
                         break;
                     case "ADR1":
                         ((Address)repository).Line1 = ReadText();
@@ -106,20 +106,20 @@ namespace Telvozo.MyFamilyTree
                         ((Address)repository).Country = ReadText();
                         break;
                     case "PHON":
-                        if (!string.IsNullOrEmpty(((GedcomLine)klr).Data))
-                            ((Address)repository).Phone += ((string.IsNullOrEmpty(((Address)repository).Phone)) ? string.Empty : ", ") + ((GedcomLine)klr).Data;
+                        if (!string.IsNullOrEmpty(((GedcomLine)currentLine).Data))
+                            ((Address)repository).Phone += ((string.IsNullOrEmpty(((Address)repository).Phone)) ? string.Empty : ", ") + ((GedcomLine)currentLine).Data;
                         break;
                     case "EMAIL":
-                        if (!string.IsNullOrEmpty(((GedcomLine)klr).Data))
-                            ((Address)repository).Email += ((string.IsNullOrEmpty(((Address)repository).Email)) ? string.Empty : ", ") + ((GedcomLine)klr).Data;
+                        if (!string.IsNullOrEmpty(((GedcomLine)currentLine).Data))
+                            ((Address)repository).Email += ((string.IsNullOrEmpty(((Address)repository).Email)) ? string.Empty : ", ") + ((GedcomLine)currentLine).Data;
                         break;
                     case "FAX":
-                        if (!string.IsNullOrEmpty(((GedcomLine)klr).Data))
-                            ((Address)repository).Fax += ((string.IsNullOrEmpty(((Address)repository).Fax)) ? string.Empty : ", ") + ((GedcomLine)klr).Data;
+                        if (!string.IsNullOrEmpty(((GedcomLine)currentLine).Data))
+                            ((Address)repository).Fax += ((string.IsNullOrEmpty(((Address)repository).Fax)) ? string.Empty : ", ") + ((GedcomLine)currentLine).Data;
                         break;
                     case "WWW":
-                        if (!string.IsNullOrEmpty(((GedcomLine)klr).Data))
-                            ((Address)repository).WWW += ((string.IsNullOrEmpty(((Address)repository).WWW)) ? string.Empty : ", ") + ((GedcomLine)klr).Data;
+                        if (!string.IsNullOrEmpty(((GedcomLine)currentLine).Data))
+                            ((Address)repository).WWW += ((string.IsNullOrEmpty(((Address)repository).WWW)) ? string.Empty : ", ") + ((GedcomLine)currentLine).Data;
                         break;
                     default:
                         WriteLog("", null);
@@ -153,10 +153,10 @@ namespace Telvozo.MyFamilyTree
 
         private static void ParseGedcomEventDetails(ICollection<SourceDataEvent> events)
         {
-            int? contactLevel = ((GedcomLine)klr).Level;
+            int? contactLevel = ((GedcomLine)currentLine).Level;
             // Each comma-separated descriptor on the event line becomes its own event. All of
             // those events share the single date and place read below.
-            string[] dataDescriptors = ((GedcomLine)klr).Data.Split(new char[] { ',' });
+            string[] dataDescriptors = ((GedcomLine)currentLine).Data.Split(new char[] { ',' });
             CustomDate sourceDate = new CustomDate();
             string sourcePlace = string.Empty;
 
@@ -165,10 +165,10 @@ namespace Telvozo.MyFamilyTree
                 MoveToNextLine();
                 if (LevelAtMost(contactLevel)) break;
 
-                switch (((GedcomLine)klr).Tag)
+                switch (((GedcomLine)currentLine).Tag)
                 {
                     case "DATE":
-                        sourceDate = GedcomTypeHelper.ParseGedcomDate(((GedcomLine)klr).Data);
+                        sourceDate = GedcomTypeHelper.ParseGedcomDate(((GedcomLine)currentLine).Data);
                         // Every parsed date is marked as a span, whatever qualifier its text
                         // carried.
                         sourceDate.DateDescriptor = DateDescriptor.Span;
@@ -196,26 +196,26 @@ namespace Telvozo.MyFamilyTree
         }
         private static void ParseGedcomNotes(object citation, object citationObject)
         {
-            int? contactLevel = ((GedcomLine)klr).Level;
+            int? contactLevel = ((GedcomLine)currentLine).Level;
             // The note starts from the data on its own line. CONT lines then add a line break
             // before the following text, while CONC lines join their text directly.
-            StringBuilder citationText = new StringBuilder(((GedcomLine)klr).Data);
+            StringBuilder citationText = new StringBuilder(((GedcomLine)currentLine).Data);
             Note note = new Note();
-            string xRef1 = ((GedcomLine)klr).XRefPointer, xRef2, tag = null;
+            string xRef1 = ((GedcomLine)currentLine).XRefPointer, xRef2, tag = null;
             while (HasMoreLines() && !levelZeroReached)
             {
                 MoveToNextLine();
                 if (LevelAtMost(contactLevel)) break;
 
-                tag = ((GedcomLine)klr).Tag;
+                tag = ((GedcomLine)currentLine).Tag;
                 switch (tag)
                 {
                     case "CONT":
                         citationText.AppendLine();
-                        citationText.Append(((GedcomLine)klr).Data);
+                        citationText.Append(((GedcomLine)currentLine).Data);
                         break;
                     case "CONC":
-                        citationText.Append(((GedcomLine)klr).Data);
+                        citationText.Append(((GedcomLine)currentLine).Data);
                         break;
                     case "SOUR":
                         note.Citations.Citations.Add(ReadSourceCitation(citation));

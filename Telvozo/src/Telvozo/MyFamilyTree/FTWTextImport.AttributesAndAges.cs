@@ -9,8 +9,8 @@ namespace Telvozo.MyFamilyTree
 		private static Fact ReadAttributeFact( object a, object b )
 		{
 			Fact fact = new Fact();
-			int? level = ( ( GedcomLine )klr ).Level;
-			fact.Tag = ( ( GedcomLine )klr ).Tag;
+			int? level = ( ( GedcomLine )currentLine ).Level;
+			fact.Tag = ( ( GedcomLine )currentLine ).Tag;
 			string tag = fact.Tag;
 
 			if ( StringEquals( tag, koo( 49590 ) ) )
@@ -59,7 +59,7 @@ namespace Telvozo.MyFamilyTree
 				int number;
 				// Only unsigned digits in the range 0 to 999 are taken as NumberDetails; a sign,
 				// blank data or 1000 and above goes to WriteLog instead.
-				if ( int.TryParse( ( ( GedcomLine )klr ).Data, NumberStyles.None, ( IFormatProvider )GetInvariantCulture(), out number ) && number >= 0 && number < 1000 )
+				if ( int.TryParse( ( ( GedcomLine )currentLine ).Data, NumberStyles.None, ( IFormatProvider )GetInvariantCulture(), out number ) && number >= 0 && number < 1000 )
 					fact.NumberDetails = new int?( number );
 				else
 					WriteLog( "", null );
@@ -78,16 +78,16 @@ namespace Telvozo.MyFamilyTree
 					break;
 				// Only direct children of the fact are read; deeper lines are skipped here and
 				// left to the sub-readers, so that one level never gets matched twice.
-				if ( level + 1 != ( ( GedcomLine )klr ).Level )
+				if ( level + 1 != ( ( GedcomLine )currentLine ).Level )
 					continue;
 
-				tag = ( ( GedcomLine )klr ).Tag;
+				tag = ( ( GedcomLine )currentLine ).Tag;
 				if ( StringEquals( tag, koo( 50502 ) ) || StringEquals( tag, koo( 48496 ) ) || StringEquals( tag, koo( 50548 ) ) || StringEquals( tag, koo( 50538 ) ) || StringEquals( tag, koo( 50474 ) ) || StringEquals( tag, koo( 50516 ) ) )
 					ParseGedcomAddress( fact.FullAddress );
 				else if ( StringEquals( tag, koo( 50558 ) ) )
 					ParseGedcomRepository( fact.FullAddress );
 				else if ( StringEquals( tag, koo( 51308 ) ) )
-					fact.CustomFactTag = StringEquals( fact.Tag, ( ( GedcomLine )klr ).Data ) ? string.Empty : ( ( GedcomLine )klr ).Data;
+					fact.CustomFactTag = StringEquals( fact.Tag, ( ( GedcomLine )currentLine ).Data ) ? string.Empty : ( ( GedcomLine )currentLine ).Data;
 				else if ( StringEquals( tag, koo( 48740 ) ) )
 					ReadMultimedia( a, fact );
 				else if ( StringEquals( tag, koo( 52136 ) ) )
@@ -102,7 +102,7 @@ namespace Telvozo.MyFamilyTree
 					fact.Citations.Citations.Add( ReadSourceCitation( a ) );
 				else if ( StringEquals( tag, koo( 47220 ) ) )
 				{
-					fact.FactDate = GedcomTypeHelper.ParseGedcomDate( ( ( GedcomLine )klr ).Data );
+					fact.FactDate = GedcomTypeHelper.ParseGedcomDate( ( ( GedcomLine )currentLine ).Data );
 					// Double dates become spans, After becomes FromOnly and Before becomes ToOnly,
 					// so the three checks run in this order on the parsed date.
 					if ( fact.FactDate.IsDoubleDate )
@@ -115,7 +115,7 @@ namespace Telvozo.MyFamilyTree
 				else if ( StringEquals( tag, koo( 48898 ) ) )
 					ReadPlace( a, fact.PlaceDetails );
 				else if ( StringEquals( tag, koo( 48948 ) ) )
-					fact.Privacy = GedcomTypeHelper.ParseGedcomRestrictionNotice( ( ( GedcomLine )klr ).Data );
+					fact.Privacy = GedcomTypeHelper.ParseGedcomRestrictionNotice( ( ( GedcomLine )currentLine ).Data );
 				else if ( StringEquals( tag, koo( 51434 ) ) )
 					fact.ResponsibleAgency = ReadText();
 				else if ( StringEquals( tag, koo( 52160 ) ) )
@@ -134,7 +134,7 @@ namespace Telvozo.MyFamilyTree
 		private static void ParseAgeAtEvent( object a )
 		{
 			AgeAtEvent age = ( AgeAtEvent )a;
-			string ageText = ( string )ToUpperInvariant( ( ( GedcomLine )klr ).Data );
+			string ageText = ( string )ToUpperInvariant( ( ( GedcomLine )currentLine ).Data );
 
 			// The special age words return at once and never get a prefix or numbers.
 			if ( StringEquals( ageText, koo( 52312 ) ) )
@@ -156,16 +156,16 @@ namespace Telvozo.MyFamilyTree
 			// Calculated is left in place only if the pattern check on the raw data fails; a match
 			// changes it to Custom.
 			age.Type = AgeAtEventType.Calculated;
-			if ( !RegexIsMatch( ageRegex, ( ( GedcomLine )klr ).Data ) )
+			if ( !RegexIsMatch( ageRegex, ( ( GedcomLine )currentLine ).Data ) )
 			{
 				WriteLog( "", null );
 				return;
 			}
 
 			age.Type = AgeAtEventType.Custom;
-			if ( TrimmedStartsWith( ( ( GedcomLine )klr ).Data, koo( 46960 ) ) )
+			if ( TrimmedStartsWith( ( ( GedcomLine )currentLine ).Data, koo( 46960 ) ) )
 				age.Prefix = AgeAtEventPrefix.LessThan;
-			else if ( TrimmedStartsWith( ( ( GedcomLine )klr ).Data, koo( 46966 ) ) )
+			else if ( TrimmedStartsWith( ( ( GedcomLine )currentLine ).Data, koo( 46966 ) ) )
 				age.Prefix = AgeAtEventPrefix.GreaterThan;
 			else
 				age.Prefix = AgeAtEventPrefix.Blank;
@@ -173,9 +173,9 @@ namespace Telvozo.MyFamilyTree
 			int years, months, days;
 			// TryParse leaves 0 when a part is missing, so an age with only years ends up with 0
 			// months and 0 days.
-			int.TryParse( ( string )ReplaceText( GetMatchValue( MatchIgnoreCase( ( ( GedcomLine )klr ).Data, koo( 52350 ) ) ), koo( 38846 ), string.Empty ), NumberStyles.None, ( IFormatProvider )GetInvariantCulture(), out years );
-			int.TryParse( ( string )ReplaceText( GetMatchValue( MatchIgnoreCase( ( ( GedcomLine )klr ).Data, koo( 52374 ) ) ), koo( 52398 ), string.Empty ), NumberStyles.None, ( IFormatProvider )GetInvariantCulture(), out months );
-			int.TryParse( ( string )ReplaceText( GetMatchValue( MatchIgnoreCase( ( ( GedcomLine )klr ).Data, koo( 52404 ) ) ), koo( 38922 ), string.Empty ), NumberStyles.None, ( IFormatProvider )GetInvariantCulture(), out days );
+			int.TryParse( ( string )ReplaceText( GetMatchValue( MatchIgnoreCase( ( ( GedcomLine )currentLine ).Data, koo( 52350 ) ) ), koo( 38846 ), string.Empty ), NumberStyles.None, ( IFormatProvider )GetInvariantCulture(), out years );
+			int.TryParse( ( string )ReplaceText( GetMatchValue( MatchIgnoreCase( ( ( GedcomLine )currentLine ).Data, koo( 52374 ) ) ), koo( 52398 ), string.Empty ), NumberStyles.None, ( IFormatProvider )GetInvariantCulture(), out months );
+			int.TryParse( ( string )ReplaceText( GetMatchValue( MatchIgnoreCase( ( ( GedcomLine )currentLine ).Data, koo( 52404 ) ) ), koo( 38922 ), string.Empty ), NumberStyles.None, ( IFormatProvider )GetInvariantCulture(), out days );
 			age.Years = years;
 			age.Months = months;
 			age.Days = days;

@@ -11,8 +11,8 @@ private static Fact ReadEventFact(object context, object family)
 Fact fact = new Fact();
 // The record's own level is captured once so that every sub-line can be tested against it. Only
 // lines exactly one level deeper are handled here.
-int? level = ((GedcomLine)klr).Level;
-fact.Tag = ((GedcomLine)klr).Tag;
+int? level = ((GedcomLine)currentLine).Level;
+fact.Tag = ((GedcomLine)currentLine).Tag;
 fact.FactType = family == null ? FactType.Family : FactType.Individual;
 string details = ReadText();
 string tag = fact.Tag;
@@ -76,12 +76,12 @@ if (LevelAtMost(level))
 return fact;
 }
 // Lines nested two or more levels deeper are consumed by WriteLog without being interpreted.
-if (((GedcomLine)klr).Level != level + 1)
+if (((GedcomLine)currentLine).Level != level + 1)
 {
 WriteLog("", default(long?));
 continue;
 }
-tag = ((GedcomLine)klr).Tag;
+tag = ((GedcomLine)currentLine).Tag;
 
 if (StringEquals(tag, koo(50502)) || StringEquals(tag, koo(48496)) || StringEquals(tag, koo(50548)) || StringEquals(tag, koo(50538)) || StringEquals(tag, koo(50474)) || StringEquals(tag, koo(50516)))
 {
@@ -90,7 +90,7 @@ ParseGedcomAddress(fact.FullAddress);
 else if (StringEquals(tag, koo(51308)))
 {
 // A custom tag equal to the fact's own tag is stored as empty rather than repeated.
-fact.CustomFactTag = StringEquals(fact.Tag, ((GedcomLine)klr).Data) ? string.Empty : ((GedcomLine)klr).Data;
+fact.CustomFactTag = StringEquals(fact.Tag, ((GedcomLine)currentLine).Data) ? string.Empty : ((GedcomLine)currentLine).Data;
 }
 else if (StringEquals(tag, koo(48740)))
 {
@@ -115,7 +115,7 @@ WriteLog("", default(long?));
 else
 {
 MoveToNextLine();
-if (StringEquals(((GedcomLine)klr).Tag, koo(52150)))
+if (StringEquals(((GedcomLine)currentLine).Tag, koo(52150)))
 {
 AgeAtEvent age = new AgeAtEvent() { PersonId = koo(46868) };
 ParseAgeAtEvent(age);
@@ -138,7 +138,7 @@ WriteLog("", default(long?));
 else
 {
 MoveToNextLine();
-if (StringEquals(((GedcomLine)klr).Tag, koo(52150)))
+if (StringEquals(((GedcomLine)currentLine).Tag, koo(52150)))
 {
 AgeAtEvent age = new AgeAtEvent() { PersonId = koo(46880) };
 ParseAgeAtEvent(age);
@@ -178,7 +178,7 @@ fact.Citations.Citations.Add(ReadSourceCitation(context));
 }
 else if (StringEquals(tag, koo(47220)))
 {
-fact.FactDate = GedcomTypeHelper.ParseGedcomDate(((GedcomLine)klr).Data);
+fact.FactDate = GedcomTypeHelper.ParseGedcomDate(((GedcomLine)currentLine).Data);
 // A double date is always treated as a range. Open-ended From/To descriptors are then recast as
 // After/Before.
 if (fact.FactDate.IsDoubleDate)
@@ -196,7 +196,7 @@ fact.FactDate.DateDescriptor = DateDescriptor.Before;
 }
 else if (StringEquals(tag, koo(48948)))
 {
-fact.Privacy = GedcomTypeHelper.ParseGedcomRestrictionNotice(((GedcomLine)klr).Data);
+fact.Privacy = GedcomTypeHelper.ParseGedcomRestrictionNotice(((GedcomLine)currentLine).Data);
 }
 else if (StringEquals(tag, koo(51434)))
 {

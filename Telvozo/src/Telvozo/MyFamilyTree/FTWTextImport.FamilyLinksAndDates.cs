@@ -9,7 +9,7 @@ namespace Telvozo.MyFamilyTree
         [MethodImpl(MethodImplOptions.NoInlining)]
         private static LDSTempleCode ReadLDSTemple()
         {
-            string code = ((GedcomLine)klr).Data.ToString().Trim();
+            string code = ((GedcomLine)currentLine).Data.ToString().Trim();
             string actualTemple;
             string continuedTemple;
 
@@ -76,13 +76,13 @@ namespace Telvozo.MyFamilyTree
 
             // The same pointer always maps to the same encoded Guid, so every association to that
             // person shares one PersonId.
-            if (personIds.ContainsKey(((GedcomLine)klr).XRefPointer) == false)
+            if (personIds.ContainsKey(((GedcomLine)currentLine).XRefPointer) == false)
             {
-                personIds.Add(((GedcomLine)klr).XRefPointer, GuidEncoder.Encode(Guid.NewGuid()));
+                personIds.Add(((GedcomLine)currentLine).XRefPointer, GuidEncoder.Encode(Guid.NewGuid()));
             }
             fromFuture = new Association();
-            fromFuture.PersonId = personIds[((GedcomLine)klr).XRefPointer];
-            lastLevel = ((GedcomLine)klr).Level;
+            fromFuture.PersonId = personIds[((GedcomLine)currentLine).XRefPointer];
+            lastLevel = ((GedcomLine)currentLine).Level;
 
             while (HasMoreLines())
             {
@@ -90,7 +90,7 @@ namespace Telvozo.MyFamilyTree
                 MoveToNextLine();
                 if (LevelAtMost(lastLevel)) break;
 
-                tag = ((GedcomLine)klr).Tag;
+                tag = ((GedcomLine)currentLine).Tag;
                 if (tag == "TYPE")
                     fromFuture.Type = ReadText();
                 else if (tag == "NOTE")
@@ -119,7 +119,7 @@ namespace Telvozo.MyFamilyTree
             // aligned with the next record.
             if (eventObjectBase == null) WriteLog("", null);
 
-            lastLevel = ((GedcomLine)klr).Level;
+            lastLevel = ((GedcomLine)currentLine).Level;
             customDate = new CustomDate();
 
             while (HasMoreLines())
@@ -128,11 +128,11 @@ namespace Telvozo.MyFamilyTree
                 MoveToNextLine();
                 if (LevelAtMost(lastLevel)) break;
 
-                tag = ((GedcomLine)klr).Tag;
+                tag = ((GedcomLine)currentLine).Tag;
                 if (tag == "DATE")
-                    customDate = GedcomTypeHelper.ParseGedcomDate(((GedcomLine)klr).Data);
+                    customDate = GedcomTypeHelper.ParseGedcomDate(((GedcomLine)currentLine).Data);
                 else if (tag == GetTagText(48920))
-                    customDate.StartTime = DateTime.TryParse(((GedcomLine)klr).Data, (IFormatProvider)GetInvariantCulture(), System.Globalization.DateTimeStyles.NoCurrentDateDefault, out DateTime time) ? time : customDate.StartTime;
+                    customDate.StartTime = DateTime.TryParse(((GedcomLine)currentLine).Data, (IFormatProvider)GetInvariantCulture(), System.Globalization.DateTimeStyles.NoCurrentDateDefault, out DateTime time) ? time : customDate.StartTime;
                 else
                     WriteLog("", null);
             }
@@ -163,9 +163,9 @@ namespace Telvozo.MyFamilyTree
             string tag;
 
             famChild = new Famc();
-            famChild.SetFamily(((GedcomLine)klr).XRefPointer);
+            famChild.SetFamily(((GedcomLine)currentLine).XRefPointer);
             famChild.SetChild(((ObjectBase)childPerson).Id);
-            lastLevel = ((GedcomLine)klr).Level;
+            lastLevel = ((GedcomLine)currentLine).Level;
 
             while (HasMoreLines())
             {
@@ -173,13 +173,13 @@ namespace Telvozo.MyFamilyTree
                 MoveToNextLine();
                 if (LevelAtMost(lastLevel)) break;
 
-                tag = ((GedcomLine)klr).Tag;
+                tag = ((GedcomLine)currentLine).Tag;
                 if (tag == GetTagText(52832))
-                    famChild.SetPedigree(((GedcomLine)klr).Data.ToString().Trim());
+                    famChild.SetPedigree(((GedcomLine)currentLine).Data.ToString().Trim());
                 else if (tag == "NOTE")
                     ParseGedcomNotes(fromParent, famChild);
                 else if (tag == "_STAT")
-                    famChild.Status = ((GedcomLine)klr).Data.ToString().Trim();
+                    famChild.Status = ((GedcomLine)currentLine).Data.ToString().Trim();
                 else
                     WriteLog("", null);
             }
@@ -200,8 +200,8 @@ namespace Telvozo.MyFamilyTree
             string tag;
 
             tempFamC = new Famc();
-            tempFamC.SetChild(((GedcomLine)klr).XRefPointer);
-            parentLevel = ((GedcomLine)klr).Level;
+            tempFamC.SetChild(((GedcomLine)currentLine).XRefPointer);
+            parentLevel = ((GedcomLine)currentLine).Level;
 
             while (HasMoreLines())
             {
@@ -210,13 +210,13 @@ namespace Telvozo.MyFamilyTree
                 if (LevelAtMost(parentLevel)) break;
                 // Only direct children of the family-link line are read; deeper lines are skipped
                 // without being reported.
-                if (((GedcomLine)klr).Level != parentLevel + 1) continue;
+                if (((GedcomLine)currentLine).Level != parentLevel + 1) continue;
 
-                tag = ((GedcomLine)klr).Tag;
+                tag = ((GedcomLine)currentLine).Tag;
                 if (tag == "_FREL")
-                    tempFamC.SetFatherRelationship(((GedcomLine)klr).Data.ToString().Trim());
+                    tempFamC.SetFatherRelationship(((GedcomLine)currentLine).Data.ToString().Trim());
                 else if (tag == "_MREL")
-                    tempFamC.SetMotherRelationship(((GedcomLine)klr).Data.ToString().Trim());
+                    tempFamC.SetMotherRelationship(((GedcomLine)currentLine).Data.ToString().Trim());
                 else if (tag == GetTagText(46480))
                     tempFamC.SetPreferred(true);
                 else
@@ -241,25 +241,25 @@ namespace Telvozo.MyFamilyTree
 
             famChild = new Famc();
             famChild.SetChild(((ObjectBase)childPerson).Id);
-            famChild.SetFamily(((GedcomLine)klr).XRefPointer);
+            famChild.SetFamily(((GedcomLine)currentLine).XRefPointer);
             famChild.SetSourceKey(((ObjectBase)fromFact).Id);
-            parentLevel = ((GedcomLine)klr).Level;
+            parentLevel = ((GedcomLine)currentLine).Level;
 
             while (HasMoreLines())
             {
                 if (levelZeroReached) break;
                 MoveToNextLine();
                 if (LevelAtMost(parentLevel)) break;
-                if (((GedcomLine)klr).Level != parentLevel + 1) continue;
+                if (((GedcomLine)currentLine).Level != parentLevel + 1) continue;
 
-                tag = ((GedcomLine)klr).Tag;
+                tag = ((GedcomLine)currentLine).Tag;
                 if (tag == GetTagText(46480))
                 {
                     // The line's tag is reused here to hold the owning fact's tag; FactDetail is
                     // taken only for one fact type.
                     tag = ((Fact)fromFact).Tag;
                     if (tag == GetTagText(46702))
-                        famChild.SetSequence(((GedcomLine)klr).Data.ToString().Trim());
+                        famChild.SetSequence(((GedcomLine)currentLine).Data.ToString().Trim());
                     else
                         WriteLog("", null);
                 }
@@ -285,9 +285,9 @@ namespace Telvozo.MyFamilyTree
             Fams famSpouse;
             string tag;
 
-            lastLevel = ((GedcomLine)klr).Level;
+            lastLevel = ((GedcomLine)currentLine).Level;
             famSpouse = new Fams();
-            famSpouse.Spouse = ((GedcomLine)klr).XRefPointer;
+            famSpouse.Spouse = ((GedcomLine)currentLine).XRefPointer;
 
             while (HasMoreLines())
             {
@@ -295,7 +295,7 @@ namespace Telvozo.MyFamilyTree
                 MoveToNextLine();
                 if (LevelAtMost(lastLevel)) break;
 
-                tag = ((GedcomLine)klr).Tag;
+                tag = ((GedcomLine)currentLine).Tag;
                 if (tag == "NOTE")
                     ParseGedcomNotes(thisParent, famSpouse);
                 else

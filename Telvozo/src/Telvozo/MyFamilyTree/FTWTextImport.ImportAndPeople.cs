@@ -24,7 +24,7 @@ namespace Telvozo.MyFamilyTree
         private static object positionReader;
         private static object logWriter;
         // The current line.
-        private static object klr = new GedcomLine();
+        private static object currentLine = new GedcomLine();
         // Person, source, repository and author ids by xref.
         private static readonly Dictionary<string, string> personIds = new Dictionary<string, string>();
         private static readonly Dictionary<string, string> sourceIds = new Dictionary<string, string>();
@@ -117,7 +117,7 @@ namespace Telvozo.MyFamilyTree
             {
                 levelZeroReached = false;
                 long lineBefore = lineNumber;
-                GedcomLine line = (GedcomLine)klr;
+                GedcomLine line = (GedcomLine)currentLine;
                 if (line.Level == 0)
                 {
                     string tag = line.Tag;
@@ -149,7 +149,7 @@ namespace Telvozo.MyFamilyTree
                         break;
                     MoveToNextLine();
                 }
-                else if (!HasMoreLines() && ((GedcomLine)klr).Level != 0)
+                else if (!HasMoreLines() && ((GedcomLine)currentLine).Level != 0)
                 {
                     break;
                 }
@@ -162,15 +162,15 @@ namespace Telvozo.MyFamilyTree
         /// </summary>
         static void ReadHeader()
         {
-            int? recordLevel = ((GedcomLine)klr).Level;
+            int? recordLevel = ((GedcomLine)currentLine).Level;
             while (HasMoreLines())
             {
                 MoveToNextLine();
-                if (((GedcomLine)klr).Level <= recordLevel)
+                if (((GedcomLine)currentLine).Level <= recordLevel)
                     break;
-                if (((GedcomLine)klr).Level == 1 && StringEquals(((GedcomLine)klr).Tag, koo(48780)) && ((GedcomLine)klr).IsPointer)
+                if (((GedcomLine)currentLine).Level == 1 && StringEquals(((GedcomLine)currentLine).Tag, koo(48780)) && ((GedcomLine)currentLine).IsPointer)
                 {
-                    string pointer = ((GedcomLine)klr).XRefPointer;
+                    string pointer = ((GedcomLine)currentLine).XRefPointer;
                     if (!authorIds.ContainsKey(pointer))
                         authorIds.Add(pointer, GuidEncoder.Encode(Guid.NewGuid()));
                     headerAuthorId = authorIds[pointer];
@@ -188,21 +188,21 @@ namespace Telvozo.MyFamilyTree
             int[] attributeTags = { 49590, 49778, 49830, 49668, 49618, 46116, 49644, 49464, 49730, 49496, 49542, 49528, 49792, 49568, 49688, 49708 };
             Person person = new Person();
             person.Biology.Gender = Gender.NotYetKnown;
-            int? recordLevel = ((GedcomLine)klr).Level;
+            int? recordLevel = ((GedcomLine)currentLine).Level;
             while (HasMoreLines())
             {
                 if (levelZeroReached)
                     break;
-                if (StringEquals(((GedcomLine)klr).Tag, koo(63914)) && ((GedcomLine)klr).Level == 0)
+                if (StringEquals(((GedcomLine)currentLine).Tag, koo(63914)) && ((GedcomLine)currentLine).Level == 0)
                 {
-                    string xrefId = ((GedcomLine)klr).XRefId;
+                    string xrefId = ((GedcomLine)currentLine).XRefId;
                     if (personIds.ContainsKey(xrefId))
                         person.Id = personIds[xrefId];
                     else
                         personIds.Add(xrefId, person.Id);
                 }
                 MoveToNextLine();
-                int? level = ((GedcomLine)klr).Level;
+                int? level = ((GedcomLine)currentLine).Level;
                 if (level <= recordLevel)
                     break;
                 if (level != 1)
@@ -210,7 +210,7 @@ namespace Telvozo.MyFamilyTree
                     WriteLog("", null);
                     continue;
                 }
-                string tag = ((GedcomLine)klr).Tag;
+                string tag = ((GedcomLine)currentLine).Tag;
                 if (eventTags.Any(id => StringEquals(tag, koo(id))))
                     person.Facts.Add(ReadEventFact(data, person));
                 else if (attributeTags.Any(id => StringEquals(tag, koo(id))))
@@ -218,7 +218,7 @@ namespace Telvozo.MyFamilyTree
                 else if (StringEquals(tag, koo(47166)))
                     CollectionExtensions.Add(person.Names.Names, ReadNames(data));
                 else if (StringEquals(tag, koo(48974)))
-                    person.Biology.Gender = GedcomTypeHelper.ParseGedcomGender(((GedcomLine)klr).Data);
+                    person.Biology.Gender = GedcomTypeHelper.ParseGedcomGender(((GedcomLine)currentLine).Data);
                 else if (StringEquals(tag, koo(49406)))
                     ReadFamC(data, person);
                 else if (StringEquals(tag, koo(64006)))
@@ -236,16 +236,16 @@ namespace Telvozo.MyFamilyTree
                 else if (StringEquals(tag, koo(50502)) || StringEquals(tag, koo(48496)) || StringEquals(tag, koo(50548)) || StringEquals(tag, koo(50538)) || StringEquals(tag, koo(50474)) || StringEquals(tag, koo(50516)))
                     ParseGedcomAddress(person.ContactAddress ?? (person.ContactAddress = new Address()));
                 else if (StringEquals(tag, koo(48948)))
-                    person.Privacy = GedcomTypeHelper.ParseGedcomRestrictionNotice(((GedcomLine)klr).Data);
+                    person.Privacy = GedcomTypeHelper.ParseGedcomRestrictionNotice(((GedcomLine)currentLine).Data);
                 else if (StringEquals(tag, koo(50162)) || StringEquals(tag, koo(50140)))
-                    AddUserReferenceNumber(person, ((GedcomLine)klr).Data);
+                    AddUserReferenceNumber(person, ((GedcomLine)currentLine).Data);
                 else if (StringEquals(tag, koo(50104)) || StringEquals(tag, koo(50074)))
-                    person.RecordIdentifier = ((GedcomLine)klr).Data;
+                    person.RecordIdentifier = ((GedcomLine)currentLine).Data;
                 else if (StringEquals(tag, koo(50020)))
                     ReadEventDate(person);
                 else if (StringEquals(tag, koo(48780)))
                 {
-                    string pointer = ((GedcomLine)klr).XRefPointer;
+                    string pointer = ((GedcomLine)currentLine).XRefPointer;
                     if (!authorIds.ContainsKey(pointer))
                         authorIds.Add(pointer, GuidEncoder.Encode(Guid.NewGuid()));
                     person.Authors.Add(authorIds[pointer]);
@@ -270,21 +270,21 @@ namespace Telvozo.MyFamilyTree
         /// </summary>
         static string ReadText()
         {
-            int? level = ((GedcomLine)klr).Level;
-            StringBuilder text = new StringBuilder(((GedcomLine)klr).Data);
+            int? level = ((GedcomLine)currentLine).Level;
+            StringBuilder text = new StringBuilder(((GedcomLine)currentLine).Data);
             while (HasMoreLines() && !levelZeroReached)
             {
                 MoveToNextLine();
                 if (LevelAtMost(level))
                     break;
-                if (((GedcomLine)klr).Tag == "CONT")
+                if (((GedcomLine)currentLine).Tag == "CONT")
                 {
                     text.AppendLine();
-                    text.Append(((GedcomLine)klr).Data);
+                    text.Append(((GedcomLine)currentLine).Data);
                 }
-                else if (((GedcomLine)klr).Tag == "CONC")
+                else if (((GedcomLine)currentLine).Tag == "CONC")
                 {
-                    text.Append(((GedcomLine)klr).Data);
+                    text.Append(((GedcomLine)currentLine).Data);
                 }
                 else
                 {
@@ -312,7 +312,7 @@ namespace Telvozo.MyFamilyTree
                 WriteEmptyLine(logWriter);
             }
             if (string.IsNullOrEmpty(message))
-                WriteFormattedLine(logWriter, "{0}\t{1} {2}", line ?? lineNumber, ((GedcomLine)klr).Level, ((GedcomLine)klr).Tag + " " + ((GedcomLine)klr).Data);
+                WriteFormattedLine(logWriter, "{0}\t{1} {2}", line ?? lineNumber, ((GedcomLine)currentLine).Level, ((GedcomLine)currentLine).Tag + " " + ((GedcomLine)currentLine).Data);
             else
                 WriteFormattedLine(logWriter, "{0}\t{1}", line ?? lineNumber, message);
         }
@@ -332,13 +332,13 @@ namespace Telvozo.MyFamilyTree
         static void AddUserReferenceNumber(object owner, object value)
         {
             CustomUniqueId id = new CustomUniqueId { Id = (string)value, Kind = IdKind.UserReferenceNumber };
-            int? level = ((GedcomLine)klr).Level;
+            int? level = ((GedcomLine)currentLine).Level;
             while (HasMoreLines() && !levelZeroReached)
             {
                 MoveToNextLine();
                 if (LevelAtMost(level))
                     break;
-                if (((GedcomLine)klr).Tag == "TYPE")
+                if (((GedcomLine)currentLine).Tag == "TYPE")
                     id.Type = ReadText();
                 else
                     WriteLog("", null);
@@ -357,8 +357,8 @@ namespace Telvozo.MyFamilyTree
                 MoveToNextLine();
                 if (LevelAtMost(level))
                     break;
-                if (((GedcomLine)klr).Level == level + 1)
-                    read(((GedcomLine)klr).Tag);
+                if (((GedcomLine)currentLine).Level == level + 1)
+                    read(((GedcomLine)currentLine).Tag);
                 else
                     WriteLog("", null);
             }
@@ -369,7 +369,7 @@ namespace Telvozo.MyFamilyTree
         /// </summary>
         static void ReadSourceData(object data, object source)
         {
-            int? level = ((GedcomLine)klr).Level;
+            int? level = ((GedcomLine)currentLine).Level;
             Source holder = new Source();
             ReadChildLines(level, tag =>
             {
@@ -391,9 +391,9 @@ namespace Telvozo.MyFamilyTree
         /// </summary>
         static void ReadRepositoryCitation(object data, object source)
         {
-            int? level = ((GedcomLine)klr).Level;
+            int? level = ((GedcomLine)currentLine).Level;
             SourceRepositoryCitation citation = new SourceRepositoryCitation();
-            string pointer = ((GedcomLine)klr).XRefPointer;
+            string pointer = ((GedcomLine)currentLine).XRefPointer;
             if (!repositoryIds.ContainsKey(pointer))
                 repositoryIds.Add(pointer, new Repository().Id);
             citation.Repository = repositoryIds[pointer];
@@ -402,7 +402,7 @@ namespace Telvozo.MyFamilyTree
                 if (StringEquals(tag, koo(48728)))
                     ParseGedcomNotes(data, citation);
                 else if (StringEquals(tag, koo(50838)))
-                    citation.CallNumbers.Add(new CallNumber { Number = ((GedcomLine)klr).Data });
+                    citation.CallNumbers.Add(new CallNumber { Number = ((GedcomLine)currentLine).Data });
                 else
                     WriteLog("", null);
             });
@@ -414,18 +414,18 @@ namespace Telvozo.MyFamilyTree
         /// </summary>
         static void ReadPlace(object data, object place)
         {
-            int? level = ((GedcomLine)klr).Level;
+            int? level = ((GedcomLine)currentLine).Level;
             ((Place)place).Description = ReadText();
             while (HasMoreLines() && !levelZeroReached)
             {
                 MoveToNextLine();
                 if (LevelAtMost(level))
                     break;
-                string tag = ((GedcomLine)klr).Tag;
+                string tag = ((GedcomLine)currentLine).Tag;
                 if (StringEquals(tag, koo(150266)))
-                    ((Place)place).Latitude = ((GedcomLine)klr).Data;
+                    ((Place)place).Latitude = ((GedcomLine)currentLine).Data;
                 else if (StringEquals(tag, koo(99606)))
-                    ((Place)place).Longitude = ((GedcomLine)klr).Data;
+                    ((Place)place).Longitude = ((GedcomLine)currentLine).Data;
                 else if (StringEquals(tag, koo(48728)))
                     ParseGedcomNotes(data, place);
                 else if (!StringEquals(tag, koo(51492)))
@@ -438,19 +438,19 @@ namespace Telvozo.MyFamilyTree
         /// </summary>
         static object ReadSpouseSealing(object data, object person)
         {
-            LDSSpouseSealingFact fact = new LDSSpouseSealingFact(((GedcomLine)klr).Tag);
+            LDSSpouseSealingFact fact = new LDSSpouseSealingFact(((GedcomLine)currentLine).Tag);
             fact.FactType = person == null ? FactType.FamilyLDS : FactType.LDS;
-            int? level = ((GedcomLine)klr).Level;
+            int? level = ((GedcomLine)currentLine).Level;
             ReadChildLines(level, tag =>
             {
                 if (StringEquals(tag, koo(47220)))
-                    fact.FactDate = GedcomTypeHelper.ParseGedcomDate(((GedcomLine)klr).Data);
+                    fact.FactDate = GedcomTypeHelper.ParseGedcomDate(((GedcomLine)currentLine).Data);
                 else if (StringEquals(tag, koo(48898)))
                     ReadPlace(data, fact.PlaceDetails);
                 else if (tag == "TEMP")
                     fact.TempleCode = ReadLDSTemple();
                 else if (tag == "STAT")
-                    fact.Status = ReadSelection(((GedcomLine)klr).Data, LDSSpouseSealingDateStatus.Blank);
+                    fact.Status = ReadSelection(((GedcomLine)currentLine).Data, LDSSpouseSealingDateStatus.Blank);
                 else if (StringEquals(tag, koo(47178)))
                     fact.Citations.Citations.Add(ReadSourceCitation(data));
                 else if (StringEquals(tag, koo(48728)))

@@ -14,7 +14,7 @@ namespace Telvozo.MyFamilyTree
 			Name nameobj = new Name() { IsInitialized = false };
 			// The starting level bounds this name record. Nested lines are read until kod reports
 			// a return to it.
-			int? currentLevel = ((GedcomLine)klr).Level;
+			int? currentLevel = ((GedcomLine)currentLine).Level;
 
 			GedcomTypeHelper.ParseGedcomName(ReadText(), nameobj);
 
@@ -27,11 +27,11 @@ namespace Telvozo.MyFamilyTree
 
 				// Only lines at level 2 are interpreted. Lines at any other level are handed to
 				// WriteLog.
-				switch (((GedcomLine)klr).Level)
+				switch (((GedcomLine)currentLine).Level)
 				{
                     case 2:
 					    {
-						    switch (((GedcomLine)klr).Tag)
+						    switch (((GedcomLine)currentLine).Tag)
 						    {
 							    #region // case N
 							    case "N":
@@ -47,11 +47,11 @@ namespace Telvozo.MyFamilyTree
 
 							#region // case TYPE
 							case "TYPE":
-							    nameobj.NameType = GedcomTypeHelper.ParseGedcomNameType(((GedcomLine)klr).Data);
+							    nameobj.NameType = GedcomTypeHelper.ParseGedcomNameType(((GedcomLine)currentLine).Data);
 							    // The raw data is kept only when the type maps to Custom, so a
 							    // custom type's text is not lost.
 							    if (nameobj.NameType == NameType.Custom)
-									nameobj.CustomNameType = ((GedcomLine)klr).Data;
+									nameobj.CustomNameType = ((GedcomLine)currentLine).Data;
 							    break;
 						    #endregion
 
@@ -144,22 +144,22 @@ namespace Telvozo.MyFamilyTree
 
 			citation = new Citation();
 			src = new Source();
-			l = ((GedcomLine)klr).Level;
+			l = ((GedcomLine)currentLine).Level;
 			isReference = false;
 
 			//pointer
-			if (StringEquals(((GedcomLine)klr).Tag, koo(47178)) && ((GedcomLine)klr).IsPointer)
+			if (StringEquals(((GedcomLine)currentLine).Tag, koo(47178)) && ((GedcomLine)currentLine).IsPointer)
 			{
-				if (sourceIds.ContainsKey(((GedcomLine)klr).XRefPointer) == false)
+				if (sourceIds.ContainsKey(((GedcomLine)currentLine).XRefPointer) == false)
 				{
 					// The first pointer to a given xref records this new source's Id under it.
 					// Later pointers to the same xref reuse that Id, so all their citations point
 					// at one source.
-					sourceIds.Add(((GedcomLine)klr).XRefPointer, src.Id);
+					sourceIds.Add(((GedcomLine)currentLine).XRefPointer, src.Id);
 				}
 				else
 				{
-					src.Id = sourceIds[((GedcomLine)klr).XRefPointer];
+					src.Id = sourceIds[((GedcomLine)currentLine).XRefPointer];
 				}
 				citation.Source = src.Id;
 				// A referenced source is never added to the source collection here. Only its Id is
@@ -181,7 +181,7 @@ namespace Telvozo.MyFamilyTree
 				if (LevelAtMost(l))
 					break;
 
-				tmp = ((GedcomLine)klr).Tag;
+				tmp = ((GedcomLine)currentLine).Tag;
 
 				// For an inline source, subrecords fill the source itself. Citation fields such as
 				// page, role and quality are read only when the source is a pointer.
@@ -202,7 +202,7 @@ namespace Telvozo.MyFamilyTree
 				}
 				else if (StringEquals(tmp, koo(48360)))
 				{
-					citation.Event = ReadSelection<EventType>(((GedcomLine)klr).Data, EventType.EVEN);
+					citation.Event = ReadSelection<EventType>(((GedcomLine)currentLine).Data, EventType.EVEN);
 				}
 				else if (StringEquals(tmp, koo(48740)))
 				{
@@ -210,7 +210,7 @@ namespace Telvozo.MyFamilyTree
 				}
 				else if (StringEquals(tmp, koo(51730)))
 				{
-					tmp = (string)ToUpperInvariant(((GedcomLine)klr).Data);
+					tmp = (string)ToUpperInvariant(((GedcomLine)currentLine).Data);
 
 					if (StringEquals(tmp, koo(51742)))
 					{
@@ -239,15 +239,15 @@ namespace Telvozo.MyFamilyTree
 					else
 					{
 						citation.RoleInEvent = CitationRole.Custom;
-						if (StartsWithOrdinal(((GedcomLine)klr).Data, koo(51778)) && EndsWithOrdinal(((GedcomLine)klr).Data, koo(51784)))
+						if (StartsWithOrdinal(((GedcomLine)currentLine).Data, koo(51778)) && EndsWithOrdinal(((GedcomLine)currentLine).Data, koo(51784)))
 						{
 							// This strips the first and last character of the data. For example,
 							// data of length 8 gives the substring starting at 1 with length 6.
-							citation.CustomRole = (string)SubstringOf(((GedcomLine)klr).Data, 1, GetTextLength(((GedcomLine)klr).Data) - 2);
+							citation.CustomRole = (string)SubstringOf(((GedcomLine)currentLine).Data, 1, GetTextLength(((GedcomLine)currentLine).Data) - 2);
 						}
 						else
 						{
-							citation.CustomRole = ((GedcomLine)klr).Data;
+							citation.CustomRole = ((GedcomLine)currentLine).Data;
 						}
 					}
 				}
@@ -265,7 +265,7 @@ namespace Telvozo.MyFamilyTree
 				}
 				else if (StringEquals(tmp, koo(51696)))
 				{
-					citation.Quality = GedcomTypeHelper.ParseGedcomQualityAssessment(((GedcomLine)klr).Data);
+					citation.Quality = GedcomTypeHelper.ParseGedcomQualityAssessment(((GedcomLine)currentLine).Data);
 				}
 				else
 				{
@@ -288,7 +288,7 @@ namespace Telvozo.MyFamilyTree
             int? lDataLevel;
             string tmp;
 
-            lDataLevel = ((GedcomLine)klr).Level;
+            lDataLevel = ((GedcomLine)currentLine).Level;
 
             while (HasMoreLines() && !levelZeroReached)
             {
@@ -297,7 +297,7 @@ namespace Telvozo.MyFamilyTree
                 if (LevelAtMost(lDataLevel))
                     break;
 
-                tmp = ((GedcomLine)klr).Tag;
+                tmp = ((GedcomLine)currentLine).Tag;
 
                 if (StringEquals(tmp, koo(50890)))
                 {
@@ -306,7 +306,7 @@ namespace Telvozo.MyFamilyTree
                 else
                     if (StringEquals(tmp, koo(47220)))
                 {
-                    ((Citation)citation).Date = GedcomTypeHelper.ParseGedcomDate(((GedcomLine)klr).Data);
+                    ((Citation)citation).Date = GedcomTypeHelper.ParseGedcomDate(((GedcomLine)currentLine).Data);
                 }
                 else
                 {
@@ -330,15 +330,15 @@ namespace Telvozo.MyFamilyTree
             string tag;
 
             geobj = new GedcomObje();
-            level = ((GedcomLine)klr).Level;
+            level = ((GedcomLine)currentLine).Level;
             isReference = false;
             gedcomobjeList = new List<GedcomObje>();
 
-            if (member != null && StringEquals(((GedcomLine)klr).Tag, koo(48740)) && ((GedcomLine)klr).IsPointer)
+            if (member != null && StringEquals(((GedcomLine)currentLine).Tag, koo(48740)) && ((GedcomLine)currentLine).IsPointer)
             {
-                string key = (string)ConcatThree(((ObjectBase)member).Id, koo(33910), ((GedcomLine)klr).XRefPointer);
+                string key = (string)ConcatThree(((ObjectBase)member).Id, koo(33910), ((GedcomLine)currentLine).XRefPointer);
                 if (objectPointers.ContainsKey(key) == false)
-                    objectPointers.Add(key, ((GedcomLine)klr).XRefPointer);
+                    objectPointers.Add(key, ((GedcomLine)currentLine).XRefPointer);
                 isReference = true;
             }
 
@@ -352,14 +352,14 @@ namespace Telvozo.MyFamilyTree
                 if (LevelAtMost(level))
                     break;
 
-                l = ((GedcomLine)klr).Level;
+                l = ((GedcomLine)currentLine).Level;
 
                 // Lines are dispatched by their depth relative to the starting level. The media
                 // type is accepted two or three levels down, and file or title lines one or two
                 // levels down.
                 if (l == level + 1)
                 {
-                    tag = ((GedcomLine)klr).Tag;
+                    tag = ((GedcomLine)currentLine).Tag;
 
                     if (StringEquals(tag, koo(48886)))
                     {
@@ -376,7 +376,7 @@ namespace Telvozo.MyFamilyTree
                     }
                     else if (StringEquals(tag, koo(48932)) || StringEquals(tag, koo(48348)))
                     {
-                        geobj.SourceType = ((GedcomLine)klr).Data;
+                        geobj.SourceType = ((GedcomLine)currentLine).Data;
                     }
                     else if (StringEquals(tag, koo(49778)))
                     {
@@ -394,11 +394,11 @@ namespace Telvozo.MyFamilyTree
                 }
                 else if (l == level + 2)
                 {
-                    tag = ((GedcomLine)klr).Tag;
+                    tag = ((GedcomLine)currentLine).Tag;
 
                     if (StringEquals(tag, koo(48932)) || StringEquals(tag, koo(48348)))
                     {
-                        geobj.SourceType = ((GedcomLine)klr).Data;
+                        geobj.SourceType = ((GedcomLine)currentLine).Data;
                     }
                     else if (StringEquals(tag, koo(49778)))
                     {
@@ -406,7 +406,7 @@ namespace Telvozo.MyFamilyTree
                     }
                     else if (StringEquals(tag, koo(51294)))
                     {
-                        geobj.MediaType = ReadSelection<SourceMediaType>(((GedcomLine)klr).Data, SourceMediaType.Blank);
+                        geobj.MediaType = ReadSelection<SourceMediaType>(((GedcomLine)currentLine).Data, SourceMediaType.Blank);
                     }
                     else
                     {
@@ -415,11 +415,11 @@ namespace Telvozo.MyFamilyTree
                 }
                 else if (l == level + 3)
                 {
-                    tag = ((GedcomLine)klr).Tag;
+                    tag = ((GedcomLine)currentLine).Tag;
 
                     if (StringEquals(tag, koo(51294)))
                     {
-                        geobj.MediaType = ReadSelection<SourceMediaType>(((GedcomLine)klr).Data, SourceMediaType.Blank);
+                        geobj.MediaType = ReadSelection<SourceMediaType>(((GedcomLine)currentLine).Data, SourceMediaType.Blank);
                     }
                     else
                     {

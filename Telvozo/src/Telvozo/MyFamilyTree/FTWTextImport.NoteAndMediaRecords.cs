@@ -18,7 +18,7 @@ namespace Telvozo.MyFamilyTree
         {
             Note note = new Note();
 
-            var lineLevel = ((GedcomLine)klr).Level;
+            var lineLevel = ((GedcomLine)currentLine).Level;
 
             string noteId = string.Empty;
 
@@ -26,14 +26,14 @@ namespace Telvozo.MyFamilyTree
 
             while (HasMoreLines() && !levelZeroReached)
             {
-                if (((GedcomLine)klr).Tag == GetText(48728) && currentLevel == 0)
+                if (((GedcomLine)currentLine).Tag == GetText(48728) && currentLevel == 0)
                 {
-                    noteId = ((GedcomLine)klr).XRefId;
-                    note.Text += ((GedcomLine)klr).Data;
+                    noteId = ((GedcomLine)currentLine).XRefId;
+                    note.Text += ((GedcomLine)currentLine).Data;
                 }
 
                 MoveToNextLine();
-                currentLevel = ((GedcomLine)klr).Level;
+                currentLevel = ((GedcomLine)currentLine).Level;
                 // A line at or above the record's level belongs to the next record, so the loop
                 // stops and leaves that line current for the caller.
                 if (currentLevel <= lineLevel)
@@ -41,7 +41,7 @@ namespace Telvozo.MyFamilyTree
                     break;
                 }
 
-                int? childLevel = ((GedcomLine)klr).Level;
+                int? childLevel = ((GedcomLine)currentLine).Level;
                 // Only level-1 children are interpreted; deeper lines are logged as unhandled and
                 // skipped.
                 if (childLevel != 1)
@@ -50,28 +50,28 @@ namespace Telvozo.MyFamilyTree
                     continue;
                 }
 
-                string tag = ((GedcomLine)klr).Tag;
+                string tag = ((GedcomLine)currentLine).Tag;
                 if (tag == GetText(47178))
                 {
                     note.Citations.Citations.Add(ReadSourceCitation(data));
                 }
                 else if (tag == GetText(50140) || tag == GetText(50162))
                 {
-                    AddUserReferenceNumber(note, ((GedcomLine)klr).Data);
+                    AddUserReferenceNumber(note, ((GedcomLine)currentLine).Data);
                 }
                 else if (tag == GetText(50074) || tag == GetText(50104))
                 {
-                    note.RecordIdentifier = ((GedcomLine)klr).Data;
+                    note.RecordIdentifier = ((GedcomLine)currentLine).Data;
                 }
                 else if (tag == GetText(51194) || tag == GetText(51216))
                 {
                     // These tags join their data with a separator prefix, while the tag below
                     // appends its data directly to the text.
-                    note.Text += GetText(51274) + ((GedcomLine)klr).Data;
+                    note.Text += GetText(51274) + ((GedcomLine)currentLine).Data;
                 }
                 else if (tag == GetText(51244))
                 {
-                    note.Text += ((GedcomLine)klr).Data;
+                    note.Text += ((GedcomLine)currentLine).Data;
                 }
                 else if (tag == GetText(50020))
                 {
@@ -94,10 +94,10 @@ namespace Telvozo.MyFamilyTree
         private static void ProcessMultimediaRecord(object data)
         {
             GedcomObje multimediaRecord = new GedcomObje();
-            multimediaRecord.Id = ((GedcomLine)klr).XRefId;
+            multimediaRecord.Id = ((GedcomLine)currentLine).XRefId;
             multimediaRecord.SetImportId(lineNumber);
 
-            int? lineLevel = ((GedcomLine)klr).Level;
+            int? lineLevel = ((GedcomLine)currentLine).Level;
             List<GedcomObje> records = new List<GedcomObje>();
             bool hasEmbeddedData = false;
             int fileCount = 0;
@@ -105,18 +105,18 @@ namespace Telvozo.MyFamilyTree
             while (HasMoreLines() && !levelZeroReached)
             {
                 MoveToNextLine();
-                int? currentLevel = ((GedcomLine)klr).Level;
+                int? currentLevel = ((GedcomLine)currentLine).Level;
                 if (currentLevel <= lineLevel)
                 {
                     break;
                 }
 
-                string tag = ((GedcomLine)klr).Tag;
+                string tag = ((GedcomLine)currentLine).Tag;
                 if (currentLevel == 1)
                 {
                     if (tag == GetText(48740))
                     {
-                        multimediaRecord.SetLinkedObject(((GedcomLine)klr).Data);
+                        multimediaRecord.SetLinkedObject(((GedcomLine)currentLine).Data);
                     }
                     else if (tag == GetText(49778))
                     {
@@ -129,7 +129,7 @@ namespace Telvozo.MyFamilyTree
                     }
                     else if (tag == GetText(48348) || tag == GetText(48932))
                     {
-                        multimediaRecord.SourceType = ((GedcomLine)klr).Data;
+                        multimediaRecord.SourceType = ((GedcomLine)currentLine).Data;
                     }
                     else if (tag == GetText(48728))
                     {
@@ -137,7 +137,7 @@ namespace Telvozo.MyFamilyTree
                     }
                     else if (tag == GetText(50140) || tag == GetText(50162))
                     {
-                        AddUserReferenceNumber(multimediaRecord, ((GedcomLine)klr).Data);
+                        AddUserReferenceNumber(multimediaRecord, ((GedcomLine)currentLine).Data);
                     }
                     else if (tag == GetText(48886))
                     {
@@ -158,7 +158,7 @@ namespace Telvozo.MyFamilyTree
                     }
                     else if (tag == GetText(50074) || tag == GetText(50104))
                     {
-                        multimediaRecord.RecordIdentifier = ((GedcomLine)klr).Data;
+                        multimediaRecord.RecordIdentifier = ((GedcomLine)currentLine).Data;
                     }
                     else if (tag == GetText(50020))
                     {
@@ -173,7 +173,7 @@ namespace Telvozo.MyFamilyTree
                 {
                     if (tag == GetText(48932) || tag == GetText(48348))
                     {
-                        multimediaRecord.SourceType = ((GedcomLine)klr).Data;
+                        multimediaRecord.SourceType = ((GedcomLine)currentLine).Data;
                     }
                     else if (tag == GetText(49778))
                     {
@@ -182,7 +182,7 @@ namespace Telvozo.MyFamilyTree
                     else if (tag == GetText(51294))
                     {
                         // Data that does not parse into the enum falls back to Blank.
-                        multimediaRecord.MediaType = ReadSelection(((GedcomLine)klr).Data, SourceMediaType.Blank);
+                        multimediaRecord.MediaType = ReadSelection(((GedcomLine)currentLine).Data, SourceMediaType.Blank);
                     }
                     else
                     {
@@ -195,7 +195,7 @@ namespace Telvozo.MyFamilyTree
                     {
                         // Data that does not parse into the enum falls back to Blank, as at level
                         // 2.
-                        multimediaRecord.MediaType = ReadSelection(((GedcomLine)klr).Data, SourceMediaType.Blank);
+                        multimediaRecord.MediaType = ReadSelection(((GedcomLine)currentLine).Data, SourceMediaType.Blank);
                     }
                     else
                     {

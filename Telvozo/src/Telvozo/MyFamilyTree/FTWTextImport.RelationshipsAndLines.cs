@@ -305,7 +305,7 @@ namespace Telvozo.MyFamilyTree
             do
             {
                 string line = (string)ReadLine(lineReader);
-                ((GedcomLine)klr).Parse(line);
+                ((GedcomLine)currentLine).Parse(line);
                 lineNumber++;
                 // lastLineBytes is the number of bytes taken since the last line, measured on the base
                 // stream; the value may cover a whole buffered block rather than one line. For
@@ -316,7 +316,7 @@ namespace Telvozo.MyFamilyTree
 
                 // Lines that are empty or parse with no tag are skipped, and progress is still
                 // reported for them.
-                if (!string.IsNullOrEmpty(line) && !string.IsNullOrEmpty(((GedcomLine)klr).Tag))
+                if (!string.IsNullOrEmpty(line) && !string.IsNullOrEmpty(((GedcomLine)currentLine).Tag))
                 {
                     return;
                 }
@@ -334,15 +334,15 @@ namespace Telvozo.MyFamilyTree
         private static bool LevelAtMost(int? level)
         {
             // A null level compares as false, so the result is then always false.
-            if (((GedcomLine)klr).Level <= level)
+            if (((GedcomLine)currentLine).Level <= level)
             {
-                if (((GedcomLine)klr).Level == 0)
+                if (((GedcomLine)currentLine).Level == 0)
                 {
                     // Reaching a level 0 line sets levelZeroReached; any other accepted level clears readNextLine so
                     // MoveToNextLine will not advance past it.
                     levelZeroReached = true;
                 }
-                if (((GedcomLine)klr).Level != 0)
+                if (((GedcomLine)currentLine).Level != 0)
                 {
                     readNextLine = false;
                 }

@@ -17,7 +17,7 @@ namespace Telvozo.MyFamilyTree
             Repository repository = new Repository();
             // Level of the record's own line; the loop ends at the first later line at this level
             // or shallower, i.e. the next record.
-            Nullable<Int32> recordLevel = ((GedcomLine)klr).Level;
+            Nullable<Int32> recordLevel = ((GedcomLine)currentLine).Level;
             while (HasMoreLines())
             {
                 if (levelZeroReached)
@@ -25,9 +25,9 @@ namespace Telvozo.MyFamilyTree
 
                 // Repeated xrefs reuse the id stored first, so every line that points to this xref
                 // resolves to one repository object.
-                if (StringEquals(((GedcomLine)klr).Tag, koo(48756)) && ((GedcomLine)klr).Level == 0)
+                if (StringEquals(((GedcomLine)currentLine).Tag, koo(48756)) && ((GedcomLine)currentLine).Level == 0)
                 {
-                    string xref = ((GedcomLine)klr).XRefId;
+                    string xref = ((GedcomLine)currentLine).XRefId;
                     if (repositoryIds.ContainsKey(xref))
                         repository.Id = repositoryIds[xref];
                     else
@@ -37,19 +37,19 @@ namespace Telvozo.MyFamilyTree
                 // The header line is checked before advancing, so the level test below applies to
                 // the line after the record header.
                 MoveToNextLine();
-                Nullable<Int32> level = ((GedcomLine)klr).Level;
+                Nullable<Int32> level = ((GedcomLine)currentLine).Level;
                 if (level <= recordLevel)
                     break;
 
                 // Only level-1 lines are handled here; deeper lines reaching this point are passed
                 // to WriteLog so they are not treated as fields.
-                if (((GedcomLine)klr).Level != 1)
+                if (((GedcomLine)currentLine).Level != 1)
                 {
                     WriteLog("", default(Nullable<Int64>));
                     continue;
                 }
 
-                string tag = ((GedcomLine)klr).Tag;
+                string tag = ((GedcomLine)currentLine).Tag;
                 if (StringEquals(tag, koo(47166)))
                     repository.Title = ReadText();
                 else if (StringEquals(tag, koo(50558)))
@@ -59,9 +59,9 @@ namespace Telvozo.MyFamilyTree
                 else if (StringEquals(tag, koo(50020)))
                     ReadEventDate(repository);
                 else if (StringEquals(tag, koo(50140)) || StringEquals(tag, koo(50162)))
-                    AddUserReferenceNumber(repository, ((GedcomLine)klr).Data);
+                    AddUserReferenceNumber(repository, ((GedcomLine)currentLine).Data);
                 else if (StringEquals(tag, koo(50104)) || StringEquals(tag, koo(50074)))
-                    repository.RecordIdentifier = ((GedcomLine)klr).Data;
+                    repository.RecordIdentifier = ((GedcomLine)currentLine).Data;
                 else if (StringEquals(tag, koo(50502)) || StringEquals(tag, koo(48496)) || StringEquals(tag, koo(50548))
                     || StringEquals(tag, koo(50538)) || StringEquals(tag, koo(50474)) || StringEquals(tag, koo(50516)))
                     ParseGedcomAddress(repository.FullAddress);
@@ -79,15 +79,15 @@ namespace Telvozo.MyFamilyTree
         static void ReadAuthorRecord(object collection)
         {
             Author author = new Author();
-            Nullable<Int32> recordLevel = ((GedcomLine)klr).Level;
+            Nullable<Int32> recordLevel = ((GedcomLine)currentLine).Level;
             while (HasMoreLines())
             {
                 if (levelZeroReached)
                     break;
 
-                if (StringEquals(((GedcomLine)klr).Tag, koo(48780)) && ((GedcomLine)klr).Level == 0)
+                if (StringEquals(((GedcomLine)currentLine).Tag, koo(48780)) && ((GedcomLine)currentLine).Level == 0)
                 {
-                    string xref = ((GedcomLine)klr).XRefId;
+                    string xref = ((GedcomLine)currentLine).XRefId;
                     if (authorIds.ContainsKey(xref))
                         author.Id = authorIds[xref];
                     else
@@ -100,25 +100,25 @@ namespace Telvozo.MyFamilyTree
                 }
 
                 MoveToNextLine();
-                Nullable<Int32> level = ((GedcomLine)klr).Level;
+                Nullable<Int32> level = ((GedcomLine)currentLine).Level;
                 if (level <= recordLevel)
                     break;
 
-                if (((GedcomLine)klr).Level != 1)
+                if (((GedcomLine)currentLine).Level != 1)
                 {
                     WriteLog("", default(Nullable<Int64>));
                     continue;
                 }
 
-                string tag = ((GedcomLine)klr).Tag;
+                string tag = ((GedcomLine)currentLine).Tag;
                 if (StringEquals(tag, koo(48866)))
                 {
                     // A second language line does not replace the first; both values are combined
                     // through the format from koo(31510).
                     if (IsNullOrEmpty(author.LanguagePreference))
-                        author.LanguagePreference = ((GedcomLine)klr).Data;
+                        author.LanguagePreference = ((GedcomLine)currentLine).Data;
                     else
-                        author.LanguagePreference = (string)FormatWithArgs(koo(31510), new String[] { author.LanguagePreference, ((GedcomLine)klr).Data });
+                        author.LanguagePreference = (string)FormatWithArgs(koo(31510), new String[] { author.LanguagePreference, ((GedcomLine)currentLine).Data });
                 }
                 else if (StringEquals(tag, koo(47166)))
                     author.Name = ReadText();
@@ -131,9 +131,9 @@ namespace Telvozo.MyFamilyTree
                 else if (StringEquals(tag, koo(50020)))
                     ReadEventDate(author);
                 else if (StringEquals(tag, koo(50378)) || StringEquals(tag, koo(50344)))
-                    author.RecordFileNumber = ((GedcomLine)klr).Data;
+                    author.RecordFileNumber = ((GedcomLine)currentLine).Data;
                 else if (StringEquals(tag, koo(50104)) || StringEquals(tag, koo(50074)))
-                    author.RecordIdentifier = ((GedcomLine)klr).Data;
+                    author.RecordIdentifier = ((GedcomLine)currentLine).Data;
                 else if (StringEquals(tag, koo(50502)) || StringEquals(tag, koo(48496)) || StringEquals(tag, koo(50548))
                     || StringEquals(tag, koo(50538)) || StringEquals(tag, koo(50474)) || StringEquals(tag, koo(50516)))
                     ParseGedcomAddress(author.FullAddress);

@@ -10,7 +10,7 @@ namespace Telvozo.MyFamilyTree
         static void ImportSource(object data)
         {
             var source = new Source();
-            int? recordLevel = ((GedcomLine)klr).Level;
+            int? recordLevel = ((GedcomLine)currentLine).Level;
             while (HasMoreLines())
             {
                 if (levelZeroReached)
@@ -18,9 +18,9 @@ namespace Telvozo.MyFamilyTree
                 // This runs only on the level-0 header line. If the xref id is already in the map,
                 // that id is reused so links made before this record resolve to it. Otherwise this
                 // source's id is registered under the xref.
-                if (StringEquals(((GedcomLine)klr).Tag, koo(47178)) && ((GedcomLine)klr).Level == 0)
+                if (StringEquals(((GedcomLine)currentLine).Tag, koo(47178)) && ((GedcomLine)currentLine).Level == 0)
                 {
-                    string xrefId = ((GedcomLine)klr).XRefId;
+                    string xrefId = ((GedcomLine)currentLine).XRefId;
                     if (sourceIds.ContainsKey(xrefId))
                         source.Id = sourceIds[xrefId];
                     else
@@ -29,7 +29,7 @@ namespace Telvozo.MyFamilyTree
                 // The line is advanced before the level test. A line at or above the record's
                 // level ends the record.
                 MoveToNextLine();
-                int? level = ((GedcomLine)klr).Level;
+                int? level = ((GedcomLine)currentLine).Level;
                 if (level <= recordLevel)
                     break;
                 // Only level-1 tags are handled here. Deeper lines that no handler consumed are
@@ -39,7 +39,7 @@ namespace Telvozo.MyFamilyTree
                     WriteLog("", default(long?));
                     continue;
                 }
-                string line = ((GedcomLine)klr).Tag;
+                string line = ((GedcomLine)currentLine).Tag;
                 if (StringEquals(line, koo(50838)))
                 {
                     // The call number goes to the first repository citation only. If no repository
@@ -47,7 +47,7 @@ namespace Telvozo.MyFamilyTree
                     // on tag order.
                     SourceRepositoryCitation repository = source.Repositories.FirstOrDefault();
                     if (repository != null)
-                        repository.CallNumbers.Add(new CallNumber { Number = ((GedcomLine)klr).Data });
+                        repository.CallNumbers.Add(new CallNumber { Number = ((GedcomLine)currentLine).Data });
                 }
                 else if (StringEquals(line, koo(48740)))
                 {
@@ -75,7 +75,7 @@ namespace Telvozo.MyFamilyTree
                 }
                 else if (StringEquals(line, koo(50162)) || StringEquals(line, koo(50140)))
                 {
-                    AddUserReferenceNumber(source, ((GedcomLine)klr).Data);
+                    AddUserReferenceNumber(source, ((GedcomLine)currentLine).Data);
                 }
                 else if (StringEquals(line, koo(50902)))
                 {
@@ -83,7 +83,7 @@ namespace Telvozo.MyFamilyTree
                 }
                 else if (StringEquals(line, koo(50104)) || StringEquals(line, koo(50074)))
                 {
-                    source.RecordIdentifier = ((GedcomLine)klr).Data;
+                    source.RecordIdentifier = ((GedcomLine)currentLine).Data;
                 }
                 else if (StringEquals(line, koo(50794)))
                 {
@@ -113,15 +113,15 @@ namespace Telvozo.MyFamilyTree
             family.Facts = new FactCollection();
             family.SetEvents(new FactCollection());
             family.Privacy = new Privacy();
-            int? recordLevel = ((GedcomLine)klr).Level;
+            int? recordLevel = ((GedcomLine)currentLine).Level;
             while (HasMoreLines())
             {
                 if (levelZeroReached)
                     break;
-                if (StringEquals(((GedcomLine)klr).Tag, koo(48712)) && ((GedcomLine)klr).Level == 0)
-                    family.SetReference(((GedcomLine)klr).XRefId);
+                if (StringEquals(((GedcomLine)currentLine).Tag, koo(48712)) && ((GedcomLine)currentLine).Level == 0)
+                    family.SetReference(((GedcomLine)currentLine).XRefId);
                 MoveToNextLine();
-                int? level = ((GedcomLine)klr).Level;
+                int? level = ((GedcomLine)currentLine).Level;
                 if (level <= recordLevel)
                     break;
                 if (level != 1)
@@ -129,7 +129,7 @@ namespace Telvozo.MyFamilyTree
                     WriteLog("", default(long?));
                     continue;
                 }
-                string line = ((GedcomLine)klr).Tag;
+                string line = ((GedcomLine)currentLine).Tag;
                 if (StringEquals(line, koo(51128)) || StringEquals(line, koo(48360)) || StringEquals(line, koo(51040)) ||
                     StringEquals(line, koo(51070)) || StringEquals(line, koo(46564)) || StringEquals(line, koo(46514)) ||
                     StringEquals(line, koo(51100)) || StringEquals(line, koo(51016)) || StringEquals(line, koo(49708)) ||
@@ -150,14 +150,14 @@ namespace Telvozo.MyFamilyTree
                     int childCount;
                     // NumberStyles.None rejects signs, whitespace and separators, and out-of-range
                     // values fail too. "3" parses, but " 3", "-1" or "1,000" is reported instead.
-                    if (int.TryParse(((GedcomLine)klr).Data, NumberStyles.None, (IFormatProvider)GetInvariantCulture(), out childCount))
+                    if (int.TryParse(((GedcomLine)currentLine).Data, NumberStyles.None, (IFormatProvider)GetInvariantCulture(), out childCount))
                         family.NumberOfChildren = childCount;
                     else
                         WriteLog("", default(long?));
                 }
                 else if (StringEquals(line, koo(50914)))
                 {
-                    family.SetHusband(((GedcomLine)klr).XRefPointer);
+                    family.SetHusband(((GedcomLine)currentLine).XRefPointer);
                 }
                 else if (StringEquals(line, koo(50932)))
                 {
@@ -169,7 +169,7 @@ namespace Telvozo.MyFamilyTree
                 }
                 else if (StringEquals(line, koo(50162)) || StringEquals(line, koo(50140)))
                 {
-                    AddUserReferenceNumber(family, ((GedcomLine)klr).Data);
+                    AddUserReferenceNumber(family, ((GedcomLine)currentLine).Data);
                 }
                 else if (StringEquals(line, koo(47178)))
                 {
@@ -177,15 +177,15 @@ namespace Telvozo.MyFamilyTree
                 }
                 else if (StringEquals(line, koo(48948)))
                 {
-                    family.Privacy = GedcomTypeHelper.ParseGedcomRestrictionNotice(((GedcomLine)klr).Data);
+                    family.Privacy = GedcomTypeHelper.ParseGedcomRestrictionNotice(((GedcomLine)currentLine).Data);
                 }
                 else if (StringEquals(line, koo(46880)))
                 {
-                    family.SetWife(((GedcomLine)klr).XRefPointer);
+                    family.SetWife(((GedcomLine)currentLine).XRefPointer);
                 }
                 else if (StringEquals(line, koo(50104)) || StringEquals(line, koo(50074)))
                 {
-                    family.RecordIdentifier = ((GedcomLine)klr).Data;
+                    family.RecordIdentifier = ((GedcomLine)currentLine).Data;
                 }
                 else if (StringEquals(line, koo(50020)))
                 {
@@ -195,7 +195,7 @@ namespace Telvozo.MyFamilyTree
                 {
                     // An author pointer gets a new generated id the first time it is seen. Later
                     // families with the same pointer share that id.
-                    string pointer = ((GedcomLine)klr).XRefPointer;
+                    string pointer = ((GedcomLine)currentLine).XRefPointer;
                     if (!authorIds.ContainsKey(pointer))
                         authorIds.Add(pointer, GuidEncoder.Encode(Guid.NewGuid()));
                     family.Authors.Add(authorIds[pointer]);
