@@ -8,7 +8,7 @@ internal partial class RecordReader : Core.GedcomImporter<Core.Contexts.SpacedTe
 	/// the record kind named in its cast. This one returns the individual's change record, not a
 	/// label string.
 	/// </summary>
-	internal static object GetPersonLabel(object item)
+	internal static object GetIndividualChangeRecord(object item)
 	{
 		// The change record comes back as an untyped object, so callers cast it to whatever change
 		// record type they expect.
@@ -53,7 +53,7 @@ internal partial class RecordReader : Core.GedcomImporter<Core.Contexts.SpacedTe
 		return ((Gedcom2.Gedcom5.Individual)item).HairColor;
 	}
 
-	internal static object GetPersonDetail(object item)
+	internal static object GetIndividualEyeColor(object item)
 	{
 		return ((Gedcom2.Gedcom5.Individual)item).GetEyeColor();
 	}
@@ -73,7 +73,7 @@ internal partial class RecordReader : Core.GedcomImporter<Core.Contexts.SpacedTe
 		((Gedcom2.Gedcom5.Individual)item).IsEndOfTree = value;
 	}
 
-	internal static void SetPersonLabel(object item, object value)
+	internal static void SetDeathText(object item, object value)
 	{
 		((Gedcom2.Gedcom5.Individual)item).SetRestrictionText((string)value);
 	}
@@ -1593,7 +1593,7 @@ internal partial class RecordReader : Core.GedcomImporter<Core.Contexts.SpacedTe
 		return ((Telvozo.MyFamilyTree.Person)item).Death;
 	}
 
-	internal static object GetPersonBirthSummary(object item)
+	internal static object GetDeathText(object item)
 	{
 		// Returns the individual's restriction text.
 		return ((Gedcom2.Gedcom5.Individual)item).GetRestrictionText();

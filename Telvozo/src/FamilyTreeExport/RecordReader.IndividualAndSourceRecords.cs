@@ -129,7 +129,7 @@ namespace FamilyTreeExport
 						ApplyAddressDetails(individual);
 						break;
 					case IndividualTag.Label:
-						RunReadChangeRecord(GetPersonLabel(individual));
+						RunReadChangeRecord(GetIndividualChangeRecord(individual));
 						break;
 					case IndividualTag.Ignored:
 						ReadRecords();
@@ -186,7 +186,7 @@ namespace FamilyTreeExport
 						WriteRecord(individual.BloodGroup);
 						break;
 					case IndividualTag.Detail:
-						WriteRecord(GetPersonDetail(individual));
+						WriteRecord(GetIndividualEyeColor(individual));
 						break;
 					case IndividualTag.RecordState:
 						RunReadEntryList(individual);
@@ -235,7 +235,7 @@ namespace FamilyTreeExport
 						break;
 					case IndividualTag.Deceased:
 						individual.IsLiving = false;
-						SetPersonLabel(individual, ReadValue3());
+						SetDeathText(individual, ReadValue3());
 						break;
 					default:
 						ReadRecords();

@@ -35,7 +35,7 @@ namespace FamilyTreeExport
             ConvertNotes( individual.Notes, GetPersonNotes( person ) );
             ConvertCitations( individual.Citations, GetPersonCitations( person ) );
             ConvertUniqueIds( individual.GetObjectLinks(), person.CustomIds );
-            ApplyRecordDate( GetPersonLabel( n ), person, person.LastSavedNotes );
+            ApplyRecordDate( GetIndividualChangeRecord( n ), person, person.LastSavedNotes );
             // Each list is mapped through its own lookup table. The titles use the author labels,
             // while the others share the custom id names.
             AddMappedIdsToCollection( individual.GetReservations(), person.AncestralInterests, personIdMap );
@@ -160,7 +160,7 @@ namespace FamilyTreeExport
             // is always imported as not living.
             if ( !IsBlankText( individual.GetRestrictionText() ) ) {
                 person.IsLiving = false;
-                ApplyFactCause( GetPersonDeath( person ), GetPersonBirthSummary( n ) );
+                ApplyFactCause( GetPersonDeath( person ), GetDeathText( n ) );
             }
 
             // People still living keep their death details untouched; the normalisation below
