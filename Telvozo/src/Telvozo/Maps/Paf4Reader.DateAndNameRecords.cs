@@ -4,7 +4,7 @@ using Telvozo.Stubs;
 
 namespace Telvozo.Maps
 {
-    internal partial class ReponseService
+    internal partial class Paf4Reader
     {
 		private partial class ContainerInitializerAuth
 		{

@@ -7,7 +7,7 @@ using Telvozo.MyFamilyTree;
 namespace Telvozo.Maps
 {
     /// <summary>Data gathering and processing logic of the application.</summary>
-    internal partial class ReponseService
+    internal partial class Paf4Reader
     {
         #region FillData
 

@@ -6,11 +6,11 @@ using Telvozo.MyFamilyTree;
 
 namespace Telvozo.Maps
 {
-    internal partial class ReponseService
+    internal partial class Paf4Reader
     {
         // The import state: the open file, its record tables (one list per record type, in file
         // order) and the maps from a record's 1-based row number to the id of the object made
-        // from it. The readers in ReponseService.cs fill the lists; the passes in .ImportPasses and
+        // from it. The readers in Paf4Reader.cs fill the lists; the passes in .ImportPasses and
         // .PeopleAndRelationships read them.
         private static object m_ParserService;
         private static object m_ProductService;

@@ -6,7 +6,7 @@ using LiteDB;
 
 namespace Telvozo.Maps
 {
-    internal partial class ReponseService
+    internal partial class Paf4Reader
     {
         private partial class TestsCodeWatcher
         {

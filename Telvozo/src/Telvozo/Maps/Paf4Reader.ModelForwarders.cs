@@ -11,7 +11,7 @@ namespace Telvozo.Maps
     using global::MyFamilyTree.Properties;
     using Telvozo.MyFamilyTreeLocalization;
 
-    internal partial class ReponseService
+    internal partial class Paf4Reader
     {
         /// <summary>
         /// Every helper in this class takes its target as object and casts it to the expected type,

@@ -10,7 +10,7 @@ using Telvozo.Services;
 using MyFamilyTree.Workers;
 
 namespace Telvozo.Maps {
-  internal partial class ReponseService {
+  internal partial class Paf4Reader {
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     private static string CalcParameter(object data, int offset, int length, int recordSize, int recordIndex) {
       // The record start is offset + recordIndex * recordSize, so record 3 of 12-byte records from

@@ -6,7 +6,7 @@ using System.Text;
 
 namespace Telvozo.Maps
 {
-    internal partial class ReponseService
+    internal partial class Paf4Reader
     {
         /// <summary>
         /// Every wrapper in this class takes its target as object and casts it to one fixed type. A

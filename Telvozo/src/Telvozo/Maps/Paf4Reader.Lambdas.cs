@@ -5,7 +5,7 @@ using MyFamilyTree.Workers;
 
 namespace Telvozo.Maps
 {
-    internal partial class ReponseService
+    internal partial class Paf4Reader
     {
 
         [Serializable]

@@ -6,7 +6,7 @@ using Telvozo.Stubs;
 
 namespace Telvozo.Maps
 {
-    internal partial class ReponseService
+    internal partial class Paf4Reader
     {
         private sealed partial class ProcessPredicateProperty
         {

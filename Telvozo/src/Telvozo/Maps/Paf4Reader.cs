@@ -6,7 +6,7 @@ using Telvozo.Maps;
 
 namespace Telvozo.Maps
 {
-    internal partial class ReponseService
+    internal partial class Paf4Reader
     {
         [MethodImpl(MethodImplOptions.NoInlining)]
         private static void DisableItem(object value)
