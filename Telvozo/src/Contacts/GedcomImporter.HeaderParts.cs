@@ -86,9 +86,9 @@ namespace Contacts
             // The level of the line that opened this block is captured before the loop. Any later
             // line whose level is at or above it ends the block.
             byte? level = GetCurrentRecord().Level;
-            while (IsImporting() && !IsEndOfFile())
+            while (HasMoreLines() && !IsEndOfFile())
             {
-                StopImport();
+                ReadNextRecord();
                 // Returning here leaves the current line unconsumed for the caller, which is why
                 // the level test comes right after advancing and before the tag is matched.
                 if (IsLevelAtOrBelow(level))
@@ -135,7 +135,7 @@ namespace Contacts
                 TagSchema.TagEntry<TagSchema.PersonNameTag> entry;
                 if (!HasMatchingLevel(TagSchema.GetPersonNameEntries(), level, out entry))
                 {
-                    FlushImport();
+                    ReadRecords();
                     continue;
                 }
                 switch (entry.GetEntryValue())
@@ -155,11 +155,11 @@ namespace Contacts
                         SetSubmitterName(GetHeaderSource(contactSource), GetEmptyDate());
                         break;
                     // The product tag is matched but nothing is stored for it. Unlike the default
-                    // branch, FlushImport is not called.
+                    // branch, ReadRecords is not called.
                     case TagSchema.PersonNameTag.Product:
                         break;
                     default:
-                        FlushImport();
+                        ReadRecords();
                         break;
                 }
             }
@@ -171,9 +171,9 @@ namespace Contacts
             // one. A new top-level record therefore always ends the contact block.
             byte? level = GetCurrentRecord().Level;
             SetSubmitterLanguage(((GedcomTree.Header2)contactSource).Source, GetImportErrors());
-            while (IsImporting() && !GetIsTopLevel())
+            while (HasMoreLines() && !GetIsTopLevel())
             {
-                StopImport();
+                ReadNextRecord();
                 if (IsLevelAtOrBelow(level))
                 {
                     return;
@@ -181,7 +181,7 @@ namespace Contacts
                 TagSchema.TagEntry<TagSchema.AddressTag> entry;
                 if (!HasMatchingLevel(TagSchema.GetPostalEntries(), level, out entry))
                 {
-                    FlushImport();
+                    ReadRecords();
                     continue;
                 }
                 switch (entry.GetEntryValue())
@@ -210,7 +210,7 @@ namespace Contacts
                         ((GedcomTree.HeaderSource)GetHeaderSource(contactSource)).GetEmails().Add(email);
                         break;
                     default:
-                        FlushImport();
+                        ReadRecords();
                         break;
                 }
             }
@@ -220,7 +220,7 @@ namespace Contacts
         {
             byte? level = GetCurrentRecord().Level;
             SetSubmitterData(GetHeaderSource(contactSource), GetImportErrors());
-            while (IsImporting() && !IsEndOfFile())
+            while (HasMoreLines() && !IsEndOfFile())
             {
                 ReadNextRecord();
                 if (IsLevelAtOrBelow(level))
@@ -230,7 +230,7 @@ namespace Contacts
                 TagSchema.TagEntry<TagSchema.HeaderInfoTag> entry;
                 if (!HasMatchingLevel(TagSchema.GetHeaderInfoEntries(), level, out entry))
                 {
-                    FlushImport();
+                    ReadRecords();
                     continue;
                 }
                 TagSchema.HeaderInfoTag tag = entry.GetEntryValue();
@@ -245,7 +245,7 @@ namespace Contacts
                 }
                 else
                 {
-                    FlushImport();
+                    ReadRecords();
                 }
             }
         }
@@ -266,9 +266,9 @@ namespace Contacts
             byte? level = GetCurrentRecord().Level;
             GedcomTree.Attribute2 record = new GedcomTree.Attribute2();
             SetLinkedText(record, GetCurrentLine());
-            while (IsImporting() && !IsEndOfFile())
+            while (HasMoreLines() && !IsEndOfFile())
             {
-                StopImport();
+                ReadNextRecord();
                 if (IsLevelAtOrBelow(level))
                 {
                     // On reaching a sibling or parent line, the record built so far is returned
@@ -287,7 +287,7 @@ namespace Contacts
                 }
                 else
                 {
-                    FlushImport();
+                    ReadRecords();
                 }
             }
             // This is reached when input ends, or the importer stops, before a closing level is

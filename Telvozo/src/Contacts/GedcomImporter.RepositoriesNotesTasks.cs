@@ -25,8 +25,8 @@ namespace Contacts
             // keyed record.
             SetRepositoryId(record, GetUniqueKeyOrDefault(repositoryRecords));
 
-            while (IsImporting() && !IsEndOfFile()) {
-                StopImport();
+            while (HasMoreLines() && !IsEndOfFile()) {
+                ReadNextRecord();
                 // A line at the same or a shallower level belongs to the next record. Breaking
                 // here leaves that line current for the caller to dispatch.
                 if (GetCurrentRecord().Level <= level)
@@ -36,7 +36,7 @@ namespace Contacts
                 // Tags not found in the repository tag table at the expected depth are flushed, so
                 // the loop still advances past them.
                 if (!HasMatchingLevel(TagSchema.GetRepositoryTagEntries(), level, out entry)) {
-                    FlushImport();
+                    ReadRecords();
                     continue;
                 }
 
@@ -55,7 +55,7 @@ namespace Contacts
                     // Known tag kinds with no branch here are also flushed rather than left
                     // current.
                     default:
-                        FlushImport(); break;
+                        ReadRecords(); break;
                 }
             }
 
@@ -77,14 +77,14 @@ namespace Contacts
             // be lost.
             record.Text = (string)GetNodeData(GetCurrentRecord());
 
-            while (IsImporting() && !IsEndOfFile()) {
-                StopImport();
+            while (HasMoreLines() && !IsEndOfFile()) {
+                ReadNextRecord();
                 if (GetCurrentRecord().Level <= level)
                     break;
 
                 TagSchema.TagEntry<TagSchema.SourceLinkTag> entry;
                 if (!HasMatchingLevel(TagSchema.GetSourceLinkTagEntries(), level, out entry)) {
-                    FlushImport();
+                    ReadRecords();
                     continue;
                 }
 
@@ -103,7 +103,7 @@ namespace Contacts
                     // Change tags are accepted and ignored, so they are not flushed.
                     case TagSchema.SourceLinkTag.Change: break;
                     default:
-                        FlushImport(); break;
+                        ReadRecords(); break;
                 }
             }
 
@@ -122,14 +122,14 @@ namespace Contacts
             GedcomTree.Task2 record = new GedcomTree.Task2();
             SetTaskId(record, GetUniqueKeyOrDefault(taskRecords));
 
-            while (IsImporting() && !IsEndOfFile()) {
-                StopImport();
+            while (HasMoreLines() && !IsEndOfFile()) {
+                ReadNextRecord();
                 if (GetCurrentRecord().Level <= level)
                     break;
 
                 TagSchema.TagEntry<TagSchema.TaskTag> entry;
                 if (!HasMatchingLevel(TagSchema.GetTaskTagEntries(), level, out entry)) {
-                    FlushImport();
+                    ReadRecords();
                     continue;
                 }
 
@@ -150,7 +150,7 @@ namespace Contacts
                     case TagSchema.TaskTag.Location: record.Location = (string)GetImportErrors(); break;
                     case TagSchema.TaskTag.Status: ImportFileHeader(GetTaskStatus(record)); break;
                     case TagSchema.TaskTag.Priority: ReadIndividual(GetTaskPriority(record)); break;
-                    // Unmatched task tags go through ReadRecords rather than FlushImport.
+                    // Unmatched task tags are read past with ReadRecords.
                     default:
                         ReadRecords(); break;
                 }
@@ -171,14 +171,14 @@ namespace Contacts
 
             // The level break below still ends the record at the first line that is not nested
             // under it.
-            while (IsImporting() && !GetIsTopLevel()) {
+            while (HasMoreLines() && !GetIsTopLevel()) {
                 ReadNextRecord();
                 if (GetCurrentRecord().Level <= level)
                     break;
 
                 TagSchema.TagEntry<TagSchema.SubmitterTag> entry;
                 if (!HasMatchingLevel(TagSchema.GetSubmitterTagEntries(), level, out entry)) {
-                    FlushImport();
+                    ReadRecords();
                     continue;
                 }
 
@@ -197,7 +197,7 @@ namespace Contacts
                         break;
                     }
                     default:
-                        FlushImport(); break;
+                        ReadRecords(); break;
                 }
             }
 
@@ -212,8 +212,8 @@ namespace Contacts
         private static void SetLevelBounds () {
             byte? level = GetCurrentRecord().Level;
 
-            while (IsImporting() && !IsEndOfFile()) {
-                StopImport();
+            while (HasMoreLines() && !IsEndOfFile()) {
+                ReadNextRecord();
                 if (GetCurrentRecord().Level <= level)
                     break;
             }

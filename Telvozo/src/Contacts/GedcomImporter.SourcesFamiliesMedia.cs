@@ -16,9 +16,9 @@ namespace Contacts
             // The key is checked against the same dictionary the finished record is written to at
             // the end of the method.
             SetSourceId(src, GetUniqueKeyOrDefault<GedcomTree.Source2>(sourceRecords));
-            while (IsImporting() && !IsEndOfFile())
+            while (HasMoreLines() && !IsEndOfFile())
             {
-                StopImport();
+                ReadNextRecord();
                 var lev0 = GetCurrentRecord().Level;
 
                 // A line at or above the record's own level starts the next record or a sibling,
@@ -52,9 +52,9 @@ namespace Contacts
                         src.RepositoryCitations.Add(cit);
                         break;
                     case TagSchema.SourceTag.CallNumber:
-                        // The call number has no field here and is passed to FlushImport, like
+                        // The call number has no field here and is passed to ReadRecords, like
                         // unlisted tags.
-                        FlushImport();
+                        ReadRecords();
                         break;
                     case TagSchema.SourceTag.Publisher:
                         SetSourcePublisher(src, GetImportState());
@@ -87,7 +87,7 @@ namespace Contacts
                         src.GetAssociations().Add(asso);
                         break;
                     default:
-                        FlushImport();
+                        ReadRecords();
                         break;
                 }
             }
@@ -102,9 +102,9 @@ namespace Contacts
                 GetCurrentRecord().Level;
             var fam = new GedcomTree.Family2();
             SetFamilyId(fam, GetUniqueKeyOrDefault<GedcomTree.Family2>(familyRecords));
-            while (IsImporting() && !IsEndOfFile())
+            while (HasMoreLines() && !IsEndOfFile())
             {
-                StopImport();
+                ReadNextRecord();
                 var lev0 = GetCurrentRecord().Level;
 
                 // Same level rule as in the source reader. The record ends when a line is not
@@ -168,8 +168,8 @@ namespace Contacts
                         fam.Facts.Add(nchi);
                         break;
                     default:
-                        // Unlike the other two readers, unlisted family tags fall to ReadRecords
-                        // instead of FlushImport.
+                        // Unlisted family tags are read past with ReadRecords, as in the other two
+                        // readers.
                         ReadRecords();
                         break;
                 }
@@ -185,13 +185,13 @@ namespace Contacts
                 GetCurrentRecord().Level;
             var obj = new GedcomTree.MultimediaRecord();
             // The file offset is taken before the key is assigned and before any sub-line is read.
-            SetFileOffset(obj, GetFileSize());
+            SetFileOffset(obj, GetLineNumber());
             // The key is checked against multimediaRecords, the dictionary this object is stored
             // in at the end.
             SetFileId(obj, GetUniqueKeyOrDefault<GedcomTree.MultimediaRecord>(multimediaRecords));
-            while (IsImporting() && !IsEndOfFile())
+            while (HasMoreLines() && !IsEndOfFile())
             {
-                StopImport();
+                ReadNextRecord();
                 var lev0 = GetCurrentRecord().Level;
 
                 if (lev.HasValue && lev0.HasValue && lev0 <= lev)
@@ -232,8 +232,8 @@ namespace Contacts
                         ImportHeader(GetFileNotes(obj));
                         break;
                     case TagSchema.RepositoryLinkTag.Crop:
-                        // Crop has no field here and is passed to FlushImport.
-                        FlushImport();
+                        // Crop has no field here and is passed to ReadRecords.
+                        ReadRecords();
                         break;
                     case TagSchema.RepositoryLinkTag.Place:
                         SetFilePlace(obj, GetImportErrors());
@@ -266,7 +266,7 @@ namespace Contacts
                     case TagSchema.RepositoryLinkTag.Ignored:
                         break;
                     default:
-                        FlushImport();
+                        ReadRecords();
                         break;
                 }
             }

@@ -20,8 +20,8 @@ namespace Contacts {
 
 			// Only lines deeper than the name line's level belong to this name. The first line at
 			// or above that level ends the loop and is left for the caller.
-			while (IsImporting() && !GetIsTopLevel()) {
-				StopImport();
+			while (HasMoreLines() && !GetIsTopLevel()) {
+				ReadNextRecord();
 				if (IsLevelAtOrBelow(level)) {
 					break;
 				}
@@ -30,7 +30,7 @@ namespace Contacts {
 				// A tag the schema does not list at this level is flushed, so its sub-lines do not
 				// end up on the name.
 				if (!HasMatchingLevel(TagSchema.GetNameComponentEntries(), level, out entry)) {
-					FlushImport();
+					ReadRecords();
 					continue;
 				}
 
@@ -121,7 +121,7 @@ namespace Contacts {
 					break;
 
 				default:
-					FlushImport();
+					ReadRecords();
 					break;
 				}
 			}
@@ -136,7 +136,7 @@ namespace Contacts {
 		internal static void ReadAttributes(object record) {
 			byte? level = GetCurrentRecord().Level;
 
-			while (IsImporting() && !IsEndOfFile()) {
+			while (HasMoreLines() && !IsEndOfFile()) {
 				ReadNextRecord();
 				if (IsLevelAtOrBelow(level)) {
 					return;
@@ -148,7 +148,7 @@ namespace Contacts {
 					SetResponsibleAgency(record, GetImportErrors());
 				}
 				else {
-					FlushImport();
+					ReadRecords();
 				}
 			}
 		}
@@ -160,8 +160,8 @@ namespace Contacts {
 
 			// Each call-number line adds one entry, so repeats and duplicates are all kept in
 			// order.
-			while (IsImporting() && !GetIsTopLevel()) {
-				StopImport();
+			while (HasMoreLines() && !GetIsTopLevel()) {
+				ReadNextRecord();
 				if (IsLevelAtOrBelow(level)) {
 					break;
 				}
@@ -173,7 +173,7 @@ namespace Contacts {
 					citation.GetCallNumbers().Add(callNumber);
 				}
 				else {
-					FlushImport();
+					ReadRecords();
 				}
 			}
 
@@ -188,7 +188,7 @@ namespace Contacts {
 			byte? level = GetCurrentRecord().Level;
 			string result = string.Empty;
 
-			while (IsImporting() && !IsEndOfFile()) {
+			while (HasMoreLines() && !IsEndOfFile()) {
 				ReadNextRecord();
 				if (IsLevelAtOrBelow(level)) {
 					break;
@@ -196,7 +196,7 @@ namespace Contacts {
 
 				TagSchema.TagEntry<TagSchema.SourceField> entry;
 				if (!HasMatchingLevel(TagSchema.GetAddressEntries(), level, out entry)) {
-					FlushImport();
+					ReadRecords();
 					continue;
 				}
 
@@ -276,15 +276,15 @@ namespace Contacts {
 				SetFactDate(link, parts[5]);
 			}
 
-			while (IsImporting() && !GetIsTopLevel()) {
-				StopImport();
+			while (HasMoreLines() && !GetIsTopLevel()) {
+				ReadNextRecord();
 				if (IsLevelAtOrBelow(level)) {
 					break;
 				}
 
 				TagSchema.TagEntry<TagSchema.LinkField> entry;
 				if (!HasMatchingLevel(TagSchema.GetDateEntries(), level, out entry)) {
-					FlushImport();
+					ReadRecords();
 					continue;
 				}
 
@@ -295,7 +295,7 @@ namespace Contacts {
 					link.Id = (string)GetImportErrors();
 				}
 				else if (field != TagSchema.LinkField.Ignored) {
-					FlushImport();
+					ReadRecords();
 				}
 			}
 
@@ -370,9 +370,9 @@ namespace Contacts {
 		/// </summary>
 		private static void ReadSubLines<TTag>(byte? level, Dictionary<string, TagSchema.TagEntry<TTag>> entries, System.Action<TTag> read)
 		{
-			while (IsImporting() && !IsEndOfFile())
+			while (HasMoreLines() && !IsEndOfFile())
 			{
-				StopImport();
+				ReadNextRecord();
 				if (IsLevelAtOrBelow(level))
 					break;
 
@@ -380,7 +380,7 @@ namespace Contacts {
 				if (HasMatchingLevel(entries, level, out entry))
 					read(entry.GetEntryValue());
 				else
-					FlushImport();
+					ReadRecords();
 			}
 		}
 
@@ -404,7 +404,7 @@ namespace Contacts {
 				if (tag == TagSchema.EventSourceTag.Source)
 					note.Citations.Add(ReadCitation());
 				else
-					FlushImport();
+					ReadRecords();
 			});
 
 			return note;
@@ -450,7 +450,7 @@ namespace Contacts {
 					// The age at the event is kept for individual events only.
 					case TagSchema.EventTag.Age:
 						if (isFamily)
-							FlushImport();
+							ReadRecords();
 						else
 							ImportFileHeader(result.Age);
 						break;
@@ -470,7 +470,7 @@ namespace Contacts {
 						result.GetEmails().Add(ReadValue());
 						break;
 					default:
-						FlushImport();
+						ReadRecords();
 						break;
 				}
 			});
@@ -516,7 +516,7 @@ namespace Contacts {
 							ImportFileHeader(GetMediaQuality(citation));
 							break;
 						default:
-							FlushImport();
+							ReadRecords();
 							break;
 					}
 				});
@@ -540,7 +540,7 @@ namespace Contacts {
 							citation.Page = (string)GetImportErrors();
 							break;
 						default:
-							FlushImport();
+							ReadRecords();
 							break;
 					}
 				});
@@ -568,7 +568,7 @@ namespace Contacts {
 				if (tag == TagSchema.TypeTag.Type)
 					link.Type = (string)GetImportErrors();
 				else
-					FlushImport();
+					ReadRecords();
 			});
 
 			return link;
@@ -600,7 +600,7 @@ namespace Contacts {
 				if (tag == TagSchema.TypeTag.Type)
 					SetPhoneType(phone, GetImportErrors());
 				else
-					FlushImport();
+					ReadRecords();
 			});
 
 			return phone;
@@ -615,13 +615,13 @@ namespace Contacts {
 		{
 			byte? level = GetCurrentRecord().Level;
 			SetAddressLine1(address, GetImportState());
-			while (IsImporting() && !IsEndOfFile())
+			while (HasMoreLines() && !IsEndOfFile())
 			{
-				StopImport();
+				ReadNextRecord();
 				if (IsLevelAtOrBelow(level))
 					break;
 
-				FlushImport();
+				ReadRecords();
 			}
 		}
 	}

@@ -18,28 +18,28 @@ namespace Contacts
         private static void ImportFileProperties(object changeDate)
         {
             byte? level = GetCurrentRecord().Level;
-            ((GedcomTree.ChangeDate)changeDate).SetTimestamp(GetFileSize());
+            ((GedcomTree.ChangeDate)changeDate).SetTimestamp(GetLineNumber());
             SetTimestampDate(changeDate, GetImportErrors());
             // Reads the lines under the change date until a line at or below the starting level
             // closes the record, or the file ends.
-            while (IsImporting() && !IsEndOfFile()) {
-                StopImport();
+            while (HasMoreLines() && !IsEndOfFile()) {
+                ReadNextRecord();
                 if (IsLevelAtOrBelow(level))
                     return;
                 // Only a time entry at the matching level sets the time; any other subordinate
-                // line goes through FlushImport.
+                // line goes through ReadRecords.
                 if (HasMatchingLevel(TagSchema.GetTimeEntries(), level, out TagSchema.TagEntry<TagSchema.TimeTag> timeEntry)
                     && timeEntry.GetEntryValue() == TagSchema.TimeTag.Time)
                     SetTimestampTime(changeDate, GetImportErrors());
                 else
-                    FlushImport();
+                    ReadRecords();
             }
         }
 
         private static void ImportFileSettings(object date)
         {
             _ = GetCurrentRecord().Level;
-            SetDateTicks(date, GetFileSize());
+            SetDateTicks(date, GetLineNumber());
             SetDateText(date, GetImportErrors());
         }
 

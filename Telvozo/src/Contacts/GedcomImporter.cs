@@ -85,9 +85,9 @@ namespace Contacts
         private static void ImportRecords()
         {
             // Any import state left running is stopped before the record loop starts.
-            if (IsImporting())
+            if (HasMoreLines())
             {
-                StopImport();
+                ReadNextRecord();
             }
 
             while (HasMoreLines())
@@ -102,7 +102,7 @@ namespace Contacts
                 // so the loop resumes at the next line.
                 if (!HasMatchingLevel(TagSchema.GetRecordKindEntries(), new int?(0), out entry))
                 {
-                    FlushImport();
+                    ReadRecords();
                     ReadNextRecord();
                     continue;
                 }
@@ -145,7 +145,7 @@ namespace Contacts
                     // Record kinds with no handler are flushed and skipped rather than stopping
                     // the import.
                     default:
-                        FlushImport();
+                        ReadRecords();
                         ReadNextRecord();
                         break;
                 }
@@ -156,7 +156,7 @@ namespace Contacts
         {
             byte? level = GetCurrentRecord().Level;
 
-            while (IsImporting() && !IsEndOfFile())
+            while (HasMoreLines() && !IsEndOfFile())
             {
                 ReadNextRecord();
 
@@ -174,7 +174,7 @@ namespace Contacts
                 // reach the cases below.
                 if (!HasMatchingLevel(TagSchema.GetHeaderTagEntries(), level, out entry))
                 {
-                    FlushImport();
+                    ReadRecords();
                     continue;
                 }
 
@@ -234,13 +234,13 @@ namespace Contacts
                     // The file name tag is read and then dropped, so it is not stored on the
                     // header.
                     case TagSchema.HeaderTag.FileName:
-                        FlushImport();
+                        ReadRecords();
                         break;
                     // The submission tag changes nothing here; no flush happens for it.
                     case TagSchema.HeaderTag.Submission:
                         break;
                     default:
-                        FlushImport();
+                        ReadRecords();
                         break;
                 }
             }
@@ -256,9 +256,9 @@ namespace Contacts
             // no recognised tags ends up stored under a key.
             SetIndividualId(individual, GetUniqueKeyOrDefault<GedcomTree.Individual>(individualRecords));
 
-            while (IsImporting() && !IsEndOfFile())
+            while (HasMoreLines() && !IsEndOfFile())
             {
-                StopImport();
+                ReadNextRecord();
 
                 // The individual is finished once a line returns to its starting level or higher,
                 // and that line is left for the record loop to dispatch.
@@ -273,7 +273,7 @@ namespace Contacts
                 // the loop goes on with the next tag.
                 if (!HasMatchingLevel(TagSchema.GetIndividualTagEntries(), level, out entry))
                 {
-                    FlushImport();
+                    ReadRecords();
                     continue;
                 }
 
@@ -323,7 +323,7 @@ namespace Contacts
                         individual.GetAssociations().Add(ReadLink(StringTable.cwao(43326)));
                         break;
                     default:
-                        FlushImport();
+                        ReadRecords();
                         break;
                 }
             }
