@@ -86,7 +86,7 @@ namespace Contacts
             // The level of the line that opened this block is captured before the loop. Any later
             // line whose level is at or above it ends the block.
             byte? level = GetCurrentRecord().Level;
-            while (HasMoreLines() && !IsEndOfFile())
+            while (HasMoreLines() && !GetIsTopLevel())
             {
                 ReadNextRecord();
                 // Returning here leaves the current line unconsumed for the caller, which is why
@@ -125,7 +125,7 @@ namespace Contacts
             // opening line is stored before any child line is read.
             byte? level = GetCurrentRecord().Level;
             SetSubmitterSource(GetHeaderSource(contactSource), ReadSimpleValue());
-            while (HasMoreLines() && !IsEndOfFile())
+            while (HasMoreLines() && !GetIsTopLevel())
             {
                 ReadNextRecord();
                 if (IsLevelAtOrBelow(level))
@@ -146,7 +146,7 @@ namespace Contacts
                         ApplyContactDetails();
                         break;
                     case TagSchema.PersonNameTag.Data:
-                        ResetHeader();
+                        ApplyCopyrightNotice();
                         break;
                     case TagSchema.PersonNameTag.Version:
                         SetSubmitterVersion(GetHeaderSource(contactSource), GetEmptyDate());
@@ -189,7 +189,7 @@ namespace Contacts
                     case TagSchema.AddressTag.Address:
                         // The address is read into the object the header source already holds, not
                         // into a new one.
-                        ReadRepository(GetSubmitterAddress(GetHeaderSource(contactSource)));
+                        ReadAddress(GetSubmitterAddress(GetHeaderSource(contactSource)));
                         break;
                     case TagSchema.AddressTag.Phone:
                         // Each phone tag adds one more entry, so repeated tags keep every value in
@@ -220,7 +220,7 @@ namespace Contacts
         {
             byte? level = GetCurrentRecord().Level;
             SetSubmitterData(GetHeaderSource(contactSource), GetImportErrors());
-            while (HasMoreLines() && !IsEndOfFile())
+            while (HasMoreLines() && !GetIsTopLevel())
             {
                 ReadNextRecord();
                 if (IsLevelAtOrBelow(level))
@@ -266,7 +266,7 @@ namespace Contacts
             byte? level = GetCurrentRecord().Level;
             GedcomTree.Attribute2 record = new GedcomTree.Attribute2();
             SetLinkedText(record, GetCurrentLine());
-            while (HasMoreLines() && !IsEndOfFile())
+            while (HasMoreLines() && !GetIsTopLevel())
             {
                 ReadNextRecord();
                 if (IsLevelAtOrBelow(level))

@@ -25,7 +25,7 @@ namespace Contacts
             // keyed record.
             SetRepositoryId(record, GetUniqueKeyOrDefault(repositoryRecords));
 
-            while (HasMoreLines() && !IsEndOfFile()) {
+            while (HasMoreLines() && !GetIsTopLevel()) {
                 ReadNextRecord();
                 // A line at the same or a shallower level belongs to the next record. Breaking
                 // here leaves that line current for the caller to dispatch.
@@ -44,7 +44,7 @@ namespace Contacts
                 {
                     case TagSchema.RepositoryTag.Name: SetRepositoryName(record, ReadValue()); break;
                     case TagSchema.RepositoryTag.Note: record.Notes.Add(ReadNote()); break;
-                    case TagSchema.RepositoryTag.Address: ReadRepository(GetRepositoryAddress(record)); break;
+                    case TagSchema.RepositoryTag.Address: ReadAddress(GetRepositoryAddress(record)); break;
                     case TagSchema.RepositoryTag.Phone: record.GetPhones().Add((GedcomTree.Phone)NewRepository()); break;
                     case TagSchema.RepositoryTag.Fax: record.GetFaxes().Add((string)GetImportErrors()); break;
                     case TagSchema.RepositoryTag.Website: record.GetWebsites().Add((string)GetImportErrors()); break;
@@ -77,7 +77,7 @@ namespace Contacts
             // be lost.
             record.Text = (string)GetNodeData(GetCurrentRecord());
 
-            while (HasMoreLines() && !IsEndOfFile()) {
+            while (HasMoreLines() && !GetIsTopLevel()) {
                 ReadNextRecord();
                 if (GetCurrentRecord().Level <= level)
                     break;
@@ -122,7 +122,7 @@ namespace Contacts
             GedcomTree.Task2 record = new GedcomTree.Task2();
             SetTaskId(record, GetUniqueKeyOrDefault(taskRecords));
 
-            while (HasMoreLines() && !IsEndOfFile()) {
+            while (HasMoreLines() && !GetIsTopLevel()) {
                 ReadNextRecord();
                 if (GetCurrentRecord().Level <= level)
                     break;
@@ -185,7 +185,7 @@ namespace Contacts
                 switch (entry.GetEntryValue())
                 {
                     case TagSchema.SubmitterTag.Name: SetPlaceName(record, ReadValue()); break;
-                    case TagSchema.SubmitterTag.Address: ReadRepository(GetPlaceAddress(record)); break;
+                    case TagSchema.SubmitterTag.Address: ReadAddress(GetPlaceAddress(record)); break;
                     case TagSchema.SubmitterTag.Phone: record.GetPhones().Add((GedcomTree.Phone)NewRepository()); break;
                     case TagSchema.SubmitterTag.Fax: record.GetFaxes().Add((string)GetImportErrors()); break;
                     case TagSchema.SubmitterTag.Website: record.GetWebsites().Add(ReadValue()); break;
@@ -212,7 +212,7 @@ namespace Contacts
         private static void SetLevelBounds () {
             byte? level = GetCurrentRecord().Level;
 
-            while (HasMoreLines() && !IsEndOfFile()) {
+            while (HasMoreLines() && !GetIsTopLevel()) {
                 ReadNextRecord();
                 if (GetCurrentRecord().Level <= level)
                     break;

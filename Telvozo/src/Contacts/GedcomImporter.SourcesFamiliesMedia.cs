@@ -16,7 +16,7 @@ namespace Contacts
             // The key is checked against the same dictionary the finished record is written to at
             // the end of the method.
             SetSourceId(src, GetUniqueKeyOrDefault<GedcomTree.Source2>(sourceRecords));
-            while (HasMoreLines() && !IsEndOfFile())
+            while (HasMoreLines() && !GetIsTopLevel())
             {
                 ReadNextRecord();
                 var lev0 = GetCurrentRecord().Level;
@@ -102,7 +102,7 @@ namespace Contacts
                 GetCurrentRecord().Level;
             var fam = new GedcomTree.Family2();
             SetFamilyId(fam, GetUniqueKeyOrDefault<GedcomTree.Family2>(familyRecords));
-            while (HasMoreLines() && !IsEndOfFile())
+            while (HasMoreLines() && !GetIsTopLevel())
             {
                 ReadNextRecord();
                 var lev0 = GetCurrentRecord().Level;
@@ -189,7 +189,7 @@ namespace Contacts
             // The key is checked against multimediaRecords, the dictionary this object is stored
             // in at the end.
             SetFileId(obj, GetUniqueKeyOrDefault<GedcomTree.MultimediaRecord>(multimediaRecords));
-            while (HasMoreLines() && !IsEndOfFile())
+            while (HasMoreLines() && !GetIsTopLevel())
             {
                 ReadNextRecord();
                 var lev0 = GetCurrentRecord().Level;
@@ -248,7 +248,7 @@ namespace Contacts
                         ImportHeader(obj.GetChangeDate());
                         break;
                     case TagSchema.RepositoryLinkTag.Link:
-                        ResetFileRecord(obj);
+                        ReadLinks(obj);
                         break;
                     case TagSchema.RepositoryLinkTag.Format:
                         SetFileFormat(obj, GetCurrentLine());
@@ -259,7 +259,7 @@ namespace Contacts
                         break;
                     case TagSchema.RepositoryLinkTag.Restriction:
                         // The last restriction line read decides the privacy flag.
-                        obj.SetIsPrivate(HasMoreRecords());
+                        obj.SetIsPrivate(HasRestrictionTag());
                         break;
                     // Listed explicitly so the tag is consumed silently rather than reaching the
                     // default branch.

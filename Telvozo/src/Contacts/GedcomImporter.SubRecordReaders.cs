@@ -136,7 +136,7 @@ namespace Contacts {
 		internal static void ReadAttributes(object record) {
 			byte? level = GetCurrentRecord().Level;
 
-			while (HasMoreLines() && !IsEndOfFile()) {
+			while (HasMoreLines() && !GetIsTopLevel()) {
 				ReadNextRecord();
 				if (IsLevelAtOrBelow(level)) {
 					return;
@@ -188,7 +188,7 @@ namespace Contacts {
 			byte? level = GetCurrentRecord().Level;
 			string result = string.Empty;
 
-			while (HasMoreLines() && !IsEndOfFile()) {
+			while (HasMoreLines() && !GetIsTopLevel()) {
 				ReadNextRecord();
 				if (IsLevelAtOrBelow(level)) {
 					break;
@@ -305,7 +305,7 @@ namespace Contacts {
 		internal static void ReadNotes(object citation) {
 			byte? level = GetCurrentRecord().Level;
 
-			while (HasMoreLines() && !IsEndOfFile()) {
+			while (HasMoreLines() && !GetIsTopLevel()) {
 				ReadNextRecord();
 				if (IsLevelAtOrBelow(level)) {
 					break;
@@ -370,7 +370,7 @@ namespace Contacts {
 		/// </summary>
 		private static void ReadSubLines<TTag>(byte? level, Dictionary<string, TagSchema.TagEntry<TTag>> entries, System.Action<TTag> read)
 		{
-			while (HasMoreLines() && !IsEndOfFile())
+			while (HasMoreLines() && !GetIsTopLevel())
 			{
 				ReadNextRecord();
 				if (IsLevelAtOrBelow(level))
@@ -615,7 +615,7 @@ namespace Contacts {
 		{
 			byte? level = GetCurrentRecord().Level;
 			SetAddressLine1(address, GetImportState());
-			while (HasMoreLines() && !IsEndOfFile())
+			while (HasMoreLines() && !GetIsTopLevel())
 			{
 				ReadNextRecord();
 				if (IsLevelAtOrBelow(level))

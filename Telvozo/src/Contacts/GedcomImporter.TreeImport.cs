@@ -22,7 +22,7 @@ namespace Contacts
             SetTimestampDate(changeDate, GetImportErrors());
             // Reads the lines under the change date until a line at or below the starting level
             // closes the record, or the file ends.
-            while (HasMoreLines() && !IsEndOfFile()) {
+            while (HasMoreLines() && !GetIsTopLevel()) {
                 ReadNextRecord();
                 if (IsLevelAtOrBelow(level))
                     return;
@@ -134,16 +134,16 @@ namespace Contacts
                 var wife = (Person)GetPersonByXref(family.Wife);
 
                 // A placeholder husband is created only when the family has a wife and passes
-                // IsUnusedPerson, so the spouse link below can still be added; it gets an empty
+                // HasRecords, so the spouse link below can still be added; it gets an empty
                 // name and male sex.
-                if (husband == null && wife != null && IsUnusedPerson(family)) {
+                if (husband == null && wife != null && HasRecords(family)) {
                     husband = (Person)CreateEmptyNamePerson();
                     ((Biology)GetPersonBiology(husband)).Sex = Sex.Male;
                     ((DataCollection)cachedRoot).PeopleCollection.AddWithoutUpdate(husband);
                 }
                 // Mirror of the husband case; at most one placeholder is created per family, since
                 // the husband check above has already run.
-                if (wife == null && husband != null && IsUnusedPerson(family)) {
+                if (wife == null && husband != null && HasRecords(family)) {
                     wife = (Person)CreateEmptyNamePerson();
                     wife.Biology.Sex = Sex.Female;
                     ((DataCollection)cachedRoot).PeopleCollection.AddWithoutUpdate(wife);

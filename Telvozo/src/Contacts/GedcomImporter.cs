@@ -41,7 +41,7 @@ namespace Contacts
             {
                 // The cache is cleared on entry as well as in the finally block, so no state left
                 // by an earlier import is mixed into this one.
-                ClearCache();
+                ResetCaches();
 
                 // With no encoding given, the file is opened as UTF-8.
                 if (encoding == null)
@@ -61,13 +61,13 @@ namespace Contacts
                 SetLanguage(GetLineParser(), ConvertToObject(45134));
 
                 // The media folder candidates and the target are stored in static fields, so they
-                // are shared by the whole import and reset only through ClearCache.
+                // are shared by the whole import and reset only through ResetCaches.
                 ignoredTags = PackagedFileUtil.GetDirectoryCandidates(mediaFolder, false);
                 cachedRoot = target;
 
                 ImportRecords();
                 ImportIntoTree();
-                ResetImport();
+                WriteLog();
 
                 return true;
             }
@@ -78,7 +78,7 @@ namespace Contacts
             }
             finally
             {
-                ClearCache();
+                ResetCaches();
             }
         }
 
@@ -94,7 +94,7 @@ namespace Contacts
             {
                 // Import mode is reset at the start of every top-level record, so one record's
                 // handler does not affect the next.
-                SetImportMode(false);
+                SetIsTopLevel(false);
 
                 TagSchema.TagEntry<TagSchema.RecordKind> entry;
 
@@ -156,7 +156,7 @@ namespace Contacts
         {
             byte? level = GetCurrentRecord().Level;
 
-            while (HasMoreLines() && !IsEndOfFile())
+            while (HasMoreLines() && !GetIsTopLevel())
             {
                 ReadNextRecord();
 
@@ -256,7 +256,7 @@ namespace Contacts
             // no recognised tags ends up stored under a key.
             SetIndividualId(individual, GetUniqueKeyOrDefault<GedcomTree.Individual>(individualRecords));
 
-            while (HasMoreLines() && !IsEndOfFile())
+            while (HasMoreLines() && !GetIsTopLevel())
             {
                 ReadNextRecord();
 
@@ -283,10 +283,10 @@ namespace Contacts
                         individual.GetAssociations().Add((GedcomTree.Association2)ReadFamily(ConvertToObject(43368)));
                         break;
                     case TagSchema.IndividualTag.Private:
-                        SetIndividualPrivate(individual, HasMoreRecords());
+                        SetIndividualPrivate(individual, HasRestrictionTag());
                         break;
                     case TagSchema.IndividualTag.Name:
-                        ResetIndividual(individual);
+                        ReadName(individual);
                         break;
                     case TagSchema.IndividualTag.Sex:
                         ReadIndividual(GetIndividualSex(individual));
