@@ -286,7 +286,7 @@ namespace Contacts
 
         internal static void ImportHeader(object header)
         {
-            ImportFileProperties(header);
+            ReadChangeDate(header);
         }
 
         /// <summary>
@@ -357,7 +357,7 @@ namespace Contacts
 
         internal static void ReadIndividual(object individual)
         {
-            ImportFileHeader(individual);
+            ReadGedcomValue(individual);
         }
 
         internal static void ResetIndividual(object individual)
@@ -532,7 +532,7 @@ namespace Contacts
 
         internal static void ReadFileRecord(object record)
         {
-            ImportFileSettings(record);
+            ReadDate(record);
         }
 
         internal static void ResetFileRecord(object record)

@@ -237,7 +237,7 @@ namespace Contacts
                 if (tag == TagSchema.HeaderInfoTag.Date)
                 {
                     // The date is filled into the object the header source returns.
-                    ImportHeader(GetSubmitterDate(GetHeaderSource(contactSource)));
+                    ReadChangeDate(GetSubmitterDate(GetHeaderSource(contactSource)));
                 }
                 else if (tag == TagSchema.HeaderInfoTag.Copyright)
                 {
@@ -283,7 +283,7 @@ namespace Contacts
                 }
                 if (entry.GetEntryValue() == TagSchema.SortKey.Priority)
                 {
-                    ReadIndividual(record.GetPriority());
+                    ReadGedcomValue(record.GetPriority());
                 }
                 else
                 {

@@ -49,7 +49,7 @@ namespace Contacts
                     case TagSchema.RepositoryTag.Fax: record.GetFaxes().Add((string)GetImportErrors()); break;
                     case TagSchema.RepositoryTag.Website: record.GetWebsites().Add((string)GetImportErrors()); break;
                     case TagSchema.RepositoryTag.Email: record.GetEmails().Add((string)GetImportErrors()); break;
-                    case TagSchema.RepositoryTag.Change: ImportHeader(GetRepositoryNotes(record)); break;
+                    case TagSchema.RepositoryTag.Change: ReadChangeDate(GetRepositoryNotes(record)); break;
                     case TagSchema.RepositoryTag.Associate: record.GetAssociations().Add((GedcomTree.Association2)ReadFamily(ConvertToObject(43326))); break;
                     case TagSchema.RepositoryTag.Link: record.GetAssociations().Add((GedcomTree.Association2)ReadFamily(ConvertToObject(43368))); break;
                     // Known tag kinds with no branch here are also flushed rather than left
@@ -148,8 +148,8 @@ namespace Contacts
                     case TagSchema.TaskTag.Title: SetTaskTitle(record, GetImportErrors()); break;
                     case TagSchema.TaskTag.Text: SetTaskText(record, GetImportErrors()); break;
                     case TagSchema.TaskTag.Location: record.Location = (string)GetImportErrors(); break;
-                    case TagSchema.TaskTag.Status: ImportFileHeader(GetTaskStatus(record)); break;
-                    case TagSchema.TaskTag.Priority: ReadIndividual(GetTaskPriority(record)); break;
+                    case TagSchema.TaskTag.Status: ReadGedcomValue(GetTaskStatus(record)); break;
+                    case TagSchema.TaskTag.Priority: ReadGedcomValue(GetTaskPriority(record)); break;
                     // Unmatched task tags are read past with ReadRecords.
                     default:
                         ReadRecords(); break;

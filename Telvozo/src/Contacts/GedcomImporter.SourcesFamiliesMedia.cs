@@ -76,7 +76,7 @@ namespace Contacts
                         src.Multimedia.Add(media);
                         break;
                     case TagSchema.SourceTag.ChangeDate:
-                        ImportFileProperties(src.GetChangeDate());
+                        ReadChangeDate(src.GetChangeDate());
                         break;
                     case TagSchema.SourceTag.Reference:
                         var refr = (GedcomTree.Association2)ReadFamily(StringTable.GetString(43326));
@@ -147,7 +147,7 @@ namespace Contacts
                         fam.Facts.Add(fct);
                         break;
                     case TagSchema.FamilyTag.ChangeDate:
-                        ImportHeader(GetFamilyChildren(fam));
+                        ReadChangeDate(GetFamilyChildren(fam));
                         break;
                     case TagSchema.FamilyTag.Source:
                         var cit = ReadCitation();
@@ -226,10 +226,10 @@ namespace Contacts
                     case TagSchema.RepositoryLinkTag.Text:
                         // Text and Description both feed the same notes target, so they end up in
                         // one place.
-                        ImportHeader(GetFileNotes(obj));
+                        ReadChangeDate(GetFileNotes(obj));
                         break;
                     case TagSchema.RepositoryLinkTag.Description:
-                        ImportHeader(GetFileNotes(obj));
+                        ReadChangeDate(GetFileNotes(obj));
                         break;
                     case TagSchema.RepositoryLinkTag.Crop:
                         // Crop has no field here and is passed to ReadRecords.
@@ -239,13 +239,13 @@ namespace Contacts
                         SetFilePlace(obj, GetImportErrors());
                         break;
                     case TagSchema.RepositoryLinkTag.Date:
-                        ReadFileRecord(GetFileDate(obj));
+                        ReadDate(GetFileDate(obj));
                         break;
                     case TagSchema.RepositoryLinkTag.Title:
                         SetFileTitle(obj, GetImportErrors());
                         break;
                     case TagSchema.RepositoryLinkTag.ChangeDate:
-                        ImportHeader(obj.GetChangeDate());
+                        ReadChangeDate(obj.GetChangeDate());
                         break;
                     case TagSchema.RepositoryLinkTag.Link:
                         ReadLinks(obj);

@@ -327,7 +327,7 @@ namespace Contacts {
 					break;
 
 				case TagSchema.TextDateTag.Date:
-					ReadFileRecord(((GedcomTree.CitationData)citation).Date);
+					ReadDate(((GedcomTree.CitationData)citation).Date);
 					break;
 
 				case TagSchema.TextDateTag.Ignored:
@@ -436,7 +436,7 @@ namespace Contacts {
 						SetEventCause(result, GetImportErrors());
 						break;
 					case TagSchema.EventTag.Date:
-						ReadFileRecord(GetEventDate(result));
+						ReadDate(GetEventDate(result));
 						break;
 					case TagSchema.EventTag.Place:
 						SetEventPlace(result, GetImportErrors());
@@ -452,7 +452,7 @@ namespace Contacts {
 						if (isFamily)
 							ReadRecords();
 						else
-							ImportFileHeader(result.Age);
+							ReadGedcomValue(result.Age);
 						break;
 					case TagSchema.EventTag.Address:
 						ReadAddress(GetEventAddress(result));
@@ -513,7 +513,7 @@ namespace Contacts {
 							citation.Notes.Add(ReadNote());
 							break;
 						case TagSchema.CitationTag.Quality:
-							ImportFileHeader(GetMediaQuality(citation));
+							ReadGedcomValue(GetMediaQuality(citation));
 							break;
 						default:
 							ReadRecords();
@@ -534,7 +534,7 @@ namespace Contacts {
 							citation.Notes.Add(ReadNote());
 							break;
 						case TagSchema.CitationDataTag.Quality:
-							ImportFileHeader(GetMediaQuality(citation));
+							ReadGedcomValue(GetMediaQuality(citation));
 							break;
 						case TagSchema.CitationDataTag.Page:
 							citation.Page = (string)GetImportErrors();

@@ -15,7 +15,7 @@ namespace Contacts
     internal partial class GedcomImporter : Core.GedcomImporter<Localization.LocalizedTagParser>
     {
         /// <summary>Read the date and time of a change record.</summary>
-        private static void ImportFileProperties(object changeDate)
+        private static void ReadChangeDate(object changeDate)
         {
             byte? level = GetCurrentRecord().Level;
             ((GedcomTree.ChangeDate)changeDate).SetTimestamp(GetLineNumber());
@@ -36,17 +36,17 @@ namespace Contacts
             }
         }
 
-        private static void ImportFileSettings(object date)
+        private static void ReadDate(object date)
         {
             _ = GetCurrentRecord().Level;
             SetDateTicks(date, GetLineNumber());
             SetDateText(date, GetImportErrors());
         }
 
-        private static void ImportFileHeader(object date)
+        private static void ReadGedcomValue(object gedcomValue)
         {
-            SetDateValue(date, GetLineNumber());
-            SetDateFormat(date, GetEmptyDate());
+            SetDateValue(gedcomValue, GetLineNumber());
+            SetDateFormat(gedcomValue, GetEmptyDate());
         }
 
         /// <summary>Import all records read from the file.</summary>

@@ -187,7 +187,7 @@ namespace Contacts
                         ((GedcomTree.Header2)contactSource).Destination = (string)GetImportErrors();
                         break;
                     case TagSchema.HeaderTag.Date:
-                        ImportHeader(((GedcomTree.Header2)contactSource).Date);
+                        ReadChangeDate(((GedcomTree.Header2)contactSource).Date);
                         break;
                     case TagSchema.HeaderTag.Copyright:
                         SetCopyright(contactSource, GetImportErrors());
@@ -289,7 +289,7 @@ namespace Contacts
                         ReadName(individual);
                         break;
                     case TagSchema.IndividualTag.Sex:
-                        ReadIndividual(GetIndividualSex(individual));
+                        ReadGedcomValue(GetIndividualSex(individual));
                         break;
                     case TagSchema.IndividualTag.Event:
                     case TagSchema.IndividualTag.Fact:
@@ -317,7 +317,7 @@ namespace Contacts
                         individual.Citations.Add((GedcomTree.Citation2)CreateFamilyNode());
                         break;
                     case TagSchema.IndividualTag.Change:
-                        ImportHeader(GetIndividualName(individual));
+                        ReadChangeDate(GetIndividualName(individual));
                         break;
                     case TagSchema.IndividualTag.Association:
                         individual.GetAssociations().Add(ReadLink(StringTable.cwao(43326)));
