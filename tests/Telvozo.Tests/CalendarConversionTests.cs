@@ -43,9 +43,9 @@ namespace Telvozo.Tests
 		public void UmmAlQuraDateWithUnknownDayFallsBackToTheArithmeticHijri()
 		{
 			var date = new Date(1400, 5, 0, null, null, null);
-			double expected = new global::MyFamilyTree.Configurations.LunarHijriCalendarConverter().CollectGenericPublisher(date);
+			double expected = new global::MyFamilyTree.Configurations.LunarHijriCalendarConverter().GetDayNumber(date);
 
-			Assert.Equal(expected, new global::MyFamilyTree.Serialization.UmmAlQuraCalendarConverter().CollectGenericPublisher(date));
+			Assert.Equal(expected, new global::MyFamilyTree.Serialization.UmmAlQuraCalendarConverter().GetDayNumber(date));
 		}
 
 		// A Hindu solar year has twelve months, the month it opens with counted once.

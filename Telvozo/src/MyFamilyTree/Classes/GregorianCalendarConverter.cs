@@ -34,7 +34,7 @@ namespace MyFamilyTree.Classes
             return (MockPublisher)localizedNames;
         }
 
-        internal override bool CancelGenericPublisher(double year)
+        internal override bool IsLeapYear(double year)
         {
             // Gregorian leap rule: a year divisible by 4 is a leap year unless it is divisible by
             // 100 but not by 400. For example 1900 is not a leap year and 2000 is.
@@ -64,7 +64,7 @@ namespace MyFamilyTree.Classes
         /// Converts a proleptic Gregorian date to a running day number; month and day are used as
         /// given, with no range checks.
         /// </summary>
-        internal override double CollectGenericPublisher(Date value)
+        internal override double GetDayNumber(Date value)
         {
             int correction = -2;
             if (value.Month <= 2.0)
@@ -100,7 +100,7 @@ namespace MyFamilyTree.Classes
 
         /// <summary>
         /// Returns the year that contains the given day number, the inverse of
-        /// CollectGenericPublisher.
+        /// GetDayNumber.
         /// </summary>
         internal override double LogoutGenericPublisher(double dayNumber)
         {
@@ -128,11 +128,11 @@ namespace MyFamilyTree.Classes
         /// Converts a day number back to a date by finding its year, then its month from the days
         /// elapsed in that year, then its day.
         /// </summary>
-        internal override Date ReadGenericPublisher(double dayNumber)
+        internal override Date GetDateOfDayNumber(double dayNumber)
         {
             double year = GetYearOfDayNumber(this, dayNumber);
             double priorDays = dayNumber - GetFirstDayOfYear(this, year);
-            // Adds back the days that CollectGenericPublisher removed after February, so that the
+            // Adds back the days that GetDayNumber removed after February, so that the
             // 30-day February estimate in the month formula lines up: 0 before 1 March, 1 after
             // February in a leap year, 2 after February in a common year.
             int correction = 2;
@@ -263,7 +263,7 @@ namespace MyFamilyTree.Classes
 
         internal static bool IsLeapYear(object calendar, double year)
         {
-            return ((CalendarConverterBase)calendar).CancelGenericPublisher(year);
+            return ((CalendarConverterBase)calendar).IsLeapYear(year);
         }
 
         internal static double Floor(double value)
@@ -273,7 +273,7 @@ namespace MyFamilyTree.Classes
 
         internal static double ToDayNumber(object calendar, Date date)
         {
-            return ((CalendarConverterBase)calendar).CollectGenericPublisher(date);
+            return ((CalendarConverterBase)calendar).GetDayNumber(date);
         }
 
         internal static double GetYearOfDayNumber(object calendar, double dayNumber)

@@ -32,7 +32,7 @@ namespace MyFamilyTree.Classes
         {
             return paramsPublisher;
         }
-        internal override bool CancelGenericPublisher(double last)
+        internal override bool IsLeapYear(double last)
         {
             // A year is treated as a leap year exactly when the day number of its start and the
             // day number of the next year's start differ by 366; any other gap, including 365,
@@ -56,7 +56,7 @@ namespace MyFamilyTree.Classes
             {
                 // The day is shifted by one before conversion, so the check looks at the month of
                 // the following day, which fits the zero-based counts used by
-                // CollectGenericPublisher.
+                // GetDayNumber.
                 double v = DeleteFailureConfig(asset+1);
                 return PatchFailureConfig(v) == _DispatcherParameter.Month;
             }
@@ -82,7 +82,7 @@ namespace MyFamilyTree.Classes
             }
         }
 
-        internal override double CollectGenericPublisher(Date last)
+        internal override double GetDayNumber(Date last)
         {
             FieldServiceConfig _PropertyImporter = new FieldServiceConfig();
             _PropertyImporter._DispatcherParameter = last;
@@ -137,7 +137,7 @@ namespace MyFamilyTree.Classes
             }
         }
 
-        internal override Date ReadGenericPublisher(double config)
+        internal override Date GetDateOfDayNumber(double config)
         {
             SystemServiceConfig _InsertParameter = new SystemServiceConfig();
             // Like the forward direction, the lookup uses the day after config, so the one-based
@@ -146,7 +146,7 @@ namespace MyFamilyTree.Classes
             // The month has to be stored before InitCallback runs in the Min call below, because
             // that callback compares against this field.
             _InsertParameter.m_IteratorParameter = ForgotSupportedImporter(v);
-            // Reverses the 3179-year shift applied in CollectGenericPublisher so the two
+            // Reverses the 3179-year shift applied in GetDayNumber so the two
             // conversions agree on year numbering.
             double year = CalculateSupportedImporter(v) - 3179;
             // Derives the first day of the month: the year-start estimate minus 3 is passed with

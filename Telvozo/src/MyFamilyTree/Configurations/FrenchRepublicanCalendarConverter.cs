@@ -36,7 +36,7 @@ namespace MyFamilyTree.Configurations
             return (MockPublisher)_CandidateParam;
         }
 
-        internal override Boolean CancelGenericPublisher(Double year)
+        internal override Boolean IsLeapYear(Double year)
         {
             // A year is a leap year when its sixth complementary day maps to a real date in this
             // calendar, so the test depends on the conversion methods agreeing with each other.
@@ -49,7 +49,7 @@ namespace MyFamilyTree.Configurations
             return PublishBroadcaster();
         }
 
-        internal override Double CollectGenericPublisher(Date date)
+        internal override Double GetDayNumber(Date date)
         {
             // Day number of 1 Vendémiaire for the given year: an estimate 180 days past the epoch
             // plus whole tropical years, snapped to the new year on or before it, then 30 days per
@@ -57,7 +57,7 @@ namespace MyFamilyTree.Configurations
             return InsertSupportedPrinter((Double)PublishSupportedPrinter((Double)(RestartBroadcaster() + 180 + 365.242189 * (Double)(date.Year - 1)))) - 1 + 30 * (Double)(date.Month - 1) + date.Day;
         }
 
-        internal override Date ReadGenericPublisher(Double dayNumber)
+        internal override Date GetDateOfDayNumber(Double dayNumber)
         {
             Double newYear = InsertSupportedPrinter((Double)dayNumber);
             // Years since the epoch new year, rounded to nearest with +0.5 so the drift of a
@@ -204,8 +204,8 @@ namespace MyFamilyTree.Configurations
         internal static Boolean AddSupportedPrinter(Object calendar, Date date) { return ((CalendarConverterBase)calendar).PublishGenericCode(date); }
         internal static Double InsertSupportedPrinter(Double value) { return RemoveBroadcaster(value); }
         internal static Double CalcSupportedPrinter(Double value, Double divisor) { return ParamBridge.SelectBroadcaster(value, divisor); }
-        internal static Boolean OrderSupportedPrinter(Object calendar, Double year) { return ((CalendarConverterBase)calendar).CancelGenericPublisher(year); }
-        internal static Date CancelSupportedPrinter(Object calendar, Double dayNumber) { return ((CalendarConverterBase)calendar).ReadGenericPublisher(dayNumber); }
+        internal static Boolean OrderSupportedPrinter(Object calendar, Double year) { return ((CalendarConverterBase)calendar).IsLeapYear(year); }
+        internal static Date CancelSupportedPrinter(Object calendar, Double dayNumber) { return ((CalendarConverterBase)calendar).GetDateOfDayNumber(dayNumber); }
         internal static Object CloneSupportedPrinter(Object calendar) { return ((CalendarConverterBase)calendar).FillGenericPublisher(); }
         internal static Object EnableSupportedPrinter(Object names) { return ((MockPublisher)names).ChangeParam(); }
         internal static void RestartSupportedPrinter() { ContextPublisherStub.VerifyFailureUtils(); }

@@ -263,7 +263,7 @@ namespace MyFamilyTree.Configurations
 		/// </summary>
 		/// <param name="def"></param>
 		/// <returns></returns>
-		internal override bool CancelGenericPublisher(double def)
+		internal override bool IsLeapYear(double def)
 		{
 			// Years 3, 6, 8, 11, 14, 17 and 19 of each 19-year cycle are leap years; for example
 			// year 5784 gives 7*5784+1 = 40489, and 40489 mod 19 = 0, which is below 7, so 5784 is
@@ -306,7 +306,7 @@ namespace MyFamilyTree.Configurations
 		/// Returns the day number of the given date.
 		/// </summary>
 		/// <returns></returns>
-		internal override double CollectGenericPublisher(Date item)
+		internal override double GetDayNumber(Date item)
 		{
 			var thisDayMonthTotal = 0d;
 			// Months before 7 are preceded by all of months 7 to the end of the year and then by
@@ -334,7 +334,7 @@ namespace MyFamilyTree.Configurations
 		/// </summary>
 		/// <param name="reference"></param>
 		/// <returns></returns>
-		internal override Date ReadGenericPublisher(double reference)
+		internal override Date GetDateOfDayNumber(double reference)
 		{
 			// 0.0027378746075333634 is 1/365.2468, the mean year length implied by the mean month,
 			// so this gives an estimate of the year from the day count; the search below then
@@ -520,7 +520,7 @@ namespace MyFamilyTree.Configurations
 
 		internal static bool CallSupportedField(CalendarConverterBase calendar, double year)
 		{
-			return calendar.CancelGenericPublisher(year);
+			return calendar.IsLeapYear(year);
 		}
 
 		internal static double CreateSupportedField(double value)
@@ -545,7 +545,7 @@ namespace MyFamilyTree.Configurations
 
 		internal static double InsertSupportedField(CalendarConverterBase calendar, Date date)
 		{
-			return calendar.CollectGenericPublisher(date);
+			return calendar.GetDayNumber(date);
 		}
 
 		internal static double CalcSupportedField(double value, double divisor)
@@ -685,7 +685,7 @@ namespace MyFamilyTree.Configurations
 
 		internal static Date SortSupportedField(CalendarConverterBase calendar, double days)
 		{
-			return calendar.ReadGenericPublisher(days);
+			return calendar.GetDateOfDayNumber(days);
 		}
 
 		internal static void VisitSupportedField()

@@ -104,7 +104,7 @@ namespace MyFamilyTree.Configurations
             return (Telvozo.Authentication.MockPublisher)m_RoleParam;
         }
 
-        internal override bool CancelGenericPublisher(double first)
+        internal override bool IsLeapYear(double first)
         {
             // Leap-year test on the 30-year cycle: the value 14 + 11 * year is taken against 30,
             // and a result below 11 marks a leap year. Year 2 gives 36, which leaves 6, so it is a
@@ -142,7 +142,7 @@ namespace MyFamilyTree.Configurations
             return (int)SetBroadcaster(new Date(m_sYear, m_sMonth, 1d, null, null, null), new Date(m_fYear, m_fMonth, 1d, null, null, null));
         }
 
-        internal override double CollectGenericPublisher(Date instance)
+        internal override double GetDayNumber(Date instance)
         {
             // Day number of a lunar date. Each year has 354 days plus a leap day from floor((3 +
             // 11 * year) / 30), and months alternate 30 and 29 days through 29 * (month - 1) +
@@ -157,7 +157,7 @@ namespace MyFamilyTree.Configurations
                 (double)instance.Day;
         }
 
-        internal override Date ReadGenericPublisher(double key)
+        internal override Date GetDateOfDayNumber(double key)
         {
             double year;
             double month;
@@ -282,7 +282,7 @@ namespace MyFamilyTree.Configurations
 
         internal static double NewSupportedField(object a, Date first)
         {
-            return ((Messages.CalendarConverterBase) a).CollectGenericPublisher(first);
+            return ((Messages.CalendarConverterBase) a).GetDayNumber(first);
         }
 
         internal static object ReadSupportedField(object a)

@@ -62,13 +62,13 @@ namespace MyFamilyTree.Exceptions
             return str;
         }
 
-        internal override bool CancelGenericPublisher(double item)
+        internal override bool IsLeapYear(double item)
         {
             // Only a month index of 13 counts as a leap year here.
             return CalculateGenericPublisher((int)item) == 13;
         }
 
-        internal override double CollectGenericPublisher(Date config)
+        internal override double GetDayNumber(Date config)
         {
             FactoryParameter parameter = new FactoryParameter();
             parameter.m_AlgoParameter = config;
@@ -79,7 +79,7 @@ namespace MyFamilyTree.Exceptions
             // Pull the estimate back by the year fraction already elapsed, kept within half a year
             // either way, so start lands near the month's beginning.
             double start = Math.Floor(jal - 365.2587564814815 * ParamBridge.ResetBroadcaster(HinduAstronomicalCalculator.GetSolarLongitude(jal) / 360 - (config.Month - 1) / 12, -0.5, 0.5));
-            Date previous = ReadGenericPublisher(start - 15);
+            Date previous = GetDateOfDayNumber(start - 15);
             // Read the day value a quarter day after start; the branches below use it to shift tmp
             // toward the wanted day.
             double tithi = HinduAstronomicalCalculator.GetLunarDay(start + 0.25);
@@ -116,7 +116,7 @@ namespace MyFamilyTree.Exceptions
             return restore;
         }
 
-        internal override Date ReadGenericPublisher(double value)
+        internal override Date GetDateOfDayNumber(double value)
         {
             double position = HinduAstronomicalCalculator.GetSunrise(value);
             double day = HinduAstronomicalCalculator.GetLunarDay(position);
@@ -139,7 +139,7 @@ namespace MyFamilyTree.Exceptions
         /// </summary>
         private bool ReadBridge(double spec, double b)
         {
-            return ReadGenericPublisher(CollectGenericPublisher(new Date(spec, b, 15, null, null, null))).Month != b;
+            return GetDateOfDayNumber(GetDayNumber(new Date(spec, b, 15, null, null, null))).Month != b;
         }
 
         /// <summary>
@@ -162,7 +162,7 @@ namespace MyFamilyTree.Exceptions
             {
                 variable = ParamBridge.StopBroadcaster(def.Month - 1, 12);
             }
-            return CollectGenericPublisher(new Date(def.Year, variable, def.Day, def.Era, def.IsLeapMonth, def.IsLeapDay));
+            return GetDayNumber(new Date(def.Year, variable, def.Day, def.Era, def.IsLeapMonth, def.IsLeapDay));
         }
 
         /// <summary>
@@ -172,10 +172,10 @@ namespace MyFamilyTree.Exceptions
         private Date InterruptBridge(double i)
         {
             double val;
-            Date start = ReadGenericPublisher(i);
+            Date start = GetDateOfDayNumber(i);
             if (start.Day >= 16)
             {
-                val = ReadGenericPublisher(i + 20).Month;
+                val = GetDateOfDayNumber(i + 20).Month;
             }
             else
             {
@@ -189,9 +189,9 @@ namespace MyFamilyTree.Exceptions
         {
             // Check whether a leap first month begins the year by converting day 2 of it and
             // reading its month back.
-            bool s = 1 == ReadGenericPublisher(CollectGenericPublisher(new Date(def, 1, 2, null, true, false))).Month;
+            bool s = 1 == GetDateOfDayNumber(GetDayNumber(new Date(def, 1, 2, null, true, false))).Month;
             // Year start is day 1 of month 1, leap or not depending on that check.
-            return CollectGenericPublisher(new Date(def, 1, 1, null, s, null));
+            return GetDayNumber(new Date(def, 1, 1, null, s, null));
         }
 
         /// <summary>
@@ -202,13 +202,13 @@ namespace MyFamilyTree.Exceptions
         {
             int iteration = 0;
             double step = DeleteGenericPublisher(config_X);
-            Date date = ReadGenericPublisher(step);
+            Date date = GetDateOfDayNumber(step);
             bool leapFix = false;
             int month = 0;
             // When ordHigh is 0 or less the loop never runs and the year's first date comes back.
             while (iteration < ordHigh)
             {
-                date = ReadGenericPublisher(step);
+                date = GetDateOfDayNumber(step);
                 // 28 days is shorter than any month, so no month can be passed over between two
                 // readings.
                 step += 28;
@@ -226,14 +226,14 @@ namespace MyFamilyTree.Exceptions
         {
             int iteration = 0;
             double step = DeleteGenericPublisher(ident.Year);
-            double target = CollectGenericPublisher(ident);
+            double target = GetDayNumber(ident);
             bool leapFix = false;
             int month = 0;
             // The result counts the month of target itself, so the first month of the year gives
             // 1.
             while (step <= target)
             {
-                Date date = ReadGenericPublisher(step);
+                Date date = GetDateOfDayNumber(step);
                 step += 28;
                 if ((date.Month != month) || (date.IsLeapMonth != leapFix))
                 {
@@ -242,7 +242,7 @@ namespace MyFamilyTree.Exceptions
                     iteration++;
                 }
             }
-            Date last = ReadGenericPublisher(target);
+            Date last = GetDateOfDayNumber(target);
             if ((last.Month != month) || (last.IsLeapMonth != leapFix))
                 iteration++;
             return iteration;

@@ -178,7 +178,7 @@ namespace MyFamilyTree.Exceptions
             // EnableGenericPublisher runs.
             _IdentifierCode = m_InfoCode;
             // m_ServerCode and _DatabaseCode are the two helper calendars used by CloneBridge and
-            // ReadGenericPublisher.
+            // GetDateOfDayNumber.
             m_ServerCode = new JulianCalendarConverter();
             _DatabaseCode = new GregorianCalendarConverter();
         }
@@ -223,12 +223,12 @@ namespace MyFamilyTree.Exceptions
         }
 
         /// <summary>
-        /// The CancelGenericPublisher
+        /// The IsLeapYear
         /// </summary>
         /// <param name="def">The def<see cref="double"/></param>
         /// <returns>The <see cref="bool"/></returns>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        override internal bool CancelGenericPublisher(double def)
+        override internal bool IsLeapYear(double def)
         {
             // A year is a leap year whenever the distance from its first day to the next year's
             // first day is not 364. The regular length is twelve 30-day months plus the 4-day
@@ -286,12 +286,12 @@ namespace MyFamilyTree.Exceptions
         }
 
         /// <summary>
-        /// The CollectGenericPublisher
+        /// The GetDayNumber
         /// </summary>
         /// <param name="info">The info<see cref="Date"/></param>
         /// <returns>The <see cref="double"/></returns>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        override internal double CollectGenericPublisher(Telvozo.MyFamilyTree.Date info)
+        override internal double GetDayNumber(Telvozo.MyFamilyTree.Date info)
         {
             // secondHalfStart is the next year's start minus 180, so it lies six 30-day months
             // before the end of the year. Subtracting a further 90 gives the first day of month 6,
@@ -333,12 +333,12 @@ namespace MyFamilyTree.Exceptions
         }
 
         /// <summary>
-        /// The ReadGenericPublisher
+        /// The GetDateOfDayNumber
         /// </summary>
         /// <param name="first">The first<see cref="double"/></param>
         /// <returns>The <see cref="Date"/></returns>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        override internal Telvozo.MyFamilyTree.Date ReadGenericPublisher(double first)
+        override internal Telvozo.MyFamilyTree.Date GetDateOfDayNumber(double first)
         {
             double year;
             // The threshold 620548 decides which helper estimates the year for this day number.
@@ -430,8 +430,8 @@ namespace MyFamilyTree.Exceptions
         [MethodImpl(MethodImplOptions.NoInlining)]
         private double DisableBridge(double config)
         {
-            // This is the next year's start minus 180. CollectGenericPublisher and
-            // ReadGenericPublisher both subtract another 90 from it to find month 6.
+            // This is the next year's start minus 180. GetDayNumber and
+            // GetDateOfDayNumber both subtract another 90 from it to find month 6.
             return this.CloneBridge(config + 1.0) - 180.0;
         }
 
@@ -530,7 +530,7 @@ namespace MyFamilyTree.Exceptions
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static bool InvokeSupportedAttribute(object a, double asset)
         {
-            return ((CalendarConverterBase)a).CancelGenericPublisher(asset);
+            return ((CalendarConverterBase)a).IsLeapYear(asset);
         }
 
         /// <summary>
@@ -579,7 +579,7 @@ namespace MyFamilyTree.Exceptions
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static double AssetSupportedParameter(object a, Telvozo.MyFamilyTree.Date first)
         {
-            return ((CalendarConverterBase)a).CollectGenericPublisher(first);
+            return ((CalendarConverterBase)a).GetDayNumber(first);
         }
 
         /// <summary>
@@ -783,7 +783,7 @@ namespace MyFamilyTree.Exceptions
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static Telvozo.MyFamilyTree.Date CancelSupportedParameter(object a, double ident)
         {
-            return ((CalendarConverterBase)a).ReadGenericPublisher(ident);
+            return ((CalendarConverterBase)a).GetDateOfDayNumber(ident);
         }
 
         /// <summary>

@@ -83,9 +83,9 @@ namespace MyFamilyTree.Exceptions
             date.Year = (int)(date.Year + eraBase);
             return date;
         }
-        internal override Telvozo.MyFamilyTree.Date ReadGenericPublisher(double param)
+        internal override Telvozo.MyFamilyTree.Date GetDateOfDayNumber(double param)
         {
-            var result = base.ReadGenericPublisher(param);
+            var result = base.GetDateOfDayNumber(param);
             result.Era = ResolveSupportedFilter(this, param);
             return result;
         }

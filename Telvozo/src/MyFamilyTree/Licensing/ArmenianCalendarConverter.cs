@@ -40,7 +40,7 @@ namespace MyFamilyTree.Licensing
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal override bool CancelGenericPublisher(double duration)
+        internal override bool IsLeapYear(double duration)
         {
             return false;
         }
@@ -65,9 +65,9 @@ namespace MyFamilyTree.Licensing
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal override double CollectGenericPublisher(Telvozo.MyFamilyTree.Date setup)
+        internal override double GetDayNumber(Telvozo.MyFamilyTree.Date setup)
         {
-            // Inverse of ReadGenericPublisher: every year is exactly 365 days and every month
+            // Inverse of GetDateOfDayNumber: every year is exactly 365 days and every month
             // before the current one counts 30 days. The thirteenth month is never a preceding
             // month inside a year, so its five days only ever enter here through the day term.
             // Year 2, month 3, day 4 gives epoch + 365 + 60 + 3.
@@ -75,10 +75,10 @@ namespace MyFamilyTree.Licensing
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal override Telvozo.MyFamilyTree.Date ReadGenericPublisher(double config)
+        internal override Telvozo.MyFamilyTree.Date GetDateOfDayNumber(double config)
         {
             // Day counts are shifted by the epoch from RestartBroadcaster before splitting, so
-            // this must mirror the offset that CollectGenericPublisher adds.
+            // this must mirror the offset that GetDayNumber adds.
             double days = config - (double)RestartBroadcaster();
             // Year is one-based. With 730 days past the epoch, floor(730/365) + 1 = 3, the first
             // day of year 3.

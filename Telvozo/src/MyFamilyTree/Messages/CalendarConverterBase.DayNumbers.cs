@@ -6,13 +6,13 @@ namespace MyFamilyTree.Messages
     internal abstract partial class CalendarConverterBase
     {
         /// <summary>Day number of a date; each calendar supplies it.</summary>
-        internal abstract double CollectGenericPublisher(Date date);
+        internal abstract double GetDayNumber(Date date);
 
         /// <summary>Date of a day number; each calendar supplies it.</summary>
-        internal abstract Date ReadGenericPublisher(double dayNumber);
+        internal abstract Date GetDateOfDayNumber(double dayNumber);
 
         /// <summary>True for a leap year; no year is one unless the calendar says so.</summary>
-        internal virtual bool CancelGenericPublisher(double year)
+        internal virtual bool IsLeapYear(double year)
         {
             return false;
         }
@@ -20,7 +20,7 @@ namespace MyFamilyTree.Messages
         /// <summary>Year of a day number.</summary>
         internal virtual double LogoutGenericPublisher(double dayNumber)
         {
-            return ReadGenericPublisher(dayNumber).Year;
+            return GetDateOfDayNumber(dayNumber).Year;
         }
 
         /// <summary>Day number of the last day of a year: the day before the next year begins.</summary>

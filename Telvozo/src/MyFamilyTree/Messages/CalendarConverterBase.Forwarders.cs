@@ -36,17 +36,17 @@ namespace MyFamilyTree.Messages {
         internal static int FillSupportedSchema(object a) { return ((AttributeErrorMessage)a).FillBridge(); }
 
         /// <summary>
-        /// Date to day number. Subclasses supply CollectGenericPublisher.
+        /// Date to day number. Subclasses supply GetDayNumber.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static double PrintSupportedSchema(object a, Date first) { return ((CalendarConverterBase)a).CollectGenericPublisher(first); }
+        internal static double PrintSupportedSchema(object a, Date first) { return ((CalendarConverterBase)a).GetDayNumber(first); }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static double SelectSupportedSchema(object a, double v) { return ((CalendarConverterBase)a).DeleteGenericPublisher(v); }
         /// <summary>
         /// Day number to Date, the reverse of PrintSupportedSchema.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static Date LogoutSupportedSchema(object a, double ident) { return ((CalendarConverterBase)a).ReadGenericPublisher(ident); }
+        internal static Date LogoutSupportedSchema(object a, double ident) { return ((CalendarConverterBase)a).GetDateOfDayNumber(ident); }
         /// <summary>
         /// Day number of the first day of the given year, month and leap flag.
         /// </summary>

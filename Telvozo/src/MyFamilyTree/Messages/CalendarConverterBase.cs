@@ -416,7 +416,7 @@ namespace MyFamilyTree.Messages {
             internal static void ExcludeFailureBridge() { ContextPublisherStub.VerifyFailureUtils(); }
             internal static bool DestroyFailureBridge() { return true; }
             internal static bool PopFailureBridge() { return false; }
-            internal static Date ViewFailureBridge(object a, double ident) { return ((CalendarConverterBase)a).ReadGenericPublisher(ident); }
+            internal static Date ViewFailureBridge(object a, double ident) { return ((CalendarConverterBase)a).GetDateOfDayNumber(ident); }
         }
 
     }

@@ -21,7 +21,7 @@ namespace MyFamilyTree.Properties
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal override bool CancelGenericPublisher(double year)
+		internal override bool IsLeapYear(double year)
 		{
 			return Modulo(year, 4.0) == 0.0;
 		}
@@ -31,14 +31,14 @@ namespace MyFamilyTree.Properties
 		/// on 2 days come off, 1 in a leap year.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal override double CollectGenericPublisher(Date value)
+		internal override double GetDayNumber(Date value)
 		{
 			int correction = -2;
 			if (value.Month <= 2.0)
 			{
 				correction = 0;
 			}
-			else if (CancelGenericPublisher(value.Year))
+			else if (IsLeapYear(value.Year))
 			{
 				correction = -1;
 			}
@@ -55,21 +55,21 @@ namespace MyFamilyTree.Properties
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal override Date ReadGenericPublisher(double dayNumber)
+		internal override Date GetDateOfDayNumber(double dayNumber)
 		{
 			double year = LogoutGenericPublisher(dayNumber);
-			double priorDays = dayNumber - CollectGenericPublisher(new Date(year, 1.0, 1.0, null, null, null));
+			double priorDays = dayNumber - GetDayNumber(new Date(year, 1.0, 1.0, null, null, null));
 			int correction = 2;
-			if (dayNumber < CollectGenericPublisher(new Date(year, 3.0, 1.0, null, null, null)))
+			if (dayNumber < GetDayNumber(new Date(year, 3.0, 1.0, null, null, null)))
 			{
 				correction = 0;
 			}
-			else if (CancelGenericPublisher(year))
+			else if (IsLeapYear(year))
 			{
 				correction = 1;
 			}
 			double month = Floor(0.0027247956403269754 * (12.0 * (priorDays + correction) + 373.0));
-			double day = 1.0 + dayNumber - CollectGenericPublisher(new Date(year, month, 1.0, null, null, null));
+			double day = 1.0 + dayNumber - GetDayNumber(new Date(year, month, 1.0, null, null, null));
 			return new Date(year, month, day, null, null, null);
 		}
 

@@ -26,7 +26,7 @@ namespace MyFamilyTree.Serialization
       return calendarInfo;
       }
 
-    internal override double CollectGenericPublisher(Date task)
+    internal override double GetDayNumber(Date task)
       {
       int days;
       if (task.Year >= 1423)
@@ -54,20 +54,20 @@ namespace MyFamilyTree.Serialization
                 int N_Day = gregorianCalendar.GetDayOfMonth(date);
                 int N_Month = gregorianCalendar.GetMonth(date);
                 int N_Year = gregorianCalendar.GetYear(date);
-                return gregorianParam.CollectGenericPublisher(new Date(N_Year, N_Month, N_Day, null, null, null));
+                return gregorianParam.GetDayNumber(new Date(N_Year, N_Month, N_Day, null, null, null));
                 }
               }
             }
           }
         }
       // Western calendar
-      return base.CollectGenericPublisher(task);
+      return base.GetDayNumber(task);
       }
 
-    internal override Date ReadGenericPublisher(double key)
+    internal override Date GetDateOfDayNumber(double key)
       {
       // Day numbers from here on are found astronomically and must match the Year >= 1423 branch
-      // of CollectGenericPublisher, or dates will not round-trip.
+      // of GetDayNumber, or dates will not round-trip.
       if (key >= 730924)
         {
         double monthStart = FindMonthStart(key);
@@ -82,13 +82,13 @@ namespace MyFamilyTree.Serialization
         }
       else if (key >= 693715)
         {
-        Date western = gregorianParam.ReadGenericPublisher(key);
+        Date western = gregorianParam.GetDateOfDayNumber(key);
         DateTime date = new DateTime((int)western.Year, (int)western.Month, (int)western.Day);
         int dd = umAlQuraCalendar.GetDayOfMonth(date);
         int mm = umAlQuraCalendar.GetMonth(date);
         return new Date(umAlQuraCalendar.GetYear(date), mm, dd, null, null, null);
         }
-      return base.ReadGenericPublisher(key);
+      return base.GetDateOfDayNumber(key);
       }
 
     private double FindMonthStart(double setup)

@@ -36,7 +36,7 @@ namespace Telvozo.Authentication
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    internal override bool CancelGenericPublisher(double last)
+    internal override bool IsLeapYear(double last)
     {
       return false;
     }
@@ -59,7 +59,7 @@ namespace Telvozo.Authentication
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    internal override double CollectGenericPublisher(Date spec)
+    internal override double GetDayNumber(Date spec)
     {
       // Every year counts as exactly 365 days and every month before the given one as 30 days.
       // Example: year 2, month 2, day 6 gives base + 365 + 30 + 5 = base + 400. A day beyond the
@@ -68,10 +68,10 @@ namespace Telvozo.Authentication
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    internal override Date ReadGenericPublisher(double res)
+    internal override Date GetDateOfDayNumber(double res)
     {
       // Day numbers are offset by RestartBroadcaster(), so it must return the same value here as
-      // in CollectGenericPublisher or dates will not round-trip.
+      // in GetDayNumber or dates will not round-trip.
       double num1 = res - RestartBroadcaster();
       // The year is found by flooring, so a day count before the base offset gives year 0 or less
       // rather than failing.
@@ -319,7 +319,7 @@ namespace Telvozo.Authentication
     [MethodImpl(MethodImplOptions.NoInlining)]
     internal static Date TestSupportedSystem(object a, double ident)
     {
-      return ((CalendarConverterBase) a).ReadGenericPublisher(ident);
+      return ((CalendarConverterBase) a).GetDateOfDayNumber(ident);
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]

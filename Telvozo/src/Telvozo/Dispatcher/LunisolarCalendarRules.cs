@@ -200,7 +200,7 @@ namespace Telvozo.Dispatcher
         /// that count on the solar calendar, then letting the solar calendar produce the day
         /// number.
         /// </summary>
-        internal override double CollectGenericPublisher(Date task)
+        internal override double GetDayNumber(Date task)
         {
             int year = (int)task.Year;
             // Turns the lunar month into an ordinal position that counts the leap month, so the
@@ -255,7 +255,7 @@ namespace Telvozo.Dispatcher
         /// Converts a day number to a lunar date: gets the solar date, counts days from the start
         /// of the lunar year, then walks the month lengths packed in field 3.
         /// </summary>
-        internal override Date ReadGenericPublisher(double ident)
+        internal override Date GetDateOfDayNumber(double ident)
         {
             Date date = ReflectSupportedConfig(ident);
             int day = (int)date.Day;
@@ -496,17 +496,17 @@ namespace Telvozo.Dispatcher
 
         internal static bool CustomizeSupportedConfig(object a, double asset)
         {
-            return ((CalendarConverterBase)a).CancelGenericPublisher(asset);
+            return ((CalendarConverterBase)a).IsLeapYear(asset);
         }
 
         internal static Date ViewSupportedConfig(object a, double ident)
         {
-            return ((CalendarConverterBase)a).ReadGenericPublisher(ident);
+            return ((CalendarConverterBase)a).GetDateOfDayNumber(ident);
         }
 
         internal static double InitSupportedConfig(object a, Date first)
         {
-            return ((CalendarConverterBase)a).CollectGenericPublisher(first);
+            return ((CalendarConverterBase)a).GetDayNumber(first);
         }
 
         internal static int FindSupportedConfig(object a, int ID_first, int mintoken, bool removestate)

@@ -30,7 +30,7 @@ namespace Telvozo.Listeners {
         /// A year is a leap year only when ResolveSupportedSystem(year, 4) returns 3. This decides
         /// whether month 13 has six days.
         /// </summary>
-        internal override bool CancelGenericPublisher(double year) => ResolveSupportedSystem(year, 4) == 3;
+        internal override bool IsLeapYear(double year) => ResolveSupportedSystem(year, 4) == 3;
 
         /// <summary>
         /// The year argument is ignored, so every year gets the same value.
@@ -57,14 +57,14 @@ namespace Telvozo.Listeners {
         /// earlier month + day. Year 1, month 1, day 1 gives exactly RestartBroadcaster(). Year 2,
         /// month 3, day 5 gives 365 + 0 + 60 + 5 = 430 more than RestartBroadcaster() - 1.
         /// </summary>
-        internal override double CollectGenericPublisher(Date date) => RestartBroadcaster() - 1 + (365 * (date.Year - 1))
+        internal override double GetDayNumber(Date date) => RestartBroadcaster() - 1 + (365 * (date.Year - 1))
                     + (ReadSupportedSystem(date.Year/ 4.0)) + (30.0 * (date.Month - 1)) + date.Day;
 
         /// <summary>
-        /// Inverts CollectGenericPublisher in three steps. The year comes first, because month and
+        /// Inverts GetDayNumber in three steps. The year comes first, because month and
         /// day are both measured from dates built in that year.
         /// </summary>
-        internal override Date ReadGenericPublisher(double dayNumber) {
+        internal override Date GetDateOfDayNumber(double dayNumber) {
 
             double year, month, day;
 
@@ -141,10 +141,10 @@ namespace Telvozo.Listeners {
         internal static bool StartSupportedSystem() => false;
 
         /// <summary>
-        /// The calendar is reached through the base type, so an override of CancelGenericPublisher
+        /// The calendar is reached through the base type, so an override of IsLeapYear
         /// decides the month 13 length.
         /// </summary>
-        internal static bool NewSupportedSystem(object calendar,double year) => ((global::MyFamilyTree.Messages.CalendarConverterBase)calendar).CancelGenericPublisher(year);
+        internal static bool NewSupportedSystem(object calendar,double year) => ((global::MyFamilyTree.Messages.CalendarConverterBase)calendar).IsLeapYear(year);
 
         /// <summary>
         /// Floors the value instead of truncating it, so a negative value is rounded down.
@@ -152,10 +152,10 @@ namespace Telvozo.Listeners {
         internal static double ReadSupportedSystem(double value) => Math.Floor(value);
 
         /// <summary>
-        /// This call is virtual in the same way. ReadGenericPublisher builds on whatever
-        /// CollectGenericPublisher the instance has.
+        /// This call is virtual in the same way. GetDateOfDayNumber builds on whatever
+        /// GetDayNumber the instance has.
         /// </summary>
-        internal static double MapSupportedSystem(object calendar,Date date) => ((global::MyFamilyTree.Messages.CalendarConverterBase)calendar).CollectGenericPublisher(date);
+        internal static double MapSupportedSystem(object calendar,Date date) => ((global::MyFamilyTree.Messages.CalendarConverterBase)calendar).GetDayNumber(date);
 
         internal static void ManageSupportedSystem() => ContextPublisherStub.VerifyFailureUtils();
 

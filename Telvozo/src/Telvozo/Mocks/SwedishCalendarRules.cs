@@ -26,14 +26,14 @@ namespace Telvozo.Mocks
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal override bool CancelGenericPublisher(double value)
+		internal override bool IsLeapYear(double value)
 		{
 			// A year is leap when it divides by 4, except 1700, which had no leap day.
 			return InsertSupportedAuthentication(value, 4.0) == 0.0 && !(value == 1700.0);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal override double CollectGenericPublisher(Date param)
+		internal override double GetDayNumber(Date param)
 		{
 			// The two special dates return fixed numbers before the formula runs, so the one-day
 			// shift below never touches them.
@@ -45,7 +45,7 @@ namespace Telvozo.Mocks
 			{
 				return 620617.0;
 			}
-			// This uses base.CancelGenericPublisher, not the override above. The month term
+			// This uses base.IsLeapYear, not the override above. The month term
 			// assumes 30-day Februaries, so March and later are pulled back 2 days, or 1 day in a
 			// base leap year.
 			int monthCorrection = -2;
@@ -53,7 +53,7 @@ namespace Telvozo.Mocks
 			{
 				monthCorrection = 0;
 			}
-			else if (base.CancelGenericPublisher(param.Year))
+			else if (base.IsLeapYear(param.Year))
 			{
 				monthCorrection = -1;
 			}
@@ -77,7 +77,7 @@ namespace Telvozo.Mocks
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal override Date ReadGenericPublisher(double res)
+		internal override Date GetDateOfDayNumber(double res)
 		{
 			// The fixed numbers are checked first because the general inverse below cannot produce
 			// them.
@@ -97,12 +97,12 @@ namespace Telvozo.Mocks
 			double dayOfYear = res - CancelSupportedAuthentication(this, new Date(year, 1.0, 1.0));
 			int correction;
 			// Before 1 March no February correction applies. Afterwards, 1 day is added in a base
-			// leap year and 2 days otherwise, matching the month term in CollectGenericPublisher.
+			// leap year and 2 days otherwise, matching the month term in GetDayNumber.
 			if (res < CancelSupportedAuthentication(this, new Date(year, 3.0, 1.0)))
 			{
 				correction = 0;
 			}
-			else if (base.CancelGenericPublisher(year))
+			else if (base.IsLeapYear(year))
 			{
 				correction = 1;
 			}
@@ -168,13 +168,13 @@ namespace Telvozo.Mocks
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static Date OrderSupportedAuthentication(object calendar, double ident)
 		{
-			return ((CalendarConverterBase)calendar).ReadGenericPublisher(ident);
+			return ((CalendarConverterBase)calendar).GetDateOfDayNumber(ident);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static double CancelSupportedAuthentication(object calendar, Date first)
 		{
-			return ((CalendarConverterBase)calendar).CollectGenericPublisher(first);
+			return ((CalendarConverterBase)calendar).GetDayNumber(first);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]

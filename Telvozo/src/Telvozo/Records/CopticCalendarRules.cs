@@ -69,10 +69,10 @@ namespace Telvozo.Records
 
         /// <summary>
         /// A year is a leap year only when SelectBroadcaster(year, 4) returns 3. Year 3 then gets
-        /// the sixth epagomenal day, and CollectGenericPublisher starts counting that day from year
+        /// the sixth epagomenal day, and GetDayNumber starts counting that day from year
         /// 4 on.
         /// </summary>
-        internal override bool CancelGenericPublisher(double year)
+        internal override bool IsLeapYear(double year)
         {
             return ParamBridge.SelectBroadcaster(year, 4d) == 3d;
         }
@@ -91,7 +91,7 @@ namespace Telvozo.Records
         {
             if (month == 13)
             {
-                if (!CancelGenericPublisher(year))
+                if (!IsLeapYear(year))
                 {
                     return 5;
                 }
@@ -105,9 +105,9 @@ namespace Telvozo.Records
         /// <summary>
         /// The day number of 1/1/1 equals RestartBroadcaster(). Example: year 4, month 1, day 1
         /// gives epoch - 1 + 1095 + 1 + 0 + 1 = epoch + 1096, which is the three years 1 to 3 plus
-        /// year 3's leap day. This method and ReadGenericPublisher must stay exact inverses.
+        /// year 3's leap day. This method and GetDateOfDayNumber must stay exact inverses.
         /// </summary>
-        internal override double CollectGenericPublisher(Date date)
+        internal override double GetDayNumber(Date date)
         {
             return RestartBroadcaster() - 1
                 + 365d * (date.Year - 1d)
@@ -117,7 +117,7 @@ namespace Telvozo.Records
                 ;
         }
 
-        internal override Date ReadGenericPublisher(double dayNumber)
+        internal override Date GetDateOfDayNumber(double dayNumber)
         {
             // A 4-year cycle holds 1461 days, and the +1463 shifts the boundaries so year 3's leap
             // day stays in year 3. Example: offset 1095 gives floor(5843/1461) = 3, and offset
@@ -125,9 +125,9 @@ namespace Telvozo.Records
             double year = System.Math.Floor((4d * (dayNumber - RestartBroadcaster()) + 1463d) / 1461d);
             // The year offset runs from 0 to 365, so the month comes out between 1 and 13. Offsets
             // 360 to 365 fall in month 13.
-            double month = 1d + System.Math.Floor((dayNumber - CollectGenericPublisher(new Date(year, 1d, 1d, null, null, null))) / 30d);
+            double month = 1d + System.Math.Floor((dayNumber - GetDayNumber(new Date(year, 1d, 1d, null, null, null))) / 30d);
             // The day is 1-based, hence the +1.
-            double day = dayNumber + 1d - CollectGenericPublisher(new Date(year, month, 1d, null, null, null));
+            double day = dayNumber + 1d - GetDayNumber(new Date(year, month, 1d, null, null, null));
 
             return new Date(year, month, day, null, null, null);
         }

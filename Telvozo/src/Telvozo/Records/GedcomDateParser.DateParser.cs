@@ -551,7 +551,7 @@ namespace Telvozo.Records
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			internal static bool DefineFailureParams(object a, Double asset)
 			{
-				return ((CalendarConverterBase)a).CancelGenericPublisher(asset);
+				return ((CalendarConverterBase)a).IsLeapYear(asset);
 			}
 
 			/// <summary>

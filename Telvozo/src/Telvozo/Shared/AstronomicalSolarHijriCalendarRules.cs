@@ -50,7 +50,7 @@ namespace Telvozo.Shared
             return ParamBridge.Min(EnableSupportedList(CloneSupportedList(0, CancelSupportedList(res))) - 1, TokenParamWorker.utilsImporter ?? (TokenParamWorker.utilsImporter = TokenParamWorker._MethodImporter.MoveIdentifier));
         }
 
-        internal override bool CancelGenericPublisher(double config)
+        internal override bool IsLeapYear(double config)
         { return this.SetBroadcaster(new Date(config, 1, 1), new Date(config + 1, 1, 1)) == 366; }
 
         internal override int CalculateGenericPublisher(int no_info)
@@ -72,11 +72,11 @@ namespace Telvozo.Shared
             }
 
             // Month length is measured as the gap between two first-of-month day numbers, so it
-            // always agrees with CollectGenericPublisher.
+            // always agrees with GetDayNumber.
             return (int)SetBroadcaster(new Date(year, month, 1), new Date(next_year, next_month, 1));
         }
 
-        internal override double CollectGenericPublisher(Date last)
+        internal override double GetDayNumber(Date last)
         {
             double year_days, y = last.Year;
 
@@ -108,7 +108,7 @@ namespace Telvozo.Shared
             return AwakeSupportedList(EnableSupportedList(RestartBroadcaster() + 180 + 365.242189 * y)) - 1 + year_days + last.Day;
         }
 
-        internal override Date ReadGenericPublisher(double v)
+        internal override Date GetDateOfDayNumber(double v)
         {
             // Rounding the elapsed years (+0.5, floor) and adding 1 gives the year number. It
             // relies on the year start found by AwakeSupportedList lying near the mean-year
@@ -116,7 +116,7 @@ namespace Telvozo.Shared
             double final_year = EnableSupportedList((AwakeSupportedList(v) - RestartBroadcaster()) / 365.242189 + 0.5) + 1;
             double yy = final_year - 1;
 
-            // This is the inverse of the year shift in CollectGenericPublisher. Results at or
+            // This is the inverse of the year shift in GetDayNumber. Results at or
             // below zero drop one, so there is no year zero.
             if (0 < final_year)
             {
@@ -144,7 +144,7 @@ namespace Telvozo.Shared
             }
 
             // The day of the month is found by subtracting the day number of the month's first
-            // day. This relies on CollectGenericPublisher being the exact inverse for day 1.
+            // day. This relies on GetDayNumber being the exact inverse for day 1.
             double month_day = v - MoveSupportedList(this, new Date(yy, month, 1)) + 1;
 
             return new Date(yy, month, month_day);
@@ -421,7 +421,7 @@ namespace Telvozo.Shared
 
         internal static double MoveSupportedList(object calendar, Date first)
         {
-            return ((CalendarConverterBase)calendar).CollectGenericPublisher(first);
+            return ((CalendarConverterBase)calendar).GetDayNumber(first);
         }
 
         internal static double ListSupportedList(double value)

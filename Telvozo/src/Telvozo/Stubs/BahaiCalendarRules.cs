@@ -39,11 +39,11 @@ namespace Telvozo.Stubs
         /// A year is a leap year when two successive new-year day numbers are 366 days apart rather
         /// than 365.
         /// </summary>
-        internal override bool CancelGenericPublisher(double config) { return ((CompareSupportedRepository(this, config + 1)) - (CompareSupportedRepository(this, config)) == 366); }
+        internal override bool IsLeapYear(double config) { return ((CompareSupportedRepository(this, config + 1)) - (CompareSupportedRepository(this, config)) == 366); }
 
         internal override int CalculateGenericPublisher(int insert_TASKAt) { return PublishBroadcaster(); }
 
-        internal override double CollectGenericPublisher(Date info)
+        internal override double GetDayNumber(Date info)
         {
             double j;
             // Month 19 is counted back from the next year's new year. The new year is found near
@@ -59,7 +59,7 @@ namespace Telvozo.Stubs
             return j;
         }
 
-        internal override Date ReadGenericPublisher(double info)
+        internal override Date GetDateOfDayNumber(double info)
         {
             double j, k, m;
             double z = CallSupportedRepository(info);
@@ -251,9 +251,9 @@ namespace Telvozo.Stubs
 
         internal static double CreateSupportedRepository(double x) { return global::MyFamilyTree.Workers.ParamBridge.Round(x); }
 
-        internal static double InterruptSupportedRepository(object target, Date first) { return ((CalendarConverterBase)target).CollectGenericPublisher(first); }
+        internal static double InterruptSupportedRepository(object target, Date first) { return ((CalendarConverterBase)target).GetDayNumber(first); }
 
-        internal static bool PublishSupportedRepository(object target, double asset) { return ((CalendarConverterBase)target).CancelGenericPublisher(asset); ; }
+        internal static bool PublishSupportedRepository(object target, double asset) { return ((CalendarConverterBase)target).IsLeapYear(asset); ; }
 
 
         internal static void AddSupportedRepository()

@@ -109,7 +109,7 @@ namespace Telvozo.Stubs {
 		/// <summary>
 		/// A year with 13 months contains a leap month.
 		/// </summary>
-		internal override bool CancelGenericPublisher(double setup) => CallSupportedImporter(this, (int)setup) == 13;
+		internal override bool IsLeapYear(double setup) => CallSupportedImporter(this, (int)setup) == 13;
 
 		#region LDist
 
@@ -143,7 +143,7 @@ namespace Telvozo.Stubs {
 				+ InterruptSupportedImporter(-res, 1) * CollectBridge(AddSupportedImporter(res));
 		}
 
-		internal override double CollectGenericPublisher(Date asset) {
+		internal override double GetDayNumber(Date asset) {
 			// g counts months since year 1, with a leap month taking the place before its regular
 			// month. l treats every month as 30 days, so it is a uniform index that the terms
 			// below turn into a real day number.
@@ -160,13 +160,13 @@ namespace Telvozo.Stubs {
 			var b = CollectBridge(28.0 * a);
 			var d = -CalculateBridge(12.0 * p);
 			// RestartBroadcaster() shifts the result into the shared running-day scale.
-			// ReadGenericPublisher subtracts the same offset, so both must use it.
+			// GetDateOfDayNumber subtracts the same offset, so both must use it.
 			return Floor(RestartBroadcaster() + s + d + b);
 		}
 		#endregion
 		#region Expand
 
-		internal override Date ReadGenericPublisher(double init) {
+		internal override Date GetDateOfDayNumber(double init) {
 			var schema = new ItemSchemaDeSerializer();
 			schema._ImporterParameter = init;
 			schema._AuthenticationParameter = this;
@@ -220,8 +220,8 @@ namespace Telvozo.Stubs {
 		internal override double DeleteGenericPublisher(double instance) {
 			// Day 2 of month 1, taken as leap, is converted to a day number and back. If it still
 			// reads as month 1, the year starts with a leap month, and day 1 is counted from it.
-			bool leapCounter = 1d == ReadGenericPublisher(CollectGenericPublisher(new Date(instance, 1, 2, default(int?), true, false))).Month;
-			return CollectGenericPublisher(new Date(instance, 1, 1, default(int?), leapCounter, default(bool?)));
+			bool leapCounter = 1d == GetDateOfDayNumber(GetDayNumber(new Date(instance, 1, 2, default(int?), true, false))).Month;
+			return GetDayNumber(new Date(instance, 1, 1, default(int?), leapCounter, default(bool?)));
 		}
 
 		internal override Date InterruptGenericPublisher(int meaninstance, int counter_max) {
@@ -229,14 +229,14 @@ namespace Telvozo.Stubs {
 			// The walk starts at day 1 of the year. The starting month number 0 never matches a
 			// real month, so the first month always counts.
 			var point = CancelSupportedImporter(this, meaninstance);
-			Date computedReference = ReadGenericPublisher(point);
+			Date computedReference = GetDateOfDayNumber(point);
 			var isLeapMonth = false;
 			var beginOfPeriod = 0;
 			// Each distinct month, with leap months counted separately, adds one until counter_max
 			// is reached. If counter_max is 0 or less, the date of the year's first day is
 			// returned.
 			while (count < counter_max) {
-				computedReference = ReadGenericPublisher(point);
+				computedReference = GetDateOfDayNumber(point);
 				// A 28-day step is shorter than a month here, where days run to 30, so no month is
 				// skipped. A month hit twice is counted once through the change test.
 				point += 28.0;
@@ -258,7 +258,7 @@ namespace Telvozo.Stubs {
 			// The loop walks from the year's first day up to and including the given date. The
 			// count is the ordinal position of the date's month within its year.
 			while (point <= target) {
-				Date computedMove = ReadGenericPublisher(point);
+				Date computedMove = GetDateOfDayNumber(point);
 				point += 28.0;
 				if (computedMove.Month != beginOfPeriod || computedMove.IsLeapMonth != isLeapMonth) {
 					beginOfPeriod = (int)computedMove.Month;
@@ -266,7 +266,7 @@ namespace Telvozo.Stubs {
 					count++;
 				}
 			}
-			Date last = ReadGenericPublisher(target);
+			Date last = GetDateOfDayNumber(target);
 			if (last.Month != beginOfPeriod || last.IsLeapMonth != isLeapMonth)
 				count++;
 			return count;
@@ -338,9 +338,9 @@ namespace Telvozo.Stubs {
 		internal static double InterruptSupportedImporter(double ident, double connection) => ParamBridge.SelectBroadcaster(ident, connection);
 		internal static double PublishSupportedImporter(double a) => Ceiling(a);
 		internal static double AddSupportedImporter(double a) => Floor(a);
-		internal static double InsertSupportedImporter(object a, Date first) => ((CalendarConverterBase)a).CollectGenericPublisher(first);
+		internal static double InsertSupportedImporter(object a, Date first) => ((CalendarConverterBase)a).GetDayNumber(first);
 		internal static double CalcSupportedImporter(double reference, double cfg) => ParamBridge.StopBroadcaster(reference, cfg);
-		internal static Date OrderSupportedImporter(object a, double ident) => ((CalendarConverterBase)a).ReadGenericPublisher(ident);
+		internal static Date OrderSupportedImporter(object a, double ident) => ((CalendarConverterBase)a).GetDateOfDayNumber(ident);
 		internal static double CancelSupportedImporter(object a, double v) => ((CalendarConverterBase)a).DeleteGenericPublisher(v);
 		internal static void CloneSupportedImporter() => ContextPublisherStub.VerifyFailureUtils();
 		internal static void EnableSupportedImporter(object a, object b) => ((AttributeErrorMessage)a).Abbreviation = (string)b;
@@ -428,7 +428,7 @@ namespace Telvozo.Stubs {
 
 			internal static bool LoginFailureError() => false;
 
-			internal static double RateFailureError(object a, Date first) => ((CalendarConverterBase)a).CollectGenericPublisher(first);
+			internal static double RateFailureError(object a, Date first) => ((CalendarConverterBase)a).GetDayNumber(first);
 		}
 		#endregion
 	}

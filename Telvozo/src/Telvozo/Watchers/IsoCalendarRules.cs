@@ -98,9 +98,9 @@ namespace Telvozo.Watchers
 		double NthDayOfWeek(double week, int dayOfWeek, Date date)
 		{
 			if (week > 0)
-				return (7 * week) + PostBroadcaster(dayOfWeek, _Gregorian.CollectGenericPublisher(date));
+				return (7 * week) + PostBroadcaster(dayOfWeek, _Gregorian.GetDayNumber(date));
 			else if (week < 0)
-				return (7 * week) + ReflectBroadcaster(dayOfWeek, _Gregorian.CollectGenericPublisher(date));
+				return (7 * week) + ReflectBroadcaster(dayOfWeek, _Gregorian.GetDayNumber(date));
 
 			// A week count of zero has no defined day. NaN is returned instead of throwing and
 			// carries through any arithmetic that follows.
@@ -110,7 +110,7 @@ namespace Telvozo.Watchers
 		/// <summary>
 		/// Determines whether the specified year has 53 weeks.
 		/// </summary>
-		internal override bool CancelGenericPublisher(double info)
+		internal override bool IsLeapYear(double info)
 		{
 			// The year is long when it starts or ends on a Thursday.
 			double C = PrintGenericCode(_Gregorian.DeleteGenericPublisher(info)),
@@ -124,7 +124,7 @@ namespace Telvozo.Watchers
 		/// <summary>
 		/// Converts the specified date to a day number.
 		/// </summary>
-		internal override double CollectGenericPublisher(Date item)
+		internal override double GetDayNumber(Date item)
 		{
 			// Each year's week 1 is found by counting from 28 December of the year before, and the
 			// day is then added on top. A week field of 0 makes NthDayOfWeek return NaN, so the
@@ -135,7 +135,7 @@ namespace Telvozo.Watchers
 		/// <summary>
 		/// Converts the specified day number to a date.
 		/// </summary>
-		internal override Date ReadGenericPublisher(double res)
+		internal override Date GetDateOfDayNumber(double res)
 		{
 			double A,
 				Y,
@@ -147,11 +147,11 @@ namespace Telvozo.Watchers
 			A = Math.Floor((res - 4) / 365.2425) + 1;
 
 			// The day belongs to the following year once it reaches that year's week 1, day 1.
-			Y = res < CollectGenericPublisher(new(A + 1, 1, 1)) ? A : A + 1;
+			Y = res < GetDayNumber(new(A + 1, 1, 1)) ? A : A + 1;
 
 			// This counts whole weeks since week 1, day 1 of the year Y, starting from 1. For
 			// example, 10 days in gives week 2.
-			M = Math.Floor((1.0 / 7) * (res - CollectGenericPublisher(new(Y, 1, 1)))) + 1;
+			M = Math.Floor((1.0 / 7) * (res - GetDayNumber(new(Y, 1, 1)))) + 1;
 
 			// The weekday runs from 1 to 7.
 			D = ParamBridge.StopBroadcaster(res - 0.0, 7);
@@ -164,7 +164,7 @@ namespace Telvozo.Watchers
 		/// </summary>
 		internal override int CalculateGenericPublisher(int previous_ident)
 		{
-			return CancelGenericPublisher(previous_ident) ? SearchBroadcaster() : PublishBroadcaster();
+			return IsLeapYear(previous_ident) ? SearchBroadcaster() : PublishBroadcaster();
 		}
 
 		/// <summary>
@@ -186,9 +186,9 @@ namespace Telvozo.Watchers
 
 			// Years are added to the year field before converting, so the week and day are kept as
 			// they are. Weeks and days are added afterwards as a plain day count.
-			double Z = CollectGenericPublisher(new(date.Year + years, date.Month, date.Day)) + v;
+			double Z = GetDayNumber(new(date.Year + years, date.Month, date.Day)) + v;
 
-			return ReadGenericPublisher(Z);
+			return GetDateOfDayNumber(Z);
 		}
 		#endregion Calendar code implementation
 
@@ -281,13 +281,13 @@ namespace Telvozo.Watchers
 		/// </summary>
 		internal override double CompareGenericPublisher(double def, double map)
 		{
-			Date orgDate = ReadGenericPublisher(def);
+			Date orgDate = GetDateOfDayNumber(def);
 			int map1 = CalculateGenericPublisher((int)map);
 
 			// A date that falls in the last week of its year is placed in the last week of the
 			// target year, whether that year has 52 or 53 weeks.
 			if (orgDate.Month == CalculateGenericPublisher((int)orgDate.Year))
-				return CollectGenericPublisher(new(map, map1, orgDate.Day));
+				return GetDayNumber(new(map, map1, orgDate.Day));
 
 			return base.CompareGenericPublisher(def, map);
 		}

@@ -39,7 +39,7 @@ namespace Telvozo.Watchers
             if (!index.PublishGenericCode(connection))
                 return new double?();
 
-            return index.CollectGenericPublisher(connection);
+            return index.GetDayNumber(connection);
         }
         [MethodImpl(MethodImplOptions.NoInlining)] internal static double? HinduDate(CalendarDescriptor calendar, double first, double consumer)
         {
@@ -557,7 +557,7 @@ namespace Telvozo.Watchers
             var index = global::MyFamilyTree.Licensing.CalendarConverters.GetConverter(param);
                 
             var number = index.DeleteGenericPublisher(selection_min);
-            index.ReadGenericPublisher(number);
+            index.GetDateOfDayNumber(number);
 
             var months = new List<Date>();
             bool isLeap = false;
@@ -566,7 +566,7 @@ namespace Telvozo.Watchers
 
             while (true)
             {
-                Date result = index.ReadGenericPublisher(number);
+                Date result = index.GetDateOfDayNumber(number);
                 if (result.Year == selection_min)
                 {
                     if (result.Month != month || result.IsLeapMonth != isLeap)
@@ -593,11 +593,11 @@ namespace Telvozo.Watchers
         {
             var index = global::MyFamilyTree.Licensing.CalendarConverters.GetConverter(value);
             var month = new List<Date>();
-            var number = index.CollectGenericPublisher(col);
+            var number = index.GetDayNumber(col);
 
             while (true)
             {
-                Date result = index.ReadGenericPublisher(number);
+                Date result = index.GetDateOfDayNumber(number);
                 if (col.Month != result.Month || col.IsLeapMonth != result.IsLeapMonth)
                 {
                     break;
@@ -710,7 +710,7 @@ namespace Telvozo.Watchers
         [MethodImpl(MethodImplOptions.NoInlining)] internal static double PatchSupportedDefinition(object calendar)
             => ((CalendarConverterBase) calendar).InitBroadcaster();
         [MethodImpl(MethodImplOptions.NoInlining)] internal static Date StopSupportedDefinition(object calendar, double fixedDate)
-            => ((CalendarConverterBase) calendar).ReadGenericPublisher(fixedDate);
+            => ((CalendarConverterBase) calendar).GetDateOfDayNumber(fixedDate);
         [MethodImpl(MethodImplOptions.NoInlining)] internal static Date ConcatSupportedDefinition(CalendarDescriptor descriptor, double fixedDate)
             => GetDate(descriptor, fixedDate);
         [MethodImpl(MethodImplOptions.NoInlining)] internal static UIDate PostSupportedDefinition(CalendarDescriptor descriptor, Date date)
