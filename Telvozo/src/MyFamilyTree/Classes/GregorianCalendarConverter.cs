@@ -83,26 +83,26 @@ namespace MyFamilyTree.Classes
             return RestartBroadcaster() - 1 + 365.0 * (value.Year - 1.0) + Floor((value.Year - 1.0) / 4.0) - Floor((value.Year - 1.0) / 100.0) + Floor((value.Year - 1.0) / 400.0) + Floor(0.08333333333333333 * (367.0 * value.Month - 362.0)) + correction + value.Day;
         }
 
-        internal override double DeleteGenericPublisher(double year)
+        internal override double GetFirstDayOfYear(double year)
         {
             return ToDayNumber(this, new Date(year, 1.0, 1.0, null, null, null));
         }
 
-        internal override double MoveGenericCode(double year)
+        internal override double GetLastDayOfYear(double year)
         {
             return ToDayNumber(this, new Date(year, 12.0, 0x1f, null, null, null));
         }
 
-        internal override Tuple<double, double> PrepareGenericCode(double year)
+        internal override Tuple<double, double> GetYearBounds(double year)
         {
-            return new Tuple<double, double>(this.DeleteGenericPublisher(year), this.MoveGenericCode(year));
+            return new Tuple<double, double>(this.GetFirstDayOfYear(year), this.GetLastDayOfYear(year));
         }
 
         /// <summary>
         /// Returns the year that contains the given day number, the inverse of
         /// GetDayNumber.
         /// </summary>
-        internal override double LogoutGenericPublisher(double dayNumber)
+        internal override double GetYearOfDayNumber(double dayNumber)
         {
             // Splits the elapsed days into 400-year cycles of 146097 days, 100-year cycles of
             // 36524 days, 4-year cycles of 1461 days and single years of 365 days.
@@ -278,12 +278,12 @@ namespace MyFamilyTree.Classes
 
         internal static double GetYearOfDayNumber(object calendar, double dayNumber)
         {
-            return ((CalendarConverterBase)calendar).LogoutGenericPublisher(dayNumber);
+            return ((CalendarConverterBase)calendar).GetYearOfDayNumber(dayNumber);
         }
 
         internal static double GetFirstDayOfYear(object calendar, double year)
         {
-            return ((CalendarConverterBase)calendar).DeleteGenericPublisher(year);
+            return ((CalendarConverterBase)calendar).GetFirstDayOfYear(year);
         }
 
         internal static object GetCultureName(object culture)

@@ -212,7 +212,7 @@ namespace MyFamilyTree.Classes
         /// </summary>
         internal static double CheckSupportedImporter(object a, double v)
         {
-            return ((CalendarConverterBase)a).DeleteGenericPublisher(v);
+            return ((CalendarConverterBase)a).GetFirstDayOfYear(v);
         }
         internal static bool LoginSupportedImporter()
         {

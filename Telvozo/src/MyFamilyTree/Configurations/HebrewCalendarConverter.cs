@@ -296,7 +296,7 @@ namespace MyFamilyTree.Configurations
 		/// </summary>
 		/// <param name="task"></param>
 		/// <returns></returns>
-		internal override double DeleteGenericPublisher(double task)
+		internal override double GetFirstDayOfYear(double task)
 		{
 			// The year starts on the epoch day plus the elapsed days plus the 0, 1 or 2 day delay.
 			return RestartBroadcaster() + InstantiateBroadcaster(task) + InterruptBroadcaster(task);
@@ -535,7 +535,7 @@ namespace MyFamilyTree.Configurations
 
 		internal static double PublishSupportedField(CalendarConverterBase calendar, double year)
 		{
-			return calendar.DeleteGenericPublisher(year);
+			return calendar.GetFirstDayOfYear(year);
 		}
 
 		internal static int AddSupportedField(CalendarConverterBase calendar, int year)

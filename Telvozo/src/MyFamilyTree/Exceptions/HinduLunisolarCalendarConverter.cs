@@ -185,7 +185,7 @@ namespace MyFamilyTree.Exceptions
             return date;
         }
 
-        internal override double DeleteGenericPublisher(double def)
+        internal override double GetFirstDayOfYear(double def)
         {
             // Check whether a leap first month begins the year by converting day 2 of it and
             // reading its month back.
@@ -201,7 +201,7 @@ namespace MyFamilyTree.Exceptions
         internal override Date InterruptGenericPublisher(int config_X, int ordHigh)
         {
             int iteration = 0;
-            double step = DeleteGenericPublisher(config_X);
+            double step = GetFirstDayOfYear(config_X);
             Date date = GetDateOfDayNumber(step);
             bool leapFix = false;
             int month = 0;
@@ -225,7 +225,7 @@ namespace MyFamilyTree.Exceptions
         internal override int CheckGenericPublisher(Date ident)
         {
             int iteration = 0;
-            double step = DeleteGenericPublisher(ident.Year);
+            double step = GetFirstDayOfYear(ident.Year);
             double target = GetDayNumber(ident);
             bool leapFix = false;
             int month = 0;
@@ -258,7 +258,7 @@ namespace MyFamilyTree.Exceptions
         internal override double CompareGenericPublisher(double instance, double reg)
         {
             // instance is ignored; only the year decides the start.
-            return DeleteGenericPublisher(reg);
+            return GetFirstDayOfYear(reg);
         }
 
         public HinduLunisolarCalendarConverter()

@@ -542,7 +542,7 @@ namespace MyFamilyTree.Exceptions
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static double CountSupportedAttribute(object a, double item)
         {
-            return ((CalendarConverterBase)a).LogoutGenericPublisher(item);
+            return ((CalendarConverterBase)a).GetYearOfDayNumber(item);
         }
 
         /// <summary>

@@ -18,21 +18,21 @@ namespace MyFamilyTree.Messages
         }
 
         /// <summary>Year of a day number.</summary>
-        internal virtual double LogoutGenericPublisher(double dayNumber)
+        internal virtual double GetYearOfDayNumber(double dayNumber)
         {
             return GetDateOfDayNumber(dayNumber).Year;
         }
 
         /// <summary>Day number of the last day of a year: the day before the next year begins.</summary>
-        internal virtual double MoveGenericCode(double year)
+        internal virtual double GetLastDayOfYear(double year)
         {
-            return DeleteGenericPublisher(year + 1) - 1;
+            return GetFirstDayOfYear(year + 1) - 1;
         }
 
         /// <summary>Day numbers of the first and last day of a year.</summary>
-        internal virtual Tuple<double, double> PrepareGenericCode(double year)
+        internal virtual Tuple<double, double> GetYearBounds(double year)
         {
-            return new Tuple<double, double>(DeleteGenericPublisher(year), MoveGenericCode(year));
+            return new Tuple<double, double>(GetFirstDayOfYear(year), GetLastDayOfYear(year));
         }
     }
 }

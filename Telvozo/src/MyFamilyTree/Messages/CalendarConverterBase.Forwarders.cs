@@ -41,7 +41,7 @@ namespace MyFamilyTree.Messages {
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static double PrintSupportedSchema(object a, Date first) { return ((CalendarConverterBase)a).GetDayNumber(first); }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static double SelectSupportedSchema(object a, double v) { return ((CalendarConverterBase)a).DeleteGenericPublisher(v); }
+        internal static double SelectSupportedSchema(object a, double v) { return ((CalendarConverterBase)a).GetFirstDayOfYear(v); }
         /// <summary>
         /// Day number to Date, the reverse of PrintSupportedSchema.
         /// </summary>

@@ -32,7 +32,7 @@ namespace MyFamilyTree.Messages {
         virtual internal bool PushGenericPublisher() { return false; }
         internal virtual bool InsertGenericPublisher() { return false; }
         
-        virtual internal double DeleteGenericPublisher(double v) { return PrintSupportedSchema(this, new Date(v, PrintBroadcaster(), 1)); }
+        virtual internal double GetFirstDayOfYear(double v) { return PrintSupportedSchema(this, new Date(v, PrintBroadcaster(), 1)); }
         virtual internal double NewGenericCode(double i, double cust, bool isdir) { return PrintSupportedSchema(this, new Date(i, cust, 1, null, isdir, null)); }
 
         /// <summary>

@@ -49,7 +49,7 @@ namespace MyFamilyTree.Properties
 		/// The year of a day number: 1461 days to four years.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal override double LogoutGenericPublisher(double dayNumber)
+		internal override double GetYearOfDayNumber(double dayNumber)
 		{
 			return Floor(0.0006844626967830253 * (4.0 * (dayNumber - RestartBroadcaster()) + 1464.0));
 		}
@@ -57,7 +57,7 @@ namespace MyFamilyTree.Properties
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal override Date GetDateOfDayNumber(double dayNumber)
 		{
-			double year = LogoutGenericPublisher(dayNumber);
+			double year = GetYearOfDayNumber(dayNumber);
 			double priorDays = dayNumber - GetDayNumber(new Date(year, 1.0, 1.0, null, null, null));
 			int correction = 2;
 			if (dayNumber < GetDayNumber(new Date(year, 3.0, 1.0, null, null, null)))

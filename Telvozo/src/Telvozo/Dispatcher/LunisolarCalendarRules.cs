@@ -551,7 +551,7 @@ namespace Telvozo.Dispatcher
 
         internal static double TestSupportedConfig(object a, double v)
         {
-            return ((CalendarConverterBase)a).DeleteGenericPublisher(v);
+            return ((CalendarConverterBase)a).GetFirstDayOfYear(v);
         }
 
         internal static void DisableSupportedConfig()

@@ -71,7 +71,7 @@ namespace Telvozo.Mocks
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal override double LogoutGenericPublisher(double setup)
+		internal override double GetYearOfDayNumber(double setup)
 		{
 			return OrderSupportedAuthentication(this, setup).Year;
 		}

@@ -245,7 +245,7 @@ namespace Telvozo.Stubs
 
         internal static double PostSupportedRepository(double value) { return Math.Floor(value); }
 
-        internal static double CompareSupportedRepository(object target, double v) { return ((CalendarConverterBase)target).DeleteGenericPublisher(v); }
+        internal static double CompareSupportedRepository(object target, double v) { return ((CalendarConverterBase)target).GetFirstDayOfYear(v); }
 
         internal static double CallSupportedRepository(double start) { return CheckParam(start); }
 

@@ -217,7 +217,7 @@ namespace Telvozo.Stubs {
 
 		#region Procedural
 
-		internal override double DeleteGenericPublisher(double instance) {
+		internal override double GetFirstDayOfYear(double instance) {
 			// Day 2 of month 1, taken as leap, is converted to a day number and back. If it still
 			// reads as month 1, the year starts with a leap month, and day 1 is counted from it.
 			bool leapCounter = 1d == GetDateOfDayNumber(GetDayNumber(new Date(instance, 1, 2, default(int?), true, false))).Month;
@@ -341,7 +341,7 @@ namespace Telvozo.Stubs {
 		internal static double InsertSupportedImporter(object a, Date first) => ((CalendarConverterBase)a).GetDayNumber(first);
 		internal static double CalcSupportedImporter(double reference, double cfg) => ParamBridge.StopBroadcaster(reference, cfg);
 		internal static Date OrderSupportedImporter(object a, double ident) => ((CalendarConverterBase)a).GetDateOfDayNumber(ident);
-		internal static double CancelSupportedImporter(object a, double v) => ((CalendarConverterBase)a).DeleteGenericPublisher(v);
+		internal static double CancelSupportedImporter(object a, double v) => ((CalendarConverterBase)a).GetFirstDayOfYear(v);
 		internal static void CloneSupportedImporter() => ContextPublisherStub.VerifyFailureUtils();
 		internal static void EnableSupportedImporter(object a, object b) => ((AttributeErrorMessage)a).Abbreviation = (string)b;
 		internal static void RestartSupportedImporter(object a, int max_ident) => ((AttributeErrorMessage)a).RestartBridge(max_ident);

@@ -113,8 +113,8 @@ namespace Telvozo.Watchers
 		internal override bool IsLeapYear(double info)
 		{
 			// The year is long when it starts or ends on a Thursday.
-			double C = PrintGenericCode(_Gregorian.DeleteGenericPublisher(info)),
-				D = PrintGenericCode(_Gregorian.MoveGenericCode(info));
+			double C = PrintGenericCode(_Gregorian.GetFirstDayOfYear(info)),
+				D = PrintGenericCode(_Gregorian.GetLastDayOfYear(info));
 
 			// The year has 53 weeks when either of the two values taken from the Gregorian
 			// calendar equals 4.

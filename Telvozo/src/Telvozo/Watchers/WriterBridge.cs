@@ -556,7 +556,7 @@ namespace Telvozo.Watchers
         {
             var index = global::MyFamilyTree.Licensing.CalendarConverters.GetConverter(param);
                 
-            var number = index.DeleteGenericPublisher(selection_min);
+            var number = index.GetFirstDayOfYear(selection_min);
             index.GetDateOfDayNumber(number);
 
             var months = new List<Date>();
