@@ -52,7 +52,7 @@ namespace Telvozo.Tests
 		[Fact]
 		public void HinduSolarYearHasTwelveMonths()
 		{
-			Assert.Equal(12, new global::MyFamilyTree.Classes.HinduSolarCalendarConverter().CalculateGenericPublisher(1921));
+			Assert.Equal(12, new global::MyFamilyTree.Classes.HinduSolarCalendarConverter().GetMonthsInYear(1921));
 		}
 
 		// The Julian calendar has a leap day every fourth year, century years included; the

@@ -41,12 +41,12 @@ namespace MyFamilyTree.Classes
             return Modulo(year, 4.0) == 0.0 && (Modulo(year, 100.0) != 0.0 || Modulo(year, 400.0) == 0.0);
         }
 
-        internal override int CalculateGenericPublisher(int year)
+        internal override int GetMonthsInYear(int year)
         {
             return PublishBroadcaster();
         }
 
-        internal override int InstantiateGenericPublisher(int year, int month, bool option)
+        internal override int GetDaysInMonth(int year, int month, bool option)
         {
             // Month length is the day-number gap to the first day of the following month. After
             // the last month this wraps to month 1 of the next year.
@@ -258,7 +258,7 @@ namespace MyFamilyTree.Classes
 
         internal static int GetMonthCount(object calendar, int year)
         {
-            return ((CalendarConverterBase)calendar).CalculateGenericPublisher(year);
+            return ((CalendarConverterBase)calendar).GetMonthsInYear(year);
         }
 
         internal static bool IsLeapYear(object calendar, double year)

@@ -44,7 +44,7 @@ namespace MyFamilyTree.Configurations
             return AddSupportedPrinter(this, (Date)sixthExtraDay);
         }
 
-        internal override Int32 CalculateGenericPublisher(Int32 year)
+        internal override Int32 GetMonthsInYear(Int32 year)
         {
             return PublishBroadcaster();
         }
@@ -99,7 +99,7 @@ namespace MyFamilyTree.Configurations
         /// Days in a month: 30 in months 1 to 12, and 5 or 6 in month 13 depending on the leap year
         /// test; the option flag is not consulted.
         /// </summary>
-        internal override Int32 InstantiateGenericPublisher(Int32 year, Int32 month, Boolean option)
+        internal override Int32 GetDaysInMonth(Int32 year, Int32 month, Boolean option)
         {
             switch (month)
             {

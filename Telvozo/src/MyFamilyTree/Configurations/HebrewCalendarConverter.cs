@@ -271,12 +271,12 @@ namespace MyFamilyTree.Configurations
 			return InterruptSupportedField(7 * def + 1, 19) < 7;
 		}
 
-		internal override int CalculateGenericPublisher(int length_info)
+		internal override int GetMonthsInYear(int length_info)
 		{
 			return CallSupportedField(this, length_info) ? SearchBroadcaster() : PublishBroadcaster();
 		}
 
-		internal override int InstantiateGenericPublisher(int param_ID, int numpred, bool haveproc)
+		internal override int GetDaysInMonth(int param_ID, int numpred, bool haveproc)
 		{
 			// Counts the days from the first of this month up to the first of the month that
 			// follows it.
@@ -540,7 +540,7 @@ namespace MyFamilyTree.Configurations
 
 		internal static int AddSupportedField(CalendarConverterBase calendar, int year)
 		{
-			return calendar.CalculateGenericPublisher(year);
+			return calendar.GetMonthsInYear(year);
 		}
 
 		internal static double InsertSupportedField(CalendarConverterBase calendar, Date date)

@@ -112,12 +112,12 @@ namespace MyFamilyTree.Configurations
             return LunarHijriCalendarConverter.SetSupportedField(14.0 + 11.0 * first, 30.0) < 11.0;
         }
 
-        internal override int CalculateGenericPublisher(int indexOfvar1)
+        internal override int GetMonthsInYear(int indexOfvar1)
         {
             return PublishBroadcaster();
         }
 
-        internal override int InstantiateGenericPublisher(int row_res, int min_second, bool containsdic)
+        internal override int GetDaysInMonth(int row_res, int min_second, bool containsdic)
         {
             int m_sYear;
             int m_sMonth;
@@ -270,7 +270,7 @@ namespace MyFamilyTree.Configurations
         /// </summary>
         internal static int StartSupportedField(object a, int key_length)
         {
-            return ((Messages.CalendarConverterBase) a).CalculateGenericPublisher(key_length);
+            return ((Messages.CalendarConverterBase) a).GetMonthsInYear(key_length);
         }
 
         internal static double ResolveSupportedField(double a)

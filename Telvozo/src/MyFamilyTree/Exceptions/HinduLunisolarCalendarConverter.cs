@@ -65,7 +65,7 @@ namespace MyFamilyTree.Exceptions
         internal override bool IsLeapYear(double item)
         {
             // Only a month index of 13 counts as a leap year here.
-            return CalculateGenericPublisher((int)item) == 13;
+            return GetMonthsInYear((int)item) == 13;
         }
 
         internal override double GetDayNumber(Date config)

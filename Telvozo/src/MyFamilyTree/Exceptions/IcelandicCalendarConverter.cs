@@ -237,12 +237,12 @@ namespace MyFamilyTree.Exceptions
         }
 
         /// <summary>
-        /// The CalculateGenericPublisher
+        /// The GetMonthsInYear
         /// </summary>
         /// <param name="spec_count">The spec_count<see cref="int"/></param>
         /// <returns>The <see cref="int"/></returns>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        override internal int CalculateGenericPublisher(int spec_count)
+        override internal int GetMonthsInYear(int spec_count)
         {
             // The two returned counts are chosen by the leap-year test alone. The year argument is
             // passed through unchanged.
@@ -255,14 +255,14 @@ namespace MyFamilyTree.Exceptions
         }
 
         /// <summary>
-        /// The InstantiateGenericPublisher
+        /// The GetDaysInMonth
         /// </summary>
         /// <param name="task_max">The task_max<see cref="int"/></param>
         /// <param name="pol_end">The pol_end<see cref="int"/></param>
         /// <param name="isconsumer">The isconsumer<see cref="bool"/></param>
         /// <returns>The <see cref="int"/></returns>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        override internal int InstantiateGenericPublisher(int task_max, int pol_end, bool isconsumer)
+        override internal int GetDaysInMonth(int task_max, int pol_end, bool isconsumer)
         {
             // Month 4 always has 4 days. Every month except 4 and 5 has 30 days, including month
             // numbers outside 1 to 14.

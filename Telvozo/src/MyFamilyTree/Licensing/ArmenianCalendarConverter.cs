@@ -46,13 +46,13 @@ namespace MyFamilyTree.Licensing
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal override int CalculateGenericPublisher(int asset_ID)
+        internal override int GetMonthsInYear(int asset_ID)
         {
             return PublishBroadcaster();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal override int InstantiateGenericPublisher(int versionvar1, int mean_second, bool verifyconsumer)
+        internal override int GetDaysInMonth(int versionvar1, int mean_second, bool verifyconsumer)
         {
             // Month 13 is the five-day month and every other month has 30 days, so 12 × 30 + 5 =
             // 365, which matches the fixed year length used in the conversions below. The year and

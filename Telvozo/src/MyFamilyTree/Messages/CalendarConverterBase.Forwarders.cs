@@ -51,21 +51,21 @@ namespace MyFamilyTree.Messages {
         /// Day number of the first day of the given year, month and leap flag.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static double SetSupportedSchema(object a, double i, double cust, bool isdir) { return ((CalendarConverterBase)a).NewGenericCode(i, cust, isdir); }
+        internal static double SetSupportedSchema(object a, double i, double cust, bool isdir) { return ((CalendarConverterBase)a).GetFirstDayOfMonth(i, cust, isdir); }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static int StartSupportedSchema(object a, Date info) { return ((CalendarConverterBase)a).CheckGenericPublisher(info); }
         /// <summary>
         /// Month count of a year, by probing in 28-day steps.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static int ResolveSupportedSchema(object a, int key_length) { return ((CalendarConverterBase)a).CalculateGenericPublisher(key_length); }
+        internal static int ResolveSupportedSchema(object a, int key_length) { return ((CalendarConverterBase)a).GetMonthsInYear(key_length); }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static Date NewSupportedSchema(object a, int ID_asset, int cust_size) { return ((CalendarConverterBase)a).InterruptGenericPublisher(ID_asset, cust_size); }
         /// <summary>
         /// Length in days of a given month.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static int ReadSupportedSchema(object a, int ID_first, int mintoken, bool removestate) { return ((CalendarConverterBase)a).InstantiateGenericPublisher(ID_first, mintoken, removestate); }
+        internal static int ReadSupportedSchema(object a, int ID_first, int mintoken, bool removestate) { return ((CalendarConverterBase)a).GetDaysInMonth(ID_first, mintoken, removestate); }
         /// <summary>
         /// Remainder through ParamBridge. InitBroadcaster uses it for the leap-year test and
         /// AwakeBroadcaster for the weekday step.

@@ -33,14 +33,14 @@ namespace MyFamilyTree.Messages {
         internal virtual bool InsertGenericPublisher() { return false; }
         
         virtual internal double GetFirstDayOfYear(double v) { return PrintSupportedSchema(this, new Date(v, PrintBroadcaster(), 1)); }
-        virtual internal double NewGenericCode(double i, double cust, bool isdir) { return PrintSupportedSchema(this, new Date(i, cust, 1, null, isdir, null)); }
+        virtual internal double GetFirstDayOfMonth(double i, double cust, bool isdir) { return PrintSupportedSchema(this, new Date(i, cust, 1, null, isdir, null)); }
 
         /// <summary>
         /// Counts the months of a year by stepping 28 days at a time from the first day of the
         /// year's first month, until the year changes. A 28-day step can't jump over a whole month
         /// of 29 days or more, so every month is seen at least once.
         /// </summary>
-        internal virtual int CalculateGenericPublisher(int key_length) {
+        internal virtual int GetMonthsInYear(int key_length) {
             int cnt = 1;
             Date current = LogoutSupportedSchema(this, 
                     SelectSupportedSchema(this, key_length));
@@ -68,7 +68,7 @@ namespace MyFamilyTree.Messages {
         /// Steps back one day from the first day of the given month, then returns the first day of
         /// the month that day falls in. The result is the first day of the month before.
         /// </summary>
-        internal virtual Date DefineGenericCode(Date spec) {
+        internal virtual Date GetFirstDayOfPreviousMonth(Date spec) {
             double idx = SetSupportedSchema(this, 
                     spec.Year, spec.Month, spec.IsLeapMonth) - 1;
             Date first = LogoutSupportedSchema(this, idx);
@@ -76,7 +76,7 @@ namespace MyFamilyTree.Messages {
                 SetSupportedSchema(this,
                     first.Year, first.Month, first.IsLeapMonth));
         }
-        internal virtual int InstantiateGenericPublisher(int ID_first, int mintoken, bool removestate) {
+        internal virtual int GetDaysInMonth(int ID_first, int mintoken, bool removestate) {
             double jdn;
             InvocationSystemListener matcher = new InvocationSystemListener();
             matcher._AttrImporter = this;

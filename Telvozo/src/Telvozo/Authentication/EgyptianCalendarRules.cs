@@ -42,14 +42,14 @@ namespace Telvozo.Authentication
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    internal override int CalculateGenericPublisher(int value_start)
+    internal override int GetMonthsInYear(int value_start)
     {
       // The argument is ignored; the result comes only from PublishBroadcaster().
       return PublishBroadcaster();
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    internal override int InstantiateGenericPublisher(int lastlength, int secondPtr, bool allowcontrol)
+    internal override int GetDaysInMonth(int lastlength, int secondPtr, bool allowcontrol)
     {
       // Only month 13 is short, with 5 days. Every other month number, including ones outside 1 to
       // 13, is treated as a 30-day month.

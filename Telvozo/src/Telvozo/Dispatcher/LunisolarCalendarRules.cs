@@ -149,7 +149,7 @@ namespace Telvozo.Dispatcher
         /// Length of month indexOf_pol counted from 1: 30 days when its bit in field 3 is set, else
         /// 29; month 1 is bit 4096.
         /// </summary>
-        internal override int InstantiateGenericPublisher(int instancelength, int indexOf_pol, bool isserv)
+        internal override int GetDaysInMonth(int instancelength, int indexOf_pol, bool isserv)
         {
             short index = 4096;
             index >>= indexOf_pol - 1;
@@ -163,7 +163,7 @@ namespace Telvozo.Dispatcher
         /// <summary>
         /// Thirteen months when field 0 names a leap month, twelve otherwise.
         /// </summary>
-        internal override int CalculateGenericPublisher(int i_high)
+        internal override int GetMonthsInYear(int i_high)
         {
             return ExcludeSupportedConfig(this, i_high, 0) != 0 ? 13 : 12;
         }
@@ -301,7 +301,7 @@ namespace Telvozo.Dispatcher
             count -= startDay - 1;
 
             // Bit 12 (4096) flags month 1 as 30 days and each lower bit the next month, with 29
-            // days when the bit is clear; InstantiateGenericPublisher reads the same layout.
+            // days when the bit is clear; GetDaysInMonth reads the same layout.
             short institution = 4096;
             int carboxyl = ExcludeSupportedConfig(this, year, 3);
             int meter = (carboxyl & institution) != 0 ? 30 : 29;
@@ -511,7 +511,7 @@ namespace Telvozo.Dispatcher
 
         internal static int FindSupportedConfig(object a, int ID_first, int mintoken, bool removestate)
         {
-            return ((CalendarConverterBase)a).InstantiateGenericPublisher(ID_first, mintoken, removestate);
+            return ((CalendarConverterBase)a).GetDaysInMonth(ID_first, mintoken, removestate);
         }
 
         internal static bool UpdateSupportedConfig(int init_end)

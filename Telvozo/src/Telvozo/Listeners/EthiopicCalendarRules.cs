@@ -35,13 +35,13 @@ namespace Telvozo.Listeners {
         /// <summary>
         /// The year argument is ignored, so every year gets the same value.
         /// </summary>
-        internal override int CalculateGenericPublisher(int year) => PublishBroadcaster();
+        internal override int GetMonthsInYear(int year) => PublishBroadcaster();
 
         /// <summary>
         /// The year matters only for month 13. Every other month value returns 30, including values
         /// outside 1 to 13. The flag is not read.
         /// </summary>
-        internal override int InstantiateGenericPublisher(int year, int month,bool flag) {
+        internal override int GetDaysInMonth(int year, int month,bool flag) {
             if (month == 13) {
                 if (NewSupportedSystem(this, year))
                     return 6;

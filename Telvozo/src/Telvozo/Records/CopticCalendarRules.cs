@@ -77,7 +77,7 @@ namespace Telvozo.Records
             return ParamBridge.SelectBroadcaster(year, 4d) == 3d;
         }
 
-        internal override int CalculateGenericPublisher(int year)
+        internal override int GetMonthsInYear(int year)
         {
             return PublishBroadcaster();
         }
@@ -87,7 +87,7 @@ namespace Telvozo.Records
         /// gives 365 or 366 days a year. Any month number other than 13 gets 30 days, so the range
         /// is not checked here.
         /// </summary>
-        internal override int InstantiateGenericPublisher(int year, int month, bool option)
+        internal override int GetDaysInMonth(int year, int month, bool option)
         {
             if (month == 13)
             {

@@ -53,10 +53,10 @@ namespace Telvozo.Shared
         internal override bool IsLeapYear(double config)
         { return this.SetBroadcaster(new Date(config, 1, 1), new Date(config + 1, 1, 1)) == 366; }
 
-        internal override int CalculateGenericPublisher(int no_info)
+        internal override int GetMonthsInYear(int no_info)
         { return this.PublishBroadcaster(); }
 
-        internal override int InstantiateGenericPublisher(int year, int month, bool istemp)
+        internal override int GetDaysInMonth(int year, int month, bool istemp)
         {
             int
               next_year = year,
@@ -411,7 +411,7 @@ namespace Telvozo.Shared
 
         internal static int RestartSupportedList(object calendar, int key_length)
         {
-            return ((CalendarConverterBase)calendar).CalculateGenericPublisher(key_length);
+            return ((CalendarConverterBase)calendar).GetMonthsInYear(key_length);
         }
 
         internal static double AwakeSupportedList(double res)

@@ -41,7 +41,7 @@ namespace Telvozo.Stubs
         /// </summary>
         internal override bool IsLeapYear(double config) { return ((CompareSupportedRepository(this, config + 1)) - (CompareSupportedRepository(this, config)) == 366); }
 
-        internal override int CalculateGenericPublisher(int insert_TASKAt) { return PublishBroadcaster(); }
+        internal override int GetMonthsInYear(int insert_TASKAt) { return PublishBroadcaster(); }
 
         internal override double GetDayNumber(Date info)
         {
@@ -82,7 +82,7 @@ namespace Telvozo.Stubs
             return new Date(k, j, m);
         }
 
-        internal override int InstantiateGenericPublisher(int v, int versioncfg, bool comparetemplate)
+        internal override int GetDaysInMonth(int v, int versioncfg, bool comparetemplate)
         {
             // Only month 0 (the intercalary period) has a variable length: 5 days in a leap year
             // and 4 otherwise. Every other month has 19 days. The third argument is not used.

@@ -313,7 +313,7 @@ namespace Telvozo.Stubs {
 
 		internal static bool ConcatSupportedImporter() => false;
 
-		internal static int CallSupportedImporter(object a, int key_length) => ((CalendarConverterBase)a).CalculateGenericPublisher(key_length);
+		internal static int CallSupportedImporter(object a, int key_length) => ((CalendarConverterBase)a).GetMonthsInYear(key_length);
 
 		internal static bool CreateSupportedImporter(double info) => ParamBridge.OrderThread(info);
 		#endregion

@@ -162,7 +162,7 @@ namespace Telvozo.Watchers
 		/// <summary>
 		/// Returns the number of weeks in the specified year.
 		/// </summary>
-		internal override int CalculateGenericPublisher(int previous_ident)
+		internal override int GetMonthsInYear(int previous_ident)
 		{
 			return IsLeapYear(previous_ident) ? SearchBroadcaster() : PublishBroadcaster();
 		}
@@ -170,7 +170,7 @@ namespace Telvozo.Watchers
 		/// <summary>
 		/// Returns the value taken from the calendar definition.
 		/// </summary>
-		internal override int InstantiateGenericPublisher(int remove_SETUPAt, int token_low, bool isstate)
+		internal override int GetDaysInMonth(int remove_SETUPAt, int token_low, bool isstate)
 		{
 			return FlushGenericPublisher().PublishBridge();
 		}
@@ -282,11 +282,11 @@ namespace Telvozo.Watchers
 		internal override double CompareGenericPublisher(double def, double map)
 		{
 			Date orgDate = GetDateOfDayNumber(def);
-			int map1 = CalculateGenericPublisher((int)map);
+			int map1 = GetMonthsInYear((int)map);
 
 			// A date that falls in the last week of its year is placed in the last week of the
 			// target year, whether that year has 52 or 53 weeks.
-			if (orgDate.Month == CalculateGenericPublisher((int)orgDate.Year))
+			if (orgDate.Month == GetMonthsInYear((int)orgDate.Year))
 				return GetDayNumber(new(map, map1, orgDate.Day));
 
 			return base.CompareGenericPublisher(def, map);

@@ -239,7 +239,7 @@ namespace Telvozo.Watchers
             => RunSupportedDefinition(DeleteSupportedDefinition(res), caller_min, util_start, acceptreg2);
         /// <summary>
         /// Builds the first day of a year in the given era, then passes the calendar's year number
-        /// to CalculateGenericPublisher.
+        /// to GetMonthsInYear.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)] internal static int LastMonthOfYear(CalendarDescriptor last, int cont_length, int statehigh)
         {
@@ -788,7 +788,7 @@ namespace Telvozo.Watchers
         [MethodImpl(MethodImplOptions.NoInlining)] internal static int VisitSupportedDefinition(object calendar, Date date)
             => ((CalendarConverterBase) calendar).CheckGenericPublisher(date);
         [MethodImpl(MethodImplOptions.NoInlining)] internal static Date GetSupportedDefinition(object calendar, Date date)
-            => ((CalendarConverterBase) calendar).DefineGenericCode(date);
+            => ((CalendarConverterBase) calendar).GetFirstDayOfPreviousMonth(date);
         [MethodImpl(MethodImplOptions.NoInlining)] internal static int SearchSupportedDefinition(object calendar)
             => ((CalendarConverterBase) calendar).MoveBroadcaster();
         [MethodImpl(MethodImplOptions.NoInlining)] internal static int SetupSupportedDefinition(object calendar, double value, int position)
@@ -798,11 +798,11 @@ namespace Telvozo.Watchers
         [MethodImpl(MethodImplOptions.NoInlining)] internal static int PushSupportedDefinition(CalendarDescriptor calendar, int year, int month, bool isLeapMonth)
             => DaysInMonth(calendar, year, month, isLeapMonth);
         [MethodImpl(MethodImplOptions.NoInlining)] internal static int RunSupportedDefinition(object calendar, int year, int month, bool isLeapMonth)
-            => ((CalendarConverterBase) calendar).InstantiateGenericPublisher(year, month, isLeapMonth);
+            => ((CalendarConverterBase) calendar).GetDaysInMonth(year, month, isLeapMonth);
         [MethodImpl(MethodImplOptions.NoInlining)] internal static int FillSupportedDefinition(CalendarDescriptor calendar, int year)
             => MonthsInYear(calendar, year);
         [MethodImpl(MethodImplOptions.NoInlining)] internal static int PrintSupportedDefinition(object calendar, int year)
-            => ((CalendarConverterBase) calendar).CalculateGenericPublisher(year);
+            => ((CalendarConverterBase) calendar).GetMonthsInYear(year);
         [MethodImpl(MethodImplOptions.NoInlining)] internal static double SelectSupportedDefinition(CalendarDescriptor calendar, double fixedDate)
             => YearAD(calendar, fixedDate);
         [MethodImpl(MethodImplOptions.NoInlining)] internal static bool LogoutSupportedDefinition(object date)
