@@ -29,11 +29,11 @@ namespace MyFamilyTree.Classes
 			// so equal citations hash alike.
 			return IsIdEqual(x, y)
 				&& SystemConnection.InterruptList<string>(x.Multimedia, y.Multimedia)
-				&& IndexerErrorMessage.StopList(x.Source, y.Source, false)
-				&& IndexerErrorMessage.StopList(x.Page, y.Page, false)
-				&& IndexerErrorMessage.StopList(x.Text, y.Text, false)
+				&& IndexerErrorMessage.AreEqual(x.Source, y.Source, false)
+				&& IndexerErrorMessage.AreEqual(x.Page, y.Page, false)
+				&& IndexerErrorMessage.AreEqual(x.Text, y.Text, false)
 				&& m_DateComparer.Equals(x.Date, y.Date)
-				&& IndexerErrorMessage.StopList(x.CustomRole, y.CustomRole, false)
+				&& IndexerErrorMessage.AreEqual(x.CustomRole, y.CustomRole, false)
 				&& x.RoleInEvent == y.RoleInEvent
 				&& x.Quality == y.Quality
 				&& x.Event == y.Event

@@ -47,37 +47,37 @@ namespace MyFamilyTree.Configurations
                 return false;
             }
 
-            if (!IndexerErrorMessage.StopList(ComputeSupportedServer(instance), ComputeSupportedServer(counter), false))
+            if (!IndexerErrorMessage.AreEqual(ComputeSupportedServer(instance), ComputeSupportedServer(counter), false))
             {
                 return false;
             }
 
-            if (!IndexerErrorMessage.StopList(PushSupportedServer(instance), PushSupportedServer(counter), false))
+            if (!IndexerErrorMessage.AreEqual(PushSupportedServer(instance), PushSupportedServer(counter), false))
             {
                 return false;
             }
 
-            if (!IndexerErrorMessage.StopList(RunSupportedServer(instance), RunSupportedServer(counter), false))
+            if (!IndexerErrorMessage.AreEqual(RunSupportedServer(instance), RunSupportedServer(counter), false))
             {
                 return false;
             }
 
-            if (!IndexerErrorMessage.StopList(FillSupportedServer(instance), FillSupportedServer(counter), false))
+            if (!IndexerErrorMessage.AreEqual(FillSupportedServer(instance), FillSupportedServer(counter), false))
             {
                 return false;
             }
 
-            if (!IndexerErrorMessage.StopList(PrintSupportedServer(instance), PrintSupportedServer(counter), false))
+            if (!IndexerErrorMessage.AreEqual(PrintSupportedServer(instance), PrintSupportedServer(counter), false))
             {
                 return false;
             }
 
-            if (!IndexerErrorMessage.StopList(SelectSupportedServer(instance), SelectSupportedServer(counter), false))
+            if (!IndexerErrorMessage.AreEqual(SelectSupportedServer(instance), SelectSupportedServer(counter), false))
             {
                 return false;
             }
 
-            if (!IndexerErrorMessage.StopList(LogoutSupportedServer(instance), LogoutSupportedServer(counter), false))
+            if (!IndexerErrorMessage.AreEqual(LogoutSupportedServer(instance), LogoutSupportedServer(counter), false))
             {
                 return false;
             }
@@ -110,7 +110,7 @@ namespace MyFamilyTree.Configurations
 
         /// <summary>
         /// Text fields that are null or empty add 0, so a null field and an empty field hash alike.
-        /// This uses string.GetHashCode, so text StopList treats as equal but spelled differently
+        /// This uses string.GetHashCode, so text AreEqual treats as equal but spelled differently
         /// could hash differently.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -31,7 +31,7 @@ namespace MyFamilyTree.Configurations
             if (spec != null &&
                 vis != null &&
                 IsIdEqual(spec, vis) &&
-                IndexerErrorMessage.StopList(IncludeSupportedException(spec), IncludeSupportedException(vis), false) &&
+                IndexerErrorMessage.AreEqual(IncludeSupportedException(spec), IncludeSupportedException(vis), false) &&
                 _DecoratorInvocation.Equals(((NoteCollection)QuerySupportedException(spec)).Notes, ((NoteCollection)QuerySupportedException(vis)).Notes) &&
                 ((ObjectBaseComparer<Address>)definitionInvocation).Equals((Address)ConnectSupportedException(spec), (Address)ConnectSupportedException(vis)))
             {

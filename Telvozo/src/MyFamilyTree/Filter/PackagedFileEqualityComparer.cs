@@ -10,7 +10,7 @@ namespace MyFamilyTree.Filter
     {
         /// <summary>
         /// Two files count as equal only when both are non-null, their ids match and their file
-        /// names match under StopList.
+        /// names match under AreEqual.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override bool Equals(PackagedFile info, PackagedFile cont)
@@ -28,7 +28,7 @@ namespace MyFamilyTree.Filter
             {
                 return false;
             }
-            return IndexerErrorMessage.StopList(TestSupportedInterceptor(info), TestSupportedInterceptor(cont), false);
+            return IndexerErrorMessage.AreEqual(TestSupportedInterceptor(info), TestSupportedInterceptor(cont), false);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -16,11 +16,11 @@ namespace MyFamilyTree.Identifiers
             if (ident != null &&
                 pol != null &&
                 IsIdEqual(ident, pol) &&
-                IndexerErrorMessage.StopList(ListSupportedException(ident), ListSupportedException(pol), false) &&
-                IndexerErrorMessage.StopList(DestroySupportedException(ident), DestroySupportedException(pol), false) &&
+                IndexerErrorMessage.AreEqual(ListSupportedException(ident), ListSupportedException(pol), false) &&
+                IndexerErrorMessage.AreEqual(DestroySupportedException(ident), DestroySupportedException(pol), false) &&
                 ident.StartDate == pol.StartDate &&
                 ident.CompletedDate == pol.CompletedDate &&
-                IndexerErrorMessage.StopList(ExcludeSupportedException(ident), ExcludeSupportedException(pol), false) &&
+                IndexerErrorMessage.AreEqual(ExcludeSupportedException(ident), ExcludeSupportedException(pol), false) &&
                 CustomizeSupportedException(ident) == CustomizeSupportedException(pol) &&
                 ViewSupportedException(ident) == ViewSupportedException(pol))
             {

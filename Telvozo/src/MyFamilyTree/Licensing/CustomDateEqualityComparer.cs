@@ -63,13 +63,13 @@ namespace MyFamilyTree.Licensing
                     if (CountSupportedPublisher(param) != CountSupportedPublisher(pred)) return false;
                     if (LoginSupportedPublisher(param) != LoginSupportedPublisher(pred)) return false;
                     // Interpreted dates need every start field to match and also equal
-                    // interpretation text; StopList with false is the same comparison used for
+                    // interpretation text; AreEqual with false is the same comparison used for
                     // TextOnly.
-                    return IndexerErrorMessage.StopList(RegisterSupportedPublisher(param), RegisterSupportedPublisher(pred), false);
+                    return IndexerErrorMessage.AreEqual(RegisterSupportedPublisher(param), RegisterSupportedPublisher(pred), false);
                 case Telvozo.MyFamilyTree.DateDescriptor.TextOnly:
                     // TextOnly dates compare nothing but Text, so era, day, year and calendar play
                     // no part in whether they match.
-                    return IndexerErrorMessage.StopList(RevertSupportedPublisher(param), RevertSupportedPublisher(pred), false);
+                    return IndexerErrorMessage.AreEqual(RevertSupportedPublisher(param), RevertSupportedPublisher(pred), false);
                 case Telvozo.MyFamilyTree.DateDescriptor.Span:
                 case Telvozo.MyFamilyTree.DateDescriptor.Range:
                     // Spans and ranges compare both the start and the end fields, each leap flag

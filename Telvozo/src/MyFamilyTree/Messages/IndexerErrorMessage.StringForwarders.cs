@@ -64,7 +64,7 @@ namespace MyFamilyTree.Messages
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static bool UpdateDistributedIterator(Object first, Object second, System.StringComparison comparison)
         {
-            // Unlike StopList, a null first argument throws here instead of being treated as
+            // Unlike AreEqual, a null first argument throws here instead of being treated as
             // empty.
             return ((String)first).Equals((String)second, comparison);
         }

@@ -31,14 +31,14 @@ namespace MyFamilyTree.Messages {
         /// </summary>
         /// <param name="v">The first string.</param>
         /// <param name="visitor">The second string.</param>
-        /// <param name="applystate">If set to <c>true</c>, compare ignoring case, non-spacing characters and symbols.</param>
+        /// <param name="ignoreCaseAndSymbols">If set to <c>true</c>, compare ignoring case, non-spacing characters and symbols.</param>
         /// <returns>True if the value is equal, false otherwise.</returns>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static bool StopList(this Object v, object visitor, bool applystate=false) {
+        internal static bool AreEqual(this Object v, object visitor, bool ignoreCaseAndSymbols=false) {
             // Both branches treat null and empty as the same value, so a null and an empty string
             // compare equal, and a null against a non-empty string compares unequal without
             // calling String.Compare.
-            if (applystate) {
+            if (ignoreCaseAndSymbols) {
                 if (String.IsNullOrEmpty((String)v)) {
                     return String.IsNullOrEmpty((String)visitor);
                 }

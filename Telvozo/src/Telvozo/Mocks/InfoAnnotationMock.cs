@@ -20,12 +20,12 @@ namespace Telvozo.Mocks
                 return resultMax;
             }
 
-            bool taskSuspect = global::MyFamilyTree.Messages.IndexerErrorMessage.StopList(PostSupportedProccesor(task), PostSupportedProccesor(ord), false);
+            bool taskSuspect = global::MyFamilyTree.Messages.IndexerErrorMessage.AreEqual(PostSupportedProccesor(task), PostSupportedProccesor(ord), false);
             // Loose title comparison; used only for ranks 3 and 5, after every strict-title case
             // has been ruled out.
-            bool ordSuspect = global::MyFamilyTree.Messages.IndexerErrorMessage.StopList(PostSupportedProccesor(task), PostSupportedProccesor(ord), true);
-            bool sourceSuspect = global::MyFamilyTree.Messages.IndexerErrorMessage.StopList(CompareSupportedProccesor(task), CompareSupportedProccesor(ord), false);
-            bool authorSuspect = global::MyFamilyTree.Messages.IndexerErrorMessage.StopList(CallSupportedProccesor(task), CallSupportedProccesor(ord), false);
+            bool ordSuspect = global::MyFamilyTree.Messages.IndexerErrorMessage.AreEqual(PostSupportedProccesor(task), PostSupportedProccesor(ord), true);
+            bool sourceSuspect = global::MyFamilyTree.Messages.IndexerErrorMessage.AreEqual(CompareSupportedProccesor(task), CompareSupportedProccesor(ord), false);
+            bool authorSuspect = global::MyFamilyTree.Messages.IndexerErrorMessage.AreEqual(CallSupportedProccesor(task), CallSupportedProccesor(ord), false);
 
             int rangeMax = 10;
             // A strict title with both publisher and author matching gives 1; with one of them, 2.

@@ -15,9 +15,9 @@ namespace Telvozo.Mocks
             // null.
             return !ReferenceEquals(null, key)
                 && !ReferenceEquals(null, pred)
-                && IndexerErrorMessage.StopList(key.ImportText, pred.ImportText, false)
-                && IndexerErrorMessage.StopList(key.StoryHash, pred.StoryHash, false)
-                && IndexerErrorMessage.StopList(key.AnnotationsHash, pred.AnnotationsHash, false)
+                && IndexerErrorMessage.AreEqual(key.ImportText, pred.ImportText, false)
+                && IndexerErrorMessage.AreEqual(key.StoryHash, pred.StoryHash, false)
+                && IndexerErrorMessage.AreEqual(key.AnnotationsHash, pred.AnnotationsHash, false)
                 && key.AnnotationFileLastSaved == pred.AnnotationFileLastSaved
                 && key.StoryFileLastSaved == pred.StoryFileLastSaved
                 ;

@@ -26,18 +26,18 @@ namespace Telvozo.States
 
             // All twelve fields must match, compared in the same order the hash code uses; the
             // comparison stops at the first field that differs.
-            return IndexerErrorMessage.StopList(PublishSupportedPrototype(config), PublishSupportedPrototype(b), false)
-                && IndexerErrorMessage.StopList(AddSupportedPrototype(config), AddSupportedPrototype(b), false)
-                && IndexerErrorMessage.StopList(InsertSupportedPrototype(config), InsertSupportedPrototype(b), false)
-                && IndexerErrorMessage.StopList(CalcSupportedPrototype(config), CalcSupportedPrototype(b), false)
-                && IndexerErrorMessage.StopList(OrderSupportedPrototype(config), OrderSupportedPrototype(b), false)
-                && IndexerErrorMessage.StopList(CancelSupportedPrototype(config), CancelSupportedPrototype(b), false)
-                && IndexerErrorMessage.StopList(CloneSupportedPrototype(config), CloneSupportedPrototype(b), false)
-                && IndexerErrorMessage.StopList(EnableSupportedPrototype(config), EnableSupportedPrototype(b), false)
-                && IndexerErrorMessage.StopList(RestartSupportedPrototype(config), RestartSupportedPrototype(b), false)
-                && IndexerErrorMessage.StopList(AwakeSupportedPrototype(config), AwakeSupportedPrototype(b), false)
-                && IndexerErrorMessage.StopList(MoveSupportedPrototype(config), MoveSupportedPrototype(b), false)
-                && IndexerErrorMessage.StopList(ListSupportedPrototype(config), ListSupportedPrototype(b), false);
+            return IndexerErrorMessage.AreEqual(PublishSupportedPrototype(config), PublishSupportedPrototype(b), false)
+                && IndexerErrorMessage.AreEqual(AddSupportedPrototype(config), AddSupportedPrototype(b), false)
+                && IndexerErrorMessage.AreEqual(InsertSupportedPrototype(config), InsertSupportedPrototype(b), false)
+                && IndexerErrorMessage.AreEqual(CalcSupportedPrototype(config), CalcSupportedPrototype(b), false)
+                && IndexerErrorMessage.AreEqual(OrderSupportedPrototype(config), OrderSupportedPrototype(b), false)
+                && IndexerErrorMessage.AreEqual(CancelSupportedPrototype(config), CancelSupportedPrototype(b), false)
+                && IndexerErrorMessage.AreEqual(CloneSupportedPrototype(config), CloneSupportedPrototype(b), false)
+                && IndexerErrorMessage.AreEqual(EnableSupportedPrototype(config), EnableSupportedPrototype(b), false)
+                && IndexerErrorMessage.AreEqual(RestartSupportedPrototype(config), RestartSupportedPrototype(b), false)
+                && IndexerErrorMessage.AreEqual(AwakeSupportedPrototype(config), AwakeSupportedPrototype(b), false)
+                && IndexerErrorMessage.AreEqual(MoveSupportedPrototype(config), MoveSupportedPrototype(b), false)
+                && IndexerErrorMessage.AreEqual(ListSupportedPrototype(config), ListSupportedPrototype(b), false);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
