@@ -28,7 +28,7 @@ namespace MyFamilyTree.Filter
             _VisitorStub = new ClassCodeWatcher();
         }
 
-        internal static void CalcTokenizer()
+        internal static void NewFamily()
         {
             RegisterSupportedResolver(UpdateSupportedResolver(), MSGFLT.NewFamily);
 
@@ -50,7 +50,7 @@ namespace MyFamilyTree.Filter
             }
         }
 
-        internal static void ResolveTokenizer()
+        internal static void ShowErrorWindow()
         {
             try
             {
@@ -90,7 +90,7 @@ namespace MyFamilyTree.Filter
             { }
         }
 
-        internal static bool ConnectTokenizer()
+        internal static bool CanClose()
         {
             DestroySupportedService();
 
@@ -129,7 +129,7 @@ namespace MyFamilyTree.Filter
             return false;
         }
 
-        internal static void RestartTokenizer()
+        internal static void ShowWelcome()
         {
             RegisterSupportedResolver(UpdateSupportedResolver(), MSGFLT.Welcome);
 
@@ -149,9 +149,9 @@ namespace MyFamilyTree.Filter
             }
         }
 
-        internal static void AddTokenizer()
+        internal static void ShowWelcomeWithoutPrompt()
         {
-            // This follows the same steps as the No branch of RestartTokenizer, but without asking
+            // This follows the same steps as the No branch of ShowWelcome, but without asking
             // the user.
             RegisterSupportedResolver(UpdateSupportedResolver(), MSGFLT.Welcome);
 
@@ -160,7 +160,7 @@ namespace MyFamilyTree.Filter
             DisableSupportedProperty(LogoutSupportedWriter(), MerchantAdapter.Cmp.Welcome);
         }
 
-        internal static void PrintTokenizer()
+        internal static void ShowProtection()
         {
             // IsNullOrWhiteSpace treats a path of only spaces as unsaved, unlike
             // StartSupportedWriter, which checks only null or empty.

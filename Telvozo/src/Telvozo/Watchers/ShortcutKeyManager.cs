@@ -104,7 +104,7 @@ namespace Telvozo.Watchers //KeyWatcher.cs
 						break;
 					case Key.N:
 						args.Handled = true;
-						FileCommandWorkflow.CalcTokenizer();
+						FileCommandWorkflow.NewFamily();
 						break;
 				}
 				// Any other Control combination is left unhandled and does not fall through to the
