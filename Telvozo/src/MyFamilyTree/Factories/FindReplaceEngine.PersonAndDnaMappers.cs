@@ -11,21 +11,21 @@ namespace MyFamilyTree.Factories
         static object m_IteratorFilter;
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private static void LoginMapper(object init, ref ObservableCollectionBase<FindReplaceItem> attr)
+        private static void SearchPerson(object init, ref ObservableCollectionBase<FindReplaceItem> attr)
         {
             // Facts are searched first so their results lead the list. The sections after follow
             // the order of the person record, so results appear in that order.
             foreach (var fact in ((Person)init).AllIndividualFacts)
             {
-                CountMapper(fact, ref attr, init);
+                SearchFact(fact, ref attr, init);
             }
             foreach (var name in ((NameCollection)RevertDistributedFactory(init)).Names)
             {
-                DisableMapper(name, ref attr);
+                SearchName(name, ref attr);
             }
             foreach (var association in ((Person)init).Associations)
             {
-                StartMapper(association, ref attr);
+                SearchAssociation(association, ref attr);
             }
             var story = AssetDistributedRules(init);
             // A story object can exist without content, so HasStory is checked before searching
@@ -36,57 +36,57 @@ namespace MyFamilyTree.Factories
             }
             foreach (var note in ((NoteCollection)PrepareDistributedRules(init)).Notes)
             {
-                RateMapper(note, ref attr, init);
+                SearchNote(note, ref attr, init);
             }
             // These are the notes on the person's biology record, as opposed to the person's own
             // notes above.
             foreach (var note in ((NoteCollection)PrepareDistributedRules(ChangeDistributedRules(init))).Notes)
             {
-                RateMapper(note, ref attr, init);
+                SearchNote(note, ref attr, init);
             }
             // Each DNA searcher returns at once when IncludeBiology is off, so these loops add
             // nothing in that case. The notes loops inside them still run.
             foreach (var atDna in ((Biology)ChangeDistributedRules(init)).AtDNA)
             {
-                ValidateMapper(atDna, ref attr, init);
+                SearchAtDna(atDna, ref attr, init);
                 foreach (var note in ((NoteCollection)PrepareDistributedRules(ChangeDistributedRules(init))).Notes)
                 {
-                    RateMapper(note, ref attr, init);
+                    SearchNote(note, ref attr, init);
                 }
             }
             foreach (var mtDna in ((Biology)ChangeDistributedRules(init)).MtDNA)
             {
-                VisitMapper(mtDna, ref attr, init);
+                SearchMtDna(mtDna, ref attr, init);
                 foreach (var note in ((NoteCollection)PrepareDistributedRules(ChangeDistributedRules(init))).Notes)
                 {
-                    RateMapper(note, ref attr, init);
+                    SearchNote(note, ref attr, init);
                 }
             }
             foreach (var yDna in ((Biology)ChangeDistributedRules(init)).YDNA)
             {
-                PatchMapper(yDna, ref attr, init);
+                SearchYDna(yDna, ref attr, init);
                 foreach (var note in ((NoteCollection)PrepareDistributedRules(ChangeDistributedRules(init))).Notes)
                 {
-                    RateMapper(note, ref attr, init);
+                    SearchNote(note, ref attr, init);
                 }
             }
             foreach (var spouse in ((Person)init).SpouseRelationships)
             {
-                QueryMapper(spouse, ref attr);
+                SearchSpouseRelationship(spouse, ref attr);
             }
             foreach (var parent in ((Person)init).ParentRelationships)
             {
-                ConcatMapper(parent, ref attr);
+                SearchParentRelationship(parent, ref attr);
             }
             foreach (var citation in ((CitationCollection)DefineDistributedRules(init)).Citations)
             {
-                ComputeMapper(citation, ref attr, init);
+                SearchCitation(citation, ref attr, init);
             }
             // This runs unconditionally as the last step, with the person passed as owner.
-            EnableMapper(DeleteDistributedRules(init), ref attr, init);
+            SearchAddress(DeleteDistributedRules(init), ref attr, init);
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private static void PatchMapper(object def, ref ObservableCollectionBase<FindReplaceItem> visitor, object control)
+        private static void SearchYDna(object def, ref ObservableCollectionBase<FindReplaceItem> visitor, object control)
         {
             if (!m_DispatcherFilter.IncludeBiology)
             {
@@ -112,7 +112,7 @@ namespace MyFamilyTree.Factories
             }
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private static void VisitMapper(object def, ref ObservableCollectionBase<FindReplaceItem> attr, object proc)
+        private static void SearchMtDna(object def, ref ObservableCollectionBase<FindReplaceItem> attr, object proc)
         {
             if (!m_DispatcherFilter.IncludeBiology)
             {
@@ -127,7 +127,7 @@ namespace MyFamilyTree.Factories
             }
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private static void ValidateMapper(object asset, ref ObservableCollectionBase<FindReplaceItem> result, object serv)
+        private static void SearchAtDna(object asset, ref ObservableCollectionBase<FindReplaceItem> result, object serv)
         {
             if (!m_DispatcherFilter.IncludeBiology)
             {
@@ -149,7 +149,7 @@ namespace MyFamilyTree.Factories
             }
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private static void ChangeMapper(object value, ref ObservableCollectionBase<FindReplaceItem> pred)
+        private static void SearchAuthor(object value, ref ObservableCollectionBase<FindReplaceItem> pred)
         {
             if (!m_DispatcherFilter.IncludeAuthors)
             {
@@ -158,27 +158,27 @@ namespace MyFamilyTree.Factories
             Match(UpdateDistributedRules(value), ref pred, StopDistributedRules(51030), ValidateDistributedRules(), value, null);
             foreach (var note in ((NoteCollection)PrepareDistributedRules(value)).Notes)
             {
-                RateMapper(note, ref pred, value);
+                SearchNote(note, ref pred, value);
             }
             Match(ReflectDistributedRules(value), ref pred, StopDistributedRules(134668), ResetDistributedRules(), value, null);
-            EnableMapper(IncludeDistributedRules(value), ref pred, value);
+            SearchAddress(IncludeDistributedRules(value), ref pred, value);
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private static void StartMapper(object task, ref ObservableCollectionBase<FindReplaceItem> reg)
+        private static void SearchAssociation(object task, ref ObservableCollectionBase<FindReplaceItem> reg)
         {
             Match(QueryDistributedRules(task), ref reg, StopDistributedRules(51314), ConnectDistributedRules(), task, null);
             // The association is passed as owner of its notes and citations, not the person.
             foreach (var note in ((NoteCollection)PrepareDistributedRules(task)).Notes)
             {
-                RateMapper(note, ref reg, task);
+                SearchNote(note, ref reg, task);
             }
             foreach (var citation in ((CitationCollection)TestDistributedRules(task)).Citations)
             {
-                ComputeMapper(citation, ref reg, task);
+                SearchCitation(citation, ref reg, task);
             }
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private static void QueryMapper(object info, ref ObservableCollectionBase<FindReplaceItem> token)
+        private static void SearchSpouseRelationship(object info, ref ObservableCollectionBase<FindReplaceItem> token)
         {
             if (!m_DispatcherFilter.IncludeRelationships)
             {
@@ -186,19 +186,19 @@ namespace MyFamilyTree.Factories
             }
             foreach (var note in ((NoteCollection)PrepareDistributedRules(info)).Notes)
             {
-                RateMapper(note, ref token, info);
+                SearchNote(note, ref token, info);
             }
             foreach (var note in ((NoteCollection)DisableDistributedRules(info)).Notes)
             {
-                RateMapper(note, ref token, info);
+                SearchNote(note, ref token, info);
             }
             foreach (var citation in ((CitationCollection)CollectDistributedRules(info)).Citations)
             {
-                ComputeMapper(citation, ref token, info);
+                SearchCitation(citation, ref token, info);
             }
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private static void ConcatMapper(object last, ref ObservableCollectionBase<FindReplaceItem> pol)
+        private static void SearchParentRelationship(object last, ref ObservableCollectionBase<FindReplaceItem> pol)
         {
             if (!m_DispatcherFilter.IncludeRelationships)
             {
@@ -206,11 +206,11 @@ namespace MyFamilyTree.Factories
             }
             foreach (var note in ((NoteCollection)FlushDistributedRules(last)).Notes)
             {
-                RateMapper(note, ref pol, last);
+                SearchNote(note, ref pol, last);
             }
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private static void InvokeMapper(object last, ref ObservableCollectionBase<FindReplaceItem> map)
+        private static void SearchFamilyProperties(object last, ref ObservableCollectionBase<FindReplaceItem> map)
         {
             if (!m_DispatcherFilter.IncludeFamilyProperties)
             {
@@ -222,7 +222,7 @@ namespace MyFamilyTree.Factories
             Match(PushDistributedRules(last), ref map, StopDistributedRules(134730), RunDistributedRules(), last, null);
             foreach (var note in ((NoteCollection)PrepareDistributedRules(last)).Notes)
             {
-                RateMapper(note, ref map, last);
+                SearchNote(note, ref map, last);
             }
         }
     }

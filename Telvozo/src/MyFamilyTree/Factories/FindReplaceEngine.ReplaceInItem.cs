@@ -11,7 +11,7 @@ internal static partial class FindReplaceEngine
     /// of inlining by the attribute.
     /// </summary>
     [MethodImpl(MethodImplOptions.NoInlining)]
-    private static void AwakeTag(object res)
+    private static void ReplaceInItem(object res)
     {
         // Story objects are handled here and return early, before the ObjectBase cast below. Any
         // Story change that does not match this property name is dropped.

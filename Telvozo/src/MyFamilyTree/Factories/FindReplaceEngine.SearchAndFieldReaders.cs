@@ -13,15 +13,15 @@ namespace MyFamilyTree.Factories
     internal static partial class FindReplaceEngine
     {
         /// <summary>
-        /// Stores reg in a static field first, so AwakeTag sees it for every item. With an empty
+        /// Stores reg in a static field first, so ReplaceInItem sees it for every item. With an empty
         /// sequence only the field changes. A later call replaces the value for all following work.
         /// </summary>
-        internal static void RunTag(IEnumerable<FindReplaceItem> value, object reg)
+        internal static void ReplaceAll(IEnumerable<FindReplaceItem> value, object reg)
         {
             _AlgoFilter = reg;
             foreach (FindReplaceItem fri in value)
             {
-                AwakeTag(fri);
+                ReplaceInItem(fri);
             }
         }
 
@@ -33,7 +33,7 @@ namespace MyFamilyTree.Factories
         /// the loops fixes the order of the list: people, media files, sources, repositories,
         /// tasks, authors, then one final entry.
         /// </summary>
-        internal static void ReflectTag(object context, ref ObservableCollectionBase<FindReplaceItem> results, object state, System.Text.RegularExpressions.RegexOptions regexOptions, FindReplaceOptions options)
+        internal static void FindAll(object context, ref ObservableCollectionBase<FindReplaceItem> results, object state, System.Text.RegularExpressions.RegexOptions regexOptions, FindReplaceOptions options)
         {
             _GetterFilter = regexOptions;
             _FactoryFilter = state;
@@ -43,35 +43,35 @@ namespace MyFamilyTree.Factories
             // never reach the result list.
             foreach (Person remote in ((BridgeSystemListener)CalculateDistributedStrategy()).People.Where(p => !p.IsReadOnly))
             {
-                LoginMapper(remote, ref results);
+                SearchPerson(remote, ref results);
             }
             // Media files are filtered the same way through CollectGenericSystem. Sources,
             // repositories and tasks below are taken without a filter.
             foreach (PackagedFile pf in ((BridgeSystemListener)CalculateDistributedStrategy()).Multimedia.Where(ConnectionPredicateProperty.baseListener.CollectGenericSystem))
             {
-                RevertMapper(pf, ref results);
+                SearchMediaFile(pf, ref results);
             }
             foreach (Source src in ((BridgeSystemListener)CalculateDistributedStrategy()).Sources)
             {
-                CloneMapper(src, ref results);
+                SearchSource(src, ref results);
             }
             foreach (Repository rep in ((BridgeSystemListener)CalculateDistributedStrategy()).Repositories)
             {
-                ForgotMapper(rep, ref results);
+                SearchRepository(rep, ref results);
             }
             foreach (Telvozo.MyFamilyTree.Task tsk in ((BridgeSystemListener)CalculateDistributedStrategy()).Tasks)
             {
-                MapMapper(tsk, ref results);
+                SearchTask(tsk, ref results);
             }
             // Authors are reached through a different chain of calls than the other records and
             // cast to Collection<Author>; if that chain yields another type, the cast throws and
             // the final entry below is never added.
             foreach (Author auth in (Collection<Author>)ValidateDistributedException(UpdateDistributedException(CalculateDistributedStrategy())))
             {
-                ChangeMapper(auth, ref results);
+                SearchAuthor(auth, ref results);
             }
             // Runs after all the loops, so whatever this adds sits at the end of the list.
-            InvokeMapper(ReflectDistributedException(UpdateDistributedException(CalculateDistributedStrategy())), ref results);
+            SearchFamilyProperties(ReflectDistributedException(UpdateDistributedException(CalculateDistributedStrategy())), ref results);
         }
 
         /// <summary>

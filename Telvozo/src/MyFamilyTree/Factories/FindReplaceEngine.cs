@@ -8,19 +8,19 @@ namespace MyFamilyTree.Factories {
 		/// owner. No option is checked here, so callers decide whether this runs.
 		/// </summary>
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		private static void WriteMapper(object owner, ref Telvozo.MyFamilyTree.ObservableCollectionBase<Telvozo.MyFamilyTree.FindReplaceItem> cfg, object rule) {
+		private static void SearchPlaceDetails(object owner, ref Telvozo.MyFamilyTree.ObservableCollectionBase<Telvozo.MyFamilyTree.FindReplaceItem> cfg, object rule) {
 			Match(FillDistributedRules(owner), ref cfg, StopDistributedRules(37186), PrintDistributedRules(), owner, (ObjectBase)rule);
 			Match(SelectDistributedRules(owner), ref cfg, StopDistributedRules(141104), LogoutDistributedRules(), owner, (ObjectBase)rule);
 			Match(SetDistributedRules(owner), ref cfg, StopDistributedRules(141084), StartDistributedRules(), owner, (ObjectBase)rule);
 			// Each note is handed to the note search, which returns at once when notes are
 			// disabled.
 			foreach (Note note in ((NoteCollection)PrepareDistributedRules(owner)).Notes) {
-				RateMapper(note, ref cfg, owner);
+				SearchNote(note, ref cfg, owner);
 			}
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		private static void EnableMapper(object setup, ref Telvozo.MyFamilyTree.ObservableCollectionBase<Telvozo.MyFamilyTree.FindReplaceItem> caller, object tag) {
+		private static void SearchAddress(object setup, ref Telvozo.MyFamilyTree.ObservableCollectionBase<Telvozo.MyFamilyTree.FindReplaceItem> caller, object tag) {
 			// Address fields are searched only when the user has enabled addresses; when the
 			// option is off, none of the twelve fields below are checked.
 			if (!FindReplaceEngine.m_DispatcherFilter.IncludeAddresses) {
@@ -41,7 +41,7 @@ namespace MyFamilyTree.Factories {
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		private static void RateMapper(object config, ref Telvozo.MyFamilyTree.ObservableCollectionBase<Telvozo.MyFamilyTree.FindReplaceItem> result, object temp) {
+		private static void SearchNote(object config, ref Telvozo.MyFamilyTree.ObservableCollectionBase<Telvozo.MyFamilyTree.FindReplaceItem> result, object temp) {
 			// Notes are searched only when the user has enabled notes. Callers loop over their
 			// notes without checking this option themselves, so this is the one place the option
 			// is applied.
@@ -52,7 +52,7 @@ namespace MyFamilyTree.Factories {
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		private static void MapMapper(object init, ref Telvozo.MyFamilyTree.ObservableCollectionBase<Telvozo.MyFamilyTree.FindReplaceItem> visitor) {
+		private static void SearchTask(object init, ref Telvozo.MyFamilyTree.ObservableCollectionBase<Telvozo.MyFamilyTree.FindReplaceItem> visitor) {
 			// Tasks are searched only when the user has enabled tasks. The matches here pass no
 			// parent item.
 			if (!FindReplaceEngine.m_DispatcherFilter.IncludeTasks) {
@@ -63,7 +63,7 @@ namespace MyFamilyTree.Factories {
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		private static void ForgotMapper(object ident, ref Telvozo.MyFamilyTree.ObservableCollectionBase<Telvozo.MyFamilyTree.FindReplaceItem> pol) {
+		private static void SearchRepository(object ident, ref Telvozo.MyFamilyTree.ObservableCollectionBase<Telvozo.MyFamilyTree.FindReplaceItem> pol) {
 			// Repositories are searched only when enabled. When they are, the repository's notes
 			// and its address are searched too, subject to their own options.
 			if (!FindReplaceEngine.m_DispatcherFilter.IncludeRepositories) {
@@ -71,14 +71,14 @@ namespace MyFamilyTree.Factories {
 			}
 			Match(InterruptDistributedStrategy(ident), ref pol, StopDistributedRules(37172), PublishDistributedStrategy(), ident, null);
 			foreach (Note note in ((NoteCollection)PrepareDistributedRules(ident)).Notes) {
-				RateMapper(note, ref pol, ident);
+				SearchNote(note, ref pol, ident);
 			}
 			// The address is searched with the repository as its owner.
-			EnableMapper(AddDistributedStrategy(ident), ref pol, ident);
+			SearchAddress(AddDistributedStrategy(ident), ref pol, ident);
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		private static void CloneMapper(object task, ref Telvozo.MyFamilyTree.ObservableCollectionBase<Telvozo.MyFamilyTree.FindReplaceItem> counter) {
+		private static void SearchSource(object task, ref Telvozo.MyFamilyTree.ObservableCollectionBase<Telvozo.MyFamilyTree.FindReplaceItem> counter) {
 			// Sources are searched only when enabled. This gate does not cover the citation
 			// search, so citations elsewhere are still found with sources turned off.
 			if (!FindReplaceEngine.m_DispatcherFilter.IncludeSources) {
@@ -97,16 +97,16 @@ namespace MyFamilyTree.Factories {
 					Match(ListDistributedStrategy(callNumber), ref counter, StopDistributedRules(191208), DestroyDistributedStrategy(), callNumber, repository);
 				}
 				foreach (Note note in ((NoteCollection)PrepareDistributedRules(repository)).Notes) {
-					RateMapper(note, ref counter, task);
+					SearchNote(note, ref counter, task);
 				}
 			}
 			// A source has two separate note collections, and both are searched; dropping either
 			// loop would leave notes on the source unsearched.
 			foreach (Note note in ((NoteCollection)PopDistributedStrategy(task)).Notes) {
-				RateMapper(note, ref counter, task);
+				SearchNote(note, ref counter, task);
 			}
 			foreach (Note note in ((NoteCollection)PrepareDistributedRules(task)).Notes) {
-				RateMapper(note, ref counter, task);
+				SearchNote(note, ref counter, task);
 			}
 			// Data events are matched with the source as the parent item, so a hit on one is tied
 			// back to its source.
@@ -116,7 +116,7 @@ namespace MyFamilyTree.Factories {
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		private static void DisableMapper(object config, ref Telvozo.MyFamilyTree.ObservableCollectionBase<Telvozo.MyFamilyTree.FindReplaceItem> vis) {
+		private static void SearchName(object config, ref Telvozo.MyFamilyTree.ObservableCollectionBase<Telvozo.MyFamilyTree.FindReplaceItem> vis) {
 			// Names are searched only when enabled. A name's notes and citations are then searched
 			// under their own options.
 			if (!FindReplaceEngine.m_DispatcherFilter.IncludeNames) {
@@ -129,22 +129,22 @@ namespace MyFamilyTree.Factories {
 			Match(QueryDistributedStrategy(config), ref vis, StopDistributedRules(134972), ConnectDistributedStrategy(), config, null);
 			Match(TestDistributedStrategy(config), ref vis, StopDistributedRules(134990), DisableDistributedStrategy(), config, null);
 			foreach (Note note in ((NoteCollection)PrepareDistributedRules(config)).Notes) {
-				RateMapper(note, ref vis, config);
+				SearchNote(note, ref vis, config);
 			}
 			foreach (Citation citation in ((CitationCollection)CollectDistributedStrategy(config)).Citations) {
-				ComputeMapper(citation, ref vis, config);
+				SearchCitation(citation, ref vis, config);
 			}
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		private static void CountMapper(object instance, ref Telvozo.MyFamilyTree.ObservableCollectionBase<Telvozo.MyFamilyTree.FindReplaceItem> connection, object template) {
+		private static void SearchFact(object instance, ref Telvozo.MyFamilyTree.ObservableCollectionBase<Telvozo.MyFamilyTree.FindReplaceItem> connection, object template) {
 			// Facts are searched only when enabled; when disabled, the fact's notes, address and
 			// citations are skipped as well.
 			if (!FindReplaceEngine.m_DispatcherFilter.IncludeFacts) {
 				return;
 			}
 			foreach (Note note in ((NoteCollection)PrepareDistributedRules(instance)).Notes) {
-				RateMapper(note, ref connection, instance);
+				SearchNote(note, ref connection, instance);
 			}
 			// A fact's first field is searched when the first test holds while the count is zero,
 			// or when the second test holds on its own; otherwise it is skipped and only the
@@ -159,10 +159,10 @@ namespace MyFamilyTree.Factories {
 			Match(SelectDistributedStrategy(instance), ref connection, StopDistributedRules(90502), LogoutDistributedStrategy(), instance, (ObjectBase)template);
 			// The object passed here is searched with the fact as owner; its notes are then passed
 			// on with the fact as their owner.
-			WriteMapper(SetDistributedStrategy(instance), ref connection, instance);
-			EnableMapper(StartDistributedStrategy(instance), ref connection, instance);
+			SearchPlaceDetails(SetDistributedStrategy(instance), ref connection, instance);
+			SearchAddress(StartDistributedStrategy(instance), ref connection, instance);
 			foreach (Citation citation in ((CitationCollection)ResolveDistributedStrategy(instance)).Citations) {
-				ComputeMapper(citation, ref connection, instance);
+				SearchCitation(citation, ref connection, instance);
 			}
 		}
 
@@ -171,12 +171,12 @@ namespace MyFamilyTree.Factories {
 		/// matched with the citation and the passed-in owner as context.
 		/// </summary>
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		private static void ComputeMapper(object citation, ref Telvozo.MyFamilyTree.ObservableCollectionBase<Telvozo.MyFamilyTree.FindReplaceItem> pred, object temp) {
+		private static void SearchCitation(object citation, ref Telvozo.MyFamilyTree.ObservableCollectionBase<Telvozo.MyFamilyTree.FindReplaceItem> pred, object temp) {
 			if (!FindReplaceEngine.m_DispatcherFilter.IncludeCitations) {
 				return;
 			}
 			foreach (Note note in ((NoteCollection)PrepareDistributedRules(citation)).Notes) {
-				RateMapper(note, ref pred, citation);
+				SearchNote(note, ref pred, citation);
 			}
 			// This field is matched only when the citation role is Custom; for any other role it
 			// is left out of the search.
@@ -187,7 +187,7 @@ namespace MyFamilyTree.Factories {
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		private static void RevertMapper(object item, ref Telvozo.MyFamilyTree.ObservableCollectionBase<Telvozo.MyFamilyTree.FindReplaceItem> second) {
+		private static void SearchMediaFile(object item, ref Telvozo.MyFamilyTree.ObservableCollectionBase<Telvozo.MyFamilyTree.FindReplaceItem> second) {
 			// Multimedia is searched only when enabled. Three fields are read from the object this
 			// returns, but each match is reported against the media item itself.
 			if (!FindReplaceEngine.m_DispatcherFilter.IncludeMultimedia) {
@@ -197,10 +197,10 @@ namespace MyFamilyTree.Factories {
 			Match(WriteDistributedStrategy(VerifyDistributedStrategy(item)), ref second, StopDistributedRules(37186), SearchDistributedRules(), item, null);
 			Match(CheckDistributedStrategy(VerifyDistributedStrategy(item)), ref second, StopDistributedRules(134924), RateDistributedStrategy(), item, null);
 			foreach (Note note in ((NoteCollection)PrepareDistributedRules(item)).Notes) {
-				RateMapper(note, ref second, item);
+				SearchNote(note, ref second, item);
 			}
 			foreach (Citation citation in ((CitationCollection)InstantiateDistributedStrategy(item)).Citations) {
-				ComputeMapper(citation, ref second, item);
+				SearchCitation(citation, ref second, item);
 			}
 		}
 	}
