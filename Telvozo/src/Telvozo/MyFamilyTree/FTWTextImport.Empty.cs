@@ -1,6 +1,0 @@
-namespace Telvozo.MyFamilyTree
-{
-  internal partial class FTWTextImport
-  {
-  }
-}
