@@ -12,7 +12,7 @@ namespace FamilyTree.Import
     /// </summary>
     partial class FamilyTreeImporter
     {
-        static private void ImportFamilyTree()
+        static private void ImportFamilies()
         {
             ImportState state = new ImportState();
             state.TargetMarriage = 0;

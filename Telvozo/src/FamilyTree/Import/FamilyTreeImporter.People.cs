@@ -1,6 +1,6 @@
 namespace FamilyTree.Import {
     internal partial class FamilyTreeImporter {
-        private static void ImportRecords() {
+        private static void ImportPeople() {
             FamilyTreeImporter.ImportCursor cursor = new FamilyTreeImporter.ImportCursor();
             cursor.PersonNumber = 0;
             // Each pass builds one person from one source record and registers it only at the end,

@@ -254,13 +254,13 @@ namespace FamilyTree.Import
         /// </summary>
         static void LoadAll()
         {
-            ExecuteStepOne();
-            ExecuteStepTwo();
+            RunImportAuthors();
+            RunImportPackagedFiles();
             ImportRepositories();
-            ExecuteStepThree();
-            ExecuteStepFour();
-            ImportFamilyTree();
-            ExecuteStepFive();
+            RunImportSources();
+            RunImportPeople();
+            ImportFamilies();
+            RunImportTasks();
         }
     }
 }

@@ -444,29 +444,29 @@ namespace FamilyTree.Import
             return GetNoteText(value);
         }
 
-        internal static void ExecuteStepOne()
+        internal static void RunImportAuthors()
         {
             // Each step method runs exactly one import routine and nothing else. Any required
             // order between the steps comes from the caller.
             ImportAuthors();
         }
 
-        internal static void ExecuteStepTwo()
+        internal static void RunImportPackagedFiles()
         {
             ImportPackagedFiles();
         }
 
-        internal static void ExecuteStepThree()
+        internal static void RunImportSources()
         {
             ImportSources();
         }
 
-        internal static void ExecuteStepFour()
+        internal static void RunImportPeople()
         {
-            ImportRecords();
+            ImportPeople();
         }
 
-        internal static void ExecuteStepFive()
+        internal static void RunImportTasks()
         {
             ImportTasks();
         }
