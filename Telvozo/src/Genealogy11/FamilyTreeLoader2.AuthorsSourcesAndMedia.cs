@@ -57,11 +57,11 @@ namespace Genealogy11
 		private static void BuildFamilyTree() {
 			BuildAuthors();
 			BuildMediaFiles();
-            ResetLocalNames();
-            ResetDefaultNames();
-            ResetDefaultFields();
-            ImportRecords();
-            ResetDefaultValues();
+            RunBuildRepositories();
+            RunBuildSources();
+            RunIndexFacts();
+            ImportPeople();
+            RunImportFamilies();
         }
 
         private static void IndexFacts()

@@ -700,22 +700,22 @@ namespace Genealogy11
 		/// These reset helpers only forward to one build step each. Each helper's name does not
 		/// tell which step it runs, so check the call before reordering import phases.
 		/// </summary>
-		internal static void ResetLocalNames()
+		internal static void RunBuildRepositories()
 		{
 			BuildRepositories();
 		}
 
-		internal static void ResetDefaultNames()
+		internal static void RunBuildSources()
 		{
 			BuildSources();
 		}
 
-		internal static void ResetDefaultFields()
+		internal static void RunIndexFacts()
 		{
 			IndexFacts();
 		}
 
-		internal static void ResetDefaultValues()
+		internal static void RunImportFamilies()
 		{
 			ImportFamilies();
 		}

@@ -13,7 +13,7 @@ internal partial class FamilyTreeLoader2
   /// <summary>
   /// Converts the loaded records into people of the data collection.
   /// </summary>
-  private static void ImportRecords()
+  private static void ImportPeople()
   {
     int index = 0;
 
