@@ -10,7 +10,7 @@ namespace FamilyTreeImport3
         /// <summary>
         /// Forwards to LoadDatabase with the same argument. No other work is done here.
         /// </summary>
-        internal static void ReleaseObject(object a)
+        internal static void RunLoadDatabase(object a)
         {
             FamilyTreeImport3.FamilyTreeImporter.LoadDatabase(a);
         }
@@ -18,7 +18,7 @@ namespace FamilyTreeImport3
         /// <summary>
         /// Forwards to LoadPackagedFiles.
         /// </summary>
-        internal static void ResetCounters()
+        internal static void RunLoadPackagedFiles()
         {
             FamilyTreeImport3.FamilyTreeImporter.LoadPackagedFiles();
         }
@@ -26,7 +26,7 @@ namespace FamilyTreeImport3
         /// <summary>
         /// Forwards to LoadRepositories.
         /// </summary>
-        internal static void ResetIndexes()
+        internal static void RunLoadRepositories()
         {
             FamilyTreeImport3.FamilyTreeImporter.LoadRepositories();
         }
@@ -34,7 +34,7 @@ namespace FamilyTreeImport3
         /// <summary>
         /// Forwards to LoadSources.
         /// </summary>
-        internal static void ResetLinks()
+        internal static void RunLoadSources()
         {
             FamilyTreeImport3.FamilyTreeImporter.LoadSources();
         }
@@ -42,7 +42,7 @@ namespace FamilyTreeImport3
         /// <summary>
         /// Forwards to LoadPeople.
         /// </summary>
-        internal static void ResetSlots()
+        internal static void RunLoadPeople()
         {
             FamilyTreeImport3.FamilyTreeImporter.LoadPeople();
         }
@@ -50,7 +50,7 @@ namespace FamilyTreeImport3
         /// <summary>
         /// Forwards to LoadAuthors.
         /// </summary>
-        internal static void ResetFlags()
+        internal static void RunLoadAuthors()
         {
             FamilyTreeImport3.FamilyTreeImporter.LoadAuthors();
         }
@@ -58,7 +58,7 @@ namespace FamilyTreeImport3
         /// <summary>
         /// Forwards to LoadTasks.
         /// </summary>
-        internal static void ResetBuffers()
+        internal static void RunLoadTasks()
         {
             FamilyTreeImport3.FamilyTreeImporter.LoadTasks();
         }

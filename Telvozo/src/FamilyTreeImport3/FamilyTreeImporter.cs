@@ -69,14 +69,14 @@ namespace FamilyTreeImport3
         partialLoad = false;
         loadWebLinks = false;
         loadResearchLogs = false;
-        ReleaseObject(path);
-        ResetCounters();
-        ResetIndexes();
-        ResetLinks();
-        ResetSlots();
+        RunLoadDatabase(path);
+        RunLoadPackagedFiles();
+        RunLoadRepositories();
+        RunLoadSources();
+        RunLoadPeople();
         LoadFamilies();
-        ResetBuffers();
-        ResetFlags();
+        RunLoadTasks();
+        RunLoadAuthors();
         return true;
       }
       catch (System.Exception ex)
