@@ -226,20 +226,20 @@ namespace FamilyTree.Import2
 			return Path.Combine((string)first, (string)second);
 		}
 
-		internal static bool IsValidText(object path)
+		internal static bool IsOpenableFile(object path)
 		{
 			return global::App.OneDriveFiles.FileAvailabilityChecker.ValidateOpenableFile((string)path);
 		}
 
-		internal static void ParseFileSafe(object path)
+		internal static void RunLoadExtendedRecords(object path)
 		{
 			LoadExtendedRecords(path);
 		}
-		internal static void LoadSections(object path)
+		internal static void RunLoadRecords(object path)
 		{
 			LoadRecords(path);
 		}
-		internal static void LoadRecords2(object path)
+		internal static void RunParseFile(object path)
 		{
 			ParseFile(path);
 		}
@@ -293,7 +293,7 @@ namespace FamilyTree.Import2
 			return (DatabaseFileReader)Instance;
 		}
 
-		internal static void ResetState2()
+		internal static void RunImportFamilies()
 		{
 			ImportFamilies();
 		}

@@ -70,7 +70,7 @@ namespace FamilyTree.Import2
                 {
                     // All three companion files are checked before any state is set or any file is
                     // read, so a missing file aborts the load with nothing half-filled.
-                    if (!IsValidText(path))
+                    if (!IsOpenableFile(path))
                     {
                         throw new Telvozo.MyFamilyTree.OneDriveFileNotAvailableException();
                     }
@@ -84,16 +84,16 @@ namespace FamilyTree.Import2
                 // Data file (third path) is parsed before the sections and records files, so each
                 // later load can resolve what the earlier ones filled in; reordering these calls
                 // changes what the later loaders find.
-                ParseFileSafe(k[2]);
+                RunLoadExtendedRecords(k[2]);
 
-                LoadSections(k[1]);
+                RunLoadRecords(k[1]);
 
-                LoadRecords2(k[0]);
+                RunParseFile(k[0]);
 
-                // ResetState runs ImportPeople and then ResetState2, so people are imported only
+                // ImportAll runs ImportPeople and then RunImportFamilies, so people are imported only
                 // after all three files have loaded, and true is returned only if that import did
                 // not throw.
-                ResetState();
+                ImportAll();
 
                 return true;
             }
@@ -187,11 +187,11 @@ namespace FamilyTree.Import2
             }
         }
 
-        private static void ResetState()
+        private static void ImportAll()
         {
             ImportPeople();
             
-            ResetState2();
+            RunImportFamilies();
         }
     }
 }
