@@ -445,12 +445,12 @@ namespace FamilyTree.Storage
                     ? (MultimediaType.Custom, (string)medium)
                     : (MultimediaType.Blank, null);
 
-        internal static void ResetFirstCache()
+        internal static void RunLoadSources()
         {
             LoadSources();
         }
 
-        internal static void ResetSecondCache() => LoadNames();
+        internal static void RunLoadNames() => LoadNames();
 
         internal static void ClearTitles(object titles) => ((Dictionary<uint, string>)titles).Clear();
 

@@ -41,8 +41,8 @@ namespace FamilyTree.Storage
                 ReadBlockTable();
                 ReadLabels();
                 ReadRecordTable();
-                ResetFirstCache();
-                ResetSecondCache();
+                RunLoadSources();
+                RunLoadNames();
                 LoadPersons();
                 BuildFamilyFacts();
                 return true;
