@@ -246,7 +246,7 @@ namespace Gedcom.Export
         /// Reads the lines under the current header record. It stops at the next item or when the
         /// level drops back to or above the header's level.
         /// </summary>
-        internal static void ParseRecordLevel()
+        internal static void LoadGedcomVersion()
         {
             byte? level = GetCurrentRecord().Level;
             while (HasMoreLines())

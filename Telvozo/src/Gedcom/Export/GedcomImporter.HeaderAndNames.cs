@@ -34,7 +34,7 @@ namespace Gedcom.Export
 		/// Reads the header's source block: the source value, then version, name, corporation and
 		/// data children under it.
 		/// </summary>
-		internal static void WriteHeaderFields()
+		internal static void LoadHeaderSource()
 		{
 			byte? level = GetCurrentRecord().Level;
 			// The source value is stored before any child lines, so the Version and Name cases
@@ -65,7 +65,7 @@ namespace Gedcom.Export
 						ResetNoteCache();
 						break;
 					case GedcomTagRegistry.NameTag.Data:
-						WriteDocumentFields();
+						ReadSourceData();
 						break;
 					default:
 						ReadRecords();
@@ -123,7 +123,7 @@ namespace Gedcom.Export
 			}
 		}
 
-		internal static void WriteDocumentFields()
+		internal static void ReadSourceData()
 		{
 			byte? level = GetCurrentRecord().Level;
 			SetNoteData(GetHeaderSource(CurrentRecord), ReadValue());
@@ -149,7 +149,7 @@ namespace Gedcom.Export
 		/// Adds each Entry line to the current record as an extra header entry, in file order;
 		/// duplicates are kept.
 		/// </summary>
-		internal static void WriteRecordFields()
+		internal static void LoadHeaderPlace()
 		{
 			byte? level = GetCurrentRecord().Level;
 			while (CanAdvance() && !HasNextItem())

@@ -416,14 +416,14 @@ namespace Gedcom.Export
 			((GedcomFile.FileHeader)header).Language = (string)value;
 		}
 
-		internal static void ClearSettings()
+		internal static void ReadGedcomVersion()
 		{
-			ParseRecordLevel();
+			LoadGedcomVersion();
 		}
 
-		internal static void ClearHistory()
+		internal static void ReadHeaderSource()
 		{
-			WriteHeaderFields();
+			LoadHeaderSource();
 		}
 
 		internal static void ClearSelection()
@@ -431,9 +431,9 @@ namespace Gedcom.Export
 			WriteSourceFields();
 		}
 
-		internal static void ClearBookmarks()
+		internal static void ReadHeaderPlace()
 		{
-			WriteRecordFields();
+			LoadHeaderPlace();
 		}
 
 		internal static void SetTitle(object header, object value)

@@ -181,13 +181,13 @@ namespace Gedcom.Export
 				switch (tag)
 				{
 				case HeaderTag.GedcomVersion:
-					ClearSettings();
+					ReadGedcomVersion();
 					break;
 				case HeaderTag.CharacterSet:
 					ClearSelection();
 					break;
 				case HeaderTag.Source:
-					ClearHistory();
+					ReadHeaderSource();
 					break;
 				case HeaderTag.Destination:
 					((GedcomFile.FileHeader)CurrentRecord).Destination = (string)GetCurrentValue();
@@ -205,7 +205,7 @@ namespace Gedcom.Export
 					SetLanguage(CurrentRecord, GetCurrentValue());
 					break;
 				case HeaderTag.Place:
-					ClearBookmarks();
+					ReadHeaderPlace();
 					break;
 				case HeaderTag.Note:
 					GedcomFile.Note note = (GedcomFile.Note)GetPendingItem();
