@@ -351,7 +351,7 @@ namespace Gedcom.Export
                         ((GedcomFile.Place)place).Language = ReadValue();
                         break;
                     case GedcomTagRegistry.MapTag.Name:
-                        ((GedcomFile.Place)place).ValueLanguageTag.Add((GedcomFile.PlaceName)CreateEmptyRecord());
+                        ((GedcomFile.Place)place).ValueLanguageTag.Add((GedcomFile.PlaceName)RunReadPlaceName());
                         break;
                     case GedcomTagRegistry.MapTag.Text:
                         // Text lines are added as notes of the place, in the order they appear.

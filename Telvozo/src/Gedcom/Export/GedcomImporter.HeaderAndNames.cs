@@ -206,27 +206,27 @@ namespace Gedcom.Export
 						SaveTask(GetRecordType(record));
 						break;
 					case GedcomTagRegistry.NameDetailTag.Translation:
-						record.Full.Add((GedcomFile.NameDetail)CreateEmptyRecordList());
+						record.Full.Add((GedcomFile.NameDetail)RunReadPersonName());
 						break;
 					case GedcomTagRegistry.NameDetailTag.Prefix:
-						record.Prefixes.Add((GedcomFile.NamePart)CreateEmptyRecordSet());
+						record.Prefixes.Add((GedcomFile.NamePart)RunReadNamePart());
 						break;
 					case GedcomTagRegistry.NameDetailTag.Given:
-						// Given names are parsed with ParseSource, while the other name parts are
-						// created with CreateEmptyRecordSet.
-						record.Names.Add(ParseSource());
+						// Given names call ReadNamePart directly; the other name parts go through
+						// RunReadNamePart.
+						record.Names.Add(ReadNamePart());
 						break;
 					case GedcomTagRegistry.NameDetailTag.Nickname:
-						record.NickNames.Add((GedcomFile.NamePart)CreateEmptyRecordSet());
+						record.NickNames.Add((GedcomFile.NamePart)RunReadNamePart());
 						break;
 					case GedcomTagRegistry.NameDetailTag.SurnamePrefix:
-						record.Proper.Add((GedcomFile.NamePart)CreateEmptyRecordSet());
+						record.Proper.Add((GedcomFile.NamePart)RunReadNamePart());
 						break;
 					case GedcomTagRegistry.NameDetailTag.Surname:
-						record.Structured.Add((GedcomFile.NamePart)CreateEmptyRecordSet());
+						record.Structured.Add((GedcomFile.NamePart)RunReadNamePart());
 						break;
 					case GedcomTagRegistry.NameDetailTag.Suffix:
-						record.Suffixes.Add((GedcomFile.NamePart)CreateEmptyRecordSet());
+						record.Suffixes.Add((GedcomFile.NamePart)RunReadNamePart());
 						break;
 					case GedcomTagRegistry.NameDetailTag.Privacy:
 						SaveFacts(GetRecordParts(record));
@@ -265,25 +265,25 @@ namespace Gedcom.Export
 				switch (tag)
 				{
 					case GedcomTagRegistry.NamePartTag.Prefix:
-						detail.Prefixes.Add((GedcomFile.NamePart)CreateEmptyRecordSet());
+						detail.Prefixes.Add((GedcomFile.NamePart)RunReadNamePart());
 						break;
 					case GedcomTagRegistry.NamePartTag.Given:
-						detail.Names.Add(ParseSource());
+						detail.Names.Add(ReadNamePart());
 						break;
 					case GedcomTagRegistry.NamePartTag.Nickname:
 						// Nickname, surname prefix and surname all go into the single NameParts
 						// list, so their order in the file is kept but their kind is not stored
 						// apart.
-						detail.NickNames.Add((GedcomFile.NamePart)CreateEmptyRecordSet());
+						detail.NickNames.Add((GedcomFile.NamePart)RunReadNamePart());
 						break;
 					case GedcomTagRegistry.NamePartTag.SurnamePrefix:
-						detail.Proper.Add((GedcomFile.NamePart)CreateEmptyRecordSet());
+						detail.Proper.Add((GedcomFile.NamePart)RunReadNamePart());
 						break;
 					case GedcomTagRegistry.NamePartTag.Surname:
-						detail.Structured.Add((GedcomFile.NamePart)CreateEmptyRecordSet());
+						detail.Structured.Add((GedcomFile.NamePart)RunReadNamePart());
 						break;
 					case GedcomTagRegistry.NamePartTag.Suffix:
-						detail.Suffixes.Add(ParseSource());
+						detail.Suffixes.Add(ReadNamePart());
 						break;
 					case GedcomTagRegistry.NamePartTag.Language:
 						SetAgentLanguage(detail, GetCurrentValue());

@@ -87,7 +87,7 @@ namespace Gedcom.Export
 		}
 
 		/// <summary>Builds a place name from the current value and its translation entries.</summary>
-		internal static GedcomFile.PlaceName BuildPersonRecord()
+		internal static GedcomFile.PlaceName ReadPlaceName()
 		{
 			// Level of the place line; translation children sit deeper than this.
 			byte? level = GetCurrentRecord().Level;

@@ -15,7 +15,7 @@ namespace Gedcom.Export
         /// Parses a name part with its name and optional type.
         /// </summary>
         /// <returns>A new instance of the name part.</returns>
-        internal static GedcomFile.NamePart ParseSource()
+        internal static GedcomFile.NamePart ReadNamePart()
         {
             // The level is read before any advance, so it is the level of the line that opened
             // this record; every loop below compares child lines against it.

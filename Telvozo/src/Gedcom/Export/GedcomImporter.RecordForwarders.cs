@@ -142,10 +142,10 @@ namespace Gedcom.Export {
         internal static void AddPlaceNote(object item, object value) => ((GedcomFile.Place)item).LanguageTag = (string)value;
 
         /// <summary>
-        /// Returns a new record from BuildPersonRecord on every call. Callers own the result, and
+        /// Returns a new record from ReadPlaceName on every call. Callers own the result, and
         /// nothing is cached here.
         /// </summary>
-        internal static object CreateEmptyRecord() => BuildPersonRecord();
+        internal static object RunReadPlaceName() => ReadPlaceName();
 
         internal static object GetAssociationPerson(object item) => ((GedcomFile.Association)item).Person;
 
@@ -652,11 +652,11 @@ namespace Gedcom.Export {
         /// <summary>
         /// Each Create helper returns whatever its parse or read method returns, as object.
         /// </summary>
-        internal static object CreateEmptyRecordSet() => ParseSource();
+        internal static object RunReadNamePart() => ReadNamePart();
 
         internal static object GetRecordType(object item) => ((GedcomFile.NameRecord)item).Type;
 
-        internal static object CreateEmptyRecordList() => ReadPersonName();
+        internal static object RunReadPersonName() => ReadPersonName();
 
         internal static object GetRecordParts(object item) => ((GedcomFile.NameRecord)item).Qualifiers;
 
