@@ -16,7 +16,7 @@ namespace Gedcom.Export
 			var level = GetCurrentRecord().Level;
 			_ = GetCurrentRecord().Tag;
 			var association = new GedcomFile.Association();
-			SaveFamily(GetAssociationPerson(association));
+			RunReadLinkBody(GetAssociationPerson(association));
 			// Every reader shares this loop shape: advance, stop on a line whose level is at or
 			// below the starting level, then dispatch on the tag, so a reader never consumes its
 			// parent's siblings.
@@ -41,7 +41,7 @@ namespace Gedcom.Export
 						break;
 					case GedcomTagRegistry.RoleNoteTag.Note:
 						// Assumes the pending item is a note; any other type makes the cast throw.
-						var note = (GedcomFile.Note)GetPendingItem();
+						var note = (GedcomFile.Note)RunReadNote();
 						association.Notes.Add(note);
 						break;
 					case GedcomTagRegistry.RoleNoteTag.NId:
@@ -133,7 +133,7 @@ namespace Gedcom.Export
 				switch (tag)
 				{
 					case GedcomTagRegistry.TimeTag.Date:
-						SaveRecord(GetRecordValue(record));
+						RunReadChangeStamp(GetRecordValue(record));
 						break;
 					// The time tag is recognised but its value is dropped, the same as an unknown
 					// tag.
@@ -141,7 +141,7 @@ namespace Gedcom.Export
 						LogUnsupportedLine();
 						break;
 					case GedcomTagRegistry.TimeTag.Note:
-						var note = (GedcomFile.Note)GetPendingItem();
+						var note = (GedcomFile.Note)RunReadNote();
 						((GedcomFile.LineageInfo)record).Notes.Add(note);
 						break;
 					case GedcomTagRegistry.TimeTag.OffsetToUTC:

@@ -91,16 +91,16 @@ namespace Gedcom.Export
                         SetEventCause(ev, GetCurrentValue());
                         break;
                     case GedcomTagRegistry.EventDetailTag.Note:
-                        ev.Notes.Add((GedcomFile.Note)GetPendingItem());
+                        ev.Notes.Add((GedcomFile.Note)RunReadNote());
                         break;
                     case GedcomTagRegistry.EventDetailTag.MediaLink:
                         ReadLink(ev.Attribution);
                         break;
                     case GedcomTagRegistry.EventDetailTag.Source:
-                        ev.Citations.Add((GedcomFile.Citation)CreateFamilyValue());
+                        ev.Citations.Add((GedcomFile.Citation)RunReadCitation());
                         break;
                     case GedcomTagRegistry.EventDetailTag.Multimedia:
-                        ev.Multimedia.Add((GedcomFile.MultimediaLink)CreateItem());
+                        ev.Multimedia.Add((GedcomFile.MultimediaLink)RunReadMultimedia());
                         break;
                     case GedcomTagRegistry.EventDetailTag.Address:
                         ReadAddress(GetEventAddress(ev));
@@ -165,7 +165,7 @@ namespace Gedcom.Export
                             tag = (string)GetEventTag(ev);
                             if (AreStringsEqual(tag, LookupByIndex(37236)) || AreStringsEqual(tag, LookupByIndex(39526)))
                             {
-                                SaveFamily(GetEventFamily(ev));
+                                RunReadLinkBody(GetEventFamily(ev));
                             }
                             else if (AreStringsEqual(GetEventTag(ev), LookupByIndex(39584)))
                             {
@@ -181,7 +181,7 @@ namespace Gedcom.Export
                         WriteNumberPair(GetEventSources(ev));
                         break;
                     case GedcomTagRegistry.EventDetailTag.Association:
-                        ev.Associations.Add((GedcomFile.Association)CreateEntry());
+                        ev.Associations.Add((GedcomFile.Association)RunReadAssociation());
                         break;
                     case GedcomTagRegistry.EventDetailTag.Description:
                         ev.SourceReferences.Add((string)GetCurrentValue());
@@ -231,13 +231,13 @@ namespace Gedcom.Export
                         SaveEvent(GetFamilyDate(record));
                         break;
                     case GedcomTagRegistry.DateNoteTag.Note:
-                        record.Notes.Add((GedcomFile.Note)GetPendingItem());
+                        record.Notes.Add((GedcomFile.Note)RunReadNote());
                         break;
                     case GedcomTagRegistry.DateNoteTag.MediaLink:
                         ReadLink(record.Attribution);
                         break;
                     case GedcomTagRegistry.DateNoteTag.Source:
-                        record.Citations.Add((GedcomFile.Citation)CreateFamilyValue());
+                        record.Citations.Add((GedcomFile.Citation)RunReadCitation());
                         break;
                     default:
                         LogUnsupportedLine();
@@ -291,7 +291,7 @@ namespace Gedcom.Export
                         ReadLink(fact.Attribution);
                         break;
                     case GedcomTagRegistry.EventTag.Source:
-                        fact.Citations.Add((GedcomFile.Citation)CreateFamilyValue());
+                        fact.Citations.Add((GedcomFile.Citation)RunReadCitation());
                         break;
                     case GedcomTagRegistry.EventTag.Child:
                         // A child link is read only for the ordinance whose tag matches this
@@ -358,13 +358,13 @@ namespace Gedcom.Export
                         AddPlaceNote(place, ReadValue());
                         break;
                     case GedcomTagRegistry.MapTag.Reference:
-                        ((GedcomFile.Place)place).BranchStatus.Add((GedcomFile.ReferenceRecord)GetNodeValue(LookupByIndex(57720)));
+                        ((GedcomFile.Place)place).BranchStatus.Add((GedcomFile.ReferenceRecord)RunReadEvent(LookupByIndex(57720)));
                         break;
                     case GedcomTagRegistry.MapTag.Map:
                         ProcessPlaceLatitude(place);
                         break;
                     case GedcomTagRegistry.MapTag.Note:
-                        ((GedcomFile.Place)place).Notes.Add((GedcomFile.Note)GetPendingItem());
+                        ((GedcomFile.Place)place).Notes.Add((GedcomFile.Note)RunReadNote());
                         break;
                     case GedcomTagRegistry.MapTag.MediaLink:
                         ReadLink(((GedcomFile.Place)place).Attribution);

@@ -137,7 +137,7 @@ namespace Gedcom.Export
 				if (!TryGetCachedRecord(GedcomTagRegistry.GetDateCopyrightTags(), level, out tag))
 					LogUnsupportedLine();
 				else if (tag == GedcomTagRegistry.DateCopyrightTag.Date)
-					SaveRecord(GetNoteDate(GetHeaderSource(CurrentRecord)));
+					RunReadChangeStamp(GetNoteDate(GetHeaderSource(CurrentRecord)));
 				else if (tag == GedcomTagRegistry.DateCopyrightTag.Copyright)
 					SetNoteCopyright(GetHeaderSource(CurrentRecord), GetCurrentValue());
 				else
@@ -194,13 +194,13 @@ namespace Gedcom.Export
 				switch (tag)
 				{
 					case GedcomTagRegistry.NameDetailTag.Note:
-						record.Notes.Add((GedcomFile.Note)GetPendingItem());
+						record.Notes.Add((GedcomFile.Note)RunReadNote());
 						break;
 					case GedcomTagRegistry.NameDetailTag.SharedNote:
 						ReadLink(record.Attribution);
 						break;
 					case GedcomTagRegistry.NameDetailTag.Source:
-						record.Citations.Add((GedcomFile.Citation)CreateFamilyValue());
+						record.Citations.Add((GedcomFile.Citation)RunReadCitation());
 						break;
 					case GedcomTagRegistry.NameDetailTag.Type:
 						SaveTask(GetRecordType(record));

@@ -386,7 +386,7 @@ namespace Gedcom.Export
 			ReadRecords();
 		}
 
-		internal static object GetPendingItem()
+		internal static object RunReadNote()
 		{
 			return ReadNote();
 		}
@@ -401,7 +401,7 @@ namespace Gedcom.Export
 			return ((GedcomFile.FileHeader)header).Date;
 		}
 
-		internal static void SaveRecord(object value)
+		internal static void RunReadChangeStamp(object value)
 		{
 			ReadChangeStamp(value);
 		}
@@ -461,7 +461,7 @@ namespace Gedcom.Export
 			WriteLevelPair(value);
 		}
 
-		internal static object CreateValue(bool value)
+		internal static object RunBuildEvent(bool value)
 		{
 			return BuildEvent(value);
 		}
@@ -476,7 +476,7 @@ namespace Gedcom.Export
 			return ParseIndividual();
 		}
 
-		internal static object CreateItem()
+		internal static object RunReadMultimedia()
 		{
 			return ReadMultimedia();
 		}
@@ -501,7 +501,7 @@ namespace Gedcom.Export
 			WriteKind(value);
 		}
 
-		internal static object CreateEntry()
+		internal static object RunReadAssociation()
 		{
 			return ReadAssociation();
 		}
@@ -521,7 +521,7 @@ namespace Gedcom.Export
 			((GedcomFile.Link)link).Href = (string)value;
 		}
 
-		internal static object GetNodeValue(object value)
+		internal static object RunReadEvent(object value)
 		{
 			return ReadEvent(value);
 		}
@@ -591,7 +591,7 @@ namespace Gedcom.Export
 			((GedcomFile.SourceRecord)source).Abbreviation = (string)value;
 		}
 
-		internal static object CreatePublication()
+		internal static object RunParseRepositoryCitation()
 		{
 			return ParseRepositoryCitation();
 		}
@@ -641,7 +641,7 @@ namespace Gedcom.Export
 			return ((GedcomFile.FamilyRecord)family).Husband;
 		}
 
-		internal static void SaveFamily(object value)
+		internal static void RunReadLinkBody(object value)
 		{
 			ReadLinkBody(value);
 		}
@@ -651,12 +651,12 @@ namespace Gedcom.Export
 			return ((GedcomFile.FamilyRecord)family).Wife;
 		}
 
-		internal static object CreateFlaggedValue(bool value)
+		internal static object RunBuildRecord(bool value)
 		{
 			return BuildRecord(value);
 		}
 
-		internal static object CreateFactValue(bool value)
+		internal static object RunBuildFact(bool value)
 		{
 			return BuildFact(value);
 		}
@@ -671,7 +671,7 @@ namespace Gedcom.Export
 			return ((GedcomFile.FamilyRecord)family).Submitter;
 		}
 
-		internal static object CreateFamilyValue()
+		internal static object RunReadCitation()
 		{
 			return ReadCitation();
 		}
@@ -686,7 +686,7 @@ namespace Gedcom.Export
 			return ((GedcomFile.FamilyRecord)family).Id;
 		}
 
-		internal static void SaveFamilyLink(object value)
+		internal static void RunReadMediaFile(object value)
 		{
 			ReadMediaFile(value);
 		}

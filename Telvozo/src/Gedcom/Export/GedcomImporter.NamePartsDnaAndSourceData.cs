@@ -100,9 +100,9 @@ namespace Gedcom.Export
                 switch (parsedEnum)
                 {
                     case GedcomTagRegistry.NoteOnlyTag.Note:
-                        // The cast assumes GetPendingItem returns a note for a note tag; anything
+                        // The cast assumes RunReadNote returns a note for a note tag; anything
                         // else throws an InvalidCastException here.
-                        GedcomFile.Note note = (GedcomFile.Note)GetPendingItem();
+                        GedcomFile.Note note = (GedcomFile.Note)RunReadNote();
                         annotation.Notes.Add(note);
                         break;
 
@@ -163,7 +163,7 @@ namespace Gedcom.Export
                         break;
 
                     case GedcomTagRegistry.StatusTag.Note:
-                        GedcomFile.Note note = (GedcomFile.Note)GetPendingItem();
+                        GedcomFile.Note note = (GedcomFile.Note)RunReadNote();
                         task.Notes.Add(note);
                         break;
 
@@ -236,7 +236,7 @@ namespace Gedcom.Export
 
                     case GedcomTagRegistry.GeneticSampleTag.Note:
                         // The note is read inline with ReadNote instead of being taken from
-                        // GetPendingItem as the other parsers do.
+                        // RunReadNote as the other parsers do.
                         GedcomFile.Note note = ReadNote();
                         result.Notes.Add(note);
                         break;
@@ -377,7 +377,7 @@ namespace Gedcom.Export
                         break;
 
                     case GedcomTagRegistry.EventAgencyTag.Note:
-                        GedcomFile.Note note = (GedcomFile.Note)GetPendingItem();
+                        GedcomFile.Note note = (GedcomFile.Note)RunReadNote();
                         ((GedcomFile.SourceData)record).Notes.Add(note);
                         break;
 
@@ -488,7 +488,7 @@ namespace Gedcom.Export
                         break;
 
                     case GedcomTagRegistry.CallNumberTag.Note:
-                        GedcomFile.Note note = (GedcomFile.Note)GetPendingItem();
+                        GedcomFile.Note note = (GedcomFile.Note)RunReadNote();
                         repositoryCitation.Notes.Add(note);
                         break;
 

@@ -40,7 +40,7 @@ namespace Gedcom.Export {
                         SetRepoName(record, GetCurrentValue());
                         break;
                     case GedcomTagRegistry.RepositoryTag.Note:
-                        record.Notes.Add((GedcomFile.Note)GetPendingItem());
+                        record.Notes.Add((GedcomFile.Note)RunReadNote());
                         break;
                     case GedcomTagRegistry.RepositoryTag.SharedNote:
                         ReadLink(record.Attribution);
@@ -67,13 +67,13 @@ namespace Gedcom.Export {
                         SaveCitation(GetRepoLinks(record));
                         break;
                     case GedcomTagRegistry.RepositoryTag.ReferenceNumber:
-                        record.BranchStatus.Add((GedcomFile.ReferenceRecord)GetNodeValue(LookupByIndex(38608)));
+                        record.BranchStatus.Add((GedcomFile.ReferenceRecord)RunReadEvent(LookupByIndex(38608)));
                         break;
                     case GedcomTagRegistry.RepositoryTag.UniqueId:
                         record.BranchStatus.Add(ReadEvent(StringTable.GetString(43368)));
                         break;
                     case GedcomTagRegistry.RepositoryTag.ExternalId:
-                        record.BranchStatus.Add((GedcomFile.ReferenceRecord)GetNodeValue(LookupByIndex(57720)));
+                        record.BranchStatus.Add((GedcomFile.ReferenceRecord)RunReadEvent(LookupByIndex(57720)));
                         break;
                     // A tag found in the set but given no case here is handled the same way as an
                     // unrecognised tag.
@@ -113,7 +113,7 @@ namespace Gedcom.Export {
                         SetPlaceName(record, ReadValue());
                         break;
                     case GedcomTagRegistry.SubmitterTag.Note:
-                        record.Notes.Add((GedcomFile.Note)GetPendingItem());
+                        record.Notes.Add((GedcomFile.Note)RunReadNote());
                         break;
                     case GedcomTagRegistry.SubmitterTag.SharedNote:
                         ReadLink(record.Attribution);
@@ -134,7 +134,7 @@ namespace Gedcom.Export {
                         record.Jurisdictions.Add((string)GetCurrentValue());
                         break;
                     case GedcomTagRegistry.SubmitterTag.Multimedia:
-                        record.Multimedia.Add((GedcomFile.MultimediaLink)CreateItem());
+                        record.Multimedia.Add((GedcomFile.MultimediaLink)RunReadMultimedia());
                         break;
                     case GedcomTagRegistry.SubmitterTag.Language:
                         record.Languages.Add((string)GetCurrentValue());
@@ -146,13 +146,13 @@ namespace Gedcom.Export {
                         WriteKind(record.Submitter);
                         break;
                     case GedcomTagRegistry.SubmitterTag.ReferenceNumber:
-                        record.BranchStatus.Add((GedcomFile.ReferenceRecord)GetNodeValue(LookupByIndex(38608)));
+                        record.BranchStatus.Add((GedcomFile.ReferenceRecord)RunReadEvent(LookupByIndex(38608)));
                         break;
                     case GedcomTagRegistry.SubmitterTag.UniqueId:
-                        record.BranchStatus.Add((GedcomFile.ReferenceRecord)GetNodeValue(StringTable.GetString(43368)));
+                        record.BranchStatus.Add((GedcomFile.ReferenceRecord)RunReadEvent(StringTable.GetString(43368)));
                         break;
                     case GedcomTagRegistry.SubmitterTag.ExternalId:
-                        record.BranchStatus.Add((GedcomFile.ReferenceRecord)GetNodeValue(LookupByIndex(57720)));
+                        record.BranchStatus.Add((GedcomFile.ReferenceRecord)RunReadEvent(LookupByIndex(57720)));
                         break;
                     default:
                         LogUnsupportedLine();
@@ -201,7 +201,7 @@ namespace Gedcom.Export {
                         WriteKind(GetTextRefs(record));
                         break;
                     case GedcomTagRegistry.LanguageTag.Source:
-                        record.Citations.Add((GedcomFile.Citation)CreateFamilyValue());
+                        record.Citations.Add((GedcomFile.Citation)RunReadCitation());
                         break;
                     case GedcomTagRegistry.LanguageTag.Translation:
                         // A fresh block is created for each translation line, so repeated
@@ -216,10 +216,10 @@ namespace Gedcom.Export {
                         record.BranchStatus.Add(ReadEvent(LookupByIndex(38608)));
                         break;
                     case GedcomTagRegistry.LanguageTag.ExternalId:
-                        record.BranchStatus.Add((GedcomFile.ReferenceRecord)GetNodeValue(LookupByIndex(57720)));
+                        record.BranchStatus.Add((GedcomFile.ReferenceRecord)RunReadEvent(LookupByIndex(57720)));
                         break;
                     case GedcomTagRegistry.LanguageTag.UniqueId:
-                        record.BranchStatus.Add((GedcomFile.ReferenceRecord)GetNodeValue(LookupByIndex(43368)));
+                        record.BranchStatus.Add((GedcomFile.ReferenceRecord)RunReadEvent(LookupByIndex(43368)));
                         break;
                     default:
                         LogUnsupportedLine();

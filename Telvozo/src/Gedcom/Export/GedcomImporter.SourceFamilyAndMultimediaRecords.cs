@@ -54,7 +54,7 @@ namespace Gedcom.Export
 					case GedcomTagRegistry.SourceTag.Repository:
 						// The cast assumes the created item is a repository citation; any other
 						// type throws InvalidCastException and aborts the import.
-						source.RepositoryCitations.Add((GedcomFile.RepositoryCitation)CreatePublication());
+						source.RepositoryCitations.Add((GedcomFile.RepositoryCitation)RunParseRepositoryCitation());
 						break;
 
 					case GedcomTagRegistry.SourceTag.CallNumber:
@@ -70,7 +70,7 @@ namespace Gedcom.Export
 						break;
 
 					case GedcomTagRegistry.SourceTag.Note:
-						source.Notes.Add((GedcomFile.Note)GetPendingItem());
+						source.Notes.Add((GedcomFile.Note)RunReadNote());
 						break;
 
 					case GedcomTagRegistry.SourceTag.Reference:
@@ -78,7 +78,7 @@ namespace Gedcom.Export
 						break;
 
 					case GedcomTagRegistry.SourceTag.Multimedia:
-						source.Multimedia.Add((GedcomFile.MultimediaLink)CreateItem());
+						source.Multimedia.Add((GedcomFile.MultimediaLink)RunReadMultimedia());
 						break;
 
 					case GedcomTagRegistry.SourceTag.Data:
@@ -96,7 +96,7 @@ namespace Gedcom.Export
 					case GedcomTagRegistry.SourceTag.Uid:
 						// Uid, ExternalId and RecordId all go into the same reference list; only
 						// the index passed to the lookup tells them apart.
-						source.BranchStatus.Add((GedcomFile.ReferenceRecord)GetNodeValue(LookupByIndex(38608)));
+						source.BranchStatus.Add((GedcomFile.ReferenceRecord)RunReadEvent(LookupByIndex(38608)));
 						break;
 
 					case GedcomTagRegistry.SourceTag.ExternalId:
@@ -154,11 +154,11 @@ namespace Gedcom.Export
 						break;
 
 					case GedcomTagRegistry.FamilyTag.Husband:
-						SaveFamily(GetHusband(family));
+						RunReadLinkBody(GetHusband(family));
 						break;
 
 					case GedcomTagRegistry.FamilyTag.Wife:
-						SaveFamily(GetWife(family));
+						RunReadLinkBody(GetWife(family));
 						break;
 
 					case GedcomTagRegistry.FamilyTag.Child:
@@ -168,15 +168,15 @@ namespace Gedcom.Export
 					// Event and Fact lines share one handler and both land in the Facts list.
 					case GedcomTagRegistry.FamilyTag.Event:
 					case GedcomTagRegistry.FamilyTag.Fact:
-						family.Facts.Add((GedcomFile.Event)CreateValue(true));
+						family.Facts.Add((GedcomFile.Event)RunBuildEvent(true));
 						break;
 
 					case GedcomTagRegistry.FamilyTag.FamilyEvent:
-						family.Children.Add((GedcomFile.FamilyEventRecord)CreateFlaggedValue(true));
+						family.Children.Add((GedcomFile.FamilyEventRecord)RunBuildRecord(true));
 						break;
 
 					case GedcomTagRegistry.FamilyTag.Ordinance:
-						family.Marriages.Add((GedcomFile.OrdinanceEvent)CreateFactValue(true));
+						family.Marriages.Add((GedcomFile.OrdinanceEvent)RunBuildFact(true));
 						break;
 
 					case GedcomTagRegistry.FamilyTag.Change:
@@ -188,11 +188,11 @@ namespace Gedcom.Export
 						break;
 
 					case GedcomTagRegistry.FamilyTag.Source:
-						family.Citations.Add((GedcomFile.Citation)CreateFamilyValue());
+						family.Citations.Add((GedcomFile.Citation)RunReadCitation());
 						break;
 
 					case GedcomTagRegistry.FamilyTag.Note:
-						family.Notes.Add((GedcomFile.Note)GetPendingItem());
+						family.Notes.Add((GedcomFile.Note)RunReadNote());
 						break;
 
 					case GedcomTagRegistry.FamilyTag.Reference:
@@ -200,7 +200,7 @@ namespace Gedcom.Export
 						break;
 
 					case GedcomTagRegistry.FamilyTag.Multimedia:
-						family.Multimedia.Add((GedcomFile.MultimediaLink)CreateItem());
+						family.Multimedia.Add((GedcomFile.MultimediaLink)RunReadMultimedia());
 						break;
 
 					case GedcomTagRegistry.FamilyTag.Uid:
@@ -208,11 +208,11 @@ namespace Gedcom.Export
 						break;
 
 					case GedcomTagRegistry.FamilyTag.ExternalId:
-						family.DissolvedMarriages.Add((GedcomFile.ReferenceRecord)GetNodeValue(LookupByIndex(43368)));
+						family.DissolvedMarriages.Add((GedcomFile.ReferenceRecord)RunReadEvent(LookupByIndex(43368)));
 						break;
 
 					case GedcomTagRegistry.FamilyTag.RecordId:
-						family.DissolvedMarriages.Add((GedcomFile.ReferenceRecord)GetNodeValue(LookupByIndex(57720)));
+						family.DissolvedMarriages.Add((GedcomFile.ReferenceRecord)RunReadEvent(LookupByIndex(57720)));
 						break;
 
 					case GedcomTagRegistry.FamilyTag.Submitter:
@@ -224,7 +224,7 @@ namespace Gedcom.Export
 						break;
 
 					case GedcomTagRegistry.FamilyTag.Association:
-						family.Associations.Add((GedcomFile.Association)CreateEntry());
+						family.Associations.Add((GedcomFile.Association)RunReadAssociation());
 						break;
 
 					case GedcomTagRegistry.FamilyTag.Custom:
@@ -274,7 +274,7 @@ namespace Gedcom.Export
 				switch (tag)
 				{
 					case GedcomTagRegistry.NoteTag.Name:
-						SaveFamilyLink(repository);
+						RunReadMediaFile(repository);
 						break;
 
 					case GedcomTagRegistry.NoteTag.Privacy:
@@ -290,7 +290,7 @@ namespace Gedcom.Export
 						break;
 
 					case GedcomTagRegistry.NoteTag.Note:
-						repository.Notes.Add((GedcomFile.Note)GetPendingItem());
+						repository.Notes.Add((GedcomFile.Note)RunReadNote());
 						break;
 
 					case GedcomTagRegistry.NoteTag.Reference:
@@ -302,15 +302,15 @@ namespace Gedcom.Export
 						break;
 
 					case GedcomTagRegistry.NoteTag.Uid:
-						repository.BranchStatus.Add((GedcomFile.ReferenceRecord)GetNodeValue(LookupByIndex(38608)));
+						repository.BranchStatus.Add((GedcomFile.ReferenceRecord)RunReadEvent(LookupByIndex(38608)));
 						break;
 
 					case GedcomTagRegistry.NoteTag.RecordId:
-						repository.BranchStatus.Add((GedcomFile.ReferenceRecord)GetNodeValue(LookupByIndex(57720)));
+						repository.BranchStatus.Add((GedcomFile.ReferenceRecord)RunReadEvent(LookupByIndex(57720)));
 						break;
 
 					case GedcomTagRegistry.NoteTag.ExternalId:
-						repository.BranchStatus.Add((GedcomFile.ReferenceRecord)GetNodeValue(LookupByIndex(43368)));
+						repository.BranchStatus.Add((GedcomFile.ReferenceRecord)RunReadEvent(LookupByIndex(43368)));
 						break;
 
 					default:

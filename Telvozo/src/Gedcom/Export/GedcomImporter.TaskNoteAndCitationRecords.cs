@@ -83,11 +83,11 @@ namespace Gedcom.Export
                case GedcomTagRegistry.TaskTag.Individual:
                   // The cast assumes the node value is a reference record; any other type throws
                   // InvalidCastException.
-                  GedcomFile.ReferenceRecord individual = (GedcomFile.ReferenceRecord)GetNodeValue(Localization3.StringTable.GetString(38608));
+                  GedcomFile.ReferenceRecord individual = (GedcomFile.ReferenceRecord)RunReadEvent(Localization3.StringTable.GetString(38608));
                   task.BranchStatus.Add(individual);
                   break;
                case GedcomTagRegistry.TaskTag.Family:
-                  GedcomFile.ReferenceRecord family = (GedcomFile.ReferenceRecord)GetNodeValue(LookupByIndex(57720));
+                  GedcomFile.ReferenceRecord family = (GedcomFile.ReferenceRecord)RunReadEvent(LookupByIndex(57720));
                   task.BranchStatus.Add(family);
                   break;
                // A tag that is in the set but has no case here is handled the same way as an
@@ -190,7 +190,7 @@ namespace Gedcom.Export
                   SetCitationPage(citation, GetCurrentValue());
                   break;
                case GedcomTagRegistry.PageTag.Note:
-                  GedcomFile.Note note = (GedcomFile.Note)GetPendingItem();
+                  GedcomFile.Note note = (GedcomFile.Note)RunReadNote();
                   citation.Notes.Add(note);
                   break;
                case GedcomTagRegistry.PageTag.Text:

@@ -193,7 +193,7 @@ namespace Gedcom.Export
 					((GedcomFile.FileHeader)CurrentRecord).Destination = (string)GetCurrentValue();
 					break;
 				case HeaderTag.Date:
-					SaveRecord(GetDate(CurrentRecord));
+					RunReadChangeStamp(GetDate(CurrentRecord));
 					break;
 				case HeaderTag.Submitter:
 					SetMessage(CurrentRecord, ReadCurrentName());
@@ -208,7 +208,7 @@ namespace Gedcom.Export
 					ReadHeaderPlace();
 					break;
 				case HeaderTag.Note:
-					GedcomFile.Note note = (GedcomFile.Note)GetPendingItem();
+					GedcomFile.Note note = (GedcomFile.Note)RunReadNote();
 					header = (GedcomFile.FileHeader)CurrentRecord;
 					header.Notes.Add(note);
 					break;
@@ -274,7 +274,7 @@ namespace Gedcom.Export
 					// A death line marks the person as deceased even when the event carries no
 					// details.
 					person.Colored = true;
-					GedcomFile.Event deathEvent = (GedcomFile.Event)CreateValue(false);
+					GedcomFile.Event deathEvent = (GedcomFile.Event)RunBuildEvent(false);
 					person.Facts.Add(deathEvent);
 					break;
 				case IndividualTag.Event:
@@ -299,14 +299,14 @@ namespace Gedcom.Export
 					person.ThoughtToBe.Add(annotation);
 					break;
 				case IndividualTag.Association:
-					GedcomFile.Association association = (GedcomFile.Association)CreateEntry();
+					GedcomFile.Association association = (GedcomFile.Association)RunReadAssociation();
 					person.Associations.Add(association);
 					break;
 				case IndividualTag.Multimedia:
-					person.Multimedia.Add((GedcomFile.MultimediaLink)CreateItem());
+					person.Multimedia.Add((GedcomFile.MultimediaLink)RunReadMultimedia());
 					break;
 				case IndividualTag.Note:
-					GedcomFile.Note note = (GedcomFile.Note)GetPendingItem();
+					GedcomFile.Note note = (GedcomFile.Note)RunReadNote();
 					person.Notes.Add(note);
 					break;
 				case IndividualTag.Submitter:
@@ -335,15 +335,15 @@ namespace Gedcom.Export
 					person.Conversation.Add(link);
 					break;
 				case IndividualTag.UserReference:
-					GedcomFile.ReferenceRecord userReference = (GedcomFile.ReferenceRecord)GetNodeValue(LookupByIndex(38608));
+					GedcomFile.ReferenceRecord userReference = (GedcomFile.ReferenceRecord)RunReadEvent(LookupByIndex(38608));
 					person.BranchStatus.Add(userReference);
 					break;
 				case IndividualTag.UniqueId:
-					GedcomFile.ReferenceRecord uniqueId = (GedcomFile.ReferenceRecord)GetNodeValue(StringTable.GetString(43368));
+					GedcomFile.ReferenceRecord uniqueId = (GedcomFile.ReferenceRecord)RunReadEvent(StringTable.GetString(43368));
 					person.BranchStatus.Add(uniqueId);
 					break;
 				case IndividualTag.ExternalId:
-					GedcomFile.ReferenceRecord externalId = (GedcomFile.ReferenceRecord)GetNodeValue(StringTable.GetString(57720));
+					GedcomFile.ReferenceRecord externalId = (GedcomFile.ReferenceRecord)RunReadEvent(StringTable.GetString(57720));
 					person.BranchStatus.Add(externalId);
 					break;
 				// An alias becomes a link only when its entry is empty; otherwise it is dropped
