@@ -97,7 +97,7 @@ namespace Genealogy10 {
                 var parts = new string[3];
                 parts[0] = GetEventDate(contact).Value;
                 parts[1] = GetDateSummary(ParseCustomDate(GetEventPlace(contact), 0));
-                var place = LoadAuthorById(GetEventOrder(contact));
+                var place = RunBuildPlace(GetEventOrder(contact));
                 parts[2] = place != null ? ((Place)place).Description : null;
                 lines.Add(StringExtensions.StringHelpers.JoinNonBlankValues(GetResourceString(20150), parts));
                 lines.Add(GetEventStory(contact).Value);

@@ -82,7 +82,7 @@ namespace Genealogy10
                 task.Description = (string)LoadTaskById(text.Value);
                 text = record.Results;
                 task.Results = (string)LoadTaskById(text.Value);
-                task.Location = GetPlaceDescription((Telvozo.MyFamilyTree.Place)LoadAuthorById(GetTaskSortIndex(record)));
+                task.Location = GetPlaceDescription((Telvozo.MyFamilyTree.Place)RunBuildPlace(GetTaskSortIndex(record)));
 
                 text = GetTaskNoteText(record);
                 // A custom id is added only when the note text is not blank. Its type uses the

@@ -139,13 +139,13 @@ namespace Genealogy10
       // Steps run in a fixed order: counters and indexes are reset before any import, repositories
       // and sources are imported before people, and links are rebuilt only after all imports so
       // the tree reloads from complete data.
-      ResetCounters();
-      RefreshIndexes();
+      RunImportAuthors();
+      RunImportMediaFiles();
       ImportRepositories();
       ImportSources();
       ImportPeople();
-      RebuildLinks();
-      ReloadTree();
+      RunImportFamilies();
+      RunImportTasks();
     }
   }
 }

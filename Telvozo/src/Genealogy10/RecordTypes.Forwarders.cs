@@ -67,7 +67,7 @@ namespace Genealogy10
             return Path.GetDirectoryName(path);
         }
 
-        internal static void ReleaseSession(object filename)
+        internal static void RunLoadHeaderFile(object filename)
         {
             LoadHeaderFile(filename);
         }
@@ -90,27 +90,27 @@ namespace Genealogy10
             return st.Legacy_UseMicrosoftJetOLEDBDriver;
         }
 
-        internal static void ResetConnectionCache(object source)
+        internal static void RunLoadReferenceTables(object source)
         {
             LoadReferenceTables(source);
         }
 
-        internal static void CloseDataSource(object source)
+        internal static void RunLoadTables(object source)
         {
             LoadTables(source);
         }
 
-        internal static bool HasPendingWork(object source)
+        internal static bool RunTryOpenConnection(object source)
         {
             return TryOpenConnection(source);
         }
 
-        internal static void ClearAllCaches()
+        internal static void RunApplyNameFlags()
         {
             ApplyNameFlags();
         }
 
-        internal static void FlushState()
+        internal static void RunInitialize()
         {
             Initialize();
         }
@@ -324,22 +324,22 @@ namespace Genealogy10
             return str[i];
         }
 
-        internal static void ResetCounters()
+        internal static void RunImportAuthors()
         {
             ImportAuthors();
         }
 
-        internal static void RefreshIndexes()
+        internal static void RunImportMediaFiles()
         {
             ImportMediaFiles();
         }
 
-        internal static void RebuildLinks()
+        internal static void RunImportFamilies()
         {
             ImportFamilies();
         }
 
-        internal static void ReloadTree()
+        internal static void RunImportTasks()
         {
             ImportTasks();
         }
@@ -442,7 +442,7 @@ namespace Genealogy10
             return tr.TaskLinkId;
         }
 
-        internal static object LoadAuthorById(int id)
+        internal static object RunBuildPlace(int id)
         {
             return BuildPlace(id);
         }
@@ -713,7 +713,7 @@ namespace Genealogy10
             privacy.IsPrivate = listed;
         }
 
-        internal static void ApplyPrivacyLevel(object person, int level)
+        internal static void RunImportNames(object person, int level)
         {
             ImportNames(person, level);
         }
@@ -1070,7 +1070,7 @@ namespace Genealogy10
             return prr.ConfirmationNote;
         }
 
-        internal static object LoadStoryById(int id)
+        internal static object RunBuildStory(int id)
         {
             return BuildStory(id);
         }
@@ -1103,7 +1103,7 @@ namespace Genealogy10
             return person.Citations;
         }
 
-        internal static void ApplyPersonData(object person, object record)
+        internal static void RunImportDnaData(object person, object record)
         {
             ImportDnaData(person, record);
         }

@@ -103,8 +103,8 @@ namespace Genealogy10 {
 					}
 				}
 				List<Telvozo.MyFamilyTree.Fact> facts = new List<Telvozo.MyFamilyTree.Fact>();
-				Telvozo.MyFamilyTree.Place marriagePlace = (Telvozo.MyFamilyTree.Place)LoadAuthorById(family.MarriagePlace);
-				Telvozo.MyFamilyTree.Place sealingTemple = (Telvozo.MyFamilyTree.Place)LoadAuthorById(family.SealingTempleId);
+				Telvozo.MyFamilyTree.Place marriagePlace = (Telvozo.MyFamilyTree.Place)RunBuildPlace(family.MarriagePlace);
+				Telvozo.MyFamilyTree.Place sealingTemple = (Telvozo.MyFamilyTree.Place)RunBuildPlace(family.SealingTempleId);
 				string sealingDescription = GetDescription(GetMarriageCountD(family));
 				// The marriage fact is built only when HasMatchingNote accepts the place and date;
 				// its tag follows the relationship type picked above.
@@ -192,7 +192,7 @@ namespace Genealogy10 {
 					// created above.
 					FileIo2.FamilyTreeWriter.LinkChildToParent(LockObject, husband, childPerson, fatherLink.Item1, fatherLink.Item2, default(DateTime?), default(DateTime?));
 					FileIo2.FamilyTreeWriter.LinkChildToParent(LockObject, wife, childPerson, motherLink.Item1, motherLink.Item2, default(DateTime?), default(DateTime?));
-					object childTemple = LoadAuthorById(GetFamilyCountE(child));
+					object childTemple = RunBuildPlace(GetFamilyCountE(child));
 					string childSealingDescription = GetDescription(GetFamilyCountE(child));
 					// Parent links are already written at this point, so a child without a valid
 					// sealing keeps the links and only the sealing fact is skipped.

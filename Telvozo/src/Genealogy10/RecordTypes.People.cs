@@ -132,7 +132,7 @@ namespace Genealogy10
 				// record is added after it.
 				if (IsReady)
 				{
-					ApplyPrivacyLevel(person.Names, GetPersonRank(record));
+					RunImportNames(person.Names, GetPersonRank(record));
 					AddNotes(person.PrimaryName, GetPersonTextI(record));
 					AddCitations(person.PrimaryName.Citations, GetPersonRank(record), 1);
 				}
@@ -209,7 +209,7 @@ namespace Genealogy10
 					((Collection<Fact>)GetPersonFacts(person)).Add(medicalFact);
 				}
 
-				Place eventPlace = (Place)LoadAuthorById(GetPersonCountA(record));
+				Place eventPlace = (Place)RunBuildPlace(GetPersonCountA(record));
 				Place burialPlace = BuildPlace(GetPersonCountB(record));
 				Place baptismPlace = BuildPlace(GetPersonCountC(record));
 				Place confirmationPlace = BuildPlace(record.ConfirmationTranscriptId);
@@ -220,7 +220,7 @@ namespace Genealogy10
 				string deathCause = (string)GetPersonFlagObject(record);
 
 				person.Birth.FactDate = ParseCustomDate(record.BirthDate, 0);
-				SetFactPlace((Telvozo.MyFamilyTree.Fact)GetPersonBirth(person), (Telvozo.MyFamilyTree.Place)LoadAuthorById(record.BirthPlaceId));
+				SetFactPlace((Telvozo.MyFamilyTree.Fact)GetPersonBirth(person), (Telvozo.MyFamilyTree.Place)RunBuildPlace(record.BirthPlaceId));
 				SetFactAddress(person.Birth, (Telvozo.MyFamilyTree.Address)LoadFactById(GetPersonCountF(record)));
 				AddMultimedia(person.Birth, record.IndividualRef, 1);
 				AddCitations(GetFactCitations((Telvozo.MyFamilyTree.Fact)GetPersonBirth(person)), record.IndividualRef, 2);
@@ -228,7 +228,7 @@ namespace Genealogy10
 				SaveThreeInts(GetPersonBirth(person), 1, record.ID, record.IndividualRef);
 
 				((Fact)GetPersonDeath(person)).FactDate = ParseCustomDate(GetPersonDeathDate(record), 0);
-				SetFactPlace((Telvozo.MyFamilyTree.Fact)GetPersonDeath(person), (Telvozo.MyFamilyTree.Place)LoadAuthorById(record.DeathPlaceId));
+				SetFactPlace((Telvozo.MyFamilyTree.Fact)GetPersonDeath(person), (Telvozo.MyFamilyTree.Place)RunBuildPlace(record.DeathPlaceId));
 				((Fact)GetPersonDeath(person)).Address = (Address)LoadFactById(GetPersonCountG(record));
 				SetFactCause((Telvozo.MyFamilyTree.Fact)GetPersonDeath(person), deathCause);
 				AddMultimedia(GetPersonDeath(person), GetPersonRank(record), 3);
@@ -353,7 +353,7 @@ namespace Genealogy10
 				// Family-level facts are filtered out here, so only facts that belong to the
 				// individual are attached to the person.
 				CollectionUtilities.CollectionExtensions.AddRange<Fact>((ICollection<Fact>)GetPersonFacts(person), facts.Where(DelegateCache.FuncParsers.IsNotFamilyFact));
-				SetPersonStory(person, (Telvozo.MyFamilyTree.Story)LoadStoryById(GetPersonRank(record)));
+				SetPersonStory(person, (Telvozo.MyFamilyTree.Story)RunBuildStory(GetPersonRank(record)));
 				AddMultimedia(person, record.IndividualRef, 0);
 				// Both the general notes and a second text field are saved onto the person, in
 				// this order.
@@ -373,7 +373,7 @@ namespace Genealogy10
 				}
 
 				AddCitations(GetPersonCitations(person), GetPersonRank(record), 0);
-				ApplyPersonData(person, record.DNA);
+				RunImportDnaData(person, record.DNA);
 				person.Flag1 = GetPersonFlag1(record);
 				SetPersonFlag2(person, GetPersonFlag2(record));
 				SetPersonFlag3(person, GetPersonFlag3(record));

@@ -118,10 +118,10 @@ namespace Genealogy10
 				BaseFolder = path;
 				SourcePaths = PackagedFileHelpers.PackagedFileUtil.GetDirectoryCandidates(path, false);
 				HeaderFlag = 0;
-				ReleaseSession(path);
+				RunLoadHeaderFile(path);
 				Telvozo.MyFamilyTree.Properties.Settings settings = GetSettingsObject();
 				bool useDriver = !IsProcess64Bit() && GetLegacyJetDriverFlag(settings);
-				if (useDriver && !HasPendingWork(path))
+				if (useDriver && !RunTryOpenConnection(path))
 				{
 					// The driver cannot open the file, so the built-in reader is used from now on.
 					SetLegacyJetDriverFlag(settings, false);
@@ -129,14 +129,14 @@ namespace Genealogy10
 				}
 				if (useDriver)
 				{
-					ResetConnectionCache(path);
+					RunLoadReferenceTables(path);
 				}
 				else
 				{
-					CloseDataSource(path);
+					RunLoadTables(path);
 				}
-				ClearAllCaches();
-				FlushState();
+				RunApplyNameFlags();
+				RunInitialize();
 				return true;
 			}
 			catch (Exception ex)
