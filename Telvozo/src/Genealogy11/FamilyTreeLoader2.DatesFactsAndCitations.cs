@@ -444,24 +444,24 @@ namespace Genealogy11
             }
         }
 
-        internal static void ResetStore() => ReadRecordHeader();
-        internal static void ResetIndexes() => BuildByteIndex();
+        internal static void RunReadRecordHeader() => ReadRecordHeader();
+        internal static void RunBuildByteIndex() => BuildByteIndex();
         internal static int ComputePagesFor(int a, int b) => ComputePageCount(a, b);
-        internal static void ApplyCounter(object a, int b) => ReadEvents((byte[])a, b);
-        internal static void ProcessHeader(object a) => ParseEntries(a);
-        internal static void ProcessFooter(object a) => ParseCitations(a);
-        internal static void FlushBuffer(object a) => ReadChangeRecords((byte[])a);
-        internal static void CommitChanges(object a) => ReadIndividuals((byte[])a);
-        internal static void RollbackChanges(object a) => ReadFamilies((byte[])a);
-        internal static void CloseSession(object a) => ReadSources((byte[])a);
-        internal static void DisposeSession(object a) => ReadRepositories((byte[])a);
-        internal static void SetStatusCode(object a, int b) => ReadMediaRefs((byte[])a, b);
-        internal static void ReleaseLock(object a) => ReadPlaces((byte[])a);
-        internal static void ValidateRecord(object a) => ReadCitations((byte[])a);
-        internal static void ParseHeader(object a) => ReadSubmitters((byte[])a);
-        internal static void SetLevel(object a, int b) => ReadAddresses(a, b);
-        internal static void OpenReader(object a) => ReadMultimedia((byte[])a);
-        internal static void ResetReader() => BuildFamilyTree();
+        internal static void RunReadEvents(object a, int b) => ReadEvents((byte[])a, b);
+        internal static void RunParseEntries(object a) => ParseEntries(a);
+        internal static void RunParseCitations(object a) => ParseCitations(a);
+        internal static void RunReadChangeRecords(object a) => ReadChangeRecords((byte[])a);
+        internal static void RunReadIndividuals(object a) => ReadIndividuals((byte[])a);
+        internal static void RunReadFamilies(object a) => ReadFamilies((byte[])a);
+        internal static void RunReadSources(object a) => ReadSources((byte[])a);
+        internal static void RunReadRepositories(object a) => ReadRepositories((byte[])a);
+        internal static void RunReadMediaRefs(object a, int b) => ReadMediaRefs((byte[])a, b);
+        internal static void RunReadPlaces(object a) => ReadPlaces((byte[])a);
+        internal static void RunReadCitations(object a) => ReadCitations((byte[])a);
+        internal static void RunReadSubmitters(object a) => ReadSubmitters((byte[])a);
+        internal static void RunReadAddresses(object a, int b) => ReadAddresses(a, b);
+        internal static void RunReadMultimedia(object a) => ReadMultimedia((byte[])a);
+        internal static void RunBuildFamilyTree() => BuildFamilyTree();
         internal static void ClearSourceTitles(object a) => ((Dictionary<int, string>)a).Clear();
         internal static void ClearEventRecords(object a) => ((List<FamilyTreeLoader2.EventRecord>)a).Clear();
         internal static void ClearNoteRecords(object a) => ((List<FamilyTreeLoader2.ChangeRecord>)a).Clear();
@@ -500,7 +500,7 @@ namespace Genealogy11
         internal static void SetEventIndex(object a, int b) => ((FamilyTreeLoader2.EventRecord)a).Event = b;
         internal static void SetMultimediaIndex(object a, int b) => ((FamilyTreeLoader2.EventRecord)a).Multimedia = b;
         internal static System.Guid MakeGuid(object a, int b, int c, int d) => ByteOrderReader.ReadGuid((byte[])a, b, c, d);
-        internal static object MakeRecord(object a, int b, int c, int d) => ReadEventDetail((byte[])a, b, c, d);
+        internal static object RunReadEventDetail(object a, int b, int c, int d) => ReadEventDetail((byte[])a, b, c, d);
         internal static void SetBirthDate(object a, object b) => ((FamilyTreeLoader2.EventRecord)a).BirthDate = (FamilyTreeLoader2.DateValue)b;
         internal static void SetPrimarySortOrder(object a, int b) => ((FamilyTreeLoader2.EventRecord)a).SetBirthDateCode(b);
         internal static void SetSecondarySortOrder(object a, int b) => ((FamilyTreeLoader2.EventRecord)a).SetBirthDateSubCode(b);

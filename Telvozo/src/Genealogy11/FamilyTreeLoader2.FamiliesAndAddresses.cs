@@ -65,7 +65,7 @@ namespace Genealogy11
                     var marriageFact = new Fact { IsFamily = true };
                     SetFactTag(marriageFact, GetCalendarItem(39118));
                     SetFactIsPrimary(marriageFact, true);
-                    SetFactDateObject(marriageFact, GetFactFromObject(GetFamilyMarriageDate(family)));
+                    SetFactDateObject(marriageFact, RunBuildDate(GetFamilyMarriageDate(family)));
                     SetPlaceDescription(GetFactPlaceDetails(marriageFact), marriagePlace);
                     ((CitationCollection)GetFactCitations(marriageFact)).AddCitations(LoadCitations(GetFamilyMarriageValue(family)));
                     facts.Add(marriageFact);
@@ -80,7 +80,7 @@ namespace Genealogy11
                     SetFactTag(sealingFact, GetCalendarItem(57978));
                     SetFactReligiousAffiliation(sealingFact, GetCalendarItem(38654));
                     SetFactIsPrimary(sealingFact, true);
-                    sealingFact.FactDate = (CustomDate)GetFactFromObject(GetFamilyMarriageDateObject(family));
+                    sealingFact.FactDate = (CustomDate)RunBuildDate(GetFamilyMarriageDateObject(family));
                     SetPlaceDescription(GetFactPlaceDetails(sealingFact), sealingPlace);
                     sealingFact.Temple = GetTemple(GetFamilyMarriageCode(family));
                     ((CitationCollection)GetFactCitations(sealingFact)).AddCitations(LoadCitations(family.GetNoteCode()));
@@ -153,7 +153,7 @@ namespace Genealogy11
                     var childSealing = new Fact();
                     SetFactTag(childSealing, GetCalendarItem(43582));
                     SetFactReligiousAffiliation(childSealing, GetCalendarItem(38654));
-                    childSealing.FactDate = (CustomDate)GetFactFromObject(GetNoteObject(child));
+                    childSealing.FactDate = (CustomDate)RunBuildDate(GetNoteObject(child));
                     SetPlaceDescription(GetFactPlaceDetails(childSealing), childSealingPlace);
                     childSealing.Temple = (string)GetFactByIndex(GetNoteIndex(child));
                     childSealing.Citations.AddCitations(LoadCitations(GetNoteCount(child)));

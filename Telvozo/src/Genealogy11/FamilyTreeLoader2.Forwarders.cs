@@ -1163,7 +1163,7 @@ namespace Genealogy11
 			return ((EventRecord)a).BirthDate;
 		}
 
-		internal static object GetFactFromObject(object a)
+		internal static object RunBuildDate(object a)
 		{
 			return BuildDate(a);
 		}
@@ -1298,7 +1298,7 @@ namespace Genealogy11
 			return ((EventRecord)a).Note;
 		}
 
-		internal static object GetNoteByIndex(int a)
+		internal static object RunLoadNote(int a)
 		{
 			return LoadNote(a);
 		}
@@ -1323,7 +1323,7 @@ namespace Genealogy11
 			return ((EventRecord)a).GetCitationSubCode();
 		}
 
-		internal static object GetFactByRef(int a)
+		internal static object RunBuildAddress(int a)
 		{
 			return BuildAddress(a);
 		}

@@ -116,7 +116,7 @@ internal partial class FamilyTreeLoader2
       string secondTemplePlace = (string)GetNameForOwner(GetFactLevelValue(record), 2);
       string deathCause = (string)GetFormattedItem(index, 9);
 
-      SetFactDateObject(GetPersonBirth(person), GetFactFromObject(GetFactBirthDate(record)));
+      SetFactDateObject(GetPersonBirth(person), RunBuildDate(GetFactBirthDate(record)));
       ((Place)GetFactPlaceDetails(person.Birth)).Description = birthPlace;
       person.Birth.Citations.AddRange(LoadCitations(GetFactPlaceValue(record)));
 
@@ -137,7 +137,7 @@ internal partial class FamilyTreeLoader2
       {
         Fact extraEventFact = new Fact { Tag = (string)GetCalendarItem(39526) };
         SetFactIsPrimary(extraEventFact, true);
-        SetFactDateObject(extraEventFact, GetFactFromObject(GetFactNameValue(record)));
+        SetFactDateObject(extraEventFact, RunBuildDate(GetFactNameValue(record)));
         SetPlaceDescription(GetFactPlaceDetails(extraEventFact), extraEventPlace);
         ((CitationCollection)GetFactCitations(extraEventFact)).AddRange(LoadCitations(GetFactWeightValue(record)));
         ((Collection<Fact>)GetPersonFacts(person)).Add(extraEventFact);
@@ -148,7 +148,7 @@ internal partial class FamilyTreeLoader2
         Fact otherEventFact = new Fact();
         SetFactTag(otherEventFact, GetCalendarItem(39608));
         SetFactIsPrimary(otherEventFact, true);
-        otherEventFact.FactDate = (CustomDate)GetFactFromObject(record.GetDeathPlaceRecord());
+        otherEventFact.FactDate = (CustomDate)RunBuildDate(record.GetDeathPlaceRecord());
         SetPlaceDescription(GetFactPlaceDetails(otherEventFact), otherEventPlace);
         otherEventFact.Citations.AddRange(LoadCitations(GetFactLengthValue(record)));
         person.Facts.Add(otherEventFact);
@@ -174,7 +174,7 @@ internal partial class FamilyTreeLoader2
         SetFactTag(firstOrdinanceFact, GetCalendarItem(57816));
         SetFactReligiousAffiliation(firstOrdinanceFact, StringTable.cwao(38654));
         SetFactIsPrimary(firstOrdinanceFact, true);
-        SetFactDateObject(firstOrdinanceFact, GetFactFromObject(GetFactRefObject(record)));
+        SetFactDateObject(firstOrdinanceFact, RunBuildDate(GetFactRefObject(record)));
         firstOrdinanceFact.PlaceDetails.Description = firstTemplePlace;
         SetFactTemple(firstOrdinanceFact, GetFactByIndex(GetFactRankValue(record)));
         ((CitationCollection)GetFactCitations(firstOrdinanceFact)).AddRange(LoadCitations(GetFactWidthValue(record)));
@@ -188,11 +188,11 @@ internal partial class FamilyTreeLoader2
 
       // The note text and its format are written to the same story import object, so both describe
       // one imported note.
-      SetFlatNoteText(GetStoryImport(GetPersonStory(person)), GetFlatNoteText(GetNoteByIndex(GetFactNote(record))));
+      SetFlatNoteText(GetStoryImport(GetPersonStory(person)), GetFlatNoteText(RunLoadNote(GetFactNote(record))));
       SetFlatNoteFormat(GetStoryImport(GetPersonStory(person)), GetCalendarItem(14472));
       SetGlobalValue(record.Multimedia, person);
 
-      Address address = (Address)GetFactByRef(GetFactRefValue(record));
+      Address address = (Address)RunBuildAddress(GetFactRefValue(record));
       // An address fact is added only when the referenced address has content.
       if (!IsAddressEmpty(address))
       {

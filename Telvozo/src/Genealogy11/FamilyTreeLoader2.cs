@@ -168,7 +168,7 @@ namespace Genealogy11
             CitationRecord record = new CitationRecord();
             SetSourceActualText(record, ByteOrderReader.ReadInt32(data, 0, index, 145));
             record.SetReference(ByteOrderReader.ReadUtf8String(data, 4, 91, index, 145));
-            SetSourceDate(record, MakeRecord(data, 97, index, 145));
+            SetSourceDate(record, RunReadEventDetail(data, 97, index, 145));
             SetSourceComments(record, ByteOrderReader.ReadInt32(data, 108, index, 145));
             SetSourceMultimedia(record, ByteOrderReader.ReadInt32(data, 112, index, 145));
             SetSourceRef(record, ByteOrderReader.ReadInt32(data, 116, index, 145));
