@@ -32,7 +32,7 @@ namespace Gedcom.Export
 			return part.Name;
 		}
 
-		internal string GetSourceText(GedcomFile.NamePart part)
+		internal string RunReadFlatNote(GedcomFile.NamePart part)
 		{
 			return part.Name;
 		}

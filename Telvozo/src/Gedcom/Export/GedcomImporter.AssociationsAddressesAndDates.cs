@@ -300,7 +300,7 @@ namespace Gedcom.Export
 		private static void ReadLinkBody(object link)
 		{
 			var level = GetCurrentRecord().Level;
-			SetLinkCode(link, CreateDefault());
+			SetLinkCode(link, RunReadCurrentName());
 			while (CanAdvance() && !GetIsTopLevel())
 			{
 				ReadNextRecord();

@@ -34,14 +34,14 @@ namespace Gedcom.Export
                 || tag == (string)LookupByIndex(38584)
                 || AreStringsEqual(tag, LookupByIndex(37314)))
             {
-                AddEventNote(ev, CreateSourceRef());
+                AddEventNote(ev, RunReadFullValue());
             }
             else
             {
                 // For other tags the line value becomes a note only if it is not blank and does
                 // not match the marker string compared against in upper case; so a bare marker on
                 // the event line is dropped, whatever its case.
-                string value = (string)CreateSourceRef();
+                string value = (string)RunReadFullValue();
                 if (!IsBlankString(value) && AreStringsDifferent(ToUpperText(value), LookupByIndex(38596)))
                 {
                     AddEventNote(ev, value);
@@ -73,10 +73,10 @@ namespace Gedcom.Export
                         SetEventType2(ev, ReadValue());
                         break;
                     case GedcomTagRegistry.EventDetailTag.Date:
-                        SaveEvent(ev.Date);
+                        RunReadGedcomDate(ev.Date);
                         break;
                     case GedcomTagRegistry.EventDetailTag.SortDate:
-                        SaveEvent(GetEventSortDate(ev));
+                        RunReadGedcomDate(GetEventSortDate(ev));
                         break;
                     case GedcomTagRegistry.EventDetailTag.Place:
                         ResetPlaceCache(GetEventPlace(ev));
@@ -228,7 +228,7 @@ namespace Gedcom.Export
                 switch (detail)
                 {
                     case GedcomTagRegistry.DateNoteTag.Date:
-                        SaveEvent(GetFamilyDate(record));
+                        RunReadGedcomDate(GetFamilyDate(record));
                         break;
                     case GedcomTagRegistry.DateNoteTag.Note:
                         record.Notes.Add((GedcomFile.Note)RunReadNote());
@@ -279,7 +279,7 @@ namespace Gedcom.Export
                 switch (detail)
                 {
                     case GedcomTagRegistry.EventTag.Date:
-                        SaveEvent(GetPersonDate(fact));
+                        RunReadGedcomDate(GetPersonDate(fact));
                         break;
                     case GedcomTagRegistry.EventTag.Place:
                         ApplyPlaceDetails(GetPersonPlace(fact));

@@ -70,7 +70,7 @@ namespace Gedcom.Export
 					// Family facts, negated events and ordinances gather in one list and are added
 					// to the spouse link in a single step.
 					List<Fact> facts = new List<Fact>();
-					SetSpouseLinkPrivacy(spouseLink, GetPersonLinks(GetFamilyChildren(family)));
+					SetSpouseLinkPrivacy(spouseLink, RunImportPrivacy(GetFamilyChildren(family)));
 					ReadCustomIds(family.DissolvedMarriages, spouseLink.CustomIds);
 					ImportLinkIds(family.UserReferences, spouseLink.Authors, AuthorLookup);
 					ImportAssociations(family.Associations, spouseLink.Associations);
@@ -78,7 +78,7 @@ namespace Gedcom.Export
 					ReadNotes(family.Notes, GetRelationshipNotes(spouseLink));
 					ReadNotesByLink(family.Attribution, GetRelationshipNotes(spouseLink));
 					ImportMediaLinks(family.Multimedia, spouseLink.Multimedia, null);
-					AddLinkRecord(GetFamilyEvents(family), spouseLink, GetSpouseLastSavedNotes(spouseLink));
+					RunImportChangeRecord(GetFamilyEvents(family), spouseLink, GetSpouseLastSavedNotes(spouseLink));
 					AddLinkEntry(GetFamilyFacts(family), spouseLink);
 					ImportEvents(family.Facts, facts, (string)GetObjectId(husband), (string)GetObjectId(wife));
 					ImportNegatedEvents(family.Children, facts, (string)GetObjectId(husband), (string)GetObjectId(wife));
@@ -192,7 +192,7 @@ namespace Gedcom.Export
 			foreach (GedcomFile.IndividualRecord record in individualRecords.Values)
 			{
 				// Every read individual is added, including ones that no family refers to.
-				Person person = (Person)GetAuthorKeys(record);
+				Person person = (Person)RunReadPerson(record);
 				((DataCollection)dataCollection).PeopleCollection.Add(person);
 			}
 		}
@@ -211,7 +211,7 @@ namespace Gedcom.Export
 			ReadNotesByLink(record.Attribution, GetAuthorNotes(author));
 			ReadCustomIds(record.BranchStatus, author.CustomIds);
 			AddLinkEntry(GetAuthorNdq(agent), author);
-			AddLinkRecord(GetPlaceLinks(agent), author, GetAuthorLastSavedNotes(author));
+			RunImportChangeRecord(GetPlaceLinks(agent), author, GetAuthorLastSavedNotes(author));
 
 			// The author whose record id equals the file header's submitter id is marked primary.
 			if (AreStringsEqual(GetAuthorRecordId(agent), ((GedcomFile.FileHeader)CurrentRecord).Lang))

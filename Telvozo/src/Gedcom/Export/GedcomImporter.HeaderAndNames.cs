@@ -83,7 +83,7 @@ namespace Gedcom.Export
 			byte? level = GetCurrentRecord().Level;
 			// A source reference is attached before the loop, so it is present even when the block
 			// has no contact lines.
-			AddNoteText(((GedcomFile.FileHeader)CurrentRecord).Source, CreateSourceRef());
+			AddNoteText(((GedcomFile.FileHeader)CurrentRecord).Source, RunReadFullValue());
 			while (CanAdvance() && !HasNextItem())
 			{
 				SkipCurrent();
@@ -102,7 +102,7 @@ namespace Gedcom.Export
 				switch (tag)
 				{
 					case GedcomTagRegistry.ContactTag.Address:
-						SaveRepository(((GedcomFile.Publication)GetHeaderSource(CurrentRecord)).Address);
+						RunReadAddress(((GedcomFile.Publication)GetHeaderSource(CurrentRecord)).Address);
 						break;
 					case GedcomTagRegistry.ContactTag.Phone:
 						((GedcomFile.FileHeader)CurrentRecord).Source.Phones.Add((string)GetCurrentValue());

@@ -279,7 +279,7 @@ namespace Gedcom.Export
 			// with single spaces.
 			first = string.Join(" ", parts.Where(AccessorCache.Instance.IsTaggedAsPrimary).Select(AccessorCache.Instance.NameOfEntry));
 			middle = string.Join(" ", parts.Where(AccessorCache.Instance.IsTaggedAsSecondary).Select(AccessorCache.Instance.GetNoteText));
-			last = string.Join(" ", parts.Where(AccessorCache.Instance.IsTaggedAsTertiary).Select(AccessorCache.Instance.GetSourceText));
+			last = string.Join(" ", parts.Where(AccessorCache.Instance.IsTaggedAsTertiary).Select(AccessorCache.Instance.RunReadFlatNote));
 
 			// When no part has a value worth keeping, the first part's name becomes the first name
 			// and the rest become the middle name; last keeps what it already holds.
@@ -466,12 +466,12 @@ namespace Gedcom.Export
 			return BuildEvent(value);
 		}
 
-		internal static object CreateSource()
+		internal static object RunParseAssertion()
 		{
 			return ParseAssertion();
 		}
 
-		internal static object CreateRepository()
+		internal static object RunParseIndividual()
 		{
 			return ParseIndividual();
 		}
@@ -511,7 +511,7 @@ namespace Gedcom.Export
 			return ((Parsing2.ParsedItem)item).GetIsEnabled();
 		}
 
-		internal static object CreateDefault()
+		internal static object RunReadCurrentName()
 		{
 			return ReadCurrentName();
 		}
@@ -571,7 +571,7 @@ namespace Gedcom.Export
 			((GedcomFile.SourceRecord)source).Id = (string)value;
 		}
 
-		internal static object CreateSourceRef()
+		internal static object RunReadFullValue()
 		{
 			return ReadFullValue();
 		}
@@ -611,7 +611,7 @@ namespace Gedcom.Export
 			return ((GedcomFile.SourceRecord)source).Data;
 		}
 
-		internal static void SaveNote(object value)
+		internal static void RunReadRecord(object value)
 		{
 			ReadRecord(value);
 		}
@@ -711,7 +711,7 @@ namespace Gedcom.Export
 			((GedcomFile.SubmitterRecord)submitter).Name = (string)value;
 		}
 
-		internal static void SaveRepository(object value)
+		internal static void RunReadAddress(object value)
 		{
 			ReadAddress(value);
 		}
@@ -756,7 +756,7 @@ namespace Gedcom.Export
 			((GedcomFile.TextRecord)text).Language = (string)value;
 		}
 
-		internal static void SaveText(object value)
+		internal static void RunReadNoteText(object value)
 		{
 			ReadNoteText(value);
 		}
@@ -816,7 +816,7 @@ namespace Gedcom.Export
 			return ((GedcomFile.ResearchTask)task).ClosedDate;
 		}
 
-		internal static void SaveEvent(object value)
+		internal static void RunReadGedcomDate(object value)
 		{
 			ReadGedcomDate(value);
 		}

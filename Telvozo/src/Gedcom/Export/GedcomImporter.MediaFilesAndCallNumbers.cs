@@ -140,7 +140,7 @@ namespace Gedcom.Export
 		private static void WriteEventInfo(object ev)
 		{
 			byte? level = GetCurrentRecord().Level;
-			SetLinkCode(GetEventFamily(ev), CreateDefault());
+			SetLinkCode(GetEventFamily(ev), RunReadCurrentName());
 			while (CanAdvance() && !HasNextItem())
 			{
 				SkipCurrent();

@@ -74,7 +74,7 @@ namespace Gedcom.Export
             GedcomFile.Annotation annotation = new GedcomFile.Annotation();
             // The id is set before any child lines are read, so an annotation that has no children
             // still has an id.
-            annotation.Id = (string)CreateDefault();
+            annotation.Id = (string)RunReadCurrentName();
 
             while (CanAdvance() && !GetIsTopLevel())
             {
@@ -129,7 +129,7 @@ namespace Gedcom.Export
             GedcomFile.TaskRecord task = new GedcomFile.TaskRecord();
             // The status value is added from the default before any children are read, so the
             // value case below has an entry to work on.
-            AddStatusValue(task, CreateDefault());
+            AddStatusValue(task, RunReadCurrentName());
 
             // This loop ends on HasNextItem rather than GetIsTopLevel, unlike the name part and
             // DNA parsers.
@@ -363,10 +363,10 @@ namespace Gedcom.Export
                 switch (parsedEnum)
                 {
                     case GedcomTagRegistry.EventAgencyTag.Event:
-                        // The cast assumes CreateStatusRecord produces an event detail when the
+                        // The cast assumes RunParseEvent produces an event detail when the
                         // current tag is an event.
                         GedcomFile.EventDetail eventDetail =
-                            (GedcomFile.EventDetail)CreateStatusRecord();
+                            (GedcomFile.EventDetail)RunParseEvent();
                         ((GedcomFile.SourceData)record).Events.Add(eventDetail);
                         break;
 
@@ -456,7 +456,7 @@ namespace Gedcom.Export
             GedcomFile.RepositoryCitation repositoryCitation =
                 new GedcomFile.RepositoryCitation();
             // The citation id comes from the opening line, before the loop reads any child lines.
-            repositoryCitation.Id = (string)CreateDefault();
+            repositoryCitation.Id = (string)RunReadCurrentName();
 
             while (CanAdvance() && !HasNextItem())
             {
@@ -483,7 +483,7 @@ namespace Gedcom.Export
                 {
                     case GedcomTagRegistry.CallNumberTag.CallNumber:
                         GedcomFile.CallNumberRecord callNumber =
-                            (GedcomFile.CallNumberRecord)CreateEventRecord();
+                            (GedcomFile.CallNumberRecord)RunReadRootNode();
                         repositoryCitation.CallNumbers.Add(callNumber);
                         break;
 

@@ -154,7 +154,7 @@ namespace Gedcom.Export
 		{
 			foreach (GedcomFile.ResearchTask record in PlacesById.Values)
 			{
-				Task item = (Task)GetRepositoriesByKey(record);
+				Task item = (Task)RunReadTask(record);
 				((DataCollection)dataCollection).TaskCollection.Add(item);
 			}
 		}
@@ -175,7 +175,7 @@ namespace Gedcom.Export
 		{
 			foreach (GedcomFile.SubmitterRecord record in RepositoriesById.Values)
 			{
-				Repository item = (Repository)GetTasksByKey(record);
+				Repository item = (Repository)RunReadRepository(record);
 				((DataCollection)dataCollection).RepositoryCollection.Add(item);
 			}
 		}
@@ -184,7 +184,7 @@ namespace Gedcom.Export
 		{
 			foreach (GedcomFile.SourceRecord record in sources.Values)
 			{
-				Source item = (Source)GetSourcesByKey(record);
+				Source item = (Source)RunReadSource(record);
 				((DataCollection)dataCollection).SourceCollection.Add(item);
 			}
 		}

@@ -262,11 +262,11 @@ namespace Gedcom.Export {
 
         internal static object GetAuthorCollection(object item) => ((DataCollection)item).AuthorCollection;
 
-        internal static object GetRepositoriesByKey(object item) => ReadTask(item);
+        internal static object RunReadTask(object item) => ReadTask(item);
 
-        internal static object GetTasksByKey(object item) => ReadRepository(item);
+        internal static object RunReadRepository(object item) => ReadRepository(item);
 
-        internal static object GetSourcesByKey(object item) => ReadSource(item);
+        internal static object RunReadSource(object item) => ReadSource(item);
 
         internal static object GetLinkOwner(object item) => ((GedcomFile.Link)item).Href;
 
@@ -293,7 +293,7 @@ namespace Gedcom.Export {
 
         internal static void SetObjectId(object item, object value) => ((ObjectBase)item).Id = (string)value;
 
-        internal static object GetPersonLinks(object item) => ImportPrivacy(item);
+        internal static object RunImportPrivacy(object item) => ImportPrivacy(item);
 
         /// <summary>
         /// A null value is stored as null, since a reference cast of null does not throw.
@@ -310,7 +310,7 @@ namespace Gedcom.Export {
         /// The three arguments are passed through in the same order, so item, record and target
         /// must match what ImportChangeRecord expects.
         /// </summary>
-        internal static void AddLinkRecord(object item, object record, object target) => ImportChangeRecord(item, record, target);
+        internal static void RunImportChangeRecord(object item, object record, object target) => ImportChangeRecord(item, record, target);
 
         internal static void AddLinkEntry(object item, object record) => ApplyCreatedDate(item, record);
 
@@ -322,7 +322,7 @@ namespace Gedcom.Export {
 
         internal static object GetNodeTags(object item) => ((GedcomFile.TypeCode)item).Original;
 
-        internal static object GetAuthorKeys(object item) => ReadPerson(item);
+        internal static object RunReadPerson(object item) => ReadPerson(item);
 
         internal static object GetAuthorRecordName(object item) => ((GedcomFile.AgentRecord)item).Name;
 
@@ -448,11 +448,11 @@ namespace Gedcom.Export {
 
         internal static void SetSourcePublisher(object item, object value) => ((Source)item).Publisher = (string)value;
 
-        internal static object GetSourceText(object item) => ReadFlatNote(item);
+        internal static object RunReadFlatNote(object item) => ReadFlatNote(item);
 
         /// <summary>
         /// ActualText takes a FlatNote, not plain text. Build one first, for example with
-        /// GetSourceText.
+        /// RunReadFlatNote.
         /// </summary>
         internal static void SetSourceActualText(object item, object value) => ((Source)item).ActualText = (FlatNote)value;
 
@@ -479,13 +479,13 @@ namespace Gedcom.Export {
 
         internal static object GetSourceEventDate(object item) => ((GedcomFile.EventDetail)item).Date;
 
-        internal static object GetSourceEventPlace(object item) => ImportCustomDate(item);
+        internal static object RunImportCustomDate(object item) => ImportCustomDate(item);
 
         internal static void SetSourceEventDatePeriod(object item, object value) => ((SourceDataEvent)item).DatePeriod = (CustomDate)value;
 
         internal static object GetSourceEventLocation(object item) => ((GedcomFile.EventDetail)item).Place;
 
-        internal static object GetSourceEventDetails(object item) => ImportPlace(item);
+        internal static object RunImportPlace(object item) => ImportPlace(item);
 
         internal static void SetSourceEventPlaceDetails(object item, object value) => ((SourceDataEvent)item).PlaceDetails = (Place)value;
 
@@ -670,11 +670,11 @@ namespace Gedcom.Export {
 
         internal static object GetStatusState(object item) => ((GedcomFile.TaskRecord)item).Status;
 
-        internal static object CreateStatusRecord() => ParseEvent();
+        internal static object RunParseEvent() => ParseEvent();
 
         internal static void SetEventAgencyName(object item, object value) => ((GedcomFile.SourceData)item).ResponsibleAgency = (string)value;
 
-        internal static object CreateEventRecord() => ReadRootNode();
+        internal static object RunReadRootNode() => ReadRootNode();
 
         internal static void SetRepositoryCallNumber(object item, object value) => ((GedcomFile.CallNumberRecord)item).CallNumber = (string)value;
 

@@ -46,7 +46,7 @@ namespace Gedcom.Export {
                         ReadLink(record.Attribution);
                         break;
                     case GedcomTagRegistry.RepositoryTag.Address:
-                        SaveRepository(record.Address);
+                        RunReadAddress(record.Address);
                         break;
                     case GedcomTagRegistry.RepositoryTag.Website:
                         record.Homepages.Add(ReadValue());
@@ -119,7 +119,7 @@ namespace Gedcom.Export {
                         ReadLink(record.Attribution);
                         break;
                     case GedcomTagRegistry.SubmitterTag.Address:
-                        SaveRepository(GetPlaceAddress(record));
+                        RunReadAddress(GetPlaceAddress(record));
                         break;
                     case GedcomTagRegistry.SubmitterTag.Website:
                         record.OrganizedNames.Add((string)GetCurrentValue());
@@ -209,7 +209,7 @@ namespace Gedcom.Export {
                         var translation = new GedcomFile.TextBlock2();
                         // Fills the block from the translation's nested lines before it is added
                         // to the record.
-                        SaveText(translation);
+                        RunReadNoteText(translation);
                         record.Notes.Add(translation);
                         break;
                     case GedcomTagRegistry.LanguageTag.ReferenceNumber:

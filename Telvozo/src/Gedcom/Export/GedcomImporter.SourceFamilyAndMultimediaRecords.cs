@@ -40,11 +40,11 @@ namespace Gedcom.Export
 				switch (tag)
 				{
 					case GedcomTagRegistry.SourceTag.Author:
-						SetAuthor(source, CreateSourceRef());
+						SetAuthor(source, RunReadFullValue());
 						break;
 
 					case GedcomTagRegistry.SourceTag.Title:
-						SetSourceTitle(source, CreateSourceRef());
+						SetSourceTitle(source, RunReadFullValue());
 						break;
 
 					case GedcomTagRegistry.SourceTag.Abbreviation:
@@ -62,7 +62,7 @@ namespace Gedcom.Export
 						break;
 
 					case GedcomTagRegistry.SourceTag.Publisher:
-						SetPublisher(source, CreateSourceRef());
+						SetPublisher(source, RunReadFullValue());
 						break;
 
 					case GedcomTagRegistry.SourceTag.Text:
@@ -82,7 +82,7 @@ namespace Gedcom.Export
 						break;
 
 					case GedcomTagRegistry.SourceTag.Data:
-						SaveNote(GetData(source));
+						RunReadRecord(GetData(source));
 						break;
 
 					case GedcomTagRegistry.SourceTag.Change:

@@ -50,10 +50,10 @@ namespace Gedcom.Export
                   ReadGedcomDate(GetOpenDate(task));
                   break;
                case GedcomTagRegistry.TaskTag.ReviewDate:
-                  SaveEvent(task.ReviewDate);
+                  RunReadGedcomDate(task.ReviewDate);
                   break;
                case GedcomTagRegistry.TaskTag.ClosedDate:
-                  SaveEvent(GetClosedDate(task));
+                  RunReadGedcomDate(GetClosedDate(task));
                   break;
                case GedcomTagRegistry.TaskTag.Location:
                   SetEventLocation(task, GetCurrentValue());
@@ -168,7 +168,7 @@ namespace Gedcom.Export
          System.Nullable<byte> level = GetCurrentRecord().Level;
          GedcomFile.Citation citation = new GedcomFile.Citation();
          // The citation gets a default id first so it has one even when no child line sets it.
-         citation.Id = (string)CreateDefault();
+         citation.Id = (string)RunReadCurrentName();
          while (CanAdvance() && !HasNextItem())
          {
             ReadNextRecord();
@@ -226,7 +226,7 @@ namespace Gedcom.Export
       {
          System.Nullable<byte> level = GetCurrentRecord().Level;
          GedcomFile.MultimediaLink link = new GedcomFile.MultimediaLink();
-         ((GedcomFile.Link)GetMultimediaItem(link)).Href = (string)CreateDefault();
+         ((GedcomFile.Link)GetMultimediaItem(link)).Href = (string)RunReadCurrentName();
          // This loop stops at a top-level line, not at the next item as the task and citation
          // readers do.
          while (CanAdvance() && !GetIsTopLevel())

@@ -49,7 +49,7 @@ namespace Gedcom.Export
             ReadCustomIds(task.BranchStatus, result.CustomIds);
 
             ApplyCreatedDate(task.Submitter, result);
-            AddLinkRecord(GetTaskLinks(record), result, GetTaskLastSavedNotes(result));
+            RunImportChangeRecord(GetTaskLinks(record), result, GetTaskLastSavedNotes(result));
 
             return result;
         }
@@ -66,7 +66,7 @@ namespace Gedcom.Export
             // personIdMap is used below to resolve interest, alias and task person links.
             newPerson.Id = LookupOrUnknown(GetPersonId(record), personIdMap);
             SetBiologySex(GetPersonBiology(newPerson), ParseSex(individual.Sex));
-            SetPersonPrivacy(newPerson, GetPersonLinks(GetFactValue(record)));
+            SetPersonPrivacy(newPerson, RunImportPrivacy(GetFactValue(record)));
 
             var facts = new List<Fact>();
             ImportNames(individual.Names, newPerson.Names);
@@ -83,7 +83,7 @@ namespace Gedcom.Export
             ReadNotesByLink(individual.Attribution, GetPersonNotes(newPerson));
             ReadCustomIds(individual.BranchStatus, newPerson.CustomIds);
             AddLinkEntry(GetCitationValue(record), newPerson);
-            AddLinkRecord(GetMediaValue(record), newPerson, GetPersonLastSavedNotes(newPerson));
+            RunImportChangeRecord(GetMediaValue(record), newPerson, GetPersonLastSavedNotes(newPerson));
 
             ImportLinkIds(individual.Conversation, newPerson.DescendantInterests, personIdMap);
             ImportLinkIds(individual.Bookmark, newPerson.AncestralInterests, personIdMap);
@@ -134,7 +134,7 @@ namespace Gedcom.Export
             SetSourceTitle2(result, GetSourceTitle(record));
             SetSourceAuthor(result, sourceRecord.Author);
             SetSourcePublisher(result, sourceRecord.Publisher);
-            SetSourceActualText(result, GetSourceText(GetNoteText(record)));
+            SetSourceActualText(result, RunReadFlatNote(GetNoteText(record)));
             result.ResponsibleAgency = (string)GetSourceAgency(GetData(record));
 
             // map Note
@@ -159,8 +159,8 @@ namespace Gedcom.Export
                     // Date and place are read from the source event, not from the parsed type, so
                     // every entry produced from one source event gets identical date and place
                     // details.
-                    SetSourceEventDatePeriod(sourceEvent, GetSourceEventPlace(GetSourceEventDate(dataEvent)));
-                    SetSourceEventPlaceDetails(sourceEvent, GetSourceEventDetails(GetSourceEventLocation(dataEvent)));
+                    SetSourceEventDatePeriod(sourceEvent, RunImportCustomDate(GetSourceEventDate(dataEvent)));
+                    SetSourceEventPlaceDetails(sourceEvent, RunImportPlace(GetSourceEventLocation(dataEvent)));
 
                     result.DataEvents.Add(sourceEvent);
                 }
@@ -201,7 +201,7 @@ namespace Gedcom.Export
             ReadCustomIds(sourceRecord.BranchStatus, result.CustomIds);
 
             AddLinkEntry(sourceRecord.Submitter, result);
-            AddLinkRecord(GetNoteLinks(record), result, GetSourceLastSavedNotes(result));
+            RunImportChangeRecord(GetNoteLinks(record), result, GetSourceLastSavedNotes(result));
 
             return result;
         }
@@ -221,7 +221,7 @@ namespace Gedcom.Export
             ReadCustomIds(repositoryRecord.BranchStatus, result.CustomIds);
 
             AddLinkEntry(GetRepoLinks(record), result);
-            AddLinkRecord(GetRepoNotes(record), result, result.LastSavedNotes);
+            RunImportChangeRecord(GetRepoNotes(record), result, result.LastSavedNotes);
 
             return result;
         }

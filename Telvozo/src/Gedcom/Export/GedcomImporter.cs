@@ -291,11 +291,11 @@ namespace Gedcom.Export
 					person.Living.Add(ordinance);
 					break;
 				case IndividualTag.ResearchTask:
-					GedcomFile.TaskRecord task = (GedcomFile.TaskRecord)CreateSource();
+					GedcomFile.TaskRecord task = (GedcomFile.TaskRecord)RunParseAssertion();
 					person.Private.Add(task);
 					break;
 				case IndividualTag.Annotation:
-					GedcomFile.Annotation annotation = (GedcomFile.Annotation)CreateRepository();
+					GedcomFile.Annotation annotation = (GedcomFile.Annotation)RunParseIndividual();
 					person.ThoughtToBe.Add(annotation);
 					break;
 				case IndividualTag.Association:
@@ -326,12 +326,12 @@ namespace Gedcom.Export
 					break;
 				case IndividualTag.ChildFamily:
 					link = new GedcomFile.Link();
-					SetLinkCode(link, CreateDefault());
+					SetLinkCode(link, RunReadCurrentName());
 					person.Bookmark.Add(link);
 					break;
 				case IndividualTag.SpouseFamily:
 					link = new GedcomFile.Link();
-					SetLinkCode(link, CreateDefault());
+					SetLinkCode(link, RunReadCurrentName());
 					person.Conversation.Add(link);
 					break;
 				case IndividualTag.UserReference:
@@ -352,7 +352,7 @@ namespace Gedcom.Export
 					if (IsEmptyEntry(GetCurrentRecord()))
 					{
 						link = new GedcomFile.Link();
-						SetLinkCode(link, CreateDefault());
+						SetLinkCode(link, RunReadCurrentName());
 						person.Attribution.Add(link);
 					}
 					else
