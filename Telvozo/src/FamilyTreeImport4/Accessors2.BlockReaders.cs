@@ -26,7 +26,7 @@ namespace FamilyTreeImport4
                 record.SetIsActive(AreStringsDifferent(ByteOrderReader.ReadUtf8String(data, 0, 1, index, 127), GetText(38602)));
                 record.Text = ByteOrderReader.ReadInt32(data, 1, index, 127);
                 record.SetText(ByteOrderReader.ReadUtf8String(data, 5, 91, index, 127));
-                record.Date = (DateValue)FormatDateParts(data, 97, index, 127);
+                record.Date = (DateValue)RunReadDateRecord(data, 97, index, 127);
                 record.Comments = ByteOrderReader.ReadInt32(data, 103, index, 127);
                 record.Multimedia = ByteOrderReader.ReadInt32(data, 107, index, 127);
                 record.Source = ByteOrderReader.ReadInt32(data, 111, index, 127);
@@ -100,13 +100,13 @@ namespace FamilyTreeImport4
                 record.Type = ByteOrderReader.ReadUtf8String(data, 12, 1, index, 84);
                 record.Description = ByteOrderReader.ReadInt32(data, 13, index, 84);
                 record.SetCopies(ByteOrderReader.ReadInt32(data, 17, index, 84));
-                record.Date = (DateValue)FormatDateParts(data, 21, index, 84);
+                record.Date = (DateValue)RunReadDateRecord(data, 21, index, 84);
                 record.SetDueDay(ByteOrderReader.ReadInt32(data, 27, index, 84));
                 record.SetLateFee(ByteOrderReader.ReadInt32(data, 31, index, 84));
                 record.SetPageCount(ByteOrderReader.ReadInt32(data, 35, index, 84));
                 record.SetWeight(ByteOrderReader.ReadInt32(data, 39, index, 84));
                 record.Citation = ByteOrderReader.ReadInt32(data, 47, index, 84);
-                record.EndDate = (DateValue)FormatDateParts(data, 51, index, 84);
+                record.EndDate = (DateValue)RunReadDateRecord(data, 51, index, 84);
                 record.Private = ByteOrderReader.ReadUtf8String(data, 65, 1, index, 84);
                 documents.Add(record);
                 index++;

@@ -242,19 +242,19 @@ namespace FamilyTreeImport4
 				person.SetMarriageYear(ByteOrderReader.ReadInt32(a, 36, i, 298));
 				person.SetMarriageMonth(ByteOrderReader.ReadInt32(a, 40, i, 298));
 				person.SetMarriageDay(ByteOrderReader.ReadInt32(a, 48, i, 298));
-				person.SetBaptismDate((DateValue)FormatDateParts(a, 60, i, 298));
+				person.SetBaptismDate((DateValue)RunReadDateRecord(a, 60, i, 298));
 				person.SetBurialYear(ByteOrderReader.ReadInt32(a, 66, i, 298));
 				person.SetBurialMonth(ByteOrderReader.ReadInt32(a, 70, i, 298));
 				person.SetBurialDay(ByteOrderReader.ReadInt32(a, 74, i, 298));
 				person.SetResidenceYear(ByteOrderReader.ReadInt32(a, 78, i, 298));
 				person.SetResidenceMonth(ByteOrderReader.ReadInt32(a, 86, i, 298));
-				person.DeathDate = (DateValue)FormatDateParts(a, 98, i, 298);
+				person.DeathDate = (DateValue)RunReadDateRecord(a, 98, i, 298);
 				person.SetEmigrationYear(ByteOrderReader.ReadInt32(a, 104, i, 298));
 				person.SetEmigrationMonth(ByteOrderReader.ReadInt32(a, 108, i, 298));
 				person.SetImmigrationYear(ByteOrderReader.ReadInt32(a, 112, i, 298));
 				person.SetImmigrationMonth(ByteOrderReader.ReadInt32(a, 116, i, 298));
 				person.SetImmigrationDay(ByteOrderReader.ReadInt32(a, 124, i, 298));
-				person.SetMarriageDate((DateValue)FormatDateParts(a, 136, i, 298));
+				person.SetMarriageDate((DateValue)RunReadDateRecord(a, 136, i, 298));
 				person.SetCensusYear(ByteOrderReader.ReadInt32(a, 142, i, 298));
 				person.SetCensusMonth(ByteOrderReader.ReadInt32(a, 146, i, 298));
 				person.SetCensusDay(ByteOrderReader.ReadInt32(a, 150, i, 298));
@@ -263,7 +263,7 @@ namespace FamilyTreeImport4
 				person.SetProbateDate(ReadDateRecord(a, 174, i, 298));
 				person.SetProbateDay(ByteOrderReader.ReadInt32(a, 180, i, 298));
 				person.SetRecordNumber(ByteOrderReader.ReadInt32(a, 184, i, 298));
-				person.SetEvents((DateValue)FormatDateParts(a, 196, i, 298));
+				person.SetEvents((DateValue)RunReadDateRecord(a, 196, i, 298));
 				person.SetGeneration(ByteOrderReader.ReadInt32(a, 202, i, 298));
 				person.SetBirthYear2(ByteOrderReader.ReadInt32(a, 206, i, 298));
 				person.SetDeathYear2(ByteOrderReader.ReadInt32(a, 218, i, 298));
@@ -296,7 +296,7 @@ namespace FamilyTreeImport4
 				family.SetStartDay(ByteOrderReader.ReadInt32(a, 35, i, 110));
 				family.SetEndDay(ByteOrderReader.ReadInt32(a, 43, i, 110));
 				family.SetEndMonth(ByteOrderReader.ReadInt32(a, 55, i, 110));
-				family.SetLocation((DateValue)FormatDateParts(a, 61, i, 110));
+				family.SetLocation((DateValue)RunReadDateRecord(a, 61, i, 110));
 				family.SetChangeCount(ByteOrderReader.ReadInt32(a, 65, i, 110));
 				family.Event = ByteOrderReader.ReadInt32(a, 85, i, 110);
 				family.Note = ByteOrderReader.ReadInt32(a, 89, i, 110);
@@ -370,7 +370,7 @@ namespace FamilyTreeImport4
 		/// Reads the 6-byte packed date of record index at offset within records of the given
 		/// size.
 		/// </summary>
-		internal static object FormatDateParts(byte[] data, int offset, int index, int size)
+		internal static object RunReadDateRecord(byte[] data, int offset, int index, int size)
 		{
 			return ReadDateRecord(data, offset, size, index);
 		}

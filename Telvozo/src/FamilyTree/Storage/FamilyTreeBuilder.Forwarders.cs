@@ -55,11 +55,7 @@ namespace FamilyTree.Storage
             return ((App.Genealogy.FamilyTree2.Repository2)
             a).Field4();
         }
-        /// <summary>
-        /// Forwards to ReadNote. The name does not describe the returned value, so rely on ReadNote
-        /// for what comes back.
-        /// </summary>
-        internal static object GetNodeObject(object a)
+        internal static object RunReadNote(object a)
         {
             return ReadNote(a);
         }
@@ -90,11 +86,7 @@ namespace FamilyTree.Storage
             a).Format = (string)
             b;
         }
-        /// <summary>
-        /// Forwards to BuildAddress, so the result is an address built from the argument, not a
-        /// member of a Fact.
-        /// </summary>
-        internal static object GetFactObject(object a)
+        internal static object RunBuildAddress(object a)
         {
             return BuildAddress(a);
         }
@@ -158,11 +150,7 @@ namespace FamilyTree.Storage
             return ((Telvozo.MyFamilyTree.Name)
             a).Citations;
         }
-        /// <summary>
-        /// Forwards to BuildCitation, so the result is a citation built from the argument, not a
-        /// member of a Name.
-        /// </summary>
-        internal static object GetNameObject(object a)
+        internal static object RunBuildCitation(object a)
         {
             return BuildCitation(a);
         }
@@ -291,10 +279,7 @@ namespace FamilyTree.Storage
             return ((Telvozo.MyFamilyTree.ObjectBase)
             a).Id;
         }
-        /// <summary>
-        /// Forwards to ReadSource rather than reading an Id.
-        /// </summary>
-        internal static object GetObjectIdValue(object a)
+        internal static object RunReadSource(object a)
         {
             return ReadSource(a);
         }
@@ -520,7 +505,7 @@ namespace FamilyTree.Storage
         /// Forwards to ParseDate(a, b). The result is passed on to SetPropertiesDate as a
         /// CustomDate.
         /// </summary>
-        internal static object GetPackagedItemByName(object a, object b)
+        internal static object RunParseDate(object a, object b)
         {
             return ParseDate(a, b);
         }

@@ -25,7 +25,7 @@ namespace FamilyTree.Storage
                 }
                 // The Flags field of the revision holds the address of the serialized source body,
                 // not a bit set.
-                var source = (Telvozo.MyFamilyTree.Source)GetObjectIdValue(Deserialize<FamilyTree2.Source>(revision.Field1()));
+                var source = (Telvozo.MyFamilyTree.Source)RunReadSource(Deserialize<FamilyTree2.Source>(revision.Field1()));
                 ((Telvozo.MyFamilyTree.DataCollection)DataCollection).SourceCollection.Add(source);
                 // TitlesByAddress maps the revision's record address to the new source id, so
                 // later lookups by address resolve to this source. Add throws if the same address

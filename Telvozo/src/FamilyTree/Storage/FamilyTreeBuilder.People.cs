@@ -120,7 +120,7 @@ namespace FamilyTree.Storage
 				{
 					// Only the first attached item is taken as the story note. The loop below
 					// still takes every item as multimedia, the first included.
-					Telvozo.MyFamilyTree.Note pno = (Telvozo.MyFamilyTree.Note)GetNodeObject(pmd[0]);
+					Telvozo.MyFamilyTree.Note pno = (Telvozo.MyFamilyTree.Note)RunReadNote(pmd[0]);
 					SetFlatNoteText(GetStoryImport(pms.Story), GetFlatNoteText(pno));
 					SetFlatNoteFormat(GetStoryImport(GetPersonStory(pms)), LookupString(14472));
 				}
@@ -132,7 +132,7 @@ namespace FamilyTree.Storage
 				}
 
 				// Residence...
-				Telvozo.MyFamilyTree.Address pad = (Telvozo.MyFamilyTree.Address)GetFactObject(pa);
+				Telvozo.MyFamilyTree.Address pad = (Telvozo.MyFamilyTree.Address)RunBuildAddress(pa);
 				// A residence fact is added only when the address holds something, and it is
 				// marked primary.
 				if (!pad.IsEmpty)
@@ -157,7 +157,7 @@ namespace FamilyTree.Storage
 				SetNameNames(GetPersonPrimaryName(pms), TrimString(FormatWithFourArgs(GetInvariantCulture(), LookupString(45112), given, middle, ' ')));
 				pms.PrimaryName.Surname = surname;
 				SetNameSuffix(GetPersonPrimaryName(pms), suffix);
-				AddCitation(GetNameCitations(GetPersonPrimaryName(pms)), GetNameObject(pnc));
+				AddCitation(GetNameCitations(GetPersonPrimaryName(pms)), RunBuildCitation(pnc));
 				// An alias name is added only when the alias text is not blank.
 				if (!IsBlankString(aka))
 				{
@@ -231,7 +231,7 @@ namespace FamilyTree.Storage
 						Tag = Localization3.StringTable.GetString(37440)
 					};
 					SetFactDetails(ast, psm);
-					AddCitation(GetFactCitations(ast), GetNameObject(psc));
+					AddCitation(GetFactCitations(ast), RunBuildCitation(psc));
 					((Collection<Telvozo.MyFamilyTree.Fact>)GetPersonFacts(pms)).Add(ast);
 				}
 

@@ -400,7 +400,7 @@ namespace FamilyTree.Storage
                 FamilyTree2.Date2 date2 = GetFileFlagsB(mediaData) != 2u
                     ? (FamilyTree2.Date2)Deserialize<FamilyTree2.Date2>(new uint?(((FamilyTree2.Media2)mediaData).Field12()))
                     : new FamilyTree2.Date2();
-                SetPropertiesDate(packagedFile.Properties, GetPackagedItemByName(date1, date2));
+                SetPropertiesDate(packagedFile.Properties, RunParseDate(date1, date2));
 
                 SetPackagedFileName(packagedFile, CombineValues(GetPackagedFileName(packagedFile), GetFileNameOnly(originalFileName), DataCollection));
                 ((Telvozo.MyFamilyTree.DataCollection)DataCollection).PackagedFileCollection.Add(packagedFile);
