@@ -54,7 +54,7 @@ namespace MyFamilyTree.Configurations
             internal static Boolean InitFailureBridge() { return true; }
             internal static Boolean FindFailureBridge() { return false; }
             internal static Double ReflectFailureBridge(Double value) { return FillBroadcaster(value); }
-            internal static Double ResetFailureBridge(Double value) { return ModelCodeWatcher.VisitStub(value); }
+            internal static Double ResetFailureBridge(Double value) { return CalendarAstronomy.SolarLongitudeAt(value); }
         }
 
         /// <summary>

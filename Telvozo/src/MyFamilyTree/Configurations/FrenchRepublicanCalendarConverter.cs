@@ -187,19 +187,19 @@ namespace MyFamilyTree.Configurations
             // Paris observatory position used for the equinox calculation: latitude 48°50'11",
             // longitude 2°20'15", elevation 27, and 1/24 (one hour) as a time offset.
             GeoLocation location = new MyFamilyTree.Classes.GeoLocation();
-            ResetSupportedPrinter((GeoLocation)location, (Double)ModelCodeWatcher.CancelStub((Double)48, (Double)50, (Double)11));
-            IncludeSupportedPrinter((GeoLocation)location, (Double)ModelCodeWatcher.CancelStub((Double)2, (Double)20, (Double)15));
+            ResetSupportedPrinter((GeoLocation)location, (Double)CalendarAstronomy.AngleFromDegrees((Double)48, (Double)50, (Double)11));
+            IncludeSupportedPrinter((GeoLocation)location, (Double)CalendarAstronomy.AngleFromDegrees((Double)2, (Double)20, (Double)15));
             QuerySupportedPrinter((GeoLocation)location, (Double)27);
             ConnectSupportedPrinter((GeoLocation)location, (Double)0.041666666666666664);
             utilsParam = location;
         }
 
-        internal static Double CompareSupportedPrinter(Double value, Object location) { return ModelCodeWatcher.AssetStub(value, location); }
-        internal static Double CallSupportedPrinter(Double value, Object location) { return ModelCodeWatcher.CallStub(value, location); }
+        internal static Double CompareSupportedPrinter(Double value, Object location) { return CalendarAstronomy.MidnightAt(value, location); }
+        internal static Double CallSupportedPrinter(Double value, Object location) { return CalendarAstronomy.UniversalFromStandardTime(value, location); }
         internal static Boolean ConcatSupportedPrinter() { return true; }
         internal static Boolean PostSupportedPrinter() { return false; }
         internal static Double CreateSupportedPrinter(Double value) { return FillBroadcaster(value); }
-        internal static Double InterruptSupportedPrinter(Double left, Double right) { return ModelCodeWatcher.EnableStub(left, right); }
+        internal static Double InterruptSupportedPrinter(Double left, Double right) { return CalendarAstronomy.PriorSolarLongitudeEstimate(left, right); }
         internal static Double PublishSupportedPrinter(Double value) { return Math.Floor(value); }
         internal static Boolean AddSupportedPrinter(Object calendar, Date date) { return ((CalendarConverterBase)calendar).PublishGenericCode(date); }
         internal static Double InsertSupportedPrinter(Double value) { return RemoveBroadcaster(value); }

@@ -93,7 +93,7 @@ namespace MyFamilyTree.Serialization
 
     private double FindMonthStart(double setup)
       {
-      double newMoon = ModelCodeWatcher.CollectStub(ModelCodeWatcher.AwakeParam(0, setup));
+      double newMoon = CalendarAstronomy.DayOfMoment(CalendarAstronomy.MoonPhaseBefore(0, setup));
       double start;
       // If the estimate lies within three days after a new moon and is not itself a first day, the
       // crescent may not yet be seen, so the search goes back a month to avoid skipping a month
@@ -107,7 +107,7 @@ namespace MyFamilyTree.Serialization
 
     private bool IsFirstDayOfMonth(double key)
       {
-      double d = ModelCodeWatcher.InitParam(ModelCodeWatcher.CallStub(ModelCodeWatcher.DefineParam(key - 1, observer), observer));
+      double d = CalendarAstronomy.MoonPhaseAngleAt(CalendarAstronomy.UniversalFromStandardTime(CalendarAstronomy.SunsetAt(key - 1, observer), observer));
       // The crescent counts only for values strictly between 0 and 90; otherwise the day is never
       // a first day.
       if (d > 0 && d < 90)
@@ -118,12 +118,12 @@ namespace MyFamilyTree.Serialization
     double GetSettingLag(double v, GeoLocation cont)
       {
       double fd, fd1;
-      fd = ModelCodeWatcher.DefineParam(v, cont);
+      fd = CalendarAstronomy.SunsetAt(v, cont);
       if (double.IsNaN(fd))
         return double.NaN;
       else
         {
-        fd1 = ModelCodeWatcher.SortParam(v, cont);
+        fd1 = CalendarAstronomy.MoonsetAt(v, cont);
         if (double.IsNaN(fd1))
           return 1;
         }
@@ -156,7 +156,7 @@ namespace MyFamilyTree.Serialization
       gregorianParam = new GregorianCalendarConverter();
       // The observer is placed at Mecca, with 21°25'24" and 39°49'24" given as degrees, minutes
       // and seconds.
-      GeoLocation location = new GeoLocation { Latitude = ModelCodeWatcher.CancelStub(21d, 25d, 24d), Longitude = ModelCodeWatcher.CancelStub(39d, 49d, 24d) };
+      GeoLocation location = new GeoLocation { Latitude = CalendarAstronomy.AngleFromDegrees(21d, 25d, 24d), Longitude = CalendarAstronomy.AngleFromDegrees(39d, 49d, 24d) };
       location.SetElevation(298d);
       location.SetTimeZone(0.125);
       observer = location;

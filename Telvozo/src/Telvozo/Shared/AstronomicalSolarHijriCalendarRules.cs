@@ -386,12 +386,12 @@ namespace Telvozo.Shared
 
         internal static double CalcSupportedList(double task, object location)
         {
-            return Telvozo.Watchers.ModelCodeWatcher.SelectStub(task, location);
+            return Telvozo.Watchers.CalendarAstronomy.MiddayAt(task, location);
         }
 
         internal static double OrderSupportedList(double info, object location)
         {
-            return Telvozo.Watchers.ModelCodeWatcher.CallStub(info, location);
+            return Telvozo.Watchers.CalendarAstronomy.UniversalFromStandardTime(info, location);
         }
 
         internal static double CancelSupportedList(double v)
@@ -401,7 +401,7 @@ namespace Telvozo.Shared
 
         internal static double CloneSupportedList(double param, double connection)
         {
-            return Telvozo.Watchers.ModelCodeWatcher.EnableStub(param, connection);
+            return Telvozo.Watchers.CalendarAstronomy.PriorSolarLongitudeEstimate(param, connection);
         }
 
         internal static double EnableSupportedList(double value)
@@ -616,7 +616,7 @@ namespace Telvozo.Shared
             internal bool MoveIdentifier(double value)
             {
                 // A day counts as a candidate year start when the value from UpdateBroadcaster,
-                // passed through VisitStub, is no more than 2.
+                // passed through CalendarAstronomy.SolarLongitudeAt, is no more than 2.
                 return TokenParamWorker.RateFailureBridge(TokenParamWorker.CheckFailureBridge(value)) <= 2;
             }
 
@@ -666,7 +666,7 @@ namespace Telvozo.Shared
 
             internal static double RateFailureBridge(double i)
             {
-                return Telvozo.Watchers.ModelCodeWatcher.VisitStub(i);
+                return Telvozo.Watchers.CalendarAstronomy.SolarLongitudeAt(i);
             }
 
             internal static bool InstantiateFailureBridge(object text)

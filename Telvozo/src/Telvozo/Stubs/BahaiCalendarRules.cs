@@ -229,9 +229,9 @@ namespace Telvozo.Stubs
             m_IdentifierPublisher = aX;
         }        
         #region supports
-        internal static double DeleteSupportedRepository(double res, object location) { return Telvozo.Watchers.ModelCodeWatcher.DefineParam(res, location); }
+        internal static double DeleteSupportedRepository(double res, object location) { return Telvozo.Watchers.CalendarAstronomy.SunsetAt(res, location); }
 
-        internal static double PatchSupportedRepository(double info, object location) { return Watchers.ModelCodeWatcher.CallStub(info, location); }
+        internal static double PatchSupportedRepository(double info, object location) { return Watchers.CalendarAstronomy.UniversalFromStandardTime(info, location); }
 
         internal static bool ChangeSupportedRepository()
         { return true; }
@@ -241,7 +241,7 @@ namespace Telvozo.Stubs
 
         internal static double StopSupportedRepository(double first) { return InterruptParam( first); }
 
-        internal static double ConcatSupportedRepository(double param, double connection) { return Watchers.ModelCodeWatcher.EnableStub(param, connection); }
+        internal static double ConcatSupportedRepository(double param, double connection) { return Watchers.CalendarAstronomy.PriorSolarLongitudeEstimate(param, connection); }
 
         internal static double PostSupportedRepository(double value) { return Math.Floor(value); }
 
@@ -364,7 +364,7 @@ namespace Telvozo.Stubs
 
             internal static double SearchFailureError(double first) { return BahaiCalendarRules.InterruptParam(first); }
 
-            internal static double SetupFailureError(double i) { return Watchers.ModelCodeWatcher.VisitStub(i); }
+            internal static double SetupFailureError(double i) { return Watchers.CalendarAstronomy.SolarLongitudeAt(i); }
             #endregion backend parameters
         }
     }
