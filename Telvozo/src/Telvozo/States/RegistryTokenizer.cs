@@ -614,14 +614,14 @@ AssetDistributedHelper(RevertDistributedRole());
                 return (string)ReflectDistributedHelper(PatchDistributedHelper(), ValidateDistributedHelper(eventTokenizer, tableIndex, up, 6, genderIndex), new object[] { down - 1 });
             }
             // Ancestors beyond the grandparent level use the row 4 template with a generation
-            // word. Example: up 3 passes DestroyList(2).
+            // word. Example: up 3 passes FormatOrdinal(2).
             if (down == 0)
             {
-                return (string)ReflectDistributedHelper(PatchDistributedHelper(), ValidateDistributedHelper(eventTokenizer, tableIndex, 4, down, genderIndex), new object[] { Telvozo.Watchers.PropertyCodeWatcher.DestroyList(up - 1, Gender.Unknown) });
+                return (string)ReflectDistributedHelper(PatchDistributedHelper(), ValidateDistributedHelper(eventTokenizer, tableIndex, 4, down, genderIndex), new object[] { Telvozo.Watchers.OrdinalFormatter.FormatOrdinal(up - 1, Gender.Unknown) });
             }
-            // Both counts are words here. DestroyList gets up minus 1, and ViewList gets down
+            // Both counts are words here. FormatOrdinal gets up minus 1, and FormatOrdinalText gets down
             // unchanged.
-            return (string)ReflectDistributedHelper(PatchDistributedHelper(), ValidateDistributedHelper(eventTokenizer, tableIndex, 4, 6, genderIndex), new object[] { Telvozo.Watchers.PropertyCodeWatcher.DestroyList(up - 1, Gender.Unknown), ResetDistributedHelper(down) });
+            return (string)ReflectDistributedHelper(PatchDistributedHelper(), ValidateDistributedHelper(eventTokenizer, tableIndex, 4, 6, genderIndex), new object[] { Telvozo.Watchers.OrdinalFormatter.FormatOrdinal(up - 1, Gender.Unknown), ResetDistributedHelper(down) });
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -681,14 +681,14 @@ AssetDistributedHelper(RevertDistributedRole());
             // word.
             if (up < 4 && down >= 1)
             {
-                return (string)ReflectDistributedHelper(PatchDistributedHelper(), ValidateDistributedHelper(eventTokenizer, tableIndex, up, 6, genderIndex), new object[] { Telvozo.Watchers.PropertyCodeWatcher.DestroyList(down, Gender.Unknown) });
+                return (string)ReflectDistributedHelper(PatchDistributedHelper(), ValidateDistributedHelper(eventTokenizer, tableIndex, up, 6, genderIndex), new object[] { Telvozo.Watchers.OrdinalFormatter.FormatOrdinal(down, Gender.Unknown) });
             }
             // Up 4 or more with down 0. Example: up 5 passes 3.
             if (down == 0)
             {
                 return (string)ReflectDistributedHelper(PatchDistributedHelper(), ValidateDistributedHelper(eventTokenizer, tableIndex, 4, down, genderIndex), new object[] { up - 2 });
             }
-            return (string)ReflectDistributedHelper(PatchDistributedHelper(), ValidateDistributedHelper(eventTokenizer, tableIndex, 4, 6, genderIndex), new object[] { up - 2, Telvozo.Watchers.PropertyCodeWatcher.DestroyList(down, Gender.Unknown) });
+            return (string)ReflectDistributedHelper(PatchDistributedHelper(), ValidateDistributedHelper(eventTokenizer, tableIndex, 4, 6, genderIndex), new object[] { up - 2, Telvozo.Watchers.OrdinalFormatter.FormatOrdinal(down, Gender.Unknown) });
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -1936,7 +1936,7 @@ AssetDistributedHelper(RevertDistributedRole());
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object ResetDistributedHelper(int value)
         {
-            return Telvozo.Watchers.PropertyCodeWatcher.ViewList(value);
+            return Telvozo.Watchers.OrdinalFormatter.FormatOrdinalText(value);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SortDistributedParams(object a, int variant, int up, int down, int gender, object value)

@@ -6,10 +6,10 @@ namespace Telvozo.Watchers
     using System.Runtime.CompilerServices;
     using System.Runtime.InteropServices;
 
-    internal static class PropertyCodeWatcher
+    internal static class OrdinalFormatter
     {
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static string DestroyList(this int imax, Gender reg = Gender.Unknown)
+        internal static string FormatOrdinal(this int imax, Gender reg = Gender.Unknown)
         {
             var attr = new WordForm { gender = reg };
             // Zero and negative numbers never get a suffix in any language.
@@ -19,14 +19,14 @@ namespace Telvozo.Watchers
                 if (curr == GetString(161712))
                     return imax.ToString(Culture) + GenderSuffix(imax, ref attr);
                 if (curr == GetString(38102))
-                    return imax.ToString(Culture) + SelectList(imax);
+                    return imax.ToString(Culture) + EnglishOrdinalSuffix(imax);
             }
 
             return imax.ToString(Culture);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static string ViewList(this int setup_end)
+        internal static string FormatOrdinalText(this int setup_end)
         {
             var curr = Culture.TwoLetterISOLanguageName;
             // In this language 1 and 2 have dedicated words instead of digits plus the suffix.
@@ -56,7 +56,7 @@ namespace Telvozo.Watchers
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static string SelectList(int assethigh)
+        internal static string EnglishOrdinalSuffix(int assethigh)
         {
             // Endings 11–13 take the default suffix whatever their last digit. For example, 112
             // gives rest 12 and the default, while 21 falls to case 1.
@@ -65,7 +65,7 @@ namespace Telvozo.Watchers
                 return GetString(161772);
 
             // For a negative argument the remainder is negative, so it always reaches the default.
-            // DestroyList only passes positive numbers.
+            // FormatOrdinal only passes positive numbers.
             switch (assethigh % 10)
             {
                 case 1:
