@@ -56,18 +56,18 @@ namespace MyFamilyTree.Classes
 
 			// Each field is folded in turn from a fixed seed, so reordering these calls changes
 			// every stored hash value.
-			int hash = ExporterAnnotationMock.Offset;
+			int hash = FnvHashFolding.Offset;
 			GetIdHashCode(obj, ref hash);
-			ExporterAnnotationMock.PopCollection(ref hash, sourceHash);
-			ExporterAnnotationMock.PopCollection(ref hash, pageHash);
-			ExporterAnnotationMock.PopCollection(ref hash, textHash);
-			ExporterAnnotationMock.PopCollection(ref hash, eventHash);
-			ExporterAnnotationMock.PopCollection(ref hash, customRoleHash);
-			ExporterAnnotationMock.PopCollection(ref hash, m_DateComparer.GetHashCode(obj.Date));
-			ExporterAnnotationMock.PopCollection(ref hash, obj.Quality.GetHashCode());
-			ExporterAnnotationMock.PopCollection(ref hash, obj.RoleInEvent.GetHashCode());
-			ExporterAnnotationMock.PopCollection(ref hash, m_NoteComparer.GetHashCode(obj.Notes.Notes));
-			ExporterAnnotationMock.PopCollection(ref hash, m_MultimediaComparer.GetHashCode(obj.Multimedia));
+			FnvHashFolding.FoldIn(ref hash, sourceHash);
+			FnvHashFolding.FoldIn(ref hash, pageHash);
+			FnvHashFolding.FoldIn(ref hash, textHash);
+			FnvHashFolding.FoldIn(ref hash, eventHash);
+			FnvHashFolding.FoldIn(ref hash, customRoleHash);
+			FnvHashFolding.FoldIn(ref hash, m_DateComparer.GetHashCode(obj.Date));
+			FnvHashFolding.FoldIn(ref hash, obj.Quality.GetHashCode());
+			FnvHashFolding.FoldIn(ref hash, obj.RoleInEvent.GetHashCode());
+			FnvHashFolding.FoldIn(ref hash, m_NoteComparer.GetHashCode(obj.Notes.Notes));
+			FnvHashFolding.FoldIn(ref hash, m_MultimediaComparer.GetHashCode(obj.Multimedia));
 			return hash;
 		}
 		#endregion

@@ -47,12 +47,12 @@ namespace MyFamilyTree.Classes
 			// so field order here must stay fixed for hashes to match.
 			int d = InvokeSupportedRole();
 			GetIdHashCode(def, ref d);
-			Telvozo.Mocks.ExporterAnnotationMock.PopCollection(ref d, a);
-			Telvozo.Mocks.ExporterAnnotationMock.PopCollection(ref d, b);
-			Telvozo.Mocks.ExporterAnnotationMock.PopCollection(ref d, c);
-			Telvozo.Mocks.ExporterAnnotationMock.PopCollection(ref d, _ConfigParam.GetHashCode(def.STRs));
-			Telvozo.Mocks.ExporterAnnotationMock.PopCollection(ref d, m_BaseParam.GetHashCode(def.SNPs));
-			Telvozo.Mocks.ExporterAnnotationMock.PopCollection(ref d, _RefParam.GetHashCode(((NoteCollection)ForgotSupportedRole(def)).Notes));
+			Telvozo.Mocks.FnvHashFolding.FoldIn(ref d, a);
+			Telvozo.Mocks.FnvHashFolding.FoldIn(ref d, b);
+			Telvozo.Mocks.FnvHashFolding.FoldIn(ref d, c);
+			Telvozo.Mocks.FnvHashFolding.FoldIn(ref d, _ConfigParam.GetHashCode(def.STRs));
+			Telvozo.Mocks.FnvHashFolding.FoldIn(ref d, m_BaseParam.GetHashCode(def.SNPs));
+			Telvozo.Mocks.FnvHashFolding.FoldIn(ref d, _RefParam.GetHashCode(((NoteCollection)ForgotSupportedRole(def)).Notes));
 			return d;
 		}
 		
@@ -113,7 +113,7 @@ namespace MyFamilyTree.Classes
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static int InvokeSupportedRole()
 		{
-			return Telvozo.Mocks.ExporterAnnotationMock.Offset;
+			return Telvozo.Mocks.FnvHashFolding.Offset;
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void CountSupportedRole()

@@ -28,13 +28,13 @@ namespace MyFamilyTree.Configurations
             int hashData = string.IsNullOrEmpty(value.Data) ? 0 : value.Data.GetHashCode();
             int hashMoniker = string.IsNullOrEmpty(value.Tag) ? 0 : value.Tag.GetHashCode();
 
-            int hashCode = ExporterAnnotationMock.Offset;
+            int hashCode = FnvHashFolding.Offset;
 
             // Each field is folded into the running hash in turn, so reordering these calls
             // changes every hash code.
-            ExporterAnnotationMock.PopCollection(ref hashCode, hashLevel);
-            ExporterAnnotationMock.PopCollection(ref hashCode, hashData);
-            ExporterAnnotationMock.PopCollection(ref hashCode, hashMoniker);
+            FnvHashFolding.FoldIn(ref hashCode, hashLevel);
+            FnvHashFolding.FoldIn(ref hashCode, hashData);
+            FnvHashFolding.FoldIn(ref hashCode, hashMoniker);
             return hashCode;
         }
     }

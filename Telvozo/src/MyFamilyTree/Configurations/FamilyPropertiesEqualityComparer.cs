@@ -128,18 +128,18 @@ namespace MyFamilyTree.Configurations
             // Folding starts from the same shared seed as the relationship comparer; the order of
             // the folds below fixes the result, so reordering them changes every hash.
             int hash = ManageSupportedServer();
-            Telvozo.Mocks.ExporterAnnotationMock.PopCollection(ref hash, copyrightHash);
-            Telvozo.Mocks.ExporterAnnotationMock.PopCollection(ref hash, titleHash);
-            Telvozo.Mocks.ExporterAnnotationMock.PopCollection(ref hash, descriptionHash);
-            Telvozo.Mocks.ExporterAnnotationMock.PopCollection(ref hash, destinationHash);
-            Telvozo.Mocks.ExporterAnnotationMock.PopCollection(ref hash, homePersonHash);
-            Telvozo.Mocks.ExporterAnnotationMock.PopCollection(ref hash, languageHash);
-            Telvozo.Mocks.ExporterAnnotationMock.PopCollection(ref hash, submitterHash);
-            Telvozo.Mocks.ExporterAnnotationMock.PopCollection(ref hash, SetSupportedServer(init).GetHashCode());
-            Telvozo.Mocks.ExporterAnnotationMock.PopCollection(ref hash, StartSupportedServer(init).GetHashCode());
-            Telvozo.Mocks.ExporterAnnotationMock.PopCollection(ref hash, this.m_ParameterPrototype.GetHashCode(((NoteCollection)NewSupportedServer(init)).Notes));
+            Telvozo.Mocks.FnvHashFolding.FoldIn(ref hash, copyrightHash);
+            Telvozo.Mocks.FnvHashFolding.FoldIn(ref hash, titleHash);
+            Telvozo.Mocks.FnvHashFolding.FoldIn(ref hash, descriptionHash);
+            Telvozo.Mocks.FnvHashFolding.FoldIn(ref hash, destinationHash);
+            Telvozo.Mocks.FnvHashFolding.FoldIn(ref hash, homePersonHash);
+            Telvozo.Mocks.FnvHashFolding.FoldIn(ref hash, languageHash);
+            Telvozo.Mocks.FnvHashFolding.FoldIn(ref hash, submitterHash);
+            Telvozo.Mocks.FnvHashFolding.FoldIn(ref hash, SetSupportedServer(init).GetHashCode());
+            Telvozo.Mocks.FnvHashFolding.FoldIn(ref hash, StartSupportedServer(init).GetHashCode());
+            Telvozo.Mocks.FnvHashFolding.FoldIn(ref hash, this.m_ParameterPrototype.GetHashCode(((NoteCollection)NewSupportedServer(init)).Notes));
             // Without a crest this adds 0 and the crest image is never read.
-            Telvozo.Mocks.ExporterAnnotationMock.PopCollection(ref hash, ResolveSupportedServer(init) ? ((ObjectBaseComparer<PackagedFile>)this.m_ItemPrototype).GetHashCode((PackagedFile)ReadSupportedServer(init)) : 0);
+            Telvozo.Mocks.FnvHashFolding.FoldIn(ref hash, ResolveSupportedServer(init) ? ((ObjectBaseComparer<PackagedFile>)this.m_ItemPrototype).GetHashCode((PackagedFile)ReadSupportedServer(init)) : 0);
             return hash;
         }
 
@@ -240,7 +240,7 @@ namespace MyFamilyTree.Configurations
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static int ManageSupportedServer()
         {
-            return Telvozo.Mocks.ExporterAnnotationMock.Offset;
+            return Telvozo.Mocks.FnvHashFolding.Offset;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -56,10 +56,10 @@ namespace MyFamilyTree.Configurations
             var b = DisableSupportedException();
 
             GetIdHashCode(first, ref b);
-            ExporterAnnotationMock.PopCollection(ref b, a);
-            ExporterAnnotationMock.PopCollection(ref b, ((ObjectBaseComparer<Address>)definitionInvocation).GetHashCode((Address)ConnectSupportedException(first)));
+            FnvHashFolding.FoldIn(ref b, a);
+            FnvHashFolding.FoldIn(ref b, ((ObjectBaseComparer<Address>)definitionInvocation).GetHashCode((Address)ConnectSupportedException(first)));
             // Notes are folded last; moving this call changes the hash of every repository.
-            ExporterAnnotationMock.PopCollection(ref b, _DecoratorInvocation.GetHashCode(((NoteCollection)QuerySupportedException(first)).Notes));
+            FnvHashFolding.FoldIn(ref b, _DecoratorInvocation.GetHashCode(((NoteCollection)QuerySupportedException(first)).Notes));
 
             return b;
         }
@@ -106,7 +106,7 @@ namespace MyFamilyTree.Configurations
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static int DisableSupportedException()
 		{
-			return ExporterAnnotationMock.Offset;
+			return FnvHashFolding.Offset;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]

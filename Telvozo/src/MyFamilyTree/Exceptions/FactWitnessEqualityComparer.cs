@@ -27,7 +27,7 @@ namespace MyFamilyTree.Exceptions
         /// </summary>
         public override int GetHashCode(FactWitness item) {
             // The base id hash is folded in first, before the person and type values.
-            int hashCode = ExporterAnnotationMock.Offset;
+            int hashCode = FnvHashFolding.Offset;
             GetIdHashCode(item, ref hashCode);
 
             int hashPeopleId = item.PersonId.GetHashCode();
@@ -35,8 +35,8 @@ namespace MyFamilyTree.Exceptions
 
             // The fold order here fixes the hash value, so keep it stable wherever these hashes
             // are compared.
-            ExporterAnnotationMock.PopCollection(ref hashCode, hashPeopleId);
-            ExporterAnnotationMock.PopCollection(ref hashCode, hashFactWitnessType);
+            FnvHashFolding.FoldIn(ref hashCode, hashPeopleId);
+            FnvHashFolding.FoldIn(ref hashCode, hashFactWitnessType);
 
             return hashCode;
         }

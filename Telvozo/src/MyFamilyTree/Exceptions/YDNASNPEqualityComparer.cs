@@ -34,9 +34,9 @@ namespace MyFamilyTree.Exceptions
 			// reordering the folds changes every stored hash.
 			int d4 = PatchSupportedHelper();
 			GetIdHashCode(task, ref d4);
-			Telvozo.Mocks.ExporterAnnotationMock.PopCollection(ref d4, d1);
-			Telvozo.Mocks.ExporterAnnotationMock.PopCollection(ref d4, d2);
-			Telvozo.Mocks.ExporterAnnotationMock.PopCollection(ref d4, d3);
+			Telvozo.Mocks.FnvHashFolding.FoldIn(ref d4, d1);
+			Telvozo.Mocks.FnvHashFolding.FoldIn(ref d4, d2);
+			Telvozo.Mocks.FnvHashFolding.FoldIn(ref d4, d3);
 			return d4;
 		}
 		
@@ -88,7 +88,7 @@ namespace MyFamilyTree.Exceptions
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static int PatchSupportedHelper()
 		{
-			return Telvozo.Mocks.ExporterAnnotationMock.Offset;
+			return Telvozo.Mocks.FnvHashFolding.Offset;
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void StopSupportedHelper()

@@ -31,8 +31,8 @@ namespace MyFamilyTree.Factories
             // Fold order is read-only then private; Equals uses the same two fields, keeping equal
             // values on equal hashes.
             int hashCode = SetSupportedStatus();
-            ExporterAnnotationMock.PopCollection(ref hashCode, SelectSupportedStatus(res).GetHashCode());
-            ExporterAnnotationMock.PopCollection(ref hashCode, LogoutSupportedStatus(res).GetHashCode());
+            FnvHashFolding.FoldIn(ref hashCode, SelectSupportedStatus(res).GetHashCode());
+            FnvHashFolding.FoldIn(ref hashCode, LogoutSupportedStatus(res).GetHashCode());
             return hashCode;
         }
 
@@ -74,7 +74,7 @@ namespace MyFamilyTree.Factories
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static int SetSupportedStatus()
         {
-            return ExporterAnnotationMock.Offset;
+            return FnvHashFolding.Offset;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

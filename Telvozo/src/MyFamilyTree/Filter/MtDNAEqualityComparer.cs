@@ -102,14 +102,14 @@ namespace MyFamilyTree.Filter
             // here.
             int hashCode = GetHashSeed();
             GetIdHashCode(reference, ref hashCode);
-            ExporterAnnotationMock.PopCollection(ref hashCode, nameHash);
-            ExporterAnnotationMock.PopCollection(ref hashCode, descriptionHash);
-            ExporterAnnotationMock.PopCollection(ref hashCode, haplogroupHash);
-            ExporterAnnotationMock.PopCollection(ref hashCode, referenceSampleHash);
+            FnvHashFolding.FoldIn(ref hashCode, nameHash);
+            FnvHashFolding.FoldIn(ref hashCode, descriptionHash);
+            FnvHashFolding.FoldIn(ref hashCode, haplogroupHash);
+            FnvHashFolding.FoldIn(ref hashCode, referenceSampleHash);
             // The marker and note hashes come from the same collection comparers Equals uses,
             // which keeps equal tests hashing alike.
-            ExporterAnnotationMock.PopCollection(ref hashCode, _snpComparer.GetHashCode(reference.SNPs));
-            ExporterAnnotationMock.PopCollection(ref hashCode, _noteComparer.GetHashCode(((NoteCollection)GetNotes(reference)).Notes));
+            FnvHashFolding.FoldIn(ref hashCode, _snpComparer.GetHashCode(reference.SNPs));
+            FnvHashFolding.FoldIn(ref hashCode, _noteComparer.GetHashCode(((NoteCollection)GetNotes(reference)).Notes));
             return hashCode;
         }
 
@@ -178,7 +178,7 @@ namespace MyFamilyTree.Filter
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static int GetHashSeed()
         {
-            return ExporterAnnotationMock.Offset;
+            return FnvHashFolding.Offset;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void VerifyEnvironment()

@@ -41,7 +41,7 @@ namespace MyFamilyTree.Filter
             // code. Equals tests the same two values, so equal files always get equal hashes.
             int hashCode = CollectSupportedInterceptor();
             GetIdHashCode(config, ref hashCode);
-            ExporterAnnotationMock.PopCollection(ref hashCode, attributeCode);
+            FnvHashFolding.FoldIn(ref hashCode, attributeCode);
             return hashCode;
         }
 
@@ -71,7 +71,7 @@ namespace MyFamilyTree.Filter
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static int CollectSupportedInterceptor()
         {
-            return ExporterAnnotationMock.Offset;
+            return FnvHashFolding.Offset;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -61,13 +61,13 @@ namespace MyFamilyTree.Identifiers
             var hash = FindSupportedException();
 
             GetIdHashCode(param, ref hash);
-            ExporterAnnotationMock.PopCollection(ref hash, descriptionHash);
-            ExporterAnnotationMock.PopCollection(ref hash, summaryHash);
-            ExporterAnnotationMock.PopCollection(ref hash, notesHash);
-            ExporterAnnotationMock.PopCollection(ref hash, param.StartDate.GetHashCode());
-            ExporterAnnotationMock.PopCollection(ref hash, param.CompletedDate.GetHashCode());
-            ExporterAnnotationMock.PopCollection(ref hash, ViewSupportedException(param).GetHashCode());
-            ExporterAnnotationMock.PopCollection(ref hash, CustomizeSupportedException(param).GetHashCode());
+            FnvHashFolding.FoldIn(ref hash, descriptionHash);
+            FnvHashFolding.FoldIn(ref hash, summaryHash);
+            FnvHashFolding.FoldIn(ref hash, notesHash);
+            FnvHashFolding.FoldIn(ref hash, param.StartDate.GetHashCode());
+            FnvHashFolding.FoldIn(ref hash, param.CompletedDate.GetHashCode());
+            FnvHashFolding.FoldIn(ref hash, ViewSupportedException(param).GetHashCode());
+            FnvHashFolding.FoldIn(ref hash, CustomizeSupportedException(param).GetHashCode());
 
             return hash;
         }
@@ -123,7 +123,7 @@ namespace MyFamilyTree.Identifiers
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static int FindSupportedException()
 		{
-			return ExporterAnnotationMock.Offset;
+			return FnvHashFolding.Offset;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]

@@ -107,7 +107,7 @@ namespace MyFamilyTree.Licensing
             // checks that come first in Equals.
             GetIdHashCode(res, ref hc);
             Telvozo.MyFamilyTree.DateDescriptor dvt = VerifySupportedPublisher(res);
-            Telvozo.Mocks.ExporterAnnotationMock.PopCollection(ref hc, dvt.GetHashCode());
+            Telvozo.Mocks.FnvHashFolding.FoldIn(ref hc, dvt.GetHashCode());
             int hashCode;
             switch (dvt)
             {
@@ -119,67 +119,67 @@ namespace MyFamilyTree.Licensing
                 case Telvozo.MyFamilyTree.DateDescriptor.Calculated:
                 case Telvozo.MyFamilyTree.DateDescriptor.ToOnly:
                 case Telvozo.MyFamilyTree.DateDescriptor.FromOnly:
-                    Telvozo.Mocks.ExporterAnnotationMock.PopCollection(ref hc, CheckSupportedPublisher(res).GetHashCode());
-                    Telvozo.Mocks.ExporterAnnotationMock.PopCollection(ref hc, res.StartDay.GetHashCode());
+                    Telvozo.Mocks.FnvHashFolding.FoldIn(ref hc, CheckSupportedPublisher(res).GetHashCode());
+                    Telvozo.Mocks.FnvHashFolding.FoldIn(ref hc, res.StartDay.GetHashCode());
                     // 0 stands in for the flag when the calendar settings leave it out, keeping
                     // the hash equal for dates that Equals treats as equal.
-                    Telvozo.Mocks.ExporterAnnotationMock.PopCollection(ref hc, RateSupportedPublisher(vals) ? InstantiateSupportedPublisher(res).GetHashCode() : 0);
-                    Telvozo.Mocks.ExporterAnnotationMock.PopCollection(ref hc, ForgotSupportedPublisher(res).GetHashCode());
-                    Telvozo.Mocks.ExporterAnnotationMock.PopCollection(ref hc, CalculateSupportedPublisher(vals) ? InvokeSupportedPublisher(res).GetHashCode() : 0);
-                    Telvozo.Mocks.ExporterAnnotationMock.PopCollection(ref hc, res.StartYear.GetHashCode());
-                    Telvozo.Mocks.ExporterAnnotationMock.PopCollection(ref hc, res.StartTime.GetHashCode());
-                    Telvozo.Mocks.ExporterAnnotationMock.PopCollection(ref hc, CountSupportedPublisher(res).GetHashCode());
-                    Telvozo.Mocks.ExporterAnnotationMock.PopCollection(ref hc, LoginSupportedPublisher(res).GetHashCode());
+                    Telvozo.Mocks.FnvHashFolding.FoldIn(ref hc, RateSupportedPublisher(vals) ? InstantiateSupportedPublisher(res).GetHashCode() : 0);
+                    Telvozo.Mocks.FnvHashFolding.FoldIn(ref hc, ForgotSupportedPublisher(res).GetHashCode());
+                    Telvozo.Mocks.FnvHashFolding.FoldIn(ref hc, CalculateSupportedPublisher(vals) ? InvokeSupportedPublisher(res).GetHashCode() : 0);
+                    Telvozo.Mocks.FnvHashFolding.FoldIn(ref hc, res.StartYear.GetHashCode());
+                    Telvozo.Mocks.FnvHashFolding.FoldIn(ref hc, res.StartTime.GetHashCode());
+                    Telvozo.Mocks.FnvHashFolding.FoldIn(ref hc, CountSupportedPublisher(res).GetHashCode());
+                    Telvozo.Mocks.FnvHashFolding.FoldIn(ref hc, LoginSupportedPublisher(res).GetHashCode());
                     break;
                 case Telvozo.MyFamilyTree.DateDescriptor.Interpreted:
                     // Null or empty interpretation text hashes as 0 rather than calling
                     // GetHashCode on a null string.
                     hashCode = PatchSupportedTag(RegisterSupportedPublisher(res)) ? 0 : RegisterSupportedPublisher(res).GetHashCode();
-                    Telvozo.Mocks.ExporterAnnotationMock.PopCollection(ref hc, CheckSupportedPublisher(res).GetHashCode());
-                    Telvozo.Mocks.ExporterAnnotationMock.PopCollection(ref hc, res.StartDay.GetHashCode());
-                    Telvozo.Mocks.ExporterAnnotationMock.PopCollection(ref hc, RateSupportedPublisher(vals) ? InstantiateSupportedPublisher(res).GetHashCode() : 0);
-                    Telvozo.Mocks.ExporterAnnotationMock.PopCollection(ref hc, ForgotSupportedPublisher(res).GetHashCode());
-                    Telvozo.Mocks.ExporterAnnotationMock.PopCollection(ref hc, CalculateSupportedPublisher(vals) ? InvokeSupportedPublisher(res).GetHashCode() : 0);
-                    Telvozo.Mocks.ExporterAnnotationMock.PopCollection(ref hc, res.StartYear.GetHashCode());
-                    Telvozo.Mocks.ExporterAnnotationMock.PopCollection(ref hc, res.StartTime.GetHashCode());
-                    Telvozo.Mocks.ExporterAnnotationMock.PopCollection(ref hc, CountSupportedPublisher(res).GetHashCode());
-                    Telvozo.Mocks.ExporterAnnotationMock.PopCollection(ref hc, LoginSupportedPublisher(res).GetHashCode());
+                    Telvozo.Mocks.FnvHashFolding.FoldIn(ref hc, CheckSupportedPublisher(res).GetHashCode());
+                    Telvozo.Mocks.FnvHashFolding.FoldIn(ref hc, res.StartDay.GetHashCode());
+                    Telvozo.Mocks.FnvHashFolding.FoldIn(ref hc, RateSupportedPublisher(vals) ? InstantiateSupportedPublisher(res).GetHashCode() : 0);
+                    Telvozo.Mocks.FnvHashFolding.FoldIn(ref hc, ForgotSupportedPublisher(res).GetHashCode());
+                    Telvozo.Mocks.FnvHashFolding.FoldIn(ref hc, CalculateSupportedPublisher(vals) ? InvokeSupportedPublisher(res).GetHashCode() : 0);
+                    Telvozo.Mocks.FnvHashFolding.FoldIn(ref hc, res.StartYear.GetHashCode());
+                    Telvozo.Mocks.FnvHashFolding.FoldIn(ref hc, res.StartTime.GetHashCode());
+                    Telvozo.Mocks.FnvHashFolding.FoldIn(ref hc, CountSupportedPublisher(res).GetHashCode());
+                    Telvozo.Mocks.FnvHashFolding.FoldIn(ref hc, LoginSupportedPublisher(res).GetHashCode());
                     // The text hash is added last, after the start fields, in the same order
                     // Equals checks them.
-                    Telvozo.Mocks.ExporterAnnotationMock.PopCollection(ref hc, hashCode);
+                    Telvozo.Mocks.FnvHashFolding.FoldIn(ref hc, hashCode);
                     break;
                 case Telvozo.MyFamilyTree.DateDescriptor.TextOnly:
                     // Only Text feeds the hash here, since TextOnly equality rests on Text alone;
                     // null or empty Text gives 0.
                     hashCode = PatchSupportedTag(RevertSupportedPublisher(res)) ? 0 : RevertSupportedPublisher(res).GetHashCode();
-                    Telvozo.Mocks.ExporterAnnotationMock.PopCollection(ref hc, hashCode);
+                    Telvozo.Mocks.FnvHashFolding.FoldIn(ref hc, hashCode);
                     break;
                 case Telvozo.MyFamilyTree.DateDescriptor.Span:
                 case Telvozo.MyFamilyTree.DateDescriptor.Range:
-                    Telvozo.Mocks.ExporterAnnotationMock.PopCollection(ref hc, CheckSupportedPublisher(res).GetHashCode());
-                    Telvozo.Mocks.ExporterAnnotationMock.PopCollection(ref hc, res.StartDay.GetHashCode());
-                    Telvozo.Mocks.ExporterAnnotationMock.PopCollection(ref hc, RateSupportedPublisher(vals) ? InstantiateSupportedPublisher(res).GetHashCode() : 0);
-                    Telvozo.Mocks.ExporterAnnotationMock.PopCollection(ref hc, ForgotSupportedPublisher(res).GetHashCode());
-                    Telvozo.Mocks.ExporterAnnotationMock.PopCollection(ref hc, CalculateSupportedPublisher(vals) ? InvokeSupportedPublisher(res).GetHashCode() : 0);
-                    Telvozo.Mocks.ExporterAnnotationMock.PopCollection(ref hc, res.StartYear.GetHashCode());
+                    Telvozo.Mocks.FnvHashFolding.FoldIn(ref hc, CheckSupportedPublisher(res).GetHashCode());
+                    Telvozo.Mocks.FnvHashFolding.FoldIn(ref hc, res.StartDay.GetHashCode());
+                    Telvozo.Mocks.FnvHashFolding.FoldIn(ref hc, RateSupportedPublisher(vals) ? InstantiateSupportedPublisher(res).GetHashCode() : 0);
+                    Telvozo.Mocks.FnvHashFolding.FoldIn(ref hc, ForgotSupportedPublisher(res).GetHashCode());
+                    Telvozo.Mocks.FnvHashFolding.FoldIn(ref hc, CalculateSupportedPublisher(vals) ? InvokeSupportedPublisher(res).GetHashCode() : 0);
+                    Telvozo.Mocks.FnvHashFolding.FoldIn(ref hc, res.StartYear.GetHashCode());
                     // A StartTime with no value hashes as 0; with a value, its own hash is used.
                     var stTest = res.StartTime;
-                    Telvozo.Mocks.ExporterAnnotationMock.PopCollection(ref hc, stTest.HasValue ? stTest.GetValueOrDefault().GetHashCode() : 0);
+                    Telvozo.Mocks.FnvHashFolding.FoldIn(ref hc, stTest.HasValue ? stTest.GetValueOrDefault().GetHashCode() : 0);
                     // StartTime is folded in twice; both folds use the same value, so equal dates
                     // still hash alike.
                     stTest = res.StartTime;
-                    Telvozo.Mocks.ExporterAnnotationMock.PopCollection(ref hc, stTest.HasValue ? stTest.GetValueOrDefault().GetHashCode() : 0);
-                    Telvozo.Mocks.ExporterAnnotationMock.PopCollection(ref hc, AssetSupportedTag(res).GetHashCode());
-                    Telvozo.Mocks.ExporterAnnotationMock.PopCollection(ref hc, res.EndDay.GetHashCode());
-                    Telvozo.Mocks.ExporterAnnotationMock.PopCollection(ref hc, RateSupportedPublisher(vals) ? PrepareSupportedTag(res).GetHashCode() : 0);
-                    Telvozo.Mocks.ExporterAnnotationMock.PopCollection(ref hc, ChangeSupportedTag(res).GetHashCode());
-                    Telvozo.Mocks.ExporterAnnotationMock.PopCollection(ref hc, CalculateSupportedPublisher(vals) ? DefineSupportedTag(res).GetHashCode() : 0);
-                    Telvozo.Mocks.ExporterAnnotationMock.PopCollection(ref hc, res.EndYear.GetHashCode());
+                    Telvozo.Mocks.FnvHashFolding.FoldIn(ref hc, stTest.HasValue ? stTest.GetValueOrDefault().GetHashCode() : 0);
+                    Telvozo.Mocks.FnvHashFolding.FoldIn(ref hc, AssetSupportedTag(res).GetHashCode());
+                    Telvozo.Mocks.FnvHashFolding.FoldIn(ref hc, res.EndDay.GetHashCode());
+                    Telvozo.Mocks.FnvHashFolding.FoldIn(ref hc, RateSupportedPublisher(vals) ? PrepareSupportedTag(res).GetHashCode() : 0);
+                    Telvozo.Mocks.FnvHashFolding.FoldIn(ref hc, ChangeSupportedTag(res).GetHashCode());
+                    Telvozo.Mocks.FnvHashFolding.FoldIn(ref hc, CalculateSupportedPublisher(vals) ? DefineSupportedTag(res).GetHashCode() : 0);
+                    Telvozo.Mocks.FnvHashFolding.FoldIn(ref hc, res.EndYear.GetHashCode());
                     // A missing EndTime hashes as 0, as with StartTime.
                     var enTest = res.EndTime;
-                    Telvozo.Mocks.ExporterAnnotationMock.PopCollection(ref hc, enTest.HasValue ? enTest.GetValueOrDefault().GetHashCode() : 0);
-                    Telvozo.Mocks.ExporterAnnotationMock.PopCollection(ref hc, CountSupportedPublisher(res).GetHashCode());
-                    Telvozo.Mocks.ExporterAnnotationMock.PopCollection(ref hc, LoginSupportedPublisher(res).GetHashCode());
+                    Telvozo.Mocks.FnvHashFolding.FoldIn(ref hc, enTest.HasValue ? enTest.GetValueOrDefault().GetHashCode() : 0);
+                    Telvozo.Mocks.FnvHashFolding.FoldIn(ref hc, CountSupportedPublisher(res).GetHashCode());
+                    Telvozo.Mocks.FnvHashFolding.FoldIn(ref hc, LoginSupportedPublisher(res).GetHashCode());
                     break;
             }
             // Descriptors with no case get only the id and descriptor hash, in line with Equals
@@ -320,7 +320,7 @@ namespace MyFamilyTree.Licensing
         internal static int DeleteSupportedTag()
         {
             // Seed value for the running hash; every descriptor's hash begins from it.
-            return Telvozo.Mocks.ExporterAnnotationMock.Offset;
+            return Telvozo.Mocks.FnvHashFolding.Offset;
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

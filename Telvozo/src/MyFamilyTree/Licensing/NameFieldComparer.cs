@@ -17,7 +17,7 @@ namespace MyFamilyTree.Licensing
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override int GetHashCode(Name setup)
         {
-            // The seed is ExporterAnnotationMock.Offset, the same starting value the author
+            // The seed is FnvHashFolding.Offset, the same starting value the author
             // comparer uses.
             int c = NameFieldComparer.OrderSupportedException();
             // Every string name part maps null and empty alike to 0, so "" and null never change
@@ -32,30 +32,30 @@ namespace MyFamilyTree.Licensing
             int m = NameFieldComparer.CalcSupportedException(NameFieldComparer.CreateSupportedException(setup)) ? 0 : NameFieldComparer.CreateSupportedException(setup).GetHashCode();
             int n = NameFieldComparer.CalcSupportedException(NameFieldComparer.InterruptSupportedException(setup)) ? 0 : NameFieldComparer.InterruptSupportedException(setup).GetHashCode();
             int o = NameFieldComparer.CalcSupportedException(NameFieldComparer.StopSupportedException(setup)) ? 0 : NameFieldComparer.StopSupportedException(setup).GetHashCode();
-            // The id goes in before any field. Each PopCollection then folds one part into c, and
+            // The id goes in before any field. Each FoldIn then folds one part into c, and
             // reordering these calls can change the resulting numbers.
             GetIdHashCode(setup, ref c);
-            Telvozo.Mocks.ExporterAnnotationMock.PopCollection(ref c, b);
-            Telvozo.Mocks.ExporterAnnotationMock.PopCollection(ref c, a);
-            Telvozo.Mocks.ExporterAnnotationMock.PopCollection(ref c, d);
+            Telvozo.Mocks.FnvHashFolding.FoldIn(ref c, b);
+            Telvozo.Mocks.FnvHashFolding.FoldIn(ref c, a);
+            Telvozo.Mocks.FnvHashFolding.FoldIn(ref c, d);
             // Suffix (o) is folded right after Prefix, ahead of Surname. This differs from the
             // order in Equals, which is fine because only the hash depends on fold order.
-            Telvozo.Mocks.ExporterAnnotationMock.PopCollection(ref c, o);
-            Telvozo.Mocks.ExporterAnnotationMock.PopCollection(ref c, e);
-            Telvozo.Mocks.ExporterAnnotationMock.PopCollection(ref c, f);
-            Telvozo.Mocks.ExporterAnnotationMock.PopCollection(ref c, g);
-            Telvozo.Mocks.ExporterAnnotationMock.PopCollection(ref c, i);
-            Telvozo.Mocks.ExporterAnnotationMock.PopCollection(ref c, m);
-            Telvozo.Mocks.ExporterAnnotationMock.PopCollection(ref c, n);
+            Telvozo.Mocks.FnvHashFolding.FoldIn(ref c, o);
+            Telvozo.Mocks.FnvHashFolding.FoldIn(ref c, e);
+            Telvozo.Mocks.FnvHashFolding.FoldIn(ref c, f);
+            Telvozo.Mocks.FnvHashFolding.FoldIn(ref c, g);
+            Telvozo.Mocks.FnvHashFolding.FoldIn(ref c, i);
+            Telvozo.Mocks.FnvHashFolding.FoldIn(ref c, m);
+            Telvozo.Mocks.FnvHashFolding.FoldIn(ref c, n);
             // IsPrimary, NameType and PartOption are value fields hashed directly. They have no
             // null check because they cannot be null.
-            Telvozo.Mocks.ExporterAnnotationMock.PopCollection(ref c, NameFieldComparer.ChangeSupportedException(setup).GetHashCode());
-            Telvozo.Mocks.ExporterAnnotationMock.PopCollection(ref c, DeleteSupportedException(setup).GetHashCode());
-            Telvozo.Mocks.ExporterAnnotationMock.PopCollection(ref c, NameFieldComparer.PublishSupportedException(setup).GetHashCode());
+            Telvozo.Mocks.FnvHashFolding.FoldIn(ref c, NameFieldComparer.ChangeSupportedException(setup).GetHashCode());
+            Telvozo.Mocks.FnvHashFolding.FoldIn(ref c, DeleteSupportedException(setup).GetHashCode());
+            Telvozo.Mocks.FnvHashFolding.FoldIn(ref c, NameFieldComparer.PublishSupportedException(setup).GetHashCode());
             // Notes and Citations use the same collection comparers as Equals, which keeps hashes
             // consistent with equality.
-            Telvozo.Mocks.ExporterAnnotationMock.PopCollection(ref c, m_TemplateInvocation.GetHashCode(((NoteCollection)NameFieldComparer.AddSupportedException(setup)).Notes));
-            Telvozo.Mocks.ExporterAnnotationMock.PopCollection(ref c, m_RecordInvocation.GetHashCode(((CitationCollection)NameFieldComparer.InsertSupportedException(setup)).Citations));
+            Telvozo.Mocks.FnvHashFolding.FoldIn(ref c, m_TemplateInvocation.GetHashCode(((NoteCollection)NameFieldComparer.AddSupportedException(setup)).Notes));
+            Telvozo.Mocks.FnvHashFolding.FoldIn(ref c, m_RecordInvocation.GetHashCode(((CitationCollection)NameFieldComparer.InsertSupportedException(setup)).Citations));
             return c;
         }
 
@@ -211,7 +211,7 @@ namespace MyFamilyTree.Licensing
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static int OrderSupportedException()
         {
-            return Telvozo.Mocks.ExporterAnnotationMock.Offset;
+            return Telvozo.Mocks.FnvHashFolding.Offset;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

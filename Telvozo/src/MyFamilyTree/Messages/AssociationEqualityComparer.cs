@@ -51,14 +51,14 @@ namespace MyFamilyTree.Messages
 
             // The fields are folded in a fixed order. Changing the order changes every stored hash
             // value.
-            int hash = ExporterAnnotationMock.Offset;
+            int hash = FnvHashFolding.Offset;
             GetIdHashCode(association, ref hash);
-            ExporterAnnotationMock.PopCollection(ref hash, typeHash);
-            ExporterAnnotationMock.PopCollection(ref hash, personHash);
+            FnvHashFolding.FoldIn(ref hash, typeHash);
+            FnvHashFolding.FoldIn(ref hash, personHash);
             // The collection comparers must hash the same way they compare, or equal associations
             // could get different hashes.
-            ExporterAnnotationMock.PopCollection(ref hash, _citationComparer.GetHashCode(association.Citations.Citations));
-            ExporterAnnotationMock.PopCollection(ref hash, _noteComparer.GetHashCode(association.Notes.Notes));
+            FnvHashFolding.FoldIn(ref hash, _citationComparer.GetHashCode(association.Citations.Citations));
+            FnvHashFolding.FoldIn(ref hash, _noteComparer.GetHashCode(association.Notes.Notes));
             return hash;
         }
 

@@ -50,20 +50,20 @@ namespace MyFamilyTree.Properties
             // GetHashCode on a null reference.
             b = AuthorEqualityComparer.CalculateSupportedPrototype(AuthorEqualityComparer.CheckSupportedPrototype(key)) ? 0 : AuthorEqualityComparer.CheckSupportedPrototype(key).GetHashCode();
             c = ((ObjectBaseComparer<Address>)this._DispatcherInvocation).GetHashCode((Address)AuthorEqualityComparer.ForgotSupportedPrototype(key));
-            // The seed comes from ExporterAnnotationMock.Offset. Both hash methods start from it,
+            // The seed comes from FnvHashFolding.Offset. Both hash methods start from it,
             // so changing it changes every stored author and name hash.
             d = AuthorEqualityComparer.InvokeSupportedPrototype();
             // The id is folded in first, then each field in a fixed order. Keep this order so
             // equal authors still give the same number.
             GetIdHashCode(key, ref d);
-            Telvozo.Mocks.ExporterAnnotationMock.PopCollection(ref d, a);
-            Telvozo.Mocks.ExporterAnnotationMock.PopCollection(ref d, b);
-            Telvozo.Mocks.ExporterAnnotationMock.PopCollection(ref d, c);
-            Telvozo.Mocks.ExporterAnnotationMock.PopCollection(ref d, AuthorEqualityComparer.RateSupportedPrototype(key).GetHashCode());
+            Telvozo.Mocks.FnvHashFolding.FoldIn(ref d, a);
+            Telvozo.Mocks.FnvHashFolding.FoldIn(ref d, b);
+            Telvozo.Mocks.FnvHashFolding.FoldIn(ref d, c);
+            Telvozo.Mocks.FnvHashFolding.FoldIn(ref d, AuthorEqualityComparer.RateSupportedPrototype(key).GetHashCode());
             // Notes and Multimedia are hashed with the same collection comparers Equals relies on,
             // so authors that compare equal keep equal hashes.
-            Telvozo.Mocks.ExporterAnnotationMock.PopCollection(ref d, this._ExpressionInvocation.GetHashCode(((NoteCollection)AuthorEqualityComparer.InstantiateSupportedPrototype(key)).Notes));
-            Telvozo.Mocks.ExporterAnnotationMock.PopCollection(ref d, ((StringCollectionComparer)this._IteratorInvocation).GetHashCode(key.Multimedia));
+            Telvozo.Mocks.FnvHashFolding.FoldIn(ref d, this._ExpressionInvocation.GetHashCode(((NoteCollection)AuthorEqualityComparer.InstantiateSupportedPrototype(key)).Notes));
+            Telvozo.Mocks.FnvHashFolding.FoldIn(ref d, ((StringCollectionComparer)this._IteratorInvocation).GetHashCode(key.Multimedia));
             return d;
         }
 
@@ -117,7 +117,7 @@ namespace MyFamilyTree.Properties
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static int InvokeSupportedPrototype()
         {
-            return Telvozo.Mocks.ExporterAnnotationMock.Offset;
+            return Telvozo.Mocks.FnvHashFolding.Offset;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

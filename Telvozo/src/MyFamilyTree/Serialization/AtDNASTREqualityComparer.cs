@@ -32,8 +32,8 @@ namespace MyFamilyTree.Serialization
 			// order.
 			int f4 = PublishSupportedHelper();
 			GetIdHashCode(res, ref f4);
-			Telvozo.Mocks.ExporterAnnotationMock.PopCollection(ref f4, f1);
-			Telvozo.Mocks.ExporterAnnotationMock.PopCollection(ref f4, f2);
+			Telvozo.Mocks.FnvHashFolding.FoldIn(ref f4, f1);
+			Telvozo.Mocks.FnvHashFolding.FoldIn(ref f4, f2);
 			return f4;
 		}
 		
@@ -77,7 +77,7 @@ namespace MyFamilyTree.Serialization
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static int PublishSupportedHelper()
 		{
-			return Telvozo.Mocks.ExporterAnnotationMock.Offset;
+			return Telvozo.Mocks.FnvHashFolding.Offset;
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void AddSupportedHelper()

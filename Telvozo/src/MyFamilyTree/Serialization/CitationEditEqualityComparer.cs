@@ -52,16 +52,16 @@ namespace MyFamilyTree.Serialization
 
             // Every field is folded into one running value starting from a fixed seed; changing
             // the field order changes every hash produced.
-            int hash = ExporterAnnotationMock.Offset;
-            ExporterAnnotationMock.PopCollection(ref hash, sourceHash);
-            ExporterAnnotationMock.PopCollection(ref hash, pageHash);
-            ExporterAnnotationMock.PopCollection(ref hash, textHash);
-            ExporterAnnotationMock.PopCollection(ref hash, dateHash);
-            ExporterAnnotationMock.PopCollection(ref hash, reference.Event.GetHashCode());
+            int hash = FnvHashFolding.Offset;
+            FnvHashFolding.FoldIn(ref hash, sourceHash);
+            FnvHashFolding.FoldIn(ref hash, pageHash);
+            FnvHashFolding.FoldIn(ref hash, textHash);
+            FnvHashFolding.FoldIn(ref hash, dateHash);
+            FnvHashFolding.FoldIn(ref hash, reference.Event.GetHashCode());
             // Notes and multimedia are hashed through the same collection comparers Equals uses,
             // so two citations that compare equal also hash equal.
-            ExporterAnnotationMock.PopCollection(ref hash, _ResolverPrototype.GetHashCode(((NoteCollection)reference.Notes).Notes));
-            ExporterAnnotationMock.PopCollection(ref hash, ((StringCollectionComparer)m_ClassPrototype).GetHashCode(reference.Multimedia));
+            FnvHashFolding.FoldIn(ref hash, _ResolverPrototype.GetHashCode(((NoteCollection)reference.Notes).Notes));
+            FnvHashFolding.FoldIn(ref hash, ((StringCollectionComparer)m_ClassPrototype).GetHashCode(reference.Multimedia));
             return hash;
         }
 
@@ -159,12 +159,12 @@ namespace MyFamilyTree.Filter
             int surnameHash = string.IsNullOrEmpty(first.Surname) ? 0 : first.Surname.GetHashCode();
             int surnamePrefixHash = string.IsNullOrEmpty(first.SurnamePrefix) ? 0 : first.SurnamePrefix.GetHashCode();
 
-            int hash = ExporterAnnotationMock.Offset;
-            ExporterAnnotationMock.PopCollection(ref hash, namesHash);
-            ExporterAnnotationMock.PopCollection(ref hash, prefixHash);
-            ExporterAnnotationMock.PopCollection(ref hash, suffixHash);
-            ExporterAnnotationMock.PopCollection(ref hash, surnameHash);
-            ExporterAnnotationMock.PopCollection(ref hash, surnamePrefixHash);
+            int hash = FnvHashFolding.Offset;
+            FnvHashFolding.FoldIn(ref hash, namesHash);
+            FnvHashFolding.FoldIn(ref hash, prefixHash);
+            FnvHashFolding.FoldIn(ref hash, suffixHash);
+            FnvHashFolding.FoldIn(ref hash, surnameHash);
+            FnvHashFolding.FoldIn(ref hash, surnamePrefixHash);
             return hash;
         }
 

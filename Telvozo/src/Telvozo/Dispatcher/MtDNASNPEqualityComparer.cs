@@ -51,7 +51,7 @@ namespace Telvozo.Dispatcher
             // The id hash is mixed in before the Difference hash, the same order Equals uses.
             int hashCode = GetHashSeed();
             GetIdHashCode(reference, ref hashCode);
-            ExporterAnnotationMock.PopCollection(ref hashCode, differenceHash);
+            FnvHashFolding.FoldIn(ref hashCode, differenceHash);
             return hashCode;
         }
 
@@ -84,7 +84,7 @@ namespace Telvozo.Dispatcher
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static int GetHashSeed()
         {
-            return ExporterAnnotationMock.Offset;
+            return FnvHashFolding.Offset;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void VerifyEnvironment()

@@ -40,16 +40,16 @@ namespace Telvozo.Dispatcher
 			int result = InvokeSupportedServer();
 			// The parts are folded in a fixed order; reordering these calls changes the checksum
 			// for the same data.
-			ExporterAnnotationMock.PopCollection(ref result, sourceHash);
-			ExporterAnnotationMock.PopCollection(ref result, personHash);
-			ExporterAnnotationMock.PopCollection(ref result, authorHash);
-			ExporterAnnotationMock.PopCollection(ref result, taskHash);
-			ExporterAnnotationMock.PopCollection(ref result, packagedFileHash);
-			ExporterAnnotationMock.PopCollection(ref result, repositoryHash);
-			ExporterAnnotationMock.PopCollection(ref result, familyIdHash);
+			FnvHashFolding.FoldIn(ref result, sourceHash);
+			FnvHashFolding.FoldIn(ref result, personHash);
+			FnvHashFolding.FoldIn(ref result, authorHash);
+			FnvHashFolding.FoldIn(ref result, taskHash);
+			FnvHashFolding.FoldIn(ref result, packagedFileHash);
+			FnvHashFolding.FoldIn(ref result, repositoryHash);
+			FnvHashFolding.FoldIn(ref result, familyIdHash);
 			// Family properties are hashed by their own comparer rather than by their own
 			// GetHashCode.
-			ExporterAnnotationMock.PopCollection(ref result, RegisterSupportedServer(m_FamilyPropertiesComparer, CountSupportedServer(param)));
+			FnvHashFolding.FoldIn(ref result, RegisterSupportedServer(m_FamilyPropertiesComparer, CountSupportedServer(param)));
 			return result;
 		}
 
@@ -58,7 +58,7 @@ namespace Telvozo.Dispatcher
 		{
 			// An empty collection returns the seed unchanged, so an empty collection of any kind
 			// gives the same value.
-			int num = ExporterAnnotationMock.Offset;
+			int num = FnvHashFolding.Offset;
 			// Item hashes are computed in parallel and then sorted, so the result does not depend
 			// on item order or on thread scheduling. Equal hashes sort next to each other, so
 			// duplicates each still count.
@@ -66,7 +66,7 @@ namespace Telvozo.Dispatcher
 				.Select(item => pol.GetHashCode(item))
 				.OrderBy(hash => hash))
 			{
-				ExporterAnnotationMock.PopCollection(ref num, itemHash);
+				FnvHashFolding.FoldIn(ref num, itemHash);
 			}
 			return num;
 		}
@@ -128,7 +128,7 @@ namespace Telvozo.Dispatcher
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static int InvokeSupportedServer()
 		{
-			return ExporterAnnotationMock.Offset;
+			return FnvHashFolding.Offset;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]

@@ -201,35 +201,35 @@ namespace Telvozo.Listeners
             int agencyHash = AwakeSupportedInfo(PrepareSupportedInfo(task)) ? 0 : PrepareSupportedInfo(task).GetHashCode();
             int religionHash = AwakeSupportedInfo(ChangeSupportedInfo(task)) ? 0 : ChangeSupportedInfo(task).GetHashCode();
 
-            // The seed comes from a shared static Offset. Each PopCollection call folds one value
+            // The seed comes from a shared static Offset. Each FoldIn call folds one value
             // into the running hash, so reordering these calls changes every stored hash value.
             int statefulHashCode = MoveSupportedInfo();
             GetIdHashCode(task, ref statefulHashCode);
-            Telvozo.Mocks.ExporterAnnotationMock.PopCollection(ref statefulHashCode, causeHash);
-            Telvozo.Mocks.ExporterAnnotationMock.PopCollection(ref statefulHashCode, tagHash);
-            Telvozo.Mocks.ExporterAnnotationMock.PopCollection(ref statefulHashCode, customTagHash);
-            Telvozo.Mocks.ExporterAnnotationMock.PopCollection(ref statefulHashCode, agencyHash);
-            Telvozo.Mocks.ExporterAnnotationMock.PopCollection(ref statefulHashCode, religionHash);
-            Telvozo.Mocks.ExporterAnnotationMock.PopCollection(ref statefulHashCode, CreateSupportedInfo(task).GetHashCode());
-            Telvozo.Mocks.ExporterAnnotationMock.PopCollection(ref statefulHashCode, ((ObjectBaseComparer<CustomDate>)accountPredicate).GetHashCode((CustomDate)DefineSupportedInfo(task)));
-            Telvozo.Mocks.ExporterAnnotationMock.PopCollection(ref statefulHashCode, predicatePredicate.GetHashCode(((NoteCollection)DeleteSupportedInfo(task)).Notes));
-            Telvozo.Mocks.ExporterAnnotationMock.PopCollection(ref statefulHashCode, m_ParamPredicate.GetHashCode(((CitationCollection)PatchSupportedInfo(task)).Citations));
-            Telvozo.Mocks.ExporterAnnotationMock.PopCollection(ref statefulHashCode, m_BridgePredicate.GetHashCode(task.Witnesses));
-            Telvozo.Mocks.ExporterAnnotationMock.PopCollection(ref statefulHashCode, ((ObjectBaseComparer<Address>)_ErrorPredicate).GetHashCode((Address)PostSupportedInfo(task)));
-            Telvozo.Mocks.ExporterAnnotationMock.PopCollection(ref statefulHashCode, ListSupportedInfo(prototypePredicate, StopSupportedInfo(task)));
-            Telvozo.Mocks.ExporterAnnotationMock.PopCollection(ref statefulHashCode, ((StringCollectionComparer)_ServicePredicate).GetHashCode(task.Multimedia));
-            Telvozo.Mocks.ExporterAnnotationMock.PopCollection(ref statefulHashCode, DestroySupportedInfo(_InvocationPredicate, CompareSupportedInfo(task)));
+            Telvozo.Mocks.FnvHashFolding.FoldIn(ref statefulHashCode, causeHash);
+            Telvozo.Mocks.FnvHashFolding.FoldIn(ref statefulHashCode, tagHash);
+            Telvozo.Mocks.FnvHashFolding.FoldIn(ref statefulHashCode, customTagHash);
+            Telvozo.Mocks.FnvHashFolding.FoldIn(ref statefulHashCode, agencyHash);
+            Telvozo.Mocks.FnvHashFolding.FoldIn(ref statefulHashCode, religionHash);
+            Telvozo.Mocks.FnvHashFolding.FoldIn(ref statefulHashCode, CreateSupportedInfo(task).GetHashCode());
+            Telvozo.Mocks.FnvHashFolding.FoldIn(ref statefulHashCode, ((ObjectBaseComparer<CustomDate>)accountPredicate).GetHashCode((CustomDate)DefineSupportedInfo(task)));
+            Telvozo.Mocks.FnvHashFolding.FoldIn(ref statefulHashCode, predicatePredicate.GetHashCode(((NoteCollection)DeleteSupportedInfo(task)).Notes));
+            Telvozo.Mocks.FnvHashFolding.FoldIn(ref statefulHashCode, m_ParamPredicate.GetHashCode(((CitationCollection)PatchSupportedInfo(task)).Citations));
+            Telvozo.Mocks.FnvHashFolding.FoldIn(ref statefulHashCode, m_BridgePredicate.GetHashCode(task.Witnesses));
+            Telvozo.Mocks.FnvHashFolding.FoldIn(ref statefulHashCode, ((ObjectBaseComparer<Address>)_ErrorPredicate).GetHashCode((Address)PostSupportedInfo(task)));
+            Telvozo.Mocks.FnvHashFolding.FoldIn(ref statefulHashCode, ListSupportedInfo(prototypePredicate, StopSupportedInfo(task)));
+            Telvozo.Mocks.FnvHashFolding.FoldIn(ref statefulHashCode, ((StringCollectionComparer)_ServicePredicate).GetHashCode(task.Multimedia));
+            Telvozo.Mocks.FnvHashFolding.FoldIn(ref statefulHashCode, DestroySupportedInfo(_InvocationPredicate, CompareSupportedInfo(task)));
 
             // Only the type-specific data for the known kinds is mixed in. Attributes and other
             // types add nothing beyond the shared fields.
             switch (InvokeSupportedStatus(task))
             {
                 case FactType.Individual:
-                    Telvozo.Mocks.ExporterAnnotationMock.PopCollection(ref statefulHashCode, ((ObjectBaseComparer<AgeAtEvent>)processPredicate).GetHashCode((AgeAtEvent)RestartSupportedInfo(task)));
+                    Telvozo.Mocks.FnvHashFolding.FoldIn(ref statefulHashCode, ((ObjectBaseComparer<AgeAtEvent>)processPredicate).GetHashCode((AgeAtEvent)RestartSupportedInfo(task)));
                     break;
 
                 case FactType.Family:
-                    Telvozo.Mocks.ExporterAnnotationMock.PopCollection(ref statefulHashCode, _SchemaPredicate.GetHashCode(task.Ages));
+                    Telvozo.Mocks.FnvHashFolding.FoldIn(ref statefulHashCode, _SchemaPredicate.GetHashCode(task.Ages));
                     break;
 
                 case FactType.LDS:
@@ -243,7 +243,7 @@ namespace Telvozo.Listeners
                             break;
                         }
 
-                        Telvozo.Mocks.ExporterAnnotationMock.PopCollection(ref statefulHashCode, InterruptSupportedInfo(ldsFact).GetHashCode());
+                        Telvozo.Mocks.FnvHashFolding.FoldIn(ref statefulHashCode, InterruptSupportedInfo(ldsFact).GetHashCode());
 
                         // Unlike Equals, these flags are tested independently. A fact that reports
                         // several ordinance kinds mixes in each matching status. This still keeps
@@ -254,7 +254,7 @@ namespace Telvozo.Listeners
                             var ldsChildSealingFact = task as LDSChildSealingFact;
                             if (ldsChildSealingFact != null)
                             {
-                                Telvozo.Mocks.ExporterAnnotationMock.PopCollection(ref statefulHashCode, AddSupportedInfo(ldsChildSealingFact).GetHashCode());
+                                Telvozo.Mocks.FnvHashFolding.FoldIn(ref statefulHashCode, AddSupportedInfo(ldsChildSealingFact).GetHashCode());
                             }
                         }
 
@@ -263,7 +263,7 @@ namespace Telvozo.Listeners
                             var ldsBaptismFact = task as LDSBaptismFact;
                             if (ldsBaptismFact != null)
                             {
-                                Telvozo.Mocks.ExporterAnnotationMock.PopCollection(ref statefulHashCode, CalcSupportedInfo(ldsBaptismFact).GetHashCode());
+                                Telvozo.Mocks.FnvHashFolding.FoldIn(ref statefulHashCode, CalcSupportedInfo(ldsBaptismFact).GetHashCode());
                             }
                         }
 
@@ -272,7 +272,7 @@ namespace Telvozo.Listeners
                             var ldsEndowmentFact = task as LDSEndowmentFact;
                             if (ldsEndowmentFact != null)
                             {
-                                Telvozo.Mocks.ExporterAnnotationMock.PopCollection(ref statefulHashCode, CancelSupportedInfo(ldsEndowmentFact).GetHashCode());
+                                Telvozo.Mocks.FnvHashFolding.FoldIn(ref statefulHashCode, CancelSupportedInfo(ldsEndowmentFact).GetHashCode());
                             }
                         }
 
@@ -281,7 +281,7 @@ namespace Telvozo.Listeners
                             var ldsSpouseSealingFact = task as LDSSpouseSealingFact;
                             if (ldsSpouseSealingFact != null)
                             {
-                                Telvozo.Mocks.ExporterAnnotationMock.PopCollection(ref statefulHashCode, EnableSupportedInfo(ldsSpouseSealingFact).GetHashCode());
+                                Telvozo.Mocks.FnvHashFolding.FoldIn(ref statefulHashCode, EnableSupportedInfo(ldsSpouseSealingFact).GetHashCode());
                             }
                         }
 
@@ -492,7 +492,7 @@ namespace Telvozo.Listeners
         {
             // Every hash starts from this same static value, so hashes are only comparable while
             // Offset stays fixed.
-            return Telvozo.Mocks.ExporterAnnotationMock.Offset;
+            return Telvozo.Mocks.FnvHashFolding.Offset;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -93,35 +93,35 @@ namespace Telvozo.Listeners
 				value = SetSupportedPrototype(v).GetHashCode();
 			}
 			ancestralFileHash = value;
-			// The hash starts from the shared ExporterAnnotationMock.Offset. Each PopCollection
+			// The hash starts from the shared FnvHashFolding.Offset. Each FoldIn
 			// call then mixes one more value into it by ref.
 			hash = NewSupportedPrototype();
 			GetIdHashCode(v, ref hash);
-			ExporterAnnotationMock.PopCollection(ref hash, StartSupportedPrototype(v).GetHashCode());
-			ExporterAnnotationMock.PopCollection(ref hash, SelectSupportedPrototype(v).GetHashCode());
-			ExporterAnnotationMock.PopCollection(ref hash, PrintSupportedPrototype(v).GetHashCode());
-			ExporterAnnotationMock.PopCollection(ref hash, filterInvocation.GetHashCode(v.SpouseRelationships));
-			ExporterAnnotationMock.PopCollection(ref hash, m_ItemInvocation.GetHashCode(v.ParentRelationships));
-			ExporterAnnotationMock.PopCollection(ref hash, parameterInvocation.GetHashCode(v.ChildRelationships));
+			FnvHashFolding.FoldIn(ref hash, StartSupportedPrototype(v).GetHashCode());
+			FnvHashFolding.FoldIn(ref hash, SelectSupportedPrototype(v).GetHashCode());
+			FnvHashFolding.FoldIn(ref hash, PrintSupportedPrototype(v).GetHashCode());
+			FnvHashFolding.FoldIn(ref hash, filterInvocation.GetHashCode(v.SpouseRelationships));
+			FnvHashFolding.FoldIn(ref hash, m_ItemInvocation.GetHashCode(v.ParentRelationships));
+			FnvHashFolding.FoldIn(ref hash, parameterInvocation.GetHashCode(v.ChildRelationships));
 			// The string lists are hashed with the StringCollectionComparer built in the
 			// constructor. Equals compares the same lists through SystemConnection.InterruptList.
-			ExporterAnnotationMock.PopCollection(ref hash, ((StringCollectionComparer)algoInvocation).GetHashCode(v.Multimedia));
-			ExporterAnnotationMock.PopCollection(ref hash, ((StringCollectionComparer)algoInvocation).GetHashCode(v.Authors));
-			ExporterAnnotationMock.PopCollection(ref hash, ((StringCollectionComparer)algoInvocation).GetHashCode(v.AncestralInterests));
-			ExporterAnnotationMock.PopCollection(ref hash, ((StringCollectionComparer)algoInvocation).GetHashCode(v.DescendantInterests));
-			ExporterAnnotationMock.PopCollection(ref hash, _ConnectionInvocation.GetHashCode(((NameCollection)FlushSupportedPrototype(v)).Names));
-			ExporterAnnotationMock.PopCollection(ref hash, _ProxyInvocation.GetHashCode(((CitationCollection)SortSupportedPrototype(v)).Citations));
-			ExporterAnnotationMock.PopCollection(ref hash, m_AdapterInvocation.GetHashCode(v.AllIndividualFacts));
-			ExporterAnnotationMock.PopCollection(ref hash, strategyInvocation.GetHashCode(((NoteCollection)VisitSupportedPrototype(v)).Notes));
+			FnvHashFolding.FoldIn(ref hash, ((StringCollectionComparer)algoInvocation).GetHashCode(v.Multimedia));
+			FnvHashFolding.FoldIn(ref hash, ((StringCollectionComparer)algoInvocation).GetHashCode(v.Authors));
+			FnvHashFolding.FoldIn(ref hash, ((StringCollectionComparer)algoInvocation).GetHashCode(v.AncestralInterests));
+			FnvHashFolding.FoldIn(ref hash, ((StringCollectionComparer)algoInvocation).GetHashCode(v.DescendantInterests));
+			FnvHashFolding.FoldIn(ref hash, _ConnectionInvocation.GetHashCode(((NameCollection)FlushSupportedPrototype(v)).Names));
+			FnvHashFolding.FoldIn(ref hash, _ProxyInvocation.GetHashCode(((CitationCollection)SortSupportedPrototype(v)).Citations));
+			FnvHashFolding.FoldIn(ref hash, m_AdapterInvocation.GetHashCode(v.AllIndividualFacts));
+			FnvHashFolding.FoldIn(ref hash, strategyInvocation.GetHashCode(((NoteCollection)VisitSupportedPrototype(v)).Notes));
 			// Story, privacy, biology and address use the same comparer instances here as in
 			// Equals, so equal values give equal hash parts.
-			ExporterAnnotationMock.PopCollection(ref hash, ReadSupportedPrototype(_IssuerInvocation, RunSupportedPrototype(v)));
-			ExporterAnnotationMock.PopCollection(ref hash, MapSupportedPrototype(m_GetterInvocation, GetSupportedPrototype(v)));
-			ExporterAnnotationMock.PopCollection(ref hash, ManageSupportedPrototype(m_AuthenticationInvocation, SetupSupportedPrototype(v)));
-			ExporterAnnotationMock.PopCollection(ref hash, ((ObjectBaseComparer<Address>)_FactoryInvocation).GetHashCode((Address)PushSupportedPrototype(v)));
-			ExporterAnnotationMock.PopCollection(ref hash, _ImporterInvocation.GetHashCode(v.Associations));
-			ExporterAnnotationMock.PopCollection(ref hash, recordFileHash);
-			ExporterAnnotationMock.PopCollection(ref hash, ancestralFileHash);
+			FnvHashFolding.FoldIn(ref hash, ReadSupportedPrototype(_IssuerInvocation, RunSupportedPrototype(v)));
+			FnvHashFolding.FoldIn(ref hash, MapSupportedPrototype(m_GetterInvocation, GetSupportedPrototype(v)));
+			FnvHashFolding.FoldIn(ref hash, ManageSupportedPrototype(m_AuthenticationInvocation, SetupSupportedPrototype(v)));
+			FnvHashFolding.FoldIn(ref hash, ((ObjectBaseComparer<Address>)_FactoryInvocation).GetHashCode((Address)PushSupportedPrototype(v)));
+			FnvHashFolding.FoldIn(ref hash, _ImporterInvocation.GetHashCode(v.Associations));
+			FnvHashFolding.FoldIn(ref hash, recordFileHash);
+			FnvHashFolding.FoldIn(ref hash, ancestralFileHash);
 			return hash;
 		}
 		/// <summary>
@@ -282,7 +282,7 @@ namespace Telvozo.Listeners
 		{
 			// This is the seed for every hash that GetHashCode produces. Changing it changes all
 			// stored or compared hash values.
-			return ExporterAnnotationMock.Offset;
+			return FnvHashFolding.Offset;
 		}
 		private Object m_GetterInvocation;
 		internal static Int32 ReadSupportedPrototype(Object comparer, Object value)

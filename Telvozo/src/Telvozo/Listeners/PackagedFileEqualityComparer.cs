@@ -115,25 +115,25 @@ namespace Telvozo.Listeners
             // hash differently.
             int hashCode = MapSupportedInterceptor();
             GetIdHashCode(last, ref hashCode);
-            ExporterAnnotationMock.PopCollection(ref hashCode, fileNameCode);
-            ExporterAnnotationMock.PopCollection(ref hashCode, pathCode);
-            ExporterAnnotationMock.PopCollection(ref hashCode, descriptionCode);
-            ExporterAnnotationMock.PopCollection(ref hashCode, placeCode);
-            ExporterAnnotationMock.PopCollection(ref hashCode, titleCode);
+            FnvHashFolding.FoldIn(ref hashCode, fileNameCode);
+            FnvHashFolding.FoldIn(ref hashCode, pathCode);
+            FnvHashFolding.FoldIn(ref hashCode, descriptionCode);
+            FnvHashFolding.FoldIn(ref hashCode, placeCode);
+            FnvHashFolding.FoldIn(ref hashCode, titleCode);
 
             SourceMediaType mediaType = StartSupportedInterceptor(SelectSupportedInterceptor(last));
-            ExporterAnnotationMock.PopCollection(ref hashCode, mediaType.GetHashCode());
+            FnvHashFolding.FoldIn(ref hashCode, mediaType.GetHashCode());
 
             double? rating = ((PackagedFileProperties) SelectSupportedInterceptor(last)).Rating;
             // A nullable double hashes as 0 when it has no value.
-            ExporterAnnotationMock.PopCollection(ref hashCode, rating.GetHashCode());
+            FnvHashFolding.FoldIn(ref hashCode, rating.GetHashCode());
 
-            ExporterAnnotationMock.PopCollection(ref hashCode, ((PackagedFileProperties) SelectSupportedInterceptor(last)).DateTaken.GetHashCode());
+            FnvHashFolding.FoldIn(ref hashCode, ((PackagedFileProperties) SelectSupportedInterceptor(last)).DateTaken.GetHashCode());
             // The privacy, note and citation hashes come from the same comparers that Equals uses,
             // which keeps the two methods consistent.
-            ExporterAnnotationMock.PopCollection(ref hashCode, ManageSupportedInterceptor(m_PrinterPrototype, SetupSupportedInterceptor(last)));
-            ExporterAnnotationMock.PopCollection(ref hashCode, _HelperPrototype.GetHashCode(((NoteCollection) RunSupportedInterceptor(last)).Notes));
-            ExporterAnnotationMock.PopCollection(ref hashCode, attributePrototype.GetHashCode(((CitationCollection) PushSupportedInterceptor(last)).Citations));
+            FnvHashFolding.FoldIn(ref hashCode, ManageSupportedInterceptor(m_PrinterPrototype, SetupSupportedInterceptor(last)));
+            FnvHashFolding.FoldIn(ref hashCode, _HelperPrototype.GetHashCode(((NoteCollection) RunSupportedInterceptor(last)).Notes));
+            FnvHashFolding.FoldIn(ref hashCode, attributePrototype.GetHashCode(((CitationCollection) PushSupportedInterceptor(last)).Citations));
             return hashCode;
         }
 
@@ -246,7 +246,7 @@ namespace Telvozo.Listeners
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static int MapSupportedInterceptor()
         {
-            return ExporterAnnotationMock.Offset;
+            return FnvHashFolding.Offset;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -53,9 +53,9 @@ namespace Telvozo.Listeners
             // reordering the folds changes all stored hash values.
             int hashCode = ConnectSupportedStatus();
             GetIdHashCode(param, ref hashCode);
-            ExporterAnnotationMock.PopCollection(ref hashCode, srcObjectId);
-            ExporterAnnotationMock.PopCollection(ref hashCode, ResetSupportedStatus(param).GetHashCode());
-            ExporterAnnotationMock.PopCollection(ref hashCode, ((ObjectBaseComparer<CustomDate>)fieldPredicate).GetHashCode((CustomDate)ReflectSupportedStatus(param)));
+            FnvHashFolding.FoldIn(ref hashCode, srcObjectId);
+            FnvHashFolding.FoldIn(ref hashCode, ResetSupportedStatus(param).GetHashCode());
+            FnvHashFolding.FoldIn(ref hashCode, ((ObjectBaseComparer<CustomDate>)fieldPredicate).GetHashCode((CustomDate)ReflectSupportedStatus(param)));
             return hashCode;
         }
 
@@ -112,7 +112,7 @@ namespace Telvozo.Listeners
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static int ConnectSupportedStatus()
         {
-            return ExporterAnnotationMock.Offset;
+            return FnvHashFolding.Offset;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

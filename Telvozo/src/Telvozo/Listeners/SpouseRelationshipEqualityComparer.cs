@@ -133,19 +133,19 @@ namespace Telvozo.Listeners
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override int GetHashCode(SpouseRelationship res)
         {
-            // The running hash starts from the shared seed Mocks.ExporterAnnotationMock.Offset.
+            // The running hash starts from the shared seed Mocks.FnvHashFolding.Offset.
             int num = ListSupportedServer();
             GetIdHashCode(res, ref num);
-            Mocks.ExporterAnnotationMock.PopCollection(ref num, ((StringCollectionComparer)this.m_WriterPrototype).GetHashCode(res.Multimedia));
-            Mocks.ExporterAnnotationMock.PopCollection(ref num, ((StringCollectionComparer)this.m_WriterPrototype).GetHashCode(res.Authors));
-            Mocks.ExporterAnnotationMock.PopCollection(ref num, this._AccountPrototype.GetHashCode(((CitationCollection)CancelSupportedServer(res)).Citations));
-            Mocks.ExporterAnnotationMock.PopCollection(ref num, this.m_ProcessPrototype.GetHashCode(res.AllNonHiddenFacts));
-            Mocks.ExporterAnnotationMock.PopCollection(ref num, DestroySupportedServer(this.m_StructPrototype, CloneSupportedServer(res)));
-            Mocks.ExporterAnnotationMock.PopCollection(ref num, this._TokenizerPrototype.GetHashCode(((NoteCollection)RestartSupportedServer(res)).Notes));
-            Mocks.ExporterAnnotationMock.PopCollection(ref num, this._TokenizerPrototype.GetHashCode(((NoteCollection)AwakeSupportedServer(res)).Notes));
+            Mocks.FnvHashFolding.FoldIn(ref num, ((StringCollectionComparer)this.m_WriterPrototype).GetHashCode(res.Multimedia));
+            Mocks.FnvHashFolding.FoldIn(ref num, ((StringCollectionComparer)this.m_WriterPrototype).GetHashCode(res.Authors));
+            Mocks.FnvHashFolding.FoldIn(ref num, this._AccountPrototype.GetHashCode(((CitationCollection)CancelSupportedServer(res)).Citations));
+            Mocks.FnvHashFolding.FoldIn(ref num, this.m_ProcessPrototype.GetHashCode(res.AllNonHiddenFacts));
+            Mocks.FnvHashFolding.FoldIn(ref num, DestroySupportedServer(this.m_StructPrototype, CloneSupportedServer(res)));
+            Mocks.FnvHashFolding.FoldIn(ref num, this._TokenizerPrototype.GetHashCode(((NoteCollection)RestartSupportedServer(res)).Notes));
+            Mocks.FnvHashFolding.FoldIn(ref num, this._TokenizerPrototype.GetHashCode(((NoteCollection)AwakeSupportedServer(res)).Notes));
             // A missing child count adds 0.
-            Mocks.ExporterAnnotationMock.PopCollection(ref num, ((res.NumberOfChildren != null) ? res.NumberOfChildren.GetHashCode() : 0));
-            Mocks.ExporterAnnotationMock.PopCollection(ref num, MoveSupportedServer(res).GetHashCode());
+            Mocks.FnvHashFolding.FoldIn(ref num, ((res.NumberOfChildren != null) ? res.NumberOfChildren.GetHashCode() : 0));
+            Mocks.FnvHashFolding.FoldIn(ref num, MoveSupportedServer(res).GetHashCode());
             return num;
         }
 
@@ -246,7 +246,7 @@ namespace Telvozo.Listeners
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static int ListSupportedServer()
         {
-            return Mocks.ExporterAnnotationMock.Offset;
+            return Mocks.FnvHashFolding.Offset;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -57,14 +57,14 @@ namespace Telvozo.Maps
             int nameHash = string.IsNullOrEmpty(obj.Name) ? 0 : obj.Name.GetHashCode();
             int descriptionHash = string.IsNullOrEmpty(obj.Description) ? 0 : obj.Description.GetHashCode();
 
-            int hash = ExporterAnnotationMock.Offset;
+            int hash = FnvHashFolding.Offset;
 
             GetIdHashCode(obj, ref hash);
-            ExporterAnnotationMock.PopCollection(ref hash, nameHash);
-            ExporterAnnotationMock.PopCollection(ref hash, descriptionHash);
-            ExporterAnnotationMock.PopCollection(ref hash, strComparer.GetHashCode(obj.STRs));
-            ExporterAnnotationMock.PopCollection(ref hash, snpComparer.GetHashCode(obj.SNPs));
-            ExporterAnnotationMock.PopCollection(ref hash, noteComparer.GetHashCode(obj.Notes.Notes));
+            FnvHashFolding.FoldIn(ref hash, nameHash);
+            FnvHashFolding.FoldIn(ref hash, descriptionHash);
+            FnvHashFolding.FoldIn(ref hash, strComparer.GetHashCode(obj.STRs));
+            FnvHashFolding.FoldIn(ref hash, snpComparer.GetHashCode(obj.SNPs));
+            FnvHashFolding.FoldIn(ref hash, noteComparer.GetHashCode(obj.Notes.Notes));
 
             return hash;
         }

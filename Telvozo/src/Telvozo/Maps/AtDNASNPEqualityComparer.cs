@@ -82,10 +82,10 @@ namespace Telvozo.Maps
             // same order Equals checks them.
             int hashCode = GetHashSeed();
             GetIdHashCode(def, ref hashCode);
-            ExporterAnnotationMock.PopCollection(ref hashCode, rsidHash);
-            ExporterAnnotationMock.PopCollection(ref hashCode, chromosomeHash);
-            ExporterAnnotationMock.PopCollection(ref hashCode, genotypeHash);
-            ExporterAnnotationMock.PopCollection(ref hashCode, positionHash);
+            FnvHashFolding.FoldIn(ref hashCode, rsidHash);
+            FnvHashFolding.FoldIn(ref hashCode, chromosomeHash);
+            FnvHashFolding.FoldIn(ref hashCode, genotypeHash);
+            FnvHashFolding.FoldIn(ref hashCode, positionHash);
             return hashCode;
         }
 
@@ -139,7 +139,7 @@ namespace Telvozo.Maps
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static int GetHashSeed()
         {
-            return ExporterAnnotationMock.Offset;
+            return FnvHashFolding.Offset;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void VerifyEnvironment()

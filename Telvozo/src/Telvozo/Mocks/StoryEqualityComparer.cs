@@ -34,14 +34,14 @@ namespace Telvozo.Mocks
             int annotationHashCode = string.IsNullOrEmpty(task.AnnotationsHash) ? 0 : task.AnnotationsHash.GetHashCode();
             // Folds import text, story hash and annotation hash, then the story and annotation
             // save times, in that fixed order.
-            int hashCode = ExporterAnnotationMock.Offset;
-            ExporterAnnotationMock.PopCollection(ref hashCode, nameHashCode);
-            ExporterAnnotationMock.PopCollection(ref hashCode, storyHashCode);
-            ExporterAnnotationMock.PopCollection(ref hashCode, annotationHashCode);
+            int hashCode = FnvHashFolding.Offset;
+            FnvHashFolding.FoldIn(ref hashCode, nameHashCode);
+            FnvHashFolding.FoldIn(ref hashCode, storyHashCode);
+            FnvHashFolding.FoldIn(ref hashCode, annotationHashCode);
             // Save times go into the hash too, so the same content saved at a different moment
             // hashes and compares as a different story.
-            ExporterAnnotationMock.PopCollection(ref hashCode, task.StoryFileLastSaved.GetHashCode());
-            ExporterAnnotationMock.PopCollection(ref hashCode, task.AnnotationFileLastSaved.GetHashCode());
+            FnvHashFolding.FoldIn(ref hashCode, task.StoryFileLastSaved.GetHashCode());
+            FnvHashFolding.FoldIn(ref hashCode, task.AnnotationFileLastSaved.GetHashCode());
 
             return hashCode;
         }

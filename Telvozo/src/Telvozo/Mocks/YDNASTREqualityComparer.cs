@@ -37,8 +37,8 @@ namespace Telvozo.Mocks
 			// hashing scheme.
 			int u7903s5f1 = RestartSupportedHelper();
 			GetIdHashCode(setup, ref u7903s5f1);
-			ExporterAnnotationMock.PopCollection(ref u7903s5f1, d1);
-			ExporterAnnotationMock.PopCollection(ref u7903s5f1, d2);
+			FnvHashFolding.FoldIn(ref u7903s5f1, d1);
+			FnvHashFolding.FoldIn(ref u7903s5f1, d2);
 			return u7903s5f1;
 		}
 		
@@ -85,7 +85,7 @@ namespace Telvozo.Mocks
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static int RestartSupportedHelper()
 		{
-			return ExporterAnnotationMock.Offset;
+			return FnvHashFolding.Offset;
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void AwakeSupportedHelper()

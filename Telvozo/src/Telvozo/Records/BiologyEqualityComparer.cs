@@ -77,16 +77,16 @@ namespace Telvozo.Records
             int hashCode = CheckSupportedStatus();
             // Enum values hash by their underlying number, so no null check is needed for these
             // five traits.
-            ExporterAnnotationMock.PopCollection(ref hashCode, MapSupportedStatus(last).GetHashCode());
-            ExporterAnnotationMock.PopCollection(ref hashCode, ManageSupportedStatus(last).GetHashCode());
-            ExporterAnnotationMock.PopCollection(ref hashCode, RemoveSupportedStatus(last).GetHashCode());
-            ExporterAnnotationMock.PopCollection(ref hashCode, VerifySupportedStatus(last).GetHashCode());
-            ExporterAnnotationMock.PopCollection(ref hashCode, LoginSupportedStatus(last).GetHashCode());
-            ExporterAnnotationMock.PopCollection(ref hashCode, m_CodePredicate.GetHashCode(last.YDNA));
-            ExporterAnnotationMock.PopCollection(ref hashCode, _AnnotationPredicate.GetHashCode(last.AtDNA));
-            ExporterAnnotationMock.PopCollection(ref hashCode, m_StubPredicate.GetHashCode(last.MtDNA));
+            FnvHashFolding.FoldIn(ref hashCode, MapSupportedStatus(last).GetHashCode());
+            FnvHashFolding.FoldIn(ref hashCode, ManageSupportedStatus(last).GetHashCode());
+            FnvHashFolding.FoldIn(ref hashCode, RemoveSupportedStatus(last).GetHashCode());
+            FnvHashFolding.FoldIn(ref hashCode, VerifySupportedStatus(last).GetHashCode());
+            FnvHashFolding.FoldIn(ref hashCode, LoginSupportedStatus(last).GetHashCode());
+            FnvHashFolding.FoldIn(ref hashCode, m_CodePredicate.GetHashCode(last.YDNA));
+            FnvHashFolding.FoldIn(ref hashCode, _AnnotationPredicate.GetHashCode(last.AtDNA));
+            FnvHashFolding.FoldIn(ref hashCode, m_StubPredicate.GetHashCode(last.MtDNA));
             // A null Notes holder throws here as it would in Equals.
-            ExporterAnnotationMock.PopCollection(ref hashCode, publisherPredicate.GetHashCode(((NoteCollection)WriteSupportedStatus(last)).Notes));
+            FnvHashFolding.FoldIn(ref hashCode, publisherPredicate.GetHashCode(((NoteCollection)WriteSupportedStatus(last)).Notes));
             return hashCode;
         }
 
@@ -170,7 +170,7 @@ namespace Telvozo.Records
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static int CheckSupportedStatus()
         {
-            return ExporterAnnotationMock.Offset;
+            return FnvHashFolding.Offset;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -49,9 +49,9 @@ namespace Telvozo.Records
         {
             // The hash uses exactly the fields that Equals uses, so equal relationships always get
             // equal hashes.
-            int hash = ExporterAnnotationMock.Offset;
+            int hash = FnvHashFolding.Offset;
             GetIdHashCode(relationship, ref hash);
-            ExporterAnnotationMock.PopCollection(ref hash, relationship.ParentChildModifier.GetHashCode());
+            FnvHashFolding.FoldIn(ref hash, relationship.ParentChildModifier.GetHashCode());
             return hash;
         }
     }

@@ -71,14 +71,14 @@ namespace Telvozo.Records
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override int GetHashCode(Telvozo.MyFamilyTree.Family family)
         {
-            int hash = ExporterAnnotationMock.Offset;
+            int hash = FnvHashFolding.Offset;
             GetIdHashCode(family, ref hash);
             // A missing spouse relationship hashes to 0 instead of calling the spouse comparer
             // with null.
-            ExporterAnnotationMock.PopCollection(ref hash, family.SpouseRelationship == null ? 0 : m_SpouseComparer.GetHashCode(family.SpouseRelationship));
+            FnvHashFolding.FoldIn(ref hash, family.SpouseRelationship == null ? 0 : m_SpouseComparer.GetHashCode(family.SpouseRelationship));
             // The child lists go to the collection comparer as they are, with no null check here.
-            ExporterAnnotationMock.PopCollection(ref hash, m_ChildComparer.GetHashCode(family.NaturalChildrenRels));
-            ExporterAnnotationMock.PopCollection(ref hash, m_ChildComparer.GetHashCode(family.NonBiologicalChildrenRels));
+            FnvHashFolding.FoldIn(ref hash, m_ChildComparer.GetHashCode(family.NaturalChildrenRels));
+            FnvHashFolding.FoldIn(ref hash, m_ChildComparer.GetHashCode(family.NonBiologicalChildrenRels));
             return hash;
         }
     }

@@ -52,14 +52,14 @@ namespace Telvozo.States
         {
             // The hash order differs from the order of the checks in Equals. That does no harm,
             // because only the set of fields must match Equals.
-            int hash = ExporterAnnotationMock.Offset;
+            int hash = FnvHashFolding.Offset;
             GetIdHashCode(age, ref hash);
             // Every field that Equals compares is hashed here, so equal ages always hash alike.
-            ExporterAnnotationMock.PopCollection(ref hash, age.Prefix.GetHashCode());
-            ExporterAnnotationMock.PopCollection(ref hash, age.Days.GetHashCode());
-            ExporterAnnotationMock.PopCollection(ref hash, age.Months.GetHashCode());
-            ExporterAnnotationMock.PopCollection(ref hash, age.Years.GetHashCode());
-            ExporterAnnotationMock.PopCollection(ref hash, age.Type.GetHashCode());
+            FnvHashFolding.FoldIn(ref hash, age.Prefix.GetHashCode());
+            FnvHashFolding.FoldIn(ref hash, age.Days.GetHashCode());
+            FnvHashFolding.FoldIn(ref hash, age.Months.GetHashCode());
+            FnvHashFolding.FoldIn(ref hash, age.Years.GetHashCode());
+            FnvHashFolding.FoldIn(ref hash, age.Type.GetHashCode());
             return hash;
         }
 

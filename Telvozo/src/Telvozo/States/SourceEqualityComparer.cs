@@ -140,22 +140,22 @@ namespace Telvozo.States
             int textHash = ResolveSupportedException(SelectSupportedException(first)) ? 0 : SelectSupportedException(first).GetHashCode();
             int titleHash = ResolveSupportedException(LogoutSupportedException(first)) ? 0 : LogoutSupportedException(first).GetHashCode();
 
-            // Each field is folded into this seed in a fixed order. Reordering the PopCollection
+            // Each field is folded into this seed in a fixed order. Reordering the FoldIn
             // calls changes every hash that was computed before.
             int hash = NewSupportedException();
             GetIdHashCode(first, ref hash);
-            ExporterAnnotationMock.PopCollection(ref hash, abbreviationHash);
-            ExporterAnnotationMock.PopCollection(ref hash, authorHash);
-            ExporterAnnotationMock.PopCollection(ref hash, publisherHash);
-            ExporterAnnotationMock.PopCollection(ref hash, textHash);
-            ExporterAnnotationMock.PopCollection(ref hash, titleHash);
-            ExporterAnnotationMock.PopCollection(ref hash, _ClientInvocation.GetHashCode(((NoteCollection)SetSupportedException(first)).Notes));
-            ExporterAnnotationMock.PopCollection(ref hash, _ClientInvocation.GetHashCode(((NoteCollection)StartSupportedException(first)).Notes));
+            FnvHashFolding.FoldIn(ref hash, abbreviationHash);
+            FnvHashFolding.FoldIn(ref hash, authorHash);
+            FnvHashFolding.FoldIn(ref hash, publisherHash);
+            FnvHashFolding.FoldIn(ref hash, textHash);
+            FnvHashFolding.FoldIn(ref hash, titleHash);
+            FnvHashFolding.FoldIn(ref hash, _ClientInvocation.GetHashCode(((NoteCollection)SetSupportedException(first)).Notes));
+            FnvHashFolding.FoldIn(ref hash, _ClientInvocation.GetHashCode(((NoteCollection)StartSupportedException(first)).Notes));
             // The cast only holds because the constructor stores a StringCollectionComparer in
             // this field. Assigning a different type there makes this line throw.
-            ExporterAnnotationMock.PopCollection(ref hash, ((StringCollectionComparer)policyInvocation).GetHashCode(first.Multimedia));
-            ExporterAnnotationMock.PopCollection(ref hash, _EventInvocation.GetHashCode(first.Repositories));
-            ExporterAnnotationMock.PopCollection(ref hash, _RegistryInvocation.GetHashCode(first.DataEvents));
+            FnvHashFolding.FoldIn(ref hash, ((StringCollectionComparer)policyInvocation).GetHashCode(first.Multimedia));
+            FnvHashFolding.FoldIn(ref hash, _EventInvocation.GetHashCode(first.Repositories));
+            FnvHashFolding.FoldIn(ref hash, _RegistryInvocation.GetHashCode(first.DataEvents));
             return hash;
         }
         
@@ -258,7 +258,7 @@ namespace Telvozo.States
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static int NewSupportedException()
         {
-            return ExporterAnnotationMock.Offset;
+            return FnvHashFolding.Offset;
         }
     }
 }

@@ -63,18 +63,18 @@ namespace Telvozo.States
             // produced.
             int hash = PopSupportedPrototype();
             GetIdHashCode(key, ref hash);
-            ExporterAnnotationMock.PopCollection(ref hash, contactNameHash);
-            ExporterAnnotationMock.PopCollection(ref hash, line1Hash);
-            ExporterAnnotationMock.PopCollection(ref hash, line2Hash);
-            ExporterAnnotationMock.PopCollection(ref hash, line3Hash);
-            ExporterAnnotationMock.PopCollection(ref hash, cityHash);
-            ExporterAnnotationMock.PopCollection(ref hash, countryHash);
-            ExporterAnnotationMock.PopCollection(ref hash, emailHash);
-            ExporterAnnotationMock.PopCollection(ref hash, faxHash);
-            ExporterAnnotationMock.PopCollection(ref hash, phoneHash);
-            ExporterAnnotationMock.PopCollection(ref hash, postalCodeHash);
-            ExporterAnnotationMock.PopCollection(ref hash, stateHash);
-            ExporterAnnotationMock.PopCollection(ref hash, wwwHash);
+            FnvHashFolding.FoldIn(ref hash, contactNameHash);
+            FnvHashFolding.FoldIn(ref hash, line1Hash);
+            FnvHashFolding.FoldIn(ref hash, line2Hash);
+            FnvHashFolding.FoldIn(ref hash, line3Hash);
+            FnvHashFolding.FoldIn(ref hash, cityHash);
+            FnvHashFolding.FoldIn(ref hash, countryHash);
+            FnvHashFolding.FoldIn(ref hash, emailHash);
+            FnvHashFolding.FoldIn(ref hash, faxHash);
+            FnvHashFolding.FoldIn(ref hash, phoneHash);
+            FnvHashFolding.FoldIn(ref hash, postalCodeHash);
+            FnvHashFolding.FoldIn(ref hash, stateHash);
+            FnvHashFolding.FoldIn(ref hash, wwwHash);
             return hash;
         }
 
@@ -176,7 +176,7 @@ namespace Telvozo.States
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static int PopSupportedPrototype()
         {
-            return ExporterAnnotationMock.Offset;
+            return FnvHashFolding.Offset;
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

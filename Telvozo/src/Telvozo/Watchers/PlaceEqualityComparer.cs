@@ -48,12 +48,12 @@ namespace Telvozo.Watchers
             int num2 = SetupSupportedStatus(VisitSupportedStatus(value)) ? 0 : VisitSupportedStatus(value).GetHashCode();
             int num3 = SetupSupportedStatus(GetSupportedStatus(value)) ? 0 : GetSupportedStatus(value).GetHashCode();
             int hashCode = ComputeSupportedStatus();
-            ExporterAnnotationMock.PopCollection(ref hashCode, num);
-            ExporterAnnotationMock.PopCollection(ref hashCode, num2);
-            ExporterAnnotationMock.PopCollection(ref hashCode, num3);
+            FnvHashFolding.FoldIn(ref hashCode, num);
+            FnvHashFolding.FoldIn(ref hashCode, num2);
+            FnvHashFolding.FoldIn(ref hashCode, num3);
             // Notes use the collection comparer's own hash so it agrees with the note comparison
             // in Equals.
-            ExporterAnnotationMock.PopCollection(ref hashCode, m_InitializerPredicate.GetHashCode(((NoteCollection)SearchSupportedStatus(value)).Notes));
+            FnvHashFolding.FoldIn(ref hashCode, m_InitializerPredicate.GetHashCode(((NoteCollection)SearchSupportedStatus(value)).Notes));
             return hashCode;
         }
 
@@ -119,7 +119,7 @@ namespace Telvozo.Watchers
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static int ComputeSupportedStatus()
         {
-            return ExporterAnnotationMock.Offset;
+            return FnvHashFolding.Offset;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
