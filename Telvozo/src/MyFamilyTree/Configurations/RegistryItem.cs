@@ -224,7 +224,7 @@ namespace MyFamilyTree.Configurations
       // ToList materializes the query before removal, so the collection is not changed while it is
       // being enumerated.
       IEnumerable<string> missing = this.RecentFiles.Where(path => !File.Exists(path));
-      Telvozo.Mocks.FieldConnection.RemoveList<string>(this.RecentFiles, missing.ToList());
+      Telvozo.Mocks.CollectionHelpers.RemoveItems<string>(this.RecentFiles, missing.ToList());
     }
 
     /// <summary>

@@ -497,7 +497,7 @@ namespace MyFamilyTree.Exceptions
             // The ages were already filtered to HasValue, so Average sees no nulls. An empty list
             // gives an average of 0 instead of a null result.
             _livingAgeCount = new NameCountSeries { Average = ages.Any() ? ages.Average() : 0d };
-            FieldConnection.FillList<NameCount>(_livingAgeCount, counts);
+            CollectionHelpers.AddItems<NameCount>(_livingAgeCount, counts);
         }
 
         /// <summary>
@@ -534,7 +534,7 @@ namespace MyFamilyTree.Exceptions
 
             // An empty list gives 0 rather than an average.
             _deceasedMaleAgeCount = new NameCountSeries { Average = ages.Any() ? ages.Average() : 0d };
-            FieldConnection.FillList<NameCount>(_deceasedMaleAgeCount, counts);
+            CollectionHelpers.AddItems<NameCount>(_deceasedMaleAgeCount, counts);
         }
 
         /// <summary>
@@ -569,7 +569,7 @@ namespace MyFamilyTree.Exceptions
 
             // An empty list gives 0 rather than an average.
             _deceasedFemaleAgeCount = new NameCountSeries { Average = ages.Any() ? ages.Average() : 0d };
-            FieldConnection.FillList<NameCount>(_deceasedFemaleAgeCount, counts);
+            CollectionHelpers.AddItems<NameCount>(_deceasedFemaleAgeCount, counts);
         }
     }
 }

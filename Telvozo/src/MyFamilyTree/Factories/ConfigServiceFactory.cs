@@ -336,7 +336,7 @@ namespace MyFamilyTree.Factories
                ? 0.0
                : countLookup.Average()
             };            
-            FieldConnection.FillList<NameCount>(_StubProxy, dataCounted);
+            CollectionHelpers.AddItems<NameCount>(_StubProxy, dataCounted);
         }
 
         static void MoveReader()
@@ -364,7 +364,7 @@ namespace MyFamilyTree.Factories
                     ? 0.0
                     : fatherAges.Average()
             }; 
-            FieldConnection.FillList<NameCount>(paramProxy, dataCounted);
+            CollectionHelpers.AddItems<NameCount>(paramProxy, dataCounted);
         }
 
         static void PrepareReader()
@@ -388,7 +388,7 @@ namespace MyFamilyTree.Factories
                     ? 0.0
                     : motherAges.Average()
             }; 
-            FieldConnection.FillList<NameCount>(m_BridgeProxy, dataCounted);                       
+            CollectionHelpers.AddItems<NameCount>(m_BridgeProxy, dataCounted);                       
         }
 
         /// <summary>

@@ -357,9 +357,9 @@ namespace MyFamilyTree.Identifiers
             // Notes and citations are copied from the packaged file into the new
             // AccountBroadcaster, so ReadRules can print them through the same paths used for
             // other records.
-            FieldConnection.FillList<Note>(((NoteCollection)SetupDistributedRecord(template)).Notes,
+            CollectionHelpers.AddItems<Note>(((NoteCollection)SetupDistributedRecord(template)).Notes,
                                            ((NoteCollection)SetupDistributedRecord(config)).Notes);
-            FieldConnection.FillList<Citation>(((CitationCollection)LoginDistributedProcess(template)).Citations,
+            CollectionHelpers.AddItems<Citation>(((CitationCollection)LoginDistributedProcess(template)).Citations,
                                                ((CitationCollection)DeleteDistributedDescriptor(config)).Citations);
 
             compR = (string)EnableDistributedRecord(ReflectDistributedRecord(config));

@@ -155,8 +155,8 @@ namespace MyFamilyTree.Identifiers
                     // Both directions are collected, left-to-right first.
                     if (left != null && right != null) {
                         par.Relationship = left.GetSpouseRelationship(right);
-                        FieldConnection.FillList(par.GetConsumer().Notes, left.GetSpouseRelationship(right)?.LinkNotes.Notes);
-                        FieldConnection.FillList(par.VerifyConsumer().Notes, right.GetSpouseRelationship(left)?.LinkNotes.Notes);
+                        CollectionHelpers.AddItems(par.GetConsumer().Notes, left.GetSpouseRelationship(right)?.LinkNotes.Notes);
+                        CollectionHelpers.AddItems(par.VerifyConsumer().Notes, right.GetSpouseRelationship(left)?.LinkNotes.Notes);
                     }
                     this[key] = par;
                 }

@@ -386,8 +386,8 @@ namespace MyFamilyTree.Identifiers
 			{
 				SpouseRelationship r = new SpouseRelationship((Person) spouse, modifier);
 				((Person) person).Relationships.Add(r);
-				FieldConnection.FillList<Fact>(r.Facts, factArray);
-				FieldConnection.FillList<Fact>(r.LDSFacts, ldsFacts);
+				CollectionHelpers.AddItems<Fact>(r.Facts, factArray);
+				CollectionHelpers.AddItems<Fact>(r.LDSFacts, ldsFacts);
 			}
 		}
 

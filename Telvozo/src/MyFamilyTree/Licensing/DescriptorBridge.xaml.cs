@@ -65,7 +65,7 @@ namespace MyFamilyTree.Licensing
         internal static void CopyNotes(object existing, object updated)
         {
             EnableSupportedInstance(existing, true);
-            Telvozo.Mocks.FieldConnection.FlushList<Telvozo.MyFamilyTree.Note>(((Telvozo.MyFamilyTree.NoteCollection)existing).Notes, ((Telvozo.MyFamilyTree.NoteCollection)updated).Notes);
+            Telvozo.Mocks.CollectionHelpers.ReplaceContents<Telvozo.MyFamilyTree.Note>(((Telvozo.MyFamilyTree.NoteCollection)existing).Notes, ((Telvozo.MyFamilyTree.NoteCollection)updated).Notes);
             EnableSupportedInstance(existing, false);
         }
 
@@ -76,7 +76,7 @@ namespace MyFamilyTree.Licensing
         private static void ReadProxy(object ident, object col)
         {
             EnableSupportedInstance(ident, true);
-            Telvozo.Mocks.FieldConnection.FlushList<string>(((Telvozo.MyFamilyTree.ObjectWithMultimediaItemBase)ident).Multimedia, ((Telvozo.MyFamilyTree.ObjectWithMultimediaItemBase)col).Multimedia);
+            Telvozo.Mocks.CollectionHelpers.ReplaceContents<string>(((Telvozo.MyFamilyTree.ObjectWithMultimediaItemBase)ident).Multimedia, ((Telvozo.MyFamilyTree.ObjectWithMultimediaItemBase)col).Multimedia);
             EnableSupportedInstance(ident, false);
         }
 

@@ -53,7 +53,7 @@ namespace MyFamilyTree.Messages
         public void InterruptTokenizer(string param, IEnumerable<string> token)
         {
             _Target = param;
-            Telvozo.Mocks.FieldConnection.FlushList<string>(candidates, token);
+            Telvozo.Mocks.CollectionHelpers.ReplaceContents<string>(candidates, token);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

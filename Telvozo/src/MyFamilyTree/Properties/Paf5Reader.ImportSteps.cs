@@ -272,7 +272,7 @@ namespace MyFamilyTree.Properties
                     }
                     ordinance.FactDate = ValidateItem(attribute.Date);
                     ordinance.Privacy.IsPrivate = attribute.CountManager() == MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(51194);
-                    FieldConnection.FillList<Telvozo.MyFamilyTree.Citation>(ordinance.Citations.Citations, StartItem(attribute.Citation));
+                    CollectionHelpers.AddItems<Telvozo.MyFamilyTree.Citation>(ordinance.Citations.Citations, StartItem(attribute.Citation));
                     ordinance.Details = attribute.Description;
                     if (InvokeItem(attribute.Date, attribute.Place, attribute.Citation))
                     {
@@ -303,7 +303,7 @@ namespace MyFamilyTree.Properties
                     fact.FactDate = ValidateItem(attribute.Date);
                     fact.PlaceDetails.Description = attribute.Place;
                     fact.Privacy.IsPrivate = attribute.CountManager() == MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(51194);
-                    FieldConnection.FillList<Telvozo.MyFamilyTree.Citation>(fact.Citations.Citations, StartItem(attribute.Citation));
+                    CollectionHelpers.AddItems<Telvozo.MyFamilyTree.Citation>(fact.Citations.Citations, StartItem(attribute.Citation));
                     fact.Details = attribute.Description;
                     // A fact is recorded only when InvokeItem accepts its date, place and citation
                     // together; otherwise it is built and then thrown away. A duplicate fact id

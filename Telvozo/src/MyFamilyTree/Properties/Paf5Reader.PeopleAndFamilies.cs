@@ -147,10 +147,10 @@ namespace MyFamilyTree.Properties
                 }
                 indiv.Birth.FactDate = ValidateItem(item.BirthDate);
                 indiv.Birth.PlaceDetails.Description = item.BirthPlace;
-                FieldConnection.FillList(indiv.Birth.Citations.Citations, StartItem(item.DisableRef()));
+                CollectionHelpers.AddItems(indiv.Birth.Citations.Citations, StartItem(item.DisableRef()));
                 indiv.Death.FactDate = ValidateItem(item.DeathDate);
                 indiv.Death.PlaceDetails.Description = item.DeathPlace;
-                FieldConnection.FillList(indiv.Death.Citations.Citations, StartItem(item.RestartFacade()));
+                CollectionHelpers.AddItems(indiv.Death.Citations.Citations, StartItem(item.RestartFacade()));
                 indiv.Death.Cause = CreateItem(factory.paramsFactory, 9);
                 // A death date, place or citation marks the person as not living, and so does any
                 // data in the second event group, which is also written as a separate fact below.
@@ -170,7 +170,7 @@ namespace MyFamilyTree.Properties
                     };
                     fact.FactDate = ValidateItem(item.RevertRef());
                     fact.PlaceDetails.Description = item.SetFacade();
-                    FieldConnection.FillList(fact.Citations.Citations, StartItem(item.RunFacade()));
+                    CollectionHelpers.AddItems(fact.Citations.Citations, StartItem(item.RunFacade()));
                     indiv.Facts.Add(fact);
                 }
                 if (InvokeItem(item.NewFacade(), item.DefineFacade(), item.ExcludeFacade()))
@@ -183,7 +183,7 @@ namespace MyFamilyTree.Properties
                     };
                     fact.FactDate = ValidateItem(item.NewFacade());
                     fact.PlaceDetails.Description = item.DefineFacade();
-                    FieldConnection.FillList(fact.Citations.Citations, StartItem(item.ExcludeFacade()));
+                    CollectionHelpers.AddItems(fact.Citations.Citations, StartItem(item.ExcludeFacade()));
                     indiv.Facts.Add(fact);
                 }
                 if (InvokeItem(item.InterruptFacade(), item.UpdateFacade(), item.InsertFacade()))
@@ -199,7 +199,7 @@ namespace MyFamilyTree.Properties
                     // The date-status is taken from the record's status code. Blank is passed as
                     // the fallback value.
                     fact.EndowmentDateStatus = (LDSEndowmentDateStatus)ResetItem(item.InterruptFacade().FillRef(), LDSEndowmentDateStatus.Blank);
-                    FieldConnection.FillList(fact.Citations.Citations, StartItem(item.InsertFacade()));
+                    CollectionHelpers.AddItems(fact.Citations.Citations, StartItem(item.InsertFacade()));
                     indiv.LDSFacts.Add(fact);
                 }
                 if (InvokeItem(item.ManageFacade(), item.VerifyFacade(), item.RemoveFacade()))
@@ -217,20 +217,20 @@ namespace MyFamilyTree.Properties
                     // status is forced to InfantBaptism.
                     fact.PlaceDetails.Description = item.CollectFacade() ? string.Empty : item.VerifyFacade();
                     fact.BaptismDateStatus = item.CollectFacade() ? (LDSBaptismDateStatus)ResetItem(item.ManageFacade().FillRef(), LDSBaptismDateStatus.Blank) : LDSBaptismDateStatus.Infant;
-                    FieldConnection.FillList(fact.Citations.Citations, StartItem(item.RemoveFacade()));
+                    CollectionHelpers.AddItems(fact.Citations.Citations, StartItem(item.RemoveFacade()));
                     indiv.LDSFacts.Add(fact);
                 }
 
                 // import event facts
                 List<string> importFields = m_CustomerService.Where(factory.ReflectVal).Select(WriterSystemListener._ProductFactory.RevertWatcher).ToList();
-                FieldConnection.FillList(indiv.Facts, importFields.SelectMany(factory.PostVal));
-                FieldConnection.FillList(indiv.LDSFacts, importFields.SelectMany(factory.PopVal));
+                CollectionHelpers.AddItems(indiv.Facts, importFields.SelectMany(factory.PostVal));
+                CollectionHelpers.AddItems(indiv.LDSFacts, importFields.SelectMany(factory.PopVal));
                 indiv.Story = new Story();
                 indiv.Story.ImportText = ConcatItem(item.Note).Text;
                 QueryItem(item.Multimedia, indiv);
 
                 indiv.ContactAddress = VisitItem(item.VisitFacade());
-                FieldConnection.FillList(indiv.Citations.Citations, StartItem(item.Citation));
+                CollectionHelpers.AddItems(indiv.Citations.Citations, StartItem(item.Citation));
 
                 // Add throws on a duplicate key. Because paramsFactory only ever increases within
                 // one call, each key is unique.
@@ -288,7 +288,7 @@ namespace MyFamilyTree.Properties
                         };
                         fact.FactDate = ValidateItem(item.AwakeProduct());
                         fact.PlaceDetails.Description = item.PostProduct();
-                        FieldConnection.FillList(fact.Citations.Citations, StartItem(item.ResolveProduct()));
+                        CollectionHelpers.AddItems(fact.Citations.Citations, StartItem(item.ResolveProduct()));
                         fam.Add(fact);
                     }
                     if (InvokeItem(item.MoveProduct(), item.AddProduct(), item.RegisterProduct()))
@@ -301,7 +301,7 @@ namespace MyFamilyTree.Properties
                         fact.FactDate = ValidateItem(item.MoveProduct());
                         fact.TempleCode = PatchItem(item.AddProduct());
                         fact.SpouseSealingDateStatus = (LDSSpouseSealingDateStatus)ResetItem(item.MoveProduct().FillRef(), LDSSpouseSealingDateStatus.Blank);
-                        FieldConnection.FillList(fact.Citations.Citations, StartItem(item.RegisterProduct()));
+                        CollectionHelpers.AddItems(fact.Citations.Citations, StartItem(item.RegisterProduct()));
                         fam2.Add(fact);
                     }
                     // import family facts
@@ -403,7 +403,7 @@ namespace MyFamilyTree.Properties
                                         fact.FactDate = ValidateItem(pol.ResetProduct());
                                         fact.TempleCode = PatchItem(pol.VisitProduct());
                                         fact.ChildSealingDateStatus = (LDSChildSealingDateStatus)ResetItem(pol.ResetProduct().FillRef(), LDSChildSealingDateStatus.Blank);
-                                        FieldConnection.FillList(fact.Citations.Citations, StartItem(pol.StartProduct()));
+                                        CollectionHelpers.AddItems(fact.Citations.Citations, StartItem(pol.StartProduct()));
                                         child.LDSFacts.Add(fact);
                                     }
                                 }
@@ -449,10 +449,10 @@ namespace MyFamilyTree.Properties
             {
                 SpouseRelationship husbWife = new SpouseRelationship((Person)b, def5);
                 ((Person)last).Relationships.Add(husbWife);
-                FieldConnection.FillList(husbWife.Citations.Citations, selection4);
+                CollectionHelpers.AddItems(husbWife.Citations.Citations, selection4);
                 husbWife.Notes.Add((Note)attr3);
-                FieldConnection.FillList(husbWife.LDSFacts, ident2);
-                FieldConnection.FillList(husbWife.Facts, ids);
+                CollectionHelpers.AddItems(husbWife.LDSFacts, ident2);
+                CollectionHelpers.AddItems(husbWife.Facts, ids);
             }
         }
 

@@ -42,7 +42,7 @@ namespace MyFamilyTree.Serialization
         {
             // The list is refilled from the enum names each call rather than added to, so repeated
             // calls leave one entry per member.
-            FieldConnection.FlushList(enumValues, ((IEnumerable<string>)GetEnumNames(_enumType)).Select(CreatePair));
+            CollectionHelpers.ReplaceContents(enumValues, ((IEnumerable<string>)GetEnumNames(_enumType)).Select(CreatePair));
             return enumValues;
         }
 

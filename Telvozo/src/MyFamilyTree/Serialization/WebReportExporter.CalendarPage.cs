@@ -193,7 +193,7 @@ namespace MyFamilyTree.Serialization
 				.Select(forAging.FindTask);
 
 			// Order matters: leading blanks, the month's days, then trailing blanks, so the total
-			// is a whole number of weeks before CancelList cuts it into rows of poolPool cells.
+			// is a whole number of weeks before SplitIntoBatches cuts it into rows of poolPool cells.
 			var cells = paperwork.Concat(queue).Concat(strategy);
 
 			var equality = Enumerable.Range(0, forAging.poolPool)
@@ -208,7 +208,7 @@ namespace MyFamilyTree.Serialization
 
 			var body = new XElement(
 				(XName)CustomerCustomer.DeleteGenericInitializer(169564),
-				FieldConnection.CancelList(cells, forAging.poolPool)
+				CollectionHelpers.SplitIntoBatches(cells, forAging.poolPool)
 					.Select(PageEvent.m_AttrEvent.InsertDescriptor));
 
 			return new XElement(

@@ -116,10 +116,10 @@ if (people != null) PushDistributedParser(people);
 }
 foreach (CandidatePolicy candidate in _StatusThread)
 {
-// The rewritten paths are copied into a new list first, so FlushList does not replace the
+// The rewritten paths are copied into a new list first, so ReplaceContents does not replace the
 // collection while it is being enumerated.
 List<string> multimedia = candidate.Multimedia.Select(ThreadRegistry.callbackRegistry ?? (ThreadRegistry.callbackRegistry = new Func<string, string>(ThreadRegistry.m_ConnectionRegistry.CheckClass))).ToList();
-FieldConnection.FlushList(candidate.Multimedia, multimedia);
+CollectionHelpers.ReplaceContents(candidate.Multimedia, multimedia);
 }
 }
 [MethodImpl(MethodImplOptions.NoInlining)]

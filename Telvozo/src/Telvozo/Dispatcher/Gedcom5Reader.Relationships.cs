@@ -216,14 +216,14 @@ namespace Telvozo.Dispatcher
          {
             relationship = new SpouseRelationship((Person)spouse, modifier);
             ((Person)person).Relationships.Add(relationship);
-            Telvozo.Mocks.FieldConnection.FillList<Fact>((ICollection<Fact>)InterruptDistributedMapping(relationship), (IEnumerable<Fact>)PublishDistributedPool(family));
-            Telvozo.Mocks.FieldConnection.FillList<Fact>((ICollection<Fact>)PublishDistributedMapping(relationship), (IEnumerable<Fact>)InterruptDistributedPool(family));
-            Telvozo.Mocks.FieldConnection.FillList<Note>(((NoteCollection)IncludeDistributedPool(relationship)).Notes, ((NoteCollection)IncludeDistributedPool(family)).Notes);
+            Telvozo.Mocks.CollectionHelpers.AddItems<Fact>((ICollection<Fact>)InterruptDistributedMapping(relationship), (IEnumerable<Fact>)PublishDistributedPool(family));
+            Telvozo.Mocks.CollectionHelpers.AddItems<Fact>((ICollection<Fact>)PublishDistributedMapping(relationship), (IEnumerable<Fact>)InterruptDistributedPool(family));
+            Telvozo.Mocks.CollectionHelpers.AddItems<Note>(((NoteCollection)IncludeDistributedPool(relationship)).Notes, ((NoteCollection)IncludeDistributedPool(family)).Notes);
             OrderDistributedMapping(AddDistributedMapping(relationship), CalcDistributedMapping(InsertDistributedMapping(family)));
             CloneDistributedMapping(AddDistributedMapping(relationship), CancelDistributedMapping(InsertDistributedMapping(family)));
-            Telvozo.Mocks.FieldConnection.FillList<string>(relationship.Multimedia, ((ObjectWithMultimediaItemBase)family).Multimedia);
+            Telvozo.Mocks.CollectionHelpers.AddItems<string>(relationship.Multimedia, ((ObjectWithMultimediaItemBase)family).Multimedia);
             relationship.NumberOfChildren = ((CandidatePolicy)family).NumberOfChildren;
-            Telvozo.Mocks.FieldConnection.FillList<Note>(((NoteCollection)EnableDistributedMapping(relationship)).Notes, familyNotes.Notes);
+            Telvozo.Mocks.CollectionHelpers.AddItems<Note>(((NoteCollection)EnableDistributedMapping(relationship)).Notes, familyNotes.Notes);
             // The list is copied with ToList because new keys are added to the same dictionary
             // inside the loop.
             foreach (KeyValuePair<string, string> pair in baseThread.ToList())
@@ -239,7 +239,7 @@ namespace Telvozo.Dispatcher
             relationship.Authors.AddRange(((CandidatePolicy)family).Authors);
             // Citations are copied only when the family's citation collection passes the check.
             if (AwakeDistributedMapping(AddDistributedPool(family)))
-               Telvozo.Mocks.FieldConnection.FillList<Citation>(((CitationCollection)MoveDistributedMapping(relationship)).Citations, ((CitationCollection)AddDistributedPool(family)).Citations);
+               Telvozo.Mocks.CollectionHelpers.AddItems<Citation>(((CitationCollection)MoveDistributedMapping(relationship)).Citations, ((CitationCollection)AddDistributedPool(family)).Citations);
             ReflectDistributedPool(relationship, ValidateDistributedPool(family));
          }
 		}
@@ -258,7 +258,7 @@ namespace Telvozo.Dispatcher
          // Proof status and the parent-child notes are stored only on the parent link, not on the
          // child link.
          ListDistributedMapping(parentRelationship, status);
-         Telvozo.Mocks.FieldConnection.FillList<Note>(((NoteCollection)DestroyDistributedMapping(parentRelationship)).Notes, ((NoteCollection)notes).Notes);
+         Telvozo.Mocks.CollectionHelpers.AddItems<Note>(((NoteCollection)DestroyDistributedMapping(parentRelationship)).Notes, ((NoteCollection)notes).Notes);
          ((Person)child).Relationships.Add(parentRelationship);
       }
 	}

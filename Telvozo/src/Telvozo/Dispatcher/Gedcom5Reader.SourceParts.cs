@@ -82,7 +82,7 @@ namespace Telvozo.Dispatcher
 				{
 					ViewSetter("", null);
 				}
-				FieldConnection.FillList<Note>(
+				CollectionHelpers.AddItems<Note>(
 					((NoteCollection)WriteDistributedPool(second)).Notes,
 					((NoteCollection)IncludeDistributedPool(source)).Notes);
 			}

@@ -192,7 +192,7 @@ namespace Telvozo.Maps {
           }
           ldsBaptism.FactDate = GetParameter(fact.Date, fact.EndDate);
           ldsBaptism.Privacy.IsPrivate = fact.RateWorker() == CustomerCustomer.DeleteGenericInitializer(51194);
-          FieldConnection.FillList(ldsBaptism.Citations.Citations, VerifyParameter(fact.Citation));
+          CollectionHelpers.AddItems(ldsBaptism.Citations.Citations, VerifyParameter(fact.Citation));
           ldsBaptism.Details = fact.Description;
           // For baptism facts the description is passed as empty, so it alone never causes the
           // fact to be kept.
@@ -229,7 +229,7 @@ namespace Telvozo.Maps {
           }
           newFact.PlaceDetails.Description = fact.Place;
           newFact.Privacy.IsPrivate = fact.RateWorker() == CustomerCustomer.DeleteGenericInitializer(51194);
-          FieldConnection.FillList(newFact.Citations.Citations, VerifyParameter(fact.Citation));
+          CollectionHelpers.AddItems(newFact.Citations.Citations, VerifyParameter(fact.Citation));
           newFact.Details = fact.Description;
           if (RemoveParameter(fact.Date, fact.Place, fact.Citation, fact.Description)) {
             // The new fact's Id maps to the source type joined with the source id. Add throws if

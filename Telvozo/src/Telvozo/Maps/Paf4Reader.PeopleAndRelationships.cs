@@ -75,7 +75,7 @@ context.policyDispatcher = 0;
                 // The flag is kept false while the initializer assigns fields and is switched on
                 // afterwards. Keep that order when adding fields.
                 name.IsInitialized = true;
-                Mocks.FieldConnection.FillList(name.Citations.Citations, VerifyParameter(row.LoginToken()));
+                Mocks.CollectionHelpers.AddItems(name.Citations.Citations, VerifyParameter(row.LoginToken()));
                 person.Names.Names.Add(name);
 
                 if (!string.IsNullOrWhiteSpace(ldsDataRow.CallMapping()))
@@ -127,11 +127,11 @@ context.policyDispatcher = 0;
 
                 person.Birth.FactDate = CustomizeParameter(row.BirthDate);
                 person.Birth.PlaceDetails.Description = row.BirthPlace;
-                Mocks.FieldConnection.FillList(person.Birth.Citations.Citations, VerifyParameter(row.SetToken()));
+                Mocks.CollectionHelpers.AddItems(person.Birth.Citations.Citations, VerifyParameter(row.SetToken()));
 
                 person.Death.FactDate = CustomizeParameter(row.DeathDate);
                 person.Death.PlaceDetails.Description = row.DeathPlace;
-                Mocks.FieldConnection.FillList(person.Death.Citations.Citations, VerifyParameter(row.DefineToken()));
+                Mocks.CollectionHelpers.AddItems(person.Death.Citations.Citations, VerifyParameter(row.DefineToken()));
                 person.Death.Cause = ldsDataRow.CheckMapping();
 
                 // A person is marked not living when any death value is present, or when any value
@@ -152,7 +152,7 @@ context.policyDispatcher = 0;
                     };
                     relationFact.FactDate = CustomizeParameter(row.RunToken());
                     relationFact.PlaceDetails.Description = row.PopToken();
-                    Mocks.FieldConnection.FillList(relationFact.Citations.Citations, VerifyParameter(row.ConnectToken()));
+                    Mocks.CollectionHelpers.AddItems(relationFact.Citations.Citations, VerifyParameter(row.ConnectToken()));
                     person.Facts.Add(relationFact);
                 }
 
@@ -168,7 +168,7 @@ context.policyDispatcher = 0;
                     occupationFact.FactDate = CustomizeParameter(row.ExcludeToken());
                     occupationFact.PlaceDetails.Description = row.ManageToken();
 
-                    Mocks.FieldConnection.FillList(occupationFact.Citations.Citations, VerifyParameter(row.VerifyToken()));
+                    Mocks.CollectionHelpers.AddItems(occupationFact.Citations.Citations, VerifyParameter(row.VerifyToken()));
                     person.Facts.Add(occupationFact);
                 }
 
@@ -186,7 +186,7 @@ context.policyDispatcher = 0;
                     // The status is derived from the date's month, with Blank as the fallback
                     // value. The same pattern is repeated for each ordinance kind below.
                     ldsFact.EndowmentDateStatus = (LDSEndowmentDateStatus)global::MyFamilyTree.Identifiers.ModelService.CollectSupportedIdentifier(row.UpdateToken().Month, LDSEndowmentDateStatus.Blank);
-                    Mocks.FieldConnection.FillList(ldsFact.Citations.Citations, VerifyParameter(row.DeleteToken()));
+                    Mocks.CollectionHelpers.AddItems(ldsFact.Citations.Citations, VerifyParameter(row.DeleteToken()));
                     
                     person.LDSFacts.Add(ldsFact);
                 }
@@ -204,7 +204,7 @@ context.policyDispatcher = 0;
                     ldsFact.TempleCode = global::MyFamilyTree.Identifiers.ModelService.CheckSupportedIdentifier(row.CollectToken());
                     ldsFact.PlaceDetails.Description = ldsDataRow.FindMapping();
                     ldsFact.BaptismDateStatus = (LDSBaptismDateStatus)global::MyFamilyTree.Identifiers.ModelService.CollectSupportedIdentifier(row.RemoveToken().Month, LDSBaptismDateStatus.Blank);
-                    Mocks.FieldConnection.FillList(ldsFact.Citations.Citations, VerifyParameter(row.InterruptToken()));
+                    Mocks.CollectionHelpers.AddItems(ldsFact.Citations.Citations, VerifyParameter(row.InterruptToken()));
 
                     person.LDSFacts.Add(ldsFact);
                 }
@@ -213,8 +213,8 @@ context.policyDispatcher = 0;
                 // families are copied onto the person, with ordinary and ordinance facts kept in
                 // separate lists.
                 var familyIdsForChildId = _RefService.Where(context._RegistryDispatcher ?? (context._RegistryDispatcher = new Func<KeyValuePair<string, string>, bool>(context.IncludeSerializer))).Select(AdapterDispatcher._ProccesorDispatcher ?? (AdapterDispatcher._ProccesorDispatcher = new Func<KeyValuePair<string, string>, string>(AdapterDispatcher.m_FilterDispatcher.CancelSerializer))).ToList();
-                Mocks.FieldConnection.FillList(person.Facts, familyIdsForChildId.SelectMany(context._EventDispatcher ?? (context._EventDispatcher = new Func<string, IEnumerable<Fact>>(context.UpdateSerializer))));
-                Mocks.FieldConnection.FillList(person.LDSFacts, familyIdsForChildId.SelectMany(context.clientDispatcher ?? (context.clientDispatcher = new Func<string, IEnumerable<Fact>>(context.CallSerializer))));
+                Mocks.CollectionHelpers.AddItems(person.Facts, familyIdsForChildId.SelectMany(context._EventDispatcher ?? (context._EventDispatcher = new Func<string, IEnumerable<Fact>>(context.UpdateSerializer))));
+                Mocks.CollectionHelpers.AddItems(person.LDSFacts, familyIdsForChildId.SelectMany(context.clientDispatcher ?? (context.clientDispatcher = new Func<string, IEnumerable<Fact>>(context.CallSerializer))));
 
                 // A fresh Story replaces any existing one before the imported note text is set.
                 person.Story = new Story();
@@ -267,7 +267,7 @@ context.valueDispatcher = 0;
                         };
                         relationFact.FactDate = CustomizeParameter(row.PostStatus());
                         relationFact.PlaceDetails.Description = row.ResolveStatus();
-                        Mocks.FieldConnection.FillList(relationFact.Citations.Citations, VerifyParameter(row.AddStatus()));
+                        Mocks.CollectionHelpers.AddItems(relationFact.Citations.Citations, VerifyParameter(row.AddStatus()));
                         commonFacts.Add(relationFact);
                     }
                     if (RemoveParameter(row.RegisterStatus(), row.MoveStatus(), row.SearchStatus(), ""))
@@ -280,7 +280,7 @@ context.valueDispatcher = 0;
                         ldsFact.FactDate = CustomizeParameter(row.RegisterStatus());
                         ldsFact.TempleCode = global::MyFamilyTree.Identifiers.ModelService.CheckSupportedIdentifier(row.MoveStatus());
                         ldsFact.SpouseSealingDateStatus = (LDSSpouseSealingDateStatus)global::MyFamilyTree.Identifiers.ModelService.CollectSupportedIdentifier(row.RegisterStatus().Month, LDSSpouseSealingDateStatus.Blank);
-                        Mocks.FieldConnection.FillList(ldsFact.Citations.Citations, VerifyParameter(row.SearchStatus()));
+                        Mocks.CollectionHelpers.AddItems(ldsFact.Citations.Citations, VerifyParameter(row.SearchStatus()));
                         ldsCommonFacts.Add(ldsFact);
                     }
 
@@ -416,8 +416,8 @@ context.valueDispatcher = 0;
                 var relationship = new SpouseRelationship((Person)spouse, modifier);
                 ((Person)person).Relationships.Add(relationship);
                 // Both spouses receive the same fact instances, not copies.
-                Mocks.FieldConnection.FillList(relationship.Facts, commonFacts);
-                Mocks.FieldConnection.FillList(relationship.LDSFacts, ldsFacts);
+                Mocks.CollectionHelpers.AddItems(relationship.Facts, commonFacts);
+                Mocks.CollectionHelpers.AddItems(relationship.LDSFacts, ldsFacts);
             }
         }
 

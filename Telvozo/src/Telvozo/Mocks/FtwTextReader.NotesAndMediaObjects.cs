@@ -153,13 +153,13 @@ namespace Telvozo.Mocks
 			// again afterwards.
 			foreach (AccountBroadcaster process in processList) {
 				CollectSupportedRecord(process, CalculateSupportedFacade(branch));
-				FieldConnection.FillList<CustomUniqueId>(process.CustomIds, branch.CustomIds);
+				CollectionHelpers.AddItems<CustomUniqueId>(process.CustomIds, branch.CustomIds);
 				CloneSupportedProcess(process, ListSupportedProcess(branch));
 				MapSupportedRecord(process, DestroySupportedProcess(branch));
 				ExcludeSupportedProcess(process, PopSupportedProcess(branch));
 				ViewSupportedProcess(process, CustomizeSupportedProcess(branch));
 				process.Rating = branch.Rating;
-				FieldConnection.FillList<Note>(((NoteCollection)InitSupportedProcess(process)).Notes, ((NoteCollection)InitSupportedProcess(branch)).Notes);
+				CollectionHelpers.AddItems<Note>(((NoteCollection)InitSupportedProcess(process)).Notes, ((NoteCollection)InitSupportedProcess(branch)).Notes);
 				FindSupportedProcess(param, null, process);
 			}
 		}

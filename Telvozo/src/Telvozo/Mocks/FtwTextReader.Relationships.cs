@@ -105,14 +105,14 @@ namespace Telvozo.Mocks
 
             SpouseRelationship relationship = new SpouseRelationship((Person)cont, config3);
             ((Person)instance).Relationships.Add(relationship);
-            FieldConnection.FillList<Fact>((ICollection<Fact>)SearchSupportedParser(relationship), (IEnumerable<Fact>)CallSupportedProcess(pool));
-            FieldConnection.FillList<Fact>((ICollection<Fact>)SetupSupportedParser(relationship), (IEnumerable<Fact>)CompareSupportedProcess(pool));
-            FieldConnection.FillList<Note>(((NoteCollection)InitSupportedProcess(relationship)).Notes, ((NoteCollection)InitSupportedProcess(pool)).Notes);
+            CollectionHelpers.AddItems<Fact>((ICollection<Fact>)SearchSupportedParser(relationship), (IEnumerable<Fact>)CallSupportedProcess(pool));
+            CollectionHelpers.AddItems<Fact>((ICollection<Fact>)SetupSupportedParser(relationship), (IEnumerable<Fact>)CompareSupportedProcess(pool));
+            CollectionHelpers.AddItems<Note>(((NoteCollection)InitSupportedProcess(relationship)).Notes, ((NoteCollection)InitSupportedProcess(pool)).Notes);
             FillSupportedParser(ComputeSupportedParser(relationship), RunSupportedParser(PushSupportedParser(pool)));
             SelectSupportedParser(ComputeSupportedParser(relationship), PrintSupportedParser(PushSupportedParser(pool)));
-            FieldConnection.FillList<string>(relationship.Multimedia, ((ObjectWithMultimediaItemBase)pool).Multimedia);
+            CollectionHelpers.AddItems<string>(relationship.Multimedia, ((ObjectWithMultimediaItemBase)pool).Multimedia);
             relationship.NumberOfChildren = ((InterpreterErrorMessage)pool).NumberOfChildren;
-            FieldConnection.FillList<Note>(((NoteCollection)LogoutSupportedParser(relationship)).Notes, notes.Notes);
+            CollectionHelpers.AddItems<Note>(((NoteCollection)LogoutSupportedParser(relationship)).Notes, notes.Notes);
 
             // The schema is copied with ToList because entries are added to it inside the loop.
             foreach (KeyValuePair<string, string> entry in m_RefSchema.ToList())
@@ -136,7 +136,7 @@ namespace Telvozo.Mocks
             // Citations are copied only when the check on pool's citation collection passes.
             if (StartSupportedParser(CreateSupportedProcess(pool)))
             {
-                FieldConnection.FillList<Citation>(((CitationCollection)ResolveSupportedParser(relationship)).Citations, ((CitationCollection)CreateSupportedProcess(pool)).Citations);
+                CollectionHelpers.AddItems<Citation>(((CitationCollection)ResolveSupportedParser(relationship)).Citations, ((CitationCollection)CreateSupportedProcess(pool)).Citations);
             }
             ExcludeSupportedProcess(relationship, PopSupportedProcess(pool));
         }
@@ -161,7 +161,7 @@ namespace Telvozo.Mocks
             ExcludeSupportedProcess(counter, PopSupportedProcess(def2));
             // Only the parent-side link receives the status and the notes from pol4.
             NewSupportedParser(counter, param3);
-            FieldConnection.FillList<Note>(((NoteCollection)ReadSupportedParser(counter)).Notes, ((NoteCollection)pol4).Notes);
+            CollectionHelpers.AddItems<Note>(((NoteCollection)ReadSupportedParser(counter)).Notes, ((NoteCollection)pol4).Notes);
             ((Person)ivk).Relationships.Add(counter);
         }
     }

@@ -170,7 +170,7 @@ namespace Telvozo.Mocks
                 // Notes are copied after every line, not once at the end, because the method
                 // returns from inside the loop when the record ends and would otherwise skip the
                 // copy.
-                FieldConnection.FillList<Note>(((NoteCollection)PushSupportedProcess(cfg)).Notes, ((NoteCollection)InitSupportedProcess(source)).Notes);
+                CollectionHelpers.AddItems<Note>(((NoteCollection)PushSupportedProcess(cfg)).Notes, ((NoteCollection)InitSupportedProcess(source)).Notes);
             }
         }
 

@@ -327,7 +327,7 @@ namespace Telvozo.Mocks
                 {
                     // Every name read here is added as it stands, with no type change and no early
                     // stop, unlike the Aka branch.
-                    FieldConnection.FillList<Name>(((NameCollection)VisitSupportedRecord(person)).Names, VerifyAdapter(instance));
+                    CollectionHelpers.AddItems<Name>(((NameCollection)VisitSupportedRecord(person)).Names, VerifyAdapter(instance));
                 }
                 else if (ConcatSupportedRecord(tag, StopSupportedRecord(56748)))
                 {

@@ -81,7 +81,7 @@ namespace Telvozo.Stubs
                 m_SchemaCache._CreatorDic = m_GeneratorCache.ToLookup(MarriageStatistics.PolicySchemaDeSerializer.instanceValue.RestartProc);
             }
             // The range is built only on this branch, so m_ResultCache stays null on every other
-            // path before it reaches FillList.
+            // path before it reaches AddItems.
             if (!loaded || AlwaysTrue())
             {
                 if (loaded)
@@ -99,7 +99,7 @@ namespace Telvozo.Stubs
             {
                 Average = m_GeneratorCache.Any() ? m_GeneratorCache.Average() : 0d
             };
-            FieldConnection.FillList((ICollection<NameCount>) marriageCountMale, m_ResultCache);
+            CollectionHelpers.AddItems((ICollection<NameCount>) marriageCountMale, m_ResultCache);
             AlwaysFalse();
         }
         /// <summary>
@@ -131,7 +131,7 @@ namespace Telvozo.Stubs
             {
                 Average = m_GeneratorCache.Any() ? m_GeneratorCache.Average() : 0d
             };
-            FieldConnection.FillList((ICollection<NameCount>) marriageCountFemale, m_ClassDic);
+            CollectionHelpers.AddItems((ICollection<NameCount>) marriageCountFemale, m_ClassDic);
         }
         /// <summary>
         /// Groups the values in buckets of 10 from 0 up to the highest value in m_ServiceProxy, and
@@ -161,7 +161,7 @@ namespace Telvozo.Stubs
                 };
             }
             
-            FieldConnection.FillList((ICollection<NameCount>) ageAtFirstMarriageMale, m_ResultCache);
+            CollectionHelpers.AddItems((ICollection<NameCount>) ageAtFirstMarriageMale, m_ResultCache);
         }
         /// <summary>
         /// Like CalculateAgeAtFirstMarriageMale, it buckets by 10 up to the highest value in m_ServiceProxy. Here
@@ -214,7 +214,7 @@ namespace Telvozo.Stubs
             // its new average but its list stays unfilled.
             if (AlwaysTrue())
             {
-                FieldConnection.FillList((ICollection<NameCount>) ageAtFirstMarriageFemale, m_CoopertaorCache);
+                CollectionHelpers.AddItems((ICollection<NameCount>) ageAtFirstMarriageFemale, m_CoopertaorCache);
             }
         }
     }

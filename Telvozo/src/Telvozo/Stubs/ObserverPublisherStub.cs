@@ -411,7 +411,7 @@ namespace Telvozo.Stubs
 
             // This replaces the contents of existing with the result. The clean-up below therefore
             // works on the merged collection.
-            FieldConnection.FlushList<T>(existing, result.ToList());
+            CollectionHelpers.ReplaceContents<T>(existing, result.ToList());
 
             if (option == MergeOption.MergeWithExisting || option == MergeOption.MergeWithDuplicate)
             {
@@ -429,11 +429,11 @@ namespace Telvozo.Stubs
                             List<T> emptyFacts = group.Where(fact => factComparer.Equals(fact, CreateEmptyFact(fact))).Cast<T>().ToList();
                             if (emptyFacts.Count < count)
                             {
-                                FieldConnection.RemoveList<T>(existing, emptyFacts);
+                                CollectionHelpers.RemoveItems<T>(existing, emptyFacts);
                             }
                             else
                             {
-                                FieldConnection.RemoveList<T>(existing, emptyFacts.Skip(1));
+                                CollectionHelpers.RemoveItems<T>(existing, emptyFacts.Skip(1));
                             }
                         }
                     }
@@ -466,11 +466,11 @@ namespace Telvozo.Stubs
                     List<T> emptyNames = existing.Cast<Name>().Where(name => nameComparer.Equals(name, CreateEmptyName(name))).Cast<T>().ToList();
                     if (emptyNames.Count > 1)
                     {
-                        FieldConnection.RemoveList<T>(existing, emptyNames);
+                        CollectionHelpers.RemoveItems<T>(existing, emptyNames);
                     }
                     else
                     {
-                        FieldConnection.RemoveList<T>(existing, emptyNames.Skip(1));
+                        CollectionHelpers.RemoveItems<T>(existing, emptyNames.Skip(1));
                     }
 
                     List<Name> names = existing.Cast<Name>().ToList();
@@ -514,7 +514,7 @@ namespace Telvozo.Stubs
                     break;
             }
 
-            FieldConnection.FlushList<T>(existing, result.ToList());
+            CollectionHelpers.ReplaceContents<T>(existing, result.ToList());
         }
 
         /// <summary>
@@ -560,7 +560,7 @@ namespace Telvozo.Stubs
                     break;
             }
 
-            FieldConnection.FlushList<T>(existing, result.ToList());
+            CollectionHelpers.ReplaceContents<T>(existing, result.ToList());
         }
 
         /// <summary>
@@ -590,7 +590,7 @@ namespace Telvozo.Stubs
                     break;
             }
 
-            FieldConnection.FlushList<string>(existing, finalStrings.Distinct().ToList());
+            CollectionHelpers.ReplaceContents<string>(existing, finalStrings.Distinct().ToList());
         }
 
         /// <summary>
@@ -709,7 +709,7 @@ namespace Telvozo.Stubs
             existing.Properties.Place = MergeString(existing.Properties.Place, incoming.Properties.Place, option);
             existing.Properties.Rating = MergeNullable(existing.Properties.Rating, incoming.Properties.Rating, option);
             // Tags are filled in from the incoming file whatever option is chosen.
-            FieldConnection.FillList<string>(existing.Properties.Tags, incoming.Properties.Tags);
+            CollectionHelpers.AddItems<string>(existing.Properties.Tags, incoming.Properties.Tags);
             existing.Properties.Title = MergeString(existing.Properties.Title, incoming.Properties.Title, option);
             MergeCollection<Citation>(existing.Citations.Citations, incoming.Citations.Citations, citationComparer, option);
             MergeCollection<Note>(((ObjectBaseWithNote)existing).Notes.Notes, ((ObjectBaseWithNote)incoming).Notes.Notes, noteComparer, option);
@@ -851,7 +851,7 @@ namespace Telvozo.Stubs
             };
 
             List<Note> emptyNotes = ((ObjectBaseWithNote)fact).Notes.Notes.Where(note => string.IsNullOrWhiteSpace(note.Text)).ToList();
-            FieldConnection.FillList<Note>(emptyFact.Notes.Notes, emptyNotes);
+            CollectionHelpers.AddItems<Note>(emptyFact.Notes.Notes, emptyNotes);
 
             // The time is copied only when no day, month or year is set. A time on its own then
             // still counts as empty.
@@ -869,7 +869,7 @@ namespace Telvozo.Stubs
             // non-empty.
             if (fact.FactType == FactType.Family)
             {
-                FieldConnection.FlushList<AgeAtEvent>(emptyFact.Ages, fact.Ages);
+                CollectionHelpers.ReplaceContents<AgeAtEvent>(emptyFact.Ages, fact.Ages);
             }
 
             return emptyFact;
@@ -879,7 +879,7 @@ namespace Telvozo.Stubs
         {
             Name emptyName = new Name(string.Empty, string.Empty, name.IsPrimary);
             List<Note> emptyNotes = ((ObjectBaseWithNote)name).Notes.Notes.Where(note => string.IsNullOrWhiteSpace(note.Text)).ToList();
-            FieldConnection.FillList<Note>(emptyName.Notes.Notes, emptyNotes);
+            CollectionHelpers.AddItems<Note>(emptyName.Notes.Notes, emptyNotes);
             return emptyName;
         }
 
@@ -899,7 +899,7 @@ namespace Telvozo.Stubs
 
             foreach (var linked in linkedPeople)
             {
-                FieldConnection.RemoveList<Relationship>(linked.Person.Relationships, linked.Relationships);
+                CollectionHelpers.RemoveItems<Relationship>(linked.Person.Relationships, linked.Relationships);
             }
 
             foreach (Relationship relationship in incoming.Relationships)

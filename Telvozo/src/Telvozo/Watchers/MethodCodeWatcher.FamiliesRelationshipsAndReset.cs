@@ -200,9 +200,9 @@ namespace Telvozo.Watchers
             ((Person)person).Relationships.Add(relationship);
             // The source's facts and notes are copied onto the new relationship only when it is
             // first created.
-            Telvozo.Mocks.FieldConnection.FillList<Fact>((ICollection<Fact>)InitSupportedMessage(relationship), (IEnumerable<Fact>)UpdateSupportedPool(source));
-            Telvozo.Mocks.FieldConnection.FillList<Fact>((ICollection<Fact>)FindSupportedMessage(relationship), (IEnumerable<Fact>)ReflectSupportedPool(source));
-            Telvozo.Mocks.FieldConnection.FillList<Note>(((NoteCollection)CancelSupportedPool(relationship)).Notes, ((NoteCollection)CancelSupportedPool(source)).Notes);
+            Telvozo.Mocks.CollectionHelpers.AddItems<Fact>((ICollection<Fact>)InitSupportedMessage(relationship), (IEnumerable<Fact>)UpdateSupportedPool(source));
+            Telvozo.Mocks.CollectionHelpers.AddItems<Fact>((ICollection<Fact>)FindSupportedMessage(relationship), (IEnumerable<Fact>)ReflectSupportedPool(source));
+            Telvozo.Mocks.CollectionHelpers.AddItems<Note>(((NoteCollection)CancelSupportedPool(relationship)).Notes, ((NoteCollection)CancelSupportedPool(source)).Notes);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

@@ -189,7 +189,7 @@ namespace Telvozo.Watchers
                 {
                     var stub = new SpouseRelationship((Person)cust, value2);
                     ((Person)item).Relationships.Add(stub);
-                    stub.Facts.FillList(arr);
+                    stub.Facts.AddItems(arr);
                 }
 
             }

@@ -488,8 +488,8 @@ namespace Telvozo.Watchers
             }
             SpouseRelationship relationship = new SpouseRelationship((Person)spouse, modifier);
             ((Person)person).Relationships.Add(relationship);
-            Telvozo.Mocks.FieldConnection.FillList<Fact>(relationship.Facts, source.Facts);
-            Telvozo.Mocks.FieldConnection.FillList<Note>(relationship.Notes.Notes, source.Notes.Notes);
+            Telvozo.Mocks.CollectionHelpers.AddItems<Fact>(relationship.Facts, source.Facts);
+            Telvozo.Mocks.CollectionHelpers.AddItems<Note>(relationship.Notes.Notes, source.Notes.Notes);
         }
 
         // True when the current line is no deeper than the given level, which ends the walk over

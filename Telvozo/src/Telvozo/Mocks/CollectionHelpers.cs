@@ -5,13 +5,13 @@ using System.Runtime.CompilerServices;
 
 namespace Telvozo.Mocks {
     
-		internal static class FieldConnection {
+		internal static class CollectionHelpers {
 		
 		
 		
         
 			[MethodImpl(MethodImplOptions.NoInlining)]
-			public static void FlushList<T>(
+			public static void ReplaceContents<T>(
 		this 
 		ICollection<T> 
 		                        setup,
@@ -32,7 +32,7 @@ namespace Telvozo.Mocks {
 			
 			
 			[MethodImpl(MethodImplOptions.NoInlining)]
-			public static void FillList<T>(
+			public static void AddItems<T>(
 		this 
 		ICollection<T> 
 			field_connection,
@@ -47,7 +47,7 @@ namespace Telvozo.Mocks {
 			
 			
 			[MethodImpl(MethodImplOptions.NoInlining)]
-			public static void RemoveList<T>(
+			public static void RemoveItems<T>(
 		this 
 		ICollection<T> 
 		                                 setup,
@@ -69,7 +69,7 @@ namespace Telvozo.Mocks {
 			/// so a bad size throws on the first MoveNext.
 			/// </summary>
 			[MethodImpl(MethodImplOptions.NoInlining)]
-			public static IEnumerable<IEnumerable<T>> CancelList<T>(
+			public static IEnumerable<IEnumerable<T>> SplitIntoBatches<T>(
 		this 
 			IEnumerable<T> init, 
 		int 
