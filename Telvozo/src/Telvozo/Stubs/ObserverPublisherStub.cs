@@ -88,7 +88,7 @@ namespace Telvozo.Stubs
             customTagComparer = new global::MyFamilyTree.Configurations.CustomTagEqualityComparer();
             personMatcher = new global::MyFamilyTree.Filter.RolePrototype();
             repositoryMatcher = new global::MyFamilyTree.Licensing.ModelPredicateLicense();
-            sourceMatcher = new InfoAnnotationMock();
+            sourceMatcher = new SourceMergeMatcher();
             taskMatcher = new global::MyFamilyTree.Properties.FieldPredicateProperty();
             multimediaMatcher = new global::MyFamilyTree.Messages.MerchantErrorMessage();
             authorMatcher = new global::MyFamilyTree.Workers.DatabaseParamWorker();

@@ -4,7 +4,7 @@ using Telvozo.States;
 
 namespace Telvozo.Mocks
 {
-    partial class InfoAnnotationMock : OrderCodeState<Source>
+    partial class SourceMergeMatcher : OrderCodeState<Source>
     {
         /// <summary>
         /// Ranks a new source against an existing one: 0 for a full match, 1 to 5 from title,
@@ -20,12 +20,12 @@ namespace Telvozo.Mocks
                 return resultMax;
             }
 
-            bool taskSuspect = global::MyFamilyTree.Messages.IndexerErrorMessage.AreEqual(PostSupportedProccesor(task), PostSupportedProccesor(ord), false);
+            bool taskSuspect = global::MyFamilyTree.Messages.IndexerErrorMessage.AreEqual(TitleOf(task), TitleOf(ord), false);
             // Loose title comparison; used only for ranks 3 and 5, after every strict-title case
             // has been ruled out.
-            bool ordSuspect = global::MyFamilyTree.Messages.IndexerErrorMessage.AreEqual(PostSupportedProccesor(task), PostSupportedProccesor(ord), true);
-            bool sourceSuspect = global::MyFamilyTree.Messages.IndexerErrorMessage.AreEqual(CompareSupportedProccesor(task), CompareSupportedProccesor(ord), false);
-            bool authorSuspect = global::MyFamilyTree.Messages.IndexerErrorMessage.AreEqual(CallSupportedProccesor(task), CallSupportedProccesor(ord), false);
+            bool ordSuspect = global::MyFamilyTree.Messages.IndexerErrorMessage.AreEqual(TitleOf(task), TitleOf(ord), true);
+            bool sourceSuspect = global::MyFamilyTree.Messages.IndexerErrorMessage.AreEqual(PublisherOf(task), PublisherOf(ord), false);
+            bool authorSuspect = global::MyFamilyTree.Messages.IndexerErrorMessage.AreEqual(AuthorOf(task), AuthorOf(ord), false);
 
             int rangeMax = 10;
             // A strict title with both publisher and author matching gives 1; with one of them, 2.
@@ -50,7 +50,7 @@ namespace Telvozo.Mocks
         private object m_MockPrototype;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public InfoAnnotationMock()
+        public SourceMergeMatcher()
         {
             CreateSupportedProccesor();
             // The comparer is created before InterruptSupportedProccesor receives this instance,
@@ -65,19 +65,19 @@ namespace Telvozo.Mocks
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object PostSupportedProccesor(object item)
+        internal static object TitleOf(object item)
         {
             return ((Source)item).Title;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object CompareSupportedProccesor(object item)
+        internal static object PublisherOf(object item)
         {
             return ((Source)item).Publisher;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object CallSupportedProccesor(object item)
+        internal static object AuthorOf(object item)
         {
             return ((Source)item).Author;
         }
