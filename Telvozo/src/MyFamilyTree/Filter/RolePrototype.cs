@@ -19,7 +19,7 @@ namespace MyFamilyTree.Filter
     internal partial class RolePrototype : OrderCodeState<Person>
     {
         private CreatorBridgeID testsPrototype;
-        private StateCodeWatcher _ExceptionPrototype;
+        private FirstDateMatcher _ExceptionPrototype;
         private SerializerSystemRecord m_TaskPrototype;
         /// <summary>
         /// One comparer is shared by all relative-name comparisons.
@@ -33,7 +33,7 @@ namespace MyFamilyTree.Filter
             // This runs before any field is assigned.
             InitSupportedStatus();
             testsPrototype = new CreatorBridgeID();
-            _ExceptionPrototype = new StateCodeWatcher();
+            _ExceptionPrototype = new FirstDateMatcher();
             m_TaskPrototype = new SerializerSystemRecord();
             _RepositoryPrototype = new StrategyPrototypeFilter();
             m_ObjectPrototype = new FilterStringComparer();
@@ -288,7 +288,7 @@ namespace MyFamilyTree.Filter
 
         internal static bool RestartSupportedStatus(object a, object b, object c)
         {
-            return ((StateCodeWatcher)a).CollectDispatcher((CustomDate)b, (CustomDate)c);
+            return ((FirstDateMatcher)a).HaveSameFirstDate((CustomDate)b, (CustomDate)c);
         }
 
         internal static object AwakeSupportedStatus(object a)

@@ -3,14 +3,14 @@ using System.Runtime.CompilerServices;
 
 namespace Telvozo.Watchers
 {
-    partial class StateCodeWatcher
+    partial class FirstDateMatcher
     {
         /// <summary>
         /// Two dates match only when both display dates carry a first date and those first dates
         /// are equal; any other part of the dates is not compared.
         /// </summary>
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
-        public bool CollectDispatcher(Telvozo.MyFamilyTree.CustomDate i, Telvozo.MyFamilyTree.CustomDate cust)
+        public bool HaveSameFirstDate(Telvozo.MyFamilyTree.CustomDate i, Telvozo.MyFamilyTree.CustomDate cust)
         {
             Telvozo.MyFamilyTree.CustomDate date = (Telvozo.MyFamilyTree.CustomDate)GetDisplayDate(i);
             Telvozo.MyFamilyTree.CustomDate otherDate = (Telvozo.MyFamilyTree.CustomDate)GetDisplayDate(cust);
@@ -29,7 +29,7 @@ namespace Telvozo.Watchers
         }
 
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
-        public StateCodeWatcher()
+        public FirstDateMatcher()
         {
             VerifyFailures();
             SetupSupportedTask(this);
