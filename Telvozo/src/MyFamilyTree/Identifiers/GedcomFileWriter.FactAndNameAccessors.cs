@@ -145,23 +145,23 @@ namespace MyFamilyTree.Identifiers
 		internal static object RemoveDistributedProcess(object a) { return InstantiateRules(a); }
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		internal static object VerifyDistributedProcess(object a) { return ((Telvozo.Watchers.AccountBroadcaster)a).LogoutCustomer(); }
+		internal static object VerifyDistributedProcess(object a) { return ((Telvozo.Watchers.GedcomMediaObject)a).GetMediaTitle(); }
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		internal static object LoginDistributedProcess(object a) { return ((Telvozo.Watchers.AccountBroadcaster)a).Citations; }
+		internal static object LoginDistributedProcess(object a) { return ((Telvozo.Watchers.GedcomMediaObject)a).Citations; }
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		internal static Telvozo.MyFamilyTree.SourceMediaType WriteDistributedProcess(object a) { return ((Telvozo.Watchers.AccountBroadcaster)a).MediaType; }
+		internal static Telvozo.MyFamilyTree.SourceMediaType WriteDistributedProcess(object a) { return ((Telvozo.Watchers.GedcomMediaObject)a).MediaType; }
 
 		/// <summary>
 		/// Passes b on as a string. A non-string b throws InvalidCastException before the call is
-		/// made. The same applies to the other AccountBroadcaster calls that take a string.
+		/// made. The same applies to the other GedcomMediaObject calls that take a string.
 		/// </summary>
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		internal static void CheckDistributedProcess(object a, object b) { ((Telvozo.Watchers.AccountBroadcaster)a).StartCustomer((String) b); }
+		internal static void CheckDistributedProcess(object a, object b) { ((Telvozo.Watchers.GedcomMediaObject)a).SetSourcePath((String) b); }
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		internal static void RateDistributedProcess(object a, object b) { ((Telvozo.Watchers.AccountBroadcaster)a).LoginCustomer((String) b); }
+		internal static void RateDistributedProcess(object a, object b) { ((Telvozo.Watchers.GedcomMediaObject)a).SetMediaFile((String) b); }
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static object InstantiateDistributedProcess(object a) { return ((Telvozo.MyFamilyTree.PackagedFile)a).FileExtension; }
@@ -181,7 +181,7 @@ namespace MyFamilyTree.Identifiers
 		internal static object CalculateDistributedProcess(object a) { return ((String) a).ToLowerInvariant(); }
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		internal static void InvokeDistributedProcess(object a, object b) { ((Telvozo.Watchers.AccountBroadcaster)a).FindCustomer((String) b); }
+		internal static void InvokeDistributedProcess(object a, object b) { ((Telvozo.Watchers.GedcomMediaObject)a).SetMediaForm((String) b); }
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static object CountDistributedProcess(object a) { return ((Telvozo.MyFamilyTree.PackagedFile)a).Properties; }
@@ -190,7 +190,7 @@ namespace MyFamilyTree.Identifiers
 		internal static object RegisterDistributedProcess(object a) { return ((Telvozo.MyFamilyTree.PackagedFileProperties)a).Title; }
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		internal static void RevertDistributedProcess(object a, object b) { ((Telvozo.Watchers.AccountBroadcaster)a).CreateCustomer((String) b); }
+		internal static void RevertDistributedProcess(object a, object b) { ((Telvozo.Watchers.GedcomMediaObject)a).SetMediaTitle((String) b); }
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static Telvozo.MyFamilyTree.SourceMediaType AssetDistributedDescriptor(object a) { return ((Telvozo.MyFamilyTree.PackagedFileProperties)a).MediaType; }
@@ -200,7 +200,7 @@ namespace MyFamilyTree.Identifiers
 		/// notification depends entirely on the property itself.
 		/// </summary>
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		internal static void PrepareDistributedDescriptor(object a, Telvozo.MyFamilyTree.SourceMediaType task) { ((Telvozo.Watchers.AccountBroadcaster)a).MediaType = task; }
+		internal static void PrepareDistributedDescriptor(object a, Telvozo.MyFamilyTree.SourceMediaType task) { ((Telvozo.Watchers.GedcomMediaObject)a).MediaType = task; }
 
 		/// <summary>
 		/// Sets LastSaved on any ObjectBase, so it accepts every record type derived from that
@@ -213,7 +213,7 @@ namespace MyFamilyTree.Identifiers
 		/// A null b is stored as null, since casting null to String does not throw.
 		/// </summary>
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		internal static void DefineDistributedDescriptor(object a, object b) { ((Telvozo.Watchers.AccountBroadcaster)a).FileName = (String) b; }
+		internal static void DefineDistributedDescriptor(object a, object b) { ((Telvozo.Watchers.GedcomMediaObject)a).FileName = (String) b; }
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static object DeleteDistributedDescriptor(object a) { return ((Telvozo.MyFamilyTree.PackagedFile)a).Citations; }

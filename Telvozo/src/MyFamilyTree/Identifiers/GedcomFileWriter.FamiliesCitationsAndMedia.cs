@@ -286,7 +286,7 @@ namespace MyFamilyTree.Identifiers
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void ReadRules(AccountBroadcaster asset)
+        private void ReadRules(GedcomMediaObject asset)
         {
             StopRules(0, (string)InvokeDistributedFacade(asset), (string)CallDistributedRecord(156072));
             // The value width is 255 when _IndexerThread is set and 30 otherwise, so this one
@@ -323,15 +323,15 @@ namespace MyFamilyTree.Identifiers
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private AccountBroadcaster InterruptRules(PackagedFile config)
+        private GedcomMediaObject InterruptRules(PackagedFile config)
         {
-            AccountBroadcaster template;
+            GedcomMediaObject template;
             string diagnostic_Code;
             string compR;
 
-            // A new AccountBroadcaster is built from the packaged file; the input file is only
+            // A new GedcomMediaObject is built from the packaged file; the input file is only
             // read here, not modified.
-            template = new AccountBroadcaster();
+            template = new GedcomMediaObject();
             CheckDistributedProcess(template, IncludeDistributedRecord(config));
             RateDistributedProcess(template, ResetDistributedRecord(rulesThread, ReflectDistributedRecord(config)));
             InvokeDistributedProcess(template,
@@ -355,7 +355,7 @@ namespace MyFamilyTree.Identifiers
             }
 
             // Notes and citations are copied from the packaged file into the new
-            // AccountBroadcaster, so ReadRules can print them through the same paths used for
+            // GedcomMediaObject, so ReadRules can print them through the same paths used for
             // other records.
             CollectionHelpers.AddItems<Note>(((NoteCollection)SetupDistributedRecord(template)).Notes,
                                            ((NoteCollection)SetupDistributedRecord(config)).Notes);

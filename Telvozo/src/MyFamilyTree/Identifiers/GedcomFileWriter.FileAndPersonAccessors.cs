@@ -166,12 +166,12 @@ namespace MyFamilyTree.Identifiers
 
         internal static object StopDistributedRecord(object a)
         {
-            return ((AccountBroadcaster)a).DeleteCustomer();
+            return ((GedcomMediaObject)a).GetMediaForm();
         }
 
         internal static object ConcatDistributedRecord(object a)
         {
-            return ((AccountBroadcaster)a).ResetCustomer();
+            return ((GedcomMediaObject)a).GetMediaFile();
         }
 
         internal static void PostDistributedRecord(object a, object b)
@@ -181,7 +181,7 @@ namespace MyFamilyTree.Identifiers
 
         internal static object CompareDistributedRecord(object a)
         {
-            return ((AccountBroadcaster)a).ChangeCustomer();
+            return ((GedcomMediaObject)a).GetSourcePath();
         }
 
         internal static object CallDistributedRecord(int info_Y)

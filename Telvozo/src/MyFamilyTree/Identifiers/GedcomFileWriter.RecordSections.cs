@@ -168,7 +168,7 @@ namespace MyFamilyTree.Identifiers
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void MoveRules()
         {
-            foreach (KeyValuePair<string, Telvozo.Watchers.AccountBroadcaster> mru in _DicThread)
+            foreach (KeyValuePair<string, Telvozo.Watchers.GedcomMediaObject> mru in _DicThread)
             {
                 ReadRules(mru.Value);
             }

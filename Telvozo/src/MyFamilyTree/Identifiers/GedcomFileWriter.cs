@@ -25,7 +25,7 @@ namespace MyFamilyTree.Identifiers
 
         // Хэш-таблица соответствия новых идентификаторов исходным
         private readonly Dictionary<string, string> valueThread;
-        private readonly Dictionary<string, Telvozo.Watchers.AccountBroadcaster> _DicThread;
+        private readonly Dictionary<string, Telvozo.Watchers.GedcomMediaObject> _DicThread;
 
         private object listenerThread;
         private object customerThread;
@@ -255,7 +255,7 @@ namespace MyFamilyTree.Identifiers
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void ConnectRules(PackagedFile instance)
         {
-            Telvozo.Watchers.AccountBroadcaster accountThread = InterruptRules(instance);
+            Telvozo.Watchers.GedcomMediaObject accountThread = InterruptRules(instance);
             // A file is handled either when reponseThread is set, which covers every file, or when
             // its key is in containerThread.
             if (reponseThread || containerThread.ContainsKey((string)StopDistributedRecord(accountThread)))

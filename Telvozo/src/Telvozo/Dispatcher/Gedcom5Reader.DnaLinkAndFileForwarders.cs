@@ -49,7 +49,7 @@ namespace Telvozo.Dispatcher
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static object DestroyDistributedCallback(object a)
         {
-            return ((Telvozo.Watchers.AccountBroadcaster)a).ResetCustomer();
+            return ((Telvozo.Watchers.GedcomMediaObject)a).GetMediaFile();
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -129,7 +129,7 @@ namespace Telvozo.Dispatcher
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static Telvozo.MyFamilyTree.SourceMediaType QueryDistributedCallback(object a)
         {
-            return ((Telvozo.Watchers.AccountBroadcaster)a).MediaType;
+            return ((Telvozo.Watchers.GedcomMediaObject)a).MediaType;
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -297,7 +297,7 @@ namespace Telvozo.Dispatcher
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static object WriteDistributedCallback(object a)
         {
-            return ((Telvozo.Watchers.AccountBroadcaster)a).DeleteCustomer();
+            return ((Telvozo.Watchers.GedcomMediaObject)a).GetMediaForm();
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -555,7 +555,7 @@ namespace Telvozo.Dispatcher
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void FindDistributedMapping(object a)
         {
-            ((Dictionary<string, AccountBroadcaster>)a).Clear();
+            ((Dictionary<string, GedcomMediaObject>)a).Clear();
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

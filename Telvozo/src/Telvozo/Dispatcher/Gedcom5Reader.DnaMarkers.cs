@@ -177,29 +177,29 @@ namespace Telvozo.Dispatcher
         {
             // Left lazy, so the VisitMap filter runs while this sequence is being enumerated
             // below.
-            IEnumerable<AccountBroadcaster> broadcasters = _MockThread
+            IEnumerable<GedcomMediaObject> broadcasters = _MockThread
                 .Where(ThreadRegistry.m_ConnectionRegistry.VisitMap)
                 .Select(ThreadRegistry.m_ConnectionRegistry.ValidateMap);
             // ToList is required because FirstOrDefault and Any run against this list on every
             // pass of the do-while. Without it the filter and projection would run again each
             // time.
-            List<AccountBroadcaster> accounts = _MockThread
+            List<GedcomMediaObject> accounts = _MockThread
                 .Where(ThreadRegistry.m_ConnectionRegistry.ChangeMap)
                 .Select(ThreadRegistry.m_ConnectionRegistry.StartMap)
                 .ToList();
 
-            IEnumerator<AccountBroadcaster> enumerator = broadcasters.GetEnumerator();
+            IEnumerator<GedcomMediaObject> enumerator = broadcasters.GetEnumerator();
             try
             {
                 while (ComputeDistributedParser(enumerator))
                 {
-                    AccountBroadcaster current = enumerator.Current;
+                    GedcomMediaObject current = enumerator.Current;
                     CollectionRegistry registry = new CollectionRegistry();
                     // Starts the chain at the current entry. Each match found below moves this on
                     // to the linked entry, so the search follows the links step by step.
                     registry._BroadcasterRegistry = (string)SearchDistributedParser(current);
 
-                    AccountBroadcaster linked;
+                    GedcomMediaObject linked;
                     // The do-while runs at least once and stops when PatchMap matches nothing in
                     // the list. After it ends, linked holds the result of the last FirstOrDefault,
                     // which may be null.
@@ -216,7 +216,7 @@ namespace Telvozo.Dispatcher
                     }
                     while (accounts.Any(registry.PatchMap));
 
-                    AccountBroadcaster target = current;
+                    GedcomMediaObject target = current;
                     string linkedId = linked != null ? linked.Id : null;
                     // When the GetDistributedParser check fails for the last linked id, the merge
                     // goes the other way: the linked entry becomes the target and takes the

@@ -84,12 +84,12 @@ namespace Telvozo.Dispatcher
                 }
                 InitDistributedCallback(file, proece._TokenizerRegistry);
             }
-            ((PackagedFileProperties)ReflectDistributedCallback(file)).DateTaken = ((AccountBroadcaster)tag).Date;
+            ((PackagedFileProperties)ReflectDistributedCallback(file)).DateTaken = ((GedcomMediaObject)tag).Date;
             ResetDistributedCallback(ReflectDistributedCallback(file), FindDistributedPool(tag));
             IncludeDistributedCallback(ReflectDistributedCallback(file), InitDistributedPool(tag));
             ConnectDistributedCallback(ReflectDistributedCallback(file), QueryDistributedCallback(tag));
             ReflectDistributedPool(file, ValidateDistributedPool(tag));
-            ((PackagedFileProperties)ReflectDistributedCallback(file)).Rating = ((AccountBroadcaster)tag).Rating;
+            ((PackagedFileProperties)ReflectDistributedCallback(file)).Rating = ((GedcomMediaObject)tag).Rating;
             // Citations are copied one by one into the new file. The finally block releases the
             // enumerator even if a copy throws partway.
             var objs_e = ((CitationCollection)PopDistributedPool(tag)).Citations.GetEnumerator();

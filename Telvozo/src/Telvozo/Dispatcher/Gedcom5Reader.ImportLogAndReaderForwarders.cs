@@ -169,7 +169,7 @@ namespace Telvozo.Dispatcher
 		private static System.Collections.Generic.Dictionary<string, string> m_ServerThread;
 		private static System.Collections.Generic.Dictionary<string, string> _DatabaseThread;
 		private static System.Collections.Generic.Dictionary<string, global::Telvozo.MyFamilyTree.Note> _AdvisorThread;
-		private static System.Collections.Generic.Dictionary<string, global::Telvozo.Watchers.AccountBroadcaster> _MockThread;
+		private static System.Collections.Generic.Dictionary<string, global::Telvozo.Watchers.GedcomMediaObject> _MockThread;
 		private static System.Collections.Generic.Dictionary<string, string> _ConfigThread;
 		private static System.Collections.Generic.Dictionary<string, string> baseThread;
 		private static System.Collections.Generic.Dictionary<string, string> m_RefThread;
@@ -209,7 +209,7 @@ namespace Telvozo.Dispatcher
 			_AdvisorThread = new System.Collections.Generic.Dictionary<string, Telvozo.MyFamilyTree.Note>();
 			// Starts with capacity 200 so early inserts in a typical import do not force a resize.
 			// The value is only a starting size, not a limit.
-			_MockThread = new System.Collections.Generic.Dictionary<string, Telvozo.Watchers.AccountBroadcaster>(200);
+			_MockThread = new System.Collections.Generic.Dictionary<string, Telvozo.Watchers.GedcomMediaObject>(200);
 			_ConfigThread = new System.Collections.Generic.Dictionary<string, string>();
 			baseThread = new System.Collections.Generic.Dictionary<string, string>(200);
 			m_RefThread = new System.Collections.Generic.Dictionary<string, string>();

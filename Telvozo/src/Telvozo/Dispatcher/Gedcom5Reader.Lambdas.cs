@@ -19,9 +19,9 @@ namespace Telvozo.Dispatcher
         #region CollectionRegistry
         private sealed partial class CollectionRegistry
         {
-            internal bool PatchMap(AccountBroadcaster param)
+            internal bool PatchMap(GedcomMediaObject param)
             {
-                // This is true when the text from CloneCustomer on param equals
+                // This is true when the text from GetLinkedObjectId on param equals
                 // _BroadcasterRegistry exactly, with case and whitespace counted.
                 return RevertFailureRole(RegisterFailureRole(param), _BroadcasterRegistry);
             }
@@ -49,7 +49,7 @@ namespace Telvozo.Dispatcher
 
             internal static object RegisterFailureRole(object value)
             {
-                return ((AccountBroadcaster)value).CloneCustomer();
+                return ((GedcomMediaObject)value).GetLinkedObjectId();
             }
 
             internal static bool RevertFailureRole(object value, object other)
@@ -67,10 +67,10 @@ namespace Telvozo.Dispatcher
         private sealed partial class ThreadRegistry
         {
             public static readonly ThreadRegistry m_ConnectionRegistry;
-            public static Func<KeyValuePair<string, AccountBroadcaster>, bool> proxyRegistry;
-            public static Func<KeyValuePair<string, AccountBroadcaster>, AccountBroadcaster> adapterRegistry;
-            public static Func<KeyValuePair<string, AccountBroadcaster>, bool> _FilterRegistry;
-            public static Func<KeyValuePair<string, AccountBroadcaster>, AccountBroadcaster> itemRegistry;
+            public static Func<KeyValuePair<string, GedcomMediaObject>, bool> proxyRegistry;
+            public static Func<KeyValuePair<string, GedcomMediaObject>, GedcomMediaObject> adapterRegistry;
+            public static Func<KeyValuePair<string, GedcomMediaObject>, bool> _FilterRegistry;
+            public static Func<KeyValuePair<string, GedcomMediaObject>, GedcomMediaObject> itemRegistry;
             public static Func<Fact, bool> _ParameterRegistry;
             public static Func<Fact, bool> strategyRegistry;
             public static Func<Fact, bool> m_ImporterRegistry;
@@ -149,29 +149,29 @@ namespace Telvozo.Dispatcher
 
             #region BindVariableClass
             /// <summary>
-            /// VisitMap and ChangeMap are exact complements. An entry whose CloneCustomer text is
+            /// VisitMap and ChangeMap are exact complements. An entry whose GetLinkedObjectId text is
             /// null, empty or only whitespace passes VisitMap and fails ChangeMap.
             /// </summary>
-            internal bool VisitMap(KeyValuePair<string, AccountBroadcaster> spec)
+            internal bool VisitMap(KeyValuePair<string, GedcomMediaObject> spec)
             {
-                return String.IsNullOrWhiteSpace(spec.Value.CloneCustomer());
+                return String.IsNullOrWhiteSpace(spec.Value.GetLinkedObjectId());
             }
 
             /// <summary>
             /// ValidateMap and StartMap drop the key and keep the value, fitting a Select over a
             /// keyed collection.
             /// </summary>
-            internal AccountBroadcaster ValidateMap(KeyValuePair<string, AccountBroadcaster> setup)
+            internal GedcomMediaObject ValidateMap(KeyValuePair<string, GedcomMediaObject> setup)
             {
                 return setup.Value;
             }
 
-            internal bool ChangeMap(KeyValuePair<string, AccountBroadcaster> v)
+            internal bool ChangeMap(KeyValuePair<string, GedcomMediaObject> v)
             {
-                return !String.IsNullOrWhiteSpace(v.Value.CloneCustomer());
+                return !String.IsNullOrWhiteSpace(v.Value.GetLinkedObjectId());
             }
 
-            internal AccountBroadcaster StartMap(KeyValuePair<string, AccountBroadcaster> def)
+            internal GedcomMediaObject StartMap(KeyValuePair<string, GedcomMediaObject> def)
             {
                 return def.Value;
             }

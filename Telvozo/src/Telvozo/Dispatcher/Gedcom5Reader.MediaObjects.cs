@@ -12,10 +12,10 @@ namespace Telvozo.Dispatcher
         [MethodImpl(MethodImplOptions.NoInlining)]
         private static void ConnectSetter(object first, object cont)
         {
-            var citation = new AccountBroadcaster();
+            var citation = new GedcomMediaObject();
             int? startLevel = ((GlobalCode)_WorkerThread).Level;
             bool isReference = false;
-            var citations = new List<AccountBroadcaster>();
+            var citations = new List<GedcomMediaObject>();
 
             // Only a block with an owner that matches this tag and passes FillDistributedExporter
             // is treated as a shared reference.
@@ -86,7 +86,7 @@ namespace Telvozo.Dispatcher
                             // each part becomes its own entry; the first part reuses the entry
                             // begun before the loop.
                             citations.Add(citation);
-                            citation = new AccountBroadcaster();
+                            citation = new GedcomMediaObject();
                         }
                         EnableDistributedPool(citation, _SerializerThread);
                         RestartDistributedPool(citation, ChangeDistributedExporter());
@@ -177,7 +177,7 @@ namespace Telvozo.Dispatcher
             if (isReference)
                 return;
 
-            foreach (AccountBroadcaster item in citations)
+            foreach (GedcomMediaObject item in citations)
             {
                 // The text read at the first child level applies to every part, so entries split
                 // off before that text was reached still receive it; when no text was read, each

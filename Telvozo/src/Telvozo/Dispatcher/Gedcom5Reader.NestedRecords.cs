@@ -636,7 +636,7 @@ namespace Telvozo.Dispatcher
             {
             }
 
-            internal bool LoginMap(global::Telvozo.Watchers.AccountBroadcaster first)
+            internal bool LoginMap(global::Telvozo.Watchers.GedcomMediaObject first)
             {
                 // Predicate over broadcasters that compares the value from RegisterFailureRole
                 // with _BroadcasterRegistry.

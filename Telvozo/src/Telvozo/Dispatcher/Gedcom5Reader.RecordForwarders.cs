@@ -327,25 +327,25 @@ namespace Telvozo.Dispatcher
         /// The value is a long passed straight through, so no boxing or casting of it occurs.
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] // prevent the method from being optimized
-        internal static void EnableDistributedPool(object target, long value) { ((Telvozo.Watchers.AccountBroadcaster)target).RevertCustomer(value); }
+        internal static void EnableDistributedPool(object target, long value) { ((Telvozo.Watchers.GedcomMediaObject)target).SetImportLine(value); }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] // prevent the method from being optimized
-        internal static void RestartDistributedPool(object target, object value) { ((Telvozo.Watchers.AccountBroadcaster)target).LoginCustomer((string)value); }
+        internal static void RestartDistributedPool(object target, object value) { ((Telvozo.Watchers.GedcomMediaObject)target).SetMediaFile((string)value); }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] // prevent the method from being optimized
-        internal static void AwakeDistributedPool(object target, object value) { ((Telvozo.Watchers.AccountBroadcaster)target).FindCustomer((string)value); }
+        internal static void AwakeDistributedPool(object target, object value) { ((Telvozo.Watchers.GedcomMediaObject)target).SetMediaForm((string)value); }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] // prevent the method from being optimized
-        internal static void MoveDistributedPool(object target, object value) { ((Telvozo.Watchers.AccountBroadcaster)target).CreateCustomer((string)value); }
+        internal static void MoveDistributedPool(object target, object value) { ((Telvozo.Watchers.GedcomMediaObject)target).SetMediaTitle((string)value); }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] // prevent the method from being optimized
-        internal static void ListDistributedPool(object target, object value) { ((Telvozo.Watchers.AccountBroadcaster)target).FileName = (string)value; }
+        internal static void ListDistributedPool(object target, object value) { ((Telvozo.Watchers.GedcomMediaObject)target).FileName = (string)value; }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] // prevent the method from being optimized
-        internal static void DestroyDistributedPool(object target, object value) { ((Telvozo.Watchers.AccountBroadcaster)target).DisableCustomer((string)value); }
+        internal static void DestroyDistributedPool(object target, object value) { ((Telvozo.Watchers.GedcomMediaObject)target).SetLinkedObjectId((string)value); }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] // prevent the method from being optimized
-        internal static object PopDistributedPool(object target) { return ((Telvozo.Watchers.AccountBroadcaster)target).Citations; }
+        internal static object PopDistributedPool(object target) { return ((Telvozo.Watchers.GedcomMediaObject)target).Citations; }
 
         /// <summary>
         /// Target is the citation collection and value the citation; a value of another type fails
@@ -358,16 +358,16 @@ namespace Telvozo.Dispatcher
         /// The media type is a typed enum value, so only the target cast can fail.
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] // prevent the method from being optimized
-        internal static void CustomizeDistributedPool(object target, Telvozo.MyFamilyTree.SourceMediaType value) { ((Telvozo.Watchers.AccountBroadcaster)target).MediaType = value; }
+        internal static void CustomizeDistributedPool(object target, Telvozo.MyFamilyTree.SourceMediaType value) { ((Telvozo.Watchers.GedcomMediaObject)target).MediaType = value; }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] // prevent the method from being optimized
-        internal static void ViewDistributedPool(object target, object value) { ((Telvozo.Watchers.AccountBroadcaster)target).Description = (string)value; }
+        internal static void ViewDistributedPool(object target, object value) { ((Telvozo.Watchers.GedcomMediaObject)target).Description = (string)value; }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] // prevent the method from being optimized
-        internal static object InitDistributedPool(object target) { return ((Telvozo.Watchers.AccountBroadcaster)target).Description; }
+        internal static object InitDistributedPool(object target) { return ((Telvozo.Watchers.GedcomMediaObject)target).Description; }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] // prevent the method from being optimized
-        internal static object FindDistributedPool(object target) { return ((Telvozo.Watchers.AccountBroadcaster)target).LogoutCustomer(); }
+        internal static object FindDistributedPool(object target) { return ((Telvozo.Watchers.GedcomMediaObject)target).GetMediaTitle(); }
 
         /// <summary>
         /// Reads RecordIdentifier back from any ObjectBase; the result is returned as object.
@@ -389,7 +389,7 @@ namespace Telvozo.Dispatcher
         internal static void ReflectDistributedPool(object target, DateTime value) { ((Telvozo.MyFamilyTree.ObjectBase)target).LastSaved = value; }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] // prevent the method from being optimized
-        internal static object ResetDistributedPool(object target) { return ((Telvozo.Watchers.AccountBroadcaster)target).FileName; }
+        internal static object ResetDistributedPool(object target) { return ((Telvozo.Watchers.GedcomMediaObject)target).FileName; }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] // prevent the method from being optimized
         internal static object IncludeDistributedPool(object target) { return ((Telvozo.MyFamilyTree.ObjectBaseWithNote)target).Notes; }
@@ -398,7 +398,7 @@ namespace Telvozo.Dispatcher
         /// Returns a long directly, so callers get no boxed object.
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] // prevent the method from being optimized
-        internal static long QueryDistributedPool(object target) { return ((Telvozo.Watchers.AccountBroadcaster)target).ComputeCustomer(); }
+        internal static long QueryDistributedPool(object target) { return ((Telvozo.Watchers.GedcomMediaObject)target).GetImportLine(); }
 
         /// <summary>
         /// Passes all three arguments through unchanged and in the same order.

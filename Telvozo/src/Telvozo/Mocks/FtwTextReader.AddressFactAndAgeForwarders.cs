@@ -656,7 +656,7 @@ namespace Telvozo.Mocks
         /// <param name="target">Target</param>
         /// <returns>Value</returns>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static object DefineSupportedParser(object target) => ((AccountBroadcaster)target).ResetCustomer();
+        internal static object DefineSupportedParser(object target) => ((GedcomMediaObject)target).GetMediaFile();
 
         /// <summary>
         /// Noninlining.
@@ -761,7 +761,7 @@ namespace Telvozo.Mocks
         /// <param name="target">Target</param>
         /// <returns>Value</returns>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static object CalcSupportedParser(object target) => ((AccountBroadcaster)target).Description;
+        internal static object CalcSupportedParser(object target) => ((GedcomMediaObject)target).Description;
 
         /// <summary>
         /// Noninlining.
@@ -777,7 +777,7 @@ namespace Telvozo.Mocks
         /// <param name="target">Target</param>
         /// <returns>Value</returns>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static global::Telvozo.MyFamilyTree.SourceMediaType CancelSupportedParser(object target) => ((AccountBroadcaster)target).MediaType;
+        internal static global::Telvozo.MyFamilyTree.SourceMediaType CancelSupportedParser(object target) => ((GedcomMediaObject)target).MediaType;
 
         /// <summary>
         /// Noninlining.
@@ -817,7 +817,7 @@ namespace Telvozo.Mocks
         /// <param name="target">Target</param>
         /// <returns>Value</returns>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static object MoveSupportedParser(object target) => ((AccountBroadcaster)target).DeleteCustomer();
+        internal static object MoveSupportedParser(object target) => ((GedcomMediaObject)target).GetMediaForm();
 
         /// <summary>
         /// Noninlining.
@@ -841,7 +841,7 @@ namespace Telvozo.Mocks
         /// <param name="target">Target</param>
         /// <returns>Value</returns>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static long PopSupportedParser(object target) => ((AccountBroadcaster)target).ComputeCustomer();
+        internal static long PopSupportedParser(object target) => ((GedcomMediaObject)target).GetImportLine();
 
         /// <summary>
         /// Noninlining.

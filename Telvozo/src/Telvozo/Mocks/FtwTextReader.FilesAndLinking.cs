@@ -106,13 +106,13 @@ namespace Telvozo.Mocks
 
 			/* Copy file properties */
 
-			((PackagedFileProperties)AddSupportedParser(packagedFile)).DateTaken = ((AccountBroadcaster)template).Date;
+			((PackagedFileProperties)AddSupportedParser(packagedFile)).DateTaken = ((GedcomMediaObject)template).Date;
 			// Property copies run after renaming, so they apply to the file under its final name.
 			InsertSupportedParser(AddSupportedParser(packagedFile), ListSupportedProcess(template));
 			OrderSupportedParser(AddSupportedParser(packagedFile), CalcSupportedParser(template));
 			CloneSupportedParser(AddSupportedParser(packagedFile), CancelSupportedParser(template));
 			ExcludeSupportedProcess(packagedFile, PopSupportedProcess(template));
-			((PackagedFileProperties)AddSupportedParser(packagedFile)).Rating = ((AccountBroadcaster)template).Rating;
+			((PackagedFileProperties)AddSupportedParser(packagedFile)).Rating = ((GedcomMediaObject)template).Rating;
 
 			// Each citation of the template is added to the new file's list one by one.
 			foreach(Citation citation in ((CitationCollection)RestartSupportedProcess(template)).Citations)
@@ -164,7 +164,7 @@ namespace Telvozo.Mocks
 			{
 				var matcher = new TagInitializerAuth();
 				matcher.m_TokenIssuer = (string)CalculateSupportedFacade(source);
-				AccountBroadcaster match;
+				GedcomMediaObject match;
 
 				// Each match becomes the next key. The chain goes on while any candidate still
 				// matches the current key, so a cycle among candidates would not end.

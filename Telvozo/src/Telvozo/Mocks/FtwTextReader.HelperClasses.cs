@@ -460,16 +460,16 @@ namespace Telvozo.Mocks
             }
 
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            internal bool CompareConfig(Telvozo.Watchers.AccountBroadcaster instance)
+            internal bool CompareConfig(Telvozo.Watchers.GedcomMediaObject instance)
             {
-                // CompareConfig and LogoutConfig run the same test: the account's CloneCustomer
+                // CompareConfig and LogoutConfig run the same test: the media object's GetLinkedObjectId
                 // result must equal the stored token exactly, including case. Callers may use
                 // either one.
                 return LogoutFailureWorker(SelectFailureWorker(instance), (System.String)(this.m_TokenIssuer));
             }
 
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            internal bool LogoutConfig(Telvozo.Watchers.AccountBroadcaster last)
+            internal bool LogoutConfig(Telvozo.Watchers.GedcomMediaObject last)
             {
                 return LogoutFailureWorker(SelectFailureWorker(last), (System.String)(this.m_TokenIssuer));
             }
@@ -495,7 +495,7 @@ namespace Telvozo.Mocks
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             internal static System.Object SelectFailureWorker(System.Object value)
             {
-                return ((Telvozo.Watchers.AccountBroadcaster)(value)).CloneCustomer();
+                return ((Telvozo.Watchers.GedcomMediaObject)(value)).GetLinkedObjectId();
             }
 
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -518,10 +518,10 @@ namespace Telvozo.Mocks
             /// These delegate fields start out null. A caller can fill each one on first use and
             /// reuse it afterwards, so that it does not allocate a new delegate for every query.
             /// </summary>
-            public static Func<KeyValuePair<string, Telvozo.Watchers.AccountBroadcaster>, bool> mappingIssuer;
-            public static Func<KeyValuePair<string, Telvozo.Watchers.AccountBroadcaster>, Telvozo.Watchers.AccountBroadcaster> m_SerializerIssuer;
-            public static Func<KeyValuePair<string, Telvozo.Watchers.AccountBroadcaster>, bool> specificationIssuer;
-            public static Func<KeyValuePair<string, Telvozo.Watchers.AccountBroadcaster>, Telvozo.Watchers.AccountBroadcaster> _InstanceIssuer;
+            public static Func<KeyValuePair<string, Telvozo.Watchers.GedcomMediaObject>, bool> mappingIssuer;
+            public static Func<KeyValuePair<string, Telvozo.Watchers.GedcomMediaObject>, Telvozo.Watchers.GedcomMediaObject> m_SerializerIssuer;
+            public static Func<KeyValuePair<string, Telvozo.Watchers.GedcomMediaObject>, bool> specificationIssuer;
+            public static Func<KeyValuePair<string, Telvozo.Watchers.GedcomMediaObject>, Telvozo.Watchers.GedcomMediaObject> _InstanceIssuer;
             public static Func<Fact, bool> _ModelIssuer;
             public static Func<Fact, bool> _GlobalIssuer;
             public static Func<Fact, bool> m_ComposerIssuer;
@@ -571,28 +571,28 @@ namespace Telvozo.Mocks
             }
 
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            internal bool CreateConfig(KeyValuePair<string, Telvozo.Watchers.AccountBroadcaster> task)
+            internal bool CreateConfig(KeyValuePair<string, Telvozo.Watchers.GedcomMediaObject> task)
             {
                 // A null, empty or all-whitespace customer value counts as missing. ViewConfig is
                 // the exact negation, so the two predicates split any set of accounts into two
                 // disjoint groups. A pair whose Value is null throws in either predicate.
-                return String.IsNullOrWhiteSpace(task.Value.CloneCustomer());
+                return String.IsNullOrWhiteSpace(task.Value.GetLinkedObjectId());
             }
 
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            internal Telvozo.Watchers.AccountBroadcaster DestroyConfig(KeyValuePair<string, Telvozo.Watchers.AccountBroadcaster> v)
+            internal Telvozo.Watchers.GedcomMediaObject DestroyConfig(KeyValuePair<string, Telvozo.Watchers.GedcomMediaObject> v)
             {
                 return v.Value;
             }
 
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            internal bool ViewConfig(KeyValuePair<string, Telvozo.Watchers.AccountBroadcaster> def)
+            internal bool ViewConfig(KeyValuePair<string, Telvozo.Watchers.GedcomMediaObject> def)
             {
-                return !String.IsNullOrWhiteSpace(def.Value.CloneCustomer());
+                return !String.IsNullOrWhiteSpace(def.Value.GetLinkedObjectId());
             }
 
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            internal Telvozo.Watchers.AccountBroadcaster AssetConfig(KeyValuePair<string, Telvozo.Watchers.AccountBroadcaster> setup)
+            internal Telvozo.Watchers.GedcomMediaObject AssetConfig(KeyValuePair<string, Telvozo.Watchers.GedcomMediaObject> setup)
             {
                 return setup.Value;
             }

@@ -37,7 +37,7 @@ namespace Telvozo.Mocks
         private static Dictionary<string, string> _DatabaseSchema;
         private static Dictionary<string, string> advisorSchema;
         private static Dictionary<string, Note> m_MockSchema;
-        private static Dictionary<string, AccountBroadcaster> configSchema;
+        private static Dictionary<string, GedcomMediaObject> configSchema;
         private static Dictionary<string, string> baseSchema;
         private static Dictionary<string, string> m_RefSchema;
         private static Dictionary<string, string> _FacadeSchema;
@@ -72,7 +72,7 @@ namespace Telvozo.Mocks
             _DatabaseSchema = new Dictionary<string, string>();
             advisorSchema = new Dictionary<string, string>();
             m_MockSchema = new Dictionary<string, Note>();
-            configSchema = new Dictionary<string, AccountBroadcaster>();
+            configSchema = new Dictionary<string, GedcomMediaObject>();
             baseSchema = new Dictionary<string, string>();
             m_RefSchema = new Dictionary<string, string>();
             _FacadeSchema = new Dictionary<string, string>();

@@ -11,19 +11,19 @@ namespace Telvozo.Mocks
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private static void RemoveAdapter(object first, object selection)
         {
-            AccountBroadcaster mockB;
+            GedcomMediaObject mockB;
             int? baseLevel;
             bool isRegistered;
-            List<AccountBroadcaster> mocks;
+            List<GedcomMediaObject> mocks;
             int index;
             string key, updated;
             int? level, expected;
             string mockNewMediaType;
 
-            mockB = new AccountBroadcaster();
+            mockB = new GedcomMediaObject();
             baseLevel = ((GlobalCode)_WorkerSchema).Level;
             isRegistered = false;
-            mocks = new List<AccountBroadcaster>();
+            mocks = new List<GedcomMediaObject>();
 
             // Registration happens only when a selection is given and the current record matches
             // both checks; a null selection skips it and leaves isRegistered false.
@@ -72,7 +72,7 @@ namespace Telvozo.Mocks
                         if (index > 1)
                         {
                             mocks.Add(mockB);
-                            mockB = new AccountBroadcaster();
+                            mockB = new GedcomMediaObject();
                         }
                         OrderSupportedProcess(mockB, CloneSupportedRecord());
                     }

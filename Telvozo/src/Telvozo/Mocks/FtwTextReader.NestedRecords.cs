@@ -366,7 +366,7 @@ namespace Telvozo.Mocks
 		internal static void VerifySupportedParser(object a) => ((Dictionary<string, Note>)a).Clear();
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void LoginSupportedParser(object a) => ((Dictionary<string, AccountBroadcaster>)a).Clear();
+		internal static void LoginSupportedParser(object a) => ((Dictionary<string, GedcomMediaObject>)a).Clear();
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void WriteSupportedParser(object a) => ((Dictionary<string, ParserInitializerAuth>)a).Clear();

@@ -66,11 +66,11 @@ namespace Telvozo.Mocks
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private static void DefineAdapter(object param) {
-			AccountBroadcaster branch = new AccountBroadcaster();
+			GedcomMediaObject branch = new GedcomMediaObject();
 			CollectSupportedRecord(branch, DisableSupportedRecord(_WorkerSchema));
 			CalcSupportedProcess(branch, _SerializerSchema);
 			int? startLevel = ((GlobalCode)_WorkerSchema).Level;
-			List<AccountBroadcaster> processList = new List<AccountBroadcaster>();
+			List<GedcomMediaObject> processList = new List<GedcomMediaObject>();
 			// This is set only by the tag handled at line 88 and decides between registering one
 			// entry and handing on all of them.
 			bool hasFocus = false;
@@ -108,7 +108,7 @@ namespace Telvozo.Mocks
 						num++;
 						if (num > 1) {
 							processList.Add(branch);
-							branch = new AccountBroadcaster();
+							branch = new GedcomMediaObject();
 						}
 						OrderSupportedProcess(branch, CloneSupportedRecord());
 					} else if (ConcatSupportedRecord(pId, StopSupportedRecord(54000))) {
@@ -151,7 +151,7 @@ namespace Telvozo.Mocks
 			// Shared details are taken from the last entry, branch, which is also in the list.
 			// Details read before a split stay only on the earlier entries unless they were read
 			// again afterwards.
-			foreach (AccountBroadcaster process in processList) {
+			foreach (GedcomMediaObject process in processList) {
 				CollectSupportedRecord(process, CalculateSupportedFacade(branch));
 				CollectionHelpers.AddItems<CustomUniqueId>(process.CustomIds, branch.CustomIds);
 				CloneSupportedProcess(process, ListSupportedProcess(branch));

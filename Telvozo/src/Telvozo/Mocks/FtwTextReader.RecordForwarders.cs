@@ -195,7 +195,7 @@ namespace Telvozo.Mocks
         [MethodImpl( MethodImplOptions.NoInlining )]
         internal static object RestartSupportedProcess( object target )
         {
-            return ( ( Watchers.AccountBroadcaster )target ).Citations;
+            return ( ( Watchers.GedcomMediaObject )target ).Citations;
         }
 
         [MethodImpl( MethodImplOptions.NoInlining )]
@@ -208,20 +208,20 @@ namespace Telvozo.Mocks
         [MethodImpl( MethodImplOptions.NoInlining )]
         internal static object CustomizeSupportedProcess( object target )
         {
-            return ( ( Watchers.AccountBroadcaster )target ).FileName;
+            return ( ( Watchers.GedcomMediaObject )target ).FileName;
         }
 
         [MethodImpl( MethodImplOptions.NoInlining )]
         internal static void MoveSupportedProcess( object target, MyFamilyTree.SourceMediaType value )
         {
-            ( ( Watchers.AccountBroadcaster )target ).MediaType = value;
+            ( ( Watchers.GedcomMediaObject )target ).MediaType = value;
         }
 
         [MethodImpl( MethodImplOptions.NoInlining )]
         internal static object ListSupportedProcess( object target )
         {
-            // This returns whatever LogoutCustomer produces on the target.
-            return ( ( Watchers.AccountBroadcaster )target ).LogoutCustomer();
+            // This returns whatever GetMediaTitle produces on the target.
+            return ( ( Watchers.GedcomMediaObject )target ).GetMediaTitle();
         }
 
         [MethodImpl( MethodImplOptions.NoInlining )]
@@ -560,31 +560,31 @@ namespace Telvozo.Mocks
         [MethodImpl( MethodImplOptions.NoInlining )]
         internal static void CalcSupportedProcess( object target, long value )
         {
-            ( ( Watchers.AccountBroadcaster )target ).RevertCustomer( value );
+            ( ( Watchers.GedcomMediaObject )target ).SetImportLine( value );
         }
 
         [MethodImpl( MethodImplOptions.NoInlining )]
         internal static void OrderSupportedProcess( object target, object value )
         {
-            ( ( Watchers.AccountBroadcaster )target ).LoginCustomer( ( string )value );
+            ( ( Watchers.GedcomMediaObject )target ).SetMediaFile( ( string )value );
         }
 
         [MethodImpl( MethodImplOptions.NoInlining )]
         internal static void CancelSupportedProcess( object target, object value )
         {
-            ( ( Watchers.AccountBroadcaster )target ).FindCustomer( ( string )value );
+            ( ( Watchers.GedcomMediaObject )target ).SetMediaForm( ( string )value );
         }
 
         [MethodImpl( MethodImplOptions.NoInlining )]
         internal static void CloneSupportedProcess( object target, object value )
         {
-            ( ( Watchers.AccountBroadcaster )target ).CreateCustomer( ( string )value );
+            ( ( Watchers.GedcomMediaObject )target ).SetMediaTitle( ( string )value );
         }
 
         [MethodImpl( MethodImplOptions.NoInlining )]
         internal static void EnableSupportedProcess( object target, object value )
         {
-            ( ( Watchers.AccountBroadcaster )target ).DisableCustomer( ( string )value );
+            ( ( Watchers.GedcomMediaObject )target ).SetLinkedObjectId( ( string )value );
         }
 
         [MethodImpl( MethodImplOptions.NoInlining )]
@@ -596,7 +596,7 @@ namespace Telvozo.Mocks
         [MethodImpl( MethodImplOptions.NoInlining )]
         internal static void ViewSupportedProcess( object target, object value )
         {
-            ( ( Watchers.AccountBroadcaster )target ).FileName = ( string )value;
+            ( ( Watchers.GedcomMediaObject )target ).FileName = ( string )value;
         }
 
         [MethodImpl( MethodImplOptions.NoInlining )]

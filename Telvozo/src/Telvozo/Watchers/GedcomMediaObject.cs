@@ -7,22 +7,22 @@ namespace Telvozo.Watchers {
   /// Holds one source-media record; each field is read and written only through its own accessor
   /// pair.
   /// </summary>
-  internal sealed class AccountBroadcaster : ObjectBaseWithNote {
+  internal sealed class GedcomMediaObject : ObjectBaseWithNote {
     #region Variables
 
-    private string firstText;
-    private string secondText;
+    private string form;
+    private string title;
     private string description;
     private DateTime? date;
-    private string thirdText;
+    private string mediaFile;
     private SourceMediaType mediaType;
-    private string fourthText;
+    private string sourcePath;
     private string path;
     private string fileName;
     private double? rating;
     private readonly CitationCollection citations;
-    private string fileText;
-    private long fileNumber;
+    private string linkedObjectId;
+    private long importLine;
 
     #endregion
 
@@ -31,23 +31,23 @@ namespace Telvozo.Watchers {
     /// members here carry it.
     /// </summary>
     [MethodImpl(MethodImplOptions.NoInlining)]
-    public string DeleteCustomer() {
-      return firstText;
+    public string GetMediaForm() {
+      return form;
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    public void FindCustomer(string res) {
-      firstText = res;
+    public void SetMediaForm(string res) {
+      form = res;
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    public string LogoutCustomer() {
-      return secondText;
+    public string GetMediaTitle() {
+      return title;
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    public void CreateCustomer(string param) {
-      secondText = param;
+    public void SetMediaTitle(string param) {
+      title = param;
     }
 
     public string Description {
@@ -76,13 +76,13 @@ namespace Telvozo.Watchers {
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    public string ResetCustomer() {
-      return thirdText;
+    public string GetMediaFile() {
+      return mediaFile;
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    public void LoginCustomer(string task) {
-      thirdText = task;
+    public void SetMediaFile(string task) {
+      mediaFile = task;
     }
 
     public SourceMediaType MediaType {
@@ -97,13 +97,13 @@ namespace Telvozo.Watchers {
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    public string ChangeCustomer() {
-      return fourthText;
+    public string GetSourcePath() {
+      return sourcePath;
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    public void StartCustomer(string spec) {
-      fourthText = spec;
+    public void SetSourcePath(string spec) {
+      sourcePath = spec;
     }
 
     /// <summary>
@@ -158,18 +158,18 @@ namespace Telvozo.Watchers {
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    public string CloneCustomer() {
-      return fileText;
+    public string GetLinkedObjectId() {
+      return linkedObjectId;
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    internal void DisableCustomer(string def) {
-      fileText = def;
+    internal void SetLinkedObjectId(string def) {
+      linkedObjectId = def;
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    public long ComputeCustomer() {
-      return fileNumber;
+    public long GetImportLine() {
+      return importLine;
     }
 
     /// <summary>
@@ -177,8 +177,8 @@ namespace Telvozo.Watchers {
     /// kept.
     /// </summary>
     [MethodImpl(MethodImplOptions.NoInlining)]
-    internal void RevertCustomer(long removeTASKAt) {
-      fileNumber = removeTASKAt;
+    internal void SetImportLine(long removeTASKAt) {
+      importLine = removeTASKAt;
     }
 
 
