@@ -489,7 +489,7 @@ namespace Telvozo.Dispatcher
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static void NewDistributedParser(object target, bool compareitem)
 		{
-			((global::Telvozo.Mocks.ServerAnnotationMock)target).ForgotSetter(compareitem);
+			((global::Telvozo.Mocks.GedcomLineParser)target).ForgotSetter(compareitem);
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

@@ -391,7 +391,7 @@ namespace Telvozo.Mocks
 
         internal static void PrepareSupportedRecord(object mock, bool value)
         {
-            ((ServerAnnotationMock)mock).ForgotSetter(value);
+            ((GedcomLineParser)mock).ForgotSetter(value);
         }
 
         internal static bool ChangeSupportedRecord()

@@ -4,7 +4,7 @@ using MyFamilyTree.Classes;
 
 namespace Telvozo.Mocks
 {
-    internal partial class ServerAnnotationMock
+    internal partial class GedcomLineParser
     {
         internal bool MapSetter()
         {

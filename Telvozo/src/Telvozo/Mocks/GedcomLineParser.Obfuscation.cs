@@ -5,7 +5,7 @@ using System.Text;
 
 namespace Telvozo.Mocks
 {
-    internal partial class ServerAnnotationMock
+    internal partial class GedcomLineParser
     {
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static bool VerifyDistributedMapping()

@@ -4,7 +4,7 @@ using System.Text.RegularExpressions;
 
 namespace Telvozo.Mocks
 {
-    internal partial class ServerAnnotationMock : Telvozo.Authentication.GlobalCode
+    internal partial class GedcomLineParser : Telvozo.Authentication.GlobalCode
     {
         private static readonly object splitPattern;
 
@@ -56,14 +56,14 @@ namespace Telvozo.Mocks
             return count;
         }
 
-        static ServerAnnotationMock()
+        static GedcomLineParser()
         {
             InvokeDistributedMapping();
             splitPattern = new Regex((string)CountDistributedMapping(160186), RegexOptions.Compiled);
             lineBuffer = new char[0x1000];
         }
 
-        public ServerAnnotationMock()
+        public GedcomLineParser()
         {
             InvokeDistributedMapping();
         }
