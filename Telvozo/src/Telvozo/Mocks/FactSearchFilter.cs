@@ -9,7 +9,7 @@ namespace Telvozo.Mocks
     using MyFamilyTree;
     using Stubs;
 
-    internal sealed class DatabaseAnnotationMock : FlagFilter
+    internal sealed class FactSearchFilter : FlagFilter
     {
         private bool m_ObjectProxy;
         private bool m_ProcProxy;
@@ -418,7 +418,7 @@ namespace Telvozo.Mocks
         /// <summary>
         /// The constructor runs the stub call before the object is used.
         /// </summary>
-        public DatabaseAnnotationMock() => MoveDistributedServer();
+        public FactSearchFilter() => MoveDistributedServer();
 
     }
 }
