@@ -7,7 +7,7 @@ namespace Telvozo.Dispatcher
 	/// Hides candidates in a relative picker who cannot take the chosen link to CurrentPerson or
 	/// whose gender does not match GenderFilter; survivors still go through the base filter.
 	/// </summary>
-	internal sealed class ExistingRelationshipFilter : global::Telvozo.Watchers.MessageCodeWatcher
+	internal sealed class ExistingRelationshipFilter : global::Telvozo.Watchers.PeopleSearchFilter
 	{
 		private ExistingRelationshipOption m_RelationshipOption;
         private GenderFilter genderFilter;

@@ -9,7 +9,7 @@ namespace Telvozo.Watchers
     /// Person filter for the family tree search. Each flag below enables one group of fields, and a
     /// person passes if any enabled field matches FilterText.
     /// </summary>
-    class MessageCodeWatcher : FlagFilter
+    class PeopleSearchFilter : FlagFilter
     {
         bool idFilter, nameFilter, nicknameFilter, surnameFilter, suffixFilter;
 
