@@ -6,7 +6,7 @@ using Telvozo.MyFamilyTreeLocalization.Properties;
 
 namespace Telvozo.Mocks
 {
-    class SetterAnnotation
+    class AuthorDisplayTitle
     {
         private static readonly object LineSeparators = new char[] { '\r', '\n' };
 
