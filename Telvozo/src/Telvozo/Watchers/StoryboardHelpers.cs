@@ -10,10 +10,10 @@ namespace Telvozo.Watchers
     /// Builds storyboard animations from loosely typed arguments; each helper casts, so a wrong
     /// argument type surfaces as InvalidCastException at that step.
     /// </summary>
-    internal static class CandidateCodeWatcher
+    internal static class StoryboardHelpers
     {
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static Storyboard EnableAccount(this object i, int columnb, object field, object setup2, double def3,
+        public static Storyboard AddDoubleAnimation(this object i, int columnb, object field, object setup2, double def3,
             double init4, IEasingFunction var15 = null)
         {
             // columnb is a duration in milliseconds, e.g. 250 gives a 0.25 s animation from def3
