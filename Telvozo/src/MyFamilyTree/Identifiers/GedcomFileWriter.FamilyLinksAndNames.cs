@@ -4,7 +4,7 @@ namespace MyFamilyTree.Identifiers {
     using System.Collections.Generic;
     using System.Linq;
     using Litterers = Telvozo.Maps.ServiceStubMap<GedcomFileWriter.InterceptorPolicy, GedcomFileWriter.AuthenticationStubMap, Telvozo.MyFamilyTree.Fact>;
-    using Visitors = Telvozo.Mocks.Visitor<GedcomFileWriter.InterceptorPolicy, GedcomFileWriter.AuthenticationStubMap>;
+    using Visitors = Telvozo.Mocks.FamilyChildPair<GedcomFileWriter.InterceptorPolicy, GedcomFileWriter.AuthenticationStubMap>;
 
     partial class GedcomFileWriter : System.IDisposable
     {

@@ -326,7 +326,7 @@ namespace MyFamilyTree.Identifiers
 
             public static Func<ServiceStubMap<InterceptorPolicy, AuthenticationStubMap, Fact>, Fact> callbackPolicy;
 
-            public static Func<ServiceStubMap<InterceptorPolicy, AuthenticationStubMap, Fact>, Visitor<InterceptorPolicy, AuthenticationStubMap>> _InterpreterPolicy;
+            public static Func<ServiceStubMap<InterceptorPolicy, AuthenticationStubMap, Fact>, FamilyChildPair<InterceptorPolicy, AuthenticationStubMap>> _InterpreterPolicy;
 
             public static Func<Note, bool> m_InfoPolicy;
 

@@ -81,10 +81,10 @@ namespace MyFamilyTree.Identifiers
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
-            internal Visitor<InterceptorPolicy, AuthenticationStubMap> DestroyConsumer(ServiceStubMap<InterceptorPolicy, AuthenticationStubMap, Fact> param)
+            internal FamilyChildPair<InterceptorPolicy, AuthenticationStubMap> DestroyConsumer(ServiceStubMap<InterceptorPolicy, AuthenticationStubMap, Fact> param)
             {
                 // Drops the fact and keeps only the family and child pair.
-                return new Visitor<InterceptorPolicy, AuthenticationStubMap>(param.Family, param.Child);
+                return new FamilyChildPair<InterceptorPolicy, AuthenticationStubMap>(param.Family, param.Child);
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
@@ -266,7 +266,7 @@ namespace MyFamilyTree.Identifiers
         {
             public Person person;
 
-            public IEnumerable<Visitor<InterceptorPolicy, AuthenticationStubMap>> advisorPolicy;
+            public IEnumerable<FamilyChildPair<InterceptorPolicy, AuthenticationStubMap>> advisorPolicy;
 
             public GedcomFileWriter m_MockPolicy;
 
@@ -284,7 +284,7 @@ namespace MyFamilyTree.Identifiers
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
-            internal IEnumerable<Visitor<InterceptorPolicy, AuthenticationStubMap>> ResetConsumer(InterceptorPolicy init)
+            internal IEnumerable<FamilyChildPair<InterceptorPolicy, AuthenticationStubMap>> ResetConsumer(InterceptorPolicy init)
             {
                 SpecificationAnnotationMock closure = new SpecificationAnnotationMock();
                 closure.basePolicy = init;
@@ -309,7 +309,7 @@ namespace MyFamilyTree.Identifiers
                 closure._RefPolicy = value;
                 // Lazy query: advisorPolicy is enumerated, and the parent match in
                 // ValidateConsumer runs, only when the caller iterates the result.
-                return advisorPolicy.Where<Visitor<InterceptorPolicy, AuthenticationStubMap>>(closure.ValidateConsumer).Select(closure.ChangeConsumer);
+                return advisorPolicy.Where<FamilyChildPair<InterceptorPolicy, AuthenticationStubMap>>(closure.ValidateConsumer).Select(closure.ChangeConsumer);
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
@@ -347,11 +347,11 @@ namespace MyFamilyTree.Identifiers
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
-            internal Visitor<InterceptorPolicy, AuthenticationStubMap> VisitConsumer(KeyValuePair<string, AuthenticationStubMap> instance)
+            internal FamilyChildPair<InterceptorPolicy, AuthenticationStubMap> VisitConsumer(KeyValuePair<string, AuthenticationStubMap> instance)
             {
                 // Pairs each matching child with the family captured in basePolicy so later steps
                 // know which family it came from.
-                return new Visitor<InterceptorPolicy, AuthenticationStubMap>(basePolicy, instance.Value);
+                return new FamilyChildPair<InterceptorPolicy, AuthenticationStubMap>(basePolicy, instance.Value);
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
@@ -391,7 +391,7 @@ namespace MyFamilyTree.Identifiers
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
-            internal bool ValidateConsumer(Visitor<InterceptorPolicy, AuthenticationStubMap> config)
+            internal bool ValidateConsumer(FamilyChildPair<InterceptorPolicy, AuthenticationStubMap> config)
             {
                 object comparer = facadePolicy.m_MockPolicy.m_AttributeThread;
                 // Null-conditional access yields a null id for an absent spouse; the filter that
@@ -415,7 +415,7 @@ namespace MyFamilyTree.Identifiers
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
-            internal ServiceStubMap<InterceptorPolicy, AuthenticationStubMap, Fact> ChangeConsumer(Visitor<InterceptorPolicy, AuthenticationStubMap> v)
+            internal ServiceStubMap<InterceptorPolicy, AuthenticationStubMap, Fact> ChangeConsumer(FamilyChildPair<InterceptorPolicy, AuthenticationStubMap> v)
             {
                 // Carries the fact captured in _RefPolicy along with the matched family and child.
                 return new ServiceStubMap<InterceptorPolicy, AuthenticationStubMap, Fact>(v.Family, v.Child, _RefPolicy);
