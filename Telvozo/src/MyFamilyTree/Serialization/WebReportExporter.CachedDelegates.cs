@@ -62,7 +62,7 @@ namespace MyFamilyTree.Serialization
             public static Func<Person, Fact, BroadcasterPrototypeFilter<Person, Fact>> factoryClient;
             public static Func<MethodStubService<ProccesorOrderDispatcher<TokenSystem<Person, Nullable<double>>, Fact>, Nullable<double>>, bool> identifierCreator;
             public static Func<VisitorSystem<Person, Nullable<double>>, ProductPredicateLicense<VisitorSystem<Person, Nullable<double>>, Nullable<double>>> issuerPool;
-            public static Func<IGrouping<Person, Fact>, ParserAnnotationMock<Person, List<Fact>>> m_AdvisorCreator;
+            public static Func<IGrouping<Person, Fact>, PersonFactsPair<Person, List<Fact>>> m_AdvisorCreator;
             public static Func<ReportDataItem, string> m_CreatorClient;
             public static Func<MethodStubService<ProccesorOrderDispatcher<TokenSystem<Person, Nullable<double>>, Fact>, Nullable<double>>, Fact> m_DatabaseCreator;
             public static Func<Person, bool> m_DefinitionClient;
@@ -93,7 +93,7 @@ namespace MyFamilyTree.Serialization
             public static Func<MyFamilyTree.Properties.TokenizerSystem<Person, int?>, bool> ruleCreator;
             public static Func<MethodStubService<ProccesorOrderDispatcher<TokenSystem<Person, Nullable<double>>, Fact>, Nullable<double>>, Person> serverCreator;
             public static Func<MyFamilyTree.Messages.ComparatorErrorMessage<Telvozo.Stubs.AuthenticationPublisherStub<Person, Person>, Age>, Person> tagCreator;
-            public static Func<IGrouping<Person, Fact>, ParserAnnotationMock<Person, List<Fact>>> tokenCreator;
+            public static Func<IGrouping<Person, Fact>, PersonFactsPair<Person, List<Fact>>> tokenCreator;
         }
     }
 }

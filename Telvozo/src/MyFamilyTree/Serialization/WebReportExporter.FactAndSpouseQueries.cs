@@ -572,14 +572,14 @@ namespace MyFamilyTree.Serialization
             ///     The information.
             /// </param>
             /// <returns>
-            ///     A <see cref="Telvozo.Mocks.ParserAnnotationMock{Person, List{Fact}}" /> instance.
+            ///     A <see cref="Telvozo.Mocks.PersonFactsPair{Person, List{Fact}}" /> instance.
             /// </returns>
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            internal Telvozo.Mocks.ParserAnnotationMock<Person, List<Fact>> FillException(IGrouping<Person, Fact> info)
+            internal Telvozo.Mocks.PersonFactsPair<Person, List<Fact>> FillException(IGrouping<Person, Fact> info)
             {
                 // The grouped facts are copied into a list, so each person appears once along with
                 // all of that person's facts.
-                return new Telvozo.Mocks.ParserAnnotationMock<Person, List<Fact>>(info.Key, info.ToList());
+                return new Telvozo.Mocks.PersonFactsPair<Person, List<Fact>>(info.Key, info.ToList());
             }
 
             /// <summary>
@@ -768,12 +768,12 @@ namespace MyFamilyTree.Serialization
             ///     The value.
             /// </param>
             /// <returns>
-            ///     A <see cref="Telvozo.Mocks.ParserAnnotationMock{Person, List{Fact}}" /> instance.
+            ///     A <see cref="Telvozo.Mocks.PersonFactsPair{Person, List{Fact}}" /> instance.
             /// </returns>
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            internal Telvozo.Mocks.ParserAnnotationMock<Person, List<Fact>> UpdateException(IGrouping<Person, Fact> value)
+            internal Telvozo.Mocks.PersonFactsPair<Person, List<Fact>> UpdateException(IGrouping<Person, Fact> value)
             {
-                return new Telvozo.Mocks.ParserAnnotationMock<Person, List<Fact>>(value.Key, value.ToList());
+                return new Telvozo.Mocks.PersonFactsPair<Person, List<Fact>>(value.Key, value.ToList());
             }
 
             /// <summary>
@@ -943,12 +943,12 @@ namespace MyFamilyTree.Serialization
             ///     The setup.
             /// </param>
             /// <returns>
-            ///     A <see cref="Telvozo.Mocks.ParserAnnotationMock{Person, List{Fact}}" /> instance.
+            ///     A <see cref="Telvozo.Mocks.PersonFactsPair{Person, List{Fact}}" /> instance.
             /// </returns>
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            internal Telvozo.Mocks.ParserAnnotationMock<Person, List<Fact>> LogoutException(IGrouping<Person, Fact> setup)
+            internal Telvozo.Mocks.PersonFactsPair<Person, List<Fact>> LogoutException(IGrouping<Person, Fact> setup)
             {
-                return new Telvozo.Mocks.ParserAnnotationMock<Person, List<Fact>>(setup.Key, setup.ToList());
+                return new Telvozo.Mocks.PersonFactsPair<Person, List<Fact>>(setup.Key, setup.ToList());
             }
 
             /// <summary>

@@ -28,7 +28,7 @@ namespace MyFamilyTree.Serialization
             // People again. GroupBy keeps people in first-seen order, and each group's facts in
             // source order. Each `?? (x = new Func...)` creates its delegate on the first call and
             // reuses it on later calls.
-            List<ParserAnnotationMock<Person, List<Fact>>> list = ((IEnumerable<Person>)((BridgeSystemListener)CloneDistributedCreator ()).People)
+            List<PersonFactsPair<Person, List<Fact>>> list = ((IEnumerable<Person>)((BridgeSystemListener)CloneDistributedCreator ()).People)
                         .Select (PageEvent.m_ExporterCreator ?? (PageEvent.m_ExporterCreator = new Func<Person, TokenSystem<Person, Nullable<double>>> (PageEvent.m_AttrEvent.PublishException)))
                         .Where (PageEvent.m_PageCreator ?? (PageEvent.m_PageCreator = new Func<TokenSystem<Person, Nullable<double>>, bool> (PageEvent.m_AttrEvent.ExcludeException)))
                         .SelectMany (PageEvent._AttrCreator ?? (PageEvent._AttrCreator = new Func<TokenSystem<Person, Nullable<double>>, IEnumerable<Fact>> (PageEvent.m_AttrEvent.SearchException)), PageEvent._CallbackCreator ?? (PageEvent._CallbackCreator = new Func<TokenSystem<Person, Nullable<double>>, Fact, ProccesorOrderDispatcher<TokenSystem<Person, Nullable<double>>, Fact>> (PageEvent.m_AttrEvent.SortException)))
@@ -36,7 +36,7 @@ namespace MyFamilyTree.Serialization
                         .Select (PageEvent._InfoCreator ?? (PageEvent._InfoCreator = new Func<ProccesorOrderDispatcher<TokenSystem<Person, Nullable<double>>, Fact>, MethodStubService<ProccesorOrderDispatcher<TokenSystem<Person, Nullable<double>>, Fact>, Nullable<double>>> (PageEvent.m_AttrEvent.GetException)))
                         .Where (PageEvent.identifierCreator ?? (PageEvent.identifierCreator = new Func<MethodStubService<ProccesorOrderDispatcher<TokenSystem<Person, Nullable<double>>, Fact>, Nullable<double>>, bool> (PageEvent.m_AttrEvent.CustomizeException)))
                         .GroupBy (PageEvent.serverCreator ?? (PageEvent.serverCreator = new Func<MethodStubService<ProccesorOrderDispatcher<TokenSystem<Person, Nullable<double>>, Fact>, Nullable<double>>, Person> (PageEvent.m_AttrEvent.VerifyException)), PageEvent.m_DatabaseCreator ?? (PageEvent.m_DatabaseCreator = new Func<MethodStubService<ProccesorOrderDispatcher<TokenSystem<Person, Nullable<double>>, Fact>, Nullable<double>>, Fact> (PageEvent.m_AttrEvent.FlushException)))
-                        .Select (PageEvent.m_AdvisorCreator ?? (PageEvent.m_AdvisorCreator = new Func<IGrouping<Person, Fact>, ParserAnnotationMock<Person, List<Fact>>> (PageEvent.m_AttrEvent.FillException)))
+                        .Select (PageEvent.m_AdvisorCreator ?? (PageEvent.m_AdvisorCreator = new Func<IGrouping<Person, Fact>, PersonFactsPair<Person, List<Fact>>> (PageEvent.m_AttrEvent.FillException)))
                         .ToList ();
 
             // The heading is written before the empty check, so it appears even when no one
@@ -101,7 +101,7 @@ namespace MyFamilyTree.Serialization
 
             // The query is materialized once, and GroupBy keeps first-seen order. Each delegate is
             // created on the first call and then reused.
-            List<ParserAnnotationMock<Person, List<Fact>>> list = ((IEnumerable<Person>)((BridgeSystemListener)CloneDistributedCreator ()).People)
+            List<PersonFactsPair<Person, List<Fact>>> list = ((IEnumerable<Person>)((BridgeSystemListener)CloneDistributedCreator ()).People)
                         .Select (PageEvent.mockCreator ?? (PageEvent.mockCreator = new Func<Person, TokenSystem<Person, Nullable<double>>> (PageEvent.m_AttrEvent.RemoveException)))
                         .Where (PageEvent.configCreator ?? (PageEvent.configCreator = new Func<TokenSystem<Person, Nullable<double>>, bool> (PageEvent.m_AttrEvent.CancelException)))
                         .SelectMany (PageEvent._BaseCreator ?? (PageEvent._BaseCreator = new Func<TokenSystem<Person, Nullable<double>>, IEnumerable<Fact>> (PageEvent.m_AttrEvent.CalculateException)), PageEvent._RefCreator ?? (PageEvent._RefCreator = new Func<TokenSystem<Person, Nullable<double>>, Fact, ProccesorOrderDispatcher<TokenSystem<Person, Nullable<double>>, Fact>> (PageEvent.m_AttrEvent.CollectException)))
@@ -109,7 +109,7 @@ namespace MyFamilyTree.Serialization
                         .Select (PageEvent.m_ProductCreator ?? (PageEvent.m_ProductCreator = new Func<ProccesorOrderDispatcher<TokenSystem<Person, Nullable<double>>, Fact>, MethodStubService<ProccesorOrderDispatcher<TokenSystem<Person, Nullable<double>>, Fact>, Nullable<double>>> (PageEvent.m_AttrEvent.InstantiateException)))
                         .Where (PageEvent.m_ManagerCreator ?? (PageEvent.m_ManagerCreator = new Func<MethodStubService<ProccesorOrderDispatcher<TokenSystem<Person, Nullable<double>>, Fact>, Nullable<double>>, bool> (PageEvent.m_AttrEvent.InterruptException)))
                         .GroupBy (PageEvent.m_WatcherCreator ?? (PageEvent.m_WatcherCreator = new Func<MethodStubService<ProccesorOrderDispatcher<TokenSystem<Person, Nullable<double>>, Fact>, Nullable<double>>, Person> (PageEvent.m_AttrEvent.CheckException)), PageEvent._ValCreator ?? (PageEvent._ValCreator = new Func<MethodStubService<ProccesorOrderDispatcher<TokenSystem<Person, Nullable<double>>, Fact>, Nullable<double>>, Fact> (PageEvent.m_AttrEvent.IncludeException)))
-                        .Select (PageEvent.tokenCreator ?? (PageEvent.tokenCreator = new Func<IGrouping<Person, Fact>, ParserAnnotationMock<Person, List<Fact>>> (PageEvent.m_AttrEvent.UpdateException)))
+                        .Select (PageEvent.tokenCreator ?? (PageEvent.tokenCreator = new Func<IGrouping<Person, Fact>, PersonFactsPair<Person, List<Fact>>> (PageEvent.m_AttrEvent.UpdateException)))
                         .ToList ();
 
             // The heading is written before the empty check, so it appears even when no one
