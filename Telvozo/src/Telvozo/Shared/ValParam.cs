@@ -556,7 +556,7 @@ namespace Telvozo.Shared
             CustomDate birthDate = CompareCollection(container.person);
             double? birthDay = WriterBridge.GetFirstFixedDate(birthDate?.DisplayDate);
 
-            SerializerCodeWatcher<Person, double> firstMarriage = container.person.SpouseRelationships
+            SpouseDayPair<Person, double> firstMarriage = container.person.SpouseRelationships
                 .Select(new Func<SpouseRelationship, Adapter<SpouseRelationship, CustomDate>>(container.ConcatInfo))
                 .Where(IteratorImporter.regImporter ?? (IteratorImporter.regImporter = IteratorImporter.expressionImporter.AssetInfo))
                 .Select(IteratorImporter._ReaderImporter ?? (IteratorImporter._ReaderImporter = IteratorImporter.expressionImporter.SelectInfo))
@@ -584,7 +584,7 @@ namespace Telvozo.Shared
             CustomDate birthDate = CompareCollection(worker.person);
             double? birthDay = WriterBridge.GetFirstFixedDate(birthDate?.DisplayDate);
 
-            SerializerCodeWatcher<Person, double> lastMarriage = worker.person.SpouseRelationships
+            SpouseDayPair<Person, double> lastMarriage = worker.person.SpouseRelationships
                 .Select(new Func<SpouseRelationship, Adapter<SpouseRelationship, CustomDate>>(worker.InvokeInfo))
                 .Where(IteratorImporter._RuleImporter ?? (IteratorImporter._RuleImporter = IteratorImporter.expressionImporter.LoginInfo))
                 .Select(IteratorImporter._IndexerImporter ?? (IteratorImporter._IndexerImporter = IteratorImporter.expressionImporter.PatchInfo))
@@ -1152,11 +1152,11 @@ namespace Telvozo.Shared
             public static Func<Adapter<SpouseRelationship, CustomDate>, bool> regImporter;
             public static Func<Adapter<SpouseRelationship, CustomDate>, global::Telvozo.Dispatcher.ExpressionOrderDispatcher<Adapter<SpouseRelationship, CustomDate>, double?>> _ReaderImporter;
             public static Func<global::Telvozo.Dispatcher.ExpressionOrderDispatcher<Adapter<SpouseRelationship, CustomDate>, double?>, double?> merchantImporter;
-            public static Func<global::Telvozo.Dispatcher.ExpressionOrderDispatcher<Adapter<SpouseRelationship, CustomDate>, double?>, global::Telvozo.Watchers.SerializerCodeWatcher<Person, double>> singletonImporter;
+            public static Func<global::Telvozo.Dispatcher.ExpressionOrderDispatcher<Adapter<SpouseRelationship, CustomDate>, double?>, global::Telvozo.Watchers.SpouseDayPair<Person, double>> singletonImporter;
             public static Func<Adapter<SpouseRelationship, CustomDate>, bool> _RuleImporter;
             public static Func<Adapter<SpouseRelationship, CustomDate>, global::Telvozo.Dispatcher.ExpressionOrderDispatcher<Adapter<SpouseRelationship, CustomDate>, double?>> _IndexerImporter;
             public static Func<global::Telvozo.Dispatcher.ExpressionOrderDispatcher<Adapter<SpouseRelationship, CustomDate>, double?>, double?> reponseImporter;
-            public static Func<global::Telvozo.Dispatcher.ExpressionOrderDispatcher<Adapter<SpouseRelationship, CustomDate>, double?>, global::Telvozo.Watchers.SerializerCodeWatcher<Person, double>> parserImporter;
+            public static Func<global::Telvozo.Dispatcher.ExpressionOrderDispatcher<Adapter<SpouseRelationship, CustomDate>, double?>, global::Telvozo.Watchers.SpouseDayPair<Person, double>> parserImporter;
 
             [MethodImpl(MethodImplOptions.NoInlining)]
             static IteratorImporter()
@@ -1350,9 +1350,9 @@ namespace Telvozo.Shared
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
-            internal global::Telvozo.Watchers.SerializerCodeWatcher<Person, double> ResetInfo(global::Telvozo.Dispatcher.ExpressionOrderDispatcher<Adapter<SpouseRelationship, CustomDate>, double?> entry)
+            internal global::Telvozo.Watchers.SpouseDayPair<Person, double> ResetInfo(global::Telvozo.Dispatcher.ExpressionOrderDispatcher<Adapter<SpouseRelationship, CustomDate>, double?> entry)
             {
-                return new global::Telvozo.Watchers.SerializerCodeWatcher<Person, double>(entry.ConnectField().PrepareField().RelationTo, entry.AddField().Value);
+                return new global::Telvozo.Watchers.SpouseDayPair<Person, double>(entry.ConnectField().PrepareField().RelationTo, entry.AddField().Value);
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
@@ -1374,9 +1374,9 @@ namespace Telvozo.Shared
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
-            internal global::Telvozo.Watchers.SerializerCodeWatcher<Person, double> ValidateInfo(global::Telvozo.Dispatcher.ExpressionOrderDispatcher<Adapter<SpouseRelationship, CustomDate>, double?> entry)
+            internal global::Telvozo.Watchers.SpouseDayPair<Person, double> ValidateInfo(global::Telvozo.Dispatcher.ExpressionOrderDispatcher<Adapter<SpouseRelationship, CustomDate>, double?> entry)
             {
-                return new global::Telvozo.Watchers.SerializerCodeWatcher<Person, double>(entry.ConnectField().PrepareField().RelationTo, entry.AddField().Value);
+                return new global::Telvozo.Watchers.SpouseDayPair<Person, double>(entry.ConnectField().PrepareField().RelationTo, entry.AddField().Value);
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]

@@ -9,7 +9,7 @@ namespace Telvozo.Watchers
 	/// Immutable pair exposed through getters; no field changes after construction, so the pair
 	/// stays valid as a dictionary or set key.
 	/// </summary>
-	internal sealed class SerializerCodeWatcher<T, TT>
+	internal sealed class SpouseDayPair<T, TT>
 	{
 		[DebuggerBrowsable(DebuggerBrowsableState.Never)]
 		private readonly T m_Process;
@@ -33,7 +33,7 @@ namespace Telvozo.Watchers
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[DebuggerHidden]
-		public SerializerCodeWatcher(T first, TT second)
+		public SpouseDayPair(T first, TT second)
 		{
 			ContextPublisherStub.VerifyFailureUtils();
 			m_Process = first;
@@ -45,7 +45,7 @@ namespace Telvozo.Watchers
 		{
 			// The cast yields null for null input or a different closed generic type, and the
 			// method then returns false rather than throwing.
-			SerializerCodeWatcher<T, TT> serializerCodeWatcher = ident as SerializerCodeWatcher<T, TT>;
+			SpouseDayPair<T, TT> serializerCodeWatcher = ident as SpouseDayPair<T, TT>;
 			if (serializerCodeWatcher == null)
 			{
 				return false;
