@@ -6,7 +6,7 @@ namespace Telvozo.Watchers;
 /// Immutable Id/Index pair, equal when both parts match under the default comparers; usable as a
 /// hash key.
 /// </summary>
-internal sealed class RegistryInitializer<T, TT>
+internal sealed class IdIndexPair<T, TT>
 {
     [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
     private readonly T m_EventInitializer;
@@ -28,7 +28,7 @@ internal sealed class RegistryInitializer<T, TT>
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     [System.Diagnostics.DebuggerHidden]
-    public RegistryInitializer(T item, TT index)
+    public IdIndexPair(T item, TT index)
     {
         // Runs ahead of the field assignments, so a failure leaves no half-built instance.
         Telvozo.Stubs.ContextPublisherStub.VerifyFailureUtils();
@@ -42,7 +42,7 @@ internal sealed class RegistryInitializer<T, TT>
     {
         // Fails for null and for any other type, including other generic instantiations of this
         // class.
-        var other = first as RegistryInitializer<T, TT>;
+        var other = first as IdIndexPair<T, TT>;
         return other != null
                && System.Collections.Generic.EqualityComparer<T>.Default.Equals(m_EventInitializer,
                    other.m_EventInitializer)
