@@ -57,9 +57,9 @@ namespace MyFamilyTree.Serialization
 			internal double ForgotResolver(OnThisDayEvent value) => value.Days;
 			internal bool CloneResolver(PackagedFile config) => SerializerPredicateLicense.QueryConnection(config,
 				false) && PackagedFile.IsImageFile(config);
-			internal AccountSystem<PackagedFile, Person> DisableResolver(PackagedFile first, Person cont) => new AccountSystem<PackagedFile, Person>(first, cont);
-			internal bool CountResolver(AccountSystem<PackagedFile, Person> reference) => SerializerPredicateLicense.ValidateConnection(reference.person) && reference.person.Multimedia.Contains(reference.file.Id);
-			internal PackagedFile ComputeResolver(AccountSystem<PackagedFile, Person> first) => first.file;
+			internal FileAndPersonPair<PackagedFile, Person> DisableResolver(PackagedFile first, Person cont) => new FileAndPersonPair<PackagedFile, Person>(first, cont);
+			internal bool CountResolver(FileAndPersonPair<PackagedFile, Person> reference) => SerializerPredicateLicense.ValidateConnection(reference.person) && reference.person.Multimedia.Contains(reference.file.Id);
+			internal PackagedFile ComputeResolver(FileAndPersonPair<PackagedFile, Person> first) => first.file;
 			internal bool RevertResolver(Person config) => !config.IsPrivate;
 			internal bool OrderDescriptor(Person var1) => var1.NaturalChildren.Count() > 4;
 			internal bool SetupDescriptor(Person item) => !item.IsPrivate;

@@ -7,7 +7,7 @@ namespace Telvozo.Watchers
     /// Immutable pair exposing its values as read-only properties; instances compare by content,
     /// not by reference.
     /// </summary>
-    internal sealed class AccountSystem<T, TT>
+    internal sealed class FileAndPersonPair<T, TT>
     {
         private readonly T writerSystem;
         private readonly TT m_StructSystem;
@@ -20,7 +20,7 @@ namespace Telvozo.Watchers
 
         internal static bool VerifySupportedQueue() => false;
 
-        public AccountSystem(T ident, TT pol)
+        public FileAndPersonPair(T ident, TT pol)
         {
             // Runs first, so if it throws, neither field is ever set.
             Telvozo.Stubs.ContextPublisherStub.VerifyFailureUtils();
@@ -32,7 +32,7 @@ namespace Telvozo.Watchers
         {
             // Null or an object of any other type yields false; otherwise both values must match
             // under the default comparers.
-            return instance is AccountSystem<T, TT> other &&
+            return instance is FileAndPersonPair<T, TT> other &&
                    System.Collections.Generic.EqualityComparer<T>.Default.Equals(writerSystem, other.writerSystem) &&
                    System.Collections.Generic.EqualityComparer<TT>.Default.Equals(m_StructSystem, other.m_StructSystem);
         }
