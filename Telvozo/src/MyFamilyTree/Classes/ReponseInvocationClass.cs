@@ -300,7 +300,7 @@ namespace MyFamilyTree.Classes
 
         internal static double ValidateDistributedService()
         {
-            return Telvozo.Watchers.WriterBridge.Today();
+            return Telvozo.Watchers.CalendarDateHelpers.Today();
         }
 
         internal static bool FindDistributedService()

@@ -383,7 +383,7 @@ namespace MyFamilyTree.Configurations
 			{
 				// A fact with no FactDate passes null to IsExactOrValidRange through the ?. operator
 				// instead of throwing.
-				return WriterBridge.IsExactOrValidRange(value.ViewCode().FactDate?.DisplayDate);
+				return CalendarDateHelpers.IsExactOrValidRange(value.ViewCode().FactDate?.DisplayDate);
 			}
 			public static Func<ImporterProcessException<Person, Fact>, bool> m_SerializerDic;
 
@@ -406,7 +406,7 @@ namespace MyFamilyTree.Configurations
 			internal double? SearchGenericField(Fact asset)
 			{
 				// A missing FactDate passes null to GetFirstFixedDate.
-				return WriterBridge.GetFirstFixedDate(asset.FactDate?.DisplayDate);
+				return CalendarDateHelpers.GetFirstFixedDate(asset.FactDate?.DisplayDate);
 			}
 			public static Func<Fact, double?> modelDic;
 

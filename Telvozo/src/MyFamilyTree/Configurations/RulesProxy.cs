@@ -176,7 +176,7 @@ namespace MyFamilyTree.Configurations
             var groups = BridgeSystemListener.Instance.People
                 .Select(p => new { p, date = p.DeathDate?.DisplayDate })
                 .Where(dated => dated.date != null)
-                .Select(dated => new { x = dated, period = Telvozo.Watchers.WriterBridge.Century(calendar, dated.date) })
+                .Select(dated => new { x = dated, period = Telvozo.Watchers.CalendarDateHelpers.Century(calendar, dated.date) })
                 .Where(entry => entry.period != null)
                 .OrderBy(entry => entry.period.Item1)
                 .ThenBy(entry => entry.period.Item3)
@@ -194,7 +194,7 @@ namespace MyFamilyTree.Configurations
             // each time the screen enumerates it, not here. Periods with no deaths still appear
             // with a count of 0, because indexing a lookup by a missing key yields an empty
             // sequence.
-            _DeathsByPeriod = Telvozo.Watchers.WriterBridge.GetCenturies(calendar, groups.First().Key, groups.Last().Key).Select(period => new NameCount
+            _DeathsByPeriod = Telvozo.Watchers.CalendarDateHelpers.GetCenturies(calendar, groups.First().Key, groups.Last().Key).Select(period => new NameCount
             {
                 Name = Telvozo.Authentication.RegInitializerAuth.OrderConnection(0, 0, period.Item2, period.Item1, false, false, calendar, true, 1) ?? string.Empty,
                 Count = groups[period].Count(),
@@ -207,7 +207,7 @@ namespace MyFamilyTree.Configurations
             var groups = BridgeSystemListener.Instance.People
                 .Select(p => new { p, date = p.DeathDate?.DisplayDate })
                 .Where(dated => dated.date != null)
-                .Select(dated => new { x = dated, decade = Telvozo.Watchers.WriterBridge.Decade(calendar, dated.date) })
+                .Select(dated => new { x = dated, decade = Telvozo.Watchers.CalendarDateHelpers.Decade(calendar, dated.date) })
                 .Where(entry => entry.decade != null)
                 .OrderBy(entry => entry.decade.Item1)
                 .ThenBy(entry => entry.decade.Item3)
@@ -223,7 +223,7 @@ namespace MyFamilyTree.Configurations
 
             // Every decade from the first to the last key is listed, so gaps show as zero. Count()
             // on this lazy sequence re-runs the naming for each decade every time it is called.
-            _DeathsByDecade = Telvozo.Watchers.WriterBridge.GetDecades(calendar, groups.First().Key, groups.Last().Key).Select(decade => new NameCount
+            _DeathsByDecade = Telvozo.Watchers.CalendarDateHelpers.GetDecades(calendar, groups.First().Key, groups.Last().Key).Select(decade => new NameCount
             {
                 Name = Telvozo.Authentication.RegInitializerAuth.OrderConnection(0, 0, decade.Item2, decade.Item1, false, false, calendar, true, 1) ?? string.Empty,
                 Count = groups[decade].Count(),
@@ -245,7 +245,7 @@ namespace MyFamilyTree.Configurations
             var groups = BridgeSystemListener.Instance.People
                 .Select(p => new { p, date = p.DeathDate?.DisplayDate })
                 .Where(dated => dated.date != null)
-                .Where(dated => Telvozo.Watchers.WriterBridge.HasNoSingleMonth(calendar, dated.date) == false)
+                .Where(dated => Telvozo.Watchers.CalendarDateHelpers.HasNoSingleMonth(calendar, dated.date) == false)
                 .Select(dated => new { x = dated, month = Telvozo.Authentication.RegInitializerAuth.InitConnection(calendar, dated.date.FirstDate) })
                 .Where(entry => entry.month != null)
                 .Select(entry => new { entry.x.p, entry.month })
@@ -264,8 +264,8 @@ namespace MyFamilyTree.Configurations
         {
             var person = BridgeSystemListener.Instance.People
                 .Where(p => p.Biology.Gender == Gender.Male && Licensing.SerializerPredicateLicense.ValidateConnection(p) && Licensing.SerializerPredicateLicense.PatchConnection(p, false))
-                .Where(p => Telvozo.Watchers.WriterBridge.IsExactOrValidRange(p.DeathDate?.DisplayDate))
-                .OrderByDescending(p => Telvozo.Watchers.WriterBridge.GetFirstFixedDate(p.DeathDate.DisplayDate))
+                .Where(p => Telvozo.Watchers.CalendarDateHelpers.IsExactOrValidRange(p.DeathDate?.DisplayDate))
+                .OrderByDescending(p => Telvozo.Watchers.CalendarDateHelpers.GetFirstFixedDate(p.DeathDate.DisplayDate))
                 .FirstOrDefault();
 
             // When no one qualifies, the label shows a question mark and the surname stays null.
@@ -281,8 +281,8 @@ namespace MyFamilyTree.Configurations
         {
             var person = BridgeSystemListener.Instance.People
                 .Where(p => p.Biology.Gender == Gender.Female && Licensing.SerializerPredicateLicense.ValidateConnection(p) && Licensing.SerializerPredicateLicense.PatchConnection(p, false))
-                .Where(p => Telvozo.Watchers.WriterBridge.IsExactOrValidRange(p.DeathDate?.DisplayDate))
-                .OrderByDescending(p => Telvozo.Watchers.WriterBridge.GetFirstFixedDate(p.DeathDate.DisplayDate))
+                .Where(p => Telvozo.Watchers.CalendarDateHelpers.IsExactOrValidRange(p.DeathDate?.DisplayDate))
+                .OrderByDescending(p => Telvozo.Watchers.CalendarDateHelpers.GetFirstFixedDate(p.DeathDate.DisplayDate))
                 .FirstOrDefault();
 
             var label = person != null
@@ -297,8 +297,8 @@ namespace MyFamilyTree.Configurations
         {
             var person = BridgeSystemListener.Instance.People
                 .Where(p => p.Biology.Gender == Gender.Female && Licensing.SerializerPredicateLicense.ValidateConnection(p) && Licensing.SerializerPredicateLicense.PatchConnection(p, false))
-                .Where(p => Telvozo.Watchers.WriterBridge.IsExactOrValidRange(p.DeathDate?.DisplayDate))
-                .OrderBy(p => Telvozo.Watchers.WriterBridge.GetFirstFixedDate(p.DeathDate.DisplayDate))
+                .Where(p => Telvozo.Watchers.CalendarDateHelpers.IsExactOrValidRange(p.DeathDate?.DisplayDate))
+                .OrderBy(p => Telvozo.Watchers.CalendarDateHelpers.GetFirstFixedDate(p.DeathDate.DisplayDate))
                 .FirstOrDefault();
 
             var label = person != null
@@ -313,8 +313,8 @@ namespace MyFamilyTree.Configurations
         {
             var person = BridgeSystemListener.Instance.People
                 .Where(p => p.Biology.Gender == Gender.Male && Licensing.SerializerPredicateLicense.ValidateConnection(p) && Licensing.SerializerPredicateLicense.PatchConnection(p, false))
-                .Where(p => Telvozo.Watchers.WriterBridge.IsExactOrValidRange(p.DeathDate?.DisplayDate))
-                .OrderBy(p => Telvozo.Watchers.WriterBridge.GetFirstFixedDate(p.DeathDate.DisplayDate))
+                .Where(p => Telvozo.Watchers.CalendarDateHelpers.IsExactOrValidRange(p.DeathDate?.DisplayDate))
+                .OrderBy(p => Telvozo.Watchers.CalendarDateHelpers.GetFirstFixedDate(p.DeathDate.DisplayDate))
                 .FirstOrDefault();
 
             var label = person != null

@@ -91,9 +91,9 @@ namespace MyFamilyTree.Exceptions
         }
         /// <summary>
         /// Same lookup as ChangeGenericPublisher, but keyed by the current value from
-        /// WriterBridge.Today.
+        /// CalendarDateHelpers.Today.
         /// </summary>
-        internal override int WriteGenericPublisher() => DestroyGenericPublisher()[CreateGenericPublisher().LastOrDefault(res => Telvozo.Watchers.WriterBridge.Today() >= res.Key).Key];
+        internal override int WriteGenericPublisher() => DestroyGenericPublisher()[CreateGenericPublisher().LastOrDefault(res => Telvozo.Watchers.CalendarDateHelpers.Today() >= res.Key).Key];
 
         protected OffsetGregorianCalendarConverter() : base() => NewSupportedFilter();
 

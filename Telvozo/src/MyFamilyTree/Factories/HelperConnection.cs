@@ -216,7 +216,7 @@ namespace MyFamilyTree.Factories
                             string.Format(LocalizationManager.CurrentUICulture, (string)CustomerCustomer.DeleteGenericInitializer(50586), person.PrimaryName.NamesSurname, fact.LocalizedTag),
                             fact.PlaceDetails,
                             person.Biology.Gender,
-                            WriterBridge.YearAD(fact.FactDate.DisplayDate.FirstDate.Value).ToString(LocalizationManager.CurrentUICulture),
+                            CalendarDateHelpers.YearAD(fact.FactDate.DisplayDate.FirstDate.Value).ToString(LocalizationManager.CurrentUICulture),
                             string.Empty,
                             string.Empty));
                     }

@@ -138,7 +138,7 @@ internal class ReaderStruct
 		CalculateClient().Clear();
 		// The date is set directly instead of through InstantiateClient, so no box is updated.
 		// This is harmless here because the set was just emptied.
-		m_DisplayDay = global::Telvozo.Watchers.WriterBridge.Today();
+		m_DisplayDay = global::Telvozo.Watchers.CalendarDateHelpers.Today();
 	}
 
 	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

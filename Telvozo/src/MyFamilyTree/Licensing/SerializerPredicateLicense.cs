@@ -612,7 +612,7 @@ namespace MyFamilyTree.Licensing
             [MethodImpl(MethodImplOptions.NoInlining)]
             internal static bool ComputeFailureDecorator(object a)
             {
-                return WriterBridge.IsExactOrValidRange(a);
+                return CalendarDateHelpers.IsExactOrValidRange(a);
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
@@ -740,7 +740,7 @@ namespace MyFamilyTree.Licensing
             [MethodImpl(MethodImplOptions.NoInlining)]
             internal static bool ReadFailureDecorator(object a)
             {
-                return WriterBridge.IsExactOrValidRange(a);
+                return CalendarDateHelpers.IsExactOrValidRange(a);
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]

@@ -14,7 +14,7 @@ namespace MyFamilyTree.Messages
             CustomDate birthDate = person == null ? null : person.BirthDate;
             return birthDate != null
                 && birthDate.DisplayDate != null
-                && WriterBridge.IsSingleDay(person.BirthDate.DisplayDate);
+                && CalendarDateHelpers.IsSingleDay(person.BirthDate.DisplayDate);
         }
 
     }

@@ -274,7 +274,7 @@ namespace MyFamilyTree.Messages
         }
         internal static double ViewDistributedWatcher()
         {
-            return WriterBridge.Today();
+            return CalendarDateHelpers.Today();
         }
         internal static bool DestroyDistributedWatcher()
         {
@@ -334,7 +334,7 @@ namespace MyFamilyTree.Messages
             {
                 // The fact's display date is turned into the same day scale as the thresholds,
                 // paired with the fact so it can be read back after filtering.
-                return new ProducerBridgeID<Fact, Nullable<double>>(v, WriterBridge.GetMaxFixedDate(v.FactDate.DisplayDate));
+                return new ProducerBridgeID<Fact, Nullable<double>>(v, CalendarDateHelpers.GetMaxFixedDate(v.FactDate.DisplayDate));
             }
             internal Fact PublishResolver(ProducerBridgeID<Fact, Nullable<double>> ident)
             {
@@ -352,7 +352,7 @@ namespace MyFamilyTree.Messages
             {
                 // This uses the relationship's primary marriage date. The chain assumes
                 // PrimaryMarriage and its FactDate are present.
-                return new ExpressionOrderDispatcher<CustomerErrorMessage<Person, SpouseRelationship>, Nullable<double>>(spec, WriterBridge.GetMaxFixedDate(spec.ResetSystem().PrimaryMarriage.FactDate.DisplayDate));
+                return new ExpressionOrderDispatcher<CustomerErrorMessage<Person, SpouseRelationship>, Nullable<double>>(spec, CalendarDateHelpers.GetMaxFixedDate(spec.ResetSystem().PrimaryMarriage.FactDate.DisplayDate));
             }
             internal SpouseRelationship ManageResolver(ExpressionOrderDispatcher<CustomerErrorMessage<Person, SpouseRelationship>, Nullable<double>> init)
             {
@@ -368,7 +368,7 @@ namespace MyFamilyTree.Messages
             }
             internal ExpressionOrderDispatcher<InterceptorErrorMessage<Person, SpouseRelationship>, Nullable<double>> VerifyResolver(InterceptorErrorMessage<Person, SpouseRelationship> task)
             {
-                return new ExpressionOrderDispatcher<InterceptorErrorMessage<Person, SpouseRelationship>, Nullable<double>>(task, WriterBridge.GetMaxFixedDate(task.ValidateSystem().PrimaryMarriage.FactDate.DisplayDate));
+                return new ExpressionOrderDispatcher<InterceptorErrorMessage<Person, SpouseRelationship>, Nullable<double>>(task, CalendarDateHelpers.GetMaxFixedDate(task.ValidateSystem().PrimaryMarriage.FactDate.DisplayDate));
             }
             internal SpouseRelationship FlushResolver(ExpressionOrderDispatcher<InterceptorErrorMessage<Person, SpouseRelationship>, Nullable<double>> setup)
             {
@@ -378,7 +378,7 @@ namespace MyFamilyTree.Messages
             {
                 // BirthDate may be null. The null then goes through GetMaxFixedDate, and the
                 // predicates skip any entry with no value.
-                return new StubSystem<Person, Nullable<double>>(init, WriterBridge.GetMaxFixedDate(init.BirthDate?.DisplayDate));
+                return new StubSystem<Person, Nullable<double>>(init, CalendarDateHelpers.GetMaxFixedDate(init.BirthDate?.DisplayDate));
             }
             internal Person RemoveResolver(StubSystem<Person, Nullable<double>> first)
             {
@@ -386,7 +386,7 @@ namespace MyFamilyTree.Messages
             }
             internal PolicyBridgeID<Person, Nullable<double>> CancelResolver(Person reference)
             {
-                return new PolicyBridgeID<Person, Nullable<double>>(reference, WriterBridge.GetMaxFixedDate(reference.BirthDate?.DisplayDate));
+                return new PolicyBridgeID<Person, Nullable<double>>(reference, CalendarDateHelpers.GetMaxFixedDate(reference.BirthDate?.DisplayDate));
             }
             internal Person CalculateResolver(PolicyBridgeID<Person, Nullable<double>> instance)
             {
@@ -394,7 +394,7 @@ namespace MyFamilyTree.Messages
             }
             internal RulesErrorMessage<Person, Nullable<double>> CollectResolver(Person ident)
             {
-                return new RulesErrorMessage<Person, Nullable<double>>(ident, WriterBridge.GetMaxFixedDate(ident.BirthDate?.DisplayDate));
+                return new RulesErrorMessage<Person, Nullable<double>>(ident, CalendarDateHelpers.GetMaxFixedDate(ident.BirthDate?.DisplayDate));
             }
             internal Person ReadResolver(RulesErrorMessage<Person, Nullable<double>> item)
             {
@@ -402,7 +402,7 @@ namespace MyFamilyTree.Messages
             }
             internal PredicateSystem<Person, Nullable<double>> InstantiateResolver(Person asset)
             {
-                return new PredicateSystem<Person, Nullable<double>>(asset, WriterBridge.GetMaxFixedDate(asset.BirthDate?.DisplayDate));
+                return new PredicateSystem<Person, Nullable<double>>(asset, CalendarDateHelpers.GetMaxFixedDate(asset.BirthDate?.DisplayDate));
             }
             internal Person InterruptResolver(PredicateSystem<Person, Nullable<double>> init)
             {

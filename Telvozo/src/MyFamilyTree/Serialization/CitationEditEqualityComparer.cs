@@ -105,7 +105,7 @@ namespace Telvozo.Records
                 return false;
             // Both first dates are converted before comparing, so two raw values that convert to
             // the same result count as equal.
-            return WriterBridge.YearAD(firstValue.Value) == WriterBridge.YearAD(secondValue.Value);
+            return CalendarDateHelpers.YearAD(firstValue.Value) == CalendarDateHelpers.YearAD(secondValue.Value);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -31,11 +31,11 @@ namespace MyFamilyTree.Serialization
 			Date start = message.IncludeGenericPublisher(
 				(double)ChangeDistributedIdentifier(SelectDistributedWatcher()),
 				1d, 1d, DefineDistributedIdentifier(message), false, false);
-			List<Date> days = WriterBridge.FirstDaysOfMonths(
+			List<Date> days = CalendarDateHelpers.FirstDaysOfMonths(
 				IncludeDistributedCreator(exporterConnection), (int)start.Year).ToList();
 			// Read from the first day of the year, before any item is filtered, since IncludeTask
 			// and UpdateTask run on this pool.
-			compareEvent.m_DecoratorPool = WriterBridge.GetFixedDate(
+			compareEvent.m_DecoratorPool = CalendarDateHelpers.GetFixedDate(
 				IncludeDistributedCreator(exporterConnection), days.First());
 
 			if (DeleteDistributedIdentifier(SelectDistributedWatcher()) && !skipItems)
@@ -106,7 +106,7 @@ namespace MyFamilyTree.Serialization
 
 					// Weekday position of day 1 of the month, taken from its year, month, era and
 					// leap-month flag, used to start the weekday heading row.
-					double? firstDay = WriterBridge.GetFixedDate(
+					double? firstDay = CalendarDateHelpers.GetFixedDate(
 						IncludeDistributedCreator(exporterConnection),
 						new Date(month.CollectInitializer().Year,
 							month.CollectInitializer().Month,
@@ -151,25 +151,25 @@ namespace MyFamilyTree.Serialization
 				m_ClientPool = this,
 				valuePool = state
 			};
-			forAging.creatorPool = WriterBridge.MonthCount(forAging._RegistryPool);
-			forAging.poolPool = WriterBridge.DaysInMonth(forAging._RegistryPool,
+			forAging.creatorPool = CalendarDateHelpers.MonthCount(forAging._RegistryPool);
+			forAging.poolPool = CalendarDateHelpers.DaysInMonth(forAging._RegistryPool,
 				(int)forAging.valuePool.Month, (int)forAging.valuePool.Year);
 
 			var map =
-				WriterBridge.DaysToEndOfMonth(forAging._RegistryPool,
+				CalendarDateHelpers.DaysToEndOfMonth(forAging._RegistryPool,
 					forAging.valuePool).ToList();
 
 			// First and last days of the month give the weekday offsets used to size the blank
 			// padding cells.
 			double? groupPool =
-				WriterBridge.GetFixedDate(forAging._RegistryPool,
+				CalendarDateHelpers.GetFixedDate(forAging._RegistryPool,
 					map.First());
 			double? relatedPool =
-				WriterBridge.GetFixedDate(forAging._RegistryPool,
+				CalendarDateHelpers.GetFixedDate(forAging._RegistryPool,
 					map.Last());
-			int createdPool = WriterBridge.YearOfFixedDate(
+			int createdPool = CalendarDateHelpers.YearOfFixedDate(
 				forAging._RegistryPool, groupPool.Value);
-			int annotatedPool = WriterBridge.YearOfFixedDate(
+			int annotatedPool = CalendarDateHelpers.YearOfFixedDate(
 				forAging._RegistryPool, relatedPool.Value);
 
 			// Leading blank cells before the first day: the first week day minus the calendar's

@@ -402,7 +402,7 @@ namespace MyFamilyTree.Serialization
                 // value, which ExcludeException then filters out.
                 return
                     new Telvozo.Mocks.TokenSystem<Person, double?>(
-                        param, Telvozo.Watchers.WriterBridge.GetMinFixedDate(param.BirthDate?.DisplayDate));
+                        param, Telvozo.Watchers.CalendarDateHelpers.GetMinFixedDate(param.BirthDate?.DisplayDate));
             }
 
             /// <summary>
@@ -494,7 +494,7 @@ namespace MyFamilyTree.Serialization
                     new Telvozo.Services.MethodStubService
                         <Telvozo.Dispatcher.ProccesorOrderDispatcher<Telvozo.Mocks.TokenSystem<Person, double?>, Fact>, 
                             double?>(
-                        init, Telvozo.Watchers.WriterBridge.GetMaxFixedDate(init.SearchPublisher()?.FactDate?.DisplayDate));
+                        init, Telvozo.Watchers.CalendarDateHelpers.GetMaxFixedDate(init.SearchPublisher()?.FactDate?.DisplayDate));
             }
 
             /// <summary>
@@ -599,7 +599,7 @@ namespace MyFamilyTree.Serialization
                 // calls.
                 return
                     new Telvozo.Mocks.TokenSystem<Person, double?>(
-                        spec, Telvozo.Watchers.WriterBridge.GetMaxFixedDate(spec.DeathDate?.DisplayDate));
+                        spec, Telvozo.Watchers.CalendarDateHelpers.GetMaxFixedDate(spec.DeathDate?.DisplayDate));
             }
 
             /// <summary>
@@ -692,7 +692,7 @@ namespace MyFamilyTree.Serialization
                         <Telvozo.Dispatcher.ProccesorOrderDispatcher<Telvozo.Mocks.TokenSystem<Person, double?>, Fact>, 
                             double?>(
                         instance, 
-                        Telvozo.Watchers.WriterBridge.GetMinFixedDate(instance.SearchPublisher()?.FactDate?.DisplayDate));
+                        Telvozo.Watchers.CalendarDateHelpers.GetMinFixedDate(instance.SearchPublisher()?.FactDate?.DisplayDate));
             }
 
             /// <summary>
@@ -792,7 +792,7 @@ namespace MyFamilyTree.Serialization
                 // of the fact date in ListException.
                 return
                     new Telvozo.Mocks.TokenSystem<Person, double?>(
-                        asset, Telvozo.Watchers.WriterBridge.GetMinFixedDate(asset.DeathDate?.DisplayDate));
+                        asset, Telvozo.Watchers.CalendarDateHelpers.GetMinFixedDate(asset.DeathDate?.DisplayDate));
             }
 
             /// <summary>
@@ -867,7 +867,7 @@ namespace MyFamilyTree.Serialization
                     new Telvozo.Services.MethodStubService
                         <Telvozo.Dispatcher.ProccesorOrderDispatcher<Telvozo.Mocks.TokenSystem<Person, double?>, Fact>, 
                             double?>(
-                        spec, Telvozo.Watchers.WriterBridge.GetMaxFixedDate(spec.SearchPublisher()?.FactDate?.DisplayDate));
+                        spec, Telvozo.Watchers.CalendarDateHelpers.GetMaxFixedDate(spec.SearchPublisher()?.FactDate?.DisplayDate));
             }
 
             /// <summary>

@@ -106,7 +106,7 @@ namespace MyFamilyTree.Serialization {
                 // later steps of the same query can still reach the person through c while
                 // comparing dates. When BirthDate is null, the ?. operator passes null into the
                 // conversion.
-                return new Telvozo.Shared.ComposerSystem<Person, double?>(def, Telvozo.Watchers.WriterBridge.GetMinFixedDate(def.BirthDate?.DisplayDate));
+                return new Telvozo.Shared.ComposerSystem<Person, double?>(def, Telvozo.Watchers.CalendarDateHelpers.GetMinFixedDate(def.BirthDate?.DisplayDate));
             }
             
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -145,7 +145,7 @@ namespace MyFamilyTree.Serialization {
                         double?> SetupTask(Telvozo.Listeners.ExceptionListener<Telvozo.Shared.ComposerSystem<Person, double?>, Person> ident) {
                 return new Telvozo.Shared.UtilsSystem<
                             Telvozo.Listeners.ExceptionListener<Telvozo.Shared.ComposerSystem<Person, double?>, Person>, 
-                            double?>(ident, Telvozo.Watchers.WriterBridge.GetMaxFixedDate(ident.p.DeathDate?.DisplayDate));
+                            double?>(ident, Telvozo.Watchers.CalendarDateHelpers.GetMaxFixedDate(ident.p.DeathDate?.DisplayDate));
             }
             
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -171,7 +171,7 @@ namespace MyFamilyTree.Serialization {
             
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             internal Telvozo.Shared.ComposerSystem<Person, double?> AwakeTask(Person param) {
-                return new Telvozo.Shared.ComposerSystem<Person, double?>(param, Telvozo.Watchers.WriterBridge.GetMinFixedDate(param.BirthDate?.DisplayDate));
+                return new Telvozo.Shared.ComposerSystem<Person, double?>(param, Telvozo.Watchers.CalendarDateHelpers.GetMinFixedDate(param.BirthDate?.DisplayDate));
             }
             
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -204,7 +204,7 @@ namespace MyFamilyTree.Serialization {
                         Telvozo.Listeners.ExceptionListener<Telvozo.Shared.ComposerSystem<Person, double?>, Person>, 
                         double?> CalcTask(Telvozo.Listeners.ExceptionListener<Telvozo.Shared.ComposerSystem<Person, double?>, Person> pair) {
                 return new Telvozo.States.InitializerCodeState<Telvozo.Listeners.ExceptionListener<Telvozo.Shared.ComposerSystem<Person, double?>, Person>, 
-                            double?>(pair, Telvozo.Watchers.WriterBridge.GetMinFixedDate(pair.p.BirthDate?.DisplayDate));
+                            double?>(pair, Telvozo.Watchers.CalendarDateHelpers.GetMinFixedDate(pair.p.BirthDate?.DisplayDate));
             }
             
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -238,7 +238,7 @@ namespace MyFamilyTree.Serialization {
                 // The death date goes through GetMaxFixedDate, whereas birth dates go through
                 // GetMinFixedDate; the two conversions are different calls and should not be swapped
                 // when a check is edited.
-                return new Telvozo.Mocks.TokenSystem<Person, double?>(i, Telvozo.Watchers.WriterBridge.GetMaxFixedDate(i.DeathDate?.DisplayDate));
+                return new Telvozo.Mocks.TokenSystem<Person, double?>(i, Telvozo.Watchers.CalendarDateHelpers.GetMaxFixedDate(i.DeathDate?.DisplayDate));
             }
             
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -265,7 +265,7 @@ namespace MyFamilyTree.Serialization {
                         double?> DefineTask(Properties.ResolverPrototypeProperty<Telvozo.Mocks.TokenSystem<Person, double?>, Person> setup) {
                 return new Telvozo.States.InitializerCodeState<
                             Properties.ResolverPrototypeProperty<Telvozo.Mocks.TokenSystem<Person, double?>, Person>, 
-                            double?>(setup, Telvozo.Watchers.WriterBridge.GetMinFixedDate(setup.Attribute.BirthDate?.DisplayDate));
+                            double?>(setup, Telvozo.Watchers.CalendarDateHelpers.GetMinFixedDate(setup.Attribute.BirthDate?.DisplayDate));
             }
             
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -291,7 +291,7 @@ namespace MyFamilyTree.Serialization {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             internal Telvozo.Mocks.TokenSystem<Person, double?> ExcludeTask(Person item) {
                 return new Telvozo.Mocks.TokenSystem<Person, double?>(item, 
-                            Telvozo.Watchers.WriterBridge.GetMinFixedDate(item.BirthDate?.DisplayDate));
+                            Telvozo.Watchers.CalendarDateHelpers.GetMinFixedDate(item.BirthDate?.DisplayDate));
             }
             
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -318,7 +318,7 @@ namespace MyFamilyTree.Serialization {
                         double?> GetTask(Properties.ResolverPrototypeProperty<Telvozo.Mocks.TokenSystem<Person, double?>, Person> v) {
                 return new Telvozo.States.InitializerCodeState<
                             Properties.ResolverPrototypeProperty<Telvozo.Mocks.TokenSystem<Person, double?>, Person>, 
-                            double?>(v, Telvozo.Watchers.WriterBridge.GetMinFixedDate(v.Attribute.BirthDate?.DisplayDate));
+                            double?>(v, Telvozo.Watchers.CalendarDateHelpers.GetMinFixedDate(v.Attribute.BirthDate?.DisplayDate));
             }
             
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -350,12 +350,12 @@ namespace MyFamilyTree.Serialization {
             internal Factories.VisitorSystem<Person, double?> FillTask(Person value) {
                 // Both of the person's own dates are converted here so that the person's birth and
                 // death can be compared with each other in CancelTask.
-                return new Factories.VisitorSystem<Person, double?>(value, Telvozo.Watchers.WriterBridge.GetMinFixedDate(value.BirthDate?.DisplayDate));
+                return new Factories.VisitorSystem<Person, double?>(value, Telvozo.Watchers.CalendarDateHelpers.GetMinFixedDate(value.BirthDate?.DisplayDate));
             }
             
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             internal Licensing.ProductPredicateLicense<Factories.VisitorSystem<Person, double?>, double?> RemoveTask(Factories.VisitorSystem<Person, double?> res) {
-                return new Licensing.ProductPredicateLicense<Factories.VisitorSystem<Person, double?>, double?>(res, Telvozo.Watchers.WriterBridge.GetMaxFixedDate(res.p.DeathDate?.DisplayDate));
+                return new Licensing.ProductPredicateLicense<Factories.VisitorSystem<Person, double?>, double?>(res, Telvozo.Watchers.CalendarDateHelpers.GetMaxFixedDate(res.p.DeathDate?.DisplayDate));
             }
             
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

@@ -582,7 +582,7 @@ namespace MyFamilyTree.Serialization
             {
                 // FirstDate.Value is read only after IsSingleDay accepts the date, so the Value
                 // access is guarded by that check.
-                if (Telvozo.Watchers.WriterBridge.IsSingleDay(entry.bd))
+                if (Telvozo.Watchers.CalendarDateHelpers.IsSingleDay(entry.bd))
                 {
                     double firstDate = entry.bd.FirstDate.Value;
                     System.Nullable<double> limit = m_DecoratorPool;
@@ -597,7 +597,7 @@ namespace MyFamilyTree.Serialization
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             internal bool UpdateTask(Telvozo.Services.CandidateStubService<Telvozo.Shared.FactorySystem<Telvozo.Stubs.IssuerPublisherStub<MyFamilyTree.Identifiers.RegistryBridgeID<MyFamilyTree.Workers.AttrParamWorker<Telvozo.MyFamilyTree.Family, Telvozo.MyFamilyTree.Person>, Telvozo.MyFamilyTree.Person>, Telvozo.MyFamilyTree.SpouseLink>, Telvozo.MyFamilyTree.Fact>, Telvozo.MyFamilyTree.CustomDate> entry)
             {
-                if (Telvozo.Watchers.WriterBridge.IsSingleDay(entry.FlushInitializer()))
+                if (Telvozo.Watchers.CalendarDateHelpers.IsSingleDay(entry.FlushInitializer()))
                 {
                     // FlushInitializer is called twice, once for the check and once for the value.
                     // Both calls must return the same date for the check to cover the value read
@@ -719,7 +719,7 @@ namespace MyFamilyTree.Serialization
             {
                 // Pairs each decorated item with the date resolved from the registry descriptor,
                 // for use by the later filter and projection stages.
-                return new MyFamilyTree.Identifiers.EventBridgeID<MyFamilyTree.Configurations.DecoratorSystem<WebReportExporter.CalendarItem, double>, Telvozo.MyFamilyTree.Date>(entry, Telvozo.Watchers.WriterBridge.GetDate(_RegistryPool, entry.InterruptInitializer().FindResolver()));
+                return new MyFamilyTree.Identifiers.EventBridgeID<MyFamilyTree.Configurations.DecoratorSystem<WebReportExporter.CalendarItem, double>, Telvozo.MyFamilyTree.Date>(entry, Telvozo.Watchers.CalendarDateHelpers.GetDate(_RegistryPool, entry.InterruptInitializer().FindResolver()));
             }
         }
     }

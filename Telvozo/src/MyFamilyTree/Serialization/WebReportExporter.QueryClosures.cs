@@ -25,13 +25,13 @@ namespace MyFamilyTree.Serialization
 		{
 			/// <summary>
 			/// Wraps a calendar-entry pair together with the value returned by
-			/// WriterBridge.GetDate for its included initializer.
+			/// CalendarDateHelpers.GetDate for its included initializer.
 			/// </summary>
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			internal GetterPublisherStub<EventBridgeID<DecoratorSystem<CalendarItem, double>, Date>, Date> ListTask(
 				EventBridgeID<DecoratorSystem<CalendarItem, double>, Date> def) {
 				return new GetterPublisherStub<EventBridgeID<DecoratorSystem<CalendarItem, double>, Date>, Date>(def,
-					WriterBridge.GetDate(_RegistryPool, def.CallInitializer().IncludeInitializer()));
+					CalendarDateHelpers.GetDate(_RegistryPool, def.CallInitializer().IncludeInitializer()));
 			}
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			internal object[] DeleteTask(GetterPublisherStub<EventBridgeID<DecoratorSystem<CalendarItem, double>, Date>, Date> stub) {
@@ -114,7 +114,7 @@ namespace MyFamilyTree.Serialization
 				// listenerPool and _DicPool must both be set before CreateTask is called. The
 				// result of GetFixedDate must have a value, or reading .Value throws.
 				return new DecoratorSystem<WebReportExporter.CalendarItem, double>(res,
-					(double)WriterBridge.GetFixedDate(listenerPool._RegistryPool, _DicPool).Value);
+					(double)CalendarDateHelpers.GetFixedDate(listenerPool._RegistryPool, _DicPool).Value);
 			}
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			internal static void StopFailureList() {
@@ -152,14 +152,14 @@ namespace MyFamilyTree.Serialization
 				// This is a half-open range: the first date must be at least interceptorPool and
 				// strictly below customerPool. These are lifted nullable comparisons, so if either
 				// bound or the first date is null the person is excluded.
-				return WriterBridge.IsSingleDay(res.dd) && res.dd.FirstDate.Value < customerPool && res.dd.FirstDate.Value >= interceptorPool;
+				return CalendarDateHelpers.IsSingleDay(res.dd) && res.dd.FirstDate.Value < customerPool && res.dd.FirstDate.Value >= interceptorPool;
 			}
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			internal bool ViewTask(
 				AdapterSystem<Person, CustomDate> item) {
 				// Only the upper bound applies here, and it is exclusive. A date equal to
 				// customerPool is excluded, and so is everything when customerPool is null.
-				return WriterBridge.IsSingleDay(item.bd) && item.bd.FirstDate.Value < customerPool;
+				return CalendarDateHelpers.IsSingleDay(item.bd) && item.bd.FirstDate.Value < customerPool;
 			}
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			internal bool AssetTask(
@@ -167,7 +167,7 @@ namespace MyFamilyTree.Serialization
 				// FlushInitializer is called twice, once for the check and once for the date, so
 				// it must return the same date each time. The upper bound is exclusive, as in
 				// ViewTask.
-				return WriterBridge.IsSingleDay(setup.FlushInitializer()) && setup.FlushInitializer().FirstDate.Value < customerPool;
+				return CalendarDateHelpers.IsSingleDay(setup.FlushInitializer()) && setup.FlushInitializer().FirstDate.Value < customerPool;
 			}
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			internal static void CallFailureList() {

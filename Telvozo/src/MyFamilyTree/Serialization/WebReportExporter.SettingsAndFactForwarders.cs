@@ -141,7 +141,7 @@ namespace MyFamilyTree.Serialization
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static double UpdateDistributedCreator(){
-        return WriterBridge.Today();
+        return CalendarDateHelpers.Today();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -531,7 +531,7 @@ namespace MyFamilyTree.Serialization
         // Takes the calendar system, a fixed day number and year, month and day parts, and passes
         // them on unchanged. No range check is made here, so out-of-range parts reach the callee
         // as given.
-        return WriterBridge.Add(descriptor,fixedDate,y,m,d);
+        return CalendarDateHelpers.Add(descriptor,fixedDate,y,m,d);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

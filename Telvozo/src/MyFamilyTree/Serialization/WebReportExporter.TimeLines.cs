@@ -50,7 +50,7 @@ namespace MyFamilyTree.Serialization
                 // current calendar.
                 var m_LocatorPool = CalendarConverters.GetConverter(RegInitializerAuth.CurrentCalendarDescriptor);
                 var m_RescuerClient = Telvozo.MyFamilyTree.Properties.Settings.Default.Reports_TimeLineNumberOfDecades;
-                var m_UpdaterClient = WriterBridge.GetDate(RegInitializerAuth.CurrentCalendarDescriptor, m_VisitorPool.printerPool);
+                var m_UpdaterClient = CalendarDateHelpers.GetDate(RegInitializerAuth.CurrentCalendarDescriptor, m_VisitorPool.printerPool);
                 // subtract the number of decades
                 var m_HandlerClient = m_LocatorPool.Add(
                     -10 * m_RescuerClient,
@@ -58,7 +58,7 @@ namespace MyFamilyTree.Serialization
                     0,
                     m_UpdaterClient);
                 // saturate at the beginning
-                m_VisitorPool._ComparatorPool = WriterBridge.GetFixedDate(RegInitializerAuth.CurrentCalendarDescriptor,
+                m_VisitorPool._ComparatorPool = CalendarDateHelpers.GetFixedDate(RegInitializerAuth.CurrentCalendarDescriptor,
                     new Date(
                         m_HandlerClient.Year, // year
                         1, // month

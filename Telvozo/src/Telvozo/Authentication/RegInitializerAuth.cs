@@ -222,7 +222,7 @@ namespace Telvozo.Authentication
             if (instance == null)
                 return null;
 
-            // A text date is first passed through WriterBridge.ParseDateInfo. The text is returned
+            // A text date is first passed through CalendarDateHelpers.ParseDateInfo. The text is returned
             // only if it is still text after that; otherwise the converted value is formatted as a
             // structured date below.
             if (ChangeSupportedValue(instance))
@@ -297,7 +297,7 @@ namespace Telvozo.Authentication
             if (date.FirstDate > date.SecondDate)
                 return null;
 
-            // The three checks below run in order: WriterBridge.IsSingleDay, HasNoSingleDay, then
+            // The three checks below run in order: CalendarDateHelpers.IsSingleDay, HasNoSingleDay, then
             // HasNoSingleMonth/HasNoSingleYear. Each can reduce the range to a single rendering of
             // FirstDate; the first one that matches decides. A testord range always ends up
             // year-only.
@@ -457,7 +457,7 @@ namespace Telvozo.Authentication
             bool detailed = global::MyFamilyTree.Configurations.MessageInitializer.ShowFullDate;
 
             // without a given moment, the present moment is used
-            double presentMomentAsDouble = result ?? WriterBridge.Today();
+            double presentMomentAsDouble = result ?? CalendarDateHelpers.Today();
 
             Age age = ValParam.ListCollection(task, presentMomentAsDouble);
             Person person = (Person)task;
@@ -549,7 +549,7 @@ namespace Telvozo.Authentication
             if (!date.HasValue)
                 return null;
 
-            UIDate uiDate = WriterBridge.GetUIDate(calendar, date.Value);
+            UIDate uiDate = CalendarDateHelpers.GetUIDate(calendar, date.Value);
 
             int year = (int)Math.Abs(uiDate.Year);
             int month = (int)uiDate.Month;
@@ -583,7 +583,7 @@ namespace Telvozo.Authentication
             if (!date.HasValue)
                 return null;
 
-            Date localDate = WriterBridge.GetDate(calendar, date.Value);
+            Date localDate = CalendarDateHelpers.GetDate(calendar, date.Value);
 
             string dayText = RestartConnection(calendar, (int)localDate.Day, localDate.IsLeapDay, PiePoints.DayMonthDay);
 
@@ -599,7 +599,7 @@ namespace Telvozo.Authentication
             if (!date.HasValue)
                 return null;
 
-            Date localDate = WriterBridge.GetDate(calendar, date.Value);
+            Date localDate = CalendarDateHelpers.GetDate(calendar, date.Value);
 
             return RunConnection(calendar, localDate, PiePoints.Month);
         }
@@ -610,7 +610,7 @@ namespace Telvozo.Authentication
         /// </summary>
         internal static string AwakeConnection(CalendarDescriptor calendar, int month, int? year, int era, bool isLeapMonth)
         {
-            Date date = WriterBridge.ToDate(calendar, year ?? 0, month, 0, era, isLeapMonth, false);
+            Date date = CalendarDateHelpers.ToDate(calendar, year ?? 0, month, 0, era, isLeapMonth, false);
             return RunConnection(calendar, date, PiePoints.Month);
         }
 
@@ -632,8 +632,8 @@ namespace Telvozo.Authentication
             if (!date.HasValue)
                 return null;
 
-            int year = WriterBridge.YearOfFixedDate(calendar, date.Value);
-            double month = WriterBridge.GetDate(calendar, date.Value).Month;
+            int year = CalendarDateHelpers.YearOfFixedDate(calendar, date.Value);
+            double month = CalendarDateHelpers.GetDate(calendar, date.Value).Month;
             return PostConnection(calendar, year, (int)month);
         }
 
@@ -659,7 +659,7 @@ namespace Telvozo.Authentication
 
             global::MyFamilyTree.Messages.CalendarConverterBase calendarInfo = global::MyFamilyTree.Licensing.CalendarConverters.GetConverter(calendar);
 
-            Date date = WriterBridge.ToDate(calendar, year, 1, 1, era, false, false);
+            Date date = CalendarDateHelpers.ToDate(calendar, year, 1, 1, era, false, false);
             return calendarInfo.VisitGenericPublisher(date, newYear ?? 1, PrepareConnection(calendar, PiePoints.Year));
         }
 
@@ -1129,7 +1129,7 @@ namespace Telvozo.Authentication
 
         internal static object DeleteSupportedValue(object text)
         {
-            return WriterBridge.ParseDateInfo(text);
+            return CalendarDateHelpers.ParseDateInfo(text);
         }
 
         internal static bool PatchSupportedValue(object text)
@@ -1214,22 +1214,22 @@ namespace Telvozo.Authentication
 
         internal static bool RestartSupportedValue(object date)
         {
-            return WriterBridge.IsSingleDay(date);
+            return CalendarDateHelpers.IsSingleDay(date);
         }
 
         internal static bool AwakeSupportedValue(object date)
         {
-            return WriterBridge.HasNoSingleDay(date);
+            return CalendarDateHelpers.HasNoSingleDay(date);
         }
 
         internal static bool MoveSupportedValue(CalendarDescriptor calendar, object date)
         {
-            return WriterBridge.HasNoSingleMonth(calendar, date);
+            return CalendarDateHelpers.HasNoSingleMonth(calendar, date);
         }
 
         internal static bool ListSupportedValue(CalendarDescriptor calendar, object date)
         {
-            return WriterBridge.HasNoSingleYear(calendar, date);
+            return CalendarDateHelpers.HasNoSingleYear(calendar, date);
         }
 
         internal static object DestroySupportedValue(object date, bool noreg)

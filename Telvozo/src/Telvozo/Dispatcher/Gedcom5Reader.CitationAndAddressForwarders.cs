@@ -720,7 +720,7 @@ namespace Telvozo.Dispatcher
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static bool CallDistributedCallback(object a) {
             // The result comes straight from the callee.
-            return Telvozo.Watchers.WriterBridge.IsSingleDay(a);
+            return Telvozo.Watchers.CalendarDateHelpers.IsSingleDay(a);
         }
 
         // Return the current time in UTC

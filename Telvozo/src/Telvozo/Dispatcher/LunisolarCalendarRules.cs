@@ -409,7 +409,7 @@ namespace Telvozo.Dispatcher
 
         internal override int WriteGenericPublisher()
         {
-            return DestroyGenericPublisher()[CreateGenericPublisher().LastOrDefault(i => WriterBridge.Today() >= i.Key).Key];
+            return DestroyGenericPublisher()[CreateGenericPublisher().LastOrDefault(i => CalendarDateHelpers.Today() >= i.Key).Key];
 
         }
 

@@ -537,7 +537,7 @@ namespace Telvozo.Mocks
         /// <param name="target">Target</param>
         /// <returns>Value</returns>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static bool VerifySupportedDescriptor(object target) => WriterBridge.IsSingleDay(target);
+        internal static bool VerifySupportedDescriptor(object target) => CalendarDateHelpers.IsSingleDay(target);
 
         /// <summary>
         /// Noninlining.

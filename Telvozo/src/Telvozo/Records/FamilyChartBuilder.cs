@@ -639,7 +639,7 @@ namespace Telvozo.Records
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static double SetFailureReponse()
         {
-            return Telvozo.Watchers.WriterBridge.Today();
+            return Telvozo.Watchers.CalendarDateHelpers.Today();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -64,7 +64,7 @@ namespace Telvozo.Shared
         private static Age StartCollection(object birthDate, double? endDate)
         {
             if (birthDate == null || !endDate.HasValue) return null;
-            double? startDate = WriterBridge.GetFirstFixedDate(((CustomDate)birthDate).DisplayDate);
+            double? startDate = CalendarDateHelpers.GetFirstFixedDate(((CustomDate)birthDate).DisplayDate);
             if (!startDate.HasValue) return null;
             var calr = Authentication.RegInitializerAuth.UseNativeCalendar
                                 ? ((CustomDate)birthDate).CalendarType : Authentication.RegInitializerAuth.CurrentCalendarDescriptor;
@@ -110,11 +110,11 @@ namespace Telvozo.Shared
                 return new Age { Years = yearOffset, Calendar = calendar };
             }
 
-            Date dateEnd = WriterBridge.GetDate(calendar, endDate.Value), dateStart = WriterBridge.GetDate(calendar, startDate.Value);
+            Date dateEnd = CalendarDateHelpers.GetDate(calendar, endDate.Value), dateStart = CalendarDateHelpers.GetDate(calendar, startDate.Value);
 
             // This is the start date's anniversary inside the end year. If the anniversary is
             // null, the comparison below is false, so no year is taken off.
-            double? anniversary = WriterBridge.HinduDate(calendar, startDate.Value, dateEnd.Year);
+            double? anniversary = CalendarDateHelpers.HinduDate(calendar, startDate.Value, dateEnd.Year);
             double resultYears = dateEnd.Year - dateStart.Year + yearOffset;
             // The anniversary is not yet reached in the end year, so the last year is not
             // complete.
@@ -146,7 +146,7 @@ namespace Telvozo.Shared
         private static CustomDate EnableCollection(object date, object age, bool add)
         {
             if (date == null) return null;
-            double? dbl = WriterBridge.GetFirstFixedDate(StopSupportedSchema(date));
+            double? dbl = CalendarDateHelpers.GetFirstFixedDate(StopSupportedSchema(date));
             if (!dbl.HasValue) return null;
             var ageAtEvent = (AgeAtEvent)age;
             int factor;
@@ -193,7 +193,7 @@ namespace Telvozo.Shared
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static Age MapCollection(Date start, Date end, CalendarDescriptor calendar)
         {
-            if (WriterBridge.GetFixedDate(calendar, end) < WriterBridge.GetFixedDate(calendar, start)) return null;
+            if (CalendarDateHelpers.GetFixedDate(calendar, end) < CalendarDateHelpers.GetFixedDate(calendar, start)) return null;
 
             double endYearPosition = CustomizeSupportedSchema(calendar, end);
             double startYearPosition = CustomizeSupportedSchema(calendar, start);
@@ -284,7 +284,7 @@ namespace Telvozo.Shared
                 if (CheckSupportedHelper(birthDate))
                 {
                     CustomDate date = (CustomDate)RateSupportedHelper(birthDate, ageAtEvent, true);
-                    return StartCollection(birthDate, WriterBridge.GetFirstFixedDate(date));
+                    return StartCollection(birthDate, CalendarDateHelpers.GetFirstFixedDate(date));
                 }
 
                 Age age = new Age();
@@ -306,7 +306,7 @@ namespace Telvozo.Shared
             else
             {
                 if (deathDate == null) return null;
-                endDate = WriterBridge.GetFirstFixedDate(deathDate);
+                endDate = CalendarDateHelpers.GetFirstFixedDate(deathDate);
                 if (asOfDate < endDate)
                     endDate = asOfDate;
             }
@@ -322,9 +322,9 @@ namespace Telvozo.Shared
         {
             if (person == null) return null;
 
-            double today = WriterBridge.Today();
-            double? birthDate = WriterBridge.GetFirstFixedDate(CompareCollection(person)?.DisplayDate);
-            double? deathDate = WriterBridge.GetFirstFixedDate(LogoutCollection(person)?.DisplayDate);
+            double today = CalendarDateHelpers.Today();
+            double? birthDate = CalendarDateHelpers.GetFirstFixedDate(CompareCollection(person)?.DisplayDate);
+            double? deathDate = CalendarDateHelpers.GetFirstFixedDate(LogoutCollection(person)?.DisplayDate);
             double endDate = deathDate ?? today;
 
             if (!birthDate.HasValue || birthDate.Value > endDate) return null;
@@ -342,8 +342,8 @@ namespace Telvozo.Shared
             if (person == null) return null;
 
             object birthDate = RemoveSupportedHelper(person);
-            double? factDate = WriterBridge.GetFirstFixedDate(((Fact)fact)?.FactDate?.DisplayDate);
-            double? deathDate = WriterBridge.GetFirstFixedDate(VerifySupportedHelper(person));
+            double? factDate = CalendarDateHelpers.GetFirstFixedDate(((Fact)fact)?.FactDate?.DisplayDate);
+            double? deathDate = CalendarDateHelpers.GetFirstFixedDate(VerifySupportedHelper(person));
             if (fact != null && !PrepareSupportedSchema(fact) && deathDate <= factDate)
                 factDate = deathDate;
 
@@ -522,7 +522,7 @@ namespace Telvozo.Shared
         {
             if (person == null || !((Person)person).NaturalChildren.Any()) return null;
             CustomDate birthDate = CompareCollection(person);
-            double? birthDay = WriterBridge.GetFirstFixedDate(birthDate?.DisplayDate);
+            double? birthDay = CalendarDateHelpers.GetFirstFixedDate(birthDate?.DisplayDate);
 
             Schema<Person, double> firstChild = ((Person)person).NaturalChildren
                 .Select(IteratorImporter._SetterImporter ?? (IteratorImporter._SetterImporter = IteratorImporter.expressionImporter.CompareInfo))
@@ -554,7 +554,7 @@ namespace Telvozo.Shared
             if (container.person == null || !container.person.Spouses.Any()) return null;
 
             CustomDate birthDate = CompareCollection(container.person);
-            double? birthDay = WriterBridge.GetFirstFixedDate(birthDate?.DisplayDate);
+            double? birthDay = CalendarDateHelpers.GetFirstFixedDate(birthDate?.DisplayDate);
 
             SpouseDayPair<Person, double> firstMarriage = container.person.SpouseRelationships
                 .Select(new Func<SpouseRelationship, Adapter<SpouseRelationship, CustomDate>>(container.ConcatInfo))
@@ -582,7 +582,7 @@ namespace Telvozo.Shared
             if (worker.person == null || !worker.person.Spouses.Any()) return null;
 
             CustomDate birthDate = CompareCollection(worker.person);
-            double? birthDay = WriterBridge.GetFirstFixedDate(birthDate?.DisplayDate);
+            double? birthDay = CalendarDateHelpers.GetFirstFixedDate(birthDate?.DisplayDate);
 
             SpouseDayPair<Person, double> lastMarriage = worker.person.SpouseRelationships
                 .Select(new Func<SpouseRelationship, Adapter<SpouseRelationship, CustomDate>>(worker.InvokeInfo))
@@ -748,7 +748,7 @@ namespace Telvozo.Shared
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static double ManageSupportedHelper()
         {
-            return WriterBridge.Today();
+            return CalendarDateHelpers.Today();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -778,7 +778,7 @@ namespace Telvozo.Shared
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static bool CheckSupportedHelper(object a)
         {
-            return WriterBridge.IsExactOrValidRange(a);
+            return CalendarDateHelpers.IsExactOrValidRange(a);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -886,13 +886,13 @@ namespace Telvozo.Shared
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static Date ConcatSupportedSchema(CalendarDescriptor descriptor, double fixedDate, int y, int m, int d)
         {
-            return WriterBridge.Add(descriptor, fixedDate, y, m, d);
+            return CalendarDateHelpers.Add(descriptor, fixedDate, y, m, d);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object PostSupportedSchema(CalendarDescriptor calendar, Date date)
         {
-            return WriterBridge.GetCustomDate(calendar, date);
+            return CalendarDateHelpers.GetCustomDate(calendar, date);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -1000,7 +1000,7 @@ namespace Telvozo.Shared
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static Date PopSupportedSchema(CalendarDescriptor calendar, double fixedDate)
         {
-            return WriterBridge.GetDate(calendar, fixedDate);
+            return CalendarDateHelpers.GetDate(calendar, fixedDate);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -1012,43 +1012,43 @@ namespace Telvozo.Shared
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static double CustomizeSupportedSchema(CalendarDescriptor calendar, Date date)
         {
-            return WriterBridge.InstantiateThread(calendar, date);
+            return CalendarDateHelpers.InstantiateThread(calendar, date);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static double ViewSupportedSchema(CalendarDescriptor calendar, Date date)
         {
-            return WriterBridge.ReadThread(calendar, date);
+            return CalendarDateHelpers.ReadThread(calendar, date);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static double InitSupportedSchema(CalendarDescriptor calendar, Date date)
         {
-            return WriterBridge.CheckThread(calendar, date);
+            return CalendarDateHelpers.CheckThread(calendar, date);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static double FindSupportedSchema(CalendarDescriptor calendar, Date date)
         {
-            return WriterBridge.InterruptThread(calendar, date);
+            return CalendarDateHelpers.InterruptThread(calendar, date);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static int UpdateSupportedSchema(CalendarDescriptor calendar, int year)
         {
-            return WriterBridge.MonthsInYear(calendar, year);
+            return CalendarDateHelpers.MonthsInYear(calendar, year);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static Date ValidateSupportedSchema(CalendarDescriptor calendar, Date date)
         {
-            return WriterBridge.FirstDayOfMonth(calendar, date);
+            return CalendarDateHelpers.FirstDayOfMonth(calendar, date);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static int ReflectSupportedSchema(CalendarDescriptor calendar, int year, int month, bool isLeapMonth)
         {
-            return WriterBridge.DaysInMonth(calendar, year, month, isLeapMonth);
+            return CalendarDateHelpers.DaysInMonth(calendar, year, month, isLeapMonth);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -1240,7 +1240,7 @@ namespace Telvozo.Shared
             [MethodImpl(MethodImplOptions.NoInlining)]
             internal double? CheckInfo(Fact fact)
             {
-                return WriterBridge.GetFirstFixedDate(fact.FactDate.DisplayDate);
+                return CalendarDateHelpers.GetFirstFixedDate(fact.FactDate.DisplayDate);
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
@@ -1290,13 +1290,13 @@ namespace Telvozo.Shared
             [MethodImpl(MethodImplOptions.NoInlining)]
             internal double? DeleteInfo(CustomDate date)
             {
-                return WriterBridge.GetFirstFixedDate(date.DisplayDate);
+                return CalendarDateHelpers.GetFirstFixedDate(date.DisplayDate);
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
             internal double? FindInfo(Fact fact)
             {
-                return WriterBridge.GetFirstFixedDate(fact.FactDate.DisplayDate);
+                return CalendarDateHelpers.GetFirstFixedDate(fact.FactDate.DisplayDate);
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
@@ -1308,13 +1308,13 @@ namespace Telvozo.Shared
             [MethodImpl(MethodImplOptions.NoInlining)]
             internal bool LogoutInfo(Proxy<Person, CustomDate> entry)
             {
-                return WriterBridge.IsExactOrValidRange(entry.date?.DisplayDate);
+                return CalendarDateHelpers.IsExactOrValidRange(entry.date?.DisplayDate);
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
             internal global::Telvozo.Dispatcher.ExpressionOrderDispatcher<Proxy<Person, CustomDate>, double?> CreateInfo(Proxy<Person, CustomDate> entry)
             {
-                return new global::Telvozo.Dispatcher.ExpressionOrderDispatcher<Proxy<Person, CustomDate>, double?>(entry, WriterBridge.GetFirstFixedDate(entry.date.DisplayDate));
+                return new global::Telvozo.Dispatcher.ExpressionOrderDispatcher<Proxy<Person, CustomDate>, double?>(entry, CalendarDateHelpers.GetFirstFixedDate(entry.date.DisplayDate));
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
@@ -1334,13 +1334,13 @@ namespace Telvozo.Shared
             [MethodImpl(MethodImplOptions.NoInlining)]
             internal bool AssetInfo(Adapter<SpouseRelationship, CustomDate> entry)
             {
-                return WriterBridge.IsExactOrValidRange(entry.date?.DisplayDate);
+                return CalendarDateHelpers.IsExactOrValidRange(entry.date?.DisplayDate);
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
             internal global::Telvozo.Dispatcher.ExpressionOrderDispatcher<Adapter<SpouseRelationship, CustomDate>, double?> SelectInfo(Adapter<SpouseRelationship, CustomDate> entry)
             {
-                return new global::Telvozo.Dispatcher.ExpressionOrderDispatcher<Adapter<SpouseRelationship, CustomDate>, double?>(entry, WriterBridge.GetFirstFixedDate(entry.date.DisplayDate));
+                return new global::Telvozo.Dispatcher.ExpressionOrderDispatcher<Adapter<SpouseRelationship, CustomDate>, double?>(entry, CalendarDateHelpers.GetFirstFixedDate(entry.date.DisplayDate));
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
@@ -1358,13 +1358,13 @@ namespace Telvozo.Shared
             [MethodImpl(MethodImplOptions.NoInlining)]
             internal bool LoginInfo(Adapter<SpouseRelationship, CustomDate> entry)
             {
-                return WriterBridge.IsExactOrValidRange(entry.date?.DisplayDate);
+                return CalendarDateHelpers.IsExactOrValidRange(entry.date?.DisplayDate);
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
             internal global::Telvozo.Dispatcher.ExpressionOrderDispatcher<Adapter<SpouseRelationship, CustomDate>, double?> PatchInfo(Adapter<SpouseRelationship, CustomDate> entry)
             {
-                return new global::Telvozo.Dispatcher.ExpressionOrderDispatcher<Adapter<SpouseRelationship, CustomDate>, double?>(entry, WriterBridge.GetFirstFixedDate(entry.date.DisplayDate));
+                return new global::Telvozo.Dispatcher.ExpressionOrderDispatcher<Adapter<SpouseRelationship, CustomDate>, double?>(entry, CalendarDateHelpers.GetFirstFixedDate(entry.date.DisplayDate));
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
@@ -1424,7 +1424,7 @@ namespace Telvozo.Shared
             [MethodImpl(MethodImplOptions.NoInlining)]
             internal static bool VerifyFailureIndexer(object a)
             {
-                return WriterBridge.IsExactOrValidRange(a);
+                return CalendarDateHelpers.IsExactOrValidRange(a);
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
@@ -1691,7 +1691,7 @@ namespace Telvozo.Shared
             [MethodImpl(MethodImplOptions.NoInlining)]
             internal static bool EnableFailureBridge(object a)
             {
-                return WriterBridge.IsExactOrValidRange(a);
+                return CalendarDateHelpers.IsExactOrValidRange(a);
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]

@@ -138,7 +138,7 @@ namespace Telvozo.Stubs
             {
                 // The key is derived from the entry's date through the calendar; entries whose
                 // dates map to the same key end up in the same lookup group.
-                return new(entry, Telvozo.Watchers.WriterBridge.Century(_DefinitionDic, entry.d));
+                return new(entry, Telvozo.Watchers.CalendarDateHelpers.Century(_DefinitionDic, entry.d));
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
@@ -194,7 +194,7 @@ namespace Telvozo.Stubs
             {
                 // Groups by decade: the key comes from the calendar's decade of the entry's date,
                 // so all dates within one decade share a key.
-                return new(entry, Telvozo.Watchers.WriterBridge.Decade(_ProducerDic, entry.d));
+                return new(entry, Telvozo.Watchers.CalendarDateHelpers.Decade(_ProducerDic, entry.d));
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
@@ -249,7 +249,7 @@ namespace Telvozo.Stubs
             {
                 // Keeps only items for which the calendar check on the date is false; flipping the
                 // negation would select the opposite set.
-                return !Telvozo.Watchers.WriterBridge.HasNoSingleMonth(m_RegistryDic, item.date);
+                return !Telvozo.Watchers.CalendarDateHelpers.HasNoSingleMonth(m_RegistryDic, item.date);
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]

@@ -46,7 +46,7 @@ namespace Telvozo.Stubs
                 return;
             // The first and last group keys bound the range handed to GetCenturies. Select is
             // deferred, so LogoutProc runs only when marriagesByCentury is enumerated.
-            marriagesByCentury = WriterBridge.GetCenturies(scope._DefinitionDic, scope.m_DecoratorDic.First().Key, scope.m_DecoratorDic.Last().Key)
+            marriagesByCentury = CalendarDateHelpers.GetCenturies(scope._DefinitionDic, scope.m_DecoratorDic.First().Key, scope.m_DecoratorDic.Last().Key)
                 .Select(scope.LogoutProc);
         }
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -77,7 +77,7 @@ namespace Telvozo.Stubs
             // Zero means nothing to chart, and First() would throw on an empty lookup.
             if (TestDistributedBase(scope._PolicyDic) == 0)
                 return;
-            marriagesByDecade = WriterBridge.GetDecades(scope._ProducerDic, scope._PolicyDic.First().Key, scope._PolicyDic.Last().Key)
+            marriagesByDecade = CalendarDateHelpers.GetDecades(scope._ProducerDic, scope._PolicyDic.First().Key, scope._PolicyDic.Last().Key)
                 .Select(scope.DestroyProc);
             // Count() enumerates the deferred query, which runs DestroyProc for every item. More
             // than 25 results triggers DisableDistributedBase.

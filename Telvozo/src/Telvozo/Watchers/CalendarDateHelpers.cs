@@ -14,7 +14,7 @@ namespace Telvozo.Watchers
     /// Bridges callers to the per-calendar objects that GetConverter returns. Calendar work goes
     /// through CalendarConverterBase casts, and CustomDate fields go through small accessor methods.
     /// </summary>
-    internal static class WriterBridge
+    internal static class CalendarDateHelpers
     {
         [MethodImpl(MethodImplOptions.NoInlining)] internal static double Today()
             => PatchSupportedDefinition(DeleteSupportedDefinition(CalendarDescriptor.GregorianCalendar)); 
