@@ -147,17 +147,17 @@ namespace MyFamilyTree.Serialization
                 return last.Notes.Notes;
             }
 
-            internal InfoSystem<Telvozo.MyFamilyTree.PackagedFile, Telvozo.MyFamilyTree.Note> InstantiateTests(Telvozo.MyFamilyTree.PackagedFile instance, Telvozo.MyFamilyTree.Note cont)
+            internal FileAndNotePair<Telvozo.MyFamilyTree.PackagedFile, Telvozo.MyFamilyTree.Note> InstantiateTests(Telvozo.MyFamilyTree.PackagedFile instance, Telvozo.MyFamilyTree.Note cont)
             {
-                return new InfoSystem<Telvozo.MyFamilyTree.PackagedFile, Telvozo.MyFamilyTree.Note>(instance, cont);
+                return new FileAndNotePair<Telvozo.MyFamilyTree.PackagedFile, Telvozo.MyFamilyTree.Note>(instance, cont);
             }
 
-            internal bool InterruptTests(InfoSystem<Telvozo.MyFamilyTree.PackagedFile, Telvozo.MyFamilyTree.Note> key)
+            internal bool InterruptTests(FileAndNotePair<Telvozo.MyFamilyTree.PackagedFile, Telvozo.MyFamilyTree.Note> key)
             {
                 return !string.IsNullOrWhiteSpace(key.n.Text);
             }
 
-            internal RegSystem<string, string, string> CheckTests(InfoSystem<Telvozo.MyFamilyTree.PackagedFile, Telvozo.MyFamilyTree.Note> v)
+            internal RegSystem<string, string, string> CheckTests(FileAndNotePair<Telvozo.MyFamilyTree.PackagedFile, Telvozo.MyFamilyTree.Note> v)
             {
                 // Stored file notes are titled with the file name only, not a path or display
                 // title.

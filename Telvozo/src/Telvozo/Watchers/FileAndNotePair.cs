@@ -14,7 +14,7 @@ namespace Telvozo.Watchers
     /// <summary>
     /// Immutable two-value record. Equality, hash and text all depend only on the two fields.
     /// </summary>
-    internal sealed class InfoSystem<T, TT>
+    internal sealed class FileAndNotePair<T, TT>
     {
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static bool QuerySupportedTemplate()
@@ -32,7 +32,7 @@ namespace Telvozo.Watchers
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         [DebuggerHidden]
-        public InfoSystem(T spec, TT b)
+        public FileAndNotePair(T spec, TT b)
         {
             // Invoked before field assignment, so construction fails cleanly if it throws.
             Telvozo.Stubs.ContextPublisherStub.VerifyFailureUtils();
@@ -45,7 +45,7 @@ namespace Telvozo.Watchers
         public override bool Equals(object? obj)
         {
             // Null is rejected by the type pattern. Fields that are both null compare equal.
-            return obj is InfoSystem<T, TT> other && EqualityComparer<T>.Default.Equals(identifierSystem, other.identifierSystem) && EqualityComparer<TT>.Default.Equals(m_ServerSystem, other.m_ServerSystem);
+            return obj is FileAndNotePair<T, TT> other && EqualityComparer<T>.Default.Equals(identifierSystem, other.identifierSystem) && EqualityComparer<TT>.Default.Equals(m_ServerSystem, other.m_ServerSystem);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
