@@ -429,19 +429,19 @@ namespace MyFamilyTree.Serialization
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
-            internal Telvozo.Mocks.TagSystem<Author, Note> RunTests(Author i, Note ivk)
+            internal Telvozo.Mocks.AuthorAndNotePair<Author, Note> RunTests(Author i, Note ivk)
             {
-                return new Telvozo.Mocks.TagSystem<Author, Note>(i, ivk);
+                return new Telvozo.Mocks.AuthorAndNotePair<Author, Note>(i, ivk);
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
-            internal bool ReflectTests(Telvozo.Mocks.TagSystem<Author, Note> i)
+            internal bool ReflectTests(Telvozo.Mocks.AuthorAndNotePair<Author, Note> i)
             {
                 return !string.IsNullOrWhiteSpace(i.n.Text);
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
-            internal RegSystem<string, string, string> PostTests(Telvozo.Mocks.TagSystem<Author, Note> config)
+            internal RegSystem<string, string, string> PostTests(Telvozo.Mocks.AuthorAndNotePair<Author, Note> config)
             {
                 // Author notes are labelled with the author's name.
                 return new RegSystem<string, string, string>(config.n.Text, config.a.Name, Resources.Type_Author);

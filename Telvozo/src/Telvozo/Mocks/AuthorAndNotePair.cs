@@ -15,7 +15,7 @@ namespace Telvozo.Mocks
     /// Immutable pair of two values that compares by value. Both fields are readonly and set once
     /// in the constructor.
     /// </summary>
-    internal sealed class TagSystem<T, TT>
+    internal sealed class AuthorAndNotePair<T, TT>
     {
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static bool FindSupportedTemplate()
@@ -33,7 +33,7 @@ namespace Telvozo.Mocks
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         [DebuggerHidden]
-        public TagSystem(T item, TT pred)
+        public AuthorAndNotePair(T item, TT pred)
         {
             // Runs before the fields are assigned, so any exception it raises leaves no instance
             // behind.
@@ -46,9 +46,9 @@ namespace Telvozo.Mocks
         [DebuggerHidden]
         public override bool Equals(object? obj)
         {
-            // Matches only a TagSystem with the same two type arguments. Two null fields count as
+            // Matches only a AuthorAndNotePair with the same two type arguments. Two null fields count as
             // equal.
-            return obj is TagSystem<T, TT> other && EqualityComparer<T>.Default.Equals(_ContextSystem, other._ContextSystem) && EqualityComparer<TT>.Default.Equals(containerSystem, other.containerSystem);
+            return obj is AuthorAndNotePair<T, TT> other && EqualityComparer<T>.Default.Equals(_ContextSystem, other._ContextSystem) && EqualityComparer<TT>.Default.Equals(containerSystem, other.containerSystem);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
