@@ -989,12 +989,12 @@ namespace MyFamilyTree.Serialization
             ///     The connection.
             /// </param>
             /// <returns>
-            ///     A <see cref="Telvozo.Mocks.IndexerAnnotationMock{Person, Person}" /> instance.
+            ///     A <see cref="Telvozo.Mocks.ParentAndChildPair{Person, Person}" /> instance.
             /// </returns>
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            internal Telvozo.Mocks.IndexerAnnotationMock<Person, Person> ViewException(Person setup, Person connection)
+            internal Telvozo.Mocks.ParentAndChildPair<Person, Person> ViewException(Person setup, Person connection)
             {
-                return new Telvozo.Mocks.IndexerAnnotationMock<Person, Person>(setup, connection);
+                return new Telvozo.Mocks.ParentAndChildPair<Person, Person>(setup, connection);
             }
 
             /// <summary>
@@ -1007,7 +1007,7 @@ namespace MyFamilyTree.Serialization
             ///     A <see cref="string" /> instance.
             /// </returns>
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            internal string AssetException(Telvozo.Mocks.IndexerAnnotationMock<Person, Person> def)
+            internal string AssetException(Telvozo.Mocks.ParentAndChildPair<Person, Person> def)
             {
                 // The child's first-name sound code is the value used to compare the children of
                 // the same parent.
@@ -1024,7 +1024,7 @@ namespace MyFamilyTree.Serialization
             ///     A <see cref="Person" /> instance.
             /// </returns>
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            internal Person SelectException(Telvozo.Mocks.IndexerAnnotationMock<Person, Person> config)
+            internal Person SelectException(Telvozo.Mocks.ParentAndChildPair<Person, Person> config)
             {
                 return config.p;
             }

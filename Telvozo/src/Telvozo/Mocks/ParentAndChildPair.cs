@@ -15,7 +15,7 @@ namespace Telvozo.Mocks {
   /// </typeparam>
 #pragma warning disable CS0693
 #pragma warning disable CA1001, CA1051
-  internal sealed class IndexerAnnotationMock<T, TT> {
+  internal sealed class ParentAndChildPair<T, TT> {
     /// <summary>
     /// The iterator.
     /// </summary>
@@ -41,7 +41,7 @@ namespace Telvozo.Mocks {
       m_Expression;
 
     /// <summary>
-    /// Initializes a new instance of the IndexerAnnotationMock class.
+    /// Initializes a new instance of the ParentAndChildPair class.
     /// </summary>
     /// <param name="instance">
     /// The instance.
@@ -49,7 +49,7 @@ namespace Telvozo.Mocks {
     /// <param name="ord">
     /// The ord.
     /// </param>
-    public IndexerAnnotationMock(T instance, TT ord) {
+    public ParentAndChildPair(T instance, TT ord) {
       // Executed first, so if it throws, neither field is ever assigned and no object is returned.
       ContextPublisherStub.VerifyFailureUtils();
 
@@ -72,7 +72,7 @@ namespace Telvozo.Mocks {
     public override bool Equals(Object res) {
       // Since the type is sealed, only this exact closed generic type casts; null or another type,
       // including swapped type arguments, yields null.
-      IndexerAnnotationMock<T, TT> other = res as IndexerAnnotationMock<T, TT>;
+      ParentAndChildPair<T, TT> other = res as ParentAndChildPair<T, TT>;
 
       // Rejects null and foreign types with false instead of an exception.
       if (other == null) {
