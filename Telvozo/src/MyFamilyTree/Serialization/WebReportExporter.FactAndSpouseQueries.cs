@@ -392,16 +392,16 @@ namespace MyFamilyTree.Serialization
             ///     The parameters.
             /// </param>
             /// <returns>
-            ///     A <see cref="Telvozo.Mocks.TokenSystem{Person, double?}" /> instance.
+            ///     A <see cref="Telvozo.Mocks.DatedPerson{Person, double?}" /> instance.
             /// </returns>
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            internal Telvozo.Mocks.TokenSystem<Person, double?> PublishException(Person param)
+            internal Telvozo.Mocks.DatedPerson<Person, double?> PublishException(Person param)
             {
                 // The birth date is read with GetMinFixedDate, and the fact dates compared against it
                 // are read with GetMaxFixedDate in GetException. A missing birth date gives a null
                 // value, which ExcludeException then filters out.
                 return
-                    new Telvozo.Mocks.TokenSystem<Person, double?>(
+                    new Telvozo.Mocks.DatedPerson<Person, double?>(
                         param, Telvozo.Watchers.CalendarDateHelpers.GetMinFixedDate(param.BirthDate?.DisplayDate));
             }
 
@@ -415,7 +415,7 @@ namespace MyFamilyTree.Serialization
             ///     A <see cref="bool" /> instance.
             /// </returns>
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            internal bool ExcludeException(Telvozo.Mocks.TokenSystem<Person, double?> config)
+            internal bool ExcludeException(Telvozo.Mocks.DatedPerson<Person, double?> config)
             {
                 // People with no usable birth value are dropped at this point. Later steps can
                 // therefore read the stored value without checking whether it is there.
@@ -432,7 +432,7 @@ namespace MyFamilyTree.Serialization
             ///     A <see cref="IEnumerable{Fact}" /> instance.
             /// </returns>
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            internal IEnumerable<Fact> SearchException(Telvozo.Mocks.TokenSystem<Person, double?> asset)
+            internal IEnumerable<Fact> SearchException(Telvozo.Mocks.DatedPerson<Person, double?> asset)
             {
                 return asset.p.AllIndividualFacts;
             }
@@ -447,15 +447,15 @@ namespace MyFamilyTree.Serialization
             ///     The b.
             /// </param>
             /// <returns>
-            ///     A <see cref="Telvozo.Dispatcher.ProccesorOrderDispatcher{Telvozo.Mocks.TokenSystem{Person, System.Nullable{double}}, Fact}" /> instance.
+            ///     A <see cref="Telvozo.Dispatcher.ProccesorOrderDispatcher{Telvozo.Mocks.DatedPerson{Person, System.Nullable{double}}, Fact}" /> instance.
             /// </returns>
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            internal Telvozo.Dispatcher.ProccesorOrderDispatcher<Telvozo.Mocks.TokenSystem<Person, double?>, Fact> SortException(
-                Telvozo.Mocks.TokenSystem<Person, double?> init, Fact b)
+            internal Telvozo.Dispatcher.ProccesorOrderDispatcher<Telvozo.Mocks.DatedPerson<Person, double?>, Fact> SortException(
+                Telvozo.Mocks.DatedPerson<Person, double?> init, Fact b)
             {
                 return
                     new Telvozo.Dispatcher.ProccesorOrderDispatcher
-                        <Telvozo.Mocks.TokenSystem<Person, double?>, Fact>(init, b);
+                        <Telvozo.Mocks.DatedPerson<Person, double?>, Fact>(init, b);
             }
 
             /// <summary>
@@ -469,7 +469,7 @@ namespace MyFamilyTree.Serialization
             /// </returns>
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             internal bool ManageException(
-                Telvozo.Dispatcher.ProccesorOrderDispatcher<Telvozo.Mocks.TokenSystem<Person, double?>, Fact> instance)
+                Telvozo.Dispatcher.ProccesorOrderDispatcher<Telvozo.Mocks.DatedPerson<Person, double?>, Fact> instance)
             {
                 // One tag is excluded before the birth-date comparison, so facts with that tag are
                 // never checked against the birth date.
@@ -483,16 +483,16 @@ namespace MyFamilyTree.Serialization
             ///     The initialize.
             /// </param>
             /// <returns>
-            ///     A <see cref="Telvozo.Services.MethodStubService{Telvozo.Dispatcher.ProccesorOrderDispatcher{Telvozo.Mocks.TokenSystem{Person, double?}, Fact}, double?}" /> instance.
+            ///     A <see cref="Telvozo.Services.MethodStubService{Telvozo.Dispatcher.ProccesorOrderDispatcher{Telvozo.Mocks.DatedPerson{Person, double?}, Fact}, double?}" /> instance.
             /// </returns>
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             internal Telvozo.Services.MethodStubService<
-                Telvozo.Dispatcher.ProccesorOrderDispatcher<Telvozo.Mocks.TokenSystem<Person, double?>, Fact>, double?> GetException(
-                Telvozo.Dispatcher.ProccesorOrderDispatcher<Telvozo.Mocks.TokenSystem<Person, double?>, Fact> init)
+                Telvozo.Dispatcher.ProccesorOrderDispatcher<Telvozo.Mocks.DatedPerson<Person, double?>, Fact>, double?> GetException(
+                Telvozo.Dispatcher.ProccesorOrderDispatcher<Telvozo.Mocks.DatedPerson<Person, double?>, Fact> init)
             {
                 return
                     new Telvozo.Services.MethodStubService
-                        <Telvozo.Dispatcher.ProccesorOrderDispatcher<Telvozo.Mocks.TokenSystem<Person, double?>, Fact>, 
+                        <Telvozo.Dispatcher.ProccesorOrderDispatcher<Telvozo.Mocks.DatedPerson<Person, double?>, Fact>, 
                             double?>(
                         init, Telvozo.Watchers.CalendarDateHelpers.GetMaxFixedDate(init.SearchPublisher()?.FactDate?.DisplayDate));
             }
@@ -509,7 +509,7 @@ namespace MyFamilyTree.Serialization
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             internal bool CustomizeException(
                 Telvozo.Services.MethodStubService<
-                    Telvozo.Dispatcher.ProccesorOrderDispatcher<Telvozo.Mocks.TokenSystem<Person, double?>, Fact>, double?> v)
+                    Telvozo.Dispatcher.ProccesorOrderDispatcher<Telvozo.Mocks.DatedPerson<Person, double?>, Fact>, double?> v)
             {
                 // The first read only serves as a presence check, so a fact with no usable date is
                 // never compared. The value is read again inside the branch, so CustomizePublisher
@@ -543,7 +543,7 @@ namespace MyFamilyTree.Serialization
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             internal Person VerifyException(
                 Telvozo.Services.MethodStubService<
-                    Telvozo.Dispatcher.ProccesorOrderDispatcher<Telvozo.Mocks.TokenSystem<Person, double?>, Fact>, double?> spec)
+                    Telvozo.Dispatcher.ProccesorOrderDispatcher<Telvozo.Mocks.DatedPerson<Person, double?>, Fact>, double?> spec)
             {
                 return spec.ManagePublisher().PublishPublisher().p;
             }
@@ -560,7 +560,7 @@ namespace MyFamilyTree.Serialization
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             internal Fact FlushException(
                 Telvozo.Services.MethodStubService<
-                    Telvozo.Dispatcher.ProccesorOrderDispatcher<Telvozo.Mocks.TokenSystem<Person, double?>, Fact>, double?> value)
+                    Telvozo.Dispatcher.ProccesorOrderDispatcher<Telvozo.Mocks.DatedPerson<Person, double?>, Fact>, double?> value)
             {
                 return value.ManagePublisher().SearchPublisher();
             }
@@ -589,16 +589,16 @@ namespace MyFamilyTree.Serialization
             ///     The specified.
             /// </param>
             /// <returns>
-            ///     A <see cref="Telvozo.Mocks.TokenSystem{Person, double?}" /> instance.
+            ///     A <see cref="Telvozo.Mocks.DatedPerson{Person, double?}" /> instance.
             /// </returns>
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            internal Telvozo.Mocks.TokenSystem<Person, double?> RemoveException(Person spec)
+            internal Telvozo.Mocks.DatedPerson<Person, double?> RemoveException(Person spec)
             {
                 // The death date here uses GetMaxFixedDate, while CallException reads it with
                 // GetMinFixedDate. The two date checks therefore read the death date through different
                 // calls.
                 return
-                    new Telvozo.Mocks.TokenSystem<Person, double?>(
+                    new Telvozo.Mocks.DatedPerson<Person, double?>(
                         spec, Telvozo.Watchers.CalendarDateHelpers.GetMaxFixedDate(spec.DeathDate?.DisplayDate));
             }
 
@@ -612,7 +612,7 @@ namespace MyFamilyTree.Serialization
             ///     A <see cref="bool" /> instance.
             /// </returns>
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            internal bool CancelException(Telvozo.Mocks.TokenSystem<Person, double?> param)
+            internal bool CancelException(Telvozo.Mocks.DatedPerson<Person, double?> param)
             {
                 // People with no usable death value are dropped before their facts are compared.
                 return param.DefinePublisher().HasValue;
@@ -628,7 +628,7 @@ namespace MyFamilyTree.Serialization
             ///     A <see cref="IEnumerable{Fact}" /> instance.
             /// </returns>
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            internal IEnumerable<Fact> CalculateException(Telvozo.Mocks.TokenSystem<Person, double?> setup)
+            internal IEnumerable<Fact> CalculateException(Telvozo.Mocks.DatedPerson<Person, double?> setup)
             {
                 return setup.p.AllIndividualFacts;
             }
@@ -643,15 +643,15 @@ namespace MyFamilyTree.Serialization
             ///     The CFG.
             /// </param>
             /// <returns>
-            ///     A <see cref="Telvozo.Dispatcher.ProccesorOrderDispatcher{Telvozo.Mocks.TokenSystem{Person, System.Nullable{double}}, Fact}" /> instance.
+            ///     A <see cref="Telvozo.Dispatcher.ProccesorOrderDispatcher{Telvozo.Mocks.DatedPerson{Person, System.Nullable{double}}, Fact}" /> instance.
             /// </returns>
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            internal Telvozo.Dispatcher.ProccesorOrderDispatcher<Telvozo.Mocks.TokenSystem<Person, double?>, Fact> CollectException(
-                Telvozo.Mocks.TokenSystem<Person, double?> last, Fact cfg)
+            internal Telvozo.Dispatcher.ProccesorOrderDispatcher<Telvozo.Mocks.DatedPerson<Person, double?>, Fact> CollectException(
+                Telvozo.Mocks.DatedPerson<Person, double?> last, Fact cfg)
             {
                 return
                     new Telvozo.Dispatcher.ProccesorOrderDispatcher
-                        <Telvozo.Mocks.TokenSystem<Person, double?>, Fact>(last, cfg);
+                        <Telvozo.Mocks.DatedPerson<Person, double?>, Fact>(last, cfg);
             }
 
             /// <summary>
@@ -665,7 +665,7 @@ namespace MyFamilyTree.Serialization
             /// </returns>
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             internal bool ReadException(
-                Telvozo.Dispatcher.ProccesorOrderDispatcher<Telvozo.Mocks.TokenSystem<Person, double?>, Fact> entry)
+                Telvozo.Dispatcher.ProccesorOrderDispatcher<Telvozo.Mocks.DatedPerson<Person, double?>, Fact> entry)
             {
                 // A fact is kept only when it is a living fact and its tag differs from the
                 // excluded tag. In TestException the same test is inverted to select non-living
@@ -680,16 +680,16 @@ namespace MyFamilyTree.Serialization
             ///     The instance.
             /// </param>
             /// <returns>
-            ///     A <see cref="MethodStubService{ProccesorOrderDispatcher{TokenSystem{Person, double?}, Fact}, double?}" /> instance.
+            ///     A <see cref="MethodStubService{ProccesorOrderDispatcher{DatedPerson{Person, double?}, Fact}, double?}" /> instance.
             /// </returns>
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             internal Telvozo.Services.MethodStubService<
-                Telvozo.Dispatcher.ProccesorOrderDispatcher<Telvozo.Mocks.TokenSystem<Person, double?>, Fact>, double?> InstantiateException(
-                Telvozo.Dispatcher.ProccesorOrderDispatcher<Telvozo.Mocks.TokenSystem<Person, double?>, Fact> instance)
+                Telvozo.Dispatcher.ProccesorOrderDispatcher<Telvozo.Mocks.DatedPerson<Person, double?>, Fact>, double?> InstantiateException(
+                Telvozo.Dispatcher.ProccesorOrderDispatcher<Telvozo.Mocks.DatedPerson<Person, double?>, Fact> instance)
             {
                 return
                     new Telvozo.Services.MethodStubService
-                        <Telvozo.Dispatcher.ProccesorOrderDispatcher<Telvozo.Mocks.TokenSystem<Person, double?>, Fact>, 
+                        <Telvozo.Dispatcher.ProccesorOrderDispatcher<Telvozo.Mocks.DatedPerson<Person, double?>, Fact>, 
                             double?>(
                         instance, 
                         Telvozo.Watchers.CalendarDateHelpers.GetMinFixedDate(instance.SearchPublisher()?.FactDate?.DisplayDate));
@@ -707,7 +707,7 @@ namespace MyFamilyTree.Serialization
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             internal bool InterruptException(
                 Telvozo.Services.MethodStubService<
-                    Telvozo.Dispatcher.ProccesorOrderDispatcher<Telvozo.Mocks.TokenSystem<Person, double?>, Fact>, double?> entry)
+                    Telvozo.Dispatcher.ProccesorOrderDispatcher<Telvozo.Mocks.DatedPerson<Person, double?>, Fact>, double?> entry)
             {
                 // A missing fact value ends the check here with false. No person is reported for
                 // an undated fact.
@@ -739,7 +739,7 @@ namespace MyFamilyTree.Serialization
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             internal Person CheckException(
                 Telvozo.Services.MethodStubService<
-                    Telvozo.Dispatcher.ProccesorOrderDispatcher<Telvozo.Mocks.TokenSystem<Person, double?>, Fact>, double?> spec)
+                    Telvozo.Dispatcher.ProccesorOrderDispatcher<Telvozo.Mocks.DatedPerson<Person, double?>, Fact>, double?> spec)
             {
                 return spec.ManagePublisher().PublishPublisher().p;
             }
@@ -756,7 +756,7 @@ namespace MyFamilyTree.Serialization
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             internal Fact IncludeException(
                 Telvozo.Services.MethodStubService<
-                    Telvozo.Dispatcher.ProccesorOrderDispatcher<Telvozo.Mocks.TokenSystem<Person, double?>, Fact>, double?> task)
+                    Telvozo.Dispatcher.ProccesorOrderDispatcher<Telvozo.Mocks.DatedPerson<Person, double?>, Fact>, double?> task)
             {
                 return task.ManagePublisher().SearchPublisher();
             }
@@ -783,15 +783,15 @@ namespace MyFamilyTree.Serialization
             ///     The asset.
             /// </param>
             /// <returns>
-            ///     A <see cref="Telvozo.Mocks.TokenSystem{Person, double?}" /> instance.
+            ///     A <see cref="Telvozo.Mocks.DatedPerson{Person, double?}" /> instance.
             /// </returns>
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            internal Telvozo.Mocks.TokenSystem<Person, double?> CallException(Person asset)
+            internal Telvozo.Mocks.DatedPerson<Person, double?> CallException(Person asset)
             {
                 // This uses GetMinFixedDate on the death date, pairing with the GetMaxFixedDate reading
                 // of the fact date in ListException.
                 return
-                    new Telvozo.Mocks.TokenSystem<Person, double?>(
+                    new Telvozo.Mocks.DatedPerson<Person, double?>(
                         asset, Telvozo.Watchers.CalendarDateHelpers.GetMinFixedDate(asset.DeathDate?.DisplayDate));
             }
 
@@ -805,7 +805,7 @@ namespace MyFamilyTree.Serialization
             ///     A <see cref="IEnumerable{Fact}" /> instance.
             /// </returns>
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            internal IEnumerable<Fact> PushException(Telvozo.Mocks.TokenSystem<Person, double?> info)
+            internal IEnumerable<Fact> PushException(Telvozo.Mocks.DatedPerson<Person, double?> info)
             {
                 return info.p.AllIndividualFacts;
             }
@@ -820,15 +820,15 @@ namespace MyFamilyTree.Serialization
             ///     The pred.
             /// </param>
             /// <returns>
-            ///     A <see cref="Telvozo.Dispatcher.ProccesorOrderDispatcher{Telvozo.Mocks.TokenSystem{Person, System.Nullable{double}}, Fact}" /> instance.
+            ///     A <see cref="Telvozo.Dispatcher.ProccesorOrderDispatcher{Telvozo.Mocks.DatedPerson{Person, System.Nullable{double}}, Fact}" /> instance.
             /// </returns>
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            internal Telvozo.Dispatcher.ProccesorOrderDispatcher<Telvozo.Mocks.TokenSystem<Person, double?>, Fact> InsertException(
-                Telvozo.Mocks.TokenSystem<Person, double?> reference, Fact pred)
+            internal Telvozo.Dispatcher.ProccesorOrderDispatcher<Telvozo.Mocks.DatedPerson<Person, double?>, Fact> InsertException(
+                Telvozo.Mocks.DatedPerson<Person, double?> reference, Fact pred)
             {
                 return
                     new Telvozo.Dispatcher.ProccesorOrderDispatcher
-                        <Telvozo.Mocks.TokenSystem<Person, double?>, Fact>(reference, pred);
+                        <Telvozo.Mocks.DatedPerson<Person, double?>, Fact>(reference, pred);
             }
 
             /// <summary>
@@ -842,7 +842,7 @@ namespace MyFamilyTree.Serialization
             /// </returns>
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             internal bool TestException(
-                Telvozo.Dispatcher.ProccesorOrderDispatcher<Telvozo.Mocks.TokenSystem<Person, double?>, Fact> first)
+                Telvozo.Dispatcher.ProccesorOrderDispatcher<Telvozo.Mocks.DatedPerson<Person, double?>, Fact> first)
             {
                 // Only facts that are not living facts are kept here, with one tag excluded. These
                 // facts are then compared with the person's death-date value.
@@ -856,16 +856,16 @@ namespace MyFamilyTree.Serialization
             ///     The specified.
             /// </param>
             /// <returns>
-            ///     A <see cref="Telvozo.Services.MethodStubService{ProccesorOrderDispatcher{TokenSystem{Person, double?}, Fact}, double?}" /> instance.
+            ///     A <see cref="Telvozo.Services.MethodStubService{ProccesorOrderDispatcher{DatedPerson{Person, double?}, Fact}, double?}" /> instance.
             /// </returns>
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             internal Telvozo.Services.MethodStubService<
-                Telvozo.Dispatcher.ProccesorOrderDispatcher<Telvozo.Mocks.TokenSystem<Person, double?>, Fact>, double?> ListException(
-                Telvozo.Dispatcher.ProccesorOrderDispatcher<Telvozo.Mocks.TokenSystem<Person, double?>, Fact> spec)
+                Telvozo.Dispatcher.ProccesorOrderDispatcher<Telvozo.Mocks.DatedPerson<Person, double?>, Fact>, double?> ListException(
+                Telvozo.Dispatcher.ProccesorOrderDispatcher<Telvozo.Mocks.DatedPerson<Person, double?>, Fact> spec)
             {
                 return
                     new Telvozo.Services.MethodStubService
-                        <Telvozo.Dispatcher.ProccesorOrderDispatcher<Telvozo.Mocks.TokenSystem<Person, double?>, Fact>, 
+                        <Telvozo.Dispatcher.ProccesorOrderDispatcher<Telvozo.Mocks.DatedPerson<Person, double?>, Fact>, 
                             double?>(
                         spec, Telvozo.Watchers.CalendarDateHelpers.GetMaxFixedDate(spec.SearchPublisher()?.FactDate?.DisplayDate));
             }
@@ -882,7 +882,7 @@ namespace MyFamilyTree.Serialization
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             internal bool DeleteException(
                 Telvozo.Services.MethodStubService<
-                    Telvozo.Dispatcher.ProccesorOrderDispatcher<Telvozo.Mocks.TokenSystem<Person, double?>, Fact>, double?> v)
+                    Telvozo.Dispatcher.ProccesorOrderDispatcher<Telvozo.Mocks.DatedPerson<Person, double?>, Fact>, double?> v)
             {
                 // Facts without a usable date are skipped in the same way as in the other date
                 // checks.
@@ -914,7 +914,7 @@ namespace MyFamilyTree.Serialization
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             internal Person FindException(
                 Telvozo.Services.MethodStubService<
-                    Telvozo.Dispatcher.ProccesorOrderDispatcher<Telvozo.Mocks.TokenSystem<Person, double?>, Fact>, double?> spec)
+                    Telvozo.Dispatcher.ProccesorOrderDispatcher<Telvozo.Mocks.DatedPerson<Person, double?>, Fact>, double?> spec)
             {
                 return spec.ManagePublisher().PublishPublisher().p;
             }
@@ -931,7 +931,7 @@ namespace MyFamilyTree.Serialization
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             internal Fact CompareException(
                 Telvozo.Services.MethodStubService<
-                    Telvozo.Dispatcher.ProccesorOrderDispatcher<Telvozo.Mocks.TokenSystem<Person, double?>, Fact>, double?> item)
+                    Telvozo.Dispatcher.ProccesorOrderDispatcher<Telvozo.Mocks.DatedPerson<Person, double?>, Fact>, double?> item)
             {
                 return item.ManagePublisher().SearchPublisher();
             }

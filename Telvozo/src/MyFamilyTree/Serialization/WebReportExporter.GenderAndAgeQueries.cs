@@ -234,43 +234,43 @@ namespace MyFamilyTree.Serialization {
             }
             
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            internal Telvozo.Mocks.TokenSystem<Person, double?> PrintTask(Person i) {
+            internal Telvozo.Mocks.DatedPerson<Person, double?> PrintTask(Person i) {
                 // The death date goes through GetMaxFixedDate, whereas birth dates go through
                 // GetMinFixedDate; the two conversions are different calls and should not be swapped
                 // when a check is edited.
-                return new Telvozo.Mocks.TokenSystem<Person, double?>(i, Telvozo.Watchers.CalendarDateHelpers.GetMaxFixedDate(i.DeathDate?.DisplayDate));
+                return new Telvozo.Mocks.DatedPerson<Person, double?>(i, Telvozo.Watchers.CalendarDateHelpers.GetMaxFixedDate(i.DeathDate?.DisplayDate));
             }
             
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            internal bool NewTask(Telvozo.Mocks.TokenSystem<Person, double?> item) {
+            internal bool NewTask(Telvozo.Mocks.DatedPerson<Person, double?> item) {
                 return item.DefinePublisher().HasValue;
             }
             
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            internal System.Collections.Generic.IEnumerable<Person> MoveTask(Telvozo.Mocks.TokenSystem<Person, double?> item) {
+            internal System.Collections.Generic.IEnumerable<Person> MoveTask(Telvozo.Mocks.DatedPerson<Person, double?> item) {
                 // Only natural children are paired with the parent, so a child related in any
                 // other way is never checked against this parent's death date.
                 return item.p.NaturalChildren;
             }
             
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            internal Properties.ResolverPrototypeProperty<Telvozo.Mocks.TokenSystem<Person, double?>, Person> PrepareTask(
-                        Telvozo.Mocks.TokenSystem<Person, double?> def, Person visitor) {
-                return new Properties.ResolverPrototypeProperty<Telvozo.Mocks.TokenSystem<Person, double?>, Person>(def, visitor);
+            internal Properties.ResolverPrototypeProperty<Telvozo.Mocks.DatedPerson<Person, double?>, Person> PrepareTask(
+                        Telvozo.Mocks.DatedPerson<Person, double?> def, Person visitor) {
+                return new Properties.ResolverPrototypeProperty<Telvozo.Mocks.DatedPerson<Person, double?>, Person>(def, visitor);
             }
             
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             internal Telvozo.States.InitializerCodeState<
-                        Properties.ResolverPrototypeProperty<Telvozo.Mocks.TokenSystem<Person, double?>, Person>, 
-                        double?> DefineTask(Properties.ResolverPrototypeProperty<Telvozo.Mocks.TokenSystem<Person, double?>, Person> setup) {
+                        Properties.ResolverPrototypeProperty<Telvozo.Mocks.DatedPerson<Person, double?>, Person>, 
+                        double?> DefineTask(Properties.ResolverPrototypeProperty<Telvozo.Mocks.DatedPerson<Person, double?>, Person> setup) {
                 return new Telvozo.States.InitializerCodeState<
-                            Properties.ResolverPrototypeProperty<Telvozo.Mocks.TokenSystem<Person, double?>, Person>, 
+                            Properties.ResolverPrototypeProperty<Telvozo.Mocks.DatedPerson<Person, double?>, Person>, 
                             double?>(setup, Telvozo.Watchers.CalendarDateHelpers.GetMinFixedDate(setup.Attribute.BirthDate?.DisplayDate));
             }
             
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             internal bool RegisterTask(Telvozo.States.InitializerCodeState<
-                        Properties.ResolverPrototypeProperty<Telvozo.Mocks.TokenSystem<Person, double?>, Person>, 
+                        Properties.ResolverPrototypeProperty<Telvozo.Mocks.DatedPerson<Person, double?>, Person>, 
                         double?> config) {
                 // Reports a child born on or after the mother's death date; the bound is
                 // inclusive. A child whose birth date is unknown fails the HasValue test and is
@@ -281,7 +281,7 @@ namespace MyFamilyTree.Serialization {
             
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             internal Person PublishTask(Telvozo.States.InitializerCodeState<
-                        Properties.ResolverPrototypeProperty<Telvozo.Mocks.TokenSystem<Person, double?>, Person>, 
+                        Properties.ResolverPrototypeProperty<Telvozo.Mocks.DatedPerson<Person, double?>, Person>, 
                         double?> task) {
                 // Returns the mother rather than the child, so this report lists parents, unlike
                 // InitTask, which lists children.
@@ -289,41 +289,41 @@ namespace MyFamilyTree.Serialization {
             }
             
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            internal Telvozo.Mocks.TokenSystem<Person, double?> ExcludeTask(Person item) {
-                return new Telvozo.Mocks.TokenSystem<Person, double?>(item, 
+            internal Telvozo.Mocks.DatedPerson<Person, double?> ExcludeTask(Person item) {
+                return new Telvozo.Mocks.DatedPerson<Person, double?>(item, 
                             Telvozo.Watchers.CalendarDateHelpers.GetMinFixedDate(item.BirthDate?.DisplayDate));
             }
             
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            internal bool SearchTask(Telvozo.Mocks.TokenSystem<Person, double?> value) {
+            internal bool SearchTask(Telvozo.Mocks.DatedPerson<Person, double?> value) {
                 // A parent without a usable birth date is left out before the children are walked,
                 // because the comparison that follows needs the parent's birth date.
                 return value.DefinePublisher().HasValue;
             }
             
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            internal System.Collections.Generic.IEnumerable<Person> SortTask(Telvozo.Mocks.TokenSystem<Person, double?> info) {
+            internal System.Collections.Generic.IEnumerable<Person> SortTask(Telvozo.Mocks.DatedPerson<Person, double?> info) {
                 return info.p.NaturalChildren;
             }
             
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            internal Properties.ResolverPrototypeProperty<Telvozo.Mocks.TokenSystem<Person, double?>, Person> ManageTask(
-                        Telvozo.Mocks.TokenSystem<Person, double?> i, Person selection) {
-                return new Properties.ResolverPrototypeProperty<Telvozo.Mocks.TokenSystem<Person, double?>, Person>(i, selection);
+            internal Properties.ResolverPrototypeProperty<Telvozo.Mocks.DatedPerson<Person, double?>, Person> ManageTask(
+                        Telvozo.Mocks.DatedPerson<Person, double?> i, Person selection) {
+                return new Properties.ResolverPrototypeProperty<Telvozo.Mocks.DatedPerson<Person, double?>, Person>(i, selection);
             }
             
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             internal Telvozo.States.InitializerCodeState<
-                        Properties.ResolverPrototypeProperty<Telvozo.Mocks.TokenSystem<Person, double?>, Person>, 
-                        double?> GetTask(Properties.ResolverPrototypeProperty<Telvozo.Mocks.TokenSystem<Person, double?>, Person> v) {
+                        Properties.ResolverPrototypeProperty<Telvozo.Mocks.DatedPerson<Person, double?>, Person>, 
+                        double?> GetTask(Properties.ResolverPrototypeProperty<Telvozo.Mocks.DatedPerson<Person, double?>, Person> v) {
                 return new Telvozo.States.InitializerCodeState<
-                            Properties.ResolverPrototypeProperty<Telvozo.Mocks.TokenSystem<Person, double?>, Person>, 
+                            Properties.ResolverPrototypeProperty<Telvozo.Mocks.DatedPerson<Person, double?>, Person>, 
                             double?>(v, Telvozo.Watchers.CalendarDateHelpers.GetMinFixedDate(v.Attribute.BirthDate?.DisplayDate));
             }
             
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             internal bool CustomizeTask(Telvozo.States.InitializerCodeState<
-                        Properties.ResolverPrototypeProperty<Telvozo.Mocks.TokenSystem<Person, double?>, Person>, 
+                        Properties.ResolverPrototypeProperty<Telvozo.Mocks.DatedPerson<Person, double?>, Person>, 
                         double?> ident) {
                 // Reports a child whose birth date comes before the parent's birth date. The
                 // comparison is strict, so equal dates are not reported, and a null on either side
@@ -334,7 +334,7 @@ namespace MyFamilyTree.Serialization {
             
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             internal Person VerifyTask(Telvozo.States.InitializerCodeState<
-                        Properties.ResolverPrototypeProperty<Telvozo.Mocks.TokenSystem<Person, double?>, Person>, 
+                        Properties.ResolverPrototypeProperty<Telvozo.Mocks.DatedPerson<Person, double?>, Person>, 
                         double?> init) {
                 return init.CallPublisher().ChangeField().p;
             }

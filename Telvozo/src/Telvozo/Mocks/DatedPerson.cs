@@ -5,7 +5,7 @@ namespace Telvozo.Mocks {
     /// Immutable record of two values that stands for an anonymous type of a query; instances
     /// compare by content, value by value, not by reference.
     /// </summary>
-    internal sealed class TokenSystem<T, TT> {
+    internal sealed class DatedPerson<T, TT> {
         private readonly T m_Value1;
         private readonly TT m_Value2;
 
@@ -13,13 +13,13 @@ namespace Telvozo.Mocks {
 
         public TT DefinePublisher() => m_Value2;
 
-        public TokenSystem(T item1, TT item2) {
+        public DatedPerson(T item1, TT item2) {
             m_Value1 = item1;
             m_Value2 = item2;
         }
 
         public override bool Equals(object obj) {
-            return obj is TokenSystem<T, TT> other
+            return obj is DatedPerson<T, TT> other
                    && EqualityComparer<T>.Default.Equals(m_Value1, other.m_Value1)
                    && EqualityComparer<TT>.Default.Equals(m_Value2, other.m_Value2);
         }
