@@ -48,7 +48,7 @@ namespace MyFamilyTree.Serialization
         private EventHandler messageAnnotation;
         private EventHandler m_ConsumerAnnotation;
         private EventHandler classAnnotation;
-        private EventHandler<ReaderInvocationClass> m_ResolverAnnotation;
+        private EventHandler<ZoomFactorEventArgs> m_ResolverAnnotation;
         private EventHandler m_DescriptorAnnotation;
         private EventHandler roleAnnotation;
         private EventHandler _TestsAnnotation;
@@ -1123,16 +1123,16 @@ namespace MyFamilyTree.Serialization
         }
 
 
-        public void PatchPrototype(EventHandler<ReaderInvocationClass> value)
+        public void PatchPrototype(EventHandler<ZoomFactorEventArgs> value)
         {
-            EventHandler<ReaderInvocationClass> addConfig = m_ResolverAnnotation;
-            EventHandler<ReaderInvocationClass> supConfig;
-            EventHandler<ReaderInvocationClass> sourceDelegate;
+            EventHandler<ZoomFactorEventArgs> addConfig = m_ResolverAnnotation;
+            EventHandler<ZoomFactorEventArgs> supConfig;
+            EventHandler<ZoomFactorEventArgs> sourceDelegate;
 
             do
             {
                 supConfig = addConfig;
-                sourceDelegate = (EventHandler<ReaderInvocationClass>)Delegate.Combine
+                sourceDelegate = (EventHandler<ZoomFactorEventArgs>)Delegate.Combine
                     (supConfig, value);
                 addConfig = Interlocked.CompareExchange
                     (ref m_ResolverAnnotation, sourceDelegate, supConfig);
@@ -1140,16 +1140,16 @@ namespace MyFamilyTree.Serialization
         }
 
 
-        public void VisitPrototype(EventHandler<ReaderInvocationClass> config)
+        public void VisitPrototype(EventHandler<ZoomFactorEventArgs> config)
         {
-            EventHandler<ReaderInvocationClass> addConfig = m_ResolverAnnotation;
-            EventHandler<ReaderInvocationClass> supConfig;
-            EventHandler<ReaderInvocationClass> sourceDelegate;
+            EventHandler<ZoomFactorEventArgs> addConfig = m_ResolverAnnotation;
+            EventHandler<ZoomFactorEventArgs> supConfig;
+            EventHandler<ZoomFactorEventArgs> sourceDelegate;
 
             do
             {
                 supConfig = addConfig;
-                sourceDelegate = (EventHandler<ReaderInvocationClass>)Delegate.Remove
+                sourceDelegate = (EventHandler<ZoomFactorEventArgs>)Delegate.Remove
                     (supConfig, config);
                 addConfig = Interlocked.CompareExchange
                     (ref m_ResolverAnnotation, sourceDelegate, supConfig);
@@ -1161,7 +1161,7 @@ namespace MyFamilyTree.Serialization
         /// Reads the field once through the null-conditional operator. With no subscribers, nothing
         /// happens, and the caller's args object is passed through as it is.
         /// </summary>
-        public void PatchError(ReaderInvocationClass first)
+        public void PatchError(ZoomFactorEventArgs first)
         {
             m_ResolverAnnotation?.Invoke(this, first);
         }

@@ -6,7 +6,7 @@ namespace MyFamilyTree.Classes
     /// <summary>
     ///     Класс для определения коэффициента увеличения при помощи колеса мыши
     /// </summary>
-    internal partial class ReaderInvocationClass : EventArgs
+    internal partial class ZoomFactorEventArgs : EventArgs
     {
         /// <summary>
         ///     Хранит коэффициент увеличения
@@ -26,7 +26,7 @@ namespace MyFamilyTree.Classes
         /// </summary>
         /// <param name="config">Коэффициент увеличения</param>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public ReaderInvocationClass(double config)
+        public ZoomFactorEventArgs(double config)
         {
             ValidateSupportedStub();
             ReflectSupportedStub(this);
