@@ -63,7 +63,7 @@ namespace MyFamilyTree.Serialization
         private EventHandler<ClassSchemaConfig> _PublisherOrder;
         private EventHandler<PredicateAnnotation> codeOrder;
         private EventHandler<AttributeInitializerAuth> _AnnotationOrder;
-        private EventHandler<RegInvocationClass> _StubOrder;
+        private EventHandler<CitationSourceEventArgs> _StubOrder;
         private EventHandler<ProxyPrototypeFilter> _ParamOrder;
 
         /// <summary>
@@ -1784,16 +1784,16 @@ namespace MyFamilyTree.Serialization
         }
 
 
-        public void VerifyPredicate(EventHandler<RegInvocationClass> first)
+        public void VerifyPredicate(EventHandler<CitationSourceEventArgs> first)
         {
-            EventHandler<RegInvocationClass> addProvider = _StubOrder;
-            EventHandler<RegInvocationClass> supProvider;
-            EventHandler<RegInvocationClass> sourceDelegate;
+            EventHandler<CitationSourceEventArgs> addProvider = _StubOrder;
+            EventHandler<CitationSourceEventArgs> supProvider;
+            EventHandler<CitationSourceEventArgs> sourceDelegate;
 
             do
             {
                 supProvider = addProvider;
-                sourceDelegate = (EventHandler<RegInvocationClass>)Delegate.Combine
+                sourceDelegate = (EventHandler<CitationSourceEventArgs>)Delegate.Combine
                     (supProvider, first);
                 addProvider = Interlocked.CompareExchange
                     (ref _StubOrder, sourceDelegate, supProvider);
@@ -1801,16 +1801,16 @@ namespace MyFamilyTree.Serialization
         }
 
 
-        public void FlushPredicate(EventHandler<RegInvocationClass> info)
+        public void FlushPredicate(EventHandler<CitationSourceEventArgs> info)
         {
-            EventHandler<RegInvocationClass> addProvider = _StubOrder;
-            EventHandler<RegInvocationClass> supProvider;
-            EventHandler<RegInvocationClass> sourceDelegate;
+            EventHandler<CitationSourceEventArgs> addProvider = _StubOrder;
+            EventHandler<CitationSourceEventArgs> supProvider;
+            EventHandler<CitationSourceEventArgs> sourceDelegate;
 
             do
             {
                 supProvider = addProvider;
-                sourceDelegate = (EventHandler<RegInvocationClass>)Delegate.Remove
+                sourceDelegate = (EventHandler<CitationSourceEventArgs>)Delegate.Remove
                     (supProvider, info);
                 addProvider = Interlocked.CompareExchange
                     (ref _StubOrder, sourceDelegate, supProvider);
@@ -1819,15 +1819,15 @@ namespace MyFamilyTree.Serialization
 
 
         /// <summary>
-        /// The source is applied through CloneSchema on a fresh args object for each raise.
+        /// The source is applied through SetSource on a fresh args object for each raise.
         /// </summary>
         public void CountError(Source ident)
         {
-            EventHandler<RegInvocationClass> handler = _StubOrder;
+            EventHandler<CitationSourceEventArgs> handler = _StubOrder;
             // No registered classes or methods
             if (handler == null) return;
             MappingAnnotation args = this;
-            var argid = new RegInvocationClass();
+            var argid = new CitationSourceEventArgs();
             CustomizeSupportedProxy(argid, ident);
             handler(args, argid);
         }
@@ -2155,7 +2155,7 @@ namespace MyFamilyTree.Serialization
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void CustomizeSupportedProxy(object target, object source)
         {
-            ((RegInvocationClass)target).CloneSchema((Source)source);
+            ((CitationSourceEventArgs)target).SetSource((Source)source);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

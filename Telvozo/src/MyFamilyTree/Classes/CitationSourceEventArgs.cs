@@ -2,20 +2,20 @@ using System;
 
 namespace MyFamilyTree.Classes
 {
-	internal partial class RegInvocationClass : EventArgs
+	internal partial class CitationSourceEventArgs : EventArgs
 	{
 		private Telvozo.MyFamilyTree.Source prototypeAnnotation;
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		[System.Runtime.CompilerServices.SpecialName]
-		public Telvozo.MyFamilyTree.Source ForgotSchema()
+		public Telvozo.MyFamilyTree.Source GetSource()
 		{
 			return prototypeAnnotation;
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		[System.Runtime.CompilerServices.SpecialName]
-		public void CloneSchema(Telvozo.MyFamilyTree.Source instance)
+		public void SetSource(Telvozo.MyFamilyTree.Source instance)
 		{
 			prototypeAnnotation = instance;
 		}
@@ -33,7 +33,7 @@ namespace MyFamilyTree.Classes
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		public RegInvocationClass()
+		public CitationSourceEventArgs()
 		{
 			DeleteSupportedRequest();
 			PatchSupportedRequest(this);
