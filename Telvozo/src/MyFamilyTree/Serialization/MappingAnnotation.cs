@@ -60,7 +60,7 @@ namespace MyFamilyTree.Serialization
         private EventHandler _FieldOrder;
         private EventHandler _SystemOrder;
         private EventHandler<ObserverOrderDispatcher> m_InitializerOrder;
-        private EventHandler<ClassSchemaConfig> _PublisherOrder;
+        private EventHandler<RepositoryReplacementEventArgs> _PublisherOrder;
         private EventHandler<PredicateAnnotation> codeOrder;
         private EventHandler<AttributeInitializerAuth> _AnnotationOrder;
         private EventHandler<CitationSourceEventArgs> _StubOrder;
@@ -1640,16 +1640,16 @@ namespace MyFamilyTree.Serialization
         }
 
 
-        public void DefinePredicate(EventHandler<ClassSchemaConfig> asset)
+        public void DefinePredicate(EventHandler<RepositoryReplacementEventArgs> asset)
         {
-            EventHandler<ClassSchemaConfig> publisher = _PublisherOrder;
-            EventHandler<ClassSchemaConfig> provider;
-            EventHandler<ClassSchemaConfig> sourceDelegate;
+            EventHandler<RepositoryReplacementEventArgs> publisher = _PublisherOrder;
+            EventHandler<RepositoryReplacementEventArgs> provider;
+            EventHandler<RepositoryReplacementEventArgs> sourceDelegate;
 
             do
             {
                 provider = publisher;
-                sourceDelegate = (EventHandler<ClassSchemaConfig>)Delegate.Combine
+                sourceDelegate = (EventHandler<RepositoryReplacementEventArgs>)Delegate.Combine
                     (provider, asset);
                 publisher = Interlocked.CompareExchange
                     (ref _PublisherOrder, sourceDelegate, provider);
@@ -1657,16 +1657,16 @@ namespace MyFamilyTree.Serialization
         }
 
 
-        public void RegisterPredicate(EventHandler<ClassSchemaConfig> setup)
+        public void RegisterPredicate(EventHandler<RepositoryReplacementEventArgs> setup)
         {
-            EventHandler<ClassSchemaConfig> subscriber = _PublisherOrder;
-            EventHandler<ClassSchemaConfig> subject;
-            EventHandler<ClassSchemaConfig> sourceDelegate;
+            EventHandler<RepositoryReplacementEventArgs> subscriber = _PublisherOrder;
+            EventHandler<RepositoryReplacementEventArgs> subject;
+            EventHandler<RepositoryReplacementEventArgs> sourceDelegate;
 
             do
             {
                 subject = subscriber;
-                sourceDelegate = (EventHandler<ClassSchemaConfig>)Delegate.Remove
+                sourceDelegate = (EventHandler<RepositoryReplacementEventArgs>)Delegate.Remove
                     (subject, setup);
                 subscriber = Interlocked.CompareExchange
                     (ref _PublisherOrder, sourceDelegate, subject);
@@ -1674,16 +1674,16 @@ namespace MyFamilyTree.Serialization
         }
 
         /// <summary>
-        /// The two repositories are applied to the args in order, first through AwakeService and
-        /// then through PostService.
+        /// The two repositories are applied to the args in order, first through SetRepositoryToReplace and
+        /// then through SetRepository.
         /// </summary>
         public void ForgotError(Repository key, Repository ord)
         {
-            EventHandler<ClassSchemaConfig> handler = _PublisherOrder;
+            EventHandler<RepositoryReplacementEventArgs> handler = _PublisherOrder;
             // No registered classes or methods
             if (handler == null) return;
             MappingAnnotation args = this;
-            var argProvider = new ClassSchemaConfig();
+            var argProvider = new RepositoryReplacementEventArgs();
             ListSupportedProxy(argProvider, key);
             DestroySupportedProxy(argProvider, ord);
             handler(args, argProvider);
@@ -2131,13 +2131,13 @@ namespace MyFamilyTree.Serialization
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void ListSupportedProxy(object target, object repository)
         {
-            ((ClassSchemaConfig)target).AwakeService((Repository)repository);
+            ((RepositoryReplacementEventArgs)target).SetRepositoryToReplace((Repository)repository);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void DestroySupportedProxy(object target, object repository)
         {
-            ((ClassSchemaConfig)target).PostService((Repository)repository);
+            ((RepositoryReplacementEventArgs)target).SetRepository((Repository)repository);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -2,10 +2,10 @@ using System;
 
 namespace MyFamilyTree.Configurations
 {
-	internal partial class ClassSchemaConfig : EventArgs
+	internal partial class RepositoryReplacementEventArgs : EventArgs
 	{
 		/// <summary>
-		/// InitService and AwakeService use this field; ReflectService and PostService use the
+		/// GetRepositoryToReplace and SetRepositoryToReplace use this field; GetRepository and SetRepository use the
 		/// second one. Keep the pairs matched, or a handler reads the wrong repository.
 		/// </summary>
 		private Telvozo.MyFamilyTree.Repository accountAnnotation;
@@ -13,28 +13,28 @@ namespace MyFamilyTree.Configurations
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		[System.Runtime.CompilerServices.SpecialName]
-		public Telvozo.MyFamilyTree.Repository InitService()
+		public Telvozo.MyFamilyTree.Repository GetRepositoryToReplace()
 		{
 			return accountAnnotation;
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		[System.Runtime.CompilerServices.SpecialName]
-		public void AwakeService(Telvozo.MyFamilyTree.Repository res)
+		public void SetRepositoryToReplace(Telvozo.MyFamilyTree.Repository res)
 		{
 			accountAnnotation = res;
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		[System.Runtime.CompilerServices.SpecialName]
-		public Telvozo.MyFamilyTree.Repository ReflectService()
+		public Telvozo.MyFamilyTree.Repository GetRepository()
 		{
 			return _WriterAnnotation;
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		[System.Runtime.CompilerServices.SpecialName]
-		public void PostService(Telvozo.MyFamilyTree.Repository spec)
+		public void SetRepository(Telvozo.MyFamilyTree.Repository spec)
 		{
 			_WriterAnnotation = spec;
 		}
@@ -52,7 +52,7 @@ namespace MyFamilyTree.Configurations
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		public ClassSchemaConfig()
+		public RepositoryReplacementEventArgs()
 		{
 			CalcSupportedRequest();
 			OrderSupportedRequest(this);
