@@ -64,7 +64,7 @@ namespace MyFamilyTree.Serialization
         private EventHandler<PredicateAnnotation> codeOrder;
         private EventHandler<AttributeInitializerAuth> _AnnotationOrder;
         private EventHandler<CitationSourceEventArgs> _StubOrder;
-        private EventHandler<ProxyPrototypeFilter> _ParamOrder;
+        private EventHandler<CitationPageEventArgs> _ParamOrder;
 
         /// <summary>
         /// Process-wide hub. The first read creates the instance, and its constructor subscribes to
@@ -1833,16 +1833,16 @@ namespace MyFamilyTree.Serialization
         }
 
 
-        public void RemovePredicate(EventHandler<ProxyPrototypeFilter> config)
+        public void RemovePredicate(EventHandler<CitationPageEventArgs> config)
         {
-            EventHandler<ProxyPrototypeFilter> addProvider = _ParamOrder;
-            EventHandler<ProxyPrototypeFilter> supProvider;
-            EventHandler<ProxyPrototypeFilter> sourceDelegate;
+            EventHandler<CitationPageEventArgs> addProvider = _ParamOrder;
+            EventHandler<CitationPageEventArgs> supProvider;
+            EventHandler<CitationPageEventArgs> sourceDelegate;
 
             do
             {
                 supProvider = addProvider;
-                sourceDelegate = (EventHandler<ProxyPrototypeFilter>)Delegate.Combine
+                sourceDelegate = (EventHandler<CitationPageEventArgs>)Delegate.Combine
                     (supProvider, config);
                 addProvider = Interlocked.CompareExchange
                     (ref _ParamOrder, sourceDelegate, supProvider);
@@ -1850,16 +1850,16 @@ namespace MyFamilyTree.Serialization
         }
 
 
-        public void CancelPredicate(EventHandler<ProxyPrototypeFilter> key)
+        public void CancelPredicate(EventHandler<CitationPageEventArgs> key)
         {
-            EventHandler<ProxyPrototypeFilter> addProvider = _ParamOrder;
-            EventHandler<ProxyPrototypeFilter> supProvider;
-            EventHandler<ProxyPrototypeFilter> sourceDelegate;
+            EventHandler<CitationPageEventArgs> addProvider = _ParamOrder;
+            EventHandler<CitationPageEventArgs> supProvider;
+            EventHandler<CitationPageEventArgs> sourceDelegate;
 
             do
             {
                 supProvider = addProvider;
-                sourceDelegate = (EventHandler<ProxyPrototypeFilter>)Delegate.Remove
+                sourceDelegate = (EventHandler<CitationPageEventArgs>)Delegate.Remove
                     (supProvider, key);
                 addProvider = Interlocked.CompareExchange
                     (ref _ParamOrder, sourceDelegate, supProvider);
@@ -1872,11 +1872,11 @@ namespace MyFamilyTree.Serialization
         /// </summary>
         public void ComputeError(Citation item)
         {
-            EventHandler<ProxyPrototypeFilter> handler = _ParamOrder;
+            EventHandler<CitationPageEventArgs> handler = _ParamOrder;
             // No registered classes or methods
             if (handler == null) return;
             MappingAnnotation args = this;
-            var argis = new ProxyPrototypeFilter();
+            var argis = new CitationPageEventArgs();
             ViewSupportedProxy(argis, item);
             handler(args, argis);
         }
@@ -2161,7 +2161,7 @@ namespace MyFamilyTree.Serialization
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void ViewSupportedProxy(object target, object citation)
         {
-            ((ProxyPrototypeFilter)target).Citation = (Citation)citation;
+            ((CitationPageEventArgs)target).Citation = (Citation)citation;
         }
 
         /// <summary>

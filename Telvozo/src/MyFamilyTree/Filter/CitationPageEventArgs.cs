@@ -2,7 +2,7 @@ using System;
 
 namespace MyFamilyTree.Filter
 {
-	internal partial class ProxyPrototypeFilter : EventArgs
+	internal partial class CitationPageEventArgs : EventArgs
 	{
 		private Telvozo.MyFamilyTree.Citation _ErrorAnnotation;
 
@@ -33,7 +33,7 @@ namespace MyFamilyTree.Filter
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		public ProxyPrototypeFilter()
+		public CitationPageEventArgs()
 		{
 			AssetSupportedRequest();
 			PrepareSupportedRequest(this);
