@@ -7,7 +7,7 @@ namespace MyFamilyTree.Classes
     /// <summary>
     /// Identify and hold info about current places map
     /// </summary>
-    class IndexerInvocationClass : ObjectBase
+    class PlaceEditorViewState : ObjectBase
     {
         /// <summary>
         /// Created lazily on first read with no locking, so it is meant to be reached from one
@@ -15,22 +15,22 @@ namespace MyFamilyTree.Classes
         /// </summary>
         private static object _instance;
 
-        public static IndexerInvocationClass Instance
+        public static PlaceEditorViewState Instance
         {
             [MethodImplAttribute(MethodImplOptions.NoInlining)]
-            get { return (IndexerInvocationClass)(_instance ?? (_instance = new IndexerInvocationClass())); }
+            get { return (PlaceEditorViewState)(_instance ?? (_instance = new PlaceEditorViewState())); }
         }
 
         /// <summary>
         /// Which view is showing
         /// </summary>
-        private FrameMonikerCompareOptions currentView;
+        private PlaceEditorViewKind currentView;
 
 
         /// <summary>
         /// Which view is showing
         /// </summary>
-        public FrameMonikerCompareOptions CurrentView
+        public PlaceEditorViewKind CurrentView
         {
             [MethodImplAttribute(MethodImplOptions.NoInlining)]
             get { return currentView; }
@@ -65,7 +65,7 @@ namespace MyFamilyTree.Classes
         /// <summary>
         /// The place-editor view states; 0 is the edit view, so a new instance starts there.
         /// </summary>
-        public enum FrameMonikerCompareOptions
+        public enum PlaceEditorViewKind
         {
             PlaceEditorEdit = 0,
             PlaceEditorSearching = 1,
