@@ -116,9 +116,9 @@ namespace MyFamilyTree.Identifiers
 
             // The shared view state is marked as showing a file dialog only while the modal call
             // is running. It is set back to None once ShowDialog returns.
-            ConnectDistributedProc(QueryDistributedProc(), MyFamilyTree.Configurations.MessageStub.ResourcePropertyKind.FileDialogShow);
+            ConnectDistributedProc(QueryDistributedProc(), MyFamilyTree.Configurations.FileDialogViewState.FileDialogViewKind.FileDialogShow);
             g = b.ShowDialog(cont3);
-            ConnectDistributedProc(QueryDistributedProc(), MyFamilyTree.Configurations.MessageStub.ResourcePropertyKind.None);
+            ConnectDistributedProc(QueryDistributedProc(), MyFamilyTree.Configurations.FileDialogViewState.FileDialogViewKind.None);
 
             if (last == FileChooserMode.OpenFile || last == FileChooserMode.SaveFile)
             {
@@ -486,12 +486,12 @@ namespace MyFamilyTree.Identifiers
 
         internal static object QueryDistributedProc()
         {
-            return MessageStub.Instance;
+            return FileDialogViewState.Instance;
         }
 
-        internal static void ConnectDistributedProc(object a, MessageStub.ResourcePropertyKind config)
+        internal static void ConnectDistributedProc(object a, FileDialogViewState.FileDialogViewKind config)
         {
-            ((MessageStub)a).CurrentView = config;
+            ((FileDialogViewState)a).CurrentView = config;
         }
 
         internal static object TestDistributedProc(object a)

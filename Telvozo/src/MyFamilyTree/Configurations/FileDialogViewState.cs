@@ -3,17 +3,17 @@ using MyFamilyTree.Workers;
 
 namespace MyFamilyTree.Configurations
 {
-    internal class MessageStub : Telvozo.MyFamilyTree.ObjectBase
+    internal class FileDialogViewState : Telvozo.MyFamilyTree.ObjectBase
     {
         private static object _ConsumerStub;
-        private ResourcePropertyKind _ClassStub;
+        private FileDialogViewKind _ClassStub;
         /// <summary>
         /// Lazy and not thread-safe: two threads arriving at once can each build an instance, and
         /// the last to write wins.
         /// </summary>
-        public static MessageStub Instance => (MessageStub)(_ConsumerStub ?? (_ConsumerStub=new MessageStub()));
+        public static FileDialogViewState Instance => (FileDialogViewState)(_ConsumerStub ?? (_ConsumerStub=new FileDialogViewState()));
 
-        public ResourcePropertyKind CurrentView {
+        public FileDialogViewKind CurrentView {
             [MethodImpl(MethodImplOptions.NoInlining)]
             get { return _ClassStub; }
             [MethodImpl(MethodImplOptions.NoInlining)]
@@ -55,7 +55,7 @@ namespace MyFamilyTree.Configurations
             ((Telvozo.MyFamilyTree.PropertyChangedBase)target).OnPropertyChanged((string)propertyName);
         }
 
-        public enum ResourcePropertyKind
+        public enum FileDialogViewKind
         {
             FileDialogShow=1,
             None = 2
