@@ -2,7 +2,7 @@ namespace MyFamilyTree.Configurations
 {
 	using Telvozo.MyFamilyTree;
 
-	class ResolverSchemaConfig : ObjectBase
+	class RenameViewState : ObjectBase
 	{
 		public enum RenameView
 		{
@@ -10,13 +10,13 @@ namespace MyFamilyTree.Configurations
 			RenameEdit
 		}
 
-		private static ResolverSchemaConfig instance;
+		private static RenameViewState instance;
 		private RenameView m_CurrentView;
 
-		public static ResolverSchemaConfig Instance
+		public static RenameViewState Instance
 		{
 			// Created on first use, so every caller shares one instance and one current mode.
-			get { return instance ?? (instance = new ResolverSchemaConfig()); }
+			get { return instance ?? (instance = new RenameViewState()); }
 		}
 
 		public RenameView CurrentView
