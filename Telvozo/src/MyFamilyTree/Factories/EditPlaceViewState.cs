@@ -2,11 +2,11 @@ using Telvozo.MyFamilyTree;
 
 namespace MyFamilyTree.Factories
 {
-    class CallbackWriter : ObjectBase
+    class EditPlaceViewState : ObjectBase
     {
 
         #region Models
-        public enum EntityStates
+        public enum EditPlaceViewKind
         {            
             EditPlaceEdit,
             EditPlaceSearching,
@@ -16,13 +16,13 @@ namespace MyFamilyTree.Factories
         #endregion Models
 
         private static object instance;
-        public static CallbackWriter Instance
+        public static EditPlaceViewState Instance
         {
             get
             {
                 // The single shared instance is made on first use and reused after, so place
                 // editing screens see one state.
-                return (CallbackWriter)(instance ?? (instance = new CallbackWriter()));
+                return (EditPlaceViewState)(instance ?? (instance = new EditPlaceViewState()));
             }
         }
 
@@ -30,8 +30,8 @@ namespace MyFamilyTree.Factories
         /// Begins at EditPlaceEdit, the zero value; setting that value first produces no change
         /// notice.
         /// </summary>
-        private EntityStates currentView;
-        public EntityStates CurrentView
+        private EditPlaceViewKind currentView;
+        public EditPlaceViewKind CurrentView
         {
             get
             {
