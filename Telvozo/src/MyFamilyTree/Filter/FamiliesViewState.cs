@@ -2,17 +2,17 @@ using Telvozo.MyFamilyTree;
 
 namespace MyFamilyTree.Filter
 {
-    class FilterPrototypeFilter : ObjectBase
+    class FamiliesViewState : ObjectBase
     {
-        private static FilterPrototypeFilter _FilterPrototypeFilter;
-        private AttributeFlags _CurrentView;
-        public static FilterPrototypeFilter Instance
+        private static FamiliesViewState _FilterPrototypeFilter;
+        private FamiliesViewKind _CurrentView;
+        public static FamiliesViewState Instance
         {
             // Lazily creates the single shared instance on first read; the null check is not
             // locked, so concurrent first reads from different threads could each create one.
-            get { return _FilterPrototypeFilter ?? (_FilterPrototypeFilter = new FilterPrototypeFilter()); }
+            get { return _FilterPrototypeFilter ?? (_FilterPrototypeFilter = new FamiliesViewState()); }
         }
-        public AttributeFlags CurrentView
+        public FamiliesViewKind CurrentView
         {
             get
             {
@@ -28,7 +28,7 @@ namespace MyFamilyTree.Filter
                 }
             }
         }
-        public enum AttributeFlags
+        public enum FamiliesViewKind
         {
             FamiliesNone,
             FamiliesEditPerson,
