@@ -5,13 +5,13 @@ namespace MyFamilyTree.Filter
     using System.Collections.ObjectModel;
     using System.Linq;
     using System.Runtime.CompilerServices;
-    internal static partial class ProducerAnnotation
+    internal static partial class PrivacyReadOnlyRules
     {
         /// <summary>
         /// A null person counts as read-only, so callers never dereference a missing person.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static bool RestartService(object person)
+        internal static bool IsPersonReadOnly(object person)
         {
             if (person == null)
             {
@@ -86,7 +86,7 @@ namespace MyFamilyTree.Filter
         /// not change the result.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static bool AddService(object file, bool strict = false)
+        internal static bool IsPackagedFileReadOnly(object file, bool strict = false)
         {
             if (file == null)
             {
@@ -122,7 +122,7 @@ namespace MyFamilyTree.Filter
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static bool QuerySupportedRequest(object person)
         {
-            return RestartService(person);
+            return IsPersonReadOnly(person);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
