@@ -4,10 +4,10 @@ using System.Runtime.CompilerServices;
 
 namespace MyFamilyTree.Configurations;
 
-internal static class RoleSchemaConfig
+internal static class VisualChildFinder
 {
     [MethodImpl(MethodImplOptions.NoInlining)]
-    internal static T CallCollection<T>(object first) where T : DependencyObject
+    internal static T FindVisualChild<T>(object first) where T : DependencyObject
     {
         if (first == null)
             return null;
@@ -17,7 +17,7 @@ internal static class RoleSchemaConfig
             var child = VisualTreeHelper.GetChild((DependencyObject)first, g);
             // The search is depth-first: each child and its whole subtree are searched before the
             // next sibling.
-            T dep = child as T ?? CallCollection<T>(child);
+            T dep = child as T ?? FindVisualChild<T>(child);
 
             if (dep != null)
             {
