@@ -422,7 +422,7 @@ namespace Telvozo.Listeners{
 
             internal static object LoadImage (object source, int size, bool applyTag)
             {
-                return global::MyFamilyTree.Exceptions.ManagerTokenizer.RunListener(source, size, applyTag);
+                return global::MyFamilyTree.Exceptions.PhotoThumbnailLoader.LoadPhotoThumbnail(source, size, applyTag);
             }
 
             internal static void SetTaskbarOverlay (object info, object image)

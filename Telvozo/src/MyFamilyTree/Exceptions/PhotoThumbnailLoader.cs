@@ -4,7 +4,7 @@ using System.Windows.Media.Imaging;
 
 namespace MyFamilyTree.Exceptions
 {
-    internal static class ManagerTokenizer
+    internal static class PhotoThumbnailLoader
     {
         /// <summary>
         /// With applytag false, instance is a file path; with applytag true, it is a URI to an
@@ -12,7 +12,7 @@ namespace MyFamilyTree.Exceptions
         /// decode height is set, so the width scales to keep the aspect ratio. Any load failure
         /// returns the built-in fallback picture.
         /// </summary>
-        public static System.Windows.Media.Imaging.BitmapSource RunListener(object instance, int b_length, bool applytag)
+        public static System.Windows.Media.Imaging.BitmapSource LoadPhotoThumbnail(object instance, int b_length, bool applytag)
         {
             // Files get these checks only; resources skip them. An empty, missing or zero-length
             // file, or one rejected by SearchComparator, returns null and not the fallback.
@@ -97,7 +97,7 @@ namespace MyFamilyTree.Exceptions
         internal static void ConnectDistributedList(System.Object freezable) {((System.Windows.Freezable) freezable).Freeze();}
         internal static void TestDistributedList(System.Object disposable) {((System.IDisposable) disposable).Dispose();}
         internal static System.Object DisableDistributedList(System.Int32 id) {return MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer (id);}
-        internal static System.Object CollectDistributedList(System.Object path, System.Int32 height, System.Boolean isResource) {return RunListener (path, height, isResource);}
+        internal static System.Object CollectDistributedList(System.Object path, System.Int32 height, System.Boolean isResource) {return LoadPhotoThumbnail (path, height, isResource);}
         internal static bool DestroyDistributedList() {return true;}
         internal static bool PopDistributedList() {return false;}
     }
