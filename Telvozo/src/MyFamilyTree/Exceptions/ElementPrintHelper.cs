@@ -8,10 +8,10 @@ using Telvozo.MyFamilyTree;
 
 namespace MyFamilyTree.Exceptions
 {
-    internal static class TemplateProcessException
+    internal static class ElementPrintHelper
     {
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static void CheckIndexer(object element, object counter)
+        public static void PrintElement(object element, object counter)
         {
             // Throws InvalidCastException unless element is a FrameworkElement, and the cast to
             // string below throws if counter is not a string or null.
