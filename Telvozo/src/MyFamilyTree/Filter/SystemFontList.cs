@@ -5,10 +5,10 @@ using System.Windows.Media;
 
 namespace MyFamilyTree.Filter
 {
-    partial class ImporterPrototypeFilter
+    partial class SystemFontList
     {
         [MethodImpl(MethodImplOptions.NoInlining)]
-        static internal ReadOnlyCollection<FontFamily> PublishValue()
+        static internal ReadOnlyCollection<FontFamily> GetSystemFontFamilies()
         {
             //Get all installed Font Families, skipping those whose names cannot be read
             List<FontFamily> fontFamilies = new List<FontFamily>();
@@ -38,7 +38,7 @@ namespace MyFamilyTree.Filter
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public ImporterPrototypeFilter()
+        public SystemFontList()
         {
             // The static setup must run before this instance is registered.
             ChangeDistributedRegistry();
