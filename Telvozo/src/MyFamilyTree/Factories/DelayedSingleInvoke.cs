@@ -7,7 +7,7 @@ namespace MyFamilyTree.Factories
     /// <summary>
     ///     Тайм-лайн
     /// </summary>
-    internal partial class ServerServiceFactory
+    internal partial class DelayedSingleInvoke
     {
         /// <summary>
         ///     Время между тиками
@@ -29,7 +29,7 @@ namespace MyFamilyTree.Factories
         /// </summary>
         /// <param name="init_Low">Длительность паузы между тиками</param>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public ServerServiceFactory(int init_Low = 41)
+        public DelayedSingleInvoke(int init_Low = 41)
         {
             NewSupportedDispatcher();
             ReadSupportedDispatcher(this);
@@ -46,14 +46,14 @@ namespace MyFamilyTree.Factories
         ///     Запустить отложенный вызов
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static void ComputeAccount(object key, int size_reg) => MapSupportedDispatcher(new ServerServiceFactory(size_reg), key);
+        public static void Do(object key, int size_reg) => MapSupportedDispatcher(new DelayedSingleInvoke(size_reg), key);
 
         /// <summary>
         ///     Запускает тайм-лайн
         /// </summary>
         /// <param name="spec">Тик-код</param>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public void RevertAccount(Action spec)
+        public void Do(Action spec)
         {
             {
                 // The tick handler object captures both this instance and the action so the tick
@@ -86,7 +86,7 @@ namespace MyFamilyTree.Factories
         /// </summary>
         /// <returns>Есть таймер или нет</returns>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public bool OrderWriter() => _AdvisorStub != null;
+        public bool IsBusy() => _AdvisorStub != null;
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void NewSupportedDispatcher() => Telvozo.Stubs.ContextPublisherStub.VerifyFailureUtils();
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -94,7 +94,7 @@ namespace MyFamilyTree.Factories
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static bool ResolveSupportedDispatcher() => false;
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void MapSupportedDispatcher(object a, object b) => ((ServerServiceFactory)a).RevertAccount((Action)b);
+        internal static void MapSupportedDispatcher(object a, object b) => ((DelayedSingleInvoke)a).Do((Action)b);
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static TimeSpan ManageSupportedDispatcher(double a) => TimeSpan.FromMilliseconds(a);
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -105,7 +105,7 @@ namespace MyFamilyTree.Factories
         internal static void LoginSupportedDispatcher(object a) => ((DispatcherTimer)a).Start();
         private sealed partial class BaseServiceFactory
         {
-            public ServerServiceFactory m_WrapperStrategy;       public Action m_RequestStrategy;
+            public DelayedSingleInvoke m_WrapperStrategy;       public Action m_RequestStrategy;
             [MethodImpl(MethodImplOptions.NoInlining)]
             public BaseServiceFactory()
             {
@@ -122,7 +122,7 @@ namespace MyFamilyTree.Factories
             {
                 {
                     // Stopping first and then clearing the field makes the timer fire once, and
-                    // lets RevertAccount start a new timer, even from inside the action.
+                    // lets Do start a new timer, even from inside the action.
                     ListFailureVisitor(m_WrapperStrategy._AdvisorStub);
                     m_WrapperStrategy._AdvisorStub = null;
 
