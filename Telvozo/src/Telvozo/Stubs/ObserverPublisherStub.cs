@@ -86,7 +86,7 @@ namespace Telvozo.Stubs
             associationComparer = new global::MyFamilyTree.Messages.AssociationEqualityComparer();
             customIdComparer = new global::MyFamilyTree.Licensing.CustomUniqueIdEqualityComparer();
             customTagComparer = new global::MyFamilyTree.Configurations.CustomTagEqualityComparer();
-            personMatcher = new global::MyFamilyTree.Filter.RolePrototype();
+            personMatcher = new global::MyFamilyTree.Filter.PersonMergeMatcher();
             repositoryMatcher = new global::MyFamilyTree.Licensing.ModelPredicateLicense();
             sourceMatcher = new SourceMergeMatcher();
             taskMatcher = new global::MyFamilyTree.Properties.FieldPredicateProperty();

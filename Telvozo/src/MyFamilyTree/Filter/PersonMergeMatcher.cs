@@ -16,7 +16,7 @@ namespace MyFamilyTree.Filter
     /// <summary>
     /// checker for person merges, comparing names, dates and relatives.
     /// </summary>
-    internal partial class RolePrototype : OrderCodeState<Person>
+    internal partial class PersonMergeMatcher : OrderCodeState<Person>
     {
         private CreatorBridgeID testsPrototype;
         private FirstDateMatcher _ExceptionPrototype;
@@ -28,7 +28,7 @@ namespace MyFamilyTree.Filter
         private FilterStringComparer m_ObjectPrototype;
         private ObjectBaseComparer<Person> procPrototype;
 
-        public RolePrototype()
+        public PersonMergeMatcher()
         {
             // This runs before any field is assigned.
             InitSupportedStatus();
