@@ -18,7 +18,7 @@ namespace MyFamilyTree.Filter
     /// </summary>
     internal partial class PersonMergeMatcher : OrderCodeState<Person>
     {
-        private CreatorBridgeID testsPrototype;
+        private NamePartsComparer testsPrototype;
         private FirstDateMatcher _ExceptionPrototype;
         private SerializerSystemRecord m_TaskPrototype;
         /// <summary>
@@ -32,7 +32,7 @@ namespace MyFamilyTree.Filter
         {
             // This runs before any field is assigned.
             InitSupportedStatus();
-            testsPrototype = new CreatorBridgeID();
+            testsPrototype = new NamePartsComparer();
             _ExceptionPrototype = new FirstDateMatcher();
             m_TaskPrototype = new SerializerSystemRecord();
             _RepositoryPrototype = new StrategyPrototypeFilter();
@@ -69,10 +69,10 @@ namespace MyFamilyTree.Filter
                 };
             }
 
-            bool nameMatch = testsPrototype.ReadDispatcher((Name)CancelSupportedStatus(key), (Name)CancelSupportedStatus(pred), false);
+            bool nameMatch = testsPrototype.Compare((Name)CancelSupportedStatus(key), (Name)CancelSupportedStatus(pred), false);
             // This is the same comparison as the line above with the flag set to true. It is used
             // only by ranks 5 to 7 and by the shared-relative test.
-            bool alternateNameMatch = testsPrototype.ReadDispatcher((Name)CancelSupportedStatus(key), (Name)CancelSupportedStatus(pred), true);
+            bool alternateNameMatch = testsPrototype.Compare((Name)CancelSupportedStatus(key), (Name)CancelSupportedStatus(pred), true);
             bool birthMatch = RestartSupportedStatus(_ExceptionPrototype, EnableSupportedStatus(CloneSupportedStatus(key)), EnableSupportedStatus(CloneSupportedStatus(pred)));
             bool deathMatch = RestartSupportedStatus(_ExceptionPrototype, EnableSupportedStatus(AwakeSupportedStatus(key)), EnableSupportedStatus(AwakeSupportedStatus(pred)));
             // Dates match only when both birth and death match.

@@ -3,14 +3,14 @@ using MyFamilyTree.Messages;
 
 namespace MyFamilyTree.Identifiers
 {
-    partial class CreatorBridgeID
+    partial class NamePartsComparer
     {
         /// <summary>
         /// Compares two names part by part and stops at the first part that disagrees; isres is
         /// passed unchanged to every part comparison.
         /// </summary>
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
-        public bool ReadDispatcher(Telvozo.MyFamilyTree.Name value, Telvozo.MyFamilyTree.Name visitor, bool isres = false)
+        public bool Compare(Telvozo.MyFamilyTree.Name value, Telvozo.MyFamilyTree.Name visitor, bool isres = false)
         {
             // Given names are checked first; the order only decides which check ends the
             // comparison early, since every part must agree for a true result.
@@ -43,7 +43,7 @@ namespace MyFamilyTree.Identifiers
         }
 
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
-        public CreatorBridgeID()
+        public NamePartsComparer()
         {
             VerifyFailures();
             ResolveSupportedTask(this);
