@@ -9,7 +9,7 @@ using Xunit;
 namespace Telvozo.Tests
 {
 	// The bitmaps that WebReport.WriteHtmlFile copies into a report's icon folder (CopyResxIcon), and
-	// the pin that PlacesReport and HelperConnection save, come from the localized resources.
+	// the pin that PlacesReport and PlacesMapReport save, come from the localized resources.
 	public class ReportResourcesTests
 	{
 		[Fact]

@@ -25,10 +25,10 @@ namespace MyFamilyTree.Factories
     /// Writes the family's places as a map document, either as a single file or zipped together
     /// with icon images.
     /// </summary>
-    internal static class HelperConnection
+    internal static class PlacesMapReport
     {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static bool RestartAttribute(ObservableCollectionBase<Person> asset, object connection, PlacesReportType c)
+        internal static bool WritePlacesReportExtendedFile(ObservableCollectionBase<Person> asset, object connection, PlacesReportType c)
         {
             // Keeps the path the caller chose. In the zipped case `connection` is later pointed at
             // a temporary folder, and the archive must still land at this path.
