@@ -12,7 +12,7 @@ namespace MyFamilyTree.Identifiers
     /// <summary>
     /// Attached properties that control spell checking on text boxes: an optional custom dictionary and the spell check language.
     /// </summary>
-    internal partial class ValueBridgeID
+    internal partial class SpellCheckBehavior
     {
         private static object m_CollectionStruct;
 
@@ -113,7 +113,7 @@ namespace MyFamilyTree.Identifiers
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public ValueBridgeID()
+        public SpellCheckBehavior()
         {
             Telvozo.Stubs.ContextPublisherStub.VerifyFailureUtils();
             DefineDistributedItem(this);
@@ -124,13 +124,13 @@ namespace MyFamilyTree.Identifiers
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        static ValueBridgeID()
+        static SpellCheckBehavior()
         {
             Telvozo.Stubs.ContextPublisherStub.VerifyFailureUtils();
-            UseCustomDictionaryProperty = DependencyProperty.RegisterAttached("UseCustomDictionary", typeof(bool?), typeof(ValueBridgeID), new FrameworkPropertyMetadata(null, new PropertyChangedCallback(PrepareEvent)));
+            UseCustomDictionaryProperty = DependencyProperty.RegisterAttached("UseCustomDictionary", typeof(bool?), typeof(SpellCheckBehavior), new FrameworkPropertyMetadata(null, new PropertyChangedCallback(PrepareEvent)));
             // Starts empty so the first change resolves the path.
             m_CollectionStruct = string.Empty;
-            SpellCheckLanguageProperty = DependencyProperty.RegisterAttached((string)MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(142714), typeof(CultureInfo), typeof(ValueBridgeID), new FrameworkPropertyMetadata(null, new PropertyChangedCallback(DefineEvent)));
+            SpellCheckLanguageProperty = DependencyProperty.RegisterAttached((string)MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(142714), typeof(CultureInfo), typeof(SpellCheckBehavior), new FrameworkPropertyMetadata(null, new PropertyChangedCallback(DefineEvent)));
         }
     }
 }
