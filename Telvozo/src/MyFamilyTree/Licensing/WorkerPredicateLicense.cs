@@ -308,7 +308,7 @@ namespace MyFamilyTree.Licensing
         /// null list gives an empty string. Relatives must have a PrimaryName and a Biology, or the
         /// sort and gender lookups throw.
         /// </summary>
-        internal static string FillStruct(IList<Person> instance, Exceptions.FactoryProcessException counter, string c = "", Exceptions.FactoryProcessException visitor2 = Exceptions.FactoryProcessException.None)
+        internal static string FillStruct(IList<Person> instance, Exceptions.RelativeType counter, string c = "", Exceptions.RelativeType visitor2 = Exceptions.RelativeType.None)
         {
             if (instance == null)
                 return string.Empty;
@@ -316,75 +316,75 @@ namespace MyFamilyTree.Licensing
             string str = string.Empty;
             switch (counter)
             {
-                case Exceptions.FactoryProcessException.Brother:
+                case Exceptions.RelativeType.Brother:
                     str = Resources.Brother;
                     break;
-                case Exceptions.FactoryProcessException.Child:
+                case Exceptions.RelativeType.Child:
                     str = Resources.Child;
                     break;
-                case Exceptions.FactoryProcessException.Daughter:
+                case Exceptions.RelativeType.Daughter:
                     str = Resources.Daughter;
                     break;
-                case Exceptions.FactoryProcessException.Engaged:
+                case Exceptions.RelativeType.Engaged:
                     str = Resources.Engaged;
                     break;
-                case Exceptions.FactoryProcessException.Father:
+                case Exceptions.RelativeType.Father:
                     str = Resources.Father;
                     break;
-                case Exceptions.FactoryProcessException.Former:
+                case Exceptions.RelativeType.Former:
                     // "Former" is composed from Former plus the lower-cased spouse word, using the
                     // resources' own culture. Any other qualifier leaves str empty, so the
                     // relation word is blank in the output.
                     switch (visitor2)
                     {
-                        case Exceptions.FactoryProcessException.Husband:
+                        case Exceptions.RelativeType.Husband:
                             str = String.Format((string)Workers.CustomerCustomer.DeleteGenericInitializer(29816), Resources.Former, Resources.Husband.ToLower(Resources.Culture));
                             break;
-                        case Exceptions.FactoryProcessException.Wife:
+                        case Exceptions.RelativeType.Wife:
                             str = String.Format((string)Workers.CustomerCustomer.DeleteGenericInitializer(29816), Resources.Former, Resources.Wife.ToLower(Resources.Culture));
                             break;
                         default:
                             // The default branch only handles SpousePartner. Any other visitor2,
                             // including None, leaves str empty.
-                            if (visitor2 == Exceptions.FactoryProcessException.SpousePartner)
+                            if (visitor2 == Exceptions.RelativeType.SpousePartner)
                                 str = String.Format((string)Workers.CustomerCustomer.DeleteGenericInitializer(29816), Resources.Former, Resources.SpousePartner.ToLower(Resources.Culture));
                             break;
                     }
                     break;
-                case Exceptions.FactoryProcessException.HalfBrother:
+                case Exceptions.RelativeType.HalfBrother:
                     str = Resources.HalfBrother;
                     break;
-                case Exceptions.FactoryProcessException.HalfSibling:
+                case Exceptions.RelativeType.HalfSibling:
                     str = Resources.HalfSibling;
                     break;
-                case Exceptions.FactoryProcessException.HalfSister:
+                case Exceptions.RelativeType.HalfSister:
                     str = Resources.HalfSister;
                     break;
-                case Exceptions.FactoryProcessException.Husband:
+                case Exceptions.RelativeType.Husband:
                     str = Resources.Husband;
                     break;
-                case Exceptions.FactoryProcessException.Mother:
+                case Exceptions.RelativeType.Mother:
                     str = Resources.Mother;
                     break;
-                case Exceptions.FactoryProcessException.Parent:
+                case Exceptions.RelativeType.Parent:
                     str = Resources.Parent;
                     break;
-                case Exceptions.FactoryProcessException.Sibling:
+                case Exceptions.RelativeType.Sibling:
                     str = Resources.Sibling;
                     break;
-                case Exceptions.FactoryProcessException.Sister:
+                case Exceptions.RelativeType.Sister:
                     str = Resources.Sister;
                     break;
-                case Exceptions.FactoryProcessException.Son:
+                case Exceptions.RelativeType.Son:
                     str = Resources.Son;
                     break;
-                case Exceptions.FactoryProcessException.SpousePartner:
+                case Exceptions.RelativeType.SpousePartner:
                     str = Resources.SpousePartner;
                     break;
-                case Exceptions.FactoryProcessException.Unmarried:
+                case Exceptions.RelativeType.Unmarried:
                     str = Resources.Unmarried;
                     break;
-                case Exceptions.FactoryProcessException.Wife:
+                case Exceptions.RelativeType.Wife:
                     str = Resources.Wife;
                     break;
             }
@@ -395,9 +395,9 @@ namespace MyFamilyTree.Licensing
             // every other relation takes the "to" form.
             if (cultureName == Workers.CustomerCustomer.DeleteGenericInitializer(38366))
             {
-                if (counter == Exceptions.FactoryProcessException.Son
-                    || counter == Exceptions.FactoryProcessException.Daughter
-                    || counter == Exceptions.FactoryProcessException.Child)
+                if (counter == Exceptions.RelativeType.Son
+                    || counter == Exceptions.RelativeType.Daughter
+                    || counter == Exceptions.RelativeType.Child)
                 {
                     c = Resources.Definitive_Of;
                 }
@@ -408,7 +408,7 @@ namespace MyFamilyTree.Licensing
             }
             else if (cultureName != Workers.CustomerCustomer.DeleteGenericInitializer(38132))
             {
-                if (counter == Exceptions.FactoryProcessException.Engaged || counter == Exceptions.FactoryProcessException.Unmarried)
+                if (counter == Exceptions.RelativeType.Engaged || counter == Exceptions.RelativeType.Unmarried)
                     c = Resources.Definitive_To;
             }
 

@@ -1,6 +1,6 @@
 namespace MyFamilyTree.Exceptions
 {
-    internal enum FactoryProcessException
+    internal enum RelativeType
     {
         /// <summary>
         /// Explicit numbers keep stored values stable; do not renumber existing members.
