@@ -25,7 +25,7 @@ namespace MyFamilyTree.Configurations
         /// </summary>
         private static readonly object _pixelShader = new global::System.Windows.Media.Effects.PixelShader()
         {
-            UriSource = (global::System.Uri)global::MyFamilyTree.Classes.AttributeInvocationClass.RevertCode("/MyFamilyTree;component/Drawings/WatcherInitializer.F63.ps")
+            UriSource = (global::System.Uri)global::MyFamilyTree.Classes.ComponentResourceUri.MakePackUri("/MyFamilyTree;component/Drawings/WatcherInitializer.F63.ps")
         };
 
         public WatcherInitializer()

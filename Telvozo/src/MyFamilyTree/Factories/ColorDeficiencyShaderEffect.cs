@@ -46,7 +46,7 @@ namespace MyFamilyTree.Factories {
             // Default 0f lines up with the default Normal only if Normal's integer value is 0.
             DeficiencyIndexProperty = DependencyProperty.Register((string)CustomerCustomer.DeleteGenericInitializer(9182), typeof(float), typeof(ColorDeficiencyShaderEffect), new UIPropertyMetadata(0f, PixelShaderConstantCallback(0)));
             Shader = new PixelShader();
-            Shader.UriSource = AttributeInvocationClass.RevertCode(CustomerCustomer.DeleteGenericInitializer(9216));
+            Shader.UriSource = ComponentResourceUri.MakePackUri(CustomerCustomer.DeleteGenericInitializer(9216));
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

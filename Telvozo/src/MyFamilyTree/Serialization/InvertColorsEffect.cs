@@ -19,7 +19,7 @@ namespace MyFamilyTree.Serialization
         /// </summary>
         private static object _pixelShader = new global::System.Windows.Media.Effects.PixelShader()
         {
-            UriSource = (global::System.Uri)global::MyFamilyTree.Classes.AttributeInvocationClass.RevertCode("/MyFamilyTree;component/Drawings/WatcherInitializer.RgcBwRwS9_1.ps")
+            UriSource = (global::System.Uri)global::MyFamilyTree.Classes.ComponentResourceUri.MakePackUri("/MyFamilyTree;component/Drawings/WatcherInitializer.RgcBwRwS9_1.ps")
         };
 
         public InvertColorsEffect()

@@ -33,7 +33,7 @@ namespace Telvozo.Dispatcher {
             ToleranceProperty = DependencyProperty.Register((string)CustomerCustomer.DeleteGenericInitializer(9018), typeof(float), typeof(IdentifierInitializer), new UIPropertyMetadata(0.3f, PixelShaderConstantCallback(2)));
             // One PixelShader is shared by every instance, so its source is loaded once per type.
             Shader = new PixelShader();
-            Shader.UriSource = AttributeInvocationClass.RevertCode(CustomerCustomer.DeleteGenericInitializer(9040));
+            Shader.UriSource = ComponentResourceUri.MakePackUri(CustomerCustomer.DeleteGenericInitializer(9040));
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -148,7 +148,7 @@ internal sealed partial class ObjectListener : ShaderEffect
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     internal static object ComputeSupportedAlgo(object value)
     {
-        return global::MyFamilyTree.Classes.AttributeInvocationClass.RevertCode(value);
+        return global::MyFamilyTree.Classes.ComponentResourceUri.MakePackUri(value);
     }
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

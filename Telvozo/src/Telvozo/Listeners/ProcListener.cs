@@ -22,7 +22,7 @@ namespace Telvozo.Listeners
 
         private static readonly object _pixelShader = new global::System.Windows.Media.Effects.PixelShader()
         {
-            UriSource = (global::System.Uri)global::MyFamilyTree.Classes.AttributeInvocationClass.RevertCode("/MyFamilyTree;component/Drawings/WatcherInitializer.RgcBwRwS9_1.ps")
+            UriSource = (global::System.Uri)global::MyFamilyTree.Classes.ComponentResourceUri.MakePackUri("/MyFamilyTree;component/Drawings/WatcherInitializer.RgcBwRwS9_1.ps")
         };
 
         public ProcListener()

@@ -4,9 +4,9 @@ using MyFamilyTree.Workers;
 using Telvozo.Maps;
 
 namespace MyFamilyTree.Classes {
-    internal static class AttributeInvocationClass {
+    internal static class ComponentResourceUri {
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static Uri RevertCode(object resource) { return new Uri(string.Concat((string)CustomerCustomer.DeleteGenericInitializer(9292), AssemblyShortName, (string)CustomerCustomer.DeleteGenericInitializer(9342), (string)resource)); }
+        public static Uri MakePackUri(object resource) { return new Uri(string.Concat((string)CustomerCustomer.DeleteGenericInitializer(9292), AssemblyShortName, (string)CustomerCustomer.DeleteGenericInitializer(9342), (string)resource)); }
 
         private static string _assemblyShortName;
 
@@ -18,7 +18,7 @@ namespace MyFamilyTree.Classes {
                 if (_assemblyShortName == null) {
                     // Assembly.ToString gives the full display name; the text before the first
                     // comma is the short name.
-                    _assemblyShortName = typeof(AttributeInvocationClass).Assembly.ToString().Split(new char[] { ',' })[0];
+                    _assemblyShortName = typeof(ComponentResourceUri).Assembly.ToString().Split(new char[] { ',' })[0];
                 }
                 return _assemblyShortName;
             }
