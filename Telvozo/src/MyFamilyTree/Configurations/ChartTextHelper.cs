@@ -3,9 +3,9 @@ namespace MyFamilyTree.Configurations
     using System.Windows;
     using System.Windows.Media;
     using Telvozo.MyFamilyTreeLocalization;
-    internal partial class DispatcherStruct
+    internal partial class ChartTextHelper
     {
-        internal static void AssetEvent(object drawingContext, object formattedText, double x, double y)
+        internal static void DrawFlowTransformation(object drawingContext, object formattedText, double x, double y)
         {
             // A null drawing context draws nothing and raises no error.
             if (drawingContext == null)
@@ -36,14 +36,14 @@ namespace MyFamilyTree.Configurations
             }
         }
 
-        internal static FormattedText SelectEvent(object text, double fontSize, object fontFamily, object brush)
+        internal static FormattedText CreateFormattedText(object text, double fontSize, object fontFamily, object brush)
         {
             // The label takes the current UI culture and flow direction, so it follows language
             // changes. The typeface is always normal style, weight and stretch.
             return new FormattedText((string)text, System.Globalization.CultureInfo.CurrentUICulture, LocalizationManager.CurrentUIFlowDirection, new Typeface((System.Windows.Media.FontFamily)fontFamily, System.Windows.FontStyles.Normal, System.Windows.FontWeights.Normal, System.Windows.FontStretches.Normal), fontSize, (Brush)brush);
         }
 
-        public DispatcherStruct()
+        public ChartTextHelper()
         {
             Telvozo.Stubs.ContextPublisherStub.VerifyFailureUtils();
             QueryDistributedMock(this);
