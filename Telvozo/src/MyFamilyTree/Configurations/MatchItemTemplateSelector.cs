@@ -5,88 +5,88 @@ using System.Windows;
 using System.Windows.Controls;
 namespace MyFamilyTree.Configurations
 {
-	internal sealed partial class ProccesorPrototype : DataTemplateSelector
+	internal sealed partial class MatchItemTemplateSelector : DataTemplateSelector
 	{
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[SpecialName]
-		public DataTemplate RateImporter()
+		public DataTemplate GetPersonDataTemplate()
 		{
 			return this.m_PersonTemplate;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[SpecialName]
-		public void MapImporter(DataTemplate spec)
+		public void SetPersonDataTemplate(DataTemplate spec)
 		{
 			this.m_PersonTemplate = spec;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[SpecialName]
-		public DataTemplate CloneImporter()
+		public DataTemplate GetSourceDataTemplate()
 		{
 			return this.m_SourceTemplate;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[SpecialName]
-		public void DisableImporter(DataTemplate value)
+		public void SetSourceDataTemplate(DataTemplate value)
 		{
 			this.m_SourceTemplate = value;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[SpecialName]
-		public DataTemplate ComputeImporter()
+		public DataTemplate GetTaskDataTemplate()
 		{
 			return this.m_TaskTemplate;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[SpecialName]
-		public void RevertImporter(DataTemplate ident)
+		public void SetTaskDataTemplate(DataTemplate ident)
 		{
 			this.m_TaskTemplate = ident;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[SpecialName]
-		public DataTemplate SetupAuthentication()
+		public DataTemplate GetRepositoryDataTemplate()
 		{
 			return this.m_RepositoryTemplate;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[SpecialName]
-		public void SetAuthentication(DataTemplate first)
+		public void SetRepositoryDataTemplate(DataTemplate first)
 		{
 			this.m_RepositoryTemplate = first;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[SpecialName]
-		public DataTemplate AwakeAuthentication()
+		public DataTemplate GetAuthorDataTemplate()
 		{
 			return this.m_AuthorTemplate;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[SpecialName]
-		public void RunAuthentication(DataTemplate task)
+		public void SetAuthorDataTemplate(DataTemplate task)
 		{
 			this.m_AuthorTemplate = task;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[SpecialName]
-		public DataTemplate PostAuthentication()
+		public DataTemplate GetPackagedFileDataTemplate()
 		{
 			return this.m_PackagedFileTemplate;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[SpecialName]
-		public void PopAuthentication(DataTemplate v)
+		public void SetPackagedFileDataTemplate(DataTemplate v)
 		{
 			this.m_PackagedFileTemplate = v;
 		}
@@ -103,38 +103,38 @@ namespace MyFamilyTree.Configurations
 			// template of the first match. Person comes before Author and Source.
 			if (first is Person)
 			{
-				return this.RateImporter();
+				return this.GetPersonDataTemplate();
 			}
 			if (first is Author)
 			{
-				return this.AwakeAuthentication();
+				return this.GetAuthorDataTemplate();
 			}
 			if (first is Source)
 			{
-				return this.CloneImporter();
+				return this.GetSourceDataTemplate();
 			}
 			if (first is Repository)
 			{
-				return this.SetupAuthentication();
+				return this.GetRepositoryDataTemplate();
 			}
 			if (first is Task)
 			{
-				return this.ComputeImporter();
+				return this.GetTaskDataTemplate();
 			}
 			if (first is PackagedFile)
 			{
-				return this.PostAuthentication();
+				return this.GetPackagedFileDataTemplate();
 			}
 			// Types not listed here get no template, so WPF falls back to its default display.
 			return null;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public ProccesorPrototype()
+		public MatchItemTemplateSelector()
 		{
 			// The static check runs before the per-instance setup call.
-			ProccesorPrototype.CompareSupportedInterceptor();
-			ProccesorPrototype.CallSupportedInterceptor(this);
+			MatchItemTemplateSelector.CompareSupportedInterceptor();
+			MatchItemTemplateSelector.CallSupportedInterceptor(this);
 		}
 
 		internal static void CallSupportedInterceptor(object instance)
