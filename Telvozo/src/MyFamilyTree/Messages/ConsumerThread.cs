@@ -99,13 +99,13 @@ namespace MyFamilyTree.Messages
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void RevertSetter(object spec, object b)
         {
-            VisitorSchema.ApplyTimeRange(b, spec);
+            CustomDateTimeParser.ApplyTimeRange(b, spec);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void OrderList(object i, object connection)
         {
-            VisitorSchema.ApplyStartTime(connection, i);
+            CustomDateTimeParser.ApplyStartTime(connection, i);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -6,7 +6,7 @@ using Telvozo.Stubs;
 
 namespace MyFamilyTree.Factories
 {
-    internal partial class VisitorSchema
+    internal partial class CustomDateTimeParser
     {
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void ApplyStartTime(object target, object value)
@@ -138,7 +138,7 @@ namespace MyFamilyTree.Factories
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public VisitorSchema()
+        public CustomDateTimeParser()
         {
             ContextPublisherStub.VerifyFailureUtils();
             QuerySupportedExporter(this);
