@@ -17,7 +17,7 @@ using LocalizationResources = Telvozo.MyFamilyTreeLocalization.Properties.Resour
 
 namespace MyFamilyTree.Factories
 {
-    internal class ConfigServiceFactory : PropertyChangedBase
+    internal class ParentChildrenStatistics : PropertyChangedBase
     {
         private static readonly IEnumerable<int> _ObjectConnection;
         private static readonly IEnumerable<int> _ProcConnection;
@@ -30,15 +30,15 @@ namespace MyFamilyTree.Factories
         private static NameCountSeries _StubProxy;
         private static NameCountSeries paramProxy;
         private static NameCountSeries m_BridgeProxy;
-        private static ConfigServiceFactory _SchemaProxy;
+        private static ParentChildrenStatistics _SchemaProxy;
 
         /// <summary>
         /// Singleton
         /// </summary>
-        public static ConfigServiceFactory Instance
+        public static ParentChildrenStatistics Instance
         {
             // Creates the instance on first access. Its constructor calls MoveDistributedBase.
-            get { return _SchemaProxy ?? (_SchemaProxy = new ConfigServiceFactory()); }
+            get { return _SchemaProxy ?? (_SchemaProxy = new ParentChildrenStatistics()); }
         }
 
         /// <summary>
@@ -107,7 +107,7 @@ namespace MyFamilyTree.Factories
             }
         }      
 
-        public ConfigServiceFactory()
+        public ParentChildrenStatistics()
         {
             MoveDistributedBase();
         }
@@ -457,12 +457,12 @@ namespace MyFamilyTree.Factories
         }
                 
         /// <summary>
-        /// Argument a must be a ConfigServiceFactory and b must be a property name string, or the
+        /// Argument a must be a ParentChildrenStatistics and b must be a property name string, or the
         /// casts throw.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)] internal static void CreateDistributedBase(object a, object b)
         {
-            ((ConfigServiceFactory)a).OnPropertyChanged((string)b);
+            ((ParentChildrenStatistics)a).OnPropertyChanged((string)b);
         }
      
         [MethodImpl(MethodImplOptions.NoInlining)] internal static void InterruptDistributedBase(object a)
