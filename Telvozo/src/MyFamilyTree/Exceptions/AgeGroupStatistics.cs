@@ -23,7 +23,7 @@ namespace MyFamilyTree.Exceptions
     /// <summary>
     ///     Statistics on the ages of the people in the family tree.
     /// </summary>
-    internal class RecordProcessException : PropertyChangedBase
+    internal class AgeGroupStatistics : PropertyChangedBase
     {
         /// <summary>
         ///     The lower bounds of the age groups.
@@ -78,7 +78,7 @@ namespace MyFamilyTree.Exceptions
         /// <summary>
         ///     The instance.
         /// </summary>
-        private static RecordProcessException _instance;
+        private static AgeGroupStatistics _instance;
 
         /// <summary>
         ///     Gets the oldest ever male.
@@ -173,21 +173,21 @@ namespace MyFamilyTree.Exceptions
         ///     Gets the instance.
         /// </summary>
         /// <value>The instance.</value>
-        public static RecordProcessException Instance
+        public static AgeGroupStatistics Instance
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 // The instance is created on first access and reused after that.
-                return _instance ?? (_instance = new RecordProcessException());
+                return _instance ?? (_instance = new AgeGroupStatistics());
             }
         }
 
         /// <summary>
-        ///     Initializes new instance of the <see cref="RecordProcessException" /> class.
+        ///     Initializes new instance of the <see cref="AgeGroupStatistics" /> class.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public RecordProcessException()
+        public AgeGroupStatistics()
         {
             ContextPublisherStub.VerifyFailureUtils();
         }
