@@ -143,7 +143,7 @@ namespace MyFamilyTree.Identifiers
         {
             // The conversion is left to the factory, so the result type is whatever that factory
             // produces for the input.
-            return DatabaseServiceFactory.InstantiateCollection(a);
+            return StoryRichText.GetAllText(a);
         }
 
         internal static bool DefineDistributedRecord(object a)

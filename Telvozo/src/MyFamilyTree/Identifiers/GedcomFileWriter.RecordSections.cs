@@ -136,7 +136,7 @@ namespace MyFamilyTree.Identifiers
 
                 // Each string from this sequence becomes its own entry at level 1; an empty
                 // sequence adds nothing.
-                foreach (string data in MyFamilyTree.Factories.DatabaseServiceFactory.InterruptCollection(PrepareDistributedRecord(person)))
+                foreach (string data in MyFamilyTree.Factories.StoryRichText.GetAllAnnotations(PrepareDistributedRecord(person)))
                 {
                     AssetRules(data, 1);
                 }

@@ -237,7 +237,7 @@ namespace MyFamilyTree.Serialization
         /// all supply notes through this one getter.
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] internal static Object GetDistributedVal(Object a) { return ((Telvozo.MyFamilyTree.ObjectBaseWithNote)a).Notes; }
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] internal static Object SearchDistributedVal(Object a) { return MyFamilyTree.Factories.DatabaseServiceFactory.InstantiateCollection((Object)a); }
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] internal static Object SearchDistributedVal(Object a) { return MyFamilyTree.Factories.StoryRichText.GetAllText((Object)a); }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] internal static Object SetupDistributedVal() { return Telvozo.MyFamilyTreeLocalization.Properties.Resources.Reports_Status; }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] internal static Telvozo.MyFamilyTree.SpouseModifier ComputeDistributedVal(Object a) { return ((Telvozo.MyFamilyTree.SpouseRelationship)a).SpouseModifier; }
         /// <summary>

@@ -280,7 +280,7 @@ namespace MyFamilyTree.Serialization
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object NewDistributedCreator(object source){
         // The source is passed to the factory untyped. Any type checking happens there, not here.
-        return DatabaseServiceFactory.InstantiateCollection(source);
+        return StoryRichText.GetAllText(source);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -16,10 +16,10 @@ using RichTextBox = System.Windows.Forms.RichTextBox;
 
 namespace MyFamilyTree.Factories;
 
-internal partial class DatabaseServiceFactory
+internal partial class StoryRichText
 {
     [MethodImpl(MethodImplOptions.NoInlining)]
-    internal static string InstantiateCollection(object config)
+    internal static string GetAllText(object config)
     {
         // A null config skips this check, so only a non-null story without a story returns null
         // here.
@@ -61,7 +61,7 @@ internal partial class DatabaseServiceFactory
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    internal static List<string> InterruptCollection(object config)
+    internal static List<string> GetAllAnnotations(object config)
     {
         var list = new List<string>();
         // Same rule as for the story text: a non-null story without a story yields an empty list.
@@ -121,7 +121,7 @@ internal partial class DatabaseServiceFactory
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    internal static string CheckCollection(object value)
+    internal static string ToRtf(object value)
     {
         var build = new StringBuilder();
         // The text is wrapped between an opening and a closing fragment, so the result is one
@@ -165,7 +165,7 @@ internal partial class DatabaseServiceFactory
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    public DatabaseServiceFactory()
+    public StoryRichText()
     {
         FillSupportedParams();
         PrintSupportedParams(this);
