@@ -288,12 +288,12 @@ namespace MyFamilyTree.Filter
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static object MoveSupportedProperty()
         {
-            return RegistryItem.Instance;
+            return RecentTreesRegistry.Instance;
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void ListSupportedProperty(object registry, object fileName)
         {
-            ((RegistryItem)registry).CallExporter((string)fileName);
+            ((RecentTreesRegistry)registry).AddRecentFile((string)fileName);
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static MSGFLT DestroySupportedProperty(object watcher)
@@ -481,7 +481,7 @@ namespace MyFamilyTree.Filter
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void MapSupportedProperty(object registry, object fileName)
         {
-            ((RegistryItem)registry).InsertExporter((string)fileName);
+            ((RecentTreesRegistry)registry).TellRemoving((string)fileName);
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static object ManageSupportedProperty(object path)

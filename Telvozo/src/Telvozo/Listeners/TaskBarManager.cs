@@ -162,7 +162,7 @@ namespace Telvozo.Listeners{
                ((JumpList)CurrentJumpList()).JumpItems.Remove(item);
             }
 
-            foreach(string item in ((global::MyFamilyTree.Configurations.RegistryItem)GetRegistry()).RecentFiles)
+            foreach(string item in ((global::MyFamilyTree.Configurations.RecentTreesRegistry)GetRegistry()).RecentFiles)
             {
                 // Recent files that match the type from GetString(29352) use icon 6 of the entry
                 // executable; every other file uses icon 3.
@@ -311,7 +311,7 @@ namespace Telvozo.Listeners{
 
             internal static object GetRegistry ()
             {
-                return global::MyFamilyTree.Configurations.RegistryItem.Instance;
+                return global::MyFamilyTree.Configurations.RecentTreesRegistry.Instance;
             }
 
             internal static object GetTaskDescription (object task)
@@ -321,7 +321,7 @@ namespace Telvozo.Listeners{
 
             internal static void ForgetFile (object registry, object path)
             {
-                ((global::MyFamilyTree.Configurations.RegistryItem)registry).TestExporter((string) path);
+                ((global::MyFamilyTree.Configurations.RecentTreesRegistry)registry).RemoveRecentFile((string) path);
             }
 
             internal static void SetTaskTitle (object task, object title)

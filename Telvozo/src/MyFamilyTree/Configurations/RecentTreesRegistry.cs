@@ -11,13 +11,13 @@ namespace MyFamilyTree.Configurations
   /// <summary>
   /// This class extends the registry to store recently opened trees.
   /// </summary>
-  internal sealed partial class RegistryItem
+  internal sealed partial class RecentTreesRegistry
   {
     /// <summary>
     /// The instance is created lazily without a lock, so the first access is expected from a single
     /// thread.
     /// </summary>
-    private static RegistryItem instance;
+    private static RecentTreesRegistry instance;
     private readonly string m_FilePath;
 
     private ObservableCollection<string> m_RecentFiles = null;
@@ -25,14 +25,14 @@ namespace MyFamilyTree.Configurations
     /// <summary>
     /// Gets the instance of Singleton class.
     /// </summary>
-    public static RegistryItem Instance
+    public static RecentTreesRegistry Instance
     {
       [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
       get
       {
         if (instance == null)
         {
-          instance = new RegistryItem();
+          instance = new RecentTreesRegistry();
         }
 
         return instance;
@@ -62,13 +62,13 @@ namespace MyFamilyTree.Configurations
     /// </summary>
     /// <returns>true, if there are no recently opened trees; otherwise false.</returns>
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    public bool ViewExporter()
+    public bool IsEmpty()
     {
       return this.RecentFiles.Count == 0;
     }
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    private RegistryItem()
+    private RecentTreesRegistry()
     {
       Telvozo.Stubs.ContextPublisherStub.VerifyFailureUtils();
       InterruptFailureCode(this);
@@ -77,7 +77,7 @@ namespace MyFamilyTree.Configurations
       // The empty list is set before loading so that RecentFiles is never null, even when no saved
       // file exists or loading fails.
       this.RecentFiles = new ObservableCollection<string>();
-      this.DeleteExporter();
+      this.LoadRecentFiles();
     }
 
     internal static void InterruptFailureCode(object instance)
@@ -89,10 +89,10 @@ namespace MyFamilyTree.Configurations
     /// </summary>
     /// <param name="i">The path to the tree.</param>
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    public void CallExporter(string i)
+    public void AddRecentFile(string i)
     {
       // Missing files are dropped first so that the cap below counts only paths that still exist.
-      this.FindExporter();
+      this.ValidateRecentFiles();
       // Removing before inserting keeps each path at most once and moves a reopened tree to the
       // top.
       this.RecentFiles.Remove(i);
@@ -119,17 +119,17 @@ namespace MyFamilyTree.Configurations
         this.RecentFiles.RemoveAt(maximum);
       }
 
-      this.CompareExporter();
+      this.SaveRecentFiles();
     }
 
     /// <summary>
     /// Clears the list of recently opened trees.
     /// </summary>
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    public void PushExporter()
+    public void ClearHistory()
     {
       this.RecentFiles.Clear();
-      this.CompareExporter();
+      this.SaveRecentFiles();
     }
 
     /// <summary>
@@ -138,7 +138,7 @@ namespace MyFamilyTree.Configurations
     /// </summary>
     /// <param name="item">The path to the tree.</param>
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    public void InsertExporter(string item)
+    public void TellRemoving(string item)
     {
       MessageBox.WPFMessageBox.Show(
         string.Format(
@@ -156,7 +156,7 @@ namespace MyFamilyTree.Configurations
     /// </summary>
     /// <param name="task">The path to the tree.</param>
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    public void TestExporter(string task)
+    public void RemoveRecentFile(string task)
     {
       // Unlike ListExporter, this change is not saved, so it lasts only until the next save.
       this.RecentFiles.Remove(task);
@@ -170,16 +170,16 @@ namespace MyFamilyTree.Configurations
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     public void ListExporter(string init)
     {
-      this.FindExporter();
+      this.ValidateRecentFiles();
       this.RecentFiles.Remove(init);
-      this.CompareExporter();
+      this.SaveRecentFiles();
     }
 
     /// <summary>
     /// Loads recently opened trees.
     /// </summary>
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    private void DeleteExporter()
+    private void LoadRecentFiles()
     {
       // With no saved file the list stays empty.
       if (!File.Exists(this.m_FilePath))
@@ -207,7 +207,7 @@ namespace MyFamilyTree.Configurations
 
       // Loaded entries are filtered and trimmed outside the guard; a while loop is needed because
       // the saved file may hold more entries than the current maximum allows.
-      this.FindExporter();
+      this.ValidateRecentFiles();
       int maximum = Telvozo.MyFamilyTree.Properties.Settings.Default.RecentFilesNumber;
       while (this.RecentFiles.Count > maximum)
       {
@@ -219,7 +219,7 @@ namespace MyFamilyTree.Configurations
     /// Tests an each path to recently opened trees and removes non-existing paths.
     /// </summary>
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    private void FindExporter()
+    private void ValidateRecentFiles()
     {
       // ToList materializes the query before removal, so the collection is not changed while it is
       // being enumerated.
@@ -231,7 +231,7 @@ namespace MyFamilyTree.Configurations
     /// Saves recently opened trees.
     /// </summary>
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    private void CompareExporter()
+    private void SaveRecentFiles()
     {
       using (new Telvozo.MyFamilyTree.MutexLock(
         (string)MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(197396),
