@@ -453,8 +453,8 @@ namespace Telvozo.Authentication
             if (task == null)
                 return string.Empty;
 
-            bool includeAge = global::MyFamilyTree.Configurations.MessageInitializer.DisplayAges;
-            bool detailed = global::MyFamilyTree.Configurations.MessageInitializer.ShowFullDate;
+            bool includeAge = global::MyFamilyTree.Configurations.ChartDisplaySettings.DisplayAges;
+            bool detailed = global::MyFamilyTree.Configurations.ChartDisplaySettings.ShowFullDate;
 
             // without a given moment, the present moment is used
             double presentMomentAsDouble = result ?? CalendarDateHelpers.Today();

@@ -137,7 +137,7 @@ namespace Telvozo.Records
                 ?? (FamilyChartBuilder.ClassParamWorker._ProcessCustomer = FamilyChartBuilder.ClassParamWorker.serviceCustomer.ComputeGenericSystem))
                 .Where(_ServiceItem).Select(FamilyChartBuilder.ClassParamWorker.m_AccountCustomer
                     ?? (FamilyChartBuilder.ClassParamWorker.m_AccountCustomer = FamilyChartBuilder.ClassParamWorker.serviceCustomer.RevertGenericSystem))
-                        .SelectMany(m_InvocationItem).Where(_ErrorItem).Distinct().Take(MessageInitializer.MaxChildren).ToList();
+                        .SelectMany(m_InvocationItem).Where(_ErrorItem).Distinct().Take(ChartDisplaySettings.MaxChildren).ToList();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -149,7 +149,7 @@ namespace Telvozo.Records
                 FamilyChartBuilder.ClassParamWorker.serviceCustomer.OrderGenericInitializer))
                 .Where(_ServiceItem).Select(FamilyChartBuilder.ClassParamWorker.structCustomer
                     ?? (FamilyChartBuilder.ClassParamWorker.structCustomer = FamilyChartBuilder.ClassParamWorker.serviceCustomer.SetupGenericInitializer))
-                        .SelectMany(_ProcessItem).Where(_ErrorItem).Distinct().Take(MessageInitializer.MaxChildren).ToList();
+                        .SelectMany(_ProcessItem).Where(_ErrorItem).Distinct().Take(ChartDisplaySettings.MaxChildren).ToList();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -164,7 +164,7 @@ namespace Telvozo.Records
             // Current, engaged and unmarried spouses are merged, de-duplicated and sorted by
             // marriage date, latest first. The list is capped at a configured count. A null person
             // gives null, not an empty list.
-            return _publisherAnnotationWatcher.person.CurrentSpouses.Concat(_publisherAnnotationWatcher.person.EngagedSpouses).Concat(_publisherAnnotationWatcher.person.UnmarriedSpouses).Where(_ErrorItem).Distinct().OrderByDescending<Person, double>(_publisherAnnotationWatcher.CalcGenericInitializer).Take(MessageInitializer.MaxSpouses).ToList();
+            return _publisherAnnotationWatcher.person.CurrentSpouses.Concat(_publisherAnnotationWatcher.person.EngagedSpouses).Concat(_publisherAnnotationWatcher.person.UnmarriedSpouses).Where(_ErrorItem).Distinct().OrderByDescending<Person, double>(_publisherAnnotationWatcher.CalcGenericInitializer).Take(ChartDisplaySettings.MaxSpouses).ToList();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -179,7 +179,7 @@ namespace Telvozo.Records
             }
             // The sort is descending. Undated marriages score double.MaxValue, so they come before
             // every dated one and survive the cap first.
-            return person.PreviousSpouses.Where(_ErrorItem).Distinct().OrderByDescending<Person, double>(_mappingErrorMessage.ResolveGenericInitializer).Take(MessageInitializer.MaxSpouses).ToList();
+            return person.PreviousSpouses.Where(_ErrorItem).Distinct().OrderByDescending<Person, double>(_mappingErrorMessage.ResolveGenericInitializer).Take(ChartDisplaySettings.MaxSpouses).ToList();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -191,7 +191,7 @@ namespace Telvozo.Records
             }
             // A null person gives null. Siblings are filtered by the gender rule, de-duplicated
             // and capped at a configured count.
-            return item.NaturalSiblings.Where(_ErrorItem).Distinct().Take(MessageInitializer.MaxSiblings).ToList();
+            return item.NaturalSiblings.Where(_ErrorItem).Distinct().Take(ChartDisplaySettings.MaxSiblings).ToList();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -202,7 +202,7 @@ namespace Telvozo.Records
                 return null;
             }
             // This uses the same cap and gender filter as CloneContext, applied to half-siblings.
-            return param.HalfSiblings.Where(_ErrorItem).Distinct().Take(MessageInitializer.MaxSiblings).ToList();
+            return param.HalfSiblings.Where(_ErrorItem).Distinct().Take(ChartDisplaySettings.MaxSiblings).ToList();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -286,7 +286,7 @@ namespace Telvozo.Records
                 {
                     // Both conditions must hold to keep an outsider. Either one being false drops
                     // that person entirely, and no node or connector is made for them.
-                    if (!(MessageInitializer.DisplayNonBiologicals && map3stop))
+                    if (!(ChartDisplaySettings.DisplayNonBiologicals && map3stop))
                     {
                         continue;
                     }
@@ -294,23 +294,23 @@ namespace Telvozo.Records
                 }
                 FamilyNode item2 = new FamilyNode
                 {
-                    DisplayPhotos = MessageInitializer.DisplayPhotos,
+                    DisplayPhotos = ChartDisplaySettings.DisplayPhotos,
                     Person = item,
                     NodeType = nodeType,
                     Scale = helper
                 };
                 familyGroup.Add(item2);
                 CalculateClient().Add(new NodeContainer(item2, familyGroup, familyRow));
-                if (MessageInitializer.ShowSpouses)
+                if (ChartDisplaySettings.ShowSpouses)
                 {
                     List<Person> list = new List<Person>();
-                    if (MessageInitializer.DisplayCurrentSpouse)
+                    if (ChartDisplaySettings.DisplayCurrentSpouse)
                     {
                         List<Person> list2 = this.MapContext(item);
                         list.AddRange(list2);
                         this.SetContainer(familyRow, familyGroup, list2, pred2);
                     }
-                    if (MessageInitializer.DisplayPreviousSpouses)
+                    if (ChartDisplaySettings.DisplayPreviousSpouses)
                     {
                         List<Person> list3 = this.ForgotContext(item);
                         list.AddRange(list3);
@@ -344,7 +344,7 @@ namespace Telvozo.Records
                 NodeType nodeType = NodeType.Related;
                 if (!second.Contains(current))
                 {
-                    if (!(MessageInitializer.DisplayNonBiologicals && containst3))
+                    if (!(ChartDisplaySettings.DisplayNonBiologicals && containst3))
                     {
                         continue;
                     }
@@ -352,7 +352,7 @@ namespace Telvozo.Records
                 }
                 FamilyNode familyNode = new FamilyNode
                 {
-                    DisplayPhotos = MessageInitializer.DisplayPhotos,
+                    DisplayPhotos = ChartDisplaySettings.DisplayPhotos,
                     Person = current,
                     NodeType = nodeType,
                     Scale = temp
@@ -360,7 +360,7 @@ namespace Telvozo.Records
                 familyGroup.Add(familyNode);
                 CalculateClient().Add(new NodeContainer(familyNode, familyGroup, familyRow));
                 List<Person> list = new List<Person>();
-                if (MessageInitializer.DisplayCurrentSpouse)
+                if (ChartDisplaySettings.DisplayCurrentSpouse)
                 {
                     // Except(config) leaves out spouses who already have their own node in this
                     // row. Otherwise the same person would be placed twice and connected twice.
@@ -368,12 +368,12 @@ namespace Telvozo.Records
                     this.SetContainer(familyRow, familyGroup, list, asset2);
                 }
                 List<Person> list2 = new List<Person>();
-                if (MessageInitializer.DisplayPreviousSpouses)
+                if (ChartDisplaySettings.DisplayPreviousSpouses)
                 {
                     list2.AddRange(this.ForgotContext(current).Except(config));
                     this.SetContainer(familyRow, familyGroup, list2, asset2);
                 }
-                if (MessageInitializer.DisplayAuntsUncles)
+                if (ChartDisplaySettings.DisplayAuntsUncles)
                 {
                     // Natural siblings are filtered against config, but the half-sibling list
                     // below is not. A half-sibling who is also in config can therefore appear both
@@ -387,7 +387,7 @@ namespace Telvozo.Records
                         list3.Reverse();
                     }
                     this.SetupContainer(familyRow, familyGroup, list3, NodeType.Sibling, asset2);
-                    if (MessageInitializer.DisplayHalfSiblings)
+                    if (ChartDisplaySettings.DisplayHalfSiblings)
                     {
                         List<Person> list4 = this.DisableContext(current);
                         if (util)
@@ -398,14 +398,14 @@ namespace Telvozo.Records
                     }
                 }
                 this.RunContainer(current);
-                if (MessageInitializer.DisplayCurrentSpouse)
+                if (ChartDisplaySettings.DisplayCurrentSpouse)
                 {
                     // Children are linked only for spouses that passed the Except filter above.
                     // Spouses that already have a node in the row are linked when their own
                     // iteration reaches RunContainer.
                     this.InitContainer(list.ToList<Person>());
                 }
-                if (MessageInitializer.DisplayPreviousSpouses)
+                if (ChartDisplaySettings.DisplayPreviousSpouses)
                 {
                     this.InitContainer(list2.ToList<Person>());
                 }
@@ -464,7 +464,7 @@ namespace Telvozo.Records
             {
                 FamilyNode item = new FamilyNode
                 {
-                    DisplayPhotos = MessageInitializer.DisplayPhotos,
+                    DisplayPhotos = ChartDisplaySettings.DisplayPhotos,
                     Person = current,
                     NodeType = key2,
                     Scale = t3
@@ -481,7 +481,7 @@ namespace Telvozo.Records
             {
                 FamilyNode item = new FamilyNode
                 {
-                    DisplayPhotos = MessageInitializer.DisplayPhotos,
+                    DisplayPhotos = ChartDisplaySettings.DisplayPhotos,
                     Person = current,
                     NodeType = NodeType.Spouse,
                     Scale = init2
@@ -669,13 +669,13 @@ namespace Telvozo.Records
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static bool NewFailureReponse()
         {
-            return MessageInitializer.LoginAnnotation();
+            return ChartDisplaySettings.LoginAnnotation();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static bool ReadFailureReponse()
         {
-            return MessageInitializer.DisplayPhotos;
+            return ChartDisplaySettings.DisplayPhotos;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -711,25 +711,25 @@ namespace Telvozo.Records
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static bool WriteFailureReponse()
         {
-            return MessageInitializer.DisplaySiblings;
+            return ChartDisplaySettings.DisplaySiblings;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static bool CheckFailureReponse()
         {
-            return MessageInitializer.DisplayHalfSiblings;
+            return ChartDisplaySettings.DisplayHalfSiblings;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static bool RateFailureReponse()
         {
-            return MessageInitializer.DisplayCurrentSpouse;
+            return ChartDisplaySettings.DisplayCurrentSpouse;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static bool InstantiateFailureReponse()
         {
-            return MessageInitializer.DisplayPreviousSpouses;
+            return ChartDisplaySettings.DisplayPreviousSpouses;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -777,7 +777,7 @@ namespace Telvozo.Records
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static bool PrepareFailureQueue()
         {
-            return MessageInitializer.SelectAnnotation();
+            return ChartDisplaySettings.SelectAnnotation();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -795,7 +795,7 @@ namespace Telvozo.Records
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static bool DeleteFailureQueue()
         {
-            return MessageInitializer.SetOrder();
+            return ChartDisplaySettings.SetOrder();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -813,7 +813,7 @@ namespace Telvozo.Records
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static bool ConcatFailureQueue()
         {
-            return MessageInitializer.ConnectOrder();
+            return ChartDisplaySettings.ConnectOrder();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -825,7 +825,7 @@ namespace Telvozo.Records
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static bool CompareFailureQueue()
         {
-            return MessageInitializer.PrintOrder();
+            return ChartDisplaySettings.PrintOrder();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -1324,7 +1324,7 @@ namespace Telvozo.Records
             [MethodImpl(MethodImplOptions.NoInlining)]
             internal static bool DefineFailureProducer()
             {
-                return MessageInitializer.DisplaySpouseAncestors;
+                return ChartDisplaySettings.DisplaySpouseAncestors;
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]

@@ -129,7 +129,7 @@ namespace Telvozo.Watchers //KeyWatcher.cs
 				case Key.F11:
 					if (MerchantAdapter.Instance.CurrentView == MerchantAdapter.Cmp.Chart) {
 						args.Handled = true;
-						MessageInitializer.Instance.ToggleFullScreen();
+						ChartDisplaySettings.Instance.ToggleFullScreen();
 					}
 					break;
 			}

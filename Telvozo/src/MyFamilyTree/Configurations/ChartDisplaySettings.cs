@@ -14,13 +14,13 @@ namespace MyFamilyTree.Configurations {
     /// single instance exposes a few of them as bindable properties with change notification. The
     /// static constructor fills everything on first use of the type.
     /// </summary>
-    class MessageInitializer : PropertyChangedBase {
+    class ChartDisplaySettings : PropertyChangedBase {
         // -----------------------------------------------     Static Fields
         static FamilyChartGenerationOption generationDisplayOption;
         static int maxAncestorGenerations;
         static int maxDescendantGenerations;
         static PropertyInfo fullScreenProperty;
-        static MessageInitializer instance;
+        static ChartDisplaySettings instance;
 
         // -----------------------------------------------  Instance Properties
         public FamilyChartGenerationOption GenerationDisplayOption {
@@ -102,8 +102,8 @@ namespace MyFamilyTree.Configurations {
         /// The instance is created on first access and reused after that. Creating it does not
         /// reload anything, because the static constructor has already run by then.
         /// </summary>
-        public static MessageInitializer Instance {
-            get { return instance ?? (instance = new MessageInitializer()); }
+        public static ChartDisplaySettings Instance {
+            get { return instance ?? (instance = new ChartDisplaySettings()); }
         }
 
         // -----------------------------------------------  Chart display options
@@ -333,7 +333,7 @@ namespace MyFamilyTree.Configurations {
         static Dictionary<string, ControlTemplate> controlTemplates;
 
         // -----------------------------------------------  Static Constructors
-        static MessageInitializer() {
+        static ChartDisplaySettings() {
             // Defaults are set before anything else: Custom mode with 5 ancestor and 5 descendant
             // generations. Nothing in LoadSettings overwrites these three values.
             generationDisplayOption = FamilyChartGenerationOption.Custom;
