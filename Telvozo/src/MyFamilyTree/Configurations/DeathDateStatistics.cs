@@ -10,7 +10,7 @@ using LocalizedResources = Telvozo.MyFamilyTreeLocalization.Properties.Resources
 
 namespace MyFamilyTree.Configurations
 {
-    internal class RulesProxy : PropertyChangedBase
+    internal class DeathDateStatistics : PropertyChangedBase
     {
         public IEnumerable<NameCount> DeathsByDecade
         {
@@ -80,14 +80,14 @@ namespace MyFamilyTree.Configurations
             }
         }
         static object _instance;
-        public static RulesProxy Instance
+        public static DeathDateStatistics Instance
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 // The singleton is created lazily without a lock, so two threads reading Instance
                 // at the same moment could each create one.
-                return (RulesProxy)(_instance ?? (_instance = new RulesProxy()));
+                return (DeathDateStatistics)(_instance ?? (_instance = new DeathDateStatistics()));
             }
         }
         /// <summary>
@@ -326,7 +326,7 @@ namespace MyFamilyTree.Configurations
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public RulesProxy()
+        public DeathDateStatistics()
         {
             Telvozo.Stubs.ContextPublisherStub.VerifyFailureUtils();
         }
