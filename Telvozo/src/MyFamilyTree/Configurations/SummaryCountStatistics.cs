@@ -17,7 +17,7 @@ using System.Threading.Tasks;
 
 namespace MyFamilyTree.Configurations
 {
-	partial class ObjectSchemaConfig : PropertyChangedBase
+	partial class SummaryCountStatistics : PropertyChangedBase
 	{
 		#region Header Methods
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -608,7 +608,7 @@ namespace MyFamilyTree.Configurations
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public string CalcMerchant()
+		public string GetNamesCount()
 		{
 			// Sum of the fact counter and the name counter, with the fact counter first truncated
 			// to int through the cast.
@@ -674,7 +674,7 @@ namespace MyFamilyTree.Configurations
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public string PrepareMerchant()
+		public string GetUnknownGenderCount()
 		{
 			return m_PolicyProxy.ToString((System.IFormatProvider)ManageDistributedBase());
 		}
@@ -737,15 +737,15 @@ namespace MyFamilyTree.Configurations
 		static Nullable<double> m_CustomerProxy;
 		static Nullable<double> m_InterceptorProxy;
 
-		public static ObjectSchemaConfig Instance
+		public static SummaryCountStatistics Instance
 		{
 			[MethodImpl(MethodImplOptions.NoInlining)]
-			get { return (ObjectSchemaConfig)(_ListenerProxy ?? (_ListenerProxy = new ObjectSchemaConfig())); }
+			get { return (SummaryCountStatistics)(_ListenerProxy ?? (_ListenerProxy = new SummaryCountStatistics())); }
 		}
 		static object _ListenerProxy;
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public ObjectSchemaConfig()
+		public SummaryCountStatistics()
 		{
 			ViewDistributedReg();
 		}
