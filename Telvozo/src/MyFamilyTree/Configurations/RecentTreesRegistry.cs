@@ -104,8 +104,8 @@ namespace MyFamilyTree.Configurations
 
       // Only paths that pass one of these two checks are recorded; any other path returns without
       // saving.
-      if (!MyFamilyTree.Classes.SchemaConnection.DefineComparator(i, MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(38542)) &&
-        !MyFamilyTree.Classes.SchemaConnection.DefineComparator(i, MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(29352)))
+      if (!MyFamilyTree.Classes.FileExtensionChecks.MatchesExtension(i, MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(38542)) &&
+        !MyFamilyTree.Classes.FileExtensionChecks.MatchesExtension(i, MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(29352)))
       {
         return;
       }

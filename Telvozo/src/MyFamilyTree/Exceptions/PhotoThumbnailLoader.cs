@@ -15,7 +15,7 @@ namespace MyFamilyTree.Exceptions
         public static System.Windows.Media.Imaging.BitmapSource LoadPhotoThumbnail(object instance, int b_length, bool applytag)
         {
             // Files get these checks only; resources skip them. An empty, missing or zero-length
-            // file, or one rejected by SearchComparator, returns null and not the fallback.
+            // file, or one rejected by IsPrimaryExtension, returns null and not the fallback.
             if (applytag == false)
             {
                 if (ExcludeDistributedList(instance))
@@ -86,7 +86,7 @@ namespace MyFamilyTree.Exceptions
         internal static bool ExcludeDistributedList(object path) {return string.IsNullOrEmpty ((string) path);}
         internal static bool CustomizeDistributedList(object path) {return System.IO.File.Exists ((string) path);}
         internal static long ViewDistributedList(object file) {return ((System.IO.FileInfo) file).Length;}
-        internal static bool InitDistributedList(object path) {return MyFamilyTree.Classes.SchemaConnection.SearchComparator (path);}
+        internal static bool InitDistributedList(object path) {return MyFamilyTree.Classes.FileExtensionChecks.IsPrimaryExtension (path);}
         internal static System.Object FindDistributedList(System.Object uri) {return System.Windows.Application.GetResourceStream ((System.Uri) uri);}
         internal static System.Object UpdateDistributedList(System.Object resource) {return ((System.Windows.Resources.StreamResourceInfo) resource).Stream;}
         internal static void ValidateDistributedList(System.Object image) {((System.Windows.Media.Imaging.BitmapImage) image).BeginInit();}

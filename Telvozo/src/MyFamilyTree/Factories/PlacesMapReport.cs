@@ -33,7 +33,7 @@ namespace MyFamilyTree.Factories
             // Keeps the path the caller chose. In the zipped case `connection` is later pointed at
             // a temporary folder, and the archive must still land at this path.
             string value = (string)connection;
-            bool isKmlZipped = SchemaConnection.DefineComparator(connection, CustomerCustomer.DeleteGenericInitializer(166872));
+            bool isKmlZipped = FileExtensionChecks.MatchesExtension(connection, CustomerCustomer.DeleteGenericInitializer(166872));
             string imageFolder = string.Empty;
             try
             {

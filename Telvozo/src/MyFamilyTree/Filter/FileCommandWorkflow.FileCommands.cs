@@ -316,7 +316,7 @@ namespace MyFamilyTree.Filter
         }
         internal static void QuerySupportedResolver(object watcher, object text) { ((ClassCodeWatcher)watcher).LoginInterpreter((string)text); }
         internal static object ConnectSupportedResolver(object watcher) { return ((ClassCodeWatcher)watcher).ResetInterpreter(); }
-        internal static bool TestSupportedResolver(object first, object second) { return SchemaConnection.DefineComparator(first, second); }
+        internal static bool TestSupportedResolver(object first, object second) { return FileExtensionChecks.MatchesExtension(first, second); }
         internal static void DisableSupportedResolver(object watcher, MSGFLT param) { ((ClassCodeWatcher)watcher).WriteInterpreter(param); }
         /// <summary>
         /// Two nulls compare as equal here.

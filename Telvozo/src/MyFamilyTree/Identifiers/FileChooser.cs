@@ -877,7 +877,7 @@ namespace MyFamilyTree.Identifiers
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             internal static bool InitFailureInstance(object a, object b)
             {
-                return MyFamilyTree.Classes.SchemaConnection.DefineComparator(a, b);
+                return MyFamilyTree.Classes.FileExtensionChecks.MatchesExtension(a, b);
             }
 
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

@@ -177,14 +177,14 @@ namespace MyFamilyTree.Properties
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object CalcSupportedTest(object a) { return ((InfoFactory)a).FileName; }
         /// <summary>
-        /// The result depends on SortComparator. This wrapper adds no check of its own.
+        /// The result depends on IsNotExcludedExtension. This wrapper adds no check of its own.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static bool OrderSupportedTest(object a) { return global::MyFamilyTree.Classes.SchemaConnection.SortComparator(a); }
+        internal static bool OrderSupportedTest(object a) { return global::MyFamilyTree.Classes.FileExtensionChecks.IsNotExcludedExtension(a); }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static bool CancelSupportedTest(object a) { return PackagedFile.ResolveInterceptor(a); }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static bool CloneSupportedTest(object a) { return global::MyFamilyTree.Classes.SchemaConnection.PublishComparator(a); }
+        internal static bool CloneSupportedTest(object a) { return global::MyFamilyTree.Classes.FileExtensionChecks.IsSecondaryExtension(a); }
         /// <summary>
         /// A non-PackagedFile argument throws here, even if the earlier type checks returned false
         /// for it.

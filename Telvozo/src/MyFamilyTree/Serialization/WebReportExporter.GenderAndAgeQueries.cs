@@ -415,7 +415,7 @@ namespace MyFamilyTree.Serialization {
             
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             internal static bool StopFailureField(object value) {
-                return Classes.SchemaConnection.SearchComparator(value);
+                return Classes.FileExtensionChecks.IsPrimaryExtension(value);
             }
             
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

@@ -105,7 +105,7 @@ namespace MyFamilyTree.Workers
     [MethodImpl(MethodImplOptions.NoInlining)]
     internal static bool RateSupportedRequest(object a, object b)
     {
-      return SchemaConnection.DefineComparator(a, b);
+      return FileExtensionChecks.MatchesExtension(a, b);
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]

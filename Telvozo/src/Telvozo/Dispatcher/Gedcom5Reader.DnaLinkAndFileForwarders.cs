@@ -55,7 +55,7 @@ namespace Telvozo.Dispatcher
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static bool PopDistributedCallback(object a)
         {
-            return global::MyFamilyTree.Classes.SchemaConnection.SortComparator(a);
+            return global::MyFamilyTree.Classes.FileExtensionChecks.IsNotExcludedExtension(a);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -73,7 +73,7 @@ namespace Telvozo.Dispatcher
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static bool ViewDistributedCallback(object a)
         {
-            return global::MyFamilyTree.Classes.SchemaConnection.PublishComparator(a);
+            return global::MyFamilyTree.Classes.FileExtensionChecks.IsSecondaryExtension(a);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

@@ -274,7 +274,7 @@ namespace Telvozo.Dispatcher
 
             internal bool LogoutMap(global::Telvozo.MyFamilyTree.PackagedFile value)
             {
-                // True only when the file name passes SchemaConnection.SearchComparator and the
+                // True only when the file name passes FileExtensionChecks.IsPrimaryExtension and the
                 // person's Multimedia list holds this file's Id. The && skips the Multimedia
                 // lookup once the name check fails, and person must be set beforehand or that
                 // lookup throws.
@@ -313,7 +313,7 @@ namespace Telvozo.Dispatcher
 
             internal static bool FindFailureRole(object a)
             {
-                return global::MyFamilyTree.Classes.SchemaConnection.SearchComparator(a);
+                return global::MyFamilyTree.Classes.FileExtensionChecks.IsPrimaryExtension(a);
             }
 
             internal static object UpdateFailureRole(object a)

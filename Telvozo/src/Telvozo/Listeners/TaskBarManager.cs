@@ -369,7 +369,7 @@ namespace Telvozo.Listeners{
 
             internal static bool MatchesFileType (object path, object extension)
             {
-                return global::MyFamilyTree.Classes.SchemaConnection.DefineComparator(path, extension);
+                return global::MyFamilyTree.Classes.FileExtensionChecks.MatchesExtension(path, extension);
             }
             internal static object GetRecentFilesCaption ()
             {

@@ -220,13 +220,13 @@ namespace Telvozo.Maps
         internal static object QuerySupportedVal(object instance) { return ((TaskStubService)instance).FileName; }
         [MethodImpl(MethodImplOptions.NoInlining)]
 
-        internal static bool ConnectSupportedVal(object value) { return SchemaConnection.SortComparator(value); }
+        internal static bool ConnectSupportedVal(object value) { return FileExtensionChecks.IsNotExcludedExtension(value); }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static bool TestSupportedVal(object value) { return PackagedFile.ResolveInterceptor(value); }
         [MethodImpl(MethodImplOptions.NoInlining)]
 
-        internal static bool DisableSupportedVal(object value) { return SchemaConnection.PublishComparator(value); }
+        internal static bool DisableSupportedVal(object value) { return FileExtensionChecks.IsSecondaryExtension(value); }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object CollectSupportedVal(object file) { return ((PackagedFile)file).Properties; }

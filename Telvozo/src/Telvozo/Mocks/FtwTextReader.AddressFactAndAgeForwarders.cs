@@ -664,7 +664,7 @@ namespace Telvozo.Mocks
         /// <param name="target">Target</param>
         /// <returns>Value</returns>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static bool DeleteSupportedParser(object target) => SchemaConnection.SortComparator(target);
+        internal static bool DeleteSupportedParser(object target) => FileExtensionChecks.IsNotExcludedExtension(target);
 
         /// <summary>
         /// Noninlining.
@@ -703,7 +703,7 @@ namespace Telvozo.Mocks
         /// <param name="target">Target</param>
         /// <returns>Value</returns>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static bool CompareSupportedParser(object target) => SchemaConnection.PublishComparator(target);
+        internal static bool CompareSupportedParser(object target) => FileExtensionChecks.IsSecondaryExtension(target);
 
         /// <summary>
         /// Noninlining.

@@ -56,7 +56,7 @@ namespace Telvozo.Mocks
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             internal bool UpdateConfig(MyFamilyTree.PackagedFile key)
             {
-                // The file name must pass SearchComparator first. Only then is the person's
+                // The file name must pass IsPrimaryExtension first. Only then is the person's
                 // multimedia searched, and it is searched by the file's Id, not its file name.
                 // Because of the short-circuit, Multimedia is never touched when the first test
                 // fails. The person field must be set before this runs, or the Contains call
@@ -93,7 +93,7 @@ namespace Telvozo.Mocks
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             internal static Boolean CreateFailureWorker(Object value)
             {
-                return global::MyFamilyTree.Classes.SchemaConnection.SearchComparator(value);
+                return global::MyFamilyTree.Classes.FileExtensionChecks.IsPrimaryExtension(value);
             }
 
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

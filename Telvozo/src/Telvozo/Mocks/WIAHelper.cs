@@ -246,7 +246,7 @@ namespace Telvozo.Mocks
 
             // The verb picked here decides whether a printer is chosen: only the verb tested below
             // asks the user for a printer.
-            string verb = SchemaConnection.SearchComparator(file)
+            string verb = FileExtensionChecks.IsPrimaryExtension(file)
                               ? (string)CustomerCustomer.DeleteGenericInitializer(147668)
                               : (string)CustomerCustomer.DeleteGenericInitializer(147682);
             var printDialog = new PrintDialog();

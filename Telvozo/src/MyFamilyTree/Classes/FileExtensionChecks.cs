@@ -6,7 +6,7 @@ using System.Runtime.CompilerServices;
 
 namespace MyFamilyTree.Classes
 {
-    internal static class SchemaConnection
+    internal static class FileExtensionChecks
     {
         private static readonly List<string> m_ServiceConnection;
         private static readonly List<string> errorConnection;
@@ -14,7 +14,7 @@ namespace MyFamilyTree.Classes
         private static readonly List<string> _PredicateConnection;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static bool DefineComparator(object first, object cont)
+        internal static bool MatchesExtension(object first, object cont)
         {
             // Only the first argument is reduced to its extension. The second is compared as
             // given, so it must include the dot, for example ".ged" against "tree.GED" gives true.
@@ -23,7 +23,7 @@ namespace MyFamilyTree.Classes
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static string RegisterComparator(object setup, object map)
+        internal static string ChangeFileExtensionAsString(object setup, object map)
         {
             // The extension argument is passed to Path.ChangeExtension. A null extension strips
             // the existing one, and a null path gives null back.
@@ -31,7 +31,7 @@ namespace MyFamilyTree.Classes
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static bool PublishComparator(object res)
+        internal static bool IsSecondaryExtension(object res)
         {
             string ext = (string)CountDistributedComposer(res);
             // Path.GetExtension gives null for a null name and "" for a name with no extension.
@@ -50,7 +50,7 @@ namespace MyFamilyTree.Classes
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static bool ExcludeComparator(object def)
+        internal static bool IsTertiaryExtension(object def)
         {
             string ext = (string)CountDistributedComposer(def);
             if (AssetDistributedModel(ext))
@@ -63,7 +63,7 @@ namespace MyFamilyTree.Classes
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static bool SearchComparator(object ident)
+        internal static bool IsPrimaryExtension(object ident)
         {
             string ext = (string)CountDistributedComposer(ident);
             if (AssetDistributedModel(ext))
@@ -76,7 +76,7 @@ namespace MyFamilyTree.Classes
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static bool SortComparator(object fileName)
+        internal static bool IsNotExcludedExtension(object fileName)
         {
             string ext = (string)CountDistributedComposer(fileName);
             if (AssetDistributedModel(ext))
@@ -91,7 +91,7 @@ namespace MyFamilyTree.Classes
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        static SchemaConnection()
+        static FileExtensionChecks()
         {
             // This runs before any list entry is built. Keep it first so its effects are in place
             // before the DefineDistributedModel calls below.
@@ -149,7 +149,7 @@ namespace MyFamilyTree.Classes
                         (string)DefineDistributedModel(162456),
             });
             // Every id in this list also appears in errorConnection's list. So any extension
-            // ExcludeComparator accepts is also accepted by PublishComparator. Keep that overlap
+            // IsTertiaryExtension accepts is also accepted by IsSecondaryExtension. Keep that overlap
             // in mind when editing either list.
             m_PrototypeConnection = new List<string>(new string[] {
                         (string)DefineDistributedModel(162068),
@@ -172,7 +172,7 @@ namespace MyFamilyTree.Classes
                         (string)DefineDistributedModel(162422),
                         (string)DefineDistributedModel(162444),
             });
-            // This list is checked with a negation in SortComparator, so it works as an exclusion
+            // This list is checked with a negation in IsNotExcludedExtension, so it works as an exclusion
             // list. An entry added here makes matching files return false there.
             _PredicateConnection = new List<string>(new string[] {
                         (string)DefineDistributedModel(162468),
