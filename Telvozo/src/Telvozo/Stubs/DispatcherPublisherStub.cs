@@ -16,19 +16,19 @@ namespace Telvozo.Stubs
         private readonly T[] m_FactoryPublisher;
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public ClientBridgeID<T[]> PrintStub(int length)
+        public DisposableLease<T[]> PrintStub(int length)
         {
             // The lease's release action returns this same array to the pool, so disposing it
             // twice pushes it twice and two later rentals could share one array.
             var v = SortGenericPublisher(length);
-            return ClientBridgeID<T[]>.MoveStub(v, () =>
+            return DisposableLease<T[]>.Create(v, () =>
             {
                 ManageGenericPublisher(v);
             });
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public ClientBridgeID<T[]> NewStub(ClientBridgeID<T[]> v, int rowcounter)
+        public DisposableLease<T[]> NewStub(DisposableLease<T[]> v, int rowcounter)
         {
             // A negative size is rejected before any rental, so the old lease is still intact when
             // this throws.

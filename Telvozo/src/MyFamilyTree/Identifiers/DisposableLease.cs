@@ -7,14 +7,14 @@ namespace MyFamilyTree.Identifiers
     /// Disposable lease around a value; disposing runs the release action given at creation, which
     /// for pooled arrays returns the array.
     /// </summary>
-    class ClientBridgeID<T> : IDisposable
+    class DisposableLease<T> : IDisposable
     {
         readonly private Action m_IteratorPublisher;
 
         readonly private T m_ExpressionPublisher;
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public ClientBridgeID(T i, Action caller)
+        public DisposableLease(T i, Action caller)
         {
             ContextPublisherStub.VerifyFailureUtils();
             m_IteratorPublisher = caller;
@@ -47,9 +47,9 @@ namespace MyFamilyTree.Identifiers
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        static public ClientBridgeID<T> MoveStub(T param, Action second)
+        static public DisposableLease<T> Create(T param, Action second)
         {
-            return new ClientBridgeID<T>(param, second);
+            return new DisposableLease<T>(param, second);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
