@@ -7,7 +7,7 @@ namespace MyFamilyTree.Factories
     /// Thread-safe pool: every pool operation runs under one private lock, so rentals and returns
     /// from different threads cannot corrupt the shared stacks.
     /// </summary>
-    class AlgoPublisher<T> : DispatcherPublisherStub<T>
+    class LockingArrayPool<T> : DispatcherPublisherStub<T>
     {
         readonly private Object m_DispatcherPublisher = new Object();
 
