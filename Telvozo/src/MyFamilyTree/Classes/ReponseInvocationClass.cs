@@ -5,7 +5,7 @@ using System.Linq;
 
 namespace MyFamilyTree.Classes
 {
-    internal partial class ReponseInvocationClass: Identifiers.ReaderStruct
+    internal partial class ReponseInvocationClass: Identifiers.ChartLogicBase
     {
         private sealed partial class BridgeDefinition
         {

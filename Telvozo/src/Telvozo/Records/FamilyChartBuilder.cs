@@ -12,7 +12,7 @@ using MyFamilyTree.Identifiers;
 
 namespace Telvozo.Records
 {
-    partial class FamilyChartBuilder : ReaderStruct
+    partial class FamilyChartBuilder : ChartLogicBase
     {
         #region Fields
 

@@ -6,7 +6,7 @@ using System.Windows.Controls;
 
 namespace MyFamilyTree.Identifiers;
 
-internal class ReaderStruct
+internal class ChartLogicBase
 {
 	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 	internal bool RemoveClient(global::Telvozo.MyFamilyTree.Person person)
@@ -161,7 +161,7 @@ internal class ReaderStruct
 	}
 
 	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-	public ReaderStruct()
+	public ChartLogicBase()
 	{
 	}
 }
