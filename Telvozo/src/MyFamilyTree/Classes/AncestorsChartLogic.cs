@@ -5,7 +5,7 @@ using System.Linq;
 
 namespace MyFamilyTree.Classes
 {
-    internal partial class ReponseInvocationClass: Identifiers.ChartLogicBase
+    internal partial class AncestorsChartLogic: Identifiers.ChartLogicBase
     {
         private sealed partial class BridgeDefinition
         {
@@ -324,7 +324,7 @@ namespace MyFamilyTree.Classes
                         if (node.Person.NaturalParents.Count >= 2 && node.Person.Id != node.Person.NaturalParents[0].Id && node.Person.Id != node.Person.NaturalParents[1].Id)
                             parentSets.Add(new ParentSet(node.Person.NaturalParents[0], node.Person.NaturalParents[1]));
                         // A single known parent is paired with a placeholder person whose name
-                        // marks it as empty. LoginPool later matches that name to choose the empty
+                        // marks it as empty. CreateVerticalSpouseColumn later matches that name to choose the empty
                         // node type.
                         if (node.Person.NaturalParents.Count == 1 && node.Person.Id != node.Person.NaturalParents[0].Id)
                             parentSets.Add(new ParentSet(node.Person.NaturalParents[0], new Person((string)Workers.CustomerCustomer.DeleteGenericInitializer(145406), string.Empty)));
@@ -343,7 +343,7 @@ namespace MyFamilyTree.Classes
         /// scale. It also registers the node's container before spouse and child connectors are
         /// made for it.
         /// </summary>
-        public AncestorsColumn ResetPool(Person spec, double attr)
+        public AncestorsColumn CreateAncestorsColumn(Person spec, double attr)
         {
             var group = new AncestorsGroup();
 
@@ -370,7 +370,7 @@ namespace MyFamilyTree.Classes
             return column;
         }
 
-        public AncestorsColumn LoginPool(List<ParentSet> config, double attr, double proc)
+        public AncestorsColumn CreateVerticalSpouseColumn(List<ParentSet> config, double attr, double proc)
         {
             var column = new AncestorsColumn();
 
