@@ -185,7 +185,7 @@ namespace Telvozo.Maps {
           LDSBaptismFact ldsBaptism = new LDSBaptismFact((string)CustomerCustomer.DeleteGenericInitializer(59172));
           ldsBaptism.FactType = FactType.LDS;
           ldsBaptism.IsPrimary = true;
-          ldsBaptism.TempleCode = global::MyFamilyTree.Identifiers.ModelService.CheckSupportedIdentifier(fact.Place);
+          ldsBaptism.TempleCode = global::MyFamilyTree.Identifiers.Paf2Reader.CheckSupportedIdentifier(fact.Place);
           // The place description is kept only when the place resolves to a known temple code.
           if (ldsBaptism.TempleCode != LDSTempleCode.BLANK) {
             ldsBaptism.PlaceDetails.Description = fact.Place;

@@ -42,7 +42,7 @@ namespace Telvozo.Maps
 
         /// <summary>
         /// A packed PAF date as a CustomDate. A text date keeps its text. A month of 13 or more
-        /// is an ordinance status (ModelService.CollectSupportedIdentifier reads it), not a date,
+        /// is an ordinance status (Paf2Reader.CollectSupportedIdentifier reads it), not a date,
         /// so it gives no date.
         /// </summary>
         private static CustomDate CustomizeParameter(object value)

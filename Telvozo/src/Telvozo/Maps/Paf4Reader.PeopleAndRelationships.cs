@@ -182,10 +182,10 @@ context.policyDispatcher = 0;
                     };
 
                     ldsFact.FactDate = CustomizeParameter(row.UpdateToken());
-                    ldsFact.TempleCode = global::MyFamilyTree.Identifiers.ModelService.CheckSupportedIdentifier(row.InsertToken());
+                    ldsFact.TempleCode = global::MyFamilyTree.Identifiers.Paf2Reader.CheckSupportedIdentifier(row.InsertToken());
                     // The status is derived from the date's month, with Blank as the fallback
                     // value. The same pattern is repeated for each ordinance kind below.
-                    ldsFact.EndowmentDateStatus = (LDSEndowmentDateStatus)global::MyFamilyTree.Identifiers.ModelService.CollectSupportedIdentifier(row.UpdateToken().Month, LDSEndowmentDateStatus.Blank);
+                    ldsFact.EndowmentDateStatus = (LDSEndowmentDateStatus)global::MyFamilyTree.Identifiers.Paf2Reader.CollectSupportedIdentifier(row.UpdateToken().Month, LDSEndowmentDateStatus.Blank);
                     Mocks.CollectionHelpers.AddItems(ldsFact.Citations.Citations, VerifyParameter(row.DeleteToken()));
                     
                     person.LDSFacts.Add(ldsFact);
@@ -201,9 +201,9 @@ context.policyDispatcher = 0;
                     };
 
                     ldsFact.FactDate = CustomizeParameter(row.RemoveToken());
-                    ldsFact.TempleCode = global::MyFamilyTree.Identifiers.ModelService.CheckSupportedIdentifier(row.CollectToken());
+                    ldsFact.TempleCode = global::MyFamilyTree.Identifiers.Paf2Reader.CheckSupportedIdentifier(row.CollectToken());
                     ldsFact.PlaceDetails.Description = ldsDataRow.FindMapping();
-                    ldsFact.BaptismDateStatus = (LDSBaptismDateStatus)global::MyFamilyTree.Identifiers.ModelService.CollectSupportedIdentifier(row.RemoveToken().Month, LDSBaptismDateStatus.Blank);
+                    ldsFact.BaptismDateStatus = (LDSBaptismDateStatus)global::MyFamilyTree.Identifiers.Paf2Reader.CollectSupportedIdentifier(row.RemoveToken().Month, LDSBaptismDateStatus.Blank);
                     Mocks.CollectionHelpers.AddItems(ldsFact.Citations.Citations, VerifyParameter(row.InterruptToken()));
 
                     person.LDSFacts.Add(ldsFact);
@@ -278,8 +278,8 @@ context.valueDispatcher = 0;
                             Tag = (string)global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(29274),
                         };
                         ldsFact.FactDate = CustomizeParameter(row.RegisterStatus());
-                        ldsFact.TempleCode = global::MyFamilyTree.Identifiers.ModelService.CheckSupportedIdentifier(row.MoveStatus());
-                        ldsFact.SpouseSealingDateStatus = (LDSSpouseSealingDateStatus)global::MyFamilyTree.Identifiers.ModelService.CollectSupportedIdentifier(row.RegisterStatus().Month, LDSSpouseSealingDateStatus.Blank);
+                        ldsFact.TempleCode = global::MyFamilyTree.Identifiers.Paf2Reader.CheckSupportedIdentifier(row.MoveStatus());
+                        ldsFact.SpouseSealingDateStatus = (LDSSpouseSealingDateStatus)global::MyFamilyTree.Identifiers.Paf2Reader.CollectSupportedIdentifier(row.RegisterStatus().Month, LDSSpouseSealingDateStatus.Blank);
                         Mocks.CollectionHelpers.AddItems(ldsFact.Citations.Citations, VerifyParameter(row.SearchStatus()));
                         ldsCommonFacts.Add(ldsFact);
                     }
@@ -371,8 +371,8 @@ context.valueDispatcher = 0;
                                     };
 
                                     ldsFact.FactDate = CustomizeParameter(child.DestroyStatus());
-                                    ldsFact.TempleCode = global::MyFamilyTree.Identifiers.ModelService.CheckSupportedIdentifier(child.SelectStatus());
-                                    ldsFact.ChildSealingDateStatus = (LDSChildSealingDateStatus)global::MyFamilyTree.Identifiers.ModelService.CollectSupportedIdentifier(child.DestroyStatus().Month, LDSChildSealingDateStatus.Blank);
+                                    ldsFact.TempleCode = global::MyFamilyTree.Identifiers.Paf2Reader.CheckSupportedIdentifier(child.SelectStatus());
+                                    ldsFact.ChildSealingDateStatus = (LDSChildSealingDateStatus)global::MyFamilyTree.Identifiers.Paf2Reader.CollectSupportedIdentifier(child.DestroyStatus().Month, LDSChildSealingDateStatus.Blank);
                                     childPerson.LDSFacts.Add(ldsFact);
                                 }
                             }

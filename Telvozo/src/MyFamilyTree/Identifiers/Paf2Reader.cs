@@ -14,7 +14,7 @@ using MyFamilyTree.Workers;
 
 namespace MyFamilyTree.Identifiers
 {
-	internal partial class ModelService
+	internal partial class Paf2Reader
 	{
 		private static List<HelperBridgeID> m_GlobalService;
 		private static List<ConfigurationSystemRecord> composerService;
@@ -26,7 +26,7 @@ namespace MyFamilyTree.Identifiers
 		private static object m_QueueService;
 		private static readonly object _StateService;
 
-		public static bool CancelParameter(object config, object connection)
+		public static bool ImportPaf2(object config, object connection)
 		{
 			try
 			{
@@ -901,7 +901,7 @@ namespace MyFamilyTree.Identifiers
 			return null;
 		}
 
-		public ModelService()
+		public Paf2Reader()
 		{
 			CalcSupportedReader();
 			OrderSupportedReader(this);
@@ -912,10 +912,10 @@ namespace MyFamilyTree.Identifiers
 		}
 
 		/// <summary>
-		/// The static tables start empty, so the finally block in CancelParameter can clear them
+		/// The static tables start empty, so the finally block in ImportPaf2 can clear them
 		/// even when reading fails early.
 		/// </summary>
-		static ModelService()
+		static Paf2Reader()
 		{
 			CalcSupportedReader();
 			m_GlobalService = new List<HelperBridgeID>();
