@@ -16,11 +16,11 @@ namespace MyFamilyTree.Identifiers
 {
 	internal partial class Paf2Reader
 	{
-		private static List<HelperBridgeID> m_GlobalService;
-		private static List<ConfigurationSystemRecord> composerService;
-		private static List<TaskDispatcher> m_WrapperService;
-		private static List<RecordPrototypeFilter> _RequestService;
-		private static List<ModelParamWorker> m_CandidateService;
+		private static List<NameEntry> m_GlobalService;
+		private static List<IndividualEntry> composerService;
+		private static List<NoteEntry> m_WrapperService;
+		private static List<MarriageEntry> _RequestService;
+		private static List<AddressEntry> m_CandidateService;
 		private static Dictionary<int, string> m_MethodService;
 		private static object m_UtilsService;
 		private static object m_QueueService;
@@ -101,7 +101,7 @@ namespace MyFamilyTree.Identifiers
 		{
 			// Every imported source becomes a primary author, with its fields copied into the
 			// address lines and phone.
-			foreach (ModelParamWorker today in m_CandidateService)
+			foreach (AddressEntry today in m_CandidateService)
 			{
 				Author author = new Author();
 				VisitSupportedCreator(author, true);
@@ -121,7 +121,7 @@ namespace MyFamilyTree.Identifiers
 			m_MethodService = new Dictionary<int, string>(ResolveSupportedCreator(composerService) * 4);
 			int index = 0;
 			
-			foreach (ConfigurationSystemRecord composer in composerService)
+			foreach (IndividualEntry composer in composerService)
 			{
 				bool deleted = false;
 				Person person = new Person(string.Empty, string.Empty);
@@ -260,7 +260,7 @@ namespace MyFamilyTree.Identifiers
 
 		private static void InstantiateParameter()
 		{
-			foreach (RecordPrototypeFilter search in _RequestService)
+			foreach (MarriageEntry search in _RequestService)
 			{
 				// Family records with neither parent index set are skipped, and their children are
 				// not linked.
@@ -603,14 +603,14 @@ namespace MyFamilyTree.Identifiers
 				// counts that block as well, so it is one record high.
 				InsertSupportedConnection(input, 28L, SeekOrigin.Begin);
 				long length = CalcSupportedConnection(input);
-				_RequestService = new List<RecordPrototypeFilter>((int) (length / 28L));
+				_RequestService = new List<MarriageEntry>((int) (length / 28L));
 				
 				// Reading stops at the file length. A short final block gives a short buffer, and
 				// indexing into it throws.
 				while (UpdateSupportedConnection(input) < length)
 				{
 					byte[] buffer = (byte[]) OrderSupportedConnection(b, 28);
-					RecordPrototypeFilter record = new RecordPrototypeFilter();
+					MarriageEntry record = new MarriageEntry();
 					CancelSupportedConnection(record, (int) CreateParameter(buffer, 0, 0));
 					CloneSupportedConnection(record, (int) CreateParameter(buffer, 2, 0));
 					EnableSupportedConnection(record, (int) CreateParameter(buffer, 4, 0));
@@ -646,14 +646,14 @@ namespace MyFamilyTree.Identifiers
 				BinaryReader b = new BinaryReader(input, (Encoding) m_QueueService);
 				InsertSupportedConnection(input, 224L, SeekOrigin.Begin);
 				long length = CalcSupportedConnection(input);
-				m_CandidateService = new List<ModelParamWorker>((int) (length / 224L));
+				m_CandidateService = new List<AddressEntry>((int) (length / 224L));
 				
 				while (UpdateSupportedConnection(input) < length)
 				{
 					// Source records are 224 bytes of inline NUL-padded text fields and use no
 					// table lookups, so they can be read in any order relative to the others.
 					byte[] buffer = (byte[]) OrderSupportedConnection(b, 224);
-					ModelParamWorker record = new ModelParamWorker();
+					AddressEntry record = new AddressEntry();
 					ReflectSupportedConnection(record, AddSupportedIdentifier(CountSupportedCreator(InitSupportedConnection(m_QueueService, buffer, 0, 41)), new char[1]));
 					ResetSupportedConnection(record, AddSupportedIdentifier(CountSupportedCreator(InitSupportedConnection(m_QueueService, buffer, 41, 41)), new char[1]));
 					IncludeSupportedConnection(record, AddSupportedIdentifier(CountSupportedCreator(InitSupportedConnection(m_QueueService, buffer, 82, 41)), new char[1]));
@@ -682,12 +682,12 @@ namespace MyFamilyTree.Identifiers
 				BinaryReader b = new BinaryReader(input, (Encoding) m_QueueService);
 				InsertSupportedConnection(input, 256L, SeekOrigin.Begin);
 				long length = CalcSupportedConnection(input);
-				m_WrapperService = new List<TaskDispatcher>((int) (length / 256L));
+				m_WrapperService = new List<NoteEntry>((int) (length / 256L));
 				
 				while (UpdateSupportedConnection(input) < length)
 				{
 					byte[] buffer = (byte[]) OrderSupportedConnection(b, 256);
-					TaskDispatcher record = new TaskDispatcher();
+					NoteEntry record = new NoteEntry();
 					CollectSupportedConnection(record, (int) CreateParameter(buffer, 0, 0));
 					
 					// Bytes 0 and 1 hold the link to the next note, and the text occupies bytes 2
@@ -733,12 +733,12 @@ namespace MyFamilyTree.Identifiers
 				BinaryReader b = new BinaryReader(input, (Encoding) m_QueueService);
 				InsertSupportedConnection(input, 21L, SeekOrigin.Begin);
 				long length = CalcSupportedConnection(input);
-				m_GlobalService = new List<HelperBridgeID>((int) (length / 21L));
+				m_GlobalService = new List<NameEntry>((int) (length / 21L));
 				
 				while (UpdateSupportedConnection(input) < length)
 				{
 					byte[] buffer = (byte[]) OrderSupportedConnection(b, 21);
-					HelperBridgeID record = new HelperBridgeID();
+					NameEntry record = new NameEntry();
 					// Name records are 21 bytes: a 16-bit value at 0, a 17-byte NUL-padded name at
 					// 2, and another 16-bit value at 19.
 					SearchSupportedConnection(record, (int) CreateParameter(buffer, 0, 0));
@@ -763,12 +763,12 @@ namespace MyFamilyTree.Identifiers
 				BinaryReader b = new BinaryReader(input, (Encoding) m_QueueService);
 				InsertSupportedConnection(input, 92L, SeekOrigin.Begin);
 				long length = CalcSupportedConnection(input);
-				composerService = new List<ConfigurationSystemRecord>((int) (length / 92L));
+				composerService = new List<IndividualEntry>((int) (length / 92L));
 				
 				while (UpdateSupportedConnection(input) < length)
 				{
 					byte[] buffer = (byte[]) OrderSupportedConnection(b, 92);
-					ConfigurationSystemRecord record = new ConfigurationSystemRecord();
+					IndividualEntry record = new IndividualEntry();
 					// Individual records are 92 bytes. Most string fields are 16-bit indexes into
 					// the names table (mode 1). The 1-byte sex code at 10 and the 10-byte field at
 					// 80 are stored inline. The last field, at 90, is a note chain (mode 2).
@@ -824,9 +824,9 @@ namespace MyFamilyTree.Identifiers
 			}
 		}
 
-		private static SingletonDispatcher LogoutParameter(IList<byte> bytes, int offset, int size)
+		private static DateEntry LogoutParameter(IList<byte> bytes, int offset, int size)
 		{
-			SingletonDispatcher date = new SingletonDispatcher();
+			DateEntry date = new DateEntry();
 			// Dates are packed into three bytes, most significant first: a 12-bit year, a 5-bit
 			// month, a 5-bit day and a 2-bit modifier. Example: 0x7B 0xA2 0x95 gives year 0x7B<<4
 			// + 0xA = 1978, month (0x2<<1) + 1 = 5, day (0x95 & 0x7C)>>2 = 5 and modifier 0x95 & 3
@@ -879,7 +879,7 @@ namespace MyFamilyTree.Identifiers
 						return string.Empty;
 					}
 					
-					TaskDispatcher note = m_WrapperService[i - 1];
+					NoteEntry note = m_WrapperService[i - 1];
 					string l = (string) FlushSupportedConnection(note);
 					int last = AddSupportedReader(note);
 					
@@ -918,11 +918,11 @@ namespace MyFamilyTree.Identifiers
 		static Paf2Reader()
 		{
 			CalcSupportedReader();
-			m_GlobalService = new List<HelperBridgeID>();
-			composerService = new List<ConfigurationSystemRecord>();
-			m_WrapperService = new List<TaskDispatcher>();
-			_RequestService = new List<RecordPrototypeFilter>();
-			m_CandidateService = new List<ModelParamWorker>();
+			m_GlobalService = new List<NameEntry>();
+			composerService = new List<IndividualEntry>();
+			m_WrapperService = new List<NoteEntry>();
+			_RequestService = new List<MarriageEntry>();
+			m_CandidateService = new List<AddressEntry>();
 			m_MethodService = new Dictionary<int, string>();
 			m_QueueService = CustomizeSupportedCreator();
 			// These are the characters stripped from the start of assembled notes.
@@ -977,23 +977,23 @@ namespace MyFamilyTree.Identifiers
 		}
 
 		internal static void ResetSupportedCreator(object item) {
-			((List<HelperBridgeID>) item).Clear();
+			((List<NameEntry>) item).Clear();
 		}
 
 		internal static void IncludeSupportedCreator(object item) {
-			((List<TaskDispatcher>) item).Clear();
+			((List<NoteEntry>) item).Clear();
 		}
 
 		internal static void QuerySupportedCreator(object item) {
-			((List<ModelParamWorker>) item).Clear();
+			((List<AddressEntry>) item).Clear();
 		}
 
 		internal static void ConnectSupportedCreator(object item) {
-			((List<RecordPrototypeFilter>) item).Clear();
+			((List<MarriageEntry>) item).Clear();
 		}
 
 		internal static void TestSupportedCreator(object item) {
-			((List<ConfigurationSystemRecord>) item).Clear();
+			((List<IndividualEntry>) item).Clear();
 		}
 
 		internal static void DisableSupportedCreator(object item) {
@@ -1025,7 +1025,7 @@ namespace MyFamilyTree.Identifiers
 		}
 
 		internal static object GetSupportedCreator(object item)	{
-			return ((ModelParamWorker) item).Name;
+			return ((AddressEntry) item).Name;
 		}
 
 		internal static void SearchSupportedCreator(object item, object value) {
@@ -1037,7 +1037,7 @@ namespace MyFamilyTree.Identifiers
 		}
 
 		internal static object ComputeSupportedCreator(object item) {
-			return ((ModelParamWorker) item).InitModel();
+			return ((AddressEntry) item).InitModel();
 		}
 
 		internal static void PushSupportedCreator(object item, object value) {
@@ -1045,7 +1045,7 @@ namespace MyFamilyTree.Identifiers
 		}
 
 		internal static object RunSupportedCreator(object item)	{
-			return ((ModelParamWorker) item).ReflectModel();
+			return ((AddressEntry) item).ReflectModel();
 		}
 
 		internal static void FillSupportedCreator(object item, object value) {
@@ -1053,7 +1053,7 @@ namespace MyFamilyTree.Identifiers
 		}
 
 		internal static object PrintSupportedCreator(object item)	{
-			return ((ModelParamWorker) item).CalcModel();
+			return ((AddressEntry) item).CalcModel();
 		}
 
 		internal static void SelectSupportedCreator(object item, object value) {
@@ -1061,7 +1061,7 @@ namespace MyFamilyTree.Identifiers
 		}
 
 		internal static object LogoutSupportedCreator(object item) {
-			return ((ModelParamWorker) item).RestartModel();
+			return ((AddressEntry) item).RestartModel();
 		}
 
 		internal static void SetSupportedCreator(object item, object value) {
@@ -1073,7 +1073,7 @@ namespace MyFamilyTree.Identifiers
 		}
 
 		internal static int ResolveSupportedCreator(object item) {
-			return ((List<ConfigurationSystemRecord>) item).Count;
+			return ((List<IndividualEntry>) item).Count;
 		}
 
 		internal static object NewSupportedCreator(object item) {
@@ -1089,7 +1089,7 @@ namespace MyFamilyTree.Identifiers
 		}
 
 		internal static object ManageSupportedCreator(object item)	{
-			return ((ConfigurationSystemRecord) item).InvokeInstance();
+			return ((IndividualEntry) item).InvokeInstance();
 		}
 
 		internal static bool RemoveSupportedCreator(object item) {
@@ -1109,7 +1109,7 @@ namespace MyFamilyTree.Identifiers
 		}
 
 		internal static object CheckSupportedCreator(object item) {
-			return ((ConfigurationSystemRecord) item).Surname;
+			return ((IndividualEntry) item).Surname;
 		}
 
 		internal static void RateSupportedCreator(object item, object value) {
@@ -1117,15 +1117,15 @@ namespace MyFamilyTree.Identifiers
 		}
 
 		internal static object InstantiateSupportedCreator(object item) {
-			return ((ConfigurationSystemRecord) item).UpdateSpecification();
+			return ((IndividualEntry) item).UpdateSpecification();
 		}
 
 		internal static object ForgotSupportedCreator(object item) {
-			return ((ConfigurationSystemRecord) item).InsertSpecification();
+			return ((IndividualEntry) item).InsertSpecification();
 		}
 
 		internal static object CalculateSupportedCreator(object item) {
-			return ((ConfigurationSystemRecord) item).DeleteSpecification();
+			return ((IndividualEntry) item).DeleteSpecification();
 		}
 
 		internal static object InvokeSupportedCreator(object item, object value) {
@@ -1141,7 +1141,7 @@ namespace MyFamilyTree.Identifiers
 		}
 
 		internal static object RevertSupportedCreator(object item) {
-			return ((ConfigurationSystemRecord) item).Title;
+			return ((IndividualEntry) item).Title;
 		}
 
 		internal static void AssetSupportedIdentifier(object item, object value) {
@@ -1149,7 +1149,7 @@ namespace MyFamilyTree.Identifiers
 		}
 
 		internal static object PrepareSupportedIdentifier(object item) {
-			return ((ConfigurationSystemRecord) item).DestroySpecification();
+			return ((IndividualEntry) item).DestroySpecification();
 		}
 
 		internal static bool ChangeSupportedIdentifier(object item, object value) {
@@ -1169,7 +1169,7 @@ namespace MyFamilyTree.Identifiers
 		}
 
 		internal static object StopSupportedIdentifier(object item) {
-			return ((ConfigurationSystemRecord) item).BirthDate;
+			return ((IndividualEntry) item).BirthDate;
 		}
 
 		internal static object ConcatSupportedIdentifier(object item) {
@@ -1185,19 +1185,19 @@ namespace MyFamilyTree.Identifiers
 		}
 
 		internal static object CallSupportedIdentifier(object item) {
-			return ((ConfigurationSystemRecord) item).ResetSpecification();
+			return ((IndividualEntry) item).ResetSpecification();
 		}
 
 		internal static object CreateSupportedIdentifier(object item) {
-			return ((ConfigurationSystemRecord) item).VisitSpecification();
+			return ((IndividualEntry) item).VisitSpecification();
 		}
 
 		internal static object InterruptSupportedIdentifier(object item) {
-			return ((ConfigurationSystemRecord) item).StartSpecification();
+			return ((IndividualEntry) item).StartSpecification();
 		}
 
 		internal static object PublishSupportedIdentifier(object item)	{
-			return ((ConfigurationSystemRecord) item).InvokeSpecification();
+			return ((IndividualEntry) item).InvokeSpecification();
 		}
 
 		internal static object AddSupportedIdentifier(object item, object value) {
@@ -1213,43 +1213,43 @@ namespace MyFamilyTree.Identifiers
 		}
 
 		internal static object OrderSupportedIdentifier(object item) {
-			return ((ConfigurationSystemRecord) item).DeathDate;
+			return ((IndividualEntry) item).DeathDate;
 		}
 
 		internal static object CancelSupportedIdentifier(object item) {
-			return ((ConfigurationSystemRecord) item).CalcInstance();
+			return ((IndividualEntry) item).CalcInstance();
 		}
 
 		internal static object CloneSupportedIdentifier(object item) {
-			return ((ConfigurationSystemRecord) item).RestartInstance();
+			return ((IndividualEntry) item).RestartInstance();
 		}
 
 		internal static object EnableSupportedIdentifier(object item) {
-			return ((ConfigurationSystemRecord) item).NewInstance();
+			return ((IndividualEntry) item).NewInstance();
 		}
 
 		internal static object RestartSupportedIdentifier(object item) {
-			return ((ConfigurationSystemRecord) item).DefineInstance();
+			return ((IndividualEntry) item).DefineInstance();
 		}
 
 		internal static object AwakeSupportedIdentifier(object item) {
-			return ((ConfigurationSystemRecord) item).ExcludeInstance();
+			return ((IndividualEntry) item).ExcludeInstance();
 		}
 
 		internal static object MoveSupportedIdentifier(object item)	{
-			return ((ConfigurationSystemRecord) item).ManageInstance();
+			return ((IndividualEntry) item).ManageInstance();
 		}
 
 		internal static object ListSupportedIdentifier(object item) {
-			return ((ConfigurationSystemRecord) item).VerifyInstance();
+			return ((IndividualEntry) item).VerifyInstance();
 		}
 
 		internal static object DestroySupportedIdentifier(object item)	{
-			return ((ConfigurationSystemRecord) item).RemoveInstance();
+			return ((IndividualEntry) item).RemoveInstance();
 		}
 
 		internal static object PopSupportedIdentifier(object item) {
-			return ((ConfigurationSystemRecord) item).CollectInstance();
+			return ((IndividualEntry) item).CollectInstance();
 		}
 
 		internal static void ExcludeSupportedIdentifier(object item, bool value) {
@@ -1257,23 +1257,23 @@ namespace MyFamilyTree.Identifiers
 		}
 
 		internal static object CustomizeSupportedIdentifier(object item) {
-			return ((ConfigurationSystemRecord) item).RateSpecification();
+			return ((IndividualEntry) item).RateSpecification();
 		}
 
 		internal static object ViewSupportedIdentifier(object item) {
-			return ((ConfigurationSystemRecord) item).CloneSpecification();
+			return ((IndividualEntry) item).CloneSpecification();
 		}
 		
 		internal static object InitSupportedIdentifier(object item) {
-			return ((ConfigurationSystemRecord) item).ComputeSpecification();
+			return ((IndividualEntry) item).ComputeSpecification();
 		}
 
 		internal static object FindSupportedIdentifier(object item) {
-			return ((ConfigurationSystemRecord) item).SetupInstance();
+			return ((IndividualEntry) item).SetupInstance();
 		}
 
 		internal static object UpdateSupportedIdentifier(object item) {
-			return ((ConfigurationSystemRecord) item).AwakeInstance();
+			return ((IndividualEntry) item).AwakeInstance();
 		}
 
 		internal static void ValidateSupportedIdentifier(object item, FactType last)	{
@@ -1293,11 +1293,11 @@ namespace MyFamilyTree.Identifiers
 		}
 
 		internal static object QuerySupportedIdentifier(object item) {
-			return ((ConfigurationSystemRecord) item).LogoutInstance();
+			return ((IndividualEntry) item).LogoutInstance();
 		}
 
 		internal static object ConnectSupportedIdentifier(object item) {
-			return ((ConfigurationSystemRecord) item).AssetInstance();
+			return ((IndividualEntry) item).AssetInstance();
 		}
 
 		internal static void TestSupportedIdentifier(object item, LDSTempleCode first)	{
@@ -1305,7 +1305,7 @@ namespace MyFamilyTree.Identifiers
 		}
 
 		internal static int DisableSupportedIdentifier(object item) {
-			return ((SingletonDispatcher) item).Month;
+			return ((DateEntry) item).Month;
 		}
 
 		internal static Enum CollectSupportedIdentifier(int sum_def, object item) {
@@ -1321,11 +1321,11 @@ namespace MyFamilyTree.Identifiers
 		}
 
 		internal static object VisitSupportedIdentifier(object item)	{
-			return ((ConfigurationSystemRecord) item).InterruptInstance();
+			return ((IndividualEntry) item).InterruptInstance();
 		}
 
 		internal static object GetSupportedIdentifier(object item) {
-			return ((ConfigurationSystemRecord) item).UpdateInstance();
+			return ((IndividualEntry) item).UpdateInstance();
 		}
 
 		internal static void SearchSupportedIdentifier(object item, LDSBaptismDateStatus key)	{
@@ -1333,11 +1333,11 @@ namespace MyFamilyTree.Identifiers
 		}
 
 		internal static object SetupSupportedIdentifier(object item) {
-			return ((ConfigurationSystemRecord) item).InsertInstance();
+			return ((IndividualEntry) item).InsertInstance();
 		}
 
 		internal static object ComputeSupportedIdentifier(object item) {
-			return ((ConfigurationSystemRecord) item).DeleteInstance();
+			return ((IndividualEntry) item).DeleteInstance();
 		}
 
 		internal static void PushSupportedIdentifier(object item, LDSChildSealingDateStatus value) {
@@ -1349,7 +1349,7 @@ namespace MyFamilyTree.Identifiers
 		}
 
 		internal static object FillSupportedIdentifier(object item) {
-			return ((ConfigurationSystemRecord) item).RateInstance();
+			return ((IndividualEntry) item).RateInstance();
 		}
 
 		internal static void PrintSupportedIdentifier(object item, object value) {
@@ -1373,39 +1373,39 @@ namespace MyFamilyTree.Identifiers
 		}
 
 		internal static int ResolveSupportedIdentifier(object item) {
-			return ((RecordPrototypeFilter) item).CloneSerializer();
+			return ((MarriageEntry) item).CloneSerializer();
 		}
 
 		internal static int NewSupportedIdentifier(object item) {
-			return ((RecordPrototypeFilter) item).ComputeSerializer();
+			return ((MarriageEntry) item).ComputeSerializer();
 		}
 
 		internal static object ReadSupportedIdentifier(object item) {
-			return ((RecordPrototypeFilter) item).AwakeSpecification();
+			return ((MarriageEntry) item).AwakeSpecification();
 		}
 
 		internal static object MapSupportedIdentifier(object item) {
-			return ((RecordPrototypeFilter) item).PostSpecification();
+			return ((MarriageEntry) item).PostSpecification();
 		}
 
 		internal static object ManageSupportedIdentifier(object item) {
-			return ((RecordPrototypeFilter) item).ResolveSpecification();
+			return ((MarriageEntry) item).ResolveSpecification();
 		}
 
 		internal static object RemoveSupportedIdentifier(object item) {
-			return ((RecordPrototypeFilter) item).AddSpecification();
+			return ((MarriageEntry) item).AddSpecification();
 		}
 
 		internal static object VerifySupportedIdentifier(object item) {
-			return ((RecordPrototypeFilter) item).MoveSpecification();
+			return ((MarriageEntry) item).MoveSpecification();
 		}
 
 		internal static object LoginSupportedIdentifier(object item) {
-			return ((RecordPrototypeFilter) item).RegisterSpecification();
+			return ((MarriageEntry) item).RegisterSpecification();
 		}
 
 		internal static object WriteSupportedIdentifier(object item) {
-			return ((RecordPrototypeFilter) item).SearchSpecification();
+			return ((MarriageEntry) item).SearchSpecification();
 		}
 
 		internal static LDSTempleCode CheckSupportedIdentifier(object item) {
@@ -1417,23 +1417,23 @@ namespace MyFamilyTree.Identifiers
 		}
 
 		internal static void InstantiateSupportedIdentifier(object item, bool writespec) {
-			((RecordPrototypeFilter) item).InstantiateSpecification(writespec);
+			((MarriageEntry) item).InstantiateSpecification(writespec);
 		}
 
 		internal static bool ForgotSupportedIdentifier(object item) {
-			return ((RecordPrototypeFilter) item).ReadSpecification();
+			return ((MarriageEntry) item).ReadSpecification();
 		}
 
 		internal static object CalculateSupportedIdentifier(object item) {
-			return ((RecordPrototypeFilter) item).CancelSpecification();
+			return ((MarriageEntry) item).CancelSpecification();
 		}
 
 		internal static int InvokeSupportedIdentifier(object item)	{
-			return ((RecordPrototypeFilter) item).SetupSpecification();
+			return ((MarriageEntry) item).SetupSpecification();
 		}
 
 		internal static int CountSupportedIdentifier(object item) {
-			return ((ConfigurationSystemRecord) item).ResetInstance();
+			return ((IndividualEntry) item).ResetInstance();
 		}
 
 		internal static void RegisterSupportedIdentifier(object item, object value, ParentChildModifier filter) {
@@ -1441,7 +1441,7 @@ namespace MyFamilyTree.Identifiers
 		}
 
 		internal static int RevertSupportedIdentifier(object item)	{
-			return ((SingletonDispatcher) item).Year;
+			return ((DateEntry) item).Year;
 		}
 
 		internal static object AssetSupportedConnection(object item) {
@@ -1453,7 +1453,7 @@ namespace MyFamilyTree.Identifiers
 		}
 
 		internal static int ChangeSupportedConnection(object item)	{
-			return ((SingletonDispatcher) item).Day;
+			return ((DateEntry) item).Day;
 		}
 
 		internal static void DefineSupportedConnection(object item, int v_start) {
@@ -1461,7 +1461,7 @@ namespace MyFamilyTree.Identifiers
 		}
 
 		internal static int DeleteSupportedConnection(object item)	{
-			return ((SingletonDispatcher) item).InvokeSerializer();
+			return ((DateEntry) item).InvokeSerializer();
 		}
 		
 		internal static void PatchSupportedConnection(object item, DateDescriptor param) {
@@ -1469,7 +1469,7 @@ namespace MyFamilyTree.Identifiers
 		}
 		
 		internal static int StopSupportedConnection(object item) {
-			return ((SingletonDispatcher) item).RateSerializer();
+			return ((DateEntry) item).RateSerializer();
 		}
 
 		internal static object ConcatSupportedConnection(object item) {
@@ -1517,51 +1517,51 @@ namespace MyFamilyTree.Identifiers
 		}
 
 		internal static void CancelSupportedConnection(object item, int def) {
-			((RecordPrototypeFilter) item).DisableSerializer(def);
+			((MarriageEntry) item).DisableSerializer(def);
 		}
 
 		internal static void CloneSupportedConnection(object item, int index) {
-			((RecordPrototypeFilter) item).RevertSerializer(index);
+			((MarriageEntry) item).RevertSerializer(index);
 		}
 
 		internal static void EnableSupportedConnection(object item, int firstsize) {
-			((RecordPrototypeFilter) item).SetSpecification(firstsize);
+			((MarriageEntry) item).SetSpecification(firstsize);
 		}
 
 		internal static void RestartSupportedConnection(object item, object value) {
-			((RecordPrototypeFilter) item).RunSpecification((SingletonDispatcher) value);
+			((MarriageEntry) item).RunSpecification((DateEntry) value);
 		}
 
 		internal static void AwakeSupportedConnection(object item, object value) {
-			((RecordPrototypeFilter) item).PopSpecification((string) value);
+			((MarriageEntry) item).PopSpecification((string) value);
 		}
 
 		internal static void MoveSupportedConnection(object item, object value) {
-			((RecordPrototypeFilter) item).ConnectSpecification((string) value);
+			((MarriageEntry) item).ConnectSpecification((string) value);
 		}
 
 		internal static void ListSupportedConnection(object item, object value) {
-			((RecordPrototypeFilter) item).PrintSpecification((string) value);
+			((MarriageEntry) item).PrintSpecification((string) value);
 		}
 
 		internal static void DestroySupportedConnection(object item, object value) {
-			((RecordPrototypeFilter) item).PrepareSpecification((string) value);
+			((MarriageEntry) item).PrepareSpecification((string) value);
 		}
 
 		internal static void PopSupportedConnection(object item, object value) {
-			((RecordPrototypeFilter) item).PublishSpecification((SingletonDispatcher) value);
+			((MarriageEntry) item).PublishSpecification((DateEntry) value);
 		}
 
 		internal static void ExcludeSupportedConnection(object item, object value) {
-			((RecordPrototypeFilter) item).SortSpecification((string) value);
+			((MarriageEntry) item).SortSpecification((string) value);
 		}
 
 		internal static void CustomizeSupportedConnection(object item, int instance) {
-			((RecordPrototypeFilter) item).CustomizeSpecification(instance);
+			((MarriageEntry) item).CustomizeSpecification(instance);
 		}
 
 		internal static void ViewSupportedConnection(object item, int column_key) {
-			((RecordPrototypeFilter) item).FillSpecification(column_key);
+			((MarriageEntry) item).FillSpecification(column_key);
 		}
 
 		internal static object InitSupportedConnection(object encoding, object bytes, int index, int count) {
@@ -1569,7 +1569,7 @@ namespace MyFamilyTree.Identifiers
 		}
 
 		internal static void FindSupportedConnection(object item, object value) {
-			((RecordPrototypeFilter) item).CalculateSpecification((string) value);
+			((MarriageEntry) item).CalculateSpecification((string) value);
 		}
 		
 		internal static long UpdateSupportedConnection(object item) {
@@ -1581,39 +1581,39 @@ namespace MyFamilyTree.Identifiers
 		}
 
 		internal static void ReflectSupportedConnection(object item, object value) {
-			((ModelParamWorker) item).Name = (string) value;
+			((AddressEntry) item).Name = (string) value;
 		}
 
 		internal static void ResetSupportedConnection(object item, object value) {
-			((ModelParamWorker) item).AwakeModel((string) value);
+			((AddressEntry) item).AwakeModel((string) value);
 		}
 
 		internal static void IncludeSupportedConnection(object item, object value) {	
-			((ModelParamWorker) item).PostModel((string) value);
+			((AddressEntry) item).PostModel((string) value);
 		}
 
 		internal static void QuerySupportedConnection(object item, object value) {
-			((ModelParamWorker) item).ResolveModel((string) value);
+			((AddressEntry) item).ResolveModel((string) value);
 		}
 
 		internal static void ConnectSupportedConnection(object item, object value)	{
-			((ModelParamWorker) item).AddModel((string) value);
+			((AddressEntry) item).AddModel((string) value);
 		}
 
 		internal static void TestSupportedConnection(object item, object value) {
-			((ModelParamWorker) item).MoveModel((string) value);
+			((AddressEntry) item).MoveModel((string) value);
 		}
 		
 		internal static void DisableSupportedConnection(object item, object value) {
-			((ModelParamWorker) item).RegisterModel((string) value);
+			((AddressEntry) item).RegisterModel((string) value);
 		}
 
 		internal static void CollectSupportedConnection(object item, int ID_asset) {
-			((TaskDispatcher) item).DisableInstance(ID_asset);
+			((NoteEntry) item).DisableInstance(ID_asset);
 		}
 
 		internal static object FlushSupportedConnection(object item) {	
-			return ((TaskDispatcher) item).ComputeInstance();
+			return ((NoteEntry) item).ComputeInstance();
 		}
 
 		internal static object SortSupportedConnection(object item, object value) {
@@ -1621,7 +1621,7 @@ namespace MyFamilyTree.Identifiers
 		}
 
 		internal static void VisitSupportedConnection(object item, object value) {
-			((TaskDispatcher) item).RevertInstance((string) value);
+			((NoteEntry) item).RevertInstance((string) value);
 		}
 
 		internal static object GetSupportedConnection(object item, object value) {
@@ -1629,179 +1629,179 @@ namespace MyFamilyTree.Identifiers
 		}
 
 		internal static void SearchSupportedConnection(object item, int instance_high) {
-			((HelperBridgeID) item).ViewSerializer(instance_high);
+			((NameEntry) item).ViewSerializer(instance_high);
 		}
 
 		internal static void SetupSupportedConnection(object item, int asset_amount) {
-			((HelperBridgeID) item).StopSerializer(asset_amount);
+			((NameEntry) item).StopSerializer(asset_amount);
 		}
 
 		internal static void ComputeSupportedConnection(object item, object value) {
-			((HelperBridgeID) item).Name = (string) value;
+			((NameEntry) item).Name = (string) value;
 		}
 
 		internal static void PushSupportedConnection(object item, object value) {
-			((ConfigurationSystemRecord) item).Surname = (string) value;
+			((IndividualEntry) item).Surname = (string) value;
 		}
 
 		internal static void RunSupportedConnection(object item, object value) {	
-			((ConfigurationSystemRecord) item).CallSpecification((string) value);
+			((IndividualEntry) item).CallSpecification((string) value);
 		}
 
 		internal static void FillSupportedConnection(object item, object value) {
-			((ConfigurationSystemRecord) item).TestSpecification((string) value);
+			((IndividualEntry) item).TestSpecification((string) value);
 		}
 
 		internal static void PrintSupportedConnection(object item, object value) {
-			((ConfigurationSystemRecord) item).FindSpecification((string) value);
+			((IndividualEntry) item).FindSpecification((string) value);
 		}
 
 		internal static void SelectSupportedConnection(object item, object value) {
-			((ConfigurationSystemRecord) item).Title = (string) value;
+			((IndividualEntry) item).Title = (string) value;
 		}
 
 		internal static void LogoutSupportedConnection(object item, object value) {
-			((ConfigurationSystemRecord) item).ViewSpecification((string) value);
+			((IndividualEntry) item).ViewSpecification((string) value);
 		}
 
 		internal static void SetSupportedConnection(object item, object value)	{
-			((ConfigurationSystemRecord) item).BirthDate = (SingletonDispatcher) value;
+			((IndividualEntry) item).BirthDate = (DateEntry) value;
 		}
 
 		internal static void StartSupportedConnection(object item, object value) {
-			((ConfigurationSystemRecord) item).LoginSpecification((string) value);
+			((IndividualEntry) item).LoginSpecification((string) value);
 		}
 
 		internal static void ResolveSupportedConnection(object item, object value) {
-			((ConfigurationSystemRecord) item).ValidateSpecification((string) value);
+			((IndividualEntry) item).ValidateSpecification((string) value);
 		}
 
 		internal static void NewSupportedConnection(object item, object value) {
-			((ConfigurationSystemRecord) item).QuerySpecification((string) value);
+			((IndividualEntry) item).QuerySpecification((string) value);
 		}
 
 		internal static void ReadSupportedConnection(object item, object value) {
-			((ConfigurationSystemRecord) item).WriteSpecification((string) value);
+			((IndividualEntry) item).WriteSpecification((string) value);
 		}
 
 		internal static void MapSupportedConnection(object item, object value) {
-			((ConfigurationSystemRecord) item).MapSpecification((SingletonDispatcher) value);
+			((IndividualEntry) item).MapSpecification((DateEntry) value);
 		}
 
 		internal static void ManageSupportedConnection(object item, object value) {
-			((ConfigurationSystemRecord) item).DisableSpecification((string) value);
+			((IndividualEntry) item).DisableSpecification((string) value);
 		}
 
 		internal static void RemoveSupportedConnection(object item, object value) {
-			((ConfigurationSystemRecord) item).RevertSpecification((string) value);
+			((IndividualEntry) item).RevertSpecification((string) value);
 		}
 
 		internal static void VerifySupportedConnection(object item, object value) {
-			((ConfigurationSystemRecord) item).SetInstance((string) value);
+			((IndividualEntry) item).SetInstance((string) value);
 		}
 
 		internal static void LoginSupportedConnection(object item, object value) {
-			((ConfigurationSystemRecord) item).RunInstance((string) value);
+			((IndividualEntry) item).RunInstance((string) value);
 		}
 
 		internal static void WriteSupportedConnection(object item, object value) {
-			((ConfigurationSystemRecord) item).DeathDate = (SingletonDispatcher) value;
+			((IndividualEntry) item).DeathDate = (DateEntry) value;
 		}
 
 		internal static void CheckSupportedConnection(object item, object value) {
-			((ConfigurationSystemRecord) item).ResolveInstance((string) value);
+			((IndividualEntry) item).ResolveInstance((string) value);
 		}
 
 		internal static void RateSupportedConnection(object item, object value) {
-			((ConfigurationSystemRecord) item).AddInstance((string) value);
+			((IndividualEntry) item).AddInstance((string) value);
 		}
 
 		internal static void InstantiateSupportedConnection(object item, object value)	{
-			((ConfigurationSystemRecord) item).MoveInstance((string) value);
+			((IndividualEntry) item).MoveInstance((string) value);
 		}
 		
 		internal static void ForgotSupportedConnection(object item, object value) {
-			((ConfigurationSystemRecord) item).RegisterInstance((string) value);
+			((IndividualEntry) item).RegisterInstance((string) value);
 		}
 
 		internal static void CalculateSupportedConnection(object item, object value)	{
-			((ConfigurationSystemRecord) item).SearchInstance((SingletonDispatcher) value);
+			((IndividualEntry) item).SearchInstance((DateEntry) value);
 		}
 
 		internal static void InvokeSupportedConnection(object item, object value) {
-			((ConfigurationSystemRecord) item).GetInstance((string) value);
+			((IndividualEntry) item).GetInstance((string) value);
 		}
 
 		internal static void CountSupportedConnection(object item, object value) {
-			((ConfigurationSystemRecord) item).FlushInstance((string) value);
+			((IndividualEntry) item).FlushInstance((string) value);
 		}
 
 		internal static void RegisterSupportedConnection(object item, object value) {
-			((ConfigurationSystemRecord) item).CancelInstance((string) value);
+			((IndividualEntry) item).CancelInstance((string) value);
 		}
 
 		internal static void RevertSupportedConnection(object item, object value) {
-			((ConfigurationSystemRecord) item).ReadInstance((string) value);
+			((IndividualEntry) item).ReadInstance((string) value);
 		}
 
 		internal static void AssetSupportedReader(object item, object value)	{
-			((ConfigurationSystemRecord) item).CheckInstance((SingletonDispatcher) value);
+			((IndividualEntry) item).CheckInstance((DateEntry) value);
 		}
 		
 		internal static void PrepareSupportedReader(object item, object value) {
-			((ConfigurationSystemRecord) item).CallInstance((string) value);
+			((IndividualEntry) item).CallInstance((string) value);
 		}
 		
 		internal static void ChangeSupportedReader(object item, object value)	{
-			((ConfigurationSystemRecord) item).DestroyInstance((SingletonDispatcher) value);
+			((IndividualEntry) item).DestroyInstance((DateEntry) value);
 		}
 
 		internal static void DefineSupportedReader(object item, object value) {
-			((ConfigurationSystemRecord) item).SelectInstance((string) value);
+			((IndividualEntry) item).SelectInstance((string) value);
 		}
 		
 		internal static void DeleteSupportedReader(object item, object value) {
-			((ConfigurationSystemRecord) item).TestInstance((SingletonDispatcher) value);
+			((IndividualEntry) item).TestInstance((DateEntry) value);
 		}
 
 		internal static void PatchSupportedReader(object item, object value) {
-			((ConfigurationSystemRecord) item).FindInstance((string) value);
+			((IndividualEntry) item).FindInstance((string) value);
 		}
 
 		internal static void StopSupportedReader(object item, int minident) {
-			((ConfigurationSystemRecord) item).LoginInstance(minident);
+			((IndividualEntry) item).LoginInstance(minident);
 		}
 
 		internal static void ConcatSupportedReader(object item, int minsetup) {
-			((ConfigurationSystemRecord) item).ValidateInstance(minsetup);
+			((IndividualEntry) item).ValidateInstance(minsetup);
 		}
 		
 		internal static void PostSupportedReader(object item, int indexOf_first) {
-			((ConfigurationSystemRecord) item).QueryInstance(indexOf_first);
+			((IndividualEntry) item).QueryInstance(indexOf_first);
 		}
 
 		internal static void CompareSupportedReader(object item, object value) {	
-			((ConfigurationSystemRecord) item).WriteInstance((string) value);
+			((IndividualEntry) item).WriteInstance((string) value);
 		}
 
 		internal static void CallSupportedReader(object item, object value) {
-			((ConfigurationSystemRecord) item).MapInstance((string) value);
+			((IndividualEntry) item).MapInstance((string) value);
 		}
 
 		internal static int CreateSupportedReader(object item) {
-			return ((List<HelperBridgeID>) item).Count;
+			return ((List<NameEntry>) item).Count;
 		}
 
 		internal static object InterruptSupportedReader(object item) {
-			return ((HelperBridgeID) item).Name;
+			return ((NameEntry) item).Name;
 		}
 
 		internal static int PublishSupportedReader(object item) {
-			return ((List<TaskDispatcher>) item).Count;
+			return ((List<NoteEntry>) item).Count;
 		}
 		
 		internal static int AddSupportedReader(object item) {
-			return ((TaskDispatcher) item).CloneInstance();
+			return ((NoteEntry) item).CloneInstance();
 		}
 
 		internal static object InsertSupportedReader(object item, object value) {	
@@ -1812,7 +1812,7 @@ namespace MyFamilyTree.Identifiers
 			Telvozo.Stubs.ContextPublisherStub.VerifyFailureUtils();
 		}
 
-		private partial class HelperBridgeID {
+		private partial class NameEntry {
 			private int regDispatcher;
 			private int _ReaderDispatcher;
 			private string _MerchantDispatcher;
@@ -1857,7 +1857,7 @@ namespace MyFamilyTree.Identifiers
 			}
 			
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-			public HelperBridgeID()	{
+			public NameEntry()	{
 				CancelFailureObserver();
 				CloneFailureObserver(this);
 			}
@@ -1882,7 +1882,7 @@ namespace MyFamilyTree.Identifiers
 			}
 		}
 		
-		private partial class SingletonDispatcher {
+		private partial class DateEntry {
 			private int _RuleDispatcher;
 			private int m_IndexerDispatcher;
 			private int reponseDispatcher;
@@ -1955,7 +1955,7 @@ namespace MyFamilyTree.Identifiers
 			}
 			
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-			public SingletonDispatcher()	{
+			public DateEntry()	{
 				AwakeFailureObserver();
 				MoveFailureObserver(this);
 			}
@@ -1980,16 +1980,16 @@ namespace MyFamilyTree.Identifiers
 			}
 		}
 		
-		private partial class RecordPrototypeFilter {
+		private partial class MarriageEntry {
 			private int tagDispatcher;
 			private int m_ContextDispatcher;
 			private int _ContainerDispatcher;
-			private SingletonDispatcher _ExporterDispatcher;
+			private DateEntry _ExporterDispatcher;
 			private string m_PageDispatcher;
 			private string m_AttrDispatcher;
 			private string callbackDispatcher;
 			private string _InterpreterDispatcher;
-			private SingletonDispatcher _InfoDispatcher;
+			private DateEntry _InfoDispatcher;
 			private string m_IdentifierDispatcher;
 			private int m_ServerDispatcher;
 			private int databaseDispatcher;
@@ -2037,14 +2037,14 @@ namespace MyFamilyTree.Identifiers
 
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			[System.Runtime.CompilerServices.SpecialName]
-			public SingletonDispatcher AwakeSpecification()
+			public DateEntry AwakeSpecification()
 			{
 				return _ExporterDispatcher;
 			}
 			
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			[System.Runtime.CompilerServices.SpecialName]
-			public void RunSpecification(SingletonDispatcher config) {
+			public void RunSpecification(DateEntry config) {
 				_ExporterDispatcher = config;
 			}
 
@@ -2102,14 +2102,14 @@ namespace MyFamilyTree.Identifiers
 
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			[System.Runtime.CompilerServices.SpecialName]
-			public SingletonDispatcher RegisterSpecification()
+			public DateEntry RegisterSpecification()
 			{
 				return _InfoDispatcher;
 			}
 			
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			[System.Runtime.CompilerServices.SpecialName]
-			public void PublishSpecification(SingletonDispatcher key) {
+			public void PublishSpecification(DateEntry key) {
 				_InfoDispatcher = key;
 			}
 			
@@ -2179,7 +2179,7 @@ namespace MyFamilyTree.Identifiers
 			}
 			
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-			public RecordPrototypeFilter() {
+			public MarriageEntry() {
 				PopFailureObserver();
 				ExcludeFailureObserver(this);
 			}
@@ -2206,38 +2206,38 @@ namespace MyFamilyTree.Identifiers
 			}
 		}
 		
-		private partial class ConfigurationSystemRecord {
+		private partial class IndividualEntry {
 			private string _ConfigDispatcher;
 			private string m_BaseDispatcher;
 			private string refDispatcher;
 			private string m_FacadeDispatcher;
 			private string m_ProductDispatcher;
 			private string m_ManagerDispatcher;
-			private SingletonDispatcher m_WatcherDispatcher;
+			private DateEntry m_WatcherDispatcher;
 			private string _ValDispatcher;
 			private string _TokenDispatcher;
 			private string _StatusDispatcher;
 			private string m_WorkerDispatcher;
-			private SingletonDispatcher mappingDispatcher;
+			private DateEntry mappingDispatcher;
 			private string serializerDispatcher;
 			private string specificationDispatcher;
 			private string instanceDispatcher;
 			private string m_ModelDispatcher;
-			private SingletonDispatcher _GlobalDispatcher;
+			private DateEntry _GlobalDispatcher;
 			private string composerDispatcher;
 			private string _WrapperDispatcher;
 			private string _RequestDispatcher;
 			private string _CandidateDispatcher;
-			private SingletonDispatcher m_MethodDispatcher;
+			private DateEntry m_MethodDispatcher;
 			private string _UtilsDispatcher;
 			private string _QueueDispatcher;
 			private string m_StateDispatcher;
 			private string paramsDispatcher;
-			private SingletonDispatcher _ConfigurationDispatcher;
+			private DateEntry _ConfigurationDispatcher;
 			private string visitorDispatcher;
-			private SingletonDispatcher propertyDispatcher;
+			private DateEntry propertyDispatcher;
 			private string m_MessageDispatcher;
-			private SingletonDispatcher m_ConsumerDispatcher;
+			private DateEntry m_ConsumerDispatcher;
 			private string _ClassDispatcher;
 			private int _ResolverDispatcher;
 			private int m_DescriptorDispatcher;
@@ -2323,7 +2323,7 @@ namespace MyFamilyTree.Identifiers
 				m_ManagerDispatcher = def;
 			}
 
-			public SingletonDispatcher BirthDate {
+			public DateEntry BirthDate {
 
 				[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 				get {
@@ -2390,14 +2390,14 @@ namespace MyFamilyTree.Identifiers
 
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			[System.Runtime.CompilerServices.SpecialName]
-			public SingletonDispatcher RateSpecification()
+			public DateEntry RateSpecification()
 			{
 				return mappingDispatcher;
 			}
 			
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			[System.Runtime.CompilerServices.SpecialName]
-			public void MapSpecification(SingletonDispatcher param) {
+			public void MapSpecification(DateEntry param) {
 				mappingDispatcher = param;
 			}
 
@@ -2453,7 +2453,7 @@ namespace MyFamilyTree.Identifiers
 				m_ModelDispatcher = def;
 			}
 
-			public SingletonDispatcher DeathDate {
+			public DateEntry DeathDate {
 
 				[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 				get {
@@ -2520,14 +2520,14 @@ namespace MyFamilyTree.Identifiers
 
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			[System.Runtime.CompilerServices.SpecialName]
-			public SingletonDispatcher ExcludeInstance()
+			public DateEntry ExcludeInstance()
 			{
 				return m_MethodDispatcher;
 			}
 			
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			[System.Runtime.CompilerServices.SpecialName]
-			public void SearchInstance(SingletonDispatcher res) {
+			public void SearchInstance(DateEntry res) {
 				m_MethodDispatcher = res;
 			}
 
@@ -2585,14 +2585,14 @@ namespace MyFamilyTree.Identifiers
 
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			[System.Runtime.CompilerServices.SpecialName]
-			public SingletonDispatcher InterruptInstance()
+			public DateEntry InterruptInstance()
 			{
 				return _ConfigurationDispatcher;
 			}
 			
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			[System.Runtime.CompilerServices.SpecialName]
-			public void CheckInstance(SingletonDispatcher task) {
+			public void CheckInstance(DateEntry task) {
 				_ConfigurationDispatcher = task;
 			}
 
@@ -2611,14 +2611,14 @@ namespace MyFamilyTree.Identifiers
 
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			[System.Runtime.CompilerServices.SpecialName]
-			public SingletonDispatcher InsertInstance()
+			public DateEntry InsertInstance()
 			{
 				return propertyDispatcher;
 			}
 			
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			[System.Runtime.CompilerServices.SpecialName]
-			public void TestInstance(SingletonDispatcher setup) {
+			public void TestInstance(DateEntry setup) {
 				propertyDispatcher = setup;
 			}
 
@@ -2637,14 +2637,14 @@ namespace MyFamilyTree.Identifiers
 
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			[System.Runtime.CompilerServices.SpecialName]
-			public SingletonDispatcher LogoutInstance()
+			public DateEntry LogoutInstance()
 			{
 				return m_ConsumerDispatcher;
 			}
 			
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			[System.Runtime.CompilerServices.SpecialName]
-			public void DestroyInstance(SingletonDispatcher spec) {
+			public void DestroyInstance(DateEntry spec) {
 				m_ConsumerDispatcher = spec;
 			}
 
@@ -2727,7 +2727,7 @@ namespace MyFamilyTree.Identifiers
 			}
 
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-			public ConfigurationSystemRecord()
+			public IndividualEntry()
 			{
 				InitFailureObserver();
 				FindFailureObserver(this);
@@ -2753,7 +2753,7 @@ namespace MyFamilyTree.Identifiers
 			}
 		}
 		
-		private partial class TaskDispatcher {
+		private partial class NoteEntry {
 			private int _RepositoryDispatcher;
 			private string _ObjectDispatcher;
 
@@ -2784,7 +2784,7 @@ namespace MyFamilyTree.Identifiers
 			}
 			
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-			public TaskDispatcher()	{
+			public NoteEntry()	{
 				ReflectFailureObserver();
 				ResetFailureObserver(this);
 			}
@@ -2811,7 +2811,7 @@ namespace MyFamilyTree.Identifiers
 			}
 		}
 		
-		private partial class ModelParamWorker {
+		private partial class AddressEntry {
 			private string m_ProcDispatcher;
 			private string m_FieldIterator;
 			private string m_SystemIterator;
@@ -2911,7 +2911,7 @@ namespace MyFamilyTree.Identifiers
 			}
 			
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-			public ModelParamWorker() {
+			public AddressEntry() {
 				ConnectFailureObserver();
 				TestFailureObserver(this);
 			}
