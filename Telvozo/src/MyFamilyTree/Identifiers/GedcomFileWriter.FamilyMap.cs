@@ -14,7 +14,7 @@ namespace MyFamilyTree.Identifiers
 {
     internal partial class GedcomFileWriter : IDisposable
     {
-        private partial class ReaderPolicy : Dictionary<string, InterceptorPolicy> {
+        private partial class FamilyUnitMap : Dictionary<string, InterceptorPolicy> {
 
             /// <summary>
             /// This function returns 0 for male, and 2 for female. It's so we can order the parents by gender.
@@ -262,7 +262,7 @@ namespace MyFamilyTree.Identifiers
                 return stringBuilder;
             }
 
-            public ReaderPolicy() {
+            public FamilyUnitMap() {
                 ContextPublisherStub.VerifyFailureUtils();
                 // Values 0, 1 and 2 are sort ranks, not stored codes. The three non-binary genders
                 // share rank 1 so they fall between male and female.

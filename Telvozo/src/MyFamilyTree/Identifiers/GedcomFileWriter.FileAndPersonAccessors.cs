@@ -155,7 +155,7 @@ namespace MyFamilyTree.Identifiers
 
         internal static void DeleteDistributedRecord(object a, object b)
         {
-            ((ReaderPolicy)a).RemoveConsumer((DataCollection)b);
+            ((FamilyUnitMap)a).RemoveConsumer((DataCollection)b);
         }
 
         internal static bool PatchDistributedRecord(object a)

@@ -255,7 +255,7 @@ namespace MyFamilyTree.Identifiers
             m_EventThread = new CreatorOrderDispatcher((string)CallDistributedRecord(25446));
             _ClientThread = new CreatorOrderDispatcher((string)CallDistributedRecord(73068));
             creatorThread = new CreatorOrderDispatcher((string)CallDistributedRecord(42792));
-            _PoolThread = new ReaderPolicy();
+            _PoolThread = new FamilyUnitMap();
             // Maps each key from CountDistributedFacade to the first task that produced it, and
             // AssetRules fills it.
             valueThread = new Dictionary<string, string>();

@@ -468,7 +468,7 @@ namespace MyFamilyTree.Identifiers
         ContextPublisherStub.VerifyFailureUtils();
       }
     }
-    private partial class ReaderPolicy : Dictionary<string, InterceptorPolicy>
+    private partial class FamilyUnitMap : Dictionary<string, InterceptorPolicy>
     {
       private int merchantPolicy;
       private readonly Dictionary<Gender, int> _SingletonPolicy;
