@@ -50,11 +50,11 @@ namespace MyFamilyTree.Identifiers
 		internal static object DisableDistributedProcess(object a) { return ((Telvozo.MyFamilyTree.Person)a).LDSFacts; }
 
 		/// <summary>
-		/// The cast to InterceptorPolicy here is the same one used by the Husband, Wife,
+		/// The cast to FamilyUnit here is the same one used by the Husband, Wife,
 		/// Relationship and LastSaved accessors below, so those all expect the same object type.
 		/// </summary>
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		internal static object CollectDistributedProcess(object a) { return ((InterceptorPolicy)a).Id; }
+		internal static object CollectDistributedProcess(object a) { return ((FamilyUnit)a).Id; }
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static object FlushDistributedProcess(object a) { return ((AuthenticationStubMap)a).ReflectConsumer(); }
@@ -74,16 +74,16 @@ namespace MyFamilyTree.Identifiers
 		internal static object GetDistributedProcess(object a) { return ((AuthenticationStubMap)a).Notes; }
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		internal static Telvozo.MyFamilyTree.Person SearchDistributedProcess(object a) { return ((InterceptorPolicy)a).Husband; }
+		internal static Telvozo.MyFamilyTree.Person SearchDistributedProcess(object a) { return ((FamilyUnit)a).Husband; }
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		internal static object SetupDistributedProcess(object a) { return ((InterceptorPolicy)a).GetConsumer(); }
+		internal static object SetupDistributedProcess(object a) { return ((FamilyUnit)a).GetConsumer(); }
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		internal static Telvozo.MyFamilyTree.Person ComputeDistributedProcess(object a) { return ((InterceptorPolicy)a).Wife; }
+		internal static Telvozo.MyFamilyTree.Person ComputeDistributedProcess(object a) { return ((FamilyUnit)a).Wife; }
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		internal static object PushDistributedProcess(object a) { return ((InterceptorPolicy)a).VerifyConsumer(); }
+		internal static object PushDistributedProcess(object a) { return ((FamilyUnit)a).VerifyConsumer(); }
 
 		/// <summary>
 		/// Forwards the untyped argument unchanged, so type checking happens inside the callee.
@@ -219,14 +219,14 @@ namespace MyFamilyTree.Identifiers
 		internal static object DeleteDistributedDescriptor(object a) { return ((Telvozo.MyFamilyTree.PackagedFile)a).Citations; }
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		internal static object PatchDistributedDescriptor(object a) { return ((InterceptorPolicy)a).Relationship; }
+		internal static object PatchDistributedDescriptor(object a) { return ((FamilyUnit)a).Relationship; }
 
 		/// <summary>
 		/// Returns a DateTime value type. The caller gets its own copy, and changing it leaves the
 		/// record untouched.
 		/// </summary>
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		internal static System.DateTime StopDistributedDescriptor(object a) { return ((InterceptorPolicy)a).LastSaved; }
+		internal static System.DateTime StopDistributedDescriptor(object a) { return ((FamilyUnit)a).LastSaved; }
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static object ConcatDistributedDescriptor(object a) { return ((AuthenticationStubMap)a).Child; }

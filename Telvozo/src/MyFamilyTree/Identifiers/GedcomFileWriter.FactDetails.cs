@@ -141,7 +141,7 @@ namespace MyFamilyTree.Identifiers
             // a null id.
             if (spec.Tag == Strings.LdsChildSealingTag && pair.person != null)
             {
-                foreach (InterceptorPolicy value2 in ((Dictionary<string, InterceptorPolicy>)_PoolThread).Values)
+                foreach (FamilyUnit value2 in ((Dictionary<string, FamilyUnit>)_PoolThread).Values)
                 {
                     ObjectBase father = value2.Husband;
                     string fatherId = father != null ? father.Id : null;

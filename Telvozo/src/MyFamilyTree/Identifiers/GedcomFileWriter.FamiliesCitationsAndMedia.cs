@@ -24,18 +24,18 @@ namespace MyFamilyTree.Identifiers
         private void FlushRules(Person def)
         {
             SerializerAnnotationMock sink_Low;
-            Dictionary<string, InterceptorPolicy>.ValueCollection.Enumerator _Pool;
+            Dictionary<string, FamilyUnit>.ValueCollection.Enumerator _Pool;
             KeyValuePair<string, AuthenticationStubMap> d;
 
             sink_Low = new SerializerAnnotationMock();
             sink_Low.person = def;
 
-            _Pool = ((Dictionary<string, InterceptorPolicy>)_PoolThread).Values.GetEnumerator();
+            _Pool = ((Dictionary<string, FamilyUnit>)_PoolThread).Values.GetEnumerator();
             try
             {
                 while (_Pool.MoveNext())
                 {
-                    InterceptorPolicy copy;
+                    FamilyUnit copy;
 
                     copy = _Pool.Current;
                     // FirstOrDefault on the pairs returns a default pair when nothing matches; its
@@ -72,7 +72,7 @@ namespace MyFamilyTree.Identifiers
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void FillRules(Person param)
         {
-            foreach (InterceptorPolicy setup in ((Dictionary<string, InterceptorPolicy>)_PoolThread).Values)
+            foreach (FamilyUnit setup in ((Dictionary<string, FamilyUnit>)_PoolThread).Values)
             {
                 // Null entries in the pool are skipped before any member is read.
                 if (setup == null)
@@ -374,7 +374,7 @@ namespace MyFamilyTree.Identifiers
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void CheckRules(InterceptorPolicy setup)
+        private void CheckRules(FamilyUnit setup)
         {
             List<string>.Enumerator matrix_Partial;
 

@@ -9,7 +9,7 @@ namespace MyFamilyTree.Identifiers {
     partial class GedcomFileWriter : System.IDisposable
     {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private void IncludeRules(InterceptorPolicy asset)
+        private void IncludeRules(FamilyUnit asset)
         {
             // Each child produces one level-1 line, in the dictionary's enumeration order.
             foreach (KeyValuePair<string, AuthenticationStubMap> orb in asset.Children)
@@ -18,7 +18,7 @@ namespace MyFamilyTree.Identifiers {
             }
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private void UpdateRules(InterceptorPolicy config)
+        private void UpdateRules(FamilyUnit config)
         {
             var firstSpouse = (Telvozo.MyFamilyTree.Person)ComputeDistributedProcess(config);
             var secondSpouse = (Telvozo.MyFamilyTree.Person)SearchDistributedProcess(config);
@@ -86,8 +86,8 @@ namespace MyFamilyTree.Identifiers {
             receiver.person = res;
             receiver.m_MockPolicy = this;
 
-            receiver.advisorPolicy = ((Dictionary<string, InterceptorPolicy>)this._PoolThread).Values
-                .SelectMany<InterceptorPolicy, Visitors>(receiver.ResetConsumer);
+            receiver.advisorPolicy = ((Dictionary<string, FamilyUnit>)this._PoolThread).Values
+                .SelectMany<FamilyUnit, Visitors>(receiver.ResetConsumer);
 
             List<Telvozo.MyFamilyTree.Fact> diagnosis = receiver.person.AllIndividualFacts
                 .Where(CodeParamService._IndexerPolicy.DeleteConsumer)

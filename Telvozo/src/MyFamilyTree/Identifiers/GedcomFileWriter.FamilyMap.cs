@@ -14,7 +14,7 @@ namespace MyFamilyTree.Identifiers
 {
     internal partial class GedcomFileWriter : IDisposable
     {
-        private partial class FamilyUnitMap : Dictionary<string, InterceptorPolicy> {
+        private partial class FamilyUnitMap : Dictionary<string, FamilyUnit> {
 
             /// <summary>
             /// This function returns 0 for male, and 2 for female. It's so we can order the parents by gender.
@@ -146,7 +146,7 @@ namespace MyFamilyTree.Identifiers
                 string key = InterruptConsumer(left, right);
 
                 if (ContainsKey(key) == false) {
-                    var par = new InterceptorPolicy(left, right);
+                    var par = new FamilyUnit(left, right);
                     // Ids run "@0", "@1" and so on. The counter moves only when a new entry is
                     // created, so ids follow the order in which entries are first created.
                     par.Id = "@" + merchantPolicy;
@@ -324,7 +324,7 @@ namespace MyFamilyTree.Identifiers
 
             public static Func<string, bool> m_AttrPolicy;
 
-            public static Func<ServiceStubMap<InterceptorPolicy, AuthenticationStubMap, Fact>, Fact> callbackPolicy;
+            public static Func<ServiceStubMap<FamilyUnit, AuthenticationStubMap, Fact>, Fact> callbackPolicy;
 
             public static Func<ServiceStubMap<InterceptorPolicy, AuthenticationStubMap, Fact>, FamilyChildPair<InterceptorPolicy, AuthenticationStubMap>> _InterpreterPolicy;
 

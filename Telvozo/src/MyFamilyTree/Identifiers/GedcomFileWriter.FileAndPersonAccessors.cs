@@ -344,7 +344,7 @@ namespace MyFamilyTree.Identifiers
         internal static int ConnectDistributedRecord(object a)
         {
             // Counts keys, which are unique within the dictionary.
-            return ((Dictionary<string, InterceptorPolicy>)a).Count;
+            return ((Dictionary<string, FamilyUnit>)a).Count;
         }
 
         internal static int TestDistributedRecord(object a)

@@ -75,7 +75,7 @@ namespace MyFamilyTree.Identifiers
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
-            internal Fact CreateConsumer(ServiceStubMap<InterceptorPolicy, AuthenticationStubMap, Fact> ident)
+            internal Fact CreateConsumer(ServiceStubMap<FamilyUnit, AuthenticationStubMap, Fact> ident)
             {
                 return ident.Fact;
             }
@@ -302,7 +302,7 @@ namespace MyFamilyTree.Identifiers
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
-            internal IEnumerable<ServiceStubMap<InterceptorPolicy, AuthenticationStubMap, Fact>> PatchConsumer(Fact value)
+            internal IEnumerable<ServiceStubMap<FamilyUnit, AuthenticationStubMap, Fact>> PatchConsumer(Fact value)
             {
                 FieldAnnotationWatcher closure = new FieldAnnotationWatcher();
                 closure.facadePolicy = this;
@@ -333,7 +333,7 @@ namespace MyFamilyTree.Identifiers
 
         private sealed class SpecificationAnnotationMock
         {
-            public InterceptorPolicy basePolicy;
+            public FamilyUnit basePolicy;
 
             [MethodImpl(MethodImplOptions.NoInlining)]
             public SpecificationAnnotationMock()
@@ -418,7 +418,7 @@ namespace MyFamilyTree.Identifiers
             internal ServiceStubMap<InterceptorPolicy, AuthenticationStubMap, Fact> ChangeConsumer(FamilyChildPair<InterceptorPolicy, AuthenticationStubMap> v)
             {
                 // Carries the fact captured in _RefPolicy along with the matched family and child.
-                return new ServiceStubMap<InterceptorPolicy, AuthenticationStubMap, Fact>(v.Family, v.Child, _RefPolicy);
+                return new ServiceStubMap<FamilyUnit, AuthenticationStubMap, Fact>(v.Family, v.Child, _RefPolicy);
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]

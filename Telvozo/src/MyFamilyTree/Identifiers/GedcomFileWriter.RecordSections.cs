@@ -156,7 +156,7 @@ namespace MyFamilyTree.Identifiers
         private void NewRules()
         {
             // Only the values are written; the dictionary keys are not used.
-            foreach (InterceptorPolicy file in ((Dictionary<string, InterceptorPolicy>)_PoolThread).Values)
+            foreach (FamilyUnit file in ((Dictionary<string, FamilyUnit>)_PoolThread).Values)
             {
                 CheckRules(file);
             }

@@ -309,7 +309,7 @@ namespace MyFamilyTree.Identifiers
         ContextPublisherStub.VerifyFailureUtils();
       }
     }
-    internal partial class InterceptorPolicy
+    internal partial class FamilyUnit
     {
       private string _RulesPolicy;
       private readonly Person _SetterPolicy;
@@ -414,7 +414,7 @@ namespace MyFamilyTree.Identifiers
       /// note collections are never null after construction.
       /// </summary>
       [MethodImpl(MethodImplOptions.NoInlining)]
-      public InterceptorPolicy(Person item, Person ord)
+      public FamilyUnit(Person item, Person ord)
       {
         CalculateFailureParams();
         InstantiateFailureParams();
@@ -468,7 +468,7 @@ namespace MyFamilyTree.Identifiers
         ContextPublisherStub.VerifyFailureUtils();
       }
     }
-    private partial class FamilyUnitMap : Dictionary<string, InterceptorPolicy>
+    private partial class FamilyUnitMap : Dictionary<string, FamilyUnit>
     {
       private int merchantPolicy;
       private readonly Dictionary<Gender, int> _SingletonPolicy;
