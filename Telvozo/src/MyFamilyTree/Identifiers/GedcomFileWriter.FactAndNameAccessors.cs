@@ -57,7 +57,7 @@ namespace MyFamilyTree.Identifiers
 		internal static object CollectDistributedProcess(object a) { return ((FamilyUnit)a).Id; }
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		internal static object FlushDistributedProcess(object a) { return ((AuthenticationStubMap)a).ReflectConsumer(); }
+		internal static object FlushDistributedProcess(object a) { return ((FamilyUnitChild)a).ReflectConsumer(); }
 
 		/// <summary>
 		/// Uses the string != operator, which compares by value and ordinally rather than by
@@ -68,10 +68,10 @@ namespace MyFamilyTree.Identifiers
 		internal static bool SortDistributedProcess(object a, object b) { return (String) a != (String) b; }
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		internal static object VisitDistributedProcess(object a) { return ((AuthenticationStubMap)a).Status; }
+		internal static object VisitDistributedProcess(object a) { return ((FamilyUnitChild)a).Status; }
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		internal static object GetDistributedProcess(object a) { return ((AuthenticationStubMap)a).Notes; }
+		internal static object GetDistributedProcess(object a) { return ((FamilyUnitChild)a).Notes; }
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static Telvozo.MyFamilyTree.Person SearchDistributedProcess(object a) { return ((FamilyUnit)a).Husband; }
@@ -229,7 +229,7 @@ namespace MyFamilyTree.Identifiers
 		internal static System.DateTime StopDistributedDescriptor(object a) { return ((FamilyUnit)a).LastSaved; }
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		internal static object ConcatDistributedDescriptor(object a) { return ((AuthenticationStubMap)a).Child; }
+		internal static object ConcatDistributedDescriptor(object a) { return ((FamilyUnitChild)a).Child; }
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static object PostDistributedDescriptor(object a) { return ((Telvozo.MyFamilyTree.SpouseRelationship)a).Facts; }
@@ -250,7 +250,7 @@ namespace MyFamilyTree.Identifiers
 		internal static object PublishDistributedDescriptor(object a) { return ((Telvozo.MyFamilyTree.SpouseRelationship)a).Citations; }
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		internal static object AddDistributedDescriptor(object a) { return ((AuthenticationStubMap)a).ConnectConsumer(); }
+		internal static object AddDistributedDescriptor(object a) { return ((FamilyUnitChild)a).ConnectConsumer(); }
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static object InsertDistributedDescriptor(object a) { return ((Telvozo.MyFamilyTree.Name)a).Prefix; }

@@ -139,7 +139,7 @@ namespace MyFamilyTree.Identifiers {
 			/// <summary>
 			/// Holds the predicate over the map entries; the constructor does not set it.
 			/// </summary>
-			public Func<KeyValuePair<string, GedcomFileWriter.AuthenticationStubMap>, bool> m_TokenPolicy;
+			public Func<KeyValuePair<string, GedcomFileWriter.FamilyUnitChild>, bool> m_TokenPolicy;
 
 			/// <summary>
 			/// The static setup call runs before the instance is passed on, so it happens before
@@ -158,7 +158,7 @@ namespace MyFamilyTree.Identifiers {
 			/// Matches only entries whose child is this exact person instance (reference
 			/// comparison) and whose status equals the looked-up value.
 			/// </summary>
-			internal bool RateConsumer(KeyValuePair<string, GedcomFileWriter.AuthenticationStubMap> value) {
+			internal bool RateConsumer(KeyValuePair<string, GedcomFileWriter.FamilyUnitChild> value) {
 				return value.Value.Child == (object)person && value.Value.Status == global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(59634);
 			}
 

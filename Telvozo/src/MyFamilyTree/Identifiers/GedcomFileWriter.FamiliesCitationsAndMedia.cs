@@ -25,7 +25,7 @@ namespace MyFamilyTree.Identifiers
         {
             SerializerAnnotationMock sink_Low;
             Dictionary<string, FamilyUnit>.ValueCollection.Enumerator _Pool;
-            KeyValuePair<string, AuthenticationStubMap> d;
+            KeyValuePair<string, FamilyUnitChild> d;
 
             sink_Low = new SerializerAnnotationMock();
             sink_Low.person = def;

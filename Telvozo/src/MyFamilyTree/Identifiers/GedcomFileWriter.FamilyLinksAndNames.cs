@@ -3,8 +3,8 @@
 namespace MyFamilyTree.Identifiers {
     using System.Collections.Generic;
     using System.Linq;
-    using Litterers = Telvozo.Maps.ServiceStubMap<GedcomFileWriter.InterceptorPolicy, GedcomFileWriter.AuthenticationStubMap, Telvozo.MyFamilyTree.Fact>;
-    using Visitors = Telvozo.Mocks.FamilyChildPair<GedcomFileWriter.InterceptorPolicy, GedcomFileWriter.AuthenticationStubMap>;
+    using Litterers = Telvozo.Maps.ServiceStubMap<GedcomFileWriter.FamilyUnit, GedcomFileWriter.FamilyUnitChild, Telvozo.MyFamilyTree.Fact>;
+    using Visitors = Telvozo.Mocks.FamilyChildPair<GedcomFileWriter.FamilyUnit, GedcomFileWriter.FamilyUnitChild>;
 
     partial class GedcomFileWriter : System.IDisposable
     {
@@ -12,7 +12,7 @@ namespace MyFamilyTree.Identifiers {
         private void IncludeRules(FamilyUnit asset)
         {
             // Each child produces one level-1 line, in the dictionary's enumeration order.
-            foreach (KeyValuePair<string, AuthenticationStubMap> orb in asset.Children)
+            foreach (KeyValuePair<string, FamilyUnitChild> orb in asset.Children)
             {
                 LoginRules(1, (string)CallDistributedRecord(58440), (string)CountDistributedFacade(this.decoratorThread, InvokeDistributedFacade(ConcatDistributedDescriptor(orb.Value))));
             }

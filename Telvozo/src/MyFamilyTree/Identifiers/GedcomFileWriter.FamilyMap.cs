@@ -79,7 +79,7 @@ namespace MyFamilyTree.Identifiers
                 //If they're the same, this is easy - just add them to the parent for either
                 //sex since everything is the same.
                 if (rpcmod0 == rpcmod1) {
-                    var tempPrd = new AuthenticationStubMap { Child = child };
+                    var tempPrd = new FamilyUnitChild { Child = child };
                     // Merged entries always take the left parent's notes and status, even when the
                     // right side's differ.
                     tempPrd.PostConsumer(rpcmod0);
@@ -89,7 +89,7 @@ namespace MyFamilyTree.Identifiers
                     InstantiateConsumer(lhs, rhs, tempPrd);
                 } else if(rpcmod0 == "B" && !String.IsNullOrWhiteSpace(rpcmod1)) {
                     //it's a sub-case where we know one rel is (B) and the other is not.
-                    var tempPrd = new AuthenticationStubMap { Child = child };
+                    var tempPrd = new FamilyUnitChild { Child = child };
                     // A natural link on one side gives way to the other side's code, and the
                     // marker becomes "N" instead of "B".
                     tempPrd.PostConsumer(rpcmod1);
@@ -99,7 +99,7 @@ namespace MyFamilyTree.Identifiers
                     InstantiateConsumer(lhs, rhs, tempPrd);
                 } else if(rpcmod1 == "B" && !String.IsNullOrWhiteSpace(rpcmod0)) {
                     //the other sub-case where we know one rel is (B) and the other is not.
-                    var tempPrd = new AuthenticationStubMap { Child = child };
+                    var tempPrd = new FamilyUnitChild { Child = child };
                     tempPrd.PostConsumer(rpcmod0);
                     tempPrd.RestartConsumer("N");
                     tempPrd.Notes = noteslhs;
@@ -109,7 +109,7 @@ namespace MyFamilyTree.Identifiers
                     //Now this is the general case. It won't catch everything like three 
                     //parents.
                     if(lhs != null) {
-                        var tempPrd = new AuthenticationStubMap { Child = child };
+                        var tempPrd = new FamilyUnitChild { Child = child };
                         tempPrd.PostConsumer(rpcmod1);
                         tempPrd.RestartConsumer("N");
                         tempPrd.Notes = noteslhs;
@@ -117,7 +117,7 @@ namespace MyFamilyTree.Identifiers
                         InstantiateConsumer(lhs, null, tempPrd);
                     }
                     if(rhs != null) {
-                        var tempPrd = new AuthenticationStubMap { Child = child };
+                        var tempPrd = new FamilyUnitChild { Child = child };
                         tempPrd.PostConsumer(rpcmod0);
                         tempPrd.RestartConsumer("N");
                         tempPrd.Notes = notesrhs;
@@ -135,7 +135,7 @@ namespace MyFamilyTree.Identifiers
             /// <param name="left"></param>
             /// <param name="right"></param>
             /// <param name="link"></param>
-            void InstantiateConsumer(Person left, Person right, AuthenticationStubMap link = null) {
+            void InstantiateConsumer(Person left, Person right, FamilyUnitChild link = null) {
 
                 if (left == null && right == null) {
                     return;
@@ -324,9 +324,9 @@ namespace MyFamilyTree.Identifiers
 
             public static Func<string, bool> m_AttrPolicy;
 
-            public static Func<ServiceStubMap<FamilyUnit, AuthenticationStubMap, Fact>, Fact> callbackPolicy;
+            public static Func<ServiceStubMap<FamilyUnit, FamilyUnitChild, Fact>, Fact> callbackPolicy;
 
-            public static Func<ServiceStubMap<InterceptorPolicy, AuthenticationStubMap, Fact>, FamilyChildPair<InterceptorPolicy, AuthenticationStubMap>> _InterpreterPolicy;
+            public static Func<ServiceStubMap<FamilyUnit, FamilyUnitChild, Fact>, FamilyChildPair<FamilyUnit, FamilyUnitChild>> _InterpreterPolicy;
 
             public static Func<Note, bool> m_InfoPolicy;
 

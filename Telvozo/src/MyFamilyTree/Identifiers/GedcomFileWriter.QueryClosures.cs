@@ -75,16 +75,16 @@ namespace MyFamilyTree.Identifiers
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
-            internal Fact CreateConsumer(ServiceStubMap<FamilyUnit, AuthenticationStubMap, Fact> ident)
+            internal Fact CreateConsumer(ServiceStubMap<FamilyUnit, FamilyUnitChild, Fact> ident)
             {
                 return ident.Fact;
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
-            internal FamilyChildPair<InterceptorPolicy, AuthenticationStubMap> DestroyConsumer(ServiceStubMap<InterceptorPolicy, AuthenticationStubMap, Fact> param)
+            internal FamilyChildPair<FamilyUnit, FamilyUnitChild> DestroyConsumer(ServiceStubMap<FamilyUnit, FamilyUnitChild, Fact> param)
             {
                 // Drops the fact and keeps only the family and child pair.
-                return new FamilyChildPair<InterceptorPolicy, AuthenticationStubMap>(param.Family, param.Child);
+                return new FamilyChildPair<FamilyUnit, FamilyUnitChild>(param.Family, param.Child);
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
@@ -174,7 +174,7 @@ namespace MyFamilyTree.Identifiers
         {
             public Person person;
 
-            public Func<KeyValuePair<string, AuthenticationStubMap>, bool> m_ServerPolicy;
+            public Func<KeyValuePair<string, FamilyUnitChild>, bool> m_ServerPolicy;
 
             [MethodImpl(MethodImplOptions.NoInlining)]
             public SerializerAnnotationMock()
@@ -188,7 +188,7 @@ namespace MyFamilyTree.Identifiers
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
-            internal bool SelectConsumer(KeyValuePair<string, AuthenticationStubMap> item)
+            internal bool SelectConsumer(KeyValuePair<string, FamilyUnitChild> item)
             {
                 // Matches by Id, not by reference, unlike LoginConsumer, which compares the Child
                 // instance directly.
@@ -266,11 +266,11 @@ namespace MyFamilyTree.Identifiers
         {
             public Person person;
 
-            public IEnumerable<FamilyChildPair<InterceptorPolicy, AuthenticationStubMap>> advisorPolicy;
+            public IEnumerable<FamilyChildPair<FamilyUnit, FamilyUnitChild>> advisorPolicy;
 
             public GedcomFileWriter m_MockPolicy;
 
-            public Func<KeyValuePair<string, AuthenticationStubMap>, bool> m_ConfigPolicy;
+            public Func<KeyValuePair<string, FamilyUnitChild>, bool> m_ConfigPolicy;
 
             [MethodImpl(MethodImplOptions.NoInlining)]
             public RuleOrderDispatcher()
@@ -284,17 +284,17 @@ namespace MyFamilyTree.Identifiers
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
-            internal IEnumerable<FamilyChildPair<InterceptorPolicy, AuthenticationStubMap>> ResetConsumer(InterceptorPolicy init)
+            internal IEnumerable<FamilyChildPair<FamilyUnit, FamilyUnitChild>> ResetConsumer(FamilyUnit init)
             {
                 SpecificationAnnotationMock closure = new SpecificationAnnotationMock();
                 closure.basePolicy = init;
                 // The predicate delegate is created once and cached in m_ConfigPolicy, so later
                 // calls reuse it instead of allocating a new one.
-                return closure.basePolicy.Children.Where<KeyValuePair<string, AuthenticationStubMap>>(m_ConfigPolicy ?? (m_ConfigPolicy = LoginConsumer)).Select(closure.VisitConsumer);
+                return closure.basePolicy.Children.Where<KeyValuePair<string, FamilyUnitChild>>(m_ConfigPolicy ?? (m_ConfigPolicy = LoginConsumer)).Select(closure.VisitConsumer);
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
-            internal bool LoginConsumer(KeyValuePair<string, AuthenticationStubMap> res)
+            internal bool LoginConsumer(KeyValuePair<string, FamilyUnitChild> res)
             {
                 // A child entry qualifies only when it is this exact person instance and its
                 // ReflectConsumer result equals the looked-up value; both conditions must hold.
@@ -302,14 +302,14 @@ namespace MyFamilyTree.Identifiers
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
-            internal IEnumerable<ServiceStubMap<FamilyUnit, AuthenticationStubMap, Fact>> PatchConsumer(Fact value)
+            internal IEnumerable<ServiceStubMap<FamilyUnit, FamilyUnitChild, Fact>> PatchConsumer(Fact value)
             {
                 FieldAnnotationWatcher closure = new FieldAnnotationWatcher();
                 closure.facadePolicy = this;
                 closure._RefPolicy = value;
                 // Lazy query: advisorPolicy is enumerated, and the parent match in
                 // ValidateConsumer runs, only when the caller iterates the result.
-                return advisorPolicy.Where<FamilyChildPair<InterceptorPolicy, AuthenticationStubMap>>(closure.ValidateConsumer).Select(closure.ChangeConsumer);
+                return advisorPolicy.Where<FamilyChildPair<FamilyUnit, FamilyUnitChild>>(closure.ValidateConsumer).Select(closure.ChangeConsumer);
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
@@ -347,11 +347,11 @@ namespace MyFamilyTree.Identifiers
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
-            internal FamilyChildPair<InterceptorPolicy, AuthenticationStubMap> VisitConsumer(KeyValuePair<string, AuthenticationStubMap> instance)
+            internal FamilyChildPair<FamilyUnit, FamilyUnitChild> VisitConsumer(KeyValuePair<string, FamilyUnitChild> instance)
             {
                 // Pairs each matching child with the family captured in basePolicy so later steps
                 // know which family it came from.
-                return new FamilyChildPair<InterceptorPolicy, AuthenticationStubMap>(basePolicy, instance.Value);
+                return new FamilyChildPair<FamilyUnit, FamilyUnitChild>(basePolicy, instance.Value);
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
@@ -391,7 +391,7 @@ namespace MyFamilyTree.Identifiers
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
-            internal bool ValidateConsumer(FamilyChildPair<InterceptorPolicy, AuthenticationStubMap> config)
+            internal bool ValidateConsumer(FamilyChildPair<FamilyUnit, FamilyUnitChild> config)
             {
                 object comparer = facadePolicy.m_MockPolicy.m_AttributeThread;
                 // Null-conditional access yields a null id for an absent spouse; the filter that
@@ -415,10 +415,10 @@ namespace MyFamilyTree.Identifiers
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
-            internal ServiceStubMap<InterceptorPolicy, AuthenticationStubMap, Fact> ChangeConsumer(FamilyChildPair<InterceptorPolicy, AuthenticationStubMap> v)
+            internal ServiceStubMap<FamilyUnit, FamilyUnitChild, Fact> ChangeConsumer(FamilyChildPair<FamilyUnit, FamilyUnitChild> v)
             {
                 // Carries the fact captured in _RefPolicy along with the matched family and child.
-                return new ServiceStubMap<FamilyUnit, AuthenticationStubMap, Fact>(v.Family, v.Child, _RefPolicy);
+                return new ServiceStubMap<FamilyUnit, FamilyUnitChild, Fact>(v.Family, v.Child, _RefPolicy);
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]

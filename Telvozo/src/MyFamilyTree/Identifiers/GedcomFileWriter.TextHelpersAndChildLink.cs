@@ -193,7 +193,7 @@ namespace MyFamilyTree.Identifiers
     {
       ContextPublisherStub.VerifyFailureUtils();
     }
-    internal partial class AuthenticationStubMap
+    internal partial class FamilyUnitChild
     {
       /// <summary>
       /// Holds the child person. The other fields are reached only through the accessor pairs
@@ -279,7 +279,7 @@ namespace MyFamilyTree.Identifiers
       /// construction.
       /// </summary>
       [MethodImpl(MethodImplOptions.NoInlining)]
-      public AuthenticationStubMap()
+      public FamilyUnitChild()
       {
         VerifyFailureParams();
         if (!LoginFailureParams())
@@ -315,7 +315,7 @@ namespace MyFamilyTree.Identifiers
       private readonly Person _SetterPolicy;
       private readonly Person _ComparatorPolicy;
       private SpouseRelationship _PrinterPolicy;
-      private readonly Dictionary<string, AuthenticationStubMap> _AttributePolicy;
+      private readonly Dictionary<string, FamilyUnitChild> _AttributePolicy;
       private readonly NoteCollection _HelperPolicy;
       private readonly NoteCollection m_RegPolicy;
       public string Id
@@ -362,7 +362,7 @@ namespace MyFamilyTree.Identifiers
           _PrinterPolicy = value;
         }
       }
-      public Dictionary<string, AuthenticationStubMap> Children
+      public Dictionary<string, FamilyUnitChild> Children
       {
         [MethodImpl(MethodImplOptions.NoInlining)]
         get
@@ -420,7 +420,7 @@ namespace MyFamilyTree.Identifiers
         InstantiateFailureParams();
         if (RateFailureParams())
         {
-          _AttributePolicy = new Dictionary<string, AuthenticationStubMap>();
+          _AttributePolicy = new Dictionary<string, FamilyUnitChild>();
           _HelperPolicy = new NoteCollection();
           m_RegPolicy = new NoteCollection();
         }
@@ -436,13 +436,13 @@ namespace MyFamilyTree.Identifiers
       /// Returns null when there is no husband, so a single-parent unit still builds.
       /// </summary>
       [MethodImpl(MethodImplOptions.NoInlining)]
-      private ChildRelationship MoveConsumer(KeyValuePair<string, AuthenticationStubMap> def)
+      private ChildRelationship MoveConsumer(KeyValuePair<string, FamilyUnitChild> def)
       {
         Person husband = Husband;
         return husband?.GetChildRelationship(def.Value.Child);
       }
       [MethodImpl(MethodImplOptions.NoInlining)]
-      private ChildRelationship PrepareConsumer(KeyValuePair<string, AuthenticationStubMap> ident)
+      private ChildRelationship PrepareConsumer(KeyValuePair<string, FamilyUnitChild> ident)
       {
         Person wife = Wife;
         return wife?.GetChildRelationship(ident.Value.Child);
