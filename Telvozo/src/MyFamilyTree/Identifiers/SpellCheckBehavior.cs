@@ -31,7 +31,7 @@ namespace MyFamilyTree.Identifiers
         public static readonly DependencyProperty UseCustomDictionaryProperty;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private static void PrepareEvent(object param, DependencyPropertyChangedEventArgs token)
+        private static void OnUseCustomDictionaryChanged(object param, DependencyPropertyChangedEventArgs token)
         {
             if (MyFamilyTree.Configurations.ClassThread.NewList() && ListenerBridgeID.CreatePrinter())
             {
@@ -89,7 +89,7 @@ namespace MyFamilyTree.Identifiers
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private static void DefineEvent(object first, DependencyPropertyChangedEventArgs connection)
+        private static void OnSpellCheckLanguageChanged(object first, DependencyPropertyChangedEventArgs connection)
         {
             if (connection.NewValue == null)
             {
@@ -127,10 +127,10 @@ namespace MyFamilyTree.Identifiers
         static SpellCheckBehavior()
         {
             Telvozo.Stubs.ContextPublisherStub.VerifyFailureUtils();
-            UseCustomDictionaryProperty = DependencyProperty.RegisterAttached("UseCustomDictionary", typeof(bool?), typeof(SpellCheckBehavior), new FrameworkPropertyMetadata(null, new PropertyChangedCallback(PrepareEvent)));
+            UseCustomDictionaryProperty = DependencyProperty.RegisterAttached("UseCustomDictionary", typeof(bool?), typeof(SpellCheckBehavior), new FrameworkPropertyMetadata(null, new PropertyChangedCallback(OnUseCustomDictionaryChanged)));
             // Starts empty so the first change resolves the path.
             m_CollectionStruct = string.Empty;
-            SpellCheckLanguageProperty = DependencyProperty.RegisterAttached((string)MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(142714), typeof(CultureInfo), typeof(SpellCheckBehavior), new FrameworkPropertyMetadata(null, new PropertyChangedCallback(DefineEvent)));
+            SpellCheckLanguageProperty = DependencyProperty.RegisterAttached((string)MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(142714), typeof(CultureInfo), typeof(SpellCheckBehavior), new FrameworkPropertyMetadata(null, new PropertyChangedCallback(OnSpellCheckLanguageChanged)));
         }
     }
 }
