@@ -253,9 +253,9 @@ namespace MyFamilyTree.Classes
 
             // DefaultIfEmpty keeps Min from throwing on an empty container list. In that case 0
             // takes part in the minimum.
-            childYear = Enumerable.Min(Enumerable.DefaultIfEmpty(Enumerable.Select(CalculateClient(), dates.RevertQueue)));
+            childYear = Enumerable.Min(Enumerable.DefaultIfEmpty(Enumerable.Select(GetNodes(), dates.RevertQueue)));
 
-            minimum = Enumerable.Min(Enumerable.DefaultIfEmpty(Enumerable.Select(CalculateClient(), dates.OrderState)));
+            minimum = Enumerable.Min(Enumerable.DefaultIfEmpty(Enumerable.Select(GetNodes(), dates.OrderState)));
 
             // The outer DefaultIfEmpty feeds a null collection to SetupState when there are no
             // spouse connectors, which returns the fallback. Only marriages marked current count
@@ -286,9 +286,9 @@ namespace MyFamilyTree.Classes
 
             // This mirrors VisitGenericCode, but takes the latest date through Max. Names aside,
             // it covers birth, then death, then current marriage, then past divorce.
-            deathYear = Enumerable.Max(Enumerable.DefaultIfEmpty(Enumerable.Select(CalculateClient(), dates.InitState)));
+            deathYear = Enumerable.Max(Enumerable.DefaultIfEmpty(Enumerable.Select(GetNodes(), dates.InitState)));
 
-            parentYear = Enumerable.Max(Enumerable.DefaultIfEmpty(Enumerable.Select(CalculateClient(), dates.AwakeState)));
+            parentYear = Enumerable.Max(Enumerable.DefaultIfEmpty(Enumerable.Select(GetNodes(), dates.AwakeState)));
 
             minimum = Enumerable.Max(Enumerable.DefaultIfEmpty(Enumerable.Select(Enumerable.DefaultIfEmpty(Enumerable.OfType<SpouseConnectorCollection>(errorTokenizer)), dates.RunState)));
 
@@ -359,8 +359,8 @@ namespace MyFamilyTree.Classes
             QueryDistributedService(group, node);
 
             // The container must be registered before VisitPool runs, because VisitPool looks the
-            // node up again through VerifyClient.
-            CalculateClient().Add(new NodeContainer(node, group, column));
+            // node up again through GetNodeContainer.
+            GetNodes().Add(new NodeContainer(node, group, column));
 
             ConnectDistributedService(column, group);
 
@@ -422,7 +422,7 @@ namespace MyFamilyTree.Classes
                     Scale = 1.0
                 };
                 group.Add(ancestorsNode);
-                CalculateClient().Add(new NodeContainer(ancestorsNode, group, column));
+                GetNodes().Add(new NodeContainer(ancestorsNode, group, column));
 
                 var ancestorsNode2 = new AncestorsNode
                 {
@@ -431,7 +431,7 @@ namespace MyFamilyTree.Classes
                     Scale = 1.0
                 };
                 group.Add(ancestorsNode2);
-                CalculateClient().Add(new NodeContainer(ancestorsNode2, group, column));
+                GetNodes().Add(new NodeContainer(ancestorsNode2, group, column));
 
                 // Only the first child of the first parent that passes ValidatePool is linked to
                 // this couple. If no child passes, no connector is added for the couple.
@@ -455,15 +455,15 @@ namespace MyFamilyTree.Classes
         /// </summary>
         private void PatchPool(ParentSet parents, Person connection)
         {
-            var nodeContainer = VerifyClient((Person)TestDistributedService(parents));
-            var nodeContainer2 = VerifyClient((Person)DisableDistributedService(parents));
-            var nodeContainer3 = VerifyClient(connection);
+            var nodeContainer = GetNodeContainer((Person)TestDistributedService(parents));
+            var nodeContainer2 = GetNodeContainer((Person)DisableDistributedService(parents));
+            var nodeContainer3 = GetNodeContainer(connection);
             errorTokenizer.Add(new MarriedFamilyChildConnector(nodeContainer, nodeContainer2, nodeContainer3));
         }
 
         private void VisitPool(AncestorsNode info)
         {
-            var nodeContainer = VerifyClient((Person)CollectDistributedService(info));
+            var nodeContainer = GetNodeContainer((Person)CollectDistributedService(info));
             errorTokenizer.Add(new SpouseConnectorCollection(nodeContainer));
             errorTokenizer.Add(new ChildConnectorCollection(nodeContainer));
         }
@@ -490,7 +490,7 @@ namespace MyFamilyTree.Classes
 
         private bool ValidatePool(Person ident)
         {
-            return RemoveClient(ident);
+            return ContainsPerson(ident);
         }
 
         internal static object CollectDistributedService(object a)

@@ -9,12 +9,12 @@ namespace MyFamilyTree.Identifiers;
 internal class ChartLogicBase
 {
 	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-	internal bool RemoveClient(global::Telvozo.MyFamilyTree.Person person)
+	internal bool ContainsPerson(global::Telvozo.MyFamilyTree.Person person)
 	{
 		// Returns true when any box belongs to a person with the same Id, so matching is by Id and
 		// not by reference. Reading person.Id here throws if person is null, unlike the lookups
 		// below.
-		return CalculateClient().Any(IsSamePerson);
+		return GetNodes().Any(IsSamePerson);
 		bool IsSamePerson(global::Telvozo.MyFamilyTree.NodeContainer container)
 		{
 			return container.Node.Person.Id.Equals(person.Id);
@@ -31,21 +31,21 @@ internal class ChartLogicBase
 
 	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 	[System.Runtime.CompilerServices.SpecialName]
-	public HashSet<global::Telvozo.MyFamilyTree.NodeContainer> CalculateClient()
+	public HashSet<global::Telvozo.MyFamilyTree.NodeContainer> GetNodes()
 	{
 		return m_Containers;
 	}
 
 	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 	[System.Runtime.CompilerServices.SpecialName]
-	public double? ReadClient()
+	public double? GetDisplayDay()
 	{
 		return m_DisplayDay;
 	}
 
 	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 	[System.Runtime.CompilerServices.SpecialName]
-	public void InstantiateClient(double? displayDay)
+	public void SetDisplayDay(double? displayDay)
 	{
 		// Boxes are only updated when the date actually changes, so setting the same value twice
 		// does no work. Null counts as a value, so going from a date to null still updates every
@@ -53,7 +53,7 @@ internal class ChartLogicBase
 		if (m_DisplayDay != displayDay)
 		{
 			m_DisplayDay = displayDay;
-			foreach (global::Telvozo.MyFamilyTree.NodeContainer item in CalculateClient())
+			foreach (global::Telvozo.MyFamilyTree.NodeContainer item in GetNodes())
 			{
 				// Every box in the set gets the same date, so boxes added later do not receive it
 				// from this method.
@@ -91,15 +91,15 @@ internal class ChartLogicBase
 	}
 
 	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-	internal global::Telvozo.MyFamilyTree.Node CustomizeClient(global::Telvozo.MyFamilyTree.Person person)
+	internal global::Telvozo.MyFamilyTree.Node GetNode(global::Telvozo.MyFamilyTree.Person person)
 	{
-		return VerifyClient(person)?.Node;
+		return GetNodeContainer(person)?.Node;
 	}
 
 	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-	internal global::Telvozo.MyFamilyTree.NodeContainer VerifyClient(global::Telvozo.MyFamilyTree.Person person)
+	internal global::Telvozo.MyFamilyTree.NodeContainer GetNodeContainer(global::Telvozo.MyFamilyTree.Person person)
 	{
-		return CalculateClient().FirstOrDefault(IsSamePerson);
+		return GetNodes().FirstOrDefault(IsSamePerson);
 		bool IsSamePerson(global::Telvozo.MyFamilyTree.NodeContainer container)
 		{
 			// With a null person this compares against a null Id, so the lookup returns null when
@@ -109,9 +109,9 @@ internal class ChartLogicBase
 	}
 
 	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-	internal global::Telvozo.MyFamilyTree.NodeContainer FlushClient(global::Telvozo.MyFamilyTree.Person person, global::Telvozo.MyFamilyTree.LocationElement row)
+	internal global::Telvozo.MyFamilyTree.NodeContainer GetNodeContainer(global::Telvozo.MyFamilyTree.Person person, global::Telvozo.MyFamilyTree.LocationElement row)
 	{
-		return CalculateClient().FirstOrDefault(IsSamePersonAndRow);
+		return GetNodes().FirstOrDefault(IsSamePersonAndRow);
 		bool IsSamePersonAndRow(global::Telvozo.MyFamilyTree.NodeContainer container)
 		{
 			// The person is matched by Id and the row by its Id. A null row throws here, even
@@ -121,9 +121,9 @@ internal class ChartLogicBase
 	}
 
 	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-	internal global::Telvozo.MyFamilyTree.NodeContainer FillClient(global::Telvozo.MyFamilyTree.Person person, global::Telvozo.MyFamilyTree.LocationElement row, global::Telvozo.MyFamilyTree.LocationElement group)
+	internal global::Telvozo.MyFamilyTree.NodeContainer GetNodeContainer(global::Telvozo.MyFamilyTree.Person person, global::Telvozo.MyFamilyTree.LocationElement row, global::Telvozo.MyFamilyTree.LocationElement group)
 	{
-		return CalculateClient().FirstOrDefault(IsSamePersonRowAndGroup);
+		return GetNodes().FirstOrDefault(IsSamePersonRowAndGroup);
 		bool IsSamePersonRowAndGroup(global::Telvozo.MyFamilyTree.NodeContainer container)
 		{
 			// All three Ids must match. A person can have several boxes, one for each row and
@@ -135,21 +135,21 @@ internal class ChartLogicBase
 	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 	public virtual void SearchGenericPublisher()
 	{
-		CalculateClient().Clear();
-		// The date is set directly instead of through InstantiateClient, so no box is updated.
+		GetNodes().Clear();
+		// The date is set directly instead of through SetDisplayDay, so no box is updated.
 		// This is harmless here because the set was just emptied.
 		m_DisplayDay = global::Telvozo.Watchers.CalendarDateHelpers.Today();
 	}
 
 	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-	public Rect CancelClient(global::Telvozo.MyFamilyTree.Person person)
+	public Rect GetRect(global::Telvozo.MyFamilyTree.Person person)
 	{
 		// Rect.Empty is returned both for a null person and for a person with no box, so callers
 		// cannot tell the two cases apart.
 		Rect result = Rect.Empty;
 		if (person != null)
 		{
-			global::Telvozo.MyFamilyTree.NodeContainer nodeContainer = VerifyClient(person);
+			global::Telvozo.MyFamilyTree.NodeContainer nodeContainer = GetNodeContainer(person);
 			if (nodeContainer != null)
 			{
 				// Position comes from the container and size from the rendered node. ActualWidth

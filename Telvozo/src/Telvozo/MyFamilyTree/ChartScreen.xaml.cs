@@ -234,7 +234,7 @@ namespace Telvozo.MyFamilyTree
 				to.Offset(0, BoxHeight * right.Node.Scale / 2);
 				AddLine(new[] { from, to }, connector.Relationship == null || !connector.Relationship.IsCurrent);
 			}
-			foreach (NodeContainer container in layout.CalculateClient())
+			foreach (NodeContainer container in layout.GetNodes())
 				AddBox(container, BoxWidth * container.Node.Scale, BoxHeight * container.Node.Scale, primaryRow - rows.IndexOf((FamilyRow)container.Row));
 			return new Size(width + 2 * Gap, rows.Count * (BoxHeight + Space) - Space + 2 * Gap);
 		}

@@ -72,8 +72,8 @@ namespace Telvozo.Records
             dispatcher.bridgeCustomer = SetFailureReponse();
             // The fallback is read once into the dispatcher before any selection runs, so every
             // missing date in this call maps to the same number.
-            double birthMin = CalculateClient().Select<NodeContainer, double>(dispatcher.StartGenericSystem).DefaultIfEmpty().Min();
-            double deathMin = CalculateClient().Select<NodeContainer, double>(dispatcher.QueryGenericSystem).DefaultIfEmpty().Min();
+            double birthMin = GetNodes().Select<NodeContainer, double>(dispatcher.StartGenericSystem).DefaultIfEmpty().Min();
+            double deathMin = GetNodes().Select<NodeContainer, double>(dispatcher.QueryGenericSystem).DefaultIfEmpty().Min();
             double marriageMin = m_StubItem.DefaultIfEmpty().Select<MarriedFamilyConnector, double>(dispatcher.ConcatGenericSystem).DefaultIfEmpty().Min();
             double divorceMin = m_StubItem.DefaultIfEmpty().Select<MarriedFamilyConnector, double>(dispatcher.InvokeGenericSystem).DefaultIfEmpty().Min();
             // Each of the four minima falls back to the same value when a date is missing, so an
@@ -93,8 +93,8 @@ namespace Telvozo.Records
             factory._SchemaCustomer = SetFailureReponse();
             // The fallback is copied into the factory first, because the selectors read it on
             // every element.
-            double birthMax = CalculateClient().Select<NodeContainer, double>(factory.WriteGenericSystem).DefaultIfEmpty().Max();
-            double deathMax = CalculateClient().Select<NodeContainer, double>(factory.EnableGenericSystem).DefaultIfEmpty().Max();
+            double birthMax = GetNodes().Select<NodeContainer, double>(factory.WriteGenericSystem).DefaultIfEmpty().Max();
+            double deathMax = GetNodes().Select<NodeContainer, double>(factory.EnableGenericSystem).DefaultIfEmpty().Max();
             double marriageMax = m_StubItem.DefaultIfEmpty().Select<MarriedFamilyConnector, double>(factory.RateGenericSystem).DefaultIfEmpty().Max();
             double divorceMax = m_StubItem.DefaultIfEmpty().Select<MarriedFamilyConnector, double>(factory.MapGenericSystem).DefaultIfEmpty().Max();
             // This mirrors VisitGenericCode with Max. With no node containers, birthMax and
@@ -229,7 +229,7 @@ namespace Telvozo.Records
             LoginFailureReponse(primaryGroup, familyNode);
             // The primary node is registered before siblings and spouses, so lookups that search
             // the containers in order find it first.
-            CalculateClient().Add(new NodeContainer(familyNode, primaryGroup, familyRow));
+            GetNodes().Add(new NodeContainer(familyNode, primaryGroup, familyRow));
 
             if (WriteFailureReponse())
             {
@@ -300,7 +300,7 @@ namespace Telvozo.Records
                     Scale = helper
                 };
                 familyGroup.Add(item2);
-                CalculateClient().Add(new NodeContainer(item2, familyGroup, familyRow));
+                GetNodes().Add(new NodeContainer(item2, familyGroup, familyRow));
                 if (ChartDisplaySettings.ShowSpouses)
                 {
                     List<Person> list = new List<Person>();
@@ -358,7 +358,7 @@ namespace Telvozo.Records
                     Scale = temp
                 };
                 familyGroup.Add(familyNode);
-                CalculateClient().Add(new NodeContainer(familyNode, familyGroup, familyRow));
+                GetNodes().Add(new NodeContainer(familyNode, familyGroup, familyRow));
                 List<Person> list = new List<Person>();
                 if (ChartDisplaySettings.DisplayCurrentSpouse)
                 {
@@ -470,7 +470,7 @@ namespace Telvozo.Records
                     Scale = t3
                 };
                 cfg.Add(item);
-                CalculateClient().Add(new NodeContainer(item, cfg, v));
+                GetNodes().Add(new NodeContainer(item, cfg, v));
             }
         }
 
@@ -487,7 +487,7 @@ namespace Telvozo.Records
                     Scale = init2
                 };
                 second.Add(item);
-                CalculateClient().Add(new NodeContainer(item, second, last));
+                GetNodes().Add(new NodeContainer(item, second, last));
             }
         }
 
@@ -541,11 +541,11 @@ namespace Telvozo.Records
             {
                 return;
             }
-            NodeContainer nodeContainer = this.VerifyClient(task);
+            NodeContainer nodeContainer = this.GetNodeContainer(task);
             // The pair is matched by the child's Id string, not by reference. Every container that
             // shows the child, such as a primary node and a sibling node of the same person, gets
             // its own connector from the one parent container.
-            using (IEnumerator<NodeContainer> enumerator = CalculateClient().Where(_SerializerErrorMessage.AddGenericInitializer).GetEnumerator())
+            using (IEnumerator<NodeContainer> enumerator = GetNodes().Where(_SerializerErrorMessage.AddGenericInitializer).GetEnumerator())
             {
                 while (CountFailureReponse(enumerator))
                 {
@@ -614,8 +614,8 @@ namespace Telvozo.Records
             // With no group given, containers are looked up in the row. With a group, the lookup
             // is narrowed to that group within the row. Both endpoints must resolve, or no
             // connector is added.
-            NodeContainer primaryContainer = cust == null ? this.FlushClient(tag, value) : this.FillClient(tag, value, cust);
-            NodeContainer secondaryContainer = cust == null ? this.FlushClient(def2, value) : this.FillClient(def2, value, cust);
+            NodeContainer primaryContainer = cust == null ? this.GetNodeContainer(tag, value) : this.GetNodeContainer(tag, value, cust);
+            NodeContainer secondaryContainer = cust == null ? this.GetNodeContainer(def2, value) : this.GetNodeContainer(def2, value, cust);
             if (primaryContainer == null || secondaryContainer == null)
             {
                 return;
@@ -1472,9 +1472,9 @@ namespace Telvozo.Records
             [MethodImpl(MethodImplOptions.NoInlining)]
             internal bool ConnectGenericInitializer(Person parent)
             {
-                // Both the parent and the child must pass RemoveClient, or no link is made for
+                // Both the parent and the child must pass ContainsPerson, or no link is made for
                 // this pair.
-                return collectionCustomer.RemoveClient(parent) && collectionCustomer.RemoveClient(_BroadcasterCustomer);
+                return collectionCustomer.ContainsPerson(parent) && collectionCustomer.ContainsPerson(_BroadcasterCustomer);
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
@@ -1523,8 +1523,8 @@ namespace Telvozo.Records
             internal bool RestartGenericInitializer(Person first)
             {
                 // This is the same requirement from the parent's side: both ends must pass
-                // RemoveClient.
-                return proxyCustomer.RemoveClient(adapterCustomer) && proxyCustomer.RemoveClient(first);
+                // ContainsPerson.
+                return proxyCustomer.ContainsPerson(adapterCustomer) && proxyCustomer.ContainsPerson(first);
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
