@@ -66,26 +66,26 @@ namespace MyFamilyTree.Factories
                 // Styles are added to the document element before the content folder. Every
                 // placemark refers to them by id, so they must exist in the file. The hide-text
                 // setting is passed through to the style builder.
-                ManageAttribute(doc, isKmlZipped, Settings.Default.Reports_HideMapText);
+                CreateStylesHeader(doc, isKmlZipped, Settings.Default.Reports_HideMapText);
                 // The top-level folder takes its name from the file name and is created with the
                 // "open" value used for top-level folders.
-                var document = RegisterAttribute(Path.GetFileNameWithoutExtension((string)connection), true);
+                var document = CreateFolderElement(Path.GetFileNameWithoutExtension((string)connection), true);
 
                 // A report type not listed here leaves the top-level folder with only its name and
                 // open flag.
                 switch (c)
                 {
                     case PlacesReportType.Places:
-                        MoveAttribute(asset, document);
+                        CreatePlacesForPersons(asset, document);
                         break;
                     case PlacesReportType.PlacesWithTimes:
-                        NewAttribute(asset, document);
+                        CreatePlacesMarkersWithTimesForPersons(asset, document);
                         break;
                     case PlacesReportType.Lifetimes:
-                        PrintAttribute(asset, document);
+                        CreateLifetimesForPersons(asset, document);
                         break;
                     case PlacesReportType.PeopleMovements:
-                        AddAttribute(asset, document);
+                        CreatePlacesMarkersForPersons(asset, document);
                         break;
                 }
 
@@ -130,24 +130,24 @@ namespace MyFamilyTree.Factories
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private static void AddAttribute(IEnumerable<Person> value, object result)
+        private static void CreatePlacesMarkersForPersons(IEnumerable<Person> value, object result)
         {
-            var folder = RegisterAttribute(Resources.PlacesReport_People, false);
+            var folder = CreateFolderElement(Resources.PlacesReport_People, false);
             foreach (var person in value)
             {
                 if (SerializerPredicateLicense.ValidateConnection(person) &&
-                    DefineAttribute(person) != null)
+                    CreatePlacesMarkersForPerson(person) != null)
                 {
-                    folder.Add(DefineAttribute(person));
+                    folder.Add(CreatePlacesMarkersForPerson(person));
                 }
             }
             ((XContainer)result).Add(folder);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private static void PrintAttribute(IEnumerable<Person> item, object vis)
+        private static void CreateLifetimesForPersons(IEnumerable<Person> item, object vis)
         {
-            var folder =RegisterAttribute(Resources.PlacesReport_People, false);
+            var folder =CreateFolderElement(Resources.PlacesReport_People, false);
             foreach (var person in item)
             {
                 if (SerializerPredicateLicense.ValidateConnection(person))
@@ -182,7 +182,7 @@ namespace MyFamilyTree.Factories
                     // nothing is added for them.
                     if (!string.IsNullOrEmpty(place.Description))
                     {
-                        folder.Add(PrepareAttribute(
+                        folder.Add(CreatePlaceElement(
                             person.PrimaryName.NamesSurname,
                             place,
                             person.Biology.Gender,
@@ -197,9 +197,9 @@ namespace MyFamilyTree.Factories
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private static void NewAttribute(IEnumerable<Person> key, object pol)
+        private static void CreatePlacesMarkersWithTimesForPersons(IEnumerable<Person> key, object pol)
         {
-            var folder = RegisterAttribute(Resources.PlacesReport_Facts, false);
+            var folder = CreateFolderElement(Resources.PlacesReport_Facts, false);
             foreach (var person in key)
             {
                 if (SerializerPredicateLicense.ValidateConnection(person))
@@ -212,7 +212,7 @@ namespace MyFamilyTree.Factories
 
                     foreach (var fact in facts)
                     {
-                        folder.Add(PrepareAttribute(
+                        folder.Add(CreatePlaceElement(
                             string.Format(LocalizationManager.CurrentUICulture, (string)CustomerCustomer.DeleteGenericInitializer(50586), person.PrimaryName.NamesSurname, fact.LocalizedTag),
                             fact.PlaceDetails,
                             person.Biology.Gender,
@@ -226,9 +226,9 @@ namespace MyFamilyTree.Factories
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private static void MoveAttribute(IEnumerable<Person> info, object caller)
+        private static void CreatePlacesForPersons(IEnumerable<Person> info, object caller)
         {
-            var folder = RegisterAttribute(Resources.PlacesReport_Facts, false);
+            var folder = CreateFolderElement(Resources.PlacesReport_Facts, false);
             foreach (var person in info)
             {
                 if (SerializerPredicateLicense.ValidateConnection(person))
@@ -238,7 +238,7 @@ namespace MyFamilyTree.Factories
 
                     foreach (var fact in facts)
                     {
-                        folder.Add(PrepareAttribute(
+                        folder.Add(CreatePlaceElement(
                             string.Format(LocalizationManager.CurrentUICulture, (string)CustomerCustomer.DeleteGenericInitializer(50586), person.PrimaryName.NamesSurname, fact.LocalizedTag),
                             fact.PlaceDetails,
                             person.Biology.Gender,
@@ -253,7 +253,7 @@ namespace MyFamilyTree.Factories
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private static XElement PrepareAttribute(
+        private static XElement CreatePlaceElement(
             object res, 
             object visitor,
             Gender util,
@@ -307,7 +307,7 @@ namespace MyFamilyTree.Factories
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private static XElement DefineAttribute(object def)
+        private static XElement CreatePlacesMarkersForPerson(object def)
         {
             Person person = (Person)def;
 
@@ -361,7 +361,7 @@ namespace MyFamilyTree.Factories
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private static XElement RegisterAttribute(object def, bool excluderesult = false)
+        private static XElement CreateFolderElement(object def, bool excluderesult = false)
         {
             XElement document = new XElement((string)CustomerCustomer.DeleteGenericInitializer(167340));
             XElement nameTag = new XElement((string)CustomerCustomer.DeleteGenericInitializer(167066), def);
@@ -372,7 +372,7 @@ namespace MyFamilyTree.Factories
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private static XElement PublishAttribute(object res, object attr, object helper, object connection2, object map3)
+        private static XElement CreateStyleElement(object res, object attr, object helper, object connection2, object map3)
         {
             XElement style = new XElement((string)CustomerCustomer.DeleteGenericInitializer(167368));
             style.SetAttributeValue((string)CustomerCustomer.DeleteGenericInitializer(167382), res);
@@ -397,7 +397,7 @@ namespace MyFamilyTree.Factories
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private static XElement ExcludeAttribute(object first, object vis, object comp, object cfg2)
+        private static XElement CreateLineStyleElement(object first, object vis, object comp, object cfg2)
         {
             XElement iconName = new XElement((string)CustomerCustomer.DeleteGenericInitializer(167412), comp);
             XElement href = new XElement((string)CustomerCustomer.DeleteGenericInitializer(167488), vis);
@@ -413,19 +413,19 @@ namespace MyFamilyTree.Factories
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private static XElement SearchAttribute(object ident, object visitor, object proc)
+        private static XElement CreateStyleMapElement(object ident, object visitor, object proc)
         {
             XElement map = new XElement((string)CustomerCustomer.DeleteGenericInitializer(167524));
             map.SetAttributeValue((string)CustomerCustomer.DeleteGenericInitializer(167382), ident);
-            XElement normalEntry = SortAttribute(CustomerCustomer.DeleteGenericInitializer(167544), proc);
-            XElement highlightEntry = SortAttribute(CustomerCustomer.DeleteGenericInitializer(167560), visitor);
+            XElement normalEntry = CreatePairElement(CustomerCustomer.DeleteGenericInitializer(167544), proc);
+            XElement highlightEntry = CreatePairElement(CustomerCustomer.DeleteGenericInitializer(167560), visitor);
             map.Add(normalEntry);
             map.Add(highlightEntry);
             return map;
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private static XElement SortAttribute(object config, object cust)
+        private static XElement CreatePairElement(object config, object cust)
         {
             XElement entry = new XElement((string)CustomerCustomer.DeleteGenericInitializer(167582));
             XElement entryKey = new XElement((string)CustomerCustomer.DeleteGenericInitializer(42768), config);
@@ -437,25 +437,25 @@ namespace MyFamilyTree.Factories
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private static void ManageAttribute(object res, bool iscust = false, bool createpool = false)
+        private static void CreateStylesHeader(object res, bool iscust = false, bool createpool = false)
         {
             // Highlight styles ignore this value, so hidden text still shows when a placemark is
             // highlighted.
             string textValue = createpool ? (string)CustomerCustomer.DeleteGenericInitializer(37602) : (string)CustomerCustomer.DeleteGenericInitializer(167594);
 
-            XElement firstNormal = PublishAttribute(CustomerCustomer.DeleteGenericInitializer(167606), CustomerCustomer.DeleteGenericInitializer(167616), CustomerCustomer.DeleteGenericInitializer(167636), textValue, iscust ? CustomerCustomer.DeleteGenericInitializer(167750) : CustomerCustomer.DeleteGenericInitializer(167646));
-            XElement firstHighlight = PublishAttribute(CustomerCustomer.DeleteGenericInitializer(167780), CustomerCustomer.DeleteGenericInitializer(167616), CustomerCustomer.DeleteGenericInitializer(167636), CustomerCustomer.DeleteGenericInitializer(167636), iscust ? CustomerCustomer.DeleteGenericInitializer(167750) : CustomerCustomer.DeleteGenericInitializer(167646));
+            XElement firstNormal = CreateStyleElement(CustomerCustomer.DeleteGenericInitializer(167606), CustomerCustomer.DeleteGenericInitializer(167616), CustomerCustomer.DeleteGenericInitializer(167636), textValue, iscust ? CustomerCustomer.DeleteGenericInitializer(167750) : CustomerCustomer.DeleteGenericInitializer(167646));
+            XElement firstHighlight = CreateStyleElement(CustomerCustomer.DeleteGenericInitializer(167780), CustomerCustomer.DeleteGenericInitializer(167616), CustomerCustomer.DeleteGenericInitializer(167636), CustomerCustomer.DeleteGenericInitializer(167636), iscust ? CustomerCustomer.DeleteGenericInitializer(167750) : CustomerCustomer.DeleteGenericInitializer(167646));
             // The map ids used here must match the style references that placemarks write, or the
             // viewer falls back to default styling.
-            XElement firstMap = SearchAttribute(CustomerCustomer.DeleteGenericInitializer(59096), CustomerCustomer.DeleteGenericInitializer(167780), CustomerCustomer.DeleteGenericInitializer(167606));
-            XElement secondNormal = PublishAttribute(CustomerCustomer.DeleteGenericInitializer(167790), CustomerCustomer.DeleteGenericInitializer(167800), CustomerCustomer.DeleteGenericInitializer(167636), textValue, iscust ? CustomerCustomer.DeleteGenericInitializer(167928) : CustomerCustomer.DeleteGenericInitializer(167820));
-            XElement secondHighlight = PublishAttribute(CustomerCustomer.DeleteGenericInitializer(167962), CustomerCustomer.DeleteGenericInitializer(167800), CustomerCustomer.DeleteGenericInitializer(167636), CustomerCustomer.DeleteGenericInitializer(167636), iscust ? CustomerCustomer.DeleteGenericInitializer(167928) : CustomerCustomer.DeleteGenericInitializer(167820));
-            XElement secondMap = SearchAttribute(CustomerCustomer.DeleteGenericInitializer(160262), CustomerCustomer.DeleteGenericInitializer(167790), CustomerCustomer.DeleteGenericInitializer(167790));
+            XElement firstMap = CreateStyleMapElement(CustomerCustomer.DeleteGenericInitializer(59096), CustomerCustomer.DeleteGenericInitializer(167780), CustomerCustomer.DeleteGenericInitializer(167606));
+            XElement secondNormal = CreateStyleElement(CustomerCustomer.DeleteGenericInitializer(167790), CustomerCustomer.DeleteGenericInitializer(167800), CustomerCustomer.DeleteGenericInitializer(167636), textValue, iscust ? CustomerCustomer.DeleteGenericInitializer(167928) : CustomerCustomer.DeleteGenericInitializer(167820));
+            XElement secondHighlight = CreateStyleElement(CustomerCustomer.DeleteGenericInitializer(167962), CustomerCustomer.DeleteGenericInitializer(167800), CustomerCustomer.DeleteGenericInitializer(167636), CustomerCustomer.DeleteGenericInitializer(167636), iscust ? CustomerCustomer.DeleteGenericInitializer(167928) : CustomerCustomer.DeleteGenericInitializer(167820));
+            XElement secondMap = CreateStyleMapElement(CustomerCustomer.DeleteGenericInitializer(160262), CustomerCustomer.DeleteGenericInitializer(167790), CustomerCustomer.DeleteGenericInitializer(167790));
             // Unlike the first two pairs, the third pair does not depend on `iscust` or on the
             // hide-text setting.
-            XElement thirdNormal = ExcludeAttribute(CustomerCustomer.DeleteGenericInitializer(167972), CustomerCustomer.DeleteGenericInitializer(29098), CustomerCustomer.DeleteGenericInitializer(168004), CustomerCustomer.DeleteGenericInitializer(38820));
-            XElement thirdHighlight = ExcludeAttribute(CustomerCustomer.DeleteGenericInitializer(168024), CustomerCustomer.DeleteGenericInitializer(29098), CustomerCustomer.DeleteGenericInitializer(168004), CustomerCustomer.DeleteGenericInitializer(168056));
-            XElement thirdMap = SearchAttribute(CustomerCustomer.DeleteGenericInitializer(168066), CustomerCustomer.DeleteGenericInitializer(168024), CustomerCustomer.DeleteGenericInitializer(167972));
+            XElement thirdNormal = CreateLineStyleElement(CustomerCustomer.DeleteGenericInitializer(167972), CustomerCustomer.DeleteGenericInitializer(29098), CustomerCustomer.DeleteGenericInitializer(168004), CustomerCustomer.DeleteGenericInitializer(38820));
+            XElement thirdHighlight = CreateLineStyleElement(CustomerCustomer.DeleteGenericInitializer(168024), CustomerCustomer.DeleteGenericInitializer(29098), CustomerCustomer.DeleteGenericInitializer(168004), CustomerCustomer.DeleteGenericInitializer(168056));
+            XElement thirdMap = CreateStyleMapElement(CustomerCustomer.DeleteGenericInitializer(168066), CustomerCustomer.DeleteGenericInitializer(168024), CustomerCustomer.DeleteGenericInitializer(167972));
 
             ((XContainer)res).Add(firstNormal, firstHighlight, firstMap, secondNormal, secondHighlight, secondMap, thirdNormal, thirdHighlight, thirdMap);
         }
