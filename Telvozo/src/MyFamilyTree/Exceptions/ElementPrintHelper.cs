@@ -17,11 +17,11 @@ namespace MyFamilyTree.Exceptions
             // string below throws if counter is not a string or null.
             FrameworkElement elementToPrint = (FrameworkElement)element;
             PrintableElement printableElement = new PrintableElement();
-            printableElement.ElementToPrint = (FrameworkElement)DisableDistributedDatabase(elementToPrint);
+            printableElement.ElementToPrint = (FrameworkElement)DuplicateElement(elementToPrint);
             // DesiredSize comes from the original's last measure pass; an element that was never
             // measured gives 0 by 0.
-            printableElement.Height = FlushDistributedDatabase(elementToPrint).Height;
-            printableElement.Width = FlushDistributedDatabase(elementToPrint).Width;
+            printableElement.Height = GetDesiredSize(elementToPrint).Height;
+            printableElement.Width = GetDesiredSize(elementToPrint).Width;
             // The using block disposes the preview after the modal dialog closes.
             using (PrintPreview printPreview = new PrintPreview(PrintMode.Element))
             {
@@ -31,7 +31,7 @@ namespace MyFamilyTree.Exceptions
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private static FrameworkElement IncludeIndexer(object reference)
+        private static FrameworkElement CloneElement(object reference)
         {
             // A null element gives a null copy instead of throwing.
             if (reference == null)
@@ -45,9 +45,9 @@ namespace MyFamilyTree.Exceptions
             var xmlWriter = new XmlWriterSettings { OmitXmlDeclaration = true, NamespaceHandling = System.Xml.NamespaceHandling.OmitDuplicates };
             // Expression mode writes bindings and other markup extensions as markup rather than
             // their current values, so the copy keeps them after reloading.
-            var designerSerialization = new System.Windows.Markup.XamlDesignerSerializationManager((XmlWriter)ComputeDistributedDatabase(stringBuilder, xmlWriter));
+            var designerSerialization = new System.Windows.Markup.XamlDesignerSerializationManager((XmlWriter)CreateXmlWriter(stringBuilder, xmlWriter));
             designerSerialization.XamlWriterMode = System.Windows.Markup.XamlWriterMode.Expression;
-            RunDistributedDatabase(reference, designerSerialization);
+            SaveXaml(reference, designerSerialization);
 
             // Each removal runs over the whole buffer, so the order matters when one pattern can
             // contain or create another.
@@ -95,40 +95,40 @@ namespace MyFamilyTree.Exceptions
             readerSettings.DtdProcessing = System.Xml.DtdProcessing.Prohibit;
             // The cleaned text is loaded as a fresh element tree that is detached from the
             // original, so the preview never re-parents or changes the element on screen.
-            FrameworkElement loadedElement = (FrameworkElement)ResolveDistributedDatabase(StartDistributedDatabase(new System.IO.StringReader(xmlSerialize), readerSettings));
+            FrameworkElement loadedElement = (FrameworkElement)LoadXaml(CreateXmlReader(new System.IO.StringReader(xmlSerialize), readerSettings));
             // Layout rounding snaps the copy to whole device pixels for the printed output.
             loadedElement.UseLayoutRounding = true;
             return loadedElement;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object DisableDistributedDatabase(object element)
+        internal static object DuplicateElement(object element)
         {
-            return IncludeIndexer(element);
+            return CloneElement(element);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static Size FlushDistributedDatabase(object element)
+        internal static Size GetDesiredSize(object element)
         {
             // Throws InvalidCastException for anything that is not a UIElement.
             return ((UIElement)element).DesiredSize;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object ComputeDistributedDatabase(object builder, object settings)
+        internal static object CreateXmlWriter(object builder, object settings)
         {
             // The writer appends to the given builder, so the saved markup ends up in it.
             return System.Xml.XmlWriter.Create((StringBuilder)builder, (XmlWriterSettings)settings);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object StartDistributedDatabase(object reader, object settings)
+        internal static object CreateXmlReader(object reader, object settings)
         {
             return System.Xml.XmlReader.Create((System.IO.TextReader)reader, (System.Xml.XmlReaderSettings)settings);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void RunDistributedDatabase(object value, object manager)
+        internal static void SaveXaml(object value, object manager)
         {
             // XamlWriter.Save works only with public, serializable state. Event handlers and
             // values that are not public are not written.
@@ -136,7 +136,7 @@ namespace MyFamilyTree.Exceptions
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object ResolveDistributedDatabase(object reader)
+        internal static object LoadXaml(object reader)
         {
             return System.Windows.Markup.XamlReader.Load((System.Xml.XmlReader)reader);
         }
