@@ -115,7 +115,7 @@ namespace MyFamilyTree.Factories
         /// <summary>
         /// Raises change notifications for all statistics
         /// </summary>
-        internal void PostReader()
+        internal void RefreshBindings()
         {
             // Each call raises PropertyChanged with a property name looked up by id, once for each
             // statistic property exposed above.
@@ -132,26 +132,26 @@ namespace MyFamilyTree.Factories
         /// <summary>
         /// Runs all nine calculations at once on the Task Parallel Library and returns only after
         /// every one has finished. Each calculation writes a different static field, so they share
-        /// no result. Call PostReader afterwards so bindings pick up the new values.
+        /// no result. Call RefreshBindings afterwards so bindings pick up the new values.
         /// </summary>
-        internal static void PopReader()
+        internal static void Refresh()
         {
             var parallelTasks = new Action[]
             {   
-                CalcReader,
-                ResolveReader,
-                ConnectReader,
-                RestartReader,
-                AddReader,
-                PrintReader,
-                NewReader,
-                MoveReader,
-                PrepareReader
+                SetYoungestMaleParent,
+                SetYoungestFemaleParent,
+                SetOldestMaleParent,
+                SetOldestFemaleParent,
+                SetMotherWithMostChildren,
+                SetFatherWithMostChildren,
+                SetChildrenPerPersonCount,
+                SetFatherAgeAtFirstChildCount,
+                SetMotherAgeAtFirstChildCount
             };
             InterruptDistributedBase(parallelTasks);
         }
 
-        static void CalcReader()
+        static void SetYoungestMaleParent()
         {
             var candidate = ((BridgeSystemListener)PublishDistributedBase())
             .People
@@ -177,7 +177,7 @@ namespace MyFamilyTree.Factories
             m_FieldProxy = pc;
         }
         
-        static void ResolveReader()
+        static void SetYoungestFemaleParent()
         {           
             var candidatesBirth = ((BridgeSystemListener)PublishDistributedBase())
             .People
@@ -204,7 +204,7 @@ namespace MyFamilyTree.Factories
             m_SystemProxy = pc;
         }
 
-        static void ConnectReader()
+        static void SetOldestMaleParent()
         {
             var candidatesAge1 = ((BridgeSystemListener)PublishDistributedBase())
             .People
@@ -229,7 +229,7 @@ namespace MyFamilyTree.Factories
             initializerProxy = pc;
         }
 
-        static void RestartReader()
+        static void SetOldestFemaleParent()
         {
             var candidatesAge2 = ((BridgeSystemListener)PublishDistributedBase())
             .People
@@ -254,7 +254,7 @@ namespace MyFamilyTree.Factories
             _PublisherProxy = pc;
         }
         
-        static void AddReader()
+        static void SetMotherWithMostChildren()
         {
             var selectedMotherWithMaxkids = ((BridgeSystemListener)PublishDistributedBase())
               .People
@@ -282,7 +282,7 @@ namespace MyFamilyTree.Factories
             _CodeProxy = pc;
         }
 
-        static void PrintReader()
+        static void SetFatherWithMostChildren()
         {            
             var selectedFatherWithMaxkids = ((BridgeSystemListener)PublishDistributedBase())
             .People
@@ -307,7 +307,7 @@ namespace MyFamilyTree.Factories
             annotationProxy = config;
         }
 
-        static void NewReader()
+        static void SetChildrenPerPersonCount()
         {
             // Unlike the parent queries above, this one filters by neither gender nor
             // ValidateConnection. It counts every person who has at least one natural child.
@@ -339,7 +339,7 @@ namespace MyFamilyTree.Factories
             CollectionHelpers.AddItems<NameCount>(_StubProxy, dataCounted);
         }
 
-        static void MoveReader()
+        static void SetFatherAgeAtFirstChildCount()
         {            
             // Every male with an age from SelectCollection is included, and there is no
             // ValidateConnection filter here. People whose age is null are skipped.
@@ -367,7 +367,7 @@ namespace MyFamilyTree.Factories
             CollectionHelpers.AddItems<NameCount>(paramProxy, dataCounted);
         }
 
-        static void PrepareReader()
+        static void SetMotherAgeAtFirstChildCount()
         {            
             var motherAges = ((BridgeSystemListener)PublishDistributedBase())
                     .People
