@@ -196,7 +196,7 @@ namespace MyFamilyTree.Exceptions
         ///     Raises the change notifications for the statistics.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal void QueryReg()
+        internal void RaiseStatisticsChanged()
         {
             // The notifications are raised on the instance because the properties only read the
             // static fields. A bound view re-reads them only when told to.
@@ -214,7 +214,7 @@ namespace MyFamilyTree.Exceptions
         ///     Recalculates the statistics.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void ConcatReg()
+        internal static void CalculateStatistics()
         {
             // The fields are reset before the parallel run. A calculation that throws leaves its
             // empty placeholder rather than the previous result.
