@@ -275,13 +275,13 @@ namespace MyFamilyTree.Configurations
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void PopDistributedReg()
 		{
-			CloneReader();
+			PopulateMaxGenerations();
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void ExcludeDistributedReg()
 		{
-			DisableReader();
+			PopulateMinMaxYear();
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -751,7 +751,7 @@ namespace MyFamilyTree.Configurations
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal void MapReader()
+		internal void InvokePropertyChanged()
 		{
 			// Raises PropertyChanged once per displayed statistic so bound WPF views re-read the
 			// getters. A property that is added needs its name raised here too.
@@ -777,7 +777,7 @@ namespace MyFamilyTree.Configurations
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void ForgotReader()
+		internal static void CalculateStatistics()
 		{
 			// All counters are static and accumulate with +=, so they must be zeroed before each
 			// pass. Otherwise statistics from a previously opened tree would be added in.
@@ -958,7 +958,7 @@ namespace MyFamilyTree.Configurations
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private static void CloneReader()
+		private static void PopulateMaxGenerations()
 		{
 			// A fresh state object per run, so depths from an earlier tree never leak into this
 			// count.
@@ -976,7 +976,7 @@ namespace MyFamilyTree.Configurations
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private static void DisableReader()
+		private static void PopulateMinMaxYear()
 		{
 			// Collects the facts of every person, tagged with their owner. It keeps only those
 			// whose display date IsExactOrValidRange accepts, and passes them to ReadList keyed by each
