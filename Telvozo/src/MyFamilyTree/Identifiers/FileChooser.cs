@@ -141,7 +141,7 @@ namespace MyFamilyTree.Identifiers
             return null;
         }
 
-        static readonly Dictionary<FileType, FileChooser.RequestServiceFactory> m_DescriptorFilter;
+        static readonly Dictionary<FileType, FileChooser.FileTypeInfo> m_DescriptorFilter;
 
         /// <summary>
         /// Registers one filter list per supported file type. Several types share resources: Png
@@ -151,18 +151,18 @@ namespace MyFamilyTree.Identifiers
         /// </summary>
         static FileChooser()
         {
-            FileChooser.RequestServiceFactory a = default;
+            FileChooser.FileTypeInfo a = default;
 
             // This hook runs before the dictionary is filled, so it also runs before any dialog
             // can read the table.
             CountDistributedGlobal();
-            m_DescriptorFilter = new Dictionary<FileChooser.FileType, FileChooser.RequestServiceFactory>();
+            m_DescriptorFilter = new Dictionary<FileChooser.FileType, FileChooser.FileTypeInfo>();
 
-            a = new FileChooser.RequestServiceFactory();
+            a = new FileChooser.FileTypeInfo();
             AssetDistributedProc(a, new VisitorStubService[] { new VisitorStubService((string)RegisterDistributedGlobal(), (string)RevertDistributedGlobal(193218), true) });
             m_DescriptorFilter[FileType.AllFiles] = a;
 
-            a = new FileChooser.RequestServiceFactory();
+            a = new FileChooser.FileTypeInfo();
             // The combined tree-file entry comes first, so the dialog opens on it. The separate
             // format entries follow it.
             AssetDistributedProc(a, new VisitorStubService[] { new VisitorStubService((string)PrepareDistributedProc(), (string)RevertDistributedGlobal(193228), true),
@@ -171,7 +171,7 @@ namespace MyFamilyTree.Identifiers
                                   new VisitorStubService((string)DeleteDistributedProc(), (string)RevertDistributedGlobal(193410), true) });
             m_DescriptorFilter[FileType.AllMyFamilyTreeFiles] = a;
 
-            a = new FileChooser.RequestServiceFactory();
+            a = new FileChooser.FileTypeInfo();
             // Types given a default extension through PatchDistributedProc get DefaultExt when
             // saving. Types without one, such as the combined groups and Images, leave the
             // extension up to the user.
@@ -179,39 +179,39 @@ namespace MyFamilyTree.Identifiers
             AssetDistributedProc(a, new VisitorStubService[] { new VisitorStubService((string)PrepareDistributedProc(), (string)RevertDistributedGlobal(193424), true) });
             m_DescriptorFilter[FileType.Merge] = a;
 
-            a = new FileChooser.RequestServiceFactory();
+            a = new FileChooser.FileTypeInfo();
             AssetDistributedProc(a, new VisitorStubService[] { new VisitorStubService((string)ChangeDistributedProc(), (string)RevertDistributedGlobal(193466), true),
                                   new VisitorStubService((string)StopDistributedProc(), (string)RevertDistributedGlobal(193488), true) });
             m_DescriptorFilter[FileType.AllFamilyx] = a;
 
-            a = new FileChooser.RequestServiceFactory();
+            a = new FileChooser.FileTypeInfo();
             AssetDistributedProc(a, new VisitorStubService[] { new VisitorStubService((string)ChangeDistributedProc(), (string)RevertDistributedGlobal(193466), true) });
             m_DescriptorFilter[FileType.Familyx] = a;
 
-            a = new FileChooser.RequestServiceFactory();
+            a = new FileChooser.FileTypeInfo();
             AssetDistributedProc(a, new VisitorStubService[] { new VisitorStubService((string)StopDistributedProc(), (string)RevertDistributedGlobal(193488), true) });
             m_DescriptorFilter[FileType.Familyxs] = a;
 
-            a = new FileChooser.RequestServiceFactory();
+            a = new FileChooser.FileTypeInfo();
             PatchDistributedProc(a, RevertDistributedGlobal(38708));
             AssetDistributedProc(a, new VisitorStubService[] { new VisitorStubService((string)ConcatDistributedProc(), (string)RevertDistributedGlobal(193512), true) });
             m_DescriptorFilter[FileType.Gedcom] = a;
 
-            a = new FileChooser.RequestServiceFactory();
+            a = new FileChooser.FileTypeInfo();
             PatchDistributedProc(a, RevertDistributedGlobal(38768));
             AssetDistributedProc(a, new VisitorStubService[] { new VisitorStubService((string)DefineDistributedProc(), (string)RevertDistributedGlobal(193382), true) });
             m_DescriptorFilter[FileType.Paf] = a;
 
-            a = new FileChooser.RequestServiceFactory();
+            a = new FileChooser.FileTypeInfo();
             PatchDistributedProc(a, RevertDistributedGlobal(38720));
             AssetDistributedProc(a, new VisitorStubService[] { new VisitorStubService((string)DeleteDistributedProc(), (string)RevertDistributedGlobal(193410), true) });
             m_DescriptorFilter[FileType.Fhs] = a;
 
-            a = new FileChooser.RequestServiceFactory();
+            a = new FileChooser.FileTypeInfo();
             AssetDistributedProc(a, new VisitorStubService[] { new VisitorStubService((string)PostDistributedProc(), (string)RevertDistributedGlobal(193526), true) });
             m_DescriptorFilter[FileType.Images] = a;
 
-            a = new FileChooser.RequestServiceFactory();
+            a = new FileChooser.FileTypeInfo();
             PatchDistributedProc(a, RevertDistributedGlobal(9638));
             AssetDistributedProc(a, new VisitorStubService[] { new VisitorStubService((string)CompareDistributedProc(), (string)RevertDistributedGlobal(193642), true),
                                   new VisitorStubService((string)CallDistributedProc(), (string)RevertDistributedGlobal(193656), true),
@@ -220,11 +220,11 @@ namespace MyFamilyTree.Identifiers
                                   new VisitorStubService((string)PublishDistributedProc(), (string)RevertDistributedGlobal(193714), true) });
             m_DescriptorFilter[FileType.ExportImages] = a;
 
-            a = new FileChooser.RequestServiceFactory();
+            a = new FileChooser.FileTypeInfo();
             AssetDistributedProc(a, new VisitorStubService[] { new VisitorStubService((string)AddDistributedProc(), (string)RevertDistributedGlobal(193218), true) });
             m_DescriptorFilter[FileType.AllMultimedia] = a;
 
-            a = new FileChooser.RequestServiceFactory();
+            a = new FileChooser.FileTypeInfo();
             PatchDistributedProc(a, RevertDistributedGlobal(137452));
             AssetDistributedProc(a, new VisitorStubService[] { new VisitorStubService((string)InsertDistributedProc(), (string)RevertDistributedGlobal(193744), true) });
             m_DescriptorFilter[FileType.Html] = a;
@@ -234,35 +234,35 @@ namespace MyFamilyTree.Identifiers
             // that one pattern.
             if (!CalcDistributedProc())
             {
-                a = new FileChooser.RequestServiceFactory();
+                a = new FileChooser.FileTypeInfo();
                 PatchDistributedProc(a, RevertDistributedGlobal(166884));
                 AssetDistributedProc(a, new VisitorStubService[] { new VisitorStubService((string)OrderDistributedProc(), (string)RevertDistributedGlobal(193760), true) });
             }
             else
             {
-                a = new FileChooser.RequestServiceFactory();
+                a = new FileChooser.FileTypeInfo();
                 PatchDistributedProc(a, RevertDistributedGlobal(166884));
                 AssetDistributedProc(a, new VisitorStubService[] { new VisitorStubService((string)OrderDistributedProc(), (string)RevertDistributedGlobal(193760), true),
                                       new VisitorStubService((string)CancelDistributedProc(), (string)RevertDistributedGlobal(193774), true) });
             }
             m_DescriptorFilter[FileType.Kml] = a;
 
-            a = new FileChooser.RequestServiceFactory();
+            a = new FileChooser.FileTypeInfo();
             PatchDistributedProc(a, RevertDistributedGlobal(75068));
             AssetDistributedProc(a, new VisitorStubService[] { new VisitorStubService((string)CloneDistributedProc(), (string)RevertDistributedGlobal(193788), true) });
             m_DescriptorFilter[FileType.Xps] = a;
 
-            a = new FileChooser.RequestServiceFactory();
+            a = new FileChooser.FileTypeInfo();
             PatchDistributedProc(a, RevertDistributedGlobal(42064));
             AssetDistributedProc(a, new VisitorStubService[] { new VisitorStubService((string)EnableDistributedProc(), (string)RevertDistributedGlobal(193802), true) });
             m_DescriptorFilter[FileType.Txt] = a;
 
-            a = new FileChooser.RequestServiceFactory();
+            a = new FileChooser.FileTypeInfo();
             PatchDistributedProc(a, RevertDistributedGlobal(75104));
             AssetDistributedProc(a, new VisitorStubService[] { new VisitorStubService((string)RestartDistributedProc(), (string)RevertDistributedGlobal(193816), true) });
             m_DescriptorFilter[FileType.Csv] = a;
 
-            a = new FileChooser.RequestServiceFactory();
+            a = new FileChooser.FileTypeInfo();
             PatchDistributedProc(a, RevertDistributedGlobal(9638));
             AssetDistributedProc(a, new VisitorStubService[] { new VisitorStubService((string)CompareDistributedProc(), (string)RevertDistributedGlobal(193642), true) });
             m_DescriptorFilter[FileType.Png] = a;
@@ -289,7 +289,7 @@ namespace MyFamilyTree.Identifiers
         /// </summary>
         internal static void AssetDistributedProc(object a, object b)
         {
-            ((FileChooser.RequestServiceFactory)a).DestroyGenericSystem((Telvozo.Services.VisitorStubService[])b);
+            ((FileChooser.FileTypeInfo)a).SetAllowedFilters((Telvozo.Services.VisitorStubService[])b);
         }
 
         internal static object PrepareDistributedProc()
@@ -314,7 +314,7 @@ namespace MyFamilyTree.Identifiers
 
         internal static void PatchDistributedProc(object a, object b)
         {
-            ((FileChooser.RequestServiceFactory)a).CompareGenericSystem((string)b);
+            ((FileChooser.FileTypeInfo)a).SetDefaultExtension((string)b);
         }
 
         internal static object StopDistributedProc()
@@ -434,7 +434,7 @@ namespace MyFamilyTree.Identifiers
 
         internal static object ExcludeDistributedProc(object a)
         {
-            return ((FileChooser.RequestServiceFactory)a).CreateGenericSystem();
+            return ((FileChooser.FileTypeInfo)a).GetAllowedFilters();
         }
 
         internal static object CustomizeDistributedProc(object a)
@@ -461,7 +461,7 @@ namespace MyFamilyTree.Identifiers
 
         internal static object UpdateDistributedProc(object a)
         {
-            return ((FileChooser.RequestServiceFactory)a).FindGenericSystem();
+            return ((FileChooser.FileTypeInfo)a).GetDefaultExtension();
         }
 
         internal static bool ValidateDistributedProc(object a)
@@ -504,48 +504,48 @@ namespace MyFamilyTree.Identifiers
             return ((FileDialog)a).FileNames;
         }
 
-        partial class RequestServiceFactory
+        partial class FileTypeInfo
         {
             /// <summary>
-            /// The default extension without its prefix. It stays null unless CompareGenericSystem
+            /// The default extension without its prefix. It stays null unless SetDefaultExtension
             /// is called.
             /// </summary>
             string _VisitorListener;
 
             [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             [System.Runtime.CompilerServices.SpecialName]
-            internal string FindGenericSystem()
+            internal string GetDefaultExtension()
             {
                 return _VisitorListener;
             }
             [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             [System.Runtime.CompilerServices.SpecialName]
-            internal void CompareGenericSystem(string last)
+            internal void SetDefaultExtension(string last)
             {
                 _VisitorListener = last;
             }
 
             /// <summary>
-            /// The filter entries in display order. This stays null until DestroyGenericSystem is
+            /// The filter entries in display order. This stays null until SetAllowedFilters is
             /// called, and ShowDialog would then fail on d.Length.
             /// </summary>
             VisitorStubService[] propertyListener;
 
             [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             [System.Runtime.CompilerServices.SpecialName]
-            internal VisitorStubService[] CreateGenericSystem()
+            internal VisitorStubService[] GetAllowedFilters()
             {
                 return propertyListener;
             }
             [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             [System.Runtime.CompilerServices.SpecialName]
-            internal void DestroyGenericSystem(VisitorStubService[] def)
+            internal void SetAllowedFilters(VisitorStubService[] def)
             {
                 propertyListener = def;
             }
 
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            public RequestServiceFactory()
+            public FileTypeInfo()
             {
                 ChangeFailureInstance();
                 DefineFailureInstance(this);
@@ -576,7 +576,7 @@ namespace MyFamilyTree.Identifiers
 
         sealed partial class FacadeInvocationClass
         {
-            public RequestServiceFactory _MessageListener;
+            public FileTypeInfo _MessageListener;
 
             public string m_ConsumerListener;
 
@@ -648,7 +648,7 @@ namespace MyFamilyTree.Identifiers
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             internal static object CallFailureInstance(object a)
             {
-                return ((FileChooser.RequestServiceFactory)a).CreateGenericSystem();
+                return ((FileChooser.FileTypeInfo)a).GetAllowedFilters();
             }
 
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
