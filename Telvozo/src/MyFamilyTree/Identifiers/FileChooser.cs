@@ -19,7 +19,7 @@ namespace MyFamilyTree.Identifiers
         /// </summary>
         internal static string[] ShowDialog(FileChooser.FileChooserMode last, FileType token, object state, object instance2, Window cont3 = null)
         {
-            FacadeInvocationClass a = default;
+            SaveDialogProfile a = default;
             FileDialog b = default;
             List<string> c = default;
             VisitorStubService[] d = default;
@@ -27,7 +27,7 @@ namespace MyFamilyTree.Identifiers
             VisitorStubService f = default;
             bool? g = default;
 
-            a = new FacadeInvocationClass();
+            a = new SaveDialogProfile();
             a.m_ConsumerListener = (string)state;
 
             // Without an owner the dialog is parented to the application's main window, which
@@ -104,7 +104,7 @@ namespace MyFamilyTree.Identifiers
             {
                 // The save handler is an instance method on this call's state object. It therefore
                 // checks against this call's filter list and uses this call's title.
-                IncludeDistributedProc(b, new System.ComponentModel.CancelEventHandler(a.AssetGenericSystem));
+                IncludeDistributedProc(b, new System.ComponentModel.CancelEventHandler(a.OnSaveFileDialogOk));
             }
 
             if (last == FileChooserMode.OpenFile)
@@ -574,14 +574,14 @@ namespace MyFamilyTree.Identifiers
             }
         }
 
-        sealed partial class FacadeInvocationClass
+        sealed partial class SaveDialogProfile
         {
             public FileTypeInfo _MessageListener;
 
             public string m_ConsumerListener;
 
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            public FacadeInvocationClass()
+            public SaveDialogProfile()
             {
                 StopFailureInstance();
                 ConcatFailureInstance(this);
@@ -592,7 +592,7 @@ namespace MyFamilyTree.Identifiers
             }
 
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            internal void AssetGenericSystem(object config, System.ComponentModel.CancelEventArgs b)
+            internal void OnSaveFileDialogOk(object config, System.ComponentModel.CancelEventArgs b)
             {
                 ClassListener a = default;
                 a = new ClassListener();
