@@ -39,7 +39,7 @@ namespace MyFamilyTree.Identifiers
             /// pair entry or under one entry per parent. Zero or more than two parents leave both
             /// slots null.
             /// </summary>
-            void CalculateConsumer(Person child, ICollection<Person> parents) {
+            void ProcessParents(Person child, ICollection<Person> parents) {
                 Person lhs = null;
                 Person rhs = null;
 
@@ -69,12 +69,12 @@ namespace MyFamilyTree.Identifiers
                 var noteslhs = leftFamilyRel?.LinkNotes;
                 var notesrhs = rightParRel?.LinkNotes;
 
-                var statusrhs = ReadConsumer(rightParRel);
-                var statuslhs = ReadConsumer(leftFamilyRel);
+                var statusrhs = GetStatus(rightParRel);
+                var statuslhs = GetStatus(leftFamilyRel);
 
                 // rpcmod1 holds the left parent's code and rpcmod0 the right parent's.
-                var rpcmod1 = CollectConsumer(leftFamilyRel);
-                var rpcmod0 = CollectConsumer(rightParRel);
+                var rpcmod1 = GetParentChildModifier(leftFamilyRel);
+                var rpcmod0 = GetParentChildModifier(rightParRel);
 
                 //If they're the same, this is easy - just add them to the parent for either
                 //sex since everything is the same.
@@ -86,7 +86,7 @@ namespace MyFamilyTree.Identifiers
                     tempPrd.RestartConsumer("B");
                     tempPrd.Notes = noteslhs;
                     tempPrd.Status = statuslhs;
-                    InstantiateConsumer(lhs, rhs, tempPrd);
+                    ProcessCouple(lhs, rhs, tempPrd);
                 } else if(rpcmod0 == "B" && !String.IsNullOrWhiteSpace(rpcmod1)) {
                     //it's a sub-case where we know one rel is (B) and the other is not.
                     var tempPrd = new FamilyUnitChild { Child = child };
@@ -96,7 +96,7 @@ namespace MyFamilyTree.Identifiers
                     tempPrd.RestartConsumer("N");
                     tempPrd.Notes = noteslhs;
                     tempPrd.Status = statuslhs;
-                    InstantiateConsumer(lhs, rhs, tempPrd);
+                    ProcessCouple(lhs, rhs, tempPrd);
                 } else if(rpcmod1 == "B" && !String.IsNullOrWhiteSpace(rpcmod0)) {
                     //the other sub-case where we know one rel is (B) and the other is not.
                     var tempPrd = new FamilyUnitChild { Child = child };
@@ -104,7 +104,7 @@ namespace MyFamilyTree.Identifiers
                     tempPrd.RestartConsumer("N");
                     tempPrd.Notes = noteslhs;
                     tempPrd.Status = statuslhs;
-                    InstantiateConsumer(lhs, rhs, tempPrd);
+                    ProcessCouple(lhs, rhs, tempPrd);
                 } else {
                     //Now this is the general case. It won't catch everything like three 
                     //parents.
@@ -114,7 +114,7 @@ namespace MyFamilyTree.Identifiers
                         tempPrd.RestartConsumer("N");
                         tempPrd.Notes = noteslhs;
                         tempPrd.Status = statuslhs;
-                        InstantiateConsumer(lhs, null, tempPrd);
+                        ProcessCouple(lhs, null, tempPrd);
                     }
                     if(rhs != null) {
                         var tempPrd = new FamilyUnitChild { Child = child };
@@ -122,7 +122,7 @@ namespace MyFamilyTree.Identifiers
                         tempPrd.RestartConsumer("N");
                         tempPrd.Notes = notesrhs;
                         tempPrd.Status = statusrhs;
-                        InstantiateConsumer(null, rhs, tempPrd);
+                        ProcessCouple(null, rhs, tempPrd);
                     }
                 }
 
@@ -135,7 +135,7 @@ namespace MyFamilyTree.Identifiers
             /// <param name="left"></param>
             /// <param name="right"></param>
             /// <param name="link"></param>
-            void InstantiateConsumer(Person left, Person right, FamilyUnitChild link = null) {
+            void ProcessCouple(Person left, Person right, FamilyUnitChild link = null) {
 
                 if (left == null && right == null) {
                     return;
@@ -143,7 +143,7 @@ namespace MyFamilyTree.Identifiers
 
                 // The key does not depend on argument order, so (a, b) and (b, a) reach the same
                 // entry.
-                string key = InterruptConsumer(left, right);
+                string key = GetCoupleKey(left, right);
 
                 if (ContainsKey(key) == false) {
                     var par = new FamilyUnit(left, right);
@@ -174,7 +174,7 @@ namespace MyFamilyTree.Identifiers
             /// </summary>
             /// <param name="relationship"></param>
             /// <returns></returns>
-            static string CollectConsumer(dynamic relationship) {
+            static string GetParentChildModifier(dynamic relationship) {
                 string textRpcmod = null;
                 // A null relationship or a missing modifier yields an empty code. The same happens
                 // for any modifier not listed below.
@@ -213,7 +213,7 @@ namespace MyFamilyTree.Identifiers
             /// </summary>
             /// <param name="relationship"></param>
             /// <returns></returns>
-            static string ReadConsumer(dynamic relationship) {
+            static string GetStatus(dynamic relationship) {
                 string pcsts = null;
                 ParentChildStatus? f = relationship?.Status;
                 if (!f.HasValue)
@@ -248,7 +248,7 @@ namespace MyFamilyTree.Identifiers
             /// and "I12" give "I12I7", because '1' sorts before '7'. One person gives just that Id.
             /// Both arguments null is not handled here, and callers return early in that case.
             /// </summary>
-            static string InterruptConsumer(dynamic first, dynamic second) {
+            static string GetCoupleKey(dynamic first, dynamic second) {
                 string stringBuilder = null;
                 if (first != null) {
                     // Ids are joined with no separator, so distinct pairs whose Ids concatenate to

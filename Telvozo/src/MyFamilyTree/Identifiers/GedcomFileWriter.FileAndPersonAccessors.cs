@@ -155,7 +155,7 @@ namespace MyFamilyTree.Identifiers
 
         internal static void DeleteDistributedRecord(object a, object b)
         {
-            ((FamilyUnitMap)a).RemoveConsumer((DataCollection)b);
+            ((FamilyUnitMap)a).Process((DataCollection)b);
         }
 
         internal static bool PatchDistributedRecord(object a)

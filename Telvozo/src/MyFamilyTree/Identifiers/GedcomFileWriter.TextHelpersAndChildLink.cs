@@ -477,7 +477,7 @@ namespace MyFamilyTree.Identifiers
       /// person's spouses.
       /// </summary>
       [MethodImpl(MethodImplOptions.NoInlining)]
-      public void RemoveConsumer(DataCollection setup)
+      public void Process(DataCollection setup)
       {
         RevertFailureParams(this);
         if (!RegisterFailureParams())
@@ -501,7 +501,7 @@ namespace MyFamilyTree.Identifiers
                 // child.
                 if (RegisterFailureParams() || list.Children.Contains(person))
                 {
-                  CalculateConsumer(person, new List<Person>()
+                  ProcessParents(person, new List<Person>()
                   {
                     mother,
                     list
@@ -512,7 +512,7 @@ namespace MyFamilyTree.Identifiers
               // num stays 0 when no spouse shares the child, so the child is filed under this
               // parent alone.
               if (num == 0)
-                CalculateConsumer(person, new List<Person>()
+                ProcessParents(person, new List<Person>()
                 {
                   mother
                 });
@@ -534,7 +534,7 @@ namespace MyFamilyTree.Identifiers
             Person pair = dct.Current;
             CountFailureParams();
             if (!RegisterFailureParams())
-              CancelConsumer(pair, pair.Spouses);
+              ProcessSpouses(pair, pair.Spouses);
           }
         }
         finally
@@ -571,7 +571,7 @@ namespace MyFamilyTree.Identifiers
       /// Adds one unit for each spouse of the person. A person with no spouses adds nothing.
       /// </summary>
       [MethodImpl(MethodImplOptions.NoInlining)]
-      private void CancelConsumer(Person person, List<Person> selection)
+      private void ProcessSpouses(Person person, List<Person> selection)
       {
         if (!selection.Any())
           return;
@@ -587,7 +587,7 @@ namespace MyFamilyTree.Identifiers
           }.OrderBy(CheckConsumer).ToList();
           // The first person in the sorted pair is passed first and the second one next. No child
           // is passed, so this adds the couple only.
-          InstantiateConsumer(list[0], list[1], null);
+          ProcessCouple(list[0], list[1], null);
         }
       }
     }
