@@ -77,13 +77,13 @@ namespace MyFamilyTree.Identifiers
 		internal static Telvozo.MyFamilyTree.Person SearchDistributedProcess(object a) { return ((FamilyUnit)a).Husband; }
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		internal static object SetupDistributedProcess(object a) { return ((FamilyUnit)a).GetConsumer(); }
+		internal static object SetupDistributedProcess(object a) { return ((FamilyUnit)a).GetHusbandsNotes(); }
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static Telvozo.MyFamilyTree.Person ComputeDistributedProcess(object a) { return ((FamilyUnit)a).Wife; }
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		internal static object PushDistributedProcess(object a) { return ((FamilyUnit)a).VerifyConsumer(); }
+		internal static object PushDistributedProcess(object a) { return ((FamilyUnit)a).GetWifesNotes(); }
 
 		/// <summary>
 		/// Forwards the untyped argument unchanged, so type checking happens inside the callee.

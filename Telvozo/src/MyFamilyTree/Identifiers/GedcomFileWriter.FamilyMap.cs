@@ -155,8 +155,8 @@ namespace MyFamilyTree.Identifiers
                     // Both directions are collected, left-to-right first.
                     if (left != null && right != null) {
                         par.Relationship = left.GetSpouseRelationship(right);
-                        CollectionHelpers.AddItems(par.GetConsumer().Notes, left.GetSpouseRelationship(right)?.LinkNotes.Notes);
-                        CollectionHelpers.AddItems(par.VerifyConsumer().Notes, right.GetSpouseRelationship(left)?.LinkNotes.Notes);
+                        CollectionHelpers.AddItems(par.GetHusbandsNotes().Notes, left.GetSpouseRelationship(right)?.LinkNotes.Notes);
+                        CollectionHelpers.AddItems(par.GetWifesNotes().Notes, right.GetSpouseRelationship(left)?.LinkNotes.Notes);
                     }
                     this[key] = par;
                 }

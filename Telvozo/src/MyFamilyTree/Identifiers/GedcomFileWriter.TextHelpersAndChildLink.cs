@@ -372,13 +372,13 @@ namespace MyFamilyTree.Identifiers
       }
       [MethodImpl(MethodImplOptions.NoInlining)]
       [SpecialName]
-      public NoteCollection GetConsumer()
+      public NoteCollection GetHusbandsNotes()
       {
         return _HelperPolicy;
       }
       [MethodImpl(MethodImplOptions.NoInlining)]
       [SpecialName]
-      public NoteCollection VerifyConsumer()
+      public NoteCollection GetWifesNotes()
       {
         return m_RegPolicy;
       }
