@@ -57,7 +57,7 @@ namespace MyFamilyTree.Identifiers
 		internal static object CollectDistributedProcess(object a) { return ((FamilyUnit)a).Id; }
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		internal static object FlushDistributedProcess(object a) { return ((FamilyUnitChild)a).ReflectConsumer(); }
+		internal static object FlushDistributedProcess(object a) { return ((FamilyUnitChild)a).GetModifier(); }
 
 		/// <summary>
 		/// Uses the string != operator, which compares by value and ordinally rather than by

@@ -82,7 +82,7 @@ namespace MyFamilyTree.Identifiers
                     var tempPrd = new FamilyUnitChild { Child = child };
                     // Merged entries always take the left parent's notes and status, even when the
                     // right side's differ.
-                    tempPrd.PostConsumer(rpcmod0);
+                    tempPrd.SetModifier(rpcmod0);
                     tempPrd.RestartConsumer("B");
                     tempPrd.Notes = noteslhs;
                     tempPrd.Status = statuslhs;
@@ -92,7 +92,7 @@ namespace MyFamilyTree.Identifiers
                     var tempPrd = new FamilyUnitChild { Child = child };
                     // A natural link on one side gives way to the other side's code, and the
                     // marker becomes "N" instead of "B".
-                    tempPrd.PostConsumer(rpcmod1);
+                    tempPrd.SetModifier(rpcmod1);
                     tempPrd.RestartConsumer("N");
                     tempPrd.Notes = noteslhs;
                     tempPrd.Status = statuslhs;
@@ -100,7 +100,7 @@ namespace MyFamilyTree.Identifiers
                 } else if(rpcmod1 == "B" && !String.IsNullOrWhiteSpace(rpcmod0)) {
                     //the other sub-case where we know one rel is (B) and the other is not.
                     var tempPrd = new FamilyUnitChild { Child = child };
-                    tempPrd.PostConsumer(rpcmod0);
+                    tempPrd.SetModifier(rpcmod0);
                     tempPrd.RestartConsumer("N");
                     tempPrd.Notes = noteslhs;
                     tempPrd.Status = statuslhs;
@@ -110,7 +110,7 @@ namespace MyFamilyTree.Identifiers
                     //parents.
                     if(lhs != null) {
                         var tempPrd = new FamilyUnitChild { Child = child };
-                        tempPrd.PostConsumer(rpcmod1);
+                        tempPrd.SetModifier(rpcmod1);
                         tempPrd.RestartConsumer("N");
                         tempPrd.Notes = noteslhs;
                         tempPrd.Status = statuslhs;
@@ -118,7 +118,7 @@ namespace MyFamilyTree.Identifiers
                     }
                     if(rhs != null) {
                         var tempPrd = new FamilyUnitChild { Child = child };
-                        tempPrd.PostConsumer(rpcmod0);
+                        tempPrd.SetModifier(rpcmod0);
                         tempPrd.RestartConsumer("N");
                         tempPrd.Notes = notesrhs;
                         tempPrd.Status = statusrhs;

@@ -297,8 +297,8 @@ namespace MyFamilyTree.Identifiers
             internal bool LoginConsumer(KeyValuePair<string, FamilyUnitChild> res)
             {
                 // A child entry qualifies only when it is this exact person instance and its
-                // ReflectConsumer result equals the looked-up value; both conditions must hold.
-                return (res.Value.Child == person) && (res.Value.ReflectConsumer() == MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(59616));
+                // GetModifier result equals the looked-up value; both conditions must hold.
+                return (res.Value.Child == person) && (res.Value.GetModifier() == MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(59616));
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]

@@ -221,14 +221,14 @@ namespace MyFamilyTree.Identifiers
 
       [MethodImpl(MethodImplOptions.NoInlining)]
       [SpecialName]
-      public string ReflectConsumer()
+      public string GetModifier()
       {
         return m_ValuePolicy;
       }
 
       [MethodImpl(MethodImplOptions.NoInlining)]
       [SpecialName]
-      public void PostConsumer(string config)
+      public void SetModifier(string config)
       {
         m_ValuePolicy = config;
       }
