@@ -58,7 +58,7 @@ namespace MyFamilyTree.Factories
             {
                 // The tick handler object captures both this instance and the action so the tick
                 // can clear the timer and run the action.
-                var localToTicker = new BaseServiceFactory
+                var localToTicker = new TickHandler
                 {
                     m_WrapperStrategy = this,
                     m_RequestStrategy = spec
@@ -75,7 +75,7 @@ namespace MyFamilyTree.Factories
                     // does not suppress this run.
                     m_MockStub = false;
                     RemoveSupportedDispatcher(_AdvisorStub, ManageSupportedDispatcher(m_DatabaseStub));
-                    VerifySupportedDispatcher(_AdvisorStub, new EventHandler(localToTicker.PushInterpreter));
+                    VerifySupportedDispatcher(_AdvisorStub, new EventHandler(localToTicker.OnTick));
                     LoginSupportedDispatcher(_AdvisorStub);
                 }
             }
@@ -103,11 +103,11 @@ namespace MyFamilyTree.Factories
         internal static void VerifySupportedDispatcher(object a, object b) => ((DispatcherTimer)a).Tick += (EventHandler)b;
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void LoginSupportedDispatcher(object a) => ((DispatcherTimer)a).Start();
-        private sealed partial class BaseServiceFactory
+        private sealed partial class TickHandler
         {
             public DelayedSingleInvoke m_WrapperStrategy;       public Action m_RequestStrategy;
             [MethodImpl(MethodImplOptions.NoInlining)]
-            public BaseServiceFactory()
+            public TickHandler()
             {
                 AwakeFailureVisitor();
                 MoveFailureVisitor(this);
@@ -118,7 +118,7 @@ namespace MyFamilyTree.Factories
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
-            internal void PushInterpreter(object sender, EventArgs b)
+            internal void OnTick(object sender, EventArgs b)
             {
                 {
                     // Stopping first and then clearing the field makes the timer fire once, and
