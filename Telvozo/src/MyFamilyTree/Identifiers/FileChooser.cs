@@ -594,17 +594,17 @@ namespace MyFamilyTree.Identifiers
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             internal void OnSaveFileDialogOk(object config, System.ComponentModel.CancelEventArgs b)
             {
-                ClassListener a = default;
-                a = new ClassListener();
+                ChosenExtensionCheck a = default;
+                a = new ChosenExtensionCheck();
                 // The extension is taken only when the sender is a SaveFileDialog. For any other
                 // sender GetExtension gets null and returns null, which matches no pattern.
                 a.resolverListener = (string)CompareFailureInstance(config is Microsoft.Win32.SaveFileDialog ? PostFailureInstance((Microsoft.Win32.SaveFileDialog)config) : null);
                 // The save check passes only if the chosen extension equals at least one pattern
-                // of the current filter after the fixed prefix is added. SelectGenericSystem
+                // of the current filter after the fixed prefix is added. DiffersFromChosen
                 // returns true for a mismatch, so All being true means nothing matched. The
                 // comparison is ordinal and case-sensitive. An empty pattern list makes All true,
                 // so every save is refused.
-                if (System.Linq.Enumerable.All<string>(System.Linq.Enumerable.SelectMany<VisitorStubService, string>((System.Collections.Generic.IEnumerable<VisitorStubService>)CallFailureInstance(_MessageListener), FileChooser.InvocationServiceConfig._SystemCustomer ?? (FileChooser.InvocationServiceConfig._SystemCustomer = new System.Func<VisitorStubService, System.Collections.Generic.IEnumerable<string>>(FileChooser.InvocationServiceConfig._DescriptorListener.ResetGenericSystem))), new System.Func<string, bool>(a.SelectGenericSystem)))
+                if (System.Linq.Enumerable.All<string>(System.Linq.Enumerable.SelectMany<VisitorStubService, string>((System.Collections.Generic.IEnumerable<VisitorStubService>)CallFailureInstance(_MessageListener), FileChooser.InvocationServiceConfig._SystemCustomer ?? (FileChooser.InvocationServiceConfig._SystemCustomer = new System.Func<VisitorStubService, System.Collections.Generic.IEnumerable<string>>(FileChooser.InvocationServiceConfig._DescriptorListener.ResetGenericSystem))), new System.Func<string, bool>(a.DiffersFromChosen)))
                 {
                     // The message box reuses the dialog title as its caption and puts the rejected
                     // extension into the localized format string. Cancelling FileOk keeps the
@@ -676,12 +676,12 @@ namespace MyFamilyTree.Identifiers
             }
         }
 
-        sealed partial class ClassListener
+        sealed partial class ChosenExtensionCheck
         {
             public string resolverListener;
 
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            public ClassListener()
+            public ChosenExtensionCheck()
             {
                 OrderFailureInstance();
                 CancelFailureInstance(this);
@@ -692,7 +692,7 @@ namespace MyFamilyTree.Identifiers
             }
 
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            internal bool SelectGenericSystem(string res)
+            internal bool DiffersFromChosen(string res)
             {
                 // This builds the same prefix plus pattern that the filter uses for DefaultExt and
                 // compares it with the extension captured from the dialog. It returns true when
