@@ -91,7 +91,7 @@ namespace Telvozo.Stubs
             sourceMatcher = new SourceMergeMatcher();
             taskMatcher = new global::MyFamilyTree.Properties.FieldPredicateProperty();
             multimediaMatcher = new global::MyFamilyTree.Messages.MerchantErrorMessage();
-            authorMatcher = new global::MyFamilyTree.Workers.DatabaseParamWorker();
+            authorMatcher = new global::MyFamilyTree.Workers.AuthorMergeMatcher();
         }
 
         /// <summary>

@@ -6,7 +6,7 @@ using MyFamilyTree.Properties;
 
 namespace MyFamilyTree.Workers
 {
-    partial class DatabaseParamWorker : OrderCodeState<Author>
+    partial class AuthorMergeMatcher : OrderCodeState<Author>
     {
         object m_DatabasePrototype;
         object advisorPrototype;
@@ -51,7 +51,7 @@ namespace MyFamilyTree.Workers
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public DatabaseParamWorker()
+        public AuthorMergeMatcher()
         {
             DeleteSupportedProccesor();
             // Both comparers must be set before PatchSupportedProccesor receives this instance,
