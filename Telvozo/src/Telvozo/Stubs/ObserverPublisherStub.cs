@@ -89,7 +89,7 @@ namespace Telvozo.Stubs
             personMatcher = new global::MyFamilyTree.Filter.PersonMergeMatcher();
             repositoryMatcher = new global::MyFamilyTree.Licensing.ModelPredicateLicense();
             sourceMatcher = new SourceMergeMatcher();
-            taskMatcher = new global::MyFamilyTree.Properties.FieldPredicateProperty();
+            taskMatcher = new global::MyFamilyTree.Properties.TaskMergeMatcher();
             multimediaMatcher = new global::MyFamilyTree.Messages.MerchantErrorMessage();
             authorMatcher = new global::MyFamilyTree.Workers.AuthorMergeMatcher();
         }

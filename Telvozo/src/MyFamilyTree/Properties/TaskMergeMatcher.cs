@@ -8,7 +8,7 @@ namespace MyFamilyTree.Properties
     using System;
     using System.Runtime.CompilerServices;
 
-    internal partial class FieldPredicateProperty : OrderCodeState<Task>
+    internal partial class TaskMergeMatcher : OrderCodeState<Task>
     {
         private object serverPrototype;
 
@@ -85,7 +85,7 @@ namespace MyFamilyTree.Properties
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public FieldPredicateProperty()
+        public TaskMergeMatcher()
         {
             InstantiateSupportedDatabase();
             // The comparer used for the rank-0 exact match, held as object and cast at the point
