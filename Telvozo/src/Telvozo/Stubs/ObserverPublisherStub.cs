@@ -90,7 +90,7 @@ namespace Telvozo.Stubs
             repositoryMatcher = new global::MyFamilyTree.Licensing.ModelPredicateLicense();
             sourceMatcher = new SourceMergeMatcher();
             taskMatcher = new global::MyFamilyTree.Properties.TaskMergeMatcher();
-            multimediaMatcher = new global::MyFamilyTree.Messages.MerchantErrorMessage();
+            multimediaMatcher = new global::MyFamilyTree.Messages.PackagedFileMergeMatcher();
             authorMatcher = new global::MyFamilyTree.Workers.AuthorMergeMatcher();
         }
 

@@ -4,7 +4,7 @@ using Telvozo.States;
 
 namespace MyFamilyTree.Messages
 {
-    partial class MerchantErrorMessage : OrderCodeState<PackagedFile>
+    partial class PackagedFileMergeMatcher : OrderCodeState<PackagedFile>
     {
         /// <summary>
         /// Ranks a new file against an existing one by file name only, so the result is either 0 or
@@ -39,7 +39,7 @@ namespace MyFamilyTree.Messages
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public MerchantErrorMessage()
+        public PackagedFileMergeMatcher()
         {
             // Runs before RevertSupportedDatabase so the registration call has happened before
             // this instance is handed on.
