@@ -22,7 +22,7 @@ namespace Telvozo.Stubs
 
         private static readonly IEqualityComparer<Author> authorComparer;
 
-        private static readonly global::MyFamilyTree.Workers.AdvisorParamWorker<ObjectBase> idComparer;
+        private static readonly global::MyFamilyTree.Workers.ObjectIdEqualityComparer<ObjectBase> idComparer;
 
         private static readonly IEqualityComparer<PackagedFile> multimediaComparer;
 
@@ -71,7 +71,7 @@ namespace Telvozo.Stubs
             repositoryComparer = new global::MyFamilyTree.Configurations.RepositoryEqualityComparer();
             taskComparer = new global::MyFamilyTree.Identifiers.TaskEqualityComparer();
             authorComparer = new global::MyFamilyTree.Properties.AuthorEqualityComparer();
-            idComparer = new global::MyFamilyTree.Workers.AdvisorParamWorker<ObjectBase>();
+            idComparer = new global::MyFamilyTree.Workers.ObjectIdEqualityComparer<ObjectBase>();
             multimediaComparer = new PackagedFileEqualityComparer();
             multimediaIdComparer = new global::MyFamilyTree.Filter.PackagedFileEqualityComparer();
             dataEventComparer = new SourceDataEventEqualityComparer();

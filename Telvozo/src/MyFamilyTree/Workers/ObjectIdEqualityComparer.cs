@@ -10,7 +10,7 @@ namespace MyFamilyTree.Workers
     /// Id-only comparer for any ObjectBase: two items match when both are non-null and their ids
     /// match, whatever their other fields hold.
     /// </summary>
-    internal class AdvisorParamWorker<T> : IEqualityComparer<T> where T : ObjectBase
+    internal class ObjectIdEqualityComparer<T> : IEqualityComparer<T> where T : ObjectBase
     {
         [MethodImpl(MethodImplOptions.NoInlining)]
         public bool Equals(T first, T selection)
@@ -29,7 +29,7 @@ namespace MyFamilyTree.Workers
         }
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-        public AdvisorParamWorker()
+        public ObjectIdEqualityComparer()
         {
             ContextPublisherStub.VerifyFailureUtils();
         }
