@@ -87,7 +87,7 @@ namespace Telvozo.Stubs
             customIdComparer = new global::MyFamilyTree.Licensing.CustomUniqueIdEqualityComparer();
             customTagComparer = new global::MyFamilyTree.Configurations.CustomTagEqualityComparer();
             personMatcher = new global::MyFamilyTree.Filter.PersonMergeMatcher();
-            repositoryMatcher = new global::MyFamilyTree.Licensing.ModelPredicateLicense();
+            repositoryMatcher = new global::MyFamilyTree.Licensing.RepositoryMergeRanker();
             sourceMatcher = new SourceMergeMatcher();
             taskMatcher = new global::MyFamilyTree.Properties.TaskMergeMatcher();
             multimediaMatcher = new global::MyFamilyTree.Messages.PackagedFileMergeMatcher();

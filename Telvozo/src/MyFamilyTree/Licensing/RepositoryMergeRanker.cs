@@ -7,7 +7,7 @@ using MyFamilyTree.Messages;
 
 namespace MyFamilyTree.Licensing
 {
-    partial class ModelPredicateLicense : OrderCodeState<Repository>
+    partial class RepositoryMergeRanker : OrderCodeState<Repository>
     {
         object m_ConfigPrototype;
         object _BasePrototype;
@@ -56,7 +56,7 @@ namespace MyFamilyTree.Licensing
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public ModelPredicateLicense()
+        public RepositoryMergeRanker()
         {
             CancelSupportedProccesor();
             m_ConfigPrototype = new RepositoryEqualityComparer();
