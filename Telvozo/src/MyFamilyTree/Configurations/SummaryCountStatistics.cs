@@ -287,7 +287,7 @@ namespace MyFamilyTree.Configurations
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static int CustomizeDistributedReg()
 		{
-			return ConfigParamWorker.GetReg();
+			return ParallelLoopOptions.GetNumberOfCores();
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -964,7 +964,7 @@ namespace MyFamilyTree.Configurations
 			// count.
 			ParameterSystemListener globalState = new ParameterSystemListener();
 			globalState._GlobalDic = new object();
-			// Splits People into chunks, asking for three times the value from GetReg, so
+			// Splits People into chunks, asking for three times the value from GetNumberOfCores, so
 			// Parallel.ForEach can work on them concurrently. Each chunk keeps its own maximum and
 			// only merges it into _ComposerDic under the shared lock.
 			List<IEnumerable<Person>> list = SystemConnection.CalculateList<Person>(((BridgeSystemListener)WriteDistributedBase()).People, CustomizeDistributedReg() * 3).ToList<IEnumerable<Person>>();

@@ -1026,7 +1026,7 @@ namespace MyFamilyTree.Serialization
         /// </summary>
         public void StopError()
         {
-            // The people are split into chunks, with the chunk count taken from ConfigParamWorker.
+            // The people are split into chunks, with the chunk count taken from ParallelLoopOptions.
             // ToList materialises the chunks before the parallel run starts.
             Parallel.ForEach
                 (SystemConnection.CalculateList<Person>(((BridgeSystemListener)CheckSupportedTests()).People, EnableSupportedProxy()).ToList(),
@@ -2107,13 +2107,13 @@ namespace MyFamilyTree.Serialization
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static int EnableSupportedProxy()
         {
-            return ConfigParamWorker.RemoveReg();
+            return ParallelLoopOptions.GetDoubledDegreeOfParallelism();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object RestartSupportedProxy()
         {
-            return ConfigParamWorker.Options;
+            return ParallelLoopOptions.Options;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -525,13 +525,13 @@ namespace Telvozo.Dispatcher
         internal static int PopDistributedMapping()
         {
             // The int comes straight from the worker with no range check here.
-            return ConfigParamWorker.RemoveReg();
+            return ParallelLoopOptions.GetDoubledDegreeOfParallelism();
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static object ExcludeDistributedMapping()
         {
-            return ConfigParamWorker.Options;
+            return ParallelLoopOptions.Options;
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

@@ -346,14 +346,14 @@ namespace Telvozo.Mocks
 		internal static object ReadSupportedParser(object a) => ((ParentRelationship)a).LinkNotes;
 
 		/// <summary>
-		/// RemoveReg and Options are static members, so these helpers act on shared state rather
+		/// GetDoubledDegreeOfParallelism and Options are static members, so these helpers act on shared state rather
 		/// than on an instance.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static int MapSupportedParser() => ConfigParamWorker.RemoveReg();
+		internal static int MapSupportedParser() => ParallelLoopOptions.GetDoubledDegreeOfParallelism();
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static object ManageSupportedParser() => ConfigParamWorker.Options;
+		internal static object ManageSupportedParser() => ParallelLoopOptions.Options;
 
 		/// <summary>
 		/// Each clear helper needs the exact generic type. For example, a Dictionary&lt;string,

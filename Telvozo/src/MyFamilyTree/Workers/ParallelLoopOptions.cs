@@ -4,7 +4,7 @@ using System.Windows.Controls;
 using System.Threading.Tasks;
 namespace MyFamilyTree.Workers
 {
-    internal partial class ConfigParamWorker
+    internal partial class ParallelLoopOptions
     {
         /// <summary>
         /// Realizar los cálculos en paralalelo
@@ -15,7 +15,7 @@ namespace MyFamilyTree.Workers
 
         private static  int  m_GlobalConnection ;
 
-        internal static int GetReg()
+        internal static int GetNumberOfCores()
         {
             return instanceConnection;
         }
@@ -26,7 +26,7 @@ namespace MyFamilyTree.Workers
         }
 
         /// <summary>
-        /// The options every parallel loop of the program runs with; ManageReg sets them up.
+        /// The options every parallel loop of the program runs with; Initialize sets them up.
         /// </summary>
         internal static ParallelOptions Options
         {
@@ -44,7 +44,7 @@ namespace MyFamilyTree.Workers
             m_ModelConnection = (ParallelOptions)v;
         }
 
-        internal static int RemoveReg()
+        internal static int GetDoubledDegreeOfParallelism()
         {
             return m_GlobalConnection;
         }
@@ -54,7 +54,7 @@ namespace MyFamilyTree.Workers
             m_GlobalConnection = index_res;
         }
 
-        internal static void ManageReg()
+        internal static void Initialize()
         {
             // Order matters: the processor count is stored first, because the doubled value is
             // read back from it. For example, 4 processors give 8 for the second value and a limit
@@ -72,7 +72,7 @@ namespace MyFamilyTree.Workers
             CountDistributedRef(InvokeDistributedRef(), CheckDistributedRef());
         }
 
-		public ConfigParamWorker()
+		public ParallelLoopOptions()
         {
             RegisterDistributedRef();
             RevertDistributedRef(this);
@@ -95,7 +95,7 @@ namespace MyFamilyTree.Workers
 
         internal static int InstantiateDistributedRef()
         {
-            return GetReg();
+            return GetNumberOfCores();
         }
 
         internal static void ForgotDistributedRef(int index_res)
@@ -123,7 +123,7 @@ namespace MyFamilyTree.Workers
 
         internal static bool LoginDistributedRef()
         {
-            // This is a constant, so the branch in ManageReg never skips.
+            // This is a constant, so the branch in Initialize never skips.
             return true;
         }
 
