@@ -52,7 +52,7 @@ namespace MyFamilyTree.Configurations
 				if (Matches((string)vm.DisplayText)) {
 					return true;
 				}
-				if (Matches((string)CodeConnection.LocalizedValue(vm.TagType))) {
+				if (Matches((string)EnumLocalizationExtensions.LocalizedValue(vm.TagType))) {
 					return true;
 				}
 			}

@@ -256,25 +256,25 @@ namespace MyFamilyTree.Factories
 
 			// These fields compare the filter text against the display value for the current
 			// culture, ignoring case, so the text has to be the full localized word.
-			if (this.Gender && string.Equals(FilterText, CodeConnection.LocalizedValue(answer.Biology.Gender), StringComparison.CurrentCultureIgnoreCase)) {
+			if (this.Gender && string.Equals(FilterText, EnumLocalizationExtensions.LocalizedValue(answer.Biology.Gender), StringComparison.CurrentCultureIgnoreCase)) {
 				return true;
 			}
 
-			if (this.BloodGroup && string.Equals(FilterText, CodeConnection.LocalizedValue(answer.Biology.BloodGroup), StringComparison.CurrentCultureIgnoreCase)) {
+			if (this.BloodGroup && string.Equals(FilterText, EnumLocalizationExtensions.LocalizedValue(answer.Biology.BloodGroup), StringComparison.CurrentCultureIgnoreCase)) {
 				return true;
 			}
 
 			// Either eye is enough, so a person whose left and right eye colours differ matches on
 			// either colour.
-			if (this.EyeColor && string.Equals(FilterText, CodeConnection.LocalizedValue(answer.Biology.LeftEyeColor), StringComparison.CurrentCultureIgnoreCase)) {
+			if (this.EyeColor && string.Equals(FilterText, EnumLocalizationExtensions.LocalizedValue(answer.Biology.LeftEyeColor), StringComparison.CurrentCultureIgnoreCase)) {
 				return true;
 			}
 
-			if (this.EyeColor && string.Equals(FilterText, CodeConnection.LocalizedValue(answer.Biology.RightEyeColor), StringComparison.CurrentCultureIgnoreCase)) {
+			if (this.EyeColor && string.Equals(FilterText, EnumLocalizationExtensions.LocalizedValue(answer.Biology.RightEyeColor), StringComparison.CurrentCultureIgnoreCase)) {
 				return true;
 			}
 
-			if (this.HairColor && string.Equals(FilterText, CodeConnection.LocalizedValue(answer.Biology.HairColor), StringComparison.CurrentCultureIgnoreCase)) {
+			if (this.HairColor && string.Equals(FilterText, EnumLocalizationExtensions.LocalizedValue(answer.Biology.HairColor), StringComparison.CurrentCultureIgnoreCase)) {
 				return true;
 			}
 			#endregion

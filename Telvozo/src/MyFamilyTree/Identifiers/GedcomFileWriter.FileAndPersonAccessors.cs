@@ -488,7 +488,7 @@ namespace MyFamilyTree.Identifiers
 
         internal static object CheckDistributedRecord(Enum source)
         {
-            return CodeConnection.LocalizedValue(source);
+            return EnumLocalizationExtensions.LocalizedValue(source);
         }
 
         internal static object RateDistributedRecord(object a)

@@ -85,8 +85,8 @@ namespace MyFamilyTree.Serialization
             // A task matches on its summary, or on the localized text of its status or priority as
             // shown in the UI.
             return Matches(task.TaskSummary)
-                || Matches((String)MyFamilyTree.Workers.CodeConnection.LocalizedValue(task.TaskStatus))
-                || Matches((String)MyFamilyTree.Workers.CodeConnection.LocalizedValue(task.TaskPriority));
+                || Matches((String)MyFamilyTree.Workers.EnumLocalizationExtensions.LocalizedValue(task.TaskStatus))
+                || Matches((String)MyFamilyTree.Workers.EnumLocalizationExtensions.LocalizedValue(task.TaskPriority));
         }
 
         private Boolean MatchesPerson(Telvozo.MyFamilyTree.Person person)
@@ -193,11 +193,11 @@ namespace MyFamilyTree.Serialization
             // Gender, blood group, eye and hair colours are compared through their localized
             // display text. The filter therefore has to equal the word shown in the current UI
             // language, as a whole word and ignoring case.
-            return String.Equals(FilterText, (String)MyFamilyTree.Workers.CodeConnection.LocalizedValue(biology.Gender), StringComparison.CurrentCultureIgnoreCase)
-                || String.Equals(FilterText, (String)MyFamilyTree.Workers.CodeConnection.LocalizedValue(biology.BloodGroup), StringComparison.CurrentCultureIgnoreCase)
-                || String.Equals(FilterText, (String)MyFamilyTree.Workers.CodeConnection.LocalizedValue(biology.LeftEyeColor), StringComparison.CurrentCultureIgnoreCase)
-                || String.Equals(FilterText, (String)MyFamilyTree.Workers.CodeConnection.LocalizedValue(biology.RightEyeColor), StringComparison.CurrentCultureIgnoreCase)
-                || String.Equals(FilterText, (String)MyFamilyTree.Workers.CodeConnection.LocalizedValue(biology.HairColor), StringComparison.CurrentCultureIgnoreCase);
+            return String.Equals(FilterText, (String)MyFamilyTree.Workers.EnumLocalizationExtensions.LocalizedValue(biology.Gender), StringComparison.CurrentCultureIgnoreCase)
+                || String.Equals(FilterText, (String)MyFamilyTree.Workers.EnumLocalizationExtensions.LocalizedValue(biology.BloodGroup), StringComparison.CurrentCultureIgnoreCase)
+                || String.Equals(FilterText, (String)MyFamilyTree.Workers.EnumLocalizationExtensions.LocalizedValue(biology.LeftEyeColor), StringComparison.CurrentCultureIgnoreCase)
+                || String.Equals(FilterText, (String)MyFamilyTree.Workers.EnumLocalizationExtensions.LocalizedValue(biology.RightEyeColor), StringComparison.CurrentCultureIgnoreCase)
+                || String.Equals(FilterText, (String)MyFamilyTree.Workers.EnumLocalizationExtensions.LocalizedValue(biology.HairColor), StringComparison.CurrentCultureIgnoreCase);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -392,7 +392,7 @@ namespace MyFamilyTree.Serialization
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static Object VerifySupportedWorker(Enum source)
         {
-            return MyFamilyTree.Workers.CodeConnection.LocalizedValue(source);
+            return MyFamilyTree.Workers.EnumLocalizationExtensions.LocalizedValue(source);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -98,7 +98,7 @@ namespace MyFamilyTree.Serialization
             // dropped.
             m_GenderDistribution = from gender in (Gender[])Enum.GetValues(typeof(Gender))
                                    orderby gender
-                                   select new NameCount { Name = (string)MyFamilyTree.Workers.CodeConnection.LocalizedValue(gender), Count = people[gender].Count() };
+                                   select new NameCount { Name = (string)MyFamilyTree.Workers.EnumLocalizationExtensions.LocalizedValue(gender), Count = people[gender].Count() };
         }
 
         static private void UpdateEyeColorDistribution()
@@ -107,7 +107,7 @@ namespace MyFamilyTree.Serialization
             var people = (from p in BridgeSystemListener.Instance.People select p).ToLookup(p => p.Biology.LeftEyeColor);
             m_EyeColorDistribution = from color in (EyeColor[])Enum.GetValues(typeof(EyeColor))
                                      orderby color
-                                     select new NameCount { Name = (string)MyFamilyTree.Workers.CodeConnection.LocalizedValue(color), Count = people[color].Count() };
+                                     select new NameCount { Name = (string)MyFamilyTree.Workers.EnumLocalizationExtensions.LocalizedValue(color), Count = people[color].Count() };
         }
 
         static private void UpdateHairColorDistribution()
@@ -115,7 +115,7 @@ namespace MyFamilyTree.Serialization
             var people = (from p in BridgeSystemListener.Instance.People select p).ToLookup(p => p.Biology.HairColor);
             m_HairColorDistribution = from color in (HairColor[])Enum.GetValues(typeof(HairColor))
                                       orderby color
-                                      select new NameCount { Name = (string)MyFamilyTree.Workers.CodeConnection.LocalizedValue(color), Count = people[color].Count() };
+                                      select new NameCount { Name = (string)MyFamilyTree.Workers.EnumLocalizationExtensions.LocalizedValue(color), Count = people[color].Count() };
         }
 
         static private void UpdateBloodGroupDistribution()
@@ -123,7 +123,7 @@ namespace MyFamilyTree.Serialization
             var people = (from p in BridgeSystemListener.Instance.People select p).ToLookup(p => p.Biology.BloodGroup);
             m_BloodGroupDistribution = from @group in (BloodGroup[])Enum.GetValues(typeof(BloodGroup))
                                        orderby @group
-                                       select new NameCount { Name = (string)MyFamilyTree.Workers.CodeConnection.LocalizedValue(@group), Count = people[@group].Count() };
+                                       select new NameCount { Name = (string)MyFamilyTree.Workers.EnumLocalizationExtensions.LocalizedValue(@group), Count = people[@group].Count() };
         }
 
         static private void UpdateHaplogroupYDistribution()

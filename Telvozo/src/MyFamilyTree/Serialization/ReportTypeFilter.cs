@@ -30,8 +30,8 @@ namespace MyFamilyTree.Serialization
 
             // Either name matching is enough, so a report type stays visible when the search text
             // matches its group name even if its own name does not.
-            return Matches((string)CodeConnection.LocalizedValue(reportType.ReportType)) ||
-                   Matches((string)CodeConnection.LocalizedValue(reportType.ReportGroup));
+            return Matches((string)EnumLocalizationExtensions.LocalizedValue(reportType.ReportType)) ||
+                   Matches((string)EnumLocalizationExtensions.LocalizedValue(reportType.ReportGroup));
         }
     }
 }

@@ -46,9 +46,9 @@ namespace MyFamilyTree.Serialization {
                 var peopleByGender = BridgeSystemListener.Instance.People.Select(person => person).ToLookup(person => person.Biology.Gender);
                 // NotYetKnown and Unknown are left out of the chart. Entries are sorted by their
                 // localized label, so the order follows the current language.
-                return Enum.GetValues(typeof(Gender)).Cast<Gender>().Where(gender => gender != Gender.NotYetKnown && gender != Gender.Unknown).OrderBy(gender => (string)CodeConnection.LocalizedValue(gender)).Select(
+                return Enum.GetValues(typeof(Gender)).Cast<Gender>().Where(gender => gender != Gender.NotYetKnown && gender != Gender.Unknown).OrderBy(gender => (string)EnumLocalizationExtensions.LocalizedValue(gender)).Select(
                           gender => new NameCount {
-                              Name = (string)CodeConnection.LocalizedValue(gender),
+                              Name = (string)EnumLocalizationExtensions.LocalizedValue(gender),
                               Count = peopleByGender[gender].Count(),
                           });
             }
@@ -71,7 +71,7 @@ namespace MyFamilyTree.Serialization {
             var peopleByAgeGroup = BridgeSystemListener.Instance.People.Select(person => person).ToLookup(person => person.AgeGroup);
             return Enum.GetValues(typeof(AgeGroup)).Cast<AgeGroup>().Where(ageGroup => ageGroup != AgeGroup.Error).Select(
                         ageGroup => new NameCount {
-                            Name = (string)CodeConnection.LocalizedValue(ageGroup),
+                            Name = (string)EnumLocalizationExtensions.LocalizedValue(ageGroup),
                             Count = peopleByAgeGroup[ageGroup].Count(),
                         });
         }

@@ -244,7 +244,7 @@ namespace MyFamilyTree.Serialization
         /// Turns an enum value, such as the SpouseModifier from ComputeDistributedVal, into
         /// localized text for the report.
         /// </summary>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] internal static Object PushDistributedVal(Enum source) { return MyFamilyTree.Workers.CodeConnection.LocalizedValue((System.Enum)source); }
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] internal static Object PushDistributedVal(Enum source) { return MyFamilyTree.Workers.EnumLocalizationExtensions.LocalizedValue((System.Enum)source); }
         /// <summary>
         /// Each Reports_FamilyInclude setting below controls whether one section of the family
         /// report is written; each is paired with the label getter that follows it.

@@ -403,7 +403,7 @@ namespace Telvozo.Mocks
         /// <summary>
         /// Turns an enum value into its localized display string for matching.
         /// </summary>
-        internal static object AddDistributedServer(Enum source) => global::MyFamilyTree.Workers.CodeConnection.LocalizedValue(source);
+        internal static object AddDistributedServer(Enum source) => global::MyFamilyTree.Workers.EnumLocalizationExtensions.LocalizedValue(source);
         internal static bool InsertDistributedServer(object a) => ((LDSFact)a).IsBaptismFact;
         internal static LDSBaptismDateStatus CalcDistributedServer(object a) => ((LDSBaptismFact)a).BaptismDateStatus;
         internal static bool OrderDistributedServer(object a) => ((LDSFact)a).IsEndowmentFact;

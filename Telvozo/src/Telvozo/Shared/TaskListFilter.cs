@@ -31,9 +31,9 @@ namespace Telvozo.Shared
                 return true;
             // Status and priority are matched on their localized display text, so the search uses
             // the words the user sees.
-            if (Settings.Default.Column_TaskStatus && Matches((string)global::MyFamilyTree.Workers.CodeConnection.LocalizedValue(task.TaskStatus)))
+            if (Settings.Default.Column_TaskStatus && Matches((string)global::MyFamilyTree.Workers.EnumLocalizationExtensions.LocalizedValue(task.TaskStatus)))
                 return true;
-            if (Settings.Default.Column_TaskPriority && Matches((string)global::MyFamilyTree.Workers.CodeConnection.LocalizedValue(task.TaskPriority)))
+            if (Settings.Default.Column_TaskPriority && Matches((string)global::MyFamilyTree.Workers.EnumLocalizationExtensions.LocalizedValue(task.TaskPriority)))
                 return true;
             // With every column switched off, no task passes.
             return false;

@@ -288,30 +288,30 @@ namespace Telvozo.Watchers
 
             // Biology values are compared against their localized display text in the current
             // culture, so the same search can give different results under another UI language.
-            if (Gender && string.Equals(FilterText, CodeConnection.LocalizedValue(person.Biology.Gender), StringComparison.CurrentCultureIgnoreCase))
+            if (Gender && string.Equals(FilterText, EnumLocalizationExtensions.LocalizedValue(person.Biology.Gender), StringComparison.CurrentCultureIgnoreCase))
             {
                 return true;
             }
 
-            if (BloodGroup && string.Equals(FilterText, CodeConnection.LocalizedValue(person.Biology.BloodGroup), StringComparison.CurrentCultureIgnoreCase))
+            if (BloodGroup && string.Equals(FilterText, EnumLocalizationExtensions.LocalizedValue(person.Biology.BloodGroup), StringComparison.CurrentCultureIgnoreCase))
             {
                 return true;
             }
 
             // Either eye counts, so a person with two different eye colours matches both.
-            if (EyeColor && string.Equals(FilterText, CodeConnection.LocalizedValue(person.Biology.LeftEyeColor), StringComparison.CurrentCultureIgnoreCase))
+            if (EyeColor && string.Equals(FilterText, EnumLocalizationExtensions.LocalizedValue(person.Biology.LeftEyeColor), StringComparison.CurrentCultureIgnoreCase))
             {
                 return true;
             }
 
-            if (EyeColor && string.Equals(FilterText, CodeConnection.LocalizedValue(person.Biology.RightEyeColor), StringComparison.CurrentCultureIgnoreCase))
+            if (EyeColor && string.Equals(FilterText, EnumLocalizationExtensions.LocalizedValue(person.Biology.RightEyeColor), StringComparison.CurrentCultureIgnoreCase))
             {
                 return true;
             }
 
             // The final check returns its own result. When HairColor is off, the method ends with
             // false.
-            return HairColor && string.Equals(FilterText, CodeConnection.LocalizedValue(person.Biology.HairColor), StringComparison.CurrentCultureIgnoreCase);
+            return HairColor && string.Equals(FilterText, EnumLocalizationExtensions.LocalizedValue(person.Biology.HairColor), StringComparison.CurrentCultureIgnoreCase);
         }
 
         /// <summary>

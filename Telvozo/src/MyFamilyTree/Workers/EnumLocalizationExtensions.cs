@@ -14,7 +14,7 @@ using Telvozo.Maps;
 
 namespace MyFamilyTree.Workers
 {
-    static class CodeConnection
+    static class EnumLocalizationExtensions
     {
         /// <summary>
         /// The enum member name is the lookup key, so renaming a member changes which localized
