@@ -27,7 +27,7 @@ namespace Telvozo.Shared
         {
             get
             {
-                global::MyFamilyTree.Messages.DatabaseTokenizer metric = global::MyFamilyTree.Messages.DatabaseTokenizer.Digitizer;
+                global::MyFamilyTree.Messages.SystemMetric metric = global::MyFamilyTree.Messages.SystemMetric.Digitizer;
                 return (Telvozo.Stubs.EscapeFormat) Telvozo.States.StubCodeState.PushDic(metric);
             }
         }

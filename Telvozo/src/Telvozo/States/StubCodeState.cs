@@ -29,7 +29,7 @@ namespace Telvozo.States
         /// GetSystemMetrics: the value of one system metric, such as the digitizer's state bits.
         /// </summary>
         [DllImport("user32.dll", EntryPoint = "GetSystemMetrics")]
-        internal static extern int PushDic(global::MyFamilyTree.Messages.DatabaseTokenizer index);
+        internal static extern int PushDic(global::MyFamilyTree.Messages.SystemMetric index);
 
         /// <summary>
         /// GetKeyboardLayoutList: with a zero count returns how many input locales are installed;

@@ -4,7 +4,7 @@ namespace MyFamilyTree.Messages
     /// The system metrics the program reads: Digitizer is SM_DIGITIZER; a default-initialised
     /// value equals None.
     /// </summary>
-    internal enum DatabaseTokenizer
+    internal enum SystemMetric
     {
         None,
         Digitizer = 94,
