@@ -98,7 +98,7 @@ namespace MyFamilyTree.Factories
                 using (TextWriter textWriter = new StreamWriter((string)connection, false, Encoding.UTF8))
                 {
                     var kmlDocument = new XDocument(kml);
-                    ReponseErrorMessage.WriteList(kmlDocument.Root, CustomerCustomer.DeleteGenericInitializer(166980));
+                    XElementNamespaceExtensions.ApplyMissingNamespace(kmlDocument.Root, CustomerCustomer.DeleteGenericInitializer(166980));
                     kmlDocument.Save(textWriter);
                     textWriter.Flush();
                 }

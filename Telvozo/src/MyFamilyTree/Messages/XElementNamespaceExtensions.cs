@@ -7,9 +7,9 @@ namespace MyFamilyTree.Messages
     /// Extension helpers that give every element lacking a namespace, at any depth, the namespace
     /// passed in; elements already in a namespace keep it.
     /// </summary>
-    internal static class ReponseErrorMessage
+    internal static class XElementNamespaceExtensions
     {
-        internal static void WriteList(this object asset, object col)
+        internal static void ApplyMissingNamespace(this object asset, object col)
         {
             // Only an empty or whitespace namespace is replaced, so a qualified element keeps its
             // own namespace while its children are still visited.
@@ -59,7 +59,7 @@ namespace MyFamilyTree.Messages
 
         internal static void VisitChild(object a, object b)
         {
-            WriteList(a, b);
+            ApplyMissingNamespace(a, b);
         }
     }
 }
