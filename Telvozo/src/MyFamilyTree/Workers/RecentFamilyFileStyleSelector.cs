@@ -5,7 +5,7 @@ using MyFamilyTree.Classes;
 
 namespace MyFamilyTree.Workers
 {
-  internal sealed partial class InterpreterParamWorker : StyleSelector
+  internal sealed partial class RecentFamilyFileStyleSelector : StyleSelector
   {
     #region :: Style RecentFamilyxsFileItem
     /// <summary>
@@ -71,7 +71,7 @@ namespace MyFamilyTree.Workers
 
     #region :: ctor
     [MethodImpl(MethodImplOptions.NoInlining)]
-    public InterpreterParamWorker()
+    public RecentFamilyFileStyleSelector()
     {
       // This static call runs before ForgotSupportedRequest receives the new instance.
       InstantiateSupportedRequest();
