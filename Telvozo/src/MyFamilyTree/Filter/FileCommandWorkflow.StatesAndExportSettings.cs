@@ -68,7 +68,7 @@ namespace MyFamilyTree.Filter
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void DestroySupportedService() {
-            InfoParamWorker.DestroyService();
+            FocusHelper.CommitFocusedTextBox();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

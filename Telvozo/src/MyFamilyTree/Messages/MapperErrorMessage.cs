@@ -575,7 +575,7 @@ namespace MyFamilyTree.Messages
         }
         internal static void CloneDistributedCustomer()
         {
-            MyFamilyTree.Workers.InfoParamWorker.DestroyService();
+            MyFamilyTree.Workers.FocusHelper.CommitFocusedTextBox();
         }
         internal static void EnableDistributedCustomer(Object a, bool value)
         {

@@ -125,7 +125,7 @@ namespace Telvozo.Dispatcher
             };
         }
 
-        internal static void DestroyWorkerService() => global::MyFamilyTree.Workers.InfoParamWorker.DestroyService();
+        internal static void DestroyWorkerService() => global::MyFamilyTree.Workers.FocusHelper.CommitFocusedTextBox();
 
         internal static object GetString(int id) => global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(id);
 

@@ -456,7 +456,7 @@ namespace Telvozo.Listeners
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void FindDistributedInitializer()
         {
-            InfoParamWorker.DestroyService();
+            FocusHelper.CommitFocusedTextBox();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -12,11 +12,11 @@ using MyFamilyTree.Classes;
 
 namespace MyFamilyTree.Workers
 {
-  internal static class InfoParamWorker
+  internal static class FocusHelper
   {
-    #region :: static void DestroyService()
+    #region :: static void CommitFocusedTextBox()
     [MethodImpl(MethodImplOptions.NoInlining)]
-    internal static void DestroyService()
+    internal static void CommitFocusedTextBox()
     {
       // Only a focused TextBox is handled; a null focus or any other focused control ends the call
       // without effect.
@@ -52,17 +52,17 @@ namespace MyFamilyTree.Workers
       DefineSupportedIndexer(tb, 0, 0);
     }
 
-    #endregion // static void DestroyService()
+    #endregion // static void CommitFocusedTextBox()
 
-    #region :: static void ViewService(object)
+    #region :: static void FocusFirstTextBoxOrButton(object)
     [MethodImpl(MethodImplOptions.NoInlining)]
-    internal static void ViewService(object asset)
+    internal static void FocusFirstTextBoxOrButton(object asset)
     {
       // Focus goes to the container first, so it still ends up focused when no child qualifies.
       DeleteSupportedIndexer(asset);
       // Visual-tree order decides which box wins; only the first visible, enabled TextBox is
       // focused, with the caret placed after its text, e.g. text "Anna" puts the caret at 4.
-      foreach (TextBox tb in SelectService<TextBox>(asset))
+      foreach (TextBox tb in GetChildOfType<TextBox>(asset))
       {
         if (!RegisterSupportedRequest(tb))
         {
@@ -78,7 +78,7 @@ namespace MyFamilyTree.Workers
       }
       // Buttons are only tried when no TextBox qualified; the first visible, focusable one is
       // focused.
-      foreach (Button b in SelectService<Button>(asset))
+      foreach (Button b in GetChildOfType<Button>(asset))
       {
         if (!RegisterSupportedRequest(b))
         {
@@ -93,14 +93,14 @@ namespace MyFamilyTree.Workers
       }
     }
 
-    #endregion // static void ViewService(object)
+    #endregion // static void FocusFirstTextBoxOrButton(object)
 
-    #region :: static void AssetService(object)
+    #region :: static void FocusDefaultButton(object)
     [MethodImpl(MethodImplOptions.NoInlining)]
-    internal static void AssetService(object config)
+    internal static void FocusDefaultButton(object config)
     {
       // Only the first visible PasswordBox is focused; it is not checked for IsEnabled.
-      foreach (PasswordBox pb in SelectService<PasswordBox>(config))
+      foreach (PasswordBox pb in GetChildOfType<PasswordBox>(config))
       {
         if (!RegisterSupportedRequest(pb))
         {
@@ -111,11 +111,11 @@ namespace MyFamilyTree.Workers
       }
       // Every button, hidden ones included, loses IsDefault first so exactly one default remains
       // at most.
-      foreach (Button b in SelectService<Button>(config))
+      foreach (Button b in GetChildOfType<Button>(config))
       {
         CreateSupportedIndexer(b, false);
       }
-      foreach (Button b in SelectService<Button>(config))
+      foreach (Button b in GetChildOfType<Button>(config))
       {
         if (!RegisterSupportedRequest(b))
         {
@@ -132,11 +132,11 @@ namespace MyFamilyTree.Workers
       }
     }
 
-    #endregion // static void AssetService(object)
+    #endregion // static void FocusDefaultButton(object)
 
     #region :: static IEnumerable<T> GetAllControls<T>(DependencyObject)
     [MethodImpl(MethodImplOptions.NoInlining)]
-    private static IEnumerable<T> SelectService<T>(object ident)
+    private static IEnumerable<T> GetChildOfType<T>(object ident)
       where T : DependencyObject
     {
       // The cast throws for a non-null argument that is not a DependencyObject; null yields an
@@ -157,7 +157,7 @@ namespace MyFamilyTree.Workers
         {
           yield return control;
         }
-        foreach (T childControl in SelectService<T>(child))
+        foreach (T childControl in GetChildOfType<T>(child))
         {
           yield return childControl;
         }
