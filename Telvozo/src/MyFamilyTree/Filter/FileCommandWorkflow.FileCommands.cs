@@ -183,7 +183,7 @@ namespace MyFamilyTree.Filter
 
             // This is reached only when a path exists. The protection is added before the
             // Protection command runs.
-            FindSupportedProperty(InitSupportedProperty(), BaseParamWorker.BaseInvocationClass.ProtectionAdd);
+            FindSupportedProperty(InitSupportedProperty(), ProtectionPageSettings.ProtectionPageKind.ProtectionAdd);
 
             DisableSupportedProperty(LogoutSupportedWriter(), MerchantAdapter.Cmp.Protection);
         }

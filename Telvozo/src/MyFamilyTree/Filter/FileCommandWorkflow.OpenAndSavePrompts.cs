@@ -157,7 +157,7 @@ namespace MyFamilyTree.Filter
 					ViewSupportedProperty(MerchantAdapter.Cmp.Welcome);
 					break;
 				case MSGFLT.Protect:
-					FindSupportedProperty(InitSupportedProperty(), BaseParamWorker.BaseInvocationClass.ProtectionAdd);
+					FindSupportedProperty(InitSupportedProperty(), ProtectionPageSettings.ProtectionPageKind.ProtectionAdd);
 					ViewSupportedProperty(MerchantAdapter.Cmp.Protection);
 					break;
 				case MSGFLT.New:

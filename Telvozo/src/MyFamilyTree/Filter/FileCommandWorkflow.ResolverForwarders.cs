@@ -323,12 +323,12 @@ namespace MyFamilyTree.Filter
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static object InitSupportedProperty()
         {
-            return BaseParamWorker.Instance;
+            return ProtectionPageSettings.Instance;
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static void FindSupportedProperty(object worker, BaseParamWorker.BaseInvocationClass view)
+        internal static void FindSupportedProperty(object worker, ProtectionPageSettings.ProtectionPageKind view)
         {
-            ((BaseParamWorker)worker).CurrentView = view;
+            ((ProtectionPageSettings)worker).CurrentView = view;
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void UpdateSupportedProperty(object value)

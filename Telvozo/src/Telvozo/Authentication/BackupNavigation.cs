@@ -40,7 +40,7 @@ namespace Telvozo.Authentication
                     return;
                 this.currentView = value;
                 // The property name for the notice comes from DeleteGenericInitializer with the
-                // same number used by BaseParamWorker.
+                // same number used by ProtectionPageSettings.
                 BackupNavigation.ReadDistributedAnnotation(this, BackupNavigation.NewDistributedAnnotation(29590));
             }
         }

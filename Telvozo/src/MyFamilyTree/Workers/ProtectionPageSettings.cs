@@ -1,13 +1,13 @@
 namespace MyFamilyTree.Workers
 {
-    class BaseParamWorker : Telvozo.MyFamilyTree.ObjectBase
+    class ProtectionPageSettings : Telvozo.MyFamilyTree.ObjectBase
     {
-        #region BaseInvocationClass
+        #region ProtectionPageKind
 
         /// <summary>
         /// Which protection page is shown; the default value is ProtectionAdd.
         /// </summary>
-        public enum BaseInvocationClass
+        public enum ProtectionPageKind
         {
             ProtectionAdd,
             ProtectionRemove
@@ -19,16 +19,16 @@ namespace MyFamilyTree.Workers
 
         static object configProxy;
 
-        public static BaseParamWorker Instance
+        public static ProtectionPageSettings Instance
         {
             // Lazily created shared instance, with no lock.
-            get { return (BaseParamWorker)(BaseParamWorker.configProxy ?? (BaseParamWorker.configProxy = new BaseParamWorker())); }
+            get { return (ProtectionPageSettings)(ProtectionPageSettings.configProxy ?? (ProtectionPageSettings.configProxy = new ProtectionPageSettings())); }
         }
 
         #endregion
 
-        BaseInvocationClass baseProxy;
-        public BaseInvocationClass CurrentView
+        ProtectionPageKind baseProxy;
+        public ProtectionPageKind CurrentView
         {
             get { return this.baseProxy; }
             set
@@ -39,7 +39,7 @@ namespace MyFamilyTree.Workers
                     this.baseProxy = value;
                     // The notice name comes from DeleteGenericInitializer with the number also
                     // used by BackupNavigation.
-                    BaseParamWorker.CompareDistributedCollection(this, BaseParamWorker.PostDistributedCollection(29590));
+                    ProtectionPageSettings.CompareDistributedCollection(this, ProtectionPageSettings.PostDistributedCollection(29590));
                 }
             }
         }
