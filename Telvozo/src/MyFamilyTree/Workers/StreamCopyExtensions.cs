@@ -4,10 +4,10 @@ using System.IO;
 
 namespace MyFamilyTree.Workers
 {
-  static class ServerParamWorker
+  static class StreamCopyExtensions
   {
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    public static void CheckStruct(this object config, object second)
+    public static void CopyToDoubleBuffered(this object config, object second)
     {
       int len = 0;
       // Two 80 KB buffers: one is filled by the next read while the other is still being written
@@ -59,7 +59,7 @@ namespace MyFamilyTree.Workers
       return false;
     }
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static bool IncludeStruct(this object spec, object map)
+    internal static bool MemoryContentEquals(this object spec, object map)
     {
       // The length check is a cheap early reject before copying both streams.
       if (SortSupportedWriter(spec) != SortSupportedWriter(map))
