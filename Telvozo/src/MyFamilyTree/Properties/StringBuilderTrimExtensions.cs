@@ -3,10 +3,10 @@ using System.Text;
 
 namespace MyFamilyTree.Properties
 {
-  static class TaskPrototypeProperty
+  static class StringBuilderTrimExtensions
   {
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    public static System.Text.StringBuilder UpdateStruct(this object i)
+    public static System.Text.StringBuilder TrimEndInPlace(this object i)
     {
       int endIndex;
 
