@@ -8,14 +8,14 @@ using System.Security.Cryptography;
 
 namespace MyFamilyTree.Properties
 {
-    static class AnnotationPredicateProperty
+    static class HierarchyTraversal
     {
 
         /// <summary>
         /// Implements Depth-first search algorithm.
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        static internal IEnumerable<IEnumerable<T>> DeleteAttribute<T>(T def, Func<T, IEnumerable<T>> pol)
+        static internal IEnumerable<IEnumerable<T>> EnumerateHierarchyPreorderDepthFirst<T>(T def, Func<T, IEnumerable<T>> pol)
         {
 
             HashSet<T> visited = new HashSet<T>();
