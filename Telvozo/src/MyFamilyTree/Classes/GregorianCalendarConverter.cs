@@ -243,7 +243,7 @@ namespace MyFamilyTree.Classes
 
         internal static double Modulo(double value, double divisor)
         {
-            return ParamBridge.SelectBroadcaster(value, divisor);
+            return CalendarMath.Modulo(value, divisor);
         }
 
         internal static bool AlwaysTrue()

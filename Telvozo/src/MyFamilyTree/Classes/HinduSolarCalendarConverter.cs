@@ -90,10 +90,10 @@ namespace MyFamilyTree.Classes
             // floored, plus the offset from RestartBroadcaster; the year is shifted by 3179 and
             // the month contributes (Month - 1) / 12 of a year before flooring.
             double _CountImporter = (RateSupportedImporter((_PropertyImporter._DispatcherParameter.Year + 3179 + (_PropertyImporter._DispatcherParameter.Month - 1) / 12.0) * 365.2587564814815) + RestartBroadcaster());
-            // The result is zero-based within the month, so Day 1 adds nothing; ParamBridge.Min
+            // The result is zero-based within the month, so Day 1 adds nothing; CalendarMath.Min
             // receives the candidate minus 3 together with SetCallback, which compares each tried
             // day's month with the requested month.
-            return (_PropertyImporter._DispatcherParameter.Day - 1 + ParamBridge.Min(_CountImporter-3, _PropertyImporter.SetCallback));
+            return (_PropertyImporter._DispatcherParameter.Day - 1 + CalendarMath.Min(_CountImporter-3, _PropertyImporter.SetCallback));
         }
 
         private sealed partial class SystemServiceConfig
@@ -150,9 +150,9 @@ namespace MyFamilyTree.Classes
             // conversions agree on year numbering.
             double year = CalculateSupportedImporter(v) - 3179;
             // Derives the first day of the month: the year-start estimate minus 3 is passed with
-            // InitCallback to ParamBridge.Min, so the month recorded on m_IteratorParameter is
+            // InitCallback to CalendarMath.Min, so the month recorded on m_IteratorParameter is
             // part of the test.
-            double leftDays = ParamBridge.Min(config-3 - CountSupportedImporter(RateSupportedImporter(InvokeSupportedImporter(v)), 30), _InsertParameter.InitCallback);
+            double leftDays = CalendarMath.Min(config-3 - CountSupportedImporter(RateSupportedImporter(InvokeSupportedImporter(v)), 30), _InsertParameter.InitCallback);
             // Day of month is one-based: if leftDays equals config the result is day 1.
             double day = config - leftDays + 1;
             return new Date(year, _InsertParameter.m_IteratorParameter, day);
@@ -248,7 +248,7 @@ namespace MyFamilyTree.Classes
         }
         internal static double CountSupportedImporter(double ident, double connection)
         {
-            return ParamBridge.SelectBroadcaster(ident, connection);
+            return CalendarMath.Modulo(ident, connection);
         }
         internal static void RegisterSupportedImporter()
         {

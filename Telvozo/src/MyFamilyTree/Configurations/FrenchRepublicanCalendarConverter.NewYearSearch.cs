@@ -68,6 +68,6 @@ namespace MyFamilyTree.Configurations
         /// year. The delegate is cached on first use and is not guarded against concurrent first
         /// calls.
         /// </summary>
-        static Double RemoveBroadcaster(Double value) { return ParamBridge.Min((Double)(PublishSupportedPrinter((Double)InterruptSupportedPrinter((Double)180, (Double)CreateSupportedPrinter(value))) - 1), (Func<Double, Boolean>)(SetterOrderDispatcher.m_IdentifierImporter ?? (SetterOrderDispatcher.m_IdentifierImporter = new Func<Double, Boolean>(SetterOrderDispatcher._InfoImporter.RateInfo)))); }
+        static Double RemoveBroadcaster(Double value) { return CalendarMath.Min((Double)(PublishSupportedPrinter((Double)InterruptSupportedPrinter((Double)180, (Double)CreateSupportedPrinter(value))) - 1), (Func<Double, Boolean>)(SetterOrderDispatcher.m_IdentifierImporter ?? (SetterOrderDispatcher.m_IdentifierImporter = new Func<Double, Boolean>(SetterOrderDispatcher._InfoImporter.RateInfo)))); }
     }
 }

@@ -203,7 +203,7 @@ namespace MyFamilyTree.Configurations
         internal static Double PublishSupportedPrinter(Double value) { return Math.Floor(value); }
         internal static Boolean AddSupportedPrinter(Object calendar, Date date) { return ((CalendarConverterBase)calendar).PublishGenericCode(date); }
         internal static Double InsertSupportedPrinter(Double value) { return RemoveBroadcaster(value); }
-        internal static Double CalcSupportedPrinter(Double value, Double divisor) { return ParamBridge.SelectBroadcaster(value, divisor); }
+        internal static Double CalcSupportedPrinter(Double value, Double divisor) { return CalendarMath.Modulo(value, divisor); }
         internal static Boolean OrderSupportedPrinter(Object calendar, Double year) { return ((CalendarConverterBase)calendar).IsLeapYear(year); }
         internal static Date CancelSupportedPrinter(Object calendar, Double dayNumber) { return ((CalendarConverterBase)calendar).GetDateOfDayNumber(dayNumber); }
         internal static Object CloneSupportedPrinter(Object calendar) { return ((CalendarConverterBase)calendar).FillGenericPublisher(); }

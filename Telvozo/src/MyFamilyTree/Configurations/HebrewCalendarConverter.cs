@@ -313,15 +313,15 @@ namespace MyFamilyTree.Configurations
 			// months 1 up to the given month.
 			if (item.Month < 7)
 			{
-				thisDayMonthTotal += MyFamilyTree.Workers.ParamBridge.ComputeBroadcaster(7,
+				thisDayMonthTotal += MyFamilyTree.Workers.CalendarMath.Summation(7,
 					month => month <= CollectBroadcaster(item.Year),
 					month => CheckBroadcaster(item.Year, month));
-				thisDayMonthTotal += MyFamilyTree.Workers.ParamBridge.ComputeBroadcaster(1,
+				thisDayMonthTotal += MyFamilyTree.Workers.CalendarMath.Summation(1,
 					month => month < item.Month,
 					month => CheckBroadcaster(item.Year, month));
 			}
 			else
-				thisDayMonthTotal += MyFamilyTree.Workers.ParamBridge.ComputeBroadcaster(7,
+				thisDayMonthTotal += MyFamilyTree.Workers.CalendarMath.Summation(7,
 					month => month < item.Month,
 					month => CheckBroadcaster(item.Year, month));
 			// Day numbers count days from the first day of the year, so day 1 of month 7 gives the
@@ -342,13 +342,13 @@ namespace MyFamilyTree.Configurations
 			var approx = CreateSupportedField(0.0027378746075333634 * (reference - RestartBroadcaster())) + 1;
 			// Takes the largest year from approx - 1 upward whose first day is not after the day
 			// number, so an estimate that is one year too high is still corrected.
-			var year = MyFamilyTree.Workers.ParamBridge.Max(approx - 1, y => PublishSupportedField(this, y) <= reference);
+			var year = MyFamilyTree.Workers.CalendarMath.Max(approx - 1, y => PublishSupportedField(this, y) <= reference);
 			// Years are numbered from month 7, so a day before the first day of month 1 of that
 			// year falls in months 7 and later, and any other day falls in months 1 onward.
 			var start = reference < InsertSupportedField(this, new Date(year, 1, 1)) ? 7 : 1;
 			// Takes the first month, from the start month on, whose last day is on or after the
 			// day number, so the result is always the month that holds it.
-			var eqMonth = MyFamilyTree.Workers.ParamBridge.Min(start, m => reference <= InsertSupportedField(this, new Date(year, m, CheckBroadcaster(year, m))));
+			var eqMonth = MyFamilyTree.Workers.CalendarMath.Min(start, m => reference <= InsertSupportedField(this, new Date(year, m, CheckBroadcaster(year, m))));
 			// Day of the month, counted from 1: a day number equal to the first of the month gives
 			// 1.
 			var remDay = reference - InsertSupportedField(this, new Date(year, eqMonth, 1)) + 1;
@@ -387,7 +387,7 @@ namespace MyFamilyTree.Configurations
 				date.Year++;
 			}
 
-			date.Month = MyFamilyTree.Workers.ParamBridge.StopBroadcaster(date.Month + PrintBroadcaster() - 1, SearchBroadcaster());
+			date.Month = MyFamilyTree.Workers.CalendarMath.Modulo_Ruby(date.Month + PrintBroadcaster() - 1, SearchBroadcaster());
 			return date;
 		}
 
@@ -530,7 +530,7 @@ namespace MyFamilyTree.Configurations
 
 		internal static double InterruptSupportedField(double value, double divisor)
 		{
-			return MyFamilyTree.Workers.ParamBridge.SelectBroadcaster(value, divisor);
+			return MyFamilyTree.Workers.CalendarMath.Modulo(value, divisor);
 		}
 
 		internal static double PublishSupportedField(CalendarConverterBase calendar, double year)
@@ -550,7 +550,7 @@ namespace MyFamilyTree.Configurations
 
 		internal static double CalcSupportedField(double value, double divisor)
 		{
-			return MyFamilyTree.Workers.ParamBridge.StopBroadcaster(value, divisor);
+			return MyFamilyTree.Workers.CalendarMath.Modulo_Ruby(value, divisor);
 		}
 
 		internal static string OrderSupportedField(CultureInfo culture)

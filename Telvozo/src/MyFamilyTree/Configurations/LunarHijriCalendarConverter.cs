@@ -257,7 +257,7 @@ namespace MyFamilyTree.Configurations
 
         internal static double SetSupportedField(double ident, double connection)
         {
-            return MyFamilyTree.Workers.ParamBridge.SelectBroadcaster(ident, connection);
+            return MyFamilyTree.Workers.CalendarMath.Modulo(ident, connection);
         }
 
         internal static bool SelectSupportedField()

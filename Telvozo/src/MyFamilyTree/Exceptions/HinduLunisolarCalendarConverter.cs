@@ -78,7 +78,7 @@ namespace MyFamilyTree.Exceptions
             double jal = RestartBroadcaster() + 365.2587564814815 * (config.Year + 3044 + (config.Month - 1) / 12);
             // Pull the estimate back by the year fraction already elapsed, kept within half a year
             // either way, so start lands near the month's beginning.
-            double start = Math.Floor(jal - 365.2587564814815 * ParamBridge.ResetBroadcaster(HinduAstronomicalCalculator.GetSolarLongitude(jal) / 360 - (config.Month - 1) / 12, -0.5, 0.5));
+            double start = Math.Floor(jal - 365.2587564814815 * CalendarMath.ExtraModulo(HinduAstronomicalCalculator.GetSolarLongitude(jal) / 360 - (config.Month - 1) / 12, -0.5, 0.5));
             Date previous = GetDateOfDayNumber(start - 15);
             // Read the day value a quarter day after start; the branches below use it to shift tmp
             // toward the wanted day.
@@ -95,18 +95,18 @@ namespace MyFamilyTree.Exceptions
             {
                 // A different month or a lost leap flag fifteen days back means start is near a
                 // month boundary, so the shift stays within -15 to 15.
-                tmp -= ParamBridge.ResetBroadcaster(tithi, -15, 15);
+                tmp -= CalendarMath.ExtraModulo(tithi, -15, 15);
             }
             else
             {
                 // Otherwise start lies in the second half of the month, so the shift is taken
                 // within 15 to 45.
-                tmp -= ParamBridge.ResetBroadcaster(tithi, 15, 45);
+                tmp -= CalendarMath.ExtraModulo(tithi, 15, 45);
             }
             // Correct once more using the day read at tmp, then search upward from there for the
-            // first number whose day equals config.Day or, with StopBroadcaster over 30, the next
+            // first number whose day equals config.Day or, with Modulo_Ruby over 30, the next
             // day.
-            restore = ParamBridge.Min(tmp - ParamBridge.ResetBroadcaster(HinduAstronomicalCalculator.GetLunarDay(tmp + 0.25) - config.Day, -15, 15) - 1, new Func<double, bool>(parameter.SetupCallback));
+            restore = CalendarMath.Min(tmp - CalendarMath.ExtraModulo(HinduAstronomicalCalculator.GetLunarDay(tmp + 0.25) - config.Day, -15, 15) - 1, new Func<double, bool>(parameter.SetupCallback));
             // A leap day repeats the previous day's value, so it falls on the number after the
             // first match.
             if (config.IsLeapDay)
@@ -127,7 +127,7 @@ namespace MyFamilyTree.Exceptions
             double jmonthBegin = HinduAstronomicalCalculator.GetZodiac(jstar);
             // Reading 35 days on gives the same month start only for a leap month.
             bool leapmonth = jmonthBegin == HinduAstronomicalCalculator.GetZodiac(jdn);
-            double month = ParamBridge.StopBroadcaster(jmonthBegin + 1, 12);
+            double month = CalendarMath.Modulo_Ruby(jmonthBegin + 1, 12);
             // Months 1 and 2 take the year from value + 180, not from value, before subtracting
             // 3044.
             double year = (month <= 2) ? value + 180 : value;
@@ -154,13 +154,13 @@ namespace MyFamilyTree.Exceptions
             {
                 variable = def.Month;
             }
-            else if (ReadBridge(def.Year, ParamBridge.StopBroadcaster(def.Month - 1, 12)))
+            else if (ReadBridge(def.Year, CalendarMath.Modulo_Ruby(def.Month - 1, 12)))
             {
-                variable = ParamBridge.StopBroadcaster(def.Month - 2, 12);
+                variable = CalendarMath.Modulo_Ruby(def.Month - 2, 12);
             }
             else
             {
-                variable = ParamBridge.StopBroadcaster(def.Month - 1, 12);
+                variable = CalendarMath.Modulo_Ruby(def.Month - 1, 12);
             }
             return GetDayNumber(new Date(def.Year, variable, def.Day, def.Era, def.IsLeapMonth, def.IsLeapDay));
         }
@@ -380,7 +380,7 @@ namespace MyFamilyTree.Exceptions
 
             internal static double CountFailureError(double reference, double cfg)
             {
-                return MyFamilyTree.Workers.ParamBridge.StopBroadcaster(reference, cfg);
+                return MyFamilyTree.Workers.CalendarMath.Modulo_Ruby(reference, cfg);
             }
 
             internal static double RegisterFailureError(double config)

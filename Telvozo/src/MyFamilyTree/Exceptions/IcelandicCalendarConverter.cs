@@ -567,7 +567,7 @@ namespace MyFamilyTree.Exceptions
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static double RevertSupportedAttribute(double ident, double connection)
         {
-            return ParamBridge.SelectBroadcaster(ident, connection);
+            return CalendarMath.Modulo(ident, connection);
         }
 
         /// <summary>

@@ -168,7 +168,7 @@ namespace MyFamilyTree.Licensing
         {
             // The year remainder used for the month depends on this returning a value in 0 to 364
             // for the day counts passed in.
-            return ParamBridge.SelectBroadcaster(ident, connection);
+            return CalendarMath.Modulo(ident, connection);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -180,7 +180,7 @@ namespace MyFamilyTree.Licensing
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object ConcatSupportedSystem(double setup, object a, bool ispool)
         {
-            return ParamBridge.LoginBroadcaster(setup, a, ispool);
+            return CalendarMath.ToMixedRadix(setup, a, ispool);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

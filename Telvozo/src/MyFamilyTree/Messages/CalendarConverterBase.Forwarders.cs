@@ -67,11 +67,11 @@ namespace MyFamilyTree.Messages {
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static int ReadSupportedSchema(object a, int ID_first, int mintoken, bool removestate) { return ((CalendarConverterBase)a).GetDaysInMonth(ID_first, mintoken, removestate); }
         /// <summary>
-        /// Remainder through ParamBridge. InitBroadcaster uses it for the leap-year test and
+        /// Remainder through CalendarMath. InitBroadcaster uses it for the leap-year test and
         /// AwakeBroadcaster for the weekday step.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static double MapSupportedSchema(double ident, double connection) { return ParamBridge.SelectBroadcaster(ident, connection); }
+        internal static double MapSupportedSchema(double ident, double connection) { return CalendarMath.Modulo(ident, connection); }
         /// <summary>
         /// Local time, so the day count used by InitBroadcaster follows the machine's time zone.
         /// </summary>

@@ -86,9 +86,9 @@ namespace MyFamilyTree.Messages {
             jdn = SetSupportedSchema(this, ID_first, matcher._CallbackImporter, matcher._InterpreterImporter);
 
             // Counts the days of a month as the last day number that still falls in it, found by
-            // ParamBridge.Max from the first day, minus the first day's number, plus one. For
+            // CalendarMath.Max from the first day, minus the first day's number, plus one. For
             // example, first day 100 and last day 129 give 30.
-            return (int)ParamBridge.Max(jdn, new Func<double, bool>(matcher.EnableInfo)) - (int)(jdn) + 1;
+            return (int)CalendarMath.Max(jdn, new Func<double, bool>(matcher.EnableInfo)) - (int)(jdn) + 1;
         }
 
         /// <summary>

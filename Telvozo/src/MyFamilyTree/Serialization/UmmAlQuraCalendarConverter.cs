@@ -74,9 +74,9 @@ namespace MyFamilyTree.Serialization
         // Rounding the elapsed lunations gives the zero-based month count since the epoch; 12
         // months make one year, so count 16,992 is year 1417 + 1 = 1417... that is, floor(16,992 /
         // 12) + 1 = 1417, month 0 + 1 = 1.
-        double ll = ParamBridge.Round((monthStart - RestartBroadcaster()) / 29.530588861);
+        double ll = CalendarMath.Round((monthStart - RestartBroadcaster()) / 29.530588861);
         double year_ = Math.Floor(0.08333333333333333 * ll) + 1;
-        double month_ = ParamBridge.SelectBroadcaster(ll, 12) + 1;
+        double month_ = CalendarMath.Modulo(ll, 12) + 1;
         double days_ = key - monthStart + 1;
         return new Date(year_, month_, days_, null, null, null);
         }
@@ -102,7 +102,7 @@ namespace MyFamilyTree.Serialization
         start = newMoon - 30;
       else
         start = newMoon;
-      return ParamBridge.Min(start, d => IsFirstDayOfMonth(d));
+      return CalendarMath.Min(start, d => IsFirstDayOfMonth(d));
       }
 
     private bool IsFirstDayOfMonth(double key)

@@ -173,10 +173,10 @@ namespace MyFamilyTree.Serialization
 				forAging._RegistryPool, relatedPool.Value);
 
 			// Leading blank cells before the first day: the first week day minus the calendar's
-			// first day of the week, wrapped by SelectBroadcaster into 0..week length-1, so a
+			// first day of the week, wrapped by Modulo into 0..week length-1, so a
 			// month starting on the first weekday gets no padding.
 			var paperwork = Enumerable.Range(0,
-					(int)ParamBridge.SelectBroadcaster(
+					(int)CalendarMath.Modulo(
 						createdPool - forAging.creatorPool,
 						forAging.poolPool))
 				.Select(forAging.PushTask);
@@ -187,7 +187,7 @@ namespace MyFamilyTree.Serialization
 			// plus first weekday minus one, wrapped the same way; with a 7-day week, first weekday
 			// 0 and last day on weekday 6 this gives 0.
 			var strategy = Enumerable.Range(0,
-					(int)ParamBridge.SelectBroadcaster(
+					(int)CalendarMath.Modulo(
 						forAging.poolPool - annotatedPool + forAging.creatorPool - 1,
 						forAging.poolPool))
 				.Select(forAging.FindTask);

@@ -59,7 +59,7 @@ namespace MyFamilyTree.Serialization
 				// creatorPool is added to first_count before the call, and the result is truncated
 				// to int.
 				return new PoolSystem<int, int>(first_count,
-					(int)MyFamilyTree.Workers.ParamBridge.SelectBroadcaster(first_count + creatorPool, poolPool));
+					(int)MyFamilyTree.Workers.CalendarMath.Modulo(first_count + creatorPool, poolPool));
 			}
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			internal string LogoutTask(PoolSystem<int, int> init) {

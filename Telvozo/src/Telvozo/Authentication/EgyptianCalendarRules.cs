@@ -262,7 +262,7 @@ namespace Telvozo.Authentication
     [MethodImpl(MethodImplOptions.NoInlining)]
     internal static double InitSupportedSystem(double ident, double connection)
     {
-      return ParamBridge.SelectBroadcaster(ident, connection);
+      return CalendarMath.Modulo(ident, connection);
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]

@@ -451,7 +451,7 @@ namespace Telvozo.Dispatcher
 
         internal static double CloneSupportedConfig(double reference, double cfg)
         {
-            return ParamBridge.StopBroadcaster(reference, cfg);
+            return CalendarMath.Modulo_Ruby(reference, cfg);
         }
 
         internal static int EnableSupportedConfig(object a, double last)

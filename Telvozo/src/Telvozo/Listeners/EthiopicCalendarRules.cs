@@ -134,7 +134,7 @@ namespace Telvozo.Listeners {
 
         }
 
-        internal static double ResolveSupportedSystem(double value, double divisor) => global::MyFamilyTree.Workers.ParamBridge.SelectBroadcaster(value,divisor);
+        internal static double ResolveSupportedSystem(double value, double divisor) => global::MyFamilyTree.Workers.CalendarMath.Modulo(value,divisor);
 
         internal static bool SetSupportedSystem() => true;
 

@@ -144,7 +144,7 @@ namespace Telvozo.Mocks
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static double InsertSupportedAuthentication(double ident, double connection)
 		{
-			return ParamBridge.SelectBroadcaster(ident, connection);
+			return CalendarMath.Modulo(ident, connection);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]

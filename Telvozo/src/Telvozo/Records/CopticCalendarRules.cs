@@ -68,13 +68,13 @@ namespace Telvozo.Records
         }
 
         /// <summary>
-        /// A year is a leap year only when SelectBroadcaster(year, 4) returns 3. Year 3 then gets
+        /// A year is a leap year only when Modulo(year, 4) returns 3. Year 3 then gets
         /// the sixth epagomenal day, and GetDayNumber starts counting that day from year
         /// 4 on.
         /// </summary>
         internal override bool IsLeapYear(double year)
         {
-            return ParamBridge.SelectBroadcaster(year, 4d) == 3d;
+            return CalendarMath.Modulo(year, 4d) == 3d;
         }
 
         internal override int GetMonthsInYear(int year)

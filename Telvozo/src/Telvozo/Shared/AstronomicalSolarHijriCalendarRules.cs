@@ -44,10 +44,10 @@ namespace Telvozo.Shared
         static double CallBroadcaster(double res)
         {
             // The floor of the starting day is taken, and CloneSupportedList with 0 and
-            // UpdateBroadcaster(res) gives a day offset. From one before that, ParamBridge.Min
+            // UpdateBroadcaster(res) gives a day offset. From one before that, CalendarMath.Min
             // searches for the day meeting MoveIdentifier's test. The delegate is cached on first
             // use.
-            return ParamBridge.Min(EnableSupportedList(CloneSupportedList(0, CancelSupportedList(res))) - 1, TokenParamWorker.utilsImporter ?? (TokenParamWorker.utilsImporter = TokenParamWorker._MethodImporter.MoveIdentifier));
+            return CalendarMath.Min(EnableSupportedList(CloneSupportedList(0, CancelSupportedList(res))) - 1, TokenParamWorker.utilsImporter ?? (TokenParamWorker.utilsImporter = TokenParamWorker._MethodImporter.MoveIdentifier));
         }
 
         internal override bool IsLeapYear(double config)

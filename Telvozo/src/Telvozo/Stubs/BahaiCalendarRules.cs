@@ -33,7 +33,7 @@ namespace Telvozo.Stubs
         /// That test compares a value derived from the Tehran location with 2.0. The search starts
         /// one day before the floored result.
         /// </summary>
-        private static double CheckParam(double start) { return global::MyFamilyTree.Workers.ParamBridge.Min(PostSupportedRepository(ConcatSupportedRepository(0.0, StopSupportedRepository(start))) - 1.0, ClassStubService.proxyParameter ?? (ClassStubService.proxyParameter = new Func<double, bool>(ClassStubService.connectionParameter.RateAttr))); }
+        private static double CheckParam(double start) { return global::MyFamilyTree.Workers.CalendarMath.Min(PostSupportedRepository(ConcatSupportedRepository(0.0, StopSupportedRepository(start))) - 1.0, ClassStubService.proxyParameter ?? (ClassStubService.proxyParameter = new Func<double, bool>(ClassStubService.connectionParameter.RateAttr))); }
         
         /// <summary>
         /// A year is a leap year when two successive new-year day numbers are 366 days apart rather
@@ -249,7 +249,7 @@ namespace Telvozo.Stubs
 
         internal static double CallSupportedRepository(double start) { return CheckParam(start); }
 
-        internal static double CreateSupportedRepository(double x) { return global::MyFamilyTree.Workers.ParamBridge.Round(x); }
+        internal static double CreateSupportedRepository(double x) { return global::MyFamilyTree.Workers.CalendarMath.Round(x); }
 
         internal static double InterruptSupportedRepository(object target, Date first) { return ((CalendarConverterBase)target).GetDayNumber(first); }
 

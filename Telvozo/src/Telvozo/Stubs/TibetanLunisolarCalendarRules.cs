@@ -171,14 +171,14 @@ namespace Telvozo.Stubs {
 			schema._ImporterParameter = init;
 			schema._AuthenticationParameter = this;
 
-			// The quotient only seeds the search. ParamBridge.Max then settles on the year whose
+			// The quotient only seeds the search. CalendarMath.Max then settles on the year whose
 			// first day still lies at or before the day number, as ComputeAttr tests.
 			var estimatedYear = PublishSupportedImporter((schema._ImporterParameter - RestartBroadcaster()) / 365.27064519638776);
-			schema._IssuerParameter = ParamBridge.Max(estimatedYear, new Func<double, bool>(schema.ComputeAttr));
+			schema._IssuerParameter = CalendarMath.Max(estimatedYear, new Func<double, bool>(schema.ComputeAttr));
 			// The month search starts at 1 and uses the year found above, so the year must be set
 			// first.
-			schema.getterParameter = ParamBridge.Max(1.0, new Func<double, bool>(schema.RevertAttr));
-			var dayCount = ParamBridge.Max(
+			schema.getterParameter = CalendarMath.Max(1.0, new Func<double, bool>(schema.RevertAttr));
+			var dayCount = CalendarMath.Max(
 				schema._ImporterParameter - InsertSupportedImporter(this, new Date(schema._IssuerParameter, schema.getterParameter, 1.0, default(int?), default(bool?), default(bool?))) - 2.0,
 				new Func<double, bool>(schema.OrderCallback));
 
@@ -315,7 +315,7 @@ namespace Telvozo.Stubs {
 
 		internal static int CallSupportedImporter(object a, int key_length) => ((CalendarConverterBase)a).GetMonthsInYear(key_length);
 
-		internal static bool CreateSupportedImporter(double info) => ParamBridge.OrderThread(info);
+		internal static bool CreateSupportedImporter(double info) => CalendarMath.IsInteger(info);
 		#endregion
 
 		#region ConstantInitializers
@@ -335,11 +335,11 @@ namespace Telvozo.Stubs {
 
 		private readonly object wrapperPublisher;
 		private readonly object requestPublisher;
-		internal static double InterruptSupportedImporter(double ident, double connection) => ParamBridge.SelectBroadcaster(ident, connection);
+		internal static double InterruptSupportedImporter(double ident, double connection) => CalendarMath.Modulo(ident, connection);
 		internal static double PublishSupportedImporter(double a) => Ceiling(a);
 		internal static double AddSupportedImporter(double a) => Floor(a);
 		internal static double InsertSupportedImporter(object a, Date first) => ((CalendarConverterBase)a).GetDayNumber(first);
-		internal static double CalcSupportedImporter(double reference, double cfg) => ParamBridge.StopBroadcaster(reference, cfg);
+		internal static double CalcSupportedImporter(double reference, double cfg) => CalendarMath.Modulo_Ruby(reference, cfg);
 		internal static Date OrderSupportedImporter(object a, double ident) => ((CalendarConverterBase)a).GetDateOfDayNumber(ident);
 		internal static double CancelSupportedImporter(object a, double v) => ((CalendarConverterBase)a).GetFirstDayOfYear(v);
 		internal static void CloneSupportedImporter() => ContextPublisherStub.VerifyFailureUtils();

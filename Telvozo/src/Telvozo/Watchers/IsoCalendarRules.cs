@@ -154,7 +154,7 @@ namespace Telvozo.Watchers
 			M = Math.Floor((1.0 / 7) * (res - GetDayNumber(new(Y, 1, 1)))) + 1;
 
 			// The weekday runs from 1 to 7.
-			D = ParamBridge.StopBroadcaster(res - 0.0, 7);
+			D = CalendarMath.Modulo_Ruby(res - 0.0, 7);
 
 			return new(Y, M, D);
 		}

@@ -6,10 +6,10 @@ using System.Runtime.CompilerServices;
 namespace MyFamilyTree.Workers
 {
     /// <summary>
-    /// Static numeric helpers; angles in the *Broadcaster trig methods are in degrees, while the
+    /// Static numeric helpers; angles in Sin, Cos, Tan, Atan2, Arcsin and Arccos are in degrees, while the
     /// *SupportedList wrappers pass radians straight to Math.
     /// </summary>
-    internal static class ParamBridge
+    internal static class CalendarMath
     {
         /// <summary>
         /// Rounds half up toward +infinity, so -2.5 gives -2, unlike Math.Round, which rounds half
@@ -25,7 +25,7 @@ namespace MyFamilyTree.Workers
         /// where the % operator gives -30. A zero divisor yields NaN.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static double SelectBroadcaster(double ident, double connection)
+        internal static double Modulo(double ident, double connection)
         {
             return ident - connection * System.Math.Floor(ident / connection);
         }
@@ -35,14 +35,14 @@ namespace MyFamilyTree.Workers
         /// positive cfg the result lies in (-cfg, 0].
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static double StopBroadcaster(double reference, double cfg) { return cfg + reference + cfg * System.Math.Floor(reference / (-1.0 * cfg)); }
+        internal static double Modulo_Ruby(double reference, double cfg) { return cfg + reference + cfg * System.Math.Floor(reference / (-1.0 * cfg)); }
 
         /// <summary>
         /// Wraps config into the range starting at second with width third - second, e.g. (370, 0,
         /// 360) gives 10. An empty range returns the input unchanged instead of dividing by zero.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static double ResetBroadcaster(double config, double second, double third)
+        internal static double ExtraModulo(double config, double second, double third)
         {
             if(second == third) { return config; }
             return config - (third - second) * System.Math.Floor((config - second) / (third - second));
@@ -54,7 +54,7 @@ namespace MyFamilyTree.Workers
         /// be an int[]. Example: setup 1.5 with radices {24, 60} gives {1, 12, 0}.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static double[] LoginBroadcaster(double setup, object counter, bool ispool)
+        internal static double[] ToMixedRadix(double setup, object counter, bool ispool)
         {
             int k = ((Array)counter).Length;
             double[] results = new double[k + 1];
@@ -87,11 +87,11 @@ namespace MyFamilyTree.Workers
 
 
         /// <summary>
-        /// The inverse of LoginBroadcaster: {1, 12, 0} with {24, 60} gives 1 + 12/24 + 0/1440 =
+        /// The inverse of ToMixedRadix: {1, 12, 0} with {24, 60} gives 1 + 12/24 + 0/1440 =
         /// 1.5. var1 may hold up to attr.Length + 1 entries; more would index past S.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static double PatchBroadcaster(object var1, object attr)
+        internal static double FromMixedRadix(object var1, object attr)
         {// sum(var1[i]/S[i]), S[i] = product(attr[j], j=0..i-1);
             int n = ((Array)attr).Length;
             double[] S = new double[n + 1]; S[0] = 1;
@@ -112,43 +112,43 @@ namespace MyFamilyTree.Workers
         /// The polynomial helpers take x first, then coefficients from constant to highest power.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static double VisitBroadcaster(double instance, double map, double role)
+        internal static double Polynomial(double instance, double map, double role)
             => map + role * instance;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static double ValidateBroadcaster(double reference, double pred, double tag, double cust2)
+        internal static double Polynomial(double reference, double pred, double tag, double cust2)
             => pred + tag * reference + cust2 * reference * reference;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static double ChangeBroadcaster(double v, double cont, double temp, double last2, double key3)
+        internal static double Polynomial(double v, double cont, double temp, double last2, double key3)
             => cont + temp * v + last2 * v * v + key3 * v * v * v;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static double StartBroadcaster(double init, double cont, double state, double info2, double res3, double first4) => cont + state * init + info2 * init * init + res3 * init * init * init + first4 * init * init * init * init;
+        internal static double Polynomial(double init, double cont, double state, double info2, double res3, double first4) => cont + state * init + info2 * init * init + res3 * init * init * init + first4 * init * init * init * init;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static double QueryBroadcaster(double init, double counter, double dic, double def2, double pol3, double x4, double ident5) => counter + dic * init + def2 * init * init + pol3 * init * init * init + x4 * init * init * init * init + ident5 * init * init * init * init * init;
+        internal static double Polynomial(double init, double counter, double dic, double def2, double pol3, double x4, double ident5) => counter + dic * init + def2 * init * init + pol3 * init * init * init + x4 * init * init * init * init + ident5 * init * init * init * init * init;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static double ConcatBroadcaster(double value, double token, double filter, double connection2, double pred3, double task4, double attr5, double first6) => token + filter * value + connection2 * value * value + pred3 * value * value * value + task4 * value * value * value * value + attr5 * value * value * value * value * value + first6 * value * value * value * value * value * value; [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static double Polynomial(double value, double token, double filter, double connection2, double pred3, double task4, double attr5, double first6) => token + filter * value + connection2 * value * value + pred3 * value * value * value + task4 * value * value * value * value + attr5 * value * value * value * value * value + first6 * value * value * value * value * value * value; [MethodImpl(MethodImplOptions.NoInlining)]
 
-        internal static double InvokeBroadcaster(double i, double map, double dir, double value2, double caller3, double res4, double pred5, double asset6, double counter7)
+        internal static double Polynomial(double i, double map, double dir, double value2, double caller3, double res4, double pred5, double asset6, double counter7)
             => map + dir * i + value2 * i * i + caller3 * i * i * i + res4 * i * i * i * i + pred5 * i * i * i * i * i + asset6 * i * i * i * i * i * i + counter7 * i * i * i * i * i * i * i;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static double WriteBroadcaster(double def, double reg, double pool, double token2, double result3, double asset4, double t5, double info6, double caller7, double spec8, double key9, double caller10)
+        internal static double Polynomial(double def, double reg, double pool, double token2, double result3, double asset4, double t5, double info6, double caller7, double spec8, double key9, double caller10)
             => reg + pool * def + token2 * def * def + result3 * def * def * def + asset4 * def * def * def * def + t5 * def * def * def * def * def + info6 * def * def * def * def * def * def + caller7 * def * def * def * def * def * def * def + spec8 * def * def * def * def * def * def * def * def + key9 * def * def * def * def * def * def * def * def * def + caller10 * def * def * def * def * def * def * def * def * def * def;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static double EnableBroadcaster(double last)
+        internal static double Sin(double last)
             => Math.Sin(last * Math.PI / 180.0);
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static double RateBroadcaster(double value)
+        internal static double Cos(double value)
             => Math.Cos(value * Math.PI / 180.0);
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static double MapBroadcaster(double ident)
+        internal static double Tan(double ident)
             => Math.Tan(ident * Math.PI / 180.0);
 
 
@@ -157,7 +157,7 @@ namespace MyFamilyTree.Workers
         /// Example: (-1, 1) gives 135.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static double ForgotBroadcaster(double def, double reg)
+        internal static double Atan2(double def, double reg)
         {
             if (reg == 0 && def == 0) { return double.NaN; }
             if (reg == 0)
@@ -178,11 +178,11 @@ namespace MyFamilyTree.Workers
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static double CloneBroadcaster(double task)
+        internal static double Arcsin(double task)
             => Math.Asin(task) * 180.0 / Math.PI;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static double DisableBroadcaster(double asset)
+        internal static double Arccos(double asset)
             => Math.Acos(asset) * 180.0 / Math.PI;
 
 
@@ -228,8 +228,8 @@ namespace MyFamilyTree.Workers
         /// holds while tag(x) - attr2 lies in [0, 180) mod 360, to within 1e-5.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static double CountBroadcaster(double info, double ord, Func<double, double> tag, double attr2)
-            => Min(info, ord, (key) => SelectBroadcaster(tag(key) - attr2, 360.0) < 180, (a, b) => b - a < 0.00001);
+        internal static double MinimumX_Of(double info, double ord, Func<double, double> tag, double attr2)
+            => Min(info, ord, (key) => Modulo(tag(key) - attr2, 360.0) < 180, (a, b) => b - a < 0.00001);
 
         /// <summary>
         /// Returns the last k before ψ first fails, so d - 1 if ψ(d) is already false.
@@ -248,7 +248,7 @@ namespace MyFamilyTree.Workers
         /// ivk(config) is false.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static double ComputeBroadcaster(double config, Func<double, bool> ivk, Func<double, double> dic)
+        internal static double Summation(double config, Func<double, bool> ivk, Func<double, double> dic)
         {
             double ans = 0;
             for (double k = config; ; k++)
@@ -260,7 +260,7 @@ namespace MyFamilyTree.Workers
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static double RevertBroadcaster(int offsetparam, Func<int, double> pol)
+        internal static double Summation(int offsetparam, Func<int, double> pol)
         {
             double ans = 0;
             for (int i = 0; i < offsetparam; i++)
@@ -277,7 +277,7 @@ namespace MyFamilyTree.Workers
         /// double; values like 2.0000000001 do not count.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static bool OrderThread(double info)
+        internal static bool IsInteger(double info)
             => Math.Abs(info % 1) < double.Epsilon;
 
 
@@ -317,7 +317,7 @@ namespace MyFamilyTree.Workers
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static double CalculateSupportedList(double ident, double connection)
-            => SelectBroadcaster(ident, connection);
+            => Modulo(ident, connection);
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static double InvokeSupportedList(double a)
