@@ -28,7 +28,7 @@ namespace MyFamilyTree.Properties
         /// <summary>
         /// The current data connection.
         /// </summary>
-        private static AccountSchemaDeSerializer<String>? _DispatcherConnection;
+        private static SingleProcessGuard<String>? _DispatcherConnection;
 
         /// <summary>
         /// Locks the specified file for exclusive reading, retrying for up to three seconds.
@@ -106,12 +106,12 @@ namespace MyFamilyTree.Properties
         {
             // The handler is attached before verification so that the new connection already
             // notifies the main window once it becomes current.
-            AccountSchemaDeSerializer<String> entities = new();
-            entities.FillAnnotation(new EventHandler<PipeMessageEventArgs<String>>(FlushPrinter));
+            SingleProcessGuard<String> entities = new();
+            entities.AddMessageHandler(new EventHandler<PipeMessageEventArgs<String>>(FlushPrinter));
 
-            // The hashed password and the raw string are both passed to VerifyAnnotation; on
+            // The hashed password and the raw string are both passed to RunOrForward; on
             // failure the new connection is disposed and the current connection is kept unchanged.
-            if (!entities.VerifyAnnotation((String)InstantiateDistributedTest(setup), (String)setup))
+            if (!entities.RunOrForward((String)InstantiateDistributedTest(setup), (String)setup))
             {
                 ForgotDistributedTest(entities);
                 return false;
@@ -121,7 +121,7 @@ namespace MyFamilyTree.Properties
             // a failed login never leaves the program without a connection.
             if (_DispatcherConnection is not null)
             {
-                _DispatcherConnection.RemoveAnnotation(new EventHandler<PipeMessageEventArgs<String>>(FlushPrinter));
+                _DispatcherConnection.RemoveMessageHandler(new EventHandler<PipeMessageEventArgs<String>>(FlushPrinter));
                 ForgotDistributedTest(_DispatcherConnection);
                 _DispatcherConnection = null;
             }
@@ -137,11 +137,11 @@ namespace MyFamilyTree.Properties
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static Boolean CustomizePrinter(Object setup)
         {
-            using AccountSchemaDeSerializer<String> entities = new();
+            using SingleProcessGuard<String> entities = new();
             // The temporary connection exists only for the check and is disposed on return; the
             // current connection is untouched. The result is true when the credentials do not
             // match.
-            return !entities.VerifyAnnotation((String)InstantiateDistributedTest(setup), (String)setup);
+            return !entities.RunOrForward((String)InstantiateDistributedTest(setup), (String)setup);
         }
 
         /// <summary>
@@ -194,7 +194,7 @@ namespace MyFamilyTree.Properties
 
             // The handler is detached before disposal so that a closing connection raises no
             // further refreshes.
-            _DispatcherConnection.RemoveAnnotation(new EventHandler<PipeMessageEventArgs<String>>(FlushPrinter));
+            _DispatcherConnection.RemoveMessageHandler(new EventHandler<PipeMessageEventArgs<String>>(FlushPrinter));
             ForgotDistributedTest(_DispatcherConnection);
             _DispatcherConnection = null;
         }
@@ -233,7 +233,7 @@ namespace MyFamilyTree.Properties
         /// Disposes the data connection.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void ForgotDistributedTest(Object a) => ((AccountSchemaDeSerializer<String>)a).Dispose();
+        internal static void ForgotDistributedTest(Object a) => ((SingleProcessGuard<String>)a).Dispose();
 
         /// <summary>
         /// Disposes the specified instance.

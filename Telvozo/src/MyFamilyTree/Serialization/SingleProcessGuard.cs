@@ -9,10 +9,10 @@ using System.Threading;
 
 namespace MyFamilyTree.Serialization
 {
-    internal class AccountSchemaDeSerializer<T> : IDisposable
+    internal class SingleProcessGuard<T> : IDisposable
     {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal void FillAnnotation(EventHandler<PipeMessageEventArgs<T>> handler)
+        internal void AddMessageHandler(EventHandler<PipeMessageEventArgs<T>> handler)
         {
             EventHandler<PipeMessageEventArgs<T>> eventHandler = this.argumentsReceived;
             EventHandler<PipeMessageEventArgs<T>> previous;
@@ -27,7 +27,7 @@ namespace MyFamilyTree.Serialization
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal void RemoveAnnotation(EventHandler<PipeMessageEventArgs<T>> handler)
+        internal void RemoveMessageHandler(EventHandler<PipeMessageEventArgs<T>> handler)
         {
             EventHandler<PipeMessageEventArgs<T>> eventHandler = this.argumentsReceived;
             EventHandler<PipeMessageEventArgs<T>> previous;
@@ -42,7 +42,7 @@ namespace MyFamilyTree.Serialization
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal bool VerifyAnnotation(string identifier, T arguments)
+        internal bool RunOrForward(string identifier, T arguments)
         {
             // The lock name is also passed to the argument server and to the watcher, so the first
             // copy and later copies must build it the same way or they will not find each other.
@@ -136,7 +136,7 @@ namespace MyFamilyTree.Serialization
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public AccountSchemaDeSerializer()
+        public SingleProcessGuard()
         {
             ContextPublisherStub.VerifyFailureUtils();
         }
