@@ -278,7 +278,7 @@ namespace MyFamilyTree.Filter
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void RestartSupportedProperty()
         {
-            MyFamilyTree.Properties.CodePredicateProperty.ManagePrinter();
+            MyFamilyTree.Properties.SingleProcessLock.LeaveSingleProcessLocking();
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void AwakeSupportedProperty()
@@ -313,7 +313,7 @@ namespace MyFamilyTree.Filter
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void CustomizeSupportedProperty(object value)
         {
-            MyFamilyTree.Properties.CodePredicateProperty.SortPrinter(value);
+            MyFamilyTree.Properties.SingleProcessLock.EnterSingleProcessLocking(value);
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void ViewSupportedProperty(Telvozo.Listeners.MerchantAdapter.Cmp view)

@@ -37,7 +37,7 @@ namespace MyFamilyTree.Filter
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static bool CloneSupportedService(object value) {
-            return MyFamilyTree.Properties.CodePredicateProperty.GetPrinter(value);
+            return MyFamilyTree.Properties.SingleProcessLock.SingleInstanceLock(value);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -58,7 +58,7 @@ namespace MyFamilyTree.Filter
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void MoveSupportedService() {
-            MyFamilyTree.Properties.CodePredicateProperty.FillPrinter();
+            MyFamilyTree.Properties.SingleProcessLock.ReleaseSingleInstance();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -18,7 +18,7 @@ namespace MyFamilyTree.Properties
     /// <summary>
     /// Manages the lock on the data file and the current data connection.
     /// </summary>
-    internal static partial class CodePredicateProperty
+    internal static partial class SingleProcessLock
     {
         /// <summary>
         /// The stream that keeps the data file locked.
@@ -35,7 +35,7 @@ namespace MyFamilyTree.Properties
         /// </summary>
         /// <param name="param">The file path.</param>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SortPrinter(Object param)
+        internal static void EnterSingleProcessLocking(Object param)
         {
             // Releases any previous lock before attempting the new one, so at most one data file
             // is held at a time.
@@ -87,7 +87,7 @@ namespace MyFamilyTree.Properties
         /// Disposes the <see cref="FileStream"/>.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void ManagePrinter()
+        internal static void LeaveSingleProcessLocking()
         {
             if (m_AlgoConnection is not null)
             {
@@ -102,7 +102,7 @@ namespace MyFamilyTree.Properties
         /// </summary>
         /// <param name="setup">The account credentials.</param>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static Boolean GetPrinter(Object setup)
+        internal static Boolean SingleInstanceLock(Object setup)
         {
             // The handler is attached before verification so that the new connection already
             // notifies the main window once it becomes current.
@@ -135,7 +135,7 @@ namespace MyFamilyTree.Properties
         /// </summary>
         /// <param name="setup">The account credentials.</param>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static Boolean CustomizePrinter(Object setup)
+        internal static Boolean IsOpenInOtherInstance(Object setup)
         {
             using SingleProcessGuard<String> entities = new();
             // The temporary connection exists only for the check and is disposed on return; the
@@ -149,7 +149,7 @@ namespace MyFamilyTree.Properties
         /// </summary>
         /// <param name="task">The account password.</param>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private static String VerifyPrinter(Object task)
+        private static String HashLockName(Object task)
         {
             using (HashAlgorithm hashAlgorithm = Telvozo.Mocks.AdvisorAnnotationMock.ruleItem())
             {
@@ -185,7 +185,7 @@ namespace MyFamilyTree.Properties
         /// Closes the current data connection.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void FillPrinter()
+        internal static void ReleaseSingleInstance()
         {
             if (_DispatcherConnection is null)
             {
@@ -227,7 +227,7 @@ namespace MyFamilyTree.Properties
         /// Hashes the specified password.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static Object InstantiateDistributedTest(Object a) => VerifyPrinter(a);
+        internal static Object InstantiateDistributedTest(Object a) => HashLockName(a);
 
         /// <summary>
         /// Disposes the data connection.
