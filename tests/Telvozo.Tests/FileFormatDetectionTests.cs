@@ -75,13 +75,13 @@ namespace Telvozo.Tests
 		public void TellsEncryptedTreeByItsStoredHeader()
 		{
 			byte[] file = new byte[64 + 32 + 48];
-			Array.Copy((byte[])global::MyFamilyTree.Workers.IdentifierParamWorker.candidateStub, 0, file, 64, 32);
+			Array.Copy((byte[])global::MyFamilyTree.Workers.TreeFileVersionDetector.Version7Signature, 0, file, 64, 32);
 			for (int i = 96; i < file.Length; i++)
 			{
 				file[i] = 0x5A;
 			}
 
-			Assert.Equal(7, global::MyFamilyTree.Workers.IdentifierParamWorker.FindSupportedWriter(Write("tree.ftx", file)));
+			Assert.Equal(7, global::MyFamilyTree.Workers.TreeFileVersionDetector.DetectVersion(Write("tree.ftx", file)));
 		}
 
 		private string Write(string name, byte[] content)

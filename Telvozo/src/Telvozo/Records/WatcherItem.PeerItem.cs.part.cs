@@ -15,12 +15,12 @@ namespace Telvozo.Records
 { internal  sealed partial class WatcherItem : Telvozo.Authentication.MapperItem
 {
 /// <summary>
-/// Encrypting: the header is the version-7 signature that IdentifierParamWorker looks for at
+/// Encrypting: the header is the version-7 signature that TreeFileVersionDetector looks for at
 /// byte 64 when it tells the file versions apart.
 /// </summary>
 [MethodImpl(MethodImplOptions.NoInlining)]
 internal WatcherItem(byte[] password, object context)
-    : base((byte[])((byte[])global::MyFamilyTree.Workers.IdentifierParamWorker.candidateStub).Clone(), password, (string)context)
+    : base((byte[])((byte[])global::MyFamilyTree.Workers.TreeFileVersionDetector.Version7Signature).Clone(), password, (string)context)
 {
 }
 /// <summary>
