@@ -2,9 +2,9 @@ using System.Printing;
 
 namespace MyFamilyTree.Properties
 {
-    internal partial class InitializerPredicateProperty
+    internal partial class ChartPrintOptions
     {
-        public InitializerPredicateProperty()
+        public ChartPrintOptions()
         {
             RunVerification();
             NewDistributedFilter(this);
