@@ -3,9 +3,9 @@ using Telvozo.MyFamilyTreeLocalization;
 
 namespace MyFamilyTree.Workers
 {
-    internal partial class ServiceAccount
+    internal partial class CitationReferenceHelper
     {
-        public ServiceAccount()
+        public CitationReferenceHelper()
         {
             RunVerification();
             FillDistributedError(this);
@@ -32,7 +32,7 @@ namespace MyFamilyTree.Workers
 
         #region Citation
 
-        internal static string GetDefinition(object task, ObservableCollectionBase<Source> map)
+        internal static string GetCitationsReference(object task, ObservableCollectionBase<Source> map)
         {
             var definition = string.Empty;
             var key = 1;
@@ -46,7 +46,7 @@ namespace MyFamilyTree.Workers
 
                 while (citation.MoveNext())
                 {
-                    var sourceCitation = CustomizeDefinition(citation.Current, map);
+                    var sourceCitation = GetCitationReference(citation.Current, map);
 
                     // A single citation comes back bare, with no "1." prefix and no trailing
                     // newline.
@@ -64,7 +64,7 @@ namespace MyFamilyTree.Workers
             return definition;
         }
 
-        internal static string CustomizeDefinition(object setup, ObservableCollectionBase<Source> cust)
+        internal static string GetCitationReference(object setup, ObservableCollectionBase<Source> cust)
         {
             var citation = (Citation)setup;
             if (citation is null)
