@@ -9,9 +9,9 @@ using Telvozo.MyFamilyTreeLocalization.Properties;
 using Telvozo.Listeners;
 
 namespace MyFamilyTree.Serialization {
-    internal partial class RepositoryStruct {
+    internal partial class PeopleStatistics {
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public RepositoryStruct() {
+        public PeopleStatistics() {
             PostDistributedResolver();
             CompareDistributedResolver(this);
         }
@@ -31,7 +31,7 @@ namespace MyFamilyTree.Serialization {
         internal static bool ConcatDistributedResolver() {
             return false;
         }
-        internal IEnumerable<NameCount> FillPool() {
+        internal IEnumerable<NameCount> GetTopNames() {
             // Blank or whitespace surnames are dropped, and grouping is on the trimmed surname, so
             // "Smith" and "Smith " count together. Surnames held by only one person are excluded;
             // the rest are ordered by count, highest first, and at most fifteen are returned.
@@ -56,7 +56,7 @@ namespace MyFamilyTree.Serialization {
         /// <summary>
         /// Produces exactly two entries, living first and then deceased, each possibly zero.
         /// </summary>
-        internal IEnumerable<NameCount> CalculatePool() {
+        internal IEnumerable<NameCount> GetLivingDeceasedCounts() {
             ILookup<bool, Person> lookup = BridgeSystemListener.Instance.People.Select(person => person).ToLookup(person => person.IsLiving);
             return new List<NameCount> 
             { new NameCount { Name = Resources.Living, Count = lookup[true].Count() },
@@ -65,7 +65,7 @@ namespace MyFamilyTree.Serialization {
 
         }
 
-        internal IEnumerable<NameCount> ReadPool() {
+        internal IEnumerable<NameCount> GetAgeGroupCounts() {
             // Every AgeGroup except Error gets an entry, in enum order, even when its count is
             // zero.
             var peopleByAgeGroup = BridgeSystemListener.Instance.People.Select(person => person).ToLookup(person => person.AgeGroup);
