@@ -11,7 +11,7 @@ namespace MyFamilyTree.Serialization
     /// All six distribution fields are static, so every instance exposes the same figures, and
     /// recomputing them affects whatever is bound to any instance.
     /// </summary>
-    class FilterSchemaDeSerializer : PropertyChangedBase
+    class BiologyStatistics : PropertyChangedBase
     {
         #region Properties
 
@@ -53,16 +53,16 @@ namespace MyFamilyTree.Serialization
 
         #endregion
 
-        public static FilterSchemaDeSerializer Instance
+        public static BiologyStatistics Instance
         {
-            get { return m_Instance ?? (m_Instance = new FilterSchemaDeSerializer()); }
+            get { return m_Instance ?? (m_Instance = new BiologyStatistics()); }
         }
-        private static FilterSchemaDeSerializer m_Instance;
+        private static BiologyStatistics m_Instance;
 
-        internal void SelectReader()
+        internal void RaiseDistributionsChanged()
         {
             // This raises six change notifications and nothing else. It does not recompute
-            // anything, so the display re-reads whatever StopReader last stored.
+            // anything, so the display re-reads whatever UpdateStatistics last stored.
             OnPropertyChanged((string)MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(176404));
             OnPropertyChanged((string)MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(176444));
             OnPropertyChanged((string)MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(176490));
@@ -76,7 +76,7 @@ namespace MyFamilyTree.Serialization
         /// together as one AggregateException. Each update writes only its own field, so they share
         /// no writes.
         /// </summary>
-        internal static void StopReader()
+        internal static void UpdateStatistics()
         {
             Parallel.Invoke(
                 UpdateGenderDistribution,
@@ -147,7 +147,7 @@ namespace MyFamilyTree.Serialization
                                         select new NameCount { Name = g.Key, Count = g.Count() };
         }
 
-        public FilterSchemaDeSerializer()
+        public BiologyStatistics()
         {
             Telvozo.Stubs.ContextPublisherStub.VerifyFailureUtils();
         }
