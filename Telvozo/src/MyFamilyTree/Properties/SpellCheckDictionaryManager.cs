@@ -26,7 +26,7 @@ namespace MyFamilyTree.Properties
     using MyFamilyTree.Classes;
     using System.Management;
 
-    internal sealed partial class OrderPredicateProperty
+    internal sealed partial class SpellCheckDictionaryManager
     {
         private static object mockFilter;
         private static ReadOnlyCollection<CultureInfoViewModel> configFilter;
@@ -35,10 +35,10 @@ namespace MyFamilyTree.Properties
         /// <summary>
         /// This singleton is created lazily on first access and kept in a static field.
         /// </summary>
-        internal static OrderPredicateProperty Instance
+        internal static SpellCheckDictionaryManager Instance
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return (OrderPredicateProperty)(mockFilter ?? (mockFilter = new OrderPredicateProperty())); }
+            get { return (SpellCheckDictionaryManager)(mockFilter ?? (mockFilter = new SpellCheckDictionaryManager())); }
         }
         internal String Dictionary
         {
@@ -49,10 +49,10 @@ namespace MyFamilyTree.Properties
         public static ReadOnlyCollection<CultureInfoViewModel> AvailableDictionaries
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return configFilter ?? (configFilter = NewTest()); }
+            get { return configFilter ?? (configFilter = InitializeSpellCheckLanguages()); }
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static Boolean CustomizeTest()
+        internal static Boolean IsUSEnglish()
         {
             var outputInfo = (CultureInfo)PostDistributedAdvisor(ConcatDistributedAdvisor());
             // True when the parent (neutral) culture name of the current dictionary matches either
@@ -62,7 +62,7 @@ namespace MyFamilyTree.Properties
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static Boolean FlushTest()
+        internal static Boolean IsHyphenatorAvailable()
         {
             var outputResult = (CultureInfo)PostDistributedAdvisor(ConcatDistributedAdvisor());
             // When both environment checks pass, support is decided by the installed keyboard
@@ -105,7 +105,7 @@ namespace MyFamilyTree.Properties
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private OrderPredicateProperty()
+        private SpellCheckDictionaryManager()
         {
             CloneDistributedAdvisor();
             EnableDistributedAdvisor(this);
@@ -116,11 +116,11 @@ namespace MyFamilyTree.Properties
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private static ReadOnlyCollection<CultureInfoViewModel> NewTest()
+        private static ReadOnlyCollection<CultureInfoViewModel> InitializeSpellCheckLanguages()
         {
             var inputManager = new List<CultureInfoViewModel>();
             List<CultureInfoViewModel> _Target;
-            // This takes the same two environment checks as FlushTest, in the opposite order. A
+            // This takes the same two environment checks as IsHyphenatorAvailable, in the opposite order. A
             // culture is offered only when its parent language matches an installed layout.
             if (ListenerBridgeID.CreatePrinter() && ClassThread.NewList()) 
             {
@@ -149,7 +149,7 @@ namespace MyFamilyTree.Properties
             {
 
                 // Without those checks, the list falls back to cultures whose parent name is one
-                // of the same four fixed names FlushTest uses.
+                // of the same four fixed names IsHyphenatorAvailable uses.
                 List<CultureInfoViewModel> _Pool = CultureInfo.GetCultures(CultureTypes.SpecificCultures).Where(ResolverPredicateLicense.wrapperListener ?? (ResolverPredicateLicense.wrapperListener = ResolverPredicateLicense.m_GlobalListener.CallGenericSystem)).Select(ResolverPredicateLicense.m_RequestListener ?? (ResolverPredicateLicense.m_RequestListener = ResolverPredicateLicense.m_GlobalListener.PushGenericSystem)).ToList();
                 inputManager.AddRange(_Pool);
             }
@@ -164,7 +164,7 @@ namespace MyFamilyTree.Properties
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void MoveTest(Object last)
+        internal static void AddCustomDictionary(Object last)
         {
             // Nothing happens for a null box or when either environment check fails. The callers
             // must pass a TextBoxBase, because it is cast without a check.
@@ -203,7 +203,7 @@ namespace MyFamilyTree.Properties
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void PrepareTest(Object spec)
+        internal static void AddToCustomDictionary(Object spec)
         {
             ObservableCollection<String> _Heading;
             // A missing word list is created empty first, so the checks below never see null.
@@ -228,7 +228,7 @@ namespace MyFamilyTree.Properties
 
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void DefineTest(Object v)
+        internal static void RemoveFromCustomDictionary(Object v)
         {
             Object outputConfig;
             ObservableCollection<String> _It;
@@ -251,7 +251,7 @@ namespace MyFamilyTree.Properties
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void RegisterTest()
+        internal static void ClearCustomDictionary()
         {
             var outputEngine = ConcatDistributedAdvisor();
             if (outputEngine != null) 
@@ -269,7 +269,7 @@ namespace MyFamilyTree.Properties
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private static void PublishTest()
+        private static void CreateCustomDictionary()
         {
             // A null list is written as an empty file rather than skipped.
             var chartInfo = ((Settings)ConcatDistributedAdvisor()).CustomDictionary ?? new ObservableCollection<String>();
@@ -303,16 +303,16 @@ namespace MyFamilyTree.Properties
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void ExcludeTest()
+        internal static void CheckSpellAndGrammar()
         {
-            // As-you-type spell checking is turned off only when FlushTest reports false.
+            // As-you-type spell checking is turned off only when IsHyphenatorAvailable reports false.
             // Otherwise the setting is left as it is.
             if (!StopDistributedAdvisor())
                 IncludeDistributedAdvisor(ConcatDistributedAdvisor(), false);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SearchTest()
+        internal static void ListAddCustomDictionary()
         {
             Int32 _Instance;
             String _Element;
@@ -358,11 +358,11 @@ namespace MyFamilyTree.Properties
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        static OrderPredicateProperty()
+        static SpellCheckDictionaryManager()
         {
             CloneDistributedAdvisor();
-            // The custom dictionary file path is resolved once per process. MoveTest and
-            // PublishTest both read and write through it.
+            // The custom dictionary file path is resolved once per process. AddCustomDictionary and
+            // CreateCustomDictionary both read and write through it.
             _BaseFilter = CollectDistributedAdvisor(InterruptDistributedAdvisor(142654));
         }
 
@@ -381,7 +381,7 @@ namespace MyFamilyTree.Properties
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static Boolean StopDistributedAdvisor()
         {
-            return FlushTest();
+            return IsHyphenatorAvailable();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -515,7 +515,7 @@ namespace MyFamilyTree.Properties
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void ViewDistributedAdvisor()
         {
-            PublishTest();
+            CreateCustomDictionary();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -563,7 +563,7 @@ namespace MyFamilyTree.Properties
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static Object QueryDistributedAdvisor(Object a, Object b, Boolean c)
         {
-            // When the subkey does not exist, the result is null, and SearchTest checks for that.
+            // When the subkey does not exist, the result is null, and ListAddCustomDictionary checks for that.
             return ((RegistryKey)a).OpenSubKey((String)b, c);
         }
 
@@ -672,7 +672,7 @@ namespace MyFamilyTree.Properties
             internal Boolean IncludeGenericSystem(CultureInfo param)
             {
                 // A culture qualifies when its parent name came from an installed layout, as
-                // gathered in NewTest.
+                // gathered in InitializeSpellCheckLanguages.
                 return _ModelListener.Contains((String)ComputeFailureAdapter(SetupFailureAdapter(param)));
             }
             [MethodImpl(MethodImplOptions.NoInlining)]
@@ -762,7 +762,7 @@ namespace MyFamilyTree.Properties
             [MethodImpl(MethodImplOptions.NoInlining)]
             internal Boolean CallGenericSystem(CultureInfo setup)
             {
-                // These are the same four parent-name checks as the fallback in FlushTest.
+                // These are the same four parent-name checks as the fallback in IsHyphenatorAvailable.
                 // Changing one list without the other makes the offered languages disagree with
                 // the support check.
                 return IndexerErrorMessage.AreEqual(SetFailureAdapter(LogoutFailureAdapter(setup)), StartFailureAdapter(38102), false)
