@@ -89,10 +89,10 @@ namespace MyFamilyTree.Identifiers
 		/// Forwards the untyped argument unchanged, so type checking happens inside the callee.
 		/// </summary>
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		internal static object RunDistributedProcess(object a) { return MyFamilyTree.Properties.ObjectPrototypeProperty.DeleteFilter(a); }
+		internal static object RunDistributedProcess(object a) { return MyFamilyTree.Properties.GedcomDateFormatter.Write(a); }
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		internal static object FillDistributedProcess(object a) { return MyFamilyTree.Properties.ObjectPrototypeProperty.ListFilter(a); }
+		internal static object FillDistributedProcess(object a) { return MyFamilyTree.Properties.GedcomDateFormatter.FormatDateTimes(a); }
 
 		/// <summary>
 		/// This StartsWith overload compares using the current culture, so results can vary with

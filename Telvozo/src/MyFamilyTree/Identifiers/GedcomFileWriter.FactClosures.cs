@@ -7,7 +7,7 @@ namespace MyFamilyTree.Identifiers {
 	internal partial class GedcomFileWriter : IDisposable {
 		private sealed partial class ServiceServiceConfig {
 			internal static object RemoveFailureSystem(object value) {
-				return Properties.ObjectPrototypeProperty.DeleteFilter(value);
+				return Properties.GedcomDateFormatter.Write(value);
 			}
 
 			internal static bool VerifyFailureSystem(object text) {

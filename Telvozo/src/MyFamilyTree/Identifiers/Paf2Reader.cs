@@ -581,7 +581,7 @@ namespace MyFamilyTree.Identifiers
 			
 			CompareSupportedConnection(date, PostSupportedConnection(ConcatSupportedConnection(date), DestroySupportedCreator(71538), endYear));
 			// The text is lower-cased first and then title-cased in the current UI culture, so the
-			// result does not depend on the case that DeleteFilter produced.
+			// result does not depend on the case that GedcomDateFormatter.Write produced.
 			CompareSupportedConnection(date, AddSupportedConnection(CreateSupportedConnection(CallSupportedConnection()), PublishSupportedConnection(InterruptSupportedConnection(date))));
 			// The numeric parts are cleared and the descriptor set to TextOnly, so only the range
 			// text represents the date.
@@ -1473,7 +1473,7 @@ namespace MyFamilyTree.Identifiers
 		}
 
 		internal static object ConcatSupportedConnection(object item) {
-			return ObjectPrototypeProperty.DeleteFilter(item);
+			return GedcomDateFormatter.Write(item);
 		}
 		
 		internal static object PostSupportedConnection(object first, object second, object third) {

@@ -349,7 +349,7 @@ namespace Telvozo.Maps
         internal static DateDescriptor InstantiateSupportedVal(object date) { return ((CustomDate)date).DateDescriptor; }
         [MethodImpl(MethodImplOptions.NoInlining)]
 
-        internal static object ForgotSupportedVal(object value) { return ObjectPrototypeProperty.DeleteFilter(value); }
+        internal static object ForgotSupportedVal(object value) { return GedcomDateFormatter.Write(value); }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object CalculateSupportedVal(object date) { return ((CustomDate)date).Text; }

@@ -65,7 +65,7 @@ namespace Telvozo.Watchers
         /// Only the start month is set here; the other date fields keep their previous values.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)] internal static void MapSupportedPool(object a, int v_start) { ((MyFamilyTree.CustomDate)a).StartMonth = v_start; }
-        [MethodImpl(MethodImplOptions.NoInlining)] internal static object ManageSupportedPool(object a) { return global::MyFamilyTree.Properties.ObjectPrototypeProperty.DeleteFilter(a); }
+        [MethodImpl(MethodImplOptions.NoInlining)] internal static object ManageSupportedPool(object a) { return global::MyFamilyTree.Properties.GedcomDateFormatter.Write(a); }
         [MethodImpl(MethodImplOptions.NoInlining)] internal static object RemoveSupportedPool() { return MyFamilyTreeLocalization.LocalizationManager.CurrentUICulture; }
         [MethodImpl(MethodImplOptions.NoInlining)] internal static object VerifySupportedPool(object a) { return ((System.Globalization.CultureInfo)a).TextInfo; }
         [MethodImpl(MethodImplOptions.NoInlining)] internal static object LoginSupportedPool(object a) { return ((MyFamilyTree.CustomDate)a).Text; }

@@ -14,7 +14,7 @@ namespace MyFamilyTree.Properties {
     ///   Builds the display text of genealogy dates, including month names of the
     ///   French Republican, Gregorian, Julian and Hebrew calendars.
     /// </summary>
-    internal class ObjectPrototypeProperty {
+    internal class GedcomDateFormatter {
         
         private static readonly object m_PredicateService;
         
@@ -23,7 +23,7 @@ namespace MyFamilyTree.Properties {
         private static readonly object _ProcessService;
         
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static string ListFilter(object instance)
+        internal static string FormatDateTimes(object instance)
         {
             CustomDate date = (CustomDate)instance;
             if (date.IsText)
@@ -64,15 +64,15 @@ namespace MyFamilyTree.Properties {
             return string.Format(CultureInfo.InvariantCulture, (string)CustomerCustomer.DeleteGenericInitializer(71658), new object[] { start, end });
         }
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static string DeleteFilter(object asset)
+        internal static string Write(object asset)
         {
             CustomDate date = (CustomDate)asset;
             string result = string.Empty;
-            string calendarText = CreateFilter(date.CalendarType);
-            string startText = CompareFilter(date.StartDay, date.StartMonth, date.StartYear, date.StartEra, date.CalendarType);
-            string endText = CompareFilter(date.EndDay, date.EndMonth, date.EndYear, date.EndEra, date.CalendarType);
-            string prefix = DestroyFilter(date.DateDescriptor);
-            string separator = ViewFilter(date.DateDescriptor);
+            string calendarText = GetCalendarEscape(date.CalendarType);
+            string startText = FormatGedcomDate(date.StartDay, date.StartMonth, date.StartYear, date.StartEra, date.CalendarType);
+            string endText = FormatGedcomDate(date.EndDay, date.EndMonth, date.EndYear, date.EndEra, date.CalendarType);
+            string prefix = GetDescriptorPrefix(date.DateDescriptor);
+            string separator = GetRangeSeparator(date.DateDescriptor);
             bool startEmpty = string.IsNullOrWhiteSpace(startText);
             bool endEmpty = string.IsNullOrWhiteSpace(endText);
 
@@ -85,8 +85,8 @@ namespace MyFamilyTree.Properties {
             {
                 if (startEmpty && endEmpty)
                 {
-                    startText = LogoutFilter(date.StartDay, date.StartMonth, date.StartYear, date.StartEra, date.CalendarType);
-                    endText = LogoutFilter(date.EndDay, date.EndMonth, date.EndYear, date.EndEra, date.CalendarType);
+                    startText = FormatDisplayDate(date.StartDay, date.StartMonth, date.StartYear, date.StartEra, date.CalendarType);
+                    endText = FormatDisplayDate(date.EndDay, date.EndMonth, date.EndYear, date.EndEra, date.CalendarType);
                     if (!string.IsNullOrWhiteSpace(startText) || !string.IsNullOrWhiteSpace(endText))
                         result = string.Format((string)CustomerCustomer.DeleteGenericInitializer(71676), calendarText, prefix, startText, separator, endText);
                 }
@@ -97,13 +97,13 @@ namespace MyFamilyTree.Properties {
                 else if (endEmpty)
                 {
                     if (date.DateDescriptor == DateDescriptor.Range)
-                        prefix = DestroyFilter(DateDescriptor.After);
+                        prefix = GetDescriptorPrefix(DateDescriptor.After);
                     result = string.Format((string)CustomerCustomer.DeleteGenericInitializer(50608), calendarText, prefix, startText);
                 }
                 else
                 {
                     if (date.DateDescriptor == DateDescriptor.Range)
-                        separator = DestroyFilter(DateDescriptor.Before);
+                        separator = GetDescriptorPrefix(DateDescriptor.Before);
                     result = string.Format((string)CustomerCustomer.DeleteGenericInitializer(50608), calendarText, separator, endText);
                 }
             }
@@ -123,7 +123,7 @@ namespace MyFamilyTree.Properties {
             }
             else
             {
-                startText = LogoutFilter(date.StartDay, date.StartMonth, date.StartYear, date.StartEra, date.CalendarType);
+                startText = FormatDisplayDate(date.StartDay, date.StartMonth, date.StartYear, date.StartEra, date.CalendarType);
                 if (!string.IsNullOrWhiteSpace(startText))
                     result = string.Format((string)CustomerCustomer.DeleteGenericInitializer(71782), calendarText, prefix, startText);
             }
@@ -131,7 +131,7 @@ namespace MyFamilyTree.Properties {
             return result.Trim();
         }
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private static string FindFilter(int month, CalendarDescriptor calendar)
+        private static string GetMonthName(int month, CalendarDescriptor calendar)
         {
             if (month == 0 || month > 13)
                 return string.Empty;
@@ -150,7 +150,7 @@ namespace MyFamilyTree.Properties {
             }
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private static string CompareFilter(int? day, int month, int? year, int era, CalendarDescriptor calendar)
+        private static string FormatGedcomDate(int? day, int month, int? year, int era, CalendarDescriptor calendar)
         {
             if (calendar != CalendarDescriptor.FrenchRepublicanCalendar &&
                 calendar != CalendarDescriptor.GregorianCalendar &&
@@ -163,13 +163,13 @@ namespace MyFamilyTree.Properties {
             if (year.GetValueOrDefault() != 0 && month == 0 && day.GetValueOrDefault() == 0)
                 return string.Format((string)CustomerCustomer.DeleteGenericInitializer(71808), (object)year, (object)(era == 0 ? CustomerCustomer.DeleteGenericInitializer(71832) : string.Empty)).Trim();
             if (year.GetValueOrDefault() != 0 && month != 0 && day.GetValueOrDefault() == 0 && era != 0)
-                return string.Format((string)CustomerCustomer.DeleteGenericInitializer(71844), (object)FindFilter(month, calendar), (object)year).Trim();
+                return string.Format((string)CustomerCustomer.DeleteGenericInitializer(71844), (object)GetMonthName(month, calendar), (object)year).Trim();
             if (year.GetValueOrDefault() != 0 && month != 0 && day.GetValueOrDefault() != 0 && era != 0)
-                return string.Format((string)CustomerCustomer.DeleteGenericInitializer(71868), (object)day, (object)FindFilter(month, calendar), (object)year).Trim();
+                return string.Format((string)CustomerCustomer.DeleteGenericInitializer(71868), (object)day, (object)GetMonthName(month, calendar), (object)year).Trim();
             return string.Empty;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private static string LogoutFilter(int? day, int month, int? year, int era, CalendarDescriptor calendar)
+        private static string FormatDisplayDate(int? day, int month, int? year, int era, CalendarDescriptor calendar)
         {
             if (day.GetValueOrDefault() == 0 && month <= 0 && year.GetValueOrDefault() == 0 && era != 0)
                 return string.Empty;
@@ -179,7 +179,7 @@ namespace MyFamilyTree.Properties {
                 : string.Format((string)CustomerCustomer.DeleteGenericInitializer(71900), (object)day);
             string str2 = month == 0
                 ? (string)CustomerCustomer.DeleteGenericInitializer(71922)
-                : FindFilter(month, calendar) + (string)CustomerCustomer.DeleteGenericInitializer(35294);
+                : GetMonthName(month, calendar) + (string)CustomerCustomer.DeleteGenericInitializer(35294);
             string str3 = year == 0
                 ? (string)CustomerCustomer.DeleteGenericInitializer(71952)
                 : string.Format((string)CustomerCustomer.DeleteGenericInitializer(71934), (object)year);
@@ -187,7 +187,7 @@ namespace MyFamilyTree.Properties {
             return string.Format((string)CustomerCustomer.DeleteGenericInitializer(45594), new object[4]{ (object)str1, (object)str2, (object)str3, (object)str4 }).Trim();
         }
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private static string CreateFilter(CalendarDescriptor def)
+        private static string GetCalendarEscape(CalendarDescriptor def)
         {
             switch (def)
             {
@@ -202,7 +202,7 @@ namespace MyFamilyTree.Properties {
             }
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private static string DestroyFilter(DateDescriptor ident)
+        private static string GetDescriptorPrefix(DateDescriptor ident)
         {
             switch (ident)
             {
@@ -230,7 +230,7 @@ namespace MyFamilyTree.Properties {
             }
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private static string ViewFilter(DateDescriptor descriptor)
+        private static string GetRangeSeparator(DateDescriptor descriptor)
         {
             if (descriptor != DateDescriptor.Span)
             {
@@ -242,12 +242,12 @@ namespace MyFamilyTree.Properties {
             return string.Empty;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public ObjectPrototypeProperty()
+        public GedcomDateFormatter()
         {
             ContextPublisherStub.VerifyFailureUtils();
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        static ObjectPrototypeProperty()
+        static GedcomDateFormatter()
         {
             ContextPublisherStub.VerifyFailureUtils();
 
