@@ -14,7 +14,7 @@ namespace MyFamilyTree.Serialization
     /// <summary>
     /// Provides helpers that capture video frames in the background.
     /// </summary>
-    internal static partial class FactoryConnection
+    internal static partial class VideoFrameCapture
     {
         /// <summary>
         /// Captures a snapshot of the video at the specified position in the background.
@@ -22,14 +22,14 @@ namespace MyFamilyTree.Serialization
         /// <param name="first">The <see cref="MediaPlayer"/> source URI.</param>
         /// <param name="selection">The position of the capture.</param>
         /// <param name="pool">The state passed to the callback.</param>
-        /// <param name="init2">The <see cref="ConsumerPredicateLicense"/> callback.</param>
+        /// <param name="init2">The <see cref="FrameCapturedCallback"/> callback.</param>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void ExcludePrinter(Object first, TimeSpan selection, Object pool, Object init2)
+        internal static void RunCaptureAsync(Object first, TimeSpan selection, Object pool, Object init2)
         {
             // Copies the caller's arguments into a holder whose RevertClass becomes the work item,
             // so the capture runs on a pool thread and this call returns at once. The queue result
             // is discarded, so a refused work item goes unreported.
-            _ = MapDistributedTest(new WaitCallback(new IndexerPublisherStub() { m_BridgeEvent = (Uri)first, m_SchemaEvent = selection, m_ServiceEvent = pool, errorEvent = (ConsumerPredicateLicense)init2 }.RevertClass));
+            _ = MapDistributedTest(new WaitCallback(new IndexerPublisherStub() { m_BridgeEvent = (Uri)first, m_SchemaEvent = selection, m_ServiceEvent = pool, errorEvent = (FrameCapturedCallback)init2 }.RevertClass));
         }
 
         /// <summary>
@@ -43,9 +43,9 @@ namespace MyFamilyTree.Serialization
         /// </summary>
         /// <param name="reference">The video source URI.</param>
         /// <param name="pol">The positions and their callback states.</param>
-        /// <param name="template">The <see cref="ConsumerPredicateLicense"/> callback.</param>
+        /// <param name="template">The <see cref="FrameCapturedCallback"/> callback.</param>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private static void SearchPrinter(Object reference, Dictionary<TimeSpan, Object> pol, Object template)
+        private static void CaptureWorkerPrimary(Object reference, Dictionary<TimeSpan, Object> pol, Object template)
         {
             // The mutex name is the hash of the source URI, so captures of the same video (or of
             // URIs whose hashes collide) run one at a time across threads and processes.
@@ -113,7 +113,7 @@ namespace MyFamilyTree.Serialization
 
                                 if (template is not null)
                                 {
-                                    ((ConsumerPredicateLicense)template)(freezable as BitmapFrame, bitmapFrame);
+                                    ((FrameCapturedCallback)template)(freezable as BitmapFrame, bitmapFrame);
                                 }
                             }
                         }
@@ -146,7 +146,7 @@ namespace MyFamilyTree.Serialization
         /// </summary>
         /// <param name="frame">The captured <see cref="BitmapFrame"/>.</param>
         /// <param name="state">The state of the capture.</param>
-        internal delegate void ConsumerPredicateLicense(BitmapFrame frame, Object state);
+        internal delegate void FrameCapturedCallback(BitmapFrame frame, Object state);
 
         /// <summary>
         /// Holds the arguments of a background capture.
@@ -177,7 +177,7 @@ namespace MyFamilyTree.Serialization
             {
                 // Wraps the single position and state in a dictionary so the multi-position
                 // capture routine does the work.
-                SearchPrinter(m_BridgeEvent, new Dictionary<TimeSpan, Object> { { m_SchemaEvent, m_ServiceEvent } }, errorEvent);
+                CaptureWorkerPrimary(m_BridgeEvent, new Dictionary<TimeSpan, Object> { { m_SchemaEvent, m_ServiceEvent } }, errorEvent);
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
@@ -211,7 +211,7 @@ namespace MyFamilyTree.Serialization
             /// <summary>
             /// The capture callback.
             /// </summary>
-            public ConsumerPredicateLicense? errorEvent;
+            public FrameCapturedCallback? errorEvent;
         }
     }
 }
