@@ -28,7 +28,7 @@ namespace MyFamilyTree.Classes
 			// media paths, date, notes and event link; GetHashCode must combine these same fields
 			// so equal citations hash alike.
 			return IsIdEqual(x, y)
-				&& SystemConnection.InterruptList<string>(x.Multimedia, y.Multimedia)
+				&& EnumerableExtensions.MultisetEquals<string>(x.Multimedia, y.Multimedia)
 				&& IndexerErrorMessage.AreEqual(x.Source, y.Source, false)
 				&& IndexerErrorMessage.AreEqual(x.Page, y.Page, false)
 				&& IndexerErrorMessage.AreEqual(x.Text, y.Text, false)

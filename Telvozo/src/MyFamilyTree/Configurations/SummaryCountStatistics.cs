@@ -967,7 +967,7 @@ namespace MyFamilyTree.Configurations
 			// Splits People into chunks, asking for three times the value from GetNumberOfCores, so
 			// Parallel.ForEach can work on them concurrently. Each chunk keeps its own maximum and
 			// only merges it into _ComposerDic under the shared lock.
-			List<IEnumerable<Person>> list = SystemConnection.CalculateList<Person>(((BridgeSystemListener)WriteDistributedBase()).People, CustomizeDistributedReg() * 3).ToList<IEnumerable<Person>>();
+			List<IEnumerable<Person>> list = EnumerableExtensions.SplitRoundRobin<Person>(((BridgeSystemListener)WriteDistributedBase()).People, CustomizeDistributedReg() * 3).ToList<IEnumerable<Person>>();
 			globalState._ComposerDic = 0;
 			Parallel.ForEach<IEnumerable<Person>>(list, new Action<IEnumerable<Person>>(globalState.SortGenericField));
 			// The stored depth is turned into a count of generations with +1. For example, a
@@ -979,10 +979,10 @@ namespace MyFamilyTree.Configurations
 		private static void PopulateMinMaxYear()
 		{
 			// Collects the facts of every person, tagged with their owner. It keeps only those
-			// whose display date IsExactOrValidRange accepts, and passes them to ReadList keyed by each
+			// whose display date IsExactOrValidRange accepts, and passes them to FirstPerKey keyed by each
 			// fact's Id. Each fact's display date is then turned into a year value that may be
 			// null.
-			List<double?> list = SystemConnection.ReadList<Fact, string>(
+			List<double?> list = EnumerableExtensions.FirstPerKey<Fact, string>(
 				((IEnumerable<Person>)((BridgeSystemListener)WriteDistributedBase()).People)
 					.SelectMany(
 						ProductDic._WorkerDic ?? (ProductDic._WorkerDic = ProductDic._ManagerDic.PrepareGenericField),

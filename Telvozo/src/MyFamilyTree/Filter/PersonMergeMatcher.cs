@@ -100,10 +100,10 @@ namespace MyFamilyTree.Filter
 
             // Each relative group is compared with the same name comparer that Intersect uses
             // below, so both steps agree on what counts as the same relative.
-            bool spousesMatch = SystemConnection.InstantiateList<Name>(keySpouses, existingSpouses, _RepositoryPrototype);
-            bool parentsMatch = SystemConnection.InstantiateList<Name>(keyParents, existingParents, _RepositoryPrototype);
-            bool childrenMatch = SystemConnection.InstantiateList<Name>(keyChildren, existingChildren, _RepositoryPrototype);
-            bool siblingsMatch = SystemConnection.InstantiateList<Name>(keySiblings, existingSiblings, _RepositoryPrototype);
+            bool spousesMatch = EnumerableExtensions.MultisetEquals<Name>(keySpouses, existingSpouses, _RepositoryPrototype);
+            bool parentsMatch = EnumerableExtensions.MultisetEquals<Name>(keyParents, existingParents, _RepositoryPrototype);
+            bool childrenMatch = EnumerableExtensions.MultisetEquals<Name>(keyChildren, existingChildren, _RepositoryPrototype);
+            bool siblingsMatch = EnumerableExtensions.MultisetEquals<Name>(keySiblings, existingSiblings, _RepositoryPrototype);
 
             bool fullNamesEqual = PopSupportedStatus(m_ObjectPrototype, DestroySupportedStatus(CancelSupportedStatus(key)), DestroySupportedStatus(CancelSupportedStatus(pred)));
             bool firstNamesEqual = PopSupportedStatus(m_ObjectPrototype, ExcludeSupportedStatus(CancelSupportedStatus(key)), ExcludeSupportedStatus(CancelSupportedStatus(pred)));

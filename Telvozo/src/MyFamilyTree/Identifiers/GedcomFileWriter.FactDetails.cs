@@ -347,9 +347,9 @@ namespace MyFamilyTree.Identifiers
                 return;
             }
 
-            // Notes are read through ReadList with their text as key, and the enumerator is
+            // Notes are read through FirstPerKey with their text as key, and the enumerator is
             // disposed in the finally block even if writing a note throws.
-            IEnumerator<Note> enumerator = MyFamilyTree.Licensing.SystemConnection.ReadList<Note, string>(def.Notes, t => t.Text).GetEnumerator();
+            IEnumerator<Note> enumerator = MyFamilyTree.Licensing.EnumerableExtensions.FirstPerKey<Note, string>(def.Notes, t => t.Text).GetEnumerator();
 
             try
             {

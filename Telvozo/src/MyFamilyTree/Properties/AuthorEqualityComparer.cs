@@ -30,7 +30,7 @@ namespace MyFamilyTree.Properties
             if (AuthorEqualityComparer.RateSupportedPrototype(init) != AuthorEqualityComparer.RateSupportedPrototype(token)) return false;
             // Multimedia is compared last among the simple fields, so cheaper checks can reject a
             // mismatch first.
-            if (!SystemConnection.InterruptList<string>(init.Multimedia, token.Multimedia)) return false;
+            if (!EnumerableExtensions.MultisetEquals<string>(init.Multimedia, token.Multimedia)) return false;
             // Notes come from the ObjectBaseWithNote base and are compared item by item with
             // ServicePrototype.
             if (!this._ExpressionInvocation.Equals(((NoteCollection)AuthorEqualityComparer.InstantiateSupportedPrototype(init)).Notes, ((NoteCollection)AuthorEqualityComparer.InstantiateSupportedPrototype(token)).Notes)) return false;

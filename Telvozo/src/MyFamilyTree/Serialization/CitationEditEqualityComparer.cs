@@ -18,7 +18,7 @@ namespace MyFamilyTree.Serialization
             // cannot match two missing citations.
             if (item == null || reg == null)
                 return false;
-            if (!global::MyFamilyTree.Licensing.SystemConnection.InterruptList<string>(item.Multimedia, reg.Multimedia))
+            if (!global::MyFamilyTree.Licensing.EnumerableExtensions.MultisetEquals<string>(item.Multimedia, reg.Multimedia))
                 return false;
             if (!Messages.IndexerErrorMessage.AreEqual(item.Source, reg.Source, false))
                 return false;

@@ -1029,7 +1029,7 @@ namespace MyFamilyTree.Serialization
             // The people are split into chunks, with the chunk count taken from ParallelLoopOptions.
             // ToList materialises the chunks before the parallel run starts.
             Parallel.ForEach
-                (SystemConnection.CalculateList<Person>(((BridgeSystemListener)CheckSupportedTests()).People, EnableSupportedProxy()).ToList(),
+                (EnumerableExtensions.SplitRoundRobin<Person>(((BridgeSystemListener)CheckSupportedTests()).People, EnableSupportedProxy()).ToList(),
                  (ParallelOptions)RestartSupportedProxy(),
                  DefinitionProcessException._WriterStrategy ?? (DefinitionProcessException._WriterStrategy =
                      DefinitionProcessException.m_AccountStrategy.PatchCallback));

@@ -134,10 +134,10 @@ namespace Telvozo.Dispatcher
         {
             // Notes are processed in parallel, so the per-item delegate must not rely on any item
             // being processed before another.
-            ThreadingTask::Parallel.ForEach(global::MyFamilyTree.Licensing.SystemConnection.CalculateList<Note>((init as DataCollection).ResolveCustomer(), PopDistributedMapping()), (ThreadingTask::ParallelOptions)ExcludeDistributedMapping(), ThreadRegistry.dicRegistry ?? (ThreadRegistry.dicRegistry = ThreadRegistry.m_ConnectionRegistry.RestartClass));
+            ThreadingTask::Parallel.ForEach(global::MyFamilyTree.Licensing.EnumerableExtensions.SplitRoundRobin<Note>((init as DataCollection).ResolveCustomer(), PopDistributedMapping()), (ThreadingTask::ParallelOptions)ExcludeDistributedMapping(), ThreadRegistry.dicRegistry ?? (ThreadRegistry.dicRegistry = ThreadRegistry.m_ConnectionRegistry.RestartClass));
             // People are processed only after every note has finished, because Parallel.ForEach
             // returns only when all its items are done.
-            ThreadingTask::Parallel.ForEach(global::MyFamilyTree.Licensing.SystemConnection.CalculateList<Person>((init as DataCollection).PeopleCollection, PopDistributedMapping()), (ThreadingTask::ParallelOptions)ExcludeDistributedMapping(), ThreadRegistry.customerRegistry ?? (ThreadRegistry.customerRegistry = ThreadRegistry.m_ConnectionRegistry.AddClass));
+            ThreadingTask::Parallel.ForEach(global::MyFamilyTree.Licensing.EnumerableExtensions.SplitRoundRobin<Person>((init as DataCollection).PeopleCollection, PopDistributedMapping()), (ThreadingTask::ParallelOptions)ExcludeDistributedMapping(), ThreadRegistry.customerRegistry ?? (ThreadRegistry.customerRegistry = ThreadRegistry.m_ConnectionRegistry.AddClass));
         }
     }
 }

@@ -39,7 +39,7 @@ namespace Telvozo.Listeners
             // earlier field already matched. Each field read casts its argument, so a value of the
             // wrong runtime type throws instead of returning false.
             bool same = IsIdEqual(value, pol)
-                && global::MyFamilyTree.Licensing.SystemConnection.InterruptList<string>(value.Multimedia, pol.Multimedia)
+                && global::MyFamilyTree.Licensing.EnumerableExtensions.MultisetEquals<string>(value.Multimedia, pol.Multimedia)
                 && global::MyFamilyTree.Messages.IndexerErrorMessage.AreEqual(CountSupportedStatus(value), CountSupportedStatus(pol), false)
                 && global::MyFamilyTree.Messages.IndexerErrorMessage.AreEqual(RegisterSupportedStatus(value), RegisterSupportedStatus(pol), false)
                 && global::MyFamilyTree.Messages.IndexerErrorMessage.AreEqual(RevertSupportedStatus(value), RevertSupportedStatus(pol), false)

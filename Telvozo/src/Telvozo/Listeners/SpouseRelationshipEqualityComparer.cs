@@ -116,13 +116,13 @@ namespace Telvozo.Listeners
                 return false;
             }
 
-            // Authors and multimedia are string lists compared by SystemConnection.InterruptList.
-            if (!SystemConnection.InterruptList<string>(first.Authors, second.Authors))
+            // Authors and multimedia are string lists compared by EnumerableExtensions.MultisetEquals.
+            if (!EnumerableExtensions.MultisetEquals<string>(first.Authors, second.Authors))
             {
                 return false;
             }
 
-            return SystemConnection.InterruptList<string>(first.Multimedia, second.Multimedia);
+            return EnumerableExtensions.MultisetEquals<string>(first.Multimedia, second.Multimedia);
         }
 
         /// <summary>

@@ -157,13 +157,13 @@ namespace Telvozo.Mocks
             // Both loops share the partitioning from MapSupportedParser and the options from
             // ManageSupportedParser; the customer set is processed to the end before the people
             // collection starts, because Parallel.ForEach blocks until all its work has finished.
-            Parallel.ForEach(SystemConnection.CalculateList(
+            Parallel.ForEach(EnumerableExtensions.SplitRoundRobin(
                 ((DataCollection)param).ResolveCustomer(),
                 MapSupportedParser()),
                 (ParallelOptions)ManageSupportedParser(),
                  StatusIssuer._ProcIssuer ?? (StatusIssuer._ProcIssuer = StatusIssuer._WorkerIssuer.InitBase));
 
-            Parallel.ForEach(SystemConnection.CalculateList(
+            Parallel.ForEach(EnumerableExtensions.SplitRoundRobin(
                 ((DataCollection)param).PeopleCollection,
                 MapSupportedParser()),
                 (ParallelOptions)ManageSupportedParser(),

@@ -69,7 +69,7 @@ namespace Telvozo.States
                 return false;
             }
 
-            if (!SystemConnection.InterruptList<string>(first.Multimedia, second.Multimedia))
+            if (!EnumerableExtensions.MultisetEquals<string>(first.Multimedia, second.Multimedia))
             {
                 return false;
             }

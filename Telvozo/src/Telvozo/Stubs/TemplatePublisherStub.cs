@@ -23,10 +23,10 @@ namespace Telvozo.Stubs
             var worker = new SchemaGetter();
             worker.serviceGetter = new ParserErrorMessage(Settings.Default.MaxLivingAge, 16, 30, 12, 51, 5, 40);
 
-            // The people are split into batches by CalculateList and each batch runs on a pool
+            // The people are split into batches by SplitRoundRobin and each batch runs on a pool
             // thread under ParallelLoopOptions.Options. Parallel.ForEach returns only after all
             // batches finish, and a failure in any batch surfaces as an AggregateException.
-            Parallel.ForEach(SystemConnection.CalculateList<Person>(init, ParallelLoopOptions.GetDoubledDegreeOfParallelism()), ParallelLoopOptions.Options, new Action<IEnumerable<Person>>(worker.CalcBase));
+            Parallel.ForEach(EnumerableExtensions.SplitRoundRobin<Person>(init, ParallelLoopOptions.GetDoubledDegreeOfParallelism()), ParallelLoopOptions.Options, new Action<IEnumerable<Person>>(worker.CalcBase));
         }
 
 

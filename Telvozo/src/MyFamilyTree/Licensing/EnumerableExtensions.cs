@@ -6,7 +6,7 @@ using System.Text.RegularExpressions;
 
 namespace MyFamilyTree.Licensing
 {
-    internal static class SystemConnection
+    internal static class EnumerableExtensions
     {
         /// <summary>
         /// Spread the object
@@ -15,7 +15,7 @@ namespace MyFamilyTree.Licensing
         /// <param name="def">Sekumpulan objek</param>
         /// <param name="sumcol">Jumlah disribusi</param>
         /// <returns></returns>
-        internal static IEnumerable<IEnumerable<T>> CalculateList<T>(
+        internal static IEnumerable<IEnumerable<T>> SplitRoundRobin<T>(
             this IEnumerable<T> def
             , int sumcol)
         {
@@ -46,7 +46,7 @@ namespace MyFamilyTree.Licensing
         /// <param name="caller">Delegasi dari objek referensi unuk mendapatkan nilai string</param>
         /// <param name="template">Pengurutan string</param>
         /// <returns></returns>
-        internal static IEnumerable<T> CollectList<T>(
+        internal static IEnumerable<T> OrderByPaddedNumbers<T>(
             this IEnumerable<T> asset
             , Func<T, string> caller
             , StringComparer template = null)
@@ -78,7 +78,7 @@ namespace MyFamilyTree.Licensing
         /// <param name="source">Objek sumber</param>
         /// <param name="keySelector">Delegasi untuk mendapatkan kunci</param>
         /// <returns></returns>
-        internal static IEnumerable<T> ReadList<T, TT>(
+        internal static IEnumerable<T> FirstPerKey<T, TT>(
             this IEnumerable<T> source
             , Func<T, TT> keySelector)
         {
@@ -102,7 +102,7 @@ namespace MyFamilyTree.Licensing
         /// <param name="pred">Koleksi kedua</param>
         /// <param name="rule">Komparator</param>
         /// <returns></returns>
-        internal static bool InstantiateList<T>(this IEnumerable<T> i
+        internal static bool MultisetEquals<T>(this IEnumerable<T> i
             , IEnumerable<T> pred
             , IEqualityComparer<T> rule)
         {
@@ -146,7 +146,7 @@ namespace MyFamilyTree.Licensing
         /// <param name="first">Koleksi pertama</param>
         /// <param name="second">Koleksi kedua</param>
         /// <returns></returns>
-        internal static bool InterruptList<T>(this IEnumerable<T> first
+        internal static bool MultisetEquals<T>(this IEnumerable<T> first
             , IEnumerable<T> second)
         {
             // This does the same multiset check with the default equality of T.
@@ -183,7 +183,7 @@ namespace MyFamilyTree.Licensing
         /// <param name="def">Objek sumber</param>
         /// <param name="collow">Jumlah batas barang</param>
         /// <returns></returns>
-        internal static IEnumerable<List<T>> CheckList<T>(
+        internal static IEnumerable<List<T>> SplitIntoBatches<T>(
             this IEnumerable<T> def
             , int collow)
         {
@@ -212,7 +212,7 @@ namespace MyFamilyTree.Licensing
             return limList;
         }
         static Regex connection;
-        static SystemConnection()
+        static EnumerableExtensions()
         {
             // This runs before the regex is built, so it comes first in the static constructor.
             VerifyDistributedAccount();
