@@ -39,13 +39,13 @@ namespace Telvozo.Dispatcher
             _Context = FindHelpElement<FrameworkElement>(SinglePopup.RootPopup != null && SinglePopup.RootPopup.IsOpen ? SinglePopup.RootPopup : Mouse.DirectlyOver as FrameworkElement);
             // With no element found, the help root page opens with an empty page parameter.
             if (_Context == null)
-                global::MyFamilyTree.Licensing.BaseTokenizer.SetupListener("http://help.example/redirect.php?page=");
+                global::MyFamilyTree.Licensing.WebLinkHelper.NavigateToWebsite("http://help.example/redirect.php?page=");
             else
                 _Resources = (string)GetHelpString(_Context);
 
             // An element with a null help string opens nothing.
             if (_Resources != null)
-                global::MyFamilyTree.Licensing.BaseTokenizer.SetupListener("http://help.example/redirect.php?page=" + _Resources);
+                global::MyFamilyTree.Licensing.WebLinkHelper.NavigateToWebsite("http://help.example/redirect.php?page=" + _Resources);
 
             ((RoutedEventArgs)e).Handled = true;
         }

@@ -252,7 +252,7 @@ namespace Telvozo.Shared
         internal static object CreateDistributedProccesor(object @a, object @b) => ((string) @a).Split ((char[]) @b);
     
         [MethodImpl (MethodImplOptions.NoInlining)]
-        internal static void InterruptDistributedProccesor(object @a) => BaseTokenizer.SetupListener (@a);
+        internal static void InterruptDistributedProccesor(object @a) => WebLinkHelper.NavigateToWebsite (@a);
     
         [MethodImpl (MethodImplOptions.NoInlining)]
         internal static void PublishDistributedProccesor(object @a, bool value) => ((Telvozo.MyFamilyTree.Properties.Settings) @a).ApplicationUpdateAvailable = value;
@@ -273,7 +273,7 @@ namespace Telvozo.Shared
         internal static DateTime CancelDistributedProccesor(object @a) => ((Telvozo.MyFamilyTree.Properties.Settings) @a).LastCheckedForUpdate;
     
         [MethodImpl (MethodImplOptions.NoInlining)]
-        internal static bool CloneDistributedProccesor() => BaseTokenizer.OrderListener();
+        internal static bool CloneDistributedProccesor() => WebLinkHelper.IsInternetConnected();
     
         [MethodImpl (MethodImplOptions.NoInlining)]
         internal static object EnableDistributedProccesor() => System.Text.Encoding.UTF8;

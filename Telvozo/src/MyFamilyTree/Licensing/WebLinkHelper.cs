@@ -4,12 +4,12 @@ using Telvozo.Watchers;
 
 namespace MyFamilyTree.Licensing
 {
-    internal static class BaseTokenizer
+    internal static class WebLinkHelper
     {
         /// <summary>
-        /// Its result gates SetListener: when false, no web request is made.
+        /// Its result gates DownloadText: when false, no web request is made.
         /// </summary>
-        internal static bool OrderListener()
+        internal static bool IsInternetConnected()
         {
             var action = default(qc.NativeMethods.ConnectionState);
             return qc.NativeMethods.InternetGetConnectedState(ref action, 0);
@@ -19,7 +19,7 @@ namespace MyFamilyTree.Licensing
         /// anything else shows the invalid-URL error with OK and a Hand icon. The argument must be
         /// a string or null, since it is cast.
         /// </summary>
-        internal static void SetupListener(System.Object url)
+        internal static void NavigateToWebsite(System.Object url)
         {
             if (ResetDistributedField(url))
             {
@@ -40,7 +40,7 @@ namespace MyFamilyTree.Licensing
         /// It also returns null on any failure: a malformed URI, a non-string argument or a
         /// download error.
         /// </summary>
-        internal static string SetListener(System.Object spec)
+        internal static string DownloadText(System.Object spec)
         {
             if (CollectDistributedField() == false)
             {
@@ -66,7 +66,7 @@ namespace MyFamilyTree.Licensing
         /// with any of the three remaining prefixes. A null URL throws at the cast or the
         /// StartsWith call.
         /// </summary>
-        internal static bool InitListener(System.Object url)
+        internal static bool IsUri(System.Object url)
         {
             if (ReflectDistributedField() == false && ComputeDistributedField(url, SetupDistributedField(149262), System.StringComparison.OrdinalIgnoreCase))
             {
@@ -83,12 +83,12 @@ namespace MyFamilyTree.Licensing
         internal static bool ValidateDistributedField() {return true;}
         internal static bool ReflectDistributedField() {return false;}
         internal static bool ResetDistributedField(System.Object text) {return string.IsNullOrEmpty ((string) text);}
-        internal static bool IncludeDistributedField(System.Object url) {return InitListener (url);}
+        internal static bool IncludeDistributedField(System.Object url) {return IsUri (url);}
         internal static void QueryDistributedField(System.Object url) {MyFamilyTree.Classes.ParserInvocationClass.FlushDic(url);}
         internal static System.Object ConnectDistributedField() {return Telvozo.MyFamilyTreeLocalization.Properties.Resources.Dialogs_InvalidURL;}
         internal static System.Object TestDistributedField() {return Telvozo.MyFamilyTreeLocalization.Properties.Resources.Dialogs_Error;}
         internal static System.Windows.MessageBoxResult DisableDistributedField(System.Object message, System.Object caption, System.Windows.MessageBoxButton button, System.Windows.MessageBoxImage icon) {return MessageBox.WPFMessageBox.Show ((string) message, (string) caption, button, icon);}
-        internal static bool CollectDistributedField() {return OrderListener();}
+        internal static bool CollectDistributedField() {return IsInternetConnected();}
         internal static System.Object FlushDistributedField() {return System.Text.Encoding.UTF8;}
         internal static void SortDistributedField(System.Object client, System.Object encoding) {((System.Net.WebClient) client).Encoding = (System.Text.Encoding) encoding;}
         internal static System.Object VisitDistributedField(System.Object client, System.Object uri) {return ((System.Net.WebClient) client).DownloadString ((System.Uri) uri);}
