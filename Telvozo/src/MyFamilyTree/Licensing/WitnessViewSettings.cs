@@ -3,15 +3,15 @@ using MyFamilyTree.Workers;
 
 namespace MyFamilyTree.Licensing
 {
-    class ParamParam : ObjectBase
+    class WitnessViewSettings : ObjectBase
     {
         static object m_Instance;
-        public static ParamParam Instance
+        public static WitnessViewSettings Instance
         {
             get
             {
                 // Created lazily on first access. This is not synchronized between threads.
-                return (ParamParam)(m_Instance ?? (m_Instance = new ParamParam()));
+                return (WitnessViewSettings)(m_Instance ?? (m_Instance = new WitnessViewSettings()));
             }
         }
 
