@@ -100,7 +100,7 @@ namespace Telvozo.MyFamilyTree
 		{
 			if (Current != null && Replacements.SelectedItem is CitationViewModel replacement)
 			{
-				DescriptorBridge.Map(Current, replacement.Citation);
+				CitationValueMapper.Map(Current, replacement.Citation);
 				CitationList.Items.Refresh();
 			}
 		}

@@ -1,6 +1,6 @@
 namespace MyFamilyTree.Licensing
 {
-    internal partial class DescriptorBridge
+    internal partial class CitationValueMapper
     {
         /// <summary>
         /// Copies every citation field from updated onto existing with change notifications paused,
@@ -80,7 +80,7 @@ namespace MyFamilyTree.Licensing
             EnableSupportedInstance(ident, false);
         }
 
-        public DescriptorBridge()
+        public CitationValueMapper()
         {
             StartSupportedInstance();
             ResolveSupportedInstance(this);
