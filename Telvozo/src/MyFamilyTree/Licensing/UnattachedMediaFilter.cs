@@ -3,7 +3,7 @@ namespace MyFamilyTree.Licensing
 	using System;
 	using Telvozo.MyFamilyTree;
 
-	sealed class StatusPredicateLicense : Filter
+	sealed class UnattachedMediaFilter : Filter
 	{
 		internal ObjectWithMultimediaItemBase Item
 		{
