@@ -8,7 +8,7 @@ namespace MyFamilyTree.Licensing
     /// <summary>
     /// Four edge offsets; the field order Left, Top, Right, Bottom matters for sequential layout.
     /// </summary>
-    internal struct GlobalPredicateLicense
+    internal struct NativeRect
     {
         public int Left;
         public int Top;
