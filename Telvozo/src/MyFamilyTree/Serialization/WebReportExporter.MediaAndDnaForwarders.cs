@@ -295,8 +295,8 @@ namespace MyFamilyTree.Serialization
     internal static object AddDistributedConnection(object a)
     {
       // The object is passed to the licensing helper uncast, so any type checks are left to
-      // CustomizeStruct.
-      return Licensing.WorkerPredicateLicense.CustomizeStruct(a);
+      // LocalizedText.
+      return Licensing.DefiniteArticleText.LocalizedText(a);
     }
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -324,15 +324,15 @@ namespace MyFamilyTree.Serialization
     internal static object CancelDistributedConnection(Telvozo.MyFamilyTree.Gender last, object a)
     {
       // The gender value is passed by value and goes first, ahead of the object, matching the
-      // RegisterStruct parameter order.
-      return Licensing.WorkerPredicateLicense.RegisterStruct(last, a);
+      // OfX parameter order.
+      return Licensing.DefiniteArticleText.OfX(last, a);
     }
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     internal static object CloneDistributedConnection(object a)
     {
-      // This forwards the object to the licensing helper VerifyStruct without changing it.
-      return Licensing.WorkerPredicateLicense.VerifyStruct(a);
+      // This forwards the object to the licensing helper OnDate without changing it.
+      return Licensing.DefiniteArticleText.OnDate(a);
     }
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

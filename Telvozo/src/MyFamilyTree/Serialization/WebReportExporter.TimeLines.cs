@@ -113,16 +113,16 @@ namespace MyFamilyTree.Serialization
                         if (((ServerConnection)exporterConnection).SetupReg())
                         {
                             m_ReceiverClient.Add(IncludeHelper(m_ObserverPool.Person, true, false));
-                            m_ReceiverClient.Add(string.Format(Strings.Reports_EventPrefix, WorkerPredicateLicense.CustomizeStruct(m_ObserverPool.Description)));
+                            m_ReceiverClient.Add(string.Format(Strings.Reports_EventPrefix, DefiniteArticleText.LocalizedText(m_ObserverPool.Description)));
                         }
                         else
                         {
-                            m_ReceiverClient.Add(string.Format(Strings.Reports_Event, WorkerPredicateLicense.CustomizeStruct(m_ObserverPool.Description)));
-                            m_ReceiverClient.Add(string.Format(Strings.Reports_Definitive, WorkerPredicateLicense.RegisterStruct(m_ObserverPool.Person.Biology.Gender, Telvozo.MyFamilyTreeLocalization.Properties.Resources.Definitive_Of)));
+                            m_ReceiverClient.Add(string.Format(Strings.Reports_Event, DefiniteArticleText.LocalizedText(m_ObserverPool.Description)));
+                            m_ReceiverClient.Add(string.Format(Strings.Reports_Definitive, DefiniteArticleText.OfX(m_ObserverPool.Person.Biology.Gender, Telvozo.MyFamilyTreeLocalization.Properties.Resources.Definitive_Of)));
                             m_ReceiverClient.Add(IncludeHelper(m_ObserverPool.Person, false, false));
                         }
                         // where
-                        m_ReceiverClient.Add(string.Format(Strings.Reports_Event, WorkerPredicateLicense.FlushStruct(m_ObserverPool.Place)));
+                        m_ReceiverClient.Add(string.Format(Strings.Reports_Event, DefiniteArticleText.InPlace(m_ObserverPool.Place)));
                         // This empty string is added between the place text and the location
                         // filter element.
                         m_ReceiverClient.Add(string.Empty);

@@ -307,7 +307,7 @@ namespace Telvozo.Services
             InvokeHelper(false);
             // Refreshed on every reset, so the stored value follows the current state rather than
             // the state at construction.
-            SetReg(WorkerPredicateLicense.PrepareStruct());
+            SetReg(DefiniteArticleText.IsGerman());
             // Scaling values are only updated when the main window is a DPIAwareWindow. Otherwise,
             // or when there is no main window, the previous values stay, and they stay zero if
             // never set.
@@ -448,7 +448,7 @@ namespace Telvozo.Services
         }
         internal static bool CompareDistributedRef()
         {
-            return WorkerPredicateLicense.PrepareStruct();
+            return DefiniteArticleText.IsGerman();
         }
         
         internal static object CallDistributedRef()

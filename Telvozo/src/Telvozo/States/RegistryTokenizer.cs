@@ -1786,7 +1786,7 @@ AssetDistributedHelper(RevertDistributedRole());
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object DeleteDistributedHelper(Gender g, object a)
         {
-            return global::MyFamilyTree.Licensing.WorkerPredicateLicense.Self(g, a);
+            return global::MyFamilyTree.Licensing.DefiniteArticleText.Self(g, a);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object PatchDistributedHelper()

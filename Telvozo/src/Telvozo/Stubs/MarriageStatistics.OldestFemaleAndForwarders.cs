@@ -67,11 +67,11 @@ namespace Telvozo.Stubs
             // is shown.
             string spouseText = SerializerPredicateLicense.ValidateConnection(person.Spouse) ?
                 string.Format(LocalizationManager.CurrentUICulture, (string)ExcludeDistributedBase(29816),
-                              WorkerPredicateLicense.To(person.Spouse?.Biology?.Gender ?? Gender.Unknown,
+                              DefiniteArticleText.To(person.Spouse?.Biology?.Gender ?? Gender.Unknown,
                                                         MyFamilyTreeLocalization.Properties.Resources.Definitive_To),
                               person.Spouse == null ? null : person.Spouse.PrimaryName.NamesSurname) :
                 string.Format(LocalizationManager.CurrentUICulture, (string)ExcludeDistributedBase(29816),
-                              WorkerPredicateLicense.To(Gender.Unknown, MyFamilyTreeLocalization.Properties.Resources.Definitive_To),
+                              DefiniteArticleText.To(Gender.Unknown, MyFamilyTreeLocalization.Properties.Resources.Definitive_To),
                               MyFamilyTreeLocalization.Properties.Resources.PrivateRecord);
 
             // The record is reset to default before filling so no field carries over from the
@@ -219,7 +219,7 @@ namespace Telvozo.Stubs
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object GetDistributedBase(Gender g, object pr)
         {
-            return WorkerPredicateLicense.To(g, pr);
+            return DefiniteArticleText.To(g, pr);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -8,38 +8,38 @@ using Telvozo.MyFamilyTreeLocalization.Properties;
 
 namespace MyFamilyTree.Licensing
 {
-    internal partial class WorkerPredicateLicense
+    internal partial class DefiniteArticleText
     {
         /// <summary>
         /// Appends a language-specific suffix to a non-blank word. A blank or whitespace word gives
         /// an empty string, and so does any language other than the two checked.
         /// </summary>
-        internal static string MoveStruct(object reference)
+        internal static string Possessive(object reference)
         {
-            if (WorkerPredicateLicense.SetupSupportedContext(reference))
+            if (DefiniteArticleText.SetupSupportedContext(reference))
                 return string.Empty;
 
-            string language = (string)WorkerPredicateLicense.PushSupportedContext(WorkerPredicateLicense.ComputeSupportedContext());
+            string language = (string)DefiniteArticleText.PushSupportedContext(DefiniteArticleText.ComputeSupportedContext());
 
-            if (WorkerPredicateLicense.FillSupportedContext(language, WorkerPredicateLicense.RunSupportedContext(38094)))
+            if (DefiniteArticleText.FillSupportedContext(language, DefiniteArticleText.RunSupportedContext(38094)))
             {
                 // The ending test ignores case and uses the current culture. A word that already
                 // ends with that text gets a different suffix appended.
-                if (WorkerPredicateLicense.PrintSupportedContext(reference, WorkerPredicateLicense.RunSupportedContext(38110), StringComparison.CurrentCultureIgnoreCase))
-                    return (string)WorkerPredicateLicense.SelectSupportedContext(reference, WorkerPredicateLicense.RunSupportedContext(38116));
-                return (string)WorkerPredicateLicense.SelectSupportedContext(reference, WorkerPredicateLicense.RunSupportedContext(38110));
+                if (DefiniteArticleText.PrintSupportedContext(reference, DefiniteArticleText.RunSupportedContext(38110), StringComparison.CurrentCultureIgnoreCase))
+                    return (string)DefiniteArticleText.SelectSupportedContext(reference, DefiniteArticleText.RunSupportedContext(38116));
+                return (string)DefiniteArticleText.SelectSupportedContext(reference, DefiniteArticleText.RunSupportedContext(38110));
             }
 
-            if (WorkerPredicateLicense.FillSupportedContext(language, WorkerPredicateLicense.RunSupportedContext(38102)))
-                return (string)WorkerPredicateLicense.SelectSupportedContext(reference, WorkerPredicateLicense.RunSupportedContext(38122));
+            if (DefiniteArticleText.FillSupportedContext(language, DefiniteArticleText.RunSupportedContext(38102)))
+                return (string)DefiniteArticleText.SelectSupportedContext(reference, DefiniteArticleText.RunSupportedContext(38122));
 
             return string.Empty;
         }
 
-        internal static bool PrepareStruct()
+        internal static bool IsGerman()
         {
-            string language = (string)WorkerPredicateLicense.PushSupportedContext(WorkerPredicateLicense.ComputeSupportedContext());
-            if (WorkerPredicateLicense.FillSupportedContext(language, WorkerPredicateLicense.RunSupportedContext(38094)))
+            string language = (string)DefiniteArticleText.PushSupportedContext(DefiniteArticleText.ComputeSupportedContext());
+            if (DefiniteArticleText.FillSupportedContext(language, DefiniteArticleText.RunSupportedContext(38094)))
                 return true;
 
             return false;
@@ -49,25 +49,25 @@ namespace MyFamilyTree.Licensing
         /// Only the three gender-aware cultures take the gendered template. Every other culture
         /// just appends a fixed text to ivk, so ivk must be a string there.
         /// </summary>
-        internal static string DefineStruct(Gender init, object ivk)
+        internal static string AndX(Gender init, object ivk)
         {
-            string cultureName = (string)WorkerPredicateLicense.LogoutSupportedContext(WorkerPredicateLicense.ComputeSupportedContext());
-            if (!WorkerPredicateLicense.FillSupportedContext(cultureName, WorkerPredicateLicense.RunSupportedContext(38132))
-                && !WorkerPredicateLicense.FillSupportedContext(cultureName, WorkerPredicateLicense.RunSupportedContext(38146))
-                && !WorkerPredicateLicense.FillSupportedContext(cultureName, WorkerPredicateLicense.RunSupportedContext(38160)))
-                return (string)WorkerPredicateLicense.SelectSupportedContext(ivk, WorkerPredicateLicense.RunSupportedContext(29346));
+            string cultureName = (string)DefiniteArticleText.LogoutSupportedContext(DefiniteArticleText.ComputeSupportedContext());
+            if (!DefiniteArticleText.FillSupportedContext(cultureName, DefiniteArticleText.RunSupportedContext(38132))
+                && !DefiniteArticleText.FillSupportedContext(cultureName, DefiniteArticleText.RunSupportedContext(38146))
+                && !DefiniteArticleText.FillSupportedContext(cultureName, DefiniteArticleText.RunSupportedContext(38160)))
+                return (string)DefiniteArticleText.SelectSupportedContext(ivk, DefiniteArticleText.RunSupportedContext(29346));
 
             // Other, Unknown and NotYetKnown all share the neutral form, so adding a Gender value
             // needs no new case unless it needs its own wording.
             switch (init)
             {
                 case Gender.Male:
-                    return (string)WorkerPredicateLicense.StartSupportedContext(WorkerPredicateLicense.RunSupportedContext(38174), ivk, WorkerPredicateLicense.ResolveSupportedContext());
+                    return (string)DefiniteArticleText.StartSupportedContext(DefiniteArticleText.RunSupportedContext(38174), ivk, DefiniteArticleText.ResolveSupportedContext());
                 case Gender.Female:
-                    return (string)WorkerPredicateLicense.StartSupportedContext(WorkerPredicateLicense.RunSupportedContext(38174), ivk, WorkerPredicateLicense.SetSupportedContext());
+                    return (string)DefiniteArticleText.StartSupportedContext(DefiniteArticleText.RunSupportedContext(38174), ivk, DefiniteArticleText.SetSupportedContext());
                 default:
                     // Other, Unknown, NotYetKnown
-                    return (string)WorkerPredicateLicense.StartSupportedContext(WorkerPredicateLicense.RunSupportedContext(38174), ivk, WorkerPredicateLicense.NewSupportedContext());
+                    return (string)DefiniteArticleText.StartSupportedContext(DefiniteArticleText.RunSupportedContext(38174), ivk, DefiniteArticleText.NewSupportedContext());
             }
         }
 
@@ -76,23 +76,23 @@ namespace MyFamilyTree.Licensing
         /// already read correctly without a gender argument. Inside them, the format's {0} gets the
         /// gendered "of" word.
         /// </summary>
-        internal static string RegisterStruct(Gender last, object map)
+        internal static string OfX(Gender last, object map)
         {
-            string cultureName = (string)WorkerPredicateLicense.LogoutSupportedContext(WorkerPredicateLicense.ComputeSupportedContext());
-            if (!WorkerPredicateLicense.FillSupportedContext(cultureName, WorkerPredicateLicense.RunSupportedContext(38132))
-                && !WorkerPredicateLicense.FillSupportedContext(cultureName, WorkerPredicateLicense.RunSupportedContext(38146))
-                && !WorkerPredicateLicense.FillSupportedContext(cultureName, WorkerPredicateLicense.RunSupportedContext(38160)))
+            string cultureName = (string)DefiniteArticleText.LogoutSupportedContext(DefiniteArticleText.ComputeSupportedContext());
+            if (!DefiniteArticleText.FillSupportedContext(cultureName, DefiniteArticleText.RunSupportedContext(38132))
+                && !DefiniteArticleText.FillSupportedContext(cultureName, DefiniteArticleText.RunSupportedContext(38146))
+                && !DefiniteArticleText.FillSupportedContext(cultureName, DefiniteArticleText.RunSupportedContext(38160)))
                 return (string)map;
 
             switch (last)
             {
                 case Gender.Male:
-                    return (string)WorkerPredicateLicense.ReadSupportedContext(map, WorkerPredicateLicense.ResolveSupportedContext());
+                    return (string)DefiniteArticleText.ReadSupportedContext(map, DefiniteArticleText.ResolveSupportedContext());
                 case Gender.Female:
-                    return (string)WorkerPredicateLicense.ReadSupportedContext(map, WorkerPredicateLicense.SetSupportedContext());
+                    return (string)DefiniteArticleText.ReadSupportedContext(map, DefiniteArticleText.SetSupportedContext());
                 default:
                     // Other, Unknown, NotYetKnown
-                    return (string)WorkerPredicateLicense.ReadSupportedContext(map, WorkerPredicateLicense.NewSupportedContext());
+                    return (string)DefiniteArticleText.ReadSupportedContext(map, DefiniteArticleText.NewSupportedContext());
             }
         }
 
@@ -102,37 +102,37 @@ namespace MyFamilyTree.Licensing
         }
 
         /// <summary>
-        /// Same culture gate as RegisterStruct, but {0} gets the gendered "is the" word.
+        /// Same culture gate as OfX, but {0} gets the gendered "is the" word.
         /// </summary>
-        internal static string PublishStruct(Gender setup, object vis)
+        internal static string IsThe(Gender setup, object vis)
         {
-            string cultureName = (string)WorkerPredicateLicense.LogoutSupportedContext(WorkerPredicateLicense.ComputeSupportedContext());
-            if (!WorkerPredicateLicense.FillSupportedContext(cultureName, WorkerPredicateLicense.RunSupportedContext(38132))
-                && !WorkerPredicateLicense.FillSupportedContext(cultureName, WorkerPredicateLicense.RunSupportedContext(38146))
-                && !WorkerPredicateLicense.FillSupportedContext(cultureName, WorkerPredicateLicense.RunSupportedContext(38160)))
+            string cultureName = (string)DefiniteArticleText.LogoutSupportedContext(DefiniteArticleText.ComputeSupportedContext());
+            if (!DefiniteArticleText.FillSupportedContext(cultureName, DefiniteArticleText.RunSupportedContext(38132))
+                && !DefiniteArticleText.FillSupportedContext(cultureName, DefiniteArticleText.RunSupportedContext(38146))
+                && !DefiniteArticleText.FillSupportedContext(cultureName, DefiniteArticleText.RunSupportedContext(38160)))
                 return (string)vis;
 
             switch (setup)
             {
                 case Gender.Male:
-                    return (string)WorkerPredicateLicense.ReadSupportedContext(vis, WorkerPredicateLicense.ManageSupportedContext());
+                    return (string)DefiniteArticleText.ReadSupportedContext(vis, DefiniteArticleText.ManageSupportedContext());
                 case Gender.Female:
-                    return (string)WorkerPredicateLicense.ReadSupportedContext(vis, WorkerPredicateLicense.MapSupportedContext());
+                    return (string)DefiniteArticleText.ReadSupportedContext(vis, DefiniteArticleText.MapSupportedContext());
                 default:
                     // Other, Unknown, NotYetKnown
-                    return (string)WorkerPredicateLicense.ReadSupportedContext(vis, WorkerPredicateLicense.RemoveSupportedContext());
+                    return (string)DefiniteArticleText.ReadSupportedContext(vis, DefiniteArticleText.RemoveSupportedContext());
             }
         }
 
         /// <summary>
-        /// Yields the name only in the two languages also checked in MoveStruct, and the empty
-        /// string in all others. SearchStruct is its exact complement.
+        /// Yields the name only in the two languages also checked in Possessive, and the empty
+        /// string in all others. OfName is its exact complement.
         /// </summary>
-        internal static string ExcludeStruct(object v, NameTypeOption second, object temp)
+        internal static string OfX(object v, NameTypeOption second, object temp)
         {
-            string language = (string)WorkerPredicateLicense.PushSupportedContext(WorkerPredicateLicense.ComputeSupportedContext());
-            if (!WorkerPredicateLicense.FillSupportedContext(language, WorkerPredicateLicense.RunSupportedContext(38094))
-                && !WorkerPredicateLicense.FillSupportedContext(language, WorkerPredicateLicense.RunSupportedContext(38102)))
+            string language = (string)DefiniteArticleText.PushSupportedContext(DefiniteArticleText.ComputeSupportedContext());
+            if (!DefiniteArticleText.FillSupportedContext(language, DefiniteArticleText.RunSupportedContext(38094))
+                && !DefiniteArticleText.FillSupportedContext(language, DefiniteArticleText.RunSupportedContext(38102)))
                 return string.Empty;
 
             // A null person passes a null Name to the formatter, which then uses the supplied
@@ -141,11 +141,11 @@ namespace MyFamilyTree.Licensing
             return NameFormatter.FormattedName(name, second, false, true, (string)temp);
         }
 
-        internal static string SearchStruct(object spec, NameTypeOption cont, object serv)
+        internal static string OfName(object spec, NameTypeOption cont, object serv)
         {
-            string language = (string)WorkerPredicateLicense.PushSupportedContext(WorkerPredicateLicense.ComputeSupportedContext());
-            if (WorkerPredicateLicense.FillSupportedContext(language, WorkerPredicateLicense.RunSupportedContext(38094))
-                || WorkerPredicateLicense.FillSupportedContext(language, WorkerPredicateLicense.RunSupportedContext(38102)))
+            string language = (string)DefiniteArticleText.PushSupportedContext(DefiniteArticleText.ComputeSupportedContext());
+            if (DefiniteArticleText.FillSupportedContext(language, DefiniteArticleText.RunSupportedContext(38094))
+                || DefiniteArticleText.FillSupportedContext(language, DefiniteArticleText.RunSupportedContext(38102)))
                 return string.Empty;
 
             Name name = spec == null ? null : ((Person)spec).PrimaryName;
@@ -160,9 +160,9 @@ namespace MyFamilyTree.Licensing
                 gender = biology == null ? (Gender?)null : biology.Gender;
             }
 
-            return (string)WorkerPredicateLicense.WriteSupportedContext(
-                WorkerPredicateLicense.LoginSupportedContext(gender ?? Gender.Unknown, WorkerPredicateLicense.VerifySupportedContext()),
-                WorkerPredicateLicense.RunSupportedContext(35294),
+            return (string)DefiniteArticleText.WriteSupportedContext(
+                DefiniteArticleText.LoginSupportedContext(gender ?? Gender.Unknown, DefiniteArticleText.VerifySupportedContext()),
+                DefiniteArticleText.RunSupportedContext(35294),
                 str);
         }
 
@@ -171,91 +171,91 @@ namespace MyFamilyTree.Licensing
         /// other branch's template takes tag, gendered "of", name, place. Argument order must match
         /// each resource template.
         /// </summary>
-        internal static string SortStruct(object res, object cust, NameTypeOption third)
+        internal static string FactWithPlace(object res, object cust, NameTypeOption third)
         {
-            string language = (string)WorkerPredicateLicense.PushSupportedContext(WorkerPredicateLicense.ComputeSupportedContext());
+            string language = (string)DefiniteArticleText.PushSupportedContext(DefiniteArticleText.ComputeSupportedContext());
             Name name = cust == null ? null : ((Person)cust).PrimaryName;
 
-            // The name's fourth argument is true only in this branch, as in ExcludeStruct. In the
-            // other branch it is false, as in SearchStruct.
-            if (WorkerPredicateLicense.FillSupportedContext(language, WorkerPredicateLicense.RunSupportedContext(38094)))
-                return (string)WorkerPredicateLicense.CountSupportedContext(WorkerPredicateLicense.RunSupportedContext(38194),
-                    NameFormatter.FormattedName(name, third, false, true, (string)WorkerPredicateLicense.CheckSupportedContext()),
-                    WorkerPredicateLicense.InstantiateSupportedContext(WorkerPredicateLicense.RateSupportedContext(res)),
-                    WorkerPredicateLicense.InvokeSupportedContext(WorkerPredicateLicense.CalculateSupportedContext(WorkerPredicateLicense.ForgotSupportedContext(res))));
+            // The name's fourth argument is true only in this branch, as in OfX. In the
+            // other branch it is false, as in OfName.
+            if (DefiniteArticleText.FillSupportedContext(language, DefiniteArticleText.RunSupportedContext(38094)))
+                return (string)DefiniteArticleText.CountSupportedContext(DefiniteArticleText.RunSupportedContext(38194),
+                    NameFormatter.FormattedName(name, third, false, true, (string)DefiniteArticleText.CheckSupportedContext()),
+                    DefiniteArticleText.InstantiateSupportedContext(DefiniteArticleText.RateSupportedContext(res)),
+                    DefiniteArticleText.InvokeSupportedContext(DefiniteArticleText.CalculateSupportedContext(DefiniteArticleText.ForgotSupportedContext(res))));
 
-            return (string)WorkerPredicateLicense.AssetSupportedWriter(WorkerPredicateLicense.RunSupportedContext(38220), new object[]
+            return (string)DefiniteArticleText.AssetSupportedWriter(DefiniteArticleText.RunSupportedContext(38220), new object[]
             {
-                WorkerPredicateLicense.InstantiateSupportedContext(WorkerPredicateLicense.RateSupportedContext(res)),
-                WorkerPredicateLicense.LoginSupportedContext(WorkerPredicateLicense.RevertSupportedContext(WorkerPredicateLicense.RegisterSupportedContext(cust)), WorkerPredicateLicense.VerifySupportedContext()),
-                NameFormatter.FormattedName(name, third, false, false, (string)WorkerPredicateLicense.CheckSupportedContext()),
-                WorkerPredicateLicense.InvokeSupportedContext(WorkerPredicateLicense.CalculateSupportedContext(WorkerPredicateLicense.ForgotSupportedContext(res)))
+                DefiniteArticleText.InstantiateSupportedContext(DefiniteArticleText.RateSupportedContext(res)),
+                DefiniteArticleText.LoginSupportedContext(DefiniteArticleText.RevertSupportedContext(DefiniteArticleText.RegisterSupportedContext(cust)), DefiniteArticleText.VerifySupportedContext()),
+                NameFormatter.FormattedName(name, third, false, false, (string)DefiniteArticleText.CheckSupportedContext()),
+                DefiniteArticleText.InvokeSupportedContext(DefiniteArticleText.CalculateSupportedContext(DefiniteArticleText.ForgotSupportedContext(res)))
             });
         }
 
         /// <summary>
-        /// Like SortStruct but naming two people joined by "and". Only the first person's gender
+        /// Like FactWithPlace but naming two people joined by "and". Only the first person's gender
         /// inflects the "of" and "and" words.
         /// </summary>
-        internal static string ManageStruct(object info, object visitor, object template, NameTypeOption task2)
+        internal static string FactWithTwoPeople(object info, object visitor, object template, NameTypeOption task2)
         {
-            string language = (string)WorkerPredicateLicense.PushSupportedContext(WorkerPredicateLicense.ComputeSupportedContext());
+            string language = (string)DefiniteArticleText.PushSupportedContext(DefiniteArticleText.ComputeSupportedContext());
             Name visitorName = visitor == null ? null : ((Person)visitor).PrimaryName;
             Name templateName = template == null ? null : ((Person)template).PrimaryName;
 
-            if (WorkerPredicateLicense.FillSupportedContext(language, WorkerPredicateLicense.RunSupportedContext(38094)))
-                return (string)WorkerPredicateLicense.AssetSupportedWriter(WorkerPredicateLicense.RunSupportedContext(38254), new object[]
+            if (DefiniteArticleText.FillSupportedContext(language, DefiniteArticleText.RunSupportedContext(38094)))
+                return (string)DefiniteArticleText.AssetSupportedWriter(DefiniteArticleText.RunSupportedContext(38254), new object[]
                 {
-                    NameFormatter.FormattedName(visitorName, task2, false, false, (string)WorkerPredicateLicense.CheckSupportedContext()),
-                    WorkerPredicateLicense.PrepareSupportedWriter(),
-                    NameFormatter.FormattedName(templateName, task2, false, true, (string)WorkerPredicateLicense.CheckSupportedContext()),
-                    WorkerPredicateLicense.InstantiateSupportedContext(WorkerPredicateLicense.RateSupportedContext(info)),
-                    WorkerPredicateLicense.InvokeSupportedContext(WorkerPredicateLicense.CalculateSupportedContext(WorkerPredicateLicense.ForgotSupportedContext(info)))
+                    NameFormatter.FormattedName(visitorName, task2, false, false, (string)DefiniteArticleText.CheckSupportedContext()),
+                    DefiniteArticleText.PrepareSupportedWriter(),
+                    NameFormatter.FormattedName(templateName, task2, false, true, (string)DefiniteArticleText.CheckSupportedContext()),
+                    DefiniteArticleText.InstantiateSupportedContext(DefiniteArticleText.RateSupportedContext(info)),
+                    DefiniteArticleText.InvokeSupportedContext(DefiniteArticleText.CalculateSupportedContext(DefiniteArticleText.ForgotSupportedContext(info)))
                 });
 
-            return (string)WorkerPredicateLicense.AssetSupportedWriter(WorkerPredicateLicense.RunSupportedContext(38296), new object[]
+            return (string)DefiniteArticleText.AssetSupportedWriter(DefiniteArticleText.RunSupportedContext(38296), new object[]
             {
-                WorkerPredicateLicense.InstantiateSupportedContext(WorkerPredicateLicense.RateSupportedContext(info)),
-                WorkerPredicateLicense.LoginSupportedContext(WorkerPredicateLicense.RevertSupportedContext(WorkerPredicateLicense.RegisterSupportedContext(visitor)), WorkerPredicateLicense.VerifySupportedContext()),
-                NameFormatter.FormattedName(visitorName, task2, false, false, (string)WorkerPredicateLicense.CheckSupportedContext()),
-                WorkerPredicateLicense.ChangeSupportedWriter(WorkerPredicateLicense.RevertSupportedContext(WorkerPredicateLicense.RegisterSupportedContext(visitor)), WorkerPredicateLicense.PrepareSupportedWriter()),
-                NameFormatter.FormattedName(templateName, task2, false, false, (string)WorkerPredicateLicense.CheckSupportedContext()),
-                WorkerPredicateLicense.InvokeSupportedContext(WorkerPredicateLicense.CalculateSupportedContext(WorkerPredicateLicense.ForgotSupportedContext(info)))
+                DefiniteArticleText.InstantiateSupportedContext(DefiniteArticleText.RateSupportedContext(info)),
+                DefiniteArticleText.LoginSupportedContext(DefiniteArticleText.RevertSupportedContext(DefiniteArticleText.RegisterSupportedContext(visitor)), DefiniteArticleText.VerifySupportedContext()),
+                NameFormatter.FormattedName(visitorName, task2, false, false, (string)DefiniteArticleText.CheckSupportedContext()),
+                DefiniteArticleText.ChangeSupportedWriter(DefiniteArticleText.RevertSupportedContext(DefiniteArticleText.RegisterSupportedContext(visitor)), DefiniteArticleText.PrepareSupportedWriter()),
+                NameFormatter.FormattedName(templateName, task2, false, false, (string)DefiniteArticleText.CheckSupportedContext()),
+                DefiniteArticleText.InvokeSupportedContext(DefiniteArticleText.CalculateSupportedContext(DefiniteArticleText.ForgotSupportedContext(info)))
             });
         }
 
         /// <summary>
-        /// Same layout as SortStruct, but with the fact's date phrase in place of its place phrase.
+        /// Same layout as FactWithPlace, but with the fact's date phrase in place of its place phrase.
         /// </summary>
-        internal static string GetStruct(object spec, object connection, NameTypeOption dir)
+        internal static string FactWithDate(object spec, object connection, NameTypeOption dir)
         {
-            string language = (string)WorkerPredicateLicense.PushSupportedContext(WorkerPredicateLicense.ComputeSupportedContext());
+            string language = (string)DefiniteArticleText.PushSupportedContext(DefiniteArticleText.ComputeSupportedContext());
             Name name = connection == null ? null : ((Person)connection).PrimaryName;
 
-            if (WorkerPredicateLicense.FillSupportedContext(language, WorkerPredicateLicense.RunSupportedContext(38094)))
-                return (string)WorkerPredicateLicense.CountSupportedContext(WorkerPredicateLicense.RunSupportedContext(38194),
-                    NameFormatter.FormattedName(name, dir, false, true, (string)WorkerPredicateLicense.CheckSupportedContext()),
-                    WorkerPredicateLicense.InstantiateSupportedContext(WorkerPredicateLicense.RateSupportedContext(spec)),
-                    WorkerPredicateLicense.DeleteSupportedWriter(WorkerPredicateLicense.DefineSupportedWriter(spec)));
+            if (DefiniteArticleText.FillSupportedContext(language, DefiniteArticleText.RunSupportedContext(38094)))
+                return (string)DefiniteArticleText.CountSupportedContext(DefiniteArticleText.RunSupportedContext(38194),
+                    NameFormatter.FormattedName(name, dir, false, true, (string)DefiniteArticleText.CheckSupportedContext()),
+                    DefiniteArticleText.InstantiateSupportedContext(DefiniteArticleText.RateSupportedContext(spec)),
+                    DefiniteArticleText.DeleteSupportedWriter(DefiniteArticleText.DefineSupportedWriter(spec)));
 
-            return (string)WorkerPredicateLicense.AssetSupportedWriter(WorkerPredicateLicense.RunSupportedContext(38220), new object[]
+            return (string)DefiniteArticleText.AssetSupportedWriter(DefiniteArticleText.RunSupportedContext(38220), new object[]
             {
-                WorkerPredicateLicense.InstantiateSupportedContext(WorkerPredicateLicense.RateSupportedContext(spec)),
-                WorkerPredicateLicense.LoginSupportedContext(WorkerPredicateLicense.RevertSupportedContext(WorkerPredicateLicense.RegisterSupportedContext(connection)), WorkerPredicateLicense.VerifySupportedContext()),
-                NameFormatter.FormattedName(name, dir, false, false, (string)WorkerPredicateLicense.CheckSupportedContext()),
-                WorkerPredicateLicense.DeleteSupportedWriter(WorkerPredicateLicense.DefineSupportedWriter(spec))
+                DefiniteArticleText.InstantiateSupportedContext(DefiniteArticleText.RateSupportedContext(spec)),
+                DefiniteArticleText.LoginSupportedContext(DefiniteArticleText.RevertSupportedContext(DefiniteArticleText.RegisterSupportedContext(connection)), DefiniteArticleText.VerifySupportedContext()),
+                NameFormatter.FormattedName(name, dir, false, false, (string)DefiniteArticleText.CheckSupportedContext()),
+                DefiniteArticleText.DeleteSupportedWriter(DefiniteArticleText.DefineSupportedWriter(spec))
             });
         }
 
         /// <summary>
         /// Lower-cases the text with the interface culture only in the language checked first in
-        /// MoveStruct. Elsewhere it returns the text as stored.
+        /// Possessive. Elsewhere it returns the text as stored.
         /// </summary>
-        internal static string CustomizeStruct(object param)
+        internal static string LocalizedText(object param)
         {
-            string language = (string)WorkerPredicateLicense.PushSupportedContext(WorkerPredicateLicense.ComputeSupportedContext());
-            if (WorkerPredicateLicense.FillSupportedContext(language, WorkerPredicateLicense.RunSupportedContext(38094)))
-                return (string)WorkerPredicateLicense.PatchSupportedWriter(param, WorkerPredicateLicense.ComputeSupportedContext());
+            string language = (string)DefiniteArticleText.PushSupportedContext(DefiniteArticleText.ComputeSupportedContext());
+            if (DefiniteArticleText.FillSupportedContext(language, DefiniteArticleText.RunSupportedContext(38094)))
+                return (string)DefiniteArticleText.PatchSupportedWriter(param, DefiniteArticleText.ComputeSupportedContext());
             return (string)param;
         }
 
@@ -263,21 +263,21 @@ namespace MyFamilyTree.Licensing
         /// The blank test uses TextSummary, and so does the output. A blank summary yields no "on
         /// …" phrase.
         /// </summary>
-        internal static string VerifyStruct(object def)
+        internal static string OnDate(object def)
         {
-            if (WorkerPredicateLicense.SetupSupportedContext(WorkerPredicateLicense.ConcatSupportedWriter(WorkerPredicateLicense.StopSupportedWriter(def))))
+            if (DefiniteArticleText.SetupSupportedContext(DefiniteArticleText.ConcatSupportedWriter(DefiniteArticleText.StopSupportedWriter(def))))
                 return string.Empty;
-            return (string)WorkerPredicateLicense.StartSupportedContext(WorkerPredicateLicense.RunSupportedContext(38346), WorkerPredicateLicense.PostSupportedWriter(), WorkerPredicateLicense.ConcatSupportedWriter(WorkerPredicateLicense.StopSupportedWriter(def)));
+            return (string)DefiniteArticleText.StartSupportedContext(DefiniteArticleText.RunSupportedContext(38346), DefiniteArticleText.PostSupportedWriter(), DefiniteArticleText.ConcatSupportedWriter(DefiniteArticleText.StopSupportedWriter(def)));
         }
 
         /// <summary>
         /// A blank place description yields an empty string rather than a dangling "in".
         /// </summary>
-        internal static string FlushStruct(object def)
+        internal static string InPlace(object def)
         {
-            if (WorkerPredicateLicense.SetupSupportedContext(def))
+            if (DefiniteArticleText.SetupSupportedContext(def))
                 return string.Empty;
-            return (string)WorkerPredicateLicense.StartSupportedContext(WorkerPredicateLicense.RunSupportedContext(38346), WorkerPredicateLicense.CompareSupportedWriter(), def);
+            return (string)DefiniteArticleText.StartSupportedContext(DefiniteArticleText.RunSupportedContext(38346), DefiniteArticleText.CompareSupportedWriter(), def);
         }
 
         /// <summary>
@@ -285,21 +285,21 @@ namespace MyFamilyTree.Licensing
         /// </summary>
         internal static string Self(Gender g, object format)
         {
-            string cultureName = (string)WorkerPredicateLicense.LogoutSupportedContext(WorkerPredicateLicense.ComputeSupportedContext());
-            if (!WorkerPredicateLicense.FillSupportedContext(cultureName, WorkerPredicateLicense.RunSupportedContext(38132))
-                && !WorkerPredicateLicense.FillSupportedContext(cultureName, WorkerPredicateLicense.RunSupportedContext(38146))
-                && !WorkerPredicateLicense.FillSupportedContext(cultureName, WorkerPredicateLicense.RunSupportedContext(38160)))
+            string cultureName = (string)DefiniteArticleText.LogoutSupportedContext(DefiniteArticleText.ComputeSupportedContext());
+            if (!DefiniteArticleText.FillSupportedContext(cultureName, DefiniteArticleText.RunSupportedContext(38132))
+                && !DefiniteArticleText.FillSupportedContext(cultureName, DefiniteArticleText.RunSupportedContext(38146))
+                && !DefiniteArticleText.FillSupportedContext(cultureName, DefiniteArticleText.RunSupportedContext(38160)))
                 return (string)format;
 
             switch (g)
             {
                 case Gender.Male:
-                    return (string)WorkerPredicateLicense.ReadSupportedContext(format, WorkerPredicateLicense.CreateSupportedWriter());
+                    return (string)DefiniteArticleText.ReadSupportedContext(format, DefiniteArticleText.CreateSupportedWriter());
                 case Gender.Female:
-                    return (string)WorkerPredicateLicense.ReadSupportedContext(format, WorkerPredicateLicense.CallSupportedWriter());
+                    return (string)DefiniteArticleText.ReadSupportedContext(format, DefiniteArticleText.CallSupportedWriter());
                 default:
                     // Other, Unknown, NotYetKnown
-                    return (string)WorkerPredicateLicense.ReadSupportedContext(format, WorkerPredicateLicense.InterruptSupportedWriter());
+                    return (string)DefiniteArticleText.ReadSupportedContext(format, DefiniteArticleText.InterruptSupportedWriter());
             }
         }
 
@@ -421,17 +421,17 @@ namespace MyFamilyTree.Licensing
             if (instance.Count > 0)
             {
                 if (string.IsNullOrWhiteSpace(c))
-                    c = RegisterStruct(instance[0].Biology.Gender, Resources.Definitive_Of);
+                    c = OfX(instance[0].Biology.Gender, Resources.Definitive_Of);
 
                 sb.Append(instance[0].PrimaryName.NamesSurname);
                 // Exactly two relatives are joined by the separator plus the "and" word alone. The
                 // loop below would produce the same result for two. For three or more, every
-                // middle name gets the separator built by DefineStruct and only the last one gets
+                // middle name gets the separator built by AndX and only the last one gets
                 // "and".
                 if (instance.Count == 2)
                 {
                     sb.Append(Workers.CustomerCustomer.DeleteGenericInitializer(38380));
-                    sb.Append(DefineStruct(instance[1].Biology.Gender, Resources.Definitive_And));
+                    sb.Append(AndX(instance[1].Biology.Gender, Resources.Definitive_And));
                     sb.Append(instance[1].PrimaryName.NamesSurname);
                 }
                 else
@@ -443,16 +443,16 @@ namespace MyFamilyTree.Licensing
                         if (i == instance.Count - 1)
                         {
                             sb.Append(Workers.CustomerCustomer.DeleteGenericInitializer(38380));
-                            sb.Append(DefineStruct(instance[i].Biology.Gender, Resources.Definitive_And));
+                            sb.Append(AndX(instance[i].Biology.Gender, Resources.Definitive_And));
                             sb.Append(instance[i].PrimaryName.NamesSurname);
                         }
                         else
                         {
-                            // Middle items pass the plain separator text through DefineStruct, so
+                            // Middle items pass the plain separator text through AndX, so
                             // in the three gender-aware cultures it takes the gender form of that
                             // relative. Elsewhere the separator text is returned with nothing
                             // appended.
-                            sb.Append(DefineStruct(instance[i].Biology.Gender, Workers.CustomerCustomer.DeleteGenericInitializer(38388)));
+                            sb.Append(AndX(instance[i].Biology.Gender, Workers.CustomerCustomer.DeleteGenericInitializer(38388)));
                             sb.Append(instance[i].PrimaryName.NamesSurname);
                         }
                     }
@@ -483,29 +483,29 @@ namespace MyFamilyTree.Licensing
         /// words from each person's Biology. Elsewhere they get the plain "is the" word and the
         /// caller's task2. Both branches format with the interface culture.
         /// </summary>
-        internal static string RemoveStruct(object task, object map, object dir, object task2)
+        internal static string Relationship(object task, object map, object dir, object task2)
         {
-            string cultureName = (string)WorkerPredicateLicense.LogoutSupportedContext(WorkerPredicateLicense.ComputeSupportedContext());
-            if (WorkerPredicateLicense.FillSupportedContext(cultureName, WorkerPredicateLicense.RunSupportedContext(38132))
-                || WorkerPredicateLicense.FillSupportedContext(cultureName, WorkerPredicateLicense.RunSupportedContext(38146))
-                || WorkerPredicateLicense.FillSupportedContext(cultureName, WorkerPredicateLicense.RunSupportedContext(38160)))
+            string cultureName = (string)DefiniteArticleText.LogoutSupportedContext(DefiniteArticleText.ComputeSupportedContext());
+            if (DefiniteArticleText.FillSupportedContext(cultureName, DefiniteArticleText.RunSupportedContext(38132))
+                || DefiniteArticleText.FillSupportedContext(cultureName, DefiniteArticleText.RunSupportedContext(38146))
+                || DefiniteArticleText.FillSupportedContext(cultureName, DefiniteArticleText.RunSupportedContext(38160)))
             {
-                string str3 = (string)WorkerPredicateLicense.AddSupportedWriter(WorkerPredicateLicense.RevertSupportedContext(WorkerPredicateLicense.RegisterSupportedContext(task)), WorkerPredicateLicense.PublishSupportedWriter());
-                string str4 = (string)WorkerPredicateLicense.LoginSupportedContext(WorkerPredicateLicense.RevertSupportedContext(WorkerPredicateLicense.RegisterSupportedContext(map)), WorkerPredicateLicense.VerifySupportedContext());
+                string str3 = (string)DefiniteArticleText.AddSupportedWriter(DefiniteArticleText.RevertSupportedContext(DefiniteArticleText.RegisterSupportedContext(task)), DefiniteArticleText.PublishSupportedWriter());
+                string str4 = (string)DefiniteArticleText.LoginSupportedContext(DefiniteArticleText.RevertSupportedContext(DefiniteArticleText.RegisterSupportedContext(map)), DefiniteArticleText.VerifySupportedContext());
 
-                return (string)WorkerPredicateLicense.CancelSupportedWriter(WorkerPredicateLicense.ComputeSupportedContext(), WorkerPredicateLicense.InsertSupportedWriter(), new object[]
+                return (string)DefiniteArticleText.CancelSupportedWriter(DefiniteArticleText.ComputeSupportedContext(), DefiniteArticleText.InsertSupportedWriter(), new object[]
                 {
-                    WorkerPredicateLicense.OrderSupportedWriter(WorkerPredicateLicense.CalcSupportedWriter(task)), dir,
-                    WorkerPredicateLicense.OrderSupportedWriter(WorkerPredicateLicense.CalcSupportedWriter(map)),
+                    DefiniteArticleText.OrderSupportedWriter(DefiniteArticleText.CalcSupportedWriter(task)), dir,
+                    DefiniteArticleText.OrderSupportedWriter(DefiniteArticleText.CalcSupportedWriter(map)),
                     str3, str4
                 });
             }
 
-            return (string)WorkerPredicateLicense.CancelSupportedWriter(WorkerPredicateLicense.ComputeSupportedContext(), WorkerPredicateLicense.InsertSupportedWriter(), new object[]
+            return (string)DefiniteArticleText.CancelSupportedWriter(DefiniteArticleText.ComputeSupportedContext(), DefiniteArticleText.InsertSupportedWriter(), new object[]
             {
-                WorkerPredicateLicense.OrderSupportedWriter(WorkerPredicateLicense.CalcSupportedWriter(task)), dir,
-                WorkerPredicateLicense.OrderSupportedWriter(WorkerPredicateLicense.CalcSupportedWriter(map)),
-                WorkerPredicateLicense.PublishSupportedWriter(), task2
+                DefiniteArticleText.OrderSupportedWriter(DefiniteArticleText.CalcSupportedWriter(task)), dir,
+                DefiniteArticleText.OrderSupportedWriter(DefiniteArticleText.CalcSupportedWriter(map)),
+                DefiniteArticleText.PublishSupportedWriter(), task2
             });
         }
 
@@ -513,7 +513,7 @@ namespace MyFamilyTree.Licensing
         /// The constructor calls the stub first and then the enabler with this instance; callers
         /// rely on this order.
         /// </summary>
-        public WorkerPredicateLicense()
+        public DefiniteArticleText()
         {
             CloneSupportedWriter();
             EnableSupportedWriter(this);
@@ -604,7 +604,7 @@ namespace MyFamilyTree.Licensing
         }
 
         internal static object LoginSupportedContext(Gender last, object a) {
-            return RegisterStruct(last, a);
+            return OfX(last, a);
         }
 
         internal static object WriteSupportedContext(object a, object b, object c) {
@@ -620,7 +620,7 @@ namespace MyFamilyTree.Licensing
         }
 
         internal static object InstantiateSupportedContext(object a) {
-            return CustomizeStruct(a);
+            return LocalizedText(a);
         }
 
         internal static object ForgotSupportedContext(object a) {
@@ -632,7 +632,7 @@ namespace MyFamilyTree.Licensing
         }
 
         internal static object InvokeSupportedContext(object a) {
-            return FlushStruct(a);
+            return InPlace(a);
         }
 
         internal static object CountSupportedContext(object a, object b, object c, object d) {
@@ -656,7 +656,7 @@ namespace MyFamilyTree.Licensing
         }
 
         internal static object ChangeSupportedWriter(Gender init, object a) {
-            return DefineStruct(init, a);
+            return AndX(init, a);
         }
 
         internal static object DefineSupportedWriter(object a) {
@@ -664,7 +664,7 @@ namespace MyFamilyTree.Licensing
         }
 
         internal static object DeleteSupportedWriter(object a) {
-            return VerifyStruct(a);
+            return OnDate(a);
         }
 
         internal static object PatchSupportedWriter(object a, object b) {
@@ -704,7 +704,7 @@ namespace MyFamilyTree.Licensing
         }
 
         internal static object AddSupportedWriter(Gender setup, object a) {
-            return PublishStruct(setup, a);
+            return IsThe(setup, a);
         }
 
         internal static object InsertSupportedWriter() {
