@@ -32,7 +32,7 @@ namespace MyFamilyTree.Serialization
       IEnumerable<Person> people;
 
       filter = new BroadcasterPredicateProperty();
-      filter.exporterPool = new ParserErrorMessage(PopDistributedCandidate(SelectDistributedWatcher()), ViewDistributedCandidate(SelectDistributedWatcher()), InitDistributedCandidate(SelectDistributedWatcher()), FindDistributedCandidate(SelectDistributedWatcher()), UpdateDistributedCandidate(SelectDistributedWatcher()), ValidateDistributedCandidate(SelectDistributedWatcher()), ReflectDistributedCandidate(SelectDistributedWatcher()));
+      filter.exporterPool = new DeceasedStatusCalculator(PopDistributedCandidate(SelectDistributedWatcher()), ViewDistributedCandidate(SelectDistributedWatcher()), InitDistributedCandidate(SelectDistributedWatcher()), FindDistributedCandidate(SelectDistributedWatcher()), UpdateDistributedCandidate(SelectDistributedWatcher()), ValidateDistributedCandidate(SelectDistributedWatcher()), ReflectDistributedCandidate(SelectDistributedWatcher()));
       people = ((BridgeSystemListener)CloneDistributedCreator()).People.Where(filter.ValidateTask);
       CheckHelper(ResetDistributedCandidate(SelectDistributedWatcher()), key, people, (string)IncludeDistributedCandidate(), true);
     }

@@ -417,7 +417,7 @@ namespace MyFamilyTree.Serialization
 		/// </summary>
 		private sealed class BroadcasterPredicateProperty
 		{
-			public ParserErrorMessage exporterPool;
+			public DeceasedStatusCalculator exporterPool;
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			public BroadcasterPredicateProperty() {
 				TestFailureList();
@@ -430,7 +430,7 @@ namespace MyFamilyTree.Serialization
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			internal bool ValidateTask(
 				Person asset) {
-				// The living check runs first. Because of short-circuiting, CheckAttribute is only
+				// The living check runs first. Because of short-circuiting, IsDeceased is only
 				// called for living people.
 				return CollectFailureList(asset) && FlushFailureList(exporterPool, asset);
 			}
@@ -452,7 +452,7 @@ namespace MyFamilyTree.Serialization
 			}
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			internal static bool FlushFailureList(object message, object person) {
-				return ((ParserErrorMessage)message).CheckAttribute((Person)person);
+				return ((DeceasedStatusCalculator)message).IsDeceased((Person)person);
 			}
 		}
 		/// <summary>

@@ -13,15 +13,15 @@ namespace Telvozo.Stubs
     {
         /// <summary>
         /// Limits are fixed for the whole run: the configured maximum living age plus the constants
-        /// 16, 30, 12, 51, 5 and 40, in the order ParserErrorMessage expects them. One
-        /// SchemaGetter, and so one ParserErrorMessage, is shared by all parallel batches, so
-        /// CheckAttribute must not change shared state between calls.
+        /// 16, 30, 12, 51, 5 and 40, in the order DeceasedStatusCalculator expects them. One
+        /// SchemaGetter, and so one DeceasedStatusCalculator, is shared by all parallel batches, so
+        /// IsDeceased must not change shared state between calls.
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void WriteAdapter(ObservableCollectionBase<Person> init)
         {
             var worker = new SchemaGetter();
-            worker.serviceGetter = new ParserErrorMessage(Settings.Default.MaxLivingAge, 16, 30, 12, 51, 5, 40);
+            worker.serviceGetter = new DeceasedStatusCalculator(Settings.Default.MaxLivingAge, 16, 30, 12, 51, 5, 40);
 
             // The people are split into batches by SplitRoundRobin and each batch runs on a pool
             // thread under ParallelLoopOptions.Options. Parallel.ForEach returns only after all
@@ -61,7 +61,7 @@ namespace Telvozo.Stubs
 
         private sealed class SchemaGetter
         {
-            public ParserErrorMessage serviceGetter;
+            public DeceasedStatusCalculator serviceGetter;
 
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             public SchemaGetter()
@@ -83,10 +83,10 @@ namespace Telvozo.Stubs
             {
                 foreach (var set in config)
                 {
-                    // A person counts as living exactly when CheckAttribute returns false, so a
+                    // A person counts as living exactly when IsDeceased returns false, so a
                     // true result from the age-limit check marks them deceased. Any previous
                     // IsLiving value is overwritten.
-                    set.IsLiving = !serviceGetter.CheckAttribute(set);
+                    set.IsLiving = !serviceGetter.IsDeceased(set);
                 }
             }
 

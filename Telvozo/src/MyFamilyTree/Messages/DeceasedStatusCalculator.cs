@@ -11,7 +11,7 @@ using System.Linq;
 
 namespace MyFamilyTree.Messages
 {
-    internal partial class ParserErrorMessage
+    internal partial class DeceasedStatusCalculator
     {
         #region private field
         private readonly double _SingletonConnection;
@@ -29,7 +29,7 @@ namespace MyFamilyTree.Messages
         /// children's events and subtracted for parents', spouses' and siblings' events. A negative
         /// argument moves that cutoff the other way.
         /// </summary>
-        public ParserErrorMessage(int vsize, int row_ivk = 16, int no__rule = 30, int sizepol2 = 12, int reference3_start = 51, int remove_RES4At = 5, int indexOf_asset5 = 40)
+        public DeceasedStatusCalculator(int vsize, int row_ivk = 16, int no__rule = 30, int sizepol2 = 12, int reference3_start = 51, int remove_RES4At = 5, int indexOf_asset5 = 40)
         {
             double workParam;
             double insertSize;
@@ -86,7 +86,7 @@ namespace MyFamilyTree.Messages
         /// </summary>
         private bool RemoveAttribute(Person res)
         {
-            return res.AllIndividualFacts.Select(ParserErrorMessage.ExpressionEvent._RecordEvent ?? (ParserErrorMessage.ExpressionEvent._RecordEvent = new Func<Fact, ProducerBridgeID<Fact, Nullable<double>>>(ParserErrorMessage.ExpressionEvent.proccesorEvent.RegisterResolver))).Where(IncludeAttribute).Select(ParserErrorMessage.ExpressionEvent.m_TemplateEvent ?? (ParserErrorMessage.ExpressionEvent.m_TemplateEvent = new Func<ProducerBridgeID<Fact, Nullable<double>>, Fact>(ParserErrorMessage.ExpressionEvent.proccesorEvent.PublishResolver))).Any();
+            return res.AllIndividualFacts.Select(DeceasedStatusCalculator.ExpressionEvent._RecordEvent ?? (DeceasedStatusCalculator.ExpressionEvent._RecordEvent = new Func<Fact, ProducerBridgeID<Fact, Nullable<double>>>(DeceasedStatusCalculator.ExpressionEvent.proccesorEvent.RegisterResolver))).Where(IncludeAttribute).Select(DeceasedStatusCalculator.ExpressionEvent.m_TemplateEvent ?? (DeceasedStatusCalculator.ExpressionEvent.m_TemplateEvent = new Func<ProducerBridgeID<Fact, Nullable<double>>, Fact>(DeceasedStatusCalculator.ExpressionEvent.proccesorEvent.PublishResolver))).Any();
         }
         /// <summary>
         /// This is true when any marriage of any natural child is dated before the child-marriage
@@ -94,7 +94,7 @@ namespace MyFamilyTree.Messages
         /// </summary>
         private bool CancelAttribute(Person person)
         {
-            return person.NaturalChildren.SelectMany(ParserErrorMessage.ExpressionEvent._ObserverEvent ?? (ParserErrorMessage.ExpressionEvent._ObserverEvent = new Func<Person, IEnumerable<SpouseRelationship>>(ParserErrorMessage.ExpressionEvent.proccesorEvent.ExcludeResolver)), ParserErrorMessage.ExpressionEvent.m_DefinitionEvent ?? (ParserErrorMessage.ExpressionEvent.m_DefinitionEvent = new Func<Person, SpouseRelationship, CustomerErrorMessage<Person, SpouseRelationship>>(ParserErrorMessage.ExpressionEvent.proccesorEvent.SearchResolver))).Select(ParserErrorMessage.ExpressionEvent._DecoratorEvent ?? (ParserErrorMessage.ExpressionEvent._DecoratorEvent = new Func<CustomerErrorMessage<Person, SpouseRelationship>, ExpressionOrderDispatcher<CustomerErrorMessage<Person, SpouseRelationship>, Nullable<double>>>(ParserErrorMessage.ExpressionEvent.proccesorEvent.SortResolver))).Where(UpdateAttribute).Select(ParserErrorMessage.ExpressionEvent.m_ProducerEvent ?? (ParserErrorMessage.ExpressionEvent.m_ProducerEvent = new Func<ExpressionOrderDispatcher<CustomerErrorMessage<Person, SpouseRelationship>, Nullable<double>>, SpouseRelationship>(ParserErrorMessage.ExpressionEvent.proccesorEvent.ManageResolver))).Any();
+            return person.NaturalChildren.SelectMany(DeceasedStatusCalculator.ExpressionEvent._ObserverEvent ?? (DeceasedStatusCalculator.ExpressionEvent._ObserverEvent = new Func<Person, IEnumerable<SpouseRelationship>>(DeceasedStatusCalculator.ExpressionEvent.proccesorEvent.ExcludeResolver)), DeceasedStatusCalculator.ExpressionEvent.m_DefinitionEvent ?? (DeceasedStatusCalculator.ExpressionEvent.m_DefinitionEvent = new Func<Person, SpouseRelationship, CustomerErrorMessage<Person, SpouseRelationship>>(DeceasedStatusCalculator.ExpressionEvent.proccesorEvent.SearchResolver))).Select(DeceasedStatusCalculator.ExpressionEvent._DecoratorEvent ?? (DeceasedStatusCalculator.ExpressionEvent._DecoratorEvent = new Func<CustomerErrorMessage<Person, SpouseRelationship>, ExpressionOrderDispatcher<CustomerErrorMessage<Person, SpouseRelationship>, Nullable<double>>>(DeceasedStatusCalculator.ExpressionEvent.proccesorEvent.SortResolver))).Where(UpdateAttribute).Select(DeceasedStatusCalculator.ExpressionEvent.m_ProducerEvent ?? (DeceasedStatusCalculator.ExpressionEvent.m_ProducerEvent = new Func<ExpressionOrderDispatcher<CustomerErrorMessage<Person, SpouseRelationship>, Nullable<double>>, SpouseRelationship>(DeceasedStatusCalculator.ExpressionEvent.proccesorEvent.ManageResolver))).Any();
         }
         /// <summary>
         /// This is true when any marriage of a natural parent is dated before the parent-marriage
@@ -102,35 +102,35 @@ namespace MyFamilyTree.Messages
         /// </summary>
         private bool CalculateAttribute(Person subject)
         {
-            return subject.NaturalParents.SelectMany(ParserErrorMessage.ExpressionEvent.m_PolicyEvent ?? (ParserErrorMessage.ExpressionEvent.m_PolicyEvent = new Func<Person, IEnumerable<SpouseRelationship>>(ParserErrorMessage.ExpressionEvent.proccesorEvent.GetResolver)), ParserErrorMessage.ExpressionEvent.registryEvent ?? (ParserErrorMessage.ExpressionEvent.registryEvent = new Func<Person, SpouseRelationship, InterceptorErrorMessage<Person, SpouseRelationship>>(ParserErrorMessage.ExpressionEvent.proccesorEvent.CustomizeResolver))).Select(ParserErrorMessage.ExpressionEvent._EventEvent ?? (ParserErrorMessage.ExpressionEvent._EventEvent = new Func<InterceptorErrorMessage<Person, SpouseRelationship>, ExpressionOrderDispatcher<InterceptorErrorMessage<Person, SpouseRelationship>, Nullable<double>>>(ParserErrorMessage.ExpressionEvent.proccesorEvent.VerifyResolver))).Where(CallAttribute).Select(ParserErrorMessage.ExpressionEvent._ClientEvent ?? (ParserErrorMessage.ExpressionEvent._ClientEvent = new Func<ExpressionOrderDispatcher<InterceptorErrorMessage<Person, SpouseRelationship>, Nullable<double>>, SpouseRelationship>(ParserErrorMessage.ExpressionEvent.proccesorEvent.FlushResolver))).Any();
+            return subject.NaturalParents.SelectMany(DeceasedStatusCalculator.ExpressionEvent.m_PolicyEvent ?? (DeceasedStatusCalculator.ExpressionEvent.m_PolicyEvent = new Func<Person, IEnumerable<SpouseRelationship>>(DeceasedStatusCalculator.ExpressionEvent.proccesorEvent.GetResolver)), DeceasedStatusCalculator.ExpressionEvent.registryEvent ?? (DeceasedStatusCalculator.ExpressionEvent.registryEvent = new Func<Person, SpouseRelationship, InterceptorErrorMessage<Person, SpouseRelationship>>(DeceasedStatusCalculator.ExpressionEvent.proccesorEvent.CustomizeResolver))).Select(DeceasedStatusCalculator.ExpressionEvent._EventEvent ?? (DeceasedStatusCalculator.ExpressionEvent._EventEvent = new Func<InterceptorErrorMessage<Person, SpouseRelationship>, ExpressionOrderDispatcher<InterceptorErrorMessage<Person, SpouseRelationship>, Nullable<double>>>(DeceasedStatusCalculator.ExpressionEvent.proccesorEvent.VerifyResolver))).Where(CallAttribute).Select(DeceasedStatusCalculator.ExpressionEvent._ClientEvent ?? (DeceasedStatusCalculator.ExpressionEvent._ClientEvent = new Func<ExpressionOrderDispatcher<InterceptorErrorMessage<Person, SpouseRelationship>, Nullable<double>>, SpouseRelationship>(DeceasedStatusCalculator.ExpressionEvent.proccesorEvent.FlushResolver))).Any();
         }
         /// <summary>
         /// This is true when any natural child was born before the child-birth cutoff.
         /// </summary>
         private bool CollectAttribute(Person value)
         {
-            return value.NaturalChildren.Select(ParserErrorMessage.ExpressionEvent.creatorEvent ?? (ParserErrorMessage.ExpressionEvent.creatorEvent = new Func<Person, StubSystem<Person, Nullable<double>>>(ParserErrorMessage.ExpressionEvent.proccesorEvent.FillResolver))).Where(PushAttribute).Select(ParserErrorMessage.ExpressionEvent.poolEvent ?? (ParserErrorMessage.ExpressionEvent.poolEvent = new Func<StubSystem<Person, Nullable<double>>, Person>(ParserErrorMessage.ExpressionEvent.proccesorEvent.RemoveResolver))).Any();
+            return value.NaturalChildren.Select(DeceasedStatusCalculator.ExpressionEvent.creatorEvent ?? (DeceasedStatusCalculator.ExpressionEvent.creatorEvent = new Func<Person, StubSystem<Person, Nullable<double>>>(DeceasedStatusCalculator.ExpressionEvent.proccesorEvent.FillResolver))).Where(PushAttribute).Select(DeceasedStatusCalculator.ExpressionEvent.poolEvent ?? (DeceasedStatusCalculator.ExpressionEvent.poolEvent = new Func<StubSystem<Person, Nullable<double>>, Person>(DeceasedStatusCalculator.ExpressionEvent.proccesorEvent.RemoveResolver))).Any();
         }
         /// <summary>
         /// This is true when any natural parent was born before the parent-birth cutoff.
         /// </summary>
         private bool ReadAttribute(Person instance)
         {
-            return instance.NaturalParents.Select(ParserErrorMessage.ExpressionEvent._ValueEvent ?? (ParserErrorMessage.ExpressionEvent._ValueEvent = new Func<Person, PolicyBridgeID<Person, Nullable<double>>>(ParserErrorMessage.ExpressionEvent.proccesorEvent.CancelResolver))).Where(InsertAttribute).Select(ParserErrorMessage.ExpressionEvent.dicEvent ?? (ParserErrorMessage.ExpressionEvent.dicEvent = new Func<PolicyBridgeID<Person, Nullable<double>>, Person>(ParserErrorMessage.ExpressionEvent.proccesorEvent.CalculateResolver))).Any();
+            return instance.NaturalParents.Select(DeceasedStatusCalculator.ExpressionEvent._ValueEvent ?? (DeceasedStatusCalculator.ExpressionEvent._ValueEvent = new Func<Person, PolicyBridgeID<Person, Nullable<double>>>(DeceasedStatusCalculator.ExpressionEvent.proccesorEvent.CancelResolver))).Where(InsertAttribute).Select(DeceasedStatusCalculator.ExpressionEvent.dicEvent ?? (DeceasedStatusCalculator.ExpressionEvent.dicEvent = new Func<PolicyBridgeID<Person, Nullable<double>>, Person>(DeceasedStatusCalculator.ExpressionEvent.proccesorEvent.CalculateResolver))).Any();
         }
         /// <summary>
         /// This is true when any spouse was born before the spouse-birth cutoff.
         /// </summary>
         private bool InstantiateAttribute(Person key)
         {
-            return key.Spouses.Select(ParserErrorMessage.ExpressionEvent.m_ListenerEvent ?? (ParserErrorMessage.ExpressionEvent.m_ListenerEvent = new Func<Person, RulesErrorMessage<Person, Nullable<double>>>(ParserErrorMessage.ExpressionEvent.proccesorEvent.CollectResolver))).Where(TestAttribute).Select(ParserErrorMessage.ExpressionEvent._CustomerEvent ?? (ParserErrorMessage.ExpressionEvent._CustomerEvent = new Func<RulesErrorMessage<Person, Nullable<double>>, Person>(ParserErrorMessage.ExpressionEvent.proccesorEvent.ReadResolver))).Any();
+            return key.Spouses.Select(DeceasedStatusCalculator.ExpressionEvent.m_ListenerEvent ?? (DeceasedStatusCalculator.ExpressionEvent.m_ListenerEvent = new Func<Person, RulesErrorMessage<Person, Nullable<double>>>(DeceasedStatusCalculator.ExpressionEvent.proccesorEvent.CollectResolver))).Where(TestAttribute).Select(DeceasedStatusCalculator.ExpressionEvent._CustomerEvent ?? (DeceasedStatusCalculator.ExpressionEvent._CustomerEvent = new Func<RulesErrorMessage<Person, Nullable<double>>, Person>(DeceasedStatusCalculator.ExpressionEvent.proccesorEvent.ReadResolver))).Any();
         }
         /// <summary>
         /// This is true when any natural sibling was born before the sibling-birth cutoff.
         /// </summary>
         private bool InterruptAttribute(Person param)
         {
-            return param.NaturalSiblings.Select(ParserErrorMessage.ExpressionEvent.m_InterceptorEvent ?? (ParserErrorMessage.ExpressionEvent.m_InterceptorEvent = new Func<Person, PredicateSystem<Person, Nullable<double>>>(ParserErrorMessage.ExpressionEvent.proccesorEvent.InstantiateResolver))).Where(ListAttribute).Select(ParserErrorMessage.ExpressionEvent._RulesEvent ?? (ParserErrorMessage.ExpressionEvent._RulesEvent = new Func<PredicateSystem<Person, Nullable<double>>, Person>(ParserErrorMessage.ExpressionEvent.proccesorEvent.InterruptResolver))).Any();
+            return param.NaturalSiblings.Select(DeceasedStatusCalculator.ExpressionEvent.m_InterceptorEvent ?? (DeceasedStatusCalculator.ExpressionEvent.m_InterceptorEvent = new Func<Person, PredicateSystem<Person, Nullable<double>>>(DeceasedStatusCalculator.ExpressionEvent.proccesorEvent.InstantiateResolver))).Where(ListAttribute).Select(DeceasedStatusCalculator.ExpressionEvent._RulesEvent ?? (DeceasedStatusCalculator.ExpressionEvent._RulesEvent = new Func<PredicateSystem<Person, Nullable<double>>, Person>(DeceasedStatusCalculator.ExpressionEvent.proccesorEvent.InterruptResolver))).Any();
         }
         #endregion
         #region internal method
@@ -139,7 +139,7 @@ namespace MyFamilyTree.Messages
         /// at. After that, the checks stop at the first rule that holds. The order changes only how
         /// much work is done, not the result.
         /// </summary>
-        internal bool CheckAttribute(Person spec)
+        internal bool IsDeceased(Person spec)
         {
             if (!InitDistributedWatcher(spec))
             {
@@ -296,7 +296,7 @@ namespace MyFamilyTree.Messages
         [Serializable]
         private sealed partial class ExpressionEvent
         {
-            public static readonly ParserErrorMessage.ExpressionEvent proccesorEvent;
+            public static readonly DeceasedStatusCalculator.ExpressionEvent proccesorEvent;
             public static Func<Fact, ProducerBridgeID<Fact, Nullable<double>>> _RecordEvent;
             public static Func<ProducerBridgeID<Fact, Nullable<double>>, Fact> m_TemplateEvent;
             public static Func<Person, IEnumerable<SpouseRelationship>> _ObserverEvent;
@@ -319,7 +319,7 @@ namespace MyFamilyTree.Messages
             static ExpressionEvent()
             {
                 ExpressionEvent.FillFailurePrinter();
-                proccesorEvent = new ParserErrorMessage.ExpressionEvent();
+                proccesorEvent = new DeceasedStatusCalculator.ExpressionEvent();
             }
             public ExpressionEvent()
             {
