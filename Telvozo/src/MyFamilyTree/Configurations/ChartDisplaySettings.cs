@@ -370,8 +370,8 @@ namespace MyFamilyTree.Configurations {
             // Handlers are registered last, after every field is filled, so a callback never runs
             // against half-loaded state. Tree-loaded and mapper-defined events rebuild only the
             // resources, while a settings reload rereads only the display options.
-            MapperErrorMessage.RestartMapper(new EventHandler<Telvozo.Records.ContextAdapter>(OnTreeLoaded));
-            MapperErrorMessage.DefineMapper(new EventHandler<EventArgs>(OnMapperDefined));
+            AppThemeManager.RestartMapper(new EventHandler<Telvozo.Records.ContextAdapter>(OnTreeLoaded));
+            AppThemeManager.DefineMapper(new EventHandler<EventArgs>(OnMapperDefined));
             MappingAnnotation.Instance.InitPredicate(new EventHandler(OnSettingsReloaded));
         }
 

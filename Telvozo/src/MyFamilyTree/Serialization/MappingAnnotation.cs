@@ -190,7 +190,7 @@ namespace MyFamilyTree.Serialization
             }
             else if (MatchesAny(name, 32794))
             {
-                // This name calls a static routine on MapperErrorMessage and does not raise any
+                // This name calls a static routine on AppThemeManager and does not raise any
                 // hub event.
                 CompareSupportedProxy();
             }
@@ -2037,7 +2037,7 @@ namespace MyFamilyTree.Serialization
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void CompareSupportedProxy()
         {
-            MapperErrorMessage.ForgotParser();
+            AppThemeManager.ForgotParser();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

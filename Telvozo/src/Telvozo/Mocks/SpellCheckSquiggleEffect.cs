@@ -41,7 +41,7 @@ namespace Telvozo.Mocks
 			// squiggle recolouring already applied.
 			if ((bool)args.NewValue)
 			{
-				switch (global::MyFamilyTree.Messages.MapperErrorMessage.CurrentTheme)
+				switch (global::MyFamilyTree.Messages.AppThemeManager.CurrentTheme)
 				{
 					// All three high-contrast themes share one brush key and a tolerance of 0.5;
 					// if the brush is missing the output stays red, so the squiggle is unchanged.

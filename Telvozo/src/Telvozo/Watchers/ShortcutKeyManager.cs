@@ -31,7 +31,7 @@ namespace Telvozo.Watchers //KeyWatcher.cs
 				}
 				if (key == Key.D) {
 					args.Handled = true;
-					MapperErrorMessage.EnableParser();
+					AppThemeManager.EnableParser();
 					return;
 				}
 				if (key == Key.OemPlus || key == Key.Add) {

@@ -14,7 +14,7 @@ using MyFamilyTree.Workers;
 
 namespace MyFamilyTree.Messages
 {
-    partial class MapperErrorMessage : PropertyChangedBase
+    partial class AppThemeManager : PropertyChangedBase
     {   
         private static IntPtr exporterAdapter;
         private static Object _PageAdapter;
@@ -164,13 +164,13 @@ namespace MyFamilyTree.Messages
             get { return new List<string>() { (string)MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(147760), (string)MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(187966) }; }
         }
 
-        public static MapperErrorMessage Instance
+        public static AppThemeManager Instance
         {
             get
             {
                 // The singleton is created lazily without locking, so it is meant to be used from
                 // the UI thread.
-                return (MapperErrorMessage) (m_AdvisorAdapter ?? (m_AdvisorAdapter = new MapperErrorMessage()));
+                return (AppThemeManager) (m_AdvisorAdapter ?? (m_AdvisorAdapter = new AppThemeManager()));
             }
         }
 
@@ -416,7 +416,7 @@ namespace MyFamilyTree.Messages
         }
 
         #endregion // MISC METHODS
-        public MapperErrorMessage()
+        public AppThemeManager()
         {
             TestDistributedCustomer();
         }
@@ -425,7 +425,7 @@ namespace MyFamilyTree.Messages
         /// and -1 for the high-contrast variants and the theme integer values for the standard
         /// themes.
         /// </summary>
-        static MapperErrorMessage()
+        static AppThemeManager()
         {
             TestDistributedCustomer();
             m_AttrAdapter = AppThemes.Light;
