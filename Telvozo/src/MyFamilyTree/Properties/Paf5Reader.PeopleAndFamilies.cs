@@ -73,7 +73,7 @@ namespace MyFamilyTree.Properties
                     IsInitialized = false,
                     IsPrimary = true
                 };
-                ConsumerThread.CountSetter(CreateItem(factory.paramsFactory, 1), fname);
+                GedcomValueParser.ParseGedcomName(CreateItem(factory.paramsFactory, 1), fname);
                 fname.Prefix = CreateItem(factory.paramsFactory, 4);
                 fname.Nickname = CreateItem(factory.paramsFactory, 7);
                 fname.IsInitialized = true;

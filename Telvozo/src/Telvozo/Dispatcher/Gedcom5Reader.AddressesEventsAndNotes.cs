@@ -229,9 +229,9 @@ namespace Telvozo.Dispatcher
                 string tag = ((Telvozo.Authentication.GlobalCode)_WorkerThread).Tag;
                 if (tag == global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(54042))
                 {
-                    // Every date read here is marked as a span, whatever ComputeSetter set. If the
+                    // Every date read here is marked as a span, whatever ParseGedcomDate set. If the
                     // tag repeats, the last date wins.
-                    date = global::MyFamilyTree.Messages.ConsumerThread.ComputeSetter(((Telvozo.Authentication.GlobalCode)_WorkerThread).Data);
+                    date = global::MyFamilyTree.Messages.GedcomValueParser.ParseGedcomDate(((Telvozo.Authentication.GlobalCode)_WorkerThread).Data);
                     date.DateDescriptor = Telvozo.MyFamilyTree.DateDescriptor.Span;
                     continue;
                 }

@@ -127,7 +127,7 @@ namespace Telvozo.Dispatcher
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static Quality RevertDistributedPool(object a) {
             // The Quality value comes from the callee unchanged; this wrapper adds no default.
-            return global::MyFamilyTree.Messages.ConsumerThread.InitList(a);
+            return global::MyFamilyTree.Messages.GedcomValueParser.ParseGedcomQualityAssessment(a);
         }
 
         // set the data quality for a citation
@@ -220,7 +220,7 @@ namespace Telvozo.Dispatcher
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void InterruptDistributedMessage(object a, object b) {
             // Both arguments are passed on unchanged to the callee.
-            global::MyFamilyTree.Messages.ConsumerThread.OrderList(a, b);
+            global::MyFamilyTree.Messages.GedcomValueParser.OrderList(a, b);
         }
 
         // retrieve the text summary for a mailing address
@@ -714,7 +714,7 @@ namespace Telvozo.Dispatcher
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void CompareDistributedCallback(object a, object b) {
             // Both arguments are passed on unchanged.
-            global::MyFamilyTree.Messages.ConsumerThread.RevertSetter(a, b);
+            global::MyFamilyTree.Messages.GedcomValueParser.RevertSetter(a, b);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

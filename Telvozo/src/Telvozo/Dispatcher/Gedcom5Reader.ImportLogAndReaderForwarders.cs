@@ -661,7 +661,7 @@ namespace Telvozo.Dispatcher
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static object PostDistributedExporter(object data)
 		{
-			return global::MyFamilyTree.Messages.ConsumerThread.ComputeSetter(data);
+			return global::MyFamilyTree.Messages.GedcomValueParser.ParseGedcomDate(data);
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

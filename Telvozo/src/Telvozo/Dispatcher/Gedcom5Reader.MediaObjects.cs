@@ -102,7 +102,7 @@ namespace Telvozo.Dispatcher
                     }
                     else if (LoginDistributedParser(name, VerifyDistributedParser(156958)))
                     {
-                        citation.Date = global::MyFamilyTree.Messages.ConsumerThread.AwakeList(ConcatDistributedExporter(_WorkerThread));
+                        citation.Date = global::MyFamilyTree.Messages.GedcomValueParser.ParseGedcomJDate(ConcatDistributedExporter(_WorkerThread));
                     }
                     else if (!LoginDistributedParser(name, VerifyDistributedParser(160054))
                         && !LoginDistributedParser(name, VerifyDistributedParser(160040))
@@ -152,7 +152,7 @@ namespace Telvozo.Dispatcher
                     }
                     else if (LoginDistributedParser(name, VerifyDistributedParser(156958)))
                     {
-                        citation.Date = global::MyFamilyTree.Messages.ConsumerThread.AwakeList(ConcatDistributedExporter(_WorkerThread));
+                        citation.Date = global::MyFamilyTree.Messages.GedcomValueParser.ParseGedcomJDate(ConcatDistributedExporter(_WorkerThread));
                     }
                     else
                     {

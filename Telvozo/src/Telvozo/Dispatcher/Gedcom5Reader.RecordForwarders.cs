@@ -74,7 +74,7 @@ namespace Telvozo.Dispatcher
         internal static void ViewDistributedExporter(object target, object value) { ((Telvozo.MyFamilyTree.ObjectBase)target).Id = (string)value; }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] // prevent the method from being optimized
-        internal static object InitDistributedExporter(object target) { return global::MyFamilyTree.Messages.ConsumerThread.SetList(target); }
+        internal static object InitDistributedExporter(object target) { return global::MyFamilyTree.Messages.GedcomValueParser.ParseGedcomRestrictionNotice(target); }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] // prevent the method from being optimized
         internal static void FindDistributedExporter(object target, object value) { ((Telvozo.MyFamilyTree.Person)target).Privacy = (Telvozo.MyFamilyTree.Privacy)value; }
@@ -83,7 +83,7 @@ namespace Telvozo.Dispatcher
         internal static object UpdateDistributedExporter(object target) { return ((Telvozo.MyFamilyTree.Person)target).Names; }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] // prevent the method from being optimized
-        internal static Telvozo.MyFamilyTree.Gender ValidateDistributedExporter(object target) { return global::MyFamilyTree.Messages.ConsumerThread.DisableSetter(target); }
+        internal static Telvozo.MyFamilyTree.Gender ValidateDistributedExporter(object target) { return global::MyFamilyTree.Messages.GedcomValueParser.ParseGedcomGender(target); }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] // prevent the method from being optimized
         internal static object ReflectDistributedExporter(object target, object value) { return DefineSetter(target, value); }

@@ -3,7 +3,7 @@ using System.Linq;
 using Telvozo.Authentication;
 using Telvozo.Mocks;
 using Telvozo.MyFamilyTree;
-using ConsumerThread = global::MyFamilyTree.Messages.ConsumerThread;
+using GedcomValueParser = global::MyFamilyTree.Messages.GedcomValueParser;
 using CustomerCustomer = global::MyFamilyTree.Workers.CustomerCustomer;
 
 namespace Telvozo.Dispatcher
@@ -236,7 +236,7 @@ namespace Telvozo.Dispatcher
 				IsInitialized = false,
 			};
 			int? main = ((Telvozo.Authentication.GlobalCode)_WorkerThread).Level;
-			ConsumerThread.CountSetter(MoveSetter(), customNameRecord);
+			GedcomValueParser.ParseGedcomName(MoveSetter(), customNameRecord);
 			while (DestroySetter() && !m_ComposerThread)
 			{
 				LogoutSetter();
@@ -329,10 +329,10 @@ namespace Telvozo.Dispatcher
 					else if (changes2 == CustomerCustomer.DeleteGenericInitializer(58006))
 					{
 						customNameRecord.NameType = 
-							ConsumerThread.SetupList(
+							GedcomValueParser.ParseGedcomNameType(
 								((Telvozo.Authentication.GlobalCode)_WorkerThread).Data);
 						// A custom name type keeps the raw line data in CustomNameType, so the
-						// text survives when SetupList maps it to Custom.
+						// text survives when ParseGedcomNameType maps it to Custom.
 						if (customNameRecord.NameType == NameType.Custom)
 						{
 							customNameRecord.CustomNameType =

@@ -114,7 +114,7 @@ namespace Telvozo.Dispatcher
                 }
                 else if (LoginDistributedParser(name, VerifyDistributedParser(156304)))
                 {
-                    task.StartDate = global::MyFamilyTree.Messages.ConsumerThread.AwakeList(ConcatDistributedExporter(_WorkerThread));
+                    task.StartDate = global::MyFamilyTree.Messages.GedcomValueParser.ParseGedcomJDate(ConcatDistributedExporter(_WorkerThread));
                 }
                 else if (LoginDistributedParser(name, VerifyDistributedParser(156396)))
                 {
@@ -126,7 +126,7 @@ namespace Telvozo.Dispatcher
                 }
                 else if (LoginDistributedParser(name, VerifyDistributedParser(156342)))
                 {
-                    task.CompletedDate = global::MyFamilyTree.Messages.ConsumerThread.AwakeList(ConcatDistributedExporter(_WorkerThread));
+                    task.CompletedDate = global::MyFamilyTree.Messages.GedcomValueParser.ParseGedcomJDate(ConcatDistributedExporter(_WorkerThread));
                 }
                 else if (LoginDistributedParser(name, VerifyDistributedParser(156290)))
                 {

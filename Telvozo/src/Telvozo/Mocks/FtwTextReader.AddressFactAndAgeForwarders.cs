@@ -529,7 +529,7 @@ namespace Telvozo.Mocks
         /// <param name="target">Target</param>
         /// <param name="value">Value</param>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static void RemoveSupportedDescriptor(object target, object value) => ConsumerThread.RevertSetter(target, value);
+        internal static void RemoveSupportedDescriptor(object target, object value) => GedcomValueParser.RevertSetter(target, value);
 
         /// <summary>
         /// Noninlining.

@@ -530,7 +530,7 @@ namespace Telvozo.Mocks
 
         internal static object DestroySupportedRecord(object value)
         {
-            return global::MyFamilyTree.Messages.ConsumerThread.ComputeSetter(value);
+            return global::MyFamilyTree.Messages.GedcomValueParser.ParseGedcomDate(value);
         }
 
         internal static object PopSupportedRecord(object data)

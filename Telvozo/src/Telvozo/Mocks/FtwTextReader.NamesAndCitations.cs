@@ -61,7 +61,7 @@ namespace Telvozo.Mocks
             // once the name is complete.
             Name primary = new Name {IsInitialized = false};
             int? level = ((GlobalCode) _WorkerSchema).Level;
-            ConsumerThread.CountSetter(InstantiateAdapter(), primary);
+            GedcomValueParser.ParseGedcomName(InstantiateAdapter(), primary);
             while (ValidateAdapter() && !m_ComposerSchema)
             {
                 PatchAdapter();
@@ -116,7 +116,7 @@ namespace Telvozo.Mocks
                     }
                     else if (tag == CustomerCustomer.DeleteGenericInitializer(58006))
                     {
-                        primary.NameType = ConsumerThread.SetupList(((GlobalCode) _WorkerSchema).Data);
+                        primary.NameType = GedcomValueParser.ParseGedcomNameType(((GlobalCode) _WorkerSchema).Data);
                         // For a custom type, the raw text is kept as well, since the enum value
                         // alone cannot hold it.
                         if (primary.NameType == NameType.Custom)

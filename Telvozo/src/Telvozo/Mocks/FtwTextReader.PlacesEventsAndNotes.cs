@@ -197,7 +197,7 @@ namespace Telvozo.Mocks
                 String tag = ((Authentication.GlobalCode)_WorkerSchema).Tag;
                 if (tag == global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(54042))
                 {
-                    datePeriod = global::MyFamilyTree.Messages.ConsumerThread.ComputeSetter(((Authentication.GlobalCode)_WorkerSchema).Data);
+                    datePeriod = global::MyFamilyTree.Messages.GedcomValueParser.ParseGedcomDate(((Authentication.GlobalCode)_WorkerSchema).Data);
                     // The parsed date is always marked as a span, whatever the date text itself
                     // says.
                     datePeriod.DateDescriptor = Telvozo.MyFamilyTree.DateDescriptor.Span;

@@ -60,9 +60,9 @@ namespace Telvozo.Mocks
         [MethodImpl( MethodImplOptions.NoInlining )]
         internal static object FlushSupportedRecord( object target )
         {
-            // The object is handed to ConsumerThread.SetList without a type check here, so that
+            // The object is handed to GedcomValueParser.ParseGedcomRestrictionNotice without a type check here, so that
             // routine decides what types it accepts.
-            return global::MyFamilyTree.Messages.ConsumerThread.SetList( target );
+            return global::MyFamilyTree.Messages.GedcomValueParser.ParseGedcomRestrictionNotice( target );
         }
 
         [MethodImpl( MethodImplOptions.NoInlining )]
@@ -406,9 +406,9 @@ namespace Telvozo.Mocks
         [MethodImpl( MethodImplOptions.NoInlining )]
         internal static MyFamilyTree.Gender GetSupportedRecord( object target )
         {
-            // The object is handed to ConsumerThread.DisableSetter without a type check here. Its
+            // The object is handed to GedcomValueParser.ParseGedcomGender without a type check here. Its
             // Gender result is returned unchanged.
-            return global::MyFamilyTree.Messages.ConsumerThread.DisableSetter( target );
+            return global::MyFamilyTree.Messages.GedcomValueParser.ParseGedcomGender( target );
         }
 
         [MethodImpl( MethodImplOptions.NoInlining )]
@@ -710,9 +710,9 @@ namespace Telvozo.Mocks
         [MethodImpl( MethodImplOptions.NoInlining )]
         internal static MyFamilyTree.Quality NewSupportedProcess( object target )
         {
-            // The object is handed to ConsumerThread.InitList without a type check here. Its
+            // The object is handed to GedcomValueParser.ParseGedcomQualityAssessment without a type check here. Its
             // Quality result is returned unchanged.
-            return global::MyFamilyTree.Messages.ConsumerThread.InitList( target );
+            return global::MyFamilyTree.Messages.GedcomValueParser.ParseGedcomQualityAssessment( target );
         }
 
         [MethodImpl( MethodImplOptions.NoInlining )]

@@ -561,7 +561,7 @@ namespace Telvozo.Watchers
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static Telvozo.MyFamilyTree.Gender PublishSupportedPool(object target)
         {
-            return ConsumerThread.DisableSetter(target);
+            return GedcomValueParser.ParseGedcomGender(target);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -87,7 +87,7 @@ namespace Telvozo.Watchers
         [MethodImpl(MethodImplOptions.NoInlining)] internal static object InstantiateSupportedPool(object a) { return ((MyFamilyTree.Place)a).Description; }
         [MethodImpl(MethodImplOptions.NoInlining)] internal static void ForgotSupportedPool(object a, object b) { ((MyFamilyTree.Place)a).Description = (string)b; }
         [MethodImpl(MethodImplOptions.NoInlining)] internal static void CalculateSupportedPool(object a, bool isparam) { ((MyFamilyTree.Name)a).IsInitialized = isparam; }
-        [MethodImpl(MethodImplOptions.NoInlining)] internal static void InvokeSupportedPool(object a, object b) { global::MyFamilyTree.Messages.ConsumerThread.CountSetter(a, b); }
+        [MethodImpl(MethodImplOptions.NoInlining)] internal static void InvokeSupportedPool(object a, object b) { global::MyFamilyTree.Messages.GedcomValueParser.ParseGedcomName(a, b); }
         /// <summary>
         /// Returns the same builder so calls can be chained.
         /// </summary>

@@ -8,10 +8,10 @@ using MyFamilyTree.Workers;
 
 namespace MyFamilyTree.Messages
 {
-    internal partial class ConsumerThread
+    internal partial class GedcomValueParser
     {
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static Telvozo.MyFamilyTree.Gender DisableSetter(object value)
+        internal static Telvozo.MyFamilyTree.Gender ParseGedcomGender(object value)
         {
             var text = (string)value;
             if (text != null)
@@ -47,7 +47,7 @@ namespace MyFamilyTree.Messages
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void CountSetter(object value, object name)
+        internal static void ParseGedcomName(object value, object name)
         {
             // The value must be a non-null string. IndexOf on null throws before anything is
             // assigned.
@@ -91,7 +91,7 @@ namespace MyFamilyTree.Messages
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static Telvozo.MyFamilyTree.CustomDate ComputeSetter(object task)
+        internal static Telvozo.MyFamilyTree.CustomDate ParseGedcomDate(object task)
         {
             return Telvozo.Records.GedcomDateParser.GedcomToDate(task, true, true, true, true, 1);
         }
@@ -109,7 +109,7 @@ namespace MyFamilyTree.Messages
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static Telvozo.MyFamilyTree.NameType SetupList(object param)
+        internal static Telvozo.MyFamilyTree.NameType ParseGedcomNameType(object param)
         {
             var text = (string)param;
             // This is a whole-string, case-insensitive match with no trimming. A null or padded
@@ -138,7 +138,7 @@ namespace MyFamilyTree.Messages
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static Telvozo.MyFamilyTree.Privacy SetList(object param)
+        internal static Telvozo.MyFamilyTree.Privacy ParseGedcomRestrictionNotice(object param)
         {
             // The keywords are compared after upper-casing with the invariant culture, so any
             // casing of the input matches. A null value throws here.
@@ -168,7 +168,7 @@ namespace MyFamilyTree.Messages
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static Telvozo.MyFamilyTree.Quality InitList(object instance)
+        internal static Telvozo.MyFamilyTree.Quality ParseGedcomQualityAssessment(object instance)
         {
             // Each quality level accepts either of two keywords after invariant upper-casing, and
             // anything else maps to Blank.
@@ -197,7 +197,7 @@ namespace MyFamilyTree.Messages
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static DateTime? AwakeList(object init)
+        internal static DateTime? ParseGedcomJDate(object init)
         {
             DateTime a;
             // The input must match the single fixed format exactly under the invariant culture.
@@ -207,7 +207,7 @@ namespace MyFamilyTree.Messages
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public ConsumerThread()
+        public GedcomValueParser()
         {
             ContextPublisherStub.VerifyFailureUtils(); InitDistributedAccount(this);
         }
