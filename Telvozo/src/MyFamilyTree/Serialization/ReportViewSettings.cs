@@ -2,11 +2,11 @@ using Telvozo.MyFamilyTree;
 
 namespace MyFamilyTree.Serialization
 {
-    class AttrAccount : ObjectBase
+    class ReportViewSettings : ObjectBase
     {
         #region Models
 
-        public enum ReturnContainers
+        public enum ReportPageKind
         {            
             ReportLoading,
             ReportPreviewing
@@ -15,13 +15,13 @@ namespace MyFamilyTree.Serialization
         #endregion Models
 
         private static object instance;
-        public static AttrAccount Instance
+        public static ReportViewSettings Instance
         {
             get
             {
                 // Created on first read and kept for the life of the program, so every screen
                 // shares one view state.
-                return (AttrAccount)(instance ?? (instance = new AttrAccount()));
+                return (ReportViewSettings)(instance ?? (instance = new ReportViewSettings()));
             }
         }
 
@@ -29,8 +29,8 @@ namespace MyFamilyTree.Serialization
         /// Starts as ReportLoading, the enum's zero value, so assigning ReportLoading first raises
         /// no notice.
         /// </summary>
-        private ReturnContainers currentView;
-        public ReturnContainers CurrentView
+        private ReportPageKind currentView;
+        public ReportPageKind CurrentView
         {
             get
             {
