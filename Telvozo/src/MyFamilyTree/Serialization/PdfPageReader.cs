@@ -10,13 +10,13 @@ using MyFamilyTree.Identifiers;
 
 namespace MyFamilyTree.Serialization
 {
-    partial class WriterSchemaDeSerializer
+    partial class PdfPageReader
     {
         static private object _ProccesorPublisher;
         static private object _RecordPublisher;
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        static private void DefineStub()
+        static private void InitStatic()
         {
             String dll_DecoderPublisher;
             String dll_LoaderPublisher;
@@ -50,13 +50,13 @@ namespace MyFamilyTree.Serialization
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        static internal List<Image> RegisterStub(object value, int cont_count, int flags_dic)
+        static internal List<Image> GetBitmaps(object value, int cont_count, int flags_dic)
         {
             // Off Windows 10 callers get null, not an empty list.
             if (!ListenerBridgeID.RunningOnWin10)
                 return null;
             // Makes sure both methods are resolved; if either is still missing, null is returned.
-            if (!ExcludeStub())
+            if (!MethodsLoaded())
                 return null;
 
             var pars = new object[] { value, cont_count, flags_dic};
@@ -67,7 +67,7 @@ namespace MyFamilyTree.Serialization
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        static internal int PublishStub(object ident)
+        static internal int GetPageCount(object ident)
         {
             // Returns zero when not on Windows 10 or when the library methods cannot be resolved,
             // so zero also means unavailable.
@@ -84,7 +84,7 @@ namespace MyFamilyTree.Serialization
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        static private bool ExcludeStub()
+        static private bool MethodsLoaded()
         {
             // Loading is retried whenever either slot is null, so a missing library is looked up
             // again on every call.
@@ -102,7 +102,7 @@ namespace MyFamilyTree.Serialization
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public WriterSchemaDeSerializer()
+        public PdfPageReader()
         {
             ChangeSupportedGetter();
             DefineSupportedGetter(this);
@@ -152,7 +152,7 @@ namespace MyFamilyTree.Serialization
         /// Named as a check but it may trigger a load attempt through the resolver.
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        static internal bool RegisterSupportedPolicy() { return ExcludeStub(); }
+        static internal bool RegisterSupportedPolicy() { return MethodsLoaded(); }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         static internal object RevertSupportedPolicy(object a, object b, object c) { return ((MethodBase)a).Invoke(b, (object[])c); }
@@ -161,7 +161,7 @@ namespace MyFamilyTree.Serialization
         static internal bool AssetSupportedGetter(object a, object b) { return (MethodInfo)a == (MethodInfo)b; }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        static internal void PrepareSupportedGetter() { DefineStub(); }
+        static internal void PrepareSupportedGetter() { InitStatic(); }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         static internal void ChangeSupportedGetter() { Telvozo.Stubs.ContextPublisherStub.VerifyFailureUtils(); }
