@@ -9,10 +9,10 @@ namespace MyFamilyTree.Serialization
     using System.Runtime.InteropServices;
     using Telvozo.Stubs;
 
-    internal class BroadcasterSchemaDeSerializer : GlobalCode
+    internal class GedcomLineParser : GlobalCode
     {
         [StructLayout(LayoutKind.Auto)]
-        private struct ProccesorPrototypeFilter
+        private struct ParseCursor
         {
             public int m_ClientGetter;
             public int m_CreatorGetter;
@@ -23,22 +23,22 @@ namespace MyFamilyTree.Serialization
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override bool Parse(string line)
         {
-            ProccesorPrototypeFilter filter = default;
+            ParseCursor filter = default;
             try
             {
                 SetSchema();
                 filter.m_CreatorGetter = RateSupportedMessage(line);
                 filter.m_ClientGetter = 0;
                 filter.poolGetter = (char[])prototypeService;
-                CollectFilter(ref filter);
-                ReadFilter(ref filter);
-                InstantiateFilter(ref filter);
-                InterruptFilter(ref filter);
-                UpdateFilter();
-                CallFilter();
-                PushFilter();
-                InsertFilter();
-                TestFilter();
+                ParseLevel(ref filter);
+                ParseXRefId(ref filter);
+                ParseTag(ref filter);
+                ParseValue(ref filter);
+                ConvertLevel();
+                NormalizeTag();
+                NormalizeXRefId();
+                NormalizeXRefPointer();
+                BuildData();
                 int? level = Level;
                 IncludeSchema(level.GetValueOrDefault() == 0 & level.HasValue && !InstantiateSupportedMessage(DefineSchema()));
                 InstantiateSchema(!InstantiateSupportedMessage(ManageSchema()));
@@ -55,7 +55,7 @@ namespace MyFamilyTree.Serialization
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private static int CalculateFilter(object key)
+        private static int FillBuffer(object key)
         {
             key = key != null ? CalculateSupportedMessage(key, new char[0]) : null;
             if (key == null)
@@ -80,20 +80,20 @@ namespace MyFamilyTree.Serialization
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public BroadcasterSchemaDeSerializer()
+        public GedcomLineParser()
         {
             RegisterSupportedMessage();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        static BroadcasterSchemaDeSerializer()
+        static GedcomLineParser()
         {
             RegisterSupportedMessage();
             prototypeService = new char[4096];
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void CollectFilter(ref ProccesorPrototypeFilter asset)
+        private void ParseLevel(ref ParseCursor asset)
         {
             if (asset.m_ClientGetter >= asset.m_CreatorGetter)
             {
@@ -118,7 +118,7 @@ namespace MyFamilyTree.Serialization
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void ReadFilter(ref ProccesorPrototypeFilter spec)
+        private void ParseXRefId(ref ParseCursor spec)
         {
             if (spec.m_ClientGetter >= spec.m_CreatorGetter)
             {
@@ -158,7 +158,7 @@ namespace MyFamilyTree.Serialization
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void InstantiateFilter(ref ProccesorPrototypeFilter res)
+        private void ParseTag(ref ParseCursor res)
         {
             if (res.m_ClientGetter >= res.m_CreatorGetter)
             {
@@ -183,15 +183,15 @@ namespace MyFamilyTree.Serialization
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void InterruptFilter(ref ProccesorPrototypeFilter setup)
+        private void ParseValue(ref ParseCursor setup)
         {
             if (setup.m_ClientGetter >= setup.m_CreatorGetter)
             {
                 return;
             }
 
-            int num = CheckFilter(ref setup);
-            int length = IncludeFilter(ref setup);
+            int num = FindFirstNonSpace(ref setup);
+            int length = FindLastNonSpace(ref setup);
             if (length - num > 1
                 && setup.poolGetter[num] == '@'
                 && setup.poolGetter[length] == '@'
@@ -205,7 +205,7 @@ namespace MyFamilyTree.Serialization
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private static int CheckFilter(ref ProccesorPrototypeFilter item)
+        private static int FindFirstNonSpace(ref ParseCursor item)
         {
             int location = item.m_ClientGetter;
             while (location < item.m_CreatorGetter)
@@ -222,7 +222,7 @@ namespace MyFamilyTree.Serialization
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private static int IncludeFilter(ref ProccesorPrototypeFilter ident)
+        private static int FindLastNonSpace(ref ParseCursor ident)
         {
             int num = ident.m_CreatorGetter - 1;
             while (num >= ident.m_ClientGetter)
@@ -240,7 +240,7 @@ namespace MyFamilyTree.Serialization
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void UpdateFilter()
+        private void ConvertLevel()
         {
             int ast;
             if (!int.TryParse(RunSchema(), out ast))
@@ -253,7 +253,7 @@ namespace MyFamilyTree.Serialization
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void CallFilter()
+        private void NormalizeTag()
         {
             var formitedfromvalueordefault = ResolveSchema();
 
@@ -278,7 +278,7 @@ namespace MyFamilyTree.Serialization
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void PushFilter()
+        private void NormalizeXRefId()
         {
             var formitedfromvalueordefault = ExcludeSchema();
             object otherone;
@@ -294,7 +294,7 @@ namespace MyFamilyTree.Serialization
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void InsertFilter()
+        private void NormalizeXRefPointer()
         {
             var formitedfromvalueordefault = FlushSchema();
             object otherone;
@@ -310,7 +310,7 @@ namespace MyFamilyTree.Serialization
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void TestFilter()
+        private void BuildData()
         {
             var formitedfromvalueordefault = NewSchema();
             object otherone;
@@ -328,7 +328,7 @@ namespace MyFamilyTree.Serialization
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static int RateSupportedMessage(object value)
         {
-            return CalculateFilter(value);
+            return FillBuffer(value);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
