@@ -5,7 +5,7 @@ using MyFamilyTree.Identifiers;
 
 namespace MyFamilyTree.Messages
 {
-    partial class ExceptionStub
+    partial class SimilarNameRanker
     {
         #region Member Variables
 
@@ -28,7 +28,7 @@ namespace MyFamilyTree.Messages
 
         #region "Constructors / Destructors"
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public ExceptionStub()
+        public SimilarNameRanker()
         {
             // Runs before any field is set up.
             PatchSupportedInterpreter();
@@ -50,18 +50,18 @@ namespace MyFamilyTree.Messages
         #region "Public Methods"
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public void InterruptTokenizer(string param, IEnumerable<string> token)
+        public void SetTargetAndCandidates(string param, IEnumerable<string> token)
         {
             _Target = param;
             Telvozo.Mocks.CollectionHelpers.ReplaceContents<string>(candidates, token);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public List<string> CheckTokenizer()
+        public List<string> GetRankedNames()
         {
             // Rebuilds the ranking and starts a fresh result list on each call.
             m_Results = new List<string>();
-            IncludeTokenizer();
+            BuildRanking();
 
             // SortedDictionary enumerates in ascending key order, so the closest matches come
             // first. Ties keep the order in which candidates were supplied.
@@ -76,7 +76,7 @@ namespace MyFamilyTree.Messages
             return m_Results;
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public SortedDictionary<int,List<string>> IncludeTokenizer()
+        public SortedDictionary<int,List<string>> BuildRanking()
         {
             // The ranking is rebuilt from scratch on every call.
             m_Ranking.Clear();
@@ -95,8 +95,8 @@ namespace MyFamilyTree.Messages
 
                 string paTXStringB = ((Metaphone3Encoder)encoder).GetMetaphone();
 
-                int i = UpdateTokenizer(paTXStringA, paTXStringB);
-                int j = UpdateTokenizer(_Target, strB);
+                int i = SpellingDistance(paTXStringA, paTXStringB);
+                int j = SpellingDistance(_Target, strB);
                 // The score is the spelling distance plus the encoded distance. For example,
                 // "Smith" against "Smyth" scores 1 from spelling, plus 0 when both encode alike,
                 // giving 1. Lower scores are closer.
@@ -124,7 +124,7 @@ namespace MyFamilyTree.Messages
         #region "Private Methods"
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private static int UpdateTokenizer(object item, object cont)
+        private static int SpellingDistance(object item, object cont)
         {
             // A null or empty string counts as length 0, so the distance is the other string's
             // length.
