@@ -29,11 +29,11 @@ namespace MyFamilyTree.Classes
 			// so equal citations hash alike.
 			return IsIdEqual(x, y)
 				&& EnumerableExtensions.MultisetEquals<string>(x.Multimedia, y.Multimedia)
-				&& IndexerErrorMessage.AreEqual(x.Source, y.Source, false)
-				&& IndexerErrorMessage.AreEqual(x.Page, y.Page, false)
-				&& IndexerErrorMessage.AreEqual(x.Text, y.Text, false)
+				&& TextExtensions.AreEqual(x.Source, y.Source, false)
+				&& TextExtensions.AreEqual(x.Page, y.Page, false)
+				&& TextExtensions.AreEqual(x.Text, y.Text, false)
 				&& m_DateComparer.Equals(x.Date, y.Date)
-				&& IndexerErrorMessage.AreEqual(x.CustomRole, y.CustomRole, false)
+				&& TextExtensions.AreEqual(x.CustomRole, y.CustomRole, false)
 				&& x.RoleInEvent == y.RoleInEvent
 				&& x.Quality == y.Quality
 				&& x.Event == y.Event

@@ -23,9 +23,9 @@ namespace MyFamilyTree.Classes
 			if (config == null) return false;
 			if (b == null) return false;
 			if (!IsIdEqual(config, b)) return false;
-			if (!MyFamilyTree.Messages.IndexerErrorMessage.AreEqual(CheckSupportedRole(config), CheckSupportedRole(b), false)) return false;
-			if (!MyFamilyTree.Messages.IndexerErrorMessage.AreEqual(RateSupportedRole(config), RateSupportedRole(b), false)) return false;
-			if (!MyFamilyTree.Messages.IndexerErrorMessage.AreEqual(InstantiateSupportedRole(config), InstantiateSupportedRole(b), false)) return false;
+			if (!MyFamilyTree.Messages.TextExtensions.AreEqual(CheckSupportedRole(config), CheckSupportedRole(b), false)) return false;
+			if (!MyFamilyTree.Messages.TextExtensions.AreEqual(RateSupportedRole(config), RateSupportedRole(b), false)) return false;
+			if (!MyFamilyTree.Messages.TextExtensions.AreEqual(InstantiateSupportedRole(config), InstantiateSupportedRole(b), false)) return false;
 			if (!_ConfigParam.Equals(config.STRs, b.STRs)) return false;
 			if (!m_BaseParam.Equals(config.SNPs, b.SNPs)) return false;
 			// The notes holder is cast to NoteCollection, so any other holder type throws here

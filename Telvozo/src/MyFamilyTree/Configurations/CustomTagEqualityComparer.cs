@@ -14,9 +14,9 @@ namespace MyFamilyTree.Configurations
             // Returns false when either side is null, so two null tags never count as equal.
             return !ReferenceEquals(null, first)
                 && !ReferenceEquals(null, pred)
-                && IndexerErrorMessage.AreEqual(first.Level, pred.Level, false)
-                && IndexerErrorMessage.AreEqual(first.Data, pred.Data, false)
-                && IndexerErrorMessage.AreEqual(first.Tag, pred.Tag, false);
+                && TextExtensions.AreEqual(first.Level, pred.Level, false)
+                && TextExtensions.AreEqual(first.Data, pred.Data, false)
+                && TextExtensions.AreEqual(first.Tag, pred.Tag, false);
         }
 
         /// <summary>

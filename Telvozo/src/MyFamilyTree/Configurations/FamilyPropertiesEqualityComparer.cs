@@ -47,37 +47,37 @@ namespace MyFamilyTree.Configurations
                 return false;
             }
 
-            if (!IndexerErrorMessage.AreEqual(ComputeSupportedServer(instance), ComputeSupportedServer(counter), false))
+            if (!TextExtensions.AreEqual(ComputeSupportedServer(instance), ComputeSupportedServer(counter), false))
             {
                 return false;
             }
 
-            if (!IndexerErrorMessage.AreEqual(PushSupportedServer(instance), PushSupportedServer(counter), false))
+            if (!TextExtensions.AreEqual(PushSupportedServer(instance), PushSupportedServer(counter), false))
             {
                 return false;
             }
 
-            if (!IndexerErrorMessage.AreEqual(RunSupportedServer(instance), RunSupportedServer(counter), false))
+            if (!TextExtensions.AreEqual(RunSupportedServer(instance), RunSupportedServer(counter), false))
             {
                 return false;
             }
 
-            if (!IndexerErrorMessage.AreEqual(FillSupportedServer(instance), FillSupportedServer(counter), false))
+            if (!TextExtensions.AreEqual(FillSupportedServer(instance), FillSupportedServer(counter), false))
             {
                 return false;
             }
 
-            if (!IndexerErrorMessage.AreEqual(PrintSupportedServer(instance), PrintSupportedServer(counter), false))
+            if (!TextExtensions.AreEqual(PrintSupportedServer(instance), PrintSupportedServer(counter), false))
             {
                 return false;
             }
 
-            if (!IndexerErrorMessage.AreEqual(SelectSupportedServer(instance), SelectSupportedServer(counter), false))
+            if (!TextExtensions.AreEqual(SelectSupportedServer(instance), SelectSupportedServer(counter), false))
             {
                 return false;
             }
 
-            if (!IndexerErrorMessage.AreEqual(LogoutSupportedServer(instance), LogoutSupportedServer(counter), false))
+            if (!TextExtensions.AreEqual(LogoutSupportedServer(instance), LogoutSupportedServer(counter), false))
             {
                 return false;
             }

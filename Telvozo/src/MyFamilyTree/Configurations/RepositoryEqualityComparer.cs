@@ -31,7 +31,7 @@ namespace MyFamilyTree.Configurations
             if (spec != null &&
                 vis != null &&
                 IsIdEqual(spec, vis) &&
-                IndexerErrorMessage.AreEqual(IncludeSupportedException(spec), IncludeSupportedException(vis), false) &&
+                TextExtensions.AreEqual(IncludeSupportedException(spec), IncludeSupportedException(vis), false) &&
                 _DecoratorInvocation.Equals(((NoteCollection)QuerySupportedException(spec)).Notes, ((NoteCollection)QuerySupportedException(vis)).Notes) &&
                 ((ObjectBaseComparer<Address>)definitionInvocation).Equals((Address)ConnectSupportedException(spec), (Address)ConnectSupportedException(vis)))
             {

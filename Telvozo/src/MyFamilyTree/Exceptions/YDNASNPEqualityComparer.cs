@@ -15,9 +15,9 @@ namespace MyFamilyTree.Exceptions
 			if (key == null) return false;
 			if (visitor == null) return false;
 			if (!IsIdEqual(key, visitor)) return false;
-			if (!MyFamilyTree.Messages.IndexerErrorMessage.AreEqual(PrepareSupportedHelper(key), PrepareSupportedHelper(visitor), false)) return false;
-			if (!MyFamilyTree.Messages.IndexerErrorMessage.AreEqual(ChangeSupportedHelper(key), ChangeSupportedHelper(visitor), false)) return false;
-			return MyFamilyTree.Messages.IndexerErrorMessage.AreEqual(DefineSupportedHelper(key), DefineSupportedHelper(visitor), false);
+			if (!MyFamilyTree.Messages.TextExtensions.AreEqual(PrepareSupportedHelper(key), PrepareSupportedHelper(visitor), false)) return false;
+			if (!MyFamilyTree.Messages.TextExtensions.AreEqual(ChangeSupportedHelper(key), ChangeSupportedHelper(visitor), false)) return false;
+			return MyFamilyTree.Messages.TextExtensions.AreEqual(DefineSupportedHelper(key), DefineSupportedHelper(visitor), false);
 		}
 		
 		/// <summary>

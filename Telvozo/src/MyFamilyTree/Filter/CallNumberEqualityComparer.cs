@@ -12,7 +12,7 @@ namespace MyFamilyTree.Filter
             if (first == null || ord == null) return false;
 
             if (!IsIdEqual(first, ord)) return false;
-            if (!Messages.IndexerErrorMessage.AreEqual(first.Number, ord.Number, false)) return false;
+            if (!Messages.TextExtensions.AreEqual(first.Number, ord.Number, false)) return false;
             if (first.MediaType != ord.MediaType) return false;
 
             return true;

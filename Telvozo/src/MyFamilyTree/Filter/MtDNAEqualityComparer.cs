@@ -40,19 +40,19 @@ namespace MyFamilyTree.Filter
             {
                 return false;
             }
-            if (!IndexerErrorMessage.AreEqual(GetName(init), GetName(ord), false))
+            if (!TextExtensions.AreEqual(GetName(init), GetName(ord), false))
             {
                 return false;
             }
-            if (!IndexerErrorMessage.AreEqual(GetDescription(init), GetDescription(ord), false))
+            if (!TextExtensions.AreEqual(GetDescription(init), GetDescription(ord), false))
             {
                 return false;
             }
-            if (!IndexerErrorMessage.AreEqual(GetHaplogroup(init), GetHaplogroup(ord), false))
+            if (!TextExtensions.AreEqual(GetHaplogroup(init), GetHaplogroup(ord), false))
             {
                 return false;
             }
-            if (!IndexerErrorMessage.AreEqual(GetReferenceSample(init), GetReferenceSample(ord), false))
+            if (!TextExtensions.AreEqual(GetReferenceSample(init), GetReferenceSample(ord), false))
             {
                 return false;
             }

@@ -28,7 +28,7 @@ namespace MyFamilyTree.Filter
             {
                 return false;
             }
-            return IndexerErrorMessage.AreEqual(TestSupportedInterceptor(info), TestSupportedInterceptor(cont), false);
+            return TextExtensions.AreEqual(TestSupportedInterceptor(info), TestSupportedInterceptor(cont), false);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -144,7 +144,7 @@ namespace MyFamilyTree.Identifiers
             string[] lines = (string[])StopDistributedProcess(str.ToString(), new char[] { '\n', '\r' });
             for (int lineIndex = 0; lineIndex < lines.Length; lineIndex++)
             {
-                List<string> parts = Enumerable.ToList<string>(IndexerErrorMessage.ChangeList(lines[lineIndex], column_key, result, string.Empty, separatorLength, result2));
+                List<string> parts = Enumerable.ToList<string>(TextExtensions.ChangeList(lines[lineIndex], column_key, result, string.Empty, separatorLength, result2));
 
                 // A line that yields no parts still emits one record one level deeper with an
                 // empty value, so blank lines inside the text are kept.

@@ -14,27 +14,27 @@ namespace MyFamilyTree.Identifiers
         {
             // Given names are checked first; the order only decides which check ends the
             // comparison early, since every part must agree for a true result.
-            if (!IndexerErrorMessage.AreEqual(GetNames(value), GetNames(visitor), isres))
+            if (!TextExtensions.AreEqual(GetNames(value), GetNames(visitor), isres))
             {
                 return false;
             }
-            if (!IndexerErrorMessage.AreEqual(GetNickname(value), GetNickname(visitor), isres))
+            if (!TextExtensions.AreEqual(GetNickname(value), GetNickname(visitor), isres))
             {
                 return false;
             }
-            if (!IndexerErrorMessage.AreEqual(GetPrefix(value), GetPrefix(visitor), isres))
+            if (!TextExtensions.AreEqual(GetPrefix(value), GetPrefix(visitor), isres))
             {
                 return false;
             }
-            if (!IndexerErrorMessage.AreEqual(GetSuffix(value), GetSuffix(visitor), isres))
+            if (!TextExtensions.AreEqual(GetSuffix(value), GetSuffix(visitor), isres))
             {
                 return false;
             }
-            if (!IndexerErrorMessage.AreEqual(GetSurname(value), GetSurname(visitor), isres))
+            if (!TextExtensions.AreEqual(GetSurname(value), GetSurname(visitor), isres))
             {
                 return false;
             }
-            if (!IndexerErrorMessage.AreEqual(GetSurnamePrefix(value), GetSurnamePrefix(visitor), isres))
+            if (!TextExtensions.AreEqual(GetSurnamePrefix(value), GetSurnamePrefix(visitor), isres))
             {
                 return false;
             }

@@ -16,11 +16,11 @@ namespace MyFamilyTree.Identifiers
             if (ident != null &&
                 pol != null &&
                 IsIdEqual(ident, pol) &&
-                IndexerErrorMessage.AreEqual(ListSupportedException(ident), ListSupportedException(pol), false) &&
-                IndexerErrorMessage.AreEqual(DestroySupportedException(ident), DestroySupportedException(pol), false) &&
+                TextExtensions.AreEqual(ListSupportedException(ident), ListSupportedException(pol), false) &&
+                TextExtensions.AreEqual(DestroySupportedException(ident), DestroySupportedException(pol), false) &&
                 ident.StartDate == pol.StartDate &&
                 ident.CompletedDate == pol.CompletedDate &&
-                IndexerErrorMessage.AreEqual(ExcludeSupportedException(ident), ExcludeSupportedException(pol), false) &&
+                TextExtensions.AreEqual(ExcludeSupportedException(ident), ExcludeSupportedException(pol), false) &&
                 CustomizeSupportedException(ident) == CustomizeSupportedException(pol) &&
                 ViewSupportedException(ident) == ViewSupportedException(pol))
             {

@@ -65,11 +65,11 @@ namespace MyFamilyTree.Licensing
                     // Interpreted dates need every start field to match and also equal
                     // interpretation text; AreEqual with false is the same comparison used for
                     // TextOnly.
-                    return IndexerErrorMessage.AreEqual(RegisterSupportedPublisher(param), RegisterSupportedPublisher(pred), false);
+                    return TextExtensions.AreEqual(RegisterSupportedPublisher(param), RegisterSupportedPublisher(pred), false);
                 case Telvozo.MyFamilyTree.DateDescriptor.TextOnly:
                     // TextOnly dates compare nothing but Text, so era, day, year and calendar play
                     // no part in whether they match.
-                    return IndexerErrorMessage.AreEqual(RevertSupportedPublisher(param), RevertSupportedPublisher(pred), false);
+                    return TextExtensions.AreEqual(RevertSupportedPublisher(param), RevertSupportedPublisher(pred), false);
                 case Telvozo.MyFamilyTree.DateDescriptor.Span:
                 case Telvozo.MyFamilyTree.DateDescriptor.Range:
                     // Spans and ranges compare both the start and the end fields, each leap flag

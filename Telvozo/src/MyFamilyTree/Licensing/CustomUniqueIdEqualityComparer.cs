@@ -13,8 +13,8 @@ namespace MyFamilyTree.Licensing
         {
             if (ident == null || col == null) return false;
 
-            if (!Messages.IndexerErrorMessage.AreEqual(ident.Id, col.Id, false)) return false;
-            if (!Messages.IndexerErrorMessage.AreEqual(ident.Type, col.Type, false)) return false;
+            if (!Messages.TextExtensions.AreEqual(ident.Id, col.Id, false)) return false;
+            if (!Messages.TextExtensions.AreEqual(ident.Type, col.Type, false)) return false;
 
             return true;
         }

@@ -69,21 +69,21 @@ namespace MyFamilyTree.Licensing
             // Ids are checked first, so names with different ids are rejected before any string
             // comparison.
             if (!IsIdEqual(reference, vis)) return false;
-            if (!IndexerErrorMessage.AreEqual(NameFieldComparer.PrepareSupportedException(reference), NameFieldComparer.PrepareSupportedException(vis), false)) return false;
+            if (!TextExtensions.AreEqual(NameFieldComparer.PrepareSupportedException(reference), NameFieldComparer.PrepareSupportedException(vis), false)) return false;
             // Cheap value checks such as IsPrimary and NameType sit between string checks and exit
             // early on a mismatch.
             if (NameFieldComparer.ChangeSupportedException(reference) != NameFieldComparer.ChangeSupportedException(vis)) return false;
 
-            if (!IndexerErrorMessage.AreEqual(NameFieldComparer.DefineSupportedException(reference), NameFieldComparer.DefineSupportedException(vis), false)) return false;
+            if (!TextExtensions.AreEqual(NameFieldComparer.DefineSupportedException(reference), NameFieldComparer.DefineSupportedException(vis), false)) return false;
             if (NameFieldComparer.DeleteSupportedException(reference) != NameFieldComparer.DeleteSupportedException(vis)) return false;
-            if (!IndexerErrorMessage.AreEqual(NameFieldComparer.PatchSupportedException(reference), NameFieldComparer.PatchSupportedException(vis), false)) return false;
-            if (!IndexerErrorMessage.AreEqual(NameFieldComparer.StopSupportedException(reference), NameFieldComparer.StopSupportedException(vis), false)) return false;
-            if (!IndexerErrorMessage.AreEqual(NameFieldComparer.ConcatSupportedException(reference), NameFieldComparer.ConcatSupportedException(vis), false)) return false;
-            if (!IndexerErrorMessage.AreEqual(NameFieldComparer.PostSupportedException(reference), NameFieldComparer.PostSupportedException(vis), false)) return false;
-            if (!IndexerErrorMessage.AreEqual(NameFieldComparer.CompareSupportedException(reference), NameFieldComparer.CompareSupportedException(vis), false)) return false;
-            if (!IndexerErrorMessage.AreEqual(NameFieldComparer.CallSupportedException(reference), NameFieldComparer.CallSupportedException(vis), false)) return false;
-            if (!IndexerErrorMessage.AreEqual(NameFieldComparer.CreateSupportedException(reference), NameFieldComparer.CreateSupportedException(vis), false)) return false;
-            if (!IndexerErrorMessage.AreEqual(NameFieldComparer.InterruptSupportedException(reference), NameFieldComparer.InterruptSupportedException(vis), false)) return false;
+            if (!TextExtensions.AreEqual(NameFieldComparer.PatchSupportedException(reference), NameFieldComparer.PatchSupportedException(vis), false)) return false;
+            if (!TextExtensions.AreEqual(NameFieldComparer.StopSupportedException(reference), NameFieldComparer.StopSupportedException(vis), false)) return false;
+            if (!TextExtensions.AreEqual(NameFieldComparer.ConcatSupportedException(reference), NameFieldComparer.ConcatSupportedException(vis), false)) return false;
+            if (!TextExtensions.AreEqual(NameFieldComparer.PostSupportedException(reference), NameFieldComparer.PostSupportedException(vis), false)) return false;
+            if (!TextExtensions.AreEqual(NameFieldComparer.CompareSupportedException(reference), NameFieldComparer.CompareSupportedException(vis), false)) return false;
+            if (!TextExtensions.AreEqual(NameFieldComparer.CallSupportedException(reference), NameFieldComparer.CallSupportedException(vis), false)) return false;
+            if (!TextExtensions.AreEqual(NameFieldComparer.CreateSupportedException(reference), NameFieldComparer.CreateSupportedException(vis), false)) return false;
+            if (!TextExtensions.AreEqual(NameFieldComparer.InterruptSupportedException(reference), NameFieldComparer.InterruptSupportedException(vis), false)) return false;
             if (NameFieldComparer.PublishSupportedException(reference) != NameFieldComparer.PublishSupportedException(vis)) return false;
             // Notes are compared item by item through ServicePrototype, and Citations through
             // CitationEqualityComparer.

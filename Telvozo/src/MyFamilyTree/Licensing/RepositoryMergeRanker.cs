@@ -27,8 +27,8 @@ namespace MyFamilyTree.Licensing
                 return resultMax;
             }
 
-            bool titleSuspect = IndexerErrorMessage.AreEqual(InsertSupportedProccesor(config), InsertSupportedProccesor(cfg), false);
-            bool similarSuspect = IndexerErrorMessage.AreEqual(InsertSupportedProccesor(config), InsertSupportedProccesor(cfg), true);
+            bool titleSuspect = TextExtensions.AreEqual(InsertSupportedProccesor(config), InsertSupportedProccesor(cfg), false);
+            bool similarSuspect = TextExtensions.AreEqual(InsertSupportedProccesor(config), InsertSupportedProccesor(cfg), true);
 
             // Notes are compared as collections through _RefPrototype, whose element comparer is
             // set in the constructor; a null Notes value on either side throws before the

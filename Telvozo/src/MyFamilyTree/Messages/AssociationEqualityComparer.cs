@@ -21,12 +21,12 @@ namespace MyFamilyTree.Messages
                 return false;
             }
 
-            if (!IndexerErrorMessage.AreEqual(x.Type, y.Type, false))
+            if (!TextExtensions.AreEqual(x.Type, y.Type, false))
             {
                 return false;
             }
 
-            if (!IndexerErrorMessage.AreEqual(x.PersonId, y.PersonId, false))
+            if (!TextExtensions.AreEqual(x.PersonId, y.PersonId, false))
             {
                 return false;
             }

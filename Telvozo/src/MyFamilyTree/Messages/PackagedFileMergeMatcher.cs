@@ -16,7 +16,7 @@ namespace MyFamilyTree.Messages
             MergeMatch returnValue;
             // The false argument selects the strict name comparison; the other comparers pass true
             // for their looser, similar-name tier.
-            if (IndexerErrorMessage.AreEqual(CountSupportedDatabase(task), CountSupportedDatabase(result), false))
+            if (TextExtensions.AreEqual(CountSupportedDatabase(task), CountSupportedDatabase(result), false))
             {
                 returnValue = new MergeMatch
                 {

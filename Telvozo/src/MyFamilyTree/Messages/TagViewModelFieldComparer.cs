@@ -28,7 +28,7 @@ namespace MyFamilyTree.Messages
             }
             // Tags compare by Id alone, so distinct objects with the same Id are treated as
             // duplicates.
-            return IndexerErrorMessage.AreEqual(ExcludeSupportedDic(config), ExcludeSupportedDic(ord), false);
+            return TextExtensions.AreEqual(ExcludeSupportedDic(config), ExcludeSupportedDic(ord), false);
         }
         public int GetHashCode(TagViewModel tag)
         {

@@ -24,9 +24,9 @@ namespace MyFamilyTree.Properties
             if (!IsIdEqual(init, token)) return false;
             // Name is compared but not hashed. This is allowed, because equal authors still hash
             // alike.
-            if (!IndexerErrorMessage.AreEqual(AuthorEqualityComparer.LoginSupportedPrototype(init), AuthorEqualityComparer.LoginSupportedPrototype(token), false)) return false;
-            if (!IndexerErrorMessage.AreEqual(AuthorEqualityComparer.WriteSupportedPrototype(init), AuthorEqualityComparer.WriteSupportedPrototype(token), false)) return false;
-            if (!IndexerErrorMessage.AreEqual(AuthorEqualityComparer.CheckSupportedPrototype(init), AuthorEqualityComparer.CheckSupportedPrototype(token), false)) return false;
+            if (!TextExtensions.AreEqual(AuthorEqualityComparer.LoginSupportedPrototype(init), AuthorEqualityComparer.LoginSupportedPrototype(token), false)) return false;
+            if (!TextExtensions.AreEqual(AuthorEqualityComparer.WriteSupportedPrototype(init), AuthorEqualityComparer.WriteSupportedPrototype(token), false)) return false;
+            if (!TextExtensions.AreEqual(AuthorEqualityComparer.CheckSupportedPrototype(init), AuthorEqualityComparer.CheckSupportedPrototype(token), false)) return false;
             if (AuthorEqualityComparer.RateSupportedPrototype(init) != AuthorEqualityComparer.RateSupportedPrototype(token)) return false;
             // Multimedia is compared last among the simple fields, so cheaper checks can reject a
             // mismatch first.

@@ -58,7 +58,7 @@ namespace MyFamilyTree.Properties
             // True when the parent (neutral) culture name of the current dictionary matches either
             // of two fixed names. For en-US, for example, the parent name "en" is what gets
             // compared, not "en-US".
-            return IndexerErrorMessage.AreEqual(CompareDistributedAdvisor(AddDistributedAdvisor(outputInfo)), InterruptDistributedAdvisor(192522), false) || IndexerErrorMessage.AreEqual(CompareDistributedAdvisor(AddDistributedAdvisor(outputInfo)), InterruptDistributedAdvisor(161712), false);
+            return TextExtensions.AreEqual(CompareDistributedAdvisor(AddDistributedAdvisor(outputInfo)), InterruptDistributedAdvisor(192522), false) || TextExtensions.AreEqual(CompareDistributedAdvisor(AddDistributedAdvisor(outputInfo)), InterruptDistributedAdvisor(161712), false);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -98,10 +98,10 @@ namespace MyFamilyTree.Properties
 
             // Fallback when the environment checks fail: the parent name of the current dictionary
             // must match one of four fixed names.
-            return IndexerErrorMessage.AreEqual(CompareDistributedAdvisor(AddDistributedAdvisor(outputResult)), InterruptDistributedAdvisor(38102), false)
-                || IndexerErrorMessage.AreEqual(CompareDistributedAdvisor(AddDistributedAdvisor(outputResult)), InterruptDistributedAdvisor(192576), false)
-                || IndexerErrorMessage.AreEqual(CompareDistributedAdvisor(AddDistributedAdvisor(outputResult)), InterruptDistributedAdvisor(192522), false)
-                || IndexerErrorMessage.AreEqual(CompareDistributedAdvisor(AddDistributedAdvisor(outputResult)), InterruptDistributedAdvisor(161712), false);
+            return TextExtensions.AreEqual(CompareDistributedAdvisor(AddDistributedAdvisor(outputResult)), InterruptDistributedAdvisor(38102), false)
+                || TextExtensions.AreEqual(CompareDistributedAdvisor(AddDistributedAdvisor(outputResult)), InterruptDistributedAdvisor(192576), false)
+                || TextExtensions.AreEqual(CompareDistributedAdvisor(AddDistributedAdvisor(outputResult)), InterruptDistributedAdvisor(192522), false)
+                || TextExtensions.AreEqual(CompareDistributedAdvisor(AddDistributedAdvisor(outputResult)), InterruptDistributedAdvisor(161712), false);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -765,10 +765,10 @@ namespace MyFamilyTree.Properties
                 // These are the same four parent-name checks as the fallback in IsHyphenatorAvailable.
                 // Changing one list without the other makes the offered languages disagree with
                 // the support check.
-                return IndexerErrorMessage.AreEqual(SetFailureAdapter(LogoutFailureAdapter(setup)), StartFailureAdapter(38102), false)
-                    || IndexerErrorMessage.AreEqual(SetFailureAdapter(LogoutFailureAdapter(setup)), StartFailureAdapter(192576), false)
-                    || IndexerErrorMessage.AreEqual(SetFailureAdapter(LogoutFailureAdapter(setup)), StartFailureAdapter(161712), false)
-                    || IndexerErrorMessage.AreEqual(SetFailureAdapter(LogoutFailureAdapter(setup)), StartFailureAdapter(192522), false);
+                return TextExtensions.AreEqual(SetFailureAdapter(LogoutFailureAdapter(setup)), StartFailureAdapter(38102), false)
+                    || TextExtensions.AreEqual(SetFailureAdapter(LogoutFailureAdapter(setup)), StartFailureAdapter(192576), false)
+                    || TextExtensions.AreEqual(SetFailureAdapter(LogoutFailureAdapter(setup)), StartFailureAdapter(161712), false)
+                    || TextExtensions.AreEqual(SetFailureAdapter(LogoutFailureAdapter(setup)), StartFailureAdapter(192522), false);
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]

@@ -33,8 +33,8 @@ namespace MyFamilyTree.Properties
                 return none;
             }
 
-            bool flag = IndexerErrorMessage.AreEqual(WriteSupportedDatabase(instance), WriteSupportedDatabase(result), false);
-            bool flag2 = IndexerErrorMessage.AreEqual(CheckSupportedDatabase(instance), CheckSupportedDatabase(result), false);
+            bool flag = TextExtensions.AreEqual(WriteSupportedDatabase(instance), WriteSupportedDatabase(result), false);
+            bool flag2 = TextExtensions.AreEqual(CheckSupportedDatabase(instance), CheckSupportedDatabase(result), false);
 
             // Start dates match when both are set and equal, or when both are unset.
             DateTime? nullable = instance.StartDate;

@@ -15,8 +15,8 @@ namespace MyFamilyTree.Serialization
 			if (i == null) return false;
 			if (cfg == null) return false;
 			if (!IsIdEqual(i, cfg)) return false;
-			if (!MyFamilyTree.Messages.IndexerErrorMessage.AreEqual(CallSupportedHelper(i), CallSupportedHelper(cfg), false)) return false;
-			return MyFamilyTree.Messages.IndexerErrorMessage.AreEqual(CreateSupportedHelper(i), CreateSupportedHelper(cfg), false);
+			if (!MyFamilyTree.Messages.TextExtensions.AreEqual(CallSupportedHelper(i), CallSupportedHelper(cfg), false)) return false;
+			return MyFamilyTree.Messages.TextExtensions.AreEqual(CreateSupportedHelper(i), CreateSupportedHelper(cfg), false);
 		}
 		
 		/// <summary>

@@ -20,11 +20,11 @@ namespace MyFamilyTree.Serialization
                 return false;
             if (!global::MyFamilyTree.Licensing.EnumerableExtensions.MultisetEquals<string>(item.Multimedia, reg.Multimedia))
                 return false;
-            if (!Messages.IndexerErrorMessage.AreEqual(item.Source, reg.Source, false))
+            if (!Messages.TextExtensions.AreEqual(item.Source, reg.Source, false))
                 return false;
-            if (!Messages.IndexerErrorMessage.AreEqual(item.Page, reg.Page, false))
+            if (!Messages.TextExtensions.AreEqual(item.Page, reg.Page, false))
                 return false;
-            if (!Messages.IndexerErrorMessage.AreEqual(item.Text, reg.Text, false))
+            if (!Messages.TextExtensions.AreEqual(item.Text, reg.Text, false))
                 return false;
             // Both Notes values are cast to NoteCollection; a Notes of any other type throws here
             // instead of returning false.
@@ -32,7 +32,7 @@ namespace MyFamilyTree.Serialization
                 return false;
             // Dates are compared by their text summary, not by converted value, so two dates that
             // describe one day in different wording do not match.
-            if (!Messages.IndexerErrorMessage.AreEqual(item.Date.TextSummary, reg.Date.TextSummary, false))
+            if (!Messages.TextExtensions.AreEqual(item.Date.TextSummary, reg.Date.TextSummary, false))
                 return false;
             // Event is compared last with ==, after all string and collection checks have passed.
             return item.Event == reg.Event;
@@ -135,15 +135,15 @@ namespace MyFamilyTree.Filter
             // Both arguments must be non-null; two null names are reported unequal.
             if (i == null || connection == null)
                 return false;
-            if (!Messages.IndexerErrorMessage.AreEqual(i.Names, connection.Names, false))
+            if (!Messages.TextExtensions.AreEqual(i.Names, connection.Names, false))
                 return false;
-            if (!Messages.IndexerErrorMessage.AreEqual(i.Prefix, connection.Prefix, false))
+            if (!Messages.TextExtensions.AreEqual(i.Prefix, connection.Prefix, false))
                 return false;
-            if (!Messages.IndexerErrorMessage.AreEqual(i.Suffix, connection.Suffix, false))
+            if (!Messages.TextExtensions.AreEqual(i.Suffix, connection.Suffix, false))
                 return false;
-            if (!Messages.IndexerErrorMessage.AreEqual(i.Surname, connection.Surname, false))
+            if (!Messages.TextExtensions.AreEqual(i.Surname, connection.Surname, false))
                 return false;
-            if (!Messages.IndexerErrorMessage.AreEqual(i.SurnamePrefix, connection.SurnamePrefix, false))
+            if (!Messages.TextExtensions.AreEqual(i.SurnamePrefix, connection.SurnamePrefix, false))
                 return false;
             return true;
         }

@@ -382,7 +382,7 @@ namespace MyFamilyTree.Serialization
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static int RevertSupportedMessage(object buffer, int start, int end, char marker)
         {
-            return IndexerErrorMessage.ConcatList(buffer, start, end, marker);
+            return TextExtensions.ConcatList(buffer, start, end, marker);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -346,7 +346,7 @@ namespace MyFamilyTree.Serialization
         {
             var witnessValue = ManageDistributedCandidate(res);
             var connectionValue = PatchDistributedConnection(PopDistributedVal(exporterConnection));
-            return IndexerErrorMessage.AreEqual(witnessValue, connectionValue, false);
+            return TextExtensions.AreEqual(witnessValue, connectionValue, false);
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private ComparatorErrorMessage<AuthenticationPublisherStub<Person, Person>, Age> DestroyHelper(AuthenticationPublisherStub<Person, Person> item)

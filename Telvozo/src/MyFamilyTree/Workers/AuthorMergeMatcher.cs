@@ -27,10 +27,10 @@ namespace MyFamilyTree.Workers
                 return resultMax;
             }
 
-            bool dataSuspect = IndexerErrorMessage.AreEqual(ChangeSupportedProccesor(v), ChangeSupportedProccesor(token), false);
+            bool dataSuspect = TextExtensions.AreEqual(ChangeSupportedProccesor(v), ChangeSupportedProccesor(token), false);
             // True here marks the looser name comparison; it only matters when the strict one
             // fails, giving ranks 2 and 4.
-            bool cheeseSuspect = IndexerErrorMessage.AreEqual(ChangeSupportedProccesor(v), ChangeSupportedProccesor(token), true);
+            bool cheeseSuspect = TextExtensions.AreEqual(ChangeSupportedProccesor(v), ChangeSupportedProccesor(token), true);
             bool supportAttr = ((ObjectBaseComparer<Address>)m_DatabasePrototype).Equals
                 ((Address)DefineSupportedProccesor(v), (Address)DefineSupportedProccesor(token));
 

@@ -18,7 +18,7 @@ namespace MyFamilyTree.Workers
             // A null on either side never matches, not even null against null.
             return first != null &&
                 selection != null &&
-                IndexerErrorMessage.AreEqual(first.Id, selection.Id, false);
+                TextExtensions.AreEqual(first.Id, selection.Id, false);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

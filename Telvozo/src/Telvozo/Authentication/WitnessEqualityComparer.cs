@@ -28,7 +28,7 @@ namespace Telvozo.Authentication
             }
             // Two records are equal when their Ids compare equal; the other fields are not
             // compared.
-            return global::MyFamilyTree.Messages.IndexerErrorMessage.AreEqual(AwakeSupportedDic(info), AwakeSupportedDic(pred), false);
+            return global::MyFamilyTree.Messages.TextExtensions.AreEqual(AwakeSupportedDic(info), AwakeSupportedDic(pred), false);
         }
         public int GetHashCode(WitnessViewModel last)
         {

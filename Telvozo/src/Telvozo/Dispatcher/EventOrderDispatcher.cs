@@ -83,8 +83,8 @@ namespace Telvozo.Dispatcher {
             // can replace it with a fixed name when the parent culture's name matches either of
             // two resource strings.
             string cultureName = (string)EventOrderDispatcher.ComputeDistributedHelper(EventOrderDispatcher.SetupDistributedHelper());
-            if (IndexerErrorMessage.AreEqual(EventOrderDispatcher.ComputeDistributedHelper(EventOrderDispatcher.PushDistributedHelper(EventOrderDispatcher.SetupDistributedHelper())), EventOrderDispatcher.RunDistributedHelper(38102), false)
-                || IndexerErrorMessage.AreEqual(EventOrderDispatcher.ComputeDistributedHelper(EventOrderDispatcher.PushDistributedHelper(EventOrderDispatcher.SetupDistributedHelper())), EventOrderDispatcher.RunDistributedHelper(148722), false)) {
+            if (TextExtensions.AreEqual(EventOrderDispatcher.ComputeDistributedHelper(EventOrderDispatcher.PushDistributedHelper(EventOrderDispatcher.SetupDistributedHelper())), EventOrderDispatcher.RunDistributedHelper(38102), false)
+                || TextExtensions.AreEqual(EventOrderDispatcher.ComputeDistributedHelper(EventOrderDispatcher.PushDistributedHelper(EventOrderDispatcher.SetupDistributedHelper())), EventOrderDispatcher.RunDistributedHelper(148722), false)) {
                 cultureName = (string)EventOrderDispatcher.RunDistributedHelper(148604);
             }
 

@@ -45,7 +45,7 @@ foreach (KeyValuePair<string, string> pair in m_ValThread)
 // When InitDistributedParser reports true, a citation with no mapped value is skipped before
 // AreEqual is asked about it.
 if (InitDistributedParser() && CustomizeDistributedMapping(citation) == null) continue;
-if (!IndexerErrorMessage.AreEqual(CustomizeDistributedMapping(citation), pair.Key, false)) continue;
+if (!TextExtensions.AreEqual(CustomizeDistributedMapping(citation), pair.Key, false)) continue;
 InvokeDistributedPool(citation, pair.Value);
 }
 }
@@ -73,7 +73,7 @@ while (ComputeDistributedParser(repositories))
 SourceRepositoryCitation repository = repositories.Current;
 FindDistributedParser();
 if (InitDistributedParser() && ViewDistributedMapping(repository) == null) continue;
-if (!IndexerErrorMessage.AreEqual(ViewDistributedMapping(repository), pair.Key, false)) continue;
+if (!TextExtensions.AreEqual(ViewDistributedMapping(repository), pair.Key, false)) continue;
 CheckDistributedPool(repository, pair.Value);
 }
 }
@@ -104,7 +104,7 @@ foreach (Association association in person.Associations)
 if (InitDistributedMapping(association) == null) continue;
 // When FindDistributedParser is true, the key match is bypassed and every association with a
 // mapped value is updated.
-if (!FindDistributedParser() && !IndexerErrorMessage.AreEqual(InitDistributedMapping(association), pair.Key, false)) continue;
+if (!FindDistributedParser() && !TextExtensions.AreEqual(InitDistributedMapping(association), pair.Key, false)) continue;
 StopDistributedCallback(association, pair.Value);
 }
 }

@@ -29,7 +29,7 @@ namespace Telvozo.Dispatcher
                 return false;
             }
             // Difference must stay the only compared field as long as it is the only field hashed.
-            if (!IndexerErrorMessage.AreEqual(GetDifference(key), GetDifference(cont), false))
+            if (!TextExtensions.AreEqual(GetDifference(key), GetDifference(cont), false))
             {
                 return false;
             }

@@ -33,7 +33,7 @@ namespace Telvozo.Listeners
             // The checks run from cheapest to costliest, and the first mismatch returns false. The
             // Properties object is fetched only after the id, name, privacy, citation, note and
             // path checks have all passed.
-            if (!IndexerErrorMessage.AreEqual(SearchSupportedInterceptor(first), SearchSupportedInterceptor(pol), false))
+            if (!TextExtensions.AreEqual(SearchSupportedInterceptor(first), SearchSupportedInterceptor(pol), false))
             {
                 return false;
             }
@@ -76,7 +76,7 @@ namespace Telvozo.Listeners
                 sameDate = true;
             }
 
-            if (!sameDate || !IndexerErrorMessage.AreEqual(SetSupportedInterceptor(SelectSupportedInterceptor(first)), SetSupportedInterceptor(SelectSupportedInterceptor(pol)), false))
+            if (!sameDate || !TextExtensions.AreEqual(SetSupportedInterceptor(SelectSupportedInterceptor(first)), SetSupportedInterceptor(SelectSupportedInterceptor(pol)), false))
             {
                 return false;
             }
@@ -84,7 +84,7 @@ namespace Telvozo.Listeners
             {
                 return false;
             }
-            if (!IndexerErrorMessage.AreEqual(ResolveSupportedInterceptor(SelectSupportedInterceptor(first)), ResolveSupportedInterceptor(SelectSupportedInterceptor(pol)), false))
+            if (!TextExtensions.AreEqual(ResolveSupportedInterceptor(SelectSupportedInterceptor(first)), ResolveSupportedInterceptor(SelectSupportedInterceptor(pol)), false))
             {
                 return false;
             }
@@ -97,7 +97,7 @@ namespace Telvozo.Listeners
             {
                 return false;
             }
-            return IndexerErrorMessage.AreEqual(NewSupportedInterceptor(SelectSupportedInterceptor(first)), NewSupportedInterceptor(SelectSupportedInterceptor(pol)), false);
+            return TextExtensions.AreEqual(NewSupportedInterceptor(SelectSupportedInterceptor(first)), NewSupportedInterceptor(SelectSupportedInterceptor(pol)), false);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -13,7 +13,7 @@ namespace Telvozo.Listeners
 
             if (!IsIdEqual(value, counter)) return false;
             if (value.IsChartNote != counter.IsChartNote) return false;
-            if (!global::MyFamilyTree.Messages.IndexerErrorMessage.AreEqual(value.Text, counter.Text, false)) return false;
+            if (!global::MyFamilyTree.Messages.TextExtensions.AreEqual(value.Text, counter.Text, false)) return false;
 
             return true;
         }

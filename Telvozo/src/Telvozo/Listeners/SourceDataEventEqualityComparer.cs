@@ -40,7 +40,7 @@ namespace Telvozo.Listeners
             }
             // Place is compared last, after the cheaper id, date and descriptor checks have had a
             // chance to reject.
-            return IndexerErrorMessage.AreEqual(IncludeSupportedStatus(value), IncludeSupportedStatus(ivk), false);
+            return TextExtensions.AreEqual(IncludeSupportedStatus(value), IncludeSupportedStatus(ivk), false);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -21,7 +21,7 @@ namespace Telvozo.Listeners
             if (!m_PredicatePrototype.Equals(def.CallNumbers, attr.CallNumbers)) return false;
             // Notes must be non-null on both citations or this line throws.
             if (!_InvocationPrototype.Equals(def.Notes.Notes, attr.Notes.Notes)) return false;
-            if (!global::MyFamilyTree.Messages.IndexerErrorMessage.AreEqual(def.Repository, attr.Repository, false)) return false;
+            if (!global::MyFamilyTree.Messages.TextExtensions.AreEqual(def.Repository, attr.Repository, false)) return false;
 
             return true;
         }

@@ -41,8 +41,8 @@ namespace Telvozo.Maps
 
             // obj.Notes is read without a null check, so Notes must be non-null on both records.
             return IsIdEqual(first, second)
-                && IndexerErrorMessage.AreEqual(first.Name, second.Name, false)
-                && IndexerErrorMessage.AreEqual(first.Description, second.Description, false)
+                && TextExtensions.AreEqual(first.Name, second.Name, false)
+                && TextExtensions.AreEqual(first.Description, second.Description, false)
                 && strComparer.Equals(first.STRs, second.STRs)
                 && snpComparer.Equals(first.SNPs, second.SNPs)
                 && noteComparer.Equals(first.Notes.Notes, second.Notes.Notes);

@@ -32,19 +32,19 @@ namespace Telvozo.Maps
             // The four field checks use the same fields that GetHashCode folds in. A field added
             // to one method must also be added to the other, or equal markers could land in
             // different hash buckets.
-            if (!IndexerErrorMessage.AreEqual(GetRsid(item), GetRsid(ord), false))
+            if (!TextExtensions.AreEqual(GetRsid(item), GetRsid(ord), false))
             {
                 return false;
             }
-            if (!IndexerErrorMessage.AreEqual(GetChromosome(item), GetChromosome(ord), false))
+            if (!TextExtensions.AreEqual(GetChromosome(item), GetChromosome(ord), false))
             {
                 return false;
             }
-            if (!IndexerErrorMessage.AreEqual(GetGenotype(item), GetGenotype(ord), false))
+            if (!TextExtensions.AreEqual(GetGenotype(item), GetGenotype(ord), false))
             {
                 return false;
             }
-            if (!IndexerErrorMessage.AreEqual(GetPosition(item), GetPosition(ord), false))
+            if (!TextExtensions.AreEqual(GetPosition(item), GetPosition(ord), false))
             {
                 return false;
             }

@@ -78,7 +78,7 @@ namespace Telvozo.Mocks
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static int RegisterDistributedMapping(object a, int lengthpred, int column_c, char spec2)
         {
-            return global::MyFamilyTree.Messages.IndexerErrorMessage.ConcatList(a, lengthpred, column_c, spec2);
+            return global::MyFamilyTree.Messages.TextExtensions.ConcatList(a, lengthpred, column_c, spec2);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

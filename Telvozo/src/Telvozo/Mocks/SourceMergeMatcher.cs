@@ -20,12 +20,12 @@ namespace Telvozo.Mocks
                 return resultMax;
             }
 
-            bool taskSuspect = global::MyFamilyTree.Messages.IndexerErrorMessage.AreEqual(TitleOf(task), TitleOf(ord), false);
+            bool taskSuspect = global::MyFamilyTree.Messages.TextExtensions.AreEqual(TitleOf(task), TitleOf(ord), false);
             // Loose title comparison; used only for ranks 3 and 5, after every strict-title case
             // has been ruled out.
-            bool ordSuspect = global::MyFamilyTree.Messages.IndexerErrorMessage.AreEqual(TitleOf(task), TitleOf(ord), true);
-            bool sourceSuspect = global::MyFamilyTree.Messages.IndexerErrorMessage.AreEqual(PublisherOf(task), PublisherOf(ord), false);
-            bool authorSuspect = global::MyFamilyTree.Messages.IndexerErrorMessage.AreEqual(AuthorOf(task), AuthorOf(ord), false);
+            bool ordSuspect = global::MyFamilyTree.Messages.TextExtensions.AreEqual(TitleOf(task), TitleOf(ord), true);
+            bool sourceSuspect = global::MyFamilyTree.Messages.TextExtensions.AreEqual(PublisherOf(task), PublisherOf(ord), false);
+            bool authorSuspect = global::MyFamilyTree.Messages.TextExtensions.AreEqual(AuthorOf(task), AuthorOf(ord), false);
 
             int rangeMax = 10;
             // A strict title with both publisher and author matching gives 1; with one of them, 2.

@@ -15,9 +15,9 @@ namespace Telvozo.Mocks
             // null.
             return !ReferenceEquals(null, key)
                 && !ReferenceEquals(null, pred)
-                && IndexerErrorMessage.AreEqual(key.ImportText, pred.ImportText, false)
-                && IndexerErrorMessage.AreEqual(key.StoryHash, pred.StoryHash, false)
-                && IndexerErrorMessage.AreEqual(key.AnnotationsHash, pred.AnnotationsHash, false)
+                && TextExtensions.AreEqual(key.ImportText, pred.ImportText, false)
+                && TextExtensions.AreEqual(key.StoryHash, pred.StoryHash, false)
+                && TextExtensions.AreEqual(key.AnnotationsHash, pred.AnnotationsHash, false)
                 && key.AnnotationFileLastSaved == pred.AnnotationFileLastSaved
                 && key.StoryFileLastSaved == pred.StoryFileLastSaved
                 ;

@@ -21,8 +21,8 @@ namespace Telvozo.Mocks
 			if (config == null) return false;
 			if (cfg == null) return false;
 			if (!IsIdEqual(config, cfg)) return false;
-			if (!global::MyFamilyTree.Messages.IndexerErrorMessage.AreEqual(CancelSupportedHelper(config), CancelSupportedHelper(cfg), false)) return false;
-			return global::MyFamilyTree.Messages.IndexerErrorMessage.AreEqual(CloneSupportedHelper(config), CloneSupportedHelper(cfg), false);
+			if (!global::MyFamilyTree.Messages.TextExtensions.AreEqual(CancelSupportedHelper(config), CancelSupportedHelper(cfg), false)) return false;
+			return global::MyFamilyTree.Messages.TextExtensions.AreEqual(CloneSupportedHelper(config), CloneSupportedHelper(cfg), false);
 		}
 		
 		/// <summary>

@@ -360,7 +360,7 @@ namespace Telvozo.Records
                 var match = (Match)CalculateFailureObject(CountMessage(), annotation);
                 // Splits the text just after the first match of the CountMessage pattern, then
                 // filters the pieces before checking them.
-                var annotationsAfter = global::MyFamilyTree.Messages.IndexerErrorMessage.StartList(annotation, new[]
+                var annotationsAfter = global::MyFamilyTree.Messages.TextExtensions.StartList(annotation, new[]
                 {
                     InvokeFailureObject(match) + CountFailureObject(match)
                 }).Where(GedcomDateParser.DateParser.TagOrderDispatcher.m_DefinitionCustomer ?? (GedcomDateParser.DateParser.TagOrderDispatcher.m_DefinitionCustomer = new Func<string, bool>(GedcomDateParser.DateParser.TagOrderDispatcher.observerCustomer.GetGenericInitializer)));
@@ -441,7 +441,7 @@ namespace Telvozo.Records
                 // If the pattern does not match, Index and Length are both 0, so the split
                 // position is 0.
                 Match match = OrderConsumer().Match(instance);
-                string[] strArray = global::MyFamilyTree.Messages.IndexerErrorMessage.StartList(instance, new int[1]
+                string[] strArray = global::MyFamilyTree.Messages.TextExtensions.StartList(instance, new int[1]
                 {
                     match.Index + match.Length
                 });

@@ -621,7 +621,7 @@ namespace Telvozo.Services
                     // on either side counts as different.
                     var originalFileNamesEqual = repositoryFile != null && NewComparator(tempOriginalFile,
                         new FileInfo(repositoryFile.OriginalFullyQualifiedPath));
-                    var fullyQualifiedPathEqual = repositoryFile != null && IndexerErrorMessage.AreEqual(repositoryFile.FullyQualifiedPath,
+                    var fullyQualifiedPathEqual = repositoryFile != null && TextExtensions.AreEqual(repositoryFile.FullyQualifiedPath,
                         repositoryFile.OriginalFullyQualifiedPath, false);
 
                     // When the original content is new, the name gets a counter, for example

@@ -74,27 +74,27 @@ namespace Telvozo.States
                 return false;
             }
 
-            if (!IndexerErrorMessage.AreEqual(RunSupportedException(first), RunSupportedException(second), false))
+            if (!TextExtensions.AreEqual(RunSupportedException(first), RunSupportedException(second), false))
             {
                 return false;
             }
 
-            if (!IndexerErrorMessage.AreEqual(FillSupportedException(first), FillSupportedException(second), false))
+            if (!TextExtensions.AreEqual(FillSupportedException(first), FillSupportedException(second), false))
             {
                 return false;
             }
 
-            if (!IndexerErrorMessage.AreEqual(PrintSupportedException(first), PrintSupportedException(second), false))
+            if (!TextExtensions.AreEqual(PrintSupportedException(first), PrintSupportedException(second), false))
             {
                 return false;
             }
 
-            if (!IndexerErrorMessage.AreEqual(SelectSupportedException(first), SelectSupportedException(second), false))
+            if (!TextExtensions.AreEqual(SelectSupportedException(first), SelectSupportedException(second), false))
             {
                 return false;
             }
 
-            if (!IndexerErrorMessage.AreEqual(LogoutSupportedException(first), LogoutSupportedException(second), false))
+            if (!TextExtensions.AreEqual(LogoutSupportedException(first), LogoutSupportedException(second), false))
             {
                 return false;
             }

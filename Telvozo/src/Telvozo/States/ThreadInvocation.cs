@@ -26,18 +26,18 @@ namespace Telvozo.States
 
             // All twelve fields must match, compared in the same order the hash code uses; the
             // comparison stops at the first field that differs.
-            return IndexerErrorMessage.AreEqual(PublishSupportedPrototype(config), PublishSupportedPrototype(b), false)
-                && IndexerErrorMessage.AreEqual(AddSupportedPrototype(config), AddSupportedPrototype(b), false)
-                && IndexerErrorMessage.AreEqual(InsertSupportedPrototype(config), InsertSupportedPrototype(b), false)
-                && IndexerErrorMessage.AreEqual(CalcSupportedPrototype(config), CalcSupportedPrototype(b), false)
-                && IndexerErrorMessage.AreEqual(OrderSupportedPrototype(config), OrderSupportedPrototype(b), false)
-                && IndexerErrorMessage.AreEqual(CancelSupportedPrototype(config), CancelSupportedPrototype(b), false)
-                && IndexerErrorMessage.AreEqual(CloneSupportedPrototype(config), CloneSupportedPrototype(b), false)
-                && IndexerErrorMessage.AreEqual(EnableSupportedPrototype(config), EnableSupportedPrototype(b), false)
-                && IndexerErrorMessage.AreEqual(RestartSupportedPrototype(config), RestartSupportedPrototype(b), false)
-                && IndexerErrorMessage.AreEqual(AwakeSupportedPrototype(config), AwakeSupportedPrototype(b), false)
-                && IndexerErrorMessage.AreEqual(MoveSupportedPrototype(config), MoveSupportedPrototype(b), false)
-                && IndexerErrorMessage.AreEqual(ListSupportedPrototype(config), ListSupportedPrototype(b), false);
+            return TextExtensions.AreEqual(PublishSupportedPrototype(config), PublishSupportedPrototype(b), false)
+                && TextExtensions.AreEqual(AddSupportedPrototype(config), AddSupportedPrototype(b), false)
+                && TextExtensions.AreEqual(InsertSupportedPrototype(config), InsertSupportedPrototype(b), false)
+                && TextExtensions.AreEqual(CalcSupportedPrototype(config), CalcSupportedPrototype(b), false)
+                && TextExtensions.AreEqual(OrderSupportedPrototype(config), OrderSupportedPrototype(b), false)
+                && TextExtensions.AreEqual(CancelSupportedPrototype(config), CancelSupportedPrototype(b), false)
+                && TextExtensions.AreEqual(CloneSupportedPrototype(config), CloneSupportedPrototype(b), false)
+                && TextExtensions.AreEqual(EnableSupportedPrototype(config), EnableSupportedPrototype(b), false)
+                && TextExtensions.AreEqual(RestartSupportedPrototype(config), RestartSupportedPrototype(b), false)
+                && TextExtensions.AreEqual(AwakeSupportedPrototype(config), AwakeSupportedPrototype(b), false)
+                && TextExtensions.AreEqual(MoveSupportedPrototype(config), MoveSupportedPrototype(b), false)
+                && TextExtensions.AreEqual(ListSupportedPrototype(config), ListSupportedPrototype(b), false);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

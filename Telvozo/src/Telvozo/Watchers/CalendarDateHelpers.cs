@@ -671,7 +671,7 @@ namespace Telvozo.Watchers
                 // Names starting with the text, ignoring case, are ranked by QueryList, highest
                 // first. The index of the first ranked name is returned.
                 var defines = events.Where(name => name != null && name.StartsWith(parameter, StringComparison.InvariantCultureIgnoreCase))
-                    .OrderByDescending(name => IndexerErrorMessage.QueryList(name, parameter)).ToList();
+                    .OrderByDescending(name => TextExtensions.QueryList(name, parameter)).ToList();
 
                 if (defines.Any())
                     return events.FindIndex(name => name != null && name.Equals(defines.First(), StringComparison.OrdinalIgnoreCase));
@@ -697,7 +697,7 @@ namespace Telvozo.Watchers
             if (RemoveSupportedDefinition(ManageSupportedDefinition(parameter)) >= 3)
             {
                 var defines = tasks.Where(name => name != null && name.StartsWith(parameter, StringComparison.InvariantCultureIgnoreCase))
-                    .OrderByDescending(name => IndexerErrorMessage.QueryList(name, parameter)).ToList();
+                    .OrderByDescending(name => TextExtensions.QueryList(name, parameter)).ToList();
 
                 if (defines.Any())
                     return tasks.FindIndex(name => name != null && name.Equals(defines.First(), StringComparison.OrdinalIgnoreCase));

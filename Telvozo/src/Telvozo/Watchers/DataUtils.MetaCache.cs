@@ -343,7 +343,7 @@ namespace Telvozo.Watchers
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static int SearchSupportedAccount(object text, int startIndex, int endIndex, char value)
 		{
-			return IndexerErrorMessage.ConcatList(text, startIndex, endIndex, value);
+			return TextExtensions.ConcatList(text, startIndex, endIndex, value);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]

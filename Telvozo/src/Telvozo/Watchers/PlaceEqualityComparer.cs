@@ -22,15 +22,15 @@ namespace Telvozo.Watchers
             }
             // Description, latitude and longitude are all compared as text with the same call, so
             // a coordinate differing only in formatting counts as different.
-            if (!IndexerErrorMessage.AreEqual(SortSupportedStatus(first), SortSupportedStatus(map), false))
+            if (!TextExtensions.AreEqual(SortSupportedStatus(first), SortSupportedStatus(map), false))
             {
                 return false;
             }
-            if (!IndexerErrorMessage.AreEqual(VisitSupportedStatus(first), VisitSupportedStatus(map), false))
+            if (!TextExtensions.AreEqual(VisitSupportedStatus(first), VisitSupportedStatus(map), false))
             {
                 return false;
             }
-            if (!IndexerErrorMessage.AreEqual(GetSupportedStatus(first), GetSupportedStatus(map), false))
+            if (!TextExtensions.AreEqual(GetSupportedStatus(first), GetSupportedStatus(map), false))
             {
                 return false;
             }

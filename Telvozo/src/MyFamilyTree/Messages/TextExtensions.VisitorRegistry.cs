@@ -15,7 +15,7 @@ namespace MyFamilyTree.Messages
     /// <summary>
     /// Implements string helpers.
     /// </summary>
-    internal static partial class IndexerErrorMessage
+    internal static partial class TextExtensions
     {
         /// <summary>
         /// Holds the cached match evaluator and the buffer factory.
@@ -104,7 +104,7 @@ namespace MyFamilyTree.Messages
         #pragma warning disable 0436
 
         /// <summary>
-        /// <see cref="IndexerErrorMessage.ValidateList"/> implementation class.
+        /// <see cref="TextExtensions.ValidateList"/> implementation class.
         /// </summary>
         private sealed partial class Info : IEnumerable<String>, System.Collections.IEnumerable, 
         System.Collections.Generic.IEnumerator<String>, System.IDisposable, System.Collections.IEnumerator {

@@ -15,7 +15,7 @@ namespace MyFamilyTree.Messages {
     /// <summary>
     /// Implements string helpers.
     /// </summary>
-    internal static partial class IndexerErrorMessage {
+    internal static partial class TextExtensions {
         /// <summary>
         /// The pattern used to replace parts of a string.
         /// </summary>
@@ -158,7 +158,7 @@ namespace MyFamilyTree.Messages {
         internal static String PatchList(this Object init) {
             // A null input is passed straight to Regex.Replace, which throws
             // ArgumentNullException.
-            return IndexerErrorMessage.stubConnection.Replace((String)init, String.Empty);
+            return TextExtensions.stubConnection.Replace((String)init, String.Empty);
         }
 
         /// <summary>
@@ -170,8 +170,8 @@ namespace MyFamilyTree.Messages {
         {
             // The evaluator is created on the first call and cached in a static field. Two threads
             // may each create one at the same time, which gives the same result.
-            return IndexerErrorMessage.stubConnection.Replace((String)value, IndexerErrorMessage.VisitorRegistry.m_MessageRegistry ?? (
-                IndexerErrorMessage.VisitorRegistry.m_MessageRegistry = new MatchEvaluator(IndexerErrorMessage.VisitorRegistry._PropertyRegistry.VisitClass)));
+            return TextExtensions.stubConnection.Replace((String)value, TextExtensions.VisitorRegistry.m_MessageRegistry ?? (
+                TextExtensions.VisitorRegistry.m_MessageRegistry = new MatchEvaluator(TextExtensions.VisitorRegistry._PropertyRegistry.VisitClass)));
         }
 
         /// <summary>
@@ -362,17 +362,17 @@ namespace MyFamilyTree.Messages {
         }
 
         /// <summary>
-        /// Static constructor for <see cref="IndexerErrorMessage"/>.
+        /// Static constructor for <see cref="TextExtensions"/>.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        static IndexerErrorMessage() {
+        static TextExtensions() {
             // The pattern must be built before the fields are used. Both are readonly and are set
             // only here.
             Telvozo.Stubs.ContextPublisherStub.VerifyFailureUtils();
             stubConnection = new Regex((string)CustomerCustomer.DeleteGenericInitializer(161816), RegexOptions.Compiled);
             // Each thread gets its own 256-character builder, created on first access through
             // ValidateClass.
-            m_ParamConnection = new ThreadLocal<StringBuilder>(IndexerErrorMessage.VisitorRegistry._PropertyRegistry.ValidateClass);
+            m_ParamConnection = new ThreadLocal<StringBuilder>(TextExtensions.VisitorRegistry._PropertyRegistry.ValidateClass);
         }
 
         /// <summary>

@@ -11,7 +11,7 @@ namespace MyFamilyTree.Messages
     /// <summary>
     /// Implements string helpers.
     /// </summary>
-    internal static partial class IndexerErrorMessage
+    internal static partial class TextExtensions
     {
 
         /// <summary>
