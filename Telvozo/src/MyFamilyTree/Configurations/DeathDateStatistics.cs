@@ -263,7 +263,7 @@ namespace MyFamilyTree.Configurations
         static void CalculateMostRecentMaleDeath()
         {
             var person = BridgeSystemListener.Instance.People
-                .Where(p => p.Biology.Gender == Gender.Male && Licensing.SerializerPredicateLicense.ValidateConnection(p) && Licensing.SerializerPredicateLicense.PatchConnection(p, false))
+                .Where(p => p.Biology.Gender == Gender.Male && Licensing.PrivacyVisibility.IsPersonVisible(p) && Licensing.PrivacyVisibility.IsDeathInformationVisible(p, false))
                 .Where(p => Telvozo.Watchers.CalendarDateHelpers.IsExactOrValidRange(p.DeathDate?.DisplayDate))
                 .OrderByDescending(p => Telvozo.Watchers.CalendarDateHelpers.GetFirstFixedDate(p.DeathDate.DisplayDate))
                 .FirstOrDefault();
@@ -280,7 +280,7 @@ namespace MyFamilyTree.Configurations
         static void CalculateMostRecentFemaleDeath()
         {
             var person = BridgeSystemListener.Instance.People
-                .Where(p => p.Biology.Gender == Gender.Female && Licensing.SerializerPredicateLicense.ValidateConnection(p) && Licensing.SerializerPredicateLicense.PatchConnection(p, false))
+                .Where(p => p.Biology.Gender == Gender.Female && Licensing.PrivacyVisibility.IsPersonVisible(p) && Licensing.PrivacyVisibility.IsDeathInformationVisible(p, false))
                 .Where(p => Telvozo.Watchers.CalendarDateHelpers.IsExactOrValidRange(p.DeathDate?.DisplayDate))
                 .OrderByDescending(p => Telvozo.Watchers.CalendarDateHelpers.GetFirstFixedDate(p.DeathDate.DisplayDate))
                 .FirstOrDefault();
@@ -296,7 +296,7 @@ namespace MyFamilyTree.Configurations
         static void CalculateEarliestFemaleDeath()
         {
             var person = BridgeSystemListener.Instance.People
-                .Where(p => p.Biology.Gender == Gender.Female && Licensing.SerializerPredicateLicense.ValidateConnection(p) && Licensing.SerializerPredicateLicense.PatchConnection(p, false))
+                .Where(p => p.Biology.Gender == Gender.Female && Licensing.PrivacyVisibility.IsPersonVisible(p) && Licensing.PrivacyVisibility.IsDeathInformationVisible(p, false))
                 .Where(p => Telvozo.Watchers.CalendarDateHelpers.IsExactOrValidRange(p.DeathDate?.DisplayDate))
                 .OrderBy(p => Telvozo.Watchers.CalendarDateHelpers.GetFirstFixedDate(p.DeathDate.DisplayDate))
                 .FirstOrDefault();
@@ -312,7 +312,7 @@ namespace MyFamilyTree.Configurations
         static void CalculateEarliestMaleDeath()
         {
             var person = BridgeSystemListener.Instance.People
-                .Where(p => p.Biology.Gender == Gender.Male && Licensing.SerializerPredicateLicense.ValidateConnection(p) && Licensing.SerializerPredicateLicense.PatchConnection(p, false))
+                .Where(p => p.Biology.Gender == Gender.Male && Licensing.PrivacyVisibility.IsPersonVisible(p) && Licensing.PrivacyVisibility.IsDeathInformationVisible(p, false))
                 .Where(p => Telvozo.Watchers.CalendarDateHelpers.IsExactOrValidRange(p.DeathDate?.DisplayDate))
                 .OrderBy(p => Telvozo.Watchers.CalendarDateHelpers.GetFirstFixedDate(p.DeathDate.DisplayDate))
                 .FirstOrDefault();

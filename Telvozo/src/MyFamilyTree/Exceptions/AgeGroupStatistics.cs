@@ -257,9 +257,9 @@ namespace MyFamilyTree.Exceptions
             // among equal ages the person earliest in People wins. If no one qualifies,
             // FirstOrDefault gives null.
             Person person = BridgeSystemListener.Instance.People
-                .Where(p => p.Biology.Gender == Gender.Male && SerializerPredicateLicense.ValidateConnection(p))
+                .Where(p => p.Biology.Gender == Gender.Male && PrivacyVisibility.IsPersonVisible(p))
                 .Select(p => new { p, age = ValParam.DeleteCollection(p) })
-                .Where(x => x.age.HasValue && SerializerPredicateLicense.VisitConnection(x.p))
+                .Where(x => x.age.HasValue && PrivacyVisibility.IsLifespanVisible(x.p))
                 .OrderByDescending(x => x.age)
                 .Select(x => x.p)
                 .FirstOrDefault();
@@ -295,9 +295,9 @@ namespace MyFamilyTree.Exceptions
             // This matches the male query except for the gender test. Ties again go to the person
             // earliest in People.
             Person person = BridgeSystemListener.Instance.People
-                .Where(p => p.Biology.Gender == Gender.Female && SerializerPredicateLicense.ValidateConnection(p))
+                .Where(p => p.Biology.Gender == Gender.Female && PrivacyVisibility.IsPersonVisible(p))
                 .Select(p => new { p, age = ValParam.DeleteCollection(p) })
-                .Where(x => x.age.HasValue && SerializerPredicateLicense.VisitConnection(x.p))
+                .Where(x => x.age.HasValue && PrivacyVisibility.IsLifespanVisible(x.p))
                 .OrderByDescending(x => x.age)
                 .Select(x => x.p)
                 .FirstOrDefault();
@@ -331,10 +331,10 @@ namespace MyFamilyTree.Exceptions
             // This is restricted to living males. The details show only birth, since there is no
             // death to report.
             Person person = BridgeSystemListener.Instance.People
-                .Where(p => p.Biology.Gender == Gender.Male && SerializerPredicateLicense.ValidateConnection(p) &&
+                .Where(p => p.Biology.Gender == Gender.Male && PrivacyVisibility.IsPersonVisible(p) &&
                             p.IsLiving)
                 .Select(p => new { p, age = ValParam.DeleteCollection(p) })
-                .Where(x => x.age.HasValue && SerializerPredicateLicense.VisitConnection(x.p))
+                .Where(x => x.age.HasValue && PrivacyVisibility.IsLifespanVisible(x.p))
                 .OrderByDescending(x => x.age)
                 .Select(x => x.p)
                 .FirstOrDefault();
@@ -366,10 +366,10 @@ namespace MyFamilyTree.Exceptions
             // This is restricted to living females and is otherwise the same as the living male
             // query.
             Person person = BridgeSystemListener.Instance.People
-                .Where(p => p.Biology.Gender == Gender.Female && SerializerPredicateLicense.ValidateConnection(p) &&
+                .Where(p => p.Biology.Gender == Gender.Female && PrivacyVisibility.IsPersonVisible(p) &&
                             p.IsLiving)
                 .Select(p => new { p, age = ValParam.DeleteCollection(p) })
-                .Where(x => x.age.HasValue && SerializerPredicateLicense.VisitConnection(x.p))
+                .Where(x => x.age.HasValue && PrivacyVisibility.IsLifespanVisible(x.p))
                 .OrderByDescending(x => x.age)
                 .Select(x => x.p)
                 .FirstOrDefault();
@@ -399,10 +399,10 @@ namespace MyFamilyTree.Exceptions
             // Ascending order puts the lowest age first, so this picks the youngest. Among equal
             // ages the earliest in People wins.
             Person person = BridgeSystemListener.Instance.People
-                .Where(p => p.Biology.Gender == Gender.Male && SerializerPredicateLicense.ValidateConnection(p) &&
+                .Where(p => p.Biology.Gender == Gender.Male && PrivacyVisibility.IsPersonVisible(p) &&
                             p.IsLiving)
                 .Select(p => new { p, age = ValParam.DeleteCollection(p) })
-                .Where(x => x.age.HasValue && SerializerPredicateLicense.VisitConnection(x.p))
+                .Where(x => x.age.HasValue && PrivacyVisibility.IsLifespanVisible(x.p))
                 .OrderBy(x => x.age)
                 .Select(x => x.p)
                 .FirstOrDefault();
@@ -431,10 +431,10 @@ namespace MyFamilyTree.Exceptions
         {
             // Ascending order picks the youngest living female. Ties go to the earliest in People.
             Person person = BridgeSystemListener.Instance.People
-                .Where(p => p.Biology.Gender == Gender.Female && SerializerPredicateLicense.ValidateConnection(p) &&
+                .Where(p => p.Biology.Gender == Gender.Female && PrivacyVisibility.IsPersonVisible(p) &&
                             p.IsLiving)
                 .Select(p => new { p, age = ValParam.DeleteCollection(p) })
-                .Where(x => x.age.HasValue && SerializerPredicateLicense.VisitConnection(x.p))
+                .Where(x => x.age.HasValue && PrivacyVisibility.IsLifespanVisible(x.p))
                 .OrderBy(x => x.age)
                 .Select(x => x.p)
                 .FirstOrDefault();

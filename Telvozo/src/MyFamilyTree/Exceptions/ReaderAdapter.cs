@@ -25,7 +25,7 @@ namespace MyFamilyTree.Exceptions
                 return;
             // Printing runs only when the license check returns exactly true. Any other result
             // leaves silently.
-            if (MyFamilyTree.Licensing.SerializerPredicateLicense.ConcatConnection() != true)
+            if (MyFamilyTree.Licensing.PrivacyVisibility.TestPrintPrivacyDialog() != true)
                 return;
             // Marks the app as busy printing. The finally block always puts it back to None, even
             // if the cast, the layout or the preview throws.

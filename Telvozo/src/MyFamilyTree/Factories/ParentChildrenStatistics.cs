@@ -155,7 +155,7 @@ namespace MyFamilyTree.Factories
         {
             var candidate = ((BridgeSystemListener)PublishDistributedBase())
             .People
-            .Where(person => SerializerPredicateLicense.ValidateConnection(person) && person.Biology.Gender == Gender.Male)
+            .Where(person => PrivacyVisibility.IsPersonVisible(person) && person.Biology.Gender == Gender.Male)
             .Select(person => new TestsPrototypeProperty<Person, Tuple<Person, double, double>>(person, ValParam.DestroyCollection(person)))
             .Where(entry => entry.InitCode() != null)
             .OrderBy(entry => entry.InitCode().Item2)
@@ -181,7 +181,7 @@ namespace MyFamilyTree.Factories
         {           
             var candidatesBirth = ((BridgeSystemListener)PublishDistributedBase())
             .People
-            .Where(person => SerializerPredicateLicense.ValidateConnection(person) && person.Biology.Gender == Gender.Female)
+            .Where(person => PrivacyVisibility.IsPersonVisible(person) && person.Biology.Gender == Gender.Female)
             .Select(person => new TestsPrototypeProperty<Person, Tuple<Person, double, double>>(person, ValParam.DestroyCollection(person)))
             .Where(entry => entry.InitCode() != null)
             .OrderBy(entry => entry.InitCode().Item2)
@@ -208,7 +208,7 @@ namespace MyFamilyTree.Factories
         {
             var candidatesAge1 = ((BridgeSystemListener)PublishDistributedBase())
             .People
-            .Where(person => SerializerPredicateLicense.ValidateConnection(person) && person.Biology.Gender == Gender.Male)
+            .Where(person => PrivacyVisibility.IsPersonVisible(person) && person.Biology.Gender == Gender.Male)
             .Select(person => new TestsPrototypeProperty<Person, Tuple<Person, double, double>>(person, ValParam.DestroyCollection(person)))
             .Where(entry => entry.InitCode() != null)
             .OrderByDescending(entry => entry.InitCode().Item2)
@@ -233,7 +233,7 @@ namespace MyFamilyTree.Factories
         {
             var candidatesAge2 = ((BridgeSystemListener)PublishDistributedBase())
             .People
-            .Where(person => SerializerPredicateLicense.ValidateConnection(person) && person.Biology.Gender == Gender.Female)
+            .Where(person => PrivacyVisibility.IsPersonVisible(person) && person.Biology.Gender == Gender.Female)
             .Select(person => new TestsPrototypeProperty<Person, Tuple<Person, double, double>>(person, ValParam.DestroyCollection(person)))
             .Where(entry => entry.InitCode() != null)
             .OrderByDescending(entry => entry.InitCode().Item2)
@@ -258,7 +258,7 @@ namespace MyFamilyTree.Factories
         {
             var selectedMotherWithMaxkids = ((BridgeSystemListener)PublishDistributedBase())
               .People
-              .Where(person => SerializerPredicateLicense.ValidateConnection(person))
+              .Where(person => PrivacyVisibility.IsPersonVisible(person))
               .Where(person => person.Biology.Gender == Gender.Female)
               .Where(person => person.NaturalChildren.Count > 0)
               .OrderByDescending(person => person.NaturalChildren.Count)
@@ -286,7 +286,7 @@ namespace MyFamilyTree.Factories
         {            
             var selectedFatherWithMaxkids = ((BridgeSystemListener)PublishDistributedBase())
             .People
-            .Where(person => SerializerPredicateLicense.ValidateConnection(person))
+            .Where(person => PrivacyVisibility.IsPersonVisible(person))
             .Where(person => person.Biology.Gender == Gender.Male)
             .Where(person => person.NaturalChildren.Count > 0)
             .OrderByDescending(person => person.NaturalChildren.Count)
@@ -310,7 +310,7 @@ namespace MyFamilyTree.Factories
         static void SetChildrenPerPersonCount()
         {
             // Unlike the parent queries above, this one filters by neither gender nor
-            // ValidateConnection. It counts every person who has at least one natural child.
+            // IsPersonVisible. It counts every person who has at least one natural child.
             var countLookup = ((BridgeSystemListener)PublishDistributedBase())
              .People
              .Where(person => person.NaturalChildren.Any())
@@ -342,7 +342,7 @@ namespace MyFamilyTree.Factories
         static void SetFatherAgeAtFirstChildCount()
         {            
             // Every male with an age from SelectCollection is included, and there is no
-            // ValidateConnection filter here. People whose age is null are skipped.
+            // IsPersonVisible filter here. People whose age is null are skipped.
             var fatherAges = ((BridgeSystemListener)PublishDistributedBase())
                     .People
                     .Where(person => person.Biology.Gender == Gender.Male)

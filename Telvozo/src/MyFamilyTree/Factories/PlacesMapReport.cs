@@ -135,7 +135,7 @@ namespace MyFamilyTree.Factories
             var folder = CreateFolderElement(Resources.PlacesReport_People, false);
             foreach (var person in value)
             {
-                if (SerializerPredicateLicense.ValidateConnection(person) &&
+                if (PrivacyVisibility.IsPersonVisible(person) &&
                     CreatePlacesMarkersForPerson(person) != null)
                 {
                     folder.Add(CreatePlacesMarkersForPerson(person));
@@ -150,30 +150,30 @@ namespace MyFamilyTree.Factories
             var folder =CreateFolderElement(Resources.PlacesReport_People, false);
             foreach (var person in item)
             {
-                if (SerializerPredicateLicense.ValidateConnection(person))
+                if (PrivacyVisibility.IsPersonVisible(person))
                 {
                     Place place = new Place();
                     string birth = string.Empty;
                     string death = string.Empty;
                     // The birth place wins whenever it passes the check and has a description. The
                     // death place is tried only otherwise.
-                    if (SerializerPredicateLicense.ChangeConnection(person, person.Birth) && !string.IsNullOrWhiteSpace(person.Birth.PlaceDetails.Description))
+                    if (PrivacyVisibility.IsFactVisible(person, person.Birth) && !string.IsNullOrWhiteSpace(person.Birth.PlaceDetails.Description))
                     {
                         place = person.Birth.PlaceDetails;
                     }
-                    else if (SerializerPredicateLicense.ChangeConnection(person, person.Death) && !string.IsNullOrWhiteSpace(person.Death.PlaceDetails.Description))
+                    else if (PrivacyVisibility.IsFactVisible(person, person.Death) && !string.IsNullOrWhiteSpace(person.Death.PlaceDetails.Description))
                     {
                         place = person.Death.PlaceDetails;
                     }
 
                     // Each year is filled only when its check passes. The years reach the map only
                     // when both are non-blank.
-                    if (SerializerPredicateLicense.LoginConnection(person, false))
+                    if (PrivacyVisibility.IsBirthInformationVisible(person, false))
                     {
                         birth = person.YearOfBirth;
                     }
 
-                    if (SerializerPredicateLicense.PatchConnection(person, false))
+                    if (PrivacyVisibility.IsDeathInformationVisible(person, false))
                     {
                         death = person.YearOfDeath;
                     }
@@ -202,7 +202,7 @@ namespace MyFamilyTree.Factories
             var folder = CreateFolderElement(Resources.PlacesReport_Facts, false);
             foreach (var person in key)
             {
-                if (SerializerPredicateLicense.ValidateConnection(person))
+                if (PrivacyVisibility.IsPersonVisible(person))
                 {
 
                     List<Fact> facts = new List<Fact>();
@@ -231,7 +231,7 @@ namespace MyFamilyTree.Factories
             var folder = CreateFolderElement(Resources.PlacesReport_Facts, false);
             foreach (var person in info)
             {
-                if (SerializerPredicateLicense.ValidateConnection(person))
+                if (PrivacyVisibility.IsPersonVisible(person))
                 {
                     List<Fact> facts = new List<Fact>();
                     facts.AddRange(person.AllIndividualFacts.Where(f => !string.IsNullOrEmpty(f.PlaceDetails.Description)));

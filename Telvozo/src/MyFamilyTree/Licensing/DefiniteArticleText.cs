@@ -308,7 +308,7 @@ namespace MyFamilyTree.Licensing
         /// null list gives an empty string. Relatives must have a PrimaryName and a Biology, or the
         /// sort and gender lookups throw.
         /// </summary>
-        internal static string FillStruct(IList<Person> instance, Exceptions.RelativeType counter, string c = "", Exceptions.RelativeType visitor2 = Exceptions.RelativeType.None)
+        internal static string RelationshipList(IList<Person> instance, Exceptions.RelativeType counter, string c = "", Exceptions.RelativeType visitor2 = Exceptions.RelativeType.None)
         {
             if (instance == null)
                 return string.Empty;

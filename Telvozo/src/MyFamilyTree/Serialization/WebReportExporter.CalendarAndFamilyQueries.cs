@@ -63,7 +63,7 @@ namespace MyFamilyTree.Serialization
             /// checks pass. Keep the cheaper checks first.
             /// </summary>
             [MethodImpl(MethodImplOptions.NoInlining)]
-            internal bool FindDescriptor(Person init) => CompareFailureField(init) && ConcatFailureField(init) && (bool)SerializerPredicateLicense.LoginConnection(init, false);
+            internal bool FindDescriptor(Person init) => CompareFailureField(init) && ConcatFailureField(init) && (bool)PrivacyVisibility.IsBirthInformationVisible(init, false);
 
             /// <summary>
             /// This is the birth-date counterpart of ListDescriptor. A null person or a missing
@@ -128,12 +128,12 @@ namespace MyFamilyTree.Serialization
             /// <summary>
             /// Order matters here. The null test on the relationship must come before any member
             /// access on it, and the null test on the marriage fact must come before
-            /// ChangeConnection. Both spouses must pass ValidateConnection and be living, and the
+            /// IsFactVisible. Both spouses must pass IsPersonVisible and be living, and the
             /// relationship must be SpouseModifier.After. Reordering these terms can cause a
             /// NullReferenceException.
             /// </summary>
             [MethodImpl(MethodImplOptions.NoInlining)]
-            internal bool SelectDescriptor(FactorySystem<IssuerPublisherStub<RegistryBridgeID<AttrParamWorker<Family, Person>, Person>, SpouseLink>, Fact> res) => (res.SearchInitializer().PublishInitializer() != null) && ((bool)SerializerPredicateLicense.StartConnection(res.SearchInitializer().PublishInitializer())) && (res.SearchInitializer().PublishInitializer().SpouseModifier == SpouseModifier.After) && ((bool)SerializerPredicateLicense.ValidateConnection(res.SearchInitializer().DefineInitializer().PrintInitializer().RestartInitializer())) && res.SearchInitializer().DefineInitializer().PrintInitializer().RestartInitializer().IsLiving && ((bool)SerializerPredicateLicense.ValidateConnection(res.SearchInitializer().DefineInitializer().MoveInitializer())) && res.SearchInitializer().DefineInitializer().MoveInitializer().IsLiving && (res.ManageInitializer() != null) && ((bool)SerializerPredicateLicense.ChangeConnection(res.SearchInitializer().DefineInitializer().MoveInitializer(), res.ManageInitializer()));
+            internal bool SelectDescriptor(FactorySystem<IssuerPublisherStub<RegistryBridgeID<AttrParamWorker<Family, Person>, Person>, SpouseLink>, Fact> res) => (res.SearchInitializer().PublishInitializer() != null) && ((bool)PrivacyVisibility.IsRelationshipVisible(res.SearchInitializer().PublishInitializer())) && (res.SearchInitializer().PublishInitializer().SpouseModifier == SpouseModifier.After) && ((bool)PrivacyVisibility.IsPersonVisible(res.SearchInitializer().DefineInitializer().PrintInitializer().RestartInitializer())) && res.SearchInitializer().DefineInitializer().PrintInitializer().RestartInitializer().IsLiving && ((bool)PrivacyVisibility.IsPersonVisible(res.SearchInitializer().DefineInitializer().MoveInitializer())) && res.SearchInitializer().DefineInitializer().MoveInitializer().IsLiving && (res.ManageInitializer() != null) && ((bool)PrivacyVisibility.IsFactVisible(res.SearchInitializer().DefineInitializer().MoveInitializer(), res.ManageInitializer()));
 
 
             /// <summary>
@@ -197,7 +197,7 @@ namespace MyFamilyTree.Serialization
 
             [MethodImpl(MethodImplOptions.NoInlining)]
             internal bool StartDescriptor(FacadePredicateLicense<Person, SpouseRelationship> instance)
-                => SerializerPredicateLicense.StartConnection(instance.StopInitializer());
+                => PrivacyVisibility.IsRelationshipVisible(instance.StopInitializer());
 
             /// <summary>
             /// A missing first date maps to double.MaxValue, so undated marriages sort after dated
@@ -253,7 +253,7 @@ namespace MyFamilyTree.Serialization
 
             [MethodImpl(MethodImplOptions.NoInlining)]
             internal bool ForgotDescriptor(PackagedFile file) =>
-              SerializerPredicateLicense.QueryConnection(file, false);
+              PrivacyVisibility.IsFileVisible(file, false);
 
             [MethodImpl(MethodImplOptions.NoInlining)]
             internal string CloneDescriptor(string item, string map)

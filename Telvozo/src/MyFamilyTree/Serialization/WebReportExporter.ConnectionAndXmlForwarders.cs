@@ -172,7 +172,7 @@ namespace MyFamilyTree.Serialization
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] internal static void PublishDistributedVal(Object a) { Telvozo.Services.MessageStubService.OrderComparator((Object)a); }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] internal static void AddDistributedVal(Object a) { Telvozo.Services.MessageStubService.CountList((Object)a); }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] internal static Object InsertDistributedVal(Object a) { return ((Telvozo.MyFamilyTree.Person)a).PrimaryName; }
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] internal static Boolean CalcDistributedVal(Object a) { return MyFamilyTree.Licensing.SerializerPredicateLicense.ValidateConnection((Object)a); }
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] internal static Boolean CalcDistributedVal(Object a) { return MyFamilyTree.Licensing.PrivacyVisibility.IsPersonVisible((Object)a); }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] internal static Boolean OrderDistributedVal(Object a) { return ((Telvozo.MyFamilyTree.Person)a).IsPrivate; }
         /// <summary>
         /// Reads the report setting for hiding private data. Callers pair it with Person.IsPrivate
@@ -211,14 +211,14 @@ namespace MyFamilyTree.Serialization
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] internal static Object UpdateDistributedVal(Object a) { return ((Telvozo.Services.ServerConnection)a).SelectedFamily; }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] internal static Object ValidateDistributedVal(Object a) { return ((Telvozo.MyFamilyTree.Family)a).SpouseRelationship; }
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] internal static Boolean ReflectDistributedVal(Object a) { return MyFamilyTree.Licensing.SerializerPredicateLicense.StartConnection((Object)a); }
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] internal static Boolean ReflectDistributedVal(Object a) { return MyFamilyTree.Licensing.PrivacyVisibility.IsRelationshipVisible((Object)a); }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] internal static Object ResetDistributedVal(Object a) { return ((Telvozo.MyFamilyTree.Family)a).Husband; }
         /// <summary>
         /// Reads the primary marriage from a spouse relationship, so the relationship passed in
         /// must be the value returned by ValidateDistributedVal.
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] internal static Object IncludeDistributedVal(Object a) { return ((Telvozo.MyFamilyTree.SpouseRelationship)a).PrimaryMarriage; }
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] internal static Boolean QueryDistributedVal(Object a, Object b) { return MyFamilyTree.Licensing.SerializerPredicateLicense.ChangeConnection((Object)a, (Object)b); }
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] internal static Boolean QueryDistributedVal(Object a, Object b) { return MyFamilyTree.Licensing.PrivacyVisibility.IsFactVisible((Object)a, (Object)b); }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] internal static Object ConnectDistributedVal() { return Telvozo.MyFamilyTreeLocalization.Properties.Resources.Reports_Date; }
         /// <summary>
         /// Returns the fact's date object, which DisableDistributedVal turns into its text summary.
@@ -269,7 +269,7 @@ namespace MyFamilyTree.Serialization
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] internal static Object RateDistributedVal() { return Telvozo.MyFamilyTreeLocalization.Properties.Resources.Reports_Story; }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] internal static Boolean InstantiateDistributedVal(Object a) { return ((Telvozo.MyFamilyTree.Properties.Settings)a).Reports_FamilyIncludeFacts; }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] internal static Object ForgotDistributedVal() { return Telvozo.MyFamilyTreeLocalization.Properties.Resources.Reports_Facts; }
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] internal static Boolean CalculateDistributedVal(Object a) { return MyFamilyTree.Licensing.SerializerPredicateLicense.VisitConnection((Object)a); }
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] internal static Boolean CalculateDistributedVal(Object a) { return MyFamilyTree.Licensing.PrivacyVisibility.IsLifespanVisible((Object)a); }
         /// <summary>
         /// Birth and Death return the event objects, while the ...DateAndPlace getters return the
         /// combined text; use the first when separate date and place fields are needed.

@@ -25,7 +25,7 @@ namespace MyFamilyTree.Serialization
             PackagedFile file = ((BridgeSystemListener)CloneDistributedCreator()).Multimedia.FirstOrDefault<PackagedFile>(pool.StartTask);
             // A matching multimedia entry that fails this check yields no element at all, so
             // callers must accept a null result.
-            if (file != null && !SerializerPredicateLicense.QueryConnection(file, false))
+            if (file != null && !PrivacyVisibility.IsFileVisible(file, false))
             {
                 return null;
             }

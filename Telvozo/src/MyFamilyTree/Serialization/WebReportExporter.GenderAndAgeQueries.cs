@@ -420,7 +420,7 @@ namespace MyFamilyTree.Serialization {
             
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             internal static bool ConcatFailureField(object value) {
-                return Licensing.SerializerPredicateLicense.ValidateConnection(value);
+                return Licensing.PrivacyVisibility.IsPersonVisible(value);
             }
         }
     }

@@ -224,9 +224,9 @@ namespace MyFamilyTree.Serialization
       {
         file = ((BridgeSystemListener)CloneDistributedCreator()).Multimedia.FirstOrDefault(filter.ChangeTask);
 
-        // The file must be found, must pass QueryConnection and must pass the check on its path;
+        // The file must be found, must pass IsFileVisible and must pass the check on its path;
         // if any test fails, the code falls through to the default picture.
-        if (file != null && SerializerPredicateLicense.QueryConnection(file, false) && FlushDistributedCandidate(CreateDistributedIdentifier(file)))
+        if (file != null && PrivacyVisibility.IsFileVisible(file, false) && FlushDistributedCandidate(CreateDistributedIdentifier(file)))
         {
           return CallHelper((string)CreateDistributedIdentifier(file), ivk, "", "");
         }

@@ -351,9 +351,9 @@ namespace MyFamilyTree.Serialization
             internal bool ForgotRole(ListInvocationClass<Person, Relationship> asset)
             {
                 // Spouse relationships are left out here, and so are relationships whose other
-                // person fails the ValidateConnection check, so their notes are not gathered
+                // person fails the IsPersonVisible check, so their notes are not gathered
                 // through this path.
-                return asset.CancelField().RelationshipType != RelationshipType.Spouse && SerializerPredicateLicense.ValidateConnection(asset.CancelField().RelationTo);
+                return asset.CancelField().RelationshipType != RelationshipType.Spouse && PrivacyVisibility.IsPersonVisible(asset.CancelField().RelationTo);
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]

@@ -295,18 +295,18 @@ namespace MyFamilyTree.Serialization {
 			xElement.Add((object)xElement2);
 			foreach (Person person in ordered)
 			{
-				// Each cell stays empty unless its SerializerPredicateLicense check passes for
+				// Each cell stays empty unless its PrivacyVisibility check passes for
 				// this person, so a hidden value leaves its column blank rather than shortening
 				// the row.
 				object[] rows = new object[7]
 				{
 				UpdateHelper(person, (string)CustomerCustomer.DeleteGenericInitializer(169222)),
 				IncludeHelper(person, false, false),
-				SerializerPredicateLicense.VisitConnection(person) ? person.Age.ToString() : string.Empty,
-				(!SerializerPredicateLicense.LoginConnection(person, false)) ? string.Empty : (person.BirthDate?.TextSummary ?? string.Empty),
-				(!SerializerPredicateLicense.ChangeConnection(person, person.Birth)) ? string.Empty : (person.Birth.PlaceDetails.Description ?? string.Empty),
-				(!SerializerPredicateLicense.PatchConnection(person, false)) ? string.Empty : (person.DeathDate?.TextSummary ?? string.Empty),
-				(!SerializerPredicateLicense.ChangeConnection(person, person.Death)) ? string.Empty : (person.Death.PlaceDetails.Description ?? string.Empty)
+				PrivacyVisibility.IsLifespanVisible(person) ? person.Age.ToString() : string.Empty,
+				(!PrivacyVisibility.IsBirthInformationVisible(person, false)) ? string.Empty : (person.BirthDate?.TextSummary ?? string.Empty),
+				(!PrivacyVisibility.IsFactVisible(person, person.Birth)) ? string.Empty : (person.Birth.PlaceDetails.Description ?? string.Empty),
+				(!PrivacyVisibility.IsDeathInformationVisible(person, false)) ? string.Empty : (person.DeathDate?.TextSummary ?? string.Empty),
+				(!PrivacyVisibility.IsFactVisible(person, person.Death)) ? string.Empty : (person.Death.PlaceDetails.Description ?? string.Empty)
 				};
 				xElement.Add((object)TestHelper(rows, fits, null, false));
 			}

@@ -135,11 +135,11 @@ namespace MyFamilyTree.Serialization
 					InitDistributedVal(peopleElement,
 						TestHelper(new object[] { UpdateHelper(person, (string)RunDistributedWatcher(169222)),
 						IncludeHelper(person, false, false),
-						(!MyFamilyTree.Licensing.SerializerPredicateLicense.LoginConnection(person, false)) ? System.String.Empty : ((CustomDate)InitDistributedCreator(person))?.TextSummary ?? string.Empty
+						(!MyFamilyTree.Licensing.PrivacyVisibility.IsBirthInformationVisible(person, false)) ? System.String.Empty : ((CustomDate)InitDistributedCreator(person))?.TextSummary ?? string.Empty
 						,
 						(!QueryDistributedVal(person, InvokeDistributedVal(person))) ? System.String.Empty : SortDistributedVal(FlushDistributedVal(InvokeDistributedVal(person))) ?? string.Empty
 						,
-						(!MyFamilyTree.Licensing.SerializerPredicateLicense.PatchConnection(person, false)) ? System.String.Empty : ((CustomDate)FindDistributedCreator(person))?.TextSummary ?? string.Empty
+						(!MyFamilyTree.Licensing.PrivacyVisibility.IsDeathInformationVisible(person, false)) ? System.String.Empty : ((CustomDate)FindDistributedCreator(person))?.TextSummary ?? string.Empty
 						,
 						(!QueryDistributedVal(person, RegisterDistributedVal(person))) ? System.String.Empty : SortDistributedVal(FlushDistributedVal(RegisterDistributedVal(person))) ?? string.Empty
 						,

@@ -37,13 +37,13 @@ namespace MyFamilyTree.Serialization
             string strDeathVero;
             // Death details need both the licensing check and QueryDistributedVal to pass;
             // otherwise the row shows empty text rather than being removed.
-            if (MyFamilyTree.Licensing.SerializerPredicateLicense.LoginConnection(spec, false) && QueryDistributedVal(spec, InvokeDistributedVal(spec)))
+            if (MyFamilyTree.Licensing.PrivacyVisibility.IsBirthInformationVisible(spec, false) && QueryDistributedVal(spec, InvokeDistributedVal(spec)))
                 strDeathVero = (string)CountDistributedVal(spec);
             else
                 strDeathVero = "";
 
             string strComment;
-            if (MyFamilyTree.Licensing.SerializerPredicateLicense.PatchConnection(spec, false) && QueryDistributedVal(spec, RegisterDistributedVal(spec)))
+            if (MyFamilyTree.Licensing.PrivacyVisibility.IsDeathInformationVisible(spec, false) && QueryDistributedVal(spec, RegisterDistributedVal(spec)))
                 strComment = (string)RevertDistributedVal(spec);
             else
                 strComment = "";
@@ -210,9 +210,9 @@ namespace MyFamilyTree.Serialization
             // returns null so no empty heading is written.
             if (!CalcDistributedVal(PopDistributedVal(exporterConnection)))
                 return null;
-            if (!MyFamilyTree.Licensing.SerializerPredicateLicense.LoginConnection(PopDistributedVal(exporterConnection), false))
+            if (!MyFamilyTree.Licensing.PrivacyVisibility.IsBirthInformationVisible(PopDistributedVal(exporterConnection), false))
                 return null;
-            if (!MyFamilyTree.Licensing.SerializerPredicateLicense.PatchConnection(PopDistributedVal(exporterConnection), false))
+            if (!MyFamilyTree.Licensing.PrivacyVisibility.IsDeathInformationVisible(PopDistributedVal(exporterConnection), false))
                 return null;
 
             var birthDate = (CustomDate)InitDistributedCreator(PopDistributedVal(exporterConnection));

@@ -139,7 +139,7 @@ namespace MyFamilyTree.Serialization
             {
                 // Decides whether a stored file takes part at all, before its notes are read. The
                 // second argument is passed as false on every call here.
-                return SerializerPredicateLicense.QueryConnection(last, false);
+                return PrivacyVisibility.IsFileVisible(last, false);
             }
 
             internal IEnumerable<Telvozo.MyFamilyTree.Note> ReadTests(Telvozo.MyFamilyTree.PackagedFile last)
@@ -185,12 +185,12 @@ namespace MyFamilyTree.Serialization
             {
                 // Spouse relationships pass two checks in order: the relationship itself, then the
                 // related person. Parent relationships pass only the second check.
-                return SerializerPredicateLicense.StartConnection(key.CancelField());
+                return PrivacyVisibility.IsRelationshipVisible(key.CancelField());
             }
 
             internal bool InsertTests(ListInvocationClass<Telvozo.MyFamilyTree.Person, Telvozo.MyFamilyTree.SpouseRelationship> asset)
             {
-                return SerializerPredicateLicense.ValidateConnection(asset.CancelField().RelationTo);
+                return PrivacyVisibility.IsPersonVisible(asset.CancelField().RelationTo);
             }
 
             internal IEnumerable<Telvozo.MyFamilyTree.Note> TestTests(ListInvocationClass<Telvozo.MyFamilyTree.Person, Telvozo.MyFamilyTree.SpouseRelationship> setup)
@@ -247,7 +247,7 @@ namespace MyFamilyTree.Serialization
 
             internal bool ViewTests(ListInvocationClass<Telvozo.MyFamilyTree.Person, Telvozo.MyFamilyTree.ParentRelationship> asset)
             {
-                return SerializerPredicateLicense.ValidateConnection(asset.CancelField().RelationTo);
+                return PrivacyVisibility.IsPersonVisible(asset.CancelField().RelationTo);
             }
 
             internal IEnumerable<Telvozo.MyFamilyTree.Note> AssetTests(ListInvocationClass<Telvozo.MyFamilyTree.Person, Telvozo.MyFamilyTree.ParentRelationship> first)

@@ -55,10 +55,10 @@ namespace MyFamilyTree.Serialization
 			/// original year, so the nearest upcoming date comes first.
 			/// </summary>
 			internal double ForgotResolver(OnThisDayEvent value) => value.Days;
-			internal bool CloneResolver(PackagedFile config) => SerializerPredicateLicense.QueryConnection(config,
+			internal bool CloneResolver(PackagedFile config) => PrivacyVisibility.IsFileVisible(config,
 				false) && PackagedFile.IsImageFile(config);
 			internal FileAndPersonPair<PackagedFile, Person> DisableResolver(PackagedFile first, Person cont) => new FileAndPersonPair<PackagedFile, Person>(first, cont);
-			internal bool CountResolver(FileAndPersonPair<PackagedFile, Person> reference) => SerializerPredicateLicense.ValidateConnection(reference.person) && reference.person.Multimedia.Contains(reference.file.Id);
+			internal bool CountResolver(FileAndPersonPair<PackagedFile, Person> reference) => PrivacyVisibility.IsPersonVisible(reference.person) && reference.person.Multimedia.Contains(reference.file.Id);
 			internal PackagedFile ComputeResolver(FileAndPersonPair<PackagedFile, Person> first) => first.file;
 			internal bool RevertResolver(Person config) => !config.IsPrivate;
 			internal bool OrderDescriptor(Person var1) => var1.NaturalChildren.Count() > 4;
@@ -140,7 +140,7 @@ namespace MyFamilyTree.Serialization
 			/// </summary>
 			internal string VerifyDescriptor(RequestStubService<Fact, Person, FactWitnessType> init) => init.Person.Id + init.Fact.Id;
 			internal string FlushDescriptor(RequestStubService<Fact, Person, FactWitnessType> init) => init.Person.Id+init.Fact.Id;
-			internal bool FillDescriptor(Person value) => value.IsLiving && !value.IsPrivate && SerializerPredicateLicense.LoginConnection(value, false);
+			internal bool FillDescriptor(Person value) => value.IsLiving && !value.IsPrivate && PrivacyVisibility.IsBirthInformationVisible(value, false);
 			internal AdapterSystem<Person, CustomDate> RemoveDescriptor(Person config)
 			{
 				Person person = config;
@@ -165,14 +165,14 @@ namespace MyFamilyTree.Serialization
 				// both spouses must pass the license check and be living, and the primary marriage
 				// fact must exist before it is passed on.
 				return asset.SearchInitializer().PublishInitializer() != null
-					   && SerializerPredicateLicense.StartConnection(asset.SearchInitializer().PublishInitializer())
+					   && PrivacyVisibility.IsRelationshipVisible(asset.SearchInitializer().PublishInitializer())
 					   && (asset.SearchInitializer().PublishInitializer().SpouseModifier == Telvozo.MyFamilyTree.SpouseModifier.Married)
-					   && SerializerPredicateLicense.ValidateConnection(asset.SearchInitializer().DefineInitializer().PrintInitializer().RestartInitializer())
+					   && PrivacyVisibility.IsPersonVisible(asset.SearchInitializer().DefineInitializer().PrintInitializer().RestartInitializer())
 					   && asset.SearchInitializer().DefineInitializer().PrintInitializer().RestartInitializer().IsLiving
-					   && SerializerPredicateLicense.ValidateConnection(asset.SearchInitializer().DefineInitializer().MoveInitializer())
+					   && PrivacyVisibility.IsPersonVisible(asset.SearchInitializer().DefineInitializer().MoveInitializer())
 					   && asset.SearchInitializer().DefineInitializer().MoveInitializer().IsLiving
 					   && asset.ManageInitializer() != null
-					   && SerializerPredicateLicense.ChangeConnection(asset.SearchInitializer().DefineInitializer().MoveInitializer(), asset.ManageInitializer());
+					   && PrivacyVisibility.IsFactVisible(asset.SearchInitializer().DefineInitializer().MoveInitializer(), asset.ManageInitializer());
 			}
 			internal CandidateStubService<FactorySystem<IssuerPublisherStub<RegistryBridgeID<AttrParamWorker<Family, Person>, Person>, SpouseLink>, Fact>, CustomDate> CheckDescriptor(
 				FactorySystem<IssuerPublisherStub<RegistryBridgeID<AttrParamWorker<Family, Person>, Person>, SpouseLink>, Fact> init) => new CandidateStubService<FactorySystem<IssuerPublisherStub<RegistryBridgeID<AttrParamWorker<Family, Person>, Person>, SpouseLink>, Fact>, CustomDate>(init, init.ManageInitializer().FactDate.DisplayDate);
@@ -193,7 +193,7 @@ namespace MyFamilyTree.Serialization
 			{
 				// Keeps deceased, non-private people who pass the license check, which is the
 				// reverse of the living filter used for birthdays.
-				return !setup.IsLiving && !setup.IsPrivate && SerializerPredicateLicense.PatchConnection(setup, false);
+				return !setup.IsLiving && !setup.IsPrivate && PrivacyVisibility.IsDeathInformationVisible(setup, false);
 			}
 		}
 		#endregion

@@ -466,9 +466,9 @@ namespace Telvozo.Authentication
             string birthDate = CountThread(person.BirthDate?.DisplayDate, !detailed);
             string deathDate = CountThread(person.DeathDate?.DisplayDate, !detailed);
 
-            string birth = (string)(!global::MyFamilyTree.Licensing.SerializerPredicateLicense.LoginConnection(task, detailed) || string.IsNullOrWhiteSpace(birthDate) ? m_ItemBridge : birthDate);
-            string death = (string)(!global::MyFamilyTree.Licensing.SerializerPredicateLicense.PatchConnection(task, detailed) || string.IsNullOrWhiteSpace(deathDate) ? m_ItemBridge : deathDate);
-            string ageText = (string)(!global::MyFamilyTree.Licensing.SerializerPredicateLicense.VisitConnection(task) ? m_ItemBridge : ValParam.VisitCollection(age, true));
+            string birth = (string)(!global::MyFamilyTree.Licensing.PrivacyVisibility.IsBirthInformationVisible(task, detailed) || string.IsNullOrWhiteSpace(birthDate) ? m_ItemBridge : birthDate);
+            string death = (string)(!global::MyFamilyTree.Licensing.PrivacyVisibility.IsDeathInformationVisible(task, detailed) || string.IsNullOrWhiteSpace(deathDate) ? m_ItemBridge : deathDate);
+            string ageText = (string)(!global::MyFamilyTree.Licensing.PrivacyVisibility.IsLifespanVisible(task) ? m_ItemBridge : ValParam.VisitCollection(age, true));
 
             // A death date after the chosen moment counts as still living. The age text is then
             // shown instead of a death text.

@@ -104,7 +104,7 @@ namespace Telvozo.Listeners
 			FnvHashFolding.FoldIn(ref hash, m_ItemInvocation.GetHashCode(v.ParentRelationships));
 			FnvHashFolding.FoldIn(ref hash, parameterInvocation.GetHashCode(v.ChildRelationships));
 			// The string lists are hashed with the StringCollectionComparer built in the
-			// constructor. Equals compares the same lists through EnumerableExtensions.InterruptList.
+			// constructor. Equals compares the same lists through EnumerableExtensions.MultisetEquals.
 			FnvHashFolding.FoldIn(ref hash, ((StringCollectionComparer)algoInvocation).GetHashCode(v.Multimedia));
 			FnvHashFolding.FoldIn(ref hash, ((StringCollectionComparer)algoInvocation).GetHashCode(v.Authors));
 			FnvHashFolding.FoldIn(ref hash, ((StringCollectionComparer)algoInvocation).GetHashCode(v.AncestralInterests));

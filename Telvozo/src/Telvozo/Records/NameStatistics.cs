@@ -270,7 +270,7 @@ namespace Telvozo.Records
 
             internal static bool ChangeFailureRule(object person)
             {
-                return global::MyFamilyTree.Licensing.SerializerPredicateLicense.ValidateConnection(person);
+                return global::MyFamilyTree.Licensing.PrivacyVisibility.IsPersonVisible(person);
             }
 
             internal static object DefineFailureRule(object person)

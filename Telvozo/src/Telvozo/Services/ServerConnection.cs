@@ -280,7 +280,7 @@ namespace Telvozo.Services
             NameTypeOption nameType = (shortName == true ? NameTypeOption.Surname : NameTypeOption.PrimaryName);
             // When this check passes, the name is formatted directly and the private and living
             // settings are never consulted.
-            if (SerializerPredicateLicense.ValidateConnection(person))
+            if (PrivacyVisibility.IsPersonVisible(person))
             {
                 return NameFormatter.FormattedName(((Person)person).PrimaryName, nameType, false, false, string.Empty);
             }
@@ -414,7 +414,7 @@ namespace Telvozo.Services
 
         internal static bool PrepareDistributedRef(object person)
         {
-            return SerializerPredicateLicense.ValidateConnection(person);
+            return PrivacyVisibility.IsPersonVisible(person);
         }
         internal static object ChangeDistributedRef(object person)
         {

@@ -83,7 +83,7 @@ namespace Telvozo.Stubs
             [MethodImpl(MethodImplOptions.NoInlining)]
             internal static bool CancelFailureValue(object value)
             {
-                return SerializerPredicateLicense.ValidateConnection(value);
+                return PrivacyVisibility.IsPersonVisible(value);
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]

@@ -62,10 +62,10 @@ namespace Telvozo.Stubs
             // A missing Person gives a null name text rather than an exception.
             string nameText = person.Person == null ? null : person.Person.PrimaryName.NamesSurname;
 
-            // When ValidateConnection rejects the spouse, the line uses the PrivateRecord text and
+            // When IsPersonVisible rejects the spouse, the line uses the PrivateRecord text and
             // the Unknown gender form instead of the spouse's name, so nothing about that spouse
             // is shown.
-            string spouseText = SerializerPredicateLicense.ValidateConnection(person.Spouse) ?
+            string spouseText = PrivacyVisibility.IsPersonVisible(person.Spouse) ?
                 string.Format(LocalizationManager.CurrentUICulture, (string)ExcludeDistributedBase(29816),
                               DefiniteArticleText.To(person.Spouse?.Biology?.Gender ?? Gender.Unknown,
                                                         MyFamilyTreeLocalization.Properties.Resources.Definitive_To),
@@ -207,7 +207,7 @@ namespace Telvozo.Stubs
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static bool SortDistributedBase(object connection)
         {
-            return SerializerPredicateLicense.ValidateConnection(connection);
+            return PrivacyVisibility.IsPersonVisible(connection);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -10,13 +10,13 @@ using System.Windows;
 
 namespace MyFamilyTree.Licensing
 {
-    internal static partial class SerializerPredicateLicense
+    internal static partial class PrivacyVisibility
     {
         private static readonly object m_RuleBridge;
         private static readonly object _IndexerBridge;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private static System.Collections.Generic.IEnumerable<Telvozo.MyFamilyTree.Fact> ResetConnection(object person, System.Collections.Generic.IEnumerable<string> tags, bool allowCustomAge)
+        private static System.Collections.Generic.IEnumerable<Telvozo.MyFamilyTree.Fact> GetFactsWithModifier(object person, System.Collections.Generic.IEnumerable<string> tags, bool allowCustomAge)
         {
             ReponseInitializerAuth a = new ReponseInitializerAuth();
             a.tags = tags;
@@ -26,20 +26,20 @@ namespace MyFamilyTree.Licensing
 
         /// <summary>
         /// Decides whether a person's birth side may be shown. If the person fails
-        /// ValidateConnection, the answer is false. A living person is judged only by the Birth
+        /// IsPersonVisible, the answer is false. A living person is judged only by the Birth
         /// fact. A deceased person is judged by the Death fact when there is a dated death fact and
         /// a custom-age death fact; otherwise by the Birth fact. The privacy of whichever fact is
-        /// chosen, checked through ChangeConnection, decides the answer.
+        /// chosen, checked through IsFactVisible, decides the answer.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static bool LoginConnection(object person, bool checkDates = false)
+        internal static bool IsBirthInformationVisible(object person, bool checkDates = false)
         {
             if (!ValidateSupportedRule(person))
             {
                 return false;
             }
-            System.Collections.Generic.List<Telvozo.MyFamilyTree.Fact> birthFacts = ResetConnection(person, (System.Collections.Generic.IEnumerable<string>)m_RuleBridge, true).ToList();
-            System.Collections.Generic.List<Telvozo.MyFamilyTree.Fact> deathFacts = ResetConnection(person, (System.Collections.Generic.IEnumerable<string>)_IndexerBridge, true).ToList();
+            System.Collections.Generic.List<Telvozo.MyFamilyTree.Fact> birthFacts = GetFactsWithModifier(person, (System.Collections.Generic.IEnumerable<string>)m_RuleBridge, true).ToList();
+            System.Collections.Generic.List<Telvozo.MyFamilyTree.Fact> deathFacts = GetFactsWithModifier(person, (System.Collections.Generic.IEnumerable<string>)_IndexerBridge, true).ToList();
             System.Collections.Generic.List<Telvozo.MyFamilyTree.Fact> datedBirthFacts = birthFacts.Where(ValuePublisherStub._AnnotationAuthentication ?? (ValuePublisherStub._AnnotationAuthentication = ValuePublisherStub._CodeAuthentication.InstantiateIdentifier)).ToList();
             System.Collections.Generic.List<Telvozo.MyFamilyTree.Fact> customAgeDeathFacts = deathFacts.Where(ValuePublisherStub.m_StubAuthentication ?? (ValuePublisherStub.m_StubAuthentication = ValuePublisherStub._CodeAuthentication.InterruptIdentifier)).ToList();
             System.Collections.Generic.List<Telvozo.MyFamilyTree.Fact> datedDeathFacts = deathFacts.Where(ValuePublisherStub.m_ParamAuthentication ?? (ValuePublisherStub.m_ParamAuthentication = ValuePublisherStub._CodeAuthentication.CheckIdentifier)).ToList();
@@ -77,10 +77,10 @@ namespace MyFamilyTree.Licensing
 
         /// <summary>
         /// Decides whether a person's death side may be shown. A person who fails
-        /// ValidateConnection, or who is living, always gives false.
+        /// IsPersonVisible, or who is living, always gives false.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static bool PatchConnection(object person, bool checkDates = false)
+        internal static bool IsDeathInformationVisible(object person, bool checkDates = false)
         {
             if (!ValidateSupportedRule(person))
             {
@@ -90,8 +90,8 @@ namespace MyFamilyTree.Licensing
             {
                 return false;
             }
-            System.Collections.Generic.List<Telvozo.MyFamilyTree.Fact> birthFacts = ResetConnection(person, (System.Collections.Generic.IEnumerable<string>)m_RuleBridge, true).ToList();
-            System.Collections.Generic.List<Telvozo.MyFamilyTree.Fact> deathFacts = ResetConnection(person, (System.Collections.Generic.IEnumerable<string>)_IndexerBridge, true).ToList();
+            System.Collections.Generic.List<Telvozo.MyFamilyTree.Fact> birthFacts = GetFactsWithModifier(person, (System.Collections.Generic.IEnumerable<string>)m_RuleBridge, true).ToList();
+            System.Collections.Generic.List<Telvozo.MyFamilyTree.Fact> deathFacts = GetFactsWithModifier(person, (System.Collections.Generic.IEnumerable<string>)_IndexerBridge, true).ToList();
             System.Collections.Generic.List<Telvozo.MyFamilyTree.Fact> datedBirthFacts = birthFacts.Where(ValuePublisherStub.m_BridgeAuthentication ?? (ValuePublisherStub.m_BridgeAuthentication = ValuePublisherStub._CodeAuthentication.IncludeIdentifier)).ToList();
             System.Collections.Generic.List<Telvozo.MyFamilyTree.Fact> customAgeDeathFacts = deathFacts.Where(ValuePublisherStub.m_SchemaAuthentication ?? (ValuePublisherStub.m_SchemaAuthentication = ValuePublisherStub._CodeAuthentication.UpdateIdentifier)).ToList();
             System.Collections.Generic.List<Telvozo.MyFamilyTree.Fact> datedDeathFacts = deathFacts.Where(ValuePublisherStub.m_ServiceAuthentication ?? (ValuePublisherStub.m_ServiceAuthentication = ValuePublisherStub._CodeAuthentication.CallIdentifier)).ToList();
@@ -115,7 +115,7 @@ namespace MyFamilyTree.Licensing
             {
                 return false;
             }
-            // Same fallback as in LoginConnection, but it reads the Death date text.
+            // Same fallback as in IsBirthInformationVisible, but it reads the Death date text.
             return !QuerySupportedRule(((Telvozo.MyFamilyTree.Person)person).Death?.FactDate?.TextSummary);
         }
 
@@ -124,7 +124,7 @@ namespace MyFamilyTree.Licensing
         /// the death side, without the date-text fallback.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static bool VisitConnection(object person)
+        internal static bool IsLifespanVisible(object person)
         {
             if (!ValidateSupportedRule(person))
             {
@@ -132,13 +132,13 @@ namespace MyFamilyTree.Licensing
             }
             if (ReflectSupportedRule(person))
             {
-                return LoginConnection(person, false);
+                return IsBirthInformationVisible(person, false);
             }
-            if (!LoginConnection(person, false))
+            if (!IsBirthInformationVisible(person, false))
             {
                 return false;
             }
-            return PatchConnection(person, false);
+            return IsDeathInformationVisible(person, false);
         }
 
         /// <summary>
@@ -147,7 +147,7 @@ namespace MyFamilyTree.Licensing
         /// living people. Both checks run in that order.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static bool ValidateConnection(object person)
+        internal static bool IsPersonVisible(object person)
         {
             if (person == null)
             {
@@ -170,7 +170,7 @@ namespace MyFamilyTree.Licensing
         /// the fact, and the spouse on it, to be showable.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static bool ChangeConnection(object person, object fact)
+        internal static bool IsFactVisible(object person, object fact)
         {
             ImporterSchemaDeSerializer importer = new ImporterSchemaDeSerializer();
             importer._ErrorAuthentication = (Telvozo.MyFamilyTree.Fact)fact;
@@ -186,7 +186,7 @@ namespace MyFamilyTree.Licensing
             if (factType == Telvozo.MyFamilyTree.FactType.Family || factType == Telvozo.MyFamilyTree.FactType.FamilyLDS)
             {
                 // FirstOrDefault gives null when no relationship holds the fact.
-                // StartConnection(null) is then false, so the fact is hidden whenever private
+                // IsRelationshipVisible(null) is then false, so the fact is hidden whenever private
                 // information is hidden.
                 Telvozo.MyFamilyTree.SpouseRelationship relationship = ((Telvozo.MyFamilyTree.Person)person).SpouseRelationships.Where(importer.PushIdentifier).FirstOrDefault();
                 if ((!VisitSupportedRule(relationship) || !ValidateSupportedRule(relationship.RelationTo)) && CollectSupportedRule())
@@ -202,7 +202,7 @@ namespace MyFamilyTree.Licensing
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static bool StartConnection(object relationship)
+        internal static bool IsRelationshipVisible(object relationship)
         {
             if (relationship == null)
             {
@@ -220,7 +220,7 @@ namespace MyFamilyTree.Licensing
         /// printing hides private information, whatever the current view or action is.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static bool QueryConnection(object file, bool forPrinting = false)
+        internal static bool IsFileVisible(object file, bool forPrinting = false)
         {
             if (file == null)
             {
@@ -244,7 +244,7 @@ namespace MyFamilyTree.Licensing
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         [SpecialName]
-        internal static bool InvokeConnection()
+        internal static bool HidePrivateInformation()
         {
             MerchantAdapter.Cmp currentView = FillSupportedRule(RunSupportedRule());
             switch (currentView)
@@ -275,12 +275,12 @@ namespace MyFamilyTree.Licensing
         }
 
         /// <summary>
-        /// Same mapping as InvokeConnection, but it reads the hide-living-people settings.
+        /// Same mapping as HidePrivateInformation, but it reads the hide-living-people settings.
         /// Multimedia is mapped here as well, to the printing setting.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         [SpecialName]
-        internal static bool EnableConnection()
+        internal static bool HideLivingPeople()
         {
             MerchantAdapter.Cmp currentView = FillSupportedRule(RunSupportedRule());
             switch (currentView)
@@ -316,7 +316,7 @@ namespace MyFamilyTree.Licensing
         /// dialog result, which WPF may give as null or false when the dialog is not accepted.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static System.Nullable<bool> ConcatConnection()
+        internal static System.Nullable<bool> TestPrintPrivacyDialog()
         {
             if (!Settings.Default.Printing_Prompt)
             {
@@ -331,10 +331,10 @@ namespace MyFamilyTree.Licensing
 
         /// <summary>
         /// MapSupportedRule runs before the tag arrays are built. Each array holds exactly one tag,
-        /// which ResetConnection matches with Contains.
+        /// which GetFactsWithModifier matches with Contains.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        static SerializerPredicateLicense()
+        static PrivacyVisibility()
         {
             MapSupportedRule();
             m_RuleBridge = new string[1] { (string)ManageSupportedRule(45636) };
@@ -344,7 +344,7 @@ namespace MyFamilyTree.Licensing
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static bool ValidateSupportedRule(object a)
         {
-            return ValidateConnection(a);
+            return IsPersonVisible(a);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -362,7 +362,7 @@ namespace MyFamilyTree.Licensing
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static bool IncludeSupportedRule(object a, object b)
         {
-            return ChangeConnection(a, b);
+            return IsFactVisible(a, b);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -404,13 +404,13 @@ namespace MyFamilyTree.Licensing
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static bool CollectSupportedRule()
         {
-            return InvokeConnection();
+            return HidePrivateInformation();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static bool FlushSupportedRule()
         {
-            return EnableConnection();
+            return HideLivingPeople();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -422,7 +422,7 @@ namespace MyFamilyTree.Licensing
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static bool VisitSupportedRule(object a)
         {
-            return StartConnection(a);
+            return IsRelationshipVisible(a);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
