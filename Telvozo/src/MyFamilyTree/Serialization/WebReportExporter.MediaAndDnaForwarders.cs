@@ -477,7 +477,7 @@ namespace MyFamilyTree.Serialization
     }
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static object FlushDistributedConnection(Messages.RuleErrorMessage info, Messages.RuleErrorMessage result, Messages.RuleErrorMessage state, Messages.RuleErrorMessage last2, object a, object b)
+    internal static object FlushDistributedConnection(Messages.CRCounts info, Messages.CRCounts result, Messages.CRCounts state, Messages.CRCounts last2, object a, object b)
     {
       // The four message arguments are passed in the same order they are received. Swapping them
       // would change which message goes in which slot of WriteValue.

@@ -322,14 +322,14 @@ AssetDistributedHelper(RevertDistributedRole());
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static string WriteValue(RuleErrorMessage info, RuleErrorMessage result, RuleErrorMessage state, RuleErrorMessage fallback, object person, object relative)
+        internal static string WriteValue(CRCounts info, CRCounts result, CRCounts state, CRCounts fallback, object person, object relative)
         {
             if (person == null || relative == null)
             {
                 return string.Empty;
             }
 
-            RuleErrorMessage rule = default(RuleErrorMessage);
+            CRCounts rule = default(CRCounts);
             bool matchesCulture = InterruptDistributedHelper(CreateDistributedHelper(PatchDistributedHelper()), PostDistributedHelper(38102));
             bool withPrefix = false;
             bool withSuffix = false;
@@ -350,21 +350,21 @@ AssetDistributedHelper(RevertDistributedRole());
                 return (string)PublishDistributedHelper();
             }
 
-            if (info.RestartDic() || !matchesCulture)
+            if (info.ShouldBeMeasured() || !matchesCulture)
             {
                 rule = info;
             }
-            else if (result.RestartDic() && !state.RestartDic())
+            else if (result.ShouldBeMeasured() && !state.ShouldBeMeasured())
             {
                 rule = result;
                 withSuffix = true;
             }
-            else if (state.RestartDic())
+            else if (state.ShouldBeMeasured())
             {
                 rule = state;
                 withPrefix = true;
             }
-            else if (fallback.RestartDic())
+            else if (fallback.ShouldBeMeasured())
             {
                 rule = fallback;
                 withPrefix = true;
@@ -373,7 +373,7 @@ AssetDistributedHelper(RevertDistributedRole());
 
             // No usable rule: spouses get an empty label, and everyone else gets the not-related
             // text.
-            if (!rule.RestartDic())
+            if (!rule.ShouldBeMeasured())
             {
                 if (((Person)person).Spouses.Contains((Person)relative))
                 {
@@ -398,14 +398,14 @@ AssetDistributedHelper(RevertDistributedRole());
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static string EnableValue(RuleErrorMessage info, RuleErrorMessage result, RuleErrorMessage state, RuleErrorMessage fallback, object person, object relative)
+        internal static string EnableValue(CRCounts info, CRCounts result, CRCounts state, CRCounts fallback, object person, object relative)
         {
             if (person == null || relative == null)
             {
                 return string.Empty;
             }
 
-            RuleErrorMessage rule = default(RuleErrorMessage);
+            CRCounts rule = default(CRCounts);
             bool matchesCulture = InterruptDistributedHelper(CreateDistributedHelper(PatchDistributedHelper()), PostDistributedHelper(38102));
 
             if (info.C == 1 && info.R == 0 && ((Person)person).HalfSiblings.Contains((Person)relative))
@@ -413,19 +413,19 @@ AssetDistributedHelper(RevertDistributedRole());
                 return (string)EnableDistributedHelper();
             }
 
-            if (info.RestartDic() || !matchesCulture)
+            if (info.ShouldBeMeasured() || !matchesCulture)
             {
                 rule = info;
             }
-            else if (result.RestartDic() && !state.RestartDic())
+            else if (result.ShouldBeMeasured() && !state.ShouldBeMeasured())
             {
                 rule = result;
             }
-            else if (state.RestartDic())
+            else if (state.ShouldBeMeasured())
             {
                 rule = state;
             }
-            else if (fallback.RestartDic())
+            else if (fallback.ShouldBeMeasured())
             {
                 rule = fallback;
             }

@@ -6,7 +6,7 @@ namespace MyFamilyTree.Messages {
 	/// Value type holding a row (R), a column (C) and a flag; as a struct it is copied on
 	/// assignment, so changes to a copy do not reach the original.
 	/// </summary>
-	internal struct RuleErrorMessage
+	internal struct CRCounts
 	{
 		private int _CreatorTokenizer;
 
@@ -52,7 +52,7 @@ namespace MyFamilyTree.Messages {
 		/// Determines whether the row or the column is set.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining), SpecialName]
-		internal bool RestartDic() {
+		internal bool ShouldBeMeasured() {
 			// A default instance has R and C both 0, so this returns false until either one is
 			// set; a negative value counts as set.
 			return this.R != 0 || this.C != 0;
