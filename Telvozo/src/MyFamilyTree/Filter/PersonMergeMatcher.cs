@@ -35,7 +35,7 @@ namespace MyFamilyTree.Filter
             testsPrototype = new NamePartsComparer();
             _ExceptionPrototype = new FirstDateMatcher();
             m_TaskPrototype = new SerializerSystemRecord();
-            _RepositoryPrototype = new StrategyPrototypeFilter();
+            _RepositoryPrototype = new NamePartsEqualityComparer();
             m_ObjectPrototype = new FilterStringComparer();
             procPrototype = new OrderSystemListener(false);
             // This is called last, after every comparer field has been set, so it sees a fully

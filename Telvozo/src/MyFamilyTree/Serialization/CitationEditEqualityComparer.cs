@@ -127,7 +127,7 @@ namespace MyFamilyTree.Filter
     using System.Collections.Generic;
     using System.Runtime.CompilerServices;
 
-    internal partial class StrategyPrototypeFilter : IEqualityComparer<Name>
+    internal partial class NamePartsEqualityComparer : IEqualityComparer<Name>
     {
         [MethodImpl(MethodImplOptions.NoInlining)]
         public bool Equals(Name i, Name connection)
@@ -169,7 +169,7 @@ namespace MyFamilyTree.Filter
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public StrategyPrototypeFilter()
+        public NamePartsEqualityComparer()
         {
             Telvozo.Stubs.ContextPublisherStub.VerifyFailureUtils();
             InsertSupportedStatus(this);
