@@ -20,7 +20,7 @@ namespace MyFamilyTree.Filter
     {
         private NamePartsComparer testsPrototype;
         private FirstDateMatcher _ExceptionPrototype;
-        private SerializerSystemRecord m_TaskPrototype;
+        private SameYearDateMatcher m_TaskPrototype;
         /// <summary>
         /// One comparer is shared by all relative-name comparisons.
         /// </summary>
@@ -34,7 +34,7 @@ namespace MyFamilyTree.Filter
             InitSupportedStatus();
             testsPrototype = new NamePartsComparer();
             _ExceptionPrototype = new FirstDateMatcher();
-            m_TaskPrototype = new SerializerSystemRecord();
+            m_TaskPrototype = new SameYearDateMatcher();
             _RepositoryPrototype = new NamePartsEqualityComparer();
             m_ObjectPrototype = new FilterStringComparer();
             procPrototype = new OrderSystemListener(false);
@@ -328,7 +328,7 @@ namespace MyFamilyTree.Filter
 
         internal static bool ViewSupportedStatus(object a, object b, object c)
         {
-            return ((SerializerSystemRecord)a).SetIssuer((CustomDate)b, (CustomDate)c);
+            return ((SameYearDateMatcher)a).IsSameYear((CustomDate)b, (CustomDate)c);
         }
 
         internal static void InitSupportedStatus()

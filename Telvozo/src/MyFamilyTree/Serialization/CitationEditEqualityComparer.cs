@@ -90,10 +90,10 @@ namespace Telvozo.Records
     using Telvozo.Watchers;
     using System.Runtime.CompilerServices;
 
-    internal partial class SerializerSystemRecord
+    internal partial class SameYearDateMatcher
     {
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public bool SetIssuer(CustomDate param, CustomDate visitor)
+        public bool IsSameYear(CustomDate param, CustomDate visitor)
         {
             CustomDate firstDisplay = (CustomDate)param.DisplayDate;
             CustomDate secondDisplay = (CustomDate)visitor.DisplayDate;
@@ -109,7 +109,7 @@ namespace Telvozo.Records
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public SerializerSystemRecord()
+        public SameYearDateMatcher()
         {
             Telvozo.Stubs.ContextPublisherStub.VerifyFailureUtils();
             DeleteSupportedStatus(this);
