@@ -23,8 +23,8 @@ namespace MyFamilyTree.Licensing
 			}
 		}
 
-		private ErrorSystemListener _CurrentView;
-		public ErrorSystemListener CurrentView
+		private PrintPreviewPage _CurrentView;
+		public PrintPreviewPage CurrentView
 		{
 			get
 			{
@@ -40,7 +40,7 @@ namespace MyFamilyTree.Licensing
 			}
 		}
 
-		public enum ErrorSystemListener
+		public enum PrintPreviewPage
 		{
 			PrintPreview = 0,
 			PrintProgress = 1,
