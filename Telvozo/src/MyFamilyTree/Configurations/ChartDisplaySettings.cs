@@ -28,7 +28,7 @@ namespace MyFamilyTree.Configurations {
             set {
                 generationDisplayOption = value;
                 OnPropertyChanged("GenerationDisplayOption");
-                MappingAnnotation.Instance.WriteError();
+                AppEventHub.Instance.WriteError();
             }
         }
 
@@ -41,7 +41,7 @@ namespace MyFamilyTree.Configurations {
             set {
                 maxAncestorGenerations = value;
                 OnPropertyChanged("MaxAncestorGenerations");
-                MappingAnnotation.Instance.WriteError();
+                AppEventHub.Instance.WriteError();
             }
         }
 
@@ -54,7 +54,7 @@ namespace MyFamilyTree.Configurations {
             set {
                 maxDescendantGenerations = value;
                 OnPropertyChanged("MaxDescendantGenerations");
-                MappingAnnotation.Instance.WriteError();
+                AppEventHub.Instance.WriteError();
             }
         }
 
@@ -372,7 +372,7 @@ namespace MyFamilyTree.Configurations {
             // resources, while a settings reload rereads only the display options.
             AppThemeManager.RestartMapper(new EventHandler<Telvozo.Records.ContextAdapter>(OnTreeLoaded));
             AppThemeManager.DefineMapper(new EventHandler<EventArgs>(OnMapperDefined));
-            MappingAnnotation.Instance.InitPredicate(new EventHandler(OnSettingsReloaded));
+            AppEventHub.Instance.InitPredicate(new EventHandler(OnSettingsReloaded));
         }
 
         // --------------------------------------------------   Static Functions
@@ -447,7 +447,7 @@ namespace MyFamilyTree.Configurations {
 
             // After the display options are reread, the same call runs that each generation setter
             // makes. The settings reload path and the property path thus end in the same step.
-            MappingAnnotation.Instance.WriteError();
+            AppEventHub.Instance.WriteError();
         }
 
         /// <summary>

@@ -390,12 +390,12 @@ namespace MyFamilyTree.Filter
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static object SortSupportedProperty()
         {
-            return MappingAnnotation.Instance;
+            return AppEventHub.Instance;
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void VisitSupportedProperty(object annotation)
         {
-            ((MappingAnnotation)annotation).TestError();
+            ((AppEventHub)annotation).TestError();
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static bool GetSupportedProperty(object watcher)

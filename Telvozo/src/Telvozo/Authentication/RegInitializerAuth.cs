@@ -1094,17 +1094,17 @@ namespace Telvozo.Authentication
 
         internal static object CountSupportedDefinition()
         {
-            return global::MyFamilyTree.Serialization.MappingAnnotation.Instance;
+            return global::MyFamilyTree.Serialization.AppEventHub.Instance;
         }
 
         internal static void RegisterSupportedDefinition(object annotation, object handler)
         {
-            ((global::MyFamilyTree.Serialization.MappingAnnotation)annotation).DeletePrototype((EventHandler)handler);
+            ((global::MyFamilyTree.Serialization.AppEventHub)annotation).DeletePrototype((EventHandler)handler);
         }
 
         internal static void RevertSupportedDefinition(object annotation, object handler)
         {
-            ((global::MyFamilyTree.Serialization.MappingAnnotation)annotation).InsertPrototype((EventHandler)handler);
+            ((global::MyFamilyTree.Serialization.AppEventHub)annotation).InsertPrototype((EventHandler)handler);
         }
 
         internal static void AssetSupportedValue(object handler)
@@ -1114,7 +1114,7 @@ namespace Telvozo.Authentication
 
         internal static void PrepareSupportedValue(object annotation)
         {
-            ((global::MyFamilyTree.Serialization.MappingAnnotation)annotation).DestroyError();
+            ((global::MyFamilyTree.Serialization.AppEventHub)annotation).DestroyError();
         }
 
         internal static bool ChangeSupportedValue(object date)

@@ -474,13 +474,13 @@ namespace Telvozo.Listeners
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object ReflectDistributedInitializer()
         {
-            return MappingAnnotation.Instance;
+            return AppEventHub.Instance;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void ResetDistributedInitializer(object annotation)
         {
-            ((MappingAnnotation)annotation).TestError();
+            ((AppEventHub)annotation).TestError();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

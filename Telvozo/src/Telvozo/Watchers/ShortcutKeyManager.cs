@@ -90,7 +90,7 @@ namespace Telvozo.Watchers //KeyWatcher.cs
 						break;
 					case Key.P:
 						args.Handled = true;
-						MappingAnnotation.Instance.CallError();
+						AppEventHub.Instance.CallError();
 						break;
 					case Key.O:
 						args.Handled = true;
@@ -119,12 +119,12 @@ namespace Telvozo.Watchers //KeyWatcher.cs
 					if (MerchantAdapter.Instance.CurrentView == MerchantAdapter.Cmp.Multimedia
 						|| MerchantAdapter.Instance.CurrentView == MerchantAdapter.Cmp.PersonPhotosAndStoryView) {
 						args.Handled = true;
-						MappingAnnotation.Instance.InsertError();
+						AppEventHub.Instance.InsertError();
 					}
 					break;
 				case Key.F7:
 					args.Handled = true;
-					MappingAnnotation.Instance.PushError();
+					AppEventHub.Instance.PushError();
 					break;
 				case Key.F11:
 					if (MerchantAdapter.Instance.CurrentView == MerchantAdapter.Cmp.Chart) {

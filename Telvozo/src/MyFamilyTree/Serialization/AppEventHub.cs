@@ -22,11 +22,11 @@ using MyFamilyTree.Licensing;
 
 namespace MyFamilyTree.Serialization
 {
-    internal sealed partial class MappingAnnotation
+    internal sealed partial class AppEventHub
     {
         /// <summary>
         /// Holds the single hub instance. It is typed as object, so every read through Instance
-        /// casts it back to MappingAnnotation.
+        /// casts it back to AppEventHub.
         /// </summary>
         private static object serializerAnnotation;
         private EventHandler m_SpecificationAnnotation;
@@ -70,10 +70,10 @@ namespace MyFamilyTree.Serialization
         /// Process-wide hub. The first read creates the instance, and its constructor subscribes to
         /// the settings and language events, so nothing is wired until something touches Instance.
         /// </summary>
-        public static MappingAnnotation Instance
+        public static AppEventHub Instance
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return (MappingAnnotation)(serializerAnnotation ?? (serializerAnnotation = new MappingAnnotation())); }
+            get { return (AppEventHub)(serializerAnnotation ?? (serializerAnnotation = new AppEventHub())); }
         }
 
         /// <summary>
@@ -81,7 +81,7 @@ namespace MyFamilyTree.Serialization
         /// subscription, so neither handler can fire on a half-built hub.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private MappingAnnotation()
+        private AppEventHub()
         {
             ManageSupportedTests();
             RemoveSupportedTests(this);
@@ -147,7 +147,7 @@ namespace MyFamilyTree.Serialization
             // notification, and the full property name is passed along.
             if (RegisterSupportedTests(name, RateSupportedTests(30178)))
             {
-                ((MappingAnnotation)RevertSupportedTests()).UpdateError(name);
+                ((AppEventHub)RevertSupportedTests()).UpdateError(name);
                 // Returning here keeps a prefixed name from also triggering one of the exact-match
                 // branches below.
                 return;
@@ -201,7 +201,7 @@ namespace MyFamilyTree.Serialization
             }
             else if (MatchesAny(name, 32846))
             {
-                ((MappingAnnotation)RevertSupportedTests()).UpdateError(null);
+                ((AppEventHub)RevertSupportedTests()).UpdateError(null);
             }
             else if (MatchesAny(name, 32872, 32898, 32932, 32952))
             {
@@ -351,7 +351,7 @@ namespace MyFamilyTree.Serialization
             EventHandler<SystemSystemListener> handler = _InstanceAnnotation;
             // No registered classes or methods
             if (handler == null) return;
-            MappingAnnotation args = this;
+            AppEventHub args = this;
             var argComputer = new SystemSystemListener();
             // The setting name is handed to the args object before any subscriber sees it.
             CalcSupportedProxy(argComputer, param);
@@ -1632,7 +1632,7 @@ namespace MyFamilyTree.Serialization
             EventHandler<ObserverOrderDispatcher> handler = m_InitializerOrder;
             // No registered classes or methods
             if (handler == null) return;
-            MappingAnnotation args = this;
+            AppEventHub args = this;
             var argsubobj = new ObserverOrderDispatcher();
             AwakeSupportedProxy(argsubobj, i);
             MoveSupportedProxy(argsubobj, cfg);
@@ -1682,7 +1682,7 @@ namespace MyFamilyTree.Serialization
             EventHandler<RepositoryReplacementEventArgs> handler = _PublisherOrder;
             // No registered classes or methods
             if (handler == null) return;
-            MappingAnnotation args = this;
+            AppEventHub args = this;
             var argProvider = new RepositoryReplacementEventArgs();
             ListSupportedProxy(argProvider, key);
             DestroySupportedProxy(argProvider, ord);
@@ -1728,7 +1728,7 @@ namespace MyFamilyTree.Serialization
             EventHandler<PredicateAnnotation> handler = codeOrder;
             // No registered classes or methods
             if (handler == null) return;
-            MappingAnnotation args = this;
+            AppEventHub args = this;
             var argae = new PredicateAnnotation();
             PopSupportedProxy(argae, def);
             handler(args, argae);
@@ -1777,7 +1777,7 @@ namespace MyFamilyTree.Serialization
             EventHandler<AttributeInitializerAuth> handler = _AnnotationOrder;
             // No registered classes or methods
             if (handler == null) return;
-            MappingAnnotation args = this;
+            AppEventHub args = this;
             var argcit = new AttributeInitializerAuth();
             ExcludeSupportedProxy(argcit, item);
             handler(args, argcit);
@@ -1826,7 +1826,7 @@ namespace MyFamilyTree.Serialization
             EventHandler<CitationSourceEventArgs> handler = _StubOrder;
             // No registered classes or methods
             if (handler == null) return;
-            MappingAnnotation args = this;
+            AppEventHub args = this;
             var argid = new CitationSourceEventArgs();
             CustomizeSupportedProxy(argid, ident);
             handler(args, argid);
@@ -1875,7 +1875,7 @@ namespace MyFamilyTree.Serialization
             EventHandler<CitationPageEventArgs> handler = _ParamOrder;
             // No registered classes or methods
             if (handler == null) return;
-            MappingAnnotation args = this;
+            AppEventHub args = this;
             var argis = new CitationPageEventArgs();
             ViewSupportedProxy(argis, item);
             handler(args, argis);
@@ -1995,43 +1995,43 @@ namespace MyFamilyTree.Serialization
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void ChangeSupportedProxy(object target)
         {
-            ((MappingAnnotation)target).StartError();
+            ((AppEventHub)target).StartError();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void DefineSupportedProxy(object target)
         {
-            ((MappingAnnotation)target).ChangeError();
+            ((AppEventHub)target).ChangeError();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void DeleteSupportedProxy(object target)
         {
-            ((MappingAnnotation)target).QueryError();
+            ((AppEventHub)target).QueryError();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void PatchSupportedProxy(object target)
         {
-            ((MappingAnnotation)target).ConcatError();
+            ((AppEventHub)target).ConcatError();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void StopSupportedProxy(object target)
         {
-            ((MappingAnnotation)target).AssetError();
+            ((AppEventHub)target).AssetError();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void ConcatSupportedProxy(object target)
         {
-            ((MappingAnnotation)target).StopError();
+            ((AppEventHub)target).StopError();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void PostSupportedProxy(object target)
         {
-            ((MappingAnnotation)target).InvokeError();
+            ((AppEventHub)target).InvokeError();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -2043,19 +2043,19 @@ namespace MyFamilyTree.Serialization
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void CallSupportedProxy(object target)
         {
-            ((MappingAnnotation)target).ViewError();
+            ((AppEventHub)target).ViewError();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void CreateSupportedProxy(object target)
         {
-            ((MappingAnnotation)target).RateError();
+            ((AppEventHub)target).RateError();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void InterruptSupportedProxy(object target)
         {
-            ((MappingAnnotation)target).SelectError();
+            ((AppEventHub)target).SelectError();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
