@@ -136,15 +136,15 @@ namespace MyFamilyTree.Serialization
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
-            internal PersonNotePair<Person, Note> CheckRole(Person value, Note cust)
+            internal PersonItemPair<Person, Note> CheckRole(Person value, Note cust)
             {
                 // Each note is paired with its owner so that the later stages can filter on the
                 // note text and still build a label from the owner.
-                return new PersonNotePair<Person, Note>(value, cust);
+                return new PersonItemPair<Person, Note>(value, cust);
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
-            internal bool IncludeRole(PersonNotePair<Person, Note> res)
+            internal bool IncludeRole(PersonItemPair<Person, Note> res)
             {
                 // Notes that are null, empty or only whitespace are dropped, so blank notes never
                 // reach the listing. The same rule is applied by every Text check below.
@@ -152,7 +152,7 @@ namespace MyFamilyTree.Serialization
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
-            internal RegSystem<string, string, string> UpdateRole(PersonNotePair<Person, Note> reference)
+            internal RegSystem<string, string, string> UpdateRole(PersonItemPair<Person, Note> reference)
             {
                 // The label triple is the note text, the owner's full name and a kind label. Each
                 // owner kind passes its own resource string as the third value.
@@ -266,19 +266,19 @@ namespace MyFamilyTree.Serialization
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
-            internal PersonNotePair<Person, Note> LoginRole(Person res, Note ord)
+            internal PersonItemPair<Person, Note> LoginRole(Person res, Note ord)
             {
-                return new PersonNotePair<Person, Note>(res, ord);
+                return new PersonItemPair<Person, Note>(res, ord);
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
-            internal bool PatchRole(PersonNotePair<Person, Note> first)
+            internal bool PatchRole(PersonItemPair<Person, Note> first)
             {
                 return !string.IsNullOrWhiteSpace(first.n.Text);
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
-            internal RegSystem<string, string, string> VisitRole(PersonNotePair<Person, Note> entry)
+            internal RegSystem<string, string, string> VisitRole(PersonItemPair<Person, Note> entry)
             {
                 return new RegSystem<string, string, string>(entry.n.Text, entry.p.PrimaryName.FullNamesFullSurname, Resources.Type_Biology);
             }

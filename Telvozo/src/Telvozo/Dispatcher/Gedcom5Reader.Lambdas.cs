@@ -76,9 +76,9 @@ namespace Telvozo.Dispatcher
             public static Func<Fact, bool> m_ImporterRegistry;
             public static Func<Fact, bool> authenticationRegistry;
             public static Func<Person, IEnumerable<Name>> _IssuerRegistry;
-            public static Func<Person, Name, Collection<Person, Name>> m_GetterRegistry;
-            public static Func<Collection<Person, Name>, IEnumerable<Citation>> m_FactoryRegistry;
-            public static Func<Collection<Person, Name>, Citation, Citation> _AlgoRegistry;
+            public static Func<Person, Name, PersonItemPair<Person, Name>> m_GetterRegistry;
+            public static Func<PersonItemPair<Person, Name>, IEnumerable<Citation>> m_FactoryRegistry;
+            public static Func<PersonItemPair<Person, Name>, Citation, Citation> _AlgoRegistry;
             public static Func<Person, IEnumerable<Fact>> _DispatcherRegistry;
             public static Func<Person, Fact, BroadcasterPrototypeFilter<Person, Fact>> iteratorRegistry;
             public static Func<BroadcasterPrototypeFilter<Person, Fact>, IEnumerable<Citation>> m_ExpressionRegistry;
@@ -100,9 +100,9 @@ namespace Telvozo.Dispatcher
             public static Func<Note, string> m_ListenerRegistry;
             public static Action<IEnumerable<Person>> customerRegistry;
             public static Func<Person, IEnumerable<Name>> _InterceptorRegistry;
-            public static Func<Person, Name, Collection<Person, Name>> rulesRegistry;
-            public static Func<Collection<Person, Name>, IEnumerable<Citation>> _SetterRegistry;
-            public static Func<Collection<Person, Name>, Citation, Citation> m_ComparatorRegistry;
+            public static Func<Person, Name, PersonItemPair<Person, Name>> rulesRegistry;
+            public static Func<PersonItemPair<Person, Name>, IEnumerable<Citation>> _SetterRegistry;
+            public static Func<PersonItemPair<Person, Name>, Citation, Citation> m_ComparatorRegistry;
             public static Func<Person, IEnumerable<Association>> printerRegistry;
             public static Func<Person, Association, BridgeStubMap<Person, Association>> m_AttributeRegistry;
             public static Func<BridgeStubMap<Person, Association>, IEnumerable<Citation>> m_HelperRegistry;
@@ -214,12 +214,12 @@ namespace Telvozo.Dispatcher
             /// name while the person stays known. This is the shape SelectMany needs for its
             /// collection selector.
             /// </summary>
-            internal Collection<Person, Name> RateMap(Person person, Name reg)
+            internal PersonItemPair<Person, Name> RateMap(Person person, Name reg)
             {
-                return new Collection<Person, Name>(person, reg);
+                return new PersonItemPair<Person, Name>(person, reg);
             }
 
-            internal IEnumerable<Citation> MapMap(Collection<Person, Name> def)
+            internal IEnumerable<Citation> MapMap(PersonItemPair<Person, Name> def)
             {
                 return def.n.Citations.Citations;
             }
@@ -228,7 +228,7 @@ namespace Telvozo.Dispatcher
             /// This is a result selector for SelectMany. It ignores the pair and keeps only the
             /// citation, so a person with two names holding one citation each gives two citations.
             /// </summary>
-            internal Citation ForgotMap(Collection<Person, Name> res, Citation vis)
+            internal Citation ForgotMap(PersonItemPair<Person, Name> res, Citation vis)
             {
                 return vis;
             }
@@ -388,17 +388,17 @@ namespace Telvozo.Dispatcher
             /// This is the same pairing as RateMap, kept as a separate member so it can be assigned
             /// to a different delegate field.
             /// </summary>
-            internal Collection<Person, Name> MoveClass(Person task, Name cust)
+            internal PersonItemPair<Person, Name> MoveClass(Person task, Name cust)
             {
-                return new Collection<Person, Name>(task, cust);
+                return new PersonItemPair<Person, Name>(task, cust);
             }
 
-            internal IEnumerable<Citation> PrepareClass(Collection<Person, Name> pair)
+            internal IEnumerable<Citation> PrepareClass(PersonItemPair<Person, Name> pair)
             {
                 return pair.n.Citations.Citations;
             }
 
-            internal Citation DefineClass(Collection<Person, Name> setup, Citation result)
+            internal Citation DefineClass(PersonItemPair<Person, Name> setup, Citation result)
             {
                 return result;
             }

@@ -527,9 +527,9 @@ namespace Telvozo.Mocks
             public static Func<Fact, bool> m_ComposerIssuer;
             public static Func<Fact, bool> m_WrapperIssuer;
             public static Func<Person, IEnumerable<Name>> m_RequestIssuer;
-            public static Func<Person, Name, Collection<Person, Name>> m_CandidateIssuer;
-            public static Func<Collection<Person, Name>, IEnumerable<Citation>> methodIssuer;
-            public static Func<Collection<Person, Name>, Citation, Citation> m_UtilsIssuer;
+            public static Func<Person, Name, PersonItemPair<Person, Name>> m_CandidateIssuer;
+            public static Func<PersonItemPair<Person, Name>, IEnumerable<Citation>> methodIssuer;
+            public static Func<PersonItemPair<Person, Name>, Citation, Citation> m_UtilsIssuer;
             public static Func<Person, IEnumerable<Fact>> _QueueIssuer;
             public static Func<Person, Fact, BroadcasterPrototypeFilter<Person, Fact>> _StateIssuer;
             public static Func<BroadcasterPrototypeFilter<Person, Fact>, IEnumerable<Citation>> _ParamsIssuer;
@@ -633,15 +633,15 @@ namespace Telvozo.Mocks
             }
 
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            internal Collection<Person, Name> VisitConfig(Person item, Name visitor)
+            internal PersonItemPair<Person, Name> VisitConfig(Person item, Name visitor)
             {
                 // Each name is paired with its owning person, so that after the flattening step
                 // each citation can still be traced to both.
-                return new Collection<Person, Name>(item, visitor);
+                return new PersonItemPair<Person, Name>(item, visitor);
             }
 
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            internal IEnumerable<Citation> ValidateConfig(Collection<Person, Name> first)
+            internal IEnumerable<Citation> ValidateConfig(PersonItemPair<Person, Name> first)
             {
                 // Only the citations attached to the name itself are returned. Citations on the
                 // person come from WriteConfig instead.
@@ -649,7 +649,7 @@ namespace Telvozo.Mocks
             }
 
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            internal Citation ChangeConfig(Collection<Person, Name> param, Citation map)
+            internal Citation ChangeConfig(PersonItemPair<Person, Name> param, Citation map)
             {
                 // The pair is ignored and the citation is returned unchanged. The signature fits
                 // the result selector of a SelectMany that flattens each person's name citations.

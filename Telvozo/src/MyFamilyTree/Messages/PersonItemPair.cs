@@ -13,7 +13,7 @@ namespace MyFamilyTree.Messages {
 #pragma warning disable CA1720
 #pragma warning disable CS1591
 #pragma warning disable CA1819
-  internal sealed class PersonNotePair<T, TT> {
+  internal sealed class PersonItemPair<T, TT> {
     /// <summary>
     /// The broadcaster.
     /// </summary>
@@ -39,7 +39,7 @@ namespace MyFamilyTree.Messages {
       connection;
 
     /// <summary>
-    /// Initializes a new instance of the PersonNotePair class.
+    /// Initializes a new instance of the PersonItemPair class.
     /// </summary>
     /// <param name="info">
     /// The info.
@@ -47,7 +47,7 @@ namespace MyFamilyTree.Messages {
     /// <param name="cust">
     /// The cust.
     /// </param>
-    public PersonNotePair(T info, TT cust) {
+    public PersonItemPair(T info, TT cust) {
       // Runs before either field is assigned, so if this call throws, the constructor leaves no
       // partly built pair behind.
       ContextPublisherStub.VerifyFailureUtils();
@@ -71,7 +71,7 @@ namespace MyFamilyTree.Messages {
     public override bool Equals(Object v) {
       // The class is sealed, so "as" matches only this exact closed type; a pair with other type
       // arguments or a null argument gives null here.
-      PersonNotePair<T, TT> other = v as PersonNotePair<T, TT>;
+      PersonItemPair<T, TT> other = v as PersonItemPair<T, TT>;
 
       // Covers both a null argument and an object of any other type.
       if (other == null) {
