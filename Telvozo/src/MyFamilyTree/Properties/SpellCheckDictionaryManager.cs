@@ -73,9 +73,9 @@ namespace MyFamilyTree.Properties
                 // Called first with zero and null, the result is used as the count that sizes the
                 // array. The second call fills that array, so the two calls must stay in this
                 // order.
-                var _Last = StubCodeState.DestroyDic(0, null);
+                var _Last = StubCodeState.GetKeyboardLayoutList(0, null);
                 var _Transaction = new IntPtr[_Last];
-                StubCodeState.DestroyDic(_Last, _Transaction);
+                StubCodeState.GetKeyboardLayoutList(_Last, _Transaction);
                 _Domain.m_SpecificationListener = new List<String>();
                 foreach (IntPtr configModel in _Transaction) 
                 {
@@ -125,9 +125,9 @@ namespace MyFamilyTree.Properties
             if (ListenerBridgeID.CreatePrinter() && ClassThread.NewList()) 
             {
                 var onlineEvent = new InstanceListener();
-                var _Source = StubCodeState.DestroyDic(0, null);
+                var _Source = StubCodeState.GetKeyboardLayoutList(0, null);
                 var queryModel = new IntPtr[_Source];
-                StubCodeState.DestroyDic(_Source, queryModel);
+                StubCodeState.GetKeyboardLayoutList(_Source, queryModel);
                 onlineEvent._ModelListener = new List<String>();
                 foreach (IntPtr configInfo in queryModel) 
                 {

@@ -13,14 +13,14 @@ namespace Telvozo.Maps
     /// truncated when marshalled.
     /// </summary>
     [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Unicode)]
-    internal struct ProcessStubMap
+    internal struct SHFILEINFO
     {
-        public IntPtr _ParserTokenizer;
-        public int m_MapperTokenizer;
-        public uint tagTokenizer;
+        public IntPtr Icon;
+        public int IconIndex;
+        public uint Attributes;
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 260)]
-        public string _ContextTokenizer;
+        public string DisplayName;
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 80)]
-        public string _ContainerTokenizer;
+        public string TypeName;
     }
 }

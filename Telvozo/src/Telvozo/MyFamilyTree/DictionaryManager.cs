@@ -74,9 +74,9 @@ namespace Telvozo.MyFamilyTree
                     var supportedLanguages = new List<string>();
                     // The first call with a zero count and a null buffer only returns how many
                     // languages there are. The second call fills an array of that size.
-                    int languageCount = Telvozo.States.StubCodeState.DestroyDic(0, null);
+                    int languageCount = Telvozo.States.StubCodeState.GetKeyboardLayoutList(0, null);
                     var languages = new IntPtr[languageCount];
-                    Telvozo.States.StubCodeState.DestroyDic(languageCount, languages);
+                    Telvozo.States.StubCodeState.GetKeyboardLayoutList(languageCount, languages);
 
                     foreach (var language in languages)
                     {
@@ -110,10 +110,10 @@ namespace Telvozo.MyFamilyTree
             if (OSInfo.RunningOnWin81() && DotNetInfo.IsNet461OrLater)
             {
                 var supportedLanguages = new List<string>();
-                int languageCount = Telvozo.States.StubCodeState.DestroyDic(0, null);
+                int languageCount = Telvozo.States.StubCodeState.GetKeyboardLayoutList(0, null);
                 var languages = new IntPtr[languageCount];
 
-                Telvozo.States.StubCodeState.DestroyDic(languageCount, languages);
+                Telvozo.States.StubCodeState.GetKeyboardLayoutList(languageCount, languages);
 
                 foreach (var language in languages)
                 {

@@ -382,10 +382,10 @@ namespace Telvozo.Services
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static string CalcComparator(object value)
         {
-            ProcessStubMap fileInfo;
-            // Returns the field from the filled structure only when SelectDic returns a non-zero
+            SHFILEINFO fileInfo;
+            // Returns the field from the filled structure only when SHGetFileInfo returns a non-zero
             // handle; otherwise the result is null.
-            return SortDistributedComposer(IntPtr.Zero, StubCodeState.SelectDic((string)value, 128u, out fileInfo, (uint)FlushDistributedComposer(typeof(ProcessStubMap)), 1040u)) ? fileInfo._ContainerTokenizer : null;
+            return SortDistributedComposer(IntPtr.Zero, StubCodeState.SHGetFileInfo((string)value, 128u, out fileInfo, (uint)FlushDistributedComposer(typeof(SHFILEINFO)), 1040u)) ? fileInfo.TypeName : null;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

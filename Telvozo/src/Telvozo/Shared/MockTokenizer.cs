@@ -28,7 +28,7 @@ namespace Telvozo.Shared
             get
             {
                 global::MyFamilyTree.Messages.SystemMetric metric = global::MyFamilyTree.Messages.SystemMetric.Digitizer;
-                return (Telvozo.Stubs.EscapeFormat) Telvozo.States.StubCodeState.PushDic(metric);
+                return (Telvozo.Stubs.EscapeFormat) Telvozo.States.StubCodeState.GetSystemMetrics(metric);
             }
         }
         /// <summary>

@@ -23,19 +23,19 @@ namespace Telvozo.States
         /// call failed.
         /// </summary>
         [DllImport("shell32.dll", CharSet = CharSet.Unicode, EntryPoint = "SHGetFileInfoW")]
-        internal static extern IntPtr SelectDic(string path, uint fileAttributes, out ProcessStubMap fileInfo, uint fileInfoSize, uint flags);
+        internal static extern IntPtr SHGetFileInfo(string path, uint fileAttributes, out SHFILEINFO fileInfo, uint fileInfoSize, uint flags);
 
         /// <summary>
         /// GetSystemMetrics: the value of one system metric, such as the digitizer's state bits.
         /// </summary>
         [DllImport("user32.dll", EntryPoint = "GetSystemMetrics")]
-        internal static extern int PushDic(global::MyFamilyTree.Messages.SystemMetric index);
+        internal static extern int GetSystemMetrics(global::MyFamilyTree.Messages.SystemMetric index);
 
         /// <summary>
         /// GetKeyboardLayoutList: with a zero count returns how many input locales are installed;
         /// otherwise fills the array with their handles and returns how many it wrote.
         /// </summary>
         [DllImport("user32.dll", EntryPoint = "GetKeyboardLayoutList")]
-        internal static extern int DestroyDic(int count, [Out] IntPtr[] layouts);
+        internal static extern int GetKeyboardLayoutList(int count, [Out] IntPtr[] layouts);
     }
 }
