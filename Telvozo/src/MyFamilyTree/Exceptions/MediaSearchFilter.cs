@@ -61,7 +61,7 @@ namespace MyFamilyTree.Exceptions
 			}
 			Source source = itsItem as Source;
 			if (source != null) {
-				if (Matches((string)PrinterAnnotation.DisplayTitle(source))) {
+				if (Matches((string)SourceTitleFormatter.DisplayTitle(source))) {
 					return true;
 				}
 			}

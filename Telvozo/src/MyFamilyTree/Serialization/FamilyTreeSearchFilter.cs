@@ -72,7 +72,7 @@ namespace MyFamilyTree.Serialization
             {
                 // A source matches on its stored title or on the title it is displayed with, which
                 // can differ from the stored one.
-                return Matches(source.Title) || Matches((String)Telvozo.Shared.PrinterAnnotation.DisplayTitle(source));
+                return Matches(source.Title) || Matches((String)Telvozo.Shared.SourceTitleFormatter.DisplayTitle(source));
             }
 
             // Only tasks remain. Any other record type is rejected.
@@ -446,7 +446,7 @@ namespace MyFamilyTree.Serialization
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static Object CountSupportedWorker(Object a)
         {
-            return Telvozo.Shared.PrinterAnnotation.DisplayTitle(a);
+            return Telvozo.Shared.SourceTitleFormatter.DisplayTitle(a);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

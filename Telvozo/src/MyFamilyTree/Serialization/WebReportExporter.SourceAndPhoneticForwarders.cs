@@ -139,7 +139,7 @@ namespace MyFamilyTree.Serialization
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             internal static object FindDistributedReader(object a) {
-                return PrinterAnnotation.DisplayTitle(a);
+                return SourceTitleFormatter.DisplayTitle(a);
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             internal static object UpdateDistributedReader(object a) {

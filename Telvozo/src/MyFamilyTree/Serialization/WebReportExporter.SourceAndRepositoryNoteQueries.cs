@@ -51,7 +51,7 @@ namespace MyFamilyTree.Serialization
             internal RegSystem<string, string, string> DefineTests(ExporterSystem<Telvozo.MyFamilyTree.Source, Telvozo.MyFamilyTree.Note> value)
             {
                 // Source notes use the source's display title and the Source type label.
-                return new RegSystem<string, string, string>(value.n.Text, PrinterAnnotation.DisplayTitle(value.s), Telvozo.MyFamilyTreeLocalization.Properties.Resources.Type_Source);
+                return new RegSystem<string, string, string>(value.n.Text, SourceTitleFormatter.DisplayTitle(value.s), Telvozo.MyFamilyTreeLocalization.Properties.Resources.Type_Source);
             }
 
             internal IEnumerable<Telvozo.MyFamilyTree.Note> RegisterTests(Telvozo.MyFamilyTree.Source setup)
@@ -74,7 +74,7 @@ namespace MyFamilyTree.Serialization
 
             internal RegSystem<string, string, string> SearchTests(ExporterSystem<Telvozo.MyFamilyTree.Source, Telvozo.MyFamilyTree.Note> param)
             {
-                return new RegSystem<string, string, string>(param.n.Text, PrinterAnnotation.DisplayTitle(param.s), Telvozo.MyFamilyTreeLocalization.Properties.Resources.Type_Source);
+                return new RegSystem<string, string, string>(param.n.Text, SourceTitleFormatter.DisplayTitle(param.s), Telvozo.MyFamilyTreeLocalization.Properties.Resources.Type_Source);
             }
 
             internal IEnumerable<Telvozo.MyFamilyTree.SourceRepositoryCitation> SortTests(Telvozo.MyFamilyTree.Source first)

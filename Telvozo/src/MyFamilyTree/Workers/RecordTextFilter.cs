@@ -193,7 +193,7 @@ namespace MyFamilyTree.Workers
         static object ComputeDistributedPolicy(object a) => ((Source)a).Title;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        static object PushDistributedPolicy(object a) => Telvozo.Shared.PrinterAnnotation.DisplayTitle(a);
+        static object PushDistributedPolicy(object a) => Telvozo.Shared.SourceTitleFormatter.DisplayTitle(a);
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         static object RunDistributedPolicy(object a) => ((Repository)a).Title;

@@ -6,7 +6,7 @@ using Telvozo.MyFamilyTreeLocalization.Properties;
 
 namespace Telvozo.Shared
 {
-    class PrinterAnnotation
+    class SourceTitleFormatter
     {
         private static readonly object LineSeparators = new char[] { '\r', '\n' };
 
