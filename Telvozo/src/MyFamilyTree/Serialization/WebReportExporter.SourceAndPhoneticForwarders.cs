@@ -259,7 +259,7 @@ namespace MyFamilyTree.Serialization
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             internal static object ReadDistributedReader(object a) {
-                return DefinitionOrderDispatcher.DisplayTitle(a);
+                return RepositoryTitleFormatter.DisplayTitle(a);
             }
 
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

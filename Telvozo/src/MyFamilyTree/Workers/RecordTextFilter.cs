@@ -199,7 +199,7 @@ namespace MyFamilyTree.Workers
         static object RunDistributedPolicy(object a) => ((Repository)a).Title;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        static object FillDistributedPolicy(object a) => Telvozo.Dispatcher.DefinitionOrderDispatcher.DisplayTitle(a);
+        static object FillDistributedPolicy(object a) => Telvozo.Dispatcher.RepositoryTitleFormatter.DisplayTitle(a);
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         static object PrintDistributedPolicy(object a) => ((Person)a).Names;

@@ -6,7 +6,7 @@ using Telvozo.MyFamilyTreeLocalization.Properties;
 
 namespace Telvozo.Dispatcher
 {
-    class DefinitionOrderDispatcher
+    class RepositoryTitleFormatter
     {
         private static readonly object LineSeparators = new char[] { '\r', '\n' };
 
