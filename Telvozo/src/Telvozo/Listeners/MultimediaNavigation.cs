@@ -2,7 +2,7 @@ namespace Telvozo.Listeners
 {
 	using Telvozo.MyFamilyTree;
 
-	class ThreadOrder : ObjectBase
+	class MultimediaNavigation : ObjectBase
 	{
 		public enum MultimediaView
 		{
@@ -10,13 +10,13 @@ namespace Telvozo.Listeners
 			MultimediaAdd
 		}
 
-		private static ThreadOrder instance;
+		private static MultimediaNavigation instance;
 		private MultimediaView m_CurrentView;
 
-		public static ThreadOrder Instance
+		public static MultimediaNavigation Instance
 		{
 			// Created on first use, so every caller shares one instance and one current mode.
-			get { return instance ?? (instance = new ThreadOrder()); }
+			get { return instance ?? (instance = new MultimediaNavigation()); }
 		}
 
 		public MultimediaView CurrentView
