@@ -36,9 +36,9 @@ namespace MyFamilyTree.Serialization
         private EventHandler m_ComposerAnnotation;
         private EventHandler m_WrapperAnnotation;
         private EventHandler _RequestAnnotation;
-        private EventHandler<ValAnnotation> _CandidateAnnotation;
-        private EventHandler<ValAnnotation> methodAnnotation;
-        private EventHandler<ValAnnotation> m_UtilsAnnotation;
+        private EventHandler<FamilyMembersEventArgs> _CandidateAnnotation;
+        private EventHandler<FamilyMembersEventArgs> methodAnnotation;
+        private EventHandler<FamilyMembersEventArgs> m_UtilsAnnotation;
         private EventHandler _QueueAnnotation;
         private EventHandler stateAnnotation;
         private EventHandler paramsAnnotation;
@@ -589,34 +589,34 @@ namespace MyFamilyTree.Serialization
 
 
         /// <summary>
-        /// Subscribers here receive a ValAnnotation that DeleteError fills with the given person in
+        /// Subscribers here receive a FamilyMembersEventArgs that DeleteError fills with the given person in
         /// its Spouse slot.
         /// </summary>
-        public void ExcludePrototype(EventHandler<ValAnnotation> param)
+        public void ExcludePrototype(EventHandler<FamilyMembersEventArgs> param)
         {
-            EventHandler<ValAnnotation> internalParam = _CandidateAnnotation;
-            EventHandler<ValAnnotation> assumedParam;
-            EventHandler<ValAnnotation> sourceDelegate;
+            EventHandler<FamilyMembersEventArgs> internalParam = _CandidateAnnotation;
+            EventHandler<FamilyMembersEventArgs> assumedParam;
+            EventHandler<FamilyMembersEventArgs> sourceDelegate;
 
             do
             {
                 assumedParam = internalParam;
-                sourceDelegate = (EventHandler<ValAnnotation>)Delegate.Combine(assumedParam, param);
+                sourceDelegate = (EventHandler<FamilyMembersEventArgs>)Delegate.Combine(assumedParam, param);
                 internalParam = Interlocked.CompareExchange(ref _CandidateAnnotation, sourceDelegate, assumedParam);
             } while (internalParam != assumedParam);
         }
 
 
-        public void SearchPrototype(EventHandler<ValAnnotation> spec)
+        public void SearchPrototype(EventHandler<FamilyMembersEventArgs> spec)
         {
-            EventHandler<ValAnnotation> internalParam = _CandidateAnnotation;
-            EventHandler<ValAnnotation> assumedParam;
-            EventHandler<ValAnnotation> sourceDelegate;
+            EventHandler<FamilyMembersEventArgs> internalParam = _CandidateAnnotation;
+            EventHandler<FamilyMembersEventArgs> assumedParam;
+            EventHandler<FamilyMembersEventArgs> sourceDelegate;
 
             do
             {
                 assumedParam = internalParam;
-                sourceDelegate = (EventHandler<ValAnnotation>)Delegate.Remove(assumedParam, spec);
+                sourceDelegate = (EventHandler<FamilyMembersEventArgs>)Delegate.Remove(assumedParam, spec);
                 internalParam = Interlocked.CompareExchange(ref _CandidateAnnotation, sourceDelegate, assumedParam);
             } while (internalParam != assumedParam);
         }
@@ -628,26 +628,26 @@ namespace MyFamilyTree.Serialization
         /// </summary>
         public void DeleteError(object init, Person counter)
         {
-            EventHandler<ValAnnotation> handler = _CandidateAnnotation;
+            EventHandler<FamilyMembersEventArgs> handler = _CandidateAnnotation;
             // No registered classes or methods
             if (handler == null) return;
             object args = init;
-            var argSession = new ValAnnotation();
+            var argSession = new FamilyMembersEventArgs();
             OrderSupportedProxy(argSession, counter);
             handler(args, argSession);
         }
 
 
-        public void ManagePrototype(EventHandler<ValAnnotation> spec)
+        public void ManagePrototype(EventHandler<FamilyMembersEventArgs> spec)
         {
-            EventHandler<ValAnnotation> internalMethod = methodAnnotation;
-            EventHandler<ValAnnotation> param_fig;
-            EventHandler<ValAnnotation> sourceDelegate;
+            EventHandler<FamilyMembersEventArgs> internalMethod = methodAnnotation;
+            EventHandler<FamilyMembersEventArgs> param_fig;
+            EventHandler<FamilyMembersEventArgs> sourceDelegate;
 
             do
             {
                 param_fig = internalMethod;
-                sourceDelegate = (EventHandler<ValAnnotation>)Delegate.Combine
+                sourceDelegate = (EventHandler<FamilyMembersEventArgs>)Delegate.Combine
                     (param_fig, spec);
                 internalMethod = Interlocked.CompareExchange
                     (ref methodAnnotation, sourceDelegate, param_fig);
@@ -655,16 +655,16 @@ namespace MyFamilyTree.Serialization
         }
 
 
-        public void GetPrototype(EventHandler<ValAnnotation> init)
+        public void GetPrototype(EventHandler<FamilyMembersEventArgs> init)
         {
-            EventHandler<ValAnnotation> staff = methodAnnotation;
-            EventHandler<ValAnnotation> msgs;
-            EventHandler<ValAnnotation> sourceDelegate;
+            EventHandler<FamilyMembersEventArgs> staff = methodAnnotation;
+            EventHandler<FamilyMembersEventArgs> msgs;
+            EventHandler<FamilyMembersEventArgs> sourceDelegate;
 
             do
             {
                 msgs = staff;
-                sourceDelegate = (EventHandler<ValAnnotation>)Delegate.Remove(msgs, init);
+                sourceDelegate = (EventHandler<FamilyMembersEventArgs>)Delegate.Remove(msgs, init);
                 staff = Interlocked.CompareExchange(ref methodAnnotation, sourceDelegate, msgs);
             } while (staff != msgs);
         }
@@ -675,42 +675,42 @@ namespace MyFamilyTree.Serialization
         /// </summary>
         public void FindError(object last, Person counter)
         {
-            EventHandler<ValAnnotation> hehandler = methodAnnotation;
+            EventHandler<FamilyMembersEventArgs> hehandler = methodAnnotation;
             // No registered classes or methods
             if (hehandler == null) return;
             object horderActor = last;
-            var hredirectThread = new ValAnnotation();
+            var hredirectThread = new FamilyMembersEventArgs();
             CancelSupportedProxy(hredirectThread, counter);
             hehandler(horderActor, hredirectThread);
         }
 
 
-        public void VerifyPrototype(EventHandler<ValAnnotation> ident)
+        public void VerifyPrototype(EventHandler<FamilyMembersEventArgs> ident)
         {
-            EventHandler<ValAnnotation> internalParam = m_UtilsAnnotation;
-            EventHandler<ValAnnotation> assumedParam;
-            EventHandler<ValAnnotation> sourceDelegate;
+            EventHandler<FamilyMembersEventArgs> internalParam = m_UtilsAnnotation;
+            EventHandler<FamilyMembersEventArgs> assumedParam;
+            EventHandler<FamilyMembersEventArgs> sourceDelegate;
 
             do
             {
                 assumedParam = internalParam;
-                sourceDelegate = (EventHandler<ValAnnotation>)Delegate.Combine
+                sourceDelegate = (EventHandler<FamilyMembersEventArgs>)Delegate.Combine
                     (assumedParam, ident);
                 internalParam = Interlocked.CompareExchange(ref m_UtilsAnnotation, sourceDelegate, assumedParam);
             } while (internalParam != assumedParam);
         }
 
 
-        public void FlushPrototype(EventHandler<ValAnnotation> value)
+        public void FlushPrototype(EventHandler<FamilyMembersEventArgs> value)
         {
-            EventHandler<ValAnnotation> internalParam = m_UtilsAnnotation;
-            EventHandler<ValAnnotation> assumedParam;
-            EventHandler<ValAnnotation> sourceDelegate;
+            EventHandler<FamilyMembersEventArgs> internalParam = m_UtilsAnnotation;
+            EventHandler<FamilyMembersEventArgs> assumedParam;
+            EventHandler<FamilyMembersEventArgs> sourceDelegate;
 
             do
             {
                 assumedParam = internalParam;
-                sourceDelegate = (EventHandler<ValAnnotation>)Delegate.Remove(assumedParam, value);
+                sourceDelegate = (EventHandler<FamilyMembersEventArgs>)Delegate.Remove(assumedParam, value);
                 internalParam = Interlocked.CompareExchange(ref m_UtilsAnnotation, sourceDelegate, assumedParam);
             } while (internalParam != assumedParam);
         }
@@ -722,11 +722,11 @@ namespace MyFamilyTree.Serialization
         /// </summary>
         public void CompareError(object param, Person ord, Person state)
         {
-            EventHandler<ValAnnotation> handler = m_UtilsAnnotation;
+            EventHandler<FamilyMembersEventArgs> handler = m_UtilsAnnotation;
             // No registered classes or methods
             if (handler == null) return;
             object args = param;
-            var argstate = new ValAnnotation();
+            var argstate = new FamilyMembersEventArgs();
             CloneSupportedProxy(argstate, ord);
             OrderSupportedProxy(argstate, state);
             handler(args, argstate);
@@ -2089,19 +2089,19 @@ namespace MyFamilyTree.Serialization
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void OrderSupportedProxy(object target, object person)
         {
-            ((ValAnnotation)target).Spouse = (Person)person;
+            ((FamilyMembersEventArgs)target).Spouse = (Person)person;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void CancelSupportedProxy(object target, object person)
         {
-            ((ValAnnotation)target).Person = (Person)person;
+            ((FamilyMembersEventArgs)target).Person = (Person)person;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void CloneSupportedProxy(object target, object person)
         {
-            ((ValAnnotation)target).Child = (Person)person;
+            ((FamilyMembersEventArgs)target).Child = (Person)person;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -4,7 +4,7 @@ using Telvozo.Stubs;
 
 namespace Telvozo.Dispatcher //SetEventArgs.cs
 {
-	partial class ValAnnotation : EventArgs
+	partial class FamilyMembersEventArgs : EventArgs
 	{
 		private Person _Child;
 		public Person Child
@@ -27,7 +27,7 @@ namespace Telvozo.Dispatcher //SetEventArgs.cs
 			set { _Person = value; }
 		}
 
-		public ValAnnotation()
+		public FamilyMembersEventArgs()
 		{
 			ContextPublisherStub.VerifyFailureUtils();
 			PopSupportedTests(this);
