@@ -2,7 +2,7 @@ using Telvozo.MyFamilyTree;
 
 namespace Telvozo.Services
 {
-    sealed class StateStubService : Filter
+    sealed class OtherRepositoryFilter : Filter
     {
         public string Id
         {
