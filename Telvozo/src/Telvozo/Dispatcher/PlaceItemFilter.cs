@@ -6,7 +6,7 @@ using MyFamilyTree.Workers;
 
 namespace Telvozo.Dispatcher
 {
-    sealed class RegistryOrderDispatcher : Filter
+    sealed class PlaceItemFilter : Filter
     {
         public override bool FilterCallback(object first)
         {
