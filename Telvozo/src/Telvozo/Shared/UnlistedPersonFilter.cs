@@ -10,7 +10,7 @@ namespace Telvozo.Shared
 	/// <remarks>
 	/// This class cannot be inherited.
 	/// </remarks>
-	sealed class AttributeOrder : Filter
+	sealed class UnlistedPersonFilter : Filter
 	{
 		private readonly List<string> m_ExcludedIds;
 
