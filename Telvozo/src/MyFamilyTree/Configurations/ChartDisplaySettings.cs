@@ -370,13 +370,13 @@ namespace MyFamilyTree.Configurations {
             // Handlers are registered last, after every field is filled, so a callback never runs
             // against half-loaded state. Tree-loaded and mapper-defined events rebuild only the
             // resources, while a settings reload rereads only the display options.
-            AppThemeManager.RestartMapper(new EventHandler<Telvozo.Records.ContextAdapter>(OnTreeLoaded));
+            AppThemeManager.RestartMapper(new EventHandler<Telvozo.Records.AppThemeChangedEventArgs>(OnTreeLoaded));
             AppThemeManager.DefineMapper(new EventHandler<EventArgs>(OnMapperDefined));
             AppEventHub.Instance.InitPredicate(new EventHandler(OnSettingsReloaded));
         }
 
         // --------------------------------------------------   Static Functions
-        private static void OnTreeLoaded(object sender, Telvozo.Records.ContextAdapter e) => LoadResources();
+        private static void OnTreeLoaded(object sender, Telvozo.Records.AppThemeChangedEventArgs e) => LoadResources();
 
         private static void OnMapperDefined(object sender, EventArgs e) => LoadResources();
 

@@ -22,21 +22,21 @@ namespace MyFamilyTree.Messages
         private static ColorFilters _CallbackAdapter;
         private static Object m_InterpreterAdapter;
         private static readonly Object m_InfoAdapter;
-        private static EventHandler<ContextAdapter> _IdentifierAdapter;
+        private static EventHandler<AppThemeChangedEventArgs> _IdentifierAdapter;
         private static EventHandler<EventArgs> m_ServerAdapter;
         private static EventHandler<EventArgs> m_DatabaseAdapter;
         private static Object m_AdvisorAdapter;
         private static bool _MockAdapter;
         private static readonly Dictionary<int, List<string>> _ConfigAdapter;
 
-        public static void RestartMapper(EventHandler<ContextAdapter> res)
+        public static void RestartMapper(EventHandler<AppThemeChangedEventArgs> res)
         {
             // The method names here do not match what they do. This one subscribes to the
             // theme-changed event.
             _IdentifierAdapter += res;
         }
 
-        public static void AddMapper(EventHandler<ContextAdapter> setup)
+        public static void AddMapper(EventHandler<AppThemeChangedEventArgs> setup)
         {
             // This one unsubscribes from the theme-changed event.
             _IdentifierAdapter -= setup;
@@ -230,7 +230,7 @@ namespace MyFamilyTree.Messages
         private static void RateParser(AppThemes item)
         {
             if(_IdentifierAdapter != null)
-                _IdentifierAdapter(null, new ContextAdapter(item));
+                _IdentifierAdapter(null, new AppThemeChangedEventArgs(item));
         }
 
         private static void MapParser()

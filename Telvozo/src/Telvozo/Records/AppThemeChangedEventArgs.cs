@@ -3,7 +3,7 @@ using System;
 
 namespace Telvozo.Records
 {
-    partial class ContextAdapter : EventArgs
+    partial class AppThemeChangedEventArgs : EventArgs
     {
         private readonly AppThemes _ContainerAdapter;
 
@@ -11,7 +11,7 @@ namespace Telvozo.Records
         /// Builds the event data for a theme change; the theme is stored last, after the static
         /// initializer steps have run.
         /// </summary>
-        public ContextAdapter(AppThemes def)
+        public AppThemeChangedEventArgs(AppThemes def)
         {
             // NewDistributedInitializer always returns false here, so ReadDistributedInitializer
             // runs on every construction.
@@ -32,7 +32,7 @@ namespace Telvozo.Records
         /// <summary>
         /// Returns the theme passed to the constructor; it cannot change afterwards.
         /// </summary>
-        public AppThemes QueryParser()
+        public AppThemes GetTheme()
         {
             return _ContainerAdapter;
         }
