@@ -4,15 +4,15 @@ using MyFamilyTree.Workers;
 
 namespace Telvozo.Stubs
 {
-    class ProccesorPublisherStub : ObjectBase
+    class TagNavigation : ObjectBase
     {
         static object _Instance;
-        public static ProccesorPublisherStub Instance
+        public static TagNavigation Instance
         {
             get
             {
                 // Created lazily on first access. This is not synchronized between threads.
-                return (ProccesorPublisherStub)(_Instance ?? (_Instance = new ProccesorPublisherStub()));
+                return (TagNavigation)(_Instance ?? (_Instance = new TagNavigation()));
             }
         }
 
