@@ -480,7 +480,7 @@ namespace MyFamilyTree.Exceptions
             // The bands listed here must use the same lower bounds as the lookup keys. The ILookup
             // indexer returns an empty sequence for a key it lacks, so a band with no ages shows a
             // count of zero rather than throwing.
-            IEnumerable<NameCount> counts = PublisherConnection.IncludeList(0, highestGroup, 10)
+            IEnumerable<NameCount> counts = StepSequence.Range(0, highestGroup, 10)
                 .Select(group => new NameCount
                                      {
                                          Name = group == highestGroup
@@ -518,7 +518,7 @@ namespace MyFamilyTree.Exceptions
             ILookup<int, int?> agesByGroup = ages.ToLookup(age => _ageGroups.LastOrDefault(group => age >= group));
             int highestGroup = _ageGroups.Max();
 
-            IEnumerable<NameCount> counts = PublisherConnection.IncludeList(0, highestGroup, 10)
+            IEnumerable<NameCount> counts = StepSequence.Range(0, highestGroup, 10)
                 .Select(group => new NameCount
                                      {
                                          Name = group == highestGroup
@@ -553,7 +553,7 @@ namespace MyFamilyTree.Exceptions
             ILookup<int, int?> agesByGroup = ages.ToLookup(age => _ageGroups.LastOrDefault(group => age >= group));
             int highestGroup = _ageGroups.Max();
 
-            IEnumerable<NameCount> counts = PublisherConnection.IncludeList(0, highestGroup, 10)
+            IEnumerable<NameCount> counts = StepSequence.Range(0, highestGroup, 10)
                 .Select(group => new NameCount
                                      {
                                          Name = group == highestGroup

@@ -356,7 +356,7 @@ namespace MyFamilyTree.Factories
             // must not exceed the youngest possible age.
             valctx.workerValue = fatherAges.ToLookup(age => _ObjectConnection.Last(bucket => age >= bucket));
             valctx.tokenValue = _ObjectConnection.Max();
-            var dataCounted = PublisherConnection.IncludeList(10, valctx.tokenValue, 10).Select(valctx.CreateObject);                        
+            var dataCounted = StepSequence.Range(10, valctx.tokenValue, 10).Select(valctx.CreateObject);                        
 
             paramProxy = new NameCountSeries()
             {
@@ -380,7 +380,7 @@ namespace MyFamilyTree.Factories
             valctx.specificationValue = motherAges.ToLookup(age => _ObjectConnection.Last(bucket => age >= bucket));
             valctx.m_SerializerValue = _ObjectConnection.Max();
 
-            var dataCounted = PublisherConnection.IncludeList(10, valctx.m_SerializerValue, 10).Select(valctx.ViewObject);
+            var dataCounted = StepSequence.Range(10, valctx.m_SerializerValue, 10).Select(valctx.ViewObject);
             
             m_BridgeProxy = new NameCountSeries()
             {

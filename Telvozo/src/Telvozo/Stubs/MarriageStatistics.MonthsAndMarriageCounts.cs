@@ -154,7 +154,7 @@ namespace Telvozo.Stubs
                 m_ListenerCache.m_InterceptorDic = m_StringCache.ToLookup(MarriageStatistics.PolicySchemaDeSerializer.instanceValue.ExcludeProc);
                 // Max on an empty m_ServiceProxy throws, so that sequence must not be empty.
                 m_ListenerCache.m_CustomerDic = ((IEnumerable<int>) m_ServiceProxy).Max();
-                m_ResultCache = Telvozo.Maps.PublisherConnection.IncludeList(0, m_ListenerCache.m_CustomerDic, 10).Select(m_ListenerCache.VisitProc);
+                m_ResultCache = Telvozo.Maps.StepSequence.Range(0, m_ListenerCache.m_CustomerDic, 10).Select(m_ListenerCache.VisitProc);
                 ageAtFirstMarriageMale = new NameCountSeries()
                 {
                     Average = m_StringCache.Any() ? m_StringCache.Average() : (double?)0
@@ -197,7 +197,7 @@ namespace Telvozo.Stubs
                 
                 // m_AnnotationCache must already be assigned here, which holds only if
                 // m_InstallCache was true on some pass.
-                m_CoopertaorCache = Telvozo.Maps.PublisherConnection.IncludeList(0, m_AnnotationCache._SetterDic, 10).Select(m_AnnotationCache.ChangeProc);
+                m_CoopertaorCache = Telvozo.Maps.StepSequence.Range(0, m_AnnotationCache._SetterDic, 10).Select(m_AnnotationCache.ChangeProc);
                 
                 if (!AlwaysFalse())
                 {

@@ -6,15 +6,15 @@ using Telvozo.MyFamilyTreeLocalization;
 
 namespace Telvozo.Maps
 {
-    static class PublisherConnection
+    static class StepSequence
     {
         /// <summary>
-        /// Yields vmax, vmax+indexOf_dic, … up to and including vis_X. It yields nothing when vmax
-        /// &gt; vis_X. indexOf_dic must be positive or the loop never ends.
+        /// Yields start, start+step, … up to and including end. It yields nothing when start
+        /// &gt; end. step must be positive or the loop never ends.
         /// </summary>
-        internal static IEnumerable<int> IncludeList(int vmax, int vis_X, int indexOf_dic)
+        internal static IEnumerable<int> Range(int start, int end, int step)
         {
-            for (int position = vmax; position <= vis_X; position += indexOf_dic)
+            for (int position = start; position <= end; position += step)
             {
                 yield return position;
             }
@@ -22,9 +22,9 @@ namespace Telvozo.Maps
         /// <summary>
         /// Stepped range with no year zero: the values run from -1 straight to 1.
         /// </summary>
-        internal static IEnumerable<int> UpdateList(int reference, int attrcount, int insert_FILTERAt)
+        internal static IEnumerable<int> InverseTo(int start, int end, int step)
         {
-            for (int position = reference; position <= attrcount; position += insert_FILTERAt)
+            for (int position = start; position <= end; position += step)
             {
                 // A step that lands exactly on zero yields -1 and 1 in its place.
                 if (position == 0)
@@ -44,7 +44,7 @@ namespace Telvozo.Maps
                     if (position == -1)
                     {
                         // The next increment then lands on 1, since -1 - s + 2 + s = 1.
-                        position = position - insert_FILTERAt + 2;
+                        position = position - step + 2;
                     }
                 }
             }
