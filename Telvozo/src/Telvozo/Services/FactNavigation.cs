@@ -4,11 +4,11 @@ using System.Runtime.CompilerServices;
 
 namespace Telvozo.Services
 {
-	class ServerPredicate : ObjectBase
+	class FactNavigation : ObjectBase
 	{
 		#region enum
 
-		public enum CallbackInvocationClass
+		public enum FactView
 		{
 			FactEdit,
 			FactAdd
@@ -17,25 +17,25 @@ namespace Telvozo.Services
 		#endregion
 
 		#region singleton
-		private static ServerPredicate s_Instance;
+		private static FactNavigation s_Instance;
 
 		/// <summary>
 		/// Created on first read and not locked, so first use is assumed to come from a single
 		/// thread.
 		/// </summary>
-		public static ServerPredicate Instance
+		public static FactNavigation Instance
 		{
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				return s_Instance ?? (s_Instance = new ServerPredicate());
+				return s_Instance ?? (s_Instance = new FactNavigation());
 			}
 		}
 		#endregion
 
 		#region Properties
-		private CallbackInvocationClass m_CurrentView;
-		public CallbackInvocationClass CurrentView
+		private FactView m_CurrentView;
+		public FactView CurrentView
 		{
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
