@@ -107,7 +107,7 @@ namespace Telvozo.Stubs
             if (CreateSupportedPredicate(name, CallSupportedPredicate(9696)))
             {
                 return (Encoding) InsertSupportedPredicate(CallSupportedPredicate(9762), new EncoderExceptionFallback(),
-                    new AdvisorCode((Encoding) AddSupportedPredicate(1252)));
+                    new SecondaryDecoderFallback((Encoding) AddSupportedPredicate(1252)));
             }
 
             // Table lookup is case-sensitive. If the name is not a string, or the code page is

@@ -8,12 +8,12 @@ namespace Telvozo.Shared
     /// <summary>
     /// Decoder fallback that decodes invalid byte sequences with a secondary encoding.
     /// </summary>
-    internal partial class AdvisorCode : DecoderFallback
+    internal partial class SecondaryDecoderFallback : DecoderFallback
     {
         private readonly object _MockCode;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public AdvisorCode(Encoding v)
+        public SecondaryDecoderFallback(Encoding v)
         {
             // FindSupportedParameter always returns false, so the else branch always runs:
             // UpdateSupportedParameter first, then ValidateSupportedParameter, because
