@@ -1,6 +1,6 @@
 namespace Telvozo.Shared
 {
-    internal partial class MockTokenizer
+    internal partial class MultiTouchHelper
     {
         #region Singleton
 
@@ -8,15 +8,15 @@ namespace Telvozo.Shared
         /// Created lazily on first read of Instance; volatile makes the published reference visible
         /// to every thread.
         /// </summary>
-        private static volatile MockTokenizer _ConfigTokenizer;
+        private static volatile MultiTouchHelper _ConfigTokenizer;
 
-        public static MockTokenizer Instance
+        public static MultiTouchHelper Instance
         {
             get
             {
                 if (_ConfigTokenizer == null)
                 {
-                    _ConfigTokenizer = new MockTokenizer();
+                    _ConfigTokenizer = new MultiTouchHelper();
                 }
 
                 return _ConfigTokenizer;
@@ -46,7 +46,7 @@ namespace Telvozo.Shared
         /// Private so Instance is the only way to get an object; the setup calls run once, in this
         /// order.
         /// </summary>
-        private MockTokenizer() 
+        private MultiTouchHelper() 
         {
             FindDistributedField();
             UpdateDistributedField(this);
