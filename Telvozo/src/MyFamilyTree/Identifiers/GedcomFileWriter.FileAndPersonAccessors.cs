@@ -111,7 +111,7 @@ namespace MyFamilyTree.Identifiers
         {
             // The string argument is cast directly; a non-string value throws rather than being
             // converted.
-            return ((CreatorOrderDispatcher)a).StartRules((string)b);
+            return ((PrefixedIdCache)a).GetOrFormat((string)b);
         }
 
         internal static bool RegisterDistributedFacade(object a)
@@ -338,7 +338,7 @@ namespace MyFamilyTree.Identifiers
 
         internal static int QueryDistributedRecord(object a)
         {
-            return ((CreatorOrderDispatcher)a).Count;
+            return ((PrefixedIdCache)a).Count;
         }
 
         internal static int ConnectDistributedRecord(object a)

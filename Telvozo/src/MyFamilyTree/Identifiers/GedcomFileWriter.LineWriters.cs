@@ -248,13 +248,13 @@ namespace MyFamilyTree.Identifiers
         public GedcomFileWriter()
         {
             EnableDistributedParser();
-            decoratorThread = new CreatorOrderDispatcher((string)CallDistributedRecord(44202));
-            _ProducerThread = new CreatorOrderDispatcher((string)CallDistributedRecord(42812));
-            m_PolicyThread = new CreatorOrderDispatcher((string)CallDistributedRecord(95074));
-            m_RegistryThread = new CreatorOrderDispatcher((string)CallDistributedRecord(42824));
-            m_EventThread = new CreatorOrderDispatcher((string)CallDistributedRecord(25446));
-            _ClientThread = new CreatorOrderDispatcher((string)CallDistributedRecord(73068));
-            creatorThread = new CreatorOrderDispatcher((string)CallDistributedRecord(42792));
+            decoratorThread = new PrefixedIdCache((string)CallDistributedRecord(44202));
+            _ProducerThread = new PrefixedIdCache((string)CallDistributedRecord(42812));
+            m_PolicyThread = new PrefixedIdCache((string)CallDistributedRecord(95074));
+            m_RegistryThread = new PrefixedIdCache((string)CallDistributedRecord(42824));
+            m_EventThread = new PrefixedIdCache((string)CallDistributedRecord(25446));
+            _ClientThread = new PrefixedIdCache((string)CallDistributedRecord(73068));
+            creatorThread = new PrefixedIdCache((string)CallDistributedRecord(42792));
             _PoolThread = new FamilyUnitMap();
             // Maps each key from CountDistributedFacade to the first task that produced it, and
             // AssetRules fills it.

@@ -5,28 +5,28 @@ using Telvozo.Stubs;
 using MyFamilyTree.Workers;
 
 namespace Telvozo.Dispatcher {
-	internal partial class CreatorOrderDispatcher {
-		private readonly Dictionary<string, string> exporterThread;
+	internal partial class PrefixedIdCache {
+		private readonly Dictionary<string, string> cache;
 
-		private int m_PageThread;
+		private int counter;
 
-		private readonly object attrThread;
+		private readonly object prefix;
 
 		/// <summary>
 		/// Counts the distinct keys cached so far.
 		/// </summary>
 		internal int Count {
 			get {
-				return ListDistributedParser(exporterThread);
+				return ListDistributedParser(cache);
 			}
 		}
 
-		public CreatorOrderDispatcher(string asset) {
+		public PrefixedIdCache(string asset) {
 			DestroyDistributedParser();
 			PopDistributedParser(this);
 			// The initial capacity avoids rehashing until 2048 keys have been stored.
-			exporterThread = new Dictionary<string, string>(2048);
-			attrThread = asset;
+			cache = new Dictionary<string, string>(2048);
+			prefix = asset;
 		}
 
 		internal static void PopDistributedParser(object instance)
@@ -36,16 +36,16 @@ namespace Telvozo.Dispatcher {
 		/// <summary>
 		/// Returns the same name for a repeated key; a new name is built only on the first request.
 		/// </summary>
-		public string StartRules(string item) {
-			if (exporterThread.ContainsKey(item)) {
-				return exporterThread[item];
+		public string GetOrFormat(string item) {
+			if (cache.ContainsKey(item)) {
+				return cache[item];
 			}
 			// The counter rises only on a cache miss, so names for distinct keys are numbered 0,
 			// 1, 2 and so on without gaps. Invariant culture keeps the numbers the same on every
 			// machine.
-			string name = (string)ViewDistributedParser(ExcludeDistributedParser(), CustomizeDistributedParser(27000), new object[]{ attrThread, m_PageThread++
+			string name = (string)ViewDistributedParser(ExcludeDistributedParser(), CustomizeDistributedParser(27000), new object[]{ prefix, counter++
 			});
-			exporterThread[item] = name;
+			cache[item] = name;
 			return name;
 		}
 
