@@ -607,7 +607,7 @@ namespace MyFamilyTree.Messages
         }
         internal static int ExcludeDistributedCustomer(global::System.Windows.Media.Color asset)
         {
-            return PropertyStubService.CallList(asset);
+            return ColorMath.ComputeBrightness(asset);
         }
         internal static void CustomizeDistributedCustomer(Object a)
         {

@@ -15,13 +15,13 @@ using Telvozo.Maps;
 
 namespace Telvozo.Services
 {
-    static class PropertyStubService
+    static class ColorMath
     {
         /// <summary>
         /// Perceived brightness is the square root of a weighted sum of squared channels, in the
         /// range 0..255. White gives sqrt(255²·(0.299+0.587+0.114)) = 255.
         /// </summary>
-        internal static int CallList(this Color asset)
+        internal static int ComputeBrightness(this Color asset)
         {
             return (int)ForgotDistributedAccount(asset.R * asset.R * 0.299 + asset.G * asset.G * 0.587 + asset.B * asset.B * 0.114);
         }
@@ -30,7 +30,7 @@ namespace Telvozo.Services
         /// Linear interpolation from instance toward cfg. comp 0 returns instance and comp 1
         /// returns cfg; for example, 100 toward 200 at 0.25 gives 125.
         /// </summary>
-        internal static float PushList(this float instance, float cfg, float comp)
+        internal static float Interpolate(this float instance, float cfg, float comp)
         {
             float diff = cfg - instance;
             float offset = diff * comp;
@@ -41,7 +41,7 @@ namespace Telvozo.Services
         /// Blends channel by channel with pool as the weight. The cast to byte truncates the
         /// fraction. The result is always fully opaque, whatever the inputs' alpha.
         /// </summary>
-        internal static Color InsertList(this Color reference, Color pol, float pool)
+        internal static Color BlendTone(this Color reference, Color pol, float pool)
         {
             float r1 = reference.R;
             float g1 = reference.G;
@@ -74,7 +74,7 @@ namespace Telvozo.Services
 
         internal static float CalculateDistributedAccount(float instance, float cfg, float comp)
         {
-            return instance.PushList(cfg, comp);
+            return instance.Interpolate(cfg, comp);
         }
 
         internal static Color InvokeDistributedAccount(byte a, byte b, byte c, byte d)
