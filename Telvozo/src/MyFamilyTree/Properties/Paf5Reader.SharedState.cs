@@ -15,7 +15,7 @@ namespace MyFamilyTree.Properties
 		static object _ComparatorService;
 		static object _PrinterService;
 		static long m_AttributeService;
-		static Telvozo.Stubs.DispatcherPublisherStub<byte> _ReaderService;
+		static Telvozo.Stubs.ArrayBufferPool<byte> _ReaderService;
 
 		// The collection the imported records go into, and what media paths are resolved against.
 		static object m_RulesService;

@@ -46,7 +46,7 @@ namespace MyFamilyTree.Properties
 				m_SetterService = LogoutSupportedAccount();
 				_HelperService = new System.Text.StringBuilder();
 				_RegService = new System.Text.StringBuilder();
-				_ReaderService = new Telvozo.Stubs.DispatcherPublisherStub<byte>();
+				_ReaderService = new Telvozo.Stubs.ArrayBufferPool<byte>();
 				// Fourteen entries, each built by InterruptSupportedComposer and cast to string.
 				// If a composer result is not a string, the cast throws InvalidCastException, and
 				// that escapes the static constructor as a TypeInitializationException.
@@ -99,9 +99,9 @@ namespace MyFamilyTree.Properties
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static object NewSupportedAccount(object a, int b)
 		{
-			// The integer b is passed through unchanged to SortGenericPublisher on the
-			// DispatcherPublisherStub<byte>.
-			return ((Telvozo.Stubs.DispatcherPublisherStub<byte>)a).SortGenericPublisher(b);
+			// The integer b is passed through unchanged to Allocate on the
+			// ArrayBufferPool<byte>.
+			return ((Telvozo.Stubs.ArrayBufferPool<byte>)a).Allocate(b);
 		}
 		
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -185,7 +185,7 @@ namespace MyFamilyTree.Properties
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static void CountSupportedAccount(object a, object b)
 		{
-			((Telvozo.Stubs.DispatcherPublisherStub<byte>)a).ManageGenericPublisher((byte[])b);
+			((Telvozo.Stubs.ArrayBufferPool<byte>)a).Free((byte[])b);
 		}
 		
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

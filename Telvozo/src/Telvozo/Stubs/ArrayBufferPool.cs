@@ -10,10 +10,10 @@ namespace Telvozo.Stubs
     /// Nothing here locks, so a single instance must not be shared across threads without the
     /// locking subclass.
     /// </summary>
-    class DispatcherPublisherStub<T>
+    class ArrayBufferPool<T>
     {
-        private readonly Dictionary<int, Stack<T[]>> _GetterPublisher;
-        private readonly T[] m_FactoryPublisher;
+        private readonly Dictionary<int, Stack<T[]>> dictionary;
+        private readonly T[] emptyArray;
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public DisposableLease<T[]> PrintStub(int length)
@@ -23,7 +23,7 @@ namespace Telvozo.Stubs
             var v = SortGenericPublisher(length);
             return DisposableLease<T[]>.Create(v, () =>
             {
-                ManageGenericPublisher(v);
+                Free(v);
             });
         }
 
@@ -34,7 +34,7 @@ namespace Telvozo.Stubs
             // this throws.
             if (rowcounter < 0) throw new ArgumentOutOfRangeException((string)CustomerCustomer.DeleteGenericInitializer(22786), (string)CustomerCustomer.DeleteGenericInitializer(22798));
 
-            var v1 = PrintStub(rowcounter);
+            var v1 = AllocateDisposable(rowcounter);
             // Copies only the overlap: growing 4 to 10 copies 4 items and leaves 6 default slots;
             // shrinking 10 to 4 copies 4. A reused array may hold stale data past the copied part.
             Array.Copy(v.Value, v1.Value, rowcounter < v.Value.Length ? rowcounter : v.Value.Length);
@@ -46,21 +46,21 @@ namespace Telvozo.Stubs
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public virtual void SearchGenericPublisher()
+        public virtual void Clear()
         {
             // Drops every pooled array; leases already out still return their arrays afterwards,
             // which recreates the stacks.
-            _GetterPublisher.Clear();
+            dictionary.Clear();
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        virtual internal T[] SortGenericPublisher(int insert_KEYAt)
+        virtual internal T[] Allocate(int insert_KEYAt)
         {
             if (insert_KEYAt < 0) throw new ArgumentOutOfRangeException((string)CustomerCustomer.DeleteGenericInitializer(22786), (string)CustomerCustomer.DeleteGenericInitializer(22798));
             // Zero length always yields the one shared empty array, which is never pooled.
-            if (insert_KEYAt == 0) return m_FactoryPublisher;
+            if (insert_KEYAt == 0) return emptyArray;
 
-            if (_GetterPublisher.TryGetValue(insert_KEYAt, out Stack<T[]> v))
+            if (dictionary.TryGetValue(insert_KEYAt, out Stack<T[]> v))
             {
                 if (v.Count > 0) return v.Pop();
             }
@@ -70,20 +70,20 @@ namespace Telvozo.Stubs
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        virtual internal void ManageGenericPublisher(T[] ident)
+        virtual internal void Free(T[] ident)
         {
             if (ident == null) throw new ArgumentNullException((string)CustomerCustomer.DeleteGenericInitializer(22836));
             // Empty arrays are not pooled, matching the zero-length case in rental.
             if (ident.Length == 0) return;
 
-            if (_GetterPublisher.TryGetValue(ident.Length, out Stack<T[]> v))
+            if (dictionary.TryGetValue(ident.Length, out Stack<T[]> v))
             {
                 v.Push(ident);
             }
             else
             {
                 // First return of this length creates its stack.
-                _GetterPublisher.Add(ident.Length, v = new Stack<T[]>());
+                dictionary.Add(ident.Length, v = new Stack<T[]>());
                 v.Push(ident);
             }
         }
