@@ -50,21 +50,21 @@ namespace Telvozo.Mocks
 					case global::Telvozo.MyFamilyTree.AppThemes.HCBlack:
 						var obj = Application.Current.TryFindResource(global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(73548)) as System.Windows.Media.SolidColorBrush;
 						System.Windows.Media.Color contrastColor = obj == null ? System.Windows.Media.Color.FromRgb(0xff, 0x00, 0x00) : obj.Color;
-						effect = new global::Telvozo.Dispatcher.IdentifierInitializer() { InputColor = System.Windows.Media.Color.FromRgb(0xff, 0x00, 0x00), OutputColor = contrastColor, Tolerance = 0.5f };
+						effect = new global::Telvozo.Dispatcher.ColorReplaceEffect() { InputColor = System.Windows.Media.Color.FromRgb(0xff, 0x00, 0x00), OutputColor = contrastColor, Tolerance = 0.5f };
 						break;
 					// The white high-contrast theme reads the same brush key but uses a wider
 					// tolerance of 0.7.
 					case global::Telvozo.MyFamilyTree.AppThemes.HCWhite:
 						var ws = Application.Current.TryFindResource(global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(73548)) as System.Windows.Media.SolidColorBrush;
 						System.Windows.Media.Color whiteColor = ws == null ? System.Windows.Media.Color.FromRgb(0xff, 0x00, 0x00) : ws.Color;
-						effect = new global::Telvozo.Dispatcher.IdentifierInitializer() { InputColor = System.Windows.Media.Color.FromRgb(0xff, 0x00, 0x00), OutputColor = whiteColor, Tolerance = 0.7f };
+						effect = new global::Telvozo.Dispatcher.ColorReplaceEffect() { InputColor = System.Windows.Media.Color.FromRgb(0xff, 0x00, 0x00), OutputColor = whiteColor, Tolerance = 0.7f };
 						break;
 					// The dyslexia theme reads its own brush key with a tolerance of 0.6; pure red
 					// is always the input colour that gets replaced.
 					case global::Telvozo.MyFamilyTree.AppThemes.Dyslexic:
 						var ws2 = Application.Current.TryFindResource(global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(73494)) as System.Windows.Media.SolidColorBrush;
 						System.Windows.Media.Color ws1 = ws2 == null ? System.Windows.Media.Color.FromRgb(0xff, 0x00, 0x00) : ws2.Color;
-						effect = new global::Telvozo.Dispatcher.IdentifierInitializer() { InputColor = System.Windows.Media.Color.FromRgb(0xff, 0x00, 0x00), OutputColor = ws1, Tolerance = 0.6f };
+						effect = new global::Telvozo.Dispatcher.ColorReplaceEffect() { InputColor = System.Windows.Media.Color.FromRgb(0xff, 0x00, 0x00), OutputColor = ws1, Tolerance = 0.6f };
 						break;
 					default:
 						break;

@@ -10,34 +10,34 @@ using Telvozo.Maps;
 using Telvozo.Stubs;
 
 namespace Telvozo.Dispatcher {
-    internal sealed partial class IdentifierInitializer : ShaderEffect {
+    internal sealed partial class ColorReplaceEffect : ShaderEffect {
         /// <summary>
         /// Static setup registers the dependency properties before the shared shader is built, so
         /// every instance's metadata and pixel-shader constant callbacks exist before any
         /// constructor runs.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        static IdentifierInitializer() {
+        static ColorReplaceEffect() {
             ContextPublisherStub.VerifyFailureUtils();
             // Sampler register 0 carries the rendered element; the shader reads its texels through
             // this brush.
-            InputProperty = ShaderEffect.RegisterPixelShaderSamplerProperty((string)CustomerCustomer.DeleteGenericInitializer(8856), typeof(IdentifierInitializer), 0);
+            InputProperty = ShaderEffect.RegisterPixelShaderSamplerProperty((string)CustomerCustomer.DeleteGenericInitializer(8856), typeof(ColorReplaceEffect), 0);
             // InputColor feeds shader constant register 0 and defaults to pure red, the colour
             // replaced when nothing is set.
-            InputColorProperty = DependencyProperty.Register((string)CustomerCustomer.DeleteGenericInitializer(8968), typeof(Color), typeof(IdentifierInitializer), new UIPropertyMetadata(Color.FromRgb(255, 0, 0), PixelShaderConstantCallback(0)));
+            InputColorProperty = DependencyProperty.Register((string)CustomerCustomer.DeleteGenericInitializer(8968), typeof(Color), typeof(ColorReplaceEffect), new UIPropertyMetadata(Color.FromRgb(255, 0, 0), PixelShaderConstantCallback(0)));
             // OutputColor feeds constant register 1 and defaults to pure blue, the colour swapped
             // in.
-            OutputColorProperty = DependencyProperty.Register((string)CustomerCustomer.DeleteGenericInitializer(8992), typeof(Color), typeof(IdentifierInitializer), new UIPropertyMetadata(Color.FromRgb(0, 0, 255), PixelShaderConstantCallback(1)));
+            OutputColorProperty = DependencyProperty.Register((string)CustomerCustomer.DeleteGenericInitializer(8992), typeof(Color), typeof(ColorReplaceEffect), new UIPropertyMetadata(Color.FromRgb(0, 0, 255), PixelShaderConstantCallback(1)));
             // Tolerance feeds register 2 as a float, default 0.3; the type passed to Register must
             // match the float property or setting it fails.
-            ToleranceProperty = DependencyProperty.Register((string)CustomerCustomer.DeleteGenericInitializer(9018), typeof(float), typeof(IdentifierInitializer), new UIPropertyMetadata(0.3f, PixelShaderConstantCallback(2)));
+            ToleranceProperty = DependencyProperty.Register((string)CustomerCustomer.DeleteGenericInitializer(9018), typeof(float), typeof(ColorReplaceEffect), new UIPropertyMetadata(0.3f, PixelShaderConstantCallback(2)));
             // One PixelShader is shared by every instance, so its source is loaded once per type.
             Shader = new PixelShader();
             Shader.UriSource = ComponentResourceUri.MakePackUri(CustomerCustomer.DeleteGenericInitializer(9040));
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public IdentifierInitializer() {
+        public ColorReplaceEffect() {
             ContextPublisherStub.VerifyFailureUtils();
             RateSupportedAlgo(this);
             // The shader must be assigned before UpdateShaderValue so the pushed values reach the
