@@ -4,7 +4,7 @@ namespace Telvozo.Maps
 	/// Wraps one item of any type together with read-only, private and one more boolean flag, all
 	/// plain get/set with no checks.
 	/// </summary>
-	internal class SystemAnnotation<T>
+	internal class FlaggedItem<T>
 	{
 		private T m_InitializerAnnotation;
 
@@ -95,7 +95,7 @@ namespace Telvozo.Maps
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		public SystemAnnotation()
+		public FlaggedItem()
 		{
 			Telvozo.Stubs.ContextPublisherStub.VerifyFailureUtils();
 		}
