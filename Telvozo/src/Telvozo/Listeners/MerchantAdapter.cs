@@ -333,7 +333,7 @@ namespace Telvozo.Listeners
 
 
         /// <summary>
-        /// Leaves any task: resets the DicOrderDispatcher view if an action was running, re-enables
+        /// Leaves any task: resets the PersonDetailsNavigation view if an action was running, re-enables
         /// the main window, shows the view, clears the action, then runs TaskBarManager.ResetTaskbarProgress.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -341,7 +341,7 @@ namespace Telvozo.Listeners
         {
             if (GetDistributedInitializer(CollectDistributedInitializer()) != TestPublisherStub.None)
             {
-                SetupDistributedInitializer(SearchDistributedInitializer(), DicOrderDispatcher.OfficeFileFormat.DetailsNormal);
+                SetupDistributedInitializer(SearchDistributedInitializer(), PersonDetailsNavigation.DetailsView.DetailsNormal);
             }
 
             if (PushDistributedInitializer(ComputeDistributedInitializer()) != null)
@@ -546,13 +546,13 @@ namespace Telvozo.Listeners
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object SearchDistributedInitializer()
         {
-            return DicOrderDispatcher.Instance;
+            return PersonDetailsNavigation.Instance;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetupDistributedInitializer(object dispatcher, DicOrderDispatcher.OfficeFileFormat item)
+        internal static void SetupDistributedInitializer(object dispatcher, PersonDetailsNavigation.DetailsView item)
         {
-            ((DicOrderDispatcher)dispatcher).CurrentView = item;
+            ((PersonDetailsNavigation)dispatcher).CurrentView = item;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -3,9 +3,9 @@ using Telvozo.MyFamilyTree;
 
 namespace Telvozo.Dispatcher
 {
-    internal class DicOrderDispatcher : ObjectBase
+    internal class PersonDetailsNavigation : ObjectBase
     {
-        public enum OfficeFileFormat : int
+        public enum DetailsView : int
         {
             DetailsNormal = 0,
             DetailsEdit = 1,
@@ -21,15 +21,15 @@ namespace Telvozo.Dispatcher
         }
 
         /// <summary>
-        /// Value outside the named views; pushed only by GetParser so a pop cannot expose the view
+        /// Value outside the named views; pushed only by ReturnToBaseView so a pop cannot expose the view
         /// being left.
         /// </summary>
-        private const OfficeFileFormat PlaceholderView = (OfficeFileFormat)11;
+        private const DetailsView PlaceholderView = (DetailsView)11;
 
         /// <summary>
         /// Views that going back may stop on; every other view is popped past.
         /// </summary>
-        private static readonly List<OfficeFileFormat> returnViews;
+        private static readonly List<DetailsView> returnViews;
 
         /// <summary>
         /// Backing field for the singleton instance.
@@ -40,13 +40,13 @@ namespace Telvozo.Dispatcher
         /// Gets the instance.
         /// </summary>
         /// <value>The instance.</value>
-        public static DicOrderDispatcher Instance => (DicOrderDispatcher)(instance ?? (instance = new DicOrderDispatcher()));
+        public static PersonDetailsNavigation Instance => (PersonDetailsNavigation)(instance ?? (instance = new PersonDetailsNavigation()));
 
         /// <summary>
         /// Gets or sets the current application state.
         /// </summary>
         /// <value>The current application state.</value>
-        public OfficeFileFormat CurrentView
+        public DetailsView CurrentView
         {
             // Throws InvalidOperationException when the stack is empty.
             get => viewStack.Peek();
@@ -65,7 +65,7 @@ namespace Telvozo.Dispatcher
             }
         }
 
-        private Stack<OfficeFileFormat> viewStack;
+        private Stack<DetailsView> viewStack;
 
         /// <summary>
         /// Gets or sets the current add action.
@@ -86,7 +86,7 @@ namespace Telvozo.Dispatcher
         /// <summary>
         /// Goes to previous state.
         /// </summary>
-        internal static void GetParser()
+        internal static void ReturnToBaseView()
         {
             // Always leaves at least one entry, even if none of the entries is a return view.
             while (Instance.viewStack.Count > 1 && !returnViews.Contains(Instance.viewStack.Peek()))
@@ -95,8 +95,8 @@ namespace Telvozo.Dispatcher
             }
 
             // Peeked after the loop, so this is the nearest return view or the bottom entry.
-            OfficeFileFormat previous = Instance.viewStack.Peek();
-            if (previous != OfficeFileFormat.DetailsNormal)
+            DetailsView previous = Instance.viewStack.Peek();
+            if (previous != DetailsView.DetailsNormal)
             {
                 // Keeps the history below this view and puts the placeholder on top, so the
                 // setter's equal-check does not skip the push.
@@ -114,14 +114,14 @@ namespace Telvozo.Dispatcher
             Instance.CurrentView = previous;
         }
 
-        static DicOrderDispatcher()
+        static PersonDetailsNavigation()
         {
             VerifyContext();
-            returnViews = new List<OfficeFileFormat>
+            returnViews = new List<DetailsView>
             {
-                OfficeFileFormat.DetailsEdit,
-                OfficeFileFormat.DetailsEditRelationships,
-                OfficeFileFormat.DetailsNormal
+                DetailsView.DetailsEdit,
+                DetailsView.DetailsEditRelationships,
+                DetailsView.DetailsNormal
             };
         }
 
