@@ -259,7 +259,7 @@ namespace MyFamilyTree.Serialization
             // The ten events are picked by the Guid ordering, then re-sorted by the double key, so
             // the ten chosen depend only on the first sort and the second only orders them for
             // display. Keep Take(10) between the two OrderBy calls or the selection changes.
-            var recordList = ((EventOrderDispatcher)ReflectDistributedCreator()).PrepareDic()
+            var recordList = ((OnThisDayEvents)ReflectDistributedCreator()).GetEvents()
                 .Where(redSet.CollectTask)
                 .OrderBy<OnThisDayEvent, Guid>(WebReportExporter.PageEvent.m_AttrEvent.MapResolver)
                 .Take(10)

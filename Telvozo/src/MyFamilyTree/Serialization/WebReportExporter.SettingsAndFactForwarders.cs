@@ -153,7 +153,7 @@ namespace MyFamilyTree.Serialization
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object ReflectDistributedCreator(){
-        return EventOrderDispatcher.Instance;
+        return OnThisDayEvents.Instance;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -16,21 +16,21 @@ namespace Telvozo.Dispatcher {
 	using global::Telvozo.Listeners;
 
 
-	internal sealed partial class EventOrderDispatcher {
+	internal sealed partial class OnThisDayEvents {
 		/// <summary>
 		/// On this day events
 		/// </summary>
-		private ObservableCollection<OnThisDayEvent> _ListenerTokenizer;
+		private ObservableCollection<OnThisDayEvent> events;
 
 		/// <summary>
 		/// Lazily creates the single instance on first access; the null check and assignment are
 		/// not locked, so two threads reaching it at once could each construct one and subscribe
 		/// twice.
 		/// </summary>
-		public static EventOrderDispatcher Instance
+		public static OnThisDayEvents Instance
 		{
 			[MethodImpl(MethodImplOptions.NoInlining)]
-			get { return (EventOrderDispatcher)(EventOrderDispatcher.m_DicTokenizer ?? (EventOrderDispatcher.m_DicTokenizer = new EventOrderDispatcher())); }
+			get { return (OnThisDayEvents)(OnThisDayEvents.m_DicTokenizer ?? (OnThisDayEvents.m_DicTokenizer = new OnThisDayEvents())); }
 		}
 
 
@@ -39,26 +39,26 @@ namespace Telvozo.Dispatcher {
 		/// </summary>
 		/// <returns></returns>
         [MethodImpl(MethodImplOptions.NoInlining), SpecialName]
-        public ObservableCollection<OnThisDayEvent> PrepareDic() {
-            return this._ListenerTokenizer;
+        public ObservableCollection<OnThisDayEvent> GetEvents() {
+            return this.events;
         }
 
 
 
 		/// <summary>
-		/// Initializes a new instance of the <see cref="EventOrderDispatcher" /> class.
+		/// Initializes a new instance of the <see cref="OnThisDayEvents" /> class.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private EventOrderDispatcher() {
-            // The order matters: the collection must exist before NewDic fills it, and the
+		private OnThisDayEvents() {
+            // The order matters: the collection must exist before ReloadEvents fills it, and the
             // language handler is attached last so a change cannot fire before the first load.
-            EventOrderDispatcher.SortDistributedHelper();
-            EventOrderDispatcher.VisitDistributedHelper(this);
-            this._ListenerTokenizer = new ObservableCollection<OnThisDayEvent>();
-            this.NewDic();
+            OnThisDayEvents.SortDistributedHelper();
+            OnThisDayEvents.VisitDistributedHelper(this);
+            this.events = new ObservableCollection<OnThisDayEvent>();
+            this.ReloadEvents();
             // The instance subscribes to LanguageChanged and never unsubscribes, so it lives as
             // long as LocalizationManager does.
-            EventOrderDispatcher.GetDistributedHelper(new EventHandler(this.PrintDic));
+            OnThisDayEvents.GetDistributedHelper(new EventHandler(this.OnLanguageChanged));
 		}
 
 		internal static void VisitDistributedHelper(object instance)
@@ -68,39 +68,39 @@ namespace Telvozo.Dispatcher {
 
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void PrintDic(object i, EventArgs token) {
-            this.NewDic();
+		private void OnLanguageChanged(object i, EventArgs token) {
+            this.ReloadEvents();
         }
 
 
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void NewDic() {
+		private void ReloadEvents() {
             // Clearing first means a failed or missing file leaves the list empty instead of
             // showing events from the previous language.
-            EventOrderDispatcher.SearchDistributedHelper(this._ListenerTokenizer);
+            OnThisDayEvents.SearchDistributedHelper(this.events);
             // The file is chosen by the full culture name, for example "de-DE"; the check below
             // can replace it with a fixed name when the parent culture's name matches either of
             // two resource strings.
-            string cultureName = (string)EventOrderDispatcher.ComputeDistributedHelper(EventOrderDispatcher.SetupDistributedHelper());
-            if (TextExtensions.AreEqual(EventOrderDispatcher.ComputeDistributedHelper(EventOrderDispatcher.PushDistributedHelper(EventOrderDispatcher.SetupDistributedHelper())), EventOrderDispatcher.RunDistributedHelper(38102), false)
-                || TextExtensions.AreEqual(EventOrderDispatcher.ComputeDistributedHelper(EventOrderDispatcher.PushDistributedHelper(EventOrderDispatcher.SetupDistributedHelper())), EventOrderDispatcher.RunDistributedHelper(148722), false)) {
-                cultureName = (string)EventOrderDispatcher.RunDistributedHelper(148604);
+            string cultureName = (string)OnThisDayEvents.ComputeDistributedHelper(OnThisDayEvents.SetupDistributedHelper());
+            if (TextExtensions.AreEqual(OnThisDayEvents.ComputeDistributedHelper(OnThisDayEvents.PushDistributedHelper(OnThisDayEvents.SetupDistributedHelper())), OnThisDayEvents.RunDistributedHelper(38102), false)
+                || TextExtensions.AreEqual(OnThisDayEvents.ComputeDistributedHelper(OnThisDayEvents.PushDistributedHelper(OnThisDayEvents.SetupDistributedHelper())), OnThisDayEvents.RunDistributedHelper(148722), false)) {
+                cultureName = (string)OnThisDayEvents.RunDistributedHelper(148604);
             }
 
             // The path is the program folder, then the culture name as a subfolder,
             // then a file name built from a prefix, the culture name and a suffix.
-            string filePath = (string)EventOrderDispatcher.PrintDistributedHelper(EventOrderDispatcher.FillDistributedHelper(), cultureName);
-            filePath = (string)EventOrderDispatcher.PrintDistributedHelper(filePath, EventOrderDispatcher.SelectDistributedHelper(EventOrderDispatcher.RunDistributedHelper(148730), cultureName, EventOrderDispatcher.RunDistributedHelper(148754)));
+            string filePath = (string)OnThisDayEvents.PrintDistributedHelper(OnThisDayEvents.FillDistributedHelper(), cultureName);
+            filePath = (string)OnThisDayEvents.PrintDistributedHelper(filePath, OnThisDayEvents.SelectDistributedHelper(OnThisDayEvents.RunDistributedHelper(148730), cultureName, OnThisDayEvents.RunDistributedHelper(148754)));
 
             try
             {
                 // A missing file is not an error: the method returns with the list left empty.
-                if (!EventOrderDispatcher.LogoutDistributedHelper(filePath))
+                if (!OnThisDayEvents.LogoutDistributedHelper(filePath))
                     return;
                 // The file is read as UTF-8; the using block closes the reader even if parsing
                 // throws.
-                using (TextReader textReader = new StreamReader(filePath, (Encoding)EventOrderDispatcher.SetDistributedHelper()))
+                using (TextReader textReader = new StreamReader(filePath, (Encoding)OnThisDayEvents.SetDistributedHelper()))
                 {
                     // The parsed collection's items are added into the existing instance, so
                     // bindings to the list returned by PrepareDic keep working.
