@@ -5,7 +5,7 @@ using System.Windows;
 using System.Windows.Controls;
 namespace Telvozo.Dispatcher
 {
-	internal sealed partial class PolicyPrototype : DataTemplateSelector
+	internal sealed partial class MatchDataTemplateSelector : DataTemplateSelector
 	{
 		public DataTemplate PersonDataTemplate
 		{
@@ -104,7 +104,7 @@ namespace Telvozo.Dispatcher
 			MatchViewModel matchViewModel = obj as MatchViewModel;
 			if (matchViewModel != null)
 			{
-				MatchType matchType = PolicyPrototype.PublishSupportedInterceptor(matchViewModel);
+				MatchType matchType = MatchDataTemplateSelector.PublishSupportedInterceptor(matchViewModel);
 				switch (matchType)
 				{
 				case MatchType.Author:
@@ -157,10 +157,10 @@ namespace Telvozo.Dispatcher
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public PolicyPrototype()
+		public MatchDataTemplateSelector()
 		{
-			PolicyPrototype.AddSupportedInterceptor();
-			PolicyPrototype.InsertSupportedInterceptor(this);
+			MatchDataTemplateSelector.AddSupportedInterceptor();
+			MatchDataTemplateSelector.InsertSupportedInterceptor(this);
 		}
 
 		internal static void InsertSupportedInterceptor(object instance)
