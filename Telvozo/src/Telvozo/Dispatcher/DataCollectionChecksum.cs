@@ -11,10 +11,10 @@ using MyFamilyTree.Identifiers;
 using MyFamilyTree.Properties;
 namespace Telvozo.Dispatcher
 {
-	internal partial class PolicyOrderDispatcher
+	internal partial class DataCollectionChecksum
 	{
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public int WriteImporter(DataCollection param)
+		public int GetHashCode(DataCollection param)
 		{
 			// Each collection is reduced to one hash by its own comparer, so the checksum follows
 			// whatever fields that comparer looks at, not reference identity.
@@ -72,7 +72,7 @@ namespace Telvozo.Dispatcher
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public PolicyOrderDispatcher()
+		public DataCollectionChecksum()
 		{
 			RevertSupportedServer();
 			AssetSupportedInterceptor(this);
@@ -83,27 +83,27 @@ namespace Telvozo.Dispatcher
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		static PolicyOrderDispatcher()
+		static DataCollectionChecksum()
 		{
 			RevertSupportedServer();
 			// The comparers are shared by every instance and built once here. The true arguments
 			// and the CheckId flags below switch on checking of ids for each record kind.
-			PolicyOrderDispatcher.m_PersonComparer = new OrderSystemListener(true);
-			PolicyOrderDispatcher.m_SourceComparer = new SourceEqualityComparer(true);
+			DataCollectionChecksum.m_PersonComparer = new OrderSystemListener(true);
+			DataCollectionChecksum.m_SourceComparer = new SourceEqualityComparer(true);
 			RepositoryEqualityComparer taskSchemaConfig = new RepositoryEqualityComparer();
 			PrepareSupportedInterceptor(taskSchemaConfig, true);
-			PolicyOrderDispatcher.m_RepositoryComparer = taskSchemaConfig;
+			DataCollectionChecksum.m_RepositoryComparer = taskSchemaConfig;
 			TaskEqualityComparer observerInvocation = new TaskEqualityComparer();
 			ChangeSupportedInterceptor(observerInvocation, true);
-			PolicyOrderDispatcher.m_TaskComparer = observerInvocation;
+			DataCollectionChecksum.m_TaskComparer = observerInvocation;
 			AuthorEqualityComparer systemPredicateProperty = new AuthorEqualityComparer();
 			DefineSupportedInterceptor(systemPredicateProperty, true);
-			PolicyOrderDispatcher.m_AuthorComparer = systemPredicateProperty;
+			DataCollectionChecksum.m_AuthorComparer = systemPredicateProperty;
 			PackagedFileEqualityComparer publisherSystemListener = new PackagedFileEqualityComparer();
 			DeleteSupportedInterceptor(publisherSystemListener, true);
-			PolicyOrderDispatcher.m_PackagedFileComparer = publisherSystemListener;
+			DataCollectionChecksum.m_PackagedFileComparer = publisherSystemListener;
 			// This is the only comparer field not marked readonly.
-			PolicyOrderDispatcher.m_FamilyPropertiesComparer = new FamilyPropertiesEqualityComparer();
+			DataCollectionChecksum.m_FamilyPropertiesComparer = new FamilyPropertiesEqualityComparer();
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
