@@ -22,9 +22,9 @@ namespace MyFamilyTree.Identifiers
             SaveDialogProfile a = default;
             FileDialog b = default;
             List<string> c = default;
-            VisitorStubService[] d = default;
+            DialogFileFilter[] d = default;
             int e = default;
-            VisitorStubService f = default;
+            DialogFileFilter f = default;
             bool? g = default;
 
             a = new SaveDialogProfile();
@@ -73,7 +73,7 @@ namespace MyFamilyTree.Identifiers
             a._MessageListener = m_DescriptorFilter[token];
 
             c = new List<string>();
-            d = (VisitorStubService[])ExcludeDistributedProc(a._MessageListener);
+            d = (DialogFileFilter[])ExcludeDistributedProc(a._MessageListener);
             e = 0;
 
             while (e < d.Length)
@@ -84,7 +84,7 @@ namespace MyFamilyTree.Identifiers
                 // the join in FindDistributedProc they alternate name, pattern, name, pattern, as
                 // FileDialog.Filter expects. Each pattern is first rewritten by StopGenericSystem,
                 // which puts a fixed prefix in front of it.
-                c.Add((string)ViewDistributedProc(RevertDistributedGlobal(161804), ((IEnumerable<string>)f.CallValue()).Select(FileChooser.InvocationServiceConfig.roleListener ?? (FileChooser.InvocationServiceConfig.roleListener = new Func<string, string>(FileChooser.InvocationServiceConfig._DescriptorListener.StopGenericSystem))).ToArray()));
+                c.Add((string)ViewDistributedProc(RevertDistributedGlobal(161804), ((IEnumerable<string>)f.GetExtensions()).Select(FileChooser.InvocationServiceConfig.roleListener ?? (FileChooser.InvocationServiceConfig.roleListener = new Func<string, string>(FileChooser.InvocationServiceConfig._DescriptorListener.StopGenericSystem))).ToArray()));
                 e++;
             }
 
@@ -159,16 +159,16 @@ namespace MyFamilyTree.Identifiers
             m_DescriptorFilter = new Dictionary<FileChooser.FileType, FileChooser.FileTypeInfo>();
 
             a = new FileChooser.FileTypeInfo();
-            AssetDistributedProc(a, new VisitorStubService[] { new VisitorStubService((string)RegisterDistributedGlobal(), (string)RevertDistributedGlobal(193218), true) });
+            AssetDistributedProc(a, new DialogFileFilter[] { new DialogFileFilter((string)RegisterDistributedGlobal(), (string)RevertDistributedGlobal(193218), true) });
             m_DescriptorFilter[FileType.AllFiles] = a;
 
             a = new FileChooser.FileTypeInfo();
             // The combined tree-file entry comes first, so the dialog opens on it. The separate
             // format entries follow it.
-            AssetDistributedProc(a, new VisitorStubService[] { new VisitorStubService((string)PrepareDistributedProc(), (string)RevertDistributedGlobal(193228), true),
-                                  new VisitorStubService((string)ChangeDistributedProc(), (string)RevertDistributedGlobal(193336), true),
-                                  new VisitorStubService((string)DefineDistributedProc(), (string)RevertDistributedGlobal(193382), true),
-                                  new VisitorStubService((string)DeleteDistributedProc(), (string)RevertDistributedGlobal(193410), true) });
+            AssetDistributedProc(a, new DialogFileFilter[] { new DialogFileFilter((string)PrepareDistributedProc(), (string)RevertDistributedGlobal(193228), true),
+                                  new DialogFileFilter((string)ChangeDistributedProc(), (string)RevertDistributedGlobal(193336), true),
+                                  new DialogFileFilter((string)DefineDistributedProc(), (string)RevertDistributedGlobal(193382), true),
+                                  new DialogFileFilter((string)DeleteDistributedProc(), (string)RevertDistributedGlobal(193410), true) });
             m_DescriptorFilter[FileType.AllMyFamilyTreeFiles] = a;
 
             a = new FileChooser.FileTypeInfo();
@@ -176,57 +176,57 @@ namespace MyFamilyTree.Identifiers
             // saving. Types without one, such as the combined groups and Images, leave the
             // extension up to the user.
             PatchDistributedProc(a, RevertDistributedGlobal(38542));
-            AssetDistributedProc(a, new VisitorStubService[] { new VisitorStubService((string)PrepareDistributedProc(), (string)RevertDistributedGlobal(193424), true) });
+            AssetDistributedProc(a, new DialogFileFilter[] { new DialogFileFilter((string)PrepareDistributedProc(), (string)RevertDistributedGlobal(193424), true) });
             m_DescriptorFilter[FileType.Merge] = a;
 
             a = new FileChooser.FileTypeInfo();
-            AssetDistributedProc(a, new VisitorStubService[] { new VisitorStubService((string)ChangeDistributedProc(), (string)RevertDistributedGlobal(193466), true),
-                                  new VisitorStubService((string)StopDistributedProc(), (string)RevertDistributedGlobal(193488), true) });
+            AssetDistributedProc(a, new DialogFileFilter[] { new DialogFileFilter((string)ChangeDistributedProc(), (string)RevertDistributedGlobal(193466), true),
+                                  new DialogFileFilter((string)StopDistributedProc(), (string)RevertDistributedGlobal(193488), true) });
             m_DescriptorFilter[FileType.AllFamilyx] = a;
 
             a = new FileChooser.FileTypeInfo();
-            AssetDistributedProc(a, new VisitorStubService[] { new VisitorStubService((string)ChangeDistributedProc(), (string)RevertDistributedGlobal(193466), true) });
+            AssetDistributedProc(a, new DialogFileFilter[] { new DialogFileFilter((string)ChangeDistributedProc(), (string)RevertDistributedGlobal(193466), true) });
             m_DescriptorFilter[FileType.Familyx] = a;
 
             a = new FileChooser.FileTypeInfo();
-            AssetDistributedProc(a, new VisitorStubService[] { new VisitorStubService((string)StopDistributedProc(), (string)RevertDistributedGlobal(193488), true) });
+            AssetDistributedProc(a, new DialogFileFilter[] { new DialogFileFilter((string)StopDistributedProc(), (string)RevertDistributedGlobal(193488), true) });
             m_DescriptorFilter[FileType.Familyxs] = a;
 
             a = new FileChooser.FileTypeInfo();
             PatchDistributedProc(a, RevertDistributedGlobal(38708));
-            AssetDistributedProc(a, new VisitorStubService[] { new VisitorStubService((string)ConcatDistributedProc(), (string)RevertDistributedGlobal(193512), true) });
+            AssetDistributedProc(a, new DialogFileFilter[] { new DialogFileFilter((string)ConcatDistributedProc(), (string)RevertDistributedGlobal(193512), true) });
             m_DescriptorFilter[FileType.Gedcom] = a;
 
             a = new FileChooser.FileTypeInfo();
             PatchDistributedProc(a, RevertDistributedGlobal(38768));
-            AssetDistributedProc(a, new VisitorStubService[] { new VisitorStubService((string)DefineDistributedProc(), (string)RevertDistributedGlobal(193382), true) });
+            AssetDistributedProc(a, new DialogFileFilter[] { new DialogFileFilter((string)DefineDistributedProc(), (string)RevertDistributedGlobal(193382), true) });
             m_DescriptorFilter[FileType.Paf] = a;
 
             a = new FileChooser.FileTypeInfo();
             PatchDistributedProc(a, RevertDistributedGlobal(38720));
-            AssetDistributedProc(a, new VisitorStubService[] { new VisitorStubService((string)DeleteDistributedProc(), (string)RevertDistributedGlobal(193410), true) });
+            AssetDistributedProc(a, new DialogFileFilter[] { new DialogFileFilter((string)DeleteDistributedProc(), (string)RevertDistributedGlobal(193410), true) });
             m_DescriptorFilter[FileType.Fhs] = a;
 
             a = new FileChooser.FileTypeInfo();
-            AssetDistributedProc(a, new VisitorStubService[] { new VisitorStubService((string)PostDistributedProc(), (string)RevertDistributedGlobal(193526), true) });
+            AssetDistributedProc(a, new DialogFileFilter[] { new DialogFileFilter((string)PostDistributedProc(), (string)RevertDistributedGlobal(193526), true) });
             m_DescriptorFilter[FileType.Images] = a;
 
             a = new FileChooser.FileTypeInfo();
             PatchDistributedProc(a, RevertDistributedGlobal(9638));
-            AssetDistributedProc(a, new VisitorStubService[] { new VisitorStubService((string)CompareDistributedProc(), (string)RevertDistributedGlobal(193642), true),
-                                  new VisitorStubService((string)CallDistributedProc(), (string)RevertDistributedGlobal(193656), true),
-                                  new VisitorStubService((string)CreateDistributedProc(), (string)RevertDistributedGlobal(193686), true),
-                                  new VisitorStubService((string)InterruptDistributedProc(), (string)RevertDistributedGlobal(193700), true),
-                                  new VisitorStubService((string)PublishDistributedProc(), (string)RevertDistributedGlobal(193714), true) });
+            AssetDistributedProc(a, new DialogFileFilter[] { new DialogFileFilter((string)CompareDistributedProc(), (string)RevertDistributedGlobal(193642), true),
+                                  new DialogFileFilter((string)CallDistributedProc(), (string)RevertDistributedGlobal(193656), true),
+                                  new DialogFileFilter((string)CreateDistributedProc(), (string)RevertDistributedGlobal(193686), true),
+                                  new DialogFileFilter((string)InterruptDistributedProc(), (string)RevertDistributedGlobal(193700), true),
+                                  new DialogFileFilter((string)PublishDistributedProc(), (string)RevertDistributedGlobal(193714), true) });
             m_DescriptorFilter[FileType.ExportImages] = a;
 
             a = new FileChooser.FileTypeInfo();
-            AssetDistributedProc(a, new VisitorStubService[] { new VisitorStubService((string)AddDistributedProc(), (string)RevertDistributedGlobal(193218), true) });
+            AssetDistributedProc(a, new DialogFileFilter[] { new DialogFileFilter((string)AddDistributedProc(), (string)RevertDistributedGlobal(193218), true) });
             m_DescriptorFilter[FileType.AllMultimedia] = a;
 
             a = new FileChooser.FileTypeInfo();
             PatchDistributedProc(a, RevertDistributedGlobal(137452));
-            AssetDistributedProc(a, new VisitorStubService[] { new VisitorStubService((string)InsertDistributedProc(), (string)RevertDistributedGlobal(193744), true) });
+            AssetDistributedProc(a, new DialogFileFilter[] { new DialogFileFilter((string)InsertDistributedProc(), (string)RevertDistributedGlobal(193744), true) });
             m_DescriptorFilter[FileType.Html] = a;
 
             // Kml gets a second entry for the compressed map format only when CalcDistributedProc
@@ -236,35 +236,35 @@ namespace MyFamilyTree.Identifiers
             {
                 a = new FileChooser.FileTypeInfo();
                 PatchDistributedProc(a, RevertDistributedGlobal(166884));
-                AssetDistributedProc(a, new VisitorStubService[] { new VisitorStubService((string)OrderDistributedProc(), (string)RevertDistributedGlobal(193760), true) });
+                AssetDistributedProc(a, new DialogFileFilter[] { new DialogFileFilter((string)OrderDistributedProc(), (string)RevertDistributedGlobal(193760), true) });
             }
             else
             {
                 a = new FileChooser.FileTypeInfo();
                 PatchDistributedProc(a, RevertDistributedGlobal(166884));
-                AssetDistributedProc(a, new VisitorStubService[] { new VisitorStubService((string)OrderDistributedProc(), (string)RevertDistributedGlobal(193760), true),
-                                      new VisitorStubService((string)CancelDistributedProc(), (string)RevertDistributedGlobal(193774), true) });
+                AssetDistributedProc(a, new DialogFileFilter[] { new DialogFileFilter((string)OrderDistributedProc(), (string)RevertDistributedGlobal(193760), true),
+                                      new DialogFileFilter((string)CancelDistributedProc(), (string)RevertDistributedGlobal(193774), true) });
             }
             m_DescriptorFilter[FileType.Kml] = a;
 
             a = new FileChooser.FileTypeInfo();
             PatchDistributedProc(a, RevertDistributedGlobal(75068));
-            AssetDistributedProc(a, new VisitorStubService[] { new VisitorStubService((string)CloneDistributedProc(), (string)RevertDistributedGlobal(193788), true) });
+            AssetDistributedProc(a, new DialogFileFilter[] { new DialogFileFilter((string)CloneDistributedProc(), (string)RevertDistributedGlobal(193788), true) });
             m_DescriptorFilter[FileType.Xps] = a;
 
             a = new FileChooser.FileTypeInfo();
             PatchDistributedProc(a, RevertDistributedGlobal(42064));
-            AssetDistributedProc(a, new VisitorStubService[] { new VisitorStubService((string)EnableDistributedProc(), (string)RevertDistributedGlobal(193802), true) });
+            AssetDistributedProc(a, new DialogFileFilter[] { new DialogFileFilter((string)EnableDistributedProc(), (string)RevertDistributedGlobal(193802), true) });
             m_DescriptorFilter[FileType.Txt] = a;
 
             a = new FileChooser.FileTypeInfo();
             PatchDistributedProc(a, RevertDistributedGlobal(75104));
-            AssetDistributedProc(a, new VisitorStubService[] { new VisitorStubService((string)RestartDistributedProc(), (string)RevertDistributedGlobal(193816), true) });
+            AssetDistributedProc(a, new DialogFileFilter[] { new DialogFileFilter((string)RestartDistributedProc(), (string)RevertDistributedGlobal(193816), true) });
             m_DescriptorFilter[FileType.Csv] = a;
 
             a = new FileChooser.FileTypeInfo();
             PatchDistributedProc(a, RevertDistributedGlobal(9638));
-            AssetDistributedProc(a, new VisitorStubService[] { new VisitorStubService((string)CompareDistributedProc(), (string)RevertDistributedGlobal(193642), true) });
+            AssetDistributedProc(a, new DialogFileFilter[] { new DialogFileFilter((string)CompareDistributedProc(), (string)RevertDistributedGlobal(193642), true) });
             m_DescriptorFilter[FileType.Png] = a;
         }
 
@@ -289,7 +289,7 @@ namespace MyFamilyTree.Identifiers
         /// </summary>
         internal static void AssetDistributedProc(object a, object b)
         {
-            ((FileChooser.FileTypeInfo)a).SetAllowedFilters((Telvozo.Services.VisitorStubService[])b);
+            ((FileChooser.FileTypeInfo)a).SetAllowedFilters((Telvozo.Services.DialogFileFilter[])b);
         }
 
         internal static object PrepareDistributedProc()
@@ -439,7 +439,7 @@ namespace MyFamilyTree.Identifiers
 
         internal static object CustomizeDistributedProc(object a)
         {
-            return ((VisitorStubService)a).DisplayName;
+            return ((DialogFileFilter)a).DisplayName;
         }
 
         internal static object ViewDistributedProc(object a, object b)
@@ -529,17 +529,17 @@ namespace MyFamilyTree.Identifiers
             /// The filter entries in display order. This stays null until SetAllowedFilters is
             /// called, and ShowDialog would then fail on d.Length.
             /// </summary>
-            VisitorStubService[] propertyListener;
+            DialogFileFilter[] propertyListener;
 
             [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             [System.Runtime.CompilerServices.SpecialName]
-            internal VisitorStubService[] GetAllowedFilters()
+            internal DialogFileFilter[] GetAllowedFilters()
             {
                 return propertyListener;
             }
             [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             [System.Runtime.CompilerServices.SpecialName]
-            internal void SetAllowedFilters(VisitorStubService[] def)
+            internal void SetAllowedFilters(DialogFileFilter[] def)
             {
                 propertyListener = def;
             }
@@ -604,7 +604,7 @@ namespace MyFamilyTree.Identifiers
                 // returns true for a mismatch, so All being true means nothing matched. The
                 // comparison is ordinal and case-sensitive. An empty pattern list makes All true,
                 // so every save is refused.
-                if (System.Linq.Enumerable.All<string>(System.Linq.Enumerable.SelectMany<VisitorStubService, string>((System.Collections.Generic.IEnumerable<VisitorStubService>)CallFailureInstance(_MessageListener), FileChooser.InvocationServiceConfig._SystemCustomer ?? (FileChooser.InvocationServiceConfig._SystemCustomer = new System.Func<VisitorStubService, System.Collections.Generic.IEnumerable<string>>(FileChooser.InvocationServiceConfig._DescriptorListener.ResetGenericSystem))), new System.Func<string, bool>(a.DiffersFromChosen)))
+                if (System.Linq.Enumerable.All<string>(System.Linq.Enumerable.SelectMany<DialogFileFilter, string>((System.Collections.Generic.IEnumerable<DialogFileFilter>)CallFailureInstance(_MessageListener), FileChooser.InvocationServiceConfig._SystemCustomer ?? (FileChooser.InvocationServiceConfig._SystemCustomer = new System.Func<DialogFileFilter, System.Collections.Generic.IEnumerable<string>>(FileChooser.InvocationServiceConfig._DescriptorListener.ResetGenericSystem))), new System.Func<string, bool>(a.DiffersFromChosen)))
                 {
                     // The message box reuses the dialog title as its caption and puts the rejected
                     // extension into the localized format string. Cancelling FileOk keeps the
@@ -744,7 +744,7 @@ namespace MyFamilyTree.Identifiers
 
             public static System.Func<string, string> roleListener;
             public static System.Func<System.Collections.Generic.IEnumerable<string>, System.Collections.Generic.IEnumerable<string>> _FieldCustomer;
-            public static System.Func<VisitorStubService, System.Collections.Generic.IEnumerable<string>> _SystemCustomer;
+            public static System.Func<DialogFileFilter, System.Collections.Generic.IEnumerable<string>> _SystemCustomer;
             public static System.ComponentModel.CancelEventHandler m_InitializerCustomer;
 
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -776,7 +776,7 @@ namespace MyFamilyTree.Identifiers
             }
 
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            internal System.Collections.Generic.IEnumerable<string> ResetGenericSystem(VisitorStubService def)
+            internal System.Collections.Generic.IEnumerable<string> ResetGenericSystem(DialogFileFilter def)
             {
                 // Each entry's raw value is split into separate patterns before flattening. This
                 // lets one entry with several patterns still match a single extension in the save

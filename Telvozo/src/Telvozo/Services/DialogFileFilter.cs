@@ -6,10 +6,10 @@ using Telvozo.Stubs;
 
 namespace Telvozo.Services
 {
-    internal partial class VisitorStubService
+    internal partial class DialogFileFilter
     {
         /// <summary>
-        /// Created in the constructor and never reassigned; callers reach it through CallValue.
+        /// Created in the constructor and never reassigned; callers reach it through GetExtensions.
         /// </summary>
         private readonly Collection<string> _AuthenticationTokenizer;
 
@@ -18,7 +18,7 @@ namespace Telvozo.Services
         private bool getterTokenizer;
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal VisitorStubService()
+        internal DialogFileFilter()
         {
             InvokeDistributedRegistry();
             getterTokenizer = true;
@@ -34,7 +34,7 @@ namespace Telvozo.Services
         /// pattern is kept trimmed and without its wildcard prefix.
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal VisitorStubService(string displayName, string extensions, bool showExtensions) : this()
+        internal DialogFileFilter(string displayName, string extensions, bool showExtensions) : this()
         {
             DisplayName = displayName;
             getterTokenizer = showExtensions;
@@ -58,7 +58,7 @@ namespace Telvozo.Services
                     // Composes the name and the joined values through an invariant-culture format,
                     // so the text does not vary with the user's regional settings. The same
                     // expression appears in ToString; both must change together.
-                    return (string)DefineDistributedObject(ChangeDistributedObject(), RevertDistributedRegistry(147730), new object[] { _IssuerTokenizer, CheckValue(_AuthenticationTokenizer) });
+                    return (string)DefineDistributedObject(ChangeDistributedObject(), RevertDistributedRegistry(147730), new object[] { _IssuerTokenizer, FormatExtensions(_AuthenticationTokenizer) });
                 }
                 // With the flag off, only the stored name is returned and the collection is
                 // ignored. Before any assignment this returns null.
@@ -80,7 +80,7 @@ namespace Telvozo.Services
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         [System.Runtime.CompilerServices.SpecialName]
-        internal Collection<string> CallValue()
+        internal Collection<string> GetExtensions()
         {
             // Returns the live collection, not a copy, so callers can add values that later show
             // up in the display text.
@@ -89,14 +89,14 @@ namespace Telvozo.Services
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         [System.Runtime.CompilerServices.SpecialName]
-        internal bool InsertValue()
+        internal bool GetShowExtensionsInDisplayName()
         {
             return getterTokenizer;
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         [System.Runtime.CompilerServices.SpecialName]
-        internal void TestValue(bool explicitfirst)
+        internal void SetShowExtensionsInDisplayName(bool explicitfirst)
         {
             // Controls whether the display text and ToString include the values.
             getterTokenizer = explicitfirst;
@@ -116,7 +116,7 @@ namespace Telvozo.Services
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private static string CheckValue(IEnumerable<string> spec)
+        private static string FormatExtensions(IEnumerable<string> spec)
         {
             var names = new StringBuilder();
 
@@ -141,7 +141,7 @@ namespace Telvozo.Services
 
             if (getterTokenizer)
             {
-                return (string)DefineDistributedObject(ChangeDistributedObject(), RevertDistributedRegistry(147730), new object[] { _IssuerTokenizer, CheckValue(_AuthenticationTokenizer) });
+                return (string)DefineDistributedObject(ChangeDistributedObject(), RevertDistributedRegistry(147730), new object[] { _IssuerTokenizer, FormatExtensions(_AuthenticationTokenizer) });
             }
 
             return (string) _IssuerTokenizer;
