@@ -643,7 +643,7 @@ namespace MyFamilyTree.Messages
         }
         internal static void IncludeDistributedCustomer()
         {
-            AccountStubMap.PushParser();
+            VisibilityAnimation.ClearHookedElements();
         }
         internal static void QueryDistributedCustomer()
         {

@@ -279,7 +279,7 @@ namespace Telvozo.MyFamilyTree{
 
 		private static IntPtr WndProc(IntPtr hwnd, int msg, IntPtr wParam, IntPtr lParam, ref bool handled){
 			if (msg == WmThemeChanged || msg == WmDwmCompositionChanged){
-				Telvozo.Maps.AccountStubMap.PushParser();
+				Telvozo.Maps.VisibilityAnimation.ClearHookedElements();
 				ReapplyTheme();
 				// Marking these messages handled stops them from reaching later hooks and the
 				// window's own processing.

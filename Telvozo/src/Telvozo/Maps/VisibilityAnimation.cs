@@ -14,7 +14,7 @@ namespace Telvozo.Maps
     /// <summary>
     ///     Animate a Visibility property.
     /// </summary>
-    internal static class AccountStubMap
+    internal static class VisibilityAnimation
     {
         /// <summary>
         ///     How a visibility change is animated; None leaves the element untracked.
@@ -112,7 +112,7 @@ namespace Telvozo.Maps
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        static AccountStubMap()
+        static VisibilityAnimation()
         {
             ContextPublisherStub.VerifyFailureUtils();
 
@@ -122,13 +122,13 @@ namespace Telvozo.Maps
             AnimationTypeProperty =
                 DependencyProperty.RegisterAttached((string) CustomerCustomer.DeleteGenericInitializer(187776),
                                                     typeof(AnimationType),
-                                                    typeof(AccountStubMap),
+                                                    typeof(VisibilityAnimation),
                                                     new FrameworkPropertyMetadata(AnimationType.None,
                                                                                   OnAnimationTypeChanged));
             _RegAdapter =
                 DependencyProperty.RegisterAttached((string) CustomerCustomer.DeleteGenericInitializer(187806),
                                                     typeof(bool),
-                                                    typeof(AccountStubMap),
+                                                    typeof(VisibilityAnimation),
                                                     new UIPropertyMetadata(false));
             // Adding metadata with a coercion callback routes every Visibility change of the owner
             // type through CoerceVisibility.
@@ -250,7 +250,7 @@ namespace Telvozo.Maps
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void PushParser()
+        internal static void ClearHookedElements()
         {
             // Every Unloaded handler is removed before clearing so no element keeps a reference
             // back into this class.
