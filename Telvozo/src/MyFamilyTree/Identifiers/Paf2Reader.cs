@@ -513,9 +513,9 @@ namespace MyFamilyTree.Identifiers
 			// tried first.
 			map._ErrorIterator = (string) AssetSupportedConnection(CountSupportedCreator(ident));
 			
-			if (Telvozo.Dispatcher.PropertySchema.SetupFilter().ContainsKey(map._ErrorIterator))
+			if (Telvozo.Dispatcher.FamilySearchTempleCodes.GetTempleAliases().ContainsKey(map._ErrorIterator))
 			{
-				return Telvozo.Dispatcher.PropertySchema.SetupFilter()[map._ErrorIterator];
+				return Telvozo.Dispatcher.FamilySearchTempleCodes.GetTempleAliases()[map._ErrorIterator];
 			}
 			
 			// Codes of five characters or fewer must match exactly. Longer codes may match the
@@ -525,7 +525,7 @@ namespace MyFamilyTree.Identifiers
 				return LDSTempleCode.BLANK;
 			}
 			
-			string match = Telvozo.Dispatcher.PropertySchema.RevertAdapter().Keys.FirstOrDefault(new Func<string, bool>(map.SortModel));
+			string match = Telvozo.Dispatcher.FamilySearchTempleCodes.GetTempleCodesByName().Keys.FirstOrDefault(new Func<string, bool>(map.SortModel));
 			
 			// With no matching key, FirstOrDefault returns null, and the code falls back to BLANK.
 			if (RemoveSupportedCreator(match))
@@ -533,7 +533,7 @@ namespace MyFamilyTree.Identifiers
 				return LDSTempleCode.BLANK;
 			}
 			
-			return Telvozo.Dispatcher.PropertySchema.RevertAdapter()[match];
+			return Telvozo.Dispatcher.FamilySearchTempleCodes.GetTempleCodesByName()[match];
 		}
 
 		private static CustomDate InsertParameter(object setup)

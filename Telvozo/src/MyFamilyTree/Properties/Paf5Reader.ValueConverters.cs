@@ -82,18 +82,18 @@ namespace MyFamilyTree.Properties
 		{
 			Paf5Reader.ProcFactory lookup = new Paf5Reader.ProcFactory();
 			lookup.fieldAlgo = (string)PopSupportedTest(DestroySupportedTest(reference));
-			if (Telvozo.Dispatcher.PropertySchema.SetupFilter().ContainsKey(lookup.fieldAlgo))
-				return Telvozo.Dispatcher.PropertySchema.SetupFilter()[lookup.fieldAlgo];
+			if (Telvozo.Dispatcher.FamilySearchTempleCodes.GetTempleAliases().ContainsKey(lookup.fieldAlgo))
+				return Telvozo.Dispatcher.FamilySearchTempleCodes.GetTempleAliases()[lookup.fieldAlgo];
 			// Lookup order is an exact key match first, then a match found by the factory's
 			// predicate. Values of five or less are rejected before the predicate search runs.
 			if (ExcludeSupportedTest(lookup.fieldAlgo) <= 5)
 				return LDSTempleCode.BLANK;
 			// FirstOrDefault returns null when nothing matches, which is checked next so the
 			// indexer is never given a missing key.
-			string key = Telvozo.Dispatcher.PropertySchema.RevertAdapter().Keys.FirstOrDefault(lookup.MoveVal);
+			string key = Telvozo.Dispatcher.FamilySearchTempleCodes.GetTempleCodesByName().Keys.FirstOrDefault(lookup.MoveVal);
 			if (ForgotSupportedModel(key))
 				return LDSTempleCode.BLANK;
-			return Telvozo.Dispatcher.PropertySchema.RevertAdapter()[key];
+			return Telvozo.Dispatcher.FamilySearchTempleCodes.GetTempleCodesByName()[key];
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]

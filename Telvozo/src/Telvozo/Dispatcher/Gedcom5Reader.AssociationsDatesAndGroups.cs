@@ -11,23 +11,23 @@ namespace Telvozo.Dispatcher
         {
             AccountRegistry registry = new AccountRegistry();
             registry.m_WriterRegistry = (string)FillDistributedPool(DefineDistributedPool(ConcatDistributedExporter(_WorkerThread)));
-            // An exact key match in SetupFilter is returned at once, before the longer fallback
+            // An exact key match in GetTempleAliases is returned at once, before the longer fallback
             // search.
-            if (PropertySchema.SetupFilter().ContainsKey(registry.m_WriterRegistry))
-                return PropertySchema.SetupFilter()[registry.m_WriterRegistry];
+            if (FamilySearchTempleCodes.GetTempleAliases().ContainsKey(registry.m_WriterRegistry))
+                return FamilySearchTempleCodes.GetTempleAliases()[registry.m_WriterRegistry];
 
             if (PatchDistributedMessage(registry.m_WriterRegistry) > 5)
             {
                 // This fallback is reached only when the value is longer than 5 characters; it is
-                // tried against RevertAdapter first and then SetupFilter, and the first key
+                // tried against GetTempleCodesByName first and then GetTempleAliases, and the first key
                 // accepted by the map wins.
-                string adapterKey = PropertySchema.RevertAdapter().Keys.FirstOrDefault(registry.AssetMap);
+                string adapterKey = FamilySearchTempleCodes.GetTempleCodesByName().Keys.FirstOrDefault(registry.AssetMap);
                 if (!GetDistributedParser(adapterKey))
-                    return PropertySchema.RevertAdapter()[adapterKey];
+                    return FamilySearchTempleCodes.GetTempleCodesByName()[adapterKey];
 
-                string filterKey = PropertySchema.SetupFilter().Keys.FirstOrDefault(registry.SelectMap);
+                string filterKey = FamilySearchTempleCodes.GetTempleAliases().Keys.FirstOrDefault(registry.SelectMap);
                 if (!GetDistributedParser(filterKey))
-                    return PropertySchema.SetupFilter()[filterKey];
+                    return FamilySearchTempleCodes.GetTempleAliases()[filterKey];
             }
 
             // With no match, the code falls through to BLANK, so a caller always gets a value

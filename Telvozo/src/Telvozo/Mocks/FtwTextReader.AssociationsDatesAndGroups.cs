@@ -19,9 +19,9 @@ namespace Telvozo.Mocks
             adapter = new ExporterInvocationClass();
             adapter.m_ProductIssuer = (string)VisitSupportedProcess(NewSupportedDescriptor(ListSupportedRecord(_WorkerSchema)));
             // An exact key match is tried first and returned directly, before any looser search.
-            if (PropertySchema.SetupFilter().ContainsKey(adapter.m_ProductIssuer))
+            if (FamilySearchTempleCodes.GetTempleAliases().ContainsKey(adapter.m_ProductIssuer))
             {
-                return PropertySchema.SetupFilter()[adapter.m_ProductIssuer];
+                return FamilySearchTempleCodes.GetTempleAliases()[adapter.m_ProductIssuer];
             }
             // The looser searches run only when this measure exceeds 5; otherwise the result is
             // BLANK.
@@ -29,16 +29,16 @@ namespace Telvozo.Mocks
             {
                 // FirstOrDefault yields null when no key matches, so NewSupportedRecord guards the
                 // indexer before the value is read.
-                labellingKey = PropertySchema.RevertAdapter().Keys.FirstOrDefault(adapter.TestConfig);
+                labellingKey = FamilySearchTempleCodes.GetTempleCodesByName().Keys.FirstOrDefault(adapter.TestConfig);
                 if (!NewSupportedRecord(labellingKey))
                 {
-                    return PropertySchema.RevertAdapter()[labellingKey];
+                    return FamilySearchTempleCodes.GetTempleCodesByName()[labellingKey];
                 }
                 // The second dictionary is searched only if the first gave no usable key.
-                tuple = PropertySchema.SetupFilter().Keys.FirstOrDefault(adapter.ListConfig);
+                tuple = FamilySearchTempleCodes.GetTempleAliases().Keys.FirstOrDefault(adapter.ListConfig);
                 if (!NewSupportedRecord(tuple))
                 {
-                    return PropertySchema.SetupFilter()[tuple];
+                    return FamilySearchTempleCodes.GetTempleAliases()[tuple];
                 }
             }
             // Reaching here means no match in either dictionary; the miss is reported and BLANK

@@ -14,8 +14,8 @@ namespace Telvozo.MyFamilyTree
             string continuedTemple;
 
             // An exact temple code is used as it is.
-            if (Telvozo.Dispatcher.PropertySchema.SetupFilter().ContainsKey(code))
-                return Telvozo.Dispatcher.PropertySchema.SetupFilter()[code];
+            if (Telvozo.Dispatcher.FamilySearchTempleCodes.GetTempleAliases().ContainsKey(code))
+                return Telvozo.Dispatcher.FamilySearchTempleCodes.GetTempleAliases()[code];
 
             // Five characters or fewer that are not an exact code are not searched as a name
             // fragment, since a short fragment could match many temple names; the line is reported
@@ -29,17 +29,17 @@ namespace Telvozo.MyFamilyTree
             // A code longer than five characters is treated as part of a temple name: the first
             // name in LDSTempleCodes that contains it, ignoring case, wins, so the key order
             // decides between names that share the fragment.
-            actualTemple = Telvozo.Dispatcher.PropertySchema.RevertAdapter().Keys.FirstOrDefault(searchTemple => searchTemple.IndexOf(code, StringComparison.CurrentCultureIgnoreCase) >= 0);
+            actualTemple = Telvozo.Dispatcher.FamilySearchTempleCodes.GetTempleCodesByName().Keys.FirstOrDefault(searchTemple => searchTemple.IndexOf(code, StringComparison.CurrentCultureIgnoreCase) >= 0);
 
             // If the temple name is found then return that temple.
             if (string.IsNullOrEmpty(actualTemple) == false)
-                return Telvozo.Dispatcher.PropertySchema.RevertAdapter()[actualTemple];
+                return Telvozo.Dispatcher.FamilySearchTempleCodes.GetTempleCodesByName()[actualTemple];
 
             // Last try runs the other way: the first exact code that appears anywhere inside the
             // text, so a longer entry that embeds a known code still resolves to that code.
-            continuedTemple = Telvozo.Dispatcher.PropertySchema.SetupFilter().Keys.FirstOrDefault(searchTemple => code.IndexOf(searchTemple, StringComparison.CurrentCultureIgnoreCase) >= 0);
+            continuedTemple = Telvozo.Dispatcher.FamilySearchTempleCodes.GetTempleAliases().Keys.FirstOrDefault(searchTemple => code.IndexOf(searchTemple, StringComparison.CurrentCultureIgnoreCase) >= 0);
             if (string.IsNullOrEmpty(continuedTemple) == false)
-                return Telvozo.Dispatcher.PropertySchema.SetupFilter()[continuedTemple];
+                return Telvozo.Dispatcher.FamilySearchTempleCodes.GetTempleAliases()[continuedTemple];
 
             WriteLog("", null);
             return LDSTempleCode.BLANK;

@@ -16,20 +16,20 @@ namespace Telvozo.MyFamilyTree
             var lookup = new TempleCodeMatch();
             lookup.code = (string)Trim((((GedcomLine)aesc).Data));
             // An exact key match in lbh() returns at once, skipping the fuzzy matching below.
-            if (Telvozo.Dispatcher.PropertySchema.SetupFilter().ContainsKey(lookup.code))
-                return Telvozo.Dispatcher.PropertySchema.SetupFilter()[lookup.code];
+            if (Telvozo.Dispatcher.FamilySearchTempleCodes.GetTempleAliases().ContainsKey(lookup.code))
+                return Telvozo.Dispatcher.FamilySearchTempleCodes.GetTempleAliases()[lookup.code];
 
             // A value longer than 5 characters is tried first with KeyStartsWithCode against the keys of lbg(),
             // then with CodeStartsWithKey against the keys of lbh().
             if (GetStringLength(lookup.code) > 5)
             {
-                string name = Telvozo.Dispatcher.PropertySchema.RevertAdapter().Keys.FirstOrDefault(new Func<string, bool>(lookup.KeyStartsWithCode));
+                string name = Telvozo.Dispatcher.FamilySearchTempleCodes.GetTempleCodesByName().Keys.FirstOrDefault(new Func<string, bool>(lookup.KeyStartsWithCode));
                 if (!IsNullOrEmpty(name))
-                    return Telvozo.Dispatcher.PropertySchema.RevertAdapter()[name];
+                    return Telvozo.Dispatcher.FamilySearchTempleCodes.GetTempleCodesByName()[name];
 
-                string code = Telvozo.Dispatcher.PropertySchema.SetupFilter().Keys.FirstOrDefault(new Func<string, bool>(lookup.CodeStartsWithKey));
+                string code = Telvozo.Dispatcher.FamilySearchTempleCodes.GetTempleAliases().Keys.FirstOrDefault(new Func<string, bool>(lookup.CodeStartsWithKey));
                 if (!IsNullOrEmpty(code))
-                    return Telvozo.Dispatcher.PropertySchema.SetupFilter()[code];
+                    return Telvozo.Dispatcher.FamilySearchTempleCodes.GetTempleAliases()[code];
             }
 
             // When nothing matches, the value is reported and BLANK is returned rather than null.

@@ -517,9 +517,9 @@ namespace Telvozo.MyFamilyTree
             // Temple text is tried first as an exact abbreviation. Codes of five characters or
             // fewer that are not abbreviations are treated as blank.
             var code = str.Trim().ToUpperInvariant();
-            if (Telvozo.Dispatcher.PropertySchema.SetupFilter().ContainsKey(code))
+            if (Telvozo.Dispatcher.FamilySearchTempleCodes.GetTempleAliases().ContainsKey(code))
             {
-                return Telvozo.Dispatcher.PropertySchema.SetupFilter()[code];
+                return Telvozo.Dispatcher.FamilySearchTempleCodes.GetTempleAliases()[code];
             }
 
             if (code.Length <= 5)
@@ -528,8 +528,8 @@ namespace Telvozo.MyFamilyTree
             }
             // Longer text is matched as a prefix of a full temple name, ignoring case. The first
             // key found wins, so an ambiguous prefix depends on dictionary order.
-            var key = Telvozo.Dispatcher.PropertySchema.RevertAdapter().Keys.FirstOrDefault(k => k.StartsWith(code, StringComparison.OrdinalIgnoreCase));
-            return string.IsNullOrWhiteSpace(key) ? LDSTempleCode.BLANK : Telvozo.Dispatcher.PropertySchema.RevertAdapter()[key];
+            var key = Telvozo.Dispatcher.FamilySearchTempleCodes.GetTempleCodesByName().Keys.FirstOrDefault(k => k.StartsWith(code, StringComparison.OrdinalIgnoreCase));
+            return string.IsNullOrWhiteSpace(key) ? LDSTempleCode.BLANK : Telvozo.Dispatcher.FamilySearchTempleCodes.GetTempleCodesByName()[key];
         }
 
         private static CustomDate GetCustomDate(DateRecord dateRecord)

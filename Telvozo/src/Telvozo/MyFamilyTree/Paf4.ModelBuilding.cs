@@ -735,12 +735,12 @@ namespace Telvozo.MyFamilyTree
         private static LDSTempleCode MapTempleCode(string temple)
         {
             string code = (temple ?? string.Empty).Trim();
-            if (Telvozo.Dispatcher.PropertySchema.SetupFilter().ContainsKey(code))
-                return Telvozo.Dispatcher.PropertySchema.SetupFilter()[code];
-            string key = Telvozo.Dispatcher.PropertySchema.RevertAdapter().Keys.FirstOrDefault(k => string.Compare(code, k, StringComparison.OrdinalIgnoreCase) == 0);
+            if (Telvozo.Dispatcher.FamilySearchTempleCodes.GetTempleAliases().ContainsKey(code))
+                return Telvozo.Dispatcher.FamilySearchTempleCodes.GetTempleAliases()[code];
+            string key = Telvozo.Dispatcher.FamilySearchTempleCodes.GetTempleCodesByName().Keys.FirstOrDefault(k => string.Compare(code, k, StringComparison.OrdinalIgnoreCase) == 0);
             if (string.IsNullOrWhiteSpace(key))
                 return LDSTempleCode.BLANK;
-            return Telvozo.Dispatcher.PropertySchema.RevertAdapter()[key];
+            return Telvozo.Dispatcher.FamilySearchTempleCodes.GetTempleCodesByName()[key];
         }
 
         // The LDS date status of a PAF status code, as a value of the fallback's enum type.

@@ -314,9 +314,9 @@ namespace Telvozo.MyFamilyTree
 			string code = (string)lzz(lzy(sealingTemple));
 			// An exact lookup in lbh comes first. A code whose maa value is 5 or less is returned
 			// as BLANK without the case-insensitive search in lbg.
-			if (Telvozo.Dispatcher.PropertySchema.SetupFilter().ContainsKey(code))
+			if (Telvozo.Dispatcher.FamilySearchTempleCodes.GetTempleAliases().ContainsKey(code))
 			{
-				return Telvozo.Dispatcher.PropertySchema.SetupFilter()[code];
+				return Telvozo.Dispatcher.FamilySearchTempleCodes.GetTempleAliases()[code];
 			}
 
 			if (maa(code) <= 5)
@@ -324,14 +324,14 @@ namespace Telvozo.MyFamilyTree
 				return LDSTempleCode.BLANK;
 			}
 
-			string str2 = Telvozo.Dispatcher.PropertySchema.RevertAdapter().Keys.FirstOrDefault(str => string.Compare(code, str, StringComparison.OrdinalIgnoreCase) == 0);
+			string str2 = Telvozo.Dispatcher.FamilySearchTempleCodes.GetTempleCodesByName().Keys.FirstOrDefault(str => string.Compare(code, str, StringComparison.OrdinalIgnoreCase) == 0);
 			// If nothing in lbg matches, BLANK is returned instead of indexing with a missing key.
 			if (lzv(str2))
 			{
 				return LDSTempleCode.BLANK;
 			}
 
-			return Telvozo.Dispatcher.PropertySchema.RevertAdapter()[str2];
+			return Telvozo.Dispatcher.FamilySearchTempleCodes.GetTempleCodesByName()[str2];
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]

@@ -16,9 +16,9 @@ namespace Telvozo.Watchers
             taskUpdaterGetter.m_DefinitionGetter = (string)(OrderSupportedMessage(ValidateSupportedPool(CreateSupportedPool(m_ObjectSchema))));
 
             // A direct match on the cleaned code is returned first.
-            if (PropertySchema.SetupFilter().ContainsKey(taskUpdaterGetter.m_DefinitionGetter))
+            if (FamilySearchTempleCodes.GetTempleAliases().ContainsKey(taskUpdaterGetter.m_DefinitionGetter))
             {
-                return (PropertySchema.SetupFilter())[taskUpdaterGetter.m_DefinitionGetter];
+                return (FamilySearchTempleCodes.GetTempleAliases())[taskUpdaterGetter.m_DefinitionGetter];
             }
 
             // Codes of length 5 or less are reported and left blank.
@@ -29,13 +29,13 @@ namespace Telvozo.Watchers
             }
 
             // Next, a lookup is tried through the second table by key predicate.
-            string temple = PropertySchema.RevertAdapter().Keys.FirstOrDefault<string>(taskUpdaterGetter.AssetBase);
+            string temple = FamilySearchTempleCodes.GetTempleCodesByName().Keys.FirstOrDefault<string>(taskUpdaterGetter.AssetBase);
             if (!RunSupportedPool(temple))
             {
-                return (PropertySchema.RevertAdapter())[temple];
+                return (FamilySearchTempleCodes.GetTempleCodesByName())[temple];
             }
 
-            string org = PropertySchema.SetupFilter().Keys.FirstOrDefault<string>(taskUpdaterGetter.SelectBase);
+            string org = FamilySearchTempleCodes.GetTempleAliases().Keys.FirstOrDefault<string>(taskUpdaterGetter.SelectBase);
             // With no match in either table, the code is reported and left blank.
             if (RunSupportedPool(org))
             {
@@ -43,7 +43,7 @@ namespace Telvozo.Watchers
                 return LDSTempleCode.BLANK;
             }
 
-            return (PropertySchema.SetupFilter())[org];
+            return (FamilySearchTempleCodes.GetTempleAliases())[org];
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

@@ -8,7 +8,7 @@ namespace Telvozo.Dispatcher
     /// <summary>
     /// All known temples codes to how they look when stored in FamilySearch Tree Changes XML file.
     /// </summary>
-    static class PropertySchema
+    static class FamilySearchTempleCodes
     {
         /// <summary>
         /// Associates temple code to how it appears when recorded in FamilySearch. 
@@ -234,7 +234,7 @@ namespace Telvozo.Dispatcher
         /// change made through it is seen by all callers. A change made to the forward table after
         /// start-up is never copied into this one.
         /// </summary>
-        internal static Dictionary<String, LDSTempleCode> RevertAdapter() => _ConsumerSchema;
+        internal static Dictionary<String, LDSTempleCode> GetTempleCodesByName() => _ConsumerSchema;
 
         /// <summary>
         /// Further spellings that are recognised as a temple code.
@@ -493,6 +493,6 @@ namespace Telvozo.Dispatcher
         /// initialising. Keys match with the default case-sensitive comparer. The same shared
         /// instance is returned on every call.
         /// </summary>
-        internal static Dictionary<String, LDSTempleCode> SetupFilter() => _ClassSchema;
+        internal static Dictionary<String, LDSTempleCode> GetTempleAliases() => _ClassSchema;
     }
 }
