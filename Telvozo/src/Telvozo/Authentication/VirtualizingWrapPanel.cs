@@ -11,12 +11,12 @@ namespace Telvozo.Authentication
     /// A custom panel that display items in a hierarchy within a wrapping layout
     /// and implements/provides view virtualization.
     /// </summary>
-    internal partial class MerchantInitializerAuth : VirtualizingPanel, IScrollInfo
+    internal partial class VirtualizingWrapPanel : VirtualizingPanel, IScrollInfo
     {
         /// <summary>
         /// This dependency property is used to indicate the height and the width of each child element.
         /// </summary>
-        public static readonly DependencyProperty ChildSizeProperty = DependencyProperty.Register("ChildSize", typeof(double), typeof(MerchantInitializerAuth), new FrameworkPropertyMetadata((double)75, FrameworkPropertyMetadataOptions.AffectsMeasure | FrameworkPropertyMetadataOptions.AffectsArrange));
+        public static readonly DependencyProperty ChildSizeProperty = DependencyProperty.Register("ChildSize", typeof(double), typeof(VirtualizingWrapPanel), new FrameworkPropertyMetadata((double)75, FrameworkPropertyMetadataOptions.AffectsMeasure | FrameworkPropertyMetadataOptions.AffectsArrange));
 
         /// <summary>
         /// A custom and supplied ScrollViewer for this VirtualizingPanel element.
@@ -56,7 +56,7 @@ namespace Telvozo.Authentication
         /// <summary>
         /// Initializes a new instance of the VirtualizingWrapPanel class.
         /// </summary>
-        public MerchantInitializerAuth()
+        public VirtualizingWrapPanel()
         {
             // The extent and viewport start empty, so the first UpdateScrollInfo sees a change and
             // notifies the scroll owner.
