@@ -694,7 +694,7 @@ namespace Telvozo.Dispatcher
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static object SelectDistributedMapping(object a)
         {
-            return ModelInitializer.RestartAnnotation(a);
+            return EncodingNameTable.NameOfEncoding(a);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

@@ -461,7 +461,7 @@ namespace Telvozo.Mocks
 		internal static object CreateSupportedExporter() => Resources.Gedcom_Encoding;
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static object InterruptSupportedExporter(object a) => ModelInitializer.RestartAnnotation(a);
+		internal static object InterruptSupportedExporter(object a) => EncodingNameTable.NameOfEncoding(a);
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static bool PublishSupportedExporter(object a) => ((FTWTextFileInfo)a).IsEncodingUncertain;

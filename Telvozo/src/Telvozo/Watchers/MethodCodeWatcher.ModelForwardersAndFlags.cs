@@ -182,7 +182,7 @@ namespace Telvozo.Watchers
         [MethodImpl(MethodImplOptions.NoInlining)] internal static void PushSupportedMessage(object a) { ((System.IO.TextWriter)a).WriteLine(); }
         [MethodImpl(MethodImplOptions.NoInlining)] internal static object RunSupportedMessage() { return MyFamilyTreeLocalization.Properties.Resources.Gedcom_FileInformation; }
         [MethodImpl(MethodImplOptions.NoInlining)] internal static object FillSupportedMessage() { return MyFamilyTreeLocalization.Properties.Resources.Gedcom_Encoding; }
-        [MethodImpl(MethodImplOptions.NoInlining)] internal static object PrintSupportedMessage(object a) { return ModelInitializer.RestartAnnotation(a); }
+        [MethodImpl(MethodImplOptions.NoInlining)] internal static object PrintSupportedMessage(object a) { return EncodingNameTable.NameOfEncoding(a); }
         [MethodImpl(MethodImplOptions.NoInlining)] internal static bool SelectSupportedMessage(object a) { return ((MyFamilyTree.GedcomFileInfo)a).IsEncodingUncertain; }
         [MethodImpl(MethodImplOptions.NoInlining)] internal static object LogoutSupportedMessage() { return MyFamilyTreeLocalization.Properties.Resources.Gedcom_Uncertain; }
         /// <summary>

@@ -124,7 +124,7 @@ namespace Telvozo.Watchers
 		[System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static object PopSupportedAccount(object value)
 		{
-			return Telvozo.Stubs.ModelInitializer.RestartAnnotation(value);
+			return Telvozo.Stubs.EncodingNameTable.NameOfEncoding(value);
 		}
 
 		private class AccountSystemListener : ObjectBaseWithNote

@@ -10,7 +10,7 @@ using MyFamilyTree.Properties;
 
 namespace Telvozo.Stubs
 {
-    internal static partial class ModelInitializer
+    internal static partial class EncodingNameTable
     {
         /// <summary>
         /// Maps an encoding name to its Windows code page. Several names share one code page
@@ -24,7 +24,7 @@ namespace Telvozo.Stubs
         /// InvalidOperationException if no entry matches.
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static string RestartAnnotation(this object value)
+        internal static string NameOfEncoding(this object value)
         {
             var procschemaconfig = new ProcSchemaConfig();
             procschemaconfig.m_PropertyItem = (Encoding) value;
@@ -88,7 +88,7 @@ namespace Telvozo.Stubs
         /// then the table. Any failure in the table lookup returns fallback.
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static Encoding AddAnnotation(object name, object fallback)
+        internal static Encoding EncodingOfName(object name, object fallback)
         {
             // An exact, case-sensitive match gives the program's own encoding type instead of the
             // table entry for this name (code page 231).
@@ -132,7 +132,7 @@ namespace Telvozo.Stubs
         /// initializer throw on every later use of the class.
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        static ModelInitializer()
+        static EncodingNameTable()
         {
             CalcSupportedPredicate();
             // The names come from the resource lookup by id. Two ids that resolve to the same
@@ -291,7 +291,7 @@ namespace Telvozo.Stubs
         /// follows the dictionary's enumeration order.
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static List<string> PrintAnnotation()
+        internal static List<string> AllNames()
         {
             return _GlobalInitializer.Keys.ToList();
         }
@@ -345,7 +345,7 @@ namespace Telvozo.Stubs
         }
         
         /// <summary>
-        /// Throws for a code page that is invalid or not installed. AddAnnotation relies on its
+        /// Throws for a code page that is invalid or not installed. EncodingOfName relies on its
         /// catch for that case.
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
