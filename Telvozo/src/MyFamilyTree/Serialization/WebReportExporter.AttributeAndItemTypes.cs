@@ -67,9 +67,9 @@ namespace MyFamilyTree.Serialization
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static bool SortDistributedCandidate(object connection)
         {
-            // The result is whatever RevertHelper on the ServerConnection reports; this wrapper
+            // The result is whatever RevertHelper on the WebReportSettings reports; this wrapper
             // adds only the cast.
-            return ((ServerConnection)connection).RevertHelper();
+            return ((WebReportSettings)connection).RevertHelper();
 
         }
 

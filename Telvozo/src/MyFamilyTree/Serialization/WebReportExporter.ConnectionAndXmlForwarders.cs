@@ -22,10 +22,10 @@ namespace MyFamilyTree.Serialization
         /// wrong type fails with an InvalidCastException at the cast rather than at compile time.
         /// NoInlining keeps each helper as its own call frame, so stack traces name the helper.
         /// </summary>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] internal static bool GetDistributedWatcher(Object a) { return ((Telvozo.Services.ServerConnection)a).ConcatHelper(); }
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] internal static bool SearchDistributedWatcher(Object a) { return ((Telvozo.Services.ServerConnection)a).IsPrinting; }
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] internal static double SetupDistributedWatcher(Object a) { return ((Telvozo.Services.ServerConnection)a).AwakeReg(); }
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] internal static double ComputeDistributedWatcher(Object a) { return ((Telvozo.Services.ServerConnection)a).PostReg(); }
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] internal static bool GetDistributedWatcher(Object a) { return ((Telvozo.Services.WebReportSettings)a).ConcatHelper(); }
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] internal static bool SearchDistributedWatcher(Object a) { return ((Telvozo.Services.WebReportSettings)a).IsPrinting; }
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] internal static double SetupDistributedWatcher(Object a) { return ((Telvozo.Services.WebReportSettings)a).GetWidth(); }
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] internal static double ComputeDistributedWatcher(Object a) { return ((Telvozo.Services.WebReportSettings)a).GetHeight(); }
         /// <summary>
         /// Returns the invariant culture boxed as Object so it can be handed straight to
         /// FillDistributedWatcher as its format provider; report text built that way keeps the same
@@ -67,23 +67,23 @@ namespace MyFamilyTree.Serialization
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] internal static Telvozo.MyFamilyTree.CalendarDescriptor LogoutDistributedWatcher(Object a) { return ((Telvozo.MyFamilyTree.Properties.Settings)a).Reports_CalendarDescriptor; }
         /// <summary>
         /// Stores the descriptor on the connection; the connection must be cast-compatible with
-        /// ServerConnection or the assignment never happens.
+        /// WebReportSettings or the assignment never happens.
         /// </summary>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] internal static void SetDistributedWatcher(Object a, Telvozo.MyFamilyTree.CalendarDescriptor ident) { ((Telvozo.Services.ServerConnection)a).CalendarDescriptor = ident; }
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] internal static Boolean StartDistributedWatcher(Object a) { return ((Telvozo.Services.ServerConnection)a).MapHelper(); }
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] internal static void SetDistributedWatcher(Object a, Telvozo.MyFamilyTree.CalendarDescriptor ident) { ((Telvozo.Services.WebReportSettings)a).CalendarDescriptor = ident; }
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] internal static Boolean StartDistributedWatcher(Object a) { return ((Telvozo.Services.WebReportSettings)a).MapHelper(); }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] internal static Object ResolveDistributedWatcher() { return FileCaching.AppStorage.SecondaryStoragePath; }
         /// <summary>
         /// Produces a fresh random identifier on each call, so two calls never return the same
         /// value in practice.
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] internal static Guid NewDistributedWatcher() { return Guid.NewGuid(); }
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] internal static void ReadDistributedWatcher(Object a, Object b) { ((Telvozo.Services.ServerConnection)a).CountHelper((System.String)b); }
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] internal static void ReadDistributedWatcher(Object a, Object b) { ((Telvozo.Services.WebReportSettings)a).CountHelper((System.String)b); }
         /// <summary>
         /// The icon getters below each read a fresh value from the localization resources; each of
         /// them returns an image object that the caller owns.
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] internal static Object MapDistributedWatcher() { return Telvozo.MyFamilyTreeLocalization.Properties.Resources.male_icon; }
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] internal static Object ManageDistributedWatcher(Object a) { return ((Telvozo.Services.ServerConnection)a).DisableHelper(); }
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] internal static Object ManageDistributedWatcher(Object a) { return ((Telvozo.Services.WebReportSettings)a).DisableHelper(); }
         /// <summary>
         /// Joins a folder and a file name. If the second argument is an absolute path, Path.Combine
         /// returns it unchanged and the first argument is dropped; a null argument makes it throw.
@@ -187,7 +187,7 @@ namespace MyFamilyTree.Serialization
         /// EnableDistributedVal.
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] internal static Boolean RestartDistributedVal(Object a) { return ((Telvozo.MyFamilyTree.Properties.Settings)a).Reports_HideLivingPeople; }
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] internal static Telvozo.MyFamilyTree.WebReportType AwakeDistributedVal(Object a) { return ((Telvozo.Services.ServerConnection)a).ReportType; }
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] internal static Telvozo.MyFamilyTree.WebReportType AwakeDistributedVal(Object a) { return ((Telvozo.Services.WebReportSettings)a).ReportType; }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] internal Object MoveDistributedVal() { return ReportTwin().BuildPhoneticSurnameReport(); }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] internal Object ListDistributedVal() { return ReportTwin().BuildTaskListReport(); }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] internal Object DestroyDistributedVal() { return ReportTwin().BuildNotesReport(); }
@@ -195,7 +195,7 @@ namespace MyFamilyTree.Serialization
         /// Reads the person currently selected on the connection; the person-based helpers below
         /// need this object to be a Person.
         /// </summary>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] internal static Object PopDistributedVal(Object a) { return ((Telvozo.Services.ServerConnection)a).SelectedPerson; }
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] internal static Object PopDistributedVal(Object a) { return ((Telvozo.Services.WebReportSettings)a).SelectedPerson; }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] internal static Object ExcludeDistributedVal() { return Telvozo.MyFamilyTreeLocalization.Properties.Resources.Reports_NoData; }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] internal static Object CustomizeDistributedVal() { return OrderHelper(); }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] internal static Object ViewDistributedVal() { return DeleteHelper(); }
@@ -209,7 +209,7 @@ namespace MyFamilyTree.Serialization
         /// Reads the selected family on the connection, the source object for the Husband, Wife and
         /// SpouseRelationship getters.
         /// </summary>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] internal static Object UpdateDistributedVal(Object a) { return ((Telvozo.Services.ServerConnection)a).SelectedFamily; }
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] internal static Object UpdateDistributedVal(Object a) { return ((Telvozo.Services.WebReportSettings)a).SelectedFamily; }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] internal static Object ValidateDistributedVal(Object a) { return ((Telvozo.MyFamilyTree.Family)a).SpouseRelationship; }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] internal static Boolean ReflectDistributedVal(Object a) { return MyFamilyTree.Licensing.PrivacyVisibility.IsRelationshipVisible((Object)a); }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] internal static Object ResetDistributedVal(Object a) { return ((Telvozo.MyFamilyTree.Family)a).Husband; }

@@ -288,7 +288,7 @@ namespace MyFamilyTree.Serialization
     {
       // SetupReg runs on the given connection each time this is called. Nothing here caches its
       // result.
-      return ((Telvozo.Services.ServerConnection)a).SetupReg();
+      return ((Telvozo.Services.WebReportSettings)a).SetupReg();
     }
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

@@ -615,7 +615,7 @@ namespace MyFamilyTree.Serialization
             {
                 // Each date gets its own element, built from the shared m_PolicyPool list and the
                 // current CalendarDescriptor. The descriptor is read again on every call.
-                return new MyFamilyTree.Messages.SetterErrorMessage<Telvozo.MyFamilyTree.Date, System.Xml.Linq.XElement>(instance, producerPool.CloneAttribute(m_PolicyPool, ((Telvozo.Services.ServerConnection)producerPool.exporterConnection).CalendarDescriptor, instance));
+                return new MyFamilyTree.Messages.SetterErrorMessage<Telvozo.MyFamilyTree.Date, System.Xml.Linq.XElement>(instance, producerPool.CloneAttribute(m_PolicyPool, ((Telvozo.Services.WebReportSettings)producerPool.exporterConnection).CalendarDescriptor, instance));
             }
 
 

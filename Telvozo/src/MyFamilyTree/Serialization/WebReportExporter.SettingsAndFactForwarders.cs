@@ -165,7 +165,7 @@ namespace MyFamilyTree.Serialization
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static CalendarDescriptor IncludeDistributedCreator(object target){
-        return ((ServerConnection)target).CalendarDescriptor;
+        return ((WebReportSettings)target).CalendarDescriptor;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -595,7 +595,7 @@ namespace MyFamilyTree.Serialization
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object QueryDistributedIdentifier(object target){
-        return ((ServerConnection)target).ReportTitle;
+        return ((WebReportSettings)target).ReportTitle;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -616,7 +616,7 @@ namespace MyFamilyTree.Serialization
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object DisableDistributedIdentifier(object target){
-        return ((ServerConnection)target).PatchHelper();
+        return ((WebReportSettings)target).GetReportHeading();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

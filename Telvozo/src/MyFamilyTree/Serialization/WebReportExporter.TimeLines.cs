@@ -110,7 +110,7 @@ namespace MyFamilyTree.Serialization
                         var m_ReceiverClient = PushHelper(Strings.Reports_Events, null, false, m_InitializerClient);
                         m_ReceiverClient.Add(string.Format(Strings.Reports_DatePrefix, m_ObserverPool.Date.TextSummary ?? string.Empty));
                         // who
-                        if (((ServerConnection)exporterConnection).SetupReg())
+                        if (((WebReportSettings)exporterConnection).SetupReg())
                         {
                             m_ReceiverClient.Add(IncludeHelper(m_ObserverPool.Person, true, false));
                             m_ReceiverClient.Add(string.Format(Strings.Reports_EventPrefix, DefiniteArticleText.LocalizedText(m_ObserverPool.Description)));

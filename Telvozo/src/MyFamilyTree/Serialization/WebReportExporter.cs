@@ -28,17 +28,17 @@ namespace MyFamilyTree.Serialization
         double interpreterConnection;
         double infoConnection;
         double identifierConnection;
-        ServerConnection exporterConnection;
+        WebReportSettings exporterConnection;
 
         #region Attribute
         /// <summary>
         /// ReportBuilder over a view model copied from exporterConnection: the report bodies this
-        /// twin shares with the HTML report are built there. The ServerConnection flags map onto
+        /// twin shares with the HTML report are built there. The WebReportSettings flags map onto
         /// the view model's in field order (notes, sources, children, subtitle, compact).
         /// </summary>
         Reports.ReportBuilder ReportTwin()
         {
-            var info = (ServerConnection)exporterConnection;
+            var info = (WebReportSettings)exporterConnection;
             return new Reports.ReportBuilder(new Model.WebReportViewModel
             {
                 SelectedPerson = info.SelectedPerson,
@@ -94,7 +94,7 @@ namespace MyFamilyTree.Serialization
         /// it logs the error, calls PublishDistributedVal, deletes the file and returns false. A
         /// failed export never leaves a partial file at pol.
         /// </summary>
-        internal bool CompareAttribute(ServerConnection info, string pol)
+        internal bool CompareAttribute(WebReportSettings info, string pol)
         {
             try
             {

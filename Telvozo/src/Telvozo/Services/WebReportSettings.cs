@@ -17,7 +17,7 @@ using Settings = Telvozo.MyFamilyTree.Properties.Settings;
 
 namespace Telvozo.Services
 {
-    partial class ServerConnection
+    partial class WebReportSettings
     {
         private bool m_IT;
 
@@ -61,7 +61,7 @@ namespace Telvozo.Services
             }
         }
 
-        internal string PatchHelper()
+        internal string GetReportHeading()
         {
             switch (ReportType)
             {
@@ -119,10 +119,10 @@ namespace Telvozo.Services
         }
 
         /// <summary>
-        /// Same branching as PatchHelper, but names are shortened to surnames. Changes to one
+        /// Same branching as GetReportHeading, but names are shortened to surnames. Changes to one
         /// switch usually need the same change in the other.
         /// </summary>
-        internal string ValidateHelper()
+        internal string GetReportTitleHtmlTag()
         {
             switch (this.ReportType)
             {
@@ -241,25 +241,25 @@ namespace Telvozo.Services
             m_PW = value;
         }
 
-        public double AwakeReg()
+        public double GetWidth()
         {
             return m_AWM;
         }
 
         /// <summary>
-        /// Private setters: these values are only set from the main window during ViewHelper.
+        /// Private setters: these values are only set from the main window during ResetField.
         /// </summary>
-        private void RunReg(double value)
+        private void SetWidth(double value)
         {
             m_AWM = value;
         }
 
-        public double PostReg()
+        public double GetHeight()
         {
             return m_AWMW;
         }
 
-        private void PopReg(double value)
+        private void SetHeight(double value)
         {
             m_AWMW = value;
         }
@@ -300,7 +300,7 @@ namespace Telvozo.Services
         /// <summary>
         /// Resets the selection for a new report and clears the flag read by ConcatHelper.
         /// </summary>
-        internal void ViewHelper()
+        internal void ResetField()
         {
             SelectedPerson = null;
             SelectedFamily = null;
@@ -314,15 +314,15 @@ namespace Telvozo.Services
             DPIWindow mainWindow = Application.Current.MainWindow as DPIWindow;
             if (mainWindow != null)
             {
-                RunReg(mainWindow.CurrentWidthInPixels);
-                PopReg(mainWindow.CurrentHeightInPixels);
+                SetWidth(mainWindow.CurrentWidthInPixels);
+                SetHeight(mainWindow.CurrentHeightInPixels);
             }
         }
         
         /// <summary>
         /// AddDistributedRef runs before InsertDistributedRef receives this instance.
         /// </summary>
-        public ServerConnection()
+        public WebReportSettings()
         {
             AddDistributedRef();
             InsertDistributedRef(this);
