@@ -74,7 +74,7 @@ namespace MyFamilyTree.Exceptions
 					var obj = global::Telvozo.MyFamilyTree.Properties.Settings.Default;
 					// With ApplyColorFilter off, ColorTone behaves like None.
 					if (obj.ApplyColorFilter)
-						usage = new global::Telvozo.Listeners.ObjectListener() { ToneColor = AssetParameter(255, obj.ColorHue, obj.ColorSaturation, obj.ColorBrightness) };
+						usage = new global::Telvozo.Listeners.ColorToneShaderEffect() { ToneColor = AssetParameter(255, obj.ColorHue, obj.ColorSaturation, obj.ColorBrightness) };
 					else
 						usage = null;
 

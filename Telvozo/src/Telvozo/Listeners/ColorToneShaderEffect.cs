@@ -5,7 +5,7 @@ using System.Windows.Media.Effects;
 
 namespace Telvozo.Listeners;
 
-internal sealed partial class ObjectListener : ShaderEffect
+internal sealed partial class ColorToneShaderEffect : ShaderEffect
 {
     /// <summary>
     /// Sampler property that feeds the Input brush to shader sampler register 0.
@@ -24,14 +24,14 @@ internal sealed partial class ObjectListener : ShaderEffect
     private static object m_InfoInitializer;
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    static ObjectListener()
+    static ColorToneShaderEffect()
     {
         // The static constructor runs once per application domain, before any instance exists; the
         // properties must be registered before the constructor reads them.
         DisableSupportedAlgo();
         // Sampler index 0 must match the sampler register the compiled shader reads for its input.
-        callbackInitializer = VisitSupportedAlgo(CollectSupportedAlgo(8856), typeof(ObjectListener), 0);
-        m_InterpreterInitializer = SetupSupportedAlgo(CollectSupportedAlgo(8870), typeof(System.Windows.Media.Color), typeof(ObjectListener),
+        callbackInitializer = VisitSupportedAlgo(CollectSupportedAlgo(8856), typeof(ColorToneShaderEffect), 0);
+        m_InterpreterInitializer = SetupSupportedAlgo(CollectSupportedAlgo(8870), typeof(System.Windows.Media.Color), typeof(ColorToneShaderEffect),
             new System.Windows.UIPropertyMetadata(
                 GetSupportedAlgo(255, 255, 229, 128), (System.Windows.PropertyChangedCallback)SearchSupportedAlgo(0)));
         m_InfoInitializer = new System.Windows.Media.Effects.PixelShader();
@@ -40,7 +40,7 @@ internal sealed partial class ObjectListener : ShaderEffect
     }
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    public ObjectListener()
+    public ColorToneShaderEffect()
     {
         // Registers the shader on this instance, then pushes the current property values. Without
         // these updates the GPU keeps its initial values until the properties are first changed.
@@ -172,7 +172,7 @@ internal sealed partial class ObjectListener : ShaderEffect
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     internal static void FillSupportedAlgo(object effect, object shader)
     {
-        ((ObjectListener)effect).PixelShader = (System.Windows.Media.Effects.PixelShader)shader;
+        ((ColorToneShaderEffect)effect).PixelShader = (System.Windows.Media.Effects.PixelShader)shader;
     }
 
     /// <summary>
@@ -181,7 +181,7 @@ internal sealed partial class ObjectListener : ShaderEffect
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     internal static void PrintSupportedAlgo(object effect, object property)
     {
-        ((ObjectListener)effect).UpdateShaderValue((System.Windows.DependencyProperty)property);
+        ((ColorToneShaderEffect)effect).UpdateShaderValue((System.Windows.DependencyProperty)property);
     }
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
