@@ -97,7 +97,7 @@ namespace MyFamilyTree.Serialization
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             internal static object AwakeDistributedReader(object a) {
-                return ConsumerStubService.ReflectAttribute(a);
+                return SoundexEncoder.Encode(a);
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             internal static object MoveDistributedReader(object a) {

@@ -5,24 +5,24 @@ using System.Text;
 
 namespace Telvozo.Services
 {
-    internal static partial class ConsumerStubService
+    internal static partial class SoundexEncoder
     {
         /// <summary>
-        /// Built on first use by PopAttribute and reused after that; each entry pairs a key string
+        /// Built on first use by GetCodes and reused after that; each entry pairs a key string
         /// with the code its characters map to.
         /// </summary>
-        private static List<KeyValuePair<string, int>> m_PoolConnection;
+        private static List<KeyValuePair<string, int>> codes;
 
         private static object m_ValueConnection;
 
         #region Private Methods
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private static IEnumerable<KeyValuePair<string, int>> PopAttribute()
+        private static IEnumerable<KeyValuePair<string, int>> GetCodes()
         {
             // The list is filled only while the cache is null, so later calls return the same
             // instance.
-            var roles = m_PoolConnection;
+            var roles = codes;
             if (roles == null)
             {
                 roles = new List<KeyValuePair<string, int>>();
@@ -35,12 +35,12 @@ namespace Telvozo.Services
                 roles.Add(new KeyValuePair<string, int>((string)global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(95074), 6));
 
                 // Negative values are never written into a code. -1 and -2 change how the next
-                // character is treated, as PostAttribute shows.
+                // character is treated, as ShouldAppend shows.
                 roles.Add(new KeyValuePair<string, int>((string)global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(166764), -1));
                 roles.Add(new KeyValuePair<string, int>((string)global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(166778), -2));
                 roles.Add(new KeyValuePair<string, int>((string)global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(51194), -3));
 
-                m_PoolConnection = roles;
+                codes = roles;
             }
 
             return roles;
@@ -52,7 +52,7 @@ namespace Telvozo.Services
         /// replace, gives an empty string.
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static string ReflectAttribute(object item)
+        internal static string Encode(object item)
         {
             AccountEvent writer = default(AccountEvent);
             StringBuilder validation = default(StringBuilder);
@@ -95,7 +95,7 @@ namespace Telvozo.Services
             {
                 // A character found in no key gets 0 from FirstOrDefault. That 0 is not negative,
                 // so it can be written as the digit '0'.
-                int ruleSize = PopAttribute().FirstOrDefault(writerParam.SetResolver).Value;
+                int ruleSize = GetCodes().FirstOrDefault(writerParam.SetResolver).Value;
 
                 if (UpdateDistributedTokenizer(ruleSize, extraLength, nullLength))
                 {
@@ -115,7 +115,7 @@ namespace Telvozo.Services
                 }
 
                 // Always records the current character's code, even when it was not written,
-                // because PostAttribute uses it for the next character.
+                // because ShouldAppend uses it for the next character.
                 extraLength = ruleSize;
             }
 
@@ -137,7 +137,7 @@ namespace Telvozo.Services
         /// are never written.
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private static bool PostAttribute(int v, int ordsize, int nextrule)
+        private static bool ShouldAppend(int v, int ordsize, int nextrule)
         {
             if (v < 0)
                 return false;
@@ -155,10 +155,10 @@ namespace Telvozo.Services
 
         #endregion
 
-        static ConsumerStubService()
+        static SoundexEncoder()
         {
             QueryDistributedTokenizer();
-            // Runs once per type load. ReflectAttribute uses this pattern for its first replace.
+            // Runs once per type load. Encode uses this pattern for its first replace.
             m_ValueConnection = new System.Text.RegularExpressions.Regex(((string)ConnectDistributedTokenizer(166786)));
         }
 
@@ -194,7 +194,7 @@ namespace Telvozo.Services
 
         internal static bool UpdateDistributedTokenizer(int v, int ordsize, int nextrule)
         {
-            return PostAttribute(v, ordsize, nextrule);
+            return ShouldAppend(v, ordsize, nextrule);
         }
 
         internal static object ValidateDistributedTokenizer(object a, int b)
@@ -271,7 +271,7 @@ namespace Telvozo.Services
         private sealed partial class StubParamService
         {
             public int structEvent;
-            public ConsumerStubService.AccountEvent tokenizerEvent;
+            public SoundexEncoder.AccountEvent tokenizerEvent;
 
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             public StubParamService()
