@@ -9,7 +9,7 @@ using MyFamilyTree.Licensing;
 
 namespace Telvozo.Stubs
 {
-    partial class TemplatePublisherStub
+    partial class LivingPeopleUpdater
     {
         /// <summary>
         /// Limits are fixed for the whole run: the configured maximum living age plus the constants
@@ -18,7 +18,7 @@ namespace Telvozo.Stubs
         /// IsDeceased must not change shared state between calls.
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static void WriteAdapter(ObservableCollectionBase<Person> init)
+        internal static void UpdateLivingPeople(ObservableCollectionBase<Person> init)
         {
             var worker = new SchemaGetter();
             worker.serviceGetter = new DeceasedStatusCalculator(Settings.Default.MaxLivingAge, 16, 30, 12, 51, 5, 40);
@@ -31,7 +31,7 @@ namespace Telvozo.Stubs
 
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public TemplatePublisherStub()
+        public LivingPeopleUpdater()
         {
             AwakeSupportedExporter();
             MoveSupportedExporter(this);
