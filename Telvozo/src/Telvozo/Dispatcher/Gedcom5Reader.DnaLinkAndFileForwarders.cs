@@ -593,7 +593,7 @@ namespace Telvozo.Dispatcher
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void QueryDistributedMapping()
         {
-            ProductCode.OrderSchema();
+            GedcomEncodingChecker.Close();
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -745,7 +745,7 @@ namespace Telvozo.Dispatcher
         internal static object RemoveDistributedMapping(long setupend)
         {
             // The byte offset is passed on whole as a long, with no narrowing to int.
-            return ProductCode.RevertBridge(setupend);
+            return GedcomEncodingChecker.ReadString(setupend);
         }
     }
 }

@@ -350,7 +350,7 @@ namespace Telvozo.Dispatcher
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static void QueryDistributedParser(object target, object value)
 		{
-			ProductCode.CountBridge(target, value);
+			GedcomEncodingChecker.OpenWithEncoding(target, value);
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

@@ -293,7 +293,7 @@ namespace Telvozo.Mocks
 
         internal static void ReadSupportedFacade(object first, object second)
         {
-            ProductCode.CountBridge(first, second);
+            GedcomEncodingChecker.OpenWithEncoding(first, second);
         }
 
         internal static void MapSupportedFacade(object value)

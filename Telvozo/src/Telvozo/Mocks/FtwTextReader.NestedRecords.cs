@@ -393,7 +393,7 @@ namespace Telvozo.Mocks
 		internal static void CalculateSupportedParser(object a) => ((Stream)a).Dispose();
 		
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void InvokeSupportedParser() => Telvozo.Dispatcher.ProductCode.OrderSchema();
+		internal static void InvokeSupportedParser() => Telvozo.Dispatcher.GedcomEncodingChecker.Close();
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static object CountSupportedParser(object a) => ((GedcomStringReader)a).ReadLine();
@@ -481,13 +481,13 @@ namespace Telvozo.Mocks
 
 		/// <summary>
 		/// Position is a long, so offsets in files larger than 2 GB are kept whole when passed to
-		/// RevertBridge.
+		/// ReadString.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static long CancelSupportedExporter(object a) => ((GedcomByteReader)a).Position;
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static object CloneSupportedExporter(long setupend) => ProductCode.RevertBridge(setupend);
+		internal static object CloneSupportedExporter(long setupend) => GedcomEncodingChecker.ReadString(setupend);
 
 		#endregion
 	}

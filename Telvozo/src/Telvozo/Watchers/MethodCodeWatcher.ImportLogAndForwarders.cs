@@ -279,7 +279,7 @@ namespace Telvozo.Watchers
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void PushSupportedExporter(object target, object value)
         {
-            Telvozo.Dispatcher.ProductCode.CountBridge(target, value);
+            Telvozo.Dispatcher.GedcomEncodingChecker.OpenWithEncoding(target, value);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

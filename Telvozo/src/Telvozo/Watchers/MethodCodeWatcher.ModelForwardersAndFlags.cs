@@ -159,7 +159,7 @@ namespace Telvozo.Watchers
         /// ObjectDisposedException.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)] internal static void QuerySupportedMessage(object a) { ((System.IO.Stream)a).Dispose(); }
-        [MethodImpl(MethodImplOptions.NoInlining)] internal static void ConnectSupportedMessage() { Dispatcher.ProductCode.OrderSchema(); }
+        [MethodImpl(MethodImplOptions.NoInlining)] internal static void ConnectSupportedMessage() { Dispatcher.GedcomEncodingChecker.Close(); }
         [MethodImpl(MethodImplOptions.NoInlining)] internal static object TestSupportedMessage(object a) { return ((MyFamilyTree.GedcomStringReader)a).ReadLine(); }
         [MethodImpl(MethodImplOptions.NoInlining)] internal static void DisableSupportedMessage(object a) { CancelFilter(a); }
         [MethodImpl(MethodImplOptions.NoInlining)] internal static bool CollectSupportedMessage(object a, object b) { return ((Authentication.GlobalCode)a).Parse((string)b); }
@@ -205,7 +205,7 @@ namespace Telvozo.Watchers
         /// Byte offset reached by the reader, as a long so files over 2 GB still report correctly.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)] internal static long RemoveSupportedMessage(object a) { return ((MyFamilyTree.GedcomByteReader)a).Position; }
-        [MethodImpl(MethodImplOptions.NoInlining)] internal static object VerifySupportedMessage(long setupend) { return Dispatcher.ProductCode.RevertBridge(setupend); }
+        [MethodImpl(MethodImplOptions.NoInlining)] internal static object VerifySupportedMessage(long setupend) { return Dispatcher.GedcomEncodingChecker.ReadString(setupend); }
         /// <summary>
         /// Unlike the whitespace check above, text made only of spaces counts as non-empty here.
         /// </summary>

@@ -543,7 +543,7 @@ namespace Telvozo.Watchers
 		[System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static object ResetSupportedAccount(long setupend)
 		{
-			return Telvozo.Dispatcher.ProductCode.RevertBridge(setupend);
+			return Telvozo.Dispatcher.GedcomEncodingChecker.ReadString(setupend);
 		}
 	}
 }

@@ -5,7 +5,7 @@ namespace Telvozo.Dispatcher {
   using System.Runtime.CompilerServices;
   using System.Text;
 
-  internal partial class ProductCode {
+  internal partial class GedcomEncodingChecker {
     private static readonly object _ManagerCode;
     static object m_WatcherCode;
     static object _ValCode;
@@ -19,11 +19,11 @@ namespace Telvozo.Dispatcher {
     private static readonly object modelCode;
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    internal static void CountBridge(object setup, object vis) {
+    internal static void OpenWithEncoding(object setup, object vis) {
       _ValCode = vis;
       _TokenCode = setup;
       string bodyName = (string)FlushSupportedParameter(vis);
-      // In this branch the encoding is kept unchanged and workerCode is not set. RevertBridge
+      // In this branch the encoding is kept unchanged and workerCode is not set. ReadString
       // checks this encoding's bytes against the ComputeBridge ranges and never uses the decoder.
       if (VisitSupportedParameter(bodyName, SortSupportedParameter(29146))) {
         statusCode = vis;
@@ -35,12 +35,12 @@ namespace Telvozo.Dispatcher {
           statusCode = vis;
         } else {
           // The encoding is rebuilt from its code page with exception fallbacks, so invalid bytes
-          // throw DecoderFallbackException instead of being silently replaced. RevertBridge
+          // throw DecoderFallbackException instead of being silently replaced. ReadString
           // depends on those exceptions to find the bad bytes.
           statusCode = RunSupportedParameter(PushSupportedParameter(vis), new System.Text.EncoderExceptionFallback(), new System.Text.DecoderExceptionFallback());
         }
 
-        // This is a single stateful decoder shared by every later RevertBridge call. Passing
+        // This is a single stateful decoder shared by every later ReadString call. Passing
         // flush=true on each call resets its state between calls.
         workerCode = FillSupportedParameter(statusCode);
       }
@@ -56,7 +56,7 @@ namespace Telvozo.Dispatcher {
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     private static bool ComputeBridge(int max_v) {
-      // This is the set of byte values accepted for the first encoding in RevertBridge. Any byte
+      // This is the set of byte values accepted for the first encoding in ReadString. Any byte
       // outside these ranges is reported as invalid. Values run from 0 to 255 because the input is
       // a byte.
       return (max_v >= 0 && max_v <= 127)
@@ -69,14 +69,14 @@ namespace Telvozo.Dispatcher {
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    internal static string RevertBridge(long setupend) {
+    internal static string ReadString(long setupend) {
       List<byte> list = new List<byte>();
       string bodyName = (string)FlushSupportedParameter(_ValCode);
       if (VisitSupportedParameter(bodyName, SortSupportedParameter(29146))) {
         byte[] byteArray = (byte[])PrintSupportedParameter(_SpecificationCode, (int)setupend);
         for (int byteIndex = 0; byteIndex < byteArray.Length; byteIndex++) {
           byte currentByte = byteArray[byteIndex];
-          if (!SelectSupportedParameter(currentByte)) {
+          if (!IsAnselByte(currentByte)) {
             list.Add(currentByte);
           }
         }
@@ -161,9 +161,9 @@ namespace Telvozo.Dispatcher {
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    internal static void OrderSchema() {
+    internal static void Close() {
       // Clears the scratch buffer and drops the encoding, the file path and the decoder.
-      // CountBridge has to run again before RevertBridge is used.
+      // OpenWithEncoding has to run again before ReadString is used.
       StartSupportedParameter(_ManagerCode, 0, 4);
       _ValCode = null;
       _TokenCode = null;
@@ -179,7 +179,7 @@ namespace Telvozo.Dispatcher {
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    public ProductCode() {
+    public GedcomEncodingChecker() {
       CalculateSupportedParameter();
       InvokeSupportedParameter(this);
     }
@@ -189,7 +189,7 @@ namespace Telvozo.Dispatcher {
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    internal static void SetupSchema(long i_ID) {
+    internal static void ReopenAt(long i_ID) {
       // Disposing the old reader also closes the FileStream under it, before a new stream is
       // opened at the requested offset.
       RegisterSupportedParameter(_SpecificationCode);
@@ -267,7 +267,7 @@ namespace Telvozo.Dispatcher {
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    internal static bool SelectSupportedParameter(int max_v) {
+    internal static bool IsAnselByte(int max_v) {
       return ComputeBridge(max_v);
     }
 
@@ -315,13 +315,13 @@ namespace Telvozo.Dispatcher {
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     internal static void RemoveSupportedParameter(long i_ID) {
-      SetupSchema(i_ID);
+      ReopenAt(i_ID);
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     internal static object VerifySupportedParameter(object a, int b) {
       // Reading one char may consume several bytes. Failures surface as DecoderFallbackException
-      // because of the exception fallback set in CountBridge.
+      // because of the exception fallback set in OpenWithEncoding.
       return ((System.IO.BinaryReader)a).ReadChars(b);
     }
 
