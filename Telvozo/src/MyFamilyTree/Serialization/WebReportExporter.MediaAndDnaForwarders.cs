@@ -465,23 +465,23 @@ namespace MyFamilyTree.Serialization
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     internal static object DisableDistributedConnection(object a, object b)
     {
-      // This forwards both values, in order, to RegistryTokenizer.ConcatValue.
-      return RegistryTokenizer.ConcatValue(a, b);
+      // This forwards both values, in order, to RelationshipTermFormatter.FormatSelf.
+      return RelationshipTermFormatter.FormatSelf(a, b);
     }
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     internal static object CollectDistributedConnection(object a, object b)
     {
-      // This forwards both values, in order, to RegistryTokenizer.InvokeValue.
-      return RegistryTokenizer.InvokeValue(a, b);
+      // This forwards both values, in order, to RelationshipTermFormatter.FormatSpouse.
+      return RelationshipTermFormatter.FormatSpouse(a, b);
     }
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     internal static object FlushDistributedConnection(Messages.CRCounts info, Messages.CRCounts result, Messages.CRCounts state, Messages.CRCounts last2, object a, object b)
     {
       // The four message arguments are passed in the same order they are received. Swapping them
-      // would change which message goes in which slot of WriteValue.
-      return RegistryTokenizer.WriteValue(info, result, state, last2, a, b);
+      // would change which message goes in which slot of FormatRelationship.
+      return RelationshipTermFormatter.FormatRelationship(info, result, state, last2, a, b);
     }
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

@@ -8,7 +8,7 @@ using System.Runtime.CompilerServices;
 
 namespace Telvozo.States
 {
-    internal partial class RegistryTokenizer
+    internal partial class RelationshipTermFormatter
     {
         /// <summary>
         /// Term table of type string[2,5,7,3], replaced as a whole on each language change and
@@ -22,7 +22,7 @@ namespace Telvozo.States
         #region Methods
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static string SetDic()
+        internal static string GetNotRelatedText()
         {
             return clientTokenizer;
         }
@@ -34,7 +34,7 @@ namespace Telvozo.States
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        static RegistryTokenizer()
+        static RelationshipTermFormatter()
         {
             // Runs before anything else in the class is set up, both here and in the instance
             // constructor.
@@ -284,13 +284,13 @@ SortDistributedParams(strArray, 1, 4, 6, 2, RegisterDistributedRole());
 // another thread sees either the old table or the new one, never a half-built one. Keep this
 // assignment last when adding cells.
 eventTokenizer = strArray;
-// The not-related text is cached after the table is rebuilt, so SetDic follows a language change
+// The not-related text is cached after the table is rebuilt, so GetNotRelatedText follows a language change
 // too.
 AssetDistributedHelper(RevertDistributedRole());
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static string ConcatValue(object person, object other)
+        internal static string FormatSelf(object person, object other)
         {
             if (person == null || other == null)
             {
@@ -304,7 +304,7 @@ AssetDistributedHelper(RevertDistributedRole());
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static string InvokeValue(object person, object other)
+        internal static string FormatSpouse(object person, object other)
         {
             if (person == null || other == null)
             {
@@ -821,7 +821,7 @@ AssetDistributedHelper(RevertDistributedRole());
         #region Constructors
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public RegistryTokenizer()
+        public RelationshipTermFormatter()
         {
             DisableDistributedParams();
             IncludeDistributedHelper(this);
