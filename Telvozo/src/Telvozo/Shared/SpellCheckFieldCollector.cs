@@ -20,7 +20,7 @@ namespace Telvozo.Shared
     // Collects the text fields of the open family file and writes edited values back.
     //
 
-    internal sealed partial class ObjectProcess
+    internal sealed partial class SpellCheckFieldCollector
     {
         #region Model
 
@@ -28,7 +28,7 @@ namespace Telvozo.Shared
         // One text field of a family object.
         //
 
-        internal partial class SingletonRecord
+        internal partial class SpellCheckField
         {
             private string _text;
             private string _replacement;
@@ -40,7 +40,7 @@ namespace Telvozo.Shared
             private bool _primaryFlag;
             private bool _secondaryFlag;
 
-            public SingletonRecord()
+            public SpellCheckField()
             {
                 CalcFailureClass();
                 OrderFailureClass(this);
@@ -122,14 +122,14 @@ namespace Telvozo.Shared
         // A word of a text field with its suggestions.
         //
 
-        internal partial class PageRecord
+        internal partial class SpellingMistake
         {
             private int _firstNumber;
             private int _secondNumber;
             private string _word;
             private List<string> _suggestions;
 
-            public PageRecord()
+            public SpellingMistake()
             {
                 EnableFailureClass();
                 RestartFailureClass(this);
@@ -173,7 +173,7 @@ namespace Telvozo.Shared
 
         #region Handler
 
-        public ObjectProcess()
+        public SpellCheckFieldCollector()
         {
             MapDistributedRepository();
             ManageDistributedRepository(this);
@@ -191,7 +191,7 @@ namespace Telvozo.Shared
         /// The RichTextBox is created once for the type. The Windows Forms control should be used
         /// on the UI thread that first touches this class.
         /// </summary>
-        static ObjectProcess()
+        static SpellCheckFieldCollector()
         {
             MapDistributedRepository();
             _richTextBox = new RichTextBox();
@@ -208,9 +208,9 @@ namespace Telvozo.Shared
         // Adds an entry for one text field.
         //
 
-        private static SingletonRecord AddEntry(List<SingletonRecord> entries, int typeId, string text, ObjectBase owner)
+        private static SpellCheckField AddEntry(List<SpellCheckField> entries, int typeId, string text, ObjectBase owner)
         {
-            SingletonRecord entry = new SingletonRecord();
+            SpellCheckField entry = new SpellCheckField();
             // Every entry starts with an empty Id. Write-back for owners other than citations,
             // facts and notes relies on reference identity, not on this value.
             entry.Id = string.Empty;
@@ -233,7 +233,7 @@ namespace Telvozo.Shared
             return type == (string)CustomerCustomer.DeleteGenericInitializer(typeId);
         }
 
-        private static void CollectAuthor(object value, ref List<SingletonRecord> entries)
+        private static void CollectAuthor(object value, ref List<SpellCheckField> entries)
         {
             Author author = (Author)value;
 
@@ -257,7 +257,7 @@ namespace Telvozo.Shared
             }
         }
 
-        private static void CollectAssociation(object value, ref List<SingletonRecord> entries)
+        private static void CollectAssociation(object value, ref List<SpellCheckField> entries)
         {
             Association association = (Association)value;
 
@@ -281,7 +281,7 @@ namespace Telvozo.Shared
         /// The file properties are collected once, after all people and shared records, so they
         /// always come last in the list.
         /// </summary>
-        private static void CollectFamilyProperties(object value, ref List<SingletonRecord> entries)
+        private static void CollectFamilyProperties(object value, ref List<SpellCheckField> entries)
         {
             FamilyProperties properties = (FamilyProperties)value;
 
@@ -311,7 +311,7 @@ namespace Telvozo.Shared
             }
         }
 
-        private static void CollectNote(object value, ref List<SingletonRecord> entries)
+        private static void CollectNote(object value, ref List<SpellCheckField> entries)
         {
             Note note = (Note)value;
 
@@ -321,7 +321,7 @@ namespace Telvozo.Shared
             }
         }
 
-        private static void CollectAddress(object value, ref List<SingletonRecord> entries)
+        private static void CollectAddress(object value, ref List<SpellCheckField> entries)
         {
             Address address = (Address)value;
 
@@ -361,7 +361,7 @@ namespace Telvozo.Shared
             }
         }
 
-        private static void CollectTask(object value, ref List<SingletonRecord> entries)
+        private static void CollectTask(object value, ref List<SpellCheckField> entries)
         {
             Task task = (Task)value;
 
@@ -376,7 +376,7 @@ namespace Telvozo.Shared
             }
         }
 
-        private static void CollectRepository(object value, ref List<SingletonRecord> entries)
+        private static void CollectRepository(object value, ref List<SpellCheckField> entries)
         {
             Repository repository = (Repository)value;
 
@@ -393,7 +393,7 @@ namespace Telvozo.Shared
             CollectAddress(repository.FullAddress, ref entries);
         }
 
-        private static void CollectSource(object value, ref List<SingletonRecord> entries)
+        private static void CollectSource(object value, ref List<SpellCheckField> entries)
         {
             Source source = (Source)value;
 
@@ -451,7 +451,7 @@ namespace Telvozo.Shared
             }
         }
 
-        private static void CollectName(object value, ref List<SingletonRecord> entries)
+        private static void CollectName(object value, ref List<SpellCheckField> entries)
         {
             Name name = (Name)value;
 
@@ -496,7 +496,7 @@ namespace Telvozo.Shared
             }
         }
 
-        private static void CollectFact(object value, ref List<SingletonRecord> entries)
+        private static void CollectFact(object value, ref List<SpellCheckField> entries)
         {
             Fact fact = (Fact)value;
 
@@ -548,7 +548,7 @@ namespace Telvozo.Shared
             }
         }
 
-        private static void CollectSpouseRelationship(object value, ref List<SingletonRecord> entries)
+        private static void CollectSpouseRelationship(object value, ref List<SpellCheckField> entries)
         {
             SpouseRelationship relationship = (SpouseRelationship)value;
 
@@ -568,7 +568,7 @@ namespace Telvozo.Shared
             }
         }
 
-        private static void CollectParentRelationship(object value, ref List<SingletonRecord> entries)
+        private static void CollectParentRelationship(object value, ref List<SpellCheckField> entries)
         {
             ParentRelationship relationship = (ParentRelationship)value;
 
@@ -578,7 +578,7 @@ namespace Telvozo.Shared
             }
         }
 
-        private static void CollectCitation(object value, ref List<SingletonRecord> entries)
+        private static void CollectCitation(object value, ref List<SpellCheckField> entries)
         {
             Citation citation = (Citation)value;
 
@@ -599,7 +599,7 @@ namespace Telvozo.Shared
             }
         }
 
-        private static void CollectPackagedFile(object value, ref List<SingletonRecord> entries)
+        private static void CollectPackagedFile(object value, ref List<SpellCheckField> entries)
         {
             PackagedFile file = (PackagedFile)value;
 
@@ -635,7 +635,7 @@ namespace Telvozo.Shared
         // Loads a person's story from the file store and adds its plain text and rich text.
         //
 
-        private static void CollectStory(object value, ref List<SingletonRecord> entries)
+        private static void CollectStory(object value, ref List<SpellCheckField> entries)
         {
             Story story = (Story)value;
 
@@ -679,7 +679,7 @@ namespace Telvozo.Shared
             {
                 // Built directly, not through AddEntry, so Id stays null here rather than the
                 // empty string used elsewhere.
-                SingletonRecord entry = new SingletonRecord();
+                SpellCheckField entry = new SpellCheckField();
                 entry.Type = (string)CustomerCustomer.DeleteGenericInitializer(8824);
                 entry.VisitRequest = _richTextBox.Text;
                 entry.EnableRequest = story;
@@ -697,10 +697,10 @@ namespace Telvozo.Shared
         // Writes the value of the selected entry back to its object and to every related entry.
         // 
 
-        internal static void SetupDefinition(ref List<SingletonRecord> entries, int index)
+        internal static void SetupDefinition(ref List<SpellCheckField> entries, int index)
         {
-            SingletonRecord current = entries[index];
-            List<SingletonRecord> related = new List<SingletonRecord>();
+            SpellCheckField current = entries[index];
+            List<SpellCheckField> related = new List<SpellCheckField>();
 
             if (current.EnableRequest is Citation || current.EnableRequest is Fact || current.EnableRequest is Note)
             {
@@ -724,7 +724,7 @@ namespace Telvozo.Shared
                 }
             }
 
-            foreach (SingletonRecord item in related)
+            foreach (SpellCheckField item in related)
             {
                 // Every related entry is given the current entry's text and replacement before
                 // writing. The value written to the model is the replacement (StartRequest), not
@@ -899,7 +899,7 @@ namespace Telvozo.Shared
         // Collects the text fields of every editable object of the open family file.
         //
 
-        internal static void SetDefinition(object context, ref List<SingletonRecord> entries)
+        internal static void SetDefinition(object context, ref List<SpellCheckField> entries)
         {
             // Read-only people are skipped entirely, so none of their facts, names, notes or story
             // ever become entries and nothing of theirs can be written back.
@@ -1026,7 +1026,7 @@ namespace Telvozo.Shared
         /// <summary>
         /// A plain forward to CollectNote, used for person-level note lists.
         /// </summary>
-        private static void InvokeCollectNote(Note note, ref List<SingletonRecord> entries)
+        private static void InvokeCollectNote(Note note, ref List<SpellCheckField> entries)
         {
             CollectNote(note, ref entries);
         }
