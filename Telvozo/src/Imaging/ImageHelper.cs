@@ -225,7 +225,7 @@ namespace Imaging
         /// </summary>
         internal static bool SaveRenderedElement(object element, object fileName)
         {
-            return Telvozo.Stubs.DefinitionPublisherStub.InterruptDecorator(element, fileName);
+            return Telvozo.Stubs.ChartImageTiler.Tile(element, fileName);
         }
 
         /// <summary>

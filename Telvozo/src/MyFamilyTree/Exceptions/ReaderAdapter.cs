@@ -120,7 +120,7 @@ namespace MyFamilyTree.Exceptions
                     (element as Chart).UpdateChart(false);
                     (element as Chart).DisplayDate = chart.DisplayDate;
                 }
-                return Telvozo.Stubs.DefinitionPublisherStub.InterruptDecorator(element, connection);
+                return Telvozo.Stubs.ChartImageTiler.Tile(element, connection);
             }
             catch
             {
@@ -324,7 +324,7 @@ namespace MyFamilyTree.Exceptions
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static bool CallDistributedInitializer(object a, object b)
         {
-            return Telvozo.Stubs.DefinitionPublisherStub.InterruptDecorator(a, b);
+            return Telvozo.Stubs.ChartImageTiler.Tile(a, b);
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void CreateDistributedInitializer(object a)

@@ -15,10 +15,10 @@ using System.Runtime.CompilerServices;
 
 namespace Telvozo.Stubs
 {
-    internal static partial class DefinitionPublisherStub
+    internal static partial class ChartImageTiler
     {
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static bool InterruptDecorator(object last, object pol)
+        internal static bool Tile(object last, object pol)
         {
             System.Drawing.Bitmap tile = null;
             // Top and left alignment keeps the chart anchored at the origin of its new Grid host.
