@@ -156,7 +156,7 @@ namespace MyFamilyTree.Factories
             var candidate = ((BridgeSystemListener)PublishDistributedBase())
             .People
             .Where(person => PrivacyVisibility.IsPersonVisible(person) && person.Biology.Gender == Gender.Male)
-            .Select(person => new TestsPrototypeProperty<Person, Tuple<Person, double, double>>(person, ValParam.DestroyCollection(person)))
+            .Select(person => new TestsPrototypeProperty<Person, Tuple<Person, double, double>>(person, AgeCalculations.DestroyCollection(person)))
             .Where(entry => entry.InitCode() != null)
             .OrderBy(entry => entry.InitCode().Item2)
             .Select(entry => new TaskListener<Person, Person, double>(entry.p, entry.InitCode().Item1, entry.InitCode().Item3))
@@ -182,7 +182,7 @@ namespace MyFamilyTree.Factories
             var candidatesBirth = ((BridgeSystemListener)PublishDistributedBase())
             .People
             .Where(person => PrivacyVisibility.IsPersonVisible(person) && person.Biology.Gender == Gender.Female)
-            .Select(person => new TestsPrototypeProperty<Person, Tuple<Person, double, double>>(person, ValParam.DestroyCollection(person)))
+            .Select(person => new TestsPrototypeProperty<Person, Tuple<Person, double, double>>(person, AgeCalculations.DestroyCollection(person)))
             .Where(entry => entry.InitCode() != null)
             .OrderBy(entry => entry.InitCode().Item2)
             .Select(entry => new TaskListener<Person, Person, double>(entry.p, entry.InitCode().Item1, entry.InitCode().Item3));
@@ -209,7 +209,7 @@ namespace MyFamilyTree.Factories
             var candidatesAge1 = ((BridgeSystemListener)PublishDistributedBase())
             .People
             .Where(person => PrivacyVisibility.IsPersonVisible(person) && person.Biology.Gender == Gender.Male)
-            .Select(person => new TestsPrototypeProperty<Person, Tuple<Person, double, double>>(person, ValParam.DestroyCollection(person)))
+            .Select(person => new TestsPrototypeProperty<Person, Tuple<Person, double, double>>(person, AgeCalculations.DestroyCollection(person)))
             .Where(entry => entry.InitCode() != null)
             .OrderByDescending(entry => entry.InitCode().Item2)
             .Select(entry => new TaskListener<Person, Person, double>(entry.p, entry.InitCode().Item1, entry.InitCode().Item3));
@@ -234,7 +234,7 @@ namespace MyFamilyTree.Factories
             var candidatesAge2 = ((BridgeSystemListener)PublishDistributedBase())
             .People
             .Where(person => PrivacyVisibility.IsPersonVisible(person) && person.Biology.Gender == Gender.Female)
-            .Select(person => new TestsPrototypeProperty<Person, Tuple<Person, double, double>>(person, ValParam.DestroyCollection(person)))
+            .Select(person => new TestsPrototypeProperty<Person, Tuple<Person, double, double>>(person, AgeCalculations.DestroyCollection(person)))
             .Where(entry => entry.InitCode() != null)
             .OrderByDescending(entry => entry.InitCode().Item2)
             .Select(entry => new TaskListener<Person, Person, double>(entry.p, entry.InitCode().Item1, entry.InitCode().Item3));
@@ -346,7 +346,7 @@ namespace MyFamilyTree.Factories
             var fatherAges = ((BridgeSystemListener)PublishDistributedBase())
                     .People
                     .Where(person => person.Biology.Gender == Gender.Male)
-                    .Select(person => new TokenizerSystem<Person, int?>(person, ValParam.SelectCollection(person)))
+                    .Select(person => new TokenizerSystem<Person, int?>(person, AgeCalculations.AgeAtFirstChild(person)))
                     .Where(entry => entry.age.HasValue)
                     .Select(entry => entry.age)
                     .ToList();
@@ -372,7 +372,7 @@ namespace MyFamilyTree.Factories
             var motherAges = ((BridgeSystemListener)PublishDistributedBase())
                     .People
                     .Where(person => person.Biology.Gender == Gender.Female)
-                    .Select(person => new TokenizerSystem<Person, int?>(person, ValParam.SelectCollection(person)))
+                    .Select(person => new TokenizerSystem<Person, int?>(person, AgeCalculations.AgeAtFirstChild(person)))
                     .Where(entry => entry.age.HasValue)
                     .Select(entry => entry.age)
                     .ToList();

@@ -353,7 +353,7 @@ namespace MyFamilyTree.Serialization
         {
             // The age comes from the two birth dates, computed in the exporter's calendar. The
             // pair is kept with its result so that callers can sort or compare by age.
-            return new ComparatorErrorMessage<AuthenticationPublisherStub<Person, Person>, Age>(item, ValParam.RateCollection(item.Interceptor.BirthDate, item.Rules.BirthDate, ((WebReportSettings)exporterConnection).CalendarDescriptor));
+            return new ComparatorErrorMessage<AuthenticationPublisherStub<Person, Person>, Age>(item, AgeCalculations.CalculateDifference(item.Interceptor.BirthDate, item.Rules.BirthDate, ((WebReportSettings)exporterConnection).CalendarDescriptor));
         }
     }
 }

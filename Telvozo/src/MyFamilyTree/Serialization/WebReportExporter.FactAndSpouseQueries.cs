@@ -187,10 +187,10 @@ namespace MyFamilyTree.Serialization
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             internal MyFamilyTree.Properties.TokenizerSystem<Person, int?> PopException(Person config)
             {
-                // The pair holds the person together with an age from ResetCollection.
-                // ConnectException builds the same kind of pair with StopCollection, and those
+                // The pair holds the person together with an age from AgeAtLastMarriage.
+                // ConnectException builds the same kind of pair with AgeAtFirstMarriage, and those
                 // results go to the maximum-age and minimum-age checks.
-                return new MyFamilyTree.Properties.TokenizerSystem<Person, int?>(config, Telvozo.Shared.ValParam.ResetCollection(config));
+                return new MyFamilyTree.Properties.TokenizerSystem<Person, int?>(config, Telvozo.Shared.AgeCalculations.AgeAtLastMarriage(config));
             }
 
             /// <summary>
@@ -245,7 +245,7 @@ namespace MyFamilyTree.Serialization
             internal MyFamilyTree.Properties.TokenizerSystem<Person, int?> ConnectException(Person last)
             {
                 return new MyFamilyTree.Properties.TokenizerSystem<Person, int?>(
-                    last, Telvozo.Shared.ValParam.StopCollection(last));
+                    last, Telvozo.Shared.AgeCalculations.AgeAtFirstMarriage(last));
             }
 
             /// <summary>

@@ -60,7 +60,7 @@ namespace MyFamilyTree.Serialization {
             
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             internal Properties.TokenizerSystem<Person, int?> ConcatException(Person def) {
-                return new Properties.TokenizerSystem<Person, int?>(def, Telvozo.Shared.ValParam.SelectCollection(def));
+                return new Properties.TokenizerSystem<Person, int?>(def, Telvozo.Shared.AgeCalculations.AgeAtFirstChild(def));
             }
             
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -83,7 +83,7 @@ namespace MyFamilyTree.Serialization {
             
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             internal Properties.TokenizerSystem<Person, int?> RateException(Person spec) {
-                return new Properties.TokenizerSystem<Person, int?>(spec, Telvozo.Shared.ValParam.SelectCollection(spec));
+                return new Properties.TokenizerSystem<Person, int?>(spec, Telvozo.Shared.AgeCalculations.AgeAtFirstChild(spec));
             }
             
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

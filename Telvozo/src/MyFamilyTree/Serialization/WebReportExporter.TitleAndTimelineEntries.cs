@@ -20,12 +20,12 @@ namespace MyFamilyTree.Serialization
 			// comment is empty too.
 			if( PublishDistributedIdentifier( kind, RunDistributedWatcher( 45636 ) ) ) {
 				beat = (string)CalcDistributedIdentifier( RunDistributedWatcher( 169588 ),
-										InsertDistributedIdentifier( Telvozo.Shared.ValParam.ChangeCollection( IncludeDistributedCreator( exporterConnection ), AddDistributedIdentifier( instance ), cust ) ) );
+										InsertDistributedIdentifier( Telvozo.Shared.AgeCalculations.CalculateAgeBetweenDates( IncludeDistributedCreator( exporterConnection ), AddDistributedIdentifier( instance ), cust ) ) );
 				cancel = (string)CancelDistributedIdentifier( InsertDistributedVal( OrderDistributedIdentifier( instance ) ) );
 				comment = (string)CloneDistributedIdentifier( RunDistributedWatcher( 137864 ) );
 			} else if( PublishDistributedIdentifier( kind, RunDistributedWatcher( 52838 ) ) ) {
 				beat = (string)CalcDistributedIdentifier( RunDistributedWatcher( 169588 ),
-										InsertDistributedIdentifier( Telvozo.Shared.ValParam.ChangeCollection( IncludeDistributedCreator( exporterConnection ), AddDistributedIdentifier( instance ), cust ) ) );
+										InsertDistributedIdentifier( Telvozo.Shared.AgeCalculations.CalculateAgeBetweenDates( IncludeDistributedCreator( exporterConnection ), AddDistributedIdentifier( instance ), cust ) ) );
 				// For the second kind the title joins the values from both
 				// OrderDistributedIdentifier and EnableDistributedIdentifier.
 				cancel = (string)RegisterDistributedCreator( RunDistributedWatcher( 169604 ),

@@ -85,7 +85,7 @@ namespace MyFamilyTree.Serialization
 				return age is not null && age < 10;
 			}
 			internal bool RunDescriptor(Person res) => !res.IsPrivate;
-			internal Properties.TokenizerSystem<Person, int?> ReflectDescriptor(Person item) => new Properties.TokenizerSystem<Person, int?>(item, Telvozo.Shared.ValParam.SelectCollection(item));
+			internal Properties.TokenizerSystem<Person, int?> ReflectDescriptor(Person item) => new Properties.TokenizerSystem<Person, int?>(item, Telvozo.Shared.AgeCalculations.AgeAtFirstChild(item));
 			/// <summary>
 			/// Keeps ages from 0 to 17 inclusive; a negative computed age, which comes from
 			/// inconsistent dates, is rejected.
@@ -96,7 +96,7 @@ namespace MyFamilyTree.Serialization
 			{
 				return !value.IsPrivate;
 			}
-			internal Properties.TokenizerSystem<Person, int?> ResolveDescriptor(Person last) => new Properties.TokenizerSystem<Person, int?>(last, Telvozo.Shared.ValParam.SelectCollection(last));
+			internal Properties.TokenizerSystem<Person, int?> ResolveDescriptor(Person last) => new Properties.TokenizerSystem<Person, int?>(last, Telvozo.Shared.AgeCalculations.AgeAtFirstChild(last));
 			/// <summary>
 			/// A null age makes the lifted comparison false, so people without an age drop out here
 			/// without an explicit null check.
@@ -107,7 +107,7 @@ namespace MyFamilyTree.Serialization
 			{
 				return !param.IsPrivate;
 			}
-			internal Properties.TokenizerSystem<Person, int?> PrintDescriptor(Person ident) => new Properties.TokenizerSystem<Person, int?>(ident, Telvozo.Shared.ValParam.StopCollection(ident));
+			internal Properties.TokenizerSystem<Person, int?> PrintDescriptor(Person ident) => new Properties.TokenizerSystem<Person, int?>(ident, Telvozo.Shared.AgeCalculations.AgeAtFirstMarriage(ident));
 			/// <summary>
 			/// The null test comes second but still has no effect on the result, because a null age
 			/// already makes the first comparison false.
@@ -117,7 +117,7 @@ namespace MyFamilyTree.Serialization
 			internal bool PrepareDescriptor(Person asset)
 				=> !asset.IsPrivate;
 			internal Properties.TokenizerSystem<Person, int?> DefineDescriptor(Person key)
-				=> new Properties.TokenizerSystem<Person, int?>(key, Telvozo.Shared.ValParam.StopCollection(key));
+				=> new Properties.TokenizerSystem<Person, int?>(key, Telvozo.Shared.AgeCalculations.AgeAtFirstMarriage(key));
 			internal bool RegisterDescriptor(Properties.TokenizerSystem<Person, int?> setup)
 				=> setup.age is not null && setup.age > 40;
 			internal Person PublishDescriptor(Properties.TokenizerSystem<Person, int?> i) => i.p;

@@ -459,7 +459,7 @@ namespace Telvozo.Authentication
             // without a given moment, the present moment is used
             double presentMomentAsDouble = result ?? CalendarDateHelpers.Today();
 
-            Age age = ValParam.ListCollection(task, presentMomentAsDouble);
+            Age age = AgeCalculations.CalculateAge(task, presentMomentAsDouble);
             Person person = (Person)task;
 
             // The detailed setting switches the dates off year-only mode.
@@ -468,7 +468,7 @@ namespace Telvozo.Authentication
 
             string birth = (string)(!global::MyFamilyTree.Licensing.PrivacyVisibility.IsBirthInformationVisible(task, detailed) || string.IsNullOrWhiteSpace(birthDate) ? m_ItemBridge : birthDate);
             string death = (string)(!global::MyFamilyTree.Licensing.PrivacyVisibility.IsDeathInformationVisible(task, detailed) || string.IsNullOrWhiteSpace(deathDate) ? m_ItemBridge : deathDate);
-            string ageText = (string)(!global::MyFamilyTree.Licensing.PrivacyVisibility.IsLifespanVisible(task) ? m_ItemBridge : ValParam.VisitCollection(age, true));
+            string ageText = (string)(!global::MyFamilyTree.Licensing.PrivacyVisibility.IsLifespanVisible(task) ? m_ItemBridge : AgeCalculations.VisitCollection(age, true));
 
             // A death date after the chosen moment counts as still living. The age text is then
             // shown instead of a death text.

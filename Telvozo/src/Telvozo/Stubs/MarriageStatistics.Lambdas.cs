@@ -234,13 +234,13 @@ namespace Telvozo.Stubs
       internal bool PrepareProc(Telvozo.MyFamilyTree.Person item) { return EnableFailureValue(CloneFailureValue(item)) == Telvozo.MyFamilyTree.Gender.Male; }
 
       /// <summary>
-      /// StopCollection may yield null; RegisterProc and PublishProc read that nullable value.
+      /// AgeAtFirstMarriage may yield null; RegisterProc and PublishProc read that nullable value.
       /// </summary>
       [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-      internal global::MyFamilyTree.Properties.TokenizerSystem<Telvozo.MyFamilyTree.Person, int?> DefineProc(Telvozo.MyFamilyTree.Person item) { return new global::MyFamilyTree.Properties.TokenizerSystem<Telvozo.MyFamilyTree.Person, int?>(item, Telvozo.Shared.ValParam.StopCollection(item)); }
+      internal global::MyFamilyTree.Properties.TokenizerSystem<Telvozo.MyFamilyTree.Person, int?> DefineProc(Telvozo.MyFamilyTree.Person item) { return new global::MyFamilyTree.Properties.TokenizerSystem<Telvozo.MyFamilyTree.Person, int?>(item, Telvozo.Shared.AgeCalculations.AgeAtFirstMarriage(item)); }
 
       /// <summary>
-      /// False when StopCollection produced no value for this person.
+      /// False when AgeAtFirstMarriage produced no value for this person.
       /// </summary>
       [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
       internal bool RegisterProc(global::MyFamilyTree.Properties.TokenizerSystem<Telvozo.MyFamilyTree.Person, int?> tokenizer) { return tokenizer.age.HasValue; }
@@ -261,7 +261,7 @@ namespace Telvozo.Stubs
       internal bool SearchProc(Telvozo.MyFamilyTree.Person task) { return EnableFailureValue(CloneFailureValue(task)) == Telvozo.MyFamilyTree.Gender.Female; }
 
       [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-      internal global::MyFamilyTree.Properties.TokenizerSystem<Telvozo.MyFamilyTree.Person, int?> SortProc(Telvozo.MyFamilyTree.Person v) { return new global::MyFamilyTree.Properties.TokenizerSystem<Telvozo.MyFamilyTree.Person, int?>(v, Telvozo.Shared.ValParam.StopCollection(v)); }
+      internal global::MyFamilyTree.Properties.TokenizerSystem<Telvozo.MyFamilyTree.Person, int?> SortProc(Telvozo.MyFamilyTree.Person v) { return new global::MyFamilyTree.Properties.TokenizerSystem<Telvozo.MyFamilyTree.Person, int?>(v, Telvozo.Shared.AgeCalculations.AgeAtFirstMarriage(v)); }
 
       [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
       internal bool ManageProc(global::MyFamilyTree.Properties.TokenizerSystem<Telvozo.MyFamilyTree.Person, int?> asset) { return asset.age.HasValue; }
@@ -286,11 +286,11 @@ namespace Telvozo.Stubs
       internal bool VerifyProc(Telvozo.MyFamilyTree.Person first) { return CancelFailureValue(first) && EnableFailureValue(CloneFailureValue(first)) == Telvozo.MyFamilyTree.Gender.Male; }
 
       /// <summary>
-      /// The tuple from ViewCollection is read by FillProc, RemoveProc and CancelProc. Only
+      /// The tuple from GetFirstMarriage is read by FillProc, RemoveProc and CancelProc. Only
       /// FillProc checks it for null.
       /// </summary>
       [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-      internal IteratorInitializer<Telvozo.MyFamilyTree.Person, Tuple<Telvozo.MyFamilyTree.Person, double, double>> FlushProc(Telvozo.MyFamilyTree.Person info) { return new IteratorInitializer<Telvozo.MyFamilyTree.Person, Tuple<Telvozo.MyFamilyTree.Person, double, double>>(info, Telvozo.Shared.ValParam.ViewCollection(info)); }
+      internal IteratorInitializer<Telvozo.MyFamilyTree.Person, Tuple<Telvozo.MyFamilyTree.Person, double, double>> FlushProc(Telvozo.MyFamilyTree.Person info) { return new IteratorInitializer<Telvozo.MyFamilyTree.Person, Tuple<Telvozo.MyFamilyTree.Person, double, double>>(info, Telvozo.Shared.AgeCalculations.GetFirstMarriage(info)); }
 
       /// <summary>
       /// Guard for RemoveProc and CancelProc, which read TestCode() without a null check.
@@ -318,7 +318,7 @@ namespace Telvozo.Stubs
       internal bool CalculateProc(Telvozo.MyFamilyTree.Person instance) { return CancelFailureValue(instance) && EnableFailureValue(CloneFailureValue(instance)) == Telvozo.MyFamilyTree.Gender.Female; }
 
       [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-      internal IteratorInitializer<Telvozo.MyFamilyTree.Person, Tuple<Telvozo.MyFamilyTree.Person, double, double>> CollectProc(Telvozo.MyFamilyTree.Person param) { return new IteratorInitializer<Telvozo.MyFamilyTree.Person, Tuple<Telvozo.MyFamilyTree.Person, double, double>>(param, Telvozo.Shared.ValParam.ViewCollection(param)); }
+      internal IteratorInitializer<Telvozo.MyFamilyTree.Person, Tuple<Telvozo.MyFamilyTree.Person, double, double>> CollectProc(Telvozo.MyFamilyTree.Person param) { return new IteratorInitializer<Telvozo.MyFamilyTree.Person, Tuple<Telvozo.MyFamilyTree.Person, double, double>>(param, Telvozo.Shared.AgeCalculations.GetFirstMarriage(param)); }
 
       [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
       internal bool ReadProc(IteratorInitializer<Telvozo.MyFamilyTree.Person, Tuple<Telvozo.MyFamilyTree.Person, double, double>> config) { return config.TestCode() != null; }
@@ -337,7 +337,7 @@ namespace Telvozo.Stubs
       internal bool CheckProc(Telvozo.MyFamilyTree.Person ident) { return CancelFailureValue(ident) && EnableFailureValue(CloneFailureValue(ident)) == Telvozo.MyFamilyTree.Gender.Male; }
 
       [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-      internal IteratorInitializer<Telvozo.MyFamilyTree.Person, Tuple<Telvozo.MyFamilyTree.Person, double, double>> IncludeProc(Telvozo.MyFamilyTree.Person spec) { return new IteratorInitializer<Telvozo.MyFamilyTree.Person, Tuple<Telvozo.MyFamilyTree.Person, double, double>>(spec, Telvozo.Shared.ValParam.ViewCollection(spec)); }
+      internal IteratorInitializer<Telvozo.MyFamilyTree.Person, Tuple<Telvozo.MyFamilyTree.Person, double, double>> IncludeProc(Telvozo.MyFamilyTree.Person spec) { return new IteratorInitializer<Telvozo.MyFamilyTree.Person, Tuple<Telvozo.MyFamilyTree.Person, double, double>>(spec, Telvozo.Shared.AgeCalculations.GetFirstMarriage(spec)); }
 
       [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
       internal bool UpdateProc(IteratorInitializer<Telvozo.MyFamilyTree.Person, Tuple<Telvozo.MyFamilyTree.Person, double, double>> init) { return init.TestCode() != null; }

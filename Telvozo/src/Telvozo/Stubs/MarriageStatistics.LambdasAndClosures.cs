@@ -27,7 +27,7 @@ namespace Telvozo.Stubs
             {
                 // Pairs the person with the sequence produced from that person, so later steps can
                 // still reach the person as item.p.
-                return new(person, Telvozo.Shared.ValParam.ViewCollection(person));
+                return new(person, Telvozo.Shared.AgeCalculations.GetFirstMarriage(person));
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]

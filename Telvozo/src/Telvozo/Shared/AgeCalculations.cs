@@ -11,7 +11,7 @@ using MyFamilyTree.Messages;
 
 namespace Telvozo.Shared
 {
-    internal static partial class ValParam
+    internal static partial class AgeCalculations
     {
         private static readonly object tokenParam;
         private static readonly object m_StatusParam;
@@ -35,7 +35,7 @@ namespace Telvozo.Shared
         /// from 0.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static Age ChangeCollection(CalendarDescriptor calendar, double? startDate, double? endDate)
+        internal static Age CalculateAgeBetweenDates(CalendarDescriptor calendar, double? startDate, double? endDate)
         {
             if (!startDate.HasValue || !endDate.HasValue) return null;
             var calr = Authentication.RegInitializerAuth.UseNativeCalendar
@@ -55,7 +55,7 @@ namespace Telvozo.Shared
         }
 
         /// <summary>
-        /// Same calendar choice and offset rule as ChangeCollection. The start is the birth date's
+        /// Same calendar choice and offset rule as CalculateAgeBetweenDates. The start is the birth date's
         /// display date, and the calendar comes from the birth date when native calendars are on.
         /// Returns null for a missing birth date, a missing end, or a birth date that yields no
         /// fixed date.
@@ -170,10 +170,10 @@ namespace Telvozo.Shared
 
         /// <summary>
         /// Orders the two dates by their first fixed date so the span is never negative, then
-        /// splits it with MapCollection. Returns null if either date has no first date.
+        /// splits it with CalculateDateDifference. Returns null if either date has no first date.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static Age RateCollection(object startDate, object endDate, CalendarDescriptor calendar)
+        internal static Age CalculateDifference(object startDate, object endDate, CalendarDescriptor calendar)
         {
             double? first = ((CustomDate)startDate).FirstDate;
             if (!first.HasValue) return null;
@@ -191,7 +191,7 @@ namespace Telvozo.Shared
         /// within its year and month. Returns null when end falls before start.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static Age MapCollection(Date start, Date end, CalendarDescriptor calendar)
+        internal static Age CalculateDateDifference(Date start, Date end, CalendarDescriptor calendar)
         {
             if (CalendarDateHelpers.GetFixedDate(calendar, end) < CalendarDateHelpers.GetFixedDate(calendar, start)) return null;
 
@@ -264,7 +264,7 @@ namespace Telvozo.Shared
         /// used in the current calendar.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static Age ListCollection(object person, double asOfDate)
+        internal static Age CalculateAge(object person, double asOfDate)
         {
             if (person == null) return null;
 
@@ -318,7 +318,7 @@ namespace Telvozo.Shared
         /// Returns null when birth is unknown or lies after that end.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static double? DeleteCollection(object person)
+        internal static double? CalculateDaysAge(object person)
         {
             if (person == null) return null;
 
@@ -337,7 +337,7 @@ namespace Telvozo.Shared
         /// recorded age is returned in the current calendar.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static Age FindCollection(object person, object fact)
+        internal static Age CalculateAgeAtEvent(object person, object fact)
         {
             if (person == null) return null;
 
@@ -368,7 +368,7 @@ namespace Telvozo.Shared
         /// is used. Failing that, the Birth fact's date is used.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static CustomDate CompareCollection(object person)
+        internal static CustomDate GetPersonBirthDate(object person)
         {
             var estimator = new ErrorPredicateProperty();
             List<Fact> tokenFacts = ValidateCollection(person, (IEnumerable<string>)tokenParam, true).ToList();
@@ -423,7 +423,7 @@ namespace Telvozo.Shared
         /// Otherwise the earliest dated status fact is used, then the Death fact's date.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static CustomDate LogoutCollection(object person)
+        internal static CustomDate GetPersonDeathDate(object person)
         {
             var estimator = new TagImporter();
             if (LoginSupportedHelper(person)) return null;
@@ -477,7 +477,7 @@ namespace Telvozo.Shared
         /// Returns null when none of these is a Custom age.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static CustomDate CreateCollection(object person, object fact)
+        internal static CustomDate CalculateEventDate(object person, object fact)
         {
             var filter = new AlgoPrototypeFilter();
             filter.person = (Person)person;
@@ -518,7 +518,7 @@ namespace Telvozo.Shared
         /// null without children, without a dated child, or when the parent's birth is unknown.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static Tuple<Person, double, double> DestroyCollection(object person)
+        internal static Tuple<Person, double, double> GetFirstChild(object person)
         {
             if (person == null || !((Person)person).NaturalChildren.Any()) return null;
             CustomDate birthDate = CompareCollection(person);
@@ -544,10 +544,10 @@ namespace Telvozo.Shared
         /// <summary>
         /// First spouse by earliest usable marriage date, with days and years from this person's
         /// birth to that marriage. Marriage dates may be estimated from recorded ages through
-        /// CreateCollection.
+        /// CalculateEventDate.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static Tuple<Person, double, double> ViewCollection(object person)
+        internal static Tuple<Person, double, double> GetFirstMarriage(object person)
         {
             var container = new ContainerImporter();
             container.person = (Person)person;
@@ -572,10 +572,10 @@ namespace Telvozo.Shared
         }
 
         /// <summary>
-        /// Same as ViewCollection, but takes the latest marriage by ordering the dates descending.
+        /// Same as GetFirstMarriage, but takes the latest marriage by ordering the dates descending.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static Tuple<Person, double, double> AssetCollection(object person)
+        internal static Tuple<Person, double, double> GetLastMarriage(object person)
         {
             var worker = new ValParamWorker();
             worker.person = (Person)person;
@@ -603,23 +603,23 @@ namespace Telvozo.Shared
         /// Whole years at first child. The cast truncates toward zero.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static int? SelectCollection(object person)
+        internal static int? AgeAtFirstChild(object person)
         {
-            double? dbl = DestroyCollection(person)?.Item3;
+            double? dbl = GetFirstChild(person)?.Item3;
             return dbl.HasValue ? (int?)dbl.Value : null;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static int? StopCollection(object person)
+        internal static int? AgeAtFirstMarriage(object person)
         {
-            double? dbl = ViewCollection(person)?.Item3;
+            double? dbl = GetFirstMarriage(person)?.Item3;
             return dbl.HasValue ? (int?)dbl.Value : null;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static int? ResetCollection(object person)
+        internal static int? AgeAtLastMarriage(object person)
         {
-            double? dbl = AssetCollection(person)?.Item3;
+            double? dbl = GetLastMarriage(person)?.Item3;
             return dbl.HasValue ? (int?)dbl.Value : null;
         }
 
@@ -629,7 +629,7 @@ namespace Telvozo.Shared
         /// showUnknown is false.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static string LoginCollection(object ageAtEvent, bool showUnknown = true)
+        internal static string AgeToString(object ageAtEvent, bool showUnknown = true)
         {
             if (ageAtEvent == null)
             {
@@ -684,7 +684,7 @@ namespace Telvozo.Shared
         /// An all-zero age prints a years text with no number.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static string PatchCollection(object age, bool showUnknown = true)
+        internal static string DifferenceToString(object age, bool showUnknown = true)
         {
             if (age == null)
             {
@@ -728,7 +728,7 @@ namespace Telvozo.Shared
         /// months, 15 days gives 10 + 6/12 + 15/365.2425 = 10.54, which shows as 10.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static string VisitCollection(object age, bool showUnknown = true)
+        internal static string AgeToBrief(object age, bool showUnknown = true)
         {
             double value; string str;
 
@@ -754,13 +754,13 @@ namespace Telvozo.Shared
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object RemoveSupportedHelper(object a)
         {
-            return CompareCollection(a);
+            return GetPersonBirthDate(a);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object VerifySupportedHelper(object a)
         {
-            return LogoutCollection(a);
+            return GetPersonDeathDate(a);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -1006,7 +1006,7 @@ namespace Telvozo.Shared
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object ExcludeSupportedSchema(Date start, Date end, CalendarDescriptor calendar)
         {
-            return MapCollection(start, end, calendar);
+            return CalculateDateDifference(start, end, calendar);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -1068,7 +1068,7 @@ namespace Telvozo.Shared
         /// runs.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        static ValParam()
+        static AgeCalculations()
         {
             IncludeSupportedSchema();
 
@@ -1216,7 +1216,7 @@ namespace Telvozo.Shared
             [MethodImpl(MethodImplOptions.NoInlining)]
             internal ValueErrorMessage<SystemCodeState<Fact, Fact>, CustomDate> CollectInfo(SystemCodeState<Fact, Fact> pair)
             {
-                return new ValueErrorMessage<SystemCodeState<Fact, Fact>, CustomDate>(pair, ValParam.WriteCollection(pair.OrderField(), pair.SetField(), false));
+                return new ValueErrorMessage<SystemCodeState<Fact, Fact>, CustomDate>(pair, AgeCalculations.WriteCollection(pair.OrderField(), pair.SetField(), false));
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
@@ -1272,7 +1272,7 @@ namespace Telvozo.Shared
             [MethodImpl(MethodImplOptions.NoInlining)]
             internal ValueErrorMessage<SystemCodeState<Fact, Fact>, CustomDate> InsertInfo(SystemCodeState<Fact, Fact> pair)
             {
-                return new ValueErrorMessage<SystemCodeState<Fact, Fact>, CustomDate>(pair, ValParam.WriteCollection(pair.OrderField(), pair.SetField(), true));
+                return new ValueErrorMessage<SystemCodeState<Fact, Fact>, CustomDate>(pair, AgeCalculations.WriteCollection(pair.OrderField(), pair.SetField(), true));
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
@@ -1302,7 +1302,7 @@ namespace Telvozo.Shared
             [MethodImpl(MethodImplOptions.NoInlining)]
             internal Proxy<Person, CustomDate> CompareInfo(Person child)
             {
-                return new Proxy<Person, CustomDate>(child, ValParam.CompareCollection(child));
+                return new Proxy<Person, CustomDate>(child, AgeCalculations.GetPersonBirthDate(child));
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
@@ -1550,7 +1550,7 @@ namespace Telvozo.Shared
             [MethodImpl(MethodImplOptions.NoInlining)]
             internal Adapter<SpouseRelationship, CustomDate> ConcatInfo(SpouseRelationship relationship)
             {
-                return new Adapter<SpouseRelationship, CustomDate>(relationship, ValParam.CreateCollection(person, relationship.PrimaryMarriage));
+                return new Adapter<SpouseRelationship, CustomDate>(relationship, AgeCalculations.CalculateEventDate(person, relationship.PrimaryMarriage));
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
@@ -1590,7 +1590,7 @@ namespace Telvozo.Shared
             [MethodImpl(MethodImplOptions.NoInlining)]
             internal Adapter<SpouseRelationship, CustomDate> InvokeInfo(SpouseRelationship relationship)
             {
-                return new Adapter<SpouseRelationship, CustomDate>(relationship, ValParam.CreateCollection(person, relationship.PrimaryMarriage));
+                return new Adapter<SpouseRelationship, CustomDate>(relationship, AgeCalculations.CalculateEventDate(person, relationship.PrimaryMarriage));
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
