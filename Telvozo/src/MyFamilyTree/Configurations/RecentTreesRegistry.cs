@@ -239,7 +239,7 @@ namespace MyFamilyTree.Configurations
       {
         // Write failures are swallowed, so a failed save leaves the in-memory list as the only
         // copy.
-        Telvozo.Services.MessageStubService.CountList(this.m_FilePath);
+        Telvozo.Services.FileSystemHelper.DeleteFile(this.m_FilePath);
         try
         {
           XmlSerializer serializer = new XmlSerializer(typeof(ObservableCollection<string>));

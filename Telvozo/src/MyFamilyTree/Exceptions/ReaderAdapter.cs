@@ -124,8 +124,8 @@ namespace MyFamilyTree.Exceptions
             }
             catch
             {
-                // CountList gets the target on failure before false is returned.
-                Telvozo.Services.MessageStubService.CountList(connection);
+                // DeleteFile gets the target on failure before false is returned.
+                Telvozo.Services.FileSystemHelper.DeleteFile(connection);
                 return false;
             }
             finally
@@ -329,7 +329,7 @@ namespace MyFamilyTree.Exceptions
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void CreateDistributedInitializer(object a)
         {
-            Telvozo.Services.MessageStubService.CountList(a);
+            Telvozo.Services.FileSystemHelper.DeleteFile(a);
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void InterruptDistributedInitializer(object a, bool b)

@@ -213,7 +213,7 @@ namespace MyFamilyTree.Factories
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void AwakeDistributedRegistry(object asset)
         {
-            Telvozo.Services.MessageStubService.CountList(asset);
+            Telvozo.Services.FileSystemHelper.DeleteFile(asset);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

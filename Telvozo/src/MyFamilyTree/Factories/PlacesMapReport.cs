@@ -48,12 +48,12 @@ namespace MyFamilyTree.Factories
 
                     // A fresh GUID-named folder keeps concurrent or repeated exports from sharing
                     // files.
-                    imageFolder = MessageStubService.EnableList(FileCaching.AppStorage.ResolveCacheEntryPath(string.Empty, true), Guid.NewGuid().ToString(), true);
+                    imageFolder = FileSystemHelper.Rename(FileCaching.AppStorage.ResolveCacheEntryPath(string.Empty, true), Guid.NewGuid().ToString(), true);
 
                     // From here on, `connection` names the document inside the temporary folder,
                     // not the user's target.
                     connection = Path.Combine(imageFolder, Path.GetFileName(fileNameNoZip));
-                    string fileImageFolder = MessageStubService.EnableList(imageFolder, CustomerCustomer.DeleteGenericInitializer(166896), false);
+                    string fileImageFolder = FileSystemHelper.Rename(imageFolder, CustomerCustomer.DeleteGenericInitializer(166896), false);
 
                     // The icon images go into the image subfolder so the zipped document can refer
                     // to them by relative path.
@@ -116,14 +116,14 @@ namespace MyFamilyTree.Factories
                 // the current `connection` is then handed to cleanup. In the zipped case that file
                 // sits in the temporary folder.
                 global::Telvozo.MyFamilyTree.Logger.Log(ex, true);
-                MessageStubService.CountList(connection);
+                FileSystemHelper.DeleteFile(connection);
                 return false;
             }
             finally
             {
                 // The temporary folder is cleaned up on success and on failure alike.
                 if (isKmlZipped)
-                    MessageStubService.OrderComparator(imageFolder);
+                    FileSystemHelper.DeleteFolderContents(imageFolder);
             }
 
             return true;

@@ -77,7 +77,7 @@ namespace MyFamilyTree.Filter
 
             VerifySupportedResolver(ReadSupportedWriter(NewSupportedWriter()));
             VerifySupportedResolver(RegisterSupportedWriter());
-            MessageStubService.ConnectComparator(LoginSupportedResolver(ReadSupportedWriter(NewSupportedWriter())), LoginSupportedResolver(RegisterSupportedWriter()), false);
+            FileSystemHelper.CopyFile(LoginSupportedResolver(ReadSupportedWriter(NewSupportedWriter())), LoginSupportedResolver(RegisterSupportedWriter()), false);
             WriteSupportedResolver(ReadSupportedWriter(NewSupportedWriter()));
             WriteSupportedResolver(RegisterSupportedWriter());
 

@@ -141,7 +141,7 @@ namespace MyFamilyTree.Filter
                     {
                         // A failed copy of a packaged file returns false at once; the finally
                         // block still runs, so the reset below happens on this path too.
-                        if (!MessageStubService.ConnectComparator(PostSupportedResolver(file),
+                        if (!FileSystemHelper.CopyFile(PostSupportedResolver(file),
                             ChangeSupportedResolver(workDir, CompareSupportedResolver(file)), false))
                             return false;
                         Photo image = file as Photo;
@@ -167,7 +167,7 @@ namespace MyFamilyTree.Filter
                         // The chosen name is recorded so that later photos in the same loop are
                         // checked against it as well.
                         packagesList.Add(predicate._ObjectStrategy);
-                        if (!MessageStubService.ConnectComparator(
+                        if (!FileSystemHelper.CopyFile(
                             ChangeSupportedResolver(CancelSupportedResolver(), CallSupportedResolver(image)),
                             ChangeSupportedResolver(workDir, predicate._ObjectStrategy), false))
                             return false;

@@ -363,10 +363,10 @@ namespace MyFamilyTree.Identifiers
                                                ((CitationCollection)DeleteDistributedDescriptor(config)).Citations);
 
             compR = (string)EnableDistributedRecord(ReflectDistributedRecord(config));
-            // ConnectComparator is only called when the looked-up value is non-empty.
+            // CopyFile is only called when the looked-up value is non-empty.
             if (!PatchDistributedRecord(compR))
             {
-                MessageStubService.ConnectComparator(IncludeDistributedRecord(config),
+                FileSystemHelper.CopyFile(IncludeDistributedRecord(config),
                                                      ResetDistributedRecord(rulesThread, EnableDistributedRecord(compR)), false);
             }
 

@@ -76,12 +76,12 @@ namespace MyFamilyTree.Identifiers
 
         internal static void ForgotDistributedFacade(object a)
         {
-            MessageStubService.OrderComparator(a);
+            FileSystemHelper.DeleteFolderContents(a);
         }
 
         internal static void CalculateDistributedFacade(object a)
         {
-            MessageStubService.CountList(a);
+            FileSystemHelper.DeleteFile(a);
         }
 
         /// <summary>

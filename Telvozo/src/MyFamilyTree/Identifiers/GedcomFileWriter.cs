@@ -87,7 +87,7 @@ namespace MyFamilyTree.Identifiers
             {
                 // When vis2 is null, the second argument is derived from the log path instead.
                 if (skiprule)
-                    rulesThread = Telvozo.Services.MessageStubService.EnableList(VerifyDistributedFacade(pol), vis2 ?? LoginDistributedFacade(pol), false);
+                    rulesThread = Telvozo.Services.FileSystemHelper.Rename(VerifyDistributedFacade(pol), vis2 ?? LoginDistributedFacade(pol), false);
 
                 // This is called with the log path before the writer opens the file at that path.
                 WriteDistributedFacade(interceptorThread);
@@ -356,7 +356,7 @@ namespace MyFamilyTree.Identifiers
                     // skiprule was set.
                     string photoRepDir2 = (string)ResetDistributedRecord(rulesThread, EnableDistributedRecord(ReflectDistributedRecord(photo)));
 
-                    Telvozo.Services.MessageStubService.ConnectComparator(IncludeDistributedRecord(photo), photoRepDir2, false);
+                    Telvozo.Services.FileSystemHelper.CopyFile(IncludeDistributedRecord(photo), photoRepDir2, false);
                     VisitRules(1, (string)CallDistributedRecord(156034), photoRepDir2, 255, false);
                 }
             }

@@ -209,10 +209,10 @@ namespace MyFamilyTree.Properties
         internal static Boolean LoginDistributedTest(Object a) => File.Exists((String)a);
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void WriteDistributedTest(Object a) => MessageStubService.PostComparator(a);
+        internal static void WriteDistributedTest(Object a) => FileSystemHelper.ForceSetNormal(a);
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void CheckDistributedTest(Object a) => MessageStubService.InitComparator(a);
+        internal static void CheckDistributedTest(Object a) => FileSystemHelper.NormalizeCreationDateTime(a);
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static DateTime RateDistributedTest() => DateTime.Now;

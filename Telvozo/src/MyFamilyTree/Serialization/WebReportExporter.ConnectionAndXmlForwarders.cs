@@ -169,8 +169,8 @@ namespace MyFamilyTree.Serialization
         /// object is allowed by the IDisposable pattern.
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] internal static void InterruptDistributedVal(Object a) { ((System.IDisposable)a).Dispose(); }
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] internal static void PublishDistributedVal(Object a) { Telvozo.Services.MessageStubService.OrderComparator((Object)a); }
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] internal static void AddDistributedVal(Object a) { Telvozo.Services.MessageStubService.CountList((Object)a); }
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] internal static void PublishDistributedVal(Object a) { Telvozo.Services.FileSystemHelper.DeleteFolderContents((Object)a); }
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] internal static void AddDistributedVal(Object a) { Telvozo.Services.FileSystemHelper.DeleteFile((Object)a); }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] internal static Object InsertDistributedVal(Object a) { return ((Telvozo.MyFamilyTree.Person)a).PrimaryName; }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] internal static Boolean CalcDistributedVal(Object a) { return MyFamilyTree.Licensing.PrivacyVisibility.IsPersonVisible((Object)a); }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] internal static Boolean OrderDistributedVal(Object a) { return ((Telvozo.MyFamilyTree.Person)a).IsPrivate; }

@@ -319,7 +319,7 @@ namespace MyFamilyTree.Serialization
             }
             // The target is built from the configured directory combined with the mapped key.
             string target = (string)RemoveDistributedWatcher(ManageDistributedWatcher(exporterConnection), key);
-            MessageStubService.ConnectComparator(param, target, false);
+            FileSystemHelper.CopyFile(param, target, false);
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public WebReportExporter()

@@ -106,7 +106,7 @@ namespace MyFamilyTree.Serialization
                 // in order, before any XML is built.
                 if (!GetDistributedWatcher(exporterConnection))
                 {
-                    ReadDistributedWatcher(exporterConnection, MessageStubService.EnableList(ResolveDistributedWatcher(), NewDistributedWatcher().ToString(), false));
+                    ReadDistributedWatcher(exporterConnection, FileSystemHelper.Rename(ResolveDistributedWatcher(), NewDistributedWatcher().ToString(), false));
                     VerifyDistributedWatcher(MapDistributedWatcher(), RemoveDistributedWatcher(ManageDistributedWatcher(exporterConnection), RunDistributedWatcher(137466)));
                     CheckDistributedWatcher(LoginDistributedWatcher(), RemoveDistributedWatcher(ManageDistributedWatcher(exporterConnection), RunDistributedWatcher(137500)), WriteDistributedWatcher());
                     CheckDistributedWatcher(RateDistributedWatcher(), RemoveDistributedWatcher(ManageDistributedWatcher(exporterConnection), RunDistributedWatcher(137538)), WriteDistributedWatcher());

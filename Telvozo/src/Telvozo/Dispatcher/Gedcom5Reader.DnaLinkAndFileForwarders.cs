@@ -632,7 +632,7 @@ namespace Telvozo.Dispatcher
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void SortDistributedMapping(object a)
         {
-            MessageStubService.CountList(a);
+            FileSystemHelper.DeleteFile(a);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

@@ -66,7 +66,7 @@ namespace Telvozo.Mocks
 
 		/// <summary>
 		/// Decrypts only after the stored hash matches. Every failure path passes targetPath to
-		/// CountList and returns false, and no exception escapes.
+		/// DeleteFile and returns false, and no exception escapes.
 		/// </summary>
 		internal static bool InsertAttr(object sourcePath, object targetPath, object key, int? version = null)
 		{
@@ -108,7 +108,7 @@ namespace Telvozo.Mocks
 					// any hashing.
 					if (fileStream.Length < mapperItem.CalcAttr())
 					{
-						MessageStubService.CountList(targetPath);
+						FileSystemHelper.DeleteFile(targetPath);
 						return false;
 					}
 					// The hash is computed from the end of the hash slot to end of file and
@@ -116,7 +116,7 @@ namespace Telvozo.Mocks
 					fileStream.Seek((long)mapperItem.ComputePage(), SeekOrigin.Begin);
 					if (!PolicyPublisherStub.RemoveAttr(mapperItem.ConnectAttr().ComputeHash(fileStream), mapperItem.FindPage()))
 					{
-						MessageStubService.CountList(targetPath);
+						FileSystemHelper.DeleteFile(targetPath);
 						return false;
 					}
 					// Decryption starts after the full header, at CalcAttr, skipping the hash,
@@ -132,7 +132,7 @@ namespace Telvozo.Mocks
 			}
 			catch
 			{
-				MessageStubService.CountList(targetPath);
+				FileSystemHelper.DeleteFile(targetPath);
 				result = false;
 			}
 			finally

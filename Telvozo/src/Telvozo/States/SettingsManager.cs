@@ -103,7 +103,7 @@ namespace Telvozo.States
             {
                 if (!string.IsNullOrWhiteSpace(tErrorHandlingException.Filename))
                 {
-                    MessageStubService.CountList(tErrorHandlingException.Filename);
+                    FileSystemHelper.DeleteFile(tErrorHandlingException.Filename);
                     TryResetCorruptUserSettings();
                 }
             }
@@ -135,7 +135,7 @@ namespace Telvozo.States
             {
                 if (!string.IsNullOrWhiteSpace(tErrorHandlingException.Filename))
                 {
-                    MessageStubService.CountList(tErrorHandlingException.Filename);
+                    FileSystemHelper.DeleteFile(tErrorHandlingException.Filename);
                     TryResetCorruptUserSettings();
                 }
             }
@@ -162,7 +162,7 @@ namespace Telvozo.States
             {
                 if (!string.IsNullOrWhiteSpace(tErrorHandlingException.Filename))
                 {
-                    MessageStubService.CountList(tErrorHandlingException.Filename);
+                    FileSystemHelper.DeleteFile(tErrorHandlingException.Filename);
                     TryResetCorruptUserSettings();
                 }
             }
@@ -198,7 +198,7 @@ namespace Telvozo.States
             {
                 if (!string.IsNullOrWhiteSpace(tErrorHandlingException.Filename))
                 {
-                    MessageStubService.CountList(tErrorHandlingException.Filename);
+                    FileSystemHelper.DeleteFile(tErrorHandlingException.Filename);
                     TryResetCorruptUserSettings();
                 }
             }
@@ -229,12 +229,12 @@ namespace Telvozo.States
                 {
                     foreach (string tProductPath in Directory.GetDirectories(tCompanyPath, (string)RegisterDistributedPrinter(53806)).Where(x => x.Contains((string)RegisterDistributedPrinter(155876))))
                     {
-                        MessageStubService.RevertList(tProductPath, true);
+                        FileSystemHelper.DeleteFolder(tProductPath, true);
                     }
 
                     // A company folder left with no subfolders is removed as well.
                     if (!Directory.GetDirectories(tCompanyPath, (string)RegisterDistributedPrinter(53806)).Any())
-                        MessageStubService.RevertList(tCompanyPath, true);
+                        FileSystemHelper.DeleteFolder(tCompanyPath, true);
                 }
             }
         }
@@ -260,11 +260,11 @@ namespace Telvozo.States
                     // current string is also kept.
                     foreach (string tProductPath in Directory.GetDirectories(tCompanyPath, (string)RegisterDistributedPrinter(53806)).Where(x => !x.Contains(tCurrentVersion)).Where(x => x.Contains((string)RegisterDistributedPrinter(155876))))
                     {
-                        MessageStubService.RevertList(tProductPath, true);
+                        FileSystemHelper.DeleteFolder(tProductPath, true);
                     }
 
                     if (!Directory.GetDirectories(tCompanyPath, (string)RegisterDistributedPrinter(53806)).Any())
-                        MessageStubService.RevertList(tCompanyPath, true);
+                        FileSystemHelper.DeleteFolder(tCompanyPath, true);
                 }
             }
         }
@@ -394,7 +394,7 @@ namespace Telvozo.States
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void DeleteDistributedField(object a)
-        {MessageStubService.CountList(a);
+        {FileSystemHelper.DeleteFile(a);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -7,7 +7,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
 using System.Windows.Media.Imaging;
-using S2 = Telvozo.Services.MessageStubService;
+using S2 = Telvozo.Services.FileSystemHelper;
 using System.Drawing.Drawing2D;
 using MyFamilyTree.Workers;
 using Telvozo.Listeners;
@@ -518,7 +518,7 @@ namespace Telvozo.Stubs
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void MapDistributedVisitor(object fileName)
         {
-            S2.CountList(fileName);
+            S2.DeleteFile(fileName);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void ManageDistributedVisitor(object image, object path, object format)

@@ -196,7 +196,7 @@ namespace Telvozo.Watchers
 
         internal static void VerifyDistributedTokenizer(object a)
         {
-            Telvozo.Services.MessageStubService.CountList(a);
+            Telvozo.Services.FileSystemHelper.DeleteFile(a);
         }
 
         internal static void LoginDistributedTokenizer(object a)

@@ -17,13 +17,13 @@ using MyFamilyTree.Workers;
 
 namespace Telvozo.Services
 {
-    internal static class MessageStubService
+    internal static class FileSystemHelper
     {
         private static char[] invalidCharacters;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
 
-        internal static string EnableList(object value, object cfg, bool explicitc = false)
+        internal static string Rename(object value, object cfg, bool explicitc = false)
         {
             // The first candidate is value combined with cfg. While that path is taken, a
             // counter-based suffix is appended, with i starting at 1. A file with the same name
@@ -62,7 +62,7 @@ namespace Telvozo.Services
 
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static string RateList(object task)
+        internal static string FormatFileSize(object task)
         {
             // Missing files are not an error; the size is then shown as a zero-byte text built
             // from the byte unit resource.
@@ -70,12 +70,12 @@ namespace Telvozo.Services
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static double MapList(IEnumerable<string> first)
+        internal static double GetTotalFileSize(IEnumerable<string> first)
         {
             double last = 0;
 
             // Paths that no longer exist are skipped rather than failing the total. A double holds
-            // the sum so it can go straight into ForgotList.
+            // the sum so it can go straight into FormatByteSize.
             foreach (var v in first)
             {
                 if (!File.Exists(v))
@@ -88,7 +88,7 @@ namespace Telvozo.Services
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static string ForgotList(double last)
+        internal static string FormatByteSize(double last)
         {
             // Each step divides by 1024 and moves one unit up, from the byte unit to the terabyte
             // unit. Larger values stay in terabytes. For example, 1536 gives 1.5 in the kilobyte
@@ -127,7 +127,7 @@ namespace Telvozo.Services
 
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static IEnumerable<string> CloneList(object info, object map, SearchOption rule = SearchOption.TopDirectoryOnly)
+        internal static IEnumerable<string> Files(object info, object map, SearchOption rule = SearchOption.TopDirectoryOnly)
         {
             // Only errors raised when the enumeration starts are caught here. The sequence is
             // lazy, so errors during iteration reach the caller. Access denied or a missing folder
@@ -145,9 +145,9 @@ namespace Telvozo.Services
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static IEnumerable<string> DisableList(object task, object b, SearchOption consumer = SearchOption.TopDirectoryOnly)
+        internal static IEnumerable<string> Directories(object task, object b, SearchOption consumer = SearchOption.TopDirectoryOnly)
         {
-            // Same rule as CloneList, for subfolders.
+            // Same rule as Files, for subfolders.
             try
             {
                 return Directory.EnumerateDirectories((string)task, (string)b, consumer);
@@ -162,7 +162,7 @@ namespace Telvozo.Services
 
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void CountList(object setup)
+        internal static void DeleteFile(object setup)
         {
             try
             {
@@ -175,7 +175,7 @@ namespace Telvozo.Services
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void ComputeList(object last, DateTime pred, TimeSpan template)
+        internal static void DeleteFile(object last, DateTime pred, TimeSpan template)
         {
             try
             {
@@ -192,7 +192,7 @@ namespace Telvozo.Services
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void RevertList(object asset, bool calctoken = false)
+        internal static void DeleteFolder(object asset, bool calctoken = false)
         {
             try
             {
@@ -205,14 +205,14 @@ namespace Telvozo.Services
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void OrderComparator(object def)
+        internal static void DeleteFolderContents(object def)
         {
             // Files matching the pattern are deleted in all subfolders, and each delete is ignored
             // if it fails. Empty folders are then pruned.
             if (CloneDistributedComposer(def))
                 return;
 
-            foreach (var v  in CloneList(def, ForgotDistributedIterator(53806), SearchOption.AllDirectories))
+            foreach (var v  in Files(def, ForgotDistributedIterator(53806), SearchOption.AllDirectories))
                 EnableDistributedComposer(v);
 
             MoveDistributedComposer(def);
@@ -220,7 +220,7 @@ namespace Telvozo.Services
 
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetupComparator(object param)
+        internal static void DeleteEmptyDirectories(object param)
         {
             // Subfolders are handled first, depth-first, so a folder can become empty before it is
             // checked. A folder is deleted only when nothing is left in it, and the delete is
@@ -235,7 +235,7 @@ namespace Telvozo.Services
                     MoveDistributedComposer(v);
 
                 if (!Directory.EnumerateFileSystemEntries((string)param).Any())
-                    RevertList(param);
+                    DeleteFolder(param);
             }
             catch
             {
@@ -270,7 +270,7 @@ namespace Telvozo.Services
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static string SetComparator(object item)
+        internal static string CleanupFileName(object item)
         {
             int pos;
 
@@ -283,7 +283,7 @@ namespace Telvozo.Services
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void InitComparator(object config)
+        internal static void NormalizeCreationDateTime(object config)
         {
             try
             { 
@@ -300,11 +300,11 @@ namespace Telvozo.Services
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void AwakeComparator(object item)
+        internal static void NormalizeLastAccessDateTime(object item)
         {
             try
             {
-                // Same creation-time rule as InitComparator, but the last write time is set to
+                // Same creation-time rule as NormalizeCreationDateTime, but the last write time is set to
                 // now.
                 if (InitDistributedComposer(ViewDistributedComposer(item), DateTime.MinValue)) 
                     UpdateDistributedComposer(item, FindDistributedComposer());
@@ -317,7 +317,7 @@ namespace Telvozo.Services
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void RunComparator(object asset, DateTime cfg)
+        internal static void ForceSetCreationDateTime(object asset, DateTime cfg)
         {
             try
             {
@@ -330,7 +330,7 @@ namespace Telvozo.Services
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void ReflectComparator(object spec, DateTime pred)
+        internal static void ForceSetAccessDateTime(object spec, DateTime pred)
         {
             try
             {
@@ -344,7 +344,7 @@ namespace Telvozo.Services
 
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void PostComparator(object v)
+        internal static void ForceSetNormal(object v)
         {
             try
             {
@@ -361,7 +361,7 @@ namespace Telvozo.Services
 
         [MethodImpl(MethodImplOptions.NoInlining)]
 
-        internal static bool PopComparator(object source, object selection)
+        internal static bool FilePathEquals(object source, object selection)
         {
             var sourceDirectory = (string)QueryDistributedComposer(source);
             var selectionDirectory = (string)QueryDistributedComposer(selection);
@@ -380,7 +380,7 @@ namespace Telvozo.Services
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static string CalcComparator(object value)
+        internal static string GetFileTypeName(object value)
         {
             SHFILEINFO fileInfo;
             // Returns the field from the filled structure only when SHGetFileInfo returns a non-zero
@@ -389,7 +389,7 @@ namespace Telvozo.Services
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static bool ResolveComparator(object setup, object reg)
+        internal static bool Move(object setup, object reg)
         {
             try
             {
@@ -406,7 +406,7 @@ namespace Telvozo.Services
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static bool ConnectComparator(object item, object pol, bool poolopen = false)
+        internal static bool CopyFile(object item, object pol, bool poolopen = false)
         {
             try
             {
@@ -427,7 +427,7 @@ namespace Telvozo.Services
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static string RestartComparator(object asset)
+        internal static string ExtractFileName(object asset)
         {
             if (asset == null) return (string)asset;
 
@@ -448,7 +448,7 @@ namespace Telvozo.Services
         }
         
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static bool PrintComparator(ref string res, string counter = "", string helper = "")
+        internal static bool ValidateFilePath(ref string res, string counter = "", string helper = "")
         {
             // Returns false for a blank path or one that holds invalid path characters. res is
             // passed by ref and may already be rewritten when a later check fails.
@@ -545,9 +545,9 @@ namespace Telvozo.Services
         {
             var fi = new FileInfo((string)fileName);
             // The stored file gets a fresh name from TestList plus the source file's extension.
-            // The folder from EnableList is then created under tempFileLocation.
+            // The folder from Rename is then created under tempFileLocation.
             var uniqueName = (string)StopDistributedComposer(ResolveDistributedComposer(), SetDistributedComposer(NewDistributedComposer(fi)));
-            var dbname = (string)InstantiateDistributedIterator(EnableList(tempFileLocation, folderName), uniqueName);
+            var dbname = (string)InstantiateDistributedIterator(Rename(tempFileLocation, folderName), uniqueName);
             var result = (string)InstantiateDistributedIterator(folderName, uniqueName);
 
             var name = (string)NewDistributedComposer(fi);
@@ -846,7 +846,7 @@ namespace Telvozo.Services
         internal static long DefineDistributedComposer(object a) => ((FileInfo)a).Length;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object DeleteDistributedComposer(double last) => ForgotList(last);
+        internal static object DeleteDistributedComposer(double last) => FormatByteSize(last);
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object PatchDistributedComposer() => Telvozo.MyFamilyTreeLocalization.Properties.Resources.Byte;
@@ -894,7 +894,7 @@ namespace Telvozo.Services
         internal static bool CloneDistributedComposer(object a) => string.IsNullOrWhiteSpace((string)a);
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void EnableDistributedComposer(object a) => CountList(a);
+        internal static void EnableDistributedComposer(object a) => DeleteFile(a);
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static bool RestartDistributedComposer(object a) => ((System.Collections.IEnumerator)a).MoveNext();
@@ -903,7 +903,7 @@ namespace Telvozo.Services
         internal static void AwakeDistributedComposer(object a) => ((IDisposable)a).Dispose();
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void MoveDistributedComposer(object a) => SetupComparator(a); 
+        internal static void MoveDistributedComposer(object a) => DeleteEmptyDirectories(a); 
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object ListDistributedComposer() => Path.GetInvalidPathChars();
@@ -981,7 +981,7 @@ namespace Telvozo.Services
         internal static object ComputeDistributedComposer(object a, int b, int c) => ((string)a).Substring(b, c);
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object PushDistributedComposer(object a) => RestartComparator(a);
+        internal static object PushDistributedComposer(object a) => ExtractFileName(a);
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static int RunDistributedComposer(object a, object b) => ((string)a).IndexOfAny((char[])b);
