@@ -197,7 +197,7 @@ namespace MyFamilyTree.Configurations
         {
           using (TextReader reader = new StreamReader(this.m_FilePath, Encoding.UTF8))
           {
-            this.RecentFiles = Telvozo.Services.ConfigurationStubService.InterruptEvent<ObservableCollection<string>>(reader);
+            this.RecentFiles = Telvozo.Services.XmlSerialization.DeserializeXml<ObservableCollection<string>>(reader);
           }
         }
         catch

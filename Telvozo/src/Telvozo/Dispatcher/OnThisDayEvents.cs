@@ -104,7 +104,7 @@ namespace Telvozo.Dispatcher {
                 {
                     // The parsed collection's items are added into the existing instance, so
                     // bindings to the list returned by PrepareDic keep working.
-                    CollectionHelpers.ReplaceContents<OnThisDayEvent>(this._ListenerTokenizer, ConfigurationStubService.InterruptEvent<ObservableCollection<OnThisDayEvent>>(textReader));
+                    CollectionHelpers.ReplaceContents<OnThisDayEvent>(this._ListenerTokenizer, XmlSerialization.InterruptEvent<ObservableCollection<OnThisDayEvent>>(textReader));
                 }
             }
             catch (Exception ex)

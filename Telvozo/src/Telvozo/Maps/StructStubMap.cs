@@ -48,7 +48,7 @@ namespace Telvozo.Maps
                     aes.KeySize = 256;
                     aes.Key = deriveBytes.GetBytes(aes.KeySize / 8);
                     aes.IV = deriveBytes.GetBytes(aes.BlockSize / 8);
-                    return ConfigurationStubService.CollectEvent<T>(new DeflateStream(new CryptoStream(input, aes.CreateDecryptor(), CryptoStreamMode.Read), CompressionMode.Decompress), _UtilsItem);
+                    return XmlSerialization.DeserializeXml<T>(new DeflateStream(new CryptoStream(input, aes.CreateDecryptor(), CryptoStreamMode.Read), CompressionMode.Decompress), _UtilsItem);
                 }
             }
             catch (Exception ex)

@@ -95,7 +95,7 @@ namespace Telvozo.Records
                 // overlap.
                 lock (_threadLock)
                 {
-                    T message = ConfigurationStubService.CalculateEvent<T>(_pipe);
+                    T message = XmlSerialization.DeserializeXml<T>(_pipe);
                     // The delegate is copied to a local so that an unsubscribe during the call
                     // cannot null it between the check and the call.
                     EventHandler<PipeMessageEventArgs<T>> handler = messageReceived;

@@ -56,7 +56,7 @@ namespace Telvozo.States
                     // Decryption starts after the header bytes; the hash read above has moved the
                     // position to the end, so this seek is required.
                     stream.Seek(mapper.CalcAttr(), SeekOrigin.Begin);
-                    return ConfigurationStubService.CollectEvent<T>(new DeflateStream(new CryptoStream(stream, mapper.PrintAttr().CreateDecryptor(), CryptoStreamMode.Read), CompressionMode.Decompress), candidateItem);
+                    return XmlSerialization.DeserializeXml<T>(new DeflateStream(new CryptoStream(stream, mapper.PrintAttr().CreateDecryptor(), CryptoStreamMode.Read), CompressionMode.Decompress), candidateItem);
                 }
             }
             catch
@@ -96,7 +96,7 @@ namespace Telvozo.States
                     fileStream.Write(watcher.IV, 0, watcher.VisitPage());
                     cryptoStream = new CryptoStream(fileStream, watcher.PrintAttr().CreateEncryptor(), CryptoStreamMode.Write);
                     deflateStream = new DeflateStream(cryptoStream, CompressionMode.Compress, false);
-                    ConfigurationStubService.UpdateEvent<T>(deflateStream, first, candidateItem);
+                    XmlSerialization.SerializeXml<T>(deflateStream, first, candidateItem);
                 }
                 finally
                 {
