@@ -172,7 +172,7 @@ namespace MyFamilyTree.Configurations
         [MethodImpl(MethodImplOptions.NoInlining)]
         static void CalculateDeathsByPeriod()
         {
-            var calendar = Telvozo.Authentication.RegInitializerAuth.CurrentCalendarDescriptor;
+            var calendar = Telvozo.Authentication.CalendarDateFormatter.CurrentCalendarDescriptor;
             var groups = BridgeSystemListener.Instance.People
                 .Select(p => new { p, date = p.DeathDate?.DisplayDate })
                 .Where(dated => dated.date != null)
@@ -196,14 +196,14 @@ namespace MyFamilyTree.Configurations
             // sequence.
             _DeathsByPeriod = Telvozo.Watchers.CalendarDateHelpers.GetCenturies(calendar, groups.First().Key, groups.Last().Key).Select(period => new NameCount
             {
-                Name = Telvozo.Authentication.RegInitializerAuth.OrderConnection(0, 0, period.Item2, period.Item1, false, false, calendar, true, 1) ?? string.Empty,
+                Name = Telvozo.Authentication.CalendarDateFormatter.FormatDateParts(0, 0, period.Item2, period.Item1, false, false, calendar, true, 1) ?? string.Empty,
                 Count = groups[period].Count(),
             });
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         static void CalculateDeathsByDecade()
         {
-            var calendar = Telvozo.Authentication.RegInitializerAuth.CurrentCalendarDescriptor;
+            var calendar = Telvozo.Authentication.CalendarDateFormatter.CurrentCalendarDescriptor;
             var groups = BridgeSystemListener.Instance.People
                 .Select(p => new { p, date = p.DeathDate?.DisplayDate })
                 .Where(dated => dated.date != null)
@@ -225,7 +225,7 @@ namespace MyFamilyTree.Configurations
             // on this lazy sequence re-runs the naming for each decade every time it is called.
             _DeathsByDecade = Telvozo.Watchers.CalendarDateHelpers.GetDecades(calendar, groups.First().Key, groups.Last().Key).Select(decade => new NameCount
             {
-                Name = Telvozo.Authentication.RegInitializerAuth.OrderConnection(0, 0, decade.Item2, decade.Item1, false, false, calendar, true, 1) ?? string.Empty,
+                Name = Telvozo.Authentication.CalendarDateFormatter.FormatDateParts(0, 0, decade.Item2, decade.Item1, false, false, calendar, true, 1) ?? string.Empty,
                 Count = groups[decade].Count(),
             });
 
@@ -240,13 +240,13 @@ namespace MyFamilyTree.Configurations
         [MethodImpl(MethodImplOptions.NoInlining)]
         static void CalculateDeathsByMonth()
         {
-            var calendar = Telvozo.Authentication.RegInitializerAuth.CurrentCalendarDescriptor;
-            var monthNames = (IEnumerable<string>)Telvozo.Authentication.RegInitializerAuth.SearchConnection(calendar);
+            var calendar = Telvozo.Authentication.CalendarDateFormatter.CurrentCalendarDescriptor;
+            var monthNames = (IEnumerable<string>)Telvozo.Authentication.CalendarDateFormatter.GetMonthNames(calendar);
             var groups = BridgeSystemListener.Instance.People
                 .Select(p => new { p, date = p.DeathDate?.DisplayDate })
                 .Where(dated => dated.date != null)
                 .Where(dated => Telvozo.Watchers.CalendarDateHelpers.HasNoSingleMonth(calendar, dated.date) == false)
-                .Select(dated => new { x = dated, month = Telvozo.Authentication.RegInitializerAuth.InitConnection(calendar, dated.date.FirstDate) })
+                .Select(dated => new { x = dated, month = Telvozo.Authentication.CalendarDateFormatter.InitConnection(calendar, dated.date.FirstDate) })
                 .Where(entry => entry.month != null)
                 .Select(entry => new { entry.x.p, entry.month })
                 .ToLookup(entry => entry.month);

@@ -138,7 +138,7 @@ namespace MyFamilyTree.Configurations
         /// Complementary days have their own six names, looked up by index; any other month uses
         /// the month name list, whose first entry is empty so that index 1 is the first month.
         /// </summary>
-        internal override String ExcludeGenericCode(Date date, Int32 index, String format, RegInitializerAuth.ListOrderDispatcher style)
+        internal override String ExcludeGenericCode(Date date, Int32 index, String format, CalendarDateFormatter.ListOrderDispatcher style)
         {
             if (((Double)13).Equals((Double)date.Month))
             {

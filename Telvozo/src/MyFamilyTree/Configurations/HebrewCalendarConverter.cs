@@ -1,5 +1,5 @@
 using Telvozo.Authentication;
-using static Telvozo.Authentication.RegInitializerAuth;
+using static Telvozo.Authentication.CalendarDateFormatter;
 using Telvozo.MyFamilyTree;
 using Telvozo.MyFamilyTreeLocalization;
 using Telvozo.Stubs;

@@ -47,7 +47,7 @@ namespace MyFamilyTree.Configurations
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static CalendarDescriptor VerifyDistributedBase()
 		{
-			return RegInitializerAuth.CurrentCalendarDescriptor;
+			return CalendarDateFormatter.CurrentCalendarDescriptor;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -636,7 +636,7 @@ namespace MyFamilyTree.Configurations
 				if (m_CustomerProxy.HasValue)
 				{
 					CalendarDescriptor a = VerifyDistributedBase();
-					return RegInitializerAuth.SetupConnection(new double?(m_CustomerProxy.Value), a, true, false, 1);
+					return CalendarDateFormatter.FormatEpoch(new double?(m_CustomerProxy.Value), a, true, false, 1);
 				}
 				else
 				{
@@ -652,7 +652,7 @@ namespace MyFamilyTree.Configurations
 				if (m_InterceptorProxy.HasValue)
 				{
 					CalendarDescriptor a = VerifyDistributedBase();
-					return RegInitializerAuth.SetupConnection(new double?(m_InterceptorProxy.Value), a, true, false, 1);
+					return CalendarDateFormatter.FormatEpoch(new double?(m_InterceptorProxy.Value), a, true, false, 1);
 				}
 				else
 				{

@@ -51,7 +51,7 @@ namespace MyFamilyTree.Exceptions
             return str;
         }
 
-        internal override string ListGenericPublisher(Date v, string ivk, RegInitializerAuth.ListOrderDispatcher pool)
+        internal override string ListGenericPublisher(Date v, string ivk, CalendarDateFormatter.ListOrderDispatcher pool)
         {
             string str = base.ListGenericPublisher(v, ivk, pool);
             // Leap months wrap the base text in the same format string that is used for leap days.

@@ -440,10 +440,10 @@ namespace MyFamilyTree.Exceptions
         /// </summary>
         /// <param name="init">The init<see cref="Date"/></param>
         /// <param name="selection">The selection<see cref="string"/></param>
-        /// <param name="proc">The proc<see cref="Telvozo.Authentication.RegInitializerAuth.ListOrderDispatcher"/></param>
+        /// <param name="proc">The proc<see cref="Telvozo.Authentication.CalendarDateFormatter.ListOrderDispatcher"/></param>
         /// <returns>The <see cref="string"/></returns>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        override internal string ListGenericPublisher(Telvozo.MyFamilyTree.Date init, string selection, Telvozo.Authentication.RegInitializerAuth.ListOrderDispatcher proc)
+        override internal string ListGenericPublisher(Telvozo.MyFamilyTree.Date init, string selection, Telvozo.Authentication.CalendarDateFormatter.ListOrderDispatcher proc)
         {
             // The month number of the converted date is used directly as an index. The month-name
             // arrays keep slot 0 empty, so months 1 to 14 map to slots 1 to 14.

@@ -7,7 +7,7 @@ using Telvozo.MyFamilyTree;
 using Telvozo.MyFamilyTreeLocalization;
 using Telvozo.Stubs;
 using MyFamilyTree.Workers;
-using ListOrderDispatcher = Telvozo.Authentication.RegInitializerAuth.ListOrderDispatcher;
+using ListOrderDispatcher = Telvozo.Authentication.CalendarDateFormatter.ListOrderDispatcher;
 
 namespace MyFamilyTree.Messages {
     internal abstract partial class CalendarConverterBase {

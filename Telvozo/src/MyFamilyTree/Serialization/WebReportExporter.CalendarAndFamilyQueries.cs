@@ -294,7 +294,7 @@ namespace MyFamilyTree.Serialization
             /// depends on that filtering, because it reads FirstDate.Value.
             /// </summary>
             [MethodImpl(MethodImplOptions.NoInlining)]
-            internal bool InitRole(BroadcasterPrototypeFilter<Person, Fact> setup) => !CalendarDateHelpers.HasNoSingleDecade(RegInitializerAuth.CurrentCalendarDescriptor, setup.f.FactDate.DisplayDate);
+            internal bool InitRole(BroadcasterPrototypeFilter<Person, Fact> setup) => !CalendarDateHelpers.HasNoSingleDecade(CalendarDateFormatter.CurrentCalendarDescriptor, setup.f.FactDate.DisplayDate);
 
             [MethodImpl(MethodImplOptions.NoInlining)]
             internal MessageSchemaConfig<BroadcasterPrototypeFilter<Person, Fact>, CustomDate> AwakeRole(BroadcasterPrototypeFilter<Person, Fact> res)
@@ -309,7 +309,7 @@ namespace MyFamilyTree.Serialization
                 return new ReportDataItem
                 {
                     FixedDate = init.ChangeInitializer().FirstDate.Value,
-                    Decade = CalendarDateHelpers.Decade(RegInitializerAuth.CurrentCalendarDescriptor, init.VisitInitializer().f.FactDate.DisplayDate),
+                    Decade = CalendarDateHelpers.Decade(CalendarDateFormatter.CurrentCalendarDescriptor, init.VisitInitializer().f.FactDate.DisplayDate),
                     Date = init.ChangeInitializer(),
                     Person = init.VisitInitializer().p,
                     Description = init.VisitInitializer().f.LocalizedTag,

@@ -115,7 +115,7 @@ namespace MyFamilyTree.Serialization
 							month.CollectInitializer().IsLeapMonth,
 							default(bool?)));
 					XElement header = PushHelper(RunDistributedWatcher(169542),
-						RegInitializerAuth.SetupConnection(firstDay,
+						CalendarDateFormatter.FormatEpoch(firstDay,
 							IncludeDistributedCreator(exporterConnection), false, true, 1),
 						false, new ListenerPrototypeFilter[0]);
 					InitDistributedVal(monthElement, header);

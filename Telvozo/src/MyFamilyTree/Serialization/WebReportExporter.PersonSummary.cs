@@ -278,7 +278,7 @@ namespace MyFamilyTree.Serialization
                     InitDistributedVal(xContent, xIcon);
                     // Each entry holds, in order: the icon, the date text, a separator, then the
                     // description.
-                    InitDistributedVal(xContent, Telvozo.Authentication.RegInitializerAuth.SetupConnection(ResetDistributedCreator(oneEvent), IncludeDistributedCreator(exporterConnection), false, false, 1));
+                    InitDistributedVal(xContent, Telvozo.Authentication.CalendarDateFormatter.FormatEpoch(ResetDistributedCreator(oneEvent), IncludeDistributedCreator(exporterConnection), false, false, 1));
                     InitDistributedVal(xContent, LogoutDistributedVal());
                     InitDistributedVal(xContent, QueryDistributedCreator(oneEvent));
                     InitDistributedVal(xEvents, xContent);

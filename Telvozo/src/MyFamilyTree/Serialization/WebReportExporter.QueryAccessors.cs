@@ -667,7 +667,7 @@ namespace MyFamilyTree.Serialization
             {
                 // Builds a day element with no events. The leap-day flag passed here is always
                 // false, while InsertTask passes the date's own IsLeapDay.
-                return new System.Xml.Linq.XElement((System.Xml.Linq.XName)ChangeFailureList(PrepareFailureList(169276)), new object[]{new System.Xml.Linq.XAttribute((System.Xml.Linq.XName)ChangeFailureList(PrepareFailureList(169136)), PrepareFailureList(217546)), Telvozo.Authentication.RegInitializerAuth.RestartConnection(_RegistryPool, new System.Nullable<int>(day), false, Telvozo.Authentication.PiePoints.Day)});
+                return new System.Xml.Linq.XElement((System.Xml.Linq.XName)ChangeFailureList(PrepareFailureList(169276)), new object[]{new System.Xml.Linq.XAttribute((System.Xml.Linq.XName)ChangeFailureList(PrepareFailureList(169136)), PrepareFailureList(217546)), Telvozo.Authentication.CalendarDateFormatter.GetFormattedDayString(_RegistryPool, new System.Nullable<int>(day), false, Telvozo.Authentication.PiePoints.Day)});
             }
 
 
@@ -692,7 +692,7 @@ namespace MyFamilyTree.Serialization
                 Telvozo.MyFamilyTree.Date date = scope._DicPool;
                 // Date.Day is cast to int for the day number. The date's IsLeapDay is passed with
                 // it, so a leap day is rendered as one.
-                content[0] = Telvozo.Authentication.RegInitializerAuth.RestartConnection(_RegistryPool, new System.Nullable<int>((int)date.Day), date.IsLeapDay, Telvozo.Authentication.PiePoints.Day);
+                content[0] = Telvozo.Authentication.CalendarDateFormatter.GetFormattedDayString(_RegistryPool, new System.Nullable<int>((int)date.Day), date.IsLeapDay, Telvozo.Authentication.PiePoints.Day);
                 content[1] = DefineFailureList();
 
                 // These Select and Where stages are lazy. Nothing runs until the XElement

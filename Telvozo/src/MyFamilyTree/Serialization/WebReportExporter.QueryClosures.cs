@@ -45,11 +45,11 @@ namespace MyFamilyTree.Serialization
 			internal System.Xml.Linq.XElement FindTask(
 				int vPosition) {
 				// Builds one XML element with a single attribute, followed by the content produced
-				// by RestartConnection for vPosition.
+				// by GetFormattedDayString for vPosition.
 				return new System.Xml.Linq.XElement((System.Xml.Linq.XName)ChangeFailureList(PrepareFailureList(169276)), new object[] {
 					new System.Xml.Linq.XAttribute(
 						(System.Xml.Linq.XName)ChangeFailureList(PrepareFailureList(169136)), PrepareFailureList(217546)),
-					Telvozo.Authentication.RegInitializerAuth.RestartConnection(
+					Telvozo.Authentication.CalendarDateFormatter.GetFormattedDayString(
 						_RegistryPool, vPosition, false,
 						Telvozo.Authentication.PiePoints.Day) });
 			}
@@ -64,7 +64,7 @@ namespace MyFamilyTree.Serialization
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			internal string LogoutTask(PoolSystem<int, int> init) {
 				// The month is passed as an int taken from valuePool.Month.
-				return Telvozo.Authentication.RegInitializerAuth.PostConnection(_RegistryPool, init.CreateInitializer(), (int)valuePool.Month);
+				return Telvozo.Authentication.CalendarDateFormatter.GetFormattedMonthOfYearString(_RegistryPool, init.CreateInitializer(), (int)valuePool.Month);
 			}
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			internal static void RevertFailureField() {

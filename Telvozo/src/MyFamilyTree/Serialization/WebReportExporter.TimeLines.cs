@@ -48,9 +48,9 @@ namespace MyFamilyTree.Serialization
                 // When only recent decades are wanted, the lower bound is recomputed from the
                 // maximum date, not kept from the minimum. Both are expressed in the user's
                 // current calendar.
-                var m_LocatorPool = CalendarConverters.GetConverter(RegInitializerAuth.CurrentCalendarDescriptor);
+                var m_LocatorPool = CalendarConverters.GetConverter(CalendarDateFormatter.CurrentCalendarDescriptor);
                 var m_RescuerClient = Telvozo.MyFamilyTree.Properties.Settings.Default.Reports_TimeLineNumberOfDecades;
-                var m_UpdaterClient = CalendarDateHelpers.GetDate(RegInitializerAuth.CurrentCalendarDescriptor, m_VisitorPool.printerPool);
+                var m_UpdaterClient = CalendarDateHelpers.GetDate(CalendarDateFormatter.CurrentCalendarDescriptor, m_VisitorPool.printerPool);
                 // subtract the number of decades
                 var m_HandlerClient = m_LocatorPool.Add(
                     -10 * m_RescuerClient,
@@ -58,7 +58,7 @@ namespace MyFamilyTree.Serialization
                     0,
                     m_UpdaterClient);
                 // saturate at the beginning
-                m_VisitorPool._ComparatorPool = CalendarDateHelpers.GetFixedDate(RegInitializerAuth.CurrentCalendarDescriptor,
+                m_VisitorPool._ComparatorPool = CalendarDateHelpers.GetFixedDate(CalendarDateFormatter.CurrentCalendarDescriptor,
                     new Date(
                         m_HandlerClient.Year, // year
                         1, // month
@@ -95,7 +95,7 @@ namespace MyFamilyTree.Serialization
                 {
                     // The group key's first item is cast to int, and both items go into the
                     // calendar call that labels the group's date.
-                    var m_IteratorPool = RegInitializerAuth.OrderConnection(0, 0, m_GetterClient.Key.Item2, (int)m_GetterClient.Key.Item1, false, false, RegInitializerAuth.CurrentCalendarDescriptor, true, 1);
+                    var m_IteratorPool = CalendarDateFormatter.FormatDateParts(0, 0, m_GetterClient.Key.Item2, (int)m_GetterClient.Key.Item1, false, false, CalendarDateFormatter.CurrentCalendarDescriptor, true, 1);
 
                     var m_FactoryPool = PushHelper(Strings.Reports_Events, null, false, m_ServiceClient);
                     m_FactoryPool.Add(m_IssuerClient);

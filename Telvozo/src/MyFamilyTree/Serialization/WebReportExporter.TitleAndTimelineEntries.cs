@@ -77,7 +77,7 @@ namespace MyFamilyTree.Serialization
 				var filter_D = new WebReportExporter.ListenerPrototypeFilter( (string)RunDistributedWatcher( 169136 ), (string)RunDistributedWatcher( 169650 ) );
 				double time = UpdateDistributedCreator();
 				XElement time_O = PushHelper( RunDistributedWatcher( 169178 ),
-											Telvozo.Authentication.RegInitializerAuth.SetupConnection( time, IncludeDistributedCreator( exporterConnection ), false, false, 1 ),
+											Telvozo.Authentication.CalendarDateFormatter.FormatEpoch( time, IncludeDistributedCreator( exporterConnection ), false, false, 1 ),
 											false, new WebReportExporter.ListenerPrototypeFilter[] { filter_D } );
 				InitDistributedVal( data, time_O );
 			}

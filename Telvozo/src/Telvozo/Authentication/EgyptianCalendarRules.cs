@@ -96,7 +96,7 @@ namespace Telvozo.Authentication
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    internal override string ListGenericPublisher(Date res, string ord, RegInitializerAuth.ListOrderDispatcher util)
+    internal override string ListGenericPublisher(Date res, string ord, CalendarDateFormatter.ListOrderDispatcher util)
     {
       UIDate date = FindSupportedSystem(this, res);
       // The naming style is matched by exact string comparison against four fixed keys, tried in

@@ -394,7 +394,7 @@ namespace Telvozo.Dispatcher
             return setup.IsLeapMonth || (ExcludeSupportedConfig(this, (int)setup.Year, 0) > 0 && setup.Month > ExcludeSupportedConfig(this, (int)setup.Year, 0)) ? (int)setup.Month + 1 : (int)setup.Month;
         }
 
-        internal override string ListGenericPublisher(Date first, string cust, RegInitializerAuth.ListOrderDispatcher res)
+        internal override string ListGenericPublisher(Date first, string cust, CalendarDateFormatter.ListOrderDispatcher res)
         {
             string text = base.ListGenericPublisher(first, cust, res);
             if (first.IsLeapMonth)

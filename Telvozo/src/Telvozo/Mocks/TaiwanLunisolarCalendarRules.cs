@@ -139,7 +139,7 @@ namespace Telvozo.Mocks
             return ((short[])predicateCode)[offset + ivk];
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal override string PatchGenericPublisher(Telvozo.MyFamilyTree.Date res, RegInitializerAuth.ListOrderDispatcher ord)
+        internal override string PatchGenericPublisher(Telvozo.MyFamilyTree.Date res, CalendarDateFormatter.ListOrderDispatcher ord)
         {
             Telvozo.MyFamilyTree.UIDate uIDate = UpdateGenericPublisher(res);
             // The era from the converted date indexes the label array directly, so the era must be
@@ -152,7 +152,7 @@ namespace Telvozo.Mocks
             return (string)(((object[])m_ServiceCode)[(int)def.Day]);
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal override string ListGenericPublisher(Telvozo.MyFamilyTree.Date instance, string reg, RegInitializerAuth.ListOrderDispatcher pool)
+        internal override string ListGenericPublisher(Telvozo.MyFamilyTree.Date instance, string reg, CalendarDateFormatter.ListOrderDispatcher pool)
         {
             Telvozo.MyFamilyTree.UIDate uIDate = UpdateGenericPublisher(instance);
             // The reg style string chooses one of four month-name arrays. Any unrecognised style

@@ -2,7 +2,7 @@ namespace Telvozo.Records
 {
     using System.Collections.Generic;
     using Telvozo.Authentication;
-    using static Telvozo.Authentication.RegInitializerAuth;
+    using static Telvozo.Authentication.CalendarDateFormatter;
     using Telvozo.MyFamilyTree;
     using Telvozo.Stubs;
     using global::MyFamilyTree.Exceptions;

@@ -133,7 +133,7 @@ namespace Telvozo.Records
             return ((short[])s_Descriptors)[baseIndex + sum_visitor];
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal override string PatchGenericPublisher(Date asset, Authentication.RegInitializerAuth.ListOrderDispatcher col)
+        internal override string PatchGenericPublisher(Date asset, Authentication.CalendarDateFormatter.ListOrderDispatcher col)
         {
             UIDate uiDate = this.UpdateGenericPublisher(asset);
             // The era of the converted date is used directly as the index into the publisher's

@@ -38,8 +38,8 @@ namespace Telvozo.Shared
         internal static Age CalculateAgeBetweenDates(CalendarDescriptor calendar, double? startDate, double? endDate)
         {
             if (!startDate.HasValue || !endDate.HasValue) return null;
-            var calr = Authentication.RegInitializerAuth.UseNativeCalendar
-                                ? calendar : Authentication.RegInitializerAuth.CurrentCalendarDescriptor;
+            var calr = Authentication.CalendarDateFormatter.UseNativeCalendar
+                                ? calendar : Authentication.CalendarDateFormatter.CurrentCalendarDescriptor;
             switch (calr)
             {
                 case CalendarDescriptor.HinduLunisolarCalendar:
@@ -66,8 +66,8 @@ namespace Telvozo.Shared
             if (birthDate == null || !endDate.HasValue) return null;
             double? startDate = CalendarDateHelpers.GetFirstFixedDate(((CustomDate)birthDate).DisplayDate);
             if (!startDate.HasValue) return null;
-            var calr = Authentication.RegInitializerAuth.UseNativeCalendar
-                                ? ((CustomDate)birthDate).CalendarType : Authentication.RegInitializerAuth.CurrentCalendarDescriptor;
+            var calr = Authentication.CalendarDateFormatter.UseNativeCalendar
+                                ? ((CustomDate)birthDate).CalendarType : Authentication.CalendarDateFormatter.CurrentCalendarDescriptor;
             switch (calr)
             {
                 case CalendarDescriptor.HinduLunisolarCalendar:
@@ -718,7 +718,7 @@ namespace Telvozo.Shared
                     RestartSupportedSchema(age), AddSupportedSchema(OrderSupportedSchema())});
             }
 
-            str4 = Authentication.RegInitializerAuth.AddConnection(AwakeSupportedSchema(age), false);
+            str4 = Authentication.CalendarDateFormatter.GetCalendarSuffix(AwakeSupportedSchema(age), false);
             return (string)CancelSupportedSchema(InsertSupportedSchema(InterruptSupportedSchema(), CreateSupportedSchema(45594), new object[]{
                 str3, str2, str1, str4}));
         }
@@ -740,7 +740,7 @@ namespace Telvozo.Shared
             // 365.2425 is the mean Gregorian year length in days.
             value = MoveSupportedSchema(RestartSupportedSchema(age) + EnableSupportedSchema(age) / 12d +
                 CloneSupportedSchema(age) / 365.2425);
-            str = Authentication.RegInitializerAuth.AddConnection(AwakeSupportedSchema(age), true);
+            str = Authentication.CalendarDateFormatter.GetCalendarSuffix(AwakeSupportedSchema(age), true);
             return (string)InsertSupportedSchema(InterruptSupportedSchema(), CreateSupportedSchema(27000), new object[]{
                 value, str});
         }
@@ -826,7 +826,7 @@ namespace Telvozo.Shared
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static CalendarDescriptor RevertSupportedHelper()
         {
-            return Authentication.RegInitializerAuth.CurrentCalendarDescriptor;
+            return Authentication.CalendarDateFormatter.CurrentCalendarDescriptor;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -149,7 +149,7 @@ namespace Telvozo.Stubs
                 // passed before Item1.
                 return new()
                 {
-                    Name = RegInitializerAuth.OrderConnection(0, 0, key.Item2, key.Item1, false, false, _DefinitionDic, true, 1) ?? string.Empty,
+                    Name = CalendarDateFormatter.FormatDateParts(0, 0, key.Item2, key.Item1, false, false, _DefinitionDic, true, 1) ?? string.Empty,
                     Count = m_DecoratorDic[key].Count()
                 };
             }
@@ -204,7 +204,7 @@ namespace Telvozo.Stubs
                 // string, and a key missing from _PolicyDic counts as 0 entries.
                 return new()
                 {
-                    Name = RegInitializerAuth.OrderConnection(0, 0, key.Item2, key.Item1, false, false, _ProducerDic, true, 1) ?? string.Empty,
+                    Name = CalendarDateFormatter.FormatDateParts(0, 0, key.Item2, key.Item1, false, false, _ProducerDic, true, 1) ?? string.Empty,
                     Count = _PolicyDic[key].Count()
                 };
             }
@@ -257,7 +257,7 @@ namespace Telvozo.Stubs
             {
                 // The grouping name is taken from the first date of the item's date value only, so
                 // any later part of the date plays no role in grouping.
-                return new(item, Telvozo.Authentication.RegInitializerAuth.InitConnection(m_RegistryDic, item.date.FirstDate));
+                return new(item, Telvozo.Authentication.CalendarDateFormatter.GetChartMonthRelativeMonthFormat(m_RegistryDic, item.date.FirstDate));
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]

@@ -169,7 +169,7 @@ namespace Telvozo.Stubs
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static CalendarDescriptor QueryDistributedBase()
         {
-            return RegInitializerAuth.CurrentCalendarDescriptor;
+            return CalendarDateFormatter.CurrentCalendarDescriptor;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -195,7 +195,7 @@ namespace Telvozo.Stubs
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object CollectDistributedBase(CalendarDescriptor setup)
         {
-            return RegInitializerAuth.SearchConnection(setup);
+            return CalendarDateFormatter.GetMonthNames(setup);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -100,7 +100,7 @@ namespace Telvozo.Stubs {
 		/// <param name="reg"></param>
 		/// <param name="template"></param>
 		/// <returns></returns>
-		internal override string ListGenericPublisher(Date value, string reg, RegInitializerAuth.ListOrderDispatcher template) {
+		internal override string ListGenericPublisher(Date value, string reg, CalendarDateFormatter.ListOrderDispatcher template) {
 			string text = base.ListGenericPublisher(value, reg, template);
 			// The base text is inserted as argument {0} into the leap-month format string.
 			return value.IsLeapMonth ? (string)CompareSupportedImporter(PostSupportedImporter(23842), text) : text;

@@ -814,7 +814,7 @@ namespace Telvozo.Watchers
         [MethodImpl(MethodImplOptions.NoInlining)] internal static bool ResolveSupportedDefinition(object date)
             => IsSingleDay(date);
         [MethodImpl(MethodImplOptions.NoInlining)] internal static object NewSupportedDefinition(CalendarDescriptor calendar)
-            => RegInitializerAuth.SearchConnection(calendar);
+            => CalendarDateFormatter.GetMonthNames(calendar);
         [MethodImpl(MethodImplOptions.NoInlining)] internal static object ReadSupportedDefinition()
             => CultureInfo.InvariantCulture;
         [MethodImpl(MethodImplOptions.NoInlining)] internal static int MapSupportedDefinition(object list)
@@ -824,6 +824,6 @@ namespace Telvozo.Watchers
         [MethodImpl(MethodImplOptions.NoInlining)] internal static int RemoveSupportedDefinition(object text)
             => ((string) text).Length;
         [MethodImpl(MethodImplOptions.NoInlining)] internal static object VerifySupportedDefinition(CalendarDescriptor calendar)
-            => RegInitializerAuth.SortConnection(calendar);
+            => CalendarDateFormatter.GetEraNames(calendar);
     }   
 }

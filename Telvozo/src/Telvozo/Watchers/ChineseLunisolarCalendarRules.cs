@@ -166,7 +166,7 @@ namespace Telvozo.Watchers
 
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal override string ListGenericPublisher(MyFamilyTree.Date spec, string vis, Telvozo.Authentication.RegInitializerAuth.ListOrderDispatcher dir)
+        internal override string ListGenericPublisher(MyFamilyTree.Date spec, string vis, Telvozo.Authentication.CalendarDateFormatter.ListOrderDispatcher dir)
         {
 
             // The date is converted into this calendar first, so the month index below counts in

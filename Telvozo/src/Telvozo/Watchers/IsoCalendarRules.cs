@@ -253,7 +253,7 @@ namespace Telvozo.Watchers
 		/// <summary>
 		/// Returns the week name of the specified date in the requested format.
 		/// </summary>
-		internal override string ListGenericPublisher(Date def, string cont, RegInitializerAuth.ListOrderDispatcher template)
+		internal override string ListGenericPublisher(Date def, string cont, CalendarDateFormatter.ListOrderDispatcher template)
 		{
 			// The culture is checked again on every call, so the names follow changes to the UI
 			// culture.

@@ -60,7 +60,7 @@ namespace Telvozo.Watchers {
         }
         internal override string PatchGenericPublisher(
                 Telvozo.MyFamilyTree.Date reference,
-                RegInitializerAuth.ListOrderDispatcher connection) {
+                CalendarDateFormatter.ListOrderDispatcher connection) {
             UIDate act_ref = MapSupportedAuthentication(this ,reference);
             // The era from the converted date indexes the era name array directly, so it must lie
             // between 0 and the array's length minus one.
@@ -76,7 +76,7 @@ namespace Telvozo.Watchers {
         internal override string ListGenericPublisher(
                 Telvozo.MyFamilyTree.Date info,
                 string counter,
-                RegInitializerAuth.ListOrderDispatcher proc) {
+                CalendarDateFormatter.ListOrderDispatcher proc) {
             UIDate date = MapSupportedAuthentication(this ,info);
             // The format string is compared with plain string equality, so it is case-sensitive
             // and needs an exact match. The first match wins, and a string that matches none of

@@ -14,7 +14,7 @@ using Telvozo.Watchers;
 namespace Telvozo.Authentication
 {
     // sets the date formats of all calendars and turns custom dates into display text
-    internal static partial class RegInitializerAuth
+    internal static partial class CalendarDateFormatter
     {
         // the localized texts of the date descriptors
         private static Dictionary<DateDescriptor, string> m_StructBridge;
@@ -55,7 +55,7 @@ namespace Telvozo.Authentication
         private static Dictionary<CalendarDescriptor, string[]> templateBridge;
         private static Dictionary<CalendarDescriptor, string[]> observerBridge;
 
-        internal static List<string> VerifyConnection()
+        internal static List<string> GetDayMonthYearFormatParts()
         {
             return m_ParameterBridge;
         }
@@ -65,7 +65,7 @@ namespace Telvozo.Authentication
             m_ParameterBridge = config;
         }
 
-        internal static List<string> RemoveConnection()
+        internal static List<string> GetDayMonthFormatParts()
         {
             return strategyBridge;
         }
@@ -75,7 +75,7 @@ namespace Telvozo.Authentication
             strategyBridge = instance;
         }
 
-        internal static string[] CollectConnection()
+        internal static string[] GetDayMonthYearFormatSeparators()
         {
             return m_ImporterBridge;
         }
@@ -105,13 +105,13 @@ namespace Telvozo.Authentication
         /// first (InstantiateSupportedDefinition) because DefineConnection depends on
         /// CurrentCalendarDescriptor.
         /// </summary>
-        static RegInitializerAuth()
+        static CalendarDateFormatter()
         {
             CheckSupportedDefinition();
 
             m_StructBridge = new Dictionary<DateDescriptor, string>();
 
-            // Each regex finds one part of a date format. ManageConnection and GetConnection apply
+            // Each regex finds one part of a date format. GetDateFormats and GetDatePartFormats apply
             // them in a fixed order, and DefineConnection counts their matches to validate the
             // user's format settings.
             m_TokenizerBridge = new Regex((string)RateSupportedDefinition(49342), RegexOptions.Compiled);
@@ -216,7 +216,7 @@ namespace Telvozo.Authentication
         #region public methods
 
         // visualizes the date, including its descriptor and the name of its calendar
-        internal static string DisableThread(object instance, bool testord = false)
+        internal static string FormatDate(object instance, bool testord = false)
         {
             // A null date gives null, not an empty string.
             if (instance == null)
@@ -252,14 +252,14 @@ namespace Telvozo.Authentication
                 // into the current calendar instead.
                 if (!date.FirstDate.HasValue | useNative)
                 {
-                    string parts = OrderConnection(date.StartDay, CompareSupportedValue(instance), date.StartYear, CallSupportedValue(instance), CreateSupportedValue(instance), InterruptSupportedValue(instance), PublishSupportedValue(instance), testord, AddSupportedValue(instance));
+                    string parts = FormatDateParts(date.StartDay, CompareSupportedValue(instance), date.StartYear, CallSupportedValue(instance), CreateSupportedValue(instance), InterruptSupportedValue(instance), PublishSupportedValue(instance), testord, AddSupportedValue(instance));
 
                     // If the parts give no text, this falls through to the FirstDate path, which
                     // returns null when there is no moment.
                     if (!PatchSupportedValue(parts))
                     {
                         string descriptor = (string)DestroySupportedValue(instance, testord);
-                        string calendarName = AddConnection(PublishSupportedValue(instance), testord);
+                        string calendarName = GetCalendarSuffix(PublishSupportedValue(instance), testord);
                         return (string)EnableSupportedValue(RateSupportedDefinition(50608), descriptor, parts, calendarName);
                     }
                 }
@@ -268,7 +268,7 @@ namespace Telvozo.Authentication
                     return null;
 
                 string prefix = (string)DestroySupportedValue(instance, testord);
-                return (string)CloneSupportedValue(RateSupportedDefinition(27000), prefix, SetupConnection(date.FirstDate, calendar, testord, false, AddSupportedValue(instance)));
+                return (string)CloneSupportedValue(RateSupportedDefinition(27000), prefix, FormatEpoch(date.FirstDate, calendar, testord, false, AddSupportedValue(instance)));
             }
 
             // A range missing either moment, or with the native calendar on, is shown from its
@@ -276,13 +276,13 @@ namespace Telvozo.Authentication
             // returned only when both ends are blank.
             if (!date.FirstDate.HasValue || !date.SecondDate.HasValue || useNative)
             {
-                string start = OrderConnection(date.StartDay, CompareSupportedValue(instance), date.StartYear, CallSupportedValue(instance), CreateSupportedValue(instance), InterruptSupportedValue(instance), PublishSupportedValue(instance), testord, AddSupportedValue(instance));
-                string end = OrderConnection(date.EndDay, InsertSupportedValue(instance), date.EndYear, CalcSupportedValue(instance), OrderSupportedValue(instance), CancelSupportedValue(instance), PublishSupportedValue(instance), testord, AddSupportedValue(instance));
+                string start = FormatDateParts(date.StartDay, CompareSupportedValue(instance), date.StartYear, CallSupportedValue(instance), CreateSupportedValue(instance), InterruptSupportedValue(instance), PublishSupportedValue(instance), testord, AddSupportedValue(instance));
+                string end = FormatDateParts(date.EndDay, InsertSupportedValue(instance), date.EndYear, CalcSupportedValue(instance), OrderSupportedValue(instance), CancelSupportedValue(instance), PublishSupportedValue(instance), testord, AddSupportedValue(instance));
 
                 if (PatchSupportedValue(start) && PatchSupportedValue(end))
                     return null;
 
-                string calendarName = AddConnection(PublishSupportedValue(instance), testord);
+                string calendarName = GetCalendarSuffix(PublishSupportedValue(instance), testord);
                 // ComputeThread only runs in testord mode. Otherwise span stays empty and the
                 // start/end format is used.
                 string span = testord ? ComputeThread(instance, true) : string.Empty;
@@ -302,16 +302,16 @@ namespace Telvozo.Authentication
             // FirstDate; the first one that matches decides. A testord range always ends up
             // year-only.
             if (RestartSupportedValue(instance))
-                return SetupConnection(date.FirstDate, calendar, testord, false, AddSupportedValue(instance));
+                return FormatEpoch(date.FirstDate, calendar, testord, false, AddSupportedValue(instance));
 
             if (AwakeSupportedValue(instance) && !MoveSupportedValue(calendar, instance))
-                return SetupConnection(date.FirstDate, calendar, testord, true, AddSupportedValue(instance));
+                return FormatEpoch(date.FirstDate, calendar, testord, true, AddSupportedValue(instance));
 
             if ((MoveSupportedValue(calendar, instance) && !ListSupportedValue(calendar, instance)) || testord)
-                return SetupConnection(date.FirstDate, calendar, true, false, AddSupportedValue(instance));
+                return FormatEpoch(date.FirstDate, calendar, true, false, AddSupportedValue(instance));
 
             // Only a range that passes none of the checks shows both ends.
-            return (string)CloneSupportedValue(RateSupportedDefinition(50586), SetupConnection(date.FirstDate, calendar, false, false, AddSupportedValue(instance)), SetupConnection(date.SecondDate, calendar, false, false, AddSupportedValue(instance)));
+            return (string)CloneSupportedValue(RateSupportedDefinition(50586), FormatEpoch(date.FirstDate, calendar, false, false, AddSupportedValue(instance)), FormatEpoch(date.SecondDate, calendar, false, false, AddSupportedValue(instance)));
         }
 
         #endregion
@@ -319,12 +319,12 @@ namespace Telvozo.Authentication
         #region internal methods
 
         /// <summary>
-        /// This is the same as DisableThread except for the cases below. Blank parts return null
+        /// This is the same as FormatDate except for the cases below. Blank parts return null
         /// instead of falling back to the moment. Ranges are always condensed through ComputeThread
         /// and never shown as start–end. The last fallback returns a single date instead of both
         /// ends.
         /// </summary>
-        internal static string CountThread(object config, bool isselection = false)
+        internal static string FormatDateShort(object config, bool isselection = false)
         {
             if (config == null)
                 return null;
@@ -347,24 +347,24 @@ namespace Telvozo.Authentication
             CustomDate date = (CustomDate)config;
 
             // Here a single date's descriptor text is added only as a prefix of the converted
-            // moment. There is no null check on FirstDate in this path; SetupConnection returns
+            // moment. There is no null check on FirstDate in this path; FormatEpoch returns
             // null for a missing value, so the result is just the prefix.
             if (!PostSupportedValue(config))
             {
                 if (!date.FirstDate.HasValue | useNative)
                 {
-                    string parts = OrderConnection(date.StartDay, CompareSupportedValue(config), date.StartYear, CallSupportedValue(config), CreateSupportedValue(config), InterruptSupportedValue(config), PublishSupportedValue(config), isselection, AddSupportedValue(config));
+                    string parts = FormatDateParts(date.StartDay, CompareSupportedValue(config), date.StartYear, CallSupportedValue(config), CreateSupportedValue(config), InterruptSupportedValue(config), PublishSupportedValue(config), isselection, AddSupportedValue(config));
 
                     if (PatchSupportedValue(parts))
                         return null;
 
                     string descriptor = (string)DestroySupportedValue(config, isselection);
-                    string calendarName = AddConnection(PublishSupportedValue(config), isselection);
+                    string calendarName = GetCalendarSuffix(PublishSupportedValue(config), isselection);
                     return (string)EnableSupportedValue(RateSupportedDefinition(50608), descriptor, parts, calendarName);
                 }
 
                 string prefix = (string)DestroySupportedValue(config, isselection);
-                return (string)CloneSupportedValue(RateSupportedDefinition(27000), prefix, SetupConnection(date.FirstDate, calendar, isselection, false, AddSupportedValue(config)));
+                return (string)CloneSupportedValue(RateSupportedDefinition(27000), prefix, FormatEpoch(date.FirstDate, calendar, isselection, false, AddSupportedValue(config)));
             }
 
             // With isselection set, ComputeThread gives a year-only text. Otherwise it may give a
@@ -376,7 +376,7 @@ namespace Telvozo.Authentication
                 if (PatchSupportedValue(span))
                     return null;
 
-                string calendarName = AddConnection(PublishSupportedValue(config), isselection);
+                string calendarName = GetCalendarSuffix(PublishSupportedValue(config), isselection);
                 return (string)CloneSupportedValue(RateSupportedDefinition(27000), span, calendarName);
             }
 
@@ -384,15 +384,15 @@ namespace Telvozo.Authentication
                 return null;
 
             if (RestartSupportedValue(config))
-                return SetupConnection(date.FirstDate, calendar, isselection, false, AddSupportedValue(config));
+                return FormatEpoch(date.FirstDate, calendar, isselection, false, AddSupportedValue(config));
 
             if (AwakeSupportedValue(config) && !MoveSupportedValue(calendar, config))
-                return SetupConnection(date.FirstDate, calendar, isselection, true, AddSupportedValue(config));
+                return FormatEpoch(date.FirstDate, calendar, isselection, true, AddSupportedValue(config));
 
             if (MoveSupportedValue(calendar, config) && !ListSupportedValue(calendar, config))
-                return SetupConnection(date.FirstDate, calendar, true, false, AddSupportedValue(config));
+                return FormatEpoch(date.FirstDate, calendar, true, false, AddSupportedValue(config));
 
-            return SetupConnection(date.FirstDate, calendar, isselection, false, AddSupportedValue(config));
+            return FormatEpoch(date.FirstDate, calendar, isselection, false, AddSupportedValue(config));
         }
 
         // visualizes a period that is only known by its parts (day, month, year and era)
@@ -417,15 +417,15 @@ namespace Telvozo.Authentication
                 && startMonth > 0 && InsertSupportedValue(i) > 0 && InsertSupportedValue(i) == startMonth;
             bool sameDay = sameMonth && startDay > 0 && endDay > 0 && endDay == startDay;
 
-            string year = PopConnection(calendar, startYear, startEra, 1);
-            string yearName = CalcConnection(calendar, startYear, startEra);
-            string yearSign = ResolveConnection(calendar, startYear, startEra);
-            string endYearText = PopConnection(calendar, endYear, endEra, 1);
-            string endYearName = CalcConnection(calendar, endYear, endEra);
-            string endYearSign = ResolveConnection(calendar, endYear, endEra);
-            string month = AwakeConnection(calendar, startMonth, startYear, startEra, isStartMonthLeap);
+            string year = GetFormattedYearString(calendar, startYear, startEra, 1);
+            string yearName = GetFormattedCyclicYearString(calendar, startYear, startEra);
+            string yearSign = GetFormattedYearSymbolString(calendar, startYear, startEra);
+            string endYearText = GetFormattedYearString(calendar, endYear, endEra, 1);
+            string endYearName = GetFormattedCyclicYearString(calendar, endYear, endEra);
+            string endYearSign = GetFormattedYearSymbolString(calendar, endYear, endEra);
+            string month = GetFormattedMonthString(calendar, startMonth, startYear, startEra, isStartMonthLeap);
             string era = (string)PopSupportedValue(calendar, startEra);
-            string day = RestartConnection(calendar, startDay, isStartDayLeap, PiePoints.Day);
+            string day = GetFormattedDayString(calendar, startDay, isStartDayLeap, PiePoints.Day);
 
             // Non-short mode collapses to a single day or month. The Year form needs no Trim,
             // unlike these two.
@@ -448,7 +448,7 @@ namespace Telvozo.Authentication
         }
 
         // visualizes the lifetime of a person
-        internal static string RevertThread(object task, double? result)
+        internal static string GetLifeSpanString(object task, double? result)
         {
             if (task == null)
                 return string.Empty;
@@ -463,8 +463,8 @@ namespace Telvozo.Authentication
             Person person = (Person)task;
 
             // The detailed setting switches the dates off year-only mode.
-            string birthDate = CountThread(person.BirthDate?.DisplayDate, !detailed);
-            string deathDate = CountThread(person.DeathDate?.DisplayDate, !detailed);
+            string birthDate = FormatDateShort(person.BirthDate?.DisplayDate, !detailed);
+            string deathDate = FormatDateShort(person.DeathDate?.DisplayDate, !detailed);
 
             string birth = (string)(!global::MyFamilyTree.Licensing.PrivacyVisibility.IsBirthInformationVisible(task, detailed) || string.IsNullOrWhiteSpace(birthDate) ? m_ItemBridge : birthDate);
             string death = (string)(!global::MyFamilyTree.Licensing.PrivacyVisibility.IsDeathInformationVisible(task, detailed) || string.IsNullOrWhiteSpace(deathDate) ? m_ItemBridge : deathDate);
@@ -492,22 +492,22 @@ namespace Telvozo.Authentication
 
         /// <summary>
         /// Year 0 or null counts as missing, and day or month 0 or below counts as missing. The
-        /// format argument order must match the placeholders that ManageConnection wrote for each
+        /// format argument order must match the placeholders that GetDateFormats wrote for each
         /// RequestClosedStatus. Full gets day, month, year, era, year name, year sign; MonthYear
         /// drops the day; DayMonth takes only day and month; Year starts at the year.
         /// </summary>
-        internal static string OrderConnection(int? day, int month, int? year, int era, bool isMonthLeap, bool isDayLeap, CalendarDescriptor calendar, bool yearOnly = false, int newYear = 1)
+        internal static string FormatDateParts(int? day, int month, int? year, int era, bool isMonthLeap, bool isDayLeap, CalendarDescriptor calendar, bool yearOnly = false, int newYear = 1)
         {
             bool hasDay = day > 0;
             bool hasMonth = month > 0;
             bool hasYear = year.HasValue && year.Value != 0;
 
-            string yearText = PopConnection(calendar, year, era, newYear);
-            string yearName = CalcConnection(calendar, year, era);
-            string yearSign = ResolveConnection(calendar, year, era);
-            string monthText = AwakeConnection(calendar, month, year, era, isMonthLeap);
-            string eraText = ConnectConnection(calendar, era);
-            string dayText = RestartConnection(calendar, day, isDayLeap, PiePoints.Day);
+            string yearText = GetFormattedYearString(calendar, year, era, newYear);
+            string yearName = GetFormattedCyclicYearString(calendar, year, era);
+            string yearSign = GetFormattedYearSymbolString(calendar, year, era);
+            string monthText = GetFormattedMonthString(calendar, month, year, era, isMonthLeap);
+            string eraText = GetFormattedEraString(calendar, era);
+            string dayText = GetFormattedDayString(calendar, day, isDayLeap, PiePoints.Day);
 
             // Year-only mode ignores month and day. It returns null when there is no year.
             if (yearOnly)
@@ -544,7 +544,7 @@ namespace Telvozo.Authentication
         /// The moment is converted into the given calendar. The year is passed as its absolute
         /// value because the era carries the sign. yearOnly takes precedence over monthYear.
         /// </summary>
-        internal static string SetupConnection(double? date, CalendarDescriptor calendar, bool yearOnly = false, bool monthYear = false, int newYear = 1)
+        internal static string FormatEpoch(double? date, CalendarDescriptor calendar, bool yearOnly = false, bool monthYear = false, int newYear = 1)
         {
             if (!date.HasValue)
                 return null;
@@ -558,12 +558,12 @@ namespace Telvozo.Authentication
             bool isLeapMonth = uiDate.IsLeapMonth;
             bool isLeapDay = uiDate.IsLeapDay;
 
-            string yearText = PopConnection(calendar, year, era, newYear);
-            string yearName = CalcConnection(calendar, year, era);
-            string yearSign = ResolveConnection(calendar, year, era);
-            string monthText = AwakeConnection(calendar, month, year, era, isLeapMonth);
-            string eraText = ConnectConnection(calendar, era);
-            string dayText = RestartConnection(calendar, day, isLeapDay, PiePoints.Day);
+            string yearText = GetFormattedYearString(calendar, year, era, newYear);
+            string yearName = GetFormattedCyclicYearString(calendar, year, era);
+            string yearSign = GetFormattedYearSymbolString(calendar, year, era);
+            string monthText = GetFormattedMonthString(calendar, month, year, era, isLeapMonth);
+            string eraText = GetFormattedEraString(calendar, era);
+            string dayText = GetFormattedDayString(calendar, day, isLeapDay, PiePoints.Day);
 
             if (yearOnly)
                 return string.Format(MoveConnection(calendar, RequestClosedStatus.Year), yearText, eraText, yearName, yearSign).Trim();
@@ -578,37 +578,37 @@ namespace Telvozo.Authentication
         /// Gives day-and-month text only. The Date values are doubles and are truncated to int for
         /// the day.
         /// </summary>
-        internal static string SetConnection(CalendarDescriptor calendar, double? date)
+        internal static string GetChartDayRelativeFormat(CalendarDescriptor calendar, double? date)
         {
             if (!date.HasValue)
                 return null;
 
             Date localDate = CalendarDateHelpers.GetDate(calendar, date.Value);
 
-            string dayText = RestartConnection(calendar, (int)localDate.Day, localDate.IsLeapDay, PiePoints.DayMonthDay);
+            string dayText = GetFormattedDayString(calendar, (int)localDate.Day, localDate.IsLeapDay, PiePoints.DayMonthDay);
 
             if (UseAbbreviatedMonthNames == false)
                 PrepareConnection(calendar, PiePoints.DayMonthMonth);
-            string monthText = RunConnection(calendar, localDate, PiePoints.DayMonthMonth);
+            string monthText = GetFormattedMonthName(calendar, localDate, PiePoints.DayMonthMonth);
 
             return string.Format(MoveConnection(calendar, RequestClosedStatus.DayMonth), dayText, monthText).Trim();
         }
 
-        internal static string InitConnection(CalendarDescriptor calendar, double? date)
+        internal static string GetChartMonthRelativeMonthFormat(CalendarDescriptor calendar, double? date)
         {
             if (!date.HasValue)
                 return null;
 
             Date localDate = CalendarDateHelpers.GetDate(calendar, date.Value);
 
-            return RunConnection(calendar, localDate, PiePoints.Month);
+            return GetFormattedMonthName(calendar, localDate, PiePoints.Month);
         }
 
         /// <summary>
         /// Builds a Date with day 0 so that only the month (and leap-month flag) is formatted. The
         /// year and era are still passed in for calendars where month names depend on them.
         /// </summary>
-        internal static string AwakeConnection(CalendarDescriptor calendar, int month, int? year, int era, bool isLeapMonth)
+        internal static string GetFormattedMonthString(CalendarDescriptor calendar, int month, int? year, int era, bool isLeapMonth)
         {
             Date date = CalendarDateHelpers.ToDate(calendar, year ?? 0, month, 0, era, isLeapMonth, false);
             return RunConnection(calendar, date, PiePoints.Month);
@@ -618,7 +618,7 @@ namespace Telvozo.Authentication
         /// The abbreviated-month setting replaces the calendar's own month pattern with one fixed
         /// pattern.
         /// </summary>
-        internal static string RunConnection(CalendarDescriptor calendar, Date date, PiePoints pattern = PiePoints.Month)
+        internal static string GetFormattedMonthName(CalendarDescriptor calendar, Date date, PiePoints pattern = PiePoints.Month)
         {
             ListOrderDispatcher style = InitSupportedValue() ? ListOrderDispatcher.Romanized : ListOrderDispatcher.Native;
 
@@ -627,7 +627,7 @@ namespace Telvozo.Authentication
             return (string)ReflectSupportedValue(ValidateSupportedValue(calendar), date, format, style);
         }
 
-        internal static string ReflectConnection(CalendarDescriptor calendar, double? date)
+        internal static string GetChartMonthYearRelativeFormat(CalendarDescriptor calendar, double? date)
         {
             if (!date.HasValue)
                 return null;
@@ -640,7 +640,7 @@ namespace Telvozo.Authentication
         /// <summary>
         /// Only the month is set on the Date. The year is passed separately to ExcludeGenericCode.
         /// </summary>
-        internal static string PostConnection(CalendarDescriptor calendar, int year, int month)
+        internal static string GetFormattedMonthOfYearString(CalendarDescriptor calendar, int year, int month)
         {
             Date date = new Date(0d, month, 0d, null, null, null);
             ListOrderDispatcher style = InitSupportedValue() ? ListOrderDispatcher.Romanized : ListOrderDispatcher.Native;
@@ -652,7 +652,7 @@ namespace Telvozo.Authentication
         /// A null year gives an empty string, so an empty placeholder lands in the format and Trim
         /// removes edge spaces. newYear null is treated as 1.
         /// </summary>
-        internal static string PopConnection(CalendarDescriptor calendar, int? year, int era, int? newYear = 1)
+        internal static string GetFormattedYearString(CalendarDescriptor calendar, int? year, int era, int? newYear = 1)
         {
             if (!year.HasValue)
                 return string.Empty;
@@ -667,7 +667,7 @@ namespace Telvozo.Authentication
         /// A year name exists only for the five lunisolar calendars listed. GetConverter must return
         /// an LunisolarCalendarRules for them, or the cast throws. Every other calendar gets an empty string.
         /// </summary>
-        internal static string CalcConnection(CalendarDescriptor calendar, int? year, int era)
+        internal static string GetFormattedCyclicYearString(CalendarDescriptor calendar, int? year, int era)
         {
             if (!year.HasValue)
                 return string.Empty;
@@ -686,9 +686,9 @@ namespace Telvozo.Authentication
         }
 
         /// <summary>
-        /// Same calendar list and cast rule as CalcConnection, but for the year sign.
+        /// Same calendar list and cast rule as GetFormattedCyclicYearString, but for the year sign.
         /// </summary>
-        internal static string ResolveConnection(CalendarDescriptor calendar, int? year, int era)
+        internal static string GetFormattedYearSymbolString(CalendarDescriptor calendar, int? year, int era)
         {
             if (!year.HasValue)
                 return string.Empty;
@@ -710,7 +710,7 @@ namespace Telvozo.Authentication
         /// The alternative era names apply only to the four calendars listed. Elsewhere
         /// UseAltEraNames has no effect.
         /// </summary>
-        internal static string ConnectConnection(CalendarDescriptor calendar, int era)
+        internal static string GetFormattedEraString(CalendarDescriptor calendar, int era)
         {
             Date date = new Date(0d, 0d, 0d, era, null, null);
             ListOrderDispatcher style = IncludeSupportedValue() ? ListOrderDispatcher.Romanized : ListOrderDispatcher.Native;
@@ -729,7 +729,7 @@ namespace Telvozo.Authentication
             return (string)ConnectSupportedValue(ValidateSupportedValue(calendar), date, style);
         }
 
-        internal static string RestartConnection(CalendarDescriptor calendar, int? day, bool isLeapDay, PiePoints pattern = PiePoints.Day)
+        internal static string GetFormattedDayString(CalendarDescriptor calendar, int? day, bool isLeapDay, PiePoints pattern = PiePoints.Day)
         {
             if (!day.HasValue)
                 return string.Empty;
@@ -739,7 +739,7 @@ namespace Telvozo.Authentication
         }
 
         // returns the name of the calendar if it has to be shown next to the date
-        internal static string AddConnection(CalendarDescriptor first, bool updatemap = false)
+        internal static string GetCalendarSuffix(CalendarDescriptor first, bool updatemap = false)
         {
             if (ConcatSupportedValue() == first)
                 return string.Empty;
@@ -826,8 +826,8 @@ namespace Telvozo.Authentication
             SelectSupportedValue(observerBridge);
             SelectSupportedValue(templateBridge);
 
-            // Each calendar keeps two derived arrays: composite formats from ManageConnection and
-            // part patterns from GetConnection.
+            // Each calendar keeps two derived arrays: composite formats from GetDateFormats and
+            // part patterns from GetDatePartFormats.
             foreach (KeyValuePair<CalendarDescriptor, string[]> record in _RecordBridge)
             {
                 templateBridge.Add(record.Key, (string[])LogoutSupportedValue(record.Value));
@@ -950,9 +950,9 @@ namespace Telvozo.Authentication
         }
 
         /// <summary>
-        /// Month names use the same style and abbreviated-pattern rule as RunConnection.
+        /// Month names use the same style and abbreviated-pattern rule as GetFormattedMonthName.
         /// </summary>
-        internal static string[] SearchConnection(CalendarDescriptor calendar)
+        internal static string[] GetMonthNames(CalendarDescriptor calendar)
         {
             ListOrderDispatcher style = InitSupportedValue() ? ListOrderDispatcher.Romanized : ListOrderDispatcher.Native;
             string format = (string)(FindSupportedValue() ? RateSupportedDefinition(25460) : UpdateSupportedValue(calendar, PiePoints.Month));
@@ -960,9 +960,9 @@ namespace Telvozo.Authentication
         }
 
         /// <summary>
-        /// Era names use the same style rule as ConnectConnection.
+        /// Era names use the same style rule as GetFormattedEraString.
         /// </summary>
-        internal static string[] SortConnection(CalendarDescriptor calendar)
+        internal static string[] GetEraNames(CalendarDescriptor calendar)
         {
             ListOrderDispatcher style = IncludeSupportedValue() ? ListOrderDispatcher.Romanized : ListOrderDispatcher.Native;
 
@@ -981,7 +981,7 @@ namespace Telvozo.Authentication
         }
 
         // turns the four date formats of a calendar into composite format strings
-        internal static string[] ManageConnection(object param)
+        internal static string[] GetDateFormats(object param)
         {
             string[] formats = (string[])param;
             string full = formats[0];
@@ -1027,7 +1027,7 @@ namespace Telvozo.Authentication
         }
 
         // takes the pattern of each part out of the date formats of a calendar
-        internal static string[] GetConnection(object res)
+        internal static string[] GetDatePartFormats(object res)
         {
             string[] formats = (string[])res;
             string full = formats[0];
@@ -1055,7 +1055,7 @@ namespace Telvozo.Authentication
         /// <summary>
         /// The calendar name shown is a fixed format around the calendar's abbreviation.
         /// </summary>
-        internal static string CustomizeConnection(CalendarDescriptor v)
+        internal static string GetCalendarAbbreviation(CalendarDescriptor v)
         {
             return (string)RestartSupportedListener(RateSupportedDefinition(50816), EnableSupportedListener(ValidateSupportedValue(v)));
         }
@@ -1239,7 +1239,7 @@ namespace Telvozo.Authentication
 
         internal static object PopSupportedValue(CalendarDescriptor calendar, int era)
         {
-            return ConnectConnection(calendar, era);
+            return GetFormattedEraString(calendar, era);
         }
 
         internal static object ExcludeSupportedValue(CalendarDescriptor spec, RequestClosedStatus vis)
@@ -1379,12 +1379,12 @@ namespace Telvozo.Authentication
 
         internal static object LogoutSupportedValue(object formats)
         {
-            return ManageConnection(formats);
+            return GetDateFormats(formats);
         }
 
         internal static object SetSupportedValue(object formats)
         {
-            return GetConnection(formats);
+            return GetDatePartFormats(formats);
         }
 
         internal static object StartSupportedValue(object regex, object input)
@@ -1499,7 +1499,7 @@ namespace Telvozo.Authentication
 
         internal static object DefineSupportedListener(CalendarDescriptor v)
         {
-            return CustomizeConnection(v);
+            return GetCalendarAbbreviation(v);
         }
 
         internal static bool DeleteSupportedListener(object enumerator)

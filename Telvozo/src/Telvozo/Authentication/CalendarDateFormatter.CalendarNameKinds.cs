@@ -1,6 +1,6 @@
 namespace Telvozo.Authentication
 {
-    internal static partial class RegInitializerAuth
+    internal static partial class CalendarDateFormatter
     {
         /// <summary>
         /// Which names a calendar gives: romanized or native, each plain or alternative. The
