@@ -9,7 +9,7 @@ namespace MyFamilyTree.Serialization
     using System.Runtime.InteropServices;
     using Telvozo.Stubs;
 
-    internal class GedcomLineParser : GlobalCode
+    internal class GedcomLineParser : GedcomLineBase
     {
         [StructLayout(LayoutKind.Auto)]
         private struct ParseCursor

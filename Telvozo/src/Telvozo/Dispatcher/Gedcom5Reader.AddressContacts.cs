@@ -15,7 +15,7 @@ namespace Telvozo.Dispatcher
 				ViewSetter((string)AddDistributedMessage(), new long?(_SerializerThread));
 			// The level is read once, before the loop, so every pass of CreateSetter below sees
 			// the same value.
-			level = ((global::Telvozo.Authentication.GlobalCode)_WorkerThread).Level;
+			level = ((global::Telvozo.Authentication.GedcomLineBase)_WorkerThread).Level;
 
 			// The loop also stops when m_ComposerThread is set, even if ReadDistributedParser
 			// still returns true.

@@ -26,7 +26,7 @@ namespace Telvozo.Dispatcher
             }
             // Level of the opening line. CreateSetter compares later lines against it to find
             // where the record ends.
-            level = ((Telvozo.Authentication.GlobalCode)_WorkerThread).Level;
+            level = ((Telvozo.Authentication.GedcomLineBase)_WorkerThread).Level;
             ListDistributedMessage(init, ChangeDistributedExporter());
 
             // m_ComposerThread stops reading early, leaving the record as filled so far.
@@ -212,11 +212,11 @@ namespace Telvozo.Dispatcher
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private static void PrintSetter(System.Collections.Generic.ICollection<Telvozo.MyFamilyTree.SourceDataEvent> instance)
         {
-            int? level = ((Telvozo.Authentication.GlobalCode)_WorkerThread).Level;
+            int? level = ((Telvozo.Authentication.GedcomLineBase)_WorkerThread).Level;
             // The split happens before the loop because reading moves _WorkerThread on to the
             // child lines. Split without options keeps empty pieces, so an empty value still
             // yields one entry.
-            string[] array = ((Telvozo.Authentication.GlobalCode)_WorkerThread).Data.Split(new char[] { ',' });
+            string[] array = ((Telvozo.Authentication.GedcomLineBase)_WorkerThread).Data.Split(new char[] { ',' });
             Telvozo.MyFamilyTree.CustomDate date = new Telvozo.MyFamilyTree.CustomDate();
             String text = string.Empty;
             while (DestroySetter() && !m_ComposerThread)
@@ -226,12 +226,12 @@ namespace Telvozo.Dispatcher
                 {
                     break;
                 }
-                string tag = ((Telvozo.Authentication.GlobalCode)_WorkerThread).Tag;
+                string tag = ((Telvozo.Authentication.GedcomLineBase)_WorkerThread).Tag;
                 if (tag == global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(54042))
                 {
                     // Every date read here is marked as a span, whatever ParseGedcomDate set. If the
                     // tag repeats, the last date wins.
-                    date = global::MyFamilyTree.Messages.GedcomValueParser.ParseGedcomDate(((Telvozo.Authentication.GlobalCode)_WorkerThread).Data);
+                    date = global::MyFamilyTree.Messages.GedcomValueParser.ParseGedcomDate(((Telvozo.Authentication.GedcomLineBase)_WorkerThread).Data);
                     date.DateDescriptor = Telvozo.MyFamilyTree.DateDescriptor.Span;
                     continue;
                 }
@@ -268,7 +268,7 @@ namespace Telvozo.Dispatcher
             string node, value;
             StringBuilder setter;
 
-            level = ((Telvozo.Authentication.GlobalCode)_WorkerThread).Level;
+            level = ((Telvozo.Authentication.GedcomLineBase)_WorkerThread).Level;
             note = new Telvozo.MyFamilyTree.Note();
             // The opening line's value is taken before the loop because reading moves
             // _WorkerThread.

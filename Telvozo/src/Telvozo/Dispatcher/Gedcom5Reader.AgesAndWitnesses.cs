@@ -257,7 +257,7 @@ namespace Telvozo.Dispatcher
                             m = 18;
                         continue;
                     case 18:
-                        compareLevel = ((GlobalCode)_WorkerThread).Level;
+                        compareLevel = ((GedcomLineBase)_WorkerThread).Level;
                         m = 13;
                         continue;
                     // The level must equal 3 before the role is read; any other level clears the
@@ -288,7 +288,7 @@ namespace Telvozo.Dispatcher
                             return;
                         continue;
                     case 2:
-                        level = ((GlobalCode)_WorkerThread).Level;
+                        level = ((GedcomLineBase)_WorkerThread).Level;
                         m = 8;
                         continue;
                     case 9:

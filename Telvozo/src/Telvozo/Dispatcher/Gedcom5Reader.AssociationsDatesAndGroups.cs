@@ -67,7 +67,7 @@ namespace Telvozo.Dispatcher
             StopDistributedCallback(association, m_ServerThread[(string)AddDistributedExporter(_WorkerThread)]);
             // This captures the level of the record's opening line; CreateSetter(level) ends the
             // loop when a line is no longer below it.
-            level = ((Telvozo.Authentication.GlobalCode)_WorkerThread).Level;
+            level = ((Telvozo.Authentication.GedcomLineBase)_WorkerThread).Level;
 
             while (ReadDistributedParser())
             {
@@ -108,7 +108,7 @@ namespace Telvozo.Dispatcher
             if (item == null)
                 ViewSetter("", null);
 
-            level = ((Telvozo.Authentication.GlobalCode)_WorkerThread).Level;
+            level = ((Telvozo.Authentication.GedcomLineBase)_WorkerThread).Level;
             newdate = new CustomDate();
 
             while (ReadDistributedParser())
@@ -161,7 +161,7 @@ namespace Telvozo.Dispatcher
             group = new ConfigInvocationClass();
             InterruptDistributedCallback(group, AddDistributedExporter(_WorkerThread));
             PublishDistributedCallback(group, SearchDistributedParser(name));
-            level = ((Telvozo.Authentication.GlobalCode)_WorkerThread).Level;
+            level = ((Telvozo.Authentication.GedcomLineBase)_WorkerThread).Level;
 
             while (ReadDistributedParser())
             {
@@ -198,7 +198,7 @@ namespace Telvozo.Dispatcher
             bridge = new ParserBridgeID();
             bridge.structRegistry = new ConfigInvocationClass();
             PublishDistributedCallback(bridge.structRegistry, AddDistributedExporter(_WorkerThread));
-            level = ((Telvozo.Authentication.GlobalCode)_WorkerThread).Level;
+            level = ((Telvozo.Authentication.GedcomLineBase)_WorkerThread).Level;
 
             while (ReadDistributedParser())
             {
@@ -210,7 +210,7 @@ namespace Telvozo.Dispatcher
 
                 // Only lines exactly one level below the record's own level are examined; deeper
                 // lines are skipped, so their children never reach the tag checks below.
-                if (level + 1 != ((Telvozo.Authentication.GlobalCode)_WorkerThread).Level)
+                if (level + 1 != ((Telvozo.Authentication.GedcomLineBase)_WorkerThread).Level)
                     continue;
 
                 tag = (string)ManageDistributedParser(_WorkerThread);
@@ -242,7 +242,7 @@ namespace Telvozo.Dispatcher
             PublishDistributedCallback(gp, SearchDistributedParser(result));
             InterruptDistributedCallback(gp, AddDistributedExporter(_WorkerThread));
             RestartDistributedCallback(gp, SearchDistributedParser(asset));
-            level = ((Telvozo.Authentication.GlobalCode)_WorkerThread).Level;
+            level = ((Telvozo.Authentication.GedcomLineBase)_WorkerThread).Level;
 
             while (ReadDistributedParser())
             {
@@ -254,7 +254,7 @@ namespace Telvozo.Dispatcher
 
                 // Only direct children of this record are read; anything nested deeper is passed
                 // over without being handled.
-                if (level + 1 != ((Telvozo.Authentication.GlobalCode)_WorkerThread).Level)
+                if (level + 1 != ((Telvozo.Authentication.GedcomLineBase)_WorkerThread).Level)
                     continue;
 
                 tag = (string)ManageDistributedParser(_WorkerThread);
@@ -287,7 +287,7 @@ namespace Telvozo.Dispatcher
             WrapperPolicy policy;
             string tag;
 
-            level = ((Telvozo.Authentication.GlobalCode)_WorkerThread).Level;
+            level = ((Telvozo.Authentication.GedcomLineBase)_WorkerThread).Level;
             policy = new WrapperPolicy();
             MoveDistributedCallback(policy, AddDistributedExporter(_WorkerThread));
 

@@ -251,11 +251,11 @@ if (InitDistributedParser()) return;
 private static bool CreateSetter(int? res)
 {
 // A null res makes the lifted comparison false, so the method returns false and changes no state.
-if (((GlobalCode)_WorkerThread).Level <= res)
+if (((GedcomLineBase)_WorkerThread).Level <= res)
 {
 // Level 0 sets the composer flag, and any other level within range clears the specification flag.
-if (((GlobalCode)_WorkerThread).Level == 0) m_ComposerThread = true;
-if (((GlobalCode)_WorkerThread).Level != 0) m_SpecificationThread = false;
+if (((GedcomLineBase)_WorkerThread).Level == 0) m_ComposerThread = true;
+if (((GedcomLineBase)_WorkerThread).Level != 0) m_SpecificationThread = false;
 return true;
 }
 return false;
@@ -270,14 +270,14 @@ private static bool DestroySetter() => !CollectDistributedMapping(m_InfoThread) 
 [MethodImpl(MethodImplOptions.NoInlining)]
 private static string MoveSetter()
 {
-int? level = ((GlobalCode)_WorkerThread).Level;
-string text = ((GlobalCode)_WorkerThread).Data;
+int? level = ((GedcomLineBase)_WorkerThread).Level;
+string text = ((GedcomLineBase)_WorkerThread).Data;
 bool isMultiLine = false;
 while (DestroySetter() && !m_ComposerThread)
 {
 LogoutSetter();
 if (CreateSetter(level)) break;
-string tag = ((GlobalCode)_WorkerThread).Tag;
+string tag = ((GedcomLineBase)_WorkerThread).Tag;
 bool isLine = LoginDistributedParser(tag, VerifyDistributedParser(70904));
 if (!isLine && !LoginDistributedParser(tag, VerifyDistributedParser(157804)))
 {
@@ -291,7 +291,7 @@ paramsThread.Append(text);
 isMultiLine = true;
 }
 if (isLine) paramsThread.AppendLine();
-paramsThread.Append(((GlobalCode)_WorkerThread).Data);
+paramsThread.Append(((GedcomLineBase)_WorkerThread).Data);
 }
 return isMultiLine ? paramsThread.ToString() : text;
 }

@@ -11,7 +11,7 @@ namespace Telvozo.Dispatcher
             Telvozo.MyFamilyTree.Source source = new Telvozo.MyFamilyTree.Source();
             // Level of the opening line, taken before the loop. Every later line is tested against
             // it so that reading stops where this citation's block ends.
-            int? startLevel = ((Telvozo.Authentication.GlobalCode)_WorkerThread).Level;
+            int? startLevel = ((Telvozo.Authentication.GedcomLineBase)_WorkerThread).Level;
             bool isReference = false;
 
             // On a match whose value is a pointer, the citation refers to a shared source instead
@@ -185,7 +185,7 @@ namespace Telvozo.Dispatcher
         private static void ResolveSetter(object reference)
         {
             // Captured before the loop for the same block-end test as in CalcSetter.
-            int? startLevel = ((Telvozo.Authentication.GlobalCode)_WorkerThread).Level;
+            int? startLevel = ((Telvozo.Authentication.GedcomLineBase)_WorkerThread).Level;
 
             while (ReadDistributedParser())
             {

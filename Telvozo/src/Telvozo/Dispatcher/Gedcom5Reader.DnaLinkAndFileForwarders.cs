@@ -613,7 +613,7 @@ namespace Telvozo.Dispatcher
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static bool DisableDistributedMapping(object a, object b)
         {
-            return ((GlobalCode)a).Parse((string)b);
+            return ((GedcomLineBase)a).Parse((string)b);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

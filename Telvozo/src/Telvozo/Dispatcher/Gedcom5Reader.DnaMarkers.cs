@@ -14,7 +14,7 @@ namespace Telvozo.Dispatcher
         {
             // Depth of the element being read, captured before the loop so CreateSetter can tell
             // when reading has left it.
-            int? startLevel = ((GlobalCode)_WorkerThread).Level;
+            int? startLevel = ((GedcomLineBase)_WorkerThread).Level;
             // One SNP object is filled from every child of this element. It is added after the
             // loop even when no child matched or the loop stopped early.
             MtDNASNP snp = new MtDNASNP();
@@ -29,7 +29,7 @@ namespace Telvozo.Dispatcher
                 if (CreateSetter(startLevel))
                     break;
 
-                int? level = ((GlobalCode)_WorkerThread).Level;
+                int? level = ((GedcomLineBase)_WorkerThread).Level;
                 // Only entries at depth 3 are read as fields. Anything else, including deeper
                 // nesting, goes to ViewSetter.
                 if (level == 3)
@@ -56,7 +56,7 @@ namespace Telvozo.Dispatcher
         {
             // Same depth-bounded loop as InstantiateSetter, but the fields of this element sit at
             // depth 2.
-            int? startLevel = ((GlobalCode)_WorkerThread).Level;
+            int? startLevel = ((GedcomLineBase)_WorkerThread).Level;
             YDNA ydna = new YDNA();
 
             while (ReadDistributedParser())
@@ -67,7 +67,7 @@ namespace Telvozo.Dispatcher
                 if (CreateSetter(startLevel))
                     break;
 
-                int? level = ((GlobalCode)_WorkerThread).Level;
+                int? level = ((GedcomLineBase)_WorkerThread).Level;
                 if (level == 2)
                 {
                     string name = (string)ManageDistributedParser(_WorkerThread);
@@ -103,7 +103,7 @@ namespace Telvozo.Dispatcher
         {
             // Same pattern as the other setters. The depth is taken before the loop so it ends
             // with this element.
-            int? startLevel = ((GlobalCode)_WorkerThread).Level;
+            int? startLevel = ((GedcomLineBase)_WorkerThread).Level;
             YDNASTR ydna = new YDNASTR();
 
             while (ReadDistributedParser())
@@ -114,7 +114,7 @@ namespace Telvozo.Dispatcher
                 if (CreateSetter(startLevel))
                     break;
 
-                int? level = ((GlobalCode)_WorkerThread).Level;
+                int? level = ((GedcomLineBase)_WorkerThread).Level;
                 if (level == 3)
                 {
                     string name = (string)ManageDistributedParser(_WorkerThread);
@@ -139,7 +139,7 @@ namespace Telvozo.Dispatcher
         {
             // Same pattern. Each recognised child writes one field of the YDNASNP, which is added
             // to the SNPs of the given YDNA.
-            int? startLevel = ((GlobalCode)_WorkerThread).Level;
+            int? startLevel = ((GedcomLineBase)_WorkerThread).Level;
             YDNASNP snp = new YDNASNP();
 
             while (ReadDistributedParser())
@@ -150,7 +150,7 @@ namespace Telvozo.Dispatcher
                 if (CreateSetter(startLevel))
                     break;
 
-                int? level = ((GlobalCode)_WorkerThread).Level;
+                int? level = ((GedcomLineBase)_WorkerThread).Level;
                 if (level == 3)
                 {
                     string name = (string)ManageDistributedParser(_WorkerThread);

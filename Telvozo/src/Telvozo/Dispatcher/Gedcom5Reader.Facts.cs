@@ -14,7 +14,7 @@ namespace Telvozo.Dispatcher
       Fact fact = new Fact();
       // The starting level is captured before any reading, so child depth is measured against the
       // fact's own entry.
-      int? level = ((Telvozo.Authentication.GlobalCode)_WorkerThread).Level;
+      int? level = ((Telvozo.Authentication.GedcomLineBase)_WorkerThread).Level;
       // The entry name is stored first so the kind checks below can read it back through
       // SortDistributedMessage.
       CollectDistributedMessage(fact, ManageDistributedParser(_WorkerThread));
@@ -88,7 +88,7 @@ namespace Telvozo.Dispatcher
         }
         // Only direct children, exactly one level below the fact's own level, are handled; deeper
         // entries are skipped here and left to the child readers.
-        if (level + 1 != ((Telvozo.Authentication.GlobalCode)_WorkerThread).Level)
+        if (level + 1 != ((Telvozo.Authentication.GedcomLineBase)_WorkerThread).Level)
         {
           continue;
         }

@@ -25,7 +25,7 @@ namespace Telvozo.Dispatcher
             ConcatDistributedPool(capsule, new Privacy());
             // Level of the header line. Reading stops at the first later line at this level or
             // above, which begins the next block.
-            Int32? sourceLevel = ((GlobalCode)_WorkerThread).Level;
+            Int32? sourceLevel = ((GedcomLineBase)_WorkerThread).Level;
             while (ReadDistributedParser() && !m_ComposerThread)
             {
                 Int32? outlineLevel;
@@ -33,14 +33,14 @@ namespace Telvozo.Dispatcher
                 // and only when that line is at level 0.
                 if (LoginDistributedParser(ManageDistributedParser(_WorkerThread), VerifyDistributedParser(70636)))
                 {
-                    outlineLevel = ((GlobalCode)_WorkerThread).Level;
+                    outlineLevel = ((GedcomLineBase)_WorkerThread).Level;
                     if (outlineLevel == 0)
                     {
                         PostDistributedPool(capsule, CustomizeDistributedExporter(_WorkerThread));
                     }
                 }
                 MapDistributedParser();
-                outlineLevel = ((GlobalCode)_WorkerThread).Level;
+                outlineLevel = ((GedcomLineBase)_WorkerThread).Level;
                 // Comparing null with a number gives false in C#, so a line without a level does
                 // not end the block here.
                 if (outlineLevel <= sourceLevel)
@@ -49,7 +49,7 @@ namespace Telvozo.Dispatcher
                 }
                 // Only direct children at level 1 are handled. Deeper lines and lines without a
                 // level go to ViewSetter and the loop moves on.
-                Int32? verboseLevel = ((GlobalCode)_WorkerThread).Level;
+                Int32? verboseLevel = ((GedcomLineBase)_WorkerThread).Level;
                 if (!(verboseLevel == 1))
                 {
                     ViewSetter("", default(Int64?));
@@ -188,7 +188,7 @@ namespace Telvozo.Dispatcher
         [MethodImpl(MethodImplOptions.NoInlining)]
         static void CloneRules(object item) {
             Note info = new Note();
-            Int32? level = ((GlobalCode)_WorkerThread).Level;
+            Int32? level = ((GedcomLineBase)_WorkerThread).Level;
             // Stays empty when no level-0 header matches, so the note is then stored under the
             // empty key.
             String key = string.Empty;
@@ -197,7 +197,7 @@ namespace Telvozo.Dispatcher
                 Int32? selfLevel;
                 if (LoginDistributedParser(ManageDistributedParser(_WorkerThread), VerifyDistributedParser(55426)))
                 {
-                    selfLevel = ((GlobalCode)_WorkerThread).Level;
+                    selfLevel = ((GedcomLineBase)_WorkerThread).Level;
                     if (selfLevel == 0)
                     {
                         key = (String)CustomizeDistributedExporter(_WorkerThread);
@@ -207,12 +207,12 @@ namespace Telvozo.Dispatcher
                     }
                 }
                 MapDistributedParser();
-                selfLevel = ((GlobalCode)_WorkerThread).Level;
+                selfLevel = ((GedcomLineBase)_WorkerThread).Level;
                 if (selfLevel <= level)
                 {
                     break;
                 }
-                Int32? verboseLevel = ((GlobalCode)_WorkerThread).Level;
+                Int32? verboseLevel = ((GedcomLineBase)_WorkerThread).Level;
                 if (!(verboseLevel == 1))
                 {
                     ViewSetter("", default(long?));

@@ -148,7 +148,7 @@ namespace Telvozo.Dispatcher
         {
             // The starting depth is captured once. CreateSetter compares later depths against it
             // to find where this entry ends.
-            int? level = ((GlobalCode)_WorkerThread).Level;
+            int? level = ((GedcomLineBase)_WorkerThread).Level;
             AtDNA rid = new AtDNA();
             // The loop stops at the end of input, when m_ComposerThread is set, or when
             // CreateSetter reports that the entry is closed.
@@ -159,7 +159,7 @@ namespace Telvozo.Dispatcher
                 MapDistributedParser();
                 if (CreateSetter(level))
                     break;
-                int? currentLevel = ((GlobalCode)_WorkerThread).Level;
+                int? currentLevel = ((GedcomLineBase)_WorkerThread).Level;
                 // Only direct children at depth 2 are read. Anything deeper or shallower is
                 // reported and skipped, not applied.
                 if (currentLevel != 2)
@@ -193,7 +193,7 @@ namespace Telvozo.Dispatcher
         [MethodImpl(MethodImplOptions.NoInlining)]
         private static void CalculateSetter(object item)
         {
-            int? level = ((GlobalCode)_WorkerThread).Level;
+            int? level = ((GedcomLineBase)_WorkerThread).Level;
             AtDNASTR reaskids = new AtDNASTR();
             while (ReadDistributedParser())
             {
@@ -202,7 +202,7 @@ namespace Telvozo.Dispatcher
                 MapDistributedParser();
                 if (CreateSetter(level))
                     break;
-                int? currentLevel = ((GlobalCode)_WorkerThread).Level;
+                int? currentLevel = ((GedcomLineBase)_WorkerThread).Level;
                 // STR fields sit one level deeper than the AtDNA entry, at depth 3.
                 if (currentLevel != 3)
                 {
@@ -227,7 +227,7 @@ namespace Telvozo.Dispatcher
         [MethodImpl(MethodImplOptions.NoInlining)]
         private static void CollectSetter(object first)
         {
-            int? level = ((GlobalCode)_WorkerThread).Level;
+            int? level = ((GedcomLineBase)_WorkerThread).Level;
             AtDNASNP snp = new AtDNASNP();
             while (ReadDistributedParser())
             {
@@ -236,7 +236,7 @@ namespace Telvozo.Dispatcher
                 MapDistributedParser();
                 if (CreateSetter(level))
                     break;
-                int? currentLevel = ((GlobalCode)_WorkerThread).Level;
+                int? currentLevel = ((GedcomLineBase)_WorkerThread).Level;
                 // SNP fields are read at depth 3, like STR fields. Other depths are reported and
                 // skipped.
                 if (currentLevel != 3)
@@ -267,7 +267,7 @@ namespace Telvozo.Dispatcher
         [MethodImpl(MethodImplOptions.NoInlining)]
         private static void ReadSetter(object spec, object second)
         {
-            int? level = ((GlobalCode)_WorkerThread).Level;
+            int? level = ((GedcomLineBase)_WorkerThread).Level;
             MtDNA mtDNA = new MtDNA();
             while (ReadDistributedParser())
             {
@@ -276,7 +276,7 @@ namespace Telvozo.Dispatcher
                 MapDistributedParser();
                 if (CreateSetter(level))
                     break;
-                int? currentLevel = ((GlobalCode)_WorkerThread).Level;
+                int? currentLevel = ((GedcomLineBase)_WorkerThread).Level;
                 // Mitochondrial fields are direct children at depth 2, the same as autosomal ones.
                 if (currentLevel != 2)
                 {

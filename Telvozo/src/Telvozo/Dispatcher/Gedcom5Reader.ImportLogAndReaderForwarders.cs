@@ -36,13 +36,13 @@ namespace Telvozo.Dispatcher
 				// A record without a tag could not be split into level, tag and data. It is logged
 				// by its running line number with the localized invalid-line message instead of
 				// its fields.
-				if (string.IsNullOrWhiteSpace(((Telvozo.Authentication.GlobalCode)_WorkerThread).Tag))
+				if (string.IsNullOrWhiteSpace(((Telvozo.Authentication.GedcomLineBase)_WorkerThread).Tag))
 				{
 					((System.IO.TextWriter)identifierThread)?.WriteLine((string)global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(59742), new object[] {(object)_SerializerThread, global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(23056), global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(23056), Telvozo.MyFamilyTreeLocalization.Properties.Resources.Gedcom_InvalidLine, (object)'\t'});
 				}
 				else
 				{
-					((System.IO.TextWriter)identifierThread)?.WriteLine((string)global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(59742), new object[] {(object)_SerializerThread, (object)((Telvozo.Authentication.GlobalCode)_WorkerThread).Level, ((Telvozo.Authentication.GlobalCode)_WorkerThread).Tag, ((Telvozo.Authentication.GlobalCode)_WorkerThread).Data, (object)'\t'});
+					((System.IO.TextWriter)identifierThread)?.WriteLine((string)global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(59742), new object[] {(object)_SerializerThread, (object)((Telvozo.Authentication.GedcomLineBase)_WorkerThread).Level, ((Telvozo.Authentication.GedcomLineBase)_WorkerThread).Tag, ((Telvozo.Authentication.GedcomLineBase)_WorkerThread).Data, (object)'\t'});
 				}
 			}
 		}
@@ -161,8 +161,8 @@ namespace Telvozo.Dispatcher
 
 		// The import's shared state. The lookups are made by the static constructor below; the
 		// rest are set as the import reads the file.
-		private static global::Telvozo.Authentication.GlobalCode _WorkerThread;
-		private static global::Telvozo.Authentication.GlobalCode _MappingThread;
+		private static global::Telvozo.Authentication.GedcomLineBase _WorkerThread;
+		private static global::Telvozo.Authentication.GedcomLineBase _MappingThread;
 		private static global::Telvozo.MyFamilyTree.GedcomByteReader m_InfoThread;
 		private static System.IO.Stream interpreterThread;
 		private static System.IO.TextWriter identifierThread;
@@ -507,7 +507,7 @@ namespace Telvozo.Dispatcher
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static object ManageDistributedParser(object code)
 		{
-			return ((global::Telvozo.Authentication.GlobalCode)code).Tag;
+			return ((global::Telvozo.Authentication.GedcomLineBase)code).Tag;
 		}
 
 		/// <summary>
@@ -655,7 +655,7 @@ namespace Telvozo.Dispatcher
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static object ConcatDistributedExporter(object code)
 		{
-			return ((global::Telvozo.Authentication.GlobalCode)code).Data;
+			return ((global::Telvozo.Authentication.GedcomLineBase)code).Data;
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -698,7 +698,7 @@ namespace Telvozo.Dispatcher
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static object AddDistributedExporter(object code)
 		{
-			return ((global::Telvozo.Authentication.GlobalCode)code).ManageSchema();
+			return ((global::Telvozo.Authentication.GedcomLineBase)code).ManageSchema();
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

@@ -43,7 +43,7 @@ namespace Telvozo.Dispatcher {
 
             // The record's level is captured once, so sub-lines are judged relative to it and not
             // to the line currently being read.
-            int? level = ((GlobalCode)_WorkerThread).Level;
+            int? level = ((GedcomLineBase)_WorkerThread).Level;
 
             while (ReadDistributedParser() && !m_ComposerThread) {
                 MapDistributedParser();
@@ -52,7 +52,7 @@ namespace Telvozo.Dispatcher {
                 }
                 // Only direct children (level + 1) are interpreted. Deeper lines reaching this
                 // point are skipped through ViewSetter.
-                if (((GlobalCode)_WorkerThread).Level != level + 1) {
+                if (((GedcomLineBase)_WorkerThread).Level != level + 1) {
                     ViewSetter("", (long?)null);
                     continue;
                 }
@@ -77,7 +77,7 @@ namespace Telvozo.Dispatcher {
                     // Otherwise m_SpecificationThread is cleared, and the line that was read stays
                     // for the loop to handle.
                     MapDistributedParser();
-                    if (LoginDistributedParser(ManageDistributedParser(_WorkerThread), VerifyDistributedParser(54042)) && ((GlobalCode)_WorkerThread).Level == level + 2) {
+                    if (LoginDistributedParser(ManageDistributedParser(_WorkerThread), VerifyDistributedParser(54042)) && ((GedcomLineBase)_WorkerThread).Level == level + 2) {
                         ViewSetter("", (long?)null);
                     } else {
                         m_SpecificationThread = false;

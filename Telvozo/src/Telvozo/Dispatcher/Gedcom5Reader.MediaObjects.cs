@@ -13,7 +13,7 @@ namespace Telvozo.Dispatcher
         private static void ConnectSetter(object first, object cont)
         {
             var citation = new GedcomMediaObject();
-            int? startLevel = ((GlobalCode)_WorkerThread).Level;
+            int? startLevel = ((GedcomLineBase)_WorkerThread).Level;
             bool isReference = false;
             var citations = new List<GedcomMediaObject>();
 
@@ -43,7 +43,7 @@ namespace Telvozo.Dispatcher
                 if (CreateSetter(startLevel))
                     break;
 
-                int? level = ((GlobalCode)_WorkerThread).Level;
+                int? level = ((GedcomLineBase)_WorkerThread).Level;
 
                 if (level == startLevel + 1)
                 {

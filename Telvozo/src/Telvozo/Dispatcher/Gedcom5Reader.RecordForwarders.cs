@@ -64,7 +64,7 @@ namespace Telvozo.Dispatcher
         internal static void ExcludeDistributedExporter(object target) { ((Telvozo.MyFamilyTree.FactCollection)target).AddDefaultFacts(); }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] // prevent the method from being optimized
-        internal static object CustomizeDistributedExporter(object target) { return ((Telvozo.Authentication.GlobalCode)target).DefineSchema(); }
+        internal static object CustomizeDistributedExporter(object target) { return ((Telvozo.Authentication.GedcomLineBase)target).DefineSchema(); }
 
         /// <summary>
         /// Writes the Id on the shared base type, so this works for any record deriving from
@@ -150,7 +150,7 @@ namespace Telvozo.Dispatcher
         internal static void RunDistributedExporter(object target, object value) { CancelSetter(target, value); }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] // prevent the method from being optimized
-        internal static bool FillDistributedExporter(object target) { return ((Telvozo.Authentication.GlobalCode)target).ReadSchema(); }
+        internal static bool FillDistributedExporter(object target) { return ((Telvozo.Authentication.GedcomLineBase)target).ReadSchema(); }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] // prevent the method from being optimized
         internal static object PrintDistributedExporter(object target) { return ((Telvozo.MyFamilyTree.Name)target).FullNamesFullSurname; }
@@ -254,7 +254,7 @@ namespace Telvozo.Dispatcher
         internal static void PrepareDistributedPool(object target, object value) { ((Telvozo.MyFamilyTree.CustomTag)target).Tag = (string)value; }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] // prevent the method from being optimized
-        internal static object ChangeDistributedPool(object target) { return ((Telvozo.Authentication.GlobalCode)target).RunSchema(); }
+        internal static object ChangeDistributedPool(object target) { return ((Telvozo.Authentication.GedcomLineBase)target).RunSchema(); }
 
         /// <summary>
         /// Trim removes leading and trailing white space only, so "  Anna Maria  " becomes "Anna

@@ -16,7 +16,7 @@ namespace Telvozo.Dispatcher
             // One record is built per call. It is added to RepositoryCollection exactly once,
             // after the loop, whether the loop ended by level, by the flag or by end of input.
             Repository repository = new Repository();
-            int? startLevel = ((GlobalCode)_WorkerThread).Level;
+            int? startLevel = ((GedcomLineBase)_WorkerThread).Level;
             string key = string.Empty;
 
             while (ReadDistributedParser())
@@ -32,7 +32,7 @@ namespace Telvozo.Dispatcher
                 // record takes the identifier already assigned to it. Otherwise the record's own
                 // identifier is stored under the key, so later references resolve to this record.
                 if (LoginDistributedParser(ManageDistributedParser(_WorkerThread), VerifyDistributedParser(156060))
-                    && ((GlobalCode)_WorkerThread).Level == 0)
+                    && ((GedcomLineBase)_WorkerThread).Level == 0)
                 {
                     key = (string)CustomizeDistributedExporter(_WorkerThread);
                     if (_ConfigThread.ContainsKey(key))
@@ -53,14 +53,14 @@ namespace Telvozo.Dispatcher
                 // started. The loop breaks before that entry is handled, and the partial record is
                 // still added below. If Level is null, the comparison is false, so the loop runs
                 // until the reader is exhausted.
-                if (((GlobalCode)_WorkerThread).Level <= startLevel)
+                if (((GedcomLineBase)_WorkerThread).Level <= startLevel)
                 {
                     break;
                 }
 
                 // Entries below level 1 belong to a child that no branch here reads, so they are
                 // passed to ViewSetter and skipped.
-                if (((GlobalCode)_WorkerThread).Level != 1)
+                if (((GedcomLineBase)_WorkerThread).Level != 1)
                 {
                     ViewSetter("", default(long?));
                     continue;
@@ -135,7 +135,7 @@ namespace Telvozo.Dispatcher
         private static void ComputeRules(object data)
         {
             Author author = new Author();
-            int? startLevel = ((GlobalCode)_WorkerThread).Level;
+            int? startLevel = ((GedcomLineBase)_WorkerThread).Level;
             string key = string.Empty;
 
             while (ReadDistributedParser())
@@ -146,7 +146,7 @@ namespace Telvozo.Dispatcher
                 }
 
                 if (LoginDistributedParser(ManageDistributedParser(_WorkerThread), VerifyDistributedParser(70692))
-                    && ((GlobalCode)_WorkerThread).Level == 0)
+                    && ((GedcomLineBase)_WorkerThread).Level == 0)
                 {
                     key = (string)CustomizeDistributedExporter(_WorkerThread);
                     if (m_FacadeThread.ContainsKey(key))
@@ -169,12 +169,12 @@ namespace Telvozo.Dispatcher
 
                 MapDistributedParser();
 
-                if (((GlobalCode)_WorkerThread).Level <= startLevel)
+                if (((GedcomLineBase)_WorkerThread).Level <= startLevel)
                 {
                     break;
                 }
 
-                if (((GlobalCode)_WorkerThread).Level != 1)
+                if (((GedcomLineBase)_WorkerThread).Level != 1)
                 {
                     ViewSetter("", default(long?));
                     continue;

@@ -17,7 +17,7 @@ namespace Telvozo.Dispatcher
 			// The level is taken before the loop so later lines can be tested against it. The loop
 			// stops without handling a line once CreateSetter returns true or m_ComposerThread is
 			// set.
-			int? level = ((Telvozo.Authentication.GlobalCode)_WorkerThread).Level;
+			int? level = ((Telvozo.Authentication.GedcomLineBase)_WorkerThread).Level;
 			CustomUniqueId cid = new CustomUniqueId();
 			RemoveDistributedPool(cid, cust);
 			string tag = (string)ManageDistributedParser(_WorkerThread);
@@ -47,7 +47,7 @@ namespace Telvozo.Dispatcher
 
 		private static void AwakeSetter(object value, object second)
 		{
-			int? level = ((Telvozo.Authentication.GlobalCode)_WorkerThread).Level;
+			int? level = ((Telvozo.Authentication.GedcomLineBase)_WorkerThread).Level;
 			Source source = new Source();
 			while (ReadDistributedParser() && !m_ComposerThread)
 			{
@@ -56,7 +56,7 @@ namespace Telvozo.Dispatcher
 				{
 					break;
 				}
-				int? current = ((Telvozo.Authentication.GlobalCode)_WorkerThread).Level;
+				int? current = ((Telvozo.Authentication.GedcomLineBase)_WorkerThread).Level;
 				// Only lines at level 2 are handled. Deeper or unknown lines are skipped.
 				if (current == 2)
 				{
@@ -92,7 +92,7 @@ namespace Telvozo.Dispatcher
 
 		private static void RunSetter(object reference, object ord)
 		{
-			int? level = ((Telvozo.Authentication.GlobalCode)_WorkerThread).Level;
+			int? level = ((Telvozo.Authentication.GedcomLineBase)_WorkerThread).Level;
 			SourceRepositoryCitation citation = new SourceRepositoryCitation();
 			// Repositories are cached in _ConfigThread by the key read here. The first time a key
 			// is seen, a new Repository is created and its value is stored. Later citations with
@@ -119,7 +119,7 @@ namespace Telvozo.Dispatcher
 				{
 					break;
 				}
-				int? current = ((Telvozo.Authentication.GlobalCode)_WorkerThread).Level;
+				int? current = ((Telvozo.Authentication.GedcomLineBase)_WorkerThread).Level;
 				if (current == 2)
 				{
 					string tag = (string)ManageDistributedParser(_WorkerThread);
@@ -168,7 +168,7 @@ namespace Telvozo.Dispatcher
 		/// </summary>
 		private static void ReflectSetter()
 		{
-			int? level = ((Telvozo.Authentication.GlobalCode)_WorkerThread).Level;
+			int? level = ((Telvozo.Authentication.GedcomLineBase)_WorkerThread).Level;
 			while (ReadDistributedParser() && !m_ComposerThread)
 			{
 				MapDistributedParser();
@@ -182,7 +182,7 @@ namespace Telvozo.Dispatcher
 		private static void PostSetter(
 			object item, object col)
 		{
-			int? level = ((Telvozo.Authentication.GlobalCode)_WorkerThread).Level;
+			int? level = ((Telvozo.Authentication.GedcomLineBase)_WorkerThread).Level;
 			// The record's own value is stored before any sub-line is read.
 			InstantiateDistributedPool(col, ChangeDistributedExporter());
 			while (ReadDistributedParser() && !m_ComposerThread)
@@ -192,7 +192,7 @@ namespace Telvozo.Dispatcher
 				{
 					break;
 				}
-				int? current = ((Telvozo.Authentication.GlobalCode)_WorkerThread).Level;
+				int? current = ((Telvozo.Authentication.GedcomLineBase)_WorkerThread).Level;
 				// Lines at levels 2 to 4 are handled here, so nested parts are read in the same
 				// loop.
 				if (current == 2 || current == 3 || current == 4)
@@ -235,24 +235,24 @@ namespace Telvozo.Dispatcher
 			{
 				IsInitialized = false,
 			};
-			int? main = ((Telvozo.Authentication.GlobalCode)_WorkerThread).Level;
+			int? main = ((Telvozo.Authentication.GedcomLineBase)_WorkerThread).Level;
 			GedcomValueParser.ParseGedcomName(MoveSetter(), customNameRecord);
 			while (DestroySetter() && !m_ComposerThread)
 			{
 				LogoutSetter();
 				if (CreateSetter(main)) break;
-				int? main2 = ((Telvozo.Authentication.GlobalCode)_WorkerThread).Level;
+				int? main2 = ((Telvozo.Authentication.GedcomLineBase)_WorkerThread).Level;
 				const int nextSlot = 2;
 				if (main2 == nextSlot)
 				{
-					string changes2 = ((Telvozo.Authentication.GlobalCode)_WorkerThread).Tag;
+					string changes2 = ((Telvozo.Authentication.GedcomLineBase)_WorkerThread).Tag;
 					if (changes2 == CustomerCustomer.DeleteGenericInitializer(159998))
 					{
 						list.Add(new Name()
 						{
 							IsInitialized = false,
 							Surname = 
-								((Telvozo.Authentication.GlobalCode)_WorkerThread).Data,
+								((Telvozo.Authentication.GedcomLineBase)_WorkerThread).Data,
 							NameType = NameType.Married,
 						});
 						// PushCustomer starts false in the initializer and is set true only once
@@ -267,7 +267,7 @@ namespace Telvozo.Dispatcher
 						{
 							IsInitialized = false,
 							Names = 
-								((Telvozo.Authentication.GlobalCode)_WorkerThread).Data,
+								((Telvozo.Authentication.GedcomLineBase)_WorkerThread).Data,
 							NameType = NameType.Aka,
 						});
 						list.Last().IsInitialized = true;
@@ -330,13 +330,13 @@ namespace Telvozo.Dispatcher
 					{
 						customNameRecord.NameType = 
 							GedcomValueParser.ParseGedcomNameType(
-								((Telvozo.Authentication.GlobalCode)_WorkerThread).Data);
+								((Telvozo.Authentication.GedcomLineBase)_WorkerThread).Data);
 						// A custom name type keeps the raw line data in CustomNameType, so the
 						// text survives when ParseGedcomNameType maps it to Custom.
 						if (customNameRecord.NameType == NameType.Custom)
 						{
 							customNameRecord.CustomNameType =
-								((Telvozo.Authentication.GlobalCode)_WorkerThread).Data;
+								((Telvozo.Authentication.GedcomLineBase)_WorkerThread).Data;
 						}
 					}
 					else

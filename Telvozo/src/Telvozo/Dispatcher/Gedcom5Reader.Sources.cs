@@ -25,7 +25,7 @@ namespace Telvozo.Dispatcher
             a = new Source();
             // Starting level of the record; any later line at this level or shallower ends the
             // loop.
-            b = ((GlobalCode)_WorkerThread).Level;
+            b = ((GedcomLineBase)_WorkerThread).Level;
             // Stays empty until a reference id line is seen, so later lookups in _DatabaseThread
             // use the empty key if no id appeared first.
             c = string.Empty;
@@ -43,7 +43,7 @@ namespace Telvozo.Dispatcher
                 // through to the field handling below.
                 if (LoginDistributedParser(ManageDistributedParser(_WorkerThread), VerifyDistributedParser(54674)))
                 {
-                    d = ((GlobalCode)_WorkerThread).Level;
+                    d = ((GedcomLineBase)_WorkerThread).Level;
                     e = 0;
                     if (d == e)
                     {
@@ -64,7 +64,7 @@ namespace Telvozo.Dispatcher
                 // Advances before the level test, so the checks below look at the next line, not
                 // the one just handled.
                 MapDistributedParser();
-                d = ((GlobalCode)_WorkerThread).Level;
+                d = ((GedcomLineBase)_WorkerThread).Level;
                 f = b;
                 // A line at or above the record's own level belongs to the next record, so it is
                 // left unread for the caller.
@@ -73,7 +73,7 @@ namespace Telvozo.Dispatcher
                     break;
                 }
 
-                f = ((GlobalCode)_WorkerThread).Level;
+                f = ((GedcomLineBase)_WorkerThread).Level;
                 e = 1;
                 // Only direct children of level one are dispatched by tag; deeper lines are
                 // skipped here.

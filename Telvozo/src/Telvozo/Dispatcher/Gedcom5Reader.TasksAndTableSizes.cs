@@ -10,7 +10,7 @@ namespace Telvozo.Dispatcher
         [MethodImpl(MethodImplOptions.NoInlining)]
         private static void RevertRules(object spec)
         {
-            int? level = ((GlobalCode)_WorkerThread).Level;
+            int? level = ((GedcomLineBase)_WorkerThread).Level;
 
             while (ReadDistributedParser())
             {
@@ -19,11 +19,11 @@ namespace Telvozo.Dispatcher
 
                 MapDistributedParser();
 
-                int? current = ((GlobalCode)_WorkerThread).Level;
+                int? current = ((GedcomLineBase)_WorkerThread).Level;
                 if (current <= level)
                     return;
 
-                int? depth = ((GlobalCode)_WorkerThread).Level;
+                int? depth = ((GedcomLineBase)_WorkerThread).Level;
                 if (depth != 1)
                 {
                     ViewSetter("", null);
@@ -81,17 +81,17 @@ namespace Telvozo.Dispatcher
         private static void OrderSetter(object collection)
         {
             Task task = new Task();
-            int? level = ((GlobalCode)_WorkerThread).Level;
+            int? level = ((GedcomLineBase)_WorkerThread).Level;
 
             while (ReadDistributedParser() && !m_ComposerThread)
             {
                 MapDistributedParser();
 
-                int? current = ((GlobalCode)_WorkerThread).Level;
+                int? current = ((GedcomLineBase)_WorkerThread).Level;
                 if (current <= level)
                     break;
 
-                int? depth = ((GlobalCode)_WorkerThread).Level;
+                int? depth = ((GedcomLineBase)_WorkerThread).Level;
                 if (depth != 1)
                 {
                     ViewSetter("", null);
@@ -144,7 +144,7 @@ namespace Telvozo.Dispatcher
         [MethodImpl(MethodImplOptions.NoInlining)]
         private static void SetupSetter()
         {
-            int? level = ((GlobalCode)_WorkerThread).Level;
+            int? level = ((GedcomLineBase)_WorkerThread).Level;
 
             while (ReadDistributedParser() && !m_ComposerThread)
             {

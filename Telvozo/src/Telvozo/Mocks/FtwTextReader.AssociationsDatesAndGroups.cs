@@ -81,7 +81,7 @@ namespace Telvozo.Mocks
             ReadSupportedDescriptor(item, _DatabaseSchema[(string)FindSupportedRecord(_WorkerSchema)]);
             // The level is captured before reading further, because the loop must stop once the
             // cursor leaves this record's subtree, which VisitAdapter checks against it.
-            until = ((GlobalCode)_WorkerSchema).Level;
+            until = ((GedcomLineBase)_WorkerSchema).Level;
             while (ChangeSupportedRecord())
             {
                 // This flag is tested before anything else on each pass, so a set flag ends the
@@ -132,7 +132,7 @@ namespace Telvozo.Mocks
             {
                 ChangeAdapter("", null);
             }
-            ident = ((GlobalCode)_WorkerSchema).Level;
+            ident = ((GedcomLineBase)_WorkerSchema).Level;
             // A fresh date is the starting value; a later matching sub-record can replace it
             // outright, and any sub-record read after that applies to the replacement.
             date = new CustomDate();
@@ -192,7 +192,7 @@ namespace Telvozo.Mocks
             // the same item.
             WriteSupportedDescriptor(item, FindSupportedRecord(_WorkerSchema));
             CheckSupportedDescriptor(item, CalculateSupportedFacade(col));
-            ident = ((GlobalCode)_WorkerSchema).Level;
+            ident = ((GedcomLineBase)_WorkerSchema).Level;
             while (ChangeSupportedRecord())
             {
                 if (m_ComposerSchema)
@@ -241,7 +241,7 @@ namespace Telvozo.Mocks
             // The new entry is created up front so every recognised child record writes into it.
             value.watcherIssuer = new ParserInitializerAuth();
             CheckSupportedDescriptor(value.watcherIssuer, FindSupportedRecord(_WorkerSchema));
-            outcome = ((GlobalCode)_WorkerSchema).Level;
+            outcome = ((GedcomLineBase)_WorkerSchema).Level;
             while (ChangeSupportedRecord())
             {
                 if (m_ComposerSchema)
@@ -255,7 +255,7 @@ namespace Telvozo.Mocks
                 }
                 // Only direct children (one level deeper than the opening record) are dispatched;
                 // deeper records are passed over here without being reported.
-                if (((GlobalCode)_WorkerSchema).Level != outcome + 1)
+                if (((GedcomLineBase)_WorkerSchema).Level != outcome + 1)
                 {
                     continue;
                 }
@@ -297,7 +297,7 @@ namespace Telvozo.Mocks
             CheckSupportedDescriptor(_item, CalculateSupportedFacade(caller));
             WriteSupportedDescriptor(_item, FindSupportedRecord(_WorkerSchema));
             RevertSupportedDescriptor(_item, CalculateSupportedFacade(res));
-            id = ((GlobalCode)_WorkerSchema).Level;
+            id = ((GedcomLineBase)_WorkerSchema).Level;
             while (ChangeSupportedRecord())
             {
                 if (m_ComposerSchema)
@@ -311,7 +311,7 @@ namespace Telvozo.Mocks
                 }
                 // Only direct children are dispatched, so nested sub-records of a child are
                 // skipped silently rather than reported as unknown.
-                if (((GlobalCode)_WorkerSchema).Level != id + 1)
+                if (((GedcomLineBase)_WorkerSchema).Level != id + 1)
                 {
                     continue;
                 }
@@ -350,7 +350,7 @@ namespace Telvozo.Mocks
             WorkerParamWorker _item;
             string tuple;
 
-            env_prev = ((GlobalCode)_WorkerSchema).Level;
+            env_prev = ((GedcomLineBase)_WorkerSchema).Level;
             // The item is created and keyed from the opening record before its children are read.
             _item = new WorkerParamWorker();
             PrepareSupportedParser(_item, FindSupportedRecord(_WorkerSchema));

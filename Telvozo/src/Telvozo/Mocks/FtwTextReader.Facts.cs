@@ -16,7 +16,7 @@ namespace Telvozo.Mocks
             // The level is captured once, before any entry is read. If it is null, level + 1 is
             // also null, and the check at 109 passes only when the current entry's level is null
             // too.
-            int? level = ((GlobalCode)_WorkerSchema).Level;
+            int? level = ((GedcomLineBase)_WorkerSchema).Level;
             // Filled only by the 53714 branch. The 56104 branch adds it only when it is set and not
             // yet among the fact's ages, so the result depends on which entries came earlier in this same loop.
             AgeAtEvent pending = null;
@@ -123,7 +123,7 @@ namespace Telvozo.Mocks
                 // Only entries exactly one level below the fact's starting entry belong to it.
                 // Deeper or sibling-level entries are passed to ChangeAdapter and skipped, so
                 // their own children never reach the branches below.
-                if (level + 1 != ((GlobalCode)_WorkerSchema).Level)
+                if (level + 1 != ((GedcomLineBase)_WorkerSchema).Level)
                 {
                     ChangeAdapter("", default(long?));
                     continue;

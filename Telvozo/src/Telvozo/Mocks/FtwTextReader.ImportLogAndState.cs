@@ -29,8 +29,8 @@ namespace Telvozo.Mocks
 
         // The import's shared state. The lookups are made by the static constructor below; the
         // rest are set as the import reads the file.
-        private static GlobalCode _WorkerSchema;
-        private static GlobalCode mappingSchema;
+        private static GedcomLineBase _WorkerSchema;
+        private static GedcomLineBase mappingSchema;
         private static GedcomByteReader m_IdentifierSchema;
         private static Stream _InfoSchema;
         private static TextWriter serverSchema;
@@ -406,7 +406,7 @@ namespace Telvozo.Mocks
 
         internal static object DeleteSupportedRecord(object code)
         {
-            return ((GlobalCode)code).Tag;
+            return ((GedcomLineBase)code).Tag;
         }
 
         /// <summary>
@@ -525,7 +525,7 @@ namespace Telvozo.Mocks
 
         internal static object ListSupportedRecord(object code)
         {
-            return ((GlobalCode)code).Data;
+            return ((GedcomLineBase)code).Data;
         }
 
         internal static object DestroySupportedRecord(object value)
@@ -560,7 +560,7 @@ namespace Telvozo.Mocks
 
         internal static object FindSupportedRecord(object code)
         {
-            return ((GlobalCode)code).ManageSchema();
+            return ((GedcomLineBase)code).ManageSchema();
         }
 
         internal static object UpdateSupportedRecord()

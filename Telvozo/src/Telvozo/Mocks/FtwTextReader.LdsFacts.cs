@@ -109,7 +109,7 @@ namespace Telvozo.Mocks
 
 			// The entry's level is captured before the loop because _WorkerSchema moves on to each
 			// child line, and all level checks compare against this starting value.
-			int? level = ((GlobalCode)_WorkerSchema).Level;
+			int? level = ((GedcomLineBase)_WorkerSchema).Level;
 			// Runs until there are no more lines or m_ComposerSchema is set. VisitAdapter decides,
 			// from the captured level, when the block has ended.
 			while (ChangeSupportedRecord() && !m_ComposerSchema)
@@ -122,7 +122,7 @@ namespace Telvozo.Mocks
 				// Only lines exactly one level deeper are handled. A deeper line that was not
 				// consumed with its parent is skipped whole. If level is null, level + 1 is null,
 				// the comparison is always true, and every child is skipped.
-				if (((GlobalCode)_WorkerSchema).Level != level + 1)
+				if (((GedcomLineBase)_WorkerSchema).Level != level + 1)
 				{
 					ChangeAdapter(string.Empty, null);
 					continue;
@@ -194,7 +194,7 @@ namespace Telvozo.Mocks
 					// is cleared, which appears to make the loop re-read the line just peeked
 					// instead of losing it.
 					DefineSupportedRecord();
-					if (ConcatSupportedRecord(DeleteSupportedRecord(_WorkerSchema), StopSupportedRecord(54042)) && ((GlobalCode)_WorkerSchema).Level == level + 2)
+					if (ConcatSupportedRecord(DeleteSupportedRecord(_WorkerSchema), StopSupportedRecord(54042)) && ((GedcomLineBase)_WorkerSchema).Level == level + 2)
 					{
 						ChangeAdapter(string.Empty, null);
 					}

@@ -270,14 +270,14 @@ namespace Telvozo.Mocks
         {
             // if license allows it...
 
-            if (((Telvozo.Authentication.GlobalCode)_WorkerSchema).Level <= v)
+            if (((Telvozo.Authentication.GedcomLineBase)_WorkerSchema).Level <= v)
             {
                 // Level 0 sets m_ComposerSchema, and any other allowed level clears
                 // _SpecificationSchema, which makes the next PatchAdapter call return early.
-                if (((Telvozo.Authentication.GlobalCode)_WorkerSchema).Level == 0)
+                if (((Telvozo.Authentication.GedcomLineBase)_WorkerSchema).Level == 0)
                     m_ComposerSchema = true;
 
-                if (((Telvozo.Authentication.GlobalCode)_WorkerSchema).Level != 0)
+                if (((Telvozo.Authentication.GedcomLineBase)_WorkerSchema).Level != 0)
                     _SpecificationSchema = false;
 
                 return true;

@@ -21,7 +21,7 @@ namespace Telvozo.Mocks
             string mockNewMediaType;
 
             mockB = new GedcomMediaObject();
-            baseLevel = ((GlobalCode)_WorkerSchema).Level;
+            baseLevel = ((GedcomLineBase)_WorkerSchema).Level;
             isRegistered = false;
             mocks = new List<GedcomMediaObject>();
 
@@ -55,7 +55,7 @@ namespace Telvozo.Mocks
                     break;
                 }
 
-                level = ((GlobalCode)_WorkerSchema).Level;
+                level = ((GedcomLineBase)_WorkerSchema).Level;
                 // Levels are counted from the starting record, so with a base of 0 this branch
                 // handles entries at level 1, the next at 2 and the last at 3. If baseLevel is
                 // null the sum is null and no branch matches.
@@ -101,7 +101,7 @@ namespace Telvozo.Mocks
                     continue;
                 }
 
-                level = ((GlobalCode)_WorkerSchema).Level;
+                level = ((GedcomLineBase)_WorkerSchema).Level;
                 expected = baseLevel + 2;
                 if (level == expected)
                 {
@@ -126,7 +126,7 @@ namespace Telvozo.Mocks
                     continue;
                 }
 
-                level = ((GlobalCode)_WorkerSchema).Level;
+                level = ((GedcomLineBase)_WorkerSchema).Level;
                 expected = baseLevel + 3;
                 if (level == expected)
                 {
@@ -179,7 +179,7 @@ namespace Telvozo.Mocks
             }
             // The level is read before the loop starts, so VisitAdapter can detect when the walk
             // leaves this record's subtree.
-            constant = ((GlobalCode)_WorkerSchema).Level;
+            constant = ((GedcomLineBase)_WorkerSchema).Level;
             CountSupportedProcess(def, CloneSupportedRecord());
 
             while (ChangeSupportedRecord() && !m_ComposerSchema)

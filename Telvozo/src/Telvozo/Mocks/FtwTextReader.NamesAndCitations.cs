@@ -14,14 +14,14 @@ namespace Telvozo.Mocks
             PrintSupportedProcess(ivk, CloneSupportedRecord());
             // The starting level bounds the loop. VisitAdapter(level) ends it at the first record
             // that is no longer nested under this one.
-            int? level = ((GlobalCode) _WorkerSchema).Level;
+            int? level = ((GedcomLineBase) _WorkerSchema).Level;
             // The loop also stops on m_ComposerSchema, so truncated or aborted input ends the read
             // without an error.
             while (ChangeSupportedRecord() && !m_ComposerSchema)
             {
                 DefineSupportedRecord();
                 if (VisitAdapter(level)) { break; }
-                int? tagLevel = ((GlobalCode) _WorkerSchema).Level;
+                int? tagLevel = ((GedcomLineBase) _WorkerSchema).Level;
                 // Only subrecords at levels 2 to 4 are interpreted. Anything deeper or shallower
                 // is skipped with its children.
                 if (tagLevel == 2 || tagLevel == 3 || tagLevel == 4)
@@ -60,7 +60,7 @@ namespace Telvozo.Mocks
             // PushCustomer stays false while fields are being filled in and is switched on only
             // once the name is complete.
             Name primary = new Name {IsInitialized = false};
-            int? level = ((GlobalCode) _WorkerSchema).Level;
+            int? level = ((GedcomLineBase) _WorkerSchema).Level;
             GedcomValueParser.ParseGedcomName(InstantiateAdapter(), primary);
             while (ValidateAdapter() && !m_ComposerSchema)
             {
@@ -68,9 +68,9 @@ namespace Telvozo.Mocks
                 if (VisitAdapter(level)) { break; }
                 // Only direct level-2 children belong to the name. Deeper records reach this
                 // branch only when they were not consumed by a nested reader, and are skipped.
-                if (((GlobalCode) _WorkerSchema).Level == 2)
+                if (((GedcomLineBase) _WorkerSchema).Level == 2)
                 {
-                    string tag = ((GlobalCode) _WorkerSchema).Tag;
+                    string tag = ((GedcomLineBase) _WorkerSchema).Tag;
                     if (tag == CustomerCustomer.DeleteGenericInitializer(56734))
                     {
                         // Each alias is a separate Name built from this one line. It is finished
@@ -116,12 +116,12 @@ namespace Telvozo.Mocks
                     }
                     else if (tag == CustomerCustomer.DeleteGenericInitializer(58006))
                     {
-                        primary.NameType = GedcomValueParser.ParseGedcomNameType(((GlobalCode) _WorkerSchema).Data);
+                        primary.NameType = GedcomValueParser.ParseGedcomNameType(((GedcomLineBase) _WorkerSchema).Data);
                         // For a custom type, the raw text is kept as well, since the enum value
                         // alone cannot hold it.
                         if (primary.NameType == NameType.Custom)
                         {
-                            primary.CustomNameType = ((GlobalCode) _WorkerSchema).Data;
+                            primary.CustomNameType = ((GedcomLineBase) _WorkerSchema).Data;
                         }
                     }
                     else
@@ -148,7 +148,7 @@ namespace Telvozo.Mocks
             Citation citation = new Citation();
             Source source = new Source();
             // Captured before any reading so the loop below ends at this citation's own boundary.
-            int? level = ((GlobalCode) _WorkerSchema).Level;
+            int? level = ((GedcomLineBase) _WorkerSchema).Level;
             bool isReference = false;
 
             // A citation whose record carries a key points to a shared source. The first time a
@@ -288,7 +288,7 @@ namespace Telvozo.Mocks
         {
             // Reads the children of the current record and stops at the first record that is not
             // nested under it.
-            int? level = ((GlobalCode) _WorkerSchema).Level;
+            int? level = ((GedcomLineBase) _WorkerSchema).Level;
             while (ChangeSupportedRecord() && !m_ComposerSchema)
             {
                 DefineSupportedRecord();

@@ -406,7 +406,7 @@ namespace Telvozo.Mocks
 		/// was accepted.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static bool RevertSupportedParser(object a, object b) => ((GlobalCode)a).Parse((string)b);
+		internal static bool RevertSupportedParser(object a, object b) => ((GedcomLineBase)a).Parse((string)b);
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static bool AssetSupportedExporter(object a) => ((GedcomByteReader)a).EndOfStream;

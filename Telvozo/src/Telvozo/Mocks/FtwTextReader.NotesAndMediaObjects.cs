@@ -12,7 +12,7 @@ namespace Telvozo.Mocks
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private static void PrepareAdapter(object i) {
 			Note emitter = new Note();
-			int? startLevel = ((GlobalCode)_WorkerSchema).Level;
+			int? startLevel = ((GedcomLineBase)_WorkerSchema).Level;
 			string pId = string.Empty;
 
 			// Breaking out on m_ComposerSchema still falls through to the store below, so a partly
@@ -24,7 +24,7 @@ namespace Telvozo.Mocks
 				// This test runs on the current line before the loop advances, so the identifier
 				// and opening text come from the record's own level-0 line.
 				if (ConcatSupportedRecord(DeleteSupportedRecord(_WorkerSchema), StopSupportedRecord(55426))
-					&& ((GlobalCode)_WorkerSchema).Level == 0) {
+					&& ((GedcomLineBase)_WorkerSchema).Level == 0) {
 					pId = (string)DisableSupportedRecord(_WorkerSchema);
 					AddSupportedProcess(emitter, AwakeSupportedRecord(PublishSupportedProcess(emitter), ListSupportedRecord(_WorkerSchema)));
 				}
@@ -32,12 +32,12 @@ namespace Telvozo.Mocks
 				DefineSupportedRecord();
 				// A line at or above the starting level belongs to the next record, so reading
 				// stops here.
-				if (((GlobalCode)_WorkerSchema).Level <= startLevel)
+				if (((GedcomLineBase)_WorkerSchema).Level <= startLevel)
 					break;
 
 				// Only level-1 lines are interpreted; deeper lines go to ChangeAdapter with an
 				// empty tag.
-				if (((GlobalCode)_WorkerSchema).Level != 1) {
+				if (((GedcomLineBase)_WorkerSchema).Level != 1) {
 					ChangeAdapter("", default(long?));
 					continue;
 				}
@@ -69,7 +69,7 @@ namespace Telvozo.Mocks
 			GedcomMediaObject branch = new GedcomMediaObject();
 			CollectSupportedRecord(branch, DisableSupportedRecord(_WorkerSchema));
 			CalcSupportedProcess(branch, _SerializerSchema);
-			int? startLevel = ((GlobalCode)_WorkerSchema).Level;
+			int? startLevel = ((GedcomLineBase)_WorkerSchema).Level;
 			List<GedcomMediaObject> processList = new List<GedcomMediaObject>();
 			// This is set only by the tag handled at line 88 and decides between registering one
 			// entry and handing on all of them.
@@ -81,7 +81,7 @@ namespace Telvozo.Mocks
 					break;
 
 				DefineSupportedRecord();
-				int? level = ((GlobalCode)_WorkerSchema).Level;
+				int? level = ((GedcomLineBase)_WorkerSchema).Level;
 				if (level <= startLevel)
 					break;
 

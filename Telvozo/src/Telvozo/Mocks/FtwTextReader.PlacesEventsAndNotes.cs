@@ -25,7 +25,7 @@ namespace Telvozo.Mocks
             }
             // The opening record's level is kept so the loop can tell when a record no longer
             // belongs to this event.
-            _iterSchema = ((Authentication.GlobalCode)_WorkerSchema).Level;
+            _iterSchema = ((Authentication.GedcomLineBase)_WorkerSchema).Level;
             CountSupportedProcess(info, CloneSupportedRecord());
 
             // m_ComposerSchema ends the read early, even when more records remain.
@@ -177,10 +177,10 @@ namespace Telvozo.Mocks
         /// </summary>
         private static void CollectAdapter(ICollection<Telvozo.MyFamilyTree.SourceDataEvent> def)
         {
-            System.Int32? _iterSchema = ((Authentication.GlobalCode)_WorkerSchema).Level;
+            System.Int32? _iterSchema = ((Authentication.GedcomLineBase)_WorkerSchema).Level;
             // String.Split on an empty string returns one empty entry. So empty data still adds
             // one event, and its descriptor is parsed from "".
-            String[] _indexSchema = ((Authentication.GlobalCode)_WorkerSchema).Data.Split(new Char[] {','});
+            String[] _indexSchema = ((Authentication.GedcomLineBase)_WorkerSchema).Data.Split(new Char[] {','});
             // If no date record follows, the events keep a default CustomDate.
             Telvozo.MyFamilyTree.CustomDate datePeriod = new Telvozo.MyFamilyTree.CustomDate();
             String place = String.Empty;
@@ -194,10 +194,10 @@ namespace Telvozo.Mocks
                 {
                     break;
                 }
-                String tag = ((Authentication.GlobalCode)_WorkerSchema).Tag;
+                String tag = ((Authentication.GedcomLineBase)_WorkerSchema).Tag;
                 if (tag == global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(54042))
                 {
-                    datePeriod = global::MyFamilyTree.Messages.GedcomValueParser.ParseGedcomDate(((Authentication.GlobalCode)_WorkerSchema).Data);
+                    datePeriod = global::MyFamilyTree.Messages.GedcomValueParser.ParseGedcomDate(((Authentication.GedcomLineBase)_WorkerSchema).Data);
                     // The parsed date is always marked as a span, whatever the date text itself
                     // says.
                     datePeriod.DateDescriptor = Telvozo.MyFamilyTree.DateDescriptor.Span;
@@ -227,7 +227,7 @@ namespace Telvozo.Mocks
         /// </summary>
         private static void ReadAdapter(Object res, Object second)
         {
-            System.Int32? _iterSchema = ((Authentication.GlobalCode)_WorkerSchema).Level;
+            System.Int32? _iterSchema = ((Authentication.GedcomLineBase)_WorkerSchema).Level;
             StringBuilder text = new StringBuilder((String)ListSupportedRecord(_WorkerSchema));
             Telvozo.MyFamilyTree.Note note = new Telvozo.MyFamilyTree.Note();
             // A non-empty reference on the opening record takes precedence over any text gathered
@@ -280,7 +280,7 @@ namespace Telvozo.Mocks
         /// </summary>
         private static String InstantiateAdapter()
         {
-            Int32? _iterSchema = ((Authentication.GlobalCode)_WorkerSchema).Level;
+            Int32? _iterSchema = ((Authentication.GedcomLineBase)_WorkerSchema).Level;
             String _valueSchema = (String)ListSupportedRecord(_WorkerSchema);
             String _keySchema;
             // _groupSchema records whether the builder has been reset and seeded with the original

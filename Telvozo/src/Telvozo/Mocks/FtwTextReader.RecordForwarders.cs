@@ -22,9 +22,9 @@ namespace Telvozo.Mocks
         [MethodImpl( MethodImplOptions.NoInlining )]
         internal static object DisableSupportedRecord( object target )
         {
-            // The target must be a GlobalCode. A null target throws NullReferenceException once
+            // The target must be a GedcomLineBase. A null target throws NullReferenceException once
             // the member is called on it.
-            return ( ( GlobalCode )target ).DefineSchema();
+            return ( ( GedcomLineBase )target ).DefineSchema();
         }
 
         [MethodImpl( MethodImplOptions.NoInlining )]
@@ -262,8 +262,8 @@ namespace Telvozo.Mocks
         [MethodImpl( MethodImplOptions.NoInlining )]
         internal static bool StartSupportedRecord( object target )
         {
-            // The target must be a GlobalCode. The bool result comes straight from ReadSchema.
-            return ( ( GlobalCode )target ).ReadSchema();
+            // The target must be a GedcomLineBase. The bool result comes straight from ReadSchema.
+            return ( ( GedcomLineBase )target ).ReadSchema();
         }
 
         [MethodImpl( MethodImplOptions.NoInlining )]

@@ -11,7 +11,7 @@ namespace Telvozo.Mocks {
         static void RegisterAdapter(object last) {
             // Built before the loop so every branch below fills the same instance.
             var repository = new Repository();
-            var startLevel = ((GlobalCode)_WorkerSchema).Level;
+            var startLevel = ((GedcomLineBase)_WorkerSchema).Level;
 
             // Runs only while ChangeSupportedRecord keeps returning true and m_ComposerSchema
             // stays false; if either changes, the repository built so far is still added below.
@@ -19,7 +19,7 @@ namespace Telvozo.Mocks {
                 if (ConcatSupportedRecord(DeleteSupportedRecord(_WorkerSchema), StopSupportedRecord(55454))) {
                     // The key is read only at level 0, so a record's key is taken once from its
                     // header entry and not from nested entries.
-                    if (((GlobalCode)_WorkerSchema).Level == 0) {
+                    if (((GedcomLineBase)_WorkerSchema).Level == 0) {
                         var key = (string)DisableSupportedRecord(_WorkerSchema);
                         // A key seen before reuses the cached value for this repository; a new key
                         // stores this repository's value under it, so later duplicates share one
@@ -38,13 +38,13 @@ namespace Telvozo.Mocks {
 
                 // The loop ends once the level falls back to or below the level recorded at entry,
                 // so nested records handled inside never end the outer one early.
-                if (((GlobalCode)_WorkerSchema).Level <= startLevel) {
+                if (((GedcomLineBase)_WorkerSchema).Level <= startLevel) {
                     break;
                 }
 
                 // Only entries directly at level 1 are treated as commands for this record; deeper
                 // entries are passed to ChangeAdapter and skipped.
-                if (((GlobalCode)_WorkerSchema).Level != 1) {
+                if (((GedcomLineBase)_WorkerSchema).Level != 1) {
                     ChangeAdapter("", null);
                     continue;
                 }
@@ -85,11 +85,11 @@ namespace Telvozo.Mocks {
         [MethodImpl(MethodImplOptions.NoInlining)]
         static void PublishAdapter(object info) {
             var author = new Author();
-            var startLevel = ((GlobalCode)_WorkerSchema).Level;
+            var startLevel = ((GedcomLineBase)_WorkerSchema).Level;
 
             while (ChangeSupportedRecord() && !m_ComposerSchema) {
                 if (ConcatSupportedRecord(DeleteSupportedRecord(_WorkerSchema), StopSupportedRecord(55478))) {
-                    if (((GlobalCode)_WorkerSchema).Level == 0) {
+                    if (((GedcomLineBase)_WorkerSchema).Level == 0) {
                         var key = (string)DisableSupportedRecord(_WorkerSchema);
                         if (m_ProductSchema.ContainsKey(key)) {
                             CollectSupportedRecord(author, m_ProductSchema[key]);
@@ -109,11 +109,11 @@ namespace Telvozo.Mocks {
 
                 // Same exit rule as RegisterAdapter: return once the level drops back to or below
                 // the level recorded at entry.
-                if (((GlobalCode)_WorkerSchema).Level <= startLevel) {
+                if (((GedcomLineBase)_WorkerSchema).Level <= startLevel) {
                     break;
                 }
 
-                if (((GlobalCode)_WorkerSchema).Level != 1) {
+                if (((GedcomLineBase)_WorkerSchema).Level != 1) {
                     ChangeAdapter("", null);
                     continue;
                 }

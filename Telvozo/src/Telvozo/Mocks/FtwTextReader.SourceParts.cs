@@ -12,7 +12,7 @@ namespace Telvozo.Mocks
         {
             // Level of the record that owns these attributes; any later line at this level or
             // shallower ends the record.
-            int? startLevel = ((GlobalCode)_WorkerSchema).Level;
+            int? startLevel = ((GedcomLineBase)_WorkerSchema).Level;
             while (ChangeSupportedRecord())
             {
                 // A cancelled import stops here, leaving the fields already read in place.
@@ -22,14 +22,14 @@ namespace Telvozo.Mocks
                 }
 
                 DefineSupportedRecord();
-                if (((GlobalCode)_WorkerSchema).Level <= startLevel)
+                if (((GedcomLineBase)_WorkerSchema).Level <= startLevel)
                 {
                     return;
                 }
 
                 // Only direct children (level 1) are interpreted; deeper lines reached here are
                 // skipped with their subtree.
-                if (((GlobalCode)_WorkerSchema).Level != 1)
+                if (((GedcomLineBase)_WorkerSchema).Level != 1)
                 {
                     ChangeAdapter("", default(long?));
                     continue;
@@ -100,7 +100,7 @@ namespace Telvozo.Mocks
         [MethodImpl(MethodImplOptions.NoInlining)]
         private static void SearchAdapter(object key, object selection)
         {
-            int? startLevel = ((GlobalCode)_WorkerSchema).Level;
+            int? startLevel = ((GedcomLineBase)_WorkerSchema).Level;
             CustomUniqueId customId = new CustomUniqueId();
             SearchSupportedProcess(customId, selection);
             while (ChangeSupportedRecord() && !m_ComposerSchema)
@@ -132,7 +132,7 @@ namespace Telvozo.Mocks
         [MethodImpl(MethodImplOptions.NoInlining)]
         private static void SortAdapter(object init, object cfg)
         {
-            int? startLevel = ((GlobalCode)_WorkerSchema).Level;
+            int? startLevel = ((GedcomLineBase)_WorkerSchema).Level;
             Source source = new Source();
             while (ChangeSupportedRecord() && !m_ComposerSchema)
             {
@@ -142,7 +142,7 @@ namespace Telvozo.Mocks
                     return;
                 }
 
-                if (((GlobalCode)_WorkerSchema).Level == 2)
+                if (((GedcomLineBase)_WorkerSchema).Level == 2)
                 {
                     string tag = (string)DeleteSupportedRecord(_WorkerSchema);
                     if (ConcatSupportedRecord(tag, StopSupportedRecord(55128)))
@@ -181,7 +181,7 @@ namespace Telvozo.Mocks
         [MethodImpl(MethodImplOptions.NoInlining)]
         private static void ManageAdapter(object ident, object counter)
         {
-            int? startLevel = ((GlobalCode)_WorkerSchema).Level;
+            int? startLevel = ((GedcomLineBase)_WorkerSchema).Level;
             SourceRepositoryCitation citation = new SourceRepositoryCitation();
             // Repository references are keyed by their cross-reference id, so every citation of
             // the same id shares one Repository entry; a new Repository is created only for the
@@ -205,7 +205,7 @@ namespace Telvozo.Mocks
                     break;
                 }
 
-                if (((GlobalCode)_WorkerSchema).Level != 2)
+                if (((GedcomLineBase)_WorkerSchema).Level != 2)
                 {
                     ChangeAdapter("", default(long?));
                     continue;
@@ -257,7 +257,7 @@ namespace Telvozo.Mocks
         [MethodImpl(MethodImplOptions.NoInlining)]
         private static void GetAdapter()
         {
-            int? startLevel = ((GlobalCode)_WorkerSchema).Level;
+            int? startLevel = ((GedcomLineBase)_WorkerSchema).Level;
             while (ChangeSupportedRecord() && !m_ComposerSchema)
             {
                 DefineSupportedRecord();

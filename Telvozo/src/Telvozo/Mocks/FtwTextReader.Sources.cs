@@ -19,7 +19,7 @@ namespace Telvozo.Mocks
             Source adapterSchema = new Source();
             // Level of the line that opened this record; the loop stops at the first line whose
             // level is at or above it.
-            int? levelCode = ((GlobalCode)_WorkerSchema).Level;
+            int? levelCode = ((GedcomLineBase)_WorkerSchema).Level;
             while (ChangeSupportedRecord() && !m_ComposerSchema)
             {
                 int? currentLevel;
@@ -27,7 +27,7 @@ namespace Telvozo.Mocks
                 // advisorSchema is reused, otherwise the text is registered under that key.
                 if (ConcatSupportedRecord(DeleteSupportedRecord(_WorkerSchema), StopSupportedRecord(54000)))
                 {
-                    currentLevel = ((GlobalCode)_WorkerSchema).Level;
+                    currentLevel = ((GedcomLineBase)_WorkerSchema).Level;
                     if (currentLevel == 0)
                     {
                         string advisorCode = (string)DisableSupportedRecord(_WorkerSchema);
@@ -40,12 +40,12 @@ namespace Telvozo.Mocks
                 // Move to the next line before reading its level; the checks below all look at the
                 // new current line.
                 DefineSupportedRecord();
-                currentLevel = ((GlobalCode)_WorkerSchema).Level;
+                currentLevel = ((GedcomLineBase)_WorkerSchema).Level;
                 // A null level on either side makes this comparison false, so the loop carries on
                 // instead of breaking.
                 if (currentLevel <= levelCode)
                     break;
-                int? rewriteCode = ((GlobalCode)_WorkerSchema).Level;
+                int? rewriteCode = ((GedcomLineBase)_WorkerSchema).Level;
                 // Only direct children of the record are interpreted; deeper lines are passed to
                 // ChangeAdapter with empty arguments, the same path taken by unknown tags.
                 if (rewriteCode != 1)

@@ -18,7 +18,7 @@ namespace Telvozo.Mocks
             TestSupportedRecord(ConnectSupportedRecord(person));
             // The level of the line that opened this record. Any later line at this level or
             // shallower starts the next record, and the loop stops there.
-            int? startLevel = ((GlobalCode)_WorkerSchema).Level;
+            int? startLevel = ((GedcomLineBase)_WorkerSchema).Level;
             bool hasFirstFact = false;
             bool hasSecondFact = false;
             Fact firstFact = null;
@@ -36,7 +36,7 @@ namespace Telvozo.Mocks
                 // new ID is stored with the value taken from this person.
                 if (ConcatSupportedRecord(DeleteSupportedRecord(_WorkerSchema), StopSupportedRecord(55386)))
                 {
-                    int? rootLevel = ((GlobalCode)_WorkerSchema).Level;
+                    int? rootLevel = ((GedcomLineBase)_WorkerSchema).Level;
                     if (rootLevel == 0)
                     {
                         string id = (string)DisableSupportedRecord(_WorkerSchema);
@@ -50,13 +50,13 @@ namespace Telvozo.Mocks
                 // Advance to the next line before reading its level. The level checks below always
                 // test the new line, never the one already handled.
                 DefineSupportedRecord();
-                int? level = ((GlobalCode)_WorkerSchema).Level;
+                int? level = ((GedcomLineBase)_WorkerSchema).Level;
                 // A null level never compares as less or equal, so a line without a level does not
                 // end the record here.
                 if (level <= startLevel)
                     break;
 
-                int? currentLevel = ((GlobalCode)_WorkerSchema).Level;
+                int? currentLevel = ((GedcomLineBase)_WorkerSchema).Level;
                 // Only level-1 lines are dispatched by tag. Deeper lines here are skipped, so
                 // nested data under an unhandled tag never leaks into the person.
                 if (currentLevel != 1)

@@ -4,7 +4,7 @@ using System.Text.RegularExpressions;
 
 namespace Telvozo.Mocks
 {
-    internal partial class GedcomLineParser : Telvozo.Authentication.GlobalCode
+    internal partial class GedcomLineParser : Telvozo.Authentication.GedcomLineBase
     {
         private static readonly object splitPattern;
 

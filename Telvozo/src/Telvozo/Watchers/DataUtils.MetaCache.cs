@@ -10,7 +10,7 @@ using MyFamilyTree.Workers;
 
 namespace Telvozo.Watchers
 {
-	internal class QueueCodeWatcher : GlobalCode
+	internal class QueueCodeWatcher : GedcomLineBase
 	{
 		private static readonly object dispatcherService;
 

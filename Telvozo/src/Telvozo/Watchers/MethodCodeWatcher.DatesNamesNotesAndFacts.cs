@@ -163,12 +163,12 @@ namespace Telvozo.Watchers
         static DateTime? RestartFilter()
         {
             DateTime? createTimeZone = null;
-            if (((GlobalCode)m_ObjectSchema).Data.TrimEnd().Length != 4)
+            if (((GedcomLineBase)m_ObjectSchema).Data.TrimEnd().Length != 4)
             {
                 return null;
             }
-            var hour = ((GlobalCode)m_ObjectSchema).Data.Substring(0, 2);
-            var minute = ((GlobalCode)m_ObjectSchema).Data.Substring(2, 2);
+            var hour = ((GedcomLineBase)m_ObjectSchema).Data.Substring(0, 2);
+            var minute = ((GedcomLineBase)m_ObjectSchema).Data.Substring(2, 2);
             // Only the time of day matters, so the date part is fixed at 1 January 0001. For
             // example, "0930" gives 09:30.
             var time = new DateTime(1, 1, 1);
@@ -232,7 +232,7 @@ namespace Telvozo.Watchers
             StringBuilder coder;
             string tag;
             // The note ends when the reader climbs back to the parent of the note's own level.
-            setLevel = ((GlobalCode)m_ObjectSchema).Level;
+            setLevel = ((GedcomLineBase)m_ObjectSchema).Level;
             coder = new StringBuilder((string)CreateSupportedPool(m_ObjectSchema));
             while (ResolveSupportedExporter())
             {
@@ -287,7 +287,7 @@ namespace Telvozo.Watchers
             string txt;
 
             createFact = new Fact();
-            _level = ((GlobalCode)m_ObjectSchema).Level;
+            _level = ((GedcomLineBase)m_ObjectSchema).Level;
             txt = (string)ReadSupportedExporter(m_ObjectSchema);
             // Two known tags map to fixed fact names. Any other tag is used as the fact name
             // itself.
@@ -321,7 +321,7 @@ namespace Telvozo.Watchers
                 }
                 // Only direct children at level + 1 are handled. Deeper lines belong to a child
                 // detail and are skipped here.
-                if (((GlobalCode)m_ObjectSchema).Level != _level + 1)
+                if (((GedcomLineBase)m_ObjectSchema).Level != _level + 1)
                 {
                     continue;
                 }

@@ -300,15 +300,15 @@ namespace Telvozo.Watchers
         private static bool GetFilter(Nullable<int> reference)
         {
             // A null reference makes this comparison false, so the method returns false.
-            if (((GlobalCode)m_ObjectSchema).Level <= reference)
+            if (((GedcomLineBase)m_ObjectSchema).Level <= reference)
             {
                 // At level 0 codeService is set. At any deeper level, the next ManageFilter pass
                 // is suppressed instead.
-                if (((GlobalCode)m_ObjectSchema).Level == 0)
+                if (((GedcomLineBase)m_ObjectSchema).Level == 0)
                 {
                     codeService = true;
                 }
-                if (((GlobalCode)m_ObjectSchema).Level != 0)
+                if (((GedcomLineBase)m_ObjectSchema).Level != 0)
                 {
                     m_SystemService = false;
                 }

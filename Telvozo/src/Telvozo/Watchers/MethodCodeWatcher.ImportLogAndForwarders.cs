@@ -53,13 +53,13 @@ namespace Telvozo.Watchers
 
             // With neither a line number nor text, the row describes the current parsed line. A
             // line without a tag is reported as invalid instead of having its fields written.
-            if (string.IsNullOrWhiteSpace(((Telvozo.Authentication.GlobalCode)m_ObjectSchema).Tag))
+            if (string.IsNullOrWhiteSpace(((Telvozo.Authentication.GedcomLineBase)m_ObjectSchema).Tag))
             {
                 ((System.IO.StreamWriter)roleSchema)?.WriteLine((string)global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(59742), fieldService, global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(23056), global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(23056), MyFamilyTreeLocalization.Properties.Resources.Gedcom_InvalidLine, '\t');
                 return;
             }
 
-            ((System.IO.StreamWriter)roleSchema)?.WriteLine((string)global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(59742), fieldService, ((Telvozo.Authentication.GlobalCode)m_ObjectSchema).Level, ((Telvozo.Authentication.GlobalCode)m_ObjectSchema).Tag, ((Telvozo.Authentication.GlobalCode)m_ObjectSchema).Data, '\t');
+            ((System.IO.StreamWriter)roleSchema)?.WriteLine((string)global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(59742), fieldService, ((Telvozo.Authentication.GedcomLineBase)m_ObjectSchema).Level, ((Telvozo.Authentication.GedcomLineBase)m_ObjectSchema).Tag, ((Telvozo.Authentication.GedcomLineBase)m_ObjectSchema).Data, '\t');
         }
 
         /// <summary>
@@ -159,8 +159,8 @@ namespace Telvozo.Watchers
 
         // The import's shared state. The collections are made by the static constructor below;
         // the rest are set as the import reads the file.
-        private static global::Telvozo.Authentication.GlobalCode m_ObjectSchema;
-        private static global::Telvozo.Authentication.GlobalCode m_ProcSchema;
+        private static global::Telvozo.Authentication.GedcomLineBase m_ObjectSchema;
+        private static global::Telvozo.Authentication.GedcomLineBase m_ProcSchema;
         private static global::Telvozo.MyFamilyTree.GedcomByteReader descriptorSchema;
         private static System.IO.Stream resolverSchema;
         private static System.IO.StreamWriter roleSchema;
@@ -358,7 +358,7 @@ namespace Telvozo.Watchers
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object ReadSupportedExporter(object target)
         {
-            return ((Telvozo.Authentication.GlobalCode)target).Tag;
+            return ((Telvozo.Authentication.GedcomLineBase)target).Tag;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -459,7 +459,7 @@ namespace Telvozo.Watchers
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object CountSupportedExporter(object target)
         {
-            return ((Telvozo.Authentication.GlobalCode)target).DefineSchema();
+            return ((Telvozo.Authentication.GedcomLineBase)target).DefineSchema();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -471,7 +471,7 @@ namespace Telvozo.Watchers
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object RevertSupportedExporter(object target)
         {
-            return ((Telvozo.Authentication.GlobalCode)target).ManageSchema();
+            return ((Telvozo.Authentication.GedcomLineBase)target).ManageSchema();
         }
 
         /// <summary>
@@ -549,7 +549,7 @@ namespace Telvozo.Watchers
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object CreateSupportedPool(object target)
         {
-            return ((Telvozo.Authentication.GlobalCode)target).Data;
+            return ((Telvozo.Authentication.GedcomLineBase)target).Data;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

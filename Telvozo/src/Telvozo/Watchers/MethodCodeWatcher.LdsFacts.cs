@@ -82,7 +82,7 @@ namespace Telvozo.Watchers
 
             // The starting level is captured before the loop; children are lines exactly one level
             // deeper, and GetFilter decides when the walk has left this record.
-            int? level = ((Telvozo.Authentication.GlobalCode) m_ObjectSchema).Level;
+            int? level = ((Telvozo.Authentication.GedcomLineBase) m_ObjectSchema).Level;
             // The loop also stops when codeService is set, which can end the record early with
             // only the fields read so far.
             while (ResolveSupportedExporter() && !codeService)
@@ -95,7 +95,7 @@ namespace Telvozo.Watchers
                 }
                 // Lines nested more than one level deep are handed to VerifyFilter rather than
                 // parsed, so grandchildren cannot overwrite fields of this record.
-                if (level + 1 != ((Telvozo.Authentication.GlobalCode) m_ObjectSchema).Level)
+                if (level + 1 != ((Telvozo.Authentication.GedcomLineBase) m_ObjectSchema).Level)
                 {
                     // A null long? is passed with the empty string to this handler.
                     VerifyFilter("", default(long?));
@@ -183,7 +183,7 @@ namespace Telvozo.Watchers
         static SerializerParamWorker DefineFilter()
         {
             SerializerParamWorker worker = new SerializerParamWorker();
-            int? level = ((Telvozo.Authentication.GlobalCode) m_ObjectSchema).Level;
+            int? level = ((Telvozo.Authentication.GedcomLineBase) m_ObjectSchema).Level;
             while (ResolveSupportedExporter() && !codeService)
             {
                 NewSupportedExporter();
@@ -193,7 +193,7 @@ namespace Telvozo.Watchers
                 }
                 // Deeper lines are skipped silently here, unlike the fact reader, which passes
                 // them to VerifyFilter.
-                if (level + 1 != ((Telvozo.Authentication.GlobalCode) m_ObjectSchema).Level)
+                if (level + 1 != ((Telvozo.Authentication.GedcomLineBase) m_ObjectSchema).Level)
                 {
                     continue;
                 }

@@ -162,7 +162,7 @@ namespace Telvozo.Watchers
         [MethodImpl(MethodImplOptions.NoInlining)] internal static void ConnectSupportedMessage() { Dispatcher.GedcomEncodingChecker.Close(); }
         [MethodImpl(MethodImplOptions.NoInlining)] internal static object TestSupportedMessage(object a) { return ((MyFamilyTree.GedcomStringReader)a).ReadLine(); }
         [MethodImpl(MethodImplOptions.NoInlining)] internal static void DisableSupportedMessage(object a) { CancelFilter(a); }
-        [MethodImpl(MethodImplOptions.NoInlining)] internal static bool CollectSupportedMessage(object a, object b) { return ((Authentication.GlobalCode)a).Parse((string)b); }
+        [MethodImpl(MethodImplOptions.NoInlining)] internal static bool CollectSupportedMessage(object a, object b) { return ((Authentication.GedcomLineBase)a).Parse((string)b); }
         [MethodImpl(MethodImplOptions.NoInlining)] internal static bool FlushSupportedMessage(object a) { return ((MyFamilyTree.GedcomByteReader)a).EndOfStream; }
         [MethodImpl(MethodImplOptions.NoInlining)] internal static object SortSupportedMessage() { return MyFamilyTreeLocalization.Properties.Resources.Gedcom_NoIssuesDetected; }
         /// <summary>

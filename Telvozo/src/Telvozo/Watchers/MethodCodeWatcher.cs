@@ -30,7 +30,7 @@ namespace Telvozo.Watchers
             ExcludeSupportedPool(f, new FactCollection());
             // This records the starting nesting level. The loop keeps reading child entries only
             // while the current level is deeper than this one.
-            instr2 = ((GlobalCode)m_ObjectSchema).Level;
+            instr2 = ((GedcomLineBase)m_ObjectSchema).Level;
             AlwaysFalse();
 
             // The inverted result decides whether the first pass enters the branch that reads the
@@ -65,7 +65,7 @@ namespace Telvozo.Watchers
                     if (ManageSupportedExporter(ReadSupportedExporter(m_ObjectSchema), MapSupportedExporter(70624))
                         || ManageSupportedExporter(ReadSupportedExporter(m_ObjectSchema), MapSupportedExporter(70704)))
                     {
-                        instr7 = ((GlobalCode)m_ObjectSchema).Level;
+                        instr7 = ((GedcomLineBase)m_ObjectSchema).Level;
 
                         // CustomizeSupportedPool runs only when the level read just now is exactly
                         // 0.
@@ -74,13 +74,13 @@ namespace Telvozo.Watchers
                     }
 
                     NewSupportedExporter();
-                    instr7 = ((GlobalCode)m_ObjectSchema).Level;
+                    instr7 = ((GedcomLineBase)m_ObjectSchema).Level;
 
                     // A level at or above the starting level means the record has ended. Control
                     // then drops to the primary-fact marking.
                     if (!(instr7 <= instr2))
                     {
-                        instr6 = ((GlobalCode)m_ObjectSchema).Level;
+                        instr6 = ((GedcomLineBase)m_ObjectSchema).Level;
 
                         // Only entries exactly one level below are matched by tag. Deeper or
                         // unknown entries go to VerifyFilter.
@@ -270,7 +270,7 @@ namespace Telvozo.Watchers
             // instr starts as null. If the first pass skips the header branch, the tag comparisons
             // below run against null and fall to the else branch.
             string instr = null;
-            int? instr2 = ((GlobalCode)m_ObjectSchema).Level;
+            int? instr2 = ((GedcomLineBase)m_ObjectSchema).Level;
             int? instr6;
 
             while (ResolveSupportedExporter())
@@ -288,7 +288,7 @@ namespace Telvozo.Watchers
                         return timestamp;
 
                     AlwaysTrue();
-                    instr6 = ((GlobalCode)m_ObjectSchema).Level;
+                    instr6 = ((GedcomLineBase)m_ObjectSchema).Level;
 
                     if (!AlwaysTrue())
                         continue;
@@ -327,7 +327,7 @@ namespace Telvozo.Watchers
                     if (AlwaysFalse())
                     {
                         ResetSupportedPool(timestamp, true);
-                        instr2 = ((GlobalCode)m_ObjectSchema).Level;
+                        instr2 = ((GedcomLineBase)m_ObjectSchema).Level;
                     }
                 }
             }
@@ -352,7 +352,7 @@ namespace Telvozo.Watchers
             var wm = new Address();
             // nn is the level of the address record itself. GetFilter(nn - 1) at 317 detects when
             // reading has climbed above it.
-            nn = ((GlobalCode)m_ObjectSchema).Level;
+            nn = ((GedcomLineBase)m_ObjectSchema).Level;
             ConnectSupportedPool(wm, CreateSupportedPool(m_ObjectSchema));
             AlwaysTrue();
 
@@ -382,7 +382,7 @@ namespace Telvozo.Watchers
                 if (GetFilter(nn - 1))
                     break;
 
-                dd = ((GlobalCode)m_ObjectSchema).Level;
+                dd = ((GedcomLineBase)m_ObjectSchema).Level;
 
                 var verify = false;
                 var finish = false;

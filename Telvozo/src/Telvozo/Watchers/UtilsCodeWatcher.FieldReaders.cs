@@ -13,7 +13,7 @@ namespace Telvozo.Watchers
         private static string QueryFilter()
         {
           string stringBuilder = (string)CountSupportedCallback(m_ThreadService);
-          int? levelMin = ((Telvozo.Authentication.GlobalCode)m_ThreadService).Level;
+          int? levelMin = ((Telvozo.Authentication.GedcomLineBase)m_ThreadService).Level;
 
           // The loop runs while adapterService is set. It stops when ComputeFilter returns true
           // for one below the level, or when the ConnectSupportedMapping check fails, which clears
@@ -370,7 +370,7 @@ namespace Telvozo.Watchers
 
         // The import's shared state, as the filters above read it: the current line, whether
         // lines remain, the person ids by record id, and the couple and parent-child records.
-        private static global::Telvozo.Authentication.GlobalCode m_ThreadService;
+        private static global::Telvozo.Authentication.GedcomLineBase m_ThreadService;
         private static bool adapterService;
         private static Dictionary<string, string> tokenizerService = new Dictionary<string, string>();
         private static List<AccountSystemListener> _BroadcasterService = new List<AccountSystemListener>();
@@ -379,9 +379,9 @@ namespace Telvozo.Watchers
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static object PushSupportedCallback(int id) { return global::MyFamilyTree.Workers.CustomerCustomer.DeleteGenericInitializer(id); }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static object CountSupportedCallback(object line) { return ((global::Telvozo.Authentication.GlobalCode)line).Data; }
+        internal static object CountSupportedCallback(object line) { return ((global::Telvozo.Authentication.GedcomLineBase)line).Data; }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static object ComputeSupportedCallback(object line) { return ((global::Telvozo.Authentication.GlobalCode)line).Tag; }
+        internal static object ComputeSupportedCallback(object line) { return ((global::Telvozo.Authentication.GedcomLineBase)line).Tag; }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static object StartSupportedCallback() { return CountSupportedCallback(m_ThreadService); }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -497,7 +497,7 @@ namespace Telvozo.Watchers
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private static bool ComputeFilter(int? level)
         {
-            return ((global::Telvozo.Authentication.GlobalCode)m_ThreadService).Level <= level;
+            return ((global::Telvozo.Authentication.GedcomLineBase)m_ThreadService).Level <= level;
         }
 
         // True when the couple record carries any facts or notes; only then is a missing partner

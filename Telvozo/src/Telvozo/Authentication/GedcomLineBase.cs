@@ -1,6 +1,6 @@
 namespace Telvozo.Authentication
 {
-	internal abstract partial class GlobalCode
+	internal abstract partial class GedcomLineBase
 	{
 		/// <summary>
 		/// Each concrete line type fills its fields from one line of text; the return value reports
@@ -277,7 +277,7 @@ namespace Telvozo.Authentication
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		protected GlobalCode()
+		protected GedcomLineBase()
 		{
 			// The shared check runs first, before the object is handed to CompareSupportedVisitor,
 			// so that call never sees an instance that skipped it.
