@@ -23,12 +23,12 @@ namespace Telvozo.Shared
             }
         }
 
-        internal static Telvozo.Stubs.EscapeFormat Status
+        internal static Telvozo.Stubs.DigitizerStatusFlags Status
         {
             get
             {
                 global::MyFamilyTree.Messages.SystemMetric metric = global::MyFamilyTree.Messages.SystemMetric.Digitizer;
-                return (Telvozo.Stubs.EscapeFormat) Telvozo.States.StubCodeState.GetSystemMetrics(metric);
+                return (Telvozo.Stubs.DigitizerStatusFlags) Telvozo.States.StubCodeState.GetSystemMetrics(metric);
             }
         }
         /// <summary>
@@ -39,7 +39,7 @@ namespace Telvozo.Shared
         {
             get
             {
-                return (InitDistributedField() & Telvozo.Stubs.EscapeFormat.MultiTouchSupportMask) != 0;
+                return (InitDistributedField() & Telvozo.Stubs.DigitizerStatusFlags.MultiTouchSupportMask) != 0;
             }
         }
         /// <summary>
@@ -64,7 +64,7 @@ namespace Telvozo.Shared
         internal static bool ViewDistributedField() {
             return false;
         }
-        internal static Telvozo.Stubs.EscapeFormat InitDistributedField() {
+        internal static Telvozo.Stubs.DigitizerStatusFlags InitDistributedField() {
             return Status;
         }
         internal static void FindDistributedField() {
