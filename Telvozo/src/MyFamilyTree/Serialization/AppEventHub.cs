@@ -62,7 +62,7 @@ namespace MyFamilyTree.Serialization
         private EventHandler<ObserverOrderDispatcher> m_InitializerOrder;
         private EventHandler<RepositoryReplacementEventArgs> _PublisherOrder;
         private EventHandler<PredicateAnnotation> codeOrder;
-        private EventHandler<AttributeInitializerAuth> _AnnotationOrder;
+        private EventHandler<CitationLinksUpdatedEventArgs> _AnnotationOrder;
         private EventHandler<CitationSourceEventArgs> _StubOrder;
         private EventHandler<CitationPageEventArgs> _ParamOrder;
 
@@ -1735,16 +1735,16 @@ namespace MyFamilyTree.Serialization
         }
 
 
-        public void ManagePredicate(EventHandler<AttributeInitializerAuth> key)
+        public void ManagePredicate(EventHandler<CitationLinksUpdatedEventArgs> key)
         {
-            EventHandler<AttributeInitializerAuth> provider = _AnnotationOrder;
-            EventHandler<AttributeInitializerAuth> inspectChekcer;
-            EventHandler<AttributeInitializerAuth> sourceDelegate;
+            EventHandler<CitationLinksUpdatedEventArgs> provider = _AnnotationOrder;
+            EventHandler<CitationLinksUpdatedEventArgs> inspectChekcer;
+            EventHandler<CitationLinksUpdatedEventArgs> sourceDelegate;
 
             do
             {
                 inspectChekcer = provider;
-                sourceDelegate = (EventHandler<AttributeInitializerAuth>)Delegate.Combine
+                sourceDelegate = (EventHandler<CitationLinksUpdatedEventArgs>)Delegate.Combine
                     (inspectChekcer, key);
                 provider = Interlocked.CompareExchange
                     (ref _AnnotationOrder, sourceDelegate, inspectChekcer);
@@ -1752,16 +1752,16 @@ namespace MyFamilyTree.Serialization
         }
 
 
-        public void GetPredicate(EventHandler<AttributeInitializerAuth> reference)
+        public void GetPredicate(EventHandler<CitationLinksUpdatedEventArgs> reference)
         {
-            EventHandler<AttributeInitializerAuth> addProvider = _AnnotationOrder;
-            EventHandler<AttributeInitializerAuth> supProvider;
-            EventHandler<AttributeInitializerAuth> sourceDelegate;
+            EventHandler<CitationLinksUpdatedEventArgs> addProvider = _AnnotationOrder;
+            EventHandler<CitationLinksUpdatedEventArgs> supProvider;
+            EventHandler<CitationLinksUpdatedEventArgs> sourceDelegate;
 
             do
             {
                 supProvider = addProvider;
-                sourceDelegate = (EventHandler<AttributeInitializerAuth>)Delegate.Remove
+                sourceDelegate = (EventHandler<CitationLinksUpdatedEventArgs>)Delegate.Remove
                     (supProvider, reference);
                 addProvider = Interlocked.CompareExchange
                     (ref _AnnotationOrder, sourceDelegate, supProvider);
@@ -1770,15 +1770,15 @@ namespace MyFamilyTree.Serialization
 
 
         /// <summary>
-        /// The citation is applied to a fresh args object through SetupService.
+        /// The citation is applied to a fresh args object through SetCitation.
         /// </summary>
         public void DisableError(Citation item)
         {
-            EventHandler<AttributeInitializerAuth> handler = _AnnotationOrder;
+            EventHandler<CitationLinksUpdatedEventArgs> handler = _AnnotationOrder;
             // No registered classes or methods
             if (handler == null) return;
             AppEventHub args = this;
-            var argcit = new AttributeInitializerAuth();
+            var argcit = new CitationLinksUpdatedEventArgs();
             ExcludeSupportedProxy(argcit, item);
             handler(args, argcit);
         }
@@ -2149,7 +2149,7 @@ namespace MyFamilyTree.Serialization
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void ExcludeSupportedProxy(object target, object citation)
         {
-            ((AttributeInitializerAuth)target).SetupService((Citation)citation);
+            ((CitationLinksUpdatedEventArgs)target).SetCitation((Citation)citation);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -2,20 +2,20 @@ using System;
 
 namespace Telvozo.Authentication
 {
-	internal partial class AttributeInitializerAuth : EventArgs
+	internal partial class CitationLinksUpdatedEventArgs : EventArgs
 	{
 		private Telvozo.MyFamilyTree.Citation m_ProcessAnnotation;
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		[System.Runtime.CompilerServices.SpecialName]
-		public Telvozo.MyFamilyTree.Citation OrderService()
+		public Telvozo.MyFamilyTree.Citation GetCitation()
 		{
 			return m_ProcessAnnotation;
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		[System.Runtime.CompilerServices.SpecialName]
-		public void SetupService(Telvozo.MyFamilyTree.Citation init)
+		public void SetCitation(Telvozo.MyFamilyTree.Citation init)
 		{
 			m_ProcessAnnotation = init;
 		}
@@ -33,7 +33,7 @@ namespace Telvozo.Authentication
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		public AttributeInitializerAuth()
+		public CitationLinksUpdatedEventArgs()
 		{
 			InterruptSupportedRequest();
 			PublishSupportedRequest(this);
