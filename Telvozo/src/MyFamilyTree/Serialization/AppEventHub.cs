@@ -61,7 +61,7 @@ namespace MyFamilyTree.Serialization
         private EventHandler _SystemOrder;
         private EventHandler<ObserverOrderDispatcher> m_InitializerOrder;
         private EventHandler<RepositoryReplacementEventArgs> _PublisherOrder;
-        private EventHandler<PredicateAnnotation> codeOrder;
+        private EventHandler<EditSourceRequestedEventArgs> codeOrder;
         private EventHandler<CitationLinksUpdatedEventArgs> _AnnotationOrder;
         private EventHandler<CitationSourceEventArgs> _StubOrder;
         private EventHandler<CitationPageEventArgs> _ParamOrder;
@@ -1690,46 +1690,46 @@ namespace MyFamilyTree.Serialization
         }
 
 
-        public void ExcludePredicate(EventHandler<PredicateAnnotation> def)
+        public void ExcludePredicate(EventHandler<EditSourceRequestedEventArgs> def)
         {
-            EventHandler<PredicateAnnotation> internalProvider = codeOrder;
-            EventHandler<PredicateAnnotation> assumedProvider;
-            EventHandler<PredicateAnnotation> sourceDelegate;
+            EventHandler<EditSourceRequestedEventArgs> internalProvider = codeOrder;
+            EventHandler<EditSourceRequestedEventArgs> assumedProvider;
+            EventHandler<EditSourceRequestedEventArgs> sourceDelegate;
 
             do
             {
                 assumedProvider = internalProvider;
-                sourceDelegate = (EventHandler<PredicateAnnotation>)Delegate.Combine(assumedProvider, def);
+                sourceDelegate = (EventHandler<EditSourceRequestedEventArgs>)Delegate.Combine(assumedProvider, def);
                 internalProvider = Interlocked.CompareExchange(ref codeOrder, sourceDelegate, assumedProvider);
             } while (internalProvider != assumedProvider);
         }
 
 
-        public void SearchPredicate(EventHandler<PredicateAnnotation> first)
+        public void SearchPredicate(EventHandler<EditSourceRequestedEventArgs> first)
         {
-            EventHandler<PredicateAnnotation> internalProvider = codeOrder;
-            EventHandler<PredicateAnnotation> assumedProvider;
-            EventHandler<PredicateAnnotation> sourceDelegate;
+            EventHandler<EditSourceRequestedEventArgs> internalProvider = codeOrder;
+            EventHandler<EditSourceRequestedEventArgs> assumedProvider;
+            EventHandler<EditSourceRequestedEventArgs> sourceDelegate;
 
             do
             {
                 assumedProvider = internalProvider;
-                sourceDelegate = (EventHandler<PredicateAnnotation>)Delegate.Remove(assumedProvider, first);
+                sourceDelegate = (EventHandler<EditSourceRequestedEventArgs>)Delegate.Remove(assumedProvider, first);
                 internalProvider = Interlocked.CompareExchange(ref codeOrder, sourceDelegate, assumedProvider);
             } while (internalProvider != assumedProvider);
         }
 
 
         /// <summary>
-        /// Only one source is applied, through ComputeSchema, before the handlers are invoked.
+        /// Only one source is applied, through SetSource, before the handlers are invoked.
         /// </summary>
         public void CloneError(Source def)
         {
-            EventHandler<PredicateAnnotation> handler = codeOrder;
+            EventHandler<EditSourceRequestedEventArgs> handler = codeOrder;
             // No registered classes or methods
             if (handler == null) return;
             AppEventHub args = this;
-            var argae = new PredicateAnnotation();
+            var argae = new EditSourceRequestedEventArgs();
             PopSupportedProxy(argae, def);
             handler(args, argae);
         }
@@ -2143,7 +2143,7 @@ namespace MyFamilyTree.Serialization
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void PopSupportedProxy(object target, object source)
         {
-            ((PredicateAnnotation)target).ComputeSchema((Source)source);
+            ((EditSourceRequestedEventArgs)target).SetSource((Source)source);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

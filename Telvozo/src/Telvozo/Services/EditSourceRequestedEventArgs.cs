@@ -2,20 +2,20 @@ using System;
 
 namespace Telvozo.Services
 {
-	internal partial class PredicateAnnotation : EventArgs
+	internal partial class EditSourceRequestedEventArgs : EventArgs
 	{
 		private Telvozo.MyFamilyTree.Source invocationAnnotation;
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		[System.Runtime.CompilerServices.SpecialName]
-		public Telvozo.MyFamilyTree.Source CountSchema()
+		public Telvozo.MyFamilyTree.Source GetSource()
 		{
 			return invocationAnnotation;
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		[System.Runtime.CompilerServices.SpecialName]
-		public void ComputeSchema(Telvozo.MyFamilyTree.Source value)
+		public void SetSource(Telvozo.MyFamilyTree.Source value)
 		{
 			invocationAnnotation = value;
 		}
@@ -33,7 +33,7 @@ namespace Telvozo.Services
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		public PredicateAnnotation()
+		public EditSourceRequestedEventArgs()
 		{
 			PostSupportedRequest();
 			CompareSupportedRequest(this);
