@@ -30,7 +30,7 @@ namespace MyFamilyTree.Serialization
         /// </summary>
         private static object serializerAnnotation;
         private EventHandler m_SpecificationAnnotation;
-        private EventHandler<SystemSystemListener> _InstanceAnnotation;
+        private EventHandler<ReportSettingsChangeEventArgs> _InstanceAnnotation;
         private EventHandler m_ModelAnnotation;
         private EventHandler m_GlobalAnnotation;
         private EventHandler m_ComposerAnnotation;
@@ -302,19 +302,19 @@ namespace MyFamilyTree.Serialization
 
 
         /// <summary>
-        /// Adds a listener for the UpdateError notification, which carries a SystemSystemListener
+        /// Adds a listener for the UpdateError notification, which carries a ReportSettingsChangeEventArgs
         /// argument.
         /// </summary>
-        internal void InitPrototype(EventHandler<SystemSystemListener> ident)
+        internal void InitPrototype(EventHandler<ReportSettingsChangeEventArgs> ident)
         {
-            EventHandler<SystemSystemListener> initialize = _InstanceAnnotation;
-            EventHandler<SystemSystemListener> formerInit;
+            EventHandler<ReportSettingsChangeEventArgs> initialize = _InstanceAnnotation;
+            EventHandler<ReportSettingsChangeEventArgs> formerInit;
 
             do
             {
                 formerInit = initialize;
-                EventHandler<SystemSystemListener> queryInit =
-                    (EventHandler<SystemSystemListener>)Delegate.Combine
+                EventHandler<ReportSettingsChangeEventArgs> queryInit =
+                    (EventHandler<ReportSettingsChangeEventArgs>)Delegate.Combine
                         (formerInit, ident);
                 initialize = Interlocked.CompareExchange
                     (ref _InstanceAnnotation, queryInit, formerInit);
@@ -325,16 +325,16 @@ namespace MyFamilyTree.Serialization
         /// <summary>
         /// Removes a listener for the UpdateError notification.
         /// </summary>
-        internal void AwakePrototype(EventHandler<SystemSystemListener> def)
+        internal void AwakePrototype(EventHandler<ReportSettingsChangeEventArgs> def)
         {
-            EventHandler<SystemSystemListener> initialize = _InstanceAnnotation;
-            EventHandler<SystemSystemListener> formerInit;
+            EventHandler<ReportSettingsChangeEventArgs> initialize = _InstanceAnnotation;
+            EventHandler<ReportSettingsChangeEventArgs> formerInit;
 
             do
             {
                 formerInit = initialize;
-                EventHandler<SystemSystemListener> queryInit =
-                    (EventHandler<SystemSystemListener>)Delegate.Remove
+                EventHandler<ReportSettingsChangeEventArgs> queryInit =
+                    (EventHandler<ReportSettingsChangeEventArgs>)Delegate.Remove
                         (formerInit, def);
                 initialize = Interlocked.CompareExchange
                     (ref _InstanceAnnotation, queryInit, formerInit);
@@ -348,11 +348,11 @@ namespace MyFamilyTree.Serialization
         /// </summary>
         internal void UpdateError(string param = null)
         {
-            EventHandler<SystemSystemListener> handler = _InstanceAnnotation;
+            EventHandler<ReportSettingsChangeEventArgs> handler = _InstanceAnnotation;
             // No registered classes or methods
             if (handler == null) return;
             AppEventHub args = this;
-            var argComputer = new SystemSystemListener();
+            var argComputer = new ReportSettingsChangeEventArgs();
             // The setting name is handed to the args object before any subscriber sees it.
             CalcSupportedProxy(argComputer, param);
             handler(args, argComputer);
@@ -2083,7 +2083,7 @@ namespace MyFamilyTree.Serialization
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void CalcSupportedProxy(object target, object value)
         {
-            ((SystemSystemListener)target).RestartStub((string)value);
+            ((ReportSettingsChangeEventArgs)target).SetCategory((string)value);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

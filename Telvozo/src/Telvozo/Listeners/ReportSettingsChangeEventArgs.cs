@@ -2,18 +2,18 @@ using System;
 
 namespace Telvozo.Listeners
 {
-    partial class SystemSystemListener : EventArgs
+    partial class ReportSettingsChangeEventArgs : EventArgs
     {
         private string m_IssuerPublisher;
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public string ConnectStub() { return m_IssuerPublisher; }
+        public string GetCategory() { return m_IssuerPublisher; }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public void RestartStub(string i) { m_IssuerPublisher = i; }
+        public void SetCategory(string i) { m_IssuerPublisher = i; }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public SystemSystemListener()
+        public ReportSettingsChangeEventArgs()
         {
             SelectSupportedPolicy();
             LogoutSupportedPolicy(this);
