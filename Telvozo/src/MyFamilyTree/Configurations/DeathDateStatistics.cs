@@ -155,8 +155,8 @@ namespace MyFamilyTree.Configurations
             var additions = new List<NameCount>();
             // Only people marked Female are counted, so anyone with another or unknown gender
             // appears in neither the male nor the female pair.
-            additions.Add(new NameCount { Name = LocalizedResources.Living, Count = BridgeSystemListener.Instance.People.Count(spec => spec.IsLiving && spec.Biology.Gender == Gender.Female) });
-            additions.Add(new NameCount { Name = LocalizedResources.Deceased, Count = BridgeSystemListener.Instance.People.Count(value => !value.IsLiving && value.Biology.Gender == Gender.Female) });
+            additions.Add(new NameCount { Name = LocalizedResources.Living, Count = FamilyTreeData.Instance.People.Count(spec => spec.IsLiving && spec.Biology.Gender == Gender.Female) });
+            additions.Add(new NameCount { Name = LocalizedResources.Deceased, Count = FamilyTreeData.Instance.People.Count(value => !value.IsLiving && value.Biology.Gender == Gender.Female) });
             _FemaleLivingDeceased = additions;
         }
 
@@ -165,15 +165,15 @@ namespace MyFamilyTree.Configurations
         static void CalculateMaleLivingDeceased()
         {
             var additions = new List<NameCount>();
-            additions.Add(new NameCount { Name = LocalizedResources.Living, Count = BridgeSystemListener.Instance.People.Count(init => init.IsLiving && init.Biology.Gender == Gender.Male) });
-            additions.Add(new NameCount { Name = LocalizedResources.Deceased, Count = BridgeSystemListener.Instance.People.Count(person => !person.IsLiving && person.Biology.Gender == Gender.Male) });
+            additions.Add(new NameCount { Name = LocalizedResources.Living, Count = FamilyTreeData.Instance.People.Count(init => init.IsLiving && init.Biology.Gender == Gender.Male) });
+            additions.Add(new NameCount { Name = LocalizedResources.Deceased, Count = FamilyTreeData.Instance.People.Count(person => !person.IsLiving && person.Biology.Gender == Gender.Male) });
             _MaleLivingDeceased = additions;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         static void CalculateDeathsByPeriod()
         {
             var calendar = Telvozo.Authentication.CalendarDateFormatter.CurrentCalendarDescriptor;
-            var groups = BridgeSystemListener.Instance.People
+            var groups = FamilyTreeData.Instance.People
                 .Select(p => new { p, date = p.DeathDate?.DisplayDate })
                 .Where(dated => dated.date != null)
                 .Select(dated => new { x = dated, period = Telvozo.Watchers.CalendarDateHelpers.Century(calendar, dated.date) })
@@ -204,7 +204,7 @@ namespace MyFamilyTree.Configurations
         static void CalculateDeathsByDecade()
         {
             var calendar = Telvozo.Authentication.CalendarDateFormatter.CurrentCalendarDescriptor;
-            var groups = BridgeSystemListener.Instance.People
+            var groups = FamilyTreeData.Instance.People
                 .Select(p => new { p, date = p.DeathDate?.DisplayDate })
                 .Where(dated => dated.date != null)
                 .Select(dated => new { x = dated, decade = Telvozo.Watchers.CalendarDateHelpers.Decade(calendar, dated.date) })
@@ -242,7 +242,7 @@ namespace MyFamilyTree.Configurations
         {
             var calendar = Telvozo.Authentication.CalendarDateFormatter.CurrentCalendarDescriptor;
             var monthNames = (IEnumerable<string>)Telvozo.Authentication.CalendarDateFormatter.GetMonthNames(calendar);
-            var groups = BridgeSystemListener.Instance.People
+            var groups = FamilyTreeData.Instance.People
                 .Select(p => new { p, date = p.DeathDate?.DisplayDate })
                 .Where(dated => dated.date != null)
                 .Where(dated => Telvozo.Watchers.CalendarDateHelpers.HasNoSingleMonth(calendar, dated.date) == false)
@@ -262,7 +262,7 @@ namespace MyFamilyTree.Configurations
         [MethodImpl(MethodImplOptions.NoInlining)]
         static void CalculateMostRecentMaleDeath()
         {
-            var person = BridgeSystemListener.Instance.People
+            var person = FamilyTreeData.Instance.People
                 .Where(p => p.Biology.Gender == Gender.Male && Licensing.PrivacyVisibility.IsPersonVisible(p) && Licensing.PrivacyVisibility.IsDeathInformationVisible(p, false))
                 .Where(p => Telvozo.Watchers.CalendarDateHelpers.IsExactOrValidRange(p.DeathDate?.DisplayDate))
                 .OrderByDescending(p => Telvozo.Watchers.CalendarDateHelpers.GetFirstFixedDate(p.DeathDate.DisplayDate))
@@ -279,7 +279,7 @@ namespace MyFamilyTree.Configurations
         [MethodImpl(MethodImplOptions.NoInlining)]
         static void CalculateMostRecentFemaleDeath()
         {
-            var person = BridgeSystemListener.Instance.People
+            var person = FamilyTreeData.Instance.People
                 .Where(p => p.Biology.Gender == Gender.Female && Licensing.PrivacyVisibility.IsPersonVisible(p) && Licensing.PrivacyVisibility.IsDeathInformationVisible(p, false))
                 .Where(p => Telvozo.Watchers.CalendarDateHelpers.IsExactOrValidRange(p.DeathDate?.DisplayDate))
                 .OrderByDescending(p => Telvozo.Watchers.CalendarDateHelpers.GetFirstFixedDate(p.DeathDate.DisplayDate))
@@ -295,7 +295,7 @@ namespace MyFamilyTree.Configurations
         [MethodImpl(MethodImplOptions.NoInlining)]
         static void CalculateEarliestFemaleDeath()
         {
-            var person = BridgeSystemListener.Instance.People
+            var person = FamilyTreeData.Instance.People
                 .Where(p => p.Biology.Gender == Gender.Female && Licensing.PrivacyVisibility.IsPersonVisible(p) && Licensing.PrivacyVisibility.IsDeathInformationVisible(p, false))
                 .Where(p => Telvozo.Watchers.CalendarDateHelpers.IsExactOrValidRange(p.DeathDate?.DisplayDate))
                 .OrderBy(p => Telvozo.Watchers.CalendarDateHelpers.GetFirstFixedDate(p.DeathDate.DisplayDate))
@@ -311,7 +311,7 @@ namespace MyFamilyTree.Configurations
         [MethodImpl(MethodImplOptions.NoInlining)]
         static void CalculateEarliestMaleDeath()
         {
-            var person = BridgeSystemListener.Instance.People
+            var person = FamilyTreeData.Instance.People
                 .Where(p => p.Biology.Gender == Gender.Male && Licensing.PrivacyVisibility.IsPersonVisible(p) && Licensing.PrivacyVisibility.IsDeathInformationVisible(p, false))
                 .Where(p => Telvozo.Watchers.CalendarDateHelpers.IsExactOrValidRange(p.DeathDate?.DisplayDate))
                 .OrderBy(p => Telvozo.Watchers.CalendarDateHelpers.GetFirstFixedDate(p.DeathDate.DisplayDate))

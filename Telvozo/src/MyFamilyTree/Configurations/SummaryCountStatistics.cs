@@ -59,7 +59,7 @@ namespace MyFamilyTree.Configurations
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static object WriteDistributedBase()
 		{
-			return BridgeSystemListener.Instance;
+			return FamilyTreeData.Instance;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -257,7 +257,7 @@ namespace MyFamilyTree.Configurations
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static object MoveDistributedReg(object a)
 		{
-			return ((BridgeSystemListener)a).Family;
+			return ((FamilyTreeData)a).Family;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -808,7 +808,7 @@ namespace MyFamilyTree.Configurations
 			// Distinct primary surnames: people whose primary surname is blank or whitespace are
 			// dropped, and the rest are grouped on the trimmed surname, so "Smith" and " Smith "
 			// count once.
-			m_DicProxy = ((IEnumerable<Person>)((BridgeSystemListener)WriteDistributedBase()).People)
+			m_DicProxy = ((IEnumerable<Person>)((FamilyTreeData)WriteDistributedBase()).People)
 				.Where(ProductDic._WatcherDic ?? (ProductDic._WatcherDic = ProductDic._ManagerDic.AddGenericField))
 				.GroupBy(ProductDic._ValDic ?? (ProductDic._ValDic = ProductDic._ManagerDic.PrintGenericField))
 				.Select(ProductDic._TokenDic ?? (ProductDic._TokenDic = ProductDic._ManagerDic.NewGenericField))
@@ -817,7 +817,7 @@ namespace MyFamilyTree.Configurations
 			// A single pass over all people fills most counters. Facts and their LDS facts are
 			// walked separately, so both kinds add to the fact, address, place and citation
 			// totals.
-			using (IEnumerator<Person> people = ((BridgeSystemListener)WriteDistributedBase()).People.GetEnumerator())
+			using (IEnumerator<Person> people = ((FamilyTreeData)WriteDistributedBase()).People.GetEnumerator())
 			{
 				while (DefineDistributedReg(people))
 				{
@@ -918,7 +918,7 @@ namespace MyFamilyTree.Configurations
 				}
 			}
 
-			using (IEnumerator<PackagedFile> files = ((BridgeSystemListener)WriteDistributedBase()).Multimedia.GetEnumerator())
+			using (IEnumerator<PackagedFile> files = ((FamilyTreeData)WriteDistributedBase()).Multimedia.GetEnumerator())
 			{
 				while (DefineDistributedReg(files))
 				{
@@ -930,9 +930,9 @@ namespace MyFamilyTree.Configurations
 				}
 			}
 
-			m_RecordProxy = RestartDistributedReg(((BridgeSystemListener)WriteDistributedBase()).Sources);
+			m_RecordProxy = RestartDistributedReg(((FamilyTreeData)WriteDistributedBase()).Sources);
 
-			using (IEnumerator<Repository> repositories = ((BridgeSystemListener)WriteDistributedBase()).Repositories.GetEnumerator())
+			using (IEnumerator<Repository> repositories = ((FamilyTreeData)WriteDistributedBase()).Repositories.GetEnumerator())
 			{
 				while (DefineDistributedReg(repositories))
 				{
@@ -967,7 +967,7 @@ namespace MyFamilyTree.Configurations
 			// Splits People into chunks, asking for three times the value from GetNumberOfCores, so
 			// Parallel.ForEach can work on them concurrently. Each chunk keeps its own maximum and
 			// only merges it into _ComposerDic under the shared lock.
-			List<IEnumerable<Person>> list = EnumerableExtensions.SplitRoundRobin<Person>(((BridgeSystemListener)WriteDistributedBase()).People, CustomizeDistributedReg() * 3).ToList<IEnumerable<Person>>();
+			List<IEnumerable<Person>> list = EnumerableExtensions.SplitRoundRobin<Person>(((FamilyTreeData)WriteDistributedBase()).People, CustomizeDistributedReg() * 3).ToList<IEnumerable<Person>>();
 			globalState._ComposerDic = 0;
 			Parallel.ForEach<IEnumerable<Person>>(list, new Action<IEnumerable<Person>>(globalState.SortGenericField));
 			// The stored depth is turned into a count of generations with +1. For example, a
@@ -983,7 +983,7 @@ namespace MyFamilyTree.Configurations
 			// fact's Id. Each fact's display date is then turned into a year value that may be
 			// null.
 			List<double?> list = EnumerableExtensions.FirstPerKey<Fact, string>(
-				((IEnumerable<Person>)((BridgeSystemListener)WriteDistributedBase()).People)
+				((IEnumerable<Person>)((FamilyTreeData)WriteDistributedBase()).People)
 					.SelectMany(
 						ProductDic._WorkerDic ?? (ProductDic._WorkerDic = ProductDic._ManagerDic.PrepareGenericField),
 						ProductDic._MappingDic ?? (ProductDic._MappingDic = ProductDic._ManagerDic.DefineGenericField))

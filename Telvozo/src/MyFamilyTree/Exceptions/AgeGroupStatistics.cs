@@ -256,7 +256,7 @@ namespace MyFamilyTree.Exceptions
             // ordering and the HasValue filter use the same value. OrderByDescending is stable, so
             // among equal ages the person earliest in People wins. If no one qualifies,
             // FirstOrDefault gives null.
-            Person person = BridgeSystemListener.Instance.People
+            Person person = FamilyTreeData.Instance.People
                 .Where(p => p.Biology.Gender == Gender.Male && PrivacyVisibility.IsPersonVisible(p))
                 .Select(p => new { p, age = AgeCalculations.DeleteCollection(p) })
                 .Where(x => x.age.HasValue && PrivacyVisibility.IsLifespanVisible(x.p))
@@ -294,7 +294,7 @@ namespace MyFamilyTree.Exceptions
         {
             // This matches the male query except for the gender test. Ties again go to the person
             // earliest in People.
-            Person person = BridgeSystemListener.Instance.People
+            Person person = FamilyTreeData.Instance.People
                 .Where(p => p.Biology.Gender == Gender.Female && PrivacyVisibility.IsPersonVisible(p))
                 .Select(p => new { p, age = AgeCalculations.DeleteCollection(p) })
                 .Where(x => x.age.HasValue && PrivacyVisibility.IsLifespanVisible(x.p))
@@ -330,7 +330,7 @@ namespace MyFamilyTree.Exceptions
         {
             // This is restricted to living males. The details show only birth, since there is no
             // death to report.
-            Person person = BridgeSystemListener.Instance.People
+            Person person = FamilyTreeData.Instance.People
                 .Where(p => p.Biology.Gender == Gender.Male && PrivacyVisibility.IsPersonVisible(p) &&
                             p.IsLiving)
                 .Select(p => new { p, age = AgeCalculations.DeleteCollection(p) })
@@ -365,7 +365,7 @@ namespace MyFamilyTree.Exceptions
         {
             // This is restricted to living females and is otherwise the same as the living male
             // query.
-            Person person = BridgeSystemListener.Instance.People
+            Person person = FamilyTreeData.Instance.People
                 .Where(p => p.Biology.Gender == Gender.Female && PrivacyVisibility.IsPersonVisible(p) &&
                             p.IsLiving)
                 .Select(p => new { p, age = AgeCalculations.DeleteCollection(p) })
@@ -398,7 +398,7 @@ namespace MyFamilyTree.Exceptions
         {
             // Ascending order puts the lowest age first, so this picks the youngest. Among equal
             // ages the earliest in People wins.
-            Person person = BridgeSystemListener.Instance.People
+            Person person = FamilyTreeData.Instance.People
                 .Where(p => p.Biology.Gender == Gender.Male && PrivacyVisibility.IsPersonVisible(p) &&
                             p.IsLiving)
                 .Select(p => new { p, age = AgeCalculations.DeleteCollection(p) })
@@ -430,7 +430,7 @@ namespace MyFamilyTree.Exceptions
         private static void CalculateYoungestLivingFemale()
         {
             // Ascending order picks the youngest living female. Ties go to the earliest in People.
-            Person person = BridgeSystemListener.Instance.People
+            Person person = FamilyTreeData.Instance.People
                 .Where(p => p.Biology.Gender == Gender.Female && PrivacyVisibility.IsPersonVisible(p) &&
                             p.IsLiving)
                 .Select(p => new { p, age = AgeCalculations.DeleteCollection(p) })
@@ -464,7 +464,7 @@ namespace MyFamilyTree.Exceptions
             // The living bands count people of every gender, unlike the deceased bands, which are
             // split by gender. People without an age are left out of both the bands and the
             // average.
-            List<int?> ages = BridgeSystemListener.Instance.People
+            List<int?> ages = FamilyTreeData.Instance.People
                 .Where(p => p.IsLiving)
                 .Where(p => p.Age.HasValue)
                 .Select(p => p.Age)
@@ -508,7 +508,7 @@ namespace MyFamilyTree.Exceptions
         {
             // Only deceased males with a known age are counted. The same list feeds both the bands
             // and the average.
-            List<int?> ages = BridgeSystemListener.Instance.People
+            List<int?> ages = FamilyTreeData.Instance.People
                 .Where(p => p.Biology.Gender == Gender.Male && !p.IsLiving && p.Age.HasValue)
                 .Select(p => p.Age)
                 .ToList();
@@ -544,7 +544,7 @@ namespace MyFamilyTree.Exceptions
         private static void CalculateDeceasedFemaleAgeCount()
         {
             // Only deceased females with a known age are counted.
-            List<int?> ages = BridgeSystemListener.Instance.People
+            List<int?> ages = FamilyTreeData.Instance.People
                 .Where(p => p.Biology.Gender == Gender.Female && !p.IsLiving && p.Age.HasValue)
                 .Select(p => p.Age)
                 .ToList();

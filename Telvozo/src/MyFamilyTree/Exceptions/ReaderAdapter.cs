@@ -57,7 +57,7 @@ namespace MyFamilyTree.Exceptions
                 {
                     // The current person's surname goes to the preview with the element. It throws
                     // if there is no current person, and that error is swallowed too.
-                    preview.Prepare(printableElement, (string)Telvozo.Listeners.BridgeSystemListener.Instance.People.Current.PrimaryName.NamesSurname);
+                    preview.Prepare(printableElement, (string)Telvozo.Listeners.FamilyTreeData.Instance.People.Current.PrimaryName.NamesSurname);
                     preview.ShowDialog();
                 }
             }
@@ -226,7 +226,7 @@ namespace MyFamilyTree.Exceptions
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static object ForgotDistributedSingleton()
         {
-            return Telvozo.Listeners.BridgeSystemListener.Instance;
+            return Telvozo.Listeners.FamilyTreeData.Instance;
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static object CalculateDistributedSingleton(object a)

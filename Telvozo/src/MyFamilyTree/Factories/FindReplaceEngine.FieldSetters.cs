@@ -248,7 +248,7 @@ namespace MyFamilyTree.Factories {
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object UpdateDistributedException(object listener) => 
-            ((Telvozo.Listeners.BridgeSystemListener)listener).Family;
+            ((Telvozo.Listeners.FamilyTreeData)listener).Family;
         
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object ValidateDistributedException(object data) => 

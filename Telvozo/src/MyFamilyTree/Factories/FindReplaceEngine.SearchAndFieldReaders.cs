@@ -41,25 +41,25 @@ namespace MyFamilyTree.Factories
             FindDistributedException(results);
             // Only people whose privacy is not read-only are searched; the others
             // never reach the result list.
-            foreach (Person remote in ((BridgeSystemListener)CalculateDistributedStrategy()).People.Where(p => !p.IsReadOnly))
+            foreach (Person remote in ((FamilyTreeData)CalculateDistributedStrategy()).People.Where(p => !p.IsReadOnly))
             {
                 SearchPerson(remote, ref results);
             }
             // Media files are filtered the same way through CollectGenericSystem. Sources,
             // repositories and tasks below are taken without a filter.
-            foreach (PackagedFile pf in ((BridgeSystemListener)CalculateDistributedStrategy()).Multimedia.Where(ConnectionPredicateProperty.baseListener.CollectGenericSystem))
+            foreach (PackagedFile pf in ((FamilyTreeData)CalculateDistributedStrategy()).Multimedia.Where(ConnectionPredicateProperty.baseListener.CollectGenericSystem))
             {
                 SearchMediaFile(pf, ref results);
             }
-            foreach (Source src in ((BridgeSystemListener)CalculateDistributedStrategy()).Sources)
+            foreach (Source src in ((FamilyTreeData)CalculateDistributedStrategy()).Sources)
             {
                 SearchSource(src, ref results);
             }
-            foreach (Repository rep in ((BridgeSystemListener)CalculateDistributedStrategy()).Repositories)
+            foreach (Repository rep in ((FamilyTreeData)CalculateDistributedStrategy()).Repositories)
             {
                 SearchRepository(rep, ref results);
             }
-            foreach (Telvozo.MyFamilyTree.Task tsk in ((BridgeSystemListener)CalculateDistributedStrategy()).Tasks)
+            foreach (Telvozo.MyFamilyTree.Task tsk in ((FamilyTreeData)CalculateDistributedStrategy()).Tasks)
             {
                 SearchTask(tsk, ref results);
             }

@@ -309,12 +309,12 @@ namespace MyFamilyTree.Factories
         internal static object CalculateDistributedStrategy()
         {
             // This returns the shared Instance, so every caller gets the same object.
-            return BridgeSystemListener.Instance;
+            return FamilyTreeData.Instance;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object InvokeDistributedStrategy(object a)
         {
-            return ((BridgeSystemListener)a).CloneReponse();
+            return ((FamilyTreeData)a).GetStoriesDb();
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object CountDistributedStrategy(object a)

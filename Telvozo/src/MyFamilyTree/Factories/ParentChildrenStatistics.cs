@@ -153,7 +153,7 @@ namespace MyFamilyTree.Factories
 
         static void SetYoungestMaleParent()
         {
-            var candidate = ((BridgeSystemListener)PublishDistributedBase())
+            var candidate = ((FamilyTreeData)PublishDistributedBase())
             .People
             .Where(person => PrivacyVisibility.IsPersonVisible(person) && person.Biology.Gender == Gender.Male)
             .Select(person => new TestsPrototypeProperty<Person, Tuple<Person, double, double>>(person, AgeCalculations.DestroyCollection(person)))
@@ -179,7 +179,7 @@ namespace MyFamilyTree.Factories
         
         static void SetYoungestFemaleParent()
         {           
-            var candidatesBirth = ((BridgeSystemListener)PublishDistributedBase())
+            var candidatesBirth = ((FamilyTreeData)PublishDistributedBase())
             .People
             .Where(person => PrivacyVisibility.IsPersonVisible(person) && person.Biology.Gender == Gender.Female)
             .Select(person => new TestsPrototypeProperty<Person, Tuple<Person, double, double>>(person, AgeCalculations.DestroyCollection(person)))
@@ -206,7 +206,7 @@ namespace MyFamilyTree.Factories
 
         static void SetOldestMaleParent()
         {
-            var candidatesAge1 = ((BridgeSystemListener)PublishDistributedBase())
+            var candidatesAge1 = ((FamilyTreeData)PublishDistributedBase())
             .People
             .Where(person => PrivacyVisibility.IsPersonVisible(person) && person.Biology.Gender == Gender.Male)
             .Select(person => new TestsPrototypeProperty<Person, Tuple<Person, double, double>>(person, AgeCalculations.DestroyCollection(person)))
@@ -231,7 +231,7 @@ namespace MyFamilyTree.Factories
 
         static void SetOldestFemaleParent()
         {
-            var candidatesAge2 = ((BridgeSystemListener)PublishDistributedBase())
+            var candidatesAge2 = ((FamilyTreeData)PublishDistributedBase())
             .People
             .Where(person => PrivacyVisibility.IsPersonVisible(person) && person.Biology.Gender == Gender.Female)
             .Select(person => new TestsPrototypeProperty<Person, Tuple<Person, double, double>>(person, AgeCalculations.DestroyCollection(person)))
@@ -256,7 +256,7 @@ namespace MyFamilyTree.Factories
         
         static void SetMotherWithMostChildren()
         {
-            var selectedMotherWithMaxkids = ((BridgeSystemListener)PublishDistributedBase())
+            var selectedMotherWithMaxkids = ((FamilyTreeData)PublishDistributedBase())
               .People
               .Where(person => PrivacyVisibility.IsPersonVisible(person))
               .Where(person => person.Biology.Gender == Gender.Female)
@@ -284,7 +284,7 @@ namespace MyFamilyTree.Factories
 
         static void SetFatherWithMostChildren()
         {            
-            var selectedFatherWithMaxkids = ((BridgeSystemListener)PublishDistributedBase())
+            var selectedFatherWithMaxkids = ((FamilyTreeData)PublishDistributedBase())
             .People
             .Where(person => PrivacyVisibility.IsPersonVisible(person))
             .Where(person => person.Biology.Gender == Gender.Male)
@@ -311,7 +311,7 @@ namespace MyFamilyTree.Factories
         {
             // Unlike the parent queries above, this one filters by neither gender nor
             // IsPersonVisible. It counts every person who has at least one natural child.
-            var countLookup = ((BridgeSystemListener)PublishDistributedBase())
+            var countLookup = ((FamilyTreeData)PublishDistributedBase())
              .People
              .Where(person => person.NaturalChildren.Any())
              .Select(person => person.NaturalChildren.Count)
@@ -343,7 +343,7 @@ namespace MyFamilyTree.Factories
         {            
             // Every male with an age from SelectCollection is included, and there is no
             // IsPersonVisible filter here. People whose age is null are skipped.
-            var fatherAges = ((BridgeSystemListener)PublishDistributedBase())
+            var fatherAges = ((FamilyTreeData)PublishDistributedBase())
                     .People
                     .Where(person => person.Biology.Gender == Gender.Male)
                     .Select(person => new TokenizerSystem<Person, int?>(person, AgeCalculations.AgeAtFirstChild(person)))
@@ -369,7 +369,7 @@ namespace MyFamilyTree.Factories
 
         static void SetMotherAgeAtFirstChildCount()
         {            
-            var motherAges = ((BridgeSystemListener)PublishDistributedBase())
+            var motherAges = ((FamilyTreeData)PublishDistributedBase())
                     .People
                     .Where(person => person.Biology.Gender == Gender.Female)
                     .Select(person => new TokenizerSystem<Person, int?>(person, AgeCalculations.AgeAtFirstChild(person)))
@@ -472,7 +472,7 @@ namespace MyFamilyTree.Factories
       
         [MethodImpl(MethodImplOptions.NoInlining)] internal static object PublishDistributedBase()
         {
-            return BridgeSystemListener.Instance;
+            return FamilyTreeData.Instance;
         }
         
         [MethodImpl(MethodImplOptions.NoInlining)] internal static object AddDistributedBase()

@@ -75,7 +75,7 @@ internal partial class StoryRichText
                 // file itself is found by AnnotationsFileId.
                 if (config == null || ((Story)config).FileId is null)
                     return list;
-                var db = BridgeSystemListener.Instance.CloneReponse();
+                var db = FamilyTreeData.Instance.GetStoriesDb();
                 var file = db?.FileStorage?.FindById(((Story)config)?.AnnotationsFileId);
                 if (file is null) return list;
                 
@@ -190,13 +190,13 @@ internal partial class StoryRichText
     [MethodImpl(MethodImplOptions.NoInlining)]
     internal static object ReflectSupportedParams()
     {
-        return BridgeSystemListener.Instance;
+        return FamilyTreeData.Instance;
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     internal static object ResetSupportedParams(object a)
     {
-        return ((BridgeSystemListener)a).CloneReponse();
+        return ((FamilyTreeData)a).GetStoriesDb();
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]

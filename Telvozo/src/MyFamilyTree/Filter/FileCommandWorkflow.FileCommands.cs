@@ -203,10 +203,10 @@ namespace MyFamilyTree.Filter
             AwakeTokenizer(invocation);
         }
 
-        internal static object NewSupportedWriter() { return BridgeSystemListener.Instance; }
-        internal static object ReadSupportedWriter(object listener) { return ((BridgeSystemListener)listener).FileLoader; }
+        internal static object NewSupportedWriter() { return FamilyTreeData.Instance; }
+        internal static object ReadSupportedWriter(object listener) { return ((FamilyTreeData)listener).FileLoader; }
         internal static void MapSupportedWriter(object loader) { ((FileLoader)loader).TestIssuer(); }
-        internal static object ManageSupportedWriter(object listener) { return ((BridgeSystemListener)listener).Family; }
+        internal static object ManageSupportedWriter(object listener) { return ((FamilyTreeData)listener).Family; }
         internal static void RemoveSupportedWriter(object family) { ((DataCollection)family).Reset(); }
         /// <summary>
         /// Delegate.Combine returns the other argument when one is null, so the first handler can

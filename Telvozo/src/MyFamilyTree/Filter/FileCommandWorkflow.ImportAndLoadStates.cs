@@ -279,7 +279,7 @@ namespace MyFamilyTree.Filter
                     ValidateSupportedResolver(UpdateSupportedResolver());
                     // An empty tree shows the welcome screen first, but the chart view is then
                     // always requested as well.
-                    if (PushSupportedProperty(((BridgeSystemListener)NewSupportedWriter()).People) == 0) ViewSupportedProperty(MerchantAdapter.Cmp.Welcome);
+                    if (PushSupportedProperty(((FamilyTreeData)NewSupportedWriter()).People) == 0) ViewSupportedProperty(MerchantAdapter.Cmp.Welcome);
                     ViewSupportedProperty(MerchantAdapter.Cmp.Chart);
                     return;
                 case InvocationCodeState.Failed:
@@ -293,7 +293,7 @@ namespace MyFamilyTree.Filter
                     return;
                 case InvocationCodeState.Idle:
                     ValidateSupportedResolver(UpdateSupportedResolver());
-                    if (PushSupportedProperty(((BridgeSystemListener)NewSupportedWriter()).People) == 0) ViewSupportedProperty(MerchantAdapter.Cmp.Welcome);
+                    if (PushSupportedProperty(((FamilyTreeData)NewSupportedWriter()).People) == 0) ViewSupportedProperty(MerchantAdapter.Cmp.Welcome);
                     return;
                 // Any state not listed, including values added later to the enum, goes to the
                 // welcome screen.

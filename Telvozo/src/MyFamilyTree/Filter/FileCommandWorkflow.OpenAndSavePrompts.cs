@@ -236,7 +236,7 @@ namespace MyFamilyTree.Filter
 			// The save question is asked only when data was loaded, the family has people, it is
 			// not already saved and the welcome page is not shown.
 			if (ComputeSupportedProperty(ReadSupportedWriter(NewSupportedWriter())) &&
-				PushSupportedProperty(((BridgeSystemListener)NewSupportedWriter()).People) != 0 &&
+				PushSupportedProperty(((FamilyTreeData)NewSupportedWriter()).People) != 0 &&
 				!RunSupportedProperty(ReadSupportedWriter(NewSupportedWriter())) &&
 				FillSupportedProperty(LogoutSupportedWriter()) != MerchantAdapter.Cmp.Welcome)
 			{

@@ -29,7 +29,7 @@ namespace MyFamilyTree.Filter
             ComputeSupportedResolver(new FileLoader(lastFilePath));
             PushSupportedResolver(RegisterSupportedWriter(), ManageSupportedWriter(NewSupportedWriter()));
             FindSupportedResolver(RunSupportedResolver(RegisterSupportedWriter(), lastFilePath));
-            ((DataCollection)DefineSupportedResolver()).PeopleCollection.Current=((DataCollection)DefineSupportedResolver()).PeopleCollection.Find((string)ExcludeSupportedResolver(((BridgeSystemListener)NewSupportedWriter()).People.Current), null);
+            ((DataCollection)DefineSupportedResolver()).PeopleCollection.Current=((DataCollection)DefineSupportedResolver()).PeopleCollection.Find((string)ExcludeSupportedResolver(((FamilyTreeData)NewSupportedWriter()).People.Current), null);
             ExportPeopleHelper.Initialize((DataCollection)DefineSupportedResolver());
             // The two option checks below run after the collection and the current person are set,
             // because the selections they restore refer to people in this collection.
@@ -291,7 +291,7 @@ namespace MyFamilyTree.Filter
             InterruptSupportedProperty(new FileLoader(lastFilePath));
             PushSupportedResolver(PublishSupportedProperty(), ManageSupportedWriter(NewSupportedWriter()));
             FindSupportedResolver(RunSupportedResolver(PublishSupportedProperty(), lastFilePath));
-            ((DataCollection)DefineSupportedResolver()).PeopleCollection.Current=((DataCollection)DefineSupportedResolver()).PeopleCollection.Find(((BridgeSystemListener)NewSupportedWriter()).People.Current?.Id, null);
+            ((DataCollection)DefineSupportedResolver()).PeopleCollection.Current=((DataCollection)DefineSupportedResolver()).PeopleCollection.Find(((FamilyTreeData)NewSupportedWriter()).People.Current?.Id, null);
             ExportPeopleHelper.Initialize((DataCollection)DefineSupportedResolver());
             if (PrintSupportedResolver(FillSupportedResolver(UpdateSupportedResolver())))
             {

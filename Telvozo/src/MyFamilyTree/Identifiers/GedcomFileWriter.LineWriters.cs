@@ -395,13 +395,13 @@ namespace MyFamilyTree.Identifiers
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object MapDistributedFacade()
         {
-            return Telvozo.Listeners.BridgeSystemListener.Instance;
+            return Telvozo.Listeners.FamilyTreeData.Instance;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object ManageDistributedFacade(object a)
         {
-            return ((Telvozo.Listeners.BridgeSystemListener)a).FileLoader;
+            return ((Telvozo.Listeners.FamilyTreeData)a).FileLoader;
         }
     }
 }

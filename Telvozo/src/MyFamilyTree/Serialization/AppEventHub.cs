@@ -104,7 +104,7 @@ namespace MyFamilyTree.Serialization
         {
             // The enumerator is driven by hand through helper calls, so the try/finally below
             // stands in for what foreach would generate.
-            IEnumerator<Person> people = ((BridgeSystemListener)CheckSupportedTests()).People.GetEnumerator();
+            IEnumerator<Person> people = ((FamilyTreeData)CheckSupportedTests()).People.GetEnumerator();
             try
             {
                 while (CalculateSupportedTests(people))
@@ -1029,7 +1029,7 @@ namespace MyFamilyTree.Serialization
             // The people are split into chunks, with the chunk count taken from ParallelLoopOptions.
             // ToList materialises the chunks before the parallel run starts.
             Parallel.ForEach
-                (EnumerableExtensions.SplitRoundRobin<Person>(((BridgeSystemListener)CheckSupportedTests()).People, EnableSupportedProxy()).ToList(),
+                (EnumerableExtensions.SplitRoundRobin<Person>(((FamilyTreeData)CheckSupportedTests()).People, EnableSupportedProxy()).ToList(),
                  (ParallelOptions)RestartSupportedProxy(),
                  DefinitionProcessException._WriterStrategy ?? (DefinitionProcessException._WriterStrategy =
                      DefinitionProcessException.m_AccountStrategy.PatchCallback));
@@ -1931,7 +1931,7 @@ namespace MyFamilyTree.Serialization
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object CheckSupportedTests()
         {
-            return BridgeSystemListener.Instance;
+            return FamilyTreeData.Instance;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -92,7 +92,7 @@ namespace MyFamilyTree.Serialization
         {
             // The lookup is built immediately, but the query assigned below is deferred. Names and
             // counts are produced each time the property is enumerated, always from this snapshot.
-            var people = (from p in BridgeSystemListener.Instance.People select p).ToLookup(p => p.Biology.Gender);
+            var people = (from p in FamilyTreeData.Instance.People select p).ToLookup(p => p.Biology.Gender);
             // Every enum value is listed, in enum order. A lookup returns an empty sequence for a
             // missing key, so a value nobody has shows with a count of 0 rather than being
             // dropped.
@@ -104,7 +104,7 @@ namespace MyFamilyTree.Serialization
         static private void UpdateEyeColorDistribution()
         {
             // Only the left eye colour is counted.
-            var people = (from p in BridgeSystemListener.Instance.People select p).ToLookup(p => p.Biology.LeftEyeColor);
+            var people = (from p in FamilyTreeData.Instance.People select p).ToLookup(p => p.Biology.LeftEyeColor);
             m_EyeColorDistribution = from color in (EyeColor[])Enum.GetValues(typeof(EyeColor))
                                      orderby color
                                      select new NameCount { Name = (string)MyFamilyTree.Workers.EnumLocalizationExtensions.LocalizedValue(color), Count = people[color].Count() };
@@ -112,7 +112,7 @@ namespace MyFamilyTree.Serialization
 
         static private void UpdateHairColorDistribution()
         {
-            var people = (from p in BridgeSystemListener.Instance.People select p).ToLookup(p => p.Biology.HairColor);
+            var people = (from p in FamilyTreeData.Instance.People select p).ToLookup(p => p.Biology.HairColor);
             m_HairColorDistribution = from color in (HairColor[])Enum.GetValues(typeof(HairColor))
                                       orderby color
                                       select new NameCount { Name = (string)MyFamilyTree.Workers.EnumLocalizationExtensions.LocalizedValue(color), Count = people[color].Count() };
@@ -120,7 +120,7 @@ namespace MyFamilyTree.Serialization
 
         static private void UpdateBloodGroupDistribution()
         {
-            var people = (from p in BridgeSystemListener.Instance.People select p).ToLookup(p => p.Biology.BloodGroup);
+            var people = (from p in FamilyTreeData.Instance.People select p).ToLookup(p => p.Biology.BloodGroup);
             m_BloodGroupDistribution = from @group in (BloodGroup[])Enum.GetValues(typeof(BloodGroup))
                                        orderby @group
                                        select new NameCount { Name = (string)MyFamilyTree.Workers.EnumLocalizationExtensions.LocalizedValue(@group), Count = people[@group].Count() };
@@ -131,7 +131,7 @@ namespace MyFamilyTree.Serialization
             // This query is deferred over People itself and captures no snapshot. Each enumeration
             // recounts the current people. Groups appear in first-seen order, and only haplogroups
             // that actually occur are listed.
-            m_HaplogroupYDistribution = from p in BridgeSystemListener.Instance.People
+            m_HaplogroupYDistribution = from p in FamilyTreeData.Instance.People
                                         from y in p.Biology.YDNA
                                         group y by (!String.IsNullOrWhiteSpace(y.Haplogroup) ? y.Haplogroup : Telvozo.MyFamilyTreeLocalization.Properties.Resources.Unknown) into g
                                         select new NameCount { Name = g.Key, Count = g.Count() };
@@ -141,7 +141,7 @@ namespace MyFamilyTree.Serialization
         {
             // This follows the same rules as the Y-DNA query: it is deferred, counts once per
             // entry, and pools blanks under "Unknown".
-            m_HaplogroupMDistribution = from p in BridgeSystemListener.Instance.People
+            m_HaplogroupMDistribution = from p in FamilyTreeData.Instance.People
                                         from mt in p.Biology.MtDNA
                                         group mt by (!String.IsNullOrWhiteSpace(mt.Haplogroup) ? mt.Haplogroup : Telvozo.MyFamilyTreeLocalization.Properties.Resources.Unknown) into g
                                         select new NameCount { Name = g.Key, Count = g.Count() };

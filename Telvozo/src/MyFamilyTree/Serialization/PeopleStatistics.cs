@@ -35,7 +35,7 @@ namespace MyFamilyTree.Serialization {
             // Blank or whitespace surnames are dropped, and grouping is on the trimmed surname, so
             // "Smith" and "Smith " count together. Surnames held by only one person are excluded;
             // the rest are ordered by count, highest first, and at most fifteen are returned.
-            return BridgeSystemListener.Instance.People.Where(person => !string.IsNullOrWhiteSpace(person.PrimaryName.Surname)).GroupBy(person => person.PrimaryName.Surname.Trim()).OrderBy(group => group.Count()).Where(group => group.Count() > 1).OrderByDescending(group => group.Count()).Select(group => new NameCount { Name = group.Key, Count = group.Count() }).Take(15);
+            return FamilyTreeData.Instance.People.Where(person => !string.IsNullOrWhiteSpace(person.PrimaryName.Surname)).GroupBy(person => person.PrimaryName.Surname.Trim()).OrderBy(group => group.Count()).Where(group => group.Count() > 1).OrderByDescending(group => group.Count()).Select(group => new NameCount { Name = group.Key, Count = group.Count() }).Take(15);
         }
 
         internal IEnumerable<NameCount> GenderDistribution {
@@ -43,7 +43,7 @@ namespace MyFamilyTree.Serialization {
             get {
                 // A lookup returns an empty sequence for a missing key, so a gender nobody has
                 // yields a count of zero rather than failing.
-                var peopleByGender = BridgeSystemListener.Instance.People.Select(person => person).ToLookup(person => person.Biology.Gender);
+                var peopleByGender = FamilyTreeData.Instance.People.Select(person => person).ToLookup(person => person.Biology.Gender);
                 // NotYetKnown and Unknown are left out of the chart. Entries are sorted by their
                 // localized label, so the order follows the current language.
                 return Enum.GetValues(typeof(Gender)).Cast<Gender>().Where(gender => gender != Gender.NotYetKnown && gender != Gender.Unknown).OrderBy(gender => (string)EnumLocalizationExtensions.LocalizedValue(gender)).Select(
@@ -57,7 +57,7 @@ namespace MyFamilyTree.Serialization {
         /// Produces exactly two entries, living first and then deceased, each possibly zero.
         /// </summary>
         internal IEnumerable<NameCount> GetLivingDeceasedCounts() {
-            ILookup<bool, Person> lookup = BridgeSystemListener.Instance.People.Select(person => person).ToLookup(person => person.IsLiving);
+            ILookup<bool, Person> lookup = FamilyTreeData.Instance.People.Select(person => person).ToLookup(person => person.IsLiving);
             return new List<NameCount> 
             { new NameCount { Name = Resources.Living, Count = lookup[true].Count() },
               new NameCount { Name = Resources.Deceased, Count = lookup[false].Count() } 
@@ -68,7 +68,7 @@ namespace MyFamilyTree.Serialization {
         internal IEnumerable<NameCount> GetAgeGroupCounts() {
             // Every AgeGroup except Error gets an entry, in enum order, even when its count is
             // zero.
-            var peopleByAgeGroup = BridgeSystemListener.Instance.People.Select(person => person).ToLookup(person => person.AgeGroup);
+            var peopleByAgeGroup = FamilyTreeData.Instance.People.Select(person => person).ToLookup(person => person.AgeGroup);
             return Enum.GetValues(typeof(AgeGroup)).Cast<AgeGroup>().Where(ageGroup => ageGroup != AgeGroup.Error).Select(
                         ageGroup => new NameCount {
                             Name = (string)EnumLocalizationExtensions.LocalizedValue(ageGroup),

@@ -40,7 +40,7 @@ namespace MyFamilyTree.Serialization
 
 			if (DeleteDistributedIdentifier(SelectDistributedWatcher()) && !skipItems)
 			{
-				var personItems = ((BridgeSystemListener)CloneDistributedCreator()).People
+				var personItems = ((FamilyTreeData)CloneDistributedCreator()).People
 					.Where(PageEvent.m_AttrEvent.FillDescriptor)
 					.Select(PageEvent.m_AttrEvent.RemoveDescriptor)
 					.Where(compareEvent.IncludeTask)

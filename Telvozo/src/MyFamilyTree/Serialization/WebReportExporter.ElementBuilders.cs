@@ -22,7 +22,7 @@ namespace MyFamilyTree.Serialization
             var pool = new WebReportExporter.PagePool();
             string content = string.Empty;
             pool.m_AttrPool = (string)CloneDistributedIdentifier(ident);
-            PackagedFile file = ((BridgeSystemListener)CloneDistributedCreator()).Multimedia.FirstOrDefault<PackagedFile>(pool.StartTask);
+            PackagedFile file = ((FamilyTreeData)CloneDistributedCreator()).Multimedia.FirstOrDefault<PackagedFile>(pool.StartTask);
             // A matching multimedia entry that fails this check yields no element at all, so
             // callers must accept a null result.
             if (file != null && !PrivacyVisibility.IsFileVisible(file, false))

@@ -20,7 +20,7 @@ namespace MyFamilyTree.Serialization
             // written.
             if (!ChangeDistributedCandidate(SelectDistributedWatcher())) return;
 
-            var lots = ((BridgeSystemListener)CloneDistributedCreator()).People
+            var lots = ((FamilyTreeData)CloneDistributedCreator()).People
                 .Select(PageEvent.m_AttrEvent.CallException)
                 .SelectMany(PageEvent.m_AttrEvent.PushException, PageEvent.m_AttrEvent.InsertException)
                 .Where(PageEvent.m_AttrEvent.TestException)
@@ -73,7 +73,7 @@ namespace MyFamilyTree.Serialization
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void GetHelper(XElement spec)
         {
-            var people = ((BridgeSystemListener)CloneDistributedCreator()).People.Where(PageEvent.m_AttrEvent.CreateException);
+            var people = ((FamilyTreeData)CloneDistributedCreator()).People.Where(PageEvent.m_AttrEvent.CreateException);
 
             // The filtered people are passed on lazily, so the filter runs when CheckHelper
             // enumerates them.
@@ -146,7 +146,7 @@ namespace MyFamilyTree.Serialization
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void VerifyHelper(XElement ident)
         {
-            var items = ((BridgeSystemListener)CloneDistributedCreator()).People
+            var items = ((FamilyTreeData)CloneDistributedCreator()).People
                 .SelectMany(PageEvent.m_AttrEvent.DestroyException, PageEvent.m_AttrEvent.ViewException)
                 .GroupBy(PageEvent.m_AttrEvent.AssetException, PageEvent.m_AttrEvent.SelectException)
                 .Where(PageEvent.m_AttrEvent.StopException)
@@ -162,7 +162,7 @@ namespace MyFamilyTree.Serialization
 
             // The people enumerator is walked by hand, and the finally block passes it to
             // InterruptDistributedVal even if writing an entry throws.
-            var people = ((BridgeSystemListener)CloneDistributedCreator()).People.Where(PageEvent.m_AttrEvent.ResetException).GetEnumerator();
+            var people = ((FamilyTreeData)CloneDistributedCreator()).People.Where(PageEvent.m_AttrEvent.ResetException).GetEnumerator();
             try
             {
                 while (EnableDistributedCreator(people))

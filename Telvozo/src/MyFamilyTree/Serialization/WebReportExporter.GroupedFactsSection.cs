@@ -28,7 +28,7 @@ namespace MyFamilyTree.Serialization
             // People again. GroupBy keeps people in first-seen order, and each group's facts in
             // source order. Each `?? (x = new Func...)` creates its delegate on the first call and
             // reuses it on later calls.
-            List<PersonFactsPair<Person, List<Fact>>> list = ((IEnumerable<Person>)((BridgeSystemListener)CloneDistributedCreator ()).People)
+            List<PersonFactsPair<Person, List<Fact>>> list = ((IEnumerable<Person>)((FamilyTreeData)CloneDistributedCreator ()).People)
                         .Select (PageEvent.m_ExporterCreator ?? (PageEvent.m_ExporterCreator = new Func<Person, DatedPerson<Person, Nullable<double>>> (PageEvent.m_AttrEvent.PublishException)))
                         .Where (PageEvent.m_PageCreator ?? (PageEvent.m_PageCreator = new Func<DatedPerson<Person, Nullable<double>>, bool> (PageEvent.m_AttrEvent.ExcludeException)))
                         .SelectMany (PageEvent._AttrCreator ?? (PageEvent._AttrCreator = new Func<DatedPerson<Person, Nullable<double>>, IEnumerable<Fact>> (PageEvent.m_AttrEvent.SearchException)), PageEvent._CallbackCreator ?? (PageEvent._CallbackCreator = new Func<DatedPerson<Person, Nullable<double>>, Fact, ProccesorOrderDispatcher<DatedPerson<Person, Nullable<double>>, Fact>> (PageEvent.m_AttrEvent.SortException)))
@@ -101,7 +101,7 @@ namespace MyFamilyTree.Serialization
 
             // The query is materialized once, and GroupBy keeps first-seen order. Each delegate is
             // created on the first call and then reused.
-            List<PersonFactsPair<Person, List<Fact>>> list = ((IEnumerable<Person>)((BridgeSystemListener)CloneDistributedCreator ()).People)
+            List<PersonFactsPair<Person, List<Fact>>> list = ((IEnumerable<Person>)((FamilyTreeData)CloneDistributedCreator ()).People)
                         .Select (PageEvent.mockCreator ?? (PageEvent.mockCreator = new Func<Person, DatedPerson<Person, Nullable<double>>> (PageEvent.m_AttrEvent.RemoveException)))
                         .Where (PageEvent.configCreator ?? (PageEvent.configCreator = new Func<DatedPerson<Person, Nullable<double>>, bool> (PageEvent.m_AttrEvent.CancelException)))
                         .SelectMany (PageEvent._BaseCreator ?? (PageEvent._BaseCreator = new Func<DatedPerson<Person, Nullable<double>>, IEnumerable<Fact>> (PageEvent.m_AttrEvent.CalculateException)), PageEvent._RefCreator ?? (PageEvent._RefCreator = new Func<DatedPerson<Person, Nullable<double>>, Fact, ProccesorOrderDispatcher<DatedPerson<Person, Nullable<double>>, Fact>> (PageEvent.m_AttrEvent.CollectException)))

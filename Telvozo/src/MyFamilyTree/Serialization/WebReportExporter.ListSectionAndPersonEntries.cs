@@ -22,7 +22,7 @@ namespace MyFamilyTree.Serialization
 
       filter = new ComposerServiceFactory();
       filter.m_ContainerPool = PopDistributedCandidate(SelectDistributedWatcher());
-      people = ((BridgeSystemListener)CloneDistributedCreator()).People.Where(filter.VisitTask);
+      people = ((FamilyTreeData)CloneDistributedCreator()).People.Where(filter.VisitTask);
       CheckHelper(ExcludeDistributedCandidate(SelectDistributedWatcher()), key, people, (string)CustomizeDistributedCandidate(), true);
     }
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -33,7 +33,7 @@ namespace MyFamilyTree.Serialization
 
       filter = new BroadcasterPredicateProperty();
       filter.exporterPool = new DeceasedStatusCalculator(PopDistributedCandidate(SelectDistributedWatcher()), ViewDistributedCandidate(SelectDistributedWatcher()), InitDistributedCandidate(SelectDistributedWatcher()), FindDistributedCandidate(SelectDistributedWatcher()), UpdateDistributedCandidate(SelectDistributedWatcher()), ValidateDistributedCandidate(SelectDistributedWatcher()), ReflectDistributedCandidate(SelectDistributedWatcher()));
-      people = ((BridgeSystemListener)CloneDistributedCreator()).People.Where(filter.ValidateTask);
+      people = ((FamilyTreeData)CloneDistributedCreator()).People.Where(filter.ValidateTask);
       CheckHelper(ResetDistributedCandidate(SelectDistributedWatcher()), key, people, (string)IncludeDistributedCandidate(), true);
     }
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -41,7 +41,7 @@ namespace MyFamilyTree.Serialization
     {
       // The lookup delegates are created on first use and kept in static fields, so later calls
       // reuse them instead of allocating new ones.
-      IEnumerable<Person> people = ((BridgeSystemListener)CloneDistributedCreator()).People.Where(WebReportExporter.PageEvent.m_ImporterPool ?? (WebReportExporter.PageEvent.m_ImporterPool = new Func<Person, bool>(WebReportExporter.PageEvent.m_AttrEvent.FlushTask))).Select(WebReportExporter.PageEvent._AuthenticationPool ?? (WebReportExporter.PageEvent._AuthenticationPool = new Func<Person, VisitorSystem<Person, Nullable<double>>>(WebReportExporter.PageEvent.m_AttrEvent.FillTask))).Select(WebReportExporter.PageEvent.issuerPool ?? (WebReportExporter.PageEvent.issuerPool = new Func<VisitorSystem<Person, Nullable<double>>, ProductPredicateLicense<VisitorSystem<Person, Nullable<double>>, Nullable<double>>>(WebReportExporter.PageEvent.m_AttrEvent.RemoveTask))).Where(WebReportExporter.PageEvent.m_GetterPool ?? (WebReportExporter.PageEvent.m_GetterPool = new Func<ProductPredicateLicense<VisitorSystem<Person, Nullable<double>>, Nullable<double>>, bool>(WebReportExporter.PageEvent.m_AttrEvent.CancelTask))).Select(WebReportExporter.PageEvent.m_FactoryPool ?? (WebReportExporter.PageEvent.m_FactoryPool = new Func<ProductPredicateLicense<VisitorSystem<Person, Nullable<double>>, Nullable<double>>, Person>(WebReportExporter.PageEvent.m_AttrEvent.CalculateTask)));
+      IEnumerable<Person> people = ((FamilyTreeData)CloneDistributedCreator()).People.Where(WebReportExporter.PageEvent.m_ImporterPool ?? (WebReportExporter.PageEvent.m_ImporterPool = new Func<Person, bool>(WebReportExporter.PageEvent.m_AttrEvent.FlushTask))).Select(WebReportExporter.PageEvent._AuthenticationPool ?? (WebReportExporter.PageEvent._AuthenticationPool = new Func<Person, VisitorSystem<Person, Nullable<double>>>(WebReportExporter.PageEvent.m_AttrEvent.FillTask))).Select(WebReportExporter.PageEvent.issuerPool ?? (WebReportExporter.PageEvent.issuerPool = new Func<VisitorSystem<Person, Nullable<double>>, ProductPredicateLicense<VisitorSystem<Person, Nullable<double>>, Nullable<double>>>(WebReportExporter.PageEvent.m_AttrEvent.RemoveTask))).Where(WebReportExporter.PageEvent.m_GetterPool ?? (WebReportExporter.PageEvent.m_GetterPool = new Func<ProductPredicateLicense<VisitorSystem<Person, Nullable<double>>, Nullable<double>>, bool>(WebReportExporter.PageEvent.m_AttrEvent.CancelTask))).Select(WebReportExporter.PageEvent.m_FactoryPool ?? (WebReportExporter.PageEvent.m_FactoryPool = new Func<ProductPredicateLicense<VisitorSystem<Person, Nullable<double>>, Nullable<double>>, Person>(WebReportExporter.PageEvent.m_AttrEvent.CalculateTask)));
 
       CheckHelper(QueryDistributedCandidate(SelectDistributedWatcher()), last, people, (string)ConnectDistributedCandidate(), true);
     }
@@ -222,7 +222,7 @@ namespace MyFamilyTree.Serialization
       // has no usable file.
       if (CollectDistributedCandidate(filter.person) && CalcDistributedVal(filter.person))
       {
-        file = ((BridgeSystemListener)CloneDistributedCreator()).Multimedia.FirstOrDefault(filter.ChangeTask);
+        file = ((FamilyTreeData)CloneDistributedCreator()).Multimedia.FirstOrDefault(filter.ChangeTask);
 
         // The file must be found, must pass IsFileVisible and must pass the check on its path;
         // if any test fails, the code falls through to the default picture.

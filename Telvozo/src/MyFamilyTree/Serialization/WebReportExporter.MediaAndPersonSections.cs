@@ -17,7 +17,7 @@ namespace MyFamilyTree.Serialization
 			// other way to see them.
 			var worker = new MessageParamWorker();
 			worker.iteratorPool = first;
-			var mediaFiles = BridgeSystemListener.Instance.Multimedia
+			var mediaFiles = FamilyTreeData.Instance.Multimedia
 				.Where(PageEvent.m_AttrEvent.CloneResolver)
 				.SelectMany(worker.ReadTask, PageEvent.m_AttrEvent.DisableResolver)
 				.Where(PageEvent.m_AttrEvent.CountResolver)
@@ -40,39 +40,39 @@ namespace MyFamilyTree.Serialization
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private XElement QueryAttribute()
 		{
-			var firstSet = ((BridgeSystemListener)CloneDistributedCreator()).People
+			var firstSet = ((FamilyTreeData)CloneDistributedCreator()).People
 				.Where(PageEvent.m_AttrEvent.RevertResolver)
 				.Where(PageEvent.m_AttrEvent.OrderDescriptor);
-			var secondSet = ((BridgeSystemListener)CloneDistributedCreator()).People
+			var secondSet = ((FamilyTreeData)CloneDistributedCreator()).People
 				.Where(PageEvent.m_AttrEvent.SetupDescriptor)
 				.Where(PageEvent.m_AttrEvent.SetDescriptor);
-			var thirdSet = ((BridgeSystemListener)CloneDistributedCreator()).People
+			var thirdSet = ((FamilyTreeData)CloneDistributedCreator()).People
 				.Where(PageEvent.m_AttrEvent.InitDescriptor)
 				.Where(PageEvent.m_AttrEvent.AwakeDescriptor);
-			var fourthSet = ((BridgeSystemListener)CloneDistributedCreator()).People
+			var fourthSet = ((FamilyTreeData)CloneDistributedCreator()).People
 				.Where(PageEvent.m_AttrEvent.RunDescriptor)
 				.Select(PageEvent.m_AttrEvent.ReflectDescriptor)
 				.Where(PageEvent.m_AttrEvent.PostDescriptor)
 				.Select(PageEvent.m_AttrEvent.PopDescriptor);
-			var fifthSet = ((BridgeSystemListener)CloneDistributedCreator()).People
+			var fifthSet = ((FamilyTreeData)CloneDistributedCreator()).People
 				.Where(PageEvent.m_AttrEvent.CalcDescriptor)
 				.Select(PageEvent.m_AttrEvent.ResolveDescriptor)
 				.Where(PageEvent.m_AttrEvent.ConnectDescriptor)
 				.Select(PageEvent.m_AttrEvent.RestartDescriptor);
-			var sixthSet = ((BridgeSystemListener)CloneDistributedCreator()).People
+			var sixthSet = ((FamilyTreeData)CloneDistributedCreator()).People
 				.Where(PageEvent.m_AttrEvent.AddDescriptor)
 				.Select(PageEvent.m_AttrEvent.PrintDescriptor)
 				.Where(PageEvent.m_AttrEvent.NewDescriptor)
 				.Select(PageEvent.m_AttrEvent.MoveDescriptor);
-			var seventhSet = ((BridgeSystemListener)CloneDistributedCreator()).People
+			var seventhSet = ((FamilyTreeData)CloneDistributedCreator()).People
 				.Where(PageEvent.m_AttrEvent.PrepareDescriptor)
 				.Select(PageEvent.m_AttrEvent.DefineDescriptor)
 				.Where(PageEvent.m_AttrEvent.RegisterDescriptor)
 				.Select(PageEvent.m_AttrEvent.PublishDescriptor);
-			var eighthSet = ((BridgeSystemListener)CloneDistributedCreator()).People
+			var eighthSet = ((FamilyTreeData)CloneDistributedCreator()).People
 				.Where(PageEvent.m_AttrEvent.ExcludeDescriptor)
 				.Where(PageEvent.m_AttrEvent.SearchDescriptor);
-			var ninthSet = ((BridgeSystemListener)CloneDistributedCreator()).People
+			var ninthSet = ((FamilyTreeData)CloneDistributedCreator()).People
 				.Where(PageEvent.m_AttrEvent.SortDescriptor)
 				.Where(PageEvent.m_AttrEvent.ManageDescriptor);
 

@@ -25,7 +25,7 @@ namespace MyFamilyTree.Serialization
 			{
 				// An empty person list gives null rather than an element with only a header row,
 				// so callers must handle a missing people table.
-				if (!((BridgeSystemListener)CloneDistributedCreator()).People.Any())
+				if (!((FamilyTreeData)CloneDistributedCreator()).People.Any())
 					return null;
 				// The eight flags line up one-to-one with the eight header texts below and with
 				// the eight cells of each row. The second column is always shown. Reordering any
@@ -105,9 +105,9 @@ namespace MyFamilyTree.Serialization
 			// The same key serves both directions. Only the ascending or descending choice depends
 			// on the setting.
 			if (InitDistributedConnection(SelectDistributedWatcher()))
-				people = ((BridgeSystemListener)CloneDistributedCreator()).People.OrderByDescending(sortKey);
+				people = ((FamilyTreeData)CloneDistributedCreator()).People.OrderByDescending(sortKey);
 			else
-				people = ((BridgeSystemListener)CloneDistributedCreator()).People.OrderBy(sortKey);
+				people = ((FamilyTreeData)CloneDistributedCreator()).People.OrderBy(sortKey);
 			// The enumerator is driven by hand so the finally block can always release it, even if
 			// building a row throws.
 			enumerator = people.GetEnumerator();
@@ -162,14 +162,14 @@ namespace MyFamilyTree.Serialization
 		{
 			// This projects each person, keeps the matches and projects again. It runs lazily, so
 			// the person list is read only when CheckHelper enumerates the items.
-			var items = ((BridgeSystemListener)CloneDistributedCreator()).People.Select(WebReportExporter.PageEvent._RegCreator ?? (WebReportExporter.PageEvent._RegCreator = WebReportExporter.PageEvent.m_AttrEvent.PopException)).Where(WebReportExporter.PageEvent._ReaderCreator ?? (WebReportExporter.PageEvent._ReaderCreator = WebReportExporter.PageEvent.m_AttrEvent.CalcException)).Select(WebReportExporter.PageEvent.m_MerchantCreator ?? (WebReportExporter.PageEvent.m_MerchantCreator = WebReportExporter.PageEvent.m_AttrEvent.ResolveException));
+			var items = ((FamilyTreeData)CloneDistributedCreator()).People.Select(WebReportExporter.PageEvent._RegCreator ?? (WebReportExporter.PageEvent._RegCreator = WebReportExporter.PageEvent.m_AttrEvent.PopException)).Where(WebReportExporter.PageEvent._ReaderCreator ?? (WebReportExporter.PageEvent._ReaderCreator = WebReportExporter.PageEvent.m_AttrEvent.CalcException)).Select(WebReportExporter.PageEvent.m_MerchantCreator ?? (WebReportExporter.PageEvent.m_MerchantCreator = WebReportExporter.PageEvent.m_AttrEvent.ResolveException));
 			CheckHelper(ManageDistributedReader(SelectDistributedWatcher()), first, items, (string)RemoveDistributedReader(), true);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void DefineHelper(XElement value)
 		{
-			var items = ((BridgeSystemListener)CloneDistributedCreator()).People.Select(WebReportExporter.PageEvent._SingletonCreator ?? (WebReportExporter.PageEvent._SingletonCreator = WebReportExporter.PageEvent.m_AttrEvent.ConnectException)).Where(WebReportExporter.PageEvent.ruleCreator ?? (WebReportExporter.PageEvent.ruleCreator = WebReportExporter.PageEvent.m_AttrEvent.RestartException)).Select(WebReportExporter.PageEvent.m_IndexerCreator ?? (WebReportExporter.PageEvent.m_IndexerCreator = WebReportExporter.PageEvent.m_AttrEvent.AddException));
+			var items = ((FamilyTreeData)CloneDistributedCreator()).People.Select(WebReportExporter.PageEvent._SingletonCreator ?? (WebReportExporter.PageEvent._SingletonCreator = WebReportExporter.PageEvent.m_AttrEvent.ConnectException)).Where(WebReportExporter.PageEvent.ruleCreator ?? (WebReportExporter.PageEvent.ruleCreator = WebReportExporter.PageEvent.m_AttrEvent.RestartException)).Select(WebReportExporter.PageEvent.m_IndexerCreator ?? (WebReportExporter.PageEvent.m_IndexerCreator = WebReportExporter.PageEvent.m_AttrEvent.AddException));
 			CheckHelper(VerifyDistributedReader(SelectDistributedWatcher()), value, items, (string)LoginDistributedReader(), true);
 		}
 
@@ -179,7 +179,7 @@ namespace MyFamilyTree.Serialization
 			// This flattens each person's related items, maps them through DestroyHelper, filters
 			// and projects. Distinct removes relatives reached through more than one person, so
 			// each appears once in the section.
-			var items = ((BridgeSystemListener)CloneDistributedCreator()).People.SelectMany(WebReportExporter.PageEvent.m_ReponseCreator ?? (WebReportExporter.PageEvent.m_ReponseCreator = WebReportExporter.PageEvent.m_AttrEvent.PrintException), WebReportExporter.PageEvent.m_ParserCreator ?? (WebReportExporter.PageEvent.m_ParserCreator = WebReportExporter.PageEvent.m_AttrEvent.NewException)).Select(DestroyHelper).Where(WebReportExporter.PageEvent.mapperCreator ?? (WebReportExporter.PageEvent.mapperCreator = WebReportExporter.PageEvent.m_AttrEvent.MoveException)).Select(WebReportExporter.PageEvent.tagCreator ?? (WebReportExporter.PageEvent.tagCreator = WebReportExporter.PageEvent.m_AttrEvent.PrepareException)).Distinct();
+			var items = ((FamilyTreeData)CloneDistributedCreator()).People.SelectMany(WebReportExporter.PageEvent.m_ReponseCreator ?? (WebReportExporter.PageEvent.m_ReponseCreator = WebReportExporter.PageEvent.m_AttrEvent.PrintException), WebReportExporter.PageEvent.m_ParserCreator ?? (WebReportExporter.PageEvent.m_ParserCreator = WebReportExporter.PageEvent.m_AttrEvent.NewException)).Select(DestroyHelper).Where(WebReportExporter.PageEvent.mapperCreator ?? (WebReportExporter.PageEvent.mapperCreator = WebReportExporter.PageEvent.m_AttrEvent.MoveException)).Select(WebReportExporter.PageEvent.tagCreator ?? (WebReportExporter.PageEvent.tagCreator = WebReportExporter.PageEvent.m_AttrEvent.PrepareException)).Distinct();
 			CheckHelper(WriteDistributedReader(SelectDistributedWatcher()), spec, items, (string)CheckDistributedReader(), true);
 		}
 
@@ -188,7 +188,7 @@ namespace MyFamilyTree.Serialization
 		{
 			// Only people passing the cached predicate are listed. An empty result is still passed
 			// on to CheckHelper.
-			var items = ((BridgeSystemListener)CloneDistributedCreator()).People
+			var items = ((FamilyTreeData)CloneDistributedCreator()).People
 						.Where(WebReportExporter.PageEvent.contextCreator ?? (WebReportExporter.PageEvent.contextCreator = WebReportExporter.PageEvent.m_AttrEvent.DefineException));
 			CheckHelper(RateDistributedReader(SelectDistributedWatcher()), spec, items, (string)InstantiateDistributedReader(), true);
 		}
@@ -196,7 +196,7 @@ namespace MyFamilyTree.Serialization
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void ExcludeHelper(XElement last)
 		{
-			var items = ((BridgeSystemListener)CloneDistributedCreator()).People
+			var items = ((FamilyTreeData)CloneDistributedCreator()).People
 						.Where(WebReportExporter.PageEvent._ContainerCreator ?? (WebReportExporter.PageEvent._ContainerCreator = WebReportExporter.PageEvent.m_AttrEvent.RegisterException));
 			CheckHelper(ForgotDistributedReader(SelectDistributedWatcher()), last, items, (string)CalculateDistributedReader(), true);
 		}

@@ -430,7 +430,7 @@ namespace MyFamilyTree.Serialization
             {
                 // The person is looked up by the witness's PersonId in the shared People
                 // collection. _ExpressionPool must be set before this is called.
-                return new Telvozo.Services.RequestStubService<Telvozo.MyFamilyTree.Fact, Telvozo.MyFamilyTree.Person, Telvozo.MyFamilyTree.FactWitnessType>(_ExpressionPool, Telvozo.Listeners.BridgeSystemListener.Instance.People.Find(witness.PersonId, null), witness.Type);
+                return new Telvozo.Services.RequestStubService<Telvozo.MyFamilyTree.Fact, Telvozo.MyFamilyTree.Person, Telvozo.MyFamilyTree.FactWitnessType>(_ExpressionPool, Telvozo.Listeners.FamilyTreeData.Instance.People.Find(witness.PersonId, null), witness.Type);
             }
 
 

@@ -70,8 +70,8 @@ namespace MyFamilyTree.Serialization
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static BridgeSystemListener CloneDistributedCreator(){
-        return BridgeSystemListener.Instance;
+        internal static FamilyTreeData CloneDistributedCreator(){
+        return FamilyTreeData.Instance;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -404,9 +404,9 @@ namespace MyFamilyTree.Serialization
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object StopDistributedIdentifier(object target){
-        // The target must be a BridgeSystemListener, such as the instance returned by the accessor
+        // The target must be a FamilyTreeData, such as the instance returned by the accessor
         // above. Family is read at call time, so it follows the current family.
-        return ((BridgeSystemListener)target).Family;
+        return ((FamilyTreeData)target).Family;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

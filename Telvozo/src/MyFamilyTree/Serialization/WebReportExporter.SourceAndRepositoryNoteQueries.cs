@@ -110,7 +110,7 @@ namespace MyFamilyTree.Serialization
                 // the title is found by looking it up in the shared repository list. The null
                 // argument is what Find receives when nothing matches, so DisplayTitle must accept
                 // that value.
-                return new RegSystem<string, string, string>(value.n.Text, RepositoryTitleFormatter.DisplayTitle(BridgeSystemListener.Instance.Repositories.Find(value.WriteInitializer().CollectSystem().Repository, null)), Telvozo.MyFamilyTreeLocalization.Properties.Resources.Type_Repository);
+                return new RegSystem<string, string, string>(value.n.Text, RepositoryTitleFormatter.DisplayTitle(FamilyTreeData.Instance.Repositories.Find(value.WriteInitializer().CollectSystem().Repository, null)), Telvozo.MyFamilyTreeLocalization.Properties.Resources.Type_Repository);
             }
 
             internal IEnumerable<Telvozo.MyFamilyTree.Note> FillTests(Telvozo.MyFamilyTree.Repository init)

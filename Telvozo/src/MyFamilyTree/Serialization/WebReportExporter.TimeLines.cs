@@ -150,7 +150,7 @@ namespace MyFamilyTree.Serialization
                 m_RegPool = CallDistributedConnection(SelectDistributedWatcher())
             };
             // get the list
-            var m_ScopePool = ((BridgeSystemListener)CloneDistributedCreator()).People.Where(PageEvent.m_DefinitionClient ?? (PageEvent.m_DefinitionClient = PageEvent.m_AttrEvent.ResolveRole)).SelectMany(PageEvent._DecoratorClient ?? (PageEvent._DecoratorClient = PageEvent.m_AttrEvent.ConnectRole), PageEvent._ProducerClient ?? (PageEvent._ProducerClient = PageEvent.m_AttrEvent.RestartRole)).Where(m_VisitorPool.LoginTask).Select(PageEvent._PolicyClient ?? (PageEvent._PolicyClient = PageEvent.m_AttrEvent.AddRole)).ToList();
+            var m_ScopePool = ((FamilyTreeData)CloneDistributedCreator()).People.Where(PageEvent.m_DefinitionClient ?? (PageEvent.m_DefinitionClient = PageEvent.m_AttrEvent.ResolveRole)).SelectMany(PageEvent._DecoratorClient ?? (PageEvent._DecoratorClient = PageEvent.m_AttrEvent.ConnectRole), PageEvent._ProducerClient ?? (PageEvent._ProducerClient = PageEvent.m_AttrEvent.RestartRole)).Where(m_VisitorPool.LoginTask).Select(PageEvent._PolicyClient ?? (PageEvent._PolicyClient = PageEvent.m_AttrEvent.AddRole)).ToList();
             // if the list is empty, finish
             if (!m_ScopePool.Any()) return null;
 

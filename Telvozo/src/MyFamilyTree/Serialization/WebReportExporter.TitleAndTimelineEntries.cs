@@ -189,7 +189,7 @@ namespace MyFamilyTree.Serialization
 
 		private XElement RunHelper()
 		{
-			return PostHelper( ((BridgeSystemListener)CloneDistributedCreator()).People );
+			return PostHelper( ((FamilyTreeData)CloneDistributedCreator()).People );
 		}
 
 		private XElement ReflectHelper()

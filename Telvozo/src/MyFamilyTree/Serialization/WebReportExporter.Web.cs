@@ -133,7 +133,7 @@ namespace MyFamilyTree.Serialization
 				return last.IsLiving;
 			}
 			internal IEnumerable<RequestStubService<Fact, Person, FactWitnessType>> CustomizeDescriptor(Fact reference) => reference.Witnesses.Select(requestStubService =>
-				new RequestStubService<Fact, Person, FactWitnessType>(reference, BridgeSystemListener.Instance.People.Find(requestStubService.PersonId, null), requestStubService.Type));
+				new RequestStubService<Fact, Person, FactWitnessType>(reference, FamilyTreeData.Instance.People.Find(requestStubService.PersonId, null), requestStubService.Type));
 			/// <summary>
 			/// Key built by joining the person id and the fact id, used to tell witness entries
 			/// apart; Flush builds the same key.

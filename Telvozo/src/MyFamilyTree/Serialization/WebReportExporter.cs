@@ -347,7 +347,7 @@ namespace MyFamilyTree.Serialization
         static IEnumerable<IEnumerable<Person>> CreateAttribute()
         {
             HashSet<List<Person>> v = new HashSet<List<Person>>();
-            foreach (var person in BridgeSystemListener.Instance.People)
+            foreach (var person in FamilyTreeData.Instance.People)
             {
                 foreach (IEnumerable<Person> tree in Graphs.GraphWalk.ExpandLevels(person, PageEvent.m_AttrEvent.WriteResolver))
                 {

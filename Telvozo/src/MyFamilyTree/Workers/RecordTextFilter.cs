@@ -151,7 +151,7 @@ namespace MyFamilyTree.Workers
             // A citation also matches through the source it refers to, which is looked up in the
             // shared source collection by the citation's source value. If no source is found, the
             // citation does not match.
-            source = ((BridgeSystemListener)ReadDistributedPolicy()).Sources.Find((string)MapDistributedPolicy(citation), null);
+            source = ((FamilyTreeData)ReadDistributedPolicy()).Sources.Find((string)MapDistributedPolicy(citation), null);
             if (source == null)
             {
                 return false;
@@ -223,7 +223,7 @@ namespace MyFamilyTree.Workers
         static object NewDistributedPolicy(object a) => ((Citation)a).DisplayTitle;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        static object ReadDistributedPolicy() => BridgeSystemListener.Instance;
+        static object ReadDistributedPolicy() => FamilyTreeData.Instance;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         static object MapDistributedPolicy(object a) => ((Citation)a).Source;

@@ -279,7 +279,7 @@ namespace Telvozo.Listeners
             // Cleared first so that the views shown below see no running action.
             InitDistributedInitializer(CollectDistributedInitializer(), TestPublisherStub.None);
 
-            if (SortDistributedInitializer(((BridgeSystemListener)FlushDistributedInitializer()).People) <= 0)
+            if (SortDistributedInitializer(((FamilyTreeData)FlushDistributedInitializer()).People) <= 0)
             {
                 VisitDistributedInitializer(Cmp.Welcome);
                 return;
@@ -522,7 +522,7 @@ namespace Telvozo.Listeners
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object FlushDistributedInitializer()
         {
-            return BridgeSystemListener.Instance; ;
+            return FamilyTreeData.Instance; ;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -180,13 +180,13 @@ namespace Telvozo.Mocks
             }
             // With no current person there is nothing to evaluate, so every fact is rejected
             // rather than shown.
-            if (((BridgeSystemListener)RateDistributedTag()).People.Current == null)
+            if (((FamilyTreeData)RateDistributedTag()).People.Current == null)
             {
                 return false;
             }
             // For a living person, a fact that is not marked as a living fact is hidden even when
             // the search text is empty. That is why this runs before the IsEmpty shortcut.
-            if (InstantiateDistributedTag(((BridgeSystemListener)RateDistributedTag()).People.Current))
+            if (InstantiateDistributedTag(((FamilyTreeData)RateDistributedTag()).People.Current))
             {
                 if (!CalculateDistributedTag(ForgotDistributedTag(fac)))
                 {
@@ -374,7 +374,7 @@ namespace Telvozo.Mocks
         /// <summary>
         /// Returns the listener singleton. The filter reads the current person from it.
         /// </summary>
-        internal static object RateDistributedTag() => BridgeSystemListener.Instance;
+        internal static object RateDistributedTag() => FamilyTreeData.Instance;
         internal static bool InstantiateDistributedTag(object a) => ((Person)a).IsLiving;
         internal static object ForgotDistributedTag(object a) => ((FactViewModel)a).CurrentFact;
         internal static bool CalculateDistributedTag(object a) => ((Fact)a).IsLivingFact;

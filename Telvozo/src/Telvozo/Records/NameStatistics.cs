@@ -92,7 +92,7 @@ namespace Telvozo.Records
             RulesPrototypeFilter filter = RulesPrototypeFilter.threadListener;
             // Take(10) is deferred: the grouping runs again each time the list is enumerated,
             // against People as it is at that moment.
-            NameStatistics.femaleNamesCount = (from v in ((Telvozo.Listeners.BridgeSystemListener)NameStatistics.LogoutDistributedReg()).People where filter.RateGenericField(v) && filter.MapGenericField(v) group v by filter.ForgotGenericField(v) into res orderby filter.CloneGenericField(res) descending
+            NameStatistics.femaleNamesCount = (from v in ((Telvozo.Listeners.FamilyTreeData)NameStatistics.LogoutDistributedReg()).People where filter.RateGenericField(v) && filter.MapGenericField(v) group v by filter.ForgotGenericField(v) into res orderby filter.CloneGenericField(res) descending
                                                                 select filter.DisableGenericField(res)).Take(10);
         }
 
@@ -103,7 +103,7 @@ namespace Telvozo.Records
         static void RefreshMaleNamesCount()
         {
             RulesPrototypeFilter filter = RulesPrototypeFilter.threadListener;
-            NameStatistics.maleNamesCount = (from v in ((Telvozo.Listeners.BridgeSystemListener)NameStatistics.LogoutDistributedReg()).People
+            NameStatistics.maleNamesCount = (from v in ((Telvozo.Listeners.FamilyTreeData)NameStatistics.LogoutDistributedReg()).People
                                                    where filter.CountGenericField(v) && filter.ComputeGenericField(v)
                                                    group v by filter.RevertGenericField(v) into i orderby filter.OrderGenericSystem(i) descending select filter.SetupGenericSystem(i)).Take(10);
         }
@@ -115,7 +115,7 @@ namespace Telvozo.Records
         static void RefreshSurnamesCount()
         {
             RulesPrototypeFilter filter = RulesPrototypeFilter.threadListener;
-            NameStatistics.surnamesCount = (from v in ((Telvozo.Listeners.BridgeSystemListener)NameStatistics.LogoutDistributedReg()).People where filter.SetGenericSystem(v) && filter.InitGenericSystem(v) group v by filter.AwakeGenericSystem(v) into task orderby
+            NameStatistics.surnamesCount = (from v in ((Telvozo.Listeners.FamilyTreeData)NameStatistics.LogoutDistributedReg()).People where filter.SetGenericSystem(v) && filter.InitGenericSystem(v) group v by filter.AwakeGenericSystem(v) into task orderby
                                                  filter.RunGenericSystem(task) descending
                                                select filter.ReflectGenericSystem(task)).Take(10);
         }
@@ -362,7 +362,7 @@ namespace Telvozo.Records
 
         internal static object LogoutDistributedReg()
         {
-            return Telvozo.Listeners.BridgeSystemListener.Instance;
+            return Telvozo.Listeners.FamilyTreeData.Instance;
         }
 
         internal static void SetDistributedReg()

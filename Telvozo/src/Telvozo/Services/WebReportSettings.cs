@@ -108,7 +108,7 @@ namespace Telvozo.Services
                 // whitespace title falls back to the generic family text.
                 default:
                     {
-                        string title = BridgeSystemListener.Instance.Family.FamilyProperties.Title;
+                        string title = FamilyTreeData.Instance.Family.FamilyProperties.Title;
                         if (string.IsNullOrWhiteSpace(title))
                         {
                             return Resources.Family;
@@ -162,7 +162,7 @@ namespace Telvozo.Services
                     }
                 default:
                     {
-                        string title = BridgeSystemListener.Instance.Family.FamilyProperties.Title;
+                        string title = FamilyTreeData.Instance.Family.FamilyProperties.Title;
                         if (string.IsNullOrWhiteSpace(title))
                         {
                             return Resources.Family;
@@ -384,12 +384,12 @@ namespace Telvozo.Services
 
         internal static object CalculateDistributedCandidate()
         {
-            return BridgeSystemListener.Instance;
+            return FamilyTreeData.Instance;
         }
 
         internal static object InvokeDistributedCandidate(object listener)
         {
-            return ((BridgeSystemListener)listener).Family;
+            return ((FamilyTreeData)listener).Family;
         }
 
         internal static object CountDistributedCandidate(object collection)

@@ -647,7 +647,7 @@ namespace Telvozo.Shared
                     // database, the storage or the file is missing, the stream stays empty.
                     // Loading an empty stream is expected to throw, and the catch then drops the
                     // story.
-                    LiteDatabase database = (LiteDatabase)BridgeSystemListener.Instance.CloneReponse();
+                    LiteDatabase database = (LiteDatabase)FamilyTreeData.Instance.GetStoriesDb();
                     if (database != null)
                     {
                         LiteStorage storage = database.FileStorage;
@@ -773,7 +773,7 @@ namespace Telvozo.Shared
                             _richTextBox.LoadFile(memoryStream, RichTextBoxStreamType.RichText);
                         }
 
-                        LiteDatabase database = (LiteDatabase)BridgeSystemListener.Instance.CloneReponse();
+                        LiteDatabase database = (LiteDatabase)FamilyTreeData.Instance.GetStoriesDb();
                         LiteStorage storage = database == null ? null : database.FileStorage;
                         LiteFileInfo fileInfo = storage == null ? null : storage.FindById(story.FileId);
 
@@ -903,7 +903,7 @@ namespace Telvozo.Shared
         {
             // Read-only people are skipped entirely, so none of their facts, names, notes or story
             // ever become entries and nothing of theirs can be written back.
-            foreach (Person person in BridgeSystemListener.Instance.People.Where(item => !item.Privacy.IsReadOnly))
+            foreach (Person person in FamilyTreeData.Instance.People.Where(item => !item.Privacy.IsReadOnly))
             {
                 // Facts.
                 foreach (Fact fact in person.AllIndividualFacts)
@@ -994,33 +994,33 @@ namespace Telvozo.Shared
                 InitDefinition();
             }
 
-            foreach (PackagedFile file in BridgeSystemListener.Instance.Multimedia
+            foreach (PackagedFile file in FamilyTreeData.Instance.Multimedia
                 .Where(item => !item.Privacy.IsReadOnly))
             {
                 CollectPackagedFile(file, ref entries);
             }
 
-            foreach (Source source in BridgeSystemListener.Instance.Sources)
+            foreach (Source source in FamilyTreeData.Instance.Sources)
             {
                 CollectSource(source, ref entries);
             }
 
-            foreach (Repository repository in BridgeSystemListener.Instance.Repositories)
+            foreach (Repository repository in FamilyTreeData.Instance.Repositories)
             {
                 CollectRepository(repository, ref entries);
             }
 
-            foreach (Task task in BridgeSystemListener.Instance.Tasks)
+            foreach (Task task in FamilyTreeData.Instance.Tasks)
             {
                 CollectTask(task, ref entries);
             }
 
-            foreach (Author author in BridgeSystemListener.Instance.Family.AuthorCollection)
+            foreach (Author author in FamilyTreeData.Instance.Family.AuthorCollection)
             {
                 CollectAuthor(author, ref entries);
             }
 
-            CollectFamilyProperties(BridgeSystemListener.Instance.Family.FamilyProperties, ref entries);
+            CollectFamilyProperties(FamilyTreeData.Instance.Family.FamilyProperties, ref entries);
         }
 
         /// <summary>

@@ -14,7 +14,7 @@ namespace Telvozo.Stubs
             // sees the projected items, not the raw people. OrderBy is stable, so entries with
             // equal keys keep their order from People. FirstOrDefault yields null when no person
             // passes both filters, and that selects the fallback branch.
-            var year = ((BridgeSystemListener)InitDistributedBase()).People
+            var year = ((FamilyTreeData)InitDistributedBase()).People
                              .Where(PolicySchemaDeSerializer.instanceValue.VerifyProc)
                              .Select(PolicySchemaDeSerializer.instanceValue.FlushProc)
                              .Where(PolicySchemaDeSerializer.instanceValue.FillProc)
@@ -84,7 +84,7 @@ namespace Telvozo.Stubs
         [MethodImpl(MethodImplOptions.NoInlining)]
         static void CalculateYoungestFemaleWhenMarried()
         {
-            var year = ((BridgeSystemListener)InitDistributedBase()).People
+            var year = ((FamilyTreeData)InitDistributedBase()).People
                              .Where(PolicySchemaDeSerializer.instanceValue.CalculateProc)
                              .Select(PolicySchemaDeSerializer.instanceValue.CollectProc)
                              .Where(PolicySchemaDeSerializer.instanceValue.ReadProc)
@@ -146,7 +146,7 @@ namespace Telvozo.Stubs
         {
             // Unlike the other two readers, this one sorts descending, so the entry with the
             // largest ranking key is taken rather than the smallest.
-            var year = ((BridgeSystemListener)InitDistributedBase()).People
+            var year = ((FamilyTreeData)InitDistributedBase()).People
                              .Where(PolicySchemaDeSerializer.instanceValue.CheckProc)
                              .Select(PolicySchemaDeSerializer.instanceValue.IncludeProc)
                              .Where(PolicySchemaDeSerializer.instanceValue.UpdateProc)

@@ -30,7 +30,7 @@ namespace Telvozo.Stubs
                 // items, sorts them by two keys, then groups them. Because the sort comes before
                 // ToLookup, the groups keep that order, so First and Last below give the lowest
                 // and highest key.
-                scope.m_DecoratorDic = ((BridgeSystemListener)InitDistributedBase()).People
+                scope.m_DecoratorDic = ((FamilyTreeData)InitDistributedBase()).People
                     .SelectMany(PolicySchemaDeSerializer.instanceValue.StartObject, PolicySchemaDeSerializer.instanceValue.QueryObject)
                     .Select(PolicySchemaDeSerializer.instanceValue.ConcatObject)
                     .Select(scope.CompareProc)
@@ -65,7 +65,7 @@ namespace Telvozo.Stubs
                 return;
             }
             // Same shape as the pipeline in CalculateMarriagesByCentury, but with different selectors.
-            scope._PolicyDic = ((BridgeSystemListener)InitDistributedBase()).People
+            scope._PolicyDic = ((FamilyTreeData)InitDistributedBase()).People
                             .SelectMany(PolicySchemaDeSerializer.instanceValue.ForgotObject, PolicySchemaDeSerializer.instanceValue.CloneObject)
                             .Select(PolicySchemaDeSerializer.instanceValue.DisableObject)
                             .Select(scope.CreateProc)

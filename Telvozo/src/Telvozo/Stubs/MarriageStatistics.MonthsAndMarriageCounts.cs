@@ -34,7 +34,7 @@ namespace Telvozo.Stubs
                 var m_NameCache = CollectDistributedBase(dispatcher.m_RegistryDic);
                 // The lookup is keyed by PostProc over the flattened results. Duplicate keys are
                 // grouped rather than rejected, so repeated names add to one group.
-                dispatcher.eventDic = ((BridgeSystemListener) InitDistributedBase()).People
+                dispatcher.eventDic = ((FamilyTreeData) InitDistributedBase()).People
                             .SelectMany(MarriageStatistics.PolicySchemaDeSerializer.instanceValue.SetProc, MarriageStatistics.PolicySchemaDeSerializer.instanceValue.InitProc)
                             .Select(MarriageStatistics.PolicySchemaDeSerializer.instanceValue.AwakeProc)
                             .Where(dispatcher.ViewProc)
@@ -73,7 +73,7 @@ namespace Telvozo.Stubs
             {
                 // ToList fixes the values once, so the lookup and the average below read the same
                 // set.
-                m_GeneratorCache = ((BridgeSystemListener) InitDistributedBase()).People
+                m_GeneratorCache = ((FamilyTreeData) InitDistributedBase()).People
                             .Where(MarriageStatistics.PolicySchemaDeSerializer.instanceValue.CalcProc)
                             .Select(MarriageStatistics.PolicySchemaDeSerializer.instanceValue.ResolveProc)
                             .Select(MarriageStatistics.PolicySchemaDeSerializer.instanceValue.ConnectProc)
@@ -115,7 +115,7 @@ namespace Telvozo.Stubs
             AlwaysTrue();
             if (!AlwaysFalse())
             {
-                m_GeneratorCache = ((BridgeSystemListener) InitDistributedBase()).People
+                m_GeneratorCache = ((FamilyTreeData) InitDistributedBase()).People
                     .Where(MarriageStatistics.PolicySchemaDeSerializer.instanceValue.AddProc)
                     .Select(MarriageStatistics.PolicySchemaDeSerializer.instanceValue.PrintProc)
                     .Select(MarriageStatistics.PolicySchemaDeSerializer.instanceValue.NewProc)
@@ -145,7 +145,7 @@ namespace Telvozo.Stubs
             if (AlwaysTrue())
             {
                 var m_ListenerCache = new ListenerDic();
-                var m_StringCache = ((BridgeSystemListener) InitDistributedBase()).People
+                var m_StringCache = ((FamilyTreeData) InitDistributedBase()).People
                             .Where(MarriageStatistics.PolicySchemaDeSerializer.instanceValue.PrepareProc)
                             .Select(MarriageStatistics.PolicySchemaDeSerializer.instanceValue.DefineProc)
                             .Where(MarriageStatistics.PolicySchemaDeSerializer.instanceValue.RegisterProc)
@@ -185,7 +185,7 @@ namespace Telvozo.Stubs
                 if (m_InstallCache)
                 {
                     m_AnnotationCache = new InitializerAnnotationWatcher();
-                    m_DictionaryCache = ((BridgeSystemListener) InitDistributedBase()).People
+                    m_DictionaryCache = ((FamilyTreeData) InitDistributedBase()).People
                                 .Where(MarriageStatistics.PolicySchemaDeSerializer.instanceValue.SearchProc)
                                 .Select(MarriageStatistics.PolicySchemaDeSerializer.instanceValue.SortProc)
                                 .Where(MarriageStatistics.PolicySchemaDeSerializer.instanceValue.ManageProc)

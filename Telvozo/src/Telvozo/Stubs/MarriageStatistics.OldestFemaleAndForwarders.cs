@@ -33,7 +33,7 @@ namespace Telvozo.Stubs
             // The pipeline keeps only the first element after a descending sort on the
             // _TemplateDic key, so the shown record is the single highest-ranked candidate; ties
             // keep their incoming People order because OrderByDescending is a stable sort.
-            var person = ((BridgeSystemListener)InitDistributedBase()).People
+            var person = ((FamilyTreeData)InitDistributedBase()).People
                 .Where(PolicySchemaDeSerializer.expressionDic ?? (PolicySchemaDeSerializer.expressionDic = PolicySchemaDeSerializer.instanceValue.InsertProc))
                 .Select(PolicySchemaDeSerializer._ProccesorDic ?? (PolicySchemaDeSerializer._ProccesorDic = PolicySchemaDeSerializer.instanceValue.TestProc))
                 .Where(PolicySchemaDeSerializer.m_RecordDic ?? (PolicySchemaDeSerializer.m_RecordDic = PolicySchemaDeSerializer.instanceValue.ListProc))
@@ -124,7 +124,7 @@ namespace Telvozo.Stubs
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object InitDistributedBase()
         {
-            return BridgeSystemListener.Instance;
+            return FamilyTreeData.Instance;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

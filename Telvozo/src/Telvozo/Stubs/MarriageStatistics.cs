@@ -142,7 +142,7 @@ namespace Telvozo.Stubs
             // The three filters run first, then the people are sorted by count, highest first.
             // OrderByDescending is stable, so on a tie the person earliest in People wins. If
             // nobody passes the filters, FirstOrDefault gives null.
-            var person = BridgeSystemListener.Instance.People
+            var person = FamilyTreeData.Instance.People
                 .Where(PolicySchemaDeSerializer.instanceValue.SelectObject)
                 .Where(PolicySchemaDeSerializer.instanceValue.StopObject)
                 .Where(PolicySchemaDeSerializer.instanceValue.ResetObject)
@@ -165,7 +165,7 @@ namespace Telvozo.Stubs
         {
             // Same pattern as CalculateMostMarriedMale, with a different set of filters and sort key. On a tie,
             // the first match in People is kept.
-            var person = BridgeSystemListener.Instance.People
+            var person = FamilyTreeData.Instance.People
                 .Where(PolicySchemaDeSerializer.instanceValue.PatchObject)
                 .Where(PolicySchemaDeSerializer.instanceValue.VisitObject)
                 .Where(PolicySchemaDeSerializer.instanceValue.ValidateObject)

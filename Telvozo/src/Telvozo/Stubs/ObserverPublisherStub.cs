@@ -889,10 +889,10 @@ namespace Telvozo.Stubs
         /// </summary>
         private static void ReplaceRelationships(Person existing, Person incoming, Dictionary<string, string> idMappings)
         {
-            Person person = BridgeSystemListener.Instance.People.Find(existing.Id, null);
+            Person person = FamilyTreeData.Instance.People.Find(existing.Id, null);
             person.Relationships.Clear();
 
-            var linkedPeople = BridgeSystemListener.Instance.People
+            var linkedPeople = FamilyTreeData.Instance.People
                 .Select(p => new { p, rels = p.Relationships.Where(relationship => relationship.PersonId == person.Id) })
                 .Where(x => x.rels.Any())
                 .Select(x => new { Person = x.p, Relationships = x.rels });
@@ -908,7 +908,7 @@ namespace Telvozo.Stubs
                 // Relatives are found through the id mapping when one exists, otherwise by the raw
                 // id. Every relationship is re-created as a matching pair, for example a child
                 // link here and a parent link on the relative.
-                Person relative = BridgeSystemListener.Instance.People.Find(idMappings.TryGetValue(relationship.PersonId, out mappedId) ? mappedId : relationship.PersonId, null);
+                Person relative = FamilyTreeData.Instance.People.Find(idMappings.TryGetValue(relationship.PersonId, out mappedId) ? mappedId : relationship.PersonId, null);
 
                 ChildRelationship childRelationship = relationship as ChildRelationship;
                 if (childRelationship != null)
@@ -945,9 +945,9 @@ namespace Telvozo.Stubs
             foreach (Relationship relationship in secondary.Relationships)
             {
                 string mappedRelativeId;
-                Person relative = BridgeSystemListener.Instance.People.Find(idMappings.TryGetValue(relationship.PersonId, out mappedRelativeId) ? mappedRelativeId : relationship.PersonId, null);
+                Person relative = FamilyTreeData.Instance.People.Find(idMappings.TryGetValue(relationship.PersonId, out mappedRelativeId) ? mappedRelativeId : relationship.PersonId, null);
                 string mappedPersonId;
-                Person person = BridgeSystemListener.Instance.People.Find(idMappings.TryGetValue(primary.Id, out mappedPersonId) ? mappedPersonId : primary.Id, null);
+                Person person = FamilyTreeData.Instance.People.Find(idMappings.TryGetValue(primary.Id, out mappedPersonId) ? mappedPersonId : primary.Id, null);
 
                 if (relative == null || person == null)
                 {

@@ -65,7 +65,7 @@ namespace Telvozo.Watchers //KeyWatcher.cs
 				args.Handled = true;
 				// Keys that write the file are still consumed when it is protected, but do
 				// nothing.
-				if (!BridgeSystemListener.Instance.FileLoader.IsProtected) {
+				if (!FamilyTreeData.Instance.FileLoader.IsProtected) {
 					FileCommandWorkflow.ConcatStruct();
 				}
 				return;
@@ -76,7 +76,7 @@ namespace Telvozo.Watchers //KeyWatcher.cs
 				switch (key) {
 					case Key.E:
 						args.Handled = true;
-						if (!BridgeSystemListener.Instance.FileLoader.IsProtected) {
+						if (!FamilyTreeData.Instance.FileLoader.IsProtected) {
 							FileCommandWorkflow.LoginStruct();
 						}
 						break;
@@ -98,7 +98,7 @@ namespace Telvozo.Watchers //KeyWatcher.cs
 						break;
 					case Key.S:
 						args.Handled = true;
-						if (!BridgeSystemListener.Instance.FileLoader.IsProtected) {
+						if (!FamilyTreeData.Instance.FileLoader.IsProtected) {
 							FileCommandWorkflow.QueryStruct();
 						}
 						break;

@@ -3,7 +3,7 @@ using LiteDB;
 
 namespace Telvozo.Listeners
 {
-    internal sealed partial class BridgeSystemListener : IDisposable
+    internal sealed partial class FamilyTreeData : IDisposable
     {
         /// <summary>
         /// Created lazily on first access with no locking, so two threads reaching Instance at once
@@ -65,16 +65,16 @@ namespace Telvozo.Listeners
         /// Gets the litedb database.
         /// </summary>
         /// <returns>LiteDB.LiteDatabase.</returns>
-        public LiteDB.LiteDatabase CloneReponse()
+        public LiteDB.LiteDatabase GetStoriesDb()
             => (LiteDB.LiteDatabase)GetDatabase(FileLoader);
 
         /// <summary>
         /// Any instance built is kept for the process lifetime; Dispose releases the file loader
         /// but leaves this reference in place.
         /// </summary>
-        public static BridgeSystemListener Instance => (BridgeSystemListener)(instance ?? (instance = new BridgeSystemListener()));
+        public static FamilyTreeData Instance => (FamilyTreeData)(instance ?? (instance = new FamilyTreeData()));
 
-        private BridgeSystemListener()
+        private FamilyTreeData()
         {
             VerifyContext();
             ListDistributedProduct(this);
@@ -91,10 +91,10 @@ namespace Telvozo.Listeners
 
         // *************** Methods ***************************************************
 
-        public void StartReponse(bool isconfig)
+        public void Dispose(bool isconfig)
         {
             // With false nothing happens; with true the file loader is disposed but the field
-            // keeps the reference, so FileLoader and CloneReponse still return it afterwards.
+            // keeps the reference, so FileLoader and GetStoriesDb still return it afterwards.
             if (isconfig)
                 DisposeFileLoader(fileLoader);
         }
@@ -102,7 +102,7 @@ namespace Telvozo.Listeners
         public void Dispose()
         {
             // Disposing also releases the database held by the file loader.
-            StartReponse(true);
+            Dispose(true);
             GC.SuppressFinalize(this);
         }
 
