@@ -246,7 +246,7 @@ namespace MyFamilyTree.Configurations
                 .Select(p => new { p, date = p.DeathDate?.DisplayDate })
                 .Where(dated => dated.date != null)
                 .Where(dated => Telvozo.Watchers.CalendarDateHelpers.HasNoSingleMonth(calendar, dated.date) == false)
-                .Select(dated => new { x = dated, month = Telvozo.Authentication.CalendarDateFormatter.InitConnection(calendar, dated.date.FirstDate) })
+                .Select(dated => new { x = dated, month = Telvozo.Authentication.CalendarDateFormatter.GetChartMonthRelativeMonthFormat(calendar, dated.date.FirstDate) })
                 .Where(entry => entry.month != null)
                 .Select(entry => new { entry.x.p, entry.month })
                 .ToLookup(entry => entry.month);

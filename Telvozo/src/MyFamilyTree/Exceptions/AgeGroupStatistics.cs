@@ -258,7 +258,7 @@ namespace MyFamilyTree.Exceptions
             // FirstOrDefault gives null.
             Person person = FamilyTreeData.Instance.People
                 .Where(p => p.Biology.Gender == Gender.Male && PrivacyVisibility.IsPersonVisible(p))
-                .Select(p => new { p, age = AgeCalculations.DeleteCollection(p) })
+                .Select(p => new { p, age = AgeCalculations.CalculateDaysAge(p) })
                 .Where(x => x.age.HasValue && PrivacyVisibility.IsLifespanVisible(x.p))
                 .OrderByDescending(x => x.age)
                 .Select(x => x.p)
@@ -296,7 +296,7 @@ namespace MyFamilyTree.Exceptions
             // earliest in People.
             Person person = FamilyTreeData.Instance.People
                 .Where(p => p.Biology.Gender == Gender.Female && PrivacyVisibility.IsPersonVisible(p))
-                .Select(p => new { p, age = AgeCalculations.DeleteCollection(p) })
+                .Select(p => new { p, age = AgeCalculations.CalculateDaysAge(p) })
                 .Where(x => x.age.HasValue && PrivacyVisibility.IsLifespanVisible(x.p))
                 .OrderByDescending(x => x.age)
                 .Select(x => x.p)
@@ -333,7 +333,7 @@ namespace MyFamilyTree.Exceptions
             Person person = FamilyTreeData.Instance.People
                 .Where(p => p.Biology.Gender == Gender.Male && PrivacyVisibility.IsPersonVisible(p) &&
                             p.IsLiving)
-                .Select(p => new { p, age = AgeCalculations.DeleteCollection(p) })
+                .Select(p => new { p, age = AgeCalculations.CalculateDaysAge(p) })
                 .Where(x => x.age.HasValue && PrivacyVisibility.IsLifespanVisible(x.p))
                 .OrderByDescending(x => x.age)
                 .Select(x => x.p)
@@ -368,7 +368,7 @@ namespace MyFamilyTree.Exceptions
             Person person = FamilyTreeData.Instance.People
                 .Where(p => p.Biology.Gender == Gender.Female && PrivacyVisibility.IsPersonVisible(p) &&
                             p.IsLiving)
-                .Select(p => new { p, age = AgeCalculations.DeleteCollection(p) })
+                .Select(p => new { p, age = AgeCalculations.CalculateDaysAge(p) })
                 .Where(x => x.age.HasValue && PrivacyVisibility.IsLifespanVisible(x.p))
                 .OrderByDescending(x => x.age)
                 .Select(x => x.p)
@@ -401,7 +401,7 @@ namespace MyFamilyTree.Exceptions
             Person person = FamilyTreeData.Instance.People
                 .Where(p => p.Biology.Gender == Gender.Male && PrivacyVisibility.IsPersonVisible(p) &&
                             p.IsLiving)
-                .Select(p => new { p, age = AgeCalculations.DeleteCollection(p) })
+                .Select(p => new { p, age = AgeCalculations.CalculateDaysAge(p) })
                 .Where(x => x.age.HasValue && PrivacyVisibility.IsLifespanVisible(x.p))
                 .OrderBy(x => x.age)
                 .Select(x => x.p)
@@ -433,7 +433,7 @@ namespace MyFamilyTree.Exceptions
             Person person = FamilyTreeData.Instance.People
                 .Where(p => p.Biology.Gender == Gender.Female && PrivacyVisibility.IsPersonVisible(p) &&
                             p.IsLiving)
-                .Select(p => new { p, age = AgeCalculations.DeleteCollection(p) })
+                .Select(p => new { p, age = AgeCalculations.CalculateDaysAge(p) })
                 .Where(x => x.age.HasValue && PrivacyVisibility.IsLifespanVisible(x.p))
                 .OrderBy(x => x.age)
                 .Select(x => x.p)

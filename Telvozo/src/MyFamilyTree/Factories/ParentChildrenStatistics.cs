@@ -156,7 +156,7 @@ namespace MyFamilyTree.Factories
             var candidate = ((FamilyTreeData)PublishDistributedBase())
             .People
             .Where(person => PrivacyVisibility.IsPersonVisible(person) && person.Biology.Gender == Gender.Male)
-            .Select(person => new TestsPrototypeProperty<Person, Tuple<Person, double, double>>(person, AgeCalculations.DestroyCollection(person)))
+            .Select(person => new TestsPrototypeProperty<Person, Tuple<Person, double, double>>(person, AgeCalculations.GetFirstChild(person)))
             .Where(entry => entry.InitCode() != null)
             .OrderBy(entry => entry.InitCode().Item2)
             .Select(entry => new TaskListener<Person, Person, double>(entry.p, entry.InitCode().Item1, entry.InitCode().Item3))
@@ -182,7 +182,7 @@ namespace MyFamilyTree.Factories
             var candidatesBirth = ((FamilyTreeData)PublishDistributedBase())
             .People
             .Where(person => PrivacyVisibility.IsPersonVisible(person) && person.Biology.Gender == Gender.Female)
-            .Select(person => new TestsPrototypeProperty<Person, Tuple<Person, double, double>>(person, AgeCalculations.DestroyCollection(person)))
+            .Select(person => new TestsPrototypeProperty<Person, Tuple<Person, double, double>>(person, AgeCalculations.GetFirstChild(person)))
             .Where(entry => entry.InitCode() != null)
             .OrderBy(entry => entry.InitCode().Item2)
             .Select(entry => new TaskListener<Person, Person, double>(entry.p, entry.InitCode().Item1, entry.InitCode().Item3));
@@ -209,7 +209,7 @@ namespace MyFamilyTree.Factories
             var candidatesAge1 = ((FamilyTreeData)PublishDistributedBase())
             .People
             .Where(person => PrivacyVisibility.IsPersonVisible(person) && person.Biology.Gender == Gender.Male)
-            .Select(person => new TestsPrototypeProperty<Person, Tuple<Person, double, double>>(person, AgeCalculations.DestroyCollection(person)))
+            .Select(person => new TestsPrototypeProperty<Person, Tuple<Person, double, double>>(person, AgeCalculations.GetFirstChild(person)))
             .Where(entry => entry.InitCode() != null)
             .OrderByDescending(entry => entry.InitCode().Item2)
             .Select(entry => new TaskListener<Person, Person, double>(entry.p, entry.InitCode().Item1, entry.InitCode().Item3));
@@ -234,7 +234,7 @@ namespace MyFamilyTree.Factories
             var candidatesAge2 = ((FamilyTreeData)PublishDistributedBase())
             .People
             .Where(person => PrivacyVisibility.IsPersonVisible(person) && person.Biology.Gender == Gender.Female)
-            .Select(person => new TestsPrototypeProperty<Person, Tuple<Person, double, double>>(person, AgeCalculations.DestroyCollection(person)))
+            .Select(person => new TestsPrototypeProperty<Person, Tuple<Person, double, double>>(person, AgeCalculations.GetFirstChild(person)))
             .Where(entry => entry.InitCode() != null)
             .OrderByDescending(entry => entry.InitCode().Item2)
             .Select(entry => new TaskListener<Person, Person, double>(entry.p, entry.InitCode().Item1, entry.InitCode().Item3));
@@ -341,7 +341,7 @@ namespace MyFamilyTree.Factories
 
         static void SetFatherAgeAtFirstChildCount()
         {            
-            // Every male with an age from SelectCollection is included, and there is no
+            // Every male with an age from AgeAtFirstChild is included, and there is no
             // IsPersonVisible filter here. People whose age is null are skipped.
             var fatherAges = ((FamilyTreeData)PublishDistributedBase())
                     .People

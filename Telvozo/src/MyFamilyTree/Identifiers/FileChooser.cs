@@ -781,7 +781,7 @@ namespace MyFamilyTree.Identifiers
                 // Each entry's raw value is split into separate patterns before flattening. This
                 // lets one entry with several patterns still match a single extension in the save
                 // check.
-                return System.Linq.Enumerable.SelectMany<System.Collections.Generic.IEnumerable<string>, string>(MyFamilyTree.Licensing.EnumerableExtensions.SplitRoundRobin<string>(def.CallValue(), 59), _FieldCustomer ?? (_FieldCustomer = new System.Func<System.Collections.Generic.IEnumerable<string>, System.Collections.Generic.IEnumerable<string>>(_DescriptorListener.LoginGenericSystem)));
+                return System.Linq.Enumerable.SelectMany<System.Collections.Generic.IEnumerable<string>, string>(MyFamilyTree.Licensing.EnumerableExtensions.SplitRoundRobin<string>(def.GetExtensions(), 59), _FieldCustomer ?? (_FieldCustomer = new System.Func<System.Collections.Generic.IEnumerable<string>, System.Collections.Generic.IEnumerable<string>>(_DescriptorListener.LoginGenericSystem)));
             }
 
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

@@ -468,7 +468,7 @@ namespace Telvozo.Authentication
 
             string birth = (string)(!global::MyFamilyTree.Licensing.PrivacyVisibility.IsBirthInformationVisible(task, detailed) || string.IsNullOrWhiteSpace(birthDate) ? m_ItemBridge : birthDate);
             string death = (string)(!global::MyFamilyTree.Licensing.PrivacyVisibility.IsDeathInformationVisible(task, detailed) || string.IsNullOrWhiteSpace(deathDate) ? m_ItemBridge : deathDate);
-            string ageText = (string)(!global::MyFamilyTree.Licensing.PrivacyVisibility.IsLifespanVisible(task) ? m_ItemBridge : AgeCalculations.VisitCollection(age, true));
+            string ageText = (string)(!global::MyFamilyTree.Licensing.PrivacyVisibility.IsLifespanVisible(task) ? m_ItemBridge : AgeCalculations.AgeToBrief(age, true));
 
             // A death date after the chosen moment counts as still living. The age text is then
             // shown instead of a death text.
@@ -611,7 +611,7 @@ namespace Telvozo.Authentication
         internal static string GetFormattedMonthString(CalendarDescriptor calendar, int month, int? year, int era, bool isLeapMonth)
         {
             Date date = CalendarDateHelpers.ToDate(calendar, year ?? 0, month, 0, era, isLeapMonth, false);
-            return RunConnection(calendar, date, PiePoints.Month);
+            return GetFormattedMonthName(calendar, date, PiePoints.Month);
         }
 
         /// <summary>
@@ -634,7 +634,7 @@ namespace Telvozo.Authentication
 
             int year = CalendarDateHelpers.YearOfFixedDate(calendar, date.Value);
             double month = CalendarDateHelpers.GetDate(calendar, date.Value).Month;
-            return PostConnection(calendar, year, (int)month);
+            return GetFormattedMonthOfYearString(calendar, year, (int)month);
         }
 
         /// <summary>

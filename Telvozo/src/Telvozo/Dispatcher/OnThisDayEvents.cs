@@ -103,8 +103,8 @@ namespace Telvozo.Dispatcher {
                 using (TextReader textReader = new StreamReader(filePath, (Encoding)OnThisDayEvents.SetDistributedHelper()))
                 {
                     // The parsed collection's items are added into the existing instance, so
-                    // bindings to the list returned by PrepareDic keep working.
-                    CollectionHelpers.ReplaceContents<OnThisDayEvent>(this._ListenerTokenizer, XmlSerialization.InterruptEvent<ObservableCollection<OnThisDayEvent>>(textReader));
+                    // bindings to the list returned by GetEvents keep working.
+                    CollectionHelpers.ReplaceContents<OnThisDayEvent>(this.events, XmlSerialization.DeserializeXml<ObservableCollection<OnThisDayEvent>>(textReader));
                 }
             }
             catch (Exception ex)

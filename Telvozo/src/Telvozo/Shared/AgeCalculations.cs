@@ -323,8 +323,8 @@ namespace Telvozo.Shared
             if (person == null) return null;
 
             double today = CalendarDateHelpers.Today();
-            double? birthDate = CalendarDateHelpers.GetFirstFixedDate(CompareCollection(person)?.DisplayDate);
-            double? deathDate = CalendarDateHelpers.GetFirstFixedDate(LogoutCollection(person)?.DisplayDate);
+            double? birthDate = CalendarDateHelpers.GetFirstFixedDate(GetPersonBirthDate(person)?.DisplayDate);
+            double? deathDate = CalendarDateHelpers.GetFirstFixedDate(GetPersonDeathDate(person)?.DisplayDate);
             double endDate = deathDate ?? today;
 
             if (!birthDate.HasValue || birthDate.Value > endDate) return null;
@@ -521,7 +521,7 @@ namespace Telvozo.Shared
         internal static Tuple<Person, double, double> GetFirstChild(object person)
         {
             if (person == null || !((Person)person).NaturalChildren.Any()) return null;
-            CustomDate birthDate = CompareCollection(person);
+            CustomDate birthDate = GetPersonBirthDate(person);
             double? birthDay = CalendarDateHelpers.GetFirstFixedDate(birthDate?.DisplayDate);
 
             Schema<Person, double> firstChild = ((Person)person).NaturalChildren
@@ -553,7 +553,7 @@ namespace Telvozo.Shared
             container.person = (Person)person;
             if (container.person == null || !container.person.Spouses.Any()) return null;
 
-            CustomDate birthDate = CompareCollection(container.person);
+            CustomDate birthDate = GetPersonBirthDate(container.person);
             double? birthDay = CalendarDateHelpers.GetFirstFixedDate(birthDate?.DisplayDate);
 
             SpouseDayPair<Person, double> firstMarriage = container.person.SpouseRelationships
@@ -581,7 +581,7 @@ namespace Telvozo.Shared
             worker.person = (Person)person;
             if (worker.person == null || !worker.person.Spouses.Any()) return null;
 
-            CustomDate birthDate = CompareCollection(worker.person);
+            CustomDate birthDate = GetPersonBirthDate(worker.person);
             double? birthDay = CalendarDateHelpers.GetFirstFixedDate(birthDate?.DisplayDate);
 
             SpouseDayPair<Person, double> lastMarriage = worker.person.SpouseRelationships

@@ -322,7 +322,7 @@ AssetDistributedHelper(RevertDistributedRole());
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static string WriteValue(CRCounts info, CRCounts result, CRCounts state, CRCounts fallback, object person, object relative)
+        internal static string FormatRelationship(CRCounts info, CRCounts result, CRCounts state, CRCounts fallback, object person, object relative)
         {
             if (person == null || relative == null)
             {
@@ -398,7 +398,7 @@ AssetDistributedHelper(RevertDistributedRole());
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static string EnableValue(CRCounts info, CRCounts result, CRCounts state, CRCounts fallback, object person, object relative)
+        internal static string GetConnector(CRCounts info, CRCounts result, CRCounts state, CRCounts fallback, object person, object relative)
         {
             if (person == null || relative == null)
             {

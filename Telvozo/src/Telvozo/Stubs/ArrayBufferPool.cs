@@ -16,11 +16,11 @@ namespace Telvozo.Stubs
         private readonly T[] emptyArray;
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public DisposableLease<T[]> PrintStub(int length)
+        public DisposableLease<T[]> AllocateDisposable(int length)
         {
             // The lease's release action returns this same array to the pool, so disposing it
             // twice pushes it twice and two later rentals could share one array.
-            var v = SortGenericPublisher(length);
+            var v = Allocate(length);
             return DisposableLease<T[]>.Create(v, () =>
             {
                 Free(v);
@@ -28,7 +28,7 @@ namespace Telvozo.Stubs
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public DisposableLease<T[]> NewStub(DisposableLease<T[]> v, int rowcounter)
+        public DisposableLease<T[]> Resize(DisposableLease<T[]> v, int rowcounter)
         {
             // A negative size is rejected before any rental, so the old lease is still intact when
             // this throws.
