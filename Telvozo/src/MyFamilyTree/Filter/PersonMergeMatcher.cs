@@ -16,7 +16,7 @@ namespace MyFamilyTree.Filter
     /// <summary>
     /// checker for person merges, comparing names, dates and relatives.
     /// </summary>
-    internal partial class PersonMergeMatcher : OrderCodeState<Person>
+    internal partial class PersonMergeMatcher : IMergeMatcher<Person>
     {
         private NamePartsComparer testsPrototype;
         private FirstDateMatcher _ExceptionPrototype;
@@ -55,7 +55,7 @@ namespace MyFamilyTree.Filter
         /// <param name="key">new item to merge</param>
         /// <param name="pred">existing item</param>
         /// <returns>MergeMatch object</returns>
-        public MergeMatch VerifyGenericCode(Person key, Person pred)
+        public MergeMatch GetMatchRank(Person key, Person pred)
         {
             // An existing item that the person comparer treats as equal gets rank 0 and returns
             // before any name, date or relative test runs.

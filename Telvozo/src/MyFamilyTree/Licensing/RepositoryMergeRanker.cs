@@ -7,7 +7,7 @@ using MyFamilyTree.Messages;
 
 namespace MyFamilyTree.Licensing
 {
-    partial class RepositoryMergeRanker : OrderCodeState<Repository>
+    partial class RepositoryMergeRanker : IMergeMatcher<Repository>
     {
         object m_ConfigPrototype;
         object _BasePrototype;
@@ -18,7 +18,7 @@ namespace MyFamilyTree.Licensing
         /// notes and address, otherwise 10.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public MergeMatch VerifyGenericCode(Repository config, Repository cfg)
+        public MergeMatch GetMatchRank(Repository config, Repository cfg)
         {
             MergeMatch resultMax;
             if (((ObjectBaseComparer<Repository>)m_ConfigPrototype).Equals(config, cfg))
@@ -63,7 +63,7 @@ namespace MyFamilyTree.Licensing
             _BasePrototype = new ThreadInvocation();
 
             // The element comparer is supplied here; without it the note comparison in
-            // VerifyGenericCode could not compare individual notes.
+            // GetMatchRank could not compare individual notes.
             _RefPrototype = new ObjectCollectionComparer<Note> {Comparer = new ServicePrototype()};
             CloneSupportedProccesor(this);
         }

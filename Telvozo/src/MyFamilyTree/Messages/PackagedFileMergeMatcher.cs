@@ -4,14 +4,14 @@ using Telvozo.States;
 
 namespace MyFamilyTree.Messages
 {
-    partial class PackagedFileMergeMatcher : OrderCodeState<PackagedFile>
+    partial class PackagedFileMergeMatcher : IMergeMatcher<PackagedFile>
     {
         /// <summary>
         /// Ranks a new file against an existing one by file name only, so the result is either 0 or
         /// 10 and never an intermediate rank.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public MergeMatch VerifyGenericCode(PackagedFile task, PackagedFile result)
+        public MergeMatch GetMatchRank(PackagedFile task, PackagedFile result)
         {
             MergeMatch returnValue;
             // The false argument selects the strict name comparison; the other comparers pass true

@@ -8,7 +8,7 @@ namespace MyFamilyTree.Properties
     using System;
     using System.Runtime.CompilerServices;
 
-    internal partial class TaskMergeMatcher : OrderCodeState<Task>
+    internal partial class TaskMergeMatcher : IMergeMatcher<Task>
     {
         private object serverPrototype;
 
@@ -18,7 +18,7 @@ namespace MyFamilyTree.Properties
         /// summary and start date.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public MergeMatch VerifyGenericCode(Task instance, Task result)
+        public MergeMatch GetMatchRank(Task instance, Task result)
         {
             MergeMatch none;
 

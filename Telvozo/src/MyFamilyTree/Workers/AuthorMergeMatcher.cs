@@ -6,7 +6,7 @@ using MyFamilyTree.Properties;
 
 namespace MyFamilyTree.Workers
 {
-    partial class AuthorMergeMatcher : OrderCodeState<Author>
+    partial class AuthorMergeMatcher : IMergeMatcher<Author>
     {
         object m_DatabasePrototype;
         object advisorPrototype;
@@ -16,7 +16,7 @@ namespace MyFamilyTree.Workers
         /// 1 to 4 by name and address agreement, otherwise 10.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public MergeMatch VerifyGenericCode(Author v, Author token)
+        public MergeMatch GetMatchRank(Author v, Author token)
         {
             MergeMatch resultMax;
             // A full match short-circuits here, so the name and address checks below run only for
@@ -55,7 +55,7 @@ namespace MyFamilyTree.Workers
         {
             DeleteSupportedProccesor();
             // Both comparers must be set before PatchSupportedProccesor receives this instance,
-            // since VerifyGenericCode casts them without a null check.
+            // since GetMatchRank casts them without a null check.
             m_DatabasePrototype = new ThreadInvocation();
             advisorPrototype = new AuthorEqualityComparer();
             PatchSupportedProccesor(this);

@@ -4,14 +4,14 @@ using Telvozo.States;
 
 namespace Telvozo.Mocks
 {
-    partial class SourceMergeMatcher : OrderCodeState<Source>
+    partial class SourceMergeMatcher : IMergeMatcher<Source>
     {
         /// <summary>
         /// Ranks a new source against an existing one: 0 for a full match, 1 to 5 from title,
         /// publisher and author agreement, otherwise 10.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public MergeMatch VerifyGenericCode(Source task, Source ord)
+        public MergeMatch GetMatchRank(Source task, Source ord)
         {
             MergeMatch resultMax;
             if (((ObjectBaseComparer<Source>)m_MockPrototype).Equals(task, ord))
@@ -54,7 +54,7 @@ namespace Telvozo.Mocks
         {
             CreateSupportedProccesor();
             // The comparer is created before InterruptSupportedProccesor receives this instance,
-            // because VerifyGenericCode relies on it being set.
+            // because GetMatchRank relies on it being set.
             m_MockPrototype = new SourceEqualityComparer(false);
 
             InterruptSupportedProccesor(this);

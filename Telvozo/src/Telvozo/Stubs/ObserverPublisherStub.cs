@@ -52,17 +52,17 @@ namespace Telvozo.Stubs
 
         private static readonly IEqualityComparer<CustomTag> customTagComparer;
 
-        private static readonly OrderCodeState<Person> personMatcher;
+        private static readonly IMergeMatcher<Person> personMatcher;
 
-        private static readonly OrderCodeState<Repository> repositoryMatcher;
+        private static readonly IMergeMatcher<Repository> repositoryMatcher;
 
-        private static readonly OrderCodeState<Source> sourceMatcher;
+        private static readonly IMergeMatcher<Source> sourceMatcher;
 
-        private static readonly OrderCodeState<Task> taskMatcher;
+        private static readonly IMergeMatcher<Task> taskMatcher;
 
-        private static readonly OrderCodeState<PackagedFile> multimediaMatcher;
+        private static readonly IMergeMatcher<PackagedFile> multimediaMatcher;
 
-        private static readonly OrderCodeState<Author> authorMatcher;
+        private static readonly IMergeMatcher<Author> authorMatcher;
 
         static ObserverPublisherStub()
         {
@@ -131,7 +131,7 @@ namespace Telvozo.Stubs
             ObservableCollectionBase<T> incoming,
             IEqualityComparer<T> matchComparer,
             IEqualityComparer<T> sameIdComparer,
-            OrderCodeState<T> matcher)
+            IMergeMatcher<T> matcher)
             where T : ObjectBase
         {
             // Items that share an id with an existing item. They are split below into unchanged
@@ -153,13 +153,13 @@ namespace Telvozo.Stubs
             // again for the unmatched filter, so a file with 200 new and 1,000 candidate people
             // costs 400,000 comparisons in all.
             List<IGrouping<ObjectBase, MergeMatch>> possibleMatches = newItems.AsParallel()
-                .SelectMany(item => candidates.Select(candidate => matcher.VerifyGenericCode(item, candidate)).Where(match => match.Rank < 10))
+                .SelectMany(item => candidates.Select(candidate => matcher.GetMatchRank(item, candidate)).Where(match => match.Rank < 10))
                 .GroupBy(match => match.NewItem)
                 .ToList();
             // An item is left unmatched only when every candidate ranks exactly 10. With no
             // candidates at all, All returns true and every new item lands here.
             List<T> unmatched = newItems.AsParallel()
-                .Where(item => candidates.All(candidate => matcher.VerifyGenericCode(item, candidate).Rank == 10))
+                .Where(item => candidates.All(candidate => matcher.GetMatchRank(item, candidate).Rank == 10))
                 .ToList();
 
             // Output order is unmatched, possible matches, changed, then unchanged. Each group is

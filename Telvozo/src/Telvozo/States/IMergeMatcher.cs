@@ -5,9 +5,9 @@ namespace Telvozo.States
     /// <summary>
     /// Contravariant in T, so a comparer for a base type serves derived types.
     /// </summary>
-    internal interface OrderCodeState<in T>
+    internal interface IMergeMatcher<in T>
     {
-        MergeMatch VerifyGenericCode(T setup, T b);
+        MergeMatch GetMatchRank(T a, T b);
 
     }
 }
