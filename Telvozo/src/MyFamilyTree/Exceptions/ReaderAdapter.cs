@@ -29,7 +29,7 @@ namespace MyFamilyTree.Exceptions
                 return;
             // Marks the app as busy printing. The finally block always puts it back to None, even
             // if the cast, the layout or the preview throws.
-            Telvozo.Listeners.MerchantAdapter.Instance.CurrentAction = Telvozo.Listeners.MerchantAdapter.TestPublisherStub.Printing;
+            Telvozo.Listeners.ApplicationNavigation.Instance.CurrentAction = Telvozo.Listeners.ApplicationNavigation.TestPublisherStub.Printing;
 
             try
             {
@@ -66,7 +66,7 @@ namespace MyFamilyTree.Exceptions
             }
             finally
             {
-                Telvozo.Listeners.MerchantAdapter.Instance.CurrentAction = Telvozo.Listeners.MerchantAdapter.TestPublisherStub.None;
+                Telvozo.Listeners.ApplicationNavigation.Instance.CurrentAction = Telvozo.Listeners.ApplicationNavigation.TestPublisherStub.None;
             }
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -104,7 +104,7 @@ namespace MyFamilyTree.Exceptions
                 return false;
             // Marks image generation as the current action. The finally block resets it to None on
             // every path, including the early return of the try.
-            Telvozo.Listeners.MerchantAdapter.Instance.CurrentAction = Telvozo.Listeners.MerchantAdapter.TestPublisherStub.GeneratingImage;
+            Telvozo.Listeners.ApplicationNavigation.Instance.CurrentAction = Telvozo.Listeners.ApplicationNavigation.TestPublisherStub.GeneratingImage;
 
             try
             {
@@ -130,7 +130,7 @@ namespace MyFamilyTree.Exceptions
             }
             finally
             {
-                Telvozo.Listeners.MerchantAdapter.Instance.CurrentAction = Telvozo.Listeners.MerchantAdapter.TestPublisherStub.None;
+                Telvozo.Listeners.ApplicationNavigation.Instance.CurrentAction = Telvozo.Listeners.ApplicationNavigation.TestPublisherStub.None;
             }
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -173,12 +173,12 @@ namespace MyFamilyTree.Exceptions
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static object ReadDistributedSingleton()
         {
-            return Telvozo.Listeners.MerchantAdapter.Instance;
+            return Telvozo.Listeners.ApplicationNavigation.Instance;
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static void MapDistributedSingleton(object a, Telvozo.Listeners.MerchantAdapter.TestPublisherStub v)
+        internal static void MapDistributedSingleton(object a, Telvozo.Listeners.ApplicationNavigation.TestPublisherStub v)
         {
-            ((Telvozo.Listeners.MerchantAdapter)a).CurrentAction = v;
+            ((Telvozo.Listeners.ApplicationNavigation)a).CurrentAction = v;
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static object ManageDistributedSingleton(object a)

@@ -45,7 +45,7 @@ namespace MyFamilyTree.Filter
                 case MessageBoxResult.No:
                     // Uživatel klikl na Ne
                     ExcludeSupportedProperty();
-                    DisableSupportedProperty(LogoutSupportedWriter(), MerchantAdapter.Cmp.NewFamily);
+                    DisableSupportedProperty(LogoutSupportedWriter(), ApplicationNavigation.Cmp.NewFamily);
                     break;
             }
         }
@@ -54,7 +54,7 @@ namespace MyFamilyTree.Filter
         {
             try
             {
-                DisableSupportedProperty(LogoutSupportedWriter(), MerchantAdapter.Cmp.Error);
+                DisableSupportedProperty(LogoutSupportedWriter(), ApplicationNavigation.Cmp.Error);
 
                 // The enumerator is walked by hand, with a Dispose in finally, so it is released
                 // as a foreach would release it, even if a window throws.
@@ -144,7 +144,7 @@ namespace MyFamilyTree.Filter
                 case MessageBoxResult.No:
                     // Uživatel klikl na Ne
                     ExcludeSupportedProperty();
-                    DisableSupportedProperty(LogoutSupportedWriter(), MerchantAdapter.Cmp.Welcome);
+                    DisableSupportedProperty(LogoutSupportedWriter(), ApplicationNavigation.Cmp.Welcome);
                     break;
             }
         }
@@ -157,7 +157,7 @@ namespace MyFamilyTree.Filter
 
             ExcludeSupportedProperty();
 
-            DisableSupportedProperty(LogoutSupportedWriter(), MerchantAdapter.Cmp.Welcome);
+            DisableSupportedProperty(LogoutSupportedWriter(), ApplicationNavigation.Cmp.Welcome);
         }
 
         internal static void ShowProtection()
@@ -185,15 +185,15 @@ namespace MyFamilyTree.Filter
             // Protection command runs.
             FindSupportedProperty(InitSupportedProperty(), ProtectionPageSettings.ProtectionPageKind.ProtectionAdd);
 
-            DisableSupportedProperty(LogoutSupportedWriter(), MerchantAdapter.Cmp.Protection);
+            DisableSupportedProperty(LogoutSupportedWriter(), ApplicationNavigation.Cmp.Protection);
         }
 
-        internal static object LogoutSupportedWriter() { return MerchantAdapter.Instance; }
+        internal static object LogoutSupportedWriter() { return ApplicationNavigation.Instance; }
         /// <summary>
         /// Every cast in these wrappers throws InvalidCastException when given the wrong type. A
         /// null reference passes the cast and fails on member access instead.
         /// </summary>
-        internal static void SetSupportedWriter(object adapter, MerchantAdapter.TestPublisherStub action) { ((MerchantAdapter)adapter).CurrentAction = action; }
+        internal static void SetSupportedWriter(object adapter, ApplicationNavigation.TestPublisherStub action) { ((ApplicationNavigation)adapter).CurrentAction = action; }
         /// <summary>
         /// This is true for null and for "". A string holding only whitespace gives false.
         /// </summary>

@@ -273,32 +273,32 @@ namespace MyFamilyTree.Filter
             {
                 case InvocationCodeState.PasswordRequired:
                     TestSupportedProperty(ConnectSupportedProperty(), PasswordNavigation.PasswordView.PasswordInput);
-                    DisableSupportedProperty(LogoutSupportedWriter(), MerchantAdapter.Cmp.Password);
+                    DisableSupportedProperty(LogoutSupportedWriter(), ApplicationNavigation.Cmp.Password);
                     return;
                 case InvocationCodeState.Loaded:
                     ValidateSupportedResolver(UpdateSupportedResolver());
                     // An empty tree shows the welcome screen first, but the chart view is then
                     // always requested as well.
-                    if (PushSupportedProperty(((FamilyTreeData)NewSupportedWriter()).People) == 0) ViewSupportedProperty(MerchantAdapter.Cmp.Welcome);
-                    ViewSupportedProperty(MerchantAdapter.Cmp.Chart);
+                    if (PushSupportedProperty(((FamilyTreeData)NewSupportedWriter()).People) == 0) ViewSupportedProperty(ApplicationNavigation.Cmp.Welcome);
+                    ViewSupportedProperty(ApplicationNavigation.Cmp.Chart);
                     return;
                 case InvocationCodeState.Failed:
                     ValidateSupportedResolver(UpdateSupportedResolver());
                     ExcludeSupportedProperty();
-                    ViewSupportedProperty(MerchantAdapter.Cmp.Welcome);
+                    ViewSupportedProperty(ApplicationNavigation.Cmp.Welcome);
                     return;
                 // The loading state only sets the busy indicator and switches no view.
                 case InvocationCodeState.LoadingScreen:
-                    DeleteSupportedProperty(MerchantAdapter.TestPublisherStub.Busy);
+                    DeleteSupportedProperty(ApplicationNavigation.TestPublisherStub.Busy);
                     return;
                 case InvocationCodeState.Idle:
                     ValidateSupportedResolver(UpdateSupportedResolver());
-                    if (PushSupportedProperty(((FamilyTreeData)NewSupportedWriter()).People) == 0) ViewSupportedProperty(MerchantAdapter.Cmp.Welcome);
+                    if (PushSupportedProperty(((FamilyTreeData)NewSupportedWriter()).People) == 0) ViewSupportedProperty(ApplicationNavigation.Cmp.Welcome);
                     return;
                 // Any state not listed, including values added later to the enum, goes to the
                 // welcome screen.
                 default:
-                    ViewSupportedProperty(MerchantAdapter.Cmp.Welcome);
+                    ViewSupportedProperty(ApplicationNavigation.Cmp.Welcome);
                     return;
             }
         }

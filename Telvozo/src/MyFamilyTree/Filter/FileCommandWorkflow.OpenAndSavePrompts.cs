@@ -150,18 +150,18 @@ namespace MyFamilyTree.Filter
 					UpdateSupportedProperty(instanceStub);
 					break;
 				case MSGFLT.AutoSave:
-					ViewSupportedProperty(MerchantAdapter.Cmp.Chart);
+					ViewSupportedProperty(ApplicationNavigation.Cmp.Chart);
 					ValidateSupportedProperty();
 					break;
 				case MSGFLT.Welcome:
-					ViewSupportedProperty(MerchantAdapter.Cmp.Welcome);
+					ViewSupportedProperty(ApplicationNavigation.Cmp.Welcome);
 					break;
 				case MSGFLT.Protect:
 					FindSupportedProperty(InitSupportedProperty(), ProtectionPageSettings.ProtectionPageKind.ProtectionAdd);
-					ViewSupportedProperty(MerchantAdapter.Cmp.Protection);
+					ViewSupportedProperty(ApplicationNavigation.Cmp.Protection);
 					break;
 				case MSGFLT.New:
-					ViewSupportedProperty(MerchantAdapter.Cmp.NewFamily);
+					ViewSupportedProperty(ApplicationNavigation.Cmp.NewFamily);
 					break;
 			}
 		}
@@ -173,10 +173,10 @@ namespace MyFamilyTree.Filter
 			{
 				case InvocationCodeState.FileLogin:
 					TestSupportedProperty(ConnectSupportedProperty(), PasswordView.PasswordCreate);
-					DisableSupportedProperty(LogoutSupportedWriter(), MerchantAdapter.Cmp.Password);
+					DisableSupportedProperty(LogoutSupportedWriter(), ApplicationNavigation.Cmp.Password);
 					break;
 				case InvocationCodeState.SaveCancel:
-					DeleteSupportedProperty(MerchantAdapter.TestPublisherStub.Saved);
+					DeleteSupportedProperty(ApplicationNavigation.TestPublisherStub.Saved);
 					break;
 				case InvocationCodeState.FileOpen:
 					ValidateSupportedResolver(UpdateSupportedResolver());
@@ -201,7 +201,7 @@ namespace MyFamilyTree.Filter
 					ReflectSupportedProperty();
 					break;
 				default:
-					ViewSupportedProperty(MerchantAdapter.Cmp.Chart);
+					ViewSupportedProperty(ApplicationNavigation.Cmp.Chart);
 					break;
 			}
 		}
@@ -238,7 +238,7 @@ namespace MyFamilyTree.Filter
 			if (ComputeSupportedProperty(ReadSupportedWriter(NewSupportedWriter())) &&
 				PushSupportedProperty(((FamilyTreeData)NewSupportedWriter()).People) != 0 &&
 				!RunSupportedProperty(ReadSupportedWriter(NewSupportedWriter())) &&
-				FillSupportedProperty(LogoutSupportedWriter()) != MerchantAdapter.Cmp.Welcome)
+				FillSupportedProperty(LogoutSupportedWriter()) != ApplicationNavigation.Cmp.Welcome)
 			{
 				MessageBoxResult result = InstantiateSupportedWriter(itemUndo, PrintSupportedProperty(), MessageBoxButton.YesNoCancel, MessageBoxImage.Exclamation);
 				// Yes saves before the caller continues; No and Cancel are passed back unchanged.

@@ -188,9 +188,9 @@ namespace MyFamilyTree.Filter
             StartStruct();
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static void DeleteSupportedProperty(Telvozo.Listeners.MerchantAdapter.TestPublisherStub stub)
+        internal static void DeleteSupportedProperty(Telvozo.Listeners.ApplicationNavigation.TestPublisherStub stub)
         {
-            Telvozo.Listeners.MerchantAdapter.CreateParser(stub);
+            Telvozo.Listeners.ApplicationNavigation.CreateParser(stub);
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void PatchSupportedProperty(object first, object second)
@@ -316,9 +316,9 @@ namespace MyFamilyTree.Filter
             MyFamilyTree.Properties.SingleProcessLock.EnterSingleProcessLocking(value);
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static void ViewSupportedProperty(Telvozo.Listeners.MerchantAdapter.Cmp view)
+        internal static void ViewSupportedProperty(Telvozo.Listeners.ApplicationNavigation.Cmp view)
         {
-            Telvozo.Listeners.MerchantAdapter.LogoutParser(view);
+            Telvozo.Listeners.ApplicationNavigation.LogoutParser(view);
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static object InitSupportedProperty()
@@ -343,7 +343,7 @@ namespace MyFamilyTree.Filter
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void ReflectSupportedProperty()
         {
-            Telvozo.Listeners.MerchantAdapter.CompareParser();
+            Telvozo.Listeners.ApplicationNavigation.CompareParser();
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void ResetSupportedProperty(bool closeNoWarn)
@@ -373,9 +373,9 @@ namespace MyFamilyTree.Filter
             ((Telvozo.Shared.PasswordNavigation)proxy).CurrentView = view;
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static void DisableSupportedProperty(object adapter, Telvozo.Listeners.MerchantAdapter.Cmp view)
+        internal static void DisableSupportedProperty(object adapter, Telvozo.Listeners.ApplicationNavigation.Cmp view)
         {
-            ((Telvozo.Listeners.MerchantAdapter)adapter).CurrentView = view;
+            ((Telvozo.Listeners.ApplicationNavigation)adapter).CurrentView = view;
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static object CollectSupportedProperty()
@@ -430,9 +430,9 @@ namespace MyFamilyTree.Filter
             return ((Telvozo.MyFamilyTree.FileLoader)loader).IsProtected;
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static Telvozo.Listeners.MerchantAdapter.Cmp FillSupportedProperty(object adapter)
+        internal static Telvozo.Listeners.ApplicationNavigation.Cmp FillSupportedProperty(object adapter)
         {
-            return ((Telvozo.Listeners.MerchantAdapter)adapter).CurrentView;
+            return ((Telvozo.Listeners.ApplicationNavigation)adapter).CurrentView;
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static object PrintSupportedProperty()

@@ -4,7 +4,7 @@ using System.Linq;
 using System.Security;
 using System.Text;
 using System.Windows;
-using static Telvozo.Listeners.MerchantAdapter;
+using static Telvozo.Listeners.ApplicationNavigation;
 using Telvozo.MyFamilyTree;
 using Telvozo.Services;
 using LiteDB;

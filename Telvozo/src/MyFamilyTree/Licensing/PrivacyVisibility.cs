@@ -246,28 +246,28 @@ namespace MyFamilyTree.Licensing
         [SpecialName]
         internal static bool HidePrivateInformation()
         {
-            MerchantAdapter.Cmp currentView = FillSupportedRule(RunSupportedRule());
+            ApplicationNavigation.Cmp currentView = FillSupportedRule(RunSupportedRule());
             switch (currentView)
             {
-                case MerchantAdapter.Cmp.Timeline:
-                case MerchantAdapter.Cmp.Places:
-                case MerchantAdapter.Cmp.Reports:
-                case MerchantAdapter.Cmp.Sources:
+                case ApplicationNavigation.Cmp.Timeline:
+                case ApplicationNavigation.Cmp.Places:
+                case ApplicationNavigation.Cmp.Reports:
+                case ApplicationNavigation.Cmp.Sources:
                     return PrintSupportedRule(SetupSupportedRule());
-                case MerchantAdapter.Cmp.PersonPhotosAndStoryView:
-                case MerchantAdapter.Cmp.StoryView:
+                case ApplicationNavigation.Cmp.PersonPhotosAndStoryView:
+                case ApplicationNavigation.Cmp.StoryView:
                     return ComputeSupportedRule(SetupSupportedRule());
             }
-            MerchantAdapter.TestPublisherStub currentAction = SelectSupportedRule(RunSupportedRule());
+            ApplicationNavigation.TestPublisherStub currentAction = SelectSupportedRule(RunSupportedRule());
             switch (currentAction)
             {
-                case MerchantAdapter.TestPublisherStub.CSV:
+                case ApplicationNavigation.TestPublisherStub.CSV:
                     return LogoutSupportedRule(SetupSupportedRule());
-                case MerchantAdapter.TestPublisherStub.Reports:
+                case ApplicationNavigation.TestPublisherStub.Reports:
                     return PrintSupportedRule(SetupSupportedRule());
-                case MerchantAdapter.TestPublisherStub.Image:
+                case ApplicationNavigation.TestPublisherStub.Image:
                     return SetSupportedRule(SetupSupportedRule());
-                case MerchantAdapter.TestPublisherStub.Printing:
+                case ApplicationNavigation.TestPublisherStub.Printing:
                     return ComputeSupportedRule(SetupSupportedRule());
                 default:
                     return false;
@@ -282,29 +282,29 @@ namespace MyFamilyTree.Licensing
         [SpecialName]
         internal static bool HideLivingPeople()
         {
-            MerchantAdapter.Cmp currentView = FillSupportedRule(RunSupportedRule());
+            ApplicationNavigation.Cmp currentView = FillSupportedRule(RunSupportedRule());
             switch (currentView)
             {
-                case MerchantAdapter.Cmp.Timeline:
-                case MerchantAdapter.Cmp.Places:
-                case MerchantAdapter.Cmp.Reports:
-                case MerchantAdapter.Cmp.Sources:
+                case ApplicationNavigation.Cmp.Timeline:
+                case ApplicationNavigation.Cmp.Places:
+                case ApplicationNavigation.Cmp.Reports:
+                case ApplicationNavigation.Cmp.Sources:
                     return StartSupportedRule(SetupSupportedRule());
-                case MerchantAdapter.Cmp.PersonPhotosAndStoryView:
-                case MerchantAdapter.Cmp.StoryView:
-                case MerchantAdapter.Cmp.Multimedia:
+                case ApplicationNavigation.Cmp.PersonPhotosAndStoryView:
+                case ApplicationNavigation.Cmp.StoryView:
+                case ApplicationNavigation.Cmp.Multimedia:
                     return ResolveSupportedRule(SetupSupportedRule());
             }
-            MerchantAdapter.TestPublisherStub currentAction = SelectSupportedRule(RunSupportedRule());
+            ApplicationNavigation.TestPublisherStub currentAction = SelectSupportedRule(RunSupportedRule());
             switch (currentAction)
             {
-                case MerchantAdapter.TestPublisherStub.CSV:
+                case ApplicationNavigation.TestPublisherStub.CSV:
                     return NewSupportedRule(SetupSupportedRule());
-                case MerchantAdapter.TestPublisherStub.Reports:
+                case ApplicationNavigation.TestPublisherStub.Reports:
                     return StartSupportedRule(SetupSupportedRule());
-                case MerchantAdapter.TestPublisherStub.Image:
+                case ApplicationNavigation.TestPublisherStub.Image:
                     return ReadSupportedRule(SetupSupportedRule());
-                case MerchantAdapter.TestPublisherStub.Printing:
+                case ApplicationNavigation.TestPublisherStub.Printing:
                     return ResolveSupportedRule(SetupSupportedRule());
                 default:
                     return false;
@@ -458,13 +458,13 @@ namespace MyFamilyTree.Licensing
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object RunSupportedRule()
         {
-            return (object)MerchantAdapter.Instance;
+            return (object)ApplicationNavigation.Instance;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static MerchantAdapter.Cmp FillSupportedRule(object a)
+        internal static ApplicationNavigation.Cmp FillSupportedRule(object a)
         {
-            return ((MerchantAdapter)a).CurrentView;
+            return ((ApplicationNavigation)a).CurrentView;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -474,9 +474,9 @@ namespace MyFamilyTree.Licensing
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static MerchantAdapter.TestPublisherStub SelectSupportedRule(object a)
+        internal static ApplicationNavigation.TestPublisherStub SelectSupportedRule(object a)
         {
-            return ((MerchantAdapter)a).CurrentAction;
+            return ((ApplicationNavigation)a).CurrentAction;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -53,7 +53,7 @@ namespace Telvozo.Watchers //KeyWatcher.cs
 			}
 
 			// Every other shortcut is ignored while the main menu cannot be enabled.
-			if (!MerchantAdapter.Instance.CanEnableMainMenu) {
+			if (!ApplicationNavigation.Instance.CanEnableMainMenu) {
 				return;
 			}
 
@@ -82,7 +82,7 @@ namespace Telvozo.Watchers //KeyWatcher.cs
 						break;
 					case Key.F:
 						args.Handled = true;
-						MerchantAdapter.Instance.CurrentView = MerchantAdapter.Cmp.FindReplace;
+						ApplicationNavigation.Instance.CurrentView = ApplicationNavigation.Cmp.FindReplace;
 						break;
 					case Key.I:
 						args.Handled = true;
@@ -116,8 +116,8 @@ namespace Telvozo.Watchers //KeyWatcher.cs
 			switch (key) {
 				case Key.F5:
 					// F5 and F11 act only in their views; elsewhere the key passes on unhandled.
-					if (MerchantAdapter.Instance.CurrentView == MerchantAdapter.Cmp.Multimedia
-						|| MerchantAdapter.Instance.CurrentView == MerchantAdapter.Cmp.PersonPhotosAndStoryView) {
+					if (ApplicationNavigation.Instance.CurrentView == ApplicationNavigation.Cmp.Multimedia
+						|| ApplicationNavigation.Instance.CurrentView == ApplicationNavigation.Cmp.PersonPhotosAndStoryView) {
 						args.Handled = true;
 						AppEventHub.Instance.InsertError();
 					}
@@ -127,7 +127,7 @@ namespace Telvozo.Watchers //KeyWatcher.cs
 					AppEventHub.Instance.PushError();
 					break;
 				case Key.F11:
-					if (MerchantAdapter.Instance.CurrentView == MerchantAdapter.Cmp.Chart) {
+					if (ApplicationNavigation.Instance.CurrentView == ApplicationNavigation.Cmp.Chart) {
 						args.Handled = true;
 						ChartDisplaySettings.Instance.ToggleFullScreen();
 					}

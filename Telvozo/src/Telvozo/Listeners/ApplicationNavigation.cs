@@ -15,13 +15,13 @@ using MyFamilyTree.Filter;
 
 namespace Telvozo.Listeners
 {
-    partial class MerchantAdapter : ObjectBase
+    partial class ApplicationNavigation : ObjectBase
     {
         /// <summary>
         /// Chart is pushed so the stack is never empty. CurrentView's Peek and the pop loops in
         /// FindParser and CompareParser rely on that.
         /// </summary>
-        private MerchantAdapter()
+        private ApplicationNavigation()
         {
             mapperAdapter.Push(Cmp.Chart);
 
@@ -30,7 +30,7 @@ namespace Telvozo.Listeners
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        static MerchantAdapter()
+        static ApplicationNavigation()
         {
             DisableDistributedInitializer();
         }
@@ -156,7 +156,7 @@ namespace Telvozo.Listeners
             
         };
 
-        private static MerchantAdapter parserAdapter = null;
+        private static ApplicationNavigation parserAdapter = null;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public bool AssetParser()
@@ -193,19 +193,19 @@ namespace Telvozo.Listeners
         /// Created lazily on first use. The constructor pushes Chart, then None is pushed on top.
         /// Setting the action to None raises nothing, because the field already defaults to None.
         /// </summary>
-        public static MerchantAdapter Instance
+        public static ApplicationNavigation Instance
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 if (parserAdapter == null)
                 {
-                    parserAdapter = new MerchantAdapter();
+                    parserAdapter = new ApplicationNavigation();
                     ViewDistributedInitializer(parserAdapter, Cmp.None);
                     InitDistributedInitializer(parserAdapter, TestPublisherStub.None);
                 }
 
-                return (MerchantAdapter)parserAdapter;
+                return (ApplicationNavigation)parserAdapter;
             }
         }
 
@@ -287,9 +287,9 @@ namespace Telvozo.Listeners
 
             // Ends at the bottom Chart at the latest, because Chart is in m_ReponseAdapter. The
             // constructor pushes Chart, and CurrentView never pops, so the stack always holds it.
-            while (!m_ReponseAdapter.Contains(((MerchantAdapter)CollectDistributedInitializer()).mapperAdapter.Peek()))
+            while (!m_ReponseAdapter.Contains(((ApplicationNavigation)CollectDistributedInitializer()).mapperAdapter.Peek()))
             {
-                ((MerchantAdapter)CollectDistributedInitializer()).mapperAdapter.Pop();
+                ((ApplicationNavigation)CollectDistributedInitializer()).mapperAdapter.Pop();
             }
 
 
@@ -297,8 +297,8 @@ namespace Telvozo.Listeners
             // the revisit count as a change, so the view is pushed again and notifications fire.
             // Example: stack [Chart, Reports, LoadingScreen] becomes [Chart, Reports, None,
             // Reports].
-            Cmp saveViewID = ((MerchantAdapter)CollectDistributedInitializer()).mapperAdapter.Peek();
-            ((MerchantAdapter)CollectDistributedInitializer()).mapperAdapter.Push(Cmp.None);
+            Cmp saveViewID = ((ApplicationNavigation)CollectDistributedInitializer()).mapperAdapter.Peek();
+            ((ApplicationNavigation)CollectDistributedInitializer()).mapperAdapter.Push(Cmp.None);
             VisitDistributedInitializer(saveViewID);
         }
 
@@ -309,23 +309,23 @@ namespace Telvozo.Listeners
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void CompareParser()
         {
-            Cmp lastviewID = ((MerchantAdapter)CollectDistributedInitializer()).mapperAdapter.Peek();
+            Cmp lastviewID = ((ApplicationNavigation)CollectDistributedInitializer()).mapperAdapter.Peek();
 
             // Chart is in _IndexerAdapter, so this loop also stops at Chart at the latest.
-            while (!_IndexerAdapter.Contains(((MerchantAdapter)CollectDistributedInitializer()).mapperAdapter.Peek()))
+            while (!_IndexerAdapter.Contains(((ApplicationNavigation)CollectDistributedInitializer()).mapperAdapter.Peek()))
             {
-                ((MerchantAdapter)CollectDistributedInitializer()).mapperAdapter.Pop();
+                ((ApplicationNavigation)CollectDistributedInitializer()).mapperAdapter.Pop();
             }
 
-            Cmp viewID = ((MerchantAdapter)CollectDistributedInitializer()).mapperAdapter.Peek();
+            Cmp viewID = ((ApplicationNavigation)CollectDistributedInitializer()).mapperAdapter.Peek();
 
             if (viewID == lastviewID)
             {
                 return;
             }
 
-            ((MerchantAdapter)CollectDistributedInitializer()).mapperAdapter.Pop();
-            ((MerchantAdapter)CollectDistributedInitializer()).mapperAdapter.Push(Cmp.None);
+            ((ApplicationNavigation)CollectDistributedInitializer()).mapperAdapter.Pop();
+            ((ApplicationNavigation)CollectDistributedInitializer()).mapperAdapter.Push(Cmp.None);
 
             VisitDistributedInitializer(viewID);
         }
@@ -444,13 +444,13 @@ namespace Telvozo.Listeners
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void ViewDistributedInitializer(object adapter, Cmp setup)
         {
-            ((MerchantAdapter)adapter).CurrentView = setup;
+            ((ApplicationNavigation)adapter).CurrentView = setup;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void InitDistributedInitializer(object adapter, TestPublisherStub action)
         {
-            ((MerchantAdapter)adapter).CurrentAction = action;
+            ((ApplicationNavigation)adapter).CurrentAction = action;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -540,7 +540,7 @@ namespace Telvozo.Listeners
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static TestPublisherStub GetDistributedInitializer(object adapter)
         {
-            return ((MerchantAdapter)adapter).CurrentAction;
+            return ((ApplicationNavigation)adapter).CurrentAction;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
