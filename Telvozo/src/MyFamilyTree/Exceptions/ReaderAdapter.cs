@@ -29,7 +29,7 @@ namespace MyFamilyTree.Exceptions
                 return;
             // Marks the app as busy printing. The finally block always puts it back to None, even
             // if the cast, the layout or the preview throws.
-            Telvozo.Listeners.ApplicationNavigation.Instance.CurrentAction = Telvozo.Listeners.ApplicationNavigation.TestPublisherStub.Printing;
+            Telvozo.Listeners.ApplicationNavigation.Instance.CurrentAction = Telvozo.Listeners.ApplicationNavigation.AppAction.Printing;
 
             try
             {
@@ -66,7 +66,7 @@ namespace MyFamilyTree.Exceptions
             }
             finally
             {
-                Telvozo.Listeners.ApplicationNavigation.Instance.CurrentAction = Telvozo.Listeners.ApplicationNavigation.TestPublisherStub.None;
+                Telvozo.Listeners.ApplicationNavigation.Instance.CurrentAction = Telvozo.Listeners.ApplicationNavigation.AppAction.None;
             }
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -104,7 +104,7 @@ namespace MyFamilyTree.Exceptions
                 return false;
             // Marks image generation as the current action. The finally block resets it to None on
             // every path, including the early return of the try.
-            Telvozo.Listeners.ApplicationNavigation.Instance.CurrentAction = Telvozo.Listeners.ApplicationNavigation.TestPublisherStub.GeneratingImage;
+            Telvozo.Listeners.ApplicationNavigation.Instance.CurrentAction = Telvozo.Listeners.ApplicationNavigation.AppAction.GeneratingImage;
 
             try
             {
@@ -130,7 +130,7 @@ namespace MyFamilyTree.Exceptions
             }
             finally
             {
-                Telvozo.Listeners.ApplicationNavigation.Instance.CurrentAction = Telvozo.Listeners.ApplicationNavigation.TestPublisherStub.None;
+                Telvozo.Listeners.ApplicationNavigation.Instance.CurrentAction = Telvozo.Listeners.ApplicationNavigation.AppAction.None;
             }
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -176,7 +176,7 @@ namespace MyFamilyTree.Exceptions
             return Telvozo.Listeners.ApplicationNavigation.Instance;
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static void MapDistributedSingleton(object a, Telvozo.Listeners.ApplicationNavigation.TestPublisherStub v)
+        internal static void MapDistributedSingleton(object a, Telvozo.Listeners.ApplicationNavigation.AppAction v)
         {
             ((Telvozo.Listeners.ApplicationNavigation)a).CurrentAction = v;
         }

@@ -45,7 +45,7 @@ namespace MyFamilyTree.Filter
                 case MessageBoxResult.No:
                     // Uživatel klikl na Ne
                     ExcludeSupportedProperty();
-                    DisableSupportedProperty(LogoutSupportedWriter(), ApplicationNavigation.Cmp.NewFamily);
+                    DisableSupportedProperty(LogoutSupportedWriter(), ApplicationNavigation.AppView.NewFamily);
                     break;
             }
         }
@@ -54,7 +54,7 @@ namespace MyFamilyTree.Filter
         {
             try
             {
-                DisableSupportedProperty(LogoutSupportedWriter(), ApplicationNavigation.Cmp.Error);
+                DisableSupportedProperty(LogoutSupportedWriter(), ApplicationNavigation.AppView.Error);
 
                 // The enumerator is walked by hand, with a Dispose in finally, so it is released
                 // as a foreach would release it, even if a window throws.
@@ -144,7 +144,7 @@ namespace MyFamilyTree.Filter
                 case MessageBoxResult.No:
                     // Uživatel klikl na Ne
                     ExcludeSupportedProperty();
-                    DisableSupportedProperty(LogoutSupportedWriter(), ApplicationNavigation.Cmp.Welcome);
+                    DisableSupportedProperty(LogoutSupportedWriter(), ApplicationNavigation.AppView.Welcome);
                     break;
             }
         }
@@ -157,7 +157,7 @@ namespace MyFamilyTree.Filter
 
             ExcludeSupportedProperty();
 
-            DisableSupportedProperty(LogoutSupportedWriter(), ApplicationNavigation.Cmp.Welcome);
+            DisableSupportedProperty(LogoutSupportedWriter(), ApplicationNavigation.AppView.Welcome);
         }
 
         internal static void ShowProtection()
@@ -185,7 +185,7 @@ namespace MyFamilyTree.Filter
             // Protection command runs.
             FindSupportedProperty(InitSupportedProperty(), ProtectionPageSettings.ProtectionPageKind.ProtectionAdd);
 
-            DisableSupportedProperty(LogoutSupportedWriter(), ApplicationNavigation.Cmp.Protection);
+            DisableSupportedProperty(LogoutSupportedWriter(), ApplicationNavigation.AppView.Protection);
         }
 
         internal static object LogoutSupportedWriter() { return ApplicationNavigation.Instance; }
@@ -193,7 +193,7 @@ namespace MyFamilyTree.Filter
         /// Every cast in these wrappers throws InvalidCastException when given the wrong type. A
         /// null reference passes the cast and fails on member access instead.
         /// </summary>
-        internal static void SetSupportedWriter(object adapter, ApplicationNavigation.TestPublisherStub action) { ((ApplicationNavigation)adapter).CurrentAction = action; }
+        internal static void SetSupportedWriter(object adapter, ApplicationNavigation.AppAction action) { ((ApplicationNavigation)adapter).CurrentAction = action; }
         /// <summary>
         /// This is true for null and for "". A string holding only whitespace gives false.
         /// </summary>

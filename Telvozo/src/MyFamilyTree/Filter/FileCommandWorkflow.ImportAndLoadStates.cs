@@ -273,32 +273,32 @@ namespace MyFamilyTree.Filter
             {
                 case InvocationCodeState.PasswordRequired:
                     TestSupportedProperty(ConnectSupportedProperty(), PasswordNavigation.PasswordView.PasswordInput);
-                    DisableSupportedProperty(LogoutSupportedWriter(), ApplicationNavigation.Cmp.Password);
+                    DisableSupportedProperty(LogoutSupportedWriter(), ApplicationNavigation.AppView.Password);
                     return;
                 case InvocationCodeState.Loaded:
                     ValidateSupportedResolver(UpdateSupportedResolver());
                     // An empty tree shows the welcome screen first, but the chart view is then
                     // always requested as well.
-                    if (PushSupportedProperty(((FamilyTreeData)NewSupportedWriter()).People) == 0) ViewSupportedProperty(ApplicationNavigation.Cmp.Welcome);
-                    ViewSupportedProperty(ApplicationNavigation.Cmp.Chart);
+                    if (PushSupportedProperty(((FamilyTreeData)NewSupportedWriter()).People) == 0) ViewSupportedProperty(ApplicationNavigation.AppView.Welcome);
+                    ViewSupportedProperty(ApplicationNavigation.AppView.Chart);
                     return;
                 case InvocationCodeState.Failed:
                     ValidateSupportedResolver(UpdateSupportedResolver());
                     ExcludeSupportedProperty();
-                    ViewSupportedProperty(ApplicationNavigation.Cmp.Welcome);
+                    ViewSupportedProperty(ApplicationNavigation.AppView.Welcome);
                     return;
                 // The loading state only sets the busy indicator and switches no view.
                 case InvocationCodeState.LoadingScreen:
-                    DeleteSupportedProperty(ApplicationNavigation.TestPublisherStub.Busy);
+                    DeleteSupportedProperty(ApplicationNavigation.AppAction.Busy);
                     return;
                 case InvocationCodeState.Idle:
                     ValidateSupportedResolver(UpdateSupportedResolver());
-                    if (PushSupportedProperty(((FamilyTreeData)NewSupportedWriter()).People) == 0) ViewSupportedProperty(ApplicationNavigation.Cmp.Welcome);
+                    if (PushSupportedProperty(((FamilyTreeData)NewSupportedWriter()).People) == 0) ViewSupportedProperty(ApplicationNavigation.AppView.Welcome);
                     return;
                 // Any state not listed, including values added later to the enum, goes to the
                 // welcome screen.
                 default:
-                    ViewSupportedProperty(ApplicationNavigation.Cmp.Welcome);
+                    ViewSupportedProperty(ApplicationNavigation.AppView.Welcome);
                     return;
             }
         }

@@ -150,18 +150,18 @@ namespace MyFamilyTree.Filter
 					UpdateSupportedProperty(instanceStub);
 					break;
 				case MSGFLT.AutoSave:
-					ViewSupportedProperty(ApplicationNavigation.Cmp.Chart);
+					ViewSupportedProperty(ApplicationNavigation.AppView.Chart);
 					ValidateSupportedProperty();
 					break;
 				case MSGFLT.Welcome:
-					ViewSupportedProperty(ApplicationNavigation.Cmp.Welcome);
+					ViewSupportedProperty(ApplicationNavigation.AppView.Welcome);
 					break;
 				case MSGFLT.Protect:
 					FindSupportedProperty(InitSupportedProperty(), ProtectionPageSettings.ProtectionPageKind.ProtectionAdd);
-					ViewSupportedProperty(ApplicationNavigation.Cmp.Protection);
+					ViewSupportedProperty(ApplicationNavigation.AppView.Protection);
 					break;
 				case MSGFLT.New:
-					ViewSupportedProperty(ApplicationNavigation.Cmp.NewFamily);
+					ViewSupportedProperty(ApplicationNavigation.AppView.NewFamily);
 					break;
 			}
 		}
@@ -173,10 +173,10 @@ namespace MyFamilyTree.Filter
 			{
 				case InvocationCodeState.FileLogin:
 					TestSupportedProperty(ConnectSupportedProperty(), PasswordView.PasswordCreate);
-					DisableSupportedProperty(LogoutSupportedWriter(), ApplicationNavigation.Cmp.Password);
+					DisableSupportedProperty(LogoutSupportedWriter(), ApplicationNavigation.AppView.Password);
 					break;
 				case InvocationCodeState.SaveCancel:
-					DeleteSupportedProperty(ApplicationNavigation.TestPublisherStub.Saved);
+					DeleteSupportedProperty(ApplicationNavigation.AppAction.Saved);
 					break;
 				case InvocationCodeState.FileOpen:
 					ValidateSupportedResolver(UpdateSupportedResolver());
@@ -201,7 +201,7 @@ namespace MyFamilyTree.Filter
 					ReflectSupportedProperty();
 					break;
 				default:
-					ViewSupportedProperty(ApplicationNavigation.Cmp.Chart);
+					ViewSupportedProperty(ApplicationNavigation.AppView.Chart);
 					break;
 			}
 		}
@@ -238,7 +238,7 @@ namespace MyFamilyTree.Filter
 			if (ComputeSupportedProperty(ReadSupportedWriter(NewSupportedWriter())) &&
 				PushSupportedProperty(((FamilyTreeData)NewSupportedWriter()).People) != 0 &&
 				!RunSupportedProperty(ReadSupportedWriter(NewSupportedWriter())) &&
-				FillSupportedProperty(LogoutSupportedWriter()) != ApplicationNavigation.Cmp.Welcome)
+				FillSupportedProperty(LogoutSupportedWriter()) != ApplicationNavigation.AppView.Welcome)
 			{
 				MessageBoxResult result = InstantiateSupportedWriter(itemUndo, PrintSupportedProperty(), MessageBoxButton.YesNoCancel, MessageBoxImage.Exclamation);
 				// Yes saves before the caller continues; No and Cancel are passed back unchanged.

@@ -188,7 +188,7 @@ namespace MyFamilyTree.Filter
             StartStruct();
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static void DeleteSupportedProperty(Telvozo.Listeners.ApplicationNavigation.TestPublisherStub stub)
+        internal static void DeleteSupportedProperty(Telvozo.Listeners.ApplicationNavigation.AppAction stub)
         {
             Telvozo.Listeners.ApplicationNavigation.CreateParser(stub);
         }
@@ -316,7 +316,7 @@ namespace MyFamilyTree.Filter
             MyFamilyTree.Properties.SingleProcessLock.EnterSingleProcessLocking(value);
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static void ViewSupportedProperty(Telvozo.Listeners.ApplicationNavigation.Cmp view)
+        internal static void ViewSupportedProperty(Telvozo.Listeners.ApplicationNavigation.AppView view)
         {
             Telvozo.Listeners.ApplicationNavigation.LogoutParser(view);
         }
@@ -373,7 +373,7 @@ namespace MyFamilyTree.Filter
             ((Telvozo.Shared.PasswordNavigation)proxy).CurrentView = view;
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static void DisableSupportedProperty(object adapter, Telvozo.Listeners.ApplicationNavigation.Cmp view)
+        internal static void DisableSupportedProperty(object adapter, Telvozo.Listeners.ApplicationNavigation.AppView view)
         {
             ((Telvozo.Listeners.ApplicationNavigation)adapter).CurrentView = view;
         }
@@ -430,7 +430,7 @@ namespace MyFamilyTree.Filter
             return ((Telvozo.MyFamilyTree.FileLoader)loader).IsProtected;
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static Telvozo.Listeners.ApplicationNavigation.Cmp FillSupportedProperty(object adapter)
+        internal static Telvozo.Listeners.ApplicationNavigation.AppView FillSupportedProperty(object adapter)
         {
             return ((Telvozo.Listeners.ApplicationNavigation)adapter).CurrentView;
         }

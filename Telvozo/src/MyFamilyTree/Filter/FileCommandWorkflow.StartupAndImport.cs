@@ -187,7 +187,7 @@ namespace MyFamilyTree.Filter
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void StopStruct(object def, object map, object proc)
         {
-            SetSupportedWriter(LogoutSupportedWriter(), ApplicationNavigation.TestPublisherStub.Loading);
+            SetSupportedWriter(LogoutSupportedWriter(), ApplicationNavigation.AppAction.Loading);
             // When this check on the first argument succeeds, the load is not started and the
             // state stays at Loading.
             if (StartSupportedWriter(def))
@@ -238,7 +238,7 @@ namespace MyFamilyTree.Filter
         internal static void PatchStruct(object key)
         {
             DefineSupportedProperty();
-            DeleteSupportedProperty(ApplicationNavigation.TestPublisherStub.Filtering);
+            DeleteSupportedProperty(ApplicationNavigation.AppAction.Filtering);
             // The search key is kept in a static field because the background DoWork handler takes
             // no argument of its own. It is cleared again in ValidateStruct.
             paramsStub=key;

@@ -31,7 +31,7 @@ namespace MyFamilyTree.Filter
         /// </summary>
         internal static void CallStruct(object def, Encoding connection = null)
         {
-            SetSupportedWriter(LogoutSupportedWriter(), TestPublisherStub.Loading);
+            SetSupportedWriter(LogoutSupportedWriter(), AppAction.Loading);
             // When the check on def succeeds, nothing is loaded and the current state stays as it
             // is.
             if (StartSupportedWriter(def))
@@ -73,7 +73,7 @@ namespace MyFamilyTree.Filter
         /// </summary>
         internal static void InsertStruct(object reference, int nextconnection) 
         {
-            SetSupportedWriter(LogoutSupportedWriter(), TestPublisherStub.Loading);
+            SetSupportedWriter(LogoutSupportedWriter(), AppAction.Loading);
             if (StartSupportedWriter(reference))
                 return;
             ResolveSupportedWriter(FileCommandWorkflow.InvocationCodeState.LoadingScreen);

@@ -246,28 +246,28 @@ namespace MyFamilyTree.Licensing
         [SpecialName]
         internal static bool HidePrivateInformation()
         {
-            ApplicationNavigation.Cmp currentView = FillSupportedRule(RunSupportedRule());
+            ApplicationNavigation.AppView currentView = FillSupportedRule(RunSupportedRule());
             switch (currentView)
             {
-                case ApplicationNavigation.Cmp.Timeline:
-                case ApplicationNavigation.Cmp.Places:
-                case ApplicationNavigation.Cmp.Reports:
-                case ApplicationNavigation.Cmp.Sources:
+                case ApplicationNavigation.AppView.Timeline:
+                case ApplicationNavigation.AppView.Places:
+                case ApplicationNavigation.AppView.Reports:
+                case ApplicationNavigation.AppView.Sources:
                     return PrintSupportedRule(SetupSupportedRule());
-                case ApplicationNavigation.Cmp.PersonPhotosAndStoryView:
-                case ApplicationNavigation.Cmp.StoryView:
+                case ApplicationNavigation.AppView.PersonPhotosAndStoryView:
+                case ApplicationNavigation.AppView.StoryView:
                     return ComputeSupportedRule(SetupSupportedRule());
             }
-            ApplicationNavigation.TestPublisherStub currentAction = SelectSupportedRule(RunSupportedRule());
+            ApplicationNavigation.AppAction currentAction = SelectSupportedRule(RunSupportedRule());
             switch (currentAction)
             {
-                case ApplicationNavigation.TestPublisherStub.CSV:
+                case ApplicationNavigation.AppAction.CSV:
                     return LogoutSupportedRule(SetupSupportedRule());
-                case ApplicationNavigation.TestPublisherStub.Reports:
+                case ApplicationNavigation.AppAction.Reports:
                     return PrintSupportedRule(SetupSupportedRule());
-                case ApplicationNavigation.TestPublisherStub.Image:
+                case ApplicationNavigation.AppAction.Image:
                     return SetSupportedRule(SetupSupportedRule());
-                case ApplicationNavigation.TestPublisherStub.Printing:
+                case ApplicationNavigation.AppAction.Printing:
                     return ComputeSupportedRule(SetupSupportedRule());
                 default:
                     return false;
@@ -282,29 +282,29 @@ namespace MyFamilyTree.Licensing
         [SpecialName]
         internal static bool HideLivingPeople()
         {
-            ApplicationNavigation.Cmp currentView = FillSupportedRule(RunSupportedRule());
+            ApplicationNavigation.AppView currentView = FillSupportedRule(RunSupportedRule());
             switch (currentView)
             {
-                case ApplicationNavigation.Cmp.Timeline:
-                case ApplicationNavigation.Cmp.Places:
-                case ApplicationNavigation.Cmp.Reports:
-                case ApplicationNavigation.Cmp.Sources:
+                case ApplicationNavigation.AppView.Timeline:
+                case ApplicationNavigation.AppView.Places:
+                case ApplicationNavigation.AppView.Reports:
+                case ApplicationNavigation.AppView.Sources:
                     return StartSupportedRule(SetupSupportedRule());
-                case ApplicationNavigation.Cmp.PersonPhotosAndStoryView:
-                case ApplicationNavigation.Cmp.StoryView:
-                case ApplicationNavigation.Cmp.Multimedia:
+                case ApplicationNavigation.AppView.PersonPhotosAndStoryView:
+                case ApplicationNavigation.AppView.StoryView:
+                case ApplicationNavigation.AppView.Multimedia:
                     return ResolveSupportedRule(SetupSupportedRule());
             }
-            ApplicationNavigation.TestPublisherStub currentAction = SelectSupportedRule(RunSupportedRule());
+            ApplicationNavigation.AppAction currentAction = SelectSupportedRule(RunSupportedRule());
             switch (currentAction)
             {
-                case ApplicationNavigation.TestPublisherStub.CSV:
+                case ApplicationNavigation.AppAction.CSV:
                     return NewSupportedRule(SetupSupportedRule());
-                case ApplicationNavigation.TestPublisherStub.Reports:
+                case ApplicationNavigation.AppAction.Reports:
                     return StartSupportedRule(SetupSupportedRule());
-                case ApplicationNavigation.TestPublisherStub.Image:
+                case ApplicationNavigation.AppAction.Image:
                     return ReadSupportedRule(SetupSupportedRule());
-                case ApplicationNavigation.TestPublisherStub.Printing:
+                case ApplicationNavigation.AppAction.Printing:
                     return ResolveSupportedRule(SetupSupportedRule());
                 default:
                     return false;
@@ -462,7 +462,7 @@ namespace MyFamilyTree.Licensing
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static ApplicationNavigation.Cmp FillSupportedRule(object a)
+        internal static ApplicationNavigation.AppView FillSupportedRule(object a)
         {
             return ((ApplicationNavigation)a).CurrentView;
         }
@@ -474,7 +474,7 @@ namespace MyFamilyTree.Licensing
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static ApplicationNavigation.TestPublisherStub SelectSupportedRule(object a)
+        internal static ApplicationNavigation.AppAction SelectSupportedRule(object a)
         {
             return ((ApplicationNavigation)a).CurrentAction;
         }

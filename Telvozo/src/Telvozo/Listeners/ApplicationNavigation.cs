@@ -23,7 +23,7 @@ namespace Telvozo.Listeners
         /// </summary>
         private ApplicationNavigation()
         {
-            mapperAdapter.Push(Cmp.Chart);
+            mapperAdapter.Push(AppView.Chart);
 
             OnPropertyChanged("CanEnableMainMenu");
             
@@ -35,124 +35,124 @@ namespace Telvozo.Listeners
             DisableDistributedInitializer();
         }
                 
-        private readonly Stack<Cmp> mapperAdapter = new Stack<Cmp>();
+        private readonly Stack<AppView> mapperAdapter = new Stack<AppView>();
 
-        private TestPublisherStub m_TagAdapter;
+        private AppAction m_TagAdapter;
 
         /// <summary>
         /// Views in which the main menu may be used. Contains is the only use, so order does not
         /// matter.
         /// </summary>
-        private static readonly List<Cmp> singletonAdapter = new List<Cmp>() { 
-            Cmp.FileProperties,
-            Cmp.Authors,
-            Cmp.Reports, 
-            Cmp.Chart,
-            Cmp.Statistics,
-            Cmp.Timeline,
-            Cmp.Multimedia,
-            Cmp.StoryView,
-            Cmp.FamilyData,Cmp.Relationships,
-            Cmp.OnThisDay,
-            Cmp.Sources,
-            Cmp.Citations,
-            Cmp.Places,
-            Cmp.PersonPhotosAndStoryView,
-            Cmp.Facts,
-            Cmp.FindReplace,
-            Cmp.Tasks, 
-            Cmp.DateCalculator, Cmp.SoundexCalculator, Cmp.RelationshipCalculator,
-            Cmp.About };
+        private static readonly List<AppView> singletonAdapter = new List<AppView>() { 
+            AppView.FileProperties,
+            AppView.Authors,
+            AppView.Reports, 
+            AppView.Chart,
+            AppView.Statistics,
+            AppView.Timeline,
+            AppView.Multimedia,
+            AppView.StoryView,
+            AppView.FamilyData,AppView.Relationships,
+            AppView.OnThisDay,
+            AppView.Sources,
+            AppView.Citations,
+            AppView.Places,
+            AppView.PersonPhotosAndStoryView,
+            AppView.Facts,
+            AppView.FindReplace,
+            AppView.Tasks, 
+            AppView.DateCalculator, AppView.SoundexCalculator, AppView.RelationshipCalculator,
+            AppView.About };
 
         /// <summary>
         /// Views accepted by StopParser. Duplicate entries have no effect on Contains.
         /// </summary>
-        private static readonly List<Cmp> ruleAdapter = new List<Cmp>() { 
-            Cmp.None,
-            Cmp.FileProperties,
-            Cmp.Chart,
-            Cmp.PersonPhotosAndStoryView,
-            Cmp.FamilyData, 
-            Cmp.Relationships,
-            Cmp.Welcome,
-            Cmp.Reports, 
-            Cmp.DateCalculator,
-            Cmp.Sources,
-            Cmp.Citations,
-            Cmp.Multimedia,
-            Cmp.StoryView,
-            Cmp.Statistics, 
-            Cmp.About,
-            Cmp.Tasks, 
-            Cmp.Options,
-            Cmp.FindReplace, 
-            Cmp.FileProperties,
-            Cmp.SoundexCalculator,
-            Cmp.Timeline,
-            Cmp.Facts,
-            Cmp.RelationshipCalculator,
-            Cmp.Places,
-            Cmp.OnThisDay,
-            Cmp.Relationships,
-            Cmp.Authors
+        private static readonly List<AppView> ruleAdapter = new List<AppView>() { 
+            AppView.None,
+            AppView.FileProperties,
+            AppView.Chart,
+            AppView.PersonPhotosAndStoryView,
+            AppView.FamilyData, 
+            AppView.Relationships,
+            AppView.Welcome,
+            AppView.Reports, 
+            AppView.DateCalculator,
+            AppView.Sources,
+            AppView.Citations,
+            AppView.Multimedia,
+            AppView.StoryView,
+            AppView.Statistics, 
+            AppView.About,
+            AppView.Tasks, 
+            AppView.Options,
+            AppView.FindReplace, 
+            AppView.FileProperties,
+            AppView.SoundexCalculator,
+            AppView.Timeline,
+            AppView.Facts,
+            AppView.RelationshipCalculator,
+            AppView.Places,
+            AppView.OnThisDay,
+            AppView.Relationships,
+            AppView.Authors
         };
 
         /// <summary>
         /// Views that CompareParser may return to. Duplicates have no effect.
         /// </summary>
-        private static readonly List<Cmp> _IndexerAdapter = new List<Cmp>() { 
-            Cmp.Chart,
-            Cmp.PersonPhotosAndStoryView,
-            Cmp.FamilyData, 
-            Cmp.Relationships,
-            Cmp.Welcome,
-            Cmp.Reports, 
-            Cmp.DateCalculator,
-            Cmp.Sources,
-            Cmp.Multimedia,
-            Cmp.StoryView,
-            Cmp.Statistics,
-            Cmp.Facts,
-            Cmp.Citations,
-            Cmp.Statistics, 
-            Cmp.About,
-            Cmp.Tasks, 
-            Cmp.Options,
-            Cmp.FindReplace, 
-            Cmp.FileProperties,
-            Cmp.SoundexCalculator,
-            Cmp.Timeline,
-            Cmp.Facts,
-            Cmp.RelationshipCalculator,
-            Cmp.Places,
-            Cmp.OnThisDay,
-            Cmp.Relationships,
-            Cmp.Authors,
-            Cmp.SpellCheck 
+        private static readonly List<AppView> _IndexerAdapter = new List<AppView>() { 
+            AppView.Chart,
+            AppView.PersonPhotosAndStoryView,
+            AppView.FamilyData, 
+            AppView.Relationships,
+            AppView.Welcome,
+            AppView.Reports, 
+            AppView.DateCalculator,
+            AppView.Sources,
+            AppView.Multimedia,
+            AppView.StoryView,
+            AppView.Statistics,
+            AppView.Facts,
+            AppView.Citations,
+            AppView.Statistics, 
+            AppView.About,
+            AppView.Tasks, 
+            AppView.Options,
+            AppView.FindReplace, 
+            AppView.FileProperties,
+            AppView.SoundexCalculator,
+            AppView.Timeline,
+            AppView.Facts,
+            AppView.RelationshipCalculator,
+            AppView.Places,
+            AppView.OnThisDay,
+            AppView.Relationships,
+            AppView.Authors,
+            AppView.SpellCheck 
         };
 
         /// <summary>
         /// Views that FindParser may return to after a task. LoadingScreen is absent, so it is
         /// always popped.
         /// </summary>
-        private static readonly List<Cmp> m_ReponseAdapter = new List<Cmp>() { 
-            Cmp.Chart,Cmp.PersonPhotosAndStoryView,
-            Cmp.FamilyData, 
-            Cmp.Relationships,
-            Cmp.Welcome, 
-            Cmp.Reports, 
-            Cmp.Sources,
-            Cmp.Multimedia,
-            Cmp.StoryView,
-            Cmp.Statistics,            
-            Cmp.Facts,
-            Cmp.Citations,           
-            Cmp.Tasks,
-            Cmp.Timeline,
-            Cmp.Facts,
-            Cmp.Places,
-            Cmp.OnThisDay,
-            Cmp.Relationships,
+        private static readonly List<AppView> m_ReponseAdapter = new List<AppView>() { 
+            AppView.Chart,AppView.PersonPhotosAndStoryView,
+            AppView.FamilyData, 
+            AppView.Relationships,
+            AppView.Welcome, 
+            AppView.Reports, 
+            AppView.Sources,
+            AppView.Multimedia,
+            AppView.StoryView,
+            AppView.Statistics,            
+            AppView.Facts,
+            AppView.Citations,           
+            AppView.Tasks,
+            AppView.Timeline,
+            AppView.Facts,
+            AppView.Places,
+            AppView.OnThisDay,
+            AppView.Relationships,
             
         };
 
@@ -161,7 +161,7 @@ namespace Telvozo.Listeners
         [MethodImpl(MethodImplOptions.NoInlining)]
         public bool AssetParser()
         {
-            return (CurrentAction != (TestPublisherStub)4);
+            return (CurrentAction != (AppAction)4);
         }
 
         /// <summary>
@@ -171,7 +171,7 @@ namespace Telvozo.Listeners
         [MethodImpl(MethodImplOptions.NoInlining)]
         public bool StopParser()
         {
-            return (ruleAdapter.Contains(CurrentView) && (CurrentAction == TestPublisherStub.None));
+            return (ruleAdapter.Contains(CurrentView) && (CurrentAction == AppAction.None));
         }
 
 
@@ -184,7 +184,7 @@ namespace Telvozo.Listeners
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-                return (singletonAdapter.Contains(CurrentView) && (CurrentAction == TestPublisherStub.None));
+                return (singletonAdapter.Contains(CurrentView) && (CurrentAction == AppAction.None));
             }
         }
 
@@ -201,15 +201,15 @@ namespace Telvozo.Listeners
                 if (parserAdapter == null)
                 {
                     parserAdapter = new ApplicationNavigation();
-                    ViewDistributedInitializer(parserAdapter, Cmp.None);
-                    InitDistributedInitializer(parserAdapter, TestPublisherStub.None);
+                    ViewDistributedInitializer(parserAdapter, AppView.None);
+                    InitDistributedInitializer(parserAdapter, AppAction.None);
                 }
 
                 return (ApplicationNavigation)parserAdapter;
             }
         }
 
-        public Cmp CurrentView
+        public AppView CurrentView
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
@@ -250,7 +250,7 @@ namespace Telvozo.Listeners
         /// <summary>
         /// Raises CurrentAction and CanEnableMainMenu only when the value actually changes.
         /// </summary>
-        public TestPublisherStub CurrentAction
+        public AppAction CurrentAction
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
@@ -277,11 +277,11 @@ namespace Telvozo.Listeners
         internal static void FindParser()
         {
             // Cleared first so that the views shown below see no running action.
-            InitDistributedInitializer(CollectDistributedInitializer(), TestPublisherStub.None);
+            InitDistributedInitializer(CollectDistributedInitializer(), AppAction.None);
 
             if (SortDistributedInitializer(((FamilyTreeData)FlushDistributedInitializer()).People) <= 0)
             {
-                VisitDistributedInitializer(Cmp.Welcome);
+                VisitDistributedInitializer(AppView.Welcome);
                 return;
             }
 
@@ -297,8 +297,8 @@ namespace Telvozo.Listeners
             // the revisit count as a change, so the view is pushed again and notifications fire.
             // Example: stack [Chart, Reports, LoadingScreen] becomes [Chart, Reports, None,
             // Reports].
-            Cmp saveViewID = ((ApplicationNavigation)CollectDistributedInitializer()).mapperAdapter.Peek();
-            ((ApplicationNavigation)CollectDistributedInitializer()).mapperAdapter.Push(Cmp.None);
+            AppView saveViewID = ((ApplicationNavigation)CollectDistributedInitializer()).mapperAdapter.Peek();
+            ((ApplicationNavigation)CollectDistributedInitializer()).mapperAdapter.Push(AppView.None);
             VisitDistributedInitializer(saveViewID);
         }
 
@@ -309,7 +309,7 @@ namespace Telvozo.Listeners
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void CompareParser()
         {
-            Cmp lastviewID = ((ApplicationNavigation)CollectDistributedInitializer()).mapperAdapter.Peek();
+            AppView lastviewID = ((ApplicationNavigation)CollectDistributedInitializer()).mapperAdapter.Peek();
 
             // Chart is in _IndexerAdapter, so this loop also stops at Chart at the latest.
             while (!_IndexerAdapter.Contains(((ApplicationNavigation)CollectDistributedInitializer()).mapperAdapter.Peek()))
@@ -317,7 +317,7 @@ namespace Telvozo.Listeners
                 ((ApplicationNavigation)CollectDistributedInitializer()).mapperAdapter.Pop();
             }
 
-            Cmp viewID = ((ApplicationNavigation)CollectDistributedInitializer()).mapperAdapter.Peek();
+            AppView viewID = ((ApplicationNavigation)CollectDistributedInitializer()).mapperAdapter.Peek();
 
             if (viewID == lastviewID)
             {
@@ -325,7 +325,7 @@ namespace Telvozo.Listeners
             }
 
             ((ApplicationNavigation)CollectDistributedInitializer()).mapperAdapter.Pop();
-            ((ApplicationNavigation)CollectDistributedInitializer()).mapperAdapter.Push(Cmp.None);
+            ((ApplicationNavigation)CollectDistributedInitializer()).mapperAdapter.Push(AppView.None);
 
             VisitDistributedInitializer(viewID);
         }
@@ -337,9 +337,9 @@ namespace Telvozo.Listeners
         /// the main window, shows the view, clears the action, then runs TaskBarManager.ResetTaskbarProgress.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void LogoutParser(Cmp view)
+        internal static void LogoutParser(AppView view)
         {
-            if (GetDistributedInitializer(CollectDistributedInitializer()) != TestPublisherStub.None)
+            if (GetDistributedInitializer(CollectDistributedInitializer()) != AppAction.None)
             {
                 SetupDistributedInitializer(SearchDistributedInitializer(), PersonDetailsNavigation.DetailsView.DetailsNormal);
             }
@@ -352,7 +352,7 @@ namespace Telvozo.Listeners
             // The view is set before the action is cleared. CanEnableMainMenu is raised by both
             // setters, so it ends reflecting the final state.
             ViewDistributedInitializer(CollectDistributedInitializer(), view);
-            InitDistributedInitializer(CollectDistributedInitializer(), TestPublisherStub.None);
+            InitDistributedInitializer(CollectDistributedInitializer(), AppAction.None);
 
             FillDistributedInitializer();
         }
@@ -363,7 +363,7 @@ namespace Telvozo.Listeners
         /// caller continues.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void CreateParser(TestPublisherStub action)
+        internal static void CreateParser(AppAction action)
         {
             // The main window can be null during startup or shutdown, so it is only disabled when
             // present.
@@ -373,7 +373,7 @@ namespace Telvozo.Listeners
             }
 
             InitDistributedInitializer(CollectDistributedInitializer(), action);
-            ViewDistributedInitializer(CollectDistributedInitializer(), Cmp.LoadingScreen);
+            ViewDistributedInitializer(CollectDistributedInitializer(), AppView.LoadingScreen);
             PrintDistributedInitializer();
 
             SelectDistributedInitializer();
@@ -404,11 +404,11 @@ namespace Telvozo.Listeners
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal void ViewParser()
         {
-            mapperAdapter.Push(Cmp.Chart);
+            mapperAdapter.Push(AppView.Chart);
             TestDistributedInitializer(this, ConnectDistributedInitializer(29590));
         }
 
-        public enum Cmp
+        public enum AppView
         {
             None, Chart, PersonPhotosAndStoryView, FamilyData, Welcome, NewFamily, Merge, Reports, DateCalculator, Sources, StoryView, Statistics, About, Tasks, Options, FindReplace, FileProperties, SoundexCalculator, Timeline, Facts, LoadingScreen, Password, RelationshipCalculator, Places, OnThisDay, Protection, Relationships, Authors, SpellCheck,Citations,Multimedia,Error
         };
@@ -416,7 +416,7 @@ namespace Telvozo.Listeners
         /// <summary>
         /// None is 0, which is also the default of m_TagAdapter.
         /// </summary>
-        public enum TestPublisherStub
+        public enum AppAction
         {
             None, Printing = 9, Password = 10,
             Loading = 11,
@@ -442,13 +442,13 @@ namespace Telvozo.Listeners
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void ViewDistributedInitializer(object adapter, Cmp setup)
+        internal static void ViewDistributedInitializer(object adapter, AppView setup)
         {
             ((ApplicationNavigation)adapter).CurrentView = setup;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void InitDistributedInitializer(object adapter, TestPublisherStub action)
+        internal static void InitDistributedInitializer(object adapter, AppAction action)
         {
             ((ApplicationNavigation)adapter).CurrentAction = action;
         }
@@ -532,13 +532,13 @@ namespace Telvozo.Listeners
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void VisitDistributedInitializer(Cmp view)
+        internal static void VisitDistributedInitializer(AppView view)
         {
             LogoutParser(view);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static TestPublisherStub GetDistributedInitializer(object adapter)
+        internal static AppAction GetDistributedInitializer(object adapter)
         {
             return ((ApplicationNavigation)adapter).CurrentAction;
         }

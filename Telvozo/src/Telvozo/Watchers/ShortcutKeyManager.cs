@@ -82,7 +82,7 @@ namespace Telvozo.Watchers //KeyWatcher.cs
 						break;
 					case Key.F:
 						args.Handled = true;
-						ApplicationNavigation.Instance.CurrentView = ApplicationNavigation.Cmp.FindReplace;
+						ApplicationNavigation.Instance.CurrentView = ApplicationNavigation.AppView.FindReplace;
 						break;
 					case Key.I:
 						args.Handled = true;
@@ -116,8 +116,8 @@ namespace Telvozo.Watchers //KeyWatcher.cs
 			switch (key) {
 				case Key.F5:
 					// F5 and F11 act only in their views; elsewhere the key passes on unhandled.
-					if (ApplicationNavigation.Instance.CurrentView == ApplicationNavigation.Cmp.Multimedia
-						|| ApplicationNavigation.Instance.CurrentView == ApplicationNavigation.Cmp.PersonPhotosAndStoryView) {
+					if (ApplicationNavigation.Instance.CurrentView == ApplicationNavigation.AppView.Multimedia
+						|| ApplicationNavigation.Instance.CurrentView == ApplicationNavigation.AppView.PersonPhotosAndStoryView) {
 						args.Handled = true;
 						AppEventHub.Instance.InsertError();
 					}
@@ -127,7 +127,7 @@ namespace Telvozo.Watchers //KeyWatcher.cs
 					AppEventHub.Instance.PushError();
 					break;
 				case Key.F11:
-					if (ApplicationNavigation.Instance.CurrentView == ApplicationNavigation.Cmp.Chart) {
+					if (ApplicationNavigation.Instance.CurrentView == ApplicationNavigation.AppView.Chart) {
 						args.Handled = true;
 						ChartDisplaySettings.Instance.ToggleFullScreen();
 					}
