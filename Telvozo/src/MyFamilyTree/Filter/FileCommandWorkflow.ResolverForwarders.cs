@@ -190,7 +190,7 @@ namespace MyFamilyTree.Filter
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void DeleteSupportedProperty(Telvozo.Listeners.ApplicationNavigation.AppAction stub)
         {
-            Telvozo.Listeners.ApplicationNavigation.CreateParser(stub);
+            Telvozo.Listeners.ApplicationNavigation.SwitchToAction(stub);
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void PatchSupportedProperty(object first, object second)
@@ -318,7 +318,7 @@ namespace MyFamilyTree.Filter
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void ViewSupportedProperty(Telvozo.Listeners.ApplicationNavigation.AppView view)
         {
-            Telvozo.Listeners.ApplicationNavigation.LogoutParser(view);
+            Telvozo.Listeners.ApplicationNavigation.SwitchToView(view);
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static object InitSupportedProperty()
@@ -343,7 +343,7 @@ namespace MyFamilyTree.Filter
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void ReflectSupportedProperty()
         {
-            Telvozo.Listeners.ApplicationNavigation.CompareParser();
+            Telvozo.Listeners.ApplicationNavigation.SwitchToEarlierView();
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void ResetSupportedProperty(bool closeNoWarn)

@@ -19,11 +19,11 @@ namespace Telvozo.Listeners
     {
         /// <summary>
         /// Chart is pushed so the stack is never empty. CurrentView's Peek and the pop loops in
-        /// FindParser and CompareParser rely on that.
+        /// SwitchToPreviousView and SwitchToEarlierView rely on that.
         /// </summary>
         private ApplicationNavigation()
         {
-            mapperAdapter.Push(AppView.Chart);
+            views.Push(AppView.Chart);
 
             OnPropertyChanged("CanEnableMainMenu");
             
@@ -35,15 +35,15 @@ namespace Telvozo.Listeners
             DisableDistributedInitializer();
         }
                 
-        private readonly Stack<AppView> mapperAdapter = new Stack<AppView>();
+        private readonly Stack<AppView> views = new Stack<AppView>();
 
-        private AppAction m_TagAdapter;
+        private AppAction currentAction;
 
         /// <summary>
         /// Views in which the main menu may be used. Contains is the only use, so order does not
         /// matter.
         /// </summary>
-        private static readonly List<AppView> singletonAdapter = new List<AppView>() { 
+        private static readonly List<AppView> views_normal = new List<AppView>() { 
             AppView.FileProperties,
             AppView.Authors,
             AppView.Reports, 
@@ -65,9 +65,9 @@ namespace Telvozo.Listeners
             AppView.About };
 
         /// <summary>
-        /// Views accepted by StopParser. Duplicate entries have no effect on Contains.
+        /// Views accepted by CanAddNewPerson. Duplicate entries have no effect on Contains.
         /// </summary>
-        private static readonly List<AppView> ruleAdapter = new List<AppView>() { 
+        private static readonly List<AppView> views_mainMenu = new List<AppView>() { 
             AppView.None,
             AppView.FileProperties,
             AppView.Chart,
@@ -98,9 +98,9 @@ namespace Telvozo.Listeners
         };
 
         /// <summary>
-        /// Views that CompareParser may return to. Duplicates have no effect.
+        /// Views that SwitchToEarlierView may return to. Duplicates have no effect.
         /// </summary>
-        private static readonly List<AppView> _IndexerAdapter = new List<AppView>() { 
+        private static readonly List<AppView> views_deciding = new List<AppView>() { 
             AppView.Chart,
             AppView.PersonPhotosAndStoryView,
             AppView.FamilyData, 
@@ -132,10 +132,10 @@ namespace Telvozo.Listeners
         };
 
         /// <summary>
-        /// Views that FindParser may return to after a task. LoadingScreen is absent, so it is
+        /// Views that SwitchToPreviousView may return to after a task. LoadingScreen is absent, so it is
         /// always popped.
         /// </summary>
-        private static readonly List<AppView> m_ReponseAdapter = new List<AppView>() { 
+        private static readonly List<AppView> views_focused = new List<AppView>() { 
             AppView.Chart,AppView.PersonPhotosAndStoryView,
             AppView.FamilyData, 
             AppView.Relationships,
@@ -156,27 +156,27 @@ namespace Telvozo.Listeners
             
         };
 
-        private static ApplicationNavigation parserAdapter = null;
+        private static ApplicationNavigation instance = null;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public bool AssetParser()
+        public bool IsNotInProtectionAction()
         {
             return (CurrentAction != (AppAction)4);
         }
 
         /// <summary>
-        /// Like CanEnableMainMenu, but checks ruleAdapter, which also includes None, Welcome and
+        /// Like CanEnableMainMenu, but checks views_mainMenu, which also includes None, Welcome and
         /// Options.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public bool StopParser()
+        public bool CanAddNewPerson()
         {
-            return (ruleAdapter.Contains(CurrentView) && (CurrentAction == AppAction.None));
+            return (views_mainMenu.Contains(CurrentView) && (CurrentAction == AppAction.None));
         }
 
 
         /// <summary>
-        /// True only when the current view is in singletonAdapter and no action is running.
+        /// True only when the current view is in views_normal and no action is running.
         /// Loading, Welcome and Options therefore keep the menu off.
         /// </summary>
         public bool CanEnableMainMenu
@@ -184,7 +184,7 @@ namespace Telvozo.Listeners
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-                return (singletonAdapter.Contains(CurrentView) && (CurrentAction == AppAction.None));
+                return (views_normal.Contains(CurrentView) && (CurrentAction == AppAction.None));
             }
         }
 
@@ -198,14 +198,14 @@ namespace Telvozo.Listeners
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-                if (parserAdapter == null)
+                if (instance == null)
                 {
-                    parserAdapter = new ApplicationNavigation();
-                    ViewDistributedInitializer(parserAdapter, AppView.None);
-                    InitDistributedInitializer(parserAdapter, AppAction.None);
+                    instance = new ApplicationNavigation();
+                    ViewDistributedInitializer(instance, AppView.None);
+                    InitDistributedInitializer(instance, AppAction.None);
                 }
 
-                return (ApplicationNavigation)parserAdapter;
+                return (ApplicationNavigation)instance;
             }
         }
 
@@ -214,7 +214,7 @@ namespace Telvozo.Listeners
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-                return mapperAdapter.Peek();
+                return views.Peek();
             }
             // Pushes the new view onto the history. A value equal to the current top is ignored,
             // so the same view is never pushed twice in a row.
@@ -222,7 +222,7 @@ namespace Telvozo.Listeners
             set
             {
                 
-                if (value != mapperAdapter.Peek())
+                if (value != views.Peek())
                 {
                     FindDistributedInitializer();
 
@@ -238,7 +238,7 @@ namespace Telvozo.Listeners
                         }
                     }
 
-                    mapperAdapter.Push(value);
+                    views.Push(value);
 
                     TestDistributedInitializer(this, ConnectDistributedInitializer(29590));
                     OnPropertyChanged("CanEnableMainMenu");
@@ -255,14 +255,14 @@ namespace Telvozo.Listeners
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-                return m_TagAdapter;
+                return currentAction;
             }
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
-                if ((value != m_TagAdapter) && !CustomizeDistributedInitializer())
+                if ((value != currentAction) && !CustomizeDistributedInitializer())
                 {
-                    m_TagAdapter = value;
+                    currentAction = value;
                     OnPropertyChanged("CurrentAction");
                     OnPropertyChanged("CanEnableMainMenu");
                 }
@@ -271,10 +271,10 @@ namespace Telvozo.Listeners
 
         /// <summary>
         /// Ends a task. With no people loaded it goes to Welcome. Otherwise it drops history until
-        /// the top is a view listed in m_ReponseAdapter and shows that view again.
+        /// the top is a view listed in views_focused and shows that view again.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void FindParser()
+        internal static void SwitchToPreviousView()
         {
             // Cleared first so that the views shown below see no running action.
             InitDistributedInitializer(CollectDistributedInitializer(), AppAction.None);
@@ -285,11 +285,11 @@ namespace Telvozo.Listeners
                 return;
             }
 
-            // Ends at the bottom Chart at the latest, because Chart is in m_ReponseAdapter. The
+            // Ends at the bottom Chart at the latest, because Chart is in views_focused. The
             // constructor pushes Chart, and CurrentView never pops, so the stack always holds it.
-            while (!m_ReponseAdapter.Contains(((ApplicationNavigation)CollectDistributedInitializer()).mapperAdapter.Peek()))
+            while (!views_focused.Contains(((ApplicationNavigation)CollectDistributedInitializer()).views.Peek()))
             {
-                ((ApplicationNavigation)CollectDistributedInitializer()).mapperAdapter.Pop();
+                ((ApplicationNavigation)CollectDistributedInitializer()).views.Pop();
             }
 
 
@@ -297,35 +297,35 @@ namespace Telvozo.Listeners
             // the revisit count as a change, so the view is pushed again and notifications fire.
             // Example: stack [Chart, Reports, LoadingScreen] becomes [Chart, Reports, None,
             // Reports].
-            AppView saveViewID = ((ApplicationNavigation)CollectDistributedInitializer()).mapperAdapter.Peek();
-            ((ApplicationNavigation)CollectDistributedInitializer()).mapperAdapter.Push(AppView.None);
+            AppView saveViewID = ((ApplicationNavigation)CollectDistributedInitializer()).views.Peek();
+            ((ApplicationNavigation)CollectDistributedInitializer()).views.Push(AppView.None);
             VisitDistributedInitializer(saveViewID);
         }
 
         /// <summary>
-        /// Returns to the nearest earlier view listed in _IndexerAdapter. If the current view
+        /// Returns to the nearest earlier view listed in views_deciding. If the current view
         /// already qualifies, nothing changes.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void CompareParser()
+        internal static void SwitchToEarlierView()
         {
-            AppView lastviewID = ((ApplicationNavigation)CollectDistributedInitializer()).mapperAdapter.Peek();
+            AppView lastviewID = ((ApplicationNavigation)CollectDistributedInitializer()).views.Peek();
 
-            // Chart is in _IndexerAdapter, so this loop also stops at Chart at the latest.
-            while (!_IndexerAdapter.Contains(((ApplicationNavigation)CollectDistributedInitializer()).mapperAdapter.Peek()))
+            // Chart is in views_deciding, so this loop also stops at Chart at the latest.
+            while (!views_deciding.Contains(((ApplicationNavigation)CollectDistributedInitializer()).views.Peek()))
             {
-                ((ApplicationNavigation)CollectDistributedInitializer()).mapperAdapter.Pop();
+                ((ApplicationNavigation)CollectDistributedInitializer()).views.Pop();
             }
 
-            AppView viewID = ((ApplicationNavigation)CollectDistributedInitializer()).mapperAdapter.Peek();
+            AppView viewID = ((ApplicationNavigation)CollectDistributedInitializer()).views.Peek();
 
             if (viewID == lastviewID)
             {
                 return;
             }
 
-            ((ApplicationNavigation)CollectDistributedInitializer()).mapperAdapter.Pop();
-            ((ApplicationNavigation)CollectDistributedInitializer()).mapperAdapter.Push(AppView.None);
+            ((ApplicationNavigation)CollectDistributedInitializer()).views.Pop();
+            ((ApplicationNavigation)CollectDistributedInitializer()).views.Push(AppView.None);
 
             VisitDistributedInitializer(viewID);
         }
@@ -337,7 +337,7 @@ namespace Telvozo.Listeners
         /// the main window, shows the view, clears the action, then runs TaskBarManager.ResetTaskbarProgress.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void LogoutParser(AppView view)
+        internal static void SwitchToView(AppView view)
         {
             if (GetDistributedInitializer(CollectDistributedInitializer()) != AppAction.None)
             {
@@ -363,7 +363,7 @@ namespace Telvozo.Listeners
         /// caller continues.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void CreateParser(AppAction action)
+        internal static void SwitchToAction(AppAction action)
         {
             // The main window can be null during startup or shutdown, so it is only disabled when
             // present.
@@ -384,7 +384,7 @@ namespace Telvozo.Listeners
         /// ContextIdle has run, so view changes show before a long task blocks the thread.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private static void DestroyParser()
+        private static void DoEvents()
         {
             // Carries the frame to the queued callback, which ends it.
             var context = new ContainerListener();
@@ -402,9 +402,9 @@ namespace Telvozo.Listeners
         /// it is already current.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal void ViewParser()
+        internal void SwitchToChart()
         {
-            mapperAdapter.Push(AppView.Chart);
+            views.Push(AppView.Chart);
             TestDistributedInitializer(this, ConnectDistributedInitializer(29590));
         }
 
@@ -414,7 +414,7 @@ namespace Telvozo.Listeners
         };
 
         /// <summary>
-        /// None is 0, which is also the default of m_TagAdapter.
+        /// None is 0, which is also the default of currentAction.
         /// </summary>
         public enum AppAction
         {
@@ -534,7 +534,7 @@ namespace Telvozo.Listeners
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void VisitDistributedInitializer(AppView view)
         {
-            LogoutParser(view);
+            SwitchToView(view);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -589,7 +589,7 @@ namespace Telvozo.Listeners
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SelectDistributedInitializer()
         {
-            DestroyParser();
+            DoEvents();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -628,7 +628,7 @@ namespace Telvozo.Listeners
             [MethodImpl(MethodImplOptions.NoInlining)]
             internal object SearchGenericSystem(object param)
             {
-                // Setting Continue to false makes the PushFrame call in DestroyParser return.
+                // Setting Continue to false makes the PushFrame call in DoEvents return.
                 ManageFailureContainer(m_ExporterListener, false);
                 return null;
             }
